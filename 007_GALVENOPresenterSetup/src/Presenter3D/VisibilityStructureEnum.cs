@@ -1,0 +1,16 @@
+namespace GALVENO.PresenterSetup.Presenter3D
+{
+    /// <summary>
+    /// whole structure or selected structure only
+    /// </summary>
+    public enum VisibilityStructureEnum
+    {
+        /// <summary>
+        /// WholeStructure is first, so it is the enum's default value.
+        /// </summary>
+        WholeStructure,
+        SelectedStructure
+
+    }
+
+}

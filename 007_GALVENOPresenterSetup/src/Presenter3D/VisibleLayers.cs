@@ -1,0 +1,10 @@
+namespace GALVENO.PresenterSetup.Presenter3D
+{
+    /// <summary>
+    /// Values are plain, not bit flags, so layers cannot be combined.
+    /// </summary>
+    public enum VisibleLayers
+    {
+        StructuralModel, AnalysisModel, ResultModel
+    }
+}

@@ -1,0 +1,12 @@
+namespace GALVENO.UI.Presentation2D.CrossSection
+{
+    /// <summary>
+    /// Order matters if values are persisted or bound by index; append new members at the end.
+    /// </summary>
+    public enum CssDimLineType
+    {
+        Standard,
+        BoundDimLinesInclLeftBottomCentreOfGravity,
+        OnlyBoundDimLines,
+    }
+}

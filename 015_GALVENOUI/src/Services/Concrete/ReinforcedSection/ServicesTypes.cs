@@ -1,0 +1,146 @@
+using GALVENO.DataModel;
+
+namespace GALVENO.UI.Services.Concrete.ReinforcedSection
+{
+	public enum TypeDiagramPen
+	{
+		Standard,
+		DifferentColor,
+		Black
+	}
+
+	/// <summary>
+	/// Explicit numbers keep stored or bound values stable; add new graphs with new numbers rather
+	/// than renumbering.
+	/// </summary>
+	public enum TypeOfPresentaionGraphs
+	{
+		Graph2D = 0,
+		Graph3D = 1,
+		Graph3DForces = 2,
+		GraphStressStrainDiagram = 3,
+		GraphCrackInSlab = 4,
+		GraphMNKappa = 5,
+		SIAGraphStressLimit = 6,
+		SIAGraphBetaT0 = 7,
+		SIAGraphBetaT_T0 = 8,
+		SIAGraphBetaT_Ts = 9,
+		SIAGraphFiRH = 10,
+		SIAGraphEpscsInf = 11,
+		EC2GraphEpsca = 12,
+		EC2GraphEpscd = 13,
+		EC2GraphEpscs = 14,
+		SIAGraphEpsca = 15,
+        SIAGraphEpscdInf = 16,
+        AllPlanesInOne = 17
+    }
+
+	public enum StrainDepictType
+	{
+		eNoStrainDepict,
+		eExtremeDepict,
+		eAllDepict
+	}
+
+	public enum HatchType
+	{
+		eNoHatch,
+		eHatch,
+		eFill
+	}
+
+	public enum TypeMoreDiagramPresent
+	{
+		All,
+		Extreme
+	}
+	#region StressStrainDigram enums
+
+	public enum PressConcrete
+	{
+		eNoDraw,
+		eLine,
+		eHatch
+	}
+
+
+	public enum DepictConcretePoint
+	{
+		eNoDepict,
+		eInside,
+		eOutside
+	}
+
+	#endregion // StressStrainDigram enums
+
+	public enum MNKappaPoints
+	{
+		Mr,
+		Mc,
+		Ms,
+		Mu
+	}
+
+
+	public enum MNKappaType
+	{
+		/// <summary>
+		/// Uls is pinned to 0, so Short is 1 and Long is 2 by implicit numbering.
+		/// </summary>
+		Uls = 0,
+		Short,
+		Long
+	}
+
+	#region Interaction enums
+
+	public enum MarkShapePoints
+	{
+		NoMark,
+		CircleFill,
+		SquareFill
+	}
+
+	#endregion
+	public enum TimeAxisCssModelType
+	{
+		No,
+		Current,
+		All
+	}
+
+	public enum TimeAxisPointType
+	{
+		All,
+		Phase,
+        Prestressing
+	}
+    #region ActualReport enums
+
+    /// <summary>
+    /// Extends FatigueCombi with further combinations; the shared member names let values be
+    /// matched by name.
+    /// </summary>
+    public enum ActualResultCombi
+    {
+        Extreme,
+        Fundamental,
+        Accidental,
+        Fatigue,
+        FatigueCyclic
+    }
+    
+    public enum FatigueCombi
+	{
+		Fatigue,
+		FatigueCyclic
+	}
+	public enum ActualReportType
+    {
+        NoReport,
+        Brief,
+        Standard,
+        Detailed
+    }
+    #endregion ActualReport enums
+}

@@ -1,0 +1,13 @@
+using PrideZa.SMemberModel;
+using Redux;
+
+namespace PrideZa.SMemberStore.Actions
+{
+    /// <summary>
+    /// Dispatched to replace library data with the given storage.
+    /// </summary>
+    public class RefreshDataFromLibraryRepositoryAction : IAction
+    {
+        public ContainerStorageImmutable Storage { get; set; }
+    }
+}

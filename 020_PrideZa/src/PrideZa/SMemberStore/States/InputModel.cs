@@ -1,0 +1,155 @@
+using CI.DataModel;
+using GALVENO.StructModel;
+using GALVENO.StructModel.Structure;
+using PrideZa.SMemberModel;
+using PrideZa.Structure;
+using PrideZa.Structure.Presentation;
+using PrideZa.Structure.Services.CalculationSettings;
+using System.Linq;
+
+namespace PrideZa.SMemberStore.States
+{
+	/// <summary>
+	/// Holds the structural model and its settings for one state. Setters are internal, so only
+	/// this assembly replaces them.
+	/// </summary>
+	public class InputModel
+	{
+		private IStructuralModel _structuralModel;
+
+		private CalculationSettings _calculationSettings;
+
+		private ReportSettings _reportSetup;
+
+		private StructureModelType _modelType;
+
+		private int _currentSubStructureId;
+
+		/// <summary>
+		/// Null when there is no structural model or no storage container. A storage container of
+		/// another IContainerStorage type makes the cast throw InvalidCastException.
+		/// </summary>
+		public ContainerStorageImmutable Storage
+		{
+			get
+			{
+				IStructuralModel structuralModel = StructuralModel;
+				IContainerStorage iContainerStorage;
+				if (structuralModel == null)
+				{
+					iContainerStorage = null;
+				}
+				else
+				{
+					iContainerStorage = structuralModel.StorageContainer;
+				}
+				return (ContainerStorageImmutable)iContainerStorage;
+			}
+		}
+
+		public IStructuralModel StructuralModel
+		{
+			get
+			{
+				return _structuralModel;
+			}
+			internal set
+			{
+				_structuralModel = value;
+			}
+		}
+
+		/// <summary>
+		/// Resolves the active substructure. With an id of zero or below it falls back to the first
+		/// substructure in the container; returns null if there is no model, no storage, no
+		/// substructure container, or no item with that id.
+		/// </summary>
+		public ISubStructure SubStructure
+		{
+			get
+			{
+				IStructuralModel structuralModel = StructuralModel;
+				IContainerStorage iContainerStorage;
+				if (structuralModel == null)
+				{
+					iContainerStorage = null;
+				}
+				else
+				{
+					iContainerStorage = structuralModel.StorageContainer;
+				}
+				if (iContainerStorage == null)
+				{
+					return null;
+				}
+				IContainer<ISubStructure> structure = null;
+				// TryGetContainer fills the container through ref; a false result means this
+				// storage has no substructure container.
+				if (!StructuralModel.StorageContainer.TryGetContainer<ISubStructure>(ref structure))
+				{
+					return null;
+				}
+				if (CurrentSubStructureId <= 0)
+				{
+					if (structure == null)
+					{
+						return null;
+					}
+					return structure.FirstOrDefault();
+				}
+				// The try result is ignored, so an unknown id yields whatever the out value holds
+				// on failure, which for a reference type is null.
+				structure.TryGetItem(CurrentSubStructureId, out var iMember);
+				return iMember;
+			}
+		}
+
+		public CalculationSettings CalculationSettings
+		{
+			get
+			{
+				return _calculationSettings;
+			}
+			internal set
+			{
+				_calculationSettings = value;
+			}
+		}
+
+		public ReportSettings ReportSetup
+		{
+			get
+			{
+				return _reportSetup;
+			}
+			internal set
+			{
+				_reportSetup = value;
+			}
+		}
+
+		public StructureModelType ModelType
+		{
+			get
+			{
+				return _modelType;
+			}
+			internal set
+			{
+				_modelType = value;
+			}
+		}
+
+		public int CurrentSubStructureId
+		{
+			get
+			{
+				return _currentSubStructureId;
+			}
+			internal set
+			{
+				_currentSubStructureId = value;
+			}
+		}
+	}
+}

@@ -1,0 +1,15 @@
+using CI.DataModel;
+
+namespace PrideZa.SMemberStore.States
+{
+	/// <summary>
+	/// Explicit values keep stored or bound numbers stable if members are reordered.
+	/// </summary>
+	public enum RenderingMode
+	{
+		Solid = 0,
+		Transparent = 1,
+		Wireframe = 2,
+		Results = 3
+	}
+}

@@ -1,0 +1,236 @@
+using System.Collections.Immutable;
+using System.Diagnostics;
+using CI.DataModel;
+using CI.ProjectData;
+using GALVENO.Services.NonConformity;
+using SyneLin;
+using SyneLin.ConnectionBuilder;
+using PrideZa.Structure.Results;
+
+namespace PrideZa.SMemberStore.States
+{
+	/// <summary>
+	/// Snapshot of one application state. Copies share references to all their parts, so those
+	/// parts must be replaced, not mutated, to keep earlier states unchanged.
+	/// </summary>
+	[DebuggerDisplay("Id={Id}")]
+	public class SMemberState : GALVENO.ProjectData.ITalvoRixlicationState
+	{
+		private int _id;
+
+		private IIdeaProject _project;
+
+		private bool _isReadOnlyMaterial;
+
+		/// <summary>
+		/// Created fresh for each instance and not copied by CopyFrom, so every state, including a
+		/// copy, starts with its own empty change log.
+		/// </summary>
+		private readonly ChangeLogger _actionChanges = new ChangeLogger();
+
+		private InputModel _data;
+
+		private Connection _connection;
+
+		private object _generatedModel;
+
+		private Results _results;
+
+		private ImmutableList<INonConformityIssue> _nonconformities;
+
+		private SelectedItemItem _selectedMaterialItem;
+
+		private AppStatePersistent _appStatePersistent;
+
+		private AppStateNotPersistent _appStateNotPersistent;
+
+		public int Id
+		{
+			get
+			{
+				return _id;
+			}
+			internal set
+			{
+				_id = value;
+			}
+		}
+
+		public IIdeaProject Project
+		{
+			get
+			{
+				return _project;
+			}
+			internal set
+			{
+				_project = value;
+			}
+		}
+
+		/// <summary>
+		/// Null when Data is null; otherwise delegates to InputModel.Storage, which may itself be
+		/// null.
+		/// </summary>
+		public IContainerStorage Storage
+		{
+			get
+			{
+				InputModel data = Data;
+				if (data == null)
+				{
+					return null;
+				}
+				return data.Storage;
+			}
+		}
+
+		/// <summary>
+		/// Explicit interface member exposing the concrete AppStateNotPersistent through the
+		/// interface type.
+		/// </summary>
+		IAppStateNotPersistent ITalvoRixlicationState.AppStateNotPersistent => AppStateNotPersistent;
+
+		public bool IsReadOnlyMaterial
+		{
+			get
+			{
+				return _isReadOnlyMaterial;
+			}
+			internal set
+			{
+				_isReadOnlyMaterial = value;
+			}
+		}
+
+		public ChangeLogger ActionChanges => _actionChanges;
+
+		public InputModel Data
+		{
+			get
+			{
+				return _data;
+			}
+			internal set
+			{
+				_data = value;
+			}
+		}
+
+		public Connection Connection
+		{
+			get
+			{
+				return _connection;
+			}
+			internal set
+			{
+				_connection = value;
+			}
+		}
+
+		public object GeneratedModel
+		{
+			get
+			{
+				return _generatedModel;
+			}
+			internal set
+			{
+				_generatedModel = value;
+			}
+		}
+
+		public Results Results
+		{
+			get
+			{
+				return _results;
+			}
+			internal set
+			{
+				_results = value;
+			}
+		}
+
+		public ImmutableList<INonConformityIssue> Nonconformities
+		{
+			get
+			{
+				return _nonconformities;
+			}
+			internal set
+			{
+				_nonconformities = value;
+			}
+		}
+
+		public SelectedItemItem SelectedMaterialItem
+		{
+			get
+			{
+				return _selectedMaterialItem;
+			}
+			internal set
+			{
+				_selectedMaterialItem = value;
+			}
+		}
+
+		public AppStatePersistent AppStatePersistent
+		{
+			get
+			{
+				return _appStatePersistent;
+			}
+			internal set
+			{
+				_appStatePersistent = value;
+			}
+		}
+
+		public AppStateNotPersistent AppStateNotPersistent
+		{
+			get
+			{
+				return _appStateNotPersistent;
+			}
+			internal set
+			{
+				_appStateNotPersistent = value;
+			}
+		}
+
+		public SMemberState()
+		{
+		}
+
+		/// <summary>
+		/// Builds a state that shares every reference with source but has a new ChangeLogger.
+		/// </summary>
+		public SMemberState(SMemberState source)
+		{
+			CopyFrom(source);
+		}
+
+		/// <summary>
+		/// Shallow copy: Data, Connection, Results, Project and the app-state objects are shared
+		/// with source. Nonconformities is an ImmutableList, so sharing it cannot leak changes.
+		/// ActionChanges is deliberately left out and stays this instance's own.
+		/// </summary>
+		private void CopyFrom(SMemberState source)
+		{
+			Id = source.Id;
+			AppStatePersistent = source.AppStatePersistent;
+			Data = source.Data;
+			Connection = source.Connection;
+			GeneratedModel = source.GeneratedModel;
+			Results = source.Results;
+			Nonconformities = source.Nonconformities;
+			Project = source.Project;
+			IsReadOnlyMaterial = source.IsReadOnlyMaterial;
+			AppStateNotPersistent = source.AppStateNotPersistent;
+			SelectedMaterialItem = source.SelectedMaterialItem;
+		}
+	}
+}

@@ -1,0 +1,17 @@
+using System.Windows;
+using System.Windows.Controls;
+using GALVENO.StructModel;
+using GALVENO.Loading;
+using GALVENO.DataModel;
+using System.Runtime.CompilerServices;
+
+namespace GALVENO.UI.StructModel
+{
+	public partial class CSSListView : ListView
+	{
+		public CSSListView()
+		{
+			this.InitializeComponent();
+		}
+	}
+}

@@ -1,0 +1,21 @@
+using System.Runtime.InteropServices;
+
+namespace ETABSv17 {
+[Guid("cdb785a3-160f-4e5d-8d68-ddf2905d783d")]
+    public interface cDCoACI318_11 {
+        /// <summary>
+        /// ProgDet reports whether the value is program determined rather than user set.
+        /// </summary>
+        [DispId(1)]
+        int GetOverwrite(string Name, int Item, ref double Value, ref bool ProgDet);
+        [DispId(2)]
+        int GetPreference(int Item, ref double Value);
+        /// <summary>
+        /// ItemType defaults to Objects, so Name is read as an object name.
+        /// </summary>
+        [DispId(3)]
+        int SetOverwrite(string Name, int Item, double Value, eItemType ItemType = eItemType.Objects);
+        [DispId(4)]
+        int SetPreference(int Item, double Value);
+    }
+}

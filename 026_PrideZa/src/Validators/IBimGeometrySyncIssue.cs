@@ -1,0 +1,10 @@
+namespace PrideZa.Validators
+{ 
+	internal interface IBimGeometrySyncIssue
+	{
+		/// <summary>
+		/// Returns the text shown to the user for this issue.
+		/// </summary>
+		string GetMessage();
+	}
+}

@@ -1,0 +1,76 @@
+using GALVENO.DataModel;
+using GALVENO.StructModel.Libraries;
+using GALVENO.StructModel.Libraries.CrossSection;
+using SyneLin.MPRL;
+using System.Linq;
+using System.Windows;
+using GALVENO.UI.StructModel.Libraries.CrossSection;
+using GALVENO.StructModel.Libraries.Material;
+using Singletons;
+
+namespace GALVENO.LibrariesPresentationControler.NewCrossSection
+{
+    /// <summary>
+    /// Starts a rectangular concrete cross-section from two dimensions and hands it to the
+    /// rectangle editor. Editor stays null until Initialize has run.
+    /// </summary>
+    class MassiveRectangleCreator : ICreateCrossSection
+    {
+        private IMprlManager mprl;
+        private IMaterial defaultMat;
+        NewEditCssVMBase editorVM;
+        private IContainerStorage contStorage;
+        private ILibraryController projLibrary;
+
+        public MassiveRectangleCreator(IMprlManager mprl, IContainerStorage contStorage, ILibraryController projLibrary)
+        {
+            this.mprl = mprl;
+            this.contStorage = contStorage;
+            this.projLibrary = projLibrary;
+        }
+
+        /// <summary>
+        /// Material order: the caller's material first, then the first concrete material in the
+        /// project. Only when the project holds none is a new one built for the design code.
+        /// </summary>
+        public bool Initialize(CountryCode designCode, IMaterial defaultMaterial = null, Window owner = null)
+        {
+            if (defaultMaterial == null)
+            {
+                var container = contStorage.GetContainer<IMaterial>().OfType<IMatConcrete>();
+                if (container.Any())
+                    defaultMat = container.First();
+                else
+                {
+                    if (designCode == CountryCode.CR2015)
+                    {
+                        IMaterialFactory mf = new MaterialFactoryCR(null);
+                        defaultMat = mf.CreateMat(0);
+                    }
+                    else if (designCode == CountryCode.EC2)
+                    {
+                        IMaterialFactory mf = new MatFactory(null);
+                        defaultMat = mf.CreateMat(0);
+                    }
+                    // Only a newly built material is renamed. Materials from the project or from
+                    // the caller keep their names.
+                    defaultMat.Name = EmbeddedStringTable.ReadString(1648);
+                }
+            }
+            else
+                defaultMat = defaultMaterial;
+
+            CssFactory cssFactory = new CssFactory(null, mprl);
+            // The two values before the material are the rectangle's only starting dimensions.
+            var css = cssFactory.CreateConcrete(0.3, 0.5, defaultMat, -1);
+            editorVM = new NewEditCssVMRectangle(mprl, contStorage, css, projLibrary);
+            // Always returns true.
+            return true;
+        }
+
+        public NewEditCssVMBase Editor
+        {
+            get { return editorVM; }
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using System.Windows.Forms;
+
+namespace ConModeler.DataProviderService
+{
+    /// <summary>
+    /// The readonly static field has no initializer and remains null.
+    /// </summary>
+    internal sealed class BookmarkSettings
+    {
+        protected internal static readonly BookmarkSettings timerInitialized;
+    }
+}

@@ -1,0 +1,12 @@
+using System.Windows.Forms;
+
+namespace ConModeler.DataProviderService
+{
+    /// <summary>
+    /// Its readonly static field has no initializer and stays null.
+    /// </summary>
+    internal sealed class Connection
+    {
+        internal static readonly Connection timerInitialized;
+    }
+}

@@ -1,0 +1,12 @@
+using System.Windows.Forms;
+
+namespace ConModeler.DataProviderService
+{
+    /// <summary>
+    /// Its readonly static field is never assigned and stays null.
+    /// </summary>
+    internal sealed class DialogInfo
+    {
+        internal static readonly DialogInfo timerInitialized;
+    }
+}

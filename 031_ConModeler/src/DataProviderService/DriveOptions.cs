@@ -1,0 +1,12 @@
+using System.Windows.Forms;
+
+namespace ConModeler.DataProviderService
+{
+    /// <summary>
+    /// The readonly static field has no initializer, so it is null.
+    /// </summary>
+    internal sealed class DriveOptions
+    {
+        protected internal static readonly DriveOptions timerInitialized;
+    }
+}

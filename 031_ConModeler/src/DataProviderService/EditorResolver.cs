@@ -1,0 +1,12 @@
+using System.Windows.Forms;
+
+namespace ConModeler.DataProviderService
+{
+    /// <summary>
+    /// The static readonly field has no initializer and remains null.
+    /// </summary>
+    internal sealed class EditorResolver
+    {
+        internal static readonly EditorResolver timerInitialized;
+    }
+}

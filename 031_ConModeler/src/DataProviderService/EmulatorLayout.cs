@@ -1,0 +1,12 @@
+using System.Windows.Forms;
+
+namespace ConModeler.DataProviderService
+{
+    /// <summary>
+    /// The readonly static field stays null without an initializer.
+    /// </summary>
+    internal sealed class EmulatorLayout
+    {
+        internal static readonly EmulatorLayout timerInitialized;
+    }
+}

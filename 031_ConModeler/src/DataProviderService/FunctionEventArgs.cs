@@ -1,0 +1,12 @@
+using System.Windows.Forms;
+
+namespace ConModeler.DataProviderService
+{
+    /// <summary>
+    /// The static readonly field stays null for lack of an initializer.
+    /// </summary>
+    internal sealed class FunctionEventArgs
+    {
+        internal static readonly FunctionEventArgs timerInitialized;
+    }
+}

@@ -1,0 +1,12 @@
+using System.Windows.Forms;
+
+namespace ConModeler.DataProviderService
+{
+    /// <summary>
+    /// The readonly static field stays null; nothing assigns it.
+    /// </summary>
+    internal sealed class LineStream
+    {
+        internal static readonly LineStream timerInitialized;
+    }
+}

@@ -1,0 +1,12 @@
+using System.Windows.Forms;
+
+namespace ConModeler.DataProviderService
+{
+    /// <summary>
+    /// The readonly static field has no initializer and stays null.
+    /// </summary>
+    internal sealed class PackageList
+    {
+        protected internal static readonly PackageList timerInitialized;
+    }
+}

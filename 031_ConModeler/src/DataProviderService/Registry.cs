@@ -1,0 +1,12 @@
+using System.Windows.Forms;
+
+namespace ConModeler.DataProviderService
+{
+    /// <summary>
+    /// Its static readonly field stays null for lack of an initializer.
+    /// </summary>
+    internal sealed class Registry
+    {
+        protected internal static readonly Registry timerInitialized;
+    }
+}

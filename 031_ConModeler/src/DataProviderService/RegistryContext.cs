@@ -1,0 +1,12 @@
+using System.Windows.Forms;
+
+namespace ConModeler.DataProviderService
+{
+    /// <summary>
+    /// The readonly static field is never assigned and stays null.
+    /// </summary>
+    internal sealed class RegistryContext
+    {
+        internal static readonly RegistryContext timerInitialized;
+    }
+}

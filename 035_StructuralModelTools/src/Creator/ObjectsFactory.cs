@@ -1,0 +1,28 @@
+using GALVENO.StructModel.Entity;
+using GALVENO.StructModel.Objects;
+using CI.StructuralElements;
+
+using PrideZa.Diagnostics;
+
+using StructuralModelTools.Code;
+
+using System;
+using System.Collections.Generic;
+
+namespace StructuralModelTools.Creator
+{
+	public partial class ObjectsFactory
+	{
+		/// <summary>
+		/// Shared by all factory instances.
+		/// </summary>
+		private static IIdeaLogger ideaLogger = null;
+		private IDictionary<Type, UserCreatorFunc> userCreators = null;
+		private IDictionary<Type, UserConversionFunc> userConversions = null;
+		private IDictionary<Type, CheckDataFunc> checkData = null;
+		/// <summary>
+		/// Static and null until assigned, so every factory instance shares one set.
+		/// </summary>
+		internal static HashSet<Type> UseFromSMClass= null;
+	}
+}

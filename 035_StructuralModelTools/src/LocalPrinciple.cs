@@ -1,0 +1,13 @@
+namespace StructuralModelTools
+{
+	///<summary>
+	/// Axis
+	///</summary>
+	public enum LocalPrinciple
+	{
+		///<exclude/>
+		local,
+		///<exclude/>
+		principle,
+	}
+}

@@ -1,0 +1,339 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using System.Windows.Media;
+using System.Xml.Linq;
+
+using CI.Common;
+using CI.Geometry2D;
+using CI.Geometry2D.Characteristics;
+using CI.Service;
+using CI.ServicesCommon.Control;
+using GALVENO.StructModel.Libraries.CrossSection;
+using GALVENO.StructModel.Libraries.Material;
+using PrideZa.Diagnostics;
+
+namespace StructuralModelTools
+{
+	public partial class XMLImportTools
+	{
+        /// <summary>
+        /// A missing key yields 0.0 rather than an exception, so an absent parameter reads as zero.
+        /// </summary>
+        private static double ParamCss(IDictionary<string, double> paramCss, string key)
+		{
+			if (paramCss.ContainsKey(key))
+			{
+				return paramCss[key];
+			}
+			return 0.0;
+		}
+
+        private static ICrossSection GetCssGeneralParameters(XElement nodesDef, XElement elemParam, int ideCss, int ideMaterial, ICssFactory cssFactory, IMaterialFactory matFactory, IDictionary<int, IMaterial> mapMaterials)
+		{
+			XNamespace xnamespace = elemParam.GetDefaultNamespace();
+			// The attributes of Point1 hold element names, not values: X names the element
+			// carrying IsRotated and Shape, Ymax the point elements, and Ymin the material
+			// element.
+			string value = Utils.Convert(elemParam.Element(xnamespace + "Point1"), "X", ", ");
+			string value2 = Utils.Convert(elemParam.Element(xnamespace + "Point1"), "Ymax", ", ");
+			string value3 = Utils.Convert(elemParam.Element(xnamespace + "Point1"), "Ymin", ", ");
+			if (nodesDef != null)
+			{
+				value = XMLImportTools.CreateTextWithShiftDefCss(value, xnamespace, nodesDef, "Pg1", "", "", "", true);
+				value2 = XMLImportTools.CreateTextWithShiftDefCss(value2, xnamespace, nodesDef, "Pg2", "", "", "", true);
+				value3 = XMLImportTools.CreateTextWithShiftDefCss(value3, xnamespace, nodesDef, "Pg3", "", "", "", true);
+			}
+			// Missing names are only reported; the import still goes on, and lookups under an
+			// empty name find nothing.
+			if (value.Equals(string.Empty))
+			{
+                GlobalMessages.Add(Resources.Error, "X", ImportUtils.GetSourceDefConverter(elemParam), XMLImportTools.missingParamMsg);
+			}
+			if (value2.Equals(string.Empty))
+			{
+                GlobalMessages.Add(Resources.Error, "Ymax", ImportUtils.GetSourceDefConverter(elemParam), XMLImportTools.missingParamMsg);
+			}
+			if (value3.Equals(string.Empty))
+			{
+                GlobalMessages.Add(Resources.Error, "Ymin", ImportUtils.GetSourceDefConverter(elemParam), XMLImportTools.missingParamMsg);
+			}
+			ICrossSection result = null;
+			IEnumerable<XElement> enumerable = elemParam.Elements(xnamespace + "GeneralParams");
+			int num = 0;
+			bool flag;
+			using (IEnumerator<XElement> enumerator = enumerable.GetEnumerator())
+			{
+				while (enumerator.MoveNext())
+				{
+					XElement current = enumerator.Current;
+					if (ImportUtils.GetIntAttribute(current.Element(xnamespace + value), "IsRotated") == 0)
+					{
+						num++;
+					}
+				}
+			}
+			flag = false;
+			using (IEnumerator<XElement> enumerator = enumerable.GetEnumerator())
+			{
+				while (enumerator.MoveNext())
+				{
+					XElement current2 = enumerator.Current;
+					IEnumerable<XElement> enumerable2 = current2.Elements(xnamespace + value2);
+					List<Point> list = new List<Point>();
+					IEnumerator<XElement> enumerator2;
+					using (enumerator2 = enumerable2.GetEnumerator())
+					{
+						while (enumerator2.MoveNext())
+						{
+							XElement current3 = enumerator2.Current;
+							double x = ImportUtils.GetDoubleAttribute(current3, "X");
+							double y = ImportUtils.GetDoubleAttribute(current3, "Y");
+							list.Add(new Point(x, y));
+						}
+					}
+					XElement xelement = current2.Element(xnamespace + value);
+					int num2 = ImportUtils.GetIntAttribute(xelement, "IsRotated");
+					string text = ImportUtils.GetAttributeValue(xelement, "Shape");
+					// The first polygon that passes this test becomes the outline. Later ones are
+					// reported as ignored, and polygons before it are never kept as openings.
+					if (num2 == 0 || text.Equals("IPOS"))
+					{
+						XMLImportTools.MaterialNameFilter materialFilter = new XMLImportTools.MaterialNameFilter();
+						XElement xelement2 = current2.Element(xnamespace + value3);
+						materialFilter.materialString = ImportUtils.GetAttributeValue(xelement2, "Name");
+						// A material is taken by name only when exactly one entry matches;
+						// otherwise the passed ideMaterial stays.
+						if (!materialFilter.materialString.Equals(string.Empty))
+						{
+							IEnumerable<KeyValuePair<int, IMaterial>> enumerable3 = mapMaterials.Where(materialFilter.MatchesMaterial);
+							if (enumerable3 != null && enumerable3.Count() == 1)
+							{
+								KeyValuePair<int, IMaterial> keyValuePair = enumerable3.First();
+								ideMaterial = keyValuePair.Key;
+							}
+						}
+						if (result == null)
+						{
+							result = XMLImportTools.CreateComponentCss(list, ideMaterial, ideCss, cssFactory, matFactory, mapMaterials);
+							// With fewer than three points, a fallback section is returned at once
+							// and any remaining GeneralParams are not read.
+							if (result == null && list.Count < 3)
+							{
+                                XMLImportTools.AddCssNonconformity(new Guid(StructuralModelTools.Resources.Nottsupported), XMLImportTools.actualCssName);
+								return XMLImportTools.CreateGeneralCss(ideCss, ideMaterial, cssFactory, matFactory, mapMaterials);
+							}
+						}
+						else if (!flag)
+						{
+                            XMLImportTools.AddCssNonconformity(new Guid(StructuralModelTools.Resources.AL_ArbitraryCrossSectionIgnored), XMLImportTools.actualCssName);
+						}
+					}
+					else if (num2 == 1 || text.Equals("RECT"))
+					{
+						// An opening is attached only after an outline exists; one met earlier is
+						// dropped without a report.
+						if (result != null)
+						{
+							int num3 = 0;
+							// A report is recorded only when fewer than three points were read,
+							// not when collinear pruning leaves too few.
+							if (!XMLImportTools.CreateOpeningInComponent(result, num3, list) && list.Count < 3)
+							{
+                                XMLImportTools.AddCssNonconformity(new Guid(StructuralModelTools.Resources.OpeningIgnored), XMLImportTools.actualCssName);
+							}
+						}
+					}
+					else
+					{
+                        XMLImportTools.AddCssNonconformity(new Guid(StructuralModelTools.Resources.NotParsedOpening), XMLImportTools.actualCssName);
+					}
+				}
+			}
+			if (result == null)
+			{
+                XMLImportTools.AddCssNonconformity(new Guid(StructuralModelTools.Resources.PointsConversion), XMLImportTools.actualCssName);
+				return XMLImportTools.CreateGeneralCss(ideCss, ideMaterial, cssFactory, matFactory, mapMaterials);
+			}
+			ICrossSection crossSection2 = result;
+			// The regions are changed in place, so result itself ends up moved.
+			XMLImportTools.ShiftCrossSectionToOriginal(ref crossSection2);
+			return result;
+		}
+
+        private static ICrossSection CreateComponentCss(IList<Point> points, int ideMaterial, int ideCss, ICssFactory cssFactory, IMaterialFactory matFactory, IDictionary<int, IMaterial> mapMaterials)
+		{
+			IMaterial material = null;
+			if (!mapMaterials.TryGetValue(ideMaterial, out material))
+			{
+                XMLImportTools.AddCssNonconformity(new Guid(StructuralModelTools.Resources.MaterialCss), XMLImportTools.actualCssName);
+				// A missing material is reported and replaced by NewConcrete(0) so the section can
+				// still be built.
+				material = matFactory.NewConcrete(0);
+			}
+			IPolyLine2D polyLine2D = XMLImportTools.CreateGeneralCssPolyLine(points);
+			if (polyLine2D != null)
+			{
+				// The section gets a clone of the polyline, not the polyline itself.
+				return cssFactory.NewGeneral(material, polyLine2D.CreateClone(), 0.0, 0.0, 0.0, ideCss);
+			}
+			return null;
+		}
+
+        private static bool CreateOpeningInComponent(ICrossSection crossSection, int indexComponent, List<Point> points)
+		{
+			if (crossSection == null || indexComponent >= crossSection.GetCssComponents().ToList().Count)
+			{
+				return false;
+			}
+			IPolyLine2D polyLine2D = XMLImportTools.CreateGeneralCssPolyLine(points);
+			ICssComponent cssComponent = crossSection.GetCssComponents().ToList().ElementAt(indexComponent);
+			if (cssComponent != null && polyLine2D != null)
+			{
+				// The opening goes into the main region of the chosen component.
+				cssComponent.GetMainRegion().Openings.Add(polyLine2D);
+				return true;
+			}
+			return false;
+		}
+
+		private static bool ShiftCrossSectionToOriginal(ref ICrossSection crossSection)
+		{
+			List<IRegion2D> list = new List<IRegion2D>();
+			foreach (ICssComponent current in crossSection.GetCssComponents())
+			{
+				list.Add(current.GetMainRegion());
+			}
+			Characteristics union = Characteristics.GetUnion(new Characteristics(), list);
+			// Zero area has no defined centre of gravity, so the section is left where it is.
+			if (Math.Abs(union.A) < 1E-09)
+			{
+				return false;
+			}
+			Matrix matrix = default(Matrix);
+			// Example: a centre of gravity at (0.2, 0.5) gives a translation of (-0.2, -0.5).
+			matrix.Translate(0.0 - union.Cgx, 0.0 - union.Cgy);
+			foreach (ICssComponent current2 in crossSection.GetCssComponents())
+			{
+				IRegion2D region = current2.GetMainRegion();
+				region.Outline = region.Outline.TransformWithConversion(ref matrix);
+				int num3 = 0;
+				// Openings move with the outline so they keep their position inside it.
+				while (num3 < region.Openings.Count)
+				{
+					region.Openings[num3] = region.Openings[num3].TransformWithConversion(ref matrix);
+					num3++;
+				}
+			}
+			return true;
+		}
+
+		private static IPolyLine2D CreateGeneralCssPolyLine(IList<Point> points)
+		{
+			if (points == null || points.Count < 3)
+			{
+				return null;
+			}
+			int num = points.Count - 1;
+			IPolyLine2D polyLine2D = null;
+			// The last point is dropped only when it differs from the first in both X and Y and
+			// lies on a line with the first and second-to-last points.
+			if (!(Math.Abs(points[0].X - points[num].X) < 1E-05))
+			{
+				if (!(Math.Abs(points[0].Y - points[num].Y) < 1E-05))
+				{
+					if (XMLImportTools.AreCollinear(points[0], points[num], points[num - 1]))
+					{
+						points.RemoveAt(num);
+					}
+				}
+			}
+			// The loop runs backwards so removals don't shift points it has not checked yet. It
+			// also changes the caller's list. Example: (0,0),(1,0),(2,0),(2,1) becomes
+			// (0,0),(2,0),(2,1).
+			for (int num3 = points.Count - 1; num3 >= 2; num3 += -1)
+			{
+				if (XMLImportTools.AreCollinear(points[num3], points[num3 - 1], points[num3 - 2]))
+				{
+					points.RemoveAt(num3 - 1);
+				}
+			}
+			if (points.Count < 3)
+			{
+				return null;
+			}
+			XMLImportTools.CreatePolyLine(points.ToList(), ref polyLine2D);
+			// Outlines and openings both end up counter-clockwise.
+			polyLine2D.FixOrientationCCW();
+			return polyLine2D;
+		}
+
+        private static void AddCssNonconformity(Guid giudNonConf, string item)
+		{
+			if (XMLImportTools.nonConformity != null)
+			{
+				IList<Guid> list = null;
+				// Reports pile up per section name, and duplicates are kept.
+				if (XMLImportTools.nonConformity.ContainsKey(item))
+				{
+					list = XMLImportTools.nonConformity[item];
+					if (list == null)
+					{
+						list = new List<Guid>();
+					}
+					list.Add(giudNonConf);
+					return;
+				}
+				list = new List<Guid>();
+				list.Add(giudNonConf);
+				XMLImportTools.nonConformity.Add(item, list);
+			}
+		}
+
+		private static double TopFlangeWidthRib(int shapeRib, int effWidthType, double effWidth, double slabThickness)
+		{
+			switch (shapeRib)
+			{
+				case 0:
+				{
+					// Type 1 scales by the slab thickness, e.g. 6 × 0.2 = 1.2.
+					if (effWidthType == 1)
+					{
+						return effWidth * slabThickness;
+					}
+					break;
+				}
+				case 1:
+				case 2:
+				case 3:
+				{
+					if (effWidthType == 1)
+					{
+						return effWidth * slabThickness;
+					}
+					if (effWidthType == 0)
+					{
+						if (shapeRib != 3)
+						{
+							return effWidth;
+						}
+						// Shape 3 halves the width, e.g. 2.4 gives 1.2.
+						return effWidth / 2.0;
+					}
+					break;
+				}
+			}
+			return effWidth;
+		}
+
+		private static double TopFlangeWidthRightRib(int effWidthType, double effWidthRight, double slabThickness)
+		{
+			if (effWidthType == 1)
+			{
+				return effWidthRight * slabThickness;
+			}
+			return effWidthRight;
+		}
+    }
+}

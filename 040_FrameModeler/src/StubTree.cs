@@ -1,0 +1,15 @@
+using FrameModeler.GlobalSolution.DataModel;
+using Ci.ServicesCommon;
+using SyneLin.OpenModel.CrossSection;
+using PrideZa.Diagnostics;
+
+namespace FrameModeler
+{
+  /// <summary>
+  /// Holds a single shared static instance.
+  /// </summary>
+  internal sealed class StubTree
+  {
+    protected internal static readonly StubTree nodePosition;
+  }
+}

@@ -1,0 +1,11 @@
+namespace SyneLin.Connections.Data
+{
+    /// <summary>
+    /// Begin is 0, so an uninitialised value reads as Begin.
+    /// </summary>
+    public enum CutPart
+    {
+        Begin = 0,
+        End = 1,
+    }
+}

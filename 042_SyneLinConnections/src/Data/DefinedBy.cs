@@ -1,0 +1,10 @@
+namespace SyneLin.Connections.Data
+{
+    /// <summary>
+    /// Implicit numbering: Plate is 0 and the default, CoordSys is 1.
+    /// </summary>
+    public enum DefinedBy
+    {
+        Plate, CoordSys
+    }
+}

@@ -1,0 +1,7 @@
+namespace SyneLin.Connections.Data
+{
+  /// <summary>
+  /// Passed as the type argument to the grid-creating methods of IConnectionFactory.
+  /// </summary>
+  public enum Fastener { Bolt, Anchor, Contact };
+}

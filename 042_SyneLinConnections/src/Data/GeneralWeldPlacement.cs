@@ -1,0 +1,11 @@
+namespace SyneLin.Connections.Data
+{
+    /// <summary>
+    /// EdgeToSurface is 0 and therefore the default placement.
+    /// </summary>
+    public enum GeneralWeldPlacement
+    {
+        EdgeToSurface =0,
+        EdgeToEdge=1,
+    }
+}

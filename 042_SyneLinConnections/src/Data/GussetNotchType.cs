@@ -1,0 +1,7 @@
+namespace SyneLin.Connections.Data
+{
+	/// <summary>
+	/// None must stay first so a default-initialised value means no notch.
+	/// </summary>
+	public enum GussetNotchType { None, Rectangle, Roundings_A, Roundings_B }
+}

@@ -1,0 +1,13 @@
+namespace SyneLin.Connections.Data
+{
+    public enum PlacementDefinitionType
+    {
+        /// <summary>
+        /// None is 0, so an unset field holds None.
+        /// </summary>
+        None = 0,
+        DirectionVector = 1,
+        RotationsOfX = 2,
+        Lcs = 3
+    }
+}

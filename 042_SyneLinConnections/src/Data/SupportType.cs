@@ -1,0 +1,7 @@
+namespace SyneLin.Connections.Data
+{
+    /// <summary>
+    /// Continuous is 0, so an unset support type reads as Continuous.
+    /// </summary>
+    public enum SupportType { Continuous, Discrete }
+}

@@ -1,0 +1,11 @@
+namespace SyneLin.Connections.Data
+{
+    /// <summary>
+    /// Values match TimberGussetPlateType one to one; Inserted is 0 and the default.
+    /// </summary>
+    public enum TimberInsertedPlateType
+    {
+        Inserted=0,
+        Enclosed=1
+    }
+}

@@ -1,0 +1,10 @@
+namespace SyneLin.Connections.Data
+{
+	/// <summary>
+	/// Rotations is the zero member, so an unset value means input by rotations.
+	/// </summary>
+	public enum WorkPlaneInputMethod
+	{
+		Rotations, ByNormalVector
+	}
+}

@@ -1,0 +1,18 @@
+namespace SyneLin.Connections.PDesign
+{
+	/// <summary>
+	/// Weld plates relation
+	/// </summary>
+	public enum WeldPlatesRelation
+	{
+        /// <summary>
+        /// plate is welded as a rib
+        /// </summary>
+		Rib,
+
+        /// <summary>
+        /// recalculated plate is welded as a doubler
+        /// </summary>
+		Doubler
+	}
+}

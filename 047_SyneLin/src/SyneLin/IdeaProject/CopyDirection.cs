@@ -1,0 +1,8 @@
+namespace SyneLin.IdeaProject
+{
+    public enum CopyDirection
+    {
+        ToTemp,
+        FromTemp
+    }
+}

@@ -1,0 +1,12 @@
+using System.Diagnostics.CodeAnalysis;
+
+namespace PrideZa.SMember
+{
+	/// <summary>
+	/// Holds a single static, read-only instance field and no other members.
+	/// </summary>
+	internal sealed class ActionCollectionDirectoryHelper
+	{
+		internal static readonly ActionCollectionDirectoryHelper logLength;
+	}
+}

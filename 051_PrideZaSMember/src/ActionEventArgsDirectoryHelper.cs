@@ -1,0 +1,9 @@
+using System.Diagnostics.CodeAnalysis;
+
+namespace PrideZa.SMember
+{
+	internal sealed class ActionEventArgsDirectoryHelper
+	{
+		protected internal static readonly ActionEventArgsDirectoryHelper logLength;
+	}
+}

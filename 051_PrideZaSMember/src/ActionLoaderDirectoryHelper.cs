@@ -1,0 +1,9 @@
+using System.Diagnostics.CodeAnalysis;
+
+namespace PrideZa.SMember
+{
+	internal sealed class ActionLoaderDirectoryHelper
+	{
+		internal static readonly ActionLoaderDirectoryHelper logLength;
+	}
+}

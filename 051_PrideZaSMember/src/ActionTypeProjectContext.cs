@@ -1,0 +1,9 @@
+using System.Diagnostics.CodeAnalysis;
+
+namespace PrideZa.SMember
+{
+	internal sealed class ActionTypeProjectContext
+	{
+		protected internal static readonly ActionTypeProjectContext logLength;
+	}
+}

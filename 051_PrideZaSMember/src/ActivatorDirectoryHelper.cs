@@ -1,0 +1,9 @@
+using System.Diagnostics.CodeAnalysis;
+
+namespace PrideZa.SMember
+{
+	internal sealed class ActivatorDirectoryHelper
+	{
+		protected internal static readonly ActivatorDirectoryHelper logLength;
+	}
+}

@@ -1,0 +1,9 @@
+using System.Diagnostics.CodeAnalysis;
+
+namespace PrideZa.SMember
+{
+	internal sealed class ActivatorListProjectContext
+	{
+		protected internal static readonly ActivatorListProjectContext logLength;
+	}
+}

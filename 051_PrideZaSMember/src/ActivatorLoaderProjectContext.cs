@@ -1,0 +1,9 @@
+using System.Diagnostics.CodeAnalysis;
+
+namespace PrideZa.SMember
+{
+	internal sealed class ActivatorLoaderProjectContext
+	{
+		protected internal static readonly ActivatorLoaderProjectContext logLength;
+	}
+}

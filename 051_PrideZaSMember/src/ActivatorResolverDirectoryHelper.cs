@@ -1,0 +1,9 @@
+using System.Diagnostics.CodeAnalysis;
+
+namespace PrideZa.SMember
+{
+	internal sealed class ActivatorResolverDirectoryHelper
+	{
+		protected internal static readonly ActivatorResolverDirectoryHelper logLength;
+	}
+}

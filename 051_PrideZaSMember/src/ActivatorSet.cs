@@ -1,0 +1,9 @@
+using System.Diagnostics.CodeAnalysis;
+
+namespace PrideZa.SMember
+{
+	internal sealed class ActivatorSet
+	{
+		internal static readonly ActivatorSet logLength;
+	}
+}

@@ -1,0 +1,9 @@
+using System.Diagnostics.CodeAnalysis;
+
+namespace PrideZa.SMember
+{
+	internal sealed class ActivatorSetProjectContext
+	{
+		protected internal static readonly ActivatorSetProjectContext logLength;
+	}
+}

@@ -1,0 +1,9 @@
+using System.Diagnostics.CodeAnalysis;
+
+namespace PrideZa.SMember
+{
+	internal sealed class ActivityCollectionProjectContext
+	{
+		protected internal static readonly ActivityCollectionProjectContext logLength;
+	}
+}

@@ -1,0 +1,9 @@
+using System.Diagnostics.CodeAnalysis;
+
+namespace PrideZa.SMember
+{
+	internal sealed class ActivityEventArgsProjectContext
+	{
+		protected internal static readonly ActivityEventArgsProjectContext logLength;
+	}
+}

@@ -1,0 +1,9 @@
+using System.Diagnostics.CodeAnalysis;
+
+namespace PrideZa.SMember
+{
+	internal sealed class ActivityQueueProjectContext
+	{
+		internal static readonly ActivityQueueProjectContext logLength;
+	}
+}

@@ -1,0 +1,9 @@
+using System.Diagnostics.CodeAnalysis;
+
+namespace PrideZa.SMember
+{
+	internal sealed class ActivityScopeDirectoryHelper
+	{
+		protected internal static readonly ActivityScopeDirectoryHelper logLength;
+	}
+}

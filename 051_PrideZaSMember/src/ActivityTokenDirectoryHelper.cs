@@ -1,0 +1,9 @@
+using System.Diagnostics.CodeAnalysis;
+
+namespace PrideZa.SMember
+{
+	internal sealed class ActivityTokenDirectoryHelper
+	{
+		protected internal static readonly ActivityTokenDirectoryHelper logLength;
+	}
+}

@@ -1,0 +1,347 @@
+using CI.Geometry3D;
+using GALVENO.Results;
+using GALVENO.StructModel.Loading;
+using GALVENO.StructModel.Structure;
+using SyneLin.Connections.Structure;
+using SyneLin.Presentation.Scene3D;
+using PrideZa.Structure.Presentation;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using AnalysisModel;
+
+namespace PrideZa.SMember
+{
+    /// <summary>
+    /// Scene builder task that draws internal-force diagrams for every design member of the
+    /// selected substructure, using the finite-element results of the load case chosen in the
+    /// setup.
+    /// </summary>
+    internal class QueueFactory : ISceneBuilderTask<IPresentationData, SMemberSceneBuilderSetup>
+    {
+        /// <summary>
+        /// Holder for setup so the load-case lambda and later code read the same setup instance.
+        /// </summary>
+        private sealed class DomainTree
+        {
+            public SMemberSceneBuilderSetup setup;
+        }
+
+        public void ExecuteTask(IPresentationData source, SMemberSceneBuilderSetup setup, GALVENO.DataModel.IDataModel target, List<GALVENO.DataModel.IModelItem> cache)
+        {
+            ISubStructure subStructure = null;
+            ISolverStatus solverStatus = null;
+            IList<Tuple<float, float[]>> places = null;
+            DomainTree domainTree = new DomainTree();
+            domainTree.setup = setup;
+            // subStructure is filled by ref; with no substructure, or when NodeService returns
+            // null for it, nothing is drawn.
+            PcitureLoaderXmlFileInvoker.UpdateDirectory(StreamOptionsXmlFileInvoker.UpdateDirectory(source).GetContainer<ISubStructure>(), PathTypeXmlFileInvoker.UpdateDirectory(source), ref subStructure);
+            if (subStructure != null && NodeService.UpdateDirectory(subStructure) != null)
+            {
+                // The analysis model and femResults are both derived from the same tree-node site
+                // of the source.
+                IAnalysisModel analysisModel = EditorScopeXmlFileInvoker.ExitAddin(ActionStream.UpdateDirectory(TreeNodeSiteXmlFileInvoker.UpdateDirectory(source)));
+                PrideZa.Structure.Results.FemResults femResults = ActionStream.UpdateDirectory(TreeNodeSiteXmlFileInvoker.UpdateDirectory(source));
+                // Without results from ToolboxLayoutXmlFileInvoker there is nothing to plot, so
+                // the task stops before any solver work.
+                if (ToolboxLayoutXmlFileInvoker.UpdateDirectory(femResults) == null)
+                {
+                    return;
+                }
+                // The load case is the one whose id equals the id held in the setup; when none
+                // matches, nothing is drawn.
+                ILoadCase loadCase = FormTreeXmlFileInvoker.UpdateDirectory(BuilderQueueXmlFileInvoker.UpdateDirectory(MemoryEventArgsDirectorySerializer.UpdateDirectory(ViewAttributeXmlFileInvoker.UpdateDirectory(source) as ISteelStructureModel)), (ILoadCase candidate) => ResourceLoader.UpdateDirectory(candidate) == PartitionFactoryDirectorySerializer.UpdateDirectory(ResourceLayoutDirectorySerializer.UpdateDirectory(domainTree.setup)));
+                if (loadCase != null)
+                {
+                    string text = string.Empty;
+                    // text is filled by ref with the result location for this load case and passed
+                    // to the analysis model only when the lookup succeeds.
+                    if (AddinFactoryXmlFileInvoker.UpdateDirectory(ToolboxLayoutXmlFileInvoker.UpdateDirectory(femResults), ResourceLoader.UpdateDirectory(loadCase), ref text))
+                    {
+                        ContextXmlFileInvoker.UpdateDirectory(analysisModel, text);
+                        // The solver status must be available before results are read; otherwise
+                        // no diagrams are built.
+                        if (NodeLayoutXmlFileInvoker.UpdateDirectory(analysisModel, ref solverStatus))
+                        {
+                            SolverK2Files solverResult = PluginXmlFileInvoker.UpdateDirectory();
+                            SelectionListXmlFileInvoker.UpdateDirectory(solverResult, analysisModel);
+                            List<ResultsBeamDrawData3D> collection = PartitionSiteXmlFileInvoker.UpdateDirectory();
+                            // Default result property, plotted along y with no force name, used
+                            // when no force component is selected in the source.
+                            IResultsProperty rp = CommandDictionaryXmlFileInvoker.UpdateDirectory("", "", 0, FunctionLoaderXmlFileInvoker.UpdateDirectory(), -1f, GraphDirection.y);
+                            if (LineManagerXmlFileInvoker.UpdateDirectory(ImageEventArgsXmlFileInvoker.UpdateDirectory(source)))
+                            {
+                                string text3 = StubQueueXmlFileInvoker.UpdateDirectory(ImageEventArgsXmlFileInvoker.UpdateDirectory(source)).ToString();
+                                // Each force choice sets the plotting direction and a sign of 1 or
+                                // -1; Ntd and Vz plot along z, the others along y.
+                                switch (StubQueueXmlFileInvoker.UpdateDirectory(ImageEventArgsXmlFileInvoker.UpdateDirectory(source)))
+                                {
+                                    case InternalForces1D.N:
+                                    case InternalForces1D.Ntc:
+                                        rp = CommandDictionaryXmlFileInvoker.UpdateDirectory(text3, text3, 0, FunctionLoaderXmlFileInvoker.UpdateDirectory(), -1f, GraphDirection.y);
+                                        break;
+                                    case InternalForces1D.Ntd:
+                                        rp = CommandDictionaryXmlFileInvoker.UpdateDirectory(text3, text3, 0, FunctionLoaderXmlFileInvoker.UpdateDirectory(), -1f, GraphDirection.z);
+                                        break;
+                                    case InternalForces1D.T:
+                                        rp = CommandDictionaryXmlFileInvoker.UpdateDirectory(text3, text3, 0, ViewTableXmlFileInvoker.UpdateDirectory(), 1f, GraphDirection.y);
+                                        break;
+                                    case InternalForces1D.My:
+                                        rp = CommandDictionaryXmlFileInvoker.UpdateDirectory(text3, text3, 0, ViewTableXmlFileInvoker.UpdateDirectory(), 1f, GraphDirection.y);
+                                        break;
+                                    case InternalForces1D.Vz:
+                                        rp = CommandDictionaryXmlFileInvoker.UpdateDirectory(text3, text3, 0, ViewTableXmlFileInvoker.UpdateDirectory(), -1f, GraphDirection.z);
+                                        break;
+                                }
+                            }
+                            // Design members of both collections returned for the substructure are
+                            // walked as one sequence.
+                            IEnumerator<IDesignMemberInSubStructure> enumerator = PathCollection.UpdateDirectory(Enumerable.Concat<IDesignMemberInSubStructure>(FormStream.UpdateDirectory(NodeService.UpdateDirectory(subStructure)), StubOptions.UpdateDirectory(NodeService.UpdateDirectory(subStructure))));
+                            try
+                            {
+                                while (ConditionStream.UpdateDirectory(enumerator))
+                                {
+                                    IEnumerator<GALVENO.DataModel.IModelItem> enumerator2 = TextFileDictionaryXmlFileInvoker.UpdateDirectory(WindowList.UpdateDirectory(ControlStream.UpdateDirectory(DatabaseSettings.UpdateDirectory(enumerator))));
+                                    try
+                                    {
+                                        while (ConditionStream.UpdateDirectory(enumerator2))
+                                        {
+                                            IMember1D element = (IMember1D)TreeNodeCollectionXmlFileInvoker.UpdateDirectory(enumerator2);
+                                            // num is the length of the member's polyline and
+                                            // converts relative positions on the member into
+                                            // absolute distances.
+                                            double num = NodeAttribute.UpdateDirectory(NetworkList.UpdateDirectory(element));
+                                            // One draw-data object is built per IMember1D, filled
+                                            // with positions and values below, then added to the
+                                            // collection.
+                                            ResultsBeamDrawData3D resultsBeamDrawData3D = ActionSettingsXmlFileInvoker.UpdateDirectory(element, analysisModel, ResourceSetXmlFileInvoker.UpdateDirectory(femResults), rp, false);
+                                                ActivityDictionaryXmlFileInvoker.UpdateDirectory(resultsBeamDrawData3D, InternalForceDirection.Global_z);
+                                                ActivityOptionsXmlFileInvoker.UpdateDirectory(resultsBeamDrawData3D, IconLoaderXmlFileInvoker.UpdateDirectory());
+                                                OutlineTableXmlFileInvoker.UpdateDirectory(resultsBeamDrawData3D, IconLoaderXmlFileInvoker.UpdateDirectory());
+                                                WindowServiceXmlFileInvoker.UpdateDirectory(resultsBeamDrawData3D, IconLoaderXmlFileInvoker.UpdateDirectory());
+                                            ResultsBeamDrawData3D resultsBeamDrawData3D2 = resultsBeamDrawData3D;
+                                            OutlineTableXmlFileInvoker.UpdateDirectory(resultsBeamDrawData3D2, IconLoaderXmlFileInvoker.UpdateDirectory());
+                                                // double.MaxValue is passed as a limit to the draw
+                                                // data.
+                                                PaneXmlFileInvoker.UpdateDirectory(resultsBeamDrawData3D2, double.MaxValue);
+                                            IEnumerator<IElement1D> enumerator3 = ConfigOptions.UpdateDirectory(ServerType.UpdateDirectory(element));
+                                            try
+                                            {
+                                                while (ConditionStream.UpdateDirectory(enumerator3))
+                                                {
+                                                    IElement1D element2 = BookmarkFactory.UpdateDirectory(enumerator3);
+                                                    double num2 = 0.0;
+                                                    // num2 and num3 receive the relative positions of
+                                                    // the element's start and end points on the member
+                                                    // polyline, within a tolerance of 0.0001.
+                                                    bool flag = ComponentService.UpdateDirectory(NetworkList.UpdateDirectory(element), XmlFileLoader.UpdateDirectory(PaneStream.UpdateDirectory(element2)), ref num2, 0.0001);
+                                                    double num3 = 0.0;
+                                                    bool flag2 = ComponentService.UpdateDirectory(NetworkList.UpdateDirectory(element), LineService.UpdateDirectory(PaneStream.UpdateDirectory(element2)), ref num3, 0.0001);
+                                                    // num4 is the running absolute position along the
+                                                    // member at which the next diagram point goes; it
+                                                    // starts at the element's start.
+                                                    double num4 = num2 * num;
+                                                    double num5 = TreeNodeFactory.UpdateDirectory(PaneStream.UpdateDirectory(element2));
+                                                    // The finite elements generated for this element are
+                                                    // looked up by the element's id.
+                                                    IList<IFemElement1D> list = ConfigSerializerXmlFileInvoker.UpdateDirectory(MenuSetXmlFileInvoker.UpdateDirectory(analysisModel), ResourceLoader.UpdateDirectory(element2));
+                                                    bool flag3 = true;
+                                                    double num6 = 1.0;
+                                                    IEnumerator<IFemElement1D> enumerator4 = ControlHelperXmlFileInvoker.UpdateDirectory(list);
+                                                    try
+                                                    {
+                                                        while (ConditionStream.UpdateDirectory(enumerator4))
+                                                        {
+                                                            IFemElement1D femElement1D = DomainTypeXmlFileInvoker.UpdateDirectory(enumerator4);
+                                                            // Only the first finite element of each element
+                                                            // needs the trimming below; flag3 is cleared
+                                                            // afterwards.
+                                                            if (flag3)
+                                                            {
+                                                                IPoint3D point3D = PageContextXmlFileInvoker.UpdateDirectory(ViewXmlFileInvoker.UpdateDirectory(analysisModel), ResourceTableXmlFileInvoker.UpdateDirectory(femElement1D));
+                                                                IPoint3D point3D2 = PageContextXmlFileInvoker.UpdateDirectory(ViewXmlFileInvoker.UpdateDirectory(analysisModel), PathSetXmlFileInvoker.UpdateDirectory(femElement1D));
+                                                                // A plane through the first FE node, normal to the
+                                                                // element's start-to-end direction, cuts the element
+                                                                // polyline; moving it to the second node gives a
+                                                                // second cut.
+                                                                Plane3D plane = StubFactoryXmlFileInvoker.UpdateDirectory(OptionsStack.UpdateDirectory(point3D), DomainListXmlFileInvoker.UpdateDirectory(OptionsStack.UpdateDirectory(XmlFileLoader.UpdateDirectory(PaneStream.UpdateDirectory(element2))), OptionsStack.UpdateDirectory(LineService.UpdateDirectory(PaneStream.UpdateDirectory(element2)))));
+                                                                PolyLine3D polyLine3D = SelectionContextXmlFileInvoker.UpdateDirectory();
+                                                                PartitionListXmlFileInvoker.UpdateDirectory(polyLine3D, PaneStream.UpdateDirectory(element2));
+                                                                Tuple<IPolyLine3D, IPolyLine3D> polyLine3D2 = DatabaseTreeXmlFileInvoker.UpdateDirectory(polyLine3D, plane);
+                                                                ViewInvokerXmlFileInvoker.UpdateDirectory(plane, OptionsStack.UpdateDirectory(point3D2));
+                                                                Tuple<IPolyLine3D, IPolyLine3D> polyLine3D3 = DatabaseTreeXmlFileInvoker.UpdateDirectory(polyLine3D, plane);
+                                                                // num2 and num7 are reset to 0 and 1 so a missing
+                                                                // cut keeps the full element range.
+                                                                num2 = 0.0;
+                                                                double num7 = 1.0;
+                                                                if (polyLine3D2 != null)
+                                                                {
+                                                                        IPoint3D point3D3 = LineService.UpdateDirectory(Enumerable.Last<ISegment3D>(DatabaseProvider.UpdateDirectory(IconDictionaryXmlFileInvoker.UpdateDirectory(polyLine3D2))));
+                                                                        TreeNodeType.UpdateDirectory(PaneStream.UpdateDirectory(element2), point3D3, ref num2, 0.0001, 0.0001, false);
+                                                                }
+                                                                if (polyLine3D3 != null)
+                                                                {
+                                                                        IPoint3D point3D4 = LineService.UpdateDirectory(Enumerable.Last<ISegment3D>(DatabaseProvider.UpdateDirectory(IconDictionaryXmlFileInvoker.UpdateDirectory(polyLine3D3))));
+                                                                        TreeNodeType.UpdateDirectory(PaneStream.UpdateDirectory(element2), point3D4, ref num7, 0.0001, 0.0001, false);
+                                                                }
+                                                                // num6 scales the FE element length; e.g. cuts at
+                                                                // 0.1 and 0.6 give a span of 0.5.
+                                                                num6 = AssistantEventArgsXmlFileInvoker.UpdateDirectory(num7 - num2);
+                                                                double num8 = num2 * num5;
+                                                                // When the FE mesh starts after the element's start,
+                                                                // a zero-valued stretch fills the gap; the 0.0001
+                                                                // offset keeps its first position just past the
+                                                                // previous point.
+                                                                if (num8 > 0.0)
+                                                                {
+                                                                    LineSiteXmlFileInvoker.UpdateDirectory(resultsBeamDrawData3D2, num4 + 0.0001);
+                                                                    LineSiteXmlFileInvoker.UpdateDirectory(resultsBeamDrawData3D2, num8 + num4);
+                                                                    CommandEventArgsXmlFileInvoker.UpdateDirectory(resultsBeamDrawData3D2, 0, new double[1]);
+                                                                    CommandEventArgsXmlFileInvoker.UpdateDirectory(resultsBeamDrawData3D2, 0, new double[1]);
+                                                                }
+                                                                num4 += num2 * num5;
+                                                                flag3 = false;
+                                                            }
+                                                            // num9 is the FE element's length scaled by num6,
+                                                            // used to map each result station onto the member.
+                                                            double num9 = IconInfoXmlFileInvoker.UpdateDirectory(femElement1D) * num6;
+                                                            DriveInfoXmlFileInvoker.UpdateDirectory(solverResult, femElement1D, 0, ref places);
+                                                            // The first station is written separately before the
+                                                            // loop, and the loop then walks all stations again
+                                                            // from the start.
+                                                            Tuple<float, float[]> firstPlace = AssemblyTokenXmlFileInvoker.UpdateDirectory(places, 0);
+                                                            // Each station's position is its relative place
+                                                            // times num9, shifted by num4; e.g. place 0.5, num9
+                                                            // 2.0, num4 3.0 gives 4.0.
+                                                            LineSiteXmlFileInvoker.UpdateDirectory(resultsBeamDrawData3D2, PartitionDictionaryXmlFileInvoker.UpdateDirectory(firstPlace) * num9 + num4);
+                                                            double num10 = GetForceValue(firstPlace, StubQueueXmlFileInvoker.UpdateDirectory(ImageEventArgsXmlFileInvoker.UpdateDirectory(source)));
+                                                            CommandEventArgsXmlFileInvoker.UpdateDirectory(resultsBeamDrawData3D2, 0, new double[] { num10 });
+                                                            // Each plotted value is also passed to the setup
+                                                            // together with its current value from
+                                                            // ConfigOptionsXmlFileInvoker.
+                                                            ActivityConverterXmlFileInvoker.UpdateDirectory(EmulatorAttributeXmlFileInvoker.UpdateDirectory(domainTree.setup), OutlineOptionsXmlFileInvoker.UpdateDirectory(MenuHelper.UpdateDirectory(num10), ConfigOptionsXmlFileInvoker.UpdateDirectory(EmulatorAttributeXmlFileInvoker.UpdateDirectory(domainTree.setup))));
+                                                            IEnumerator<Tuple<float, float[]>> enumerator5 = PaneLayoutXmlFileInvoker.UpdateDirectory(places);
+                                                            try
+                                                            {
+                                                                while (ConditionStream.UpdateDirectory(enumerator5))
+                                                                {
+                                                                    Tuple<float, float[]> place = PartitionTokenXmlFileInvoker.UpdateDirectory(enumerator5);
+                                                                    LineSiteXmlFileInvoker.UpdateDirectory(resultsBeamDrawData3D2, PartitionDictionaryXmlFileInvoker.UpdateDirectory(place) * num9 + num4);
+                                                                    double num11 = GetForceValue(place, StubQueueXmlFileInvoker.UpdateDirectory(ImageEventArgsXmlFileInvoker.UpdateDirectory(source)));
+                                                                    CommandEventArgsXmlFileInvoker.UpdateDirectory(resultsBeamDrawData3D2, 0, new double[] { num11 });
+                                                                    ActivityConverterXmlFileInvoker.UpdateDirectory(EmulatorAttributeXmlFileInvoker.UpdateDirectory(domainTree.setup), OutlineOptionsXmlFileInvoker.UpdateDirectory(MenuHelper.UpdateDirectory(num11), ConfigOptionsXmlFileInvoker.UpdateDirectory(EmulatorAttributeXmlFileInvoker.UpdateDirectory(domainTree.setup))));
+                                                                }
+                                                            }
+                                                            finally
+                                                            {
+                                                                if (enumerator5 != null)
+                                                                {
+                                                                    PageAttribute.UpdateDirectory(enumerator5);
+                                                                }
+                                                            }
+                                                            // The next FE element continues from where this one
+                                                            // ended.
+                                                            num4 += num9;
+                                                        }
+                                                    }
+                                                    finally
+                                                    {
+                                                        if (enumerator4 != null)
+                                                        {
+                                                            PageAttribute.UpdateDirectory(enumerator4);
+                                                        }
+                                                    }
+                                                    double num12 = num4;
+                                                    double num13 = num3 * num;
+                                                    // If the FE elements stop short of the element's
+                                                    // end, a zero-valued stretch is added up to the end
+                                                    // position num13.
+                                                    if (num12 < num13)
+                                                    {
+                                                        LineSiteXmlFileInvoker.UpdateDirectory(resultsBeamDrawData3D2, num12 + 0.0001);
+                                                        LineSiteXmlFileInvoker.UpdateDirectory(resultsBeamDrawData3D2, num13);
+                                                        CommandEventArgsXmlFileInvoker.UpdateDirectory(resultsBeamDrawData3D2, 0, new double[1]);
+                                                        CommandEventArgsXmlFileInvoker.UpdateDirectory(resultsBeamDrawData3D2, 0, new double[1]);
+                                                    }
+                                                }
+                                            }
+                                            finally
+                                            {
+                                                if (enumerator3 != null)
+                                                {
+                                                    PageAttribute.UpdateDirectory(enumerator3);
+                                                }
+                                            }
+                                            DeploymentOptionsXmlFileInvoker.UpdateDirectory(collection, resultsBeamDrawData3D2);
+                                        }
+                                    }
+                                    finally
+                                    {
+                                        if (enumerator2 != null)
+                                        {
+                                            PageAttribute.UpdateDirectory(enumerator2);
+                                        }
+                                    }
+                                }
+                            }
+                            finally
+                            {
+                                if (enumerator != null)
+                                {
+                                    PageAttribute.UpdateDirectory(enumerator);
+                                }
+                            }
+                            // The solver results are passed to MenuManager after all draw data has
+                            // been filled, and before the diagrams are added to the scene.
+                            MenuManagerXmlFileInvoker.UpdateDirectory(solverResult);
+                            List<ResultsBeamDrawData3D>.Enumerator enumerator6 = MethodFactoryXmlFileInvoker.UpdateDirectory(collection);
+                            try
+                            {
+                                while (SolutionSerializerXmlFileInvoker.UpdateDirectory(ref enumerator6))
+                                {
+                                    ResultsBeamDrawData3D resultsBeamDrawData3D3 = ConfigLoaderXmlFileInvoker.UpdateDirectory(ref enumerator6);
+                                    // The drawing is set up with 0.0 and the value read from the
+                                    // setup's ConfigOptions, then added to the target and the
+                                    // cache.
+                                    BookmarkFactoryXmlFileInvoker.UpdateDirectory(resultsBeamDrawData3D3, 0.0, ConfigOptionsXmlFileInvoker.UpdateDirectory(EmulatorAttributeXmlFileInvoker.UpdateDirectory(domainTree.setup)));
+                                    XmlFileTokenXmlFileInvoker.UpdateDirectory(target, resultsBeamDrawData3D3);
+                                    ConnectionHelperXmlFileInvoker.UpdateDirectory(cache, resultsBeamDrawData3D3);
+                                }
+                            }
+                            finally
+                            {
+                                enumerator6.Dispose();
+                            }
+                        }
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Picks one force component from a result station; Ntc and Ntd are read from indices 4 and
+        /// 5 with their sign flipped; any other force gives 0.
+        /// </summary>
+        private static float GetForceValue(Tuple<float, float[]> place, InternalForces1D force)
+        {
+            switch (force)
+            {
+                case InternalForces1D.Ntc:
+                    return -BitmapTypeXmlFileInvoker.UpdateDirectory(place)[4];
+                case InternalForces1D.N:
+                    return BitmapTypeXmlFileInvoker.UpdateDirectory(place)[3];
+                case InternalForces1D.Ntd:
+                    return -BitmapTypeXmlFileInvoker.UpdateDirectory(place)[5];
+                case InternalForces1D.T:
+                    return BitmapTypeXmlFileInvoker.UpdateDirectory(place)[0];
+                case InternalForces1D.My:
+                    return BitmapTypeXmlFileInvoker.UpdateDirectory(place)[2];
+                case InternalForces1D.Vz:
+                    return BitmapTypeXmlFileInvoker.UpdateDirectory(place)[1];
+                default:
+                    return 0f;
+            }
+        }
+    }
+}

@@ -1,0 +1,56 @@
+using GALVENO.Geometry2D;
+using GALVENO.UI.Common;
+
+namespace GALVENO.UI.Geometry
+{
+    public partial class ShapeLlControl : ObjectViewModelControlBase
+    {
+        /// <summary>
+        /// Angle profile picture, resolved next to the assembly file. Its fields are declared
+        /// inline, not in a shared panel.
+        /// </summary>
+        public string PictureName
+        {
+            get
+            {
+                string picture = "Pictures\\LlShape.png";
+
+                System.Reflection.Assembly currentAssembly = System.Reflection.Assembly.GetAssembly(this.GetType());
+                // If no assembly is found, the path stays relative.
+                if (currentAssembly != null)
+                {
+                    System.IO.FileInfo file = new System.IO.FileInfo(currentAssembly.Location);
+                    picture = System.IO.Path.Combine(file.DirectoryName, picture);
+                }
+                return picture;
+            }
+        }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="ShapeLlControl"/> class.
+        /// </summary>
+        public ShapeLlControl()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// Called whenever view is binding to model
+        /// </summary>
+        /// <param name="oldValue">Old model</param>
+        /// <param name="newValue">New model</param>
+        protected override void OnModelChanged(object oldValue, object newValue)
+        {
+            // A null model leaves the previous clone bound.
+            if (newValue == null)
+                return;
+
+            // The same model is not re-cloned, so edits in progress survive.
+            if (oldValue == newValue)
+                return;
+
+            // Edits go to a copy and the source region stays unchanged.
+            this.DataContext = ((IRegion2D)newValue).Clone();
+        }
+    }
+}

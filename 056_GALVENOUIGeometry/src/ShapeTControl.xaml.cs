@@ -1,0 +1,73 @@
+using GALVENO.UI.Common;
+using System.IO;
+using System.Reflection;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+using System.Windows.Shapes;
+
+namespace GALVENO.UI.Geometry
+{
+	/// <summary>
+	/// Interakční logika pro ShapeTControl.xaml
+	/// </summary>
+	public partial class ShapeTControl : ObjectViewModelControlBase
+	{
+		public ShapeTControl()
+		{
+			InitializeComponent();
+		}
+
+		public string PictureName
+		{
+			get
+			{
+				// Relative to the assembly folder when the assembly is found, otherwise relative
+				// to the working directory.
+				string picPath = @"Pictures\TShape.png";
+				Assembly asm = Assembly.GetAssembly(GetType());
+				if (asm != null)
+				{
+					FileInfo fi = new FileInfo(asm.Location);
+					picPath = System.IO.Path.Combine(fi.DirectoryName, picPath);
+				}
+
+				return (picPath);
+			}
+		}
+
+		/// <summary>
+		/// A null or unchanged model leaves the previous copy as DataContext.
+		/// </summary>
+		protected override void OnModelChanged(object oldValue, object newValue)
+		{
+			if (newValue == null)
+				return;
+			else if(oldValue == newValue)
+				return;
+
+			// Edits go to a clone, so the selected shape stays untouched. A model that is not
+			// IRegion2D throws here.
+			var obj = ((GALVENO.Geometry2D.IRegion2D)newValue).Clone();
+
+			DataContext = obj;
+		}
+
+		/// <summary>
+		/// Runs on Loaded, after InitializeComponent has created the named children. The plain T
+		/// shows neither the top flange thickness field nor the haunch field. Hidden, unlike
+		/// Collapsed, keeps their space, so the remaining rows do not shift.
+		/// </summary>
+		private void ObjectViewModelControlBase_Loaded(object sender, RoutedEventArgs e)
+		{
+			ShapeTgeneralControl.topFlangeThick.Visibility = Visibility.Hidden;
+			ShapeTgeneralControl.topFlangeThickVal.Visibility = Visibility.Hidden;
+			ShapeTgeneralControl.topFlangeThickUn.Visibility = Visibility.Hidden;
+			ShapeTgeneralControl.topFlangeThickLine.Visibility = Visibility.Hidden;
+			ShapeTgeneralControl.wallHaunch.Visibility = Visibility.Hidden;
+			ShapeTgeneralControl.wallHaunchVal.Visibility = Visibility.Hidden;
+			ShapeTgeneralControl.wallHaunchUn.Visibility = Visibility.Hidden;
+			ShapeTgeneralControl.webThickLine.Visibility = Visibility.Hidden;
+		}
+	}
+}

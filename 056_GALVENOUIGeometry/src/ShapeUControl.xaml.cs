@@ -1,0 +1,60 @@
+using GALVENO.Geometry2D;
+using GALVENO.UI.Common;
+using System.IO;
+using System.Reflection;
+using System.Windows;
+
+namespace GALVENO.UI.Geometry
+{
+	/// <summary>
+	/// Interaction logic for ShapeUControl.xaml
+	/// </summary>
+	public partial class ShapeUControl : ObjectViewModelControlBase
+	{
+		public ShapeUControl()
+		{
+			InitializeComponent();
+		}
+
+		public string PictureName
+		{
+			get
+			{
+				string img = @"Pictures\UShape.png";
+
+				// The path is made absolute from this control's assembly folder; a missing
+				// assembly leaves it relative.
+				Assembly asm = Assembly.GetAssembly(this.GetType());
+				if (asm != null)
+				{
+					FileInfo fi = new FileInfo(asm.Location);
+					img = Path.Combine(fi.DirectoryName, img);
+				}
+				return img;
+			}
+		}
+
+		protected override void OnModelChanged(object oldValue, object newValue)
+		{
+			if(newValue == null)
+			{
+				return;
+			}
+
+			if (oldValue == newValue)
+			{
+				return;
+			}
+
+			// The panel edits a clone; null input and an unchanged model leave the current copy in
+			// place.
+			object dc = ((IRegion2D)newValue).Clone();
+			DataContext = dc;
+		}
+
+		private void ObjectViewModelControlBase_Loaded(object sender, RoutedEventArgs e)
+		{
+
+		}
+	}
+}

@@ -1,0 +1,1473 @@
+using System;
+using System.Collections.Generic;
+
+namespace DRDModeler.DRDPlugIn
+{
+    /// <summary>
+    /// All Item Non UI part interface
+    /// </summary>
+    public interface IDRDEditorItem : global::System.IDisposable
+    {
+        /// <summary>
+        /// Can commit indicator
+        /// </summary>
+        bool CanRefresh { get; set; }
+
+        /// <summary>
+        /// Drd Designer Model 2D
+        /// </summary>
+        global::SyneLin.DRDesign.IDRModel2D DRDesignModel2D { get; }
+
+        /// <summary>
+        /// Item owner interface. This item must be owned by IDRDEditor part.
+        /// </summary>
+        global::DRDModeler.DRDPlugIn.IDRDEditorItemOwner Owner { get; }
+
+        /// <summary>
+        /// Parameter service interface
+        /// </summary>
+        global::SyneLin.Common.Parameters.IParametersService Parameters { get; }
+
+        global::DRDModeler.DRDPlugIn.IDRDSetup DRDesignSetup { get; }
+
+        global::DRDModeler.DRDPlugIn.CodeSetupItem CodeSetupItem { get; }
+
+        global::SyneLin.DRDesignCalculator.IDRDFemSolverService SolverService { get; set; }
+
+        #region Initialize - Refresh - Commit 
+
+        /// <summary>
+        /// Initialize directly. It is like Refresh() directlty from DRDEditor. Models and scene
+        /// post their own update event.
+        /// </summary>
+        /// <returns>Return true on success.</returns>
+        bool Initialize();
+
+        /// <summary>
+        /// Initialize directly. It is like Refresh() directlty from DRDEditor. Models and scene
+        /// post their own update event.
+        /// </summary>
+        /// <param name="data">Data update reuqest.</param>
+        void DirectInitialize(global::DRDModeler.DRDPlugIn.DRDDataContract data);
+
+        /// <summary>
+        /// Refresh models after update operation. Models and scene
+        /// post their own update event.
+        /// </summary>
+        /// <returns>Return true on success.</returns>
+        bool Refresh();
+
+        void DirectRefresh(DRDDataContract data);
+
+        /// <summary>
+        /// Commit changes. Leads to an update event.
+        /// </summary>
+        /// <returns>Retrun true on success.</returns>
+        bool Commit();
+
+        #endregion
+
+        #region Nedefinovane metody pre IWsLib.PlugIn.IDesignerCallBack interface
+
+        string ValidateData(string idContract, System.Collections.Generic.List<global::SyneLin.Common.WsDataRecord> data);
+        void Write(string idContract, global::SyneLin.Common.WsDataRecorder_WriteType type, System.Collections.Generic.List<global::SyneLin.Common.WsDataRecord> data);
+        global::SyneLin.Common.WsDataRecorderCorrectResult WriteCorrect(string idCorrect, System.Collections.Generic.List<global::SyneLin.Common.WsDataRecord> data);
+
+
+        #endregion
+
+        #region DRDesign actions
+
+        /// <summary>
+        /// Performs DRD analysis. 
+        /// </summary>
+        /// <param name="silent">True if called from Jobs</param>
+        /// <returns>Return true on success.</returns>
+        bool DRDAnalysis(bool silent);
+
+        /// <summary>
+        /// Indicates that we can run DRD analysis.
+        /// </summary>
+        /// <returns>True if we can run drd analysis.</returns>
+        bool CanDRDAnalysis();
+
+        /// <summary>
+        /// Return DRD analysis item task
+        /// </summary>
+        /// <returns>Drd analysis item task</returns>
+        global::System.Tuple<global::SyneLin.DRDesign.DRDModelProvider, System.Collections.Generic.IList<Tuple<global::SyneLin.DRDesign.DRCalcCase, System.Collections.Generic.IEnumerable<object>>>> GetDRDAnalysisItemTask();
+        /// <summary>
+        /// The CSA values come in as parameter wrappers rather than plain values.
+        /// </summary>
+        bool ExportResultsExcel(
+            global::SyneLin.DRDesign.IDRModel2D model2D,
+            global::DRDModeler.DRDPlugIn.CheckSetupData checkSetupData,
+            global::SyneLin.WsLib.BoolParam useCSA,
+            global::SyneLin.WsLib.DoubleParam csaRadius,
+            global::SyneLin.WsLib.DoubleParam csaMinRatioRadius);
+
+        bool ExportActualResultsExcel(
+            global::SyneLin.DRDesign.IDRModel2D model2D,
+            global::DRDModeler.DRDPlugIn.CheckSetupData checkSetupData,
+            global::DRDModeler.DRDPlugIn.DRDDrawingSetup drawingSetup,
+            global::SyneLin.WsLib.BoolParam useCSA,
+            global::SyneLin.WsLib.DoubleParam csaRadius,
+            global::SyneLin.WsLib.DoubleParam csaMinRatioRadius);
+        bool DRDReinforcementDesign();
+        bool DRDReinforcementDesignTopology();
+        bool DRDReinforcementDesignNonlinearTopology();
+        bool DRDReinforcementDesignArea();
+
+        bool CanZommAll { get; set; }
+
+        /// <summary>
+        /// Sets the default view to viewport.
+        /// </summary>
+        /// <param name="viewport">Viewport</param>
+        /// <param name="drawingSetup">Drawing settings</param>
+        void SceneSetView(global::GALVENO.GraphicModel.IViewport viewport, DRDDrawingSetup drawingSetup);
+
+        System.Collections.Generic.List<global::SyneLin.Common.WsDataRecord> SelfModif(string idContract, byte[] dataModif);
+
+        #region Change Scene
+
+        /// <summary>
+        /// Composes Detailed scene
+        /// </summary>
+        /// <param name="drawingSetup">Drawing settings</param>
+        /// <returns>Composed complex scene</returns>
+        global::GALVENO.SceneDrw2D.Scene2D DetailedScene(global::DRDModeler.DRDPlugIn.DRDDrawingSetup drawingSetup);
+        /// <summary>
+        /// Read-only; callers cannot set the current operation id through this interface.
+        /// </summary>
+        int CurrentOperationId { get; }
+
+        global::GALVENO.SceneDrw2D.Scene2D GeometryScene(
+            global::SyneLin.DRDesign.IDRModel2D model2D,
+            global::DRDModeler.DRDPlugIn.GeometrySetupData geometrySetupData,
+            DRDDrawingSetup dRDDrawingSetup,
+            global::SyneLin.DRDesignPresenter.PaletteSettingData paletteSetting);
+
+        global::GALVENO.SceneDrw2D.Scene2D LoadsScene(
+            global::SyneLin.DRDesign.IDRModel2D model2D,
+            global::DRDModeler.DRDPlugIn.LoadsSetupData setupData,
+            DRDDrawingSetup dRDDrawingSetup,
+            global::SyneLin.DRDesignPresenter.PaletteSettingData paletteSetting);
+
+        global::GALVENO.SceneDrw2D.Scene2D ReinforcementsScene(
+            global::SyneLin.DRDesign.IDRModel2D model2D,
+            global::DRDModeler.DRDPlugIn.ReinforSetupData setupData,
+            DRDDrawingSetup dRDDrawingSetup,
+            global::SyneLin.DRDesignPresenter.PaletteSettingData paletteSetting);
+
+        global::GALVENO.SceneDrw2D.Scene2D DesignReinforcementLegend(
+            global::SyneLin.DRDesign.IDRModel2D model2D,
+            global::DRDModeler.DRDPlugIn.ReinforSetupData setupData,
+            DRDDrawingSetup dRDDrawingSetup);
+
+        global::System.Tuple<GALVENO.SceneDrw2D.Scene2D, string> DesignReinforcementDetail(global::SyneLin.DRDesign.IDRModel2D model2D,
+            ReinforSetupData setupData,
+            global::DRDModeler.DRDPlugIn.DRDDrawingSetup dRDDrawingSetup,
+            global::SyneLin.DRDesignPresenter.PaletteSettingData paletteSetting);
+
+        global::GALVENO.SceneDrw2D.Scene2D CheckResultsScene(
+            global::SyneLin.DRDesign.IDRModel2D model2D,
+            global::DRDModeler.DRDPlugIn.CheckSetupData setupData,
+            DRDDrawingSetup dRDDrawingSetup,
+            global::SyneLin.DRDesignPresenter.PaletteSettingData paletteSetting,
+            global::DRDModeler.DRDPlugIn.CheckResultsData checkResultsData);
+
+        global::GALVENO.SceneDrw2D.Scene2D BillOfMaterialScene(
+            global::SyneLin.DRDesign.IDRModel2D model2D,
+            global::DRDModeler.DRDPlugIn.BOMSetupData setupData,
+            global::DRDModeler.DRDPlugIn.DRDDrawingSetup dRDDrawingSetup,
+            global::SyneLin.DRDesignPresenter.PaletteSettingData paletteSetting);
+
+        global::GALVENO.SceneDrw2D.Scene2D BillOfMaterialSceneDXF(
+            global::SyneLin.DRDesign.IDRModel2D model2D,
+            global::DRDModeler.DRDPlugIn.BOMSetupData setupData,
+            global::DRDModeler.DRDPlugIn.DRDDrawingSetup dRDDrawingSetup,
+            global::SyneLin.DRDesignPresenter.PaletteSettingData paletteSetting);
+
+        /// <summary>
+        /// Composes check results detailed scene
+        /// </summary>
+        /// <returns>Composed complex scene</returns>
+        global::GALVENO.SceneDrw2D.Scene2D CheckResultsDetailScene(
+            global::SyneLin.DRDesign.IDRModel2D model2D,
+            CheckSetupData checkSetupData,
+            DRDDrawingSetup dRDDrawingSetup,
+            global::SyneLin.DRDesignPresenter.PaletteSettingData paletteSetting,
+            global::DRDModeler.DRDPlugIn.CheckResultsData checkResultsData);
+
+        /// <summary>
+        /// Composes a scene of the check results legend.
+        /// </summary>
+        global::GALVENO.SceneDrw2D.Scene2D CheckResultsLegendScene();
+
+        global::GALVENO.SceneDrw2D.Scene2D InputResultSectionsScene(
+            global::SyneLin.DRDesign.IDRModel2D model2D,
+            global::System.Collections.Generic.IList<global::DRDModeler.DRDPlugIn.SectionResultSettings> resultSections,
+            global::SyneLin.DRDesignPresenter.PaletteSettingData paletteSetting);
+
+        #endregion
+
+        /// <summary>
+        /// Return commad or suppoirt library default item data associated with operation guid
+        /// </summary>
+        /// <param name="commandGuid">Operation Guid</param>
+        /// <returns>Commad or suppoirt item library data</returns>
+        global::SyneLin.WsLib.LibItemData GetDefaultCommandLibData(Guid commandGuid, global::SyneLin.WsLib.StringParam commandName);
+
+        /// <summary>
+        /// Return commad or suppoirt library correct item data associated with operation guid
+        /// </summary>
+        /// <param name="commandGuid">Operation Guid</param>
+        /// <returns>Commad or suppoirt library correct item data</returns>
+        global::SyneLin.WsLib.LibItemData CorrectDefaultCommandLibData(Guid commandGuid, global::SyneLin.WsLib.IntParam sourceItemId);
+
+        /// <summary>
+        /// Returns list of default command data from region
+        /// </summary>
+        /// <param name="region">Region</param>
+        /// <returns>List of default command data</returns>
+        System.Collections.Generic.List<global::SyneLin.WsLib.LibItemData> GetDefaultCommandLibDataFromRegion(global::SyneLin.GeometricItems.Region region);
+
+        /// <summary>
+        /// Returns the default data for reinforcement bars from the input polyline.
+        /// </summary>
+        /// <param name="polylineWidth">Polyline and its width.</param>
+        /// <returns>Returns the default data for reinforcement bars from the input polyline.</returns>
+        global::SyneLin.WsLib.LibItemData GetDefaultReinfBarCommandDataFromPolylines(global::System.Tuple<SyneLin.GeometricItems.Polyline, double> polylineWidth);
+
+        /// <summary>
+        /// Returns the default data for tendons from the input polyline.
+        /// </summary>
+        /// <param name="polylineWidth">Polyline and its width.</param>
+        /// <returns>Returns the default data for tendons from the input polyline.</returns>
+        global::SyneLin.WsLib.LibItemData GetDefaultTendonCommandDataFromPolylines(global::System.Tuple<SyneLin.GeometricItems.Polyline, double> polylineWidth);        
+
+        /// <summary>
+        /// Return operation ids depended on geometry object operation id
+        /// </summary>
+        /// <param name="checkedItemId">Geometry object operation id</param>
+        /// <returns>Operation ids depended on geometry object operation id</returns>
+        System.Collections.Generic.List<global::SyneLin.WsLib.IntParam> GetDependentGeomObject(int checkedItemId, bool checkWall);
+
+        /// <summary>
+        /// Return reinforcement operation ids depended on geometry object operation ids
+        /// </summary>
+        /// <param name="checkedItemIds">Geometry object operation ids</param>
+        /// <returns>Reinforcement operation ids depended on geometry object operation ids</returns>
+        System.Collections.Generic.List<global::SyneLin.WsLib.IntParam> GetDependentReinfOnGeomObject(System.Collections.Generic.List<global::SyneLin.WsLib.IntParam> checkedItemIds);
+
+        /// <summary>
+        /// Return load case operation ids depended on geometry object operation ids
+        /// </summary>
+        /// <param name="checkedItemIds">Geometry object operation ids</param>
+        /// <returns>Load case operation ids depended on geometry object operation ids</returns>
+        System.Collections.Generic.List<global::SyneLin.WsLib.IntParam> GetDependentLoadCasesOnGeomObject(System.Collections.Generic.List<global::SyneLin.WsLib.IntParam> checkedItemIds);
+
+        /// <summary>
+        /// Return support operation id to reconnect internal forces
+        /// </summary>
+        /// <param name="checkedItemIds">Geometry object operation ids for deleting</param>
+        /// <returns>Support operation id to reconnect internal forces</returns>
+        global::SyneLin.WsLib.IntParam GetSupportToReconnectIntForces(List<global::SyneLin.WsLib.IntParam> checkedItemIds);
+
+        /// <summary>
+        /// This command saves the current image as a template that the user can define later.
+        /// </summary>
+        /// <param name="viewPort">Viewport where the image is taken.</param>
+        /// <param name="addToTemplateMng">Indicates whether the template is added to the template manager.</param>
+        /// <param name="paletteSetting">Color settings.</param>
+        /// <param name="useEyeshot">If true, a snapshot from C is used.</param>
+        /// <returns>GUID of the template.</returns>
+        global::SyneLin.WsLib.StringParam CreateTemplate(GALVENO.GraphicModel.IViewport viewPort,
+            bool addToTemplateMng,
+            SyneLin.DRDesignPresenter.PaletteSettingData paletteSetting,
+            bool useEyeshot);
+
+        /// <summary>
+        /// This command saves the current image as a template for reinforcement that the user can define later.
+        /// </summary>
+        /// <param name="viewPort">Viewport where the image is taken.</param>
+        /// <param name="addToTemplateMng">Indicates whether the template is added to the template manager.</param>
+        /// <param name="paletteSetting">Color settings.</param>
+        /// <param name="useEyeshot">If true, a snapshot from C is used.</param>
+        /// <returns>GUID of the template.</returns>
+        global::SyneLin.WsLib.StringParam CreateReinfTemplate(GALVENO.GraphicModel.IViewport viewPort, bool addToTemplateMng, SyneLin.DRDesignPresenter.PaletteSettingData paletteSetting, bool useEyeshot);
+
+        void OpenTemplateManager(bool reinfTemplete);
+
+        global::SyneLin.WsLib.IntParam GetSelectedGeomItemOperationId(SyneLin.WsLib.IntParam operationId, SyneLin.WsLib.DoubleParam ptX, SyneLin.WsLib.DoubleParam ptY);
+
+        global::SyneLin.WsLib.IntParam GetCountWallEdges(SyneLin.WsLib.IntParam wallId);
+
+        /// <summary>
+        /// Returns check result data based on setup.
+        /// </summary>
+        /// <param name="setup">Check setup.</param>
+        /// <param name="summaryInfo">Indicates whether SummaryCheckResultsData should be filled in.</param>
+        global::DRDModeler.DRDPlugIn.CheckResultsData GetCheckResultsData(CheckSetupData setup, bool summaryInfo);
+
+        void SetFlagClearResultItem();
+
+        /// <summary>
+        /// Returns results of calculation of resultant force in a point.
+        /// </summary>
+        global::DRDModeler.DRDPlugIn.CheckResultsData GetLoadResultant(DRDDrawingSetup drawingSetup, int refPointOperationId);
+
+        /// <summary>
+        /// Returns results of reinforcement design on base of input data.
+        /// </summary>
+        /// <param name="setup">Data for reinforcement design from the user.</param>
+        /// <param name="resultType">Result Type</param>
+        global::DRDModeler.DRDPlugIn.CheckResultsData GetDesingResultsData(CheckSetupData setup, eDRDesignOptimization resultType);
+
+        global::SyneLin.WsLib.BoolParam DRDesignResultsReady(SyneLin.WsLib.IntParam calcCaseId);
+
+        global::SyneLin.WsLib.BoolParam DRDReinforcementDesignReady();
+
+        global::SyneLin.WsLib.BoolParam DRDReinforcementDesignTopologyReady();
+
+        global::SyneLin.WsLib.BoolParam DRDReinforcementDesignNonlinearTopologyReady();
+
+        global::SyneLin.WsLib.BoolParam DRDReinforcementDesignAreaReady();
+
+        void ClearTopologyDrawingResults();
+
+        void ClearAreaOptimizationResults();
+
+        /// <summary>
+        /// Result increments are keyed first by an int id and then by sub-case type, each holding a
+        /// list of float values.
+        /// </summary>
+        global::System.Collections.Generic.Dictionary<int, global::System.Collections.Generic.Dictionary<global::SyneLin.DRDesign.SubCaseType, System.Collections.Generic.List<float>>> DRDResultsIncrements(CheckSetupData checkSetupData);
+
+        global::DRDModeler.DRDPlugIn.IDRDSetup GetDrdSetup();
+
+        SyneLin.WsLib.LibItemData GetDefaultConcreteSetupData(SyneLin.WsLib.GuidParam codeType);
+
+        DRDDataContract DataWs { get; }
+
+        global::SyneLin.WsLib.BoolParam IsPointLoadPosEnabled(int operationId);
+
+        global::SyneLin.WsLib.BoolParam IsLineLoadPosEnabled(int operationId);
+
+        global::SyneLin.WsLib.StringParam GetCommandParam(System.Guid commandGuid, SyneLin.WsLib.IntParam operationId, SyneLin.WsLib.StringParam param);
+
+        int GetChangedActiveMemberOnFrameJoint(
+            global::SyneLin.WsLib.LibItemData oldData,
+            global::SyneLin.WsLib.LibItemData newData);
+
+        System.Collections.Generic.List<global::SyneLin.WsLib.IntParam> AvailableCssForHaunch(int actualCss);
+
+        void DeleteResults(bool deleteDesignResult);
+
+        void ClearResultSceneRepository();
+
+        DataContract.DRDEntityInfo GetDRDEntityInfo(object entity);
+
+        SyneLin.DRDesign.Nonconformity.DRModel2DNonConformities GetModelNonconformities();
+
+        /// <summary>
+        /// Returns Picture Gallery controller
+        /// </summary>
+        global::SyneLin.PictureGallery.IPictureGalleryController GetPictureGalleryController();
+
+        /// <summary>
+        /// Add new display tpye into Picture Gallery
+        /// </summary>
+        /// <param name="viewport">Repared viewport</param>
+        SyneLin.WsLib.StringParam AddPictureIntoGallery(
+            GALVENO.GraphicModel.IViewport viewport, // prepared viewport (snapshot)
+            global::DRDModeler.DRDPlugIn.DRDDrawingSetup drawingSetup,
+            GeometrySetupData geomSetup,
+            LoadsSetupData loadsSetup,
+            ReinforSetupData reinfSetup,
+            global::DRDModeler.DRDPlugIn.CheckSetupData checkSetup,
+            global::SyneLin.PictureGallery.eGallerySceneType sceneType);
+
+        /// <summary>
+        /// Returns all combination rules of Load Combinations library
+        /// </summary>
+        List<global::SyneLin.DRDesign.Data.CombinationData> GetCombinationRules();
+
+
+        /// <summary>
+        /// Sets selected combination rule to LoadCombinationcommand
+        /// </summary>
+        /// <param name="data">Combination rule with Items filled with numbers</param>
+        global::SyneLin.WsLib.LibItemData SetCombinationRule(global::SyneLin.DRDesign.Data.CombinationData data);
+
+
+        /// <summary>
+        /// Returns all calc case which should be visible in combination rule according to table type.
+        /// </summary>
+        /// <param name="table">Table type</param>
+        /// <returns>List<int></returns>
+
+        List<int> GetAvailableCalcCase(global::DRDModeler.DRDPlugIn.CheckSetupData.TypeTable table, SyneLin.WsLib.StringParam advancedParam);
+
+        /// <summary>
+        /// Indicates whether there is an available member which can be inclinedBar
+        /// </summary>
+        /// <returns>True or false</returns>
+        bool GetInclinedBarAvailableMember();
+
+        /// <summary>
+        /// Returns Prestressing load cases operation IDs
+        /// </summary>
+        /// <returns>List of IDs</returns>
+        System.Collections.Generic.IList<int> GetPrestressingLoadCases();
+
+        /// <summary>
+        /// Indicates whether we can display internal forces for selected check type.
+        /// </summary>
+        bool IsResultOfTypeAvailible(SummaryCheckResData.SummaryCheckType checkType);
+
+        /// <summary>
+        /// Corrects the settings of the given model so it is allowed.
+        /// </summary>
+        /// <param name="drdesignSetup">Model to be corrected.</param>
+        void CorrectDRDesignSetup(global::DRDModeler.DRDPlugIn.IDRDSetup drdesignSetup);
+
+        /// <summary>
+        /// Run analysis for selected combination
+        /// Return last calculation case result id Or zero on fail
+        /// </summary>
+        /// <returns>Last calculation case result id</returns>
+        SyneLin.WsLib.BoolParam OpenRE();
+
+
+        bool ExportModelIOM(SyneLin.DRDesign.IDRModel2D model2D);
+        bool ExportModelBimPlus(SyneLin.DRDesign.IDRModel2D model2D);
+        IEnumerable<object> GetCheckValuesData(global::SyneLin.DRDesign.DRCalcCase calcCase);
+        bool IsDeflectionCheckAvailable();
+        bool RecalculateCheck(Data.CheckSLSType checkType);
+
+        #region Alternative external forces
+
+        /// <summary>
+        /// Returns list of data contract (with equilibrium check) for Setup for all load cases (items load case).
+        /// </summary>
+        /// <param name="calcCaseId">Calc case id of selected load combination</param>
+        /// <returns>List of data contract for Setup for all load cases (items load case)</returns>
+        List<InternalForcesData> GetEquilibriumForce(int calcCaseId);
+
+        /// <summary>
+        /// Returns data contract for Setup of selected frame joint.
+        /// </summary>
+        /// <param name="calcCaseId">Calc case id of selected load combination</param>
+        /// <returns>Data contract for Setup of selected frame joint</returns>
+        InternalForcesData GetEquilibriumForceFrameJoint(int calcCaseId);
+
+        #endregion
+
+        SyneLin.DRDesignPresenter.Graph.ResultTooltipData GetResultTooltip(
+            global::SyneLin.DRDesign.IDRModel2D model2D,
+            DRDModeler.DRDPlugIn.CheckSetupData setupData,
+            global::DRDModeler.DRDPlugIn.DRDDrawingSetup dRDDrawingSetup,
+            global::SyneLin.DRDesignPresenter.PaletteSettingData paletteSetting,
+            DRDModeler.DRDPlugIn.CheckResultsData checkResultsData,
+            double x,
+            double z);
+
+        SyneLin.DRDesignPresenter.Graph.ResultChartData GetResultChartData(
+            global::SyneLin.DRDesign.IDRModel2D model2D,
+            DRDModeler.DRDPlugIn.CheckSetupData setupData,
+            global::DRDModeler.DRDPlugIn.DRDDrawingSetup dRDDrawingSetup,
+            global::SyneLin.DRDesignPresenter.PaletteSettingData paletteSetting,
+            DRDModeler.DRDPlugIn.CheckResultsData checkResultsData,
+            double x,
+            double z);
+
+        bool ResultDataAvailable(
+            global::SyneLin.DRDesign.IDRModel2D model2D,
+            DRDModeler.DRDPlugIn.CheckSetupData setupData,
+            global::DRDModeler.DRDPlugIn.DRDDrawingSetup dRDDrawingSetup,
+            global::SyneLin.DRDesignPresenter.PaletteSettingData paletteSetting,
+            DRDModeler.DRDPlugIn.CheckResultsData checkResultsData);
+
+        #endregion
+    }
+}
+namespace DRDModeler.DRDPlugIn
+{
+    /// <summary>
+    /// Item owner interface. It is implemented in DRDEditor class. It provides
+    /// some own functionality for the item..
+    /// </summary>
+    public interface IDRDEditorItemOwner
+    {
+        /// <summary>
+        /// Unity dependency injection container.
+        /// </summary>
+        global::Unity.IUnityContainer Container { get; }
+
+        /// <summary>
+        /// Unit provider.
+        /// </summary>
+        global::SyneLin.Common.IUnitsProvider UnitsProvider { get; }
+
+        /// <summary>
+        /// Fabric for items with general data.
+        /// </summary>
+        LibDataFactory LibDataFactory { get; }
+
+        /// <summary>
+        /// Fabric for items with general material.
+        /// </summary>
+        DRDMaterialFactory DRDMaterialFactory { get; }
+
+        /// <summary>
+        /// Manager of loading and saving.
+        /// </summary>
+        IDRDesignIO InputOutputManager { get; }
+
+        /// <summary>
+        /// DRD service controller
+        /// </summary>
+        global::SyneLin.DRDesign.DRDCalculationController CalcController { get; }
+    }
+}
+namespace DRDModeler.DRDPlugIn
+{
+    /// <summary>
+    /// DRD material item
+    /// </summary>
+    public interface IDRDMaterialItem : global::SyneLin.WsLib.PlugIn.IWsLibItem, global::System.IDisposable
+    {
+        void Initialize(global::DRDModeler.DRDPlugIn.DRDMaterialFactory factory);
+
+        /// <summary>
+        /// Return item data created from DRDesign object
+        /// </summary>
+        /// <param name="externData">DRDesign data object</param>
+        /// <param name="context">Editor context</param>
+        /// <returns>Item data created from DRDesign object</returns>
+        global::SyneLin.WsLib.LibItemData FromDRD(global::SyneLin.DRDesign.Data.IDRDesignCmdData externData, IDRDEditorContext context = null);
+
+        /// <summary>
+        /// The context parameter defaults to null, so callers may omit it.
+        /// </summary>
+        void UpdateLibItemData(global::SyneLin.WsLib.LibItemData libItemData, SyneLin.DRDesign.Data.IDRDesignCmdData commandData, global::DRDModeler.DRDPlugIn.IDRDEditorContext context = null);
+
+        /// <summary>
+        /// Return DRDesign data created from item data
+        /// </summary>
+        /// <param name="libData">Item data</param>
+        /// <param name="context">Editor context</param>
+        /// <returns>DRDesign data</returns>
+        global::SyneLin.DRDesign.Data.DRDesignCmdData ToDRD(global::SyneLin.WsLib.LibItemData libData, IDRDEditorContext context = null);
+
+        /// <summary>
+        /// Return library default item data
+        /// </summary>
+        /// <returns>Library default item data</returns>
+        global::SyneLin.WsLib.LibItemData GetDefaultLibData();
+
+        /// <summary>
+        /// Return default DRDesign object
+        /// </summary>
+        /// <returns>Default DRDesign object</returns>
+        global::SyneLin.DRDesign.Data.IDRDesignCmdData GetDefaultDRDesignData();
+
+        /// <summary>
+        /// REturn command guid
+        /// </summary>
+        /// <returns>Guid command</returns>
+        System.Guid GetCommandGuid();
+
+        /// <summary>
+        /// globalVersion and updateToVersion are passed as plain integers; the method works on
+        /// libData in place and returns nothing.
+        /// </summary>
+        void VersionUpdate(global::SyneLin.WsLib.LibItemData libData, int globalVersion, int updateToVersion);
+    }
+}
+namespace DRDModeler.DRDPlugIn
+{
+    /// <summary>
+    /// DRD setup
+    /// </summary>
+    public interface IDRDSetup
+    {
+        bool StopAtLimitStrain { get; set; }
+        double MaxMassiveElementSize { get; set; }
+        int MinNumMassiveElement { get; set; }
+        double MeshDensity { get; set; }
+        bool MeshAdvancedRestriction { get; set; }
+        bool UseNonEquidistantIncrements { get; set; }
+
+        int NumberOfIncrementPrestressing { get; set; }
+        int NumberOfIncrement { get; set; }
+        int NumberOfIncrementVariable { get; set; }
+
+        System.Collections.Generic.List<double> NonEquidistantIncrementPrestressing { get; set; }
+        System.Collections.Generic.List<double> NonEquidistantIncrement { get; set; }
+        System.Collections.Generic.List<double> NonEquidistantIncrementVariable { get; set; }
+
+        bool UseBondModel { get; set; }
+        double BondCoeffKg { get; set; }
+        double BondCoeffRf { get; set; }
+        double BondFbdCoeff { get; set; }
+        double BondStrainLimitCoeff { get; set; }
+        double AlphaBondStrainLimitCoeff { get; set; }
+        double BarEndKSNCoeff { get; set; }
+        double BarEndStrainLimitCoeff { get; set; }
+        double BondTndCoeffKg { get; set; }
+        double BondTndCoeffRf { get; set; }
+        double BondTndFbdCoeff { get; set; }
+        double BondTndStrainLimitCoeff { get; set; }
+        double AlphaBondTndStrainLimitCoeff { get; set; }
+        double BondTndCoeffTL { get; set; }
+        double BondTndCoeffTL2 { get; set; }
+        double ReinfRationCircleDiam { get; set; }
+        double ReinfRationMinOverlapping { get; set; }
+        bool ReinfRatioUseGroupAveraging { get; set; }
+        double ReinfRatioDiameterForGroup { get; set; }
+        double ReinfRatioOverallWeightForOtherReinfInGroup { get; set; }
+        double ReinfRatioGroupMaxDistance { get; set; }
+
+        double TopoMinVolumeFraction { get; set; }
+        int TopoLevelsOfVolumeFraction { get; set; }
+        double TopoMinElementVolumeFraction { get; set; }
+        double TopoMaxElementVolumeFraction { get; set; }
+
+        double TopoNlStartVolumeFraction { get; set; }
+        double TopoNlMinVolumeFraction { get; set; }
+        int TopoNlLevelsOfVolumeFraction { get; set; }
+        double TopoNlMinElementVolumeFraction { get; set; }
+        double TopoNlMaxElementVolumeFraction { get; set; }
+        int TopoNlNumberDirection { get; set; }
+
+        GALVENO.DataModel.IModelItem ConcreteSetup { get; set; }
+        double TensionStiffeningLambda { get; set; }
+        double TensionStiffeningNs { get; set; }
+        double CrackSpacingLambda { get; set; }
+        bool CrackEpsCm { get; set; }
+        System.Collections.Generic.IDictionary<SyneLin.DRDesign.LongReinfEndType, double> BarEndCoeffs { get; set; }
+        System.Collections.Generic.IDictionary<SyneLin.DRDesign.StirrupEndType, double> StirrupEndCoeffs { get; set; }
+        bool UseEtaFc { get; set; }
+        double MultipleFlangeDepth { get; set; }
+        double MaxAngleDicretization { get; set; }
+        bool UseAveragingOnConcreteStrain { get; set; }
+        bool UseAveragingOnConcreteSoftening { get; set; }
+        double AbsoluteCircleDiameter { get; set; }
+        double AbsoluteEllipseRadiusA { get; set; }
+        double MinRelativeEllipseRatiusB { get; set; }
+        double MinRelativeCircleDiameter { get; set; }
+        double MaxRelativeCircleDiameter { get; set; }
+
+        SyneLin.DRDesign.Data.SolverCalculationMethod SolverCalculationMethod { get; set; }
+        double StartingArcLengthPrestressing { get; set; }
+        double MaxChangeArcLengthPrestressing { get; set; }
+        double StartingArcLengthPermanent { get; set; }
+        double MaxChangeArcLengthPermanent { get; set; }
+        double StartingArcLengthVariable { get; set; }
+        double MaxChangeArcLengthVariable { get; set; }
+        int MaximumNumberOfIteration { get; set; }
+        bool CrackNonAutomaticTensStiff { get; set; }
+        int MaximumDivergedNewtonIteration { get; set; }
+        bool UseConcreteSoftening { get; set; }
+    }
+}
+namespace DRDModeler.DRDPlugIn
+{
+    /// <summary>
+    /// Interface for input/output of drdesign task.
+    /// </summary>
+    public interface IDRDesignDataRepository
+    {
+        /// <summary>
+        /// Operations host for drdesign task.
+        /// </summary>
+        global::SyneLin.DRDesignService.IDRDesignOperations DRDesignOperations { get; }
+
+        global::DRDModeler.DRDPlugIn.DRDDataContract DataWs { get; }
+
+        /// <summary>
+        /// Creates model from operations with given filter.
+        /// </summary>
+        /// <param name="operationsfilter">Filter.</param>
+        global::SyneLin.DRDesign.IDRModel2D CreateDRDesignModel2D(System.Collections.Generic.List<int> operationsfilter, global::DRDModeler.DRDPlugIn.DRDDrawingSetup drawSetup);
+    }
+}
+namespace DRDModeler.DRDPlugIn
+{
+    /// <summary>
+    /// Interface for item using to input and output data.
+    /// </summary>
+    public interface IDRDesignIO
+    {
+        /// <summary>
+        /// Task identifier.
+        /// </summary>
+        System.Guid DRDesignID { get; }
+
+        /// <summary>
+        /// Indicates whether stored state differ from the loaded one.
+        /// </summary>
+        bool IsChanged { get; }
+
+        /// <summary>
+        /// Lodaed data.
+        /// </summary>
+        /// <returns>Loaded data.</returns>
+        DRDModeler.DRDPlugIn.DRDDataContract ReadData();
+
+        /// <summary>
+        /// Process and stores data.
+        /// </summary>
+        /// <param name="newData">Data to be stored.</param>
+        /// <param name="changeInfo">Info about user input.</param>
+        /// <returns>True on sucess.</returns>
+        bool CommitData(global::DRDModeler.DRDPlugIn.DRDDataContract newData, global::SyneLin.Common.WsDataRecorderInfo changeInfo);
+    }
+}
+namespace DRDModeler.DRDPlugIn
+{
+    /// <summary>
+    /// Interface for libdata item
+    /// </summary>
+    public interface ILibDataItem : global::SyneLin.WsLib.PlugIn.IWsLibItem, global::System.IDisposable
+    {
+        void Initialize(global::DRDModeler.DRDPlugIn.LibDataFactory factory);
+
+        /// <summary>
+        /// Return libdata created according to external data.
+        /// </summary>
+        /// <param name="externData">External data</param>
+        /// <param name="context">Context</param>
+        /// <returns>Lib data</returns>
+        global::SyneLin.WsLib.LibItemData FromDRD(global::SyneLin.DRDesign.Data.IDRDesignCmdData externData, global::DRDModeler.DRDPlugIn.IDRDEditorContext context = null);
+
+        /// <summary>
+        /// The context parameter defaults to null, so callers may omit it.
+        /// </summary>
+        void UpdateLibItemData(global::SyneLin.WsLib.LibItemData libItemData, global::SyneLin.DRDesign.Data.IDRDesignCmdData commandData, global::DRDModeler.DRDPlugIn.IDRDEditorContext context = null);
+
+        global::SyneLin.WsLib.LibItemData GetDefaultLibData();
+
+        global::SyneLin.DRDesign.Data.DRDesignCmdData ToDRD(global::SyneLin.WsLib.LibItemData libData, global::DRDModeler.DRDPlugIn.IDRDEditorContext context = null);
+
+        global::SyneLin.DRDesign.Data.IDRDesignCmdData GetDefaultDRDesignData();
+
+        /// <summary>
+        /// Unlike FromDRD and ToDRD, context has no default here and must be passed.
+        /// </summary>
+        System.Collections.Generic.IList<global::DRDModeler.DRDPlugIn.ExternalRefData> GetExternalRefs(global::SyneLin.WsLib.LibItemData libData, IDRDEditorContext context);
+
+        void VersionUpdate(global::SyneLin.WsLib.LibItemData libData, int globalVersion, int updateToVersion);
+
+        int GetOperationID(global::SyneLin.WsLib.LibItemData libData);
+        void SetOperationID(int id, SyneLin.WsLib.LibItemData libData);
+
+        string GetPropertyShortName(int propertyId);
+    }
+
+    public interface ISelectOpCmdProp
+    {
+        int ActualId { get; set; }
+    }
+}
+namespace DRDModeler.DRDPlugIn
+{
+    public enum LabelValueType
+    {
+        No,
+        Section,
+        MemberExtrem,
+        LocalExtreme,
+        GlobalExtreme,
+    }
+
+    public enum NetReinforcementResult
+    {
+        No,
+        Dir1,
+        Dir2
+    }
+
+    public enum NonCurrentLoadTypePresentation
+    {
+        /// <summary>
+        /// Current load type is not displayed at all.
+        /// </summary>
+        NoDraw,
+        /// <summary>
+        /// Current load type is displayed in gray.
+        /// </summary>
+        Shadow,
+        /// <summary>
+        /// Current load type is displayed in standard way.
+        /// </summary>
+        Standard
+    }
+
+    public enum ReinforcementModelType
+    {
+        TensionStiffening,
+        CrackWidth
+    }
+
+    public enum ReinforcementRatioResultType
+    {
+        Effective,
+        Geometric
+    }
+
+    public enum ReinforcementUlsResultType
+    {
+        CheckStrain,
+        CheckStress,
+        CheckYieldStress,
+        StressX,
+        EpsX,
+    }
+
+    public enum SLSDeflectionType
+    {
+        Immediate,
+        LongTerm,
+        Total,
+        Increment
+    }
+
+    public enum SLSModelType
+    {
+        Extreme,
+        LongShort,
+        ShortShort
+    }
+
+    public static class SpecialDRDesignParams
+    {
+        public const string IsActiveParamId = "IsActive";
+        public const string ReinfDiameterObjParamId = "ReinfDiameterObj";
+        public const string LongReinfEndTypeObjParamId = "LongReinfEndTypeObj";
+        public const string StirrupEndTypeObjParamId = "StirrupEndTypeObj";
+        /// <summary>
+        /// The value starts with a space, so it only matches a key that carries the same leading
+        /// space; trimming it changes which entries are found.
+        /// </summary>
+        public const string StirrupCutNumberObjParamId = " StirrupCutNumberObj";
+        public const string ConcreteDiagramTypeObjParamId = "ConcreteDiagramTypeObj";
+        public const string ReinfDiagramTypeObjParamId = "ReinfDiagramTypeObj";
+        public const string DiameterOfMandrelObjParamId = "DiameterOfMandrelObj";
+    }
+
+
+    public enum StressLimitationResultType
+    {
+        CheckValue,
+        Sigma
+    }
+
+    public enum SummaryResultType
+    {
+        Overall,
+        StrutAndTie,
+        ReactionLoadsSummary
+    }
+
+    /// <summary>
+    /// The trailing numbers note each member's implicit integer value; inserting a member before
+    /// the end shifts every later value.
+    /// </summary>
+    public enum TaskIdent
+    {
+        /// <summary>
+        /// Project main task.
+        /// </summary>
+        mDRDGeometry, // 0
+        mDRDLoads, // 1
+        mDRDReinfor, // 2
+        mDRDCheck, // 3
+        mDRDReport, // 4
+        mDRDBOM, // 5
+        mDRDMemberData, //6
+        mDRMaterialData,//7
+        mDRDParameters//8
+    }
+
+    /// <summary>
+    /// Implicit values 0, 1 and 2 follow declaration order; new shapes belong at the end to keep
+    /// existing numbers.
+    /// </summary>
+    public enum TopoCssFormcode
+    {
+        /// <summary>
+        /// "T" cross section shape with fixed sizes.
+        /// </summary>
+        ShapeT, // 0
+        /// <summary>
+        /// "T" cross section shape for topology optimization (Beta testinR).
+        /// </summary>
+        ShapeTTopFlangeHaunch, // 1
+        Rectangle // 2
+    }
+
+    /// <summary>
+    /// Members take implicit values 0 to 17 as noted; inserting or reordering members changes the
+    /// integers of all that follow.
+    /// </summary>
+    public enum TypeIdent
+    {
+        /// <summary>
+        /// Code setup.
+        /// </summary>
+        drdCodeSetup, // 0
+
+        /// <summary>
+        /// Material.
+        /// </summary>
+        Material, // 1
+
+        /// <summary>
+        /// Cross section.
+        /// </summary>
+        drdCss, // 2
+
+        /// <summary>
+        /// Geometry.
+        /// </summary>
+        drdGeom, // 3
+
+        /// <summary>
+        /// Loads  
+        /// </summary>
+        drdLoads, // 4
+
+        /// <summary>
+        /// Internal forces.
+        /// </summary>
+        drdIForces, // 5
+
+        /// <summary>
+        /// Load impulses.
+        /// </summary>
+        drdLoadImpulses, // 6
+
+        drdReinforcement, // 7
+
+        /// <summary>
+        /// Report setup.
+        /// </summary>
+        drdReportSetup, // 8
+
+        drdHeader, // 9
+
+        drdMemberData, // 10
+
+        /// <summary>
+        /// Results
+        /// </summary>
+        drdResults, // 11
+        drdMaterialData, // 12
+
+        drdResultSection, // 13
+
+        // Projektove data
+        drdProjectData, // 14
+
+        drdCheckSetting, // 15
+
+        drdParameters, // 16
+
+        drdParamModelLinks // 17
+    }
+
+    /// <summary>
+    /// Flags enum: values are powers of two so several optimization kinds can be combined in one
+    /// value and tested with HasFlag or a bitwise AND. None is zero and therefore matches every
+    /// HasFlag test, so test against a nonzero member.
+    /// </summary>
+    [Flags]
+    public enum eDRDesignOptimization
+    {
+        None = 0,
+        Linear = 1,
+        Topology = 2,
+        Area = 4,
+
+        /// <summary>
+        /// Eight is the next free bit after Area; a new kind must take sixteen or higher so it does
+        /// not overlap an existing flag.
+        /// </summary>
+        NonlinearTopology = 8
+    }
+
+    public enum eDRDesignTransparency
+    {
+        AllSolid,
+        AllTransparent,
+        WireFrame
+    }
+
+    /// <summary>
+    /// None is zero, so a default-initialized field reads as no reinforcement mode.
+    /// </summary>
+    public enum eDRReinforcementMode
+    {
+        None = 0,
+        Reinforcement = 1,
+        Design = 2
+    }
+
+    /// <summary>
+    /// Optimization draw type.
+    /// </summary>
+    [Flags]
+    public enum eDRSettingsOptimizationDraw
+    {
+        None = 0,
+        Compression = 1,
+        Tension = 2,
+        Both = 3
+    }
+
+    public enum eDimensionLineType
+    {
+        /// <summary>
+        /// Display only selected dimensions.
+        /// </summary>
+        selected,
+
+        /// <summary>
+        /// Display all dimensions.
+        /// </summary>
+        all
+    }
+
+    /// <summary>
+    /// Display 
+    /// </summary>
+    public enum eResultNodesElements
+    {
+        /// <summary>
+        /// Numeric values are fixed explicitly; when values are stored or compared as integers,
+        /// reordering members must keep these numbers.
+        /// </summary>
+        eNodes = 0, // average value of nodes
+        eElements = 1, // average value of elements
+        eNodesMax = 2,
+        eElementsMax = 3,
+        eNodesMin = 4,
+        eElementsMin = 5,
+        eElementsCSA = 6,
+        eBase = 7
+    }
+
+    /// <summary>
+    /// defaultAction is declared last, so its implicit value is the highest of the set.
+    /// </summary>
+    public enum eSceneAction
+    {
+        displayLoad,
+        displayReinforcementForces,
+        deformationScale,
+        /// <summary>
+        /// Only this member carries a note of its use, namely the Display settings.
+        /// </summary>
+        displayLabels, // for Display
+        selectedItem,
+        defaultAction
+    }
+
+    /// <summary>
+    /// Predefined views.
+    /// </summary>
+    public enum eSceneView
+    {
+        /// <summary>
+        /// Implicit values run 0 to 5 in declaration order.
+        /// </summary>
+        viewZ,
+        viewY,
+        viewX,
+        zoomAll,
+        zoomW,
+        axo
+    }
+}
+namespace DRDModeler.DRDPlugIn.DataContract
+{
+    /// <summary>
+    /// Type of explanation table
+    /// </summary>
+    public enum ExplanationTableType
+    {
+        /// <summary>
+        /// Code explanation table
+        /// </summary>
+        Separated,
+
+        /// <summary>
+        /// Summary explanation
+        /// </summary>
+        Summary
+    }
+}
+namespace DRDModeler.DRDPlugIn.Service.Scene3D
+{
+    /// <summary>
+    /// M is the source model and S the setup; a task writes into target and may reuse items held in
+    /// cache between runs.
+    /// </summary>
+    interface ISceneBuilderTask<M, S>
+    {
+        void ExecuteTask(M source, S setup, GALVENO.DataModel.IDataModel target, List<GALVENO.DataModel.IModelItem> cache);
+    }
+
+    /// <summary>
+    /// Flags composed in the drawing scene, which allows better abstraction.
+    /// </summary>
+    enum ViewFlag : int
+    {
+        #region Geometry viewflags
+
+        /// <summary>
+        /// Drawing walls.
+        /// </summary>
+        Walls,
+
+        /// <summary>
+        /// Drawing openings and dapped-ends.
+        /// </summary>
+        OpeningsAndDappedEnds,
+
+        /// <summary>
+        /// Drawing reinforcement.
+        /// </summary>
+        Reinforcement,
+
+        /// <summary>
+        /// Drawing reinforcement for the BOM.
+        /// </summary>
+        ReinforcementBOM,
+
+        /// <summary>
+        /// Drawing node partition or connection.
+        /// </summary>
+        BearingPlate,
+
+        /// <summary>
+        /// Drawing point support.
+        /// </summary>
+        PointSupport,
+
+        /// <summary>
+        /// Drawing partially loaded area.
+        /// </summary>
+        PartiallyLoadedArea,
+
+        /// <summary>
+        /// Drawing line support.
+        /// </summary>
+        LineSupport,
+
+        /// <summary>
+        /// Drawing point and line suspension.
+        /// </summary>
+        Hanging,
+
+        /// <summary>
+        /// Drawing the fixing device.
+        /// </summary>
+        FixingDevice,
+
+        /// <summary>
+        /// Drawing the dimensions.
+        /// </summary>
+        Dimensions,
+
+        /// <summary>
+        /// Drawing node and member labels.
+        /// </summary>
+        NodeAndEdgeLabels,
+
+        /// <summary>
+        /// Drawing reinforcement labels for the BOM.
+        /// </summary>
+        BOMReinforcementLabels,
+        #endregion
+
+        #region Transfered loads viewflags
+        /// <summary>
+        /// Drawing loads.
+        /// </summary>
+        Loads,
+
+        /// <summary>
+        /// Drawing point loads.
+        /// </summary>
+        PointLoads,
+
+        /// <summary>
+        /// Drawing line loads.
+        /// </summary>
+        LineLoads,
+        #endregion
+
+        /// <summary>
+        /// Drawing internal forces.
+        /// </summary>
+        InternalForces,
+        /// <summary>
+        /// SurfaceLoad is last, so it takes the highest implicit value and adding it left earlier
+        /// flags unchanged.
+        /// </summary>
+        SurfaceLoad
+    }
+}
+namespace DRDModeler.Data
+{
+    public enum CheckMaterialType
+    {
+        NotDefined,
+        Concrete,
+        Reinforcement,
+        Tendons
+    }
+
+    public enum CheckSLSType
+    {
+        NotDefined,
+        CheckStress,
+        CrackWidth,
+        Deflection,
+        Dekompression
+    }
+
+    public enum DataType
+    {
+        drdCodeSetup,
+        Material,
+        drdCss,
+        drdProject,
+        drdDesign,
+        drdReportSetup,
+        drdMemberData,
+        drdMaterialData,
+    }
+
+    /// <summary>
+    /// Each check combination owns one bit, so a set of combinations fits in one int; for example
+    /// C01 | C03 | C09 is 0x1 | 0x4 | 0x100 = 0x105.
+    /// </summary>
+    public enum PredefinedCheckCombination
+    {
+        NotDefined = 0,
+        C01 = 0x1,
+        C02 = 0x2,
+        C03 = 0x4,
+        C04 = 0x8,
+        C05 = 0x10,
+        C06 = 0x20,
+        C07 = 0x40,
+        C08 = 0x80,
+        C09 = 0x100,
+        C10 = 0x200,
+        C11 = 0x400,
+        C12 = 0x800,
+        C13 = 0x1000,
+        C14 = 0x2000,
+        C15 = 0x4000,
+        C16 = 0x8000,
+        /// <summary>
+        /// C01 to C08.
+        /// </summary>
+        ULS = C01 | C02 | C03 | C04 | C05 | C06 | C07 | C08,
+        /// <summary>
+        /// C09 to C16.
+        /// </summary>
+        SLS = C09 | C10 | C11 | C12 | C13 | C14 | C15 | C16,
+    }
+
+    public enum TaskID
+    {
+        mainProject,
+        mainMaterial,
+        mainCrossSection,
+        mainItemsList,
+        mainMemberDataLibrary
+    }
+
+    /// <summary>
+    /// Flags enum: bits can be combined, so a value holding both DeleteResults and SwitchVersion10
+    /// is 0x3.
+    /// </summary>
+    [Flags]
+    public enum VersionFlags
+    {
+        /// <summary>
+        /// No flags.
+        /// </summary>
+        Nothing = 0,
+        /// <summary>
+        /// It is necessary to delete results. 
+        /// </summary>
+        DeleteResults = 0x1,
+        /// <summary>
+        /// Obsolete.
+        /// </summary>
+        SwitchVersion10=0x2
+    }
+}
+namespace DRDModeler.DataProviderService
+{
+    /// <summary>
+    /// Explicit values start at 1, so a zero-initialized field matches none of the members.
+    /// </summary>
+    internal enum ActionStream : uint
+    {
+        File = 1,
+        Catalog = 2,
+        Blob = 3,
+        Signer = 4,
+        Certificate = 5
+    }
+
+    internal sealed class ActivatorConverter
+    {
+        /// <summary>
+        /// This field is always null, as its initializer shows.
+        /// </summary>
+        protected internal static readonly ActivatorConverter childWrapper = null;
+    }
+
+    internal sealed class ActivatorHelper
+    {
+        protected internal static readonly ActivatorHelper childWrapper = null;
+    }
+
+    internal sealed class ActivatorInfo
+    {
+        internal static readonly ActivatorInfo childWrapper = null;
+    }
+
+    internal sealed class AspectSet
+    {
+        internal static readonly AspectSet childWrapper = null;
+    }
+
+    internal sealed class AssistantDesigner
+    {
+        internal static readonly AssistantDesigner childWrapper = null;
+    }
+
+    internal sealed class AssistantType
+    {
+        internal static readonly AssistantType childWrapper = null;
+    }
+
+    internal sealed class BitmapSite
+    {
+        protected internal static readonly BitmapSite childWrapper = null;
+    }
+
+    internal sealed class BookmarkAttribute
+    {
+        internal static readonly BookmarkAttribute childWrapper = null;
+    }
+
+    internal sealed class BookmarkConverter
+    {
+        internal static readonly BookmarkConverter childWrapper = null;
+    }
+
+    internal sealed class BuilderSettings
+    {
+        protected internal static readonly BuilderSettings childWrapper = null;
+    }
+
+    internal sealed class ClientDesigner
+    {
+        protected internal static readonly ClientDesigner childWrapper = null;
+    }
+
+    internal sealed class ClientSettings
+    {
+        protected internal static readonly ClientSettings childWrapper = null;
+    }
+
+    internal sealed class CommandAttribute
+    {
+        protected internal static readonly CommandAttribute childWrapper = null;
+    }
+
+    internal sealed class ComponentResolver
+    {
+        internal static readonly ComponentResolver childWrapper = null;
+    }
+
+    /// <summary>
+    /// Flags enum: the members are single bits and are meant to be ORed together; None-like zero is
+    /// not defined, so an empty set is just 0.
+    /// </summary>
+    [Flags]
+    internal enum ConditionEditor : uint
+    {
+        UseIe4TrustFlag = 0x00000001,
+        NoIe4ChainFlag = 0x00000002,
+        NoPolicyUsageFlag = 0x00000004,
+        RevocationCheckNone = 0x00000010,
+        RevocationCheckEndCert = 0x00000020,
+        RevocationCheckChain = 0x00000040,
+        RevocationCheckChainExcludeRoot = 0x00000080,
+        SaferFlag = 0x00000100,
+        HashOnlyFlag = 0x00000200,
+        UseDefaultOsverCheck = 0x00000400,
+        LifetimeSigningFlag = 0x00000800,
+        CacheOnlyUrlRetrieval = 0x00001000,
+        DisableMD2andMD4 = 0x00002000,
+    }
+
+    internal sealed class ConditionScope
+    {
+        protected internal static readonly ConditionScope childWrapper = null;
+    }
+
+    internal sealed class ConfigSite
+    {
+        internal static readonly ConfigSite childWrapper = null;
+    }
+
+    internal sealed class ConnectionDictionary
+    {
+        internal static readonly ConnectionDictionary childWrapper = null;
+    }
+
+    internal sealed class ConnectionLoader
+    {
+        protected internal static readonly ConnectionLoader childWrapper = null;
+    }
+
+    internal sealed class ContextScope
+    {
+        internal static readonly ContextScope childWrapper = null;
+    }
+
+    internal sealed class ContextSerializer
+    {
+        internal static readonly ContextSerializer childWrapper = null;
+    }
+
+    internal sealed class ContextService
+    {
+        protected internal static readonly ContextService childWrapper = null;
+    }
+
+    internal sealed class ControlAttribute
+    {
+        internal static readonly ControlAttribute childWrapper = null;
+    }
+
+    internal sealed class ControlContext
+    {
+        internal static readonly ControlContext childWrapper = null;
+    }
+}

@@ -1,0 +1,117 @@
+using System;
+using System.Collections.Generic;
+using CI.Common;
+using PrideZa.Translation;
+
+namespace PrideZa.Protection.Nalpeiron
+{
+	/// <summary>
+	/// Maps exit codes to a severity and an encoded resource key. The table is built on first use.
+	/// </summary>
+	internal static class ErrorMessageHelper
+	{
+		public enum Severity
+		{
+			Critical,
+			Error,
+			Warning,
+			Information,
+			Debug,
+			Trace
+		}
+
+		private static Dictionary<int, Tuple<Severity, string>> messages;
+
+		internal static int GetHashCode(string errorMessage)
+		{
+			return OSHelper.GetHashCodeOfString(errorMessage);
+		}
+
+		/// <summary>
+		/// The stored key is turned into a resource name and looked up in the translated resources.
+		/// Codes not in the table get a fixed placeholder text.
+		/// </summary>
+		internal static string GetUserMessage(int exitCode)
+		{
+			InitMessages();
+			Tuple<Severity, string> value;
+			if (messages.TryGetValue(exitCode, out value))
+			{
+				string resourceString = new DRDModeler.DataProviderService.AspectSerializer().GenerateStream(value.Item2, 25, '\0');
+				return Resources.ResourceManager.GetString(resourceString);
+			}
+			return "*Unknown error*";
+		}
+
+		/// <summary>
+		/// Returns null when the code is not in the table.
+		/// </summary>
+		internal static Severity? GetSeverityMessage(int exitCode)
+		{
+			InitMessages();
+			Tuple<Severity, string> value;
+			if (messages.TryGetValue(exitCode, out value))
+			{
+				return value.Item1;
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// Several codes share the same key and severity, so they show the same message.
+		/// </summary>
+		private static void InitMessages()
+		{
+			if (messages == null)
+			{
+				messages = new Dictionary<int, Tuple<Severity, string>>
+				{
+					{
+						-260007551,
+						Tuple.Create(Severity.Error, "4A1A541C5C1E4F2062224C244B2649284C2A482C592E46305E325D3461365E38543A5E3C593E704034423744")
+					},
+					{
+						269678038,
+						Tuple.Create(Severity.Information, "571A481C511E532048224024402649285A2A4E2C682E573041325A34473652385D3A")
+					},
+					{
+						1685651705,
+						Tuple.Create(Severity.Error, "5A1A741C701E722040224D2441267328402A462C482E4B307E3246344136")
+					},
+					{
+						-1000616430,
+						Tuple.Create(Severity.Information, "571A741C691E5A204F22422447264B284C2A4F2C622E5D307032453454365E38553A5A3C5F3E534024421344374628482D4A3E4C2E4E3B502252")
+					},
+					{
+						-1609701163,
+						Tuple.Create(Severity.Information, "551A721C7E1E51204E225724632648285C2A452C492E")
+					},
+					{
+						915063231,
+						Tuple.Create(Severity.Information, "571A741C691E5C205422512457264228472A5F2C7F2E4A305D325634543644385C3A")
+					},
+					{
+						1762439850,
+						Tuple.Create(Severity.Information, "571A741C691E5C205422512457264228472A5F2C7F2E4A305D325634543644385C3A")
+					},
+					{
+						1267698466,
+						Tuple.Create(Severity.Error, "571A501C591E7A2055224624462653284C2A4F2C")
+					},
+					{
+						-767493959,
+						Tuple.Create(Severity.Error, "551A721C7E1E7A204F225024402662285B2A592C422E5D30")
+					},
+					{
+						991363074,
+						Tuple.Create(Severity.Error, "551A721C7E1E7A204F225024402662285B2A592C422E5D30")
+					},
+					{
+						1395555978,
+						Tuple.Create(Severity.Information, "571A741C691E5E204D224F244A2650284C2A4F2C6B2E4A3050324734403645385C3A")
+					}
+				};
+			}
+		}
+	}
+}

@@ -1,0 +1,11 @@
+using PrideZa.Mvvm.Messenger;
+
+namespace GALVENO.MainApplicationProject
+{
+	/// <summary>
+	/// Messenger event that carries ProjectEventArgs and adds no members.
+	/// </summary>
+	public class SaveProjectEvent : PubSubEvent<ProjectEventArgs>
+	{
+	}
+}

@@ -1,0 +1,30 @@
+namespace PrideZa.BIM.Common
+{
+	/// <summary>
+	/// SD Interface: ISelectionDataWeld
+	/// </summary>
+	public class Weld : Item
+	{
+		private readonly Item weldedFirstItem;
+		private readonly Item weldedSecondItem;
+
+		/// <summary>
+		/// Both welded items are stored as given, with no null check, so either may be null.
+		/// </summary>
+		public Weld(object parent, Item firstWeldedItem, Item secondWeldedItem) : base(parent)
+		{
+			this.weldedFirstItem = firstWeldedItem;
+			this.weldedSecondItem = secondWeldedItem;
+		}
+
+		public Item FirstItem
+		{
+			get { return weldedFirstItem; }
+		}
+
+		public Item SecondItem
+		{
+			get { return weldedSecondItem; }
+		}
+	}
+}

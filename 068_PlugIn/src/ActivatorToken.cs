@@ -1,0 +1,10 @@
+namespace PlugIn
+{
+	namespace ConcreteService
+	{
+		internal sealed class ActivatorToken
+		{
+			internal static readonly ActivatorToken parentKeywords;
+		}
+	}
+}

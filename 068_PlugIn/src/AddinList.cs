@@ -1,0 +1,10 @@
+namespace PlugIn
+{
+	namespace ConcreteService
+	{
+		internal sealed class AddinList
+		{
+			internal static readonly AddinList parentKeywords;
+		}
+	}
+}

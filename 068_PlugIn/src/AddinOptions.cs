@@ -1,0 +1,10 @@
+namespace PlugIn
+{
+	namespace ConcreteService
+	{
+		internal sealed class AddinOptions
+		{
+			internal static readonly AddinOptions parentKeywords;
+		}
+	}
+}

@@ -1,0 +1,10 @@
+namespace PlugIn
+{
+	namespace ConcreteService
+	{
+		internal sealed class AddinSerializer
+		{
+			internal static readonly AddinSerializer parentKeywords;
+		}
+	}
+}

@@ -1,0 +1,10 @@
+namespace PlugIn
+{
+	namespace ConcreteService
+	{
+		internal sealed class AspectToken
+		{
+			internal static readonly AspectToken parentKeywords;
+		}
+	}
+}

@@ -1,0 +1,10 @@
+namespace PlugIn
+{
+	namespace ConcreteService
+	{
+		internal sealed class AssemblyStack
+		{
+			internal static readonly AssemblyStack parentKeywords;
+		}
+	}
+}

@@ -1,0 +1,10 @@
+namespace PlugIn
+{
+	namespace ConcreteService
+	{
+		internal sealed class AssistantConverter
+		{
+			internal static readonly AssistantConverter parentKeywords;
+		}
+	}
+}

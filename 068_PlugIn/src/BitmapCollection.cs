@@ -1,0 +1,10 @@
+namespace PlugIn
+{
+	namespace ConcreteService
+	{
+		internal sealed class BitmapCollection
+		{
+			protected internal static readonly BitmapCollection parentKeywords;
+		}
+	}
+}

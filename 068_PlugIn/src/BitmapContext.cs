@@ -1,0 +1,10 @@
+namespace PlugIn
+{
+	namespace ConcreteService
+	{
+		internal sealed class BitmapContext
+		{
+			protected internal static readonly BitmapContext parentKeywords;
+		}
+	}
+}

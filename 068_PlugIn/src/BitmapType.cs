@@ -1,0 +1,10 @@
+namespace PlugIn
+{
+	namespace ConcreteService
+	{
+		internal sealed class BitmapType
+		{
+			protected internal static readonly BitmapType parentKeywords;
+		}
+	}
+}

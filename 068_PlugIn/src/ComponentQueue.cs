@@ -1,0 +1,10 @@
+namespace PlugIn
+{
+	namespace ConcreteService
+	{
+		internal sealed class ComponentQueue
+		{
+			protected internal static readonly ComponentQueue parentKeywords;
+		}
+	}
+}

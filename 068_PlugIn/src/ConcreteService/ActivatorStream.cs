@@ -1,0 +1,9 @@
+using System.Security.Cryptography;
+
+namespace PlugIn.ConcreteService
+{
+	internal sealed class ActivatorStream
+	{
+		protected internal static readonly ActivatorStream uriHandle;
+	}
+}

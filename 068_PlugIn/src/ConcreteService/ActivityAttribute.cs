@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class ActivityAttribute
+  {
+    internal static readonly ActivityAttribute childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class ActivityEventArgs
+  {
+    protected internal static readonly ActivityEventArgs childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class ActivityInfo
+  {
+    internal static readonly ActivityInfo childPropStore;
+  }
+}

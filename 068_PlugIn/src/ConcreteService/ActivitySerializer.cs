@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class ActivitySerializer
+  {
+    protected internal static readonly ActivitySerializer childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class ActivityToken
+  {
+    internal static readonly ActivityToken childPropStore;
+  }
+}

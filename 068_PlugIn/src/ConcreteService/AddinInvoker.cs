@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class AddinInvoker
+  {
+    internal static readonly AddinInvoker childPropStore;
+  }
+}

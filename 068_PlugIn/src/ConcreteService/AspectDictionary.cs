@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class AspectDictionary
+  {
+    internal static readonly AspectDictionary childPropStore;
+  }
+}

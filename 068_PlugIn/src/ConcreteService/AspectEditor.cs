@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class AspectEditor
+  {
+    internal static readonly AspectEditor childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class AspectInvoker
+  {
+    internal static readonly AspectInvoker childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class Assembly
+  {
+    internal static readonly Assembly childPropStore;
+  }
+}

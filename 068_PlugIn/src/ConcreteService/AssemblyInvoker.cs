@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class AssemblyInvoker
+  {
+    internal static readonly AssemblyInvoker childPropStore;
+  }
+}

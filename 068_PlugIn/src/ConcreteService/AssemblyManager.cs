@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class AssemblyManager
+  {
+    protected internal static readonly AssemblyManager childPropStore;
+  }
+}

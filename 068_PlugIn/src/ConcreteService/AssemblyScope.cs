@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class AssemblyScope
+  {
+    internal static readonly AssemblyScope childPropStore;
+  }
+}

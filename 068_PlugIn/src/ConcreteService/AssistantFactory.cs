@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class AssistantFactory
+  {
+    internal static readonly AssistantFactory childPropStore;
+  }
+}

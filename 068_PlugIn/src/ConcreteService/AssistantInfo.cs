@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class AssistantInfo
+  {
+    internal static readonly AssistantInfo childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class AssistantScope
+  {
+    protected internal static readonly AssistantScope childPropStore;
+  }
+}

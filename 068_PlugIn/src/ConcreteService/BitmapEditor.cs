@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class BitmapEditor
+  {
+    protected internal static readonly BitmapEditor childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class BitmapOptions
+  {
+    internal static readonly BitmapOptions childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class BitmapSerializer
+  {
+    internal static readonly BitmapSerializer childPropStore;
+  }
+}

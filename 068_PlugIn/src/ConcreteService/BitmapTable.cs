@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class BitmapTable
+  {
+    internal static readonly BitmapTable childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class BookmarkFactory
+  {
+    internal static readonly BookmarkFactory childPropStore;
+  }
+}

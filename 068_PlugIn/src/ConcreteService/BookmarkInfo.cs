@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class BookmarkInfo
+  {
+    protected internal static readonly BookmarkInfo childPropStore;
+  }
+}

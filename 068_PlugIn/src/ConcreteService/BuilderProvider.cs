@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class BuilderProvider
+  {
+    internal static readonly BuilderProvider childPropStore;
+  }
+}

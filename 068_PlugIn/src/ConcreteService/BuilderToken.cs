@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class BuilderToken
+  {
+    protected internal static readonly BuilderToken childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class Client
+  {
+    internal static readonly Client childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class ClientHelper
+  {
+    internal static readonly ClientHelper childPropStore;
+  }
+}

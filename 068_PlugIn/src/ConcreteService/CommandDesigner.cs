@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class CommandDesigner
+  {
+    internal static readonly CommandDesigner childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class CommandOptions
+  {
+    internal static readonly CommandOptions childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class CommandSerializer
+  {
+    internal static readonly CommandSerializer childPropStore;
+  }
+}

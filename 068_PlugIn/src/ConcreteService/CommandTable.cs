@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class CommandTable
+  {
+    internal static readonly CommandTable childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class ComponentLoader
+  {
+    protected internal static readonly ComponentLoader childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class ConditionContext
+  {
+    internal static readonly ConditionContext childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class ConditionEditor
+  {
+    protected internal static readonly ConditionEditor childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class ConditionFactory
+  {
+    internal static readonly ConditionFactory childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class ConditionSettings
+  {
+    internal static readonly ConditionSettings childPropStore;
+  }
+}

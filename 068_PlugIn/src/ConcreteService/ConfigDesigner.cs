@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class ConfigDesigner
+  {
+    internal static readonly ConfigDesigner childPropStore;
+  }
+}

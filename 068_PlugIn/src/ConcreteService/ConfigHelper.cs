@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class ConfigHelper
+  {
+    protected internal static readonly ConfigHelper childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class ConfigInfo
+  {
+    internal static readonly ConfigInfo childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class Connection
+  {
+    internal static readonly Connection childPropStore;
+  }
+}

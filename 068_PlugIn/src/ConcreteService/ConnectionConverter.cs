@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class ConnectionConverter
+  {
+    protected internal static readonly ConnectionConverter childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class ConnectionStack
+  {
+    internal static readonly ConnectionStack childPropStore;
+  }
+}

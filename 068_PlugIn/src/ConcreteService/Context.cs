@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class Context
+  {
+    protected internal static readonly Context childPropStore;
+  }
+}

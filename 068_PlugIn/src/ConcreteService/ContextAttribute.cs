@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class ContextAttribute
+  {
+    internal static readonly ContextAttribute childPropStore;
+  }
+}

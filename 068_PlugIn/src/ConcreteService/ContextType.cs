@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class ContextType
+  {
+    protected internal static readonly ContextType childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class Control
+  {
+    protected internal static readonly Control childPropStore;
+  }
+}

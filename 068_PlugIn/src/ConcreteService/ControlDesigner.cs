@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class ControlDesigner
+  {
+    internal static readonly ControlDesigner childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class ControlEditor
+  {
+    internal static readonly ControlEditor childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class ControlEventArgs
+  {
+    protected internal static readonly ControlEventArgs childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class ControlList
+  {
+    protected internal static readonly ControlList childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class ControlProvider
+  {
+    protected internal static readonly ControlProvider childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class ControlToken
+  {
+    protected internal static readonly ControlToken childPropStore;
+  }
+}

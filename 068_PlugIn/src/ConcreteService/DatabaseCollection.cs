@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class DatabaseCollection
+  {
+    internal static readonly DatabaseCollection childPropStore;
+  }
+}

@@ -1,0 +1,9 @@
+using System.Security.Cryptography;
+
+namespace PlugIn.ConcreteService
+{
+	internal sealed class DatabaseList
+	{
+		protected internal static readonly DatabaseList uriHandle;
+	}
+}

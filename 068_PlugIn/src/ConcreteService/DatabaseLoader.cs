@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class DatabaseLoader
+  {
+    internal static readonly DatabaseLoader childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class DeploymentContext
+  {
+    protected internal static readonly DeploymentContext childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class DeploymentConverter
+  {
+    protected internal static readonly DeploymentConverter childPropStore;
+  }
+}

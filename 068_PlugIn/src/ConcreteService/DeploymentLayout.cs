@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class DeploymentLayout
+  {
+    protected internal static readonly DeploymentLayout childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class DeploymentSite
+  {
+    internal static readonly DeploymentSite childPropStore;
+  }
+}

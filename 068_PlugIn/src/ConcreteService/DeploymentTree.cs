@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class DeploymentTree
+  {
+    protected internal static readonly DeploymentTree childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class Device
+  {
+    protected internal static readonly Device childPropStore;
+  }
+}

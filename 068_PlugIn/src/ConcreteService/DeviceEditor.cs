@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class DeviceEditor
+  {
+    internal static readonly DeviceEditor childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class DialogService
+  {
+    protected internal static readonly DialogService childPropStore;
+  }
+}

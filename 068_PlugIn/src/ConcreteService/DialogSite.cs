@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class DialogSite
+  {
+    internal static readonly DialogSite childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class DirectoryConverter
+  {
+    protected internal static readonly DirectoryConverter childPropStore;
+  }
+}

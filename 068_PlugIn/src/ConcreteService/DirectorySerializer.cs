@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class DirectorySerializer
+  {
+    internal static readonly DirectorySerializer childPropStore;
+  }
+}

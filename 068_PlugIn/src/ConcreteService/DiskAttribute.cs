@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class DiskAttribute
+  {
+    internal static readonly DiskAttribute childPropStore;
+  }
+}

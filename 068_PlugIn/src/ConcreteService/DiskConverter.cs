@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class DiskConverter
+  {
+    internal static readonly DiskConverter childPropStore;
+  }
+}

@@ -1,0 +1,9 @@
+using System.Security.Cryptography;
+
+namespace PlugIn.ConcreteService
+{
+	internal sealed class DockingPaneContext
+	{
+		protected internal static readonly DockingPaneContext uriHandle;
+	}
+}

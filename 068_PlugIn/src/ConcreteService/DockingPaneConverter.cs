@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class DockingPaneConverter
+  {
+    internal static readonly DockingPaneConverter childPropStore;
+  }
+}

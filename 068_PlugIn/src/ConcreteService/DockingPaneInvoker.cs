@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class DockingPaneInvoker
+  {
+    protected internal static readonly DockingPaneInvoker childPropStore;
+  }
+}

@@ -1,0 +1,9 @@
+using System.Security.Cryptography;
+
+namespace PlugIn.ConcreteService
+{
+	internal sealed class DomainEventArgs
+	{
+		protected internal static readonly DomainEventArgs uriHandle;
+	}
+}

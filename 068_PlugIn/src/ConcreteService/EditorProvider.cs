@@ -1,0 +1,9 @@
+using System.Security.Cryptography;
+
+namespace PlugIn.ConcreteService
+{
+	internal sealed class EditorProvider
+	{
+		protected internal static readonly EditorProvider uriHandle;
+	}
+}

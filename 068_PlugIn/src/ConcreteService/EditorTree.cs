@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class EditorTree
+  {
+    protected internal static readonly EditorTree childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class EmulatorInfo
+  {
+    protected internal static readonly EmulatorInfo childPropStore;
+  }
+}

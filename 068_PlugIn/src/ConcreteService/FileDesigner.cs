@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class FileDesigner
+  {
+    protected internal static readonly FileDesigner childPropStore;
+  }
+}

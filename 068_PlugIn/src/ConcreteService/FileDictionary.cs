@@ -1,0 +1,9 @@
+using System.Security.Cryptography;
+
+namespace PlugIn.ConcreteService
+{
+	internal sealed class FileDictionary
+	{
+		internal static readonly FileDictionary uriHandle;
+	}
+}

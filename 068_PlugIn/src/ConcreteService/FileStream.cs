@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class FileStream
+  {
+    internal static readonly FileStream childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class FileTable
+  {
+    internal static readonly FileTable childPropStore;
+  }
+}

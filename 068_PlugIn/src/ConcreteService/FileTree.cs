@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class FileTree
+  {
+    internal static readonly FileTree childPropStore;
+  }
+}

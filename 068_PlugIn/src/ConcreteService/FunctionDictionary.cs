@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class FunctionDictionary
+  {
+    internal static readonly FunctionDictionary childPropStore;
+  }
+}

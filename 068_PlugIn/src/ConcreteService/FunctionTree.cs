@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class FunctionTree
+  {
+    internal static readonly FunctionTree childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class IconEventArgs
+  {
+    protected internal static readonly IconEventArgs childPropStore;
+  }
+}

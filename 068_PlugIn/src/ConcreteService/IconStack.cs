@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class IconStack
+  {
+    internal static readonly IconStack childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class IconToken
+  {
+    internal static readonly IconToken childPropStore;
+  }
+}

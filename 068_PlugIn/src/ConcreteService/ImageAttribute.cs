@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class ImageAttribute
+  {
+    protected internal static readonly ImageAttribute childPropStore;
+  }
+}

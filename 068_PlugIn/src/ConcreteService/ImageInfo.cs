@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class ImageInfo
+  {
+    internal static readonly ImageInfo childPropStore;
+  }
+}

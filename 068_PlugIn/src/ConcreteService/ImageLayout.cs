@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class ImageLayout
+  {
+    internal static readonly ImageLayout childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class ImageManager
+  {
+    internal static readonly ImageManager childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class LineContext
+  {
+    internal static readonly LineContext childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class LineEventArgs
+  {
+    internal static readonly LineEventArgs childPropStore;
+  }
+}

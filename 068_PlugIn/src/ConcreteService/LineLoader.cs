@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class LineLoader
+  {
+    protected internal static readonly LineLoader childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class LineSite
+  {
+    internal static readonly LineSite childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class MemoryAttribute
+  {
+    internal static readonly MemoryAttribute childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class MenuInfo
+  {
+    protected internal static readonly MenuInfo childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class MenuItem
+  {
+    internal static readonly MenuItem childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class MenuItemInfo
+  {
+    internal static readonly MenuItemInfo childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class MenuItemSet
+  {
+    internal static readonly MenuItemSet childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+	internal sealed class MenuItemStack
+	{
+		internal static readonly MenuItemStack uriHandle;
+	}
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class MenuScope
+  {
+    internal static readonly MenuScope childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class MethodDictionary
+  {
+    protected internal static readonly MethodDictionary childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class MethodService
+  {
+    internal static readonly MethodService childPropStore;
+  }
+}

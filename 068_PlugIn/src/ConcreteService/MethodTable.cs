@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class MethodTable
+  {
+    protected internal static readonly MethodTable childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class MethodType
+  {
+    internal static readonly MethodType childPropStore;
+  }
+}

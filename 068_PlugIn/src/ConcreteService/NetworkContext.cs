@@ -1,0 +1,9 @@
+using System.Security.Cryptography;
+
+namespace PlugIn.ConcreteService
+{
+	internal sealed class NetworkContext
+	{
+		protected internal static readonly NetworkContext uriHandle;
+	}
+}

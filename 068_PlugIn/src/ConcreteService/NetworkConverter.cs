@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class NetworkConverter
+  {
+    internal static readonly NetworkConverter childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class NetworkStack
+  {
+    internal static readonly NetworkStack childPropStore;
+  }
+}

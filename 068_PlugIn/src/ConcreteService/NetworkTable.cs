@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class NetworkTable
+  {
+    protected internal static readonly NetworkTable childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class NodeScope
+  {
+    internal static readonly NodeScope childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class OptionsService
+  {
+    internal static readonly OptionsService childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class Package
+  {
+    protected internal static readonly Package childPropStore;
+  }
+}

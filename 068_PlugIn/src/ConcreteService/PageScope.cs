@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+	internal sealed class PageScope
+	{
+		internal static readonly PageScope uriHandle;
+	}
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class Pane
+  {
+    protected internal static readonly Pane childPropStore;
+  }
+}

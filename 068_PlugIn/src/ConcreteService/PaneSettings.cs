@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class PaneSettings
+  {
+    internal static readonly PaneSettings childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class PaneStack
+  {
+    internal static readonly PaneStack childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class PartitionFactory
+  {
+    protected internal static readonly PartitionFactory childPropStore;
+  }
+}

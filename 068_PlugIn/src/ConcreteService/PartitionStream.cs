@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class PartitionStream
+  {
+    internal static readonly PartitionStream childPropStore;
+  }
+}

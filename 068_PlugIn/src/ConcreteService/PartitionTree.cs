@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class PartitionTree
+  {
+    protected internal static readonly PartitionTree childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class PathConverter
+  {
+    protected internal static readonly PathConverter childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class PathDesigner
+  {
+    internal static readonly PathDesigner childPropStore;
+  }
+}

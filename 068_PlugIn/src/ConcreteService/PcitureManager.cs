@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class PcitureManager
+  {
+    internal static readonly PcitureManager childPropStore;
+  }
+}

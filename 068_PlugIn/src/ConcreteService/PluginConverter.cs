@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class PluginConverter
+  {
+    internal static readonly PluginConverter childPropStore;
+  }
+}

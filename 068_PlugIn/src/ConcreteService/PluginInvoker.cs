@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class PluginInvoker
+  {
+    internal static readonly PluginInvoker childPropStore;
+  }
+}

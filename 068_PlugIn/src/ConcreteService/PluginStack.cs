@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class PluginStack
+  {
+    protected internal static readonly PluginStack childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class ProcessContext
+  {
+    internal static readonly ProcessContext childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class ProjectTable
+  {
+    internal static readonly ProjectTable childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class QueueContext
+  {
+    internal static readonly QueueContext childPropStore;
+  }
+}

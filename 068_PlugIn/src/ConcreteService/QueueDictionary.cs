@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class QueueDictionary
+  {
+    protected internal static readonly QueueDictionary childPropStore;
+  }
+}

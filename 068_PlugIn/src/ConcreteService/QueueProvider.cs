@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class QueueProvider
+  {
+    internal static readonly QueueProvider childPropStore;
+  }
+}

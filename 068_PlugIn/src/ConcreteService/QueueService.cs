@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class QueueService
+  {
+    internal static readonly QueueService childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class Reference
+  {
+    internal static readonly Reference childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class ReferenceInvoker
+  {
+    internal static readonly ReferenceInvoker childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class RegistryContext
+  {
+    protected internal static readonly RegistryContext childPropStore;
+  }
+}

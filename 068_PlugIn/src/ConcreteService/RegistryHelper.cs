@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class RegistryHelper
+  {
+    internal static readonly RegistryHelper childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class ResourceSet
+  {
+    protected internal static readonly ResourceSet childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class SelectionInfo
+  {
+    protected internal static readonly SelectionInfo childPropStore;
+  }
+}

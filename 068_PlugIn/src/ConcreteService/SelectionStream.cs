@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class SelectionStream
+  {
+    internal static readonly SelectionStream childPropStore;
+  }
+}

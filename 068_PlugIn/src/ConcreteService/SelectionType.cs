@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class SelectionType
+  {
+    internal static readonly SelectionType childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class ServerEditor
+  {
+    internal static readonly ServerEditor childPropStore;
+  }
+}

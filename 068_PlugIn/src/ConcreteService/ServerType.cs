@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class ServerType
+  {
+    internal static readonly ServerType childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class StoreConverter
+  {
+    internal static readonly StoreConverter childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class StoreHelper
+  {
+    internal static readonly StoreHelper childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class StoreSite
+  {
+    protected internal static readonly StoreSite childPropStore;
+  }
+}

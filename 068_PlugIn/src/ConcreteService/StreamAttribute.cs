@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class StreamAttribute
+  {
+    internal static readonly StreamAttribute childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class StreamConverter
+  {
+    protected internal static readonly StreamConverter childPropStore;
+  }
+}

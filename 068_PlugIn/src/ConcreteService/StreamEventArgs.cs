@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class StreamEventArgs
+  {
+    internal static readonly StreamEventArgs childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class StreamInvoker
+  {
+    protected internal static readonly StreamInvoker childPropStore;
+  }
+}

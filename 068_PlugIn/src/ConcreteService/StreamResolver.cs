@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class StreamResolver
+  {
+    internal static readonly StreamResolver childPropStore;
+  }
+}

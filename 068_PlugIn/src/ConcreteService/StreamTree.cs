@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class StreamTree
+  {
+    internal static readonly StreamTree childPropStore;
+  }
+}

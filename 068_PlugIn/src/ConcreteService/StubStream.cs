@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class StubStream
+  {
+    internal static readonly StubStream childPropStore;
+  }
+}

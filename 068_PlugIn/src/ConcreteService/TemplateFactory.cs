@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class TemplateFactory
+  {
+    internal static readonly TemplateFactory childPropStore;
+  }
+}

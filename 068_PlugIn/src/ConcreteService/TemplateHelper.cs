@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class TemplateHelper
+  {
+    internal static readonly TemplateHelper childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class TemplateProvider
+  {
+    protected internal static readonly TemplateProvider childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class TemplateStream
+  {
+    internal static readonly TemplateStream childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class TextFileEditor
+  {
+    internal static readonly TextFileEditor childPropStore;
+  }
+}

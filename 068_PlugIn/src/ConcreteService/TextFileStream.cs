@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class TextFileStream
+  {
+    protected internal static readonly TextFileStream childPropStore;
+  }
+}

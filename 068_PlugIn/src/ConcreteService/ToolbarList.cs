@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class ToolbarList
+  {
+    internal static readonly ToolbarList childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class ToolbarSerializer
+  {
+    protected internal static readonly ToolbarSerializer childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class ToolbarTree
+  {
+    internal static readonly ToolbarTree childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class ToolboxStack
+  {
+    internal static readonly ToolboxStack childPropStore;
+  }
+}

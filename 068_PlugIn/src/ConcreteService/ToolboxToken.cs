@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class ToolboxToken
+  {
+    internal static readonly ToolboxToken childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class VectorDesigner
+  {
+    protected internal static readonly VectorDesigner childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class VectorHelper
+  {
+    internal static readonly VectorHelper childPropStore;
+  }
+}

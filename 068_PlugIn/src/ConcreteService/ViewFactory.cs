@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class ViewFactory
+  {
+    internal static readonly ViewFactory childPropStore;
+  }
+}

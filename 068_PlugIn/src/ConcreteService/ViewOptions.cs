@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class ViewOptions
+  {
+    internal static readonly ViewOptions childPropStore;
+  }
+}

@@ -1,0 +1,7 @@
+namespace PlugIn.ConcreteService
+{
+  internal sealed class ViewTree
+  {
+    protected internal static readonly ViewTree childPropStore;
+  }
+}

@@ -1,0 +1,10 @@
+namespace PlugIn
+{
+	namespace ConcreteService
+	{
+		internal sealed class ConfigSite
+		{
+			internal static readonly ConfigSite parentKeywords;
+		}
+	}
+}

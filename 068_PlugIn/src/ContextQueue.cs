@@ -1,0 +1,10 @@
+namespace PlugIn
+{
+	namespace ConcreteService
+	{
+		internal sealed class ContextQueue
+		{
+			protected internal static readonly ContextQueue parentKeywords;
+		}
+	}
+}

@@ -1,0 +1,10 @@
+namespace PlugIn
+{
+	namespace ConcreteService
+	{
+		internal sealed class ContextStream
+		{
+			protected internal static readonly ContextStream parentKeywords;
+		}
+	}
+}

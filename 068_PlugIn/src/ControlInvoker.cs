@@ -1,0 +1,13 @@
+using System.ComponentModel.Design;
+using System.Security.Permissions;
+
+namespace PlugIn
+{
+	namespace ConcreteService
+	{
+		internal sealed class ControlInvoker
+		{
+			internal static readonly ControlInvoker parentKeywords;
+		}
+	}
+}

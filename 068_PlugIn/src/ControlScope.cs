@@ -1,0 +1,10 @@
+namespace PlugIn
+{
+	namespace ConcreteService
+	{
+		internal sealed class ControlScope
+		{
+			internal static readonly ControlScope parentKeywords;
+		}
+	}
+}

@@ -1,0 +1,10 @@
+namespace PlugIn
+{
+	namespace ConcreteService
+	{
+		internal sealed class DatabaseSettings
+		{
+			protected internal static readonly DatabaseSettings parentKeywords;
+		}
+	}
+}

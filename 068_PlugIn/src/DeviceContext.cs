@@ -1,0 +1,10 @@
+namespace PlugIn
+{
+	namespace ConcreteService
+	{
+		internal sealed class DeviceContext
+		{
+			internal static readonly DeviceContext parentKeywords;
+		}
+	}
+}

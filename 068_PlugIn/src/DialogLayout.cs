@@ -1,0 +1,10 @@
+namespace PlugIn
+{
+	namespace ConcreteService
+	{
+		internal sealed class DialogLayout
+		{
+			protected internal static readonly DialogLayout parentKeywords;
+		}
+	}
+}

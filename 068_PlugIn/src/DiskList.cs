@@ -1,0 +1,10 @@
+namespace PlugIn
+{
+	namespace ConcreteService
+	{
+		internal sealed class DiskList
+		{
+			internal static readonly DiskList parentKeywords;
+		}
+	}
+}

@@ -1,0 +1,7 @@
+namespace SyneLin.Controls.Report
+{
+    public interface IReportNavigationService
+    {
+        void Navigate(string paragraphID);
+    }
+}

@@ -1,0 +1,29 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Documents;
+
+using GALVENO.DataModel;
+using GALVENO.Geometry2D;
+using GALVENO.UI.StructModel.Libraries.CrossSection;
+using GALVENO.StructModel.Libraries.CrossSection;
+
+namespace GALVENO.UI.StructModel.Libraries.CrossSection
+{
+	/// <summary>
+	/// Interaction logic for CssCharacteristicsSection.xaml
+	/// </summary>
+	public partial class CssCharacteristicsSection : System.Windows.Documents.Section
+	{
+		#region Public
+
+		#region public CssCharacteristicsSection()
+		public CssCharacteristicsSection()
+		{
+			// Builds the flow-document section declared in the XAML. It has no code-behind logic.
+			InitializeComponent();
+		}
+		#endregion
+
+		#endregion Public
+	}
+}

@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class ActionAttribute
+    {
+        internal static readonly ActionAttribute lineSet;
+    }
+}

@@ -1,0 +1,9 @@
+using System.Windows;
+
+namespace DRDModeler
+{
+    internal sealed class ActionAttributeResourceContext
+    {
+        internal static readonly ActionAttributeResourceContext lineSet;
+    }
+}

@@ -1,0 +1,9 @@
+using System.CodeDom;
+
+namespace DRDModeler
+{
+    internal sealed class ActionCollectionPcitureEditor
+    {
+        protected internal static readonly ActionCollectionPcitureEditor lineSet;
+    }
+}

@@ -1,0 +1,9 @@
+using System.CodeDom;
+
+namespace DRDModeler
+{
+    internal sealed class ActionContextPcitureEditor
+    {
+        protected internal static readonly ActionContextPcitureEditor lineSet;
+    }
+}

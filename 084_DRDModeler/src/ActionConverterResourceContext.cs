@@ -1,0 +1,8 @@
+namespace DRDModeler
+{
+    internal sealed class ActionConverterResourceContext
+
+    {
+        protected internal static readonly ActionConverterResourceContext lineSet;
+    }
+}

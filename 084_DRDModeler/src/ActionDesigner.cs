@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class ActionDesigner
+    {
+        protected internal static readonly ActionDesigner lineSet;
+    }
+}

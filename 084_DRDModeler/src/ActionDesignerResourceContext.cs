@@ -1,0 +1,9 @@
+using System.CodeDom;
+
+namespace DRDModeler
+{
+    internal sealed class ActionDesignerResourceContext
+    {
+        protected internal static readonly ActionDesignerResourceContext lineSet;
+    }
+}

@@ -1,0 +1,8 @@
+namespace DRDModeler
+{
+    internal sealed class ActionDictionaryResourceContext
+
+    {
+        protected internal static readonly ActionDictionaryResourceContext lineSet;
+    }
+}

@@ -1,0 +1,9 @@
+using System.CodeDom;
+
+namespace DRDModeler
+{
+    internal sealed class ActionEditor
+    {
+        protected internal static readonly ActionEditor lineSet;
+    }
+}

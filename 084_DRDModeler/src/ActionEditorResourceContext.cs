@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class ActionEditorResourceContext
+    {
+        internal static readonly ActionEditorResourceContext lineSet;
+    }
+}

@@ -1,0 +1,9 @@
+using System.CodeDom;
+
+namespace DRDModeler
+{
+    internal sealed class ActionEventArgs
+    {
+        internal static readonly ActionEventArgs lineSet;
+    }
+}

@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class ActionEventArgsPcitureEditor
+    {
+        internal static readonly ActionEventArgsPcitureEditor lineSet;
+    }
+}

@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class ActionEventArgsResourceContext
+    {
+        protected internal static readonly ActionEventArgsResourceContext lineSet;
+    }
+}

@@ -1,0 +1,11 @@
+using System.CodeDom;
+using System.Windows;
+
+namespace DRDModeler
+
+{
+    internal sealed class ActionFactoryResourceContext
+    {
+        protected internal static readonly ActionFactoryResourceContext lineSet;
+    }
+}

@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class ActionHelper
+    {
+        protected internal static readonly ActionHelper lineSet;
+    }
+}

@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class ActionHelperResourceContext
+    {
+        protected internal static readonly ActionHelperResourceContext lineSet;
+    }
+}

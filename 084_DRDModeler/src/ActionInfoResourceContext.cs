@@ -1,0 +1,9 @@
+using System.CodeDom;
+
+namespace DRDModeler
+{
+    internal sealed class ActionInfoResourceContext
+    {
+        internal static readonly ActionInfoResourceContext lineSet;
+    }
+}

@@ -1,0 +1,9 @@
+using System.CodeDom;
+
+namespace DRDModeler
+{
+    internal sealed class ActionInvoker
+    {
+        protected internal static readonly ActionInvoker lineSet;
+    }
+}

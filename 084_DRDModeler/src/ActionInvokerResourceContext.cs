@@ -1,0 +1,9 @@
+using System.CodeDom;
+
+namespace DRDModeler
+{
+    internal sealed class ActionInvokerResourceContext
+    {
+        protected internal static readonly ActionInvokerResourceContext lineSet;
+    }
+}

@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class ActionLayout
+    {
+        internal static readonly ActionLayout lineSet;
+    }
+}

@@ -1,0 +1,9 @@
+using System.CodeDom;
+
+namespace DRDModeler
+{
+    internal sealed class ActionLayoutResourceContext
+    {
+        internal static readonly ActionLayoutResourceContext lineSet;
+    }
+}

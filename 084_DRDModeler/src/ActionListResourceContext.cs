@@ -1,0 +1,9 @@
+using System.CodeDom;
+
+namespace DRDModeler
+{
+    internal sealed class ActionListResourceContext
+    {
+        protected internal static readonly ActionListResourceContext lineSet;
+    }
+}

@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class ActionLoader
+    {
+        protected internal static readonly ActionLoader lineSet;
+    }
+}

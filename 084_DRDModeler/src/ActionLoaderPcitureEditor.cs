@@ -1,0 +1,9 @@
+using System.CodeDom;
+
+namespace DRDModeler
+{
+    internal sealed class ActionLoaderPcitureEditor
+    {
+        protected internal static readonly ActionLoaderPcitureEditor lineSet;
+    }
+}

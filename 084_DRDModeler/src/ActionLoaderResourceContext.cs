@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class ActionLoaderResourceContext
+    {
+        internal static readonly ActionLoaderResourceContext lineSet;
+    }
+}

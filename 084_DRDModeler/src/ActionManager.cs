@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class ActionManager
+    {
+        internal static readonly ActionManager lineSet;
+    }
+}

@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class ActionManagerResourceContext
+    {
+        protected internal static readonly ActionManagerResourceContext lineSet;
+    }
+}

@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class ActionOptions
+    {
+        internal static readonly ActionOptions lineSet;
+    }
+}

@@ -1,0 +1,9 @@
+using System.CodeDom;
+
+namespace DRDModeler
+{
+    internal sealed class ActionOptionsResourceContext
+    {
+        internal static readonly ActionOptionsResourceContext lineSet;
+    }
+}

@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class ActionProvider
+    {
+        internal static readonly ActionProvider lineSet;
+    }
+}

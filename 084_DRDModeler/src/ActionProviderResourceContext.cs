@@ -1,0 +1,8 @@
+namespace DRDModeler
+
+{
+    internal sealed class ActionProviderResourceContext
+    {
+        internal static readonly ActionProviderResourceContext lineSet;
+    }
+}

@@ -1,0 +1,9 @@
+using System.CodeDom;
+
+namespace DRDModeler
+{
+    internal sealed class ActionQueue
+    {
+        internal static readonly ActionQueue lineSet;
+    }
+}

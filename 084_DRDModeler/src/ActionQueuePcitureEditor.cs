@@ -1,0 +1,9 @@
+using System.CodeDom;
+
+namespace DRDModeler
+{
+    internal sealed class ActionQueuePcitureEditor
+    {
+        internal static readonly ActionQueuePcitureEditor lineSet;
+    }
+}

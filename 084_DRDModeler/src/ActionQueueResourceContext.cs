@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class ActionQueueResourceContext
+    {
+        internal static readonly ActionQueueResourceContext lineSet;
+    }
+}

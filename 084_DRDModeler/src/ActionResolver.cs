@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class ActionResolver
+    {
+        protected internal static readonly ActionResolver lineSet;
+    }
+}

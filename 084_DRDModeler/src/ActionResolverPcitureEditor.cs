@@ -1,0 +1,9 @@
+using System.CodeDom;
+
+namespace DRDModeler
+{
+    internal sealed class ActionResolverPcitureEditor
+    {
+        protected internal static readonly ActionResolverPcitureEditor lineSet;
+    }
+}

@@ -1,0 +1,9 @@
+using System.CodeDom;
+
+namespace DRDModeler
+{
+    internal sealed class ActionResolverResourceContext
+    {
+        internal static readonly ActionResolverResourceContext lineSet;
+    }
+}

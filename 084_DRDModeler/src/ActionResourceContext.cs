@@ -1,0 +1,9 @@
+using System.CodeDom;
+
+namespace DRDModeler
+{
+    internal sealed class ActionResourceContext
+    {
+        internal static readonly ActionResourceContext lineSet;
+    }
+}

@@ -1,0 +1,9 @@
+using System.CodeDom;
+
+namespace DRDModeler
+{
+    internal sealed class ActionScopeResourceContext
+    {
+        internal static readonly ActionScopeResourceContext lineSet;
+    }
+}

@@ -1,0 +1,9 @@
+using System.CodeDom;
+
+namespace DRDModeler
+{
+    internal sealed class ActionSerializer
+    {
+        internal static readonly ActionSerializer lineSet;
+    }
+}

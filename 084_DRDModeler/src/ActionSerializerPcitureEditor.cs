@@ -1,0 +1,9 @@
+using System.CodeDom;
+
+namespace DRDModeler
+{
+	internal sealed class ActionSerializerPcitureEditor
+	{
+		protected internal static readonly ActionSerializerPcitureEditor lineSet;
+	}
+}

@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class ActionSerializerResourceContext
+    {
+        protected internal static readonly ActionSerializerResourceContext lineSet;
+    }
+}

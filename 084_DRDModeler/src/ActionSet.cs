@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class ActionSet
+    {
+        protected internal static readonly ActionSet lineSet;
+    }
+}

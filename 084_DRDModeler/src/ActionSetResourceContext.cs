@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class ActionSetResourceContext
+    {
+        protected internal static readonly ActionSetResourceContext lineSet;
+    }
+}

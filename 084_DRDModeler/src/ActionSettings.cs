@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class ActionSettings
+    {
+        protected internal static readonly ActionSettings lineSet;
+    }
+}

@@ -1,0 +1,9 @@
+using System.CodeDom;
+
+namespace DRDModeler
+{
+    internal sealed class ActionSettingsPcitureEditor
+    {
+        internal static readonly ActionSettingsPcitureEditor lineSet;
+    }
+}

@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class ActionSettingsResourceContext
+    {
+        internal static readonly ActionSettingsResourceContext lineSet;
+    }
+}

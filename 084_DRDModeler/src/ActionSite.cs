@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class ActionSite
+    {
+        protected internal static readonly ActionSite lineSet;
+    }
+}

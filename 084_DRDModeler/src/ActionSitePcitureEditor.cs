@@ -1,0 +1,9 @@
+using System.CodeDom;
+
+namespace DRDModeler
+{
+	internal sealed class ActionSitePcitureEditor
+	{
+		protected internal static readonly ActionSitePcitureEditor lineSet;
+	}
+}

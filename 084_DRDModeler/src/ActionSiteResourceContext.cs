@@ -1,0 +1,9 @@
+using System.CodeDom;
+
+namespace DRDModeler
+{
+    internal sealed class ActionSiteResourceContext
+    {
+        protected internal static readonly ActionSiteResourceContext lineSet;
+    }
+}

@@ -1,0 +1,9 @@
+using System.CodeDom;
+
+namespace DRDModeler
+{
+    internal sealed class ActionStackPcitureEditor
+    {
+        protected internal static readonly ActionStackPcitureEditor lineSet;
+    }
+}

@@ -1,0 +1,9 @@
+using System.CodeDom;
+
+namespace DRDModeler
+{
+    internal sealed class ActionStackResourceContext
+    {
+        protected internal static readonly ActionStackResourceContext lineSet;
+    }
+}

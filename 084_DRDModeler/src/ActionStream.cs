@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class ActionStream
+    {
+        protected internal static readonly ActionStream lineSet;
+    }
+}

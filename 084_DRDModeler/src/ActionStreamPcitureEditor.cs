@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class ActionStreamPcitureEditor
+    {
+        protected internal static readonly ActionStreamPcitureEditor lineSet;
+    }
+}

@@ -1,0 +1,9 @@
+using System.CodeDom;
+
+namespace DRDModeler
+{
+    internal sealed class ActionStreamResourceContext
+    {
+        internal static readonly ActionStreamResourceContext lineSet;
+    }
+}

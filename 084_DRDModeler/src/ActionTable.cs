@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class ActionTable
+    {
+        protected internal static readonly ActionTable lineSet;
+    }
+}

@@ -1,0 +1,9 @@
+using System.CodeDom;
+
+namespace DRDModeler
+{
+    internal sealed class ActionTableResourceContext
+    {
+        protected internal static readonly ActionTableResourceContext lineSet;
+    }
+}

@@ -1,0 +1,9 @@
+using System.CodeDom;
+
+namespace DRDModeler
+{
+    internal sealed class ActionToken
+    {
+        internal static readonly ActionToken lineSet;
+    }
+}

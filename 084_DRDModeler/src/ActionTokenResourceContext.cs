@@ -1,0 +1,9 @@
+using System.CodeDom;
+
+namespace DRDModeler
+{
+    internal sealed class ActionTokenResourceContext
+    {
+        protected internal static readonly ActionTokenResourceContext lineSet;
+    }
+}

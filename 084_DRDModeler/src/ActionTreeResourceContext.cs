@@ -1,0 +1,9 @@
+using System.CodeDom;
+
+namespace DRDModeler
+{
+    internal sealed class ActionTreeResourceContext
+    {
+        internal static readonly ActionTreeResourceContext lineSet;
+    }
+}

@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class ActionType
+    {
+        protected internal static readonly ActionType lineSet;
+    }
+}

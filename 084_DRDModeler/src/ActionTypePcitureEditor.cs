@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class ActionTypePcitureEditor
+    {
+        protected internal static readonly ActionTypePcitureEditor lineSet;
+    }
+}

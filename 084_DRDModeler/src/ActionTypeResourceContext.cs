@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class ActionTypeResourceContext
+    {
+        protected internal static readonly ActionTypeResourceContext lineSet;
+    }
+}

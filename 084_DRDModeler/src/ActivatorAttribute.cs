@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class ActivatorAttribute
+    {
+        internal static readonly ActivatorAttribute lineSet;
+    }
+}

@@ -1,0 +1,9 @@
+using System.CodeDom;
+
+namespace DRDModeler
+{
+    internal sealed class ActivatorAttributeResourceContext
+    {
+        internal static readonly ActivatorAttributeResourceContext lineSet;
+    }
+}

@@ -1,0 +1,11 @@
+using System.CodeDom;
+using System.Windows;
+
+namespace DRDModeler
+
+{
+    internal sealed class ActivatorCollection
+    {
+        internal static readonly ActivatorCollection lineSet;
+    }
+}

@@ -1,0 +1,10 @@
+using System.Windows;
+
+namespace DRDModeler
+
+{
+    internal sealed class ActivatorCollectionResourceContext
+    {
+        internal static readonly ActivatorCollectionResourceContext lineSet;
+    }
+}

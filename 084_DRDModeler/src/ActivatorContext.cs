@@ -1,0 +1,9 @@
+using System.CodeDom;
+
+namespace DRDModeler
+{
+    internal sealed class ActivatorContext
+    {
+        protected internal static readonly ActivatorContext lineSet;
+    }
+}

@@ -1,0 +1,9 @@
+using System.CodeDom;
+
+namespace DRDModeler
+{
+    internal sealed class ActivatorContextPcitureEditor
+    {
+        internal static readonly ActivatorContextPcitureEditor lineSet;
+    }
+}

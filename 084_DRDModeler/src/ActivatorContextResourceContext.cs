@@ -1,0 +1,9 @@
+using System.CodeDom;
+
+namespace DRDModeler
+{
+    internal sealed class ActivatorContextResourceContext
+    {
+        internal static readonly ActivatorContextResourceContext lineSet;
+    }
+}

@@ -1,0 +1,8 @@
+namespace DRDModeler
+
+{
+    internal sealed class ActivatorConverter
+    {
+        protected internal static readonly ActivatorConverter lineSet;
+    }
+}

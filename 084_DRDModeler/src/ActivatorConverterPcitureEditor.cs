@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class ActivatorConverterPcitureEditor
+    {
+        internal static readonly ActivatorConverterPcitureEditor lineSet;
+    }
+}

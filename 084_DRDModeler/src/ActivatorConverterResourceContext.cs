@@ -1,0 +1,9 @@
+using System.CodeDom;
+
+namespace DRDModeler
+{
+    internal sealed class ActivatorConverterResourceContext
+    {
+        internal static readonly ActivatorConverterResourceContext lineSet;
+    }
+}

@@ -1,0 +1,8 @@
+namespace DRDModeler
+
+{
+    internal sealed class ActivatorDesigner
+    {
+        internal static readonly ActivatorDesigner lineSet;
+    }
+}

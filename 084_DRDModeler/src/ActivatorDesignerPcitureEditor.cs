@@ -1,0 +1,9 @@
+using System.CodeDom;
+
+namespace DRDModeler
+{
+    internal sealed class ActivatorDesignerPcitureEditor
+    {
+        internal static readonly ActivatorDesignerPcitureEditor lineSet;
+    }
+}

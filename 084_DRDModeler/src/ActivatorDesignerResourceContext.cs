@@ -1,0 +1,9 @@
+using System.CodeDom;
+
+namespace DRDModeler
+{
+    internal sealed class ActivatorDesignerResourceContext
+    {
+        protected internal static readonly ActivatorDesignerResourceContext lineSet;
+    }
+}

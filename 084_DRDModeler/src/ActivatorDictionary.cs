@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class ActivatorDictionary
+    {
+        protected internal static readonly ActivatorDictionary lineSet;
+    }
+}

@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class ActivatorDictionaryPcitureEditor
+    {
+        internal static readonly ActivatorDictionaryPcitureEditor lineSet;
+    }
+}

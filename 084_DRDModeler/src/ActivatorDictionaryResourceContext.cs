@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class ActivatorDictionaryResourceContext
+    {
+        protected internal static readonly ActivatorDictionaryResourceContext lineSet;
+    }
+}

@@ -1,0 +1,9 @@
+using System.CodeDom;
+
+namespace DRDModeler
+{
+    internal sealed class ActivatorEditor
+    {
+        protected internal static readonly ActivatorEditor lineSet;
+    }
+}

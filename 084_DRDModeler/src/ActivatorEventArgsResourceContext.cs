@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class ActivatorEventArgsResourceContext
+    {
+        protected internal static readonly ActivatorEventArgsResourceContext lineSet;
+    }
+}

@@ -1,0 +1,10 @@
+using System.Runtime;
+
+namespace DRDModeler
+
+{
+    internal sealed class ActivatorFactory
+    {
+        internal static readonly ActivatorFactory lineSet;
+    }
+}

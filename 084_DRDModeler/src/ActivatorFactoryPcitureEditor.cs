@@ -1,0 +1,9 @@
+using System.CodeDom;
+
+namespace DRDModeler
+{
+    internal sealed class ActivatorFactoryPcitureEditor
+    {
+        protected internal static readonly ActivatorFactoryPcitureEditor lineSet;
+    }
+}

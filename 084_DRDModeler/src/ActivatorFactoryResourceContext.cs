@@ -1,0 +1,9 @@
+using System.CodeDom;
+
+namespace DRDModeler
+{
+    internal sealed class ActivatorFactoryResourceContext
+    {
+        protected internal static readonly ActivatorFactoryResourceContext lineSet;
+    }
+}

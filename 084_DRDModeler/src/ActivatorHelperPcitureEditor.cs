@@ -1,0 +1,9 @@
+using System.CodeDom;
+
+namespace DRDModeler
+{
+    internal sealed class ActivatorHelperPcitureEditor
+    {
+        protected internal static readonly ActivatorHelperPcitureEditor lineSet;
+    }
+}

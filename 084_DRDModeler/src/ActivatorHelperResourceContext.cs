@@ -1,0 +1,9 @@
+using System.CodeDom;
+
+namespace DRDModeler
+{
+    internal sealed class ActivatorHelperResourceContext
+    {
+        internal static readonly ActivatorHelperResourceContext lineSet;
+    }
+}

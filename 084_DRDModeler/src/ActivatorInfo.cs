@@ -1,0 +1,9 @@
+using System.CodeDom;
+
+namespace DRDModeler
+{
+    internal sealed class ActivatorInfo
+    {
+        internal static readonly ActivatorInfo lineSet;
+    }
+}

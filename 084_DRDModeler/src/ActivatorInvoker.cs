@@ -1,0 +1,9 @@
+using System.CodeDom;
+
+namespace DRDModeler
+{
+    internal sealed class ActivatorInvoker
+    {
+        protected internal static readonly ActivatorInvoker lineSet;
+    }
+}

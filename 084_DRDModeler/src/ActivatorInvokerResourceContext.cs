@@ -1,0 +1,9 @@
+using System.CodeDom;
+
+namespace DRDModeler
+{
+    internal sealed class ActivatorInvokerResourceContext
+    {
+        internal static readonly ActivatorInvokerResourceContext lineSet;
+    }
+}

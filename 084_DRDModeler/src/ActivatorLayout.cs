@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class ActivatorLayout
+    {
+        protected internal static readonly ActivatorLayout lineSet;
+    }
+}

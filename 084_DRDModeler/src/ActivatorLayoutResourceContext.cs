@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class ActivatorLayoutResourceContext
+    {
+        protected internal static readonly ActivatorLayoutResourceContext lineSet;
+    }
+}

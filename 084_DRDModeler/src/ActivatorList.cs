@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class ActivatorList
+    {
+        protected internal static readonly ActivatorList lineSet;
+    }
+}

@@ -1,0 +1,9 @@
+using System.CodeDom;
+
+namespace DRDModeler
+{
+    internal sealed class ActivatorListPcitureEditor
+    {
+        internal static readonly ActivatorListPcitureEditor lineSet;
+    }
+}

@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class ActivatorListResourceContext
+    {
+        protected internal static readonly ActivatorListResourceContext lineSet;
+    }
+}

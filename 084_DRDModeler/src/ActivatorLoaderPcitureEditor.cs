@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class ActivatorLoaderPcitureEditor
+    {
+        internal static readonly ActivatorLoaderPcitureEditor lineSet;
+    }
+}

@@ -1,0 +1,9 @@
+using System.Runtime;
+
+namespace DRDModeler
+{
+	internal sealed class ActivatorLoaderResourceContext
+	{
+		internal static readonly ActivatorLoaderResourceContext lineSet;
+	}
+}

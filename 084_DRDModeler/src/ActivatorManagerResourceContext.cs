@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class ActivatorManagerResourceContext
+    {
+        internal static readonly ActivatorManagerResourceContext lineSet;
+    }
+}

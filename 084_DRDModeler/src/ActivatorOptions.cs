@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class ActivatorOptions
+    {
+        internal static readonly ActivatorOptions lineSet;
+    }
+}

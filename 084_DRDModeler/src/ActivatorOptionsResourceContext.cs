@@ -1,0 +1,9 @@
+using System.CodeDom;
+
+namespace DRDModeler
+{
+    internal sealed class ActivatorOptionsResourceContext
+    {
+        internal static readonly ActivatorOptionsResourceContext lineSet;
+    }
+}

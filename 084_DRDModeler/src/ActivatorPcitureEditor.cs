@@ -1,0 +1,8 @@
+namespace DRDModeler
+
+{
+	internal sealed class ActivatorPcitureEditor
+	{
+		protected internal static readonly ActivatorPcitureEditor lineSet;
+	}
+}

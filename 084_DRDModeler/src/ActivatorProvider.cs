@@ -1,0 +1,8 @@
+namespace DRDModeler
+
+{
+    internal sealed class ActivatorProvider
+    {
+        internal static readonly ActivatorProvider lineSet;
+    }
+}

@@ -1,0 +1,9 @@
+using System.Runtime;
+
+namespace DRDModeler
+{
+    internal sealed class ActivatorProviderPcitureEditor
+    {
+        protected internal static readonly ActivatorProviderPcitureEditor lineSet;
+    }
+}

@@ -1,0 +1,9 @@
+using System.CodeDom;
+
+namespace DRDModeler
+{
+    internal sealed class ActivatorProviderResourceContext
+    {
+        protected internal static readonly ActivatorProviderResourceContext lineSet;
+    }
+}

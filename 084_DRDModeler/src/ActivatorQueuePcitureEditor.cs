@@ -1,0 +1,9 @@
+using System.CodeDom;
+
+namespace DRDModeler
+{
+    internal sealed class ActivatorQueuePcitureEditor
+    {
+        protected internal static readonly ActivatorQueuePcitureEditor lineSet;
+    }
+}

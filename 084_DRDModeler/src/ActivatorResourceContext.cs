@@ -1,0 +1,9 @@
+using System.CodeDom;
+
+namespace DRDModeler
+{
+    internal sealed class ActivatorResourceContext
+    {
+        protected internal static readonly ActivatorResourceContext lineSet;
+    }
+}

@@ -1,0 +1,9 @@
+using System.CodeDom;
+
+namespace DRDModeler
+{
+    internal sealed class ActivatorScope
+    {
+        protected internal static readonly ActivatorScope lineSet;
+    }
+}

@@ -1,0 +1,9 @@
+using System.CodeDom;
+
+namespace DRDModeler
+{
+    internal sealed class ActivatorSerializer
+    {
+        internal static readonly ActivatorSerializer lineSet;
+    }
+}

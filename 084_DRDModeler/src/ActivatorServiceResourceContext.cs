@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class ActivatorServiceResourceContext
+    {
+        protected internal static readonly ActivatorServiceResourceContext lineSet;
+    }
+}

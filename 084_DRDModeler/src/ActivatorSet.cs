@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class ActivatorSet
+    {
+        protected internal static readonly ActivatorSet lineSet;
+    }
+}

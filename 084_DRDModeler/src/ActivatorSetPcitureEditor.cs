@@ -1,0 +1,9 @@
+using System.CodeDom;
+
+namespace DRDModeler
+{
+	internal sealed class ActivatorSetPcitureEditor
+	{
+		internal static readonly ActivatorSetPcitureEditor lineSet;
+	}
+}

@@ -1,0 +1,9 @@
+using System.CodeDom;
+
+namespace DRDModeler
+{
+    internal sealed class ActivatorSetResourceContext
+    {
+        internal static readonly ActivatorSetResourceContext lineSet;
+    }
+}

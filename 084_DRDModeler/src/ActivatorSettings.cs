@@ -1,0 +1,9 @@
+using System.CodeDom;
+
+namespace DRDModeler
+{
+    internal sealed class ActivatorSettings
+    {
+        internal static readonly ActivatorSettings lineSet;
+    }
+}

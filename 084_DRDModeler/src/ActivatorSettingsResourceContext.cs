@@ -1,0 +1,9 @@
+using System.CodeDom;
+
+namespace DRDModeler
+{
+    internal sealed class ActivatorSettingsResourceContext
+    {
+        internal static readonly ActivatorSettingsResourceContext lineSet;
+    }
+}

@@ -1,0 +1,9 @@
+using System.CodeDom;
+
+namespace DRDModeler
+{
+	internal sealed class ActivatorSitePcitureEditor
+	{
+		protected internal static readonly ActivatorSitePcitureEditor lineSet;
+	}
+}

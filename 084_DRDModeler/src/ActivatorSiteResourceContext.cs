@@ -1,0 +1,9 @@
+using System.CodeDom;
+
+namespace DRDModeler
+{
+    internal sealed class ActivatorSiteResourceContext
+    {
+        internal static readonly ActivatorSiteResourceContext lineSet;
+    }
+}

@@ -1,0 +1,8 @@
+namespace DRDModeler
+
+{
+	internal sealed class ActivatorStack
+	{
+		internal static readonly ActivatorStack lineSet;
+	}
+}

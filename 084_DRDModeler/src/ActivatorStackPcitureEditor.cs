@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+	internal sealed class ActivatorStackPcitureEditor
+    {
+        protected internal static readonly ActivatorStackPcitureEditor lineSet;
+    }
+}

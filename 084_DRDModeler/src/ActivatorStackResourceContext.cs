@@ -1,0 +1,9 @@
+using System.CodeDom;
+
+namespace DRDModeler
+{
+    internal sealed class ActivatorStackResourceContext
+    {
+        internal static readonly ActivatorStackResourceContext lineSet;
+    }
+}

@@ -1,0 +1,8 @@
+namespace DRDModeler
+
+{
+    internal sealed class ActivatorStream
+    {
+        protected internal static readonly ActivatorStream lineSet;
+    }
+}

@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+	internal sealed class ActivatorTable
+	{
+		protected internal static readonly ActivatorTable lineSet;
+	}
+}

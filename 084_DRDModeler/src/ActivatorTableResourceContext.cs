@@ -1,0 +1,9 @@
+namespace DRDModeler
+{
+    internal sealed class ActivatorTableResourceContext
+    {
+        internal static readonly ActivatorTableResourceContext lineSet;
+
+        protected internal static readonly ActivatorTableResourceContext containerEnabled;
+    }
+}

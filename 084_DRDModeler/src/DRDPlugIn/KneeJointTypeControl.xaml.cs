@@ -1,0 +1,27 @@
+using System.CodeDom.Compiler;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Ink;
+using System.Windows.Media.Animation;
+using SyneLin.Controls.PropertyGrid.Editors;
+using Telerik.Windows.Controls;
+using Telerik.Windows.Controls.Input;
+
+namespace DRDModeler.DRDPlugIn
+{
+	public partial class KneeJointTypeControl : UserControl, ICustomPGEditorControl
+	{
+		public KneeJointTypeControl()
+		{
+			InitializeComponent();
+		}
+
+		/// <summary>
+		/// Lets the property grid focus the typeA radio button; the returned flag is not used.
+		/// </summary>
+		public void SetFocus()
+		{
+			bool isFocus = typeA.SetFocusEx();
+		}
+	}
+}

@@ -1,0 +1,12 @@
+using DRDModeler.DataProviderService.BasicDataTypes;
+using SyneLin.WsBase.Controls;
+
+namespace DRDModeler.DRDPlugIn
+{
+    /// <summary>
+    /// Typed grid for NonconformityResDataVM rows; all behaviour comes from the DiGridView base.
+    /// </summary>
+    public class NonconformityGridInfo : DiGridView<NonconformityResDataVM>
+    {        
+    }
+}

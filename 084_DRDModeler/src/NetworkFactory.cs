@@ -1,0 +1,12 @@
+namespace DRDModeler
+{
+    internal sealed class NetworkFactoryActionDesigner
+    {
+        protected internal static readonly NetworkFactoryActionDesigner lastNode;
+    }
+
+    internal sealed class NetworkFactoryContextStack
+    {
+        protected internal static readonly NetworkFactoryContextStack lastNode;
+    }
+}

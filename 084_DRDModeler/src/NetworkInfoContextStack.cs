@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class NetworkInfoContextStack
+    {
+        internal static readonly NetworkInfoContextStack lastNode;
+    }
+}

@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class NetworkManagerContextStack
+    {
+        internal static readonly NetworkManagerContextStack lastNode;
+    }
+}

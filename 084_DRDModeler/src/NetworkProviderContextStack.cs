@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class NetworkProviderContextStack
+    {
+        protected internal static readonly NetworkProviderContextStack lastNode;
+    }
+}

@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class NetworkResolverContextStack
+    {
+        internal static readonly NetworkResolverContextStack lastNode;
+    }
+}

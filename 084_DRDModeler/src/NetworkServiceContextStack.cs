@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class NetworkServiceContextStack
+    {
+        internal static readonly NetworkServiceContextStack lastNode;
+    }
+}

@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class NetworkSetContextStack
+    {
+        protected internal static readonly NetworkSetContextStack lastNode;
+    }
+}

@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class NetworkSettingsContextStack
+    {
+        protected internal static readonly NetworkSettingsContextStack lastNode;
+    }
+}

@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class NetworkTypeContextStack
+    {
+        protected internal static readonly NetworkTypeContextStack lastNode;
+    }
+}

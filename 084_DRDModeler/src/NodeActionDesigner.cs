@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class NodeActionDesigner
+    {
+        protected internal static readonly NodeActionDesigner lastNode;
+    }
+}

@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class NodeConverterContextStack
+    {
+        protected internal static readonly NodeConverterContextStack lastNode;
+    }
+}

@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class NodeFactoryContextStack
+    {
+        protected internal static readonly NodeFactoryContextStack lastNode;
+    }
+}

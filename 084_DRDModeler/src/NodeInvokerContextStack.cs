@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class NodeInvokerContextStack
+    {
+        protected internal static readonly NodeInvokerContextStack lastNode;
+    }
+}

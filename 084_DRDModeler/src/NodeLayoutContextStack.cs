@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class NodeLayoutContextStack
+    {
+        internal static readonly NodeLayoutContextStack lastNode;
+    }
+}

@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class NodeListContextStack
+    {
+        internal static readonly NodeListContextStack lastNode;
+    }
+}

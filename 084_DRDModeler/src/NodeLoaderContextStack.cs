@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class NodeLoaderContextStack
+    {
+        protected internal static readonly NodeLoaderContextStack lastNode;
+    }
+}

@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class NodeResolverContextStack
+    {
+        protected internal static readonly NodeResolverContextStack lastNode;
+    }
+}

@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class NodeSetContextStack
+    {
+        protected internal static readonly NodeSetContextStack lastNode;
+    }
+}

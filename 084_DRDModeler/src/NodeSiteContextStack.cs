@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class NodeSiteContextStack
+    {
+        protected internal static readonly NodeSiteContextStack lastNode;
+    }
+}

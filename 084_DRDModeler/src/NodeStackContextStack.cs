@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class NodeStackContextStack
+    {
+        internal static readonly NodeStackContextStack lastNode;
+    }
+}

@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class NodeTokenContextStack
+    {
+        internal static readonly NodeTokenContextStack lastNode;
+    }
+}

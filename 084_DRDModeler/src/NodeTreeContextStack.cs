@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class NodeTreeContextStack
+    {
+        internal static readonly NodeTreeContextStack lastNode;
+    }
+}

@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class OptionsActionDesigner
+    {
+        protected internal static readonly OptionsActionDesigner lastNode;
+    }
+}

@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class OptionsAttributeContextStack
+    {
+        internal static readonly OptionsAttributeContextStack lastNode;
+    }
+}

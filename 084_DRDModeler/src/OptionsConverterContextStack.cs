@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class OptionsConverterContextStack
+    {
+        protected internal static readonly OptionsConverterContextStack lastNode;
+    }
+}

@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class OptionsDesignerContextStack
+    {
+        internal static readonly OptionsDesignerContextStack lastNode;
+    }
+}

@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class OptionsDictionaryContextStack
+    {
+        internal static readonly OptionsDictionaryContextStack lastNode;
+    }
+}

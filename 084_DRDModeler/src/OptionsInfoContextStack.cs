@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class OptionsInfoContextStack
+    {
+        internal static readonly OptionsInfoContextStack lastNode;
+    }
+}

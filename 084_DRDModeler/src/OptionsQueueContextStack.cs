@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class OptionsQueueContextStack
+    {
+        protected internal static readonly OptionsQueueContextStack lastNode;
+    }
+}

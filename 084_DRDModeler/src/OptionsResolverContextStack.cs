@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class OptionsResolverContextStack
+    {
+        protected internal static readonly OptionsResolverContextStack lastNode;
+    }
+}

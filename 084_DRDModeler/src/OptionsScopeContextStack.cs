@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class OptionsScopeContextStack
+    {
+        protected internal static readonly OptionsScopeContextStack lastNode;
+    }
+}

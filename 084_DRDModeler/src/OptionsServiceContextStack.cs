@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class OptionsServiceContextStack
+    {
+        internal static readonly OptionsServiceContextStack lastNode;
+    }
+}

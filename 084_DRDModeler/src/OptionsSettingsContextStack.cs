@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class OptionsSettingsContextStack
+    {
+        protected internal static readonly OptionsSettingsContextStack lastNode;
+    }
+}

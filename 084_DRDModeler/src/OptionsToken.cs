@@ -1,0 +1,12 @@
+namespace DRDModeler
+{
+    internal sealed class OptionsTokenActionDesigner
+    {
+        protected internal static readonly OptionsTokenActionDesigner lastNode;
+    }
+
+    internal sealed class OptionsTokenContextStack
+    {
+        protected internal static readonly OptionsTokenContextStack lastNode;
+    }
+}

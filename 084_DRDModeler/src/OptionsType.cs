@@ -1,0 +1,12 @@
+namespace DRDModeler
+{
+    internal sealed class OptionsTypeActionDesigner
+    {
+        protected internal static readonly OptionsTypeActionDesigner lastNode;
+    }
+
+    internal sealed class OptionsTypeContextStack
+    {
+        internal static readonly OptionsTypeContextStack lastNode;
+    }
+}

@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class OutlineCollectionContextStack
+    {
+        protected internal static readonly OutlineCollectionContextStack lastNode;
+    }
+}

@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class OutlineDictionaryContextStack
+    {
+        internal static readonly OutlineDictionaryContextStack lastNode;
+    }
+}

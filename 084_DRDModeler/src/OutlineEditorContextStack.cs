@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class OutlineEditorContextStack
+    {
+        internal static readonly OutlineEditorContextStack lastNode;
+    }
+}

@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class OutlineInvokerContextStack
+    {
+        protected internal static readonly OutlineInvokerContextStack lastNode;
+    }
+}

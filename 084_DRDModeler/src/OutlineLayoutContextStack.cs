@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class OutlineLayoutContextStack
+    {
+        internal static readonly OutlineLayoutContextStack lastNode;
+    }
+}

@@ -1,0 +1,12 @@
+namespace DRDModeler
+{
+    internal sealed class OutlineManagerActionDesigner
+    {
+        internal static readonly OutlineManagerActionDesigner lastNode;
+    }
+
+    internal sealed class OutlineManagerContextStack
+    {
+        internal static readonly OutlineManagerContextStack lastNode;
+    }
+}

@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class OutlineOptionsContextStack
+    {
+        protected internal static readonly OutlineOptionsContextStack lastNode;
+    }
+}

@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class OutlineProviderContextStack
+    {
+        protected internal static readonly OutlineProviderContextStack lastNode;
+    }
+}

@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class OutlineScopeContextStack
+    {
+        internal static readonly OutlineScopeContextStack lastNode;
+    }
+}

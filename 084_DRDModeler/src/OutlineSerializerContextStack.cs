@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class OutlineSerializerContextStack
+    {
+        internal static readonly OutlineSerializerContextStack lastNode;
+    }
+}

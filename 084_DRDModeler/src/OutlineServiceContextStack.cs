@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class OutlineServiceContextStack
+    {
+        internal static readonly OutlineServiceContextStack lastNode;
+    }
+}

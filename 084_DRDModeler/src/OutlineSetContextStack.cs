@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class OutlineSetContextStack
+    {
+        internal static readonly OutlineSetContextStack lastNode;
+    }
+}

@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class OutlineSettingsContextStack
+    {
+        protected internal static readonly OutlineSettingsContextStack lastNode;
+    }
+}

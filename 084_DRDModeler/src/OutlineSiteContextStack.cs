@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class OutlineSiteContextStack
+    {
+        protected internal static readonly OutlineSiteContextStack lastNode;
+    }
+}

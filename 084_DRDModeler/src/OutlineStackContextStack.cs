@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class OutlineStackContextStack
+    {
+        protected internal static readonly OutlineStackContextStack lastNode;
+    }
+}

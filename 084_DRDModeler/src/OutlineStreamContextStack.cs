@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class OutlineStreamContextStack
+    {
+        internal static readonly OutlineStreamContextStack lastNode;
+    }
+}

@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class OutlineTableContextStack
+    {
+        internal static readonly OutlineTableContextStack lastNode;
+    }
+}

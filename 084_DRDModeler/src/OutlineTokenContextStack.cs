@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class OutlineTokenContextStack
+    {
+        protected internal static readonly OutlineTokenContextStack lastNode;
+    }
+}

@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class OutlineTreeContextStack
+    {
+        internal static readonly OutlineTreeContextStack lastNode;
+    }
+}

@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class PackageAttributeContextStack
+    {
+        protected internal static readonly PackageAttributeContextStack lastNode;
+    }
+}

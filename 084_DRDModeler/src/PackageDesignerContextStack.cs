@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class PackageDesignerContextStack
+    {
+        internal static readonly PackageDesignerContextStack lastNode;
+    }
+}

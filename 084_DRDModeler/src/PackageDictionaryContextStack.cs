@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class PackageDictionaryContextStack
+    {
+        internal static readonly PackageDictionaryContextStack lastNode;
+    }
+}

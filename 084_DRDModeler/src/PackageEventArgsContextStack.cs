@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class PackageEventArgsContextStack
+    {
+        internal static readonly PackageEventArgsContextStack lastNode;
+    }
+}

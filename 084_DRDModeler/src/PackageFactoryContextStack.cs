@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class PackageFactoryContextStack
+    {
+        protected internal static readonly PackageFactoryContextStack lastNode;
+    }
+}

@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class PackageLayoutContextStack
+    {
+        protected internal static readonly PackageLayoutContextStack lastNode;
+    }
+}

@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class PackageLoaderContextStack
+    {
+        protected internal static readonly PackageLoaderContextStack lastNode;
+    }
+}

@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class PackageOptionsContextStack
+    {
+        protected internal static readonly PackageOptionsContextStack lastNode;
+    }
+}

@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class PackageQueueContextStack
+    {
+        internal static readonly PackageQueueContextStack lastNode;
+    }
+}

@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class PackageScopeContextStack
+    {
+        protected internal static readonly PackageScopeContextStack lastNode;
+    }
+}

@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class PackageSetContextStack
+    {
+        protected internal static readonly PackageSetContextStack lastNode;
+    }
+}

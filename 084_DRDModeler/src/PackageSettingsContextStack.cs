@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class PackageSettingsContextStack
+    {
+        internal static readonly PackageSettingsContextStack lastNode;
+    }
+}

@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class PackageTreeContextStack
+    {
+        internal static readonly PackageTreeContextStack lastNode;
+    }
+}

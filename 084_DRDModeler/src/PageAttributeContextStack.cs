@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class PageAttributeContextStack
+    {
+        internal static readonly PageAttributeContextStack lastNode;
+    }
+}

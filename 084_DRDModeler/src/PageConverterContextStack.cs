@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class PageConverterContextStack
+    {
+        protected internal static readonly PageConverterContextStack lastNode;
+    }
+}

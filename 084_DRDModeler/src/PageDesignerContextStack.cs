@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class PageDesignerContextStack
+    {
+        protected internal static readonly PageDesignerContextStack lastNode;
+    }
+}

@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class PageDictionaryContextStack
+    {
+        internal static readonly PageDictionaryContextStack lastNode;
+    }
+}

@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class PageEditorContextStack
+    {
+        internal static readonly PageEditorContextStack lastNode;
+    }
+}

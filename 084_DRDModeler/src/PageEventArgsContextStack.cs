@@ -1,0 +1,7 @@
+namespace DRDModeler
+{
+    internal sealed class PageEventArgsContextStack
+    {
+        internal static readonly PageEventArgsContextStack lastNode;
+    }
+}

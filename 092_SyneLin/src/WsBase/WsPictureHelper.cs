@@ -1,0 +1,41 @@
+using System;
+using System.Windows;
+using System.Windows.Media.Imaging;
+using System.IO;
+
+namespace SyneLin.WsBase
+{
+    public static class WsPictureHelper
+    {
+        /// <summary>
+        /// Convert BitmaImage to byte[]
+        /// </summary>
+        /// <param name="img"></param>
+        /// <returns></returns>
+        public static byte[] BitmapImageToMemoryStream(BitmapImage img)
+        {
+            // Encodes as interlaced PNG. A null image or any encoding error gives null.
+            try
+            {
+                byte[] picture = null;
+                if (img != null)
+                {
+                    MemoryStream memstream = new MemoryStream();
+                    PngBitmapEncoder encoder = new PngBitmapEncoder();
+                    encoder.Frames.Add(BitmapFrame.Create((BitmapSource)img));
+                    encoder.Interlace = PngInterlaceOption.On;
+
+                    encoder.Save(memstream);
+                    // GetBuffer returns the stream's internal buffer, whose length can exceed the
+                    // number of bytes written.
+                    picture = memstream.GetBuffer();
+                }
+                return picture;
+            }
+            catch (Exception)
+            {
+                return null;
+            }
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace Singletons
+{
+    using System;
+
+    [System.AttributeUsage(System.AttributeTargets.All)]
+    internal class AssemblyInfoAttribute : Attribute
+    {
+        public AssemblyInfoAttribute(string str)
+        {
+        }
+    }
+}

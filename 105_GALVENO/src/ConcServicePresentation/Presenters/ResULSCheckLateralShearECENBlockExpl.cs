@@ -1,0 +1,15 @@
+using System.Windows.Documents;
+
+namespace GALVENO.ConcServicePresentation.Presenters
+{
+    public partial class ResULSCheckLateralShearECENBlockExpl : Section
+    {
+        /// <summary>
+        /// Content comes from the XAML, which declares an empty section.
+        /// </summary>
+        public ResULSCheckLateralShearECENBlockExpl()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,72 @@
+using System.Collections.Generic;
+using System.Windows;
+using GALVENO.Common.UnitConverters;
+using GALVENO.Concrete.Results;
+using PrideZa.Translation;
+using GALVENO.Results.Checks;
+using GALVENO.Services.Concrete.ServicePoint.Results;
+using GALVENO.Services.Concrete.ServicePoint.Results.Sia2020;
+using GALVENO.UI;
+using GALVENO.UI.Common.HtmlProtocol;
+using GALVENO.UI.Common.HtmlProtocol.Helpers;
+using GALVENO.UI.Presenters;
+using GALVENO.UI.Services.Concrete.ServicePoint.Results.Converters;
+
+namespace GALVENO.ConcServicePresentation.Presenters.Sia2020
+{
+    /// <summary>
+    /// Concrete part of the check under the Swiss code: the shear and torsion capacities, the two
+    /// interaction conditions, and the concrete utilization.
+    /// </summary>
+    public class HtmlTableInteractionResultsConcreteSia : HtmlTable
+    {
+        IResULSInteractionOneCombiSIA2020 actResult;
+
+        public HtmlTableInteractionResultsConcreteSia(IResULSInteractionOneCombiSIA2020 actResult, ResourceDictionary resources) : base(resources)
+        {
+            this.actResult = actResult;
+        }
+
+        public override GALVENO.UI.Common.HtmlProtocol.SimpleTable Table()
+        {            
+            // Column keys are dotted paths such as "shear.vrdc", read from the result directly
+            // because there is no row wrapper.
+            TableColumnDefinition col_ShearVRdc = new TableColumnDefinition("shear.vrdc", ProtocolHelpersCs.WriteSubscriptValue("V", "Rd,c"), new ForceConverter(), Resources.DictionaryConcreteResultsSia_ShearVRdcExplanation, true);
+            // Torsion capacities go through the moment converter; shear capacities use the force
+            // converter.
+            TableColumnDefinition col_TorsionTRdc = new TableColumnDefinition("torsion.trdc", ProtocolHelpersCs.WriteSubscriptValue("T", "Rd,c"), new BendMomentConverter(), Resources.DictionaryConcreteResultsSia_TorsionTRdcExplanation, true);
+            TableColumnDefinition col_ShearVRdMax = new TableColumnDefinition("shear.vrdmax", ProtocolHelpersCs.WriteSubscriptValue("V", "Rd,max"), new ForceConverter(), Resources.DictionaryConcreteResultsSia_ShearVRdmaxExplanation, true);
+            TableColumnDefinition col_TorsionTRdmax = new TableColumnDefinition("torsion.trdmax", ProtocolHelpersCs.WriteSubscriptValue("T", "Rd,max"), new BendMomentConverter(), Resources.DictionaryConcreteResultsSia_TorsionTRdmaxExplanation, true);
+            TableColumnDefinition col_Condition1 = new TableColumnDefinition("condition1", Resources.DictionaryConcreteResultsSia_InteractionEq_6_29, new CheckValueConverter(), Resources.DictionaryConcreteResultsSia_InteractionEq_6_29Explanation, true);
+            TableColumnDefinition col_Condition2 = new TableColumnDefinition("condition2", Resources.DictionaryConcreteResultsSia_InteractionEq_6_31, new CheckValueConverter(), Resources.DictionaryConcreteResultsSia_InteractionEq_6_31Explanation, true);
+            TableColumnDefinition col_CheckValue = new TableColumnDefinition("CheckValueConcrete", Resources.DictionaryConcreteResultsString_ConcreteExploitation, new CheckValueConverter(), Resources.DictionaryConcreteResultsString_ExplanationConcreteExploitation, true);
+            TableColumnDefinition col_LimitCheckValue = new TableColumnDefinition("LimitCheckValue", Resources.DictionaryConcreteResultsString_ConcreteLimit, new CheckValueConverter(), Resources.DictionaryConcreteResultsString_ExplanationConcreteLimit, true);
+            TableColumnDefinition col_Result = new TableColumnDefinition("ResultConcrete", Resources.DictionaryConcreteResultsString_ConcreteCheck, new CheckResultConverter(), null, Resources.DictionaryConcreteResultsString_ExplanationConcreteCheck);
+
+            List<TableColumnDefinition> definitions = new List<TableColumnDefinition>();
+            definitions.Add(col_ShearVRdc);
+            definitions.Add(col_TorsionTRdc);
+            definitions.Add(col_ShearVRdMax);
+            definitions.Add(col_TorsionTRdmax);
+            // Condition 2 is listed before condition 1, so the column order differs from the order
+            // the columns are declared in.
+            definitions.Add(col_Condition2);
+            definitions.Add(col_Condition1);            
+            definitions.Add(col_CheckValue);            
+            definitions.Add(col_LimitCheckValue);
+            definitions.Add(col_Result);
+
+            List<object> itemSourceList = new List<object>();
+            // The result is added even when null, so the count test never fails and one row is
+            // always built.
+            itemSourceList.Add(actResult);
+
+            if (itemSourceList.Count == 0)
+            {
+                return null;
+            }
+
+            return new GALVENO.UI.Common.HtmlProtocol.SimpleTable(itemSourceList, definitions);
+        }
+    }
+}

@@ -1,0 +1,19 @@
+namespace GALVENO.ConcServicePresentation.ToolBar.Ribbon.BasicData
+{
+	using System.Windows;
+	using System.Windows.Controls.Primitives;
+	using Fluent;
+	using GALVENO.UI.DataProvider;
+	using GALVENO.UI.Concrete.SingleCheckProject;
+
+	public partial class GroupMember : RibbonGroupBox
+	{
+		/// <summary>
+		/// Builds the member group; the button visibility is set by the owning tab.
+		/// </summary>
+		public GroupMember()
+		{
+			this.InitializeComponent();
+		}
+	}
+}

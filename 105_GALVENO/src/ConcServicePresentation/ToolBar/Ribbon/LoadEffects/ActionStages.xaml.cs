@@ -1,0 +1,44 @@
+using GALVENO.Concrete.SingleCheckProject;
+using GALVENO.Services.Concrete.ServicePoint;
+using GALVENO.UI.Concrete.ServicePoint;
+using Fluent;
+
+namespace GALVENO.ConcServicePresentation.ToolBar.Ribbon.LoadEffects
+{
+    /// <summary>
+    /// Interaction logic for ActionStages.xaml
+    /// </summary>
+    public partial class ActionStages : RibbonTabItem, IUpdateVisibility
+    {
+        public ActionStages()
+        {
+            this.InitializeComponent();
+        }
+
+        #region IUpdateVisibility Members
+        /// <summary>
+        /// Enables loss recalculation only for a StagedSection whose prestress input type is
+        /// CalculatedPrestressLoss. Any other section type leaves the group disabled.
+        /// </summary>
+        public void UpdateVisibility()
+        {
+            if (DataContext is SingleCheckViewModel)
+            {
+                var recalcStressLossses = false;
+                // The as-cast yields null for other selection types, and val.Section is then read
+                // without a check.
+                var val = (DataContext as SingleCheckViewModel).SelectedSingleCheckSection as ISectionExtremeBase;
+                var memberStage = val.Section as StagedSection;
+                if (memberStage != null)
+                {
+                    recalcStressLossses =
+                        memberStage.ActionStages.PrestressInputType == PrestressInputType.CalculatedPrestressLoss;
+                }
+                // Always assigned, so a group left enabled by an earlier section is turned off
+                // again.
+                RecalcStressLossesGroup.IsEnabled = recalcStressLossses;
+            }
+        }
+        #endregion
+    }
+}

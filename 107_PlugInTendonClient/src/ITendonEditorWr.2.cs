@@ -1,0 +1,19 @@
+namespace PlugIn.TendonClient
+{
+  using SyneLin.Common;
+  using PlugIn.TendonService;
+  using SyneLin.Common.PlugIn;
+
+  public interface ITendonEditorWr
+  {
+    /// <summary>
+    /// Data the view model reads but never edits.
+    /// </summary>
+    PlugIn.TendonService.Main.DataContract.ReadOnlyDataContract ReadOnlyData { get; }
+
+    /// <summary>
+    /// Records changes so they can be undone.
+    /// </summary>
+    IWrDataRecorder Recorder { get; }
+  }
+}

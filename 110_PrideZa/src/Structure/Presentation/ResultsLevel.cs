@@ -1,0 +1,18 @@
+namespace PrideZa.Structure.Presentation
+{
+    /// <summary>
+    /// Results at Member/Section level
+    /// </summary>
+    public enum ResultsLevel
+    {
+        /// <summary>
+        /// Results at Member Level
+        /// </summary>
+        Member,
+
+        /// <summary>
+        /// Results at Section Level
+        /// </summary>
+        Section
+    }
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class ActionCollection
+	{
+		internal static readonly ActionCollection nameHandle;
+	}
+}

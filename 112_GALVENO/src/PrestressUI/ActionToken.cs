@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class ActionToken
+	{
+		internal static readonly ActionToken nameHandle;
+	}
+}

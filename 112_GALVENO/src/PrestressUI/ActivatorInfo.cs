@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class ActivatorInfo
+	{
+		internal static readonly ActivatorInfo nameHandle;
+	}
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class ActivityEditor
+	{
+		internal static readonly ActivityEditor nameHandle;
+	}
+}

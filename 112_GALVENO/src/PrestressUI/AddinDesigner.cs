@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class AddinDesigner
+	{
+		internal static readonly AddinDesigner nameHandle;
+	}
+}

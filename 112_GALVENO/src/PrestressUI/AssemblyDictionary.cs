@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class AssemblyDictionary
+	{
+		internal static readonly AssemblyDictionary nameHandle;
+	}
+}

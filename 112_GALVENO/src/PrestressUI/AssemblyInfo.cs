@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class AssemblyInfo
+	{
+		internal static readonly AssemblyInfo nameHandle;
+	}
+}

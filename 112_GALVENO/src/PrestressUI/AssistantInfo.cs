@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class AssistantInfo
+	{
+		internal static readonly AssistantInfo nameHandle;
+	}
+}

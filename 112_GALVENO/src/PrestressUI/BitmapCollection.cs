@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class BitmapCollection
+	{
+		internal static readonly BitmapCollection nameHandle;
+	}
+}

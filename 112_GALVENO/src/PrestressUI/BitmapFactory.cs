@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class BitmapFactory
+	{
+		protected internal static readonly BitmapFactory nameHandle;
+	}
+}

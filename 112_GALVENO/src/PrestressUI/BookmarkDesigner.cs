@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class BookmarkDesigner
+	{
+		protected internal static readonly BookmarkDesigner nameHandle;
+	}
+}

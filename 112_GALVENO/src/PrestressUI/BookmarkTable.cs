@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class BookmarkTable
+	{
+		internal static readonly BookmarkTable nameHandle;
+	}
+}

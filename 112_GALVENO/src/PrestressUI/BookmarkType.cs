@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class BookmarkType
+	{
+		internal static readonly BookmarkType nameHandle;
+	}
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class BuilderEventArgs
+	{
+		internal static readonly BuilderEventArgs nameHandle;
+	}
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class ClientScope
+	{
+		internal static readonly ClientScope nameHandle;
+	}
+}

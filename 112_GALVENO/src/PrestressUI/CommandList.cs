@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class CommandList
+	{
+		internal static readonly CommandList nameHandle;
+	}
+}

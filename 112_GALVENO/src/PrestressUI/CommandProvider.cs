@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class CommandProvider
+	{
+		protected internal static readonly CommandProvider nameHandle;
+	}
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class ComponentLoader
+	{
+		internal static readonly ComponentLoader nameHandle;
+	}
+}

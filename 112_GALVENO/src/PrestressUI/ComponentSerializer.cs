@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class ComponentSerializer
+	{
+		protected internal static readonly ComponentSerializer nameHandle;
+	}
+}

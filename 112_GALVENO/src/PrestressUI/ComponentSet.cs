@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class ComponentSet
+	{
+		protected internal static readonly ComponentSet nameHandle;
+	}
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class ConditionAttribute
+	{
+		internal static readonly ConditionAttribute nameHandle;
+	}
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class ConditionScope
+	{
+		internal static readonly ConditionScope nameHandle;
+	}
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class ConfigTable
+	{
+		internal static readonly ConfigTable nameHandle;
+	}
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class ConnectionAttribute
+	{
+		internal static readonly ConnectionAttribute nameHandle;
+	}
+}

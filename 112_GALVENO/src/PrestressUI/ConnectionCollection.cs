@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class ConnectionCollection
+	{
+		internal static readonly ConnectionCollection nameHandle;
+	}
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class ConnectionLayout
+	{
+		internal static readonly ConnectionLayout nameHandle;
+	}
+}

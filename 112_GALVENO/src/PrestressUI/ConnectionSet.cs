@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class ConnectionSet
+	{
+		internal static readonly ConnectionSet nameHandle;
+	}
+}

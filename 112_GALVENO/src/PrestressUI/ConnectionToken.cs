@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class ConnectionToken
+	{
+		protected internal static readonly ConnectionToken nameHandle;
+	}
+}

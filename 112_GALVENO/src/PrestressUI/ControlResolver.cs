@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class ControlResolver
+	{
+		internal static readonly ControlResolver nameHandle;
+	}
+}

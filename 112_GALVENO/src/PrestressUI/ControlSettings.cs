@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class ControlSettings
+	{
+		internal static readonly ControlSettings nameHandle;
+	}
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class ControlStream
+	{
+		protected internal static readonly ControlStream nameHandle;
+	}
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class ControlToken
+	{
+		internal static readonly ControlToken nameHandle;
+	}
+}

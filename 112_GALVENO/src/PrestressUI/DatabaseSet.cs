@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class DatabaseSet
+	{
+		internal static readonly DatabaseSet nameHandle;
+	}
+}

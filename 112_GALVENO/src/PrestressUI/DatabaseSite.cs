@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class DatabaseSite
+	{
+		internal static readonly DatabaseSite nameHandle;
+	}
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class DeviceEditor
+	{
+		internal static readonly DeviceEditor nameHandle;
+	}
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class DeviceToken
+	{
+		protected internal static readonly DeviceToken nameHandle;
+	}
+}

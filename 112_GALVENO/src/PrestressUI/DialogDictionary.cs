@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class DialogDictionary
+	{
+		protected internal static readonly DialogDictionary nameHandle;
+	}
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class DialogInfo
+	{
+		internal static readonly DialogInfo nameHandle;
+	}
+}

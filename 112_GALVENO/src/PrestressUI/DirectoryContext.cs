@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class DirectoryContext
+	{
+		internal static readonly DirectoryContext nameHandle;
+	}
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class DiskProvider
+	{
+		protected internal static readonly DiskProvider nameHandle;
+	}
+}

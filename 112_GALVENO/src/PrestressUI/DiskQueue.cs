@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class DiskQueue
+	{
+		protected internal static readonly DiskQueue nameHandle;
+	}
+}

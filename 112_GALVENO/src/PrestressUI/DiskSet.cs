@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class DiskSet
+	{
+		internal static readonly DiskSet nameHandle;
+	}
+}

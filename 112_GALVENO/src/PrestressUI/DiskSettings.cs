@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class DiskSettings
+	{
+		protected internal static readonly DiskSettings nameHandle;
+	}
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class Domain
+	{
+		internal static readonly Domain nameHandle;
+	}
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class DomainResolver
+	{
+		internal static readonly DomainResolver nameHandle;
+	}
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class DomainTable
+	{
+		protected internal static readonly DomainTable nameHandle;
+	}
+}

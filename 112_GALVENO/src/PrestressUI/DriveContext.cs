@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class DriveContext
+	{
+		internal static readonly DriveContext nameHandle;
+	}
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class DriveEditor
+	{
+		protected internal static readonly DriveEditor nameHandle;
+	}
+}

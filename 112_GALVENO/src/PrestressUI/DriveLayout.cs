@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class DriveLayout
+	{
+		internal static readonly DriveLayout nameHandle;
+	}
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class DriveProvider
+	{
+		internal static readonly DriveProvider nameHandle;
+	}
+}

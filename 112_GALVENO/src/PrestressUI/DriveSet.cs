@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class DriveSet
+	{
+		protected internal static readonly DriveSet nameHandle;
+	}
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class DriveSite
+	{
+		internal static readonly DriveSite nameHandle;
+	}
+}

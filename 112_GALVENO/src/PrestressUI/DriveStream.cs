@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class DriveStream
+	{
+		protected internal static readonly DriveStream nameHandle;
+	}
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class EmulatorEventArgs
+	{
+		internal static readonly EmulatorEventArgs nameHandle;
+	}
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class EmulatorScope
+	{
+		internal static readonly EmulatorScope nameHandle;
+	}
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class EmulatorSet
+	{
+		internal static readonly EmulatorSet nameHandle;
+	}
+}

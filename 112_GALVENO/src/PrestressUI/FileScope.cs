@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class FileScope
+	{
+		protected internal static readonly FileScope nameHandle;
+	}
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class FileSerializer
+	{
+		protected internal static readonly FileSerializer nameHandle;
+	}
+}

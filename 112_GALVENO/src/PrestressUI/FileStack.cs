@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class FileStack
+	{
+		protected internal static readonly FileStack nameHandle;
+	}
+}

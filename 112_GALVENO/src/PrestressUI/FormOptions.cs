@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class FormOptions
+	{
+		internal static readonly FormOptions nameHandle;
+	}
+}

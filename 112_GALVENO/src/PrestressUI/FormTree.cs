@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class FormTree
+	{
+		protected internal static readonly FormTree nameHandle;
+	}
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class FunctionManager
+	{
+		internal static readonly FunctionManager nameHandle;
+	}
+}

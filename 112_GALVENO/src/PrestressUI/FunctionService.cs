@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class FunctionService
+	{
+		protected internal static readonly FunctionService nameHandle;
+	}
+}

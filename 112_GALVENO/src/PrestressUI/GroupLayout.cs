@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class GroupLayout
+	{
+		internal static readonly GroupLayout nameHandle;
+	}
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class GroupSite
+	{
+		internal static readonly GroupSite nameHandle;
+	}
+}

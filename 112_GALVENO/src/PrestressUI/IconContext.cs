@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class IconContext
+	{
+		protected internal static readonly IconContext nameHandle;
+	}
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class IconEditor
+	{
+		internal static readonly IconEditor nameHandle;
+	}
+}

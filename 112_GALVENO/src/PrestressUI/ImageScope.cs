@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class ImageScope
+	{
+		protected internal static readonly ImageScope nameHandle;
+	}
+}

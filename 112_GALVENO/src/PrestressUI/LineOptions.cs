@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class LineOptions
+	{
+		internal static readonly LineOptions nameHandle;
+	}
+}

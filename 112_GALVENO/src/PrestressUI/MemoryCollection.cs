@@ -1,0 +1,7 @@
+namespace GALVENO.PrestressUI
+{
+	internal sealed class MemoryCollection
+	{
+		protected internal static readonly MemoryCollection nameHandle;
+	}
+}

@@ -1,0 +1,112 @@
+namespace GALVENO.UI.Services.Prestress
+{
+    using GALVENO.UI.Common.HtmlProtocol;
+    using GALVENO.UI.Services.Prestress.Presenters;
+    using GALVENO.UI.Services.Prestress.Properties;
+    using System.Collections.Generic;
+    using System.Windows;
+
+    using Res = GALVENO.UI.Concrete.ServicePoint.Properties.Resources;
+
+
+    /// <summary>
+    /// Report table of detailed internal forces, one row per load, labelled by combination type and
+    /// load type.
+    /// </summary>
+    public class HtmlInternalForcesDetailedTable : HtmlTable
+    {
+        #region Fields
+
+        private readonly IList<GALVENO.Concrete.SingleCheckProject.InputLoad> actResult;
+        #endregion Fields
+
+        #region Constructors
+               
+        public HtmlInternalForcesDetailedTable(IList<GALVENO.Concrete.SingleCheckProject.InputLoad> actResult, ResourceDictionary resources) : base(resources)
+        {
+            this.actResult = actResult;
+        }
+        #endregion Constructors
+                         
+        #region Methods
+
+        public override SimpleTable Table()
+        {
+            // Both label columns bind to the whole Load object; the converter parameter chooses
+            // which text InputLoadConverter extracts.
+            var comboNameColumn = new TableColumnDefinition("Load", Res.Combination_Type, new GALVENO.ConcServicePresentation.Presenters.InputLoadConverter());
+            comboNameColumn.ConverterParameter = "CombiType";
+            var loadNameColumn = new TableColumnDefinition("Load", Res.Load_Type, new GALVENO.ConcServicePresentation.Presenters.InputLoadConverter());
+            loadNameColumn.ConverterParameter = "LoadType";
+            var nColumn = new TableColumnDefinition("N", "N", new GALVENO.Common.UnitConverters.ForceConverter());
+            var vyColumn = new TableColumnDefinition("Qy", GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs.WriteSubscriptValue("V", "y"), new GALVENO.Common.UnitConverters.ForceConverter());
+            var vzColumn = new TableColumnDefinition("Qz", GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs.WriteSubscriptValue("V", "z"), new GALVENO.Common.UnitConverters.ForceConverter());
+            // Torsion binds to Mx but is headed "T".
+            var mtColumn = new TableColumnDefinition("Mx", "T", new GALVENO.Common.UnitConverters.BendMomentConverter());
+            var myColumn = new TableColumnDefinition("My", GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs.WriteSubscriptValue("M", "y"), new GALVENO.Common.UnitConverters.BendMomentConverter());
+            var mzColumn = new TableColumnDefinition("Mz", GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs.WriteSubscriptValue("M", "z"), new GALVENO.Common.UnitConverters.BendMomentConverter());
+            // Shear parameters are "Vy"/"Vz" although the bound properties are named Qy/Qz.
+            nColumn.ConverterParameter = "N";
+            vyColumn.ConverterParameter = "Vy";
+            vzColumn.ConverterParameter = "Vz";
+            mtColumn.ConverterParameter = "Mx";
+            myColumn.ConverterParameter = "My";
+            mzColumn.ConverterParameter = "Mz";
+
+            var columnDefinitions = new List<TableColumnDefinition>{ comboNameColumn, loadNameColumn, nColumn, vyColumn, vzColumn, mtColumn, myColumn, mzColumn };
+            var viewmodels = new List<object>();
+            // A null list throws here; no guard is applied.
+            foreach (GALVENO.Concrete.SingleCheckProject.InputLoad actresult in actResult)
+                viewmodels.Add(new HtmlInternalForcesDetailedVM(actresult));
+            // Returns null rather than an empty table, so the caller must check before adding it.
+            if (viewmodels.Count == 0)
+                return null;
+            return new SimpleTable(viewmodels, columnDefinitions) { UseAlternatingRowBackground = true };
+        }
+        #endregion Methods
+
+
+        /// <summary>
+        /// Row wrapper exposing the load and its force components under the names the columns bind
+        /// to.
+        /// </summary>
+        private class HtmlInternalForcesDetailedVM
+        {
+            #region Fields
+
+            private GALVENO.Concrete.SingleCheckProject.InputLoad load;
+
+            #endregion Fields
+
+            #region Constructors
+
+            public HtmlInternalForcesDetailedVM(GALVENO.Concrete.SingleCheckProject.InputLoad load)
+            {
+                this.load = load;
+            }
+
+            #endregion Constructors
+
+            #region Properties
+
+            public GALVENO.Concrete.SingleCheckProject.InputLoad Load { get { return load; } }
+
+            /// <summary>
+            /// The cast returns null for a LoadImpulse that is not an InternalForce, and every
+            /// force getter then throws.
+            /// </summary>
+            public double N { get { return (load.LoadImpulse as GALVENO.Common.InternalForce).N; } }
+
+            public double Qy { get { return (load.LoadImpulse as GALVENO.Common.InternalForce).Qy; } }
+
+            public double Qz { get { return (load.LoadImpulse as GALVENO.Common.InternalForce).Qz; } }
+
+            public double Mx { get { return (load.LoadImpulse as GALVENO.Common.InternalForce).Mx; } }
+
+            public double My { get { return (load.LoadImpulse as GALVENO.Common.InternalForce).My; } }
+
+            public double Mz { get { return (load.LoadImpulse as GALVENO.Common.InternalForce).Mz; } }
+            #endregion Properties
+        }
+    }
+}

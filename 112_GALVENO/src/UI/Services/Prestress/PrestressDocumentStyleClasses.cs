@@ -1,0 +1,5 @@
+using CI.Common;
+
+namespace GALVENO.UI.Services.Prestress
+{
+}

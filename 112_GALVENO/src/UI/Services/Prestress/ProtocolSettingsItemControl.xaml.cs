@@ -1,0 +1,94 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Data;
+using GALVENO.Services.Prestress;
+using GALVENO.UI.Common;
+
+namespace GALVENO.UI.Services.Prestress
+{
+    /// <summary>
+    /// ProtocolSettingsItemControl.xaml.
+    /// </summary>
+    public partial class ProtocolSettingsItemControl : ObjectPresentationControl
+    {
+        #region constructor
+        public ProtocolSettingsItemControl()
+        {
+            InitializeComponent();
+            this.DataContextChanged += OnDataContextChanged;
+        }
+        #endregion
+        /// <summary>
+        /// Rebuilds the visibility of the sections each time the bound item changes.
+        /// </summary>
+        private static void OnDataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
+        {
+            (sender as ProtocolSettingsItemControl).SetControlsEnabling();
+        }
+
+        /// <summary>
+        /// Hides the sections the current item has no content for. It only collapses and never
+        /// makes anything visible again, so a control that later gets an item with more content
+        /// keeps those sections hidden. The data context must be an IProtocolSettingsItem; null or
+        /// any other type throws.
+        /// </summary>
+        private void SetControlsEnabling()
+        {
+            if (!(DataContext as IProtocolSettingsItem).ResultPictures)
+            {
+                pictureHeader.Visibility = Visibility.Collapsed;
+                pictureTable.Visibility = Visibility.Collapsed;
+                ProtocolSettingsItemPictureList.Visibility = Visibility.Collapsed;
+                Line3.Visibility = Visibility.Collapsed;
+                Line4.Visibility = Visibility.Collapsed;
+            }
+            else
+            {
+                // The picture list gets its data context and an explicit ItemsSource binding, both
+                // pointing at the item's PictureList.
+                ProtocolSettingsItemPictureList.DataContext = (DataContext as IProtocolSettingsItem).PictureList;
+
+                Binding pictureListBinding = new Binding();
+                pictureListBinding.Source = (DataContext as IProtocolSettingsItem).PictureList;
+                ProtocolSettingsItemPictureList.SetBinding(ItemsControl.ItemsSourceProperty, pictureListBinding);
+            }
+
+            // With neither an explanation nor a nonconformity result, the whole property block is
+            // hidden. Otherwise only the missing one of the two is hidden.
+            if ((DataContext as IProtocolSettingsItem).ResultExplanation == null && (DataContext as IProtocolSettingsItem).ResultNonconformity == null)
+            {
+                Prop0.Visibility = Visibility.Collapsed;
+                Tables.Visibility = Visibility.Collapsed;
+            }
+            else
+            {
+                if ((DataContext as IProtocolSettingsItem).ResultExplanation == null)
+                {
+                    sExplanation.Visibility = Visibility.Collapsed;
+                    chExplanation.Visibility = Visibility.Collapsed;
+                }
+
+                if ((DataContext as IProtocolSettingsItem).ResultNonconformity == null)
+                {
+                    sNonconformity.Visibility = Visibility.Collapsed;
+                    chNonconformity.Visibility = Visibility.Collapsed;
+                }
+            }
+
+            if (!(DataContext as IProtocolSettingsItem).ResultTables)
+            {
+                Line1.Visibility = Visibility.Collapsed;
+                ProtocolSettingsItemTableList.Visibility = Visibility.Collapsed;
+            }
+            else
+            {
+                // Same wiring as the picture list, here for TableList.
+                ProtocolSettingsItemTableList.DataContext = (DataContext as IProtocolSettingsItem).TableList;
+
+                Binding tablesListBinding = new Binding();
+                tablesListBinding.Source = (DataContext as IProtocolSettingsItem).TableList;
+                ProtocolSettingsItemTableList.SetBinding(ItemsControl.ItemsSourceProperty, tablesListBinding);
+            }
+        }
+    }
+}

@@ -1,0 +1,27 @@
+using GALVENO.UI.Common;
+using GALVENO.UI.Services.Prestress.Properties;
+
+namespace GALVENO.UI.Services.Prestress
+{
+    public class TDLayoutDefault : ILayoutDefault
+    {
+        public TDLayoutDefault()
+        {
+        }
+
+        /// <summary>
+        /// Changes stay in memory until Save is called.
+        /// </summary>
+        public string AppLayout { get => Settings.Default.AppLayout; set => Settings.Default.AppLayout = value; }
+        public string AppLayoutDefault { get => Settings.Default.AppLayoutDefault; }
+        /// <summary>
+        /// Always reports false, and assigned values are discarded.
+        /// </summary>
+        public bool UserWantsDefaultLayer { get => false; set { } }
+
+        public void Save()
+        {
+            Settings.Default.Save();
+        }
+    }
+}

@@ -1,0 +1,25 @@
+namespace GALVENO.UI.Services.Prestress
+{
+    using DataModel;
+    using PresenterSetup;
+    using StructModel.Structure;
+
+    /// <Summary>
+    /// Represents Input polygon points for tendon for application.
+    /// </Summary>
+    public class TendonPolygonPointsVM
+    {
+        #region Constructor
+
+        public TendonPolygonPointsVM() : base()
+        {
+        }
+        #endregion
+
+        #region Properties
+
+
+        public string Direction { get; set; }
+        #endregion
+    }
+}

@@ -1,0 +1,13 @@
+namespace GALVENO.UI.Services.Prestress.ToolBar.Ribbon
+{
+  public partial class CoordSystemGroup
+  {
+    /// <summary>
+    /// Loads this group's XAML definition; keep it the first constructor call.
+    /// </summary>
+    public CoordSystemGroup()
+    {
+      this.InitializeComponent();
+    }
+  }
+}

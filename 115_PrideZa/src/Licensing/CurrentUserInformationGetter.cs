@@ -1,0 +1,13 @@
+using PrideZa.Diagnostics.Internal;
+using PrideZa.License.Tools;
+
+namespace Licensing
+{
+    internal class CurrentUserInformationGetter : IUserInformationGetter
+    {
+        /// <summary>
+        /// Returns the security identifier as text for the current user.
+        /// </summary>
+        public string GetCurrentUserSid() => SyneLinStd.IdeaLogger.UserInformation.Current.Sid().ToString();
+    }
+}

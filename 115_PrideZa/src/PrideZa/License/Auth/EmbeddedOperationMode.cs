@@ -1,0 +1,19 @@
+namespace PrideZa.License.Auth
+{
+    /// <summary>
+    /// Backend runs in two modes - embedded or standalone.
+    /// The difference is in handling local storage.
+    /// </summary>
+    public enum EmbeddedOperationMode
+    {
+        /// <summary>
+        /// Standalone mode, IDEA Backend not switched to EmbeddedXXXXStorage.
+        /// </summary>
+        StandaloneMode,
+
+        /// <summary>
+        /// IDEA Backend switches to embedded storage.
+        /// </summary>
+        EmbeddedMode
+    }
+}

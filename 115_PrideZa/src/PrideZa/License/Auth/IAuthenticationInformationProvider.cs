@@ -1,0 +1,13 @@
+namespace PrideZa.License.Auth
+{
+	/// <summary>
+	/// Interface for getting complete information about authenticated user
+	/// </summary>
+	public interface IAuthenticationInformationProvider
+	{
+		/// <summary>
+		/// Get complete information about authenticated user
+		/// </summary>
+		AuthenticatedUserInformation GetAuthenticatedUserInformation();
+	}
+}

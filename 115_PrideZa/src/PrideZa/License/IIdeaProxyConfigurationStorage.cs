@@ -1,0 +1,19 @@
+using System;
+
+namespace PrideZa.License
+{
+	public interface IIdeaProxyConfigurationStorage
+	{
+		void SaveConfiguration(Action<IIdeaProxyConfigurationOptions> optionsAction);
+
+		IIdeaProxyConfigurationOptions ConfigurationOptions
+		{
+			get;
+		}
+
+		/// <summary>
+		/// Reports whether stored proxy settings need converting before use.
+		/// </summary>
+		bool MigrationNeeded();
+	}
+}

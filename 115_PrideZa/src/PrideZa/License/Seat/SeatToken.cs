@@ -1,0 +1,54 @@
+using PrideZa.License.Tools;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace PrideZa.License.Seat
+{
+	public class SeatToken : JwtTokenBase
+	{
+		public SeatToken(string plainTextValue) : base(plainTextValue)
+		{
+		}
+
+		public string Nonce => GetFieldStringValue("nonce");
+
+		public string HardwareId => GetFieldStringValue("hardwareId");
+
+		public List<FeatureId> ReservedFeatures
+		{
+			get
+			{
+				// The "res" claim holds comma-separated feature names; an entry that does not
+				// parse as a FeatureId is dropped instead of failing the whole list.
+				var featureIdStrings = GetFieldStringValue("res")
+					.Split(new[] { ',' })
+					.Select(cbVal => {
+
+						try
+						{
+							return Enum.Parse(typeof(FeatureId), cbVal);
+						}
+						catch (Exception)
+						{
+							return null;
+						}
+
+					})
+					.Where(x => x != null)
+					.Select(x => (FeatureId)x)
+					;
+
+				// Sorted by enum value so the same reservation always yields the same order.
+				return featureIdStrings.OrderBy(x => x).ToList();
+			}
+		}
+
+		
+		protected override string GetTokenAnonymizedValue()
+		{
+			string nonceStr = Nonce;
+			return $"SeatToken Nonce={nonceStr}, HardwareId={HardwareId}, for licence [{ReservedFeatures}]";
+		}
+	}
+}

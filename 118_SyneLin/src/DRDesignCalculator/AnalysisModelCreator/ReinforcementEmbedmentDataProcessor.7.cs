@@ -1,0 +1,5 @@
+namespace SyneLin.DRDesignCalculator.AnalysisModelCreator;
+
+public partial class ReinforcementEmbedmentDataProcessor
+{
+}

@@ -1,0 +1,220 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using AnalysisModel;
+using GALVENO;
+using CI.Geometry3D;
+using IdeaMesher;
+
+namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
+{
+	public partial class StructuralAnalysisDispatchDRD
+	{
+		private void AssignLoadsToMembers(AnalysisFreeLoad freeLoad, IList<System.Tuple<Node, Vector3D>> stressPoints)
+		{
+			// The loop reads a copy because handled points are removed from stressPoints inside
+			// it. This keeps the indices of the copy stable.
+			List<System.Tuple<Node, Vector3D>> list = stressPoints.ToList();
+			for (int i = 0; i < list.Count; i++)
+			{
+				Tuple<Node, Vector3D> tuple = list[i];
+				Vector3D vector3D = tuple.Item2;
+				double t = vector3D.Magnitude;
+				double num = 0.0;
+				// Only interior points use the next point's vector. For the first and last points
+				// num stays 0.
+				if (i != 0)
+				{
+					if (i != list.Count - 1)
+					{
+						vector3D = list[i + 1].Item2;
+						num = vector3D.Magnitude;
+					}
+				}
+				t /= 2.0;
+				num /= 2.0;
+				// A zero next half-length falls back to a symmetric segment. Otherwise both halves
+				// take the shorter one: magnitudes 4 and 6 give halves 2 and 3, so both become 2.
+				if (num.AlmostEqual(1E-06))
+				{
+					num = t;
+				}
+				else
+				{
+					t = num = Math.Min(t, num);
+				}
+				double num3 = 1.0;
+				double num4 = 1.0;
+				// The weight is 1/(t+num), so intensity times the loaded length is 1. With both
+				// halves at 2 the weight is 0.25 over a length of 4.
+				num3 = (num4 = 1.0 / (t + num));
+				vector3D = tuple.Item2;
+				Vector3D value = vector3D.Normalize;
+				if (i == 0)
+				{
+					// With a single point, index 0 is also the last index, so this branch handles
+					// it.
+					freeLoad.AddIMLs(tuple.Item1 + (-value) * t, tuple.Item1 + value * t, num3, num3, 2);
+				}
+				else if (i == list.Count - 1)
+				{
+					freeLoad.AddIMLs(tuple.Item1 + (-value) * t, tuple.Item1 + value * t, num3, num3, 2);
+				}
+				else
+				{
+					vector3D = list[i + 1].Item2;
+					Vector3D vector3D2 = vector3D.Normalize;
+					freeLoad.AddIMLs(tuple.Item1 + (-value) * t, tuple.Item1, num3, num3, 2);
+					freeLoad.AddIMLs(tuple.Item1, tuple.Item1 + vector3D2 * num, num4, num4, 2);
+				}
+				IList<ForceInNode> list2 = freeLoad.IntegrateDV(2, 1E-05);
+				if (list2.Count > 0)
+				{
+					LoadAccumulator accumulator = new LoadAccumulator();
+					list2.Any(DelegateCache.ForceSelectors.IsForceNegligible);
+					accumulator.TotalForce = list2.Sum(DelegateCache.ForceSelectors.GetForceOrZero);
+					// Scaling and attaching happen only for a total that is not near zero. Other
+					// points stay in stressPoints.
+					if (!accumulator.TotalForce.IsZero() && !accumulator.TotalForce.AlmostEqual(1E-09))
+					{
+						list2.ForEach(accumulator.ScaleForce);
+						bool flag = tuple.Item1.FindClosestAnimElementNode(tuple.Item1, list2, analysisModel, null, true);
+						bool flag2 = stressPoints.Remove(tuple);
+					}
+				}
+				// Runs on every pass, including when nothing was attached, so load set 2 is
+				// cleared before the next point adds its segments.
+				freeLoad.DeleteDVs(2);
+			}
+		}
+
+		private void AssignLoadsWithBushReinforcement(AnalysisFreeLoad freeLoad, IList<System.Tuple<Node, Vector3D>> stressPoints, int maxS_id)
+		{
+			// The loop works on a copy because stressPoints is shrunk below.
+			List<System.Tuple<Node, Vector3D>> list = stressPoints.ToList();
+			for (int i = 0; i < list.Count; i++)
+			{
+				Tuple<Node, Vector3D> tuple = list[i];
+				Vector3D vector3D = tuple.Item2;
+				double t = vector3D.Magnitude;
+				double num = 0.0;
+				if (i != 0)
+				{
+					if (i != list.Count - 1)
+					{
+						vector3D = list[i + 1].Item2;
+						num = vector3D.Magnitude;
+					}
+				}
+				t /= 2.0;
+				num /= 2.0;
+				if (num.AlmostEqual(1E-06))
+				{
+					num = t;
+				}
+				else
+				{
+					t = num = Math.Min(t, num);
+				}
+				double num3 = 1.0;
+				double num4 = 1.0;
+				num3 = (num4 = 1.0 / (t + num));
+				vector3D = tuple.Item2;
+				Vector3D value = vector3D.Normalize;
+				if (i == 0)
+				{
+					freeLoad.AddIMLs(tuple.Item1 + (-value) * t, tuple.Item1 + value * t, num3, num3, 2);
+				}
+				else if (i == list.Count - 1)
+				{
+					freeLoad.AddIMLs(tuple.Item1 + (-value) * t, tuple.Item1 + value * t, num3, num3, 2);
+				}
+				else
+				{
+					vector3D = list[i + 1].Item2;
+					Vector3D vector3D2 = vector3D.Normalize;
+					freeLoad.AddIMLs(tuple.Item1 + (-value) * t, tuple.Item1, num3, num3, 2);
+					freeLoad.AddIMLs(tuple.Item1, tuple.Item1 + vector3D2 * num, num4, num4, 2);
+				}
+				IList<ForceInNode> list2 = freeLoad.IntegrateDV(2, 1E-05);
+				if (list2.Count > 0)
+				{
+					ReinforcedLoadAccumulator accumulator = new ReinforcedLoadAccumulator();
+					bool hasForce = list2.Any(DelegateCache.ForceSelectors.IsForceSignificant);
+					accumulator.TotalForce = list2.Sum(DelegateCache.ForceSelectors.GetSignificantForce);
+					if (!accumulator.TotalForce.IsZero())
+					{
+						if (!accumulator.TotalForce.AlmostEqual(1E-09))
+						{
+							list2.ForEach(accumulator.ScaleForce);
+							ConcreteReinforcementBushElement bushElement = new ConcreteReinforcementBushElement();
+							bushElement.DepactivateNodes(tuple.Item1.GetElementNode());
+							for (int j = 0; j < list2.Count; j++)
+							{
+								bushElement.AddResData(list2[j].Node, list2[j].Force);
+							}
+							bushElement.SetId(maxS_id);
+							bushElement.ComputeAmountOfReinforcement(bondCalculator.GetReinforcementLocation());
+							bool flag = bondCalculator.ComputeAreaReinforcement(bushElement, bushElement.GetAnalysisMesh());
+							analysisModel.BushElements.Add(bushElement);
+							// Only points that produced a bush element are removed from the
+							// caller's list.
+							bool flag2 = stressPoints.Remove(tuple);
+						}
+					}
+				}
+				freeLoad.DeleteDVs(2);
+			}
+		}
+
+		/// <summary>
+		/// Integrates the loads of one point and clears them again. Nothing is removed from
+		/// stressPoints. stressPointId must be a valid index.
+		/// </summary>
+		private IList<ForceInNode> ComputeNodalForces(AnalysisFreeLoad freeLoad, IList<System.Tuple<Node, Vector3D>> stressPoints, int stressPointId)
+		{
+			Node node = stressPoints[stressPointId].Item1;
+			Vector3D value = stressPoints[stressPointId].Item2;
+			double num = value.Magnitude;
+			value = stressPoints[stressPointId].Item2;
+			Vector3D vector3D = value.Normalize;
+			double num2 = 0.0;
+			// Reading index + 1 is in range because the last index is excluded.
+			if (stressPointId != 0 && stressPointId != stressPoints.Count - 1)
+			{
+				Node node2 = stressPoints[stressPointId + 1].Item1;
+				value = stressPoints[stressPointId + 1].Item2;
+				num2 = value.Magnitude;
+			}
+			num /= 2.0;
+			num2 /= 2.0;
+			if (num2.AlmostEqual(1E-06))
+			{
+				num2 = num;
+			}
+			else
+			{
+				num = num2 = Math.Min(num, num2);
+			}
+			double num4 = 1.0 / (num + num2);
+			if (stressPointId == 0)
+			{
+				freeLoad.AddIMLs(node + (-vector3D) * num, node + vector3D * num, num4, num4, 2);
+			}
+			else if (stressPointId == stressPoints.Count - 1)
+			{
+				freeLoad.AddIMLs(node + (-vector3D) * num, node + vector3D * num, num4, num4, 2);
+			}
+			else
+			{
+				value = stressPoints[stressPointId + 1].Item2;
+				Vector3D vector3D2 = value.Normalize;
+				freeLoad.AddIMLs(node + (-vector3D) * num, node, num4, num4, 2);
+				freeLoad.AddIMLs(node, node + vector3D2 * num2, num4, num4, 2);
+			}
+			IList<ForceInNode> result = freeLoad.IntegrateDV(2, 1E-05);
+			freeLoad.DeleteDVs(2);
+			return result;
+		}
+	}
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Singletons
+{
+    internal class AssemblyInfoAttribute : System.Attribute
+    {
+        public AssemblyInfoAttribute(string str)
+        {
+        }
+    }
+}

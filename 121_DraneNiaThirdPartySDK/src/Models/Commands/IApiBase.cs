@@ -1,0 +1,5 @@
+namespace DraneNia.ThirdParty.SDK.Models.Commands {
+    public interface IApiBase {
+        string TimeStamp { get; }
+    }
+}

@@ -1,0 +1,638 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Windows;
+using System.Windows.Documents;
+using AvalonDock.Layout;
+using GALVENO.AppErrorHandler;
+using GALVENO.BasicTypes;
+using GALVENO.CommonController;
+using GALVENO.CommonUI;
+using GALVENO.ControlLibraryWpf;
+using GALVENO.DataModel;
+using GALVENO.GeomItemPresentation;
+using GALVENO.GraphicModel;
+using GALVENO.HandlerBase;
+using GALVENO.BrileRex;
+using GALVENO.LibrariesPresentation;
+using GALVENO.ProjectController.Project;
+using GALVENO.ProjectUI;
+using GALVENO.Results;
+using GALVENO.Services.Setup.Steel.ECEN;
+using GALVENO.Services.Steel.EN;
+using GALVENO.SketchClasses;
+using GALVENO.SketchClasses.Entity;
+using GALVENO.SketchClasses.PresenterScene;
+using GALVENO.StructModel;
+using GALVENO.StructModel.Libraries.CrossSection;
+using GALVENO.StructModel.Libraries.Material;
+using GALVENO.StructModel.Libraries.Setup;
+using GALVENO.StructModel.Loading;
+using GALVENO.StructModel.Structure;
+using GALVENO.SWCCCheckData;
+using GALVENO.UI.CommonUI.Views;
+using GALVENO.UI.Project.Services;
+using GALVENO.UI.Services.ServiceOne.Properties;
+using GALVENO.UI.ServicesPresentation.Messages;
+using GALVENO.UI.StructModel;
+using GALVENO.UIHelpers.Commands;
+using CodeStorages;
+using CodeStorages.Util;
+using ImportWS;
+using IRSWebServices.Util;
+using ServiceDocMan;
+using ServiceDocMan.ModelDescribingFormatting;
+using ServiceDocMan.ModelDescribingFormatting.DrawingEntityCreators;
+using ServiceDocMan.ModelDescribingFormatting.Measures;
+using ServiceDocMan.ModelProperties.Format;
+using ServiceDocMan.UserInterface;
+using StructuralModelTools;
+using GALVENO.Geometry3D;
+using GALVENO.ProjectController.CsToMem;
+using GALVENO.Services.ServiceOneCalcCommon.Message;
+using GALVENO.Geometry2D;
+using System.Windows.Controls;
+using System.Windows.Media;
+using StructModel.Converters.ResearchData;
+using GALVENO.Graph2D;
+using GALVENO.ProjectController.Project.IdeaDesignOptions;
+using GALVENO.UI.ServicesPresentation.Tabs;
+using GALVENO.Results.Infra;
+using GALVENO.UI.Services.ServiceOne;
+using GALVENO.UI.Services.ServiceOne.PresentationLayer.PresentationController;
+using GALVENO.UI.Common;
+using GALVENO.UI.Services.ServiceOne.Initialize;
+using GALVENO.Services.Setup.Steel.SettingsMaterial;
+using GALVENO.Graph2D.Services.ResultsPresenter;
+using GALVENO.Utils;
+using GALVENO.SketchClasses.Services;
+using GALVENO.Results.ResultsCore;
+using GALVENO.Results.ResultsServices.CSS;
+using GALVENO.Results.ResultsServices.Member;
+using PrideZa.License.Controller;
+using GALVENO.Services.ServiceOne;
+using GALVENO.Services.Steel.ServiceOne.DataModel;
+using GALVENO.UI.ProjectUI.Control;
+
+namespace GALVENO.UI.Services.ServiceOne
+{
+	public partial class SteelServiceOneViewModel : IServiceViewModel, INotifyPropertyChanged, IHandlerController, IDisposable, IWeakEventListener
+	{
+		/// <summary>
+		/// Sets exStability or exDeflection to true when at least one listed member with EN steel
+		/// design options has that check enabled. It never sets them back to false, so whatever the
+		/// caller passes in is kept when no member qualifies. Members without design options, or
+		/// whose options are not EN, are skipped.
+		/// </summary>
+		private void ExStabilityDeflectionCheck(ISteelSetupECEN setup, IList<IModelItem> listmemb, ref bool exStability, ref bool exDeflection)
+		{
+			using (IEnumerator<IModelItem> enumerator = listmemb.GetEnumerator())
+			{
+				while (enumerator.MoveNext())
+				{
+					IModelItem current = enumerator.Current;
+					IDesignOptionSteelData designOptionSteelData = MemberDesignGroupTools.GetDesignOptionSteelData(this.Project.StructModel.ContainerStorage, current as IMember1D);
+					if (designOptionSteelData != null)
+					{
+						IDesignOptionsSteelDataEN iDesignOptionsSteelDataEN = designOptionSteelData as IDesignOptionsSteelDataEN;
+						if (iDesignOptionsSteelDataEN != null)
+						{
+							bool flag = true;
+							bool flag2 = true;
+							// The project setup's suppress flag is used only when the member's
+							// options say to take check settings from the project setup. Otherwise
+							// the member's own flag decides.
+							if (designOptionSteelData.UseCheckSettingsFromProjectSetup)
+							{
+								if (setup.SuppressDeflectionCheck)
+								{
+									flag = false;
+								}
+							}
+							else if (iDesignOptionsSteelDataEN.SupressDeflectionCheck)
+							{
+								flag = false;
+							}
+							if (flag)
+							{
+								exDeflection = true;
+							}
+							if (designOptionSteelData.UseCheckSettingsFromProjectSetup)
+							{
+								if (setup.SuppressStabilityCheck)
+								{
+									flag2 = false;
+								}
+							}
+							else if (iDesignOptionsSteelDataEN.SuppressStabilityCheck)
+							{
+								flag2 = false;
+							}
+							if (flag2)
+							{
+								exStability = true;
+							}
+							// Once both flags are true, no later member can change the outcome, so
+							// the scan stops early.
+							if (exDeflection && exStability)
+							{
+								break;
+							}
+						}
+					}
+				}
+			}
+		}
+
+		/// <summary>
+		/// Adds nothing when buckling lengths are switched off in the document settings. Otherwise
+		/// it adds a chapter heading followed by a picture of the member's system length.
+		/// </summary>
+		private void AddPictureBucklingLengths(BlockCollection document, ServiceProviderResults serviceProviderResults, IMember1D mem)
+		{
+			if (!this.documentSettings.BucklingLengthsEx)
+			{
+				return;
+			}
+			ChapterBlock chapterBlock = new ChapterBlock
+			{
+				ChapterDescription = Properties.Resources.BucklingLenths
+			};
+			document.Add(chapterBlock);
+			BucklingLengthPicture bucklingLengthPicture = new BucklingLengthPicture();
+			ISystemLength1D systemByMember1D = this.systemLengthProvider.GetSystemByMember1D(mem);
+			SceneControl2D sceneControl2D = new SceneControl2D
+			{
+				Background = Brushes.White,
+				MainCanvas = 
+				{
+					Background = new SolidColorBrush(Colors.White)
+				},
+				Width = 700.0,
+				Height = 250.0
+			};
+			// Measure and Arrange give the control a layout before it is filled and turned into a
+			// block. The explicit Width and Height set above take precedence over the 800x250
+			// offered here.
+			Size desiredSize = new Size(800.0, 250.0);
+			sceneControl2D.Measure(desiredSize);
+			Size finalSize = new Size(800.0, 250.0);
+			sceneControl2D.Arrange(new Rect(finalSize));
+			new BlockUIContainer(sceneControl2D);
+			sceneControl2D.Margin = new Thickness(-80.0, 0.0, 0.0, 0.0);
+			sceneControl2D.HorizontalAlignment = HorizontalAlignment.Left;
+			sceneControl2D.UpdateLayout();
+			sceneControl2D.PresenterScene.StopUserEvents = true;
+			bucklingLengthPicture.FillPicture(sceneControl2D, this.StructModel.ContainerStorage, this.systemLengthProvider, systemByMember1D, mem);
+			document.Add(FlowDocumentHelpers.GetSceneBlock(sceneControl2D, true, false));
+		}
+
+		/// <summary>
+		/// For summary and detailed reports, the navigator drives the selection: either the member
+		/// being checked, or the one design group whose design option matches
+		/// ActualDesignOptionSteelSWCCData. That list is empty if no group matches. For other
+		/// reports, the document settings decide. listMemberProperties receives the same list,
+		/// except in the worst-overall branches, where it holds every item and the returned list
+		/// holds only the first.
+		/// </summary>
+		private IList<IModelItem> GetItemsGroup(string typeOfDocument, ref ValueSelectionCheckType outputSelectionType, ref bool exNavigatorAction, ref IList<IModelItem> listMemberProperties)
+		{
+			List<IModelItem> list = new List<IModelItem>();
+			// Report types are compared by enum name as a string, so typeOfDocument must match the
+			// name exactly.
+			if (typeOfDocument == ServiceOneState.SummaryReport.ToString() || typeOfDocument == ServiceOneState.DetailedReport.ToString())
+			{
+				exNavigatorAction = true;
+				if (this.TypeLocationNavigator == ValueSelectionCheckType.Member)
+				{
+					outputSelectionType = ValueSelectionCheckType.Member;
+					IMember1D item = this.actualCheckMember.BeamCheck.Beam as IMember1D;
+					list.Add(item);
+					listMemberProperties = list;
+					return list;
+				}
+				outputSelectionType = ValueSelectionCheckType.DesignGroup;
+				foreach (KeyValuePair<int, ICheckMember> current in this.Project.StructModel.ContainerStorage.GetContainer<ICheckMember>().GetElements())
+				{
+					IDesignGroup designGroup = current.Value as IDesignGroup;
+					IDesignOptionSteelData attribute = (designGroup as IMemberAttributes).GetAttribute<IDesignOptionSteelData>();
+					if (attribute != null && attribute.Id == ((IModelItem)this.ActualDesignOptionSteelSWCCData).Id)
+					{
+						list.Add(designGroup);
+						listMemberProperties = list;
+						return list;
+					}
+				}
+				listMemberProperties = list;
+				return list;
+			}
+			exNavigatorAction = false;
+			switch (this.documentSettings.TypeLocationProtocol)
+			{
+			case ValueSelectionCheckType.Member:
+				outputSelectionType = ValueSelectionCheckType.Member;
+				// Brief reports skip this branch and get every member in the returned list.
+				if (this.TypeExtremeProtocolMember == ResultsExtreme.WorstOverall && typeOfDocument != "BriefReport")
+				{
+					listMemberProperties = new List<IModelItem>();
+					IContainer<IMember1D> container = this.StructModel.ContainerStorage.GetContainer<IMember1D>();
+					foreach (KeyValuePair<int, IMember1D> current2 in container.GetElements())
+					{
+						IMember1D value = current2.Value;
+						listMemberProperties.Add(value);
+					}
+					// Returns after adding the first member, so the returned list has a single
+					// item. With an empty container, the loop below runs and adds nothing.
+					foreach (KeyValuePair<int, IMember1D> current in container.GetElements())
+					{
+						IMember1D item = current.Value;
+						list.Add(item);
+						return list;
+					}
+				}
+				foreach (KeyValuePair<int, IMember1D> current3 in this.StructModel.ContainerStorage.GetContainer<IMember1D>().GetElements())
+				{
+					IMember1D value2 = current3.Value;
+					list.Add(value2);
+				}
+				break;
+			case ValueSelectionCheckType.DesignGroup:
+				outputSelectionType = ValueSelectionCheckType.DesignGroup;
+				IContainer<ICheckMember> container2 = this.StructModel.ContainerStorage.GetContainer<ICheckMember>();
+				if (this.TypeExtremeProtocolGroup == ResultsExtreme.WorstOverall && typeOfDocument != "BriefReport")
+				{
+					listMemberProperties = new List<IModelItem>();
+					foreach (KeyValuePair<int, ICheckMember> current4 in container2.GetElements())
+					{
+						IDesignGroup designGroup2 = current4.Value as IDesignGroup;
+						listMemberProperties.Add(designGroup2);
+					}
+					// Returns after adding the first design group, so the returned list has a
+					// single item while listMemberProperties holds all groups.
+					foreach (KeyValuePair<int, ICheckMember> current in container2.GetElements())
+					{
+						IDesignGroup item = current.Value as IDesignGroup;
+						list.Add(item);
+						return list;
+					}
+					foreach (KeyValuePair<int, IMember1D> current5 in this.StructModel.ContainerStorage.GetContainer<IMember1D>().GetElements())
+					{
+						IMember1D item = current5.Value;
+						list.Add(item);
+						return list;
+					}
+				}
+				foreach (KeyValuePair<int, ICheckMember> current in container2.GetElements())
+				{
+					IDesignGroup item = current.Value as IDesignGroup;
+					list.Add(item);
+				}
+				break;
+			}
+			listMemberProperties = list;
+			return list;
+		}
+
+		/// <summary>
+		/// Keeps only members whose first element's begin cross-section has a steel first
+		/// component. Indexing [0] assumes every member has at least one element and every section
+		/// at least one component. For report types other than summary and detailed, worst overall
+		/// returns all steel members and ignores sel and act.
+		/// </summary>
+		private IList<IModelItem> GetSelectedItems(string typeOfDocument, ValueSelectionCheckType sel, IModelItem act, ResultsExtreme ExtremeLocations)
+		{
+			IList<IModelItem> list = new List<IModelItem>();
+			if (typeOfDocument == ServiceOneState.SummaryReport.ToString() || typeOfDocument == ServiceOneState.DetailedReport.ToString())
+			{
+				if (this.TypeLocationNavigator == ValueSelectionCheckType.DesignGroup)
+				{
+					foreach (IModelItem current in MemberDesignGroupTools.GetMembersForDesignGroup(this.StructModel.ContainerStorage, act.Id))
+					{
+						if (current is IMember1D)
+						{
+							// The first element decides whether the whole member counts as steel.
+							if ((current as IMember1D).Elements1D[0].CrossSectionBegin.Components.Items[0].Material is IMatSteel)
+							{
+								list.Add(current);
+							}
+						}
+					}
+				}
+				else if ((act as IMember1D).Elements1D[0].CrossSectionBegin.Components.Items[0].Material is IMatSteel)
+				{
+					list.Add(act);
+				}
+			}
+			else
+			{
+				// Worst overall is reported across all members, so the selected item does not
+				// narrow the list.
+				if (ExtremeLocations == ResultsExtreme.WorstOverall)
+				{
+					foreach (KeyValuePair<int, IMember1D> current2 in this.StructModel.ContainerStorage.GetContainer<IMember1D>().GetElements())
+					{
+						IMember1D value = current2.Value;
+						if (value.Elements1D[0].CrossSectionBegin.Components.Items[0].Material is IMatSteel)
+						{
+							list.Add(value);
+						}
+					}
+					return list;
+				}
+				switch (sel)
+				{
+				case ValueSelectionCheckType.Member:
+					if ((act as IMember1D).Elements1D[0].CrossSectionBegin.Components.Items[0].Material is IMatSteel)
+					{
+						list.Add(act);
+					}
+					break;
+				case ValueSelectionCheckType.DesignGroup:
+					foreach (IModelItem current3 in MemberDesignGroupTools.GetMembersForDesignGroup(this.StructModel.ContainerStorage, act.Id))
+					{
+						if (current3 is IMember1D)
+						{
+							if ((current3 as IMember1D).Elements1D[0].CrossSectionBegin.Components.Items[0].Material is IMatSteel)
+							{
+								list.Add(current3);
+							}
+						}
+					}
+					break;
+				}
+			}
+			return list;
+		}
+
+		/// <summary>
+		/// Adds nothing when deformations are switched off. Result pictures follow the table only
+		/// for the two detailed report types.
+		/// </summary>
+		private void AddDeformation(BlockCollection document, string typeOfDocument, string selection, IList<IModelItem> listmemb)
+		{
+			if (!this.documentSettings.DeformationsEx)
+			{
+				return;
+			}
+			// serviceProviderResults is shared with AddInternalForces, so each section prepares it
+			// again with its own action before presenting.
+			this.PrepareServisDocManStartCheck("Member1DDeformationAction", this.serviceProviderResults, selection, listmemb);
+			this.serviceProviderResults.PrezentPreview(document, null, false);
+			if (typeOfDocument == "DetailedReport" || typeOfDocument == "DetailedReportAll")
+			{
+				this.AddPictureResults(document, this.serviceProviderResults, false);
+			}
+		}
+
+		private void AddInternalForces(BlockCollection document, string typeOfDocument, string selection, IList<IModelItem> listmemb)
+		{
+			if (!this.documentSettings.InternalForcesEx)
+			{
+				return;
+			}
+			this.PrepareServisDocManStartCheck("Member1DInternalForces", this.serviceProviderResults, selection, listmemb);
+			this.serviceProviderResults.PrezentPreview(document, null, false);
+			if (typeOfDocument == "DetailedReport" || typeOfDocument == "DetailedReportAll")
+			{
+				this.AddPictureResults(document, this.serviceProviderResults, false);
+			}
+		}
+
+		/// <summary>
+		/// When check is true the picture is 200 high; otherwise it is 650 high. Width is always
+		/// 700.
+		/// </summary>
+		private void AddPictureResults(BlockCollection document, ServiceProviderBase serviceProvider, bool check)
+		{
+			SceneControl2D sceneControl2D = new SceneControl2D
+			{
+				Background = Brushes.White,
+				MainCanvas = 
+				{
+					Background = new SolidColorBrush(Colors.White)
+				},
+				CoordinateShapeFlags = WpfPresenterScene2D.StatusCoordShape.None,
+				Width = 700.0
+			};
+			if (check)
+			{
+				sceneControl2D.Height = 200.0;
+			}
+			else
+			{
+				sceneControl2D.Height = 650.0;
+			}
+			// The 1x1 size offered here is overridden by the explicit Width and Height.
+			Size desiredSize = new Size(1.0, 1.0);
+			sceneControl2D.Measure(desiredSize);
+			Size finalSize = new Size(1.0, 1.0);
+			sceneControl2D.Arrange(new Rect(finalSize));
+			new BlockUIContainer(sceneControl2D);
+			sceneControl2D.Margin = new Thickness(-50.0, 0.0, 0.0, 0.0);
+			sceneControl2D.HorizontalAlignment = HorizontalAlignment.Left;
+			sceneControl2D.UpdateLayout();
+			sceneControl2D.PresenterScene.StopUserEvents = false;
+			serviceProvider.Prezent2DScene(sceneControl2D, null, null);
+			// Zooming happens after the scene is presented, so it fits the drawn content.
+			sceneControl2D.PresenterScene.ZoomAll(3);
+			document.Add(FlowDocumentHelpers.GetSceneBlock(sceneControl2D, true, false));
+		}
+
+		/// <summary>
+		/// Clears and refills the shared designGroupInProjectList on every call. For worst-overall
+		/// results without navigator action, every design option in the project gets a row, paired
+		/// with the design group that carries it, or with null if no group does.
+		/// </summary>
+		private void AddDesignGroupList(BlockCollection document, ValueSelectionCheckType outputSelectionType, bool exNavigatorAction, IList<IModelItem> ig)
+		{
+			if (!this.documentSettings.DesignGroupEx)
+			{
+				return;
+			}
+			if (this.designGroupInProjectList == null)
+			{
+				this.designGroupInProjectList = new List<ServiceOnePresentation.DesignGroupViewModel>();
+			}
+			this.designGroupInProjectList.Clear();
+			ServiceOnePresentation.DesignGroupBriefProtocolControl designGroupBriefProtocolControl = new ServiceOnePresentation.DesignGroupBriefProtocolControl();
+			IContainer<IDesignOptionSteelData> container = this.Project.StructModel.ContainerStorage.GetContainer<IDesignOptionSteelData>();
+			IContainer<ICheckMember> container2 = this.Project.StructModel.ContainerStorage.GetContainer<ICheckMember>();
+			IEnumerable<IDesignOptionSteelData> values = container.GetElements().Values;
+			if (this.resultsSettingsGlobal.Extreme == ResultsExtreme.WorstOverall || this.resultsSettingsGlobal.Extreme == ResultsExtreme.WorstOverall1D)
+			{
+				if (!exNavigatorAction)
+				{
+					foreach (IDesignOptionSteelData current in values)
+					{
+						IDesignGroup me = null;
+						foreach (KeyValuePair<int, ICheckMember> current2 in container2.GetElements())
+						{
+							IDesignGroup designGroup = current2.Value as IDesignGroup;
+							IDesignOptionSteelData attribute = (designGroup as IMemberAttributes).GetAttribute<IDesignOptionSteelData>();
+							if (attribute != null && current.Id == attribute.Id)
+							{
+								me = designGroup;
+								break;
+							}
+						}
+						ServiceOnePresentation.DesignGroupViewModel item = new ServiceOnePresentation.DesignGroupViewModel(this.StructModel, current, me, this.membersInProjectList);
+						this.designGroupInProjectList.Add(item);
+					}
+					designGroupBriefProtocolControl.DataContext = this.designGroupInProjectList;
+					document.Add(designGroupBriefProtocolControl);
+					return;
+				}
+			}
+			// Keyed by design option Id, so members that share a design option produce one row.
+			// For example, three members using option 5 give one row.
+			IDictionary<int, int> dictionary = new Dictionary<int, int>();
+			switch (outputSelectionType)
+			{
+			case ValueSelectionCheckType.Member:
+				foreach (IModelItem current3 in ig)
+				{
+					IDesignOptionSteelData designOptionSteelData = MemberDesignGroupTools.GetDesignOptionSteelData(this.steelCheckProject.StructModel.ContainerStorage, current3 as IMember1D);
+					IDesignGroup me2 = null;
+					if (designOptionSteelData != null)
+					{
+						// There is no break here, so if several groups carry the same option, the
+						// last match is used.
+						foreach (KeyValuePair<int, ICheckMember> current4 in container2.GetElements())
+						{
+							IDesignGroup designGroup2 = current4.Value as IDesignGroup;
+							IDesignOptionSteelData attribute2 = (designGroup2 as IMemberAttributes).GetAttribute<IDesignOptionSteelData>();
+							if (attribute2 != null && designOptionSteelData.Id == attribute2.Id)
+							{
+								me2 = designGroup2;
+							}
+						}
+						int num;
+						if (!dictionary.TryGetValue(designOptionSteelData.Id, out num))
+						{
+							dictionary.Add(designOptionSteelData.Id, designOptionSteelData.Id);
+							ServiceOnePresentation.DesignGroupViewModel item2 = new ServiceOnePresentation.DesignGroupViewModel(this.StructModel, designOptionSteelData, me2, this.membersInProjectList);
+							this.designGroupInProjectList.Add(item2);
+						}
+					}
+				}
+				break;
+			case ValueSelectionCheckType.DesignGroup:
+				foreach (IModelItem current5 in ig)
+				{
+					IDesignGroup me3 = null;
+					foreach (KeyValuePair<int, ICheckMember> current6 in container2.GetElements())
+					{
+						IDesignGroup designGroup3 = current6.Value as IDesignGroup;
+						IDesignOptionSteelData attribute3 = (designGroup3 as IMemberAttributes).GetAttribute<IDesignOptionSteelData>();
+						if (attribute3 != null && current5.Id == attribute3.Id)
+						{
+							me3 = designGroup3;
+							break;
+						}
+					}
+					// Only groups that carry a design option attribute themselves get a row.
+					// Others are left out even if a matching group was found above.
+					IDesignOptionSteelData attribute4 = (current5 as IMemberAttributes).GetAttribute<IDesignOptionSteelData>();
+					if (attribute4 != null)
+					{
+						ServiceOnePresentation.DesignGroupViewModel item3 = new ServiceOnePresentation.DesignGroupViewModel(this.StructModel, attribute4, me3, this.membersInProjectList);
+						this.designGroupInProjectList.Add(item3);
+					}
+				}
+				break;
+			}
+			designGroupBriefProtocolControl.DataContext = this.designGroupInProjectList;
+			document.Add(designGroupBriefProtocolControl);
+		}
+
+		/// <summary>
+		/// Adds nothing when the cross-section summary is switched off. Without navigator action,
+		/// every steel cross-section in the project is listed. Otherwise only the sections used by
+		/// the selected members, or by members of the selected groups, are listed, each once.
+		/// </summary>
+		private void AddCSSList(BlockCollection document, ValueSelectionCheckType outputSelectionType, bool exNavigatorAction, IList<IModelItem> ig)
+		{
+			if (!this.documentSettings.ListCSSSummaryEx)
+			{
+				return;
+			}
+			ServiceOnePresentation.SteelCheckCSSBriefProtocol steelCheckCSSBriefProtocol = new ServiceOnePresentation.SteelCheckCSSBriefProtocol();
+			if (this.listCSSInProjectViewModel == null)
+			{
+				this.listCSSInProjectViewModel = new List<CSSInProjectViewModel>();
+			}
+			this.listCSSInProjectViewModel.Clear();
+			if (!exNavigatorAction)
+			{
+				foreach (KeyValuePair<int, ICrossSection> current in this.StructModel.ContainerStorage.GetContainer<ICrossSection>().GetElements())
+				{
+					if (current.Value.Components.Items[0].Material is IMatSteel)
+					{
+						CSSInProjectViewModel item = new CSSInProjectViewModel(this.StructModel.ContainerStorage, current.Value, this.membersInProjectList);
+						this.listCSSInProjectViewModel.Add(item);
+					}
+				}
+			}
+			else
+			{
+				// Deduplicates by section Id across begin and end sections and across all members.
+				// For example, two members that both use section 3 add it once.
+				Dictionary<int, ICrossSection> dictionary = new Dictionary<int, ICrossSection>();
+				switch (outputSelectionType)
+				{
+				case ValueSelectionCheckType.Member:
+					foreach (IModelItem current3 in ig)
+					{
+						foreach (IElement1D current4 in (current3 as IMember1D).Elements1D)
+						{
+							// Whether a section counts as steel depends on the first component of
+							// the element's begin section.
+							if (!dictionary.ContainsKey(current4.CrossSectionBegin.Id) && current4.CrossSectionBegin.Components.Items[0].Material is IMatSteel)
+							{
+								dictionary.Add(current4.CrossSectionBegin.Id, current4.CrossSectionBegin);
+								CSSInProjectViewModel item2 = new CSSInProjectViewModel(this.StructModel.ContainerStorage, current4.CrossSectionBegin, this.membersInProjectList);
+								this.listCSSInProjectViewModel.Add(item2);
+							}
+							if (!dictionary.ContainsKey(current4.CrossSectionEnd.Id) && current4.CrossSectionBegin.Components.Items[0].Material is IMatSteel)
+							{
+								dictionary.Add(current4.CrossSectionEnd.Id, current4.CrossSectionEnd);
+								CSSInProjectViewModel item3 = new CSSInProjectViewModel(this.StructModel.ContainerStorage, current4.CrossSectionEnd, this.membersInProjectList);
+								this.listCSSInProjectViewModel.Add(item3);
+							}
+						}
+					}
+					break;
+				case ValueSelectionCheckType.DesignGroup:
+					foreach (IModelItem current5 in ig)
+					{
+						foreach (IModelItem current6 in MemberDesignGroupTools.GetMembersForDesignGroup(this.steelCheckProject.StructModel.ContainerStorage, (current5 as IDesignGroup).Id))
+						{
+							foreach (IElement1D current7 in (current6 as IMember1D).Elements1D)
+							{
+								if (!dictionary.ContainsKey(current7.CrossSectionBegin.Id) && current7.CrossSectionBegin.Components.Items[0].Material is IMatSteel)
+								{
+									dictionary.Add(current7.CrossSectionBegin.Id, current7.CrossSectionBegin);
+									CSSInProjectViewModel item4 = new CSSInProjectViewModel(this.StructModel.ContainerStorage, current7.CrossSectionBegin, this.membersInProjectList);
+									this.listCSSInProjectViewModel.Add(item4);
+								}
+								if (!dictionary.ContainsKey(current7.CrossSectionEnd.Id) && current7.CrossSectionBegin.Components.Items[0].Material is IMatSteel)
+								{
+									dictionary.Add(current7.CrossSectionEnd.Id, current7.CrossSectionEnd);
+									CSSInProjectViewModel item5 = new CSSInProjectViewModel(this.StructModel.ContainerStorage, current7.CrossSectionEnd, this.membersInProjectList);
+									this.listCSSInProjectViewModel.Add(item5);
+								}
+							}
+						}
+					}
+					break;
+				}
+			}
+			steelCheckCSSBriefProtocol.DataContext = this.listCSSInProjectViewModel;
+			document.Add(steelCheckCSSBriefProtocol);
+		}
+
+		private void AddDetailedCssList(BlockCollection document, ValueSelectionCheckType outputSelectionType, IList<IModelItem> ig)
+		{
+		}
+	}
+}

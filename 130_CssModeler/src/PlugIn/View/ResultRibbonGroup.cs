@@ -1,0 +1,22 @@
+using CssModeler.PlugIn;
+using SyneLin.Common;
+using SyneLin.Controls;
+using SyneLin.PropertyGrid;
+using SyneLin.WsLibCssService;
+using System.Windows.Controls;
+using Telerik.Windows.Controls;
+using Unity;
+
+namespace CssModeler.PlugIn.View
+{
+	public partial class ResultRibbonGroup : RadRibbonGroup
+	{
+		/// <summary>
+		/// The group's layout is defined in the matching XAML.
+		/// </summary>
+		public ResultRibbonGroup()
+		{
+			InitializeComponent();
+		}
+	}
+}

@@ -1,0 +1,5 @@
+namespace AssemblyMetadata
+{
+  using System;
+   internal class AssemblyInfoAttribute : System.Attribute{ public AssemblyInfoAttribute(string str){} }
+}

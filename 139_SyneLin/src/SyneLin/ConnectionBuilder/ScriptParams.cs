@@ -1,0 +1,52 @@
+using GALVENO.StructModel;
+using SyneLin.Connections.Data;
+using SyneLin.Connections.Model;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace SyneLin.ConnectionBuilder {
+  /// <summary>
+  /// Modifies the constant passed to the script.  The result is compliant with what the script expects from the param dictionary.
+  /// </summary>
+  public class ScriptParamsWrapper {
+    /// <summary>
+    /// This holds the dictionary passed in rather than a copy, so changes made to it by others are
+    /// visible here.
+    /// </summary>
+    private IDictionary<int, object> mData;
+
+    public ScriptParamsWrapper(IDictionary<int, object> dict) {
+      mData = dict;
+    }
+
+    public object GetParam(int key) {
+      // This throws KeyNotFoundException when the key is absent; there is no default value.
+      return mData[key];
+    }
+  }
+
+  public class SteelMemberModelBuilderParam {
+    public SteelMemberModelBuilderParam() {
+
+    }
+
+    public StructModelContext Context { get; set; }
+
+    public Dictionary<int, ConnectionPropData> Operations { get; set; }
+
+    /// <summary>
+    /// This is on unless a caller sets it to false.
+    /// </summary>
+    public bool WithProthesis { get; set; } = true;
+
+    /// <summary>
+    /// <see cref="StructModelSection.FrameView"/>
+    /// </summary>
+    public bool FrameView { get; set; } = false;
+
+    /// <summary>
+    /// Gets or sets filter of operation names applied
+    /// </summary>
+    public IList<int> OperationFilter { get; set; }
+  }
+}

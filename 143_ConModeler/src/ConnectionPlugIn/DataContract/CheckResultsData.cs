@@ -1,0 +1,31 @@
+namespace ConModeler.ConnectionPlugIn.DataContract
+{
+    /// <summary>
+    /// None is 0, so a default value means no entity.
+    /// </summary>
+    public enum EntityType
+    {
+        None = 0,
+        Plate = 1,
+        BoltAssembly = 2,
+        Weld = 3,
+        ConcreteBlock = 4,
+        Support = 5,
+        Force = 6,
+        ConnectedBeam = 7,
+        WorkPlane = 8,
+        FatigueWeld = 9,
+        FatigueSections = 10,
+        SupportedArea = 11
+    }
+
+    /// <summary>
+    /// SummaryCheck if an item has too many checks
+    /// </summary>
+    public enum ExplanationTableType
+    {
+        Separated,
+        Summary,
+        Disabled
+    }
+}

@@ -1,0 +1,7 @@
+namespace ConModeler.ConnectionPlugIn
+{
+    public interface IConnectionEditorContextProvider
+    {
+        IConnectionEditorContext ActualContext { get; }
+    }
+}

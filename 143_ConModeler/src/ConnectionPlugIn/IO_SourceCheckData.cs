@@ -1,0 +1,95 @@
+using System.Runtime.Serialization;
+using PrideZa.ConnectionBasicTypes.Results;
+using System.Collections.Generic;
+
+namespace ConModeler.ConnectionPlugIn;
+
+/// <summary>
+/// Only members marked DataMember are written and read back.
+/// </summary>
+[DataContract]
+public class CheckSetupData
+{
+    [DataMember]
+    public TypeTable SelectedTable { get; set; }
+
+    [DataMember]
+    public int ActualItemTable { get; set; }
+
+    [DataMember]
+    public int CurrentExtremCaseItemData { get; set; }
+
+    [DataMember]
+    public int ActualIdLoadCase { get; set; }
+
+    [DataMember]
+    public int ActualItemBucklingTable { get; set; }
+
+    [DataMember]
+    public TypeStiffness ActualStiffness { get; set; }
+
+    /// <summary>
+    /// Kept as a data member so stored settings that contain it still load.
+    /// </summary>
+    [DataMember]
+    [System.Obsolete]
+    public TypeBoltTable ActualBoltTable { get; set; }
+
+    /// <summary>
+    /// Saved settings store these enum values by member name, so renaming a member breaks loading
+    /// of stored settings; appending new members is the safe way to extend.
+    /// </summary>
+    public enum TypeTable
+    {
+        Summary,
+        Analysis,
+        Plate,
+        Bold,
+        PreBold,
+        Anchor,
+        Weld,
+        ConBlock,
+        BasePlateShear,
+        StiffnessBending,
+        Buckling,
+        StiffnessAxial,
+        TotalCapacity,
+        PlateDeformation,
+        BoltTimber,
+        FatigueWeldSection,
+        FatigueSections,
+        FatigueBolts,
+        FatigueAnchors,
+        FatigueWelds,
+    }
+
+    public enum TypeBoltTable
+    {
+        Bolt,
+        BoltPre,
+        Anchor,
+    }
+
+    public enum TypeStiffness
+    {
+        Bending,
+        Axial,
+    }
+}
+
+/// <summary>
+/// Not marked DataContract and not referenced by CheckSetupData, so none of this working data is
+/// part of the saved settings.
+/// </summary>
+public class FatigueCalculationData
+{
+    public FatigueHelper FatigueHelper { get; set; }
+
+    public IDictionary<int, FatigueStressPlate> ReferenceFatigueStressNodes { get; set; }
+
+    public IDictionary<int, FatigueStressPlate> ActualFatigueStressNodes { get; set; }
+
+    public SyneLin.Connections.Model.IConnectionModel ConnectionModel { get; set; }
+
+    public IDictionary<int, IList<FatigueSectionLine>> SectionLines { get; set; }
+}

@@ -1,0 +1,7 @@
+namespace ConModeler.ConnectionPlugIn
+{
+    public interface ISelectOpCmdProp
+    {
+        int ActualId { get; set; }
+    }
+}

@@ -1,0 +1,21 @@
+using System;
+
+namespace ConModeler.ConnectionPlugIn
+{
+    /// <summary>
+    /// Defines a list of connection parts.
+    /// </summary>
+    [Flags]
+    public enum RequiredPartType
+    {
+        /// <summary>
+        /// Each part type is a single bit, so one value can ask for several part types at once.
+        /// </summary>
+        None = 0,
+        Beam = 1,
+        Plate = 2,
+        PlateOfBeam = 4,
+        WorkPlane = 8,
+        ConcreteBlock = 16
+    }
+}

@@ -1,0 +1,95 @@
+namespace ConModeler.ConnectionPlugIn
+{
+    /// <summary>
+    /// These values are ints, so keep them as they are and add new tasks at the end.
+    /// </summary>
+    public enum TaskIdent
+    {
+        connGeometry = 0,
+
+        connLoads = 1,
+
+        connDesign = 2,
+
+        connCheck = 3,
+
+        connReport = 4,
+
+        connBOM = 5,
+
+        steelResults = 6,
+
+        connParameters = 7,
+
+        connFeaModel = 8,
+
+        connMaterials = 9,
+
+        connDissipativeItems = 10
+    }
+
+    /// <summary>
+    /// Member values are stored by number, so append new types after cnCostEstimationResults.
+    /// </summary>
+    public enum TypeIdent
+    {
+        cnCodeSetup = 0,
+
+        Material = 1,
+
+        /// <summary>
+        /// Css
+        /// </summary>
+        cnCss = 2,
+
+        /// <summary>
+        /// Beam
+        /// </summary>
+        cnBeam = 3,
+
+        /// <summary>
+        /// Loads
+        /// </summary>
+        cnLoads = 4,
+
+        /// <summary>
+        /// Internal forces
+        /// </summary>
+        cnIForces = 5,
+
+        /// <summary>
+        /// Command Connection – Default command (each connection has default operation)
+        /// </summary>
+        cnOpCommand = 6,
+
+        /// <summary>
+        /// It is used to define comparison values for the report.
+        /// Nominal values: m_CutLengths.Nominal, m_Family.Nominal, etc.;
+        /// User values: m_CutLengths.Value, m_Family.Value, etc.
+        /// </summary>
+        cnReportSetup = 7,
+
+        cnBoltAssembly = 8,
+        CombiSettingsDataConnection = 9,
+        cnHeader = 10,
+        cnConParameters = 11,   // For connection model parameters using the new template
+        cnParamModelLinks = 12,
+        /// <summary>
+        /// Dissipative items- slippage nuts and bolts, etc., LibLib2WS (connection,
+        /// component, curve, point, beam), DissipativeAssembly
+        /// </summary>
+        cnDissipativeItem = 13,
+        /// <summary>
+        /// Clipping box for whole connection operations, component (see ConDataContract.cs)
+        /// </summary>
+        cnClippingBox = 14,
+        /// <summary>
+        /// Factors (used by Fixed type)
+        /// </summary>
+        cnIForcesPercentage = 15,
+        /// <summary>
+        /// Store (only) the cost estimation results
+        /// </summary>
+        cnCostEstimationResults = 16
+    }
+}

@@ -1,0 +1,52 @@
+using PZ = PrideZa.PlugInUtils.PropertiesInternalizer;
+using CI.Geometry;
+using System;
+using System.Runtime.Serialization;
+using SyneLin.WsLibCssService;
+using SyneLin.Common;
+
+
+namespace ConModeler.ConnectionPlugIn
+{
+	[DataContract]
+	public class WeldDataCmdProp
+	{
+		public WeldDataCmdProp()
+		{
+			// Since the enum is Flags, values can be combined; the default here is the single
+			// DoubleFillet flag.
+			WeldType = WeldTypeCode.DoubleFillet;
+			// Size is in millimetres.
+			Size = 0; //mm
+			Material = null;
+		}
+
+		[DataMember]
+		public WeldTypeCode WeldType { get; set; }
+
+		[DataMember]
+		public SyneLin.WsLibCssService.MaterialMprlData Material { get; set; }
+
+		[DataMember]
+		public double Size { get; set; }
+
+		[Flags]
+		public enum WeldTypeCode
+		{
+			/// <summary>
+			/// Zero means no flag is set. Every other member is a distinct power of two, so the
+			/// members can be combined with bitwise OR.
+			/// </summary>
+			NotSpecified = 0,
+			Fillet = 1,
+			DoubleFillet = 2,
+			Bevel = 4,
+			Square = 8,
+			Plug = 16,
+			LengthAtHaunch = 32,
+			FilletRear = 64,
+			Contact = 128
+		};
+
+	}
+}

@@ -1,0 +1,9 @@
+namespace ConModeler.ConnectionPlugIn
+{
+    public enum WeldGeometryType
+    {
+        Continuous = 0,
+        Partial = 1,
+        Intermittent = 2
+    }
+}

@@ -1,0 +1,21 @@
+namespace SAP2000v19
+{
+    /// <summary>
+    /// Clients bind to this interface by the GUID, so it must not change.
+    /// </summary>
+    [System.Runtime.InteropServices.GuidAttribute("9a8d16cb-2cb3-49d0-afda-b0f5cb8db622")]
+    public interface cDStChinese_2010
+    {
+        /// <summary>
+        /// Value and ProgDet are returned as a pair for each Item of the member called Name.
+        /// </summary>
+        [System.Runtime.InteropServices.DispIdAttribute(1)]
+        int GetOverwrite(string Name, int Item, ref double Value, ref bool ProgDet);
+        [System.Runtime.InteropServices.DispIdAttribute(2)]
+        int GetPreference(int Item, ref double Value);
+        [System.Runtime.InteropServices.DispIdAttribute(3)]
+        int SetOverwrite(string Name, int Item, double Value, SAP2000v19.eItemType ItemType = eItemType.Objects);
+        [System.Runtime.InteropServices.DispIdAttribute(4)]
+        int SetPreference(int Item, double Value);
+    }
+}

@@ -1,0 +1,35 @@
+namespace PrideZa.ConDesignProposer.Common.Impl
+{
+	/// <summary>
+	/// Same shape as the Common OperationsInfo but a separate type; IConManufacture uses the Common
+	/// one.
+	/// </summary>
+	public class OperationsInfo
+	{
+		public EndPlate EndPlate { get; set; }
+
+		public ShiftedEndPlate ShiftedEndPlate { get; set; }
+
+		public Stub Stub { get; set; }
+
+		public PlateToPlate PlateToPlate { get; set; }
+
+		public SplicePlate SplicePlate { get; set; }
+
+		public GussetPlate GussetPlate { get; set; }
+
+		public ConnectingPlate ConnectingPlate { get; set; }
+
+		public FinPlate FinPlate { get; set; }
+
+		public Cleat Cleat { get; set; }
+
+		public Anchoring Anchoring { get; set; }
+
+		public Opening Opening { get; set; }
+
+		public GeneralPlate GeneralPlate { get; set; }
+
+		public Stiffener Stiffener { get; set; }
+	}
+}

@@ -1,0 +1,78 @@
+namespace SyneLin.DRDesign {
+  using CI.Geometry2D;
+  using GALVENO.StructModel.Libraries.Material;
+  using GALVENO.StructModel.Libraries.Material.ECEN;
+  using SyneLin.MprlModel.Material;
+
+  /// <summary>
+  /// Strengths switch at a thickness of 0.04, and that threshold value itself already uses the 40
+  /// values.
+  /// </summary>
+  public class DRMaterialSteelEc3 : DRMaterialSteel, IMatSteelECEN {
+    private MaterialStrengthProperty materialStrengthProp_;
+
+    public DRMaterialSteelEc3() {
+    }
+
+    public double fy40 {
+      get { return double.NaN; }
+      set { }
+    }
+
+    public double fu40 {
+      get { return double.NaN; }
+      set { }
+    }
+
+    /// <summary>
+    /// For thick parts GetFy40 and GetFu40 supply the strengths. The fy40 and fu40 properties
+    /// always read NaN and cannot supply them.
+    /// </summary>
+    public override double GetFy(double thickness) {
+      return (thickness >= 0.04) ? GetFy40() : fy;
+    }
+
+    public override double GetFu(double thickness) {
+      return (thickness >= 0.04) ? GetFu40() : fu;
+    }
+
+    /// <summary>
+    /// For thick parts only the 40 value is written, leaving fy unchanged.
+    /// </summary>
+    public override void SetFy(double fy, double thickness) {
+      if (thickness >= 0.04) {
+        SetFy40(fy);
+      } else {
+        this.fy = fy;
+      }
+    }
+
+    public SteelDiagramType DiagramType {
+      get { return SteelDiagramType.Bilinear; }
+      set { }
+    }
+
+    public IPolygon2D UserDiagram {
+      get { return null; }
+      set { }
+    }
+
+    /// <summary>
+    /// Both overstrength factors are fixed at 1.25 and ignore assignment.
+    /// </summary>
+    public double GammaOVfu {
+      get { return 1.25; }
+      set { }
+    }
+
+    public MaterialStrengthProperty MaterialStrength {
+      get { return materialStrengthProp_; }
+      set { materialStrengthProp_ = value; }
+    }
+
+    public double GammaOVfy {
+      get { return 1.25; }
+      set { }
+    }
+  }
+}

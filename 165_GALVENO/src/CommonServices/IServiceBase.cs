@@ -1,0 +1,40 @@
+using CI.DataModel;
+using PrideZa.Mvvm.Command;
+using PrideZa.Mvvm.Messenger;
+using System.Windows;
+using System.Windows.Forms;
+using System.Windows.Input;
+
+
+namespace GALVENO.CommonServices
+{
+    /// <summary>
+    /// The operation that ServiceCommandBase starts after the views are active.
+    /// </summary>
+    public interface IServiceBase
+    {
+        void Start();
+    }
+
+    /// <summary>
+    /// A command that shows a service and refreshes its state.
+    /// </summary>
+    public interface IServiceCommand : ICommand
+    {
+        void Refresh();
+
+        void ExecuteService();      
+    }
+}
+
+namespace GALVENO.CommonServices
+{
+    public interface IServiceViewModel
+    {
+        void ActivateViews();
+
+        void Refresh();
+
+        void DeactivateViews();
+    }
+}

@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActionAttribute
+    {
+        protected internal static readonly ActionAttribute Instance;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActionCollection
+    {
+        protected internal static readonly ActionCollection Instance;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActionContext
+    {
+        protected internal static readonly ActionContext Instance;
+    }
+}

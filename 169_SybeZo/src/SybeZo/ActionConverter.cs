@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActionConverter
+    {
+        protected internal static readonly ActionConverter Instance;
+    }
+}

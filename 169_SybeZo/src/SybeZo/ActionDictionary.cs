@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActionDictionary
+    {
+        internal static readonly ActionDictionary Instance;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActionEditor
+    {
+        internal static readonly ActionEditor Instance;
+    }
+}

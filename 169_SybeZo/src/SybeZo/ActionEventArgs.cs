@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActionEventArgs
+    {
+        internal static readonly ActionEventArgs Instance;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActionFactory
+    {
+        protected internal static readonly ActionFactory Instance;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActionInfo
+    {
+        internal static readonly ActionInfo Instance;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActionInvoker
+    {
+        protected internal static readonly ActionInvoker Instance;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActionLayout
+    {
+        internal static readonly ActionLayout Instance;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActionList
+    {
+        internal static readonly ActionList Instance;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActionLoader
+    {
+        internal static readonly ActionLoader Instance;
+    }
+}

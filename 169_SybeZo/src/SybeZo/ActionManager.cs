@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActionManager
+    {
+        protected internal static readonly ActionManager Instance;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActionProvider
+    {
+        protected internal static readonly ActionProvider Instance;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActionScope
+    {
+        internal static readonly ActionScope Instance;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActionSerializer
+    {
+        internal static readonly ActionSerializer Instance;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActionService
+    {
+        internal static readonly ActionService Instance;
+    }
+}

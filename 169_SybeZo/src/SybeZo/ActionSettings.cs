@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActionSettings
+    {
+        protected internal static readonly ActionSettings Instance;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActionSite
+    {
+        internal static readonly ActionSite Instance;
+    }
+}

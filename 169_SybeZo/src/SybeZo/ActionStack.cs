@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActionStack
+    {
+        protected internal static readonly ActionStack Instance;
+    }
+}

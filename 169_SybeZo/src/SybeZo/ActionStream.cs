@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActionStream
+    {
+        internal static readonly ActionStream Instance;
+    }
+}

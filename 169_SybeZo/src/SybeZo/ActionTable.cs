@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActionTable
+    {
+        internal static readonly ActionTable Instance;
+    }
+}

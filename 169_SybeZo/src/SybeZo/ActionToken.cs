@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActionToken
+    {
+        protected internal static readonly ActionToken Instance;
+    }
+}

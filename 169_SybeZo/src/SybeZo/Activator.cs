@@ -1,0 +1,9 @@
+using System;
+
+namespace SybeZo
+{
+    internal sealed class Activator
+    {
+        internal static readonly Activator Instance;
+    }
+}

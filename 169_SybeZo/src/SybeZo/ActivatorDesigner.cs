@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActivatorDesigner
+    {
+        internal static readonly ActivatorDesigner Instance;
+    }
+}

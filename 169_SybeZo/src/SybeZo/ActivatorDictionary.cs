@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActivatorDictionary
+    {
+        protected internal static readonly ActivatorDictionary Instance;
+    }
+}

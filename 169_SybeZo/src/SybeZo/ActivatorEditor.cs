@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActivatorEditor
+    {
+        internal static readonly ActivatorEditor Instance;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActivatorInfo
+    {
+        protected internal static readonly ActivatorInfo Instance;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActivatorInvoker
+    {
+        internal static readonly ActivatorInvoker Instance;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActivatorLayout
+    {
+        protected internal static readonly ActivatorLayout Instance;
+    }
+}

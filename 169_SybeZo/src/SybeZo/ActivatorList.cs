@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActivatorList
+    {
+        protected internal static readonly ActivatorList Instance;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActivatorLoader
+    {
+        protected internal static readonly ActivatorLoader Instance;
+    }
+}

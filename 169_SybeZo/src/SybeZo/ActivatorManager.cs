@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActivatorManager
+    {
+        internal static readonly ActivatorManager Instance;
+    }
+}

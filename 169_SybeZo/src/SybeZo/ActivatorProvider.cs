@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActivatorProvider
+    {
+        internal static readonly ActivatorProvider Instance;
+    }
+}

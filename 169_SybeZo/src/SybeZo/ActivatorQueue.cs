@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActivatorQueue
+    {
+        protected internal static readonly ActivatorQueue Instance;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActivatorResolver
+    {
+        protected internal static readonly ActivatorResolver Instance;
+    }
+}

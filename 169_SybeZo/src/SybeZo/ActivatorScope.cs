@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActivatorScope
+    {
+        protected internal static readonly ActivatorScope Instance;
+    }
+}

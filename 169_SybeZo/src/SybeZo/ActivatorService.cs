@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActivatorService
+    {
+        protected internal static readonly ActivatorService Instance;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActivatorSet
+    {
+        protected internal static readonly ActivatorSet Instance;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActivatorSettings
+    {
+        internal static readonly ActivatorSettings Instance;
+    }
+}

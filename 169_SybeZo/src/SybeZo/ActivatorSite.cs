@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActivatorSite
+    {
+        protected internal static readonly ActivatorSite Instance;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActivatorStream
+    {
+        internal static readonly ActivatorStream Instance;
+    }
+}

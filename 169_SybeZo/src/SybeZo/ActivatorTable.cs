@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActivatorTable
+    {
+        protected internal static readonly ActivatorTable Instance;
+    }
+}

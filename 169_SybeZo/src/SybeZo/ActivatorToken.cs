@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActivatorToken
+    {
+        protected internal static readonly ActivatorToken Instance;
+    }
+}

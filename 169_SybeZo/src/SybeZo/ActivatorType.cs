@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActivatorType
+    {
+        internal static readonly ActivatorType Instance;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActivityAttribute
+    {
+        internal static readonly ActivityAttribute Instance;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActivityContext
+    {
+        internal static readonly ActivityContext Instance;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActivityDesigner
+    {
+        internal static readonly ActivityDesigner Instance;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActivityEditor
+    {
+        internal static readonly ActivityEditor Instance;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActivityFactory
+    {
+        internal static readonly ActivityFactory Instance;
+    }
+}

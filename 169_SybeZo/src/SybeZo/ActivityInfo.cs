@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActivityInfo
+    {
+        protected internal static readonly ActivityInfo Instance;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActivityInvoker
+    {
+        internal static readonly ActivityInvoker Instance;
+    }
+}

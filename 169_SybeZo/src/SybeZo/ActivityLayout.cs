@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActivityLayout
+    {
+        internal static readonly ActivityLayout Instance;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActivityList
+    {
+        internal static readonly ActivityList Instance;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActivityManager
+    {
+        protected internal static readonly ActivityManager Instance;
+    }
+}

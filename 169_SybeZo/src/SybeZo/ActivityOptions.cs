@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActivityOptions
+    {
+        internal static readonly ActivityOptions Instance;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActivityProvider
+    {
+        internal static readonly ActivityProvider Instance;
+    }
+}

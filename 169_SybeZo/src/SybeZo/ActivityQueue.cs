@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActivityQueue
+    {
+        internal static readonly ActivityQueue Instance;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActivityResolver
+    {
+        internal static readonly ActivityResolver Instance;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActivityService
+    {
+        protected internal static readonly ActivityService Instance;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActivitySettings
+    {
+        protected internal static readonly ActivitySettings Instance;
+    }
+}

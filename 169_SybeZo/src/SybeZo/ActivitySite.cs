@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActivitySite
+    {
+        internal static readonly ActivitySite Instance;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActivityStream
+    {
+        internal static readonly ActivityStream Instance;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActivityToken
+    {
+        internal static readonly ActivityToken Instance;
+    }
+}

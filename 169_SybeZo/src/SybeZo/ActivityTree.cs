@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class ActivityTree
+    {
+        internal static readonly ActivityTree Instance;
+    }
+}

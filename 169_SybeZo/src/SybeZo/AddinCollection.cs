@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class AddinCollection
+    {
+        protected internal static readonly AddinCollection Instance;
+    }
+}

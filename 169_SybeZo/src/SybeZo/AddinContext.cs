@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class AddinContext
+    {
+        internal static readonly AddinContext Instance;
+    }
+}

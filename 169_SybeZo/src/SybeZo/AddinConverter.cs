@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class AddinConverter
+    {
+        internal static readonly AddinConverter Instance;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class AddinDictionary
+    {
+        protected internal static readonly AddinDictionary Instance;
+    }
+}

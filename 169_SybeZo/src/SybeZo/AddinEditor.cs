@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class AddinEditor
+    {
+        internal static readonly AddinEditor Instance;
+    }
+}

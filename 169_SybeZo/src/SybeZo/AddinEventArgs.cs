@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class AddinEventArgs
+    {
+        protected internal static readonly AddinEventArgs Instance;
+    }
+}

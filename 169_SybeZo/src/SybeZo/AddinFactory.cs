@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class AddinFactory
+    {
+        internal static readonly AddinFactory Instance;
+    }
+}

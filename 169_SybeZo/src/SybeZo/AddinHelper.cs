@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class AddinHelper
+    {
+        internal static readonly AddinHelper Instance;
+    }
+}

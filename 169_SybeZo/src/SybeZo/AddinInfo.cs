@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class AddinInfo
+    {
+        internal static readonly AddinInfo Instance;
+    }
+}

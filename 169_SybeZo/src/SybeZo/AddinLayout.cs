@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class AddinLayout
+    {
+        protected internal static readonly AddinLayout Instance;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class AddinList
+    {
+        protected internal static readonly AddinList Instance;
+    }
+}

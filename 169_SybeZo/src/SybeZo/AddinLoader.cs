@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class AddinLoader
+    {
+        protected internal static readonly AddinLoader Instance;
+    }
+}

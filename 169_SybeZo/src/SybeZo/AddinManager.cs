@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class AddinManager
+    {
+        protected internal static readonly AddinManager Instance;
+    }
+}

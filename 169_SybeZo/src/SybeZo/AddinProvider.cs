@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class AddinProvider
+    {
+        internal static readonly AddinProvider Instance;
+    }
+}

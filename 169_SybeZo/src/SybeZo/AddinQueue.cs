@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class AddinQueue
+    {
+        protected internal static readonly AddinQueue Instance;
+    }
+}

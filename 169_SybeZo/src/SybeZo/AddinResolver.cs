@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class AddinResolver
+    {
+        protected internal static readonly AddinResolver Instance;
+    }
+}

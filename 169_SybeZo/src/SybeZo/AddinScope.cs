@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class AddinScope
+    {
+        internal static readonly AddinScope Instance;
+    }
+}

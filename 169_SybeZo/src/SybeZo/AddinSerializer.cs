@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class AddinSerializer
+    {
+        protected internal static readonly AddinSerializer Instance;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class AddinService
+    {
+        internal static readonly AddinService Instance;
+    }
+}

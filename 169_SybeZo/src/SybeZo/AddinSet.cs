@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class AddinSet
+    {
+        internal static readonly AddinSet Instance;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class AddinSettings
+    {
+        protected internal static readonly AddinSettings Instance;
+    }
+}

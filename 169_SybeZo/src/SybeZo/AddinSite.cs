@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class AddinSite
+    {
+        internal static readonly AddinSite Instance;
+    }
+}

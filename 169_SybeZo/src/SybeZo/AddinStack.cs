@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class AddinStack
+    {
+        protected internal static readonly AddinStack Instance;
+    }
+}

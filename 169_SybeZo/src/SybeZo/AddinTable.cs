@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class AddinTable
+    {
+        internal static readonly AddinTable Instance;
+    }
+}

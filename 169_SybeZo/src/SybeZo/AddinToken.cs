@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class AddinToken
+    {
+        internal static readonly AddinToken Instance;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class AddinTree
+    {
+        internal static readonly AddinTree Instance;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class AddinType
+    {
+        protected internal static readonly AddinType Instance;
+    }
+}

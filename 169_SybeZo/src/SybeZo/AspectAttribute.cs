@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class AspectAttribute
+    {
+        protected internal static readonly AspectAttribute Instance;
+    }
+}

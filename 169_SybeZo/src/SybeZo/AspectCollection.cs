@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class AspectCollection
+    {
+        protected internal static readonly AspectCollection Instance;
+    }
+}

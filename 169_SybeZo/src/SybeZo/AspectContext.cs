@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class AspectContext
+    {
+        internal static readonly AspectContext Instance;
+    }
+}

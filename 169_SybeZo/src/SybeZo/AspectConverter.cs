@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class AspectConverter
+    {
+        internal static readonly AspectConverter Instance;
+    }
+}

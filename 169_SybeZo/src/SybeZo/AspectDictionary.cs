@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class AspectDictionary
+    {
+        internal static readonly AspectDictionary Instance;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class AspectEditor
+    {
+        protected internal static readonly AspectEditor Instance;
+    }
+}

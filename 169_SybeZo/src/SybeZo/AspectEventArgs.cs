@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class AspectEventArgs
+    {
+        internal static readonly AspectEventArgs Instance;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class AspectFactory
+    {
+        protected internal static readonly AspectFactory Instance;
+    }
+}

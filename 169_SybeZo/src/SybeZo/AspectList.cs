@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class AspectList
+    {
+        protected internal static readonly AspectList Instance;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class AspectLoader
+    {
+        internal static readonly AspectLoader Instance;
+    }
+}

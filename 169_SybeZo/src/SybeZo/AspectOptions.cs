@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class AspectOptions
+    {
+        internal static readonly AspectOptions Instance;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class AspectProvider
+    {
+        protected internal static readonly AspectProvider Instance;
+    }
+}

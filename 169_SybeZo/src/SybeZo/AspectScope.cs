@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class AspectScope
+    {
+        protected internal static readonly AspectScope Instance;
+    }
+}

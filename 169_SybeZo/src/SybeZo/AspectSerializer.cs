@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class AspectSerializer
+    {
+        internal static readonly AspectSerializer Instance;
+    }
+}

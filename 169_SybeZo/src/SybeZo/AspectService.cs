@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class AspectService
+    {
+        protected internal static readonly AspectService Instance;
+    }
+}

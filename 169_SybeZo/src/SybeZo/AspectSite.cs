@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class AspectSite
+    {
+        protected internal static readonly AspectSite Instance;
+    }
+}

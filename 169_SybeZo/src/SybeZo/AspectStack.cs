@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class AspectStack
+    {
+        internal static readonly AspectStack Instance;
+    }
+}

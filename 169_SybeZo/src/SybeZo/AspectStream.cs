@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class AspectStream
+    {
+        protected internal static readonly AspectStream Instance;
+    }
+}

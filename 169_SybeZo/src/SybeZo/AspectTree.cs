@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class AspectTree
+    {
+        protected internal static readonly AspectTree Instance;
+    }
+}

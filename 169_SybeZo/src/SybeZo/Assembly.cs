@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class Assembly
+    {
+        internal static readonly Assembly Instance;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class AssemblyAttribute
+    {
+        protected internal static readonly AssemblyAttribute Instance;
+    }
+}

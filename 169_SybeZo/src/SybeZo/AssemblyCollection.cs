@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class AssemblyCollection
+    {
+        internal static readonly AssemblyCollection Instance;
+    }
+}

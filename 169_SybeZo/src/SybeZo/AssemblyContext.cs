@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class AssemblyContext
+    {
+        internal static readonly AssemblyContext Instance;
+    }
+}

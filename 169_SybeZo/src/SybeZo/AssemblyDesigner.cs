@@ -1,0 +1,7 @@
+namespace SybeZo
+{
+    internal sealed class AssemblyDesigner
+    {
+        internal static readonly AssemblyDesigner Instance;
+    }
+}
