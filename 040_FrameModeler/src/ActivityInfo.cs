@@ -1,4 +1,3 @@
-using Prism.Unity.Wpf;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;

@@ -42,7 +42,7 @@ using Unity;
 
 namespace PrideZa.SMember
 {
-	public partial class SMemberModule : IModule
+	public partial class SMemberModule : Prism.Modularity.IModule
 	{
 		private const string CurrentSubStructureIdProperty = "current-substructure-id";
 		private readonly IRegionManager _regionManager;

@@ -36,7 +36,7 @@ namespace ValroTra
 	/// <summary>
 	/// Module that initializes the checkbot application
 	/// </summary>
-	internal sealed partial class SelectionToken : IModule, IDisposable
+	internal sealed partial class SelectionToken : Prism.Modularity.IModule, IDisposable
 	{
 		#region Private Fields
 

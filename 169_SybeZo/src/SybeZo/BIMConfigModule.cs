@@ -28,7 +28,7 @@ using GALVENO.UI.Common.Events;
 
 namespace SybeZo
 {
-	internal sealed partial class BIMConfigModule : IModule, IDisposable
+	internal sealed partial class BIMConfigModule : Prism.Modularity.IModule, IDisposable
 	{
 		private readonly IIdeaLogger _logger;
 		private bool _disposed;

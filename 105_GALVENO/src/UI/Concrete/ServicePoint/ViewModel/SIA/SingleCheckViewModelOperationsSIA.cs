@@ -41,7 +41,6 @@ using GALVENO.UI.Common.HtmlProtocol;
 using GALVENO.UI.Concrete.ServicePoint.Properties;
 using GALVENO.Concrete.CommonUI;
 using PrideZa.WebBrowser.Html;
-using Prism.Wpf;
 using GALVENO.Services.MemberData.Concrete;
 using CI.ControlLibraryWpf;
 using CI.Math;

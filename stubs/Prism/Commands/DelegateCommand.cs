@@ -1,0 +1,58 @@
+// Stand-in for Prism's DelegateCommand (Prism is not served here): runs its action and asks its
+// CanExecute delegate (true when none is given).
+using System;
+using System.Linq.Expressions;
+
+namespace Prism.Commands
+{
+    public class DelegateCommand : DelegateCommandBase
+    {
+        private readonly Action executeMethod;
+        private Func<bool> canExecuteMethod;
+
+        public DelegateCommand(Action executeMethod)
+            : this(executeMethod, () => true)
+        {
+        }
+
+        public DelegateCommand(Action executeMethod, Func<bool> canExecuteMethod)
+        {
+            this.executeMethod = executeMethod ?? throw new ArgumentNullException(nameof(executeMethod));
+            this.canExecuteMethod = canExecuteMethod ?? throw new ArgumentNullException(nameof(canExecuteMethod));
+        }
+
+        public void Execute()
+        {
+            executeMethod();
+        }
+
+        public bool CanExecute()
+        {
+            return canExecuteMethod();
+        }
+
+        protected override void Execute(object parameter)
+        {
+            Execute();
+        }
+
+        protected override bool CanExecute(object parameter)
+        {
+            return CanExecute();
+        }
+
+        public DelegateCommand ObservesProperty<T>(Expression<Func<T>> propertyExpression)
+        {
+            ObservesPropertyInternal(propertyExpression);
+            return this;
+        }
+
+        /// <summary>The command can run while the observed bool property is true.</summary>
+        public DelegateCommand ObservesCanExecute(Expression<Func<bool>> canExecuteExpression)
+        {
+            canExecuteMethod = canExecuteExpression.Compile();
+            ObservesPropertyInternal(canExecuteExpression);
+            return this;
+        }
+    }
+}
