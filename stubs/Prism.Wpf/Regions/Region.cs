@@ -67,21 +67,26 @@ namespace Prism.Regions
         }
 
         /// <summary>
-        /// Activates the view of that name, reusing a held one that accepts the navigation, or
-        /// creating one from the type registered under the name; the views that were active are
-        /// told that the region navigated away from them.
+        /// Activates the view of that name (a held view with that name or type name that accepts
+        /// the navigation, else a new one of the type registered under that name) and tells the
+        /// views that were active that the region navigated away from them. A request that names
+        /// no view the region can show leaves the region as it is.
         /// </summary>
         public void RequestNavigate(string source)
         {
             var context = new NavigationContext(this, source);
-            object view = Views.FirstOrDefault(v => (GetView(source) == v || v.GetType().Name == source)
+            object named = GetView(source);
+            object view = Views.FirstOrDefault(v => (v == named || v.GetType().Name == source)
                 && (NavigationAware(v)?.IsNavigationTarget(context) ?? true));
             if (view == null)
             {
-                Type viewType = (RegionManager as RegionManager)?.GetRegisteredViewType(Name, source)
-                    ?? throw new InvalidOperationException($"No view named '{source}' for region '{Name}'.");
+                Type viewType = (RegionManager as RegionManager)?.GetRegisteredViewType(Name, source);
+                if (viewType == null)
+                {
+                    return;
+                }
                 view = Activator.CreateInstance(viewType);
-                Add(view, GetView(source) == null ? source : null);
+                Add(view, named == null ? source : null);
             }
             foreach (object active in ActiveViews.Where(v => v != view))
             {

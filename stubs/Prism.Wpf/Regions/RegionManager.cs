@@ -28,9 +28,13 @@ namespace Prism.Regions
             return Register(new Registration(regionName, null, null, getContentDelegate));
         }
 
+        /// <summary>Navigation in a region that has not been added yet does nothing.</summary>
         public void RequestNavigate(string regionName, string source)
         {
-            Regions[regionName].RequestNavigate(source);
+            if (Regions.ContainsRegionWithName(regionName))
+            {
+                Regions[regionName].RequestNavigate(source);
+            }
         }
 
         internal Type GetRegisteredViewType(string regionName, string viewName)
