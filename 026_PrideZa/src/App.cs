@@ -33,9 +33,9 @@ namespace PrideZa
 			ApplicationInfoSettings.SetAppName("ValroTra");
 			DeviceIndependentImageCollector.DebugNamingRules = DebugNamingRules.TypeAndFileName;
 			ApplicationInfoSettings.SetLoggerName("ValroTra.log");
-			lh = LogUtils.InitializeLogging("Checkbot", false, "Logs", true, "Checkbot", "Checkbot", false, ideaWindowsInformationGetter, null, null, null);
-			activeContainer = ConfigurationManager.Configure("ValroTra", default(LoggerCreationOptions));
-			LogUtils.InitializeAppLog(activeContainer, new ApplicationStartedEvent(), null, null);
+			lh = IdeaDiagnostics.Init("Checkbot", false, "Logs", true, "Checkbot", "Checkbot", false, ideaWindowsInformationGetter, null, null, null);
+			activeContainer = IdeaDiagnostics.GetLogger("ValroTra", default(LoggerCreationOptions));
+			activeContainer.LogEventInformation(new ApplicationStartedEvent(), null, null);
 		}
 
 		protected override IModuleCatalog CreateModuleCatalog()

@@ -19,7 +19,7 @@ namespace StructuralModelTools
 	/// </summary>
 	public class ConnectionPointUpdateIdea
 	{
-		private readonly IIdeaLogger ideaLogger = LoggerFactory.GetIdeaLogger("UpdateModel-SIM", LoggerCreationOptions.Ignore);
+		private readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("UpdateModel-SIM", LoggerCreationOptions.Default);
 
 		public ConnectionPointUpdateIdea()
 		{
@@ -71,7 +71,7 @@ namespace StructuralModelTools
 						// can end up with fewer members than the exported connection.
 						if (conStrucM == null)
 						{
-							ideaLogger.Warn("Beam from the connection is not found on the stucture", null);
+							ideaLogger.LogWarning("Beam from the connection is not found on the stucture", null);
 							continue;
 						}
 

@@ -39,8 +39,7 @@ namespace StructuralModelTools
 {
   public partial class StructuralModelFromMCT
   {
-    private static IIdeaLogger ideaLogger = GALVENO.App.Core.Diagnostics.IdeaLogger.Factory.Create(
-        typeof(StructuralModelFromMCT), LoggerCreationOptions.System);
+    private static IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger(typeof(StructuralModelFromMCT).FullName, LoggerCreationOptions.Default);
 
     public StructuralModelFromMCT(IList<INonConformityIssue> nonConf)
     {

@@ -73,7 +73,7 @@ namespace StructuralModelTools
             importOperations = null;
         }
 
-        private static readonly IIdeaLogger ideaLogger = LoggerManager.CreateLogger(IdeaEnvironment.AssemblyName);
+        private static readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("AssemblyName");
 
         private IDictionary<int, IPoint3D> mapNodes;
         private IDictionary<int, IElement2D> mapElement2D;
@@ -116,19 +116,19 @@ namespace StructuralModelTools
             bool RunBool = false;
             try
             {
-                ideaLogger.Info($"Loading .xml file {xmlFilePath}", null);
+                ideaLogger.LogInformation($"Loading .xml file {xmlFilePath}", null);
                 RunBool = UpdateStructuralModelRun(worker, xmlFilePath, structuralModel, analysisModel, mprl, recalculateGeneralCrossSection, percentProgressFrom, percentProgressTo);
             }
             catch (Exception e)
             {
-                ideaLogger.Error("Exception in StructuralModelFromXML", e);
+                ideaLogger.LogError("Exception in StructuralModelFromXML", e);
                 // Any exception, including a cancellation from CheckCancel, clears and re-prepares
                 // the model, so a partly imported model is not left behind.
                 structuralModel.Model.Clear();
                 structuralModel.PrepareNewStructuralModel();
                 nonConformity = e.Message;
             }
-            ideaLogger.Info("Loading .xml file status " + RunBool.ToString(), null);
+            ideaLogger.LogInformation("Loading .xml file status " + RunBool.ToString(), null);
 
             // Assigned on failure as well, with the issues collected up to the point of failure.
             nonConfList = importNonConformity;
@@ -158,7 +158,7 @@ namespace StructuralModelTools
             string defFilePath = xmlFilePath + ExportOperations.VersionExtension;
             if (File.Exists(defFilePath))
             {
-                ideaLogger.Info($"Version file {defFilePath}", null);
+                ideaLogger.LogInformation($"Version file {defFilePath}", null);
                 defFile = XElement.Load(defFilePath);
             }
 
@@ -233,7 +233,7 @@ namespace StructuralModelTools
                 projectData.FixAllEcParameters();
             }
 
-            ideaLogger.Info("CalculateImportOperations", null);
+            ideaLogger.LogInformation("CalculateImportOperations", null);
             // Runs only after importOperations has been chosen for the country and before any
             // materials are loaded.
             LoadOpenModelXml(space, idea, structuralModel.GlobalAxisSystem);
@@ -243,7 +243,7 @@ namespace StructuralModelTools
                 CheckCancel(worker, structuralModel);
                 worker.ReportProgress(percentProgressFrom + (int)(20 * percCoef), AppResources.Splash_Screen_ProgressText_MaterialsLoading);
             }
-            ideaLogger.Info("LoadMaterials", null);
+            ideaLogger.LogInformation("LoadMaterials", null);
             LoadMaterials(space, idea, structuralModel);
 
             if (worker != null)
@@ -251,7 +251,7 @@ namespace StructuralModelTools
                 CheckCancel(worker, structuralModel);
                 worker.ReportProgress(percentProgressFrom + (int)(30 * percCoef), AppResources.Splash_Screen_ProgressText_CrossSectionsLoading);
             }
-            ideaLogger.Info("LoadCrossSections", null);
+            ideaLogger.LogInformation("LoadCrossSections", null);
             LoadCrossSections(space, idea, structuralModel, recalculateGeneralCrossSection);
 
             if (worker != null)
@@ -259,35 +259,35 @@ namespace StructuralModelTools
                 CheckCancel(worker, structuralModel);
                 worker.ReportProgress(percentProgressFrom + (int)(40 * percCoef), AppResources.Splash_Screen_ProgressText_GeneralCrossSectionsLoading);
             }
-            ideaLogger.Info("LoadGeneralCrossSections", null);
+            ideaLogger.LogInformation("LoadGeneralCrossSections", null);
             LoadGeneralCrossSections(space, idea, structuralModel);
 
-            ideaLogger.Info("LoadArbitraryBeams", null);
+            ideaLogger.LogInformation("LoadArbitraryBeams", null);
             LoadArbitraryBeams(space, idea, structuralModel);
 
-            ideaLogger.Info("LoadCrossSectionsOnArbitraryBeams", null);
+            ideaLogger.LogInformation("LoadCrossSectionsOnArbitraryBeams", null);
             LoadCrossSectionsOnArbitraryBeams(space, idea, structuralModel, recalculateGeneralCrossSection);
             LoadHaunchesOnBeams(space, idea, structuralModel);
 
-            ideaLogger.Info("LoadRibOnConcreteSlabs", null);
+            ideaLogger.LogInformation("LoadRibOnConcreteSlabs", null);
             LoadRibOnConcreteSlabs(space, idea, structuralModel);
 
-            ideaLogger.Info("LoadConcrateStatus", null);
+            ideaLogger.LogInformation("LoadConcrateStatus", null);
             LoadConcrateStatus(space, idea, structuralModel);
 
-            ideaLogger.Info("LoadMembers", null);
+            ideaLogger.LogInformation("LoadMembers", null);
             LoadMembers(space, idea, structuralModel);
 
-            ideaLogger.Info("LoadElements", null);
+            ideaLogger.LogInformation("LoadElements", null);
             LoadElements(space, idea, structuralModel);
 
-            ideaLogger.Info("LoadArbitraryBeamForCsss", null);
+            ideaLogger.LogInformation("LoadArbitraryBeamForCsss", null);
             LoadArbitraryBeamForCsss(space, idea, structuralModel);
 
-            ideaLogger.Info("LoadMembers2D", null);
+            ideaLogger.LogInformation("LoadMembers2D", null);
             LoadMembers2D(space, idea, structuralModel);
 
-            ideaLogger.Info("LoadElements2D", null);
+            ideaLogger.LogInformation("LoadElements2D", null);
             LoadElements2D(space, idea, structuralModel);
 
             if (worker != null)
@@ -295,7 +295,7 @@ namespace StructuralModelTools
                 CheckCancel(worker, structuralModel);
                 worker.ReportProgress(percentProgressFrom + (int)(50 * percCoef), AppResources.Splash_Screen_ProgressText_LoadCasesLoading);
             }
-            ideaLogger.Info("LoadLoadCases", null);
+            ideaLogger.LogInformation("LoadLoadCases", null);
             LoadLoadCases(space, idea, structuralModel);
 
             if (worker != null)
@@ -303,7 +303,7 @@ namespace StructuralModelTools
                 CheckCancel(worker, structuralModel);
                 worker.ReportProgress(percentProgressFrom + (int)(60 * percCoef), AppResources.Splash_Screen_ProgressText_LoadGroupsLoading);
             }
-            ideaLogger.Info("LoadLoadGroups", null);
+            ideaLogger.LogInformation("LoadLoadGroups", null);
             LoadLoadGroups(space, idea, structuralModel);
 
             if (worker != null)
@@ -311,38 +311,38 @@ namespace StructuralModelTools
                 CheckCancel(worker, structuralModel);
                 worker.ReportProgress(percentProgressFrom + (int)(65 * percCoef), AppResources.Splash_Screen_ProgressText_BucklingDefinitionsLoading);
             }
-            ideaLogger.Info("LoadBucklingDefinitions", null);
+            ideaLogger.LogInformation("LoadBucklingDefinitions", null);
             LoadBucklingDefinitions(space, idea, structuralModel);
 
-            ideaLogger.Info("LoadBucklingResults", null);
+            ideaLogger.LogInformation("LoadBucklingResults", null);
             LoadBucklingResults(space, idea, structuralModel);
 
-            ideaLogger.Info("PrepareAnalysisModel", null);
+            ideaLogger.LogInformation("PrepareAnalysisModel", null);
             StructuralModelToolsOperations.PrepareAnalysisModel(structuralModel, analysisModel);
 
             // Result combinations, geometry, loads and structures are read only when LoadImpulses
             // is set, and the constructor leaves it false.
             if (LoadImpulses)
             {
-                ideaLogger.Info("LoadResultCombinations", null);
+                ideaLogger.LogInformation("LoadResultCombinations", null);
                 LoadResultCombinations(space, idea, structuralModel);
 
-                ideaLogger.Info("LoadPolyLines", null);
+                ideaLogger.LogInformation("LoadPolyLines", null);
                 LoadPolyLines(space, idea, structuralModel);
 
-                ideaLogger.Info("LoadRegions", null);
+                ideaLogger.LogInformation("LoadRegions", null);
                 LoadRegions(space, idea, structuralModel);
 
-                ideaLogger.Info("LoadRegions", null);
+                ideaLogger.LogInformation("LoadRegions", null);
                 LoadSurfaceLoads(space, idea, structuralModel);
 
-                ideaLogger.Info("LoadLineLoads", null);
+                ideaLogger.LogInformation("LoadLineLoads", null);
                 LoadLineLoads(space, idea, structuralModel);
 
-                ideaLogger.Info("LoadPointLoads", null);
+                ideaLogger.LogInformation("LoadPointLoads", null);
                 LoadPointLoads(space, idea, structuralModel);
 
-                ideaLogger.Info("LoadImpulses", null);
+                ideaLogger.LogInformation("LoadImpulses", null);
                 LoadStructures(space, idea, structuralModel);
             }
 

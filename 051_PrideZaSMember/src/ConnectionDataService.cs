@@ -23,7 +23,7 @@ namespace PrideZa.SMember
 {
     public static class ConnectionDataService
     {
-        private static readonly IIdeaLogger rootCategory = SyneLin.Commons.Diagnostics.IdeaLoggerFactory.GetLogger("ConnectionDataService");
+        private static readonly IIdeaLogger rootCategory = IdeaDiagnostics.GetLogger("ConnectionDataService");
 
         /// <summary>
         /// Collects into the status connection every connection point touched by the pending
@@ -31,7 +31,7 @@ namespace PrideZa.SMember
         /// </summary>
         public static PrideZa.SMemberStore.States.Connection FindAllUpdatedConnectionPoints(PrideZa.SMemberStore.States.SMemberState state)
         {
-            rootCategory.Debug("ConnectionDataService.FindAllUpdatedConnectionPoints");
+            rootCategory.LogDebug("ConnectionDataService.FindAllUpdatedConnectionPoints");
             var connection = state.Status.Connection;
 
             foreach (ObjectDiff diff in state.UnacceptedChanges)

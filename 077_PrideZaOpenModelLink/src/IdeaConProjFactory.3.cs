@@ -27,7 +27,6 @@ using SyneLin.MPRL.Common;
 using SyneLin.MPRL.Material;
 using SyneLin.MPRL.Section;
 using PrideZa.Diagnostics;
-using PrideZa.Diagnostics.FileLogger;
 
 using ConModeler;
 using ConModeler.Data;

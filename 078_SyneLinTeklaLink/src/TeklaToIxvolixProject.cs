@@ -19,7 +19,7 @@ namespace SyneLin.TeklaLink
 	public class TeklaToIxvolixProject : ExportStrategy {
 		private int mDesignCode;
 
-		private static IIdeaLogger mLogger = PrideZa.Diagnostics.LoggerFactory.CreateLogger(typeof(TeklaToIxvolixProject));
+		private static IIdeaLogger mLogger = IdeaDiagnostics.GetLogger(typeof(TeklaToIxvolixProject).FullName);
 
 		/// <summary>
 		/// Construct TeklaToIxvolixProject
@@ -56,7 +56,7 @@ namespace SyneLin.TeklaLink
 				enumerator = picker.PickObjects(Tekla.Structures.Model.UI.Picker.PickObjectsEnum.PICK_N_PARTS, Properties.Resources.PickConnectionMembers);
 			}
 			catch (ApplicationException e) {
-				mLogger.Error("Pick beam failed: ", e, null);
+				mLogger.LogError("Pick beam failed: ", e, null);
 			}
 
 			if (enumerator != null) {
@@ -137,7 +137,7 @@ namespace SyneLin.TeklaLink
 				TeklaToIxvolixExporter.InvokeExporter(this.mDesignCode, point, list, list2, info.ModelPath, dlg.FileName);
 			}
 			catch (Exception e) {
-				mLogger.Error("Exporting to " + dlg.FileName + " failed", e, null);
+				mLogger.LogError("Exporting to " + dlg.FileName + " failed", e, null);
 				Operation.DisplayPrompt(e.Message);
 				return false;
 			}

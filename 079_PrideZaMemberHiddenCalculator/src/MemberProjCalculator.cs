@@ -24,7 +24,7 @@ public class MemberProjCalculator : IMemberHiddenCheck, IDisposable
     private readonly IProjectFactory projectFactory;
     private readonly IApplicationConfig appConfig;
     private readonly ICalculationService calculationService;
-    private IIdeaLogger logger = LogManager.CreateLoggerForClasses();
+    private IIdeaLogger logger = IdeaDiagnostics.GetLogger(typeof(MemberProjCalculator).FullName);
     private CalculationCancellation? calculationCancellation;
     private IIdeaProject? project;
 
@@ -63,7 +63,7 @@ public class MemberProjCalculator : IMemberHiddenCheck, IDisposable
         // Project must have been set by OpenProject or the Project setter first; with no open
         // project this dereference throws before any logging or transaction starts.
         var containerStore = Project.Project.SMemberProject.Storage;
-        logger.Info("Calculate for SubStructure {0}", subStructureId);
+        logger.LogInformation("Calculate for SubStructure {0}", subStructureId);
         // A new token is created for each run so that Cancel only reaches the calculation in
         // progress; it is cleared again in the outer finally.
         calculationCancellation = new CalculationCancellation();
@@ -129,13 +129,13 @@ public class MemberProjCalculator : IMemberHiddenCheck, IDisposable
 
                 calculationService.PrepareCalculation(parameters).Calculate();
 
-                logger.Info("Calculate for SubStructure. End. {0}", subStructureId);
+                logger.LogInformation("Calculate for SubStructure. End. {0}", subStructureId);
             }
             catch (Exception e)
             {
                 // Failures are logged and swallowed, so a failed or cancelled run still returns
                 // the same result text as a successful one.
-                logger.Error(e);
+                logger.LogError(e);
             }
             finally
             {
@@ -149,7 +149,7 @@ public class MemberProjCalculator : IMemberHiddenCheck, IDisposable
             calculationCancellation = null;
         }
 
-        logger.Info("Calculate finished");
+        logger.LogInformation("Calculate finished");
         // The returned text is the same for every run and does not reflect the calculation
         // outcome.
         return "{\"HiddenMembers\":[]}";
@@ -163,15 +163,15 @@ public class MemberProjCalculator : IMemberHiddenCheck, IDisposable
             // between the start and end of Calculate.
             if (calculationCancellation != null)
             {
-                logger.Debug("Cancel Calculate");
-                logger.Info("Cancel Calculate. End");
+                logger.LogDebug("Cancel Calculate");
+                logger.LogInformation("Cancel Calculate. End");
                 // Both log lines are written before the cancellation is signalled.
                 calculationCancellation.DoCancel();
             }
         }
         catch (Exception e)
         {
-            logger.Error(e);
+            logger.LogError(e);
             throw;
         }
     }
@@ -196,7 +196,7 @@ public class MemberProjCalculator : IMemberHiddenCheck, IDisposable
     /// </summary>
     public void CloseProject()
     {
-        logger.Info("Close Project");
+        logger.LogInformation("Close Project");
         try
         {
             Project.Dispose();
@@ -206,7 +206,7 @@ public class MemberProjCalculator : IMemberHiddenCheck, IDisposable
         }
         catch (Exception e)
         {
-            logger.Error(e);
+            logger.LogError(e);
             throw;
         }
     }
@@ -217,14 +217,14 @@ public class MemberProjCalculator : IMemberHiddenCheck, IDisposable
     /// <param name="projectLocation">Project location.</param>
     public void OpenProject(string projectLocation)
     {
-        logger.Info("Open Project {0}", projectLocation);
+        logger.LogInformation("Open Project {0}", projectLocation);
         try
         {
             project = OpenProjectInternal(projectLocation);
         }
         catch (Exception e)
         {
-            logger.Error(e);
+            logger.LogError(e);
             throw;
         }
     }

@@ -23,7 +23,7 @@ namespace SyneLin.TeklaCBFEM
 {
 	public partial class IdeaConnectionExport
 	{
-		private static IIdeaLogger _logger = PrideZa.Diagnostics.LoggerProvider.CreateLogger(Constants.ConnectionApp_LogFile, LoggerCreationOptions.None);
+		private static IIdeaLogger _logger = IdeaDiagnostics.GetLogger("ConnectionApp_LogFile", LoggerCreationOptions.None);
 
 		public IdeaConnectionExport()
 		{
@@ -58,16 +58,16 @@ namespace SyneLin.TeklaCBFEM
 
 			try
 			{
-				_logger.Info("Resources intialization...", null);
+				_logger.LogInformation("Resources intialization...", null);
 
 				  ExportConnections(args);
 				
-				_logger.Info("Resources intialized", null);
+				_logger.LogInformation("Resources intialized", null);
 
 			}
 			catch(Exception ex)
 			{
-                _logger.Error("Error when initializa resources", ex, null);
+                _logger.LogError("Error when initializa resources", ex, null);
             }
 		}
 
@@ -77,7 +77,7 @@ namespace SyneLin.TeklaCBFEM
 			{
 				this.EnsureLicense();
 
-				_logger.Info("Current thread:" + System.Threading.Thread.CurrentThread.ManagedThreadId, null);
+				_logger.LogInformation("Current thread:" + System.Threading.Thread.CurrentThread.ManagedThreadId, null);
 
 				bool bFileContainer = false;
 				bool bCrossSectionsNewType = false;

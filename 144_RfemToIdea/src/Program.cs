@@ -1,5 +1,4 @@
 using PrideZa.Diagnostics;
-using PrideZa.Diagnostics.ErrorReporting;
 using System;
 using System.Net.Http;
 using RfemToIdeaWizard;

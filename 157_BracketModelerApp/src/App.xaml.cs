@@ -28,9 +28,9 @@ namespace BracketModelerApp
 		static App()
 		{
 			// initialize the logger
-			ideaLogger = IdeaLoggerFactory.CreateLogger("ZalvoLix");
+			ideaLogger = IdeaDiagnostics.GetLogger("ZalvoLix");
 			// Log some text to a log file
-			ideaLogger.Log(IdeaSeverity.Info, "Example application v. 1.0");
+			ideaLogger.LogInformation( "Example application v. 1.0");
 
 			SyneLin.Controls.Implementations.ControlSettings.RegisterSettings(new FrameworkSettings());
 			SyneLin.Controls.FilePhysicalPaths.RegisterDefaultPath(new PrideZa.UserPreferencesPathProvider());
@@ -88,7 +88,7 @@ namespace BracketModelerApp
 
 			AppHelper.SaveAppExitState(e, ideaLogger);
 
-			ideaLogger.Log(IdeaSeverity.Info,
+			ideaLogger.LogInformation(
 				"OnExit, e.ApplicationExitCode= " + e.ApplicationExitCode.ToString());
 
 			ideaDiagnostics.Dispose();

@@ -28,7 +28,7 @@ namespace App
 			IDisposable disposable = Logger.LogIdeaEvent("ConnHiddenCalc", "PrideZa.ConnHiddenCalculator.Start", loggingEnabled: true, logProcess: true, includeDuration: true, logMachineInfo: true, includePrefix: false, null, null, null, null);
 			try
 			{
-				_logger = LoggerFactory.GetFileLogger("PrideZa.ConnHiddenCalculator.exe", LoggerCreationOptions.None);
+				_logger = IdeaDiagnostics.GetLogger("PrideZa.ConnHiddenCalculator.exe", LoggerCreationOptions.None);
 				_logger.LogDebug("ConnHiddenCalculator started.", null, null);
 				CultureInfo cultureInfo = CultureInfo.InvariantCulture;
 				CultureInfo.DefaultThreadCurrentCulture = cultureInfo;

@@ -15,7 +15,7 @@ namespace PrideZa.Services
 	public class ConversionDatabaseItemsProvider : IConversionDatabaseItemsProvider
 	{
 		private readonly IPrideZaApp prideZaApp;
-		private static readonly IIdeaLogger logger = LoggerFactory.CreateLogger<ConversionDatabaseItemsProvider>();
+		private static readonly IIdeaLogger logger = IdeaDiagnostics.GetLogger(typeof(ConversionDatabaseItemsProvider).FullName);
 
 		public ConversionDatabaseItemsProvider(IPrideZaApp prideZaApp)
 		{

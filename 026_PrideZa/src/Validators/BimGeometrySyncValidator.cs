@@ -28,7 +28,7 @@ namespace PrideZa.Validators
     /// </summary>
     internal sealed class BimGeometrySyncValidator : IBimGeometrySyncValidator
     {
-        private static readonly IIdeaLogger ideaLogger = LoggerFactory.CreateDefaultIdeaLogger();
+        private static readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger(typeof(BimGeometrySyncValidator).FullName);
         private IStructuralModel currentStructuralModel;
         private IList<SelectedItem> items2sync;
 

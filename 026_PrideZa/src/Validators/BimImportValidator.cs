@@ -36,7 +36,7 @@ namespace PrideZa.Validators
 		/// <summary>
 		/// Shared by all instances, so log lines from every validator instance go under this type.
 		/// </summary>
-		private static readonly IIdeaLogger ideaLogger = IdeaLoggerFactory.Create<BimImportValidator>();
+		private static readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger(typeof(BimImportValidator).FullName);
 
 		/// <summary>
 		/// Validates whether the selected items can be synchronized with the imported BIM models
@@ -47,7 +47,7 @@ namespace PrideZa.Validators
 		/// <returns></returns>
 		public BimImportValidationResult Validate(IList<SelectedItem> items2sync, List<ModelBIM> modelBIMs, IStructuralModel structuralModel)
 		{
-			ideaLogger.Info("User started Validate action");
+			ideaLogger.LogInformation("User started Validate action");
 			// Geometry is checked first; any geometry difference stops validation before loads,
 			// materials or cross-sections are checked.
 			IBimEntitySyncValidatorResult geometryResult = geometryValidator.Validate(items2sync, modelBIMs, structuralModel);
@@ -57,7 +57,7 @@ namespace PrideZa.Validators
 				{
 					Type = bimImportInteractions.ShowMessage(geometryResult.GetMessage()) ? BimImportValidationResultType.Reimport : BimImportValidationResultType.Cancel,
 				};
-				ideaLogger.Info($"Geometry validation failed, result is {geometryValidationResult.Type}");
+				ideaLogger.LogInformation($"Geometry validation failed, result is {geometryValidationResult.Type}");
 				return geometryValidationResult;
 			}
 
@@ -73,7 +73,7 @@ namespace PrideZa.Validators
 					{
 						Type = bimImportInteractions.ShowMessage(loadResult.GetMessage()) ? BimImportValidationResultType.Reimport : BimImportValidationResultType.Cancel
 					};
-					ideaLogger.Info($"Load validation failed, result is {loadValidationResult.Type}");
+					ideaLogger.LogInformation($"Load validation failed, result is {loadValidationResult.Type}");
 					return loadValidationResult;
 				}
 			}
@@ -95,19 +95,19 @@ namespace PrideZa.Validators
 					results.Where(r => !r.Result).Select(r => r.GetMessage()));
 				if (!bimImportInteractions.ShowMessage(message))
 				{
-					ideaLogger.Info("Validation is error and user cancelled action");
+					ideaLogger.LogInformation("Validation is error and user cancelled action");
 					return new BimImportValidationResult() { Type = BimImportValidationResultType.Cancel}; // break the operation
 				}
 			}
 
 			// Reached both when everything passed and when the user accepted the reported issues.
-			ideaLogger.Info("Validation is OK and user continue handle or accepted issues");
+			ideaLogger.LogInformation("Validation is OK and user continue handle or accepted issues");
 			return new BimImportValidationResult() { Type = BimImportValidationResultType.Continue };
 		}
 
 		public BimImportValidationResult ValidateMergedDesignMembers(IList<SelectedItem> items2sync, List<ModelBIM> modelBIMs, IStructuralModel structuralModel)
 		{
-			ideaLogger.Info("User started ValidateMergedDesignMembers action");
+			ideaLogger.LogInformation("User started ValidateMergedDesignMembers action");
 			IBimEntitySyncValidatorResult geometryResult = geometryValidator.Validate(items2sync, modelBIMs, structuralModel);
 			if (!geometryResult.Result)
 			{

@@ -19,13 +19,13 @@ namespace PrideZa.Validators
 	/// </summary>
 	internal sealed class BimLoadSyncValidator : IBimLoadSyncValidator
 	{
-		private static readonly IIdeaLogger ideaLogger = IdeaLoggerFactory.Create<BimLoadSyncValidator>();
+		private static readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger(typeof(BimLoadSyncValidator).FullName);
 		/// <summary>
 		/// Validates whether load cases and combinations of the current model match the imported BIM model
 		/// </summary>
 		public IBimEntitySyncValidatorResult Validate(IList<SelectedItem> items2sync, IList<ModelBIM> newBimModels, IStructuralModel currentStructuralModel)
 		{
-			ideaLogger.Info("User started Load sync validation");
+			ideaLogger.LogInformation("User started Load sync validation");
 			BimLoadSyncValidatorResult bimLoadSyncValidatorResult = new BimLoadSyncValidatorResult();
 			// With no imported model there is nothing to compare, so the empty result passes.
 			if(newBimModels.Count == 0)
@@ -43,7 +43,7 @@ namespace PrideZa.Validators
 			if (loadCaseContainer.Count() != newBimLoadGroups.Count() ||
 				loadCaseContainer.Select(lc => lc.GetId()).Except(newBimLoadGroups.Select(lc => lc.Id)).Any())
 			{
-				ideaLogger.Info("Load case ids are not equal, validation will skip rest");
+				ideaLogger.LogInformation("Load case ids are not equal, validation will skip rest");
 				bimLoadSyncValidatorResult.Add(new BimLoadSyncDifferentLoadCaseCount());
 
 				return bimLoadSyncValidatorResult;
@@ -56,7 +56,7 @@ namespace PrideZa.Validators
 			if (loadCombinationContainer.Count() != newBimLoadCombinNew.Count ||
 					loadCombinationContainer.Select(lc => lc.GetId()).Except(newBimLoadCombinNew.Select(lc => lc.Id)).Any())
 			{
-				ideaLogger.Info("Load case combination ids are not equal, validation will skip rest");
+				ideaLogger.LogInformation("Load case combination ids are not equal, validation will skip rest");
 				bimLoadSyncValidatorResult.Add(new BimLoadSyncDifferentCombinationCount());
 				return bimLoadSyncValidatorResult;
 			}
@@ -69,7 +69,7 @@ namespace PrideZa.Validators
 				if (loadCase.GetLoadGroup().GetId() != newBimLoadCase.LoadGroup.Id)
 				{
 					string message = $"Load case {loadCase.GetName()} has different load group ({loadCase.GetLoadGroup().GetId()}) then in imported BIM model ({newBimLoadCase.LoadGroup.Id})";
-					ideaLogger.Info(message);
+					ideaLogger.LogInformation(message);
 					bimLoadSyncValidatorResult.Add(new BimLoadSyncDifferentLoadGroup(loadCase));
 				}
 			}
@@ -83,7 +83,7 @@ namespace PrideZa.Validators
 				if(loadCombination.GetCombiItems().Count != newBimLoadCombin.LoadCombinationItems.Count)
 				{
 					string message = $"Load case combination {loadCombination.GetName()} has different combi items count then in imported BIM model";
-					ideaLogger.Info(message);
+					ideaLogger.LogInformation(message);
 					bimLoadSyncValidatorResult.Add(new BimLoadSyncDifferentCombiItemCount(loadCombination));
 				}
 				else
@@ -104,7 +104,7 @@ namespace PrideZa.Validators
 						{
 							string caseCombi = combiItem.GetCombiItemType() == CombiItemType.LoadCase ? combiItem.GetLoadCase()?.GetName() : combiItem.GetCombi()?.GetName();
 							string message = $"Combi item ({caseCombi}) for load case combination {newBimLoadCombin.Name} not exists in imported BIM model";
-							ideaLogger.Info(message);
+							ideaLogger.LogInformation(message);
 							bimLoadSyncValidatorResult.Add(new BimLoadSyncCombiItemNotExists(loadCombination));
 							// Only the first faulty term of a combination is reported, so each
 							// combination adds at most one issue.
@@ -112,9 +112,9 @@ namespace PrideZa.Validators
 						}
 						else if (!NumericHelpers.AreEqual(combiItem.GetQuotient(), combiItemBim.Quotient, 1e-10))
 						{
-							ideaLogger.Info($"Combi item for load case combination {newBimLoadCombin.Name} has different quotient then imported BIM model");
-							ideaLogger.Info($"Values are combiItem {combiItem.GetQuotient()} ({combiItem.GetLoadCase()?.GetId() ?? combiItem.GetCombi()?.GetId()})");
-							ideaLogger.Info($"Values are combiItemBim {combiItemBim.Quotient} ({combiItemBim.LoadCase?.Id ?? combiItemBim.Combination?.Id})");
+							ideaLogger.LogInformation($"Combi item for load case combination {newBimLoadCombin.Name} has different quotient then imported BIM model");
+							ideaLogger.LogInformation($"Values are combiItem {combiItem.GetQuotient()} ({combiItem.GetLoadCase()?.GetId() ?? combiItem.GetCombi()?.GetId()})");
+							ideaLogger.LogInformation($"Values are combiItemBim {combiItemBim.Quotient} ({combiItemBim.LoadCase?.Id ?? combiItemBim.Combination?.Id})");
 							bimLoadSyncValidatorResult.Add(new BimLoadSyncDifferentCombiItem(loadCombination));
 							break;
 						}

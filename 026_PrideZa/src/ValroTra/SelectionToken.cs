@@ -61,7 +61,7 @@ namespace ValroTra
 
 			this.regionManager = regionManager;
 
-			logger = PrideZa.Diagnostics.IdeaLogManager.CreateLogger("checkbot", default(LoggerCreationOptions));
+			logger = IdeaDiagnostics.GetLogger("checkbot", default(LoggerCreationOptions));
 
 		} // SelectionToken
 

@@ -30,7 +30,7 @@ namespace PrideZa.ViewModels
 
         private readonly IDialogService dialogService;
 
-        private readonly IIdeaLogger ideaLogger = CICoreApp.Instance.LoggerFactory.CreateLogger();
+        private readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger(typeof(LoadConfiguratorViewModel).FullName);
 
         private List<int> deletedClases = new List<int>();
 
@@ -173,7 +173,7 @@ namespace PrideZa.ViewModels
         /// </summary>
         public override void OnDialogOpened(IDialogParameters parameters)
         {
-            ideaLogger.Trace("Dialog opened");
+            ideaLogger.LogTrace("Dialog opened");
             LoadCaseState = new LoadCaseState();
 
             state = parameters.GetValue<State>("state");
@@ -208,7 +208,7 @@ namespace PrideZa.ViewModels
 
         public override void RaiseRequestClose(IDialogResult dialogResult)
         {
-            ideaLogger.Trace("RaiseRequestClose");
+            ideaLogger.LogTrace("RaiseRequestClose");
             if (dialogResult.Result == ButtonResult.OK)
             {
                 // Only items with a NewName are treated as edits of existing classes; classes
@@ -265,7 +265,7 @@ namespace PrideZa.ViewModels
 
         private void AddResultClassItem()
         {
-            ideaLogger.Trace("AddResultClassItem");
+            ideaLogger.LogTrace("AddResultClassItem");
             // The search starts after the current count and moves up until the name is free. For
             // example, with 2 classes and "Result class 3" already in use, the new class gets
             // "Result class 4".
@@ -365,7 +365,7 @@ namespace PrideZa.ViewModels
             }
             else
             {
-                ideaLogger.Trace($"Unknown type of selection item{selectedItem}");
+                ideaLogger.LogTrace($"Unknown type of selection item{selectedItem}");
             }
         }
 
@@ -389,7 +389,7 @@ namespace PrideZa.ViewModels
 
         private LoadGroup GetLinearCombinations(IContainer<ICombiInput> combinations)
         {            
-            ideaLogger.Trace($"GetLinearCombinations{combinations.Count()}");
+            ideaLogger.LogTrace($"GetLinearCombinations{combinations.Count()}");
             // Combinations keep their container order and, unlike load cases, are not sorted by
             // name.
             var lbcs = combinations.Select(combination => new CombinationNewObj(new CombinationItem(combination), null));
@@ -415,7 +415,7 @@ namespace PrideZa.ViewModels
         /// <returns></returns>
         private LoadGroup GetLoadCases(IContainer<ILoadCase> loadCases)
         {
-            ideaLogger.Trace($"GetLoadCases{loadCases.Count()}");
+            ideaLogger.LogTrace($"GetLoadCases{loadCases.Count()}");
             var loadCaseItems = loadCases.Select(lc => new LoadCaseItem(lc)).OrderBy(x => PadNumbers(x.Name));
 
             LoadGroup group = new LoadGroup() { Name = "Load cases" };
@@ -433,8 +433,8 @@ namespace PrideZa.ViewModels
                 }
             }
 
-            ideaLogger.Trace("GetResultClasses - none");
-            ideaLogger.Trace("GetResultClasses2");
+            ideaLogger.LogTrace("GetResultClasses - none");
+            ideaLogger.LogTrace("GetResultClasses2");
             return new[]
             {
                 new ResultClassItem(allLoading.SelectMany(l => l.Items))
@@ -447,13 +447,13 @@ namespace PrideZa.ViewModels
 
         private IEnumerable<ResultClassItem> GetResultClasses(IContainer<IResultClass> resultClasses)
         {
-            ideaLogger.Trace($"GetResultClasses{resultClasses.Count()}");
+            ideaLogger.LogTrace($"GetResultClasses{resultClasses.Count()}");
             return resultClasses.Select(CreateResultClassItem);
         }
 
         private void OnSave()
         {
-            ideaLogger.Trace("RaiseRequestClose");
+            ideaLogger.LogTrace("RaiseRequestClose");
             RequestClose(ButtonResult.OK);
         }
 
@@ -488,7 +488,7 @@ namespace PrideZa.ViewModels
                         break;
 
                     default:
-                        ideaLogger.Trace($"Unknown type of selection item{applicable}");
+                        ideaLogger.LogTrace($"Unknown type of selection item{applicable}");
                         break;
                 }
             }

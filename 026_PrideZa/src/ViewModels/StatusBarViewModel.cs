@@ -18,7 +18,7 @@ namespace PrideZa.ViewModels
 {
 	internal sealed class StatusBarViewModel : StatusBarViewModelBase
 	{
-		private static readonly IIdeaLogger ideaLogger = IdeaLoggerManager.CreateLogger("StatusBarViewModel", LoggerCreationOptions.CaptureLoggingCallersWarningsAsExceptionDisabled);
+		private static readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("StatusBarViewModel", LoggerCreationOptions.Default);
 
 		private bool connected;
 
@@ -97,7 +97,7 @@ namespace PrideZa.ViewModels
 				};
 			}).Subscribe(delegate(PrideZa.Store.States.State s)
 			{
-				ideaLogger.Debug($"Connected={s.IsConnected}");
+				ideaLogger.LogDebug($"Connected={s.IsConnected}");
 				IsConnected = s.IsConnected;
 				ProjectInfo projectInfo = s.Project?.ProjectInfo;
 				// Without project info the last shown design code and subcode are kept.

@@ -70,7 +70,7 @@ namespace StructuralModelTools.Creator
         case SyneLin.OpenModel.Concrete.NationalAnnexCode.GENERAL: return GALVENO.Services.Setup.NationalAnnexCode.GENERAL;
         case SyneLin.OpenModel.Concrete.NationalAnnexCode.None: return GALVENO.Services.Setup.NationalAnnexCode.None;
         default:
-          ideaLogger.LogInfo("Unknown Annex Code. Using None as fallback");
+          ideaLogger.LogInformation("Unknown Annex Code. Using None as fallback");
           return GALVENO.Services.Setup.NationalAnnexCode.None;
       }
     }
@@ -103,7 +103,7 @@ namespace StructuralModelTools.Creator
       {
         // A dangling reference adds an ID103 message for the owning object and property. It wraps
         // an ID102 message that names the missing element.
-        ideaLogger.LogInfo($"Referenced native element {re.ElementType}:{re.Id} not found in the input model. Creating and empty record instead.");
+        ideaLogger.LogInformation($"Referenced native element {re.ElementType}:{re.Id} not found in the input model. Creating and empty record instead.");
         var innerMessage = SyneLin.OpenModel.Message.OpenMessage.Create(SyneLin.OpenModel.Message.MessageNumber.SemanticCheckError_ID102, re.Element, $"Linked object relation to not existing item", string.Empty);
         messages.Add(SyneLin.OpenModel.Message.OpenMessage.Create(SyneLin.OpenModel.Message.MessageNumber.SemanticCheckError_ID103, openObject, propertyName, string.Empty, innerMessage));
         return null;
@@ -117,7 +117,7 @@ namespace StructuralModelTools.Creator
         var returnedNewObject = creator.ConvertOpenObject(refId, openModel, true, refMap, messages);
         if (returnedNewObject == null)
         {
-          ideaLogger.LogInfo(string.Format("createed empty transaction object was null. Trying to continue"));
+          ideaLogger.LogInformation(string.Format("createed empty transaction object was null. Trying to continue"));
           return null;
         }
         return returnedNewObject;

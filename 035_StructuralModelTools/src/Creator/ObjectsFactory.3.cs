@@ -19,7 +19,7 @@ namespace StructuralModelTools.Creator
         /// <summary>
         /// logger
         /// </summary>
-        static IIdeaLogger ideaLogger = IdeaLoggerFactory.CreateLogger("3000");
+        static IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("3000");
 
         internal static HashSet<Type> UseFromSMClass;
 
@@ -69,7 +69,7 @@ namespace StructuralModelTools.Creator
                     return (cssSimple.Parameters[su] as SyneLin.OpenModel.CrossSection.ParameterString).Value;
                 }
             }
-            ideaLogger.Warn($"GetStringCSS[{name}]: {cssSimple.CrossSectionId}", null);
+            ideaLogger.LogWarning($"GetStringCSS[{name}]: {cssSimple.CrossSectionId}", null);
             messages.Add(new SyneLin.OpenModel.Message.Message(SyneLin.OpenModel.Message.MessageNumber.ObjectDataNotFoundC0073, cssSimple, name, string.Empty));
             // Returns "A" rather than null after logging and reporting, so callers always receive
             // a string.
@@ -117,7 +117,7 @@ namespace StructuralModelTools.Creator
                     return (cssSimple.Parameters[su] as SyneLin.OpenModel.CrossSection.ParameterDouble).Value;
                 }
             }
-            ideaLogger.Warn($"GetDouleCSS[{name}]: {cssSimple.CrossSectionId}", null);
+            ideaLogger.LogWarning($"GetDouleCSS[{name}]: {cssSimple.CrossSectionId}", null);
             messages.Add(new SyneLin.OpenModel.Message.Message(SyneLin.OpenModel.Message.MessageNumber.ObjectDataNotFoundC0073, cssSimple, name, string.Empty));
             // A missing parameter yields 0.0, which callers cannot tell apart from a stored zero;
             // only the log and the message record it.
@@ -133,7 +133,7 @@ namespace StructuralModelTools.Creator
                     return (cssSimple.Parameters[su] as SyneLin.OpenModel.CrossSection.ParameterBool).Value;
                 }
             }
-            ideaLogger.Warn($"GetDouleCSS[{name}]: {cssSimple.CrossSectionId}", null);
+            ideaLogger.LogWarning($"GetDouleCSS[{name}]: {cssSimple.CrossSectionId}", null);
             messages.Add(new SyneLin.OpenModel.Message.Message(SyneLin.OpenModel.Message.MessageNumber.ObjectDataNotFoundC0073, cssSimple, name, string.Empty));
             // A missing flag yields false, the same as a stored false.
             return false;
@@ -148,7 +148,7 @@ namespace StructuralModelTools.Creator
                     return (cssSimple.Parameters[su] as SyneLin.OpenModel.CrossSection.ParameterReferenceElement).Value;
                 }
             }
-            ideaLogger.Warn($"GetReferenceElementParam[{name}]: {cssSimple.CrossSectionId}", null);
+            ideaLogger.LogWarning($"GetReferenceElementParam[{name}]: {cssSimple.CrossSectionId}", null);
             messages.Add(new SyneLin.OpenModel.Message.Message(SyneLin.OpenModel.Message.MessageNumber.ObjectDataNotFoundC0073, cssSimple, name, string.Empty));
             // A missing reference yields null after the warning and message, so callers must
             // null-check.

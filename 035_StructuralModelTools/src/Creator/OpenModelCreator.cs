@@ -41,7 +41,7 @@ namespace StructuralModelTools.Creator
 		/// </summary>
 		internal Dictionary<IModelItem, OpenElementId> refMap;
 
-		private readonly IIdeaLogger ideaLogger = PrideZa.Diagnostics.LogProducerFactory.IdeaLogger("StructuralModelTools.OpenModelCreator");
+		private readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("StructuralModelTools.OpenModelCreator");
 
 		/// <summary>
 		/// Converted elements are registered into this model.
@@ -327,7 +327,7 @@ namespace StructuralModelTools.Creator
 							{
 								if (!Equals(pinfoIOM.PropertyType, pForSM.ToString()))
 								{
-									ideaLogger.Info(string.Format("Enum: different item:{0}, {1}, and structural model type:{2}", pForSM.ToString(), pinfoIOM.PropertyType.Name, pForIOM.ToString()));
+									ideaLogger.LogInformation(string.Format("Enum: different item:{0}, {1}, and structural model type:{2}", pForSM.ToString(), pinfoIOM.PropertyType.Name, pForIOM.ToString()));
 									pForSM = pForIOM;
 								}
 							}
@@ -350,7 +350,7 @@ namespace StructuralModelTools.Creator
 						// The text starts with a leading ", ".
 						notApplied = notApplied + ", " + notAppliedName;
 					}
-					ideaLogger.Info(string.Format("Properties of open model object: {0}, applied: {1}, type: {2}, not applied:{3}", new object[] { IOMPropsCount, appliedCount, smObj.GetType().Name, notApplied }));
+					ideaLogger.LogInformation(string.Format("Properties of open model object: {0}, applied: {1}, type: {2}, not applied:{3}", new object[] { IOMPropsCount, appliedCount, smObj.GetType().Name, notApplied }));
 				}
 			}
 

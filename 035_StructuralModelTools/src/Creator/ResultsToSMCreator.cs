@@ -24,13 +24,13 @@ namespace StructuralModelTools.Creator
 {
     public class ResultsToSMCreator
     {
-        private static IIdeaLogger ideaLogger = IdeaLogger.CreateLogger(Constants.ToolsLogger, default(LoggerCreationOptions));
+        private static IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("ToolsLogger", default(LoggerCreationOptions));
         private IStructuralModel structuralModel;
         private string workingDirectory = string.Empty;
 
         public ResultsToSMCreator(IStructuralModel sm, string workingDirectory)
         {
-            ideaLogger.LogMessage("cisla1 new ResultsToSMCreator (" + workingDirectory + ")", null);
+            ideaLogger.LogInformation("cisla1 new ResultsToSMCreator (" + workingDirectory + ")", null);
             ServiceInputParam = null;
             structuralModel = sm;
             this.workingDirectory = workingDirectory;
@@ -45,7 +45,7 @@ namespace StructuralModelTools.Creator
 
         private void ResultsFromOpenModel(OpenModelResult openModelResult)
         {
-            ideaLogger.LogMessage("cisla1 ResultsFromOpenModel", null);
+            ideaLogger.LogInformation("cisla1 ResultsFromOpenModel", null);
 
             // Get default analysis model
             string amDirectory;
@@ -82,14 +82,14 @@ namespace StructuralModelTools.Creator
             // Check if results are present
             if (openModelResult == null || openModelResult.GetResultOnMembers_List() == null)
             {
-                ideaLogger.LogMessage("No results to calculate", null);
+                ideaLogger.LogInformation("No results to calculate", null);
                 ClearAnalysisModel(amDirectory);
                 return;
             }
 
             if (!openModelResult.GetResultOnMembers_List().Any())
             {
-                ideaLogger.LogMessage("No results to calculate", null);
+                ideaLogger.LogInformation("No results to calculate", null);
                 ClearAnalysisModel(amDirectory);
                 return;
             }
@@ -98,14 +98,14 @@ namespace StructuralModelTools.Creator
             // skipped inside AddInternalForces.
             if (!openModelResult.GetResultOnMembers_List().FirstOrDefault().ResultOnMember_List.Any())
             {
-                ideaLogger.LogMessage("No results to calculate", null);
+                ideaLogger.LogInformation("No results to calculate", null);
                 ClearAnalysisModel(amDirectory);
                 return;
             }
 
             if (!openModelResult.GetResultOnMembers_List().FirstOrDefault().ResultOnMember_List.FirstOrDefault().ResultOnSection_List.Any())
             {
-                ideaLogger.LogMessage("No results to calculate", null);
+                ideaLogger.LogInformation("No results to calculate", null);
                 ClearAnalysisModel(amDirectory);
                 return;
             }
@@ -179,7 +179,7 @@ namespace StructuralModelTools.Creator
         /// </summary>
         private void ClearAnalysisModel(string amDirectory)
         {
-            ideaLogger.LogMessage("cisla1 ClearAnalysisModel", null);
+            ideaLogger.LogInformation("cisla1 ClearAnalysisModel", null);
 
             if (ServiceInputParam != null)
             {
@@ -228,7 +228,7 @@ namespace StructuralModelTools.Creator
         /// </summary>
         private void AddNewResults(OpenModelResult openModelResult, IDictionary<int, IDictionary<float, IList<ResultVectorBeam>>> resImpulses, IAnalysisModel analysisModel)
         {
-            ideaLogger.LogMessage("cisla1 AddNewResults", null);
+            ideaLogger.LogInformation("cisla1 AddNewResults", null);
 
             StructuralModelFromXML ext = new StructuralModelFromXML();
 
@@ -445,7 +445,7 @@ namespace StructuralModelTools.Creator
                                 if (relPos > 1)
                                 {
                                     relPos = 1;
-                                    ideaLogger.LogMessage("Relative position limited to " + relPos, null);
+                                    ideaLogger.LogInformation("Relative position limited to " + relPos, null);
                                 }
 
                                 // Nearby float keys absorb sections at the same relative position,
@@ -511,34 +511,34 @@ namespace StructuralModelTools.Creator
 
         private void AddInternalForces(OpenModelResult openModelResult, IStructuralModel structuralModel, IAnalysisModel analysisModel, IDictionary<int, IDictionary<float, IList<ResultVectorBeam>>> resImpulsesOld, LocalPrinciple localPrinciple)
         {
-            ideaLogger.LogMessage("cisla2 AddInternalForces: " + localPrinciple, null);
+            ideaLogger.LogInformation("cisla2 AddInternalForces: " + localPrinciple, null);
 
 
             if (openModelResult == null)
             {
                 string msg = "coConnectionPoint is null";
-                ideaLogger.LogMessage(msg, null);
+                ideaLogger.LogInformation(msg, null);
                 throw new ArgumentException(msg);
             }
 
             if (structuralModel == null)
             {
                 string msg = "structuralModel is null";
-                ideaLogger.LogMessage(msg, null);
+                ideaLogger.LogInformation(msg, null);
                 throw new ArgumentException(msg);
             }
 
             if (analysisModel == null)
             {
                 string msg = "analysisModel je null";
-                ideaLogger.LogMessage(msg, null);
+                ideaLogger.LogInformation(msg, null);
                 throw new ArgumentException(msg);
             }
 
             if (resImpulsesOld == null)
             {
                 string msg = "impulseResElements is null";
-                ideaLogger.LogMessage(msg, null);
+                ideaLogger.LogInformation(msg, null);
                 throw new ArgumentException(msg);
             }
 
@@ -634,7 +634,7 @@ namespace StructuralModelTools.Creator
                             // keep zero forces.
                             if (internalForces.Count() != numberOfSect)
                             {
-                                ideaLogger.LogMessage("Rizeni_ROCSTOCKU is wrongly In API structure", null);
+                                ideaLogger.LogInformation("Rizeni_ROCSTOCKU is wrongly In API structure", null);
                             }
 
                             int count = 0;

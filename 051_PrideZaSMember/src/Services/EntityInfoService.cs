@@ -33,7 +33,7 @@ namespace PrideZa.SMember.Services
 
 		private static ThicknessUnitConverter readOnlyThicknessUnitConverter = new ThicknessUnitConverter();
 		private static CheckValueConverter readOnlyCheckValueConverter = new CheckValueConverter();
-		private static readonly IIdeaLogger Logger = LogFactory.GetLogger(typeof(EntityInfoService));
+		private static readonly IIdeaLogger Logger = IdeaDiagnostics.GetLogger(typeof(EntityInfoService).FullName);
 
 		/// <summary>
 		/// Resolves a picked object to its model entity and a readable description. Accepts a
@@ -86,7 +86,7 @@ namespace PrideZa.SMember.Services
 			{
 				// The type name is logged instead of the object, keeping the message short when
 				// the entity fails to format.
-				Logger.Error("GetEntityInfo(" + (entity != null ? entity.GetType().ToString() : null) + ")", ex);
+				Logger.LogError("GetEntityInfo(" + (entity != null ? entity.GetType().ToString() : null) + ")", ex);
                 var info = new EntityInfo();
                 info.SetEntity(null);
 

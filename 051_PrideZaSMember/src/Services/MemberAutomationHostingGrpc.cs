@@ -16,7 +16,7 @@ namespace PrideZa.SMember.Services
     /// </summary>
     public class MemberAutomationHostingGrpc : IAutomationHosting
     {
-        private static readonly IIdeaLogger Log = LogManager.GetLogger("MemberAutomationService");
+        private static readonly IIdeaLogger Log = IdeaDiagnostics.GetLogger("MemberAutomationService");
 
         private IGrpcCommunicator grpcCommunicator;
 
@@ -28,7 +28,7 @@ namespace PrideZa.SMember.Services
         /// <param name="logger"> A logger.</param>
         public MemberAutomationHostingGrpc(IAutomation hostedService, IGrpcCommunicator grpcCommunicator, IPluginLogger logger)
         {
-            Log.Debug("New MemberAutomationHosting created");
+            Log.LogDebug("New MemberAutomationHosting created");
 
             this.GrpcCommunicator = grpcCommunicator;
             // Incoming reflection messages are routed to the hosted service; without this handler

@@ -89,7 +89,7 @@ namespace PrideZa.SMember.ViewModels
 			}
 		}
 
-		private static readonly IIdeaLogger ideaLogger = LogManager.GetCurrentClassLogger();
+		private static readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger(typeof(ModelEntitiesViewModel).FullName);
 
 		private IEnumerable<IConnectionPoint> currentConnectionPoints;
 
@@ -382,7 +382,7 @@ namespace PrideZa.SMember.ViewModels
 			}
 			catch (Exception ex)
 			{
-				ideaLogger.LogThrown("Exception in show graphics method", ex);
+				ideaLogger.LogError("Exception in show graphics method", ex);
 			}
 		}
 

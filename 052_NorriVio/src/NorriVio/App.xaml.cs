@@ -36,7 +36,7 @@ namespace NorriVio
         private static ISeatReservation ReservedSeat;
 
         private bool _contentLoaded;
-        private IIdeaLogger Logger = IdeaLoggerFactory.CreateLogger(LoggedApps.NorriVio);
+        private IIdeaLogger Logger = IdeaDiagnostics.GetLogger("NorriVio");
 
         private IdeaWindowsInformationGetter _ideaWindowsInformationGetter = new IdeaWindowsInformationGetter();
 
@@ -44,7 +44,7 @@ namespace NorriVio
         {
             this.ShutdownMode = ShutdownMode.OnMainWindowClose;
 
-            appSettingsHolder = AppSettings.GetInstance("NorriVio",
+            appSettingsHolder = IdeaDiagnostics.Init("NorriVio",
                                          false,
                                          "NorriVio",
                                          true,
@@ -71,7 +71,7 @@ namespace NorriVio
 
             var appStartedEvent = new ApplicationStartedEvent();
 
-            Logger.LogEvent(appStartedEvent);
+            Logger.LogEventInformation(appStartedEvent);
         }
 
         internal static Bootstrapper Bootstrapper { get; private set; }
@@ -141,7 +141,7 @@ namespace NorriVio
                     LanguageSettings.Default.Save();
                 }
 
-                string language = _ideaWindowsInformationGetter.Language ?? LanguageSettings.Default.Language;
+                string language = _ideaWindowsInformationGetter.GetAppLocaleOverride() ?? LanguageSettings.Default.Language;
                 if (!string.IsNullOrEmpty(language))
                 {
                     if (language.IndexOf('-') > 0)
@@ -277,7 +277,7 @@ namespace NorriVio
             }
 
             AppStartupShutdown.ApplicationExit(e, Logger);
-            Logger.LogEvent(new ApplicationExitEvent(e.ApplicationExitCode));
+            Logger.LogEventInformation(new ApplicationExitedEvent(e.ApplicationExitCode));
 
             appSettingsHolder.Dispose();
             appSettingsHolder = null;

@@ -35,7 +35,7 @@ namespace DRDModeler.DRDPlugIn
             this.InitializeViewModels();
 		}
 
-        private static PrideZa.Diagnostics.IIdeaLogger ideaLogger = SyneLin.Common.Ex.LoggingEx.Factory.CreateNewIIdeaLogger(nameof(UserDiagramReinforcementGraphVM));
+        private static PrideZa.Diagnostics.IIdeaLogger ideaLogger = PrideZa.Diagnostics.IdeaDiagnostics.GetLogger(nameof(UserDiagramReinforcementGraphVM));
 
         void SceneProvider(Action<Scene2D> callback)
         {
@@ -161,7 +161,7 @@ namespace DRDModeler.DRDPlugIn
             }
             catch(Exception exc)
             {
-				ideaLogger.Exception(exc,"Exception in ResultDataGraphPolyline");
+				ideaLogger.LogError("Exception in ResultDataGraphPolyline", exc);
             }
             return loop;
         }

@@ -1,7 +1,6 @@
 using GALVENO.Services.Common;
 using PrideZa.BimApi.ModelIntegration;
 using PrideZa.Diagnostics;
-using PrideZa.Diagnostics.Checks;
 using System;
 using System.Diagnostics;
 using System.Globalization;

@@ -62,7 +62,7 @@ namespace PrideZa
             // to serviceCollection after this point are not seen by it.
             ServiceProvider serviceProvider = serviceCollection.BuildServiceProvider();
 
-            ideaLogger = serviceCollection.GetIdeaLogger(Translator.TranslateWithCode(TextResources.CommonKeys.PrideZa), LoggerCreationOptions.NormalLogger);
+            ideaLogger = IdeaDiagnostics.GetLogger(Translator.TranslateWithCode(TextResources.CommonKeys.PrideZa), LoggerCreationOptions.Default);
             ProxyHttpClientHandler proxy = serviceProvider.GetRequiredService<ProxyHttpClientHandler>();
             viewModel = new ViewModel(proxy);
 

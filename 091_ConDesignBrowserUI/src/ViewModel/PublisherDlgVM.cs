@@ -4,7 +4,6 @@ using ConDesignBrowserUI.Properties;
 using SyneLin.Controls;
 using PrideZa.ConDesignProposer.Common;
 using PrideZa.Diagnostics;
-using PrideZa.Diagnostics.LoggerSubscription;
 using System;
 using System.Collections.Generic;
 using System.Linq;

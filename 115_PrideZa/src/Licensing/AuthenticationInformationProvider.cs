@@ -28,11 +28,11 @@ namespace Licensing
         }
 
         private static readonly IIdeaLogger _logger =
-            IdeaLogFactory.CreateIdeaLogger(typeof(AuthenticationInformationProvider).FullName, LoggerCreationOptions.None);
+            IdeaDiagnostics.GetLogger(typeof(AuthenticationInformationProvider).FullName, LoggerCreationOptions.None);
 
         public AuthenticatedUserInformation? GetAuthenticatedUserInformation()
         {
-            _logger.Trace("Getting authenticated user information...");
+            _logger.LogTrace("Getting authenticated user information...");
 
             AuthenticatedUserStatus? authenticatedUserStatus = _storage.GetAuthenticatedUserStatus();
             // With no stored status the diagnostics scope is cleared, so it never keeps a previous
@@ -51,7 +51,7 @@ namespace Licensing
                 // the scope keeps that user's information.
                 if (authenticatedUserStatus.Jwt != null)
                 {
-                    _logger.Trace(
+                    _logger.LogTrace(
                         "Authenticated user exists. Login = " + authenticatedUserStatus.Information.Login +
                         ", Company = " + authenticatedUserStatus.Information.CompanyId +
                         ". Returning authenticated user information.");
@@ -61,7 +61,7 @@ namespace Licensing
 
                 // This message and the one above read Information without a null check, unlike the
                 // call at line 42.
-                _logger.Trace(
+                _logger.LogTrace(
                     "Authenticated user exists. Login = " + authenticatedUserStatus.Information.Login +
                     ", Company = " + authenticatedUserStatus.Information.CompanyId +
                     ". Token is null. Returning null user information.");
@@ -70,7 +70,7 @@ namespace Licensing
             }
             else
             {
-                _logger.Trace("No authenticated user. Returning null user information.");
+                _logger.LogTrace("No authenticated user. Returning null user information.");
                 _diagnosticsScopeSetter.UpdateCurrentDiagnosticScope(null);
 
                 return null;

@@ -42,13 +42,13 @@ namespace Licensing
                 accessTokenProvider,
                 featureHolder)
         {
-            _logger.Debug("Creating authentication service.");
+            _logger.LogDebug("Creating authentication service.");
             _configurationStorage = configurationStorage;
             _crossProcessCommunication = crossProcessCommunication;
         }
 
         private static readonly IIdeaLogger _logger =
-            IdeaLogFactory.CreateIdeaLogger(typeof(AuthenticationService).FullName, LoggerCreationOptions.None);
+            IdeaDiagnostics.GetLogger(typeof(AuthenticationService).FullName, LoggerCreationOptions.None);
 
         public async Task SignInAsync(
             string userName,

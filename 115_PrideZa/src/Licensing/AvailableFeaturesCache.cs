@@ -15,8 +15,7 @@ namespace Licensing
     {
         readonly IFeatureHolder _licenseCache;
         readonly IAccountApiWebServiceClient _webservice;
-        private static readonly IIdeaLogger _logger = LoggerFactory.GetLogger(LoggerCategoryNames.License, 
-            typeof(AvailableFeaturesCache).FullName);
+        private static readonly IIdeaLogger _logger = IdeaDiagnostics.GetLogger(typeof(AvailableFeaturesCache).FullName);
 
         /// <summary>
         /// Both dependencies are stored as given, without any null check. A null argument only
@@ -33,7 +32,7 @@ namespace Licensing
         /// </summary>
         public async Task<List<IFeature>> GetAvailableFeaturesCachedAsync(string hardwareId, CancellationToken cancellationToken)
         { 
-            _logger.Debug("GetAvailableFeaturesCachedAsync");
+            _logger.LogDebug("GetAvailableFeaturesCachedAsync");
             // The cache only counts as empty when it returns null. An empty list is returned as it
             // is, and it does not trigger a web call.
             List<IFeature> features = _licenseCache.GetFeatures();
@@ -51,7 +50,7 @@ namespace Licensing
 
         public async Task<List<IFeature>> GetAvailableFeaturesOnlineAsync(string hardwareId, CancellationToken cancellationToken)
         {
-            _logger.Debug("GetAvailableFeaturesOnlineAsync");
+            _logger.LogDebug("GetAvailableFeaturesOnlineAsync");
             // ConfigureAwait(false) lets the work after this await run without going back to the
             // caller's synchronization context.
             List<IFeature> features = await _webservice.GetAvailableFeaturesAsync(hardwareId, cancellationToken).ConfigureAwait(false);

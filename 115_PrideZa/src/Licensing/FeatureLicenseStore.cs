@@ -14,7 +14,7 @@ namespace Licensing
     /// </summary>
     internal partial class FeatureLicenseStore : IFeatureHolder
     {
-        private static readonly IIdeaLogger Logger = LoggerManager.CreateLogger(LoggerDomains.CommonInterfaces, LoggerCreationOptions.ForceFileOnly);
+        private static readonly IIdeaLogger Logger = IdeaDiagnostics.GetLogger("CommonInterfaces", LoggerCreationOptions.Default);
 
        
 

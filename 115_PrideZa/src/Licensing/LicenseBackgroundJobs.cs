@@ -11,7 +11,7 @@ namespace Licensing
 	/// </summary>
 	internal class LicenseBackgroundJobs : IBackgroundJobs
 	{
-		private static readonly IIdeaLogger _logger = LoggerFactory.CreateLogger(typeof(LicenseBackgroundJobs).Name);
+		private static readonly IIdeaLogger _logger = IdeaDiagnostics.GetLogger(typeof(LicenseBackgroundJobs).Name);
 
 		private LicenseStartupService _checkedoutTokenUpdater;
 		private SeatRefreshService _clientConnectionInformer;
@@ -29,7 +29,7 @@ namespace Licensing
 			}
 			catch (Exception ex)
 			{
-				_logger.Warning("Error while getting authenticated user information", ex);
+				_logger.LogWarning("Error while getting authenticated user information", ex);
 			}
 		}
 

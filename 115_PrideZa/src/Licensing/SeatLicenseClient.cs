@@ -12,7 +12,7 @@ namespace Licensing;
 
 internal class SeatLicenseClient : TokenLoggingBase
 {
-	private static readonly IIdeaLogger logger = LogManager.CreateLogger("PrideZa.License", LoggerCreationOptions.Layout);
+	private static readonly IIdeaLogger logger = IdeaDiagnostics.GetLogger("PrideZa.License", LoggerCreationOptions.Default);
 
 	private static readonly TimeSpan AssumeLoggedOutAfterElapseTime = TimeSpan.FromMinutes(5.0);
 
@@ -52,17 +52,17 @@ internal class SeatLicenseClient : TokenLoggingBase
 		SeatToken token = null;
 		try
 		{
-			logger.Debug("Looking for the stored seat token.");
+			logger.LogDebug("Looking for the stored seat token.");
 			token = this.seatStorage.SeatToken;
 			if (token == null)
 			{
 				// With no current token, a token persisted by an earlier run is released. The
 				// method still returns null, so the caller must acquire a new seat.
-				logger.Debug("No seat token is stored, looking for a token left behind.");
+				logger.LogDebug("No seat token is stored, looking for a token left behind.");
 				token = this.seatStorage.PersistedSeatToken;
 				if (token != null)
 				{
-					logger.Debug("Token left behind found, releasing it.");
+					logger.LogDebug("Token left behind found, releasing it.");
 					try
 					{
 						await this.ReleaseSeatTokenAsync(token, cancellationToken);
@@ -72,19 +72,19 @@ internal class SeatLicenseClient : TokenLoggingBase
 					}
 					catch (Exception ex)
 					{
-						logger.Warning("Unable to release the token left behind.", ex);
+						logger.LogWarning("Unable to release the token left behind.", ex);
 					}
 				}
 				this.ReportFeatureUsage();
 				return null;
 			}
-			logger.WriteLine("Token {0} found", new object[1] { token.Id });
+			logger.LogInformation(string.Format("Token {0} found", token.Id));
 			await this.VerifySeatTokenAsync(token, cancellationToken);
 			return await Task.FromResult(token);
 		}
 		catch (InvalidTokenException ex2)
 		{
-			logger.Error("Unable to use token {0}: '" + ex2.GetExceptionWithAllInnerMessages() + "'", new object[1] { token.Id });
+			logger.LogError("Unable to use token {0}: '" + ex2.GetExceptionWithAllInnerMessages() + "'", new object[1] { token.Id });
 			// Only ReleaseToken failures call the server. DisposeToken failures (wrong user, wrong
 			// machine, no user info) are only dropped locally.
 			if (ex2.Type == InvalidTokenRecoveryType.ReleaseToken)
@@ -96,7 +96,7 @@ internal class SeatLicenseClient : TokenLoggingBase
 		}
 		catch (Exception ex3)
 		{
-			logger.Debug("Exception during token checking: '" + ex3.GetExceptionWithAllInnerMessages() + "'");
+			logger.LogDebug("Exception during token checking: '" + ex3.GetExceptionWithAllInnerMessages() + "'");
 			this.seatStorage.SeatToken = null;
 			return null;
 		}
@@ -108,20 +108,20 @@ internal class SeatLicenseClient : TokenLoggingBase
 		AuthenticatedUserInformation userInformation = this.authenticationInformationProvider.GetAuthenticatedUserInformation();
 		if (userInformation == null)
 		{
-			logger.Debug("Information about the authenticated user is not available.");
+			logger.LogDebug("Information about the authenticated user is not available.");
 			// Without a signed-in user the subject cannot be compared, so the token is treated as
 			// revoked rather than accepted.
 			throw new InvalidTokenException("Unable to check revocation, token assumed revoked.", InvalidTokenRecoveryType.DisposeToken, seatToken);
 		}
 		if (seatToken.Subject != userInformation.Subject)
 		{
-			logger.Debug("Token subject '" + seatToken.Subject + "', token: '" + seatToken.Id + "' does not match the authenticated user '" + userInformation.Subject + "'");
+			logger.LogDebug("Token subject '" + seatToken.Subject + "', token: '" + seatToken.Id + "' does not match the authenticated user '" + userInformation.Subject + "'");
 			throw new InvalidTokenException("Checked token subject does not match with the authenticated user.", InvalidTokenRecoveryType.DisposeToken, seatToken);
 		}
 		string requestedHardwareHash = await this.hardwareIdGetter.GetHardwareId();
 		if (seatToken.HardwareFingerprint != requestedHardwareHash)
 		{
-			logger.Debug("Hardware fingerprint '" + seatToken.HardwareFingerprint + "', token: '" + seatToken.Id + "' does not match the requested hardware hash '" + requestedHardwareHash + "'");
+			logger.LogDebug("Hardware fingerprint '" + seatToken.HardwareFingerprint + "', token: '" + seatToken.Id + "' does not match the requested hardware hash '" + requestedHardwareHash + "'");
 			throw new InvalidTokenException("Hardware fingerprint is not valid.", InvalidTokenRecoveryType.DisposeToken, seatToken);
 		}
 		DateTime now = this.timeProvider.UtcNow;
@@ -130,14 +130,14 @@ internal class SeatLicenseClient : TokenLoggingBase
 		// ReleaseToken, so the server seat is freed as well.
 		if (now > seatToken.SeatTokenValidTo.Add(AssumeLoggedOutAfterElapseTime))
 		{
-			logger.Debug(string.Format("Token {0} is expired, now: {1}, valid to: {2}", seatToken.Id, now, seatToken.SeatTokenValidTo));
+			logger.LogDebug(string.Format("Token {0} is expired, now: {1}, valid to: {2}", seatToken.Id, now, seatToken.SeatTokenValidTo));
 			throw new InvalidTokenException("Token is expired.", InvalidTokenRecoveryType.ReleaseToken, seatToken);
 		}
 		// An issue time up to five minutes ahead of the local clock is tolerated. A token issued
 		// at 12:05 passes at 12:00 and fails at 11:59.
 		if (seatToken.GetTokenIssuedAt().Subtract(AssumeLoggedInAgainAfterElapseTime) > now)
 		{
-			logger.Debug(string.Format("Token {0} is not valid yet, now: {1}, issued at: {2}", seatToken.Id, now, seatToken.GetTokenIssuedAt()));
+			logger.LogDebug(string.Format("Token {0} is not valid yet, now: {1}, issued at: {2}", seatToken.Id, now, seatToken.GetTokenIssuedAt()));
 			throw new InvalidTokenException("Token is obsolete.", InvalidTokenRecoveryType.ReleaseToken, seatToken);
 		}
 		await Task.CompletedTask;
@@ -152,12 +152,12 @@ internal class SeatLicenseClient : TokenLoggingBase
 			bool found = requiredFeatures.Contains(f.FeatureId);
 			if (found)
 			{
-				logger.Debug(string.Format("Required feature '{0}' found", f.FeatureId));
+				logger.LogDebug(string.Format("Required feature '{0}' found", f.FeatureId));
 			}
 			return found;
 		}).Any())
 		{
-			logger.Debug("License does not contain any required feature, requiredFeatures: ('" + string.Join(", ", requiredFeatures) + "'), userFeatures: '" + string.Join(", ", features.Select((IFeature f) => f.FeatureId)) + "'");
+			logger.LogDebug("License does not contain any required feature, requiredFeatures: ('" + string.Join(", ", requiredFeatures) + "'), userFeatures: '" + string.Join(", ", features.Select((IFeature f) => f.FeatureId)) + "'");
 			throw new Exception("No required feature found in the license.");
 		}
 	}
@@ -179,7 +179,7 @@ internal class SeatLicenseClient : TokenLoggingBase
 			}
 			catch (Exception ex)
 			{
-				logger.Error(string.Format("Failed to assign feature value for feature '{0}'", item), ex);
+				logger.LogError(string.Format("Failed to assign feature value for feature '{0}'", item), ex);
 			}
 			if (item == FeatureId.Edu)
 			{
@@ -211,7 +211,7 @@ internal class SeatLicenseClient : TokenLoggingBase
 		// Verification runs before the assignment, so a token that fails any check is never
 		// stored.
 		await this.VerifySeatTokenAsync(seatToken, cancellationToken);
-		logger.WriteLine("Token {0} stored", new object[1] { seatToken.Id });
+		logger.LogInformation(string.Format("Token {0} stored", seatToken.Id));
 		this.seatStorage.SeatToken = seatToken;
 	}
 
@@ -219,22 +219,22 @@ internal class SeatLicenseClient : TokenLoggingBase
 	{
 		if (seatToken == null)
 		{
-			logger.Debug("No token to release.");
+			logger.LogDebug("No token to release.");
 			return;
 		}
 		try
 		{
-			logger.WriteLine("Releasing token of {0}", new object[1] { seatToken.Email });
+			logger.LogInformation(string.Format("Releasing token of {0}", seatToken.Email));
 			await this.accountApiWebServiceClient.ReleaseSeatToken(seatToken, cancellationToken);
-			logger.WriteLine("Token {0} released", new object[1] { seatToken.Id });
+			logger.LogInformation(string.Format("Token {0} released", seatToken.Id));
 		}
 		catch (InvalidTokenException ex)
 		{
-			logger.Error("Token {0} cannot be released: '" + ex.GetExceptionWithAllInnerMessages() + "'", new object[1] { seatToken.Id });
+			logger.LogError("Token {0} cannot be released: '" + ex.GetExceptionWithAllInnerMessages() + "'", new object[1] { seatToken.Id });
 		}
 		catch (Exception ex2)
 		{
-			logger.Error("Exception during releasing token {0}: '" + ex2.GetExceptionWithAllInnerMessages() + "'", new object[1] { seatToken.Id });
+			logger.LogError("Exception during releasing token {0}: '" + ex2.GetExceptionWithAllInnerMessages() + "'", new object[1] { seatToken.Id });
 			throw;
 		}
 		// This order is required: clear storage, remove the feature keys, then signal other

@@ -56,7 +56,7 @@ namespace Licensing
 			this.productVersionGetter = productVersionGetter;
 		}
 
-		private static readonly IIdeaLogger Logger = LoggerFactory.Create(typeof(SeatReservationService), LoggerCreationOptions.PerThread);
+		private static readonly IIdeaLogger Logger = IdeaDiagnostics.GetLogger(typeof(SeatReservationService).FullName, LoggerCreationOptions.Default);
 
 		/// <summary>
 		/// Reserve seat
@@ -267,7 +267,7 @@ namespace Licensing
 			private SeatStatus seatStatus;
 			private readonly SeatReservationService owner;
 			private readonly EmbeddedOperationMode embeddedOperationMode;
-			private IIdeaLogger logger = LoggerFactory.Create(typeof(SeatReservation), LoggerCreationOptions.PerThread);
+			private IIdeaLogger logger = IdeaDiagnostics.GetLogger(typeof(SeatReservation).FullName, LoggerCreationOptions.Default);
 
 			public SeatReservation(SeatStatus seatStatus, SeatReservationService owner, EmbeddedOperationMode embeddedOperationMode)
 			{

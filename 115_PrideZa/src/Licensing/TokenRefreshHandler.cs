@@ -11,7 +11,6 @@ using PrideZa.Diagnostics;
 using Polly.Retry;
 using PrideZa.License.Auth;
 using PrideZa.Common;
-using PrideZa.Diagnostics.LoggerFactory;
 
 namespace Licensing
 {
@@ -19,7 +18,7 @@ namespace Licensing
     {
 		private readonly IAccessTokenProvider _accessTokenProvider;
 		private readonly AsyncRetryPolicy<HttpResponseMessage> _retryPolicy;
-		private static readonly IIdeaLogger _logger = IdeaLoggerFactory.CreateAggregate(LoggerTypes.LicensingClient, LoggerCreationOptions.FileOnly);
+		private static readonly IIdeaLogger _logger = IdeaDiagnostics.GetLogger("LicensingClient", LoggerCreationOptions.Default);
 
 		public TokenRefreshHandler(IAccessTokenProvider accessTokenProvider)
 		{

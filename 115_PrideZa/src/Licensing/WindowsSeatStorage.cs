@@ -17,7 +17,7 @@ namespace Licensing
 			this.credentialManagement = credentialManagement;
 		}
 
-		internal static readonly IIdeaLogger Logger = IdeaLogManager.GetLogger("Start", LoggerCreationOptions.AutoRegister);
+		internal static readonly IIdeaLogger Logger = IdeaDiagnostics.GetLogger("Start", LoggerCreationOptions.Default);
 
 		const string TOKEN_STORAGE_TARGET = "IdeaRuntime:Tokens";
 		const string SEATTOKEN_STORAGE_TARGET_V1 = TOKEN_STORAGE_TARGET + ":seatToken";
@@ -32,10 +32,10 @@ namespace Licensing
 			if (!string.IsNullOrWhiteSpace(value))
 			{
 				var seatToken = new SeatToken(value);
-				Logger.Debug("Got seat token {0}", seatToken.GetAnonymizedToken());
+				Logger.LogDebug("Got seat token {0}", seatToken.GetAnonymizedToken());
 				return seatToken;
 			}
-			Logger.Info("Got seat token null");
+			Logger.LogInformation("Got seat token null");
 
 			return null;
 		}
@@ -46,17 +46,17 @@ namespace Licensing
 			if (!string.IsNullOrWhiteSpace(value))
 			{
 				var seatToken = new SeatToken(value);
-				Logger.Debug("Got seat token {0}", seatToken.GetAnonymizedToken());
+				Logger.LogDebug("Got seat token {0}", seatToken.GetAnonymizedToken());
 				return seatToken;
 			}
-			Logger.Info("Got seat token null");
+			Logger.LogInformation("Got seat token null");
 
 			return null;
 		}
 
 		public void ClearSeatTokenV1()
 		{
-			Logger.Info("Clear seat token");
+			Logger.LogInformation("Clear seat token");
 			// Writing a null value under the v1 target is how this slot is cleared; this class
 			// never saves a v1 token.
 			credentialManagement.SaveInFile(SEATTOKEN_STORAGE_TARGET_V1, SEATTOKEN_STORAGE_FIELD, string.Empty, null);
@@ -68,13 +68,13 @@ namespace Licensing
 			// save and clear.
 			if (seatToken != null)
 			{
-				Logger.Debug("Save seat token {0}", seatToken.GetAnonymizedToken());
+				Logger.LogDebug("Save seat token {0}", seatToken.GetAnonymizedToken());
 				// The raw token string is stored, so a later load rebuilds the same token from it.
 				credentialManagement.SaveInFile(SEATTOKEN_STORAGE_TARGET_V2, SEATTOKEN_STORAGE_FIELD, string.Empty, seatToken.OriginalTokenString);
 			}
 			else
 			{
-				Logger.Info("Clear seat token");
+				Logger.LogInformation("Clear seat token");
 				credentialManagement.SaveInFile(SEATTOKEN_STORAGE_TARGET_V2, SEATTOKEN_STORAGE_FIELD, string.Empty, null);
 			}
 		}

@@ -35,7 +35,6 @@ using PrideZa.ConnectionBasicTypes;
 using PrideZa.ConnectionBasicTypes.Data;
 using PrideZa.ConnectionBasicTypes.Results;
 using PrideZa.Diagnostics;
-using PrideZa.Diagnostics.Common;
 using PrideZa.FemSolverAbstraction;
 using PrideZa.ReportTools;
 using PrideZa.Translation;

@@ -35,10 +35,10 @@ namespace DRDModelerApp
         /// </summary>
         static App()
         {
-            ideaLogger = LoggerCreator.CreateLogger("DRDModelerApp");
+            ideaLogger = IdeaDiagnostics.GetLogger("DRDModelerApp");
             // The diagnostics handle is kept so that OnExit can dispose it and disconnect from the
             // diagnostics pipe.
-            ideaDiagnostics = PrideZa.Diagnostics.DiagnosticsManager.Init("DRDModelerApp", false, AppInfo.GetDiagnosticsPipeName(), true, ideaWcfLogFilePath: AppInfo.GetDiagnosticsPipeDataPath(), ideaWindowsInformationGetter: SyneLin.WsBase.WsApp.ideaWindowsInformationGetter);
+            ideaDiagnostics = PrideZa.Diagnostics.IdeaDiagnostics.Init("DRDModelerApp", false, AppInfo.GetDiagnosticsPipeName(), true, ideaWcfLogFilePath: AppInfo.GetDiagnosticsPipeDataPath(), ideaWindowsInformationGetter: SyneLin.WsBase.WsApp.ideaWindowsInformationGetter);
 
             GALVENO.Diagnostics.DiagnosticsManager.SetLogger(ideaLogger);
 
@@ -65,7 +65,7 @@ namespace DRDModelerApp
         /// <param name="e">The <see cref="StartupEventArgs"/> instance containing the event data.</param>
         protected override void WsOnStartup(StartupEventArgs e)
         {
-            ideaLogger.Info("App.OnStartup", null);
+            ideaLogger.LogInformation("App.OnStartup", null);
 
             // A failed directory check only shows a warning; startup still goes on into the try
             // block.
@@ -113,7 +113,7 @@ namespace DRDModelerApp
             }
             catch (IdeaFatalException ex)
             {
-                ideaLogger.Error("Unhandled exception " + ex.ToString(), null);
+                ideaLogger.LogError("Unhandled exception " + ex.ToString(), null);
 
                 MessageBoxResult result = MessageBox.Show(ex.ToString(), Properties.Resources.AppName, MessageBoxButton.OK,
                                                           MessageBoxImage.Hand);
@@ -132,7 +132,7 @@ namespace DRDModelerApp
             }
 
             // Also logged after a failed start, because both catch blocks fall through to here.
-            ideaLogger.Info("App.OnStartup.Done", null);
+            ideaLogger.LogInformation("App.OnStartup.Done", null);
         }
 
         /// <summary>
@@ -141,7 +141,7 @@ namespace DRDModelerApp
         /// <param name="eag">The event aggregator</param>
         public override void PreferencesDialog(IEventAggregator eag)
         {
-            ideaLogger.Info("DRDModelerApp.PreferencesDialog", null);
+            ideaLogger.LogInformation("DRDModelerApp.PreferencesDialog", null);
 
             var lang = m_langs;
             WsAppPreferencesVM commonPreferencesVM = new WsAppPreferencesVM(eag);
@@ -168,7 +168,7 @@ namespace DRDModelerApp
                 preferences.ApplySceneSetup();
             }
 
-            ideaLogger.Info("DRDModelerApp.PreferencesDialog.Done", null);
+            ideaLogger.LogInformation("DRDModelerApp.PreferencesDialog.Done", null);
         }
 
         #region Destructor
@@ -179,7 +179,7 @@ namespace DRDModelerApp
         /// <param name="e">An <see cref="T:System.Windows.ExitEventArgs" /> that contains the event data.</param>
         protected override void OnExit(ExitEventArgs e)
         {
-            ideaLogger.Info("OnExit called", null);
+            ideaLogger.LogInformation("OnExit called", null);
             base.OnExit(e);
             // Logged after base.OnExit so the exit code recorded is the final one.
             ErrorHandling.ApplicationLogger.LogApplicationExitCode(ideaLogger, e.ApplicationExitCode);
@@ -195,7 +195,7 @@ namespace DRDModelerApp
         /// </summary>
         private void WsApp_Exit(object sender, ExitEventArgs e)
         {
-            ideaLogger.Info("WsApp_Exit called", null);
+            ideaLogger.LogInformation("WsApp_Exit called", null);
             // Null when startup failed before the bootstrapper was created.
             if (Bootstrapper != null)
             {
@@ -203,7 +203,7 @@ namespace DRDModelerApp
                 Bootstrapper.Dispose();
             }
 
-            ideaLogger.Info("WsApp_Exit done", null);
+            ideaLogger.LogInformation("WsApp_Exit done", null);
         }
 
         #endregion

@@ -17,17 +17,17 @@ namespace DRDModelerApp
 		{
             // Uses the static logger, which is initialised by its field initialiser before this
             // constructor body runs.
-            ideaLogger.Info($"new {nameof(MainWindow)}", null);
+            ideaLogger.LogInformation($"new {nameof(MainWindow)}", null);
             InitializeComponent();
             // Called after InitializeComponent so the XAML-defined content exists first.
             InitAppVisualizer();
 
-            ideaLogger.Info($"new {nameof(MainWindow)}.Done", null);
+            ideaLogger.LogInformation($"new {nameof(MainWindow)}.Done", null);
         }
 
         #endregion
 
-        private static IIdeaLogger ideaLogger = PrideZa.Diagnostics.LoggerCreator.CreateLogger($"{nameof(MainWindow)}");
+        private static IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger($"{nameof(MainWindow)}");
 
 		/// <summary>
 		/// Gets the name of the application.

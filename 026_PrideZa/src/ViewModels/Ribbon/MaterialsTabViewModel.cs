@@ -111,7 +111,7 @@ namespace PrideZa.ViewModels.Ribbon
 			}
 		}
 
-		private readonly IIdeaLogger ideaLogger = PrideZa.Plugin.Logger.IdeaLogger.CreateLogger<MaterialsTabViewModel>(LoggerCreationOptions.SyneLinLogger);
+		private readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger(typeof(MaterialsTabViewModel).FullName, LoggerCreationOptions.Default);
 
 		public MaterialsTabViewModel(
 			IStore<State> store,
@@ -140,14 +140,14 @@ namespace PrideZa.ViewModels.Ribbon
 			}
 			catch (Exception ex)
 			{
-				this.ideaLogger.Error("OnEditMprlDB -> Editing Mprl DB", ex, null);
+				this.ideaLogger.LogError("OnEditMprlDB -> Editing Mprl DB", ex, null);
 				base.dialogService.ShowError(ex.Message, DialogTexts.ErrorTitle, null);
 			}
 		}
 
 		private void OnAddCss()
 		{
-			ideaLogger.Debug("Start", null);
+			ideaLogger.LogDebug("Start", null);
 			try
 			{
 				State state = store.GetState();
@@ -198,14 +198,14 @@ namespace PrideZa.ViewModels.Ribbon
 			}
 			catch (Exception ex)
 			{
-				ideaLogger.Error("OnAddCss failed", ex, null);
+				ideaLogger.LogError("OnAddCss failed", ex, null);
 				base.dialogService.ShowError(ex.Message, DialogTexts.ErrorTitle, null);
 			}
 		}
 
 		private void OnAddSteelMaterial()
 		{
-			ideaLogger.Debug("Start", null);
+			ideaLogger.LogDebug("Start", null);
 			try
 			{
 				State state = store.GetState();
@@ -217,14 +217,14 @@ namespace PrideZa.ViewModels.Ribbon
 			}
 			catch (Exception ex)
 			{
-				ideaLogger.Error("OnAddSteelMaterial failed", ex, null);
+				ideaLogger.LogError("OnAddSteelMaterial failed", ex, null);
 				base.dialogService.ShowError(ex.Message, DialogTexts.ErrorTitle, null);
 			}
 		}
 
 		private void OnAddConcreteMaterial()
 		{
-			ideaLogger.Debug("Start", null);
+			ideaLogger.LogDebug("Start", null);
 			try
 			{
 				State state = store.GetState();
@@ -234,14 +234,14 @@ namespace PrideZa.ViewModels.Ribbon
 			}
 			catch (Exception ex)
 			{
-				ideaLogger.Error("OnAddConcreteMaterial failed", ex, null);
+				ideaLogger.LogError("OnAddConcreteMaterial failed", ex, null);
 				base.dialogService.ShowError(ex.Message, DialogTexts.ErrorTitle, null);
 			}
 		}
 
 		private void OnAddBoltGrade()
 		{
-			ideaLogger.Debug("Start", null);
+			ideaLogger.LogDebug("Start", null);
 			try
 			{
 				State state = store.GetState();
@@ -251,14 +251,14 @@ namespace PrideZa.ViewModels.Ribbon
 			}
 			catch (Exception ex)
 			{
-				ideaLogger.Error("OnAddBoltGrade failed", ex, null);
+				ideaLogger.LogError("OnAddBoltGrade failed", ex, null);
 				base.dialogService.ShowError(ex.Message, DialogTexts.ErrorTitle, null);
 			}
 		}
 
 		private void OnAddBoltAssembly()
 		{
-			ideaLogger.Debug("Start", null);
+			ideaLogger.LogDebug("Start", null);
 			try
 			{
 				State state = store.GetState();
@@ -283,14 +283,14 @@ namespace PrideZa.ViewModels.Ribbon
 			}
 			catch (Exception ex)
 			{
-				ideaLogger.Error("OnAddBoltAssembly failed", ex, null);
+				ideaLogger.LogError("OnAddBoltAssembly failed", ex, null);
 				base.dialogService.ShowError(ex.Message, DialogTexts.ErrorTitle, null);
 			}
 		}
 
 		private void OnEdit()
 		{
-			ideaLogger.Debug("Start", null);
+			ideaLogger.LogDebug("Start", null);
 			try
 			{
 				State state = store.GetState();
@@ -318,14 +318,14 @@ namespace PrideZa.ViewModels.Ribbon
 			}
 			catch (Exception ex)
 			{
-				ideaLogger.Error("OnEdit failed", ex, null);
+				ideaLogger.LogError("OnEdit failed", ex, null);
 				base.dialogService.ShowError(ex.Message, DialogTexts.ErrorTitle, null);
 			}
 		}
 
 		private void OnCopy()
 		{
-			ideaLogger.Debug("Start", null);
+			ideaLogger.LogDebug("Start", null);
 			try
 			{
 				State state = store.GetState();
@@ -354,14 +354,14 @@ namespace PrideZa.ViewModels.Ribbon
 			}
 			catch (Exception ex)
 			{
-				ideaLogger.Error("OnCopy failed", ex, null);
+				ideaLogger.LogError("OnCopy failed", ex, null);
 				base.dialogService.ShowError(ex.Message, DialogTexts.ErrorTitle, null);
 			}
 		}
 
 		private void OnSave()
 		{
-			ideaLogger.Debug("Start", null);
+			ideaLogger.LogDebug("Start", null);
 			try
 			{
 				State state = store.GetState();
@@ -413,14 +413,14 @@ namespace PrideZa.ViewModels.Ribbon
 			}
 			catch (Exception ex)
 			{
-				ideaLogger.Error("OnSave failed", ex, null);
+				ideaLogger.LogError("OnSave failed", ex, null);
 				base.dialogService.ShowError(ex.Message, DialogTexts.ErrorTitle, null);
 			}
 		}
 
 		private void OnChange()
 		{
-			ideaLogger.Debug("Start", null);
+			ideaLogger.LogDebug("Start", null);
 			try
 			{
 				IAction actionToDispatchFirst = null;
@@ -478,7 +478,7 @@ namespace PrideZa.ViewModels.Ribbon
 			}
 			catch (Exception ex)
 			{
-				ideaLogger.Error("OnChange failed", ex, null);
+				ideaLogger.LogError("OnChange failed", ex, null);
 				base.dialogService.ShowError(ex.Message, DialogTexts.ErrorTitle, null);
 			}
 		}
@@ -489,7 +489,7 @@ namespace PrideZa.ViewModels.Ribbon
 		/// </summary>
 		private void AddMaterial(MaterialMprlData defaultMaterial, int newId)
 		{
-			ideaLogger.Debug(string.Format("Start newId = {0}", newId), null);
+			ideaLogger.LogDebug(string.Format("Start newId = {0}", newId), null);
 			MprlMaterialDialog.GetNewMaterial(defaultMaterial, delegate (MaterialMprlData resultMaterial)
 			{
 				if (resultMaterial != null)

@@ -38,7 +38,7 @@ namespace PrideZa.ViewModels.Structure;
 internal sealed class ConnectionPointViewModel : ReduxPropertyGridViewModelBase
 {
     private static readonly IIdeaLogger ideaLogger =
-        LoggerFactory.Instance.CreateLogger<ConnectionPointViewModel>();
+        IdeaDiagnostics.GetLogger(typeof(ConnectionPointViewModel).FullName);
 
     private IEnumerable<IConnectionPoint> connections;
     private string name;

@@ -60,7 +60,7 @@ namespace PrideZa.ViewModels.Structure
 	{
 		private const string SubstructuresCategory = "ss";
 
-		private static readonly IIdeaLogger ideaLogger = PrideZa.Diagnostics.LoggerProvider.CreateLogger(typeof(MenuViewModel).FullName, LoggerCreationOptions.None);
+		private static readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger(typeof(MenuViewModel).FullName, LoggerCreationOptions.None);
 
 		private readonly IModuleService moduleService;
 
@@ -358,7 +358,7 @@ namespace PrideZa.ViewModels.Structure
 			// on, and false means the edit must be dropped.
 			if (!ModuleHelper.CheckConsequencesAndAskIfPerform(base.dialogService, new IModule[] { connectionModule, memberModule }))
 			{
-				ideaLogger.Info("Action aborted by user.");
+				ideaLogger.LogInformation("Action aborted by user.");
 				return false;
 			}
 			return true;
@@ -388,7 +388,7 @@ namespace PrideZa.ViewModels.Structure
 			}
 			catch (Exception exception)
 			{
-				ideaLogger.Error("Error occured during updating CSS!", exception);
+				ideaLogger.LogError("Error occured during updating CSS!", exception);
 			}
 		}
 
@@ -413,7 +413,7 @@ namespace PrideZa.ViewModels.Structure
 			}
 			catch (Exception exception)
 			{
-				ideaLogger.Error("Error occured during adding new CSS!", exception);
+				ideaLogger.LogError("Error occured during adding new CSS!", exception);
 			}
 		}
 
@@ -525,7 +525,7 @@ namespace PrideZa.ViewModels.Structure
 			}
 			catch (Exception innerException)
 			{
-				ideaLogger.Error("Solver error!", innerException);
+				ideaLogger.LogError("Solver error!", innerException);
 				// The error is logged and rethrown as an InputException. That ends this observer's
 				// subscription.
 				throw new InputException(innerException);

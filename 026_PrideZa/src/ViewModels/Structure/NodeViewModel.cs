@@ -47,7 +47,7 @@ namespace PrideZa.ViewModels.Structure
 {
     public class NodeViewModel : ReduxPropertyGridViewModelBase
     {
-        private static readonly PrideZa.Diagnostics.IIdeaLogger ideaLogger = PrideZa.Diagnostics.LoggerFactory.Create("NodeViewModel", default(PrideZa.Diagnostics.LoggerCreationOptions));
+        private static readonly PrideZa.Diagnostics.IIdeaLogger ideaLogger = PrideZa.Diagnostics.IdeaDiagnostics.GetLogger("NodeViewModel", default(PrideZa.Diagnostics.LoggerCreationOptions));
         private string name;
         private double x;
         private double y;
@@ -171,7 +171,7 @@ namespace PrideZa.ViewModels.Structure
                 {
                     // Any failure is logged and swallowed so that the subscription stays alive for
                     // later store changes.
-                    ideaLogger.Error(ex, "Error occurred during SubsribeStoreChanges in NodeViewModel.");
+                    ideaLogger.LogError(ex, "Error occurred during SubsribeStoreChanges in NodeViewModel.");
                 }
             });
         }

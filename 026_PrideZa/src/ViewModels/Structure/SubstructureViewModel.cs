@@ -24,7 +24,7 @@ namespace PrideZa.ViewModels.Structure
 {
 	public class SubstructureViewModel : ReduxPropertyGridViewModelBase
 	{
-		private static readonly IIdeaLogger ideaLogger = LoggerInstance.CreateLogger(typeof(SubstructureViewModel), LoggerCreationOptions.Default);
+		private static readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger(typeof(SubstructureViewModel).FullName, LoggerCreationOptions.Default);
 
 		private readonly IStructuralModelService _structuralModelService;
 		
@@ -108,7 +108,7 @@ namespace PrideZa.ViewModels.Structure
 					{
 						// Errors are logged and swallowed so the store subscription stays alive
 						// for later changes.
-						ideaLogger.Error("Error on SubscribeStore", ex);
+						ideaLogger.LogError("Error on SubscribeStore", ex);
 					}
 				});
 		}

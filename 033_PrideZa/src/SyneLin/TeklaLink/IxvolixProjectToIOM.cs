@@ -20,7 +20,7 @@ namespace SyneLin.TeklaLink
     public class IxvolixProjectToIOM : ExportStrategy
     {
         private readonly string projectFile;
-        private IIdeaLogger log = PrideZa.Diagnostics.LoggerFactory.CreateLogger(PrideZa.Diagnostics.LoggerId.ConnectionLauncher);
+        private IIdeaLogger log = IdeaDiagnostics.GetLogger("ConnectionLauncher");
 
         public IxvolixProjectToIOM(string projectFileName)
         {
@@ -128,7 +128,7 @@ namespace SyneLin.TeklaLink
             {
                 // Failures are logged, traced and shown to the user, then reported as false, so no
                 // exception escapes from here.
-                log.Error("IxvolixProjectToIOM.Export", e);
+                log.LogError("IxvolixProjectToIOM.Export", e);
 
                 var msg = UnhandledExceptionMessageFactory.CreateMessage(e, 10);
                 System.Diagnostics.Trace.WriteLine(msg);

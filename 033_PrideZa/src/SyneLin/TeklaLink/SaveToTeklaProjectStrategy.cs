@@ -36,7 +36,7 @@ namespace SyneLin.TeklaLink
             this.projectDir = projectDir;
         }
 
-        private static IIdeaLogger log = PrideZa.Diagnostics.LoggerFactory.CreateLogger(PrideZa.Diagnostics.LoggerId.ConnectionLauncher);
+        private static IIdeaLogger log = IdeaDiagnostics.GetLogger("ConnectionLauncher");
         private string ProjectDir { get { return this.projectDir; } }
 
         /// <summary>
@@ -141,7 +141,7 @@ namespace SyneLin.TeklaLink
                     conn.Value.Header.New = true;
                 }
 
-                log.Info("writeproject: " + projectFilePath + " ");
+                log.LogInformation("writeproject: " + projectFilePath + " ");
 				
                 // Convert model and save it
                 bool written = PrideZa.TeklaLink.ExportStrategy.TeklaStructurePrideZaDirect.WriteProject(this, modelIdeaCon, projectFilePath, TeklaToIdeaCon.CreateConverter());
@@ -172,7 +172,7 @@ namespace SyneLin.TeklaLink
             }
 			catch (Exception e)
 			{
-				log.Error("IxvolixTeklaCommand:RunExport", e);
+				log.LogError("IxvolixTeklaCommand:RunExport", e);
 				var msg = UnhandledExceptionMessageFactory.CreateMessage(e, 10);
 				System.Diagnostics.Trace.WriteLine(msg);
 				bool answer = MessageShower.ShowMessage(e.Message);

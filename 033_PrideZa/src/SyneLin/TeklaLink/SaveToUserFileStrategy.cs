@@ -28,7 +28,7 @@ namespace SyneLin.TeklaLink
 	/// </summary>
 	public class SaveToUserFileStrategy : IProjectStorage
 	{
-		private readonly IIdeaLogger _logger = LoggerHolder.CreateLogger("TeklaLink.SaveToUserFileStrategy", LoggerCreationOptions.None);
+		private readonly IIdeaLogger _logger = IdeaDiagnostics.GetLogger("TeklaLink.SaveToUserFileStrategy", LoggerCreationOptions.None);
 
 		/// <summary>
 		///     Writes the idea project for the given selection to a file chosen by the user
@@ -136,12 +136,12 @@ namespace SyneLin.TeklaLink
 				}
 
 				fileName = fileDialog.FileName;
-				_logger.Info($"Input written to file {fileName}");
+				_logger.LogInformation($"Input written to file {fileName}");
 				WriteProjectToFile(data, fileName, TeklaToIdeaCon.GetSourceApplicationName());
 			}
 			catch (Exception e)
 			{
-				_logger.Error("Export to Idea model", e);
+				_logger.LogError("Export to Idea model", e);
 				Trace.WriteLine(ExceptionFormatter.Format(e, 10));
 				IdeaMessageBox.Show(e.Message);
 				return string.Empty;

@@ -11,7 +11,6 @@ namespace PrideZa.SMember.ViewModels.Materials
 	using CI.Geometry3D;
 
 	using Diagnostics;
-	using Diagnostics.Categories;
 	using GALVENO.StructModel.Libraries.Material;
 	using GALVENO.StructModel.Libraries.CrossSection;
 	using CI.Structure;
@@ -119,7 +118,7 @@ namespace PrideZa.SMember.ViewModels.Materials
 			}
 		}
 
-		static IIdeaLogger translationLogger = LoggerFactoryInitiator.GetLogger(TranslationController_BO.Options.FileName, default(LoggerCreationOptions));
+		static IIdeaLogger translationLogger = PrideZa.Diagnostics.IdeaDiagnostics.GetLogger("FileName", default(LoggerCreationOptions));
 
 		/// <summary>
 		/// Builds the tree groups in this order: cross-sections, materials, bolt assemblies,

@@ -47,7 +47,7 @@ namespace PrideZa.SMember.ViewModels.Ribbon
     /// </summary>
     public class DesignTabViewModel : DesignAndCheckTabsViewModel
     {
-        private static readonly IIdeaLogger ideaLogger = ApplicationLogger.ForCategory<DesignTabViewModel>();
+        private static readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger(typeof(DesignTabViewModel).FullName);
 
         private int subStructureId;
         private IEnumerable<int> subStructureIds;
@@ -109,7 +109,7 @@ namespace PrideZa.SMember.ViewModels.Ribbon
                 }
                 catch (Exception ex)
                 {
-                    ideaLogger.Error(ex, "DesignTabViewModel.AddOperationCommand");
+                    ideaLogger.LogError(ex, "DesignTabViewModel.AddOperationCommand");
                     // Errors are logged and shown to the user rather than rethrown, so a failing
                     // command never escapes into the WPF command pipeline.
                     dialogService.ShowUnhandledExceptionMessage(ex, new InfoBarErrors());
@@ -194,7 +194,7 @@ namespace PrideZa.SMember.ViewModels.Ribbon
                 }
                 catch (Exception ex)
                 {
-                    ideaLogger.Error(ex, "DesignTabViewModel.AnalyzedMemberEnabled");
+                    ideaLogger.LogError(ex, "DesignTabViewModel.AnalyzedMemberEnabled");
                 }
 
                 return false;
@@ -223,7 +223,7 @@ namespace PrideZa.SMember.ViewModels.Ribbon
                 }
                 catch (Exception ex)
                 {
-                    ideaLogger.Error(ex, "DesignTabViewModel.RebarEnabled");
+                    ideaLogger.LogError(ex, "DesignTabViewModel.RebarEnabled");
                 }
 
                 return false;
@@ -254,7 +254,7 @@ namespace PrideZa.SMember.ViewModels.Ribbon
             }
             catch (Exception ex)
             {
-                ideaLogger.Error(ex, "GetDesignMemberInSubStructure");
+                ideaLogger.LogError(ex, "GetDesignMemberInSubStructure");
             }
 
             return null;
@@ -270,7 +270,7 @@ namespace PrideZa.SMember.ViewModels.Ribbon
                 // Concrete members are calculated with the SLS analysis type; every other material
                 // uses ULS.
                 var analysisType = store.GetState().Disposition.MaterialType == MaterialType.Concrete ? SolverAnalysisType.SLS : SolverAnalysisType.ULS;
-                ideaLogger.Info($"Run calculation: {analysisType}");
+                ideaLogger.LogInformation($"Run calculation: {analysisType}");
                 
                 // Existing FEM result models for each limit state are passed along; any of them is
                 // null when no results exist yet.
@@ -308,7 +308,7 @@ namespace PrideZa.SMember.ViewModels.Ribbon
                 }
                 else
                 {
-                    ideaLogger.Error(ae, "CalculationFailed");
+                    ideaLogger.LogError(ae, "CalculationFailed");
                     // Only the first inner exception is reported to the output, even when several
                     // occurred.
                     store.ActionDispatch(ProcessOutputAction.Create(ae.InnerException, MessageSeverity.Error, false));
@@ -316,7 +316,7 @@ namespace PrideZa.SMember.ViewModels.Ribbon
             }
             catch (Exception ex)
             {
-                ideaLogger.Error(ex, "CalculationFailed");
+                ideaLogger.LogError(ex, "CalculationFailed");
                 store.ActionDispatch(ProcessOutputAction.Create(ex, MessageSeverity.Error, false));
             }
             finally
@@ -345,7 +345,7 @@ namespace PrideZa.SMember.ViewModels.Ribbon
             }
             catch (Exception ex)
             {
-                ideaLogger.Error(ex, "AddLoadCase");
+                ideaLogger.LogError(ex, "AddLoadCase");
                 this.dialogService.ShowUnhandledExceptionMessage(ex, new InfoBarErrors());
             }
         }
@@ -384,7 +384,7 @@ namespace PrideZa.SMember.ViewModels.Ribbon
             }
             catch (Exception ex)
             {
-                ideaLogger.Error(ex, "AddRelativeConnectionPoint");
+                ideaLogger.LogError(ex, "AddRelativeConnectionPoint");
                 this.dialogService.ShowUnhandledExceptionMessage(ex, new InfoBarErrors());
             }
         }
@@ -399,7 +399,7 @@ namespace PrideZa.SMember.ViewModels.Ribbon
             }
             catch (Exception ex)
             {
-                ideaLogger.Error(ex, "AddRebar");
+                ideaLogger.LogError(ex, "AddRebar");
                 this.dialogService.ShowUnhandledExceptionMessage(ex, new InfoBarErrors());
             }
         }

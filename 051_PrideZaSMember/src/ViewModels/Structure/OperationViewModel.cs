@@ -46,7 +46,7 @@ public class OperationViewModel : ReduxViewModelBase
         this.SubscribeStoreChanges();
     }
 
-    private static readonly IIdeaLogger ideaLogger = LogFactory.Create(nameof(OperationViewModel), LoggerCreationOptions.PerThreadLogger);
+    private static readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger(nameof(OperationViewModel), LoggerCreationOptions.Default);
 
     /// <summary>
     /// Gets copy command.
@@ -270,7 +270,7 @@ public class OperationViewModel : ReduxViewModelBase
         }
         catch (Exception ex) 
         {
-            ideaLogger.Error(TelemetryConstants.UnhandledError, ex);
+            ideaLogger.LogError(TelemetryConstants.UnhandledError, ex);
         }       
     }
 }

@@ -19,7 +19,7 @@ namespace PrideZa.SMember.Views.Report
         /// </summary>
         private bool disposedValue;
 
-        private readonly IIdeaLogger ideaLogger = LoggerFactory.GetLogger<ReportContentView>();
+        private readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger(typeof(ReportContentView).FullName);
 
         /// <summary>
         /// Report commands arrive as events. Each payload names a public parameterless method of
@@ -43,7 +43,7 @@ namespace PrideZa.SMember.Views.Report
                     }
                     catch (Exception e)
                     {
-                        this.ideaLogger.Error("Report", e);
+                        this.ideaLogger.LogError("Report", e);
                     }
                 }, ThreadOption.UIThread);
         }

@@ -187,7 +187,7 @@ namespace PrideZa.SMember.Wizard.ViewModels
 			this.myEventAggregator = eventAggregator;
 			this.mainPresentationService = presentationService;
 			this.myMainProjectService = projectService;
-			this.ideaLogger = IdeaLoggerFactory.CreateLogger();
+			this.ideaLogger = IdeaDiagnostics.GetLogger(typeof(WizardViewModel).FullName);
 			this.workspace = CalcContext.Workspace;
 			this.conControlService = conControlService;
 

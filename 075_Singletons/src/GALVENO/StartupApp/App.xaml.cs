@@ -29,8 +29,8 @@ namespace GALVENO.StartupApp
 
 		public App()
 		{
-			ideaDiagnostics = StaticLogger.CreateIdeaDiagnostics(ResourceStringTable.GetString(1122), false, ResourceStringTable.GetString(1145), true, ResourceStringTable.GetString(1293), ResourceStringTable.GetString(1310), false, windowsInformationGetter, null, null, null);
-			ideaLogger.LogEvent(new ApplicationStartedEvent());
+			ideaDiagnostics = IdeaDiagnostics.Init(ResourceStringTable.GetString(1122), false, ResourceStringTable.GetString(1145), true, ResourceStringTable.GetString(1293), ResourceStringTable.GetString(1310), false, windowsInformationGetter, null, null, null);
+			ideaLogger.LogEventInformation(new ApplicationStartedEvent());
 
 			LocalizationManager.AllowMergingSatelliteAssemblies = false;
 			Telerik.Windows.Controls.Office_BlackTheme theme = new Telerik.Windows.Controls.Office_BlackTheme();
@@ -83,7 +83,7 @@ namespace GALVENO.StartupApp
 			catch (Exception exception)
 			{
 				// The sub error code taken from the exception becomes the process exit code.
-				int errorCode = PrideZaExceptionExtension.GetSubErrorCode(exception, this.ideaLogger);
+				int errorCode = ErrorMessageHelper.HandleApplicationStartupException(exception, this.ideaLogger);
 				App.Current.Shutdown(errorCode);
 				return;
 			}
@@ -99,7 +99,7 @@ namespace GALVENO.StartupApp
 
 			// The language from the Windows information getter wins; the saved setting is only the
 			// fallback when it returns null.
-			string languageCulture = windowsInformationGetter.GetLanguage() ?? GALVENO.StartupApp.Properties.Settings.Default.LanguageCulture;
+			string languageCulture = windowsInformationGetter.GetAppLocaleOverride() ?? GALVENO.StartupApp.Properties.Settings.Default.LanguageCulture;
 			if (!string.IsNullOrEmpty(languageCulture))
 			{
 				// Keeps only the neutral part before the first dash, e.g. "de-AT" becomes "de"; a
@@ -162,7 +162,7 @@ namespace GALVENO.StartupApp
 			base.OnExit(e);
 			// Logged before the diagnostics are disposed below, since the logger writes through
 			// them.
-			ideaLogger.LogEvent(new ApplicationExitEvent(e.ApplicationExitCode));
+			ideaLogger.LogEventInformation(new ApplicationExitedEvent(e.ApplicationExitCode));
 
 			ideaDiagnostics.Dispose();
 			ideaDiagnostics = null;
@@ -181,7 +181,7 @@ namespace GALVENO.StartupApp
 				this.ideaLogger.LogError($"LogException - PrideZaExceptionExtension.GetMessage", ex1);
 			}
 
-			this.ideaLogger.UnhandledException(message, ex);
+			this.ideaLogger.LogCritical(message, ex);
 		}
 	}
 }

@@ -17,7 +17,7 @@ namespace PrideZa.Sections
     /// </summary>
     public partial class HomeSection : TransitionedUserControl
     {
-        private IIdeaLogger ideaLogger = LoggerFactory.Create("HomeSection.cs");
+        private IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("HomeSection.cs");
 
         public HomeSection()
         {
@@ -40,7 +40,7 @@ namespace PrideZa.Sections
                         // empty module name instead of failing.
                         Module? moduleTag = (Module?)btn.GetValue(FrameworkElement.TagProperty);
 
-                        ideaLogger.Info($"From home tab selects module {moduleTag.ToString()}");
+                        ideaLogger.LogInformation($"From home tab selects module {moduleTag.ToString()}");
                     }
                 }
 
@@ -50,7 +50,7 @@ namespace PrideZa.Sections
             {
                 // Any failure while logging the selection ends in an error box rather than
                 // escaping the event handler.
-                this.ideaLogger.Error("Button_PreviewMouseLeftButtonDown", ex);
+                this.ideaLogger.LogError("Button_PreviewMouseLeftButtonDown", ex);
                 MessageBox.Show("Cannot select module", "Error", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Error);
             }
         }

@@ -20,7 +20,7 @@ namespace PrideZa.Sections
 
     public Section()
     {
-      ideaLogger = Application.Current.Dispatcher.DispatchService().LoggerFactory.Create("Section.Section", LoggerCreationOptions.NoOutput);
+      ideaLogger = IdeaDiagnostics.GetLogger("Section.Section", LoggerCreationOptions.Default);
       InitializeComponent();
       this.Loaded += Section_Loaded;
     }
@@ -88,7 +88,7 @@ namespace PrideZa.Sections
       }
       catch (Exception ex)
       {
-        ideaLogger.Error("Project data could not be open by product", ex);
+        ideaLogger.LogError("Project data could not be open by product", ex);
         MessageBoxResult result = MessageBox.Show(Application.Current.Dispatcher.DispatchService().Translate("SEC/OPERATION_FAILED"), AnalyticsConstans.ModelOpen, MessageBoxButton.OK, MessageBoxImage.Hand);
       }
     }

@@ -35,7 +35,7 @@ namespace PrideZa.ViewModels
 			this.webProxy = webProxy;
 		}
 
-        static IIdeaLogger ideaLogger = LoggerFactory.Create("HomeSectionViewModel.cs");
+        static IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("HomeSectionViewModel.cs");
 
         public override IEnumerable<ModuleViewModel> Modules
 		{
@@ -113,7 +113,7 @@ namespace PrideZa.ViewModels
 				// failed open.
 				if (!File.Exists(fullFilePath))
                 {
-                    ideaLogger.Info($"HomeSectionViewModel.OpenFile(RecentFileRecord rfr) FileNotFoundException - file [{fullFilePath}]");
+                    ideaLogger.LogInformation($"HomeSectionViewModel.OpenFile(RecentFileRecord rfr) FileNotFoundException - file [{fullFilePath}]");
 
                     throw new FileNotFoundException($"File [{fullFilePath}] not found");
 				}
@@ -123,17 +123,17 @@ namespace PrideZa.ViewModels
 			}
 			catch (Exception ex)
 			{
-                ideaLogger.Error($"HomeSectionViewModel.OpenFile(RecentFileRecord rfr) file [{fullFilePath}]", ex);
+                ideaLogger.LogError($"HomeSectionViewModel.OpenFile(RecentFileRecord rfr) file [{fullFilePath}]", ex);
 
                 // The dialog always uses the not-found text, even when opening failed for another
                 // reason.
                 var message = $"{Resources.UITexts.FileNotFoundExceptionMessage}{fullFilePath}";
 
-                ideaLogger.Info($"HomeSectionViewModel.OpenFile - show question dialog [{message}]");
+                ideaLogger.LogInformation($"HomeSectionViewModel.OpenFile - show question dialog [{message}]");
 
                 if (ShowMessageBoxYesNo(message, MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
 				{
-                    ideaLogger.Info($"HomeSectionViewModel.OpenFile Yes");
+                    ideaLogger.LogInformation($"HomeSectionViewModel.OpenFile Yes");
 
                     // Removing the entry raises RecentFilesChanged, which refreshes the
                     // RecentFiles binding.
@@ -141,7 +141,7 @@ namespace PrideZa.ViewModels
 				}
                 else
                 {
-                    ideaLogger.Info($"HomeSectionViewModel.OpenFile No");
+                    ideaLogger.LogInformation($"HomeSectionViewModel.OpenFile No");
                 }
 			}
 		}

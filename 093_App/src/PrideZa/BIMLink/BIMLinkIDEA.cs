@@ -12,7 +12,7 @@ public string TempFileFullName{get; set;}
 public string TempConCheckResultsString{get; set;}
 static BIMLinkIDEA()
 {
-s_logger=PrideZa.Diagnostics.IdeaLogger.GetIdeaLogger("BIMLinkIDEA");
+s_logger=PrideZa.Diagnostics.IdeaDiagnostics.GetLogger("BIMLinkIDEA");
 using (System.IDisposable scope=PrideZa.Diagnostics.IdeaLogger.NewTraceScope(string.Empty))
 {
     try

@@ -52,7 +52,6 @@ using PrideZa.Structure.Results;
 using PrideZa.License;
 using GALVENO.Services.PluginBase;
 using GALVENO.Services.ResultsStorage;
-using PrideZa.Diagnostics.Logging;
 using MaterialProperties;
 using ReinforcedConcrete;
 using CI.DataModel;

@@ -12,7 +12,7 @@ namespace PrideZa.License
    /// </summary>
    public class CrossProcessCommunication : ICrossProcessCommunication
    {
-	  private static readonly IIdeaLogger Logger = LoggerProvider.GetLogger(StringResources.Get(1202), LoggerCreationOptions.Default);
+	  private static readonly IIdeaLogger Logger = IdeaDiagnostics.GetLogger(StringResources.Get(1202), LoggerCreationOptions.Default);
 
 	  [DllImport("user32.dll", EntryPoint = "RegisterWindowMessageW", CharSet = CharSet.Auto, SetLastError = true, ExactSpelling = true)]
 	  private static extern uint RegisterWindowMessage(string lpString);
@@ -53,7 +53,7 @@ namespace PrideZa.License
        public class CommunicationData : IIdeaLicenseCommunicationData
        {
 
-		 private static readonly IIdeaLogger Logger = LoggerProvider.GetLogger(StringResources.Get(13615), LoggerCreationOptions.Default);
+		 private static readonly IIdeaLogger Logger = IdeaDiagnostics.GetLogger(StringResources.Get(13615), LoggerCreationOptions.Default);
 
 		 private List<int> rawIntList;
 

@@ -19,7 +19,7 @@ namespace SyneLin.TeklaCBFEM
     public partial class App : Application
     {
         private IDisposable app;
-        IIdeaLogger pluginLogger = PluginLogger.CreateLogger("", default(LoggerCreationOptions));
+        IIdeaLogger pluginLogger = IdeaDiagnostics.GetLogger("", default(LoggerCreationOptions));
 
         public App()
         {
@@ -58,7 +58,7 @@ namespace SyneLin.TeklaCBFEM
             }
 
             // Reported for every start, with either the parsed version or the fallback message.
-            pluginLogger.LogEvent(new BimPluginLoadedEvent("", teklaVersion));
+            pluginLogger.LogEventInformation(new BimPluginLoadedEvent("", teklaVersion));
         }
 
         private void Application_Startup(object sender, StartupEventArgs e)
@@ -97,7 +97,7 @@ namespace SyneLin.TeklaCBFEM
             // was set up in the constructor.
             base.OnExit(e);
             ErrorReporting.SendUseCaseInfoOnExit(e, pluginLogger);
-            pluginLogger.LogEvent(new BimPluginClosedEvent(e.ApplicationExitCode));
+            pluginLogger.LogEventInformation(new ApplicationExitedEvent(e.ApplicationExitCode));
             app.Dispose();
             app = null;
         }

@@ -18,7 +18,7 @@ namespace PrideZa.AdvanceSteel
   /// </summary>
   public class IdeaConIxvolixCommand : IdeaConCheckCmdBase
   {
-    private Diagnostics.IIdeaLogger logger = Diagnostics.IdeaLoggerFactory.Create(GetLogPath(2880));
+    private Diagnostics.IIdeaLogger logger = PrideZa.Diagnostics.IdeaDiagnostics.GetLogger(GetLogPath(2880));
 
     public IdeaConIxvolixCommand() : base(SyneLin.WsLibCssService.CodeType.EC)
     {
@@ -35,7 +35,7 @@ namespace PrideZa.AdvanceSteel
 
     internal void ExportSelectionToXml()
     {
-      logger.Debug(GetLogPath(2687));
+      logger.LogDebug(GetLogPath(2687));
 
       FeaturedObjects.Start();
       using (Autodesk.AdvanceSteel.CADAccess.Transaction Tr = Autodesk.AdvanceSteel.CADAccess.TransactionManager.StartTransaction())
@@ -73,7 +73,7 @@ namespace PrideZa.AdvanceSteel
         }
         catch (System.Exception ex)
         {
-          logger.Error(GetLogPath(2813), ex);
+          logger.LogError(GetLogPath(2813), ex);
           AdvanceSteel.UI.ASUIRender.DisplayMessage(GetLogPath(2301));
           AdvanceSteel.UI.ASUIRender.DisplayMessage(CalculationCommand.GetExceptionMessageTree(ex, 10));
         }

@@ -15,7 +15,7 @@ namespace PrideZa.AdvanceSteel
 {
 	public class IdeaIxvolixProjectCommand : IdeaConCheckCmdBase
 	{
-		private PrideZa.Diagnostics.IIdeaLogger logger = PrideZa.Diagnostics.LoggerFactory.CreateLogger("IxvolixCommand", PrideZa.Diagnostics.LoggerCreationOptions.None);
+		private PrideZa.Diagnostics.IIdeaLogger logger = PrideZa.Diagnostics.IdeaDiagnostics.GetLogger("IxvolixCommand", PrideZa.Diagnostics.LoggerCreationOptions.None);
 
 		public IdeaIxvolixProjectCommand()
 		: base(SyneLin.WsLibCssService.CodeType.EC3_EN)
@@ -30,7 +30,7 @@ namespace PrideZa.AdvanceSteel
 
 		internal void CreateProjectCore()
 		{
-			logger.Debug("Executing ConIxvolixToProject");
+			logger.LogDebug("Executing ConIxvolixToProject");
 
 			// The connection database is opened before the transaction starts.
 			ASConSchema.OpenConDatabase();
@@ -41,7 +41,7 @@ namespace PrideZa.AdvanceSteel
 			{
 				try
 				{
-					logger.Debug("Executing openFileDialog");
+					logger.LogDebug("Executing openFileDialog");
 					Autodesk.AutoCAD.ApplicationServices.Document doc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument;
 					Autodesk.AutoCAD.EditorInput.Editor ed = doc.Editor;
 					Autodesk.AutoCAD.DatabaseServices.Database db = doc.Database;
@@ -50,13 +50,13 @@ namespace PrideZa.AdvanceSteel
 					Autodesk.AutoCAD.EditorInput.PromptFileNameResult pr = ed.GetFileNameForOpen("OpenAGATafiles");
 					if (pr.Status != Autodesk.AutoCAD.EditorInput.PromptStatus.OK)
 					{
-						logger.Debug("Connection cancelled");
+						logger.LogDebug("Connection cancelled");
 						return;
 					}
 					string selectedFilePath = pr.StringResult;
 					if (!File.Exists(selectedFilePath))
 					{
-						logger.Debug("Connection cancelled. IXVOLIX file '" + selectedFilePath + "' not found.");
+						logger.LogDebug("Connection cancelled. IXVOLIX file '" + selectedFilePath + "' not found.");
 						return;
 					}
 
@@ -95,7 +95,7 @@ namespace PrideZa.AdvanceSteel
 						File.Delete(file);
 					}
 
-					logger.Debug("Saving connection project to '" + fileName + "'.");
+					logger.LogDebug("Saving connection project to '" + fileName + "'.");
 					SerializationHelper.SaveModel(model, ModelConverter.GetVersionedDataDir(), fileName, true, ModelConverter.GetAppName());
 					ApiEndpoint.Show(fileName);
 				}

@@ -73,7 +73,7 @@ internal sealed class RibbonViewModel : ReduxViewModelBase<State>
         IBIMPluginClient<IApplicationBIM> automationHosting)
         : base(store, dialogService)
     {
-        ideaLogger = LogManager.Register(typeof(RibbonViewModel));
+        ideaLogger = IdeaDiagnostics.GetLogger(typeof(RibbonViewModel).FullName);
         this.InitializeSettings();
 
         // Compares paths as exact strings, so the same folder written with different casing or
@@ -136,7 +136,7 @@ internal sealed class RibbonViewModel : ReduxViewModelBase<State>
                                       {
                                           fileFolderDialogService?.ShowSaveFileDialog(FileFolderDialogHelper.ZipFilter, string.Empty, Path.GetFileName(r.FileName), archivePath =>
                                           {
-                                              this.ideaLogger.Debug("Calling " + nameof(ArchiveProjectCommand));
+                                              this.ideaLogger.LogDebug("Calling " + nameof(ArchiveProjectCommand));
                                               try
                                               {
                                                   if (!string.IsNullOrEmpty(archivePath))
@@ -151,13 +151,13 @@ internal sealed class RibbonViewModel : ReduxViewModelBase<State>
                                               }
                                               catch (Exception exc)
                                               {
-                                                  this.ideaLogger.Exception(exc, "Exception at calling " + nameof(ArchiveProjectCommand));
+                                                  this.ideaLogger.LogError("Exception at calling " + nameof(ArchiveProjectCommand), exc);
                                               }
                                           });
                                       }
                                       catch (Exception e)
                                       {
-                                          this.ideaLogger.Exception(e, "Exception at calling " + nameof(ArchiveProjectCommand));
+                                          this.ideaLogger.LogError("Exception at calling " + nameof(ArchiveProjectCommand), e);
                                       }
                                   },
                                   r => !IsOpenProject(r?.FileName))
@@ -166,7 +166,7 @@ internal sealed class RibbonViewModel : ReduxViewModelBase<State>
         this.CloseBackstageCommand = new DelegateCommand(() => eventAggregator.GetEvent<CloseBackstageEvent>().Publish(), () => store.GetState().Project != null);
         this.CreateProjectCommand = new DelegateCommand(() =>
                                   {
-                                      this.ideaLogger.Debug("Calling " + nameof(CreateProjectCommand));
+                                      this.ideaLogger.LogDebug("Calling " + nameof(CreateProjectCommand));
                                       try
                                       {
                                           // Validation happens before the existence check so that
@@ -232,13 +232,13 @@ internal sealed class RibbonViewModel : ReduxViewModelBase<State>
                                       }
                                       catch (Exception e)
                                       {
-                                          this.ideaLogger.Exception(e, "Exception at calling " + nameof(CreateProjectCommand));
+                                          this.ideaLogger.LogError("Exception at calling " + nameof(CreateProjectCommand), e);
                                       }
                                   });
 
         this.DeleteProjectCommand = new DelegateCommand<ProjectRecord>(r =>
                                   {
-                                      this.ideaLogger.Debug("Calling " + nameof(DeleteProjectCommand));
+                                      this.ideaLogger.LogDebug("Calling " + nameof(DeleteProjectCommand));
                                       try
                                       {
                                           var openPath = store.GetState()?.Project?.GetProjectLocationInfo()?.Path;
@@ -273,7 +273,7 @@ internal sealed class RibbonViewModel : ReduxViewModelBase<State>
                                       }
                                       catch (Exception e)
                                       {
-                                          this.ideaLogger.Exception(e, "Exception at calling " + nameof(DeleteProjectCommand));
+                                          this.ideaLogger.LogError("Exception at calling " + nameof(DeleteProjectCommand), e);
                                       }
                                   },
                                   r => !IsOpenProject(r?.FileName))
@@ -281,7 +281,7 @@ internal sealed class RibbonViewModel : ReduxViewModelBase<State>
         this.OpenProjectCommand = new DelegateCommand<ProjectRecord>(r =>
                                   {
                                       var s = store.GetState();
-                                      this.ideaLogger.Debug("Calling " + nameof(OpenProjectCommand));
+                                      this.ideaLogger.LogDebug("Calling " + nameof(OpenProjectCommand));
                                       try
                                       {
                                           // Same close guard as creating a project: a cancelled
@@ -309,12 +309,12 @@ internal sealed class RibbonViewModel : ReduxViewModelBase<State>
                                       }
                                       catch (Exception e)
                                       {
-                                          this.ideaLogger.Exception(e, "Exception at calling " + nameof(OpenProjectCommand));
+                                          this.ideaLogger.LogError("Exception at calling " + nameof(OpenProjectCommand), e);
                                       }
                                   });
         this.RefreshProjectsCommand = new DelegateCommand(() =>
                                   {
-                                      this.ideaLogger.Debug("Calling " + nameof(RefreshProjectsCommand));
+                                      this.ideaLogger.LogDebug("Calling " + nameof(RefreshProjectsCommand));
                                       try
                                       {
                                           this.RaisePropertyChanged(nameof(AllProjects));
@@ -322,14 +322,14 @@ internal sealed class RibbonViewModel : ReduxViewModelBase<State>
                                       }
                                       catch (Exception e)
                                       {
-                                          this.ideaLogger.Exception(e, "Exception at calling " + nameof(RefreshProjectsCommand));
+                                          this.ideaLogger.LogError("Exception at calling " + nameof(RefreshProjectsCommand), e);
                                       }
                                   });
         this.SetProjectsPathCommand = new DelegateCommand(() =>
                                   {
                                       fileFolderDialogService?.ShowPickFolderDialog(this.ProjectsPath, AppDataHelper.GetRoamingProjectsPath(), dir =>
                                       {
-                                          this.ideaLogger.Debug("Calling " + nameof(SetProjectsPathCommand));
+                                          this.ideaLogger.LogDebug("Calling " + nameof(SetProjectsPathCommand));
                                           try
                                           {
                                               if (!string.IsNullOrWhiteSpace(dir))
@@ -349,7 +349,7 @@ internal sealed class RibbonViewModel : ReduxViewModelBase<State>
                                           }
                                           catch (Exception e)
                                           {
-                                              this.ideaLogger.Exception(e, "Exception at calling " + nameof(SetProjectsPathCommand));
+                                              this.ideaLogger.LogError("Exception at calling " + nameof(SetProjectsPathCommand), e);
                                           }
                                       });
                                   });
@@ -460,7 +460,7 @@ internal sealed class RibbonViewModel : ReduxViewModelBase<State>
         get => this.defaultPage;
         set => this.SetProperty(ref this.defaultPage, value, () =>
                                                              {
-                                                                 this.ideaLogger.Debug(value.ToString());
+                                                                 this.ideaLogger.LogDebug(value.ToString());
                                                              });
     }
 

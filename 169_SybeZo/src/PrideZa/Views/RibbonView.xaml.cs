@@ -22,7 +22,7 @@ namespace PrideZa.Views
 		private readonly IEventAggregator eventAggregator;
 		private readonly IRegionManager regionManager;
 
-		private IIdeaLogger ideaLogger = NLogLogger.GetLogger<RibbonView>();
+		private IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger(typeof(RibbonView).FullName);
 
 		public RibbonView(IEventAggregator ea, IRegionManager rm, IFileFolderDialogService dialogService)
 		{
@@ -64,7 +64,7 @@ namespace PrideZa.Views
 				// below.
 				if (radView.IsBackstageOpen)
 				{
-					ideaLogger?.Info(LogMessages.BackstageWasOpened);
+					ideaLogger?.LogInformation(LogMessages.BackstageWasOpened);
 				}
 
 				// Other modules learn of both opening and closing; only opening is logged.
@@ -76,7 +76,7 @@ namespace PrideZa.Views
 			}
 			catch (Exception ex)
 			{
-				ideaLogger?.Error(LogMessages.OnApplicationMenuOpenStateChanged, ex);
+				ideaLogger?.LogError(LogMessages.OnApplicationMenuOpenStateChanged, ex);
 				throw;
 			}
 		}
@@ -91,7 +91,7 @@ namespace PrideZa.Views
 				{
 					if (e.AddedItems[0] is IRibbonTab curTab)
 					{
-						ideaLogger?.Info(LogMessages.TabWasOpened(((RadRibbonTab)e.AddedItems[0]).Header));
+						ideaLogger?.LogInformation(LogMessages.TabWasOpened(((RadRibbonTab)e.AddedItems[0]).Header));
 
 						if (!string.IsNullOrEmpty(curTab.ToolBarName))
 						{
@@ -129,7 +129,7 @@ namespace PrideZa.Views
 			}
 			catch (Exception ex)
 			{
-				ideaLogger?.Error(LogMessages.OnRibbonTabSelectionChanged, ex);
+				ideaLogger?.LogError(LogMessages.OnRibbonTabSelectionChanged, ex);
 				throw;
 			}
 		}

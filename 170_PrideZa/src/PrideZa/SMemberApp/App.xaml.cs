@@ -37,8 +37,8 @@ namespace PrideZa.SMemberApp
         {
             // Logging starts before any Prism or container setup, so even an early failure gets a
             // start event.
-            ideaLogger = IdeaLoggerFactory.CreateLogger("");
-            ideaLogger.LogInformation(new ApplicationStartedEvent(), null);
+            ideaLogger = IdeaDiagnostics.GetLogger("");
+            ideaLogger.LogEventInformation(new ApplicationStartedEvent(), null);
         }
 
         /// <summary>
@@ -148,7 +148,7 @@ namespace PrideZa.SMemberApp
                 MessageBoxResult result2 = MessageBox.Show(msg, rs.GetString(nameof(Resource2.ErrCaption)), MessageBoxButton.OK, MessageBoxImage.Hand);
             }
 
-            ideaLogger.LogInformation(new ApplicationExitedEvent(e.ApplicationExitCode), null);
+            ideaLogger.LogEventInformation(new ApplicationExitedEvent(e.ApplicationExitCode), null);
         }
 
         protected override void OnStartup(StartupEventArgs e)
@@ -194,7 +194,7 @@ namespace PrideZa.SMemberApp
                     KeyValuePair<CountryCode, string> applyCode = editor.SelectedCode;
                     SMemberCommands.SetActiveCountryCode(applyCode.Key);
 
-                    string language = ApplicationBase.ideaWindowsInformationGetter.Language ?? System.Globalization.CultureInfo.CurrentUICulture.Name;
+                    string language = ApplicationBase.ideaWindowsInformationGetter.GetAppLocaleOverride() ?? System.Globalization.CultureInfo.CurrentUICulture.Name;
                     if (!string.IsNullOrEmpty(language))
                     {
                         try

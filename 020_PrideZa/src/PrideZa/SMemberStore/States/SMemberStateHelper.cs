@@ -23,7 +23,7 @@ namespace PrideZa.SMemberStore.States
 	/// </summary>
 	public static class SMemberStateHelper
 	{
-		private static readonly IIdeaLogger logger = LoggerFactory.CreateLogger(typeof(SMemberStateHelper));
+		private static readonly IIdeaLogger logger = IdeaDiagnostics.GetLogger(typeof(SMemberStateHelper).FullName);
 
 		/// <summary>
 		/// Initial state of most of the features of the SMemberEditor module.
@@ -290,7 +290,7 @@ namespace PrideZa.SMemberStore.States
 
 			if (subStructure == null)
 			{
-				logger.Debug("CurrentSubstructure is null. Returning null.");
+				logger.LogDebug("CurrentSubstructure is null. Returning null.");
 				return null;
 			}
 
@@ -298,11 +298,11 @@ namespace PrideZa.SMemberStore.States
 			// Negative ids mean no valid selection.
 			if (selectedItem == null || selectedItem.Id < 0)
 			{
-				logger.Debug($"SelectedItem: {selectedItem?.Id}. Returning null.");
+				logger.LogDebug($"SelectedItem: {selectedItem?.Id}. Returning null.");
 				return null;
 			}
 
-			logger?.Debug($"Selection type: {selectedItem.SelectionType} - Id: {selectedItem.Id}");
+			logger?.LogDebug($"Selection type: {selectedItem.SelectionType} - Id: {selectedItem.Id}");
 
 			IDesignMemberInSubStructure result;
 

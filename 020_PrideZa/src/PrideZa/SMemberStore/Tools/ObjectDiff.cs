@@ -69,7 +69,7 @@ namespace PrideZa.SMemberStore.Tools
     /// </summary>
     public static class ObjectDiffTools
     {
-        private static readonly IIdeaLogger Logger = IdeaLogger.Create(nameof(ObjectDiffTools));
+        private static readonly IIdeaLogger Logger = IdeaDiagnostics.GetLogger(nameof(ObjectDiffTools));
 
         /// <summary>
         /// Gets newly created ObjectDiff which contains changed properties from oldValue and newValue object.
@@ -128,7 +128,7 @@ namespace PrideZa.SMemberStore.Tools
             }
             catch (Exception ex)
             {
-                Logger.Error("Error in getting differences.", ex);
+                Logger.LogError("Error in getting differences.", ex);
             }
 
             return result;
@@ -175,7 +175,7 @@ namespace PrideZa.SMemberStore.Tools
             }
             catch (Exception ex)
             {
-                Logger.Error("Error in getting differences.", ex);
+                Logger.LogError("Error in getting differences.", ex);
             }
 
             return result;

@@ -30,7 +30,7 @@ namespace PrideZa.SMember.ViewModels.Structure.MemberOperations
 	/// </summary>
 	internal class MemberCutBeamViewModel : MemberOperationViewModelBase
 	{
-		IIdeaLogger ideaLogger = PrideZa.Diagnostics.Logger.GetLogger(typeof(SMemberDiagramViewModel));
+		IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger(typeof(SMemberDiagramViewModel).FullName);
 
 		/// <summary>
 		/// Bit that marks a connected beam id as a member segment; GetSmCollection keeps only ids
@@ -333,7 +333,7 @@ namespace PrideZa.SMember.ViewModels.Structure.MemberOperations
 
 				return;
 			}
-            ideaLogger.Warn("ModelPart." + nameof(AttributesModel.Material) + " reference is null.");
+            ideaLogger.LogWarning("ModelPart." + nameof(AttributesModel.Material) + " reference is null.");
 		}
 	}
 }

@@ -20,7 +20,7 @@ namespace PrideZa.SMember.ViewModels.Structure.MemberOperations
 {
     internal class MemberCutPlateViewModel : MemberOperationViewModelBase
     {
-        static readonly IIdeaLogger ideaLogger = PrideZa.Diagnostics.Logger.CreateLogger(typeof(MemberCutPlateViewModel));
+        static readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger(typeof(MemberCutPlateViewModel).FullName);
 
         private readonly int designMemberId;
 
@@ -241,7 +241,7 @@ namespace PrideZa.SMember.ViewModels.Structure.MemberOperations
             }
             else
             {
-                ideaLogger.Error("Method modification failed.");
+                ideaLogger.LogError("Method modification failed.");
             }
         }
     }

@@ -29,7 +29,7 @@ internal class MemberLongStifViewModel : MemberOperationViewModelBase
 
 	private readonly MemberLongitudinalStiffenerData mod;
 
-	private IIdeaLogger ideaLogger = PrideZa.Diagnostics.Logger.CreateFromCurrentAssembly();
+	private IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger(typeof(MemberLongStifViewModel).FullName);
 
 	public static readonly ListItemData[] WeldTypes = new ListItemData[5]
 	{
@@ -450,7 +450,7 @@ internal class MemberLongStifViewModel : MemberOperationViewModelBase
 		}
 		else
 		{
-			ideaLogger.Warn("Missing model", null);
+			ideaLogger.LogWarning("Missing model", null);
 		}
 	}
 }

@@ -46,7 +46,7 @@ namespace GALVENO.UI.Services.Prestress
     using SyneLin.MPRL;
     using SyneLin.StructModel.Libraries.ConstructionStage;
     using SyneLin.StructModel.Structure;
-    using PrideZa.Diagnostics.Checks;
+    using PrideZa.Diagnostics;
     using StructuralModelTools;
     using ConsistencyCheckPassedHandler = GALVENO.Concrete.SingleCheckProject.ConsistencyCheckPassedHandler;
 

@@ -12,7 +12,7 @@ namespace PrideZa.License.Services
     /// </summary>
     public class AccessToken : TokenBase
     {
-        private static readonly IIdeaLogger logger = LoggerFactory.CreateLogger("PrideZa.License.Services.AccessToken", LoggerCreationOptions.Lazy);
+        private static readonly IIdeaLogger logger = IdeaDiagnostics.GetLogger("PrideZa.License.Services.AccessToken", LoggerCreationOptions.Default);
 
         #region Properties
 

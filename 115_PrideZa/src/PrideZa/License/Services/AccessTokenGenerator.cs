@@ -23,7 +23,7 @@ namespace PrideZa.License.Services
 		/// The logger name is a new GUID per process, so log output from this class cannot be
 		/// matched by a fixed logger name.
 		/// </summary>
-		private static readonly IIdeaLogger log = LogManager.Create(Guid.NewGuid().ToString(), LoggerCreationOptions.Special);
+		private static readonly IIdeaLogger log = IdeaDiagnostics.GetLogger(Guid.NewGuid().ToString(), LoggerCreationOptions.Default);
 
 		public async Task<AccessToken?> GenerateNewAccessTokenAsync(CancellationToken cancellationToken)
 		{

@@ -17,7 +17,7 @@ namespace PrideZa.License.Services
             _tokenService = tokenService;
         }
 
-        private static readonly IIdeaLogger logger = LoggerFactory.CreateForType<RefreshTokenGenerator>();
+        private static readonly IIdeaLogger logger = IdeaDiagnostics.GetLogger(typeof(RefreshTokenGenerator).FullName);
         /// <summary>
         /// Returns both tokens from one renewal. The refresh token is requested first and the
         /// access token second, so the access token is acquired only after a new refresh token
@@ -25,14 +25,14 @@ namespace PrideZa.License.Services
         /// </summary>
         public async Task<(RefreshToken refreshToken, AccessToken accessToken)> RegenerateTokensAsync(CancellationToken cancellationToken)
         {
-            logger.Trace("Regenerating tokens");
+            logger.LogTrace("Regenerating tokens");
 
             RefreshToken refreshToken = await _tokenService.GenerateRefreshTokenAsync(cancellationToken).ConfigureAwait(false);
             // The token is written through string interpolation, so what appears in the log
             // depends on the token's string form.
-            logger.Trace($"Generated refresh token: {refreshToken}");
+            logger.LogTrace($"Generated refresh token: {refreshToken}");
             AccessToken accessToken = await _tokenService.AcquireAccessTokenAsync(cancellationToken).ConfigureAwait(false);
-            logger.Trace($"Acquired access token: {accessToken}");
+            logger.LogTrace($"Acquired access token: {accessToken}");
 
             return (refreshToken, accessToken);
         }

@@ -12,7 +12,7 @@ namespace PrideZa.License.Tools
     /// </summary>
     public class CrossProcessCommunication : ICrossProcessCommunication
     {
-        private static readonly IIdeaLogger logger = IdeaLogger.GetLogger();
+        private static readonly IIdeaLogger logger = IdeaDiagnostics.GetLogger(typeof(CrossProcessCommunication).FullName);
 
         #region WindowsBroadcastCommunication
         /// <summary>
@@ -37,20 +37,20 @@ namespace PrideZa.License.Tools
 
         public async Task CommunicateAsync(Func<ICrossProcessCommunicationData, Task> communicationAsyncAction, bool useLock = true)
         {
-            logger.Debug("CrossProcessCommunication.CommunicateAsync: start");
+            logger.LogDebug("CrossProcessCommunication.CommunicateAsync: start");
 
             // This runs while the cross-process mutex is held. The action reads and changes the
             // registration, and the list it leaves behind is returned to the mutex helper.
             async Task<List<int>> UpdateOtherProcessExistenceAsync(List<int> list)
             {
-                logger.Debug($"CrossProcessCommunication.UpdateOtherProcessExistenceAsync: start");
+                logger.LogDebug($"CrossProcessCommunication.UpdateOtherProcessExistenceAsync: start");
                 var dataObject = new ProcessRegistration(list);
 
-                logger.Debug("CrossProcessCommunication.UpdateOtherProcessExistenceAsync: communicationAsyncActionProvided");
+                logger.LogDebug("CrossProcessCommunication.UpdateOtherProcessExistenceAsync: communicationAsyncActionProvided");
 
                 await communicationAsyncAction(dataObject);
 
-                logger.Debug("CrossProcessCommunication.UpdateOtherProcessExistenceAsync: finish");
+                logger.LogDebug("CrossProcessCommunication.UpdateOtherProcessExistenceAsync: finish");
 
                 return await Task.FromResult(dataObject.GetProcessIds());
             }
@@ -60,7 +60,7 @@ namespace PrideZa.License.Tools
             // same time. When useLock is false, the lock is passed through to the helper as not
             // wanted.
             await Extensions.MutexExtensions.ExecuteWithMutexAsync<List<int>>(LicensingMutexes.CrossProcessCommunicationMutex, UpdateOtherProcessExistenceAsync, useLock);
-            logger.Debug("CrossProcessCommunication.CommunicateAsync: finished");
+            logger.LogDebug("CrossProcessCommunication.CommunicateAsync: finished");
         }
 
         public async Task WithAuthMutexAsync(Func<Task> action, bool useLock = true)
@@ -78,7 +78,7 @@ namespace PrideZa.License.Tools
 
         public void SendLicenseChangedBroadCast()
         {
-            logger.Debug("CrossProcessCommunication.SendLicenseChangedBroadCast");
+            logger.LogDebug("CrossProcessCommunication.SendLicenseChangedBroadCast");
             // RegisterWindowMessage gives the same id to every process that registers the same
             // name. This lets the windows of other instances recognise the message.
             uint message = RegisterWindowMessage(this.LicenseChangeBroadcastMessageName);
@@ -94,7 +94,7 @@ namespace PrideZa.License.Tools
         /// </summary>
         internal class ProcessRegistration : ICrossProcessCommunicationData
         {
-            private static readonly IIdeaLogger logger = IdeaLogger.GetLogger();
+            private static readonly IIdeaLogger logger = IdeaDiagnostics.GetLogger(typeof(ProcessRegistration).FullName);
 
             /// <summary>
             /// Position of the next license check timestamp in the list - IMPORTANT - changing this position
@@ -160,7 +160,7 @@ namespace PrideZa.License.Tools
                 // Slot 0 is the timestamp, so a count of 1 or less means no process is registered.
                 if (registeredProcessIds.Count <= 1) // we have to have at least time stamp and one app
                 {
-                    logger.Debug("General.GetIndexOfRegistration: no apps in list");
+                    logger.LogDebug("General.GetIndexOfRegistration: no apps in list");
                     return -1;
                 }
                 else
@@ -168,7 +168,7 @@ namespace PrideZa.License.Tools
                     // The search starts at index 1 so that the timestamp in slot 0 is never taken
                     // for a process id.
                     int result = registeredProcessIds.FindIndex(1, p => p == _thisProcessId);
-                    logger.Debug($"General.GetIndexOfRegistration: indexFound = {result}");
+                    logger.LogDebug($"General.GetIndexOfRegistration: indexFound = {result}");
                     return result;
                 }
             }
@@ -180,7 +180,7 @@ namespace PrideZa.License.Tools
             private bool GetThisProcessIsRegistered()
             {
                 var result = GetIndexOfRegistration() != -1;
-                logger.Debug($"General.GetThisProcessIsRegistered: {result}");
+                logger.LogDebug($"General.GetThisProcessIsRegistered: {result}");
                 return result;
             }
 
@@ -195,7 +195,7 @@ namespace PrideZa.License.Tools
                 {
                     if (value)
                     {
-                        logger.Debug($"General.SetThisProcessRegistered: not registered, we are creating registration for process {_thisProcessId}");
+                        logger.LogDebug($"General.SetThisProcessRegistered: not registered, we are creating registration for process {_thisProcessId}");
                         // New registrations go at the end, so a process only becomes leader once
                         // every process registered before it is gone.
                         registeredProcessIds.Add(_thisProcessId);
@@ -206,7 +206,7 @@ namespace PrideZa.License.Tools
                 {
                     if (!value)
                     {
-                        logger.Debug($"General.SetThisProcessRegistered: registered, we are removing the record of process {_thisProcessId}");
+                        logger.LogDebug($"General.SetThisProcessRegistered: registered, we are removing the record of process {_thisProcessId}");
                         registeredProcessIds.Remove(_thisProcessId);
                     }
                     // else - it's ok, doing nothing(?)                
@@ -223,7 +223,7 @@ namespace PrideZa.License.Tools
                 // leader removes itself, the next registered process moves into index 1 and takes
                 // over.
                 var result = GetIndexOfRegistration() == 1;
-                logger.Debug($"General.ThisProcessIsMaster {result}");
+                logger.LogDebug($"General.ThisProcessIsMaster {result}");
                 return result;
             }
 

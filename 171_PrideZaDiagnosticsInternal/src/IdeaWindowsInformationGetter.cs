@@ -1,0 +1,32 @@
+using Microsoft.Win32;
+
+using System;
+
+namespace PrideZa.Diagnostics.Internal;
+
+/// <summary>
+/// Reads what Windows keeps for the user about the program: the language that the user chose for
+/// it, which overrides the program's own setting.
+/// </summary>
+public class IdeaWindowsInformationGetter
+{
+    private const string SettingsKey = @"Software\PrideZa";
+
+    /// <summary>
+    /// The language the user chose for the programs (HKCU\Software\PrideZa, value Language), or
+    /// null when none is chosen, so that the caller falls back to its own setting.
+    /// </summary>
+    public string GetAppLocaleOverride()
+    {
+        try
+        {
+            using RegistryKey key = Registry.CurrentUser.OpenSubKey(SettingsKey);
+            string language = key?.GetValue("Language") as string;
+            return string.IsNullOrWhiteSpace(language) ? null : language;
+        }
+        catch (Exception)
+        {
+            return null;
+        }
+    }
+}

@@ -1,0 +1,33 @@
+namespace PrideZa.Diagnostics
+{
+    /// <summary>
+    /// A named logger. Each call writes one line (time, level, logger name, message, exception)
+    /// to the log that <see cref="IdeaDiagnostics"/> set up. The arguments after the message are
+    /// the exception that is logged with it, and the values of the message's placeholders
+    /// ("{Name}" or "{0}"), in their order.
+    /// </summary>
+    public interface IIdeaLogger
+    {
+        void LogTrace(string message, params object[] args);
+
+        void LogDebug(string message, params object[] args);
+
+        void LogInformation(string message, params object[] args);
+
+        void LogWarning(string message, params object[] args);
+
+        void LogError(string message, params object[] args);
+
+        void LogCritical(string message, params object[] args);
+
+        /// <summary>
+        /// Logs what the user or the program did, with the screen it happened on where one is given.
+        /// </summary>
+        void LogEventInformation(IdeaEvent ideaEvent, string screenName = null, string screenClass = null);
+
+        /// <summary>
+        /// Logs that the user was shown the named screen or dialog.
+        /// </summary>
+        void LogScreenViewInformation(string screenName);
+    }
+}

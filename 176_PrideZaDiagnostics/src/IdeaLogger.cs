@@ -1,0 +1,58 @@
+namespace PrideZa.Diagnostics
+{
+    using System;
+    using System.Linq;
+    using System.Text.RegularExpressions;
+
+    /// <summary>
+    /// The logger that <see cref="IdeaDiagnostics.GetLogger"/> hands out: it writes its lines
+    /// through <see cref="IdeaDiagnostics.Write"/> under its own name.
+    /// </summary>
+    public class IdeaLogger : IIdeaLogger
+    {
+        public IdeaLogger(string name)
+        {
+            Name = name ?? string.Empty;
+        }
+
+        public string Name { get; }
+
+        public void LogTrace(string message, params object[] args) => Write("TRACE", message, args);
+
+        public void LogDebug(string message, params object[] args) => Write("DEBUG", message, args);
+
+        public void LogInformation(string message, params object[] args) => Write("INFO", message, args);
+
+        public void LogWarning(string message, params object[] args) => Write("WARN", message, args);
+
+        public void LogError(string message, params object[] args) => Write("ERROR", message, args);
+
+        public void LogCritical(string message, params object[] args) => Write("FATAL", message, args);
+
+        public void LogEventInformation(IdeaEvent ideaEvent, string screenName = null, string screenClass = null)
+        {
+            string message = "Event " + ideaEvent;
+            if (!string.IsNullOrEmpty(screenName))
+            {
+                message += $" (screen {screenName}{(string.IsNullOrEmpty(screenClass) ? string.Empty : ", " + screenClass)})";
+            }
+
+            IdeaDiagnostics.Write("INFO", Name, message, null);
+        }
+
+        public void LogScreenViewInformation(string screenName) => IdeaDiagnostics.Write("INFO", Name, "Screen view " + screenName, null);
+
+        private void Write(string level, string message, object[] args)
+        {
+            Exception ex = args?.OfType<Exception>().FirstOrDefault();
+            object[] values = args?.Where(a => a != null && !(a is Exception)).ToArray() ?? new object[0];
+            if (values.Length > 0 && message != null)
+            {
+                int next = 0;
+                message = Regex.Replace(message, @"\{[^{}]+\}", m => next < values.Length ? Convert.ToString(values[next++]) : m.Value);
+            }
+
+            IdeaDiagnostics.Write(level, Name, message, ex);
+        }
+    }
+}
