@@ -19,11 +19,7 @@ namespace BracketModelerApp
 		/// Created in a static initializer, so diagnostics begin before any App instance exists and
 		/// end in OnExit.
 		/// </summary>
-		private static IDisposable ideaDiagnostics = IdeaClientDiagnostics.Factory.Create(
-			clientName: "BM",
-			isOpenTelemetryEnabled: false,
-			isDistributedTraceDumpEnabled: true,
-			ideaWindowsInformationGetter: WsApp.ideaWindowsInformationGetter);
+		private static IDisposable ideaDiagnostics = IdeaDiagnostics.Init("BM", ideaWindowsInformationGetter: WsApp.ideaWindowsInformationGetter);
 
 		static App()
 		{

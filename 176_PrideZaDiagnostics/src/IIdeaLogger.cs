@@ -1,5 +1,7 @@
 namespace PrideZa.Diagnostics
 {
+    using System;
+
     /// <summary>
     /// A named logger. Each call writes one line (time, level, logger name, message, exception)
     /// to the log that <see cref="IdeaDiagnostics"/> set up. The arguments after the message are
@@ -8,6 +10,16 @@ namespace PrideZa.Diagnostics
     /// </summary>
     public interface IIdeaLogger
     {
+        /// <summary>
+        /// Whether debug lines are written; the log keeps every level.
+        /// </summary>
+        bool IsDebugEnabled { get; }
+
+        /// <summary>
+        /// Whether trace lines are written; the log keeps every level.
+        /// </summary>
+        bool IsTraceEnabled { get; }
+
         void LogTrace(string message, params object[] args);
 
         void LogDebug(string message, params object[] args);
@@ -24,6 +36,12 @@ namespace PrideZa.Diagnostics
         /// Logs what the user or the program did, with the screen it happened on where one is given.
         /// </summary>
         void LogEventInformation(IdeaEvent ideaEvent, string screenName = null, string screenClass = null);
+
+        /// <summary>
+        /// Writes a trace line as the method starts and another, with the time it took, when the
+        /// returned scope is disposed.
+        /// </summary>
+        IDisposable StartMethod(string methodName);
 
         /// <summary>
         /// Logs that the user was shown the named screen or dialog.

@@ -6,6 +6,7 @@ namespace PrideZa.Diagnostics
     using System.IO;
     using System.Reflection;
     using System.Text;
+    using System.Threading;
     using PrideZa.Diagnostics.Internal;
 
     /// <summary>
@@ -16,19 +17,21 @@ namespace PrideZa.Diagnostics
     /// The error-reporting service that the programs name (a Sentry DSN) is not contacted: errors go
     /// to the log file only.
     /// </summary>
-    public sealed class IdeaDiagnostics : IIdeaDiagnostics
+    public sealed class IdeaDiagnostics : IIdeaDiagnostics, IIdeaDiagnosticsSettings
     {
         public const string DefaultLogFileName = "PrideZa.log";
 
         private static readonly object SyncRoot = new object();
         private static readonly Dictionary<string, string> GlobalScopeTags = new Dictionary<string, string>();
         private static IdeaDiagnostics current;
+        private static int uniqueNameCount;
 
         private StreamWriter writer;
 
-        private IdeaDiagnostics(string logFilePath)
+        private IdeaDiagnostics(string logFilePath, bool exposedLogEnabled)
         {
             LogFilePath = logFilePath;
+            ExposedLogEnabled = exposedLogEnabled;
             Directory.CreateDirectory(Path.GetDirectoryName(logFilePath));
             var stream = new FileStream(logFilePath, FileMode.Append, FileAccess.Write, FileShare.ReadWrite | FileShare.Delete);
             writer = new StreamWriter(stream, new UTF8Encoding(false)) { AutoFlush = true };
@@ -42,14 +45,31 @@ namespace PrideZa.Diagnostics
 
         public string LogFilePath { get; }
 
+        public bool ExposedLogEnabled { get; }
+
+        /// <summary>
+        /// The diagnostics that the running program set up, or null.
+        /// </summary>
+        internal static IdeaDiagnostics Current
+        {
+            get
+            {
+                lock (SyncRoot)
+                {
+                    return current;
+                }
+            }
+        }
+
         /// <summary>
         /// Opens the program's log: <paramref name="fileName"/> in <see cref="DefaultLogFolder"/>, or
         /// the path itself where it is rooted; a name without an extension gets ".log". It stays the
-        /// log of every logger until the returned object is disposed. The error-reporting settings
+        /// log of every logger until the returned object is disposed. <paramref name="exposedLogEnabled"/>
+        /// asks for the detailed log (see <see cref="IdeaLogConfiguration"/>). The error-reporting settings
         /// (<paramref name="sentryDsn"/> and the options after it) and the log of the diagnostics
         /// pipe (<paramref name="ideaWcfLogFilePath"/>) belong to services that are not run here.
         /// </summary>
-        public static IIdeaDiagnostics Init(string fileName, bool isDebug = false, string sentryDsn = null, bool sendErrorReports = false, string applicationName = null, string settingFilePath = null, bool logUnhandledExceptions = false, IdeaWindowsInformationGetter ideaWindowsInformationGetter = null, string ideaWcfLogFilePath = null, params object[] errorReportingOptions)
+        public static IIdeaDiagnostics Init(string fileName, bool exposedLogEnabled = false, string sentryDsn = null, bool sendErrorReports = false, string applicationName = null, string settingFilePath = null, bool logUnhandledExceptions = false, IdeaWindowsInformationGetter ideaWindowsInformationGetter = null, string ideaWcfLogFilePath = null, params object[] errorReportingOptions)
         {
             string name = string.IsNullOrEmpty(fileName) ? DefaultLogFileName : fileName;
             if (!Path.HasExtension(name))
@@ -57,7 +77,7 @@ namespace PrideZa.Diagnostics
                 name += ".log";
             }
 
-            var diagnostics = new IdeaDiagnostics(Path.IsPathRooted(name) ? name : Path.Combine(DefaultLogFolder, name));
+            var diagnostics = new IdeaDiagnostics(Path.IsPathRooted(name) ? name : Path.Combine(DefaultLogFolder, name), exposedLogEnabled);
             IdeaDiagnostics previous;
             lock (SyncRoot)
             {
@@ -72,6 +92,11 @@ namespace PrideZa.Diagnostics
 
         public static IIdeaLogger GetLogger(string name, LoggerCreationOptions options = LoggerCreationOptions.None)
         {
+            if (options == LoggerCreationOptions.EnsureUniqueName)
+            {
+                name += "#" + Interlocked.Increment(ref uniqueNameCount).ToString(CultureInfo.InvariantCulture);
+            }
+
             return new IdeaLogger(name);
         }
 

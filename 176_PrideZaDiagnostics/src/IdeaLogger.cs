@@ -17,6 +17,10 @@ namespace PrideZa.Diagnostics
 
         public string Name { get; }
 
+        public bool IsDebugEnabled => true;
+
+        public bool IsTraceEnabled => true;
+
         public void LogTrace(string message, params object[] args) => Write("TRACE", message, args);
 
         public void LogDebug(string message, params object[] args) => Write("DEBUG", message, args);
@@ -42,6 +46,12 @@ namespace PrideZa.Diagnostics
 
         public void LogScreenViewInformation(string screenName) => IdeaDiagnostics.Write("INFO", Name, "Screen view " + screenName, null);
 
+        public IDisposable StartMethod(string methodName)
+        {
+            LogTrace($"{methodName} started");
+            return new MethodScope(this, methodName);
+        }
+
         private void Write(string level, string message, object[] args)
         {
             Exception ex = args?.OfType<Exception>().FirstOrDefault();
@@ -53,6 +63,24 @@ namespace PrideZa.Diagnostics
             }
 
             IdeaDiagnostics.Write(level, Name, message, ex);
+        }
+
+        private sealed class MethodScope : IDisposable
+        {
+            private readonly IdeaLogger logger;
+            private readonly string methodName;
+            private readonly System.Diagnostics.Stopwatch stopwatch = System.Diagnostics.Stopwatch.StartNew();
+
+            public MethodScope(IdeaLogger logger, string methodName)
+            {
+                this.logger = logger;
+                this.methodName = methodName;
+            }
+
+            public void Dispose()
+            {
+                logger.LogTrace($"{methodName} ended after {stopwatch.ElapsedMilliseconds} ms");
+            }
         }
     }
 }

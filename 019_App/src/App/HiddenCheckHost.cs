@@ -25,7 +25,7 @@ namespace App
 		private static void StartService(string[] args)
 		{
 			Console.WriteLine("Starting PrideZa.ConnHiddenCalculator.exe");
-			IDisposable disposable = Logger.LogIdeaEvent("ConnHiddenCalc", "PrideZa.ConnHiddenCalculator.Start", loggingEnabled: true, logProcess: true, includeDuration: true, logMachineInfo: true, includePrefix: false, null, null, null, null);
+			IDisposable disposable = IdeaDiagnostics.Init("ConnHiddenCalc");
 			try
 			{
 				_logger = IdeaDiagnostics.GetLogger("PrideZa.ConnHiddenCalculator.exe", LoggerCreationOptions.None);
@@ -82,7 +82,7 @@ namespace App
 							process.EnableRaisingEvents = true;
 							process.Exited += new EventHandler(Process_Exited);
 							_logger.LogTrace(string.Format("{0} start monitoring PID={1}", process.ProcessName, (object)process.Id), null);
-							Logger.LogInfoMessage(text);
+							_logger.LogInformation(text);
 						}
 						catch (Exception exception)
 						{

@@ -31,7 +31,7 @@ namespace PrideZa.SMember.Services
         /// </summary>
         public void CloseSession()
         {
-            this.TelemetryReporter = new DefaultProjItemTelemetryReporter(null, null);
+            this.TelemetryReporter = new ProjItemTelemetryReporter(null, null);
 
             if (this.TelemetryReporter != null)
             {
@@ -67,11 +67,11 @@ namespace PrideZa.SMember.Services
 
             // The storage file is read from inside that per-substructure folder, which the lines
             // above create if it is absent.
-            var itemTelemetry = ProjItemsTelemetryStorage.Load(new FileInfo(Path.Combine(networkId, ProjItemsTelemetryStorage.TelemetryFileName)));
+            var itemTelemetry = ProjItemsTelemetryStorage.Open(new FileInfo(Path.Combine(networkId, ProjItemsTelemetryStorage.TelemetryFileName)));
 
             var reporter = new ProjectTelemetryLogger(null);
 
-            this.TelemetryReporter = new DefaultProjItemTelemetryReporter(itemTelemetry, reporter);
+            this.TelemetryReporter = new ProjItemTelemetryReporter(itemTelemetry, reporter);
         }
     }
 }

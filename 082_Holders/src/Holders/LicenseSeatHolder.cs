@@ -19,7 +19,7 @@ namespace Holders
 		{
 			// Field initializers run before the constructor body, so this replaces the logger
 			// already built by the initializer.
-			logger = MarkerBeta.Invoke(StringStore.Get(560), LoggerCreationOptions.LogToFileAsync);
+			logger = MarkerBeta.Invoke(StringStore.Get(560), LoggerCreationOptions.Default);
 			ReservationContext context = new ReservationContext();
 			context.ProductCode = productCode;
 			context.SeatOwner = seatOwner;
@@ -29,7 +29,7 @@ namespace Holders
 			SingletonHolder86.Call(InstanceHolder005.Invoke(new Func<Task>(context.ReserveSeatAsync)));
 		}
 
-		private readonly IIdeaLogger logger = MarkerBeta.Invoke(StringStore.Get(560), LoggerCreationOptions.LogToFileAsync);
+		private readonly IIdeaLogger logger = MarkerBeta.Invoke(StringStore.Get(560), LoggerCreationOptions.Default);
 
 		internal LicenseSeatHolder()
 		{

@@ -30,7 +30,7 @@ namespace SyneLin.WsBase
 
 
     #region logger
-    private static IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("ws.base.gui.main", LoggerCreationOptions.CreateAsync);
+    private static IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("ws.base.gui.main", LoggerCreationOptions.Default);
 
     #endregion logger
 

@@ -12,7 +12,7 @@ namespace ConDesignBrowserUI.View
     /// </summary>
     public partial class ManagerDlg
     {
-        static readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("con.browser.managerdlg", LoggerCreationOptions.Shared);
+        static readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("con.browser.managerdlg", LoggerCreationOptions.Default);
 
         /// <summary>
         /// Constructor

@@ -20,7 +20,7 @@ namespace ConDesignBrowserUI.ViewModel
 	{
 		#region Static fields
 
-		private static readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("condesignproposer.ui", LoggerCreationOptions.ChangeIdeaContext);
+		private static readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("condesignproposer.ui", LoggerCreationOptions.Default);
 
 		#endregion
 

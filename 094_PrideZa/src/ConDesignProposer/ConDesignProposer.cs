@@ -14,7 +14,7 @@ namespace PrideZa.ConDesignProposer
         /// <summary>
         /// Logger.
         /// </summary>
-        private static readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("condesignproposer", LoggerCreationOptions.Global);
+        private static readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("condesignproposer", LoggerCreationOptions.Default);
 
         /// <summary>
         /// Name of the Connection design set folder.

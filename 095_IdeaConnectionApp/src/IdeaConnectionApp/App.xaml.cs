@@ -89,7 +89,7 @@ namespace IdeaConnectionApp
                 .AddErrorHandler()
                 .AddLogging("ConnectionBrowserCloudClient", LoggerCreationOptions.Default);
 
-            logger.LogEvent(ApplicationInfo.GetStartupInfo(), null, null);
+            logger.LogEventInformation(new ApplicationStartedEvent(), null, null);
 
             ApplicationInfo.SetApplicationName("Connection");
             ApplicationInfo.SetProcessType("Wpf");
@@ -361,7 +361,7 @@ namespace IdeaConnectionApp
             // exit has been logged.
             base.OnExit(e);
             ExitCodeLogger.Log(e, logger);
-            logger.LogEvent(ApplicationInfo.GetExitInfo(e.ApplicationExitCode), null, null);
+            logger.LogEventInformation(new ApplicationExitedEvent(e.ApplicationExitCode), null, null);
             subscription.Dispose();
             subscription = null;
         }

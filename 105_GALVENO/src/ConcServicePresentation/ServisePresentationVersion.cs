@@ -105,7 +105,7 @@ namespace GALVENO.ConcServicePresentation
 
 	internal static partial class ToolbarProvider
 	{
-		private static IIdeaLogger logger = ConnectionContext.ReplaceMenuItem(StubDictionary.ReplaceMenuItem(95), LoggerCreationOptions.NoOption);
+		private static IIdeaLogger logger = ConnectionContext.ReplaceMenuItem(StubDictionary.ReplaceMenuItem(95), LoggerCreationOptions.Default);
 
 		/// <summary>
 		/// Returns true only if all eleven feature ids are set. A missing table or any unset id

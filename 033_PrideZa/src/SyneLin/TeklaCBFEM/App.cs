@@ -21,7 +21,7 @@ namespace SyneLin.TeklaCBFEM
         public App()
         {
             //it is necessary to initialize logger there to load the logger configuration before the first use
-            idisposable = IdeaDiagnostics.Init("SyneLinCbfemToolGUI.log");
+            idisposable = IdeaDiagnostics.Init("SyneLinCbfemToolGUI.log", exposedLogEnabled: System.Diagnostics.Debugger.IsAttached);
 
             String l = "";
 

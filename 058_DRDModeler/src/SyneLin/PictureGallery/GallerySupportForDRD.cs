@@ -26,6 +26,7 @@ using DRDModeler.Properties;
 using CI.DataModel;
 using SyneLin.IdeaProject;
 using Shell;
+using PrideZa.Diagnostics;
 
 namespace SyneLin.PictureGallery
 {

@@ -20,7 +20,7 @@ namespace SyneLin.TeklaLink
 	{
 		private readonly string projectFileName;
 
-		private IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("prideza.teklalink.agataprojecttoIOM", LoggerCreationOptions.none);
+		private IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("prideza.teklalink.agataprojecttoIOM", LoggerCreationOptions.None);
 
 		public IxvolixProjectToIOM(string projectFileName)
 		{

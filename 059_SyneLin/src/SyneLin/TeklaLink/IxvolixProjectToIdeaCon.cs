@@ -33,7 +33,7 @@ namespace SyneLin.TeklaLink
 	{
 		private readonly string projectFileName;
 
-		private static IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("prideza.teklalink.agataprojectideacon", LoggerCreationOptions.none);
+		private static IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("prideza.teklalink.agataprojectideacon", LoggerCreationOptions.None);
 
 		public IxvolixProjectToIdeaCon(string projectFileName)
 		{

@@ -7,7 +7,6 @@ using SyneLin.OpenModel;
 using SyneLin.OpenModel.Result;
 using SyneLin.Tekla.InputGUI;
 using PrideZa.OpenModelLink;
-using Logger;
 using Tekla.Structures.Model;
 using Tekla.Structures.Model.Operations;
 using SyneLin.WsLibCssService;

@@ -1,6 +1,5 @@
 using System;
 using System.Windows;
-using Logger;
 using Tekla.Structures;
 using Tekla.Structures.Geometry3d;
 using Tekla.Structures.Model;

@@ -13,7 +13,7 @@ public string TempConCheckResultsString{get; set;}
 static BIMLinkIDEA()
 {
 s_logger=PrideZa.Diagnostics.IdeaDiagnostics.GetLogger("BIMLinkIDEA");
-using (System.IDisposable scope=PrideZa.Diagnostics.IdeaLogger.NewTraceScope(string.Empty))
+using (System.IDisposable scope=s_logger.StartMethod(string.Empty))
 {
     try
     {

@@ -708,7 +708,7 @@ namespace ConModeler.PlugIn.NewConItemWizard
                     // "|".
                     string ideaCustomer = wizardUsed + "|" + mySelectedProject.ProjectItemID;
 
-                    reporter.Wizard(data.Header.ConnectionID.ToString(), PrideZa.Diagnostics.ProjectType.CON, data.Header.DesignCode.ToString(), ideaCustomer);
+                    reporter.Wizard(data.Header.ConnectionID.ToString(), PrideZa.Diagnostics.ProjectType.Conn, data.Header.DesignCode.ToString(), ideaCustomer);
                     dal.CreateThumbnail();
                     this.OnFinished?.Invoke();
 

@@ -14,7 +14,7 @@ namespace SyneLin.LTools
     /// </summary>
     internal static class Corrupted
     {
-        private static IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("tools", LoggerCreationOptions.ForcedCustom);
+        private static IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("tools", LoggerCreationOptions.Default);
 
         /// <summary>
         /// Failures are logged and not rethrown, so the caller continues either way.

@@ -10,7 +10,6 @@ using System.Threading;
 using System.Windows;
 
 using PrideZa.Diagnostics;
-using PrideZa.Common.Diagnostics;
 using CI.Geometry2D;
 using Singletons;
 

@@ -11,7 +11,6 @@ using ConModeler.Data;
 using SyneLin.ConnectionService.Service;
 using SyneLin.OpenModel.Result;
 using PrideZa.CADCommon;
-using PrideZa.AdvanceSteel.Diagnostics;
 using PrideZa.Diagnostics;
 
 namespace PrideZa.AdvanceSteel

@@ -15,7 +15,6 @@ using SyneLin.Controls.Html;
 using SyneLin.ImportUI;
 using PrideZa.AppErrorHandler;
 using PrideZa.AppErrorHandler.Interfaces;
-using PrideZa.AppErrorHandler.WpfCommands;
 using PrideZa.Diagnostics;
 using Prism.Regions;
 using System;

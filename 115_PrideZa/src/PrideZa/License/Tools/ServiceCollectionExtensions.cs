@@ -63,7 +63,7 @@ namespace PrideZa.License.Tools
                                     httpClient => httpClient.BaseAddress = new Uri(authUrl))
 							.AddTransientHttpErrorPolicy(policyBuilder => policyBuilder.WaitAndRetryAsync(Backoff.DecorrelatedJitterBackoffV2(TimeSpan.FromSeconds(1), 3)))
 							.AddDiagnosticsScopeHandler()
-							.AddHttpLogging("AuthenticationWebServiceClient", LoggerCreationOptions.Http)
+							.AddHttpLogging("AuthenticationWebServiceClient", LoggerCreationOptions.Default)
 							.AddDefaultPolicyHandler();
 
             // The token refresh handler sits inside the retry policy, so each retried request goes
@@ -73,7 +73,7 @@ namespace PrideZa.License.Tools
 							.AddTransientHttpErrorPolicy(policyBuilder => policyBuilder.WaitAndRetryAsync(Backoff.DecorrelatedJitterBackoffV2(TimeSpan.FromSeconds(1), 3)))
 							.AddDiagnosticsScopeHandler()
                             .AddAuthenticationHttpMessageHandler()
-							.AddHttpLogging("AccountApiWebServiceClient", LoggerCreationOptions.Http)
+							.AddHttpLogging("AccountApiWebServiceClient", LoggerCreationOptions.Default)
 							.AddDefaultPolicyHandler();
 
             //DI for xml storage with Seat configs
