@@ -1,5 +1,11 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Http;
+using System.Threading;
+using System.Threading.Tasks;
+using Microsoft.Extensions.DependencyInjection;
+using PrideZa.Common;
 using PrideZa.Diagnostics;
 using Xunit;
 
@@ -43,19 +49,47 @@ namespace Tests
 			File.Delete(path);
 		}
 
-		// The values after a message fill its placeholders in order, and an exception among them is
-		// written after the line rather than into it.
+		private sealed class StubServer : HttpMessageHandler
+		{
+			protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+			{
+				if (request.RequestUri.AbsolutePath.EndsWith("/down"))
+				{
+					throw new HttpRequestException("no route to host");
+				}
+
+				return Task.FromResult(new HttpResponseMessage(HttpStatusCode.OK));
+			}
+		}
+
+		// An HTTP client built as the version check builds it logs each request and its response,
+		// with the request's values in the message, and logs a failed request before it rethrows.
 		[Fact]
-		public void MessageValuesFillThePlaceholdersInOrder()
+		public void HttpClientOfTheVersionCheckLogsItsRequests()
 		{
 			string path = Path.Combine(Path.GetTempPath(), "diagnostics-test-" + Guid.NewGuid().ToString("N") + ".log");
+			IServiceCollection services = new ServiceCollection();
+			services.AddHttpClient("version", c => c.BaseAddress = new Uri("http://version.test/"))
+				.AddCorrelationIdEnricher()
+				.AddRequestLogger("wsbase.version.httprequest")
+				.ConfigurePrimaryHttpMessageHandler(() => new StubServer());
+			services.AddCommonServices();
+
 			using (IdeaDiagnostics.Init(path))
+			using (ServiceProvider provider = services.BuildServiceProvider())
 			{
-				IdeaDiagnostics.GetLogger("http.auth.handler").LogDebug("HTTP response {ResponseStatusCode} ({ResponseStatus}) for request with id '{CorrelationId}'.", 401, "Unauthorized", new TimeoutException("late"), "c-1");
+				HttpClient client = provider.GetRequiredService<IHttpClientFactory>().CreateClient("version");
+				Assert.Equal(HttpStatusCode.OK, client.GetAsync("api/latest").Result.StatusCode);
+				var failure = Assert.Throws<AggregateException>(() => client.GetAsync("api/down").Result);
+				Assert.IsType<HttpRequestException>(failure.InnerException);
 			}
 
 			string log = ReadLog(path);
-			Assert.Contains("DEBUG http.auth.handler: HTTP response 401 (Unauthorized) for request with id 'c-1'." + Environment.NewLine + "System.TimeoutException: late", log);
+			Assert.Contains("DEBUG wsbase.version.httprequest#", log);
+			Assert.Contains(": Sending HTTP request GET 'http://version.test/api/latest' with id '", log);
+			Assert.Contains(": Received HTTP response 200 (OK) for HTTP request GET 'http://version.test/api/latest' with id '", log);
+			Assert.Contains(": Processing of the HTTP request GET 'http://version.test/api/down' with id '", log);
+			Assert.Contains("failed with error 'no route to host' (HttpRequestException)", log);
 			File.Delete(path);
 		}
 	}

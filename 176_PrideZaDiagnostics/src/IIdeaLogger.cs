@@ -30,6 +30,11 @@ namespace PrideZa.Diagnostics
 
         void LogError(string message, params object[] args);
 
+        /// <summary>
+        /// Logs the exception as an error, with its message as the line's message.
+        /// </summary>
+        void LogError(Exception exception);
+
         void LogCritical(string message, params object[] args);
 
         /// <summary>

@@ -64,12 +64,16 @@ namespace PrideZa.Diagnostics
         /// <summary>
         /// Opens the program's log: <paramref name="fileName"/> in <see cref="DefaultLogFolder"/>, or
         /// the path itself where it is rooted; a name without an extension gets ".log". It stays the
-        /// log of every logger until the returned object is disposed. <paramref name="exposedLogEnabled"/>
-        /// asks for the detailed log (see <see cref="IdeaLogConfiguration"/>). The error-reporting settings
-        /// (<paramref name="sentryDsn"/> and the options after it) and the log of the diagnostics
-        /// pipe (<paramref name="ideaWcfLogFilePath"/>) belong to services that are not run here.
+        /// log of every logger until the returned object is disposed, and its first line names
+        /// <paramref name="applicationName"/>. <paramref name="exposedLogEnabled"/> asks for the
+        /// detailed log (see <see cref="IdeaLogConfiguration"/>). The settings of the error-reporting
+        /// service (<paramref name="sentryDsn"/>, <paramref name="sendErrorReports"/>,
+        /// <paramref name="sendSessionReports"/>, <paramref name="settingFilePath"/>, the Windows
+        /// information for its reports and <paramref name="errorReportingOptions"/>) and the log of
+        /// the diagnostics pipe (<paramref name="ideaWcfLogFilePath"/>) belong to services that are
+        /// not run here.
         /// </summary>
-        public static IIdeaDiagnostics Init(string fileName, bool exposedLogEnabled = false, string sentryDsn = null, bool sendErrorReports = false, string applicationName = null, string settingFilePath = null, bool logUnhandledExceptions = false, IdeaWindowsInformationGetter ideaWindowsInformationGetter = null, string ideaWcfLogFilePath = null, params object[] errorReportingOptions)
+        public static IIdeaDiagnostics Init(string fileName, bool exposedLogEnabled = false, string sentryDsn = null, bool sendErrorReports = false, string applicationName = null, string settingFilePath = null, bool sendSessionReports = false, IdeaWindowsInformationGetter ideaWindowsInformationGetter = null, string ideaWcfLogFilePath = null, params object[] errorReportingOptions)
         {
             string name = string.IsNullOrEmpty(fileName) ? DefaultLogFileName : fileName;
             if (!Path.HasExtension(name))

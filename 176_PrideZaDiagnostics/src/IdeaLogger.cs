@@ -31,6 +31,8 @@ namespace PrideZa.Diagnostics
 
         public void LogError(string message, params object[] args) => Write("ERROR", message, args);
 
+        public void LogError(Exception exception) => IdeaDiagnostics.Write("ERROR", Name, exception?.Message, exception);
+
         public void LogCritical(string message, params object[] args) => Write("FATAL", message, args);
 
         public void LogEventInformation(IdeaEvent ideaEvent, string screenName = null, string screenClass = null)
