@@ -87,7 +87,7 @@ namespace PrideZa
 		protected override void OnExit(ExitEventArgs e)
 		{
 			base.OnExit(e);
-			LogUtils.FlushAndDispose(lh);
+			lh.Dispose();
 			lh = null;
 		}
 

@@ -350,7 +350,7 @@ namespace IdeaConnectionApp
             }
             catch (Exception ex)
             {
-                int exitCode = ErrorMessageHelper.ShowAndLog(ex, logger);
+                int exitCode = ErrorMessageHelper.HandleApplicationStartupException(ex, logger);
                 Shutdown(exitCode);
             }
         }
