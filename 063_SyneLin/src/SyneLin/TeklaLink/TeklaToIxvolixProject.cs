@@ -1,6 +1,5 @@
 using System;
 using System.Windows;
-using Logger;
 using Tekla.Structures;
 using Tekla.Structures.Geometry3d;
 using Tekla.Structures.Model;
@@ -35,7 +34,7 @@ namespace SyneLin.TeklaLink
         /// <summary>
         /// The idea logger
         /// </summary>
-        private IIdeaLogger ideaLogger = IdeaLogger.CreateIdeaLogger(typeof(TeklaToIxvolixProject).ToString());
+        private IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger(typeof(TeklaToIxvolixProject).ToString());
 
         /// <summary>
         /// Initializes a new instance of the <see cref="TeklaToIxvolixProject" /> class.

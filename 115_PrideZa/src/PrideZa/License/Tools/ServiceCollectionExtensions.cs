@@ -51,8 +51,8 @@ namespace PrideZa.License.Tools
               ? (isLocalRequest ? RELEASE_AUTH_URL : STAGING_AUTH_URL)
               : authServiceUrl;
 
-            _logger.Info("Using AUTH service URL: " + authUrl + ".");
-			_logger.Info("Using account API service URL: " + accountApiUrl + ".");
+            _logger.LogInformation("Using AUTH service URL: " + authUrl + ".");
+			_logger.LogInformation("Using account API service URL: " + accountApiUrl + ".");
 
 
             // Handlers run in the order added, so the retry policy is outermost. Each retry passes
@@ -63,7 +63,7 @@ namespace PrideZa.License.Tools
                                     httpClient => httpClient.BaseAddress = new Uri(authUrl))
 							.AddTransientHttpErrorPolicy(policyBuilder => policyBuilder.WaitAndRetryAsync(Backoff.DecorrelatedJitterBackoffV2(TimeSpan.FromSeconds(1), 3)))
 							.AddDiagnosticsScopeHandler()
-							.AddHttpLogging("AuthenticationWebServiceClient", LoggerCreationOptions.Http)
+							.AddHttpLogging("AuthenticationWebServiceClient", LoggerCreationOptions.Default)
 							.AddDefaultPolicyHandler();
 
             // The token refresh handler sits inside the retry policy, so each retried request goes
@@ -73,7 +73,7 @@ namespace PrideZa.License.Tools
 							.AddTransientHttpErrorPolicy(policyBuilder => policyBuilder.WaitAndRetryAsync(Backoff.DecorrelatedJitterBackoffV2(TimeSpan.FromSeconds(1), 3)))
 							.AddDiagnosticsScopeHandler()
                             .AddAuthenticationHttpMessageHandler()
-							.AddHttpLogging("AccountApiWebServiceClient", LoggerCreationOptions.Http)
+							.AddHttpLogging("AccountApiWebServiceClient", LoggerCreationOptions.Default)
 							.AddDefaultPolicyHandler();
 
             //DI for xml storage with Seat configs

@@ -1,0 +1,56 @@
+namespace PrideZa.Diagnostics
+{
+    using System;
+
+    /// <summary>
+    /// A named logger. Each call writes one line (time, level, logger name, message, exception)
+    /// to the log that <see cref="IdeaDiagnostics"/> set up. The arguments after the message are
+    /// the exception that is logged with it, and the values of the message's placeholders
+    /// ("{Name}" or "{0}"), in their order.
+    /// </summary>
+    public interface IIdeaLogger
+    {
+        /// <summary>
+        /// Whether debug lines are written; the log keeps every level.
+        /// </summary>
+        bool IsDebugEnabled { get; }
+
+        /// <summary>
+        /// Whether trace lines are written; the log keeps every level.
+        /// </summary>
+        bool IsTraceEnabled { get; }
+
+        void LogTrace(string message, params object[] args);
+
+        void LogDebug(string message, params object[] args);
+
+        void LogInformation(string message, params object[] args);
+
+        void LogWarning(string message, params object[] args);
+
+        void LogError(string message, params object[] args);
+
+        /// <summary>
+        /// Logs the exception as an error, with its message as the line's message.
+        /// </summary>
+        void LogError(Exception exception);
+
+        void LogCritical(string message, params object[] args);
+
+        /// <summary>
+        /// Logs what the user or the program did, with the screen it happened on where one is given.
+        /// </summary>
+        void LogEventInformation(IdeaEvent ideaEvent, string screenName = null, string screenClass = null);
+
+        /// <summary>
+        /// Writes a trace line as the method starts and another, with the time it took, when the
+        /// returned scope is disposed.
+        /// </summary>
+        IDisposable StartMethod(string methodName);
+
+        /// <summary>
+        /// Logs that the user was shown the named screen or dialog.
+        /// </summary>
+        void LogScreenViewInformation(string screenName);
+    }
+}

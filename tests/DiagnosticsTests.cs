@@ -1,0 +1,96 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Http;
+using System.Threading;
+using System.Threading.Tasks;
+using Microsoft.Extensions.DependencyInjection;
+using PrideZa.Common;
+using PrideZa.Diagnostics;
+using Xunit;
+
+namespace Tests
+{
+	public class DiagnosticsTests
+	{
+		private static string ReadLog(string path)
+		{
+			using (var stream = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+			using (var reader = new StreamReader(stream))
+			{
+				return reader.ReadToEnd();
+			}
+		}
+
+		// A program opens its log by name, logs through named loggers while it runs, and closes the
+		// log when it disposes the diagnostics; what is logged later no longer goes to that file.
+		[Fact]
+		public void ProgramLogHoldsEachLineUntilTheDiagnosticsAreDisposed()
+		{
+			string name = "diagnostics-test-" + Guid.NewGuid().ToString("N") + ".log";
+			IIdeaLogger logger = IdeaDiagnostics.GetLogger("rfemtoidea.main");
+			string path;
+			using (IIdeaDiagnostics diagnostics = IdeaDiagnostics.Init(name, false, "SENTRY_DSN_PLACEHOLDER", true, "Idea RFem to Idea", "rfemtoidea", false, null, null, null, null))
+			{
+				path = diagnostics.LogFilePath;
+				logger.LogEventInformation(new ApplicationStartedEvent());
+				logger.LogError("RfemToIdea failed", new InvalidOperationException("model not found"));
+				logger.LogEventInformation(new ApplicationExitedEvent(3));
+			}
+
+			logger.LogInformation("after the end");
+
+			Assert.Equal(Path.Combine(IdeaDiagnostics.DefaultLogFolder, name), path);
+			string log = ReadLog(path);
+			Assert.Contains("INFO rfemtoidea.main: Event application_started", log);
+			Assert.Contains("ERROR rfemtoidea.main: RfemToIdea failed" + Environment.NewLine + "System.InvalidOperationException: model not found", log);
+			Assert.Contains("Event application_exited exit_code=3", log);
+			Assert.DoesNotContain("after the end", log);
+			File.Delete(path);
+		}
+
+		private sealed class StubServer : HttpMessageHandler
+		{
+			protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+			{
+				if (request.RequestUri.AbsolutePath.EndsWith("/down"))
+				{
+					throw new HttpRequestException("no route to host");
+				}
+
+				return Task.FromResult(new HttpResponseMessage(HttpStatusCode.OK));
+			}
+		}
+
+		// An HTTP client built as the version check builds it logs each request and its response,
+		// with the request's values in the message, and logs a failed request before it rethrows.
+		[Fact]
+		public void HttpClientOfTheVersionCheckLogsItsRequests()
+		{
+			string path = Path.Combine(Path.GetTempPath(), "diagnostics-test-" + Guid.NewGuid().ToString("N") + ".log");
+			IServiceCollection services = new ServiceCollection();
+			services.AddHttpClient("version", c => c.BaseAddress = new Uri("http://version.test/"))
+				.AddCorrelationIdEnricher()
+				.AddRequestLogger("wsbase.version.httprequest")
+				.ConfigurePrimaryHttpMessageHandler(() => new StubServer());
+			services.AddCommonServices();
+
+			using (IdeaDiagnostics.Init(path))
+			using (ServiceProvider provider = services.BuildServiceProvider())
+			{
+				HttpClient client = provider.GetRequiredService<IHttpClientFactory>().CreateClient("version");
+				Assert.Equal(HttpStatusCode.OK, client.GetAsync("api/latest").Result.StatusCode);
+				var failure = Assert.Throws<AggregateException>(() => client.GetAsync("api/down").Result);
+				Assert.IsType<HttpRequestException>(failure.InnerException);
+			}
+
+			string log = ReadLog(path);
+			Assert.Contains("DEBUG wsbase.version.httprequest#", log);
+			Assert.Contains(": Sending HTTP request GET 'http://version.test/api/latest' with id '", log);
+			Assert.Contains(": Received HTTP response 200 (OK) for HTTP request GET 'http://version.test/api/latest' with id '", log);
+			Assert.Contains(": Processing of the HTTP request GET 'http://version.test/api/down' with id '", log);
+			Assert.Contains("failed with error 'no route to host' (HttpRequestException)", log);
+			File.Delete(path);
+		}
+	}
+}
