@@ -1,0 +1,13 @@
+// Stand-in for Telerik UI for WPF: where a split container of RadDocking is docked.
+namespace Telerik.Windows.Controls.Docking
+{
+    public enum DockState
+    {
+        DockedLeft,
+        DockedTop,
+        DockedRight,
+        DockedBottom,
+        FloatingDockable,
+        FloatingOnly,
+    }
+}

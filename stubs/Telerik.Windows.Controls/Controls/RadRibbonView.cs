@@ -1,0 +1,77 @@
+// Stand-in for Telerik UI for WPF: a ribbon, a tab control of ribbon tabs with a backstage
+// (the application menu) that is open or closed.
+using System.Windows;
+using System.Windows.Controls;
+
+namespace Telerik.Windows.Controls
+{
+    public class RadRibbonView : System.Windows.Controls.TabControl
+    {
+        public static new readonly RoutedEvent SelectionChangedEvent = EventManager.RegisterRoutedEvent(
+            "SelectionChanged", RoutingStrategy.Bubble, typeof(RadSelectionChangedEventHandler), typeof(RadRibbonView));
+
+        public static readonly RoutedEvent ApplicationMenuOpenStateChangedEvent = EventManager.RegisterRoutedEvent(
+            nameof(ApplicationMenuOpenStateChanged), RoutingStrategy.Bubble, typeof(RadRoutedEventHandler), typeof(RadRibbonView));
+
+        public static readonly DependencyProperty IsApplicationMenuOpenProperty = DependencyProperty.RegisterAttached(
+            nameof(IsApplicationMenuOpen), typeof(bool), typeof(RadRibbonView), new PropertyMetadata(false, OnIsApplicationMenuOpenChanged));
+
+        public static readonly DependencyProperty BackstageProperty = DependencyProperty.Register(
+            nameof(Backstage), typeof(RadRibbonBackstage), typeof(RadRibbonView), new PropertyMetadata(null, OnBackstageChanged));
+
+        public new event RadSelectionChangedEventHandler SelectionChanged
+        {
+            add => AddHandler(SelectionChangedEvent, value);
+            remove => RemoveHandler(SelectionChangedEvent, value);
+        }
+
+        public event RadRoutedEventHandler ApplicationMenuOpenStateChanged
+        {
+            add => AddHandler(ApplicationMenuOpenStateChangedEvent, value);
+            remove => RemoveHandler(ApplicationMenuOpenStateChangedEvent, value);
+        }
+
+        public RadRibbonBackstage Backstage
+        {
+            get => (RadRibbonBackstage)GetValue(BackstageProperty);
+            set => SetValue(BackstageProperty, value);
+        }
+
+        public bool IsApplicationMenuOpen
+        {
+            get => (bool)GetValue(IsApplicationMenuOpenProperty);
+            set => SetValue(IsApplicationMenuOpenProperty, value);
+        }
+
+        /// <summary>Whether the backstage is open: the application menu, under the name some callers give it.</summary>
+        public bool IsBackstageOpen
+        {
+            get => IsApplicationMenuOpen;
+            set => IsApplicationMenuOpen = value;
+        }
+
+        public static bool GetIsApplicationMenuOpen(DependencyObject element) => (bool)element.GetValue(IsApplicationMenuOpenProperty);
+
+        public static void SetIsApplicationMenuOpen(DependencyObject element, bool value) => element.SetValue(IsApplicationMenuOpenProperty, value);
+
+        private static void OnIsApplicationMenuOpenChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            if (d is RadRibbonView ribbon)
+                ribbon.RaiseEvent(new RadRoutedEventArgs(ApplicationMenuOpenStateChangedEvent, ribbon));
+        }
+
+        private static void OnBackstageChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            if (e.OldValue is RadRibbonBackstage old)
+                old.Ribbon = null;
+            if (e.NewValue is RadRibbonBackstage backstage)
+                backstage.Ribbon = (RadRibbonView)d;
+        }
+
+        protected override void OnSelectionChanged(SelectionChangedEventArgs e)
+        {
+            base.OnSelectionChanged(e);
+            RaiseEvent(new RadSelectionChangedEventArgs(SelectionChangedEvent, e.RemovedItems, e.AddedItems));
+        }
+    }
+}

@@ -1,0 +1,9 @@
+// Stand-in for Telerik UI for WPF: a toggle button (WPF's own).
+using System.Windows.Controls.Primitives;
+
+namespace Telerik.Windows.Controls
+{
+    public class RadToggleButton : ToggleButton
+    {
+    }
+}

@@ -1,0 +1,31 @@
+// Stand-in for Telerik UI for WPF: namespaces that the parts name in a using directive but take no
+// type from. A namespace exists in an assembly only through a type, so each holds one empty marker.
+namespace Telerik.Windows.Controls.Input
+{
+    public static class InputNamespace { }
+}
+
+namespace Telerik.Windows.Controls.Navigation
+{
+    public static class NavigationNamespace { }
+}
+
+namespace Telerik.Windows.Controls.Ribbon
+{
+    public static class RibbonNamespace { }
+}
+
+namespace Telerik.Windows.Controls.TabControl
+{
+    public static class TabControlNamespace { }
+}
+
+namespace Telerik.Windows.Controls.TreeListView
+{
+    public static class TreeListViewNamespace { }
+}
+
+namespace Telerik.Windows.Controls.Data.PropertyGrid
+{
+    public static class PropertyGridNamespace { }
+}
