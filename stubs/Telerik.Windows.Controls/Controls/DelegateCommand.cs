@@ -22,7 +22,5 @@ namespace Telerik.Windows.Controls
         public bool CanExecute(object parameter) => canExecute == null || canExecute(parameter);
 
         public void Execute(object parameter) => execute(parameter);
-
-        public void InvalidateCanExecute() => CanExecuteChanged?.Invoke(this, EventArgs.Empty);
     }
 }

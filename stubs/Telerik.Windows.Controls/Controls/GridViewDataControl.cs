@@ -6,7 +6,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.Collections.Specialized;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
@@ -44,11 +43,7 @@ namespace Telerik.Windows.Controls
 
         public event EventHandler<GridViewSelectedCellsChangedEventArgs> SelectedCellsChanged;
 
-        public event EventHandler<GridViewCurrentCellChangedEventArgs> CurrentCellChanged;
-
         public event EventHandler<GridViewBeginningEditRoutedEventArgs> BeginningEdit;
-
-        public event EventHandler<GridViewCellEditEndedEventArgs> CellEditEnded;
 
         public event EventHandler<GridViewDeletingEventArgs> Deleting;
 
@@ -70,7 +65,7 @@ namespace Telerik.Windows.Controls
 
         public ObservableCollection<IGroupDescriptor> GroupDescriptors { get; } = new ObservableCollection<IGroupDescriptor>();
 
-        public ObservableCollection<GridViewCellInfo> SelectedCells { get; } = new ObservableCollection<GridViewCellInfo>();
+        public ObservableCollection<GridViewCell> SelectedCells { get; } = new ObservableCollection<GridViewCell>();
 
         public bool IsReadOnly
         {

@@ -1,15 +1,6 @@
 // Stand-in for Telerik UI for WPF: the width of a grid view's column.
 namespace Telerik.Windows.Controls
 {
-    public enum GridViewLengthUnitType
-    {
-        Auto,
-        Pixel,
-        SizeToCells,
-        SizeToHeader,
-        Star,
-    }
-
     public struct GridViewLength
     {
         public GridViewLength(double value) : this(value, GridViewLengthUnitType.Pixel) { }

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using Telerik.Windows.Controls.Docking;
 
 namespace Telerik.Windows.Controls
 {
@@ -33,35 +32,5 @@ namespace Telerik.Windows.Controls
                         yield return inner;
             }
         }
-    }
-
-    public class RadSplitContainer : ItemsControl
-    {
-        public DockState InitialPosition { get; set; }
-
-        public Orientation Orientation { get; set; }
-    }
-
-    public class RadPaneGroup : System.Windows.Controls.TabControl
-    {
-    }
-
-    public class RadPane : RadTabItem
-    {
-        public static readonly DependencyProperty IsHiddenProperty = DependencyProperty.Register(
-            nameof(IsHidden), typeof(bool), typeof(RadPane),
-            new PropertyMetadata(false, (d, e) => ((RadPane)d).Visibility = (bool)e.NewValue ? Visibility.Collapsed : Visibility.Visible));
-
-        public bool IsHidden
-        {
-            get => (bool)GetValue(IsHiddenProperty);
-            set => SetValue(IsHiddenProperty, value);
-        }
-
-        public bool CanUserClose { get; set; } = true;
-    }
-
-    public class RadDocumentPane : RadPane
-    {
     }
 }

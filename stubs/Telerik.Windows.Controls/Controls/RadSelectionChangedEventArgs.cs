@@ -5,8 +5,6 @@ using System.Windows.Controls;
 
 namespace Telerik.Windows.Controls
 {
-    public delegate void RadSelectionChangedEventHandler(object sender, RadSelectionChangedEventArgs e);
-
     public class RadSelectionChangedEventArgs : SelectionChangedEventArgs
     {
         public RadSelectionChangedEventArgs(RoutedEvent routedEvent, IList removedItems, IList addedItems)

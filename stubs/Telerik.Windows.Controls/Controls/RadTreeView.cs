@@ -55,15 +55,12 @@ namespace Telerik.Windows.Controls
 
         public ObservableCollection<object> SelectedItems { get; } = new ObservableCollection<object>();
 
-        /// <summary>The separator of the item texts in a path given to SelectItemByPath.</summary>
-        public string PathSeparator { get; set; } = "/";
-
-        /// <summary>Expands the items along the path of item texts and selects the last one.</summary>
+        /// <summary>Expands the items along the path of item texts (separated by '/') and selects the last one.</summary>
         public void SelectItemByPath(string path)
         {
             ItemsControl parent = this;
             TreeViewItem found = null;
-            foreach (string text in path.Split(new[] { PathSeparator }, StringSplitOptions.RemoveEmptyEntries))
+            foreach (string text in path.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
             {
                 parent.UpdateLayout();
                 found = parent.Items.Cast<object>()

@@ -35,17 +35,6 @@ namespace Telerik.Windows.Controls
 
         public RadTreeViewItem ParentItem => ItemsControl.ItemsControlFromItemContainer(this) as RadTreeViewItem;
 
-        public RadTreeView ParentTreeView
-        {
-            get
-            {
-                ItemsControl parent = ItemsControl.ItemsControlFromItemContainer(this);
-                while (parent is RadTreeViewItem item)
-                    parent = ItemsControl.ItemsControlFromItemContainer(item);
-                return parent as RadTreeView;
-            }
-        }
-
         public bool CancelEdit()
         {
             if (!IsInEditMode)

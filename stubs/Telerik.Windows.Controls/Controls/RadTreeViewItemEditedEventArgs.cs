@@ -3,8 +3,6 @@ using System.Windows;
 
 namespace Telerik.Windows.Controls
 {
-    public delegate void RadTreeViewItemEditedEventHandler(object sender, RadTreeViewItemEditedEventArgs e);
-
     public class RadTreeViewItemEditedEventArgs : RadRoutedEventArgs
     {
         public RadTreeViewItemEditedEventArgs(RoutedEvent routedEvent, object source) : base(routedEvent, source) { }

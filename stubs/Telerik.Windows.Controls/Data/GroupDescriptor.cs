@@ -6,11 +6,6 @@ using System.ComponentModel;
 
 namespace Telerik.Windows.Data
 {
-    public interface IGroupDescriptor
-    {
-        GroupDescription CreateGroupDescription();
-    }
-
     public class GroupDescriptor<TElement, TKey, TSortingKey> : IGroupDescriptor
     {
         private Func<TElement, TKey> key;

@@ -6,11 +6,6 @@ using System.Linq.Expressions;
 
 namespace Telerik.Windows.Data
 {
-    public interface ISortDescriptor
-    {
-        int Compare(object x, object y);
-    }
-
     public class SortDescriptor<TElement, TKey> : ISortDescriptor
     {
         private Func<TElement, TKey> key;

@@ -3,8 +3,6 @@ using System.Windows;
 
 namespace Telerik.Windows.DragDrop
 {
-    public delegate void DragEventHandler(object sender, DragEventArgs e);
-
     public class DragEventArgs : RadRoutedEventArgs
     {
         private readonly System.Windows.DragEventArgs native;

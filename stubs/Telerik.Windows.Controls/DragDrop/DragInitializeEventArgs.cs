@@ -3,8 +3,6 @@ using System.Windows;
 
 namespace Telerik.Windows.DragDrop
 {
-    public delegate void DragInitializeEventHandler(object sender, DragInitializeEventArgs e);
-
     public class DragInitializeEventArgs : RadRoutedEventArgs
     {
         public DragInitializeEventArgs(RoutedEvent routedEvent, object source) : base(routedEvent, source) { }

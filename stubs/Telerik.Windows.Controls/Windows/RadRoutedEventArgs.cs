@@ -3,8 +3,6 @@ using System.Windows;
 
 namespace Telerik.Windows
 {
-    public delegate void RadRoutedEventHandler(object sender, RadRoutedEventArgs e);
-
     public class RadRoutedEventArgs : RoutedEventArgs
     {
         public RadRoutedEventArgs() { }

@@ -1,0 +1,12 @@
+// Stand-in for Telerik UI for WPF: the unit of a grid view column's width.
+namespace Telerik.Windows.Controls
+{
+    public enum GridViewLengthUnitType
+    {
+        Auto,
+        Pixel,
+        SizeToCells,
+        SizeToHeader,
+        Star,
+    }
+}
