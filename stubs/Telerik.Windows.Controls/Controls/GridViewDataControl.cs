@@ -134,10 +134,17 @@ namespace Telerik.Windows.Controls
             if (changing.Cancel)
             {
                 reverting = true;
-                foreach (object item in added)
-                    SelectedItems.Remove(item);
-                foreach (object item in removed)
-                    SelectedItems.Add(item);
+                if (CanSelectMultipleItems)
+                {
+                    foreach (object item in added)
+                        SelectedItems.Remove(item);
+                    foreach (object item in removed)
+                        SelectedItems.Add(item);
+                }
+                else
+                {
+                    SelectedItem = removed.FirstOrDefault();
+                }
                 reverting = false;
                 return;
             }
