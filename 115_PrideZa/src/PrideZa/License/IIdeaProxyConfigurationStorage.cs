@@ -1,4 +1,5 @@
 using System;
+using PrideZa.Common.Proxy;
 
 namespace PrideZa.License
 {

@@ -1,0 +1,11 @@
+using System;
+
+namespace PrideZa.License
+{
+	/// <summary>
+	/// Raised around a sign-out of the licence user.
+	/// </summary>
+	public class SignOutEventArgs : EventArgs
+	{
+	}
+}
