@@ -1,6 +1,5 @@
 using CI.Common.MainApp.Global;
 using CI.Public.Connections.Import;
-using ConModeler.ContributionLicense;
 using ConModeler.InformationMessages;
 using EyeshotStarter;
 using SyneLin.Common;

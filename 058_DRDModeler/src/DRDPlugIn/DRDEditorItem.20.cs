@@ -41,7 +41,6 @@ using SyneLin.DRDesignCalculator.Result;
 using SyneLin.DRDesignCalculator.Scripts;
 using SyneLin.DRDesignDRModel2DClearSript;
 using SyneLin.DRDesignPresenter;
-using PrideZa.License.v2;
 using PrideZa.ReportTools.Data;
 using PrideZa.ReportTools.Report;
 using CursorType = CI.SceneDrw2D.CursorType;

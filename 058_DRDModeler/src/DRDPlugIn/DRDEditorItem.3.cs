@@ -48,7 +48,6 @@ using PrideZa.Diagnostics;
 using PrideZa.License;
 using PrideZa.License.Auth;
 using PrideZa.License.Seat;
-using PrideZa.License.Services.Tools;
 using PrideZa.License.Tools;
 using PrideZa.ReportTools;
 using PrideZa.Safnull;

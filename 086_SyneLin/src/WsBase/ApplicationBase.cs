@@ -20,7 +20,6 @@ namespace SyneLin.WsBase
     using SyneLin.Controls.Behaviors;
     using SyneLin.Controls.PropertyGrid;
     using SyneLin.Controls.Tools;
-    using SyneLin.Licenses;
     using SyneLin.WsBase.Properties;
     using SyneLin.WsBase.WindowsTools;
     using PrideZa.Translation;

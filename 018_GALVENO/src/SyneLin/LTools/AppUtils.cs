@@ -1,5 +1,5 @@
 using PrideZa.Diagnostics;
-using Shafer;
+using static SyneLin.LTools.Shafer;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -4,7 +4,6 @@ using CI.Math.RCS;
 using System.Collections.Generic;
 using System.Linq;
 using PrideZa.License;
-using Events = PrideZa.License.Events;
 using GALVENO.Services.Concrete.Terms;
 using PrideZa.Diagnostics;
 using static GALVENO.Services.Concrete.ServicePoint.IStagedSectionExtensions;

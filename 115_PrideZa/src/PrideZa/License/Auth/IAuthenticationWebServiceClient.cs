@@ -15,7 +15,7 @@ namespace PrideZa.License.Auth
 		/// <param name="username">User name</param>
 		/// <param name="password">Password</param>
 		/// <param name="cancellationToken">Passed to web request</param>
-		Task<(RefreshToken, AccessToken)> SignInAsync(string username, string password, CancellationToken cancellationToken);
+		Task<(RefreshToken RefreshToken, AccessToken AccessToken)> SignInAsync(string username, string password, CancellationToken cancellationToken);
 
 		/// <summary>
 		/// Informs the authentication web service that user signs out.
@@ -30,6 +30,6 @@ namespace PrideZa.License.Auth
 		/// </summary>
 		/// <param name="refreshToken">RefreshToken</param>
 		/// <param name="cancellationToken">Passed to web request</param>
-		Task<(RefreshToken, AccessToken)> RenewTokensAsync(RefreshToken refreshToken, CancellationToken cancellationToken);
+		Task<(RefreshToken RefreshToken, AccessToken AccessToken)> RenewTokensAsync(RefreshToken refreshToken, CancellationToken cancellationToken);
 	}
 }

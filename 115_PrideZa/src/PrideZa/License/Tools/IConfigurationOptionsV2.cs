@@ -3,6 +3,8 @@ using System.Collections.Generic;
 
 namespace PrideZa.License.Tools
 {
+    using FeatureId = PrideZa.License.Seat.FeatureId;
+
     /// <summary>
     /// Configuration options for license passing in between processes.
     /// Version 2

@@ -5,6 +5,8 @@ using System.Threading.Tasks;
 
 namespace PrideZa.License.Tools
 {
+	using FeatureId = PrideZa.License.Seat.FeatureId;
+
 	/// <summary>
 	/// Keeps the features the user requested in a JSON file, read by the configurator to mark which
 	/// features were requested before.

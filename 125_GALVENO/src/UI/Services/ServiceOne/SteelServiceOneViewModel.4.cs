@@ -69,7 +69,6 @@ using GALVENO.SketchClasses.Services;
 using GALVENO.Results.ResultsCore;
 using GALVENO.Results.ResultsServices.CSS;
 using GALVENO.Results.ResultsServices.Member;
-using PrideZa.License.Controller;
 using GALVENO.Services.ServiceOne;
 using GALVENO.Services.Steel.ServiceOne.DataModel;
 using GALVENO.UI.ProjectUI.Control;
