@@ -233,7 +233,7 @@ namespace Licensing
 					else
 					{
 						_logger.LogDebug("Refresh tokens restarting login by OpenId.");
-						_licenseAppRunner.SetLicenseMode(LicenseRunMode.AuthenticateUser);
+						_licenseAppRunner.RunLicenseProcess(LicenseRunMode.AuthenticateUser);
 						// Re-read because the mode switch may have stored new tokens. If either
 						// token is still missing, the refresh fails with a not-authorized error.
 						userStatus = _authenticationData.AuthenticatedUserStatus;

@@ -1,5 +1,4 @@
 using PrideZa.Diagnostics;
-using static SyneLin.LTools.Shafer;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,3 +1,5 @@
+using System.Runtime.InteropServices;
+
 namespace SyneLin.LTools
 {
 	/// <summary>
@@ -7,18 +9,19 @@ namespace SyneLin.LTools
 	/// </summary>
 	internal class ModuleStatus
 	{
-		private readonly Shafer library;
 		private readonly string licenseCode;
 		private readonly bool keepMeSigned;
 		private bool signedIn;
 
-		internal ModuleStatus(Shafer library, string licenseCode, bool signedIn, bool keepMeSigned)
+		internal ModuleStatus(string licenseCode, bool signedIn, bool keepMeSigned)
 		{
-			this.library = library;
 			this.licenseCode = licenseCode;
 			this.signedIn = signedIn;
 			this.keepMeSigned = keepMeSigned;
 		}
+
+		[DllImport("ShaferFilechck.DLL", EntryPoint = "NSLReturnLicense", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.Cdecl)]
+		private static extern int NSLReturnLicense([MarshalAs(UnmanagedType.LPUTF8Str)] string licenseCode, ref int licenseStatus);
 
 		internal bool IsAuthenticationSignIn()
 		{
@@ -30,9 +33,13 @@ namespace SyneLin.LTools
 			return keepMeSigned;
 		}
 
+		/// <summary>
+		/// Hands the licence back to the licence library.
+		/// </summary>
 		internal void ReturnLicense()
 		{
-			library.ReturnLicense(licenseCode);
+			int licenseStatus = 0;
+			NSLReturnLicense(licenseCode, ref licenseStatus);
 		}
 
 		internal void SetAuthenticationSignOut()

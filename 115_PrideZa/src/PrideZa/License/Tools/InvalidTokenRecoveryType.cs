@@ -34,6 +34,11 @@ namespace PrideZa.License.Tools
 		/// <summary>
 		/// Show licensed product features.
 		/// </summary>
-		ShowLicenseFeatures
+		ShowLicenseFeatures,
+
+		/// <summary>
+		/// Manage the licence of the calling program, which the other programs share.
+		/// </summary>
+		ModuleOwnedShared
 	}
 }
