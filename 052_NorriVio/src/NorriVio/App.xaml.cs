@@ -376,5 +376,14 @@ namespace NorriVio
             app.InitializeComponent();
             app.Run();
         }
+
+        /// <summary>
+        /// Reserves the program's seat before anything else starts; a refusal ends the start in the
+        /// caller's catch with its exit code.
+        /// </summary>
+        private static async Task AcquireSeatAsync()
+        {
+            ReservedSeat = await LicenseObjectFactory.CreateInstance<ISeatReservationService>().ReserveSeatAsync(null, CancellationToken.None);
+        }
     }
 }

@@ -183,5 +183,14 @@ namespace GALVENO.StartupApp
 
 			this.ideaLogger.UnhandledException(message, ex);
 		}
+
+		/// <summary>
+		/// Reserves the program's seat before anything else starts; a refusal ends the start in the
+		/// caller's catch with its exit code.
+		/// </summary>
+		private static async Task RunStartupAsync()
+		{
+			ReservedSeat = await LicenseObjectFactory.CreateInstance<ISeatReservationService>().ReserveSeatAsync(null, CancellationToken.None);
+		}
 	}
 }
