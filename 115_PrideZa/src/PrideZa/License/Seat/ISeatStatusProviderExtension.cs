@@ -14,7 +14,7 @@ namespace PrideZa.License.Seat
 			return Task.Run<ISeatStatus>(async () => await seatStatusProvider.GetSeatStatusAsync(signInMode, CancellationToken.None)).Result;
 		}
 
-		public static void EnsureSeatReserved(this ISeatStatusProvider seatStatusProvider, FeatureId[] checkedFeatures)
+		public static void EnsureSeatReserved(this ISeatStatusProvider seatStatusProvider, FeatureId[] checkedFeatures = null)
 		{
 			Task task = Task.Run(async () => await seatStatusProvider.EnsureSeatReservedAsync(checkedFeatures, CancellationToken.None));
 			task.Wait();
