@@ -1,0 +1,34 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Serialization;
+using SyneLin.OpenModel;
+using SyneLin.OpenModel.Model;
+using SyneLin.OpenModel.Geometry2D;
+using SyneLin.OpenModel.Geometry3D;
+using SyneLin.OpenModel.CrossSection;
+using SyneLin.OpenModel.Material;
+using SyneLin.OpenModel.Loading;
+using SyneLin.OpenModel.Result;
+using SyneLin.OpenModel.Message;
+using SyneLin.OpenModel.Parameters;
+
+namespace SyneLin.OpenModel.Connection
+{
+
+	public class BeamData : OpenElementId
+	{
+		public string Name { get; set; }
+		public string OriginalModelId { get; set; }
+		public bool IsAdded { get; set; }
+		public bool MirrorY { get; set; }
+		public bool RefLineInCenterOfGravity { get; set; }
+		public bool AutoAddCutByWorkplane { get; set; }
+		public bool IsNegativeObject { get; set; }
+		public bool IsBearingMember { get; set; }
+		public ReferenceElement AddedMember { get; set; }
+		public double AddedMemberLength { get; set; }
+		public List<CutData> Cuts { get; set; } = new List<CutData>();
+		public List<PlateData> Plates { get; set; } = new List<PlateData>();
+	}
+}

@@ -1,0 +1,27 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Serialization;
+using SyneLin.OpenModel;
+using SyneLin.OpenModel.Model;
+using SyneLin.OpenModel.Geometry2D;
+using SyneLin.OpenModel.Geometry3D;
+using SyneLin.OpenModel.CrossSection;
+using SyneLin.OpenModel.Material;
+using SyneLin.OpenModel.Loading;
+using SyneLin.OpenModel.Result;
+using SyneLin.OpenModel.Message;
+using SyneLin.OpenModel.Parameters;
+
+namespace SyneLin.OpenModel.Connection
+{
+
+	public class BeamLoadsImportMappingData
+	{
+		public int BeamID { get; set; }
+		public string CADBeamID { get; set; }
+		public double CoeffVM_X { get; set; }
+		public double CoeffVM_Y { get; set; }
+		public double CoeffVM_Z { get; set; }
+	}
+}

@@ -1,0 +1,45 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Serialization;
+using SyneLin.OpenModel;
+using SyneLin.OpenModel.Model;
+using SyneLin.OpenModel.Geometry2D;
+using SyneLin.OpenModel.Geometry3D;
+using SyneLin.OpenModel.CrossSection;
+using SyneLin.OpenModel.Material;
+using SyneLin.OpenModel.Loading;
+using SyneLin.OpenModel.Result;
+using SyneLin.OpenModel.Message;
+using SyneLin.OpenModel.Parameters;
+
+namespace SyneLin.OpenModel.Connection
+{
+	using Material = SyneLin.OpenModel.Material.Material;
+
+	[XmlInclude(typeof(AnchorGrid))]
+	public class BoltGrid : OpenElementId
+	{
+		public string Standard { get; set; }
+		public string BoltAssemblyName { get; set; }
+		public ReferenceElement BoltAssembly { get; set; }
+		public string Material { get; set; }
+		public double Diameter { get; set; }
+		public double HeadDiameter { get; set; }
+		public double DiagonalHeadDiameter { get; set; }
+		public double HeadHeight { get; set; }
+		public double BoreHole { get; set; }
+		public double HoleDiameter { get; set; }
+		public double TensileStressArea { get; set; }
+		public double NutThickness { get; set; }
+		public double AnchorLen { get; set; }
+		public bool IsAnchor { get; set; }
+		public Point3D Origin { get; set; }
+		public Vector3D AxisX { get; set; }
+		public Vector3D AxisY { get; set; }
+		public Vector3D AxisZ { get; set; }
+		public List<Point3D> Positions { get; set; } = new List<Point3D>();
+		public List<string> ConnectedPartIds { get; set; } = new List<string>();
+		public List<int> ConnectedPlates { get; set; } = new List<int>();
+	}
+}

@@ -1,0 +1,26 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Serialization;
+using SyneLin.OpenModel;
+using SyneLin.OpenModel.Model;
+using SyneLin.OpenModel.Geometry2D;
+using SyneLin.OpenModel.Geometry3D;
+using SyneLin.OpenModel.CrossSection;
+using SyneLin.OpenModel.Material;
+using SyneLin.OpenModel.Loading;
+using SyneLin.OpenModel.Result;
+using SyneLin.OpenModel.Message;
+using SyneLin.OpenModel.Parameters;
+
+namespace SyneLin.OpenModel.Connection
+{
+
+	public class ConnectionPoint : OpenElementId
+	{
+		public string Name { get; set; }
+		public ReferenceElement Node { get; set; }
+		public string ProjectFileName { get; set; }
+		public List<ConnectedMember> ConnectedMembers { get; set; } = new List<ConnectedMember>();
+	}
+}

@@ -1,0 +1,33 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Serialization;
+using SyneLin.OpenModel;
+using SyneLin.OpenModel.Model;
+using SyneLin.OpenModel.Geometry2D;
+using SyneLin.OpenModel.Geometry3D;
+using SyneLin.OpenModel.CrossSection;
+using SyneLin.OpenModel.Material;
+using SyneLin.OpenModel.Loading;
+using SyneLin.OpenModel.Result;
+using SyneLin.OpenModel.Message;
+using SyneLin.OpenModel.Parameters;
+
+namespace SyneLin.OpenModel.Connection
+{
+
+	public class IdeaConImportSettings
+	{
+		public string StructProjectFileName { get; set; }
+		public string ConnectionFileName { get; set; }
+		public string DefaultBoltAssembly { get; set; }
+		public bool UseWizard { get; set; }
+		public bool ImportDesignLoad { get; set; }
+		public bool ImportDetail { get; set; }
+		public bool OpenInApplication { get; set; }
+		public bool WaitForExit { get; set; }
+		public bool CanChangeDesignCodeInWizard { get; set; }
+		public bool ExportAllLinearCombination { get; set; }
+		public bool StartPrideZaApp { get; set; }
+	}
+}

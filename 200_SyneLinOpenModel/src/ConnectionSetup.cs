@@ -1,0 +1,30 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Serialization;
+using SyneLin.OpenModel.Model;
+using SyneLin.OpenModel.Geometry2D;
+using SyneLin.OpenModel.Geometry3D;
+using SyneLin.OpenModel.CrossSection;
+using SyneLin.OpenModel.Material;
+using SyneLin.OpenModel.Loading;
+using SyneLin.OpenModel.Connection;
+using SyneLin.OpenModel.Result;
+using SyneLin.OpenModel.Message;
+using SyneLin.OpenModel.Parameters;
+
+namespace SyneLin.OpenModel
+{
+
+	public class ConnectionSetup : OpenElementId
+	{
+		public ConeBreakoutCheckType ApplyConeBreakoutCheck { get; set; }
+		public bool BracedSystem { get; set; }
+		public bool BearingCheck { get; set; }
+		public double DistanceBetweenBolts { get; set; }
+		public double DistanceBetweenBoltsEdge { get; set; }
+		public int DivisionOfArcsOfRHS { get; set; }
+		public int DivisionOfSurfaceOfCHS { get; set; }
+		public double PretensionForceFpc { get; set; }
+	}
+}

@@ -1,0 +1,33 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Serialization;
+using SyneLin.OpenModel;
+using SyneLin.OpenModel.Geometry2D;
+using SyneLin.OpenModel.Geometry3D;
+using SyneLin.OpenModel.CrossSection;
+using SyneLin.OpenModel.Material;
+using SyneLin.OpenModel.Loading;
+using SyneLin.OpenModel.Connection;
+using SyneLin.OpenModel.Result;
+using SyneLin.OpenModel.Message;
+using SyneLin.OpenModel.Parameters;
+
+namespace SyneLin.OpenModel.Model
+{
+
+	public class Element1D : OpenElementId
+	{
+		public string Name { get; set; }
+		public ReferenceElement Segment { get; set; }
+		public ReferenceElement CrossSectionBegin { get; set; }
+		public ReferenceElement CrossSectionEnd { get; set; }
+		public double RotationRx { get; set; }
+		public double EccentricityBeginX { get; set; }
+		public double EccentricityBeginY { get; set; }
+		public double EccentricityBeginZ { get; set; }
+		public double EccentricityEndX { get; set; }
+		public double EccentricityEndY { get; set; }
+		public double EccentricityEndZ { get; set; }
+	}
+}

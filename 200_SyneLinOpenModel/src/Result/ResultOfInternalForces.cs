@@ -1,0 +1,29 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Serialization;
+using SyneLin.OpenModel;
+using SyneLin.OpenModel.Model;
+using SyneLin.OpenModel.Geometry2D;
+using SyneLin.OpenModel.Geometry3D;
+using SyneLin.OpenModel.CrossSection;
+using SyneLin.OpenModel.Material;
+using SyneLin.OpenModel.Loading;
+using SyneLin.OpenModel.Connection;
+using SyneLin.OpenModel.Message;
+using SyneLin.OpenModel.Parameters;
+
+namespace SyneLin.OpenModel.Result
+{
+
+	public class ResultOfInternalForces : ResultBase
+	{
+		public ResultOfLoading Loading { get; set; }
+		public double N { get; set; }
+		public double Qy { get; set; }
+		public double Qz { get; set; }
+		public double Mx { get; set; }
+		public double My { get; set; }
+		public double Mz { get; set; }
+	}
+}
