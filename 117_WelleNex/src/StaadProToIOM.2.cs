@@ -1,7 +1,5 @@
-using CrossSectionPPoint = SyneLin.OpenModel.CrossSection.PPoint;
 using OpenModel = SyneLin.OpenModel.OpenModel;
 using OM = SyneLin.OpenModel;
-using OMBeam = SyneLin.OpenModel.Structure.Beam;
 using OMLoading = SyneLin.OpenModel.Loading;
 using PrideZa.Plugin;
 using SyneLin.OpenModel.Loading;

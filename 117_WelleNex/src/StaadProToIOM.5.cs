@@ -10,7 +10,6 @@ using SyneLin.OpenModel.Loading;
 using SyneLin.OpenModel.Material;
 using SyneLin.OpenModel.Result;
 using SyneLin.OpenModel.Message;
-using Axes = SyneLin.OpenModel.Axes;
 using SyneLin.OpenModel.Connectivity;
 using SyneLin.OpenModel.EntireElements;
 using CIS = CrossSection;

@@ -5,7 +5,9 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Xml.Serialization;
+using SyneLin.OpenModel.Concrete;
 using SyneLin.OpenModel.Connection;
+using SyneLin.OpenModel.Detail;
 using SyneLin.OpenModel.Geometry3D;
 using SyneLin.OpenModel.Loading;
 using SyneLin.OpenModel.Material;
@@ -51,6 +53,9 @@ namespace SyneLin.OpenModel
 
 		public List<global::SyneLin.OpenModel.CrossSection.CrossSection> CrossSection { get; set; } = new List<global::SyneLin.OpenModel.CrossSection.CrossSection>();
 
+		[XmlIgnore]
+		public List<global::SyneLin.OpenModel.CrossSection.CrossSection> CrossSections => CrossSection;
+
 		public List<global::SyneLin.OpenModel.CrossSection.ReinforcedCrossSection> ReinforcedCrossSection { get; set; } = new List<global::SyneLin.OpenModel.CrossSection.ReinforcedCrossSection>();
 
 		public List<Element1D> Element1D { get; set; } = new List<Element1D>();
@@ -85,7 +90,7 @@ namespace SyneLin.OpenModel
 
 		public List<LoadGroup> LoadGroup { get; set; } = new List<LoadGroup>();
 
-		public List<LoadCase> LoadCase { get; set; } = new List<LoadCase>();
+		public List<global::SyneLin.OpenModel.Loading.LoadCase> LoadCase { get; set; } = new List<global::SyneLin.OpenModel.Loading.LoadCase>();
 
 		public List<CombiInput> CombiInput { get; set; } = new List<CombiInput>();
 
@@ -104,6 +109,30 @@ namespace SyneLin.OpenModel
 		public List<TemperatureLoadOnLine> TemperatureLoadOnLine { get; set; } = new List<TemperatureLoadOnLine>();
 
 		public List<Settlement> Settlement { get; set; } = new List<Settlement>();
+
+		public List<Tendon> Tendon { get; set; } = new List<Tendon>();
+
+		public List<global::SyneLin.OpenModel.Model.CheckMember> CheckMember { get; set; } = new List<global::SyneLin.OpenModel.Model.CheckMember>();
+
+		public List<CheckSection> CheckSection { get; set; } = new List<CheckSection>();
+
+		public ProjectDataConcrete ProjectDataConcrete { get; set; }
+
+		public List<OpenAttribute> OpenAttribute { get; set; } = new List<OpenAttribute>();
+
+		public List<Opening> Opening { get; set; } = new List<Opening>();
+
+		public List<DappedEnd> DappedEnd { get; set; } = new List<DappedEnd>();
+
+		public List<PatchDevice> PatchDevice { get; set; } = new List<PatchDevice>();
+
+		public List<Beam> Beam { get; set; } = new List<Beam>();
+
+		public List<Wall> MemberPanelWall { get; set; } = new List<Wall>();
+
+		public List<global::SyneLin.OpenModel.Detail.Reinforcement> Reinforcement { get; set; } = new List<global::SyneLin.OpenModel.Detail.Reinforcement>();
+
+		public List<ISDModel> ISDModel { get; set; } = new List<ISDModel>();
 
 		public List<ConnectionPoint> ConnectionPoint { get; set; } = new List<ConnectionPoint>();
 

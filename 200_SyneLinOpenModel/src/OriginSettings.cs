@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
+using SyneLin.OpenModel.Concrete;
+using SyneLin.OpenModel.Detail;
 using SyneLin.OpenModel.Model;
 using SyneLin.OpenModel.Geometry2D;
 using SyneLin.OpenModel.Geometry3D;
@@ -21,5 +23,11 @@ namespace SyneLin.OpenModel
 		public CountryCode CountryCode { get; set; }
 		public CrossSectionConversionTable CrossSectionConversionTable { get; set; }
 		public DateTime DateOfCreate { get; set; }
+		public string ProjectName { get; set; }
+		public string ProjectDescription { get; set; }
+		public string Author { get; set; }
+		public bool CheckEquilibrium { get; set; }
+		public bool ImportRecommendedWelds { get; set; }
+		public bool FromSelection { get; set; }
 	}
 }

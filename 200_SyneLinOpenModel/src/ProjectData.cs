@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
+using SyneLin.OpenModel.Concrete;
+using SyneLin.OpenModel.Detail;
 using SyneLin.OpenModel.Model;
 using SyneLin.OpenModel.Geometry2D;
 using SyneLin.OpenModel.Geometry3D;
@@ -23,5 +25,10 @@ namespace SyneLin.OpenModel
 		public string Description { get; set; }
 		public string Author { get; set; }
 		public DateTime Date { get; set; }
+		public string Designer { get; set; }
+		public string Job { get; set; }
+		public string Comment { get; set; }
+		public string DesignerComment { get; set; }
+		public string Descriptor { get; set; }
 	}
 }

@@ -9,7 +9,6 @@ using PrideZa.Validators;
 using GALVENO.StructModel;
 using CI.DataModel;
 using SyneLin.OpenModel.Message;
-using static SyneLin.OpenModel.Message.IssueHelpers;
 using PrideZa.Store.States;
 
 namespace PrideZa.Validators

@@ -20,15 +20,11 @@ namespace StructuralModelTools.Creator
 
   using SyneLin.MprlModel;
   using OM = SyneLin.OpenModel;
-  using OMATT = SyneLin.OpenModel.Attribute;
   using OMC = SyneLin.OpenModel.CrossSection;
-  using OMCLP = SyneLin.OpenModel.CrossSection.CrossSectionLibraryParameter;
-  using OMEVAL = SyneLin.OpenModel.Message.EvaluateMessage;
   using OMGP = SyneLin.OpenModel.Geometry2D;
   using OML = SyneLin.OpenModel.Loading;
   using OMM = SyneLin.OpenModel.Model;
   using OMMATT = SyneLin.OpenModel.Material;
-  using OMMT = SyneLin.OpenModel.Result.MemberSection;
 
   public partial class ObjectsFactory
   {

@@ -38,7 +38,6 @@ using Module = System.Reflection.Module;
 using GALVENO.Services;
 using DRDModeler.DRDPlugIn.Analysis;
 using SyneLinDataBase.Materials;
-using Material = SyneLin.OpenModel.Concrete.Material;
 using CI.ServicesPresentTypes;
 using CI.GraphicModel.CalcTask;
 using CI.GraphicModel.DiagramResults;

@@ -58,7 +58,6 @@ using SyneLin.DRDesignPresenter.Cad;
 using CI.Geometry3D;
 using CI.Geometry2D;
 using SyneLin.DRDesignReport;
-using reportData = SyneLin.OpenModel.Result.reportData;
 using System.Windows;
 using SyneLin.IdeaProject.Drawing.UndoActions;
 using SyneLin.IdeaProject.Drawing.Adapters;

@@ -39,7 +39,6 @@ using System.Runtime.CompilerServices;
 using System.Runtime.Serialization.Json;
 using System.Windows;
 using System.Windows.Controls;
-using SpineUtilities = SyneLin.OpenModel.Model.SpineUtilities;
 
 namespace DRDModeler.DRDPlugIn
 {

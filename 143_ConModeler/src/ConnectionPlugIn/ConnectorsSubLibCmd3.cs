@@ -17,7 +17,6 @@ using System.Windows.Shapes;
 
 using SyneLin.OpenModel.Parameters;
 
-using Line = SyneLin.OpenModel.Geometry2D.Line;
 using ConModeler.Tools;
 using ConModeler.Dialogs;
 using System.Globalization;

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using SyneLin.OpenModel;
+using SyneLin.OpenModel.Concrete;
+using SyneLin.OpenModel.Detail;
 using SyneLin.OpenModel.Model;
 using SyneLin.OpenModel.Geometry2D;
 using SyneLin.OpenModel.Geometry3D;
@@ -26,6 +28,11 @@ namespace SyneLin.OpenModel.Connection
 		public bool AutoAddCutByWorkplane { get; set; }
 		public bool IsNegativeObject { get; set; }
 		public bool IsBearingMember { get; set; }
+		public bool IsMember { get; set; }
+		public bool IsMainMember { get; set; }
+		public bool IsMainMaterial { get; set; }
+		public string MprlName { get; set; }
+		public string CrossSectionType { get; set; }
 		public ReferenceElement AddedMember { get; set; }
 		public double AddedMemberLength { get; set; }
 		public List<CutData> Cuts { get; set; } = new List<CutData>();

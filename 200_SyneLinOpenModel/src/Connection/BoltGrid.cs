@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using SyneLin.OpenModel;
+using SyneLin.OpenModel.Concrete;
+using SyneLin.OpenModel.Detail;
 using SyneLin.OpenModel.Model;
 using SyneLin.OpenModel.Geometry2D;
 using SyneLin.OpenModel.Geometry3D;
@@ -20,6 +22,13 @@ namespace SyneLin.OpenModel.Connection
 	[XmlInclude(typeof(AnchorGrid))]
 	public class BoltGrid : OpenElementId
 	{
+		public List<Point3D> Bolts { get; set; } = new List<Point3D>();
+		public string Type { get; set; }
+		public double Size { get; set; }
+		public double HoleClearance { get; set; }
+		public double HeadWidth { get; set; }
+		public double NutHeight { get; set; }
+		public double LengthOfThread { get; set; }
 		public string Standard { get; set; }
 		public string BoltAssemblyName { get; set; }
 		public ReferenceElement BoltAssembly { get; set; }

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using SyneLin.OpenModel;
+using SyneLin.OpenModel.Concrete;
+using SyneLin.OpenModel.Detail;
 using SyneLin.OpenModel.Model;
 using SyneLin.OpenModel.Geometry2D;
 using SyneLin.OpenModel.Geometry3D;
@@ -20,6 +22,7 @@ namespace SyneLin.OpenModel.Connection
 	public class ConcreteBlock
 	{
 		public ReferenceElement Material { get; set; }
+		public double Length { get; set; }
 		public double Height { get; set; }
 		public double Width { get; set; }
 		public double Lenght { get; set; }

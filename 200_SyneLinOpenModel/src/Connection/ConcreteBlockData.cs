@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using SyneLin.OpenModel;
+using SyneLin.OpenModel.Concrete;
+using SyneLin.OpenModel.Detail;
 using SyneLin.OpenModel.Model;
 using SyneLin.OpenModel.Geometry2D;
 using SyneLin.OpenModel.Geometry3D;
@@ -19,7 +21,15 @@ namespace SyneLin.OpenModel.Connection
 
 	public class ConcreteBlockData : OpenElementId
 	{
+		public string Name { get; set; }
 		public string Material { get; set; }
+		public double Depth { get; set; }
+		public Point3D Origin { get; set; }
+		public Point3D Center { get; set; }
+		public Vector3D AxisX { get; set; }
+		public Vector3D AxisY { get; set; }
+		public Vector3D AxisZ { get; set; }
+		public string Region { get; set; }
 		public double Height { get; set; }
 		public double Width { get; set; }
 		public double Lenght { get; set; }

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using SyneLin.OpenModel;
+using SyneLin.OpenModel.Concrete;
+using SyneLin.OpenModel.Detail;
 using SyneLin.OpenModel.Model;
 using SyneLin.OpenModel.Geometry2D;
 using SyneLin.OpenModel.Geometry3D;
@@ -19,6 +21,8 @@ namespace SyneLin.OpenModel.Connection
 	public class ConnectedMember : OpenElementId
 	{
 		public ReferenceElement MemberId { get; set; }
+		public ReferenceElement IdEntityRef { get; set; }
+		public double RotationAngle { get; set; }
 		public bool IsContinuous { get; set; }
 	}
 }

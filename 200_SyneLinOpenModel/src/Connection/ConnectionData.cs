@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using SyneLin.OpenModel;
+using SyneLin.OpenModel.Concrete;
+using SyneLin.OpenModel.Detail;
 using SyneLin.OpenModel.Model;
 using SyneLin.OpenModel.Geometry2D;
 using SyneLin.OpenModel.Geometry3D;
@@ -16,9 +18,10 @@ using SyneLin.OpenModel.Parameters;
 namespace SyneLin.OpenModel.Connection
 {
 
-	public class ConnectionData
+	public class ConnectionData : OpenElementId
 	{
 		public int ConenctionPointId { get; set; }
+		public int ConnectionPointId { get; set; }
 		public List<BeamData> Beams { get; set; } = new List<BeamData>();
 		public List<PlateData> Plates { get; set; } = new List<PlateData>();
 		public List<FoldedPlateData> FoldedPlates { get; set; } = new List<FoldedPlateData>();

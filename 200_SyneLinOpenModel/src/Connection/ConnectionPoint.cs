@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using SyneLin.OpenModel;
+using SyneLin.OpenModel.Concrete;
+using SyneLin.OpenModel.Detail;
 using SyneLin.OpenModel.Model;
 using SyneLin.OpenModel.Geometry2D;
 using SyneLin.OpenModel.Geometry3D;
@@ -21,6 +23,8 @@ namespace SyneLin.OpenModel.Connection
 		public string Name { get; set; }
 		public ReferenceElement Node { get; set; }
 		public string ProjectFileName { get; set; }
+		public int TemplateId { get; set; }
+		public ReferenceElement Globalnode { get; set; }
 		public List<ConnectedMember> ConnectedMembers { get; set; } = new List<ConnectedMember>();
 	}
 }

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using SyneLin.OpenModel;
+using SyneLin.OpenModel.Concrete;
+using SyneLin.OpenModel.Detail;
 using SyneLin.OpenModel.Model;
 using SyneLin.OpenModel.Geometry2D;
 using SyneLin.OpenModel.Geometry3D;
@@ -19,6 +21,8 @@ namespace SyneLin.OpenModel.Connection
 	public class CutBeamByBeamData : OpenElementId
 	{
 		public ReferenceElement CuttingObject { get; set; }
+		public DistanceComparison DistanceComparison { get; set; }
+		public DistanceComparison PlaneOfCut { get; set; }
 		public ReferenceElement ModifiedObject { get; set; }
 		public bool IsWeld { get; set; }
 		public CutOrientation Orientation { get; set; }

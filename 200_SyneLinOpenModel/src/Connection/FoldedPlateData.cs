@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using SyneLin.OpenModel;
+using SyneLin.OpenModel.Concrete;
+using SyneLin.OpenModel.Detail;
 using SyneLin.OpenModel.Model;
 using SyneLin.OpenModel.Geometry2D;
 using SyneLin.OpenModel.Geometry3D;
@@ -19,5 +21,7 @@ namespace SyneLin.OpenModel.Connection
 	public class FoldedPlateData : OpenElementId
 	{
 		public List<PlateData> Plates { get; set; } = new List<PlateData>();
+		public List<BendData> Bends { get; set; } = new List<BendData>();
+		[XmlIgnore] public List<BendData> Relations => Bends;
 	}
 }

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using SyneLin.OpenModel;
+using SyneLin.OpenModel.Concrete;
+using SyneLin.OpenModel.Detail;
 using SyneLin.OpenModel.Model;
 using SyneLin.OpenModel.Geometry2D;
 using SyneLin.OpenModel.Geometry3D;
@@ -29,5 +31,16 @@ namespace SyneLin.OpenModel.Connection
 		public bool CanChangeDesignCodeInWizard { get; set; }
 		public bool ExportAllLinearCombination { get; set; }
 		public bool StartPrideZaApp { get; set; }
+		public bool MomentInteractionCheck { get; set; }
+		public bool StifferConnections { get; set; }
+		public bool OnePageWizard { get; set; }
+		public bool ImportIdeaConLoadCases { get; set; }
+		public string UserWizardBrand { get; set; }
+		public string DesignCode { get; set; }
+		public string ProjectDescription { get; set; }
+		public string ProjectItemDir { get; set; }
+		public string TopologyCode { get; set; }
+		public string projectFile { get; set; }
+		public string filename { get; set; }
 	}
 }

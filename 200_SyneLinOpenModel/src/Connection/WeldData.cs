@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using SyneLin.OpenModel;
+using SyneLin.OpenModel.Concrete;
+using SyneLin.OpenModel.Detail;
 using SyneLin.OpenModel.Model;
 using SyneLin.OpenModel.Geometry2D;
 using SyneLin.OpenModel.Geometry3D;
@@ -20,6 +22,11 @@ namespace SyneLin.OpenModel.Connection
 	public class WeldData : OpenElementId
 	{
 		public string Name { get; set; }
+		public double Size { get; set; }
+		public double Length { get; set; }
+		public string PartId { get; set; }
+		public Point3D StartPoint { get; set; }
+		public Point3D EndPoint { get; set; }
 		public string Material { get; set; }
 		public double Thickness { get; set; }
 		public WeldType WeldType { get; set; }

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using SyneLin.OpenModel;
+using SyneLin.OpenModel.Concrete;
+using SyneLin.OpenModel.Detail;
 using SyneLin.OpenModel.Model;
 using SyneLin.OpenModel.Geometry2D;
 using SyneLin.OpenModel.Geometry3D;
@@ -17,6 +19,7 @@ namespace SyneLin.OpenModel.CrossSection
 {
 
 	[XmlInclude(typeof(CrossSectionComponent))]
+	[XmlInclude(typeof(CrossSectionGeneralColdFormed))]
 	[XmlInclude(typeof(CrossSectionParameter))]
 	public abstract class CrossSection : OpenElementId
 	{

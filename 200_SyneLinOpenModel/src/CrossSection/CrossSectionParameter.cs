@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using SyneLin.OpenModel;
+using SyneLin.OpenModel.Concrete;
+using SyneLin.OpenModel.Detail;
 using SyneLin.OpenModel.Model;
 using SyneLin.OpenModel.Geometry2D;
 using SyneLin.OpenModel.Geometry3D;
@@ -17,11 +19,14 @@ namespace SyneLin.OpenModel.CrossSection
 {
 	using Material = SyneLin.OpenModel.Material.Material;
 
+	[XmlInclude(typeof(CrossSectionGeneralColdFormed))]
 	public class CrossSectionParameter : CrossSection
 	{
 		public CrossSectionType CrossSectionType { get; set; }
 		public ReferenceElement Material { get; set; }
 		public double CrossSectionRotation { get; set; }
+		public double Width { get; set; }
+		public double Height { get; set; }
 		public List<Parameter> Parameters { get; set; } = new List<Parameter>();
 	}
 }

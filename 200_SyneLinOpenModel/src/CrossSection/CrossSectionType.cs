@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using SyneLin.OpenModel;
+using SyneLin.OpenModel.Concrete;
+using SyneLin.OpenModel.Detail;
 using SyneLin.OpenModel.Model;
 using SyneLin.OpenModel.Geometry2D;
 using SyneLin.OpenModel.Geometry3D;
@@ -19,6 +21,15 @@ namespace SyneLin.OpenModel.CrossSection
 	public enum CrossSectionType
 	{
 		UniqueName,
+		Rect,
+		CHSt,
+		Iarc,
+		Uarc,
+		Larc,
+		RHS,
+		Tarc,
+		Shape2L,
+		Trapezoid,
 		FromUniqueName,
 		RolledI,
 		RolledAngle,

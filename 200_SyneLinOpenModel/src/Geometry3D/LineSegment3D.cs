@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using SyneLin.OpenModel;
+using SyneLin.OpenModel.Concrete;
+using SyneLin.OpenModel.Detail;
 using SyneLin.OpenModel.Model;
 using SyneLin.OpenModel.Geometry2D;
 using SyneLin.OpenModel.CrossSection;
@@ -18,6 +20,7 @@ namespace SyneLin.OpenModel.Geometry3D
 
 	public class LineSegment3D : Segment3D
 	{
-
+		[XmlIgnore] public ReferenceElement BeginNode { get => StartPoint; set => StartPoint = value; }
+		[XmlIgnore] public ReferenceElement EndNode { get => EndPoint; set => EndPoint = value; }
 	}
 }

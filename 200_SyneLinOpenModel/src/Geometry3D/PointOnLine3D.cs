@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using SyneLin.OpenModel;
+using SyneLin.OpenModel.Concrete;
+using SyneLin.OpenModel.Detail;
 using SyneLin.OpenModel.Model;
 using SyneLin.OpenModel.Geometry2D;
 using SyneLin.OpenModel.CrossSection;
@@ -19,6 +21,10 @@ namespace SyneLin.OpenModel.Geometry3D
 	public class PointOnLine3D : OpenElementId
 	{
 		public ReferenceElement Line { get; set; }
+		public ReferenceElement Element { get; set; }
 		public double RelativePosition { get; set; }
+		public double RelativeValue { get; set; }
+		public double RelativeDistanceFromInsertionPoint { get; set; }
+		public double Offset { get; set; }
 	}
 }

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using SyneLin.OpenModel;
+using SyneLin.OpenModel.Concrete;
+using SyneLin.OpenModel.Detail;
 using SyneLin.OpenModel.Model;
 using SyneLin.OpenModel.Geometry2D;
 using SyneLin.OpenModel.Geometry3D;
@@ -18,6 +20,8 @@ namespace SyneLin.OpenModel.Loading
 
 	public class CombiInputEC : CombiInput
 	{
+		public int TypeOfCalc { get; set; }
+		[XmlIgnore] public List<CombiItem> CombiItems => Items;
 		public TypeOfCombiEC TypeCombiEC { get; set; }
 		public TypeCalculationCombiEC TypeCalculationCombi { get; set; }
 	}

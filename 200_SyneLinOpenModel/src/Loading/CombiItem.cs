@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using SyneLin.OpenModel;
+using SyneLin.OpenModel.Concrete;
+using SyneLin.OpenModel.Detail;
 using SyneLin.OpenModel.Model;
 using SyneLin.OpenModel.Geometry2D;
 using SyneLin.OpenModel.Geometry3D;
@@ -20,7 +22,10 @@ namespace SyneLin.OpenModel.Loading
 	{
 		public int Id { get; set; }
 		public double Coeff { get; set; }
+		public double Quotient { get; set; }
 		public ReferenceElement LoadCase { get; set; }
 		public ReferenceElement Combination { get; set; }
+		public ReferenceElement CombiInputEC { get; set; }
+		public double Factor { get; set; }
 	}
 }

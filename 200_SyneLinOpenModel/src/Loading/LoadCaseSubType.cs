@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using SyneLin.OpenModel;
+using SyneLin.OpenModel.Concrete;
+using SyneLin.OpenModel.Detail;
 using SyneLin.OpenModel.Model;
 using SyneLin.OpenModel.Geometry2D;
 using SyneLin.OpenModel.Geometry3D;
@@ -18,10 +20,31 @@ namespace SyneLin.OpenModel.Loading
 
 	public enum LoadCaseSubType
 	{
+		NoDefinedCaseType,
 		PermanentStandard,
 		PermanentPrestress,
 		VariableStatic,
 		VariableDynamic,
-		Live
+		Live,
+		Dead,
+		Permanent,
+		PermanentDeadAndCranes,
+		OtherPermanent,
+		Imposed,
+		Snow,
+		SnowLoad,
+		Wind,
+		WindLoad,
+		Temperature,
+		Seismic,
+		Accidental,
+		Fatique,
+		Pressure,
+		Creep,
+		Prestress,
+		Imperfection,
+		Support,
+		OtherTemporary,
+		UserDefined
 	}
 }

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using SyneLin.OpenModel;
+using SyneLin.OpenModel.Concrete;
+using SyneLin.OpenModel.Detail;
 using SyneLin.OpenModel.Model;
 using SyneLin.OpenModel.Geometry2D;
 using SyneLin.OpenModel.Geometry3D;
@@ -18,6 +20,9 @@ namespace SyneLin.OpenModel.Loading
 
 	public class LoadImpulse
 	{
+		public double P { get; set; }
+		public double M { get; set; }
+		public double InverseClothoidRate { get; set; }
 		public double X { get; set; }
 		public double Y { get; set; }
 		public double Z { get; set; }

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using SyneLin.OpenModel;
+using SyneLin.OpenModel.Concrete;
+using SyneLin.OpenModel.Detail;
 using SyneLin.OpenModel.Model;
 using SyneLin.OpenModel.Geometry2D;
 using SyneLin.OpenModel.Geometry3D;
@@ -18,6 +20,7 @@ namespace SyneLin.OpenModel.Loading
 
 	public class SelectionItemForResults
 	{
+		public TypeClassEvaluation TypeClassEvaluation { get; set; }
 		public ReferenceElement Item { get; set; }
 		public double Coefficient { get; set; }
 	}

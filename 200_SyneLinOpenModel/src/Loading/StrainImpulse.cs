@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using SyneLin.OpenModel;
+using SyneLin.OpenModel.Concrete;
+using SyneLin.OpenModel.Detail;
 using SyneLin.OpenModel.Model;
 using SyneLin.OpenModel.Geometry2D;
 using SyneLin.OpenModel.Geometry3D;
@@ -18,6 +20,12 @@ namespace SyneLin.OpenModel.Loading
 
 	public class StrainImpulse
 	{
+		public double PsiY { get; set; }
+		public double PsiZ { get; set; }
+		public double KappaX { get; set; }
+		public double KappaY { get; set; }
+		public double KappaZ { get; set; }
+		public double Epsilon0 { get; set; }
 		public double EpsX { get; set; }
 		public double PhiX { get; set; }
 		public double PhiY { get; set; }

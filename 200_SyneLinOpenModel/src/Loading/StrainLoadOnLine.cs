@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using SyneLin.OpenModel;
+using SyneLin.OpenModel.Concrete;
+using SyneLin.OpenModel.Detail;
 using SyneLin.OpenModel.Model;
 using SyneLin.OpenModel.Geometry2D;
 using SyneLin.OpenModel.Geometry3D;
@@ -18,6 +20,7 @@ namespace SyneLin.OpenModel.Loading
 
 	public class StrainLoadOnLine : OpenElementId
 	{
+		public string Label { get; set; }
 		public ReferenceElement ReferenceElement { get; set; }
 		public StrainImpulse ValueImpulseStart { get; set; }
 		public StrainImpulse ValueImpulseEnd { get; set; }

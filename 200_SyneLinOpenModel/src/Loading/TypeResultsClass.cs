@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using SyneLin.OpenModel;
+using SyneLin.OpenModel.Concrete;
+using SyneLin.OpenModel.Detail;
 using SyneLin.OpenModel.Model;
 using SyneLin.OpenModel.Geometry2D;
 using SyneLin.OpenModel.Geometry3D;
@@ -19,6 +21,24 @@ namespace SyneLin.OpenModel.Loading
 	public enum TypeResultsClass
 	{
 		LoadCase,
-		Combination
+		Combination,
+		ResultsClass,
+		Connection,
+		Envelope,
+		Superposition,
+		ULS_DesignFormat,
+		ULS_DesignFormatAccidental,
+		ULS_DesignFormatFatigue,
+		ULS_DesignFormatFire,
+		SLS_Characteristics,
+		SLS_Frequent,
+		SLS_QuasiPermanent,
+		DEFORMATION_Characteristics,
+		eLcom_ULS,
+		eLcom_CHAR,
+		eLcom_SENS,
+		eLcom_frequent,
+		eLcom_SLS_frequent,
+		eLcom_quasiPerm
 	}
 }

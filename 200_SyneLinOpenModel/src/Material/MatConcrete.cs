@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using SyneLin.OpenModel;
+using SyneLin.OpenModel.Concrete;
+using SyneLin.OpenModel.Detail;
 using SyneLin.OpenModel.Model;
 using SyneLin.OpenModel.Geometry2D;
 using SyneLin.OpenModel.Geometry3D;
@@ -16,7 +18,15 @@ using SyneLin.OpenModel.Parameters;
 namespace SyneLin.OpenModel.Material
 {
 
+	[XmlInclude(typeof(MatConcreteACI))]
+	[XmlInclude(typeof(MatConcreteAUS))]
+	[XmlInclude(typeof(MatConcreteCAN))]
+	[XmlInclude(typeof(MatConcreteCHN))]
 	[XmlInclude(typeof(MatConcreteEc2))]
+	[XmlInclude(typeof(MatConcreteHKG))]
+	[XmlInclude(typeof(MatConcreteIND))]
+	[XmlInclude(typeof(MatConcreteRUS))]
+	[XmlInclude(typeof(MatConcreteSIA))]
 	public class MatConcrete : Material
 	{
 

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using SyneLin.OpenModel;
+using SyneLin.OpenModel.Concrete;
+using SyneLin.OpenModel.Detail;
 using SyneLin.OpenModel.Model;
 using SyneLin.OpenModel.Geometry2D;
 using SyneLin.OpenModel.Geometry3D;
@@ -16,6 +18,7 @@ using SyneLin.OpenModel.Parameters;
 namespace SyneLin.OpenModel.Material
 {
 
+	[XmlInclude(typeof(MatReinforcementACI))]
 	[XmlInclude(typeof(MatReinforcementEc2))]
 	public class MatReinforcement : Material
 	{

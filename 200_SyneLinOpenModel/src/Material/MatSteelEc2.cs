@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using SyneLin.OpenModel;
+using SyneLin.OpenModel.Concrete;
+using SyneLin.OpenModel.Detail;
 using SyneLin.OpenModel.Model;
 using SyneLin.OpenModel.Geometry2D;
 using SyneLin.OpenModel.Geometry3D;
@@ -18,9 +20,8 @@ namespace SyneLin.OpenModel.Material
 
 	public class MatSteelEc2 : MatSteel
 	{
-		public double fy { get; set; }
-		public double fu { get; set; }
-		public double fy40 { get; set; }
-		public double fu40 { get; set; }
+		public Polygon2D UserDiagram { get; set; }
+		public SteelDiagramType DiagramType { get; set; }
+		public SteelDiagramType StrainHardeningType { get; set; }
 	}
 }

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using SyneLin.OpenModel;
+using SyneLin.OpenModel.Concrete;
+using SyneLin.OpenModel.Detail;
 using SyneLin.OpenModel.Model;
 using SyneLin.OpenModel.Geometry2D;
 using SyneLin.OpenModel.Geometry3D;
@@ -19,6 +21,27 @@ namespace SyneLin.OpenModel.Message
 	public enum MessageNumber
 	{
 		Undefined,
+		GenericError,
+		User14,
+		IsZero,
+		InvalidInputValue,
+		InvalidDirection,
+		MissingInputData,
+		UnknownObject,
+		UnreferencedObject,
+		UnknownReferenceInProperty,
+		UnableFindCorrespondProperty,
+		UnableConvertContainingTypes,
+		HandlingErrorWithXmlSchemaImport,
+		ERR_CREATE_SMCLASS_FROM_OPENMODEL,
+		OMWarningPropertyInapplicable,
+		OMWarningValuesNotIncreasing,
+		OMWarningValuesDecreasing,
+		OMWarningNotDefined,
+		OMWarningFirstPointNotZero,
+		OMWarningInvalidSlope,
+		OMInformationValueOutOfRange,
+		OMInformationToAvoidLargeData,
 		WS_FAILED_UNSPECIFIED,
 		ObjectDataNotFoundC0073,
 		UnknownReferenceObject,

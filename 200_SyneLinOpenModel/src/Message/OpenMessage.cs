@@ -1,3 +1,5 @@
+using System.Xml.Serialization;
+
 namespace SyneLin.OpenModel.Message
 {
 	/// <summary>
@@ -27,6 +29,12 @@ namespace SyneLin.OpenModel.Message
 		public string Description { get; set; }
 
 		public string Text { get; set; }
+
+		[XmlIgnore]
+		public MessageNumber MessageBase1 => Number;
+
+		[XmlIgnore]
+		public OpenObject Object => OpenObject1;
 
 		public static OpenMessage Create(MessageNumber number, OpenObject openObject, string description, string text, OpenObject openObject2 = null)
 		{

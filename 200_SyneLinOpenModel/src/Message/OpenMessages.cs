@@ -13,5 +13,9 @@ namespace SyneLin.OpenModel.Message
 		{
 			Messages.Add(message);
 		}
+
+		public void AddOpenMessage(OpenMessage message) => Add(message);
+
+		public void AddModelMessage(OpenMessage message) => Add(message);
 	}
 }

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using SyneLin.OpenModel;
+using SyneLin.OpenModel.Concrete;
+using SyneLin.OpenModel.Detail;
 using SyneLin.OpenModel.Geometry2D;
 using SyneLin.OpenModel.Geometry3D;
 using SyneLin.OpenModel.CrossSection;
@@ -20,6 +22,7 @@ namespace SyneLin.OpenModel.Model
 	{
 		public string Name { get; set; }
 		public int EntityId { get; set; }
+		[XmlIgnore] public List<ReferenceElement> Members => MemberIds;
 		public List<ReferenceElement> MemberIds { get; set; } = new List<ReferenceElement>();
 		public List<ReferenceElement> JointItems { get; set; } = new List<ReferenceElement>();
 	}

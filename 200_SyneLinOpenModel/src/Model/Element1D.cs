@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using SyneLin.OpenModel;
+using SyneLin.OpenModel.Concrete;
+using SyneLin.OpenModel.Detail;
 using SyneLin.OpenModel.Geometry2D;
 using SyneLin.OpenModel.Geometry3D;
 using SyneLin.OpenModel.CrossSection;
@@ -23,6 +25,8 @@ namespace SyneLin.OpenModel.Model
 		public ReferenceElement CrossSectionBegin { get; set; }
 		public ReferenceElement CrossSectionEnd { get; set; }
 		public double RotationRx { get; set; }
+		public ReferenceElement CrossSection1 { get; set; }
+		public ReferenceElement CrossSection2 { get; set; }
 		public double EccentricityBeginX { get; set; }
 		public double EccentricityBeginY { get; set; }
 		public double EccentricityBeginZ { get; set; }

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using SyneLin.OpenModel;
+using SyneLin.OpenModel.Concrete;
+using SyneLin.OpenModel.Detail;
 using SyneLin.OpenModel.Geometry2D;
 using SyneLin.OpenModel.Geometry3D;
 using SyneLin.OpenModel.CrossSection;
@@ -18,6 +20,8 @@ namespace SyneLin.OpenModel.Model
 
 	public class RebarShape : OpenElementId
 	{
-
+		public RebarHookBase StartHook { get; set; }
+		public RebarHookBase EndHook { get; set; }
+		public PolyLine3D SourceGeometry { get; set; }
 	}
 }

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using SyneLin.OpenModel;
+using SyneLin.OpenModel.Concrete;
+using SyneLin.OpenModel.Detail;
 using SyneLin.OpenModel.Geometry2D;
 using SyneLin.OpenModel.Geometry3D;
 using SyneLin.OpenModel.CrossSection;
@@ -21,6 +23,9 @@ namespace SyneLin.OpenModel.Model
 	{
 		public ReferenceElement Material { get; set; }
 		public ReferenceElement Shape { get; set; }
+		public Point3D StartPoint { get; set; }
+		public ReferenceElement ConstructionStageOfCreation { get; set; }
+		public ReferenceElement ConstructionStageOfRemoving { get; set; }
 		public double Diameter { get; set; }
 		public double Area { get; set; }
 	}

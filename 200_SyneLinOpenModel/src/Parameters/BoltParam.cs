@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using SyneLin.OpenModel;
+using SyneLin.OpenModel.Concrete;
+using SyneLin.OpenModel.Detail;
 using SyneLin.OpenModel.Model;
 using SyneLin.OpenModel.Geometry2D;
 using SyneLin.OpenModel.Geometry3D;
@@ -20,8 +22,10 @@ namespace SyneLin.OpenModel.Parameters
 	public class BoltParam
 	{
 		public string Name { get; set; }
-		public Guid TableId { get; set; }
-		public Guid ItemId { get; set; }
+		public Symmetry RowsSymmetry { get; set; }
+		public Symmetry ColsSymmetry { get; set; }
+		public System.Guid TableId { get; set; }
+		public System.Guid ItemId { get; set; }
 		public NumberGroups Rows { get; set; }
 		public NumberGroups Cols { get; set; }
 		public NumberGroups Radii { get; set; }

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using SyneLin.OpenModel;
+using SyneLin.OpenModel.Concrete;
+using SyneLin.OpenModel.Detail;
 using SyneLin.OpenModel.Model;
 using SyneLin.OpenModel.Geometry2D;
 using SyneLin.OpenModel.Geometry3D;
@@ -19,6 +21,13 @@ namespace SyneLin.OpenModel.Parameters
 	public enum BoltShearType
 	{
 		Bearing,
-		Friction
+		Friction,
+		Interaction,
+		NoTransfer,
+		OnShearSurface,
+		OnShearPlane,
+		ShearDev,
+		FrictionSlipResistant,
+		InteractionShearBearingSlipCapacity
 	}
 }

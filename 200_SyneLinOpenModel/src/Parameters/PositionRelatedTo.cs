@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using SyneLin.OpenModel;
+using SyneLin.OpenModel.Concrete;
+using SyneLin.OpenModel.Detail;
 using SyneLin.OpenModel.Model;
 using SyneLin.OpenModel.Geometry2D;
 using SyneLin.OpenModel.Geometry3D;
@@ -20,6 +22,28 @@ namespace SyneLin.OpenModel.Parameters
 	{
 		Top,
 		Center,
-		Bottom
+		Bottom,
+		Origin,
+		Edge,
+		EdgeMinus,
+		EdgePlus,
+		TopEdge,
+		Outer,
+		FirstPoint,
+		Begin,
+		End,
+		Axis,
+		CenterLine,
+		CentreLine_TopOfFlange,
+		TopOfFlange,
+		TopOfSteel,
+		BoltToTheCenterLine,
+		BoltToTheTopOfSteel,
+		Plate,
+		ConnectionPlate,
+		Member,
+		Beam,
+		NearestBeam,
+		Profile
 	}
 }

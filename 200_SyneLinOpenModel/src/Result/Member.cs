@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using SyneLin.OpenModel;
+using SyneLin.OpenModel.Concrete;
+using SyneLin.OpenModel.Detail;
 using SyneLin.OpenModel.Model;
 using SyneLin.OpenModel.Geometry2D;
 using SyneLin.OpenModel.Geometry3D;
@@ -19,6 +21,10 @@ namespace SyneLin.OpenModel.Result
 	public class Member
 	{
 		public int Id { get; set; }
+		public int EntityId { get; set; }
+		public int CssId { get; set; }
+		public int NodeRefId { get; set; }
+		public int NodeEndId { get; set; }
 		public MemberType MemberType { get; set; }
 	}
 }

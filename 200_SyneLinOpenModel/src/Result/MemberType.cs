@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using SyneLin.OpenModel;
+using SyneLin.OpenModel.Concrete;
+using SyneLin.OpenModel.Detail;
 using SyneLin.OpenModel.Model;
 using SyneLin.OpenModel.Geometry2D;
 using SyneLin.OpenModel.Geometry3D;
@@ -18,10 +20,20 @@ namespace SyneLin.OpenModel.Result
 
 	public enum MemberType
 	{
+		NoType,
 		Node,
 		Member1D,
 		Element1D,
 		Member2D,
-		Element2D
+		Element2D,
+		Beam,
+		Column,
+		BeamColumn,
+		ColumnBeam,
+		SteelBeamColumn,
+		Slab,
+		PadFoundation,
+		beam,
+		column
 	}
 }

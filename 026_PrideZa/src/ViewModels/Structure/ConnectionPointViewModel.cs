@@ -31,7 +31,6 @@ using Prism.Events;
 using Prism.Services.Dialogs;
 using Redux;
 using Unity;
-using Action = SyneLin.OpenModel.Action;
 
 namespace PrideZa.ViewModels.Structure;
 
