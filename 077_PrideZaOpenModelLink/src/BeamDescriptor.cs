@@ -6,6 +6,7 @@ using SyneLin.OpenModel.Connection;
 using SyneLin.OpenModel.Material;
 using SyneLin.OpenModel.Model;
 using System.Windows.Media.Media3D;
+using Material = SyneLin.OpenModel.Material.Material;
 
 namespace PrideZa.OpenModelLink
 {

@@ -332,7 +332,7 @@ namespace ConModeler.DataProviderService
         // first matching mapping is used.
         foreach (KeyValuePair<int, ConnectionPlugIn.InternalForcesData> keyValuePair in forces)
         {
-          BeamLoadsImportMappingData beamData = null;
+          ConnectionPlugIn.BeamLoadsImportMappingData beamData = null;
           foreach (var mapping in conLoadInfo.BeamMapping)
           {
             if (keyValuePair.Value.BeamId == mapping.BeamID)

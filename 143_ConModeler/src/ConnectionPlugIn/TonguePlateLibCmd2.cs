@@ -573,7 +573,7 @@ namespace ConModeler.ConnectionPlugIn
                     vectorA.Normalize();
                     var vectorB = connectedmember2.GetToConnectionDir().Direction;
                     vectorB.Normalize();
-                    var dotProduct = Vector3D.DotProduct(vectorA, vectorB); // dotProduct = cos(Θ)
+                    var dotProduct = System.Windows.Media.Media3D.Vector3D.DotProduct(vectorA, vectorB); // dotProduct = cos(Θ)
 
                     // The value is sin of the angle between the two members' directions toward the
                     // connection, despite the variable name. Parallel members give 0,

@@ -20,8 +20,20 @@ namespace SyneLin.OpenModel.Connection
 
 	public class BendData
 	{
-		public string Plate1Id { get; set; }
-		public string Plate2Id { get; set; }
 		public double Radius { get; set; }
+		public int FirstPlateLocalId { get; set; }
+		public int SecondPlateLocalId { get; set; }
+		public Point3D Point1OfSideBoundary1 { get; set; }
+		public Point3D Point2OfSideBoundary1 { get; set; }
+		public Point3D EndOfSideBoundary1 { get; set; }
+		public Point3D Point1OfSideBoundary2 { get; set; }
+		public Point3D Point2OfSideBoundary2 { get; set; }
+		public Point3D EndOfSideBoundary2 { get; set; }
+		public Vector3D EndFaceNormal1 { get; set; }
+		public Vector3D FirstPlateNormal { get; set; }
+		public Point3D FirstEdgeStart { get; set; }
+		public Point3D FirstEdgeEnd { get; set; }
+		public Point3D SecondEdgeStart { get; set; }
+		public Point3D SecondEdgeEnd { get; set; }
 	}
 }

@@ -21,7 +21,7 @@ namespace SyneLin.OpenModel.Connection
 
 	public class ConcreteBlock
 	{
-		public ReferenceElement Material { get; set; }
+		public string Material { get; set; }
 		public double Length { get; set; }
 		public double Height { get; set; }
 		public double Width { get; set; }

@@ -30,5 +30,6 @@ namespace SyneLin.OpenModel.Connection
 		public List<AnchorGrid> AnchorGrids { get; set; } = new List<AnchorGrid>();
 		public List<ConcreteBlockData> ConcreteBlocks { get; set; } = new List<ConcreteBlockData>();
 		public List<CutBeamByBeamData> CutBeamByBeams { get; set; } = new List<CutBeamByBeamData>();
+		public string ToJson() { return Newtonsoft.Json.JsonConvert.SerializeObject(this); }
 	}
 }

@@ -31,6 +31,8 @@ namespace SyneLin.OpenModel.Connection
 		public bool CanChangeDesignCodeInWizard { get; set; }
 		public bool ExportAllLinearCombination { get; set; }
 		public bool StartPrideZaApp { get; set; }
+		public static IdeaConImportSettings DefaultNewFromXmlMasterFeaturesAllMembers() { return new IdeaConImportSettings(); }
+		public IdeaSMemberImportSettings ToOMIdeaSMemberImportSetting() { return new IdeaSMemberImportSettings { WaitForExit = WaitForExit }; }
 		public bool MomentInteractionCheck { get; set; }
 		public bool StifferConnections { get; set; }
 		public bool OnePageWizard { get; set; }

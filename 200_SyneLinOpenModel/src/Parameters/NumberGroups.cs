@@ -15,6 +15,11 @@ namespace SyneLin.OpenModel.Parameters
 			return groups;
 		}
 
+		public static NumberGroups Create(List<ValueCount> values)
+		{
+			return new NumberGroups { values };
+		}
+
 		public static NumberGroups CreateGroups(params NumberGroups[] groups)
 		{
 			var result = new NumberGroups();

@@ -16,6 +16,11 @@ namespace SyneLin.OpenModel.Result
 			return ResultOnMembers;
 		}
 
+		public void SetResultsOnMembers(List<ResultOnMembers> resultOnMembers)
+		{
+			ResultOnMembers = resultOnMembers;
+		}
+
 		public static OpenModelResult Get(Stream stream)
 		{
 			return (OpenModelResult)new XmlSerializer(typeof(OpenModelResult)).Deserialize(stream);

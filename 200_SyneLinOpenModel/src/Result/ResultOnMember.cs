@@ -20,6 +20,8 @@ namespace SyneLin.OpenModel.Result
 
 	public class ResultOnMember
 	{
+		public ResultOnMember() { }
+		public ResultOnMember(Member member, ResultType resultType) { Member = member; ResultType = resultType; }
 		public Member Member { get; set; }
 		public ResultType ResultType { get; set; }
 		public ResultLocalSystemType LocalSystemType { get; set; }

@@ -244,7 +244,7 @@ namespace PrideZa.Services.Scene3D
 				Member member = new Member();
 				member.Id = member1D.ID;
 				member.MemberType = MemberType.Member1D;
-				ResultOnMember resultOnMember = new ResultOnMember(member, ResultType.InternalForces);
+				ResultOnMember resultOnMember = new ResultOnMember(member, SyneLin.OpenModel.Result.ResultType.InternalForces);
 				int numberOfSections = providerWithResults.ResultsService.GetNumberOfSections(member1D);
 				for (int i = 0; i < numberOfSections; i++)
 				{

@@ -448,7 +448,7 @@ namespace SyneLin.Connections.Tools
                 var item = connectionDataContract.CodeSetup.First();
                 var codeFactory = new CodeSetupFactory(SharedAppData.Container);
                 var s = SharedAppData.Container.Resolve<CodeSetupFactory>().CreateType(item.Value.TypeId);
-                openModelContainer.OpenModel.ConnectionSetup = new ConnectionSetup();
+                openModelContainer.OpenModel.ConnectionSetup = new OpenModel.ConnectionSetup();
                 switch (connectionDataContract.HeaderData.DesignCode)
                 {
                     case SyneLin.WsLibCssService.CodeType.EC:

@@ -14,6 +14,7 @@ using System;
 using System.Collections.Generic;
 using SyneLin.Controls.PropertyGrid;
 using SyneLin.OpenModel.Connection;
+using CutMethod = SyneLin.Connections.Data.CutMethod;
 using Unity;
 
 namespace PrideZa.SMember.ViewModels.Structure.MemberOperations

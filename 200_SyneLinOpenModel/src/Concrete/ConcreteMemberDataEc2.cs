@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using SyneLin.OpenModel;
-using SyneLin.OpenModel.Concrete;
+using SyneLin.OpenModel.Detail;
 using SyneLin.OpenModel.Model;
 using SyneLin.OpenModel.Geometry2D;
 using SyneLin.OpenModel.Geometry3D;
@@ -15,7 +15,7 @@ using SyneLin.OpenModel.Result;
 using SyneLin.OpenModel.Message;
 using SyneLin.OpenModel.Parameters;
 
-namespace SyneLin.OpenModel.Detail
+namespace SyneLin.OpenModel.Concrete
 {
 
 	public class ConcreteMemberDataEc2 : OpenElementId
