@@ -21,6 +21,6 @@ namespace SyneLin.OpenModel
 	[XmlInclude(typeof(SteelSetupECEN))]
 	public class SteelSetup : OpenElementId
 	{
-		public CodeType CodeType { get; set; }
+
 	}
 }
