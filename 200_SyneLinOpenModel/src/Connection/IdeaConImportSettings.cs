@@ -18,6 +18,7 @@ using SyneLin.OpenModel.Parameters;
 namespace SyneLin.OpenModel.Connection
 {
 
+	[XmlInclude(typeof(IdeaSMemberImportSettings))]
 	public class IdeaConImportSettings
 	{
 		public string StructProjectFileName { get; set; }

@@ -18,8 +18,8 @@ using SyneLin.OpenModel.Parameters;
 namespace SyneLin.OpenModel.Connection
 {
 
-	public class IdeaSMemberImportSettings
+	public class IdeaSMemberImportSettings : IdeaConImportSettings
 	{
-		public bool WaitForExit { get; set; }
+
 	}
 }

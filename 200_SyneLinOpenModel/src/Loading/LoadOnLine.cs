@@ -20,6 +20,14 @@ namespace SyneLin.OpenModel.Loading
 
 	public class LoadOnLine : OpenElementId
 	{
+		public string Label { get; set; }
+		public LoadImpulse Impulse { get; set; }
+		public LoadImpulse LimitedImpulse { get; set; }
+		public double FirstPosition { get; set; }
+		public double LastPosition { get; set; }
+		public double Distance { get; set; }
+		public LoadProjection LoadProjection { get; set; }
+		[XmlIgnore] public LoadProjection Projection => LoadProjection;
 		public ReferenceElement Member { get; set; }
 		public ReferenceElement ReferenceElement { get; set; }
 		public LoadImpulse ValueImpulseStart { get; set; }

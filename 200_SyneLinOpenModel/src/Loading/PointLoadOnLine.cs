@@ -20,6 +20,8 @@ namespace SyneLin.OpenModel.Loading
 
 	public class PointLoadOnLine : OpenElementId
 	{
+		public double ExY { get; set; }
+		public double ExZ { get; set; }
 		public ReferenceElement ReferenceElement { get; set; }
 		public double Distance { get; set; }
 		public double Fx { get; set; }

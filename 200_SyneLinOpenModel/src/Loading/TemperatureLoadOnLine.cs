@@ -21,6 +21,7 @@ namespace SyneLin.OpenModel.Loading
 	public class TemperatureLoadOnLine : OpenElementId
 	{
 		public string Label { get; set; }
+		public string TemperatureFile { get; set; }
 		public ReferenceElement ReferenceElement { get; set; }
 		public List<CrossSectionComponentEdges> CrossSectionComponentEdges { get; set; } = new List<CrossSectionComponentEdges>();
 		public TemperatureDirection Direction { get; set; }

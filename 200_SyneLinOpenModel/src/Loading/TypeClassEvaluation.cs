@@ -21,6 +21,9 @@ namespace SyneLin.OpenModel.Loading
 	public enum TypeClassEvaluation
 	{
 		Standard,
-		OnlyForDisplayingOfResults
+		OnlyForDisplayingOfResults,
+		OnlyForEvaluation,
+		LimitAnalysis,
+		StressAnalysis
 	}
 }

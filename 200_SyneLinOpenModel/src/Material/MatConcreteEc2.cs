@@ -21,6 +21,7 @@ namespace SyneLin.OpenModel.Material
 	public class MatConcreteEc2 : MatConcrete
 	{
 		public double Fck { get; set; }
+		public bool CalculateDependentValues { get; set; }
 		public double Fcm { get; set; }
 		public double Fctm { get; set; }
 		public double Fctk_0_05 { get; set; }

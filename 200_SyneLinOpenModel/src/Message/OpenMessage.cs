@@ -5,7 +5,7 @@ namespace SyneLin.OpenModel.Message
 	/// <summary>
 	/// One message of a conversion or check: its number, the objects it is about and its text.
 	/// </summary>
-	public class OpenMessage
+	public class OpenMessage : OpenObject
 	{
 		public OpenMessage()
 		{

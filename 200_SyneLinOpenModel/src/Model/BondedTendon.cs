@@ -22,6 +22,6 @@ namespace SyneLin.OpenModel.Model
 	{
 		public ReferenceElement CsId { get; set; }
 		public int SerialIndex { get; set; }
-		public PolyLine3D Points3D { get; set; }
+		public Polygon3D Points3D { get; set; }
 	}
 }

@@ -23,6 +23,7 @@ namespace SyneLin.OpenModel.Model
 		public string Name { get; set; }
 		public Member1DType Type { get; set; }
 		public List<ReferenceElement> Elements1D { get; set; } = new List<ReferenceElement>();
+		[XmlIgnore] public List<ReferenceElement> ReferenceElements => Elements1D;
 		[XmlIgnore] public List<ReferenceElement> Element1D => Elements1D;
 		public ReferenceElement StartHingeId { get; set; }
 		public ReferenceElement EndHingeId { get; set; }

@@ -23,6 +23,6 @@ namespace SyneLin.OpenModel.Model
 		public int Id { get; set; }
 		public int SerialIndex { get; set; }
 		public ReferenceElement CsId { get; set; }
-		public PolyLine3D Points3D { get; set; }
+		public Polygon3D Points3D { get; set; }
 	}
 }

@@ -31,5 +31,8 @@ namespace SyneLin.OpenModel.Parameters
 		public NumberGroups ColsNegative { get; set; }
 		public GridType RowsGridType { get; set; }
 		public GridType ColsGridType { get; set; }
+		public double Length { get; set; }
+		public AnchorType AnchorTypeData { get; set; }
+		public double AnchorTypeSize { get; set; }
 	}
 }

@@ -20,15 +20,14 @@ namespace SyneLin.OpenModel.Parameters
 			return new NumberGroups { values };
 		}
 
-		public static NumberGroups CreateGroups(params NumberGroups[] groups)
+		/// <summary>
+		/// One group for each value.
+		/// </summary>
+		public static NumberGroups CreateGroups(params double[] values)
 		{
-			var result = new NumberGroups();
-			foreach (var group in groups)
-			{
-				result.AddRange(group);
-			}
-
-			return result;
+			var groups = new NumberGroups();
+			groups.AddRange(values.Select(v => new List<ValueCount> { new ValueCount { Value = v, Count = 1 } }));
+			return groups;
 		}
 
 		/// <summary>

@@ -21,10 +21,6 @@ namespace SyneLin.OpenModel.Result
 	public class Member
 	{
 		public int Id { get; set; }
-		public int EntityId { get; set; }
-		public int CssId { get; set; }
-		public int NodeRefId { get; set; }
-		public int NodeEndId { get; set; }
 		public MemberType MemberType { get; set; }
 	}
 }
