@@ -1,0 +1,11 @@
+namespace SyneLin.OpenModel
+{
+	public enum AnalysisCheckType
+	{
+		Standard,
+		Redesign,
+		Fatigue,
+		Plasticity,
+		CD
+	}
+}

@@ -1,0 +1,8 @@
+namespace SyneLin.OpenModel.Concrete
+{
+	public class ConcreteMemberDataEc2 : OpenElementId
+	{
+		public string Name { get; set; }
+		public ReferenceElement Member { get; set; }
+	}
+}

@@ -1,0 +1,7 @@
+namespace SyneLin.OpenModel.Concrete
+{
+	public class StagedCheckSection : CheckSection
+	{
+
+	}
+}

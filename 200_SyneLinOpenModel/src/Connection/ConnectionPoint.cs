@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+
+namespace SyneLin.OpenModel.Connection
+{
+	public class ConnectionPoint : OpenElementId
+	{
+		public string Name { get; set; }
+		public ReferenceElement Node { get; set; }
+		public string ProjectFileName { get; set; }
+		public int TemplateId { get; set; }
+		public ReferenceElement Globalnode { get; set; }
+		public List<ConnectedMember> ConnectedMembers { get; set; } = new List<ConnectedMember>();
+	}
+}

@@ -1,0 +1,13 @@
+namespace SyneLin.OpenModel.Connection
+{
+	public enum CutMethod
+	{
+		Bisector,
+		Surface,
+		SurfaceOnce,
+		Orthogonal,
+		ModifyObject,
+		Automatic,
+		PlaneCut
+	}
+}

@@ -1,0 +1,12 @@
+namespace SyneLin.OpenModel.Connection
+{
+	public enum CutOrientation
+	{
+		Default,
+		Parallel,
+		Perpendicular,
+		FarSide,
+		OtherToAxis,
+		OnEdge
+	}
+}

@@ -1,0 +1,11 @@
+namespace SyneLin.OpenModel.Connection
+{
+	public enum DistanceComparison
+	{
+		Auto,
+		Closer,
+		Farther,
+		OnFarSide,
+		LowerThanDist
+	}
+}

@@ -1,0 +1,33 @@
+using System.Xml.Serialization;
+
+namespace SyneLin.OpenModel.Connection
+{
+	[XmlInclude(typeof(IdeaSMemberImportSettings))]
+	public class IdeaConImportSettings
+	{
+		public string StructProjectFileName { get; set; }
+		public string ConnectionFileName { get; set; }
+		public string DefaultBoltAssembly { get; set; }
+		public bool UseWizard { get; set; }
+		public bool ImportDesignLoad { get; set; }
+		public bool ImportDetail { get; set; }
+		public bool OpenInApplication { get; set; }
+		public bool WaitForExit { get; set; }
+		public bool CanChangeDesignCodeInWizard { get; set; }
+		public bool ExportAllLinearCombination { get; set; }
+		public bool StartPrideZaApp { get; set; }
+		public static IdeaConImportSettings DefaultNewFromXmlMasterFeaturesAllMembers() { return new IdeaConImportSettings(); }
+		public IdeaSMemberImportSettings ToOMIdeaSMemberImportSetting() { return new IdeaSMemberImportSettings { WaitForExit = WaitForExit }; }
+		public bool MomentInteractionCheck { get; set; }
+		public bool StifferConnections { get; set; }
+		public bool OnePageWizard { get; set; }
+		public bool ImportIdeaConLoadCases { get; set; }
+		public string UserWizardBrand { get; set; }
+		public string DesignCode { get; set; }
+		public string ProjectDescription { get; set; }
+		public string ProjectItemDir { get; set; }
+		public string TopologyCode { get; set; }
+		public string projectFile { get; set; }
+		public string filename { get; set; }
+	}
+}

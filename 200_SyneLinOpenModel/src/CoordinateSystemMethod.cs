@@ -1,0 +1,10 @@
+namespace SyneLin.OpenModel
+{
+	public enum CoordinateSystemMethod
+	{
+		Cartesian,
+		Polar,
+		Xforward_Yup,
+		FixedLcs
+	}
+}

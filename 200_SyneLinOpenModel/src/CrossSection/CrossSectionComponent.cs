@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+using System.Xml.Serialization;
+
+namespace SyneLin.OpenModel.CrossSection
+{
+	public class CrossSectionComponent : CrossSection
+	{
+		public List<CssComponent> Components { get; set; } = new List<CssComponent>();
+		[XmlIgnore] public List<CssComponent> CssComponents => Components;
+	}
+}

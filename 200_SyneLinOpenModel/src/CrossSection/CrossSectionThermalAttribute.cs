@@ -1,0 +1,8 @@
+namespace SyneLin.OpenModel.CrossSection
+{
+	public class CrossSectionThermalAttribute : OpenElementId
+	{
+		public ReferenceElement RefObjectId { get; set; }
+		public ThermalConductivityLimit ThermalConductivityLimit { get; set; }
+	}
+}

@@ -1,0 +1,7 @@
+namespace SyneLin.OpenModel.CrossSection
+{
+	public class ParameterBool : Parameter
+	{
+		public bool Value { get; set; }
+	}
+}

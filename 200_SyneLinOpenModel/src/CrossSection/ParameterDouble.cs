@@ -1,0 +1,7 @@
+namespace SyneLin.OpenModel.CrossSection
+{
+	public class ParameterDouble : Parameter
+	{
+		public double Value { get; set; }
+	}
+}

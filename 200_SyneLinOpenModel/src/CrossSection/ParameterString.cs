@@ -1,0 +1,7 @@
+namespace SyneLin.OpenModel.CrossSection
+{
+	public class ParameterString : Parameter
+	{
+		public string Value { get; set; }
+	}
+}

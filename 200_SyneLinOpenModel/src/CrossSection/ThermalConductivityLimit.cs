@@ -1,0 +1,8 @@
+namespace SyneLin.OpenModel.CrossSection
+{
+	public enum ThermalConductivityLimit
+	{
+		Lower,
+		Upper
+	}
+}

@@ -1,0 +1,7 @@
+namespace SyneLin.OpenModel.Detail
+{
+	public class Opening : OpenElementId
+	{
+		public string Name { get; set; }
+	}
+}

@@ -1,0 +1,7 @@
+namespace SyneLin.OpenModel.Detail
+{
+	public class PatchDevice : OpenElementId
+	{
+		public string Name { get; set; }
+	}
+}

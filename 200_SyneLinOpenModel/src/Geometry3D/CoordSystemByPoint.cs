@@ -1,0 +1,7 @@
+namespace SyneLin.OpenModel.Geometry3D
+{
+	public class CoordSystemByPoint : CoordSystem
+	{
+		public Point3D Point { get; set; }
+	}
+}

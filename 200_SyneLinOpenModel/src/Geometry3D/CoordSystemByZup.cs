@@ -1,0 +1,7 @@
+namespace SyneLin.OpenModel.Geometry3D
+{
+	public class CoordSystemByZup : CoordSystem
+	{
+
+	}
+}

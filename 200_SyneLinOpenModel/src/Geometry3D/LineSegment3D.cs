@@ -1,0 +1,10 @@
+using System.Xml.Serialization;
+
+namespace SyneLin.OpenModel.Geometry3D
+{
+	public class LineSegment3D : Segment3D
+	{
+		[XmlIgnore] public ReferenceElement BeginNode { get => StartPoint; set => StartPoint = value; }
+		[XmlIgnore] public ReferenceElement EndNode { get => EndPoint; set => EndPoint = value; }
+	}
+}

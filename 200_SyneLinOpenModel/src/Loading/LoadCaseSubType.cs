@@ -1,0 +1,32 @@
+namespace SyneLin.OpenModel.Loading
+{
+	public enum LoadCaseSubType
+	{
+		NoDefinedCaseType,
+		PermanentStandard,
+		PermanentPrestress,
+		VariableStatic,
+		VariableDynamic,
+		Live,
+		Dead,
+		Permanent,
+		PermanentDeadAndCranes,
+		OtherPermanent,
+		Imposed,
+		Snow,
+		SnowLoad,
+		Wind,
+		WindLoad,
+		Temperature,
+		Seismic,
+		Accidental,
+		Fatique,
+		Pressure,
+		Creep,
+		Prestress,
+		Imperfection,
+		Support,
+		OtherTemporary,
+		UserDefined
+	}
+}

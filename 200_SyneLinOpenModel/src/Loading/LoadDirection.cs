@@ -1,0 +1,10 @@
+namespace SyneLin.OpenModel.Loading
+{
+	public enum LoadDirection
+	{
+		GlobalCoor,
+		Local,
+		GlobalCoords,
+		LocalCoords
+	}
+}

@@ -1,0 +1,7 @@
+namespace SyneLin.OpenModel.Loading
+{
+	public class LoadGroupSIA : LoadGroup
+	{
+
+	}
+}

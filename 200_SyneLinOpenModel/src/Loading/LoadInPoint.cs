@@ -1,0 +1,13 @@
+namespace SyneLin.OpenModel.Loading
+{
+	public class LoadInPoint : OpenElementId
+	{
+		public ReferenceElement ReferencePoint { get; set; }
+		public double Fx { get; set; }
+		public double Fy { get; set; }
+		public double Fz { get; set; }
+		public double Mx { get; set; }
+		public double My { get; set; }
+		public double Mz { get; set; }
+	}
+}

@@ -1,0 +1,7 @@
+namespace SyneLin.OpenModel.Loading
+{
+	public class LoadOnSurface : OpenElementId
+	{
+		public ReferenceElement ReferenceElement { get; set; }
+	}
+}

@@ -1,0 +1,9 @@
+namespace SyneLin.OpenModel.Loading
+{
+	public enum LoadProjection
+	{
+		NotRelevantForLoadProjection,
+		ControlledByReferencePoint,
+		LoadLength
+	}
+}

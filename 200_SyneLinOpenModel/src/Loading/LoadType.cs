@@ -1,0 +1,8 @@
+namespace SyneLin.OpenModel.Loading
+{
+	public enum LoadType
+	{
+		Distributed,
+		Projected
+	}
+}

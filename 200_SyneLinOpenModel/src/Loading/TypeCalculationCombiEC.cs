@@ -1,0 +1,9 @@
+namespace SyneLin.OpenModel.Loading
+{
+	public enum TypeCalculationCombiEC
+	{
+		Linear,
+		Envelope,
+		True
+	}
+}

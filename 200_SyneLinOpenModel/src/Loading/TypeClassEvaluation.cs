@@ -1,0 +1,11 @@
+namespace SyneLin.OpenModel.Loading
+{
+	public enum TypeClassEvaluation
+	{
+		Standard,
+		OnlyForDisplayingOfResults,
+		OnlyForEvaluation,
+		LimitAnalysis,
+		StressAnalysis
+	}
+}

@@ -1,0 +1,10 @@
+namespace SyneLin.OpenModel.Loading
+{
+	public enum VariableType
+	{
+		Standard,
+		Exclusive,
+		Together,
+		Fixed
+	}
+}

@@ -1,0 +1,10 @@
+namespace SyneLin.OpenModel.Material
+{
+	public enum ConcAggregateType
+	{
+		Quartzite,
+		Limestone,
+		Sandstone,
+		Basalt
+	}
+}

@@ -1,0 +1,9 @@
+namespace SyneLin.OpenModel.Material
+{
+	public enum ConcCementClass
+	{
+		R,
+		N,
+		S
+	}
+}

@@ -1,0 +1,11 @@
+namespace SyneLin.OpenModel.Material
+{
+	public enum ConcDiagramType
+	{
+		EC2,
+		Parabolic,
+		BilinearNoD,
+		ConstantNoD,
+		UserDefined
+	}
+}

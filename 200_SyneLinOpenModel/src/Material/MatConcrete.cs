@@ -1,0 +1,18 @@
+using System.Xml.Serialization;
+
+namespace SyneLin.OpenModel.Material
+{
+	[XmlInclude(typeof(MatConcreteACI))]
+	[XmlInclude(typeof(MatConcreteAUS))]
+	[XmlInclude(typeof(MatConcreteCAN))]
+	[XmlInclude(typeof(MatConcreteCHN))]
+	[XmlInclude(typeof(MatConcreteEc2))]
+	[XmlInclude(typeof(MatConcreteHKG))]
+	[XmlInclude(typeof(MatConcreteIND))]
+	[XmlInclude(typeof(MatConcreteRUS))]
+	[XmlInclude(typeof(MatConcreteSIA))]
+	public class MatConcrete : Material
+	{
+
+	}
+}

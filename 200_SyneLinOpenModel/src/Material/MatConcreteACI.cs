@@ -1,0 +1,7 @@
+namespace SyneLin.OpenModel.Material
+{
+	public class MatConcreteACI : MatConcrete
+	{
+		public double Fcc { get; set; }
+	}
+}

@@ -1,0 +1,7 @@
+namespace SyneLin.OpenModel.Material
+{
+	public class MatConcreteAUS : MatConcrete
+	{
+		public double Fcc { get; set; }
+	}
+}

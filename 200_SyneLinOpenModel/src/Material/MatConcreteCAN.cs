@@ -1,0 +1,7 @@
+namespace SyneLin.OpenModel.Material
+{
+	public class MatConcreteCAN : MatConcrete
+	{
+		public double Fcc { get; set; }
+	}
+}

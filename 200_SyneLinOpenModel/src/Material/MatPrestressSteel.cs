@@ -1,0 +1,11 @@
+using System.Xml.Serialization;
+
+namespace SyneLin.OpenModel.Material
+{
+	[XmlInclude(typeof(MatPrestressSteelEc2))]
+	[XmlInclude(typeof(MatPrestressSteelSIA))]
+	public class MatPrestressSteel : Material
+	{
+
+	}
+}

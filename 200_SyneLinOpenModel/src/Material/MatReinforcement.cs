@@ -1,0 +1,11 @@
+using System.Xml.Serialization;
+
+namespace SyneLin.OpenModel.Material
+{
+	[XmlInclude(typeof(MatReinforcementACI))]
+	[XmlInclude(typeof(MatReinforcementEc2))]
+	public class MatReinforcement : Material
+	{
+
+	}
+}

@@ -1,0 +1,7 @@
+namespace SyneLin.OpenModel.Material
+{
+	public class MatReinforcementEc2 : MatReinforcement
+	{
+
+	}
+}

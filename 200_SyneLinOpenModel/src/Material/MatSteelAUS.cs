@@ -1,0 +1,8 @@
+namespace SyneLin.OpenModel.Material
+{
+	public class MatSteelAUS : MatSteel
+	{
+		public double PhiOMFy { get; set; }
+		public double PhiOMFu { get; set; }
+	}
+}

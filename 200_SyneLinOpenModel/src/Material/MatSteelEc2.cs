@@ -1,0 +1,11 @@
+using SyneLin.OpenModel.Geometry2D;
+
+namespace SyneLin.OpenModel.Material
+{
+	public class MatSteelEc2 : MatSteel
+	{
+		public Polygon2D UserDiagram { get; set; }
+		public SteelDiagramType DiagramType { get; set; }
+		public SteelDiagramType StrainHardeningType { get; set; }
+	}
+}

@@ -1,0 +1,7 @@
+namespace SyneLin.OpenModel.Material
+{
+	public class MatSteelRUS : MatSteel
+	{
+		public double GammaM { get; set; }
+	}
+}

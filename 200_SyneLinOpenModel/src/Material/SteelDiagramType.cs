@@ -1,0 +1,8 @@
+namespace SyneLin.OpenModel.Material
+{
+	public enum SteelDiagramType
+	{
+		Bilinear,
+		TskV
+	}
+}

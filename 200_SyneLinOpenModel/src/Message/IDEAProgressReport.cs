@@ -1,0 +1,7 @@
+namespace SyneLin.OpenModel.Message
+{
+	public class IDEAProgressReport
+	{
+		public int CurrentProgressAmount { get; set; }
+	}
+}

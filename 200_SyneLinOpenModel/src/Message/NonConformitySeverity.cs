@@ -1,0 +1,9 @@
+namespace SyneLin.OpenModel.Message
+{
+	public enum NonConformitySeverity
+	{
+		Ok,
+		Warning,
+		Error
+	}
+}

@@ -1,0 +1,7 @@
+namespace SyneLin.OpenModel.Model
+{
+	public class HingeElement1D : OpenElementId
+	{
+		public string Name { get; set; }
+	}
+}

@@ -1,0 +1,7 @@
+namespace SyneLin.OpenModel.Model
+{
+	public interface IBeamProperties
+	{
+
+	}
+}

@@ -1,0 +1,10 @@
+namespace SyneLin.OpenModel.Model
+{
+	public enum RebarGeneralType
+	{
+		MainReinforcement,
+		Stirrups,
+		Stirrup,
+		Other
+	}
+}

@@ -1,0 +1,7 @@
+namespace SyneLin.OpenModel.Model
+{
+	public class RebarSegment3DLine : RebarSegment3D
+	{
+
+	}
+}

@@ -1,0 +1,9 @@
+namespace SyneLin.OpenModel.Model
+{
+	public class RigidLink : OpenElementId
+	{
+		public string Name { get; set; }
+		public ReferenceElement MasterNode { get; set; }
+		public ReferenceElement SlaveNode { get; set; }
+	}
+}

@@ -1,0 +1,9 @@
+namespace SyneLin.OpenModel.Model
+{
+	public enum SupportType
+	{
+		Continuous,
+		LineSupportContinous,
+		LineSupportDiscrete
+	}
+}

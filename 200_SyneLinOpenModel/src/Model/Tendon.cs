@@ -1,0 +1,11 @@
+using System.Xml.Serialization;
+
+namespace SyneLin.OpenModel.Model
+{
+	[XmlInclude(typeof(BondedTendon))]
+	public class Tendon : OpenElementId
+	{
+		public string Name { get; set; }
+		public ReferenceElement Material { get; set; }
+	}
+}

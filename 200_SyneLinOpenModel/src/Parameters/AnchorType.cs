@@ -1,0 +1,14 @@
+namespace SyneLin.OpenModel.Parameters
+{
+	public enum AnchorType
+	{
+		Undefined,
+		Straight,
+		StraightAnchor,
+		Washer,
+		WasherPlateCircular,
+		WasherPlateRectangular,
+		Hook,
+		Rebar
+	}
+}

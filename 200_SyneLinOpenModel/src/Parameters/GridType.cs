@@ -1,0 +1,8 @@
+namespace SyneLin.OpenModel.Parameters
+{
+	public enum GridType
+	{
+		Absolute,
+		Relative
+	}
+}

@@ -1,0 +1,31 @@
+namespace SyneLin.OpenModel.Parameters
+{
+	public enum PositionRelatedTo
+	{
+		Top,
+		Center,
+		Bottom,
+		Origin,
+		Edge,
+		EdgeMinus,
+		EdgePlus,
+		TopEdge,
+		Outer,
+		FirstPoint,
+		Begin,
+		End,
+		Axis,
+		CenterLine,
+		CentreLine_TopOfFlange,
+		TopOfFlange,
+		TopOfSteel,
+		BoltToTheCenterLine,
+		BoltToTheTopOfSteel,
+		Plate,
+		ConnectionPlate,
+		Member,
+		Beam,
+		NearestBeam,
+		Profile
+	}
+}

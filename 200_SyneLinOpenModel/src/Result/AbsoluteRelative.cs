@@ -1,0 +1,8 @@
+namespace SyneLin.OpenModel.Result
+{
+	public enum AbsoluteRelative
+	{
+		Absolute,
+		Relative
+	}
+}

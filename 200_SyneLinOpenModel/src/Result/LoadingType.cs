@@ -1,0 +1,8 @@
+namespace SyneLin.OpenModel.Result
+{
+	public enum LoadingType
+	{
+		LoadCase,
+		Combination
+	}
+}

@@ -1,0 +1,7 @@
+namespace SyneLin.OpenModel.Result
+{
+	public class ResultOfLoadingItem
+	{
+		public double Coefficient { get; set; }
+	}
+}

@@ -1,0 +1,11 @@
+namespace SyneLin.OpenModel.Result
+{
+	public enum ResultType
+	{
+		InternalForces,
+		Displacements,
+		BasicResult,
+		Internal,
+		Member
+	}
+}
