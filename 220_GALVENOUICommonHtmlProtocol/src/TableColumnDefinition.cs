@@ -1,0 +1,85 @@
+using System.Collections.Generic;
+using System.Windows;
+using System.Windows.Data;
+
+namespace GALVENO.UI.Common.HtmlProtocol
+{
+    /// <summary>
+    /// One column of a SimpleTable: the path of the value in the row object, the header, the
+    /// converters that turn the value into the cell's text and the explanation of the header's
+    /// symbol that is listed under the table.
+    /// </summary>
+    public class TableColumnDefinition
+    {
+        public TableColumnDefinition(string bindingPath = null, string columnHeader1Name = null, IValueConverter converter = null, string explanation = null, bool writeExplanation = true, bool IsUlsHeaderHighlighted = false, string bindingPathHeader1 = null)
+        {
+            this.BindingPath = bindingPath ?? bindingPathHeader1;
+            this.ColumnHeader1Name = columnHeader1Name;
+            this.Converter = converter;
+            this.Explanation = explanation;
+            this.WriteExplanation = writeExplanation;
+            this.IsUlsHeaderHighlighted = IsUlsHeaderHighlighted;
+        }
+
+        public TableColumnDefinition(string propertyName, string displayName)
+            : this(propertyName, displayName, null)
+        {
+        }
+
+        public TableColumnDefinition(string propertyName, string displayName, IValueConverter converter)
+            : this(bindingPath: propertyName, columnHeader1Name: displayName, converter: converter)
+        {
+        }
+
+        /// <summary>
+        /// The value passes through the first converter and then through the second one; either
+        /// may be null. The explanation is listed when it is given.
+        /// </summary>
+        public TableColumnDefinition(string bindingPath, string columnHeader1Name, IValueConverter converter, IValueConverter converter2, string explanation)
+            : this(bindingPath, columnHeader1Name, converter, explanation, true)
+        {
+            this.Converter2 = converter2;
+        }
+
+        /// <summary>Path of the value in the row object; dots go into nested objects.</summary>
+        public string BindingPath { get; set; }
+
+        public string ColumnHeader1Name { get; set; }
+
+        public IValueConverter Converter { get; set; }
+
+        public IValueConverter Converter2 { get; set; }
+
+        public object ConverterParameter { get; set; }
+
+        public string Explanation { get; set; }
+
+        public bool WriteExplanation { get; set; }
+
+        public bool IsUlsHeaderHighlighted { get; set; }
+
+        public string ToolTip { get; set; }
+
+        public HorizontalAlignment HorizontalAlignment { get; set; } = HorizontalAlignment.Center;
+
+        public GridLength Width { get; set; } = GridLength.Auto;
+
+        /// <summary>Number of rows the cell spans; the cell is written only on the first of them.</summary>
+        public int RowSpanCount { get; set; } = 1;
+
+        /// <summary>The column is written on a row of its own under the other cells.</summary>
+        public bool ColumnAsRow { get; set; }
+
+        /// <summary>1-based column where a ColumnAsRow cell begins; it spans to the last column.</summary>
+        public int ColumnAsRowBegin { get; set; } = 1;
+
+        /// <summary>The column only adds its symbol to the explanation list and is not written.</summary>
+        public bool OnlyForExplanations { get; set; }
+
+        /// <summary>A double NaN value is written as a hyphen.</summary>
+        public bool ConvertValueNaN2Hyphen { get; set; }
+
+        /// <summary>Sub-columns under this header (a two-level header).</summary>
+        public IEnumerable<TableColumnDefinition> ColumnsDefinition { get; set; }
+    }
+}
