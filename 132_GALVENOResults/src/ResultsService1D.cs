@@ -231,7 +231,7 @@ namespace GALVENO.Results
             sb.Append(listOfCombinationDescriptionsHTML);
 
             //Table critical Combination
-            var criticalCombiHtml = ProtocolHelpers.WriteSimpleTable(new SimpleTable()
+            var criticalCombiHtml = ProtocolHelpersCs.WriteSimpleTable(new SimpleTable()
             {
                 UseAlternatingRowBackground = true,
                 ColumnsDefinition = GetcriticalCombiTableColDef(model.RequiredCulture),

@@ -211,7 +211,7 @@ namespace GALVENO.Results
             // The combination table is written in both modes. In the printed path it is written
             // before EndHeader, so it stays inside the internal forces chapter.
             var tableColDeff = GetcriticalCombiTableColDef(model.RequiredCulture);
-            var g2 = GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpers.WriteSimpleTable(new GALVENO.UI.Common.HtmlProtocol.SimpleTable() { UseAlternatingRowBackground = true, ColumnsDefinition = tableColDeff, DataSource = listResCombis }, model.RequiredCulture);
+            var g2 = GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs.WriteSimpleTable(new GALVENO.UI.Common.HtmlProtocol.SimpleTable() { UseAlternatingRowBackground = true, ColumnsDefinition = tableColDeff, DataSource = listResCombis }, model.RequiredCulture);
             sb.Append(g2);
 
             // EndHeader must pair with the AddHeader call in the printed path. Calling it in the

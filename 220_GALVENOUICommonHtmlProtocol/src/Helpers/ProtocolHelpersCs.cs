@@ -91,7 +91,7 @@ namespace GALVENO.UI.Common.HtmlProtocol.Helpers
         /// A header of the level (1 to 6). A header that can collapse hides and shows the content
         /// div of the same id with "1" appended (WriteBeginChapterContent).
         /// </summary>
-        public static string WriteChapterHeader(int level, string header, string id, bool canCollapse, bool breakPageBefore, CultureInfo culture)
+        public static string WriteChapterHeader(int level, string header, string id, bool canCollapse = false, bool breakPageBefore = false, CultureInfo culture = null)
         {
             level = Math.Max(1, Math.Min(6, level));
             var sb = new StringBuilder();
@@ -117,6 +117,31 @@ namespace GALVENO.UI.Common.HtmlProtocol.Helpers
         public static string WriteChapterHeader1(string header, string id, bool canCollapse = true, bool breakPageBefore = false, CultureInfo culture = null)
         {
             return WriteChapterHeader(1, header, id, canCollapse, breakPageBefore, culture);
+        }
+
+        public static string WriteHeader3(string header)
+        {
+            return string.Format("<h3>{0}</h3>\r\n", header);
+        }
+
+        /// <summary>Opens a table and writes its header row; the caller writes the rows and "&lt;/table&gt;".</summary>
+        public static void AppendHeaderTableLine(StringBuilder sb, params object[] args)
+        {
+            sb.AppendLine("<table>");
+            sb.AppendLine("<tr>");
+            foreach (object arg in args)
+            {
+                sb.AppendFormat("<th>{0}</th>\r\n", arg);
+            }
+
+            sb.AppendLine("</tr>");
+        }
+
+        /// <summary>A header of the level above a table opened with its header row (AppendHeaderTableLine).</summary>
+        public static void AppendHeaderTableLine2(int headerLevel, StringBuilder sb, string header, CultureInfo culture, params object[] args)
+        {
+            sb.Append(WriteChapterHeader(headerLevel, header, "Table" + Guid.NewGuid(), false, false, culture));
+            AppendHeaderTableLine(sb, args);
         }
 
         public static string WriteBeginChapterContent(string id, bool expanded)

@@ -29,7 +29,7 @@ namespace GALVENO.UI.StructModel.Libraries.Material.Html
 				writer.Write(res.GetString("MatGeneralTableTitle", model.RequiredCulture));
 				writer.Write("</h3>\r\n");
 				// The heading is written first so the table follows it in the output.
-				writer.Write(ProtocolHelpers.WriteSimpleTable(new SimpleTable(materialList, tableDef), model.RequiredCulture));
+				writer.Write(ProtocolHelpersCs.WriteSimpleTable(new SimpleTable(materialList, tableDef), model.RequiredCulture));
 			});
 		}
 
@@ -49,7 +49,7 @@ namespace GALVENO.UI.StructModel.Libraries.Material.Html
 				writer.Write("\t<h3>");
 				writer.Write(res.GetString("MatTimberTableTitle", model.RequiredCulture));
 				writer.Write("</h3>\r\n");
-				writer.Write(ProtocolHelpers.WriteSimpleTable(new SimpleTable(materialList, tableDef), model.RequiredCulture));
+				writer.Write(ProtocolHelpersCs.WriteSimpleTable(new SimpleTable(materialList, tableDef), model.RequiredCulture));
 			});
 		}
 

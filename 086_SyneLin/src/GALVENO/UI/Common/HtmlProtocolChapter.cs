@@ -100,7 +100,16 @@ namespace GALVENO.UI.Common
                 sb.Append(Header(titleLevel > 0 ? titleLevel : this.ChapterLevel + 1, title));
             }
 
-            this.htmlBlocks.Add(new TableBlock(table, sb.ToString(), addSpace ? ProtocolHelpersCs.NewLine : string.Empty, sorttable, addExplanations, needTransposition, isCenter));
+            this.htmlBlocks.Add(new HtmlProtocolTable(table, sb.ToString(), addSpace ? ProtocolHelpersCs.NewLine : string.Empty, sorttable, addExplanations, needTransposition, isCenter));
+        }
+
+        /// <summary>A table block taken from another chapter.</summary>
+        public void AddHtmlProtocolTable(HtmlProtocolTable table)
+        {
+            if (table != null)
+            {
+                this.htmlBlocks.Add(table);
+            }
         }
 
         /// <summary>Writes the chapter: page break, header and then each block in order.</summary>
@@ -159,40 +168,6 @@ namespace GALVENO.UI.Common
             public override string ToHtmlString(CultureInfo cultureInfo)
             {
                 return this.html;
-            }
-        }
-
-        private class TableBlock : HtmlBlock
-        {
-            private readonly SimpleTable table;
-            private readonly string before;
-            private readonly string after;
-            private readonly bool sortable;
-            private readonly bool addExplanations;
-            private readonly bool transpose;
-            private readonly bool center;
-
-            public TableBlock(SimpleTable table, string before, string after, bool sortable, bool addExplanations, bool transpose, bool center)
-            {
-                this.table = table;
-                this.before = before;
-                this.after = after;
-                this.sortable = sortable;
-                this.addExplanations = addExplanations;
-                this.transpose = transpose;
-                this.center = center;
-            }
-
-            public override string ToHtmlString(CultureInfo cultureInfo)
-            {
-                string attributes = (this.sortable ? " class=\"sortable\"" : string.Empty) + (this.center ? " style=\"margin-left: auto; margin-right: auto\"" : string.Empty);
-                return this.before + ProtocolHelpersCs.WriteTable(this.table, cultureInfo, this.addExplanations, this.transpose, attributes) + this.after;
-            }
-
-            /// <summary>The table, whose column explanations a separate explanation chapter lists.</summary>
-            public override object GetExplanations()
-            {
-                return this.table;
             }
         }
     }

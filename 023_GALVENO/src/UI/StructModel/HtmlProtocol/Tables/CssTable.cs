@@ -46,49 +46,49 @@ namespace GALVENO.UI.StructModel.HtmlProtocol.Tables
 					HtmlString sign = new HtmlString(cnv.Convert(1d, typeof(string), "htmlSign", Model.RequiredCulture)?.ToString());
 					// Steel rows label principal axes u and v, while the concrete table uses y and
 					// z.
-					WriteRow(writer, PrideZa.ReportTools.ProtocolHelpers.WriteSubscriptValue("I", "u"), value, sign);
+					WriteRow(writer, GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs.WriteSubscriptValue("I", "u"), value, sign);
 				}
 				{
 					PLLLLConverter cnv = new PLLLLConverter();
 					string value = (string)cnv.Convert(css.CssCharact.I2, typeof(double), "default", Model.RequiredCulture);
 					HtmlString sign = new HtmlString(cnv.Convert(1d, typeof(string), "htmlSign", Model.RequiredCulture)?.ToString());
-					WriteRow(writer, PrideZa.ReportTools.ProtocolHelpers.WriteSubscriptValue("I", "v"), value, sign);
+					WriteRow(writer, GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs.WriteSubscriptValue("I", "v"), value, sign);
 				}
 				{
 					PLLLLConverter cnv = new PLLLLConverter();
 					string value = (string)cnv.Convert(css.CssCharact.It, typeof(double), "default", Model.RequiredCulture);
 					HtmlString sign = new HtmlString(cnv.Convert(1d, typeof(string), "htmlSign", Model.RequiredCulture)?.ToString());
-					WriteRow(writer, PrideZa.ReportTools.ProtocolHelpers.WriteSubscriptValue("I", "t"), value, sign);
+					WriteRow(writer, GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs.WriteSubscriptValue("I", "t"), value, sign);
 				}
 				{
 					PLLLLLLConverter cnv = new PLLLLLLConverter();
 					string value = (string)cnv.Convert(css.CssCharact.Iw, typeof(double), "default", Model.RequiredCulture);
 					HtmlString sign = new HtmlString(cnv.Convert(1d, typeof(string), "htmlSign", Model.RequiredCulture)?.ToString());
-					WriteRow(writer, PrideZa.ReportTools.ProtocolHelpers.WriteSubscriptValue("I", "w"), value, sign);
+					WriteRow(writer, GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs.WriteSubscriptValue("I", "w"), value, sign);
 				}
 				{
 					PLLLConverter cnv = new PLLLConverter();
 					string value = (string)cnv.Convert(css.CssCharact.Wel1, typeof(double), "default", Model.RequiredCulture);
 					HtmlString sign = new HtmlString(cnv.Convert(1d, typeof(string), "htmlSign", Model.RequiredCulture)?.ToString());
-					WriteRow(writer, PrideZa.ReportTools.ProtocolHelpers.WriteSubscriptValue("W", "el,u"), value, sign);
+					WriteRow(writer, GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs.WriteSubscriptValue("W", "el,u"), value, sign);
 				}
 				{
 					PLLLConverter cnv = new PLLLConverter();
 					string value = (string)cnv.Convert(css.CssCharact.Wel2, typeof(double), "default", Model.RequiredCulture);
 					HtmlString sign = new HtmlString(cnv.Convert(1d, typeof(string), "htmlSign", Model.RequiredCulture)?.ToString());
-					WriteRow(writer, PrideZa.ReportTools.ProtocolHelpers.WriteSubscriptValue("W", "el,v"), value, sign);
+					WriteRow(writer, GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs.WriteSubscriptValue("W", "el,v"), value, sign);
 				}
 				{
 					PLLLConverter cnv = new PLLLConverter();
 					string value = (string)cnv.Convert(css.CssCharact.Wpl1, typeof(double), "default", Model.RequiredCulture);
 					HtmlString sign = new HtmlString(cnv.Convert(1d, typeof(string), "htmlSign", Model.RequiredCulture)?.ToString());
-					WriteRow(writer, PrideZa.ReportTools.ProtocolHelpers.WriteSubscriptValue("W", "pl,u"), value, sign);
+					WriteRow(writer, GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs.WriteSubscriptValue("W", "pl,u"), value, sign);
 				}
 				{
 					PLLLConverter cnv = new PLLLConverter();
 					string value = (string)cnv.Convert(css.CssCharact.Wpl2, typeof(double), "default", Model.RequiredCulture);
 					HtmlString sign = new HtmlString(cnv.Convert(1d, typeof(string), "htmlSign", Model.RequiredCulture)?.ToString());
-					WriteRow(writer, PrideZa.ReportTools.ProtocolHelpers.WriteSubscriptValue("W", "pl,v"), value, sign);
+					WriteRow(writer, GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs.WriteSubscriptValue("W", "pl,v"), value, sign);
 				}
 				{
 					PLConverter cnv = new PLConverter();
@@ -96,13 +96,13 @@ namespace GALVENO.UI.StructModel.HtmlProtocol.Tables
 					HtmlString sign = new HtmlString(((StraightConverter)cnv).Convert(1d, typeof(string), "htmlSign", Model.RequiredCulture)?.ToString());
 					// x0 is printed under the symbol y0 and y0 under z0; the symbols follow the
 					// report axis naming, not the property names.
-					WriteRow(writer, PrideZa.ReportTools.ProtocolHelpers.WriteSubscriptValue("y", "0"), value, sign);
+					WriteRow(writer, GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs.WriteSubscriptValue("y", "0"), value, sign);
 				}
 				{
 					PLConverter cnv = new PLConverter();
 					string value = (string)((StraightConverter)cnv).Convert(css.CssCharact.y0, typeof(double), "default", Model.RequiredCulture);
 					HtmlString sign = new HtmlString(((StraightConverter)cnv).Convert(1d, typeof(string), "htmlSign", Model.RequiredCulture)?.ToString());
-					WriteRow(writer, PrideZa.ReportTools.ProtocolHelpers.WriteSubscriptValue("z", "0"), value, sign);
+					WriteRow(writer, GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs.WriteSubscriptValue("z", "0"), value, sign);
 				}
 
 				// Closes the table opened in WriteHeaderAndDrawing; the two methods must stay
@@ -134,49 +134,49 @@ namespace GALVENO.UI.StructModel.HtmlProtocol.Tables
 					PLLLConverter cnv = new PLLLConverter();
 					string value = (string)cnv.Convert(css.CssCharact.Sx, typeof(double), "default", Model.RequiredCulture);
 					HtmlString sign = new HtmlString(cnv.Convert(1d, typeof(string), "htmlSign", Model.RequiredCulture)?.ToString());
-					WriteRow(writer, PrideZa.ReportTools.ProtocolHelpers.WriteSubscriptValue("S", "y"), value, sign);
+					WriteRow(writer, GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs.WriteSubscriptValue("S", "y"), value, sign);
 				}
 				{
 					PLLLConverter cnv = new PLLLConverter();
 					string value = (string)cnv.Convert(css.CssCharact.Sy, typeof(double), "default", Model.RequiredCulture);
 					HtmlString sign = new HtmlString(cnv.Convert(1d, typeof(string), "htmlSign", Model.RequiredCulture)?.ToString());
-					WriteRow(writer, PrideZa.ReportTools.ProtocolHelpers.WriteSubscriptValue("S", "z"), value, sign);
+					WriteRow(writer, GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs.WriteSubscriptValue("S", "z"), value, sign);
 				}
 				{
 					PLLLLConverter cnv = new PLLLLConverter();
 					string value = (string)cnv.Convert(css.CssCharact.Ix, typeof(double), "default", Model.RequiredCulture);
 					HtmlString sign = new HtmlString(cnv.Convert(1d, typeof(string), "htmlSign", Model.RequiredCulture)?.ToString());
-					WriteRow(writer, PrideZa.ReportTools.ProtocolHelpers.WriteSubscriptValue("I", "y"), value, sign);
+					WriteRow(writer, GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs.WriteSubscriptValue("I", "y"), value, sign);
 				}
 				{
 					PLLLLConverter cnv = new PLLLLConverter();
 					string value = (string)cnv.Convert(css.CssCharact.Iy, typeof(double), "default", Model.RequiredCulture);
 					HtmlString sign = new HtmlString(cnv.Convert(1d, typeof(string), "htmlSign", Model.RequiredCulture)?.ToString());
-					WriteRow(writer, PrideZa.ReportTools.ProtocolHelpers.WriteSubscriptValue("I", "z"), value, sign);
+					WriteRow(writer, GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs.WriteSubscriptValue("I", "z"), value, sign);
 				}
 				{
 					PLConverter cnv = new PLConverter();
 					string value = (string)((StraightConverter)cnv).Convert(css.CssCharact.Cgx, typeof(double), "default", Model.RequiredCulture);
 					HtmlString sign = new HtmlString(((StraightConverter)cnv).Convert(1d, typeof(string), "htmlSign", Model.RequiredCulture)?.ToString());
-					WriteRow(writer, PrideZa.ReportTools.ProtocolHelpers.WriteSubscriptValue("C", "gy"), value, sign);
+					WriteRow(writer, GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs.WriteSubscriptValue("C", "gy"), value, sign);
 				}
 				{
 					PLConverter cnv = new PLConverter();
 					string value = (string)((StraightConverter)cnv).Convert(css.CssCharact.Cgy, typeof(double), "default", Model.RequiredCulture);
 					HtmlString sign = new HtmlString(((StraightConverter)cnv).Convert(1d, typeof(string), "htmlSign", Model.RequiredCulture)?.ToString());
-					WriteRow(writer, PrideZa.ReportTools.ProtocolHelpers.WriteSubscriptValue("C", "gz"), value, sign);
+					WriteRow(writer, GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs.WriteSubscriptValue("C", "gz"), value, sign);
 				}
 				{
 					PLConverter cnv = new PLConverter();
 					string value = (string)((StraightConverter)cnv).Convert(css.CssCharact.Rgx, typeof(double), "default", Model.RequiredCulture);
 					HtmlString sign = new HtmlString(((StraightConverter)cnv).Convert(1d, typeof(string), "htmlSign", Model.RequiredCulture)?.ToString());
-					WriteRow(writer, PrideZa.ReportTools.ProtocolHelpers.WriteSubscriptValue("i", "y"), value, sign);
+					WriteRow(writer, GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs.WriteSubscriptValue("i", "y"), value, sign);
 				}
 				{
 					PLConverter cnv = new PLConverter();
 					string value = (string)((StraightConverter)cnv).Convert(css.CssCharact.Rgy, typeof(double), "default", Model.RequiredCulture);
 					HtmlString sign = new HtmlString(((StraightConverter)cnv).Convert(1d, typeof(string), "htmlSign", Model.RequiredCulture)?.ToString());
-					WriteRow(writer, PrideZa.ReportTools.ProtocolHelpers.WriteSubscriptValue("i", "z"), value, sign);
+					WriteRow(writer, GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs.WriteSubscriptValue("i", "z"), value, sign);
 				}
 
 				writer.Write("</table>\r\n");

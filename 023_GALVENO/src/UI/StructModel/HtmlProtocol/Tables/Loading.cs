@@ -64,10 +64,10 @@ namespace GALVENO.UI.StructModel.HtmlProtocol.Tables
 				writer.Write("\r\n\t\t<div class=\"expanded\" id=\"");
 				writer.Write(expName);
 				writer.Write("1\">\r\n\t\t\t");
-				writer.Write(ProtocolHelpers.WriteSimpleTable(new SimpleTable(perLGTable, perTableColDef),
+				writer.Write(ProtocolHelpersCs.WriteSimpleTable(new SimpleTable(perLGTable, perTableColDef),
 							model.RequiredCulture));
 				writer.Write("\r\n\t\t\t<br />\r\n\t\t\t");
-				writer.Write(ProtocolHelpers.WriteSimpleTable(new SimpleTable(varLGTable, varTableColDef),
+				writer.Write(ProtocolHelpersCs.WriteSimpleTable(new SimpleTable(varLGTable, varTableColDef),
 							model.RequiredCulture));
 				writer.Write("\r\n\t\t</div>\r\n\t</div>\r\n");
 			});
@@ -127,7 +127,7 @@ namespace GALVENO.UI.StructModel.HtmlProtocol.Tables
 					writer.Write("\t\t\t\t\t<h2>");
 					writer.Write(group);
 					writer.Write("</h2>\r\n");
-					writer.Write(ProtocolHelpers.WriteSimpleTable(new SimpleTable(rc.Items, colDef),
+					writer.Write(ProtocolHelpersCs.WriteSimpleTable(new SimpleTable(rc.Items, colDef),
 					  model.RequiredCulture));
 				}
 				writer.Write("\t\t</div>\r\n\t</div>\r\n");

@@ -20,7 +20,7 @@ namespace GALVENO.UI.Services.Prestress.Presenters
 			var material = (IMaterial)value;
 			if (material != null)
 			{
-				return PrideZa.ReportTools.ProtocolHelpers.EncodeSpecialCharacters(material.Name);
+				return GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs.EncodeSpecialCharacters(material.Name);
 			}
 			else
 			{

@@ -76,7 +76,7 @@ ResourceManager rm = Resources.ResourceManager;
             
             __writer.Write("</h3>\r\n");
              __writer.Write("\t\t\t\t<div>\r\n\t\t\t\t"); 
-             __writer.Write(ProtocolHelpers.WriteSimpleTable(new SimpleTable(summarySteel, summaryColSteel), model.RequiredCulture)); 
+             __writer.Write(ProtocolHelpersCs.WriteSimpleTable(new SimpleTable(summarySteel, summaryColSteel), model.RequiredCulture)); 
             __writer.Write("\r\n\t\t\t\t</div>            \r\n");
              } 
              if (summaryConcr != null && bom.Count > 0) { 
@@ -86,14 +86,14 @@ ResourceManager rm = Resources.ResourceManager;
             
             __writer.Write("</h3>\r\n");
              __writer.Write("\t\t\t\t<div>\r\n\t\t\t\t"); 
-             __writer.Write(ProtocolHelpers.WriteSimpleTable(new SimpleTable(summaryConcr, summaryCol), model.RequiredCulture)); 
+             __writer.Write(ProtocolHelpersCs.WriteSimpleTable(new SimpleTable(summaryConcr, summaryCol), model.RequiredCulture)); 
             __writer.Write("\r\n\t\t\t\t</div>            \r\n");
              } 
              // Bar lengths come from the one concrete summary record and are shown even when there
              // are no concrete-group records.
              if (summaryConcr.Count > 0 && summaryConcr[0].ReinfBarsList.Count > 0) { 
             __writer.Write("\t\t\t\t\t<div>\r\n\t\t\t\t\t");
-             __writer.Write(ProtocolHelpers.WriteSimpleTable(new SimpleTable(summaryConcr[0].ReinfBarsList, reinrfCol), model.RequiredCulture)); 
+             __writer.Write(ProtocolHelpersCs.WriteSimpleTable(new SimpleTable(summaryConcr[0].ReinfBarsList, reinrfCol), model.RequiredCulture)); 
             __writer.Write("\r\n\t\t\t\t\t</div>\r\n");
              } 
             __writer.Write("\t\t\t");
@@ -116,7 +116,7 @@ ResourceManager rm = Resources.ResourceManager;
             
             __writer.Write("</h3>\r\n");
              __writer.Write("\t\t\t\t<div>\r\n\t\t\t\t"); 
-             __writer.Write(ProtocolHelpers.WriteSimpleTable(new SimpleTable(priceTable, priceCol), model.RequiredCulture)); 
+             __writer.Write(ProtocolHelpersCs.WriteSimpleTable(new SimpleTable(priceTable, priceCol), model.RequiredCulture)); 
             __writer.Write("\r\n\t\t\t\t</div>            \r\n");
              } 
             __writer.Write("\t\t\t");
@@ -130,7 +130,7 @@ ResourceManager rm = Resources.ResourceManager;
             __writer.Write(titleConcreteMember);
             
             __writer.Write("</h3>\r\n");
-             __writer.Write(ProtocolHelpers.WriteSimpleTable(new SimpleTable(bom, concreteMemberCol), model.RequiredCulture)); 
+             __writer.Write(ProtocolHelpersCs.WriteSimpleTable(new SimpleTable(bom, concreteMemberCol), model.RequiredCulture)); 
              } 
             __writer.Write("\r\n");
              if (bom2D.Count > 0) { 
@@ -139,7 +139,7 @@ ResourceManager rm = Resources.ResourceManager;
             __writer.Write(titleConcreteMember2D);
             
             __writer.Write("</h3>\r\n");
-             __writer.Write(ProtocolHelpers.WriteSimpleTable(new SimpleTable(bom2D, concreteMembers2DCol), model.RequiredCulture)); 
+             __writer.Write(ProtocolHelpersCs.WriteSimpleTable(new SimpleTable(bom2D, concreteMembers2DCol), model.RequiredCulture)); 
              } 
             __writer.Write("\r\n");
              if (bomSteel.Count > 0) { 
@@ -148,7 +148,7 @@ ResourceManager rm = Resources.ResourceManager;
             __writer.Write(titleSteelMembers);
             
             __writer.Write("</h3>\r\n");
-             __writer.Write(ProtocolHelpers.WriteSimpleTable(new SimpleTable(bomSteel, steelMembersCol), model.RequiredCulture)); 
+             __writer.Write(ProtocolHelpersCs.WriteSimpleTable(new SimpleTable(bomSteel, steelMembersCol), model.RequiredCulture)); 
              } 
             __writer.Write("\t\t\t\r\n\t\t\t</div>\r\n");
              } 

@@ -48,7 +48,7 @@ string title = Resources.ResourceManager.GetString("DGTableTitle", model.Require
             // The inner div id is the chapter id plus "1", e.g. "ExCheckMembers1"; the chapter
             // header is handed the bare id and may refer to it.
             __writer.Write("1\">\r\n\t\t\t");
-             __writer.Write(ProtocolHelpers.WriteSimpleTable(new SimpleTable(designGroups, columns), model.RequiredCulture)); 
+             __writer.Write(ProtocolHelpersCs.WriteSimpleTable(new SimpleTable(designGroups, columns), model.RequiredCulture)); 
             __writer.Write("\r\n\t\t</div>\r\n\t</div>\r\n");
 });
 		}	
@@ -79,7 +79,7 @@ string title = Resources.ResourceManager.GetString("DGTableTitle", model.Require
             __writer.Write(id);
             
             __writer.Write("1\">\r\n\t\t\t");
-             __writer.Write(ProtocolHelpers.WriteSimpleTable(new SimpleTable(designGroups, columns), model.RequiredCulture)); 
+             __writer.Write(ProtocolHelpersCs.WriteSimpleTable(new SimpleTable(designGroups, columns), model.RequiredCulture)); 
             __writer.Write("\r\n\t\t</div>\r\n\t</div>\r\n");
 });
 		}
@@ -187,7 +187,7 @@ var columns = DGAndDMTablesColDef.GetDGConcr1DTableColDef(model.RequiredCulture)
             __writer.Write("1\">\r\n");
              // With no drawing, all groups share a single table and no picture files are written.
              if (model.Setting.DesignGroupDrawing == DrawingType.None) { 
-             __writer.Write(ProtocolHelpers.WriteSimpleTable(new SimpleTable(presentedGroups, columns), model.RequiredCulture)); 
+             __writer.Write(ProtocolHelpersCs.WriteSimpleTable(new SimpleTable(presentedGroups, columns), model.RequiredCulture)); 
              } 
              else
              {
@@ -228,7 +228,7 @@ var columns = DGAndDMTablesColDef.GetDGConcr1DTableColDef(model.RequiredCulture)
                             model.GenerateDGPictureSVG(dmSize, dmSize, string.Empty, setting, dgList, svgName, out widthSvg, out heightSvg);
             
             __writer.Write("\t\t\t\t<div class=\"compactBlock\">\r\n\t\t\t\t\t");
-             __writer.Write(ProtocolHelpers.WriteSimpleTable(new SimpleTable(new [] {group}, columns), model.RequiredCulture)); 
+             __writer.Write(ProtocolHelpersCs.WriteSimpleTable(new SimpleTable(new [] {group}, columns), model.RequiredCulture)); 
             __writer.Write("\r\n\t\t\t\t\t<object data=\"");
             
             __writer.Write(svgName);
@@ -251,7 +251,7 @@ var columns = DGAndDMTablesColDef.GetDGConcr1DTableColDef(model.RequiredCulture)
                     model.GenerateDGPicture(dmSize, dmSize, string.Empty, setting, dgList, dgName);
             
             __writer.Write("\t\t\t\t<div class=\"compactBlock\">\r\n\t\t\t\t\t");
-             __writer.Write(ProtocolHelpers.WriteSimpleTable(new SimpleTable(new [] {group}, columns), model.RequiredCulture)); 
+             __writer.Write(ProtocolHelpersCs.WriteSimpleTable(new SimpleTable(new [] {group}, columns), model.RequiredCulture)); 
             __writer.Write("\r\n\t\t\t\t\t<img src=\"");
             
             __writer.Write(dgName);

@@ -37,7 +37,7 @@ string title = Resources.ResourceManager.GetString("DMTableTitle", model.Require
             __writer.Write(id);
             
             __writer.Write("1\">\r\n\t\t\t");
-             __writer.Write(ProtocolHelpers.WriteSimpleTable(new SimpleTable(designGroups, columns), model.RequiredCulture)); 
+             __writer.Write(ProtocolHelpersCs.WriteSimpleTable(new SimpleTable(designGroups, columns), model.RequiredCulture)); 
             __writer.Write("\r\n\t\t</div>\r\n\t</div>\r\n");
 });
 		}	
