@@ -20,7 +20,7 @@ namespace GALVENO.UI.Common.HtmlProtocol
         }
 
         /// <summary>Explanatory: symbol and explanation pairs listed under the table beside the columns' ones.</summary>
-        public SimpleTable(IEnumerable dataSource, IEnumerable<TableColumnDefinition> columnsDefinition, IDictionary<string, string> explanatory)
+        public SimpleTable(IEnumerable dataSource, IEnumerable<TableColumnDefinition> columnsDefinition, IDictionary<object, string> explanatory)
             : this(dataSource, columnsDefinition)
         {
             this.Explanatory = explanatory;
@@ -30,7 +30,7 @@ namespace GALVENO.UI.Common.HtmlProtocol
 
         public IEnumerable<TableColumnDefinition> ColumnsDefinition { get; set; }
 
-        public IDictionary<string, string> Explanatory { get; set; }
+        public IDictionary<object, string> Explanatory { get; set; }
 
         public bool UseAlternatingRowBackground { get; set; }
     }

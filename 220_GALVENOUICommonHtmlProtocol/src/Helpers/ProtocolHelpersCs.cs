@@ -245,9 +245,9 @@ namespace GALVENO.UI.Common.HtmlProtocol.Helpers
 
             if (table.Explanatory != null)
             {
-                foreach (KeyValuePair<string, string> item in table.Explanatory)
+                foreach (KeyValuePair<object, string> item in table.Explanatory)
                 {
-                    yield return item;
+                    yield return new KeyValuePair<string, string>(item.Key?.ToString(), item.Value);
                 }
             }
         }
