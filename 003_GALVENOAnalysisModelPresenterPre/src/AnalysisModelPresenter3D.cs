@@ -3,7 +3,7 @@ using GALVENO.GraphicModel;
 using GALVENO.GraphicModel.Strategy.RegionStrategy;
 using GALVENO.GraphicModel.Strategy.PolylineStrategy;
 using GALVENO.PresentationStrategy;
-using GALVENO.Geometry3D;
+using CI.Geometry3D;
 using GALVENO.Presenter.Presenter2D;
 using GALVENO.PresenterSetup;
 using AnalysisModel;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using GALVENO.DataModel;
 using GALVENO.GraphicModel;
-using GALVENO.Geometry3D;
+using CI.Geometry3D;
 using System.Windows.Media;
 
 namespace GALVENO.Presenter

@@ -1,14 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using GALVENO.GiCL2D;
-using GALVENO.Math;
+using CI.GiCL2D;
+using CI.Math;
 using GALVENO.Services.Concrete.Ec2;
 using GALVENO.Services.MemberData.Concrete;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.SIA;
 using GALVENO.UI.Presentation2D.CrossSection;
-using GALVENO.Geometry3D;
+using CI.Geometry3D;
 using GALVENO.SceneDrw2D;
 using System.Windows;
 using GALVENO.CrossSection;
@@ -391,7 +391,7 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
             // go in as subjects, so clipping merges them instead of cutting one out of the other.
             if (!polygon1.IsClockwise) polygon1.Reverse();
             if (!polygon2.IsClockwise) polygon2.Reverse();
-            var clip = new GALVENO.Geometry2D.ClipperController(epsilon: 5, maxVal: 1e8, simEpsMoreAccurit: false);
+            var clip = new CI.Geometry2D.ClipperController(epsilon: 5, maxVal: 1e8, simEpsMoreAccurit: false);
             clip.AddPolygon(polygon1, ClipperLib.PolyType.ptSubject);
             clip.AddPolygon(polygon2, ClipperLib.PolyType.ptSubject);
             var polygons = clip.ClipPolygons();

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Media;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.CrossSection;
 using GALVENO.SceneDrw2D;
@@ -88,7 +88,7 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
             discretizator.LengthOfTile = double.MaxValue;
             discretizator.Angle = 5;
             discretizator.Discretize(component.Shape.Outline, ref polygon, null);
-            var pointInsidePolygon = new GALVENO.GiCL2D.PointInsideInPolygon(Geom2DX.AdaptPointList(polygon as List<Point>));
+            var pointInsidePolygon = new CI.GiCL2D.PointInsideInPolygon(Geom2DX.AdaptPointList(polygon as List<Point>));
 
             // The angle is taken from the edge start point, the edge midpoint and the center of
             // the first component's bounds, not of this component, so for sections with several
@@ -117,7 +117,7 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
         /// Creates a 2d path for the cover in the section 
         /// </summary>
         /// <returns></returns>
-        private static GALVENO.GiCL2D.Path2D CoverArrowPatch(double cover)
+        private static CI.GiCL2D.Path2D CoverArrowPatch(double cover)
         {
             // Half-width of the arrow base; the tip lies at distance cover along +X, so the arrow
             // length equals the cover.
@@ -128,7 +128,7 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
             pts.Add(new Point(cover, 0));
             pts.Add(new Point(0, -inStep));
 
-            var p = GALVENO.GiCL2D.Geom2D.CreatePathFromPoints (pts, true);
+            var p = CI.GiCL2D.Geom2D.CreatePathFromPoints (pts, true);
             return p;
         }
 

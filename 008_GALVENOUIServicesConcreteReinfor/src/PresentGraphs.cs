@@ -6,7 +6,7 @@ using System.Windows;
 using System.Windows.Data;
 using System.Windows.Media;
 
-using GALVENO.Mathematics;
+using CI.Mathematics;
 using GALVENO.SceneDrw2D;
 using GALVENO.Common.UnitConverters;
 

@@ -5,15 +5,15 @@ using System.Windows.Media;
 using System.Reflection;
 using System.Collections.Generic;
 using System.Globalization;
-using Geom2D = GALVENO.Geometry2D;
-using Geom3D = GALVENO.Geometry3D;
+using Geom2D = CI.Geometry2D;
+using Geom3D = CI.Geometry3D;
 using GALVENO.Common;
 using GALVENO.Common.UnitConverters;
 using GALVENO.SceneDrw2D;
 using Draw = GALVENO.SceneDrw2D;
 using GALVENO.SDF;
 using GALVENO.SDF.Presentation2D;
-using GALVENO.GiCL2D;
+using CI.GiCL2D;
 using GALVENO.StructModel.Libraries.CrossSection;
 using GALVENO.UI.Presentation2D;
 

@@ -9,10 +9,10 @@ using System.Windows.Media;
 using System.Windows;
 using GALVENO.UI.Presentation2D.CrossSection;
 using GALVENO.UI.PtRegColor;
-using GALVENO.GiCL2D;
+using CI.GiCL2D;
 using System.Linq;
-using GALVENO.Geometry2D;
-using GALVENO.Geometry3D;
+using CI.Geometry2D;
+using CI.Geometry3D;
 using GALVENO.UI.Presentation2D;
 
 namespace GALVENO.UI.Services.Concrete.ReinforcedSection

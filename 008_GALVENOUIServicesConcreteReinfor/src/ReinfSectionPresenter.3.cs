@@ -8,7 +8,7 @@ using System.Windows.Media;
 using GALVENO.UI.Services.Concrete.CrossSection;
 using GALVENO.Presentation2D.CrossSection;
 using System.Windows;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using GALVENO.StructModel.Libraries.CrossSection;
 
 namespace GALVENO.UI.Services.Concrete.ReinforcedSection
@@ -158,7 +158,7 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
 			return true;
 		}
 
-		public static void DrawTendonDimensionLines(GALVENO.Geometry2D.IRegion2D region, GALVENO.Services.Concrete.ReinforcedSection.ShapeType reinfSectType,
+		public static void DrawTendonDimensionLines(CI.Geometry2D.IRegion2D region, GALVENO.Services.Concrete.ReinforcedSection.ShapeType reinfSectType,
 		                                                                   Scene2D sceneCss, IList<Point> tendonPoints, IDimLinesSetting dimLineSetting,
 		                                                                   DimensionPresenterSetup dimensionSetup, double rotation, out Scene2D sceneDimLeft, out Scene2D sceneDimRight,
 		                                                                             out Scene2D sceneDimTop, out Scene2D sceneDimBottom)

@@ -6,8 +6,8 @@ using System.Windows.Media;
 
 using GALVENO.StructModel.Libraries.CrossSection;
 
-using GALVENO.Geometry2D;
-using GALVENO.Geometry3D;
+using CI.Geometry2D;
+using CI.Geometry3D;
 using GALVENO.SceneDrw2D;
 using GALVENO.UI.Presentation2D.CrossSection;
 using GALVENO.Services.Concrete.ReinforcedSection;
@@ -92,7 +92,7 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
       if (regions == null)
         return null;
       var plys = new List<IPolygon2D>();
-      var discretizator = new GALVENO.Geometry2D.PolyLine2DDiscretizator();
+      var discretizator = new CI.Geometry2D.PolyLine2DDiscretizator();
       foreach (var rgn in regions)
       {
         // Discretize region

@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Media;
-using GALVENO.Geometry2D;
-using GALVENO.Geometry3D;
-using GALVENO.Math;
+using CI.Geometry2D;
+using CI.Geometry3D;
+using CI.Math;
 using GALVENO.Presentation2D;
 using GALVENO.Presentation2D.CrossSection;
 using GALVENO.SceneDrw2D;
@@ -14,7 +14,7 @@ using GALVENO.Services.Presentation.ReinforcedSection;
 using GALVENO.Services.Types.ReinforcedSection;
 using GALVENO.UI.GeomItemPresentation;
 using SceneBBox = GALVENO.SceneDrw2D.Scene2D.Utilities.BoundingBoxes;
-using static GALVENO.Geometry2D.Methods.Polygons2D;
+using static CI.Geometry2D.Methods.Polygons2D;
 using static GALVENO.SceneDrw2D.Scene2D.Utilities.BoundingBoxes;
 
 namespace GALVENO.UI.Services.Concrete.ReinforcedSection

@@ -5,7 +5,7 @@ using System.Windows;
 using System.Windows.Media;
 using GALVENO.Common;
 using GALVENO.Common.BasicTypes;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using GALVENO.SceneDrw2D;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.ReinforcedSection.CrossSection;

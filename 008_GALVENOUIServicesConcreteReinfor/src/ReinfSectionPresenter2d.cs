@@ -1,5 +1,5 @@
-using GALVENO.Geometry2D;
-using GALVENO.GiCL2D;
+using CI.Geometry2D;
+using CI.GiCL2D;
 using GALVENO.SceneDrw2D;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.StructModel.Libraries.CrossSection;

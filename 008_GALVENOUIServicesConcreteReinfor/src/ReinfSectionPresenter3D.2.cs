@@ -1,5 +1,5 @@
-using GALVENO.Geometry3D;
-using GALVENO.GiCL2D;
+using CI.Geometry3D;
+using CI.GiCL2D;
 using GALVENO.Presentation.Report.Dimensions;
 using GALVENO.Presentation2D.CrossSectionPresentation;
 using GALVENO.SceneDrw2D;

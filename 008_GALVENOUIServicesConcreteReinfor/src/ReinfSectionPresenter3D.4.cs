@@ -1,12 +1,12 @@
 using System;
-using Point2D = GALVENO.Geometry2D.Point2D;
-using Point3D = GALVENO.Geometry3D.Point3D;
-using PointsChain2D = GALVENO.Geometry2D.PointsChain2D;
+using Point2D = CI.Geometry2D.Point2D;
+using Point3D = CI.Geometry3D.Point3D;
+using PointsChain2D = CI.Geometry2D.PointsChain2D;
 using System.Windows.Media;
 using System.Windows.Controls;
 using System.Windows;
 using GALVENO.SceneDrw2D;
-using GALVENO.Math;
+using CI.Math;
 
 namespace GALVENO.UI.Services.Concrete.ReinforcedSection
 {

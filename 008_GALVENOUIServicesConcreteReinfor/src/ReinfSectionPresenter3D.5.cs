@@ -1,5 +1,5 @@
-using GALVENO.Geometry2D;
-using GALVENO.Geometry3D;
+using CI.Geometry2D;
+using CI.Geometry3D;
 using GALVENO.ReinforcedSection;
 using GALVENO.SceneDrw2D;
 using GALVENO.UI.Services.ReinforcedSection.Windows;

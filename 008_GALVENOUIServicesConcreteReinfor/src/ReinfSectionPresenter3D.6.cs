@@ -1,7 +1,7 @@
 using System;
 using System.Windows;
 using CrossSecModel = GALVENO.StructModel.Libraries.CrossSection;
-using GALVENO.GiCL2D;
+using CI.GiCL2D;
 using GALVENO.GiCL3D;
 using CS = GALVENO.Services.Concrete;
 using GALVENO.SceneDrw2D;

@@ -10,8 +10,8 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
     using GALVENO.SceneDrw2D;
     using GALVENO.Services.Concrete.ReinforcedSection;
     using GALVENO.StructModel.Libraries.CrossSection;
-    using GALVENO.Geometry2D;
-    using GALVENO.Geometry3D;
+    using CI.Geometry2D;
+    using CI.Geometry3D;
 
     public static partial class ReinfSectionPresenter3D
     {

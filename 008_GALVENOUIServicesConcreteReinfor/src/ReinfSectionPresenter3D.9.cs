@@ -7,8 +7,8 @@ using System.Windows.Media;
 
 using GALVENO.BasicTypes;
 using GALVENO.CrossSection;
-using GALVENO.Geometry2D;
-using GALVENO.Geometry3D;
+using CI.Geometry2D;
+using CI.Geometry3D;
 
 using GALVENO.ReinforcedSection;
 using GALVENO.SceneDrw2D;
@@ -190,7 +190,7 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
         private static IPolyLine2D ConvertPolyLineTo3D(IPolyLine2D orig)
 
         {
-            var path = GALVENO.GiCL2D.Path2D.ConvertFrom(orig, closePath: false);
+            var path = CI.GiCL2D.Path2D.ConvertFrom(orig, closePath: false);
 
             if (path != null)
             {

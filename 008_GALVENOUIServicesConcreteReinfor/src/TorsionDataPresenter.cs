@@ -4,17 +4,17 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Media;
 
-using GALVENO.Math;
-using GALVENO.Math.Matrix;
-using GALVENO.Math.Polygon2D;
+using CI.Math;
+using CI.Math.Matrix;
+using CI.Math.Polygon2D;
 
 using GALVENO.Common;
 using GALVENO.Common.UnitConverters;
 using GALVENO.DataModel;
 
-using GALVENO.GiCL2D;
-using GALVENO.Geometry2D;
-using GALVENO.Geometry3D;
+using CI.GiCL2D;
+using CI.Geometry2D;
+using CI.Geometry3D;
 using GALVENO.CrossSection.SurfFndrs;
 
 using GALVENO.SceneDrw2D;

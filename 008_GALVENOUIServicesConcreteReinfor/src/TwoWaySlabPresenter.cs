@@ -5,10 +5,10 @@ using System.Text;
 
 using GALVENO.Common.GeometricalItems.Concrete;
 using GALVENO.Common.UnitConverters;
-using GALVENO.Geometry;
-using GALVENO.Geometry2D;
+using CI.Geometry;
+using CI.Geometry2D;
 using GALVENO.GiCL;
-using GALVENO.GiCL2D;
+using CI.GiCL2D;
 using GALVENO.Presentation2D.CrossSection;
 using GALVENO.Presentations;
 using GALVENO.Presentation2D.CrossSection.Concrete.ReinforcedConcrete;

@@ -11,8 +11,8 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
   using GALVENO.BasicTypes.Results;
   using GALVENO.Common;
   using GALVENO.Common.UnitConverters;
-  using GALVENO.GiCL2D;
-  using GALVENO.Math;
+  using CI.GiCL2D;
+  using CI.Math;
   using GALVENO.Results.Checks;
   using GALVENO.SceneDrw2D;
   using GALVENO.Services.Concrete.GeometryItemsPresentation;

@@ -7,7 +7,7 @@ using System.Windows.Media.Media3D;
 
 using GALVENO.Common;
 using GALVENO.Common.UnitConverters;
-using GALVENO.GiCL2D;
+using CI.GiCL2D;
 using GALVENO.Results.Checks;
 using GALVENO.SceneDrw2D;
 using GALVENO.Services.Concrete.IntDiagram;

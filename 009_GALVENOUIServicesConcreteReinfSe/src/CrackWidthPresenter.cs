@@ -5,9 +5,9 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
     using GALVENO.Common;
     using GALVENO.Common.UnitConverters;
     using GALVENO.Concrete.Results;
-    using GALVENO.Geometry2D;
-    using GALVENO.GiCL2D;
-    using GALVENO.Math;
+    using CI.Geometry2D;
+    using CI.GiCL2D;
+    using CI.Math;
     using GALVENO.SceneDrw2D;
     using GALVENO.Services.Concrete.ReinforcedSection;
     using GALVENO.Services.Concrete.SectionModel;

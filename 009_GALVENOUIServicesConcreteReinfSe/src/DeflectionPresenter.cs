@@ -1,4 +1,4 @@
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using GALVENO.SceneDrw2D;
 using GALVENO.Services.Concrete.Ec2;
 using GALVENO.Services.Concrete.ReinforcedSection;
@@ -9,8 +9,8 @@ using GALVENO.Services.MemberData.Concrete.Ec2;
 using GALVENO.Services.MemberData.Concrete.SIA;
 using GALVENO.UI.Services.Concrete.ReinforcedSection;
 using GALVENO.UI.Services.Protocol.Concrete;
-using GALVENO.Geometry3D;
-using GALVENO.Math;
+using CI.Geometry3D;
+using CI.Math;
 using GALVENO.Presentation.Services;
 using GALVENO.Services.CrossSection;
 using GALVENO.Services.MemberData.Internal;

@@ -5,9 +5,9 @@ using GALVENO.Presentation.Services;
 using GALVENO.Services.Concrete.ServicePoint.Results.EC2;
 using GALVENO.Services.Concrete.ServicePoint.Results.EC8;
 using GALVENO.Services.MemberData.Concrete;
-using GALVENO.Math;
-using GALVENO.Geometry2D;
-using GALVENO.Geometry3D;
+using CI.Math;
+using CI.Geometry2D;
+using CI.Geometry3D;
 using GALVENO.UI.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.MemberData.Concrete.Ec2;
 using GALVENO.Services.MemberData.Concrete.Ec8;
@@ -35,7 +35,7 @@ using GALVENO.Concrete.Design.ServicePoint;
 using GALVENO.Services.MemberData.Concrete.Ec8.Part2Bridges;
 using GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter;
 
-using GALVENO.Geometry3D.Tessalation;
+using CI.Geometry3D.Tessalation;
 using GALVENO.Presentation3D;
 
 namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter

@@ -5,8 +5,8 @@ using System.Windows;
 using System.Windows.Media;
 using GALVENO.Common;
 using GALVENO.Concrete.Results;
-using GALVENO.GiCL2D;
-using GALVENO.Mathematics;
+using CI.GiCL2D;
+using CI.Mathematics;
 using GALVENO.Results.Checks;
 using GALVENO.SceneDrw2D;
 using GALVENO.Services.Concrete.ReinforcedSection;
@@ -14,7 +14,7 @@ using GALVENO.Services.Concrete.ServicePoint.Results;
 using GALVENO.Services.Concrete.ServicePoint.Results.Ec2;
 using GALVENO.Services.Concrete.SectionModel;
 using GALVENO.UI.Services.Concrete.ReinforcedSection;
-using static GALVENO.Mathematics.MathUtils;
+using static CI.Mathematics.MathUtils;
 
 namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
 {
@@ -32,7 +32,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
             if (resOneCombi == null || scene == null)
                 return;
 
-            GALVENO.Mathematics.Graph g = resOneCombi.GetGraph();
+            CI.Mathematics.Graph g = resOneCombi.GetGraph();
             // With no graph, a notice is drawn instead of the diagram: two one-line text scenes
             // inserted as one overlapping block, the "no data" text first in the list.
             if (g == null)

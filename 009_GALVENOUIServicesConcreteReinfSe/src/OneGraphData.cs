@@ -1,5 +1,5 @@
  using GALVENO.Common;
- using GALVENO.GiCL2D;
+ using CI.GiCL2D;
  using GALVENO.UI.Presentation2D;
  using System.Collections.Generic;
  using System.Linq;

@@ -2,7 +2,7 @@ using System.Windows;
 using App.Metadata;
 using GALVENO.Common;
 using GALVENO.Concrete.SingleCheckProject.Protocol;
-using GALVENO.Math;
+using CI.Math;
 using GALVENO.Services.Concrete;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.SectionModel;

@@ -6,7 +6,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter {
     using GALVENO.Common.Globalization;
     using GALVENO.Common.UnitConverters;
     using GALVENO.Presentation2D;
-    using GALVENO.Math;
+    using CI.Math;
     using GALVENO.StructModel.Libraries.Material;
     using GALVENO.Services.Concrete.ReinforcedSection;
     using GALVENO.Services.Concrete.SectionModel;

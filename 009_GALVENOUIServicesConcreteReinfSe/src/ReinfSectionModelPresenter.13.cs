@@ -6,7 +6,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Media;
 using GALVENO.Common;
-using GALVENO.GiCL2D;
+using CI.GiCL2D;
 using GALVENO.Services.Concrete.SectionModel;
 using GALVENO.SceneDrw2D;
 using GALVENO.StructModel.Libraries.CrossSection;

@@ -13,8 +13,8 @@ using GALVENO.Services.Concrete.SectionResult;
 using GALVENO.Services.Concrete.SectionResult.ULS;
 
 using GALVENO.SceneDrw2D;
-using GALVENO.Geometry2D;
-using GALVENO.GiCL2D;
+using CI.Geometry2D;
+using CI.GiCL2D;
 
 using GALVENO.UI.Services.Concrete.General;
 using GALVENO.UI.Services.Concrete.ReinforcedSection;

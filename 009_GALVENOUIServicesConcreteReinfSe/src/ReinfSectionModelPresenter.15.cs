@@ -1,9 +1,9 @@
 using GALVENO.Common.MaterialData;
 using GALVENO.Common.UnitConverters;
-using GALVENO.Geometry2D;
-using GALVENO.GiCL2D;
-using GALVENO.Math;
-using GALVENO.Math.Geometry;
+using CI.Geometry2D;
+using CI.GiCL2D;
+using CI.Math;
+using CI.Math.Geometry;
 using GALVENO.Services.BasicTypesCD;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.ReinforcedSection.Service;

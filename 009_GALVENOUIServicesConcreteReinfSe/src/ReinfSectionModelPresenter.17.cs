@@ -6,10 +6,10 @@ using System.Windows;
 
 using App.Metadata;
 using GALVENO.CrossSection.ConcreteReinfSect;
-using GALVENO.GiCL2D;
-using GALVENO.Geometry2D;
+using CI.GiCL2D;
+using CI.Geometry2D;
 using GALVENO.CrossSection;
-using GALVENO.Math;
+using CI.Math;
 using GALVENO.StructModel.Libraries.CrossSection;
 using GALVENO.SceneDrw.Drw2D;
 using GALVENO.StructModel.Libraries.Material;

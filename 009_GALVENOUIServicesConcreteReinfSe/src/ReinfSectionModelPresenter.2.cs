@@ -1,9 +1,9 @@
 using GALVENO.Common;
 using GALVENO.Concrete.Results;
-using GALVENO.Geometry2D;
-using GALVENO.Geometry2D.GeomTools2D;
-using GALVENO.GiCL2D;
-using GALVENO.Math;
+using CI.Geometry2D;
+using CI.Geometry2D.GeomTools2D;
+using CI.GiCL2D;
+using CI.Math;
 using GALVENO.Presentation2D;
 using GALVENO.Results.Checks;
 using GALVENO.SceneDrw2D;
@@ -18,8 +18,8 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Windows;
 using System.Linq;
-using GALVENO.Geometry3D;
-using GALVENO.Math.LinearAlgebra;
+using CI.Geometry3D;
+using CI.Math.LinearAlgebra;
 
 namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
 {

@@ -1,6 +1,6 @@
 using GALVENO.Common;
 using GALVENO.Concrete.Results;
-using GALVENO.Math;
+using CI.Math;
 using GALVENO.SceneDrw2D;
 using GALVENO.SceneDrw2D.PropertyAccessors;
 using GALVENO.Services.Concrete.ReinforcedSection;

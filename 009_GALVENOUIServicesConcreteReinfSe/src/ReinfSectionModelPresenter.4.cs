@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Media;
-using GALVENO.Geometry2D;
-using GALVENO.GiCL2D;
+using CI.Geometry2D;
+using CI.GiCL2D;
 using GALVENO.GeomItemPresentation.Geometry2D.CrossSection2D;
 using GALVENO.Presentation2D;
 using GALVENO.SceneDrw2D;
@@ -14,7 +14,7 @@ using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.SectionModel;
 using GALVENO.Services.MemberData.Concrete;
 using GALVENO.Services.MemberData.Concrete.Ec2;
-using GALVENO.Math._2D.Vector;
+using CI.Math._2D.Vector;
 using GALVENO.Services.MemberData.Concrete.Gfrp;
 
 namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter

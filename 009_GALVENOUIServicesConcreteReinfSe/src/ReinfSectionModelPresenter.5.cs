@@ -1,9 +1,9 @@
 using GALVENO.Common.Converters;
 using GALVENO.Common.UnitConverters;
 using GALVENO.ConcCalculations;
-using GALVENO.Geometry2D;
-using GALVENO.Geometry3D;
-using GALVENO.Math;
+using CI.Geometry2D;
+using CI.Geometry3D;
+using CI.Math;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.SectionModel;
 using GALVENO.StructModel.Libraries.CrossSection;

@@ -17,7 +17,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
     using GALVENO.Services.Concrete.ReinforcedSection.StrainStrCriteria;
     using GALVENO.Services.Concrete.ReinforcedSection.ReinforcedSectionCalc.SectionDeformation;
     using GALVENO.Services.Concrete.ReinforcedSection.ReinforcedSectionCalc;
-    using GALVENO.Math;
+    using CI.Math;
     using GALVENO.Services.Concrete.MaterialConc;
     using GALVENO.Services.ConcreteStrMaterials.StrMaterial;
     using GALVENO.UI.Services.Concrete.ReinforcedSection;

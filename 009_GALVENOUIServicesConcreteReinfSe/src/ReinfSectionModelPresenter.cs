@@ -5,7 +5,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
 	using System.Windows.Media;
 	using System.Windows;
 
-	using GALVENO.Geometry2D;
+	using CI.Geometry2D;
 	using GALVENO.SceneDrw2D;
 
 	public static partial class ReinfSectionModelPresenter {
@@ -134,7 +134,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
 				IPolyLine2D stirrupPolyLine = reinfSect.ShearReinforcement.PolylineForShearStirrup(reinfSect.ShearReinforcement.SymmetricShearStirrups.IndexOf(shearStirrup), true);
 				if (stirrupPolyLine != null)
 				{
-					GALVENO.Geometry2D.PolyLine2D polyLine;
+					CI.Geometry2D.PolyLine2D polyLine;
 					polyLine = stirrupPolyLine.GetTransformed(ref matrix);
 					if (sectModel.CompModels.Any(comp => comp.ElemID == shearStirrup.ElemID))
 					{
@@ -155,7 +155,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
 
 				foreach (var loopedBar in loopedBars) {
 					if (sectModel.CompModels.Any((comp) => comp.ElemID == loopedBar.ElemID)) {
-						GALVENO.Geometry2D.PolyLine2D polyline = loopedBar.Polyline.GetTransformed(ref matrix);
+						CI.Geometry2D.PolyLine2D polyline = loopedBar.Polyline.GetTransformed(ref matrix);
 						var item = scene.AddItem(polyline.GetPolygon(false), loopPen, null);
 					}
 				}

@@ -1,9 +1,9 @@
-using GALVENO.GiCL2D;
+using CI.GiCL2D;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using GALVENO.SceneDrw2D;
 using GALVENO.Services.Concrete.SectionModel;
 using System.Windows.Media;

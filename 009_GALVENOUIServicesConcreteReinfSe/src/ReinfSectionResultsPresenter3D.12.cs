@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using App.Metadata;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.SectionModel;
 using Point = System.Windows.Point;

@@ -1,4 +1,4 @@
-using GALVENO.Geometry3D;
+using CI.Geometry3D;
 using GALVENO.SceneDrw2D;
 using System.Windows.Media;
 namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter {

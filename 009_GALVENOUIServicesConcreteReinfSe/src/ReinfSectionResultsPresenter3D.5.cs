@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Windows;
 using GALVENO.StructModel.Libraries.Sections.Base;
-using GALVENO.GiCL2D;
+using CI.GiCL2D;
 using GALVENO.StructModel.Libraries.Sections;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.Reinforcement.DistributionLine;
@@ -161,7 +161,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
 
             // When the angle maps to half a turn the axes point the other way, so the label is
             // aligned to the right to keep it outside the arrow tip.
-            Scene2D.TextAlign ifThen = GALVENO.Math.Numerical.IsEqual(GALVENO.Math.Constants.AngleToDistance(angle), System.Math.PI, 1e-5)
+            Scene2D.TextAlign ifThen = CI.Math.Numerical.IsEqual(CI.Math.Constants.AngleToDistance(angle), System.Math.PI, 1e-5)
               ? Scene2D.TextAlign.Right | Scene2D.TextAlign.Top
               : Scene2D.TextAlign.Left | Scene2D.TextAlign.Top;
 
@@ -173,7 +173,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
               Presenter2D.CreateArrow3D(dist, new System.Windows.Media.Media3D.Vector3D(0, 0, -1), penY), 1, angle * 180 / System.Math.PI,
               mm.Transform(ProjectIsometric(0, 0, ymax)), "", null, "");
 
-            ifThen = GALVENO.Math.Numerical.IsEqual(GALVENO.Math.Constants.AngleToDistance(angle), System.Math.PI, 1e-5)
+            ifThen = CI.Math.Numerical.IsEqual(CI.Math.Constants.AngleToDistance(angle), System.Math.PI, 1e-5)
               ? Scene2D.TextAlign.Right | Scene2D.TextAlign.VCenter
               : Scene2D.TextAlign.Right | Scene2D.TextAlign.Top;
 
@@ -221,16 +221,16 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
 
             // A coefficient within 0.001 of 1 keeps the section angle. Any other value, including
             // negative ones, adds pi.
-            double angleMy = GALVENO.Math.Numerical.IsEqual(PresentationSettings.GetCurrent().MyCoefficient, 1, 0.001) ? angle : angle + System.Math.PI;
+            double angleMy = CI.Math.Numerical.IsEqual(PresentationSettings.GetCurrent().MyCoefficient, 1, 0.001) ? angle : angle + System.Math.PI;
             // Brings the angle back to at most 2pi. One step is enough for inputs below 2pi, and
             // the tolerance keeps an angle of exactly 2pi from being reduced to 0.
-            while (GALVENO.Math.Numerical.IsGreater(angleMy, 2 * System.Math.PI, 1e-5))
+            while (CI.Math.Numerical.IsGreater(angleMy, 2 * System.Math.PI, 1e-5))
             {
                 angleMy -= 2 * System.Math.PI;
             }
             // reversed tells the arc builder to swap the arrow end when the effective angle is
             // half a turn.
-            bool reversed = GALVENO.Math.Numerical.IsEqual(GALVENO.Math.Constants.AngleToDistance(angleMy), System.Math.PI, 1e-5);
+            bool reversed = CI.Math.Numerical.IsEqual(CI.Math.Constants.AngleToDistance(angleMy), System.Math.PI, 1e-5);
 
             GALVENO.SceneDrw2D.ISceneItem arcMy = Presenter2D.AddPath(dat,
               CreateArrowedPolylineScene(-ymax, GenerateArcPoints(1, angleMy), penX, reversed), 1, angleMy * 180 / System.Math.PI,
@@ -240,14 +240,14 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
               StringResolver.ReadString(110), angleComp, ProjectIsometric(0, 0, -ymax), 0, Scene2D.TextAlign.Right | Scene2D.TextAlign.VCenter,
               new Scene2D.TextStyle(string.Empty, penX.Color, Scene2D.FontStyle.Normal, null), null);
 
-            double angleMz = GALVENO.Math.Numerical.IsEqual(PresentationSettings.GetCurrent().MzCoefficient, 1, 0.001) ? angle : angle + System.Math.PI;
-            while (GALVENO.Math.Numerical.IsGreater(angleMz, 2 * System.Math.PI, 1e-5))
+            double angleMz = CI.Math.Numerical.IsEqual(PresentationSettings.GetCurrent().MzCoefficient, 1, 0.001) ? angle : angle + System.Math.PI;
+            while (CI.Math.Numerical.IsGreater(angleMz, 2 * System.Math.PI, 1e-5))
             {
                 angleMz -= 2 * System.Math.PI;
             }
             // The Mz arc uses this reversed flag but is drawn at angle 0. Only the arrow end
             // follows the coefficient, not the rotation.
-            reversed = GALVENO.Math.Numerical.IsEqual(GALVENO.Math.Constants.AngleToDistance(angleMz), System.Math.PI, 1e-5);
+            reversed = CI.Math.Numerical.IsEqual(CI.Math.Constants.AngleToDistance(angleMz), System.Math.PI, 1e-5);
 
             Presenter2D.AddPath(dat,
               CreateArrowedPolylineScene(-ymax, GenerateArcPoints(2, 0), penY, reversed), 1, 0, default(Point), "", null, "");

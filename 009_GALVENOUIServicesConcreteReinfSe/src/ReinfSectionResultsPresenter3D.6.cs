@@ -2,7 +2,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
 {
 	public static partial class ReinfSectionResultsPresenter3D
 	{
-		private static GALVENO.SceneDrw2D.Scene2D CreateArrowedPolylineScene(double scale, System.Collections.Generic.IList<GALVENO.Geometry3D.Point3D> points, GALVENO.SceneDrw2D.Scene2D.Pen pen, bool arrowAtStart = true)
+		private static GALVENO.SceneDrw2D.Scene2D CreateArrowedPolylineScene(double scale, System.Collections.Generic.IList<CI.Geometry3D.Point3D> points, GALVENO.SceneDrw2D.Scene2D.Pen pen, bool arrowAtStart = true)
 		{
 			GALVENO.SceneDrw2D.Scene2D scene = App.Metadata.InstanceHolder402.Invoke();
 			// Each segment joins point i to point i + 1, so n points give n - 1 lines. One point
@@ -11,36 +11,36 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
 			{
 				DrawLine(App.Metadata.SingletonHolder018.Invoke(App.Metadata.InstanceHolder0282.Call(App.Metadata.InstanceHolder1152.Call(points, i)) * scale, App.Metadata.AxisYAccessor.Call(App.Metadata.InstanceHolder1152.Call(points, i)) * scale, App.Metadata.SingletonHolder041.Call(App.Metadata.InstanceHolder1152.Call(points, i)) * scale), App.Metadata.SingletonHolder018.Invoke(App.Metadata.InstanceHolder0282.Call(App.Metadata.InstanceHolder1152.Call(points, i + 1)) * scale, App.Metadata.AxisYAccessor.Call(App.Metadata.InstanceHolder1152.Call(points, i + 1)) * scale, App.Metadata.SingletonHolder041.Call(App.Metadata.InstanceHolder1152.Call(points, i + 1)) * scale), scene, pen);
 			}
-			GALVENO.Geometry3D.Point3D arrowTip = null;
+			CI.Geometry3D.Point3D arrowTip = null;
 			int directionIndex = 0;
 			// The arrow's direction comes from the point four steps in from the tip, not the next
 			// one, so the list needs at least five points.
 			int arrowOffset = 4;
 			if (arrowAtStart)
 			{
-				arrowTip = System.Linq.Enumerable.FirstOrDefault<GALVENO.Geometry3D.Point3D>(points);
+				arrowTip = System.Linq.Enumerable.FirstOrDefault<CI.Geometry3D.Point3D>(points);
 				directionIndex = arrowOffset;
 			}
 			else
 			{
-				arrowTip = System.Linq.Enumerable.LastOrDefault<GALVENO.Geometry3D.Point3D>(points);
+				arrowTip = System.Linq.Enumerable.LastOrDefault<CI.Geometry3D.Point3D>(points);
 				// For an end arrow this counts four points back from the last one. With fewer than
 				// five points the index is negative.
 				directionIndex = App.Metadata.SingletonHolder0532.Call(points) - 1 - arrowOffset;
 			}
-			GALVENO.Geometry3D.Point3D directionPoint = App.Metadata.InstanceHolder1152.Call(points, directionIndex);
+			CI.Geometry3D.Point3D directionPoint = App.Metadata.InstanceHolder1152.Call(points, directionIndex);
 			// The triad points from the tip toward the direction point, in unscaled coordinates.
 			// Only the direction matters here, so scale is left out.
-			GALVENO.Geometry3D.Matrix44 orientation = App.Metadata.InstanceHolder59.Invoke(new GALVENO.Geometry3D.Vector3D(App.Metadata.InstanceHolder0282.Call(directionPoint) - App.Metadata.InstanceHolder0282.Call(arrowTip), App.Metadata.AxisYAccessor.Call(directionPoint) - App.Metadata.AxisYAccessor.Call(arrowTip), App.Metadata.SingletonHolder041.Call(directionPoint) - App.Metadata.SingletonHolder041.Call(arrowTip)));
+			CI.Geometry3D.Matrix44 orientation = App.Metadata.InstanceHolder59.Invoke(new CI.Geometry3D.Vector3D(App.Metadata.InstanceHolder0282.Call(directionPoint) - App.Metadata.InstanceHolder0282.Call(arrowTip), App.Metadata.AxisYAccessor.Call(directionPoint) - App.Metadata.AxisYAccessor.Call(arrowTip), App.Metadata.SingletonHolder041.Call(directionPoint) - App.Metadata.SingletonHolder041.Call(arrowTip)));
 			// The triad is drawn at half the line scale and placed at the projected tip.
 			GALVENO.SceneDrw2D.ISceneItem triadItem = App.Metadata.InstanceHolder061.Call(scene, DrawOrientedTriad(scale / 2.0, orientation, pen), 1.0, 0.0, ProjectIsometric(App.Metadata.InstanceHolder0282.Call(arrowTip) * scale, App.Metadata.AxisYAccessor.Call(arrowTip) * scale, App.Metadata.SingletonHolder041.Call(arrowTip) * scale), "", null, "");
 			return scene;
 		}
 
-		private static System.Collections.Generic.IList<GALVENO.Geometry3D.Point3D> GenerateArcPoints(int plane, double startAngle)
+		private static System.Collections.Generic.IList<CI.Geometry3D.Point3D> GenerateArcPoints(int plane, double startAngle)
 		{
 			int step = 1;
-			System.Collections.Generic.IList<GALVENO.Geometry3D.Point3D> arcPoints = App.Metadata.InstanceHolder1482.Invoke();
+			System.Collections.Generic.IList<CI.Geometry3D.Point3D> arcPoints = App.Metadata.InstanceHolder1482.Invoke();
 			// With 18 segments of PI/18 (10 degrees) and i from 1 to 17, there are 17 points. They
 			// cover startAngle + 10° to startAngle + 170°, so both ends of the half circle are
 			// left out.
@@ -106,7 +106,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
 			// strain plots toward negative values.
 			double direction = -1.0;
 			double textHeight = App.Metadata.SelfInstanceHolder20.Call(App.Metadata.SelfInstanceHolder134.Invoke());
-			GALVENO.Geometry2D.IPolygon2D polygon = App.Metadata.SelfInstanceHolder115.Call(component as GALVENO.Services.Concrete.SectionModel.ModelPolygonComponent);
+			CI.Geometry2D.IPolygon2D polygon = App.Metadata.SelfInstanceHolder115.Call(component as GALVENO.Services.Concrete.SectionModel.ModelPolygonComponent);
 			while (vertexIndex < App.Metadata.SingletonHolder1432.Call(polygon))
 			{
 				System.Windows.Point startPoint = App.Metadata.SelfInstanceHolder75.ElementAt(polygon, vertexIndex - 1);

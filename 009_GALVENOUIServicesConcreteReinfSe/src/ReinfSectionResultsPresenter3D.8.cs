@@ -9,9 +9,9 @@ using System.Text;
 using System.Windows;
 using System.Windows.Data;
 using System.Windows.Media;
-using GALVENO.Geometry3D;
-using GALVENO.Math;
-using GALVENO.Math.MathFunc;
+using CI.Geometry3D;
+using CI.Math;
+using CI.Math.MathFunc;
 using App.Metadata;
 
 namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter

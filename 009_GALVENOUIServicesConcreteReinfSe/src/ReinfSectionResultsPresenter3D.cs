@@ -9,7 +9,7 @@ using GALVENO.SceneDrw2D;
 using GALVENO.Services.Concrete.SectionModel;
 using GALVENO.Services.Concrete.ServicePoint.Results;
 using GALVENO.UI.Services.Concrete.SectionModel;
-using GALVENO.Geometry.Presentation;
+using CI.Geometry.Presentation;
 using System.Windows.Media;
 
 namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter

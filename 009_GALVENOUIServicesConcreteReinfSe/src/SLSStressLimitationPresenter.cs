@@ -2,7 +2,7 @@ using GALVENO.Common;
 using GALVENO.Common.UnitConverters;
 using GALVENO.Concrete.Results;
 using GALVENO.Drw2D.Resource;
-using GALVENO.GiCL2D;
+using CI.GiCL2D;
 using GALVENO.GiCLStruct2D;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.SectionModel;

@@ -1,6 +1,6 @@
 using GALVENO.Common.UnitConverters;
-using GALVENO.Geometry2D;
-using GALVENO.GiCL2D;
+using CI.Geometry2D;
+using CI.GiCL2D;
 using GALVENO.UI.Presentation2D.CrossSection;
 using GALVENO.SceneDrw2D;
 using GALVENO.Services.Concrete.ReinforcedSection;

@@ -4,8 +4,8 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
     using System.Collections.Generic;
     using System.Windows;
     using GALVENO.DataModel;
-    using GALVENO.Geometry2D;
-    using GALVENO.GiCL2D;
+    using CI.Geometry2D;
+    using CI.GiCL2D;
     using GALVENO.Results.Checks;
     using GALVENO.SceneDrw2D;
     using GALVENO.Services.Concrete.ReinforcedSection;

@@ -1,6 +1,6 @@
 using App.Metadata;
-using GALVENO.Geometry2D;
-using GALVENO.Math;
+using CI.Geometry2D;
+using CI.Math;
 using GALVENO.SceneDrw2D;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.SectionModel;

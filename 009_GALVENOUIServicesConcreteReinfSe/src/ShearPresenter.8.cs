@@ -10,8 +10,8 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Media;
 using GALVENO.Services.Concrete.ServicePoint.Results;
-using GALVENO.Geometry2D;
-using GALVENO.GiCL2D;
+using CI.Geometry2D;
+using CI.GiCL2D;
 using GALVENO.Services.Concrete.ServicePoint.Reinforcement;
 
 namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter

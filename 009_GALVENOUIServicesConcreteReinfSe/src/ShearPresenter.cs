@@ -1,5 +1,5 @@
 using GALVENO.GeometryPresenter;
-using GALVENO.GiCL2D;
+using CI.GiCL2D;
 using GALVENO.Services;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.SectionModel;
@@ -15,7 +15,7 @@ using GALVENO.StructModel.Libraries.CrossSection;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 
 namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
 {

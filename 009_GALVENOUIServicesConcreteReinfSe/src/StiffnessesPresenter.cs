@@ -74,7 +74,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
                 // The bounding rectangle of the shape scene is passed so the result plane is drawn
                 // in the same frame as the section.
                 resultBaseScene = InteractionCurvesPresenter.ReinfSectionDriverFuncCommon(reinfSection, reinfSectModel,
-                    resultItemPlaneDef, null, null, null, null, new GALVENO.GiCL2D.Rect2D(InteractionCurves.BoundingRect), setupPresent, lcsRotation);
+                    resultItemPlaneDef, null, null, null, null, new CI.GiCL2D.Rect2D(InteractionCurves.BoundingRect), setupPresent, lcsRotation);
 
                 // A missing plane, or a plane flagged as interaction, gets only the cross-section
                 // view. The stiffness panels are skipped.

@@ -1,8 +1,8 @@
 using GALVENO.Common;
 using GALVENO.Concrete.Results;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using GALVENO.SceneDrw2D;
-using GALVENO.GiCL2D;
+using CI.GiCL2D;
 using GALVENO.Services.Concrete.SectionModel;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.StructModel.Libraries.CrossSection;

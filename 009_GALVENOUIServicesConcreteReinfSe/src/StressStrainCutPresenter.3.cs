@@ -6,7 +6,7 @@ using System.Windows;
 using GALVENO.Analysis;
 using GALVENO.Common;
 using GALVENO.Concrete.Results;
-using GALVENO.GiCL2D;
+using CI.GiCL2D;
 using GALVENO.Results.Checks;
 using GALVENO.SceneDrw2D;
 using GALVENO.Services.Concrete.ReinforcedSection;

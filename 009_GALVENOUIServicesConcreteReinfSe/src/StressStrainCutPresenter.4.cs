@@ -5,7 +5,7 @@ using System.Windows;
 using GALVENO.Common;
 using GALVENO.Common.UnitConverters;
 using GALVENO.Concrete.Results;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using GALVENO.Results.Checks;
 using GALVENO.SceneDrw2D;
 using GALVENO.Services.Concrete.ReinforcedSection;

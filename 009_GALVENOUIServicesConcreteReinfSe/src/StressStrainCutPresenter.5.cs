@@ -2,7 +2,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
 {
     using GALVENO.Concrete.Results;
     using GALVENO.Common;
-    using GALVENO.Geometry2D;
+    using CI.Geometry2D;
     using GALVENO.SceneDrw2D;
     using GALVENO.Services.Concrete.SectionModel;
     using GALVENO.UI.Services.Concrete.ReinforcedSection;

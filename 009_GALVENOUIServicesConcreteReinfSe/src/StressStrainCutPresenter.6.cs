@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using GALVENO.Common;
-using GALVENO.Geometry3D;
+using CI.Geometry3D;
 using GALVENO.Presentation2D;
 using System.Windows.Media;
 using GALVENO.BasicTypes;

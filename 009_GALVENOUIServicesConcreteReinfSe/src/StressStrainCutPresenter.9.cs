@@ -17,7 +17,7 @@ using System.Linq;
 using GALVENO.ReinforcedSection;
 using GALVENO.BasicTypes.Reinforcement;
 using GALVENO.Services.Concrete.ConcreteModel;
-using GALVENO.Math.Vector;
+using CI.Math.Vector;
 using GALVENO.Services.Concrete.ReinforcementModel;
 using GALVENO.SceneDrw2D;
 using GALVENO.ConcreteResults;

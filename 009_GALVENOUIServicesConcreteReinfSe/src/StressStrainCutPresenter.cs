@@ -4,7 +4,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
     using System.Collections.Generic;
     using System.Linq;
  
-    using GALVENO.GiCL2D;
+    using CI.GiCL2D;
     using GALVENO.Common;
 
     using GALVENO.Concrete.Results;

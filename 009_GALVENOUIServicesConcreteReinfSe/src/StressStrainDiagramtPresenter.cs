@@ -1,8 +1,8 @@
 using GALVENO.Common.UnitConverters;
 using GALVENO.Concrete.Results;
 using GALVENO.ConcreteServices.Base;
-using GALVENO.Geometry2D.Libraries.Presentation2D;
-using GALVENO.GiCL2D;
+using CI.Geometry2D.Libraries.Presentation2D;
+using CI.GiCL2D;
 using GALVENO.SceneDrw2D;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.SectionModel;

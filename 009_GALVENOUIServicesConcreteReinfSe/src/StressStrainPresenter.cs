@@ -10,9 +10,9 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
     using GALVENO.Common;
     using GALVENO.Common.UnitConverters;
     using GALVENO.Concrete.Results;
-    using GALVENO.Geometry2D;
-    using GALVENO.GiCL2D;
-    using GALVENO.Math;
+    using CI.Geometry2D;
+    using CI.GiCL2D;
+    using CI.Math;
     using GALVENO.Presentation2D.CrossSection;
     using GALVENO.SceneDrw2D;
     using GALVENO.Services.Concrete.ReinforcedSection;

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using GALVENO.Geometry3D;
+using CI.Geometry3D;
 
 
 namespace GALVENO.Results

@@ -27,15 +27,15 @@ namespace StructuralModelTools
 
 		public void Update(IServiceInputParam iFrom, IServiceInputParam iTo, OpenModel oM_W)
 		{
-			if (!iFrom.GetSMIDataProvider().TryGetContainer(out GALVENO.DataModel.IContainer<GALVENO.Geometry3D.IPoint3D> fromPoints))
+			if (!iFrom.GetSMIDataProvider().TryGetContainer(out GALVENO.DataModel.IContainer<CI.Geometry3D.IPoint3D> fromPoints))
 			{
 				throw new InvalidOperationException("Cannot get points from SM");
 			}
-			if (!iTo.GetSMIDataProvider().TryGetContainer(out GALVENO.DataModel.IContainer<GALVENO.Geometry3D.IPoint3D> toPoints))
+			if (!iTo.GetSMIDataProvider().TryGetContainer(out GALVENO.DataModel.IContainer<CI.Geometry3D.IPoint3D> toPoints))
 			{
 				throw new InvalidOperationException("Cannot get points from SM");
 			}
-			var strucPoints = iTo.GetSMIDataProvider().GetContainer<GALVENO.Geometry3D.IPointOnLine>();
+			var strucPoints = iTo.GetSMIDataProvider().GetContainer<CI.Geometry3D.IPointOnLine>();
 
 			if (!iFrom.GetSMIDataProvider().TryGetContainer(out GALVENO.DataModel.IContainer<GALVENO.StructModel.Structure.IConnectionPoint> fromConnectionPointsContainer))
 			{

@@ -355,10 +355,10 @@ namespace StructuralModelTools {
                                     // not zero. With the attachment flag: true and true gives
                                     // unchanged, true and false gives removed, false and true
                                     // gives added, false and false gives unchanged.
-                                    flag2 = !(new GALVENO.Geometry3D.Point3D(np.X, 0, np.Z)).IsEqual(0.0);
+                                    flag2 = !(new CI.Geometry3D.Point3D(np.X, 0, np.Z)).IsEqual(0.0);
                                 break;
                                 case Projection2D.XY:
-                                    flag2 = !(new GALVENO.Geometry3D.Point3D(np.X, np.Y, 0)).IsEqual(0.0);
+                                    flag2 = !(new CI.Geometry3D.Point3D(np.X, np.Y, 0)).IsEqual(0.0);
                                 break;
                             }
 

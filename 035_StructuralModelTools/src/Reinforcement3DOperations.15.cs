@@ -139,7 +139,7 @@ namespace StructuralModelTools
                                         {
                                             bool isStartRegionStationFound = false;
 
-                                            GALVENO.Geometry3D.IPoint3D pointInLineStart
+                                            CI.Geometry3D.IPoint3D pointInLineStart
                                                             = rebarSingleGeometry.PolyLine3D.Segments3D.ElementAt(0).StartPoint;
 
                                             double regionStartStation = 0;
@@ -176,7 +176,7 @@ namespace StructuralModelTools
 
                                             bool isEndRegionStationFound = false;
 
-                                            GALVENO.Geometry3D.IPoint3D pointInLineEnd
+                                            CI.Geometry3D.IPoint3D pointInLineEnd
                                                             = rebarSingleGeometry.PolyLine3D.Segments3D.ElementAt(
                                                                 segmentsCount - 1).EndPoint;
 

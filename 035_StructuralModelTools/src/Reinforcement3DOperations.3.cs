@@ -52,14 +52,14 @@ namespace StructuralModelTools
             CheckMember.Reserve(startPoint, 0);
 
             // main direction
-            Vector3D v1 = GALVENO.Geometry3D.VectorOperations3D.CreateVector(startPoint, endPoint);
+            Vector3D v1 = CI.Geometry3D.VectorOperations3D.CreateVector(startPoint, endPoint);
             // l is kept only for the FlatSectionRotation range check at the end.
             double l = VectorOperations3D.Normalize(ref v1);
             v1 = VectorOperations3D.GetPerpendicular(ref v1);
             Vector3D v2 = VectorOperations3D.GetPerpendicular(ref v1);
 
             // main direction in opposite direction
-            Vector3D lastV1 = GALVENO.Geometry3D.VectorOperations3D.CreateVector(endPoint, startPoint);
+            Vector3D lastV1 = CI.Geometry3D.VectorOperations3D.CreateVector(endPoint, startPoint);
 
             // hook normal and hook direction switch
             // consider isNormalInHookBendInvers

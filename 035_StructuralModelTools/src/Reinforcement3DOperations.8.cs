@@ -13,7 +13,7 @@ namespace StructuralModelTools
     /// <param name="offsideSamePoints">If the points are on the same side, need to be offsided using offsideDirection vector (reinforcement was created along planar hooks)</param>
     /// <param name="offsideDirection">The direction to move offsided reinforcement inside the element (using reinforcement coordinates)</param>
     /// <param name="offsideValue">The offside value such that all points are still inside the bounding box of the element (moving additinally using offsideDirection vector)</param>
-    public static GALVENO.Geometry3D.IPolyLine3D ConvertRebarShapeToRebarGeometry(IRebarShape rebarShape,
+    public static CI.Geometry3D.IPolyLine3D ConvertRebarShapeToRebarGeometry(IRebarShape rebarShape,
                                                                       bool offsideSamePoints,
                                                                       double rebarDiameter,
                                                                       Vector3D offsideDirection,

@@ -19,9 +19,9 @@ namespace StructuralModelTools
 {
     public static partial class StructuralModelOperations
     {
-        public static IDictionary<int, GALVENO.Geometry3D.ISegment3D> GetMapSegments(IStructuralModel structuralModel)
+        public static IDictionary<int, CI.Geometry3D.ISegment3D> GetMapSegments(IStructuralModel structuralModel)
         {
-            IDictionary<int, GALVENO.Geometry3D.ISegment3D> mapSegments = new Dictionary<int, GALVENO.Geometry3D.ISegment3D>();
+            IDictionary<int, CI.Geometry3D.ISegment3D> mapSegments = new Dictionary<int, CI.Geometry3D.ISegment3D>();
 
             foreach (IElement1D element1D in structuralModel.GetContainer<IElement1D>())
             {

@@ -203,7 +203,7 @@ namespace StructuralModelTools
 
                 foreach (var lip in lips)
                 {
-                    double relative = (lip.LoadedObject as GALVENO.Geometry3D.IPointOnLine).GetPosition();
+                    double relative = (lip.LoadedObject as CI.Geometry3D.IPointOnLine).GetPosition();
                     var resF = CreateNullIForce();
 
                     m4inv = member.GetLCSToPosition(relative) as Matrix44;

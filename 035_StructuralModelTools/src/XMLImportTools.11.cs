@@ -171,7 +171,7 @@ namespace StructuralModelTools
 		static IList<IRegion2D> CreateGeneralCss(IList<IRegion2D> regions)
 		{
 			// testuje CG == staticke momenty
-			GALVENO.Geometry2D.Characteristics.Characteristics props = GALVENO.Geometry2D.Characteristics.Calculate2DCharacteristics(GALVENO.Geometry2D.Characteristics.CalculationType.SimpleIntegration | GALVENO.Geometry2D.Characteristics.CalculationType.CenterOfGravity, regions);
+			CI.Geometry2D.Characteristics.Characteristics props = CI.Geometry2D.Characteristics.Calculate2DCharacteristics(CI.Geometry2D.Characteristics.CalculationType.SimpleIntegration | CI.Geometry2D.Characteristics.CalculationType.CenterOfGravity, regions);
 			if (props.A.Equals(0.0, 1E-09))
 				return null;
 			if (!props.CenterOfGravityX.Equals(0.0, 1E-09) || !props.CenterOfGravityY.Equals(0.0, 1E-09))
@@ -227,19 +227,19 @@ namespace StructuralModelTools
 
 		static IRegion2D CreateGeneralCss(IList<Point> points, ObservableList<IPolyLine2D> openings, bool shiftToOrigin = true)
 		{
-			IPolyLine2D outline = GALVENO.Geometry2D.PolyLine2D.CreatePolyLine(points);
+			IPolyLine2D outline = CI.Geometry2D.PolyLine2D.CreatePolyLine(points);
 			if (outline == null) return null;
 
 			Region2D region = (openings == null)
-				? new GALVENO.Geometry2D.Region2D(outline)
-				: new GALVENO.Geometry2D.Region2D(outline, openings);
+				? new CI.Geometry2D.Region2D(outline)
+				: new CI.Geometry2D.Region2D(outline, openings);
 
 			// Callers that shift several regions together pass false here.
 			if (!shiftToOrigin)
 				return region;
 
 			// testuje CG == staticke momenty
-			GALVENO.Geometry2D.Characteristics.Characteristics props = GALVENO.Geometry2D.Characteristics.Calculate2DCharacteristics(GALVENO.Geometry2D.Characteristics.CalculationType.SimpleIntegration | GALVENO.Geometry2D.Characteristics.CalculationType.CenterOfGravity, region);
+			CI.Geometry2D.Characteristics.Characteristics props = CI.Geometry2D.Characteristics.Calculate2DCharacteristics(CI.Geometry2D.Characteristics.CalculationType.SimpleIntegration | CI.Geometry2D.Characteristics.CalculationType.CenterOfGravity, region);
 			if (props.A.Equals(0.0, 1E-09))
 				return null;
 			if (!props.CenterOfGravityX.Equals(0.0, 1E-09) || !props.CenterOfGravityY.Equals(0.0, 1E-09))

@@ -54,9 +54,9 @@ namespace PrideZa.SMember
                     PrideZa.SMember.Services.ConnectionPointTools.MatchToConnectionPoint(state, state.GetObjectForEntryKey(diff) as GALVENO.StructModel.Structure.IElement1D, connection);
                 }
 
-                if (diff.GetModelKey() == typeof(GALVENO.Geometry3D.Point3D))
+                if (diff.GetModelKey() == typeof(CI.Geometry3D.Point3D))
                 {
-                    PrideZa.SMember.Services.ConnectionPointTools.MatchToConnectionPoint(state, state.GetObjectForEntryKey(diff) as GALVENO.Geometry3D.IPoint3D, connection);
+                    PrideZa.SMember.Services.ConnectionPointTools.MatchToConnectionPoint(state, state.GetObjectForEntryKey(diff) as CI.Geometry3D.IPoint3D, connection);
                 }
 
                 if (diff.GetModelKey() == typeof(GALVENO.StructModel.Structure.ConnectionPoint))
@@ -148,7 +148,7 @@ namespace PrideZa.SMember
             }
 
             // Return CI.StructuralElements.Point
-            if (change.GetModelKey() == typeof(GALVENO.Geometry3D.Point3D))
+            if (change.GetModelKey() == typeof(CI.Geometry3D.Point3D))
             {
                 return state.Structure.Status.Points.GetPoint3DById(change.GetObjectKey());
             }

@@ -18,7 +18,7 @@ namespace PrideZa.SMember
                 cache.Clear();
             }
 
-            if (source.GetAnalysisModel().TryGetContainer<GALVENO.Geometry3D.IPoint3D>(out var nodesContainer))
+            if (source.GetAnalysisModel().TryGetContainer<CI.Geometry3D.IPoint3D>(out var nodesContainer))
             {
                 foreach (var node in nodesContainer)
                 {

@@ -47,7 +47,7 @@ namespace PrideZa.SMember
                     // The chained polyline collects the geometry of every element of every member
                     // in the design member, in enumeration order, so the parameters below run
                     // along the whole member chain.
-                    GALVENO.Geometry3D.IPolyLine3D chainedPolyline = SelectionContextXmlFileInvoker.UpdateDirectory();
+                    CI.Geometry3D.IPolyLine3D chainedPolyline = SelectionContextXmlFileInvoker.UpdateDirectory();
 
                     IEnumerator<GALVENO.DataModel.IModelItem> enumerator = TextFileDictionaryXmlFileInvoker.UpdateDirectory(WindowList.UpdateDirectory(designMember));
                     try
@@ -127,7 +127,7 @@ namespace PrideZa.SMember
                 {
                     if (SymbolQueueXmlFileInvoker.UpdateDirectory(StreamOptionsXmlFileInvoker.UpdateDirectory(source).GetContainer<IDesignMember>(), MenuItemResolverXmlFileInvoker.UpdateDirectory(rebarGroup), ref stirrupMember))
                     {
-                        GALVENO.Geometry3D.IPolyLine3D chainedPolyline2 = SelectionContextXmlFileInvoker.UpdateDirectory();
+                        CI.Geometry3D.IPolyLine3D chainedPolyline2 = SelectionContextXmlFileInvoker.UpdateDirectory();
                         IEnumerator<GALVENO.DataModel.IModelItem> enumerator = TextFileDictionaryXmlFileInvoker.UpdateDirectory(WindowList.UpdateDirectory(stirrupMember));
                         try
                         {

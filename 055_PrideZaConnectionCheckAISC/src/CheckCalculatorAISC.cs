@@ -40,7 +40,7 @@ namespace PrideZa.ConnectionCheckAISC
 			}
 			IDictionary<int, IList<IOpenConnectorGridPart>> dictionary2 = CalculatorUtil.ConnectedBasePlates(connectorData);
 			IDictionary<int, IOpenAnchorGrid> connectorsAnchorGrids = CalculatorUtil.AnchorGrids(connectorData.AnchorGrids);
-			IDictionary<int, GALVENO.Geometry3D.IMatrix44> dictionary3 = CalculatorUtil.AnchorsGridsLCS(connectorData.AnchorGrids);
+			IDictionary<int, CI.Geometry3D.IMatrix44> dictionary3 = CalculatorUtil.AnchorsGridsLCS(connectorData.AnchorGrids);
 			IDictionary<int, IConcreteBlock> dictionary4 = CalculatorUtil.AnchorConcreteBlocks(connectorData.AnchorGrids);
 			// Computed once for all grids and passed to every anchor check, so it describes the
 			// whole connection rather than a single grid.
@@ -114,7 +114,7 @@ namespace PrideZa.ConnectionCheckAISC
 			Dictionary<int, IConnector> connectors = connectorData.Grids.SelectMany((IOpenConnectorGrid g) => g.Fasteners).ToDictionary((IConnector c) => c.UniqueId, (IConnector c) => c);
 			IDictionary<int, IList<IOpenConnectorGridPart>> dictionary2 = CalculatorUtil.ConnectedPlates(connectorData);
 			IDictionary<int, IOpenConnectorGrid> connectorsGrids = CalculatorUtil.ConnectorsGrids(connectorData.Grids);
-			IDictionary<int, GALVENO.Geometry3D.IMatrix44> connectorsGridsLCS = CalculatorUtil.ConnectorsGridsLCS(connectorData.Grids);
+			IDictionary<int, CI.Geometry3D.IMatrix44> connectorsGridsLCS = CalculatorUtil.ConnectorsGridsLCS(connectorData.Grids);
 			foreach (KeyValuePair<int, string> loadCase in connectorLoadData.LoadCases)
 			{
 				// Unlike the anchor check, ordinary bolts require both bolt forces and edge
@@ -174,7 +174,7 @@ namespace PrideZa.ConnectionCheckAISC
 			Dictionary<int, IConnector> connectors = connectorData.Grids.SelectMany((IOpenConnectorGrid g) => g.Fasteners).ToDictionary((IConnector c) => c.UniqueId, (IConnector c) => c);
 			IDictionary<int, IList<IOpenConnectorGridPart>> dictionary2 = CalculatorUtil.ConnectedPlates(connectorData);
 			IDictionary<int, IOpenConnectorGrid> connectorsGrids = CalculatorUtil.ConnectorsGrids(connectorData.Grids);
-			IDictionary<int, GALVENO.Geometry3D.IMatrix44> connectorsGridsLCS = CalculatorUtil.ConnectorsGridsLCS(connectorData.Grids);
+			IDictionary<int, CI.Geometry3D.IMatrix44> connectorsGridsLCS = CalculatorUtil.ConnectorsGridsLCS(connectorData.Grids);
 			foreach (KeyValuePair<int, string> loadCase in connectorLoadData.LoadCases)
 			{
 				// The lookup result is not checked, so a load case missing from the bolt forces

@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using System.Reflection;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 
 namespace GALVENO.UI.Geometry
 {

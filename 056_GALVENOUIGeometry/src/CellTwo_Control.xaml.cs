@@ -2,7 +2,7 @@ using System.IO;
 using System.Reflection;
 using System.Windows;
 using System.Windows.Controls;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using GALVENO.SceneDrw2D;
 using GALVENO.UI.Common;
 using GALVENO.ControlLibraryWpf;

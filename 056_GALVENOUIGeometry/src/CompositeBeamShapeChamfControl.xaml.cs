@@ -1,6 +1,6 @@
 using System.IO;
 using System.Reflection;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 
 namespace GALVENO.UI.Geometry
 {

@@ -46,44 +46,44 @@ namespace GALVENO.UI.Geometry
 			// Each key is a full type name and must match it character for character, because the
 			// panel is resolved by that name. Registering the same name twice under Control
 			// replaces the earlier mapping in Unity.
-			container.RegisterType<Control, GeneralShapeControl>("GALVENO.Geometry2D.Region2D");
-			container.RegisterType<Control, RectangleControl>("GALVENO.Geometry2D.Rectangle2D");
-			container.RegisterType<Control, ShapeTControl>("GALVENO.Geometry2D.ShapeT");
-			container.RegisterType<Control, ShapeTTopFlangeHaunchControl>("GALVENO.Geometry2D.ShapeT1");
-			container.RegisterType<Control, ShapeTWallHaunchControl>("GALVENO.Geometry2D.ShapeT2");
-			container.RegisterType<Control, ShapeTrevControl>("GALVENO.Geometry2D.ShapeTrev");
-			container.RegisterType<Control, ShapeTrevBottomFlangeHaunchControl>("GALVENO.Geometry2D.ShapeTrev1");
-			container.RegisterType<Control, ShapeTrevWallHaunchControl>("GALVENO.Geometry2D.ShapeTrev2");
-			container.RegisterType<Control, ShapeIControl>("GALVENO.Geometry2D.ShapeI");
+			container.RegisterType<Control, GeneralShapeControl>("CI.Geometry2D.Region2D");
+			container.RegisterType<Control, RectangleControl>("CI.Geometry2D.Rectangle2D");
+			container.RegisterType<Control, ShapeTControl>("CI.Geometry2D.ShapeT");
+			container.RegisterType<Control, ShapeTTopFlangeHaunchControl>("CI.Geometry2D.ShapeT1");
+			container.RegisterType<Control, ShapeTWallHaunchControl>("CI.Geometry2D.ShapeT2");
+			container.RegisterType<Control, ShapeTrevControl>("CI.Geometry2D.ShapeTrev");
+			container.RegisterType<Control, ShapeTrevBottomFlangeHaunchControl>("CI.Geometry2D.ShapeTrev1");
+			container.RegisterType<Control, ShapeTrevWallHaunchControl>("CI.Geometry2D.ShapeTrev2");
+			container.RegisterType<Control, ShapeIControl>("CI.Geometry2D.ShapeI");
 			// ShapeL takes the Lr panel, while ShapeLl has its own panel. A rename on either side
 			// needs its key changed here.
-			container.RegisterType<Control, ShapeLrControl>("GALVENO.Geometry2D.ShapeL");
-			container.RegisterType<Control, ShapeLlControl>("GALVENO.Geometry2D.ShapeLl");
-			container.RegisterType<Control, ShapeOControl>("GALVENO.Geometry2D.ShapeO");
-			container.RegisterType<Control, ShapeOHollowControl>("GALVENO.Geometry2D.ShapeOHollow");
-			container.RegisterType<Control, ShapeOvalControl>("GALVENO.Geometry2D.ShapeOval");
+			container.RegisterType<Control, ShapeLrControl>("CI.Geometry2D.ShapeL");
+			container.RegisterType<Control, ShapeLlControl>("CI.Geometry2D.ShapeLl");
+			container.RegisterType<Control, ShapeOControl>("CI.Geometry2D.ShapeO");
+			container.RegisterType<Control, ShapeOHollowControl>("CI.Geometry2D.ShapeOHollow");
+			container.RegisterType<Control, ShapeOvalControl>("CI.Geometry2D.ShapeOval");
 			// This key sits one namespace deeper, in Shapes.Steel, unlike the other shapes in this
 			// group.
 			container.RegisterType<Control, ShapeSteelChannelControl>(
-				"GALVENO.Geometry2D.Shapes.Steel.CssSteelChannel");
+				"CI.Geometry2D.Shapes.Steel.CssSteelChannel");
 
 			// Slab, compression-member and two-way-slab rectangles reuse RectangleControl, so a
 			// change to that panel affects all four rectangle keys.
-			container.RegisterType<Control, RectangleControl>("GALVENO.Geometry2D.Rectangle2DSlab");
-			container.RegisterType<Control, RectangleControl>("GALVENO.Geometry2D.Rectangle2DCompressionMember");
-			container.RegisterType<Control, RectangleControl>("GALVENO.Geometry2D.RectangleTwoWaySlab");
-			container.RegisterType<Control, ShapeIbaseControl>("GALVENO.Geometry2D.ShapeIBase");
-			container.RegisterType<Control, RectOnTrapezoidSheetControl>("GALVENO.Geometry2D.RectOnTrapezoidSheet");
-			container.RegisterType<Control, RectOnTrapezoidSheetNegControl>("GALVENO.Geometry2D.RectOnTrapezoidSheetNeg");
-			container.RegisterType<Control, ShapeDoubleTControl>("GALVENO.Geometry2D.ShapeTT");
-			container.RegisterType<Control, ShapeDoubleT1Control>("GALVENO.Geometry2D.ShapeTT1");
-			container.RegisterType<Control, ShapeTchamfer1Control>("GALVENO.Geometry2D.ShapeTChamfer1");
-			container.RegisterType<Control, ShapeTchamfer2Control>("GALVENO.Geometry2D.ShapeTChamfer2");
-			container.RegisterType<Control, ShapeRectHollowControl>("GALVENO.Geometry2D.Rectangle2DHollow");
-			container.RegisterType<Control, ShapeUControl>("GALVENO.Geometry2D.ShapeU");
-			container.RegisterType<Control, ShapeZControl>("GALVENO.Geometry2D.ShapeZ");
-			container.RegisterType<Control, ShapeSControl>("GALVENO.Geometry2D.ShapeS");
-			container.RegisterType<Control, ShapeTrapezoidControl>("GALVENO.Geometry2D.Trapezoid1");
+			container.RegisterType<Control, RectangleControl>("CI.Geometry2D.Rectangle2DSlab");
+			container.RegisterType<Control, RectangleControl>("CI.Geometry2D.Rectangle2DCompressionMember");
+			container.RegisterType<Control, RectangleControl>("CI.Geometry2D.RectangleTwoWaySlab");
+			container.RegisterType<Control, ShapeIbaseControl>("CI.Geometry2D.ShapeIBase");
+			container.RegisterType<Control, RectOnTrapezoidSheetControl>("CI.Geometry2D.RectOnTrapezoidSheet");
+			container.RegisterType<Control, RectOnTrapezoidSheetNegControl>("CI.Geometry2D.RectOnTrapezoidSheetNeg");
+			container.RegisterType<Control, ShapeDoubleTControl>("CI.Geometry2D.ShapeTT");
+			container.RegisterType<Control, ShapeDoubleT1Control>("CI.Geometry2D.ShapeTT1");
+			container.RegisterType<Control, ShapeTchamfer1Control>("CI.Geometry2D.ShapeTChamfer1");
+			container.RegisterType<Control, ShapeTchamfer2Control>("CI.Geometry2D.ShapeTChamfer2");
+			container.RegisterType<Control, ShapeRectHollowControl>("CI.Geometry2D.Rectangle2DHollow");
+			container.RegisterType<Control, ShapeUControl>("CI.Geometry2D.ShapeU");
+			container.RegisterType<Control, ShapeZControl>("CI.Geometry2D.ShapeZ");
+			container.RegisterType<Control, ShapeSControl>("CI.Geometry2D.ShapeS");
+			container.RegisterType<Control, ShapeTrapezoidControl>("CI.Geometry2D.Trapezoid1");
 
 			// These keys are view-model type names in GALVENO.UI.Geometry, not geometry type
 			// names, so openings are looked up by their view-model type.
@@ -91,30 +91,30 @@ namespace GALVENO.UI.Geometry
 			container.RegisterType<Control, OpeningRectangleControl>("GALVENO.UI.Geometry.OpeningRectangleVM");
 			container.RegisterType<Control, OpeningShapeOControl>("GALVENO.UI.Geometry.OpeningShapeOVM");
 
-			container.RegisterType<Control, CellOneControl>("GALVENO.Geometry2D.CellOne");
-			container.RegisterType<Control, CellTwoControl>("GALVENO.Geometry2D.CellTwo");
-			container.RegisterType<Control, OctagonControl>("GALVENO.Geometry2D.ShapeOctagon");
+			container.RegisterType<Control, CellOneControl>("CI.Geometry2D.CellOne");
+			container.RegisterType<Control, CellTwoControl>("CI.Geometry2D.CellTwo");
+			container.RegisterType<Control, OctagonControl>("CI.Geometry2D.ShapeOctagon");
 
-			container.RegisterType<Control, BeamShapeBoxControl>("GALVENO.Geometry2D.BeamShapeBox");
-			container.RegisterType<Control, BeamShapeBox1Control>("GALVENO.Geometry2D.BeamShapeBox1");
-			container.RegisterType<Control, BeamShapeRevUControl>("GALVENO.Geometry2D.BeamShapeRevU");
-			container.RegisterType<Control, BeamShapeIHaunchChamferAssymControl>("GALVENO.Geometry2D.BeamShapeIHaunchChamferAssym");
-			container.RegisterType<Control, BeamShapeIHaunchChamferControl>("GALVENO.Geometry2D.BeamShapeIHaunchChamfer");
-			container.RegisterType<Control, BeamShapeTrevChamferHaunchSControl>("GALVENO.Geometry2D.BeamShapeTrevChamferHaunchS");
-			container.RegisterType<Control, BeamShapeTrevChamferHaunchDControl>("GALVENO.Geometry2D.BeamShapeTrevChamferHaunchD");
+			container.RegisterType<Control, BeamShapeBoxControl>("CI.Geometry2D.BeamShapeBox");
+			container.RegisterType<Control, BeamShapeBox1Control>("CI.Geometry2D.BeamShapeBox1");
+			container.RegisterType<Control, BeamShapeRevUControl>("CI.Geometry2D.BeamShapeRevU");
+			container.RegisterType<Control, BeamShapeIHaunchChamferAssymControl>("CI.Geometry2D.BeamShapeIHaunchChamferAssym");
+			container.RegisterType<Control, BeamShapeIHaunchChamferControl>("CI.Geometry2D.BeamShapeIHaunchChamfer");
+			container.RegisterType<Control, BeamShapeTrevChamferHaunchSControl>("CI.Geometry2D.BeamShapeTrevChamferHaunchS");
+			container.RegisterType<Control, BeamShapeTrevChamferHaunchDControl>("CI.Geometry2D.BeamShapeTrevChamferHaunchD");
 
 
-			container.RegisterType<Control, CompositeBeamTrapezoidControl>("GALVENO.Geometry2D.CompositeBeamTrapezoid");
-			container.RegisterType<Control, CompositeBeamBoxControl>("GALVENO.Geometry2D.CompositeBeamBox");
-			container.RegisterType<Control, CompositeBeamBox1Control>("GALVENO.Geometry2D.CompositeBeamBox1");
-			container.RegisterType<Control, CompositeBeamShapeChamfControl>("GALVENO.Geometry2D.CompositeBeamShapeChamf");
-			container.RegisterType<Control, CompositeBeamShapeChamfAssymControl>("GALVENO.Geometry2D.CompositeBeamShapeChamfAssym");
-			container.RegisterType<Control, CompositeBeamIgenTControl>("GALVENO.Geometry2D.CompositeBeamIgenT");
-			container.RegisterType<Control, CompositeBeamPlateControl>("GALVENO.Geometry2D.CompositeBeamPlate");
-			container.RegisterType<Control, CompositeBeamShapeIgenControl>("GALVENO.Geometry2D.CompositeBeamShapeIgen");
-			container.RegisterType<Control, CompositeBeamShapeITControl>("GALVENO.Geometry2D.CompositeBeamShapeIT");
-			container.RegisterType<Control, CompositeBeamShapeITAssymControl>("GALVENO.Geometry2D.CompositeBeamShapeITAssym");
-			container.RegisterType<Control, CompositeBeamTresTControl>("GALVENO.Geometry2D.CompositeBeamTresT");
+			container.RegisterType<Control, CompositeBeamTrapezoidControl>("CI.Geometry2D.CompositeBeamTrapezoid");
+			container.RegisterType<Control, CompositeBeamBoxControl>("CI.Geometry2D.CompositeBeamBox");
+			container.RegisterType<Control, CompositeBeamBox1Control>("CI.Geometry2D.CompositeBeamBox1");
+			container.RegisterType<Control, CompositeBeamShapeChamfControl>("CI.Geometry2D.CompositeBeamShapeChamf");
+			container.RegisterType<Control, CompositeBeamShapeChamfAssymControl>("CI.Geometry2D.CompositeBeamShapeChamfAssym");
+			container.RegisterType<Control, CompositeBeamIgenTControl>("CI.Geometry2D.CompositeBeamIgenT");
+			container.RegisterType<Control, CompositeBeamPlateControl>("CI.Geometry2D.CompositeBeamPlate");
+			container.RegisterType<Control, CompositeBeamShapeIgenControl>("CI.Geometry2D.CompositeBeamShapeIgen");
+			container.RegisterType<Control, CompositeBeamShapeITControl>("CI.Geometry2D.CompositeBeamShapeIT");
+			container.RegisterType<Control, CompositeBeamShapeITAssymControl>("CI.Geometry2D.CompositeBeamShapeITAssym");
+			container.RegisterType<Control, CompositeBeamTresTControl>("CI.Geometry2D.CompositeBeamTresT");
 		}
 	}
 }

@@ -11,7 +11,7 @@ namespace GALVENO.UI.Geometry
     /// </summary>
     public class ItemsPresentation
     {
-        private static Point ConvertToPoint(GALVENO.Geometry2D.IdaComPoint2D idaComPoint)
+        private static Point ConvertToPoint(CI.Geometry2D.IdaComPoint2D idaComPoint)
         {
             return new Point(idaComPoint.X, idaComPoint.Y);
         }
@@ -35,8 +35,8 @@ namespace GALVENO.UI.Geometry
 
                 // One ray-casting test per component decides on which side of each vertex the
                 // label goes.
-                var pointInside = new GALVENO.Geometry2D.PointInsideRegion2D(component.Geometry.Outline);
-                pointInside.Method = GALVENO.Geometry2D.PointInsideRegion2D.MethodType.RayCasting;
+                var pointInside = new CI.Geometry2D.PointInsideRegion2D(component.Geometry.Outline);
+                pointInside.Method = CI.Geometry2D.PointInsideRegion2D.MethodType.RayCasting;
                 var p = ConvertToPoint(component.Geometry.Outline.StartPoint);
                 // The first vertex's previous neighbour is taken as the end of the second-to-last
                 // segment, so the last segment is treated as closing back onto the start point.

@@ -1,6 +1,6 @@
-using GALVENO.Geometry2D;
-using GALVENO.Geometry2D.Characteristics;
-using GALVENO.GiCL2D;
+using CI.Geometry2D;
+using CI.Geometry2D.Characteristics;
+using CI.GiCL2D;
 using GALVENO.SceneDrw2D;
 using GALVENO.UI.Common;
 using GALVENO.UI.Geometry.Properties;
@@ -21,7 +21,7 @@ using PrideZa.Mvvm.Command;
 using System.Collections.Specialized;
 using PrideZa.AppErrorHandler.Interfaces;
 using PrideZa.AppErrorHandler.Services;
-using GALVENO.Geometry2D.GeomTools2D;
+using CI.Geometry2D.GeomTools2D;
 using PrideZa.NotificationBase.Vm;
 using System.ComponentModel;
 
@@ -166,7 +166,7 @@ namespace GALVENO.UI.Geometry
         }
 
         /// <summary>
-        /// <see cref="GALVENO.Geometry2D.ISegment2D"/> vertex sequential number
+        /// <see cref="CI.Geometry2D.ISegment2D"/> vertex sequential number
         /// </summary>
         public int CoordBegVertes { get; set; }
 

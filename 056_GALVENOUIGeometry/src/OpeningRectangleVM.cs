@@ -1,7 +1,7 @@
 using System.Windows;
 using GALVENO.Common.UnitConverters;
 using GALVENO.DataModel;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using GALVENO.StructModel.Libraries.CrossSection;
 
 namespace GALVENO.UI.Geometry

@@ -1,6 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 
 namespace GALVENO.UI.Geometry
 {

@@ -1,6 +1,6 @@
 using System.IO;
 using System.Windows;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using GALVENO.UI.Common;
 
 namespace GALVENO.UI.Geometry

@@ -1,4 +1,4 @@
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using GALVENO.UI.Common;
 
 namespace GALVENO.UI.Geometry

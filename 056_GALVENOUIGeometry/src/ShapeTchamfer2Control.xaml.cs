@@ -48,7 +48,7 @@ namespace GALVENO.UI.Geometry
 
 			// Edits go to a clone, so the selected shape stays untouched. A model that is not
 			// IRegion2D throws here.
-			var obj = ((GALVENO.Geometry2D.IRegion2D)newValue).Clone();
+			var obj = ((CI.Geometry2D.IRegion2D)newValue).Clone();
 
 			DataContext = obj;
 		}

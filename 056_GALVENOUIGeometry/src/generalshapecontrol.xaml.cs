@@ -1,4 +1,4 @@
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using GALVENO.UI.Common;
 using GALVENO.UI.Common.Controls;
 using GALVENO.ControlLibraryWpf;
@@ -38,7 +38,7 @@ namespace GALVENO.UI.Geometry
 				return;
 			}
 
-			GALVENO.Geometry2D.IRegion2D region = newValue as GALVENO.Geometry2D.IRegion2D;
+			CI.Geometry2D.IRegion2D region = newValue as CI.Geometry2D.IRegion2D;
 			this.viewModel = new GeneralShapeVM(region);
 			this.DataContext = this.viewModel;
 			CheckCenterOfGravity();

@@ -54,12 +54,12 @@ namespace PrideZa.OpenModelLink
         /// <summary>
         /// CheckModel: beam start point.
         /// </summary>
-        internal GALVENO.Geometry3D.Point3D StartPoint { get; set; }
+        internal CI.Geometry3D.Point3D StartPoint { get; set; }
 
         /// <summary>
         /// CheckModel: beam end point.
         /// </summary>
-        internal GALVENO.Geometry3D.Point3D EndPoint { get; set; }
+        internal CI.Geometry3D.Point3D EndPoint { get; set; }
 
         /// <summary>
         /// CheckModel: beam material.

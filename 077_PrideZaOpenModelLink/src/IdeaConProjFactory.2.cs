@@ -84,14 +84,14 @@ namespace PrideZa.OpenModelLink
                     // fixes the arc that starts at v1l.
                     var oRy = v1l + (v2l - v1l) / 2.0 + perpendicularVector;
 
-                    var arc = new GALVENO.Geometry2D.CircularArcSegment2D(v2l, oRy);
+                    var arc = new CI.Geometry2D.CircularArcSegment2D(v2l, oRy);
 
-                    var arcSegment = new GALVENO.Geometry2D.PolyLine2D(1) { StartPoint = v1l };
+                    var arcSegment = new CI.Geometry2D.PolyLine2D(1) { StartPoint = v1l };
                     arcSegment.Segments.Add(arc);
 
-                    var polyLine2DDiscretizator = new GALVENO.Geometry2D.PolyLine2DDiscretizator();
+                    var polyLine2DDiscretizator = new CI.Geometry2D.PolyLine2DDiscretizator();
                     polyLine2DDiscretizator.Angle = 20;
-                    GALVENO.Geometry2D.IPolygon2D resultPoints = new GALVENO.Geometry2D.Polygon2D();
+                    CI.Geometry2D.IPolygon2D resultPoints = new CI.Geometry2D.Polygon2D();
 
                     polyLine2DDiscretizator.Discretize(arcSegment, ref resultPoints, null);
 
@@ -148,12 +148,12 @@ namespace PrideZa.OpenModelLink
 
         private static int FindClosestEdgeIndex(PlateDescriptor relPlate, Point3D MainConnectionPoint, Point3D PointA, Point3D PointB)
         {
-            var plateCoordOrg = new GALVENO.Geometry3D.Point3D(relPlate.Plate.Origin.X, relPlate.Plate.Origin.Y, relPlate.Plate.Origin.Z);
+            var plateCoordOrg = new CI.Geometry3D.Point3D(relPlate.Plate.Origin.X, relPlate.Plate.Origin.Y, relPlate.Plate.Origin.Z);
             var uvPlateCoord = new Matrix44(
-                (plateCoordOrg - (GALVENO.Geometry3D.Point3D)MainConnectionPoint.ToIndoPoint3D()).ToMediaPoint(),
-                new GALVENO.Geometry3D.Vector3D(relPlate.Plate.AxisX.X, relPlate.Plate.AxisX.Y, relPlate.Plate.AxisX.Z),
-                new GALVENO.Geometry3D.Vector3D(relPlate.Plate.AxisY.X, relPlate.Plate.AxisY.Y, relPlate.Plate.AxisY.Z),
-                new GALVENO.Geometry3D.Vector3D(relPlate.Plate.AxisZ.X, relPlate.Plate.AxisZ.Y, relPlate.Plate.AxisZ.Z));
+                (plateCoordOrg - (CI.Geometry3D.Point3D)MainConnectionPoint.ToIndoPoint3D()).ToMediaPoint(),
+                new CI.Geometry3D.Vector3D(relPlate.Plate.AxisX.X, relPlate.Plate.AxisX.Y, relPlate.Plate.AxisX.Z),
+                new CI.Geometry3D.Vector3D(relPlate.Plate.AxisY.X, relPlate.Plate.AxisY.Y, relPlate.Plate.AxisY.Z),
+                new CI.Geometry3D.Vector3D(relPlate.Plate.AxisZ.X, relPlate.Plate.AxisZ.Y, relPlate.Plate.AxisZ.Z));
 
             // Both points and the plate frame are offsets from the main connection point, so they
             // share one origin.
@@ -171,8 +171,8 @@ namespace PrideZa.OpenModelLink
                 Point q1 = new Point(PointALCS.X, PointALCS.Y);
                 Point q2 = new Point(PointBLCS.X, PointBLCS.Y);
 
-                var distance1 = GALVENO.Geometry2D.GeomTools2D.LineToPointDistance(ref point1, ref vector, ref q1);
-                var distance2 = GALVENO.Geometry2D.GeomTools2D.LineToPointDistance(ref point1, ref vector, ref q2);
+                var distance1 = CI.Geometry2D.GeomTools2D.LineToPointDistance(ref point1, ref vector, ref q1);
+                var distance2 = CI.Geometry2D.GeomTools2D.LineToPointDistance(ref point1, ref vector, ref q2);
                 if (findDistance > (distance1 + distance2))
                 {
                     findIndex = i;
@@ -268,7 +268,7 @@ namespace PrideZa.OpenModelLink
             GeneralPlateLibCmd generalPlateApiHelper = new GeneralPlateLibCmd(contextProvider);
 
             var ideaGeneralPlateParameters = new GeneralPlateData();
-            var PlateCoordOrg = new GALVENO.Geometry3D.Point3D(plate.Plate.Origin.X, plate.Plate.Origin.Y, plate.Plate.Origin.Z);
+            var PlateCoordOrg = new CI.Geometry3D.Point3D(plate.Plate.Origin.X, plate.Plate.Origin.Y, plate.Plate.Origin.Z);
             // Plate origins are stored relative to the main connection point, as are the strip and
             // edge-search frames.
             var conPlateOriginDifference = PlateCoordOrg - conDescriptor.MainConnectionPoint;

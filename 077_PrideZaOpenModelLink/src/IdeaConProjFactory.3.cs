@@ -531,13 +531,13 @@ namespace PrideZa.OpenModelLink
 						NormalVector = nVector
 					};
 
-					GALVENO.Geometry3D.Point3D st_b = item.StartPoint;
-					GALVENO.Geometry3D.Point3D en_b = item.EndPoint;
+					CI.Geometry3D.Point3D st_b = item.StartPoint;
+					CI.Geometry3D.Point3D en_b = item.EndPoint;
 					// The cut plane is intersected with the line through the end point along start
 					// minus end. Whichever end lies nearer the crossing is the one removed.
 					Point3D cross = plane3D.GetIntersection(en_b.ToMediaPoint(), (st_b - en_b).ToMediaVector());
-					double StartPointToCross = ((cross.ToIndoPoint3D() as GALVENO.Geometry3D.Point3D) - st_b).ToMediaVector().Length;
-					double EndPointToCross = ((cross.ToIndoPoint3D() as GALVENO.Geometry3D.Point3D) - en_b).ToMediaVector().Length;
+					double StartPointToCross = ((cross.ToIndoPoint3D() as CI.Geometry3D.Point3D) - st_b).ToMediaVector().Length;
+					double EndPointToCross = ((cross.ToIndoPoint3D() as CI.Geometry3D.Point3D) - en_b).ToMediaVector().Length;
 
 					CutBeamData cutData = new CutBeamData()
 					{

@@ -189,13 +189,13 @@ namespace PrideZa.OpenModelLink
 
 								OperationId++;
 
-								GALVENO.Geometry3D.Point3D pointStart = beam.StartPoint;
-								GALVENO.Geometry3D.Point3D pointEnd = beam.EndPoint;
+								CI.Geometry3D.Point3D pointStart = beam.StartPoint;
+								CI.Geometry3D.Point3D pointEnd = beam.EndPoint;
 								// The distances from the plane point to the beam start (min) and
 								// to the beam end (max) decide which part is cut. The major part
 								// is kept when the plane lies nearer the end.
-								double min = (GALVENO.Geometry3D.GeomOperation.ToMediaVector((GALVENO.Geometry3D.GeomOperation.ToIndoPoint3D(pt) as GALVENO.Geometry3D.Point3D) - pointStart)).Length;
-								double max = (GALVENO.Geometry3D.GeomOperation.ToMediaVector((GALVENO.Geometry3D.GeomOperation.ToIndoPoint3D(pt) as GALVENO.Geometry3D.Point3D) - pointEnd)).Length;
+								double min = (CI.Geometry3D.GeomOperation.ToMediaVector((CI.Geometry3D.GeomOperation.ToIndoPoint3D(pt) as CI.Geometry3D.Point3D) - pointStart)).Length;
+								double max = (CI.Geometry3D.GeomOperation.ToMediaVector((CI.Geometry3D.GeomOperation.ToIndoPoint3D(pt) as CI.Geometry3D.Point3D) - pointEnd)).Length;
 
 								CutBeamLibCmd cutLibCmd = new CutBeamLibCmd(contextProvider);
 								CutBeamData cutData2 = new CutBeamData()
@@ -248,24 +248,24 @@ namespace PrideZa.OpenModelLink
 					// passed as AngleBeta.
 					roty *= -1;
 
-					GALVENO.Geometry3D.Matrix44 m44 = new GALVENO.Geometry3D.Matrix44();
+					CI.Geometry3D.Matrix44 m44 = new CI.Geometry3D.Matrix44();
 
 					// The Y rotation is applied before the Z rotation. Angles within 1e-9 of zero
 					// are skipped.
 					if (!roty.IsZero(1e-9))
 					{
-						m44.Rotate(roty, new GALVENO.Geometry3D.Vector3D(0, 1, 0));
+						m44.Rotate(roty, new CI.Geometry3D.Vector3D(0, 1, 0));
 					}
 
 					if (!rotx.IsZero(1e-9))
 					{
-						m44.Rotate(rotx, new GALVENO.Geometry3D.Vector3D(0, 0, 1));
+						m44.Rotate(rotx, new CI.Geometry3D.Vector3D(0, 0, 1));
 					}
 
-					GALVENO.Geometry3D.Vector3D axisY = new GALVENO.Geometry3D.Vector3D(plateDescription.Plate.AxisY.X, plateDescription.Plate.AxisY.Y, plateDescription.Plate.AxisY.Z);
+					CI.Geometry3D.Vector3D axisY = new CI.Geometry3D.Vector3D(plateDescription.Plate.AxisY.X, plateDescription.Plate.AxisY.Y, plateDescription.Plate.AxisY.Z);
 
 					// get y axis in lcs of the plate
-					GALVENO.Geometry3D.Vector3D yLcs = m44.TransformToLCS(axisY);
+					CI.Geometry3D.Vector3D yLcs = m44.TransformToLCS(axisY);
 
 					// The angle of the plate's Y axis within its rotated frame. It is measured
 					// from the local Y toward the local Z.
@@ -282,7 +282,7 @@ namespace PrideZa.OpenModelLink
 					// rotation in x covers angle in coord system defined by vectors from LocalX to LocalZ
 					solidData.RotationRx = rz - (Math.PI / 2.0);
 
-					GALVENO.Geometry3D.Vector3D r = (new GALVENO.Geometry3D.Point3D(plateDescription.Plate.Origin.X, plateDescription.Plate.Origin.Y, plateDescription.Plate.Origin.Z) - conDescriptor.MainConnectionPoint);
+					CI.Geometry3D.Vector3D r = (new CI.Geometry3D.Point3D(plateDescription.Plate.Origin.X, plateDescription.Plate.Origin.Y, plateDescription.Plate.Origin.Z) - conDescriptor.MainConnectionPoint);
 					// The twelve values are, in order, the origin offset from MainConnectionPoint
 					// followed by the X, Y and Z axes.
 					List<double> coordSystem = new List<double>(12) { r.DirectionX, r.DirectionY, r.DirectionZ, plateDescription.Plate.AxisX.X, plateDescription.Plate.AxisX.Y, plateDescription.Plate.AxisX.Z, plateDescription.Plate.AxisY.X, plateDescription.Plate.AxisY.Y, plateDescription.Plate.AxisY.Z, plateDescription.Plate.AxisZ.X, plateDescription.Plate.AxisZ.Y, plateDescription.Plate.AxisZ.Z };
@@ -307,7 +307,7 @@ namespace PrideZa.OpenModelLink
 					// Placement is by centre of gravity, so the insert point is moved half the
 					// thickness along the normalized Z axis. For example, a thickness of 0.02
 					// moves it 0.01.
-					Point3D insertPoint = GALVENO.Geometry3D.GeomOperation.ToMediaPoint(r) + offActual * (plateDescription.Plate.Thickness / 2.0);
+					Point3D insertPoint = CI.Geometry3D.GeomOperation.ToMediaPoint(r) + offActual * (plateDescription.Plate.Thickness / 2.0);
 					solidData.InsertPtX = insertPoint.X;
 					solidData.InsertPtY = insertPoint.Y;
 					solidData.InsertPtZ = insertPoint.Z;

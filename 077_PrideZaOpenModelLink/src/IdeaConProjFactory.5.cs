@@ -147,15 +147,15 @@ namespace PrideZa.OpenModelLink
 				boltAxisZ.Normalize();
 
 				// "computed" Coordinate System macro
-				var globalToLocal = new GALVENO.Geometry3D.Matrix44(
-										new GALVENO.Geometry3D.Point3D(
+				var globalToLocal = new CI.Geometry3D.Matrix44(
+										new CI.Geometry3D.Point3D(
 											bolt.Origin.X - pointOfConnection.X,
 											bolt.Origin.Y - pointOfConnection.Y,
 											bolt.Origin.Z - pointOfConnection.Z
 											),
-										GALVENO.Geometry3D.GeomOperation.ToIndoVector3D(boltAxisX),
-										GALVENO.Geometry3D.GeomOperation.ToIndoVector3D(boltAxisY),
-										GALVENO.Geometry3D.GeomOperation.ToIndoVector3D(boltAxisZ)
+										CI.Geometry3D.GeomOperation.ToIndoVector3D(boltAxisX),
+										CI.Geometry3D.GeomOperation.ToIndoVector3D(boltAxisY),
+										CI.Geometry3D.GeomOperation.ToIndoVector3D(boltAxisZ)
 										);
  
 				// custom LCS
@@ -200,7 +200,7 @@ namespace PrideZa.OpenModelLink
 								// The plate normal must be parallel to the bolt axis within 0.002.
 								// Otherwise the bolt does not pass straight through the plate, and
 								// the plate is logged and left out.
-								if (!new GALVENO.Geometry3D.Vector3D(foundPlate.CenterPlane.NormalVector.X, foundPlate.CenterPlane.NormalVector.Y, foundPlate.CenterPlane.NormalVector.Z).IsParallel(new GALVENO.Geometry3D.Vector3D(boltAxisZ.X, boltAxisZ.Y, boltAxisZ.Z), 0.002d))
+								if (!new CI.Geometry3D.Vector3D(foundPlate.CenterPlane.NormalVector.X, foundPlate.CenterPlane.NormalVector.Y, foundPlate.CenterPlane.NormalVector.Z).IsParallel(new CI.Geometry3D.Vector3D(boltAxisZ.X, boltAxisZ.Y, boltAxisZ.Z), 0.002d))
 								{
 									ideaLogger.LogInformation(string.Format("Plate name:{0} originalID:{1} is not parallel", foundPlateData.Name, foundPlateData.OriginalModelId));
 									// The plate is not recorded in connectedAdded, so a repeated
@@ -309,8 +309,8 @@ namespace PrideZa.OpenModelLink
 						position.Z -= pointOfConnection.Z;
 
 						// position is in global coordinate system -> we need LCS
-						GALVENO.Geometry3D.IPoint3D bPos = globalToLocal.TransformToLCS(
-							new GALVENO.Geometry3D.Point3D(position.X, position.Y, position.Z));
+						CI.Geometry3D.IPoint3D bPos = globalToLocal.TransformToLCS(
+							new CI.Geometry3D.Point3D(position.X, position.Y, position.Z));
 
 						// Only the local X and Y are kept. The local Z runs along the bolt axis,
 						// so every position is projected onto the plane through the grid origin

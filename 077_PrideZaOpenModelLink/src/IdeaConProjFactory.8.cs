@@ -314,7 +314,7 @@ namespace PrideZa.OpenModelLink
 			if (plt.Geometry == null || plt.Geometry.Outline == null || plt.Geometry.Outline.Count < 1)
 				return false;
 
-			GALVENO.Geometry3D.Point3D currit = new GALVENO.Geometry3D.Point3D(ref pt);
+			CI.Geometry3D.Point3D currit = new CI.Geometry3D.Point3D(ref pt);
 			IPoint3D transCurvePt = plt.LCS.TransformToLCS(currit);
 			// For open welds the point must lie within the plate thickness of its local plane. For
 			// example, with thickness 10, a point at local Z 10.5 is rejected. Closed welds skip
@@ -345,7 +345,7 @@ namespace PrideZa.OpenModelLink
 			if (plt.Geometry == null || plt.Geometry.Outline == null || plt.Geometry.Outline.Count < 1)
 				return false;
 
-			GALVENO.Geometry3D.Point3D currit = new GALVENO.Geometry3D.Point3D(ref pt);
+			CI.Geometry3D.Point3D currit = new CI.Geometry3D.Point3D(ref pt);
 			IPoint3D transCurvePt = plt.LCS.TransformToLCS(currit);
 			if (!isClosed && Math.Abs(transCurvePt.Z) > plt.Thickness + 1e-10)
 				return false;
@@ -416,12 +416,12 @@ namespace PrideZa.OpenModelLink
 		/// <summary>
 		/// max Point of the possible ellipse arc to the plate
 		/// </summary>
-		public GALVENO.Geometry3D.Point3D ArcMax { get; set; }
+		public CI.Geometry3D.Point3D ArcMax { get; set; }
 
 		/// <summary>
 		/// min Point of the possible ellipse arc to the plate 
 		/// </summary>
-		public GALVENO.Geometry3D.Point3D ArcMin { get;set; }
+		public CI.Geometry3D.Point3D ArcMin { get;set; }
 	}
 
 	public class RelationWeldFoldedPlate

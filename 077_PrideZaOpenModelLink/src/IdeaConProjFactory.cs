@@ -137,7 +137,7 @@ namespace PrideZa.OpenModelLink
 				ayis.Normalize();
 				Vector3D azis = new Vector3D(anchor.AxisZ.X, anchor.AxisZ.Y, anchor.AxisZ.Z);
 				azis.Normalize();
-				Matrix44 matAnchor = new Matrix44(new GALVENO.Geometry3D.Point3D(anchor.Origin.X - mpConnPoint.X, anchor.Origin.Y - mpConnPoint.Y, anchor.Origin.Z - mpConnPoint.Z), axis.ToIndoVector3D(), ayis.ToIndoVector3D(), azis.ToIndoVector3D());
+				Matrix44 matAnchor = new Matrix44(new CI.Geometry3D.Point3D(anchor.Origin.X - mpConnPoint.X, anchor.Origin.Y - mpConnPoint.Y, anchor.Origin.Z - mpConnPoint.Z), axis.ToIndoVector3D(), ayis.ToIndoVector3D(), azis.ToIndoVector3D());
 
 				anchorsData.DefinedBy = DefinedBy.LCS;
 
@@ -257,7 +257,7 @@ namespace PrideZa.OpenModelLink
 					pos.Y -= mpConnPoint.Y;
 					pos.Z -= mpConnPoint.Z;
 
-					GALVENO.Geometry3D.IPoint3D tp = matAnchor.TransformToLCS(new GALVENO.Geometry3D.Point3D(pos.X, pos.Y, pos.Z));
+					CI.Geometry3D.IPoint3D tp = matAnchor.TransformToLCS(new CI.Geometry3D.Point3D(pos.X, pos.Y, pos.Z));
 
 					// Only the in-plane X and Y of each local position are kept; the local Z is
 					// dropped.

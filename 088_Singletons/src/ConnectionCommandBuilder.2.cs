@@ -149,7 +149,7 @@ namespace Singletons
                                 Vector3D position = new Vector3D(PointXReader.Call(origin) - point3D.X, Holder52.Call(origin) - point3D.Y, SingletonHolder50.Call(origin) - point3D.Z);
                                 position = Holder89.Invoke(position, 0.001);
                                 WorkPlaneData workPlaneData2 = workPlaneData;
-                                GALVENO.Geometry3D.Plane3D plane3D = SelfHolder012.Invoke();
+                                CI.Geometry3D.Plane3D plane3D = SelfHolder012.Invoke();
                                 PlaneOriginSetter.Call(plane3D, StaticHolder129.Invoke(position));
                                 // The normal is written both into the plane and, component by
                                 // component, into the work plane data below.

@@ -156,7 +156,7 @@ namespace Singletons
 						// units from the centre becomes 0.25 on the plane origin.
 						offset = offset * 0.001;
 
-						input.Plane = new GALVENO.Geometry3D.Plane3D()
+						input.Plane = new CI.Geometry3D.Plane3D()
 						{
 							Origin = (Point3D)offset,
 							Normal = new Vector3D(normal.x, normal.y, normal.z)

@@ -274,7 +274,7 @@ namespace SyneLin.BimToConnections.Service
 						double minDist = double.MaxValue;
 						IMember1D nearestMember = null;
 						IElement1D nearestElement = null;
-						IPoint3D point = new GALVENO.Geometry3D.Point3D();
+						IPoint3D point = new CI.Geometry3D.Point3D();
 						Plane3D plane = new Plane3D();
 						plane.PointOnPlane = node.ToMediaPoint();
 						foreach (IModelItem mem in dmElem.Members)

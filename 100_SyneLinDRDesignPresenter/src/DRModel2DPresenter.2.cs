@@ -21,11 +21,11 @@ namespace SyneLin.DRDesignPresenter
         /// Returns the unit normal at one end of the contour: the start end when includeFinalItem
         /// is true, otherwise the last segment reversed. Requires at least one segment.
         /// </summary>
-        private static Vector CalcMainDirection(IPolyLine2D contour, bool includeFinalItem, out Point ptMin, out Point ptMax, out GALVENO.GiCL2D.Direction point2DDirection)
+        private static Vector CalcMainDirection(IPolyLine2D contour, bool includeFinalItem, out Point ptMin, out Point ptMax, out CI.GiCL2D.Direction point2DDirection)
         {
             ptMin = contour.StartPoint;
             ptMax = contour.Segments[0].EndPoint;
-            point2DDirection = new GALVENO.GiCL2D.Direction(contour.StartPoint, contour.Segments[0].EndPoint);
+            point2DDirection = new CI.GiCL2D.Direction(contour.StartPoint, contour.Segments[0].EndPoint);
             // At the start end the normal is the negated perpendicular of the first segment's
             // direction, so that both ends get a normal on the same side of the contour.
             var result = -((Vector)point2DDirection).Perpendicular();
@@ -37,7 +37,7 @@ namespace SyneLin.DRDesignPresenter
                 // the last segment is read backwards.
                 ptMax = contour.Segments.Count == 1 ? contour.StartPoint : contour.Segments[contour.Segments.Count - 2].EndPoint;
 
-                point2DDirection = new GALVENO.GiCL2D.Direction(ptMin, ptMax);
+                point2DDirection = new CI.GiCL2D.Direction(ptMin, ptMax);
                 result = ((Vector)point2DDirection).Perpendicular();
             }
 
@@ -50,7 +50,7 @@ namespace SyneLin.DRDesignPresenter
             {
                 return null;
             }
-            var direction0 = default(GALVENO.GiCL2D.Direction);
+            var direction0 = default(CI.GiCL2D.Direction);
             Point ptMin, ptMax;
             var dir = CalcMainDirection(contour, includeFinalItem, out ptMin, out ptMax, out direction0);
 
@@ -80,7 +80,7 @@ namespace SyneLin.DRDesignPresenter
             {
                 return null;
             }
-            var direction0 = default(GALVENO.GiCL2D.Direction);
+            var direction0 = default(CI.GiCL2D.Direction);
             Point ptMin, ptMax;
             var dir = CalcMainDirection(contour, includeFinalItem, out ptMin, out ptMax, out direction0);
 
@@ -106,7 +106,7 @@ namespace SyneLin.DRDesignPresenter
             {
                 return null;
             }
-            var direction0 = default(GALVENO.GiCL2D.Direction);
+            var direction0 = default(CI.GiCL2D.Direction);
             Point ptMin, ptMax;
             var dir = CalcMainDirection(contour, includeFinalItem, out ptMin, out ptMax, out direction0);
             var scene = new Scene2D();

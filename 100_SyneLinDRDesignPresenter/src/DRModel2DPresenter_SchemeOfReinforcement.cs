@@ -44,9 +44,9 @@ namespace SyneLin.DRDesignPresenter
 						if (((item.bars[0].line2D.Segments.Count) 
 									> 0))
 						{
-							GALVENO.Geometry2D.IdaComPoint2D startPoint = item.bars[0].line2D.StartPoint;
-							GALVENO.Geometry2D.IdaComPoint2D endPoint = item.bars[0].line2D.Segments.FirstOrDefault().EndPoint;
-							GALVENO.Geometry2D.IdaComPoint2D nextStartPoint = item.bars[1].line2D.StartPoint;
+							CI.Geometry2D.IdaComPoint2D startPoint = item.bars[0].line2D.StartPoint;
+							CI.Geometry2D.IdaComPoint2D endPoint = item.bars[0].line2D.Segments.FirstOrDefault().EndPoint;
+							CI.Geometry2D.IdaComPoint2D nextStartPoint = item.bars[1].line2D.StartPoint;
 							distances = DistanceToLine(startPoint.ToPoint(), endPoint.ToPoint(), nextStartPoint.ToPoint());
 						}
 						

@@ -196,7 +196,7 @@ namespace SyneLin.DRDesignPresenter
                             }
                             // The triangle runs from the start edge (point2, point1) to the
                             // zero-crossing midpoint and is closed by repeating its first corner.
-                            GALVENO.Geometry2D.Polygon2D pol = new GALVENO.Geometry2D.Polygon2D();
+                            CI.Geometry2D.Polygon2D pol = new CI.Geometry2D.Polygon2D();
                             pol.Add(point2);
                             pol.Add(point1);
                             pol.Add(midPoint);
@@ -210,7 +210,7 @@ namespace SyneLin.DRDesignPresenter
                             }
                             // This mirror triangle runs from the end edge to the same midpoint, so
                             // the two halves meet at the crossing.
-                            GALVENO.Geometry2D.Polygon2D pol1 = new GALVENO.Geometry2D.Polygon2D();
+                            CI.Geometry2D.Polygon2D pol1 = new CI.Geometry2D.Polygon2D();
                             pol1.Add(point3);
                             pol1.Add(point4);
                             pol1.Add(midPoint);
@@ -228,7 +228,7 @@ namespace SyneLin.DRDesignPresenter
                                 averageInnerValue = (float)barAndElement.Item2.ResultList.Average(ReadSecondValue);
                             }
 
-                            GALVENO.Geometry2D.Polygon2D pol = new GALVENO.Geometry2D.Polygon2D();
+                            CI.Geometry2D.Polygon2D pol = new CI.Geometry2D.Polygon2D();
                             pol.Add(point2);
                             pol.Add(point1);
                             pol.Add(point3);
@@ -277,7 +277,7 @@ namespace SyneLin.DRDesignPresenter
                             {
                                 foreach (Scene2D v in ScenesByElement[barAndElement.Item2.Element])
                                 {
-                                    ISceneItem liner2D = GALVENO.GiCL2D.ScenceItem.Line2D(v, line.Item1, line.Item2, pen, null);
+                                    ISceneItem liner2D = CI.GiCL2D.ScenceItem.Line2D(v, line.Item1, line.Item2, pen, null);
                                 }
                             }
                         }
@@ -288,7 +288,7 @@ namespace SyneLin.DRDesignPresenter
                     foreach (Tuple<Polygon2D, float> rect in rects)
                     {
                         GeomOperation.ConvertPolygonToPolyline(rect.Item1, ref polyline);
-                        GALVENO.GiCL2D.Path2D path2D = GALVENO.GiCL2D.Path2D.Polyline(polyline.GetPolyLine(), false);
+                        CI.GiCL2D.Path2D path2D = CI.GiCL2D.Path2D.Polyline(polyline.GetPolyLine(), false);
 
                         bool simpleMeshIsAdded = true;
 
@@ -319,7 +319,7 @@ namespace SyneLin.DRDesignPresenter
                             {
                                 foreach (Scene2D v in ScenesByElement[barAndElement.Item2.Element])
                                 {
-                                    ISceneItem rect2D = GALVENO.GiCL2D.ScenceItem.Path2D(v, path2D, brushPen.Item2, brushPen.Item1, null);
+                                    ISceneItem rect2D = CI.GiCL2D.ScenceItem.Path2D(v, path2D, brushPen.Item2, brushPen.Item1, null);
                                 }
                             }
                         }

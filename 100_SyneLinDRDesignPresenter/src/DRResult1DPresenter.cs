@@ -222,7 +222,7 @@ namespace SyneLin.DRDesignPresenter
                 double pathWidth = 1.7 * scale;
                 // Entry 5 is half the height of the others, 200 against 400 at scale 400.
                 double pathHeigh = (i == 5) ? (1) * scale * 0.5 : 1 * scale;
-                var path = new GALVENO.GiCL2D.Path2D(new GALVENO.GiCL2D.Rect2D(pathX, pathY, pathWidth, pathHeigh), true);
+                var path = new CI.GiCL2D.Path2D(new CI.GiCL2D.Rect2D(pathX, pathY, pathWidth, pathHeigh), true);
                 var path1 = scene.AddPath(path, brush, null);
                 if (i == 1)
                 {

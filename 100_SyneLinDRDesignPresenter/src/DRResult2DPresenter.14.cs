@@ -182,7 +182,7 @@ namespace SyneLin.DRDesignPresenter
                 Func<IPoint3D, IPoint3D> f = nn =>
                 {
 	                var pt = matrix.Transform(new System.Windows.Point(nn.X, nn.Y));
-	                return new GALVENO.Geometry3D.Point3D(pt.X, pt.Y, nn.Z);
+	                return new CI.Geometry3D.Point3D(pt.X, pt.Y, nn.Z);
                 };
                 allDictNodesByNum = ((IEnumerable<IPoint3D>)result.Mesh.Nodes).ToDictionary(n => n.Id, f);
 				allDictScaledNodesByNum = ((IEnumerable<IPoint3D>)result.Mesh.Vertices).ToDictionary(n => n.Id, f);

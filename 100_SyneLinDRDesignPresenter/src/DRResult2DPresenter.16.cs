@@ -99,7 +99,7 @@ namespace SyneLin.DRDesignPresenter
                                 continue;
                             else
                             {
-                                percentSatisfy = new GALVENO.Geometry3D.Vector3D(
+                                percentSatisfy = new CI.Geometry3D.Vector3D(
                                     resultNode.GetValue(NodeResultType.UncrackedConcrete),
                                     resultNode.GetValue(NodeResultType.GroundReduction),
                                     resultNode.GetValue(NodeResultType.SlabReduction)).Magnitude;
@@ -217,25 +217,25 @@ namespace SyneLin.DRDesignPresenter
                 iso.Add(ibLegend);
             }
 
-            IDictionary<int, GALVENO.Geometry3D.IPoint3D> originPoints = null;
-            IDictionary<int, GALVENO.Geometry3D.IPoint3D> mapPoints = null;
+            IDictionary<int, CI.Geometry3D.IPoint3D> originPoints = null;
+            IDictionary<int, CI.Geometry3D.IPoint3D> mapPoints = null;
             // With an identity matrix the model positions are used as they are. Otherwise X and Y
             // go through the matrix and Z is set to 0.
             if (matrix.IsIdentity)
             {
                 originPoints = result.GetGeometricModel().OriginPoints;
-                mapPoints = result.GetGeometricModel().Vertices.ToDictionary(p => p.ID, p => (GALVENO.Geometry3D.IPoint3D)p.Position);
+                mapPoints = result.GetGeometricModel().Vertices.ToDictionary(p => p.ID, p => (CI.Geometry3D.IPoint3D)p.Position);
             }
             else
             {
-                Func<GALVENO.Geometry3D.IPoint3D, GALVENO.Geometry3D.IPoint3D> mapFunction = (p) =>
+                Func<CI.Geometry3D.IPoint3D, CI.Geometry3D.IPoint3D> mapFunction = (p) =>
                 {
                     System.Windows.Point point = matrix.Transform(new System.Windows.Point(p.X, p.Y));
-                    return new GALVENO.Geometry3D.Point3D(point.X, point.Y, 0);
+                    return new CI.Geometry3D.Point3D(point.X, point.Y, 0);
                 };
 
-                originPoints = ((IEnumerable<GALVENO.Geometry3D.IPoint3D>)result.GetGeometricModel().Points).ToDictionary(p => p.Id, mapFunction);
-                mapPoints = ((IEnumerable<GALVENO.Geometry3D.IPoint3D>)result.GetGeometricModel().Vertices).ToDictionary(p => p.Id, mapFunction);
+                originPoints = ((IEnumerable<CI.Geometry3D.IPoint3D>)result.GetGeometricModel().Points).ToDictionary(p => p.Id, mapFunction);
+                mapPoints = ((IEnumerable<CI.Geometry3D.IPoint3D>)result.GetGeometricModel().Vertices).ToDictionary(p => p.Id, mapFunction);
             }
 
             foreach (var value in faceMeshElementValuesList)

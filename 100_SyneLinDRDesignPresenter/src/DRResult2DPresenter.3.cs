@@ -99,7 +99,7 @@ namespace SyneLin.DRDesignPresenter
                 Func<IPoint3D, IPoint3D> transform = _ =>
                 {
                     var pt = matrix.Transform(new System.Windows.Point(_.X, _.Y));
-                    return new GALVENO.Geometry3D.Point3D(pt.X, pt.Y, _.Z);
+                    return new CI.Geometry3D.Point3D(pt.X, pt.Y, _.Z);
                 };
                 nodes = ((IEnumerable<IPoint3D>)result.AnalysisModel.Points).ToDictionary(_ => _.Id, transform);
             }
@@ -113,7 +113,7 @@ namespace SyneLin.DRDesignPresenter
                 Func<IPoint3D, IPoint3D> transform = _ =>
                 {
                     var pt = matrix.Transform(new System.Windows.Point(_.X, _.Y));
-                    return new GALVENO.Geometry3D.Point3D(pt.X, pt.Y, _.Z);
+                    return new CI.Geometry3D.Point3D(pt.X, pt.Y, _.Z);
                 };
                 dofs = ((IEnumerable<IPoint3D>)result.AnalysisModel.Vertices).ToDictionary(_ => _.Id, transform);
             }

@@ -363,7 +363,7 @@ namespace SyneLin.Services.Concrete.ServiceOne
             // A non-zero load factor selects the branch based on initial eccentricities and
             // slenderness; a zero factor falls through to the branch based on the second-order
             // one-direction results.
-            if (!GALVENO.Math.DoubleUtil.IsZero(resSecondOrderEc21.LoadFactor, 1E-09))
+            if (!CI.Math.DoubleUtil.IsZero(resSecondOrderEc21.LoadFactor, 1E-09))
             {
                 if (resSecondOrderEc21.InitialOneDirZ != null &&
                     resSecondOrderEc22.InitialOneDirY != null)
@@ -372,9 +372,9 @@ namespace SyneLin.Services.Concrete.ServiceOne
                     double num2 = resSecondOrderEc22.InitialOneDirY.Eccentricity;
                     // When both initial eccentricities are within 1E-05 of zero there is no
                     // direction to distribute, so the result passes through unchanged.
-                    if (GALVENO.Math.DoubleUtil.IsZero(num, 1E-05)
+                    if (CI.Math.DoubleUtil.IsZero(num, 1E-05)
                         &&
-                        GALVENO.Math.DoubleUtil.IsZero(num2, 1E-05))
+                        CI.Math.DoubleUtil.IsZero(num2, 1E-05))
                     {
                         resColl.Add((result));
                         return resColl;
@@ -387,15 +387,15 @@ namespace SyneLin.Services.Concrete.ServiceOne
                     // value ends up as the working value times -LoadFactor squared. For example,
                     // factor 2 and MomentY 10 give -20 here and -40 when stored.
                     var scaledForce = internalForce * -resSecondOrderEc21.LoadFactor;
-                    var cyPos = GALVENO.Math.DoubleUtil.IsZero(scaledForce.MomentY, 0.001);
-                    var cyNeg = GALVENO.Math.DoubleUtil.IsZero(scaledForce.MomentZ, 0.001);
+                    var cyPos = CI.Math.DoubleUtil.IsZero(scaledForce.MomentY, 0.001);
+                    var cyNeg = CI.Math.DoubleUtil.IsZero(scaledForce.MomentZ, 0.001);
                     var imperf = result.ImperfectionMoments * -resSecondOrderEc21.LoadFactor;
                     // Both scaled moments are within 0.001 of zero. Equal slenderness (within
                     // 0.001) keeps the Z imperfection and otherwise the Y imperfection is kept.
                     // Only one result is produced.
                     if (cyPos && cyNeg)
                     {
-                        if (GALVENO.Math.DoubleUtil.AreEqual(num4, num5, 0.001))
+                        if (CI.Math.DoubleUtil.AreEqual(num4, num5, 0.001))
                         {
                             imperf.MomentY = 0.0;
                         }
@@ -409,7 +409,7 @@ namespace SyneLin.Services.Concrete.ServiceOne
                     }
                     else if (cyPos)
                     {
-                        if (GALVENO.Math.DoubleUtil.AreEqual(num5, num4, 0.001))
+                        if (CI.Math.DoubleUtil.AreEqual(num5, num4, 0.001))
                         {
                             imperf.MomentZ = 0.0;
                             result.ImperfectionMoments = imperf * resSecondOrderEc21.LoadFactor;
@@ -432,7 +432,7 @@ namespace SyneLin.Services.Concrete.ServiceOne
                     }
                     else if (cyNeg)
                     {
-                        if (GALVENO.Math.DoubleUtil.AreEqual(num4, num5, 0.001))
+                        if (CI.Math.DoubleUtil.AreEqual(num4, num5, 0.001))
                         {
                             imperf.MomentY = 0.0;
                             result.ImperfectionMoments = imperf * resSecondOrderEc21.LoadFactor;
@@ -466,7 +466,7 @@ namespace SyneLin.Services.Concrete.ServiceOne
                         Vector forceDir = new Vector(Math.Abs(scaledForce.MomentZ), Math.Abs(scaledForce.MomentY));
                         // Vector.AngleBetween returns degrees, which are converted to radians
                         // before the trigonometric calls.
-                        double angle = GALVENO.Math.MathUtils.DegreesToRadians(
+                        double angle = CI.Math.MathUtils.DegreesToRadians(
                             Math.Abs(Vector.AngleBetween(new Vector(1.0, 0.0), forceDir)));
                         var xx = Math.Abs(absEccY * Math.Cos(angle));
                         var yy = Math.Abs(absEccZ * Math.Sin(angle));
@@ -484,7 +484,7 @@ namespace SyneLin.Services.Concrete.ServiceOne
 
                         // With equal slenderness the clone keeps Z, and otherwise it keeps Y. The
                         // clone is always added, so this branch returns two results.
-                        if (GALVENO.Math.DoubleUtil.AreEqual(num4, num5, 0.001))
+                        if (CI.Math.DoubleUtil.AreEqual(num4, num5, 0.001))
                         {
                             cloneImp.MomentY = 0.0;
                             newResult1.ImperfectionMoments = cloneImp * resSecondOrderEc21.LoadFactor;
@@ -505,13 +505,13 @@ namespace SyneLin.Services.Concrete.ServiceOne
             // Second-order moments are split together with the imperfections only when second
             // order is considered and both second-order eccentricity magnitudes match within
             // 0.0001.
-            var num9 = resSecondOrderEc21.ConsiderSecondOrder && GALVENO.Math.DoubleUtil.AreEqual(
+            var num9 = resSecondOrderEc21.ConsiderSecondOrder && CI.Math.DoubleUtil.AreEqual(
                 Math.Abs(resSecondOrderEc21.ResSecondOrderEffectOneDirZ.SecondOrderEccentricity),
                 Math.Abs(resSecondOrderEc22.ResSecondOrderEffectOneDirY.SecondOrderEccentricity), 0.0001);
             double num10 = resSecondOrderEc21.ResSecondOrderEffectOneDirZ.Eccentricity;
             double num11 = resSecondOrderEc22.ResSecondOrderEffectOneDirY.Eccentricity;
             // With both eccentricities near zero the result is returned unchanged.
-            if (GALVENO.Math.DoubleUtil.IsZero(num10, 1E-05) && GALVENO.Math.DoubleUtil.IsZero(num11, 1E-05))
+            if (CI.Math.DoubleUtil.IsZero(num10, 1E-05) && CI.Math.DoubleUtil.IsZero(num11, 1E-05))
             {
                 resColl.Add(result);
                 return resColl;
@@ -520,13 +520,13 @@ namespace SyneLin.Services.Concrete.ServiceOne
             double num12 = resSecondOrderEc21.ResSecondOrderEffectOneDirZ.Slenderness;
             double num13 = resSecondOrderEc22.ResSecondOrderEffectOneDirY.Slenderness;
             // This branch tests the unscaled internal force with a 0.001 tolerance.
-            var flag4 = GALVENO.Math.DoubleUtil.IsZero(internalForce.MomentY, 0.001);
-            var flag5 = GALVENO.Math.DoubleUtil.IsZero(internalForce.MomentZ, 0.001);
+            var flag4 = CI.Math.DoubleUtil.IsZero(internalForce.MomentY, 0.001);
+            var flag5 = CI.Math.DoubleUtil.IsZero(internalForce.MomentZ, 0.001);
             // With both moments near zero, equal slenderness keeps Z and otherwise Y is kept; one
             // result is returned.
             if (flag4 && flag5)
             {
-                if (GALVENO.Math.DoubleUtil.AreEqual(num12, num13, 0.001))
+                if (CI.Math.DoubleUtil.AreEqual(num12, num13, 0.001))
                 {
                     result.ImperfectionMoments.MomentY = 0.0;
                     if (num9)
@@ -551,7 +551,7 @@ namespace SyneLin.Services.Concrete.ServiceOne
             // Y. The clone is taken before any field is zeroed.
             if (flag4)
             {
-                if (GALVENO.Math.DoubleUtil.AreEqual(num13, num12, 0.001))
+                if (CI.Math.DoubleUtil.AreEqual(num13, num12, 0.001))
                 {
                     result.ImperfectionMoments.MomentZ = 0.0;
                     if (num9)
@@ -587,7 +587,7 @@ namespace SyneLin.Services.Concrete.ServiceOne
             // above.
             if (flag5)
             {
-                if (GALVENO.Math.DoubleUtil.AreEqual(num12, num13, 0.001))
+                if (CI.Math.DoubleUtil.AreEqual(num12, num13, 0.001))
                 {
                     result.ImperfectionMoments.MomentY = 0.0;
                     if (num9)
@@ -627,7 +627,7 @@ namespace SyneLin.Services.Concrete.ServiceOne
             // The angle is built the same way as in the load-factor branch: from absolute moments,
             // within 0 to 90 degrees.
             Vector forceDir2 = new Vector(Math.Abs(internalForce.MomentZ), Math.Abs(internalForce.MomentY));
-            double angle2 = GALVENO.Math.MathUtils.DegreesToRadians(
+            double angle2 = CI.Math.MathUtils.DegreesToRadians(
                 Math.Abs(Vector.AngleBetween(new Vector(1.0, 0.0), forceDir2)));
             double xx2 = Math.Abs(absNum11 * Math.Cos(angle2));
             double yy2 = Math.Abs(absNum10 * Math.Sin(angle2));
@@ -660,7 +660,7 @@ namespace SyneLin.Services.Concrete.ServiceOne
             // When num9 holds, a single projected result is returned.
             if (!num9)
             {
-                if (GALVENO.Math.DoubleUtil.AreEqual(num12, num13, 0.001))
+                if (CI.Math.DoubleUtil.AreEqual(num12, num13, 0.001))
                 {
                     newResult4.ImperfectionMoments.MomentY = 0.0;
                     resColl.Add(newResult4);

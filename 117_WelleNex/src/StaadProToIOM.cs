@@ -331,9 +331,9 @@ namespace WelleNex
             if (mprlSec.CrossSectionType != SyneLin.MprlModel.CssType.AnleGeneral)
                 return;
             var dim = mprlSec.Dimension as SyneLin.MprlModel.CrossSections.ICssDimensionAngle;
-            GALVENO.Geometry2D.Region2DCharacteristics r2dc = new GALVENO.Geometry2D.Region2DCharacteristics();
+            CI.Geometry2D.Region2DCharacteristics r2dc = new CI.Geometry2D.Region2DCharacteristics();
             GALVENO.StructModel.Libraries.CrossSection.ICssComponent cssCmp = new GALVENO.StructModel.Libraries.CrossSection.CssComponent(
-                new GALVENO.Geometry2D.Shapes.Steel.CssSteelAngle(dim.B, dim.D, dim.t, dim.rw, dim.r2, false),
+                new CI.Geometry2D.Shapes.Steel.CssSteelAngle(dim.B, dim.D, dim.t, dim.rw, dim.r2, false),
                 null);
 
             Characteristics characteristics = r2dc.Calculate(cssCmp.Geometry);

@@ -1,6 +1,6 @@
 using GALVENO.BasicConstructions;
 using GALVENO.BasicTypes;
-using GALVENO.Geometry3D;
+using CI.Geometry3D;
 using GALVENO.Results.Properties;
 using GALVENO.StructModel;
 using GALVENO.StructModel.GroupCmd;

@@ -4,7 +4,7 @@ using System.Text;
 using GALVENO.StructModel;
 using GALVENO.BasicTypes;
 using GALVENO.BasicConstructions;
-using GALVENO.Geometry3D;
+using CI.Geometry3D;
 using System.Globalization;
 using GALVENO.Results.Properties;
 using GALVENO.StructModel.Loading;

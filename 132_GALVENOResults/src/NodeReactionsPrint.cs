@@ -12,7 +12,7 @@ using System.Windows.Documents;
 using System.Windows.Controls;
 using GALVENO.StructModel.SyneLin;
 using GALVENO.DataModel;
-using GALVENO.Geometry3D;
+using CI.Geometry3D;
 using GALVENO.UI.Common.HtmlProtocol;
 using GALVENO.UI.StructModel.HtmlProtocol;
 using System.Text;

@@ -336,7 +336,7 @@ namespace SyneLin.DRDesign
         /// True only when every diagram has the same number of points as the first and all points
         /// match within tol; the weights are not compared.
         /// </summary>
-        private static bool _Validate_Diagrams(IList<Tuple<GALVENO.Geometry2D.IPolygon2D, double>> diagrams, double tol = 1e-8)
+        private static bool _Validate_Diagrams(IList<Tuple<CI.Geometry2D.IPolygon2D, double>> diagrams, double tol = 1e-8)
         {
             int dCount = diagrams.Count();
             var d0 = diagrams[0].Item1;
@@ -362,7 +362,7 @@ namespace SyneLin.DRDesign
         /// weight. Null or empty input gives null, and a single or identical set of diagrams is
         /// returned unchanged.
         /// </summary>
-        public static GALVENO.Geometry2D.IPolygon2D MergeDiagrams(IList<Tuple<GALVENO.Geometry2D.IPolygon2D, double>> diagrams, double strainTolerance = 1e-8)
+        public static CI.Geometry2D.IPolygon2D MergeDiagrams(IList<Tuple<CI.Geometry2D.IPolygon2D, double>> diagrams, double strainTolerance = 1e-8)
         {
             if (diagrams == null || diagrams.Count() == 0)
                 return null;

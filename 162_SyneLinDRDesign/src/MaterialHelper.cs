@@ -1301,7 +1301,7 @@ namespace SyneLin.DRDesign
 		/// to the start, so each correction builds on the neighbour already corrected nearer the
 		/// origin. The polygon is changed in place.
 		/// </summary>
-		internal static void ReorderPolygonFromFirstPoint(GALVENO.Geometry2D.IPolygon2D line, double e0_01)
+		internal static void ReorderPolygonFromFirstPoint(CI.Geometry2D.IPolygon2D line, double e0_01)
 		{
 			// Takes the first point within 1e-6 of (0,0). If there is none, FirstOrDefault yields
 			// a default Point, which is itself (0,0), and IndexOf then returns -1 unless (0,0) is
@@ -1321,7 +1321,7 @@ namespace SyneLin.DRDesign
 			}
 		}
 
-		private static void CorrectPointInLayer(GALVENO.Geometry2D.IPolygon2D enumerable, int currI, int newJ, double e0_01)
+		private static void CorrectPointInLayer(CI.Geometry2D.IPolygon2D enumerable, int currI, int newJ, double e0_01)
 		{
 			var point = enumerable[currI];
 			var nextPoint = enumerable[newJ];

@@ -200,7 +200,7 @@ namespace SyneLin.DRDesign
 
             for (int index = 0; index < drawingRegion.GetPoints().Count(); index++)
             {
-                GALVENO.Geometry2D.IdaComPoint2D comPoint = drawingRegion.GetPoints().ElementAt(index);
+                CI.Geometry2D.IdaComPoint2D comPoint = drawingRegion.GetPoints().ElementAt(index);
                 minValue = UpdateMinDistance(drawingRegion, comPoint, minValue, PR);
             }
 

@@ -5,13 +5,13 @@ namespace SyneLin.DRDesign {
     /// </summary>
     public abstract class MemberPart1D : MemberPart {
         
-        private GALVENO.Geometry2D.IPolyLine2D geometry;
+        private CI.Geometry2D.IPolyLine2D geometry;
         
         protected MemberPart1D() {
             this.geometry = null;
         }
         
-        public GALVENO.Geometry2D.IPolyLine2D Geometry {
+        public CI.Geometry2D.IPolyLine2D Geometry {
             get {
                 return this.geometry;
             }

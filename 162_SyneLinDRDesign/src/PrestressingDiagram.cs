@@ -187,7 +187,7 @@ namespace SyneLin.DRDesign
                 Vector vec = point - pointFirst;
                 // A vertical first segment has no usable elastic slope for the offset line.
                 if (Math.Abs(vec.X) < 1e-09)
-                    throw new Exception(GALVENO.Geometry3D.TecnomImport.TextProvider.GetItems(58));
+                    throw new Exception(CI.Geometry3D.TecnomImport.TextProvider.GetItems(58));
 
 
                 maxRelativeCompression = point.Y;
@@ -250,7 +250,7 @@ namespace SyneLin.DRDesign
                 Point point = _diagram[inxNF - 1];
                 Vector vec = point - pointFirst;
                 if (Math.Abs(vec.X) < 1e-09)
-                    throw new Exception(GALVENO.Geometry3D.TecnomImport.TextProvider.GetItems(58));
+                    throw new Exception(CI.Geometry3D.TecnomImport.TextProvider.GetItems(58));
 
                 maxRelativeStrain = point.Y;
                 inx1 = inxNF - 1;

@@ -35,8 +35,8 @@ namespace SyneLin.DRDesign
 			{
 				return null;
 			}
-			GALVENO.GiCL2D.Direction direction = new GALVENO.GiCL2D.Direction(constraint1.Item6, constraint1.Item7);
-			GALVENO.GiCL2D.Direction direction2 = new GALVENO.GiCL2D.Direction(constraint2.Item6, constraint2.Item7);
+			CI.GiCL2D.Direction direction = new CI.GiCL2D.Direction(constraint1.Item6, constraint1.Item7);
+			CI.GiCL2D.Direction direction2 = new CI.GiCL2D.Direction(constraint2.Item6, constraint2.Item7);
 			for (int i = 1; i < source.Count<double>(); i++)
 			{
 				double item = source.ElementAt(i - 1);
@@ -86,8 +86,8 @@ namespace SyneLin.DRDesign
 							values.Add(constraint3.Item4.IsLesserOrEqual(constraint4.Item4, 0.001) ? constraint3 : constraint4);
 							continue;
 						}
-						GALVENO.GiCL2D.Direction segmentDirection1 = new GALVENO.GiCL2D.Direction(point, point2);
-						GALVENO.GiCL2D.Direction segmentDirection2 = new GALVENO.GiCL2D.Direction(point3, point4);
+						CI.GiCL2D.Direction segmentDirection1 = new CI.GiCL2D.Direction(point, point2);
+						CI.GiCL2D.Direction segmentDirection2 = new CI.GiCL2D.Direction(point3, point4);
 						if (MathHelper.Intersect2(point, segmentDirection1.ToVector(), point3, segmentDirection2.ToVector(), out intersection, 1E-12) == IntersectionResult.NoIntersection)
 						{
 							continue;

@@ -1,4 +1,4 @@
-using Geo2 = GALVENO.Geometry2D;
+using Geo2 = CI.Geometry2D;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Media;
@@ -13,7 +13,7 @@ using DrawingTools;
 using GALVENO.ServicesPresentTypes;
 using GALVENO.ExtendedCore;
 using GALVENO.StructModel.Libraries.CrossSection;
-using GALVENO.GiCL2D;
+using CI.GiCL2D;
 using GALVENO.SceneDrw2D.Hatch;
 using GALVENO.StructModel.Products;
 using GALVENO.StructModel.Entities.Products;

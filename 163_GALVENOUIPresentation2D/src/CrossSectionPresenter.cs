@@ -653,7 +653,7 @@ namespace GALVENO.UI.Presentation2D
                 var mu = new System.Windows.Media.Matrix();
                 // Alpha is in radians and is converted to degrees for Matrix.Rotate.
                 mu.Rotate(crossSection.CssCharact.Alpha / Math.PI * 180);
-                GALVENO.GiCL2D.Line2D lineU, lineV;
+                CI.GiCL2D.Line2D lineU, lineV;
 
                 double xRmax = xMax + 2 * span;
                 double yRmax = yMax + 2 * span;
@@ -664,15 +664,15 @@ namespace GALVENO.UI.Presentation2D
                 if (Extension.IsEqual(Math.Abs(Math.Sin(crossSection.CssCharact.Alpha)), 0.0, 0.10)
                  || Extension.IsEqual(Math.Abs(Math.Sin(crossSection.CssCharact.Alpha)), 1.0, 0.10))
                 {
-                    lineU = new GALVENO.GiCL2D.Line2D(new Point(0, 0), new Point(rmin / 2, 0));
-                    lineV = new GALVENO.GiCL2D.Line2D(new Point(0, 0), new Point(0, rmin / 2));
+                    lineU = new CI.GiCL2D.Line2D(new Point(0, 0), new Point(rmin / 2, 0));
+                    lineV = new CI.GiCL2D.Line2D(new Point(0, 0), new Point(0, rmin / 2));
                 }
                 else
                 {
-                    lineU = new GALVENO.GiCL2D.Line2D(new Point(0, 0),
+                    lineU = new CI.GiCL2D.Line2D(new Point(0, 0),
                                     new Point(Math.Sqrt(Math.Pow(yRmax * Math.Cos(crossSection.CssCharact.Alpha), 2)
                                                       + Math.Pow(xRmax * Math.Sin(crossSection.CssCharact.Alpha), 2)), 0));
-                    lineV = new GALVENO.GiCL2D.Line2D(new Point(0, 0),
+                    lineV = new CI.GiCL2D.Line2D(new Point(0, 0),
                                     new Point(0,
                                         Math.Sqrt(Math.Pow(xRmax * Math.Cos(crossSection.CssCharact.Alpha + Math.PI),
                                                            2)

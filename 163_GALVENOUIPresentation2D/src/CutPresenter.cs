@@ -1,5 +1,5 @@
-using GALVENO.Geometry2D;
-using GALVENO.GiCL2D;
+using CI.Geometry2D;
+using CI.GiCL2D;
 using GALVENO.SceneDrw2D;
 using GALVENO.StructModel.Libraries.CrossSection;
 using System;
@@ -8,7 +8,7 @@ using System.Linq;
 using System.Text;
 using System.Windows;
 using System.Windows.Media;
-using GALVENO.Mathematics;
+using CI.Mathematics;
 
 namespace GALVENO.UI.Presentation2D
 {

@@ -4,9 +4,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using static GALVENO.SceneDrw2D.Scene2D;
-using IRegion2D = GALVENO.Geometry2D.IRegion2D;
+using IRegion2D = CI.Geometry2D.IRegion2D;
 
 namespace GALVENO.UI.Presentation2D
 {

@@ -1,4 +1,4 @@
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using SceneDrw2D = GALVENO.SceneDrw2D;
 using System.Windows;
 using PointGeo = System.Windows;

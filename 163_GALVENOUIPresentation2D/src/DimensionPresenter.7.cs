@@ -1,5 +1,5 @@
-using GALVENO.Geometry2D;
-using GALVENO.Geometry2D.Shapes.Steel;
+using CI.Geometry2D;
+using CI.Geometry2D.Shapes.Steel;
 using GALVENO.SceneDrw2D;
 using GALVENO.UI.Presentation2D.CrossSection;
 using System;

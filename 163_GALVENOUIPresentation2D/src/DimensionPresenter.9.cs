@@ -1,7 +1,7 @@
-using GALVENO.Geometry2D;
-using GALVENO.Geometry2D.Characteristics;
-using GALVENO.Geometry2D.Shapes.Steel;
-using GALVENO.GiCL2D;
+using CI.Geometry2D;
+using CI.Geometry2D.Characteristics;
+using CI.Geometry2D.Shapes.Steel;
+using CI.GiCL2D;
 using GALVENO.SceneDrw2D;
 using GALVENO.StructModel.Libraries.CrossSection;
 using GALVENO.UI.Presentation2D.CrossSection;
@@ -332,7 +332,7 @@ public partial class DimensionPresenter
 
 	private static Point GetCenterOfGravity(Geometry2D.IRegion2D region)
 	{
-		GALVENO.Geometry2D.Characteristics.Characteristics characteristics = new Region2DCharacteristics().Calculate(region);
+		CI.Geometry2D.Characteristics.Characteristics characteristics = new Region2DCharacteristics().Calculate(region);
 		return new Point(characteristics.Cgx, characteristics.Cgy);
 	}
 

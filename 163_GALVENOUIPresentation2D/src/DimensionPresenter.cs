@@ -1,8 +1,8 @@
 using GALVENO.Common.CrossSection;
-using GALVENO.Geometry2D;
-using GALVENO.Geometry2D.Shapes.Steel;
-using GALVENO.GiCL2D;
-using GALVENO.Math;
+using CI.Geometry2D;
+using CI.Geometry2D.Shapes.Steel;
+using CI.GiCL2D;
+using CI.Math;
 using GALVENO.Presentation2D.Extensions;
 using GALVENO.SceneDrw2D;
 using GALVENO.StructModel.Libraries.CrossSection;

@@ -1,5 +1,5 @@
 using GALVENO.External.STL;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using GALVENO.Presentation;
 using GALVENO.SceneDrw2D;
 using PrideZa.CrossSectionPresenterServices;
@@ -9,7 +9,7 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Windows;
-using Line2D = GALVENO.Geometry2D.Line2D;
+using Line2D = CI.Geometry2D.Line2D;
 using Point = System.Windows.Point;
 using GALVENO.UI.Presentation2D.CrossSection;
 

@@ -74,7 +74,7 @@ namespace GALVENO.UI.Presentation2D
                 // it to corner detection.
                 foreach (var seg in polyline.Segments)
                 {
-                    if (!(seg is GALVENO.GiCL2D.Path2D.ArcSegment))
+                    if (!(seg is CI.GiCL2D.Path2D.ArcSegment))
                     {
                         isCircle = false;
                         break;
@@ -92,8 +92,8 @@ namespace GALVENO.UI.Presentation2D
 
                     foreach (var seg in polyline.Segments)
                     {
-                        GALVENO.GiCL2D.Path2D.ArcSegment arcSeg = seg as GALVENO.GiCL2D.Path2D.ArcSegment;
-                        GALVENO.GiCL2D.Circle2D center = arcSeg.Arc2D(seqStart) as Circle2D;
+                        CI.GiCL2D.Path2D.ArcSegment arcSeg = seg as CI.GiCL2D.Path2D.ArcSegment;
+                        CI.GiCL2D.Circle2D center = arcSeg.Arc2D(seqStart) as Circle2D;
                         if (!isFirstArc)
                         {
                             firstCenter = center.Center;
@@ -272,10 +272,10 @@ namespace GALVENO.UI.Presentation2D
                 foreach (var seg in polyline.Segments)
                 {
                     // show radius of arc
-                    GALVENO.GiCL2D.Path2D.ArcSegment arc = seg as GiCL2D.Path2D.ArcSegment;
+                    CI.GiCL2D.Path2D.ArcSegment arc = seg as GiCL2D.Path2D.ArcSegment;
                     if (arc != null)
                     {
-                        GALVENO.GiCL2D.Circle2D c = arc.Arc2D(prevPoint2) as GALVENO.GiCL2D.Circle2D;
+                        CI.GiCL2D.Circle2D c = arc.Arc2D(prevPoint2) as CI.GiCL2D.Circle2D;
                         bool clockwise = arc.Arc2D(prevPoint2).Clockwise;
 
                         // Consecutive arcs with the same radius and turning direction are one

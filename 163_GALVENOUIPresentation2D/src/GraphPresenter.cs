@@ -1,4 +1,4 @@
-using GALVENO.GiCL2D;
+using CI.GiCL2D;
 using GALVENO.SceneDrw2D;
 using GALVENO.UI.Presentation2D.CrossSection;
 using System;

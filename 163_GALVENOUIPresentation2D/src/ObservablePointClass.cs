@@ -1,7 +1,7 @@
 using System.ComponentModel;
 using System.Windows;
 using GALVENO.Common.UnitConverters;
-using GALVENO.GiCL2D;
+using CI.GiCL2D;
 using PrideZa.NotificationBase.Vm;
 
 namespace GALVENO.UI.Presentation2D

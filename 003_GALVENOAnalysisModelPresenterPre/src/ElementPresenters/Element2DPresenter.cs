@@ -2,15 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using GALVENO.DataModel;
-using GALVENO.Geometry;
+using CI.Geometry;
 using GALVENO.GraphicModel;
 using GALVENO.GraphicModel.Strategy.RegionStrategy;
 using GALVENO.GraphicModel.Strategy.PolylineStrategy;
 using GALVENO.Strategy.RegionStrategy;
 using GALVENO.PresentationStrategy;
-using GALVENO.Geometry3D;
+using CI.Geometry3D;
 using GALVENO.Utility;
-using CCSG = GALVENO.Geometry;
+using CCSG = CI.Geometry;
 using GALVENO.Presenter;
 using GALVENO.PresenterSetup.Presenter3D;
 using GALVENO.StructModel;
@@ -22,7 +22,7 @@ using GALVENO.Results.FemMesh;
 using GALVENO.StructModel.Structure;
 using Colors = System.Windows.Media.Color;
 using GALVENO.PresenterSetup;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using GALVENO.Services.Setup;
 using System.Windows.Controls;
 using System.Windows.Media;
@@ -179,7 +179,7 @@ namespace GALVENO.AnalysisModelPresenter.Presenter3D.ElementPresenters
 			get { return false; }
 		}
 
-		public GALVENO.Geometry3D.IRegion3D Region
+		public CI.Geometry3D.IRegion3D Region
 		{
 			get { return this.StructElement2D.GeometricRegion; }
 		}
@@ -226,7 +226,7 @@ namespace GALVENO.AnalysisModelPresenter.Presenter3D.ElementPresenters
             return idPoint.Name;
     	}
 
-    	public GALVENO.Geometry3D.IPoint3D GetNode(int nodeIndex)
+    	public CI.Geometry3D.IPoint3D GetNode(int nodeIndex)
         {
             var idPoint = (this.Region.Outline.Segments as IList<ISegment3D>)[nodeIndex].EndPoint;
             return idPoint;

@@ -5,12 +5,12 @@ using GALVENO.DataModel;
 using GALVENO.GraphicModel.Strategy.PolylineStrategy;
 using GALVENO.GraphicModel;
 using GALVENO.GraphicModel.Strategy.RegionStrategy;
-using GALVENO.Geometry3D;
+using CI.Geometry3D;
 using GALVENO.PresentationStrategy;
 using GALVENO.Utility;
 using GALVENO.PresenterSetup.Presenter3D;
 using GALVENO.Presenter;
-using GALVENO.Geometry;
+using CI.Geometry;
 using GALVENO.StructModel;
 using GALVENO.StructModel.Collections;
 using AnalysisModel;
@@ -116,7 +116,7 @@ namespace GALVENO.AnalysisModelPresenter.Presenter3D.ElementPresenters
 		/// The deformed line is used only when deformation is on and nodal displacements exist.
 		/// Otherwise the undeformed member geometry is used.
 		/// </summary>
-		public IList<GALVENO.Geometry3D.IPolyLine3D> Polyline
+		public IList<CI.Geometry3D.IPolyLine3D> Polyline
         {
             get
             {

@@ -1,5 +1,5 @@
 using GALVENO.GADrawingEntities;
-using GALVENO.Geometry3D;
+using CI.Geometry3D;
 using GALVENO.GraphicModel;
 using GALVENO.PresentationStrategy;
 

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Windows.Media;
 
 using GALVENO.DataModel;
-using GALVENO.Geometry3D;
+using CI.Geometry3D;
 using GALVENO.GraphicModel;
 using GALVENO.PresentationStrategy;
 using GALVENO.GraphicModel.Strategy.PointStrategy;

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Media;
 using GALVENO.GraphicModel.Strategy.PointStrategy;
-using GALVENO.Geometry3D;
+using CI.Geometry3D;
 using GALVENO.StructModel.Structure;
 
 namespace GALVENO.Presenter.Point

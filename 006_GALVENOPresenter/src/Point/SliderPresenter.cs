@@ -1,6 +1,6 @@
 using GALVENO.DataModel;
-using GALVENO.Geometry3D;
-using GALVENO.Geometry3D.GeometryModel;
+using CI.Geometry3D;
+using CI.Geometry3D.GeometryModel;
 using GALVENO.GraphicModel;
 using GALVENO.GraphicModel.Strategy.PointStrategy;
 using GALVENO.PresentationStrategy;

@@ -8,7 +8,7 @@ using System.Windows.Media;
 using GALVENO.StructModel.Structure;
 using GALVENO.GraphicModel;
 using GALVENO.DataModel;
-using GALVENO.Geometry3D;
+using CI.Geometry3D;
 using GALVENO.GraphicModel.Strategy.PointStrategy;
 using GALVENO.PresentationStrategy;
 

@@ -1,4 +1,4 @@
-using GALVENO.Geometry3D;
+using CI.Geometry3D;
 using GALVENO.GraphicModel;
 using GALVENO.GraphicModel.Strategy.PolylineStrategy;
 using GALVENO.StructModel.Structure;

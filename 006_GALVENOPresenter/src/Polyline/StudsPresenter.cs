@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Media;
 
 using GALVENO.DataModel;
-using GALVENO.Geometry3D;
+using CI.Geometry3D;
 using GALVENO.GraphicModel;
 using GALVENO.GraphicModel.Strategy.PolylineStrategy;
 using GALVENO.StructModel.Structure;

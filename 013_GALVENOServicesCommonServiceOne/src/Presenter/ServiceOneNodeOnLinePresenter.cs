@@ -1,8 +1,8 @@
 namespace GALVENO.Services.Common.ServiceOne.Presenter
 {
     using GALVENO.DataModel;
-    using GALVENO.Geometry3D;
-    using GALVENO.Geometry3D.GeometryModel;
+    using CI.Geometry3D;
+    using CI.Geometry3D.GeometryModel;
     using GALVENO.Presenter.Point;
     using GALVENO.PresenterSetup.Settings;
     using GALVENO.StructModel.Structure;

@@ -7,8 +7,8 @@ namespace GALVENO.Services.Common.ServiceOne.Presenter
     using GALVENO.Common;
     using GALVENO.DataModel;
     using GALVENO.GADrawingEntities;
-    using GALVENO.Geometry3D;
-    using GALVENO.Geometry3D.GeometryModel;
+    using CI.Geometry3D;
+    using CI.Geometry3D.GeometryModel;
     using GALVENO.PresenterSetup.Settings;
     using GALVENO.StructModel.Structure;
 

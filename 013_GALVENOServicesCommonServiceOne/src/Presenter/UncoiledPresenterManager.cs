@@ -45,7 +45,7 @@ namespace GALVENO.Services.Common.ServiceOne.Presenter
         }
 
 
-        protected override IPresenter GetActualPresenter(GALVENO.Geometry3D.GeometryModel.NodeOnLine dataElement)
+        protected override IPresenter GetActualPresenter(CI.Geometry3D.GeometryModel.NodeOnLine dataElement)
         {
             return new ServiceOneNodeOnLinePresenter(dataElement, this.StructuralModel.ContainerStorage);
         }

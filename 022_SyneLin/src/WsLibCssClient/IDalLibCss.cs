@@ -24,6 +24,6 @@ namespace SyneLin.WsLibCssClient
     /// Get all cross section shape characteristics.
     /// </summary>
     /// <returns>ShapeChar</returns>
-    GALVENO.Geometry2D.ICssCharacteristics GetCssCharacteristics(IList<MaterialData> materialDb);
+    CI.Geometry2D.ICssCharacteristics GetCssCharacteristics(IList<MaterialData> materialDb);
   }
 }

@@ -1,6 +1,6 @@
 using GALVENO.ControlLibraryWpf;
 using GALVENO.DataModel;
-using GALVENO.Geometry3D;
+using CI.Geometry3D;
 using GALVENO.Services.Common.ServiceOne;
 using GALVENO.StructModel.Libraries.CrossSection;
 using GALVENO.StructModel.Structure;

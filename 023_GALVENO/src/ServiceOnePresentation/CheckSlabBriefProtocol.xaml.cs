@@ -14,7 +14,7 @@ using GALVENO.StructModel.Structure;
 using GALVENO.Results;
 using GALVENO.StructModel.Libraries.CrossSection;
 using GALVENO.StructModel.Libraries.Material;
-using GALVENO.Geometry3D;
+using CI.Geometry3D;
 using static GALVENO.Results.HardCode;
 using GALVENO.Plugs.TFD2022.ULS;
 using StructuralModelTools;

@@ -119,7 +119,7 @@ namespace GALVENO.ServiceOnePresentation
                 double length = 0;
                 foreach (var elm in member1D.Elements1D)
                 {
-                    length += GALVENO.Geometry3D.GeomOperation.GetLength(elm.LineSegment);
+                    length += CI.Geometry3D.GeomOperation.GetLength(elm.LineSegment);
                 }
                 return length;
             }

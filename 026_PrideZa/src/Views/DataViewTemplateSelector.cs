@@ -45,7 +45,7 @@ namespace PrideZa.Views
 					{
 						return this.SubstructureTemplate;
 					}
-					else if (projectItems.All(x => x.Data is GALVENO.Geometry3D.IPoint3D))
+					else if (projectItems.All(x => x.Data is CI.Geometry3D.IPoint3D))
 					{
 						return this.NodeTemplate;
 					}

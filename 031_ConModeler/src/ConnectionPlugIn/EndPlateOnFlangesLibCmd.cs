@@ -295,7 +295,7 @@ namespace ConModeler.ConnectionPlugIn
 				// Rounds the thickness up to the thickness precision. For example, 11.3 mm at 1 mm
 				// precision becomes 12 mm. A missing plate, or one with zero thickness, falls back
 				// to the default thickness.
-				EpThickness = (plateEP != null && plateEP.Thickness != 0) ? GALVENO.Mathematics.Rounding.Mround2(plateEP.Thickness, pDSettings.PrecisionRoundingPltThickness, "up") : defaultValue;
+				EpThickness = (plateEP != null && plateEP.Thickness != 0) ? CI.Mathematics.Rounding.Mround2(plateEP.Thickness, pDSettings.PrecisionRoundingPltThickness, "up") : defaultValue;
 				if (plateEP != null)
 				{
 					// Writes the rounded thickness back to the model plate so it agrees with the
@@ -323,7 +323,7 @@ namespace ConModeler.ConnectionPlugIn
 					ep_shifted = WeldDataCmdProp.WeldTypeCode.NotSpecified;
 				}
 
-				ShiftedEpThickness = (plateEP2 != null && plateEP2.Thickness != 0) ? GALVENO.Mathematics.Rounding.Mround2(plateEP2.Thickness, pDSettings.PrecisionRoundingPltThickness, "up") : defaultValue;
+				ShiftedEpThickness = (plateEP2 != null && plateEP2.Thickness != 0) ? CI.Mathematics.Rounding.Mround2(plateEP2.Thickness, pDSettings.PrecisionRoundingPltThickness, "up") : defaultValue;
 				if (plateEP2 != null)
 				{
 					plateEP2.Thickness = ShiftedEpThickness;
@@ -344,7 +344,7 @@ namespace ConModeler.ConnectionPlugIn
 					stiff_NotWeb = WeldDataCmdProp.WeldTypeCode.NotSpecified;
 				}
 
-				StiffThickness = (stiffener != null && stiffener.Thickness != 0) ? GALVENO.Mathematics.Rounding.Mround2(stiffener.Thickness, pDSettings.PrecisionRoundingPltThickness, "up") : defaultValue;
+				StiffThickness = (stiffener != null && stiffener.Thickness != 0) ? CI.Mathematics.Rounding.Mround2(stiffener.Thickness, pDSettings.PrecisionRoundingPltThickness, "up") : defaultValue;
 				if (stiffener != null)
 				{
 					stiffener.Thickness = StiffThickness;

@@ -203,8 +203,8 @@ namespace ConModeler.ConnectionPlugIn
                         z = 0;
                     }
 
-                    var tmp = new GALVENO.Geometry3D.Vector3D(x, y, z);
-                    var forcesInGCS = (lcs as GALVENO.Geometry3D.Matrix44).TransformToGCS(tmp);
+                    var tmp = new CI.Geometry3D.Vector3D(x, y, z);
+                    var forcesInGCS = (lcs as CI.Geometry3D.Matrix44).TransformToGCS(tmp);
 
                     // write results in GCS
                     tmpRet.N = forcesInGCS.DirectionX;
@@ -254,9 +254,9 @@ namespace ConModeler.ConnectionPlugIn
                     // The local moment vector comes from the end moments plus the shear times the
                     // lever arm, signed by direction. For example, vz = 2, absPosition = 0.5,
                     // direction = -1 adds -1 to the y component.
-                    GALVENO.Geometry3D.Vector3D forcesLocVec = ForceVecLoc(Vy, Vz, mx, mz, my, relativePos, direction);
+                    CI.Geometry3D.Vector3D forcesLocVec = ForceVecLoc(Vy, Vz, mx, mz, my, relativePos, direction);
 
-                    GALVENO.Geometry3D.Vector3D forcesVecGCS = (lcs as GALVENO.Geometry3D.Matrix44).TransformToGCS(forcesLocVec);
+                    CI.Geometry3D.Vector3D forcesVecGCS = (lcs as CI.Geometry3D.Matrix44).TransformToGCS(forcesLocVec);
 
                     tmpRet.Mx = forcesVecGCS.DirectionX;
                     tmpRet.My = forcesVecGCS.DirectionY;
@@ -290,9 +290,9 @@ namespace ConModeler.ConnectionPlugIn
         /// Returns (mx, my + vz*a*d, mz - vy*a*d), with a the lever arm and d the +1/-1 direction
         /// sign.
         /// </summary>
-        public static GALVENO.Geometry3D.Vector3D ForceVecLoc(double vy, double vz, double mx, double my, double mz, double absPosition, double direction)
+        public static CI.Geometry3D.Vector3D ForceVecLoc(double vy, double vz, double mx, double my, double mz, double absPosition, double direction)
         {
-            return new GALVENO.Geometry3D.Vector3D(mx, my + vz * absPosition * direction, mz + vy * absPosition * direction * -1);
+            return new CI.Geometry3D.Vector3D(mx, my + vz * absPosition * direction, mz + vy * absPosition * direction * -1);
         }
 
         /// <summary>
@@ -395,7 +395,7 @@ namespace ConModeler.ConnectionPlugIn
         /// </summary>
         private static bool IsOpositeDirectionX(IConnectedBeamPosition relatedBeam1, IConnectedBeamPosition relatedBeam2)
         {
-            GALVENO.Geometry3D.Matrix44 tmp = new GALVENO.Geometry3D.Matrix44(relatedBeam1.LCS);
+            CI.Geometry3D.Matrix44 tmp = new CI.Geometry3D.Matrix44(relatedBeam1.LCS);
             tmp.AxisX = tmp.AxisX * -1;
 
             if (IsVector3DEquals(tmp.AxisX, relatedBeam2.LCS.AxisX, 0.01)
@@ -409,7 +409,7 @@ namespace ConModeler.ConnectionPlugIn
 
         private static bool IsOpositeDirectionY(IConnectedBeamPosition relatedBeam1, IConnectedBeamPosition relatedBeam2)
         {
-            GALVENO.Geometry3D.Matrix44 tmp = new GALVENO.Geometry3D.Matrix44(relatedBeam1.LCS);
+            CI.Geometry3D.Matrix44 tmp = new CI.Geometry3D.Matrix44(relatedBeam1.LCS);
             tmp.AxisY = tmp.AxisY * -1;
 
             if (IsVector3DEquals(tmp.AxisY, relatedBeam2.LCS.AxisY, 0.01)
@@ -423,7 +423,7 @@ namespace ConModeler.ConnectionPlugIn
 
         private static bool IsOpositeDirectionZ(IConnectedBeamPosition relatedBeam1, IConnectedBeamPosition relatedBeam2)
         {
-            GALVENO.Geometry3D.Matrix44 tmp = new GALVENO.Geometry3D.Matrix44(relatedBeam1.LCS);
+            CI.Geometry3D.Matrix44 tmp = new CI.Geometry3D.Matrix44(relatedBeam1.LCS);
             tmp.AxisZ = tmp.AxisZ * -1;
 
             if (IsVector3DEquals(tmp.AxisZ, relatedBeam2.LCS.AxisZ, 0.01)
@@ -438,7 +438,7 @@ namespace ConModeler.ConnectionPlugIn
         /// <summary>
         /// Compares the components one at a time with an absolute tolerance v, not by angle.
         /// </summary>
-        private static bool IsVector3DEquals(GALVENO.Geometry3D.Vector3D axisY1, GALVENO.Geometry3D.Vector3D axisY2, double v)
+        private static bool IsVector3DEquals(CI.Geometry3D.Vector3D axisY1, CI.Geometry3D.Vector3D axisY2, double v)
         {
             if (!axisY1.DirectionX.IsEqual(axisY2.DirectionX, v))
             {

@@ -186,7 +186,7 @@ namespace ConModeler.ConnectionPlugIn
                     }
 
                     // calculate thickness of plate
-                    newThickness = bottomPlate is not null && bottomPlate?.Thickness != 0 ? (GALVENO.Mathematics.Rounding.Mround2(bottomPlate.Thickness, pDSettings.PrecisionRoundingPltThickness, "up")) : (isMetric ? 12.7 / 1000 : 12d / 1000);
+                    newThickness = bottomPlate is not null && bottomPlate?.Thickness != 0 ? (CI.Mathematics.Rounding.Mround2(bottomPlate.Thickness, pDSettings.PrecisionRoundingPltThickness, "up")) : (isMetric ? 12.7 / 1000 : 12d / 1000);
 
                     if (bottomPlate != null)
                         bottomPlate.Thickness = newThickness;

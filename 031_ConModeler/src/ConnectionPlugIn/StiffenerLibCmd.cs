@@ -299,7 +299,7 @@ namespace ConModeler.ConnectionPlugIn
                     // A missing or zero thickness falls back to the unit default. Any other value
                     // is rounded up to the pdSettings plate-thickness precision and written back
                     // to the plate, so the model and the dialog agree.
-                    stifthickness = stifPlate?.Thickness == null || stifPlate?.Thickness == 0 ? (isImperial ? 0.0127 : 0.012) : GALVENO.Mathematics.Rounding.Mround2(stifPlate.Thickness, pDSettings.PrecisionRoundingPltThickness, "up");
+                    stifthickness = stifPlate?.Thickness == null || stifPlate?.Thickness == 0 ? (isImperial ? 0.0127 : 0.012) : CI.Mathematics.Rounding.Mround2(stifPlate.Thickness, pDSettings.PrecisionRoundingPltThickness, "up");
                     
                     if(stifPlate != null)
                         stifPlate.Thickness = stifthickness;

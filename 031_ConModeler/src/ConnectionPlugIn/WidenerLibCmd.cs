@@ -181,7 +181,7 @@ namespace ConModeler.ConnectionPlugIn
 					// An existing widener plate's thickness is rounded up to the plate-thickness
 					// precision, so it never shrinks below the modelled plate. A zero thickness
 					// falls back to the unit default.
-					shapeParam2Default = plt is object && plt.Thickness != 0 ? GALVENO.Mathematics.Rounding.Mround2(plt.Thickness, pDSettings.PrecisionRoundingPltThickness, "up") : isImperial ? 0.75 * 0.0254 : 0.015;
+					shapeParam2Default = plt is object && plt.Thickness != 0 ? CI.Mathematics.Rounding.Mround2(plt.Thickness, pDSettings.PrecisionRoundingPltThickness, "up") : isImperial ? 0.75 * 0.0254 : 0.015;
 					if (plt is object)
 					{
 						plt.Thickness = shapeParam2Default;

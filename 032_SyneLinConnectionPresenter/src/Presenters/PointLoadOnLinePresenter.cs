@@ -163,7 +163,7 @@ namespace SyneLin.ConnectionPresenter.Presenters
         /// A new matrix is built on every read, taking the polyline orientation with its origin
         /// moved to the load's relative position along the polyline.
         /// </summary>
-        public GALVENO.Geometry3D.IMatrix44 MatrixLCS
+        public CI.Geometry3D.IMatrix44 MatrixLCS
         {
             get 
             {

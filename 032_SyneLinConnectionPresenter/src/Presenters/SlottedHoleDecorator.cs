@@ -108,7 +108,7 @@ namespace SyneLin.ConnectionPresenter.Presenters
                 // The clipping subtracts every slot from the plate outline at once.
                 IRegion2D[] new2D = clip.Difference().ToArray();
 
-                GALVENO.Geometry3D.Region3D new3D = new Region3D();
+                CI.Geometry3D.Region3D new3D = new Region3D();
                 // Only the first resulting region is used; if the slots split the plate, the other
                 // pieces are dropped.
                 foreach (IRegion2D reg in new2D)

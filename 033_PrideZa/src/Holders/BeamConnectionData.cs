@@ -46,7 +46,7 @@ namespace Holders {
 
 		internal Point3D PointInConnection { get; set; }
 
-		internal GALVENO.Geometry3D.Matrix44 LcsSegmentMatrix { get; set; }
+		internal CI.Geometry3D.Matrix44 LcsSegmentMatrix { get; set; }
 
 		internal double Length { get; set; }
 

@@ -123,7 +123,7 @@ namespace StructuralModelTools.Creator
                             // assigning an empty polygon.
                             if (openData.GetValues() != null && openData.GetValues().GetPoints().Count > 0)
                             {
-                                global::GALVENO.Geometry2D.Polygon2D values = new global::GALVENO.Geometry2D.Polygon2D();
+                                global::CI.Geometry2D.Polygon2D values = new global::CI.Geometry2D.Polygon2D();
                                 foreach (global::SyneLin.OpenModel.Geometry2D.Point2D p in openData.GetValues().GetPoints())
                                 {
                                     // Each open point maps to one polygon vertex, e.g. (0.5, 1.2)
@@ -169,7 +169,7 @@ namespace StructuralModelTools.Creator
                     // The location goes through ConvertChild, so it is resolved like other
                     // referenced children. A result that is not an IPoint3D becomes null.
                     smInitialImperfectionOfPoint.Location = this.ConvertChild(creator, openInitialImperfectionOfPoint, "Location", openInitialImperfectionOfPoint.GetLocation(), openModel, refMap, messages) as IPoint3D;
-                    smInitialImperfectionOfPoint.Imperfection = new global::GALVENO.Geometry3D.Vector3D(openInitialImperfectionOfPoint.GetDisplacement().GetX(), openInitialImperfectionOfPoint.GetDisplacement().GetY(), openInitialImperfectionOfPoint.GetDisplacement().GetZ());
+                    smInitialImperfectionOfPoint.Imperfection = new global::CI.Geometry3D.Vector3D(openInitialImperfectionOfPoint.GetDisplacement().GetX(), openInitialImperfectionOfPoint.GetDisplacement().GetY(), openInitialImperfectionOfPoint.GetDisplacement().GetZ());
                 }
             }
 
@@ -196,7 +196,7 @@ namespace StructuralModelTools.Creator
                 RebarHookBend smHook = returned as RebarHookBend;
                 global::SyneLin.OpenModel.Model.RebarHookBend openHook = hook as global::SyneLin.OpenModel.Model.RebarHookBend;
 
-                smHook.Direction = new global::GALVENO.Geometry3D.Vector3D(openHook.GetDirection().GetX(), openHook.GetDirection().GetY(), openHook.GetDirection().GetZ());
+                smHook.Direction = new global::CI.Geometry3D.Vector3D(openHook.GetDirection().GetX(), openHook.GetDirection().GetY(), openHook.GetDirection().GetZ());
                 smHook.Extension = openHook.GetExtension();
                 smHook.BendingDiameter = openHook.GetBendingDiameter();
                 smHook.BendAngle = openHook.GetBendAngle();
@@ -215,7 +215,7 @@ namespace StructuralModelTools.Creator
         /// </summary>
         private IPoint3D ConvertPoint3D(global::SyneLin.OpenModel.Geometry3D.Point3D point)
         {
-            return new global::GALVENO.Geometry3D.Point3D(point.GetX(), point.GetY(), point.GetZ());
+            return new global::CI.Geometry3D.Point3D(point.GetX(), point.GetY(), point.GetZ());
         }
 
         /// <summary>
@@ -234,7 +234,7 @@ namespace StructuralModelTools.Creator
             smPattern.AnchorHookMultiplicity = rebarStirrupPattern.GetAnchorHookMultiplicity();
             smPattern.CrossHookMultiplicity = rebarStirrupPattern.GetCrossHookMultiplicity();
             smPattern.OverlapHookMultiplicity = rebarStirrupPattern.GetOverlapHookMultiplicity();
-            smPattern.AnchorHooksAlternation = new global::GALVENO.Geometry3D.Vector3D(rebarStirrupPattern.GetAnchorHooksAlternation().GetX(), rebarStirrupPattern.GetAnchorHooksAlternation().GetY(), rebarStirrupPattern.GetAnchorHooksAlternation().GetZ());
+            smPattern.AnchorHooksAlternation = new global::CI.Geometry3D.Vector3D(rebarStirrupPattern.GetAnchorHooksAlternation().GetX(), rebarStirrupPattern.GetAnchorHooksAlternation().GetY(), rebarStirrupPattern.GetAnchorHooksAlternation().GetZ());
             smPattern.MisalignmentAtOverlap = rebarStirrupPattern.GetMisalignmentAtOverlap();
             return smPattern;
         }
@@ -313,12 +313,12 @@ namespace StructuralModelTools.Creator
             smRebarGeneral.Location = null;
             if (openRebarGeneral.GetOffset() != null)
             {
-                smRebarGeneral.Offset = new global::GALVENO.Geometry3D.Vector3D(openRebarGeneral.GetOffset().GetX(), openRebarGeneral.GetOffset().GetY(), openRebarGeneral.GetOffset().GetZ());
+                smRebarGeneral.Offset = new global::CI.Geometry3D.Vector3D(openRebarGeneral.GetOffset().GetX(), openRebarGeneral.GetOffset().GetY(), openRebarGeneral.GetOffset().GetZ());
             }
             else
             {
                 // With no offset given, the bar gets a zero offset rather than a null vector.
-                smRebarGeneral.Offset = new global::GALVENO.Geometry3D.Vector3D(0, 0, 0);
+                smRebarGeneral.Offset = new global::CI.Geometry3D.Vector3D(0, 0, 0);
             }
 
             global::SyneLin.OpenModel.Model.RebarGeneralType rebarType = openRebarGeneral.GetRebarGeneralType();

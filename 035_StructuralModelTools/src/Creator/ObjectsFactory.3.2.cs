@@ -27,7 +27,7 @@ namespace StructuralModelTools.Creator
       rebarSingle.Diameter = omRebarSingle.Diameter;
       rebarSingle.Label = null;
       // StartPoint is used without a null check, so it must be set.
-      rebarSingle.Position = new GALVENO.Geometry3D.Vector3D( omRebarSingle.StartPoint.X, omRebarSingle.StartPoint.Y, omRebarSingle.StartPoint.Z ); 
+      rebarSingle.Position = new CI.Geometry3D.Vector3D( omRebarSingle.StartPoint.X, omRebarSingle.StartPoint.Y, omRebarSingle.StartPoint.Z ); 
       rebarSingle.Area = omRebarSingle.Area;
 
       GALVENO.StructModel.Structure.IRebarShape shape = null;

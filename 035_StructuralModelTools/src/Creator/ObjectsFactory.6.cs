@@ -14,7 +14,7 @@ namespace StructuralModelTools.Creator
 
         private bool ConvertArcSegment2D(StructuralModelCreator creator, object openObj, object smObj, SyneLin.OpenModel.OpenModel openModel, ReferenceElementMap refMap, OpenMessages messages)
         {
-            GALVENO.Geometry2D.CircularArcSegment2D circularArc = smObj as GALVENO.Geometry2D.CircularArcSegment2D;
+            CI.Geometry2D.CircularArcSegment2D circularArc = smObj as CI.Geometry2D.CircularArcSegment2D;
             if (circularArc != null)
             {
                 SyneLin.OpenModel.Geometry2D.ArcSegment2D arcSegment = openObj as SyneLin.OpenModel.Geometry2D.ArcSegment2D;
@@ -69,7 +69,7 @@ namespace StructuralModelTools.Creator
 
             var material = ConvertObject(creator, openCSst, ParameterIdFactory.FromId(18651), openCSst.MaterialLink, openModel, refMap, messages) as GALVENO.StructModel.Libraries.Material.IMaterial;
 
-            var smContour = new GALVENO.Geometry2D.PolyLine2D();
+            var smContour = new CI.Geometry2D.PolyLine2D();
             var converted = this.ConvertIPolyLine2D(creator, openContour, smContour, openModel, refMap, messages);
             var t1 = openCSst.Thickness;
             var t2 = openCSst.RoundedThickness;
@@ -178,7 +178,7 @@ namespace StructuralModelTools.Creator
                             SyneLin.WsLibCssService.Gcss.CssComponentDataItem cssModelAttribute = new SyneLin.WsLibCssService.Gcss.CssComponentDataItem();
                             cssModelAttribute.X = ((GALVENO.StructModel.Libraries.CrossSection.CssComponent)css).GetPoint().ToIdaPoint2D().X;
                             cssModelAttribute.Ycoord = ((GALVENO.StructModel.Libraries.CrossSection.CssComponent)css).GetPoint().ToIdaPoint2D().Y;
-                            var pointRegion = ((GALVENO.StructModel.Libraries.CrossSection.CssComponent)css).GetRegion() as GALVENO.Geometry2D.IRegion2D;
+                            var pointRegion = ((GALVENO.StructModel.Libraries.CrossSection.CssComponent)css).GetRegion() as CI.Geometry2D.IRegion2D;
 
                             // The region is built with the component point subtracted (negated X
                             // and Y offsets), so each region is described relative to its own

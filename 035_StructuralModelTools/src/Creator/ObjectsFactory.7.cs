@@ -27,7 +27,7 @@ namespace StructuralModelTools.Creator
 						// With no node given, the point is looked up by the connection point's
 						// name among existing points; a miss adds a message and leaves GlobalPoint
 						// as it was.
-						if (creator.localModelContainer.Model.GetContainer<GALVENO.Geometry3D.IPoint3D>().Items.TryGetValue(connectionPoint2.Name, out GALVENO.Geometry3D.IPoint3D origin))
+						if (creator.localModelContainer.Model.GetContainer<CI.Geometry3D.IPoint3D>().Items.TryGetValue(connectionPoint2.Name, out CI.Geometry3D.IPoint3D origin))
 						{
 							connectionPoint.GlobalPoint = origin;
 						}
@@ -38,7 +38,7 @@ namespace StructuralModelTools.Creator
 					}
 					else
 					{
-						connectionPoint.GlobalPoint = ScmTranslateFactory.Map(this, creator, connectionPoint2, "localPoint", connectionPoint2.Node, openModel, refMap, messages) as GALVENO.Geometry3D.IPoint3D;
+						connectionPoint.GlobalPoint = ScmTranslateFactory.Map(this, creator, connectionPoint2, "localPoint", connectionPoint2.Node, openModel, refMap, messages) as CI.Geometry3D.IPoint3D;
 					}
 					System.Collections.Generic.IDictionary<int, GALVENO.StructModel.Structure.SteelStructure.ConnectedMember> dictionary = new System.Collections.Generic.Dictionary<int, GALVENO.StructModel.Structure.SteelStructure.ConnectedMember>();
 					foreach (SyneLin.OpenModel.Connection.ConnectedMember connectedMember in connectionPoint2.ConnectedMembers)

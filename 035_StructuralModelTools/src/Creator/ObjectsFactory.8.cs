@@ -32,7 +32,7 @@ namespace StructuralModelTools.Creator
     /// </summary>
     bool ConvertMember1D(StructuralModelCreator creator, object openObj, object smObj, R.OpenModel openModel, ReferenceElementMap refMap, m.OpenMessages messages)
     {
-      GALVENO.Geometry3D.IPolyLine3D axis;
+      CI.Geometry3D.IPolyLine3D axis;
       if (smObj is Member1D sMember)
       {
         if (openObj is mm.Member1D member)
@@ -59,7 +59,7 @@ namespace StructuralModelTools.Creator
           }
 
           // axis
-          if (creator.StructuralModel.GetContainerStorage().GetContainer<GALVENO.Geometry3D.IPolyLine3D>().TryGetValue(sMember.Axis, out axis) == false)
+          if (creator.StructuralModel.GetContainerStorage().GetContainer<CI.Geometry3D.IPolyLine3D>().TryGetValue(sMember.Axis, out axis) == false)
             axis = creator.StructuralModel.GeomItemFactory3D.CreatePolyline(sMember.Axis);
 
           // Segments are appended in reference order. The continuity check below relies on that
@@ -112,7 +112,7 @@ namespace StructuralModelTools.Creator
     /// </summary>
     bool ConvertPointOnLine3D(StructuralModelCreator creator, object openObj, object smObj, R.OpenModel openModel, ReferenceElementMap refMap, m.OpenMessages messages)
     {
-      if (smObj is GALVENO.Geometry3D.PointOnLine smPointOnLine)
+      if (smObj is CI.Geometry3D.PointOnLine smPointOnLine)
       {
         if (openObj is o3D.PointOnLine3D point)
         {
@@ -140,7 +140,7 @@ namespace StructuralModelTools.Creator
 
               // A segment reference is resolved to the first stored polyline that contains it. If
               // none is found, the default values below are written and the element stays null.
-              element = creator.StructuralModel.GetContainerStorage().GetContainer<GALVENO.Geometry3D.IPolyLine3D>().Values.FirstOrDefault(segmentFilter.ContainsSegment);
+              element = creator.StructuralModel.GetContainerStorage().GetContainer<CI.Geometry3D.IPolyLine3D>().Values.FirstOrDefault(segmentFilter.ContainsSegment);
               if (element != null)
               {
                 double lengthTotal = 0.0;
@@ -255,7 +255,7 @@ namespace StructuralModelTools.Creator
               PointLoadSegmentFilter segmentFilter = new PointLoadSegmentFilter();
               segmentFilter.seg = el as ISegment3D;
 
-              element = creator.StructuralModel.GetContainerStorage().GetContainer<GALVENO.Geometry3D.IPolyLine3D>().Values.FirstOrDefault(segmentFilter.ContainsSegment);
+              element = creator.StructuralModel.GetContainerStorage().GetContainer<CI.Geometry3D.IPolyLine3D>().Values.FirstOrDefault(segmentFilter.ContainsSegment);
               if (element != null)
               {
                 double lengthTotal = 0.0;

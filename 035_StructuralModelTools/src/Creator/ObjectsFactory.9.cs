@@ -365,7 +365,7 @@ namespace StructuralModelTools.Creator
         private bool ConvertTemperatureCurve2D(StructuralModelCreator creator, object openObj, object smObj,
             OpenModel openModel, ReferenceElementMap refMap, OpenMessages messages)
         {
-            GALVENO.Geometry2D.TemperatureCurve2D smElem = smObj as GALVENO.Geometry2D.TemperatureCurve2D;
+            CI.Geometry2D.TemperatureCurve2D smElem = smObj as CI.Geometry2D.TemperatureCurve2D;
 
             if (smElem != null)
             {

@@ -569,7 +569,7 @@ namespace StructuralModelTools.Creator
 			convDictTable = new Dictionary<string, Type>();
 
 			//geometry
-			convDictTable.Add(typeof(GALVENO.Geometry2D.IPoint2D).FullName, typeof(SyneLin.OpenModel.Geometry2D.Point2D));
+			convDictTable.Add(typeof(CI.Geometry2D.IPoint2D).FullName, typeof(SyneLin.OpenModel.Geometry2D.Point2D));
 			convDictTable.Add(typeof(GALVENO.StructModel.Loading.StrainImpulse).FullName, typeof(SyneLin.OpenModel.Loading.StrainImpulse));
 			convDictTable.Add(typeof(GALVENO.StructModel.Loading.LoadImpulse).FullName, typeof(SyneLin.OpenModel.Loading.LoadImpulse));
 			convDictTable.Add(typeof(GALVENO.Common.CheckMember.CombiItem).FullName, typeof(SyneLin.OpenModel.Loading.CombiItem));
@@ -595,7 +595,7 @@ namespace StructuralModelTools.Creator
 			convDictTable.Add("ConvKey024", typeof(SyneLin.OpenModel.CrossSection.CrossSectionParameter));
 			convDictTable.Add(typeof(GALVENO.StructModel.Libraries.CrossSection.CSRC).FullName, typeof(SyneLin.OpenModel.CrossSection.ReinforcedCrossSection));
 			convDictTable.Add(typeof(GALVENO.StructModel.Structure.IElement1D).FullName, typeof(SyneLin.OpenModel.Model.Element1D));
-			convDictTable.Add(typeof(GALVENO.Geometry2D.IRegion2D).FullName, typeof(SyneLin.OpenModel.Geometry2D.Region2D));
+			convDictTable.Add(typeof(CI.Geometry2D.IRegion2D).FullName, typeof(SyneLin.OpenModel.Geometry2D.Region2D));
 			convDictTable.Add(typeof(GALVENO.IRegion2D).FullName, typeof(SyneLin.OpenModel.Geometry2D.Region2D));
 			convDictTable.Add(typeof(GALVENO.Presenters.DesignMember2D).FullName, typeof(SyneLin.OpenModel.Geometry2D.Region2D));
 			convDictTable.Add(typeof(GALVENO.Presenters.DesignMember3D).FullName, typeof(SyneLin.OpenModel.Geometry2D.Region2D));
@@ -625,27 +625,27 @@ namespace StructuralModelTools.Creator
 			convDictTable.Add("ConvKey052", typeof(SyneLin.OpenModel.Connection.ConnectionPoint));
 			convDictTable.Add("ConvKey053", typeof(SyneLin.OpenModel.Connection.ConnectedMember));
 
-			convDictTable.Add(typeof(GALVENO.Geometry2D.IArcSegment2D).FullName, typeof(SyneLin.OpenModel.Geometry2D.ArcSegment2D));
-			convDictTable.Add(typeof(GALVENO.Geometry2D.ILineSegment2D).FullName, typeof(SyneLin.OpenModel.Geometry2D.LineSegment2D));
+			convDictTable.Add(typeof(CI.Geometry2D.IArcSegment2D).FullName, typeof(SyneLin.OpenModel.Geometry2D.ArcSegment2D));
+			convDictTable.Add(typeof(CI.Geometry2D.ILineSegment2D).FullName, typeof(SyneLin.OpenModel.Geometry2D.LineSegment2D));
 			convDictTable.Add("ConvKey056", typeof(SyneLin.OpenModel.Geometry2D.Point2D));
-			convDictTable.Add(typeof(GALVENO.Geometry2D.IPolygon2D).FullName, typeof(SyneLin.OpenModel.Geometry2D.Polygon2D));
-			convDictTable.Add(typeof(GALVENO.Geometry2D.IPolyLine2D).FullName, typeof(SyneLin.OpenModel.Geometry2D.PolyLine2D));
+			convDictTable.Add(typeof(CI.Geometry2D.IPolygon2D).FullName, typeof(SyneLin.OpenModel.Geometry2D.Polygon2D));
+			convDictTable.Add(typeof(CI.Geometry2D.IPolyLine2D).FullName, typeof(SyneLin.OpenModel.Geometry2D.PolyLine2D));
 			convDictTable.Add("ConvKey059", typeof(SyneLin.OpenModel.Geometry2D.Region2D));
-			convDictTable.Add(typeof(GALVENO.Geometry2D.ITemperatureCurve2D).FullName, typeof(SyneLin.OpenModel.Geometry2D.TemperatureCurve2D));
-			convDictTable.Add(typeof(GALVENO.Geometry2D.IVector2D).FullName, typeof(SyneLin.OpenModel.Geometry2D.Vector2D));
+			convDictTable.Add(typeof(CI.Geometry2D.ITemperatureCurve2D).FullName, typeof(SyneLin.OpenModel.Geometry2D.TemperatureCurve2D));
+			convDictTable.Add(typeof(CI.Geometry2D.IVector2D).FullName, typeof(SyneLin.OpenModel.Geometry2D.Vector2D));
 
 			//geometry 3D
-			convDictTable.Add(typeof(GALVENO.Geometry3D.IArcSegment3D).FullName, typeof(SyneLin.OpenModel.Geometry3D.ArcSegment3D));
-			convDictTable.Add(typeof(GALVENO.Geometry3D.ICoordSystem3D).FullName, typeof(SyneLin.OpenModel.Geometry3D.CoordSystemByPoint));
-			convDictTable.Add(typeof(GALVENO.Geometry3D.ICoordSystemByVector).FullName, typeof(SyneLin.OpenModel.Geometry3D.CoordSystemByVector));
-			convDictTable.Add(typeof(GALVENO.Geometry3D.ICoordSystemByZup).FullName, typeof(SyneLin.OpenModel.Geometry3D.CoordSystemByZup));
-			convDictTable.Add(typeof(GALVENO.Geometry3D.ILineSegment3D).FullName, typeof(SyneLin.OpenModel.Geometry3D.LineSegment3D));
-			convDictTable.Add(typeof(GALVENO.Geometry3D.IPoint3D).FullName, typeof(SyneLin.OpenModel.Geometry3D.Point3D));
-			convDictTable.Add(typeof(GALVENO.Geometry3D.IPointOnLine3D).FullName, typeof(SyneLin.OpenModel.Geometry3D.PointOnLine3D));
-			convDictTable.Add(typeof(GALVENO.Geometry3D.IPolygon3D).FullName, typeof(SyneLin.OpenModel.Geometry3D.Polygon3D));
-			convDictTable.Add(typeof(GALVENO.Geometry3D.IPolyLine3D).FullName, typeof(SyneLin.OpenModel.Geometry3D.PolyLine3D));
-			convDictTable.Add(typeof(GALVENO.Geometry3D.IRegion3D).FullName, typeof(SyneLin.OpenModel.Geometry3D.Region3D));
-			convDictTable.Add(typeof(GALVENO.Geometry3D.IVector3D).FullName, typeof(SyneLin.OpenModel.Geometry3D.Vector3D));
+			convDictTable.Add(typeof(CI.Geometry3D.IArcSegment3D).FullName, typeof(SyneLin.OpenModel.Geometry3D.ArcSegment3D));
+			convDictTable.Add(typeof(CI.Geometry3D.ICoordSystem3D).FullName, typeof(SyneLin.OpenModel.Geometry3D.CoordSystemByPoint));
+			convDictTable.Add(typeof(CI.Geometry3D.ICoordSystemByVector).FullName, typeof(SyneLin.OpenModel.Geometry3D.CoordSystemByVector));
+			convDictTable.Add(typeof(CI.Geometry3D.ICoordSystemByZup).FullName, typeof(SyneLin.OpenModel.Geometry3D.CoordSystemByZup));
+			convDictTable.Add(typeof(CI.Geometry3D.ILineSegment3D).FullName, typeof(SyneLin.OpenModel.Geometry3D.LineSegment3D));
+			convDictTable.Add(typeof(CI.Geometry3D.IPoint3D).FullName, typeof(SyneLin.OpenModel.Geometry3D.Point3D));
+			convDictTable.Add(typeof(CI.Geometry3D.IPointOnLine3D).FullName, typeof(SyneLin.OpenModel.Geometry3D.PointOnLine3D));
+			convDictTable.Add(typeof(CI.Geometry3D.IPolygon3D).FullName, typeof(SyneLin.OpenModel.Geometry3D.Polygon3D));
+			convDictTable.Add(typeof(CI.Geometry3D.IPolyLine3D).FullName, typeof(SyneLin.OpenModel.Geometry3D.PolyLine3D));
+			convDictTable.Add(typeof(CI.Geometry3D.IRegion3D).FullName, typeof(SyneLin.OpenModel.Geometry3D.Region3D));
+			convDictTable.Add(typeof(CI.Geometry3D.IVector3D).FullName, typeof(SyneLin.OpenModel.Geometry3D.Vector3D));
 
 			//IOM namespace CrossSection SyneLin.OpenModel.CrossSection
 			convDictTable.Add(typeof(GALVENO.StructModel.Libraries.CrossSection.CsAttributeCreepCoefficient).FullName, typeof(SyneLin.OpenModel.CrossSection.CrossSectionCreepCoefficientAttribute));

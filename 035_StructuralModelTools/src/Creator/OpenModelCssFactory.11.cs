@@ -32,7 +32,7 @@ namespace StructuralModelTools.Creator
             // "as" cast gives null when the first component is another shape, and the first read
             // of geometryObj below then throws NullReferenceException, so the caller must pass
             // only sections whose first component is BeamShapeIrevDegenAdd.
-            var geometryObj = (smObj1.Components.First() as GALVENO.Geometry2D.BeamShapeIrevDegenAdd);
+            var geometryObj = (smObj1.Components.First() as CI.Geometry2D.BeamShapeIrevDegenAdd);
             ooObj1.CrossSectionType = SyneLin.OpenModel.CrossSection.CrossSectionType.BeamShapeIrevDegenAdd;
 
             // Each block appends to the existing Parameters list without clearing it. Calling this
@@ -112,7 +112,7 @@ namespace StructuralModelTools.Creator
             OpenModelCssConvertBasicProperties.ConvertTo(ooObj1, SMCrossSectionConverter.ConvertFromMaterial(smObj1));
             // The same preconditions apply here: First() throws on an empty component list, and a
             // different first shape makes geometryObj null, so the read of B2 throws.
-            var geometryObj = (smObj1.Components.First() as GALVENO.Geometry2D.BeamShapeTrevDegen);
+            var geometryObj = (smObj1.Components.First() as CI.Geometry2D.BeamShapeTrevDegen);
             ooObj1.CrossSectionType = SyneLin.OpenModel.CrossSection.CrossSectionType.BeamShapeTrevDegen;
 
             List<SyneLin.OpenModel.CrossSection.Parameter> listAParameter10 = ooObj1.Parameters;
@@ -177,7 +177,7 @@ namespace StructuralModelTools.Creator
             // A first component of another type makes geometryObj null, and the read of B1 below
             // then throws NullReferenceException. An empty component list makes First() throw
             // before that.
-            var geometryObj = (smObj1.Components.First() as GALVENO.Geometry2D.BeamShapeTrevDegenAdd);
+            var geometryObj = (smObj1.Components.First() as CI.Geometry2D.BeamShapeTrevDegenAdd);
             ooObj1.CrossSectionType = SyneLin.OpenModel.CrossSection.CrossSectionType.BeamShapeTrevDegenAdd;
 
             List<SyneLin.OpenModel.CrossSection.Parameter> listAParameter10 = ooObj1.Parameters;

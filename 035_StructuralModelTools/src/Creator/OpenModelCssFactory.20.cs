@@ -16,12 +16,12 @@ namespace StructuralModelTools.Creator
 			// The first component is taken as the top flange; Enumerable.First throws
 			// InvalidOperationException when the section has no components, so an empty section
 			// stops the conversion here.
-			var topflange = global::Singletons.ComponentCaster.Convert(System.Linq.Enumerable.First((System.Collections.Generic.IEnumerable<global::GALVENO.StructModel.Libraries.CrossSection.ICssComponent>)global::Singletons.InstanceHolder040.Convert(global::Singletons.ValueHolder142.GetComponents(smObj1)))) as global::GALVENO.Geometry2D.ShapeTBase;
+			var topflange = global::Singletons.ComponentCaster.Convert(System.Linq.Enumerable.First((System.Collections.Generic.IEnumerable<global::GALVENO.StructModel.Libraries.CrossSection.ICssComponent>)global::Singletons.InstanceHolder040.Convert(global::Singletons.ValueHolder142.GetComponents(smObj1)))) as global::CI.Geometry2D.ShapeTBase;
 			// The last component is taken as the web, so the section is expected to list the
 			// flange first and the web last; with a single component, both variables come from the
 			// same component. The "as" casts give null, not an exception, when a component is not
 			// of the expected shape type.
-			var web = global::Singletons.ComponentCaster.Convert(System.Linq.Enumerable.Last((System.Collections.Generic.IEnumerable<global::GALVENO.StructModel.Libraries.CrossSection.ICssComponent>)global::Singletons.InstanceHolder040.Convert(global::Singletons.ValueHolder142.GetComponents(smObj1)))) as global::GALVENO.Geometry2D.Rectangle2D;
+			var web = global::Singletons.ComponentCaster.Convert(System.Linq.Enumerable.Last((System.Collections.Generic.IEnumerable<global::GALVENO.StructModel.Libraries.CrossSection.ICssComponent>)global::Singletons.InstanceHolder040.Convert(global::Singletons.ValueHolder142.GetComponents(smObj1)))) as global::CI.Geometry2D.Rectangle2D;
 
 			// The seven parameters are appended in a fixed order after any already in
 			// ooObj1.Parameters. The first five are read from the flange shape and the last two

@@ -20,7 +20,7 @@ namespace StructuralModelTools.Creator
             CrossSectionMaterialWriter.Apply(ooObj1, InstanceHolder1206.Convert(smObj1));
 
             // Only the first component is read; any further components of smObj1 are ignored.
-            var css = ComponentCaster.Convert(InstanceHolder040.Convert(ValueHolder142.GetComponents(smObj1)).First()) as GALVENO.Geometry2D.BeamShapeBox;
+            var css = ComponentCaster.Convert(InstanceHolder040.Convert(ValueHolder142.GetComponents(smObj1)).First()) as CI.Geometry2D.BeamShapeBox;
 
             QuartzKeeper.Apply(ooObj1, CrossSectionType.BeamShapeBox);
             // Parameters are appended to the list read from ooObj1, so entries already in it stay
@@ -99,7 +99,7 @@ namespace StructuralModelTools.Creator
 
             // The same rule applies here: First() throws when there are no components, and only
             // the first component is used.
-            var css = ComponentCaster.Convert(InstanceHolder040.Convert(ValueHolder142.GetComponents(smObj1)).First()) as GALVENO.Geometry2D.BeamShapeBox1;
+            var css = ComponentCaster.Convert(InstanceHolder040.Convert(ValueHolder142.GetComponents(smObj1)).First()) as CI.Geometry2D.BeamShapeBox1;
 
             // The section type is set before the parameters are added, as in ConvertBeamShapeBox.
             QuartzKeeper.Apply(ooObj1, CrossSectionType.BeamShapeBox1);

@@ -32,7 +32,7 @@ namespace StructuralModelTools.Creator
             // The as cast gives null for any other contour type, so the first dimension read below
             // would throw NullReferenceException. Callers must pass a section whose first
             // component is a Rectangle2D.
-            var circle1 = circleComp1.Contour as GALVENO.Geometry2D.Rectangle2D;
+            var circle1 = circleComp1.Contour as CI.Geometry2D.Rectangle2D;
             
             // Parameters is used as it stands and is never created here, so it must be non-null.
             // Every later list variable refers to this same list, so values are appended in code
@@ -63,7 +63,7 @@ namespace StructuralModelTools.Creator
             ooObj1.Type = CrossSectionType.SLAB;
 
             var circleComp1 = ((IEnumerable<ICssComponent>)InstanceHolder040.Convert(ValueHolder142.GetComponents(smObj1))).First();
-            var circle1 = circleComp1.Contour as GALVENO.Geometry2D.Trapezoid1;
+            var circle1 = circleComp1.Contour as CI.Geometry2D.Trapezoid1;
 
             List<Parameter> listOfShapeParam = ooObj1.Parameters;
 
@@ -95,7 +95,7 @@ namespace StructuralModelTools.Creator
             CrossSectionMaterialWriter.Apply(ooObj1, InstanceHolder1206.Convert(smObj1));
 
             var circleComp1 = ((IEnumerable<ICssComponent>)InstanceHolder040.Convert(ValueHolder142.GetComponents(smObj1))).First();
-            var circle1 = circleComp1.Contour as GALVENO.Geometry2D.ShapeI;
+            var circle1 = circleComp1.Contour as CI.Geometry2D.ShapeI;
 
             ooObj1.Type = CrossSectionType.SHI;
 
@@ -152,7 +152,7 @@ namespace StructuralModelTools.Creator
             CrossSectionMaterialWriter.Apply(ooObj1, InstanceHolder1206.Convert(smObj1));
 
             var circleComp1 = ((IEnumerable<ICssComponent>)InstanceHolder040.Convert(ValueHolder142.GetComponents(smObj1))).First();
-            var circle1 = circleComp1.Contour as GALVENO.Geometry2D.ShapeIBase;
+            var circle1 = circleComp1.Contour as CI.Geometry2D.ShapeIBase;
 
             ooObj1.Type = CrossSectionType.BTI;
 

@@ -44,11 +44,11 @@ namespace StructuralModelTools.Creator
             // return null.
             this.userCreators.Add(typeof(CrossSection), this.CreateCrossSection);
             this.userConversions = new Dictionary<Type, UserConversionFunc>();
-            this.userConversions.Add(typeof(GALVENO.Geometry2D.Polygon2D), this.ConvertPolygon2D);
-            this.userConversions.Add(typeof(GALVENO.Geometry2D.IdaComPoint2D), this.ConvertIdaComPoint2D);
-            this.userConversions.Add(typeof(GALVENO.Geometry2D.IdaComPoint3D), this.ConvertIdaComPoint3D);
-            this.userConversions.Add(typeof(GALVENO.Geometry2D.IdaComVector2D), this.ConvertIdaComVector2D);
-            this.userConversions.Add(typeof(GALVENO.Geometry3D.ArcSegment3D), this.ConvertArcSegment3D);
+            this.userConversions.Add(typeof(CI.Geometry2D.Polygon2D), this.ConvertPolygon2D);
+            this.userConversions.Add(typeof(CI.Geometry2D.IdaComPoint2D), this.ConvertIdaComPoint2D);
+            this.userConversions.Add(typeof(CI.Geometry2D.IdaComPoint3D), this.ConvertIdaComPoint3D);
+            this.userConversions.Add(typeof(CI.Geometry2D.IdaComVector2D), this.ConvertIdaComVector2D);
+            this.userConversions.Add(typeof(CI.Geometry3D.ArcSegment3D), this.ConvertArcSegment3D);
             // Both reinforced section types share one handler, which reads them through
             // IReinforcedSection.
             this.userConversions.Add(typeof(GALVENO.Services.Concrete.ReinforcedSection.ReinfSection), this.ConvertReinforcedCrossSection);
@@ -161,7 +161,7 @@ namespace StructuralModelTools.Creator
         private bool ConvertPolygon2D(OpenModelCreator creator, object ooObj, object smObj, SyneLin.OpenModel.OpenModel openModel, Dictionary<IModelItem, SyneLin.OpenModel.OpenElementId> refMap)
         {
             SyneLin.OpenModel.Geometry2D.Polygon2D p = ooObj as SyneLin.OpenModel.Geometry2D.Polygon2D;
-            GALVENO.Geometry2D.Polygon2D point = smObj as GALVENO.Geometry2D.Polygon2D;
+            CI.Geometry2D.Polygon2D point = smObj as CI.Geometry2D.Polygon2D;
             if (point == null || p == null)
             {
                 return true;
@@ -313,7 +313,7 @@ namespace StructuralModelTools.Creator
         {
             // Reached through the exact smObj type lookup, so the hard cast matches. Only a
             // mismatched target is skipped.
-            GALVENO.Geometry2D.IdaComPoint2D om = (GALVENO.Geometry2D.IdaComPoint2D)smObj;
+            CI.Geometry2D.IdaComPoint2D om = (CI.Geometry2D.IdaComPoint2D)smObj;
             SyneLin.OpenModel.Geometry2D.Point2D p = ooObj as SyneLin.OpenModel.Geometry2D.Point2D;
             if (p == null)
             {
@@ -329,7 +329,7 @@ namespace StructuralModelTools.Creator
         {
             // Reached through the exact smObj type lookup, so the hard cast matches. Only a
             // mismatched target is skipped.
-            GALVENO.Geometry2D.IdaComPoint3D om = (GALVENO.Geometry2D.IdaComPoint3D)smObj;
+            CI.Geometry2D.IdaComPoint3D om = (CI.Geometry2D.IdaComPoint3D)smObj;
             SyneLin.OpenModel.Geometry3D.Point3D p = ooObj as SyneLin.OpenModel.Geometry3D.Point3D;
             if (p == null)
             {
@@ -473,7 +473,7 @@ namespace StructuralModelTools.Creator
         {
             // Reached through the exact smObj type lookup, so the hard cast matches. Only a
             // mismatched target is skipped.
-            GALVENO.Geometry2D.IdaComVector2D om = (GALVENO.Geometry2D.IdaComVector2D)smObj;
+            CI.Geometry2D.IdaComVector2D om = (CI.Geometry2D.IdaComVector2D)smObj;
             SyneLin.OpenModel.Geometry2D.Vector2D p = ooObj as SyneLin.OpenModel.Geometry2D.Vector2D;
             if (p == null)
             {

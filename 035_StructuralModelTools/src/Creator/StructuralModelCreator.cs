@@ -752,7 +752,7 @@ namespace StructuralModelTools.Creator
             ideaLogger.LogDebug("Post check of data", null);
 
             // check the imperfection has non zero geometrical definition
-            GALVENO.DataModel.IContainer<GALVENO.Geometry3D.IPolyLine3D> polyLines = structuralModel.Storage.GetContainer<GALVENO.Geometry3D.IPolyLine3D>();
+            GALVENO.DataModel.IContainer<CI.Geometry3D.IPolyLine3D> polyLines = structuralModel.Storage.GetContainer<CI.Geometry3D.IPolyLine3D>();
             foreach (SyneLin.OpenModel.Model.InitialImperfectionOfPoint omIi in openModel.InitialImperfectionOfPoint)
             {
                 // Imperfections that were not converted are skipped.
@@ -760,7 +760,7 @@ namespace StructuralModelTools.Creator
                 if (smItem != null)
                 {
                     IInitialImperfectionOfPoint smIi = smItem as IInitialImperfectionOfPoint;
-                    GALVENO.Geometry3D.Vector3D deviation = smIi.Deviation;
+                    CI.Geometry3D.Vector3D deviation = smIi.Deviation;
                     if (ValueProcessing.IsEqual(deviation.Magnitude, 0, 1e-6))
                     {
                         double minLength = double.MinValue;
@@ -1180,7 +1180,7 @@ namespace StructuralModelTools.Creator
                         IMember1D member = stirrup.ParentElement.Owner as IMember1D;
                         if (member != null)
                         {
-                            GALVENO.Geometry3D.IPoint3D point = stirrup.Shape?.PolyLine?.StartPoint;
+                            CI.Geometry3D.IPoint3D point = stirrup.Shape?.PolyLine?.StartPoint;
                             if (point != null)
                             {
                                 if (GetPerpendigularToMember1D(member, point, out double position))
@@ -1191,10 +1191,10 @@ namespace StructuralModelTools.Creator
                         }
                         else
                         {
-                            GALVENO.Geometry3D.IPolyLine3D poly = stirrup.ParentElement.Owner as GALVENO.Geometry3D.IPolyLine3D;
+                            CI.Geometry3D.IPolyLine3D poly = stirrup.ParentElement.Owner as CI.Geometry3D.IPolyLine3D;
                             if (poly != null)
                             {
-                                GALVENO.Geometry3D.IPoint3D point = stirrup.Shape?.PolyLine?.StartPoint;
+                                CI.Geometry3D.IPoint3D point = stirrup.Shape?.PolyLine?.StartPoint;
                                 if (point != null && GetPerpendigularToPolyline3D(poly, point, out double position))
                                 {
                                     positions.Add(position);
@@ -1238,7 +1238,7 @@ namespace StructuralModelTools.Creator
                         pattern.Begin = positions[0];
                         pattern.End = positions[0];
                         pattern.IsRelative = false;
-                        pattern.Direction = default(GALVENO.Geometry3D.Vector3D);
+                        pattern.Direction = default(CI.Geometry3D.Vector3D);
                         pattern.IsFirst = true;
                         patterns.Add(pattern);
 
@@ -1280,7 +1280,7 @@ namespace StructuralModelTools.Creator
                                         pattern.Begin = positions[i - 1];
                                         pattern.End = positions[i];
                                         pattern.IsRelative = false;
-                                        pattern.Direction = default(GALVENO.Geometry3D.Vector3D);
+                                        pattern.Direction = default(CI.Geometry3D.Vector3D);
                                         pattern.IsFirst = false;
                                         patterns.Add(pattern);
                                     }
@@ -1331,7 +1331,7 @@ namespace StructuralModelTools.Creator
 
                                 // The copied shape is moved into the parent's local system at the
                                 // start of the first pattern.
-                                GALVENO.Geometry3D.IMatrix44 lcs = parent.GetLCSysAtPath(relativePosition).Matrix;
+                                CI.Geometry3D.IMatrix44 lcs = parent.GetLCSysAtPath(relativePosition).Matrix;
                                 RebarShape shape = new RebarShape(newStirrups.Shape);
                                 Reinforcement3DOperations.TransformShape(shape, lcs);
                                 newStirrups.Shape.CopyFrom(shape);
@@ -1350,7 +1350,7 @@ namespace StructuralModelTools.Creator
         /// <param name="member"></param>
         /// <param name="point"></param>
         /// <returns></returns>
-        public static bool GetPerpendigularToMember1D(IMember1D member, GALVENO.Geometry3D.IPoint3D point, out double absolutePosition)
+        public static bool GetPerpendigularToMember1D(IMember1D member, CI.Geometry3D.IPoint3D point, out double absolutePosition)
         {
             // Returns the distance along the member's ordered elements to the point's projection.
             // Segments of 2 and 3, with the point projecting halfway along the second, give 3.5.
@@ -1384,7 +1384,7 @@ namespace StructuralModelTools.Creator
             return false;
         }
 
-        public static bool GetPerpendigularToPolyline3D(GALVENO.Geometry3D.IPolyLine3D poly, GALVENO.Geometry3D.IPoint3D point, out double absolutePosition)
+        public static bool GetPerpendigularToPolyline3D(CI.Geometry3D.IPolyLine3D poly, CI.Geometry3D.IPoint3D point, out double absolutePosition)
         {
             // Same rule as for members, applied to the polyline's segments in order.
             absolutePosition = 0;

@@ -48,11 +48,11 @@ namespace AnalysisModelCreator
                     {
                         System.Windows.Point pt = b1.CircleCenter;
 
-                        var ip3d = new GALVENO.Geometry3D.Point3D(pt.X, pt.Y, 0.0);
+                        var ip3d = new CI.Geometry3D.Point3D(pt.X, pt.Y, 0.0);
 
                         IPoint3D p2 = bolts.LCS.TransformToGlobal(ip3d);
 
-                        var ppp = new GALVENO.Geometry3D.Point3D(p2.X, p2.Y, p2.Z);
+                        var ppp = new CI.Geometry3D.Point3D(p2.X, p2.Y, p2.Z);
 
                         double boltRadius = b1.BoltAssembly.Diameter * 0.5;
 

@@ -126,7 +126,7 @@ namespace AnalysisModelCreator
             // coordinates, so the chain always starts at the joint end of the member.
             for (var i = sizeElementConnectedZone; i <= lengthConnectedZone; i += sizeElementConnectedZone)
             {
-                var pp = new GALVENO.Geometry3D.Point3D(i, 0, 0);
+                var pp = new CI.Geometry3D.Point3D(i, 0, 0);
                 var rotatePP = mat.TransformPoint(pp);
                 var nn = GetNode(rotatePP, analysisModel);
                 nodes.Add(nn);
@@ -159,7 +159,7 @@ namespace AnalysisModelCreator
         PhysicalType1DGeneral CreateRodProperty(IAnalysisModel analysisModel, GALVENO.StructModel.Libraries.CrossSection.ICrossSection csMat, IDictionary<GALVENO.StructModel.Libraries.Material.IMaterial, int> connectionMaterials)
         {
             var mat = new PhysicalType1DGeneral();
-            GALVENO.Geometry2D.ICssCharacteristics chr = csMat.Characteristics;
+            CI.Geometry2D.ICssCharacteristics chr = csMat.Characteristics;
             mat.A = chr.Area;
             mat.Ix = chr.I1;
             mat.Iy = chr.I2;

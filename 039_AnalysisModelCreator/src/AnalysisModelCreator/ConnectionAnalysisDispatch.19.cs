@@ -143,7 +143,7 @@ namespace AnalysisModelCreator
         {
             IList<IFemElement1D> femMemebers = new List<IFemElement1D>();
 
-            double length = GALVENO.Geometry3D.Point3D.Distance(begNode, endNode);
+            double length = CI.Geometry3D.Point3D.Distance(begNode, endNode);
 
             IMatrix44 targMatrixRefSys = GetMatrixRefGlobal(begNode, endNode);
 
@@ -160,7 +160,7 @@ namespace AnalysisModelCreator
 
                 elem.EndNode = nodeCollection[i + 1].Id;
 
-                elem.Length = GALVENO.Geometry3D.Point3D.Distance(nodeCollection[i], nodeCollection[i + 1]);
+                elem.Length = CI.Geometry3D.Point3D.Distance(nodeCollection[i], nodeCollection[i + 1]);
 
                 elem.RodPropertyId = rodPropID;
 

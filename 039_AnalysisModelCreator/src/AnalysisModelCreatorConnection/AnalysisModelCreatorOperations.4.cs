@@ -86,10 +86,10 @@ namespace AnalysisModelCreatorConnection
         //needed beaca structure element 2D creation
         public static IList<IPoint3D> GetRodNodes(IAnalysisModel analysisModel, IList<IFemElement1D> femRods)
         {
-            IList<GALVENO.Geometry3D.IPoint3D> ret = new List<GALVENO.Geometry3D.IPoint3D>();
+            IList<CI.Geometry3D.IPoint3D> ret = new List<CI.Geometry3D.IPoint3D>();
             for (int i = 0; i < femRods.Count; i++)
             {
-                GALVENO.Geometry3D.IPoint3D p;
+                CI.Geometry3D.IPoint3D p;
                 IFemElement1D rod = femRods[i];
                 // Only the end-node-2 point of each rod is collected, and rods without a
                 // resolvable end node are skipped, so the result can be shorter than femRods.
@@ -322,7 +322,7 @@ namespace AnalysisModelCreatorConnection
             {
                 if (points1 != null)
                 {
-                    GALVENO.Geometry3D.IRegion3D polyReg = CIOperations.CreateEmptyRegion();
+                    CI.Geometry3D.IRegion3D polyReg = CIOperations.CreateEmptyRegion();
 
                     // A weld between a beam and a plate uses the polygon in the weld's LCS; other
                     // welds use the polygon built from the two edge point lists.

@@ -255,14 +255,14 @@ namespace AnalysisModelCreatorConnection
 
     public static IMatrix44 GetCoordSystemFE(IPlate plate)
     {
-      GALVENO.Geometry3D.Matrix44 matrix = plate.PlateCoordSystem.ToMatrix44();
-      GALVENO.Geometry3D.Vector3D zVectorOutside = new GALVENO.Geometry3D.Vector3D();
+      CI.Geometry3D.Matrix44 matrix = plate.PlateCoordSystem.ToMatrix44();
+      CI.Geometry3D.Vector3D zVectorOutside = new CI.Geometry3D.Vector3D();
       zVectorOutside.Fill(0.0, 0.0, 1.0);
       // When the plate normal equals global +Z within 1e-6, global axes at the plate origin are
       // used, discarding any in-plane rotation of the plate axes.
-      if (GALVENO.Geometry3D.Vector3D.Are2VectorsSame(matrix.AxisZ, zVectorOutside, 0.000001))
+      if (CI.Geometry3D.Vector3D.Are2VectorsSame(matrix.AxisZ, zVectorOutside, 0.000001))
       {
-        return SyneLin.ConnectionCalculator.BoltPositionTransforms.ConvertToFECoordSystem(matrix.Origin, new GALVENO.Geometry3D.Vector3D(1.0, 0.0, 0.0), new GALVENO.Geometry3D.Vector3D(0.0, 1.0, 0.0), new GALVENO.Geometry3D.Vector3D(0.0, 0.0, 1.0));
+        return SyneLin.ConnectionCalculator.BoltPositionTransforms.ConvertToFECoordSystem(matrix.Origin, new CI.Geometry3D.Vector3D(1.0, 0.0, 0.0), new CI.Geometry3D.Vector3D(0.0, 1.0, 0.0), new CI.Geometry3D.Vector3D(0.0, 0.0, 1.0));
       }
       return SyneLin.ConnectionCalculator.BoltPositionTransforms.ConvertToFECoordSystem(matrix);
     }

@@ -142,8 +142,8 @@ namespace SyneLin.Connections.Commands
 							Vector3D verticalDirectionVector = cuttingPlatePlate.Plane.Normal;
 							Point3D firstPointCuttingElementCutLine = modyfiedBeamIntersection.cuttingElementCutLine.GetStartPoint().ToMedia3DPoint();
 							Point3D secondPointCuttingElementCutLine = modyfiedBeamIntersection.cuttingElementCutLine.GetEndPoint().ToMedia3DPoint();
-							GALVENO.Geometry3D.StraightLine verticalCuttingLine1 = new GALVENO.Geometry3D.StraightLine(ref firstPointCuttingElementCutLine, ref verticalDirectionVector);
-							GALVENO.Geometry3D.StraightLine verticalCuttingLine2 = new GALVENO.Geometry3D.StraightLine(ref secondPointCuttingElementCutLine, ref verticalDirectionVector);
+							CI.Geometry3D.StraightLine verticalCuttingLine1 = new CI.Geometry3D.StraightLine(ref firstPointCuttingElementCutLine, ref verticalDirectionVector);
+							CI.Geometry3D.StraightLine verticalCuttingLine2 = new CI.Geometry3D.StraightLine(ref secondPointCuttingElementCutLine, ref verticalDirectionVector);
 							IPoint3D firstCuttingElementalLineCrossSectionIntersection = cuttingPlatePlate.Plane.GetIntersection(ref verticalCuttingLine1).ToIPoint3D();
 							IPoint3D secondCuttingElementCrossSectionIntersection = cuttingPlatePlate.Plane.GetIntersection(ref verticalCuttingLine2).ToIPoint3D();
 							LineSegment3D cuttingElementSegmentInLcs = new LineSegment3D(firstCuttingElementalLineCrossSectionIntersection, secondCuttingElementCrossSectionIntersection);
@@ -434,8 +434,8 @@ namespace SyneLin.Connections.Commands
 			var weldPlate = weld.Elements[1] as IPlate;
 			var commonPlate = weld.Elements[0];
 
-			GALVENO.Geometry3D.Vector3D plateAxis = new GALVENO.Geometry3D.Vector3D(weldPlate.LCS.AxisZ);
-			GALVENO.Geometry3D.Vector3D v2 = GeomOperation.Normalize(ref plateAxis);
+			CI.Geometry3D.Vector3D plateAxis = new CI.Geometry3D.Vector3D(weldPlate.LCS.AxisZ);
+			CI.Geometry3D.Vector3D v2 = GeomOperation.Normalize(ref plateAxis);
 			v2 = modifiedBeam.CsLine.GetVectorCsPlanePosition(v2);
 			// The plate's Z axis is expressed in the beam's system and crossed with the plate's
 			// weldable-plane normal. The result gives the offset direction from the weld midpoint.

@@ -145,7 +145,7 @@ namespace SyneLin.Connections.Commands
 						if (cosAlpha < 0 && cosAlpha > -Math.PI || cosAlpha > 0 && cosAlpha > Math.PI)
 							angleFW = 1.5707963267948966 * upDist;
 
-						GALVENO.Geometry3D.Vector3D axisX = Sentinel071.Invoke(transMat, new GALVENO.Geometry3D.Vector3D(1d, 0d, 0d));
+						CI.Geometry3D.Vector3D axisX = Sentinel071.Invoke(transMat, new CI.Geometry3D.Vector3D(1d, 0d, 0d));
 						ScopeHolder131.Invoke(matRot, angleFW, axisX);
 
 						// One shared vector moves both point sets, so their relative layout is

@@ -11,7 +11,7 @@ namespace Singletons;
 
 internal sealed class PlateBeam : ConnectedBeam
 {
-    internal PlateBeam(SyneLin.Connections.Model.IPlate plate0, GALVENO.Geometry3D.IPolyLine3D pl = null) : base(null)
+    internal PlateBeam(SyneLin.Connections.Model.IPlate plate0, CI.Geometry3D.IPolyLine3D pl = null) : base(null)
     {
         this.Plates.Add(1, plate0);
 
@@ -25,7 +25,7 @@ internal sealed class PlateBeam : ConnectedBeam
         ModelTransformation = CreateTransformation(plate0, pl);
     }
 
-    internal PlateBeam(IEnumerable<SyneLin.Connections.Model.IPlate> plates, GALVENO.Geometry3D.IPolyLine3D pl)
+    internal PlateBeam(IEnumerable<SyneLin.Connections.Model.IPlate> plates, CI.Geometry3D.IPolyLine3D pl)
         : base(null)
     {
         int i = 0;
@@ -41,7 +41,7 @@ internal sealed class PlateBeam : ConnectedBeam
         ModelTransformation = CreateTransformation(plates.First(), pl);
     }
 
-    private static GALVENO.Geometry3D.IPolyLine3D CreateLine(SyneLin.Connections.Model.IPlate plate)
+    private static CI.Geometry3D.IPolyLine3D CreateLine(SyneLin.Connections.Model.IPlate plate)
     {
         Rect bb = GeomOperation.TransformToLCS(plate.Region.Outline, plate.LCS).GetBoundingRect();
 
@@ -79,7 +79,7 @@ internal sealed class PlateBeam : ConnectedBeam
     /// <param name="pl">Plate</param>
     /// <param name="polyLine">PolyLine</param>
     /// <returns>Matrix 4x4</returns>
-    private static GALVENO.Geometry3D.IMatrix44 CreateTransformation(SyneLin.Connections.Model.IPlate pl, GALVENO.Geometry3D.IPolyLine3D polyLine)
+    private static CI.Geometry3D.IMatrix44 CreateTransformation(SyneLin.Connections.Model.IPlate pl, CI.Geometry3D.IPolyLine3D polyLine)
     {
         // Local x follows the first segment; a zero-length segment has no direction.
         Vector3D l0 = GeomOperation.Subtract(polyLine[0].EndPoint, polyLine[0].StartPoint).Normalize;

@@ -9,6 +9,6 @@ namespace Singletons
     {
         public IList<SyneLin.Connections.Model.IPlate> Plates { get; set; }
 
-        public GALVENO.Geometry2D.IRegion2D Geometry { get; set; }
+        public CI.Geometry2D.IRegion2D Geometry { get; set; }
     }
 }

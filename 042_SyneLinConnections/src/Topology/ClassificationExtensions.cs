@@ -34,12 +34,12 @@ namespace SyneLin.Connections.Topology
         /// Same rounding as the WPF overload, applied to the CI.Geometry3D vector's lower-case x, y
         /// and z fields.
         /// </summary>
-        public static GALVENO.Geometry3D.Vector3D RoundVector(this GALVENO.Geometry3D.Vector3D vector, double tolerance = 1e-12)
+        public static CI.Geometry3D.Vector3D RoundVector(this CI.Geometry3D.Vector3D vector, double tolerance = 1e-12)
         {
             var (x, y, z) = (vector.x, vector.y, vector.z);
             (x, y, z) = (x, y, z).RoundComponentValues(tolerance);
 
-            return new GALVENO.Geometry3D.Vector3D(x, y, z);
+            return new CI.Geometry3D.Vector3D(x, y, z);
         }
 
         /// <summary>

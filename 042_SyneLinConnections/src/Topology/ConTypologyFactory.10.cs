@@ -20,13 +20,13 @@ namespace SyneLin.Connections.Topology
       string str3 = "Main beam joint topology: " + FormatHalfaxisVectors(this.MainBeam.JointTopology);
       string str4 = "Adjacent point A joint topology: " + FormatHalfaxisVectors(this.MainBeam.AdjacentPointATopology);
       string str5 = "Adjacent point B joint topology: " + FormatHalfaxisVectors(this.MainBeam.AdjacentPointBTopology);
-      GALVENO.Geometry3D.Vector3D normalVector = this.MainBeam3DAxis.NormalVector;
+      CI.Geometry3D.Vector3D normalVector = this.MainBeam3DAxis.NormalVector;
       // string.Format uses the current culture, so the decimal separator in these vector
       // components can differ between machines.
       string str6 = string.Format("Main beam normal vector: ({0},{1},{2})\n", (object) normalVector.X, (object) normalVector.Y, (object) normalVector.Z);
-      GALVENO.Geometry3D.Vector3D direction = this.MainBeam3DAxis.Direction;
+      CI.Geometry3D.Vector3D direction = this.MainBeam3DAxis.Direction;
       string str7 = string.Format("Main beam axis vector: ({0},{1},{2})\n", (object) direction.X, (object) direction.Y, (object) direction.Z);
-      GALVENO.Geometry3D.Vector3D startVector = this.MainBeam3DAxis.StartVector;
+      CI.Geometry3D.Vector3D startVector = this.MainBeam3DAxis.StartVector;
       string str8 = string.Format("Main beam to start vector: ({0},{1},{2})\n", (object) startVector.X, (object) startVector.Y, (object) startVector.Z);
       string classifiedBeams = "Classified beams:\n";
       // One entry per classified beam, printing the BIM id and then Item1, Item2 and Item3 in

@@ -49,9 +49,9 @@ namespace PrideZa.SMember.Services
                     state.AddOrUpdatePoint(modifiedElement, updater);
                 }
 
-                if (change.Directory.IsPathMatching(typeof(GALVENO.Geometry3D.Point3D)))
+                if (change.Directory.IsPathMatching(typeof(CI.Geometry3D.Point3D)))
                 {
-                    GALVENO.Geometry3D.IPoint3D modifiedPoint = GetChangedObject(state, change) as GALVENO.Geometry3D.IPoint3D;
+                    CI.Geometry3D.IPoint3D modifiedPoint = GetChangedObject(state, change) as CI.Geometry3D.IPoint3D;
 
                     // get the modified state of the point
                     // modify the point in the structure
@@ -134,7 +134,7 @@ namespace PrideZa.SMember.Services
                 return state.ConnModelInfo.ConModel.Elements1D.FindByPath(change.PathProvider);
             }
 
-            if (change.Directory.IsPathMatching(typeof(GALVENO.Geometry3D.Point3D)))
+            if (change.Directory.IsPathMatching(typeof(CI.Geometry3D.Point3D)))
             {
                 return state.ConnModelInfo.ConModel.Points.FindByPath(change.PathProvider);
             }

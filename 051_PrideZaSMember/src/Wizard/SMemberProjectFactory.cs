@@ -188,11 +188,11 @@ namespace PrideZa.SMember.Wizard
 					element.Segment = segment;
 					member1D.Geometry = polyLine;
 					member1D.Elements.Add(element);
-					GALVENO.Geometry3D.Vector3D direction = GeomOperation.Subtract(segment.EndPoint, segment.StartPoint);
-					GALVENO.Geometry3D.Vector3D axis = direction.Normalize;
+					CI.Geometry3D.Vector3D direction = GeomOperation.Subtract(segment.EndPoint, segment.StartPoint);
+					CI.Geometry3D.Vector3D axis = direction.Normalize;
 					// The member is a column when its axis is within about 27 degrees of global Z
 					// (cos 27° ≈ 0.89). Otherwise it is a beam.
-					if (Math.Abs(axis * new GALVENO.Geometry3D.Vector3D(0.0, 0.0, 1.0)) > 0.89)
+					if (Math.Abs(axis * new CI.Geometry3D.Vector3D(0.0, 0.0, 1.0)) > 0.89)
 					{
 						member1D.Member1DType = Member1DType.Column;
 					}

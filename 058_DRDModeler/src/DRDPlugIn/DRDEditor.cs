@@ -1246,7 +1246,7 @@ namespace DRDModeler.DRDPlugIn
       return polyline;
       }
 
-    GALVENO.Geometry2D.IRegion2D GetRegion (GeneralShapeData data)
+    CI.Geometry2D.IRegion2D GetRegion (GeneralShapeData data)
       {
       var region = Geometry2DConvertor.Convert (data.Region);
       region.Outline.Close (); // the input polyline does not define the region - it must devide plane into 2 parts :) - so make a polygon 
@@ -1446,10 +1446,10 @@ namespace DRDModeler.DRDPlugIn
               // (int)(span / step) + 1 equal parts, so a 0.002 span with a 0.001 step gets 3
               // points. Segments with zero X span add nothing.
               var tmpNumber = GALVENO.Extension.IsEqual (item.EndPoint.Y, point.Y) ? 1 : (int)(tmpDist2 / tmpDist) + 1;
-              var tmpVector = (Vector)GALVENO.GiCL2D.Funcs2D.UnitVector (point, item.EndPoint);
+              var tmpVector = (Vector)CI.GiCL2D.Funcs2D.UnitVector (point, item.EndPoint);
               for (int i = 1; i <= tmpNumber; i++)
                 {
-                densityPoints.Add (point + i * GALVENO.GiCL2D.Funcs2D.Distance (item.EndPoint, point) / tmpNumber * tmpVector);
+                densityPoints.Add (point + i * CI.GiCL2D.Funcs2D.Distance (item.EndPoint, point) / tmpNumber * tmpVector);
                 }
               }
             point = item.EndPoint;

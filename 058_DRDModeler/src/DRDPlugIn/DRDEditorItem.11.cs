@@ -350,7 +350,7 @@ namespace DRDModeler.DRDPlugIn
                 drdData.Height = 0.5;
                 drdData.HaunchType = DappedEndHaunchType.None;
                 drdData.Haunch = 0.0;
-                drdData.Offset = new GALVENO.Geometry3D.Vector3D();
+                drdData.Offset = new CI.Geometry3D.Vector3D();
 
                 // The first wall, diaphragm or 1D member in the model becomes the host of the
                 // dapped end.
@@ -478,8 +478,8 @@ namespace DRDModeler.DRDPlugIn
                             if (poly2D != null && (poly2D.Segments.Count > 0))
                             {
                                 //outer polyline direction is countrelockwise
-                                ISegment2D upperSegment = upperEdge ? poly2D.Segments.LastOrDefault(s => ((GALVENO.Geometry2D.Circle2Arc2P)s).Counterclockwise) : //outer
-                                    poly2D.Segments.LastOrDefault(s => ((GALVENO.Geometry2D.Circle2Arc2P)s).Clockwise);                 //inner
+                                ISegment2D upperSegment = upperEdge ? poly2D.Segments.LastOrDefault(s => ((CI.Geometry2D.Circle2Arc2P)s).Counterclockwise) : //outer
+                                    poly2D.Segments.LastOrDefault(s => ((CI.Geometry2D.Circle2Arc2P)s).Clockwise);                 //inner
                                 if (upperSegment != null)
                                 {
                                     int segIndex = poly2D.Segments.IndexOf(upperSegment);
@@ -578,8 +578,8 @@ namespace DRDModeler.DRDPlugIn
                             if (poly2D != null && (poly2D.Segments.Count > 0))
                             {
                                 //outer polyline direction is countrelockwise
-                                ISegment2D upperSegment = upperEdge ? poly2D.Segments.LastOrDefault(s => ((GALVENO.Geometry2D.Circle2Arc2P)s).Counterclockwise) : //outer
-                                    poly2D.Segments.LastOrDefault(s => ((GALVENO.Geometry2D.Circle2Arc2P)s).Clockwise);                 //inner
+                                ISegment2D upperSegment = upperEdge ? poly2D.Segments.LastOrDefault(s => ((CI.Geometry2D.Circle2Arc2P)s).Counterclockwise) : //outer
+                                    poly2D.Segments.LastOrDefault(s => ((CI.Geometry2D.Circle2Arc2P)s).Clockwise);                 //inner
                                 if (upperSegment != null)
                                 {
                                     int segIndex = poly2D.Segments.IndexOf(upperSegment);

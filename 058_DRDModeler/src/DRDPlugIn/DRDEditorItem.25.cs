@@ -440,7 +440,7 @@ namespace DRDModeler.DRDPlugIn
                 reinfName = DataWs.Reinforcements.Values.Any(r => r.Bars.Contains(reinforcement)) ? DataWs.Reinforcements.Values.FirstOrDefault(r => r.Bars.Contains(reinforcement)).Name : reinforcement.Name;
                 // A position that cannot be located on the polyline becomes NaN. That makes the
                 // position line drop out of the tooltip below.
-                if (!GALVENO.Geometry2D.GeomTools2D.GetPointOnPolyLine(reinforcement.Geometry, positionOnReinf, ref pointOnReinf))
+                if (!CI.Geometry2D.GeomTools2D.GetPointOnPolyLine(reinforcement.Geometry, positionOnReinf, ref pointOnReinf))
                     pointOnReinf = new System.Windows.Point(double.NaN, double.NaN);
             }
             AddLabelExtremeToScene(matrix, scene, reinfName, pointOnReinf, valueStr, tooltip, headerTooltip, color, textHeight);
@@ -455,7 +455,7 @@ namespace DRDModeler.DRDPlugIn
                 // Same as for bars: the name of the reinforcement group listing this tendon,
                 // otherwise the tendon's own name.
                 reinfName = DataWs.Reinforcements.Values.Any(r => r.Tendons.Contains(tendon)) ? DataWs.Reinforcements.Values.FirstOrDefault(r => r.Tendons.Contains(tendon)).Name : tendon.Name;
-                if (!GALVENO.Geometry2D.GeomTools2D.GetPointOnPolyLine(tendon.Geometry, positionOnReinf, ref pointOnReinf))
+                if (!CI.Geometry2D.GeomTools2D.GetPointOnPolyLine(tendon.Geometry, positionOnReinf, ref pointOnReinf))
                     pointOnReinf = new System.Windows.Point(double.NaN, double.NaN);
             }
             AddLabelExtremeToScene(matrix, scene, reinfName, pointOnReinf, valueStr, tooltip, headerTooltip, color, textHeight);

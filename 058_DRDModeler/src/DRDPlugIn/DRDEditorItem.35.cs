@@ -217,8 +217,8 @@ namespace DRDModeler.DRDPlugIn
                 {
                     parts.Add(item16.Geometry);
                 }
-                Dictionary<int, Point> nodesMap = dRDResultSLS.AnalysisModel.MapedNodes.ToDictionary((KeyValuePair<int, GALVENO.Geometry3D.IPoint3D> it) => it.Key, (KeyValuePair<int, GALVENO.Geometry3D.IPoint3D> it) => new Point(it.Value.X, it.Value.Y));
-                Dictionary<int, Point> vertexesMap = dRDResultSLS.AnalysisModel.Vertices.ToDictionary((IVertex it) => it.ID, (IVertex it) => new Point(((GALVENO.Geometry3D.IPoint3D)it).X, ((GALVENO.Geometry3D.IPoint3D)it).Y));
+                Dictionary<int, Point> nodesMap = dRDResultSLS.AnalysisModel.MapedNodes.ToDictionary((KeyValuePair<int, CI.Geometry3D.IPoint3D> it) => it.Key, (KeyValuePair<int, CI.Geometry3D.IPoint3D> it) => new Point(it.Value.X, it.Value.Y));
+                Dictionary<int, Point> vertexesMap = dRDResultSLS.AnalysisModel.Vertices.ToDictionary((IVertex it) => it.ID, (IVertex it) => new Point(((CI.Geometry3D.IPoint3D)it).X, ((CI.Geometry3D.IPoint3D)it).Y));
                 double maximumDistance = dRDResultSLS.AnalysisModel.MeshSetupData.ElementSize;
                 // Merges all wall outlines into one region. Its concave corners are where corner
                 // crack directions are computed.

@@ -564,12 +564,12 @@ namespace DRDModeler.DRDPlugIn
                         System.Windows.Point pt = new System.Windows.Point(ptX.Value, ptY.Value);
                         foreach (SyneLin.DRDesign.IOpeningParam opening in openingsOfGroup)
                         {
-                            GALVENO.Geometry2D.IPolyLine2D polyline = SyneLin.DRDesign.Member2DHelper.GetOpeningPolyline(DRDesignModel2D, opening);
+                            CI.Geometry2D.IPolyLine2D polyline = SyneLin.DRDesign.Member2DHelper.GetOpeningPolyline(DRDesignModel2D, opening);
 
                             int segIndex = 0;
                             // The point must lie within 0.01 of an outline segment to select the
                             // opening.
-                            if (polyline != null && GALVENO.Geometry2D.GeomTools2D.IsPointOnPolyline(polyline, pt, ref segIndex, 0.01))
+                            if (polyline != null && CI.Geometry2D.GeomTools2D.IsPointOnPolyline(polyline, pt, ref segIndex, 0.01))
                                 return new SyneLin.WsLib.IntParam() { Value = opening.OperationId };
                         }
                     }

@@ -136,15 +136,15 @@ namespace DRDModeler.DRDPlugIn
 					GraphDataCmdProp gdc = libData.ReadObject<GraphDataCmdProp>((int)myID.softeningPoints);
 					if (gdc != null && gdc.Polyline != null)
 					{
-						GALVENO.Geometry2D.IPolyLine2D poly = SyneLin.GeometricItems.Geometry2DConvertor.Convert(gdc.Polyline);
-						GALVENO.Geometry2D.PolyLine2D pl2D = new GALVENO.Geometry2D.PolyLine2D()
+						CI.Geometry2D.IPolyLine2D poly = SyneLin.GeometricItems.Geometry2DConvertor.Convert(gdc.Polyline);
+						CI.Geometry2D.PolyLine2D pl2D = new CI.Geometry2D.PolyLine2D()
 						{
 							StartPoint = new System.Windows.Point(poly.StartPoint.X, GALVENO.Extension.IsZero(poly.StartPoint.Y, 0.000001) ? 0 : 1 / poly.StartPoint.Y)
 						};
 
-						foreach (GALVENO.Geometry2D.ISegment2D seg in poly.Segments)
+						foreach (CI.Geometry2D.ISegment2D seg in poly.Segments)
 						{
-							pl2D.Segments.Add(new GALVENO.Geometry2D.LineSegment2D(new System.Windows.Point(seg.EndPoint.X, GALVENO.Extension.IsZero(seg.EndPoint.Y, 0.000001) ? 0 : 1 / seg.EndPoint.Y)));
+							pl2D.Segments.Add(new CI.Geometry2D.LineSegment2D(new System.Windows.Point(seg.EndPoint.X, GALVENO.Extension.IsZero(seg.EndPoint.Y, 0.000001) ? 0 : 1 / seg.EndPoint.Y)));
 						}
 						gdc = new GraphDataCmdProp()
 						{

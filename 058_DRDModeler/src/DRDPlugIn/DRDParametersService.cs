@@ -403,13 +403,13 @@ namespace DRDModeler.DRDPlugIn
                     // stored in its string form, which is the form SaveParams writes for diagrams.
                     string polylineString = PolylineHelper.PolylineToString(
                         Geometry2DConvertor.Convert(
-                            new GALVENO.Geometry2D.PolyLine2D()
+                            new CI.Geometry2D.PolyLine2D()
                             {
                                 StartPoint = new System.Windows.Point(-1, -1),
                                 Segments =
                         {
-                            new GALVENO.Geometry2D.LineSegment2D(new System.Windows.Point(0d, 0d)),
-                            new GALVENO.Geometry2D.LineSegment2D(new System.Windows.Point(1d, 1d))
+                            new CI.Geometry2D.LineSegment2D(new System.Windows.Point(0d, 0d)),
+                            new CI.Geometry2D.LineSegment2D(new System.Windows.Point(1d, 1d))
                         }
                             })
                         );

@@ -10,9 +10,9 @@ using GALVENO.StructModel.Load;
 using SRN = GALVENO.Results.StdResultsNames;
 using GALVENO.DataModel;
 using AnalysisModel;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using GALVENO.Common;
-using GALVENO.Geometry3D;
+using CI.Geometry3D;
 using StructuralModelTools;
 
 

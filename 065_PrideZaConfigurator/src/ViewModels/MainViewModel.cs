@@ -94,7 +94,7 @@ namespace PrideZa.Configurator.ViewModels
                    // Indexes are built here, before the wizard reads the model through them.
                    structModel.StructModelIndexes.CreateAllIndexes();
 
-                   structModel.GeomItemFactory = new GALVENO.Geometry3D.GeomItemFactory3D(storage);
+                   structModel.GeomItemFactory = new CI.Geometry3D.GeomItemFactory3D(storage);
                    structModel.LoadingFactory = new LoadingItemFactoryEC(storage);
                    structModel.StructureItemFactory = new StructureItemFactory(storage);
 

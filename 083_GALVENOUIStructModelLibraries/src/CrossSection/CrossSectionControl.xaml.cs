@@ -2,7 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 
 using GALVENO.DataModel;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using GALVENO.UI.StructModel.Libraries.CrossSection;
 using GALVENO.StructModel.Libraries.CrossSection;
 

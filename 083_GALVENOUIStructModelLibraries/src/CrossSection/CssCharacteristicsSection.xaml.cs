@@ -3,7 +3,7 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 
 using GALVENO.DataModel;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using GALVENO.UI.StructModel.Libraries.CrossSection;
 using GALVENO.StructModel.Libraries.CrossSection;
 

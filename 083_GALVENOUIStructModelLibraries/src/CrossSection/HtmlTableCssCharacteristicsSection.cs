@@ -9,8 +9,8 @@ namespace GALVENO.UI.StructModel.Libraries.CrossSection
     /// </summary>
     public class HtmlTableCssCharacteristicsSection
     {
-        private GALVENO.Geometry2D.ICssCharacteristics characteristic;
-        public HtmlTableCssCharacteristicsSection(GALVENO.Geometry2D.ICssCharacteristics characteristic)
+        private CI.Geometry2D.ICssCharacteristics characteristic;
+        public HtmlTableCssCharacteristicsSection(CI.Geometry2D.ICssCharacteristics characteristic)
         {
             this.characteristic = characteristic;
         }
@@ -33,7 +33,7 @@ namespace GALVENO.UI.StructModel.Libraries.CrossSection
                     new TableColumnDefinition("Rgy", GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs.WriteSubscriptValue("i",  "z"), new PLConverter())
             };
             // The table always has exactly one row, the wrapped characteristic.
-            SimpleTable table = new SimpleTable(new List<GALVENO.Geometry2D.ICssCharacteristics>() { characteristic }, columnDefinitions);
+            SimpleTable table = new SimpleTable(new List<CI.Geometry2D.ICssCharacteristics>() { characteristic }, columnDefinitions);
             
             return table;
         }

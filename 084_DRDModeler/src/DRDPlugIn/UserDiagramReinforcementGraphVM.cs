@@ -166,7 +166,7 @@ namespace DRDModeler.DRDPlugIn
             return loop;
         }
 
-		GALVENO.Geometry2D.IPolyLine2D GetPolyLine(UserDiagramReinforcementData data)
+		CI.Geometry2D.IPolyLine2D GetPolyLine(UserDiagramReinforcementData data)
 		{
 			return XcolishDrwHelper.ConvertPolylineToPolyLine2D(data.UserDiagramReinforcement);
 		}

@@ -40,12 +40,12 @@ namespace GALVENO.Services.Steel.ServiceOne.Calculations.Common
 
         // Added only after both Process calls, so every restraint on this beam is shifted by the
         // total length of the beams before it.
-        offset += GALVENO.Geometry3D.GeomOperation.GetLength(item.Member1D.Geometry);
+        offset += CI.Geometry3D.GeomOperation.GetLength(item.Member1D.Geometry);
       }
       // Takes the last beam's length back off, so the offset is where the last beam starts.
       // Example: fork 1.0, beams 4.0 and 3.0, end fork 2.0 gives offsets -1, 3, 6. After this step
       // the offset is 3, so the end is 3 + 2 = 5. Last() throws if BeamsInkk is empty.
-      offset -= GALVENO.Geometry3D.GeomOperation.GetLength(bucklingLTB.BeamsInkk.Last().Member1D.Geometry);
+      offset -= CI.Geometry3D.GeomOperation.GetLength(bucklingLTB.BeamsInkk.Last().Member1D.Geometry);
       ltbUp.Add(offset + bucklingLTB.EndPosForkk);
       ltbDown.Add(offset + bucklingLTB.EndPosForkk);
       ltbUpperSide = ltbUp.OrderBy(pos => pos).ToList();
@@ -139,7 +139,7 @@ namespace GALVENO.Services.Steel.ServiceOne.Calculations.Common
           // keeps the step below from being zero or negative, which would make the loop endless.
           if (pt.RestraintType == StructModel.Structure.LTBRestraintType.Continous && pt.RepeatN > 1 && pt.Distance > 1e-05)
           {
-            double l = GALVENO.Geometry3D.GeomOperation.GetLength(pt.Point.PolyLine);
+            double l = CI.Geometry3D.GeomOperation.GetLength(pt.Point.PolyLine);
             double start = pt.Point.AbsolutePositionFromStart;
             double end = l;
             // Distributed restraints repeat up to the polyline length. Otherwise they repeat
@@ -175,7 +175,7 @@ namespace GALVENO.Services.Steel.ServiceOne.Calculations.Common
         {
           if (pt.RestraintType == StructModel.Structure.LTBRestraintType.Continous && pt.RepeatN > 1 && pt.Distance > 1e-05)
           {
-            double l = GALVENO.Geometry3D.GeomOperation.GetLength(pt.Point.PolyLine);
+            double l = CI.Geometry3D.GeomOperation.GetLength(pt.Point.PolyLine);
             double start = pt.Point.AbsolutePositionFromStart;
             double end = l;
             if (pt.IsDistributed)
@@ -204,7 +204,7 @@ namespace GALVENO.Services.Steel.ServiceOne.Calculations.Common
         {
           if (pt.RestraintType == StructModel.Structure.LTBRestraintType.Continous && pt.RepeatN > 1 && pt.Distance > 1e-05)
           {
-            double l = GALVENO.Geometry3D.GeomOperation.GetLength(pt.Point.PolyLine);
+            double l = CI.Geometry3D.GeomOperation.GetLength(pt.Point.PolyLine);
             double start = pt.Point.AbsolutePositionFromStart;
             double end = l;
             if (pt.IsDistributed)
@@ -232,7 +232,7 @@ namespace GALVENO.Services.Steel.ServiceOne.Calculations.Common
         {
           if (pt.RestraintType == StructModel.Structure.LTBRestraintType.Continous && pt.RepeatN > 1 && pt.Distance > 1e-05)
           {
-            double l = GALVENO.Geometry3D.GeomOperation.GetLength(pt.Point.PolyLine);
+            double l = CI.Geometry3D.GeomOperation.GetLength(pt.Point.PolyLine);
             double start = pt.Point.AbsolutePositionFromStart;
             double end = l;
             if (pt.IsDistributed)

@@ -6,7 +6,7 @@ using GALVENO.Analysis.General;
 using GALVENO.Common.UnitConverters;
 using GALVENO.DataModel;
 using GALVENO.Extension;
-using GALVENO.Geometry3D;
+using CI.Geometry3D;
 using GALVENO.Infrastructure.StrCmdDataGet;
 using GALVENO.K2Solver.Result;
 using GALVENO.Member;

@@ -12,7 +12,7 @@ using GALVENO.StructModel.Materials;
 using GALVENO.StructModel.Materials.IsoCodes;
 using GALVENO.CalculationSetup;
 
-using GALVENO.Geometry3D;
+using CI.Geometry3D;
 using GALVENO.ServicesBase;
 
 using GALVENO.Analysis;

@@ -60,7 +60,7 @@ namespace AnalysisModelCreator
 						if (originSegment.PointAtRelative(pPos.RelPos, out pPoint))
 						{
 							// create node corresponding to points shared with other segment/joint
-							GALVENO.Geometry3D.Point3D vectPoint = pPoint as GALVENO.Geometry3D.Point3D;
+							CI.Geometry3D.Point3D vectPoint = pPoint as CI.Geometry3D.Point3D;
 							AnalysisModel.Node n = CreateNode(vectPoint);
 							nodeList.Add(n);
 							// Dictionary.Add throws if a node with equal geometry under
@@ -100,7 +100,7 @@ namespace AnalysisModelCreator
 						if (originSegment.PointAtRelative(pPos, out pPoint))
 						{
 							// create node corresponding to points shared with other segment/joint
-							GALVENO.Geometry3D.Point3D vectPoint = pPoint as GALVENO.Geometry3D.Point3D;
+							CI.Geometry3D.Point3D vectPoint = pPoint as CI.Geometry3D.Point3D;
 							AnalysisModel.Node n = CreateNode(vectPoint);
 							nodeList.Add(n);
 						}
@@ -322,7 +322,7 @@ namespace AnalysisModelCreator
 			}
 		}
 
-		private IDictionary<ISegment3D, IList<double>> BuildSegmentPositions(GALVENO.Geometry3D.IPolyLine3D polyLine)
+		private IDictionary<ISegment3D, IList<double>> BuildSegmentPositions(CI.Geometry3D.IPolyLine3D polyLine)
 		{
 			IDictionary<ISegment3D, IList<double>> memberRelativePositions = new Dictionary<ISegment3D, IList<double>>(new GeomEqualityComparer());
 

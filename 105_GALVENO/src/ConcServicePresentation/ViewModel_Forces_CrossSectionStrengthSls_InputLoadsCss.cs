@@ -10,7 +10,7 @@ namespace GALVENO.ConcServicePresentation
   using GALVENO.Concrete.SingleCheckProject;
   using System.Windows;
   using GALVENO.Concrete.ServicePoint;
-  using GALVENO.Math;
+  using CI.Math;
   using System;
   using GALVENO.ProjectData;
   using GALVENO.DataModel;

@@ -12,7 +12,7 @@ namespace GALVENO.ConcServicePresentation
 	using GALVENO.Concrete.ServicePoint.AddData;
 	using GALVENO.Concrete.SingleCheckProject;
 	using GALVENO.ConcServicePresentation.Presenters.ProjectDataPresentation;
-	using GALVENO.Geometry2D;
+	using CI.Geometry2D;
 	using GALVENO.Services.Setup;
 	using GALVENO.UI.Common;
 	using GALVENO.UI.Concrete.ServicePoint.Properties;

@@ -92,8 +92,8 @@ namespace PrideZa.Store.States
 				containerType = typeof(IConnectionPoint);
 			else if (typeof(ISubStructure).IsAssignableFrom(item.Type))
 				containerType = typeof(ISubStructure);
-			else if (typeof(GALVENO.Geometry3D.IPoint3D).IsAssignableFrom(item.Type))
-				containerType = typeof(GALVENO.Geometry3D.IPoint3D);
+			else if (typeof(CI.Geometry3D.IPoint3D).IsAssignableFrom(item.Type))
+				containerType = typeof(CI.Geometry3D.IPoint3D);
 			else if (typeof(IMember1D).IsAssignableFrom(item.Type))
 				containerType = typeof(IMember1D);
 			else if (typeof(IDesignMember).IsAssignableFrom(item.Type))

@@ -7,7 +7,7 @@ namespace GALVENO.PrestressUI
   using GALVENO.Common;
   using GALVENO.Common.Extensions;
   using GALVENO.ConcreteSolution;
-  using GALVENO.Geometry;
+  using CI.Geometry;
   using GALVENO.PrestressCalculations;
   using GALVENO.ServicesPresentTypes;
   using GALVENO.PresenterSetup.ViewModel;

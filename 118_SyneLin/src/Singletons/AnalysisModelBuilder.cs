@@ -295,10 +295,10 @@ namespace Singletons
                 {
                     // If no copied node has that Id, a standalone copy of the point is kept, so
                     // the coordinate system never points back into the master model.
-                    newCord2R.Point = (cord2r.Point as GALVENO.Geometry3D.Point3D).Clone() as IPoint3D;
+                    newCord2R.Point = (cord2r.Point as CI.Geometry3D.Point3D).Clone() as IPoint3D;
                 }
-                newCord2R.AxisZ = (cord2r.AxisZ as GALVENO.Geometry3D.Point3D).Clone() as IPoint3D;
-                newCord2R.AxisX = (cord2r.AxisX as GALVENO.Geometry3D.Point3D).Clone() as IPoint3D;
+                newCord2R.AxisZ = (cord2r.AxisZ as CI.Geometry3D.Point3D).Clone() as IPoint3D;
+                newCord2R.AxisX = (cord2r.AxisX as CI.Geometry3D.Point3D).Clone() as IPoint3D;
 
                 analysisModel.Cords2R.Add(newCord2R);
             }

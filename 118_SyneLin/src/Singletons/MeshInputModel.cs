@@ -13,8 +13,8 @@ namespace Singletons
 		/// </summary>
 		public MeshInputModel() { }
 
-		IList<GALVENO.Geometry3D.IPoint3D> nodes;
-		internal IList<GALVENO.Geometry3D.IPoint3D> Nodes
+		IList<CI.Geometry3D.IPoint3D> nodes;
+		internal IList<CI.Geometry3D.IPoint3D> Nodes
 		{
 			get { return this.nodes; }
 			set { this.nodes = value; }

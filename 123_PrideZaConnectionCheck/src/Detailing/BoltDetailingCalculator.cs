@@ -316,7 +316,7 @@ namespace PrideZa.ConnectionCheck.Detailing
             // connector's radial offset from the grid origin.
             if (plate.Geometry.Outline.Segments.All(s => s.SegmentType == SegmentType.Arc))
             {
-                GALVENO.Geometry3D.ISegment3D existingSegment = plate.Geometry.Outline.Segments.FirstOrDefault();
+                CI.Geometry3D.ISegment3D existingSegment = plate.Geometry.Outline.Segments.FirstOrDefault();
                 var circleCenter = new Point3D { X = existingSegment.StartPoint.X, Y = existingSegment.StartPoint.Y };
                 var connectorPoint = new Point3D { X = existingSegment.EndPoint.X, Y = existingSegment.EndPoint.Y };
 
@@ -333,7 +333,7 @@ namespace PrideZa.ConnectionCheck.Detailing
                 distance = double.MaxValue;
                 double point2LineDistance = 0;
 
-                foreach (GALVENO.Geometry3D.ISegment3D s in plate.Geometry.Outline.Segments)
+                foreach (CI.Geometry3D.ISegment3D s in plate.Geometry.Outline.Segments)
                 {
                     double temp = double.MaxValue;
 

@@ -166,8 +166,8 @@ namespace ConModeler.ConnectionPlugIn
                         // The product of the in-plane shear with the bolt X axis gives the
                         // direction used across the shear. The edge is searched in both senses
                         // along it, and the nearer one is kept.
-                        Vector3D otoce = new GALVENO.Geometry3D.Vector3D(0, shear[1], shear[2]);
-                        Vector3D otocDP = new GALVENO.Geometry3D.Vector3D(1, 0, 0);
+                        Vector3D otoce = new CI.Geometry3D.Vector3D(0, shear[1], shear[2]);
+                        Vector3D otocDP = new CI.Geometry3D.Vector3D(1, 0, 0);
 
                         Vector3D vyslednica = otoce * otocDP;
                         IMatrix44 shrL3D = CheckBoltHelper.BoltShearSystem(new double[] { vyslednica.DirectionX, vyslednica.DirectionY, vyslednica.DirectionZ }, boltLCS[boltId]);
@@ -299,8 +299,8 @@ namespace ConModeler.ConnectionPlugIn
                             continue;
                         }
 
-                        Vector3D otoce = new GALVENO.Geometry3D.Vector3D(0, shearVal[1], shearVal[2]);
-                        Vector3D otocDP = new GALVENO.Geometry3D.Vector3D(1, 0, 0);
+                        Vector3D otoce = new CI.Geometry3D.Vector3D(0, shearVal[1], shearVal[2]);
+                        Vector3D otocDP = new CI.Geometry3D.Vector3D(1, 0, 0);
 
                         Vector3D vyslednica = otoce * otocDP;
                         IMatrix44 shrL3D = CheckBoltHelper.BoltShearSystem(new double[] { vyslednica.DirectionX, vyslednica.DirectionY, vyslednica.DirectionZ }, boltLCS[boltId]);
@@ -426,12 +426,12 @@ namespace ConModeler.ConnectionPlugIn
         /// </summary>
         public static IMatrix44 BoltShearSystem(double[] vec, IMatrix44 bushLCS)
         {
-            Vector3D shearVec = new GALVENO.Geometry3D.Vector3D(0, vec[1], vec[2]);
-            Vector3D shearVecInUnitBushPlane = new GALVENO.Geometry3D.Vector3D(0, shearVec.DirectionY, shearVec.DirectionZ);
+            Vector3D shearVec = new CI.Geometry3D.Vector3D(0, vec[1], vec[2]);
+            Vector3D shearVecInUnitBushPlane = new CI.Geometry3D.Vector3D(0, shearVec.DirectionY, shearVec.DirectionZ);
             Vector3D bushAxis = bushLCS.TransformToGCS(shearVecInUnitBushPlane.Normalize);
             Vector3D bushPlainNormal = bushLCS.AxisX * bushAxis;
 
-            return new GALVENO.Geometry3D.Matrix44(bushLCS.Origin, bushAxis, bushPlainNormal);
+            return new CI.Geometry3D.Matrix44(bushLCS.Origin, bushAxis, bushPlainNormal);
         }
         /// <summary>
         /// Locations of every bolt, from any grid, that passes through actualPlate. Plates are

@@ -552,7 +552,7 @@ namespace ConModeler.ConnectionPlugIn
 					{
 						int partBoltUniqueId = bolt.UniqueId;
 						System.Windows.Point position = bolt.PositionInGrid;
-                        GALVENO.Geometry3D.Point3D pointLCS = new GALVENO.Geometry3D.Point3D(position.X, position.Y, 0);
+                        CI.Geometry3D.Point3D pointLCS = new CI.Geometry3D.Point3D(position.X, position.Y, 0);
 						IPoint3D boltLocationGCS = grid.LCS.TransformToGCS(pointLCS);
 						boltlocations.Add(partBoltUniqueId, boltLocationGCS);
 					}

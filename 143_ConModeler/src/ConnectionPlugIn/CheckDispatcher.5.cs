@@ -444,7 +444,7 @@ namespace ConModeler.ConnectionPlugIn
 
             // With a total near zero there is no centre, so the lcs origin is returned instead of
             // dividing.
-            if (!GALVENO.GiCL2D.Extension.IsEqual(sumF, 0, 0.000001))
+            if (!CI.GiCL2D.Extension.IsEqual(sumF, 0, 0.000001))
             {
                 pos.X /= sumF;
                 pos.Y /= sumF;
@@ -492,7 +492,7 @@ namespace ConModeler.ConnectionPlugIn
                 }
             }
 
-            if (!GALVENO.GiCL2D.Extension.IsEqual(sumF, 0, 0.000001))
+            if (!CI.GiCL2D.Extension.IsEqual(sumF, 0, 0.000001))
             {
                 pos.X /= sumF;
                 pos.Y /= sumF;
@@ -538,7 +538,7 @@ namespace ConModeler.ConnectionPlugIn
                 }
             }
 
-            if (!GALVENO.GiCL2D.Extension.IsEqual(sumF, 0, 0.000001))
+            if (!CI.GiCL2D.Extension.IsEqual(sumF, 0, 0.000001))
             {
                 pos.X /= sumF;
                 pos.Y /= sumF;
@@ -715,8 +715,8 @@ namespace ConModeler.ConnectionPlugIn
 
             // The outline and LCS are copied so that offsetting does not change the plate
             // geometry.
-            var lcsIn = GALVENO.Geometry3D.GeomOperation.Clone(basePlate.OriginalGeometry.Outline); // original outline
-            var lcsOrigin = new GALVENO.Geometry3D.Matrix44(basePlate.LCS as GALVENO.Geometry3D.Matrix44);
+            var lcsIn = CI.Geometry3D.GeomOperation.Clone(basePlate.OriginalGeometry.Outline); // original outline
+            var lcsOrigin = new CI.Geometry3D.Matrix44(basePlate.LCS as CI.Geometry3D.Matrix44);
 
             var ring = (basePlate.Parameters as IBasePlateParam);
             if (ring != null && ring.PlateSizeMethod == PlateSizeMethodTypes.RingPlate)

@@ -58,7 +58,7 @@ namespace ConModeler.ConnectionPlugIn
                 // factor is where sigmaMin falls between sigma0 (at 0) and sigma1 (at 1). For
                 // example, sigma0 = 10, sigma1 = 2 and sigmaMin = 6 put the crossing halfway along
                 // the edge.
-                double factor = GALVENO.Mathematics.Tools.Interpolate(sigma0, 0, sigma1, 1, sigmaMin, false);
+                double factor = CI.Mathematics.Tools.Interpolate(sigma0, 0, sigma1, 1, sigmaMin, false);
 
                 Vector vector = (p1 - p0) * factor;
                 Point p = p0 + vector;
@@ -72,7 +72,7 @@ namespace ConModeler.ConnectionPlugIn
             {
                 // Here the edge enters the zone, so the crossing point comes first and p1 follows.
                 // The duplicate test is on the crossing point, not on p0.
-                double factor = GALVENO.Mathematics.Tools.Interpolate(sigma0, 0, sigma1, 1, sigmaMin, false);
+                double factor = CI.Mathematics.Tools.Interpolate(sigma0, 0, sigma1, 1, sigmaMin, false);
 
                 Vector vector = (p1 - p0) * factor;
                 Point p = p0 + vector;

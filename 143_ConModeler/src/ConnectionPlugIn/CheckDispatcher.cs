@@ -371,16 +371,16 @@ namespace ConModeler.ConnectionPlugIn
 		/// Collects the first three force components of each bolt for one load case; bolts without
 		/// forces for that case are left out.
 		/// </summary>
-		public static IDictionary<int, GALVENO.Geometry3D.Vector3D> GetLoadBolts(Dictionary<int, BoltCheckResData> boltCheckDatas, int loadCaseId)
+		public static IDictionary<int, CI.Geometry3D.Vector3D> GetLoadBolts(Dictionary<int, BoltCheckResData> boltCheckDatas, int loadCaseId)
 		{
-			IDictionary<int, GALVENO.Geometry3D.Vector3D> boltLoad = new Dictionary<int, GALVENO.Geometry3D.Vector3D>();
+			IDictionary<int, CI.Geometry3D.Vector3D> boltLoad = new Dictionary<int, CI.Geometry3D.Vector3D>();
 			foreach (var boltCheckData in boltCheckDatas)
 			{
 				float[] forces;
 				// Results without stored forces are skipped instead of failing.
 				if (boltCheckData.Value.ForcesAllLoadCases != null && boltCheckData.Value.ForcesAllLoadCases.TryGetValue(loadCaseId, out forces))
 				{
-					var forceVector = new GALVENO.Geometry3D.Vector3D(forces[0], forces[1], forces[2]);
+					var forceVector = new CI.Geometry3D.Vector3D(forces[0], forces[1], forces[2]);
 					boltLoad.Add(boltCheckData.Key, forceVector);
 				}
 			}
@@ -388,16 +388,16 @@ namespace ConModeler.ConnectionPlugIn
 			return boltLoad;
 		}
 		
-		public static IDictionary<int, GALVENO.Geometry3D.Vector3D> GetLoadBolts(Dictionary<int, BoltCheckResDataTimber> boltCheckDatas, int loadCaseId)
+		public static IDictionary<int, CI.Geometry3D.Vector3D> GetLoadBolts(Dictionary<int, BoltCheckResDataTimber> boltCheckDatas, int loadCaseId)
 		{
-			IDictionary<int, GALVENO.Geometry3D.Vector3D> boltLoad = new Dictionary<int, GALVENO.Geometry3D.Vector3D>();
+			IDictionary<int, CI.Geometry3D.Vector3D> boltLoad = new Dictionary<int, CI.Geometry3D.Vector3D>();
 			foreach (var boltCheckData in boltCheckDatas)
 			{
 				float[] forces;
 				// This overload reads ForcesAllLoadCases without a null check.
 				if (boltCheckData.Value.ForcesAllLoadCases.TryGetValue(loadCaseId, out forces))
 				{
-					var forceVector = new GALVENO.Geometry3D.Vector3D(forces[0], forces[1], forces[2]);
+					var forceVector = new CI.Geometry3D.Vector3D(forces[0], forces[1], forces[2]);
 					boltLoad.Add(boltCheckData.Key, forceVector);
 				}
 			}
@@ -741,10 +741,10 @@ namespace ConModeler.ConnectionPlugIn
 							Point pp = anchor.PositionInGrid;
 							// The anchor position in the grid is taken in the grid plane with zero
 							// depth before transforming to global coordinates.
-							GALVENO.Geometry3D.Point3D position = new GALVENO.Geometry3D.Point3D(pp.X, pp.Y, 0f);
+							CI.Geometry3D.Point3D position = new CI.Geometry3D.Point3D(pp.X, pp.Y, 0f);
 
-							GALVENO.Geometry3D.IPoint3D positionGcs = anchoringGrid.LCS.TransformToGCS(position);
-							GALVENO.Geometry3D.IMatrix44 ss = BoltCBushSystem(anchor.UniqueId, analysisModel, positionGcs);
+							CI.Geometry3D.IPoint3D positionGcs = anchoringGrid.LCS.TransformToGCS(position);
+							CI.Geometry3D.IMatrix44 ss = BoltCBushSystem(anchor.UniqueId, analysisModel, positionGcs);
 
 							BoltCheckResData boltCheckData;
 							// Only anchors that already have a check result get the element axes.

@@ -1419,7 +1419,7 @@ namespace ConModeler.ConnectionPlugIn
 						{
 							IList<IPlate> list = ConModeler.ConnectionPlugIn.Service.Tools.ConnectionModelHelper.BasePlates(item.Value);
 							IDictionary<int, IList<IRegion2D>> dictionary2 = CheckDispatcher.GetContactStressBorder(solverK2Files, conItemFEM.AnalysisModel, item.Key.UniqueId, list, tolerance);
-							IDictionary<int, IList<GALVENO.GiCL2D.Path2D>> dictionary3 = new Dictionary<int, IList<GALVENO.GiCL2D.Path2D>>();
+							IDictionary<int, IList<CI.GiCL2D.Path2D>> dictionary3 = new Dictionary<int, IList<CI.GiCL2D.Path2D>>();
 							double sourceA1_ = 0.0;
 							// A1 is the total compressed area, with the contact paths collected in
 							// dictionary3.

@@ -334,7 +334,7 @@ namespace ConModeler.ConnectionPlugIn
             // filtered against.
             SelectOpCmdWithFilterSwitchProp mainConnectedEntity = data.ReadObject<SelectOpCmdWithFilterSwitchProp>((int)myID.Item1Entity);
             int currentOperationId = GetOperationID(data);
-            GALVENO.Geometry3D.Plane3D mainPlane = null;
+            CI.Geometry3D.Plane3D mainPlane = null;
 
             IPlate mainPlate = null;
             if (mainConnectedEntity.PartType == RequiredPartType.Plate)
@@ -809,7 +809,7 @@ namespace ConModeler.ConnectionPlugIn
             SelectOpCmdWithFilterSwitchProp mainConnectedEntity = libData.ReadObject<SelectOpCmdWithFilterSwitchProp>((int)myID.Item1Entity);
             StringBuilder connectedPlates = new StringBuilder();
             string mainPath = string.Empty;
-            GALVENO.Geometry3D.Plane3D mainPlane = null;
+            CI.Geometry3D.Plane3D mainPlane = null;
 
             if (mainConnectedEntity.PartType == RequiredPartType.Plate)
             {
@@ -1013,7 +1013,7 @@ namespace ConModeler.ConnectionPlugIn
         /// Sets the filter for one connected item and, for a member, fills in its composite id.
         /// Returns false only when the block data of a concrete-block item is invalid.
         /// </summary>
-        private bool DoConnectedItemValidation(LibItemData data, IConnectionEditorContext context, ValidateResult ret, int currentOperationId, GALVENO.Geometry3D.Plane3D mainPlane, IPlate mainPlate, SelectOpCmdWithFilterSwitchProp connectedEntity, int connectedEntityId, SelectOpCmdProp beamProp, SelectOpCmdProp beamPlateProp)
+        private bool DoConnectedItemValidation(LibItemData data, IConnectionEditorContext context, ValidateResult ret, int currentOperationId, CI.Geometry3D.Plane3D mainPlane, IPlate mainPlate, SelectOpCmdWithFilterSwitchProp connectedEntity, int connectedEntityId, SelectOpCmdProp beamProp, SelectOpCmdProp beamPlateProp)
         {
             if (connectedEntity.PartType == RequiredPartType.Beam)
             {
@@ -1083,7 +1083,7 @@ namespace ConModeler.ConnectionPlugIn
         /// they are written as the block instead.
         /// </summary>
         private static void WriteConnectedPltToSM(LibItemData libData, IConnectionEditorContext context, StringBuilder connectedPlates,
-           GALVENO.Geometry3D.Plane3D mainPlane,    SelectOpCmdWithFilterSwitchProp connectedEntity, int conEntityPropId)
+           CI.Geometry3D.Plane3D mainPlane,    SelectOpCmdWithFilterSwitchProp connectedEntity, int conEntityPropId)
         {
             if (connectedEntity.PartType == RequiredPartType.Beam)
             {

@@ -196,7 +196,7 @@ namespace ConModeler.ConnectionPlugIn
                 // An existing nonzero thickness is rounded up to the plate-thickness precision.
                 // Otherwise the fallback is 3/4 in = 19.05 mm or 15 mm, which is thicker than the
                 // non-cleanup default.
-                plateThickness = beamRawPlate != null && beamRawPlate.Thickness != 0 ? GALVENO.Mathematics.Rounding.Mround2(beamRawPlate.Thickness, pDSettings.PrecisionRoundingPltThickness, "up") : (steelRounding ? 0.75 * 25.4E-3 : 15E-3);
+                plateThickness = beamRawPlate != null && beamRawPlate.Thickness != 0 ? CI.Mathematics.Rounding.Mround2(beamRawPlate.Thickness, pDSettings.PrecisionRoundingPltThickness, "up") : (steelRounding ? 0.75 * 25.4E-3 : 15E-3);
                 if (beamRawPlate != null) beamRawPlate.Thickness = plateThickness;
             }
 

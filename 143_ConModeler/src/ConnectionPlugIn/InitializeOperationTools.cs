@@ -67,7 +67,7 @@ namespace ConModeler.ConnectionPlugIn
 				// Unit vector between the two beams' connection-direction points; for collinear
 				// beams it must lie along the pattern direction, otherwise parallel but offset
 				// beams would pass.
-				GALVENO.Geometry3D.Vector3D lineConnectingDirections = patternCnDirection.Point.ToIndoPoint3D().Subtract((candCnDirection.Point).ToIndoPoint3D()).Normalize;
+				CI.Geometry3D.Vector3D lineConnectingDirections = patternCnDirection.Point.ToIndoPoint3D().Subtract((candCnDirection.Point).ToIndoPoint3D()).Normalize;
 				// Absolute dot product of unit directions is 1 for parallel or antiparallel beams,
 				// so opposite-pointing beams still match.
 				double cross = Math.Abs(System.Windows.Media.Media3D.Vector3D.DotProduct(patternDirection, beamDirection));

@@ -259,7 +259,7 @@ namespace ConModeler.ConnectionPlugIn
                     // The plate thickness is rounded up to the thickness precision, for example
                     // 13.2 mm with a 1 mm step gives 14 mm, and then written back to the main
                     // plate.
-                    iplateHeightDefault = GALVENO.Mathematics.Rounding.Mround2(((IWeldable)mainPlate).Thickness, pDSettings.PrecisionRoundingPltThickness, "up");
+                    iplateHeightDefault = CI.Mathematics.Rounding.Mround2(((IWeldable)mainPlate).Thickness, pDSettings.PrecisionRoundingPltThickness, "up");
                 }
                 else
                 {

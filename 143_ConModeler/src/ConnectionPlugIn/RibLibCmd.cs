@@ -178,7 +178,7 @@ namespace ConModeler.ConnectionPlugIn
                     // the plate thickness precision, so the value can only grow, and it is written
                     // back to the plate.
                     ribThickness = bottomPlate != null && bottomPlate.Thickness != 0 ? 
-                        GALVENO.Mathematics.Rounding.Mround2(bottomPlate.Thickness, pDSettings.PrecisionRoundingPltThickness, "up") : 
+                        CI.Mathematics.Rounding.Mround2(bottomPlate.Thickness, pDSettings.PrecisionRoundingPltThickness, "up") : 
                         ribThickness;
 
                     if (bottomPlate != null)

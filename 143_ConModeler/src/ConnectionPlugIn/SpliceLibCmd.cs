@@ -260,8 +260,8 @@ namespace ConModeler.ConnectionPlugIn
                     // Thicknesses are rounded up to the configured plate precision. A missing
                     // plate or a plate with zero thickness falls back to the default of 12 mm or
                     // 1/2 in.
-                    t1 = g3plt != null && g3plt.Thickness != 0 ? GALVENO.Mathematics.Rounding.Mround2(g3plt.Thickness, pDSettings.PrecisionRoundingPltThickness, @"up") : (moveDefaults ? 0.0127 : 0.012);
-                    t2 = g2plt != null && g2plt.Thickness != 0 ? GALVENO.Mathematics.Rounding.Mround2(g2plt.Thickness, pDSettings.PrecisionRoundingPltThickness, @"up") : (moveDefaults ? 0.0127 : 0.012);
+                    t1 = g3plt != null && g3plt.Thickness != 0 ? CI.Mathematics.Rounding.Mround2(g3plt.Thickness, pDSettings.PrecisionRoundingPltThickness, @"up") : (moveDefaults ? 0.0127 : 0.012);
+                    t2 = g2plt != null && g2plt.Thickness != 0 ? CI.Mathematics.Rounding.Mround2(g2plt.Thickness, pDSettings.PrecisionRoundingPltThickness, @"up") : (moveDefaults ? 0.0127 : 0.012);
 
                     // The rounded thicknesses are written back to the model plates, so the model
                     // and the form show the same value.

@@ -201,7 +201,7 @@ namespace ConModeler.ConnectionPlugIn
           // to the plate, so the dialog and the model match.
           if (existingP != null && existingP?.Thickness != 0)
           {
-            stifPlateThick = GALVENO.Mathematics.Rounding.Mround2(existingP.Thickness, pDSettings.PrecisionRoundingPltThickness, "up");
+            stifPlateThick = CI.Mathematics.Rounding.Mround2(existingP.Thickness, pDSettings.PrecisionRoundingPltThickness, "up");
           }
           else
           {
@@ -256,7 +256,7 @@ namespace ConModeler.ConnectionPlugIn
         // The stiffener diameter is the tube outer diameter plus 0.1, rounded up to the plate
         // precision. Example: radius 0.0545 gives 0.209 before rounding.
         double diameter = tubeGeometry.Radius * 2 + 0.1;
-        diameter = GALVENO.Mathematics.Rounding.Mround2(diameter, pDSettings.PrecisionRoundingPlate, "up");
+        diameter = CI.Mathematics.Rounding.Mround2(diameter, pDSettings.PrecisionRoundingPlate, "up");
         libData.WriteDouble((int)myID.TubeCircStiffDiam, diameter);
       }
 

@@ -19,7 +19,7 @@ namespace SyneLin.DRDesign.Commands
             IMaterialPrestressingDiagramParam diagramParam = param as IMaterialPrestressingDiagramParam;
             DRMaterial material = null;
             MaterialDiagram diagram = null;
-            GALVENO.Geometry2D.IPolygon2D polygon;
+            CI.Geometry2D.IPolygon2D polygon;
             PrestressingDiagram prestressingDiagram;
             if (Singletons.SingletonHolder1348.Call(diagramParam) != null)
             {
@@ -29,11 +29,11 @@ namespace SyneLin.DRDesign.Commands
                     // A discretization step of 5 with a minimum count of 1 and a very large upper
                     // bound of 1e+12 resamples the user shape once before it is copied for each
                     // material.
-                    GALVENO.Geometry2D.GeomTools2D.DiscretizationParam discretization = Singletons.DiscretizationFactory.Invoke();
+                    CI.Geometry2D.GeomTools2D.DiscretizationParam discretization = Singletons.DiscretizationFactory.Invoke();
                     Singletons.SingletonHolder0132.Call(discretization, 1e+12);
                     Singletons.DiscretizationMinCount.Call(discretization, 1);
                     Singletons.InstanceHolder1068.Call(discretization, 5d);
-                    GALVENO.Geometry2D.IPolygon2D discretizedPolygon = Singletons.InstanceHolder05510.Invoke(Singletons.SingletonHolder022.Invoke(Singletons.Holder114.Call(diagramParam)), discretization);
+                    CI.Geometry2D.IPolygon2D discretizedPolygon = Singletons.InstanceHolder05510.Invoke(Singletons.SingletonHolder022.Invoke(Singletons.Holder114.Call(diagramParam)), discretization);
                     // The enumerator is a struct, so it is passed by ref to advance and read it,
                     // and disposed in the finally block.
                     System.Collections.Generic.List<int>.Enumerator idEnumerator = Singletons.ObjectHolder089.Call(Singletons.SingletonHolder1348.Call(diagramParam));
@@ -136,7 +136,7 @@ namespace SyneLin.DRDesign.Commands
             return diagram;
         }
 
-        private static GALVENO.Geometry2D.IPolygon2D CreateDiagramPolygon(System.Collections.Generic.IEnumerable<System.Windows.Point> points)
+        private static CI.Geometry2D.IPolygon2D CreateDiagramPolygon(System.Collections.Generic.IEnumerable<System.Windows.Point> points)
         {
             // Points are made monotonic only when none lies at the origin within 1e-06.
             if (!System.Linq.Enumerable.Any<System.Windows.Point>(points, p => Singletons.InstanceHolder1102.Invoke(Singletons.PointDifferenceCalculator.Invoke(p, default(System.Windows.Point)), 1e-06)))
@@ -144,7 +144,7 @@ namespace SyneLin.DRDesign.Commands
                 points = MaterialHelper.EnsureMonotonicPoints(points);
             }
 
-            GALVENO.Geometry2D.Polygon2D polygon = Singletons.SingletonHolder0533.Invoke(points);
+            CI.Geometry2D.Polygon2D polygon = Singletons.SingletonHolder0533.Invoke(points);
             double originSlope = GetOriginSegmentSlope(polygon);
             // A NaN slope means no usable segment at the origin, so the polygon is left as is.
             if (!Singletons.SelfHolder033.Invoke(originSlope))
@@ -160,7 +160,7 @@ namespace SyneLin.DRDesign.Commands
         /// segment touching the origin: the next point is tried first, then the previous one.
         /// Returns NaN when there is no origin point or neither neighbour qualifies.
         /// </summary>
-        private static double GetOriginSegmentSlope(GALVENO.Geometry2D.IPolygon2D polygon)
+        private static double GetOriginSegmentSlope(CI.Geometry2D.IPolygon2D polygon)
         {
             if (System.Linq.Enumerable.Any<System.Windows.Point>((System.Collections.Generic.IEnumerable<System.Windows.Point>)polygon, p => Singletons.InstanceHolder1102.Invoke(Singletons.PointDifferenceCalculator.Invoke(p, default(System.Windows.Point)), 1e-06)))
             {
@@ -246,7 +246,7 @@ namespace SyneLin.DRDesign.Commands
                 // The tensile-side slope beyond the compression point is the modulus scaled by
                 // 1e-05, giving an almost flat branch out to the 0.06 strain limit.
                 limitStress = compressionStress + (limitStrain - compressionStrain) * Singletons.Holder19.Call(prestressSteel) * 1e-05;
-                GALVENO.Geometry2D.Polygon2D polygon = Singletons.Token017.Invoke();
+                CI.Geometry2D.Polygon2D polygon = Singletons.Token017.Invoke();
                 // Points are added from most negative strain to most positive so the polygon runs
                 // in increasing strain through the origin.
                 Singletons.InstanceHolder0397.Call(polygon, new System.Windows.Point(-limitStrain, -limitStress));

@@ -732,7 +732,7 @@ namespace SyneLin.DRDesign.Commands
 		/// <returns></returns>
 		public static IPolygon2D GetDiscretizePolyLine(IPolyLine2D polyLine, double angle = 5.0)
 		{
-			var p = new GALVENO.Geometry2D.GeomTools2D.DiscretizationParam();
+			var p = new CI.Geometry2D.GeomTools2D.DiscretizationParam();
 			p.MinimalPoints = 1;
 			// Only the angle limits discretization; the distance limit is effectively disabled.
 			p.MinDistanceAcceptableCurve = double.MaxValue;

@@ -61,11 +61,11 @@ namespace SyneLin.DRDesign.Param
             /// This is the polygon form of the outline. GeneralShape keeps a polyline form in a
             /// separate field, and assigning one leaves the other unchanged.
             /// </summary>
-            private GALVENO.Geometry2D.IPolygon2D geometryPoints;
+            private CI.Geometry2D.IPolygon2D geometryPoints;
         /// <summary>
         /// Zavirujuce tacke element, nastavnjak opsti oblik
         /// </summary>
-        public GALVENO.Geometry2D.IPolygon2D GeometryPoints
+        public CI.Geometry2D.IPolygon2D GeometryPoints
         {
             get { return geometryPoints; }
             set { geometryPoints = value; }

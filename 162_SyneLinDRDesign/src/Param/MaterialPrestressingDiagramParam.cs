@@ -36,11 +36,11 @@ namespace SyneLin.DRDesign.Param
             set { materialName = value; }
         }
 
-            private GALVENO.Geometry2D.IPolygon2D diagramPoints;
+            private CI.Geometry2D.IPolygon2D diagramPoints;
         /// <summary>
         /// Zavirujuce tacke dijagrama
         /// </summary>
-        public GALVENO.Geometry2D.IPolygon2D DiagramPoints
+        public CI.Geometry2D.IPolygon2D DiagramPoints
         {
             get { return diagramPoints; }
             set { diagramPoints = value; }

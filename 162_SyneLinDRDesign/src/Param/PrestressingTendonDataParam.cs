@@ -61,11 +61,11 @@ namespace SyneLin.DRDesign.Param
             set { typeShapeInput = value; }
         }
 
-            private GALVENO.Geometry2D.IPolygon2D geometryPoints;
+            private CI.Geometry2D.IPolygon2D geometryPoints;
         /// <summary>
         /// Zavirujuce tacke element, nastavnjak opsti oblik
         /// </summary>
-        public GALVENO.Geometry2D.IPolygon2D GeometryPoints
+        public CI.Geometry2D.IPolygon2D GeometryPoints
         {
             get { return geometryPoints; }
             set { geometryPoints = value; }

@@ -7,9 +7,9 @@ namespace GALVENO.UI.Presentation2D.Mesh
   using System.Windows;
   using System.Windows.Media;
 
-  using GALVENO.Geometry3D;
-  using GALVENO.GiCL2D;
-  using GALVENO.GiCL2D.Path2D;
+  using CI.Geometry3D;
+  using CI.GiCL2D;
+  using CI.GiCL2D.Path2D;
   using GALVENO.SceneDrw2D;
   using GALVENO.SceneDrw2D.Scene2D;
 
@@ -313,8 +313,8 @@ namespace GALVENO.UI.Presentation2D.Mesh
               IPoint3D p1 = this.nodes[elem.IdNode1];                     // P1
               IPoint3D p2 = this.nodes[elem.IdNode2];                     // P2
 
-              double p0p1 = GALVENO.Geometry3D.GeomOperation.Subtract(p1, p0).Magnitude;
-              double p1p2 = GALVENO.Geometry3D.GeomOperation.Subtract(p2, p1).Magnitude;
+              double p0p1 = CI.Geometry3D.GeomOperation.Subtract(p1, p0).Magnitude;
+              double p1p2 = CI.Geometry3D.GeomOperation.Subtract(p2, p1).Magnitude;
 
               if (p0p1 < minLength)
               {

@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using GALVENO.DataModel;
-using GALVENO.Geometry3D;
-using GALVENO.Geometry3D.GeometryModel;
+using CI.Geometry3D;
+using CI.Geometry3D.GeometryModel;
 using GALVENO.GraphicModel;
 using GALVENO.JIG;
 

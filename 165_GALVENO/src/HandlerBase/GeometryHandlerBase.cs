@@ -1,7 +1,7 @@
 using GALVENO.Common;
 using GALVENO.DataModel;
-using GALVENO.Geometry3D;
-using GALVENO.Geometry3D.GeometryModel;
+using CI.Geometry3D;
+using CI.Geometry3D.GeometryModel;
 using GALVENO.GraphicModel;
 using GALVENO.JIG;
 using System;

@@ -2,7 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Input;
 using GALVENO.DataModel;
-using GALVENO.Geometry3D;
+using CI.Geometry3D;
 using GALVENO.JanetViewModel;
 using GALVENO.UI.Common;
 using GALVENO.UI.Common.Janet;

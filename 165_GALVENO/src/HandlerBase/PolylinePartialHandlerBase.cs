@@ -2,10 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Forms;
-using SegmentType = GALVENO.Geometry3D.SegmentType;
+using SegmentType = CI.Geometry3D.SegmentType;
 
 using GALVENO.DataModel;
-using GALVENO.Geometry3D;
+using CI.Geometry3D;
 using GALVENO.GraphicModel;
 using GALVENO.JIG;
 using GALVENO.GraphicModel.Strategy;

@@ -4,12 +4,12 @@ using System.Windows;
 using System.Windows.Forms;
 
 using GALVENO.DataModel;
-using GALVENO.Geometry3D;
+using CI.Geometry3D;
 using GALVENO.GraphicModel;
 using GALVENO.GraphicModel.Strategy;
 using GALVENO.JIG;
 
-using SegmentType = GALVENO.Geometry3D.SegmentType;
+using SegmentType = CI.Geometry3D.SegmentType;
 
 namespace GALVENO.HandlerBase
 {

@@ -4,7 +4,7 @@ using System.Windows;
 using System.Collections.Generic;
 using GALVENO.SceneDrw2D.Scene2D;
 using GALVENO.BasicTypes;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 
 namespace GALVENO.Graph2D
 {

@@ -1,6 +1,6 @@
 using App.Instances;
-using GALVENO.GiCL2D;
-using GALVENO.Geometry2D;
+using CI.GiCL2D;
+using CI.Geometry2D;
 using GALVENO.Common;
 using GALVENO.Results;
 using GALVENO.SceneDrw2D;

@@ -1,11 +1,11 @@
 using System.Windows;
-using GALVENO.Geometry2D.PrimitiveShape;
-using GALVENO.Geometry2D.PrimitiveShape.Collections;
+using CI.Geometry2D.PrimitiveShape;
+using CI.Geometry2D.PrimitiveShape.Collections;
 using GALVENO.SceneDrw2D.Scenery.Shapes;
 using GALVENO.SceneDrw2D.PrimitiveShapes.Collections;
-using GALVENO.Geometry2D.SetOfPolylines;
+using CI.Geometry2D.SetOfPolylines;
 using GALVENO.DataModel;
-using GALVENO.Geometry2D.SetOfPolylines.Collections;
+using CI.Geometry2D.SetOfPolylines.Collections;
 using GALVENO.SceneDrw2D.Scenery.Collections;
 using GALVENO.SceneDrw2D.PrimitiveShapes;
 using GALVENO.SceneDrw2D.Scene2D;

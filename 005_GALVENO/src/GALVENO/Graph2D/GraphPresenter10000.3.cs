@@ -4,8 +4,8 @@ using System.Linq;
 using GALVENO.DataModel;
 using GALVENO.SceneDrw2D;
 using System.Windows;
-using GALVENO.Geometry2D;
-using GALVENO.Geometry3D;
+using CI.Geometry2D;
+using CI.Geometry3D;
 using App.Instances;
 
 namespace GALVENO.Graph2D

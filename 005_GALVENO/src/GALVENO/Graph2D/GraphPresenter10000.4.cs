@@ -7,10 +7,10 @@ using System.Windows.Media;
 using GALVENO.SceneDrw2D;
 using Scene2D = GALVENO.SceneDrw2D.Scene2D;
 using GALVENO.DataModel;
-using GALVENO.Geometry2D;
-using GALVENO.Geometry3D;
+using CI.Geometry2D;
+using CI.Geometry3D;
 using GALVENO.BasicTypes;
-using GALVENO.GiCL2D;
+using CI.GiCL2D;
 using App.Instances;
 
 namespace GALVENO.Graph2D

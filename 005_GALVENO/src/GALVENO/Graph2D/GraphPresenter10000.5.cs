@@ -1,8 +1,8 @@
 using System.Windows;
 using System.Windows.Media;
 using System.Collections.Generic;
-using GALVENO.GiCL2D;
-using GALVENO.Geometry2D;
+using CI.GiCL2D;
+using CI.Geometry2D;
 using App.Instances;
 
 using GALVENO.SceneDrw2D;
@@ -138,7 +138,7 @@ else
 private void DrawColumnSegment(
     Point pc, Point sp, Scene2D sceneOutput, Scene2D.Brush brush) {
 Path2D path = new Path2D();
-GALVENO.GiCL2D.Path2D.Polyline polyline = path.AddPolyline(
+CI.GiCL2D.Path2D.Polyline polyline = path.AddPolyline(
     new Point(pc.X, 0));
 if (!AuxFTypes10000.isZero(pc.Y, 1e-9))
     polyline.AddSegment(new Point(pc.X, pc.Y));

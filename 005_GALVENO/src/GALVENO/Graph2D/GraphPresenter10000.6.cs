@@ -1,6 +1,6 @@
 using System.Windows;
 using GALVENO.SceneDrw2D;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using GALVENO.BasicTypes;
 using System;
 using System.Collections.Generic;

@@ -1,7 +1,7 @@
 using App.Instances;
 using GALVENO.Common;
 using GALVENO.DataModel;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using GALVENO.SceneDrw2D;
 using System.Windows;
 using System.Windows.Media;

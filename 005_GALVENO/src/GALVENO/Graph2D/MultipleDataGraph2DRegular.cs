@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using GALVENO.DataModel;
 using System.Linq;
-using GALVENO.Geometry3D;
+using CI.Geometry3D;
 
 namespace GALVENO.Graph2D
 {

@@ -2,7 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Data;
 using System.Diagnostics;
-using GALVENO.Geometry3D;
+using CI.Geometry3D;
 using GALVENO.SceneDrw2D.Scene2D;
 using GALVENO.DataModel;
 

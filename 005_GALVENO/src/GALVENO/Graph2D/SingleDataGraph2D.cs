@@ -4,7 +4,7 @@ namespace GALVENO.Graph2D
     using System.Collections.Generic;
     using System.Linq;
     using System.Windows;
-    using GALVENO.Geometry2D;
+    using CI.Geometry2D;
 
     /// <summary>
     /// Объект, хранящий данные для построения одного графика.

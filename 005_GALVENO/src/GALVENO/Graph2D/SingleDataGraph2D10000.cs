@@ -1,6 +1,6 @@
 #region Using Directives
 
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using GALVENO.SceneDrw2D;
 
 using System;

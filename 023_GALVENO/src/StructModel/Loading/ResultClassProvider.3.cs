@@ -2,7 +2,7 @@ namespace GALVENO.StructModel.Loading
 {
 	using GALVENO.Common;
 	using GALVENO.DataModel;
-	using GALVENO.Geometry;
+	using CI.Geometry;
 	using GALVENO.IO;
 	using GALVENO.Results;
 	using GALVENO.Services.Common;

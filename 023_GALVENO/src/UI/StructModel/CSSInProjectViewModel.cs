@@ -6,7 +6,7 @@ using GALVENO.StructModel.Libraries.Material;
 using GALVENO.StructModel.Structure;
 using System.Collections;
 using System.Collections.Generic;
-using GALVENO.Geometry3D;
+using CI.Geometry3D;
 
 namespace GALVENO.UI.StructModel
 {

@@ -1,5 +1,5 @@
 using GALVENO.DataModel;
-using GALVENO.Geometry3D;
+using CI.Geometry3D;
 using GALVENO.StructModel.Structure;
 using PrideZa.NotificationBase.Vm;
 

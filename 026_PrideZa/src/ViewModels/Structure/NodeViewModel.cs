@@ -123,7 +123,7 @@ namespace PrideZa.ViewModels.Structure
                     // Selected items that are not 3D points are dropped here, so a selection of
                     // only members or loads leaves the shown values untouched.
                     IEnumerable<object> geometricItems = CurrentSelection(state).Select(x => GeometricItem(state, x));
-                    List<GALVENO.Geometry3D.IPoint3D> points = geometricItems.Select(x => x as GALVENO.Geometry3D.IPoint3D).Where(y => y != null).ToList();
+                    List<CI.Geometry3D.IPoint3D> points = geometricItems.Select(x => x as CI.Geometry3D.IPoint3D).Where(y => y != null).ToList();
 
                     // With several points selected, only the first one is shown; an empty result
                     // keeps the previous name, coordinates and support.

@@ -8,7 +8,7 @@ using System.Linq;
 using System.Windows;
 using Point = System.Windows.Point;
 using GALVENO.StructModel.Libraries.Material;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using Singletons;
 
 namespace GALVENO.LibrariesPresentationControler.NewCrossSection

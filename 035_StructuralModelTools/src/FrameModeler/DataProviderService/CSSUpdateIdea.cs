@@ -762,7 +762,7 @@ namespace FrameModeler.DataProviderService {
 
                 // The region is cloned so the target component does not share a region object with
                 // the source.
-                cssTargetComponents.SetLCS(cssSourceComponents.GetLCS().Clone() as GALVENO.Geometry2D.IRegion2D);
+                cssTargetComponents.SetLCS(cssSourceComponents.GetLCS().Clone() as CI.Geometry2D.IRegion2D);
                 cssTargetComponents.Refresh();
                 target.GetComponents()[i] = cssTargetComponents;
             }
@@ -789,7 +789,7 @@ namespace FrameModeler.DataProviderService {
 
                     cssTargetComponents.SetMat(GetEquivalentTargetMaterial(css.GetMat(), structuralModel));
                     cssTargetComponents.SetColor(css.GetColor());
-                    cssTargetComponents.SetLCS(css.GetLCS().Clone() as GALVENO.Geometry2D.IRegion2D);
+                    cssTargetComponents.SetLCS(css.GetLCS().Clone() as CI.Geometry2D.IRegion2D);
                     cssTargetComponents.Refresh();
                     target.GetComponents().Add(cssTargetComponents);
                 }

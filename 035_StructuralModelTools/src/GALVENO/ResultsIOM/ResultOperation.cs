@@ -154,7 +154,7 @@ namespace GALVENO.ResultsIOM
         {
             // An angle within 0.001 of zero leaves the forces as stored. Principal and local axes
             // are then taken as the same.
-            if (GALVENO.Geometry3D.GeomOperation.IsEqual(alpha, 0, 0.001))
+            if (CI.Geometry3D.GeomOperation.IsEqual(alpha, 0, 0.001))
                 return;
             long[] cell = new long[2 * 3];
             for (int i = 0; i < 2 * 3; i++) cell[i] = inx++;
@@ -163,7 +163,7 @@ namespace GALVENO.ResultsIOM
             {
                 #region alpha != 0
 
-                if (GALVENO.Geometry3D.GeomOperation.IsEqual(alpha, 0, 0.001) == false)
+                if (CI.Geometry3D.GeomOperation.IsEqual(alpha, 0, 0.001) == false)
                 {
                     double val = (double)buffer[cell[1]];
                     double val2 = (double)buffer[cell[2]];
@@ -231,8 +231,8 @@ namespace GALVENO.ResultsIOM
 
             // Translations and rotations are turned to local axes as two separate vectors.
             // Position 0 is always passed by the callers.
-            GALVENO.Geometry3D.IPoint3D point3DGlobal = new GALVENO.Geometry3D.Point3D(valOx, valOu1, valOu2);
-            GALVENO.Geometry3D.Point3D point3DGlobal1 = new GALVENO.Geometry3D.Point3D(valUx, valU1, valU2);
+            CI.Geometry3D.IPoint3D point3DGlobal = new CI.Geometry3D.Point3D(valOx, valOu1, valOu2);
+            CI.Geometry3D.Point3D point3DGlobal1 = new CI.Geometry3D.Point3D(valUx, valU1, valU2);
             var result = ResultTransformation.GlobalToLocal(point3DGlobal, elem, relativePosition);
             var result2 = ResultTransformation.GlobalToLocal(point3DGlobal1, elem, relativePosition);
             //Ux

@@ -448,7 +448,7 @@ namespace PrideZa.SMember.ViewModels.Structure
 				IPoint3D begin = XmlFileLoader.UpdateDirectory(PaneStream.UpdateDirectory(elem));
 				IPoint3D end = LineService.UpdateDirectory(PaneStream.UpdateDirectory(elem));
 				ElementViewModel elementVM = Template.UpdateDirectory();
-				GALVENO.Geometry3D.Vector3D offset = DeviceConverter.UpdateDirectory(begin, beginMain);
+				CI.Geometry3D.Vector3D offset = DeviceConverter.UpdateDirectory(begin, beginMain);
 				DriveHelper.UpdateDirectory(elementVM, ContextStream.UpdateDirectory(ref offset));
 				offset = DeviceConverter.UpdateDirectory(end, beginMain);
 				ImageCollection.UpdateDirectory(elementVM, ContextStream.UpdateDirectory(ref offset));
@@ -933,7 +933,7 @@ namespace PrideZa.SMember.ViewModels.Structure
 						// vector from the connection point toward Begin. Length is that distance,
 						// and Length2 is the distance on the far side.
 						this.direction = ComponentManager.UpdateDirectory(PackageCollection.UpdateDirectory(DeviceConverter.UpdateDirectory(this.begin, SelectionCollection.UpdateDirectory(end1CP))));
-						GALVENO.Geometry3D.Vector3D vector = DeviceConverter.UpdateDirectory(SelectionCollection.UpdateDirectory(end1CP), this.begin);
+						CI.Geometry3D.Vector3D vector = DeviceConverter.UpdateDirectory(SelectionCollection.UpdateDirectory(end1CP), this.begin);
 						this.length = ContextStream.UpdateDirectory(ref vector);
 						vector = DeviceConverter.UpdateDirectory(PartitionLoader.UpdateDirectory(this), SelectionCollection.UpdateDirectory(end1CP));
 						this.length2 = ContextStream.UpdateDirectory(ref vector);

@@ -1,7 +1,7 @@
 using AnalysisModel;
 using GALVENO.BasicTypes;
 using GALVENO.DataModel;
-using GALVENO.Geometry3D;
+using CI.Geometry3D;
 using GALVENO.ResultsStorage;
 using System;
 using System.Collections.Generic;

@@ -1,7 +1,7 @@
 using AnalysisModel;
 using GALVENO.DataModel;
 using GALVENO.DataModel.ResultsStorage;
-using GALVENO.Geometry3D;
+using CI.Geometry3D;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -224,7 +224,7 @@ namespace GALVENO.Results
                                 // Transforms depend only on the section index, not on the load
                                 // case. They are computed once per section and reused for every
                                 // load case.
-                                Dictionary<int, Tuple<GALVENO.Geometry3D.IMatrix44, GALVENO.Geometry3D.IMatrix44>> buffor_dict = new Dictionary<int, Tuple<GALVENO.Geometry3D.IMatrix44, GALVENO.Geometry3D.IMatrix44>>();
+                                Dictionary<int, Tuple<CI.Geometry3D.IMatrix44, CI.Geometry3D.IMatrix44>> buffor_dict = new Dictionary<int, Tuple<CI.Geometry3D.IMatrix44, CI.Geometry3D.IMatrix44>>();
 
                                 foreach (var loadCase in loadCases)
                                 {
@@ -239,15 +239,15 @@ namespace GALVENO.Results
                                         {
                                             for (int rs_loadCases = 0; rs_loadCases < RSinfo.numWzorcowych; ++rs_loadCases)
                                             {
-                                                Tuple<GALVENO.Geometry3D.IMatrix44, GALVENO.Geometry3D.IMatrix44> buf = null;
-                                                GALVENO.Geometry3D.IMatrix44 OPTrans_new;
-                                                GALVENO.Geometry3D.IMatrix44 OPRot_new;
+                                                Tuple<CI.Geometry3D.IMatrix44, CI.Geometry3D.IMatrix44> buf = null;
+                                                CI.Geometry3D.IMatrix44 OPTrans_new;
+                                                CI.Geometry3D.IMatrix44 OPRot_new;
                                                 if (!buffor_dict.TryGetValue(rs_loadCases, out buf))
                                                 {
                                                     // The transform is taken at the relative position
                                                     // posL / len.
                                                     GetMember1DTransforms(analysisModel, RSinfo.Elem as GALVENO.StructModel.Structure.IMember1D, posL[rs_loadCases] / len, out OPTrans_new, out OPRot_new);
-                                                    buf = new Tuple<GALVENO.Geometry3D.IMatrix44, GALVENO.Geometry3D.IMatrix44>(OPTrans_new, OPRot_new);
+                                                    buf = new Tuple<CI.Geometry3D.IMatrix44, CI.Geometry3D.IMatrix44>(OPTrans_new, OPRot_new);
                                                     buffor_dict.Add(rs_loadCases, buf);
                                                 }
                                                 else
@@ -259,7 +259,7 @@ namespace GALVENO.Results
                                                 // transform, and moments are left as entered. X is
                                                 // negated before and after the transform, so its
                                                 // stored sign convention is kept.
-                                                var pf_all = new GALVENO.Geometry3D.Point3D(-ForcesUserDefined_sum[6 * rs_loadCases + 0], ForcesUserDefined_sum[6 * rs_loadCases + 1], ForcesUserDefined_sum[6 * rs_loadCases + 2]);
+                                                var pf_all = new CI.Geometry3D.Point3D(-ForcesUserDefined_sum[6 * rs_loadCases + 0], ForcesUserDefined_sum[6 * rs_loadCases + 1], ForcesUserDefined_sum[6 * rs_loadCases + 2]);
                                                 var forceForDisplay = TransformPointTwice(pf_all, OPTrans_new, OPRot_new);
                                                 ForcesUserDefined_sum[6 * rs_loadCases + 0] = -forceForDisplay.DistX;
                                                 ForcesUserDefined_sum[6 * rs_loadCases + 1] = forceForDisplay.DistY;

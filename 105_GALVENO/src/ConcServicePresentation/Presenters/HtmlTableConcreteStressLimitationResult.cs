@@ -1,5 +1,5 @@
 using GALVENO.Common.UnitConverters;
-using GALVENO.Math;
+using CI.Math;
 using GALVENO.UI.Common.HtmlProtocol;
 using GALVENO.UI.Common.HtmlProtocol.Helpers;
 using PrideZa.Translation;

@@ -7,7 +7,7 @@ using System.Linq;
 using System.Windows;
 using PrideZa.Translation;
 using GALVENO.Concrete.SingleCheckProject.Protocol;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using GALVENO.Concrete.Results;
 using GALVENO.Common.UnitConverters;
 using static GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs;

@@ -3,7 +3,7 @@ using GALVENO.Common.UnitConverters;
 using GALVENO.Concrete.Results;
 using GALVENO.Concrete.Results.Ec2;
 using GALVENO.Concrete.SingleCheckProject.Protocol;
-using GALVENO.Math.Materials.Concrete.Ec2;
+using CI.Math.Materials.Concrete.Ec2;
 using GALVENO.Results.Checks;
 using GALVENO.Services.Concrete.ServicePoint.Results;
 using GALVENO.Services.Concrete.ServicePoint.Results.Ec2;

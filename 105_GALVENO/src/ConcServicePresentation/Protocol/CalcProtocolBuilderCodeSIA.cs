@@ -6,7 +6,7 @@ using System.Windows.Documents;
 using GALVENO.Concrete.SingleCheckProject;
 using GALVENO.Concrete.SingleCheckProject.Protocol;
 using GALVENO.ConcServicePresentation.Presenters;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using GALVENO.Presentation2D;
 using GALVENO.StructModel.Structure;
 using GALVENO.UI.Concrete.ServicePoint.AddData;

@@ -1,6 +1,6 @@
 using GALVENO.Common.UnitConverters;
 using GALVENO.ConcServicePresentation.Presenters;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using GALVENO.SceneDrw2D.Scene2D;
 using GALVENO.Services.Concrete.ServicePoint.Results;
 using GALVENO.StructModel.Structure;

@@ -90,9 +90,9 @@ namespace PrideZa.Structure.Results
         /// <summary>
         /// Points of all components in order, with no duplicates removed between components.
         /// </summary>
-        public IList<GALVENO.Geometry3D.IPoint3D> Points()
+        public IList<CI.Geometry3D.IPoint3D> Points()
         {
-            IList<GALVENO.Geometry3D.IPoint3D> points = new List<GALVENO.Geometry3D.IPoint3D>();
+            IList<CI.Geometry3D.IPoint3D> points = new List<CI.Geometry3D.IPoint3D>();
             for (int i = 0; i < Components.Count; i++)
             {
                 points.AddRange(Components[i].Points());

@@ -45,9 +45,9 @@ namespace PrideZa.Structure.Results
         /// <summary>
         /// Duplicates are removed within each line only, not between the outline and the openings.
         /// </summary>
-        public IList<GALVENO.Geometry3D.IPoint3D> Points()
+        public IList<CI.Geometry3D.IPoint3D> Points()
         {
-            IList<GALVENO.Geometry3D.IPoint3D> points = new List<GALVENO.Geometry3D.IPoint3D>(Outline.Line.Distinct());
+            IList<CI.Geometry3D.IPoint3D> points = new List<CI.Geometry3D.IPoint3D>(Outline.Line.Distinct());
             for (int j = 0; j < this.Opennings.Count; j++)
             {
                 points.AddRange(Opennings[j].Line.Distinct());

@@ -29,7 +29,7 @@ namespace PrideZa.Structure.Results
 	/// </summary>
 	public class MemberSurfaceMesh
 	{
-		public IList<GALVENO.Geometry3D.ISurfaceMesh> BaseMesh { get; set; } = new List<GALVENO.Geometry3D.ISurfaceMesh>();
+		public IList<CI.Geometry3D.ISurfaceMesh> BaseMesh { get; set; } = new List<CI.Geometry3D.ISurfaceMesh>();
 		public IList<int> TriangleMaps { get; set; } = new List<int>();
 		public IList<IList<Tuple<int, int>>> Edges { get; set; } = new List<IList<Tuple<int, int>>>();
 		/// <summary>

@@ -75,7 +75,7 @@ namespace PrideZa.Structure.Results
 
         public string Message { get; set; }
 
-        public GALVENO.Geometry3D.Vector3D Sum { get; set; }
+        public CI.Geometry3D.Vector3D Sum { get; set; }
     }
 
     public class PlateResult

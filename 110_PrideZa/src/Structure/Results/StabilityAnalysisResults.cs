@@ -52,7 +52,7 @@ namespace PrideZa.Structure.Results
 		/// <summary>
 		/// Null until a mesh is assigned.
 		/// </summary>
-		public GALVENO.Geometry3D.ISurfaceMesh BaseMesh { get; set; } = null;
+		public CI.Geometry3D.ISurfaceMesh BaseMesh { get; set; } = null;
 		public IList<Tuple<int, int>> Edges
 		{
 			get;
@@ -73,7 +73,7 @@ namespace PrideZa.Structure.Results
 	/// </summary>
 	public class TransformationNodes
 	{
-		public TransformationNodes(int nodeId, GALVENO.Geometry3D.IMatrix44 lcs, IList<int> dependentNodes)
+		public TransformationNodes(int nodeId, CI.Geometry3D.IMatrix44 lcs, IList<int> dependentNodes)
 		{
 			NodeId = nodeId;
 			Lcs = lcs;
@@ -88,7 +88,7 @@ namespace PrideZa.Structure.Results
 		/// <summary>
 		/// Lcs of transformation node
 		/// </summary>
-		public GALVENO.Geometry3D.IMatrix44 Lcs { get; }
+		public CI.Geometry3D.IMatrix44 Lcs { get; }
 
 		/// <summary>
 		/// Indices of dependent nodes in basic lcs
@@ -101,7 +101,7 @@ namespace PrideZa.Structure.Results
 	/// </summary>
 	public class TransformationBars
 	{
-		public TransformationBars(int nodeId, GALVENO.Geometry3D.IMatrix44 lcs, IDictionary<int, IList<BarPosition>> dependentBars)
+		public TransformationBars(int nodeId, CI.Geometry3D.IMatrix44 lcs, IDictionary<int, IList<BarPosition>> dependentBars)
 		{
 			NodeId = nodeId;
 			Lcs = lcs;
@@ -116,7 +116,7 @@ namespace PrideZa.Structure.Results
 		/// <summary>
 		/// Lcs of transformation node
 		/// </summary>
-		public GALVENO.Geometry3D.IMatrix44 Lcs { get; }
+		public CI.Geometry3D.IMatrix44 Lcs { get; }
 
 		/// <summary>
 		/// Bars from different feminess component linked with transformation node - id is the real id of the bar in FEM

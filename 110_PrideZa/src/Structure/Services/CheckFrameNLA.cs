@@ -1263,11 +1263,11 @@ namespace PrideZa.Structure.Services
 						{
 							analysisResult.AppliedLoadPercentage = GetLoadFactor(analysisModel, femResults);
 
-							GALVENO.Geometry3D.Vector3D analysisModelReaction = ReactionResultant(analysisModel);
-							GALVENO.Geometry3D.Vector3D steelStructureModelLoad = LoadResultant(lc, structure);
+							CI.Geometry3D.Vector3D analysisModelReaction = ReactionResultant(analysisModel);
+							CI.Geometry3D.Vector3D steelStructureModelLoad = LoadResultant(lc, structure);
 							// Reactions plus applied loads; for a balanced model the sum is close
 							// to zero.
-							analysisResult.Sum = new GALVENO.Geometry3D.Vector3D(analysisModelReaction);
+							analysisResult.Sum = new CI.Geometry3D.Vector3D(analysisModelReaction);
 							analysisResult.Sum += steelStructureModelLoad;
 						}
 					}
@@ -1275,9 +1275,9 @@ namespace PrideZa.Structure.Services
 			}
 		}
 
-		private static GALVENO.Geometry3D.Vector3D LoadResultant(ILoadCase lc, ISteelStructureModel steelStructureModel)
+		private static CI.Geometry3D.Vector3D LoadResultant(ILoadCase lc, ISteelStructureModel steelStructureModel)
 		{
-			GALVENO.Geometry3D.Vector3D sum = new GALVENO.Geometry3D.Vector3D();
+			CI.Geometry3D.Vector3D sum = new CI.Geometry3D.Vector3D();
 			// Each variable name differs from the list it receives, but all three load kinds are
 			// summed, so the total is correct.
 			Vector3D sumSurface = LoadResultant(lc.LoadsOnLine, steelStructureModel);
@@ -1286,15 +1286,15 @@ namespace PrideZa.Structure.Services
 			return sum + sumSurface + sumLine + sumPoint;
 		}
 
-		private static GALVENO.Geometry3D.Vector3D LoadResultant(IList<GALVENO.StructModel.Loading.ILoadOnSurface> loadsOnSurface, ISteelStructureModel steelStructureModel)
+		private static CI.Geometry3D.Vector3D LoadResultant(IList<GALVENO.StructModel.Loading.ILoadOnSurface> loadsOnSurface, ISteelStructureModel steelStructureModel)
 		{
-			GALVENO.Geometry3D.Vector3D sum = new GALVENO.Geometry3D.Vector3D();
+			CI.Geometry3D.Vector3D sum = new CI.Geometry3D.Vector3D();
 			foreach (GALVENO.StructModel.Loading.ILoadOnSurface load in loadsOnSurface)
 			{
-				double area = GALVENO.Geometry3D.GeomOperation.GetArea(load.Geometry.Outline);
+				double area = CI.Geometry3D.GeomOperation.GetArea(load.Geometry.Outline);
 				// A uniform surface load is multiplied by the outline area, e.g. 2 kN/m² on 3 m²
 				// gives 6 kN.
-				GALVENO.Geometry3D.Vector3D loadValues = new Vector3D(area * load.Fx, area * load.Fy, area * load.Fz);
+				CI.Geometry3D.Vector3D loadValues = new Vector3D(area * load.Fx, area * load.Fy, area * load.Fz);
 				if (load.Direction == GALVENO.StructModel.Loading.LoadDirection.LdrLCS)
 				{
 					IPlate loadedPlate = PlateSubstructure(steelStructureModel, load.ReferencedGeometry);
@@ -1325,9 +1325,9 @@ namespace PrideZa.Structure.Services
 			return null;
 		}
 
-		private static GALVENO.Geometry3D.Vector3D LoadResultant(IList<GALVENO.StructModel.Loading.IPointLoadOnLine> pointLoadsOnLine, ISteelStructureModel steelStructureModel)
+		private static CI.Geometry3D.Vector3D LoadResultant(IList<GALVENO.StructModel.Loading.IPointLoadOnLine> pointLoadsOnLine, ISteelStructureModel steelStructureModel)
 		{
-			GALVENO.Geometry3D.Vector3D sum = new GALVENO.Geometry3D.Vector3D();
+			CI.Geometry3D.Vector3D sum = new CI.Geometry3D.Vector3D();
 			foreach (GALVENO.StructModel.Loading.IPointLoadOnLine load in pointLoadsOnLine)
 			{
 				double lam = 0;
@@ -1354,9 +1354,9 @@ namespace PrideZa.Structure.Services
 			return sum;
 		}
 
-		private static GALVENO.Geometry3D.Vector3D LoadResultant(IList<GALVENO.StructModel.Loading.ILoadOnLine> loadsOnLine, ISteelStructureModel steelStructureModel)
+		private static CI.Geometry3D.Vector3D LoadResultant(IList<GALVENO.StructModel.Loading.ILoadOnLine> loadsOnLine, ISteelStructureModel steelStructureModel)
 		{
-			GALVENO.Geometry3D.Vector3D sum = new GALVENO.Geometry3D.Vector3D();
+			CI.Geometry3D.Vector3D sum = new CI.Geometry3D.Vector3D();
 			foreach (GALVENO.StructModel.Loading.ILoadOnLine load in loadsOnLine)
 			{
 				double lam = 0;
@@ -1418,7 +1418,7 @@ namespace PrideZa.Structure.Services
 			return null;
 		}
 
-		internal static GALVENO.Geometry3D.Vector3D ReactionResultant(IAnalysisModel analysisModel)
+		internal static CI.Geometry3D.Vector3D ReactionResultant(IAnalysisModel analysisModel)
 		{
 			SolverK2Files reactionReader = new SolverK2Files();
 			reactionReader.OpenReactionFiles(analysisModel);

@@ -86,7 +86,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
             }
         }
 
-        private void ComputeMidpointFrame(GALVENO.Geometry3D.ILineSegment3D embedmentPosition, GALVENO.Geometry3D.Vector3D embedmentDirection,
+        private void ComputeMidpointFrame(CI.Geometry3D.ILineSegment3D embedmentPosition, CI.Geometry3D.Vector3D embedmentDirection,
             double embedmentStrapsOutlineDistance, out Point3D embedmentStrapsOutlineCenter, out Vector3D embedmentNormal)
         {
             // The point lies halfway between the centroid and the end point, not between the two
@@ -100,7 +100,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
             embedmentStrapsOutlineCenter = segmentMiddlePoint.Translate(embedmentNormal.GetScalarMultiple(2));
         }
 
-        private Point3D GetMidpoint(GALVENO.Geometry3D.IPoint3D firstPoint, GALVENO.Geometry3D.IPoint3D secondPoint)
+        private Point3D GetMidpoint(CI.Geometry3D.IPoint3D firstPoint, CI.Geometry3D.IPoint3D secondPoint)
         {
             return new Point3D(
                             (firstPoint.X + secondPoint.X) / 2,

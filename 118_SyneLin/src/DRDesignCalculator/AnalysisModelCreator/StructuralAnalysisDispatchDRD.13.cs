@@ -18,10 +18,10 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
     /// radius starting on the +X axis. Vertex 0 is the center and vertices 1..cnt are the rim
     /// points.
     /// </summary>
-    private void TriangulateRegularPolygon(System.Windows.Point centerPoint, double radius, int cnt, out double area, out IList<System.Windows.Point> pList, out IList<GALVENO.Geometry2D.Triangulation2D.Triangle2D> tList)
+    private void TriangulateRegularPolygon(System.Windows.Point centerPoint, double radius, int cnt, out double area, out IList<System.Windows.Point> pList, out IList<CI.Geometry2D.Triangulation2D.Triangle2D> tList)
     {
       pList = new List<System.Windows.Point>();
-      tList = new List<GALVENO.Geometry2D.Triangulation2D.Triangle2D>();
+      tList = new List<CI.Geometry2D.Triangulation2D.Triangle2D>();
 
       // Fewer than two rim points cannot form a triangle, so the lists stay empty and area is
       // zero.
@@ -65,7 +65,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
           pList.Add(end);
         }
 
-        GALVENO.Geometry2D.Triangulation2D.Triangle2D t = new GALVENO.Geometry2D.Triangulation2D.Triangle2D(0, i + 1, (i == cnt - 1) ? 1 : (i + 2));
+        CI.Geometry2D.Triangulation2D.Triangle2D t = new CI.Geometry2D.Triangulation2D.Triangle2D(0, i + 1, (i == cnt - 1) ? 1 : (i + 2));
 
         tList.Add(t);
       }
@@ -77,7 +77,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
     /// </summary>
     private void DispatchStructuralAnalysis()
     {
-      var mat = new GALVENO.Geometry2D.PolyLine2DDiscretizator();
+      var mat = new CI.Geometry2D.PolyLine2DDiscretizator();
 
       mat.SetRadius(analysisSetup.RadiusForZeroMeshSize);
       mat.SetStandardMeshSize(analysisSetup.RadiusForStandardMeshSize);
@@ -106,7 +106,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 
           int meshNumber = 0;
           double mFact = double.MaxValue;
-          List<GALVENO.Geometry3D.IPoint3D> addNodes = new List<GALVENO.Geometry3D.IPoint3D>();
+          List<CI.Geometry3D.IPoint3D> addNodes = new List<CI.Geometry3D.IPoint3D>();
           List<AnalysisModel.IFemElement2D> cpC = new List<AnalysisModel.IFemElement2D>();
 
           foreach (var x in cpDict)
@@ -128,7 +128,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 
           mat.SetRadius(mFact);
 
-          GALVENO.Geometry2D.IPolygon2D polygon = new GALVENO.Geometry2D.Polygon2D();
+          CI.Geometry2D.IPolygon2D polygon = new CI.Geometry2D.Polygon2D();
           mat.Discretize(l.Geometry, ref polygon, null);
 
           if (addNodes.Count >= 1)
@@ -141,7 +141,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 
               foreach (System.Windows.Point p in polygon)
               {
-                GALVENO.Geometry3D.IPoint3D p3D = Converter.ToPoint3D(Converter.ToPoint(p));
+                CI.Geometry3D.IPoint3D p3D = Converter.ToPoint3D(Converter.ToPoint(p));
                 int gr = mesh.GetContainingGroup(p3D, 1, 2);
                 IList<ForceInNode> nodes = mesh.GetAll2DElementsInGroup(2, 1e-5);
                 foreach (ForceInNode n in nodes)

@@ -270,8 +270,8 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 
 				foreach (var barEnd in barEnds)
 				{
-					afl.AddLineLoad(new GALVENO.Geometry3D.Point3D(barEnd.Item1.X, barEnd.Item1.Y, 0),
-						new GALVENO.Geometry3D.Point3D(barEnd.Item2.X, barEnd.Item2.Y, 0), lengthFactor, lengthFactor, 0);
+					afl.AddLineLoad(new CI.Geometry3D.Point3D(barEnd.Item1.X, barEnd.Item1.Y, 0),
+						new CI.Geometry3D.Point3D(barEnd.Item2.X, barEnd.Item2.Y, 0), lengthFactor, lengthFactor, 0);
 				}
 
 				var freeLoads = afl.ComputeLoads(0, 1e-5);

@@ -19,7 +19,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
         private IList<IPolyLine2D> ChainSegmentsToPolyLines(IList<ConnectionLineSegment> lines)
         {
             IList<IPolyLine2D> mergedLines = new List<IPolyLine2D>();
-            List<Tuple<Point, GALVENO.Geometry2D.ISegment2D>> listIntermediate = new List<Tuple<Point, GALVENO.Geometry2D.ISegment2D>>();
+            List<Tuple<Point, CI.Geometry2D.ISegment2D>> listIntermediate = new List<Tuple<Point, CI.Geometry2D.ISegment2D>>();
 
             List<ConnectionLineSegment> linesList = lines.ToList();
             var linesStart = linesList.Count;

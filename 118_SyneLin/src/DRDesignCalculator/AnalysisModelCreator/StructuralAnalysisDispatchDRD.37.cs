@@ -39,7 +39,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
             BondPlacementContext generalReinforcement,
             SyneLin.DRDesign.DirectionOfConcreting directionConcreting,
             SyneLin.DRDesign.MemberPart2D memberPart,
-            Dictionary<GALVENO.Geometry2D.ISegment2D, SyneLin.DRDesign.MemberPart2D> memberPart2DDictionary,
+            Dictionary<CI.Geometry2D.ISegment2D, SyneLin.DRDesign.MemberPart2D> memberPart2DDictionary,
             List<double> ribShrinkLenght,
             SyneLin.DRDesign.IReinforcement2D reinforcement2D,
             SyneLin.DRDesign.DRCalcCase drdCalcCase,

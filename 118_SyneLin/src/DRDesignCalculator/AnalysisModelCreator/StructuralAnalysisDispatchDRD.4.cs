@@ -163,7 +163,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 			pointNodes = new Dictionary<SyneLin.DRDesign.Point2D, AnalysisModel.Node>();
 			pointMembers = new Dictionary<SyneLin.DRDesign.Point2D, IList<SyneLin.DRDesign.MemberPart2D>>();
 			pointValues = new Dictionary<SyneLin.DRDesign.Point2D, double>();
-			pointMemberSegments = new Dictionary<SyneLin.DRDesign.Point2D, IDictionary<SyneLin.DRDesign.MemberPart2D, IList<GALVENO.Geometry2D.ISegment2D>>>();
+			pointMemberSegments = new Dictionary<SyneLin.DRDesign.Point2D, IDictionary<SyneLin.DRDesign.MemberPart2D, IList<CI.Geometry2D.ISegment2D>>>();
 			pointRecords = new Dictionary<SyneLin.DRDesign.Point2D, PointData>();
 			pointNodeLookup = new Dictionary<SyneLin.DRDesign.Point2D, AnalysisModel.Node>();
 			pointMemberLists = new Dictionary<SyneLin.DRDesign.Point2D, IList<SyneLin.DRDesign.MemberPart2D>>();

@@ -14,7 +14,7 @@ namespace Singletons
     internal class PointData
     {
         private SyneLin.DRDesign.PartiallyLoadedArea3D partiallyLoadedArea;
-        private GALVENO.Geometry2D.IPolygon2D area2D;
+        private CI.Geometry2D.IPolygon2D area2D;
 
         /// <summary>
         /// Both properties start null until a caller assigns them.
@@ -35,7 +35,7 @@ namespace Singletons
             }
         }
 
-        public GALVENO.Geometry2D.IPolygon2D Area2D
+        public CI.Geometry2D.IPolygon2D Area2D
         {
             get
             {

@@ -246,7 +246,7 @@ namespace SyneLin.DRDesignCalculator.Check
 
 		}
 
-		public static IEnumerable<ResultElement2D> AverageTheValuesInElementCSA(IDictionary<ResultElement2DReader.ResultType, List<ResultElement2D>> values, CheckValue2D checkValue, string valueName, IDRDResultNonLinear result, DRCalcCase calcCase, IDictionary<int, GALVENO.Geometry3D.IPoint3D> mappedNodes, out ResultElement2DNode min, out ResultElement2DNode max)
+		public static IEnumerable<ResultElement2D> AverageTheValuesInElementCSA(IDictionary<ResultElement2DReader.ResultType, List<ResultElement2D>> values, CheckValue2D checkValue, string valueName, IDRDResultNonLinear result, DRCalcCase calcCase, IDictionary<int, CI.Geometry3D.IPoint3D> mappedNodes, out ResultElement2DNode min, out ResultElement2DNode max)
 		{
 			// mappedNodes is not used; the result equals AverageTheValuesInElement.
 			var res = AverageTheValuesInElement(values, checkValue, valueName, result, calcCase, out min, out max);

@@ -224,7 +224,7 @@ namespace SyneLin.DRDesignCalculator.Result
 		/// <param name="nodes">Mesh nodes</param>
 		/// <param name="index">Index of the calculation step (increment) to get result</param>
 		/// <returns>List of node results</returns>
-		System.Collections.Generic.IEnumerable<ResultNode> GetDeformationNodes(System.Collections.Generic.IEnumerable<GALVENO.Geometry3D.IPoint3D> nodes, int index);
+		System.Collections.Generic.IEnumerable<ResultNode> GetDeformationNodes(System.Collections.Generic.IEnumerable<CI.Geometry3D.IPoint3D> nodes, int index);
 
 		/// <summary>
 		/// Gets the results of deformation for template load (citi.3 - reference points)
@@ -440,14 +440,14 @@ namespace SyneLin.DRDesignCalculator.Result
 		/// </summary>
 		/// <param name="reinforcement">Reference to reinforcement</param>
 		/// <returns>The diagram - list of few points</returns>
-		System.Collections.Generic.IDictionary<int, GALVENO.Geometry2D.IPolygon2D> GetReinforcementDiagram(SyneLin.DRDesign.IReinforcement2D reinforcement);
+		System.Collections.Generic.IDictionary<int, CI.Geometry2D.IPolygon2D> GetReinforcementDiagram(SyneLin.DRDesign.IReinforcement2D reinforcement);
 
 		/// <summary>
 		/// Gets the diagram for given tendon
 		/// </summary>
 		/// <param name="tendon">Reference to tendon</param>
 		/// <returns>The diagram - list of few points</returns>
-		System.Collections.Generic.IDictionary<int, GALVENO.Geometry2D.IPolygon2D> GetTendonDiagram(SyneLin.DRDesign.ITendon2D tendon);
+		System.Collections.Generic.IDictionary<int, CI.Geometry2D.IPolygon2D> GetTendonDiagram(SyneLin.DRDesign.ITendon2D tendon);
 
 		/// <summary>
 		/// Gets all diagram for given reinforcement
@@ -475,7 +475,7 @@ namespace SyneLin.DRDesignCalculator.Result
 		/// </summary>
 		/// <param name="id">The diagram id</param>
 		/// <returns>The diagram - list of few points</returns>
-		GALVENO.Geometry2D.IPolygon2D GetReinforcementDiagram(int id);
+		CI.Geometry2D.IPolygon2D GetReinforcementDiagram(int id);
 
 		/// <summary>
 		/// Gets the diagram Ids for given tendon
@@ -489,7 +489,7 @@ namespace SyneLin.DRDesignCalculator.Result
 		/// </summary>
 		/// <param name="id">The diagram id</param>
 		/// <returns>The diagram - list of few points</returns>
-		GALVENO.Geometry2D.IPolygon2D GetTendonDiagram(int id);
+		CI.Geometry2D.IPolygon2D GetTendonDiagram(int id);
 
 		/// <summary>
 		/// Gets the results stream on reinforcement - BOND

@@ -317,7 +317,7 @@ namespace SyneLin.DRDesignCalculator.Result
 		/// <param name="values">The results.</param>
 		/// <param name="min">Out min result.</param>
 		/// <param name="max">Out max result.</param>
-		public static void AverageTheValuesInElementCSA(IEnumerable<ResultElement2D> values, IEnumerable<ResultElement2D> valuesForMain, IDictionary<int, GALVENO.Geometry3D.IPoint3D> mappedNodes, IDictionary<int, GALVENO.Geometry3D.IPoint3D> mappedPoints, double radiusOfAveraging, double minimalRatioOfEllipseRadiuses, out ResultElement2DNode min, out ResultElement2DNode max)
+		public static void AverageTheValuesInElementCSA(IEnumerable<ResultElement2D> values, IEnumerable<ResultElement2D> valuesForMain, IDictionary<int, CI.Geometry3D.IPoint3D> mappedNodes, IDictionary<int, CI.Geometry3D.IPoint3D> mappedPoints, double radiusOfAveraging, double minimalRatioOfEllipseRadiuses, out ResultElement2DNode min, out ResultElement2DNode max)
 		{
 			// All averaging work and the min and max results come from the processor.
 			// ProcessResults must run before MinNode and MaxNode are read.

@@ -573,10 +573,10 @@ namespace SyneLin.DRDesignCalculator.Result
 		{
 			if (isMidPoint)
 			{
-				IDictionary<int, GALVENO.Geometry3D.IPoint3D> points = this.dRDResult.AnalysisModel.MidPoints;
+				IDictionary<int, CI.Geometry3D.IPoint3D> points = this.dRDResult.AnalysisModel.MidPoints;
 				if (points.ContainsKey(id))
 				{
-					GALVENO.Geometry3D.IPoint3D p = points[id];
+					CI.Geometry3D.IPoint3D p = points[id];
 					return new Point(p.X, p.Y);
 				}
 			}
@@ -606,9 +606,9 @@ namespace SyneLin.DRDesignCalculator.Result
 		private Point ValueAsPoint(AM.IAnalysisElemBase analysisElemBase)
 		{
 			AM.IAnalysisElemBase el = analysisElemBase;
-			IDictionary<int, GALVENO.Geometry3D.IPoint3D> points = this.dRDResult.AnalysisModel.MidPoints;
+			IDictionary<int, CI.Geometry3D.IPoint3D> points = this.dRDResult.AnalysisModel.MidPoints;
 			// This vertex dictionary is rebuilt on every call and does not use the cached lookup.
-			var vertexPoints = this.dRDResult.AnalysisModel.Vertices.ToDictionary(n => n.Id, n => (GALVENO.Geometry3D.IPoint3D)n);
+			var vertexPoints = this.dRDResult.AnalysisModel.Vertices.ToDictionary(n => n.Id, n => (CI.Geometry3D.IPoint3D)n);
 			return GeometryHelper.GetCenter(el, points, vertexPoints);
 		}
 

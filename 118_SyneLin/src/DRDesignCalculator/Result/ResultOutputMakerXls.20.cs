@@ -95,9 +95,9 @@ namespace SyneLin.DRDesignCalculator.Result
             Dictionary<int, P> modelPoints, meshPoints;
             List<Tuple<int, double>> nodeXs, nodeYs, vertexXs, vertexYs;
             Dictionary<int, IList<IAnalysisElemBase>> nodeElements, vertexElements;
-            List<GALVENO.Geometry2D.IRegion2D> regions;
+            List<CI.Geometry2D.IRegion2D> regions;
             double tolerance;
-            GALVENO.Geometry2D.IRegion2D region;
+            CI.Geometry2D.IRegion2D region;
             IList<Tuple<int, P, Vector, Vector>> nodeTangents;
             IDictionary<NodeKey, Tuple<double, Vector>> nodeNormals;
             Dictionary<int, IList<P>> barPoints;
@@ -386,7 +386,7 @@ namespace SyneLin.DRDesignCalculator.Result
             nodeYs = nodeYs.OrderBy(DelegateCache.Selectors.NodeYKey).ToList();
             vertexXs = vertexXs.OrderBy(DelegateCache.Selectors.VertexXKey).ToList();
             vertexYs = vertexYs.OrderBy(DelegateCache.Selectors.VertexYKey).ToList();
-            regions = new List<GALVENO.Geometry2D.IRegion2D>();
+            regions = new List<CI.Geometry2D.IRegion2D>();
             using (IEnumerator<Wall2D> wallEnumerator = InstanceHolder0015.GetMemberParts(InstanceHolder1017.GetModelBase(MoorKeeper.GetModel(StaticHolder058.GetResultsForLoad(nonLinearResults, 0)))).OfType<Wall2D>().GetEnumerator())
                 while (wallEnumerator.MoveNext())
                 {

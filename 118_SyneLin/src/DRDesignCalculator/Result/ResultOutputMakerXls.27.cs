@@ -40,11 +40,11 @@ namespace SyneLin.DRDesignCalculator.Result
 				// non-null.
 				return InstanceHolder1105.Get(InstanceHolder0125.Read(ref entry));
 			}
-			internal int GetNodeIndex(KeyValuePair<int, GALVENO.Geometry3D.IPoint3D> entry)
+			internal int GetNodeIndex(KeyValuePair<int, CI.Geometry3D.IPoint3D> entry)
 			{
 				return InstanceHolder1125.Read(ref entry);
 			}
-			internal System.Windows.Point GetNodePoint(KeyValuePair<int, GALVENO.Geometry3D.IPoint3D> entry)
+			internal System.Windows.Point GetNodePoint(KeyValuePair<int, CI.Geometry3D.IPoint3D> entry)
 			{
 				// Only X and Y of the IPoint3D are kept in the 2D point, and the entry is read
 				// once per axis.

@@ -344,7 +344,7 @@ namespace SyneLin.DRDesignCalculator.Result
                             xls.Cells[row, 21].CellText = GetStiffeningModelName((SyneLinWsDRDesign.StiffeningModel)(int)reinforValue.ModelOfConcrete);
                         }
 
-                        GALVENO.Geometry2D.IPolygon2D polygon = nonLinearResults[0].GetReinforcementPolygon(partsDictionary);
+                        CI.Geometry2D.IPolygon2D polygon = nonLinearResults[0].GetReinforcementPolygon(partsDictionary);
 
                         GALVENO.StructModel.Libraries.Material.ECEN.IMatReinforcementECEN reinforcementEC = reinforcement as GALVENO.StructModel.Libraries.Material.ECEN.IMatReinforcementECEN;
                         if (reinforcementEC != null)
@@ -468,7 +468,7 @@ namespace SyneLin.DRDesignCalculator.Result
                         row++;
                         xls.Cells[row, 1].CellText = string.Format(ResourceStrings.GetText(3276), string.IsNullOrEmpty(tndonMaterial.Name) ? "" : tndonMaterial.Name, partsDictionary);
 
-                        GALVENO.Geometry2D.IPolygon2D polygon = nonLinearResults[0].GetTendonPolygon(partsDictionary);
+                        CI.Geometry2D.IPolygon2D polygon = nonLinearResults[0].GetTendonPolygon(partsDictionary);
 
                         GALVENO.StructModel.Libraries.Material.ECEN.IMatPrestressSteelECEN item_tendon2 = tndonMaterial as GALVENO.StructModel.Libraries.Material.ECEN.IMatPrestressSteelECEN;
 

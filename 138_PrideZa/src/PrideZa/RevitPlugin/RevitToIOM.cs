@@ -828,7 +828,7 @@ namespace PrideZa.RevitPlugin
 
 
 			// cross section with predefined parametric data
-			IList<GALVENO.Geometry2D.IPolyLine2D> regions = null;
+			IList<CI.Geometry2D.IPolyLine2D> regions = null;
 			profileType.GetSectionClass(out string laws, out string safe);
 
 			IOM.CrossSection.CrossSectionParameter parameter = new IOM.CrossSection.CrossSectionParameter() { Id = CssId++ };
@@ -924,7 +924,7 @@ namespace PrideZa.RevitPlugin
 				double minDistSquared = 9e99;
 				double minDistSquared2 = 9e99;
 				double minDistSquared3 = 9e99;
-				GALVENO.Geometry2D.PolyLine2D pl1 = new GALVENO.Geometry2D.PolyLine2D(p.Vertices.Length);
+				CI.Geometry2D.PolyLine2D pl1 = new CI.Geometry2D.PolyLine2D(p.Vertices.Length);
 				System.Windows.Point prevPoint = new System.Windows.Point(0, 0);
 				foreach (Point3d p3d in p.Vertices)
 				{
@@ -937,13 +937,13 @@ namespace PrideZa.RevitPlugin
 					else
 					{
 						var p2d = new System.Windows.Point(0.001 * p3d.x, 0.001 * p3d.y);
-						pl1.Segments.Add(new GALVENO.Geometry2D.LineSegment2D(p2d));
+						pl1.Segments.Add(new CI.Geometry2D.LineSegment2D(p2d));
 						prevPoint = p2d;
 					}
 				}
 				pl1.Close();
 				first = true;
-				GALVENO.Geometry2D.PolyLine2D pl3 = new GALVENO.Geometry2D.PolyLine2D(p2.Vertices.Length);
+				CI.Geometry2D.PolyLine2D pl3 = new CI.Geometry2D.PolyLine2D(p2.Vertices.Length);
 				prevPoint = new System.Windows.Point(0, 0);
 				foreach (Point3d p3d in p2.Vertices)
 				{
@@ -956,7 +956,7 @@ namespace PrideZa.RevitPlugin
 					else
 					{
 						var p2d = new System.Windows.Point(0.001 * p3d.x, 0.001 * p3d.y);
-						pl3.Segments.Add(new GALVENO.Geometry2D.LineSegment2D(p2d));
+						pl3.Segments.Add(new CI.Geometry2D.LineSegment2D(p2d));
 						// The three shortest edges of the second outline are tracked. Only the
 						// shortest one is used, as a fallback thickness when the profile data
 						// gives none.
@@ -996,7 +996,7 @@ namespace PrideZa.RevitPlugin
 
 				// A centreline is tried on the first outer polygon, then on the second. The
 				// tolerance is 30% of the wall thickness. If both fail, the profile yields null.
-				if (GALVENO.Geometry2D.RegionRecognition.TryGetCenterlineOfOpenCFSection(pl1, t, ref regions, t * 0.3))
+				if (CI.Geometry2D.RegionRecognition.TryGetCenterlineOfOpenCFSection(pl1, t, ref regions, t * 0.3))
 				{
 					polyline.StartPoint = new IOM.Geometry2D.Point2D { X = regions[0].StartPoint.X, Y = regions[0].StartPoint.Y };
 
@@ -1022,7 +1022,7 @@ namespace PrideZa.RevitPlugin
 					}
 					return component;
 				}
-				else if (GALVENO.Geometry2D.RegionRecognition.TryGetCenterlineOfOpenCFSection(pl3, t, ref regions, t * 0.3))
+				else if (CI.Geometry2D.RegionRecognition.TryGetCenterlineOfOpenCFSection(pl3, t, ref regions, t * 0.3))
 				{
 					polyline.StartPoint = new IOM.Geometry2D.Point2D { X = regions[0].StartPoint.X, Y = regions[0].StartPoint.Y };
 
@@ -2365,10 +2365,10 @@ namespace PrideZa.RevitPlugin
 				// thickness along z.
 				plateOrigin += (plateF.TopIsZPositive ? 1 : -1) * (plateBPortioning - 0.5) * plateF.Thickness * plateVectorZ;
 
-				var foldedPlateTm = new GALVENO.Geometry3D.Matrix44(new GALVENO.Geometry3D.Point3D(plateOrigin.X * 0.001, plateOrigin.Y * 0.001, plateOrigin.Z * 0.001),
-					GALVENO.Geometry3D.GeomOperation.ToIndoVector3D(plateVectorX),
-					GALVENO.Geometry3D.GeomOperation.ToIndoVector3D(plateVectorY),
-					GALVENO.Geometry3D.GeomOperation.ToIndoVector3D(plateVectorZ));
+				var foldedPlateTm = new CI.Geometry3D.Matrix44(new CI.Geometry3D.Point3D(plateOrigin.X * 0.001, plateOrigin.Y * 0.001, plateOrigin.Z * 0.001),
+					CI.Geometry3D.GeomOperation.ToIndoVector3D(plateVectorX),
+					CI.Geometry3D.GeomOperation.ToIndoVector3D(plateVectorY),
+					CI.Geometry3D.GeomOperation.ToIndoVector3D(plateVectorZ));
 
 				var foldedPlateVtx = plateF.GetOuterContour(plateF.CS, true, true).Vertices;
 
@@ -2432,13 +2432,13 @@ namespace PrideZa.RevitPlugin
 						//project to GCS
 						if (dist1 < dist2)
 						{
-							p_1 = foldedPlateTm.TransformToGCS(GALVENO.Geometry3D.GeomOperation.To3D_XY(p1));
-							p_2 = foldedPlateTm.TransformToGCS(GALVENO.Geometry3D.GeomOperation.To3D_XY(p2));
+							p_1 = foldedPlateTm.TransformToGCS(CI.Geometry3D.GeomOperation.To3D_XY(p1));
+							p_2 = foldedPlateTm.TransformToGCS(CI.Geometry3D.GeomOperation.To3D_XY(p2));
 						}
 						else
 						{
-							p_1 = foldedPlateTm.TransformToGCS(GALVENO.Geometry3D.GeomOperation.To3D_XY(p2));
-							p_2 = foldedPlateTm.TransformToGCS(GALVENO.Geometry3D.GeomOperation.To3D_XY(p1));
+							p_1 = foldedPlateTm.TransformToGCS(CI.Geometry3D.GeomOperation.To3D_XY(p2));
+							p_2 = foldedPlateTm.TransformToGCS(CI.Geometry3D.GeomOperation.To3D_XY(p1));
 						}
 
 						// The driven plate fills side 1 of the bend and the driver fills side 2.
@@ -2475,11 +2475,11 @@ namespace PrideZa.RevitPlugin
 		{
 			plate.CS.GetCoordSystem(out Point3d origin, out Vector3d axisX, out Vector3d axisY, out Vector3d axisZ);
 
-			GALVENO.Geometry3D.Matrix44 foldedPlateTm = new GALVENO.Geometry3D.Matrix44(
-				new GALVENO.Geometry3D.Point3D(origin.x, origin.y, origin.z),
-				new GALVENO.Geometry3D.Vector3D(axisX.x, axisX.y, axisX.z),
-				new GALVENO.Geometry3D.Vector3D(axisY.x, axisY.y, axisY.z),
-				new GALVENO.Geometry3D.Vector3D(axisZ.x, axisZ.y, axisZ.z));
+			CI.Geometry3D.Matrix44 foldedPlateTm = new CI.Geometry3D.Matrix44(
+				new CI.Geometry3D.Point3D(origin.x, origin.y, origin.z),
+				new CI.Geometry3D.Vector3D(axisX.x, axisX.y, axisX.z),
+				new CI.Geometry3D.Vector3D(axisY.x, axisY.y, axisY.z),
+				new CI.Geometry3D.Vector3D(axisZ.x, axisZ.y, axisZ.z));
 			var foldedPlateVtx = plate.GetOuterContour(plate.CS, true, true).Vertices;
 
 			double distance = double.MaxValue;
@@ -2490,7 +2490,7 @@ namespace PrideZa.RevitPlugin
 
 			foreach (var point in foldedPlateVtx)
 			{
-				var proj = foldedPlateTm.TransformToGCS(new GALVENO.Geometry3D.Point3D(point.x, point.y, point.z));
+				var proj = foldedPlateTm.TransformToGCS(new CI.Geometry3D.Point3D(point.x, point.y, point.z));
 				Point3d p = new Point3d(proj.X, proj.Y, proj.Z);
 				var v = p - Max;
 				double d = v.GetLength();
@@ -2540,13 +2540,13 @@ namespace PrideZa.RevitPlugin
 			rPoint2 = new System.Windows.Point(c.X, c.Y);
 			rPoint3 = new System.Windows.Point(d.X, d.Y);
 
-			var rPlg = new GALVENO.Geometry2D.PolyLine2D(4) { StartX = rPoint.X, StartY = rPoint.Y };
-			rPlg.Segments.Add(new GALVENO.Geometry2D.LineSegment2D() { EndX = rPoint1.X, EndY = rPoint1.Y });
-			rPlg.Segments.Add(new GALVENO.Geometry2D.LineSegment2D() { EndX = rPoint2.X, EndY = rPoint2.Y });
-			rPlg.Segments.Add(new GALVENO.Geometry2D.LineSegment2D() { EndX = rPoint3.X, EndY = rPoint3.Y });
-			rPlg.Segments.Add(new GALVENO.Geometry2D.LineSegment2D() { EndX = rPoint.X, EndY = rPoint.Y });
+			var rPlg = new CI.Geometry2D.PolyLine2D(4) { StartX = rPoint.X, StartY = rPoint.Y };
+			rPlg.Segments.Add(new CI.Geometry2D.LineSegment2D() { EndX = rPoint1.X, EndY = rPoint1.Y });
+			rPlg.Segments.Add(new CI.Geometry2D.LineSegment2D() { EndX = rPoint2.X, EndY = rPoint2.Y });
+			rPlg.Segments.Add(new CI.Geometry2D.LineSegment2D() { EndX = rPoint3.X, EndY = rPoint3.Y });
+			rPlg.Segments.Add(new CI.Geometry2D.LineSegment2D() { EndX = rPoint.X, EndY = rPoint.Y });
 
-			GALVENO.Geometry2D.ClipperController cc = new GALVENO.Geometry2D.ClipperController(5);
+			CI.Geometry2D.ClipperController cc = new CI.Geometry2D.ClipperController(5);
 			var subjClip = SyneLin.GeometricItems.Geometry2DConvertor.Convert(subject);
 			cc.Add(subjClip, ClipperLib.PolyType.ptSubject);
 			cc.Add(rPlg, ClipperLib.PolyType.ptClip);
@@ -2555,7 +2555,7 @@ namespace PrideZa.RevitPlugin
 
 
 			// When the clip splits the plate, the piece with the most outline segments is kept.
-			GALVENO.Geometry2D.IRegion2D rReg = closedRes.First();
+			CI.Geometry2D.IRegion2D rReg = closedRes.First();
 			foreach (var reg in closedRes)
 			{
 				if (reg.Outline.Segments.Count > rReg.Outline.Segments.Count)

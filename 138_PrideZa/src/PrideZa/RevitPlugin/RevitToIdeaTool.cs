@@ -463,24 +463,24 @@ namespace PrideZa.RevitPlugin
 											listAnchors.Add(memberAnchor);                                            
                                         }
 
-                                        GALVENO.Geometry3D.Matrix44 mat = new Matrix44() { Origin = new Point3D(uac.CenterPoint.x, uac.CenterPoint.y, uac.CenterPoint.z) };
+                                        CI.Geometry3D.Matrix44 mat = new Matrix44() { Origin = new Point3D(uac.CenterPoint.x, uac.CenterPoint.y, uac.CenterPoint.z) };
 
 
-                                        mat.AxisX = new GALVENO.Geometry3D.Vector3D()
+                                        mat.AxisX = new CI.Geometry3D.Vector3D()
                                         {
                                             DirectionX = anchor.LCS.AxisX.DirectionX,
                                             DirectionY = anchor.LCS.AxisX.DirectionY,
                                             DirectionZ = anchor.LCS.AxisX.DirectionZ
                                         };
 
-                                        mat.AxisY = new GALVENO.Geometry3D.Vector3D()
+                                        mat.AxisY = new CI.Geometry3D.Vector3D()
                                         {
                                             DirectionX = anchor.LCS.AxisY.DirectionX,
                                             DirectionY = anchor.LCS.AxisY.DirectionY,
                                             DirectionZ = anchor.LCS.AxisY.DirectionZ
                                         };
 
-                                        mat.AxisZ = new GALVENO.Geometry3D.Vector3D()
+                                        mat.AxisZ = new CI.Geometry3D.Vector3D()
                                         {
                                             DirectionX = anchor.LCS.AxisZ.DirectionX,
                                             DirectionY = anchor.LCS.AxisZ.DirectionY,

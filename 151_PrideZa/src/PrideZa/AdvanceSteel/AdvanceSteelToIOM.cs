@@ -917,7 +917,7 @@ namespace PrideZa.AdvanceSteel
                     // The same mid-thickness shift as AddPlate. The resulting origin, in metres,
                     // defines the local system that the bend points are mapped through.
                     plateOrigin = plateOrigin + (plateF.TopIsZPositive ? 1 : -1) * (portioning - 0.5) * plateF.Thickness * plateZ;
-                    var empTempLCS = new GALVENO.Geometry3D.Matrix44(new GALVENO.Geometry3D.Point3D(plateOrigin.X * 0.001, plateOrigin.Y * 0.001, plateOrigin.Z * 0.001), GALVENO.Geometry3D.GeomOperation.ToIndoVector3D(plateX), GALVENO.Geometry3D.GeomOperation.ToIndoVector3D(plateY), GALVENO.Geometry3D.GeomOperation.ToIndoVector3D(plateZ));
+                    var empTempLCS = new CI.Geometry3D.Matrix44(new CI.Geometry3D.Point3D(plateOrigin.X * 0.001, plateOrigin.Y * 0.001, plateOrigin.Z * 0.001), CI.Geometry3D.GeomOperation.ToIndoVector3D(plateX), CI.Geometry3D.GeomOperation.ToIndoVector3D(plateY), CI.Geometry3D.GeomOperation.ToIndoVector3D(plateZ));
 
                     var region = plateF.GetOuterContour(plateF.CS, true, true);
                     Autodesk.AdvanceSteel.Geometry.Point3d[] pltContour = null;
@@ -997,21 +997,21 @@ namespace PrideZa.AdvanceSteel
                             // normal swaps them.
                             if (distantFromMin < distanFromMax)
                             {
-                                closestPointGCS = empTempLCS.TransformToGCS(GALVENO.Geometry3D.GeomOperation.To3D_XY(closestpointFP));
-                                closestPointGCS2 = empTempLCS.TransformToGCS(GALVENO.Geometry3D.GeomOperation.To3D_XY(closestpointFP2));
+                                closestPointGCS = empTempLCS.TransformToGCS(CI.Geometry3D.GeomOperation.To3D_XY(closestpointFP));
+                                closestPointGCS2 = empTempLCS.TransformToGCS(CI.Geometry3D.GeomOperation.To3D_XY(closestpointFP2));
                                 if ((vctForPl.X >= 0 && plateF.Normal.x >= 0)
                                     || (vctForPl.X < 0 && plateF.Normal.x < 0 && vctForPl.Y >= 0 && plateF.Normal.y >= 0)
                                     || (vctForPl.Y < 0 && plateF.Normal.y < 0 && vctForPl.Z >= 0 && plateF.Normal.z >= 0)
                                     || (vctForPl.Z < 0 && plateF.Normal.z < 0))
                                 {
-                                    closestPointGCS = empTempLCS.TransformToGCS(GALVENO.Geometry3D.GeomOperation.To3D_XY(closestpointFP2));
-                                    closestPointGCS2 = empTempLCS.TransformToGCS(GALVENO.Geometry3D.GeomOperation.To3D_XY(closestpointFP));
+                                    closestPointGCS = empTempLCS.TransformToGCS(CI.Geometry3D.GeomOperation.To3D_XY(closestpointFP2));
+                                    closestPointGCS2 = empTempLCS.TransformToGCS(CI.Geometry3D.GeomOperation.To3D_XY(closestpointFP));
                                 }
                             }
                             else
                             {
-                                closestPointGCS = empTempLCS.TransformToGCS(GALVENO.Geometry3D.GeomOperation.To3D_XY(closestpointFP2));
-                                closestPointGCS2 = empTempLCS.TransformToGCS(GALVENO.Geometry3D.GeomOperation.To3D_XY(closestpointFP));
+                                closestPointGCS = empTempLCS.TransformToGCS(CI.Geometry3D.GeomOperation.To3D_XY(closestpointFP2));
+                                closestPointGCS2 = empTempLCS.TransformToGCS(CI.Geometry3D.GeomOperation.To3D_XY(closestpointFP));
                             }
 
                             // The driven fold fills side 1 and its end-face normal. The driver
@@ -1050,11 +1050,11 @@ namespace PrideZa.AdvanceSteel
             Autodesk.AdvanceSteel.Geometry.Vector3d X, Y, Z;
             plate.CS.GetCoordSystem(out origin, out X, out Y, out Z);
 
-            var empTempLCS = new GALVENO.Geometry3D.Matrix44(
-                new GALVENO.Geometry3D.Point3D(origin.x, origin.y, origin.z),
-                new GALVENO.Geometry3D.Vector3D(X.x, X.y, X.z),
-                new GALVENO.Geometry3D.Vector3D(Y.x, Y.y, Y.z),
-                new GALVENO.Geometry3D.Vector3D(Z.x, Z.y, Z.z));
+            var empTempLCS = new CI.Geometry3D.Matrix44(
+                new CI.Geometry3D.Point3D(origin.x, origin.y, origin.z),
+                new CI.Geometry3D.Vector3D(X.x, X.y, X.z),
+                new CI.Geometry3D.Vector3D(Y.x, Y.y, Y.z),
+                new CI.Geometry3D.Vector3D(Z.x, Z.y, Z.z));
 
             Polyline3d pltCtr = plate.GetOuterContour(plate.CS, true, true);
 
@@ -1066,7 +1066,7 @@ namespace PrideZa.AdvanceSteel
 
             foreach (Autodesk.AdvanceSteel.Geometry.Point3d p in pltCtr.Vertices)
             {
-                var tempPoint = empTempLCS.TransformToGCS(new GALVENO.Geometry3D.Point3D(p.x, p.y, p.z));
+                var tempPoint = empTempLCS.TransformToGCS(new CI.Geometry3D.Point3D(p.x, p.y, p.z));
                 Autodesk.AdvanceSteel.Geometry.Point3d nPoint = new Autodesk.AdvanceSteel.Geometry.Point3d(tempPoint.X, tempPoint.Y, tempPoint.Z);
 
                 double distMax = (nPoint - Max).GetLength();
@@ -1125,20 +1125,20 @@ namespace PrideZa.AdvanceSteel
             pNW = new System.Windows.Point(p2.X, p2.Y);
             pSW = new System.Windows.Point(p3.X, p3.Y);
 
-            GALVENO.Geometry2D.PolyLine2D foldLine1 = new GALVENO.Geometry2D.PolyLine2D(4) { StartX = pNE.X, StartY = pNE.Y };
-            GALVENO.Geometry2D.LineSegment2D lineSegment2 = new GALVENO.Geometry2D.LineSegment2D() { EndX = pSE.X, EndY = pSE.Y };
+            CI.Geometry2D.PolyLine2D foldLine1 = new CI.Geometry2D.PolyLine2D(4) { StartX = pNE.X, StartY = pNE.Y };
+            CI.Geometry2D.LineSegment2D lineSegment2 = new CI.Geometry2D.LineSegment2D() { EndX = pSE.X, EndY = pSE.Y };
             foldLine1.Segments.Add(lineSegment2);
-            GALVENO.Geometry2D.LineSegment2D lineSegment3 = new GALVENO.Geometry2D.LineSegment2D() { EndX = pNW.X, EndY = pNW.Y };
+            CI.Geometry2D.LineSegment2D lineSegment3 = new CI.Geometry2D.LineSegment2D() { EndX = pNW.X, EndY = pNW.Y };
             foldLine1.Segments.Add(lineSegment3);
-            GALVENO.Geometry2D.LineSegment2D lineSegment4 = new GALVENO.Geometry2D.LineSegment2D() { EndX = pSW.X, EndY = pSW.Y };
+            CI.Geometry2D.LineSegment2D lineSegment4 = new CI.Geometry2D.LineSegment2D() { EndX = pSW.X, EndY = pSW.Y };
             foldLine1.Segments.Add(lineSegment4);
-            GALVENO.Geometry2D.LineSegment2D lineSegment = new GALVENO.Geometry2D.LineSegment2D() { EndX = pNE.X, EndY = pNE.Y };
+            CI.Geometry2D.LineSegment2D lineSegment = new CI.Geometry2D.LineSegment2D() { EndX = pNE.X, EndY = pNE.Y };
             foldLine1.Segments.Add(lineSegment);
 
             // Clipper works on integers. Coordinates are scaled by 100 000 000, so 1e-8 m becomes
             // one unit.
-            GALVENO.Geometry2D.ClipperController clipCont1 = new GALVENO.Geometry2D.ClipperController(5, 100000000, false);
-            GALVENO.Geometry2D.IRegion2D subjectRegion = SyneLin.GeometricItems.Geometry2DConvertor.Convert(subject);
+            CI.Geometry2D.ClipperController clipCont1 = new CI.Geometry2D.ClipperController(5, 100000000, false);
+            CI.Geometry2D.IRegion2D subjectRegion = SyneLin.GeometricItems.Geometry2DConvertor.Convert(subject);
             clipCont1.Add(subjectRegion, ClipperLib.PolyType.ptSubject);
             clipCont1.Add(foldLine1, ClipperLib.PolyType.ptClip);
             var b2 = clipCont1.Difference();
@@ -1956,7 +1956,7 @@ namespace PrideZa.AdvanceSteel
                         double distance1 = 9e+99;
                         double distance2 = 9e+99;
                         double distance3 = 9e+99;
-                        GALVENO.Geometry2D.PolyLine2D pltContourFP1 = new GALVENO.Geometry2D.PolyLine2D((int)outerAugP.Vertices.Length);
+                        CI.Geometry2D.PolyLine2D pltContourFP1 = new CI.Geometry2D.PolyLine2D((int)outerAugP.Vertices.Length);
                         System.Windows.Point testrgFirstSubjectStartPointo = new System.Windows.Point(0, 0);
                         foreach (Autodesk.AdvanceSteel.Geometry.Point3d item in outerAugP.Vertices)
                         {
@@ -1969,13 +1969,13 @@ namespace PrideZa.AdvanceSteel
                             else
                             {
                                 System.Windows.Point testrgFirstSubjectEndPointo = new System.Windows.Point(0.001 * item.x, 0.001 * item.y);
-                                pltContourFP1.Segments.Add(new GALVENO.Geometry2D.LineSegment2D(testrgFirstSubjectEndPointo));
+                                pltContourFP1.Segments.Add(new CI.Geometry2D.LineSegment2D(testrgFirstSubjectEndPointo));
                                 testrgFirstSubjectStartPointo = testrgFirstSubjectEndPointo;
                             }
                         }
                         pltContourFP1.Close();
 
-                        GALVENO.Geometry2D.PolyLine2D pltContourFP2 = new GALVENO.Geometry2D.PolyLine2D((int)outerAugP2.Vertices.Length);
+                        CI.Geometry2D.PolyLine2D pltContourFP2 = new CI.Geometry2D.PolyLine2D((int)outerAugP2.Vertices.Length);
                         testrgFirstSubjectStartPointo = new System.Windows.Point(0, 0);
                         isFirst = true;
                         foreach (Autodesk.AdvanceSteel.Geometry.Point3d item in outerAugP2.Vertices)
@@ -1989,7 +1989,7 @@ namespace PrideZa.AdvanceSteel
                             else
                             {
                                 System.Windows.Point testrgFirstSubjectEndPointo = new System.Windows.Point(0.001 * item.x, 0.001 * item.y);
-                                pltContourFP2.Segments.Add(new GALVENO.Geometry2D.LineSegment2D(testrgFirstSubjectEndPointo));
+                                pltContourFP2.Segments.Add(new CI.Geometry2D.LineSegment2D(testrgFirstSubjectEndPointo));
                                 double dist = GALVENO.Extension.Distance(testrgFirstSubjectEndPointo, testrgFirstSubjectStartPointo);
 
                                 // Keeps the three shortest edge lengths of the second outline. The
@@ -2030,12 +2030,12 @@ namespace PrideZa.AdvanceSteel
                             SyneLin.OpenModel.Geometry2D.Region2D region = new SyneLin.OpenModel.Geometry2D.Region2D() { };
                             SyneLin.OpenModel.Geometry2D.PolyLine2D cutline = new SyneLin.OpenModel.Geometry2D.PolyLine2D() { };
                             region.Outline = cutline;
-                            IList<GALVENO.Geometry2D.IPolyLine2D> centerLines = null;
+                            IList<CI.Geometry2D.IPolyLine2D> centerLines = null;
 
                             // The centre line is searched with thickness tf and a tolerance of 30%
                             // of tf. A success returns a one-component section built from that
                             // centre line.
-                            if (GALVENO.Geometry2D.RegionRecognition.TryGetCenterlineOfOpenCFSection(pltContourFP1, tf, ref centerLines, tf * 0.3))
+                            if (CI.Geometry2D.RegionRecognition.TryGetCenterlineOfOpenCFSection(pltContourFP1, tf, ref centerLines, tf * 0.3))
                             {
                                 cutline.StartPoint = new SyneLin.OpenModel.Geometry2D.Point2D() { X = centerLines[0].StartPoint.X, Y = centerLines[0].StartPoint.Y };
                                 foreach (var k in centerLines[0].Segments)
@@ -2060,7 +2060,7 @@ namespace PrideZa.AdvanceSteel
                                 return cssC2;
                              }
                              
-                            if (GALVENO.Geometry2D.RegionRecognition.TryGetCenterlineOfOpenCFSection(pltContourFP2, tf, ref centerLines, tf * 0.3))
+                            if (CI.Geometry2D.RegionRecognition.TryGetCenterlineOfOpenCFSection(pltContourFP2, tf, ref centerLines, tf * 0.3))
                             {
                                 cutline.StartPoint = new SyneLin.OpenModel.Geometry2D.Point2D() { X = centerLines[0].StartPoint.X, Y = centerLines[0].StartPoint.Y };
                                 foreach (var k in centerLines[0].Segments)

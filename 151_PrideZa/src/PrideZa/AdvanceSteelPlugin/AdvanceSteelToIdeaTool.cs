@@ -661,12 +661,12 @@ namespace PrideZa.AdvanceSteelPlugin
 			var translate = new System.Windows.Media.Media3D.Vector3D(point1.X, point1.Y, point1.Z);
 
 			var origin1 = new Point3D(translate.X, translate.Y, translate.Z);
-			var xVec = new GALVENO.Geometry3D.Vector3D(xVec1.X, xVec1.Y, xVec1.Z);
+			var xVec = new CI.Geometry3D.Vector3D(xVec1.X, xVec1.Y, xVec1.Z);
 			xVec = xVec.Normalize;
-			var yVec = new GALVENO.Geometry3D.Vector3D(yVec1.X, yVec1.Y, yVec1.Z);
+			var yVec = new CI.Geometry3D.Vector3D(yVec1.X, yVec1.Y, yVec1.Z);
 			yVec = yVec.Normalize;
 
-			return new GALVENO.Geometry3D.Matrix44(origin1, xVec, yVec);
+			return new CI.Geometry3D.Matrix44(origin1, xVec, yVec);
 		}
 
 		private static Matrix44 CreateMatrix(ActiveConstructionElement part)
@@ -674,12 +674,12 @@ namespace PrideZa.AdvanceSteelPlugin
 			part.CS.GetCoordSystem(out var origin, out var xAXis, out var yAXis, out var zAXis);
 			var origin1 = new Point3D(origin.x, origin.y, origin.z);
 
-			var xVec = new GALVENO.Geometry3D.Vector3D(xAXis.x, xAXis.y, xAXis.z);
+			var xVec = new CI.Geometry3D.Vector3D(xAXis.x, xAXis.y, xAXis.z);
 			xVec = xVec.Normalize;
-			var yVec = new GALVENO.Geometry3D.Vector3D(yAXis.x, yAXis.y, yAXis.z);
+			var yVec = new CI.Geometry3D.Vector3D(yAXis.x, yAXis.y, yAXis.z);
 			yVec = yVec.Normalize;
 
-			return new GALVENO.Geometry3D.Matrix44(origin1, xVec, yVec);
+			return new CI.Geometry3D.Matrix44(origin1, xVec, yVec);
 		}
 
 		private static Matrix44 CreateMatrix(Beam part)
@@ -687,13 +687,13 @@ namespace PrideZa.AdvanceSteelPlugin
 			part.CS.GetCoordSystem(out var origin, out var xAXis, out var yAXis, out var zAXis);
 			var origin1 = new Point3D(origin.x, origin.y, origin.z);
 
-			var xVec = new GALVENO.Geometry3D.Vector3D(xAXis.x, xAXis.y, xAXis.z).Normalize;
-			var zVec = new GALVENO.Geometry3D.Vector3D(zAXis.x, zAXis.y, zAXis.z).Normalize;
+			var xVec = new CI.Geometry3D.Vector3D(xAXis.x, xAXis.y, xAXis.z).Normalize;
+			var zVec = new CI.Geometry3D.Vector3D(zAXis.x, zAXis.y, zAXis.z).Normalize;
 			// Y is derived as the cross product of X and Z, so the matrix is built from X and Z
 			// rather than from the stored Y axis.
 			var yVec = (xVec * zVec).Normalize;
 
-			return new GALVENO.Geometry3D.Matrix44(origin1, xVec, yVec, zVec);
+			return new CI.Geometry3D.Matrix44(origin1, xVec, yVec, zVec);
 		}
 
 		private Autodesk.AdvanceSteel.Geometry.Point3d CalculateCenterPoint(Autodesk.AdvanceSteel.Geometry.Point3d min, Autodesk.AdvanceSteel.Geometry.Point3d max)

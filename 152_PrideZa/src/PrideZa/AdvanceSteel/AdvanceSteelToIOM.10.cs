@@ -68,7 +68,7 @@ namespace PrideZa.AdvanceSteel
                 // The frame origin is scaled by 0.001, the same factor applied to the edge points
                 // and the bend radius, so the plate transform works in the exchange model's units
                 // rather than the CAD model's; the direction vectors stay unscaled.
-                var transformPlate = new Matrix44(new GALVENO.Geometry3D.Point3D(p.X * 0.001, p.Y * 0.001, p.Z * 0.001), leftVector.ToCI(), upVector.ToCI(), normalVector.ToCI());
+                var transformPlate = new Matrix44(new CI.Geometry3D.Point3D(p.X * 0.001, p.Y * 0.001, p.Z * 0.001), leftVector.ToCI(), upVector.ToCI(), normalVector.ToCI());
 
                 Polyline3d polylineCross = plateModel.GetProfileCrossSectionLines(plateModel.CoordinateSystem, true, true, Autodesk.AdvanceSteel.Modeler.BodyContext.eBodyContext.kNormal);
                 Point3d[] vertices = null;

@@ -33,10 +33,10 @@ namespace PrideZa.AdvanceSteel
             Vector3d vector, vectorToRight, vectorToLeft;
             plateFold.GetBaseBodyContext().GetPlane(out origin, out vector, out vectorToRight, out vectorToLeft);
             Matrix44 transfMatrix = new Matrix44(
-                new GALVENO.Geometry3D.Point3D(origin.X, origin.Y, origin.Z),
-                new GALVENO.Geometry3D.Vector3D(vector.X, vector.Y, vector.Z),
-                new GALVENO.Geometry3D.Vector3D(vectorToRight.X, vectorToRight.Y, vectorToRight.Z),
-                new GALVENO.Geometry3D.Vector3D(vectorToLeft.X, vectorToLeft.Y, vectorToLeft.Z));
+                new CI.Geometry3D.Point3D(origin.X, origin.Y, origin.Z),
+                new CI.Geometry3D.Vector3D(vector.X, vector.Y, vector.Z),
+                new CI.Geometry3D.Vector3D(vectorToRight.X, vectorToRight.Y, vectorToRight.Z),
+                new CI.Geometry3D.Vector3D(vectorToLeft.X, vectorToLeft.Y, vectorToLeft.Z));
             Polyline3d polyline = plateFold.GetWorldPolylines(plateFold.GetBaseBodyContext(), true, true, BodyContext.eBodyContext.kNormal);
             double minDistanceFromPt1 = double.MaxValue;
             Point3d edgePoint1 = Point3d.kOrigin;
@@ -47,7 +47,7 @@ namespace PrideZa.AdvanceSteel
             // may be returned for both points. With no vertices, both results stay at the origin.
             foreach (Point3d point in polyline.GetVertices())
             {
-                IPoint3D pointOrigin = transfMatrix.InverseTransformOrthogonal(new GALVENO.Geometry3D.Point3D(point.X, point.Y, point.Z));
+                IPoint3D pointOrigin = transfMatrix.InverseTransformOrthogonal(new CI.Geometry3D.Point3D(point.X, point.Y, point.Z));
                 Point3d localPoint = new Point3d(pointOrigin.X, pointOrigin.Y, pointOrigin.Z);
                 double distanceFromPt1 = pt1.DistanceTo(localPoint);
                 if (minDistanceFromPt1 > distanceFromPt1)

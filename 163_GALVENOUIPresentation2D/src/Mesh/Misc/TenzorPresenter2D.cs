@@ -6,8 +6,8 @@ namespace GALVENO.UI.Presentation2D.Mesh.Misc
   using System.Windows;
   using System.Windows.Media;
 
-  using GALVENO.GiCL2D;
-  using GALVENO.GiCL2D.Path2D;
+  using CI.GiCL2D;
+  using CI.GiCL2D.Path2D;
   using GALVENO.SceneDrw2D;
   using GALVENO.SceneDrw2D.Scene2D;
 

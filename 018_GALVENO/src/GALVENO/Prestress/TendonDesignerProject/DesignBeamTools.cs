@@ -1,4 +1,4 @@
-using GALVENO.Geometry3D;
+using CI.Geometry3D;
 using GALVENO.StructModel;
 using GALVENO.StructModel.Libraries.Prestress;
 using GALVENO.StructModel.Structure;
@@ -6,7 +6,7 @@ using SyneLin.StructModel.Libraries.ConstructionStage;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using GALVENO.Mathematics;
+using CI.Mathematics;
 
 namespace GALVENO.Prestress.TendonDesignerProject
 {

@@ -5,7 +5,7 @@ using Telerik.Windows.Controls.TreeListView;
 using GALVENO.Common;
 using GALVENO.DataModel;
 using GALVENO.DataModel.Validation;
-using GALVENO.Geometry3D;
+using CI.Geometry3D;
 using GALVENO.Results.Checks;
 using GALVENO.StructModel.Loading;
 using GALVENO.StructModel.Structures;

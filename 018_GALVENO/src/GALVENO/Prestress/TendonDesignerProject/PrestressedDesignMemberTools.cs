@@ -21,7 +21,7 @@ using CI.Common;
 using CI.Common.CheckMember;
 using GALVENO.StructModel.Libraries.Prestress;
 using System.Windows;
-using static GALVENO.Geometry3D.PlaneIntersectionOperation;
+using static CI.Geometry3D.PlaneIntersectionOperation;
 using GALVENO.Services.Setup.Concrete.SIA;
 using SyneLin.StructModel.ConcreteSetup;
 using StructuralModelTools;
@@ -159,8 +159,8 @@ namespace GALVENO.Prestress.TendonDesignerProject
                 stressingBedEc2.AnchorageSet = 0.002;
                 stressingBedEc2.TemperatureCalculation = true;
                 stressingBedEc2.TemperatureCoeff = 0.5;
-                stressingBedEc2.TemperatureTmax = GALVENO.Mathematics.Conversions.CentigradeToSystem(50);
-                stressingBedEc2.TemperatureT0 = GALVENO.Mathematics.Conversions.CentigradeToSystem(20);
+                stressingBedEc2.TemperatureTmax = CI.Mathematics.Conversions.CentigradeToSystem(50);
+                stressingBedEc2.TemperatureT0 = CI.Mathematics.Conversions.CentigradeToSystem(20);
                 stressingBedEc2.TendonReleasing = TendonReleasing.SimultaneousReleasingAllTendons;
             }
             else if (stressingBed is IStressingBedSIA)
@@ -174,8 +174,8 @@ namespace GALVENO.Prestress.TendonDesignerProject
                 stressingBedSIA.AnchorageSet = 0.002;
                 stressingBedSIA.TemperatureCalculation = true;
                 stressingBedSIA.TemperatureCoeff = 0.5;
-                stressingBedSIA.TemperatureTmax = GALVENO.Mathematics.Conversions.CentigradeToSystem(50);
-                stressingBedSIA.TemperatureT0 = GALVENO.Mathematics.Conversions.CentigradeToSystem(20);
+                stressingBedSIA.TemperatureTmax = CI.Mathematics.Conversions.CentigradeToSystem(50);
+                stressingBedSIA.TemperatureT0 = CI.Mathematics.Conversions.CentigradeToSystem(20);
             }
         }
 

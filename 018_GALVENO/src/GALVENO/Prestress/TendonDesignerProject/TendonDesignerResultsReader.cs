@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using GALVENO.Common;
 using GALVENO.DataModel;
-using GALVENO.Geometry3D;
+using CI.Geometry3D;
 using GALVENO.Results;
 using GALVENO.StructModel;
 using GALVENO.StructModel.Loading;

@@ -69,7 +69,7 @@ public interface ISubStructureService
     /// Updates points in storage
     /// </summary>
     /// <returns>New storage containing updated points</returns>
-    (ContainerStorageImmutable, ChangeLogger?) UpdatePoints(IEnumerable<GALVENO.Geometry3D.IPoint3D> points, ContainerStorageImmutable currentStorage);
+    (ContainerStorageImmutable, ChangeLogger?) UpdatePoints(IEnumerable<CI.Geometry3D.IPoint3D> points, ContainerStorageImmutable currentStorage);
 
     /// <summary>
     /// Returns the id of the new design member with the new storage; the passed storage is not

@@ -98,7 +98,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Tools
             {
               // Fastener positions are in grid coordinates; going through global coordinates gives
               // their place in the plate's own plane. Z is dropped because the editor is 2D.
-              var point3d1 = grid.LCS.TransformToGCS(new GALVENO.Geometry3D.Point3D(fasteners1.PositionInGrid.X, fasteners1.PositionInGrid.Y, 0));
+              var point3d1 = grid.LCS.TransformToGCS(new CI.Geometry3D.Point3D(fasteners1.PositionInGrid.X, fasteners1.PositionInGrid.Y, 0));
               var boltPoint = plate.LCS.TransformToLCS(point3d1);
               fasteners.Add(new SyneLin.Connections.Data.PlateEditor.BoltData { Node = new Point(boltPoint.X, boltPoint.Y) });
             }
@@ -185,7 +185,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Tools
 
           foreach (var fasteners1 in z)
           {
-            var point3d1 = grid.LCS.TransformToGCS(new GALVENO.Geometry3D.Point3D(fasteners1.PositionInGrid.X, fasteners1.PositionInGrid.Y, 0));
+            var point3d1 = grid.LCS.TransformToGCS(new CI.Geometry3D.Point3D(fasteners1.PositionInGrid.X, fasteners1.PositionInGrid.Y, 0));
             var boltPoint = plate.LCS.TransformToLCS(point3d1);
             fasteners.Add(new SyneLin.Connections.Data.PlateEditor.BoltData { Node = new Point(boltPoint.X, boltPoint.Y) });
           }
@@ -312,7 +312,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Tools
             {
               // Grid coordinates go to global and then to plate coordinates; this is the reverse
               // of PlateEditorTransformAnchorsToGridLCS.
-              var point3d1 = connectorGrid.LCS.TransformToGCS(new GALVENO.Geometry3D.Point3D(node.Node.X, node.Node.Y, 0));
+              var point3d1 = connectorGrid.LCS.TransformToGCS(new CI.Geometry3D.Point3D(node.Node.X, node.Node.Y, 0));
               var nodeTransformedToPlate = plate.LCS.TransformToLCS(point3d1);
 
               node.Node = new Point(nodeTransformedToPlate.X, nodeTransformedToPlate.Y);
@@ -409,7 +409,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Tools
 
             foreach (var node in grid.UserBolts)
             {
-              var point3d1 = plate.LCS.TransformToGCS(new GALVENO.Geometry3D.Point3D(node.Node.X, node.Node.Y, 0));
+              var point3d1 = plate.LCS.TransformToGCS(new CI.Geometry3D.Point3D(node.Node.X, node.Node.Y, 0));
               var nodeTransformedToPlate = grid1.LCS.TransformToLCS(point3d1);
 
               node.Node = new Point(nodeTransformedToPlate.X, nodeTransformedToPlate.Y);

@@ -157,7 +157,7 @@ namespace SyneLin.Connections.Tools
                     string guidMember = "B" + member1D.Id.ToString();
                     openModelContainer.OpenModel.PolyLine3D.Add(polyLine3D);
                     openModelContainer.OpenModel.LineSegment3D.Add(segment3DL);
-                    List<IPoint3D> circumscribedPoints = new List<GALVENO.Geometry3D.IPoint3D>();
+                    List<IPoint3D> circumscribedPoints = new List<CI.Geometry3D.IPoint3D>();
                     GeomOperation.ConvertPolylineToPointList(connectedBeams.Value.ReferenceLine, circumscribedPoints, false);
                     var startPoint = circumscribedPoints.First();
                     var endPoint = circumscribedPoints.Last();
@@ -361,7 +361,7 @@ namespace SyneLin.Connections.Tools
                 var point = bolt.PositionInGrid;
                 // Positions in the grid are local X and Y with Z = 0. They are changed to global
                 // coordinates here, unlike ExportToIOM, which keeps them local.
-                var position = matrix.TransformToGCS(new GALVENO.Geometry3D.Point3D() { X = point.X, Y = point.Y, Z = 0 });
+                var position = matrix.TransformToGCS(new CI.Geometry3D.Point3D() { X = point.X, Y = point.Y, Z = 0 });
                 boltGridOM.Positions.Add(new Point3D() { X = position.X, Y = position.Y, Z = position.Z });
             }
             // ConnectedPlates holds numeric unique ids. ConnectedPartIds holds the string
@@ -553,13 +553,13 @@ namespace SyneLin.Connections.Tools
                     case CssSteelShapeIrec t:
                         OpenModelCssFactory.GetShapeIrec(omCss as CrossSectionParameter, iCss);
                         break;
-                    case GALVENO.Geometry2D.Shapes.Steel.CssSteelChannel t:
+                    case CI.Geometry2D.Shapes.Steel.CssSteelChannel t:
                         OpenModelCssFactory.GetSteelChannel(omCss as CrossSectionParameter, iCss);
                         break;
-                    case GALVENO.Geometry2D.Shapes.Steel.CssSteelRectangularHollow t:
+                    case CI.Geometry2D.Shapes.Steel.CssSteelRectangularHollow t:
                         OpenModelCssFactory.GetRectangularHollow(omCss as CrossSectionParameter, iCss);
                         break;
-                    case GALVENO.Geometry2D.Shapes.Steel.CssSteelAngle t:
+                    case CI.Geometry2D.Shapes.Steel.CssSteelAngle t:
                         OpenModelCssFactory.GetAngle(omCss as CrossSectionParameter, iCss);
                         break;
                     case CssSteelShapeTrec t:
@@ -821,8 +821,8 @@ namespace SyneLin.Connections.Tools
             //welds
             foreach (var iWeld in connectionModel.Welds.Values)
             {
-                GALVENO.Geometry3D.IPoint3D start;
-                GALVENO.Geometry3D.IPoint3D end;
+                CI.Geometry3D.IPoint3D start;
+                CI.Geometry3D.IPoint3D end;
                 var weld = new WeldData()
                 {
                     ConnectedPartIds = new List<string>()
@@ -871,8 +871,8 @@ namespace SyneLin.Connections.Tools
                 }
                 else
                 {
-                    start = new GALVENO.Geometry3D.Point3D();
-                    end = new GALVENO.Geometry3D.Point3D();
+                    start = new CI.Geometry3D.Point3D();
+                    end = new CI.Geometry3D.Point3D();
                 }
                 var s = new Point3D() { X = start.X, Y = start.Y, Z = start.Z };
                 var e = new Point3D() { X = end.X, Y = end.Y, Z = end.Z };
@@ -1037,7 +1037,7 @@ namespace SyneLin.Connections.Tools
         /// coordinates. A closed rectangle of 4 segments gives 5 points, with the first point
         /// repeated at the end. Throws when the line has no segments.
         /// </summary>
-        internal static List<Point2D> GetPoints(GALVENO.Geometry3D.IPolyLine3D line)
+        internal static List<Point2D> GetPoints(CI.Geometry3D.IPolyLine3D line)
         {
             var points = new System.Collections.Generic.List<Point2D>(line.Count * 2);
 
@@ -1055,21 +1055,21 @@ namespace SyneLin.Connections.Tools
         /// arc format has radius, radius, rotation 0, large-arc flag 0, sweep flag, then the end
         /// point.
         /// </summary>
-        internal static string GetSvgRegion(GALVENO.Geometry3D.IPolyLine3D line)
+        internal static string GetSvgRegion(CI.Geometry3D.IPolyLine3D line)
         {
             var builder = new StringBuilder();
             var startPoint = line[0].StartPoint;
             builder.AppendFormat("M {0} {1}", startPoint.X, startPoint.Y);
             foreach (var segment in line.Segments)
             {
-                if (segment.SegmentType == GALVENO.Geometry3D.SegmentType.Line3D)
+                if (segment.SegmentType == CI.Geometry3D.SegmentType.Line3D)
                 {
                     builder.AppendFormat(" L {0} {1}", segment.EndPoint.X, segment.EndPoint.Y);
                 }
-                else if (segment.SegmentType == GALVENO.Geometry3D.SegmentType.Arc3D)
+                else if (segment.SegmentType == CI.Geometry3D.SegmentType.Arc3D)
                 {
-                    var arcSeg = segment as GALVENO.Geometry3D.IArcSegment3D;
-                    GALVENO.Geometry3D.IPoint3D centre = new GALVENO.Geometry3D.Point3D();
+                    var arcSeg = segment as CI.Geometry3D.IArcSegment3D;
+                    CI.Geometry3D.IPoint3D centre = new CI.Geometry3D.Point3D();
                     // When no centre can be found for an arc, it is written as a straight line to
                     // its end point.
                     if (!GeomOperation.GetCentrePoint(arcSeg, ref centre))
@@ -1102,14 +1102,14 @@ namespace SyneLin.Connections.Tools
         /// The 2D version of the path writer. startPoint is moved to the end of each segment, so
         /// each arc gets its radius and direction from the point before it.
         /// </summary>
-        internal static string GetSvgRegion(GALVENO.Geometry2D.IPolyLine2D line)
+        internal static string GetSvgRegion(CI.Geometry2D.IPolyLine2D line)
         {
             var builder = new StringBuilder();
             var startPoint = line.StartPoint;
             builder.AppendFormat("M {0} {1}", startPoint.X, startPoint.Y);
             foreach (var segment in line.Segments)
             {
-                if (segment is GALVENO.Geometry2D.CircularArcSegment2D arcSeg)
+                if (segment is CI.Geometry2D.CircularArcSegment2D arcSeg)
                 {
                     var prevPoint = new System.Windows.Point(startPoint.X, startPoint.Y);
                     var radius = arcSeg.GetRadius(ref prevPoint);
@@ -2073,8 +2073,8 @@ namespace SyneLin.Connections.Tools
                     weld.Thickness = iWeld.Size;
                     // Maps the weld type by name. An unknown name throws an ArgumentException.
                     weld.WeldType = (OpenModel.Connection.WeldType)Enum.Parse(typeof(OpenModel.Connection.WeldType), iWeld.WeldType.ToString());
-                    GALVENO.Geometry3D.IPoint3D start;
-                    GALVENO.Geometry3D.IPoint3D end;
+                    CI.Geometry3D.IPoint3D start;
+                    CI.Geometry3D.IPoint3D end;
                     // A weld without a related plate edge is written with both ends at (0, 0, 0).
                     if (iWeld.Geometry.RelatedPltEdge != null)
                     {
@@ -2083,8 +2083,8 @@ namespace SyneLin.Connections.Tools
                     }
                     else
                     {
-                        start = new GALVENO.Geometry3D.Point3D();
-                        end = new GALVENO.Geometry3D.Point3D();
+                        start = new CI.Geometry3D.Point3D();
+                        end = new CI.Geometry3D.Point3D();
                     }
                     var s = new Point3D() { X = start.X, Y = start.Y, Z = start.Z };
                     var e = new Point3D() { X = end.X, Y = end.Y, Z = end.Z };

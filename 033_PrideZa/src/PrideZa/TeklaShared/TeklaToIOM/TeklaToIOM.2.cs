@@ -77,11 +77,11 @@ namespace PrideZa.TeklaShared.TeklaToIOM
                     skeletonGeometry.EndPoint = new ReferenceElement(primaryP2);
                     // The local axes are copied from the connection data's coordinate system, not
                     // taken from the beam.
-                    GALVENO.Geometry3D.Matrix44 matrix = secPart.CoordinateSystem;
+                    CI.Geometry3D.Matrix44 matrix = secPart.CoordinateSystem;
                     LineSegment3D segment = skeletonGeometry;
                     CoordSystemByVector coordSystem = new CoordSystemByVector();
                     Vector3D vecX = new Vector3D();
-                    GALVENO.Geometry3D.Vector3D v = matrix.AxisX;
+                    CI.Geometry3D.Vector3D v = matrix.AxisX;
                     vecX.X = v.DirectionX;
                     vecX.Y = v.DirectionY;
                     vecX.Z = v.DirectionZ;

@@ -275,11 +275,11 @@ namespace PrideZa.BIM.Common
 
 		private static bool IsValidGeometry(Member member)
 		{
-			GALVENO.Geometry3D.Vector3D orientationalVector = default(GALVENO.Geometry3D.Vector3D);
+			CI.Geometry3D.Vector3D orientationalVector = default(CI.Geometry3D.Vector3D);
 			if (MemberGeometry.IsVertical(member, 1e-9))
 			{
 				orientationalVector = member.CoordinateSystem.AxisY;
-				return IsNotAxisAligned(GALVENO.Geometry3D.Vector3D.DotProduct(orientationalVector.GetNormalized(), new GALVENO.Geometry3D.Vector3D(0.0, 0.0, 1.0)));
+				return IsNotAxisAligned(CI.Geometry3D.Vector3D.DotProduct(orientationalVector.GetNormalized(), new CI.Geometry3D.Vector3D(0.0, 0.0, 1.0)));
 			}
 
 			if (MemberGeometry.IsHorizontal(member, 1e-9))
@@ -289,9 +289,9 @@ namespace PrideZa.BIM.Common
 
 			orientationalVector.CopyFrom(member.CoordinateSystem.AxisX);
 			orientationalVector.Z = 0.0;
-			GALVENO.Geometry3D.Vector3D horizontalAxis = orientationalVector;
-			orientationalVector = GALVENO.Geometry3D.Vector3D.CrossProduct(member.CoordinateSystem.AxisX, horizontalAxis);
-			return IsNotAxisAligned(GALVENO.Geometry3D.Vector3D.DotProduct(orientationalVector.GetNormalized(), member.CoordinateSystem.AxisY));
+			CI.Geometry3D.Vector3D horizontalAxis = orientationalVector;
+			orientationalVector = CI.Geometry3D.Vector3D.CrossProduct(member.CoordinateSystem.AxisX, horizontalAxis);
+			return IsNotAxisAligned(CI.Geometry3D.Vector3D.DotProduct(orientationalVector.GetNormalized(), member.CoordinateSystem.AxisY));
 		}
 
 		private static void AddConnectedMembers(SortNode nodeFor, List<NodeConnection> connections, SorterSettings settings, List<SortNode> processedNodes, List<(Member member, bool isTaper)> addedNodes)

@@ -774,8 +774,8 @@ namespace DRDModeler.DRDPlugIn.Service.Gallery
 
          // Location and target are assigned first, then the rotation built from the four read
          // components. Zoom and distance are applied only afterwards.
-         viewPort.CameraLocation = new GALVENO.Geometry3D.Point3D(locPointX, locPointY, locPointZ);
-         viewPort.CameraTarget = new GALVENO.Geometry3D.Point3D(camTargetX, camTargetY, camTargetZ);
+         viewPort.CameraLocation = new CI.Geometry3D.Point3D(locPointX, locPointY, locPointZ);
+         viewPort.CameraTarget = new CI.Geometry3D.Point3D(camTargetX, camTargetY, camTargetZ);
          // The components are passed in the same X, Y, Z, W order in which AddViewportData split
          // Item1 to Item4.
          Tuple<double, double, double, double> rotTuple = new Tuple<double, double, double, double>(fRotValueX, fRotValueY, fRotValueZ, fRotValueW);

@@ -92,7 +92,7 @@ namespace DRDModeler.Report.HtmlReport.ACI
           {
             // One picture per distinct user diagram, drawn at scale 0.6 into the model's output
             // directory.
-            MaterialsDiagramUserPicture mDUP = new MaterialsDiagramUserPicture(GALVENO.Geometry2D.GeomTools2D.CreatePolyline(item.Diagram), this.model.OutputDir, 0.6);
+            MaterialsDiagramUserPicture mDUP = new MaterialsDiagramUserPicture(CI.Geometry2D.GeomTools2D.CreatePolyline(item.Diagram), this.model.OutputDir, 0.6);
             // Uses the current UI culture at call time, not the culture field captured at
             // construction.
             string sDiagramUP = mDUP.ToHtmlString(System.Globalization.CultureInfo.CurrentUICulture);

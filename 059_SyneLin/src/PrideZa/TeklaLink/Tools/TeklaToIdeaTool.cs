@@ -93,7 +93,7 @@ namespace PrideZa.TeklaLink.Tools
             {
                 System.Windows.Media.Media3D.Vector3D faceNormal = new System.Windows.Media.Media3D.Vector3D(faceEnumerator.Current.Normal.X, faceEnumerator.Current.Normal.Y, faceEnumerator.Current.Normal.Z);
                 faceNormal.Normalize();
-                if (GALVENO.Geometry3D.GeomOperation.IsEqual(faceNormal, normalVector, 1e-08))
+                if (CI.Geometry3D.GeomOperation.IsEqual(faceNormal, normalVector, 1e-08))
                 {
                     face = faceEnumerator.Current;
                     break;
@@ -160,7 +160,7 @@ namespace PrideZa.TeklaLink.Tools
             foreach (global::Tekla.Structures.Model.ContourPoint cp in node.Contour.ContourPoints)
             {
                 points.Add(new System.Windows.Media.Media3D.Point3D(cp.X, cp.Y, cp.Z));
-                indoPoints.Add(new GALVENO.Geometry3D.Point3D(cp.X, cp.Y, cp.Z));
+                indoPoints.Add(new CI.Geometry3D.Point3D(cp.X, cp.Y, cp.Z));
             }
 
             // The frame is built from the first three contour points, so the node must have at

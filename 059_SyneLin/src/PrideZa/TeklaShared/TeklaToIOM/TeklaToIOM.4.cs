@@ -373,7 +373,7 @@ namespace PrideZa.TeklaShared.TeklaToIOM
             System.Windows.Media.Media3D.Vector3D YAxis = polygonPoints[1] - polygonPoints[0];
             YAxis *= 0.001;
             YAxis.Normalize();
-            GALVENO.Geometry3D.Vector3D ciYAxis = YAxis.ToIndoVector3D();
+            CI.Geometry3D.Vector3D ciYAxis = YAxis.ToIndoVector3D();
 
             System.Windows.Media.Media3D.Vector3D edgeFromPoints = polygonPoints[1] - polygonPoints[0];
             System.Windows.Media.Media3D.Vector3D edgeFromPoints1 = polygonPoints[2] - polygonPoints[1];
@@ -388,12 +388,12 @@ namespace PrideZa.TeklaShared.TeklaToIOM
             System.Windows.Media.Media3D.Vector3D ZAxis = calculatedNormal;
             ZAxis *= 0.001;
             ZAxis.Normalize();
-            GALVENO.Geometry3D.Vector3D ciZAxis = ZAxis.ToIndoVector3D();
+            CI.Geometry3D.Vector3D ciZAxis = ZAxis.ToIndoVector3D();
             // X is taken as the product of Z and Y so the three axes form a frame whose Y axis
             // lies along the first contour edge and whose Z axis is normal to the plate.
-            GALVENO.Geometry3D.Vector3D ciXAxis = ciZAxis * ciYAxis;
+            CI.Geometry3D.Vector3D ciXAxis = ciZAxis * ciYAxis;
 
-            GALVENO.Geometry3D.Matrix44 newCs = new Matrix44(startPoint, ciXAxis, ciYAxis, ciZAxis);
+            CI.Geometry3D.Matrix44 newCs = new Matrix44(startPoint, ciXAxis, ciYAxis, ciZAxis);
             pltData.Origin = new Point3D() { X = startPoint.X, Y = startPoint.Y, Z = startPoint.Z };
             pltData.AxisX = new Vector3D() { X = ciXAxis.DirectionX, Y = ciXAxis.DirectionY, Z = ciXAxis.DirectionZ };
             pltData.AxisY = new Vector3D() { X = ciYAxis.DirectionX, Y = ciYAxis.DirectionY, Z = ciYAxis.DirectionZ };

@@ -2,7 +2,7 @@ using GALVENO.App.Concrete.SingleCheck.SingleCheckProject;
 using GALVENO.Concrete.SingleCheckProject;
 using GALVENO.Common;
 using GALVENO.DataModel;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using GALVENO.Services.Concrete;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.ServicePoint;

@@ -1,6 +1,6 @@
 using GALVENO.Common;
 using GALVENO.DataModel;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using GALVENO.Services.Concrete;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.MemberData.Concrete;
@@ -10,7 +10,7 @@ using Prism.Commands;
 using Unity;
 using System.Linq;
 using GALVENO.StructModel.Structure;
-using GALVENO.Geometry2D.GeometryEditor;
+using CI.Geometry2D.GeometryEditor;
 using GALVENO.UI.Concrete.ReinforcedSectionPresent;
 using GALVENO.Services.Concrete.CrossSection;
 using GALVENO.UI.Concrete.ServicePoint;

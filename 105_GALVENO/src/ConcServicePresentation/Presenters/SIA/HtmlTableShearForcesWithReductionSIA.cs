@@ -7,7 +7,7 @@ namespace GALVENO.ConcServicePresentation.Presenters.SIA
    using System;
    using System.Collections.Generic;
    using System.Windows;
-   using static GALVENO.Math.Basic.BasicConstants;
+   using static CI.Math.Basic.BasicConstants;
    using static GALVENO.Services.Concrete.ServicePoint.ServicePointConsts;
 
    using GALVENO.Services.Concrete.ServicePoint.Results.SIA;

@@ -187,7 +187,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
             container.RegisterType<Control, SetMemberTypeControl>("GALVENO.ConcServicePresentation.Presenters.ProjectDataPresentation.MemberTypeViewModel");
             container.RegisterType<Control, CodeSetting>("GALVENO.ConcServicePresentation.Presenters.ProjectDataPresentation.CodeSettingViewModel");
             // The key is a geometry characteristic type, not a view model.
-            container.RegisterType<Control, SectModelCalcCharPresenter>("GALVENO.Geometry2D.SectModelCalcChar");
+            container.RegisterType<Control, SectModelCalcCharPresenter>("CI.Geometry2D.SectModelCalcChar");
             // Report chapters are registered as System.Windows.Documents.Block so they can be
             // placed in a flow document. The overall, ULS and SLS check results all share
             // ChapterOverallCheck.

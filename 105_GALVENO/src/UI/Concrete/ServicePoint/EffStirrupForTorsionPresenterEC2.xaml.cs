@@ -1,5 +1,5 @@
 using GALVENO.ControlLibraryWpf;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using GALVENO.SceneDrw2D;
 using System;
 using System.Collections.Generic;

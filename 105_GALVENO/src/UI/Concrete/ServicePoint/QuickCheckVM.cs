@@ -1,6 +1,6 @@
 using GALVENO.Concrete.SingleCheckProject;
 using GALVENO.DataModel;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using GALVENO.MainApplication.Presentation.Libraries.CrossSection;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.StructModel.Concrete.ConcSetup;

@@ -1,5 +1,5 @@
 using GALVENO.ControlLibraryWpf;
-using GALVENO.Math;
+using CI.Math;
 using GALVENO.SceneDrw2D;
 using GALVENO.UI.Presentation2D.CrossSection;
 using GALVENO.UI.Presentation2D.DrawingTools;

@@ -1,6 +1,6 @@
 using GALVENO.Common.UnitConverters;
 using GALVENO.DataModel;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using GALVENO.StructModel.Libraries.Material;
 using GALVENO.Ref;
 using GALVENO.SceneDrw2D;

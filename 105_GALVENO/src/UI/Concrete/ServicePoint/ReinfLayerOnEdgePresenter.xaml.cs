@@ -1,7 +1,7 @@
 using GALVENO.Common.UnitConverters;
 using GALVENO.ControlLibraryWpf;
-using GALVENO.Geometry;
-using GALVENO.Geometry2D;
+using CI.Geometry;
+using CI.Geometry2D;
 using GALVENO.SceneDrw2D;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.NonConformity;

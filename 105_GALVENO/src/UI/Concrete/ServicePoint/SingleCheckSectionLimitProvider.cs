@@ -3,7 +3,7 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using GALVENO.Common.MultiMethods;
 using GALVENO.DataModel;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using GALVENO.Services.Concrete.ServicePoint;
 using GALVENO.Services.MemberData.Concrete;
 using GALVENO.StructModel.Structure;

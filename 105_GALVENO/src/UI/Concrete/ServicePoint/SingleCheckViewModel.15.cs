@@ -21,7 +21,7 @@ using GALVENO.Concrete.ServicePresentation;
 using GALVENO.Services.Concrete.ApiData;
 using GALVENO.BasicTypes;
 using PrideZa.Diagnostics;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Common.Extension;
 using GALVENO.Services.ProjectData;

@@ -25,7 +25,7 @@ using GALVENO.Concrete.ServicePoint.Results;
 using GALVENO.Concrete.SingleCheckProject;
 using GALVENO.DataModel;
 using GALVENO.DesignMemberZoneEditor;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using GALVENO.MathSolver;
 using GALVENO.SceneDrw2D;
 using GALVENO.ServiceTypes;

@@ -8,7 +8,7 @@ using GALVENO.Common.BIM.BIMCore;
 using GALVENO.Common.BIM.ConcCrossSection;
 using GALVENO.Common.IO;
 using GALVENO.Common.Reports;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using GALVENO.LibrariesPresentationControler;
 using GALVENO.ProjectData.Apps.Conc.Concrete;
 using GALVENO.ProjectData.Apps.Conc.ServicePoint;

@@ -16,7 +16,7 @@ using GALVENO.UI.ServicePoint.Common.AnswerProvider;
 using GALVENO.DataModel;
 using GALVENO.Diagnostics;
 using GALVENO.Extensions;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using GALVENO.ReinfSectPresenter.Concrete.ReinforcedSection.AddData;
 using GALVENO.ReinfSectPresenter.Concrete.ReinforcedSection.Calculate;
 using GALVENO.ReinfSectResultsPresenter.Concrete.ReinforcedSection.AddData;

@@ -20,7 +20,7 @@ using GALVENO.Services.Concrete.MaterialServices;
 using GALVENO.UI.Concrete.ServicePoint.Presenters.RCitems;
 using GALVENO.RF.ServicePoint.Presenters;
 using GALVENO.Services;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using GALVENO.CrossSection;
 using GALVENO.Results;
 using GALVENO.ProjectData;

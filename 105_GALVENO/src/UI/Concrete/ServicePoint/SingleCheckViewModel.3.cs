@@ -3,7 +3,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 	using System.Xml.Linq;
 	using GALVENO.Common;
 	using GALVENO.DataModel.ReinforcedSection;
-	using GALVENO.Geometry2D;
+	using CI.Geometry2D;
 	using GALVENO.ReinfSectPresenter;
 	using GALVENO.Services.Concrete.ReinforcedSection;
 	using GALVENO.Services.Concrete;

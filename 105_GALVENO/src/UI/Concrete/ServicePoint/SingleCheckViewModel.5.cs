@@ -12,9 +12,9 @@ namespace GALVENO.UI.Concrete.ServicePoint
 	using GALVENO.Concrete.SingleCheckProject;
 	using GALVENO.Concrete.SingleCheckProject.Protocol;
 	using GALVENO.DataModel.Decorator;
-	using GALVENO.Geometry2D;
+	using CI.Geometry2D;
 	using GALVENO.MaM.Storage.Concrete.Materials.ConcreteND;
-	using GALVENO.Math.Numerics;
+	using CI.Math.Numerics;
 	using GALVENO.ServiceTypes.CalculationControl;
 	using GALVENO.StructModel.Structure;
 	using GALVENO.UI.Common;

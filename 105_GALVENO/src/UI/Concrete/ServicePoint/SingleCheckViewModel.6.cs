@@ -16,7 +16,7 @@ using GALVENO.DataModel;
 using GALVENO.HdsViz;
 using GALVENO.LibrariesPresentation;
 using GALVENO.Printing.OpenXmlPowerTools;
-using GALVENO.Math.MathExpressionNamespace;
+using CI.Math.MathExpressionNamespace;
 using GALVENO.Reports.OpenXml.ServicePoint;
 using GALVENO.Report;
 using GALVENO.Services.Concrete.CrossSectionViewModel;

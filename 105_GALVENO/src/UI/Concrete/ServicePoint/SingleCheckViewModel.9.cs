@@ -36,7 +36,7 @@ using GALVENO.UI.Concrete.AnalysisParams;
 using GALVENO.Concrete.AnalysisParams.ViewModel;
 using GALVENO.UI.Concrete.AnalysisParams.ViewModel;
 
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using GALVENO.StructModel.Libraries.CrossSection.ReinfBar;
 using System.Linq;
 

@@ -1,6 +1,6 @@
 using System;
 using GALVENO.Common;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.UI.Common;
 using System.Xml.Linq;

@@ -20,9 +20,9 @@ using GALVENO.Common;
 using GALVENO.Concrete.Results;
 using GALVENO.SceneDrw2D;
 
-using GL = GALVENO.Geometry.Line2D;
-using GP = GALVENO.Geometry.Point2D;
-using GV = GALVENO.Geometry.Vector2D;
+using GL = CI.Geometry.Line2D;
+using GP = CI.Geometry.Point2D;
+using GV = CI.Geometry.Vector2D;
 using GALVENO.ProjectData;
 
 namespace GALVENO.UI.Concrete.ServicePoint

@@ -10,7 +10,7 @@ using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete;
 using GALVENO.Services.NonConformity;
 using System.Windows.Media;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using GALVENO.StructModel.Libraries.CrossSection;
 using GALVENO.UI.Services.CrossSection;
 using GALVENO.UI.Services.CrossSections;

@@ -434,7 +434,7 @@ namespace SyneLin.ConnectionBuilder.Substructure
 				obj.Segments.Add(new LineSegment2D(iPolyLine2D.StartPoint));
 				obj.Segments.AddRange(iPolyLine2D.Segments);
 				obj.Close();
-				GALVENO.Geometry2D.ClipperController clipperController = new GALVENO.Geometry2D.ClipperController(5.0, 1e8, false);
+				CI.Geometry2D.ClipperController clipperController = new CI.Geometry2D.ClipperController(5.0, 1e8, false);
 				clipperController.Add(loadedPlateOutline, ClipperLib.PolyType.ptSubject);
 				clipperController.Add(obj, ClipperLib.PolyType.ptClip);
 				// Only the first intersection region is used. A band that misses the plate yields

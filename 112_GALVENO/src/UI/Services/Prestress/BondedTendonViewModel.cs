@@ -5,7 +5,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows.Media;
 using GALVENO.DataModel;
-using GALVENO.Geometry3D;
+using CI.Geometry3D;
 using GALVENO.Prestress.TendonDesignerProject;
 using GALVENO.Services.Prestress;
 using GALVENO.StructModel;

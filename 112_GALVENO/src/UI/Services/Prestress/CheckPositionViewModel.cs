@@ -3,7 +3,7 @@ using GALVENO.Common;
 using GALVENO.Common.UnitConverters;
 using GALVENO.DataModel;
 using GALVENO.DataModel.Edit;
-using GALVENO.Geometry3D;
+using CI.Geometry3D;
 using GALVENO.Prestress.TendonDesignerProject;
 using GALVENO.Results;
 using GALVENO.Results.Checks;

@@ -1,7 +1,7 @@
 using GALVENO.Collections.Concrete;
 using GALVENO.Common;
 using GALVENO.DataModel;
-using GALVENO.Mathematics;
+using CI.Mathematics;
 using GALVENO.Prestress.TendonDesignerProject;
 using GALVENO.Results;
 using GALVENO.StructModel.Loading;

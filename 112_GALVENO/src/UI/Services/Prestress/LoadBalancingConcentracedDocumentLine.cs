@@ -5,7 +5,7 @@ using GALVENO.UI.Common;
 using GALVENO.UI.Services;
 using GALVENO.Services.Common;
 using GALVENO.DataModel;
-using GALVENO.Geometry3D;
+using CI.Geometry3D;
 using GALVENO.UI.Common.HtmlProtocol;
 using GALVENO.StructModel.Loading;
 using GALVENO.StructModel.Structure;

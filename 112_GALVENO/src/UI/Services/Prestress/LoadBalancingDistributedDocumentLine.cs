@@ -1,7 +1,7 @@
 using GALVENO.ControlLibraryWpf;
 using GALVENO.UI.Common;
 using GALVENO.DataModel;
-using GALVENO.Geometry3D;
+using CI.Geometry3D;
 using GALVENO.UI.Common.HtmlProtocol;
 using GALVENO.StructModel.Loading;
 using GALVENO.StructModel.Structure;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Windows.Data;
-using GALVENO.Geometry3D;
+using CI.Geometry3D;
 using GALVENO.Prestress.TendonDesignerProject;
 using GALVENO.Services.Prestress;
 using GALVENO.StructModel.Loading;

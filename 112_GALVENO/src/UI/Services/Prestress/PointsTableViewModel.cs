@@ -1,6 +1,6 @@
 using GALVENO.Common;
 using GALVENO.DataModel;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using GALVENO.StructModel.Structure;
 using GALVENO.UI.Common;
 using GALVENO.UI.Services.Prestress.Properties;

@@ -6,7 +6,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using GALVENO.DataModel;
-using GALVENO.Geometry3D;
+using CI.Geometry3D;
 using GALVENO.Graph2D;
 using GALVENO.Prestress.TendonDesignerProject;
 using GALVENO.Prestress.TendonDesignerProject.Converter;
@@ -33,7 +33,7 @@ using GALVENO.UI.Services.Cracks;
 using GALVENO.UI.Services.Prestress.Properties;
 using Unity;
 using Point = GALVENO.Graph2D.Point;
-using Vector3 = GALVENO.Geometry3D.Vector3;
+using Vector3 = CI.Geometry3D.Vector3;
 
 namespace GALVENO.UI.Services.Prestress
 {

@@ -1,5 +1,5 @@
 using GALVENO.Common.UnitConverters;
-using GALVENO.Geometry3D;
+using CI.Geometry3D;
 using GALVENO.StructModel;
 using GALVENO.StructModel.Structure;
 using GALVENO.ReinforcedSection.Component;
@@ -10,7 +10,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using GALVENO.UI.Common;
 using System.Windows.Media;
 using System.Windows.Documents;

@@ -23,9 +23,9 @@ using GALVENO.Services.Prestress;
 using GALVENO.Services.Concrete;
 using GALVENO.Services.Setup.Prestress;
 using GALVENO.Loading;
-using GALVENO.Geometry3D;
+using CI.Geometry3D;
 using GALVENO.Concrete.ReinforcedSection;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using GALVENO.UI.Services.Prestress.ViewModel;
 using GALVENO.UI.Services.Prestress.AboutTD;
 using GALVENO.Services.PresenterSetup.PlanDrawing.Axes;
@@ -39,7 +39,7 @@ using GALVENO.Services.Concrete.ServicePoint.CheckResult;
 using SyneLin.StructModel.Libraries.ConstructionStage;
 using GALVENO.Setup;
 using GALVENO.Services.Concrete.Rcs.MemberResultGetters;
-using GALVENO.Geometry;
+using CI.Geometry;
 using GALVENO.Concrete.ReinforcedSection.XmlRestorers;
 using GALVENO.Epures1DCommon;
 using GALVENO.Common.UnitConverters;
@@ -291,12 +291,12 @@ namespace GALVENO.UI.Services.Prestress {
 
 				if (!mapMemberLength.TryGetValue(member, out length))
 				{
-				    length = GALVENO.Geometry3D.GeomOperation.GetLength(member.Geometry);
+				    length = CI.Geometry3D.GeomOperation.GetLength(member.Geometry);
 				    mapMemberLength.Add(member, length);
 				}
 
 				// pocitani relativni pozice na celem prutu!! (Iomember, HaunchyBegin, etc)
-				foreach (GALVENO.Geometry3D.ISegment3D segm in member.Geometry.Segments)
+				foreach (CI.Geometry3D.ISegment3D segm in member.Geometry.Segments)
 				{
 				    double len = segm.GetLength();
 				    if (segm == planeIntersection.Geometry)

@@ -8,7 +8,7 @@ using GALVENO.Concrete.SingleCheckProject;
 using GALVENO.Concrete.SingleCheckProject.Builder;
 using GALVENO.Concrete.SingleCheckProject.Protocol;
 using GALVENO.DataModel;
-using GALVENO.Geometry3D;
+using CI.Geometry3D;
 using GALVENO.Prestress.TendonDesignerProject;
 using GALVENO.Services.Common;
 using GALVENO.Services.Concrete.ReinforcedSection;

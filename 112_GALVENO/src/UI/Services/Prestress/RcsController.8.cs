@@ -4,7 +4,7 @@ using GALVENO.Common.CheckMember;
 using GALVENO.Concrete.SingleCheckProject;
 using GALVENO.Concrete.SingleCheckProject.Builder;
 using GALVENO.DataModel;
-using GALVENO.Geometry3D;
+using CI.Geometry3D;
 using GALVENO.Lib.Concrete.CrackWidthAndDecompression.ECS;
 using GALVENO.Prestress.TendonDesignerProject;
 using GALVENO.PrestressCalculations;

@@ -83,7 +83,7 @@ namespace GALVENO.UI.Services.Prestress
       container.RegisterType<Control, Presenters.TendonSourceGeometrySpanPointRadiusPresenter>(typeof(TendonSourceGeometrySpanPointRadiusViewModel).ToString());
       // Keyed by a geometry type instead of a view model, so a FergusonControlPoint object is
       // shown by this presenter directly.
-      container.RegisterType<Control, Presenters.FergusonControlPointPresenter>(typeof(GALVENO.Geometry2D.FergusonControlPoint).ToString());
+      container.RegisterType<Control, Presenters.FergusonControlPointPresenter>(typeof(CI.Geometry2D.FergusonControlPoint).ToString());
 
       // Protocol chapters are keyed by the short type Name, not the full name used for the
       // controls above, so lookups for these must use Type.Name.

@@ -2,8 +2,8 @@ using GALVENO.Common;
 using GALVENO.Common.CheckMember;
 using GALVENO.Common.CalculationControl;
 using GALVENO.DataModel;
-using GALVENO.Geometry;
-using GALVENO.Geometry2D;
+using CI.Geometry;
+using CI.Geometry2D;
 using GALVENO.Graph2D;
 using GALVENO.Prestress.TendonDesignerProject;
 using GALVENO.Prestress.TendonDesignerProject.Calculation;
@@ -53,7 +53,7 @@ using SyneLin.TemplateFileManager;
 using GALVENO.UI.Common.HtmlProtocol;
 using GALVENO.UI.Common.HtmlProtocol.Helpers;
 using GALVENO.Results;
-using GALVENO.Geometry3D;
+using CI.Geometry3D;
 using GALVENO.Concrete.ConcreteSetup.NonConformity;
 
 

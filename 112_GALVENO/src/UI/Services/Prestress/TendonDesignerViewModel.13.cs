@@ -7,8 +7,8 @@ using GALVENO.DataModel;
 using GALVENO.DocumentModel;
 using GALVENO.DocumentModel.Common;
 using GALVENO.Engineering.Common.Calculations;
-using GALVENO.Geometry2D;
-using GALVENO.Geometry3D;
+using CI.Geometry2D;
+using CI.Geometry3D;
 using GALVENO.LibrariesPresentation;
 using GALVENO.Loading.Service.Results;
 using GALVENO.Loading.Service.Results.Group;
@@ -707,7 +707,7 @@ namespace GALVENO.UI.Services.Prestress
 					reverseAxisZ = true;
 
 				var transformationMatrix = element.GetCentroidalLcsOnPosition(0);
-				var zAxisUp = new GALVENO.Geometry3D.Vector3D(0, 0, 1);
+				var zAxisUp = new CI.Geometry3D.Vector3D(0, 0, 1);
 				// This assignment overwrites the result of the CssRotation test above, so only the
 				// centroidal local system at the start of the first element decides reverseAxisZ.
 				reverseAxisZ = transformationMatrix.TransformToGCS(zAxisUp).DirectionZ.IsLesser(0);

@@ -22,9 +22,9 @@ using GALVENO.Prestress.TendonDesignerProject;
 using GALVENO.StructModel.Structure;
 using System.IO;
 using GALVENO.Services.Setup;
-using GALVENO.Geometry3D;
+using CI.Geometry3D;
 using GALVENO.LibrariesPresentation.Settings;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using RcsModule;
 
 namespace GALVENO.UI.Services.Prestress
@@ -135,8 +135,8 @@ namespace GALVENO.UI.Services.Prestress
         {
             foreach (var tendon in Project.StructuralModel.GetTendons())
             {
-                GALVENO.Geometry2D.IPolyLine2D equivalentLoadY;
-                GALVENO.Geometry2D.IPolyLine2D equivalentLoadZ;
+                CI.Geometry2D.IPolyLine2D equivalentLoadY;
+                CI.Geometry2D.IPolyLine2D equivalentLoadZ;
                 tendon.GetEquivalentLoads(out equivalentLoadY, out equivalentLoadZ, type == TendonResultType.PrecompressuredConcrete, continuous);
                 yield return new TendonLoadResultViewModel(equivalentLoadY, equivalentLoadZ);
             }
@@ -301,7 +301,7 @@ namespace GALVENO.UI.Services.Prestress
             }
         }
 
-        private bool TestPolyline(GALVENO.Geometry2D.IPolyLine2D poly)
+        private bool TestPolyline(CI.Geometry2D.IPolyLine2D poly)
         {
             if (poly == null || !poly.Segments.Any())
             {
@@ -363,7 +363,7 @@ namespace GALVENO.UI.Services.Prestress
             return true;
         }
 
-        private void CreateTendonFromPolyline(GALVENO.Geometry2D.IPolyLine2D poly)
+        private void CreateTendonFromPolyline(CI.Geometry2D.IPolyLine2D poly)
         {
             if (!TestPolyline(poly))
                 return;
@@ -431,7 +431,7 @@ namespace GALVENO.UI.Services.Prestress
             CreateTendon(TendonCreationType.Polygon1, sourceGeometry);
         }
 
-        private void SettingTendonSourcePolygonFromPolyline(TendonSourceGeometry2DPolygonsViewModel sourceGeometryVM, GALVENO.Geometry2D.IPolyLine2D poly, Projection2D projection)
+        private void SettingTendonSourcePolygonFromPolyline(TendonSourceGeometry2DPolygonsViewModel sourceGeometryVM, CI.Geometry2D.IPolyLine2D poly, Projection2D projection)
         {
             if (!TestPolyline(poly))
                 return;

@@ -1,8 +1,8 @@
 using GALVENO.Common.CheckMember;
 using GALVENO.ConcreteResults;
 using GALVENO.ControlLibraryWpf;
-using GALVENO.Geometry2D;
-using GALVENO.Geometry3D;
+using CI.Geometry2D;
+using CI.Geometry3D;
 using GALVENO.ProjectUI;
 using GALVENO.ReinforcedSection.Base;
 using GALVENO.ReinforcedSection.Base.Core;
@@ -32,7 +32,7 @@ using GALVENO.UI.WpfCanvas;
 using GALVENO.UI.Common;
 using GALVENO.Prestress.TendonDesignerProject;
 using GALVENO.PresenterSetup.Settings;
-using GALVENO.GiCL2D;
+using CI.GiCL2D;
 using GALVENO.Common.UnitConverters;
 using Fluent;
 using System;
@@ -174,7 +174,7 @@ namespace GALVENO.UI.Services.Prestress
             throw new NotImplementedException();
         }
 
-        private System.Windows.Rect DrawPolyline(SceneDrw2D.Scene2D scene, System.Windows.Media.Matrix matrix, GALVENO.Geometry3D.IPolyLine3D polyline, GALVENO.Geometry2D.Projection2D plane, GALVENO.SceneDrw2D.Scene2D.Pen pen)
+        private System.Windows.Rect DrawPolyline(SceneDrw2D.Scene2D scene, System.Windows.Media.Matrix matrix, CI.Geometry3D.IPolyLine3D polyline, CI.Geometry2D.Projection2D plane, GALVENO.SceneDrw2D.Scene2D.Pen pen)
         {
             // new Rect() starts at (0,0) with zero size, and Union always includes that origin in
             // the result.
@@ -217,7 +217,7 @@ namespace GALVENO.UI.Services.Prestress
         /// previous end. Segment types other than line, circular arc and parabola re-add the
         /// previous item's boundary.
         /// </summary>
-        private System.Windows.Rect DrawPolyline(SceneDrw2D.Scene2D scene, System.Windows.Media.Matrix matrix, GALVENO.Geometry2D.IPolyLine2D polyline, GALVENO.Geometry2D.Projection2D plane, GALVENO.SceneDrw2D.Scene2D.Pen pen)
+        private System.Windows.Rect DrawPolyline(SceneDrw2D.Scene2D scene, System.Windows.Media.Matrix matrix, CI.Geometry2D.IPolyLine2D polyline, CI.Geometry2D.Projection2D plane, GALVENO.SceneDrw2D.Scene2D.Pen pen)
         {
             Rect boundary = new Rect();
             SceneDrw2D.ISceneItem item = null;
@@ -255,7 +255,7 @@ namespace GALVENO.UI.Services.Prestress
             return boundary;
         }
 
-        private System.Windows.Rect DrawPolylineOld(SceneDrw2D.Scene2D scene, System.Windows.Media.Matrix matrix, GALVENO.Geometry3D.IPolyLine3D polyline, GALVENO.Geometry2D.Projection2D plane, GALVENO.SceneDrw2D.Scene2D.Pen pen)
+        private System.Windows.Rect DrawPolylineOld(SceneDrw2D.Scene2D scene, System.Windows.Media.Matrix matrix, CI.Geometry3D.IPolyLine3D polyline, CI.Geometry2D.Projection2D plane, GALVENO.SceneDrw2D.Scene2D.Pen pen)
         {
             Rect boundary = new Rect();
             SceneDrw2D.ISceneItem item = null;

@@ -116,7 +116,7 @@ namespace GALVENO.UI.Services.Prestress
     private static Scene2D LabelTendonCurve(IEnumerable<IMember1D> members, ITendon tendon, Projection2D plane, Scene2D sceneTendon, System.Windows.Media.Matrix matrix,double localScale,double textHeight)
       {
         // Get geometry
-        GALVENO.Geometry2D.IPolyLine2D crv = plane == Projection2D.XY ?
+        CI.Geometry2D.IPolyLine2D crv = plane == Projection2D.XY ?
           tendon.Geometry.SourceGeometry.CurveXY : tendon.Geometry.SourceGeometry.CurveXZ;
         if (crv == null || crv.Segments.Count < 1)
         {
@@ -149,7 +149,7 @@ namespace GALVENO.UI.Services.Prestress
         // Leader for reference point
         if (crv.Segments.Count == 1)
         {
-          GALVENO.Geometry2D.ISegment2D segment = crv.Segments.FirstOrDefault();
+          CI.Geometry2D.ISegment2D segment = crv.Segments.FirstOrDefault();
           if (segment != null)
           {
             // There is only one segment in tendon - straight

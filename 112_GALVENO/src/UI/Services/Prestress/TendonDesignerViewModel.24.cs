@@ -3,7 +3,7 @@ using GALVENO.Common.CheckMember;
 using GALVENO.Common.ResultsEC2;
 using GALVENO.Common.UnitConverters;
 using GALVENO.DataModel;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using GALVENO.Prestress.BendingResistance;
 using GALVENO.Prestress.ControlForces;
 using GALVENO.Prestress.ShearResistance;

@@ -135,8 +135,8 @@ namespace GALVENO.UI.Services.Prestress
                             // Signed diagram height: the interpolated length times the sign and
                             // the user scale, halved. For example, an interpolated 4 with Scale 1
                             // gives 2, drawn upward for a positive value when verOrientation is 1.
-                            var scale1 = GALVENO.Mathematics.Tools.Interpolate(maxPt, minPt, Math.Abs(f[0].X), false) * Math.Sign(f[0].X) * settings.Scale / 2.0;
-                            var scale2 = GALVENO.Mathematics.Tools.Interpolate(maxPt, minPt, Math.Abs(f[1].X), false) * Math.Sign(f[1].X) * settings.Scale / 2.0;
+                            var scale1 = CI.Mathematics.Tools.Interpolate(maxPt, minPt, Math.Abs(f[0].X), false) * Math.Sign(f[0].X) * settings.Scale / 2.0;
+                            var scale2 = CI.Mathematics.Tools.Interpolate(maxPt, minPt, Math.Abs(f[1].X), false) * Math.Sign(f[1].X) * settings.Scale / 2.0;
                             // Top edge of the band, from the value at the start of the load to the
                             // value at its end.
                             scene.AddLine(new Point(pt0.X, pt0.Y + scale1 * verOrientation), new Point(pt1.X, pt1.Y + scale2 * verOrientation), settings.Pen);
@@ -145,7 +145,7 @@ namespace GALVENO.UI.Services.Prestress
                                 // Quadrilateral from the axis to the top edge, filled with a
                                 // transparent outline so only the brush shows.
                                 var region = new Point[] { pt0, new Point(pt0.X, pt0.Y + scale1 * verOrientation), new Point(pt1.X, pt1.Y + scale2 * verOrientation), pt1 };
-                                scene.AddRegion(new GALVENO.GiCL2D.Path2D(region, true), regionPen, settings.Brush);
+                                scene.AddRegion(new CI.GiCL2D.Path2D(region, true), regionPen, settings.Brush);
                             }
                             // pt0 and pt1 move to the middle of the band and the scale is halved
                             // again, so the symbols sit centred in it. For a height of 2, the
@@ -195,13 +195,13 @@ namespace GALVENO.UI.Services.Prestress
                     {
                         if (Extension.IsGreaterOrEqual(Math.Abs(f[0].Y), maxPt.X * limitToNeglect) || Extension.IsGreaterOrEqual(Math.Abs(f[1].Y), maxPt.X * limitToNeglect))
                         {
-                            var scale1 = GALVENO.Mathematics.Tools.Interpolate(maxPt, minPt, Math.Abs(f[0].Y), false) * Math.Sign(f[0].Y) * settings.Scale / 2;
-                            var scale2 = GALVENO.Mathematics.Tools.Interpolate(maxPt, minPt, Math.Abs(f[1].Y), false) * Math.Sign(f[1].Y) * settings.Scale / 2;
+                            var scale1 = CI.Mathematics.Tools.Interpolate(maxPt, minPt, Math.Abs(f[0].Y), false) * Math.Sign(f[0].Y) * settings.Scale / 2;
+                            var scale2 = CI.Mathematics.Tools.Interpolate(maxPt, minPt, Math.Abs(f[1].Y), false) * Math.Sign(f[1].Y) * settings.Scale / 2;
                             scene.AddLine(new Point(pt0.X, pt0.Y + scale1 * verOrientation), new Point(pt1.X, pt1.Y + scale2 * verOrientation), settings.Pen);
                             if (settings.Fill)
                             {
                                 var region = new Point[] { pt0, new Point(pt0.X, pt0.Y + scale1 * verOrientation), new Point(pt1.X, pt1.Y + scale2 * verOrientation), pt1 };
-                                scene.AddRegion(new GALVENO.GiCL2D.Path2D(region, true), regionPen, settings.Brush);
+                                scene.AddRegion(new CI.GiCL2D.Path2D(region, true), regionPen, settings.Brush);
                             }
                             pt0 = Point.Add(pt0, new Vector(0, scale1 * verOrientation / 2.0));
                             pt1 = Point.Add(pt1, new Vector(0, scale2 * verOrientation / 2.0));
@@ -538,7 +538,7 @@ namespace GALVENO.UI.Services.Prestress
                 {
                     // The arrow length comes from the force interpolation range times the sign and
                     // the user scale.
-                    double scale = GALVENO.Mathematics.Tools.Interpolate(maxPtForce, minPtForce, Math.Abs(force.X), false) * Math.Sign(force.X) * settings.Scale;
+                    double scale = CI.Mathematics.Tools.Interpolate(maxPtForce, minPtForce, Math.Abs(force.X), false) * Math.Sign(force.X) * settings.Scale;
                     txt = forceConverter.Convert(force.X, typeof(string), null, CultureInfo.CurrentUICulture) as string;
                     // The arrow ends at pt and starts at pt.X - scale. The arrow head size is the
                     // length divided by ArrowSize; for example, 4 / 10 gives 0.4.
@@ -575,7 +575,7 @@ namespace GALVENO.UI.Services.Prestress
                 {
                     // rightOrientation flips this arrow in both views; vertOrientation flips its
                     // drawn direction again in the XZ and XYZ views.
-                    double scale = GALVENO.Mathematics.Tools.Interpolate(maxPtForce, minPtForce, Math.Abs(force.Y), false) * Math.Sign(force.Y) * rightOrientation * settings.Scale;
+                    double scale = CI.Mathematics.Tools.Interpolate(maxPtForce, minPtForce, Math.Abs(force.Y), false) * Math.Sign(force.Y) * rightOrientation * settings.Scale;
                     txt = forceConverter.Convert(force.Y, typeof(string), converterParam, CultureInfo.CurrentUICulture) as string;
                     scene.AddLineMarked(pt, new Point(pt.X, pt.Y + scale * vertOrientation), Scene2D.CommonShape.DoubleArrow, null, Math.Abs(scale / settings.ArrowSize), settings.Pen);
 
@@ -614,7 +614,7 @@ namespace GALVENO.UI.Services.Prestress
 
                     // The moment symbol uses half the interpolated size. Its sign is applied
                     // through the value passed to DrawBendingMoment, not through the scale.
-                    double scale = GALVENO.Mathematics.Tools.Interpolate(maxPtMoment, minPtMoment, Math.Abs(moment), false) / 2.0 * settings.Scale;
+                    double scale = CI.Mathematics.Tools.Interpolate(maxPtMoment, minPtMoment, Math.Abs(moment), false) / 2.0 * settings.Scale;
                     txt = momentConverter.Convert(moment, typeof(string), momConverterParam, CultureInfo.CurrentUICulture) as string;
                     DrawBendingMoment(scene, settings, txt, moment * rightOrientation * vertOrientation, pt, scale, settings.TextDepict == TextDepiction.Section, true);
                     switch (settings.TextDepict)

@@ -31,7 +31,7 @@ namespace GALVENO.UI.Services.Prestress
 		/// given. baseMatrix scales only the vertical axis by scale, and localScale comes from
 		/// DrawMembers1D (1 until then). Its sign flips the vertical axis line and arrow.
 		/// </summary>
-		private static IList<Scene2D> UncoiledViewPlaneScenes(GALVENO.Common.CheckMember.IDesignMember actualDesignMember, DesignMemberLoadCasePartContextVM activeContext, CssViewModel actualCss, GALVENO.StructModel.Structure.ITendon actualTendon, GALVENO.Prestress.TendonDesignerProject.TendonDesignerProject project, GALVENO.Geometry2D.Projection2D projection, double elevation, double scale, UncoiledViewSetting drawSetting, GALVENO.UI.Services.Prestress.Settings.TendonDesignerPresentationSettings presentationSettings, TendonsViewModel tendons, SyneLin.StructModel.Libraries.ConstructionStage.IConstructionStage stage, out Media.Matrix baseMatrix, out int localScale, bool drawPretenCssPosition)
+		private static IList<Scene2D> UncoiledViewPlaneScenes(GALVENO.Common.CheckMember.IDesignMember actualDesignMember, DesignMemberLoadCasePartContextVM activeContext, CssViewModel actualCss, GALVENO.StructModel.Structure.ITendon actualTendon, GALVENO.Prestress.TendonDesignerProject.TendonDesignerProject project, CI.Geometry2D.Projection2D projection, double elevation, double scale, UncoiledViewSetting drawSetting, GALVENO.UI.Services.Prestress.Settings.TendonDesignerPresentationSettings presentationSettings, TendonsViewModel tendons, SyneLin.StructModel.Libraries.ConstructionStage.IConstructionStage stage, out Media.Matrix baseMatrix, out int localScale, bool drawPretenCssPosition)
 		{
 			localScale = 1;
 			Media.Matrix matrix = default(System.Windows.Media.Matrix);
@@ -72,7 +72,7 @@ namespace GALVENO.UI.Services.Prestress
 			Rect boundingRectangle = DrawMembers1D(actualDesignMember, project, beamScene, matrix, projection, ViewMember1D.ViewMember1DWithCenterLine, penOutline, penEdge, penCentreLine, brushBeam, brushSelectedSpan, drawSetting.MemberNumber, activeContext, out member1DPresentationData, out localScale);
 			if (presentationSettings.UncoiledView.BeamAxis)
 			{
-				Media.Color color = (projection == GALVENO.Geometry2D.Projection2D.XY) ? Media.Colors.Green : Media.Colors.Cyan;
+				Media.Color color = (projection == CI.Geometry2D.Projection2D.XY) ? Media.Colors.Green : Media.Colors.Cyan;
 				// The X axis length uses the rectangle bottom instead of its width. The extra 0.01
 				// keeps the axis just beyond the outline edge.
 				beamScene.AddLine(new Point(0.0, 0.0), new Point(Math.Abs(boundingRectangle.Bottom + 0.01), 0.0), new Scene2D.Pen(Media.Colors.Red, penCentreLine.Thickness * 4.0));
@@ -101,7 +101,7 @@ namespace GALVENO.UI.Services.Prestress
 				scenes.Add(beamScene);
 				return scenes;
 			}
-			if (projection == GALVENO.Geometry2D.Projection2D.XZ)
+			if (projection == CI.Geometry2D.Projection2D.XZ)
 			{
 				// Supports are drawn only in the XZ elevation, because GetPointSupports and
 				// GetLineSupports are asked for XZ positions.
@@ -183,7 +183,7 @@ namespace GALVENO.UI.Services.Prestress
 							{
 								break;
 							}
-							memberPositionXReal += GALVENO.Geometry3D.GeomOperation.GetLength(member.Geometry);
+							memberPositionXReal += CI.Geometry3D.GeomOperation.GetLength(member.Geometry);
 						}
 						// The bounding rectangle grows with each tendon, so the later
 						// check-section and pretension markers reach over tendons that stick out
@@ -200,7 +200,7 @@ namespace GALVENO.UI.Services.Prestress
 				{
 					TendonSourceGeometrySpansViewModel span = null;
 					TendonSourceGeometryPointsDataViewModel pointsData = null;
-					if (projection == GALVENO.Geometry2D.Projection2D.XZ && tendons != null)
+					if (projection == CI.Geometry2D.Projection2D.XZ && tendons != null)
 					{
 						span = (tendons.ActualTendon.SourceGeometry as TendonSourceGeometry2DSpansViewModel).SpansXZ;
 						pointsData = (tendons.ActualTendon.SourceGeometry as TendonSourceGeometry2DSpansViewModel).PointsSpanXZ;
@@ -224,7 +224,7 @@ namespace GALVENO.UI.Services.Prestress
 				else if (tendons.ActualTendon.SourceGeometry is TendonSourceGeometry2DPolygonsViewModel)
 				{
 					TendonSourceGeometryPolygonViewModel polygon = null;
-					if (projection == GALVENO.Geometry2D.Projection2D.XZ && tendons != null)
+					if (projection == CI.Geometry2D.Projection2D.XZ && tendons != null)
 					{
 						polygon = (tendons.ActualTendon.SourceGeometry as TendonSourceGeometry2DPolygonsViewModel).PolygonXZ;
 					}
@@ -264,7 +264,7 @@ namespace GALVENO.UI.Services.Prestress
 					{
 						break;
 					}
-					memberPositionXReal += GALVENO.Geometry3D.GeomOperation.GetLength(member.Geometry);
+					memberPositionXReal += CI.Geometry3D.GeomOperation.GetLength(member.Geometry);
 				}
 				boundingRectangle.Union(DrawTendon(beamScene, matrix, actualTendon, projection, boundingRectangle, highlightedInDesign: true, activeSpanIndex, tendonSettings, localScale, highlightedPoint, drawSetting.TendonDimLines, bHightLightTendonPointLabel: true, presentationSettings.UncoiledView.TendonPointsLabel, for2DPresenter: true, dimTextHeight, false, memberPositionXReal));
 			}
@@ -284,7 +284,7 @@ namespace GALVENO.UI.Services.Prestress
 					// the design member is then added to make it a beam stationing.
 					if (tendonSourceGeometryPretensionedGroupBase.RelativePositionOfCss)
 					{
-						cssPosition *= GALVENO.Geometry3D.GeomOperation.GetLength(actualTendon.Geometry.ReferenceGeometry.ReferenceCurve);
+						cssPosition *= CI.Geometry3D.GeomOperation.GetLength(actualTendon.Geometry.ReferenceGeometry.ReferenceCurve);
 					}
 					GALVENO.StructModel.Structure.IMember1D member3DGeometry = (actualTendon.Geometry.ReferenceGeometry as GALVENO.StructModel.Structure.ITendonReferenceGeometryMember1D).SortedMembers.FirstOrDefault<GALVENO.StructModel.Structure.IMember1D>();
 					if (member3DGeometry != null)
@@ -294,7 +294,7 @@ namespace GALVENO.UI.Services.Prestress
 					DrawPretenCssPosition(beamScene, cssPosition, boundingRectangle, matrix, projection, penTendonActive);
 				}
 			}
-			string titleStr = GALVENO.UI.Services.Prestress.Properties.Resources.Plane + ((projection == GALVENO.Geometry2D.Projection2D.XY) ? " XY" : " XZ");
+			string titleStr = GALVENO.UI.Services.Prestress.Properties.Resources.Plane + ((projection == CI.Geometry2D.Projection2D.XY) ? " XY" : " XZ");
 			double textSize = GALVENO.UI.Services.Prestress.Settings.TendonDesignerPresentationSettings.GetTextHeight(presentationSettings.UncoiledView.TxtHeightHeader, presentationSettings.UncoiledView.TxtSizeByDevice);
 			Scene2D titleScene = new GALVENO.SceneDrw2D.Scene2D();
 			titleScene.AddText(titleStr, textSize, default(Point), 0.0, Scene2D.TextAlign.TopCenter);
@@ -308,7 +308,7 @@ namespace GALVENO.UI.Services.Prestress
 		/// only actualTendon. Stations are worked out but never drawn here, and the title text size
 		/// is fixed instead of coming from the settings.
 		/// </summary>
-		private static IList<Scene2D> SimpleUncoiledViewPlaneScenes(GALVENO.Common.CheckMember.IDesignMember actualDesignMember, IEnumerable<GALVENO.StructModel.Structure.IMember1D> activeContext, GALVENO.StructModel.Structure.ITendon actualTendon, GALVENO.Prestress.TendonDesignerProject.TendonDesignerProject project, GALVENO.Geometry2D.Projection2D projection, double scale, double scaleGlobal, UncoiledViewSetting drawSetting, GALVENO.UI.Services.Prestress.Settings.TendonDesignerPresentationSettings presentationSettings, SyneLin.StructModel.Libraries.ConstructionStage.IConstructionStage stage, out Media.Matrix baseMatrix, out int localScale)
+		private static IList<Scene2D> SimpleUncoiledViewPlaneScenes(GALVENO.Common.CheckMember.IDesignMember actualDesignMember, IEnumerable<GALVENO.StructModel.Structure.IMember1D> activeContext, GALVENO.StructModel.Structure.ITendon actualTendon, GALVENO.Prestress.TendonDesignerProject.TendonDesignerProject project, CI.Geometry2D.Projection2D projection, double scale, double scaleGlobal, UncoiledViewSetting drawSetting, GALVENO.UI.Services.Prestress.Settings.TendonDesignerPresentationSettings presentationSettings, SyneLin.StructModel.Libraries.ConstructionStage.IConstructionStage stage, out Media.Matrix baseMatrix, out int localScale)
 		{
 			localScale = 1;
 			Media.Matrix matrix = default(System.Windows.Media.Matrix);
@@ -353,7 +353,7 @@ namespace GALVENO.UI.Services.Prestress
 			Size size = rect.Size;
 			if (!size.IsEmpty && !(size.Height.IsZero(1E-09) && size.Width.IsZero(1E-09)))
 			{
-				if (projection == GALVENO.Geometry2D.Projection2D.XZ)
+				if (projection == CI.Geometry2D.Projection2D.XZ)
 				{
 					double aspectRatio = rect.Width / rect.Height;
 					// The support symbol size is 10 / aspectRatio, kept between 0.2 and 1.5. For
@@ -388,7 +388,7 @@ namespace GALVENO.UI.Services.Prestress
 				double memberPositionXReal = 0.0;
                 rect.Union(DrawTendon(beamScene, matrix, actualTendon, projection, rect, highlightAllTendons, -1, tendonSettings, localScale, null, drawSetting.TendonDimLines, false, false, false, dimTextHeight, false, memberPositionXReal));
 				string title = GALVENO.UI.Services.Prestress.Properties.Resources.Plane + " XZ";
-				if (projection == GALVENO.Geometry2D.Projection2D.XY)
+				if (projection == CI.Geometry2D.Projection2D.XY)
 				{
 					title = GALVENO.UI.Services.Prestress.Properties.Resources.Plane + " XY";
 				}
@@ -410,8 +410,8 @@ namespace GALVENO.UI.Services.Prestress
 		/// </summary>
 		private static void DrawSupport(GALVENO.Common.CheckMember.IDesignMember actualDesignMember, GALVENO.Prestress.TendonDesignerProject.TendonDesignerProject project, GALVENO.SceneDrw2D.Scene2D scene, Media.Matrix matrix, IList<GALVENO.StructModel.Structure.IMember1D> iList, Rect boundBox, Scene2D.Pen penSupport, SyneLin.StructModel.Libraries.ConstructionStage.IConstructionStage stage, double size = 1.0)
 		{
-			IList<Tuple<GALVENO.Geometry3D.IPoint3D, Point>> supportPoints;
-			IList<Tuple<GALVENO.Geometry3D.ISegment3D, Tuple<Point, Point>>> supportSegments;
+			IList<Tuple<CI.Geometry3D.IPoint3D, Point>> supportPoints;
+			IList<Tuple<CI.Geometry3D.ISegment3D, Tuple<Point, Point>>> supportSegments;
 			IEnumerable<GALVENO.DataModel.IModelItem> members = actualDesignMember.Members;
 			if (iList != null)
 			{
@@ -444,7 +444,7 @@ namespace GALVENO.UI.Services.Prestress
 							// Formwork supports get no rotation and are lifted to the top of the
 							// cross-section plus the Z eccentricity of the element on that
 							// segment. Start and end follow the slope of that element.
-							supp.Rotation = default(GALVENO.Geometry3D.Vector3D);
+							supp.Rotation = default(CI.Geometry3D.Vector3D);
                             GALVENO.StructModel.Structure.IMember1D supportMember = members.OfType<GALVENO.StructModel.Structure.IMember1D>().FirstOrDefault(x => Enumerable.Range(0, x.Geometry.Count).Any(j => x.Geometry[j] == supp.Support.GeoSegment));
 							if (supportMember != null)
 							{
@@ -490,7 +490,7 @@ namespace GALVENO.UI.Services.Prestress
 			}
 		}
 
-		private static void DrawActualCssPosition(CssViewModel actualCss, GALVENO.SceneDrw2D.Scene2D scene, Rect beamBoundary, Media.Matrix matrix, GALVENO.Geometry2D.Projection2D plane)
+		private static void DrawActualCssPosition(CssViewModel actualCss, GALVENO.SceneDrw2D.Scene2D scene, Rect beamBoundary, Media.Matrix matrix, CI.Geometry2D.Projection2D plane)
 		{
 			if (actualCss == null)
 			{
@@ -534,7 +534,7 @@ namespace GALVENO.UI.Services.Prestress
 		/// The position is clamped into the beam's X range, so positions outside it show at the
 		/// nearest end.
 		/// </summary>
-		private static void DrawCheckPosition(GALVENO.SceneDrw2D.Scene2D scene, GALVENO.StructModel.Structure.ICheckPositionOnDesignMember1D sp, double pos, Rect beamBoundary, Media.Matrix matrix, GALVENO.Geometry2D.Projection2D plane, GALVENO.SceneDrw2D.Scene2D.Pen pen)
+		private static void DrawCheckPosition(GALVENO.SceneDrw2D.Scene2D scene, GALVENO.StructModel.Structure.ICheckPositionOnDesignMember1D sp, double pos, Rect beamBoundary, Media.Matrix matrix, CI.Geometry2D.Projection2D plane, GALVENO.SceneDrw2D.Scene2D.Pen pen)
 		{
 			double overhang = Math.Min(beamBoundary.Height * 0.3, 0.15);
 			double position = Math.Max(beamBoundary.Left, pos);

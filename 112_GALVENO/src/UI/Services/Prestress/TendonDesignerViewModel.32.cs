@@ -764,7 +764,7 @@ namespace GALVENO.UI.Services.Prestress
           double actL = 0.0;
           // actPos ends at the member's start plus its full length, while actL keeps only the last
           // segment's length.
-          foreach (GALVENO.Geometry3D.ISegment3D seg in item.GeometryPolyLine.Segments)
+          foreach (CI.Geometry3D.ISegment3D seg in item.GeometryPolyLine.Segments)
           {
             actL = Geometry3D.GeomOperation.GetLength(seg);
             actPos = actPos + actL;

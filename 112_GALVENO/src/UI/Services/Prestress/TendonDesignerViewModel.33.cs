@@ -9,7 +9,7 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Threading;
 using GALVENO.Common;
-using GALVENO.Mathematics;
+using CI.Mathematics;
 using GALVENO.UI.Common;
 using Fluent;
 using GALVENO.Prestress.TendonDesignerProject;
@@ -35,8 +35,8 @@ using SyneLin.Prestress.DxfSelector;
 using GALVENO.UI.Services.Prestress.Resources.TendonResults;
 using System.Security.Policy;
 using SyneLin.StructModel.Libraries.ConstructionStage;
-using GALVENO.Geometry2D;
-using GALVENO.Geometry3D;
+using CI.Geometry2D;
+using CI.Geometry3D;
 
 namespace GALVENO.UI.Services.Prestress
 {

@@ -289,7 +289,7 @@ namespace GALVENO.UI.Services.Prestress
           GALVENO.ControlLibraryWpf.DragEngineCoordinateMatrix udDragEng = new GALVENO.ControlLibraryWpf.DragEngineCoordinateMatrix(
                     new System.Windows.Media.Pen(new System.Windows.Media.SolidColorBrush(System.Windows.Media.Colors.Black), 1),
                     new System.Windows.Point(DesignMembers.ActualDesignMember.ActualCss.CssPosition, 0), new System.Windows.Size(0.1, 0.1),
-                    new GALVENO.GiCL2D.Rect2D(new Point(0, 10), new Point(DesignMembers.ActualDesignMember.ActualCss.MaxCssPosition, -10)),
+                    new CI.GiCL2D.Rect2D(new Point(0, 10), new Point(DesignMembers.ActualDesignMember.ActualCss.MaxCssPosition, -10)),
                     GALVENO.ControlLibraryWpf.DragEngineCoordinateAxis.CoordinateAxis.X);
 
           udDragEng.DrawWithout = false;

@@ -35,7 +35,7 @@ using GALVENO.Enum.StructuralAnalysis;
 using GALVENO.Services.BsGeneratorConcrete;
 using GALVENO.Enum.CheckValue;
 using GALVENO.SG.Reinforcement;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using Prisma;
 using GALVENO.Services.Concrete.ServicePoint.SectionDesigners;
 using AdaptiveLengthValues = GALVENO.Services.Concrete.ServicePoint.AdaptiveLengthValues;

@@ -12,7 +12,7 @@ using GALVENO.Concrete.SingleCheckProject.Builder;
 using GALVENO.Concrete.SingleCheckProjectUI.Viewer;
 using GALVENO.Concrete.SingleCheckProjectUI.Viewer.ViewModels;
 using GALVENO.DataModel;
-using GALVENO.Geometry3D;
+using CI.Geometry3D;
 using GALVENO.Infrastructure.Renderer.UI.Viewer;
 using GALVENO.Infrastructure.Renderer.UI.Viewer.ViewModels;
 using GALVENO.LibrariesPresentation;

@@ -595,16 +595,16 @@ namespace GALVENO.UI.Services.Prestress
                 return false;
             }
 
-            if (cssComponent.Geometry is GALVENO.Geometry2D.Rectangle2D)
+            if (cssComponent.Geometry is CI.Geometry2D.Rectangle2D)
             {
-                if ((cssComponent.Geometry as GALVENO.Geometry2D.Rectangle2D).Height.IsEqual(1.7, 1e-05) && (cssComponent.Geometry as GALVENO.Geometry2D.Rectangle2D).Width.IsEqual(0.45, 1e-05))
+                if ((cssComponent.Geometry as CI.Geometry2D.Rectangle2D).Height.IsEqual(1.7, 1e-05) && (cssComponent.Geometry as CI.Geometry2D.Rectangle2D).Width.IsEqual(0.45, 1e-05))
                 {
                     return true;
                 }
             }
-            else if (cssComponent.Geometry is GALVENO.Geometry2D.ShapeTrev1)
+            else if (cssComponent.Geometry is CI.Geometry2D.ShapeTrev1)
             {
-                var shape = cssComponent.Geometry as GALVENO.Geometry2D.ShapeTrev1;
+                var shape = cssComponent.Geometry as CI.Geometry2D.ShapeTrev1;
                 if (shape.Height.IsEqual(1.7, 1e-05) && shape.Width.IsEqual(0.45, 1e-05) && shape.WallWidth.IsEqual(0.2, 1e-05) && shape.TopFlangeWidth.IsEqual(0.15, 1e-05))
                 {
                     return true;

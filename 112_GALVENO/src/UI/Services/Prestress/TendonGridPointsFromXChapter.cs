@@ -6,8 +6,8 @@ namespace GALVENO.UI.Services.Prestress
     using System.Windows;
     using System.Windows.Media;
     using GALVENO.Common.CheckMember;
-    using GALVENO.Geometry2D;
-    using GALVENO.Geometry3D;
+    using CI.Geometry2D;
+    using CI.Geometry3D;
     using GALVENO.Prestress.TendonDesignerProject;
     using GALVENO.SceneDrw2D;
     using GALVENO.StructModel.Structure;

@@ -50,7 +50,7 @@ namespace GALVENO.UI.Services.Prestress
 
             // The elevation (XZ) spans drive the vertical profile. The plan (XY) spans below only
             // bound the single plan span.
-            IList<GALVENO.StructModel.Structure.Prestress.Tools.BeamSpan> spans = GALVENO.StructModel.Structure.Prestress.Tools.BeamDecomposer.GetSpans(members, GALVENO.Geometry2D.Projection2D.XZ, project.StructuralModel, stage, false, false, false);
+            IList<GALVENO.StructModel.Structure.Prestress.Tools.BeamSpan> spans = GALVENO.StructModel.Structure.Prestress.Tools.BeamDecomposer.GetSpans(members, CI.Geometry2D.Projection2D.XZ, project.StructuralModel, stage, false, false, false);
 
             // For the two- and three-point types, the whole member is treated as one span. The
             // first span takes the end data of the last span, and the list is replaced by that
@@ -104,7 +104,7 @@ namespace GALVENO.UI.Services.Prestress
                 offsetY = -(tendonsCount / 2) * distanceY;
             }
 
-            IList<GALVENO.StructModel.Structure.Prestress.Tools.BeamSpan> spansXY = GALVENO.StructModel.Structure.Prestress.Tools.BeamDecomposer.GetSpans(members, GALVENO.Geometry2D.Projection2D.XY, project.StructuralModel, stage, true, false, false);
+            IList<GALVENO.StructModel.Structure.Prestress.Tools.BeamSpan> spansXY = GALVENO.StructModel.Structure.Prestress.Tools.BeamDecomposer.GetSpans(members, CI.Geometry2D.Projection2D.XY, project.StructuralModel, stage, true, false, false);
 
 
             // These indexes assume that at least one plan span exists. An empty list throws here.
@@ -148,12 +148,12 @@ namespace GALVENO.UI.Services.Prestress
             }
 
             IPolyLine2D newPoly = new PolyLine2D();
-            newPoly.StartPoint = new GALVENO.Geometry2D.IdaComPoint2D(firstSpan.BeginDx, firstSpan.BeginTop);
-            newPoly.Segments.Add(new GALVENO.Geometry2D.LineSegment2D(new GALVENO.Geometry2D.IdaComPoint2D(lastSpan.EndDx, lastSpan.EndTop)));
+            newPoly.StartPoint = new CI.Geometry2D.IdaComPoint2D(firstSpan.BeginDx, firstSpan.BeginTop);
+            newPoly.Segments.Add(new CI.Geometry2D.LineSegment2D(new CI.Geometry2D.IdaComPoint2D(lastSpan.EndDx, lastSpan.EndTop)));
             tendonSource.TopLine = newPoly;
             IPolyLine2D newPolyb = new PolyLine2D();
-            newPolyb.StartPoint = new GALVENO.Geometry2D.IdaComPoint2D(firstSpan.BeginDx, firstSpan.BeginBottom);
-            newPolyb.Segments.Add(new GALVENO.Geometry2D.LineSegment2D(new GALVENO.Geometry2D.IdaComPoint2D(lastSpan.EndDx, lastSpan.EndBottom)));
+            newPolyb.StartPoint = new CI.Geometry2D.IdaComPoint2D(firstSpan.BeginDx, firstSpan.BeginBottom);
+            newPolyb.Segments.Add(new CI.Geometry2D.LineSegment2D(new CI.Geometry2D.IdaComPoint2D(lastSpan.EndDx, lastSpan.EndBottom)));
             tendonSource.BottomLine = newPolyb;
             tendonSource.Projection = Projection2D.XY;
             tendonSource.ReferenceGeometry = newTendon.Geometry.ReferenceGeometry;
@@ -434,12 +434,12 @@ namespace GALVENO.UI.Services.Prestress
                 // Top and bottom lines are straight chords between the span ends. Vertical
                 // distances from Top or Bottom are measured against these lines.
                 IPolyLine2D newPolyS = new PolyLine2D();
-                newPolyS.StartPoint = new GALVENO.Geometry2D.IdaComPoint2D(s.BeginDx, s.BeginTop);
-                newPolyS.Segments.Add(new GALVENO.Geometry2D.LineSegment2D(new GALVENO.Geometry2D.IdaComPoint2D(s.EndDx, s.EndTop)));
+                newPolyS.StartPoint = new CI.Geometry2D.IdaComPoint2D(s.BeginDx, s.BeginTop);
+                newPolyS.Segments.Add(new CI.Geometry2D.LineSegment2D(new CI.Geometry2D.IdaComPoint2D(s.EndDx, s.EndTop)));
                 tendonSourceSpan.TopLine = newPolyS;
                 IPolyLine2D newPolysb = new PolyLine2D();
-                newPolysb.StartPoint = new GALVENO.Geometry2D.IdaComPoint2D(s.BeginDx, s.BeginBottom);
-                newPolysb.Segments.Add(new GALVENO.Geometry2D.LineSegment2D(new GALVENO.Geometry2D.IdaComPoint2D(s.EndDx, s.EndBottom)));
+                newPolysb.StartPoint = new CI.Geometry2D.IdaComPoint2D(s.BeginDx, s.BeginBottom);
+                newPolysb.Segments.Add(new CI.Geometry2D.LineSegment2D(new CI.Geometry2D.IdaComPoint2D(s.EndDx, s.EndBottom)));
                 tendonSourceSpan.BottomLine = newPolysb;
                 tendonSourceSpan.StartPoint = startPoint;
                 tendonSourceSpan.EndPoint = endPoint;

@@ -4,9 +4,9 @@ namespace GALVENO.UI.Services.Prestress
 	using GALVENO.Common.CheckMember;
 	using GALVENO.Common.UnitConverters;
 	using GALVENO.DataModel;
-	using GALVENO.Geometry2D;
-	using GALVENO.Geometry3D;
-	using GALVENO.GiCL2D;
+	using CI.Geometry2D;
+	using CI.Geometry3D;
+	using CI.GiCL2D;
 	using GALVENO.Prestress.StructuralElements;
 	using GALVENO.Prestress.TendonDesignerProject;
 	using GALVENO.ProjectDataModel;

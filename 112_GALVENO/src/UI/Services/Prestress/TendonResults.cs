@@ -20,7 +20,7 @@ namespace GALVENO.UI.Services.Prestress
         /// </summary>
         private TendonDesignerProject project;
         private ILossesCalculationProvider provider = new LossesCalculatorProvider();
-        private EquivalentLoadCalculator elc = new EquivalentLoadCalculator(new GALVENO.StructModel.Loading.LoadingItemFactoryEC(null), new GALVENO.Geometry3D.GeomItemFactory3D(null));
+        private EquivalentLoadCalculator elc = new EquivalentLoadCalculator(new GALVENO.StructModel.Loading.LoadingItemFactoryEC(null), new CI.Geometry3D.GeomItemFactory3D(null));
 
         /// <summary>
         /// Keyed by tendon reference; the same tendon in "results" and "results2" is two separate
@@ -193,7 +193,7 @@ namespace GALVENO.UI.Services.Prestress
                     // runs take the angle from the project setup and a coarser 0.3 length step.
                     if (continuous)
                     {
-                        setup.DeltaAngle = GALVENO.Mathematics.Conversions.DegreesToRadians(1.0);
+                        setup.DeltaAngle = CI.Mathematics.Conversions.DegreesToRadians(1.0);
                         setup.MaxLength = 0.1;
                     }
                     else
@@ -235,7 +235,7 @@ namespace GALVENO.UI.Services.Prestress
                             }
                             if (continuous)
                             {
-                                setup.DeltaAngle = GALVENO.Mathematics.Conversions.DegreesToRadians(1.0);
+                                setup.DeltaAngle = CI.Mathematics.Conversions.DegreesToRadians(1.0);
                                 setup.MaxLength = 0.1;
                             }
                             else

@@ -1,7 +1,7 @@
 using System.Linq;
 using System.Windows;
 using GALVENO.Common;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using GALVENO.StructModel;
 using GALVENO.StructModel.Structure;
 using GALVENO.UI.Services.Prestress.Properties;

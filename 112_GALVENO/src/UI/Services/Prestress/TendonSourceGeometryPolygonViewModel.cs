@@ -7,7 +7,7 @@ using System.Reflection;
 using System.Windows;
 
 using GALVENO.DataModel;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using GALVENO.StructModel;
 using GALVENO.StructModel.Structure;
 

@@ -7,8 +7,8 @@ using System.Windows;
 using System.Windows.Markup;
 
 using GALVENO.DataModel;
-using GALVENO.Geometry2D;
-using GALVENO.Geometry3D;
+using CI.Geometry2D;
+using CI.Geometry3D;
 using GALVENO.StructModel;
 using GALVENO.StructModel.Structure;
 using GALVENO.UI.Services.Prestress.Properties;

@@ -9,7 +9,7 @@ using System.Reflection;
 using GALVENO.DataModel;
 using GALVENO.StructModel;
 using GALVENO.StructModel.Structure;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 
 
 namespace GALVENO.UI.Services.Prestress

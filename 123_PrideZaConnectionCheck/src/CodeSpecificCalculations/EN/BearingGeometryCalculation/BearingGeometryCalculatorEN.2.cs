@@ -213,14 +213,14 @@ namespace PrideZa.ConnectionCheck.CodeSpecificCalculations.EN.BearingGeometryCal
 					// The vector from the chord midpoint to the arc's intermediate point gives the
 					// bulge. Each arc is replaced by its chord shifted outward by half that bulge.
 					var vectorInMidArc = AnalyticGeometryCalculator.GetVectorFromSegment(new LineSegment3D(
-						GALVENO.Geometry3D.GeomOperation.GetLinearPoint(arcSegment.StartPoint, arcSegment.EndPoint, 0.5),
+						CI.Geometry3D.GeomOperation.GetLinearPoint(arcSegment.StartPoint, arcSegment.EndPoint, 0.5),
 						((IArcSegment3D)arcSegment).IntermedPoint));
 
 					const double MIDPOINT_FACTOR = 0.5;
 					Vector3D midPointMoveVector = vectorInMidArc * MIDPOINT_FACTOR;
 
-					IPoint3D newStartPoint = GALVENO.Geometry3D.GeomOperation.Add(arcSegment.StartPoint, midPointMoveVector);
-					IPoint3D newEndPoint = GALVENO.Geometry3D.GeomOperation.Add(arcSegment.EndPoint, midPointMoveVector);
+					IPoint3D newStartPoint = CI.Geometry3D.GeomOperation.Add(arcSegment.StartPoint, midPointMoveVector);
+					IPoint3D newEndPoint = CI.Geometry3D.GeomOperation.Add(arcSegment.EndPoint, midPointMoveVector);
 
 					ILineSegment3D newLineSegment = new LineSegment3D(newStartPoint, newEndPoint);
 					newSegmentCollection.Add(newLineSegment);
@@ -245,11 +245,11 @@ namespace PrideZa.ConnectionCheck.CodeSpecificCalculations.EN.BearingGeometryCal
 				double startParam = 0, endParam = 0;
 				const double EPS = 0.00000000000001;
 				bool isParallel = false;
-				GALVENO.Geometry3D.GeomOperation.GetIntersectionOfLines(segment1, segment2, ref startParam, ref endParam, ref isParallel, EPS);
+				CI.Geometry3D.GeomOperation.GetIntersectionOfLines(segment1, segment2, ref startParam, ref endParam, ref isParallel, EPS);
 
 				// The corner is placed on segment1 at the parameter returned by the intersection,
 				// so it may fall outside that segment's own endpoints.
-				IPoint3D intPoint = GALVENO.Geometry3D.GeomOperation.GetLinearPoint(segment1.StartPoint, segment1.EndPoint, startParam);
+				IPoint3D intPoint = CI.Geometry3D.GeomOperation.GetLinearPoint(segment1.StartPoint, segment1.EndPoint, startParam);
 				intersectingPoints.Add(intPoint);
 			}
 

@@ -13,7 +13,7 @@ using System.Windows.Threading;
 namespace GALVENO.UI.Services.ServiceOne
 {
   using GALVENO.DataModel;
-  using GALVENO.Geometry3D;
+  using CI.Geometry3D;
   using GALVENO.Services.Setup;
   using GALVENO.StructModel;
   using GALVENO.StructModel.Structure;

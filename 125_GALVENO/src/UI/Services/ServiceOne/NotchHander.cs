@@ -1,7 +1,7 @@
 using System;
 using System.Windows;
 using GALVENO.DataModel;
-using GALVENO.Geometry3D;
+using CI.Geometry3D;
 using GALVENO.StructModel.Structure;
 using ElementBase = GALVENO.DataModel.ElementBase;
 
@@ -107,7 +107,7 @@ namespace GALVENO.UI.Services.ServiceOne
 			}
 		}
 
-		private void OnSliderKeyUp(object sender, GALVENO.HandlerBase.EventArgs<GALVENO.Geometry3D.IPoint3D> e)
+		private void OnSliderKeyUp(object sender, GALVENO.HandlerBase.EventArgs<CI.Geometry3D.IPoint3D> e)
 		{
 			IMember1D member1D = this.HandlerController.Selected1DMember as IMember1D;
 			CreateRestraintObject(member1D as ElementBase, notchDataTemp as ElementBase);

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 
 using System.Windows;
 using GALVENO.DataModel;
-using GALVENO.Geometry3D;
-using GALVENO.Geometry3D.GeometryModel;
+using CI.Geometry3D;
+using CI.Geometry3D.GeometryModel;
 using GALVENO.HandlerBase;
 using GALVENO.StructModel;
 using GALVENO.StructModel.Geom;

@@ -1,6 +1,6 @@
 using System;
 using GALVENO.DataModel;
-using GALVENO.Geometry3D;
+using CI.Geometry3D;
 using GALVENO.HandlerBase;
 using GALVENO.Services.ServiceOne;
 using GALVENO.StructModel;

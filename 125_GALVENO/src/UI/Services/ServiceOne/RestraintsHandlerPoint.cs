@@ -1,8 +1,8 @@
 using System;
 using System.Windows;
 using GALVENO.DataModel;
-using GALVENO.Geometry3D;
-using GALVENO.Geometry3D.GeometryModel;
+using CI.Geometry3D;
+using CI.Geometry3D.GeometryModel;
 using GALVENO.StructModel.Structure;
 using ElementBase = GALVENO.DataModel.ElementBase;
 
@@ -53,7 +53,7 @@ namespace GALVENO.UI.Services.ServiceOne
 			}
 		}
 
-		private void OnSliderMove(object sender, GALVENO.HandlerBase.EventArgs<GALVENO.Geometry3D.IPoint3D> e)
+		private void OnSliderMove(object sender, GALVENO.HandlerBase.EventArgs<CI.Geometry3D.IPoint3D> e)
 		{
 			IPoint3D point = e.Data;
 		}

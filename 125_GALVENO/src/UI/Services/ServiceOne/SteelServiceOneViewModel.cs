@@ -36,7 +36,7 @@ using GALVENO.Drawing2D.Colors;
 using GALVENO.Drawing2D.Colors.ColorResolvers;
 using GALVENO.Drawing2D.Labels;
 using GALVENO.DataModel.HandlingType;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using GALVENO.ServicePresentationManager;
 using GALVENO.ServicePresentationManager.ItemPresenters3D.GeometrySelectionObserver;
 using GALVENO.ServicePresentationManager.ItemPresenters3D.ObserverItems;

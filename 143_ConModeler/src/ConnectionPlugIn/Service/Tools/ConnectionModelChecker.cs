@@ -1357,7 +1357,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Tools
 		{
 			foreach (var il in offlines)
 			{
-				if (GALVENO.Geometry2D.PointInsideRegion2D.IsInside(il, ref wpt, true))
+				if (CI.Geometry2D.PointInsideRegion2D.IsInside(il, ref wpt, true))
 				{
 					return true;
 				}

@@ -35,7 +35,7 @@ namespace SyneLin.ConnectionCalculator.CrtBlockSupportAreas
       if (data.ContactStressBorderRegions.Count == 0)
         return res;
 
-      GALVENO.Geometry3D.Point3D compressionCenter3DCI = new GALVENO.Geometry3D.Point3D(compressionCenter.X, compressionCenter.Y, compressionCenter.Z);
+      CI.Geometry3D.Point3D compressionCenter3DCI = new CI.Geometry3D.Point3D(compressionCenter.X, compressionCenter.Y, compressionCenter.Z);
       data.CompressionCenter = crtBlock.LCS.TransformToLCS(compressionCenter3DCI);
       data.CompressionCenter.X = Math.Abs(data.CompressionCenter.X) < 0.0001 ? 0 : data.CompressionCenter.X;
       data.CompressionCenter.Y = Math.Abs(data.CompressionCenter.Y) < 0.0001 ? 0 : data.CompressionCenter.Y;

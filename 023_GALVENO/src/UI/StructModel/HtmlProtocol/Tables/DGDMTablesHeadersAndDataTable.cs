@@ -13,7 +13,7 @@ using GALVENO.StructModel;
 using GALVENO.StructModel.Libraries.CrossSection;
 using GALVENO.StructModel.Libraries.Material;
 using GALVENO.Services.Common;
-using GALVENO.Geometry3D;
+using CI.Geometry3D;
 using StructuralModelTools;
 
 namespace GALVENO.UI.StructModel.HtmlProtocol.Tables

@@ -3,7 +3,7 @@ using GALVENO.StructModel.Libraries.CrossSection;
 using GALVENO.SceneDrw2D;
 using GALVENO.GeometryDrw2D;
 using GALVENO.UI.Presentation2D.CrossSection;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 
 namespace GALVENO.UI.StructModel.Libraries.LibraryUI
 {

@@ -15,7 +15,7 @@ namespace ConModeler.ConnectionPlugIn.Service.CostEstimation.Services
       {
         foreach (IWeldable connectedPart in weld.ConnectedParts)
         {
-          if (connectedPart is IPlate plate && plate.Geometry.Outline.Segments.Contains<GALVENO.Geometry3D.ISegment3D>(weld.Geometry.RelatedPltEdge))
+          if (connectedPart is IPlate plate && plate.Geometry.Outline.Segments.Contains<CI.Geometry3D.ISegment3D>(weld.Geometry.RelatedPltEdge))
             return plate.Thickness;
         }
       }

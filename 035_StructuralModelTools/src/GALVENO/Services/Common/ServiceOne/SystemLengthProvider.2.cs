@@ -315,11 +315,11 @@ namespace GALVENO.Services.Common.ServiceOne
             // The free translation axes are summed and normalized to one direction. Example: with
             // both matrices identity and Ux, Uz free, movement is about (0.707, 0, 0.707). The
             // next statement starts the same procedure for Rx, Ry and Rz.
-            movement = GALVENO.Geometry3D.Vector3D.Normalize(ref llTransCURed);            Geometry3D.Vector3D DirectionRot1 = localLCS.Transform(lcs.Transform(new Geometry3D.Vector3D((supp.Rx != SupportTypeInDirrection.Rigid ? 1 : 0), 0, 0))).NormalizeOrZero();
+            movement = CI.Geometry3D.Vector3D.Normalize(ref llTransCURed);            Geometry3D.Vector3D DirectionRot1 = localLCS.Transform(lcs.Transform(new Geometry3D.Vector3D((supp.Rx != SupportTypeInDirrection.Rigid ? 1 : 0), 0, 0))).NormalizeOrZero();
             Geometry3D.Vector3D DirectionRot2 = localLCS.Transform(lcs.Transform(new Geometry3D.Vector3D(0, (supp.Ry != SupportTypeInDirrection.Rigid ? 1 : 0), 0))).NormalizeOrZero();
             Geometry3D.Vector3D DirectionRot3 = localLCS.Transform(lcs.Transform(new Geometry3D.Vector3D(0, 0, (supp.Rz != SupportTypeInDirrection.Rigid ? 1 : 0)))).NormalizeOrZero();
             Geometry3D.Vector3D llRotCURed = DirectionRot1.Add(DirectionRot2).Add(DirectionRot3);
-            rotation = GALVENO.Geometry3D.Vector3D.Normalize(ref llRotCURed);
+            rotation = CI.Geometry3D.Vector3D.Normalize(ref llRotCURed);
         }
 
         /// <summary>

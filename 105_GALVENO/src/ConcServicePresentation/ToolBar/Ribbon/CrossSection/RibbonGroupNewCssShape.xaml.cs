@@ -10,7 +10,7 @@ using GALVENO.CommonUI.Settings.Data;
 using GALVENO.CommonUI.Settings.Dialog;
 using GALVENO.CommonUI.Settings.Spreadsheet;
 using GALVENO.Common.UIlib.Translation;
-using GALVENO.Math.Algo;
+using CI.Math.Algo;
 using GALVENO.StructModel.Structure;
 using GALVENO.UI.Concrete.CalcSettings;
 using GALVENO.UI.Concrete.CalculationSetting;

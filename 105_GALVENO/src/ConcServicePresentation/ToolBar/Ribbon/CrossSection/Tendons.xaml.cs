@@ -1,5 +1,5 @@
 using GALVENO.ConcServicePresentation.ToolBar.Ribbon.CrossSection;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.StructModel.Libraries.Rebars;
 using GALVENO.UI.Concrete.ServicePoint;

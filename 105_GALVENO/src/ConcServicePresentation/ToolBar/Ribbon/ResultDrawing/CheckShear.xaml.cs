@@ -66,8 +66,8 @@ namespace GALVENO.ConcServicePresentation.ToolBar.Ribbon.ResultDrawing
                     var component = vm.SelectedCheckSection.ReinfSection.CrossSection.Components.Items.FirstOrDefault();
                     if (component != null)
                     {
-                        visibleShearResistanceRegion = component.Geometry is GALVENO.Geometry2D.ShapeT ||
-                                                       component.Geometry is GALVENO.Geometry2D.Rectangle2D;
+                        visibleShearResistanceRegion = component.Geometry is CI.Geometry2D.ShapeT ||
+                                                       component.Geometry is CI.Geometry2D.Rectangle2D;
                     }
                 }
             }

@@ -136,7 +136,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData
 				// The new point takes over the Fix 2D rotation state when any existing point
 				// already has it.
 				bool isAnyFixed = vm.Times.Any(c => c.Fix2DRotation);
-				var timePoint1 = timeAxis.AddTime("t", maxTime + GALVENO.Mathematics.Conversions.DaysToSystem(0.1), "", false, 0.0, false, false, null, isAnyFixed);
+				var timePoint1 = timeAxis.AddTime("t", maxTime + CI.Mathematics.Conversions.DaysToSystem(0.1), "", false, 0.0, false, false, null, isAnyFixed);
 				// Initialize rebuilds the row view models, so the new row has to be found again by
 				// its time point before it can be selected.
 				vm.Initialize();

@@ -8,7 +8,7 @@ using GALVENO.Concrete.SingleCheckProject;
 using GALVENO.Concrete.Tools;
 using GALVENO.DataModel;
 using GALVENO.MainApplicationProject;
-using GALVENO.Math;
+using CI.Math;
 using GALVENO.Results;
 using GALVENO.Results.Checks;
 using GALVENO.SceneDrw2D;

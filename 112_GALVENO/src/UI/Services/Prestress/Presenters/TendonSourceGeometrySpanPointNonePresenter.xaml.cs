@@ -1,4 +1,4 @@
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using GALVENO.UI.Services.Prestress.ViewModels;
 using System.Windows;
 using System.Windows.Controls;

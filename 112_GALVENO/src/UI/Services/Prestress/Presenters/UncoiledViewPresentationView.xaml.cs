@@ -5,9 +5,9 @@ using GALVENO.UI.Services.Prestress.Util;
 using Prism.Commands;
 using GALVENO.UI.Common.Commands;
 using GALVENO.UI.Common.Controls.ElementPresenters;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using GALVENO.PrestressCalculations.Loads;
-using GALVENO.Geometry3D;
+using CI.Geometry3D;
 using GALVENO.UI.Services.Prestress.Properties;
 using GALVENO.UI.Services.Prestress.ViewModels;
 

@@ -4,7 +4,7 @@ namespace GALVENO.UI.Services.ServiceOne.ServiceOneViewModel
   using System.Windows;
 
   using GALVENO.DataModel;
-  using GALVENO.Geometry3D;
+  using CI.Geometry3D;
   using GALVENO.HandlerBase;
   using GALVENO.StructModel;
   using GALVENO.StructModel.Structure;

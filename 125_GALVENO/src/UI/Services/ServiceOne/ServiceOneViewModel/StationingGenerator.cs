@@ -313,7 +313,7 @@ namespace GALVENO.UI.Services.ServiceOne.ServiceOneViewModel
 		}
 
 		private void CreateAlignedDimension(double dimensionOffset,
-			GALVENO.Geometry3D.ISegment3D segment, double textHeight, double extensionLineOffset)
+			CI.Geometry3D.ISegment3D segment, double textHeight, double extensionLineOffset)
 		{
 			AlignedDimensionLine al = new AlignedDimensionLine(segment);
 			al.DimensionPosition = dimensionOffset;

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Media;
 using GALVENO.DataModel;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using GALVENO.SceneDrw2D.Scene2D;
 using GALVENO.StructModel.Structure;
 using GALVENO.UI.Presentation2D.ViewCube;

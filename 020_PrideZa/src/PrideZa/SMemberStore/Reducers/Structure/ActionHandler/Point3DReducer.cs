@@ -32,28 +32,28 @@ namespace PrideZa.SMemberStore.Reducers.Structure.ActionHandler
 		public override void Apply(IAction action, object? context, ChangeLogger? changelog)
 		{
 			ContainerStorageImmutable? storage = context as ContainerStorageImmutable;
-			var pointContainer = storage.GetContainer<GALVENO.Geometry3D.IPoint3D>();
-			var pointOnLineContainer = storage.GetContainer<GALVENO.Geometry3D.IPointOnLine>();
+			var pointContainer = storage.GetContainer<CI.Geometry3D.IPoint3D>();
+			var pointOnLineContainer = storage.GetContainer<CI.Geometry3D.IPointOnLine>();
 			var memberContainer = storage.GetContainer<GALVENO.Common.CheckMember.IDesignMember>();
 			var memberUpdate = new HashSet<int>();
 
 			UpdatePoints3DAction? updatePoints3DAction = action as UpdatePoints3DAction;
-			foreach (GALVENO.Geometry3D.IPoint3D point in updatePoints3DAction.Points)
+			foreach (CI.Geometry3D.IPoint3D point in updatePoints3DAction.Points)
 			{
 				var item = point as GALVENO.DataModel.IModelItem;
 				// Points on a line live in their own container, so each point is replaced in the
 				// container that matches its runtime type.
-				if (point is GALVENO.Geometry3D.IPointOnLine pointOnLine)
+				if (point is CI.Geometry3D.IPointOnLine pointOnLine)
 				{
 					// The diff is passed as a lambda, so the old item is read from the container
 					// only if the logger evaluates it, and that has to happen before ReplaceItem
 					// below.
-					changelog.Log(() => ObjectDiffTools.GetDifferences<GALVENO.Geometry3D.IPoint3D>(pointOnLineContainer[item.Id], point));
+					changelog.Log(() => ObjectDiffTools.GetDifferences<CI.Geometry3D.IPoint3D>(pointOnLineContainer[item.Id], point));
 					pointOnLineContainer.ReplaceItem(pointOnLine, item.Id);
 				}
 				else
 				{
-					changelog.Log(() => ObjectDiffTools.GetDifferences<GALVENO.Geometry3D.IPoint3D>(pointContainer[item.Id], point));
+					changelog.Log(() => ObjectDiffTools.GetDifferences<CI.Geometry3D.IPoint3D>(pointContainer[item.Id], point));
 					pointContainer.ReplaceItem(point, item.Id);
 				}
 
@@ -77,7 +77,7 @@ namespace PrideZa.SMemberStore.Reducers.Structure.ActionHandler
 		/// Points are matched by model item Id, not by reference, so a replacement instance still
 		/// counts as connected.
 		/// </summary>
-		private static bool IsConnected(IMember1D member1D, GALVENO.Geometry3D.IPoint3D p)
+		private static bool IsConnected(IMember1D member1D, CI.Geometry3D.IPoint3D p)
 		{
 			foreach (GALVENO.StructModel.Structure.IElement1D? el in member1D.Elements1D)
 			{
@@ -94,15 +94,15 @@ namespace PrideZa.SMemberStore.Reducers.Structure.ActionHandler
 		/// An arc also has its mid point as a control point; every other segment has only its two
 		/// ends.
 		/// </summary>
-		private static IEnumerable<GALVENO.Geometry3D.IPoint3D> GetControlPoints(GALVENO.Geometry3D.ISegment3D geometry)
+		private static IEnumerable<CI.Geometry3D.IPoint3D> GetControlPoints(CI.Geometry3D.ISegment3D geometry)
 		{
-			if (geometry is GALVENO.Geometry3D.IArcSegment3D arc)
+			if (geometry is CI.Geometry3D.IArcSegment3D arc)
 			{
-				return new GALVENO.Geometry3D.IPoint3D[] { geometry.Start, arc.PointOnArc, geometry.End };
+				return new CI.Geometry3D.IPoint3D[] { geometry.Start, arc.PointOnArc, geometry.End };
 			}
 			else
 			{
-				return new GALVENO.Geometry3D.IPoint3D[] { geometry.Start, geometry.End };
+				return new CI.Geometry3D.IPoint3D[] { geometry.Start, geometry.End };
 			}
 		}		
 	}

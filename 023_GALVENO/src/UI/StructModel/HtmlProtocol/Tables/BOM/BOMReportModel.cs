@@ -14,7 +14,7 @@ using GALVENO.UI.Common.HtmlProtocol.Helpers;
 using System.Resources;
 using PrideZa.ReportTools.Helpers;
 using GALVENO.StructModel.Structure;
-using GALVENO.Geometry3D;
+using CI.Geometry3D;
 using System.ComponentModel.DataAnnotations;
 using GALVENO.Graph2D.Scene;
 using PrideZa.BasicTypes;

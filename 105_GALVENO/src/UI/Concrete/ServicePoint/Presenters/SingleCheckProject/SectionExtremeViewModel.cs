@@ -3,7 +3,7 @@ using GALVENO.Common;
 using GALVENO.Common.UnitConverters;
 using GALVENO.ConcServicePresentation.Presenters;
 using GALVENO.DataModel;
-using GALVENO.Mathematics;
+using CI.Mathematics;
 using GALVENO.ProjectData;
 using GALVENO.Results.Checks;
 using GALVENO.Services.Concrete;

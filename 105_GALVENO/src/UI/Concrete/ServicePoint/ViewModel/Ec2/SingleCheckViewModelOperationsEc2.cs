@@ -2248,7 +2248,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.Ec2
           IExposureClassesDataEc2);
       // The time axis spans the project design working life, converted from years to system time
       // units.
-      memberData.TimeAxis = new TimeAxis(GALVENO.Mathematics.Conversions.YearsToSystem(
+      memberData.TimeAxis = new TimeAxis(CI.Mathematics.Conversions.YearsToSystem(
         (double)((IProjectDataConcrete) (Project.ProjectDataConcrete as IProjectDataConcreteEc2)).DesignWorkingLife));
         
       memberData.MemberType = memberType;
@@ -2545,7 +2545,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.Ec2
       return window.ShowDialog().GetValueOrDefault();
     }
 
-    private static Scene2D DrawGraphEpscs(GALVENO.Mathematics.Graph graph, ResShrinkageEC2 resShrinkageEC2)
+    private static Scene2D DrawGraphEpscs(CI.Mathematics.Graph graph, ResShrinkageEC2 resShrinkageEC2)
     {
       Scene2D scene = new Scene2D();
       if (resShrinkageEC2 != null && graph != null)
@@ -2573,7 +2573,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.Ec2
       return scene;
     }
 
-    private static Scene2D DrawGraphEpsca(GALVENO.Mathematics.Graph graph, ResShrinkageEC2 resShrinkageEC2)
+    private static Scene2D DrawGraphEpsca(CI.Mathematics.Graph graph, ResShrinkageEC2 resShrinkageEC2)
     {
       Scene2D scene = new Scene2D();
       if (resShrinkageEC2 != null && graph != null)
@@ -2598,7 +2598,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.Ec2
       return scene;
     }
 
-    private static Scene2D DrawGraphEpscd(GALVENO.Mathematics.Graph graph, ResShrinkageEC2 resShrinkageEC2)
+    private static Scene2D DrawGraphEpscd(CI.Mathematics.Graph graph, ResShrinkageEC2 resShrinkageEC2)
     {
       Scene2D scene = new Scene2D();
       if (resShrinkageEC2 != null && graph != null)

@@ -2128,7 +2128,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.SIA
         private static Scene2D DrawGraphBetaTT0(IResCreepSIA creepCoefficient)
         {
             Scene2D scene = new Scene2D();
-            GALVENO.Mathematics.Graph graph = GraphsSIA.GetGraphBetatt0();
+            CI.Mathematics.Graph graph = GraphsSIA.GetGraphBetatt0();
             GraphSetup setup = new GraphSetup();
             setup.Header = GALVENO.UI.Concrete.ServicePoint.Properties.Resources.GraphHeaderShrinkageSIA + " " + char.ConvertFromUtf32(946) + "(t-t0)[-]";
             setup.ConvertXValuesToDay = true;
@@ -2157,7 +2157,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.SIA
         private static Scene2D DrawGraphEpscsInf(ResShrinkageSIA resShrinkageSIA)
         {
             Scene2D scene = new Scene2D();
-            GALVENO.Mathematics.Graph graph = GraphsSIA.GetGraphEpscsInf();
+            CI.Mathematics.Graph graph = GraphsSIA.GetGraphEpscsInf();
             GraphSetup setup = new GraphSetup();
             setup.Header = GALVENO.UI.Concrete.ServicePoint.Properties.Resources.GraphHeaderShrinkageSIA;
             setup.ConvertorX = new RelativeHumidityConverter();
@@ -2191,7 +2191,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.SIA
             Scene2D scene = new Scene2D();
             ConcCementClassSIA cementClass = ConcCementClassSIA.ClassN;
             GraphSetup setup = new GraphSetup();
-            GALVENO.Mathematics.Graph graph = null;
+            CI.Mathematics.Graph graph = null;
             string cementDescription;
 
             if (creepCoefficient != null)
@@ -2223,7 +2223,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.SIA
         private static Scene2D DrawGraphFigure31StressLimitsAsAFunctionOfBarSpacing(IResSLSCrackWidthOneCombiSIA resOneCombi)
         {
             Scene2D scene = new Scene2D();
-            GALVENO.Mathematics.Graph graph = null;
+            CI.Mathematics.Graph graph = null;
 
             if (resOneCombi != null)
             {
@@ -2288,8 +2288,8 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.SIA
                 phiRhB = creepCoefficient.GraphPhiRH_B;
             }
 
-            GALVENO.Mathematics.Graph firstGraph = null;
-            GALVENO.Mathematics.Graph secondGraph = null;
+            CI.Mathematics.Graph firstGraph = null;
+            CI.Mathematics.Graph secondGraph = null;
             GraphSetup setup = new GraphSetup();
             setup.ConvertorX = humidityConverter;
             string secondHeader = string.Empty;
@@ -2384,7 +2384,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.SIA
         private static Scene2D DrawGraphEpscdInf(ResShrinkageSIA resShrinkageSIA)
         {
             Scene2D scene = new Scene2D();
-            GALVENO.Mathematics.Graph graph = GraphsSIA.GetGraphEpscdInf();
+            CI.Mathematics.Graph graph = GraphsSIA.GetGraphEpscdInf();
             GraphSetup setup = new GraphSetup();
             setup.Header = "add graph name";
             setup.ConvertorX = new RelativeHumidityConverter();
@@ -2413,7 +2413,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.SIA
         private static Scene2D DrawGraphBetaTTsRevision(ResShrinkageSIA resShrinkageSIA)
         {
             Scene2D scene = new Scene2D();
-            GALVENO.Mathematics.Graph graph = GraphsSIA.GetGraphBetatts_Revision();
+            CI.Mathematics.Graph graph = GraphsSIA.GetGraphBetatts_Revision();
             GraphSetup setup = new GraphSetup();
             setup.Header = GALVENO.UI.Concrete.ServicePoint.Properties.Resources.GraphHeaderShrinkageSIA + " " + char.ConvertFromUtf32(946) + "(t-ts)[-]";
             setup.ConvertXValuesToDay = true;
@@ -2448,7 +2448,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.SIA
         private static Scene2D DrawGraphEpsca(ResShrinkageSIA resShrinkageSIA)
         {
             Scene2D scene = new Scene2D();
-            GALVENO.Mathematics.Graph graph = GraphsSIA.GetGraphEpsca();
+            CI.Mathematics.Graph graph = GraphsSIA.GetGraphEpsca();
             GraphSetup setup = new GraphSetup();
             setup.Header = "add graph name";
             setup.ConvertXValuesToDay = true;

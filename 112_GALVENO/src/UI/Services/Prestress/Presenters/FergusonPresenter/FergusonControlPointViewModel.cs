@@ -1,5 +1,5 @@
 using System.Windows;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 
 namespace GALVENO.UI.Services.Prestress.Presenters.FergusonPresenter {
     /// <summary>

@@ -5,7 +5,7 @@ using GALVENO.UI.Common;
 using Unity;
 using GALVENO.StructModel;
 using GALVENO.DataModel;
-using GALVENO.Geometry3D;
+using CI.Geometry3D;
 using GALVENO.StructModel.Structure;
 using GALVENO.UI.Services.ServiceOne.LTBRestraints.NewEditVM;
 using Prism.Commands;

@@ -4,7 +4,7 @@ using System.Windows;
 using GALVENO.Common.UnitConverters;
 using GALVENO.DataModel;
 using GALVENO.Extension;
-using GALVENO.Geometry3D;
+using CI.Geometry3D;
 using GALVENO.Graph2D;
 using GALVENO.SceneDrw2D;
 using GALVENO.StructModel.Structure;

@@ -1,7 +1,7 @@
 using GALVENO.Common;
 using GALVENO.Concrete.DataModel.CrossSection;
 using GALVENO.Concrete.StructModel.Libraries.CrossSection;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using GALVENO.ProjectData;
 using GALVENO.StructModel.Libraries.CrossSection;
 using GALVENO.UI.Common;

@@ -1,5 +1,5 @@
 using GALVENO.Common.UnitConverters;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using System;
 using System.Globalization;
 using System.Windows.Data;

@@ -12,13 +12,13 @@ using GALVENO.UI.Concrete.ServicePoint.Presenters.ResultsPresentations.Converter
 using GALVENO.GView.Core.GUI.Enums;
 using GALVENO.UI.Geometry;
 using GALVENO.UI.Resources;
-using GALVENO.Geometry2D.Factory;
+using CI.Geometry2D.Factory;
 using GALVENO.SceneDrw2D;
 using GALVENO.UI.Common;
 using GALVENO.ReinforcedSection.Presenters;
 using System.Windows;
 using System.Windows.Data;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using GALVENO.StructModel.Libraries;
 using GALVENO.LimitState.Result;
 using GALVENO.ResultsLimitState;

@@ -4,7 +4,7 @@ using GALVENO.Common;
 using GALVENO.Common.UnitConverters;
 using GALVENO.DataModel;
 using GALVENO.Extension;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.SectionModel;
 using GALVENO.Services.MemberData.Concrete;

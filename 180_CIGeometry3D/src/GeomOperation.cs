@@ -1,0 +1,665 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Media3D = System.Windows.Media.Media3D;
+
+namespace CI.Geometry3D
+{
+	/// <summary>
+	/// Operations on the 3D geometry: points and vectors, segments, polylines and regions.
+	/// Positions along a segment or a polyline are relative to its length (0 at the start, 1 at the end).
+	/// </summary>
+	public static class GeomOperation
+	{
+		/// <summary>
+		/// Two points nearer than this are the same point.
+		/// </summary>
+		public const double Tolerance = 1e-9;
+
+		public static double Distance(IPoint3D a, IPoint3D b)
+		{
+			double dx = b.X - a.X, dy = b.Y - a.Y, dz = b.Z - a.Z;
+			return System.Math.Sqrt(dx * dx + dy * dy + dz * dz);
+		}
+
+		/// <summary>
+		/// The vector from the point b to the point a.
+		/// </summary>
+		public static Vector3D Subtract(IPoint3D a, IPoint3D b)
+		{
+			return new Vector3D(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
+		}
+
+		public static IPoint3D Add(IPoint3D point, Vector3D vector)
+		{
+			return new Point3D(point.X + vector.DirectionX, point.Y + vector.DirectionY, point.Z + vector.DirectionZ);
+		}
+
+		public static Vector3D Multiply(Vector3D vector, double factor)
+		{
+			return vector * factor;
+		}
+
+		/// <summary>
+		/// The point at the parameter t of the line from a (t = 0) to b (t = 1).
+		/// </summary>
+		public static IPoint3D GetLinearPoint(IPoint3D a, IPoint3D b, double t)
+		{
+			return new Point3D(a.X + (b.X - a.X) * t, a.Y + (b.Y - a.Y) * t, a.Z + (b.Z - a.Z) * t);
+		}
+
+		public static bool IsEqual(double a, double b, double tolerance = Tolerance)
+		{
+			return System.Math.Abs(a - b) <= tolerance;
+		}
+
+		public static bool IsZero(double value, double tolerance = Tolerance)
+		{
+			return System.Math.Abs(value) <= tolerance;
+		}
+
+		public static bool IsZeroVector(Vector3D vector, double tolerance = Tolerance)
+		{
+			return vector.Magnitude <= tolerance;
+		}
+
+		/// <summary>
+		/// The angle between two vectors, in radians from 0 to pi.
+		/// </summary>
+		public static double GetAngle(Vector3D a, Vector3D b)
+		{
+			double lengths = a.Magnitude * b.Magnitude;
+			if (lengths == 0.0)
+			{
+				return 0.0;
+			}
+
+			double cos = Vector3D.DotProduct(a, b) / lengths;
+			return System.Math.Acos(System.Math.Max(-1.0, System.Math.Min(1.0, cos)));
+		}
+
+		/// <summary>
+		/// True where the two vectors lie on one line (the same or the opposite direction).
+		/// </summary>
+		public static bool IsCollinear(Vector3D a, Vector3D b, double epsilon = Tolerance)
+		{
+			return Vector3D.CrossProduct(a.GetNormalized(), b.GetNormalized()).Magnitude <= epsilon;
+		}
+
+		public static bool IsParallel(Vector3D a, Vector3D b, double epsilon = Tolerance)
+		{
+			return IsCollinear(a, b, epsilon);
+		}
+
+		/// <summary>
+		/// The vector turned by the angle (radians, right hand) around the axis (Rodrigues' formula).
+		/// </summary>
+		public static Vector3D Rotate(Vector3D vector, Vector3D axis, double angle)
+		{
+			Vector3D k = axis.GetNormalized();
+			double cos = System.Math.Cos(angle), sin = System.Math.Sin(angle);
+			return (vector * cos) + (Vector3D.CrossProduct(k, vector) * sin) + (k * (Vector3D.DotProduct(k, vector) * (1.0 - cos)));
+		}
+
+		public static void Move(IPoint3D point, ref Vector3D vector)
+		{
+			point.X += vector.DirectionX;
+			point.Y += vector.DirectionY;
+			point.Z += vector.DirectionZ;
+		}
+
+		/// <summary>
+		/// Moves every point of the polyline by the vector; a point shared by two segments moves once.
+		/// </summary>
+		public static void Move(IPolyLine3D polyline, Vector3D vector)
+		{
+			foreach (IPoint3D point in DistinctPoints(polyline))
+			{
+				Move(point, ref vector);
+			}
+		}
+
+		public static void Move(IRegion3D region, Vector3D vector)
+		{
+			Move(region.Outline, vector);
+			foreach (IPolyLine3D opening in region.Openings)
+			{
+				Move(opening, vector);
+			}
+		}
+
+		public static IPoint3D TransformToGCS(IMatrix44 lcs, IPoint3D point) => lcs.TransformToGCS(point);
+
+		public static IPoint3D TransformToLCS(IMatrix44 lcs, IPoint3D point) => lcs.TransformToLCS(point);
+
+		public static IPolyLine3D TransformToGCS(IMatrix44 lcs, IPolyLine3D polyline) => lcs.TransformToGCS(polyline);
+
+		public static IPolyLine3D TransformToLCS(IMatrix44 lcs, IPolyLine3D polyline) => lcs.TransformToLCS(polyline);
+
+		public static IRegion3D TransformToGCS(IMatrix44 lcs, IRegion3D region) => lcs.TransformToGCS(region);
+
+		public static IRegion3D TransformToLCS(IMatrix44 lcs, IRegion3D region) => lcs.TransformToLCS(region);
+
+		public static Media3D.Point3D ToMediaPoint(IPoint3D point) => new Media3D.Point3D(point.X, point.Y, point.Z);
+
+		public static Media3D.Vector3D ToMediaVector(Vector3D vector) => new Media3D.Vector3D(vector.DirectionX, vector.DirectionY, vector.DirectionZ);
+
+		public static IPoint3D ToIndoPoint3D(Media3D.Point3D point) => new Point3D(point.X, point.Y, point.Z);
+
+		public static Vector3D ToIndoVector3D(Media3D.Vector3D vector) => new Vector3D(vector.X, vector.Y, vector.Z);
+
+		/// <summary>
+		/// The 3D point of the plane z = 0 for a 2D point.
+		/// </summary>
+		public static IPoint3D To3D_XY(System.Windows.Point point) => new Point3D(point.X, point.Y, 0.0);
+
+		public static double GetLength(ISegment3D segment)
+		{
+			if (segment is IArcSegment3D arc && Arc.TryCreate(arc, out Arc a))
+			{
+				return a.Radius * a.Sweep;
+			}
+
+			return Distance(segment.StartPoint, segment.EndPoint);
+		}
+
+		public static double GetLength(IPolyLine3D polyline)
+		{
+			return polyline.Segments.Sum(s => GetLength(s));
+		}
+
+		/// <summary>
+		/// The point at the relative position of the segment's length.
+		/// </summary>
+		public static bool GetPointOnSegment(ISegment3D segment, double relativePosition, ref IPoint3D point)
+		{
+			if (segment is IArcSegment3D arc && Arc.TryCreate(arc, out Arc a))
+			{
+				point = a.PointAt(relativePosition);
+				return true;
+			}
+
+			point = GetLinearPoint(segment.StartPoint, segment.EndPoint, relativePosition);
+			return true;
+		}
+
+		/// <summary>
+		/// The unit tangent of the segment at the relative position, in the direction of the segment;
+		/// the point gets the position's point.
+		/// </summary>
+		public static Vector3D GetTangentOnSegment(ISegment3D segment, ref IPoint3D point, double relativePosition)
+		{
+			GetPointOnSegment(segment, relativePosition, ref point);
+			if (segment is IArcSegment3D arc && Arc.TryCreate(arc, out Arc a))
+			{
+				return a.TangentAt(relativePosition);
+			}
+
+			return GetDirection(segment).Normalize();
+		}
+
+		/// <summary>
+		/// The chord vector of the segment, from its start to its end point.
+		/// </summary>
+		public static Vector3D GetDirection(ISegment3D segment)
+		{
+			return Subtract(segment.EndPoint, segment.StartPoint);
+		}
+
+		/// <summary>
+		/// The segment, run from its end to its start.
+		/// </summary>
+		public static ISegment3D Reverse(ISegment3D segment)
+		{
+			if (segment is IArcSegment3D arc)
+			{
+				return new ArcSegment3D(arc.EndPoint, arc.IntermedPoint, arc.StartPoint);
+			}
+
+			return new LineSegment3D(segment.EndPoint, segment.StartPoint);
+		}
+
+		/// <summary>
+		/// The segment of the polyline where the relative position of the polyline's length falls,
+		/// with the relative position on that segment and its index.
+		/// </summary>
+		public static ISegment3D GetSegmentAtPosition(IPolyLine3D polyline, double relativePosition, out double segmentPosition, out int segmentIndex)
+		{
+			segmentPosition = 0.0;
+			segmentIndex = -1;
+			if (polyline == null || polyline.Count == 0)
+			{
+				return null;
+			}
+
+			double total = GetLength(polyline);
+			double distance = relativePosition * total;
+			double walked = 0.0;
+			for (int i = 0; i < polyline.Count; i++)
+			{
+				double length = GetLength(polyline[i]);
+				if (distance <= walked + length || i == polyline.Count - 1)
+				{
+					segmentIndex = i;
+					segmentPosition = length > 0.0 ? System.Math.Max(0.0, System.Math.Min(1.0, (distance - walked) / length)) : 0.0;
+					return polyline[i];
+				}
+
+				walked += length;
+			}
+
+			return null;
+		}
+
+		/// <summary>
+		/// The point at the relative position of the polyline's length.
+		/// </summary>
+		public static IPoint3D GetPointOnPolyLine(IPolyLine3D polyline, double relativePosition)
+		{
+			ISegment3D segment = GetSegmentAtPosition(polyline, relativePosition, out double position, out int _);
+			if (segment == null)
+			{
+				return null;
+			}
+
+			IPoint3D point = null;
+			GetPointOnSegment(segment, position, ref point);
+			return point;
+		}
+
+		public static bool GetTangent(IPolyLine3D polyline, double relativePosition, ref Vector3D tangent)
+		{
+			ISegment3D segment = GetSegmentAtPosition(polyline, relativePosition, out double position, out int _);
+			if (segment == null)
+			{
+				return false;
+			}
+
+			IPoint3D point = null;
+			tangent = GetTangentOnSegment(segment, ref point, position);
+			return true;
+		}
+
+		/// <summary>
+		/// The local system of the segment at the relative position: x along the tangent, y
+		/// horizontal (perpendicular to the global z and x) and z = x cross y; a vertical x takes
+		/// the global y as y.
+		/// </summary>
+		public static IMatrix44 GetTransformation(ISegment3D segment, double relativePosition)
+		{
+			IPoint3D point = null;
+			Vector3D x = GetTangentOnSegment(segment, ref point, relativePosition);
+			return BuildLcs(point, x);
+		}
+
+		public static Matrix44 GetLCSMatrix(IPolyLine3D polyline, double relativePosition)
+		{
+			ISegment3D segment = GetSegmentAtPosition(polyline, relativePosition, out double position, out int _);
+			return (Matrix44)GetTransformation(segment, position);
+		}
+
+		private static Matrix44 BuildLcs(IPoint3D origin, Vector3D axisX)
+		{
+			Vector3D x = axisX.GetNormalized();
+			Vector3D y = Vector3D.CrossProduct(new Vector3D(0.0, 0.0, 1.0), x);
+			if (y.Magnitude < 1e-10)
+			{
+				y = new Vector3D(0.0, 1.0, 0.0);
+			}
+
+			y.Normalize();
+			Vector3D z = Vector3D.CrossProduct(x, y).Normalize();
+			return new Matrix44(origin, x, y, z);
+		}
+
+		/// <summary>
+		/// The relative position of the point on the polyline's length, where the point lies on it
+		/// within the tolerance.
+		/// </summary>
+		public static bool GetRelativePosition(IPolyLine3D polyline, IPoint3D point, ref double relativePosition, double tolerance)
+		{
+			double total = GetLength(polyline);
+			double walked = 0.0;
+			foreach (ISegment3D segment in polyline.Segments)
+			{
+				double length = GetLength(segment);
+				double param = 0.0;
+				if (IsPointOnSegment(segment, point, ref param, tolerance))
+				{
+					relativePosition = total > 0.0 ? (walked + param * length) / total : 0.0;
+					return true;
+				}
+
+				walked += length;
+			}
+
+			return false;
+		}
+
+		/// <summary>
+		/// True where the point lies on the segment within the tolerance; param gets its relative
+		/// position on the segment's length.
+		/// </summary>
+		public static bool IsPointOnSegment(ISegment3D segment, IPoint3D point, ref double param, double tolerance = Tolerance)
+		{
+			if (segment is IArcSegment3D arc && Arc.TryCreate(arc, out Arc a))
+			{
+				return a.TryGetPosition(point, tolerance, out param);
+			}
+
+			Vector3D d = GetDirection(segment);
+			double lengthSquared = Vector3D.DotProduct(d, d);
+			if (lengthSquared == 0.0)
+			{
+				param = 0.0;
+				return Distance(segment.StartPoint, point) <= tolerance;
+			}
+
+			double t = Vector3D.DotProduct(Subtract(point, segment.StartPoint), d) / lengthSquared;
+			IPoint3D foot = GetLinearPoint(segment.StartPoint, segment.EndPoint, t);
+			double tolT = tolerance / System.Math.Sqrt(lengthSquared);
+			if (t < -tolT || t > 1.0 + tolT || Distance(foot, point) > tolerance)
+			{
+				return false;
+			}
+
+			param = System.Math.Max(0.0, System.Math.Min(1.0, t));
+			return true;
+		}
+
+		/// <summary>
+		/// The parameters of the nearest points of the two lines that the segments lie on (t1 on the
+		/// first, t2 on the second, 0 at the start and 1 at the end); false for parallel lines.
+		/// </summary>
+		public static bool GetIntersectionOfLines(ISegment3D segment1, ISegment3D segment2, ref double t1, ref double t2, ref bool isParallel, double epsilon = Tolerance)
+		{
+			Vector3D d1 = GetDirection(segment1), d2 = GetDirection(segment2), r = Subtract(segment1.StartPoint, segment2.StartPoint);
+			double a = Vector3D.DotProduct(d1, d1), b = Vector3D.DotProduct(d1, d2), c = Vector3D.DotProduct(d2, d2);
+			double d = Vector3D.DotProduct(d1, r), e = Vector3D.DotProduct(d2, r);
+			double denominator = a * c - b * b;
+			isParallel = denominator <= epsilon * epsilon * a * c;
+			if (isParallel)
+			{
+				return false;
+			}
+
+			t1 = (b * e - c * d) / denominator;
+			t2 = (a * e - b * d) / denominator;
+			return true;
+		}
+
+		/// <summary>
+		/// The crossing point of two straight segments, where they cross within the tolerance.
+		/// </summary>
+		public static bool IntersectSegment(ISegment3D segment1, ISegment3D segment2, ref IPoint3D intersection, double tolerance = Tolerance)
+		{
+			double t1 = 0.0, t2 = 0.0;
+			bool parallel = false;
+			if (!GetIntersectionOfLines(segment1, segment2, ref t1, ref t2, ref parallel))
+			{
+				return false;
+			}
+
+			IPoint3D p1 = GetLinearPoint(segment1.StartPoint, segment1.EndPoint, t1);
+			IPoint3D p2 = GetLinearPoint(segment2.StartPoint, segment2.EndPoint, t2);
+			double tol1 = tolerance / System.Math.Max(GetLength(segment1), Tolerance), tol2 = tolerance / System.Math.Max(GetLength(segment2), Tolerance);
+			if (Distance(p1, p2) > tolerance || t1 < -tol1 || t1 > 1.0 + tol1 || t2 < -tol2 || t2 > 1.0 + tol2)
+			{
+				return false;
+			}
+
+			intersection = p1;
+			return true;
+		}
+
+		/// <summary>
+		/// The points of the polyline in order: each segment's start, an arc's inner points at
+		/// arcDivisions equal steps, and the last end point where includeLast is set.
+		/// </summary>
+		public static void ConvertPolylineToPointList(IPolyLine3D polyline, IList<IPoint3D> points, bool includeLast, int arcDivisions)
+		{
+			foreach (ISegment3D segment in polyline.Segments)
+			{
+				points.Add(segment.StartPoint);
+				if (segment is IArcSegment3D arc && Arc.TryCreate(arc, out Arc a))
+				{
+					for (int i = 1; i < arcDivisions; i++)
+					{
+						points.Add(a.PointAt((double)i / arcDivisions));
+					}
+				}
+			}
+
+			if (includeLast && polyline.Count > 0)
+			{
+				points.Add(polyline[polyline.Count - 1].EndPoint);
+			}
+		}
+
+		public static IList<IPoint3D> GetPolylinePoints(IPolyLine3D polyline)
+		{
+			var points = new List<IPoint3D>();
+			foreach (ISegment3D segment in polyline.Segments)
+			{
+				points.Add(segment.StartPoint);
+			}
+
+			if (polyline.Count > 0)
+			{
+				points.Add(polyline[polyline.Count - 1].EndPoint);
+			}
+
+			return points;
+		}
+
+		/// <summary>
+		/// The polyline of straight segments through the points, closed back to the first one where asked.
+		/// </summary>
+		public static PolyLine3D GetPolylineFromPointList(IList<IPoint3D> points, bool closed = false)
+		{
+			var polyline = new PolyLine3D();
+			for (int i = 1; i < points.Count; i++)
+			{
+				polyline.Add(new LineSegment3D(points[i - 1], points[i]));
+			}
+
+			if (closed && points.Count > 2)
+			{
+				polyline.Add(new LineSegment3D(points[points.Count - 1], points[0]));
+			}
+
+			return polyline;
+		}
+
+		/// <summary>
+		/// The polyline with each arc replaced by the given number of straight chords.
+		/// </summary>
+		public static IPolyLine3D GetDividedArcSegments(IPolyLine3D polyline, int divisions)
+		{
+			var result = new PolyLine3D();
+			foreach (ISegment3D segment in polyline.Segments)
+			{
+				if (segment is IArcSegment3D arc && Arc.TryCreate(arc, out Arc a))
+				{
+					IPoint3D previous = segment.StartPoint;
+					for (int i = 1; i <= divisions; i++)
+					{
+						IPoint3D next = i == divisions ? segment.EndPoint : a.PointAt((double)i / divisions);
+						result.Add(new LineSegment3D(previous, next));
+						previous = next;
+					}
+				}
+				else
+				{
+					result.Add(segment);
+				}
+			}
+
+			return result;
+		}
+
+		public static IPolyLine3D GetDiscretizedPolyline(IPolyLine3D polyline)
+		{
+			return GetDividedArcSegments(polyline, 16);
+		}
+
+		/// <summary>
+		/// A copy of the polyline with its own points; segments that share a point go on sharing its copy.
+		/// </summary>
+		public static IPolyLine3D Clone(IPolyLine3D polyline)
+		{
+			var copies = new Dictionary<IPoint3D, IPoint3D>();
+			IPoint3D Copy(IPoint3D p)
+			{
+				if (p == null)
+				{
+					return null;
+				}
+
+				if (!copies.TryGetValue(p, out IPoint3D copy))
+				{
+					copy = new Point3D(p) { Id = p.Id };
+					copies.Add(p, copy);
+				}
+
+				return copy;
+			}
+
+			return new PolyLine3D(polyline.Segments.Select(s => MapPoints(s, Copy)));
+		}
+
+		/// <summary>
+		/// The area of the plane closed polyline, its arcs taken as straight chords.
+		/// </summary>
+		public static double GetArea(IPolyLine3D polyline)
+		{
+			IList<IPoint3D> points = GetPolylinePoints(polyline);
+			var normal = new Vector3D();
+			for (int i = 0; i < points.Count - 1; i++)
+			{
+				IPoint3D a = points[i], b = points[i + 1];
+				normal.DirectionX += (a.Y - b.Y) * (a.Z + b.Z);
+				normal.DirectionY += (a.Z - b.Z) * (a.X + b.X);
+				normal.DirectionZ += (a.X - b.X) * (a.Y + b.Y);
+			}
+
+			return normal.Magnitude / 2.0;
+		}
+
+		/// <summary>
+		/// The area of the plane closed polyline with each arc divided into short chords.
+		/// </summary>
+		public static double GetAreaDiscretized(IPolyLine3D polyline)
+		{
+			return GetArea(GetDividedArcSegments(polyline, 36));
+		}
+
+		/// <summary>
+		/// The segment with its points mapped by the function.
+		/// </summary>
+		internal static ISegment3D MapPoints(ISegment3D segment, Func<IPoint3D, IPoint3D> map)
+		{
+			if (segment is IArcSegment3D arc)
+			{
+				return new ArcSegment3D(map(arc.StartPoint), map(arc.IntermedPoint), map(arc.EndPoint));
+			}
+
+			return new LineSegment3D(map(segment.StartPoint), map(segment.EndPoint));
+		}
+
+		private static IEnumerable<IPoint3D> DistinctPoints(IPolyLine3D polyline)
+		{
+			var seen = new HashSet<IPoint3D>();
+			foreach (ISegment3D segment in polyline.Segments)
+			{
+				var points = segment is IArcSegment3D arc ? new[] { arc.StartPoint, arc.IntermedPoint, arc.EndPoint } : new[] { segment.StartPoint, segment.EndPoint };
+				foreach (IPoint3D p in points)
+				{
+					if (p != null && seen.Add(p))
+					{
+						yield return p;
+					}
+				}
+			}
+		}
+
+		/// <summary>
+		/// The circle of an arc segment: its centre, radius, plane and sweep from the start to the end
+		/// point through the intermediate one.
+		/// </summary>
+		private struct Arc
+		{
+			public IPoint3D Centre;
+			public double Radius;
+			public double Sweep;
+			private Vector3D u;
+			private Vector3D w;
+
+			public static bool TryCreate(IArcSegment3D arc, out Arc result)
+			{
+				result = default(Arc);
+				if (arc.StartPoint == null || arc.IntermedPoint == null || arc.EndPoint == null)
+				{
+					return false;
+				}
+
+				Vector3D a = Subtract(arc.IntermedPoint, arc.StartPoint), b = Subtract(arc.EndPoint, arc.StartPoint);
+				Vector3D n = Vector3D.CrossProduct(a, b);
+				double nn = Vector3D.DotProduct(n, n);
+				if (nn < 1e-24)
+				{
+					return false;
+				}
+
+				// circumcentre: S + ((|a|^2 b - |b|^2 a) x n) / (2 |n|^2), with n = a x b
+				Vector3D toCentre = Vector3D.CrossProduct((b * Vector3D.DotProduct(a, a)) - (a * Vector3D.DotProduct(b, b)), n) / (2.0 * nn);
+				result.Centre = Add(arc.StartPoint, toCentre);
+				result.Radius = toCentre.Magnitude;
+				result.u = (-toCentre).Normalize();
+				result.w = Vector3D.CrossProduct(n.GetNormalized(), result.u);
+				result.Sweep = result.AngleOf(arc.EndPoint);
+				return true;
+			}
+
+			private double AngleOf(IPoint3D point)
+			{
+				Vector3D r = Subtract(point, Centre);
+				double angle = System.Math.Atan2(Vector3D.DotProduct(r, w), Vector3D.DotProduct(r, u));
+				return angle < 0.0 ? angle + 2.0 * System.Math.PI : angle;
+			}
+
+			public IPoint3D PointAt(double relativePosition)
+			{
+				double angle = relativePosition * Sweep;
+				return Add(Centre, (u * (Radius * System.Math.Cos(angle))) + (w * (Radius * System.Math.Sin(angle))));
+			}
+
+			public Vector3D TangentAt(double relativePosition)
+			{
+				double angle = relativePosition * Sweep;
+				return ((u * -System.Math.Sin(angle)) + (w * System.Math.Cos(angle))).Normalize();
+			}
+
+			public bool TryGetPosition(IPoint3D point, double tolerance, out double relativePosition)
+			{
+				relativePosition = 0.0;
+				Vector3D r = Subtract(point, Centre);
+				double inPlane = System.Math.Sqrt(System.Math.Pow(Vector3D.DotProduct(r, u), 2) + System.Math.Pow(Vector3D.DotProduct(r, w), 2));
+				double offPlane = Vector3D.DotProduct(r, Vector3D.CrossProduct(u, w));
+				if (System.Math.Abs(inPlane - Radius) > tolerance || System.Math.Abs(offPlane) > tolerance)
+				{
+					return false;
+				}
+
+				double angle = AngleOf(point), angleTolerance = tolerance / Radius;
+				if (angle > Sweep + angleTolerance && angle < 2.0 * System.Math.PI - angleTolerance)
+				{
+					return false;
+				}
+
+				relativePosition = angle > Sweep + angleTolerance ? 0.0 : System.Math.Min(1.0, angle / Sweep);
+				return true;
+			}
+		}
+	}
+}

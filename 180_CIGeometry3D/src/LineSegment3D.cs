@@ -1,0 +1,29 @@
+namespace CI.Geometry3D
+{
+	/// <summary>
+	/// A straight segment from its start to its end point.
+	/// </summary>
+	public class LineSegment3D : ILineSegment3D
+	{
+		public LineSegment3D()
+		{
+		}
+
+		public LineSegment3D(IPoint3D startPoint, IPoint3D endPoint)
+		{
+			StartPoint = startPoint;
+			EndPoint = endPoint;
+		}
+
+		public IPoint3D StartPoint { get; set; }
+
+		public IPoint3D EndPoint { get; set; }
+
+		public SegmentType SegmentType { get => SegmentType.Line; set { } }
+
+		public ISegment3D CloneSegment(bool clonePoints = true)
+		{
+			return clonePoints ? new LineSegment3D(new Point3D(StartPoint), new Point3D(EndPoint)) : new LineSegment3D(StartPoint, EndPoint);
+		}
+	}
+}

@@ -1,0 +1,67 @@
+namespace CI.Geometry3D
+{
+	/// <summary>
+	/// A point of the 3D space.
+	/// </summary>
+	public class Point3D : IPoint3D
+	{
+		public Point3D()
+		{
+		}
+
+		public Point3D(double x, double y, double z)
+		{
+			X = x;
+			Y = y;
+			Z = z;
+		}
+
+		public Point3D(IPoint3D source)
+			: this(source.X, source.Y, source.Z)
+		{
+		}
+
+		public double X { get; set; }
+
+		public double Y { get; set; }
+
+		public double Z { get; set; }
+
+		public int Id { get; set; }
+
+		public static Point3D Create(double x, double y, double z)
+		{
+			return new Point3D(x, y, z);
+		}
+
+		public static double Distance(IPoint3D a, IPoint3D b)
+		{
+			return GeomOperation.Distance(a, b);
+		}
+
+		public static bool AreSame(IPoint3D a, IPoint3D b, double tolerance)
+		{
+			return GeomOperation.Distance(a, b) <= tolerance;
+		}
+
+		public static Vector3D operator -(Point3D a, Point3D b)
+		{
+			return GeomOperation.Subtract(a, b);
+		}
+
+		public static Point3D operator +(Point3D point, Vector3D vector)
+		{
+			return new Point3D(point.X + vector.DirectionX, point.Y + vector.DirectionY, point.Z + vector.DirectionZ);
+		}
+
+		public static Point3D operator -(Point3D point, Vector3D vector)
+		{
+			return new Point3D(point.X - vector.DirectionX, point.Y - vector.DirectionY, point.Z - vector.DirectionZ);
+		}
+
+		public override string ToString()
+		{
+			return string.Format(System.Globalization.CultureInfo.InvariantCulture, "[{0}; {1}; {2}]", X, Y, Z);
+		}
+	}
+}

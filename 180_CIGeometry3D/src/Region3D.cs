@@ -1,0 +1,41 @@
+using System.Collections.Generic;
+
+namespace CI.Geometry3D
+{
+	/// <summary>
+	/// A plane region of the 3D space with openings.
+	/// </summary>
+	public class Region3D : IRegion3D
+	{
+		private readonly List<IPolyLine3D> openings = new List<IPolyLine3D>();
+
+		public Region3D()
+		{
+		}
+
+		public Region3D(IPolyLine3D outline)
+		{
+			Outline = outline;
+		}
+
+		public Region3D(IPolyLine3D outline, IEnumerable<IPolyLine3D> openings)
+		{
+			Outline = outline;
+			this.openings.AddRange(openings);
+		}
+
+		public Region3D(IRegion3D source)
+			: this(GeomOperation.Clone(source.Outline), System.Linq.Enumerable.Select(source.Openings, GeomOperation.Clone))
+		{
+		}
+
+		public IPolyLine3D Outline { get; set; }
+
+		public IList<IPolyLine3D> Openings => openings;
+
+		public void AddOpening(IPolyLine3D opening)
+		{
+			openings.Add(opening);
+		}
+	}
+}

@@ -1,0 +1,13 @@
+namespace CI.Geometry3D
+{
+	/// <summary>
+	/// The kind of a segment of a 3D polyline.
+	/// </summary>
+	public enum SegmentType
+	{
+		Line,
+		Arc,
+		LineSegment = Line,
+		ArcSegment = Arc,
+	}
+}

@@ -1,0 +1,127 @@
+namespace CI.Geometry3D
+{
+	/// <summary>
+	/// A free vector of the 3D space.
+	/// </summary>
+	public class Vector3D
+	{
+		public Vector3D()
+		{
+		}
+
+		public Vector3D(double x, double y, double z)
+		{
+			DirectionX = x;
+			DirectionY = y;
+			DirectionZ = z;
+		}
+
+		public Vector3D(Vector3D source)
+			: this(source.DirectionX, source.DirectionY, source.DirectionZ)
+		{
+		}
+
+		public double DirectionX { get; set; }
+
+		public double DirectionY { get; set; }
+
+		public double DirectionZ { get; set; }
+
+		public double X { get => DirectionX; set => DirectionX = value; }
+
+		public double Y { get => DirectionY; set => DirectionY = value; }
+
+		public double Z { get => DirectionZ; set => DirectionZ = value; }
+
+		public double Magnitude => System.Math.Sqrt(DotProduct(this, this));
+
+		/// <summary>
+		/// Makes this vector a unit vector and returns it; a zero vector stays as it is.
+		/// </summary>
+		public Vector3D Normalize()
+		{
+			double length = Magnitude;
+			if (length > 0.0)
+			{
+				DirectionX /= length;
+				DirectionY /= length;
+				DirectionZ /= length;
+			}
+
+			return this;
+		}
+
+		/// <summary>
+		/// The unit vector of this direction, this vector unchanged.
+		/// </summary>
+		public Vector3D GetNormalized()
+		{
+			return new Vector3D(this).Normalize();
+		}
+
+		public void Set(double x, double y, double z)
+		{
+			DirectionX = x;
+			DirectionY = y;
+			DirectionZ = z;
+		}
+
+		public static double DotProduct(Vector3D a, Vector3D b)
+		{
+			return a.DirectionX * b.DirectionX + a.DirectionY * b.DirectionY + a.DirectionZ * b.DirectionZ;
+		}
+
+		public static Vector3D CrossProduct(Vector3D a, Vector3D b)
+		{
+			return new Vector3D(
+				a.DirectionY * b.DirectionZ - a.DirectionZ * b.DirectionY,
+				a.DirectionZ * b.DirectionX - a.DirectionX * b.DirectionZ,
+				a.DirectionX * b.DirectionY - a.DirectionY * b.DirectionX);
+		}
+
+		public static Vector3D Add(Vector3D a, Vector3D b)
+		{
+			return a + b;
+		}
+
+		public static Vector3D Subtract(IPoint3D end, IPoint3D start)
+		{
+			return GeomOperation.Subtract(end, start);
+		}
+
+		public static Vector3D operator +(Vector3D a, Vector3D b)
+		{
+			return new Vector3D(a.DirectionX + b.DirectionX, a.DirectionY + b.DirectionY, a.DirectionZ + b.DirectionZ);
+		}
+
+		public static Vector3D operator -(Vector3D a, Vector3D b)
+		{
+			return new Vector3D(a.DirectionX - b.DirectionX, a.DirectionY - b.DirectionY, a.DirectionZ - b.DirectionZ);
+		}
+
+		public static Vector3D operator -(Vector3D a)
+		{
+			return new Vector3D(-a.DirectionX, -a.DirectionY, -a.DirectionZ);
+		}
+
+		public static Vector3D operator *(Vector3D a, double factor)
+		{
+			return new Vector3D(a.DirectionX * factor, a.DirectionY * factor, a.DirectionZ * factor);
+		}
+
+		public static Vector3D operator *(double factor, Vector3D a)
+		{
+			return a * factor;
+		}
+
+		public static Vector3D operator /(Vector3D a, double divisor)
+		{
+			return new Vector3D(a.DirectionX / divisor, a.DirectionY / divisor, a.DirectionZ / divisor);
+		}
+
+		public override string ToString()
+		{
+			return string.Format(System.Globalization.CultureInfo.InvariantCulture, "[{0}; {1}; {2}]", DirectionX, DirectionY, DirectionZ);
+		}
+	}
+}

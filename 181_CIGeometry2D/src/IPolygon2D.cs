@@ -1,0 +1,21 @@
+using System.Collections.Generic;
+using System.Windows;
+
+namespace CI.Geometry2D
+{
+	/// <summary>
+	/// A 2D polygon: its vertices in order, the last one joined back to the first.
+	/// </summary>
+	public interface IPolygon2D : IList<Point>
+	{
+		/// <summary>
+		/// The area that the polygon encloses (never negative).
+		/// </summary>
+		double Area { get; }
+
+		/// <summary>
+		/// The rectangle that holds the vertices.
+		/// </summary>
+		Rect Bounds { get; }
+	}
+}

@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+
+namespace CI.Geometry2D
+{
+	/// <summary>
+	/// A 2D region: the closed outline and the closed outlines of its openings.
+	/// </summary>
+	public interface IRegion2D
+	{
+		IPolyLine2D Outline { get; set; }
+
+		IList<IPolyLine2D> Openings { get; }
+	}
+}

@@ -1,0 +1,43 @@
+using System.Windows;
+
+namespace CI.Geometry2D
+{
+	/// <summary>
+	/// A straight segment of a 2D polyline to its end point.
+	/// </summary>
+	public class LineSegment2D : ISegment2D
+	{
+		public LineSegment2D()
+		{
+		}
+
+		public LineSegment2D(Point endPoint)
+		{
+			EndPoint = endPoint;
+		}
+
+		public Point EndPoint { get; set; }
+
+		public double GetLength(ref Point startPoint)
+		{
+			return (EndPoint - startPoint).Length;
+		}
+
+		public Point GetPointOnSegment(ref Point startPoint, double relativePosition)
+		{
+			return startPoint + ((EndPoint - startPoint) * relativePosition);
+		}
+
+		public Vector GetTangentOnSegment(ref Point startPoint, double relativePosition)
+		{
+			Vector direction = EndPoint - startPoint;
+			direction.Normalize();
+			return direction;
+		}
+
+		public ISegment2D CloneSegment()
+		{
+			return new LineSegment2D(EndPoint);
+		}
+	}
+}

@@ -1,0 +1,36 @@
+using System.Collections.Generic;
+
+namespace CI.Geometry2D
+{
+	/// <summary>
+	/// A 2D region with openings.
+	/// </summary>
+	public class Region2D : IRegion2D
+	{
+		private readonly List<IPolyLine2D> openings = new List<IPolyLine2D>();
+
+		public Region2D()
+		{
+		}
+
+		public Region2D(IPolyLine2D outline)
+		{
+			Outline = outline;
+		}
+
+		public Region2D(IPolyLine2D outline, IEnumerable<IPolyLine2D> openings)
+		{
+			Outline = outline;
+			this.openings.AddRange(openings);
+		}
+
+		public IPolyLine2D Outline { get; set; }
+
+		public IList<IPolyLine2D> Openings => openings;
+
+		public void AddOpening(IPolyLine2D opening)
+		{
+			openings.Add(opening);
+		}
+	}
+}
