@@ -140,20 +140,25 @@ namespace CI.Geometry3D
 
 		public static IRegion3D TransformToLCS(IMatrix44 lcs, IRegion3D region) => lcs.TransformToLCS(region);
 
-		public static Media3D.Point3D ToMediaPoint(IPoint3D point) => new Media3D.Point3D(point.X, point.Y, point.Z);
+		public static Media3D.Point3D ToMediaPoint(this IPoint3D point) => new Media3D.Point3D(point.X, point.Y, point.Z);
 
-		public static Media3D.Vector3D ToMediaVector(Vector3D vector) => new Media3D.Vector3D(vector.DirectionX, vector.DirectionY, vector.DirectionZ);
+		public static Media3D.Vector3D ToMediaVector(this Vector3D vector) => new Media3D.Vector3D(vector.DirectionX, vector.DirectionY, vector.DirectionZ);
 
-		public static IPoint3D ToIndoPoint3D(Media3D.Point3D point) => new Point3D(point.X, point.Y, point.Z);
+		public static IPoint3D ToIndoPoint3D(this Media3D.Point3D point) => new Point3D(point.X, point.Y, point.Z);
 
-		public static Vector3D ToIndoVector3D(Media3D.Vector3D vector) => new Vector3D(vector.X, vector.Y, vector.Z);
+		public static Vector3D ToIndoVector3D(this Media3D.Vector3D vector) => new Vector3D(vector.X, vector.Y, vector.Z);
 
 		/// <summary>
 		/// The 3D point of the plane z = 0 for a 2D point.
 		/// </summary>
 		public static IPoint3D To3D_XY(System.Windows.Point point) => new Point3D(point.X, point.Y, 0.0);
 
-		public static double GetLength(ISegment3D segment)
+		public static IPoint3D Clone(this IPoint3D point)
+		{
+			return new Point3D(point) { Id = point.Id };
+		}
+
+		public static double GetLength(this ISegment3D segment)
 		{
 			if (segment is IArcSegment3D arc && Arc.TryCreate(arc, out Arc a))
 			{
@@ -163,7 +168,7 @@ namespace CI.Geometry3D
 			return Distance(segment.StartPoint, segment.EndPoint);
 		}
 
-		public static double GetLength(IPolyLine3D polyline)
+		public static double GetLength(this IPolyLine3D polyline)
 		{
 			return polyline.Segments.Sum(s => GetLength(s));
 		}
@@ -201,7 +206,7 @@ namespace CI.Geometry3D
 		/// <summary>
 		/// The chord vector of the segment, from its start to its end point.
 		/// </summary>
-		public static Vector3D GetDirection(ISegment3D segment)
+		public static Vector3D GetDirection(this ISegment3D segment)
 		{
 			return Subtract(segment.EndPoint, segment.StartPoint);
 		}

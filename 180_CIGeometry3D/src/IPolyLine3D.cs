@@ -19,5 +19,9 @@ namespace CI.Geometry3D
 		bool IsClosed { get; }
 
 		void Add(ISegment3D segment);
+
+		void AddSegment(ISegment3D segment);
+
+		ISegment3D GetSegment(int index);
 	}
 }

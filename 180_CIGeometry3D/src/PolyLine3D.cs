@@ -33,6 +33,16 @@ namespace CI.Geometry3D
 			segments.Add(segment);
 		}
 
+		public void AddSegment(ISegment3D segment)
+		{
+			segments.Add(segment);
+		}
+
+		public ISegment3D GetSegment(int index)
+		{
+			return segments[index];
+		}
+
 		public IEnumerator<ISegment3D> GetEnumerator()
 		{
 			return segments.GetEnumerator();

@@ -17,5 +17,14 @@ namespace CI.Geometry2D
 		/// The rectangle that holds the vertices.
 		/// </summary>
 		Rect Bounds { get; }
+
+		void AddPoint(Point point);
+
+		/// <summary>
+		/// Adds the vertex unless it repeats the last one.
+		/// </summary>
+		void AddVertexChecked(Point point);
+
+		Point GetPoint(int index);
 	}
 }

@@ -40,6 +40,24 @@ namespace CI.Geometry2D
 			}
 		}
 
+		public void AddPoint(Point point)
+		{
+			Add(point);
+		}
+
+		public void AddVertexChecked(Point point)
+		{
+			if (Count == 0 || (this[Count - 1] - point).Length > 1e-12)
+			{
+				Add(point);
+			}
+		}
+
+		public Point GetPoint(int index)
+		{
+			return this[index];
+		}
+
 		/// <summary>
 		/// True where the point lies inside the polygon or on its border within the tolerance.
 		/// </summary>

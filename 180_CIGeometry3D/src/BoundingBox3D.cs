@@ -1,0 +1,27 @@
+namespace CI.Geometry3D
+{
+	/// <summary>
+	/// The box along the global axes that holds the points it is inflated by.
+	/// </summary>
+	public class BoundingBox3D
+	{
+		public BoundingBox3D()
+		{
+			MinimumValue = new Point3D(double.PositiveInfinity, double.PositiveInfinity, double.PositiveInfinity);
+			MaximumValue = new Point3D(double.NegativeInfinity, double.NegativeInfinity, double.NegativeInfinity);
+		}
+
+		public IPoint3D MinimumValue { get; set; }
+
+		public IPoint3D MaximumValue { get; set; }
+
+		/// <summary>
+		/// Grows the box so that it holds the point.
+		/// </summary>
+		public void Inflate(IPoint3D point)
+		{
+			MinimumValue = new Point3D(System.Math.Min(MinimumValue.X, point.X), System.Math.Min(MinimumValue.Y, point.Y), System.Math.Min(MinimumValue.Z, point.Z));
+			MaximumValue = new Point3D(System.Math.Max(MaximumValue.X, point.X), System.Math.Max(MaximumValue.Y, point.Y), System.Math.Max(MaximumValue.Z, point.Z));
+		}
+	}
+}

@@ -1,0 +1,68 @@
+namespace CI.Math
+{
+	/// <summary>
+	/// Comparisons of real numbers within a tolerance, as extensions of double.
+	/// </summary>
+	public static class Numerical
+	{
+		public const double DefaultTolerance = 1e-10;
+
+		/// <summary>
+		/// True where the value is nearer to zero than the tolerance.
+		/// </summary>
+		public static bool IsZero(this double value, double tolerance = DefaultTolerance)
+		{
+			return System.Math.Abs(value) < tolerance;
+		}
+
+		/// <summary>
+		/// True where the values differ by the tolerance or less; two infinities or two NaNs are equal.
+		/// </summary>
+		public static bool IsEqual(this double value, double other, double tolerance = DefaultTolerance)
+		{
+			if ((double.IsInfinity(value) && double.IsInfinity(other)) || (double.IsNaN(value) && double.IsNaN(other)))
+			{
+				return true;
+			}
+
+			return System.Math.Abs(value - other) <= tolerance;
+		}
+
+		/// <summary>
+		/// True where the value exceeds the other by the tolerance at least.
+		/// </summary>
+		public static bool IsGreater(this double value, double other, double tolerance = DefaultTolerance)
+		{
+			return value - other >= tolerance;
+		}
+
+		/// <summary>
+		/// True where the value falls short of the other by the tolerance at least.
+		/// </summary>
+		public static bool IsLesser(this double value, double other, double tolerance = DefaultTolerance)
+		{
+			return other - value >= tolerance;
+		}
+
+		public static bool IsGreaterOrEqual(this double value, double other, double tolerance = DefaultTolerance)
+		{
+			return !IsLesser(value, other, tolerance);
+		}
+
+		public static bool IsLesserOrEqual(this double value, double other, double tolerance = DefaultTolerance)
+		{
+			return !IsGreater(value, other, tolerance);
+		}
+
+		/// <summary>
+		/// True where the values differ by the absolute tolerance or less, or by the relative
+		/// tolerance of the larger one; the absolute tolerance is the relative one where not given.
+		/// </summary>
+		public static bool ApproxEqual(this double value, double other, double relativeTolerance, double absoluteTolerance = -1.0)
+		{
+			double difference = System.Math.Abs(value - other);
+			double absolute = absoluteTolerance < 0.0 ? relativeTolerance : absoluteTolerance;
+			return difference <= absolute || difference <= relativeTolerance * System.Math.Max(System.Math.Abs(value), System.Math.Abs(other));
+		}
+	}
+}

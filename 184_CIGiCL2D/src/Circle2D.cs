@@ -1,0 +1,6 @@
+namespace CI.GiCL2D
+{
+	public class Circle2D
+	{
+	}
+}

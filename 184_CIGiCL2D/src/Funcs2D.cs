@@ -1,0 +1,50 @@
+using System.Collections.Generic;
+using System.Windows;
+
+namespace CI.GiCL2D
+{
+	/// <summary>
+	/// Functions of the plane geometry: distances, directions and polygon orientation.
+	/// </summary>
+	public static class Funcs2D
+	{
+		public static double Distance(Point a, Point b)
+		{
+			return (b - a).Length;
+		}
+
+		/// <summary>
+		/// The unit vector from the first point towards the second; a zero vector where they coincide.
+		/// </summary>
+		public static Vector UnitVector(Point from, Point to)
+		{
+			Vector v = to - from;
+			double length = v.Length;
+			return length > 0.0 ? v / length : new Vector();
+		}
+
+		/// <summary>
+		/// The distance of the point from the line through the line point in the direction.
+		/// </summary>
+		public static double PointToLine(Point linePoint, Vector direction, Point point)
+		{
+			double length = direction.Length;
+			return length > 0.0 ? System.Math.Abs(Vector.CrossProduct(direction, point - linePoint)) / length : Distance(linePoint, point);
+		}
+
+		/// <summary>
+		/// True where the vertices of the polygon run clockwise (y up): its shoelace area is negative.
+		/// </summary>
+		public static bool PolygonIsClockwise(IList<Point> polygon)
+		{
+			double twice = 0.0;
+			for (int i = 0, n = polygon.Count; i < n; i++)
+			{
+				Point a = polygon[i], b = polygon[(i + 1) % n];
+				twice += (a.X * b.Y) - (b.X * a.Y);
+			}
+
+			return twice < 0.0;
+		}
+	}
+}

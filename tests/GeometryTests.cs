@@ -1,0 +1,150 @@
+using System;
+using System.Windows;
+using CI.Geometry2D;
+using CI.Geometry3D;
+using CI.Mathematics;
+using PrideZa.ConnectionCheck.CodeSpecificCalculations.EN.BearingGeometryCalculation;
+using Xunit;
+
+namespace Tests
+{
+	public class GeometryTests
+	{
+		private const double Eps = 1e-9;
+
+		// A local system at (10, 0, 5) whose x runs along the global y, y along the global z and z
+		// along the global x.
+		private static Matrix44 TiltedLcs() => new Matrix44(new CI.Geometry3D.Point3D(10, 0, 5), new Vector3D(0, 1, 0), new Vector3D(0, 0, 1), new Vector3D(1, 0, 0));
+
+		// The bearing check's ellipse, a = 2 and b = 1 in steps of 90 degrees, is the rhombus
+		// (2,0), (0,1), (-2,0), (0,-1) of the local plane: in the GCS its first point is
+		// (10, 2, 5), its second (10, 0, 6); its area is 2ab = 4 and each side is sqrt(5) long.
+		[Fact]
+		public void TransformCarriesTheBearingEllipseIntoTheGlobalSystem()
+		{
+			IPolyLine3D ellipse = BearingCalculationHelper.GetDiscreteEllipsePolyline(TiltedLcs(), 2, 1, 90);
+
+			Assert.Equal(4, ellipse.Count);
+			Assert.True(ellipse.IsClosed);
+			AssertPoint(10, 2, 5, ellipse[0].StartPoint);
+			AssertPoint(10, 0, 6, ellipse[1].StartPoint);
+			Assert.Equal(4.0, GeomOperation.GetArea(ellipse), 9);
+			Assert.Equal(4.0 * Math.Sqrt(5.0), GeomOperation.GetLength(ellipse), 9);
+		}
+
+		[Fact]
+		public void TransformToLcsUndoesTransformToGcsAndRotateTurnsTheAxes()
+		{
+			Matrix44 lcs = TiltedLcs();
+			AssertPoint(1, 2, 3, lcs.TransformToLCS(lcs.TransformToGCS(new CI.Geometry3D.Point3D(1, 2, 3))));
+
+			// A quarter turn around the global x (the local z) takes the local x from the global y to the global z.
+			lcs.Rotate(Math.PI / 2, lcs.AxisZ);
+			AssertPoint(0, 0, 1, new CI.Geometry3D.Point3D(lcs.AxisX.DirectionX, lcs.AxisX.DirectionY, lcs.AxisX.DirectionZ));
+			AssertPoint(10, 0, 7, lcs.TransformToGCS(new CI.Geometry3D.Point3D(2, 0, 0)));
+		}
+
+		// The segments (0,0,0)-(4,0,0) and (1,-1,0)-(1,3,0) cross at (1,0,0); the line of the
+		// second shifted to x = 5 misses the first; parallel ones do not cross.
+		[Fact]
+		public void SegmentsIntersectOnlyWhereBothReach()
+		{
+			var first = new LineSegment3D(new CI.Geometry3D.Point3D(0, 0, 0), new CI.Geometry3D.Point3D(4, 0, 0));
+			IPoint3D crossing = null;
+
+			Assert.True(GeomOperation.IntersectSegment(first, new LineSegment3D(new CI.Geometry3D.Point3D(1, -1, 0), new CI.Geometry3D.Point3D(1, 3, 0)), ref crossing));
+			AssertPoint(1, 0, 0, crossing);
+			Assert.False(GeomOperation.IntersectSegment(first, new LineSegment3D(new CI.Geometry3D.Point3D(5, -1, 0), new CI.Geometry3D.Point3D(5, 3, 0)), ref crossing));
+			Assert.False(GeomOperation.IntersectSegment(first, new LineSegment3D(new CI.Geometry3D.Point3D(0, 1, 0), new CI.Geometry3D.Point3D(4, 1, 0)), ref crossing));
+
+			// The line from (0,0,0) along (1,1,1) meets the plane z = 2 at (2,2,2).
+			var plane = new Plane3D(new CI.Geometry3D.Point3D(0, 0, 2), new Vector3D(0, 0, 1));
+			AssertPoint(2, 2, 2, plane.GetIntersection(new CI.Geometry3D.Point3D(0, 0, 0), new Vector3D(1, 1, 1)));
+		}
+
+		// A polyline of a 4 m line and a half circle of radius 1 (length pi) round (4,1,0): the
+		// point 4 + pi/4 along it lies 45 degrees round the arc from (4,0,0), at (4 + 0.707, 0.293, 0).
+		[Fact]
+		public void PositionsAlongAPolylineFollowItsArcs()
+		{
+			var start = new CI.Geometry3D.Point3D(0, 0, 0);
+			var corner = new CI.Geometry3D.Point3D(4, 0, 0);
+			var polyline = new PolyLine3D();
+			polyline.Add(new LineSegment3D(start, corner));
+			polyline.Add(new ArcSegment3D(corner, new CI.Geometry3D.Point3D(5, 1, 0), new CI.Geometry3D.Point3D(4, 2, 0)));
+
+			double length = 4 + Math.PI;
+			Assert.Equal(length, GeomOperation.GetLength(polyline), 9);
+			double eighth = (4 + Math.PI / 4) / length;
+			AssertPoint(4 + Math.Sqrt(0.5), 1 - Math.Sqrt(0.5), 0, GeomOperation.GetPointOnPolyLine(polyline, eighth));
+
+			double found = 0;
+			Assert.True(GeomOperation.GetRelativePosition(polyline, new CI.Geometry3D.Point3D(5, 1, 0), ref found, 1e-6));
+			Assert.Equal((4 + Math.PI / 2) / length, found, 9);
+		}
+
+		// A 4 x 2 rectangle with a 1 x 1 hole from (2, 0.5) to (3, 1.5): A = 8 - 1 = 7,
+		// Cgx = (8 * 2 - 1 * 2.5) / 7 = 13.5 / 7, Cgy = 1, Ix = 4 * 2^3 / 12 - 1^4 / 12 = 31 / 12.
+		[Fact]
+		public void RegionAreaAndCentroidLeaveTheOpeningOut()
+		{
+			var region = new Region2D(Rectangle(0, 0, 4, 2), new[] { Rectangle(2, 0.5, 3, 1.5) });
+
+			var characteristics = new Region2DCharacteristics().Calculate(region);
+
+			Assert.Equal(7.0, characteristics.A, 9);
+			Assert.Equal(13.5 / 7.0, characteristics.Cgx, 9);
+			Assert.Equal(1.0, characteristics.Cgy, 9);
+			Assert.Equal(31.0 / 12.0, characteristics.Ix, 9);
+
+			var inside = new PointInsideRegion2D(region);
+			var solid = new System.Windows.Point(1, 1);
+			var hole = new System.Windows.Point(2.5, 1);
+			var border = new System.Windows.Point(4, 1);
+			Assert.True(inside.IsInside(ref solid));
+			Assert.False(inside.IsInside(ref hole));
+			Assert.True(inside.IsInside(ref border));
+		}
+
+		// A circle of radius 1 as two half arcs: area pi, centroid at its centre (1, 0).
+		[Fact]
+		public void ArcOutlineGivesTheCircleArea()
+		{
+			var circle = new PolyLine2D { StartPoint = new System.Windows.Point(0, 0) };
+			circle.Segments.Add(new CircularArcSegment2D(new System.Windows.Point(2, 0), new System.Windows.Point(1, 1)));
+			circle.Segments.Add(new CircularArcSegment2D(new System.Windows.Point(0, 0), new System.Windows.Point(1, -1)));
+
+			var characteristics = new Region2DCharacteristics().Calculate(new Region2D(circle));
+
+			Assert.Equal(Math.PI, characteristics.A, 5);
+			Assert.Equal(1.0, characteristics.Cgx, 9);
+			Assert.Equal(0.0, characteristics.Cgy, 9);
+			Assert.Equal(2 * Math.PI, circle.Length, 9);
+		}
+
+		// Plate thicknesses are rounded up to the precision: 15.1 mm to 20 mm in steps of 5 mm;
+		// 15 mm is a step already and stays.
+		[Fact]
+		public void ThicknessRoundsUpToThePrecision()
+		{
+			Assert.Equal(0.020, Rounding.Mround2(0.0151, 0.005, "up"), 12);
+			Assert.Equal(0.015, Rounding.Mround2(0.015, 0.005, "up"), 12);
+			Assert.Equal(0.015, Rounding.Mround2(0.0162, 0.005, ""), 12);
+		}
+
+		private static PolyLine2D Rectangle(double x1, double y1, double x2, double y2)
+		{
+			var polyline = new PolyLine2D { StartPoint = new System.Windows.Point(x1, y1) };
+			polyline.Segments.Add(new LineSegment2D(new System.Windows.Point(x2, y1)));
+			polyline.Segments.Add(new LineSegment2D(new System.Windows.Point(x2, y2)));
+			polyline.Segments.Add(new LineSegment2D(new System.Windows.Point(x1, y2)));
+			polyline.Close();
+			return polyline;
+		}
+
+		private static void AssertPoint(double x, double y, double z, IPoint3D point)
+		{
+			Assert.True(Math.Abs(point.X - x) < Eps && Math.Abs(point.Y - y) < Eps && Math.Abs(point.Z - z) < Eps, $"expected ({x}; {y}; {z}), got {point}");
+		}
+	}
+}
