@@ -60,6 +60,9 @@ namespace Tests
 			// The line from (0,0,0) along (1,1,1) meets the plane z = 2 at (2,2,2).
 			var plane = new Plane3D(new CI.Geometry3D.Point3D(0, 0, 2), new Vector3D(0, 0, 1));
 			AssertPoint(2, 2, 2, plane.GetIntersection(new CI.Geometry3D.Point3D(0, 0, 0), new Vector3D(1, 1, 1)));
+
+			// In the plane, the line from (0,0) along (1,1) crosses the line from (2,0) along (0,1) at (2,2).
+			Assert.Equal(new System.Windows.Point(2, 2), GeomTools2D.LineIntersection(new System.Windows.Point(0, 0), new Vector(1, 1), new System.Windows.Point(2, 0), new Vector(0, 1)));
 		}
 
 		// A polyline of a 4 m line and a half circle of radius 1 (length pi) round (4,1,0): the

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using CI.Geometry2D;
 using Media3D = System.Windows.Media.Media3D;
 
 namespace CI.Geometry3D
@@ -557,6 +558,65 @@ namespace CI.Geometry3D
 		public static double GetAreaDiscretized(IPolyLine3D polyline)
 		{
 			return GetArea(GetDividedArcSegments(polyline, 36));
+		}
+
+		/// <summary>
+		/// The polyline in the x-y plane of the local system: the local x and y of its points.
+		/// </summary>
+		public static IPolyLine2D ConvertTo2D(IMatrix44 lcs, IPolyLine3D polyline)
+		{
+			return ConvertTo2D(lcs.TransformToLCS(polyline));
+		}
+
+		/// <summary>
+		/// The polyline projected to the global x-y plane.
+		/// </summary>
+		public static IPolyLine2D ConvertTo2D(IPolyLine3D polyline)
+		{
+			var result = new PolyLine2D(polyline.Count);
+			if (polyline.Count > 0)
+			{
+				result.StartPoint = new System.Windows.Point(polyline[0].StartPoint.X, polyline[0].StartPoint.Y);
+			}
+
+			foreach (ISegment3D segment in polyline.Segments)
+			{
+				var end = new System.Windows.Point(segment.EndPoint.X, segment.EndPoint.Y);
+				result.Segments.Add(segment is IArcSegment3D arc
+					? new CircularArcSegment2D(end, new System.Windows.Point(arc.IntermedPoint.X, arc.IntermedPoint.Y))
+					: (ISegment2D)new LineSegment2D(end));
+			}
+
+			return result;
+		}
+
+		/// <summary>
+		/// The 2D polyline in the plane z of the global system.
+		/// </summary>
+		public static IPolyLine3D ConvertTo3D(IPolyLine2D polyline, double z = 0.0)
+		{
+			var result = new PolyLine3D();
+			IPoint3D previous = new Point3D(polyline.StartPoint.X, polyline.StartPoint.Y, z);
+			foreach (ISegment2D segment in polyline.Segments)
+			{
+				IPoint3D end = new Point3D(segment.EndPoint.X, segment.EndPoint.Y, z);
+				result.Add(segment is CircularArcSegment2D arc
+					? new ArcSegment3D(previous, new Point3D(arc.Point.X, arc.Point.Y, z), end)
+					: (ISegment3D)new LineSegment3D(previous, end));
+				previous = end;
+			}
+
+			return result;
+		}
+
+		public static IRegion3D ConvertTo3D(IRegion2D region)
+		{
+			return new Region3D(ConvertTo3D(region.Outline), region.Openings.Select(o => ConvertTo3D(o)));
+		}
+
+		public static Media3D.Point3D GetMidPoint(ref Media3D.Point3D a, ref Media3D.Point3D b)
+		{
+			return new Media3D.Point3D((a.X + b.X) / 2.0, (a.Y + b.Y) / 2.0, (a.Z + b.Z) / 2.0);
 		}
 
 		/// <summary>

@@ -34,6 +34,23 @@ namespace CI.Geometry3D
 
 		IRegion3D TransformToLCS(IRegion3D regionInGcs);
 
+		/// <summary>
+		/// The matrix times the point: the point of this LCS in the GCS.
+		/// </summary>
+		IPoint3D Multiply(IPoint3D pointInLcs);
+
+		Vector3D Multiply(Vector3D vectorInLcs);
+
+		IPoint3D TransformToGlobal(IPoint3D pointInLcs);
+
+		Vector3D TransformToGlobal(Vector3D vectorInLcs);
+
+		IPoint3D TransformToLocal(IPoint3D pointInGcs);
+
+		Vector3D TransformToLocal(Vector3D vectorInGcs);
+
+		IPoint3D TransformPoint(IPoint3D pointInLcs);
+
 		void Rotate(double angle, Vector3D axis);
 
 		void SetOrigin(IPoint3D origin);

@@ -96,6 +96,20 @@ namespace CI.Geometry3D
 			return new Vector3D(Vector3D.DotProduct(vectorInGcs, AxisX), Vector3D.DotProduct(vectorInGcs, AxisY), Vector3D.DotProduct(vectorInGcs, AxisZ));
 		}
 
+		public IPoint3D Multiply(IPoint3D pointInLcs) => TransformToGCS(pointInLcs);
+
+		public Vector3D Multiply(Vector3D vectorInLcs) => TransformToGCS(vectorInLcs);
+
+		public IPoint3D TransformToGlobal(IPoint3D pointInLcs) => TransformToGCS(pointInLcs);
+
+		public Vector3D TransformToGlobal(Vector3D vectorInLcs) => TransformToGCS(vectorInLcs);
+
+		public IPoint3D TransformToLocal(IPoint3D pointInGcs) => TransformToLCS(pointInGcs);
+
+		public Vector3D TransformToLocal(Vector3D vectorInGcs) => TransformToLCS(vectorInGcs);
+
+		public IPoint3D TransformPoint(IPoint3D pointInLcs) => TransformToGCS(pointInLcs);
+
 		public ISegment3D TransformToGCS(ISegment3D segmentInLcs)
 		{
 			return GeomOperation.MapPoints(segmentInLcs, TransformToGCS);

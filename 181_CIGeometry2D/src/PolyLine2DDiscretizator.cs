@@ -1,0 +1,74 @@
+using System.Collections.Generic;
+using System.Windows;
+
+namespace CI.Geometry2D
+{
+	/// <summary>
+	/// Divides a 2D polyline into straight tiles: each segment into NumberOfTiles at least, into
+	/// tiles of LengthOfTile at most, and each arc into steps of Angle degrees at most.
+	/// </summary>
+	public class PolyLine2DDiscretizator
+	{
+		public int NumberOfTiles { get; set; } = 1;
+
+		public int MinNumberOfTiles { get; set; } = 1;
+
+		public double LengthOfTile { get; set; } = double.MaxValue;
+
+		/// <summary>
+		/// The largest angle (degrees) that one tile of an arc may turn.
+		/// </summary>
+		public double Angle { get; set; } = 5.0;
+
+		/// <summary>
+		/// Adds the polyline's vertices, tile by tile, to the polygon (a new one where it is null);
+		/// a closed polyline's end, which repeats its start, is left out. The index of the segment
+		/// that each added tile end lies on goes to the indices, where given.
+		/// </summary>
+		public void Discretize(IPolyLine2D polyline, ref IPolygon2D polygon, IList<int> indices)
+		{
+			if (polygon == null)
+			{
+				polygon = new Polygon2D();
+			}
+
+			polygon.Add(polyline.StartPoint);
+			Point start = polyline.StartPoint;
+			for (int i = 0; i < polyline.Segments.Count; i++)
+			{
+				ISegment2D segment = polyline.Segments[i];
+				int tiles = GetTiles(segment, start);
+				bool last = i == polyline.Segments.Count - 1;
+				for (int t = 1; t <= tiles; t++)
+				{
+					if (last && t == tiles && polyline.IsClosed)
+					{
+						break;
+					}
+
+					polygon.Add(t == tiles ? segment.EndPoint : segment.GetPointOnSegment(ref start, (double)t / tiles));
+					indices?.Add(i);
+				}
+
+				start = segment.EndPoint;
+			}
+		}
+
+		private int GetTiles(ISegment2D segment, Point start)
+		{
+			int tiles = System.Math.Max(NumberOfTiles, MinNumberOfTiles);
+			double length = segment.GetLength(ref start);
+			if (LengthOfTile > 0.0 && length / LengthOfTile > tiles)
+			{
+				tiles = (int)System.Math.Ceiling(length / LengthOfTile);
+			}
+
+			if (segment is CircularArcSegment2D arc && Angle > 0.0)
+			{
+				tiles = System.Math.Max(tiles, (int)System.Math.Ceiling(System.Math.Abs(arc.GetAngle(ref start)) / Angle));
+			}
+
+			return System.Math.Max(1, tiles);
+		}
+	}
+}

@@ -1,0 +1,183 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using CI.Geometry2D;
+
+namespace CI.GiCL2D
+{
+	/// <summary>
+	/// A 2D path to draw: a set of polylines of line and arc segments, each from its begin point.
+	/// </summary>
+	public class Path2D : IEnumerable<Path2D.Polyline>
+	{
+		private readonly List<Polyline> polylines = new List<Polyline>();
+
+		public Path2D()
+		{
+		}
+
+		/// <summary>
+		/// The path of the points, closed back to the first one where asked.
+		/// </summary>
+		public Path2D(IEnumerable<Point> points, bool closed, object tag = null)
+		{
+			polylines.Add(new Polyline(points, closed, tag));
+		}
+
+		/// <summary>
+		/// The closed path of the rectangle's corners.
+		/// </summary>
+		public Path2D(Rect2D rect, bool closed, object tag = null)
+			: this(new[] { new Point(rect.Left, rect.Top), new Point(rect.Right, rect.Top), new Point(rect.Right, rect.Bottom), new Point(rect.Left, rect.Bottom) }, closed, tag)
+		{
+		}
+
+		/// <summary>
+		/// The path of the region's outline and openings, arcs kept as arcs.
+		/// </summary>
+		public Path2D(IRegion2D region, bool closed)
+		{
+			AddPolyline(FromPolyLine(region.Outline, closed));
+			foreach (IPolyLine2D opening in region.Openings)
+			{
+				AddPolyline(FromPolyLine(opening, closed));
+			}
+		}
+
+		public IList<Polyline> Polylines => polylines;
+
+		public Polyline AddPolyline(Point begin)
+		{
+			return AddPolyline(new Polyline(begin));
+		}
+
+		public Polyline AddPolyline(Polyline polyline)
+		{
+			polylines.Add(polyline);
+			return polyline;
+		}
+
+		public IEnumerator<Polyline> GetEnumerator()
+		{
+			return polylines.GetEnumerator();
+		}
+
+		IEnumerator IEnumerable.GetEnumerator()
+		{
+			return GetEnumerator();
+		}
+
+		private static Polyline FromPolyLine(IPolyLine2D source, bool closed)
+		{
+			var polyline = new Polyline(source.StartPoint);
+			foreach (ISegment2D segment in source.Segments)
+			{
+				polyline.Segments.Add(segment is CircularArcSegment2D arc ? new ArcSegment(arc.Point, arc.EndPoint) : (Segment)new LineSegment(segment.EndPoint));
+			}
+
+			if (closed && !source.IsClosed)
+			{
+				polyline.AddSegment(null);
+			}
+
+			return polyline;
+		}
+
+		/// <summary>
+		/// A chain of segments from the begin point.
+		/// </summary>
+		public class Polyline
+		{
+			public Polyline(Point begin)
+			{
+				Begin = begin;
+			}
+
+			public Polyline(IEnumerable<Point> points, bool closed, object tag = null)
+			{
+				List<Point> list = points.ToList();
+				Tag = tag;
+				if (list.Count > 0)
+				{
+					Begin = list[0];
+					Segments.AddRange(list.Skip(1).Select(p => (Segment)new LineSegment(p)));
+					if (closed)
+					{
+						AddSegment(null);
+					}
+				}
+			}
+
+			public Point Begin { get; set; }
+
+			public List<Segment> Segments { get; } = new List<Segment>();
+
+			public object Tag { get; set; }
+
+			/// <summary>
+			/// Adds a straight segment to the point, or back to the begin point where none is given.
+			/// </summary>
+			public Segment AddSegment(Point? end)
+			{
+				var segment = new LineSegment(end ?? Begin);
+				Segments.Add(segment);
+				return segment;
+			}
+
+			/// <summary>
+			/// True where the vertices run clockwise (y up), arcs taken by their middle points.
+			/// </summary>
+			public bool IsClockwise()
+			{
+				var points = new List<Point> { Begin };
+				foreach (Segment segment in Segments)
+				{
+					if (segment is ArcSegment arc)
+					{
+						points.Add(arc.Middle);
+					}
+
+					points.Add(segment.End);
+				}
+
+				return Funcs2D.PolygonIsClockwise(points);
+			}
+		}
+
+		/// <summary>
+		/// A segment of a polyline to its end point.
+		/// </summary>
+		public abstract class Segment
+		{
+			protected Segment(Point end)
+			{
+				End = end;
+			}
+
+			public Point End { get; set; }
+		}
+
+		public class LineSegment : Segment
+		{
+			public LineSegment(Point end)
+				: base(end)
+			{
+			}
+		}
+
+		/// <summary>
+		/// A circular arc through its middle point to its end point.
+		/// </summary>
+		public class ArcSegment : Segment
+		{
+			public ArcSegment(Point middle, Point end)
+				: base(end)
+			{
+				Middle = middle;
+			}
+
+			public Point Middle { get; set; }
+		}
+	}
+}
