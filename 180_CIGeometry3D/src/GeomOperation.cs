@@ -17,7 +17,7 @@ namespace CI.Geometry3D
 		/// </summary>
 		public const double Tolerance = 1e-9;
 
-		public static double Distance(IPoint3D a, IPoint3D b)
+		public static double Distance(this IPoint3D a, IPoint3D b)
 		{
 			double dx = b.X - a.X, dy = b.Y - a.Y, dz = b.Z - a.Z;
 			return System.Math.Sqrt(dx * dx + dy * dy + dz * dz);
@@ -102,7 +102,7 @@ namespace CI.Geometry3D
 			return (vector * cos) + (Vector3D.CrossProduct(k, vector) * sin) + (k * (Vector3D.DotProduct(k, vector) * (1.0 - cos)));
 		}
 
-		public static void Move(IPoint3D point, ref Vector3D vector)
+		public static void Move(this IPoint3D point, ref Vector3D vector)
 		{
 			point.X += vector.DirectionX;
 			point.Y += vector.DirectionY;

@@ -52,6 +52,11 @@ namespace CI.GiCL2D
 			return AddPolyline(new Polyline(begin));
 		}
 
+		public Polyline Add(Polyline polyline)
+		{
+			return AddPolyline(polyline);
+		}
+
 		public Polyline AddPolyline(Polyline polyline)
 		{
 			polylines.Add(polyline);
@@ -123,6 +128,17 @@ namespace CI.GiCL2D
 				var segment = new LineSegment(end ?? Begin);
 				Segments.Add(segment);
 				return segment;
+			}
+
+			/// <summary>
+			/// Closes the polyline back to its begin point, unless its last segment ends there.
+			/// </summary>
+			public void Close()
+			{
+				if (Segments.Count == 0 || (Segments[Segments.Count - 1].End - Begin).Length > 1e-12)
+				{
+					AddSegment(null);
+				}
 			}
 
 			/// <summary>

@@ -1,0 +1,22 @@
+namespace CI.Geometry2D
+{
+	/// <summary>
+	/// A point of the plane given by its coordinates.
+	/// </summary>
+	public class Point2D
+	{
+		public Point2D()
+		{
+		}
+
+		public Point2D(double x, double y)
+		{
+			X = x;
+			Y = y;
+		}
+
+		public double X { get; set; }
+
+		public double Y { get; set; }
+	}
+}
