@@ -169,6 +169,10 @@ namespace CI.Geometry3D
 			return Distance(segment.StartPoint, segment.EndPoint);
 		}
 
+		public static double Length(this ISegment3D segment) => GetLength(segment);
+
+		public static double Length(this IPolyLine3D polyline) => GetLength(polyline);
+
 		public static double GetLength(this IPolyLine3D polyline)
 		{
 			return polyline.Segments.Sum(s => GetLength(s));

@@ -29,6 +29,16 @@ namespace CI.Geometry3D
 
 		public int Id { get; set; }
 
+		/// <summary>
+		/// Moves the point by the vector times the value.
+		/// </summary>
+		public void Translate(Vector3D vector, double value = 1.0)
+		{
+			X += vector.DirectionX * value;
+			Y += vector.DirectionY * value;
+			Z += vector.DirectionZ * value;
+		}
+
 		public static Point3D Create(double x, double y, double z)
 		{
 			return new Point3D(x, y, z);

@@ -66,6 +66,16 @@ namespace CI.Geometry3D
 			DirectionZ = z;
 		}
 
+		public double GetLength()
+		{
+			return Magnitude;
+		}
+
+		public void Assign(double x, double y, double z)
+		{
+			Set(x, y, z);
+		}
+
 		public static double DotProduct(Vector3D a, Vector3D b)
 		{
 			return a.DirectionX * b.DirectionX + a.DirectionY * b.DirectionY + a.DirectionZ * b.DirectionZ;
