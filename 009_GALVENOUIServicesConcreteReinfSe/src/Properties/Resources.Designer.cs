@@ -25,7 +25,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter.Properties {
         public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter.Properties.Resources", typeof(Resources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::PrideZa.Translation.KeyResourceManager("GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter.Properties.Resources", typeof(Resources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -781,6 +781,42 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter.Properties {
         public static string Years {
             get {
                 return ResourceManager.GetString("Years", resourceCulture);
+            }
+        }
+        
+        public static string ActiveCriticalActivationType {
+            get {
+                return ResourceManager.GetString("ActiveCriticalActivationType", resourceCulture);
+            }
+        }
+        
+        public static string CompositeReinfementSectionResult {
+            get {
+                return ResourceManager.GetString("CompositeReinfementSectionResult", resourceCulture);
+            }
+        }
+        
+        public static string LongitudinalReinforcement {
+            get {
+                return ResourceManager.GetString("LongitudinalReinforcement", resourceCulture);
+            }
+        }
+        
+        public static string NoData {
+            get {
+                return ResourceManager.GetString("NoData", resourceCulture);
+            }
+        }
+        
+        public static string OtherReinforcement {
+            get {
+                return ResourceManager.GetString("OtherReinforcement", resourceCulture);
+            }
+        }
+        
+        public static string ReinfementSectionResult {
+            get {
+                return ResourceManager.GetString("ReinfementSectionResult", resourceCulture);
             }
         }
     }

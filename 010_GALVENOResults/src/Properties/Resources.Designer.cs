@@ -26,7 +26,7 @@ namespace GALVENO.Results.Properties {
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("GALVENO.Results.Properties.Resources", typeof(Resources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::PrideZa.Translation.KeyResourceManager("GALVENO.Results.Properties.Resources", typeof(Resources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -62,6 +62,30 @@ namespace GALVENO.Results.Properties {
         internal static string InternalForces {
             get {
                 return ResourceManager.GetString("InternalForces", resourceCulture);
+            }
+        }
+        
+        public static string Deformations {
+            get {
+                return ResourceManager.GetString("Deformations", resourceCulture);
+            }
+        }
+        
+        public static string Error {
+            get {
+                return ResourceManager.GetString("Error", resourceCulture);
+            }
+        }
+        
+        public static string Reactions {
+            get {
+                return ResourceManager.GetString("Reactions", resourceCulture);
+            }
+        }
+        
+        public static string ResultsOutOfMemory {
+            get {
+                return ResourceManager.GetString("ResultsOutOfMemory", resourceCulture);
             }
         }
     }

@@ -29,7 +29,7 @@ namespace GALVENO.UI.Services.Properties {
         public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("GALVENO.UI.Services.Properties.Resources", typeof(Resources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::PrideZa.Translation.KeyResourceManager("GALVENO.UI.Services.Properties.Resources", typeof(Resources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -755,6 +755,138 @@ namespace GALVENO.UI.Services.Properties {
         public static string Warning1992_3 {
             get {
                 return ResourceManager.GetString("Warning1992_3", resourceCulture);
+            }
+        }
+        
+        public static string ChapterDescriptionMNKappaDiagram {
+            get {
+                return ResourceManager.GetString("ChapterDescriptionMNKappaDiagram", resourceCulture);
+            }
+        }
+        
+        public static string Converor_DL {
+            get {
+                return ResourceManager.GetString("Converor_DL", resourceCulture);
+            }
+        }
+        
+        public static string Converor_DS {
+            get {
+                return ResourceManager.GetString("Converor_DS", resourceCulture);
+            }
+        }
+        
+        public static string Converor_TP {
+            get {
+                return ResourceManager.GetString("Converor_TP", resourceCulture);
+            }
+        }
+        
+        public static string Convertor_CW_CA {
+            get {
+                return ResourceManager.GetString("Convertor_CW_CA", resourceCulture);
+            }
+        }
+        
+        public static string Convertor_CW_CNA {
+            get {
+                return ResourceManager.GetString("Convertor_CW_CNA", resourceCulture);
+            }
+        }
+        
+        public static string Convertor_Char {
+            get {
+                return ResourceManager.GetString("Convertor_Char", resourceCulture);
+            }
+        }
+        
+        public static string Convertor_Char_inf {
+            get {
+                return ResourceManager.GetString("Convertor_Char_inf", resourceCulture);
+            }
+        }
+        
+        public static string Convertor_Char_sup {
+            get {
+                return ResourceManager.GetString("Convertor_Char_sup", resourceCulture);
+            }
+        }
+        
+        public static string Convertor_Freq {
+            get {
+                return ResourceManager.GetString("Convertor_Freq", resourceCulture);
+            }
+        }
+        
+        public static string Convertor_Freq_inf {
+            get {
+                return ResourceManager.GetString("Convertor_Freq_inf", resourceCulture);
+            }
+        }
+        
+        public static string Convertor_Freq_sup {
+            get {
+                return ResourceManager.GetString("Convertor_Freq_sup", resourceCulture);
+            }
+        }
+        
+        public static string Convertor_Quasi {
+            get {
+                return ResourceManager.GetString("Convertor_Quasi", resourceCulture);
+            }
+        }
+        
+        public static string Convertor_Quasi_inf {
+            get {
+                return ResourceManager.GetString("Convertor_Quasi_inf", resourceCulture);
+            }
+        }
+        
+        public static string Convertor_Quasi_sup {
+            get {
+                return ResourceManager.GetString("Convertor_Quasi_sup", resourceCulture);
+            }
+        }
+        
+        public static string HingeElementTT {
+            get {
+                return ResourceManager.GetString("HingeElementTT", resourceCulture);
+            }
+        }
+        
+        public static string Member1DForcesTT {
+            get {
+                return ResourceManager.GetString("Member1DForcesTT", resourceCulture);
+            }
+        }
+        
+        public static string StateApplicationError {
+            get {
+                return ResourceManager.GetString("StateApplicationError", resourceCulture);
+            }
+        }
+        
+        public static string StateCalculate {
+            get {
+                return ResourceManager.GetString("StateCalculate", resourceCulture);
+            }
+        }
+        
+        public static string StateCracked {
+            get {
+                return ResourceManager.GetString("StateCracked", resourceCulture);
+            }
+        }
+        
+        public static string StateUnCracked {
+            get {
+                return ResourceManager.GetString("StateUnCracked", resourceCulture);
+            }
+        }
+        
+        public static string TableShrinkageCoefficient {
+            get {
+                return ResourceManager.GetString("TableShrinkageCoefficient", resourceCulture);
             }
         }
     }

@@ -26,7 +26,7 @@ namespace GALVENO.UI.Services.Properties {
         public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("GALVENO.UI.Services.Properties.SetupTable74N_1991_1_1", typeof(SetupTable74N_1991_1_1).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::PrideZa.Translation.KeyResourceManager("GALVENO.UI.Services.Properties.SetupTable74N_1991_1_1", typeof(SetupTable74N_1991_1_1).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;

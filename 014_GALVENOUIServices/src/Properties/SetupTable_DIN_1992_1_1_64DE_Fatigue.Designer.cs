@@ -26,7 +26,7 @@ namespace GALVENO.UI.Services.Properties {
         public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("GALVENO.UI.Services.Properties.SetupTable_DIN_1992_1_1_64DE_Fatigue", typeof(SetupTable_DIN_1992_1_1_64DE_Fatigue).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::PrideZa.Translation.KeyResourceManager("GALVENO.UI.Services.Properties.SetupTable_DIN_1992_1_1_64DE_Fatigue", typeof(SetupTable_DIN_1992_1_1_64DE_Fatigue).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;

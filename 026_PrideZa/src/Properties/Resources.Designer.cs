@@ -29,7 +29,7 @@ namespace PrideZa.Properties {
         public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("PrideZa.Properties.Resources", typeof(Resources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::PrideZa.Translation.KeyResourceManager("PrideZa.Properties.Resources", typeof(Resources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -1514,6 +1514,108 @@ namespace PrideZa.Properties {
         public static string Years {
             get {
                 return ResourceManager.GetString("Years", resourceCulture);
+            }
+        }
+        
+        public static string ExportPDFFailed {
+            get {
+                return ResourceManager.GetString("ExportPDFFailed", resourceCulture);
+            }
+        }
+        
+        public static string FileBussy {
+            get {
+                return ResourceManager.GetString("FileBussy", resourceCulture);
+            }
+        }
+        
+        public static string FileUseAnotherProject {
+            get {
+                return ResourceManager.GetString("FileUseAnotherProject", resourceCulture);
+            }
+        }
+        
+        public static string PDFReaderNotInstalled {
+            get {
+                return ResourceManager.GetString("PDFReaderNotInstalled", resourceCulture);
+            }
+        }
+        
+        public static string PartType_Beam {
+            get {
+                return ResourceManager.GetString("PartType_Beam", resourceCulture);
+            }
+        }
+        
+        public static string ProjectWithoutItemsHiddenText {
+            get {
+                return ResourceManager.GetString("ProjectWithoutItemsHiddenText", resourceCulture);
+            }
+        }
+        
+        public static string ProjectWithoutItemsShownText {
+            get {
+                return ResourceManager.GetString("ProjectWithoutItemsShownText", resourceCulture);
+            }
+        }
+        
+        public static string STR_CREATE_PROJECT_FAILED {
+            get {
+                return ResourceManager.GetString("STR_CREATE_PROJECT_FAILED", resourceCulture);
+            }
+        }
+        
+        public static string STR_DELETE_OPENED_PROJECT {
+            get {
+                return ResourceManager.GetString("STR_DELETE_OPENED_PROJECT", resourceCulture);
+            }
+        }
+        
+        public static string STR_DELETE_PROJECT_WARNING {
+            get {
+                return ResourceManager.GetString("STR_DELETE_PROJECT_WARNING", resourceCulture);
+            }
+        }
+        
+        public static string STR_PROJECTS_DIR_NOT_FOUND {
+            get {
+                return ResourceManager.GetString("STR_PROJECTS_DIR_NOT_FOUND", resourceCulture);
+            }
+        }
+        
+        public static string STR_PROJECT_ARCHIVED {
+            get {
+                return ResourceManager.GetString("STR_PROJECT_ARCHIVED", resourceCulture);
+            }
+        }
+        
+        public static string STR_PROJECT_EXISTS {
+            get {
+                return ResourceManager.GetString("STR_PROJECT_EXISTS", resourceCulture);
+            }
+        }
+        
+        public static string STR_PROJECT_LOCATION {
+            get {
+                return ResourceManager.GetString("STR_PROJECT_LOCATION", resourceCulture);
+            }
+        }
+        
+        public static string STR_PROJECT_LOCATION_EMPTY {
+            get {
+                return ResourceManager.GetString("STR_PROJECT_LOCATION_EMPTY", resourceCulture);
+            }
+        }
+        
+        public static string STR_SELECT_PROJECTS_DIR {
+            get {
+                return ResourceManager.GetString("STR_SELECT_PROJECTS_DIR", resourceCulture);
+            }
+        }
+        
+        public static string Singularity {
+            get {
+                return ResourceManager.GetString("Singularity", resourceCulture);
             }
         }
     }

@@ -25,7 +25,7 @@ namespace ConModeler.Properties {
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("ConModeler.Properties.CheckResultDetails", typeof(CheckResultDetails).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::PrideZa.Translation.KeyResourceManager("ConModeler.Properties.CheckResultDetails", typeof(CheckResultDetails).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;

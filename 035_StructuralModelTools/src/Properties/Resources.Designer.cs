@@ -29,7 +29,7 @@ namespace StructuralModelTools.Properties {
         public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if ((resourceMan == null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("StructuralModelTools.Properties.Resources", typeof(Resources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::PrideZa.Translation.KeyResourceManager("StructuralModelTools.Properties.Resources", typeof(Resources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -643,6 +643,114 @@ namespace StructuralModelTools.Properties {
         public static string UnitWeight {
             get {
                 return ResourceManager.GetString("UnitWeight", resourceCulture);
+            }
+        }
+        
+        public static string GlobalLoad {
+            get {
+                return ResourceManager.GetString("GlobalLoad", resourceCulture);
+            }
+        }
+        
+        public static string MissingMatParam {
+            get {
+                return ResourceManager.GetString("MissingMatParam", resourceCulture);
+            }
+        }
+        
+        public static string MissingMaterialParameter {
+            get {
+                return ResourceManager.GetString("MissingMaterialParameter", resourceCulture);
+            }
+        }
+        
+        public static string NationalAnnexApplied {
+            get {
+                return ResourceManager.GetString("NationalAnnexApplied", resourceCulture);
+            }
+        }
+        
+        public static string NationalAnnexDef4cu2 {
+            get {
+                return ResourceManager.GetString("NationalAnnexDef4cu2", resourceCulture);
+            }
+        }
+        
+        public static string NationalAnnexEc1 {
+            get {
+                return ResourceManager.GetString("NationalAnnexEc1", resourceCulture);
+            }
+        }
+        
+        public static string NationalAnnexEcu2 {
+            get {
+                return ResourceManager.GetString("NationalAnnexEcu2", resourceCulture);
+            }
+        }
+        
+        public static string NationalAnnexEcu3 {
+            get {
+                return ResourceManager.GetString("NationalAnnexEcu3", resourceCulture);
+            }
+        }
+        
+        public static string NationalAnnexFck {
+            get {
+                return ResourceManager.GetString("NationalAnnexFck", resourceCulture);
+            }
+        }
+        
+        public static string NationalAnnexMatName {
+            get {
+                return ResourceManager.GetString("NationalAnnexMatName", resourceCulture);
+            }
+        }
+        
+        public static string NationalAnnexSigc {
+            get {
+                return ResourceManager.GetString("NationalAnnexSigc", resourceCulture);
+            }
+        }
+        
+        public static string NationalAnnexSource {
+            get {
+                return ResourceManager.GetString("NationalAnnexSource", resourceCulture);
+            }
+        }
+        
+        public static string NonLinearCombination {
+            get {
+                return ResourceManager.GetString("NonLinearCombination", resourceCulture);
+            }
+        }
+        
+        public static string ProgressFinishingImport {
+            get {
+                return ResourceManager.GetString("ProgressFinishingImport", resourceCulture);
+            }
+        }
+        
+        public static string ProgressImportingLoads {
+            get {
+                return ResourceManager.GetString("ProgressImportingLoads", resourceCulture);
+            }
+        }
+        
+        public static string ProgressImportingStructure {
+            get {
+                return ResourceManager.GetString("ProgressImportingStructure", resourceCulture);
+            }
+        }
+        
+        public static string ServiceabilityLimitState {
+            get {
+                return ResourceManager.GetString("ServiceabilityLimitState", resourceCulture);
+            }
+        }
+        
+        public static string UltimateLimitState {
+            get {
+                return ResourceManager.GetString("UltimateLimitState", resourceCulture);
             }
         }
     }

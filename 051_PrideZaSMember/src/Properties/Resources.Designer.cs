@@ -29,7 +29,7 @@ namespace PrideZa.SMember.Properties {
         public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("PrideZa.SMember.Properties.Resources", typeof(Resources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::PrideZa.Translation.KeyResourceManager("PrideZa.SMember.Properties.Resources", typeof(Resources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -1535,6 +1535,492 @@ namespace PrideZa.SMember.Properties {
         public static string Zones {
             get {
                 return ResourceManager.GetString("Zones", resourceCulture);
+            }
+        }
+        
+        public static string ApplicationName {
+            get {
+                return ResourceManager.GetString("ApplicationName", resourceCulture);
+            }
+        }
+        
+        public static string Buckling {
+            get {
+                return ResourceManager.GetString("Buckling", resourceCulture);
+            }
+        }
+        
+        public static string ConcreteStrain {
+            get {
+                return ResourceManager.GetString("ConcreteStrain", resourceCulture);
+            }
+        }
+        
+        public static string ConnectedMemberName {
+            get {
+                return ResourceManager.GetString("ConnectedMemberName", resourceCulture);
+            }
+        }
+        
+        public static string ConnectionPointName {
+            get {
+                return ResourceManager.GetString("ConnectionPointName", resourceCulture);
+            }
+        }
+        
+        public static string DesignMemberName {
+            get {
+                return ResourceManager.GetString("DesignMemberName", resourceCulture);
+            }
+        }
+        
+        public static string End {
+            get {
+                return ResourceManager.GetString("End", resourceCulture);
+            }
+        }
+        
+        public static string GeneralWeldPlacement_DefinedByUserValues {
+            get {
+                return ResourceManager.GetString("GeneralWeldPlacement_DefinedByUserValues", resourceCulture);
+            }
+        }
+        
+        public static string GeneralWeldPlacement_OnPlateEdge {
+            get {
+                return ResourceManager.GetString("GeneralWeldPlacement_OnPlateEdge", resourceCulture);
+            }
+        }
+        
+        public static string GeneralWeld_BeginOffset {
+            get {
+                return ResourceManager.GetString("GeneralWeld_BeginOffset", resourceCulture);
+            }
+        }
+        
+        public static string GeneralWeld_BeginOffsetDescription {
+            get {
+                return ResourceManager.GetString("GeneralWeld_BeginOffsetDescription", resourceCulture);
+            }
+        }
+        
+        public static string GeneralWeld_EdgeIndex {
+            get {
+                return ResourceManager.GetString("GeneralWeld_EdgeIndex", resourceCulture);
+            }
+        }
+        
+        public static string GeneralWeld_EdgeIndexDescription {
+            get {
+                return ResourceManager.GetString("GeneralWeld_EdgeIndexDescription", resourceCulture);
+            }
+        }
+        
+        public static string GeneralWeld_EndOffset {
+            get {
+                return ResourceManager.GetString("GeneralWeld_EndOffset", resourceCulture);
+            }
+        }
+        
+        public static string GeneralWeld_EndOffsetDescription {
+            get {
+                return ResourceManager.GetString("GeneralWeld_EndOffsetDescription", resourceCulture);
+            }
+        }
+        
+        public static string GeneralWeld_FirstPlateCategory {
+            get {
+                return ResourceManager.GetString("GeneralWeld_FirstPlateCategory", resourceCulture);
+            }
+        }
+        
+        public static string GeneralWeld_IntermittentGap {
+            get {
+                return ResourceManager.GetString("GeneralWeld_IntermittentGap", resourceCulture);
+            }
+        }
+        
+        public static string GeneralWeld_IntermittentGapDescription {
+            get {
+                return ResourceManager.GetString("GeneralWeld_IntermittentGapDescription", resourceCulture);
+            }
+        }
+        
+        public static string GeneralWeld_IntermittentLength {
+            get {
+                return ResourceManager.GetString("GeneralWeld_IntermittentLength", resourceCulture);
+            }
+        }
+        
+        public static string GeneralWeld_IntermittentLengthDescription {
+            get {
+                return ResourceManager.GetString("GeneralWeld_IntermittentLengthDescription", resourceCulture);
+            }
+        }
+        
+        public static string GeneralWeld_RequiredEccentricity {
+            get {
+                return ResourceManager.GetString("GeneralWeld_RequiredEccentricity", resourceCulture);
+            }
+        }
+        
+        public static string GeneralWeld_RequiredPlate {
+            get {
+                return ResourceManager.GetString("GeneralWeld_RequiredPlate", resourceCulture);
+            }
+        }
+        
+        public static string GeneralWeld_SecondPlateCategory {
+            get {
+                return ResourceManager.GetString("GeneralWeld_SecondPlateCategory", resourceCulture);
+            }
+        }
+        
+        public static string GeneralWeld_SurfaceCategory {
+            get {
+                return ResourceManager.GetString("GeneralWeld_SurfaceCategory", resourceCulture);
+            }
+        }
+        
+        public static string GeneralWeld_Weld {
+            get {
+                return ResourceManager.GetString("GeneralWeld_Weld", resourceCulture);
+            }
+        }
+        
+        public static string GeneralWeld_WeldCategory {
+            get {
+                return ResourceManager.GetString("GeneralWeld_WeldCategory", resourceCulture);
+            }
+        }
+        
+        public static string GeneralWeld_WeldDescription {
+            get {
+                return ResourceManager.GetString("GeneralWeld_WeldDescription", resourceCulture);
+            }
+        }
+        
+        public static string GeneralWeld_WeldGeometryType {
+            get {
+                return ResourceManager.GetString("GeneralWeld_WeldGeometryType", resourceCulture);
+            }
+        }
+        
+        public static string GeneralWeld_WeldOrContact {
+            get {
+                return ResourceManager.GetString("GeneralWeld_WeldOrContact", resourceCulture);
+            }
+        }
+        
+        public static string GeneralWeld_WeldPlacement {
+            get {
+                return ResourceManager.GetString("GeneralWeld_WeldPlacement", resourceCulture);
+            }
+        }
+        
+        public static string GeneralWeld_WeldPlacementDescription {
+            get {
+                return ResourceManager.GetString("GeneralWeld_WeldPlacementDescription", resourceCulture);
+            }
+        }
+        
+        public static string GeneralWeld_WeldedPlate {
+            get {
+                return ResourceManager.GetString("GeneralWeld_WeldedPlate", resourceCulture);
+            }
+        }
+        
+        public static string GeneralWeld_WeldedPlateEdgePathDescription {
+            get {
+                return ResourceManager.GetString("GeneralWeld_WeldedPlateEdgePathDescription", resourceCulture);
+            }
+        }
+        
+        public static string GeneralWeld_WeldedPlateSurfacePathDescription {
+            get {
+                return ResourceManager.GetString("GeneralWeld_WeldedPlateSurfacePathDescription", resourceCulture);
+            }
+        }
+        
+        public static string Imperfection {
+            get {
+                return ResourceManager.GetString("Imperfection", resourceCulture);
+            }
+        }
+        
+        public static string ImperfectionCombination {
+            get {
+                return ResourceManager.GetString("ImperfectionCombination", resourceCulture);
+            }
+        }
+        
+        public static string LinearAnalysisResults {
+            get {
+                return ResourceManager.GetString("LinearAnalysisResults", resourceCulture);
+            }
+        }
+        
+        public static string MemberDataTitle {
+            get {
+                return ResourceManager.GetString("MemberDataTitle", resourceCulture);
+            }
+        }
+        
+        public static string MemberDesignMemberMaterial {
+            get {
+                return ResourceManager.GetString("MemberDesignMemberMaterial", resourceCulture);
+            }
+        }
+        
+        public static string MemberDesignMemberTranStifCategory {
+            get {
+                return ResourceManager.GetString("MemberDesignMemberTranStifCategory", resourceCulture);
+            }
+        }
+        
+        public static string MemberDesignMemberTranStifChamfer {
+            get {
+                return ResourceManager.GetString("MemberDesignMemberTranStifChamfer", resourceCulture);
+            }
+        }
+        
+        public static string MemberDesignMemberTranStifChamferSize {
+            get {
+                return ResourceManager.GetString("MemberDesignMemberTranStifChamferSize", resourceCulture);
+            }
+        }
+        
+        public static string MemberDesignMemberTranStifChamferSizeTip {
+            get {
+                return ResourceManager.GetString("MemberDesignMemberTranStifChamferSizeTip", resourceCulture);
+            }
+        }
+        
+        public static string MemberDesignMemberTranStifChamferTip {
+            get {
+                return ResourceManager.GetString("MemberDesignMemberTranStifChamferTip", resourceCulture);
+            }
+        }
+        
+        public static string MemberDesignMemberTranStifDelta {
+            get {
+                return ResourceManager.GetString("MemberDesignMemberTranStifDelta", resourceCulture);
+            }
+        }
+        
+        public static string MemberDesignMemberTranStifDeltaTip {
+            get {
+                return ResourceManager.GetString("MemberDesignMemberTranStifDeltaTip", resourceCulture);
+            }
+        }
+        
+        public static string MemberDesignMemberTranStifGap {
+            get {
+                return ResourceManager.GetString("MemberDesignMemberTranStifGap", resourceCulture);
+            }
+        }
+        
+        public static string MemberDesignMemberTranStifGapTip {
+            get {
+                return ResourceManager.GetString("MemberDesignMemberTranStifGapTip", resourceCulture);
+            }
+        }
+        
+        public static string MemberDesignMemberTranStifNumOfStiffeners {
+            get {
+                return ResourceManager.GetString("MemberDesignMemberTranStifNumOfStiffeners", resourceCulture);
+            }
+        }
+        
+        public static string MemberDesignMemberTranStifNumOfStiffenersTip {
+            get {
+                return ResourceManager.GetString("MemberDesignMemberTranStifNumOfStiffenersTip", resourceCulture);
+            }
+        }
+        
+        public static string MemberDesignMemberTranStifOffsetBottom {
+            get {
+                return ResourceManager.GetString("MemberDesignMemberTranStifOffsetBottom", resourceCulture);
+            }
+        }
+        
+        public static string MemberDesignMemberTranStifOffsetBottomTip {
+            get {
+                return ResourceManager.GetString("MemberDesignMemberTranStifOffsetBottomTip", resourceCulture);
+            }
+        }
+        
+        public static string MemberDesignMemberTranStifOffsetTop {
+            get {
+                return ResourceManager.GetString("MemberDesignMemberTranStifOffsetTop", resourceCulture);
+            }
+        }
+        
+        public static string MemberDesignMemberTranStifOffsetTopTip {
+            get {
+                return ResourceManager.GetString("MemberDesignMemberTranStifOffsetTopTip", resourceCulture);
+            }
+        }
+        
+        public static string MemberDesignMemberTranStifPosOnMember {
+            get {
+                return ResourceManager.GetString("MemberDesignMemberTranStifPosOnMember", resourceCulture);
+            }
+        }
+        
+        public static string MemberDesignMemberTranStifPosOnMemberTip {
+            get {
+                return ResourceManager.GetString("MemberDesignMemberTranStifPosOnMemberTip", resourceCulture);
+            }
+        }
+        
+        public static string MemberDesignMemberTranStifRotation {
+            get {
+                return ResourceManager.GetString("MemberDesignMemberTranStifRotation", resourceCulture);
+            }
+        }
+        
+        public static string MemberDesignMemberTranStifRotationTip {
+            get {
+                return ResourceManager.GetString("MemberDesignMemberTranStifRotationTip", resourceCulture);
+            }
+        }
+        
+        public static string MemberDesignMemberTranStifThickness {
+            get {
+                return ResourceManager.GetString("MemberDesignMemberTranStifThickness", resourceCulture);
+            }
+        }
+        
+        public static string MemberDesignMemberTranStifThicknessTip {
+            get {
+                return ResourceManager.GetString("MemberDesignMemberTranStifThicknessTip", resourceCulture);
+            }
+        }
+        
+        public static string MemberDesignMemberTranStifWeld {
+            get {
+                return ResourceManager.GetString("MemberDesignMemberTranStifWeld", resourceCulture);
+            }
+        }
+        
+        public static string MemberDesignMemberTranStifWeldCategory {
+            get {
+                return ResourceManager.GetString("MemberDesignMemberTranStifWeldCategory", resourceCulture);
+            }
+        }
+        
+        public static string MemberDesignMemberTranStifWeldTip {
+            get {
+                return ResourceManager.GetString("MemberDesignMemberTranStifWeldTip", resourceCulture);
+            }
+        }
+        
+        public static string MemberDesignMemberTranStifWidth {
+            get {
+                return ResourceManager.GetString("MemberDesignMemberTranStifWidth", resourceCulture);
+            }
+        }
+        
+        public static string MemberDesignMemberTranStifWidthTip {
+            get {
+                return ResourceManager.GetString("MemberDesignMemberTranStifWidthTip", resourceCulture);
+            }
+        }
+        
+        public static string MemberTranStifLocation {
+            get {
+                return ResourceManager.GetString("MemberTranStifLocation", resourceCulture);
+            }
+        }
+        
+        public static string MemberTranStifLocationTip {
+            get {
+                return ResourceManager.GetString("MemberTranStifLocationTip", resourceCulture);
+            }
+        }
+        
+        public static string Plates {
+            get {
+                return ResourceManager.GetString("Plates", resourceCulture);
+            }
+        }
+        
+        public static string PreferencesHeader {
+            get {
+                return ResourceManager.GetString("PreferencesHeader", resourceCulture);
+            }
+        }
+        
+        public static string ReinforcementStrain {
+            get {
+                return ResourceManager.GetString("ReinforcementStrain", resourceCulture);
+            }
+        }
+        
+        public static string ServiceabilityLimitState {
+            get {
+                return ResourceManager.GetString("ServiceabilityLimitState", resourceCulture);
+            }
+        }
+        
+        public static string Sls {
+            get {
+                return ResourceManager.GetString("Sls", resourceCulture);
+            }
+        }
+        
+        public static string Start {
+            get {
+                return ResourceManager.GetString("Start", resourceCulture);
+            }
+        }
+        
+        public static string Uls {
+            get {
+                return ResourceManager.GetString("Uls", resourceCulture);
+            }
+        }
+        
+        public static string UltimateLimitState {
+            get {
+                return ResourceManager.GetString("UltimateLimitState", resourceCulture);
+            }
+        }
+        
+        public static string UnitsSettings {
+            get {
+                return ResourceManager.GetString("UnitsSettings", resourceCulture);
+            }
+        }
+        
+        public static string WeldGeometryType_Continuous {
+            get {
+                return ResourceManager.GetString("WeldGeometryType_Continuous", resourceCulture);
+            }
+        }
+        
+        public static string WeldGeometryType_Intermittent {
+            get {
+                return ResourceManager.GetString("WeldGeometryType_Intermittent", resourceCulture);
+            }
+        }
+        
+        public static string WeldGeometryType_Partial {
+            get {
+                return ResourceManager.GetString("WeldGeometryType_Partial", resourceCulture);
+            }
+        }
+        
+        public static string WeldOrContact_Contact {
+            get {
+                return ResourceManager.GetString("WeldOrContact_Contact", resourceCulture);
+            }
+        }
+        
+        public static string WeldOrContact_Weld {
+            get {
+                return ResourceManager.GetString("WeldOrContact_Weld", resourceCulture);
             }
         }
     }

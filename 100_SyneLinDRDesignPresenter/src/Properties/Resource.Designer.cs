@@ -26,7 +26,7 @@ namespace SyneLin.DRDesignPresenter.Properties {
         public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("SyneLin.DRDesignPresenter.Properties.ResourceInterface", typeof(Resource).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::PrideZa.Translation.KeyResourceManager("SyneLin.DRDesignPresenter.Properties.ResourceInterface", typeof(Resource).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;

@@ -26,7 +26,7 @@ namespace ConModeler.Properties {
         public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("ConModeler.Properties.Wizard", typeof(Wizard).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::PrideZa.Translation.KeyResourceManager("ConModeler.Properties.Wizard", typeof(Wizard).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;

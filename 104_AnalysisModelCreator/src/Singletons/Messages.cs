@@ -14,7 +14,7 @@ namespace Singletons {
 		internal static global::System.Resources.ResourceManager ResourceManager {
 			get {
 				if ((resourceMan == null)) {
-					global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager(StringPool.ReadPooledString(876), typeof(Messages).Assembly);
+					global::System.Resources.ResourceManager temp = new global::PrideZa.Translation.KeyResourceManager(StringPool.ReadPooledString(876), typeof(Messages).Assembly);
 					resourceMan = temp;
 				}
 				return resourceMan;

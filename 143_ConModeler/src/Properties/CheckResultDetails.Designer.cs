@@ -26,7 +26,7 @@ namespace ConModeler.Properties {
         public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("PrideZa.ConnectionChecks.Properties.CheckResultDetails", typeof(CheckResultDetails).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::PrideZa.Translation.KeyResourceManager("PrideZa.ConnectionChecks.Properties.CheckResultDetails", typeof(CheckResultDetails).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;

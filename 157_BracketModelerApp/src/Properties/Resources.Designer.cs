@@ -26,7 +26,7 @@ namespace BracketModelerApp.Properties {
         public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceManager, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("BracketModelerApp.Properties.Resources", typeof(Resources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::PrideZa.Translation.KeyResourceManager("BracketModelerApp.Properties.Resources", typeof(Resources).Assembly);
                     resourceManager = temp;
                 }
                 return resourceManager;

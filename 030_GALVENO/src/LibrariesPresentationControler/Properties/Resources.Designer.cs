@@ -26,7 +26,7 @@ namespace GALVENO.LibrariesPresentationControler.Properties {
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("GALVENO.LibrariesPresentationControler.Properties.Resources", typeof(Resources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::PrideZa.Translation.KeyResourceManager("GALVENO.LibrariesPresentationControler.Properties.Resources", typeof(Resources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -210,6 +210,18 @@ namespace GALVENO.LibrariesPresentationControler.Properties {
         internal static string WeldedSections {
             get {
                 return ResourceManager.GetString("WeldedSections", resourceCulture);
+            }
+        }
+        
+        public static string LibraryPairCssFilter {
+            get {
+                return ResourceManager.GetString("LibraryPairCssFilter", resourceCulture);
+            }
+        }
+        
+        public static string RolledCssButtonTxt {
+            get {
+                return ResourceManager.GetString("RolledCssButtonTxt", resourceCulture);
             }
         }
     }

@@ -47,7 +47,7 @@ namespace GALVENO.Prestress.TendonDesignerProject.Properties
                 {
                     // The base name must match this assembly's embedded resources, or lookups
                     // throw MissingManifestResourceException.
-                    System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("CI.Prestress.TendonDesignerProject.Properties.Resources", typeof(Resources).Assembly);
+                    System.Resources.ResourceManager temp = new global::PrideZa.Translation.KeyResourceManager("CI.Prestress.TendonDesignerProject.Properties.Resources", typeof(Resources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;

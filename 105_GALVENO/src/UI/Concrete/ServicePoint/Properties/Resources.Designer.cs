@@ -19,7 +19,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Properties {
         public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("GALVENO.UI.Concrete.ServicePoint.Properties.Resources", typeof(Resources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::PrideZa.Translation.KeyResourceManager("GALVENO.UI.Concrete.ServicePoint.Properties.Resources", typeof(Resources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -4868,6 +4868,114 @@ namespace GALVENO.UI.Concrete.ServicePoint.Properties {
         public static string Yes {
             get {
                 return ResourceManager.GetString("Yes", resourceCulture);
+            }
+        }
+        
+        public static string Bars {
+            get {
+                return ResourceManager.GetString("Bars", resourceCulture);
+            }
+        }
+        
+        public static string IdenticalProperties {
+            get {
+                return ResourceManager.GetString("IdenticalProperties", resourceCulture);
+            }
+        }
+        
+        public static string LayerDetails {
+            get {
+                return ResourceManager.GetString("LayerDetails", resourceCulture);
+            }
+        }
+        
+        public static string Material {
+            get {
+                return ResourceManager.GetString("Material", resourceCulture);
+            }
+        }
+        
+        public static string New_Member {
+            get {
+                return ResourceManager.GetString("New_Member", resourceCulture);
+            }
+        }
+        
+        public static string New_RSection {
+            get {
+                return ResourceManager.GetString("New_RSection", resourceCulture);
+            }
+        }
+        
+        public static string Ready {
+            get {
+                return ResourceManager.GetString("Ready", resourceCulture);
+            }
+        }
+        
+        public static string ReinfBarsInCorners {
+            get {
+                return ResourceManager.GetString("ReinfBarsInCorners", resourceCulture);
+            }
+        }
+        
+        public static string ReinfBarsNoCornersDist {
+            get {
+                return ResourceManager.GetString("ReinfBarsNoCornersDist", resourceCulture);
+            }
+        }
+        
+        public static string ReinfBarsNoCornersNearBeg {
+            get {
+                return ResourceManager.GetString("ReinfBarsNoCornersNearBeg", resourceCulture);
+            }
+        }
+        
+        public static string ReinfLayerOnEdge {
+            get {
+                return ResourceManager.GetString("ReinfLayerOnEdge", resourceCulture);
+            }
+        }
+        
+        public static string ReinfLayerOnSlabEdge {
+            get {
+                return ResourceManager.GetString("ReinfLayerOnSlabEdge", resourceCulture);
+            }
+        }
+        
+        public static string ReinfLayerOnTrapezoidSheet {
+            get {
+                return ResourceManager.GetString("ReinfLayerOnTrapezoidSheet", resourceCulture);
+            }
+        }
+        
+        public static string Reinforced_Section {
+            get {
+                return ResourceManager.GetString("Reinforced_Section", resourceCulture);
+            }
+        }
+        
+        public static string ReinforcementBars {
+            get {
+                return ResourceManager.GetString("ReinforcementBars", resourceCulture);
+            }
+        }
+        
+        public static string ReinforcementLayers {
+            get {
+                return ResourceManager.GetString("ReinforcementLayers", resourceCulture);
+            }
+        }
+        
+        public static string ReinforcementLayersNonUniform {
+            get {
+                return ResourceManager.GetString("ReinforcementLayersNonUniform", resourceCulture);
+            }
+        }
+        
+        public static string ReportIssueToolTip {
+            get {
+                return ResourceManager.GetString("ReportIssueToolTip", resourceCulture);
             }
         }
     }

@@ -26,7 +26,7 @@ namespace GALVENO.UI.Services.Prestress.Properties {
         public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if ((resourceMan == null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("CI.UI.Services.Prestress.Properties.Resources", typeof(Resources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::PrideZa.Translation.KeyResourceManager("CI.UI.Services.Prestress.Properties.Resources", typeof(Resources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -1970,6 +1970,55 @@ namespace GALVENO.UI.Services.Prestress.Properties {
         public static string Yes {
             get {
                 return ResourceManager.GetString("Yes", resourceCulture);
+            }
+        }
+        
+        public static string CheckPositionRelativeDesc {
+            get {
+                return ResourceManager.GetString("CheckPositionRelativeDesc", resourceCulture);
+            }
+        }
+        
+        public static string CheckPositionRelativeName {
+            get {
+                return ResourceManager.GetString("CheckPositionRelativeName", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Defines distance in {0}
+        ///from the last element from the source..
+        /// </summary>
+        public static string DistanceToLastElementInToolTip {
+            get {
+                return ResourceManager.GetString("DistanceToLastElementInToolTip", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Defines horizontal distance..
+        /// </summary>
+        public static string HorizontalDistanceToolTip {
+            get {
+                return ResourceManager.GetString("HorizontalDistanceToolTip", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Direction of the tangent..
+        /// </summary>
+        public static string NomalVectorToolTip {
+            get {
+                return ResourceManager.GetString("NomalVectorToolTip", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Unselect.
+        /// </summary>
+        public static string Unselect {
+            get {
+                return ResourceManager.GetString("Unselect", resourceCulture);
             }
         }
     }

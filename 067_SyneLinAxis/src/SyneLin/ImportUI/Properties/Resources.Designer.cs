@@ -1,0 +1,108 @@
+namespace SyneLin.ImportUI.Properties {
+    
+    
+    /// <summary>
+    ///   A strongly-typed resource class, for looking up localized strings, etc.
+    /// </summary>
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
+    public class Resources {
+        
+        private static global::System.Resources.ResourceManager resourceMan;
+        
+        private static global::System.Globalization.CultureInfo resourceCulture;
+        
+        [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+        internal Resources() {
+        }
+        
+        /// <summary>
+        ///   Returns the cached ResourceManager instance used by this class.
+        /// </summary>
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+        public static global::System.Resources.ResourceManager ResourceManager {
+            get {
+                if (object.ReferenceEquals(resourceMan, null)) {
+                    global::System.Resources.ResourceManager temp = new global::PrideZa.Translation.KeyResourceManager("SyneLin.ImportUI.Properties.Resources", typeof(Resources).Assembly);
+                    resourceMan = temp;
+                }
+                return resourceMan;
+            }
+        }
+        
+        /// <summary>
+        ///   Overrides the current thread's CurrentUICulture property for all
+        ///   resource lookups using this strongly typed resource class.
+        /// </summary>
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+        public static global::System.Globalization.CultureInfo Culture {
+            get {
+                return resourceCulture;
+            }
+            set {
+                resourceCulture = value;
+            }
+        }
+        
+        public static string AxisSolver {
+            get {
+                return ResourceManager.GetString("AxisSolver", resourceCulture);
+            }
+        }
+        
+        public static string DesignCodeChanged {
+            get {
+                return ResourceManager.GetString("DesignCodeChanged", resourceCulture);
+            }
+        }
+        
+        public static string Error {
+            get {
+                return ResourceManager.GetString("Error", resourceCulture);
+            }
+        }
+        
+        public static string IdeaConcreteModuleName {
+            get {
+                return ResourceManager.GetString("IdeaConcreteModuleName", resourceCulture);
+            }
+        }
+        
+        public static string IdeaPrestressing {
+            get {
+                return ResourceManager.GetString("IdeaPrestressing", resourceCulture);
+            }
+        }
+        
+        public static string IdeaPrestressingModuleName {
+            get {
+                return ResourceManager.GetString("IdeaPrestressingModuleName", resourceCulture);
+            }
+        }
+        
+        public static string RunAnalysis {
+            get {
+                return ResourceManager.GetString("RunAnalysis", resourceCulture);
+            }
+        }
+        
+        public static string SavingTempData {
+            get {
+                return ResourceManager.GetString("SavingTempData", resourceCulture);
+            }
+        }
+        
+        public static string StartingModuleMsg {
+            get {
+                return ResourceManager.GetString("StartingModuleMsg", resourceCulture);
+            }
+        }
+        
+        public static string UpdatingOriginalModel {
+            get {
+                return ResourceManager.GetString("UpdatingOriginalModel", resourceCulture);
+            }
+        }
+    }
+}
