@@ -22,6 +22,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
   using GALVENO.UI.Presentation2D;
   using GALVENO.UI.Services.Concrete.ReinforcedSection;
   using GALVENO.UI.Services.ReinforcedSection;
+  using GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter.Properties;
   using static Extension;
 
   public static class CheckDiagramAllInOnePresenter

@@ -16,6 +16,7 @@ using GALVENO.Services.Concrete.SectionModel;
 using GALVENO.Services.Concrete.ServicePoint.Results;
 using GALVENO.UI.Presentation2D;
 using GALVENO.UI.Services.Concrete.ReinforcedSection;
+using GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter.Properties;
 
 namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
 {

@@ -21,6 +21,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
     using System.Linq;
     using System.Windows;
     using System.Windows.Media;
+    using GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter.Properties;
 
     public static partial class CrackWidthPresenter
     {

@@ -20,6 +20,7 @@ using GALVENO.UI.Presentation2D.CrossSection;
 using GALVENO.UI.Services.Concrete.ReinforcedSection;
 using GALVENO.UI.Services.Concrete.ServicePoint;
 using GALVENO.UI.Services.Concrete.ServicePoint.ReinfSectResultsPresenter;
+using GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter.Properties;
 
 namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
 {

@@ -13,6 +13,7 @@ using GALVENO.WM.ServicesPresentTypes;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter.Properties;
 
 namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
 {

@@ -14,6 +14,7 @@ using GALVENO.Services.Concrete.SectionModel;
 using GALVENO.Services.Concrete.ServicePoint.Results;
 using GALVENO.UI.Core;
 using GALVENO.UI.Services.Concrete.ReinforcedSection;
+using GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter.Properties;
 
 namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
 {

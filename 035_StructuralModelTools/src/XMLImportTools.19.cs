@@ -13,6 +13,7 @@ using CI.ServicesCommon.Control;
 using GALVENO.StructModel.Libraries.CrossSection;
 using GALVENO.StructModel.Libraries.Material;
 using PrideZa.Diagnostics;
+using StructuralModelTools.Properties;
 
 namespace StructuralModelTools
 {

@@ -19,6 +19,7 @@ using PrideZa.ReportTools.ReportBuilder;
 using PrideZa.ReportTools.ReportModel;
 using PrideZa.SMember.Services;
 using PrideZa.Structure.Presentation;
+using PrideZa.SMember.Properties;
 using ExposureClassEc2 = GALVENO.Services.Setup.Concrete.Ec2.ExposureClassEc2;
 using MaterialType = SyneLin.WsLibCssService.MaterialType;
 using SecondOrderEffectMethodEc2 = GALVENO.Services.Concrete.Ec2.SecondOrderEffectMethodEc2;

@@ -7,6 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
+using SyneLin.ConnectionCalculator.Properties;
 
 namespace SyneLin.ConnectionCalculator
 {

@@ -819,5 +819,239 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter.Properties {
                 return ResourceManager.GetString("ReinfementSectionResult", resourceCulture);
             }
         }
+        
+        public static string ConPresenter {
+            get {
+                return ResourceManager.GetString("ConPresenter", resourceCulture);
+            }
+        }
+        
+        public static string CrfPresenter {
+            get {
+                return ResourceManager.GetString("CrfPresenter", resourceCulture);
+            }
+        }
+        
+        public static string EmptyResult {
+            get {
+                return ResourceManager.GetString("EmptyResult", resourceCulture);
+            }
+        }
+        
+        public static string ExcCrackWidthNotSupported {
+            get {
+                return ResourceManager.GetString("ExcCrackWidthNotSupported", resourceCulture);
+            }
+        }
+        
+        public static string GetString {
+            get {
+                return ResourceManager.GetString("GetString", resourceCulture);
+            }
+        }
+        
+        public static string NoDataExist {
+            get {
+                return ResourceManager.GetString("NoDataExist", resourceCulture);
+            }
+        }
+        
+        public static string NoDiagramMyMz {
+            get {
+                return ResourceManager.GetString("NoDiagramMyMz", resourceCulture);
+            }
+        }
+        
+        public static string NoDiagramNMy {
+            get {
+                return ResourceManager.GetString("NoDiagramNMy", resourceCulture);
+            }
+        }
+        
+        public static string NoDiagramNMz {
+            get {
+                return ResourceManager.GetString("NoDiagramNMz", resourceCulture);
+            }
+        }
+        
+        public static string NoSlsDiagramMyMz {
+            get {
+                return ResourceManager.GetString("NoSlsDiagramMyMz", resourceCulture);
+            }
+        }
+        
+        public static string NoSlsDiagramNM {
+            get {
+                return ResourceManager.GetString("NoSlsDiagramNM", resourceCulture);
+            }
+        }
+        
+        public static string NoSlsDiagramNMy {
+            get {
+                return ResourceManager.GetString("NoSlsDiagramNMy", resourceCulture);
+            }
+        }
+        
+        public static string NoSlsDiagramNMz {
+            get {
+                return ResourceManager.GetString("NoSlsDiagramNMz", resourceCulture);
+            }
+        }
+        
+        public static string REINFORCED_SECTION_PRESENTER_SMRY_MSG_TOP10_STRAIN {
+            get {
+                return ResourceManager.GetString("REINFORCED_SECTION_PRESENTER_SMRY_MSG_TOP10_STRAIN", resourceCulture);
+            }
+        }
+        
+        public static string ReinfDesignPresenter {
+            get {
+                return ResourceManager.GetString("ReinfDesignPresenter", resourceCulture);
+            }
+        }
+        
+        public static string TabPageReinfforSect {
+            get {
+                return ResourceManager.GetString("TabPageReinfforSect", resourceCulture);
+            }
+        }
+        
+        public static string TableHeaderPartializationCoefficient {
+            get {
+                return ResourceManager.GetString("TableHeaderPartializationCoefficient", resourceCulture);
+            }
+        }
+        
+        public static string TableHeaderStrain {
+            get {
+                return ResourceManager.GetString("TableHeaderStrain", resourceCulture);
+            }
+        }
+        
+        public static string TitleEffectiveTensionArea {
+            get {
+                return ResourceManager.GetString("TitleEffectiveTensionArea", resourceCulture);
+            }
+        }
+        
+        public static string strCapSoluNotAva {
+            get {
+                return ResourceManager.GetString("strCapSoluNotAva", resourceCulture);
+            }
+        }
+        
+        public static string strGroup {
+            get {
+                return ResourceManager.GetString("strGroup", resourceCulture);
+            }
+        }
+        
+        public static string strI_vs_M23 {
+            get {
+                return ResourceManager.GetString("strI_vs_M23", resourceCulture);
+            }
+        }
+        
+        public static string strIntM13DiagFailed {
+            get {
+                return ResourceManager.GetString("strIntM13DiagFailed", resourceCulture);
+            }
+        }
+        
+        public static string strIntM13DiagNotAva {
+            get {
+                return ResourceManager.GetString("strIntM13DiagNotAva", resourceCulture);
+            }
+        }
+        
+        public static string strIntM23DiagFailed {
+            get {
+                return ResourceManager.GetString("strIntM23DiagFailed", resourceCulture);
+            }
+        }
+        
+        public static string strIntM23DiagNotAva {
+            get {
+                return ResourceManager.GetString("strIntM23DiagNotAva", resourceCulture);
+            }
+        }
+        
+        public static string strIntNDiagFailed {
+            get {
+                return ResourceManager.GetString("strIntNDiagFailed", resourceCulture);
+            }
+        }
+        
+        public static string strInteractionDiaNotAva {
+            get {
+                return ResourceManager.GetString("strInteractionDiaNotAva", resourceCulture);
+            }
+        }
+        
+        public static string strInteractionDiafaild {
+            get {
+                return ResourceManager.GetString("strInteractionDiafaild", resourceCulture);
+            }
+        }
+        
+        public static string strM13Max {
+            get {
+                return ResourceManager.GetString("strM13Max", resourceCulture);
+            }
+        }
+        
+        public static string strM13_vs_N {
+            get {
+                return ResourceManager.GetString("strM13_vs_N", resourceCulture);
+            }
+        }
+        
+        public static string strM23Max {
+            get {
+                return ResourceManager.GetString("strM23Max", resourceCulture);
+            }
+        }
+        
+        public static string strM23_vs_N {
+            get {
+                return ResourceManager.GetString("strM23_vs_N", resourceCulture);
+            }
+        }
+        
+        public static string strNIntDiagNotAva {
+            get {
+                return ResourceManager.GetString("strNIntDiagNotAva", resourceCulture);
+            }
+        }
+        
+        public static string strN_vs_M__ {
+            get {
+                return ResourceManager.GetString("strN_vs_M__", resourceCulture);
+            }
+        }
+        
+        public static string strName {
+            get {
+                return ResourceManager.GetString("strName", resourceCulture);
+            }
+        }
+        
+        public static string strSLS {
+            get {
+                return ResourceManager.GetString("strSLS", resourceCulture);
+            }
+        }
+        
+        public static string strULS {
+            get {
+                return ResourceManager.GetString("strULS", resourceCulture);
+            }
+        }
+        
+        public static string strforMyAndMz {
+            get {
+                return ResourceManager.GetString("strforMyAndMz", resourceCulture);
+            }
+        }
     }
 }

@@ -5,6 +5,7 @@ namespace GALVENO.UI.Services.Nonconformities
   using GALVENO.ServiceTypes;
   using Microsoft.Win32;
   using Properties;
+  using GALVENO.UI.Services.Properties;
 
   /// <summary>
   /// ViewModel for the inconsistent combinations check UI.

@@ -6,6 +6,7 @@ namespace GALVENO.UI.Services.Nonconformities
   using GALVENO.Services.NonConformity;
   using Microsoft.Win32;
   using Properties;
+  using GALVENO.UI.Services.Properties;
 
   /// <summary>
   /// ViewModel for the import nonconformities UI.

@@ -889,5 +889,6 @@ namespace GALVENO.UI.Services.Properties {
                 return ResourceManager.GetString("TableShrinkageCoefficient", resourceCulture);
             }
         }
+
     }
 }

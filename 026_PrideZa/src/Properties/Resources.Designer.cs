@@ -1618,5 +1618,29 @@ namespace PrideZa.Properties {
                 return ResourceManager.GetString("Singularity", resourceCulture);
             }
         }
+        
+        public static string ItemDataNotAvailableMessage {
+            get {
+                return ResourceManager.GetString("ItemDataNotAvailableMessage", resourceCulture);
+            }
+        }
+        
+        public static string PropertyGridResources {
+            get {
+                return ResourceManager.GetString("PropertyGridResources", resourceCulture);
+            }
+        }
+        
+        public static string SelectSubstructure {
+            get {
+                return ResourceManager.GetString("SelectSubstructure", resourceCulture);
+            }
+        }
+        
+        public static string UpdateFailedMessage {
+            get {
+                return ResourceManager.GetString("UpdateFailedMessage", resourceCulture);
+            }
+        }
     }
 }

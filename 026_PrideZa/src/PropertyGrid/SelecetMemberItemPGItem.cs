@@ -20,6 +20,7 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Data;
 using Unity;
+using PrideZa.Properties;
 using SelectionMode = GALVENO.UI.Common.Selection.SelectionMode;
 
 namespace PrideZa.PropertyGrid

@@ -21,6 +21,7 @@ using PrideZa.Store.Presentation;
 using PrideZa.Store.Services;
 using PrideZa.Store.States;
 using Telerik.Windows.DragDrop.Behaviors;
+using PrideZa.Properties;
 
 namespace PrideZa.ViewModels
 {

@@ -41,6 +41,7 @@ using SyneLin.OpenModel.Model;
 using SyneLin.OpenModel.Connection;
 using SyneLin.OpenModel.CrossSection.ReinforcedCrossSection;
 using SyneLin.OpenModel.Geometry3D;
+using StructuralModelTools.Properties;
 
 namespace StructuralModelTools.Creator
 {

@@ -12,6 +12,7 @@ using PrideZa.Diagnostics;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using StructuralModelTools.Properties;
 
 namespace StructuralModelTools.Creator
 {

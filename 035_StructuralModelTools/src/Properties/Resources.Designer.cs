@@ -753,5 +753,23 @@ namespace StructuralModelTools.Properties {
                 return ResourceManager.GetString("UltimateLimitState", resourceCulture);
             }
         }
+        
+        public static string Error {
+            get {
+                return ResourceManager.GetString("Error", resourceCulture);
+            }
+        }
+        
+        public static string Localization {
+            get {
+                return ResourceManager.GetString("Localization", resourceCulture);
+            }
+        }
+        
+        public static string ResCrossSectionTemperatureMessages {
+            get {
+                return ResourceManager.GetString("ResCrossSectionTemperatureMessages", resourceCulture);
+            }
+        }
     }
 }

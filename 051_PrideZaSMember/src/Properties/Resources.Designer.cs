@@ -2023,5 +2023,581 @@ namespace PrideZa.SMember.Properties {
                 return ResourceManager.GetString("WeldOrContact_Weld", resourceCulture);
             }
         }
+        
+        public static string AdjacentMembersTitle {
+            get {
+                return ResourceManager.GetString("AdjacentMembersTitle", resourceCulture);
+            }
+        }
+        
+        public static string BindingCoordinateSystem {
+            get {
+                return ResourceManager.GetString("BindingCoordinateSystem", resourceCulture);
+            }
+        }
+        
+        public static string BindingEccentricityY {
+            get {
+                return ResourceManager.GetString("BindingEccentricityY", resourceCulture);
+            }
+        }
+        
+        public static string BindingEccentricityZ {
+            get {
+                return ResourceManager.GetString("BindingEccentricityZ", resourceCulture);
+            }
+        }
+        
+        public static string BindingItem2 {
+            get {
+                return ResourceManager.GetString("BindingItem2", resourceCulture);
+            }
+        }
+        
+        public static string BindingItem3 {
+            get {
+                return ResourceManager.GetString("BindingItem3", resourceCulture);
+            }
+        }
+        
+        public static string BindingLoadX {
+            get {
+                return ResourceManager.GetString("BindingLoadX", resourceCulture);
+            }
+        }
+        
+        public static string BindingLoadY {
+            get {
+                return ResourceManager.GetString("BindingLoadY", resourceCulture);
+            }
+        }
+        
+        public static string BindingLoadZ {
+            get {
+                return ResourceManager.GetString("BindingLoadZ", resourceCulture);
+            }
+        }
+        
+        public static string BindingMember {
+            get {
+                return ResourceManager.GetString("BindingMember", resourceCulture);
+            }
+        }
+        
+        public static string BindingMx {
+            get {
+                return ResourceManager.GetString("BindingMx", resourceCulture);
+            }
+        }
+        
+        public static string BindingMy {
+            get {
+                return ResourceManager.GetString("BindingMy", resourceCulture);
+            }
+        }
+        
+        public static string BindingMz {
+            get {
+                return ResourceManager.GetString("BindingMz", resourceCulture);
+            }
+        }
+        
+        public static string BindingN {
+            get {
+                return ResourceManager.GetString("BindingN", resourceCulture);
+            }
+        }
+        
+        public static string BindingVy {
+            get {
+                return ResourceManager.GetString("BindingVy", resourceCulture);
+            }
+        }
+        
+        public static string BindingVz {
+            get {
+                return ResourceManager.GetString("BindingVz", resourceCulture);
+            }
+        }
+        
+        public static string BoltAssembly {
+            get {
+                return ResourceManager.GetString("BoltAssembly", resourceCulture);
+            }
+        }
+        
+        public static string BracedY {
+            get {
+                return ResourceManager.GetString("BracedY", resourceCulture);
+            }
+        }
+        
+        public static string BracedZ {
+            get {
+                return ResourceManager.GetString("BracedZ", resourceCulture);
+            }
+        }
+        
+        public static string BridgeCoordinationSystem {
+            get {
+                return ResourceManager.GetString("BridgeCoordinationSystem", resourceCulture);
+            }
+        }
+        
+        public static string CoefficientY {
+            get {
+                return ResourceManager.GetString("CoefficientY", resourceCulture);
+            }
+        }
+        
+        public static string CoefficientZ {
+            get {
+                return ResourceManager.GetString("CoefficientZ", resourceCulture);
+            }
+        }
+        
+        public static string CoordinateSystem {
+            get {
+                return ResourceManager.GetString("CoordinateSystem", resourceCulture);
+            }
+        }
+        
+        public static string CoordinatesClose {
+            get {
+                return ResourceManager.GetString("CoordinatesClose", resourceCulture);
+            }
+        }
+        
+        public static string CoordinatesOpen {
+            get {
+                return ResourceManager.GetString("CoordinatesOpen", resourceCulture);
+            }
+        }
+        
+        public static string CoordinatesSeparator {
+            get {
+                return ResourceManager.GetString("CoordinatesSeparator", resourceCulture);
+            }
+        }
+        
+        public static string CrossSection {
+            get {
+                return ResourceManager.GetString("CrossSection", resourceCulture);
+            }
+        }
+        
+        public static string CrossSections {
+            get {
+                return ResourceManager.GetString("CrossSections", resourceCulture);
+            }
+        }
+        
+        public static string DistancesLabel {
+            get {
+                return ResourceManager.GetString("DistancesLabel", resourceCulture);
+            }
+        }
+        
+        public static string EccentricityY {
+            get {
+                return ResourceManager.GetString("EccentricityY", resourceCulture);
+            }
+        }
+        
+        public static string EccentricityZ {
+            get {
+                return ResourceManager.GetString("EccentricityZ", resourceCulture);
+            }
+        }
+        
+        public static string ElementCoordinationSystem {
+            get {
+                return ResourceManager.GetString("ElementCoordinationSystem", resourceCulture);
+            }
+        }
+        
+        public static string ExposureCarbonation {
+            get {
+                return ResourceManager.GetString("ExposureCarbonation", resourceCulture);
+            }
+        }
+        
+        public static string ExposureChemical {
+            get {
+                return ResourceManager.GetString("ExposureChemical", resourceCulture);
+            }
+        }
+        
+        public static string ExposureChlorides {
+            get {
+                return ResourceManager.GetString("ExposureChlorides", resourceCulture);
+            }
+        }
+        
+        public static string ExposureFreezeThaw {
+            get {
+                return ResourceManager.GetString("ExposureFreezeThaw", resourceCulture);
+            }
+        }
+        
+        public static string ExposureSeawater {
+            get {
+                return ResourceManager.GetString("ExposureSeawater", resourceCulture);
+            }
+        }
+        
+        public static string GeneralDataTitle {
+            get {
+                return ResourceManager.GetString("GeneralDataTitle", resourceCulture);
+            }
+        }
+        
+        public static string GlobalCoordinationSystem {
+            get {
+                return ResourceManager.GetString("GlobalCoordinationSystem", resourceCulture);
+            }
+        }
+        
+        public static string IsNotSupported {
+            get {
+                return ResourceManager.GetString("IsNotSupported", resourceCulture);
+            }
+        }
+        
+        public static string IsSupported {
+            get {
+                return ResourceManager.GetString("IsSupported", resourceCulture);
+            }
+        }
+        
+        public static string LabelSeparator {
+            get {
+                return ResourceManager.GetString("LabelSeparator", resourceCulture);
+            }
+        }
+        
+        public static string Length {
+            get {
+                return ResourceManager.GetString("Length", resourceCulture);
+            }
+        }
+        
+        public static string LineLoadsTitle {
+            get {
+                return ResourceManager.GetString("LineLoadsTitle", resourceCulture);
+            }
+        }
+        
+        public static string ListSeparator {
+            get {
+                return ResourceManager.GetString("ListSeparator", resourceCulture);
+            }
+        }
+        
+        public static string LoadCaseFormat {
+            get {
+                return ResourceManager.GetString("LoadCaseFormat", resourceCulture);
+            }
+        }
+        
+        public static string LoadEccentricityY {
+            get {
+                return ResourceManager.GetString("LoadEccentricityY", resourceCulture);
+            }
+        }
+        
+        public static string LoadEccentricityZ {
+            get {
+                return ResourceManager.GetString("LoadEccentricityZ", resourceCulture);
+            }
+        }
+        
+        public static string LoadPosition {
+            get {
+                return ResourceManager.GetString("LoadPosition", resourceCulture);
+            }
+        }
+        
+        public static string LoadsTitle {
+            get {
+                return ResourceManager.GetString("LoadsTitle", resourceCulture);
+            }
+        }
+        
+        public static string LocalCoordinationSystem {
+            get {
+                return ResourceManager.GetString("LocalCoordinationSystem", resourceCulture);
+            }
+        }
+        
+        public static string Material {
+            get {
+                return ResourceManager.GetString("Material", resourceCulture);
+            }
+        }
+        
+        public static string Member {
+            get {
+                return ResourceManager.GetString("Member", resourceCulture);
+            }
+        }
+        
+        public static string MemberLengthLabel {
+            get {
+                return ResourceManager.GetString("MemberLengthLabel", resourceCulture);
+            }
+        }
+        
+        public static string MembersTitle {
+            get {
+                return ResourceManager.GetString("MembersTitle", resourceCulture);
+            }
+        }
+        
+        public static string Name {
+            get {
+                return ResourceManager.GetString("Name", resourceCulture);
+            }
+        }
+        
+        public static string NameLabel {
+            get {
+                return ResourceManager.GetString("NameLabel", resourceCulture);
+            }
+        }
+        
+        public static string NotDefined {
+            get {
+                return ResourceManager.GetString("NotDefined", resourceCulture);
+            }
+        }
+        
+        public static string OverviewChapterId {
+            get {
+                return ResourceManager.GetString("OverviewChapterId", resourceCulture);
+            }
+        }
+        
+        public static string Parameter {
+            get {
+                return ResourceManager.GetString("Parameter", resourceCulture);
+            }
+        }
+        
+        public static string PointLoadsTitle {
+            get {
+                return ResourceManager.GetString("PointLoadsTitle", resourceCulture);
+            }
+        }
+        
+        public static string PositionBegin {
+            get {
+                return ResourceManager.GetString("PositionBegin", resourceCulture);
+            }
+        }
+        
+        public static string PositionEnd {
+            get {
+                return ResourceManager.GetString("PositionEnd", resourceCulture);
+            }
+        }
+        
+        public static string PositionFormat {
+            get {
+                return ResourceManager.GetString("PositionFormat", resourceCulture);
+            }
+        }
+        
+        public static string PositionSeparator {
+            get {
+                return ResourceManager.GetString("PositionSeparator", resourceCulture);
+            }
+        }
+        
+        public static string PrestressedCoordinationSystem {
+            get {
+                return ResourceManager.GetString("PrestressedCoordinationSystem", resourceCulture);
+            }
+        }
+        
+        public static string Resource {
+            get {
+                return ResourceManager.GetString("Resource", resourceCulture);
+            }
+        }
+        
+        public static string SecondOrderMethod {
+            get {
+                return ResourceManager.GetString("SecondOrderMethod", resourceCulture);
+            }
+        }
+        
+        public static string ShearLabel {
+            get {
+                return ResourceManager.GetString("ShearLabel", resourceCulture);
+            }
+        }
+        
+        public static string StirrupsCategory {
+            get {
+                return ResourceManager.GetString("StirrupsCategory", resourceCulture);
+            }
+        }
+        
+        public static string StirrupsItemType {
+            get {
+                return ResourceManager.GetString("StirrupsItemType", resourceCulture);
+            }
+        }
+        
+        public static string Structure {
+            get {
+                return ResourceManager.GetString("Structure", resourceCulture);
+            }
+        }
+        
+        public static string Support {
+            get {
+                return ResourceManager.GetString("Support", resourceCulture);
+            }
+        }
+        
+        public static string SupportEnd {
+            get {
+                return ResourceManager.GetString("SupportEnd", resourceCulture);
+            }
+        }
+        
+        public static string SupportNumberFormat {
+            get {
+                return ResourceManager.GetString("SupportNumberFormat", resourceCulture);
+            }
+        }
+        
+        public static string SupportStart {
+            get {
+                return ResourceManager.GetString("SupportStart", resourceCulture);
+            }
+        }
+        
+        public static string SupportSuffixRx {
+            get {
+                return ResourceManager.GetString("SupportSuffixRx", resourceCulture);
+            }
+        }
+        
+        public static string SupportSuffixRy {
+            get {
+                return ResourceManager.GetString("SupportSuffixRy", resourceCulture);
+            }
+        }
+        
+        public static string SupportSuffixRz {
+            get {
+                return ResourceManager.GetString("SupportSuffixRz", resourceCulture);
+            }
+        }
+        
+        public static string SupportSuffixUx {
+            get {
+                return ResourceManager.GetString("SupportSuffixUx", resourceCulture);
+            }
+        }
+        
+        public static string SupportSuffixUy {
+            get {
+                return ResourceManager.GetString("SupportSuffixUy", resourceCulture);
+            }
+        }
+        
+        public static string SupportSuffixUz {
+            get {
+                return ResourceManager.GetString("SupportSuffixUz", resourceCulture);
+            }
+        }
+        
+        public static string SymbolMx {
+            get {
+                return ResourceManager.GetString("SymbolMx", resourceCulture);
+            }
+        }
+        
+        public static string SymbolMy {
+            get {
+                return ResourceManager.GetString("SymbolMy", resourceCulture);
+            }
+        }
+        
+        public static string SymbolMz {
+            get {
+                return ResourceManager.GetString("SymbolMz", resourceCulture);
+            }
+        }
+        
+        public static string SymbolN {
+            get {
+                return ResourceManager.GetString("SymbolN", resourceCulture);
+            }
+        }
+        
+        public static string SymbolQx {
+            get {
+                return ResourceManager.GetString("SymbolQx", resourceCulture);
+            }
+        }
+        
+        public static string SymbolQy {
+            get {
+                return ResourceManager.GetString("SymbolQy", resourceCulture);
+            }
+        }
+        
+        public static string SymbolQz {
+            get {
+                return ResourceManager.GetString("SymbolQz", resourceCulture);
+            }
+        }
+        
+        public static string SymbolVy {
+            get {
+                return ResourceManager.GetString("SymbolVy", resourceCulture);
+            }
+        }
+        
+        public static string SymbolVz {
+            get {
+                return ResourceManager.GetString("SymbolVz", resourceCulture);
+            }
+        }
+        
+        public static string TextSeparator {
+            get {
+                return ResourceManager.GetString("TextSeparator", resourceCulture);
+            }
+        }
+        
+        public static string TorsionLabel {
+            get {
+                return ResourceManager.GetString("TorsionLabel", resourceCulture);
+            }
+        }
+        
+        public static string UnitParameter {
+            get {
+                return ResourceManager.GetString("UnitParameter", resourceCulture);
+            }
+        }
+        
+        public static string ValueTypeY {
+            get {
+                return ResourceManager.GetString("ValueTypeY", resourceCulture);
+            }
+        }
+        
+        public static string ValueTypeZ {
+            get {
+                return ResourceManager.GetString("ValueTypeZ", resourceCulture);
+            }
+        }
     }
 }

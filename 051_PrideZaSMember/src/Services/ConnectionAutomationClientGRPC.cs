@@ -18,6 +18,7 @@ using PrideZa.WebBrowser.Converters;
 using System;
 using System.Windows.Threading;
 using Unity;
+using PrideZa.SMember.Properties;
 
 namespace PrideZa.SMember.Services
 {

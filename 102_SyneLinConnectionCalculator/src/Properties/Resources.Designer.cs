@@ -280,5 +280,11 @@ namespace SyneLin.ConnectionCalculator.Properties {
                 return ResourceManager.GetString("Where", resourceCulture);
             }
         }
+        
+        public static string BoltMaterials {
+            get {
+                return ResourceManager.GetString("BoltMaterials", resourceCulture);
+            }
+        }
     }
 }

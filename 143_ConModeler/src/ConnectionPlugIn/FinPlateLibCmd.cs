@@ -14,6 +14,7 @@ namespace ConModeler.ConnectionPlugIn
     using System.Collections.Generic;
     using System.Linq;
     using System.Runtime.InteropServices;
+    using ConModeler.Properties;
 
     /// <summary>
     /// The fixed GUID identifies this command type, so changing it would break links to it.

@@ -6526,5 +6526,6 @@ namespace ConModeler.Properties {
                 return ResourceManager.GetString("gammaVcp", resourceCulture);
             }
         }
+
     }
 }

@@ -1,4 +1,5 @@
 using System.Runtime.Serialization;
+using SyneLin.DRDesign.Properties;
 
 namespace SyneLin.DRDesign.Data
 {

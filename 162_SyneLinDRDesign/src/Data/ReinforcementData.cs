@@ -1,5 +1,6 @@
 using CI.BasicTypes;
 using System.Runtime.Serialization;
+using SyneLin.DRDesign.Properties;
 
 namespace SyneLin.DRDesign.Data
 {

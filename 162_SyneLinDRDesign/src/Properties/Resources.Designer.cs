@@ -74,5 +74,11 @@ namespace SyneLin.DRDesign.Properties {
                 return ResourceManager.GetString("lcType_Reaction", resourceCulture);
             }
         }
+        
+        public static string ResourcesString {
+            get {
+                return ResourceManager.GetString("ResourcesString", resourceCulture);
+            }
+        }
     }
 }

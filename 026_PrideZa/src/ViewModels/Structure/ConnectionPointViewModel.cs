@@ -31,6 +31,7 @@ using Prism.Events;
 using Prism.Services.Dialogs;
 using Redux;
 using Unity;
+using PrideZa.Properties;
 using Action = SyneLin.OpenModel.Action;
 
 namespace PrideZa.ViewModels.Structure;

@@ -9,6 +9,7 @@ using GALVENO.StructModel.Libraries;
 using SyneLin.MPRL;
 using GALVENO.UI.StructModel.Libraries.CrossSection;
 using CI.BasicTypes.MPRL;
+using GALVENO.LibrariesPresentationControler.Properties;
 
 
 namespace GALVENO.LibrariesPresentationControler.NewCrossSection

@@ -224,5 +224,71 @@ namespace GALVENO.LibrariesPresentationControler.Properties {
                 return ResourceManager.GetString("RolledCssButtonTxt", resourceCulture);
             }
         }
+        
+        public static string AxisHeight {
+            get {
+                return ResourceManager.GetString("AxisHeight", resourceCulture);
+            }
+        }
+        
+        public static string Boxs {
+            get {
+                return ResourceManager.GetString("Boxs", resourceCulture);
+            }
+        }
+        
+        public static string DistanceBetweenTwoInnerSidesOfTheWebs {
+            get {
+                return ResourceManager.GetString("DistanceBetweenTwoInnerSidesOfTheWebs", resourceCulture);
+            }
+        }
+        
+        public static string EqualLegsTwoWebsBox {
+            get {
+                return ResourceManager.GetString("EqualLegsTwoWebsBox", resourceCulture);
+            }
+        }
+        
+        public static string Flange {
+            get {
+                return ResourceManager.GetString("Flange", resourceCulture);
+            }
+        }
+        
+        public static string FourWebsBox {
+            get {
+                return ResourceManager.GetString("FourWebsBox", resourceCulture);
+            }
+        }
+        
+        public static string InitialTwoWebsBox {
+            get {
+                return ResourceManager.GetString("InitialTwoWebsBox", resourceCulture);
+            }
+        }
+        
+        public static string Steel {
+            get {
+                return ResourceManager.GetString("Steel", resourceCulture);
+            }
+        }
+        
+        public static string TopFlangeThickness {
+            get {
+                return ResourceManager.GetString("TopFlangeThickness", resourceCulture);
+            }
+        }
+        
+        public static string UnequalLegsTwoWebsBox {
+            get {
+                return ResourceManager.GetString("UnequalLegsTwoWebsBox", resourceCulture);
+            }
+        }
+        
+        public static string Web {
+            get {
+                return ResourceManager.GetString("Web", resourceCulture);
+            }
+        }
     }
 }

@@ -32,6 +32,7 @@ using PrideZa.Structure;
 using PrideZa.Public;
 using PrideZa.Public.Connections;
 using PrideZa.Public.Materials;
+using PrideZa.SMember.Properties;
 
 namespace PrideZa.SMember.ViewModels.Materials
 {

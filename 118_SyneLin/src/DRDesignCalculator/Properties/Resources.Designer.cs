@@ -56,5 +56,23 @@ namespace SyneLin.DRDesignCalculator.Properties {
                 return ResourceManager.GetString("m355", resourceCulture);
             }
         }
+        
+        public static string Strings {
+            get {
+                return ResourceManager.GetString("Strings", resourceCulture);
+            }
+        }
+        
+        public static string TopologyDensityFile {
+            get {
+                return ResourceManager.GetString("TopologyDensityFile", resourceCulture);
+            }
+        }
+        
+        public static string TopologyIndicesFile {
+            get {
+                return ResourceManager.GetString("TopologyIndicesFile", resourceCulture);
+            }
+        }
     }
 }

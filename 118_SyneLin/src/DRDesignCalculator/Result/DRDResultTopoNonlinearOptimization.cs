@@ -12,6 +12,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.IO;
 using System.Linq;
 using System.Windows;
+using SyneLin.DRDesignCalculator.Properties;
 
 namespace SyneLin.DRDesignCalculator.Result
 {

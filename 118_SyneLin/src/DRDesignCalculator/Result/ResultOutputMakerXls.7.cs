@@ -10,6 +10,7 @@ using Singletons;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using SyneLin.DRDesignCalculator.Properties;
 
 
 

@@ -129,5 +129,11 @@ namespace GALVENO.ServiceOnePresentation.Properties
                 return ResourceManager.GetString("Walls", resourceCulture);
             }
         }
+        
+        public static string SteelService {
+            get {
+                return ResourceManager.GetString("SteelService", resourceCulture);
+            }
+        }
     }
 }

@@ -28,6 +28,7 @@ using System.Collections.Immutable;
 using System.Linq;
 using System.Reactive.Linq;
 using System.Windows.Input;
+using PrideZa.SMember.Properties;
 
 namespace PrideZa.SMember.ViewModels.Structure.Reinforcement
 {
