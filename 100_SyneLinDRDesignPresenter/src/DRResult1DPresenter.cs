@@ -35,6 +35,7 @@ using GALVENO.UI.Presentation2D.Geometry.Operations.Mesh;
 using GALVENO.UI.Presentation2D.Mesh.Misc;
 using Path = System.Windows.Shapes.Path;
 using System.Threading.Tasks;
+using SyneLin.DRDesignPresenter.Properties;
 
 namespace SyneLin.DRDesignPresenter
 {

@@ -14,6 +14,7 @@ using System.Windows;
 using System.Windows.Media;
 using System.Windows.Data;
 using AnalysisModel;
+using SyneLin.DRDesignPresenter.Properties;
 
 namespace SyneLin.DRDesignPresenter {
     /// <summary>

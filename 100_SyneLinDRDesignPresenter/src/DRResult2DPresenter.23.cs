@@ -16,6 +16,7 @@ using System.Windows;
 using System.Windows.Media;
 using AnalysisModel;
 using CI.Math;
+using SyneLin.DRDesignPresenter.Properties;
 
 namespace SyneLin.DRDesignPresenter
 {

@@ -16,6 +16,7 @@ using AnalysisModel.Results.Nonlinear;
 using SyneLin.DRDesignCalculator.Result;
 using AnalysisModel.Elements;
 using CI.Common.Extensions;
+using SyneLin.DRDesignPresenter.Properties;
 
 namespace SyneLin.DRDesignPresenter
 {
