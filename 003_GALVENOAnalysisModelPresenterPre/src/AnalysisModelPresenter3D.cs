@@ -1,4 +1,4 @@
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.GraphicModel;
 using GALVENO.GraphicModel.Strategy.RegionStrategy;
 using GALVENO.GraphicModel.Strategy.PolylineStrategy;

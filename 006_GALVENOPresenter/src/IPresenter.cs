@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.GraphicModel;
 using GALVENO.Geometry3D;
 using System.Windows.Media;

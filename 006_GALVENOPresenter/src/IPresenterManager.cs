@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using GALVENO.GraphicModel;
-using GALVENO.DataModel;
+using CI.DataModel;
 
 namespace GALVENO.Presenter
 {

@@ -1,5 +1,5 @@
 using GALVENO.Geometry3D;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.PresentationStrategy;
 using GALVENO.GraphicModel;
 

@@ -4,7 +4,7 @@ namespace GALVENO.Presenter
     using System.Collections.Generic;
     using System.Linq;
     using System.Windows.Media;
-    using GALVENO.DataModel;
+    using CI.DataModel;
     using GALVENO.GraphicModel;
 
     /// <summary>
@@ -53,7 +53,7 @@ namespace GALVENO.Presenter
             this.selectedDrawingEntityList = new List<IDrawEntity>();
         }
 
-        public PresenterBase(IDataModel dataModel, GALVENO.GraphicModel.IViewport viewport, GALVENO.DataModel.IContainerStorage storage) : this(dataModel, viewport)
+        public PresenterBase(IDataModel dataModel, GALVENO.GraphicModel.IViewport viewport, CI.DataModel.IContainerStorage storage) : this(dataModel, viewport)
         {
             // Only this overload sets ContainerStorage; otherwise it stays null.
             this.ContainerStorage = storage;
@@ -432,7 +432,7 @@ namespace GALVENO.Presenter
             List<IModelItem> listDataElement = sender as List<IModelItem>;
             // Requires e to be a DataModelEventArgs and sender a List of IModelItem; anything else
             // throws here.
-            this.HideElements(listDataElement, (e as GALVENO.DataModel.DataModelEventArgs).Visible);
+            this.HideElements(listDataElement, (e as CI.DataModel.DataModelEventArgs).Visible);
 
             this.Viewport.Invalidate();
         }

@@ -8,7 +8,7 @@ using System.Windows.Media;
 
 using GALVENO.Mathematics;
 using GALVENO.SceneDrw2D;
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 
 
 namespace GALVENO.UI.Services.Concrete.ReinforcedSection

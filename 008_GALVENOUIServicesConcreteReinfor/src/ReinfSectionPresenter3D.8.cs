@@ -5,8 +5,8 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
     using System.Linq;
     using System.Windows;
     using System.Windows.Media;
-    using GALVENO.Common;
-    using GALVENO.Common.UnitConverters;
+    using CI.Common;
+    using CI.Common.UnitConverters;
     using GALVENO.SceneDrw2D;
     using GALVENO.Services.Concrete.ReinforcedSection;
     using GALVENO.StructModel.Libraries.CrossSection;

@@ -5,7 +5,7 @@ using System.Text;
 using System.Windows;
 using System.Windows.Media;
 
-using GALVENO.BasicTypes;
+using CI.BasicTypes;
 using GALVENO.CrossSection;
 using GALVENO.Geometry2D;
 using GALVENO.Geometry3D;

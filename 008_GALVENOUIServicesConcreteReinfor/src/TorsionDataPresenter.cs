@@ -8,9 +8,9 @@ using GALVENO.Math;
 using GALVENO.Math.Matrix;
 using GALVENO.Math.Polygon2D;
 
-using GALVENO.Common;
-using GALVENO.Common.UnitConverters;
-using GALVENO.DataModel;
+using CI.Common;
+using CI.Common.UnitConverters;
+using CI.DataModel;
 
 using GALVENO.GiCL2D;
 using GALVENO.Geometry2D;

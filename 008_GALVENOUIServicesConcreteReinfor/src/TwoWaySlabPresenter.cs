@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 
-using GALVENO.Common.GeometricalItems.Concrete;
-using GALVENO.Common.UnitConverters;
+using CI.Common.GeometricalItems.Concrete;
+using CI.Common.UnitConverters;
 using GALVENO.Geometry;
 using GALVENO.Geometry2D;
 using GALVENO.GiCL;

@@ -7,10 +7,10 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
   using System.Windows.Media;
   using System.Windows.Media.Media3D;
   using GALVENO.Analysis;
-  using GALVENO.BasicTypes;
-  using GALVENO.BasicTypes.Results;
-  using GALVENO.Common;
-  using GALVENO.Common.UnitConverters;
+  using CI.BasicTypes;
+  using CI.BasicTypes.Results;
+  using CI.Common;
+  using CI.Common.UnitConverters;
   using GALVENO.GiCL2D;
   using GALVENO.Math;
   using GALVENO.Results.Checks;

@@ -5,8 +5,8 @@ using System.Windows;
 using System.Windows.Media;
 using System.Windows.Media.Media3D;
 
-using GALVENO.Common;
-using GALVENO.Common.UnitConverters;
+using CI.Common;
+using CI.Common.UnitConverters;
 using GALVENO.GiCL2D;
 using GALVENO.Results.Checks;
 using GALVENO.SceneDrw2D;
@@ -239,7 +239,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
             Scene2D emptyDiagram = Scene2D.New;
             // Spaces are replaced by line breaks so that each word of the message sits on its own
             // line.
-            string textEmpty = GALVENO.Common.Extensions.String.CutTheText(textEmptyResult, " ", "\n");
+            string textEmpty = CI.Common.Extensions.String.CutTheText(textEmptyResult, " ", "\n");
             ISceneItem textEmptyInf = ReinfSectionModelPresenter.TextElement(emptyDiagram, textEmpty,
                 Scale2DHelper.Instance.OffsetXAxis, new Point(0, setupPresent.SizeConvDiag), 0,
                 Scene2D.TextAlign.Center, null, null);

@@ -2,8 +2,8 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
 {
     using App.Metadata;
     using GALVENO.Analysis;
-    using GALVENO.Common;
-    using GALVENO.Common.UnitConverters;
+    using CI.Common;
+    using CI.Common.UnitConverters;
     using GALVENO.Concrete.Results;
     using GALVENO.Geometry2D;
     using GALVENO.GiCL2D;

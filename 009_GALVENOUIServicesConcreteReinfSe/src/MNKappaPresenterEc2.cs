@@ -3,7 +3,7 @@ using System.Linq;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Media;
-using GALVENO.Common;
+using CI.Common;
 using GALVENO.Concrete.Results;
 using GALVENO.GiCL2D;
 using GALVENO.Mathematics;

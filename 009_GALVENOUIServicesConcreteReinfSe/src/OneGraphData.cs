@@ -1,4 +1,4 @@
- using GALVENO.Common;
+ using CI.Common;
  using GALVENO.GiCL2D;
  using GALVENO.UI.Presentation2D;
  using System.Collections.Generic;

@@ -1,6 +1,6 @@
 using System.Windows;
 using App.Metadata;
-using GALVENO.Common;
+using CI.Common;
 using GALVENO.Concrete.SingleCheckProject.Protocol;
 using GALVENO.Math;
 using GALVENO.Services.Concrete;

@@ -2,9 +2,9 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter {
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using GALVENO.Common;
-    using GALVENO.Common.Globalization;
-    using GALVENO.Common.UnitConverters;
+    using CI.Common;
+    using CI.Common.Globalization;
+    using CI.Common.UnitConverters;
     using GALVENO.Presentation2D;
     using GALVENO.Math;
     using GALVENO.StructModel.Libraries.Material;

@@ -5,7 +5,7 @@ using System.Globalization;
 using System.Linq;
 using System.Windows;
 using System.Windows.Media;
-using GALVENO.Common;
+using CI.Common;
 using GALVENO.GiCL2D;
 using GALVENO.Services.Concrete.SectionModel;
 using GALVENO.SceneDrw2D;

@@ -1,5 +1,5 @@
-using GALVENO.Common.MaterialData;
-using GALVENO.Common.UnitConverters;
+using CI.Common.MaterialData;
+using CI.Common.UnitConverters;
 using GALVENO.Geometry2D;
 using GALVENO.GiCL2D;
 using GALVENO.Math;

@@ -27,8 +27,8 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
         /// group may be absent.
         /// </summary>
         public static Scene2D CreateSceneCssDimLines(IReinforcedSection reinfSection, IReinforcedSectModel reinfSectModel,
-             Common.PlaneDeformation planeDef, Common.InternalForce fc, Common.InternalForce frt, Common.InternalForce frc,
-             Common.InternalForce ftt, Rect2D cssBound, SetupPresenter setupPresent, double lcsRotation)
+             CI.Common.PlaneDeformation planeDef, CI.Common.InternalForce fc, CI.Common.InternalForce frt, CI.Common.InternalForce frc,
+             CI.Common.InternalForce ftt, Rect2D cssBound, SetupPresenter setupPresent, double lcsRotation)
         {
             var scene = new Scene2D();
 

@@ -1,5 +1,5 @@
-using GALVENO.Common.Converters;
-using GALVENO.Common.UnitConverters;
+using CI.Common.Converters;
+using CI.Common.UnitConverters;
 using GALVENO.ConcCalculations;
 using GALVENO.Geometry2D;
 using GALVENO.Geometry3D;

@@ -1,6 +1,6 @@
 #region Using directives
 
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 using GALVENO.Presentation.Geometry2D;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.NonConformity;

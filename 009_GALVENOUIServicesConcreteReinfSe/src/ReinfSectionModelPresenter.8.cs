@@ -13,7 +13,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
     using GALVENO.Services.Concrete.SectionResultSet;
     using GALVENO.Services.ConcreteStrMaterials;
     using GALVENO.StructModel.Libraries.Material;
-    using GALVENO.Common.UnitConverters;
+    using CI.Common.UnitConverters;
     using GALVENO.Services.Concrete.ReinforcedSection.StrainStrCriteria;
     using GALVENO.Services.Concrete.ReinforcedSection.ReinforcedSectionCalc.SectionDeformation;
     using GALVENO.Services.Concrete.ReinforcedSection.ReinforcedSectionCalc;

@@ -13,7 +13,7 @@ using GALVENO.SceneDrw2D;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.SectionModel;
 using GALVENO.StructModel.Libraries.Material;
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 using GALVENO.StructModel.Libraries.CrossSection;
 
 namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter

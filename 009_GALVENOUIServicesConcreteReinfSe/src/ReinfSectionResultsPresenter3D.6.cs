@@ -80,7 +80,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
 			return App.Metadata.TertiaryColorProvider.Invoke();
 		}
 
-		private static void DrawStrainContourLabels(GALVENO.Services.Concrete.SectionModel.ISectCompModel component, GALVENO.Common.PlaneDeformation deformation, double diagramScale, System.Windows.Media.Color color, double transparency, GALVENO.UI.Services.Concrete.ReinforcedSection.SetupPresenter setupPresenter, double rotationAngle, GALVENO.SceneDrw2D.Scene2D scene)
+		private static void DrawStrainContourLabels(GALVENO.Services.Concrete.SectionModel.ISectCompModel component, CI.Common.PlaneDeformation deformation, double diagramScale, System.Windows.Media.Color color, double transparency, GALVENO.UI.Services.Concrete.ReinforcedSection.SetupPresenter setupPresenter, double rotationAngle, GALVENO.SceneDrw2D.Scene2D scene)
 		{
 			// Without a deformation there is nothing to draw.
 			if (deformation == null)
@@ -98,7 +98,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
 			// The angle arrives in radians and is applied in degrees, for example PI / 2 becomes
 			// 90.
 			App.Metadata.InstanceHolder1343.Invoke(ref rotation, rotationAngle * 180.0 / System.Math.PI);
-			GALVENO.Common.UnitConverters.StrainConverter strainConverter = App.Metadata.SingletonHolder075.Invoke();
+			CI.Common.UnitConverters.StrainConverter strainConverter = App.Metadata.SingletonHolder075.Invoke();
 			// Each pass pairs vertex i - 1 with vertex i. The edge from the last vertex back to
 			// the first is never visited.
 			int vertexIndex = 1;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Media;
-using GALVENO.Common;
+using CI.Common;
 using GALVENO.Concrete.Results;
 using GALVENO.Services.Concrete.SectionModel;
 using GALVENO.Services.Concrete.SectionModel.Design.Services;

@@ -8,8 +8,8 @@ using System.Windows.Media.Media3D;
 
 using App.Metadata;
 
-using GALVENO.Common;
-using GALVENO.Common.UnitConverters;
+using CI.Common;
+using CI.Common.UnitConverters;
 using GALVENO.SceneDrw2D;
 
 using GALVENO.Services.Concrete;

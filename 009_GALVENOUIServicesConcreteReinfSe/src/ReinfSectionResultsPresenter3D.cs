@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
-using GALVENO.Common;
+using CI.Common;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Concrete.Results;
 using GALVENO.UI.Services.Concrete.ReinforcedSection;

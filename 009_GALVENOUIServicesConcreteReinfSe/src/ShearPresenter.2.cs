@@ -1,4 +1,4 @@
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 using GALVENO.Geometry2D;
 using GALVENO.GiCL2D;
 using GALVENO.UI.Presentation2D.CrossSection;
@@ -17,7 +17,7 @@ using C = GALVENO.Resource.Labeling.Labels.Concrete.ShearViewCommand;
 using GALVENO.Labeling;
 using GALVENO.Results;
 using GALVENO.ConcreteResults.Checks;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.UI.Services.Concrete.ReinforcedSection;
 using App.Metadata;
 

@@ -3,7 +3,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
     using System;
     using System.Collections.Generic;
     using System.Windows;
-    using GALVENO.DataModel;
+    using CI.DataModel;
     using GALVENO.Geometry2D;
     using GALVENO.GiCL2D;
     using GALVENO.Results.Checks;

@@ -3,7 +3,7 @@ using System.Linq;
 using System.Text;
 using System.Windows;
 using System.Windows.Media;
-using GALVENO.Common;
+using CI.Common;
 using GALVENO.Geometry2D;
 using GALVENO.GiCL2D;
 using GALVENO.StructModel.Libraries.CrossSection;
@@ -12,7 +12,7 @@ using GALVENO.UI.Geometry.Presentation;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.UI.Services.Concrete.ReinfSectPresenter;
 using GALVENO.Services.Concrete.ReinfSectResults;
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 using GALVENO.Presentation2D;
 using App.Metadata;
 

@@ -12,7 +12,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Media;
 
-using Converter = GALVENO.Common.UnitConverters.PLConverter;
+using Converter = CI.Common.UnitConverters.PLConverter;
 
 namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
 {

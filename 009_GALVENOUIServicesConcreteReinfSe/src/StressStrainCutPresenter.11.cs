@@ -1,7 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Media;
-using GALVENO.Common;
+using CI.Common;
 using GALVENO.Geometry2D;
 using GALVENO.Mathematics;
 using GALVENO.Results.Checks;

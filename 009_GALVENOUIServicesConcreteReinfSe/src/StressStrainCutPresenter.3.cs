@@ -4,7 +4,7 @@ using System.Linq;
 using System.Text;
 using System.Windows;
 using GALVENO.Analysis;
-using GALVENO.Common;
+using CI.Common;
 using GALVENO.Concrete.Results;
 using GALVENO.GiCL2D;
 using GALVENO.Results.Checks;

@@ -1,7 +1,7 @@
 namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
 {
     using GALVENO.Concrete.Results;
-    using GALVENO.Common;
+    using CI.Common;
     using GALVENO.Geometry2D;
     using GALVENO.SceneDrw2D;
     using GALVENO.Services.Concrete.SectionModel;

@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using GALVENO.Common;
+using CI.Common;
 using GALVENO.Geometry3D;
 using GALVENO.Presentation2D;
 using System.Windows.Media;
-using GALVENO.BasicTypes;
+using CI.BasicTypes;
 
 using System.Windows;
 using GALVENO.GeomItemPresentation;

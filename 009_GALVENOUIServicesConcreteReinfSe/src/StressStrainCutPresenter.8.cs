@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using GALVENO.Common;
+using CI.Common;
 using GALVENO.Concrete.Results;
 using GALVENO.Geometry;
 using GALVENO.Math;

@@ -1,4 +1,4 @@
-using GALVENO.Common;
+using CI.Common;
 using GALVENO.Services.Concrete.CrossSection;
 using GALVENO.Services.Concrete.SectionModel;
 using GALVENO.UI.Services.Concrete.ReinforcedSection;
@@ -15,7 +15,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using GALVENO.ReinforcedSection;
-using GALVENO.BasicTypes.Reinforcement;
+using CI.BasicTypes.Reinforcement;
 using GALVENO.Services.Concrete.ConcreteModel;
 using GALVENO.Math.Vector;
 using GALVENO.Services.Concrete.ReinforcementModel;

@@ -5,7 +5,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
     using System.Linq;
  
     using GALVENO.GiCL2D;
-    using GALVENO.Common;
+    using CI.Common;
 
     using GALVENO.Concrete.Results;
 
@@ -86,7 +86,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
                                                   planeDef, setupPresent, out heigth, out maxProcStrain, out minStrainAbs, out yield_strain))
                    return null;
 
-            GALVENO.Common.UnitConverters.StrainConverter strainConv = new GALVENO.Common.UnitConverters.StrainConverter();
+            CI.Common.UnitConverters.StrainConverter strainConv = new CI.Common.UnitConverters.StrainConverter();
 
             // axis y
             ISceneItem sceneItem = scene2Ds.CreateLine2D(new System.Windows.Point(0, rect.Top).Rotate(lcsRotation),
@@ -316,7 +316,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
                 out maxValue, out dimensions_max, out dimensions_min))
                 return null;
             
-            GALVENO.Common.UnitConverters.StressConverter stressConv = new GALVENO.Common.UnitConverters.StressConverter(); ;
+            CI.Common.UnitConverters.StressConverter stressConv = new CI.Common.UnitConverters.StressConverter(); ;
 
 
             // Create the scene
@@ -440,7 +440,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
                     reinfSectModel = reinfSectModelIni;
             }
 
-            GALVENO.Common.UnitConverters.StressConverter stressConv = new GALVENO.Common.UnitConverters.StressConverter(); ;
+            CI.Common.UnitConverters.StressConverter stressConv = new CI.Common.UnitConverters.StressConverter(); ;
 
 
             // Create the scene

@@ -1,4 +1,4 @@
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 using GALVENO.Concrete.Results;
 using GALVENO.ConcreteServices.Base;
 using GALVENO.Geometry2D.Libraries.Presentation2D;

@@ -7,8 +7,8 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
     using System.Windows.Media;
 
     using GALVENO.AppRes.Presenters.Concrete.ReinforcedSection;
-    using GALVENO.Common;
-    using GALVENO.Common.UnitConverters;
+    using CI.Common;
+    using CI.Common.UnitConverters;
     using GALVENO.Concrete.Results;
     using GALVENO.Geometry2D;
     using GALVENO.GiCL2D;

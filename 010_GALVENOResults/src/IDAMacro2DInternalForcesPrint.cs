@@ -1,4 +1,4 @@
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 using GALVENO.Results.Graph;
 using GALVENO.Services.Common;
 using GALVENO.StructModel;
@@ -29,16 +29,16 @@ namespace GALVENO.Results
 
 
 
-        public bool IsItemAvailable(GALVENO.DataModel.IModelItem item) { return true; }
+        public bool IsItemAvailable(CI.DataModel.IModelItem item) { return true; }
 
         public override void InitService()
         {
 
             ResultsSettings.TypeResults = TypeResults.ForcesMacro2D;
 
-            GALVENO.Common.UnitConverters.BendMomentConverter bendmomentspc = new GALVENO.Common.UnitConverters.BendMomentConverter();
-            GALVENO.Common.UnitConverters.ForceConverter forcespc = new ForceConverter();
-            GALVENO.Common.UnitConverters.RotationConverter rotationspc = new RotationConverter();
+            CI.Common.UnitConverters.BendMomentConverter bendmomentspc = new CI.Common.UnitConverters.BendMomentConverter();
+            CI.Common.UnitConverters.ForceConverter forcespc = new ForceConverter();
+            CI.Common.UnitConverters.RotationConverter rotationspc = new RotationConverter();
 
 
             // Each property is registered with the same number in both index arguments, 0 to 26,

@@ -27,7 +27,7 @@ namespace GALVENO.Results
 
 
 
-        public bool IsItemAvailable(GALVENO.DataModel.IModelItem item) { return true; }
+        public bool IsItemAvailable(CI.DataModel.IModelItem item) { return true; }
 
         /// <summary>
         /// No ActResultsProp is set here, unlike the other two services.
@@ -37,8 +37,8 @@ namespace GALVENO.Results
 
             ResultsSettings.TypeResults = TypeResults.AverageStressMacro2D;
 
-            GALVENO.Common.UnitConverters.StressConverter stresspc = new GALVENO.Common.UnitConverters.StressConverter();
-            GALVENO.Common.UnitConverters.RotationConverter rotationspc = new GALVENO.Common.UnitConverters.RotationConverter();
+            CI.Common.UnitConverters.StressConverter stresspc = new CI.Common.UnitConverters.StressConverter();
+            CI.Common.UnitConverters.RotationConverter rotationspc = new CI.Common.UnitConverters.RotationConverter();
 
 
             ResultsSettings.ListResultsProp.AddProp(new ResultsProperty("sigx+", "sigx+", 0, 0, stresspc, 1.0f, GraphDirection.Z));

@@ -24,14 +24,14 @@ namespace GALVENO.Results
             return "Deformations in nodes";
         }
 
-        public bool IsItemAvailable(GALVENO.DataModel.IModelItem item) { return true; }
+        public bool IsItemAvailable(CI.DataModel.IModelItem item) { return true; }
 
         public override void InitService()
         {
             ResultsSettings.TypeResults = TypeResults.DeformationMacro2D;
 
-            GALVENO.Common.UnitConverters.DeflectConverter deflectpc = new GALVENO.Common.UnitConverters.DeflectConverter();
-            GALVENO.Common.UnitConverters.RotationConverter rotaccpc = new GALVENO.Common.UnitConverters.RotationConverter();
+            CI.Common.UnitConverters.DeflectConverter deflectpc = new CI.Common.UnitConverters.DeflectConverter();
+            CI.Common.UnitConverters.RotationConverter rotaccpc = new CI.Common.UnitConverters.RotationConverter();
 
             ResultsSettings.ListResultsProp.AddProp(new ResultsProperty(
                 "Ux", "Ux", 0, deflectpc, 1.0f, GraphDirection.X));

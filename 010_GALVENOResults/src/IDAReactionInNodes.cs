@@ -1,19 +1,19 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Results.Properties;
 using GALVENO.StructModel;
 using GALVENO.StructModel.Tools;
 using GALVENO.StructModel.Structure;
 using GALVENO.StructModel.Loading;
-using GALVENO.Common.Tools;
+using CI.Common.Tools;
 using GALVENO.UI.StructModel.HtmlProtocol;
-using GALVENO.BasicTypes;
+using CI.BasicTypes;
 using System.Windows.Documents;
 using System.Windows;
 using GALVENO.Results.Presenter;
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 using System.Globalization;
 using System.Resources;
 using System.Collections;
@@ -39,7 +39,7 @@ namespace GALVENO.Results
         {
             ResultsSettings.TypeResults = TypeResults.Reaction;
         }
-        public bool IsItemAvailable(GALVENO.DataModel.IModelItem item)
+        public bool IsItemAvailable(CI.DataModel.IModelItem item)
         {
             return true;
         }

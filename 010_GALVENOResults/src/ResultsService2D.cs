@@ -2,10 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.StructModel;
 using GALVENO.StructModel.Structure;
-using GALVENO.Common.Tools;
+using CI.Common.Tools;
 using GALVENO.StructModel.Loading;
 using GALVENO.Services.Common;
 using GALVENO.UI.StructModel.HtmlProtocol;
@@ -128,7 +128,7 @@ namespace GALVENO.Results
                resultsServiceSettings.ServiceInputParam, document, resultClassSA);
         }
 
-        public GALVENO.Results.Presenter.IResultsData Fill3DSceneData(IResultsPresentationService printService, GALVENO.DataModel.IDataModel PresentationDataModel, IResultClass resultClassSA)        
+        public GALVENO.Results.Presenter.IResultsData Fill3DSceneData(IResultsPresentationService printService, CI.DataModel.IDataModel PresentationDataModel, IResultClass resultClassSA)        
         {
             PresentationDataModel.ClearDataList();
             int sizeList = resultsServiceSettings.ResultsSettings.SelectionItemList.List.Count;    

@@ -2,7 +2,7 @@
 
 using System;
 using EngineeringCommonServices;
-using GALVENO.DataModel;
+using CI.DataModel;
 
 #endregion
 

@@ -1,6 +1,6 @@
 using System;
 using System.Diagnostics;
-using GALVENO.DataModel;
+using CI.DataModel;
 
 namespace GALVENO.Results
 {

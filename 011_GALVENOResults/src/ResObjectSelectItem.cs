@@ -1,7 +1,7 @@
 #region Using directives
 
 using EngineeringCommonServices;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.StructModel.Structure;
 
 #endregion

@@ -1,5 +1,5 @@
 using AnalysisModel;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.StructModel.Structure;
 
 namespace GALVENO.Results {

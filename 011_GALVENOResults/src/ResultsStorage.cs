@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using GALVENO.DataModel;
+using CI.DataModel;
 
 namespace GALVENO.Results
 {
@@ -51,14 +51,14 @@ namespace GALVENO.Results
         }
         private System.Collections.Generic.SortedDictionary<ModelItemKey, IItemResults> dictItemResults = new System.Collections.Generic.SortedDictionary<ModelItemKey, IItemResults>();
 
-        public bool ExItemsResults(GALVENO.DataModel.IModelItem iC) {
+        public bool ExItemsResults(CI.DataModel.IModelItem iC) {
             ModelItemKey key = new ModelItemKey(iC.Id, iC.ContainerID);
             if (dictItemResults.ContainsKey(key)) {
                 return true;
             } else
                 return false;
         }
-        public IItemResults GetItemResults(GALVENO.DataModel.IModelItem iC) {
+        public IItemResults GetItemResults(CI.DataModel.IModelItem iC) {
             var key = new ModelItemKey(iC.Id, iC.ContainerID);
             IItemResults outVal;
             if (dictItemResults.TryGetValue(key, out outVal)) {
@@ -67,7 +67,7 @@ namespace GALVENO.Results
                 return null;
         }
 
-        public void RemoveItemResults(GALVENO.DataModel.IModelItem iC) {
+        public void RemoveItemResults(CI.DataModel.IModelItem iC) {
             var key = new ModelItemKey(iC.Id, iC.ContainerID);
             if (dictItemResults.ContainsKey(key)) {
                 IItemResults outVal;
@@ -82,7 +82,7 @@ namespace GALVENO.Results
         /// in the list while the dictionary points to the new one. numCase takes the value from the
         /// most recently added item.
         /// </summary>
-        public void AddItemResults(GALVENO.DataModel.IModelItem iC, IItemResults res) {
+        public void AddItemResults(CI.DataModel.IModelItem iC, IItemResults res) {
             itemsResults.Add(res);
             var key = new ModelItemKey(iC.Id, iC.ContainerID);
             if (!dictItemResults.ContainsKey(key)) {
@@ -99,7 +99,7 @@ namespace GALVENO.Results
         /// <summary>
         /// Returns the shared load-case count whatever item is passed.
         /// </summary>
-        public int GetNumLC(GALVENO.DataModel.IModelItem itemStruct) {
+        public int GetNumLC(CI.DataModel.IModelItem itemStruct) {
             return numCase;
 
         }
@@ -107,7 +107,7 @@ namespace GALVENO.Results
         /// <summary>
         /// Throws when the item has no results.
         /// </summary>
-        public int GetNumSection(GALVENO.DataModel.IModelItem itemStruct) {
+        public int GetNumSection(CI.DataModel.IModelItem itemStruct) {
             IItemResults item = GetItemResults(itemStruct);
             return item.NumSection();
         }
@@ -125,7 +125,7 @@ namespace GALVENO.Results
             }
         }
 
-        public void GetDx(GALVENO.DataModel.IModelItem itemStruct, FEMIdent section,
+        public void GetDx(CI.DataModel.IModelItem itemStruct, FEMIdent section,
                 ref IIdentSection dx) {
             double sectionD = 0;
             // SectionItem is a shared field, so concurrent calls would overwrite each other's
@@ -138,7 +138,7 @@ namespace GALVENO.Results
         /// unchanged. A non-negative index fetches that section's dx. A negative index with UseInx
         /// gives a fresh DxBeam.
         /// </summary>
-        private IItemResults GetItemResults(GALVENO.DataModel.IModelItem itemStruct, FEMIdent section
+        private IItemResults GetItemResults(CI.DataModel.IModelItem itemStruct, FEMIdent section
             , ref double sectionD, ref FEMIdent sectionItem, ref IIdentSection identSectionD) {
             IItemResults item = GetItemResults(itemStruct);
             if (item == null) return null;
@@ -202,12 +202,12 @@ namespace GALVENO.Results
         /// <summary>
         /// Throws when the item has no results.
         /// </summary>
-        public void GetFEMIdent(GALVENO.DataModel.IModelItem iModelItem, int inx, ref FEMIdent dx) {
+        public void GetFEMIdent(CI.DataModel.IModelItem iModelItem, int inx, ref FEMIdent dx) {
             IItemResults item = GetItemResults(iModelItem);
             dx = item.GetFEMIdent(inx);
         }
 
-        public void GetResultsVal(GALVENO.DataModel.IModelItem itemStruct, FEMIdent section, double sectionD, int Lc
+        public void GetResultsVal(CI.DataModel.IModelItem itemStruct, FEMIdent section, double sectionD, int Lc
             , out float[] pVal) {
             var local_section = new FEMIdent(section);
             pVal = null;
@@ -219,7 +219,7 @@ namespace GALVENO.Results
         }
 
 
-        public void GetResultsValAllLc(GALVENO.DataModel.IModelItem itemStruct, FEMIdent section, double sectionD
+        public void GetResultsValAllLc(CI.DataModel.IModelItem itemStruct, FEMIdent section, double sectionD
             , out float[] pVal)
         {
             var local_section = new FEMIdent(section);
@@ -237,7 +237,7 @@ namespace GALVENO.Results
             return res;
         }
 
-        public void SetResultsVal(GALVENO.DataModel.IModelItem itemStruct, FEMIdent section, int Lc
+        public void SetResultsVal(CI.DataModel.IModelItem itemStruct, FEMIdent section, int Lc
             , float[] pVal) {
             // Starts from index 0. The helper only sets local_section on a branch the earlier
             // tests never reach, so this call passes Inx 0 with the same UseInx.
@@ -260,7 +260,7 @@ namespace GALVENO.Results
             if (maxValue != null) max = maxValue.Value;
         }
 
-        public int GetNumVal(GALVENO.DataModel.IModelItem itemSel) {
+        public int GetNumVal(CI.DataModel.IModelItem itemSel) {
             IItemResults item = GetItemResults(itemSel);
             if (item != null) return item.NumVal();
             return 0;

@@ -1,5 +1,5 @@
 using EngineeringCommonServices;
-using GALVENO.DataModel;
+using CI.DataModel;
 
 namespace GALVENO.Results
 {

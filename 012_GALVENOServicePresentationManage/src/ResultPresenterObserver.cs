@@ -1,4 +1,4 @@
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.PresenterSetup.Presenter3D;
 using GALVENO.PresenterSetup.Setup;
 using System;

@@ -7,8 +7,8 @@ using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Data;
 
-using GALVENO.DataModel;
-using GALVENO.DataModel.ModelDataUpdate;
+using CI.DataModel;
+using CI.DataModel.ModelDataUpdate;
 using GALVENO.PresenterSetup.Presenter3D;
 using GALVENO.PresenterSetup.Common;
 using GALVENO.StructModel;
@@ -17,7 +17,7 @@ using GALVENO.StructModel.Structure;
 using GALVENO.StructuralModelPresenter.Presenter3D;
 using StructuralModelTools;
 using GALVENO.GraphicModel;
-using PropertyChangedEventManager = GALVENO.DataModel.PropertyChangedEventManager;
+using PropertyChangedEventManager = CI.DataModel.PropertyChangedEventManager;
 
 
 namespace GALVENO.ServicePresentationManager
@@ -151,7 +151,7 @@ namespace GALVENO.ServicePresentationManager
             if (sender == null || !(sender is ICrossSection))
                 return;
             IList<IMember1D> members = StructuralModelQueryTools.GetMembersWithThatCrossSection(sender as ICrossSection, structModel.ContainerStorage);
-            IList<Common.CheckMember.IDesignMember> designMembers = new List<Common.CheckMember.IDesignMember>();
+            IList<CI.Common.CheckMember.IDesignMember> designMembers = new List<CI.Common.CheckMember.IDesignMember>();
             foreach (var member in members)
             {
                 if (StructuralPresenterDataModel.DataCollection.Contains(member))
@@ -160,7 +160,7 @@ namespace GALVENO.ServicePresentationManager
                 }
                 else
                 {
-                    Common.CheckMember.IDesignMember dm = MemberDesignGroupTools.GetDesignMember(structModel, member);
+                    CI.Common.CheckMember.IDesignMember dm = MemberDesignGroupTools.GetDesignMember(structModel, member);
                     if (dm != null && !designMembers.Contains(dm) && StructuralPresenterDataModel.DataCollection.Contains(dm))
                     {
                         designMembers.Add(dm);

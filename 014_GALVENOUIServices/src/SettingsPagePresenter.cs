@@ -1,7 +1,7 @@
 namespace GALVENO.UI.Services {
     using System.Windows;
     using Unity;
-    using GALVENO.DataModel;
+    using CI.DataModel;
     using GALVENO.ServiceTypes;
     using GALVENO.UI.Common;
     using GALVENO.UI.Common.Controls;

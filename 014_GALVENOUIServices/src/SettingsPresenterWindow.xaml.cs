@@ -8,7 +8,7 @@ namespace GALVENO.UI.Services {
     using System.Windows.Controls;
     using System.Windows.Markup;
     using Unity;
-    using GALVENO.DataModel;
+    using CI.DataModel;
     using GALVENO.ServiceTypes;
     using GALVENO.UI.Common.Controls;
     

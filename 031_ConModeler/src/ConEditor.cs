@@ -129,7 +129,7 @@ namespace ConModeler
 		#region
 		protected bool BasicModuleAvailable()
 		{
-			if (GALVENO.Common.DE.Instance.Data.TryGetValue(CodeCheckBasicModuleKey, out object codeBasicCmCalcAvailable))
+			if (CI.Common.DE.Instance.Data.TryGetValue(CodeCheckBasicModuleKey, out object codeBasicCmCalcAvailable))
 			{
 				if (null != codeBasicCmCalcAvailable && (uint)codeBasicCmCalcAvailable > 0)
 					return true;
@@ -154,7 +154,7 @@ namespace ConModeler
 
 			CancellationTokenSource cancellationTokenSrc;
 
-			var status = new GALVENO.Common.CalculationControl.CalulationStatusImpl();
+			var status = new CI.Common.CalculationControl.CalulationStatusImpl();
 			status.Total = 1;
 			// The cancel handler captures this source, so a cancel request from the editor stops
 			// the loop at the next ThrowIfCancellationRequested.

@@ -27,27 +27,27 @@ namespace StructuralModelTools
 
 		public void Update(IServiceInputParam iFrom, IServiceInputParam iTo, OpenModel oM_W)
 		{
-			if (!iFrom.GetSMIDataProvider().TryGetContainer(out GALVENO.DataModel.IContainer<GALVENO.Geometry3D.IPoint3D> fromPoints))
+			if (!iFrom.GetSMIDataProvider().TryGetContainer(out CI.DataModel.IContainer<GALVENO.Geometry3D.IPoint3D> fromPoints))
 			{
 				throw new InvalidOperationException("Cannot get points from SM");
 			}
-			if (!iTo.GetSMIDataProvider().TryGetContainer(out GALVENO.DataModel.IContainer<GALVENO.Geometry3D.IPoint3D> toPoints))
+			if (!iTo.GetSMIDataProvider().TryGetContainer(out CI.DataModel.IContainer<GALVENO.Geometry3D.IPoint3D> toPoints))
 			{
 				throw new InvalidOperationException("Cannot get points from SM");
 			}
 			var strucPoints = iTo.GetSMIDataProvider().GetContainer<GALVENO.Geometry3D.IPointOnLine>();
 
-			if (!iFrom.GetSMIDataProvider().TryGetContainer(out GALVENO.DataModel.IContainer<GALVENO.StructModel.Structure.IConnectionPoint> fromConnectionPointsContainer))
+			if (!iFrom.GetSMIDataProvider().TryGetContainer(out CI.DataModel.IContainer<GALVENO.StructModel.Structure.IConnectionPoint> fromConnectionPointsContainer))
 			{
 				throw new InvalidOperationException("Cannot get connection point from SM");
 			}
 
-			if (!iTo.GetSMIDataProvider().TryGetContainer(out GALVENO.DataModel.IContainer<GALVENO.StructModel.Structure.IConnectionPoint> toConnectionPointsContainer))
+			if (!iTo.GetSMIDataProvider().TryGetContainer(out CI.DataModel.IContainer<GALVENO.StructModel.Structure.IConnectionPoint> toConnectionPointsContainer))
 			{
 				throw new InvalidOperationException("Cannot get connection point from SM");
 			}
 
-			GALVENO.DataModel.IContainer<GALVENO.StructModel.Structure.IMember1D> toMembers = iTo.GetSMIDataProvider().GetContainer<GALVENO.StructModel.Structure.IMember1D>();
+			CI.DataModel.IContainer<GALVENO.StructModel.Structure.IMember1D> toMembers = iTo.GetSMIDataProvider().GetContainer<GALVENO.StructModel.Structure.IMember1D>();
 			// Every existing target connection point is removed first, so only connections that
 			// pass the member-count check below remain.
 			toConnectionPointsContainer.Clear();

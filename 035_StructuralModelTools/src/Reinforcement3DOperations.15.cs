@@ -44,7 +44,7 @@ namespace StructuralModelTools
             }
 
             System.Collections.Generic.List<GALVENO.StructModel.Structure.IMember1D> member1Ds = System.Linq.Enumerable
-                .ToList(System.Linq.Enumerable.Select(designMemberHelper.DesignMember.Members, (System.Func<GALVENO.DataModel.IModelItem, GALVENO.StructModel.Structure.IMember1D>)delegate (GALVENO.DataModel.IModelItem m)
+                .ToList(System.Linq.Enumerable.Select(designMemberHelper.DesignMember.Members, (System.Func<CI.DataModel.IModelItem, GALVENO.StructModel.Structure.IMember1D>)delegate (CI.DataModel.IModelItem m)
         {
             // Items that are not IMember1D become null entries rather than being dropped, so the
             // count below includes them.

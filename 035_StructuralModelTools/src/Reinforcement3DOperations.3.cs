@@ -44,7 +44,7 @@ namespace StructuralModelTools
 
             // A mandrel diameter within 1E-9 of zero gives null, the same result as missing input.
             // Callers must therefore handle null rather than an empty list.
-            if (GALVENO.Common.DoubleOperations.IsZero(diameter, 1E-9))
+            if (CI.Common.DoubleOperations.IsZero(diameter, 1E-9))
             {
                 return null;
             }
@@ -257,7 +257,7 @@ namespace StructuralModelTools
             startPoint.Z = p02.Z;
 
             // Over first rebar point
-            if (false == GALVENO.Common.DoubleOperations.IsZero(hook.FlatSectionRotation, 1e-9))
+            if (false == CI.Common.DoubleOperations.IsZero(hook.FlatSectionRotation, 1e-9))
             {
                 // A negative shift is skipped when its magnitude reaches l, the value Normalize
                 // returned for the main direction. Positive values are always applied.
@@ -323,7 +323,7 @@ namespace StructuralModelTools
             // sortedMembers is null on every early return. -4 signals a missing DesignMember; any
             // other value comes from the sort.
             sortedMembers = null;
-            GALVENO.Common.CheckMember.IDesignMember designMember = rebarParentElementDesignMember.DesignMember;
+            CI.Common.CheckMember.IDesignMember designMember = rebarParentElementDesignMember.DesignMember;
             if (designMember == null)
             {
                 return -4;
@@ -360,7 +360,7 @@ namespace StructuralModelTools
             // example, value1 10, value2 20, location1 0, location2 0.5 and location 0.25 give 10
             // + 10 * 0.25 / 0.5 = 15. A location outside the range extrapolates, so location 1
             // gives 30.
-            if (GALVENO.Common.DoubleOperations.IsZero(deltaLocation, 1E-09))
+            if (CI.Common.DoubleOperations.IsZero(deltaLocation, 1E-09))
             {
                 return value1;
             }
@@ -380,7 +380,7 @@ namespace StructuralModelTools
         internal static IPoint3D LinearInterpolationPoint3D(IPoint3D value1, IPoint3D value2, double location1, double location2, double location)
         {
             double deltaLocation = location2 - location1;
-            if (GALVENO.Common.DoubleOperations.IsZero(deltaLocation, 1E-09))
+            if (CI.Common.DoubleOperations.IsZero(deltaLocation, 1E-09))
             {
                 return CheckMember.Reserve(value1);
             }
@@ -409,7 +409,7 @@ namespace StructuralModelTools
         internal static IRebarPoint3D LinearInterpolationPoint3D(IRebarPoint3D value1, IRebarPoint3D value2, double location1, double location2, double location)
         {
             double deltaLocation = location2 - location1;
-            if (GALVENO.Common.DoubleOperations.IsZero(deltaLocation, 1E-09))
+            if (CI.Common.DoubleOperations.IsZero(deltaLocation, 1E-09))
             {
                 return CheckMember.Reserve(value1);
             }

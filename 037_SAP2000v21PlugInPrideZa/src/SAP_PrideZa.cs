@@ -488,7 +488,7 @@ namespace SAP2000v21PlugIn_PrideZa
             // projectname
             char[] trimCharacters = new char[] { ',', '.', ' ' };
             projectName = System.IO.Path.GetFileNameWithoutExtension(sapModel.GetModelFilename(true)).TrimEnd(trimCharacters);
-            return System.IO.Path.Combine(projectFileDir, GALVENO.Common.DefaultFileNames.PrideZaDir + projectName);
+            return System.IO.Path.Combine(projectFileDir, CI.Common.DefaultFileNames.PrideZaDir + projectName);
         }
 
         protected override List<ModelBIM> ImportSelection(CountryCode countryCode, List<BIMItemsGroup> items)

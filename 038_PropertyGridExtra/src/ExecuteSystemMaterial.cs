@@ -107,7 +107,7 @@ namespace PropertyGrid.Extra
         /// <param name="stateContainer">state Container that contain materials</param>
         /// <param name="ideaProject">idea Project</param>
         /// <returns>IMaterial</returns>
-        public static IMaterial ConvertToIMaterial(this ElementData ObsoleteElementData, CodeType codeType, GALVENO.DataModel.IContainer<IMaterial> stateContainer, SyneLin.IIdeaProject ideaProject)
+        public static IMaterial ConvertToIMaterial(this ElementData ObsoleteElementData, CodeType codeType, CI.DataModel.IContainer<IMaterial> stateContainer, SyneLin.IIdeaProject ideaProject)
         {
             try
             {

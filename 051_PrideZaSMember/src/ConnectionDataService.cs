@@ -79,7 +79,7 @@ namespace PrideZa.SMember
         {
             // The file is read from the modeler data subfolder of the working dir, the same path
             // WriteConnectionDataContract writes to; both must change together.
-            string fileName = Path.Combine(connWorkingDir, GALVENO.Common.DefaultFileNames.ModelerDataDirectory, PrideZa.SMemberStore.Constants.CONMODELER_DATA_CONTRACT_XML);
+            string fileName = Path.Combine(connWorkingDir, CI.Common.DefaultFileNames.ModelerDataDirectory, PrideZa.SMemberStore.Constants.CONMODELER_DATA_CONTRACT_XML);
             return ConDataContractSerializer.ReadFromFile(fileName);
         }
 
@@ -90,7 +90,7 @@ namespace PrideZa.SMember
         /// <param name="dataContract"></param>
         internal static void WriteConnectionDataContract(string connWorkingDir, ConModeler.Data.ConDataContract dataContract)
         {
-            string fileName = Path.Combine(connWorkingDir, GALVENO.Common.DefaultFileNames.ModelerDataDirectory, PrideZa.SMemberStore.Constants.CONMODELER_DATA_CONTRACT_XML);
+            string fileName = Path.Combine(connWorkingDir, CI.Common.DefaultFileNames.ModelerDataDirectory, PrideZa.SMemberStore.Constants.CONMODELER_DATA_CONTRACT_XML);
             ConDataContractSerializer.WriteToFile(fileName, dataContract);
         }
 

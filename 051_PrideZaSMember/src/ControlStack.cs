@@ -10,7 +10,7 @@ namespace PrideZa.SMember
     /// </summary>
     internal class ControlStack : SyneLin.Presentation.Scene3D.ISceneBuilderTask<PrideZa.Structure.Presentation.IPresentationData, PrideZa.Structure.Presentation.SMemberSceneBuilderSetup>
     {
-        public void ExecuteTask(PrideZa.Structure.Presentation.IPresentationData source, PrideZa.Structure.Presentation.SMemberSceneBuilderSetup setup, GALVENO.DataModel.IDataModel target, System.Collections.Generic.List<GALVENO.DataModel.IModelItem> cache)
+        public void ExecuteTask(PrideZa.Structure.Presentation.IPresentationData source, PrideZa.Structure.Presentation.SMemberSceneBuilderSetup setup, CI.DataModel.IDataModel target, System.Collections.Generic.List<CI.DataModel.IModelItem> cache)
         {
             // A missing substructure id leaves substructure null and the task attaches nothing.
             source.GetAnalysisModel().GetContainer<GALVENO.StructModel.Structure.ISubStructure>().TryGetValue(source.SubStructureId, out GALVENO.StructModel.Structure.ISubStructure substructure);
@@ -46,7 +46,7 @@ namespace PrideZa.SMember
 
                                 foreach (var supportNode in substructure.Nodes.SupportNodes)
                                 {
-                                    if (symbolicSprings.TryGetValue((supportNode.Point as GALVENO.DataModel.IModelItem).Id, out var constraint))
+                                    if (symbolicSprings.TryGetValue((supportNode.Point as CI.DataModel.IModelItem).Id, out var constraint))
                                     {
                                         float[] reactions;
 

@@ -20,7 +20,7 @@ namespace PrideZa.SMember
         /// </summary>
         /// <param name="source">The structural model</param>
         /// <param name="target">Target model where the desiging symbols should be stored</param>
-        public void ExecuteTask(IPresentationData source, SMemberSceneBuilderSetup setup, GALVENO.DataModel.IDataModel target, List<GALVENO.DataModel.IModelItem> cache)
+        public void ExecuteTask(IPresentationData source, SMemberSceneBuilderSetup setup, CI.DataModel.IDataModel target, List<CI.DataModel.IModelItem> cache)
         {
             // Items from the previous run are cleared before rebuilding, so cubes are not
             // duplicated.

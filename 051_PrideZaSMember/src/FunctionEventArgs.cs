@@ -21,7 +21,7 @@ namespace PrideZa.SMember
         /// to target is also recorded in cache, so the next run can remove exactly those items
         /// before drawing again.
         /// </summary>
-        public void ExecuteTask(IPresentationData source, SMemberSceneBuilderSetup setup, GALVENO.DataModel.IDataModel target, System.Collections.Generic.List<GALVENO.DataModel.IModelItem> cache)
+        public void ExecuteTask(IPresentationData source, SMemberSceneBuilderSetup setup, CI.DataModel.IDataModel target, System.Collections.Generic.List<CI.DataModel.IModelItem> cache)
         {
             // Previous visuals must be removed before new ones are added, otherwise loads from the
             // earlier run or load case stay in the scene.

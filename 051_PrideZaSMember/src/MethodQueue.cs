@@ -8,7 +8,7 @@ namespace PrideZa.SMember
     /// </summary>
     internal class MethodQueue : SyneLin.Presentation.Scene3D.ISceneBuilderTask<PrideZa.Structure.Presentation.IPresentationData, PrideZa.Structure.Presentation.SMemberSceneBuilderSetup>
     {
-        public void ExecuteTask(PrideZa.Structure.Presentation.IPresentationData source, PrideZa.Structure.Presentation.SMemberSceneBuilderSetup setup, GALVENO.DataModel.IDataModel target, System.Collections.Generic.List<GALVENO.DataModel.IModelItem> cache)
+        public void ExecuteTask(PrideZa.Structure.Presentation.IPresentationData source, PrideZa.Structure.Presentation.SMemberSceneBuilderSetup setup, CI.DataModel.IDataModel target, System.Collections.Generic.List<CI.DataModel.IModelItem> cache)
         {
             // A non-empty cache holds the items shown by the previous run; they are handed back to
             // the target before the cache is refilled.
@@ -30,8 +30,8 @@ namespace PrideZa.SMember
                     {
                         if (connectionPart is SyneLin.Connections.Model.IPlate plate)
                         {
-                            target.Attach(plate as GALVENO.DataModel.IModelItem);
-                            cache.Add(plate as GALVENO.DataModel.IModelItem);
+                            target.Attach(plate as CI.DataModel.IModelItem);
+                            cache.Add(plate as CI.DataModel.IModelItem);
                         }
                     }
 
@@ -43,8 +43,8 @@ namespace PrideZa.SMember
                         {
                             foreach (var reinforcementPlate in connectedBeam.EleBpsInMem)
                             {
-                                target.Attach(reinforcementPlate.Value as GALVENO.DataModel.IModelItem);
-                                cache.Add(reinforcementPlate.Value as GALVENO.DataModel.IModelItem);
+                                target.Attach(reinforcementPlate.Value as CI.DataModel.IModelItem);
+                                cache.Add(reinforcementPlate.Value as CI.DataModel.IModelItem);
                             }
                         }
                     }

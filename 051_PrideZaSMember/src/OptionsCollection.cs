@@ -49,7 +49,7 @@ namespace PrideZa.SMember
         /// Cuts every solid block of the member's first connected beam into one slice per concrete
         /// zone check and colours each slice by utilisation.
         /// </summary>
-        private void BuildZoneCheckItems(IPresentationData source, IMemberInSubstructureModel meberModel, GALVENO.DataModel.IDataModel target, List<GALVENO.DataModel.IModelItem> cache, SMemberSceneBuilderSetup setup)
+        private void BuildZoneCheckItems(IPresentationData source, IMemberInSubstructureModel meberModel, CI.DataModel.IDataModel target, List<CI.DataModel.IModelItem> cache, SMemberSceneBuilderSetup setup)
         {
             ConcreteDrawingSettings concreteDrawingSettings = setup.Settings.PluginOptions;
             var resConcreteGuid = RcsResultsReader.GetConcResConcreteCheckGUID(concreteDrawingSettings.ConcreteCheckType, source.ProjectData.Settings.CodeSettings.Code);
@@ -88,7 +88,7 @@ namespace PrideZa.SMember
 
                         IResultCheckBase resultCheck = CreateCheckResult(zoneCheck, resConcreteGuid);
                         // A missing check result is drawn with zero utilisation.
-                        GALVENO.DataModel.IModelItem item = new UtilizationItem(zoneBlock, resultCheck != null ? resultCheck.Utilization : 0d);
+                        CI.DataModel.IModelItem item = new UtilizationItem(zoneBlock, resultCheck != null ? resultCheck.Utilization : 0d);
                         target.Cache(item);
                         cache.Add(item);
                     }
@@ -100,7 +100,7 @@ namespace PrideZa.SMember
         /// Colours concrete frame members by utilisation, either per cross-section piece or per
         /// whole member, depending on ResultsLevel.
         /// </summary>
-        private void BuildFrameResultItems(FrameNLAAnalysisResults results, IPresentationData source, IMemberInSubstructureModel meberModel, GALVENO.DataModel.IDataModel target, List<GALVENO.DataModel.IModelItem> cache, SMemberSceneBuilderSetup setup)
+        private void BuildFrameResultItems(FrameNLAAnalysisResults results, IPresentationData source, IMemberInSubstructureModel meberModel, CI.DataModel.IDataModel target, List<CI.DataModel.IModelItem> cache, SMemberSceneBuilderSetup setup)
         {
             if (source.ModelType != StructureModelType.Frame)
             {
@@ -176,7 +176,7 @@ namespace PrideZa.SMember
                                             // The rectangle is centred on the centre of the
                                             // cross-section bounds, not on its corner.
                                             var outline = MeshFactory.CreateRectangle(bounds.Width, bounds.Height, bounds.X + bounds.Width * 0.5, bounds.Y + bounds.Height * 0.5, true);
-                                            GALVENO.DataModel.IModelItem item = new UtilizationItem(MeshFactory.CreateExtrusion(outline, transformMatrix, cssResult.Length, true), utilisationMax);
+                                            CI.DataModel.IModelItem item = new UtilizationItem(MeshFactory.CreateExtrusion(outline, transformMatrix, cssResult.Length, true), utilisationMax);
                                             target.Cache(item);
                                             cache.Add(item);
                                         }
@@ -197,7 +197,7 @@ namespace PrideZa.SMember
                         {
                             foreach (ISolidBlock solidBlock in connectedBeam.SolidBlocks)
                             {
-                                GALVENO.DataModel.IModelItem item = new UtilizationItem((GALVENO.DataModel.IModelItem)solidBlock, maxUtilization);
+                                CI.DataModel.IModelItem item = new UtilizationItem((CI.DataModel.IModelItem)solidBlock, maxUtilization);
                                 target.Cache(item);
                                 cache.Add(item);
                             }

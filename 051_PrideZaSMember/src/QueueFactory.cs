@@ -27,7 +27,7 @@ namespace PrideZa.SMember
             public SMemberSceneBuilderSetup setup;
         }
 
-        public void ExecuteTask(IPresentationData source, SMemberSceneBuilderSetup setup, GALVENO.DataModel.IDataModel target, List<GALVENO.DataModel.IModelItem> cache)
+        public void ExecuteTask(IPresentationData source, SMemberSceneBuilderSetup setup, CI.DataModel.IDataModel target, List<CI.DataModel.IModelItem> cache)
         {
             ISubStructure subStructure = null;
             ISolverStatus solverStatus = null;
@@ -102,7 +102,7 @@ namespace PrideZa.SMember
                             {
                                 while (ConditionStream.UpdateDirectory(enumerator))
                                 {
-                                    IEnumerator<GALVENO.DataModel.IModelItem> enumerator2 = TextFileDictionaryXmlFileInvoker.UpdateDirectory(WindowList.UpdateDirectory(ControlStream.UpdateDirectory(DatabaseSettings.UpdateDirectory(enumerator))));
+                                    IEnumerator<CI.DataModel.IModelItem> enumerator2 = TextFileDictionaryXmlFileInvoker.UpdateDirectory(WindowList.UpdateDirectory(ControlStream.UpdateDirectory(DatabaseSettings.UpdateDirectory(enumerator))));
                                     try
                                     {
                                         while (ConditionStream.UpdateDirectory(enumerator2))

@@ -8,7 +8,7 @@ namespace PrideZa.SMember
     /// </summary>
     internal class QueueSettings : SyneLin.Presentation.Scene3D.ISceneBuilderTask<PrideZa.Structure.Presentation.IPresentationData, PrideZa.Structure.Presentation.SMemberSceneBuilderSetup>
     {
-        public void ExecuteTask(PrideZa.Structure.Presentation.IPresentationData source, PrideZa.Structure.Presentation.SMemberSceneBuilderSetup setup, GALVENO.DataModel.IDataModel target, System.Collections.Generic.List<GALVENO.DataModel.IModelItem> cache)
+        public void ExecuteTask(PrideZa.Structure.Presentation.IPresentationData source, PrideZa.Structure.Presentation.SMemberSceneBuilderSetup setup, CI.DataModel.IDataModel target, System.Collections.Generic.List<CI.DataModel.IModelItem> cache)
         {
             // Previously shown items are handed back before clearing, so the selection can be
             // restored over the rebuilt scene.
@@ -22,8 +22,8 @@ namespace PrideZa.SMember
             {
                 foreach (var node in nodesContainer)
                 {
-                    target.Attach(node as GALVENO.DataModel.IModelItem);
-                    cache.Add(node as GALVENO.DataModel.IModelItem);
+                    target.Attach(node as CI.DataModel.IModelItem);
+                    cache.Add(node as CI.DataModel.IModelItem);
                 }
             }
 
@@ -50,7 +50,7 @@ namespace PrideZa.SMember
                             {
                                 foreach (var plate in connectionBeam.Value.EleBpsInMem)
                                 {
-                                    c.Items.Add(plate.Value as GALVENO.DataModel.IModelItem);
+                                    c.Items.Add(plate.Value as CI.DataModel.IModelItem);
 
                                     // The simplified view shows plates without their 2D elements,
                                     // so the group then holds fewer items.
@@ -74,7 +74,7 @@ namespace PrideZa.SMember
                 {
                     if (connectionPart.Value.IsActive)
                     {
-                        var modelItem = connectionPart.Value as GALVENO.DataModel.IModelItem;
+                        var modelItem = connectionPart.Value as CI.DataModel.IModelItem;
                         c.Items.Add(modelItem);
 
                         // A part that is an IPlate is cast to IMember2D for its elements, so every
@@ -105,8 +105,8 @@ namespace PrideZa.SMember
                     {
                         foreach (var reinforcementPlate in connectionBeam.Value.EleBpsInMem)
                         {
-                            target.Attach(reinforcementPlate.Value as GALVENO.DataModel.IModelItem);
-                            cache.Add(reinforcementPlate.Value as GALVENO.DataModel.IModelItem);
+                            target.Attach(reinforcementPlate.Value as CI.DataModel.IModelItem);
+                            cache.Add(reinforcementPlate.Value as CI.DataModel.IModelItem);
 
                             if (!setup.Settings.SimplifiedView)
                             {
@@ -127,7 +127,7 @@ namespace PrideZa.SMember
                 {
                     if (connectionPart.Value.IsActive)
                     {
-                        var modelItem = connectionPart.Value as GALVENO.DataModel.IModelItem;
+                        var modelItem = connectionPart.Value as CI.DataModel.IModelItem;
                         target.Attach(modelItem);
                         cache.Add(modelItem);
 

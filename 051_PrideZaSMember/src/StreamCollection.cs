@@ -18,7 +18,7 @@ namespace PrideZa.SMember
         /// Only sources that resolve to a reinforcement group produce output; anything else leaves
         /// target and cache unchanged.
         /// </summary>
-        public void ExecuteTask(IPresentationData source, SMemberSceneBuilderSetup setup, GALVENO.DataModel.IDataModel target, List<GALVENO.DataModel.IModelItem> cache)
+        public void ExecuteTask(IPresentationData source, SMemberSceneBuilderSetup setup, CI.DataModel.IDataModel target, List<CI.DataModel.IModelItem> cache)
         {
             IDesignMember designMember = null;
             IDesignMember stirrupMember = null;
@@ -49,7 +49,7 @@ namespace PrideZa.SMember
                     // along the whole member chain.
                     GALVENO.Geometry3D.IPolyLine3D chainedPolyline = SelectionContextXmlFileInvoker.UpdateDirectory();
 
-                    IEnumerator<GALVENO.DataModel.IModelItem> enumerator = TextFileDictionaryXmlFileInvoker.UpdateDirectory(WindowList.UpdateDirectory(designMember));
+                    IEnumerator<CI.DataModel.IModelItem> enumerator = TextFileDictionaryXmlFileInvoker.UpdateDirectory(WindowList.UpdateDirectory(designMember));
                     try
                     {
                         while (ConditionStream.UpdateDirectory(enumerator))
@@ -128,7 +128,7 @@ namespace PrideZa.SMember
                     if (SymbolQueueXmlFileInvoker.UpdateDirectory(StreamOptionsXmlFileInvoker.UpdateDirectory(source).GetContainer<IDesignMember>(), MenuItemResolverXmlFileInvoker.UpdateDirectory(rebarGroup), ref stirrupMember))
                     {
                         GALVENO.Geometry3D.IPolyLine3D chainedPolyline2 = SelectionContextXmlFileInvoker.UpdateDirectory();
-                        IEnumerator<GALVENO.DataModel.IModelItem> enumerator = TextFileDictionaryXmlFileInvoker.UpdateDirectory(WindowList.UpdateDirectory(stirrupMember));
+                        IEnumerator<CI.DataModel.IModelItem> enumerator = TextFileDictionaryXmlFileInvoker.UpdateDirectory(WindowList.UpdateDirectory(stirrupMember));
                         try
                         {
                             while (ConditionStream.UpdateDirectory(enumerator))

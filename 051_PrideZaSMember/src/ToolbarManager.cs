@@ -23,7 +23,7 @@ namespace PrideZa.SMember
         /// <param name="setup">Setup</param>
         /// <param name="target">Target model where the desiging symbols should be stored</param>
         /// <param name="cache">Cache with already converted structural items</param>
-        public void ExecuteTask(IPresentationData source, SMemberSceneBuilderSetup setup, GALVENO.DataModel.IDataModel target, List<GALVENO.DataModel.IModelItem> cache)
+        public void ExecuteTask(IPresentationData source, SMemberSceneBuilderSetup setup, CI.DataModel.IDataModel target, List<CI.DataModel.IModelItem> cache)
         {
             // Items from the previous run are removed from the target first, so repeated builds do
             // not stack duplicate highlights.
@@ -49,8 +49,8 @@ namespace PrideZa.SMember
                         {
                             // Each item is added both to the target and to the cache list, so the
                             // next run can remove exactly these items.
-                            target.Cache(block as GALVENO.DataModel.IModelItem);
-                            cache.Add(block as GALVENO.DataModel.IModelItem);
+                            target.Cache(block as CI.DataModel.IModelItem);
+                            cache.Add(block as CI.DataModel.IModelItem);
                         }
                     }
                 }

@@ -1,6 +1,6 @@
 using System.Windows;
-using GALVENO.Common.UnitConverters;
-using GALVENO.DataModel;
+using CI.Common.UnitConverters;
+using CI.DataModel;
 using GALVENO.Geometry2D;
 using GALVENO.StructModel.Libraries.CrossSection;
 

@@ -358,7 +358,7 @@ namespace EvlaNex
             // Built for the non-connection path only; connection exports build their own path with
             // the first selected node appended to the file name, so a separate file is written per
             // connection group.
-            string strXmlPath = strInputFileFolder + @"\" + GALVENO.Common.DefaultFileNames.PrideZaDir + strInputFileNameOnly + @"\" + strInputFileNameOnly + ".xml";
+            string strXmlPath = strInputFileFolder + @"\" + CI.Common.DefaultFileNames.PrideZaDir + strInputFileNameOnly + @"\" + strInputFileNameOnly + ".xml";
 
             bool SaveResult = false;
             try
@@ -370,7 +370,7 @@ namespace EvlaNex
                     // exports and CreatedSuccessfully is reported false even when the files were
                     // written. selection.SelNodes[0] throws when no node is selected; the catch
                     // below only logs it.
-                    SaveToFiles(openStructModel, openStructModelR, openMessages, Path.Combine(strInputFileFolder, GALVENO.Common.DefaultFileNames.PrideZaDir + strInputFileNameOnly, strInputFileNameOnly + selection.SelNodes[0] + ".xml"));
+                    SaveToFiles(openStructModel, openStructModelR, openMessages, Path.Combine(strInputFileFolder, CI.Common.DefaultFileNames.PrideZaDir + strInputFileNameOnly, strInputFileNameOnly + selection.SelNodes[0] + ".xml"));
                 }
                 else
                 {

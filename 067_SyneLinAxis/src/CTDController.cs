@@ -625,7 +625,7 @@ namespace SyneLin.Axis
             // Closing the last window does not end this Application, so shutdown must be requested
             // explicitly.
             ShutdownMode = ShutdownMode.OnExplicitShutdown;
-            GALVENO.Common.OSHelper.DisableWeakEventListening = false;
+            CI.Common.OSHelper.DisableWeakEventListening = false;
         }
     }
 

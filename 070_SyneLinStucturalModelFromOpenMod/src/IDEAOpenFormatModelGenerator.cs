@@ -704,7 +704,7 @@ namespace SyneLin.StucturalModelFromOpenModel
             serviceInputParam.StructuralModel.ContainerStorage.BeginTransaction(TransactionType.Opening);
             try
             {
-                GALVENO.ProjectData.IProjectData projData = null;
+                CI.ProjectData.IProjectData projData = null;
                 IContainer<IProjectData> cc;
                 // Existing project data is reused when the container holds any; otherwise a new
                 // instance is created, so the design code is always written to a non-null object.

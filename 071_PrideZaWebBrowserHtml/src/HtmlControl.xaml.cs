@@ -702,8 +702,8 @@ namespace PrideZa.WebBrowser.Html
 
 		static PdfEncryptionOptions GetEncryptionOptions()
 		{
-			((IDictionary<int, object>)GALVENO.Common.DE.Instance.Data).TryGetValue(874, out var allowModify);
-			((IDictionary<int, object>)GALVENO.Common.DE.Instance.Data).TryGetValue(875, out var allowExport);
+			((IDictionary<int, object>)CI.Common.DE.Instance.Data).TryGetValue(874, out var allowModify);
+			((IDictionary<int, object>)CI.Common.DE.Instance.Data).TryGetValue(875, out var allowExport);
 
 			// A missing key counts as not allowed. Encryption is applied only when at least one of
 			// export or modify is allowed; otherwise null means no encryption.
@@ -731,7 +731,7 @@ namespace PrideZa.WebBrowser.Html
 			get
 			{
 				var licenceName = string.Empty;
-				((IDictionary<int, object>)GALVENO.Common.DE.Instance.Data).TryGetValue(871, out var licenceValue);
+				((IDictionary<int, object>)CI.Common.DE.Instance.Data).TryGetValue(871, out var licenceValue);
 				if (licenceValue != null)
 				{
 					licenceName = licenceValue.ToString();

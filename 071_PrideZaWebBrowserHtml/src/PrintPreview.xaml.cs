@@ -33,8 +33,8 @@ namespace PrideZa.WebBrowser.Html
 				pdfViewer.DocumentSource = new PdfDocumentSource(readStream);
 			}
 			// disable printing and copying when required
-			GALVENO.Common.DE.Instance.Data.TryGetValue(DataKey.DisablePrint, out object disablePrint);
-			GALVENO.Common.DE.Instance.Data.TryGetValue(DataKey.DisableCopy, out object disableCopy);
+			CI.Common.DE.Instance.Data.TryGetValue(DataKey.DisablePrint, out object disablePrint);
+			CI.Common.DE.Instance.Data.TryGetValue(DataKey.DisableCopy, out object disableCopy);
 			bool cpy = disableCopy == null ? false : Convert.ToBoolean(disableCopy);
 			bool prin = disablePrint == null ? false : Convert.ToBoolean(disablePrint);
 

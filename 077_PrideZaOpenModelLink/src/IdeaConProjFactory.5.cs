@@ -524,7 +524,7 @@ namespace PrideZa.OpenModelLink
 					.CreateType(new Guid("82FA151D-FAF3-4EAC-BEB9-BF06FCE04910"));
 
 			// The country code comes from the DesignCode property, not the designCode parameter.
-			GALVENO.CountryCode countryCode = GALVENO.Common.CountryCodeExtensions.GetCountryCode(DesignCode);
+			GALVENO.CountryCode countryCode = CI.Common.CountryCodeExtensions.GetCountryCode(DesignCode);
 
 			SyneLin.MprlModel.IMprlElementHeader boltMathHeader = mprlManager.GetMprlElementHeader(
 								bolt.Material,

@@ -129,8 +129,8 @@ namespace PrideZa.OpenModelLink
 
                 //temporary fix for not created design members in model
                 ideaLogger.LogDebug($"GenerateStructureModel GetContainer CI.Common.CheckMember.IDesignMember");
-                IContainer<GALVENO.Common.CheckMember.IDesignMember> designMemberContainer =
-               sm.ContainerStorage.GetContainer<GALVENO.Common.CheckMember.IDesignMember>();
+                IContainer<CI.Common.CheckMember.IDesignMember> designMemberContainer =
+               sm.ContainerStorage.GetContainer<CI.Common.CheckMember.IDesignMember>();
 
                 ideaLogger.LogDebug("GenerateStructureModel container CI.Common.CheckMember.IDesignMember GetElements");
                 var designMemberElements = designMemberContainer.GetElements();
@@ -177,7 +177,7 @@ namespace PrideZa.OpenModelLink
                     }
                 }
 
-                IResultClass resultClass = new GALVENO.Common.ResultClassProviderData(sm)
+                IResultClass resultClass = new CI.Common.ResultClassProviderData(sm)
                     .GetResultsClass(TypeResultsClass.ResultsClass);
 
                 if (resultClass != null)
@@ -280,7 +280,7 @@ namespace PrideZa.OpenModelLink
                 if (serviceInputParam != null)
                 {
                     ideaLogger.LogDebug("Import - PrepareCheckResultClasses");
-                    GALVENO.Common.ResultClassCreator.PrepareCheckResultClasses(serviceInputParam,true,"IDEA_Wizard");
+                    CI.Common.ResultClassCreator.PrepareCheckResultClasses(serviceInputParam,true,"IDEA_Wizard");
 
                     IContainer<IResultClass> resultClassContainer;
                     // Critical-effect evaluation is switched off on every result class after they

@@ -344,7 +344,7 @@ namespace SyneLin.BimToConnections.Service
 						// from that node. The gap from the node becomes the eccentricity. For
 						// example, an endpoint 0.2 off along X gives Eccentricity (0.2, 0, 0).
 						// Gaps under 0.0005 count as zero.
-						nodeDistToConPoint.Sort(GALVENO.Common.Tools.ComparisonHelper.TupleItem2Comparison );
+						nodeDistToConPoint.Sort(CI.Common.Tools.ComparisonHelper.TupleItem2Comparison );
 						IPoint3D point = pointContainer.GetValue(nodeDistToConPoint[0].Item1);
 						// The same distance list is passed again, so this second call appends more
 						// entries to it, which are not used afterwards.

@@ -23,7 +23,7 @@ namespace PrideZa.SettingsUI
         /// Opens the settings window modally and blocks until it closes. The return value is taken
         /// from the view model's IsSaved flag, not from the window's DialogResult.
         /// </summary>
-        public bool EditSettings(GALVENO.ProjectData.IAppSettings appSettingsService)
+        public bool EditSettings(CI.ProjectData.IAppSettings appSettingsService)
         {
             var appStore = appStoreFactory.CreateSettingStores(appSettingsService);
             var vm = new SettingsViewModel(appSettingsService, appStore, DialogCoordinator.Instance);

@@ -29,7 +29,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Data;
 using System.Windows.Media;
-using static GALVENO.Common.Variable;
+using static CI.Common.Variable;
 using static SyneLin.DRDesignPresenter.Check.DRCheckManager2D;
 
 namespace SyneLin.DRDesignPresenter

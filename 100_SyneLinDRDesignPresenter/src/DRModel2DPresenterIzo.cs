@@ -393,7 +393,7 @@ namespace SyneLin.DRDesignPresenter
             // This is the offset passed with each coordinate label, matching the sign convention
             // of the other sizes here.
             double diameterOffset = -0.003;
-            GALVENO.Common.UnitConverters.GLConverter l2SI = ExtensionMethods.GetL2SI();
+            CI.Common.UnitConverters.GLConverter l2SI = ExtensionMethods.GetL2SI();
 
             foreach (double xValue in xValues)
             {

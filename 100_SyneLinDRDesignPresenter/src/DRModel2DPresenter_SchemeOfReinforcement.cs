@@ -24,7 +24,7 @@ namespace SyneLin.DRDesignPresenter
 			/// </summary>
 			string BuildSingleReinforcementText(bool hideRows, ReinforcementSingleVM item, bool withGrade)
 			{
-				GALVENO.Common.UnitConverters.PLConverter pvConv = pvConverter;
+				CI.Common.UnitConverters.PLConverter pvConv = pvConverter;
 				string barName = item.bars.FirstOrDefault().Name;
 				double diameter = item.bars.FirstOrDefault().Diameter;
 				object span = null;
@@ -133,7 +133,7 @@ namespace SyneLin.DRDesignPresenter
 			/// </summary>
 			string BuildGroupReinforcementText(bool hideRows, ReinforcementGroup2DVM item, bool withGrade)
 			{
-				GALVENO.Common.UnitConverters.PLConverter pvConv = pvConverter;
+				CI.Common.UnitConverters.PLConverter pvConv = pvConverter;
 				string diameter = item.shownBar.Name;
 				object span = pvConv.pvToStringPV(item.distances, ((typeof(double))), 202, null);
 				string text = string.Empty;

@@ -247,7 +247,7 @@ namespace ConModeler
 				ReportPlugIn = new ReportPlugIn<ConnReportEditorVM>(myContainer);
 				// Export is enabled only for non-student data whose entry 874 is absent or
 				// converts to false. Convert.ToBoolean throws on a value that cannot convert.
-				GALVENO.Common.DE.Instance.Data.TryGetValue(874, out object en_export);
+				CI.Common.DE.Instance.Data.TryGetValue(874, out object en_export);
 				ReportPlugIn.IsEnabledExport = (data.IsStudent == false) && (en_export == null || (Convert.ToBoolean(en_export) == false));
 				ReportPlugIn.DisabledExportbyStudent = data.IsStudent;
 				PlugInAdmin.AddPlugIn(ReportPlugIn);
@@ -414,8 +414,8 @@ namespace ConModeler
 				CommitSharedRepositories();
 
 				// save to project folder - webservices will read these files from there
-				var conDataFile = Path.Combine(connectionAutomation.Service.ProjectDir, GALVENO.Common.DefaultFileNames.ModelerDataDirectory, "Data" + XmlFileExtension);
-				var tempDataFile = Path.Combine(connectionAutomation.Service.TempWorkingDir, GALVENO.Common.DefaultFileNames.ModelerDataDirectory, "Data" + XmlFileExtension);
+				var conDataFile = Path.Combine(connectionAutomation.Service.ProjectDir, CI.Common.DefaultFileNames.ModelerDataDirectory, "Data" + XmlFileExtension);
+				var tempDataFile = Path.Combine(connectionAutomation.Service.TempWorkingDir, CI.Common.DefaultFileNames.ModelerDataDirectory, "Data" + XmlFileExtension);
 				ideaLogger.LogDebug($"Copying file '{conDataFile}' to '{tempDataFile}'...");
 				// The copy overwrites the target. A missing source throws here, so NotifyChange
 				// and the base call are skipped.
@@ -757,7 +757,7 @@ namespace ConModeler
 
 					ideaLogger.LogDebug($"Source file: {Path.GetFileName(source)}, Project file: {Path.GetFileName(projectItem)}, CON: {settings.ConnectionName}, code: {settings.DesignCode}");
 					//Calculator has designCode international (db GB). 
-					SyneLin.WsBase.Properties.SharedAppSettings.Default.DefaultUnitSystem = settings.DesignCode == CodeType.European ? GALVENO.Units.EUnitSystem.International.ToString() : GALVENO.Units.EUnitSystem.Metric.ToString();
+					SyneLin.WsBase.Properties.SharedAppSettings.Default.DefaultUnitSystem = settings.DesignCode == CodeType.European ? CI.Units.EUnitSystem.International.ToString() : CI.Units.EUnitSystem.Metric.ToString();
 
 					NewConnItemWizardVM vm = new NewConnItemWizardVM(MainPlugIn.MainVM, (MainPlugIn.ConnectionPlugIn as PlugInControllerBase).PluginContainer.Resolve<IWsPipe>(), MainPlugIn.MainVM.Container, true)
 					{
@@ -825,7 +825,7 @@ namespace ConModeler
 								ReportEditorVM reportEditor = new ReportEditorVM(myContainer, null);
 								reportEditor.ListProviders = ReportPlugIn.ListProviders;
 								TypeReport type = TypeReport.CompleteReport;
-								GALVENO.Common.DE.Instance.Data.TryGetValue(874, out object en_export);
+								CI.Common.DE.Instance.Data.TryGetValue(874, out object en_export);
 								reportEditor.IsEnabledExport = (conDataProvider.Data.IsStudent == false) && (en_export == null || (Convert.ToBoolean(en_export) == false));
 								reportEditor.DisabledExportByStudent = conDataProvider.Data.IsStudent;
 								reportEditor.ReportType = type;
@@ -907,7 +907,7 @@ namespace ConModeler
 								ReportEditorVM reportEditor = new ReportEditorVM(myContainer, null);
 								reportEditor.ListProviders = ReportPlugIn.ListProviders;
 								TypeReport type = TypeReport.CompleteReport;
-								GALVENO.Common.DE.Instance.Data.TryGetValue(874, out object en_export);
+								CI.Common.DE.Instance.Data.TryGetValue(874, out object en_export);
 								reportEditor.IsEnabledExport = (conDataProvider.Data.IsStudent == false) && (en_export == null || (Convert.ToBoolean(en_export) == false));
 								reportEditor.DisabledExportByStudent = conDataProvider.Data.IsStudent;
 								reportEditor.ReportType = type;
@@ -1052,7 +1052,7 @@ namespace ConModeler
 						ReportEditorVM reportEditor = new ReportEditorVM(myContainer, null);
 						reportEditor.ListProviders = ReportPlugIn.ListProviders;
 						TypeReport type = TypeReport.CompleteReport;
-						GALVENO.Common.DE.Instance.Data.TryGetValue(874, out object en_export);
+						CI.Common.DE.Instance.Data.TryGetValue(874, out object en_export);
 						reportEditor.IsEnabledExport = (conDataProvider.Data.IsStudent == false) && (en_export == null || (Convert.ToBoolean(en_export) == false));
 						reportEditor.DisabledExportByStudent = conDataProvider.Data.IsStudent;
 						reportEditor.ReportType = type;
@@ -1123,7 +1123,7 @@ namespace ConModeler
 							ReportEditorVM reportEditor = new ReportEditorVM(myContainer, null);
 							reportEditor.ListProviders = ReportPlugIn.ListProviders;
 							TypeReport type = TypeReport.CompleteReport;
-							GALVENO.Common.DE.Instance.Data.TryGetValue(874, out object en_export);
+							CI.Common.DE.Instance.Data.TryGetValue(874, out object en_export);
 							reportEditor.IsEnabledExport = (conDataProvider.Data.IsStudent == false) && (en_export == null || (Convert.ToBoolean(en_export) == false));
 							reportEditor.DisabledExportByStudent = conDataProvider.Data.IsStudent;
 							reportEditor.ReportType = type;

@@ -46,7 +46,7 @@ namespace SyneLin.Services.Concrete.ServiceOne
 			IContainerStorage storage = model.Storage;
 			IContainer<IMember1D> container = storage.GetContainer<IMember1D>();
 			Dictionary<ITendon, ITendonResult> dictionary = new Dictionary<ITendon, ITendonResult>(enumerable.Count());
-			GALVENO.DataModel.Storage.ContainerStorage.ClearContainersForResults(storage);
+			CI.DataModel.Storage.ContainerStorage.ClearContainersForResults(storage);
 			ILossesCalculationProvider losesCalculationProvider = TendonLossesCalculationFactory.CalculateRheologyProvider();
 			ILossesCalculationSetup losesCalculationSetup = TendonLossesCalculationFactory.DefaultSetup();
 			// The relaxation value equals 0.1 degree in radians (pi/1800).

@@ -363,7 +363,7 @@ namespace SyneLin.Services.Concrete.ServiceOne
         /// <summary>
         /// Returns null when the storage holds no project data container item.
         /// </summary>
-        private static GALVENO.ProjectData.IProjectData GetProjectData(IContainerStorage containerStorage)
+        private static CI.ProjectData.IProjectData GetProjectData(IContainerStorage containerStorage)
         {
             return containerStorage.GetContainer<IProjectData>().FirstOrDefault();
         }

@@ -24,7 +24,7 @@ namespace SyneLin.Services.Concrete.ServiceOne
     /// final construction stage when stages are used. Returns null if model creation throws;
     /// sections is always assigned, possibly empty.
     /// </summary>
-    private GALVENO.DataModel.IModel BuildSingleCheckProject(GALVENO.StructModel.Structure.ICompoundCheckMember1D checkMember, RedistReduct.DesignMemberSupportsDictionary supports, IResultClass resultClass, IServiceInputParam serviceInputParam, out RcsSectionBuilder.SectionsInSupportCollection sections)
+    private CI.DataModel.IModel BuildSingleCheckProject(GALVENO.StructModel.Structure.ICompoundCheckMember1D checkMember, RedistReduct.DesignMemberSupportsDictionary supports, IResultClass resultClass, IServiceInputParam serviceInputParam, out RcsSectionBuilder.SectionsInSupportCollection sections)
     {
       IResultClass baseResultClass = resultClass;
       List<IPointSupportNode> supportsInStage = null;

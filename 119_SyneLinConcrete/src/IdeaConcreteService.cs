@@ -268,7 +268,7 @@ namespace SyneLin.Concrete
             //save all necessary items of IDEA Project (due to email attachment)
             IdeaProject.Save();
          }
-         catch (GALVENO.Common.IdeaException e)
+         catch (CI.Common.IdeaException e)
          {
             //close splashscreen window
             if (SyneLin.ImportUI.SplashWndController.IsOpen)

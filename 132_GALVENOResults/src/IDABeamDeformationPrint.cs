@@ -1,5 +1,5 @@
 using GALVENO.BasicConstructions;
-using GALVENO.BasicTypes;
+using CI.BasicTypes;
 using GALVENO.Geometry3D;
 using GALVENO.Results.Properties;
 using GALVENO.StructModel;
@@ -68,7 +68,7 @@ namespace GALVENO.Results
       return "Deformations on beam";
     }
 
-    public bool IsItemAvailable(GALVENO.DataModel.IModelItem item)
+    public bool IsItemAvailable(CI.DataModel.IModelItem item)
     {
       return true;
     }
@@ -78,8 +78,8 @@ namespace GALVENO.Results
       // Registers the six member deformation quantities; the list order is not the column index,
       // which is given by the third argument (ux is 0, fiz is 5).
       ResultsSettings.TypeResults = TypeResults.TR_Member;
-      GALVENO.Common.UnitConverters.DeflectConverter defc = new GALVENO.Common.UnitConverters.DeflectConverter();
-      GALVENO.Common.UnitConverters.RotationConverter rotc = new GALVENO.Common.UnitConverters.RotationConverter();
+      CI.Common.UnitConverters.DeflectConverter defc = new CI.Common.UnitConverters.DeflectConverter();
+      CI.Common.UnitConverters.RotationConverter rotc = new CI.Common.UnitConverters.RotationConverter();
       // Rotations use the rotation converter and displacements the deflection converter; the chart
       // direction decides on which side of the member each diagram is drawn.
       ResultsSettings.ListResultsProp.AddProp(new ResultsProperty("fiz", "fiz", 5, rotc, 1f, GraphDirection.GDUp));

@@ -2,13 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using GALVENO.StructModel;
-using GALVENO.BasicTypes;
+using CI.BasicTypes;
 using GALVENO.BasicConstructions;
 using GALVENO.Geometry3D;
 using System.Globalization;
 using GALVENO.Results.Properties;
 using GALVENO.StructModel.Loading;
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 using System.Windows;
 using GALVENO.StructModel.SyneLin;
 using GALVENO.UI.StructModel.HtmlProtocol;
@@ -69,7 +69,7 @@ namespace GALVENO.Results
       return "Internal forces";
     }
 
-    public bool IsItemAvailable(GALVENO.DataModel.IModelItem item)
+    public bool IsItemAvailable(CI.DataModel.IModelItem item)
     {
       return true;
     }
@@ -80,8 +80,8 @@ namespace GALVENO.Results
       // 0, Mz is 5), the reverse of the order added.
       ResultsSettings.TypeResults = TypeResults.TR_Rod;
 
-      GALVENO.Common.UnitConverters.ForceConverter fcc = new GALVENO.Common.UnitConverters.ForceConverter();
-      GALVENO.Common.UnitConverters.BendMomentConverter mcc = new GALVENO.Common.UnitConverters.BendMomentConverter();
+      CI.Common.UnitConverters.ForceConverter fcc = new CI.Common.UnitConverters.ForceConverter();
+      CI.Common.UnitConverters.BendMomentConverter mcc = new CI.Common.UnitConverters.BendMomentConverter();
 
 
       // A factor of -1 on the bending moments Mz and My flips their sign for display, while the
@@ -193,9 +193,9 @@ namespace GALVENO.Results
 
     public IEnumerable<TableColumnDefinition> GetBriefColumnDefinition(CultureInfo cultureInfo, bool member)
     {
-      GALVENO.Common.UnitConverters.ForceConverter fcc = new GALVENO.Common.UnitConverters.ForceConverter();
-      GALVENO.Common.UnitConverters.GLConverter glc = new GALVENO.Common.UnitConverters.GLConverter();
-      GALVENO.Common.UnitConverters.BendMomentConverter mcc = new GALVENO.Common.UnitConverters.BendMomentConverter();
+      CI.Common.UnitConverters.ForceConverter fcc = new CI.Common.UnitConverters.ForceConverter();
+      CI.Common.UnitConverters.GLConverter glc = new CI.Common.UnitConverters.GLConverter();
+      CI.Common.UnitConverters.BendMomentConverter mcc = new CI.Common.UnitConverters.BendMomentConverter();
 
       IList<TableColumnDefinition> def = new List<TableColumnDefinition>();
       // The member column appears only in tables that list several members.

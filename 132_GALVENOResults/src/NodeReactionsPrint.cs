@@ -1,9 +1,9 @@
 using System;
 using GALVENO.StructModel;
-using GALVENO.BasicTypes;
+using CI.BasicTypes;
 using System.Collections.Generic;
 using GALVENO.StructModel.Loading;
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 using System.Collections;
 using System.Resources;
 using GALVENO.Results.Properties;
@@ -11,7 +11,7 @@ using System.Globalization;
 using System.Windows.Documents;
 using System.Windows.Controls;
 using GALVENO.StructModel.SyneLin;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Geometry3D;
 using GALVENO.UI.Common.HtmlProtocol;
 using GALVENO.UI.StructModel.HtmlProtocol;
@@ -35,8 +35,8 @@ namespace GALVENO.Results
     {
       ResultsSettings.TypeResults = TypeResults.TR_Node;
 
-      GALVENO.Common.UnitConverters.ForceConverter frc = new GALVENO.Common.UnitConverters.ForceConverter();
-      GALVENO.Common.UnitConverters.BendMomentConverter bmc = new GALVENO.Common.UnitConverters.BendMomentConverter();
+      CI.Common.UnitConverters.ForceConverter frc = new CI.Common.UnitConverters.ForceConverter();
+      CI.Common.UnitConverters.BendMomentConverter bmc = new CI.Common.UnitConverters.BendMomentConverter();
 
       // Here the list order and the value indices agree: Rx is 0 and Rmz is 5.
       ResultsSettings.ListResultsProp.AddProp(new ResultsProperty("Rx", "Rx", 0, frc, 1, GraphDirection.GDDown));

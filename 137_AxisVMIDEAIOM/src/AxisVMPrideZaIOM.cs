@@ -300,7 +300,7 @@ namespace AxisVM_IDEA_IOM
 				string fn = Path.GetFileNameWithoutExtension(projectNameInp).TrimEnd(charsToTrim);
 				// The model is written to <project dir>\<PrideZaDir prefix><name>\<name>.xml,
 				// with SaveToFiles adding suffixes for the companion files.
-				string path = Path.Combine(dir, GALVENO.Common.DefaultFileNames.PrideZaDir + fn, fn + ".xml");
+				string path = Path.Combine(dir, CI.Common.DefaultFileNames.PrideZaDir + fn, fn + ".xml");
 				SaveToFiles(res, res.Model, res.Results, res.Messages, path);
 			}
 			catch (Exception e)
@@ -408,7 +408,7 @@ namespace AxisVM_IDEA_IOM
 			string dir = Path.GetDirectoryName(projectNameInp);
 			char[] charsToTrim = { ',', '.', ' ' };
 			string projectName = Path.GetFileNameWithoutExtension(projectNameInp).TrimEnd(charsToTrim);
-			string res = Path.Combine(dir, GALVENO.Common.DefaultFileNames.PrideZaDir + projectName);
+			string res = Path.Combine(dir, CI.Common.DefaultFileNames.PrideZaDir + projectName);
 			ideaLogger.LogTrace($"GetPrideZaDir returns '{res}'.");
 			return res;
 		}

@@ -72,7 +72,7 @@ namespace SyneLin.DRDesign
         internal abstract void ApplyInternalForce(
             IDRModel2D model,
             CreateInternalForceCommand.TrimInternalForce memberGeometryCreator,
-           ref GALVENO.Common.InternalForce resultant
+           ref CI.Common.InternalForce resultant
             );
 
         /// <summary>

@@ -161,11 +161,11 @@ namespace GALVENO.UI.Presentation2D
 
         public static string DepictStressStrainInPoint(double stress, double strain)
         {
-            Common.UnitConverters.StressConverter stressConverter =
-                new Common.UnitConverters.StressConverter();
+            CI.Common.UnitConverters.StressConverter stressConverter =
+                new CI.Common.UnitConverters.StressConverter();
 
-            Common.UnitConverters.StrainConverter strainConverter =
-                new Common.UnitConverters.StrainConverter();
+            CI.Common.UnitConverters.StrainConverter strainConverter =
+                new CI.Common.UnitConverters.StrainConverter();
 
             // Each value is followed by its unit, giving text such as "value stressUnit/value
             // strainUnit".

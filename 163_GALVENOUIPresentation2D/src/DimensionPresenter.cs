@@ -1,4 +1,4 @@
-using GALVENO.Common.CrossSection;
+using CI.Common.CrossSection;
 using GALVENO.Geometry2D;
 using GALVENO.Geometry2D.Shapes.Steel;
 using GALVENO.GiCL2D;

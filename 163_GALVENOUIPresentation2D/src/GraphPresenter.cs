@@ -328,17 +328,17 @@ namespace GALVENO.UI.Presentation2D
       {
          if (depictPointGraph == "My")
          {
-            return Common.Units.InternalForcesConvention.Instance.MyCoefficient;
+            return CI.Common.Units.InternalForcesConvention.Instance.MyCoefficient;
          }
 
          if (depictPointGraph == "Mz")
          {
-            return Common.Units.InternalForcesConvention.Instance.MzCoefficient;
+            return CI.Common.Units.InternalForcesConvention.Instance.MzCoefficient;
          }
 
          if (depictPointGraph == "N")
          {
-            return Common.Units.InternalForcesConvention.Instance.NCoefficient;
+            return CI.Common.Units.InternalForcesConvention.Instance.NCoefficient;
          }
 
          return 1;

@@ -12,7 +12,7 @@ using static GALVENO.SceneDrw2D.Scene2D;
 using Pen = GALVENO.SceneDrw2D.Scene2D.Pen;
 using FontStyle = GALVENO.SceneDrw2D.Scene2D.FontStyle;
 using GALVENO.UI.Presentation2D.CrossSection;
-using GALVENO.DataModel;
+using CI.DataModel;
 
 
 namespace GALVENO.UI.Presentation2D

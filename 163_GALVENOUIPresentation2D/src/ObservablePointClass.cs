@@ -1,6 +1,6 @@
 using System.ComponentModel;
 using System.Windows;
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 using GALVENO.GiCL2D;
 using PrideZa.NotificationBase.Vm;
 

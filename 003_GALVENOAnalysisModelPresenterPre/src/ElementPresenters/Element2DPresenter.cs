@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Geometry;
 using GALVENO.GraphicModel;
 using GALVENO.GraphicModel.Strategy.RegionStrategy;

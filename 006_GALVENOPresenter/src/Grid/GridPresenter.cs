@@ -7,7 +7,7 @@ namespace GALVENO.Presenter.Grid
 {
     using System.Collections.Generic;
     using System.Windows.Media;
-    using GALVENO.DataModel;
+    using CI.DataModel;
     using GALVENO.Presenter.Segment;
     using SegmentStrategies = GALVENO.GraphicModel.Strategy.SegmentStrategy.SegmentStrategy;
 

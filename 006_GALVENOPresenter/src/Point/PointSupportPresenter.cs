@@ -7,7 +7,7 @@ using System.Windows.Media;
 
 using GALVENO.StructModel.Structure;
 using GALVENO.GraphicModel;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Geometry3D;
 using GALVENO.GraphicModel.Strategy.PointStrategy;
 using GALVENO.PresentationStrategy;

@@ -8,7 +8,7 @@ using System.Collections.Generic;
 using System.Windows.Media;
 using System.Linq;
 using GALVENO.StructModel.Libraries.CrossSection;
-using GALVENO.DataModel;
+using CI.DataModel;
 
 namespace GALVENO.Presenter.Polyline
 {
@@ -28,7 +28,7 @@ namespace GALVENO.Presenter.Polyline
 
         #region PresenterState
 
-        public GALVENO.DataModel.IModelItem DataElement
+        public CI.DataModel.IModelItem DataElement
         {
             get
             {

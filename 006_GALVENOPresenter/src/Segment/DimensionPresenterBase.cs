@@ -1,5 +1,5 @@
 using GALVENO.GADrawingEntities;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.GraphicModel.Strategy.SegmentStrategy;
 using System.Windows.Media;
 using System.Collections.Generic;

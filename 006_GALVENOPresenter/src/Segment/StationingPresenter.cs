@@ -1,7 +1,7 @@
 using GALVENO.GADrawingEntities;
 using GALVENO.Geometry3D;
 using GALVENO.GraphicModel.Strategy.SegmentStrategy;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.PresentationStrategy;
 using GALVENO.GraphicModel;
 

@@ -3,8 +3,8 @@ namespace GALVENO.PresenterSetup.Settings
     using System;
     using System.ComponentModel;
     using GALVENO.Commands.Selection;
-    using GALVENO.Common.Collection;
-    using GALVENO.DataModel;
+    using CI.Common.Collection;
+    using CI.DataModel;
 
     /// <summary>
     /// IComparable lets settings be ordered; INotifyPropertyChanged lets bound views react to

@@ -5,7 +5,7 @@ using System.Linq;
 using GALVENO.AnalysisModelPresenter.Presenter3D;
 using GALVENO.Commands.Selection;
 using GALVENO.CommonController;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.GraphicModel;
 using GALVENO.Presenter;
 using GALVENO.PresenterSetup.Presenter3D;

@@ -1,6 +1,6 @@
 namespace GALVENO.Services.Common.ServiceOne.Presenter
 {
-    using GALVENO.DataModel;
+    using CI.DataModel;
     using GALVENO.Geometry3D;
     using GALVENO.Geometry3D.GeometryModel;
     using GALVENO.Presenter.Point;

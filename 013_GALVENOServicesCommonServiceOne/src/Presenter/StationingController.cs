@@ -4,8 +4,8 @@ namespace GALVENO.Services.Common.ServiceOne.Presenter
     using global::System.Collections.Generic;
     using global::System.Linq;
     using global::System.Windows;
-    using GALVENO.Common;
-    using GALVENO.DataModel;
+    using CI.Common;
+    using CI.DataModel;
     using GALVENO.GADrawingEntities;
     using GALVENO.Geometry3D;
     using GALVENO.Geometry3D.GeometryModel;

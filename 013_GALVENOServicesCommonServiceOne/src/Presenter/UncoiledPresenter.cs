@@ -16,7 +16,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Media;
-using static GALVENO.Common.MultiMethods.Delegates;
+using static CI.Common.MultiMethods.Delegates;
 
 namespace GALVENO.Services.Common.ServiceOne.Presenter
 {

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-using GALVENO.DataModel;
+using CI.DataModel;
 using System.Linq;
-using GALVENO.Common.CheckMember;
+using CI.Common.CheckMember;
 using GALVENO.Services.Common;
 using GALVENO.StructModel.Libraries.CrossSection;
 using GALVENO.StructModel.Libraries.Material;

@@ -1,4 +1,4 @@
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 using GALVENO.Services.Common;
 using GALVENO.UI.Services.BillOfMaterial.Document;
 using System;

@@ -2,7 +2,7 @@ using GALVENO.Services.Concrete.ServicePoint.Calculations;
 using System;
 using System.Globalization;
 using GALVENO.UI.Services.Properties;
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 
 namespace GALVENO.UI.Services.Converters
 {

@@ -1,7 +1,7 @@
 using System;
 using GALVENO.Services.Concrete.ServicePoint.Calculations;
 using GALVENO.UI.Services.Properties;
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 
 namespace GALVENO.UI.Services.Converters
 {

@@ -138,10 +138,10 @@ namespace GALVENO.UI.Services.Nonconformities
           string entities = string.Empty;
           // Names within each group and the groups themselves are joined with the same ", ", so
           // group boundaries are not visible in the text.
-          foreach (IList<GALVENO.DataModel.IModelItem> items in joinedItemsIssue.Items)
+          foreach (IList<CI.DataModel.IModelItem> items in joinedItemsIssue.Items)
           {
             string currItems = string.Empty;
-            foreach (GALVENO.DataModel.IModelItem item in items)
+            foreach (CI.DataModel.IModelItem item in items)
             {
               currItems = currItems.Equals(string.Empty) ? item.Name : currItems + ", " + item.Name;
             }

@@ -1,6 +1,6 @@
 using System;
 using System.Threading;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Services.Common;
 using GALVENO.ServiceStructurePresenter;
 using GALVENO.UI.Common;

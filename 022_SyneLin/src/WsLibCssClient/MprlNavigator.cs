@@ -241,7 +241,7 @@ namespace SyneLin.WsLibCssClient
       PlateMprlData data = new PlateMprlData();
       data.GUID = Guid.Empty;
       // With no unit system given, the filter uses the default EUnitSystem value.
-      MprlNavigator.PlateThicknessTypeDialog(data, default(GALVENO.Units.EUnitSystem), onResult);
+      MprlNavigator.PlateThicknessTypeDialog(data, default(CI.Units.EUnitSystem), onResult);
     }
 
     /// <summary>
@@ -249,7 +249,7 @@ namespace SyneLin.WsLibCssClient
     /// </summary>
     /// <param name="data">Mprl plate data.</param>
     /// <param name="unitSystem">Units of plate data.</param>
-    public static void PlateThicknessTypeDialog(PlateMprlData data, GALVENO.Units.EUnitSystem unitSystem, Action<PlateMprlData> onResult, bool isDefaultBtn = false)
+    public static void PlateThicknessTypeDialog(PlateMprlData data, CI.Units.EUnitSystem unitSystem, Action<PlateMprlData> onResult, bool isDefaultBtn = false)
     {
       IDalMprl service = MprlService.DalMprl();
       service.GetTableInfoListAsync(

@@ -1,5 +1,5 @@
 using GALVENO.ControlLibraryWpf;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Geometry3D;
 using GALVENO.Services.Common.ServiceOne;
 using GALVENO.StructModel.Libraries.CrossSection;
@@ -338,8 +338,8 @@ namespace GALVENO.BrileRex
 
             double yP = -3.0 * 0.001;
 
-            System.Windows.Data.IValueConverter converter1 = new GALVENO.Common.UnitConverters.GLConverter();
-            System.Windows.Data.IValueConverter converter2 = new GALVENO.Common.UnitConverters.CoeffConverter();
+            System.Windows.Data.IValueConverter converter1 = new CI.Common.UnitConverters.GLConverter();
+            System.Windows.Data.IValueConverter converter2 = new CI.Common.UnitConverters.CoeffConverter();
             GALVENO.SceneDrw2D.Scene2D.DimPattern dp = new GALVENO.SceneDrw2D.Scene2D.DimPattern(SceneDrw2D.Scene2D.Pen.Default, SceneDrw2D.Scene2D.FontPattern.Default);
             dp.Symbol = GALVENO.SceneDrw2D.Scene2D.DimLinearShape.Tick;
 
@@ -419,7 +419,7 @@ namespace GALVENO.BrileRex
             }
             double yP = -3.0 * 0.001;
 
-            System.Windows.Data.IValueConverter converter1 = new GALVENO.Common.UnitConverters.GLConverter();
+            System.Windows.Data.IValueConverter converter1 = new CI.Common.UnitConverters.GLConverter();
             GALVENO.SceneDrw2D.Scene2D.DimPattern dp = new GALVENO.SceneDrw2D.Scene2D.DimPattern(SceneDrw2D.Scene2D.Pen.Default, SceneDrw2D.Scene2D.FontPattern.Default);
             dp.Symbol = GALVENO.SceneDrw2D.Scene2D.DimLinearShape.Tick;
 

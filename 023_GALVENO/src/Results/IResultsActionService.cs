@@ -2,7 +2,7 @@ using GALVENO.Graph2D;
 using GALVENO.StructModel.Loading;
 using System.Text;
 using System.Windows.Documents;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Services.Common;
 using GALVENO.Results.Presenter;
 using GALVENO.UI.StructModel.HtmlProtocol;

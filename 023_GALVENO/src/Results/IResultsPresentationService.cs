@@ -1,4 +1,4 @@
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Services.Common;
 using GALVENO.StructModel;
 using GALVENO.StructModel.Loading;

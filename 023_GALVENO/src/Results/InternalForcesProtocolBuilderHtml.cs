@@ -252,7 +252,7 @@ namespace GALVENO.Results
             /// Gets or sets the model item.
             /// </summary>
             /// <value>The model item.</value>
-            public GALVENO.DataModel.IModelItem ModelItem { get; set; }
+            public CI.DataModel.IModelItem ModelItem { get; set; }
 
             /// <summary>
             /// Gets or sets the check result position.
@@ -304,9 +304,9 @@ namespace GALVENO.Results
         /// <param name="member">if member is true.</param>
         private IEnumerable<GALVENO.UI.Common.HtmlProtocol.TableColumnDefinition> GetBriefColDef(System.Globalization.CultureInfo cultureInfo, bool member = false)
         {
-            GALVENO.Common.UnitConverters.ForceConverter forceConverter = new GALVENO.Common.UnitConverters.ForceConverter();
-            GALVENO.Common.UnitConverters.GLConverter glConventer = new GALVENO.Common.UnitConverters.GLConverter();
-            GALVENO.Common.UnitConverters.BendMomentConverter momentConverter = new GALVENO.Common.UnitConverters.BendMomentConverter();
+            CI.Common.UnitConverters.ForceConverter forceConverter = new CI.Common.UnitConverters.ForceConverter();
+            CI.Common.UnitConverters.GLConverter glConventer = new CI.Common.UnitConverters.GLConverter();
+            CI.Common.UnitConverters.BendMomentConverter momentConverter = new CI.Common.UnitConverters.BendMomentConverter();
             IList<GALVENO.UI.Common.HtmlProtocol.TableColumnDefinition> columns = new List<GALVENO.UI.Common.HtmlProtocol.TableColumnDefinition>();
 
             if (member)

@@ -6,7 +6,7 @@ using System.Windows.Controls;
 
 using GALVENO.UI.Common;
 using GALVENO.UI.Common.Base;
-using GALVENO.Common;
+using CI.Common;
 using GALVENO.StructModel;
 using GALVENO.UI.StructModel;
 using GALVENO.UI.StructModel.Base;

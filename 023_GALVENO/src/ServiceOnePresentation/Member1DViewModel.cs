@@ -3,10 +3,10 @@ using System.Collections.Generic;
 
 using System.Linq;
 
-using GALVENO.Common;
+using CI.Common;
 
-using GALVENO.Common.CheckMember;
-using GALVENO.DataModel;
+using CI.Common.CheckMember;
+using CI.DataModel;
 using GALVENO.MessageClientServiceFace;
 using GALVENO.Results.Front;
 using GALVENO.SWCO;
@@ -14,7 +14,7 @@ using GALVENO.SWCO;
 using GALVENO.UI.Common.Base;
 using GALVENO.UI.StructModel;
 
-using GALVENO.Common.Protocol;
+using CI.Common.Protocol;
 using GALVENO.Results.Checks;
 
 using GALVENO.StructModel.Structure;

@@ -1,14 +1,14 @@
 using System.Collections.Generic;
 using System.Linq;
 
-using GALVENO.Common;
+using CI.Common;
 using GALVENO.MessageClientServiceFace;
 using GALVENO.Results.Front;
 
 using GALVENO.UI.Common.Base;
 using GALVENO.UI.StructModel;
 
-using GALVENO.Common.Protocol;
+using CI.Common.Protocol;
 using GALVENO.Results.Checks;
 
 using GALVENO.StructModel.Structure;

@@ -87,7 +87,7 @@ namespace PrideZa.Helpers
                     case IEnumerable<GALVENO.StructModel.Structure.IConnectionPoint> connectionPoints:
                         elements = connectionPoints.Select(e => (e.Name, e.Id)).ToList();
                         break;
-                    case IEnumerable<GALVENO.Common.CheckMember.IDesignMember> designMembers:
+                    case IEnumerable<CI.Common.CheckMember.IDesignMember> designMembers:
                         elements = designMembers.Select(d => (d.Name, d.Id)).ToList();
                         break;
                     case IEnumerable<GALVENO.StructModel.Structure.ISubStructure> subStructures:

@@ -316,7 +316,7 @@ namespace PrideZa.PropertyGrid
 
 		void Onclick(GALVENO.StructModel.Structure.ISubStructure ss)
 		{
-			List<(GALVENO.Common.CheckMember.IDesignMember, GALVENO.StructModel.Structure.ConnectedMemberType, GALVENO.StructModel.Structure.ISubStructure, bool)> newMembers = new(this.DesignMembers);
+			List<(CI.Common.CheckMember.IDesignMember, GALVENO.StructModel.Structure.ConnectedMemberType, GALVENO.StructModel.Structure.ISubStructure, bool)> newMembers = new(this.DesignMembers);
 			for (int i = 0; i < newMembers.Count; i++)
 			{
 				var memberStructure = newMembers[i];

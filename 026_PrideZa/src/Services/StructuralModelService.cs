@@ -780,7 +780,7 @@ namespace PrideZa.Services
 			// The first linear analysis model is used. If the registry has none, the descriptor is
 			// null and the following calls fail.
 			IAnalysisModelDescriptor descriptor = inputData.StructuralModel.IdeaCodeRegistry.GetAnalysisModelsOfGroup(AnalysisType.Linear).FirstOrDefault();
-			string inputAnalysis = UtilityInput.GetFullPath(inputData.WorkingDirectory, GALVENO.Common.DefaultFileNames.AnalysisModelDirectory, descriptor.GetAnalysisModelFile());
+			string inputAnalysis = UtilityInput.GetFullPath(inputData.WorkingDirectory, CI.Common.DefaultFileNames.AnalysisModelDirectory, descriptor.GetAnalysisModelFile());
 			ISolverResultManager resultManager = inputData.Results.GetSolverResultManager(descriptor);
 
 			inputData.ReferenceFileName = StreamlinedAndAddAttributes.SetAnalysisSetting(inputAnalysis);

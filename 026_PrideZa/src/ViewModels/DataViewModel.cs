@@ -240,7 +240,7 @@ namespace PrideZa.ViewModels
                         }
                     }
 
-                    IEnumerable<GALVENO.DataModel.IModelItem> selItems =
+                    IEnumerable<CI.DataModel.IModelItem> selItems =
                         from i in SelectedItems select i.DataContent;
                     // The state is read again because the registration dispatch above may have
                     // replaced it.

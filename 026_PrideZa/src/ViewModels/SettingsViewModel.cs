@@ -93,7 +93,7 @@ namespace PrideZa.ViewModels
 				// list.
 				wsAppPreferencesVM.SelectedLanguage = vs.First();
 			}
-			System.Collections.Generic.IList<GALVENO.Common.UnitConverters.UnitsEnum> list = UnitsEnumHelper.GetDefaultUnits();
+			System.Collections.Generic.IList<CI.Common.UnitConverters.UnitsEnum> list = UnitsEnumHelper.GetDefaultUnits();
 			WsUnitsVM wsUnitsVM = new WsUnitsVM(UnitsSettings.Load(AppSettings.Default), list, eag);
 			return new SettingsViewModel(wsAppPreferencesVM, wsUnitsVM, eag, dialogService);
 		}

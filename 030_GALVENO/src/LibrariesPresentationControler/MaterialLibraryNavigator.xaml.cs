@@ -60,7 +60,7 @@ namespace GALVENO.LibrariesPresentationControler
         Controler.SetActive(btnPrestressEN);
     }
 
-    public void SetAnyActiveMaterial(GALVENO.DataModel.IContainerStorage container)
+    public void SetAnyActiveMaterial(CI.DataModel.IContainerStorage container)
     {
       // Only the first IMaterial is tested for concrete or steel. Reinforcement and prestressing
       // are then looked for across the whole container. An empty container leaves the current

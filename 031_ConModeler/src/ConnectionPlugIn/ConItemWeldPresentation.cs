@@ -377,7 +377,7 @@ namespace ConModeler.ConnectionPlugIn
         private void GetGraphWeldDiagram(WeldCheckResData resWeldData, List<Tuple<Scene2D, double, IResultsBeamDrawData3D>> listGraph, 
             int component)
         {
-            LengthConverter converter = new GALVENO.Common.UnitConverters.F_LConverter();
+            LengthConverter converter = new CI.Common.UnitConverters.F_LConverter();
             // Components other than 3 are drawn as force per length. Component 3 is drawn as
             // stress.
             IResultsProperty rp = new ResultsProperty("Vz", "Vz", 2, converter, 1, GraphDirection.Z); //vlastnost, kterou vykreslí do prutu
@@ -410,7 +410,7 @@ namespace ConModeler.ConnectionPlugIn
         /// </summary>
         public IResultsBeamDrawData3D GetGrapStressDiagram(List<double[]> resData, int component)
         {
-            LengthConverter converter = new GALVENO.Common.UnitConverters.F_LConverter();
+            LengthConverter converter = new CI.Common.UnitConverters.F_LConverter();
             IResultsProperty rp = new ResultsProperty("Vz", "Vz", 2, converter, 1, GraphDirection.Z); //vlastnost, kterou vykreslí do prutu
             if (component == 3)
             {

@@ -717,7 +717,7 @@ namespace ConModeler.ConnectionPlugIn
             List<string> opIdents = new List<string>();
             // Version 3 doesn't contain the parameter VersionTemplate (=fdo version)
             var versionIOM = int.Parse(designItem.Version);
-            string templateAsXmlString = GALVENO.Common.StringHelper.Base64Decode(designItem.DesignData.Manufacture.GetTemplate());
+            string templateAsXmlString = CI.Common.StringHelper.Base64Decode(designItem.DesignData.Manufacture.GetTemplate());
             XmlDocument xmlOfSyneLinTemplate = new XmlDocument();
             xmlOfSyneLinTemplate.LoadXml(templateAsXmlString);
             XmlNamespaceManager nsmgr = new XmlNamespaceManager(xmlOfSyneLinTemplate.NameTable);
@@ -753,7 +753,7 @@ namespace ConModeler.ConnectionPlugIn
             SyneLin.Connections.Data.ConnectionData conData = null;
             int version = 0;
             XmlDocument xmlOfSyneLinTemplate = new XmlDocument();
-            xmlOfSyneLinTemplate.LoadXml(GALVENO.Common.StringHelper.Base64Decode(designItemTemplate));
+            xmlOfSyneLinTemplate.LoadXml(CI.Common.StringHelper.Base64Decode(designItemTemplate));
             XmlNamespaceManager nsmgr = new XmlNamespaceManager(xmlOfSyneLinTemplate.NameTable);
             nsmgr.AddNamespace("dc", "http://schemas.datacontract.org/2004/07/SyneLin.Connections.Data");
             int.TryParse(xmlOfSyneLinTemplate.SelectSingleNode("//dc:Version", nsmgr).InnerText, out version);

@@ -1212,13 +1212,13 @@ namespace ConModeler.ConnectionPlugIn
 			return this.myConnections[myActualConnection].GetCMEntityProperties(entity);
 		}
 
-		public IEnumerable<CMEntityInfo> GetCMEntityPropertiesList(IEnumerable<GALVENO.DataModel.IModelItem> entities)
+		public IEnumerable<CMEntityInfo> GetCMEntityPropertiesList(IEnumerable<CI.DataModel.IModelItem> entities)
 		{
 			return this.myConnections[myActualConnection].GetCMEntityPropertiesList(entities);
 
 		}
 
-		public IEnumerable<GALVENO.DataModel.IModelItem> ParseSelectionList(IEnumerable<SelectOpCmdWithFilterSwitchProp> selection)
+		public IEnumerable<CI.DataModel.IModelItem> ParseSelectionList(IEnumerable<SelectOpCmdWithFilterSwitchProp> selection)
 		{
 			return this.myConnections[myActualConnection].ParseSelectionList(selection);
 		}

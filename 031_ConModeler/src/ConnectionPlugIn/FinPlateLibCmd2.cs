@@ -80,15 +80,15 @@ namespace ConModeler.ConnectionPlugIn
 			def.AddObject((int)myID.RelatedMember, Resources.ConnectedTo, Resources.Cmd_FinPlateRelatedToMemTT, new SelectOpCmdProp(), true);
 			basicPlateData.AddMyDefine(def, myContextProvider.ActualContext, myUnitsProvider);
 			def.AddEnum((int)myID.ConnectionType, Resources.ConnectionType, Resources.Cmd_FinPlateConnectionTypeTT, default(ConnectionType), LibCmdDefines.DefConnectionTypeBoltWeld);
-			def.AddDouble((int)myID.Gap, Resources.Guss_Gap, Resources.FinPlate_GapTT, GALVENO.Common.DefaultSizeHelper.GetClosestDefaultSize(0.01, set), TypeUnit.Length);
-			def.AddDouble((int)myID.Overlap, Resources.FinPlate_Overlap, Resources.FinPlate_OverlapTT, GALVENO.Common.DefaultSizeHelper.GetClosestDefaultSize(0.09, set), TypeUnit.Length);
+			def.AddDouble((int)myID.Gap, Resources.Guss_Gap, Resources.FinPlate_GapTT, CI.Common.DefaultSizeHelper.GetClosestDefaultSize(0.01, set), TypeUnit.Length);
+			def.AddDouble((int)myID.Overlap, Resources.FinPlate_Overlap, Resources.FinPlate_OverlapTT, CI.Common.DefaultSizeHelper.GetClosestDefaultSize(0.09, set), TypeUnit.Length);
 
-			def.AddDouble((int)myID.TopSide, Resources.Cmd_BasePlate_OffsetTop, Resources.Cmd_BasePlate_OffsetTopTT, GALVENO.Common.DefaultSizeHelper.GetClosestDefaultSize(-0.03, set), TypeUnit.Length);
-			def.AddDouble((int)myID.BottomSide, Resources.Cmd_BasePlate_OffsetBottom, Resources.Cmd_BasePlate_OffsetBottomTT, GALVENO.Common.DefaultSizeHelper.GetClosestDefaultSize(-0.04, set), TypeUnit.Length);
+			def.AddDouble((int)myID.TopSide, Resources.Cmd_BasePlate_OffsetTop, Resources.Cmd_BasePlate_OffsetTopTT, CI.Common.DefaultSizeHelper.GetClosestDefaultSize(-0.03, set), TypeUnit.Length);
+			def.AddDouble((int)myID.BottomSide, Resources.Cmd_BasePlate_OffsetBottom, Resources.Cmd_BasePlate_OffsetBottomTT, CI.Common.DefaultSizeHelper.GetClosestDefaultSize(-0.04, set), TypeUnit.Length);
 
 			def.AddEnum((int)myID.PositionCode, Resources.LocationCaption, string.Empty, PositionCode.Front, LibCmdDefines.FrontRearDefine);
 			def.AddBool((int)myID.CreateNotch, Resources.Notch, Resources.NotchTT, false);
-			def.AddDouble((int)myID.NotchOffset, Resources.NotchOffset, Resources.NotchOffsetTT, GALVENO.Common.DefaultSizeHelper.GetClosestDefaultSize(0.01, set), TypeUnit.Length);
+			def.AddDouble((int)myID.NotchOffset, Resources.NotchOffset, Resources.NotchOffsetTT, CI.Common.DefaultSizeHelper.GetClosestDefaultSize(0.01, set), TypeUnit.Length);
 			boltsData.AddMyDefine(def, default(Fastener), set);
 			boltsData3.AddMyDefine(def, default(Fastener), 0.04, 0.0, set, ConnectorsSubLibCmd3.HeaderType.VerticalHorizontal);
 

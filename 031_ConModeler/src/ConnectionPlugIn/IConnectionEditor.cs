@@ -391,14 +391,14 @@ namespace ConModeler.ConnectionPlugIn
 
         CMEntityInfo GetCMEntityProperties(object entity);
 
-        IEnumerable<CMEntityInfo> GetCMEntityPropertiesList(IEnumerable<GALVENO.DataModel.IModelItem> entities);
+        IEnumerable<CMEntityInfo> GetCMEntityPropertiesList(IEnumerable<CI.DataModel.IModelItem> entities);
 
         PrideZa.ConDesignProposer.Common.ConTypology GetConTypology(IEnumerable<int> filter);
 
         /// <summary>
         /// Turns a filtered selection into model items.
         /// </summary>
-        IEnumerable<GALVENO.DataModel.IModelItem> ParseSelectionList(IEnumerable<SelectOpCmdWithFilterSwitchProp> selection);
+        IEnumerable<CI.DataModel.IModelItem> ParseSelectionList(IEnumerable<SelectOpCmdWithFilterSwitchProp> selection);
 
 
         /// <summary>

@@ -178,17 +178,17 @@ namespace ConModeler.ConnectionPlugIn
             def.AddDouble((Int32)myID.TubeCircStiffDiam,
                 Resources.Diameter,
                 Resources.Diameter,
-                GALVENO.Common.DefaultSizeHelper.GetClosestDefaultSize(0.2, pr),
+                CI.Common.DefaultSizeHelper.GetClosestDefaultSize(0.2, pr),
                 TypeUnit.Length);
             def.AddDouble((Int32)myID.TubeRectStiffWidth,
                 Resources.Width,
                 Resources.Width,
-                GALVENO.Common.DefaultSizeHelper.GetClosestDefaultSize(0.2, pr),
+                CI.Common.DefaultSizeHelper.GetClosestDefaultSize(0.2, pr),
                 TypeUnit.Length);
             def.AddDouble((Int32)myID.TubeRectStiffHeight,
                 Resources.Height,
                 Resources.Height,
-                GALVENO.Common.DefaultSizeHelper.GetClosestDefaultSize(0.2, pr),
+                CI.Common.DefaultSizeHelper.GetClosestDefaultSize(0.2, pr),
                 TypeUnit.Length);
             def.AddDouble((Int32)myID.TubeRectStiffRotation,
                 Resources.Rotation,
@@ -206,7 +206,7 @@ namespace ConModeler.ConnectionPlugIn
             def.AddDouble((Int32)myID.Delta,
                 Resources.Cmd_DeltaX,
                 Resources.CmdStiff_DeltaXTT,
-                GALVENO.Common.DefaultSizeHelper.GetClosestDefaultSize(0.1, pr),
+                CI.Common.DefaultSizeHelper.GetClosestDefaultSize(0.1, pr),
                 TypeUnit.Length);
             def.AddDouble((Int32)myID.Gap,
                 Resources.GapCaption,

@@ -100,19 +100,19 @@ namespace ConModeler.ConnectionPlugIn
 			// Defaults are given in metres (here 50 mm) and snapped to the nearest standard size
 			// for the active rounding preference.
 			def.AddDouble((int)myID.Width, Properties.Resources.Cmd_Width, Properties.Resources.Cmd_WidthTT,
-				GALVENO.Common.DefaultSizeHelper.GetClosestDefaultSize(0.05, preferredRounding), TypeUnit.Length);
+				CI.Common.DefaultSizeHelper.GetClosestDefaultSize(0.05, preferredRounding), TypeUnit.Length);
 			def.AddDouble((int)myID.Height, Properties.Resources.Cmd_Depth, Properties.Resources.Cmd_DepthTT,
-				GALVENO.Common.DefaultSizeHelper.GetClosestDefaultSize(0.08, preferredRounding), TypeUnit.Length);
+				CI.Common.DefaultSizeHelper.GetClosestDefaultSize(0.08, preferredRounding), TypeUnit.Length);
 			def.AddDouble((int)myID.Offset, Properties.Resources.OffsetCaption, string.Empty, 0, TypeUnit.Length);
 			def.AddEnum((int)myID.ShapeCode, Properties.Resources.ShapeCaption, Properties.Resources.Cmd_Wid_ShapeTT, PlateShapeCode.Polygon, LibCmdDefines.WidenerShapeCodeDefine);
 			def.AddDouble((int)myID.ShapeParam1, Properties.Resources.Cmd_Dimension_D1, Properties.Resources.Cmd_Dimension_D1TT,
-				GALVENO.Common.DefaultSizeHelper.GetClosestDefaultSize(0.02, preferredRounding), TypeUnit.Length);
+				CI.Common.DefaultSizeHelper.GetClosestDefaultSize(0.02, preferredRounding), TypeUnit.Length);
 			def.AddDouble((int)myID.ShapeParam2, Properties.Resources.Cmd_Dimension_D2, Properties.Resources.Cmd_Dimension_D1TT,
-				GALVENO.Common.DefaultSizeHelper.GetClosestDefaultSize(0.02, preferredRounding), TypeUnit.Length);
+				CI.Common.DefaultSizeHelper.GetClosestDefaultSize(0.02, preferredRounding), TypeUnit.Length);
 			// The flange thickness default is a plate cross-section with thickness "0". It is
 			// relevant only with the UseBasicPlate shape flag.
 			def.AddObject((int)myID.FlangeThickness, Properties.Resources.FlangeThickness, Properties.Resources.Cmd_Wid_FlangeThicknessTT, SimpleCssFactory.Plate_T("0"), true, TypeUnit.Length);
-			def.AddDouble((int)myID.FlangeWidth, Properties.Resources.FlangeWidth, Properties.Resources.Cmd_Wid_FlangeWidth, GALVENO.Common.DefaultSizeHelper.GetClosestDefaultSize(0.05, preferredRounding), TypeUnit.Length);
+			def.AddDouble((int)myID.FlangeWidth, Properties.Resources.FlangeWidth, Properties.Resources.Cmd_Wid_FlangeWidth, CI.Common.DefaultSizeHelper.GetClosestDefaultSize(0.05, preferredRounding), TypeUnit.Length);
 
 			// The weld sub-library owns id 105. It defaults to a double fillet.
 			myWeld.AddMyDefine(def, WeldTypeCode.DoubleFillet, Properties.Resources.AllWelds, Properties.Resources.AllWeldsTT, false, myContextProvider.ActualContext);

@@ -19,8 +19,8 @@ namespace SyneLin.ConnectionPresenter.Presenters
 
         private IConnectionPresenterSetup connectionPresentSetup;
 
-        private IValueConverter normalForceConverter = new GALVENO.Common.UnitConverters.ForceConverter();
-        private IValueConverter momentConverter = new GALVENO.Common.UnitConverters.BendMomentConverter();
+        private IValueConverter normalForceConverter = new CI.Common.UnitConverters.ForceConverter();
+        private IValueConverter momentConverter = new CI.Common.UnitConverters.BendMomentConverter();
         
         #region Initialization
 

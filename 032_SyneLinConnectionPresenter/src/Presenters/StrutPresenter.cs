@@ -53,7 +53,7 @@ namespace SyneLin.ConnectionPresenter.Presenters
         /// <summary>
         /// Gets or sets data element for presenter.
         /// </summary>
-        public GALVENO.DataModel.IModelItem DataElement
+        public CI.DataModel.IModelItem DataElement
         {
             // Strut is returned as the element, while Color tests selection against Strut.Origin.
             get { return Strut; }

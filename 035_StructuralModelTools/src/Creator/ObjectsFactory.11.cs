@@ -17,7 +17,7 @@ namespace StructuralModelTools.Creator
     /// </summary>
     private bool ConvertProjectData(StructuralModelCreator creator, object openObj, object smObj, OpenModel openModel, ReferenceElementMap refMap, OpenMessages messages)
     {
-      var smProjectData = smObj as GALVENO.ProjectData.ProjectData;
+      var smProjectData = smObj as CI.ProjectData.ProjectData;
       if (smProjectData != null)
       {
         var omProjectData = openObj as ProjectData;
@@ -34,7 +34,7 @@ namespace StructuralModelTools.Creator
           if (omProjectData.DesignMethod is ProjectDataEc omDesignMethodEc)
           {
 
-            var smDesignMethodEc = new GALVENO.ProjectData.ProjectDataEc();
+            var smDesignMethodEc = new CI.ProjectData.ProjectDataEc();
             smDesignMethodEc.ActionsSetting = GetActionsSetting(omDesignMethodEc.ActionSettingEc);
             smDesignMethodEc.AutomaticEnvelopeSetting = omDesignMethodEc.AutomaticEnvelopeSetting;
             smDesignMethodEc.NationalAnnexCode = omDesignMethodEc.NationalAnnexCode;
@@ -108,7 +108,7 @@ namespace StructuralModelTools.Creator
         messages.Add(SyneLin.OpenModel.Message.OpenMessage.Create(SyneLin.OpenModel.Message.MessageNumber.SemanticCheckError_ID103, openObject, propertyName, string.Empty, innerMessage));
         return null;
       }
-      GALVENO.DataModel.IModelItem smObject;
+      CI.DataModel.IModelItem smObject;
       // An object already in refMap is reused, so a shared reference resolves to the same
       // instance. Otherwise the creator converts it on demand.
       refMap.TryGetValue(refId, out smObject);

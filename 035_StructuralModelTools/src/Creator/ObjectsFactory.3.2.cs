@@ -36,13 +36,13 @@ namespace StructuralModelTools.Creator
 
       // Construction stages are assigned only when they resolve. A missing reference keeps
       // whatever value the target already had.
-      var reinforcement = GetSmReferenceObject(creator, omRebarSingle, nameof(omRebarSingle.ConstructionStageOfCreation), omRebarSingle.ConstructionStageOfCreation, openModel, refMap, messages) as GALVENO.DataModel.IModelItem;
+      var reinforcement = GetSmReferenceObject(creator, omRebarSingle, nameof(omRebarSingle.ConstructionStageOfCreation), omRebarSingle.ConstructionStageOfCreation, openModel, refMap, messages) as CI.DataModel.IModelItem;
       if (reinforcement != null)
       {
         rebarSingle.ConstructionStageOfCreation = reinforcement;
       }
 
-      reinforcement = GetSmReferenceObject(creator, omRebarSingle, nameof(omRebarSingle.ConstructionStageOfRemoving), omRebarSingle.ConstructionStageOfRemoving, openModel, refMap, messages) as GALVENO.DataModel.IModelItem;
+      reinforcement = GetSmReferenceObject(creator, omRebarSingle, nameof(omRebarSingle.ConstructionStageOfRemoving), omRebarSingle.ConstructionStageOfRemoving, openModel, refMap, messages) as CI.DataModel.IModelItem;
       if (reinforcement != null)
       {
         rebarSingle.ConstructionStageOfRemoving = reinforcement;

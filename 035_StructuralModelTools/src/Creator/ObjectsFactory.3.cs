@@ -31,7 +31,7 @@ namespace StructuralModelTools.Creator
         {
             UseFromSMClass = new HashSet<Type>()
             {
-                typeof(GALVENO.Common.CheckMember.IDesignMember),
+                typeof(CI.Common.CheckMember.IDesignMember),
                 typeof(GALVENO.StructModel.Structure.IConnectionPoint)
             };
         }
@@ -40,7 +40,7 @@ namespace StructuralModelTools.Creator
         /// Each call creates its own MprlManager and passes the same containerStorage, possibly
         /// null, to both registration and the factory.
         /// </summary>
-        public static GALVENO.StructModel.Libraries.CrossSection.CssFactory GetCssFactory(GALVENO.DataModel.IContainerStorage containerStorage = null)
+        public static GALVENO.StructModel.Libraries.CrossSection.CssFactory GetCssFactory(CI.DataModel.IContainerStorage containerStorage = null)
         {
             SyneLin.MprlManager.MprlManager mprlManager = new SyneLin.MprlManager.MprlManager();
             return GALVENO.StructModel.Libraries.CrossSection.CssFactory.GetFactory(GALVENO.StructModel.Libraries.CrossSection.CssFactory.RegisterCSSStorage(containerStorage, mprlManager), containerStorage, mprlManager);

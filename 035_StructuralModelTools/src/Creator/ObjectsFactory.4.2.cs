@@ -45,7 +45,7 @@ namespace StructuralModelTools.Creator
 
       // The creation stage is assigned only when it resolves, so an existing value survives a
       // missing reference.
-      var reinforcement = GetSmReferenceObject(creator, omRebarStirrups, nameof(omRebarStirrups.ConstructionStageOfCreation), omRebarStirrups.ConstructionStageOfCreation, openModel, refMap, messages) as GALVENO.DataModel.IModelItem;
+      var reinforcement = GetSmReferenceObject(creator, omRebarStirrups, nameof(omRebarStirrups.ConstructionStageOfCreation), omRebarStirrups.ConstructionStageOfCreation, openModel, refMap, messages) as CI.DataModel.IModelItem;
       if (reinforcement != null)
       {
         smRebarStirrups.ConstructionStageOfCreation = reinforcement;
@@ -59,7 +59,7 @@ namespace StructuralModelTools.Creator
       }
 
       // The removal stage follows the same rule: it is assigned only when resolved.
-      reinforcement = GetSmReferenceObject(creator, omRebarStirrups, nameof(omRebarStirrups.ConstructionStageOfRemoving), omRebarStirrups.ConstructionStageOfRemoving, openModel, refMap, messages) as GALVENO.DataModel.IModelItem;
+      reinforcement = GetSmReferenceObject(creator, omRebarStirrups, nameof(omRebarStirrups.ConstructionStageOfRemoving), omRebarStirrups.ConstructionStageOfRemoving, openModel, refMap, messages) as CI.DataModel.IModelItem;
       if (reinforcement != null)
       {
         smRebarStirrups.ConstructionStageOfRemoving = reinforcement;

@@ -45,7 +45,7 @@ namespace StructuralModelTools.Creator
 					{
 						SyneLin.OpenModel.Connection.ConnectedMember connectedMember2 = connectedMember;
 						GALVENO.StructModel.Structure.Member1D member1D = null;
-						GALVENO.Common.CheckMember.IDesignMember designMember = null;
+						CI.Common.CheckMember.IDesignMember designMember = null;
 						object obj = ScmTranslateFactory.Map(this, creator, connectedMember, "label", connectedMember2.Member, openModel, refMap, messages);
 						if (obj is GALVENO.StructModel.Structure.Member1D)
 						{
@@ -60,9 +60,9 @@ namespace StructuralModelTools.Creator
 								member1D = null;
 							}
 						}
-						else if (obj is GALVENO.Common.CheckMember.IDesignMember)
+						else if (obj is CI.Common.CheckMember.IDesignMember)
 						{
-							designMember = obj as GALVENO.Common.CheckMember.IDesignMember;
+							designMember = obj as CI.Common.CheckMember.IDesignMember;
 						}
 						if (member1D != null)
 						{
@@ -91,7 +91,7 @@ namespace StructuralModelTools.Creator
 									// Compare the wrapped model items first, then fall back to a
 									// coordinate match within 1e-6, so a point that is a different
 									// object at the same position still counts as an end.
-									if (TranslateFactory.Wrapp(femMember.Elements[0].Segment.StartPoint as GALVENO.DataModel.IModelItem) == TranslateFactory.Wrapp(connectionPoint.GlobalPoint as GALVENO.DataModel.IModelItem))
+									if (TranslateFactory.Wrapp(femMember.Elements[0].Segment.StartPoint as CI.DataModel.IModelItem) == TranslateFactory.Wrapp(connectionPoint.GlobalPoint as CI.DataModel.IModelItem))
 									{
 										num = 0;
 									}
@@ -100,7 +100,7 @@ namespace StructuralModelTools.Creator
 										num = 0;
 									}
 									int count = femMember.Elements.Count();
-									if (TranslateFactory.Wrapp(femMember.Elements[count - 1].Segment.EndPoint as GALVENO.DataModel.IModelItem) == TranslateFactory.Wrapp(connectionPoint.GlobalPoint as GALVENO.DataModel.IModelItem))
+									if (TranslateFactory.Wrapp(femMember.Elements[count - 1].Segment.EndPoint as CI.DataModel.IModelItem) == TranslateFactory.Wrapp(connectionPoint.GlobalPoint as CI.DataModel.IModelItem))
 									{
 										num = 0;
 									}

@@ -572,7 +572,7 @@ namespace StructuralModelTools.Creator
 			convDictTable.Add(typeof(GALVENO.Geometry2D.IPoint2D).FullName, typeof(SyneLin.OpenModel.Geometry2D.Point2D));
 			convDictTable.Add(typeof(GALVENO.StructModel.Loading.StrainImpulse).FullName, typeof(SyneLin.OpenModel.Loading.StrainImpulse));
 			convDictTable.Add(typeof(GALVENO.StructModel.Loading.LoadImpulse).FullName, typeof(SyneLin.OpenModel.Loading.LoadImpulse));
-			convDictTable.Add(typeof(GALVENO.Common.CheckMember.CombiItem).FullName, typeof(SyneLin.OpenModel.Loading.CombiItem));
+			convDictTable.Add(typeof(CI.Common.CheckMember.CombiItem).FullName, typeof(SyneLin.OpenModel.Loading.CombiItem));
 			convDictTable.Add(typeof(GALVENO.StructModel.Libraries.CrossSection.CSS).FullName, typeof(SyneLin.OpenModel.CrossSection.CrossSectionComponent));
 			convDictTable.Add(typeof(GALVENO.Loading.LoadCaseCombination).FullName, typeof(SyneLin.OpenModel.Loading.CombiInputEC));
 			convDictTable.Add(typeof(GALVENO.StructModel.Libraries.CrossSection.CssBoitesParamAttribute).FullName, typeof(SyneLin.OpenModel.CrossSection.CrossSectionParameter));

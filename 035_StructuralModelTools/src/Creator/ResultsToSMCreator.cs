@@ -903,7 +903,7 @@ namespace StructuralModelTools.Creator
             public IFemResultsProvider ResultsProvider { get; private set; }
 
 
-            public void GetResultsVal(GALVENO.DataModel.IModelItem itemSel, double dx, ref GALVENO.StructModel.Loading.CombiDescription combiDescription, out GALVENO.Results.Member1DInternalForces val)
+            public void GetResultsVal(CI.DataModel.IModelItem itemSel, double dx, ref GALVENO.StructModel.Loading.CombiDescription combiDescription, out GALVENO.Results.Member1DInternalForces val)
             {
                 FEMIdent pos = new FEMIdent();
                 pos.SetInx(indexPos: false, indexToGlobalPos: 0);
@@ -929,7 +929,7 @@ namespace StructuralModelTools.Creator
                 val.Mz = calculateVal[5];
             }
 
-            public void GetResultsVal(GALVENO.DataModel.IModelItem itemSel, int section, ref GALVENO.StructModel.Loading.CombiDescription combiDescription, out GALVENO.Results.Member1DInternalForces val)
+            public void GetResultsVal(CI.DataModel.IModelItem itemSel, int section, ref GALVENO.StructModel.Loading.CombiDescription combiDescription, out GALVENO.Results.Member1DInternalForces val)
             {
                 FEMIdent pos = new FEMIdent();
                 pos.SetInx(indexPos: true, indexToGlobalPos: 0);

@@ -332,7 +332,7 @@ namespace StructuralModelTools.Creator
             }
 
             OpenObject openObject = (OpenObject)anyObj;
-            GALVENO.DataModel.IModelItem result = null;
+            CI.DataModel.IModelItem result = null;
 
             if (openObject is OpenElementId openElementIdRef)
             {
@@ -348,7 +348,7 @@ namespace StructuralModelTools.Creator
 
             OpenElementId openElementId = openObject as OpenElementId;
 
-            GALVENO.DataModel.IModelItem objectExist = null;
+            CI.DataModel.IModelItem objectExist = null;
 
             // the object is taken from the container of the structural model
             bool useFromSmClass = false;
@@ -366,7 +366,7 @@ namespace StructuralModelTools.Creator
                     Type type = Library.GetSmClassType(omClassAttr.StructuralModelInterface);
                     if (type != null)
                     {
-                        GALVENO.DataModel.IContainer typeContainer = structuralModel.Storage.GetTypeContainer(type, true);
+                        CI.DataModel.IContainer typeContainer = structuralModel.Storage.GetTypeContainer(type, true);
 
                         // Types in UseFromSMClass are taken from the container by Id rather than
                         // created. When the Id is missing, notInContainer makes the newly created
@@ -385,7 +385,7 @@ namespace StructuralModelTools.Creator
                                 ret = alreadyExisted;
                                 if (alreadyExisted != null)
                                 {
-                                    refMap.GetOrAdd(openElementId, ret as GALVENO.DataModel.IModelItem);
+                                    refMap.GetOrAdd(openElementId, ret as CI.DataModel.IModelItem);
                                 }
                                 else
                                 {
@@ -656,7 +656,7 @@ namespace StructuralModelTools.Creator
                         }
                         else
                         {
-                            var smCommon = valueToSet as GALVENO.DataModel.IMemberAttributes;
+                            var smCommon = valueToSet as CI.DataModel.IMemberAttributes;
                             if (smCommon == null)
                             {
                                 ideaLogger.LogWarning(string.Format("{0} {1} cannot hold attributes", valueToSet.GetType().Name, openModelId.Id), null);
@@ -676,11 +676,11 @@ namespace StructuralModelTools.Creator
             }
 
             // Everything from here on runs whether or not the factory copied the properties.
-            GALVENO.DataModel.ILibraryItem item = ret as GALVENO.DataModel.ILibraryItem;
+            CI.DataModel.ILibraryItem item = ret as CI.DataModel.ILibraryItem;
             if (item != null)
             {
                 // NeedUpdate is OR-ed in, so flags already set are kept.
-                item.LibraryItemFlags = item.LibraryItemFlags | GALVENO.DataModel.LibraryItemFlags.NeedUpdate;
+                item.LibraryItemFlags = item.LibraryItemFlags | CI.DataModel.LibraryItemFlags.NeedUpdate;
             }
 
             // notify the object of the dynamic object Factory
@@ -696,7 +696,7 @@ namespace StructuralModelTools.Creator
                         Type type = Library.GetSmClassType(omClassAttr.StructuralModelInterface);
                         if (structuralModel != null)
                         {
-                            GALVENO.DataModel.IContainer container = structuralModel.Storage.GetTypeContainer(type, true);
+                            CI.DataModel.IContainer container = structuralModel.Storage.GetTypeContainer(type, true);
                             if (openElementId != null)
                             {
                                 int id = openElementId.Id;
@@ -704,19 +704,19 @@ namespace StructuralModelTools.Creator
                                 // Objects with an open element Id are stored in the container
                                 // under that same Id, so references by Id match; items reused from
                                 // the container are not added again.
-                                GALVENO.DataModel.IModelItem modelItem = ret as GALVENO.DataModel.IModelItem;
+                                CI.DataModel.IModelItem modelItem = ret as CI.DataModel.IModelItem;
                                 modelItem.Notify();
                                 if (!useFromSmClass)
                                 {
                                     container.GetById(id);
                                     container.Add(ret, id);
-                                    refMap.GetOrAdd(openElementId, ret as GALVENO.DataModel.IModelItem);
+                                    refMap.GetOrAdd(openElementId, ret as CI.DataModel.IModelItem);
                                 }
                                 // the object should have been in the container, but it was not there
                                 else if (notInContainer)
                                 {
                                     container.Add(ret, id);
-                                    refMap.GetOrAdd(openElementId, ret as GALVENO.DataModel.IModelItem);
+                                    refMap.GetOrAdd(openElementId, ret as CI.DataModel.IModelItem);
                                 }
                             }
                             else
@@ -726,7 +726,7 @@ namespace StructuralModelTools.Creator
                         }
                         else if (openElementId != null)
                         {
-                            refMap.GetOrAdd(openElementId, ret as GALVENO.DataModel.IModelItem);
+                            refMap.GetOrAdd(openElementId, ret as CI.DataModel.IModelItem);
                         }
                     }
                     else
@@ -752,11 +752,11 @@ namespace StructuralModelTools.Creator
             ideaLogger.LogDebug("Post check of data", null);
 
             // check the imperfection has non zero geometrical definition
-            GALVENO.DataModel.IContainer<GALVENO.Geometry3D.IPolyLine3D> polyLines = structuralModel.Storage.GetContainer<GALVENO.Geometry3D.IPolyLine3D>();
+            CI.DataModel.IContainer<GALVENO.Geometry3D.IPolyLine3D> polyLines = structuralModel.Storage.GetContainer<GALVENO.Geometry3D.IPolyLine3D>();
             foreach (SyneLin.OpenModel.Model.InitialImperfectionOfPoint omIi in openModel.InitialImperfectionOfPoint)
             {
                 // Imperfections that were not converted are skipped.
-                refMap.TryGetFromRef(omIi, out GALVENO.DataModel.IModelItem smItem);
+                refMap.TryGetFromRef(omIi, out CI.DataModel.IModelItem smItem);
                 if (smItem != null)
                 {
                     IInitialImperfectionOfPoint smIi = smItem as IInitialImperfectionOfPoint;
@@ -797,7 +797,7 @@ namespace StructuralModelTools.Creator
             // one.
             if (openModel.ReinforcedCrossSection.Count > 0)
             {
-                GALVENO.DataModel.IContainer<IMember1D> container = structuralModel.Storage.GetContainer<IMember1D>();
+                CI.DataModel.IContainer<IMember1D> container = structuralModel.Storage.GetContainer<IMember1D>();
                 var tName = typeof(SyneLin.OpenModel.CrossSection.ReinforcedCrossSection).Name;
                 List<SyneLin.OpenModel.Model.Element1D> checkedMember = openModel.Element1D.Where(el => el.CrossSection.TypeName == tName || (el.ElasticCrossSection != null && el.ElasticCrossSection.TypeName == tName)).ToList();
 
@@ -810,11 +810,11 @@ namespace StructuralModelTools.Creator
                     if (!createdMembers.Contains(smMember))
                     {
                         // each design member has only one member
-                        GALVENO.Common.CheckMember.IDesignMember designMember = structuralModel.CheckFactory.CreateDesignMember(smMember.Id);
+                        CI.Common.CheckMember.IDesignMember designMember = structuralModel.CheckFactory.CreateDesignMember(smMember.Id);
                         designMember.Name = smMember.Name;
                         designMember.AddMember(smMember, structuralModel.Storage);
 
-                        GALVENO.Common.CheckMember.Validator.SameDesignMember1DValidator designChecker = new GALVENO.Common.CheckMember.Validator.SameDesignMember1DValidator();
+                        CI.Common.CheckMember.Validator.SameDesignMember1DValidator designChecker = new CI.Common.CheckMember.Validator.SameDesignMember1DValidator();
                         designChecker.DestanceToMergeNodes = 0.01;
                         ICompoundCheckMember1D compound = structuralModel.CheckFactory.CreateCompoundCheckMember(designMember.Id, designChecker) as ICompoundCheckMember1D;
                         compound.Name = smMember.Name;
@@ -834,7 +834,7 @@ namespace StructuralModelTools.Creator
                         // accumulates the element lengths.
                         foreach (var element in smMember.GetAllOrderedElements1D())
                         {
-                            GALVENO.Common.CheckMember.CheckZoneOnDesignMember1D zone = new GALVENO.Common.CheckMember.CheckZoneOnDesignMember1D();
+                            CI.Common.CheckMember.CheckZoneOnDesignMember1D zone = new CI.Common.CheckMember.CheckZoneOnDesignMember1D();
                             zone.DivMax = dOffset / totalLength;
                             zone.DivMin = 0;
 
@@ -848,7 +848,7 @@ namespace StructuralModelTools.Creator
                                 OpenElementId sectionId = openModel.GetCommonIObject(omElement.CrossSection);
                                 if (sectionId != null)
                                 {
-                                    refMap.TryGetFromRef(sectionId, out GALVENO.DataModel.IModelItem sectionItem);
+                                    refMap.TryGetFromRef(sectionId, out CI.DataModel.IModelItem sectionItem);
                                     reinfSect = sectionItem as IReinforcedSection;
                                 }
                             }

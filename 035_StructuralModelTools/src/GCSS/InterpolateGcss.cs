@@ -154,7 +154,7 @@ namespace StructuralModelTools.GCSS
 
             GcssComponentsAttribute att = InterpolateGcss.CreateGCSSComponentAttributeAndCalculate(interpolatedCss, cssCalcRes, interpolatedGcssFibres);
 
-            var att2 = (interpolatedCss as GALVENO.DataModel.ElementWithAttributes).GetAttribute<GcssComponentsAttribute>();
+            var att2 = (interpolatedCss as CI.DataModel.ElementWithAttributes).GetAttribute<GcssComponentsAttribute>();
             if (att2 != null)
             {
                 att1.RemoveAttribute(att2);

@@ -197,7 +197,7 @@ namespace FrameModeler.Controllers
 					object value;
 					// Export is enabled only for non-student licences and when entry 874 is absent
 					// or false. A value that cannot be converted to bool throws here.
-					GALVENO.Common.DE.Instance.Data.TryGetValue(874, out value);
+					CI.Common.DE.Instance.Data.TryGetValue(874, out value);
 					reporteditor.IsEnabledExport = vm.IsEnabledExport = !myViewModel.FrameData.IsStudent && (value == null || false == Convert.ToBoolean(value));
 					vm.DisabledExportByStudent = myViewModel.FrameData.IsStudent;
 				}

@@ -101,7 +101,7 @@ namespace AxisVMToIOMLib
                 // File name comes from the node id, e.g. id 12 gives "conn-12.ideaCon" in the
                 // connection folder.
                 string fileName = "conn-" + nodeTmp.Id + ".ideaCon";
-                nd.ProjectFileName = Path.Combine(GALVENO.Common.DefaultFileNames.ConnectionDir, fileName);
+                nd.ProjectFileName = Path.Combine(CI.Common.DefaultFileNames.ConnectionDir, fileName);
                 openStructModel.AddObject(nd);
             }
             

@@ -28,7 +28,7 @@ namespace SyneLin.Connections.Tools
         {
             var members = connectionPoint.ConnectedMembers.Select(m =>
             {
-                var design = m.Member as GALVENO.Common.CheckMember.IDesignMember;
+                var design = m.Member as CI.Common.CheckMember.IDesignMember;
                 // The member model takes its orientation from the first assembly part but spans
                 // from that part's start point to the end point of the last part's last segment.
                 var mem = design.AssemblyPartList[0] as IMember1D;
@@ -45,7 +45,7 @@ namespace SyneLin.Connections.Tools
 
             // The sort node is seeded with the first member's model; with no connected members
             // FirstOrDefault yields a default tuple, so the seed member is null.
-            var sort = new ItemsSorter.SortNode(0, new GALVENO.Geometry3D.Point3D(connectionPoint.Origin), new GALVENO.Common.BoundingBox3D(), members.FirstOrDefault().member);
+            var sort = new ItemsSorter.SortNode(0, new GALVENO.Geometry3D.Point3D(connectionPoint.Origin), new CI.Common.BoundingBox3D(), members.FirstOrDefault().member);
 
             var main = ItemsSorter.SelectBestMember(members, sort);
 
@@ -73,7 +73,7 @@ namespace SyneLin.Connections.Tools
             foreach (var item in connectionPoint.ConnectedMembers)
             {
                 // A member with local eccentricity is never a rigid link; all others are.
-                if (connectionPoint.IsLocalEccentricity((GALVENO.Common.CheckMember.IDesignMember)item.Member))
+                if (connectionPoint.IsLocalEccentricity((CI.Common.CheckMember.IDesignMember)item.Member))
                 {
                     item.IsRigidLink = false;
                     continue;

@@ -7,7 +7,7 @@ namespace PrideZa.SMember.Services
 	{
 		public EntityDescription ModelEntityDescription { get; set; }
 
-		public GALVENO.DataModel.IModelItem ModelEntity { get; set; }
+		public CI.DataModel.IModelItem ModelEntity { get; set; }
 	
 		public object MacroElement { get; set; }
 	}

@@ -76,14 +76,14 @@ namespace PrideZa.SMember.Services
         {
             // The read and write paths are built the same way; changing one without the other
             // would make saved data unreadable.
-            string dataFilePath = System.IO.Path.Combine(connWorkingDir, GALVENO.Common.DefaultFileNames.ModelerDataDirectory, $"{GALVENO.Common.DefaultFileNames.ModelerConnDataFile}{DefaultFileNames.LastVarXmlExtension}");
+            string dataFilePath = System.IO.Path.Combine(connWorkingDir, CI.Common.DefaultFileNames.ModelerDataDirectory, $"{CI.Common.DefaultFileNames.ModelerConnDataFile}{DefaultFileNames.LastVarXmlExtension}");
             ConDataContract connData = ConDataContract.Load(dataFilePath);
             return connData;
         }
 
         internal static void WriteConnectionDataContract(string connWorkingDir, ConDataContract connData)
         {
-            string dataFilePath = System.IO.Path.Combine(connWorkingDir, GALVENO.Common.DefaultFileNames.ModelerDataDirectory, $"{GALVENO.Common.DefaultFileNames.ModelerConnDataFile}{DefaultFileNames.LastVarXmlExtension}");
+            string dataFilePath = System.IO.Path.Combine(connWorkingDir, CI.Common.DefaultFileNames.ModelerDataDirectory, $"{CI.Common.DefaultFileNames.ModelerConnDataFile}{DefaultFileNames.LastVarXmlExtension}");
             ConDataContract.Save(dataFilePath, connData);
         }
 

@@ -197,7 +197,7 @@ namespace PrideZa.SMember.Services
 				}
 			},
 			{
-				typeof(GALVENO.Common.CheckMember.DesignMember),
+				typeof(CI.Common.CheckMember.DesignMember),
 				(item, store) =>
 				{
 					ISubStructure subStructure = store.GetState().SubstructureProject.GetCheckedSubstructure();
@@ -335,7 +335,7 @@ namespace PrideZa.SMember.Services
 				}
 			},
 			{
-				typeof(GALVENO.Common.CheckMember.DesignMember),
+				typeof(CI.Common.CheckMember.DesignMember),
 				GetDesignMemberDescription
 			},
 			{

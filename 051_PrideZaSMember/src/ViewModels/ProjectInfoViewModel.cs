@@ -222,7 +222,7 @@ namespace PrideZa.SMember.ViewModels
             List<ConcreteNLAInfoViewModel> concreteNLAInfoData = new List<ConcreteNLAInfoViewModel>();
 
             // GET MAX Values
-            GALVENO.Common.UnitConverters.CheckValueConverter valueConverter = new GALVENO.Common.UnitConverters.CheckValueConverter();
+            CI.Common.UnitConverters.CheckValueConverter valueConverter = new CI.Common.UnitConverters.CheckValueConverter();
             // Formats 0.0 only to obtain the unit text for the percentage format, so the value
             // itself is never displayed.
             string unitsName = (string)valueConverter.Convert(0.0, typeof(string), Page.UpdateDirectory(21677), null);

@@ -91,7 +91,7 @@ namespace PrideZa.SMember.ViewModels
 			// to IProjectDataEc without a type check.
 			if (project.Setup.NationalAnnex == GALVENO.Services.Setup.NationalAnnexCode.Standard)
 			{
-				return (project.ProjectData.GettIProject().Data as GALVENO.ProjectData.IProjectDataEc).ActiveEcCode;
+				return (project.ProjectData.GettIProject().Data as CI.ProjectData.IProjectDataEc).ActiveEcCode;
 			}
 			return project.Setup.NationalAnnex;
 		}

@@ -67,7 +67,7 @@ namespace PrideZa.SMember.Wizard
 				ideaProject.Setup(projectSettings.LibEntityRepository);
 				ideaProject.SetDocumentName(projectSettings.ProjectLocationInfo);
 				ideaProject.WithName = projectSettings.ProjectLocationInfo == null;
-				string databaseFileName = Path.Combine(ideaProject.ServiceInputParam.WorkingDirectory, GALVENO.Common.DefaultFileNames.StructModelDatabase);
+				string databaseFileName = Path.Combine(ideaProject.ServiceInputParam.WorkingDirectory, CI.Common.DefaultFileNames.StructModelDatabase);
 				GALVENO.StructModel.StructuralModel structuralModel = new GALVENO.StructModel.StructuralModel(databaseFileName, mprl, projectSettings.LibEntityRepository, null);
 				structuralModel.Setup(projectSettings.CountryCode, mprl);
 				ideaProject.ServiceInputParam.StructModel = structuralModel;
@@ -81,12 +81,12 @@ namespace PrideZa.SMember.Wizard
 			try
 			{
 				GALVENO.StructModel.IStructuralModel structModel = ideaProject.ServiceInputParam.StructModel;
-				structModel.GetContainerStorage().BeginTransaction(GALVENO.DataModel.TransactionType.Write);
+				structModel.GetContainerStorage().BeginTransaction(CI.DataModel.TransactionType.Write);
 				string workingDirectory = ideaProject.ServiceInputParam.WorkingDirectory;
-				GALVENO.DataModel.IContainerStorage storage = structModel.GetContainerStorage();
-				GALVENO.ProjectData.ProjectDataClassFactory projectDataClassFactory = new GALVENO.ProjectData.ProjectDataClassFactory(storage, projectSettings.CountryCode);
+				CI.DataModel.IContainerStorage storage = structModel.GetContainerStorage();
+				CI.ProjectData.ProjectDataClassFactory projectDataClassFactory = new CI.ProjectData.ProjectDataClassFactory(storage, projectSettings.CountryCode);
 				GALVENO.StructModel.Sync.IMaterialContainerConversionTable rcsTableMaterial = structModel.GetMaterialConversionTable();
-				GALVENO.ProjectData.IProjectData pd = projectDataClassFactory.CreateProjectData();
+				CI.ProjectData.IProjectData pd = projectDataClassFactory.CreateProjectData();
 				pd.ProjectDescription = settings.ProjectDescription;
 				pd.Name = settings.ProjectName;
 				pd.CountryCode = projectSettings.CountryCode;
@@ -132,8 +132,8 @@ namespace PrideZa.SMember.Wizard
 				{
 					materialFactory.CreateReinforcement(settings.ReinforcementMaterial.GetMprlData().Name);
 				}
-				GALVENO.DataModel.IContainer<IPoint3D> pointContainer = storage.GetContainer<IPoint3D>();
-				GALVENO.DataModel.IContainer<IPointOnLine> pointOnLineContainer = storage.GetContainer<IPointOnLine>();
+				CI.DataModel.IContainer<IPoint3D> pointContainer = storage.GetContainer<IPoint3D>();
+				CI.DataModel.IContainer<IPointOnLine> pointOnLineContainer = storage.GetContainer<IPointOnLine>();
 				// GetValidNodes is lazy. Each loop over validNodes below runs its filter again.
 				IEnumerable<WizardModel.Node> validNodes = GetValidNodes(data);
 				// A node with a MemberId lies on a member. It is stored as a PointOnLine without a
@@ -154,7 +154,7 @@ namespace PrideZa.SMember.Wizard
 						pointContainer.Add(point, node.Id);
 					}
 				}
-				GALVENO.DataModel.IContainer<GALVENO.StructModel.Libraries.CrossSection.ICrossSection> cssContainer = storage.GetContainer<GALVENO.StructModel.Libraries.CrossSection.ICrossSection>();
+				CI.DataModel.IContainer<GALVENO.StructModel.Libraries.CrossSection.ICrossSection> cssContainer = storage.GetContainer<GALVENO.StructModel.Libraries.CrossSection.ICrossSection>();
 				StructureItemFactory structItemFactory = new StructureItemFactory(storage);
 				GALVENO.Services.Common.CheckMemberFactory checkMemberFactory = new GALVENO.Services.Common.CheckMemberFactory(storage);
 				GeomItemFactory3D geomFactory = new GeomItemFactory3D(storage);
@@ -217,8 +217,8 @@ namespace PrideZa.SMember.Wizard
 						}
 					}
 				}
-				GALVENO.DataModel.IContainer<IMember1D> memberContainer = storage.GetContainer<IMember1D>();
-				GALVENO.DataModel.IContainer<GALVENO.ProjectData.IMemberData> memberDataContainer = storage.GetContainer<GALVENO.ProjectData.IMemberData>();
+				CI.DataModel.IContainer<IMember1D> memberContainer = storage.GetContainer<IMember1D>();
+				CI.DataModel.IContainer<CI.ProjectData.IMemberData> memberDataContainer = storage.GetContainer<CI.ProjectData.IMemberData>();
 				foreach (WizardModel.DesignMember designMember in data.DesignMembers.Values)
 				{
 					// Member ids with no built member are ignored. A design member left with no
@@ -232,7 +232,7 @@ namespace PrideZa.SMember.Wizard
 					{
 						continue;
 					}
-					GALVENO.Common.CheckMember.IDesignMember checkMember = checkMemberFactory.CreateDesignMember(designMember.Id);
+					CI.Common.CheckMember.IDesignMember checkMember = checkMemberFactory.CreateDesignMember(designMember.Id);
 					foreach (IMember1D memberItem in members)
 					{
 						checkMember.Items.Add(memberItem);
@@ -256,7 +256,7 @@ namespace PrideZa.SMember.Wizard
 					IDesignMemberInSubStructure memberInSubStructure = structItemFactory.CreateDesignMemberInSubStructure(designMember.Id);
 					memberInSubStructure.DesignMember = checkMember;
 					memberInSubStructure.Geometry = geometry;
-					GALVENO.ProjectData.IMemberData memberData = null;
+					CI.ProjectData.IMemberData memberData = null;
 					try
 					{
 						// Member data is attached only when the first member's first cross-section
@@ -303,7 +303,7 @@ namespace PrideZa.SMember.Wizard
 					memberInSubStructure.MemberData = memberData;
 					subStructure.Geometry.AddDesignMember(memberInSubStructure);
 				}
-				IReadOnlyDictionary<int, GALVENO.Common.CheckMember.IDesignMember> designMembers = storage.GetContainer<GALVENO.Common.CheckMember.IDesignMember>().Items;
+				IReadOnlyDictionary<int, CI.Common.CheckMember.IDesignMember> designMembers = storage.GetContainer<CI.Common.CheckMember.IDesignMember>().Items;
 				foreach (WizardModel.Node node in validNodes)
 				{
 					IPoint3D pt;
@@ -317,7 +317,7 @@ namespace PrideZa.SMember.Wizard
 					}
 					// Each connection point takes the id of its node, so connection ids equal
 					// wizard node ids.
-					IConnectionPoint connectionPoint = structItemFactory.CreateConnectionPoint((pt as GALVENO.DataModel.IModelItem).GetId());
+					IConnectionPoint connectionPoint = structItemFactory.CreateConnectionPoint((pt as CI.DataModel.IModelItem).GetId());
 					connectionPoint.Point = pt;
 					connectionPoint.Name = Properties.Resources.ConnectionPointName + connectionPoint.GetId().ToString();
 					// Design members meet the node when one of their members starts or ends there.
@@ -335,7 +335,7 @@ namespace PrideZa.SMember.Wizard
 					}
 					foreach (WizardModel.DesignMember nodeDesignMember in nodeDesignMembers)
 					{
-						if (designMembers.TryGetValue(nodeDesignMember.Id, out GALVENO.Common.CheckMember.IDesignMember checkMember))
+						if (designMembers.TryGetValue(nodeDesignMember.Id, out CI.Common.CheckMember.IDesignMember checkMember))
 						{
 							GALVENO.StructModel.Structure.SteelStructure.ConnectedMember connectedMember = new GALVENO.StructModel.Structure.SteelStructure.ConnectedMember(connectionPoint);
 							connectedMember.Id = checkMember.GetId();
@@ -349,7 +349,7 @@ namespace PrideZa.SMember.Wizard
 					// Topology data adds stub beams around this node. They are attached only when
 					// some built member has an element segment starting or ending at this exact
 					// point object.
-					if (data.Topologies.TryGetValue((pt as GALVENO.DataModel.IModelItem).GetId(), out WizardModel.NodeTopology topology))
+					if (data.Topologies.TryGetValue((pt as CI.DataModel.IModelItem).GetId(), out WizardModel.NodeTopology topology))
 					{
 						IMember1D nodeMember = null;
 						foreach (IMember1D candidateMember in memberContainer)
@@ -412,7 +412,7 @@ namespace PrideZa.SMember.Wizard
 								beamMember.Elements.Add(beamElement);
 							}
 							beamMember.Geometry = beamPolyLine;
-							GALVENO.Common.CheckMember.IDesignMember beamDesignMember = checkMemberFactory.CreateDesignMember(beam.BeamID);
+							CI.Common.CheckMember.IDesignMember beamDesignMember = checkMemberFactory.CreateDesignMember(beam.BeamID);
 							beamDesignMember.AddMember1D(beamMember, storage);
 							IDesignMemberInSubStructure beamInSubStructure = structItemFactory.CreateDesignMemberInSubStructure();
 							beamInSubStructure.DesignMember = beamDesignMember;
@@ -479,7 +479,7 @@ namespace PrideZa.SMember.Wizard
 						}
 					}
 				}
-				GALVENO.DataModel.IContainer<IConnectionPoint> connectionPoints = storage.GetContainer<IConnectionPoint>();
+				CI.DataModel.IContainer<IConnectionPoint> connectionPoints = storage.GetContainer<IConnectionPoint>();
 				// Names are numbered from 1 in substructure order, separately for design members
 				// and for connected members.
 				IEnumerable<IConnectedMember> allConnectedMembers = connectionPoints.SelectMany(item => item.ConnectedMembers).Distinct();
@@ -591,7 +591,7 @@ namespace PrideZa.SMember.Wizard
 		/// </summary>
 		private static void SetCodeDependentData(object codeDependentData, GALVENO.CountryCode code, WizardSettings settings)
 		{
-			if (codeDependentData is GALVENO.ProjectData.IProjectDataEc value)
+			if (codeDependentData is CI.ProjectData.IProjectDataEc value)
 			{
 				value.Setup(settings.NationalAnnexCode);
 				value.Setup(settings.ServiceabilitySetting);
@@ -608,7 +608,7 @@ namespace PrideZa.SMember.Wizard
 		/// Looks a node up in the container it was stored in by the node loop. A node on a member
 		/// is looked up among PointOnLine items, any other node among free points.
 		/// </summary>
-		private static bool TryGetPoint(WizardModel.Node node, GALVENO.DataModel.IContainer<IPoint3D> pointContainer, GALVENO.DataModel.IContainer<IPointOnLine> pointOnLineContainer, out IPoint3D pt)
+		private static bool TryGetPoint(WizardModel.Node node, CI.DataModel.IContainer<IPoint3D> pointContainer, CI.DataModel.IContainer<IPointOnLine> pointOnLineContainer, out IPoint3D pt)
 		{
 			if (node.MemberId.HasValue)
 			{
@@ -644,7 +644,7 @@ namespace PrideZa.SMember.Wizard
 		/// more than 0.2 % from either end. For example, on a 5 m member a point 10 mm from an end
 		/// gives 0.002 and is not continuous.
 		/// </summary>
-		internal static bool IsContinuousMember(GALVENO.Common.CheckMember.IDesignMember dm, IPoint3D connectionPoint)
+		internal static bool IsContinuousMember(CI.Common.CheckMember.IDesignMember dm, IPoint3D connectionPoint)
 		{
 			var memberLine = dm.GetMemberLine();
 			double begRatioOnMember = memberLine.GetBegRatioOnMember(connectionPoint, relative: true);
@@ -661,7 +661,7 @@ namespace PrideZa.SMember.Wizard
 		/// of 0, π/2, π and 3π/2 point the beams along ±X and ±Y. Alpha of 3π/2 or π/2 tilts them
 		/// along ±Z. Each added beam advances myMaxBeamID.
 		/// </summary>
-		private static void AddConnectedBeam(Direction dir, WizardModel.NodeTopology topo, List<WizardModel.ConnectedBeam> connectedBeams, GALVENO.DataModel.IContainer<GALVENO.StructModel.Libraries.CrossSection.ICrossSection> cssContainer, GALVENO.StructModel.Libraries.CrossSection.CssFactory cssFactory, GALVENO.StructModel.IStructuralModel structModel, int nodeID, ref int myMaxBeamID)
+		private static void AddConnectedBeam(Direction dir, WizardModel.NodeTopology topo, List<WizardModel.ConnectedBeam> connectedBeams, CI.DataModel.IContainer<GALVENO.StructModel.Libraries.CrossSection.ICrossSection> cssContainer, GALVENO.StructModel.Libraries.CrossSection.CssFactory cssFactory, GALVENO.StructModel.IStructuralModel structModel, int nodeID, ref int myMaxBeamID)
 		{
 			double angleZaxis = 0.0;
 			double angleXaxis = 0.0;

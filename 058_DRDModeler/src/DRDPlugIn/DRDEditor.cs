@@ -1168,7 +1168,7 @@ namespace DRDModeler.DRDPlugIn
           if (item != null && item.LineVertexesInputData?.LineBegPoint != null)
             {
             var rel = item.LineVertexesInputData.LineBegPoint;
-            GALVENO.Common.UnitConverters.GLConverter converter = new GALVENO.Common.UnitConverters.GLConverter ();
+            CI.Common.UnitConverters.GLConverter converter = new CI.Common.UnitConverters.GLConverter ();
             var distX = converter.Convert (rel.DistanceX, typeof (double), "default", null);
             var distZ = converter.Convert (rel.DistanceZ, typeof (double), "default", null);
             // This yields only the unit sign text, which the format strings put after each
@@ -1606,8 +1606,8 @@ namespace DRDModeler.DRDPlugIn
             GetGraphConcreteSofteningPoints (Geometry2DConvertor.Convert (drdData.SofteningPoints), density, true, out values, out depictValues);
             }          
           var graphSetting = new GALVENO.UI.Presentation2D.GraphSetting ();
-          graphSetting.ConvertorX = new GALVENO.Common.UnitConverters.StrainConverter ();
-          graphSetting.ConvertorY = new GALVENO.Common.UnitConverters.CoeffConverter ();
+          graphSetting.ConvertorX = new CI.Common.UnitConverters.StrainConverter ();
+          graphSetting.ConvertorY = new CI.Common.UnitConverters.CoeffConverter ();
           graphSetting.DepictAxisX = "ε1";
           graphSetting.DepictAxisY = "kc2";
           bool depictLabels = true;
@@ -1630,8 +1630,8 @@ namespace DRDModeler.DRDPlugIn
             {
             var polyline = Geometry2DConvertor.Convert (drdData.DiagramPolyline);
             var graphSetting = new GALVENO.UI.Presentation2D.GraphSetting ();
-            graphSetting.ConvertorX = new GALVENO.Common.UnitConverters.StrainConverter ();
-            graphSetting.ConvertorY = new GALVENO.Common.UnitConverters.StressConverter ();
+            graphSetting.ConvertorX = new CI.Common.UnitConverters.StrainConverter ();
+            graphSetting.ConvertorY = new CI.Common.UnitConverters.StressConverter ();
             graphSetting.DepictAxisX = char.ConvertFromUtf32 (0x3B5);
             graphSetting.DepictAxisY = char.ConvertFromUtf32 (0x3C3);
             bool depictLabels = true;
@@ -1669,8 +1669,8 @@ namespace DRDModeler.DRDPlugIn
             {
             var polyline = Geometry2DConvertor.Convert (drdData.DiagramPolyline);
             var graphSetting = new GALVENO.UI.Presentation2D.GraphSetting ();
-            graphSetting.ConvertorX = new GALVENO.Common.UnitConverters.StrainConverter ();
-            graphSetting.ConvertorY = new GALVENO.Common.UnitConverters.StressConverter ();
+            graphSetting.ConvertorX = new CI.Common.UnitConverters.StrainConverter ();
+            graphSetting.ConvertorY = new CI.Common.UnitConverters.StressConverter ();
             graphSetting.DepictAxisX = char.ConvertFromUtf32 (0x3B5);
             graphSetting.DepictAxisY = char.ConvertFromUtf32 (0x3C3);
             bool depictLabels = true;

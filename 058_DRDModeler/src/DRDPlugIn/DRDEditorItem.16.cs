@@ -364,13 +364,13 @@ namespace DRDModeler.DRDPlugIn
                   // matrix only decides which code path is used.
                   if (matrix.IsIdentity)
           {
-            TopoNodes = result.AnalysisModel.Nodes.ToDictionary((IPoint3D n) => (n as GALVENO.DataModel.IModelItem).Id, (n)=> { return n; });
+            TopoNodes = result.AnalysisModel.Nodes.ToDictionary((IPoint3D n) => (n as CI.DataModel.IModelItem).Id, (n)=> { return n; });
             TopoPoints = result.AnalysisModel.Vertices.ToDictionary<IVertex, int, IPoint3D>((IVertex n) => n.ID, (n) => { return n; });
           }
           else
           {
             Func<IPoint3D, IPoint3D> MatrixToD = (IPoint3D n) => n;
-            TopoNodes = result.AnalysisModel.Nodes.ToDictionary((IPoint3D n) => (n as GALVENO.DataModel.IModelItem).Id, MatrixToD);
+            TopoNodes = result.AnalysisModel.Nodes.ToDictionary((IPoint3D n) => (n as CI.DataModel.IModelItem).Id, MatrixToD);
             TopoPoints = result.AnalysisModel.Vertices.ToDictionary((IPoint3D n) => (n as IVertex).ID, MatrixToD);
           }
 

@@ -56,21 +56,21 @@ namespace DRDModeler.DRDPlugIn
             // before the label is built.
             switch (extremeValue)
             {
-                case Element2DValue.PrincipalStressC: converter = new GALVENO.Common.UnitConverters.StressConverter(); break;
-                case Element2DValue.StressX: converter = new GALVENO.Common.UnitConverters.StressConverter(); break;
-                case Element2DValue.StressY: converter = new GALVENO.Common.UnitConverters.StressConverter(); break;
-                case Element2DValue.StressXY: converter = new GALVENO.Common.UnitConverters.StressConverter(); break;
-                case Element2DValue.PrincipalStressT_1: converter = new GALVENO.Common.UnitConverters.StressConverter(); break;
-                case Element2DValue.PrincipalStressT_2: converter = new GALVENO.Common.UnitConverters.StressConverter(); break;
-                case Element2DValue.StrainX: converter = new GALVENO.Common.UnitConverters.StrainConverter(); break;
-                case Element2DValue.StrainY: converter = new GALVENO.Common.UnitConverters.StrainConverter(); break;
-                case Element2DValue.StrainXY: converter = new GALVENO.Common.UnitConverters.StrainConverter(); break;
-                case Element2DValue.StrainSharpBending_reinf_1: converter = new GALVENO.Common.UnitConverters.StrainConverter(); break;
-                case Element2DValue.StrainSharpBending_reinf_2: converter = new GALVENO.Common.UnitConverters.StrainConverter(); break;
-                case Element2DValue.StrainSharpBending_c: converter = new GALVENO.Common.UnitConverters.StrainConverter(); break;
+                case Element2DValue.PrincipalStressC: converter = new CI.Common.UnitConverters.StressConverter(); break;
+                case Element2DValue.StressX: converter = new CI.Common.UnitConverters.StressConverter(); break;
+                case Element2DValue.StressY: converter = new CI.Common.UnitConverters.StressConverter(); break;
+                case Element2DValue.StressXY: converter = new CI.Common.UnitConverters.StressConverter(); break;
+                case Element2DValue.PrincipalStressT_1: converter = new CI.Common.UnitConverters.StressConverter(); break;
+                case Element2DValue.PrincipalStressT_2: converter = new CI.Common.UnitConverters.StressConverter(); break;
+                case Element2DValue.StrainX: converter = new CI.Common.UnitConverters.StrainConverter(); break;
+                case Element2DValue.StrainY: converter = new CI.Common.UnitConverters.StrainConverter(); break;
+                case Element2DValue.StrainXY: converter = new CI.Common.UnitConverters.StrainConverter(); break;
+                case Element2DValue.StrainSharpBending_reinf_1: converter = new CI.Common.UnitConverters.StrainConverter(); break;
+                case Element2DValue.StrainSharpBending_reinf_2: converter = new CI.Common.UnitConverters.StrainConverter(); break;
+                case Element2DValue.StrainSharpBending_c: converter = new CI.Common.UnitConverters.StrainConverter(); break;
                 case Element2DValue.UtilisationC:
-                case Element2DValue.UtilisationCPerm: converter = new GALVENO.Common.UnitConverters.CheckValueConverter(); break;
-                case Element2DValue.kc2: converter = new GALVENO.Common.UnitConverters.CoeffConverter(); break;
+                case Element2DValue.UtilisationCPerm: converter = new CI.Common.UnitConverters.CheckValueConverter(); break;
+                case Element2DValue.kc2: converter = new CI.Common.UnitConverters.CoeffConverter(); break;
                                              default: return;
             }
 
@@ -102,7 +102,7 @@ namespace DRDModeler.DRDPlugIn
         /// </summary>
         void AddLabelExtremeConcreteToScene(Matrix matrix, GALVENO.SceneDrw2D.Scene2D scene, string partName, System.Windows.Point point, string valueStr, string tooltip, string headerTooltip, Color color, double textHeight)
         {
-            GALVENO.Common.UnitConverters.GLConverter lengthConv = new GALVENO.Common.UnitConverters.GLConverter();
+            CI.Common.UnitConverters.GLConverter lengthConv = new CI.Common.UnitConverters.GLConverter();
             if (!string.IsNullOrEmpty(partName))
             {
                 // Gives "<Member>: name" and, on the next line, "<Position>: x; y unit", with both
@@ -176,11 +176,11 @@ namespace DRDModeler.DRDPlugIn
             if (allValues == null || allValues.Values == null || allValues.Values.Count == 0)
                 return null;
 
-            var criteriaConvert = new GALVENO.Common.UnitConverters.CheckValueConverter();
+            var criteriaConvert = new CI.Common.UnitConverters.CheckValueConverter();
 
             string retStr = string.Empty;
 
-            var stressConv = new GALVENO.Common.UnitConverters.StressConverter();
+            var stressConv = new CI.Common.UnitConverters.StressConverter();
             double val;
             // Auxiliary lists σ1, σ2, ε1 and ε2. UlsStrength lists σc, εc, kc2 and the
             // utilisations. Each line is added only when its value exists.
@@ -199,7 +199,7 @@ namespace DRDModeler.DRDPlugIn
                 retStr = string.Format("σc: {0} {1}", stressConv.Convert(val, typeof(double), "default", null), stressConv.Convert(1.0, typeof(string), "signOnly", null));
             }
 
-            var strainConv = new GALVENO.Common.UnitConverters.StrainConverter();
+            var strainConv = new CI.Common.UnitConverters.StrainConverter();
             if (selectedTable == CheckSetupData.TypeTable.Auxiliary && allValues.Values.TryGetValue(Element2DValue.StrainSharpBending_reinf_1, out val))
             {
                 retStr = string.Format("{0}\nε1: {1} {2}", retStr, strainConv.Convert(val, typeof(double), "default", null), strainConv.Convert(1.0, typeof(string), "signOnly", null));
@@ -213,7 +213,7 @@ namespace DRDModeler.DRDPlugIn
                 retStr = string.Format("{0}\nεc: {1} {2}", retStr, strainConv.Convert(val, typeof(double), "default", null), strainConv.Convert(1.0, typeof(string), "signOnly", null));
             }
      
-            var coefConv = new GALVENO.Common.UnitConverters.CoeffConverter();
+            var coefConv = new CI.Common.UnitConverters.CoeffConverter();
             if (selectedTable == CheckSetupData.TypeTable.UlsStrength && allValues.Values.TryGetValue(Element2DValue.kc2, out val))
             {
                 retStr = string.Format("{0}\nkc2: {1}", retStr, coefConv.Convert(val, typeof(double), "default", null));
@@ -344,22 +344,22 @@ namespace DRDModeler.DRDPlugIn
             // absolute here.
             switch (extremeValue)
             {
-                case Element1DValue.LongitStress: converter = new GALVENO.Common.UnitConverters.StressConverter(); break;
-                case Element1DValue.ResidualLongitStress: converter = new GALVENO.Common.UnitConverters.StressConverter(); absVal = true; break;
-                case Element1DValue.LongitStrain: converter = new GALVENO.Common.UnitConverters.StrainConverter(); break;
+                case Element1DValue.LongitStress: converter = new CI.Common.UnitConverters.StressConverter(); break;
+                case Element1DValue.ResidualLongitStress: converter = new CI.Common.UnitConverters.StressConverter(); absVal = true; break;
+                case Element1DValue.LongitStrain: converter = new CI.Common.UnitConverters.StrainConverter(); break;
                 case Element1DValue.LongitStrainUtil:
                 case Element1DValue.StressUtil:
-                case Element1DValue.FatigueStressUtilTensile: converter = new GALVENO.Common.UnitConverters.CheckValueConverter(); break;
+                case Element1DValue.FatigueStressUtilTensile: converter = new CI.Common.UnitConverters.CheckValueConverter(); break;
                 case Element1DValue.LongitStrainUtilPerm:
                 case Element1DValue.StressUtilPerm:
-                case Element1DValue.AUtilCompFraction: absVal = true; converter = new GALVENO.Common.UnitConverters.CheckValueConverter(); break;
-                case Element1DValue.ShearSlip: converter = new GALVENO.Common.UnitConverters.ReinforcementSlipConverter(); absVal = true; break;
+                case Element1DValue.AUtilCompFraction: absVal = true; converter = new CI.Common.UnitConverters.CheckValueConverter(); break;
+                case Element1DValue.ShearSlip: converter = new CI.Common.UnitConverters.ReinforcementSlipConverter(); absVal = true; break;
                 case Element1DValue.TensileForceUtil:
-                case Element1DValue.TensileForce: absVal = true; converter = new GALVENO.Common.UnitConverters.ForceConverter(); break;                
+                case Element1DValue.TensileForce: absVal = true; converter = new CI.Common.UnitConverters.ForceConverter(); break;                
                 case Element1DValue.MinRatio:
                 // For the ratio values there is no all-values lookup and no tooltip. The label
                 // shows extrMinMax.Value only.
-                case Element1DValue.MinRatioStraightSection: converter = new GALVENO.Common.UnitConverters.ReinfRatioConverter(); enableAllValues = false; allowAllValues = false; break;                
+                case Element1DValue.MinRatioStraightSection: converter = new CI.Common.UnitConverters.ReinfRatioConverter(); enableAllValues = false; allowAllValues = false; break;                
                                             default: return;
             }
 
@@ -394,20 +394,20 @@ namespace DRDModeler.DRDPlugIn
 
             switch (extremeValue)
             {
-                case Element1DValue.LongitStress: converter = new GALVENO.Common.UnitConverters.StressConverter(); break;
-                case Element1DValue.ResidualLongitStress: converter = new GALVENO.Common.UnitConverters.StressConverter(); absVal = true; break;
-                case Element1DValue.LongitStrain: converter = new GALVENO.Common.UnitConverters.StrainConverter(); break;
+                case Element1DValue.LongitStress: converter = new CI.Common.UnitConverters.StressConverter(); break;
+                case Element1DValue.ResidualLongitStress: converter = new CI.Common.UnitConverters.StressConverter(); absVal = true; break;
+                case Element1DValue.LongitStrain: converter = new CI.Common.UnitConverters.StrainConverter(); break;
                 case Element1DValue.LongitStrainUtil:
                 case Element1DValue.StressUtil:
-                case Element1DValue.FatigueStressUtilTensile: converter = new GALVENO.Common.UnitConverters.CheckValueConverter(); break;
+                case Element1DValue.FatigueStressUtilTensile: converter = new CI.Common.UnitConverters.CheckValueConverter(); break;
                 case Element1DValue.LongitStrainUtilPerm:
                 case Element1DValue.StressUtilPerm:
-                case Element1DValue.AUtilCompFraction: absVal = true; converter = new GALVENO.Common.UnitConverters.CheckValueConverter(); break;
-                case Element1DValue.ShearSlip: converter = new GALVENO.Common.UnitConverters.ReinforcementSlipConverter(); absVal = true; break;
+                case Element1DValue.AUtilCompFraction: absVal = true; converter = new CI.Common.UnitConverters.CheckValueConverter(); break;
+                case Element1DValue.ShearSlip: converter = new CI.Common.UnitConverters.ReinforcementSlipConverter(); absVal = true; break;
                 case Element1DValue.TensileForceUtil:
-                case Element1DValue.TensileForce: absVal = true; converter = new GALVENO.Common.UnitConverters.ForceConverter(); break;                
+                case Element1DValue.TensileForce: absVal = true; converter = new CI.Common.UnitConverters.ForceConverter(); break;                
                 case Element1DValue.MinRatio:
-                case Element1DValue.MinRatioStraightSection: converter = new GALVENO.Common.UnitConverters.ReinfRatioConverter(); enableAllValues = false; allowAllValues = false; break;
+                case Element1DValue.MinRatioStraightSection: converter = new CI.Common.UnitConverters.ReinfRatioConverter(); enableAllValues = false; allowAllValues = false; break;
                                             default: return;
             }
 
@@ -474,7 +474,7 @@ namespace DRDModeler.DRDPlugIn
                 // name is shown.
                 if (!double.IsNaN(pointOnReinf.X))
                 {
-                    GALVENO.Common.UnitConverters.GLConverter lengthConv = new GALVENO.Common.UnitConverters.GLConverter();
+                    CI.Common.UnitConverters.GLConverter lengthConv = new CI.Common.UnitConverters.GLConverter();
                     string posStr = string.Format("{0}: {1}; {2} {3}", Properties.Resources.Position,
                        lengthConv.Convert(pointOnReinf.X, typeof(double), "default", null), lengthConv.Convert(pointOnReinf.Y, typeof(double), "default", null),
                        lengthConv.Convert(1.0, typeof(string), "signOnly", null));

@@ -443,7 +443,7 @@ namespace DRDModeler.DRDPlugIn
 						DRCheck2DPresenter.DrawPartValue(resultScenesConcrete,
 													 checkValue2D,
 													 string.Empty,
-													 new GALVENO.Common.UnitConverters.CheckValueConverter(),
+													 new CI.Common.UnitConverters.CheckValueConverter(),
 													 TypeLocationResult2D.MaxAtMember, false,
 													 model2D, result, matrix, increment, true,
 													 PaletteType.RealDesign, "σc/σlim", ref resultSceneConcrete);
@@ -452,7 +452,7 @@ namespace DRDModeler.DRDPlugIn
 					case StressLimitationResultType.Sigma:
 						DRCheck2DPresenter.DrawPartValue(resultScenesConcrete,
 													checkValue2D, "sigma2",
-													 new GALVENO.Common.UnitConverters.StressConverter(),
+													 new CI.Common.UnitConverters.StressConverter(),
 													 TypeLocationResult2D.MaxAtMember, false,
 													 model2D, result, matrix, increment, true,
 													 PaletteType.RealDesign, "σc", ref resultSceneConcrete);

@@ -97,7 +97,7 @@ namespace DRDModeler.DRDPlugIn
                 {
                     case StressLimitationResultType.CheckValue:
                         {
-                            IValueConverter converter = new GALVENO.Common.UnitConverters.CheckValueConverter();
+                            IValueConverter converter = new CI.Common.UnitConverters.CheckValueConverter();
                             // CheckValue draws the ratio with no value key, while Sigma passes
                             // "sigmas" with a stress converter.
                             DRCheck1DPresenter.DrawReinforcementValue(reinfSceneTable, checkValue, string.Empty, converter, model2D, result, resultScale, matrix, actualOutputIndex, TypePresentationReinforcement.Reinforcement, bDrawLastActiveMemberPart, PaletteType.StressLimitation, "σs/σlim", ref activeScene2D);
@@ -105,7 +105,7 @@ namespace DRDModeler.DRDPlugIn
                         break;
                     case StressLimitationResultType.Sigma:
                         {
-                            IValueConverter converter = new GALVENO.Common.UnitConverters.StressConverter();
+                            IValueConverter converter = new CI.Common.UnitConverters.StressConverter();
                             DRCheck1DPresenter.DrawReinforcementValue(reinfSceneTable, checkValue, "sigmas", converter, model2D, result, resultScale, matrix, actualOutputIndex, TypePresentationReinforcement.Reinforcement, bDrawLastActiveMemberPart, PaletteType.StressLimitation, "σs", ref activeScene2D);
                         }
                         break;
@@ -367,7 +367,7 @@ namespace DRDModeler.DRDPlugIn
                                 // governing record. The cast requires result to be a DRDResultSLS;
                                 // any other type throws InvalidCastException.
                                 CheckValue1D2 checkValue = new CrackCheckValue1D(oneCheck.CheckName, ((DRDResultSLS)result).ActiveModel.Model, CrackWidthSetting.GetWstLimit(), CrackWidthSetting.GetWltLimit());
-                                DRCheck1DPresenter.DrawCrackValue(reinfSceneTable, checkValue, extremeValueName, new GALVENO.Common.UnitConverters.CheckValueConverter(), model2D, result, resultScale,
+                                DRCheck1DPresenter.DrawCrackValue(reinfSceneTable, checkValue, extremeValueName, new CI.Common.UnitConverters.CheckValueConverter(), model2D, result, resultScale,
                                                                   matrix, actualOutputIndex, TypePresentationReinforcement.Reinforcement, bDrawLastActiveMemberPart, true, PaletteType.CrackWidth, valueName, ref activeScene2D, false);
                             }
 
@@ -399,7 +399,7 @@ namespace DRDModeler.DRDPlugIn
 
                                 ((DRDResultSLS)result).SetActiveModel(CheckDispatcher.GetModelTypeFromStr(extremeCrackWidth.ModelType));
                                 CheckValue1D2 checkValue = new CrackCheckValue1D(oneCheck.CheckName, ((DRDResultSLS)result).ActiveModel.Model, CrackWidthSetting.GetWstLimit(), CrackWidthSetting.GetWltLimit());
-                                DRCheck1DPresenter.DrawCrackValue(reinfSceneTable, checkValue, extremeValueName, new GALVENO.Common.UnitConverters.CrackWidthConverter(), model2D, result, resultScale,
+                                DRCheck1DPresenter.DrawCrackValue(reinfSceneTable, checkValue, extremeValueName, new CI.Common.UnitConverters.CrackWidthConverter(), model2D, result, resultScale,
                                                                  matrix, actualOutputIndex, TypePresentationReinforcement.Reinforcement, bDrawLastActiveMemberPart, true, PaletteType.CrackWidth, valueName, ref activeScene2D, false);
                             }
                         } break;
@@ -411,7 +411,7 @@ namespace DRDModeler.DRDPlugIn
                                 var valueName = "sr";
                                 ((DRDResultSLS)result).SetActiveModel(CheckDispatcher.GetModelTypeFromStr(extremeCrackWidth.ModelType));
                                 CheckValue1D2 checkValue = new CrackCheckValue1D(oneCheck.CheckName, ((DRDResultSLS)result).ActiveModel.Model, CrackWidthSetting.GetWstLimit(), CrackWidthSetting.GetWltLimit());
-                                DRCheck1DPresenter.DrawCrackValue(reinfSceneTable, checkValue, extremeValueName, new GALVENO.Common.UnitConverters.PLConverter(), model2D, result, resultScale,
+                                DRCheck1DPresenter.DrawCrackValue(reinfSceneTable, checkValue, extremeValueName, new CI.Common.UnitConverters.PLConverter(), model2D, result, resultScale,
                                                                  matrix, actualOutputIndex, TypePresentationReinforcement.Reinforcement, bDrawLastActiveMemberPart, true, PaletteType.CrackWidth, valueName, ref activeScene2D, true);
                             }
                         } break;
@@ -461,7 +461,7 @@ namespace DRDModeler.DRDPlugIn
             }
 
             //present to existing scenes
-            DRCheck2DPresenter.DrawUnRenforcedZones(model2Ds, model2D.Member.AllReinforcements.ToList(), TypeLocationResult2D.Bar, string.Empty, new GALVENO.Common.UnitConverters.StrainConverter(),
+            DRCheck2DPresenter.DrawUnRenforcedZones(model2Ds, model2D.Member.AllReinforcements.ToList(), TypeLocationResult2D.Bar, string.Empty, new CI.Common.UnitConverters.StrainConverter(),
                                                         false, 1.0, model2D, result, matrix, actualOutputIndex, true, PaletteType.CrackWidth, string.Empty, out Scene2D activeScene2D);
 
             ResultSceneRepository.AddResultScene(CheckSetupData.TypeTable.CrackWidth, checkSetupData, dRDDrawingSetup, model2Ds, activeScene2D);

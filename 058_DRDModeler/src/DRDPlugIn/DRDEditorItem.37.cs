@@ -42,7 +42,7 @@ namespace DRDModeler.DRDPlugIn
                 ExportType = DRDesignPresenter.ExportType.Dxf
             };
  
-            var p2D = new GALVENO.Common.UnitConverters.PLConverter();
+            var p2D = new CI.Common.UnitConverters.PLConverter();
             var pointPresentationUnit = p2D;
            // The same list drives both the tables and the layer names, so names resolve against
            // the bars that were actually listed.

@@ -643,7 +643,7 @@ namespace DRDModeler.DRDPlugIn
         double TopoNlMaxElementVolumeFraction { get; set; }
         int TopoNlNumberDirection { get; set; }
 
-        GALVENO.DataModel.IModelItem ConcreteSetup { get; set; }
+        CI.DataModel.IModelItem ConcreteSetup { get; set; }
         double TensionStiffeningLambda { get; set; }
         double TensionStiffeningNs { get; set; }
         double CrackSpacingLambda { get; set; }
@@ -1119,7 +1119,7 @@ namespace DRDModeler.DRDPlugIn.Service.Scene3D
     /// </summary>
     interface ISceneBuilderTask<M, S>
     {
-        void ExecuteTask(M source, S setup, GALVENO.DataModel.IDataModel target, List<GALVENO.DataModel.IModelItem> cache);
+        void ExecuteTask(M source, S setup, CI.DataModel.IDataModel target, List<CI.DataModel.IModelItem> cache);
     }
 
     /// <summary>

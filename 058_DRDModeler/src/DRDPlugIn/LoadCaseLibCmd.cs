@@ -198,7 +198,7 @@ namespace DRDModeler.DRDPlugIn
         {
             // Licensed means key 1031 is present, is not null and, unboxed as uint, is greater
             // than zero; a value boxed as another type makes the cast throw.
-            var isLicensed = GALVENO.Common.DE.Instance.Data
+            var isLicensed = CI.Common.DE.Instance.Data
                 .TryGetValue(1031, out object licenseCode)
                 && licenseCode != null && (uint)licenseCode > 0;
             if (isLicensed) return true;

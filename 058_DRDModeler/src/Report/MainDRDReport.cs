@@ -80,12 +80,12 @@ namespace DRDModeler.Report
 			if (data.MainData.IsStudent)
 			{
 				isRevision = true;
-				htmlBuilder.AppendLine("<div class='watermarked' title=\"     " + GALVENO.Common.StringHelper.RemoveDiacritism(SyneLin.WsBase.Properties.Resources.StudentVersion) + " \" >");
+				htmlBuilder.AppendLine("<div class='watermarked' title=\"     " + CI.Common.StringHelper.RemoveDiacritism(SyneLin.WsBase.Properties.Resources.StudentVersion) + " \" >");
 			}
-			else if (GALVENO.Common.DE.Instance.Data.TryGetValue(874, out var oValue) && Convert.ToBoolean(oValue))
+			else if (CI.Common.DE.Instance.Data.TryGetValue(874, out var oValue) && Convert.ToBoolean(oValue))
 			{
 				isRevision = true;
-				htmlBuilder.AppendLine("<div class='watermarked' title=\"     " + GALVENO.Common.StringHelper.RemoveDiacritism(SyneLin.WsBase.Properties.Resources.TrialVersion) + " \" >");
+				htmlBuilder.AppendLine("<div class='watermarked' title=\"     " + CI.Common.StringHelper.RemoveDiacritism(SyneLin.WsBase.Properties.Resources.TrialVersion) + " \" >");
 			}
             
 			AppendHtml(htmlBuilder, drdReportBuilder);

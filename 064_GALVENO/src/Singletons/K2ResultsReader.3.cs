@@ -8,10 +8,10 @@ using GALVENO.StructModel;
 using GALVENO.StructModel.Structure;
 using GALVENO.StructModel.Load;
 using SRN = GALVENO.Results.StdResultsNames;
-using GALVENO.DataModel;
+using CI.DataModel;
 using AnalysisModel;
 using GALVENO.Geometry2D;
-using GALVENO.Common;
+using CI.Common;
 using GALVENO.Geometry3D;
 using StructuralModelTools;
 
@@ -90,7 +90,7 @@ namespace Singletons
         {
             for (int n = ResultsData.Model.Nodes.Count, i = 0; i < n; i++)
             {
-                GALVENO.DataModel.IModelItem node = ResultsData.Model.Nodes[i];
+                CI.DataModel.IModelItem node = ResultsData.Model.Nodes[i];
                 // The coordinates start as null and are passed by reference, so each item read can
                 // fill them or reuse them for the write that follows.
                 float[] coords = null;

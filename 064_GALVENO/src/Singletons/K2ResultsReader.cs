@@ -6,7 +6,7 @@ namespace Singletons {
         /// raised. NodesPerElement adds one bucket per record into keyedBuckets. No averaging
         /// happens here, so Divisor holds how many record value sets were summed into each bucket.
         /// </summary>
-        private void CollectElementResults(GALVENO.DataModel.IModelItem modelItem, System.Collections.Generic.IDictionary<int, K2ResultsReader.LocationBucket> nodeBuckets, System.Collections.Generic.IDictionary<K2ResultsReader.LocationBucket.BucketKey, K2ResultsReader.LocationBucket> keyedBuckets, AnalysisModel.IAnalysisModel analysisModel, bool usePrimaryRecords) {
+        private void CollectElementResults(CI.DataModel.IModelItem modelItem, System.Collections.Generic.IDictionary<int, K2ResultsReader.LocationBucket> nodeBuckets, System.Collections.Generic.IDictionary<K2ResultsReader.LocationBucket.BucketKey, K2ResultsReader.LocationBucket> keyedBuckets, AnalysisModel.IAnalysisModel analysisModel, bool usePrimaryRecords) {
             int valueCount = GetValueCount();
             // If the analysis model has no 2D elements for this item, no bucket is touched.
             if (!InstanceHolder1273.Invoke(InstanceHolder1423.Invoke(analysisModel), ItemIdentity.Invoke(modelItem))) {

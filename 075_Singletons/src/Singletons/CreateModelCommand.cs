@@ -59,7 +59,7 @@ namespace Singletons
                   });
 
             // The database path is the chosen folder joined with the default database file name.
-            string databasePath = NimbusHolder.c949c1f9717b25ab294829b24496140f0(folderPath, GALVENO.Common.DefaultFileNames.StructModelDatabase);
+            string databasePath = NimbusHolder.c949c1f9717b25ab294829b24496140f0(folderPath, CI.Common.DefaultFileNames.StructModelDatabase);
 
             // Both checks must pass. If either fails, the result is Failed with the folder in the
             // message.

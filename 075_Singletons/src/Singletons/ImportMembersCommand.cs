@@ -42,8 +42,8 @@ namespace Singletons
         private System.Collections.ObjectModel.ObservableCollection<GALVENO.StructModel.Conversion.IImportedItem> CreateImportedItems(GALVENO.Services.Common.IServiceInputParam inputParam)
         {
             System.Collections.ObjectModel.ObservableCollection<GALVENO.StructModel.Conversion.IImportedItem> e = ServiceHolder039.Create();
-            GALVENO.DataModel.IContainer ao = ServiceHolder119.Invoke(Marker09.Invoke(ModelAccessor.Invoke(inputParam)), BrineHolder.Create(typeof(GALVENO.StructModel.Libraries.CrossSection.ICrossSection).TypeHandle), false);
-            GALVENO.DataModel.IContainer s = ServiceHolder119.Invoke(Marker09.Invoke(ModelAccessor.Invoke(inputParam)), BrineHolder.Create(typeof(GALVENO.StructModel.Structure.IMember1D).TypeHandle), false);
+            CI.DataModel.IContainer ao = ServiceHolder119.Invoke(Marker09.Invoke(ModelAccessor.Invoke(inputParam)), BrineHolder.Create(typeof(GALVENO.StructModel.Libraries.CrossSection.ICrossSection).TypeHandle), false);
+            CI.DataModel.IContainer s = ServiceHolder119.Invoke(Marker09.Invoke(ModelAccessor.Invoke(inputParam)), BrineHolder.Create(typeof(GALVENO.StructModel.Structure.IMember1D).TypeHandle), false);
             // The root node carries no model object, only a display name.
             GALVENO.StructModel.Conversion.ImportedItem ac = ZincHolder.Create(null, ResourceStringTable.Get(14739), false);
             foreach (GALVENO.StructModel.Libraries.CrossSection.ICrossSection ae in ao)

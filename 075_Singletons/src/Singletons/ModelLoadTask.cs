@@ -91,7 +91,7 @@ namespace Singletons
                 InstanceHolder0932.Invoke(failed, CommandResult.ResultStatus.Failed);
                 return failed;
             }
-            catch (GALVENO.Common.IdeaException ex)
+            catch (CI.Common.IdeaException ex)
             {
                 CommandResult error = new CommandResult();
                 InstanceHolder0932.Invoke(error, CommandResult.ResultStatus.Failed);

@@ -1,7 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Geometry2D;
 using GALVENO.UI.StructModel.Libraries.CrossSection;
 using GALVENO.StructModel.Libraries.CrossSection;

@@ -1,4 +1,4 @@
-using GALVENO.Common;
+using CI.Common;
 using GALVENO.StructModel.Libraries;
 using GALVENO.StructModel.Libraries.CrossSection;
 using GALVENO.StructModel.Libraries.CrossSection.Fibres;
@@ -504,12 +504,12 @@ namespace GALVENO.UI.StructModel.Libraries.CrossSection
       // listeners see the change.
       foreach (var component in OriginalCss.Components.Items)
       {
-        var node = (GALVENO.DataModel.ElementBase)component;
+        var node = (CI.DataModel.ElementBase)component;
         if (node != null)
           node.Modify();
       }
       //notify about the custom object change
-      (OriginalCss as GALVENO.DataModel.ElementBase).NotifyAllChanges();
+      (OriginalCss as CI.DataModel.ElementBase).NotifyAllChanges();
 
       return true;
     }

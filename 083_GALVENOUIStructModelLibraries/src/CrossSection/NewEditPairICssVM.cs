@@ -10,7 +10,7 @@ namespace GALVENO.UI.StructModel.Libraries.CrossSection
     /// </summary>
     public class NewEditPairICssVM : NewEditPairCssVM
     {
-        public NewEditPairICssVM(IMprlManager mprl, GALVENO.DataModel.IContainerStorage contStorage, GALVENO.StructModel.Libraries.CrossSection.ICrossSection css, GALVENO.StructModel.Libraries.ILibraryController projLibrary) : base(mprl, contStorage, css, projLibrary)
+        public NewEditPairICssVM(IMprlManager mprl, CI.DataModel.IContainerStorage contStorage, GALVENO.StructModel.Libraries.CrossSection.ICrossSection css, GALVENO.StructModel.Libraries.ILibraryController projLibrary) : base(mprl, contStorage, css, projLibrary)
         {
         }
 

@@ -5,7 +5,7 @@ using GALVENO.StructModel.Libraries.CrossSection;
 using Unity;
 using SyneLin.MPRL;
 using SyneLin.MprlModel;
-using GALVENO.DataModel;
+using CI.DataModel;
 using Perst;
 
 namespace GALVENO.UI.StructModel.Libraries.CrossSection

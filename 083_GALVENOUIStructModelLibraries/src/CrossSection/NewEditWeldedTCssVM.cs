@@ -1,6 +1,6 @@
 using System;
 using System.Windows;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.StructModel.Libraries;
 using GALVENO.StructModel.Libraries.CrossSection;
 using Unity;

@@ -25,7 +25,7 @@ namespace DRDModeler.DRDPlugIn
 			myContext = context;
 			// Distance is stored as a double and shown as text; this converter handles both
 			// directions and the unit label.
-			converter = new GALVENO.Common.UnitConverters.PLConverter();
+			converter = new CI.Common.UnitConverters.PLConverter();
 		}
 
 		/// <summary>

@@ -615,7 +615,7 @@ namespace DRDModeler.PlugIn
 				// 1.2, which becomes 1. fck = 60 gives 0.5 and stays 0.5. fck = 120 gives 0.25,
 				// which becomes 0.333.
 				reductionCoeff = Math.Min(Math.Max(reductionCoeff, 0.3333333333333333), 1);
-				GALVENO.Common.UnitConverters.CoeffConverter converter = new GALVENO.Common.UnitConverters.CoeffConverter();
+				CI.Common.UnitConverters.CoeffConverter converter = new CI.Common.UnitConverters.CoeffConverter();
 				return string.Format(SyneLin.WsLibCssClient.Resource.WarningDefaultValue, converter.Convert(reductionCoeff, typeof(double), SyneLin.WsLibCssClient.Resource.CoeffConverterParameter, null));
 			}
 		}

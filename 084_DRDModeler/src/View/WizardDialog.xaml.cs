@@ -91,7 +91,7 @@ namespace DRDModeler.View
                 myDescriptHeader.Visibility = Visibility.Collapsed;
             }
 
-            GALVENO.Common.UnitConverters.PLConverter conv = new GALVENO.Common.UnitConverters.PLConverter();
+            CI.Common.UnitConverters.PLConverter conv = new CI.Common.UnitConverters.PLConverter();
             cover.Text = (string)conv.Convert(myData.ConcreteCover, typeof(double), null, null);
             coverUnit.Text = (string)conv.Convert((object)1.0, typeof(string), "UNIT_WITH_SLASH", null);
 
@@ -352,7 +352,7 @@ namespace DRDModeler.View
 
             if (d)
             {
-                GALVENO.Common.UnitConverters.PLConverter conv = new GALVENO.Common.UnitConverters.PLConverter();
+                CI.Common.UnitConverters.PLConverter conv = new CI.Common.UnitConverters.PLConverter();
                 // A negative value is rejected, and the box is reset to the last accepted cover in
                 // the display unit.
                 if (x < 0.0)

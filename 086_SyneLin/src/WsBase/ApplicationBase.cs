@@ -183,12 +183,12 @@ namespace SyneLin.WsBase
                     SharedAppSettings.Default.Save();
                     SharedAppSettings.Default.Reload();
                     }
-                if (GALVENO.Common.Properties.Settings.Default.CallUpgrade)
+                if (CI.Common.Properties.Settings.Default.CallUpgrade)
                     {
-                    GALVENO.Common.Properties.Settings.Default.Upgrade();
-                    GALVENO.Common.Properties.Settings.Default.CallUpgrade = false;
-                    GALVENO.Common.Properties.Settings.Default.Save();
-                    GALVENO.Common.Properties.Settings.Default.Reload();
+                    CI.Common.Properties.Settings.Default.Upgrade();
+                    CI.Common.Properties.Settings.Default.CallUpgrade = false;
+                    CI.Common.Properties.Settings.Default.Save();
+                    CI.Common.Properties.Settings.Default.Reload();
                     }
 
 

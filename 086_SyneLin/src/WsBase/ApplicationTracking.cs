@@ -27,9 +27,9 @@ namespace SyneLin.WsBase
             object objEducationLicense;
             // TryGetValue leaves the out value null when a key is absent, and the defaults below
             // handle that case.
-            GALVENO.Common.DE.Instance.Data.TryGetValue((ushort)DEItm.iLicIndentific, out objIndividual);
-            GALVENO.Common.DE.Instance.Data.TryGetValue((ushort)DEItm.iLicIsTrial, out objIsTrial);
-            GALVENO.Common.DE.Instance.Data.TryGetValue((ushort)DEItm.iLicIsEducationLicense, out objEducationLicense);
+            CI.Common.DE.Instance.Data.TryGetValue((ushort)DEItm.iLicIndentific, out objIndividual);
+            CI.Common.DE.Instance.Data.TryGetValue((ushort)DEItm.iLicIsTrial, out objIsTrial);
+            CI.Common.DE.Instance.Data.TryGetValue((ushort)DEItm.iLicIsEducationLicense, out objEducationLicense);
             
             // A missing or non-string identifier becomes "-1", so every such install reports under
             // the same client id.

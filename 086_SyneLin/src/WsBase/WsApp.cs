@@ -188,7 +188,7 @@ namespace SyneLin.WsBase
             // zmena jazyka WE 
             LocalizationManager.Manager = new LocalizationManager()
             {
-                ResourceManager = GALVENO.Common.Properties.Resources.ResourceManager
+                ResourceManager = CI.Common.Properties.Resources.ResourceManager
             };
             // OverrideMetadata may run only once per type in an AppDomain, so a second WsApp
             // instance would throw here. Without it, WPF bindings format numbers and dates as
@@ -307,12 +307,12 @@ namespace SyneLin.WsBase
 
             try
             {
-                if (GALVENO.Common.Properties.Settings.Default.CallUpgrade)
+                if (CI.Common.Properties.Settings.Default.CallUpgrade)
                 {
-                    GALVENO.Common.Properties.Settings.Default.Upgrade();
-                    GALVENO.Common.Properties.Settings.Default.CallUpgrade = false;
-                    GALVENO.Common.Properties.Settings.Default.Save();
-                    GALVENO.Common.Properties.Settings.Default.Reload();
+                    CI.Common.Properties.Settings.Default.Upgrade();
+                    CI.Common.Properties.Settings.Default.CallUpgrade = false;
+                    CI.Common.Properties.Settings.Default.Save();
+                    CI.Common.Properties.Settings.Default.Reload();
                 }
             }
             catch (System.Configuration.ConfigurationErrorsException excp)
@@ -381,9 +381,9 @@ namespace SyneLin.WsBase
                 if (SharedAppData.SubAppId == 22)
                 {
                     object proj;
-                    GALVENO.Common.DE.Instance.Data.TryGetValue(1020 + SharedAppData.SubAppId, out proj);
+                    CI.Common.DE.Instance.Data.TryGetValue(1020 + SharedAppData.SubAppId, out proj);
                     object module;
-                    GALVENO.Common.DE.Instance.Data.TryGetValue(1021 + SharedAppData.SubAppId, out module);
+                    CI.Common.DE.Instance.Data.TryGetValue(1021 + SharedAppData.SubAppId, out module);
 
                     if (((proj == null || (uint)proj == 0) && (module == null || (uint)module == 0)))
                     {
@@ -393,7 +393,7 @@ namespace SyneLin.WsBase
                 else
                 {
                     object module;
-                    GALVENO.Common.DE.Instance.Data.TryGetValue(1020 + SharedAppData.SubAppId, out module);
+                    CI.Common.DE.Instance.Data.TryGetValue(1020 + SharedAppData.SubAppId, out module);
 
                     if ((module == null || (uint)module == 0))
                     {
@@ -760,7 +760,7 @@ namespace SyneLin.WsBase
                 for (int i = 0; i < 2; i++)
                 {
                     object val;
-                    GALVENO.Common.DE.Instance.Data.TryGetValue(1050 + i * 2, out val);
+                    CI.Common.DE.Instance.Data.TryGetValue(1050 + i * 2, out val);
                     if (val != null && (uint)val != 0)
                     {
                         errstr = enc.ExitEmulator(() => { return new byte[] { 0x49, 0x08, 0x66, 0x0a, 0x7f, 0x0c, 0x4c, 0x0e, 0x63, 0x10, 0x7d, 0x12, 0x7c, 0x14, 0x62, 0x16, 0x72, 0x18, 0x7d, 0x1a, 0x5d, 0x1c, 0x78, 0x1e, 0x7e, 0x20, 0x55, 0x22, 0x56, 0x24, 0x57, 0x26, 0x42, 0x28 }; }, 0x07);

@@ -286,7 +286,7 @@ namespace SyneLin.WsLib
                                                 if (myUnit.Converter is StraightConverter)
                                                 {
                                                     var newInitFmt = ((StraightConverter)myUnit.Converter).Key;
-                                                    if (GALVENO.Common.UnitConverters.UnitDataControler.Instance.UnitDataObject(newInitFmt).Format == UnitFormat.Decimal)
+                                                    if (CI.Common.UnitConverters.UnitDataControler.Instance.UnitDataObject(newInitFmt).Format == UnitFormat.Decimal)
                                                     {
                                                         MessageDialog.Error(string.Format(SyneLin.Controls.PropertyGrid.Properties.Resources.BadFormat, value));
                                                     }

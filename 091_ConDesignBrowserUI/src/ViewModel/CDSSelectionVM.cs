@@ -6,7 +6,7 @@ namespace ConDesignBrowserUI.ViewModel
 	/// Holds which template sources (IDEA, private, company) the browser shows; all three start
 	/// enabled, so every source is listed until the user unticks one.
 	/// </summary>
-	public class CDSSelectionVM : GALVENO.Common.NotifyPropertyChangedImpl
+	public class CDSSelectionVM : CI.Common.NotifyPropertyChangedImpl
 	{
 		private static readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("condesignproposer.ui.filter");
 		private bool ideaSet = true;

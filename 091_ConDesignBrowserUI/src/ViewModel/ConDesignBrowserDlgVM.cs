@@ -16,7 +16,7 @@ namespace ConDesignBrowserUI.ViewModel
 	/// Dialog view model: loads proposed templates for a typology, filters them by source, joint
 	/// type and free text, and hands the chosen one to the apply callback.
 	/// </summary>
-	public class ConDesignBrowserDlgVM : GALVENO.Common.NotifyPropertyChangedImpl, IDisposable
+	public class ConDesignBrowserDlgVM : CI.Common.NotifyPropertyChangedImpl, IDisposable
 	{
 		#region Static fields
 

@@ -11,7 +11,7 @@ namespace ConDesignBrowserUI.ViewModel
 	/// Filter bar state; the joint type flags and the required typology live in the shared
 	/// ProposalPreferences model, which the dialog reads through GetModel.
 	/// </summary>
-	public class FilterBarVM : GALVENO.Common.NotifyPropertyChangedImpl, IDisposable
+	public class FilterBarVM : CI.Common.NotifyPropertyChangedImpl, IDisposable
 	{
 		#region Static fields
 

@@ -251,7 +251,7 @@ namespace ConModelerApp
         protected override void WsOnStartup(StartupEventArgs ev)
         {
             CountryCode countryCode = default(CountryCode);
-            GALVENO.Units.EUnitSystem unitSystem = default(GALVENO.Units.EUnitSystem);
+            CI.Units.EUnitSystem unitSystem = default(CI.Units.EUnitSystem);
 
             // Only a warning: startup continues after the dialog whatever the user answers.
             if (!IsDotNetFramework45Available())
@@ -379,21 +379,21 @@ namespace ConModelerApp
                 string symbol = ev.Args != null && ev.Args.Length > 0 ? Array.Find(ev.Args, arg => arg.Contains(ConModeler.UI.MainViewModel.CBecUnitsName)) : null;
                 if (!string.IsNullOrWhiteSpace(symbol))
                 {
-                    GALVENO.Common.UnitConverters.UnitsSetting unitsSetting = GALVENO.IsolatedStorage.ConModeler.UnitsSetting;
+                    CI.Common.UnitConverters.UnitsSetting unitsSetting = GALVENO.IsolatedStorage.ConModeler.UnitsSetting;
                     // Same fixed-prefix rule with 10 characters. Any value other than Imperial,
                     // including an unknown one, falls back to Metric.
                     string value = symbol.Substring(10);
                     if (value == GALVENO.UI.Common.Helpers.ItemsDescriptionHelpers.Metric)
                     {
-                        unitsSetting.UnitsSystem = GALVENO.Units.EUnitSystem.Metric;
+                        unitsSetting.UnitsSystem = CI.Units.EUnitSystem.Metric;
                     }
                     else if (value == GALVENO.UI.Common.Helpers.ItemsDescriptionHelpers.Imperial)
                     {
-                        unitsSetting.UnitsSystem = GALVENO.Units.EUnitSystem.Imperial;
+                        unitsSetting.UnitsSystem = CI.Units.EUnitSystem.Imperial;
                     }
                     else
                     {
-                        unitsSetting.UnitsSystem = GALVENO.Units.EUnitSystem.Metric;
+                        unitsSetting.UnitsSystem = CI.Units.EUnitSystem.Metric;
                     }
 
                     unitsSetting.Save();

@@ -1,5 +1,5 @@
 using GALVENO.Services.Common;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.StructModel;
 using System.Collections.Generic;
 

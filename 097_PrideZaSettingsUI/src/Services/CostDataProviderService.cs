@@ -114,7 +114,7 @@ namespace PrideZa.SettingsUI.Services
 
                 // Only bolt tables in the Eurocodes unit system are searched, and only the first
                 // one is read.
-                var dataTree = storage.GetDatabaseTree(new MprlFilter() { ContainerType = TableContainerType.Screws, CountryCodeFilter = (CountryCode)Enum.Parse(typeof(CountryCode), codeType.ToString()), MaterialFilter = MaterialType.Screw, FastenerTypeFilter = FastenerType.Bolt, UnitSystemFilter = GALVENO.Units.EUnitSystem.Eurocodes });
+                var dataTree = storage.GetDatabaseTree(new MprlFilter() { ContainerType = TableContainerType.Screws, CountryCodeFilter = (CountryCode)Enum.Parse(typeof(CountryCode), codeType.ToString()), MaterialFilter = MaterialType.Screw, FastenerTypeFilter = FastenerType.Bolt, UnitSystemFilter = CI.Units.EUnitSystem.Eurocodes });
 
                 var databaseTableDescription = dataTree.FirstOrDefault();
                 if (databaseTableDescription != null)

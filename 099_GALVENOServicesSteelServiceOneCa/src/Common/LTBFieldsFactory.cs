@@ -15,7 +15,7 @@ namespace GALVENO.Services.Steel.ServiceOne.Calculations.Common
     /// Both point lists always contain 0 and the end-fork position. The lists are sorted, but
     /// duplicates are kept.
     /// </summary>
-    public static void CreateLTBFields(BucklingKK bucklingLTB, GALVENO.DataModel.IContainerStorage storage, out IList<double> ltbUpperSide, out IList<double> ltbBottomSide, out IList<Tuple<double, double>> ltbLinesUpperSide, out IList<Tuple<double, double>> ltbLinesBottomSide)
+    public static void CreateLTBFields(BucklingKK bucklingLTB, CI.DataModel.IContainerStorage storage, out IList<double> ltbUpperSide, out IList<double> ltbBottomSide, out IList<Tuple<double, double>> ltbLinesUpperSide, out IList<Tuple<double, double>> ltbLinesBottomSide)
     {
       List<double> ltbUp = new List<double>();
       List<double> ltbDown = new List<double>();

@@ -16,7 +16,7 @@ using GALVENO.Geometry3D;
 using GALVENO.ServicesBase;
 
 using GALVENO.Analysis;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Extensions;
 using GALVENO.Services.Common;
 using GALVENO.Services.Common.ServiceOne;
@@ -86,7 +86,7 @@ namespace GALVENO.Services.Steel.ServiceOne.Calculations.SIA
 
         public static GALVENO.Services.Common.ServiceOne.IServiceOneCalcData<SectionDataSteelCalc> Create(
             GALVENO.StructModel.Loading.CombiDescription combi,
-            GALVENO.DataModel.IModelItem member,
+            CI.DataModel.IModelItem member,
             GALVENO.SWCCCheckData.IDesignOptionSteelData designOptionSteelData,
             Services.Steel.ServiceOne.Calculations.CalculationData.InputDataMessenger inputData,
             SyneLin.Common.IWsCallback callback,
@@ -600,7 +600,7 @@ namespace GALVENO.Services.Steel.ServiceOne.Calculations.SIA
         /// </summary>
         private static SteelCalculationData1D CreateDeflectionCheckCutData(
             GALVENO.StructModel.Loading.CombiDescription combi,
-            GALVENO.DataModel.IModelItem memberX,
+            CI.DataModel.IModelItem memberX,
             Services.Steel.ServiceOne.Calculations.CalculationData.InputDataMessenger inputData)
         {
             ISteelSetupECEN steelSetup;

@@ -671,7 +671,7 @@ namespace ConModeler.ConnectionPlugIn
          });
       }
 
-      public void GetCMEntityPropertiesList(IEnumerable<GALVENO.DataModel.IModelItem> entity, Action<IEnumerable<CMEntityInfo>> callback)
+      public void GetCMEntityPropertiesList(IEnumerable<CI.DataModel.IModelItem> entity, Action<IEnumerable<CMEntityInfo>> callback)
       {
          this.myService.ResolveInterface<IConnectionEditor>((i) =>
          {
@@ -680,7 +680,7 @@ namespace ConModeler.ConnectionPlugIn
          });
       }
 
-      public void ParseSelectionList(IEnumerable<SelectOpCmdWithFilterSwitchProp> selection, Action<IEnumerable<GALVENO.DataModel.IModelItem>> callback)
+      public void ParseSelectionList(IEnumerable<SelectOpCmdWithFilterSwitchProp> selection, Action<IEnumerable<CI.DataModel.IModelItem>> callback)
       {
          this.myService.ResolveInterface<IConnectionEditor>((i) =>
          {

@@ -218,9 +218,9 @@ namespace ConModeler.ConnectionPlugIn
 
         void GetCMEntityProperties(object entity, Action<CMEntityInfo> callback);
 
-        void GetCMEntityPropertiesList(IEnumerable<GALVENO.DataModel.IModelItem> entity, Action<IEnumerable<CMEntityInfo>> callback);
+        void GetCMEntityPropertiesList(IEnumerable<CI.DataModel.IModelItem> entity, Action<IEnumerable<CMEntityInfo>> callback);
 
-        void ParseSelectionList(IEnumerable<SelectOpCmdWithFilterSwitchProp> selection, Action<IEnumerable<GALVENO.DataModel.IModelItem>> callback);
+        void ParseSelectionList(IEnumerable<SelectOpCmdWithFilterSwitchProp> selection, Action<IEnumerable<CI.DataModel.IModelItem>> callback);
 
         #endregion
 

@@ -972,7 +972,7 @@ namespace ConModeler.ConnectionPlugIn
             // non-zero.
             if (command == "TimberGussetPlate" || command == "TimberConnectingPlate")
             {
-                return GALVENO.Common.DE.Instance.Data.TryGetValue(1029, out var val) && (uint)val > 0;
+                return CI.Common.DE.Instance.Data.TryGetValue(1029, out var val) && (uint)val > 0;
             }
             
             return true;

@@ -1143,7 +1143,7 @@ namespace ConModeler.PlugIn {
         }
 
         public void GetThumbnailDirectory(Action<string> callback) {
-            myService.GetProjectDir(dir => callback(System.IO.Path.Combine(dir, GALVENO.Common.DefaultFileNames.ProjectDir, "Thumbnails")));
+            myService.GetProjectDir(dir => callback(System.IO.Path.Combine(dir, CI.Common.DefaultFileNames.ProjectDir, "Thumbnails")));
         }
 
         #endregion
@@ -1180,7 +1180,7 @@ namespace ConModeler.PlugIn {
         /// <returns></returns>
         protected bool AdvancedModuleAvailable() {
             object version;
-            if (GALVENO.Common.DE.Instance.Data.TryGetValue(1029, out version) && version != null && (int)version != 0)
+            if (CI.Common.DE.Instance.Data.TryGetValue(1029, out version) && version != null && (int)version != 0)
                 return true;
             else
                 return false;

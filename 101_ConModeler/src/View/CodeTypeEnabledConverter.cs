@@ -39,7 +39,7 @@ namespace ConModeler.View
     protected bool AdvancedModuleAvailable()
     {
       object o;
-      if (GALVENO.Common.DE.Instance.Data.TryGetValue(1029, out o))
+      if (CI.Common.DE.Instance.Data.TryGetValue(1029, out o))
       {
         if (o != null && ((uint)o) > 0)
         {

@@ -111,7 +111,7 @@ namespace AnalysisModelCreator
     /// </summary>
     /// <param name="analysisModel">The analysis model.</param>
     /// <param name="structuralStorage">The structural storage.</param>
-    public void AddFemElements2D(AnalysisModelK2 analysisModel, GALVENO.DataModel.IContainerStorage structuralStorage)
+    public void AddFemElements2D(AnalysisModelK2 analysisModel, CI.DataModel.IContainerStorage structuralStorage)
     {
       System.Collections.Generic.IEnumerable<IInitialImperfectionOfPoint> imperfections = null;
       // Imperfections are passed only when members are interpolated with bolts and the storage

@@ -5,7 +5,7 @@ using GALVENO.UI.Properties;
 using Prism.Commands;
 using Prism.Services.Dialogs;
 using System;
-using GALVENO.Common;
+using CI.Common;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;

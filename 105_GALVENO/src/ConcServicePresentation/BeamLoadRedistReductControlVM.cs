@@ -1,10 +1,10 @@
 using System.Collections.Generic;
 using System.Linq;
 using GALVENO.Concrete.SingleCheckProject;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Geometry2D;
 using GALVENO.Math;
-using GALVENO.ProjectData;
+using CI.ProjectData;
 using GALVENO.Services.Concrete.Ec2;
 using GALVENO.Services.Concrete.ServicePoint;
 using GALVENO.Services.Concrete.SIA;

@@ -5,9 +5,9 @@ using GALVENO.SceneDrw2D;
 using GALVENO.UI.Concrete.ServicePoint;
 using GALVENO.UI.Services.Concrete.ReinforcedSection;
 using GALVENO.Analysis;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.ConcServicePresentation.Presenters;
-using GALVENO.Common;
+using CI.Common;
 
 namespace GALVENO.ConcServicePresentation
 {
@@ -138,8 +138,8 @@ namespace GALVENO.ConcServicePresentation
                             items.Add(accidentalSecondOrderEffects);
                             // ec is null when the code-dependent data is not IProjectDataEc; the
                             // fatigue and frequent rows are then left out.
-                            GALVENO.ProjectData.IProjectDataEc ec = viewModel.Project.ProjectData.CodeDependentData as GALVENO.ProjectData.IProjectDataEc;
-                            GALVENO.ProjectData.IProjectData apd = viewModel.Project.ProjectData;
+                            CI.ProjectData.IProjectDataEc ec = viewModel.Project.ProjectData.CodeDependentData as CI.ProjectData.IProjectDataEc;
+                            CI.ProjectData.IProjectData apd = viewModel.Project.ProjectData;
                             if (ec != null && ec.FatigueCheck)
                             {
                                 items.Add(fatigueImperfections);

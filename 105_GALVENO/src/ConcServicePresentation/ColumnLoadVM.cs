@@ -120,20 +120,20 @@ namespace GALVENO.ConcServicePresentation
 		/// </summary>
 		public double N
         {
-            get { return (this.inputLoad.LoadImpulse as GALVENO.Common.InternalForce).N; }
-            set { (this.inputLoad.LoadImpulse as GALVENO.Common.InternalForce).N = value; }
+            get { return (this.inputLoad.LoadImpulse as CI.Common.InternalForce).N; }
+            set { (this.inputLoad.LoadImpulse as CI.Common.InternalForce).N = value; }
         }
 
         public double Qy
         {
-            get { return (this.inputLoad.LoadImpulse as GALVENO.Common.InternalForce).Qy; }
-            set { (this.inputLoad.LoadImpulse as GALVENO.Common.InternalForce).Qy = value; }
+            get { return (this.inputLoad.LoadImpulse as CI.Common.InternalForce).Qy; }
+            set { (this.inputLoad.LoadImpulse as CI.Common.InternalForce).Qy = value; }
         }
 
         public double Qz
         {
-            get { return (this.inputLoad.LoadImpulse as GALVENO.Common.InternalForce).Qz; }
-            set { (this.inputLoad.LoadImpulse as GALVENO.Common.InternalForce).Qz = value; }
+            get { return (this.inputLoad.LoadImpulse as CI.Common.InternalForce).Qz; }
+            set { (this.inputLoad.LoadImpulse as CI.Common.InternalForce).Qz = value; }
         }
 
         /// <summary>
@@ -141,20 +141,20 @@ namespace GALVENO.ConcServicePresentation
         /// </summary>
         public double Mx
         {
-            get { return (this.inputLoad.LoadImpulse as GALVENO.Common.InternalForce).Mx; }
-            set { (this.inputLoad.LoadImpulse as GALVENO.Common.InternalForce).Mx = value; }
+            get { return (this.inputLoad.LoadImpulse as CI.Common.InternalForce).Mx; }
+            set { (this.inputLoad.LoadImpulse as CI.Common.InternalForce).Mx = value; }
         }
 
         public double My
         {
-            get { return (this.inputLoad.LoadImpulse as GALVENO.Common.InternalForce).My; }
-            set { (this.inputLoad.LoadImpulse as GALVENO.Common.InternalForce).My = value; }
+            get { return (this.inputLoad.LoadImpulse as CI.Common.InternalForce).My; }
+            set { (this.inputLoad.LoadImpulse as CI.Common.InternalForce).My = value; }
         }
 
         public double Mz
         {
-            get { return (this.inputLoad.LoadImpulse as GALVENO.Common.InternalForce).Mz; }
-            set { (this.inputLoad.LoadImpulse as GALVENO.Common.InternalForce).Mz = value; }
+            get { return (this.inputLoad.LoadImpulse as CI.Common.InternalForce).Mz; }
+            set { (this.inputLoad.LoadImpulse as CI.Common.InternalForce).Mz = value; }
         }
         #endregion
     }

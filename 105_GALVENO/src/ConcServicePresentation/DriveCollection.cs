@@ -1,5 +1,5 @@
 using System;
-using GALVENO.Common;
+using CI.Common;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Xml;

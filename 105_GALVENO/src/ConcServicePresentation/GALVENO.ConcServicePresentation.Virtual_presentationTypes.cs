@@ -619,7 +619,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.SingleCheckProject {
 	/// The ViewModel class that implement a view/viewmodel interface
 	/// for SectionDataViewModel = Data of Section with selected cross section extreme. 
 	/// </summary>
-	public interface ISectionExtremeViewModel : ISectionViewModel, System.ComponentModel.INotifyPropertyChanged, GALVENO.DataModel.IPropertyDataChanged {
+	public interface ISectionExtremeViewModel : ISectionViewModel, System.ComponentModel.INotifyPropertyChanged, CI.DataModel.IPropertyDataChanged {
 		/// <summary>
 		/// Time for time-dependant load
 		/// </summary>
@@ -638,7 +638,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.SingleCheckProject {
 	/// The ViewModel class that implement a view/viewmodel interface
 	/// for SectionDataViewModel = Data of Section from which are derived other models.
 	/// </summary>
-	public interface ISectionViewModel : System.ComponentModel.INotifyPropertyChanged, GALVENO.DataModel.IPropertyDataChanged {
+	public interface ISectionViewModel : System.ComponentModel.INotifyPropertyChanged, CI.DataModel.IPropertyDataChanged {
 		/// <summary>
 		/// This is the section the view-models describe. The other members, such as the reinforced
 		/// section, check member and member data, are set separately and are not tied to it by this

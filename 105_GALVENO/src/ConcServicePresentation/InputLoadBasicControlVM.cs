@@ -98,8 +98,8 @@ namespace GALVENO.ConcServicePresentation
 						{
 							items.Add(fundamentalLoad);
 							items.Add(accidentalLoad);
-							GALVENO.ProjectData.IProjectDataEc ec = viewModel.Project.ProjectData.CodeDependentData as GALVENO.ProjectData.IProjectDataEc;
-							GALVENO.ProjectData.IProjectData apd = viewModel.Project.ProjectData;
+							CI.ProjectData.IProjectDataEc ec = viewModel.Project.ProjectData.CodeDependentData as CI.ProjectData.IProjectDataEc;
+							CI.ProjectData.IProjectData apd = viewModel.Project.ProjectData;
 							if (ec != null && ec.FatigueCheck)
 							{
 								items.Add(fatigueLoad);
@@ -108,7 +108,7 @@ namespace GALVENO.ConcServicePresentation
 							items.Add(characteristicLoad);
 							// With this code, CodeDependentData must be IProjectDataEc, since the
 							// result is used without a null check.
-							if ((viewModel.Project.ProjectData.CodeDependentData as GALVENO.ProjectData.IProjectDataEc).AnnexCode == GALVENO.Services.Setup.NationalAnnexCode.NA_CSN_EN1992_1_1)
+							if ((viewModel.Project.ProjectData.CodeDependentData as CI.ProjectData.IProjectDataEc).AnnexCode == GALVENO.Services.Setup.NationalAnnexCode.NA_CSN_EN1992_1_1)
 							{
 								items.Add(frequentLoad);
 							}

@@ -109,14 +109,14 @@ namespace GALVENO.ConcServicePresentation
 		{
 			// LoadImpulse must be an InternalForce. Otherwise the `as` cast gives null and both
 			// get and set throw.
-			get { return (inputLoad.LoadImpulse as GALVENO.Common.InternalForce).My; }
-			set { (inputLoad.LoadImpulse as GALVENO.Common.InternalForce).My = value; }
+			get { return (inputLoad.LoadImpulse as CI.Common.InternalForce).My; }
+			set { (inputLoad.LoadImpulse as CI.Common.InternalForce).My = value; }
 		}
 
 		public double Mz
 		{
-			get { return (inputLoad.LoadImpulse as GALVENO.Common.InternalForce).Mz; }
-			set { (inputLoad.LoadImpulse as GALVENO.Common.InternalForce).Mz = value; }
+			get { return (inputLoad.LoadImpulse as CI.Common.InternalForce).Mz; }
+			set { (inputLoad.LoadImpulse as CI.Common.InternalForce).Mz = value; }
 		}
 	}
 }

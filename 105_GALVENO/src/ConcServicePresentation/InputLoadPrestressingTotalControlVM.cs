@@ -1,4 +1,4 @@
-using GALVENO.Common;
+using CI.Common;
 using GALVENO.Concrete.SingleCheckProject;
 using GALVENO.ConcServicePresentation.Presenters;
 using GALVENO.ConcServicePresentation.Validation;

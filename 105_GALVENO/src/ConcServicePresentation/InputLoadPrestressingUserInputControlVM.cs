@@ -1,5 +1,5 @@
 using GALVENO.Analysis;
-using GALVENO.Common;
+using CI.Common;
 using GALVENO.Concrete.SingleCheckProject;
 using GALVENO.ConcServicePresentation.Presenters;
 using GALVENO.Material;

@@ -68,26 +68,26 @@ namespace GALVENO.ConcServicePresentation
         /// </summary>
         public double Qy
         {
-            get { return (this.inputLoad.LoadImpulse as GALVENO.Common.InternalForce).Qy; }
-            set { (this.inputLoad.LoadImpulse as GALVENO.Common.InternalForce).Qy = value; }
+            get { return (this.inputLoad.LoadImpulse as CI.Common.InternalForce).Qy; }
+            set { (this.inputLoad.LoadImpulse as CI.Common.InternalForce).Qy = value; }
         }
 
         public double Qz
         {
-            get { return (this.inputLoad.LoadImpulse as GALVENO.Common.InternalForce).Qz; }
-            set { (this.inputLoad.LoadImpulse as GALVENO.Common.InternalForce).Qz = value; }
+            get { return (this.inputLoad.LoadImpulse as CI.Common.InternalForce).Qz; }
+            set { (this.inputLoad.LoadImpulse as CI.Common.InternalForce).Qz = value; }
         }
 
         public double My
         {
-            get { return (this.inputLoad.LoadImpulse as GALVENO.Common.InternalForce).My; }
-            set { (this.inputLoad.LoadImpulse as GALVENO.Common.InternalForce).My = value; }
+            get { return (this.inputLoad.LoadImpulse as CI.Common.InternalForce).My; }
+            set { (this.inputLoad.LoadImpulse as CI.Common.InternalForce).My = value; }
         }
 
         public double Mz
         {
-            get { return (this.inputLoad.LoadImpulse as GALVENO.Common.InternalForce).Mz; }
-            set { (this.inputLoad.LoadImpulse as GALVENO.Common.InternalForce).Mz = value; }
+            get { return (this.inputLoad.LoadImpulse as CI.Common.InternalForce).Mz; }
+            set { (this.inputLoad.LoadImpulse as CI.Common.InternalForce).Mz = value; }
         }
         #endregion        
         #endregion    

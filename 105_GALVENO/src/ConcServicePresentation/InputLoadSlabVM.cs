@@ -101,45 +101,45 @@ namespace GALVENO.ConcServicePresentation
         /// </summary>
         public double Mx
         {
-            get { return (inputLoad.LoadImpulse as Common.InternalForceMember2D).Mx; }
-            set { (inputLoad.LoadImpulse as Common.InternalForceMember2D).Mx = value; }
+            get { return (inputLoad.LoadImpulse as CI.Common.InternalForceMember2D).Mx; }
+            set { (inputLoad.LoadImpulse as CI.Common.InternalForceMember2D).Mx = value; }
         }
         public double My
         {
-            get { return (inputLoad.LoadImpulse as Common.InternalForceMember2D).My; }
-            set { (inputLoad.LoadImpulse as Common.InternalForceMember2D).My = value; }
+            get { return (inputLoad.LoadImpulse as CI.Common.InternalForceMember2D).My; }
+            set { (inputLoad.LoadImpulse as CI.Common.InternalForceMember2D).My = value; }
         }
         public double Mxy
         {
-            get { return (inputLoad.LoadImpulse as Common.InternalForceMember2D).Mxy; }
-            set { (inputLoad.LoadImpulse as Common.InternalForceMember2D).Mxy = value; }
+            get { return (inputLoad.LoadImpulse as CI.Common.InternalForceMember2D).Mxy; }
+            set { (inputLoad.LoadImpulse as CI.Common.InternalForceMember2D).Mxy = value; }
         }
 
         public double Nx
         {
-            get { return (inputLoad.LoadImpulse as Common.InternalForceMember2D).Nx; }
-            set { (inputLoad.LoadImpulse as Common.InternalForceMember2D).Nx = value; }
+            get { return (inputLoad.LoadImpulse as CI.Common.InternalForceMember2D).Nx; }
+            set { (inputLoad.LoadImpulse as CI.Common.InternalForceMember2D).Nx = value; }
         }
         public double Ny
         {
-            get { return (inputLoad.LoadImpulse as Common.InternalForceMember2D).Ny; }
-            set { (inputLoad.LoadImpulse as Common.InternalForceMember2D).Ny = value; }
+            get { return (inputLoad.LoadImpulse as CI.Common.InternalForceMember2D).Ny; }
+            set { (inputLoad.LoadImpulse as CI.Common.InternalForceMember2D).Ny = value; }
         }
         public double Nxy
         {
-            get { return (inputLoad.LoadImpulse as Common.InternalForceMember2D).Nxy; }
-            set { (inputLoad.LoadImpulse as Common.InternalForceMember2D).Nxy = value; }
+            get { return (inputLoad.LoadImpulse as CI.Common.InternalForceMember2D).Nxy; }
+            set { (inputLoad.LoadImpulse as CI.Common.InternalForceMember2D).Nxy = value; }
         }
 
         public double Qx
         {
-            get { return (inputLoad.LoadImpulse as Common.InternalForceMember2D).Qx; }
-            set { (inputLoad.LoadImpulse as Common.InternalForceMember2D).Qx = value; }
+            get { return (inputLoad.LoadImpulse as CI.Common.InternalForceMember2D).Qx; }
+            set { (inputLoad.LoadImpulse as CI.Common.InternalForceMember2D).Qx = value; }
         }
         public double Qy
         {
-            get { return (inputLoad.LoadImpulse as Common.InternalForceMember2D).Qy; }
-            set { (inputLoad.LoadImpulse as Common.InternalForceMember2D).Qy = value; }
+            get { return (inputLoad.LoadImpulse as CI.Common.InternalForceMember2D).Qy; }
+            set { (inputLoad.LoadImpulse as CI.Common.InternalForceMember2D).Qy = value; }
         }
 
         /// <summary>

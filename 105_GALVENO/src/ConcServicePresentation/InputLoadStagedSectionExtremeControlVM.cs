@@ -187,7 +187,7 @@ namespace GALVENO.ConcServicePresentation
 						allLoads.Add(this.accidentalLoadVariable);
 						allLoads.Add(this.accidentalPrestress);
 
-						var projectDataEc = viewModel.Project.ProjectData.CodeDependentData as GALVENO.ProjectData.IProjectDataEc;
+						var projectDataEc = viewModel.Project.ProjectData.CodeDependentData as CI.ProjectData.IProjectDataEc;
 						var projectData = viewModel.Project.ProjectData;
 						// Fatigue and fatigue-cyclic rows appear only when the Eurocode project
 						// data has the fatigue check switched on; a missing Eurocode data object

@@ -156,7 +156,7 @@ namespace GALVENO.ConcServicePresentation
             {
                 // Throws if CheckMember is not IMemberAttributes, because the "as" cast gives
                 // null.
-                return (selectedSingleCheckSection.CheckMember as DataModel.IMemberAttributes).GetAttribute<Services.MemberData.Concrete.IConcreteMemberData>().TwoWaySlabType;
+                return (selectedSingleCheckSection.CheckMember as CI.DataModel.IMemberAttributes).GetAttribute<Services.MemberData.Concrete.IConcreteMemberData>().TwoWaySlabType;
             }
         }
 
@@ -174,8 +174,8 @@ namespace GALVENO.ConcServicePresentation
                     case Setup.CountryCode.EN:
                         vmList.Add(fundamentalLoad);
                         vmList.Add(accidentalLoad);
-                        ProjectData.IProjectDataEc projectDataEc = viewModel.Project.ProjectData.CodeDependentData as ProjectData.IProjectDataEc;
-                        ProjectData.IProjectData projectData = viewModel.Project.ProjectData;
+                        CI.ProjectData.IProjectDataEc projectDataEc = viewModel.Project.ProjectData.CodeDependentData as CI.ProjectData.IProjectDataEc;
+                        CI.ProjectData.IProjectData projectData = viewModel.Project.ProjectData;
                         // Fatigue rows appear only when the Eurocode data has FatigueCheck set.
                         // The data object may be null, and then they are hidden.
                         if (projectDataEc != null && projectDataEc.FatigueCheck)

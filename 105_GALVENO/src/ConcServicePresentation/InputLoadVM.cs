@@ -105,33 +105,33 @@ namespace GALVENO.ConcServicePresentation
         /// </summary>
         public double N
         {
-            get { return (inputLoad.LoadImpulse as Common.InternalForce).N; }
-            set { (inputLoad.LoadImpulse as Common.InternalForce).N = value; }
+            get { return (inputLoad.LoadImpulse as CI.Common.InternalForce).N; }
+            set { (inputLoad.LoadImpulse as CI.Common.InternalForce).N = value; }
         }
         public double Qy
         {
-            get { return (inputLoad.LoadImpulse as Common.InternalForce).Qy; }
-            set { (inputLoad.LoadImpulse as Common.InternalForce).Qy = value; }
+            get { return (inputLoad.LoadImpulse as CI.Common.InternalForce).Qy; }
+            set { (inputLoad.LoadImpulse as CI.Common.InternalForce).Qy = value; }
         }
         public double Qz
         {
-            get { return (inputLoad.LoadImpulse as Common.InternalForce).Qz; }
-            set { (inputLoad.LoadImpulse as Common.InternalForce).Qz = value; }
+            get { return (inputLoad.LoadImpulse as CI.Common.InternalForce).Qz; }
+            set { (inputLoad.LoadImpulse as CI.Common.InternalForce).Qz = value; }
         }
         public double Mx
         {
-            get { return (inputLoad.LoadImpulse as Common.InternalForce).Mx; }
-            set { (inputLoad.LoadImpulse as Common.InternalForce).Mx = value; }
+            get { return (inputLoad.LoadImpulse as CI.Common.InternalForce).Mx; }
+            set { (inputLoad.LoadImpulse as CI.Common.InternalForce).Mx = value; }
         }
         public double My
         {
-            get { return (inputLoad.LoadImpulse as Common.InternalForce).My; }
-            set { (inputLoad.LoadImpulse as Common.InternalForce).My = value; }
+            get { return (inputLoad.LoadImpulse as CI.Common.InternalForce).My; }
+            set { (inputLoad.LoadImpulse as CI.Common.InternalForce).My = value; }
         }
         public double Mz
         {
-            get { return (inputLoad.LoadImpulse as Common.InternalForce).Mz; }
-            set { (inputLoad.LoadImpulse as Common.InternalForce).Mz = value; }
+            get { return (inputLoad.LoadImpulse as CI.Common.InternalForce).Mz; }
+            set { (inputLoad.LoadImpulse as CI.Common.InternalForce).Mz = value; }
         }
 
         /// <summary>

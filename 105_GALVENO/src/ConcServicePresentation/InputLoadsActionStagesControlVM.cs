@@ -1,7 +1,7 @@
 using GALVENO.Concrete.SingleCheckProject;
 using GALVENO.ConcServicePresentation.Presenters;
 using GALVENO.ConcServicePresentation.Validation;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Material;
 using System;
 using System.Linq;

@@ -36,8 +36,8 @@ namespace GALVENO.ConcServicePresentation
             var d = vm.ProjectDataConcreteVM.ProjectData;
 
             UpdateModel(this.DataContext, this.Model);
-            GALVENO.Common.ReflectionTools.CopyProperties(viewModel.ProjectDataConcreteVM.ProjectDataConcrete, p);
-            GALVENO.Common.ReflectionTools.CopyProperties(viewModel.ProjectDataConcreteVM.ProjectData, d);
+            CI.Common.ReflectionTools.CopyProperties(viewModel.ProjectDataConcreteVM.ProjectDataConcrete, p);
+            CI.Common.ReflectionTools.CopyProperties(viewModel.ProjectDataConcreteVM.ProjectData, d);
 
             viewModel.ProjectDataConcreteVM.ProjectDataConcrete = p;
             viewModel.ProjectDataConcreteVM.ProjectData = d;

@@ -2,7 +2,7 @@ namespace GALVENO.ConcServicePresentation
 {
   using System.Collections.Generic;
   using System.Linq;
-  using GALVENO.Common;
+  using CI.Common;
   using GALVENO.Concrete;
   using GALVENO.Analysis;
   using GALVENO.UI.Concrete;
@@ -12,8 +12,8 @@ namespace GALVENO.ConcServicePresentation
   using GALVENO.Concrete.ServicePoint;
   using GALVENO.Math;
   using System;
-  using GALVENO.ProjectData;
-  using GALVENO.DataModel;
+  using CI.ProjectData;
+  using CI.DataModel;
   using GALVENO.Services.Concrete.ServicePoint;
   using GALVENO.ServicePresentation;
   using Analysis.Distributions;

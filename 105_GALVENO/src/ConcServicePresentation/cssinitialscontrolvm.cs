@@ -1,5 +1,5 @@
 using GALVENO.Concrete.SingleCheckProject;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Services.Concrete.Ec2;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.ServicePoint;
@@ -57,7 +57,7 @@ namespace GALVENO.ConcServicePresentation
           // Only loads whose impulse is an InternalForce are kept. They are ordered by time, then
           // by the Id of the first component, falling back to the load's own Id when it has no
           // component.
-          List<InputLoadInComponent> conc = this.inputLoadsActionStages.ConcreteForces.Where(c => c.LoadImpulse is GALVENO.Common.InternalForce).OrderBy(c => c.Time).ThenBy(c => c.Components.Any() ? c.Components.First().Id : c.Id).ToList();
+          List<InputLoadInComponent> conc = this.inputLoadsActionStages.ConcreteForces.Where(c => c.LoadImpulse is CI.Common.InternalForce).OrderBy(c => c.Time).ThenBy(c => c.Components.Any() ? c.Components.First().Id : c.Id).ToList();
           object[] returnVal = new object[conc.Count];
           for (int i = 0; i < conc.Count; i++)
           {
@@ -80,7 +80,7 @@ namespace GALVENO.ConcServicePresentation
         {
           // The same filtering and ordering apply, but this branch keeps plane-deformation
           // impulses.
-          List<InputLoadInComponent> conc = this.inputLoadsActionStages.ConcreteForces.Where(c => c.LoadImpulse is GALVENO.Common.PlaneDeformation).OrderBy(c => c.Time).ThenBy(c => c.Components.Any() ? c.Components.First().Id : c.Id).ToList();
+          List<InputLoadInComponent> conc = this.inputLoadsActionStages.ConcreteForces.Where(c => c.LoadImpulse is CI.Common.PlaneDeformation).OrderBy(c => c.Time).ThenBy(c => c.Components.Any() ? c.Components.First().Id : c.Id).ToList();
           object[] returnVal = new object[conc.Count];
           for (int i = 0; i < conc.Count; i++)
           {

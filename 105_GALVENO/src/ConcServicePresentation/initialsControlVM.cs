@@ -1,5 +1,5 @@
 using GALVENO.Concrete.SingleCheckProject;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.ServicePoint;
 using GALVENO.Services.Setup;
@@ -11,7 +11,7 @@ namespace GALVENO.ConcServicePresentation
   /// Wraps the action stages of a staged section, together with its cross-section and reinforcement
   /// initials.
   /// </summary>
-  public class InitialsControlVM : GALVENO.DataModel.IPropertyDataChanged
+  public class InitialsControlVM : CI.DataModel.IPropertyDataChanged
   {
     private InputLoadsActionStages inputLoadsActionStages;
     private SingleCheckViewModel viewModel;

@@ -1,5 +1,5 @@
 using GALVENO.Analysis;
-using GALVENO.Common;
+using CI.Common;
 using GALVENO.ConcServicePresentation.Presenters;
 using GALVENO.StructModel.Structure;
 using GALVENO.UI.Common;

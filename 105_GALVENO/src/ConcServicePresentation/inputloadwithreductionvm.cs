@@ -20,9 +20,9 @@ namespace GALVENO.ConcServicePresentation
   {
     private ISingleCheckSection section;
     private IConcreteMemberData memberData;
-    private ProjectData.IProjectData projectData;
+    private CI.ProjectData.IProjectData projectData;
 
-    public InputLoadWithReductionVM(ISingleCheckSection section, IConcreteMemberData memberData, ProjectData.IProjectData projectData)
+    public InputLoadWithReductionVM(ISingleCheckSection section, IConcreteMemberData memberData, CI.ProjectData.IProjectData projectData)
     {
       this.section = section;
       this.memberData = memberData;
@@ -45,7 +45,7 @@ namespace GALVENO.ConcServicePresentation
           IReductionRedistributionDataEc2 rrEc = memberDataEc.ReductionData;
           if(rrEc != null)
           {
-            ProjectData.IProjectDataEc projDataEc = this.projectData.CodeDependentData as ProjectData.IProjectDataEc;
+            CI.ProjectData.IProjectDataEc projDataEc = this.projectData.CodeDependentData as CI.ProjectData.IProjectDataEc;
 
             IList<InputLoad> loads = null;
             bool useFundamental = false;

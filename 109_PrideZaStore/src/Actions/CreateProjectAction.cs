@@ -29,7 +29,7 @@ namespace PrideZa.Store.Actions
         /// <param name="projectSettings">The project settings.</param>
         /// <param name="projectFolder">The path to the project folder.</param>
         /// <param name="projectOrigin">The project origin.</param>
-		public CreateProjectAction(IProjectService projectService, ISharedSettingsFactory sharedSettingsFactory, IProjectSettingsCBT projectSettings, string projectFolder, OriginType projectOrigin, SourceAppType sourceApp, string sourceAppName, GALVENO.Units.EUnitSystem unitSystem)
+		public CreateProjectAction(IProjectService projectService, ISharedSettingsFactory sharedSettingsFactory, IProjectSettingsCBT projectSettings, string projectFolder, OriginType projectOrigin, SourceAppType sourceApp, string sourceAppName, CI.Units.EUnitSystem unitSystem)
         {
             // The project must exist first because the structural model and settings read from it.
             Project = projectService.Create(projectFolder, projectSettings, projectOrigin, sourceApp, sourceAppName);

@@ -29,7 +29,7 @@ namespace PrideZa.Store.Actions
 		/// <param name="sharedSettingsFactory">The factory of shared application settings.</param>
 		/// <param name="projectFolder">The path to the project folder.</param>
 		/// <param name="unitSystem">The unit system.</param>
-		public OpenProjectAction(IProjectService projectService, ISharedSettingsFactory sharedSettingsFactory, string projectFolder, GALVENO.Units.EUnitSystem unitSystem)
+		public OpenProjectAction(IProjectService projectService, ISharedSettingsFactory sharedSettingsFactory, string projectFolder, CI.Units.EUnitSystem unitSystem)
 		{
 			// The project is opened outside the try, so a failure here runs no EndTransaction.
 			Project = projectService.Open(projectFolder);
@@ -38,10 +38,10 @@ namespace PrideZa.Store.Actions
 			{
 				// Backup transaction wraps all reads; the finally always ends it, even if a read
 				// throws.
-				Project.ServiceInputParam.StructuralModel.ContainerStorage.BeginTransaction(GALVENO.DataModel.TransactionType.Backup);
+				Project.ServiceInputParam.StructuralModel.ContainerStorage.BeginTransaction(CI.DataModel.TransactionType.Backup);
 				// Project data is expected under id 1; if absent, data is null and ProjectData
 				// becomes null.
-				Project.ServiceInputParam.StructuralModel.ContainerStorage.GetContainer<GALVENO.ProjectData.IProjectData>().GetElements().TryGetValue(1, out GALVENO.ProjectData.IProjectData data);
+				Project.ServiceInputParam.StructuralModel.ContainerStorage.GetContainer<CI.ProjectData.IProjectData>().GetElements().TryGetValue(1, out CI.ProjectData.IProjectData data);
 				Project.ServiceInputParam.ProjectData = data;
 
 				ImportMessages = projectService.ReadImportMessages(Project.ProjectLocation);

@@ -13,7 +13,7 @@ namespace PrideZa.Store.Actions
       /// The BIM selection runs when the action is constructed, before dispatch; with no BIM
       /// service only the state changes.
       /// </summary>
-      public SelectItemAction(SelectedItem selectedItem, IBimService? bimService, GALVENO.DataModel.IContainerStorage storage)
+      public SelectItemAction(SelectedItem selectedItem, IBimService? bimService, CI.DataModel.IContainerStorage storage)
       {
          SelectedItem = selectedItem;
 

@@ -346,7 +346,7 @@ namespace PrideZa.Store.Reducers
 					var connectionData = ModuleService.InitProjectItem(state.Project, storage.ConnectionPoints[cp.Key], false) as ProjItemConnectionData;
 					if (Directory.Exists(connectionData?.ResultsFileDir))
 					{
-						GALVENO.Common.Tools.DiskOperations.DeleteDirectory(connectionData.ResultsFileDir);
+						CI.Common.Tools.DiskOperations.DeleteDirectory(connectionData.ResultsFileDir);
 					}
 				}
 			}

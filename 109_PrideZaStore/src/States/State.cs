@@ -165,7 +165,7 @@ namespace PrideZa.Store.States
 
 		#region Methods.
 
-		GALVENO.DataModel.IContainerStorage ITalvoRixlicationState.Storage => Storage;
+		CI.DataModel.IContainerStorage ITalvoRixlicationState.Storage => Storage;
 
 		/// <summary>
 		/// Active storage of model

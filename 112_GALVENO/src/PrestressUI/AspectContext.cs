@@ -2,7 +2,7 @@ using System;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
 using System.Text;
-using GALVENO.Common;
+using CI.Common;
 
 namespace GALVENO.PrestressUI
 {

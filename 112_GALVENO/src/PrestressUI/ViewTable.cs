@@ -4,8 +4,8 @@ namespace GALVENO.PrestressUI
   using System.Collections.Generic;
   using System.ComponentModel;
   using System.Runtime.InteropServices;
-  using GALVENO.Common;
-  using GALVENO.Common.Extensions;
+  using CI.Common;
+  using CI.Common.Extensions;
   using GALVENO.ConcreteSolution;
   using GALVENO.Geometry;
   using GALVENO.PrestressCalculations;

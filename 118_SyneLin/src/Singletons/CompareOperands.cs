@@ -48,7 +48,7 @@ namespace Singletons
                 // Only the diagrams are hashed, so keys whose dimensions differ within tolerance
                 // still share a hash. Both diagrams must be non-null IModelItem instances,
                 // otherwise this throws. The shift binds before |.
-                return (((obj.concreteDiagram as GALVENO.DataModel.IModelItem).GetHashCode()) | ((obj.reinfSteelDiagram as GALVENO.DataModel.IModelItem).GetHashCode()) << 16);
+                return (((obj.concreteDiagram as CI.DataModel.IModelItem).GetHashCode()) | ((obj.reinfSteelDiagram as CI.DataModel.IModelItem).GetHashCode()) << 16);
             }
         }
 
@@ -105,7 +105,7 @@ namespace Singletons
             {
                 // Same rule as ConcreteMaterialKey: only the diagrams are hashed, never the
                 // tolerance-compared values.
-                return (((obj.concreteDiagram as GALVENO.DataModel.IModelItem).GetHashCode()) | (((obj.reinfSteelDiagram as GALVENO.DataModel.IModelItem).GetHashCode()) << 16));
+                return (((obj.concreteDiagram as CI.DataModel.IModelItem).GetHashCode()) | (((obj.reinfSteelDiagram as CI.DataModel.IModelItem).GetHashCode()) << 16));
             }
         }
 
@@ -175,7 +175,7 @@ namespace Singletons
 
             public int GetHashCode(BarHookSettings bx)
             {
-                return (((bx.concreteDiagram as GALVENO.DataModel.IModelItem).GetHashCode()) | (((bx.reinfSteelDiagram as GALVENO.DataModel.IModelItem).GetHashCode()) << 16));
+                return (((bx.concreteDiagram as CI.DataModel.IModelItem).GetHashCode()) | (((bx.reinfSteelDiagram as CI.DataModel.IModelItem).GetHashCode()) << 16));
             }
         }
     }

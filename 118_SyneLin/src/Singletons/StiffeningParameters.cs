@@ -149,7 +149,7 @@ namespace Singletons
             /// </summary>
             public int GetHashCode(StiffeningParameters obj)
             {
-                return InstanceHolder0063.GetItemHashCode(obj.Reinforcement as GALVENO.DataModel.IModelItem);
+                return InstanceHolder0063.GetItemHashCode(obj.Reinforcement as CI.DataModel.IModelItem);
             }
         }
     }

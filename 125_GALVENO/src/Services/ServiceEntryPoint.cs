@@ -4,7 +4,7 @@ using System.Windows;
 using GALVENO.Services.Steel.ServiceOne.DataModel;
 using Unity;
 using GALVENO.Services.Common;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.UI.Services.ServiceOne;
 using GALVENO.UI.Services.ServiceOne.Properties;
 

@@ -37,7 +37,7 @@ namespace PrideZa.SettingsStore.Services
 	            return;
 
 			//based on the current units add to name the "Metric" or "Imperial"
-			string unitsAppendix = settings.UnitSystem != default(GALVENO.Units.EUnitSystem) ?
+			string unitsAppendix = settings.UnitSystem != default(CI.Units.EUnitSystem) ?
 				"- "+ settings.UnitSystem.ToString() :
 				string.Empty;
 
@@ -94,13 +94,13 @@ namespace PrideZa.SettingsStore.Services
 					   ? settingsTemplateInfo.Find(t => t.Name.Equals(metricTemplateName))?.IsDefault
 						?? false
 					   : true;
-					templatesInfo.Add(new SettingsTemplateInfo(metricTemplateName, (bool)isDefaultMetric, true, GALVENO.Units.EUnitSystem.Metric));
+					templatesInfo.Add(new SettingsTemplateInfo(metricTemplateName, (bool)isDefaultMetric, true, CI.Units.EUnitSystem.Metric));
                     string imperialTemplateName = "Factory settings template " + designCodeName + " - Imperial";
                     var isDefaultImperial = isFileManaged
 					  ? settingsTemplateInfo.Find(t => t.Name.Equals(imperialTemplateName))?.IsDefault
 						?? false
 					  : false;
-					templatesInfo.Add(new SettingsTemplateInfo(imperialTemplateName, (bool)isDefaultImperial, true, GALVENO.Units.EUnitSystem.Imperial));
+					templatesInfo.Add(new SettingsTemplateInfo(imperialTemplateName, (bool)isDefaultImperial, true, CI.Units.EUnitSystem.Imperial));
 
                     configHandler.UpdateDefaultTemplatesConfigFile(SettingsType.PreDesignSettings, codeType,
 						new SettingsTemplateConfigItem { Name = metricTemplateName, IsDefault = (bool)isDefaultMetric },

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.UI.StructModel;
 using GALVENO.UI.StructModel.Elements;
 

@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
-using GALVENO.Common;
-using GALVENO.Common.CheckMember;
-using GALVENO.DataModel;
+using CI.Common;
+using CI.Common.CheckMember;
+using CI.DataModel;
 using GALVENO.Services;
 using GALVENO.Services.Steel.EN;
 using GALVENO.StructModel.Structure;

@@ -39,7 +39,7 @@ namespace GALVENO.ServiceOnePresentation
             {
                 // Value must implement ICopyable; the clone is what the control displays, while
                 // the original is kept as the presented item.
-                presentedInstance = ((DataModel.ICopyable)value).Clone();
+                presentedInstance = ((CI.DataModel.ICopyable)value).Clone();
                 AddPresentationControlToWindow(presentedInstance);
                 designOptionSteelSWCCData = (SWCCCheckData.IDesignOptionSteelData)value;
             }

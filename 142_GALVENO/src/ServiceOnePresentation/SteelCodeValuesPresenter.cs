@@ -5,7 +5,7 @@ using GALVENO.Services.Setup;
 using GALVENO.Services.Setup.Steel.ECEN;
 using GALVENO.UI.Services.CodeValuesPresenter;
 using System.Windows;
-using GALVENO.DataModel;
+using CI.DataModel;
 using System.Dynamic;
 using System.Windows.Controls;
 using GALVENO.SWCCCheckData;

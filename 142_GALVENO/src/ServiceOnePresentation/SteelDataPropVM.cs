@@ -1,6 +1,6 @@
-using GALVENO.Common;
-using GALVENO.DataModel;
-using GALVENO.ProjectData;
+using CI.Common;
+using CI.DataModel;
+using CI.ProjectData;
 using GALVENO.Services.Steel;
 using GALVENO.StructModel;
 using GALVENO.StructModel.Libraries.Material;
@@ -173,7 +173,7 @@ namespace GALVENO.ServiceOnePresentation
         {
             // Returns the stored value as is when the project's first unit is Length.M, otherwise
             // times 100. For example, a stored 2.5 reads as 250.
-            get => position * (projectData.ActiveProject.BaustellenTunnelprojekt.Einheiten[0] == GALVENO.ProjectData.PhysicalQuantity.Length.M ? 1.0 : 100.0);
+            get => position * (projectData.ActiveProject.BaustellenTunnelprojekt.Einheiten[0] == CI.ProjectData.PhysicalQuantity.Length.M ? 1.0 : 100.0);
             set
             {
                 position = value;

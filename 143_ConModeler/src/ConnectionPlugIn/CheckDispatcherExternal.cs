@@ -877,7 +877,7 @@ namespace ConModeler.ConnectionPlugIn
 						weldCheckResData.Items.Add(item3.UniqueId);
 						// Copies every property from the checker result except Items, which holds
 						// the weld id added just above. A missing property throws.
-						GALVENO.Common.ReflectionTools.CopyProperties(value2, weldCheckResData, throwErrorOnMissingFields: true, new string[1]
+						CI.Common.ReflectionTools.CopyProperties(value2, weldCheckResData, throwErrorOnMissingFields: true, new string[1]
 						{
 							"Items"
 						});
@@ -1038,7 +1038,7 @@ namespace ConModeler.ConnectionPlugIn
 		/// </summary>
 		private void SetSourceData(WeldCheckResData trg, IBaseCheckResData src, IWeld weld, IList<int> ids, int side, string name)
 		{
-			GALVENO.Common.ReflectionTools.CopyProperties(src, trg, throwErrorOnMissingFields: true, new string[3]
+			CI.Common.ReflectionTools.CopyProperties(src, trg, throwErrorOnMissingFields: true, new string[3]
 			{
 				"Items",
 				"Length",
@@ -1190,7 +1190,7 @@ namespace ConModeler.ConnectionPlugIn
 			foreach (KeyValuePair<int, IBaseCheckResData> item in source)
 			{
 				BoltCheckResData boltCheckResData = new BoltCheckResData();
-				GALVENO.Common.ReflectionTools.CopyProperties(item.Value, boltCheckResData, throwErrorOnMissingFields: true, null);
+				CI.Common.ReflectionTools.CopyProperties(item.Value, boltCheckResData, throwErrorOnMissingFields: true, null);
 				foreach (PropertyDescriptor item2 in TypeDescriptor.GetProperties(boltCheckResData))
 				{
 					// NaN doubles are reset to 0 so the NaN does not reach the report values.
@@ -1223,7 +1223,7 @@ namespace ConModeler.ConnectionPlugIn
 			foreach (KeyValuePair<int, IBaseCheckResData> item in source)
 			{
 				BoltCheckResData boltCheckResData = new BoltCheckResData();
-				GALVENO.Common.ReflectionTools.CopyProperties(item.Value, boltCheckResData, throwErrorOnMissingFields: true, null);
+				CI.Common.ReflectionTools.CopyProperties(item.Value, boltCheckResData, throwErrorOnMissingFields: true, null);
 				target.Add(item.Key, boltCheckResData);
 			}
 		}
@@ -1234,7 +1234,7 @@ namespace ConModeler.ConnectionPlugIn
 			foreach (KeyValuePair<int, IBaseCheckResData> item in source)
 			{
 				ConcreteBlockCheckResData concreteBlockCheckResData = new ConcreteBlockCheckResData();
-				GALVENO.Common.ReflectionTools.CopyProperties(item.Value, concreteBlockCheckResData, throwErrorOnMissingFields: true, null);
+				CI.Common.ReflectionTools.CopyProperties(item.Value, concreteBlockCheckResData, throwErrorOnMissingFields: true, null);
 				target.Add(item.Key, concreteBlockCheckResData);
 			}
 		}
@@ -1245,7 +1245,7 @@ namespace ConModeler.ConnectionPlugIn
 			foreach (KeyValuePair<int, IBaseCheckResData> item in source)
 			{
 				BasePlateShearCheckResData basePlateShearCheckResData = new BasePlateShearCheckResData();
-				GALVENO.Common.ReflectionTools.CopyProperties(item.Value, basePlateShearCheckResData, throwErrorOnMissingFields: true, null);
+				CI.Common.ReflectionTools.CopyProperties(item.Value, basePlateShearCheckResData, throwErrorOnMissingFields: true, null);
 				target.Add(item.Key, basePlateShearCheckResData);
 			}
 		}

@@ -457,7 +457,7 @@ namespace ConModeler.ConnectionPlugIn
 		protected bool AdvancedModuleAvailable()
 		{
 			object obj;
-			if (GALVENO.Common.DE.Instance.Data.TryGetValue((int)GALVENO.Common.CiId.pccAdvancedUser, out obj)
+			if (CI.Common.DE.Instance.Data.TryGetValue((int)CI.Common.CiId.pccAdvancedUser, out obj)
 				&& obj != null && (uint)obj > 0)
 			{
 				return true;

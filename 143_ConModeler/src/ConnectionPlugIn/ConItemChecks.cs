@@ -976,8 +976,8 @@ namespace ConModeler.ConnectionPlugIn
                         CheckDispatcher.ReactionResultant(conItemFem.AnalysisModel, ref reaction);
                         if (reaction != null)
                         {
-                            IValueConverter fc = new GALVENO.Common.UnitConverters.ForceConverter();
-                            IValueConverter fc1 = new GALVENO.Common.UnitConverters.BendMomentConverter();
+                            IValueConverter fc = new CI.Common.UnitConverters.ForceConverter();
+                            IValueConverter fc1 = new CI.Common.UnitConverters.BendMomentConverter();
                             string reactMsg = AddReaction("X", reaction[0], fc);
                             reactMsg += AddReaction("Y", reaction[1], fc);
                             reactMsg += AddReaction("Z", reaction[2], fc);

@@ -610,9 +610,9 @@ namespace ConModeler.ConnectionPlugIn
         /// <summary>
         /// deprecated
         /// </summary>
-        public GALVENO.DataModel.IModelItem SteelSetup { get; set; }
+        public CI.DataModel.IModelItem SteelSetup { get; set; }
         [Obsolete]
-        public GALVENO.DataModel.IModelItem ConcreteSetup { get; set; }
+        public CI.DataModel.IModelItem ConcreteSetup { get; set; }
 
         public double LimitPlasticStrain { get; set; }
         public double LimitDeformation { get; set; }

@@ -537,7 +537,7 @@ namespace ConModeler.ConnectionPlugIn
 					var lDist7 = LibCmdTools.EvaluateListOfDoubles(fromData.ReadString((int)myID.CircularLayerRadius), AnchorGridScale);
 					toData.WriteObject((int)BasePlateWithEquivalentStrut.myID.CatcherFastenersCustomiseRadius, CreateNumberGroups(lDist7));
 					var ints = LibCmdTools.EvaluateListOfIntegers(fromData.ReadString((int)myID.NumberOfAnchors));
-					toData.WriteObject((int)BasePlateWithEquivalentStrut.myID.CatcherFastenersCustomiseCount, new GALVENO.Common.Integers(ints));
+					toData.WriteObject((int)BasePlateWithEquivalentStrut.myID.CatcherFastenersCustomiseCount, new CI.Common.Integers(ints));
 					break;
 				default:
 					throw new NotFiniteNumberException();

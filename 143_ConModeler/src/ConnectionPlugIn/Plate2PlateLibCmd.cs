@@ -353,7 +353,7 @@ namespace ConModeler.ConnectionPlugIn
             // polar input type
             libData.WriteEnum(414, PolarInputType.Position_0);
             libData.WriteObject(415, NumberGroups.Create(isImperial ? 8d * 0.0254d : 0.2d));
-            libData.WriteObject(416, new GALVENO.Common.Integers { 8 });
+            libData.WriteObject(416, new CI.Common.Integers { 8 });
 
             // Without connection data there are no welds or plates to read defaults from, so the
             // weld and material defaults are skipped.

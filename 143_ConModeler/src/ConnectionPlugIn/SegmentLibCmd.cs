@@ -373,7 +373,7 @@ namespace ConModeler.ConnectionPlugIn
         /// </summary>
         private bool AdvancedModuleAvailable()
         {
-            if (GALVENO.Common.DE.Instance.Data.TryGetValue((int)TypeUnit.TypeSlendernessLengthFactor, out object v) && v != null && (int)v != 0)
+            if (CI.Common.DE.Instance.Data.TryGetValue((int)TypeUnit.TypeSlendernessLengthFactor, out object v) && v != null && (int)v != 0)
                 return true;
             else
                 return false;

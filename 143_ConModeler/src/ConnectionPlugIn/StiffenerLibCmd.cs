@@ -129,13 +129,13 @@ namespace ConModeler.ConnectionPlugIn
       def.AddEnum((int)myID.TubeStiffShape, Resources.ShapeCaption, Resources.ShapeCaption, PlateShapeCode.Circular, LibCmdDefines.ShapeCodeRectCircleProfileDefine);
       // Tube stiffener sizes default to the standard size closest to 0.2 for the current rounding,
       // and spacing to the one closest to 0.1.
-      def.AddDouble((int)myID.TubeCircStiffDiam, Resources.Diameter, Resources.Diameter, GALVENO.Common.DefaultSizeHelper.GetClosestDefaultSize(0.2, prefRound), TypeUnit.Dist);
-      def.AddDouble((int)myID.TubeRectStiffWidth, Resources.Width, Resources.Width, GALVENO.Common.DefaultSizeHelper.GetClosestDefaultSize(0.2, prefRound), TypeUnit.Dist);
-      def.AddDouble((int)myID.TubeRectStiffHeight, Resources.Height, Resources.Height, GALVENO.Common.DefaultSizeHelper.GetClosestDefaultSize(0.2, prefRound), TypeUnit.Dist);
+      def.AddDouble((int)myID.TubeCircStiffDiam, Resources.Diameter, Resources.Diameter, CI.Common.DefaultSizeHelper.GetClosestDefaultSize(0.2, prefRound), TypeUnit.Dist);
+      def.AddDouble((int)myID.TubeRectStiffWidth, Resources.Width, Resources.Width, CI.Common.DefaultSizeHelper.GetClosestDefaultSize(0.2, prefRound), TypeUnit.Dist);
+      def.AddDouble((int)myID.TubeRectStiffHeight, Resources.Height, Resources.Height, CI.Common.DefaultSizeHelper.GetClosestDefaultSize(0.2, prefRound), TypeUnit.Dist);
       def.AddDouble((int)myID.TubeRectStiffRotation, Resources.Rotation, Resources.Rotation, 0, TypeUnit.Angle);
       def.AddObject((int)myID.CapOffset, Resources.CapOffset, null, new OffsetCmdProp(0), false, TypeUnit.Dist);
       def.AddInt((int)myID.Number, Resources.Cmd_Repeated, Resources.CmdStiff_RepeatedTT, 1);
-      def.AddDouble((int)myID.Delta, Resources.Cmd_DeltaX, Resources.CmdStiff_DeltaXTT, GALVENO.Common.DefaultSizeHelper.GetClosestDefaultSize(0.1, prefRound), TypeUnit.Dist);
+      def.AddDouble((int)myID.Delta, Resources.Cmd_DeltaX, Resources.CmdStiff_DeltaXTT, CI.Common.DefaultSizeHelper.GetClosestDefaultSize(0.1, prefRound), TypeUnit.Dist);
       def.AddDouble((int)myID.Gap, Resources.GapCaption, Resources.CmdStiff_GapCaptionTT, 0, TypeUnit.Dist);
       def.AddBool((int)myID.ChamferCorners, Resources.Cmd_Stiff_Tapered, Resources.Cmd_Stiff_TaperedTT, true);
       def.AddDouble((int)myID.ChamferSize, Resources.Cmd_Stiff_TaperSize, Resources.Cmd_Stiff_TaperSizeTT, 0, TypeUnit.Dist);

@@ -75,14 +75,14 @@ namespace ConModeler.ConnectionPlugIn
 
 			var units = new UnitsProvider();
 			def.AddEnum((int)myID.type, Resources.WeldTypeCaption, Resources.WeldTypeTT, defaultWeldType, LibCmdDefines.DefWeldTypeList);
-			def.AddDouble((int)myID.size, Resources.WeldSizeCaption, Resources.WeldSizeTT, GALVENO.Common.DefaultSizeHelper.GetClosestDefaultSize(0.006, rounding), TypeUnit.WeldDimension);
+			def.AddDouble((int)myID.size, Resources.WeldSizeCaption, Resources.WeldSizeTT, CI.Common.DefaultSizeHelper.GetClosestDefaultSize(0.006, rounding), TypeUnit.WeldDimension);
 			// Size is left at 0 in the combined weld object; the separate size field carries the
 			// rounded 6 mm default.
 			def.AddObject((int)myID.WeldData, weldCaption, weldToolTip, new WeldDataCmdProp { WeldType = defaultWeldType, Size = 0, Material = settings?.DefaultWeldingMaterial.IdMprl }, true);
 			def.AddEnum((int)myID.GeometryType, Resources.WeldGeomType, string.Empty, WeldGeometryType.Continuous, LibCmdDefines.DefWeldGeometryType);
 			def.AddDouble((int)myID.BeginOffset, Resources.WeldBeginOffset, Resources.WeldBeginOffsetTT, 0.0, TypeUnit.Offset);
 			def.AddDouble((int)myID.EndOffset, Resources.WeldEndOffset, Resources.WeldEndOffsetTT, 0.0, TypeUnit.Offset);
-			def.AddDouble((int)myID.IntermittentLength, Resources.WeldIntermittentLength, Resources.WeldIntermittentLengthTT, GALVENO.Common.DefaultSizeHelper.GetClosestDefaultSize(0.030, rounding), TypeUnit.WeldGapLength);
+			def.AddDouble((int)myID.IntermittentLength, Resources.WeldIntermittentLength, Resources.WeldIntermittentLengthTT, CI.Common.DefaultSizeHelper.GetClosestDefaultSize(0.030, rounding), TypeUnit.WeldGapLength);
 			def.AddDouble((int)myID.IntermittentGap, Resources.WeldIntermittentGap, Resources.WeldIntermittentGapTT, 0.0, TypeUnit.WeldGapLength);
 		}
 

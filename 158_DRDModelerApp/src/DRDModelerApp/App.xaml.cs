@@ -45,7 +45,7 @@ namespace DRDModelerApp
             DRDModeler.ModelerRegisterTypes.RegisterTypes();
             GALVENO.Media.RenderInfo.RegisterRenderInfo();
 
-            GALVENO.BasicTypes.IdeaConventionSettings.SetAxisProvider(new GALVENO.BasicTypes.IdeaConventionAxisProvider());
+            CI.BasicTypes.IdeaConventionSettings.SetAxisProvider(new CI.BasicTypes.IdeaConventionAxisProvider());
         }
 
         private string _aplicationDataPath = string.Empty;

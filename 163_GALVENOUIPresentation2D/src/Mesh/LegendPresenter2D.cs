@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Data;
 using System.Windows.Media;
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 using GALVENO.GraphicModel;
 using GALVENO.GraphicModel.Mesh;
 using GALVENO.GraphicModel.Strategy.RegionStrategy;
@@ -149,7 +149,7 @@ namespace GALVENO.UI.Presentation2D.Mesh
 
             // Check legends always format labels with CheckValueConverter. These methods take no
             // converter parameter.
-            return ExpressPictures.PaletteInfo(title, intervals1, new GALVENO.Common.UnitConverters.CheckValueConverter(),
+            return ExpressPictures.PaletteInfo(title, intervals1, new CI.Common.UnitConverters.CheckValueConverter(),
                 textHeight, subtitle, titleHeight, true, false);
         }
 

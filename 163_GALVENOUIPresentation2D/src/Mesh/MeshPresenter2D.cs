@@ -353,7 +353,7 @@ namespace GALVENO.UI.Presentation2D.Mesh
     {
       // Only compiled in DEBUG builds because of the Conditional attribute; the point must also be
       // an IModelItem or this throws.
-      itdc.DrawText((pt as DataModel.IModelItem).Id.ToString(), textHeight, new Point(pt.X, pt.Y), 0, default(Point), TextAlign.CntrMid, FontPattern.Default);
+      itdc.DrawText((pt as CI.DataModel.IModelItem).Id.ToString(), textHeight, new Point(pt.X, pt.Y), 0, default(Point), TextAlign.CntrMid, FontPattern.Default);
     }
   }
 }

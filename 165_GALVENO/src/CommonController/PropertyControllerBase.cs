@@ -1,4 +1,4 @@
-using GALVENO.DataModel.Tables.Features;
+using CI.DataModel.Tables.Features;
 using GALVENO.HandlerBase;
 using System;
 

@@ -1,7 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Input;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Geometry3D;
 using GALVENO.JanetViewModel;
 using GALVENO.UI.Common;

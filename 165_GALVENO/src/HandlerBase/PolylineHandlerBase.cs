@@ -4,7 +4,7 @@ using System.Windows;
 using System.Windows.Forms;
 using SegmentType = GALVENO.Geometry3D.SegmentType;
 
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Geometry3D;
 using GALVENO.GraphicModel;
 using GALVENO.JIG;

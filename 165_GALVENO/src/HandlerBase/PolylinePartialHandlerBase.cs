@@ -4,7 +4,7 @@ using System.Windows;
 using System.Windows.Forms;
 using SegmentType = GALVENO.Geometry3D.SegmentType;
 
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Geometry3D;
 using GALVENO.GraphicModel;
 using GALVENO.JIG;
@@ -226,7 +226,7 @@ namespace GALVENO.HandlerBase
 		{
 			// Returns the geometry only for regions and polylines; any other element type yields
 			// null.
-			if (elementBase == null || !(elementBase is DataModel.ElementBase))
+			if (elementBase == null || !(elementBase is CI.DataModel.ElementBase))
 				return null;
 
 			IGeometryElementBase geometryElement = elementBase as IGeometryElementBase;

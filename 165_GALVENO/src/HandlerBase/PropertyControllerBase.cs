@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Windows;
 using System.ComponentModel;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.UI.Common.PropertyPresentation;
 using PrideZa.IoC;
 using PrideZa.Mvvm.Command;

@@ -3,7 +3,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Forms;
 
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Geometry3D;
 using GALVENO.GraphicModel;
 using GALVENO.GraphicModel.Strategy;

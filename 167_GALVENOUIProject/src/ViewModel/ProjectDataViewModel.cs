@@ -8,16 +8,16 @@ namespace GALVENO.UI.Project.ViewModel
 	/// Wraps an IProjectData; every property reads or writes straight through to it and keeps no
 	/// value of its own.
 	/// </summary>
-	public class ProjectDataViewModel : GALVENO.Common.NotifyPropertyChangedImpl
+	public class ProjectDataViewModel : CI.Common.NotifyPropertyChangedImpl
 	{
 
-		ProjectData.IProjectData projdata;
+		CI.ProjectData.IProjectData projdata;
 
 		/// <summary>
 		/// projdata is not checked for null here, yet every property dereferences it, so it must
 		/// not be null.
 		/// </summary>
-		public ProjectDataViewModel(ProjectData.IProjectData projdata)
+		public ProjectDataViewModel(CI.ProjectData.IProjectData projdata)
 		{
 			this.projdata = projdata;
 		}
@@ -119,7 +119,7 @@ namespace GALVENO.UI.Project.ViewModel
 			{
 				// Yields an empty string when the code-dependent data is null or is not an
 				// IProjectDataEc.
-				if( !(projdata.CodeDependentData is ProjectData.IProjectDataEc projectECdata) )
+				if( !(projdata.CodeDependentData is CI.ProjectData.IProjectDataEc projectECdata) )
 				{
 					return string.Empty;
 				}

@@ -3,7 +3,7 @@ using System.Linq;
 using System.Windows;
 using System.Collections.Generic;
 using GALVENO.SceneDrw2D.Scene2D;
-using GALVENO.BasicTypes;
+using CI.BasicTypes;
 using GALVENO.Geometry2D;
 
 namespace GALVENO.Graph2D

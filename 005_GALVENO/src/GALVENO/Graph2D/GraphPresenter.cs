@@ -1,7 +1,7 @@
 using App.Instances;
 using GALVENO.GiCL2D;
 using GALVENO.Geometry2D;
-using GALVENO.Common;
+using CI.Common;
 using GALVENO.Results;
 using GALVENO.SceneDrw2D;
 using System;

@@ -4,7 +4,7 @@ using GALVENO.Geometry2D.PrimitiveShape.Collections;
 using GALVENO.SceneDrw2D.Scenery.Shapes;
 using GALVENO.SceneDrw2D.PrimitiveShapes.Collections;
 using GALVENO.Geometry2D.SetOfPolylines;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Geometry2D.SetOfPolylines.Collections;
 using GALVENO.SceneDrw2D.Scenery.Collections;
 using GALVENO.SceneDrw2D.PrimitiveShapes;

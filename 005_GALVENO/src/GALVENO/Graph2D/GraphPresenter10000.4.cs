@@ -2,14 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
-using GALVENO.Common;
+using CI.Common;
 using System.Windows.Media;
 using GALVENO.SceneDrw2D;
 using Scene2D = GALVENO.SceneDrw2D.Scene2D;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Geometry2D;
 using GALVENO.Geometry3D;
-using GALVENO.BasicTypes;
+using CI.BasicTypes;
 using GALVENO.GiCL2D;
 using App.Instances;
 

@@ -1,7 +1,7 @@
 using System.Windows;
 using GALVENO.SceneDrw2D;
 using GALVENO.Geometry2D;
-using GALVENO.BasicTypes;
+using CI.BasicTypes;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,8 +1,8 @@
 using GALVENO.Geometry2D;
 using GALVENO.Geometry3D;
 using GALVENO.SceneDrw2D;
-using GALVENO.Common;
-using GALVENO.BasicTypes;
+using CI.Common;
+using CI.BasicTypes;
 using App.Instances;
 
 using System;

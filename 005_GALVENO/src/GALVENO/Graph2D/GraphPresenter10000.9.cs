@@ -1,6 +1,6 @@
 using App.Instances;
-using GALVENO.Common;
-using GALVENO.DataModel;
+using CI.Common;
+using CI.DataModel;
 using GALVENO.Geometry2D;
 using GALVENO.SceneDrw2D;
 using System.Windows;

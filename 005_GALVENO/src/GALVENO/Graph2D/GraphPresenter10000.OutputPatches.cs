@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using GALVENO.Common;
+using CI.Common;
 using GALVENO.Results;
 using GALVENO.SceneDrw2D;
 

@@ -2,10 +2,10 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using GALVENO.BasicTypes;
+using CI.BasicTypes;
 
 using GALVENO.SceneDrw2D;
-using GALVENO.DataModel;
+using CI.DataModel;
 using System.Windows;
 using App.Instances;
 

@@ -1,4 +1,4 @@
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.SceneDrw2D;
 using System;
 using System.Linq;

@@ -4,7 +4,7 @@ using System.Windows.Data;
 using System.Diagnostics;
 using GALVENO.Geometry3D;
 using GALVENO.SceneDrw2D.Scene2D;
-using GALVENO.DataModel;
+using CI.DataModel;
 
 
 namespace GALVENO.Graph2D

@@ -1,5 +1,5 @@
 using System;
-using GALVENO.BasicTypes;
+using CI.BasicTypes;
 
 namespace GALVENO.Graph2D
 {

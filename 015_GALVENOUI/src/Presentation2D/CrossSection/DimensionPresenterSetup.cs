@@ -1,5 +1,5 @@
 using System.Linq;
-using GALVENO.DataModel;
+using CI.DataModel;
 
 namespace GALVENO.UI.Presentation2D.CrossSection {
     /// <summary>

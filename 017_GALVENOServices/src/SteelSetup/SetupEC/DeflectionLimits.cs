@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using GALVENO.DataModel;
+using CI.DataModel;
 using System.ComponentModel;
 
 namespace GALVENO.Services.SteelSetup.SetupEC

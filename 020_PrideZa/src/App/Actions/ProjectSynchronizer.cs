@@ -19,9 +19,9 @@ namespace App.Actions
 			}
 		}
 
-		internal static void SaveProject(IIdeaProject project, GALVENO.DataModel.IContainerStorage storage, int revision = 0)
+		internal static void SaveProject(IIdeaProject project, CI.DataModel.IContainerStorage storage, int revision = 0)
 		{
-			GALVENO.ProjectData.IProjectData projectData = StaticHolder22.Invoke(InstanceHolder018.Invoke(project));
+			CI.ProjectData.IProjectData projectData = StaticHolder22.Invoke(InstanceHolder018.Invoke(project));
 			// The stored flag is ORed with the check result, so here it can be switched on but
 			// never off.
 			InstanceHolder100.Invoke(projectData, StaticHolder105.Invoke(projectData) | DiagnosticsReporter.Check(30));
@@ -30,15 +30,15 @@ namespace App.Actions
 			ValidateProjectState(project);
 		}
 
-		internal static void SaveProjectInTransaction(IIdeaProject project, GALVENO.DataModel.IContainerStorage storage)
+		internal static void SaveProjectInTransaction(IIdeaProject project, CI.DataModel.IContainerStorage storage)
 		{
 			try
 			{
 				// The transaction is of the no-undo type, and the finally block always closes it,
 				// including on the early returns.
-				SingletonHolder92.Invoke(InstanceHolder0992.Invoke(SingletonHolder1263.Invoke(InstanceHolder018.Invoke(project))), GALVENO.DataModel.TransactionType.NoUndo);
+				SingletonHolder92.Invoke(InstanceHolder0992.Invoke(SingletonHolder1263.Invoke(InstanceHolder018.Invoke(project))), CI.DataModel.TransactionType.NoUndo);
 				bool enabled = DiagnosticsReporter.Check(30);
-				GALVENO.ProjectData.IProjectData projectData = StaticHolder22.Invoke(InstanceHolder018.Invoke(project));
+				CI.ProjectData.IProjectData projectData = StaticHolder22.Invoke(InstanceHolder018.Invoke(project));
 				InstanceHolder100.Invoke(projectData, StaticHolder105.Invoke(projectData) | enabled);
 				if (enabled)
 				{
@@ -70,7 +70,7 @@ namespace App.Actions
 		/// then every member name of both member lists of every substructure, in storage order.
 		/// With no substructures only the first three parts remain.
 		/// </summary>
-		internal static string CollectDesignMemberNames(IIdeaProject project, GALVENO.DataModel.IContainerStorage storage, int revision = 0)
+		internal static string CollectDesignMemberNames(IIdeaProject project, CI.DataModel.IContainerStorage storage, int revision = 0)
 		{
 			string text = "";
 			foreach (GALVENO.StructModel.Structure.ISubStructure subStructure in storage.GetContainer<GALVENO.StructModel.Structure.ISubStructure>())

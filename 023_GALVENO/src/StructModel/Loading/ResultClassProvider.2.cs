@@ -8,7 +8,7 @@ using System.Linq;
 
 namespace GALVENO.StructModel.Loading
 {
-    public partial class ResultClassProvider : BasicTypes.StandardWindows.IResultClassProvider, IResultClassProviderCore
+    public partial class ResultClassProvider : CI.BasicTypes.StandardWindows.IResultClassProvider, IResultClassProviderCore
     {
         /// <summary>
         /// Fills allList with ultimate-limit-state combinations and combination results that can
@@ -19,10 +19,10 @@ namespace GALVENO.StructModel.Loading
         {
             // Only combinations assigned to some construction stage are eligible, so the stage
             // container is read once and reused in every check below.
-            DataModel.IContainer<SyneLin.StructModel.Libraries.ConstructionStage.IConstructionStage> containerStage = resultClassProviderData.StructModel.ContainerStorage.GetContainer<SyneLin.StructModel.Libraries.ConstructionStage.IConstructionStage>();
+            CI.DataModel.IContainer<SyneLin.StructModel.Libraries.ConstructionStage.IConstructionStage> containerStage = resultClassProviderData.StructModel.ContainerStorage.GetContainer<SyneLin.StructModel.Libraries.ConstructionStage.IConstructionStage>();
 
             #region ULS
-            DataModel.IContainer<ICombiInput> containerCombi = resultClassProviderData.StructModel.ContainerStorage.GetContainer<ICombiInput>();
+            CI.DataModel.IContainer<ICombiInput> containerCombi = resultClassProviderData.StructModel.ContainerStorage.GetContainer<ICombiInput>();
             foreach (KeyValuePair<int, ICombiInput> combi in containerCombi.GetElements())
             {
                 // A combination is offered only if it is ultimate limit state, belongs to at least
@@ -49,7 +49,7 @@ namespace GALVENO.StructModel.Loading
             #endregion //ULS_END
 
             #region COMBI_RESULTS
-            DataModel.IContainer<ICombiResult> containerICR = resultClassProviderData.StructModel.ContainerStorage.GetContainer<ICombiResult>();
+            CI.DataModel.IContainer<ICombiResult> containerICR = resultClassProviderData.StructModel.ContainerStorage.GetContainer<ICombiResult>();
             foreach (KeyValuePair<int, ICombiResult> combi in containerICR.GetElements())
             {
                 // A combination result qualifies through its input combination. The result must
@@ -92,7 +92,7 @@ namespace GALVENO.StructModel.Loading
                 {
                     // Ids are looked up in the live container, so an item whose element has been
                     // removed from the model is found as null here and is dropped from the class.
-                    containerICR.GetElements().TryGetValue((item.LoadItem as DataModel.IModelItem).Id, out ICombiResult ico);
+                    containerICR.GetElements().TryGetValue((item.LoadItem as CI.DataModel.IModelItem).Id, out ICombiResult ico);
                     if (ico == null)
                     {
                         deleteFromRCItems.Add(item);
@@ -127,7 +127,7 @@ namespace GALVENO.StructModel.Loading
                 }
                 else if (item.LoadItem is ICombiInput)
                 {
-                    containerCombi.GetElements().TryGetValue((item.LoadItem as DataModel.IModelItem).Id, out ICombiInput ico);
+                    containerCombi.GetElements().TryGetValue((item.LoadItem as CI.DataModel.IModelItem).Id, out ICombiInput ico);
                     if (ico == null)
                     {
                         deleteFromRCItems.Add(item);
@@ -161,10 +161,10 @@ namespace GALVENO.StructModel.Loading
                 {
                     ResultClassItem combinationItem = new ResultClassItem()
                     {
-                        Name = (item.LoadItem as DataModel.IModelItem).Name,
-                        Id = (item.LoadItem as DataModel.IModelItem).Id,
-                        Description = GetDescription(item.LoadItem as DataModel.IModelItem),
-                        TypeOfLoad = TypeOfLoad(item.LoadItem as DataModel.IModelItem),
+                        Name = (item.LoadItem as CI.DataModel.IModelItem).Name,
+                        Id = (item.LoadItem as CI.DataModel.IModelItem).Id,
+                        Description = GetDescription(item.LoadItem as CI.DataModel.IModelItem),
+                        TypeOfLoad = TypeOfLoad(item.LoadItem as CI.DataModel.IModelItem),
                         TypeClassEvaluation = tce,
                         TypeOfCombi_EC = typeCombEc,
                         TypeOfCombi = tc
@@ -199,7 +199,7 @@ namespace GALVENO.StructModel.Loading
 
             GetListForRC(allList, selList, resultClass);
 
-            UI.StructModel.SelectCombinationControl selectCombinationControl = new UI.StructModel.SelectCombinationControl((resultClass as DataModel.IModelItem).Name,
+            UI.StructModel.SelectCombinationControl selectCombinationControl = new UI.StructModel.SelectCombinationControl((resultClass as CI.DataModel.IModelItem).Name,
                                                                                 resultClass.Description, allList, selList,
                                                                                 resultClass.TypeResultClass, false, editable);
 
@@ -229,9 +229,9 @@ namespace GALVENO.StructModel.Loading
             {
                 bool changed = false;
                 // An empty name from the dialog is ignored, so the class always keeps a name.
-                if ((resultClass as DataModel.IModelItem).Name != selectCombinationControl.Name && !string.IsNullOrEmpty(selectCombinationControl.Name))
+                if ((resultClass as CI.DataModel.IModelItem).Name != selectCombinationControl.Name && !string.IsNullOrEmpty(selectCombinationControl.Name))
                 {
-                    (resultClass as DataModel.IModelItem).Name = selectCombinationControl.Name;
+                    (resultClass as CI.DataModel.IModelItem).Name = selectCombinationControl.Name;
                     changed = true;
                 }
                 if (resultClass.Description != selectCombinationControl.Description)
@@ -252,8 +252,8 @@ namespace GALVENO.StructModel.Loading
                 // The model is then told the item changed.
                 if (changed)
                 {
-                    (resultClass as DataModel.ElementBase).NotifyPropertyChanged("");
-                    ((DataModel.IModelChanges)resultClassProviderData.StructModel.ModelChanges).NotifyItemChange(resultClass as DataModel.IModelItem);
+                    (resultClass as CI.DataModel.ElementBase).NotifyPropertyChanged("");
+                    ((CI.DataModel.IModelChanges)resultClassProviderData.StructModel.ModelChanges).NotifyItemChange(resultClass as CI.DataModel.IModelItem);
                 }
                 return changed;
             }
@@ -269,7 +269,7 @@ namespace GALVENO.StructModel.Loading
             IList<ResultClassItem> selList = new List<ResultClassItem>();
 
             GetListForStressRC(allList, selList, resultClass);
-            UI.StructModel.SelectStressCombinationControl selectStressCombinationControl = new UI.StructModel.SelectStressCombinationControl((resultClass as DataModel.IModelItem).Name, resultClass.Description,
+            UI.StructModel.SelectStressCombinationControl selectStressCombinationControl = new UI.StructModel.SelectStressCombinationControl((resultClass as CI.DataModel.IModelItem).Name, resultClass.Description,
                                                                                 allList, selList, resultClass.TypeResultClass, false, editable);
 
             if (System.Windows.Application.Current != null && System.Windows.Application.Current.MainWindow != null)
@@ -296,9 +296,9 @@ namespace GALVENO.StructModel.Loading
                 // The name is read through FrameworkElement.Name, so it resolves to the framework
                 // property rather than any hiding member on the control.
                 string controlName = (selectStressCombinationControl as System.Windows.FrameworkElement).Name;
-                if ((resultClass as DataModel.IModelItem).Name != controlName && !string.IsNullOrEmpty(controlName))
+                if ((resultClass as CI.DataModel.IModelItem).Name != controlName && !string.IsNullOrEmpty(controlName))
                 {
-                    (resultClass as DataModel.IModelItem).Name = controlName;
+                    (resultClass as CI.DataModel.IModelItem).Name = controlName;
                     changed = true;
                 }
                 if (selectStressCombinationControl.ChangeContent)
@@ -308,8 +308,8 @@ namespace GALVENO.StructModel.Loading
                 changed |= UpdateRCFromList(selList, resultClass);
                 if (changed)
                 {
-                    (resultClass as DataModel.ElementBase).NotifyPropertyChanged("");
-                    ((DataModel.IModelChanges)resultClassProviderData.StructModel.ModelChanges).NotifyItemChange(resultClass as DataModel.IModelItem);
+                    (resultClass as CI.DataModel.ElementBase).NotifyPropertyChanged("");
+                    ((CI.DataModel.IModelChanges)resultClassProviderData.StructModel.ModelChanges).NotifyItemChange(resultClass as CI.DataModel.IModelItem);
                 }
                 return changed;
             }
@@ -359,7 +359,7 @@ namespace GALVENO.StructModel.Loading
             {
                 if (presentedResultClass != null)
                 {
-                    return (presentedResultClass as DataModel.IModelItem).Name;
+                    return (presentedResultClass as CI.DataModel.IModelItem).Name;
                 }
                 return null;
             }

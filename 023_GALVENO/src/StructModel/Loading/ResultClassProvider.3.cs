@@ -1,7 +1,7 @@
 namespace GALVENO.StructModel.Loading
 {
-	using GALVENO.Common;
-	using GALVENO.DataModel;
+	using CI.Common;
+	using CI.DataModel;
 	using GALVENO.Geometry;
 	using GALVENO.IO;
 	using GALVENO.Results;
@@ -21,7 +21,7 @@ namespace GALVENO.StructModel.Loading
 	using System.Linq;
 	using System.Windows.Controls;
 	using UI.StructModel.Properties;
-	using GALVENO.BasicTypes.StandardWindows;
+	using CI.BasicTypes.StandardWindows;
 
 	public partial class ResultClassProvider: IResultClassProvider, IResultClassProviderCore
 	{

@@ -5,10 +5,10 @@ using SyneLin.WsBase;
 
 using System;
 using System.Collections.Generic;
-using GALVENO.DataModel;
+using CI.DataModel;
 using System.Collections.ObjectModel;
 using System.Linq;
-using GALVENO.BasicTypes.StandardWindows;
+using CI.BasicTypes.StandardWindows;
 using SyneLin.StructModel.Libraries.ConstructionStage;
 using GALVENO.UI.StructModel.Properties;
 

@@ -1,9 +1,9 @@
-using GALVENO.DataModel;
-using GALVENO.DataModel.ApplicationSetting;
-using GALVENO.DataModel.ApplicationSetting.ValueTypes;
-using GALVENO.DataModel.ExtensionData;
+using CI.DataModel;
+using CI.DataModel.ApplicationSetting;
+using CI.DataModel.ApplicationSetting.ValueTypes;
+using CI.DataModel.ExtensionData;
 using GALVENO.Presentation.ExtensionData.Presentation;
-using GALVENO.ProjectData;
+using CI.ProjectData;
 using GALVENO.Services.Common;
 using GALVENO.StructModel;
 using GALVENO.StructModel.Loading;
@@ -21,11 +21,11 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Xml.Linq;
-using IContainer = GALVENO.DataModel.IContainer;
+using IContainer = CI.DataModel.IContainer;
 
 namespace GALVENO.StructModel.Loading
 {
-    public partial class ResultClassProvider : GALVENO.BasicTypes.StandardWindows.IResultClassProvider, IResultClassProviderCore
+    public partial class ResultClassProvider : CI.BasicTypes.StandardWindows.IResultClassProvider, IResultClassProviderCore
     {
         /// <summary>
         /// Builds one group node for the first entry of listTypeOfCombi_EC. It then adds every
@@ -486,7 +486,7 @@ namespace GALVENO.StructModel.Loading
                     // remove also from result class
                     foreach (IResultClass rc in conResClass)
                     {
-                        ISelectionItemForResults sifr = rc.Items.Where(c => c.LoadItem is ICombiInput && (c.LoadItem as GALVENO.DataModel.IModelItem).Id == combiId).FirstOrDefault();
+                        ISelectionItemForResults sifr = rc.Items.Where(c => c.LoadItem is ICombiInput && (c.LoadItem as CI.DataModel.IModelItem).Id == combiId).FirstOrDefault();
                         if (sifr != null)
                         {
                             rc.Items.Remove(sifr);

@@ -1,5 +1,5 @@
 using SyneLin.WsBase;
-using GALVENO.BasicTypes.StandardWindows;
+using CI.BasicTypes.StandardWindows;
 using GALVENO.User.Services.Services.Common.UI;
 using System.Collections.Generic;
 using System;
@@ -13,8 +13,8 @@ using GALVENO.Services.Common;
 using GALVENO.Services.Presentation;
 using GALVENO.Graph2D;
 using SyneLin.CadImport.Presentation;
-using GALVENO.DataModel;
-using GALVENO.ProjectData;
+using CI.DataModel;
+using CI.ProjectData;
 using GALVENO.StructModel.Libraries;
 using GALVENO.StructModel.Libraries.Loading;
 using GALVENO.StructModel.Libraries.Loading.LoadingCheckResult;
@@ -35,7 +35,7 @@ using static GALVENO.User.Services.Services.Common.LoadGroupCaseAndResultClassFi
 using static GALVENO.User.Services.Services.Common.SCMB.SmUtilities;
 using static GALVENO.StructModel.Loading.ResultClassProvider;
 using SyneLin.WsBase.ResultsDb;
-using GALVENO.Common.Extensions.Unity;
+using CI.Common.Extensions.Unity;
 using System.Linq;
 using SyneLin.WsBase.Connection;
 using SyneLin.WsBase.StructuralModel.Loads;

@@ -13,7 +13,7 @@ using System.Linq;
 
 namespace GALVENO.StructModel.Loading
 {
-	public partial class ResultClassProvider : GALVENO.BasicTypes.StandardWindows.IResultClassProvider, IResultClassProviderCore
+	public partial class ResultClassProvider : CI.BasicTypes.StandardWindows.IResultClassProvider, IResultClassProviderCore
 	{
 		private IIdeaContainer container;
 		IResultClass presentedResultClass = null;
@@ -23,11 +23,11 @@ namespace GALVENO.StructModel.Loading
 
 		public bool ExRedraw { get; set; }
 
-		public GALVENO.Common.ResultClassProviderData resultClassProviderData { get; set; }
+		public CI.Common.ResultClassProviderData resultClassProviderData { get; set; }
 
 		public ContainerItem SelectedContainerItem;
 
-		public ResultClassProvider(GALVENO.Common.ResultClassProviderData resultClassProviderData, IIdeaContainer container, Common.TypeConditionRC typeConditionRC = TypeConditionRC.RC)
+		public ResultClassProvider(CI.Common.ResultClassProviderData resultClassProviderData, IIdeaContainer container, CI.Common.TypeConditionRC typeConditionRC = TypeConditionRC.RC)
 		{
 			this.resultClassProviderData  = resultClassProviderData;
 			this.container = container;
@@ -593,7 +593,7 @@ namespace GALVENO.StructModel.Loading
 			var conditionContainer = resultClassProviderData.StructModel.ContainerStorage.GetContainer<ICombiResult>();
 			foreach (var loadSel in selList)
 			{
-				GALVENO.DataModel.IModelItem loadItem = null;
+				CI.DataModel.IModelItem loadItem = null;
 				var type = loadSel.TypeClassEvaluation;
 				switch (type)
 				{

@@ -2,7 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using GALVENO.StructModel;
 using GALVENO.Loading;
-using GALVENO.DataModel;
+using CI.DataModel;
 using System.Runtime.CompilerServices;
 
 namespace GALVENO.UI.StructModel

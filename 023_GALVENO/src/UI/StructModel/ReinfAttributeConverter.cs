@@ -2,7 +2,7 @@ using System;
 using System.Globalization;
 using System.Windows;
 using System.Windows.Data;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Services.Common;
 
 namespace GALVENO.UI.StructModel

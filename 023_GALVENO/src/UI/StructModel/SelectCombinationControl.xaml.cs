@@ -4,7 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using GALVENO.StructModel.Loading;
 using GALVENO.UI.Common.Controls;
-using GALVENO.Common;
+using CI.Common;
 
 namespace GALVENO.UI.StructModel
 {

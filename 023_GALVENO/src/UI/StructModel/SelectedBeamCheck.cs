@@ -1,4 +1,4 @@
-using GALVENO.Common;
+using CI.Common;
 using GALVENO.StructModel;
 using GALVENO.StructModel.Libraries.CrossSection;
 using GALVENO.StructModel.Libraries.Material;
@@ -7,7 +7,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using GALVENO.DataModel;
+using CI.DataModel;
 
 namespace GALVENO.UI.StructModel
 {

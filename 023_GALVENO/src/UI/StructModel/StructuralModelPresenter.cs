@@ -1,7 +1,7 @@
 using System.Windows;
 using GALVENO.StructModel;
 using GALVENO.Services;
-using GALVENO.Common;
+using CI.Common;
 using GALVENO.Services.Common;
 
 namespace GALVENO.UI.StructModel

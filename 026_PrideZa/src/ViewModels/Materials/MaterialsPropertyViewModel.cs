@@ -390,7 +390,7 @@ namespace PrideZa.ViewModels.Materials
                 return boltassembly.FromTemplate;
             }
 
-            if (this.DataModel is GALVENO.ProjectData.IMemberData)
+            if (this.DataModel is CI.ProjectData.IMemberData)
                 return true;
 
             // Only cross-sections reach here editable. Any other type is locked.

@@ -157,7 +157,7 @@ namespace PrideZa.ViewModels.Ribbon
                             // is left as it is.
                             BimImportSession.Instance.Current.Clear();
                         }
-                        catch (GALVENO.Common.IdeaException ex)
+                        catch (CI.Common.IdeaException ex)
                         {
                             this.dialogService.ShowWarnDialog(ex.Message);
                             this.ideaLogger.LogDebug("BimCommand - executed - ex: " + ex.Message);

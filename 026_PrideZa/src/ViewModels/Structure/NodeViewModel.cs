@@ -131,7 +131,7 @@ namespace PrideZa.ViewModels.Structure
                     {
                         // A point that is not a model item is ignored entirely, so neither the
                         // name nor the coordinates are updated for it.
-                        if (points[0] is GALVENO.DataModel.IModelItem modelItem)
+                        if (points[0] is CI.DataModel.IModelItem modelItem)
                         {
                             // Fields are written directly rather than through the property
                             // setters, so no change notification is raised from this subscription.

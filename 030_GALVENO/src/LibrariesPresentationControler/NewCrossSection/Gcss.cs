@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 
 using SyneLin.MPRL;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.StructModel.Libraries;
 using GALVENO.StructModel.Libraries.CrossSection;
 using GALVENO.StructModel.Libraries.Material;

@@ -4,7 +4,7 @@ using System.Windows;
 using SyneLin.MPRL;
 using SyneLin.WsLibCssService;
 using Unity;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Services.Common;
 using GALVENO.StructModel;
 using GALVENO.UI.StructModel.Libraries.LibraryUI;

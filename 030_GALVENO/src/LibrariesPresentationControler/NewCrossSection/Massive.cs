@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using SyneLin.MPRL;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.StructModel.Libraries;
 
 namespace GALVENO.LibrariesPresentationControler.NewCrossSection

@@ -1,5 +1,5 @@
-using GALVENO.BasicTypes;
-using GALVENO.DataModel;
+using CI.BasicTypes;
+using CI.DataModel;
 using GALVENO.StructModel.Libraries;
 using GALVENO.StructModel.Libraries.CrossSection;
 using GALVENO.UI.StructModel.Libraries.CrossSection;

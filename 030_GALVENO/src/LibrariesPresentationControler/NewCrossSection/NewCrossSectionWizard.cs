@@ -2,7 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using SyneLin.MPRL;
 using Unity;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.StructModel.Libraries;
 using GALVENO.StructModel.Libraries.CrossSection;
 using GALVENO.StructModel.Libraries.Material;

@@ -1,9 +1,9 @@
 using System;
 using System.Linq;
 
-using GALVENO.Common;
-using GALVENO.DataModel;
-using GALVENO.BasicTypes.Geometry2D;
+using CI.Common;
+using CI.DataModel;
+using CI.BasicTypes.Geometry2D;
 using GALVENO.StructModel.Libraries;
 using GALVENO.StructModel.Libraries.Material;
 using GALVENO.StructModel.Libraries.Standard.AISC360_05;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 
-using GALVENO.Common;
-using GALVENO.DataModel;
+using CI.Common;
+using CI.DataModel;
 using GALVENO.UI.StructModel.Libraries.CrossSection;
 
 using SyneLin.MPRL;

@@ -4,7 +4,7 @@ namespace GALVENO.LibrariesPresentationControler.NewCrossSection
 
     using Common;
 
-    using GALVENO.DataModel;
+    using CI.DataModel;
     using GALVENO.StructModel.Libraries;
     using GALVENO.StructModel.Libraries.CrossSection;
     using GALVENO.StructModel.Libraries.Material;

@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Windows;
-using GALVENO.Common;
-using GALVENO.DataModel;
-using GALVENO.DataModel.Scene;
+using CI.Common;
+using CI.DataModel;
+using CI.DataModel.Scene;
 using GALVENO.MPRL;
 using GALVENO.StructModel.StructuralElements;
 using GALVENO.StructModel.Structure;

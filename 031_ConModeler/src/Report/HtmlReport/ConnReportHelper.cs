@@ -67,7 +67,7 @@ namespace ConModeler.Report.HtmlReport
             // dpi.
             grid.UpdateLayout();
 
-            GALVENO.Common.Tools.BitmapFactory.WritePNG(grid, stream, (int)grid.Width, (int)grid.Height, 96, 96);
+            CI.Common.Tools.BitmapFactory.WritePNG(grid, stream, (int)grid.Width, (int)grid.Height, 96, 96);
         }
 
         public static void AppendTableLine(StringBuilder sb, params object[] args)
@@ -186,7 +186,7 @@ namespace ConModeler.Report.HtmlReport
         private static bool IsStudentsVersion()
         {
             object isStudentVersion;
-            GALVENO.Common.DE.Instance.Data.TryGetValue(1030, out isStudentVersion);
+            CI.Common.DE.Instance.Data.TryGetValue(1030, out isStudentVersion);
             // The unboxing cast works only when the stored value is a uint. Any other boxed type
             // throws InvalidCastException.
             if (isStudentVersion != null && (uint)isStudentVersion > 0)
@@ -200,7 +200,7 @@ namespace ConModeler.Report.HtmlReport
         private static bool IsTrialVersion()
         {
             object isTrialVersion;
-            GALVENO.Common.DE.Instance.Data.TryGetValue(874, out isTrialVersion);
+            CI.Common.DE.Instance.Data.TryGetValue(874, out isTrialVersion);
             if(isTrialVersion != null && Convert.ToBoolean(isTrialVersion))
             {
                 return true;

@@ -128,10 +128,10 @@ namespace ConModeler.Report.HtmlReport
         {
             ResourceManager resources = Properties.Resources.ResourceManager;
             CheckStatusConverter checkConverter = new CheckStatusConverter();
-            GALVENO.Common.UnitConverters.CheckValueConverter checkConv = new GALVENO.Common.UnitConverters.CheckValueConverter();
-            GALVENO.Common.UnitConverters.STIF_FG_AngleConverter angleConverter = new GALVENO.Common.UnitConverters.STIF_FG_AngleConverter();
+            CI.Common.UnitConverters.CheckValueConverter checkConv = new CI.Common.UnitConverters.CheckValueConverter();
+            CI.Common.UnitConverters.STIF_FG_AngleConverter angleConverter = new CI.Common.UnitConverters.STIF_FG_AngleConverter();
             SpecialCharactersConverter specCharConv = new SpecialCharactersConverter();
-            GALVENO.Common.UnitConverters.STIF_F_GConverter forceConverter = new GALVENO.Common.UnitConverters.STIF_F_GConverter();
+            CI.Common.UnitConverters.STIF_F_GConverter forceConverter = new CI.Common.UnitConverters.STIF_F_GConverter();
             // The "signOnly" parameter makes the converter return only the unit symbol. That
             // symbol is appended after each converted value.
             string angleUnit = (string)angleConverter.Convert(1.0, typeof(string), "signOnly", null);

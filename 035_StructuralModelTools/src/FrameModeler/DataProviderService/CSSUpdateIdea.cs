@@ -166,7 +166,7 @@ namespace FrameModeler.DataProviderService {
                 var members = checkContainer.OfType<ICompoundCheckMember1D>();
                 foreach (ICompoundCheckMember1D m in members)
                 {
-                    var imember = m.OriginalMember != null ? m.OriginalMember.Member as GALVENO.Common.CheckMember.IDesignMember : null;
+                    var imember = m.OriginalMember != null ? m.OriginalMember.Member as CI.Common.CheckMember.IDesignMember : null;
 
                     if (imember != null)
                     {

@@ -132,7 +132,7 @@ namespace GALVENO.ArchiveTools
                 File.Delete(tempArchiveFullPath);
 
             string myLocation = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
-            string password = GALVENO.Common.Tools.KeyGenerator.GetUniqueKey(16);
+            string password = CI.Common.Tools.KeyGenerator.GetUniqueKey(16);
 
             string pathTo7za = Path.Combine(myLocation, "7za.exe");
             string arguments = $"a \"{tempArchiveFullPath}\" -r -ssw \"{directory}\\*\" {archiveType} -mx=3 -mhe -p{password}";

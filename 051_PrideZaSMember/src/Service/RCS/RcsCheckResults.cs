@@ -44,8 +44,8 @@ namespace PrideZa.SMember.Service.RCS
 		#region Private fields
 
 		private bool disposed;
-		private GALVENO.DataModel.IContainerStorage contStorage;
-		private GALVENO.Common.DatabaseManifest databaseManifest = null;
+		private CI.DataModel.IContainerStorage contStorage;
+		private CI.Common.DatabaseManifest databaseManifest = null;
 		private Storage db;
 		private string dbFileName;
 		private string workingDir;
@@ -147,13 +147,13 @@ namespace PrideZa.SMember.Service.RCS
 			else
 			{
 				GALVENO.CountryCode countryCode = default(GALVENO.CountryCode);
-				GALVENO.DataModel.IContainer<GALVENO.ProjectData.IProjectData> projects = this.contStorage.GetContainer<GALVENO.ProjectData.IProjectData>();
+				CI.DataModel.IContainer<CI.ProjectData.IProjectData> projects = this.contStorage.GetContainer<CI.ProjectData.IProjectData>();
 				
 				// Only an entry whose exact type is ProjectData supplies the country code; derived
 				// or other implementations are skipped and the default stays.
 				if(projects.Any())
 				{
-					GALVENO.ProjectData.IProjectData projectData = projects.Where(p => p.GetType() == typeof(GALVENO.ProjectData.ProjectData)).FirstOrDefault();
+					CI.ProjectData.IProjectData projectData = projects.Where(p => p.GetType() == typeof(CI.ProjectData.ProjectData)).FirstOrDefault();
 					if (projectData != null)
 					{
 						countryCode = projectData.CountryCode;
@@ -247,7 +247,7 @@ namespace PrideZa.SMember.Service.RCS
             
 			if (this.singleCheckProject.StructuralMemberAnalyses.TryGetById(sectionId, out obj))
 			{
-				GALVENO.DataModel.IModelItem section1 = obj as GALVENO.DataModel.IModelItem;
+				CI.DataModel.IModelItem section1 = obj as CI.DataModel.IModelItem;
 				if (section1 != null)
 				{
 					// Passing null as the result type together with true asks the provider for its

@@ -533,7 +533,7 @@ namespace PrideZa.SMember.Services.Scene2D
 
 				// The pixel size is the requested width and height cast to int at 96 DPI, so
 				// fractional sizes are truncated, for example 400.7 becomes 400.
-				GALVENO.Common.Tools.BitmapFactory.WritePNG(grid, stream, (int)grid.Width, (int)grid.Height, 96, 96);
+				CI.Common.Tools.BitmapFactory.WritePNG(grid, stream, (int)grid.Width, (int)grid.Height, 96, 96);
 			});
 		}
 

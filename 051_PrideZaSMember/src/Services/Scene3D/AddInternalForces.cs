@@ -25,7 +25,7 @@ namespace PrideZa.SMember.Services.Scene3D
         /// <summary>
         /// Updates scene3D panel with internal forces of the current load case.
         /// </summary>
-        internal static void AddForcesForCurrentLoad(IPresentationData data, SMemberSceneBuilderSetup setup, GALVENO.DataModel.IDataModel dataModel, List<GALVENO.DataModel.IModelItem> modelItems, AnalysisModel.IAnalysisModel analysisModel)
+        internal static void AddForcesForCurrentLoad(IPresentationData data, SMemberSceneBuilderSetup setup, CI.DataModel.IDataModel dataModel, List<CI.DataModel.IModelItem> modelItems, AnalysisModel.IAnalysisModel analysisModel)
         {
             data.Store.GetContainer<ISubStructure>().TryGetStructuralItem(data.PathType, out ISubStructure subStructure);
             if (subStructure?.GetModel() != null)
@@ -279,7 +279,7 @@ namespace PrideZa.SMember.Services.Scene3D
         /// <summary>
         /// Updates scene3D panel with the envelopes of internal forces over all load cases.
         /// </summary>
-        private void AddForcesEnvelope(IPresentationData data, ConModeler.ConnectionPlugIn.Service.Scene3D.ConSceneBuilderSetup setup, GALVENO.DataModel.IDataModel dataModel, List<GALVENO.DataModel.IModelItem> modelItems, IAnalysisModel analysisModel)
+        private void AddForcesEnvelope(IPresentationData data, ConModeler.ConnectionPlugIn.Service.Scene3D.ConSceneBuilderSetup setup, CI.DataModel.IDataModel dataModel, List<CI.DataModel.IModelItem> modelItems, IAnalysisModel analysisModel)
         {
             data.Store.GetContainer<ISubStructure>().TryGetStructuralItem(data.PathType, out ISubStructure subStructure);
             if (subStructure?.GetModel() != null)
@@ -527,7 +527,7 @@ namespace PrideZa.SMember.Services.Scene3D
         /// <param name="position">The internal forces at a position.</param>
         /// <param name="force">The internal force to read.</param>
         /// <returns>Returns double.</returns>
-        private static double GetForceValue(GALVENO.Common.InternalForcePosition position, InternalForces1D force)
+        private static double GetForceValue(CI.Common.InternalForcePosition position, InternalForces1D force)
         {
             switch (force)
             {

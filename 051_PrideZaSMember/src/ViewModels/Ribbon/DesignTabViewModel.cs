@@ -60,7 +60,7 @@ namespace PrideZa.SMember.ViewModels.Ribbon
             ICheckService checkService,
             IExternalCheckService externalCheckService,
             ITelemetryService telemetryService,
-            GALVENO.Common.Store.History.IStateHistory<SMemberState> stateHistory,
+            CI.Common.Store.History.IStateHistory<SMemberState> stateHistory,
             IEventAggregator ea, IDialogService dialogService,
             PrideZa.SettingsUI.IAppSettingsEditor settingsEditor)
             : base(store, calculationService, checkService, externalCheckService, stateHistory, ea, dialogService, settingsEditor, telemetryService)

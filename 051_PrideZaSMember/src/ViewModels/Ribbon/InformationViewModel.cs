@@ -18,7 +18,7 @@ namespace PrideZa.SMember.ViewModels.Ribbon
     /// </summary>
     internal sealed class InformationViewModel : GALVENO.UI.Common.Mvvm.ReduxViewModelBase<SMemberState>
     {
-        private GALVENO.ProjectData.IProjectData projectData;
+        private CI.ProjectData.IProjectData projectData;
 
         public InformationViewModel(IStore<SMemberState> store)
             : base(store, null)
@@ -26,7 +26,7 @@ namespace PrideZa.SMember.ViewModels.Ribbon
             this.WhenPropertyChanged();
         }
         
-        public GALVENO.ProjectData.IProjectData ProjectData
+        public CI.ProjectData.IProjectData ProjectData
         {
             get
             {
@@ -48,7 +48,7 @@ namespace PrideZa.SMember.ViewModels.Ribbon
             return store.DistinctUntilChanged(state => state.InputModel.GetContainerStorage()).Subscribe(
             state =>
             {
-                GALVENO.ProjectData.IProjectData projectData = state.InputModel?.GetContainerStorage()?.ToProjectData();
+                CI.ProjectData.IProjectData projectData = state.InputModel?.GetContainerStorage()?.ToProjectData();
                 if (projectData != null)
                 {
                     // Writes the backing field directly rather than going through the setter, so a

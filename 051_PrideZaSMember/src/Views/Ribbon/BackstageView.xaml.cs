@@ -95,12 +95,12 @@ namespace PrideZa.SMember.Views.Ribbon
             UserControl uc = null;
 
             // Get the about view from the Unity container:
-            if (UnityContainerProvider.Container is not { } unityContainer || !unityContainer.IsRegistered<UserControl>(GALVENO.Common.GuiConsts.Id.AboutView) ||
-                (uc = UnityContainerProvider.Container.Resolve<UserControl>(GALVENO.Common.GuiConsts.Id.AboutView)) == null)
+            if (UnityContainerProvider.Container is not { } unityContainer || !unityContainer.IsRegistered<UserControl>(CI.Common.GuiConsts.Id.AboutView) ||
+                (uc = UnityContainerProvider.Container.Resolve<UserControl>(CI.Common.GuiConsts.Id.AboutView)) == null)
             {
                 // The local AboutView is taken when there is no container, no registration, or the
                 // resolve returns null; its name and version come from this assembly.
-                var v = this.Resources[GALVENO.Common.GuiConsts.Id.AboutView]
+                var v = this.Resources[CI.Common.GuiConsts.Id.AboutView]
                 as AboutView;
                 v.ProductName = PrideZa.SMember.Properties.Resources.ApplicationName;
                 v.Version = Assembly.GetExecutingAssembly().GetName().Version;
@@ -126,7 +126,7 @@ namespace PrideZa.SMember.Views.Ribbon
             // Material libraries are loaded before the view model is built.
             SyneLin.Models.Materials.WsMatLibraries.EnsureLoaded();
 
-            var v = this.Resources[GALVENO.Common.GuiConsts.Id.PreferencesView]
+            var v = this.Resources[CI.Common.GuiConsts.Id.PreferencesView]
             as PreferencesView;
             // A new view model is made on each click, so unsaved changes from an earlier visit are
             // not kept.
@@ -149,7 +149,7 @@ namespace PrideZa.SMember.Views.Ribbon
             // Material libraries are loaded before the units view is initialised.
             SyneLin.Models.Materials.WsMatLibraries.EnsureLoaded();
 
-            var p = this.Resources[GALVENO.Common.GuiConsts.Id.DisplayUnitsView]
+            var p = this.Resources[CI.Common.GuiConsts.Id.DisplayUnitsView]
             as WsUnitsView;
             p.Init(eventAggregator, SMemberUnitsHelper.GetUnitsModelType());
 

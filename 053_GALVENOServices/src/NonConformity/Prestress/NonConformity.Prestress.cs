@@ -1,5 +1,5 @@
 using System;
-using GALVENO.DataModel;
+using CI.DataModel;
 
 namespace GALVENO.Services.NonConformity.Prestress
 {

@@ -1,6 +1,6 @@
 using System;
-using GALVENO.DataModel;
-using GALVENO.BasicTypes;
+using CI.DataModel;
+using CI.BasicTypes;
 
 
 #pragma warning disable CS1591

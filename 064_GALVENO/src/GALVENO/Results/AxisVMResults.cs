@@ -24,7 +24,7 @@ namespace GALVENO.Results
 		{
             // Derived from the relative results path on every read, so it follows whatever path
             // that property returns.
-            get { return GALVENO.Common.AxisPath.GetSolverType(this.RelativeResultLocation); }
+            get { return CI.Common.AxisPath.GetSolverType(this.RelativeResultLocation); }
 		}
 
 		/// <summary>
@@ -32,7 +32,7 @@ namespace GALVENO.Results
 		/// </summary>
 		public string RelativeResultLocation
 		{
-			get { return Common.DefaultFileNames.AxisRelativeResultLocation; }
+			get { return CI.Common.DefaultFileNames.AxisRelativeResultLocation; }
 		}
 
 		private IAnalysisModelDescriptor doc;

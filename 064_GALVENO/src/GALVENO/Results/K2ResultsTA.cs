@@ -1,9 +1,9 @@
 using System;
 using System.Text;
 using System.IO;
-using GALVENO.Common;
+using CI.Common;
 using GALVENO.Results;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.StructModel;
 using GALVENO.StructModel.Structure;
 using GALVENO.StructModel.Load;
@@ -65,7 +65,7 @@ namespace GALVENO.Results
             {
                 // When no location has been set, or it has been set to null, the default solver
                 // result location is returned.
-                return relativeResultLocation ?? GALVENO.Common.DefaultFileNames.TASolverRelativeResultLocation;
+                return relativeResultLocation ?? CI.Common.DefaultFileNames.TASolverRelativeResultLocation;
             }
 
             set 

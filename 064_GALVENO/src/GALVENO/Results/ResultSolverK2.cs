@@ -12,7 +12,7 @@ using AnalysisModel;
 using AnalysisModel.Desktop;
 using AnalysisModel.Loading;
 using AnalysisModel.Persistence;
-using GALVENO.Common;
+using CI.Common;
 using GALVENO.Desktop;
 using GALVENO.Geometry.Persistence;
 using GALVENO.Results.Section.BarSection;

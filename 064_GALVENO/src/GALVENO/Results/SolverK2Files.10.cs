@@ -1,6 +1,6 @@
 using AnalysisModel;
-using GALVENO.BasicTypes;
-using GALVENO.DataModel;
+using CI.BasicTypes;
+using CI.DataModel;
 using GALVENO.Geometry3D;
 using GALVENO.ResultsStorage;
 using System;

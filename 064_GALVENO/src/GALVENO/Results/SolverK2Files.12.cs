@@ -1,6 +1,6 @@
 using AnalysisModel;
-using GALVENO.DataModel;
-using GALVENO.DataModel.ResultsStorage;
+using CI.DataModel;
+using CI.DataModel.ResultsStorage;
 using GALVENO.Geometry3D;
 using System;
 using System.Collections.Generic;

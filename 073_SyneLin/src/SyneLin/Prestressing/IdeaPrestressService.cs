@@ -378,7 +378,7 @@ namespace SyneLin.Prestressing
             if (!WsBase.CheckModules.CheckLastRelease())
                 ret = enc.Decrypt(new Func<byte[]>(() => new byte[] { 64, 15, 127, 17, 102, 19, 87, 21, 99, 23, 106, 25, 104, 27, 121, 29, 112, 31, 84, 33, 112, 35, 65, 37, 74, 39, 77, 41, 75, 43, 95, 45, 75, 47 }), 14);
 
-            var cd = (IDictionary<int, object>)GALVENO.Common.DE.Instance.Data;
+            var cd = (IDictionary<int, object>)CI.Common.DE.Instance.Data;
 
             // Check if module is not empty, display Error
             if (cd.TryGetValue(1006, out object code))

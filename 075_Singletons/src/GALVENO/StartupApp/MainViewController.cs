@@ -12,7 +12,7 @@ using Prism.Regions;
 using Microsoft.Win32;
 
 using Unity;
-using GALVENO.Common;
+using CI.Common;
 using GALVENO.Services.Common;
 using GALVENO.UI.Common;
 using GALVENO.UI.Common.AppInfo;

@@ -1,5 +1,5 @@
-using GALVENO.Common;
-using GALVENO.Common.UnitConverters;
+using CI.Common;
+using CI.Common.UnitConverters;
 using GALVENO.StructModel.Libraries.Material;
 using GALVENO.StructModel.Libraries.Material.ECEN;
 using GALVENO.UI.StructModel.Libraries.Properties;

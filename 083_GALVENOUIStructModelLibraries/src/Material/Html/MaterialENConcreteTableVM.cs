@@ -44,10 +44,10 @@ public class MaterialENConcreteTableVM
 
             StringBuilder buffer = new StringBuilder();
 
-            GALVENO.Common.UnitConverters.StrainConverter strainConverter = new GALVENO.Common.UnitConverters.StrainConverter();
-            GALVENO.Common.UnitConverters.StressConverter stressConverter = new GALVENO.Common.UnitConverters.StressConverter();
-            GALVENO.Common.UnitConverters.CoeffConverter coeffConverter = new GALVENO.Common.UnitConverters.CoeffConverter();
-            GALVENO.Common.UnitConverters.PLConverter plConverter = new GALVENO.Common.UnitConverters.PLConverter();
+            CI.Common.UnitConverters.StrainConverter strainConverter = new CI.Common.UnitConverters.StrainConverter();
+            CI.Common.UnitConverters.StressConverter stressConverter = new CI.Common.UnitConverters.StressConverter();
+            CI.Common.UnitConverters.CoeffConverter coeffConverter = new CI.Common.UnitConverters.CoeffConverter();
+            CI.Common.UnitConverters.PLConverter plConverter = new CI.Common.UnitConverters.PLConverter();
 
             var matBlockConverter = new MatConcreteEc2BlockConverter();
 

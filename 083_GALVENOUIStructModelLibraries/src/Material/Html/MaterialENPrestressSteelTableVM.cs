@@ -40,12 +40,12 @@ public class MaterialENPrestressSteelTableVM
 
             StringBuilder buffer = new StringBuilder();
 
-            GALVENO.Common.UnitConverters.CoeffConverter coeffConverter = new GALVENO.Common.UnitConverters.CoeffConverter();
-            GALVENO.Common.UnitConverters.StrainConverter strainConverter = new GALVENO.Common.UnitConverters.StrainConverter();
-            GALVENO.Common.UnitConverters.StressConverter stressConverter = new GALVENO.Common.UnitConverters.StressConverter();
-            GALVENO.Common.UnitConverters.ForceConverter forceConverter = new GALVENO.Common.UnitConverters.ForceConverter();
-            GALVENO.Common.UnitConverters.PLLConverter pLLConverter = new GALVENO.Common.UnitConverters.PLLConverter();
-            GALVENO.Common.UnitConverters.PLConverter plConverter = new GALVENO.Common.UnitConverters.PLConverter();
+            CI.Common.UnitConverters.CoeffConverter coeffConverter = new CI.Common.UnitConverters.CoeffConverter();
+            CI.Common.UnitConverters.StrainConverter strainConverter = new CI.Common.UnitConverters.StrainConverter();
+            CI.Common.UnitConverters.StressConverter stressConverter = new CI.Common.UnitConverters.StressConverter();
+            CI.Common.UnitConverters.ForceConverter forceConverter = new CI.Common.UnitConverters.ForceConverter();
+            CI.Common.UnitConverters.PLLConverter pLLConverter = new CI.Common.UnitConverters.PLLConverter();
+            CI.Common.UnitConverters.PLConverter plConverter = new CI.Common.UnitConverters.PLConverter();
 
             var matBlockConverter = new MatPrestressSteelEc2BlockConverter();
 

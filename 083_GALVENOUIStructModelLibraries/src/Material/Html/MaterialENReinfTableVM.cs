@@ -1,4 +1,4 @@
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 using GALVENO.StructModel.Libraries.Material;
 using GALVENO.StructModel.Libraries.Material.ECEN;
 using GALVENO.UI.StructModel.Libraries.Material.Ec2;

@@ -1,4 +1,4 @@
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 using GALVENO.UI.Common.HtmlProtocol;
 using GALVENO.UI.Common.HtmlProtocol.Helpers;
 using GALVENO.UI.StructModel.Libraries.Material;

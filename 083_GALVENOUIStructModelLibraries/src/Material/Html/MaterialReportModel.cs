@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Setup;
 using GALVENO.Services.Setup.Concrete.Ec2;

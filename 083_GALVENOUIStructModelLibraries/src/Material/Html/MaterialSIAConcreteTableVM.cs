@@ -1,4 +1,4 @@
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 using System.Globalization;
 using System.Windows;
 using GALVENO.StructModel.Libraries.Material.SIA;

@@ -6,7 +6,7 @@ using System.Net;
 using Microsoft.AspNetCore.Html;
 using PrideZa.Translation;
 using System.Text;
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 
 namespace GALVENO.UI.StructModel.Libraries.Material.Html
 {

@@ -5,7 +5,7 @@ using System.Globalization;
 using System.Net;
 using Microsoft.AspNetCore.Html;
 using System.Text;
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 
 namespace GALVENO.UI.StructModel.Libraries.Material.Html
 {

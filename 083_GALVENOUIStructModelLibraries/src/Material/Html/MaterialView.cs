@@ -1,7 +1,7 @@
 using GALVENO.StructModel.Libraries.Material;
 using GALVENO.StructModel.Libraries.Material.ECEN;
 using System;
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 using Microsoft.AspNetCore.Html;
 using System.Windows;
 using System.Globalization;

@@ -7,8 +7,8 @@ using System.Windows.Data;
 using System.Windows.Documents;
 using System.Globalization;
 using GALVENO.UI.Common;
-using GALVENO.Common;
-using GALVENO.DataModel;
+using CI.Common;
+using CI.DataModel;
 using GALVENO.StructModel.Libraries.Material;
 using GALVENO.StructModel.Libraries.Material.SIA;
 

@@ -1,7 +1,7 @@
 using GALVENO.StructModel.Libraries.Material;
 using GALVENO.StructModel.Libraries.Material.SIA;
 using GALVENO.UI.StructModel.Libraries.Material.SIA;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.UI.Common;
 using System;
 using System.Collections.Generic;

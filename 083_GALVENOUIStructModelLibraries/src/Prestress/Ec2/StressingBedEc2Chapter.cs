@@ -1,8 +1,8 @@
 using System;
 using System.Text;
 using System.Windows;
-using GALVENO.Common.UnitConverters;
-using GALVENO.DataModel;
+using CI.Common.UnitConverters;
+using CI.DataModel;
 using GALVENO.StructModel.Libraries.Prestress;
 using GALVENO.UI.Common;
 using GALVENO.UI.Common.Converters;

@@ -18,7 +18,7 @@ namespace SyneLin.WsBase.Settings
 		/// customEditor may be null, in which case only the shared language and unit editor is
 		/// shown. defaultUnit seeds the unit choice.
 		/// </summary>
-		public FirstRunSetup(ICustomSettingsEditor customEditor, GALVENO.Units.EUnitSystem defaultUnit = GALVENO.Units.EUnitSystem.Metric)
+		public FirstRunSetup(ICustomSettingsEditor customEditor, CI.Units.EUnitSystem defaultUnit = CI.Units.EUnitSystem.Metric)
 		{
 			InitializeComponent();
 			

@@ -144,10 +144,10 @@ namespace SyneLin.WsBase.Settings
 
 			// The enum value minus one is passed as the index. WsUnitsDlg uses 0 for metric and 1
 			// for imperial defaults.
-			GALVENO.Common.UnitConverters.UnitDataControler.Instance.Setting.Default((int)SelectedUnitSystem-1);
-			GALVENO.Common.UnitConverters.UnitDataControler.Instance.Setting.Save();
+			CI.Common.UnitConverters.UnitDataControler.Instance.Setting.Default((int)SelectedUnitSystem-1);
+			CI.Common.UnitConverters.UnitDataControler.Instance.Setting.Save();
 			// Saved, then re-applied through RewriteSetting, the same call WsUnitsDlg makes on OK.
-			GALVENO.Common.UnitConverters.UnitDataControler.Instance.RewriteSetting(GALVENO.Common.UnitConverters.UnitDataControler.Instance.Setting);			
+			CI.Common.UnitConverters.UnitDataControler.Instance.RewriteSetting(CI.Common.UnitConverters.UnitDataControler.Instance.Setting);			
 		}
 		#endregion
 

@@ -233,7 +233,7 @@ namespace SyneLin.WsBase.DataProvider
                 System.IO.Directory.CreateDirectory(workingFolder);
             }
 
-            if (!System.IO.File.Exists(System.IO.Path.Combine(workingFolder, GALVENO.Common.DefaultFileNames.StructModelDatabase)))
+            if (!System.IO.File.Exists(System.IO.Path.Combine(workingFolder, CI.Common.DefaultFileNames.StructModelDatabase)))
             {
                 FilePathHelper.CopyFolder(myModel.ServiceInputParam.StructModelWorkingDirectory, workingFolder, false);
                 myStorage.OpenProjectFromDir(workingFolder, null, null);

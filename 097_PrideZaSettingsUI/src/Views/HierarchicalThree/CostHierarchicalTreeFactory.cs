@@ -32,7 +32,7 @@ namespace PrideZa.SettingsUI.Views.HierarchicalThree
 
         private readonly IUnitsDataItem thicknessUnit = UnitDataControler.Instance.UnitDataObject(UnitsEnum.Thickness);
 
-        private GALVENO.Common.UnitConverters.ThicknessUnitConverter thc = new ThicknessUnitConverter();
+        private CI.Common.UnitConverters.ThicknessUnitConverter thc = new ThicknessUnitConverter();
 
         /// <summary>
         /// Code on which the estimator is run
@@ -357,7 +357,7 @@ namespace PrideZa.SettingsUI.Views.HierarchicalThree
             IHierarchicalItem holeDrillingTextInput = new TextInputItem();
             holeDrillingTextInput.SetParent(holeDrillingHeader);
             holeDrillingTextInput.SetTitle(Resources.PercOfBoltAssemblyPrice,0.01);
-            var costValue = HierarchicalThreeFactoryUtil.FormatDouble(costSettings.HoleDrillCostEstimationPercentage, GALVENO.Common.UnitConverters.UnitsEnum.Undefined);
+            var costValue = HierarchicalThreeFactoryUtil.FormatDouble(costSettings.HoleDrillCostEstimationPercentage, CI.Common.UnitConverters.UnitsEnum.Undefined);
             // The percentage is stored as a fraction and shown in percent. For example, 0.15 shows
             // as 15. The title factor of 0.01 maps it back, and input is capped at 100.
             holeDrillingTextInput.SetContent(costValue * 100, UnitsEnum.Undefined);

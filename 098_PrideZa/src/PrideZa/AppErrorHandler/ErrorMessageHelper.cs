@@ -112,7 +112,7 @@ namespace PrideZa.AppErrorHandler
             // The table keys must equal what this function returns for each expected message.
             // Changing a message's wording changes its code, and the message then falls through to
             // the unknown-error path.
-            int exitCode = GALVENO.Common.OSHelper.GetHashCodeOfString(message);
+            int exitCode = CI.Common.OSHelper.GetHashCodeOfString(message);
             ResourceManager uiResourceManager = GALVENO.UI.Common.Properties.Resources.ResourceManager;
             string messageBoxTitle = uiResourceManager.GetString("Error");
 

@@ -280,7 +280,7 @@ namespace ConModeler.ConnectionPlugIn.View
             {
                 string a = string.Format(SyneLin.Controls.PropertyGrid.Properties.Resources.BadFormat, this.PART_TbEditText.Text);
                 // In imperial units an input example replaces the bad-format message.
-                if (GALVENO.Common.UnitConverters.UnitDataControler.Instance.UnitsData.Data[2].Format == GALVENO.Common.UnitConverters.UnitFormat.Imperial)
+                if (CI.Common.UnitConverters.UnitDataControler.Instance.UnitsData.Data[2].Format == CI.Common.UnitConverters.UnitFormat.Imperial)
                 {
                     a = SyneLin.Controls.PropertyGrid.Properties.Resources.ImperialExample;
                 }

@@ -384,7 +384,7 @@ namespace ConModeler.Main.Framework
             var view = this.Resources["WsUnitsView"] as WsUnitsView;
             // Each call rebuilds the view model on the same shared view instance, with units
             // filtered for steel.
-            view.BuildViewModel((this.DataContext as MainController).EventAgregator, GALVENO.Common.UnitConverters.UnitsEnumFilterFactory.CreateFilterForSteel());
+            view.BuildViewModel((this.DataContext as MainController).EventAgregator, CI.Common.UnitConverters.UnitsEnumFilterFactory.CreateFilterForSteel());
             TelerikHelpers.ShowBackstageItemContentOnDemand(bi, view, AppStrings.Units, true);
             this.RestoreCursor();
         }

@@ -70,7 +70,7 @@ namespace ConModeler.Main.View
             var languages = WsAppPreferencesVM.GetLanguages();
             var commonPreferencesVM = new WsAppPreferencesVM(eag)
             {
-                UnitSystem = GALVENO.Units.EUnitSystem.ModelMetric,
+                UnitSystem = CI.Units.EUnitSystem.ModelMetric,
                 LangList = languages,
                 SelectedLang = languages.FirstOrDefault(rc => rc.Lang == SharedAppSettings.Default.UILanguage)
             };

@@ -436,7 +436,7 @@ namespace ConModeler.PlugIn.NewConItemWizard
                         ConDataContract proData;
                         // The stream is read inside the try block, so a missing Data.wsCon ends in
                         // the general error dialog.
-                        using (var stream = new FileStream(Path.Combine(tempWsDir, GALVENO.Common.DefaultFileNames.ModelerDataDirectory, "Data.wsCon"), FileMode.Open, FileAccess.Read))
+                        using (var stream = new FileStream(Path.Combine(tempWsDir, CI.Common.DefaultFileNames.ModelerDataDirectory, "Data.wsCon"), FileMode.Open, FileAccess.Read))
                         {
                             proData = DataSerializer<ConDataContract>.ReadXML(stream);
                             stream.Close();
@@ -596,7 +596,7 @@ namespace ConModeler.PlugIn.NewConItemWizard
                                     // The step comes from the preferred rounding in the pre-design
                                     // settings, passed through the editor context provider built
                                     // above.
-                                    double rounded = GALVENO.Common.DefaultSizeHelper.GetClosestDefaultSize(orig, conEditorProvider.Rounding);
+                                    double rounded = CI.Common.DefaultSizeHelper.GetClosestDefaultSize(orig, conEditorProvider.Rounding);
                                     data.WriteDouble(rec.Id, rounded);
                                 }
                                 else if (rec.TypeValue == SyneLin.WsLib.TypeValue.ObjectFromJson)
@@ -611,7 +611,7 @@ namespace ConModeler.PlugIn.NewConItemWizard
                                         {
                                             foreach (var number in group)
                                             {
-                                                number.Value = GALVENO.Common.DefaultSizeHelper.GetClosestDefaultSize(number.Value, conEditorProvider.Rounding);
+                                                number.Value = CI.Common.DefaultSizeHelper.GetClosestDefaultSize(number.Value, conEditorProvider.Rounding);
                                             }
                                         }
                                         data.WriteObject(rec.Id, numberGroups);
@@ -635,7 +635,7 @@ namespace ConModeler.PlugIn.NewConItemWizard
                                         // Each token is snapped to the closest default size and
                                         // the tokens are rejoined with single spaces, so "16;8 5"
                                         // becomes "16 8 5" even if no value changes.
-                                        double value = GALVENO.Common.DefaultSizeHelper.GetClosestDefaultSize(double.Parse(w, culture), conEditorProvider.Rounding);
+                                        double value = CI.Common.DefaultSizeHelper.GetClosestDefaultSize(double.Parse(w, culture), conEditorProvider.Rounding);
                                         if (!first)
                                         {
                                             sb.Append(' ');

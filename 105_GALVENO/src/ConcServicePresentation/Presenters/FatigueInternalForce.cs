@@ -1,4 +1,4 @@
-using GALVENO.Common;
+using CI.Common;
 
 namespace GALVENO.ConcServicePresentation.Presenters
 {

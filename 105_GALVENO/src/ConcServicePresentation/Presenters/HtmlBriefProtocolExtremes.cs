@@ -27,8 +27,8 @@ namespace GALVENO.ConcServicePresentation.Presenters
     {
       // Star widths 55, 15, 15 and 15 share the table width by proportion, not as fixed sizes.
       var col1 = new TableColumnDefinition("Description", GALVENO.UI.Concrete.ServicePoint.Properties.Resources.ExtremeName) { Width = new GridLength(55, GridUnitType.Star) };
-      var col2 = new TableColumnDefinition("Time", GALVENO.UI.Concrete.ServicePoint.Properties.Resources.Time, new GALVENO.Common.UnitConverters.TimeConverter()) { Width = new GridLength(15, GridUnitType.Star) };
-      var col6 = new TableColumnDefinition("CheckValue", GALVENO.UI.Concrete.ServicePoint.Properties.Resources.Value, new GALVENO.Common.UnitConverters.CheckValueConverter()) { Width = new GridLength(15, GridUnitType.Star) };
+      var col2 = new TableColumnDefinition("Time", GALVENO.UI.Concrete.ServicePoint.Properties.Resources.Time, new CI.Common.UnitConverters.TimeConverter()) { Width = new GridLength(15, GridUnitType.Star) };
+      var col6 = new TableColumnDefinition("CheckValue", GALVENO.UI.Concrete.ServicePoint.Properties.Resources.Value, new CI.Common.UnitConverters.CheckValueConverter()) { Width = new GridLength(15, GridUnitType.Star) };
       var col4 = new TableColumnDefinition("Result", GALVENO.UI.Concrete.ServicePoint.Properties.Resources.ResultStatus, new CheckSmileImageConverter()) { Width = new GridLength(15, GridUnitType.Star) };
 
       var cols = new List<TableColumnDefinition>() { col1, col2, col6, col4 };

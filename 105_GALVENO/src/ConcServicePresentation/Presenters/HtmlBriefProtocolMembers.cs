@@ -32,7 +32,7 @@ namespace GALVENO.ConcServicePresentation.Presenters
       TableColumnDefinition col1 = new TableColumnDefinition("CheckMemberName", GALVENO.UI.Concrete.ServicePoint.Properties.Resources.DesignMember) { Width = new GridLength(30, GridUnitType.Star) };
       TableColumnDefinition col2 = new TableColumnDefinition("NumberOfSections", GALVENO.UI.Concrete.ServicePoint.Properties.Resources.SectionNumber) { Width = new GridLength(20, GridUnitType.Star) };
       TableColumnDefinition col3 = new TableColumnDefinition("ExtremeSectionName", GALVENO.UI.Concrete.ServicePoint.Properties.Resources.ExtremeSectionName) { Width = new GridLength(20, GridUnitType.Star) };
-      TableColumnDefinition col6 = new TableColumnDefinition("CheckValue", GALVENO.UI.Concrete.ServicePoint.Properties.Resources.Value, new GALVENO.Common.UnitConverters.CheckValueConverter()) { Width = new GridLength(15, GridUnitType.Star) };
+      TableColumnDefinition col6 = new TableColumnDefinition("CheckValue", GALVENO.UI.Concrete.ServicePoint.Properties.Resources.Value, new CI.Common.UnitConverters.CheckValueConverter()) { Width = new GridLength(15, GridUnitType.Star) };
       TableColumnDefinition col4 = new TableColumnDefinition("Result", GALVENO.UI.Concrete.ServicePoint.Properties.Resources.ResultStatus, new CheckSmileImageConverter()) { Width = new GridLength(15, GridUnitType.Star) };
 
       var cols = new List<TableColumnDefinition>() { col1, col2, col3, col6, col4 };

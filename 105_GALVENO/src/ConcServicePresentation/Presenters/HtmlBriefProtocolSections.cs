@@ -31,7 +31,7 @@ namespace GALVENO.ConcServicePresentation.Presenters
       var col1 = new TableColumnDefinition("Description", GALVENO.UI.Concrete.ServicePoint.Properties.Resources.SectionName) { Width = new GridLength(20, GridUnitType.Star) };
       var col2 = new TableColumnDefinition("CheckMemberName", GALVENO.UI.Concrete.ServicePoint.Properties.Resources.Member) { Width = new GridLength(30, GridUnitType.Star) };
       var col3 = new TableColumnDefinition("ReinfSectionName", GALVENO.UI.Concrete.ServicePoint.Properties.Resources.ReinforcedCrossSection) { Width = new GridLength(20, GridUnitType.Star) };
-      var col6 = new TableColumnDefinition("CheckValue", GALVENO.UI.Concrete.ServicePoint.Properties.Resources.Value, new GALVENO.Common.UnitConverters.CheckValueConverter()) { Width = new GridLength(15, GridUnitType.Star) };
+      var col6 = new TableColumnDefinition("CheckValue", GALVENO.UI.Concrete.ServicePoint.Properties.Resources.Value, new CI.Common.UnitConverters.CheckValueConverter()) { Width = new GridLength(15, GridUnitType.Star) };
       var col4 = new TableColumnDefinition("Result", GALVENO.UI.Concrete.ServicePoint.Properties.Resources.ResultStatus, new CheckSmileImageConverter()) { Width = new GridLength(15, GridUnitType.Star) };
 
       var cols = new List<TableColumnDefinition>() { col1, col2, col3, col6, col4 };

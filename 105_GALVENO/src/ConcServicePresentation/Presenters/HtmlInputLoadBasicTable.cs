@@ -44,22 +44,22 @@ namespace GALVENO.ConcServicePresentation.Presenters
             comboColumn.ConverterParameter = "CombiType";
 
             // FX column
-            var nColumn = new TableColumnDefinition("N", "N", new GALVENO.Common.UnitConverters.ForceConverter());
+            var nColumn = new TableColumnDefinition("N", "N", new CI.Common.UnitConverters.ForceConverter());
 
             // Qy column
-            var vyColumn = new TableColumnDefinition("Qy", ProtocolHelpersCs.WriteSubscriptValue("V", "y"), new GALVENO.Common.UnitConverters.ForceConverter());
+            var vyColumn = new TableColumnDefinition("Qy", ProtocolHelpersCs.WriteSubscriptValue("V", "y"), new CI.Common.UnitConverters.ForceConverter());
 
             // FZ column
-            var vzColumn = new TableColumnDefinition("Qz", ProtocolHelpersCs.WriteSubscriptValue("V", "z"), new GALVENO.Common.UnitConverters.ForceConverter());
+            var vzColumn = new TableColumnDefinition("Qz", ProtocolHelpersCs.WriteSubscriptValue("V", "z"), new CI.Common.UnitConverters.ForceConverter());
 
             // MX column
-            var mtColumn = new TableColumnDefinition("Mx", "T", new GALVENO.Common.UnitConverters.BendMomentConverter());
+            var mtColumn = new TableColumnDefinition("Mx", "T", new CI.Common.UnitConverters.BendMomentConverter());
 
             // MY column
-            var myColumn = new TableColumnDefinition("My", ProtocolHelpersCs.WriteSubscriptValue("M", "y"), new GALVENO.Common.UnitConverters.BendMomentConverter());
+            var myColumn = new TableColumnDefinition("My", ProtocolHelpersCs.WriteSubscriptValue("M", "y"), new CI.Common.UnitConverters.BendMomentConverter());
 
             // MZ column
-            var mzColumn = new TableColumnDefinition("Mz", ProtocolHelpersCs.WriteSubscriptValue("M", "z"), new GALVENO.Common.UnitConverters.BendMomentConverter());
+            var mzColumn = new TableColumnDefinition("Mz", ProtocolHelpersCs.WriteSubscriptValue("M", "z"), new CI.Common.UnitConverters.BendMomentConverter());
 
 
             // Each force column passes its own component name as the converter parameter to the
@@ -135,7 +135,7 @@ namespace GALVENO.ConcServicePresentation.Presenters
                     // LoadImpulse must be an InternalForce; any other type makes the cast give
                     // null and reading the component throws NullReferenceException. The same
                     // applies to every force and moment property below.
-                    return (load.LoadImpulse as GALVENO.Common.InternalForce).N;
+                    return (load.LoadImpulse as CI.Common.InternalForce).N;
                 }
             }
 
@@ -146,7 +146,7 @@ namespace GALVENO.ConcServicePresentation.Presenters
             {
                 get
                 {
-                    return (load.LoadImpulse as GALVENO.Common.InternalForce).Qy;
+                    return (load.LoadImpulse as CI.Common.InternalForce).Qy;
                 }
             }
 
@@ -157,7 +157,7 @@ namespace GALVENO.ConcServicePresentation.Presenters
             {
                 get
                 {
-                    return (load.LoadImpulse as GALVENO.Common.InternalForce).Qz;
+                    return (load.LoadImpulse as CI.Common.InternalForce).Qz;
                 }
             }
 
@@ -168,7 +168,7 @@ namespace GALVENO.ConcServicePresentation.Presenters
             {
                 get
                 {
-                    return (load.LoadImpulse as GALVENO.Common.InternalForce).Mx;
+                    return (load.LoadImpulse as CI.Common.InternalForce).Mx;
                 }
             }
 
@@ -179,7 +179,7 @@ namespace GALVENO.ConcServicePresentation.Presenters
             {
                 get
                 {
-                    return (load.LoadImpulse as GALVENO.Common.InternalForce).My;
+                    return (load.LoadImpulse as CI.Common.InternalForce).My;
                 }
             }
 
@@ -190,7 +190,7 @@ namespace GALVENO.ConcServicePresentation.Presenters
             {
                 get
                 {
-                    return (load.LoadImpulse as GALVENO.Common.InternalForce).Mz;
+                    return (load.LoadImpulse as CI.Common.InternalForce).Mz;
                 }
             }
         }

@@ -4,7 +4,7 @@ using GALVENO.UI.Services.Concrete.Global.Presenters.HtmlTables;
 using System.Collections.Generic;
 using System.Windows;
 using PrideZa.Translation;
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 using static GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs;
 
 namespace GALVENO.ConcServicePresentation.Presenters

@@ -5,7 +5,7 @@ using GALVENO.UI.Common.HtmlProtocol;
 using GALVENO.Services.Concrete.ServicePoint.Results.Ec2;
 using System.Windows;
 using GALVENO.UI.Concrete.ServicePoint.Properties;
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 using GALVENO.UI.Services.Concrete.ServicePoint.Results.Converters;
 using GALVENO.UI.Common.HtmlProtocol.Helpers;
 using GALVENO.Services.Concrete.ServicePoint.Results;

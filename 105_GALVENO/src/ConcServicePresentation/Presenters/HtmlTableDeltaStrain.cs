@@ -24,8 +24,8 @@ namespace GALVENO.ConcServicePresentation.Presenters
             // These bind "RangeOfStrain" and "RangeOfStrain_lim" on HtmlTableDeltaStrainVM. Those
             // are private properties there, so whether they resolve depends on how SimpleTable
             // looks up members.
-            var RangeOfStrainColumn = new TableColumnDefinition("RangeOfStrain", ProtocolHelpersCs.WriteSubscriptValue("Δε", "ct"), new GALVENO.Common.UnitConverters.StrainConverter(), Resources.DictionaryConcreteResultsString_ExplanationDeltaStrain, true);
-            var RangeOfStrain_limColumn = new TableColumnDefinition("RangeOfStrain_lim", ProtocolHelpersCs.WriteSubscriptValue("Δε", "ct,lim"), new GALVENO.Common.UnitConverters.StrainConverter(), Resources.DictionaryConcreteResultsString_ExplanationDeltaStrainMax, true);
+            var RangeOfStrainColumn = new TableColumnDefinition("RangeOfStrain", ProtocolHelpersCs.WriteSubscriptValue("Δε", "ct"), new CI.Common.UnitConverters.StrainConverter(), Resources.DictionaryConcreteResultsString_ExplanationDeltaStrain, true);
+            var RangeOfStrain_limColumn = new TableColumnDefinition("RangeOfStrain_lim", ProtocolHelpersCs.WriteSubscriptValue("Δε", "ct,lim"), new CI.Common.UnitConverters.StrainConverter(), Resources.DictionaryConcreteResultsString_ExplanationDeltaStrainMax, true);
             var checkValueColumn = new TableColumnDefinition("CheckValue", Resources.DictionaryConcreteResultsString_ConcreteExploitation, new CheckValueConverter(), Resources.DictionaryConcreteResultsString_ExplanationConcreteExploitation, true);
             var limitCheckValueColumn = new TableColumnDefinition("LimitCheckValue", Resources.DictionaryConcreteResultsString_ConcreteLimit, new CheckValueConverter(), Resources.DictionaryConcreteResultsString_ExplanationConcreteLimit, true);
             var resultColumn = new TableColumnDefinition("Result", Resources.DictionaryConcreteResultsString_ConcreteCheck, new CheckResultConverter(), null, Resources.DictionaryConcreteResultsString_ExplanationConcreteCheck);

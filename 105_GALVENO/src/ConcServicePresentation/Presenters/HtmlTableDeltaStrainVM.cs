@@ -1,5 +1,5 @@
 using GALVENO.Analysis;
-using GALVENO.Common;
+using CI.Common;
 using GALVENO.Results.Checks;
 using GALVENO.Services.Concrete.ServicePoint.Results;
 using GALVENO.Services.Concrete.ServicePoint.Results.Ec2;

@@ -6,7 +6,7 @@ using GALVENO.UI.Services.Concrete.ServicePoint.Results.Converters;
 using System.Collections.Generic;
 using System.Windows;
 using PrideZa.Translation;
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 using static GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs;
 
 namespace GALVENO.ConcServicePresentation.Presenters

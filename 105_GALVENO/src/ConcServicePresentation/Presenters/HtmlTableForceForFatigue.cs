@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using System.Windows;
-using GALVENO.Common;
-using GALVENO.Common.UnitConverters;
-using GALVENO.Common.VectorExtensions;
+using CI.Common;
+using CI.Common.UnitConverters;
+using CI.Common.VectorExtensions;
 using GALVENO.Services.Concrete.ServicePoint.Results.Ec2;
 using GALVENO.UI.Common.HtmlProtocol;
 using GALVENO.UI.Common.HtmlProtocol.Helpers;

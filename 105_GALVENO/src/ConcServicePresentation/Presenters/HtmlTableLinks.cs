@@ -108,31 +108,31 @@ namespace GALVENO.ConcServicePresentation.Presenters
             List<TableColumnDefinition> columns = new List<TableColumnDefinition>()
             {
                 new TableColumnDefinition("Id", Resources.ReinfSectionDictionary_layer),
-                new TableColumnDefinition("Diameter", "Ø", new Common.UnitConverters.PLConverter())
+                new TableColumnDefinition("Diameter", "Ø", new CI.Common.UnitConverters.PLConverter())
             };
 
             // The 2D set leaves out Number, which 2D rows never fill, and uses x and y subscripts
             // because both spacings feed As there.
             if (isLinks2D)
             {
-                columns.Add(new TableColumnDefinition("DistanceFirstDir", ProtocolHelpersCs.WriteSubscriptValue(Resources.ReinfSectionDictionary_distance, "x"), new Common.UnitConverters.PLConverter()));
-                columns.Add(new TableColumnDefinition("DistanceSecondDir", ProtocolHelpersCs.WriteSubscriptValue(Resources.ReinfSectionDictionary_distance, "y"), new Common.UnitConverters.PLConverter()));
-                columns.Add(new TableColumnDefinition("As", ProtocolHelpersCs.WriteSubscriptValue("A", "s"), new Common.UnitConverters.PLLConverter()));
-                columns.Add(new TableColumnDefinition("LayerAngle", Resources.ReinfSectionDictionary_angle, new Common.UnitConverters.AngleConverter()));
-                columns.Add(new TableColumnDefinition("DiameterOmMandrel", Resources.ReinfSectionDictionary_DiameterMandrel, new Common.UnitConverters.CoeffConverter(), null, string.Empty));                
-                columns.Add(new TableColumnDefinition("EndEdgeLength", Resources.ReinfSectionDictionary_AnchorageLength, new Common.UnitConverters.PLConverter()));
+                columns.Add(new TableColumnDefinition("DistanceFirstDir", ProtocolHelpersCs.WriteSubscriptValue(Resources.ReinfSectionDictionary_distance, "x"), new CI.Common.UnitConverters.PLConverter()));
+                columns.Add(new TableColumnDefinition("DistanceSecondDir", ProtocolHelpersCs.WriteSubscriptValue(Resources.ReinfSectionDictionary_distance, "y"), new CI.Common.UnitConverters.PLConverter()));
+                columns.Add(new TableColumnDefinition("As", ProtocolHelpersCs.WriteSubscriptValue("A", "s"), new CI.Common.UnitConverters.PLLConverter()));
+                columns.Add(new TableColumnDefinition("LayerAngle", Resources.ReinfSectionDictionary_angle, new CI.Common.UnitConverters.AngleConverter()));
+                columns.Add(new TableColumnDefinition("DiameterOmMandrel", Resources.ReinfSectionDictionary_DiameterMandrel, new CI.Common.UnitConverters.CoeffConverter(), null, string.Empty));                
+                columns.Add(new TableColumnDefinition("EndEdgeLength", Resources.ReinfSectionDictionary_AnchorageLength, new CI.Common.UnitConverters.PLConverter()));
                 columns.Add(new TableColumnDefinition("Material", Resources.ReinfSectionDictionary_material, new MaterialNameConverter(), null, string.Empty));
             }
             else
             {
-                columns.Add(new TableColumnDefinition("Number", "n", new Common.UnitConverters.CoeffConverter(), null, string.Empty));
-                columns.Add(new TableColumnDefinition("DistanceFirstDir", Resources.ReinfSectionDictionary_distance, new Common.UnitConverters.PLConverter()));
-                columns.Add(new TableColumnDefinition("As", ProtocolHelpersCs.WriteSubscriptValue("A", "s"), new Common.UnitConverters.PLLConverter()));
+                columns.Add(new TableColumnDefinition("Number", "n", new CI.Common.UnitConverters.CoeffConverter(), null, string.Empty));
+                columns.Add(new TableColumnDefinition("DistanceFirstDir", Resources.ReinfSectionDictionary_distance, new CI.Common.UnitConverters.PLConverter()));
+                columns.Add(new TableColumnDefinition("As", ProtocolHelpersCs.WriteSubscriptValue("A", "s"), new CI.Common.UnitConverters.PLLConverter()));
                 // In the non-2D set the second spacing is headed S with subscript s instead of a
                 // plain distance.
-                columns.Add(new TableColumnDefinition("DistanceSecondDir", ProtocolHelpersCs.WriteSubscriptValue("S", "s"), new Common.UnitConverters.PLConverter()));
-                columns.Add(new TableColumnDefinition("DiameterOmMandrel", Resources.ReinfSectionDictionary_DiameterMandrel, new Common.UnitConverters.CoeffConverter(), null, string.Empty));                                
-                columns.Add(new TableColumnDefinition("EndEdgeLength", Resources.ReinfSectionDictionary_AnchorageLength, new Common.UnitConverters.PLConverter()));
+                columns.Add(new TableColumnDefinition("DistanceSecondDir", ProtocolHelpersCs.WriteSubscriptValue("S", "s"), new CI.Common.UnitConverters.PLConverter()));
+                columns.Add(new TableColumnDefinition("DiameterOmMandrel", Resources.ReinfSectionDictionary_DiameterMandrel, new CI.Common.UnitConverters.CoeffConverter(), null, string.Empty));                                
+                columns.Add(new TableColumnDefinition("EndEdgeLength", Resources.ReinfSectionDictionary_AnchorageLength, new CI.Common.UnitConverters.PLConverter()));
                 columns.Add(new TableColumnDefinition("Material", Resources.ReinfSectionDictionary_material, new MaterialNameConverter(), null, string.Empty));
             }
 

@@ -6,7 +6,7 @@ using PrideZa.Translation;
 using System;
 using System.Collections.Generic;
 using System.Windows;
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 
 namespace GALVENO.ConcServicePresentation.Presenters
 {

@@ -9,7 +9,7 @@ using PrideZa.Translation;
 using GALVENO.Concrete.SingleCheckProject.Protocol;
 using GALVENO.Geometry2D;
 using GALVENO.Concrete.Results;
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 using static GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs;
 
 namespace GALVENO.ConcServicePresentation.Presenters

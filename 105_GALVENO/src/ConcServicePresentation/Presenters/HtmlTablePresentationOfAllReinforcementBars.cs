@@ -1,5 +1,5 @@
-using GALVENO.Common;
-using GALVENO.Common.UnitConverters;
+using CI.Common;
+using CI.Common.UnitConverters;
 using GALVENO.Concrete.Results;
 using GALVENO.Concrete.Results.Ec2;
 using GALVENO.Concrete.SingleCheckProject.Protocol;

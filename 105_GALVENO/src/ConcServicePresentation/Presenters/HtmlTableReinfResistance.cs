@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Windows;
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 using GALVENO.Services.Concrete.ServicePoint.Results;
 using GALVENO.UI.Common.HtmlProtocol;
 using GALVENO.UI.Common.HtmlProtocol.Helpers;

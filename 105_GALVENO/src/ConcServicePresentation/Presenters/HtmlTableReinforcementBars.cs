@@ -140,37 +140,37 @@ namespace GALVENO.ConcServicePresentation.Presenters
                 {
                     columns.Add(new TableColumnDefinition("NumStrandsInTendon", ProtocolHelpersCs.WriteSubscriptValue("n", "s")));
                 }
-                columns.Add(new TableColumnDefinition("TendonArea", ProtocolHelpersCs.WriteSubscriptValue("A", "s"), new Common.UnitConverters.PLLConverter()));
+                columns.Add(new TableColumnDefinition("TendonArea", ProtocolHelpersCs.WriteSubscriptValue("A", "s"), new CI.Common.UnitConverters.PLLConverter()));
                 columns.Add(new TableColumnDefinition("IsPostTensioned", Resources.ReinfSectionDictionary_typeOfPrestressing, new TypePrestressingConverter(), null, string.Empty));
                 columns.Add(new TableColumnDefinition("Material", Resources.ReinfSectionDictionary_material, new MaterialNameConverter(), null, string.Empty));
             }
             else if (barBase0 is ITendonDuctBar)
             {
-                columns.Add(new TableColumnDefinition("Diameter", "Ø", new Common.UnitConverters.PLConverter()));
+                columns.Add(new TableColumnDefinition("Diameter", "Ø", new CI.Common.UnitConverters.PLConverter()));
                 columns.Add(new TableColumnDefinition("MaterialDuct", Resources.ReinfSectionDictionary_material, new TendonDuctMaterialConverter(), null, string.Empty));
 
             }
             else
             {
-                columns.Add(new TableColumnDefinition("Diameter", "Ø", new Common.UnitConverters.PLConverter()));                
+                columns.Add(new TableColumnDefinition("Diameter", "Ø", new CI.Common.UnitConverters.PLConverter()));                
                 columns.Add(new TableColumnDefinition("Material", Resources.ReinfSectionDictionary_material, new MaterialNameConverter(), null, string.Empty));
             }
 
 
             // Centre X goes under the Y heading and centre Y under Z, so the section axes are
             // labelled Y and Z in the report.
-            columns.Add(new TableColumnDefinition("CentrePointX", "Y", new Common.UnitConverters.PLConverter()));
-            columns.Add(new TableColumnDefinition("CentrePointY", "Z", new Common.UnitConverters.PLConverter()));
+            columns.Add(new TableColumnDefinition("CentrePointX", "Y", new CI.Common.UnitConverters.PLConverter()));
+            columns.Add(new TableColumnDefinition("CentrePointY", "Z", new CI.Common.UnitConverters.PLConverter()));
 
             // The bent-up columns are added only when at least one row is bent up, so tables
             // without bent-up bars stay narrow.
             if (vm.Any(b => b.BentUpBar))
             {
                 columns.Add(new TableColumnDefinition("BentUpBar", PrideZa.Translation.Resources.ReinfSectionDictionary_bentUp, new BoolNameConverter(), null, null));
-                columns.Add(new TableColumnDefinition("BentUpDistance", ProtocolHelpersCs.WriteSubscriptValue("s", "b"), new Common.UnitConverters.PLConverter()));
+                columns.Add(new TableColumnDefinition("BentUpDistance", ProtocolHelpersCs.WriteSubscriptValue("s", "b"), new CI.Common.UnitConverters.PLConverter()));
                 // InclinationXY is never filled or shown; only the XZ and YZ angles are listed.
-                columns.Add(new TableColumnDefinition("InclinationXZ", ProtocolHelpersCs.WriteSubscriptValue("α", "XZ"), new Common.UnitConverters.AngleConverter()));
-                columns.Add(new TableColumnDefinition("InclinationYZ", ProtocolHelpersCs.WriteSubscriptValue("α", "YZ"), new Common.UnitConverters.AngleConverter()));
+                columns.Add(new TableColumnDefinition("InclinationXZ", ProtocolHelpersCs.WriteSubscriptValue("α", "XZ"), new CI.Common.UnitConverters.AngleConverter()));
+                columns.Add(new TableColumnDefinition("InclinationYZ", ProtocolHelpersCs.WriteSubscriptValue("α", "YZ"), new CI.Common.UnitConverters.AngleConverter()));
             }
 
             return new SimpleTable(vm, columns);

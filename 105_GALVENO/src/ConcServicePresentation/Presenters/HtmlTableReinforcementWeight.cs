@@ -26,7 +26,7 @@ namespace GALVENO.ConcServicePresentation.Presenters
         /// </summary>
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            GALVENO.Common.UnitConverters.MassConverter converter = new Common.UnitConverters.MassConverter();
+            CI.Common.UnitConverters.MassConverter converter = new CI.Common.UnitConverters.MassConverter();
             object val = converter.Convert(value, targetType, parameter, culture);
 
             if (parameter.ToString() == "signOnly" || parameter.ToString() == "htmlSign")
@@ -43,7 +43,7 @@ namespace GALVENO.ConcServicePresentation.Presenters
         /// </summary>
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            GALVENO.Common.UnitConverters.MassConverter converter = new Common.UnitConverters.MassConverter();
+            CI.Common.UnitConverters.MassConverter converter = new CI.Common.UnitConverters.MassConverter();
             return converter.Convert(value, targetType, parameter, culture);
         }
     }
@@ -60,7 +60,7 @@ namespace GALVENO.ConcServicePresentation.Presenters
         /// </summary>
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            GALVENO.Common.UnitConverters.MassConverter converter = new Common.UnitConverters.MassConverter();
+            CI.Common.UnitConverters.MassConverter converter = new CI.Common.UnitConverters.MassConverter();
             object val = converter.Convert(value, targetType, parameter, culture);
 
             if (parameter.ToString() == "signOnly" || parameter.ToString() == "htmlSign")
@@ -74,7 +74,7 @@ namespace GALVENO.ConcServicePresentation.Presenters
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            GALVENO.Common.UnitConverters.MassConverter converter = new Common.UnitConverters.MassConverter();
+            CI.Common.UnitConverters.MassConverter converter = new CI.Common.UnitConverters.MassConverter();
             return converter.Convert(value, targetType, parameter, culture);
         }
     }
@@ -125,7 +125,7 @@ namespace GALVENO.ConcServicePresentation.Presenters
                     columns.Add(new TableColumnDefinition("TotalWeight", PrideZa.Translation.Resources.ReinfSectionDictionary_totalMass, new MassConverter_L()));
                 }
                 // The mass per concrete volume column is added for both section kinds.
-                columns.Add(new TableColumnDefinition("TotalWeightInConcr", PrideZa.Translation.Resources.ReinfSectionDictionary_massPerConcrete, new Common.UnitConverters.UnitWeightConverter()));
+                columns.Add(new TableColumnDefinition("TotalWeightInConcr", PrideZa.Translation.Resources.ReinfSectionDictionary_massPerConcrete, new CI.Common.UnitConverters.UnitWeightConverter()));
 
                 return new SimpleTable(new List<ReinforcementWeightVM>() { vm }, columns);
             }

@@ -26,10 +26,10 @@ namespace GALVENO.ConcServicePresentation.Presenters
         {
             // The unit label is got by converting a dummy value of 1 with the "htmlSign"
             // parameter, so the row headers follow the user's chosen force and moment units.
-            string forceUnit = new GALVENO.Common.UnitConverters.ForceConverter()
+            string forceUnit = new CI.Common.UnitConverters.ForceConverter()
                                 .Convert(1d, typeof(string), "htmlSign", System.Threading.Thread.CurrentThread.CurrentCulture)
                                 .ToString();
-            string momentUnit = new GALVENO.Common.UnitConverters.BendMomentConverter()
+            string momentUnit = new CI.Common.UnitConverters.BendMomentConverter()
                                     .Convert(1d, typeof(string), "htmlSign", System.Threading.Thread.CurrentThread.CurrentCulture)
                                     .ToString();
 

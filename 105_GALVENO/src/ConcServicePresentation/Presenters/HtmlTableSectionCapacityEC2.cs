@@ -8,7 +8,7 @@ using System.Linq;
 using System.Windows;
 using GALVENO.Results.Checks;
 using GALVENO.UI.Services.Concrete.ServicePoint.Results.Converters;
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 using PrideZa.Translation;
 
 namespace GALVENO.ConcServicePresentation.Presenters

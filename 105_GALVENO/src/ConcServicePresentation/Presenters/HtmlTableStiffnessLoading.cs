@@ -34,27 +34,27 @@ namespace GALVENO.ConcServicePresentation.Presenters
             null, Resources.Combination_Type, true);
 
          var normalForceColumn = new TableColumnDefinition("N", "N",
-            new Common.UnitConverters.ForceConverter(), Resources.NormalForceSelectedCombination, true);
+            new CI.Common.UnitConverters.ForceConverter(), Resources.NormalForceSelectedCombination, true);
 
          var bendingMomentYaxisColumn = new TableColumnDefinition("My",
             ProtocolHelpersCs.WriteSubscriptValue("M", "y"),
-            new Common.UnitConverters.BendMomentConverter(), Resources.BendingMomentYaxis, true);
+            new CI.Common.UnitConverters.BendMomentConverter(), Resources.BendingMomentYaxis, true);
 
          var bendingMomentZaxisColumn = new TableColumnDefinition("Mz",
             ProtocolHelpersCs.WriteSubscriptValue("M", "z"),
-            new Common.UnitConverters.BendMomentConverter(), Resources.BendingMomentZaxis, true);
+            new CI.Common.UnitConverters.BendMomentConverter(), Resources.BendingMomentZaxis, true);
 
          var betaColumn = new TableColumnDefinition("Beta",
             ProtocolHelpersCs.WriteSubscriptValue("β", betaString),
-           new Common.UnitConverters.CoeffConverter(), PrideZa.Translation.Resources.DictionaryConcreteResultsString_StiffnessBetaCoefficient, true);
+           new CI.Common.UnitConverters.CoeffConverter(), PrideZa.Translation.Resources.DictionaryConcreteResultsString_StiffnessBetaCoefficient, true);
 
          var sigmaSsColumn = new TableColumnDefinition("Sigma_s",
             ProtocolHelpersCs.WriteSubscriptValue("σ", "s"),
-            new Common.UnitConverters.StressConverter(), PrideZa.Translation.Resources.DictionaryConcreteResultsString_StiffnessSigmaSsExplanation, true);
+            new CI.Common.UnitConverters.StressConverter(), PrideZa.Translation.Resources.DictionaryConcreteResultsString_StiffnessSigmaSsExplanation, true);
 
          var zetaColumn = new TableColumnDefinition("Zeta",
             ProtocolHelpersCs.WriteSubscriptValue("ζ", betaString),
-            new Common.UnitConverters.CoeffConverter(), longTerm ? Resources.StiffnessDistributionCoefficientLongTerm :
+            new CI.Common.UnitConverters.CoeffConverter(), longTerm ? Resources.StiffnessDistributionCoefficientLongTerm :
             Resources.StiffnessDistributionCoefficientShortTerm , true);
          
          // The converter parameter tells the unit converter which force component the column

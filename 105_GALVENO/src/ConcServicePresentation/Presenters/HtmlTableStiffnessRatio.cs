@@ -32,30 +32,30 @@ namespace GALVENO.ConcServicePresentation.Presenters
 
          //Cross Section Stiffness
          var EIyColumn = new TableColumnDefinition("EIy", ProtocolHelpersCs.WriteSubscriptValue("EI", "y"),
-            new Common.UnitConverters.BendingStiffnessConverter(),
+            new CI.Common.UnitConverters.BendingStiffnessConverter(),
             Resources.DictionaryConcreteResultsString_StiffnessEIyExplanation, true);
 
          var EIzColumn = new TableColumnDefinition("EIz", ProtocolHelpersCs.WriteSubscriptValue("EI", "z"),
-           new Common.UnitConverters.BendingStiffnessConverter(),
+           new CI.Common.UnitConverters.BendingStiffnessConverter(),
            Resources.DictionaryConcreteResultsString_StiffnessEIzExplanation, true);
 
          var EAxColumn = new TableColumnDefinition("EAx", ProtocolHelpersCs.WriteSubscriptValue("EA", "x"),
-          new Common.UnitConverters.AxialStiffnessConverter(),
+          new CI.Common.UnitConverters.AxialStiffnessConverter(),
           Resources.DictionaryConcreteResultsString_StiffnessEAExplanation, true);
 
 
          //Ratio EI/EAleff
          var RatioyColumn = new TableColumnDefinition("Ratioy",
           ProtocolHelpersCs.WriteSubscriptValue("EI", "y")?.ToString() + "/" + ProtocolHelpersCs.WriteSubscriptValue("EI", "yl")?.ToString(),
-          new Common.UnitConverters.CoeffConverter(), Resources.DictionaryConcreteResultsString_RatioStiffnessEIyExplanation, true);
+          new CI.Common.UnitConverters.CoeffConverter(), Resources.DictionaryConcreteResultsString_RatioStiffnessEIyExplanation, true);
 
          var RatiozColumn = new TableColumnDefinition("Ratioz",
           ProtocolHelpersCs.WriteSubscriptValue("EI", "z")?.ToString() + "/" + ProtocolHelpersCs.WriteSubscriptValue("EI", "zl")?.ToString(),
-          new Common.UnitConverters.CoeffConverter(), Resources.DictionaryConcreteResultsString_RatioStiffnessEIzExplanation, true);
+          new CI.Common.UnitConverters.CoeffConverter(), Resources.DictionaryConcreteResultsString_RatioStiffnessEIzExplanation, true);
 
          var RatioxColumn = new TableColumnDefinition("Ratiox",
              ProtocolHelpersCs.WriteSubscriptValue("EA", "x")?.ToString() + "/" + ProtocolHelpersCs.WriteSubscriptValue("EA", "xl")?.ToString(),
-             new Common.UnitConverters.CoeffConverter(), Resources.DictionaryConcreteResultsString_RatioStiffnessEAExplanation, true);
+             new CI.Common.UnitConverters.CoeffConverter(), Resources.DictionaryConcreteResultsString_RatioStiffnessEAExplanation, true);
 
 
          var lst = new List<TableColumnDefinition>();

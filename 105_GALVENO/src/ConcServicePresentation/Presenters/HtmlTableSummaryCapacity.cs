@@ -1,4 +1,4 @@
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 using GALVENO.Results.Checks;
 using GALVENO.Services.Concrete.IntDiagram;
 using GALVENO.Services.Concrete.ServicePoint.Results;

@@ -1,6 +1,6 @@
 using GALVENO.Analysis;
-using GALVENO.Common;
-using GALVENO.Common.UnitConverters;
+using CI.Common;
+using CI.Common.UnitConverters;
 using GALVENO.Results.Checks;
 using GALVENO.Services.Concrete.ServicePoint.Results;
 using GALVENO.Services.Concrete.ServicePoint.Results.Ec2;

@@ -1,5 +1,5 @@
-using GALVENO.Common;
-using GALVENO.Common.UnitConverters;
+using CI.Common;
+using CI.Common.UnitConverters;
 using GALVENO.Services.Concrete.ServicePoint.Results;
 using GALVENO.Services.Concrete.ServicePoint.Results.Ec2;
 using GALVENO.UI.Common.HtmlProtocol;

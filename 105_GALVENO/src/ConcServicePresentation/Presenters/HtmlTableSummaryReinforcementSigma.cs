@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Windows;
 using GALVENO.UI.Services.Concrete.ServicePoint.Results.Converters;
 using GALVENO.Analysis;
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 using GALVENO.Services.Concrete.ServicePoint.Results.Ec2;
 using GALVENO.UI.Common.HtmlProtocol;
 using GALVENO.UI.Common.HtmlProtocol.Helpers;

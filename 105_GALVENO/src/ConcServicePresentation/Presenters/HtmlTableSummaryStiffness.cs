@@ -31,22 +31,22 @@ namespace GALVENO.ConcServicePresentation.Presenters
          //QuasiPerm
          //Loading
          var NColumn = new TableColumnDefinition("N", "N",
-          new Common.UnitConverters.ForceConverter(), Resources.DictionaryConcreteResultsString_QuasiSLSNForce, true);
+          new CI.Common.UnitConverters.ForceConverter(), Resources.DictionaryConcreteResultsString_QuasiSLSNForce, true);
 
          var MyColumn = new TableColumnDefinition("My", ProtocolHelpersCs.WriteSubscriptValue("M", "y"),
-          new Common.UnitConverters.BendMomentConverter(), Resources.DictionaryConcreteResultsString_QuasiSLSMyMoment, true);
+          new CI.Common.UnitConverters.BendMomentConverter(), Resources.DictionaryConcreteResultsString_QuasiSLSMyMoment, true);
 
          var MzColumn = new TableColumnDefinition("Mz", ProtocolHelpersCs.WriteSubscriptValue("M", "z"),
-          new Common.UnitConverters.BendMomentConverter(), Resources.DictionaryConcreteResultsString_QuasiSLSMzMoment, true);
+          new CI.Common.UnitConverters.BendMomentConverter(), Resources.DictionaryConcreteResultsString_QuasiSLSMzMoment, true);
 
          var EIyColumn = new TableColumnDefinition("EIy", ProtocolHelpersCs.WriteSubscriptValue("EI", "y"),
-           new Common.UnitConverters.BendingStiffnessConverter(),Resources.DictionaryConcreteResultsString_StiffnessEIyExplanation, true);
+           new CI.Common.UnitConverters.BendingStiffnessConverter(),Resources.DictionaryConcreteResultsString_StiffnessEIyExplanation, true);
 
          var EIzColumn = new TableColumnDefinition("EIz", ProtocolHelpersCs.WriteSubscriptValue("EI", "z"),
-           new Common.UnitConverters.BendingStiffnessConverter(), Resources.DictionaryConcreteResultsString_StiffnessEIzExplanation, true);
+           new CI.Common.UnitConverters.BendingStiffnessConverter(), Resources.DictionaryConcreteResultsString_StiffnessEIzExplanation, true);
 
          var EAxColumn = new TableColumnDefinition("EAx", ProtocolHelpersCs.WriteSubscriptValue("EA", "x"),
-          new Common.UnitConverters.AxialStiffnessConverter(), Resources.DictionaryConcreteResultsString_StiffnessEAExplanation, true);
+          new CI.Common.UnitConverters.AxialStiffnessConverter(), Resources.DictionaryConcreteResultsString_StiffnessEAExplanation, true);
 
 
          // The converter parameter tells the unit converter which force component the column

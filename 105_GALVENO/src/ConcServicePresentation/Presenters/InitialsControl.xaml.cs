@@ -1,5 +1,5 @@
-using GALVENO.Common;
-using GALVENO.Common.UnitConverters;
+using CI.Common;
+using CI.Common.UnitConverters;
 using GALVENO.Concrete.SingleCheckProject;
 using GALVENO.UI.Common;
 using GALVENO.UI.Common.Controls;

@@ -1,5 +1,5 @@
-using GALVENO.Common.UnitConverters;
-using GALVENO.DataModel;
+using CI.Common.UnitConverters;
+using CI.DataModel;
 using GALVENO.UI.Common;
 using GALVENO.UI.Common.Controls;
 using System;

@@ -1,6 +1,6 @@
 using GALVENO.Analysis;
 using GALVENO.ConcServicePresentation;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.UI.Common;
 using System;
 using System.Collections.Generic;
@@ -51,7 +51,7 @@ namespace GALVENO.ConcServicePresentation.Presenters
                         time = p.Time;
                         // The time goes through the shared TimeConverter so the header uses the
                         // same units as elsewhere; culture and parameter are passed as null.
-                        headerRow.Text = new GALVENO.Common.UnitConverters.TimeConverter().Convert(p.Time, typeof(double), null, null).ToString();
+                        headerRow.Text = new CI.Common.UnitConverters.TimeConverter().Convert(p.Time, typeof(double), null, null).ToString();
                     }
                     loadGrid.RowHeaders.Add(headerRow);
                     // Rows lock when the table is disabled, or when the load type is X even if it

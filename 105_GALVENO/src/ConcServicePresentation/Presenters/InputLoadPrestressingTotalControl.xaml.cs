@@ -1,6 +1,6 @@
 using GALVENO.Analysis;
 using GALVENO.ConcServicePresentation;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.UI.Common;
 using System;
 using System.Collections.Generic;
@@ -51,7 +51,7 @@ namespace GALVENO.ConcServicePresentation.Presenters
                         time = p.Time;
                         // Converted with the shared TimeConverter so the display units match other
                         // time fields.
-                        headerRow.Text = new GALVENO.Common.UnitConverters.TimeConverter().Convert(p.Time, typeof(double), null, null).ToString();
+                        headerRow.Text = new CI.Common.UnitConverters.TimeConverter().Convert(p.Time, typeof(double), null, null).ToString();
                     }
                     loadGrid.RowHeaders.Add(headerRow);
                     // Every row locks when the force table is disabled; otherwise only rows of

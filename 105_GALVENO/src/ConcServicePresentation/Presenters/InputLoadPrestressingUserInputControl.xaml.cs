@@ -1,5 +1,5 @@
 using GALVENO.ConcServicePresentation;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.UI.Common;
 using System;
 using System.Collections.Generic;

@@ -67,7 +67,7 @@ namespace GALVENO.ConcServicePresentation.Presenters
             }
             set
             {
-                this.presentedInstance = ((GALVENO.DataModel.ICopyable)value).GetShallowCopy();
+                this.presentedInstance = ((CI.DataModel.ICopyable)value).GetShallowCopy();
                 DataContext = this.presentedInstance;
                 DocumentSetting modelItem = (DocumentSetting)value;
                 this.documentSetting = modelItem;
@@ -100,8 +100,8 @@ namespace GALVENO.ConcServicePresentation.Presenters
         /// </summary>
         public bool Commit()
         {
-            GALVENO.Common.ReflectionTools.CopyProperties(this.presentedInstance, this.documentSetting);
-            ((Perst.Persistent)(this.documentSetting as GALVENO.DataModel.PersistentBase)).Modify();
+            CI.Common.ReflectionTools.CopyProperties(this.presentedInstance, this.documentSetting);
+            ((Perst.Persistent)(this.documentSetting as CI.DataModel.PersistentBase)).Modify();
             return true;
         }    
 

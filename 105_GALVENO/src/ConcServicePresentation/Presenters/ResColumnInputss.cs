@@ -8,7 +8,7 @@ using GALVENO.Results.Checks;
 using GALVENO.Results;
 using GALVENO.UI.Common.HtmlProtocol.Helpers;
 
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 using GALVENO.Services.Concrete.ServicePoint.Results.Ec2;
 
 

@@ -2,7 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using GALVENO.UI.Common.HtmlProtocol;
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 using GALVENO.UI.Common.HtmlProtocol.Converter;
 using GALVENO.UI.Common.HtmlProtocol.Helpers;
 using GALVENO.Services.Concrete.ServicePoint.Results;

@@ -151,17 +151,17 @@ namespace GALVENO.ConcServicePresentation.Protocol
                 // The watermark text goes into a title attribute inside double quotes, with
                 // diacritics removed from the resource string. The string is not HTML-encoded, so
                 // a resource containing a quote would break the attribute.
-                stringBuilder.Append("<div class='watermarked' title=\"     ").Append(GALVENO.Common.StringHelper.RemoveDiacritism(SyneLin.WsBase.Properties.Resources.BetaVersion)).Append(" \" >");
+                stringBuilder.Append("<div class='watermarked' title=\"     ").Append(CI.Common.StringHelper.RemoveDiacritism(SyneLin.WsBase.Properties.Resources.BetaVersion)).Append(" \" >");
             }
             else if (inputParameters.Project.StudentVersionData != null && inputParameters.Project.StudentVersionData.DisabledExportbyStudent)
             {
                 stringBuilder.Append("<style type='text/css'> html, body {-webkit-user-select: none;}</style>");
-                stringBuilder.Append("<div class='watermarked' title=\"     ").Append(GALVENO.Common.StringHelper.RemoveDiacritism(SyneLin.WsBase.Properties.Resources.StudentVersion)).Append(" \" >");
+                stringBuilder.Append("<div class='watermarked' title=\"     ").Append(CI.Common.StringHelper.RemoveDiacritism(SyneLin.WsBase.Properties.Resources.StudentVersion)).Append(" \" >");
             }
             else
             {
                 stringBuilder.Append("<style type='text/css'> html, body {-webkit-user-select: none;}</style>");
-                stringBuilder.Append("<div class='watermarked' title=\"     ").Append(GALVENO.Common.StringHelper.RemoveDiacritism(SyneLin.WsBase.Properties.Resources.TrialVersion)).Append(" \" >");
+                stringBuilder.Append("<div class='watermarked' title=\"     ").Append(CI.Common.StringHelper.RemoveDiacritism(SyneLin.WsBase.Properties.Resources.TrialVersion)).Append(" \" >");
             }
 
             IList<GALVENO.UI.Common.HtmlProtocolChapter> chapters = new List<GALVENO.UI.Common.HtmlProtocolChapter>();

@@ -744,7 +744,7 @@ namespace GALVENO.ConcServicePresentation.Protocol {
 
     private static bool IsStudentsVersion() {
       object studentsVersion;
-      ((IDictionary<int, object>)GALVENO.Common.DE.Instance.Data).TryGetValue(StudentsVersionKey, out studentsVersion);
+      ((IDictionary<int, object>)CI.Common.DE.Instance.Data).TryGetValue(StudentsVersionKey, out studentsVersion);
       if (studentsVersion != null && (uint)studentsVersion > 0) {
         return true;
       }

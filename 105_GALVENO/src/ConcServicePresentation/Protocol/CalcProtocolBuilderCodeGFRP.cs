@@ -75,7 +75,7 @@ namespace GALVENO.ConcServicePresentation.Protocol
             // The cast to IMemberAttributes throws if the member does not implement it; the
             // as-cast yields null for non-glass-fibre member data, and the table then gets a null
             // data context.
-            var reinforcedConcreteMemberDataGFRP = ((GALVENO.DataModel.IMemberAttributes)member).GetAttribute<IConcreteMemberData>() as GALVENO.Services.MemberData.Concrete.GFRP.IConcreteMemberDataGFRP;
+            var reinforcedConcreteMemberDataGFRP = ((CI.DataModel.IMemberAttributes)member).GetAttribute<IConcreteMemberData>() as GALVENO.Services.MemberData.Concrete.GFRP.IConcreteMemberDataGFRP;
             HtmlTableConcreteMemberDataGFRP htmlTableConcreteMemberDataGFRP = new HtmlTableConcreteMemberDataGFRP { DataContext = reinforcedConcreteMemberDataGFRP };
             memberDataChapter.AddProtocolChapter(htmlTableConcreteMemberDataGFRP);
         }
@@ -203,7 +203,7 @@ namespace GALVENO.ConcServicePresentation.Protocol
                 return;
             }
 
-            var member = ((GALVENO.DataModel.IMemberAttributes)section.CheckMember).GetAttribute<IConcreteMemberData>();
+            var member = ((CI.DataModel.IMemberAttributes)section.CheckMember).GetAttribute<IConcreteMemberData>();
             // Assumes glass-fibre member data; any other type makes reinCon2 null and the next
             // line throws.
             var reinCon2 = member as IConcreteMemberDataGFRP;
@@ -262,7 +262,7 @@ namespace GALVENO.ConcServicePresentation.Protocol
             if (section != null && section is ISectionExtremeBase)
             {
                 var extremeSection = section as ISectionExtremeBase;
-                var member = ((GALVENO.DataModel.IMemberAttributes)extremeSection.CheckMember).GetAttribute<IConcreteMemberData>();
+                var member = ((CI.DataModel.IMemberAttributes)extremeSection.CheckMember).GetAttribute<IConcreteMemberData>();
                 if (member != null)
                 {
                     // No anchorage or extra stage data apply here, so those arguments are null or
@@ -318,7 +318,7 @@ namespace GALVENO.ConcServicePresentation.Protocol
                 return false;
             }
 
-            var member = ((GALVENO.DataModel.IMemberAttributes)section.CheckMember).GetAttribute<IConcreteMemberData>();
+            var member = ((CI.DataModel.IMemberAttributes)section.CheckMember).GetAttribute<IConcreteMemberData>();
             // Like the extreme chapter, assumes glass-fibre member data; otherwise the switch
             // cases below throw on reinCon2.
             var reinCon2 = member as IConcreteMemberDataGFRP;

@@ -1,4 +1,4 @@
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Material;
 using GALVENO.UI.Concrete.ServicePoint.ViewModel;
 using GALVENO.UI.Concrete.ServicePoint.ViewModel.Ec2;

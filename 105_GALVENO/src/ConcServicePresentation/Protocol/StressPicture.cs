@@ -1,4 +1,4 @@
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 using GALVENO.ConcServicePresentation.Presenters;
 using GALVENO.Geometry2D;
 using GALVENO.SceneDrw2D.Scene2D;

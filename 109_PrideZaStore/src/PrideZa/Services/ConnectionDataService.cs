@@ -26,7 +26,7 @@ namespace PrideZa.Services
 		{
 			// The file sits in the modeler data subfolder of the connection's working directory,
 			// always named Data.wsCon.
-			var wsConPath = Path.Combine(connWorkingDir, GALVENO.Common.DefaultFileNames.ModelerDataDirectory, "Data.wsCon");
+			var wsConPath = Path.Combine(connWorkingDir, CI.Common.DefaultFileNames.ModelerDataDirectory, "Data.wsCon");
 			return DataSerializer<ConDataContract>.ReadXML(wsConPath);
 		}
 
@@ -40,7 +40,7 @@ namespace PrideZa.Services
 		public static void WriteConnectionDataContract(string connectionWorkingDir, ConDataContract connectionData)
 		{
 			// Builds the same path as the read, so a write replaces the file that the read loads.
-			var wsConPath = Path.Combine(connectionWorkingDir, GALVENO.Common.DefaultFileNames.ModelerDataDirectory, "Data.wsCon");
+			var wsConPath = Path.Combine(connectionWorkingDir, CI.Common.DefaultFileNames.ModelerDataDirectory, "Data.wsCon");
 			DataSerializer<ConDataContract>.WriteXML(wsConPath, connectionData);
 		}
 	}

@@ -12,7 +12,7 @@ namespace PrideZa.Protection.Nalpeiron {
         private static Dictionary<int, Tuple<Severity, string>> messages;
 
         internal static int GetHashCode(string errorMessage) {
-            return GALVENO.Common.OSHelper.GetHashCodeOfString(errorMessage);
+            return CI.Common.OSHelper.GetHashCodeOfString(errorMessage);
         }
 
         internal static string GetUserMessage(int exitCode) {

@@ -47,12 +47,12 @@ namespace PrideZa.Structure.Presentation
         /// Storage and StructModel share a type but are separate properties; assigning one never
         /// updates the other.
         /// </summary>
-        public GALVENO.DataModel.IContainerStorage Storage { get; set; }
+        public CI.DataModel.IContainerStorage Storage { get; set; }
 
         public IList<IDesignMemberOperations> Operations { get; set; }
 
         public ISubStructure SubStructure { get; set; }
 
-        public GALVENO.DataModel.IContainerStorage StructModel { get; set; }
+        public CI.DataModel.IContainerStorage StructModel { get; set; }
     }
 }

@@ -121,7 +121,7 @@ namespace PrideZa.Structure.Presentation
 
         public IModelBuilderService<ISubStructure, ISubStructureGeometry, ISubStructureLoading, object, object> MemberModelBuilder { get; set; }
 
-        public GALVENO.DataModel.IModelItem ChangedObject { get; set; }
+        public CI.DataModel.IModelItem ChangedObject { get; set; }
 
         public ResultsDrawingSetup ResultsDrawingSetup { get; set; }
     }

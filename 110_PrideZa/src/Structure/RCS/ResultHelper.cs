@@ -32,7 +32,7 @@ namespace PrideZa.Structure.RCS
                 double elemLength = GeomOperation.GetLength(item.LineSegment);
                 IList<AnalysisModel.IFemElement1D> femList = analysisModel.MapStructureElem1D[((IModelItem)item).Id];
 
-                Tuple<IElement1D, IList<global::System.Tuple<double, GALVENO.Common.InternalForce>>> m1result = Tuple.Create(item, (IList<global::System.Tuple<double, GALVENO.Common.InternalForce>>)new List<global::System.Tuple<double, GALVENO.Common.InternalForce>>());
+                Tuple<IElement1D, IList<global::System.Tuple<double, CI.Common.InternalForce>>> m1result = Tuple.Create(item, (IList<global::System.Tuple<double, CI.Common.InternalForce>>)new List<global::System.Tuple<double, CI.Common.InternalForce>>());
                 // The entry is added before its forces are read, so an element with no mapped FEM
                 // results still appears, with an empty list.
                 m1Res.ElementResults.Add(m1result);
@@ -48,7 +48,7 @@ namespace PrideZa.Structure.RCS
                         // element gives x = 2.0.
                         double x = force.Item1 * elemLength;
                         // The six components are taken in the order they are stored.
-                        GALVENO.Common.InternalForce ifc = new GALVENO.Common.InternalForce(force.Item2[0], force.Item2[1], force.Item2[2], force.Item2[3], force.Item2[4], force.Item2[5]);
+                        CI.Common.InternalForce ifc = new CI.Common.InternalForce(force.Item2[0], force.Item2[1], force.Item2[2], force.Item2[3], force.Item2[4], force.Item2[5]);
                         m1result.Item2.Add(Tuple.Create(x, ifc));
                     }
                 }

@@ -47,6 +47,6 @@ namespace PrideZa.Structure.Services
         /// <summary>
         /// global structural model.
         /// </summary>
-        GALVENO.DataModel.IContainerStorage Storage { get; }
+        CI.DataModel.IContainerStorage Storage { get; }
     }
 }

@@ -29,7 +29,7 @@ namespace PrideZa.Structure.Util
         /// line throws NullReferenceException. A missing working directory returns an empty Results
         /// with no FEM, check or RCS results.
         /// </summary>
-        public static Results.Results Open(IIdeaProject project, object model, ICheckService checkService, GALVENO.ProjectData.IAppSettings appSettings)
+        public static Results.Results Open(IIdeaProject project, object model, ICheckService checkService, CI.ProjectData.IAppSettings appSettings)
         {
             Results.Results results = new Results.Results();
             ISteelStructureModel steelModel = model as ISteelStructureModel;

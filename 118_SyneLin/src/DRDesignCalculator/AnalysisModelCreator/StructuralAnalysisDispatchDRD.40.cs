@@ -160,7 +160,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 			{
 				// `as` gives null for a point that is not an IModelItem, and that null is passed
 				// on as the argument.
-				return Singletons.InstanceHolder0063.Invoke(point as GALVENO.DataModel.IModelItem);
+				return Singletons.InstanceHolder0063.Invoke(point as CI.DataModel.IModelItem);
 			}
 
 			internal IPoint3D AsPoint3D(IPoint3D point)
@@ -327,12 +327,12 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 
 			internal int GetModelItemNumber(IPoint3D point)
 			{
-				return Singletons.InstanceHolder0063.Invoke(point as GALVENO.DataModel.IModelItem);
+				return Singletons.InstanceHolder0063.Invoke(point as CI.DataModel.IModelItem);
 			}
 
 			internal int GetModelItemOrdinal(IPoint3D point)
 			{
-				return Singletons.InstanceHolder0063.Invoke(point as GALVENO.DataModel.IModelItem);
+				return Singletons.InstanceHolder0063.Invoke(point as CI.DataModel.IModelItem);
 			}
 
 			internal bool IsIntersectionValid(IntersectionData intersection)
@@ -384,7 +384,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 
 			internal int GetModelItemIdentifier(IPoint3D point)
 			{
-				return Singletons.InstanceHolder0063.Invoke(point as GALVENO.DataModel.IModelItem);
+				return Singletons.InstanceHolder0063.Invoke(point as CI.DataModel.IModelItem);
 			}
 
 			internal bool IsWallEntry2(KeyValuePair<MemberPart2D, IList<ISegment2D>> entry)

@@ -168,7 +168,7 @@ namespace SyneLin.DRDesignCalculator.Result
 			return dictionary5;
 		}
 
-		public GALVENO.Common.InternalForce GetImpulseActionResult(IEnumerable<LoadImpulse2D> impulses, Point point, int increment)
+		public CI.Common.InternalForce GetImpulseActionResult(IEnumerable<LoadImpulse2D> impulses, Point point, int increment)
 		{
 			double num = 0.0;
 			double num2 = 0.0;
@@ -270,7 +270,7 @@ namespace SyneLin.DRDesignCalculator.Result
 				}
 			}
 			// Only Fx, Fy and Mz are produced. The other components are always zero.
-			return GALVENO.Common.InternalForce.Create(num, num2, 0.0, 0.0, 0.0, num3);
+			return CI.Common.InternalForce.Create(num, num2, 0.0, 0.0, 0.0, num3);
 		}
 
 		/// <summary>

@@ -257,7 +257,7 @@ namespace SyneLin.DRDesignCalculator.Result
 		/// <param name="point">The point within supports</param>
 		/// <param name="index">The index of increment</param>
 		/// <returns>The result support reaction</returns>
-		GALVENO.Common.InternalForce GetSupportReactionResult(System.Collections.Generic.IEnumerable<SyneLin.DRDesign.Support2D> supports, System.Windows.Point point, int index);
+		CI.Common.InternalForce GetSupportReactionResult(System.Collections.Generic.IEnumerable<SyneLin.DRDesign.Support2D> supports, System.Windows.Point point, int index);
 
 		/// <summary>
 		/// Set the new analysis model after the calculation is over, the analysis model is created only when this method is called
@@ -433,7 +433,7 @@ namespace SyneLin.DRDesignCalculator.Result
 		/// <param name="point">The point within supports</param>
 		/// <param name="increment">The number of increment</param>
 		/// <returns>The result of impulse load result</returns>
-		GALVENO.Common.InternalForce GetImpulseActionResult(System.Collections.Generic.IEnumerable<SyneLin.DRDesign.LoadImpulse2D> impulses, System.Windows.Point point, int increment);
+		CI.Common.InternalForce GetImpulseActionResult(System.Collections.Generic.IEnumerable<SyneLin.DRDesign.LoadImpulse2D> impulses, System.Windows.Point point, int increment);
 
 		/// <summary>
 		/// Gets the diagram for given reinforcement

@@ -2,7 +2,7 @@ namespace PropertyGrid.Models.PropertyItemModels
 {
     extern alias CsObjects;
     extern alias WsLibCss;
-    using CsObjects::GALVENO.DataModel;
+    using CsObjects::CI.DataModel;
     using CsObjects::GALVENO.StructModel.Libraries.Material;
     using Common.Controls.ViewModels;
     using SyneLin;

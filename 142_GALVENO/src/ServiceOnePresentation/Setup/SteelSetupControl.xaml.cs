@@ -1,4 +1,4 @@
-using GALVENO.Common;
+using CI.Common;
 using GALVENO.ServiceOnePresentation.CodeValuesPresenter;
 using GALVENO.ServiceTypes.Common;
 using GALVENO.Services.Setup.Steel.ECEN;

@@ -46,7 +46,7 @@ namespace SyneLin.ResultsConnection
             {
               val[i] = 0;
             }
-            GALVENO.DataModel.IModelItem modelItem = members[memberId];
+            CI.DataModel.IModelItem modelItem = members[memberId];
             int numSec = reader.GetNumSection(modelItem);
             var elementsIdent = new FEMIdent(true, 0);
             int inx = numSec - 1;

@@ -110,7 +110,7 @@ namespace SyneLin.AdvanceSteel {
                 LicenseObjectFactory.CreateInstance<ISeatStatusProvider>().EnsureSeatReserved(null);
 
                 object dat;
-                GALVENO.Common.DE.Instance.Data.TryGetValue(1034, out dat);
+                CI.Common.DE.Instance.Data.TryGetValue(1034, out dat);
                 // A missing entry or a zero value counts as no licence.
                 if (dat == null || (uint)dat == 0) {
                     throw new Exception(enc.Decrypt(() => {

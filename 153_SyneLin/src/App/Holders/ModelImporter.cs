@@ -568,7 +568,7 @@ namespace App.Holders
                 if (Holder013.Call(serviceParam) == null)
                 {
                     GALVENO.StructModel.IAnalysisModelDescriptor descriptor = System.Linq.Enumerable.FirstOrDefault<GALVENO.StructModel.IAnalysisModelDescriptor>(Relay15.Call(SingletonHolder051.Call(Holder124.Call(serviceParam)), GALVENO.StructModel.AnalysisType.Linear));
-                    string stagePath = Holder142.Invoke(SingletonHolder106.Call(serviceParam), GALVENO.Common.DefaultFileNames.AnalysisModelDirectory, Holder107.Call(descriptor));
+                    string stagePath = Holder142.Invoke(SingletonHolder106.Call(serviceParam), CI.Common.DefaultFileNames.AnalysisModelDirectory, Holder107.Call(descriptor));
                     Relay16.Call(serviceParam, StaticHolder028.Invoke(stagePath));
                 }
             }
@@ -656,7 +656,7 @@ namespace App.Holders
                 if (Holder013.Call(SingletonHolder029.Call(SingletonHolder046.Call(wizardVm))) == null)
                 {
                     GALVENO.StructModel.IAnalysisModelDescriptor descriptor = System.Linq.Enumerable.FirstOrDefault<GALVENO.StructModel.IAnalysisModelDescriptor>(Relay15.Call(SingletonHolder051.Call(Holder124.Call(SingletonHolder029.Call(SingletonHolder046.Call(wizardVm)))), GALVENO.StructModel.AnalysisType.Linear));
-                    string stagePath = Holder142.Invoke(SingletonHolder106.Call(SingletonHolder029.Call(SingletonHolder046.Call(wizardVm))), GALVENO.Common.DefaultFileNames.AnalysisModelDirectory, Holder107.Call(descriptor));
+                    string stagePath = Holder142.Invoke(SingletonHolder106.Call(SingletonHolder029.Call(SingletonHolder046.Call(wizardVm))), CI.Common.DefaultFileNames.AnalysisModelDirectory, Holder107.Call(descriptor));
                     Relay16.Call(SingletonHolder029.Call(SingletonHolder046.Call(wizardVm)), StaticHolder028.Invoke(stagePath));
                 }
                 settings = StaticHolder071.Invoke();

@@ -18,7 +18,7 @@ namespace PrideZa.Services
 
 		private readonly IProjectFactory _projectFactory;
 
-		private readonly GALVENO.Common.Store.History.IStateHistory<PrideZa.Store.States.State> _stateHistory;
+		private readonly CI.Common.Store.History.IStateHistory<PrideZa.Store.States.State> _stateHistory;
 
 		private readonly PrideZa.AppAutomation.IModuleService _moduleService;
 
@@ -32,7 +32,7 @@ namespace PrideZa.Services
 
 		private bool _disposed;
 
-		public ProjectService(GALVENO.Common.Store.History.IStateHistory<PrideZa.Store.States.State> stateHistory, SyneLin.MPRL.IMprlManager mprl, IProjectFactory ideaProjectFactory, ILibEntityReposFactory entityRepositoryFactory, Prism.Events.IEventAggregator ea, PrideZa.AppAutomation.IModuleService moduleService, PrideZa.AppAutomation.IApplicationConfig appConfig)
+		public ProjectService(CI.Common.Store.History.IStateHistory<PrideZa.Store.States.State> stateHistory, SyneLin.MPRL.IMprlManager mprl, IProjectFactory ideaProjectFactory, ILibEntityReposFactory entityRepositoryFactory, Prism.Events.IEventAggregator ea, PrideZa.AppAutomation.IModuleService moduleService, PrideZa.AppAutomation.IApplicationConfig appConfig)
 		{
 			_appConfig = appConfig;
 			_stateHistory = stateHistory;
@@ -156,7 +156,7 @@ namespace PrideZa.Services
 			// Runs only when the checked folder exists; each directory listed under it is deleted.
 			if (SybeZo.ComponentEditor.NavigateRegistry(SybeZo.StreamOptions.NavigateRegistry(projectLocationInfo)))
 			{
-				GALVENO.Extension.ForEach(SybeZo.RegistryEventArgs.NavigateRegistry(SybeZo.StreamOptions.NavigateRegistry(projectLocationInfo)), GALVENO.Common.Tools.DiskOperations.DeleteDirectory);
+				GALVENO.Extension.ForEach(SybeZo.RegistryEventArgs.NavigateRegistry(SybeZo.StreamOptions.NavigateRegistry(projectLocationInfo)), CI.Common.Tools.DiskOperations.DeleteDirectory);
 			}
 			if (ideaProject2 != null)
 			{
@@ -166,12 +166,12 @@ namespace PrideZa.Services
 					GALVENO.StructModel.IStructuralModel structuralModel = SybeZo.TextFileManager.NavigateRegistry(serviceInputParam);
 					if (structuralModel != null)
 					{
-						GALVENO.DataModel.IContainerStorage containerStorage2 = SybeZo.EditorSet.NavigateRegistry(structuralModel);
+						CI.DataModel.IContainerStorage containerStorage2 = SybeZo.EditorSet.NavigateRegistry(structuralModel);
 						if (containerStorage2 != null)
 						{
 							// Opens a read-only transaction on the container storage. The finally
 							// block below always closes it, even if the index step throws.
-							SybeZo.VectorInvoker.NavigateRegistry(containerStorage2, GALVENO.DataModel.TransactionType.ReadOnly);
+							SybeZo.VectorInvoker.NavigateRegistry(containerStorage2, CI.DataModel.TransactionType.ReadOnly);
 						}
 					}
 				}
@@ -241,7 +241,7 @@ namespace PrideZa.Services
 						GALVENO.StructModel.IStructuralModel structuralModel3 = SybeZo.TextFileManager.NavigateRegistry(serviceInputParam5);
 						if (structuralModel3 != null)
 						{
-							GALVENO.DataModel.IContainerStorage containerStorage3 = SybeZo.EditorSet.NavigateRegistry(structuralModel3);
+							CI.DataModel.IContainerStorage containerStorage3 = SybeZo.EditorSet.NavigateRegistry(structuralModel3);
 							if (containerStorage3 != null)
 							{
 								// Closes the transaction opened above. It is skipped whenever the
@@ -363,11 +363,11 @@ namespace PrideZa.Services
 			SybeZo.DeviceAttribute.NavigateRegistry(_packageProvider);
 			PrideZa.Store.States.State previousState = SybeZo.ToolboxSettings.NavigateRegistry(_stateHistory);
 			PrideZa.Store.States.State currentState = SybeZo.ToolboxSet.NavigateRegistry(_stateHistory);
-			GALVENO.DataModel.IContainerStorage containerStorage = SybeZo.EditorSet.NavigateRegistry(SybeZo.TextFileManager.NavigateRegistry(SybeZo.AspectTree.NavigateRegistry(project)));
+			CI.DataModel.IContainerStorage containerStorage = SybeZo.EditorSet.NavigateRegistry(SybeZo.TextFileManager.NavigateRegistry(SybeZo.AspectTree.NavigateRegistry(project)));
 			bool libEntitiesChanged = false;
 			// Read-only transaction around the container copy. It is always closed in the finally
 			// below.
-			SybeZo.VectorInvoker.NavigateRegistry(containerStorage, GALVENO.DataModel.TransactionType.ReadOnly);
+			SybeZo.VectorInvoker.NavigateRegistry(containerStorage, CI.DataModel.TransactionType.ReadOnly);
 			try
 			{
 				PrideZa.Store.Model.ContainerStorageImmutable containerStorageImmutable = SybeZo.PluginOptions.NavigateRegistry(previousState);
@@ -385,8 +385,8 @@ namespace PrideZa.Services
 						{
 							libEntitiesChanged |= hasChange;
 						}
-						GALVENO.DataModel.IContainer container = SybeZo.PathResolver.NavigateRegistry(containerStorage, containerId);
-						GALVENO.DataModel.IContainer changedContainer = SybeZo.AssistantTree.NavigateRegistry(containerStorageImmutable2, containerId);
+						CI.DataModel.IContainer container = SybeZo.PathResolver.NavigateRegistry(containerStorage, containerId);
+						CI.DataModel.IContainer changedContainer = SybeZo.AssistantTree.NavigateRegistry(containerStorageImmutable2, containerId);
 						// A container missing from live storage is created from the changed copy
 						// with true; an existing one is first handled by the step below before the
 						// copy is applied.
@@ -407,7 +407,7 @@ namespace PrideZa.Services
 				}
 				// The index step runs again only when design members or 1D members are among the
 				// changed containers.
-				if (SybeZo.PluginInvoker.NavigateRegistry(list, SybeZo.ReferenceStream.NavigateRegistry(SybeZo.BuilderInvoker.NavigateRegistry(typeof(GALVENO.Common.CheckMember.IDesignMember).TypeHandle))) || SybeZo.PluginInvoker.NavigateRegistry(list, SybeZo.ReferenceStream.NavigateRegistry(SybeZo.BuilderInvoker.NavigateRegistry(typeof(GALVENO.StructModel.Structure.IMember1D).TypeHandle))))
+				if (SybeZo.PluginInvoker.NavigateRegistry(list, SybeZo.ReferenceStream.NavigateRegistry(SybeZo.BuilderInvoker.NavigateRegistry(typeof(CI.Common.CheckMember.IDesignMember).TypeHandle))) || SybeZo.PluginInvoker.NavigateRegistry(list, SybeZo.ReferenceStream.NavigateRegistry(SybeZo.BuilderInvoker.NavigateRegistry(typeof(GALVENO.StructModel.Structure.IMember1D).TypeHandle))))
 				{
 					SybeZo.ToolboxInvoker.NavigateRegistry(SybeZo.DriveScope.NavigateRegistry(SybeZo.TextFileManager.NavigateRegistry(SybeZo.AspectTree.NavigateRegistry(project))));
 				}
@@ -508,10 +508,10 @@ namespace PrideZa.Services
 
 		[System.Diagnostics.DebuggerStepThrough]
 		[System.Diagnostics.DebuggerNonUserCode]
-		private static void EnsureResultContainers(GALVENO.DataModel.IContainerStorage containerStorage)
+		private static void EnsureResultContainers(CI.DataModel.IContainerStorage containerStorage)
 		{
-			GALVENO.DataModel.IContainer<GALVENO.StructModel.Loading.IResultClass> container = containerStorage.GetContainer<GALVENO.StructModel.Loading.IResultClass>();
-			GALVENO.DataModel.IContainer<GALVENO.StructModel.Loading.IResultClassProviderDictionary> container2 = containerStorage.GetContainer<GALVENO.StructModel.Loading.IResultClassProviderDictionary>();
+			CI.DataModel.IContainer<GALVENO.StructModel.Loading.IResultClass> container = containerStorage.GetContainer<GALVENO.StructModel.Loading.IResultClass>();
+			CI.DataModel.IContainer<GALVENO.StructModel.Loading.IResultClassProviderDictionary> container2 = containerStorage.GetContainer<GALVENO.StructModel.Loading.IResultClassProviderDictionary>();
 		}
 
 		public void Dispose()

@@ -1,7 +1,7 @@
 using System;
 using GALVENO.UI.Presentation2D;
 using GALVENO.UI.Presentation2D.CrossSection;
-using GALVENO.DataModel;
+using CI.DataModel;
 
 namespace GALVENO.UI.Services.Concrete.ReinforcedSection
 {

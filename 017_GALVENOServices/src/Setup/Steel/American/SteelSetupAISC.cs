@@ -1,5 +1,5 @@
-using GALVENO.Common;
-using GALVENO.DataModel;
+using CI.Common;
+using CI.DataModel;
 using GALVENO.Services;
 using GALVENO.Services.Setup;
 using System.Diagnostics.Contracts;

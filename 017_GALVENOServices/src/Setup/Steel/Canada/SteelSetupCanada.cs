@@ -1,6 +1,6 @@
-using GALVENO.Common;
-using GALVENO.DataModel;
-using GALVENO.DataModel.Common;
+using CI.Common;
+using CI.DataModel;
+using CI.DataModel.Common;
 using GALVENO.Services.Common;
 using GALVENO.Services.Setup;
 

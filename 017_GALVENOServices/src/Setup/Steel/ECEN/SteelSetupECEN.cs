@@ -4,7 +4,7 @@ namespace GALVENO.Services.Setup.Steel.ECEN
     using System.Collections.Generic;
     using System.Linq;
 
-    using GALVENO.DataModel;
+    using CI.DataModel;
     using GALVENO.Services.NonConformity;
     using GALVENO.Services.SteelSetup.Ec3;
     using GALVENO.Services.SteelSetup.SetupEC;
@@ -1074,7 +1074,7 @@ namespace GALVENO.Services.Setup.Steel.ECEN
             object symbolData;
             // Key 1004 is read from the shared data table; if the key is missing, symbolData stays
             // null and the annex check below is skipped.
-            GALVENO.Common.DE.Instance.Data.TryGetValue(1004, out symbolData);
+            CI.Common.DE.Instance.Data.TryGetValue(1004, out symbolData);
 
             // The cast to uint throws if the stored object is not a boxed uint. Because the value
             // is unsigned, "<= 0" holds only when it equals zero.

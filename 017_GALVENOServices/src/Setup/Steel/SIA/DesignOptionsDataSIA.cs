@@ -1,7 +1,7 @@
 using System;
 using GALVENO.Services.Steel.SIA;
-using GALVENO.DataModel;
-using GALVENO.BasicTypes;
+using CI.DataModel;
+using CI.BasicTypes;
 using GALVENO.Services.Setup.Steel.ECEN;
 
 

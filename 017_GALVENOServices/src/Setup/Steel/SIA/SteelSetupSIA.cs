@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using GALVENO.Common.Services.Steel;
+using CI.Common.Services.Steel;
 using GALVENO.Services.NonConformity;
 using GALVENO.Services.Setup.Steel.ECEN;
 using GALVENO.Services.Steel;

@@ -520,7 +520,7 @@ namespace GALVENO.Prestress.TendonDesignerProject
 				}
 			}
 
-			GALVENO.DataModel.PropertyChangedEventManager.AddListener(this, this);
+			CI.DataModel.PropertyChangedEventManager.AddListener(this, this);
 		}
 
 		/// <summary>
@@ -535,7 +535,7 @@ namespace GALVENO.Prestress.TendonDesignerProject
 			// The base handler always runs; only property notices from the shared manager mark the
 			// beam modified.
 			base.ReceiveWeakEventTo(managerType, sender, e);
-			if (managerType == typeof(GALVENO.DataModel.PropertyChangedEventManager))
+			if (managerType == typeof(CI.DataModel.PropertyChangedEventManager))
 			{
 				this.Modify();
 				return true;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Prestress.TendonDesignerProject.Properties;
 using GALVENO.Services.Prestress;
 using GALVENO.UI.Services.Prestress.Protocol;

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Services.Common;
 
 namespace GALVENO.Prestress.TendonDesignerProject

@@ -4,7 +4,7 @@ using GALVENO.StructModel.Loading;
 using GALVENO.UI.PSC.Design;
 using GALVENO.UI.Services.Prestress.Core;
 using GALVENO.UI.Services.Prestress.PsDesignAnalysis;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Services.Prestress;
 
 namespace GALVENO.Prestress.TendonDesignerProject

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
-using GALVENO.Common;
-using GALVENO.DataModel;
+using CI.Common;
+using CI.DataModel;
 using GALVENO.PrestressSetup;
 using GALVENO.StructModel.Structures;
 using GALVENO.UI.Services.Prestress.Core;

@@ -1,5 +1,5 @@
 using System;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Services.Prestress;
 using GALVENO.UI.Services.Prestress.Analysis.Themes;
 using GALVENO.UI.Services.Prestress.Protocol;

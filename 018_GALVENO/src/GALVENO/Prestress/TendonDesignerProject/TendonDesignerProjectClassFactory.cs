@@ -1,4 +1,4 @@
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.StructModel.Structure;
 using System;
 
@@ -22,7 +22,7 @@ namespace GALVENO.Prestress.TendonDesignerProject
     private int lastDocumentSettingId;
 
     /// <summary>
-    /// Instantiates class TendonDesignerProjectClassFactory as GALVENO.DataModel.ModelItemFactoryBase derived class.
+    /// Instantiates class TendonDesignerProjectClassFactory as CI.DataModel.ModelItemFactoryBase derived class.
     /// </summary>
     /// <param name="containerStorage">Container storage</param>
     public TendonDesignerProjectClassFactory(IContainerStorage containerStorage) : base(containerStorage)

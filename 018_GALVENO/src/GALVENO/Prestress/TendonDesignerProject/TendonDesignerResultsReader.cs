@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using GALVENO.Common;
-using GALVENO.DataModel;
+using CI.Common;
+using CI.DataModel;
 using GALVENO.Geometry3D;
 using GALVENO.Results;
 using GALVENO.StructModel;

@@ -15,7 +15,7 @@ namespace PrideZa.SMemberStore.Actions
             IProjectData newProjectData)
         {
             var newStorage = new ContainerStorageImmutable(currentStorage);
-            if (newStorage.TryGetContainer(out GALVENO.DataModel.IContainer<IProjectData> projectContainer))
+            if (newStorage.TryGetContainer(out CI.DataModel.IContainer<IProjectData> projectContainer))
             {
                 // Only an existing, non-empty project data container is updated; the entry is set
                 // under the new data's own Id.

@@ -93,14 +93,14 @@ namespace PrideZa.SMemberStore.Actions
                 var templateInfo = new TemplatesOnDisk(SyneLin.Constants.SettingsTemplateFolder)
                     .GetTemplates(SettingsType.Default, ProjectData.DesignCode.CountryId.ToString())
                     .FirstOrDefault(t => t.Exists);
-                GALVENO.Units.EUnitSystem unitSystem = default;
+                CI.Units.EUnitSystem unitSystem = default;
                 if (templateInfo != null)
                 {
                     unitSystem = templateInfo.UnitSystem;
                 }
                 else
                 {
-                    if (Enum.TryParse(UnitSettings.Current.GetUnitSystemId(), out GALVENO.Units.EUnitSystem systemValue))
+                    if (Enum.TryParse(UnitSettings.Current.GetUnitSystemId(), out CI.Units.EUnitSystem systemValue))
                     {
                         unitSystem = systemValue;
                     }

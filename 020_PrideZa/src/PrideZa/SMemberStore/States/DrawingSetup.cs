@@ -33,7 +33,7 @@ namespace PrideZa.SMemberStore.States
 		/// <summary>
 		/// Held by reference; a shallow copy shares this model item with the original.
 		/// </summary>
-		private GALVENO.DataModel.IModelItem _sceneActionChangedObject;
+		private CI.DataModel.IModelItem _sceneActionChangedObject;
 
 		public int ActualLCId
 		{
@@ -179,7 +179,7 @@ namespace PrideZa.SMemberStore.States
 			}
 		}
 
-		public GALVENO.DataModel.IModelItem SceneAction_ChangedObject
+		public CI.DataModel.IModelItem SceneAction_ChangedObject
 		{
 			get
 			{

@@ -14,7 +14,7 @@ namespace PrideZa.SMemberStore.States
 	/// parts must be replaced, not mutated, to keep earlier states unchanged.
 	/// </summary>
 	[DebuggerDisplay("Id={Id}")]
-	public class SMemberState : GALVENO.ProjectData.ITalvoRixlicationState
+	public class SMemberState : CI.ProjectData.ITalvoRixlicationState
 	{
 		private int _id;
 

@@ -147,7 +147,7 @@ namespace PrideZa.SMemberStore.States
 			/// <param name="structModel">structural model</param>
 			/// <param name="appSettings">app settings</param>
 			/// <returns>shallow copy of Input model</returns>
-			public static InputModel GetShallowCopy(this InputModel model, CalculationSettings calculationSettings = null, int? currentSubStructureId = null, StructureModelType? modelType = null, ReportSettings reportSetup = null, IStructuralModel structModel = null, GALVENO.ProjectData.IAppSettings appSettings = null)
+			public static InputModel GetShallowCopy(this InputModel model, CalculationSettings calculationSettings = null, int? currentSubStructureId = null, StructureModelType? modelType = null, ReportSettings reportSetup = null, IStructuralModel structModel = null, CI.ProjectData.IAppSettings appSettings = null)
 		{
 			// Only these five properties are carried over; the appSettings argument is accepted
 			// but not copied. Referenced objects are shared with the source model, not cloned.

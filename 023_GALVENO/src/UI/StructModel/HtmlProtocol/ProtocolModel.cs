@@ -1,8 +1,8 @@
-using GALVENO.Common.CheckMember;
+using CI.Common.CheckMember;
 using GALVENO.ControlLibraryWpf;
 using GALVENO.ControlLibraryWpf.Controls;
-using GALVENO.DataModel;
-using GALVENO.ProjectData;
+using CI.DataModel;
+using CI.ProjectData;
 using GALVENO.SceneDrw2D;
 using GALVENO.Services.Common;
 using GALVENO.StructModel;

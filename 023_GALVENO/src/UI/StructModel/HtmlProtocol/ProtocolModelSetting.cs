@@ -8,14 +8,14 @@ namespace GALVENO.UI.StructModel.HtmlProtocol
 		/// design-group drawing defaults to ProjectData.DrawingType.Standard.
 		/// </summary>
 		public ProtocolModelSetting(SyneLin.Common.TypeReport reportType, bool printProjectData, bool printCombiLG, bool printDesignMember, bool printDesignGroup, bool printMaterial, bool printBOM, bool printBOMPrice, bool printCss)
-			: this(reportType, printProjectData, printCombiLG, printDesignMember, printDesignGroup, printMaterial, printBOM, printBOMPrice, printCss, ProjectData.DrawingType.Standard)
+			: this(reportType, printProjectData, printCombiLG, printDesignMember, printDesignGroup, printMaterial, printBOM, printBOMPrice, printCss, CI.ProjectData.DrawingType.Standard)
 		{ }
 
 		/// <summary>
 		/// Parameter order differs from assignment order, so callers must match arguments by
 		/// position against this list, not against the property order.
 		/// </summary>
-		public ProtocolModelSetting(SyneLin.Common.TypeReport reportType, bool printProjectData, bool printCombiLG, bool printDesignMember, bool printDesignGroup, bool printMaterial, bool printBOM, bool printBOMPrice, bool printCss, ProjectData.DrawingType designGroupDrawing)
+		public ProtocolModelSetting(SyneLin.Common.TypeReport reportType, bool printProjectData, bool printCombiLG, bool printDesignMember, bool printDesignGroup, bool printMaterial, bool printBOM, bool printBOMPrice, bool printCss, CI.ProjectData.DrawingType designGroupDrawing)
 		{
 			this.ReportType = reportType;
 			this.PrintProjectData = printProjectData;
@@ -48,7 +48,7 @@ namespace GALVENO.UI.StructModel.HtmlProtocol
 		/// <summary>
 		/// Gets or sets the value that represents the drawing type in the design group
 		/// </summary>
-		public ProjectData.DrawingType DesignGroupDrawing { get; set; }
+		public CI.ProjectData.DrawingType DesignGroupDrawing { get; set; }
 
 		/// <summary>
 		/// Gets or sets the value that represents the design groups

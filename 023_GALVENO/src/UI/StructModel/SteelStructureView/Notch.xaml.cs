@@ -1,6 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.StructModel;
 using GALVENO.StructModel.Structure;
 

@@ -27,7 +27,7 @@ namespace SyneLin.SteelCheckPresentation.SIA
 			{
 				while (EnumeratorMoveNext.Invoke(checkMembers))
 				{
-					GALVENO.SWCCCheckData.IDesignOptionSteelData designOptions = ((GALVENO.DataModel.IMemberAttributes)MemberAttributeAccessor.Invoke(checkMembers)).GetAttribute<GALVENO.SWCCCheckData.IDesignOptionSteelData>();
+					GALVENO.SWCCCheckData.IDesignOptionSteelData designOptions = ((CI.DataModel.IMemberAttributes)MemberAttributeAccessor.Invoke(checkMembers)).GetAttribute<GALVENO.SWCCCheckData.IDesignOptionSteelData>();
 					// Members whose design options are not the SIA type are skipped and never
 					// force the national annex section.
 					if (designOptions is GALVENO.Services.Setup.Steel.SIA.IDesignOptionsSteelDataSIA designOptionSIA)

@@ -31,7 +31,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Gallery
 
 					// The folder is named from the first 8 hex digits of the connection id, so
 					// each connection gets its own temporary folder under the project directory.
-					string path = Path.Combine(arg.ProjectPathRoot, GALVENO.Common.DefaultFileNames.ProjectDir, "Gallery" + arg.ConnectionID.ToString("N").Substring(0, 8));
+					string path = Path.Combine(arg.ProjectPathRoot, CI.Common.DefaultFileNames.ProjectDir, "Gallery" + arg.ConnectionID.ToString("N").Substring(0, 8));
 										
 					try
 					{			

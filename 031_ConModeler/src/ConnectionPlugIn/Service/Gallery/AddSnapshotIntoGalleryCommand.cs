@@ -38,7 +38,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Gallery
 
 					// A temporary folder named from the first 8 hex digits of the connection id;
 					// the snapshot and thumbnail are written here.
-					string path = Path.Combine(arg.ProjectPathRoot, GALVENO.Common.DefaultFileNames.ProjectDir, "Gallery" + arg.ConnectionID.ToString("N").Substring(0, 8));
+					string path = Path.Combine(arg.ProjectPathRoot, CI.Common.DefaultFileNames.ProjectDir, "Gallery" + arg.ConnectionID.ToString("N").Substring(0, 8));
 										
 					try
 					{			

@@ -15,7 +15,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
 		/// Adds the non-primary beams to the scene. What is shown depends on the operation selected
 		/// in the operations panel.
 		/// </summary>
-		public void ExecuteTask(IConnectionDataRepository source, ConSceneBuilderSetup setup, GALVENO.DataModel.IDataModel target, System.Collections.Generic.List<GALVENO.DataModel.IModelItem> cache)
+		public void ExecuteTask(IConnectionDataRepository source, ConSceneBuilderSetup setup, CI.DataModel.IDataModel target, System.Collections.Generic.List<CI.DataModel.IModelItem> cache)
 		{
             // Items added on the previous run are removed first, so running again never duplicates
             // them.
@@ -55,8 +55,8 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
                                 var operationToDraw = connectionModel.BeamByOperationId(setup.DrawSetup.ActualIdOfOPCommand + 0x40000000)?.OperationId;
                                 if (operationToDraw == beam.Value.OperationId && (view == TaskIdent.OperationsPanel))
                                 {
-                                    target.AddDataElement(beam.Value as GALVENO.DataModel.IModelItem);
-                                    cache.Add(beam.Value as GALVENO.DataModel.IModelItem);
+                                    target.AddDataElement(beam.Value as CI.DataModel.IModelItem);
+                                    cache.Add(beam.Value as CI.DataModel.IModelItem);
                                 }
                                 else
                                 {
@@ -74,8 +74,8 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
                                         // operation comes earlier than the cut are shown.
                                         if (operationIdToDraw < operationIdOfCutOperation)
                                         {
-                                            target.AddDataElement(beam.Value as GALVENO.DataModel.IModelItem);
-                                            cache.Add(beam.Value as GALVENO.DataModel.IModelItem);
+                                            target.AddDataElement(beam.Value as CI.DataModel.IModelItem);
+                                            cache.Add(beam.Value as CI.DataModel.IModelItem);
                                         }
                                     }
                                 }
@@ -83,21 +83,21 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
                         }
                         else
                         {
-                            target.AddDataElement(beam.Value as GALVENO.DataModel.IModelItem);
-                            cache.Add(beam.Value as GALVENO.DataModel.IModelItem);
+                            target.AddDataElement(beam.Value as CI.DataModel.IModelItem);
+                            cache.Add(beam.Value as CI.DataModel.IModelItem);
                         }
                     }
                     // Always draw anything else beside operations
                     else if (beam.Value.BeamType != SyneLin.Connections.Model.BeamType.Operation)
                     {
-                        target.AddDataElement(beam.Value as GALVENO.DataModel.IModelItem);
-                        cache.Add(beam.Value as GALVENO.DataModel.IModelItem);
+                        target.AddDataElement(beam.Value as CI.DataModel.IModelItem);
+                        cache.Add(beam.Value as CI.DataModel.IModelItem);
                     }
                 }
                 else if (beam.Value.BeamType != SyneLin.Connections.Model.BeamType.Operation)
                 {
-                    target.AddDataElement(beam.Value as GALVENO.DataModel.IModelItem);
-                    cache.Add(beam.Value as GALVENO.DataModel.IModelItem);
+                    target.AddDataElement(beam.Value as CI.DataModel.IModelItem);
+                    cache.Add(beam.Value as CI.DataModel.IModelItem);
                 }
             }
 		}

@@ -16,7 +16,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
 		/// Adds anchors and bolts from grids that are valid for analysis. Grids that are not valid,
 		/// and fasteners of any other type, are skipped.
 		/// </summary>
-		public void ExecuteTask(IConnectionDataRepository source, ConSceneBuilderSetup setup, GALVENO.DataModel.IDataModel target, List<GALVENO.DataModel.IModelItem> cache)
+		public void ExecuteTask(IConnectionDataRepository source, ConSceneBuilderSetup setup, CI.DataModel.IDataModel target, List<CI.DataModel.IModelItem> cache)
 		{
             // Old items are removed first so repeated runs do not stack duplicates.
             if (cache.Any())
@@ -36,13 +36,13 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
                         // as an anchor.
                         if (fastener is SyneLin.Connections.Model.IAnchor)
                         {
-                            GALVENO.DataModel.IModelItem anchorItem = new SyneLin.ConnectionPresenter.AnchorVM(fastenerGrid, fastener as SyneLin.Connections.Model.IAnchor);
+                            CI.DataModel.IModelItem anchorItem = new SyneLin.ConnectionPresenter.AnchorVM(fastenerGrid, fastener as SyneLin.Connections.Model.IAnchor);
                             target.AddDataElement(anchorItem);
                             cache.Add(anchorItem);
                         }
                         else if (fastener is SyneLin.Connections.Model.IBolt)
                         {
-                            GALVENO.DataModel.IModelItem boltItem = new SyneLin.ConnectionPresenter.BoltVM(fastenerGrid, fastener as SyneLin.Connections.Model.IBolt);
+                            CI.DataModel.IModelItem boltItem = new SyneLin.ConnectionPresenter.BoltVM(fastenerGrid, fastener as SyneLin.Connections.Model.IBolt);
                             target.AddDataElement(boltItem);
                             cache.Add(boltItem);
                         }

@@ -14,7 +14,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
 		/// <summary>
 		/// Adds only primary beams. Other kinds are handled in AddAddedBeams.
 		/// </summary>
-		public void ExecuteTask(IConnectionDataRepository source, ConSceneBuilderSetup setup, GALVENO.DataModel.IDataModel target, System.Collections.Generic.List<GALVENO.DataModel.IModelItem> cache)
+		public void ExecuteTask(IConnectionDataRepository source, ConSceneBuilderSetup setup, CI.DataModel.IDataModel target, System.Collections.Generic.List<CI.DataModel.IModelItem> cache)
 		{
             // Clears the items this task added last time before adding again.
             if (cache.Any())
@@ -27,8 +27,8 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
             {
                 if (beam.Value.BeamType == SyneLin.Connections.Model.BeamType.Primary)
                 {
-                    target.AddDataElement(beam.Value as GALVENO.DataModel.IModelItem);
-                    cache.Add(beam.Value as GALVENO.DataModel.IModelItem);
+                    target.AddDataElement(beam.Value as CI.DataModel.IModelItem);
+                    cache.Add(beam.Value as CI.DataModel.IModelItem);
                 }
             }
         }

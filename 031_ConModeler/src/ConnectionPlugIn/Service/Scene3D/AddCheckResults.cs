@@ -22,7 +22,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
 		/// The cache is cleared first, so a rebuild never leaves two result layers on the scene.
 		/// Without saved results the scene is left with no result elements.
 		/// </summary>
-		public void ExecuteTask(IConnectionDataRepository source, ConSceneBuilderSetup setup, IDataModel target, List<GALVENO.DataModel.IModelItem> cache)
+		public void ExecuteTask(IConnectionDataRepository source, ConSceneBuilderSetup setup, IDataModel target, List<CI.DataModel.IModelItem> cache)
 		{
 			// Remove all results in cache
 			if (cache.Any())

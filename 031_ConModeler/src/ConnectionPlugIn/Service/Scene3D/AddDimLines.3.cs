@@ -25,7 +25,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
 		/// the plate height with the top and bottom offsets. Nothing is drawn when there is no fin
 		/// plate, or when a bolted fin has no fastener grid for its operation.
 		/// </summary>
-		private void DrawDimensionLinesFinPlate(IConnectionDataRepository arg, GALVENO.DataModel.IDataModel target, IFinPlateParam fin, IEnumerable<IConnectionPart> plates,  IConnectionModel model, List<IModelItem> cache)
+		private void DrawDimensionLinesFinPlate(IConnectionDataRepository arg, CI.DataModel.IDataModel target, IFinPlateParam fin, IEnumerable<IConnectionPart> plates,  IConnectionModel model, List<IModelItem> cache)
 		{
 			IConnectionPart beamPlatePart = plates.FirstOrDefault(x => x is IPlate cp && cp.PartType == ConnectionPartType.FinPlate);
 			if (beamPlatePart == null)
@@ -185,7 +185,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
 		/// member's anchor plate. Each part is skipped on its own when its plate is missing. The
 		/// anchor part returns early when no grid matches the operation.
 		/// </summary>
-		private void DrawDimensionLinesGusset(IConnectionDataRepository arg, GALVENO.DataModel.IDataModel target, IGussetParam guss, IEnumerable<IConnectionPart> plates, IConnectionModel model, List<IModelItem> cache)
+		private void DrawDimensionLinesGusset(IConnectionDataRepository arg, CI.DataModel.IDataModel target, IGussetParam guss, IEnumerable<IConnectionPart> plates, IConnectionModel model, List<IModelItem> cache)
 		{
 			IConnectedBeam beam = guss.ConnectedMember;
 			// find beam plate (p1)

@@ -457,7 +457,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
 		/// Dimensions the first supported area whose shape is a line, measuring along its first
 		/// segment and, when the support is not full length, to the support position.
 		/// </summary>
-		private void DrawDimensionOfLineSupport(GALVENO.DataModel.IDataModel target, ILineSupportParam lsup, IConnectionModel model, List<GALVENO.DataModel.IModelItem> cache, ConSceneBuilderSetup setup)
+		private void DrawDimensionOfLineSupport(CI.DataModel.IDataModel target, ILineSupportParam lsup, IConnectionModel model, List<CI.DataModel.IModelItem> cache, ConSceneBuilderSetup setup)
 		{
 			ISupportedArea supportedArea = model.SupportedAreas.Values.FirstOrDefault((ISupportedArea sa) => sa.SupportedArea is ILine);
 			IPlate supportedPlate = supportedArea.SupportedPlate;
@@ -468,7 +468,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
 			{
 				return;
 			}
-			GALVENO.DataModel.IDataModel visualObject = target;
+			CI.DataModel.IDataModel visualObject = target;
 			List<IPoint3D> list = new List<IPoint3D>();
 			ISegment3D iSegment3D = supportedLine.Segments.First();
 			list.Add(iSegment3D.StartPoint);

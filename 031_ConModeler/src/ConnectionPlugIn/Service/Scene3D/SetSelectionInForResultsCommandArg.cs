@@ -18,7 +18,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
         /// The results command reads DataSource, DrawSetup and PresenterSetup before it checks
         /// anything; checkSetup may be null and then the selection is only cleared.
         /// </summary>
-        public SetSelectionInForResultsCommandArg(IConnectionDataRepository dataSource, ConnectionDrawingSetup drawSetup, IConnectionPresenterSetup presenterSetup, CheckSetupData checkSetup, GALVENO.DataModel.IDataModel sceneModel)
+        public SetSelectionInForResultsCommandArg(IConnectionDataRepository dataSource, ConnectionDrawingSetup drawSetup, IConnectionPresenterSetup presenterSetup, CheckSetupData checkSetup, CI.DataModel.IDataModel sceneModel)
         {
             this.dataSource = dataSource;
             this.drawSetup = drawSetup;
@@ -64,6 +64,6 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
         /// Gets or sets the scene model.
         /// </summary>
         /// <value>The scene model.</value>
-        public GALVENO.DataModel.IDataModel SceneModel { get; set; }
+        public CI.DataModel.IDataModel SceneModel { get; set; }
     }
 }

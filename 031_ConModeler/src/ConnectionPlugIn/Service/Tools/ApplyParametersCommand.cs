@@ -101,7 +101,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Tools
                         var mprlMaterial = MprlSimpleService.GetMprlElement(materialParam.TableId, materialParam.ItemId) as SyneLin.MprlModel.Material.IMprlMaterial;
                         MaterialMprlData materialMprdData = new MaterialMprlData
                         {
-                            CountryCode = GALVENO.Common.CountryCodeExtensions.GetCodeType(mprlMaterial.CountryCode),
+                            CountryCode = CI.Common.CountryCodeExtensions.GetCodeType(mprlMaterial.CountryCode),
                             Type = materialData.IdMprl.Type,
                             Name = materialParam.Name,
                             TableId = materialParam.TableId,
@@ -493,7 +493,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Tools
             WriteObjectIfNotNull(415, anchorParam.Radii, operationLibItemData);//"Radii"
             // Counts is copied to a list for CI.Common.Integers. A null Counts writes nothing.
             IList<int> counts = anchorParam.Counts?.ToList();
-            WriteObjectIfNotNull(416, counts != null ? new GALVENO.Common.Integers(counts) : null, operationLibItemData);
+            WriteObjectIfNotNull(416, counts != null ? new CI.Common.Integers(counts) : null, operationLibItemData);
             WriteObjectIfNotNull(417, anchorParam.Angles, operationLibItemData);//"Angles"
             operationLibItemData.WriteEnum(418, anchorParam.PolarPosition);
             operationLibItemData.WriteEnum(408, anchorParam.RowsGridType);

@@ -317,10 +317,10 @@ namespace FrameModeler.DataProviderService.ModelOperations
                     // The load case is looked up in the destination by Number. If none has that
                     // number, the selection is still added, carrying only its name and evaluation
                     // and no selection item.
-                    if (true == loadCase.Items.ContainsKey((item.GetSelectionItem() as GALVENO.DataModel.IModelItem).Number))
+                    if (true == loadCase.Items.ContainsKey((item.GetSelectionItem() as CI.DataModel.IModelItem).Number))
                     {
                         ILoadCase lc;
-                        loadCase.Items.TryGetValue((item.GetSelectionItem() as GALVENO.DataModel.IModelItem).Number, out lc);
+                        loadCase.Items.TryGetValue((item.GetSelectionItem() as CI.DataModel.IModelItem).Number, out lc);
                         temp.SetSelectionItem(lc);
                     }
                 }
@@ -329,10 +329,10 @@ namespace FrameModeler.DataProviderService.ModelOperations
                 {
                     // The same rule applies to combinations: an unmatched number leaves the new
                     // selection without a selection item.
-                    if (true == combiCont.Items.ContainsKey((item.GetSelectionItem() as GALVENO.DataModel.IModelItem).Number))
+                    if (true == combiCont.Items.ContainsKey((item.GetSelectionItem() as CI.DataModel.IModelItem).Number))
                     {
                         ICombiInput combi;
-                        combiCont.Items.TryGetValue((item.GetSelectionItem() as GALVENO.DataModel.IModelItem).Number, out combi);
+                        combiCont.Items.TryGetValue((item.GetSelectionItem() as CI.DataModel.IModelItem).Number, out combi);
                         temp.SetSelectionItem(combi);
                     }
                 }

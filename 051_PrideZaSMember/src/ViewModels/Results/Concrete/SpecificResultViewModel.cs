@@ -62,7 +62,7 @@ namespace PrideZa.SMember.ViewModels.Results.Concrete
                             Tuple<double, double> tuple = CalTransverseReinforcementUtilization(DetailingConverter.GetTransShearEffortCheckList(concreteZoneCheckResult), GetEffortControlList(concreteZoneCheckResult), length);
 
                             string controllingValues = GetCombinations(iSubLoad, concreteZoneCheckResult, check);
-                            GALVENO.Common.UnitConverters.GLConverter tensionStateConverter = GetTensionStateConverter();
+                            CI.Common.UnitConverters.GLConverter tensionStateConverter = GetTensionStateConverter();
 
                             object tensionStateValue = tensionStateConverter.Convert(tuple.Item1, typeof(string), "Force", null);
                             object compressionStateValue = tensionStateConverter.Convert(tuple.Item2, typeof(string), "Force", null);

@@ -500,7 +500,7 @@ class MemberAddedMemberViewModel : MemberOperationViewModelBase
             }
             // The store receives a shallow copy rather than the data object held by this view
             // model, so the dispatched item is a separate instance from mod.
-            MemberAddedMemberData imod = GALVENO.DataModel.ModelItemHelper.CreateShallowCopy(mod);
+            MemberAddedMemberData imod = CI.DataModel.ModelItemHelper.CreateShallowCopy(mod);
             DeploymentDesignerXmlFileInvoker.UpdateDirectory(this, imod);
             IStore<PrideZa.SMemberStore.States.SMemberState> iSMemberStore5 = store;
             ReferenceProvider.UpdateDirectory(iSMemberStore5, RegistryManager.UpdateDirectory(designMemberId, imod));

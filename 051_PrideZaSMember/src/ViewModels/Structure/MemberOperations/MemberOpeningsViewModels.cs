@@ -317,7 +317,7 @@ namespace PrideZa.SMember.ViewModels.Structure.MemberOperations
 
                 // The dispatch carries a shallow copy so that the instance held in mod is not the
                 // one handed to the store.
-                MemberOpeningData modTmp = GALVENO.DataModel.ModelItemHelper.CreateShallowCopy(this.mod);
+                MemberOpeningData modTmp = CI.DataModel.ModelItemHelper.CreateShallowCopy(this.mod);
 
 				// Update reloads the fields from the copy, then recomputes row visibility and
 				// rebuilds the grid, so rows that depend on the edited value (shape, count,

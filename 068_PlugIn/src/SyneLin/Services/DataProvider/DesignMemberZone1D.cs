@@ -245,7 +245,7 @@ namespace SyneLin.Services.DataProvider
 				return 0.0;
 			}
 
-			GALVENO.Common.CheckMember.IDesignMember designMember = compoundCheckMember.GroupMembers.OfType<GALVENO.Common.CheckMember.IDesignMember>().FirstOrDefault();
+			CI.Common.CheckMember.IDesignMember designMember = compoundCheckMember.GroupMembers.OfType<CI.Common.CheckMember.IDesignMember>().FirstOrDefault();
 			if (designMember != null && designMember.Members.Count > 0)
 			{
 				IMember1D member = designMember.Members.OfType<IMember1D>().FirstOrDefault();

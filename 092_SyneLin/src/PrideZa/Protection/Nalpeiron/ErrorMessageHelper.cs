@@ -29,7 +29,7 @@ namespace PrideZa.Protection.Nalpeiron
 
 		internal static int GetHashCode(string errorMessage)
 		{
-			return GALVENO.Common.OSHelper.GetHashCodeOfString(errorMessage);
+			return CI.Common.OSHelper.GetHashCodeOfString(errorMessage);
 		}
 
 		internal static string GetUserMessage(int exitCode)

@@ -25,20 +25,20 @@ namespace SyneLin.WsBase.LTools
             };
 
             object o;
-            GALVENO.Common.DE.Instance.Data.TryGetValue(868, out o);
+            CI.Common.DE.Instance.Data.TryGetValue(868, out o);
             if (o != null)
             {
                 var ld = (LData)o;
                 e.Name = ld.CName;
             }
 
-            GALVENO.Common.DE.Instance.Data.TryGetValue(867, out o);
+            CI.Common.DE.Instance.Data.TryGetValue(867, out o);
             if (o != null)
             {
                 e.ID = (string)o;
             }
 
-            GALVENO.Common.DE.Instance.Data.TryGetValue(864, out o);
+            CI.Common.DE.Instance.Data.TryGetValue(864, out o);
             // This is appended after the value from key 868, so it must run later. If 868 was
             // absent, the name is only this value.
             if (o != null)
@@ -46,25 +46,25 @@ namespace SyneLin.WsBase.LTools
                 e.Name += (string)o;
             }
 
-            GALVENO.Common.DE.Instance.Data.TryGetValue(877, out o);
+            CI.Common.DE.Instance.Data.TryGetValue(877, out o);
             if (o != null)
             {
                 e.NALicenseType = (string)o;
             }
 
-            GALVENO.Common.DE.Instance.Data.TryGetValue(878, out o);
+            CI.Common.DE.Instance.Data.TryGetValue(878, out o);
             if (o != null)
             {
                 e.NAActivationType = (string)o;
             }
 
-            GALVENO.Common.DE.Instance.Data.TryGetValue(879, out o);
+            CI.Common.DE.Instance.Data.TryGetValue(879, out o);
             if (o != null)
             {
                 e.NALicenseCode = (string)o;
             }
 
-            GALVENO.Common.DE.Instance.Data.TryGetValue(875, out o);
+            CI.Common.DE.Instance.Data.TryGetValue(875, out o);
 
             // A missing flag counts as false.
             e.Is = o != null && (bool)o;

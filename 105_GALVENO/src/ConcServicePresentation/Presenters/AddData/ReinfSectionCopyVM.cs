@@ -1,4 +1,4 @@
-using GALVENO.Common;
+using CI.Common;
 using GALVENO.Concrete.ReinforcedSection.Proxy;
 using GALVENO.Concrete.ReinforcedSection.Proxy3D;
 using GALVENO.Concrete.ReinforcedSection.SpatialProxy;
@@ -7,9 +7,9 @@ using GALVENO.Concrete.Setup.ConcSet;
 using GALVENO.Concrete.Setup.ConfSet.Factors;
 using GALVENO.Concrete.Setup.ConfSet.SynthesisExpos;
 using GALVENO.Concrete.Setup.Steel;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.MaterialData;
-using GALVENO.Common.NugetVersion;
+using CI.Common.NugetVersion;
 using GALVENO.ProjectData2;
 using GALVENO.SceneDrw2D;
 using GALVENO.Services.Concrete;

@@ -1,4 +1,4 @@
-using GALVENO.Common;
+using CI.Common;
 using GALVENO.Concrete.CssProj;
 using GALVENO.Concrete.ReinforcedSection.Proxy;
 using GALVENO.Concrete.ReinforcedSection.Proxy3D;
@@ -16,9 +16,9 @@ using GALVENO.Concrete.Setup.ConfSet.Factors;
 using GALVENO.Concrete.Setup.ConfSet.SynthesisExpos;
 using GALVENO.Concrete.Setup.ECS;
 using GALVENO.Concrete.Utils;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.MaterialData;
-using GALVENO.Common.NugetVersion;
+using CI.Common.NugetVersion;
 using GALVENO.Geometry;
 using GALVENO.Geometry.Load;
 using GALVENO.Geometry2D;

@@ -1,7 +1,7 @@
 using GALVENO.App.Concrete.SingleCheck.SingleCheckProject;
 using GALVENO.Concrete.SingleCheckProject;
-using GALVENO.Common;
-using GALVENO.DataModel;
+using CI.Common;
+using CI.DataModel;
 using GALVENO.Geometry2D;
 using GALVENO.Services.Concrete;
 using GALVENO.Services.Concrete.ReinforcedSection;

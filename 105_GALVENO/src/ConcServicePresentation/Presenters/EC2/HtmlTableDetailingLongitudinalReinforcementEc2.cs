@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Data;
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 using GALVENO.Services.Concrete.ServicePoint.Results.Ec2;
 using GALVENO.Services.Setup;
 using GALVENO.StructModel.Structure;

@@ -170,24 +170,24 @@ namespace GALVENO.ConcServicePresentation.Presenters.Ec2
         /// </summary>
         public override SimpleTable Table()
         {
-            var alpha_n = new TableColumnDefinition("alpha_n", ProtocolHelpersCs.WriteSubscriptValue("α", "n"), new GALVENO.Common.UnitConverters.CoeffConverter(), Resources.DictionaryConcreteResultsString_DetailingStirrupDistBSalpha_n);
-            var alpha_s = new TableColumnDefinition("alpha_s", ProtocolHelpersCs.WriteSubscriptValue("α", "s"), new GALVENO.Common.UnitConverters.CoeffConverter(), Resources.DictionaryConcreteResultsString_DetailingStirrupDistBSalpha_s);
-            var omega_wd = new TableColumnDefinition("omega_wd", ProtocolHelpersCs.WriteSubscriptValue("ω", "wd"), new GALVENO.Common.UnitConverters.CoeffConverter(), Resources.DictionaryConcreteResultsString_DetailingStirrupDistBSomega_wd);
-            var s = new TableColumnDefinition("s", ProtocolHelpersCs.WriteSubscriptValue("s", ""), new GALVENO.Common.UnitConverters.PLConverter(), Resources.DictionaryConcreteResultsString_DetailingStirrupDistBSs);
-            var b0 = new TableColumnDefinition("b0", ProtocolHelpersCs.WriteSubscriptValue("b", "0"), new GALVENO.Common.UnitConverters.PLConverter(), Resources.DictionaryConcreteResultsString_DetailingStirrupDistBSb0);
-            var h0 = new TableColumnDefinition("h0", ProtocolHelpersCs.WriteSubscriptValue("h", "0"), new GALVENO.Common.UnitConverters.PLConverter(), Resources.DictionaryConcreteResultsString_DetailingStirrupDistBSh0);
+            var alpha_n = new TableColumnDefinition("alpha_n", ProtocolHelpersCs.WriteSubscriptValue("α", "n"), new CI.Common.UnitConverters.CoeffConverter(), Resources.DictionaryConcreteResultsString_DetailingStirrupDistBSalpha_n);
+            var alpha_s = new TableColumnDefinition("alpha_s", ProtocolHelpersCs.WriteSubscriptValue("α", "s"), new CI.Common.UnitConverters.CoeffConverter(), Resources.DictionaryConcreteResultsString_DetailingStirrupDistBSalpha_s);
+            var omega_wd = new TableColumnDefinition("omega_wd", ProtocolHelpersCs.WriteSubscriptValue("ω", "wd"), new CI.Common.UnitConverters.CoeffConverter(), Resources.DictionaryConcreteResultsString_DetailingStirrupDistBSomega_wd);
+            var s = new TableColumnDefinition("s", ProtocolHelpersCs.WriteSubscriptValue("s", ""), new CI.Common.UnitConverters.PLConverter(), Resources.DictionaryConcreteResultsString_DetailingStirrupDistBSs);
+            var b0 = new TableColumnDefinition("b0", ProtocolHelpersCs.WriteSubscriptValue("b", "0"), new CI.Common.UnitConverters.PLConverter(), Resources.DictionaryConcreteResultsString_DetailingStirrupDistBSb0);
+            var h0 = new TableColumnDefinition("h0", ProtocolHelpersCs.WriteSubscriptValue("h", "0"), new CI.Common.UnitConverters.PLConverter(), Resources.DictionaryConcreteResultsString_DetailingStirrupDistBSh0);
             // Unlike the other columns, bi passes null before the converter, because its value is
             // already a formatted string built in DataVM.
-            var bi = new TableColumnDefinition("bi", ProtocolHelpersCs.WriteSubscriptValue("b", "i"), null, new GALVENO.Common.UnitConverters.PLConverter(), Resources.DictionaryConcreteResultsString_DetailingStirrupDistBSbi);
+            var bi = new TableColumnDefinition("bi", ProtocolHelpersCs.WriteSubscriptValue("b", "i"), null, new CI.Common.UnitConverters.PLConverter(), Resources.DictionaryConcreteResultsString_DetailingStirrupDistBSbi);
             // Right alignment keeps the multi-line "count x distance" entries in line with the
             // numeric columns.
             bi.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
-            var D0 = new TableColumnDefinition("D0", ProtocolHelpersCs.WriteSubscriptValue("D", "0"), new GALVENO.Common.UnitConverters.PLConverter(), Resources.DictionaryConcreteResultsString_DetailingStirrupDistBSD0, true);
+            var D0 = new TableColumnDefinition("D0", ProtocolHelpersCs.WriteSubscriptValue("D", "0"), new CI.Common.UnitConverters.PLConverter(), Resources.DictionaryConcreteResultsString_DetailingStirrupDistBSD0, true);
 
 
-            var ValueCalc = new TableColumnDefinition("ValueCalc", ProtocolHelpersCs.WriteSubscriptValue(Resources.DictionaryConcreteResultsString_DetailingValue, Resources.DictionaryConcreteResultsString_DetailingSubscriptCalc), new GALVENO.Common.UnitConverters.CoeffConverter(), Resources.DictionaryConcreteResultsString_DetailingValueCalcExplanation);
-            var ValueLim = new TableColumnDefinition("ValueLim", ProtocolHelpersCs.WriteSubscriptValue(Resources.DictionaryConcreteResultsString_DetailingValue, Resources.DictionaryConcreteResultsString_DetailingSubscriptLim), new GALVENO.Common.UnitConverters.CoeffConverter(), Resources.DictionaryConcreteResultsString_DetailingValueLimExplanation);
-            var CheckValue = new TableColumnDefinition("CheckValue", Resources.DictionaryConcreteResultsString_DetailingRatio, new GALVENO.Common.UnitConverters.CheckValueConverter(), Resources.DictionaryConcreteResultsString_DetailingRatioExplanation);
+            var ValueCalc = new TableColumnDefinition("ValueCalc", ProtocolHelpersCs.WriteSubscriptValue(Resources.DictionaryConcreteResultsString_DetailingValue, Resources.DictionaryConcreteResultsString_DetailingSubscriptCalc), new CI.Common.UnitConverters.CoeffConverter(), Resources.DictionaryConcreteResultsString_DetailingValueCalcExplanation);
+            var ValueLim = new TableColumnDefinition("ValueLim", ProtocolHelpersCs.WriteSubscriptValue(Resources.DictionaryConcreteResultsString_DetailingValue, Resources.DictionaryConcreteResultsString_DetailingSubscriptLim), new CI.Common.UnitConverters.CoeffConverter(), Resources.DictionaryConcreteResultsString_DetailingValueLimExplanation);
+            var CheckValue = new TableColumnDefinition("CheckValue", Resources.DictionaryConcreteResultsString_DetailingRatio, new CI.Common.UnitConverters.CheckValueConverter(), Resources.DictionaryConcreteResultsString_DetailingRatioExplanation);
             var Result = new TableColumnDefinition("Result", Resources.DictionaryConcreteResultsString_DetailingCheck, null, resources["DetailingCheckExplanation"] as string);
 
             List<TableColumnDefinition> Columns = new List<TableColumnDefinition>();

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows;
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 using PrideZa.Translation;
 using GALVENO.Concrete.Results;
 using GALVENO.Results.Checks;

@@ -30,26 +30,26 @@ namespace GALVENO.ConcServicePresentation.Presenters.EC2
 			//-- -- user
 			var columnAutomatic = new TableColumnDefinition("Automatic", Resources.DictionaryConcreteResultsString_CreepAndShrinkageCoefficientWayOfAssessment, new CreepCoefficientInputConvertor());
 			//-- -- output
-			var columnH0 = new TableColumnDefinition("H0", "h".WriteSubscriptValue("0"), new GALVENO.Common.UnitConverters.PLConverter(), Resources.DictionaryConcreteResultsString_CreepAndShrinkageH0, true);
+			var columnH0 = new TableColumnDefinition("H0", "h".WriteSubscriptValue("0"), new CI.Common.UnitConverters.PLConverter(), Resources.DictionaryConcreteResultsString_CreepAndShrinkageH0, true);
 			// The string keys such as "Ac" or "H0" have to match property names on the result
 			// rows, because the table reads each column through that name.
-			var columnAc = new TableColumnDefinition("Ac", "A".WriteSubscriptValue("c"), new GALVENO.Common.UnitConverters.PLLConverter(), Resources.DictionaryConcreteResultsString_CreepAndShrinkageAc, true);
-			var columnU = new TableColumnDefinition("U", "u", new GALVENO.Common.UnitConverters.PLConverter(), Resources.DictionaryConcreteResultsString_CreepAndShrinkageU, true);
-			var columnT = new TableColumnDefinition("T", "t", new GALVENO.Common.UnitConverters.TimeConverter(), Resources.DictionaryConcreteResultsString_CreepAndShrinkageCoefficientTExplanation, true);
+			var columnAc = new TableColumnDefinition("Ac", "A".WriteSubscriptValue("c"), new CI.Common.UnitConverters.PLLConverter(), Resources.DictionaryConcreteResultsString_CreepAndShrinkageAc, true);
+			var columnU = new TableColumnDefinition("U", "u", new CI.Common.UnitConverters.PLConverter(), Resources.DictionaryConcreteResultsString_CreepAndShrinkageU, true);
+			var columnT = new TableColumnDefinition("T", "t", new CI.Common.UnitConverters.TimeConverter(), Resources.DictionaryConcreteResultsString_CreepAndShrinkageCoefficientTExplanation, true);
 			// The trailing true in these definitions is passed to every input and output column,
 			// but not to the gamma lt flag column, which instead passes null before its
 			// explanation text.
-			var columnT0 = new TableColumnDefinition("T0", "t".WriteSubscriptValue("0"), new GALVENO.Common.UnitConverters.TimeConverter(), 
+			var columnT0 = new TableColumnDefinition("T0", "t".WriteSubscriptValue("0"), new CI.Common.UnitConverters.TimeConverter(), 
 				Resources.DictionaryConcreteResultsString_CreepCoefficientT0Explanation, true);
-			var columnTs = new TableColumnDefinition("Ts", "t".WriteSubscriptValue("s"), new GALVENO.Common.UnitConverters.TimeConverter(),
+			var columnTs = new TableColumnDefinition("Ts", "t".WriteSubscriptValue("s"), new CI.Common.UnitConverters.TimeConverter(),
 				Resources.DictionaryConcreteResultsString_CreepAndShrinkageCoefficientTsExplanation, true);
-			var columnRh = new TableColumnDefinition("Rh", "RH", new GALVENO.Common.UnitConverters.RelativeHumidityConverter(), Resources.DictionaryConcreteResultsSiaString_CreepCoefficientPhiRHExplanation, true);
+			var columnRh = new TableColumnDefinition("Rh", "RH", new CI.Common.UnitConverters.RelativeHumidityConverter(), Resources.DictionaryConcreteResultsSiaString_CreepCoefficientPhiRHExplanation, true);
 			// The label is built by joining the localized word "use" with a subscripted gamma lt
 			// symbol, and the flag is shown through a name converter in place of a raw boolean.
 			var columnGammalt = new TableColumnDefinition("UseGammalt", Resources.DictionaryConcreteResultsString_CreepAndShrinkageCoefficientUse + " γ".WriteSubscriptValue("lt").ToString(), new BoolNameConverter(), 
 				null, Resources.DictionaryConcreteResultsString_CreepAndShrinkageCoefficientUseGammaLtExplanation);
 			var columnCreepCoef = new TableColumnDefinition("CreepCoefficient",  "φ(t,t"
-				.WriteSubscriptValue("0") + ")", new GALVENO.Common.UnitConverters.CoeffConverter(), Resources.DictionaryConcreteResultsString_CreepCoefficientValueExplanation, true);
+				.WriteSubscriptValue("0") + ")", new CI.Common.UnitConverters.CoeffConverter(), Resources.DictionaryConcreteResultsString_CreepCoefficientValueExplanation, true);
 
 			//-- define columns
 			var cols = new List<TableColumnDefinition>()
@@ -96,24 +96,24 @@ namespace GALVENO.ConcServicePresentation.Presenters.EC2
 			var columnAutomatic = new TableColumnDefinition("Automatic", Resources.DictionaryConcreteResultsString_CreepAndShrinkageCoefficientWayOfAssessment,
 				new CreepCoefficientInputConvertor());
 			//-- -- output
-			var columnT = new TableColumnDefinition("T", "t", new GALVENO.Common.UnitConverters.TimeConverter(),
+			var columnT = new TableColumnDefinition("T", "t", new CI.Common.UnitConverters.TimeConverter(),
 				Resources.DictionaryConcreteResultsString_CreepAndShrinkageCoefficientTExplanation, true);
-			var columnT0 = new TableColumnDefinition("T0", "t".WriteSubscriptValue("0"), new GALVENO.Common.UnitConverters.TimeConverter(),
+			var columnT0 = new TableColumnDefinition("T0", "t".WriteSubscriptValue("0"), new CI.Common.UnitConverters.TimeConverter(),
 				Resources.DictionaryConcreteResultsString_CreepCoefficientT0Explanation, true);
-			var columnTs = new TableColumnDefinition("Ts", "t".WriteSubscriptValue("s"), new GALVENO.Common.UnitConverters.TimeConverter(),
+			var columnTs = new TableColumnDefinition("Ts", "t".WriteSubscriptValue("s"), new CI.Common.UnitConverters.TimeConverter(),
 				Resources.DictionaryConcreteResultsString_CreepAndShrinkageCoefficientTsExplanation, true);
-			var columnRh = new TableColumnDefinition("Rh", "RH", new GALVENO.Common.UnitConverters.RelativeHumidityConverter(), 
+			var columnRh = new TableColumnDefinition("Rh", "RH", new CI.Common.UnitConverters.RelativeHumidityConverter(), 
 				Resources.DictionaryConcreteResultsSiaString_CreepCoefficientPhiRHExplanation, true);
 			// The symbol string ends with a closing bracket but has no opening one to match.
-			var columnPhi0 = new TableColumnDefinition("Phi0", "φ".WriteSubscriptValue("0")+")", new GALVENO.Common.UnitConverters.CoeffConverter(),
+			var columnPhi0 = new TableColumnDefinition("Phi0", "φ".WriteSubscriptValue("0")+")", new CI.Common.UnitConverters.CoeffConverter(),
 				Resources.DictionaryConcreteResultsString_CreepCoefficientPhi0Explanation, true);
-			var columnBetac = new TableColumnDefinition("Betac", "β".WriteSubscriptValue("c"), new GALVENO.Common.UnitConverters.CoeffConverter(),
+			var columnBetac = new TableColumnDefinition("Betac", "β".WriteSubscriptValue("c"), new CI.Common.UnitConverters.CoeffConverter(),
 				Resources.DictionaryConcreteResultsString_CreepCoefficientBetacExplanation, true);
 			var columnGammalt = new TableColumnDefinition("UseGammalt", Resources.DictionaryConcreteResultsString_CreepAndShrinkageCoefficientUse +
 				" γ".WriteSubscriptValue("lt").ToString(), new BoolNameConverter(), null,
 				Resources.DictionaryConcreteResultsString_CreepAndShrinkageCoefficientUseGammaLtExplanation);
 			var columnCreepCoef = new TableColumnDefinition("CreepCoefficient", "φ(t,t"
-				.WriteSubscriptValue("0") + ")", new GALVENO.Common.UnitConverters.CoeffConverter(),
+				.WriteSubscriptValue("0") + ")", new CI.Common.UnitConverters.CoeffConverter(),
 				Resources.DictionaryConcreteResultsString_CreepCoefficientValueExplanation, true);
 
 			//-- define columns
@@ -160,7 +160,7 @@ namespace GALVENO.ConcServicePresentation.Presenters.EC2
 				new CreepCoefficientInputConvertor());
 			//-- -- output
 			var columnCreepCoef = new TableColumnDefinition("CreepCoefficient", "φ(t,t"
-				.WriteSubscriptValue("0") + ")", new GALVENO.Common.UnitConverters.CoeffConverter(),
+				.WriteSubscriptValue("0") + ")", new CI.Common.UnitConverters.CoeffConverter(),
 				Resources.DictionaryConcreteResultsString_CreepCoefficientValueExplanation, true);
 
 			//-- define columns
@@ -205,19 +205,19 @@ namespace GALVENO.ConcServicePresentation.Presenters.EC2
 			//-- -- user
 			var columnAutomatic = new TableColumnDefinition("Automatic", Resources.DictionaryConcreteResultsString_CreepAndShrinkageCoefficientWayOfAssessment, new CreepCoefficientInputConvertor());
 			//-- -- output
-			var columnT = new TableColumnDefinition("T", "t", new GALVENO.Common.UnitConverters.TimeConverter(), Resources.DictionaryConcreteResultsString_CreepAndShrinkageCoefficientTExplanation, true);
+			var columnT = new TableColumnDefinition("T", "t", new CI.Common.UnitConverters.TimeConverter(), Resources.DictionaryConcreteResultsString_CreepAndShrinkageCoefficientTExplanation, true);
 			// The ts column uses the t0 explanation text, whereas the creep tables use the ts
 			// explanation for this column.
-			var columnTs = new TableColumnDefinition("Ts", "t".WriteSubscriptValue("s"), new GALVENO.Common.UnitConverters.TimeConverter(), 
+			var columnTs = new TableColumnDefinition("Ts", "t".WriteSubscriptValue("s"), new CI.Common.UnitConverters.TimeConverter(), 
 				Resources.DictionaryConcreteResultsString_CreepCoefficientT0Explanation, true);
 			// RH is written with H as a subscript here, while the creep tables write it as plain
 			// "RH", and the explanation resource is also a different one.
-			var columnRh = new TableColumnDefinition("Rh", "R".WriteSubscriptValue("H"), new GALVENO.Common.UnitConverters.RelativeHumidityConverter(), 
+			var columnRh = new TableColumnDefinition("Rh", "R".WriteSubscriptValue("H"), new CI.Common.UnitConverters.RelativeHumidityConverter(), 
 				Resources.DictionaryConcreteResultsString_CreepAndShrinkageCoefficientRhExplanation, true);
 			var columnGammalt = new TableColumnDefinition("UseGammalt", Resources.DictionaryConcreteResultsString_CreepAndShrinkageCoefficientUse +
 				" γ".WriteSubscriptValue("lt").ToString(), new BoolNameConverter(), null, Resources.DictionaryConcreteResultsString_CreepAndShrinkageCoefficientUseGammaLtExplanation);
 			var columnShrCoef = new TableColumnDefinition("ShrinkageCoefficient", "ε".WriteSubscriptValue("cs"), 
-				new GALVENO.Common.UnitConverters.StrainConverter(), Resources.DictionaryConcreteResultsString_ShrinkageCoefficientValueExplanation, true);
+				new CI.Common.UnitConverters.StrainConverter(), Resources.DictionaryConcreteResultsString_ShrinkageCoefficientValueExplanation, true);
 
 			//-- define columns
 			var cols = new List<TableColumnDefinition>
@@ -260,17 +260,17 @@ namespace GALVENO.ConcServicePresentation.Presenters.EC2
 			//-- -- output
 
 			var columnBetadstts = new TableColumnDefinition("Betadstts", "β".WriteSubscriptValue("ds").ToString()+"(t-t"
-				.WriteSubscriptValue("s").ToString() + ")", new GALVENO.Common.UnitConverters.CoeffConverter());
+				.WriteSubscriptValue("s").ToString() + ")", new CI.Common.UnitConverters.CoeffConverter());
 			// The intermediate columns pass only a key, a symbol and a converter, with no
 			// explanation text; only h0 adds the trailing flag.
-			var columnKh = new TableColumnDefinition("Kh", "k".WriteSubscriptValue("h"), new GALVENO.Common.UnitConverters.CoeffConverter());
-			var columnEpscd0 = new TableColumnDefinition("Epscd0", "ε".WriteSubscriptValue("cd,0"), new GALVENO.Common.UnitConverters.StrainConverter());
-			var columnEpscd = new TableColumnDefinition("Epscd", "ε".WriteSubscriptValue("cd(t)"), new GALVENO.Common.UnitConverters.StrainConverter());
-			var columnH0 = new TableColumnDefinition("H0", "h".WriteSubscriptValue("0"), new GALVENO.Common.UnitConverters.PLConverter(), null, true);
-			var columnBetaas = new TableColumnDefinition("Betaas", "β".WriteSubscriptValue("as"), new GALVENO.Common.UnitConverters.CoeffConverter());
-			var columnEpscainf = new TableColumnDefinition("Epscainf", "ε".WriteSubscriptValue("ca,inf"), new GALVENO.Common.UnitConverters.StrainConverter());
-			var columnEpsca = new TableColumnDefinition("Epsca", "ε".WriteSubscriptValue("ca")+"(t)", new GALVENO.Common.UnitConverters.StrainConverter());
-			var columnShrCoef = new TableColumnDefinition("ShrinkageCoefficient", "ε".WriteSubscriptValue("cs"), new GALVENO.Common.UnitConverters.StrainConverter());
+			var columnKh = new TableColumnDefinition("Kh", "k".WriteSubscriptValue("h"), new CI.Common.UnitConverters.CoeffConverter());
+			var columnEpscd0 = new TableColumnDefinition("Epscd0", "ε".WriteSubscriptValue("cd,0"), new CI.Common.UnitConverters.StrainConverter());
+			var columnEpscd = new TableColumnDefinition("Epscd", "ε".WriteSubscriptValue("cd(t)"), new CI.Common.UnitConverters.StrainConverter());
+			var columnH0 = new TableColumnDefinition("H0", "h".WriteSubscriptValue("0"), new CI.Common.UnitConverters.PLConverter(), null, true);
+			var columnBetaas = new TableColumnDefinition("Betaas", "β".WriteSubscriptValue("as"), new CI.Common.UnitConverters.CoeffConverter());
+			var columnEpscainf = new TableColumnDefinition("Epscainf", "ε".WriteSubscriptValue("ca,inf"), new CI.Common.UnitConverters.StrainConverter());
+			var columnEpsca = new TableColumnDefinition("Epsca", "ε".WriteSubscriptValue("ca")+"(t)", new CI.Common.UnitConverters.StrainConverter());
+			var columnShrCoef = new TableColumnDefinition("ShrinkageCoefficient", "ε".WriteSubscriptValue("cs"), new CI.Common.UnitConverters.StrainConverter());
 
 			//-- define columns
 			var cols = new List<TableColumnDefinition>
@@ -314,7 +314,7 @@ namespace GALVENO.ConcServicePresentation.Presenters.EC2
 			var columnAutomatic = new TableColumnDefinition("Automatic", Resources.DictionaryConcreteResultsString_CreepAndShrinkageCoefficientWayOfAssessment, new CreepCoefficientInputConvertor());
 			//-- -- output
 			var columnShrCoef = new TableColumnDefinition("ShrinkageCoefficient", "ε".WriteSubscriptValue("cs"), 
-				new GALVENO.Common.UnitConverters.StrainConverter(), Resources.DictionaryConcreteResultsString_ShrinkageCoefficientValueExplanation, true);
+				new CI.Common.UnitConverters.StrainConverter(), Resources.DictionaryConcreteResultsString_ShrinkageCoefficientValueExplanation, true);
 
 			//-- define columns
 			var cols = new List<TableColumnDefinition>

@@ -9,7 +9,7 @@ namespace GALVENO.ConcServicePresentation.Presenters.ProjectDataPresentation
   /// </summary>
   public class CodeSettingViewModel : ProjectDataViewModel
 	{
-    public CodeSettingViewModel(IProjectDataConcrete projDataConcrete, IProjectData projectData, GALVENO.DataModel.IContainerStorage contStorage, GALVENO.Concrete.SingleCheckProject.IRcsModeler rcsModeler, GALVENO.StructModel.Libraries.IMprlItemToProjectControl mprlControler) : base(projDataConcrete, projectData, contStorage, rcsModeler, mprlControler)
+    public CodeSettingViewModel(IProjectDataConcrete projDataConcrete, IProjectData projectData, CI.DataModel.IContainerStorage contStorage, GALVENO.Concrete.SingleCheckProject.IRcsModeler rcsModeler, GALVENO.StructModel.Libraries.IMprlItemToProjectControl mprlControler) : base(projDataConcrete, projectData, contStorage, rcsModeler, mprlControler)
     {
       // Changing the national code setting is always allowed in this view model.
       IsAllowedChangeNatCodeSetting = true;

@@ -1,9 +1,9 @@
-using GALVENO.DataModel;
+using CI.DataModel;
 using System.Windows;
 
-using GALVENO.Common;
+using CI.Common;
 using GALVENO.Concrete.SingleCheckProject;
-using GALVENO.ProjectData;
+using CI.ProjectData;
 using Services = GALVENO.Services;
 using Structure = GALVENO.StructModel.Structure;
 
@@ -18,7 +18,7 @@ namespace GALVENO.ConcServicePresentation.Presenters.ProjectDataPresentation
     /// </summary>
     public class MemberTypeViewModel : ProjectDataViewModel
     {
-        public MemberTypeViewModel(Services.Concrete.IProjectDataConcrete projDataConcrete, ProjectData.IProjectData projectData, IContainerStorage contStorage, IRcsModeler rcsModeler, GALVENO.StructModel.Libraries.IMprlItemToProjectControl mprlControler) : base (projDataConcrete, projectData, contStorage, rcsModeler, mprlControler)
+        public MemberTypeViewModel(Services.Concrete.IProjectDataConcrete projDataConcrete, CI.ProjectData.IProjectData projectData, IContainerStorage contStorage, IRcsModeler rcsModeler, GALVENO.StructModel.Libraries.IMprlItemToProjectControl mprlControler) : base (projDataConcrete, projectData, contStorage, rcsModeler, mprlControler)
         {
             IsAllowedChangeNatCodeSetting = true;
 

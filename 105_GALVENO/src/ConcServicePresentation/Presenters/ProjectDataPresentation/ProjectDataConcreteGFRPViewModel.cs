@@ -27,8 +27,8 @@ namespace GALVENO.ConcServicePresentation.Presenters.ProjectDataPresentation
     {
         private List<KeyValuePair<int, string>> designWorkingLifeSource;
 
-        public ProjectDataConcreteGFRPViewModel(IProjectDataConcrete projectDataConcrete, GALVENO.ProjectData.IProjectData projectData,
-            GALVENO.DataModel.IContainerStorage contStorage,
+        public ProjectDataConcreteGFRPViewModel(IProjectDataConcrete projectDataConcrete, CI.ProjectData.IProjectData projectData,
+            CI.DataModel.IContainerStorage contStorage,
             GALVENO.StructModel.Libraries.IMprlItemToProjectControl mprlControler) :
             base(projectDataConcrete, projectData, contStorage, mprlControler)
         {

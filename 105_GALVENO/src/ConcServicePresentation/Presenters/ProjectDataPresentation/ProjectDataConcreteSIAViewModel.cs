@@ -9,8 +9,8 @@ using System.Collections.Generic;
 using System.Linq;
 using GALVENO.StructModel.Libraries;
 using GALVENO.StructModel.Libraries.Material;
-using GALVENO.ProjectData;
-using GALVENO.DataModel;
+using CI.ProjectData;
+using CI.DataModel;
 using System.ComponentModel;
 namespace GALVENO.ConcServicePresentation.Presenters.ProjectDataPresentation
 {

@@ -3,9 +3,9 @@ namespace GALVENO.ConcServicePresentation.Presenters.ProjectDataPresentation
 	using System.Collections.Generic;
 	using System.Linq;
 	using System.Xml.Linq;
-	using GALVENO.Common;
-    using GALVENO.DataModel;
-    using GALVENO.ProjectData;
+	using CI.Common;
+    using CI.DataModel;
+    using CI.ProjectData;
 	using GALVENO.Services.Concrete;
 	using GALVENO.StructModel.Libraries;
 	using GALVENO.StructModel.Libraries.Material;

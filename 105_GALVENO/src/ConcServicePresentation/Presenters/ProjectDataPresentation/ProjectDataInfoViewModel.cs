@@ -147,9 +147,9 @@ namespace GALVENO.ConcServicePresentation.Presenters.ProjectDataPresentation
 			get
 			{
                 // Only Eurocode project data has an annex; every other code shows an empty string.
-                if (this.project.ProjectData.CodeDependentData != null && this.project.ProjectData.CodeDependentData is GALVENO.ProjectData.IProjectDataEc)
+                if (this.project.ProjectData.CodeDependentData != null && this.project.ProjectData.CodeDependentData is CI.ProjectData.IProjectDataEc)
 				{
-                    switch ((this.project.ProjectData.CodeDependentData as GALVENO.ProjectData.IProjectDataEc).AnnexCode)
+                    switch ((this.project.ProjectData.CodeDependentData as CI.ProjectData.IProjectDataEc).AnnexCode)
                     {
                         // UK and every unlisted annex show the plain "EN" text rather than a
                         // localized resource.

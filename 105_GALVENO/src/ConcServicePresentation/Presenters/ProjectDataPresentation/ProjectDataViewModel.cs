@@ -3,10 +3,10 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Xml.Linq;
-using GALVENO.Common;
+using CI.Common;
 using GALVENO.Concrete.SingleCheckProject;
-using GALVENO.DataModel;
-using GALVENO.ProjectData;
+using CI.DataModel;
+using CI.ProjectData;
 using GALVENO.Services.Concrete;
 using GALVENO.Services.MemberData.Concrete.Ec2;
 using GALVENO.Services.Setup.Concrete;
@@ -17,7 +17,7 @@ using GALVENO.StructModel.Structure;
 
 namespace GALVENO.ConcServicePresentation.Presenters.ProjectDataPresentation
 {
-    public class ProjectDataViewModel : Common.NotifyPropertyChangedImpl, ICloneable, IPropertyDataChanged
+    public class ProjectDataViewModel : CI.Common.NotifyPropertyChangedImpl, ICloneable, IPropertyDataChanged
     {
         IProjectData projectData;
         /// <summary>

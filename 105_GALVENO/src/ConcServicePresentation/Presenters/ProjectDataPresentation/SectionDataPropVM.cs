@@ -1,9 +1,9 @@
-using GALVENO.Common;
+using CI.Common;
 using GALVENO.CommonUI;
 using GALVENO.Concrete.SingleCheckProject;
 using GALVENO.ControlLibraryWpf;
 using GALVENO.ControlLibraryWpf.Controls;
-using GALVENO.ProjectData;
+using CI.ProjectData;
 using GALVENO.Results.Checks;
 using GALVENO.Services.Concrete.Ec2;
 using GALVENO.Services.Concrete.ServicePoint;

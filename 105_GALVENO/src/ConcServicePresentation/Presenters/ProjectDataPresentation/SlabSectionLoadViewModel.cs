@@ -1,8 +1,8 @@
 using System.Windows;
-using GALVENO.Common;
+using CI.Common;
 using GALVENO.Concrete.SingleCheckProject;
-using GALVENO.DataModel;
-using GALVENO.ProjectData;
+using CI.DataModel;
+using CI.ProjectData;
 using GALVENO.Services.Setup;
 
 namespace GALVENO.ConcServicePresentation.Presenters.ProjectDataPresentation

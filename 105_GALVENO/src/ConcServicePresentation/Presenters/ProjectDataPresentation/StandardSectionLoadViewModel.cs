@@ -1,7 +1,7 @@
-using GALVENO.Common;
+using CI.Common;
 using SingleCheck = GALVENO.Concrete.SingleCheckProject;
-using Data = GALVENO.DataModel;
-using ProjectData = GALVENO.ProjectData;
+using Data = CI.DataModel;
+using ProjectData = CI.ProjectData;
 using Services = GALVENO.Services;
 
 namespace GALVENO.ConcServicePresentation.Presenters.ProjectDataPresentation
@@ -10,9 +10,9 @@ namespace GALVENO.ConcServicePresentation.Presenters.ProjectDataPresentation
     /// Wraps one load input for the load table and its design code and annex. The width properties
     /// below switch optional table columns on or off.
     /// </summary>
-    public class StandardSectionLoadViewModel : NotifyPropertyChangedImpl, GALVENO.DataModel.IPropertyDataChanged
+    public class StandardSectionLoadViewModel : NotifyPropertyChangedImpl, CI.DataModel.IPropertyDataChanged
     {
-        public StandardSectionLoadViewModel(ProjectData.IProjectData projectData,SingleCheck.InputLoads inputLoadsSection,CountryCode code,Services.Setup.NationalAnnexCode annex)
+        public StandardSectionLoadViewModel(CI.ProjectData.IProjectData projectData,SingleCheck.InputLoads inputLoadsSection,CountryCode code,Services.Setup.NationalAnnexCode annex)
         {
             this.inputLoadsSection = inputLoadsSection;
             this.code = code;
@@ -63,8 +63,8 @@ namespace GALVENO.ConcServicePresentation.Presenters.ProjectDataPresentation
                 // Shown only when project data exists, its code-dependent data is IProjectDataEc
                 // and FatigueCheck is set. Any other case, including null project data, hides the
                 // column.
-                if (this.projectData != null && this.projectData.CodeDependentData is ProjectData.IProjectDataEc &&
-                    (this.projectData.CodeDependentData as ProjectData.IProjectDataEc).FatigueCheck)
+                if (this.projectData != null && this.projectData.CodeDependentData is CI.ProjectData.IProjectDataEc &&
+                    (this.projectData.CodeDependentData as CI.ProjectData.IProjectDataEc).FatigueCheck)
                     return new System.Windows.GridLength(0d, System.Windows.GridUnitType.Auto);
 
                 return new System.Windows.GridLength(0d, System.Windows.GridUnitType.Pixel);
@@ -92,7 +92,7 @@ namespace GALVENO.ConcServicePresentation.Presenters.ProjectDataPresentation
             OnPropertyChanged(property);
         }
 
-        private ProjectData.IProjectData projectData;
+        private CI.ProjectData.IProjectData projectData;
 
         /// <summary>
         /// Drops only the load reference. Code, annex and project data stay set.

@@ -29,7 +29,7 @@ namespace GALVENO.ConcServicePresentation.Presenters.SIA
 			var columnAutomatic = new TableColumnDefinition("Automatic", Resources.DictionaryConcreteResultsString_CreepAndShrinkageCoefficientWayOfAssessment, new CreepCoefficientInputConvertor());
 			//-- -- output
 			var columnShrCoef = new TableColumnDefinition("ShrinkageCoefficient", "ε".WriteSubscriptValue("cs"),
-				new GALVENO.Common.UnitConverters.StrainConverter(), Resources.DictionaryConcreteResultsString_ShrinkageCoefficientValueExplanation, true);
+				new CI.Common.UnitConverters.StrainConverter(), Resources.DictionaryConcreteResultsString_ShrinkageCoefficientValueExplanation, true);
 
 			//-- define columns
 			var cols = new List<TableColumnDefinition>

@@ -3,7 +3,7 @@ using System.Windows;
 using GALVENO.Services.Concrete.ServicePoint.Results.SIA;
 using GALVENO.UI.Common.HtmlProtocol;
 using GALVENO.UI.Common.HtmlProtocol.Helpers;
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 
 namespace GALVENO.ConcServicePresentation.Presenters.SIA
 {

@@ -4,7 +4,7 @@ using GALVENO.Services.Concrete.ServicePoint.Results.SIA;
 using GALVENO.UI.Common.HtmlProtocol;
 using GALVENO.UI.Common.HtmlProtocol.Helpers;
 using GALVENO.UI.Services.Concrete.ServicePoint.Results.Converters;
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 
 using PrideZa.Translation;
 using GALVENO.Results.Checks;

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Windows;
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 using GALVENO.Concrete.Results;
 using PrideZa.Translation;
 using GALVENO.Results.Checks;

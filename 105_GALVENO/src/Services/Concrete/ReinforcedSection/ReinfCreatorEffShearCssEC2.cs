@@ -1,5 +1,5 @@
 using System;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Services.MemberData.Concrete;
 using GALVENO.Services.MemberData.Concrete.Ec2;
 using GALVENO.Services.Setup;

@@ -1,6 +1,6 @@
 using System;
 
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Services.MemberData.Concrete;
 using GALVENO.Services.MemberData.Concrete.SIA;
 using GALVENO.Services.Setup;

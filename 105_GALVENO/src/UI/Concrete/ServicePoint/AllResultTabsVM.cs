@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using GALVENO.Common;
+using CI.Common;
 using GALVENO.ConcServicePresentation;
 
 namespace GALVENO.UI.Concrete.ServicePoint

@@ -1,11 +1,11 @@
-using GALVENO.Common;
+using CI.Common;
 using GALVENO.ConcServicePresentation;
 using GALVENO.ConcServicePresentation.Presenters;
 using GALVENO.ConcServicePresentation.Presenters.AddData;
 using GALVENO.ConcServicePresentation.Presenters.ProjectDataPresentation;
 using GALVENO.ConcServicePresentation.SettingDocument;
 using GALVENO.ConcServicePresentation.StatusBar;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Concrete.SingleCheckProject;
 using GALVENO.UI.Common;
 using GALVENO.UI.Concrete.ServicePoint.AddData;

@@ -3,7 +3,7 @@ using System.Linq;
 using GALVENO.Services.Concrete.ReinforcedSection;
 
 namespace GALVENO.UI.Concrete.ServicePoint {
-  public class DimLinesSettingVM : GALVENO.Common.NotifyPropertyChangedImpl {
+  public class DimLinesSettingVM : CI.Common.NotifyPropertyChangedImpl {
 
     public DimLinesSettingVM() {
     }

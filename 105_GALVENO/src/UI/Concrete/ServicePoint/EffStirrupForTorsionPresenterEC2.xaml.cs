@@ -16,7 +16,7 @@ using GALVENO.Services.MemberData.Concrete;
 using GALVENO.UI.Common;
 using GALVENO.UI.Presentation2D.CrossSection;
 using System.Windows.Controls;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Services.NonConformity;
 using GALVENO.Services.Setup;
 using GALVENO.ControlLibrary;

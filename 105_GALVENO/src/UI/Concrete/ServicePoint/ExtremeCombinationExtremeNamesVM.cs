@@ -1,4 +1,4 @@
-using GALVENO.Common;
+using CI.Common;
 using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;

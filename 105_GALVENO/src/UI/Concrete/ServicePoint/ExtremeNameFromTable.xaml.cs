@@ -6,7 +6,7 @@ using GALVENO.UI.Concrete.ServicePoint.Properties;
 using Microsoft.Win32;
 using System.Windows.Controls;
 using System.Windows.Automation;
-using GALVENO.Common;
+using CI.Common;
 
 namespace GALVENO.UI.Concrete.ServicePoint
 {

@@ -1,6 +1,6 @@
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.UI.Concrete.ServicePoint;
-using GALVENO.Common;
+using CI.Common;
 
 namespace GALVENO.UI.Concrete.ServicePoint
 {

@@ -1,5 +1,5 @@
 using GALVENO.Concrete.SingleCheckProject;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Geometry2D;
 using GALVENO.MainApplication.Presentation.Libraries.CrossSection;
 using GALVENO.Services.Concrete.ReinforcedSection;

@@ -1,5 +1,5 @@
-using GALVENO.Common.UnitConverters;
-using GALVENO.DataModel;
+using CI.Common.UnitConverters;
+using CI.DataModel;
 using GALVENO.Geometry2D;
 using GALVENO.StructModel.Libraries.Material;
 using GALVENO.Ref;
@@ -16,7 +16,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
     /// <summary>
     /// ViewModel for <see cref="ReinfCreatorAllCssEdgesPresenter"/>  presenter
     /// </summary>
-    public class ReinfCreatorAllCssEdgesVM : GALVENO.Common.NotifyPropertyChangedImpl
+    public class ReinfCreatorAllCssEdgesVM : CI.Common.NotifyPropertyChangedImpl
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="ReinfCreatorAllCssEdgesVM"/> class.

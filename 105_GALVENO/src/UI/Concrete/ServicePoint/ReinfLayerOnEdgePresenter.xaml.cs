@@ -1,4 +1,4 @@
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 using GALVENO.ControlLibraryWpf;
 using GALVENO.Geometry;
 using GALVENO.Geometry2D;

@@ -2,7 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
 
-using GALVENO.BasicTypes;
+using CI.BasicTypes;
 using GALVENO.CommonUI;
 using GALVENO.ReinfSectPresenter;
 using GALVENO.SceneDrw2D;

@@ -1,6 +1,6 @@
 using GALVENO.Concrete.SingleCheckProject;
-using GALVENO.DataModel;
-using GALVENO.ProjectData;
+using CI.DataModel;
+using CI.ProjectData;
 using GALVENO.Services.Concrete;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.ServicePoint;
@@ -24,7 +24,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Documents;
-using GALVENO.Common;
+using CI.Common;
 
 namespace GALVENO.UI.Concrete.ServicePoint
 {

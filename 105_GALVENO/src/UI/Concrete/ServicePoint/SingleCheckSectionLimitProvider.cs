@@ -1,8 +1,8 @@
 using System;
 using System.Windows.Controls;
 using System.Windows.Data;
-using GALVENO.Common.MultiMethods;
-using GALVENO.DataModel;
+using CI.Common.MultiMethods;
+using CI.DataModel;
 using GALVENO.Geometry2D;
 using GALVENO.Services.Concrete.ServicePoint;
 using GALVENO.Services.MemberData.Concrete;

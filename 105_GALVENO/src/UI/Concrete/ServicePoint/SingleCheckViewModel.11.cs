@@ -21,7 +21,7 @@ using Point3D = GALVENO.Math.Geometry.Point3D;
 using GALVENO.UI.StructureModel;
 using GALVENO.UI3D;
 using GALVENO.CoreServices.ServicePoint.ViewModels;
-using GALVENO.Common;
+using CI.Common;
 using Unity;
 using PointsCollection2D = GALVENO.Math.Geometry.PointsCollection2D;
 using PointsCollection = GALVENO.Math.Geometry.PointsCollection;
@@ -33,7 +33,7 @@ using GALVENO.ConcServicePresentation;
 using GALVENO.CrossSectionPresent.Presenter2D;
 using System.Windows.Threading;
 using GALVENO.Geometry;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.ServiceTypes;
 using GALVENO.Services.Concrete.DataModel;
 using GALVENO.Services.Concrete.DataServices;
@@ -47,7 +47,7 @@ using SyneLin.Common;
 using Prism.Commands;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.StructModel.Structure;
-using GALVENO.ProjectData;
+using CI.ProjectData;
 using GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement.Editation;
 using GALVENO.Services.RcsEurocodes.ServicePoint;
 using GALVENO.Services.Concrete.TemplateLoadSetup;
@@ -928,7 +928,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
             }
 
 
-            SingleCheckProject newproject = container.Resolve<GALVENO.DataModel.IModelFactory>().CreateNewModel(DefaultDataNewProject) as SingleCheckProject;
+            SingleCheckProject newproject = container.Resolve<CI.DataModel.IModelFactory>().CreateNewModel(DefaultDataNewProject) as SingleCheckProject;
             Project = newproject;
             // The backing field is set directly, so no property change notification is raised for
             // the state.
@@ -1007,7 +1007,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
             // scene into the watermarked student mode. The stored value must be a boxed uint,
             // otherwise the cast throws.
             object val;
-            GALVENO.Common.DE.Instance.Data.TryGetValue(1030, out val);
+            CI.Common.DE.Instance.Data.TryGetValue(1030, out val);
             if (val != null && (uint)val > 0u)
             {
                 object crackDocPreview = RegionManager.Regions["MainRegion"].GetView("DocumentView");

@@ -1,4 +1,4 @@
-using GALVENO.Common;
+using CI.Common;
 using GALVENO.ConcServicePresentation;
 using GALVENO.ConcServicePresentation.Presenters;
 using GALVENO.Concrete.SingleCheckProject;

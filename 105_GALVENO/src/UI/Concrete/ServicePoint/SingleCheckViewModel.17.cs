@@ -1,6 +1,6 @@
 using GALVENO.Annotations;
-using GALVENO.Common;
-using GALVENO.Common.CalculationControl;
+using CI.Common;
+using CI.Common.CalculationControl;
 using GALVENO.Concrete.SingleCheckProject;
 using GALVENO.Concrete.SingleCheckProject.Protocol;
 using GALVENO.ConcServicePresentation;
@@ -13,7 +13,7 @@ using GALVENO.Results;
 using GALVENO.Results.Checks;
 using GALVENO.ControlLibraryWpf;
 using GALVENO.ConcServicePresentation.Presenters;
-using GALVENO.ProjectData;
+using CI.ProjectData;
 using SyneLin.WsBase;
 using Prism.Logging;
 using Prism.Regions;

@@ -260,7 +260,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 		private void Clean()
 		{
 			for (int i = 1001; i <= 1030; i++)
-				(GALVENO.Common.DE.Instance.Data as IDictionary<int, object>).Remove(i);
+				(CI.Common.DE.Instance.Data as IDictionary<int, object>).Remove(i);
 		}
 
 		private void WriteModules(UInt32 modules)
@@ -272,7 +272,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 			uint mask = 1;
 			for(int i = 1001; i <= 1030; i++)
 			{
-				(GALVENO.Common.DE.Instance.Data as IDictionary<int, object>)[i] = (modules & mask);
+				(CI.Common.DE.Instance.Data as IDictionary<int, object>)[i] = (modules & mask);
 				mask = mask * 2;
 			}
 		}
@@ -675,7 +675,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 			get
 			{
 				object isInProtectedMode;
-                (GALVENO.Common.DE.Instance.Data as System.Collections.Generic.IDictionary<int, object>).TryGetValue((int)VariousSettings.IsInProtectedMode, out isInProtectedMode);
+                (CI.Common.DE.Instance.Data as System.Collections.Generic.IDictionary<int, object>).TryGetValue((int)VariousSettings.IsInProtectedMode, out isInProtectedMode);
                 if(isInProtectedMode != null)
                     return false;
                 // Printing is otherwise allowed unless the project reports a student version.

@@ -2,8 +2,8 @@ using System;
 using System.Windows;
 using System.IO;
 
-using GALVENO.Common;
-using GALVENO.DataModel;
+using CI.Common;
+using CI.DataModel;
 using GALVENO.UI.Common;
 using GALVENO.Services.Setup;
 using GALVENO.Services.MemberData.Concrete;

@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using GALVENO.Common;
+using CI.Common;
 using System.Windows;
 using GALVENO.Services.Concrete.ServicePoint.Results;
 using System.Windows.Media.Effects;

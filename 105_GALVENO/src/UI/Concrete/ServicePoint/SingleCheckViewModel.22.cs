@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 
-using GALVENO.Common;
+using CI.Common;
 using GALVENO.SceneDrw2D.ReinfSection;
 using GALVENO.Services.Concrete.ServicePoint.Results;
 using GALVENO.UI.Common;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows;
-using GALVENO.Common;
+using CI.Common;
 using GALVENO.ConcServicePresentation;
 using GALVENO.Concrete.SingleCheckProject;
 using GALVENO.Concrete.Verification;
@@ -20,7 +20,7 @@ using GALVENO.CrossSectionDrw;
 using GALVENO.Presentation2D.Grids;
 using GALVENO.UI.Services.Concrete.ReinforcedSection;
 using GALVENO.UI.Services.Concrete.ServicesPresentation;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.UI.Application;
 using SyneLin.TemplateFileManager;
 using PrideZa.Translation;

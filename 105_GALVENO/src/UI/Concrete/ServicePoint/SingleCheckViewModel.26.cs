@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using GALVENO.Common;
+using CI.Common;
 using GALVENO.ConcServicePresentation;
 using GALVENO.Concrete.ReinforcedSection.Exceptions;
 using GALVENO.Concrete.SingleCheckProject;
@@ -13,7 +13,7 @@ using GALVENO.ServiceTypes.Concrete.ReinforcedSectionTypes.Results;
 using GALVENO.UI.Concrete.ServicePoint.ViewModel;
 using GALVENO.UI.ServicePoint.Common;
 using GALVENO.UI.ServicePoint.Common.AnswerProvider;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Diagnostics;
 using GALVENO.Extensions;
 using GALVENO.Geometry2D;

@@ -1,8 +1,8 @@
 namespace GALVENO.UI.Concrete.ServicePoint
 {
 	using System.Xml.Linq;
-	using GALVENO.Common;
-	using GALVENO.DataModel.ReinforcedSection;
+	using CI.Common;
+	using CI.DataModel.ReinforcedSection;
 	using GALVENO.Geometry2D;
 	using GALVENO.ReinfSectPresenter;
 	using GALVENO.Services.Concrete.ReinforcedSection;

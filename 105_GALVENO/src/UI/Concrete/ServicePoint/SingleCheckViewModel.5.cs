@@ -6,12 +6,12 @@ namespace GALVENO.UI.Concrete.ServicePoint
 	using System.Windows;
 	using System.Xml.Linq;
 
-	using GALVENO.Common;
+	using CI.Common;
 	using GALVENO.ConcServicePresentation;
 	using GALVENO.Concrete;
 	using GALVENO.Concrete.SingleCheckProject;
 	using GALVENO.Concrete.SingleCheckProject.Protocol;
-	using GALVENO.DataModel.Decorator;
+	using CI.DataModel.Decorator;
 	using GALVENO.Geometry2D;
 	using GALVENO.MaM.Storage.Concrete.Materials.ConcreteND;
 	using GALVENO.Math.Numerics;

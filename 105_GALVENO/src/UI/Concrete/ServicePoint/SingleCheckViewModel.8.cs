@@ -3,7 +3,7 @@ using System;
 using System.Linq;
 using System.Reflection;
 using System.Windows;
-using GALVENO.Common;
+using CI.Common;
 using GALVENO.Concrete.SingleCheckProject;
 using GALVENO.ConcServicePresentation.Presenters.ProjectDataPresentation;
 using GALVENO.Geometry2D;
@@ -12,7 +12,7 @@ using GALVENO.UI.Common;
 using GALVENO.Services;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.ServicePoint;
-using GALVENO.DataModel.Utils;
+using CI.DataModel.Utils;
 using GALVENO.Geometry2D.Combinatorics;
 using GALVENO.UI.Concrete.ServicePoint.Win;
 using GALVENO.UI.Concrete.ServicePoint.Properties;
@@ -234,7 +234,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
                 // An existing section is rebuilt in place, so every reinforced section that shares
                 // it must drop its bars and tendons, not only the selected one.
                 Project.CreateCompositeCrossSectionComponents(SelectedSingleCheckSection.ReinfSection.CrossSection, shapes, true);
-                (SelectedSingleCheckSection.ReinfSection.CrossSection as DataModel.ElementBase).NotifyAllChanges();
+                (SelectedSingleCheckSection.ReinfSection.CrossSection as CI.DataModel.ElementBase).NotifyAllChanges();
                 // remove reinforcement and tendons
                 foreach (var section in Project.ContainerStorage.GetContainer<IReinforcedSection>().Where(r => r.CrossSection != null && r.CrossSection.Equals(SelectedSingleCheckSection.ReinfSection.CrossSection)))
                 {
@@ -262,7 +262,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
                 // The section is updated in place and shared with other reinforced sections, so
                 // their reinforcement is cleared below as well.
                 Project.CreateCrossSectionComponent(SelectedSingleCheckSection.ReinfSection.CrossSection, shape, true);
-                (SelectedSingleCheckSection.ReinfSection.CrossSection as DataModel.ElementBase).NotifyAllChanges();
+                (SelectedSingleCheckSection.ReinfSection.CrossSection as CI.DataModel.ElementBase).NotifyAllChanges();
                 // remove reinforcement and tendons
                 foreach (var section in Project.ContainerStorage.GetContainer<IReinforcedSection>().Where(r => r.CrossSection != null && r.CrossSection.Equals(SelectedSingleCheckSection.ReinfSection.CrossSection)))
                 {

@@ -1,5 +1,5 @@
 using System;
-using GALVENO.Common;
+using CI.Common;
 using GALVENO.Geometry2D;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.UI.Common;

@@ -4,7 +4,7 @@ using System.IO;
 using System.Windows;
 using System.Windows.Controls;
 using System.Xml.Linq;
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 using GALVENO.ControlLibraryWpf.WpfPresenterScene2D;
 using GALVENO.Geometry2D;
 using GALVENO.GiCL2D;

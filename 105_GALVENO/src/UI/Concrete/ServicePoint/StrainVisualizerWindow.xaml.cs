@@ -16,14 +16,14 @@ using GALVENO.UI.Services.Concrete.ReinforcedSection;
 using GALVENO.UI.Services.Concrete.IntDiagram;
 using GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter;
 using GALVENO.Services.Concrete.IntDiagram;
-using GALVENO.Common;
+using CI.Common;
 using GALVENO.Concrete.Results;
 using GALVENO.SceneDrw2D;
 
 using GL = GALVENO.Geometry.Line2D;
 using GP = GALVENO.Geometry.Point2D;
 using GV = GALVENO.Geometry.Vector2D;
-using GALVENO.ProjectData;
+using CI.ProjectData;
 
 namespace GALVENO.UI.Concrete.ServicePoint
 {

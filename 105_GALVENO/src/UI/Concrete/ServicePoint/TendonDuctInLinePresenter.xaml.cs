@@ -518,7 +518,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 
                         foreach (string line in lines)
                         {
-                            this.ParseBarLine(line, new GALVENO.Common.UnitConverters.PLConverter());
+                            this.ParseBarLine(line, new CI.Common.UnitConverters.PLConverter());
                         }
 
 

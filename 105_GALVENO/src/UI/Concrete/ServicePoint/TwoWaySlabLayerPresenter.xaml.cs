@@ -1,5 +1,5 @@
 using GALVENO.ControlLibraryWpf;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.SceneDrw2D;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.StructModel.Structure;
@@ -475,8 +475,8 @@ namespace GALVENO.UI.Concrete.ServicePoint
                         // clear old grid
                         (this.DataContext as TwoWaySlabLayerCreatorCollection).Layers.Clear();
                         // for each line create new layer
-                        IValueConverter unitConverter = new GALVENO.Common.UnitConverters.PLConverter();
-                        IValueConverter angleConverter = new GALVENO.Common.UnitConverters.AngleConverter();
+                        IValueConverter unitConverter = new CI.Common.UnitConverters.PLConverter();
+                        IValueConverter angleConverter = new CI.Common.UnitConverters.AngleConverter();
 
                         foreach (string line in lines)
                         {

@@ -1,4 +1,4 @@
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 using GALVENO.Services.Setup;
 using GALVENO.Services.Setup.Concrete.Ec2;
 using GALVENO.UI.Common.Converters;

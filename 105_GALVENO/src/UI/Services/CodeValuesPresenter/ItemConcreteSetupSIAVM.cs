@@ -1,6 +1,6 @@
 using System;
 
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 using GALVENO.Services.Setup;
 
 using PrideZa.Translation;

@@ -28,7 +28,7 @@ namespace PrideZa.Protection.Nalpeiron
 		/// </summary>
 		internal static int GetHashCode(string errorMessage)
 		{
-			return GALVENO.Common.OSHelper.GetHashCodeOfString(errorMessage);
+			return CI.Common.OSHelper.GetHashCodeOfString(errorMessage);
 		}
 
 		/// <summary>

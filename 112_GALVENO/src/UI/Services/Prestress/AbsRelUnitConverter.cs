@@ -19,7 +19,7 @@ namespace GALVENO.UI.Services.Prestress
             // The bound value must be a bool; a null or other type throws on the cast.
             if ((bool)value)
             {
-                return new GALVENO.Common.UnitConverters.CoeffConverter();
+                return new CI.Common.UnitConverters.CoeffConverter();
             }
             return parameter;
         }

@@ -83,7 +83,7 @@ namespace GALVENO.UI.Services.Prestress
           DesignMemberConstrStagesViewModel.KeyValuePair keyValuePair = element.DataContext as DesignMemberConstrStagesViewModel.KeyValuePair;
           if (keyValuePair != null)
           {
-            (keyValuePair.Value.Stage as GALVENO.DataModel.IPropertyDataChanged).NotifyPropertyChanged("Combinations");
+            (keyValuePair.Value.Stage as CI.DataModel.IPropertyDataChanged).NotifyPropertyChanged("Combinations");
           }
         }
     }

@@ -1,4 +1,4 @@
-using GALVENO.Common;
+using CI.Common;
 using GALVENO.Prestress.TendonDesignerProject;
 using GALVENO.UI.Services.Prestress.Properties;
 using SyneLin.StructModel.Libraries;
@@ -111,7 +111,7 @@ namespace GALVENO.UI.Services.Prestress
                     if (value != Value.Check)
                     {
                         Value.Check = value;
-                        (Value.StageNew as DataModel.IPropertyDataChanged).NotifyPropertyChanged("Combinations");
+                        (Value.StageNew as CI.DataModel.IPropertyDataChanged).NotifyPropertyChanged("Combinations");
                     }
                 }
             }

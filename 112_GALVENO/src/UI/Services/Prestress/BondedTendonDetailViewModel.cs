@@ -96,7 +96,7 @@ namespace GALVENO.UI.Services.Prestress
                     // model.
                     if (_material != null)
                     {
-                        (_material as DataModel.ElementBase).PropertyChanged -= BondedTendonDetailViewModelPropertyChanged;
+                        (_material as CI.DataModel.ElementBase).PropertyChanged -= BondedTendonDetailViewModelPropertyChanged;
                     }
                     _material = value;
                     OnPropertyChanged(nameof(Material));
@@ -108,7 +108,7 @@ namespace GALVENO.UI.Services.Prestress
 
                     if (_material != null)
                     {
-                        (_material as DataModel.ElementBase).PropertyChanged += BondedTendonDetailViewModelPropertyChanged;
+                        (_material as CI.DataModel.ElementBase).PropertyChanged += BondedTendonDetailViewModelPropertyChanged;
                     }
                 }
             }
@@ -699,7 +699,7 @@ namespace GALVENO.UI.Services.Prestress
             // material is an ElementBase.
             if (_material != null)
             {
-                (_material as DataModel.ElementBase).PropertyChanged -= BondedTendonDetailViewModelPropertyChanged;
+                (_material as CI.DataModel.ElementBase).PropertyChanged -= BondedTendonDetailViewModelPropertyChanged;
             }
 
             // Values are written to the fields directly, so loading raises no change notifications
@@ -743,7 +743,7 @@ namespace GALVENO.UI.Services.Prestress
 
             if (_material != null)
             {
-                (_material as DataModel.ElementBase).PropertyChanged += BondedTendonDetailViewModelPropertyChanged;
+                (_material as CI.DataModel.ElementBase).PropertyChanged += BondedTendonDetailViewModelPropertyChanged;
             }
         }
 
@@ -753,7 +753,7 @@ namespace GALVENO.UI.Services.Prestress
             // here, so the material stays unsubscribed after this call.
             if (_material != null)
             {
-                (_material as DataModel.ElementBase).PropertyChanged -= BondedTendonDetailViewModelPropertyChanged;
+                (_material as CI.DataModel.ElementBase).PropertyChanged -= BondedTendonDetailViewModelPropertyChanged;
             }
 
             bondedTendon.Name = _name;

@@ -3,7 +3,7 @@ using GALVENO.UI.Common;
 using GALVENO.UI.Common.HtmlProtocol;
 using PrideZa.Translation;
 using System.Windows;
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 using GALVENO.UI.Services.Converters;
 
 namespace GALVENO.UI.Services.Prestress

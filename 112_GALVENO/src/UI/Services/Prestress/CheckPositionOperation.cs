@@ -1,4 +1,4 @@
-using GALVENO.Common.CheckMember;
+using CI.Common.CheckMember;
 using GALVENO.Prestress.TendonDesignerProject;
 using GALVENO.Services.Common;
 using GALVENO.StructModel.Structure;

@@ -1,8 +1,8 @@
 using GALVENO.Collections.Concrete;
-using GALVENO.Common;
-using GALVENO.Common.UnitConverters;
-using GALVENO.DataModel;
-using GALVENO.DataModel.Edit;
+using CI.Common;
+using CI.Common.UnitConverters;
+using CI.DataModel;
+using CI.DataModel.Edit;
 using GALVENO.Geometry3D;
 using GALVENO.Prestress.TendonDesignerProject;
 using GALVENO.Results;
@@ -266,7 +266,7 @@ namespace GALVENO.UI.Services.Prestress
 		/// </summary>
 		[IdeaTranslationKey(PropertyCategory.CheckPosition, "Relative")]
 		[IdeaName(Name = nameof(Resources.CheckPositionRelativeName))]
-		[GALVENO.DataModel.DataItemProperty(Name = nameof(Resources.CheckPositionRelativeName), Description = nameof(Resources.CheckPositionRelativeDesc))]
+		[CI.DataModel.DataItemProperty(Name = nameof(Resources.CheckPositionRelativeName), Description = nameof(Resources.CheckPositionRelativeDesc))]
 		[IdeaDescription(DescriptionResource = typeof(Resources), NameResource = nameof(Resources.CheckPositionRelativeDesc))]
 		public string IsRelative
 		{
@@ -298,7 +298,7 @@ namespace GALVENO.UI.Services.Prestress
 		/// </summary>
 		[IdeaTranslationKey(PropertyCategory.CheckPosition, "Relative")]
 		[IdeaName(Name = nameof(Resources.CheckPositionRelativeName))]
-		[GALVENO.DataModel.DataItemProperty(Name = nameof(Resources.CheckPositionRelativeName), Description = nameof(Resources.CheckPositionRelativeDesc))]
+		[CI.DataModel.DataItemProperty(Name = nameof(Resources.CheckPositionRelativeName), Description = nameof(Resources.CheckPositionRelativeDesc))]
 		[IdeaDescription(DescriptionResource = typeof(Resources), NameResource = nameof(Resources.CheckPositionRelativeDesc))]
 		public bool Relative
 		{

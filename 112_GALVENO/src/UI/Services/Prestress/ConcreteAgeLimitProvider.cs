@@ -1,4 +1,4 @@
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Prestress.TendonDesignerProject;
 using GALVENO.Services.Prestress;
 using GALVENO.UI.Common;

@@ -1,4 +1,4 @@
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.StructModel.Loading;
 using SyneLin.StructModel.Libraries.ConstructionStage;
 using System.Collections.Generic;
@@ -9,7 +9,7 @@ namespace GALVENO.UI.Services.Prestress
 	/// <summary>
 	///	Represents ViewModel for constrution stage - this class provides MVVM prism pattern
 	/// </summary>
-	internal class ConstrStageViewModel : GALVENO.Common.NotifyPropertyChangedImpl
+	internal class ConstrStageViewModel : CI.Common.NotifyPropertyChangedImpl
 	{
 		private bool readOnlyConstructionStages;
 

@@ -1,6 +1,6 @@
 using GALVENO.Collections.Concrete;
-using GALVENO.Common;
-using GALVENO.DataModel;
+using CI.Common;
+using CI.DataModel;
 using GALVENO.Mathematics;
 using GALVENO.Prestress.TendonDesignerProject;
 using GALVENO.Results;

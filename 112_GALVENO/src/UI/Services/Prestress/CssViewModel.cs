@@ -1,8 +1,8 @@
-using GALVENO.Common;
-using GALVENO.Common.UnitConverters;
+using CI.Common;
+using CI.Common.UnitConverters;
 using GALVENO.ControlLibraryWpf;
 using GALVENO.ControlLibraryWpf.Controls;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Geometry2D;
 using GALVENO.Geometry3D;
 using GALVENO.PresenterSetup.Settings;

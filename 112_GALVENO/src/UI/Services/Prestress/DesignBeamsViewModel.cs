@@ -1,5 +1,5 @@
-using GALVENO.Common;
-using GALVENO.DataModel;
+using CI.Common;
+using CI.DataModel;
 using GALVENO.Prestress.TendonDesignerProject;
 using GALVENO.UI.Services.Prestress.Properties;
 using GALVENO.WSBasicTypes;

@@ -121,7 +121,7 @@ namespace GALVENO.UI.Services.Prestress
                     if (value != Value.Check)
                     {
                         Value.Check = value;
-                        ((GALVENO.DataModel.IPropertyDataChanged)Value.Stage).NotifyPropertyChanged("Combinations");
+                        ((CI.DataModel.IPropertyDataChanged)Value.Stage).NotifyPropertyChanged("Combinations");
 
                     }
                 }

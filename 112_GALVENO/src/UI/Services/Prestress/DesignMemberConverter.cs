@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using System.Windows.Data;
-using GALVENO.Common.CheckMember;
+using CI.Common.CheckMember;
 
 namespace GALVENO.UI.Services.Prestress
 {
@@ -28,7 +28,7 @@ namespace GALVENO.UI.Services.Prestress
         // An empty member list yields an empty string, like a null list.
         if (designMember.Members.Any())
         {
-          return GALVENO.Common.ParseHelper.UnParseID(designMember.Members.Select(item=>item.Id).ToList());
+          return CI.Common.ParseHelper.UnParseID(designMember.Members.Select(item=>item.Id).ToList());
         }
       }
 

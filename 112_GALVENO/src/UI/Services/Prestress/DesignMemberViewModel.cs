@@ -7,8 +7,8 @@ using System.Text;
 using System.Windows;
 using System.Windows.Media.Imaging;
 using System.Windows.Threading;
-using GALVENO.Common;
-using GALVENO.Common.CheckMember;
+using CI.Common;
+using CI.Common.CheckMember;
 using GALVENO.Geometry;
 using GALVENO.Geometry.Drw2D.Drws;
 using GALVENO.Geometry.Drw2D.Interactive;
@@ -41,7 +41,7 @@ using GALVENO.UI.Structural;
 using SyneLin.StructModel.Libraries.ConstructionStage;
 using Prism.Commands;
 using Unity;
-using IDesignMember = GALVENO.Common.CheckMember.IDesignMember;
+using IDesignMember = CI.Common.CheckMember.IDesignMember;
 using PropretyId = GALVENO.Services.Concrete.ServicePoint.Settings.PropretyId;
 using NumFormTemp = GALVENO.UI.Services.Prestress.Properties.Resources;
 using ResultConcrete = GALVENO.Concrete.Calculations.ResultConcrete;
@@ -553,7 +553,7 @@ namespace GALVENO.UI.Services.Prestress
           }
           else
           {
-            return ParseHelper.UnParseID(this.designMember.Members.Select((GALVENO.DataModel.IModelItem item) => item.Id).ToList());
+            return ParseHelper.UnParseID(this.designMember.Members.Select((CI.DataModel.IModelItem item) => item.Id).ToList());
           }
         }
         else
@@ -672,7 +672,7 @@ namespace GALVENO.UI.Services.Prestress
             // Members are cleared before Exchange so the new list contains only the sorted beams,
             // in chain order.
             this.designMember.Members.Clear();
-            this.designMember.Exchange(beams.OfType<DataModel.IModelItem>().ToList(), this.structuralModel.ContainerStorage, false);
+            this.designMember.Exchange(beams.OfType<CI.DataModel.IModelItem>().ToList(), this.structuralModel.ContainerStorage, false);
 
             this.structuralModel.ModelChanges.NotifyItemChange(this.designMember);
 
@@ -1911,7 +1911,7 @@ namespace GALVENO.UI.Services.Prestress
           if (correct)
           {
             this.designMember.Members.Clear();
-            this.designMember.Exchange(beams.OfType<DataModel.IModelItem>().ToList(), this.structuralModel.ContainerStorage, false);
+            this.designMember.Exchange(beams.OfType<CI.DataModel.IModelItem>().ToList(), this.structuralModel.ContainerStorage, false);
 
             if (this.prestressedAttribute != null)
             {
@@ -2115,7 +2115,7 @@ namespace GALVENO.UI.Services.Prestress
         var designMember = ((DesignMemberViewModel)sender).DesignMember;
         if (designMember != null)
         {
-          (designMember as GALVENO.DataModel.IPropertyDataChanged).NotifyPropertyChanged(e.PropertyName);
+          (designMember as CI.DataModel.IPropertyDataChanged).NotifyPropertyChanged(e.PropertyName);
         }
       }
     }

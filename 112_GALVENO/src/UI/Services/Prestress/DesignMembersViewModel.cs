@@ -43,7 +43,7 @@ namespace GALVENO.UI.Services.Prestress
         /// The base collection is seeded from the map's values, so the initial order is the map's
         /// enumeration order.
         /// </summary>
-        private DesignMembersViewModel(IStructuralModel structuralModel, IUnityContainer container, GALVENO.DataModel.IContainer designMembers,
+        private DesignMembersViewModel(IStructuralModel structuralModel, IUnityContainer container, CI.DataModel.IContainer designMembers,
             IDictionary<int, DesignMemberViewModel> designMembersViewMap, IModeler modeler, Window window, TendonDesignerViewModel mainViewModel) : base(designMembersViewMap.Values)
         {
             this.structuralModel = structuralModel;
@@ -130,7 +130,7 @@ namespace GALVENO.UI.Services.Prestress
             }
         }
 
-        public GALVENO.DataModel.IContainer DesignMembers { get; private set; }
+        public CI.DataModel.IContainer DesignMembers { get; private set; }
 
         public TendonDesignerViewModel MainViewModel { get { return mainViewModel; } }
 
@@ -138,7 +138,7 @@ namespace GALVENO.UI.Services.Prestress
 
         #region Methods
 
-        public static DesignMembersViewModel CreateInstance(IStructuralModel structuralModel, IUnityContainer container, GALVENO.DataModel.IContainer designMembers, IModeler modeler, Window window, TendonDesignerViewModel mainViewModel)
+        public static DesignMembersViewModel CreateInstance(IStructuralModel structuralModel, IUnityContainer container, CI.DataModel.IContainer designMembers, IModeler modeler, Window window, TendonDesignerViewModel mainViewModel)
         {
             var newDesignMembersMap = new Dictionary<int, DesignMemberViewModel>();
             // Dictionary.Add throws if two design members share an Id.

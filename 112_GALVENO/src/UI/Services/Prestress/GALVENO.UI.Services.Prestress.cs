@@ -5,7 +5,7 @@ namespace GALVENO.UI.Services.Prestress {
 	using GALVENO.StructModel;
 	using GALVENO.StructModel.Structure;
 	
-	public abstract class TendonSourceGeometryViewModel : GALVENO.Common.NotifyPropertyChangedImpl {
+	public abstract class TendonSourceGeometryViewModel : CI.Common.NotifyPropertyChangedImpl {
 		private GALVENO.StructModel.IStructuralModel structuralModel;
 
 		private GALVENO.StructModel.Structure.ITendonSourceGeometry sourceGeometry;
@@ -102,7 +102,7 @@ namespace GALVENO.UI.Services.Prestress {
 		}
 	}
 
-	public class TendonDesignerDocumentSettingViewModel : GALVENO.DataModel.ICopyable {
+	public class TendonDesignerDocumentSettingViewModel : CI.DataModel.ICopyable {
 		public TendonDesignerDocumentSettingViewModel(GALVENO.Services.Prestress.ITendonDesignerDocumentSetting documentSettings, GALVENO.Services.Prestress.IDesignMemberDocumentSetting designMemberDocumentSettings) {
 			DocumentSettings = documentSettings;
 			DesignMemberDocumentSettings = designMemberDocumentSettings;
@@ -123,8 +123,8 @@ namespace GALVENO.UI.Services.Prestress {
 			// their own shallow copies. This keeps the copy from sharing settings instances with
 			// the original.
 			TendonDesignerDocumentSettingViewModel copy = (TendonDesignerDocumentSettingViewModel)MemberwiseClone();
-			copy.DocumentSettings = (DocumentSettings as GALVENO.DataModel.ICopyable).GetShallowCopy() as GALVENO.Services.Prestress.ITendonDesignerDocumentSetting;
-			copy.DesignMemberDocumentSettings = ((GALVENO.DataModel.ICopyable)DesignMemberDocumentSettings).GetShallowCopy() as GALVENO.Services.Prestress.IDesignMemberDocumentSetting;
+			copy.DocumentSettings = (DocumentSettings as CI.DataModel.ICopyable).GetShallowCopy() as GALVENO.Services.Prestress.ITendonDesignerDocumentSetting;
+			copy.DesignMemberDocumentSettings = ((CI.DataModel.ICopyable)DesignMemberDocumentSettings).GetShallowCopy() as GALVENO.Services.Prestress.IDesignMemberDocumentSetting;
 			return copy;
 		}
 	}

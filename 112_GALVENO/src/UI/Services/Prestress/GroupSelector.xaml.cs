@@ -4,7 +4,7 @@ using System.Windows.Threading;
 using System.ComponentModel.Composition;
 using GALVENO.ControlLibraryWpf;
 using GALVENO.UI.Common;
-using GALVENO.DataModel;
+using CI.DataModel;
 
 namespace GALVENO.UI.Services.Prestress
 {	

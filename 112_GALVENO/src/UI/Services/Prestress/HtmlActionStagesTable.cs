@@ -39,14 +39,14 @@ namespace GALVENO.UI.Services.Prestress
         {
             // The first argument of each column is the property path read from the row object;
             // "Load.Time" reaches through the Load property of the row.
-            var timeColumn = new TableColumnDefinition("Load.Time", GALVENO.UI.Concrete.ServicePoint.Properties.Resources.Age, new GALVENO.Common.UnitConverters.TimeConverter());
-            var nColumn = new TableColumnDefinition("N", "N", new GALVENO.Common.UnitConverters.ForceConverter());
-            var vyColumn = new TableColumnDefinition("Qy", GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs.WriteSubscriptValue("V", "y"), new GALVENO.Common.UnitConverters.ForceConverter());
-            var vzColumn = new TableColumnDefinition("Qz", GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs.WriteSubscriptValue("V", "z"), new GALVENO.Common.UnitConverters.ForceConverter());
+            var timeColumn = new TableColumnDefinition("Load.Time", GALVENO.UI.Concrete.ServicePoint.Properties.Resources.Age, new CI.Common.UnitConverters.TimeConverter());
+            var nColumn = new TableColumnDefinition("N", "N", new CI.Common.UnitConverters.ForceConverter());
+            var vyColumn = new TableColumnDefinition("Qy", GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs.WriteSubscriptValue("V", "y"), new CI.Common.UnitConverters.ForceConverter());
+            var vzColumn = new TableColumnDefinition("Qz", GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs.WriteSubscriptValue("V", "z"), new CI.Common.UnitConverters.ForceConverter());
             // The torsion column binds to Mx but is headed "T".
-            var mtColumn = new TableColumnDefinition("Mx", "T", new GALVENO.Common.UnitConverters.BendMomentConverter());
-            var myColumn = new TableColumnDefinition("My", GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs.WriteSubscriptValue("M", "y"), new GALVENO.Common.UnitConverters.BendMomentConverter());
-            var mzColumn = new TableColumnDefinition("Mz", GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs.WriteSubscriptValue("M", "z"), new GALVENO.Common.UnitConverters.BendMomentConverter());
+            var mtColumn = new TableColumnDefinition("Mx", "T", new CI.Common.UnitConverters.BendMomentConverter());
+            var myColumn = new TableColumnDefinition("My", GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs.WriteSubscriptValue("M", "y"), new CI.Common.UnitConverters.BendMomentConverter());
+            var mzColumn = new TableColumnDefinition("Mz", GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs.WriteSubscriptValue("M", "z"), new CI.Common.UnitConverters.BendMomentConverter());
             // Converter parameters name the force component for the unit converter; shear uses
             // "Vy"/"Vz" while the bound properties are Qy/Qz.
             nColumn.ConverterParameter = "N";
@@ -95,17 +95,17 @@ namespace GALVENO.UI.Services.Prestress
             /// The "as" cast yields null for any LoadImpulse that is not an InternalForce, so
             /// reading any force property then throws NullReferenceException.
             /// </summary>
-            public double N { get { return (load.LoadImpulse as GALVENO.Common.InternalForce).N; } }
+            public double N { get { return (load.LoadImpulse as CI.Common.InternalForce).N; } }
 
-            public double Qy { get { return (load.LoadImpulse as GALVENO.Common.InternalForce).Qy; } }
+            public double Qy { get { return (load.LoadImpulse as CI.Common.InternalForce).Qy; } }
 
-            public double Qz { get { return (load.LoadImpulse as GALVENO.Common.InternalForce).Qz; } }
+            public double Qz { get { return (load.LoadImpulse as CI.Common.InternalForce).Qz; } }
 
-            public double Mx { get { return (load.LoadImpulse as GALVENO.Common.InternalForce).Mx; } }
+            public double Mx { get { return (load.LoadImpulse as CI.Common.InternalForce).Mx; } }
 
-            public double My { get { return (load.LoadImpulse as GALVENO.Common.InternalForce).My; } }
+            public double My { get { return (load.LoadImpulse as CI.Common.InternalForce).My; } }
 
-            public double Mz { get { return (load.LoadImpulse as GALVENO.Common.InternalForce).Mz; } }  
+            public double Mz { get { return (load.LoadImpulse as CI.Common.InternalForce).Mz; } }  
             #endregion Properties
         }
     }

@@ -38,13 +38,13 @@ namespace GALVENO.UI.Services.Prestress
             comboNameColumn.ConverterParameter = "CombiType";
             var loadNameColumn = new TableColumnDefinition("Load", Res.Load_Type, new GALVENO.ConcServicePresentation.Presenters.InputLoadConverter());
             loadNameColumn.ConverterParameter = "LoadType";
-            var nColumn = new TableColumnDefinition("N", "N", new GALVENO.Common.UnitConverters.ForceConverter());
-            var vyColumn = new TableColumnDefinition("Qy", GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs.WriteSubscriptValue("V", "y"), new GALVENO.Common.UnitConverters.ForceConverter());
-            var vzColumn = new TableColumnDefinition("Qz", GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs.WriteSubscriptValue("V", "z"), new GALVENO.Common.UnitConverters.ForceConverter());
+            var nColumn = new TableColumnDefinition("N", "N", new CI.Common.UnitConverters.ForceConverter());
+            var vyColumn = new TableColumnDefinition("Qy", GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs.WriteSubscriptValue("V", "y"), new CI.Common.UnitConverters.ForceConverter());
+            var vzColumn = new TableColumnDefinition("Qz", GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs.WriteSubscriptValue("V", "z"), new CI.Common.UnitConverters.ForceConverter());
             // Torsion binds to Mx but is headed "T".
-            var mtColumn = new TableColumnDefinition("Mx", "T", new GALVENO.Common.UnitConverters.BendMomentConverter());
-            var myColumn = new TableColumnDefinition("My", GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs.WriteSubscriptValue("M", "y"), new GALVENO.Common.UnitConverters.BendMomentConverter());
-            var mzColumn = new TableColumnDefinition("Mz", GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs.WriteSubscriptValue("M", "z"), new GALVENO.Common.UnitConverters.BendMomentConverter());
+            var mtColumn = new TableColumnDefinition("Mx", "T", new CI.Common.UnitConverters.BendMomentConverter());
+            var myColumn = new TableColumnDefinition("My", GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs.WriteSubscriptValue("M", "y"), new CI.Common.UnitConverters.BendMomentConverter());
+            var mzColumn = new TableColumnDefinition("Mz", GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs.WriteSubscriptValue("M", "z"), new CI.Common.UnitConverters.BendMomentConverter());
             // Shear parameters are "Vy"/"Vz" although the bound properties are named Qy/Qz.
             nColumn.ConverterParameter = "N";
             vyColumn.ConverterParameter = "Vy";
@@ -95,17 +95,17 @@ namespace GALVENO.UI.Services.Prestress
             /// The cast returns null for a LoadImpulse that is not an InternalForce, and every
             /// force getter then throws.
             /// </summary>
-            public double N { get { return (load.LoadImpulse as GALVENO.Common.InternalForce).N; } }
+            public double N { get { return (load.LoadImpulse as CI.Common.InternalForce).N; } }
 
-            public double Qy { get { return (load.LoadImpulse as GALVENO.Common.InternalForce).Qy; } }
+            public double Qy { get { return (load.LoadImpulse as CI.Common.InternalForce).Qy; } }
 
-            public double Qz { get { return (load.LoadImpulse as GALVENO.Common.InternalForce).Qz; } }
+            public double Qz { get { return (load.LoadImpulse as CI.Common.InternalForce).Qz; } }
 
-            public double Mx { get { return (load.LoadImpulse as GALVENO.Common.InternalForce).Mx; } }
+            public double Mx { get { return (load.LoadImpulse as CI.Common.InternalForce).Mx; } }
 
-            public double My { get { return (load.LoadImpulse as GALVENO.Common.InternalForce).My; } }
+            public double My { get { return (load.LoadImpulse as CI.Common.InternalForce).My; } }
 
-            public double Mz { get { return (load.LoadImpulse as GALVENO.Common.InternalForce).Mz; } }
+            public double Mz { get { return (load.LoadImpulse as CI.Common.InternalForce).Mz; } }
             #endregion Properties
         }
     }

@@ -37,13 +37,13 @@ namespace GALVENO.UI.Services.Prestress
             comboNameColumn.ConverterParameter = "CombiType";
             var loadNameColumn = new TableColumnDefinition("Load", Res.Load_Type, new GALVENO.ConcServicePresentation.Presenters.InputLoadConverter());
             loadNameColumn.ConverterParameter = "LoadType";
-            var nColumn = new TableColumnDefinition("N", "N", new GALVENO.Common.UnitConverters.ForceConverter());
-            var vyColumn = new TableColumnDefinition("Qy", GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs.WriteSubscriptValue("V", "y"), new GALVENO.Common.UnitConverters.ForceConverter());
-            var vzColumn = new TableColumnDefinition("Qz", GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs.WriteSubscriptValue("V", "z"), new GALVENO.Common.UnitConverters.ForceConverter());
+            var nColumn = new TableColumnDefinition("N", "N", new CI.Common.UnitConverters.ForceConverter());
+            var vyColumn = new TableColumnDefinition("Qy", GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs.WriteSubscriptValue("V", "y"), new CI.Common.UnitConverters.ForceConverter());
+            var vzColumn = new TableColumnDefinition("Qz", GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs.WriteSubscriptValue("V", "z"), new CI.Common.UnitConverters.ForceConverter());
             // The torsion column reads Mx and is headed "T".
-            var mtColumn = new TableColumnDefinition("Mx", "T", new GALVENO.Common.UnitConverters.BendMomentConverter());
-            var myColumn = new TableColumnDefinition("My", GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs.WriteSubscriptValue("M", "y"), new GALVENO.Common.UnitConverters.BendMomentConverter());
-            var mzColumn = new TableColumnDefinition("Mz", GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs.WriteSubscriptValue("M", "z"), new GALVENO.Common.UnitConverters.BendMomentConverter());
+            var mtColumn = new TableColumnDefinition("Mx", "T", new CI.Common.UnitConverters.BendMomentConverter());
+            var myColumn = new TableColumnDefinition("My", GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs.WriteSubscriptValue("M", "y"), new CI.Common.UnitConverters.BendMomentConverter());
+            var mzColumn = new TableColumnDefinition("Mz", GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs.WriteSubscriptValue("M", "z"), new CI.Common.UnitConverters.BendMomentConverter());
             // Shear parameters "Vy"/"Vz" differ from the bound property names Qy/Qz.
             nColumn.ConverterParameter = "N";
             vyColumn.ConverterParameter = "Vy";
@@ -92,17 +92,17 @@ namespace GALVENO.UI.Services.Prestress
             /// Throws NullReferenceException when LoadImpulse is not an InternalForce, because the
             /// "as" cast yields null.
             /// </summary>
-            public double N { get { return (load.LoadImpulse as GALVENO.Common.InternalForce).N; } }
+            public double N { get { return (load.LoadImpulse as CI.Common.InternalForce).N; } }
 
-            public double Qy { get { return (load.LoadImpulse as GALVENO.Common.InternalForce).Qy; } }
+            public double Qy { get { return (load.LoadImpulse as CI.Common.InternalForce).Qy; } }
 
-            public double Qz { get { return (load.LoadImpulse as GALVENO.Common.InternalForce).Qz; } }
+            public double Qz { get { return (load.LoadImpulse as CI.Common.InternalForce).Qz; } }
 
-            public double Mx { get { return (load.LoadImpulse as GALVENO.Common.InternalForce).Mx; } }
+            public double Mx { get { return (load.LoadImpulse as CI.Common.InternalForce).Mx; } }
 
-            public double My { get { return (load.LoadImpulse as GALVENO.Common.InternalForce).My; } }
+            public double My { get { return (load.LoadImpulse as CI.Common.InternalForce).My; } }
 
-            public double Mz { get { return (load.LoadImpulse as GALVENO.Common.InternalForce).Mz; } }
+            public double Mz { get { return (load.LoadImpulse as CI.Common.InternalForce).Mz; } }
             #endregion Properties
         }
     }

@@ -36,13 +36,13 @@ namespace GALVENO.UI.Services.Prestress
             // the combination type.
             var comboNameColumn = new TableColumnDefinition("Load", Res.Combination_Type, new GALVENO.ConcServicePresentation.Presenters.InputLoadConverter());
             comboNameColumn.ConverterParameter = "CombiType";
-            var nColumn = new TableColumnDefinition("N", "N", new GALVENO.Common.UnitConverters.ForceConverter());
-            var vyColumn = new TableColumnDefinition("Qy", GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs.WriteSubscriptValue("V", "y"), new GALVENO.Common.UnitConverters.ForceConverter());
-            var vzColumn = new TableColumnDefinition("Qz", GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs.WriteSubscriptValue("V", "z"), new GALVENO.Common.UnitConverters.ForceConverter());
+            var nColumn = new TableColumnDefinition("N", "N", new CI.Common.UnitConverters.ForceConverter());
+            var vyColumn = new TableColumnDefinition("Qy", GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs.WriteSubscriptValue("V", "y"), new CI.Common.UnitConverters.ForceConverter());
+            var vzColumn = new TableColumnDefinition("Qz", GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs.WriteSubscriptValue("V", "z"), new CI.Common.UnitConverters.ForceConverter());
             // The torsion column reads Mx and is headed "T".
-            var mtColumn = new TableColumnDefinition("Mx", "T", new GALVENO.Common.UnitConverters.BendMomentConverter());
-            var myColumn = new TableColumnDefinition("My", GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs.WriteSubscriptValue("M", "y"), new GALVENO.Common.UnitConverters.BendMomentConverter());
-            var mzColumn = new TableColumnDefinition("Mz", GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs.WriteSubscriptValue("M", "z"), new GALVENO.Common.UnitConverters.BendMomentConverter());
+            var mtColumn = new TableColumnDefinition("Mx", "T", new CI.Common.UnitConverters.BendMomentConverter());
+            var myColumn = new TableColumnDefinition("My", GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs.WriteSubscriptValue("M", "y"), new CI.Common.UnitConverters.BendMomentConverter());
+            var mzColumn = new TableColumnDefinition("Mz", GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs.WriteSubscriptValue("M", "z"), new CI.Common.UnitConverters.BendMomentConverter());
             // Shear parameters "Vy"/"Vz" pair with the properties Qy/Qz.
             nColumn.ConverterParameter = "N";
             vyColumn.ConverterParameter = "Vy";
@@ -90,17 +90,17 @@ namespace GALVENO.UI.Services.Prestress
             /// <summary>
             /// The "as" cast yields null for other impulse types, so each getter throws on them.
             /// </summary>
-            public double N { get { return (load.LoadImpulse as GALVENO.Common.InternalForce).N; } }
+            public double N { get { return (load.LoadImpulse as CI.Common.InternalForce).N; } }
 
-            public double Qy { get { return (load.LoadImpulse as GALVENO.Common.InternalForce).Qy; } }
+            public double Qy { get { return (load.LoadImpulse as CI.Common.InternalForce).Qy; } }
 
-            public double Qz { get { return (load.LoadImpulse as GALVENO.Common.InternalForce).Qz; } }
+            public double Qz { get { return (load.LoadImpulse as CI.Common.InternalForce).Qz; } }
 
-            public double Mx { get { return (load.LoadImpulse as GALVENO.Common.InternalForce).Mx; } }
+            public double Mx { get { return (load.LoadImpulse as CI.Common.InternalForce).Mx; } }
 
-            public double My { get { return (load.LoadImpulse as GALVENO.Common.InternalForce).My; } }
+            public double My { get { return (load.LoadImpulse as CI.Common.InternalForce).My; } }
 
-            public double Mz { get { return (load.LoadImpulse as GALVENO.Common.InternalForce).Mz; } }
+            public double Mz { get { return (load.LoadImpulse as CI.Common.InternalForce).Mz; } }
             #endregion Properties
         }
     }

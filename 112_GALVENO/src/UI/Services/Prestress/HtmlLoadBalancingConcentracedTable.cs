@@ -23,11 +23,11 @@ namespace GALVENO.UI.Services.Prestress
             var colPNumber = new TableColumnDefinition("PointNumber", Resources.DictionaryLoadBalancing_UnbalancedLoadIndex        , null, null, Resources.DictionaryLoadBalancing_UnbalancedConcentratedLoadIndexExplanation);
             // Position is shown in length units via GLConverter; the bound property name must
             // match the document line member.
-            var colMemberPosition     = new TableColumnDefinition("Position" , "x",                    new GALVENO.Common.UnitConverters.GLConverter(),  Resources.DictionaryLoadBalancing_UnbalancedConcentratedLoadxExplanation , true);
-            var colFy      = new TableColumnDefinition("Fy"         , ProtocolHelpersCs.WriteSubscriptValue("F", "y"), new GALVENO.Common.UnitConverters.ForceConverter(), Resources.DictionaryLoadBalancing_UnbalancedConcentratedLoadFyExplanation, true);
-            var colFz      = new TableColumnDefinition("Fz"         , ProtocolHelpersCs.WriteSubscriptValue("F", "z"), new GALVENO.Common.UnitConverters.ForceConverter(), Resources.DictionaryLoadBalancing_UnbalancedConcentratedLoadFzExplanation, true);
-            var colMy      = new TableColumnDefinition("My"         , ProtocolHelpersCs.WriteSubscriptValue("M", "y"), new GALVENO.Common.UnitConverters.BendMomentConverter(), Resources.DictionaryLoadBalancing_UnbalancedConcentratedLoadMyExplanation, true);
-            var colMz      = new TableColumnDefinition("Mz"         , ProtocolHelpersCs.WriteSubscriptValue("M", "z"), new GALVENO.Common.UnitConverters.BendMomentConverter(), Resources.DictionaryLoadBalancing_UnbalancedConcentratedLoadMzExplanation, true);
+            var colMemberPosition     = new TableColumnDefinition("Position" , "x",                    new CI.Common.UnitConverters.GLConverter(),  Resources.DictionaryLoadBalancing_UnbalancedConcentratedLoadxExplanation , true);
+            var colFy      = new TableColumnDefinition("Fy"         , ProtocolHelpersCs.WriteSubscriptValue("F", "y"), new CI.Common.UnitConverters.ForceConverter(), Resources.DictionaryLoadBalancing_UnbalancedConcentratedLoadFyExplanation, true);
+            var colFz      = new TableColumnDefinition("Fz"         , ProtocolHelpersCs.WriteSubscriptValue("F", "z"), new CI.Common.UnitConverters.ForceConverter(), Resources.DictionaryLoadBalancing_UnbalancedConcentratedLoadFzExplanation, true);
+            var colMy      = new TableColumnDefinition("My"         , ProtocolHelpersCs.WriteSubscriptValue("M", "y"), new CI.Common.UnitConverters.BendMomentConverter(), Resources.DictionaryLoadBalancing_UnbalancedConcentratedLoadMyExplanation, true);
+            var colMz      = new TableColumnDefinition("Mz"         , ProtocolHelpersCs.WriteSubscriptValue("M", "z"), new CI.Common.UnitConverters.BendMomentConverter(), Resources.DictionaryLoadBalancing_UnbalancedConcentratedLoadMzExplanation, true);
 
             // Converter parameters choose the unit kind: forces use shear ("Vy", "Vz") and moments
             // use bending ("My", "Mz").

@@ -21,14 +21,14 @@ namespace GALVENO.UI.Services.Prestress
             // Name header is left empty while its explanation text is still supplied.
             var colName    = new TableColumnDefinition("Name"       , "", null, null, Resources.DictionaryLoadBalancing_UnbalancedLoadTendonnameExplanation);
             var colPNumber = new TableColumnDefinition("PointNumber", Resources.DictionaryLoadBalancing_UnbalancedLoadIndex        , null, null, Resources.DictionaryLoadBalancing_UnbalancedLoadIndexExplanation);
-            var colMemberBeginPosition = new TableColumnDefinition("BeginPosition" , ProtocolHelpersCs.WriteSubscriptValue("x", Resources.DictionaryLoadBalancing_UnbalancedLoadxbegin), new GALVENO.Common.UnitConverters.GLConverter(),  Resources.DictionaryLoadBalancing_UnbalancedLoadxbeginExplanation , true);
-            var colMemberEndPosition   = new TableColumnDefinition("EndPosition"   , ProtocolHelpersCs.WriteSubscriptValue("x", Resources.DictionaryLoadBalancing_UnbalancedLoadxend)  , new GALVENO.Common.UnitConverters.GLConverter(),  Resources.DictionaryLoadBalancing_UnbalancedLoadxendExplanation   , true);
+            var colMemberBeginPosition = new TableColumnDefinition("BeginPosition" , ProtocolHelpersCs.WriteSubscriptValue("x", Resources.DictionaryLoadBalancing_UnbalancedLoadxbegin), new CI.Common.UnitConverters.GLConverter(),  Resources.DictionaryLoadBalancing_UnbalancedLoadxbeginExplanation , true);
+            var colMemberEndPosition   = new TableColumnDefinition("EndPosition"   , ProtocolHelpersCs.WriteSubscriptValue("x", Resources.DictionaryLoadBalancing_UnbalancedLoadxend)  , new CI.Common.UnitConverters.GLConverter(),  Resources.DictionaryLoadBalancing_UnbalancedLoadxendExplanation   , true);
             // Line load intensities use ForceConverter with the shear parameter ("Vy" or "Vz") for
             // both begin (b) and end (e) values.
-            var colBimpY   = new TableColumnDefinition("BimpY"      , ProtocolHelpersCs.WriteSubscriptValue("p", "y,b"), new GALVENO.Common.UnitConverters.ForceConverter(), Resources.DictionaryLoadBalancing_UnbalancedLoadpybExplanation, true);
-            var colEimpY   = new TableColumnDefinition("EimpY"      , ProtocolHelpersCs.WriteSubscriptValue("p", "y,e"), new GALVENO.Common.UnitConverters.ForceConverter(), Resources.DictionaryLoadBalancing_UnbalancedLoadpyeExplanation, true);
-            var colBimpZ   = new TableColumnDefinition("BimpZ"      , ProtocolHelpersCs.WriteSubscriptValue("p", "z,b"), new GALVENO.Common.UnitConverters.ForceConverter(), Resources.DictionaryLoadBalancing_UnbalancedLoadpzbExplanation, true);
-            var colEimpZ   = new TableColumnDefinition("EimpZ"      , ProtocolHelpersCs.WriteSubscriptValue("p", "z,e"), new GALVENO.Common.UnitConverters.ForceConverter(), Resources.DictionaryLoadBalancing_UnbalancedLoadpzeExplanation, true);
+            var colBimpY   = new TableColumnDefinition("BimpY"      , ProtocolHelpersCs.WriteSubscriptValue("p", "y,b"), new CI.Common.UnitConverters.ForceConverter(), Resources.DictionaryLoadBalancing_UnbalancedLoadpybExplanation, true);
+            var colEimpY   = new TableColumnDefinition("EimpY"      , ProtocolHelpersCs.WriteSubscriptValue("p", "y,e"), new CI.Common.UnitConverters.ForceConverter(), Resources.DictionaryLoadBalancing_UnbalancedLoadpyeExplanation, true);
+            var colBimpZ   = new TableColumnDefinition("BimpZ"      , ProtocolHelpersCs.WriteSubscriptValue("p", "z,b"), new CI.Common.UnitConverters.ForceConverter(), Resources.DictionaryLoadBalancing_UnbalancedLoadpzbExplanation, true);
+            var colEimpZ   = new TableColumnDefinition("EimpZ"      , ProtocolHelpersCs.WriteSubscriptValue("p", "z,e"), new CI.Common.UnitConverters.ForceConverter(), Resources.DictionaryLoadBalancing_UnbalancedLoadpzeExplanation, true);
 
             colBimpY.ConverterParameter = "Vy";
             colEimpY.ConverterParameter = "Vy";

@@ -41,7 +41,7 @@ namespace GALVENO.UI.Services.Prestress
 
             TableColumnDefinition nameColumn = new TableColumnDefinition(propertyName: "Name", displayName: Resources.DictionaryTendonDesigner_Name);
             // Time is shown through the time unit converter; the stored value is the stage key.
-            TableColumnDefinition timeColumn = new TableColumnDefinition(propertyName: "Time", displayName: Resources.DictionaryTendonDesigner_Time, converter: new GALVENO.Common.UnitConverters.TimeConverter());
+            TableColumnDefinition timeColumn = new TableColumnDefinition(propertyName: "Time", displayName: Resources.DictionaryTendonDesigner_Time, converter: new CI.Common.UnitConverters.TimeConverter());
             
             TableColumnDefinition checkColumn = new TableColumnDefinition("Check", Resources.DictionaryTendonDesigner_Check, new GALVENO.UI.Services.Converters.BoolNameConverter(), null, null);
             TableColumnDefinition loadCasesColumn = new TableColumnDefinition("LoadCasesText", Resources.DictionaryTendonDesigner_LoadCases);

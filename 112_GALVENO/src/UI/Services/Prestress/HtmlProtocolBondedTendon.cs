@@ -48,13 +48,13 @@ namespace GALVENO.UI.Services.Prestress
         return null;
       }
 
-      var columnXbeam = new TableColumnDefinition("Xbeam", "X", new GALVENO.Common.UnitConverters.GLConverter());
+      var columnXbeam = new TableColumnDefinition("Xbeam", "X", new CI.Common.UnitConverters.GLConverter());
 
       var columnTendonName = new TableColumnDefinition("TendonName", PrideZa.Translation.Resources.DictionaryTendonDesigner_Tendon);
 
-      var columnYaxis = new TableColumnDefinition("Yaxis", "Y", new GALVENO.Common.UnitConverters.PLConverter());
+      var columnYaxis = new TableColumnDefinition("Yaxis", "Y", new CI.Common.UnitConverters.PLConverter());
 
-      var columnZaxis = new TableColumnDefinition("Zaxis", "Z", new GALVENO.Common.UnitConverters.PLConverter());
+      var columnZaxis = new TableColumnDefinition("Zaxis", "Z", new CI.Common.UnitConverters.PLConverter());
 
       var columns = new List<TableColumnDefinition>
       {
@@ -185,9 +185,9 @@ namespace GALVENO.UI.Services.Prestress
 
       // X uses the global length converter and Y and Z use the PL converter, the same split the
       // grid-point tables use between beam position and cross-section coordinates.
-      var columnX = new TableColumnDefinition("X", "X", new GALVENO.Common.UnitConverters.GLConverter());
-      var columnY = new TableColumnDefinition("Y", "Y", new GALVENO.Common.UnitConverters.PLConverter());
-      var columnZ = new TableColumnDefinition("Z", "Z", new GALVENO.Common.UnitConverters.PLConverter());
+      var columnX = new TableColumnDefinition("X", "X", new CI.Common.UnitConverters.GLConverter());
+      var columnY = new TableColumnDefinition("Y", "Y", new CI.Common.UnitConverters.PLConverter());
+      var columnZ = new TableColumnDefinition("Z", "Z", new CI.Common.UnitConverters.PLConverter());
 
       var columns = new List<TableColumnDefinition>() { columnX, columnY, columnZ };
 
@@ -229,21 +229,21 @@ namespace GALVENO.UI.Services.Prestress
         return null;
       }
 
-      var columnXbeam = new TableColumnDefinition("Xbeam", ProtocolHelpersCs.WriteSubscriptValue("X", "B"), new GALVENO.Common.UnitConverters.GLConverter());
+      var columnXbeam = new TableColumnDefinition("Xbeam", ProtocolHelpersCs.WriteSubscriptValue("X", "B"), new CI.Common.UnitConverters.GLConverter());
 
-      var columnXtendon = new TableColumnDefinition("Xtendon", ProtocolHelpersCs.WriteSubscriptValue("X", "T"), new GALVENO.Common.UnitConverters.GLConverter());
+      var columnXtendon = new TableColumnDefinition("Xtendon", ProtocolHelpersCs.WriteSubscriptValue("X", "T"), new CI.Common.UnitConverters.GLConverter());
 
-      var columnYaxis = new TableColumnDefinition("Yaxis", "Y", new GALVENO.Common.UnitConverters.PLConverter());
+      var columnYaxis = new TableColumnDefinition("Yaxis", "Y", new CI.Common.UnitConverters.PLConverter());
 
-      var columnYleft = new TableColumnDefinition("Yleft", "Y-", new GALVENO.Common.UnitConverters.PLConverter());
+      var columnYleft = new TableColumnDefinition("Yleft", "Y-", new CI.Common.UnitConverters.PLConverter());
 
-      var columnYright = new TableColumnDefinition("Yright", "Y+", new GALVENO.Common.UnitConverters.PLConverter());
+      var columnYright = new TableColumnDefinition("Yright", "Y+", new CI.Common.UnitConverters.PLConverter());
 
-      var columnZaxis = new TableColumnDefinition("Zaxis", "Z", new GALVENO.Common.UnitConverters.PLConverter());
+      var columnZaxis = new TableColumnDefinition("Zaxis", "Z", new CI.Common.UnitConverters.PLConverter());
 
-      var columnZbottom = new TableColumnDefinition("Zbottom", "Z-", new GALVENO.Common.UnitConverters.PLConverter());
+      var columnZbottom = new TableColumnDefinition("Zbottom", "Z-", new CI.Common.UnitConverters.PLConverter());
 
-      var columnZtop = new TableColumnDefinition("Ztop", "Z+", new GALVENO.Common.UnitConverters.PLConverter());
+      var columnZtop = new TableColumnDefinition("Ztop", "Z+", new CI.Common.UnitConverters.PLConverter());
 
       var columns = new List<TableColumnDefinition>
       {
@@ -435,11 +435,11 @@ namespace GALVENO.UI.Services.Prestress
       BondedTendonDetailDocViewModel tendonModel = this.tendonModel as BondedTendonDetailDocViewModel;
       StringBuilder builder = new StringBuilder(1000);
 
-      var pLConverter = new GALVENO.Common.UnitConverters.PLConverter();
-      var timeConverter = new GALVENO.Common.UnitConverters.ShortTimeConverter();
-      var stressConverter = new GALVENO.Common.UnitConverters.StressConverter();
-      var angularConverter = new GALVENO.Common.UnitConverters.G1LConverter();
-      var coeffConverter = new GALVENO.Common.UnitConverters.CoeffConverter();
+      var pLConverter = new CI.Common.UnitConverters.PLConverter();
+      var timeConverter = new CI.Common.UnitConverters.ShortTimeConverter();
+      var stressConverter = new CI.Common.UnitConverters.StressConverter();
+      var angularConverter = new CI.Common.UnitConverters.G1LConverter();
+      var coeffConverter = new CI.Common.UnitConverters.CoeffConverter();
 
 
       builder.AppendLine("<div> <table>");

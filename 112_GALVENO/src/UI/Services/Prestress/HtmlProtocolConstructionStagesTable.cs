@@ -4,7 +4,7 @@ using System.Windows;
 using PrideZa.Translation;
 using GALVENO.UI.Services.Converters;
 using GALVENO.UI.Common;
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 
 namespace GALVENO.UI.Services.Prestress
 {

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 using GALVENO.UI.Services.Converters;
 using PrideZa.Translation;
 

@@ -102,37 +102,37 @@ namespace GALVENO.UI.Services.Prestress
         {
             List<LossesInfoVM> collection = new List<LossesInfoVM>();
 
-            collection.Add(new LossesInfoVM(PrideZa.Translation.Resources.DictionaryTendonDesigner_TendonArea, this.tendonResult.Ap, new GALVENO.Common.UnitConverters.PLLConverter()));
+            collection.Add(new LossesInfoVM(PrideZa.Translation.Resources.DictionaryTendonDesigner_TendonArea, this.tendonResult.Ap, new CI.Common.UnitConverters.PLLConverter()));
 
-            collection.Add(new LossesInfoVM(PrideZa.Translation.Resources.DictionaryTendonDesigner_TotalLength, this.tendonResult.Length, new GALVENO.Common.UnitConverters.GLConverter()));
+            collection.Add(new LossesInfoVM(PrideZa.Translation.Resources.DictionaryTendonDesigner_TotalLength, this.tendonResult.Length, new CI.Common.UnitConverters.GLConverter()));
 
             if (this.tendonResult.ResultSTL == GALVENO.Results.Checks.CheckResult.Ok)
             {
-                collection.Add(new LossesInfoVM(PrideZa.Translation.Resources.DictionaryTendonDesigner_MaxStressTensioning, this.tendonResult.AnchoringStress, new GALVENO.Common.UnitConverters.StressConverter()));
+                collection.Add(new LossesInfoVM(PrideZa.Translation.Resources.DictionaryTendonDesigner_MaxStressTensioning, this.tendonResult.AnchoringStress, new CI.Common.UnitConverters.StressConverter()));
 
                 // The transfer stress row appears only when a maximum stress was computed.
                 if (this.tendonResult.MaxStress.HasValue == true)
                 {
-                    collection.Add(new LossesInfoVM(PrideZa.Translation.Resources.DictionaryTendonDesigner_MaxStressTransfer, this.tendonResult.MaxStress.Value, new GALVENO.Common.UnitConverters.StressConverter()));
+                    collection.Add(new LossesInfoVM(PrideZa.Translation.Resources.DictionaryTendonDesigner_MaxStressTransfer, this.tendonResult.MaxStress.Value, new CI.Common.UnitConverters.StressConverter()));
                 }
 
                 
-                collection.Add(new LossesInfoVM(PrideZa.Translation.Resources.DictionaryTendonDesigner_ElongationBeforeAnch, this.tendonResult.ElongationBeforeAnch, new GALVENO.Common.UnitConverters.DeflectConverter()));
+                collection.Add(new LossesInfoVM(PrideZa.Translation.Resources.DictionaryTendonDesigner_ElongationBeforeAnch, this.tendonResult.ElongationBeforeAnch, new CI.Common.UnitConverters.DeflectConverter()));
 
-                collection.Add(new LossesInfoVM(PrideZa.Translation.Resources.DictionaryTendonDesigner_ElongationAfterAnch, this.tendonResult.ElongationAfterAnch, new GALVENO.Common.UnitConverters.DeflectConverter()));
+                collection.Add(new LossesInfoVM(PrideZa.Translation.Resources.DictionaryTendonDesigner_ElongationAfterAnch, this.tendonResult.ElongationAfterAnch, new CI.Common.UnitConverters.DeflectConverter()));
 
                 // Only the begin value of the length affected by anchorage set is shown here.
-                collection.Add(new LossesInfoVM(PrideZa.Translation.Resources.DictionaryTendonDesigner_LengthAffectedByAnchorageSet, this.tendonResult.LengthAffectedByAnchorageSetBegin, new GALVENO.Common.UnitConverters.GLConverter()));
+                collection.Add(new LossesInfoVM(PrideZa.Translation.Resources.DictionaryTendonDesigner_LengthAffectedByAnchorageSet, this.tendonResult.LengthAffectedByAnchorageSetBegin, new CI.Common.UnitConverters.GLConverter()));
 
-                collection.Add(new LossesInfoVM(PrideZa.Translation.Resources.DictionaryTendonDesigner_TransmissionLengthBegin, this.tendonResult.TransmissionLengthBegin.Length, new GALVENO.Common.UnitConverters.GLConverter()));
+                collection.Add(new LossesInfoVM(PrideZa.Translation.Resources.DictionaryTendonDesigner_TransmissionLengthBegin, this.tendonResult.TransmissionLengthBegin.Length, new CI.Common.UnitConverters.GLConverter()));
 
-                collection.Add(new LossesInfoVM(PrideZa.Translation.Resources.DictionaryTendonDesigner_TransmissionLengthEnd, this.tendonResult.TransmissionLengthEnd.Length, new GALVENO.Common.UnitConverters.GLConverter()));
+                collection.Add(new LossesInfoVM(PrideZa.Translation.Resources.DictionaryTendonDesigner_TransmissionLengthEnd, this.tendonResult.TransmissionLengthEnd.Length, new CI.Common.UnitConverters.GLConverter()));
 
                 // Relies on the source geometry implementing ITendonSourceGeometryBlanketedLength
                 // for both blanketed lengths.
-                collection.Add(new LossesInfoVM(PrideZa.Translation.Resources.DictionaryTendonDesigner_BlanketedLengthBegin, (this.tendon.Geometry.SourceGeometry as ITendonSourceGeometryBlanketedLength).BlanketedLengthBegin, new GALVENO.Common.UnitConverters.GLConverter()));
+                collection.Add(new LossesInfoVM(PrideZa.Translation.Resources.DictionaryTendonDesigner_BlanketedLengthBegin, (this.tendon.Geometry.SourceGeometry as ITendonSourceGeometryBlanketedLength).BlanketedLengthBegin, new CI.Common.UnitConverters.GLConverter()));
 
-                collection.Add(new LossesInfoVM(PrideZa.Translation.Resources.DictionaryTendonDesigner_BlanketedLengthEnd, (this.tendon.Geometry.SourceGeometry as ITendonSourceGeometryBlanketedLength).BlanketedLengthEnd, new GALVENO.Common.UnitConverters.GLConverter()));
+                collection.Add(new LossesInfoVM(PrideZa.Translation.Resources.DictionaryTendonDesigner_BlanketedLengthEnd, (this.tendon.Geometry.SourceGeometry as ITendonSourceGeometryBlanketedLength).BlanketedLengthEnd, new CI.Common.UnitConverters.GLConverter()));
             }
 
             return collection;

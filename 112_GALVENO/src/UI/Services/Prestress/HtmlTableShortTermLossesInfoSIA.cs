@@ -101,36 +101,36 @@ namespace GALVENO.UI.Services.Prestress
         {
             List<LossesInfoVM> collection = new List<LossesInfoVM>();
 
-            collection.Add(new LossesInfoVM(PrideZa.Translation.Resources.DictionaryTendonDesigner_TendonArea, this.tendonResult.Ap, new GALVENO.Common.UnitConverters.PLLConverter()));
+            collection.Add(new LossesInfoVM(PrideZa.Translation.Resources.DictionaryTendonDesigner_TendonArea, this.tendonResult.Ap, new CI.Common.UnitConverters.PLLConverter()));
             
-            collection.Add(new LossesInfoVM(PrideZa.Translation.Resources.DictionaryTendonDesigner_TotalLength, this.tendonResult.Length, new GALVENO.Common.UnitConverters.GLConverter()));
+            collection.Add(new LossesInfoVM(PrideZa.Translation.Resources.DictionaryTendonDesigner_TotalLength, this.tendonResult.Length, new CI.Common.UnitConverters.GLConverter()));
 
-            collection.Add(new LossesInfoVM(PrideZa.Translation.Resources.DictionaryTendonDesigner_StraightLength, this.tendonResult.Lstraight, new GALVENO.Common.UnitConverters.GLConverter()));
+            collection.Add(new LossesInfoVM(PrideZa.Translation.Resources.DictionaryTendonDesigner_StraightLength, this.tendonResult.Lstraight, new CI.Common.UnitConverters.GLConverter()));
 
-            collection.Add(new LossesInfoVM(PrideZa.Translation.Resources.DictionaryTendonDesigner_ArcLength, this.tendonResult.Larc, new GALVENO.Common.UnitConverters.GLConverter()));
+            collection.Add(new LossesInfoVM(PrideZa.Translation.Resources.DictionaryTendonDesigner_ArcLength, this.tendonResult.Larc, new CI.Common.UnitConverters.GLConverter()));
 
-            collection.Add(new LossesInfoVM(PrideZa.Translation.Resources.DictionaryTendonDesigner_AngleTurn, this.tendonResult.AngleTurn, new GALVENO.Common.UnitConverters.AngleConverter()));
+            collection.Add(new LossesInfoVM(PrideZa.Translation.Resources.DictionaryTendonDesigner_AngleTurn, this.tendonResult.AngleTurn, new CI.Common.UnitConverters.AngleConverter()));
 
-            collection.Add(new LossesInfoVM(PrideZa.Translation.Resources.DictionaryTendonDesigner_Rmin, this.tendonResult.Rmin, new GALVENO.Common.UnitConverters.GLConverter()));
+            collection.Add(new LossesInfoVM(PrideZa.Translation.Resources.DictionaryTendonDesigner_Rmin, this.tendonResult.Rmin, new CI.Common.UnitConverters.GLConverter()));
 
             if (this.tendonResult.ResultSTL == GALVENO.Results.Checks.CheckResult.Ok)
             {
-                collection.Add(new LossesInfoVM(PrideZa.Translation.Resources.DictionaryTendonDesigner_AnchoringStress, this.tendonResult.AnchoringStress, new GALVENO.Common.UnitConverters.StressConverter()));
+                collection.Add(new LossesInfoVM(PrideZa.Translation.Resources.DictionaryTendonDesigner_AnchoringStress, this.tendonResult.AnchoringStress, new CI.Common.UnitConverters.StressConverter()));
 
                 // Minimum and maximum stress rows each appear only when their value exists.
                 if(this.tendonResult.MinStress.HasValue == true)
                 {
-                    collection.Add(new LossesInfoVM(PrideZa.Translation.Resources.DictionaryTendonDesigner_MinStress, this.tendonResult.MinStress.Value, new GALVENO.Common.UnitConverters.StressConverter()));
+                    collection.Add(new LossesInfoVM(PrideZa.Translation.Resources.DictionaryTendonDesigner_MinStress, this.tendonResult.MinStress.Value, new CI.Common.UnitConverters.StressConverter()));
                 }
 
                 if(this.tendonResult.MaxStress.HasValue == true)
                 {
-                    collection.Add(new LossesInfoVM(PrideZa.Translation.Resources.DictionaryTendonDesigner_MaxStress, this.tendonResult.MaxStress.Value, new GALVENO.Common.UnitConverters.StressConverter()));
+                    collection.Add(new LossesInfoVM(PrideZa.Translation.Resources.DictionaryTendonDesigner_MaxStress, this.tendonResult.MaxStress.Value, new CI.Common.UnitConverters.StressConverter()));
                 }
              
-                collection.Add(new LossesInfoVM(PrideZa.Translation.Resources.DictionaryTendonDesigner_ElongationBeforeAnch, this.tendonResult.ElongationBeforeAnch, new GALVENO.Common.UnitConverters.DeflectConverter()));
+                collection.Add(new LossesInfoVM(PrideZa.Translation.Resources.DictionaryTendonDesigner_ElongationBeforeAnch, this.tendonResult.ElongationBeforeAnch, new CI.Common.UnitConverters.DeflectConverter()));
 
-                collection.Add(new LossesInfoVM(PrideZa.Translation.Resources.DictionaryTendonDesigner_ElongationAfterAnch, this.tendonResult.ElongationAfterAnch, new GALVENO.Common.UnitConverters.DeflectConverter()));
+                collection.Add(new LossesInfoVM(PrideZa.Translation.Resources.DictionaryTendonDesigner_ElongationAfterAnch, this.tendonResult.ElongationAfterAnch, new CI.Common.UnitConverters.DeflectConverter()));
 
                 // The tendon indication selects a single extra length row. Indications not listed
                 // below add no row.
@@ -139,17 +139,17 @@ namespace GALVENO.UI.Services.Prestress
                 {
                     // Lengths in this block use the deflection converter, not the length converter
                     // used for the geometry rows.
-                    collection.Add(new LossesInfoVM(PrideZa.Translation.Resources.DictionaryTendonDesigner_LengthAffectedByAnchorageSetBegin, this.tendonResult.LengthAffectedByAnchorageSetBegin, new GALVENO.Common.UnitConverters.DeflectConverter()));
+                    collection.Add(new LossesInfoVM(PrideZa.Translation.Resources.DictionaryTendonDesigner_LengthAffectedByAnchorageSetBegin, this.tendonResult.LengthAffectedByAnchorageSetBegin, new CI.Common.UnitConverters.DeflectConverter()));
                 }
                 else if (calcData.Indication == TendonIndication.EndAnchorageBegin)
                 {
-                    collection.Add(new LossesInfoVM(PrideZa.Translation.Resources.DictionaryTendonDesigner_LengthAffectedByAnchorageSetEnd, this.tendonResult.LengthAffectedByAnchorageSetEnd, new GALVENO.Common.UnitConverters.DeflectConverter()));
+                    collection.Add(new LossesInfoVM(PrideZa.Translation.Resources.DictionaryTendonDesigner_LengthAffectedByAnchorageSetEnd, this.tendonResult.LengthAffectedByAnchorageSetEnd, new CI.Common.UnitConverters.DeflectConverter()));
                 }
                 else if (calcData.Indication == TendonIndication.BeginAnchoragePrestressed || calcData.Indication == TendonIndication.EndAnchoragePrestressed)
                 {
                     // Both prestressed-anchorage indications show the friction range length from
                     // the begin side.
-                    collection.Add(new LossesInfoVM(PrideZa.Translation.Resources.DictionaryTendonDesigner_LengthFrictionRangeBegin, this.tendonResult.LengthFrictionRangeBegin, new GALVENO.Common.UnitConverters.DeflectConverter()));
+                    collection.Add(new LossesInfoVM(PrideZa.Translation.Resources.DictionaryTendonDesigner_LengthFrictionRangeBegin, this.tendonResult.LengthFrictionRangeBegin, new CI.Common.UnitConverters.DeflectConverter()));
                 }
             }
 

@@ -25,9 +25,9 @@ namespace GALVENO.UI.Services.Prestress
         /// </summary>
         public override SimpleTable Table()
         {
-            TableColumnDefinition col1 = new TableColumnDefinition("AnchoringStress", PrideZa.Translation.Resources.DictionaryTendonDesigner_InitTendonStress, new GALVENO.Common.UnitConverters.StressConverter(), "", true);
+            TableColumnDefinition col1 = new TableColumnDefinition("AnchoringStress", PrideZa.Translation.Resources.DictionaryTendonDesigner_InitTendonStress, new CI.Common.UnitConverters.StressConverter(), "", true);
             // The header adds σ with the subscript p,max to the translated label.
-            TableColumnDefinition col2 = new TableColumnDefinition("LimitInitTendonStress", PrideZa.Translation.Resources.DictionaryTendonDesigner_StressInTendonPA + ProtocolHelpersCs.WriteSubscriptValue(" σ", "p,max"), new GALVENO.Common.UnitConverters.StressConverter(), "", true);
+            TableColumnDefinition col2 = new TableColumnDefinition("LimitInitTendonStress", PrideZa.Translation.Resources.DictionaryTendonDesigner_StressInTendonPA + ProtocolHelpersCs.WriteSubscriptValue(" σ", "p,max"), new CI.Common.UnitConverters.StressConverter(), "", true);
             // The check result is shown as an image through the smile converter instead of as
             // text.
             TableColumnDefinition col3 = new TableColumnDefinition("InitResult", PrideZa.Translation.Resources.DictionaryTendonDesigner_ResultStatus, new GALVENO.UI.Services.Converters.CheckSmileImageConverter(), null, "");

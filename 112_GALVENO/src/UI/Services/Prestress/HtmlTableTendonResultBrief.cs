@@ -45,17 +45,17 @@ namespace GALVENO.UI.Services.Prestress
 			if (tableData == null || !tableData.Any())
 				return null;
 
-			GALVENO.Common.UnitConverters.PLLConverter pLLConverter = new GALVENO.Common.UnitConverters.PLLConverter();
+			CI.Common.UnitConverters.PLLConverter pLLConverter = new CI.Common.UnitConverters.PLLConverter();
 			// Converting 1.0 with the "htmlSign" parameter returns only the unit label for the
 			// header, for example "[mm²]".
 			string AreaUnit = pLLConverter.Convert(1.0, typeof(string), "htmlSign", System.Globalization.CultureInfo.CurrentCulture).ToString();
-			GALVENO.Common.UnitConverters.StressConverter stressConverter = new GALVENO.Common.UnitConverters.StressConverter();
+			CI.Common.UnitConverters.StressConverter stressConverter = new CI.Common.UnitConverters.StressConverter();
 			string StressUnit = stressConverter.Convert(1.0, typeof(string), "htmlSign", System.Globalization.CultureInfo.CurrentCulture).ToString();
-			GALVENO.Common.UnitConverters.GLConverter lengthConv = new GALVENO.Common.UnitConverters.GLConverter();
+			CI.Common.UnitConverters.GLConverter lengthConv = new CI.Common.UnitConverters.GLConverter();
 			string GeometryUnit = lengthConv.Convert(1.0, typeof(string), "htmlSign", System.Globalization.CultureInfo.CurrentCulture).ToString();
-			GALVENO.Common.UnitConverters.DeflectConverter lengthAbsConverter = new GALVENO.Common.UnitConverters.DeflectConverter();
+			CI.Common.UnitConverters.DeflectConverter lengthAbsConverter = new CI.Common.UnitConverters.DeflectConverter();
 			string GeometryUnitAbs = lengthAbsConverter.Convert(1.0, typeof(string), "htmlSign", System.Globalization.CultureInfo.CurrentCulture).ToString();
-			GALVENO.Common.UnitConverters.AngleConverter angleConverter = new GALVENO.Common.UnitConverters.AngleConverter();
+			CI.Common.UnitConverters.AngleConverter angleConverter = new CI.Common.UnitConverters.AngleConverter();
 			string AngleUnit = angleConverter.Convert(1.0, typeof(string), "htmlSign", System.Globalization.CultureInfo.CurrentCulture).ToString();
 
 			StringBuilder sb = new StringBuilder();
@@ -151,15 +151,15 @@ namespace GALVENO.UI.Services.Prestress
 
 			// tendonResults must not be null here; Table checks for null before it calls this
 			// method.
-			IEnumerable<GALVENO.Common.CheckMember.IDesignMember> members = tendonResults.Project.ContainerStorage.GetContainer<GALVENO.Common.CheckMember.IDesignMember>().GetElements().Values;
+			IEnumerable<CI.Common.CheckMember.IDesignMember> members = tendonResults.Project.ContainerStorage.GetContainer<CI.Common.CheckMember.IDesignMember>().GetElements().Values;
 
 			foreach (ITendon tendon in tendons.OrderBy(d => d.Name))
 			{
 				TendonResultBriefRowGroup groupRow = new TendonResultBriefRowGroup();
 
-				GALVENO.Common.CheckMember.IDesignMember designMember = null;
+				CI.Common.CheckMember.IDesignMember designMember = null;
 				GALVENO.Services.Prestress.IPrestressedAttribute prestressedAttribute = null;
-				foreach (GALVENO.Common.CheckMember.IDesignMember s in members)
+				foreach (CI.Common.CheckMember.IDesignMember s in members)
 				{
 					// Finds the first design member whose attribute lists this tendon. The search
 					// is linear over all members for each tendon.

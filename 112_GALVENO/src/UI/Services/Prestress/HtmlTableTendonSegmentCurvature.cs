@@ -1,4 +1,4 @@
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 using GALVENO.UI.Common.HtmlProtocol;
 using PrideZa.Translation;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 using GALVENO.UI.Common.HtmlProtocol;
 using GALVENO.UI.Common.HtmlProtocol.Helpers;
 using GALVENO.UI.Services.Converters;
@@ -42,14 +42,14 @@ namespace GALVENO.UI.Services.Prestress
         /// </summary>
         public override SimpleTable Table() {
             TableColumnDefinition colName = new TableColumnDefinition("Name", Prestress.Properties.Resources.Name, null as IValueConverter, null as IValueConverter, "");
-            TableColumnDefinition colMaxInitStress = new TableColumnDefinition("MaxInitStress", ProtocolHelpersCs.WriteSubscriptValue("σ", "ini,max"), new GALVENO.Common.UnitConverters.StressConverter(), PrideZa.Translation.Resources.DictionaryTendonDesigner_InitTendonStress, true);
-            TableColumnDefinition colLimitStressTendon = new TableColumnDefinition("LimitStressTendon", ProtocolHelpersCs.WriteSubscriptValue("σ", "p,max"), new GALVENO.Common.UnitConverters.StressConverter(), Prestress.Properties.Resources.LimitTendonStressEc2TT, true);
+            TableColumnDefinition colMaxInitStress = new TableColumnDefinition("MaxInitStress", ProtocolHelpersCs.WriteSubscriptValue("σ", "ini,max"), new CI.Common.UnitConverters.StressConverter(), PrideZa.Translation.Resources.DictionaryTendonDesigner_InitTendonStress, true);
+            TableColumnDefinition colLimitStressTendon = new TableColumnDefinition("LimitStressTendon", ProtocolHelpersCs.WriteSubscriptValue("σ", "p,max"), new CI.Common.UnitConverters.StressConverter(), Prestress.Properties.Resources.LimitTendonStressEc2TT, true);
             // The second line of the header cites the Eurocode 2 clause that the tensioning check
             // follows. The cell value is turned into a pass or fail image by the converter.
             TableColumnDefinition colResultTendon = new TableColumnDefinition("ResultTendon", PrideZa.Translation.Resources.DictionaryTendonDesigner_Result + ProtocolHelpersCs.NewLine + "5.10.2.1(1)P", new CheckSmileImageConverter(), null as IValueConverter, PrideZa.Translation.Resources.DictionaryTendonDesignerEc2_ResultStatusTendonCheck);
-            TableColumnDefinition colStressMin = new TableColumnDefinition("StressMin", ProtocolHelpersCs.WriteSubscriptValue("σ", "min"), new GALVENO.Common.UnitConverters.StressConverter(), "", true);
-            TableColumnDefinition colStressMax = new TableColumnDefinition("StressMax", ProtocolHelpersCs.WriteSubscriptValue("σ", "max"), new GALVENO.Common.UnitConverters.StressConverter(), "", true);
-            TableColumnDefinition colLimitStressLosses = new TableColumnDefinition("LimitStressLosses", ProtocolHelpersCs.WriteSubscriptValue("σ", "pm0"), new GALVENO.Common.UnitConverters.StressConverter(), PrideZa.Translation.Resources.DictionaryTendonDesignerEc2_StressPm0, true);
+            TableColumnDefinition colStressMin = new TableColumnDefinition("StressMin", ProtocolHelpersCs.WriteSubscriptValue("σ", "min"), new CI.Common.UnitConverters.StressConverter(), "", true);
+            TableColumnDefinition colStressMax = new TableColumnDefinition("StressMax", ProtocolHelpersCs.WriteSubscriptValue("σ", "max"), new CI.Common.UnitConverters.StressConverter(), "", true);
+            TableColumnDefinition colLimitStressLosses = new TableColumnDefinition("LimitStressLosses", ProtocolHelpersCs.WriteSubscriptValue("σ", "pm0"), new CI.Common.UnitConverters.StressConverter(), PrideZa.Translation.Resources.DictionaryTendonDesignerEc2_StressPm0, true);
             // This header cites the clause for the stress check after losses, so it stays separate
             // from the tensioning result column.
             TableColumnDefinition colResultLosses = new TableColumnDefinition("ResultLosses", PrideZa.Translation.Resources.DictionaryTendonDesigner_Result + ProtocolHelpersCs.NewLine + "5.10.3(2)P", new CheckSmileImageConverter(), null as IValueConverter, PrideZa.Translation.Resources.DictionaryTendonDesignerEc2_ResultStatusTendonCheck10_3);

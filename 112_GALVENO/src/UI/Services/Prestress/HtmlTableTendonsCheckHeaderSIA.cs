@@ -1,4 +1,4 @@
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 using GALVENO.UI.Common.HtmlProtocol;
 using GALVENO.UI.Common.HtmlProtocol.Helpers;
 using GALVENO.UI.Services.Converters;
@@ -42,14 +42,14 @@ namespace GALVENO.UI.Services.Prestress
         /// </summary>
         public override SimpleTable Table() {
             TableColumnDefinition colName = new TableColumnDefinition("Name", Prestress.Properties.Resources.Name, null as IValueConverter, null as IValueConverter, "");
-            TableColumnDefinition colMaxInitStress = new TableColumnDefinition("MaxInitStress", ProtocolHelpersCs.WriteSubscriptValue("σ", "ini,max"), new GALVENO.Common.UnitConverters.StressConverter(), PrideZa.Translation.Resources.DictionaryTendonDesigner_InitTendonStress, true);
-            TableColumnDefinition colLimitStressTendon = new TableColumnDefinition("LimitStressTendon", ProtocolHelpersCs.WriteSubscriptValue("σ", "p,max"), new GALVENO.Common.UnitConverters.StressConverter(), Prestress.Properties.Resources.LimitTendonStressSIATT, true);
+            TableColumnDefinition colMaxInitStress = new TableColumnDefinition("MaxInitStress", ProtocolHelpersCs.WriteSubscriptValue("σ", "ini,max"), new CI.Common.UnitConverters.StressConverter(), PrideZa.Translation.Resources.DictionaryTendonDesigner_InitTendonStress, true);
+            TableColumnDefinition colLimitStressTendon = new TableColumnDefinition("LimitStressTendon", ProtocolHelpersCs.WriteSubscriptValue("σ", "p,max"), new CI.Common.UnitConverters.StressConverter(), Prestress.Properties.Resources.LimitTendonStressSIATT, true);
             // The second line of the header cites the standard clause for the check at tensioning,
             // and the converter shows the result as a pass or fail image.
             TableColumnDefinition colResultTendon = new TableColumnDefinition("ResultTendon", PrideZa.Translation.Resources.DictionaryTendonDesigner_Result + ProtocolHelpersCs.NewLine + "4.1.5.2.1", new CheckSmileImageConverter(), null as IValueConverter, PrideZa.Translation.Resources.DictionaryTendonDesignerSIA_ResultStatusTendonCheck);
-            TableColumnDefinition colStressMin = new TableColumnDefinition("StressMin", ProtocolHelpersCs.WriteSubscriptValue("σ", "min"), new GALVENO.Common.UnitConverters.StressConverter(), "", true);
-            TableColumnDefinition colStressMax = new TableColumnDefinition("StressMax", ProtocolHelpersCs.WriteSubscriptValue("σ", "max"), new GALVENO.Common.UnitConverters.StressConverter(), "", true);
-            TableColumnDefinition colLimitStressLosses = new TableColumnDefinition("LimitStressLosses", ProtocolHelpersCs.WriteSubscriptValue("σ", "pm0"), new GALVENO.Common.UnitConverters.StressConverter(), PrideZa.Translation.Resources.DictionaryTendonDesignerSIA_StressPm0, true);
+            TableColumnDefinition colStressMin = new TableColumnDefinition("StressMin", ProtocolHelpersCs.WriteSubscriptValue("σ", "min"), new CI.Common.UnitConverters.StressConverter(), "", true);
+            TableColumnDefinition colStressMax = new TableColumnDefinition("StressMax", ProtocolHelpersCs.WriteSubscriptValue("σ", "max"), new CI.Common.UnitConverters.StressConverter(), "", true);
+            TableColumnDefinition colLimitStressLosses = new TableColumnDefinition("LimitStressLosses", ProtocolHelpersCs.WriteSubscriptValue("σ", "pm0"), new CI.Common.UnitConverters.StressConverter(), PrideZa.Translation.Resources.DictionaryTendonDesignerSIA_StressPm0, true);
             // This header cites the clause for the check after losses. The tooltip resource keeps
             // the "10_3" suffix that the Eurocode 2 variant uses.
             TableColumnDefinition colResultLosses = new TableColumnDefinition("ResultLosses", PrideZa.Translation.Resources.DictionaryTendonDesigner_Result + ProtocolHelpersCs.NewLine + "4.1.5.2.2", new CheckSmileImageConverter(), null as IValueConverter, PrideZa.Translation.Resources.DictionaryTendonDesignerSIA_ResultStatusTendonCheck10_3);

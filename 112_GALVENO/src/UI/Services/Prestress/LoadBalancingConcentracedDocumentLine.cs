@@ -4,7 +4,7 @@ using GALVENO.ControlLibraryWpf;
 using GALVENO.UI.Common;
 using GALVENO.UI.Services;
 using GALVENO.Services.Common;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Geometry3D;
 using GALVENO.UI.Common.HtmlProtocol;
 using GALVENO.StructModel.Loading;

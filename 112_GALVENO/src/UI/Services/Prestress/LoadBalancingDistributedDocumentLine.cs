@@ -1,6 +1,6 @@
 using GALVENO.ControlLibraryWpf;
 using GALVENO.UI.Common;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Geometry3D;
 using GALVENO.UI.Common.HtmlProtocol;
 using GALVENO.StructModel.Loading;

@@ -1,5 +1,5 @@
 using System.Collections.ObjectModel;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Services.Prestress;
 using GALVENO.StructModel.Loading;
 

@@ -444,7 +444,7 @@ namespace GALVENO.UI.Services.Prestress
         /// <summary>
         /// Method for getting or setting relPosition.
         /// </summary>
-        [DataModel.LimitingValues(0, 1)]
+        [CI.DataModel.LimitingValues(0, 1)]
         public double RelPosition
         {
             get
@@ -464,7 +464,7 @@ namespace GALVENO.UI.Services.Prestress
         /// <summary>
         /// Method for getting or setting AbsPosition.
         /// </summary>
-        [DataModel.LimitingValues(DataModel.ValueLimiting.Less, 0)]
+        [CI.DataModel.LimitingValues(CI.DataModel.ValueLimiting.Less, 0)]
         public double AbsPosition
         {
             get

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Data;
 using System.Text;
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 using SyneLin.StructModel.Libraries.ConstructionStage;
 
 namespace GALVENO.UI.Services.Prestress

@@ -17,7 +17,7 @@ namespace GALVENO.UI.Services.Prestress
         /// cross-section edge coordinates. ElementData and the polyline segments are indexed by the
         /// same i as Elements1D, so all three must have matching counts.
         /// </summary>
-        public static Member1DPresentationData GetElements(GALVENO.StructModel.Structure.IMember1D member, Projection2D projection, GALVENO.DataModel.IContainerStorage containerStorage, bool includeEdges, double rotation)
+        public static Member1DPresentationData GetElements(GALVENO.StructModel.Structure.IMember1D member, Projection2D projection, CI.DataModel.IContainerStorage containerStorage, bool includeEdges, double rotation)
         {
             Member1DPresentationData memberPresentationData = new Member1DPresentationData(member);
             IPolyLine3D polyline = member.Geometry;

@@ -23,7 +23,7 @@ using GALVENO.StructModel.Libraries;
 
 namespace GALVENO.UI.Services.Prestress
 {
-    class MultiPretensionedTendonDetailViewModel : GALVENO.Common.NotifyPropertyChangedImpl
+    class MultiPretensionedTendonDetailViewModel : CI.Common.NotifyPropertyChangedImpl
     {
         internal MultiPretensionedTendonDetailViewModel(GALVENO.Prestress.TendonDesignerProject.TendonDesignerProject project = null, GALVENO.StructModel.Libraries.IMprlItemToProjectControl mprlControler = null)
         {
@@ -77,7 +77,7 @@ namespace GALVENO.UI.Services.Prestress
                 {
                     if (material != null)
                     {
-                        (material as GALVENO.DataModel.ElementBase).PropertyChanged -= BondedTendonDetailViewModelPropertyChanged;
+                        (material as CI.DataModel.ElementBase).PropertyChanged -= BondedTendonDetailViewModelPropertyChanged;
                     }
                     material = value;
                     OnPropertyChanged(nameof(Material));
@@ -90,7 +90,7 @@ namespace GALVENO.UI.Services.Prestress
                     OnPropertyChanged(nameof(Fbpd));
                     if (material != null)
                     {
-                        (material as GALVENO.DataModel.ElementBase).PropertyChanged += BondedTendonDetailViewModelPropertyChanged;
+                        (material as CI.DataModel.ElementBase).PropertyChanged += BondedTendonDetailViewModelPropertyChanged;
                     }
                 }
             }
@@ -140,7 +140,7 @@ namespace GALVENO.UI.Services.Prestress
             get
             {
                 if (loadCase != null)
-                    return ((GALVENO.DataModel.IModelItem)loadCase).Name;
+                    return ((CI.DataModel.IModelItem)loadCase).Name;
                 return string.Empty;
             }
         }
@@ -180,7 +180,7 @@ namespace GALVENO.UI.Services.Prestress
         /// The InitialStressBegin setter reads value.Value, so a null assignment is not handled as
         /// "mixed" here.
         /// </summary>
-        [GALVENO.DataModel.LimitingValues(0.0, 1e12)]
+        [CI.DataModel.LimitingValues(0.0, 1e12)]
         public double? InitialStressBegin
         {
             get
@@ -197,7 +197,7 @@ namespace GALVENO.UI.Services.Prestress
             }
         }
 
-        [GALVENO.DataModel.LimitingValues(0.0, 1e12)]
+        [CI.DataModel.LimitingValues(0.0, 1e12)]
         public double? Fbpt
         {
             get
@@ -215,7 +215,7 @@ namespace GALVENO.UI.Services.Prestress
             }
         }
 
-        [GALVENO.DataModel.LimitingValues(0.0, 1e12)]
+        [CI.DataModel.LimitingValues(0.0, 1e12)]
         public double? Fbpd
         {
             get
@@ -429,7 +429,7 @@ namespace GALVENO.UI.Services.Prestress
             // LimitTendonStress for a material no longer shown.
             if (material != null)
             {
-                (material as GALVENO.DataModel.ElementBase).PropertyChanged -= BondedTendonDetailViewModelPropertyChanged;
+                (material as CI.DataModel.ElementBase).PropertyChanged -= BondedTendonDetailViewModelPropertyChanged;
             }
             // This flag is true until the first unlocked group is read. Locked groups at the start
             // of the list therefore do not seed the values.
@@ -473,7 +473,7 @@ namespace GALVENO.UI.Services.Prestress
             // null and nothing is subscribed.
             if (material != null)
             {
-                (material as GALVENO.DataModel.ElementBase).PropertyChanged += BondedTendonDetailViewModelPropertyChanged;
+                (material as CI.DataModel.ElementBase).PropertyChanged += BondedTendonDetailViewModelPropertyChanged;
             }
         }
 
@@ -485,7 +485,7 @@ namespace GALVENO.UI.Services.Prestress
         {
             if (material != null)
             {
-                (material as GALVENO.DataModel.ElementBase).PropertyChanged -= BondedTendonDetailViewModelPropertyChanged;
+                (material as CI.DataModel.ElementBase).PropertyChanged -= BondedTendonDetailViewModelPropertyChanged;
             }
             foreach (PretensionedTendonGroupViewModel t in selectedTendons)
             {
@@ -613,7 +613,7 @@ namespace GALVENO.UI.Services.Prestress
                 IMatPrestressSteel prestressSteel = Material;
                 if (prestressSteel == null) return;
 
-                MprlElementData mprlElementData = SMToMprlElementDataConverter.Convert((GALVENO.DataModel.IModelItem)prestressSteel);
+                MprlElementData mprlElementData = SMToMprlElementDataConverter.Convert((CI.DataModel.IModelItem)prestressSteel);
                 AddMprlElementDataToUserDBCmd cmd = new AddMprlElementDataToUserDBCmd();
 
                 PropertyDescriptor type = mprlElementData.Data.FirstOrDefault(x => x.Name == "IMprlMaterial.MaterialType");

@@ -1,5 +1,5 @@
-using GALVENO.Common;
-using GALVENO.DataModel;
+using CI.Common;
+using CI.DataModel;
 using GALVENO.Geometry2D;
 using GALVENO.StructModel.Structure;
 using GALVENO.UI.Common;

@@ -2,7 +2,7 @@ namespace GALVENO.UI.Services.Prestress
 {
     using System;
     using System.Windows;
-    using GALVENO.Common.UnitConverters;
+    using CI.Common.UnitConverters;
     using GALVENO.UI.Services.Prestress.Properties;
     using DataModel;
     using PresenterSetup;

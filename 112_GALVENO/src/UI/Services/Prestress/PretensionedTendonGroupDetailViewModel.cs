@@ -1,6 +1,6 @@
 using System.Collections.Generic;
-using GALVENO.Common;
-using GALVENO.DataModel;
+using CI.Common;
+using CI.DataModel;
 using GALVENO.Prestress.TendonDesignerProject;
 using GALVENO.Results.Checks;
 using GALVENO.Services.Prestress;

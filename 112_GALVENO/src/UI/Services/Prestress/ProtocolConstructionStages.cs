@@ -35,7 +35,7 @@ namespace GALVENO.UI.Services.Prestress
 				// Stages are only reported when section checks are enabled.
 				if (!param.DisableRcsCheck)
 				{
-					DataModel.IContainer<SyneLin.StructModel.Libraries.ConstructionStage.IConstructionStage> container = param.Project.StructuralModel.ContainerStorage.GetContainer<SyneLin.StructModel.Libraries.ConstructionStage.IConstructionStage>();
+					CI.DataModel.IContainer<SyneLin.StructModel.Libraries.ConstructionStage.IConstructionStage> container = param.Project.StructuralModel.ContainerStorage.GetContainer<SyneLin.StructModel.Libraries.ConstructionStage.IConstructionStage>();
 					// Without any stage no chapter is created, so an empty chapter never appears.
 					if (container != null && container.GetElements().Values.Any())
 					{

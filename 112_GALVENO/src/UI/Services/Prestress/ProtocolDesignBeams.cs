@@ -272,7 +272,7 @@ namespace GALVENO.UI.Services.Prestress
                                                     // first member; this assumes the member is
                                                     // one-dimensional, otherwise the cast yields null
                                                     // and this throws.
-                                                    GALVENO.StructModel.Structure.IPresentationAttribute presentationAttr = (((item.DesignMember.Members[0] as GALVENO.StructModel.Structure.IMember1D).Elements1D[0] as GALVENO.DataModel.IMemberAttributes).GetAttribute<GALVENO.StructModel.Structure.IPresentationAttribute>());
+                                                    GALVENO.StructModel.Structure.IPresentationAttribute presentationAttr = (((item.DesignMember.Members[0] as GALVENO.StructModel.Structure.IMember1D).Elements1D[0] as CI.DataModel.IMemberAttributes).GetAttribute<GALVENO.StructModel.Structure.IPresentationAttribute>());
                                                     GALVENO.UI.Services.Concrete.ReinforcedSection.ReinfSectDrawingSetup setup = new GALVENO.UI.Services.Concrete.ReinforcedSection.ReinfSectDrawingSetup
                                                     {
                                                         LcsRotation = presentationAttr != null ? presentationAttr.CssRotation : 0

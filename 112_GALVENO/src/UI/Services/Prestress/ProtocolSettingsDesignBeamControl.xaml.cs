@@ -3,7 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using GALVENO.UI.Common;
 using GALVENO.Services.Prestress;
-using DataModel = GALVENO.DataModel;
+using DataModel = CI.DataModel;
 
 namespace GALVENO.UI.Services.Prestress
 {

@@ -1,6 +1,6 @@
 using System.Windows;
 
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.UI.Common;
 using Unity;
 

@@ -1,4 +1,4 @@
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 using GALVENO.Geometry3D;
 using GALVENO.StructModel;
 using GALVENO.StructModel.Structure;

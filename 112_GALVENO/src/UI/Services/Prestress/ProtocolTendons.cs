@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using GALVENO.ConcServicePresentation.Presenters;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Services.Concrete;
 using GALVENO.Services.Concrete.ServicePoint.Results;
 using GALVENO.Services.Prestress;

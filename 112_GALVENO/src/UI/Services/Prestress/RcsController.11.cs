@@ -98,7 +98,7 @@ namespace GALVENO.UI.Services.Prestress
                                             // it falls in the stage when prestress is applied.
                                             InputLoadInComponent loadAZ = new InputLoadInComponent
                                             {
-                                                Components = new DataModel.ElementBase[1],
+                                                Components = new CI.DataModel.ElementBase[1],
                                                 LoadImpulse = new InputLoadAnchorageZone
                                                 {
                                                     Data = result.CreateData(tendonLpt.Begining.TendonPosition.Losses.SigmaTransfer),
@@ -113,7 +113,7 @@ namespace GALVENO.UI.Services.Prestress
 
                                             // The load is bound to exactly one component, the bar
                                             // it was computed for.
-                                            loadAZ.Components[0] = tendonBar as DataModel.ElementBase;
+                                            loadAZ.Components[0] = tendonBar as CI.DataModel.ElementBase;
                                             stagedSection.ActionStages.TendonStress.Add(loadAZ);
                                             continue;
                                         }
@@ -127,7 +127,7 @@ namespace GALVENO.UI.Services.Prestress
 
                                         InputLoadInComponent loadAZLbpd = new InputLoadInComponent
                                         {
-                                            Components = new DataModel.ElementBase[1],
+                                            Components = new CI.DataModel.ElementBase[1],
                                             LoadImpulse = new InputLoadAnchorageZone
                                             {
                                                 Data = result.CreateData(tendonLpt.End.TendonPosition.Losses.SigmaTransfer),
@@ -139,7 +139,7 @@ namespace GALVENO.UI.Services.Prestress
                                             Time = relatedTendon.AgeOfPrestressing
                                         };
 
-                                        loadAZLbpd.Components[0] = tendonBar as DataModel.ElementBase;
+                                        loadAZLbpd.Components[0] = tendonBar as CI.DataModel.ElementBase;
                                         stagedSection.ActionStages.TendonStress.Add(loadAZLbpd);
                                         continue;
                                     // In this mode no anchorage-zone load is produced for the bar.
@@ -166,7 +166,7 @@ namespace GALVENO.UI.Services.Prestress
                                         {
                                             InputLoadInComponent loadAZ = new InputLoadInComponent
                                             {
-                                                Components = new DataModel.ElementBase[1],
+                                                Components = new CI.DataModel.ElementBase[1],
                                                 LoadImpulse = new InputLoadAnchorageZone
                                                 {
                                                     Data = beginingResult.CreateData(tendonLptBegining.Begining.TendonPosition.Losses.SigmaTransfer),
@@ -179,7 +179,7 @@ namespace GALVENO.UI.Services.Prestress
 
                                             };
 
-                                            loadAZ.Components[0] = tendonBar as DataModel.ElementBase;
+                                            loadAZ.Components[0] = tendonBar as CI.DataModel.ElementBase;
                                             stagedSection.ActionStages.TendonStress.Add(loadAZ);
                                         }
                                         else
@@ -189,7 +189,7 @@ namespace GALVENO.UI.Services.Prestress
                                             {
                                                 InputLoadInComponent loadAZ = new InputLoadInComponent
                                                 {
-                                                    Components = new DataModel.ElementBase[1],
+                                                    Components = new CI.DataModel.ElementBase[1],
                                                     LoadImpulse = new InputLoadAnchorageZone
                                                     {
                                                         Data = beginingResult.CreateData(tendonLptBegining.End.TendonPosition.Losses.SigmaTransfer),
@@ -202,7 +202,7 @@ namespace GALVENO.UI.Services.Prestress
 
                                                 };
 
-                                                loadAZ.Components[0] = tendonBar as DataModel.ElementBase;
+                                                loadAZ.Components[0] = tendonBar as CI.DataModel.ElementBase;
                                                 stagedSection.ActionStages.TendonStress.Add(loadAZ);
                                             }
                                         }
@@ -279,10 +279,10 @@ namespace GALVENO.UI.Services.Prestress
             // The segment's cross-section rotation is copied onto the section, creating the
             // attribute if it is missing, so the section is drawn the same way as the segment.
             // Nothing is copied when the segment has no presentation attribute.
-            IPresentationAttribute segPresentation = (segment as DataModel.IMemberAttributes).GetAttribute<IPresentationAttribute>();
+            IPresentationAttribute segPresentation = (segment as CI.DataModel.IMemberAttributes).GetAttribute<IPresentationAttribute>();
             if (segPresentation != null)
             {
-                IPresentationAttribute memberPresentation = (sectionByMEmber as DataModel.IMemberAttributes).GetAttribute<IPresentationAttribute>();
+                IPresentationAttribute memberPresentation = (sectionByMEmber as CI.DataModel.IMemberAttributes).GetAttribute<IPresentationAttribute>();
                 if (memberPresentation != null)
                 {
                     memberPresentation.CssRotation = segPresentation.CssRotation;
@@ -291,7 +291,7 @@ namespace GALVENO.UI.Services.Prestress
                 {
                     memberPresentation = new PresentationAttribute();
                     memberPresentation.CssRotation = segPresentation.CssRotation;
-                    (sectionByMEmber as DataModel.IMemberAttributes).AddAttribute(memberPresentation);
+                    (sectionByMEmber as CI.DataModel.IMemberAttributes).AddAttribute(memberPresentation);
                 }
             }
 

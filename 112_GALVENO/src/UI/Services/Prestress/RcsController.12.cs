@@ -369,9 +369,9 @@ namespace GALVENO.UI.Services.Prestress
 						if (tendonDesignerProject.ProjectData != null)
 						{
 							setup.Code = tendonDesignerProject.ProjectData.Code;
-							if (tendonDesignerProject.ProjectData.CodeDependentData is GALVENO.ProjectData.IProjectDataEc)
+							if (tendonDesignerProject.ProjectData.CodeDependentData is CI.ProjectData.IProjectDataEc)
 							{
-								setup.Annex = (tendonDesignerProject.ProjectData.CodeDependentData as GALVENO.ProjectData.IProjectDataEc).AnnexCode;
+								setup.Annex = (tendonDesignerProject.ProjectData.CodeDependentData as CI.ProjectData.IProjectDataEc).AnnexCode;
 								if (tendonDesignerProject.ProjectConcreteCalcData is GALVENO.Services.Concrete.Ec2.IProjectDataConcreteEc2)
 								{
 									setup.CodeType = (tendonDesignerProject.ProjectConcreteCalcData as GALVENO.Services.Concrete.Ec2.IProjectDataConcreteEc2).CodeType;

@@ -32,7 +32,7 @@ using GALVENO.Services.PresenterSetup.PlanDrawing.Axes;
 using GALVENO.Services.PresenterSetup.PlanDrawing;
 using GALVENO.Analysis;
 using GALVENO.Services.ResultsServices.CombiCheckResult;
-using GALVENO.ProjectData;
+using CI.ProjectData;
 using SyneLin.ConcreteBuilder;
 using SyneLin.ConcreteBuilder.Builder;
 using GALVENO.Services.Concrete.ServicePoint.CheckResult;
@@ -42,7 +42,7 @@ using GALVENO.Services.Concrete.Rcs.MemberResultGetters;
 using GALVENO.Geometry;
 using GALVENO.Concrete.ReinforcedSection.XmlRestorers;
 using GALVENO.Epures1DCommon;
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 using GALVENO.Setup.Geometry;
 using GALVENO.Concrete.ReinforcedSection.Setup;
 using GALVENO.StructuralElements;
@@ -67,7 +67,7 @@ using GALVENO.SceneDrw2D.DrwObject;
 using GALVENO.UI.Services.Prestress.Builder;
 using GALVENO.Services.Prestress.PrestressedCs;
 using SyneLin.ConcreteBuilder.Shared;
-using GALVENO.Common.UnitConverters.Shared;
+using CI.Common.UnitConverters.Shared;
 using GALVENO.UI.Services.Prestress.Properties;
 using GALVENO.CalculationParamsProviders;
 
@@ -789,7 +789,7 @@ namespace GALVENO.UI.Services.Prestress {
 	{
 		public ResultCombiItem() { }
 		public GALVENO.StructModel.Loading.ICombiItem Item { get; set; }
-		public GALVENO.Common.InternalForce InternalForce { get; set; }
+		public CI.Common.InternalForce InternalForce { get; set; }
 	}
 
 

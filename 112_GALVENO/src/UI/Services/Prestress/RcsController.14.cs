@@ -8,7 +8,7 @@ using SyneLin.BasicTypes.Properties;
 using GALVENO.BasicResults;
 using GALVENO.GraphicModel.Scene3D;
 using Prestress.Service.DeadAnchorageCheck;
-using GALVENO.DataModel;
+using CI.DataModel;
 using SyneLin.StructModel.Integration;
 using GALVENO.GraphicModel.Scene2D;
 using SyneLin.BasicTypes.Geometry2D;
@@ -24,12 +24,12 @@ using GALVENO.Concrete.SingleCheckProject.Builder;
 using GALVENO.StructModel.Libraries.Material.SIA;
 using SyneLin.ConcreteBuilder;
 using GALVENO.Services.Prestress;
-using GALVENO.BasicTypes.Presentation;
+using CI.BasicTypes.Presentation;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Analysis;
 using GALVENO.Annotations;
 using SyneLin.BasicTypes.Geometry;
-using GALVENO.BasicTypes;
+using CI.BasicTypes;
 using GALVENO.Results;
 using GALVENO.Services.Setup;
 using GALVENO.Services.Setup.Concrete.Ec2;
@@ -126,7 +126,7 @@ namespace GALVENO.UI.Services.Prestress
             bool beginning;
             DesignMemberPosition dmPosition;
 
-            public TendonLptPositionItem(GALVENO.StructModel.Structure.ITendon tendon, bool beginning, GALVENO.Common.CheckMember.IDesignMember designMember, GALVENO.StructModel.Structure.IMember1D member, double position)
+            public TendonLptPositionItem(GALVENO.StructModel.Structure.ITendon tendon, bool beginning, CI.Common.CheckMember.IDesignMember designMember, GALVENO.StructModel.Structure.IMember1D member, double position)
             {
                 this.tendon = tendon;
                 this.beginning = beginning;

@@ -3,19 +3,19 @@ namespace GALVENO.UI.Services.Prestress
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using GALVENO.Common;
-    using GALVENO.Common.CheckMember;
-    using GALVENO.Common.CalculationControl;
-    using GALVENO.Common.ExceptionWrappers;
+    using CI.Common;
+    using CI.Common.CheckMember;
+    using CI.Common.CalculationControl;
+    using CI.Common.ExceptionWrappers;
     using GALVENO.Concrete.Calculations;
     using GALVENO.Concrete.SingleCheckProject;
     using GALVENO.Concrete.SingleCheckProject.Builder;
     using GALVENO.Concrete.SingleCheckProject.Results;
-    using GALVENO.DataModel;
+    using CI.DataModel;
     using GALVENO.PresenterSetup;
     using GALVENO.Prestress;
     using GALVENO.Prestress.TendonDesignerProject;
-    using GALVENO.ProjectData;
+    using CI.ProjectData;
     using GALVENO.Results;
     using GALVENO.Results.Checks;
     using GALVENO.ServiceTypes;
@@ -133,7 +133,7 @@ namespace GALVENO.UI.Services.Prestress
                         }
                     }
 
-                    GALVENO.ProjectData.IProjectDataEc projDataEc;
+                    CI.ProjectData.IProjectDataEc projDataEc;
                     // The state-of-cross-section check and the possible rebuild run only for the
                     // Abnt design code combined with the Dina1045_100 annex of the EC project
                     // data. Every other code keeps the losses from the first pass.

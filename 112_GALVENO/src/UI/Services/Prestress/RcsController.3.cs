@@ -1,13 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using GALVENO.Common.CheckMember;
-using GALVENO.Common.UnitConverters;
+using CI.Common.CheckMember;
+using CI.Common.UnitConverters;
 using GALVENO.Concrete.ReinforcedSection.Proxy;
 using GALVENO.Concrete.SingleCheckProject;
 using GALVENO.Concrete.SingleCheckProject.Builder;
 using GALVENO.Concrete.SingleCheckProject.Protocol;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Geometry3D;
 using GALVENO.Prestress.TendonDesignerProject;
 using GALVENO.Services.Common;

@@ -8,12 +8,12 @@ using GALVENO.Services.Nodes;
 using GALVENO.Geometry2D;
 using GALVENO.Geometry3D;
 using GALVENO.StructModel.Structure;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Concrete.ReinforcedSection.Proxy;
 using GALVENO.Services.Setup;
 using GALVENO.Services.Setup.Prestress;
 using GALVENO.Services.Common;
-using GALVENO.Common.CheckMember;
+using CI.Common.CheckMember;
 using GALVENO.Services.Linear;
 using GALVENO.Extension;
 using GALVENO.TendonDesignerProject.Prestress;
@@ -21,13 +21,13 @@ using GALVENO.Prestress.TendonDesignerProject;
 using GALVENO.Services.Concrete.Ec2;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.NonConformity;
-using GALVENO.ProjectData;
+using CI.ProjectData;
 using GALVENO.Services.Concrete.ServicePoint;
 using GALVENO.StructModel.Loading;
 using GALVENO.StructModel.Libraries.CrossSection;
 using GALVENO.Services.Nodes.Ec2;
 using GALVENO.Services.MemberData.Concrete;
-using GALVENO.Common.Prestress;
+using CI.Common.Prestress;
 
 namespace GALVENO.UI.Services.Prestress
 {

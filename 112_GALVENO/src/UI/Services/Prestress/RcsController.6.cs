@@ -21,13 +21,13 @@ namespace GALVENO.UI.Services.Prestress
         /// permanent load.
         /// </summary>
         public static void PermamentAndPrestressLoad(TendonDesignerProjectProxy tendonDesignerProject,
-          GALVENO.Common.CheckMember.IDesignMember designMember, IList<ResultCombiItem> listResults, GALVENO.Services.Concrete.ServicePoint.IStagedSection stagedSection, double position, GALVENO.Concrete.SingleCheckProject.Builder.ResultHelper1D resultHelper)
+          CI.Common.CheckMember.IDesignMember designMember, IList<ResultCombiItem> listResults, GALVENO.Services.Concrete.ServicePoint.IStagedSection stagedSection, double position, GALVENO.Concrete.SingleCheckProject.Builder.ResultHelper1D resultHelper)
         {
             GALVENO.Services.Prestress.IPrestressedAttribute pa = GALVENO.Prestress.TendonDesignerProject.PrestressedDesignMemberTools.GetPrestressedAttribute(null, designMember);
             // Stages must be in construction order, because the prestressing sum is carried from
             // one stage to the next. The order comes from ConstructionStageComparer.
             var sortedStages = tendonDesignerProject.StructuralModel.ContainerStorage.GetContainer<SyneLin.StructModel.Libraries.ConstructionStage.IConstructionStage>().GetElements().Values.OrderBy(cs => cs, new RcsController.ConstructionStageComparer()).ToList();
-            GALVENO.Common.InternalForce permanentLoadPrestress = null;
+            CI.Common.InternalForce permanentLoadPrestress = null;
             foreach (var constructionStage in sortedStages)
             {
                 // For Critical1 the prestressing sum restarts at every stage, so each stage
@@ -41,7 +41,7 @@ namespace GALVENO.UI.Services.Prestress
                 // subtracted when the member has no such attribute. For example, Time 100 with
                 // LocalStageTime 30 gives 70.
                 double localStageTime = constructionStage.Type == SyneLin.StructModel.Libraries.ConstructionStage.StageType.Realtime ? constructionStage.Time : constructionStage.Time - (pa != null ? pa.LocalStageTime : 0);
-                GALVENO.Common.InternalForce permanentLoad = null;
+                CI.Common.InternalForce permanentLoad = null;
                 foreach (var lc in constructionStage.LoadCases)
                 {
                     if (lc.LoadType == LoadCaseType.PermanentLoad)
@@ -50,14 +50,14 @@ namespace GALVENO.UI.Services.Prestress
                         if (resultCombiItem != null)
                         {
                             if (permanentLoad == null)
-                                permanentLoad = new GALVENO.Common.InternalForce();
+                                permanentLoad = new CI.Common.InternalForce();
                             // Permanent prestressing cases are kept apart from the other permanent
                             // loads, because they are split later into a primary part and a
                             // restraint part.
                             if (lc.IsPermanentPrestressing)
                             {
                                 if (permanentLoadPrestress == null)
-                                    permanentLoadPrestress = new GALVENO.Common.InternalForce();
+                                    permanentLoadPrestress = new CI.Common.InternalForce();
                                 permanentLoadPrestress += resultCombiItem.InternalForce;
                             }
                             else
@@ -78,13 +78,13 @@ namespace GALVENO.UI.Services.Prestress
                 {
                     var prsStage = stagedSection as GALVENO.Concrete.SingleCheckProject.StagedSection;
                     var primaryForces = prsStage.ActionStages.CalculatePrimaryForces();
-                    GALVENO.Common.InternalForce primaryForce = null;
+                    CI.Common.InternalForce primaryForce = null;
                     // The primary force is looked up by this stage's time. When there is no entry
                     // for that time, a new InternalForce is used, so the prestress load is still
                     // added and the restraint equals the whole summed prestressing force.
                     primaryForces.TryGetValue(localStageTime, out primaryForce);
                     if(primaryForce == null)
-                        primaryForce = new GALVENO.Common.InternalForce();
+                        primaryForce = new CI.Common.InternalForce();
 
                     GALVENO.Concrete.SingleCheckProject.InputLoad iLoad = GALVENO.Concrete.SingleCheckProject.InputLoad.CreateInputLoad(GALVENO.Analysis.LoadType.PrestressLoad, GALVENO.Analysis.CombinationType.CombinationInput, localStageTime);
                     iLoad.LoadImpulse = primaryForce;
@@ -310,26 +310,26 @@ namespace GALVENO.UI.Services.Prestress
             if (sectionPosition != null && cd != null)
             {
                 if (sectionPosition.CombiDescriptions == null)
-                    sectionPosition.CombiDescriptions = new List<Tuple<GALVENO.Services.Concrete.ServicePoint.ISectionExtremeBase, IList<Tuple<GALVENO.Analysis.CombinationType, int, GALVENO.DataModel.IModelItem>>>>();
+                    sectionPosition.CombiDescriptions = new List<Tuple<GALVENO.Services.Concrete.ServicePoint.ISectionExtremeBase, IList<Tuple<GALVENO.Analysis.CombinationType, int, CI.DataModel.IModelItem>>>>();
 
-                IList<Tuple<GALVENO.Analysis.CombinationType, int, GALVENO.DataModel.IModelItem>> cdItem = null;
+                IList<Tuple<GALVENO.Analysis.CombinationType, int, CI.DataModel.IModelItem>> cdItem = null;
                 var foundItem = sectionPosition.CombiDescriptions.FirstOrDefault(cdItemSet => cdItemSet.Item1 == (combiSSE.SSE as GALVENO.Concrete.SingleCheckProject.StagedSectionExtreme));
                 if (foundItem != null)
                     cdItem = foundItem.Item2;
                 if (cdItem == null)
                 {
-                    cdItem = new List<Tuple<GALVENO.Analysis.CombinationType, int, GALVENO.DataModel.IModelItem>>();
-                    foundItem = new Tuple<GALVENO.Services.Concrete.ServicePoint.ISectionExtremeBase, IList<Tuple<GALVENO.Analysis.CombinationType, int, GALVENO.DataModel.IModelItem>>>(combiSSE.SSE as GALVENO.Concrete.SingleCheckProject.StagedSectionExtreme, cdItem);
+                    cdItem = new List<Tuple<GALVENO.Analysis.CombinationType, int, CI.DataModel.IModelItem>>();
+                    foundItem = new Tuple<GALVENO.Services.Concrete.ServicePoint.ISectionExtremeBase, IList<Tuple<GALVENO.Analysis.CombinationType, int, CI.DataModel.IModelItem>>>(combiSSE.SSE as GALVENO.Concrete.SingleCheckProject.StagedSectionExtreme, cdItem);
                     sectionPosition.CombiDescriptions.Add(foundItem);
                 }
 
-                cdItem.Add(new Tuple<GALVENO.Analysis.CombinationType, int, GALVENO.DataModel.IModelItem>(combiType, combiSSE.Stage != null ? combiSSE.Stage.Id : 0, cd));
+                cdItem.Add(new Tuple<GALVENO.Analysis.CombinationType, int, CI.DataModel.IModelItem>(combiType, combiSSE.Stage != null ? combiSSE.Stage.Id : 0, cd));
 
                 if (combination.CombinationAdd != null)
                 {
                     foreach (var iCmbi in combination.CombinationAdd)
                     {
-                        cdItem.Add(new Tuple<GALVENO.Analysis.CombinationType, int, GALVENO.DataModel.IModelItem>(combiType, combiSSE.Stage != null ? combiSSE.Stage.Id : 0, iCmbi));
+                        cdItem.Add(new Tuple<GALVENO.Analysis.CombinationType, int, CI.DataModel.IModelItem>(combiType, combiSSE.Stage != null ? combiSSE.Stage.Id : 0, iCmbi));
                     }
                 }
             }
@@ -358,26 +358,26 @@ namespace GALVENO.UI.Services.Prestress
                 if (sectionPosition != null && cd != null)
                 {
                     if (sectionPosition.CombiDescriptions == null)
-                        sectionPosition.CombiDescriptions = new List<Tuple<GALVENO.Services.Concrete.ServicePoint.ISectionExtremeBase, IList<Tuple<GALVENO.Analysis.CombinationType, int, GALVENO.DataModel.IModelItem>>>>();
+                        sectionPosition.CombiDescriptions = new List<Tuple<GALVENO.Services.Concrete.ServicePoint.ISectionExtremeBase, IList<Tuple<GALVENO.Analysis.CombinationType, int, CI.DataModel.IModelItem>>>>();
 
-                    IList<Tuple<GALVENO.Analysis.CombinationType, int, GALVENO.DataModel.IModelItem>> cdItem = null;
+                    IList<Tuple<GALVENO.Analysis.CombinationType, int, CI.DataModel.IModelItem>> cdItem = null;
                     var foundItem = sectionPosition.CombiDescriptions.FirstOrDefault(cdItemSet => cdItemSet.Item1 == (combiSSE.SSE as GALVENO.Concrete.SingleCheckProject.StagedSectionExtreme));
                     if (foundItem != null)
                         cdItem = foundItem.Item2;
                     if (cdItem == null)
                     {
-                        cdItem = new List<Tuple<GALVENO.Analysis.CombinationType, int, GALVENO.DataModel.IModelItem>>();
-                        foundItem = new Tuple<GALVENO.Services.Concrete.ServicePoint.ISectionExtremeBase, IList<Tuple<GALVENO.Analysis.CombinationType, int, GALVENO.DataModel.IModelItem>>>(combiSSE.SSE as GALVENO.Concrete.SingleCheckProject.StagedSectionExtreme, cdItem);
+                        cdItem = new List<Tuple<GALVENO.Analysis.CombinationType, int, CI.DataModel.IModelItem>>();
+                        foundItem = new Tuple<GALVENO.Services.Concrete.ServicePoint.ISectionExtremeBase, IList<Tuple<GALVENO.Analysis.CombinationType, int, CI.DataModel.IModelItem>>>(combiSSE.SSE as GALVENO.Concrete.SingleCheckProject.StagedSectionExtreme, cdItem);
                         sectionPosition.CombiDescriptions.Add(foundItem);
                     }
 
-                    cdItem.Add(new Tuple<GALVENO.Analysis.CombinationType, int, GALVENO.DataModel.IModelItem>(GALVENO.Analysis.CombinationType.NonAttachedTendonFatigueUsedInDependentCombination, combiSSE.Stage != null ? combiSSE.Stage.Id : 0, cd));
+                    cdItem.Add(new Tuple<GALVENO.Analysis.CombinationType, int, CI.DataModel.IModelItem>(GALVENO.Analysis.CombinationType.NonAttachedTendonFatigueUsedInDependentCombination, combiSSE.Stage != null ? combiSSE.Stage.Id : 0, cd));
 
                     if (combination.DependCheckCombi.CombinationAdd != null)
                     {
                         foreach (var iCmbi in combination.DependCheckCombi.CombinationAdd)
                         {
-                            cdItem.Add(new Tuple<GALVENO.Analysis.CombinationType, int, GALVENO.DataModel.IModelItem>(GALVENO.Analysis.CombinationType.NonAttachedTendonFatigueUsedInDependentCombination, combiSSE.Stage != null ? combiSSE.Stage.Id : 0, iCmbi));
+                            cdItem.Add(new Tuple<GALVENO.Analysis.CombinationType, int, CI.DataModel.IModelItem>(GALVENO.Analysis.CombinationType.NonAttachedTendonFatigueUsedInDependentCombination, combiSSE.Stage != null ? combiSSE.Stage.Id : 0, iCmbi));
                         }
                     }
                 }
@@ -411,10 +411,10 @@ namespace GALVENO.UI.Services.Prestress
 
         private static void FillInternalForces(GALVENO.Concrete.SingleCheckProject.Builder.CheckCombi combination, IList<GALVENO.Concrete.SingleCheckProject.InputLoad> loads, GALVENO.Analysis.CombinationType combiType, IList<ResultCombiItem> listResults)
         {
-            GALVENO.Common.InternalForce ifLoad = new GALVENO.Common.InternalForce();
-            GALVENO.Common.InternalForce ifLoadPrestress = new GALVENO.Common.InternalForce();
+            CI.Common.InternalForce ifLoad = new CI.Common.InternalForce();
+            CI.Common.InternalForce ifLoadPrestress = new CI.Common.InternalForce();
 
-            GALVENO.Common.InternalForce ifLoadRestraint = new GALVENO.Common.InternalForce();
+            CI.Common.InternalForce ifLoadRestraint = new CI.Common.InternalForce();
             foreach (var combiItem in combination.AllItems())
             {
                 ResultCombiItem resultCombiItem = listResults.FirstOrDefault(item => item.LoadCase == combiItem.LoadCase);

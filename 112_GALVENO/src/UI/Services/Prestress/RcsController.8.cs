@@ -1,9 +1,9 @@
 using GALVENO.Analysis;
-using GALVENO.Common;
-using GALVENO.Common.CheckMember;
+using CI.Common;
+using CI.Common.CheckMember;
 using GALVENO.Concrete.SingleCheckProject;
 using GALVENO.Concrete.SingleCheckProject.Builder;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Geometry3D;
 using GALVENO.Lib.Concrete.CrackWidthAndDecompression.ECS;
 using GALVENO.Prestress.TendonDesignerProject;
@@ -53,7 +53,7 @@ namespace GALVENO.UI.Services.Prestress
             IList<GALVENO.Concrete.SingleCheckProject.Builder.CheckCombiInternalForces1D> listCheckCombiInternalForces1d = new List<GALVENO.Concrete.SingleCheckProject.Builder.CheckCombiInternalForces1D>();
             foreach (GALVENO.Concrete.SingleCheckProject.Builder.CheckCombi checkCombi in listCheckCombi)
             {
-                GALVENO.Common.InternalForce internalForce = RcsController.GetInternalForce(checkCombi, (IList<ResultCombiItem>)listResults);
+                CI.Common.InternalForce internalForce = RcsController.GetInternalForce(checkCombi, (IList<ResultCombiItem>)listResults);
                 listCheckCombiInternalForces1d.Add(new GALVENO.Concrete.SingleCheckProject.Builder.CheckCombiInternalForces1D(checkCombi, internalForce));
             }
             return listCheckCombiInternalForces1d;
@@ -115,7 +115,7 @@ namespace GALVENO.UI.Services.Prestress
                                     IShortTermLosses losses = position.Losses;
                                     Concrete.SingleCheckProject.InputLoadInComponent loadInComponent = new Concrete.SingleCheckProject.InputLoadInComponent()
                                     {
-                                        Components = new GALVENO.DataModel.ElementBase[1],
+                                        Components = new CI.DataModel.ElementBase[1],
                                         LoadImpulse = (object)new Concrete.SingleCheckProject.InputLoadLosses()
                                         {
                                             ShortTermLosses = losses
@@ -125,7 +125,7 @@ namespace GALVENO.UI.Services.Prestress
                                         LoadDistribution = LoadDistribution.Concentrated,
                                         Time = position.AgeOfPrestressing,
                                     };
-                                    loadInComponent.Components[0] = reinfBar as GALVENO.DataModel.ElementBase;
+                                    loadInComponent.Components[0] = reinfBar as CI.DataModel.ElementBase;
                                     (stagedCase as Concrete.SingleCheckProject.StagedSection).ActionStages.TendonStress.Add((Concrete.SingleCheckProject.InputLoadBase)loadInComponent);
                                     TendonLptMap tendonLptMap;
                                     // Without a tendon map entry, only the losses load is added
@@ -137,7 +137,7 @@ namespace GALVENO.UI.Services.Prestress
                                         {
                                             loadInComponent = new Concrete.SingleCheckProject.InputLoadInComponent()
                                             {
-                                                Components = new GALVENO.DataModel.ElementBase[1],
+                                                Components = new CI.DataModel.ElementBase[1],
                                                 LoadImpulse = (object)new Concrete.SingleCheckProject.InputLoadAnchorageZone()
                                                 {
                                                     // The anchorage data is built from the transfer
@@ -152,7 +152,7 @@ namespace GALVENO.UI.Services.Prestress
                                                 LoadDistribution = LoadDistribution.Concentrated,
                                                 Time = position.AgeOfPrestressing,
                                             };
-                                            loadInComponent.Components[0] = reinfBar as GALVENO.DataModel.ElementBase;
+                                            loadInComponent.Components[0] = reinfBar as CI.DataModel.ElementBase;
                                             (stagedCase as Concrete.SingleCheckProject.StagedSection).ActionStages.TendonStress.Add((Concrete.SingleCheckProject.InputLoadBase)loadInComponent);
                                         }
                                         else
@@ -162,7 +162,7 @@ namespace GALVENO.UI.Services.Prestress
                                             {
                                                 Concrete.SingleCheckProject.InputLoadInComponent inputLoadInComponent = new Concrete.SingleCheckProject.InputLoadInComponent()
                                                 {
-                                                    Components = new GALVENO.DataModel.ElementBase[1],
+                                                    Components = new CI.DataModel.ElementBase[1],
                                                     LoadImpulse = (object)new Concrete.SingleCheckProject.InputLoadAnchorageZone()
                                                     {
                                                         Data = (GALVENO.Services.Concrete.AnchorageLengths.IAnchorageZoneData)endResult.CreateData(tendonLptMap.End.TendonPosition.Losses.SigmaTransfer),
@@ -174,7 +174,7 @@ namespace GALVENO.UI.Services.Prestress
                                                     LoadDistribution = LoadDistribution.Concentrated,
                                                     Time = position.AgeOfPrestressing,
                                                 };
-                                                inputLoadInComponent.Components[0] = reinfBar as GALVENO.DataModel.ElementBase;
+                                                inputLoadInComponent.Components[0] = reinfBar as CI.DataModel.ElementBase;
                                                 (stagedCase as Concrete.SingleCheckProject.StagedSection).ActionStages.TendonStress.Add((Concrete.SingleCheckProject.InputLoadBase)inputLoadInComponent);
                                                 break;
                                             }
@@ -193,14 +193,14 @@ namespace GALVENO.UI.Services.Prestress
                                         {
                                             Concrete.SingleCheckProject.InputLoadInComponent inputLoadInComponent = new Concrete.SingleCheckProject.InputLoadInComponent()
                                             {
-                                                Components = new GALVENO.DataModel.ElementBase[1],
+                                                Components = new CI.DataModel.ElementBase[1],
                                                 LoadImpulse = (object)new InternalStress() { X = tuple.Item2 },
                                                 CombiType = CombinationType.Prestressing,
                                                 LoadType = LoadType.Stress,
                                                 LoadDistribution = LoadDistribution.Concentrated,
                                                 Time = tuple.Item1
                                             };
-                                            inputLoadInComponent.Components[0] = reinfBar as GALVENO.DataModel.ElementBase;
+                                            inputLoadInComponent.Components[0] = reinfBar as CI.DataModel.ElementBase;
                                             (stagedCase as Concrete.SingleCheckProject.StagedSection).ActionStages.TendonStress.Add((Concrete.SingleCheckProject.InputLoadBase)inputLoadInComponent);
                                         }
                                         break;
@@ -218,7 +218,7 @@ namespace GALVENO.UI.Services.Prestress
                                         {
                                             Concrete.SingleCheckProject.InputLoadInComponent inputLoadInComponent = new Concrete.SingleCheckProject.InputLoadInComponent()
                                             {
-                                                Components = new GALVENO.DataModel.ElementBase[1],
+                                                Components = new CI.DataModel.ElementBase[1],
                                                 LoadImpulse = (object)new Concrete.SingleCheckProject.InputLoadAnchorageZone()
                                                 {
                                                     Data = (GALVENO.Services.Concrete.AnchorageLengths.IAnchorageZoneData)tendonLptResult.CreateData(lptMap.Begining.TendonPosition.Losses.SigmaTransfer),
@@ -229,7 +229,7 @@ namespace GALVENO.UI.Services.Prestress
                                                 LoadDistribution = LoadDistribution.Concentrated,
                                                 Time = position.AgeOfPrestressing
                                             };
-                                            inputLoadInComponent.Components[0] = reinfBar as GALVENO.DataModel.ElementBase;
+                                            inputLoadInComponent.Components[0] = reinfBar as CI.DataModel.ElementBase;
                                             (stagedCase as Concrete.SingleCheckProject.StagedSection).ActionStages.TendonStress.Add((Concrete.SingleCheckProject.InputLoadBase)inputLoadInComponent);
                                             break;
                                         }
@@ -238,7 +238,7 @@ namespace GALVENO.UI.Services.Prestress
                                         {
                                             Concrete.SingleCheckProject.InputLoadInComponent inputLoadInComponent = new Concrete.SingleCheckProject.InputLoadInComponent()
                                             {
-                                                Components = new GALVENO.DataModel.ElementBase[1],
+                                                Components = new CI.DataModel.ElementBase[1],
                                                 LoadImpulse = (object)new Concrete.SingleCheckProject.InputLoadAnchorageZone()
                                                 {
                                                     Data = (GALVENO.Services.Concrete.AnchorageLengths.IAnchorageZoneData)endResult.CreateData(lptMap.End.TendonPosition.Losses.SigmaTransfer),
@@ -250,7 +250,7 @@ namespace GALVENO.UI.Services.Prestress
                                                 LoadDistribution = LoadDistribution.Concentrated,
                                                 Time = position.AgeOfPrestressing
                                             };
-                                            inputLoadInComponent.Components[0] = reinfBar as GALVENO.DataModel.ElementBase;
+                                            inputLoadInComponent.Components[0] = reinfBar as CI.DataModel.ElementBase;
                                             (stagedCase as Concrete.SingleCheckProject.StagedSection).ActionStages.TendonStress.Add((Concrete.SingleCheckProject.InputLoadBase)inputLoadInComponent);
                                             break;
                                         }

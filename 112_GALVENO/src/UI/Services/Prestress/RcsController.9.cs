@@ -242,7 +242,7 @@ namespace GALVENO.UI.Services.Prestress
                                             var loadInCompon = new InputLoadInComponent
                                             {
                                                 Components = new ElementBase[compTime.Count()],
-                                                LoadImpulse = new GALVENO.Common.InternalForce(internalForceSum),
+                                                LoadImpulse = new CI.Common.InternalForce(internalForceSum),
                                                 CombiType = CombinationType.GeneralStaticCombination,
                                                 LoadType = LoadType.McsLocation,
                                                 LoadDistribution = LoadDistribution.Tlac,

@@ -98,7 +98,7 @@ namespace GALVENO.UI.Services.Prestress
                     break;
             }
 
-            var members = this.Project.ContainerStorage.GetContainer<GALVENO.Common.CheckMember.IDesignMember>().GetElements().Values;
+            var members = this.Project.ContainerStorage.GetContainer<CI.Common.CheckMember.IDesignMember>().GetElements().Values;
 
             // This is an iterator, so the tendon query and result lookup run lazily on each
             // enumeration.

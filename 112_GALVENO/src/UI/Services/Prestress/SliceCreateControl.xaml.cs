@@ -1,4 +1,4 @@
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.UI.Common;
 
 namespace GALVENO.UI.Services.Prestress

@@ -6,7 +6,7 @@ using System.Windows.Media.Effects;
 using Prism.Events;
 using Prism.Regions;
 
-using GALVENO.Common;
+using CI.Common;
 using GALVENO.GMC;
 using GALVENO.GMC.Model;
 using GALVENO.Prestress.TendonDesignerProject;

@@ -61,7 +61,7 @@ namespace GALVENO.UI.Services.Prestress
 		/// Dependency property represents active/selected design member.
 		/// </summary>
 		public static readonly DependencyProperty SelectedBeamProperty =
-			DependencyProperty.Register("SelectedBeam", typeof(GALVENO.Common.CheckMember.IDesignMember),
+			DependencyProperty.Register("SelectedBeam", typeof(CI.Common.CheckMember.IDesignMember),
 			typeof(TendonDesignerObserver), new UIPropertyMetadata(null, new PropertyChangedCallback(SelectedBeamChanged)));
 
 		/// <summary>

@@ -1,6 +1,6 @@
 using GALVENO.Concrete.SingleCheckProject;
 using GALVENO.Prestress.TendonDesignerProject;
-using GALVENO.ProjectData;
+using CI.ProjectData;
 using GALVENO.Services.Common;
 using GALVENO.Services.Concrete;
 using GALVENO.Services.Setup.Prestress;

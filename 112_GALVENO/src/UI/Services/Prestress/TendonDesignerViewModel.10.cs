@@ -13,10 +13,10 @@ using Prism.Regions;
 
 using PrideZa.WebBrowser;
 
-using GALVENO.Common;
-using GALVENO.Common.CheckMember;
+using CI.Common;
+using CI.Common.CheckMember;
 using GALVENO.ControlLibraryWpf;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Prestress.TendonDesignerProject;
 using GALVENO.Results;
 using GALVENO.ResultsServices;
@@ -590,7 +590,7 @@ namespace GALVENO.UI.Services.Prestress
                 // The time axis label takes the unit symbol from the converter, for example "Time
                 // [d]" when the unit is days.
                 string sTimeAxis = Properties.Resources.TimeAxis + " [" +
-                    (string)new GALVENO.Common.UnitConverters.TimeConverter().Convert(1.0, typeof(string), "signOnly", null) + "]";
+                    (string)new CI.Common.UnitConverters.TimeConverter().Convert(1.0, typeof(string), "signOnly", null) + "]";
                 bool hasTimeDependentConcrete = Project.Modeler.GetFunctionality().Contains(TDFunction.TimeDependent);
                 TimeAxisView(sc, Project.ContainerStorage.GetContainer<IConstructionStage>(), null, sTimeAxis, hasTimeDependentConcrete);
                 // Refresh scene

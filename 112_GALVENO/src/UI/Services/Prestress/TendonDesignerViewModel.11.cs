@@ -12,7 +12,7 @@ using GALVENO.ConcCalculations;
 using GALVENO.ConcreteResultsEC2;
 using GALVENO.ConcreteSetup;
 using GALVENO.ControlLibraryWpf;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.GraphicModel;
 using GALVENO.GraphicModel.Shapes;
 using GALVENO.Loading;
@@ -558,7 +558,7 @@ namespace GALVENO.UI.Services.Prestress
                 if (arg.Equals("SaveDocumentAs"))
                 {
                     object data;
-                    GALVENO.Common.DE.Instance.Data.TryGetValue(1030, out data); // TRIAL_LICENCE
+                    CI.Common.DE.Instance.Data.TryGetValue(1030, out data); // TRIAL_LICENCE
                     // Saving is blocked whenever entry 1030 is present and non-zero; printing and
                     // preview are unaffected.
                     if (data != null && (uint)data > 0)
@@ -581,21 +581,21 @@ namespace GALVENO.UI.Services.Prestress
             // false whatever the later entries hold.
             bool visible = false;
             object data;
-            GALVENO.Common.DE.Instance.Data.TryGetValue(1001, out data);
+            CI.Common.DE.Instance.Data.TryGetValue(1001, out data);
             if (data != null)
                 visible = (uint)data != 0;
             // Each later entry can only narrow the result. An entry that is missing from the
             // dictionary is skipped rather than counted as a refusal.
-            GALVENO.Common.DE.Instance.Data.TryGetValue(1005, out data);
+            CI.Common.DE.Instance.Data.TryGetValue(1005, out data);
             if (data != null)
                 visible = visible && ((uint)data != 0);
-            GALVENO.Common.DE.Instance.Data.TryGetValue(1008, out data);
+            CI.Common.DE.Instance.Data.TryGetValue(1008, out data);
             if (data != null)
                 visible = visible && ((uint)data != 0);
-            GALVENO.Common.DE.Instance.Data.TryGetValue(1016, out data);
+            CI.Common.DE.Instance.Data.TryGetValue(1016, out data);
             if (data != null)
                 visible = visible && ((uint)data != 0);
-            GALVENO.Common.DE.Instance.Data.TryGetValue(1019, out data);
+            CI.Common.DE.Instance.Data.TryGetValue(1019, out data);
             if (data != null)
                 visible = visible && ((uint)data != 0);
             // The toolbar provider check is combined with the licence entries, so it can also turn
@@ -629,7 +629,7 @@ namespace GALVENO.UI.Services.Prestress
             else
             {
                 // A missing entry leaves the result unchanged; a zero entry clears it.
-                GALVENO.Common.DE.Instance.Data.TryGetValue(codeDependantValue, out data);
+                CI.Common.DE.Instance.Data.TryGetValue(codeDependantValue, out data);
                 if (data != null)
                     visible = visible && ((uint)data != 0);
             }            
@@ -642,11 +642,11 @@ namespace GALVENO.UI.Services.Prestress
                 object dataDemo;
                 // The entry 866 value is cast to byte while the other entries are cast to uint. A
                 // value stored with another boxed type would throw InvalidCastException here.
-                if (GALVENO.Common.DE.Instance.Data.TryGetValue(866, out dataDemo) && dataDemo != null)
+                if (CI.Common.DE.Instance.Data.TryGetValue(866, out dataDemo) && dataDemo != null)
                 {
                     if ((byte)dataDemo == 1)
                     {
-                        if (GALVENO.Common.DE.Instance.Data.TryGetValue(1006, out dataDemo)) // IS_DEMO
+                        if (CI.Common.DE.Instance.Data.TryGetValue(1006, out dataDemo)) // IS_DEMO
                             if (dataDemo != null)
                             {
                                 demoRun = ((uint)dataDemo != 0);
@@ -668,42 +668,42 @@ namespace GALVENO.UI.Services.Prestress
                     // uint values fully replace whatever was stored under these keys.
                     if (codeDependantValue != -1)
                     {
-                        GALVENO.Common.DE.Instance.Data.Remove(codeDependantValue);
+                        CI.Common.DE.Instance.Data.Remove(codeDependantValue);
                     }
 
-                    GALVENO.Common.DE.Instance.Data.Remove(1001);
-                    GALVENO.Common.DE.Instance.Data.Remove(1002);
-                    GALVENO.Common.DE.Instance.Data.Remove(1004);
-                    GALVENO.Common.DE.Instance.Data.Remove(1005);
-                    GALVENO.Common.DE.Instance.Data.Remove(1008);
-                    GALVENO.Common.DE.Instance.Data.Remove(1016);
-                    GALVENO.Common.DE.Instance.Data.Remove(1019);
-                    GALVENO.Common.DE.Instance.Data.Remove(1033);
-                    GALVENO.Common.DE.Instance.Data.Remove(1037);
-                    GALVENO.Common.DE.Instance.Data.Remove(1041);
-                    GALVENO.Common.DE.Instance.Data.Remove(1046);
+                    CI.Common.DE.Instance.Data.Remove(1001);
+                    CI.Common.DE.Instance.Data.Remove(1002);
+                    CI.Common.DE.Instance.Data.Remove(1004);
+                    CI.Common.DE.Instance.Data.Remove(1005);
+                    CI.Common.DE.Instance.Data.Remove(1008);
+                    CI.Common.DE.Instance.Data.Remove(1016);
+                    CI.Common.DE.Instance.Data.Remove(1019);
+                    CI.Common.DE.Instance.Data.Remove(1033);
+                    CI.Common.DE.Instance.Data.Remove(1037);
+                    CI.Common.DE.Instance.Data.Remove(1041);
+                    CI.Common.DE.Instance.Data.Remove(1046);
 
                     // The code-dependent entry is written only when a design code matched, so no
                     // key -1 is ever created.
                     if (codeDependantValue != -1)
                     {
-                        GALVENO.Common.DE.Instance.Data[codeDependantValue] = (uint)1;
+                        CI.Common.DE.Instance.Data[codeDependantValue] = (uint)1;
                     }
 
                     // Once these entries are written, later calls read them as non-zero. As a
                     // result, the licence checks above succeed without needing the demo path
                     // again.
-                    GALVENO.Common.DE.Instance.Data[1001] = (uint)1; // monolithFlexuralRslt
-                    GALVENO.Common.DE.Instance.Data[1002] = (uint)1; // monolithShResult
-                    GALVENO.Common.DE.Instance.Data[1004] = (uint)1; // monolithShDimRslt
-                    GALVENO.Common.DE.Instance.Data[1005] = (uint)1; // monolithLongBarRslt
-                    GALVENO.Common.DE.Instance.Data[1008] = (uint)1; // monolithLongBarDimRslt
-                    GALVENO.Common.DE.Instance.Data[1016] = (uint)1; // unbondedlShLongBarRslt
-                    GALVENO.Common.DE.Instance.Data[1019] = (uint)1; // unbondedLongDimRslt
-                    GALVENO.Common.DE.Instance.Data[1033] = (uint)1; // monolithShConcStressRslt
-                    GALVENO.Common.DE.Instance.Data[1037] = (uint)1; // monolithLongBarConcStressRslt
-                    GALVENO.Common.DE.Instance.Data[1041] = (uint)1; // monolithShLongBarMinReinfOptRslt
-                    GALVENO.Common.DE.Instance.Data[1046] = (uint)1; // CI_US_DELTA3
+                    CI.Common.DE.Instance.Data[1001] = (uint)1; // monolithFlexuralRslt
+                    CI.Common.DE.Instance.Data[1002] = (uint)1; // monolithShResult
+                    CI.Common.DE.Instance.Data[1004] = (uint)1; // monolithShDimRslt
+                    CI.Common.DE.Instance.Data[1005] = (uint)1; // monolithLongBarRslt
+                    CI.Common.DE.Instance.Data[1008] = (uint)1; // monolithLongBarDimRslt
+                    CI.Common.DE.Instance.Data[1016] = (uint)1; // unbondedlShLongBarRslt
+                    CI.Common.DE.Instance.Data[1019] = (uint)1; // unbondedLongDimRslt
+                    CI.Common.DE.Instance.Data[1033] = (uint)1; // monolithShConcStressRslt
+                    CI.Common.DE.Instance.Data[1037] = (uint)1; // monolithLongBarConcStressRslt
+                    CI.Common.DE.Instance.Data[1041] = (uint)1; // monolithShLongBarMinReinfOptRslt
+                    CI.Common.DE.Instance.Data[1046] = (uint)1; // CI_US_DELTA3
                 }
             }
 

@@ -1,13 +1,13 @@
-using GALVENO.Common;
-using GALVENO.Common.CheckMember;
-using GALVENO.Common.CalculationControl;
-using GALVENO.DataModel;
+using CI.Common;
+using CI.Common.CheckMember;
+using CI.Common.CalculationControl;
+using CI.DataModel;
 using GALVENO.Geometry;
 using GALVENO.Geometry2D;
 using GALVENO.Graph2D;
 using GALVENO.Prestress.TendonDesignerProject;
 using GALVENO.Prestress.TendonDesignerProject.Calculation;
-using GALVENO.ProjectData;
+using CI.ProjectData;
 using GALVENO.Reinforcement;
 using GALVENO.ReinfSectPresenter;
 using GALVENO.Services.MemberData.Concrete;
@@ -158,7 +158,7 @@ namespace GALVENO.UI.Services.Prestress
         /// direction, so a rotation of pi gives -1. Both lists are indexed at 0, so a member
         /// without elements throws.
         /// </summary>
-        private double GetLocalScale(GALVENO.Common.CheckMember.IDesignMember actualDesignMember)
+        private double GetLocalScale(CI.Common.CheckMember.IDesignMember actualDesignMember)
         {
             // local coordinate determination
             IPresentationAttribute mem1D = ((actualDesignMember.Members[0] as IMember1D).Elements1D[0] as IMemberAttributes).GetAttribute<IPresentationAttribute>();
@@ -567,7 +567,7 @@ namespace GALVENO.UI.Services.Prestress
 
             // The member must be an ICompoundCheckMember1D; any other type causes a null
             // dereference here.
-            IEnumerable<GALVENO.Common.CheckMember.IDesignMember> beamDesignMember = (member as ICompoundCheckMember1D).GroupMembers.OfType<GALVENO.Common.CheckMember.IDesignMember>();
+            IEnumerable<CI.Common.CheckMember.IDesignMember> beamDesignMember = (member as ICompoundCheckMember1D).GroupMembers.OfType<CI.Common.CheckMember.IDesignMember>();
 
             ///from design Membrers create results class
             IResultClassProvider resultClassProvider = new ResultClassProvider(new ResultClassProviderData(Project.StructuralModel));
@@ -601,7 +601,7 @@ namespace GALVENO.UI.Services.Prestress
             List<IModelItem> members = new List<IModelItem>();
             if (resultClassDesignCombi != null)
             {
-                foreach (GALVENO.Common.CheckMember.IDesignMember designMember in beamDesignMember)
+                foreach (CI.Common.CheckMember.IDesignMember designMember in beamDesignMember)
                 {
                     members.AddRange(designMember.Members);
                 }

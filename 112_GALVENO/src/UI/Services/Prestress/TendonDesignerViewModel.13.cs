@@ -1,9 +1,9 @@
 using GALVENO.Analysis.BaseModule.Results.ResultServices;
-using GALVENO.Common;
-using GALVENO.Common.CheckMember;
-using GALVENO.Common.CheckMember.Validator;
-using GALVENO.Common.Services.PostStressingTDLimiter.Interface;
-using GALVENO.DataModel;
+using CI.Common;
+using CI.Common.CheckMember;
+using CI.Common.CheckMember.Validator;
+using CI.Common.Services.PostStressingTDLimiter.Interface;
+using CI.DataModel;
 using GALVENO.DocumentModel;
 using GALVENO.DocumentModel.Common;
 using GALVENO.Engineering.Common.Calculations;
@@ -488,7 +488,7 @@ namespace GALVENO.UI.Services.Prestress
 
 					if (checkMemberIndependent != null)
 					{
-						pluginList.Add(new global::SyneLin.Common.PlugIn.ModelItemIdentifier() { ContainerType = "GALVENO.StructModel.Structure.ICheckMember, GALVENO.BasicTypes", Id = checkMemberIndependent.Id });
+						pluginList.Add(new global::SyneLin.Common.PlugIn.ModelItemIdentifier() { ContainerType = "GALVENO.StructModel.Structure.ICheckMember, CI.BasicTypes", Id = checkMemberIndependent.Id });
 					}
 				}
 			}
@@ -626,7 +626,7 @@ namespace GALVENO.UI.Services.Prestress
 			}
 			pluginSelection.SetActualItem(new global::SyneLin.Common.PlugIn.ModelItemIdentifier()
 			{
-				ContainerType = "GALVENO.StructModel.Structure.ICheckMember, GALVENO.BasicTypes",
+				ContainerType = "GALVENO.StructModel.Structure.ICheckMember, CI.BasicTypes",
 				Id = DesignMembers.ActualDesignMember.CheckMember.Id
 			}, concretePlugin);
 		}

@@ -29,7 +29,7 @@ using CI.DataModel.ModelLibrary;
 
 namespace GALVENO.UI.Services.Prestress
 {
-  public partial class TendonDesignerViewModel : GALVENO.Common.NotifyPropertyChangedImpl, GALVENO.UI.Common.IServiceViewModel
+  public partial class TendonDesignerViewModel : CI.Common.NotifyPropertyChangedImpl, GALVENO.UI.Common.IServiceViewModel
   {
     public bool MzIsChecked
     {

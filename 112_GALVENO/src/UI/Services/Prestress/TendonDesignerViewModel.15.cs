@@ -549,16 +549,16 @@ namespace GALVENO.UI.Services.Prestress
             if (this.Project.ServiceInputParam.CheckResultStorage == null)
             {
                 // create analysis model directory
-                string bimDir = GALVENO.Common.DefaultFileNames.GetAnalysisModelDir( this.Project.ServiceInputParam.StructModelWorkingDirectory);
+                string bimDir = CI.Common.DefaultFileNames.GetAnalysisModelDir( this.Project.ServiceInputParam.StructModelWorkingDirectory);
                 if (!Directory.Exists(bimDir))
                     Directory.CreateDirectory(bimDir);
                 // create check results directory
-                string resultsDir = GALVENO.Common.DefaultFileNames.GetCheckResultsDirectory(this.Project.ServiceInputParam.StructModelWorkingDirectory);
+                string resultsDir = CI.Common.DefaultFileNames.GetCheckResultsDirectory(this.Project.ServiceInputParam.StructModelWorkingDirectory);
                 if (!Directory.Exists(resultsDir))
                 {
                     Directory.CreateDirectory(resultsDir);
                 }
-                string localPath = GALVENO.Common.DefaultFileNames.GetCheckResultsPath(this.Project.ServiceInputParam.StructModelWorkingDirectory);
+                string localPath = CI.Common.DefaultFileNames.GetCheckResultsPath(this.Project.ServiceInputParam.StructModelWorkingDirectory);
                 this.Project.ServiceInputParam.CheckResultStorage = CheckResultStorageFactory.GetCheckResultStorage(localPath);
             }
 

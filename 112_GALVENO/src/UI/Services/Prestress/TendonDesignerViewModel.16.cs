@@ -5,8 +5,8 @@ using System.Linq;
 
 using Unity;
 using Prism.Regions;
-using GALVENO.Common;
-using GALVENO.DataModel;
+using CI.Common;
+using CI.DataModel;
 using GALVENO.Prestress.ScriptTools;
 using GALVENO.Prestress.TendonDesignerProject;
 using GALVENO.PresenterSetup.Settings;

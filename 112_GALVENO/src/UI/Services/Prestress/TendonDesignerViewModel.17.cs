@@ -1,6 +1,6 @@
-using GALVENO.Common;
+using CI.Common;
 using GALVENO.ControlLibraryWpf;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.PresenterSetup.Settings;
 using GALVENO.Prestress.TendonDesignerProject;
 using GALVENO.Prestress.TendonDesignerProject.FairControl;

@@ -7,7 +7,7 @@ using Prism.Mvvm;
 using Prism.Regions;
 using Unity;
 using System.Windows;
-using GALVENO.Common;
+using CI.Common;
 using System.Windows.Media;
 using GALVENO.Services.Prestress;
 using Prism.Events;

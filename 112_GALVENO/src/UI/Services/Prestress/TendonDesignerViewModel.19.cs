@@ -203,7 +203,7 @@ namespace GALVENO.UI.Services.Prestress
                 return;
 
             IList<double> spanLenghts = new List<double>();
-            IEnumerable<GALVENO.DataModel.IModelItem> memberAllocation = DesignMembers.ActualDesignMember.DesignMember.Members;
+            IEnumerable<CI.DataModel.IModelItem> memberAllocation = DesignMembers.ActualDesignMember.DesignMember.Members;
             IConstructionStage constructionStage = null;
 
             if (DesignMembers.ActualDesignMember.IsLoadCaseContext && DesignMembers.ActualDesignMember.ActualLoadCasePartContext != null)
@@ -373,7 +373,7 @@ namespace GALVENO.UI.Services.Prestress
             templateName = String.Format("TendonTemplate_{0}_{1}", templateName, Guid.NewGuid().ToString().Substring(0, 8));
 
             IList<double> spanLenghts = new List<double>();
-            IEnumerable<GALVENO.DataModel.IModelItem> memberAllocation = DesignMembers.ActualDesignMember.DesignMember.Members;
+            IEnumerable<CI.DataModel.IModelItem> memberAllocation = DesignMembers.ActualDesignMember.DesignMember.Members;
             IConstructionStage constructionStage = null;
 
             // In a load case context the spans come from the tendon's own allocation rather than

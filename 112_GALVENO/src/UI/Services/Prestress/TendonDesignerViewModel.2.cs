@@ -11,10 +11,10 @@ using SyneLin.StructModel.Loading;
 
 using Prism.Commands;
 
-using GALVENO.Common;
-using GALVENO.Common.CheckMember;
+using CI.Common;
+using CI.Common.CheckMember;
 using GALVENO.Concrete.SingleCheckProject.Builder;
-using GALVENO.DataModel;
+using CI.DataModel;
 
 
 using GALVENO.Prestress.TendonDesignerProject;

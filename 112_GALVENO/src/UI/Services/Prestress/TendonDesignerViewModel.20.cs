@@ -1,4 +1,4 @@
-using GALVENO.Common.CheckMember;
+using CI.Common.CheckMember;
 using GALVENO.ConcreteResults;
 using GALVENO.ControlLibraryWpf;
 using GALVENO.Geometry2D;
@@ -33,7 +33,7 @@ using GALVENO.UI.Common;
 using GALVENO.Prestress.TendonDesignerProject;
 using GALVENO.PresenterSetup.Settings;
 using GALVENO.GiCL2D;
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 using Fluent;
 using System;
 using System.Collections.Generic;
@@ -46,7 +46,7 @@ using SyneLin.BaseControls;
 using SyneLin.Controls;
 using SyneLin.DomainLayer;
 using GALVENO.StructuralElements;
-using GALVENO.Common;
+using CI.Common;
 using CB;
 using CB.Support;
 using TagObject = GALVENO.ControlLibraryWpf.TagObject;
@@ -59,7 +59,7 @@ using SyneLin.StructuralModelPresenter2D.ElementPresenters;
 using SyneLin.StructuralModelPresenter2D;
 using StructuralModelToolsConverters;
 using GALVENO.StructModel.Structure.Settings;
-using GALVENO.DataModel;
+using CI.DataModel;
 using StructuralModelTools;
 
 

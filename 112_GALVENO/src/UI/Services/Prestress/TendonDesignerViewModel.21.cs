@@ -1,6 +1,6 @@
 using GALVENO.Prestress.TendonDesignerProject;
-using GALVENO.Common;
-using GALVENO.Common.CheckMember;
+using CI.Common;
+using CI.Common.CheckMember;
 using GALVENO.MathSupport;
 using GALVENO.StructModel.Structure;
 using System.Collections.Generic;
@@ -196,7 +196,7 @@ namespace GALVENO.UI.Services.Prestress
 					if (element1D != null)
 					{
 						actualCss = element1D.CrossSectionBegin;
-						var presentationAttr = (element1D as GALVENO.DataModel.IMemberAttributes).GetAttribute<IPresentationAttribute>();
+						var presentationAttr = (element1D as CI.DataModel.IMemberAttributes).GetAttribute<IPresentationAttribute>();
 						if (presentationAttr != null)
 							cssSetup.LcsRotation = presentationAttr.CssRotation;
 					}

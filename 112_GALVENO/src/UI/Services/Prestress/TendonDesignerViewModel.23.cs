@@ -41,7 +41,7 @@ namespace GALVENO.UI.Services.Prestress
     /// Builds the text for a tendon point's vertical position: its Y minus a reference axis taken
     /// from the cross-section at point.X. With NA the reference is 0, so the label shows the raw Y.
     /// </summary>
-    private static string GetLabelTendonPointOnPos(GALVENO.Common.CheckMember.IDesignMember designMember, Projection2D plane, double localScale, Point point, VerticalDistanceFrom verticalPosFrom)
+    private static string GetLabelTendonPointOnPos(CI.Common.CheckMember.IDesignMember designMember, Projection2D plane, double localScale, Point point, VerticalDistanceFrom verticalPosFrom)
     {
       double axisZ = 0;
       if (verticalPosFrom != VerticalDistanceFrom.NA)
@@ -104,7 +104,7 @@ namespace GALVENO.UI.Services.Prestress
     /// returns the stationing scene, or null when anything is missing. The grid labels are returned
     /// through labelGrid, which stays null on an early exit.
     /// </summary>
-    private static Scene2D DrawTendonPointsVerticalGrig(IEnumerable<IMember1D> members, Scene2D sceneTendon, Matrix matrix, double localScale, ITendon tendon, GALVENO.Common.CheckMember.IDesignMember designMember, Projection2D plane, TendonPresentationSettings settings, double beamLength, double textHeight, out Scene2D labelGrid)
+    private static Scene2D DrawTendonPointsVerticalGrig(IEnumerable<IMember1D> members, Scene2D sceneTendon, Matrix matrix, double localScale, ITendon tendon, CI.Common.CheckMember.IDesignMember designMember, Projection2D plane, TendonPresentationSettings settings, double beamLength, double textHeight, out Scene2D labelGrid)
     {
       labelGrid = null;
 
@@ -494,7 +494,7 @@ namespace GALVENO.UI.Services.Prestress
     /// The report variant computes the result of this one tendon only. Its pretensioned data is
     /// included only when the member has a prestressed attribute.
     /// </summary>
-    internal static void PresentEquivalentLoadInReport(Scene2D scene, TendonDesignerProject project, GALVENO.Common.CheckMember.IDesignMember actualDesignMember, ITendon tendon, TendonResults tendonResult, LoadBalancingSettings loadBalancingSett, TendonDesignerPresentationSettings presentationSettings, double actualSceneHeight)
+    internal static void PresentEquivalentLoadInReport(Scene2D scene, TendonDesignerProject project, CI.Common.CheckMember.IDesignMember actualDesignMember, ITendon tendon, TendonResults tendonResult, LoadBalancingSettings loadBalancingSett, TendonDesignerPresentationSettings presentationSettings, double actualSceneHeight)
     {
       IPrestressedAttribute tendonAttr = PrestressedDesignMemberTools.GetPrestressedAttribute(null, actualDesignMember, false);
       ITendonResult result = tendonResult.GetResult(tendon, tendonAttr != null ? tendonAttr.GetPretensionedCalculationData(tendon, project.ConcreteSetup, project.ProjectConcreteCalcData) : null, null, false, tendonResult.EqLoadType == EquivalentLoadType.Line);

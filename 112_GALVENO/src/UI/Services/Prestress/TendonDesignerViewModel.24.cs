@@ -1,8 +1,8 @@
-using GALVENO.Common;
-using GALVENO.Common.CheckMember;
-using GALVENO.Common.ResultsEC2;
-using GALVENO.Common.UnitConverters;
-using GALVENO.DataModel;
+using CI.Common;
+using CI.Common.CheckMember;
+using CI.Common.ResultsEC2;
+using CI.Common.UnitConverters;
+using CI.DataModel;
 using GALVENO.Geometry2D;
 using GALVENO.Prestress.BendingResistance;
 using GALVENO.Prestress.ControlForces;

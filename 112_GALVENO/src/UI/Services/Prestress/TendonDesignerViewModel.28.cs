@@ -31,7 +31,7 @@ using Stationing = GALVENO.UI.Services.Prestress.TendonDesignerDrawerStationing;
 
 namespace GALVENO.UI.Services.Prestress
 {
-	public partial class TendonDesignerViewModel : GALVENO.Common.NotifyPropertyChangedImpl, IServiceViewModel
+	public partial class TendonDesignerViewModel : CI.Common.NotifyPropertyChangedImpl, IServiceViewModel
 	{
 		#region UncoiledViewExtremeLocalExtreme
 		/// <summary>

@@ -23,7 +23,7 @@ using Media = System.Windows.Media;
 
 namespace GALVENO.UI.Services.Prestress
 {
-	public partial class TendonDesignerViewModel : GALVENO.Common.NotifyPropertyChangedImpl, GALVENO.UI.Common.IServiceViewModel
+	public partial class TendonDesignerViewModel : CI.Common.NotifyPropertyChangedImpl, GALVENO.UI.Common.IServiceViewModel
 	{
 		/// <summary>
 		/// Builds the unrolled view for one projection. The result is the beam scene followed by a
@@ -31,7 +31,7 @@ namespace GALVENO.UI.Services.Prestress
 		/// given. baseMatrix scales only the vertical axis by scale, and localScale comes from
 		/// DrawMembers1D (1 until then). Its sign flips the vertical axis line and arrow.
 		/// </summary>
-		private static IList<Scene2D> UncoiledViewPlaneScenes(GALVENO.Common.CheckMember.IDesignMember actualDesignMember, DesignMemberLoadCasePartContextVM activeContext, CssViewModel actualCss, GALVENO.StructModel.Structure.ITendon actualTendon, GALVENO.Prestress.TendonDesignerProject.TendonDesignerProject project, GALVENO.Geometry2D.Projection2D projection, double elevation, double scale, UncoiledViewSetting drawSetting, GALVENO.UI.Services.Prestress.Settings.TendonDesignerPresentationSettings presentationSettings, TendonsViewModel tendons, SyneLin.StructModel.Libraries.ConstructionStage.IConstructionStage stage, out Media.Matrix baseMatrix, out int localScale, bool drawPretenCssPosition)
+		private static IList<Scene2D> UncoiledViewPlaneScenes(CI.Common.CheckMember.IDesignMember actualDesignMember, DesignMemberLoadCasePartContextVM activeContext, CssViewModel actualCss, GALVENO.StructModel.Structure.ITendon actualTendon, GALVENO.Prestress.TendonDesignerProject.TendonDesignerProject project, GALVENO.Geometry2D.Projection2D projection, double elevation, double scale, UncoiledViewSetting drawSetting, GALVENO.UI.Services.Prestress.Settings.TendonDesignerPresentationSettings presentationSettings, TendonsViewModel tendons, SyneLin.StructModel.Libraries.ConstructionStage.IConstructionStage stage, out Media.Matrix baseMatrix, out int localScale, bool drawPretenCssPosition)
 		{
 			localScale = 1;
 			Media.Matrix matrix = default(System.Windows.Media.Matrix);
@@ -308,7 +308,7 @@ namespace GALVENO.UI.Services.Prestress
 		/// only actualTendon. Stations are worked out but never drawn here, and the title text size
 		/// is fixed instead of coming from the settings.
 		/// </summary>
-		private static IList<Scene2D> SimpleUncoiledViewPlaneScenes(GALVENO.Common.CheckMember.IDesignMember actualDesignMember, IEnumerable<GALVENO.StructModel.Structure.IMember1D> activeContext, GALVENO.StructModel.Structure.ITendon actualTendon, GALVENO.Prestress.TendonDesignerProject.TendonDesignerProject project, GALVENO.Geometry2D.Projection2D projection, double scale, double scaleGlobal, UncoiledViewSetting drawSetting, GALVENO.UI.Services.Prestress.Settings.TendonDesignerPresentationSettings presentationSettings, SyneLin.StructModel.Libraries.ConstructionStage.IConstructionStage stage, out Media.Matrix baseMatrix, out int localScale)
+		private static IList<Scene2D> SimpleUncoiledViewPlaneScenes(CI.Common.CheckMember.IDesignMember actualDesignMember, IEnumerable<GALVENO.StructModel.Structure.IMember1D> activeContext, GALVENO.StructModel.Structure.ITendon actualTendon, GALVENO.Prestress.TendonDesignerProject.TendonDesignerProject project, GALVENO.Geometry2D.Projection2D projection, double scale, double scaleGlobal, UncoiledViewSetting drawSetting, GALVENO.UI.Services.Prestress.Settings.TendonDesignerPresentationSettings presentationSettings, SyneLin.StructModel.Libraries.ConstructionStage.IConstructionStage stage, out Media.Matrix baseMatrix, out int localScale)
 		{
 			localScale = 1;
 			Media.Matrix matrix = default(System.Windows.Media.Matrix);
@@ -344,7 +344,7 @@ namespace GALVENO.UI.Services.Prestress
 			};
 			double dimTextHeight = GALVENO.UI.Services.Prestress.Settings.TendonDesignerPresentationSettings.GetTextHeight(presentationSettings.UncoiledView.TxtHeightDim, presentationSettings.UncoiledView.TxtSizeByDevice);
 			List<Member1DPresentationData> member1DPresentationData;
-			IEnumerable<GALVENO.DataModel.IModelItem> members = actualDesignMember.Members;
+			IEnumerable<CI.DataModel.IModelItem> members = actualDesignMember.Members;
 			if (activeContext != null)
 			{
 				members = activeContext;
@@ -408,11 +408,11 @@ namespace GALVENO.UI.Services.Prestress
 		/// member members when iList is null. Support positions are in model units and go through
 		/// matrix. The symbols themselves are inserted without it, at a size set by size.
 		/// </summary>
-		private static void DrawSupport(GALVENO.Common.CheckMember.IDesignMember actualDesignMember, GALVENO.Prestress.TendonDesignerProject.TendonDesignerProject project, GALVENO.SceneDrw2D.Scene2D scene, Media.Matrix matrix, IList<GALVENO.StructModel.Structure.IMember1D> iList, Rect boundBox, Scene2D.Pen penSupport, SyneLin.StructModel.Libraries.ConstructionStage.IConstructionStage stage, double size = 1.0)
+		private static void DrawSupport(CI.Common.CheckMember.IDesignMember actualDesignMember, GALVENO.Prestress.TendonDesignerProject.TendonDesignerProject project, GALVENO.SceneDrw2D.Scene2D scene, Media.Matrix matrix, IList<GALVENO.StructModel.Structure.IMember1D> iList, Rect boundBox, Scene2D.Pen penSupport, SyneLin.StructModel.Libraries.ConstructionStage.IConstructionStage stage, double size = 1.0)
 		{
 			IList<Tuple<GALVENO.Geometry3D.IPoint3D, Point>> supportPoints;
 			IList<Tuple<GALVENO.Geometry3D.ISegment3D, Tuple<Point, Point>>> supportSegments;
-			IEnumerable<GALVENO.DataModel.IModelItem> members = actualDesignMember.Members;
+			IEnumerable<CI.DataModel.IModelItem> members = actualDesignMember.Members;
 			if (iList != null)
 			{
 				members = iList;

@@ -73,7 +73,7 @@ namespace GALVENO.UI.Services.Prestress
         /// <param name="deltaBeamT">beton</param>
         /// <param name="header">hlavicka</param>
         /// <param name="showLegend">zobrazit legendu</param>
-        private static void TimeAxisView(Scene2D scene, DataModel.IContainer<IConstructionStage> stagesContainer, double? deltaBeamT, string header, bool showLegend)
+        private static void TimeAxisView(Scene2D scene, CI.DataModel.IContainer<IConstructionStage> stagesContainer, double? deltaBeamT, string header, bool showLegend)
         {
             // Nothing is drawn without a scene or without at least one construction stage.
             if (scene == null || stagesContainer == null || !stagesContainer.Any())
@@ -156,7 +156,7 @@ namespace GALVENO.UI.Services.Prestress
         /// <param name="stagesContainer">stupne</param>
         /// <param name="deltaBeamT">beton</param>
         /// <param name="header">hlavicka</param>
-        private static void TimeAxisViewOld(Scene2D scene, DataModel.IContainer<IConstructionStage> stagesContainer, double? deltaBeamT, string header)
+        private static void TimeAxisViewOld(Scene2D scene, CI.DataModel.IContainer<IConstructionStage> stagesContainer, double? deltaBeamT, string header)
         {
             if (scene == null || stagesContainer == null || !stagesContainer.Any())
             {
@@ -432,7 +432,7 @@ namespace GALVENO.UI.Services.Prestress
             Scene2D point = new Scene2D();
             point.DefaultPen = new Scene2D.Pen(color, 0);
 
-            StraightConverter unitConverter = new GALVENO.Common.UnitConverters.TimeConverter();
+            StraightConverter unitConverter = new CI.Common.UnitConverters.TimeConverter();
             string timeText = (string)unitConverter.Convert(time, typeof(double), null, null);
 
             // Model timeline mark

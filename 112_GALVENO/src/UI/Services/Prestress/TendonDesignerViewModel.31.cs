@@ -1,8 +1,8 @@
 using AnalysisModel;
-using GALVENO.Common.CheckMember;
-using GALVENO.Common.UnitConverters;
+using CI.Common.CheckMember;
+using CI.Common.UnitConverters;
 using GALVENO.ControlLibraryWpf;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Geometry2D;
 using SyneLin;
 using GALVENO.Geometry3D;
@@ -89,8 +89,8 @@ namespace GALVENO.UI.Services.Prestress
             result2DSettings.ResultsSettingsGlobal = new GALVENO.Results.ResultsSettingsGlobal();
             result2DSettings.TypeResults = GALVENO.Results.TypeResults.Internal;
 
-            ForceConverter fConv = new GALVENO.Common.UnitConverters.ForceConverter();
-            BendMomentConverter bConv = new GALVENO.Common.UnitConverters.BendMomentConverter();
+            ForceConverter fConv = new CI.Common.UnitConverters.ForceConverter();
+            BendMomentConverter bConv = new CI.Common.UnitConverters.BendMomentConverter();
 
             // Only the components for the requested plane are listed, so the index chosen below is
             // a position in this short list and not in the full set of internal forces.

@@ -51,7 +51,7 @@ namespace GALVENO.UI.Services.Prestress
       if (property.Equals("Material") || property.Equals("NumberOfStrand") || property.Equals("NumberTendonInGroup")
           || property.Equals("Geometry"))
       {
-        StructureDataModel.UpdateDataElement((DataModel.IModelItem)(sender as DataModel.ElementBase));
+        StructureDataModel.UpdateDataElement((CI.DataModel.IModelItem)(sender as CI.DataModel.ElementBase));
       }
     }
 
@@ -59,7 +59,7 @@ namespace GALVENO.UI.Services.Prestress
     /// In line mode the colour is sent fully opaque; the caller's alpha is restored afterwards,
     /// although color is a struct copy and the caller never sees the change.
     /// </summary>
-    private void SetEntityColor(ViewMode viewMode, DataModel.ElementBase element, Color color)
+    private void SetEntityColor(ViewMode viewMode, CI.DataModel.ElementBase element, Color color)
     {
 
         if (presentationManager != null)
@@ -78,7 +78,7 @@ namespace GALVENO.UI.Services.Prestress
     {
       if (beam != null)
       {
-        foreach (DataModel.ElementBase member in beam.Members) SetEntityColor(viewMode, member, color);
+        foreach (CI.DataModel.ElementBase member in beam.Members) SetEntityColor(viewMode, member, color);
       }
     }
 
@@ -86,7 +86,7 @@ namespace GALVENO.UI.Services.Prestress
     {
       if (tendon != null)
       {
-        SetEntityColor(viewMode, tendon as DataModel.ElementBase, color);
+        SetEntityColor(viewMode, tendon as CI.DataModel.ElementBase, color);
       }
     }
 
@@ -110,7 +110,7 @@ namespace GALVENO.UI.Services.Prestress
     /// <summary>
     /// where selects the action: 0 adds, 1 updates, 2 removes; any other value does nothing.
     /// </summary>
-    private void AddElementIntoStructureDataModel(DataModel.ElementBase element, int where)
+    private void AddElementIntoStructureDataModel(CI.DataModel.ElementBase element, int where)
     {
       switch (where)
       {
@@ -254,7 +254,7 @@ namespace GALVENO.UI.Services.Prestress
     /// Adds the 1D members that belong to no design member, so plain structural members are still
     /// drawn; design members were already handled by CreateStructureDataModel.
     /// </summary>
-    private void FillStructureDataModel1D(DataModel.IDataModel dataModel)
+    private void FillStructureDataModel1D(CI.DataModel.IDataModel dataModel)
     {
       IList<StructModel.Structure.IMember1D> ordinaryStructElms = new List<StructModel.Structure.IMember1D>();
       foreach (IDesignMember item in Project.ListDesignMember)
@@ -285,11 +285,11 @@ namespace GALVENO.UI.Services.Prestress
     /// <summary>
     /// Elements that are not DataModel.ElementBase are skipped without error.
     /// </summary>
-    private void FillStructureDataModel(IEnumerable elems, DataModel.IDataModel dataModel)
+    private void FillStructureDataModel(IEnumerable elems, CI.DataModel.IDataModel dataModel)
     {
       foreach (var e in elems)
       {
-        var elem = e as DataModel.ElementBase;
+        var elem = e as CI.DataModel.ElementBase;
         if (elem != null)
         {
           if (redrawStructureModelData)
@@ -435,7 +435,7 @@ namespace GALVENO.UI.Services.Prestress
     {
       get
       {
-        DataModel.IContainer<StructModel.Structure.IMember2D> container;
+        CI.DataModel.IContainer<StructModel.Structure.IMember2D> container;
         // The local coordinate system button is shown only when the project has at least one 2D
         // member.
         if(Project.ContainerStorage.TryGetContainer<StructModel.Structure.IMember2D>(out container) && container.Any())
@@ -716,21 +716,21 @@ namespace GALVENO.UI.Services.Prestress
       oneGraph.Graph2DAxeSettings.ZeroLevelX = ZeroLevel.Middle;
       oneGraph.Graph2DAxeSettings.ZeroLevelXValue = 0.0;
       oneGraph.Graph2DAxeSettings.Name = "Direction - x";
-      oneGraph.Graph2DAxeSettings.Unit = new GALVENO.Common.UnitConverters.ForceConverter();
+      oneGraph.Graph2DAxeSettings.Unit = new CI.Common.UnitConverters.ForceConverter();
       graph.Axe.Add(oneGraph);
 
       var oneGraph1 = new SingleDataGraph2D();
       oneGraph1.Graph2DAxeSettings.ZeroLevelX = ZeroLevel.Middle;
       oneGraph1.Graph2DAxeSettings.ZeroLevelXValue = 0.0;
       oneGraph1.Graph2DAxeSettings.Name = "Direction - y";
-      oneGraph1.Graph2DAxeSettings.Unit = new GALVENO.Common.UnitConverters.ForceConverter();
+      oneGraph1.Graph2DAxeSettings.Unit = new CI.Common.UnitConverters.ForceConverter();
       graph.Axe.Add(oneGraph1);
 
       var oneGraph2 = new SingleDataGraph2D();
       oneGraph2.Graph2DAxeSettings.ZeroLevelX = ZeroLevel.Middle;
       oneGraph2.Graph2DAxeSettings.ZeroLevelXValue = 0.0;
       oneGraph2.Graph2DAxeSettings.Name = "Direction - z";
-      oneGraph2.Graph2DAxeSettings.Unit = new GALVENO.Common.UnitConverters.ForceConverter();
+      oneGraph2.Graph2DAxeSettings.Unit = new CI.Common.UnitConverters.ForceConverter();
       graph.Axe.Add(oneGraph2);
       
       // A transparent zero line from station 0 to dlim is shared by all three axes so each graph

@@ -1,11 +1,11 @@
-using GALVENO.Common;
-using GALVENO.Common.CalculationControl;
-using GALVENO.Common.CheckMember;
+using CI.Common;
+using CI.Common.CalculationControl;
+using CI.Common.CheckMember;
 using GALVENO.Concrete.Calculations;
 using GALVENO.Concrete.SingleCheckProject;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Prestress.TendonDesignerProject;
-using GALVENO.ProjectData;
+using CI.ProjectData;
 using GALVENO.ServiceTypes;
 using GALVENO.ServiceTypes.CalculationControl;
 using GALVENO.Services.Concrete;

@@ -64,7 +64,7 @@ namespace GALVENO.UI.Services.Prestress
     /// <summary>
     /// Provides a visualization layer for the <see cref="CI.Prestress.TendonDesignerProject.TendonDesignerProject"/> model.
     /// </summary>
-    public partial class TendonDesignerViewModel : GALVENO.Common.NotifyPropertyChangedImpl, IServiceViewModel
+    public partial class TendonDesignerViewModel : CI.Common.NotifyPropertyChangedImpl, IServiceViewModel
     {
         
         public void Initialize()
@@ -81,7 +81,7 @@ namespace GALVENO.UI.Services.Prestress
             ((GALVENO.PresenterSetup.Presenter3DSetup)this.structuralModelPresenterSetup).PaletteSettings = this.PaletteSetting;
             // The result class provider is created here for the ULS condition; every property
             // notification below depends on it, so it must be assigned before they are raised.
-            GALVENO.StructModel.Loading.IResultClassProvider resultClassProvider = new GALVENO.StructModel.Loading.ResultClassProvider(new GALVENO.Common.ResultClassProviderData(this.Project.StructuralModel), this.container, GALVENO.StructModel.Loading.TypeConditionRC.ULS);
+            GALVENO.StructModel.Loading.IResultClassProvider resultClassProvider = new GALVENO.StructModel.Loading.ResultClassProvider(new CI.Common.ResultClassProviderData(this.Project.StructuralModel), this.container, GALVENO.StructModel.Loading.TypeConditionRC.ULS);
             this.resultClassProvider = resultClassProvider;
             base.OnPropertyChanged("ListResultsClass");
             base.OnPropertyChanged("ActualResultClassULS");
@@ -117,7 +117,7 @@ namespace GALVENO.UI.Services.Prestress
                         // flag2 ends the outer search too, so only the first design member holding
                         // a tendon with the requested id is selected.
                         bool flag2 = false;
-                        foreach (GALVENO.Common.CheckMember.IDesignMember designMember in this.Project.ListDesignMember)
+                        foreach (CI.Common.CheckMember.IDesignMember designMember in this.Project.ListDesignMember)
                         {
                             GALVENO.Services.Prestress.IPrestressedAttribute prestressedAttribute = PrestressedDesignMemberTools.GetPrestressedAttribute(null, designMember, false);
                             if (prestressedAttribute != null)
@@ -173,10 +173,10 @@ namespace GALVENO.UI.Services.Prestress
             {
                 if (this.Project.ListDesignMember.Count > 0)
                 {
-                    IEnumerator<GALVENO.Common.CheckMember.IDesignMember> enumerator = this.Project.ListDesignMember.GetEnumerator();
+                    IEnumerator<CI.Common.CheckMember.IDesignMember> enumerator = this.Project.ListDesignMember.GetEnumerator();
                     if (enumerator.MoveNext())
                     {
-                        GALVENO.Common.CheckMember.IDesignMember actual = enumerator.Current;
+                        CI.Common.CheckMember.IDesignMember actual = enumerator.Current;
                         this.DesignMembers.SelectDesignMember(actual.Id);
                         this.SwitchMainView(new NavigatorCommands?(NavigatorCommands.BeamDefinition));
                         flag = true;
@@ -206,7 +206,7 @@ namespace GALVENO.UI.Services.Prestress
             object obj;
             // A non-zero value stored under this key switches on the student watermark in the 2D
             // scene and in the protocol view.
-            GALVENO.Common.DE.Instance.Data.TryGetValue(1030, out obj);
+            CI.Common.DE.Instance.Data.TryGetValue(1030, out obj);
             // The cast to uint throws if the stored value is some other boxed type.
             if (obj != null && (uint)obj > 0U)
             {
@@ -453,7 +453,7 @@ namespace GALVENO.UI.Services.Prestress
             if (lazycalcStatus.IsValueCreated)
             {
                 lazycalcStatus.Value.Dispose();
-                lazycalcStatus = new Lazy<GALVENO.Common.CalculationControl.CalulationStatusImpl>();
+                lazycalcStatus = new Lazy<CI.Common.CalculationControl.CalulationStatusImpl>();
             }
 
             // The uncoiled view dimension settings are copied back into the project attributes,
@@ -524,7 +524,7 @@ namespace GALVENO.UI.Services.Prestress
                     {
                         return false;
                     }
-                    foreach (GALVENO.Common.CheckMember.IDesignMember dm in this.Project.ListDesignMember)
+                    foreach (CI.Common.CheckMember.IDesignMember dm in this.Project.ListDesignMember)
                     {
                         GALVENO.Services.Prestress.IPrestressedAttribute prestressedAtt = PrestressedDesignMemberTools.GetPrestressedAttribute(null, dm, false);
                         if (prestressedAtt != null)
@@ -680,9 +680,9 @@ namespace GALVENO.UI.Services.Prestress
                         if (this.Project.ProjectData != null)
                         {
                             setup.Code = this.Project.ProjectData.Code;
-                            if (this.Project.ProjectData.CodeDependentData is GALVENO.ProjectData.IProjectDataEc)
+                            if (this.Project.ProjectData.CodeDependentData is CI.ProjectData.IProjectDataEc)
                             {
-                                setup.Annex = (this.Project.ProjectData.CodeDependentData as GALVENO.ProjectData.IProjectDataEc).AnnexCode;
+                                setup.Annex = (this.Project.ProjectData.CodeDependentData as CI.ProjectData.IProjectDataEc).AnnexCode;
                                 if (this.Project.ProjectConcreteCalcData is GALVENO.Services.Concrete.Ec2.IProjectDataConcreteEc2)
                                 {                                    
                                     setup.CodeType = (this.Project.ProjectConcreteCalcData as GALVENO.Services.Concrete.Ec2.IProjectDataConcreteEc2).CodeType;

@@ -14,13 +14,13 @@ using SyneLin.MPRL;
 using GALVENO.UI.StructModel.HtmlProtocol;
 using GALVENO.UI.StructModel.Libraries.LibraryUI;
 using GALVENO.UI.Common;
-using GALVENO.Common;
+using CI.Common;
 using GALVENO.UI.Common.Units;
 using GALVENO.UI.Common.HtmlProtocol;
 using GALVENO.Services.Prestress;
 using GALVENO.ConcServicePresentation.Presenters.ProjectDataPresentation;
 using GALVENO.Prestress.TendonDesignerProject;
-using GALVENO.DataModel;
+using CI.DataModel;
 using System.Windows.Controls;
 
 namespace GALVENO.UI.Services.Prestress

@@ -14,9 +14,9 @@ using GALVENO.Prestress.TendonDesignerProject;
 using Microsoft.Win32;
 using System.IO;
 using GALVENO.PType.Controller.Controller;
-using GALVENO.Common.CheckMember;
+using CI.Common.CheckMember;
 using StructuralModelTools.CrossSectionTools;
-using GALVENO.Common;
+using CI.Common;
 using Unity;
 using Unity.Resolution;
 using StructuralModelTools;
@@ -27,7 +27,7 @@ namespace GALVENO.UI.Services.Prestress
     /// <summary>
     /// Basic class to drive main view. Uses actual rcs project and prestress project and creates other subviewmodels.
     /// </summary>
-    public partial class TendonDesignerViewModel : GALVENO.Common.NotifyPropertyChangedImpl, GALVENO.UI.Common.IServiceViewModel
+    public partial class TendonDesignerViewModel : CI.Common.NotifyPropertyChangedImpl, GALVENO.UI.Common.IServiceViewModel
     {
         #region Fields
 
@@ -75,8 +75,8 @@ namespace GALVENO.UI.Services.Prestress
         private bool isResultsSeviceLoaded;
         private IList<SyneLin.StructModel.Libraries.ConstructionStage.IConstructionStage> constructionStages;
         private SyneLin.StructModel.Libraries.ConstructionStage.IConstructionStage actualConstructionStage;
-        private IEnumerable<GALVENO.DataModel.IModelItem> simpleResultItems;
-        private GALVENO.DataModel.IModelItem actualSimpleResultItem;
+        private IEnumerable<CI.DataModel.IModelItem> simpleResultItems;
+        private CI.DataModel.IModelItem actualSimpleResultItem;
         private TendonResults tendonResults;
         private GALVENO.Services.Prestress.ITendonResultSetting tendonResultSetting;
         private TendonsStageResultProvider tendonsStageResultProvider;
@@ -89,7 +89,7 @@ namespace GALVENO.UI.Services.Prestress
         private GALVENO.ServicePresentationManager.StructuralPresenterObserver structuralPresenterObserver;
         private Fluent.RibbonTabItem[] tabs = new Fluent.RibbonTabItem[23];
         private bool notifyPresentationSettingsPropertyChanged = true;
-        private Lazy<GALVENO.Common.CalculationControl.CalulationStatusImpl> lazycalcStatus = new Lazy<GALVENO.Common.CalculationControl.CalulationStatusImpl>();
+        private Lazy<CI.Common.CalculationControl.CalulationStatusImpl> lazycalcStatus = new Lazy<CI.Common.CalculationControl.CalulationStatusImpl>();
         private string tmpPath = string.Empty;
         private GALVENO.Results.ServiceProviderResults serviceProviderResults = new GALVENO.Results.ServiceProviderResults();
         private Guid lastSelectedTFMTreeItemID = Guid.Empty;
@@ -163,7 +163,7 @@ namespace GALVENO.UI.Services.Prestress
         /// <summary>
         /// Gets the actual design member
         /// </summary>
-        public GALVENO.Common.CheckMember.IDesignMember ActualDesignMember
+        public CI.Common.CheckMember.IDesignMember ActualDesignMember
         {
             get
             {
@@ -550,7 +550,7 @@ namespace GALVENO.UI.Services.Prestress
             }
             designMember.RemoveAllMembers();
 
-            var containerDM = this.Project.ContainerStorage.GetContainer<GALVENO.Common.CheckMember.IDesignMember>();
+            var containerDM = this.Project.ContainerStorage.GetContainer<CI.Common.CheckMember.IDesignMember>();
             var stressingBed = designMember.PrestressedAttribute.StressingBed;
 
             // The delete is announced before the container removal and commit, so listeners still
@@ -611,7 +611,7 @@ namespace GALVENO.UI.Services.Prestress
         /// Adds the design member.
         /// </summary>
         /// <param name="prototype">The prototype.</param>
-        private void AddDesignMember(GALVENO.Common.CheckMember.IDesignMember prototype = null)
+        private void AddDesignMember(CI.Common.CheckMember.IDesignMember prototype = null)
         {
             Cursor actualCursor = System.Windows.Input.Mouse.OverrideCursor;
             System.Windows.Input.Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
@@ -660,7 +660,7 @@ namespace GALVENO.UI.Services.Prestress
 
             // Each design member is wrapped in its own compound check member so checks and
             // positions have a parent to attach to.
-            var beam = this.Project.StructuralModel.CheckStructMemberFactory.CreateCompoundCheckMember1D(new GALVENO.Common.CheckMember.Validator.SameDesignMember1DValidator(true, true)) as GALVENO.StructModel.Structure.ICompoundCheckMember1D;
+            var beam = this.Project.StructuralModel.CheckStructMemberFactory.CreateCompoundCheckMember1D(new CI.Common.CheckMember.Validator.SameDesignMember1DValidator(true, true)) as GALVENO.StructModel.Structure.ICompoundCheckMember1D;
             beam.Name = designMember.Name;
             beam.AddMember(designMember, this.Project.ContainerStorage);
             this.Project.StructuralModel.ModelChanges.NotifyItemAdd(beam);
@@ -795,7 +795,7 @@ namespace GALVENO.UI.Services.Prestress
         /// Selects the design member in modeler via service
         /// </summary>
         /// <param name="designMember"></param>
-        private void SelectDesignMemberInModeler(GALVENO.Common.CheckMember.IDesignMember designMember)
+        private void SelectDesignMemberInModeler(CI.Common.CheckMember.IDesignMember designMember)
         {
             // An empty range is still sent when no beam is selected, so the modeler selection is
             // cleared rather than left on the old beam.

@@ -5,7 +5,7 @@ namespace GALVENO.UI.Services.Prestress
     using System.Linq;
     using System.Windows;
     using System.Windows.Media;
-    using GALVENO.Common.CheckMember;
+    using CI.Common.CheckMember;
     using GALVENO.Geometry2D;
     using GALVENO.Geometry3D;
     using GALVENO.Prestress.TendonDesignerProject;

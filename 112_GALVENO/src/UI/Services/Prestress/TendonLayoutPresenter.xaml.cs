@@ -2,7 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Prism.Modularity;
 using Prism.Regions;
-using GALVENO.Common;
+using CI.Common;
 
 using GALVENO.StructModel;
 using GALVENO.StructModel.Structure;
@@ -19,7 +19,7 @@ using System.CodeDom.Compiler;
 using System.Windows.Markup;
 using GALVENO.StructModel.Libraries;
 using GALVENO.ControlLibraryWpf.Extensions;
-using GALVENO.ProjectData;
+using CI.ProjectData;
 
 namespace GALVENO.UI.Services.Prestress
 {

@@ -1,7 +1,7 @@
 namespace GALVENO.UI.Services.Prestress
 {
     using System;
-    using GALVENO.Common.CheckMember;
+    using CI.Common.CheckMember;
     using GALVENO.Prestress.Calculations;
     using GALVENO.StructModel.Structure;
     using GALVENO.UI.Common;

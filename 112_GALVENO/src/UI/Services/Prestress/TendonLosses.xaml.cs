@@ -6,8 +6,8 @@ using System.Windows;
 using Prism.Modularity;
 using Prism.Regions;
 
-using GALVENO.Common;
-using GALVENO.Common.CheckMember;
+using CI.Common;
+using CI.Common.CheckMember;
 using GALVENO.ConcreteResults;
 using GALVENO.ConcreteResults.Prestressed;
 using GALVENO.ConcreteResults.Services;
@@ -15,7 +15,7 @@ using GALVENO.GMC.Model;
 using GALVENO.Services.Prestress;
 using GALVENO.Services.Concrete;
 using GALVENO.StructModel;
-using GALVENO.Units;
+using CI.Units;
 using GALVENO.UI.Common.UnitsExtensions;
 using GALVENO.UI.Common;
 using GALVENO.UI.Services.Prestress.Settings;
@@ -30,7 +30,7 @@ using GALVENO.Loading;
 using System.CodeDom.Compiler;
 using System.Windows.Controls;
 using System.Windows.Markup;
-using GALVENO.ProjectData;
+using CI.ProjectData;
 using GALVENO.ControlLibraryWpf.Controls;
 
 namespace GALVENO.UI.Services.Prestress

@@ -151,9 +151,9 @@ namespace GALVENO.UI.Services.Prestress
 				return;
 
 			// A stage context, when given, overrides the member list used for allocation.
-			IEnumerable<GALVENO.DataModel.IModelItem> members = designMember.Members;
+			IEnumerable<CI.DataModel.IModelItem> members = designMember.Members;
 			if (context != null)
-				members = context.Members.OfType<GALVENO.DataModel.IModelItem>();
+				members = context.Members.OfType<CI.DataModel.IModelItem>();
 
 			(tendon.Geometry.ReferenceGeometry as ITendonReferenceGeometryMember1D).ListMember.Clear();
 			((tendon.Geometry.ReferenceGeometry as ITendonReferenceGeometryMember1D).ListMember as System.Collections.CI.Common.ObservableList<IMember1D>).AddRange(members.OfType<IMember1D>());

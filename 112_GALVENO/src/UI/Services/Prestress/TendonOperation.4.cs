@@ -1,9 +1,9 @@
 namespace GALVENO.UI.Services.Prestress
 {
-	using GALVENO.Common;
-	using GALVENO.Common.CheckMember;
-	using GALVENO.Common.UnitConverters;
-	using GALVENO.DataModel;
+	using CI.Common;
+	using CI.Common.CheckMember;
+	using CI.Common.UnitConverters;
+	using CI.DataModel;
 	using GALVENO.Geometry2D;
 	using GALVENO.Geometry3D;
 	using GALVENO.GiCL2D;
@@ -376,7 +376,7 @@ namespace GALVENO.UI.Services.Prestress
 			{
 				return;
 			}
-			IEnumerable<DataModel.IModelItem> members = designMember.Members;
+			IEnumerable<CI.DataModel.IModelItem> members = designMember.Members;
 			// In a construction stage, span length is taken from the stage members instead of the
 			// whole design member.
 			if (stageContext != null)

@@ -28,7 +28,7 @@ namespace GALVENO.UI.Services.Prestress
 		/// <param name="typ">Typ geometrie tendonu</param>
 		/// <param name="tendonSourceGeometry">Vstupna hodnota s ktorej sa skopiruju definovane (zvetsa iba polygony) hodnoty do druheho vytvoreneho tendonu</param>
 		/// <returns>Vrati otrendovany tendon (geometriu, nastavenia atd), GUI presenter sa naviaze neskor priamo v tendon group</returns>
-		internal static StructModel.Structure.ITendon CreateTendon(Window mainWnd, TendonDesignerProject.TendonDesignerProject project, Common.CheckMember.IDesignMember designMember,
+		internal static StructModel.Structure.ITendon CreateTendon(Window mainWnd, TendonDesignerProject.TendonDesignerProject project, CI.Common.CheckMember.IDesignMember designMember,
 			double positionOfInput, bool relativePosition, DesignMemberStageContext stageContext, TendonCreationType typ, StructModel.Structure.ITendonSourceGeometry tendonSourceGeometry = null)
 		{
 			// A design member without members yields no tendon, and the caller receives null.
@@ -60,7 +60,7 @@ namespace GALVENO.UI.Services.Prestress
 		/// <param name="typ"> type of the geometry</param>
 		/// <param name="tendonSourceGeometry">The input value from which we copy the defined values (only polygons) to another created tendons</param>
 		/// <returns> Returns the created tendon (geometry, settings, etc.), the GUI presenter will be attached later directly in tendon group </returns>
-		private static StructModel.Structure.ITendon CreateBondedTendon(Window mainWnd, TendonDesignerProject.TendonDesignerProject project, Common.CheckMember.IDesignMember designMember,
+		private static StructModel.Structure.ITendon CreateBondedTendon(Window mainWnd, TendonDesignerProject.TendonDesignerProject project, CI.Common.CheckMember.IDesignMember designMember,
 			DesignMemberStageContext stageContext, TendonCreationType typ, StructModel.Structure.ITendonSourceGeometry tendonSourceGeometry = null)
 		{
 			//Members
@@ -135,7 +135,7 @@ namespace GALVENO.UI.Services.Prestress
 			StructModel.Structure.ITendonReferenceGeometry tendonReferenceGeometry = geomTendonFactory.CreateReferenceGeometry();
 			(tendonReferenceGeometry as StructModel.Structure.ITendonReferenceGeometryMember1D).AxesRotation = prestrAtt.AxesRotation;
 			StructModel.Structure.ITendonSolverData tendonSolverData = tendon as StructModel.Structure.ITendonSolverData;
-			tendonSolverData.Allocation = new List<DataModel.IModelItem>();
+			tendonSolverData.Allocation = new List<CI.DataModel.IModelItem>();
 			IList<StructModel.Structure.IMember1D> members1 = new List<StructModel.Structure.IMember1D>();
 			// The reference geometry, the solver allocation and members1 all receive the same
 			// members in the same order. The span and polygon builders rely on members1 matching
@@ -262,7 +262,7 @@ namespace GALVENO.UI.Services.Prestress
 		/// <param name="typ"> type of the geometry</param>
 		/// <param name="tendonSourceGeometry">The input value from which we copy the defined values (only polygons) to another created tendons</param>
 		/// <returns> Returns the created tendon (geometry, settings, etc.), the GUI presenter will be attached later directly in tendon group </returns>
-		private static StructModel.Structure.ITendon CreatePretensionedTendonGroup(Window mainWnd, TendonDesignerProject.TendonDesignerProject project, Common.CheckMember.IDesignMember designMember,
+		private static StructModel.Structure.ITendon CreatePretensionedTendonGroup(Window mainWnd, TendonDesignerProject.TendonDesignerProject project, CI.Common.CheckMember.IDesignMember designMember,
 			double positionOfInput, bool relativePosition, DesignMemberStageContext stageContext, TendonCreationType typ, StructModel.Structure.ITendonSourceGeometry tendonSourceGeometry = null)
 		{
 			//Members
@@ -328,7 +328,7 @@ namespace GALVENO.UI.Services.Prestress
 			StructModel.Structure.ITendonReferenceGeometry tendonReferenceGeometry = geomTendonFactory.CreateReferenceGeometry();
 			(tendonReferenceGeometry as StructModel.Structure.ITendonReferenceGeometryMember1D).AxesRotation = prestrAtt.AxesRotation;
 			StructModel.Structure.ITendonSolverData tendonSolverData = tendon as StructModel.Structure.ITendonSolverData;
-			tendonSolverData.Allocation = new List<DataModel.IModelItem>();
+			tendonSolverData.Allocation = new List<CI.DataModel.IModelItem>();
 			IList<StructModel.Structure.IMember1D> members1 = new List<StructModel.Structure.IMember1D>();
 			foreach (var member in members)
 			{

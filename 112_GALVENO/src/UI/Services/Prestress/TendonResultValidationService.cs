@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using GALVENO.Common.CheckMember;
+using CI.Common.CheckMember;
 using GALVENO.Results;
 using GALVENO.StructModel.Structure;
 using GALVENO.StructModel.Libraries.Material;

@@ -10,7 +10,7 @@ namespace GALVENO.UI.Services.Prestress
     /// <summary>
     /// Represent collection for calculation results of tendons.
     /// </summary>
-    public class TendonResults : GALVENO.Common.NotifyPropertyChangedImpl
+    public class TendonResults : CI.Common.NotifyPropertyChangedImpl
     {
         #region private
 
@@ -179,9 +179,9 @@ namespace GALVENO.UI.Services.Prestress
                     if (project.ProjectData != null)
                     {
                         setup.Code = project.ProjectData.Code;
-                        if (project.ProjectData.CodeDependentData is GALVENO.ProjectData.IProjectDataEc)
+                        if (project.ProjectData.CodeDependentData is CI.ProjectData.IProjectDataEc)
                         {
-                            setup.Annex = (project.ProjectData.CodeDependentData as GALVENO.ProjectData.IProjectDataEc).AnnexCode;
+                            setup.Annex = (project.ProjectData.CodeDependentData as CI.ProjectData.IProjectDataEc).AnnexCode;
 
                             if (project.ProjectConcreteCalcData is GALVENO.Services.Concrete.Ec2.IProjectDataConcreteEc2)
                             {
@@ -223,9 +223,9 @@ namespace GALVENO.UI.Services.Prestress
                             if (project.ProjectData != null)
                             {
                                 setup.Code = project.ProjectData.Code;
-                                if (project.ProjectData.CodeDependentData is GALVENO.ProjectData.IProjectDataEc)
+                                if (project.ProjectData.CodeDependentData is CI.ProjectData.IProjectDataEc)
                                 {
-                                    setup.Annex = (project.ProjectData.CodeDependentData as GALVENO.ProjectData.IProjectDataEc).AnnexCode;
+                                    setup.Annex = (project.ProjectData.CodeDependentData as CI.ProjectData.IProjectDataEc).AnnexCode;
 
                                     if (project.ProjectConcreteCalcData is GALVENO.Services.Concrete.Ec2.IProjectDataConcreteEc2)
                                     {

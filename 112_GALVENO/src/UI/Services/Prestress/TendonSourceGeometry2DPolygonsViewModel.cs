@@ -1,6 +1,6 @@
 using System.Linq;
 using System.Windows;
-using GALVENO.Common;
+using CI.Common;
 using GALVENO.Geometry2D;
 using GALVENO.StructModel;
 using GALVENO.StructModel.Structure;

@@ -6,7 +6,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows;
 
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Geometry2D;
 using GALVENO.StructModel;
 using GALVENO.StructModel.Structure;

@@ -6,7 +6,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Markup;
 
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Geometry2D;
 using GALVENO.Geometry3D;
 using GALVENO.StructModel;

@@ -7,7 +7,7 @@ using System.Reflection;
 
 using System.Windows;
 
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Geometry2D;
 using GALVENO.Geometry3D;
 using GALVENO.StructModel;
@@ -21,7 +21,7 @@ namespace GALVENO.UI.Services.Prestress
     /// <summary>
     /// Source view model for concrete beam span
     /// </summary>
-    public class TendonSourceGeometrySpanViewModel : GALVENO.Common.NotifyPropertyChangedImpl, IPropertyDataChanged, System.ICloneable
+    public class TendonSourceGeometrySpanViewModel : CI.Common.NotifyPropertyChangedImpl, IPropertyDataChanged, System.ICloneable
     {
         #region Private members ***************************************************
 

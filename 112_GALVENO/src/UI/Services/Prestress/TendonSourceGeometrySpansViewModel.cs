@@ -6,7 +6,7 @@ using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.StructModel;
 using GALVENO.StructModel.Structure;
 using GALVENO.Geometry2D;

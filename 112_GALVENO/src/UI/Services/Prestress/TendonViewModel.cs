@@ -11,7 +11,7 @@ using GALVENO.StructModel.Libraries.Material;
 using GALVENO.StructModel.Libraries.Material.ECEN;
 using GALVENO.StructModel.Libraries.Material.SIA;
 using GALVENO.Results.Checks;
-using GALVENO.Common;
+using CI.Common;
 using GALVENO.StructModel.Structure;
 using GALVENO.StructModel.Loading;
 using Prism.Commands;
@@ -33,7 +33,7 @@ namespace GALVENO.UI.Services.Prestress
     /// the setters.
     /// </summary>
     public abstract class TendonViewModel :
-         NotifyPropertyChangedImpl, GALVENO.DataModel.IPropertyDataChanged, ICloneable
+         NotifyPropertyChangedImpl, CI.DataModel.IPropertyDataChanged, ICloneable
     {
         #region Public methods
 
@@ -290,7 +290,7 @@ namespace GALVENO.UI.Services.Prestress
         /// <summary>
         /// Number of strand tendon couple. Grid not refreshed after change.
         /// </summary>
-        [GALVENO.DataModel.LimitingValues(1, 1000)]
+        [CI.DataModel.LimitingValues(1, 1000)]
         public long? NumberOfStrand
         {
             get
@@ -320,7 +320,7 @@ namespace GALVENO.UI.Services.Prestress
         /// <summary>
         /// Return multiplicity of tendon in the group. Grid not refreshed after change.
         /// </summary>
-        [GALVENO.DataModel.LimitingValues(1, 1000)]
+        [CI.DataModel.LimitingValues(1, 1000)]
         public long? NumberTendonInGroup
         {
             get

@@ -6,8 +6,8 @@ namespace GALVENO.UI.Services.Prestress
     using System.Collections.ObjectModel;
     using System.Collections.Specialized;
     using System.Linq;
-    using GALVENO.Common.CheckMember;
-    using GALVENO.DataModel;
+    using CI.Common.CheckMember;
+    using CI.DataModel;
     using GALVENO.Prestress.DataControler;
     using GALVENO.Prestress.TendonDesignerProject;
     using GALVENO.StructModel;

@@ -1,4 +1,4 @@
-using GALVENO.Common.CheckMember;
+using CI.Common.CheckMember;
 using GALVENO.Prestress.TendonDesignerProject;
 using GALVENO.SceneDrw2D;
 using GALVENO.StructModel.Structure;
@@ -220,10 +220,10 @@ namespace GALVENO.UI.Services.Prestress
 			if (gridLevels.Count < 1)
 			{
 				string levelString = string.Empty;
-				GALVENO.Common.UnitConverters.PLConverter converter = new GALVENO.Common.UnitConverters.PLConverter();
+				CI.Common.UnitConverters.PLConverter converter = new CI.Common.UnitConverters.PLConverter();
 				foreach (var levelPair in levels)
 				{
-					string lvl = ((GALVENO.Common.UnitConverters.StraightConverter)converter).Convert(levelPair.Key, typeof(string), null, CultureInfo.CurrentUICulture) as string;
+					string lvl = ((CI.Common.UnitConverters.StraightConverter)converter).Convert(levelPair.Key, typeof(string), null, CultureInfo.CurrentUICulture) as string;
 					// Joins the levels as "a, b, c" with no leading separator.
 					levelString += levelString.Equals(string.Empty) ? lvl : ", " + lvl;
 				}

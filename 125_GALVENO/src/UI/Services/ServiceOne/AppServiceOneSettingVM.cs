@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Windows;
 using System.Windows.Media;
-using GALVENO.Common;
+using CI.Common;
 using GALVENO.UI.Common;
 
 namespace GALVENO.UI.Services.ServiceOne

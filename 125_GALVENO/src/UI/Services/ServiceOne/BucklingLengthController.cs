@@ -212,7 +212,7 @@ namespace GALVENO.UI.Services.ServiceOne
             enu.MoveNext();
             if (enu.Current != null)
             {
-              ((enu.Current as DataModel.ElementBase) as DataModel.ElementBase).NotifyPropertyChanged("AllSystemLengths");
+              ((enu.Current as CI.DataModel.ElementBase) as CI.DataModel.ElementBase).NotifyPropertyChanged("AllSystemLengths");
             }
           }
           root.RebuildWindows(ServiceOneState.BucklingLength);

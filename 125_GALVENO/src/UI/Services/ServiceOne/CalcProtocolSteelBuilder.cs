@@ -99,7 +99,7 @@ namespace GALVENO.UI.Services.ServiceOne
 
 			public Results.GlobalPresenterProvider GlobalPresenterProvider { get; set; }
 
-			public DataModel.IContainer CheckMember { get; set; }
+			public CI.DataModel.IContainer CheckMember { get; set; }
 		}
 	}
 }

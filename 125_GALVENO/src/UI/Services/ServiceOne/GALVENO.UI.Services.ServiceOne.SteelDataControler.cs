@@ -12,7 +12,7 @@ using System.Windows.Threading;
 
 namespace GALVENO.UI.Services.ServiceOne
 {
-  using GALVENO.DataModel;
+  using CI.DataModel;
   using GALVENO.Geometry3D;
   using GALVENO.Services.Setup;
   using GALVENO.StructModel;

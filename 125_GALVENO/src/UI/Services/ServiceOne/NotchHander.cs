@@ -1,9 +1,9 @@
 using System;
 using System.Windows;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Geometry3D;
 using GALVENO.StructModel.Structure;
-using ElementBase = GALVENO.DataModel.ElementBase;
+using ElementBase = CI.DataModel.ElementBase;
 
 namespace GALVENO.UI.Services.ServiceOne
 {
@@ -103,7 +103,7 @@ namespace GALVENO.UI.Services.ServiceOne
 
 				// A weak listener on the member keeps this handler from holding the member alive
 				// while still hearing its property changes.
-				GALVENO.Common.WeakEventManagerBase<PropertyChangedEventManager, ElementBase>.AddListener(containerElement, this);
+				CI.Common.WeakEventManagerBase<PropertyChangedEventManager, ElementBase>.AddListener(containerElement, this);
 			}
 		}
 

@@ -1,10 +1,10 @@
 using System;
 using System.Windows;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Geometry3D;
 using GALVENO.Geometry3D.GeometryModel;
 using GALVENO.StructModel.Structure;
-using ElementBase = GALVENO.DataModel.ElementBase;
+using ElementBase = CI.DataModel.ElementBase;
 
 namespace GALVENO.UI.Services.ServiceOne
 {
@@ -86,7 +86,7 @@ namespace GALVENO.UI.Services.ServiceOne
 			var pntLoad = this.HandlerController.GeometryModelFactory.CreateNodeOnLine(pointOnLine) as NodeOnLine;
 			// Changes on the node are heard through a weak listener, so the node does not keep
 			// this handler alive.
-			GALVENO.Common.WeakEventManagerBase<PropertyChangedEventManager, ElementBase>.AddListener(pntLoad, this);
+			CI.Common.WeakEventManagerBase<PropertyChangedEventManager, ElementBase>.AddListener(pntLoad, this);
 
 			// The node is reported as created before the member is reported as modified, and the
 			// model is notified once after both.

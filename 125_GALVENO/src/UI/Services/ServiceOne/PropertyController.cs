@@ -1,4 +1,4 @@
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.StructModel.Structure;
 
 namespace GALVENO.UI.Services.ServiceOne

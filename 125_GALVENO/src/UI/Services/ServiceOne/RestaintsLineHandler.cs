@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 
 using System.Windows;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Geometry3D;
 using GALVENO.Geometry3D.GeometryModel;
 using GALVENO.HandlerBase;
@@ -10,7 +10,7 @@ using GALVENO.StructModel;
 using GALVENO.StructModel.Geom;
 using GALVENO.StructModel.Structure;
 using GALVENO.Services.ServiceOne;
-using GALVENO.Common;
+using CI.Common;
 
 namespace GALVENO.UI.Services.ServiceOne
 {

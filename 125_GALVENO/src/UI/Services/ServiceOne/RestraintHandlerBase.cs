@@ -1,5 +1,5 @@
 using System;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Geometry3D;
 using GALVENO.HandlerBase;
 using GALVENO.Services.ServiceOne;
@@ -8,7 +8,7 @@ using GALVENO.StructModel.Geom;
 using GALVENO.StructModel.Structure;
 
 using System.Windows;
-using GALVENO.Common.MultiMethods;
+using CI.Common.MultiMethods;
 
 namespace GALVENO.UI.Services.ServiceOne
 {

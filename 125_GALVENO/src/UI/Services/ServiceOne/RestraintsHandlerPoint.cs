@@ -1,10 +1,10 @@
 using System;
 using System.Windows;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Geometry3D;
 using GALVENO.Geometry3D.GeometryModel;
 using GALVENO.StructModel.Structure;
-using ElementBase = GALVENO.DataModel.ElementBase;
+using ElementBase = CI.DataModel.ElementBase;
 
 namespace GALVENO.UI.Services.ServiceOne
 {
@@ -85,7 +85,7 @@ namespace GALVENO.UI.Services.ServiceOne
 			var pntRestraint = this.HandlerController.GeometryModelFactory.CreateNodeOnLine(pointOnLine) as NodeOnLine;
 			// A weak listener lets node changes reach ReceiveWeakEvent without the node keeping
 			// this handler alive.
-			GALVENO.Common.WeakEventManagerBase<PropertyChangedEventManager, ElementBase>.AddListener(pntRestraint, this);
+			CI.Common.WeakEventManagerBase<PropertyChangedEventManager, ElementBase>.AddListener(pntRestraint, this);
 
 			this.HandlerController.ObjectCreated(pntRestraint);
 			this.HandlerController.ObjectModified(containerElement);

@@ -76,7 +76,7 @@ namespace GALVENO.UI.Services.ServiceOne
 
 
                         //remove event from resultsBeam
-                        WeakEventManagerBase<GALVENO.DataModel.PropertyChangedEventManager, ElementBase>.RemoveListener(result3DElement, this);
+                        WeakEventManagerBase<CI.DataModel.PropertyChangedEventManager, ElementBase>.RemoveListener(result3DElement, this);
                         //remove 3D results element
                         presentationManager.FEResultsDataModel.RemoveDataElement(result3DElement);
                         //notify results data model

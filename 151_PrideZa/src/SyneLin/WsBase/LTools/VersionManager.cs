@@ -19,29 +19,29 @@ namespace SyneLin.WsBase.LTools
             };
             object dat;
             // Each value is optional; a missing or null entry leaves that field at its default.
-            if (GALVENO.Common.DE.Instance.Data.TryGetValue(868, out dat) && dat != null) {
+            if (CI.Common.DE.Instance.Data.TryGetValue(868, out dat) && dat != null) {
                 LData ld = (LData)dat;
                 act.Name = ld.CName;
             }
-            if (GALVENO.Common.DE.Instance.Data.TryGetValue(867, out dat) && dat != null) {
+            if (CI.Common.DE.Instance.Data.TryGetValue(867, out dat) && dat != null) {
                 act.ID = (String)dat;
             }
             // This value is appended to the name from entry 868, so the order of these two steps
             // matters.
-            if (GALVENO.Common.DE.Instance.Data.TryGetValue(864, out dat) && dat != null) {
+            if (CI.Common.DE.Instance.Data.TryGetValue(864, out dat) && dat != null) {
                 act.Name += (String)dat;
             }
-            if (GALVENO.Common.DE.Instance.Data.TryGetValue(877, out dat) && dat != null) {
+            if (CI.Common.DE.Instance.Data.TryGetValue(877, out dat) && dat != null) {
                 act.NALicenseType = (String)dat;
             }
-            if (GALVENO.Common.DE.Instance.Data.TryGetValue(878, out dat) && dat != null) {
+            if (CI.Common.DE.Instance.Data.TryGetValue(878, out dat) && dat != null) {
                 act.NAActivationType = (String)dat;
             }
-            if (GALVENO.Common.DE.Instance.Data.TryGetValue(879, out dat) && dat != null) {
+            if (CI.Common.DE.Instance.Data.TryGetValue(879, out dat) && dat != null) {
                 act.NALicenseCode = (String)dat;
             }
             // A missing entry and a stored null both count as false.
-            if (GALVENO.Common.DE.Instance.Data.TryGetValue(875, out dat)) {
+            if (CI.Common.DE.Instance.Data.TryGetValue(875, out dat)) {
                 act.Is = dat != null && (Boolean)dat;
             }
             else {

@@ -20,7 +20,7 @@ namespace GALVENO.StructuralModelPresenterGUI.StructuralPresenterView.Converter
 		public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
 		{
 			// Checks run in order, so the first matching interface decides the label.
-			if (value is GALVENO.Common.CheckMember.IDesignMember)
+			if (value is CI.Common.CheckMember.IDesignMember)
 			{
 				return Strings.GENERAL_01;
 			}

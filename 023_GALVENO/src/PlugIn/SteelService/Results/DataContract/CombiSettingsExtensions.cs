@@ -6,7 +6,7 @@ using SyneLin.OpenModel;
 
 using GALVENO.StructModel;
 using GALVENO.StructModel.Loading;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.UI.StructModel.Properties;
 using SyneLin.WsBase;
 

@@ -6,7 +6,7 @@ using System.Text;
 using System.Windows;
 
 using GALVENO.ServiceTypes;
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 
 using GALVENO.UI.Common.HtmlProtocol;
 

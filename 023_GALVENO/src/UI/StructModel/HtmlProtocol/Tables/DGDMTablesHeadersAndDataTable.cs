@@ -7,8 +7,8 @@ using System.Windows;
 
 using GALVENO.UI.Common.HtmlProtocol;
 using GALVENO.StructModel.Structure;
-using GALVENO.DataModel;
-using GALVENO.Common.CheckMember;
+using CI.DataModel;
+using CI.Common.CheckMember;
 using GALVENO.StructModel;
 using GALVENO.StructModel.Libraries.CrossSection;
 using GALVENO.StructModel.Libraries.Material;

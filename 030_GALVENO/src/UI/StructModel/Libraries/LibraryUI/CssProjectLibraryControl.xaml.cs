@@ -1,4 +1,4 @@
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.LibrariesPresentationControler.EditCrossSection;
 using GALVENO.StructModel.Libraries;
 using GALVENO.UI.Common;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Unity;
 using GALVENO.StructModel.Libraries.Material;
 using GALVENO.UI.Common;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.StructModel.Libraries;
 using GALVENO.StructModel.Libraries.CrossSection;
 using GALVENO.StructModel.Structure;

@@ -4,7 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Markup;
 using System.Windows.Data;
 using GALVENO.UI.StructModel.Libraries.MaterialLibraryControl;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.LibrariesPresentationControler;
 using Unity;
 using GALVENO.UI.Common;

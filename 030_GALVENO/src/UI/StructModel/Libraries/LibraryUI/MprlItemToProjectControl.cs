@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Windows;
 
-using GALVENO.DataModel;
+using CI.DataModel;
 
 using GALVENO.StructModel.Libraries;
 using GALVENO.StructModel.Libraries.CrossSection;

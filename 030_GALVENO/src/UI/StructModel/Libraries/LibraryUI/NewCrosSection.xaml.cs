@@ -12,7 +12,7 @@ using GALVENO.UI.StructModel;
 using GALVENO.CrossSection.Model;
 using GALVENO.ServicesPresentTypes;
 using GALVENO.UI.StructModel.StructuralModelTools;
-using GALVENO.DataModel;
+using CI.DataModel;
 
 namespace GALVENO.UI.StructModel.Libraries.LibraryUI
 {

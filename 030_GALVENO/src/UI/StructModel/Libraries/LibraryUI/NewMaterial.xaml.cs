@@ -11,7 +11,7 @@ using GALVENO.WpfTool.DrawPicker;
 
 using GALVENO.Material.Model;
 using GALVENO.UI.StructModel.StructuralModelTools;
-using GALVENO.DataModel;
+using CI.DataModel;
 
 namespace GALVENO.UI.StructModel.Libraries.LibraryUI
 {

@@ -276,7 +276,7 @@ namespace GALVENO.Services.Common.ServiceOne
             return null;
         }
 
-        public void GetSystemLength(BucklingDirection direction, double position, IMember1D beam, ISystemLength1D sysL, GALVENO.Common.CheckMember.IDesignMember dm, bool updateGeometryForCompoundCheckMember1D, out ISystemLengthResult result)
+        public void GetSystemLength(BucklingDirection direction, double position, IMember1D beam, ISystemLength1D sysL, CI.Common.CheckMember.IDesignMember dm, bool updateGeometryForCompoundCheckMember1D, out ISystemLengthResult result)
         {
             var systemLengthResult = new SystemLengthResult();
 

@@ -9,7 +9,7 @@ namespace GALVENO.ConcServicePresentation.ToolBar.Ribbon.BasicData
 	using GALVENO.UI.Concrete.SingleCheckProject;
 	using GALVENO.UI.Services.Concrete.ReinforcedSection;
 	using GALVENO.Concrete.SingleCheckProject;
-	using GALVENO.Common;
+	using CI.Common;
 
 	public partial class GroupReinfSection : RibbonGroupBox
 	{

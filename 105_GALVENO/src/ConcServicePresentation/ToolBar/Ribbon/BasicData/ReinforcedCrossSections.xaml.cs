@@ -30,7 +30,7 @@ namespace GALVENO.ConcServicePresentation.ToolBar.Ribbon.BasicData
       var viewModel = (this.DataContext as SingleCheckViewModel);
 
       //2D
-      bool IsTR = viewModel.Project.ProjectData.Code == GALVENO.DataModel.CountryCode.TR;
+      bool IsTR = viewModel.Project.ProjectData.Code == CI.DataModel.CountryCode.TR;
 
       if (viewModel.SelectedCheckSection != null && viewModel.SelectedCheckSection.ReinfSection != null)
       {

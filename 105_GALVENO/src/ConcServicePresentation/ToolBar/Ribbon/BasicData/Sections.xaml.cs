@@ -74,7 +74,7 @@ namespace GALVENO.ConcServicePresentation.ToolBar.Ribbon.BasicData
       }
 
       //2D
-      bool IsTR = viewModel.Project.ProjectData.Code == GALVENO.DataModel.CountryCode.TR;
+      bool IsTR = viewModel.Project.ProjectData.Code == CI.DataModel.CountryCode.TR;
 
       if (!Protection2D() || IsTR)
       {
@@ -92,7 +92,7 @@ namespace GALVENO.ConcServicePresentation.ToolBar.Ribbon.BasicData
         object o;
         // Both the 2D switch and the import switch read the same key; a missing key leaves o null
         // and changes nothing. The unboxing cast needs the stored value to be a uint.
-        bool result = GALVENO.Common.DE.Instance.Data.TryGetValue((int) GALVENO.Common.DEKeys.DEK_FULL_PROTECTION_2D_OFF, out o);
+        bool result = CI.Common.DE.Instance.Data.TryGetValue((int) CI.Common.DEKeys.DEK_FULL_PROTECTION_2D_OFF, out o);
         // Plate and the position and member buttons stay visible here; only the four listed slab
         // kinds are hidden.
         if (o != null && (uint) o > 0)
@@ -108,7 +108,7 @@ namespace GALVENO.ConcServicePresentation.ToolBar.Ribbon.BasicData
         this.SectionElement.newStagedPosition1D.Visibility = Visibility.Collapsed;
       }
       object disableImportEc;
-      GALVENO.Common.DE.Instance.Data.TryGetValue((int) GALVENO.Common.DEKeys.DEK_FULL_PROTECTION_2D_OFF, out disableImportEc);
+      CI.Common.DE.Instance.Data.TryGetValue((int) CI.Common.DEKeys.DEK_FULL_PROTECTION_2D_OFF, out disableImportEc);
       if (disableImportEc != null && (uint) disableImportEc > 0)
         this.Import.Visibility = Visibility.Collapsed;
 

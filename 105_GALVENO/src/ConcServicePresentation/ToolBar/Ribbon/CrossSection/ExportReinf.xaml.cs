@@ -86,7 +86,7 @@ namespace GALVENO.ConcServicePresentation.ToolBar.Ribbon.CrossSection
             bool isEditMode = false;
             // A missing key, a null value or zero means not in edit mode; any nonzero value blocks
             // import.
-            if (Common.DE.Instance.Data.TryGetValue(1007, out var res))
+            if (CI.Common.DE.Instance.Data.TryGetValue(1007, out var res))
             {
               if (res != null && (int)res != 0)
               {

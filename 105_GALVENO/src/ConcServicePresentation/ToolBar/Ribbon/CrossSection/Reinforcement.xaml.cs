@@ -7,7 +7,7 @@ using GALVENO.Concrete.SingleCheckProject.StructSetup;
 using GALVENO.ConcreteResults.Reinforcement;
 using GALVENO.ConcreteResults.Results;
 using GALVENO.Concrete.SingleCheckProject.ConcreteSetup;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Geometry2D;
 using GALVENO.Geometry3D;
 using GALVENO.Services.Concrete.ConcreteSetup;

@@ -9,7 +9,7 @@ using System.Windows.Media.Imaging;
 using GALVENO.CommonUI.Settings.Data;
 using GALVENO.CommonUI.Settings.Dialog;
 using GALVENO.CommonUI.Settings.Spreadsheet;
-using GALVENO.Common.UIlib.Translation;
+using CI.Common.UIlib.Translation;
 using GALVENO.Math.Algo;
 using GALVENO.StructModel.Structure;
 using GALVENO.UI.Concrete.CalcSettings;
@@ -29,7 +29,7 @@ using GALVENO.UI.Concrete.ServicePoint.UserSettings;
 using GALVENO.UI.Concrete.ServicePoint.CrossSections;
 using GALVENO.UIlib.Composite;
 using GALVENO.StructModel.Collection;
-using GALVENO.Common.UIlib.Visitors;
+using CI.Common.UIlib.Visitors;
 
 namespace GALVENO.ConcServicePresentation.ToolBar.Ribbon.CrossSection
 {

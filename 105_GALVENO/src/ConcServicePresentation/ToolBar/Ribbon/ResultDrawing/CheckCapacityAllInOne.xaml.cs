@@ -1,5 +1,5 @@
 using GALVENO.Concrete.SingleCheckProject;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Services.LongTerm;
 using GALVENO.StructModel.Structure;
 using GALVENO.UI.Concrete.ServicePoint;

@@ -1,4 +1,4 @@
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.UI.Concrete.ServicePoint;
 using GALVENO.UI.Services.Common.MenuRibbonToolbar.Menu;
 using GALVENO.UI.Services.Common.MenuRibbonToolbar.Setting;

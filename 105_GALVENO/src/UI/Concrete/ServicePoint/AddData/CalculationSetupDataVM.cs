@@ -7,7 +7,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData
     /// <summary>
     /// View model for CalculationSetup2DControl
     /// </summary>
-    public class CalculationSetupDataVM : DataModel.IPropertyDataChanged
+    public class CalculationSetupDataVM : CI.DataModel.IPropertyDataChanged
     {
         /// <summary>
         /// Constructor

@@ -69,7 +69,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData
                 return;
             }
 
-            GALVENO.DataModel.IContainer<IProjectDataConcrete> PRDContainer = ContainerStorage.GetContainer<IProjectDataConcrete>();
+            CI.DataModel.IContainer<IProjectDataConcrete> PRDContainer = ContainerStorage.GetContainer<IProjectDataConcrete>();
             // Only a GFRP project data entry counts; without one the setup is left as it is.
             IProjectDataConcreteGFRP PRD = PRDContainer?.FirstOrDefault(c => c is IProjectDataConcreteGFRP) as IProjectDataConcreteGFRP;
             if (PRD == null)
@@ -78,7 +78,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData
             }
 
             // loading CalculationSetup specific for member
-            GALVENO.DataModel.IContainer<ICheckMember> membersContainer = ContainerStorage.GetContainer<ICheckMember>();
+            CI.DataModel.IContainer<ICheckMember> membersContainer = ContainerStorage.GetContainer<ICheckMember>();
             if (membersContainer != null)
             {
                 // Finds the member whose GFRP calculation setup is the one this control edits.

@@ -1,5 +1,5 @@
 using GALVENO.Concrete.SingleCheckProject;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Services.Concrete;
 using GALVENO.Services.Concrete.ServicePoint;
 using GALVENO.Services.Concrete.SIA;

@@ -72,10 +72,10 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData
             // The member counts as used when a staged section in the container refers to it by Id.
             var isUsed = this.ContainerStorage.GetContainer<Services.Concrete.ServicePoint.ISingleCheckSection>().GetElements().Values.OfType<Services.Concrete.ServicePoint.IStagedSection>().Cast<Services.Concrete.ServicePoint.ISingleCheckSection>().ToList().Where(rs => rs.CheckMember.Id == (newValue as StructModel.Structure.ICheckMember).Id).ToList().FirstOrDefault() != null;
             var isFatigueCheck = false;
-            var projectData = this.ContainerStorage.GetContainer<ProjectData.IProjectData>().GetElements().Values.FirstOrDefault();
+            var projectData = this.ContainerStorage.GetContainer<CI.ProjectData.IProjectData>().GetElements().Values.FirstOrDefault();
             if (projectData != null)
             {
-                var pDataEC = projectData.CodeDependentData as ProjectData.IProjectDataEc;
+                var pDataEC = projectData.CodeDependentData as CI.ProjectData.IProjectDataEc;
                 if (pDataEC != null && pDataEC.FatigueCheck)//fatigueCheck for EC
                 {
                     isFatigueCheck = true;

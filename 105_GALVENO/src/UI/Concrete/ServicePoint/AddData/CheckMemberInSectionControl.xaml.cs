@@ -29,7 +29,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData
         public void MemberTypeChanged(Object sender, StructModel.Structure.MemberType newType, StructModel.Structure.TwoWaySlabType newTwoWayType)
         {
             // Without a container or project data the tabs keep their current visibility.
-            var projectData = this.ContainerStorage?.GetContainer<ProjectData.IProjectData>().FirstOrDefault();
+            var projectData = this.ContainerStorage?.GetContainer<CI.ProjectData.IProjectData>().FirstOrDefault();
             if (projectData == null)
                 return;
 

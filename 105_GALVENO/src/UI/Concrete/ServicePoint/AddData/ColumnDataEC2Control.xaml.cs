@@ -15,7 +15,7 @@ using GALVENO.UI.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete;
 using GALVENO.SceneDrw2D;
 using GALVENO.ControlLibraryWpf;
-using GALVENO.ProjectData;
+using CI.ProjectData;
 using GALVENO.UI.NodeCheck.EC3.AddData;
 using GALVENO.Services.MemberData.Concrete.Ec2;
 using GALVENO.Services.Standard;

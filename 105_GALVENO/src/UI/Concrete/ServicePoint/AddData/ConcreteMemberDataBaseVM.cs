@@ -2,7 +2,7 @@ using GALVENO.TemplateFileManager;
 using GALVENO.UI.Common;
 using GALVENO.StructModel.Structure;
 using GALVENO.UI.DataModel;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Services.MemberData.Concrete.Ec2;
 using GALVENO.Services.MemberData.Concrete.EN1992_1_2;
 using GALVENO.Services.MemberData.Concrete;

@@ -241,7 +241,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData
 			// non-zero while the slab type is still Undefined, the slab type combo is locked even
 			// when the member type is otherwise editable. The unboxing cast to uint throws if the
 			// stored value has any other type.
-			GALVENO.Common.DE.Instance.Data.TryGetValue(1007, out value);
+			CI.Common.DE.Instance.Data.TryGetValue(1007, out value);
 			if (value != null && (uint)value > 0 && memberData.TwoWaySlabType == GALVENO.StructModel.Structure.TwoWaySlabType.Undefined)
 			{
 				ComboBoxSlabType.IsEnabled = false;
@@ -319,35 +319,35 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData
 						// non-zero for the reduction rows to show; a missing entry counts as zero
 						// and hides all four rows. Each value is unboxed as uint, so any other
 						// stored type throws.
-						GALVENO.Common.DE.Instance.Data.TryGetValue(1019, out value);
+						CI.Common.DE.Instance.Data.TryGetValue(1019, out value);
 						if (value != null)
 						{
 							cheMoRed1 = (uint)value;
 						}
 
 						uint cheMoRed2 = 0;
-						GALVENO.Common.DE.Instance.Data.TryGetValue(1033, out value);
+						CI.Common.DE.Instance.Data.TryGetValue(1033, out value);
 						if (value != null)
 						{
 							cheMoRed2 = (uint)value;
 						}
 
 						uint cheMoRed3 = 0;
-						GALVENO.Common.DE.Instance.Data.TryGetValue(1037, out value);
+						CI.Common.DE.Instance.Data.TryGetValue(1037, out value);
 						if (value != null)
 						{
 							cheMoRed3 = (uint)value;
 						}
 
 						uint cheMoRed4 = 0;
-						GALVENO.Common.DE.Instance.Data.TryGetValue(1041, out value);
+						CI.Common.DE.Instance.Data.TryGetValue(1041, out value);
 						if (value != null)
 						{
 							cheMoRed4 = (uint)value;
 						}
 
 						uint cheMoRed5 = 0;
-						GALVENO.Common.DE.Instance.Data.TryGetValue(1046, out value);
+						CI.Common.DE.Instance.Data.TryGetValue(1046, out value);
 						if (value != null)
 						{
 							cheMoRed5 = (uint)value;

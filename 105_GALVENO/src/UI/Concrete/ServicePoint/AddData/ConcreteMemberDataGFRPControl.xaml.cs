@@ -5,7 +5,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData {
     using GALVENO.Services.MemberData;
     using GALVENO.Services.MemberData.Concrete;
     using GALVENO.UI.Common;
-    using GALVENO.DataModel;
+    using CI.DataModel;
     using GALVENO.Services.MemberData.Concrete.GFRP;
     using GALVENO.Concrete.SingleCheckProject;
     using GALVENO.Services.Concrete.GFRP;

@@ -1,5 +1,5 @@
 using GALVENO.Concrete.SingleCheckProject;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Services.MemberData.Concrete;
 using GALVENO.Services.MemberData.Concrete.EN1992_1_2;
 using GALVENO.Services.Concrete.ServicePoint;

@@ -158,7 +158,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData
 
 			object structModelInstance;
 
-			GALVENO.Common.DE.Instance.Data.TryGetValue(1007, out structModelInstance);
+			CI.Common.DE.Instance.Data.TryGetValue(1007, out structModelInstance);
 			// The stored value is unboxed as uint, so an entry of any other boxed type throws
 			// here; a missing entry leaves the slab type as set above.
 			if (structModelInstance != null && (uint)structModelInstance > 0)
@@ -286,27 +286,27 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData
 						uint deflectionEnabled = 0;
 						uint crackingInSlabOrWallsDisabled = 0;
 
-						GALVENO.Common.DE.Instance.Data.TryGetValue(1019, out structModelInstance);
+						CI.Common.DE.Instance.Data.TryGetValue(1019, out structModelInstance);
 						if (structModelInstance != null)
 						{
 							scsEnabled = (uint)structModelInstance;
 						}
-						GALVENO.Common.DE.Instance.Data.TryGetValue(1033, out structModelInstance);
+						CI.Common.DE.Instance.Data.TryGetValue(1033, out structModelInstance);
 						if (structModelInstance != null)
 						{
 							crackWidthDisabled = (uint)structModelInstance;
 						}
-						GALVENO.Common.DE.Instance.Data.TryGetValue(1037, out structModelInstance);
+						CI.Common.DE.Instance.Data.TryGetValue(1037, out structModelInstance);
 						if (structModelInstance != null)
 						{
 							deformationEnabled = (uint)structModelInstance;
 						}
-						GALVENO.Common.DE.Instance.Data.TryGetValue(1041, out structModelInstance);
+						CI.Common.DE.Instance.Data.TryGetValue(1041, out structModelInstance);
 						if (structModelInstance != null)
 						{
 							deflectionEnabled = (uint)structModelInstance;
 						}
-						GALVENO.Common.DE.Instance.Data.TryGetValue(1046, out structModelInstance);
+						CI.Common.DE.Instance.Data.TryGetValue(1046, out structModelInstance);
 						if (structModelInstance != null)
 						{
 							crackingInSlabOrWallsDisabled = (uint)structModelInstance;

@@ -6,7 +6,7 @@ using GALVENO.UI.Common.HtmlProtocol;
 using PrideZa.Translation;
 using GALVENO.UI.Common.HtmlProtocol.Helpers;
 using GALVENO.Services.Concrete.Ec2;
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 using GALVENO.Services.MemberData.Concrete.Ec2;
 
 namespace GALVENO.UI.Concrete.ServicePoint.AddData

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 using System.Threading;
 using System.Windows;
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 using GALVENO.Services.Concrete.Ec2;
 using GALVENO.Services.MemberData.Concrete.Ec2;
 using GALVENO.UI.Common;

@@ -2,7 +2,7 @@ using System;
 using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 using GALVENO.Services.Concrete.SIA;
 using GALVENO.Services.MemberData.Concrete.SIA;
 using GALVENO.UI.Common.HtmlProtocol;

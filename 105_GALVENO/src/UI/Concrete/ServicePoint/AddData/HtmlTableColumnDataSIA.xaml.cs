@@ -1,4 +1,4 @@
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 using GALVENO.Services.Concrete.SIA;
 using GALVENO.Services.MemberData.Concrete.SIA;
 using GALVENO.UI.Common.HtmlProtocol;

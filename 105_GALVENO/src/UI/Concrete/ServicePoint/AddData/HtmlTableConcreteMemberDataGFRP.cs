@@ -2,7 +2,7 @@ using System;
 using System.Text;
 using System.Windows;
 
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 using GALVENO.Services.MemberData.Concrete.GFRP;
 using GALVENO.UI.Common;
 using GALVENO.UI.Concrete.ServicePoint.AddData.Converters;

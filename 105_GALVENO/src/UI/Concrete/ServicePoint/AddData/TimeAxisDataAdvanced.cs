@@ -17,7 +17,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData
 	/// Holds a span's time axis and the 2D scene that draws it, with section models taken at its
 	/// time points.
 	/// </summary>
-	public class TimeAxisDataAdvanced : GALVENO.Common.NotifyPropertyChangedImpl
+	public class TimeAxisDataAdvanced : CI.Common.NotifyPropertyChangedImpl
 	{
 		private Scene2D sceneAxis;
 

@@ -1,4 +1,4 @@
-using GALVENO.Common;
+using CI.Common;
 using GALVENO.Concrete.SingleCheckProject;
 using GALVENO.Services.Concrete;
 using GALVENO.Services.MemberData.Concrete;

@@ -51,7 +51,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters
             {
                 htmlText.Append("\t\t<tr>");
                 htmlText.AppendFormat("\t\t\t<td> {0} </td>", Properties.Resources.CheckAge);
-                var converter = new GALVENO.Common.UnitConverters.TimeConverter();
+                var converter = new CI.Common.UnitConverters.TimeConverter();
                 // The value and the text after it come from two calls on the same TimeConverter.
                 // The second call passes the "signOnly" parameter.
                 htmlText.AppendFormat("\t\t\t<td> {0} {1} </td>", converter.Convert(dataContext.Time, typeof(double), null, null) as string, converter.Convert(1.0, typeof(string), "signOnly", null));

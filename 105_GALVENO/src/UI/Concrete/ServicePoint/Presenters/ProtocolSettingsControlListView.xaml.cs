@@ -2,7 +2,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows;
 using System.Windows.Data;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Services.Concrete.ServicePoint;
 using GALVENO.UI.Common;
 
@@ -72,7 +72,7 @@ public partial class ProtocolSettingsControlListView : System.Windows.Controls.L
         if (this.ContainerStorage == null)
             return;
         // The false argument is passed through to GetContainer unchanged.
-        GALVENO.DataModel.IContainer container = this.ContainerStorage.GetContainer(typeof(ISingleCheckSection), false);
+        CI.DataModel.IContainer container = this.ContainerStorage.GetContainer(typeof(ISingleCheckSection), false);
         if (container == null)
             return;
         Binding bindingItems = new Binding();

@@ -95,7 +95,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters
         /// <param name="containerStorage"></param>
         /// <param name="container"></param>
         /// <returns></returns>
-        internal static SectionCheckReportSetting ShowDlg(ISectionCheckReportSetting origSetting, GALVENO.DataModel.IContainerStorage containerStorage, Unity.IUnityContainer container)
+        internal static SectionCheckReportSetting ShowDlg(ISectionCheckReportSetting origSetting, CI.DataModel.IContainerStorage containerStorage, Unity.IUnityContainer container)
         {
             // Edits a clone, so the original settings stay unchanged when the dialog is cancelled;
             // the cast requires the clone to be a SectionCheckReportSetting.

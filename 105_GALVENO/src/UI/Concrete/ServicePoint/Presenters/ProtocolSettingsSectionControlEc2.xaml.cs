@@ -122,10 +122,10 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters
         {
             if (this.ContainerStorage != null)
             {
-                var project = this.ContainerStorage.GetContainer<GALVENO.ProjectData.IProjectData>().FirstOrDefault();
+                var project = this.ContainerStorage.GetContainer<CI.ProjectData.IProjectData>().FirstOrDefault();
                 if (project != null)
                 {
-                    var concreteProject = project.CodeDependentData as GALVENO.ProjectData.IProjectDataEc;
+                    var concreteProject = project.CodeDependentData as CI.ProjectData.IProjectDataEc;
                     if (concreteProject != null)
                     {
                         return concreteProject.FatigueCheck;
@@ -150,7 +150,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters
 
             // Country code
             CountryCode code = 0;
-            var projectData = ContainerStorage.GetContainer<ProjectData.IProjectData>().FirstOrDefault();
+            var projectData = ContainerStorage.GetContainer<CI.ProjectData.IProjectData>().FirstOrDefault();
             if (projectData != null)
             {
                 code = projectData.Code;

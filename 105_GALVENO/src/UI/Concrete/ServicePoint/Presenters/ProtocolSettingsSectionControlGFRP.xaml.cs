@@ -1,5 +1,5 @@
 using GALVENO.Concrete.SingleCheckProject.Protocol;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Services.Concrete;
 using GALVENO.Services.Concrete.Ec2;
 using GALVENO.Services.Concrete.SIA;
@@ -79,7 +79,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters
       GALVENO.CountryCode code = CountryCode.None;
 
       //Get actual country code from ProjectData
-      GALVENO.ProjectData.IProjectData pd = this.ContainerStorage.GetContainer<GALVENO.ProjectData.IProjectData>().FirstOrDefault();
+      CI.ProjectData.IProjectData pd = this.ContainerStorage.GetContainer<CI.ProjectData.IProjectData>().FirstOrDefault();
 
       if (pd != null)
       {

@@ -7,7 +7,7 @@ using GALVENO.UI.Concrete.ServicePoint.Presenters.SingleCheckProject;
 using GALVENO.Concrete.SingleCheckProject;
 using GALVENO.Concrete.Commands;
 using GALVENO.Services.Concrete.ServicePoint;
-using GALVENO.DataModel;
+using CI.DataModel;
 using System.Collections.Specialized;
 
 namespace GALVENO.UI.Concrete.ServicePoint.Presenters;

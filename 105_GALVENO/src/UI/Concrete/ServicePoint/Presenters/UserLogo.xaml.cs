@@ -1,5 +1,5 @@
 using GALVENO.UI.Common.Converters;
-using GALVENO.Common;
+using CI.Common;
 using System;
 using System.IO;
 using System.Windows;

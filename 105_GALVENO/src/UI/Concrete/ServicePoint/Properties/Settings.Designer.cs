@@ -72,9 +72,9 @@ namespace GALVENO.UI.Concrete.ServicePoint.Properties
         #region AutoSaveSetting
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        public global::GALVENO.Common.AutoSaveSetting AutoSaveSetting {
+        public global::CI.Common.AutoSaveSetting AutoSaveSetting {
             get {
-                return ((global::GALVENO.Common.AutoSaveSetting)(this["AutoSaveSetting"]));
+                return ((global::CI.Common.AutoSaveSetting)(this["AutoSaveSetting"]));
             }
             set {
                 this["AutoSaveSetting"] = value;

@@ -1428,7 +1428,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel
                 if (reinfSection.CrossSection.Components.Items.Any(comp => comp.Phase > 1))
                 {
                     object tdaValue;
-                    GALVENO.Common.DE.Instance.Data.TryGetValue(1018, out tdaValue);
+                    CI.Common.DE.Instance.Data.TryGetValue(1018, out tdaValue);
                     if (tdaValue != null && (uint)tdaValue < 1u)
                     {
                         mess = string.Format("{0}\n{1}", Resources.CalculationNotDone, Resources.SectionCheckCompositeTDAProtectNonc);

@@ -7,7 +7,7 @@ namespace GALVENO.UI.Services.Prestress.Settings
     /// <summary>
     /// Class for loads presentation settings.
     /// </summary>
-    public class LoadPresentationSettings : GALVENO.Common.SettingsDataBase
+    public class LoadPresentationSettings : CI.Common.SettingsDataBase
     {
         /// <summary>
         /// A default constructor, create a settings property.

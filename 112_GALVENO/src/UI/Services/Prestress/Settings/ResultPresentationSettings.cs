@@ -7,7 +7,7 @@ namespace GALVENO.UI.Services.Prestress.Settings
     /// <summary>
     /// Class for results presentation settings.
     /// </summary>
-    public class ResultPresentationSettings : GALVENO.Common.SettingsDataBase
+    public class ResultPresentationSettings : CI.Common.SettingsDataBase
     {
         /// <summary>
         /// A default constructor, create a settings property.

@@ -16,7 +16,7 @@ namespace GALVENO.UI.Services.Prestress.Settings
     /// <summary>
     /// Class for stresses presentation settings.
     /// </summary>
-    public class StressPresentationSettings : GALVENO.Common.SettingsDataBase
+    public class StressPresentationSettings : CI.Common.SettingsDataBase
     {
         /// <summary>
         /// A default constructor, create a settings property.

@@ -18,7 +18,7 @@ namespace GALVENO.UI.Services.Prestress.Settings
     /// <summary>
     /// Class for prestress settings.
     /// </summary>
-    public class TendonDesignerPresentationSettings : GALVENO.Common.NotifyPropertyChangedImpl, ISettings
+    public class TendonDesignerPresentationSettings : CI.Common.NotifyPropertyChangedImpl, ISettings
     {
         /// <summary>
         /// Contains <see cref="DrawStressSettings"/> seting in binary representation 

@@ -7,7 +7,7 @@ namespace GALVENO.UI.Services.Prestress.Settings
     /// <summary>
     /// Class for a tendon settings.
     /// </summary>
-    public class TendonPresentationSettings : GALVENO.Common.SettingsDataBase
+    public class TendonPresentationSettings : CI.Common.SettingsDataBase
     {
         /// <summary>
         /// A default constructor.

@@ -1,6 +1,6 @@
 namespace GALVENO.UI.Services.Prestress.Settings;
 
-using GALVENO.Common;
+using CI.Common;
 using GALVENO.Prestress.TendonDesignerProject;
 using GALVENO.StructModel.Structure;
 using System.Windows;

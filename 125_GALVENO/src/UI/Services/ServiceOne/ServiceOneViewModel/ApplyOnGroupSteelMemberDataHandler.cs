@@ -3,7 +3,7 @@ namespace GALVENO.UI.Services.ServiceOne.ServiceOneViewModel
   using System;
   using System.Windows;
 
-  using GALVENO.DataModel;
+  using CI.DataModel;
   using GALVENO.Geometry3D;
   using GALVENO.HandlerBase;
   using GALVENO.StructModel;
@@ -52,7 +52,7 @@ namespace GALVENO.UI.Services.ServiceOne.ServiceOneViewModel
       ICheckMember group = null;
       // A member not in any design group leaves group null and ends with an error message, before
       // the user is asked anything.
-      GALVENO.Common.CheckMember.IDesignMember designMember = StructuralModelTools.MemberDesignGroupTools.GetDesignMember(this.structModel, this.member);
+      CI.Common.CheckMember.IDesignMember designMember = StructuralModelTools.MemberDesignGroupTools.GetDesignMember(this.structModel, this.member);
       if (designMember != null)
       {
         group = StructuralModelTools.MemberDesignGroupTools.GetCheckMember(this.structModel, designMember);
@@ -75,9 +75,9 @@ namespace GALVENO.UI.Services.ServiceOne.ServiceOneViewModel
       {
         // A group item may be a design member that holds several 1D members, or a single 1D member
         // itself; both kinds are handled.
-        if (item is GALVENO.Common.CheckMember.IDesignMember)
+        if (item is CI.Common.CheckMember.IDesignMember)
         {
-          foreach (IModelItem mem in (item as GALVENO.Common.CheckMember.IDesignMember).Members)
+          foreach (IModelItem mem in (item as CI.Common.CheckMember.IDesignMember).Members)
           {
             if (mem is IMember1D)
             {

@@ -3,7 +3,7 @@ namespace GALVENO.UI.Services.ServiceOne.ServiceOneViewModel
   using System.Collections.Generic;
   using System.Linq;
 
-  using GALVENO.DataModel;
+  using CI.DataModel;
   using GALVENO.SWCCCheckData;
   using GALVENO.Services.CheckResults;
   using GALVENO.Services.Setup.Steel.ECEN;
@@ -113,9 +113,9 @@ namespace GALVENO.UI.Services.ServiceOne.ServiceOneViewModel
           // find the semiSteelMembers in the group
           foreach (IModelItem item in group.GroupMembers)
           {
-            if (item is GALVENO.Common.CheckMember.IDesignMember)
+            if (item is CI.Common.CheckMember.IDesignMember)
             {
-              var designMember = item as GALVENO.Common.CheckMember.IDesignMember;
+              var designMember = item as CI.Common.CheckMember.IDesignMember;
 
               foreach (IMember1D member in designMember.Members)
               {

@@ -3,7 +3,7 @@ namespace GALVENO.UI.Services.ServiceOne.ServiceOneViewModel
   using System;
   using System.Windows;
 
-  using GALVENO.DataModel;
+  using CI.DataModel;
   using GALVENO.Geometry3D;
   using GALVENO.HandlerBase;
   using GALVENO.StructModel;

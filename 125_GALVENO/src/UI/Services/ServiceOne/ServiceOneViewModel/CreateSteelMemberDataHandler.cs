@@ -4,7 +4,7 @@ namespace GALVENO.UI.Services.ServiceOne.ServiceOneViewModel
   using System.Linq;
   using System.Windows;
 
-  using GALVENO.DataModel;
+  using CI.DataModel;
   using GALVENO.HandlerBase;
   using GALVENO.StructModel;
   using GALVENO.StructModel.Structure;

@@ -86,7 +86,7 @@ namespace GALVENO.UI.Services.ServiceOne.ServiceOneViewModel
 			existingData.CheckFieldBegin = model.CheckFieldBegin;
 			existingData.CheckFieldEnd = model.CheckFieldEnd;
 			existingData.Modify();
-			(member as GALVENO.DataModel.ElementBase).NotifyPropertyChanged("Attribute");
+			(member as CI.DataModel.ElementBase).NotifyPropertyChanged("Attribute");
 			this.structModel.ContainerStorage.GetContainer<GALVENO.StructModel.Structure.ISteelMemberData>().Refresh(false);
 		}
 

@@ -327,7 +327,7 @@ namespace GALVENO.UI.Services.ServiceOne.ServiceOneViewModel
 		/// Weak listeners stop the drawn elements from keeping the singleton generator's
 		/// subscriptions alive.
 		/// </summary>
-		private void Subscribe(GALVENO.DataModel.ElementBase element)
+		private void Subscribe(CI.DataModel.ElementBase element)
 		{
 			WeakEventManagerBase<PropertyChangedEventManager, ElementBase>.
 						AddListener(element, this);

@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Media;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Geometry2D;
 using GALVENO.SceneDrw2D.Scene2D;
 using GALVENO.StructModel.Structure;

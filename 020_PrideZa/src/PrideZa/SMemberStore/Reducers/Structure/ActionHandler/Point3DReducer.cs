@@ -34,13 +34,13 @@ namespace PrideZa.SMemberStore.Reducers.Structure.ActionHandler
 			ContainerStorageImmutable? storage = context as ContainerStorageImmutable;
 			var pointContainer = storage.GetContainer<GALVENO.Geometry3D.IPoint3D>();
 			var pointOnLineContainer = storage.GetContainer<GALVENO.Geometry3D.IPointOnLine>();
-			var memberContainer = storage.GetContainer<GALVENO.Common.CheckMember.IDesignMember>();
+			var memberContainer = storage.GetContainer<CI.Common.CheckMember.IDesignMember>();
 			var memberUpdate = new HashSet<int>();
 
 			UpdatePoints3DAction? updatePoints3DAction = action as UpdatePoints3DAction;
 			foreach (GALVENO.Geometry3D.IPoint3D point in updatePoints3DAction.Points)
 			{
-				var item = point as GALVENO.DataModel.IModelItem;
+				var item = point as CI.DataModel.IModelItem;
 				// Points on a line live in their own container, so each point is replaced in the
 				// container that matches its runtime type.
 				if (point is GALVENO.Geometry3D.IPointOnLine pointOnLine)
@@ -59,7 +59,7 @@ namespace PrideZa.SMemberStore.Reducers.Structure.ActionHandler
 
 				// Every design member is checked again for each edited point, and the set keeps a
 				// member's id once even when several of its points change.
-				foreach (GALVENO.Common.CheckMember.IDesignMember designMember in memberContainer)
+				foreach (CI.Common.CheckMember.IDesignMember designMember in memberContainer)
 				{
 					if (designMember.Items.OfType<GALVENO.StructModel.Structure.IMember1D>().Any(x => IsConnected(x, point)))
 					{
@@ -81,7 +81,7 @@ namespace PrideZa.SMemberStore.Reducers.Structure.ActionHandler
 		{
 			foreach (GALVENO.StructModel.Structure.IElement1D? el in member1D.Elements1D)
 			{
-				if (GetControlPoints(el.Geometry).Any(cp => (cp as GALVENO.DataModel.IModelItem).Id == (p as GALVENO.DataModel.IModelItem).Id))
+				if (GetControlPoints(el.Geometry).Any(cp => (cp as CI.DataModel.IModelItem).Id == (p as CI.DataModel.IModelItem).Id))
 				{
 					return true;
 				}

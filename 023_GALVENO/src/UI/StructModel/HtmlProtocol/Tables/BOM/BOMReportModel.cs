@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.SceneDrw2D;
 using GALVENO.StructModel;
 using GALVENO.StructModel.ReportingModel.BOM;
@@ -9,7 +9,7 @@ using GALVENO.UI.Services.BillOfMaterial;
 using GALVENO.Services.Common;
 using GALVENO.UI.Services.BillOfMaterial.Document;
 using GALVENO.UI.Common.HtmlProtocol;
-using GALVENO.ProjectData;
+using CI.ProjectData;
 using GALVENO.UI.Common.HtmlProtocol.Helpers;
 using System.Resources;
 using PrideZa.ReportTools.Helpers;

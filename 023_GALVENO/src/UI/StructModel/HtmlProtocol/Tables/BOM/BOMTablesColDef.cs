@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Resources;
 using System.Windows;
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 using GALVENO.Services.Common;
 using GALVENO.UI.Common.HtmlProtocol;
 using GALVENO.UI.Services.Setup;

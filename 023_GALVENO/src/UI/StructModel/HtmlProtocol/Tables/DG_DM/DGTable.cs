@@ -1,10 +1,10 @@
-using GALVENO.ProjectData;
+using CI.ProjectData;
 using GALVENO.StructModel.Structure;
 using GALVENO.UI.Common.HtmlProtocol;
 using GALVENO.UI.Common.HtmlProtocol.Helpers;
 using GALVENO.UI.StructModel.Properties;
 using GALVENO.UI.StructModel.HtmlProtocol.Helpers;
-using GALVENO.DataModel;
+using CI.DataModel;
 using System.Collections.Generic;
 using System;
 using PrideZa.ReportTools.Helpers;

@@ -1,9 +1,9 @@
-using GALVENO.ProjectData;
+using CI.ProjectData;
 using GALVENO.UI.Common.HtmlProtocol;
 using GALVENO.UI.Common.HtmlProtocol.Helpers;
 using GALVENO.UI.StructModel.Properties;
 using GALVENO.UI.StructModel.HtmlProtocol.Helpers;
-using GALVENO.DataModel;
+using CI.DataModel;
 using System.Collections.Generic;
 using PrideZa.ReportTools.Helpers;
 

@@ -226,7 +226,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
             // Angles are stored in the unit the AngleConverter expects. The defaults are 40 for θ,
             // 21 for θmin and 45 for θmax.
             items.Add(new SetupItem(42, "6.2.3(1)", "θ",
-                              Translation.CodeValuesDictionary_ThetaName, en1992_1_1, "(6.8), (6.9), (6.13), (6.14)", "", (setup == null) ? 40 : csEn.Theta, Common.TypeUnit.Angle, new GALVENO.Common.UnitConverters.AngleConverter()));
+                              Translation.CodeValuesDictionary_ThetaName, en1992_1_1, "(6.8), (6.9), (6.13), (6.14)", "", (setup == null) ? 40 : csEn.Theta, Common.TypeUnit.Angle, new CI.Common.UnitConverters.AngleConverter()));
             double thetaMin = (setup == null) ? 21 : csEn.GetNA_ThetaMin(ref bUserCoeff);
             // The report shows the numeric θmin (row 43) unless the annex is DE with user
             // coefficients. In that case it shows the DE formula row (row 44) instead, so exactly
@@ -234,7 +234,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
             if ((forReport == false) || ((csEn != null) && ((csEn.AnnexCode != NationalAnnexCode.DE) || bUserCoeff == false)))
             {
                 items.Add(new SetupItem(43, "6.2.3(2)", "θ min",
-                              Translation.CodeValuesDictionary_ThetaMinName, NadNameCode(setup, en1992_1_1, bUserCoeff), "", "", thetaMin, Common.TypeUnit.Angle, new GALVENO.Common.UnitConverters.AngleConverter()));
+                              Translation.CodeValuesDictionary_ThetaMinName, NadNameCode(setup, en1992_1_1, bUserCoeff), "", "", thetaMin, Common.TypeUnit.Angle, new CI.Common.UnitConverters.AngleConverter()));
             }
 
             if ((forReport == false) || ((csEn != null) && (csEn.AnnexCode == NationalAnnexCode.DE) && bUserCoeff))
@@ -252,7 +252,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
             }
 
             items.Add(new SetupItem(46, "6.2.3(2)", "θ max",
-                              Translation.CodeValuesDictionary_ThetaMaxName, en1992_1_1, "", "", (setup == null) ? 45 : csEn.ThetaMax, Common.TypeUnit.Angle, new GALVENO.Common.UnitConverters.AngleConverter()));
+                              Translation.CodeValuesDictionary_ThetaMaxName, en1992_1_1, "", "", (setup == null) ? 45 : csEn.ThetaMax, Common.TypeUnit.Angle, new CI.Common.UnitConverters.AngleConverter()));
             if (forReport == false)
             {
                 items.Add(new SetupItem(53, "6.2.3(2)", Translation.CodeValuesDictionary_StrutAngleOptimalizationName,
@@ -335,7 +335,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
             items.Add(new SetupItem(305, "", Resources.CheckLimitDeflectionValue, Resources.CheckLimitDeflectionValueTT, "", "", "", (setup != null) && csEn.LimitDeflectionValue.Value1));
             // The absolute limit is stored in metres: 25.0 / 1000.0 = 0.025 m, shown as 25 mm
             // through PLConverter.
-            items.Add(new SetupItem(306, "", Resources.AbsoluteValueDeflection, Resources.AbsoluteValueDeflectionTT, "", "", "", (setup == null) ? 25.0 / 1000.0 : csEn.LimitDeflectionValue.Value2, Common.TypeUnit.Length_PL, new GALVENO.Common.UnitConverters.PLConverter()));
+            items.Add(new SetupItem(306, "", Resources.AbsoluteValueDeflection, Resources.AbsoluteValueDeflectionTT, "", "", "", (setup == null) ? 25.0 / 1000.0 : csEn.LimitDeflectionValue.Value2, Common.TypeUnit.Length_PL, new CI.Common.UnitConverters.PLConverter()));
             // The values 250 and 500 are span divisors, so 250 means L/250. For example, a 10 m
             // span allows 40 mm.
             items.Add(new SetupItem(303, "", Resources.LimitDeflection, Resources.LimitDeflectionTT, "", "", "", (setup == null) ? 250 : csEn.LimitDeflectionNormal));
@@ -769,7 +769,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                         Name = Resources.LimitCrackWidthDutchC1Chapter + ": " + Resources.ExposureClass,
                         AddName = "X0, XC1",
                         Value = ecDeltaWmax_C1_Ec21,
-                        Converter = new GALVENO.Common.UnitConverters.CrackWidthConverter()
+                        Converter = new CI.Common.UnitConverters.CrackWidthConverter()
                     });
 
                     fullItems.Add(new DataSetupItem()
@@ -779,7 +779,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                         Name = Resources.LimitCrackWidthDutchC1Chapter + ": " + Resources.ExposureClass,
                         AddName = "XC2, XC3, XC4",
                         Value = ecDeltaWmax_C2_Ec21,
-                        Converter = new GALVENO.Common.UnitConverters.CrackWidthConverter()
+                        Converter = new CI.Common.UnitConverters.CrackWidthConverter()
                     });
 
                     fullItems.Add(new DataSetupItem()
@@ -789,7 +789,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                         Name = Resources.LimitCrackWidthDutchC1Chapter + ": " + Resources.ExposureClass,
                         AddName = "XD, XS",
                         Value = ecDeltaWmax_C3_Ec21,
-                        Converter = new GALVENO.Common.UnitConverters.CrackWidthConverter()
+                        Converter = new CI.Common.UnitConverters.CrackWidthConverter()
                     });
 
                     items.Add(new SetupItem(Resources.LimitCrackWidthDutchC1ChapterDescr, Code1992_2 ? NadNameCode(setup, en1992_2, bUserCoeff) : NadNameCode(setup, en1992_1_1, bUserCoeff),
@@ -807,7 +807,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                             Name = Resources.LimitCrackWidthDutchC2Chapter + ": " + Resources.ExposureClass,
                             AddName = "X0, XC1",
                             Value = ecDeltaWmax_C1_NL_Ec21,
-                            Converter = new GALVENO.Common.UnitConverters.CrackWidthConverter()
+                            Converter = new CI.Common.UnitConverters.CrackWidthConverter()
                         });
                         fullItems.Add(new DataSetupItem()
                         {
@@ -816,7 +816,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                             Name = Resources.LimitCrackWidthDutchC2Chapter + ": " + Resources.ExposureClass,
                             AddName = "XC2, XC3, XC4",
                             Value = ecDeltaWmax_C2_NL_Ec21,
-                            Converter = new GALVENO.Common.UnitConverters.CrackWidthConverter()
+                            Converter = new CI.Common.UnitConverters.CrackWidthConverter()
                         });
                         fullItems.Add(new DataSetupItem()
                         {
@@ -825,7 +825,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                             Name = Resources.LimitCrackWidthDutchC2Chapter + ": " + Resources.ExposureClass,
                             AddName = "XD, XS",
                             Value = ecDeltaWmax_C3_NL_Ec21,
-                            Converter = new GALVENO.Common.UnitConverters.CrackWidthConverter()
+                            Converter = new CI.Common.UnitConverters.CrackWidthConverter()
                         });
                         items.Add(new SetupItem(Resources.LimitCrackWidthDutchC2ChapterDescr, Code1992_2 ? NadNameCode(setup, en1992_2, bUserCoeff) : NadNameCode(setup, en1992_1_1, bUserCoeff),
                                                     "", NDP711etvolgnr, fullItems));
@@ -846,7 +846,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                             Name = Resources.LimitCrackWidthDutchC3Chapter + ": " + Resources.ExposureClass,
                             AddName = "X0, XC1",
                             Value = ecDeltaWmax_C1_Ec21,
-                            Converter = new GALVENO.Common.UnitConverters.StressConverter()
+                            Converter = new CI.Common.UnitConverters.StressConverter()
                         });
                         fullItems.Add(new DataSetupItem()
                         {
@@ -855,7 +855,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                             Name = Resources.LimitCrackWidthDutchC3Chapter + ": " + Resources.ExposureClass,
                             AddName = "XC2, XC3, XC4",
                             Value = ecDeltaWmax_C2_Ec21,
-                            Converter = new GALVENO.Common.UnitConverters.StressConverter()
+                            Converter = new CI.Common.UnitConverters.StressConverter()
                         });
                         fullItems.Add(new DataSetupItem()
                         {
@@ -864,7 +864,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                             Name = Resources.LimitCrackWidthDutchC3Chapter + ": " + Resources.ExposureClass,
                             AddName = "XD, XS",
                             Value = ecDeltaWmax_C3_Ec21,
-                            Converter = new GALVENO.Common.UnitConverters.StressConverter()
+                            Converter = new CI.Common.UnitConverters.StressConverter()
                         });
                         items.Add(new SetupItem(Resources.LimitCrackWidthDutchC3ChapterDescr, Code1992_2 ? NadNameCode(setup, en1992_2, bUserCoeff) : NadNameCode(setup, en1992_1_1, bUserCoeff),
                                                      "", NDP711etvolgnr, fullItems));
@@ -892,7 +892,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                             Name = Resources.LimitCrackWidthGermanChapterCol1 + ": " + Resources.ExposureClass,
                             AddName = "X0, XC1",
                             Value = ecDeltaWmax_Ec21,
-                            Converter = new GALVENO.Common.UnitConverters.CrackWidthConverter()
+                            Converter = new CI.Common.UnitConverters.CrackWidthConverter()
                         });
 
                         csEn.GetNA_7_3_1_Wmax_Ec2_1_1(ExposureClassEc2.XC2, false, 0, ref bUserCoeff, ref allowPS, ref addTendons, ref ecDeltaWmax_Ec21, ref ecDeltaWmax_Ec22);
@@ -903,7 +903,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                             Name = Resources.LimitCrackWidthGermanChapterCol1 + ": " + Resources.ExposureClass,
                             AddName = "XC2, XC3, XC4",
                             Value = ecDeltaWmax_Ec21,
-                            Converter = new GALVENO.Common.UnitConverters.CrackWidthConverter()
+                            Converter = new CI.Common.UnitConverters.CrackWidthConverter()
                         });
 
                         csEn.GetNA_7_3_1_Wmax_Ec2_1_1(ExposureClassEc2.XD1, false, 0, ref bUserCoeff, ref allowPS, ref addTendons, ref ecDeltaWmax_Ec21, ref ecDeltaWmax_Ec22);
@@ -914,7 +914,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                             Name = Resources.LimitCrackWidthGermanChapterCol1 + ": " + Resources.ExposureClass,
                             AddName = "XD, XS",
                             Value = ecDeltaWmax_Ec21,
-                            Converter = new GALVENO.Common.UnitConverters.CrackWidthConverter()
+                            Converter = new CI.Common.UnitConverters.CrackWidthConverter()
                         });
 
                         items.Add(new SetupItem(Resources.LimitCrackWidthGermanChapterCol1Descr, NadNameCode(setup, en1992_1_1, bUserCoeff),
@@ -931,7 +931,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                                 Name = Resources.LimitCrackWidthGermanChapterCol2 + ": " + Resources.ExposureClass,
                                 AddName = "X0, XC1",
                                 Value = ecDeltaWmax_Ec21,
-                                Converter = new GALVENO.Common.UnitConverters.CrackWidthConverter()
+                                Converter = new CI.Common.UnitConverters.CrackWidthConverter()
                             });
 
                             csEn.GetNA_7_3_1_Wmax_Ec2_1_1(ExposureClassEc2.XC2, true, 1, ref bUserCoeff, ref allowPS, ref addTendons, ref ecDeltaWmax_Ec21, ref ecDeltaWmax_Ec22);
@@ -946,7 +946,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                                     Name = Resources.LimitCrackWidthGermanChapterCol2 + ": " + Resources.ExposureClass,
                                     AddName = "XC2, XC3, XC4",
                                     Value = ecDeltaWmax_Ec21,
-                                    Converter = new GALVENO.Common.UnitConverters.CrackWidthConverter()
+                                    Converter = new CI.Common.UnitConverters.CrackWidthConverter()
                                 });
                             }
 
@@ -960,7 +960,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                                     Name = Resources.LimitCrackWidthGermanChapterCol2 + ": " + Resources.ExposureClass,
                                     AddName = "XD, XS",
                                     Value = ecDeltaWmax_Ec21,
-                                    Converter = new GALVENO.Common.UnitConverters.CrackWidthConverter()
+                                    Converter = new CI.Common.UnitConverters.CrackWidthConverter()
                                 });
                             }
 
@@ -982,7 +982,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                                     Name = Resources.LimitDecompressionGermanChapterCol2 + ": " + Resources.ExposureClass,
                                     AddName = "XC2, XC3, XC4",
                                     Value = ecDeltaWmax_Ec22,
-                                    Converter = new GALVENO.Common.UnitConverters.PLConverter()
+                                    Converter = new CI.Common.UnitConverters.PLConverter()
                                 });
                             }
 
@@ -996,7 +996,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                                     Name = Resources.LimitDecompressionGermanChapterCol2 + ": " + Resources.ExposureClass,
                                     AddName = "XD, XS",
                                     Value = ecDeltaWmax_Ec22,
-                                    Converter = new GALVENO.Common.UnitConverters.PLConverter()
+                                    Converter = new CI.Common.UnitConverters.PLConverter()
                                 });
                             }
 
@@ -1015,7 +1015,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                                 Name = Resources.LimitCrackWidthGermanChapterCol3 + ": " + Resources.ExposureClass,
                                 AddName = "X0, XC1",
                                 Value = ecDeltaWmax_Ec21,
-                                Converter = new GALVENO.Common.UnitConverters.CrackWidthConverter()
+                                Converter = new CI.Common.UnitConverters.CrackWidthConverter()
                             });
 
                             csEn.GetNA_7_3_1_Wmax_Ec2_1_1(ExposureClassEc2.XC2, true, 2, ref bUserCoeff, ref allowPS, ref addTendons, ref ecDeltaWmax_Ec21, ref ecDeltaWmax_Ec22);
@@ -1028,7 +1028,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                                     Name = Resources.LimitCrackWidthGermanChapterCol3 + ": " + Resources.ExposureClass,
                                     AddName = "XC2, XC3, XC4",
                                     Value = ecDeltaWmax_Ec21,
-                                    Converter = new GALVENO.Common.UnitConverters.CrackWidthConverter()
+                                    Converter = new CI.Common.UnitConverters.CrackWidthConverter()
                                 });
                             }
 
@@ -1042,7 +1042,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                                     Name = Resources.LimitCrackWidthGermanChapterCol3 + ": " + Resources.ExposureClass,
                                     AddName = "XD, XS",
                                     Value = ecDeltaWmax_Ec21,
-                                    Converter = new GALVENO.Common.UnitConverters.CrackWidthConverter()
+                                    Converter = new CI.Common.UnitConverters.CrackWidthConverter()
                                 });
                             }
 
@@ -1060,7 +1060,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                                     Name = Resources.LimitDecompressionGermanChapterCol3 + ": " + Resources.ExposureClass,
                                     AddName = "XC2, XC3, XC4",
                                     Value = ecDeltaWmax_Ec22,
-                                    Converter = new GALVENO.Common.UnitConverters.PLConverter()
+                                    Converter = new CI.Common.UnitConverters.PLConverter()
                                 });
                             }
 
@@ -1074,7 +1074,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                                     Name = Resources.LimitDecompressionGermanChapterCol3 + ": " + Resources.ExposureClass,
                                     AddName = "XD, XS",
                                     Value = ecDeltaWmax_Ec22,
-                                    Converter = new GALVENO.Common.UnitConverters.PLConverter()
+                                    Converter = new CI.Common.UnitConverters.PLConverter()
                                 });
                             }
 
@@ -1097,7 +1097,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                                     Name = Resources.LimitCrackWidthGermanChapterCol4 + ": " + Resources.ExposureClass,
                                     AddName = "XD, XS",
                                     Value = ecDeltaWmax_Ec21,
-                                    Converter = new GALVENO.Common.UnitConverters.CrackWidthConverter()
+                                    Converter = new CI.Common.UnitConverters.CrackWidthConverter()
                                 });
                             }
 
@@ -1119,7 +1119,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                                     Name = Resources.LimitDecompressionGermanChapterCol4 + ": " + Resources.ExposureClass,
                                     AddName = "XD, XS",
                                     Value = ecDeltaWmax_Ec22,
-                                    Converter = new GALVENO.Common.UnitConverters.PLConverter()
+                                    Converter = new CI.Common.UnitConverters.PLConverter()
                                 });
                             }
 
@@ -1142,7 +1142,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                             Name = Resources.LimitCrackWidthGermanChapterCol1 + ": " + Resources.ExposureClass,
                             AddName = "X0, XC1",
                             Value = ecDeltaWmax_Ec21,
-                            Converter = new GALVENO.Common.UnitConverters.CrackWidthConverter()
+                            Converter = new CI.Common.UnitConverters.CrackWidthConverter()
                         });
                         csEn.GetNA_7_3_1_Wmax_Ec2_2(ExposureClassEc2.XC2, false, 0, ref bUserCoeff, ref allowPS, ref addTendons, ref ecDeltaWmax_Ec21, ref ecDeltaWmax_Ec22);
                         fullItems.Add(new DataSetupItem()
@@ -1152,7 +1152,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                             Name = Resources.LimitCrackWidthGermanChapterCol1 + ": " + Resources.ExposureClass,
                             AddName = "XC2, XC3, XC4",
                             Value = ecDeltaWmax_Ec21,
-                            Converter = new GALVENO.Common.UnitConverters.CrackWidthConverter()
+                            Converter = new CI.Common.UnitConverters.CrackWidthConverter()
                         });
                         csEn.GetNA_7_3_1_Wmax_Ec2_2(ExposureClassEc2.XD1, false, 0, ref bUserCoeff, ref allowPS, ref addTendons, ref ecDeltaWmax_Ec21, ref ecDeltaWmax_Ec22);
                         fullItems.Add(new DataSetupItem()
@@ -1162,7 +1162,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                             Name = Resources.LimitCrackWidthGermanChapterCol1 + ": " + Resources.ExposureClass,
                             AddName = "XD, XS",
                             Value = ecDeltaWmax_Ec21,
-                            Converter = new GALVENO.Common.UnitConverters.CrackWidthConverter()
+                            Converter = new CI.Common.UnitConverters.CrackWidthConverter()
                         });
 
                         items.Add(new SetupItem(Resources.LimitCrackWidthGermanChapterCol1Descr, NadNameCode(setup, en1992_2, bUserCoeff),
@@ -1177,7 +1177,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                             Name = Resources.LimitCrackWidthGermanChapterCol2 + ": " + Resources.ExposureClass,
                             AddName = "X0, XC1",
                             Value = ecDeltaWmax_Ec21,
-                            Converter = new GALVENO.Common.UnitConverters.CrackWidthConverter()
+                            Converter = new CI.Common.UnitConverters.CrackWidthConverter()
                         });
 
                         csEn.GetNA_7_3_1_Wmax_Ec2_2(ExposureClassEc2.XC2, true, 1, ref bUserCoeff, ref allowPS, ref addTendons, ref ecDeltaWmax_Ec21, ref ecDeltaWmax_Ec22);
@@ -1190,7 +1190,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                                 Name = Resources.LimitCrackWidthGermanChapterCol2 + ": " + Resources.ExposureClass,
                                 AddName = "XC2, XC3, XC4",
                                 Value = ecDeltaWmax_Ec21,
-                                Converter = new GALVENO.Common.UnitConverters.CrackWidthConverter()
+                                Converter = new CI.Common.UnitConverters.CrackWidthConverter()
                             });
                         }
 
@@ -1204,7 +1204,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                                 Name = Resources.LimitCrackWidthGermanChapterCol2 + ": " + Resources.ExposureClass,
                                 AddName = "XD, XS",
                                 Value = ecDeltaWmax_Ec21,
-                                Converter = new GALVENO.Common.UnitConverters.CrackWidthConverter()
+                                Converter = new CI.Common.UnitConverters.CrackWidthConverter()
                             });
                         }
 
@@ -1222,7 +1222,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                                 Name = Resources.LimitDecompressionGermanChapterCol2 + ": " + Resources.ExposureClass,
                                 AddName = "XC2, XC3, XC4",
                                 Value = ecDeltaWmax_Ec22,
-                                Converter = new GALVENO.Common.UnitConverters.PLConverter()
+                                Converter = new CI.Common.UnitConverters.PLConverter()
                             });
                         }
 
@@ -1236,7 +1236,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                                 Name = Resources.LimitDecompressionGermanChapterCol2 + ": " + Resources.ExposureClass,
                                 AddName = "XD, XS",
                                 Value = ecDeltaWmax_Ec22,
-                                Converter = new GALVENO.Common.UnitConverters.PLConverter()
+                                Converter = new CI.Common.UnitConverters.PLConverter()
                             });
                         }
 
@@ -1255,7 +1255,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                             Name = Resources.LimitCrackWidthGermanChapterCol3 + ": " + Resources.ExposureClass,
                             AddName = "X0, XC1",
                             Value = ecDeltaWmax_Ec21,
-                            Converter = new GALVENO.Common.UnitConverters.CrackWidthConverter()
+                            Converter = new CI.Common.UnitConverters.CrackWidthConverter()
                         });
 
                         csEn.GetNA_7_3_1_Wmax_Ec2_2(ExposureClassEc2.XC2, true, 2, ref bUserCoeff, ref allowPS, ref addTendons, ref ecDeltaWmax_Ec21, ref ecDeltaWmax_Ec22);
@@ -1268,7 +1268,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                                 Name = Resources.LimitCrackWidthGermanChapterCol3 + ": " + Resources.ExposureClass,
                                 AddName = "XC2, XC3, XC4",
                                 Value = ecDeltaWmax_Ec21,
-                                Converter = new GALVENO.Common.UnitConverters.CrackWidthConverter()
+                                Converter = new CI.Common.UnitConverters.CrackWidthConverter()
                             });
                         }
 
@@ -1282,7 +1282,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                                 Name = Resources.LimitCrackWidthGermanChapterCol3 + ": " + Resources.ExposureClass,
                                 AddName = "XD, XS",
                                 Value = ecDeltaWmax_Ec21,
-                                Converter = new GALVENO.Common.UnitConverters.CrackWidthConverter()
+                                Converter = new CI.Common.UnitConverters.CrackWidthConverter()
                             });
                         }
 
@@ -1300,7 +1300,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                                 Name = Resources.LimitDecompressionGermanChapterCol3 + ": " + Resources.ExposureClass,
                                 AddName = "XC2, XC3, XC4",
                                 Value = ecDeltaWmax_Ec22,
-                                Converter = new GALVENO.Common.UnitConverters.PLConverter()
+                                Converter = new CI.Common.UnitConverters.PLConverter()
                             });
                         }
 
@@ -1314,7 +1314,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                                 Name = Resources.LimitDecompressionGermanChapterCol3 + ": " + Resources.ExposureClass,
                                 AddName = "XD, XS",
                                 Value = ecDeltaWmax_Ec22,
-                                Converter = new GALVENO.Common.UnitConverters.PLConverter()
+                                Converter = new CI.Common.UnitConverters.PLConverter()
                             });
                         }
 
@@ -1336,7 +1336,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                                 Name = Resources.LimitCrackWidthGermanChapterCol4 + ": " + Resources.ExposureClass,
                                 AddName = "XD, XS",
                                 Value = ecDeltaWmax_Ec21,
-                                Converter = new GALVENO.Common.UnitConverters.CrackWidthConverter()
+                                Converter = new CI.Common.UnitConverters.CrackWidthConverter()
                             });
                         }
 
@@ -1356,7 +1356,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                                 Name = Resources.LimitDecompressionGermanChapterCol4 + ": " + Resources.ExposureClass,
                                 AddName = "XD, XS",
                                 Value = ecDeltaWmax_Ec22,
-                                Converter = new GALVENO.Common.UnitConverters.PLConverter()
+                                Converter = new CI.Common.UnitConverters.PLConverter()
                             });
                         }
 
@@ -1377,7 +1377,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                             Name = Resources.LimitCrackWidthAustriaChapterCol1 + ": " + Resources.ExposureClass,
                             AddName = "X0, XC1",
                             Value = ecDeltaWmax_Ec21,
-                            Converter = new GALVENO.Common.UnitConverters.CrackWidthConverter()
+                            Converter = new CI.Common.UnitConverters.CrackWidthConverter()
                         });
 
                         csEn.GetNA_7_3_1_Wmax_Ec2_2(ExposureClassEc2.XC2, false, 0, ref bUserCoeff, ref allowPS, ref addTendons, ref ecDeltaWmax_Ec21, ref ecDeltaWmax_Ec22);
@@ -1388,7 +1388,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                             Name = Resources.LimitCrackWidthAustriaChapterCol1 + ": " + Resources.ExposureClass,
                             AddName = "XC2 - XC4, XD1, XF1 - XF3",
                             Value = ecDeltaWmax_Ec21,
-                            Converter = new GALVENO.Common.UnitConverters.CrackWidthConverter()
+                            Converter = new CI.Common.UnitConverters.CrackWidthConverter()
                         });
 
                         csEn.GetNA_7_3_1_Wmax_Ec2_2(ExposureClassEc2.XA1, false, 0, ref bUserCoeff, ref allowPS, ref addTendons, ref ecDeltaWmax_Ec21, ref ecDeltaWmax_Ec22);
@@ -1399,7 +1399,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                             Name = Resources.LimitCrackWidthAustriaChapterCol1 + ": " + Resources.ExposureClass,
                             AddName = "XA1, XA2, XD2",
                             Value = ecDeltaWmax_Ec21,
-                            Converter = new GALVENO.Common.UnitConverters.CrackWidthConverter()
+                            Converter = new CI.Common.UnitConverters.CrackWidthConverter()
                         });
 
                         csEn.GetNA_7_3_1_Wmax_Ec2_2(ExposureClassEc2.XA3, false, 0, ref bUserCoeff, ref allowPS, ref addTendons, ref ecDeltaWmax_Ec21, ref ecDeltaWmax_Ec22);
@@ -1410,7 +1410,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                             Name = Resources.LimitCrackWidthAustriaChapterCol1 + ": " + Resources.ExposureClass,
                             AddName = "XA3, XD3, XF4",
                             Value = ecDeltaWmax_Ec21,
-                            Converter = new GALVENO.Common.UnitConverters.CrackWidthConverter()
+                            Converter = new CI.Common.UnitConverters.CrackWidthConverter()
                         });
 
                         items.Add(new SetupItem(Resources.LimitCrackWidthAustriaChapterCol1Descr, NadNameCode(setup, en1992_2, bUserCoeff),
@@ -1425,7 +1425,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                             Name = Resources.LimitCrackWidthAustriaChapterCol2 + ": " + Resources.ExposureClass,
                             AddName = "X0, XC1",
                             Value = ecDeltaWmax_Ec21,
-                            Converter = new GALVENO.Common.UnitConverters.CrackWidthConverter()
+                            Converter = new CI.Common.UnitConverters.CrackWidthConverter()
                         });
 
                         csEn.GetNA_7_3_1_Wmax_Ec2_2(ExposureClassEc2.XC2, false, 1, ref bUserCoeff, ref allowPS, ref addTendons, ref ecDeltaWmax_Ec21, ref ecDeltaWmax_Ec22);
@@ -1436,7 +1436,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                             Name = Resources.LimitCrackWidthAustriaChapterCol2 + ": " + Resources.ExposureClass,
                             AddName = "XC2 - XC4, XD1, XF1 - XF3",
                             Value = ecDeltaWmax_Ec21,
-                            Converter = new GALVENO.Common.UnitConverters.CrackWidthConverter()
+                            Converter = new CI.Common.UnitConverters.CrackWidthConverter()
                         });
 
                         csEn.GetNA_7_3_1_Wmax_Ec2_2(ExposureClassEc2.XA1, false, 1, ref bUserCoeff, ref allowPS, ref addTendons, ref ecDeltaWmax_Ec21, ref ecDeltaWmax_Ec22);
@@ -1447,7 +1447,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                             Name = Resources.LimitCrackWidthAustriaChapterCol2 + ": " + Resources.ExposureClass,
                             AddName = "XA1, XA2, XD2",
                             Value = ecDeltaWmax_Ec21,
-                            Converter = new GALVENO.Common.UnitConverters.CrackWidthConverter()
+                            Converter = new CI.Common.UnitConverters.CrackWidthConverter()
                         });
 
                         csEn.GetNA_7_3_1_Wmax_Ec2_2(ExposureClassEc2.XA3, false, 1, ref bUserCoeff, ref allowPS, ref addTendons, ref ecDeltaWmax_Ec21, ref ecDeltaWmax_Ec22);
@@ -1458,7 +1458,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                             Name = Resources.LimitCrackWidthAustriaChapterCol2 + ": " + Resources.ExposureClass,
                             AddName = "XA3, XD3, XF4",
                             Value = ecDeltaWmax_Ec21,
-                            Converter = new GALVENO.Common.UnitConverters.CrackWidthConverter()
+                            Converter = new CI.Common.UnitConverters.CrackWidthConverter()
                         });
 
                         items.Add(new SetupItem(Resources.LimitCrackWidthAustriaChapterCol2Descr, NadNameCode(setup, en1992_2, bUserCoeff),
@@ -1474,7 +1474,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                             Name = Resources.LimitCrackWidthAustriaChapterCol3 + ": " + Resources.ExposureClass,
                             AddName = "X0, XC1",
                             Value = ecDeltaWmax_Ec21,
-                            Converter = new GALVENO.Common.UnitConverters.CrackWidthConverter()
+                            Converter = new CI.Common.UnitConverters.CrackWidthConverter()
                         });
 
                         csEn.GetNA_7_3_1_Wmax_Ec2_2(ExposureClassEc2.XC2, false, 2, ref bUserCoeff, ref allowPS, ref addTendons, ref ecDeltaWmax_Ec21, ref ecDeltaWmax_Ec22);
@@ -1485,7 +1485,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                             Name = Resources.LimitCrackWidthAustriaChapterCol3 + ": " + Resources.ExposureClass,
                             AddName = "XC2 - XC4, XD1, XF1 - XF3",
                             Value = ecDeltaWmax_Ec21,
-                            Converter = new GALVENO.Common.UnitConverters.CrackWidthConverter()
+                            Converter = new CI.Common.UnitConverters.CrackWidthConverter()
                         });
 
                         csEn.GetNA_7_3_1_Wmax_Ec2_2(ExposureClassEc2.XA1, false, 2, ref bUserCoeff, ref allowPS, ref addTendons, ref ecDeltaWmax_Ec21, ref ecDeltaWmax_Ec22);
@@ -1496,7 +1496,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                             Name = Resources.LimitCrackWidthAustriaChapterCol3 + ": " + Resources.ExposureClass,
                             AddName = "XA1, XA2, XD2",
                             Value = ecDeltaWmax_Ec21,
-                            Converter = new GALVENO.Common.UnitConverters.CrackWidthConverter()
+                            Converter = new CI.Common.UnitConverters.CrackWidthConverter()
                         });
 
                         items.Add(new SetupItem(Resources.LimitCrackWidthAustriaChapterCol3Descr, NadNameCode(setup, en1992_2, bUserCoeff),
@@ -1515,7 +1515,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                         Name = Resources.LimitCrackWidthChapterReinf + ": " + Resources.ExposureClass,
                         AddName = "X0, XC1",
                         Value = ecDeltaWmax_C1_Ec21,
-                        Converter = new GALVENO.Common.UnitConverters.CrackWidthConverter()
+                        Converter = new CI.Common.UnitConverters.CrackWidthConverter()
                     });
 
                     fullItems.Add(new DataSetupItem()
@@ -1525,7 +1525,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                         Name = Resources.LimitCrackWidthChapterReinf + ": " + Resources.ExposureClass,
                         AddName = "XC2, XC3, XC4",
                         Value = ecDeltaWmax_C2_Ec21,
-                        Converter = new GALVENO.Common.UnitConverters.CrackWidthConverter()
+                        Converter = new CI.Common.UnitConverters.CrackWidthConverter()
                     });
 
                     fullItems.Add(new DataSetupItem()
@@ -1535,7 +1535,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                         Name = Resources.LimitCrackWidthChapterReinf + ": " + Resources.ExposureClass,
                         AddName = "XD, XS, XF",
                         Value = ecDeltaWmax_C3_Ec21,
-                        Converter = new GALVENO.Common.UnitConverters.CrackWidthConverter()
+                        Converter = new CI.Common.UnitConverters.CrackWidthConverter()
                     });
 
                     items.Add(new SetupItem(Resources.LimitCrackWidthChapterDescr, NadNameCode(setup, en1992_2, bUserCoeff),
@@ -1559,7 +1559,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                         Name = Resources.LimitCrackWidthChapterPreTensPrestress + ": " + Resources.ExposureClass,
                         AddName = "X0, XC1",
                         Value = ecDeltaWmax_Ec21,
-                        Converter = new GALVENO.Common.UnitConverters.CrackWidthConverter()
+                        Converter = new CI.Common.UnitConverters.CrackWidthConverter()
                     });
 
                     csEn.GetNA_7_3_1_WmaxValue_Ec2_2(individualEvaluation, prestProtLevel, ExposureClassEc2.XC2, ref bUserCoeff, ref allowPS, ref addTendons, ref ecDeltaWmax_Ec21, ref ecDeltaWmax_Ec22);
@@ -1572,7 +1572,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                             Name = Resources.LimitCrackWidthChapterPreTensPrestress + ": " + Resources.ExposureClass,
                             AddName = "XC2, XC3, XC4",
                             Value = ecDeltaWmax_Ec21,
-                            Converter = new GALVENO.Common.UnitConverters.CrackWidthConverter()
+                            Converter = new CI.Common.UnitConverters.CrackWidthConverter()
                         });
                     }
 
@@ -1586,7 +1586,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                             Name = Resources.LimitCrackWidthChapterPreTensPrestress + ": " + Resources.ExposureClass,
                             AddName = "XD, XS, XF",
                             Value = ecDeltaWmax_Ec21,
-                            Converter = new GALVENO.Common.UnitConverters.CrackWidthConverter()
+                            Converter = new CI.Common.UnitConverters.CrackWidthConverter()
                         });
                     }
 
@@ -1604,7 +1604,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                             Name = Resources.LimitDecompressionChapterPreTensPrestress + ": " + Resources.ExposureClass,
                             AddName = "XC2, XC3, XC4",
                             Value = ecDeltaWmax_Ec22,
-                            Converter = new GALVENO.Common.UnitConverters.PLConverter()
+                            Converter = new CI.Common.UnitConverters.PLConverter()
                         });
                     }
 
@@ -1618,7 +1618,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                             Name = Resources.LimitDecompressionChapterPreTensPrestress + ": " + Resources.ExposureClass,
                             AddName = "XD, XS, XF",
                             Value = ecDeltaWmax_Ec22,
-                            Converter = new GALVENO.Common.UnitConverters.PLConverter()
+                            Converter = new CI.Common.UnitConverters.PLConverter()
                         });
                     }
 
@@ -1639,7 +1639,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                         Name = Resources.LimitCrackWidthChapterPosttensPrestressPL1 + ": " + Resources.ExposureClass,
                         AddName = "X0, XC1",
                         Value = ecDeltaWmax_Ec21,
-                        Converter = new GALVENO.Common.UnitConverters.CrackWidthConverter()
+                        Converter = new CI.Common.UnitConverters.CrackWidthConverter()
                     });
 
                     csEn.GetNA_7_3_1_WmaxValue_Ec2_2(individualEvaluation, prestProtLevel, ExposureClassEc2.XC2, ref bUserCoeff, ref allowPS, ref addTendons, ref ecDeltaWmax_Ec21, ref ecDeltaWmax_Ec22);
@@ -1652,7 +1652,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                             Name = Resources.LimitCrackWidthChapterPosttensPrestressPL1 + ": " + Resources.ExposureClass,
                             AddName = "XC2, XC3, XC4",
                             Value = ecDeltaWmax_Ec21,
-                            Converter = new GALVENO.Common.UnitConverters.CrackWidthConverter()
+                            Converter = new CI.Common.UnitConverters.CrackWidthConverter()
                         });
                     }
 
@@ -1666,7 +1666,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                             Name = Resources.LimitCrackWidthChapterPosttensPrestressPL1 + ": " + Resources.ExposureClass,
                             AddName = "XD, XS, XF",
                             Value = ecDeltaWmax_Ec21,
-                            Converter = new GALVENO.Common.UnitConverters.CrackWidthConverter()
+                            Converter = new CI.Common.UnitConverters.CrackWidthConverter()
                         });
                     }
 
@@ -1685,7 +1685,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                             Name = Resources.LimitDecompressionChapterPosttensPrestressPL1 + ": " + Resources.ExposureClass,
                             AddName = "XC2, XC3, XC4",
                             Value = ecDeltaWmax_Ec22,
-                            Converter = new GALVENO.Common.UnitConverters.PLConverter()
+                            Converter = new CI.Common.UnitConverters.PLConverter()
                         });
                     }
 
@@ -1699,7 +1699,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                             Name = Resources.LimitDecompressionChapterPosttensPrestressPL1 + ": " + Resources.ExposureClass,
                             AddName = "XD, XS, XF",
                             Value = ecDeltaWmax_Ec22,
-                            Converter = new GALVENO.Common.UnitConverters.PLConverter()
+                            Converter = new CI.Common.UnitConverters.PLConverter()
                         });
                     }
 
@@ -1722,7 +1722,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                         Name = Resources.LimitCrackWidthChapterPosttensPrestressPL2 + ": " + Resources.ExposureClass,
                         AddName = "X0, XC1",
                         Value = ecDeltaWmax_Ec21,
-                        Converter = new GALVENO.Common.UnitConverters.CrackWidthConverter()
+                        Converter = new CI.Common.UnitConverters.CrackWidthConverter()
                     });
 
                     csEn.GetNA_7_3_1_WmaxValue_Ec2_2(individualEvaluation, prestProtLevel, ExposureClassEc2.XC2, ref bUserCoeff, ref allowPS, ref addTendons, ref ecDeltaWmax_Ec21, ref ecDeltaWmax_Ec22);
@@ -1733,7 +1733,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                         Name = Resources.LimitCrackWidthChapterPosttensPrestressPL2 + ": " + Resources.ExposureClass,
                         AddName = "XC2, XC3, XC4",
                         Value = ecDeltaWmax_Ec21,
-                        Converter = new GALVENO.Common.UnitConverters.CrackWidthConverter()
+                        Converter = new CI.Common.UnitConverters.CrackWidthConverter()
                     });
 
                     csEn.GetNA_7_3_1_WmaxValue_Ec2_2(individualEvaluation, prestProtLevel, ExposureClassEc2.XD1, ref bUserCoeff, ref allowPS, ref addTendons, ref ecDeltaWmax_Ec21, ref ecDeltaWmax_Ec22);
@@ -1744,7 +1744,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                         Name = Resources.LimitCrackWidthChapterPosttensPrestressPL2 + ": " + Resources.ExposureClass,
                         AddName = "XD, XS, XF",
                         Value = ecDeltaWmax_Ec21,
-                        Converter = new GALVENO.Common.UnitConverters.CrackWidthConverter()
+                        Converter = new CI.Common.UnitConverters.CrackWidthConverter()
                     });
 
                     items.Add(new SetupItem(Resources.LimitCrackWidthChapterPosttensPrestressPL2Descr, NadNameCode(setup, en1992_2, bUserCoeff),
@@ -1762,7 +1762,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                         Name = Resources.LimitCrackWidthChapterReinf + ": " + Resources.ExposureClass,
                         AddName = "X0, XC1",
                         Value = ecDeltaWmax_C1_Ec21,
-                        Converter = new GALVENO.Common.UnitConverters.CrackWidthConverter()
+                        Converter = new CI.Common.UnitConverters.CrackWidthConverter()
                     });
 
                     fullItems.Add(new DataSetupItem()
@@ -1772,7 +1772,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                         Name = Resources.LimitCrackWidthChapterReinf + ": " + Resources.ExposureClass,
                         AddName = "XC2, XC3, XC4",
                         Value = ecDeltaWmax_C2_Ec21,
-                        Converter = new GALVENO.Common.UnitConverters.CrackWidthConverter()
+                        Converter = new CI.Common.UnitConverters.CrackWidthConverter()
                     });
 
                     fullItems.Add(new DataSetupItem()
@@ -1782,7 +1782,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                         Name = Resources.LimitCrackWidthChapterReinf + ": " + Resources.ExposureClass,
                         AddName = "XD, XS",
                         Value = ecDeltaWmax_C3_Ec21,
-                        Converter = new GALVENO.Common.UnitConverters.CrackWidthConverter()
+                        Converter = new CI.Common.UnitConverters.CrackWidthConverter()
                     });
 
                     items.Add(new SetupItem(Resources.LimitCrackWidthChapterDescr, Code1992_2 ? NadNameCode(setup, en1992_2, bUserCoeff) : NadNameCode(setup, en1992_1_1, bUserCoeff),
@@ -1798,7 +1798,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                             Name = Resources.LimitCrackWidthChapterPrestress + ": " + Resources.ExposureClass,
                             AddName = "X0, XC1",
                             Value = ecDeltaWmax_C1_NL_Ec21,
-                            Converter = new GALVENO.Common.UnitConverters.CrackWidthConverter()
+                            Converter = new CI.Common.UnitConverters.CrackWidthConverter()
                         });
 
                         // allowPS_C2 and allowPS_C3 come only from the prestressed calls for XC2
@@ -1812,7 +1812,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                                 Name = Resources.LimitCrackWidthChapterPrestress + ": " + Resources.ExposureClass,
                                 AddName = "XC2, XC3, XC4",
                                 Value = ecDeltaWmax_C2_NL_Ec21,
-                                Converter = new GALVENO.Common.UnitConverters.CrackWidthConverter()
+                                Converter = new CI.Common.UnitConverters.CrackWidthConverter()
                             });
                         }
 
@@ -1825,7 +1825,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                                 Name = Resources.LimitCrackWidthChapterPrestress + ": " + Resources.ExposureClass,
                                 AddName = "XD, XS",
                                 Value = ecDeltaWmax_C3_NL_Ec21,
-                                Converter = new GALVENO.Common.UnitConverters.CrackWidthConverter()
+                                Converter = new CI.Common.UnitConverters.CrackWidthConverter()
                             });
                         }
 
@@ -1843,7 +1843,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                                 Name = Resources.LimitDecompressionChapterPrestress + ": " + Resources.ExposureClass,
                                 AddName = "XC2, XC3, XC4",
                                 Value = ecDeltaWmax_C2_NL_Ec22,
-                                Converter = new GALVENO.Common.UnitConverters.PLConverter()
+                                Converter = new CI.Common.UnitConverters.PLConverter()
                             });
                         }
 
@@ -1856,7 +1856,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                                 Name = Resources.LimitDecompressionChapterPrestress + ": " + Resources.ExposureClass,
                                 AddName = "XD, XS",
                                 Value = ecDeltaWmax_C3_NL_Ec22,
-                                Converter = new GALVENO.Common.UnitConverters.PLConverter()
+                                Converter = new CI.Common.UnitConverters.PLConverter()
                             });
                         }
 
@@ -1884,16 +1884,16 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                 dataItems.Add(new DataSetupItem(219, "8.2(2)", "s l,min", Resources.Check, true));
                 // Distances are stored in metres: 0.020 = 20 mm and 0.005 = 5 mm.
                 dataItems.Add(new DataSetupItem(220, "8.2(2)", "s l,min", Translation.CodeValuesDictionary_DistanceName, 0.020,
-                                Common.TypeUnit.Length_PL, new GALVENO.Common.UnitConverters.PLConverter()));
+                                Common.TypeUnit.Length_PL, new CI.Common.UnitConverters.PLConverter()));
                 dataItems.Add(new DataSetupItem(221, "8.2(2)", "s l,min", $"k1({Resources.Multiple})", 1.0, Common.TypeUnit.Ratio));
-                dataItems.Add(new DataSetupItem(222, "8.2(2)", "s l,min", $"k2({Resources.Increment})", 0.005, Common.TypeUnit.Length_PL, new GALVENO.Common.UnitConverters.PLConverter()));
-                dataItems.Add(new DataSetupItem(223, "8.2(2)", "s l,min", Translation.CodeValuesDictionary_IncrementOneLayerName, 0.0, Common.TypeUnit.Length_PL, new GALVENO.Common.UnitConverters.PLConverter()));
-                dataItems.Add(new DataSetupItem(224, "8.2(2)", "s l,min", Translation.CodeValuesDictionary_IncrementMoreLayersName, 0.010, Common.TypeUnit.Length_PL, new GALVENO.Common.UnitConverters.PLConverter()));
+                dataItems.Add(new DataSetupItem(222, "8.2(2)", "s l,min", $"k2({Resources.Increment})", 0.005, Common.TypeUnit.Length_PL, new CI.Common.UnitConverters.PLConverter()));
+                dataItems.Add(new DataSetupItem(223, "8.2(2)", "s l,min", Translation.CodeValuesDictionary_IncrementOneLayerName, 0.0, Common.TypeUnit.Length_PL, new CI.Common.UnitConverters.PLConverter()));
+                dataItems.Add(new DataSetupItem(224, "8.2(2)", "s l,min", Translation.CodeValuesDictionary_IncrementMoreLayersName, 0.010, Common.TypeUnit.Length_PL, new CI.Common.UnitConverters.PLConverter()));
                 dataItems.Add(new DataSetupItem(225, "8.2(2)", "s l,min", $"k1({Resources.Multiple})", 1.0, Common.TypeUnit.Ratio));
-                dataItems.Add(new DataSetupItem(226, "8.2(2)", "s l,min", "k2(dg <= 16mm)", 0.0, Common.TypeUnit.Length_PL, new GALVENO.Common.UnitConverters.PLConverter()));
+                dataItems.Add(new DataSetupItem(226, "8.2(2)", "s l,min", "k2(dg <= 16mm)", 0.0, Common.TypeUnit.Length_PL, new CI.Common.UnitConverters.PLConverter()));
                 // The value here is 5.0 while the neighbouring distances are in metres. Through
                 // PLConverter it is read as 5 m, not 5 mm.
-                dataItems.Add(new DataSetupItem(227, "8.2(2)", "s l,min", "k2(dg > 16mm)", 5.0, Common.TypeUnit.Length_PL, new GALVENO.Common.UnitConverters.PLConverter()));
+                dataItems.Add(new DataSetupItem(227, "8.2(2)", "s l,min", "k2(dg > 16mm)", 5.0, Common.TypeUnit.Length_PL, new CI.Common.UnitConverters.PLConverter()));
                 items.Add(new SetupItem(Translation.CodeValuesDictionary_MinLongReinfDistDesc, en1992_1_1, "", "", dataItems));
 
                 // Diameter of Mandrel and Stirrup Anchor
@@ -1925,28 +1925,28 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                 if (anInt == false)
                 {
                     dataItems.Add(new DataSetupItem(220, "8.2(2)", "s l,min", Translation.CodeValuesDictionary_DistanceName,
-                                value8_2_2[0], Common.TypeUnit.Length_PL, new GALVENO.Common.UnitConverters.PLConverter()));
+                                value8_2_2[0], Common.TypeUnit.Length_PL, new CI.Common.UnitConverters.PLConverter()));
                     dataItems.Add(new DataSetupItem(221, "8.2(2)", "s l,min", $"k1({Resources.Multiple})", value8_2_2[1], Common.TypeUnit.Ratio));
                     dataItems.Add(new DataSetupItem(222, "8.2(2)", "s l,min", $"k2({Resources.Increment})", value8_2_2[2],
-                                Common.TypeUnit.Length_PL, new GALVENO.Common.UnitConverters.PLConverter()));
+                                Common.TypeUnit.Length_PL, new CI.Common.UnitConverters.PLConverter()));
                 }
                 else
                     if (csEn.AnnexCode == NationalAnnexCode.DE)
                     {
                         dataItems.Add(new DataSetupItem(225, "8.2(2)", "s l,min", $"k1({Resources.Multiple})", value8_2_2[0], Common.TypeUnit.Ratio));
-                        dataItems.Add(new DataSetupItem(226, "8.2(2)", "s l,min", "k2(dg <= 16mm)", value8_2_2[1], Common.TypeUnit.Length_PL, new GALVENO.Common.UnitConverters.PLConverter()));
+                        dataItems.Add(new DataSetupItem(226, "8.2(2)", "s l,min", "k2(dg <= 16mm)", value8_2_2[1], Common.TypeUnit.Length_PL, new CI.Common.UnitConverters.PLConverter()));
                         // This row reuses id 226, so it shares the id of the row before it.
-                        dataItems.Add(new DataSetupItem(226, "8.2(2)", "s l,min", "k2(dg > 16mm)", value8_2_2[2], Common.TypeUnit.Length_PL, new GALVENO.Common.UnitConverters.PLConverter()));
+                        dataItems.Add(new DataSetupItem(226, "8.2(2)", "s l,min", "k2(dg > 16mm)", value8_2_2[2], Common.TypeUnit.Length_PL, new CI.Common.UnitConverters.PLConverter()));
                     }
                     else
                     {
                         dataItems.Add(new DataSetupItem(220, "8.2(2)", "s l,min", Translation.CodeValuesDictionary_DistanceName,
-                                        value8_2_2[0], Common.TypeUnit.Length_PL, new GALVENO.Common.UnitConverters.PLConverter()));
+                                        value8_2_2[0], Common.TypeUnit.Length_PL, new CI.Common.UnitConverters.PLConverter()));
                         dataItems.Add(new DataSetupItem(221, "8.2(2)", "s l,min", $"k1({Resources.Multiple})", value8_2_2[1], Common.TypeUnit.Ratio));
                         dataItems.Add(new DataSetupItem(223, "8.2(2)", "s l,min", Translation.CodeValuesDictionary_IncrementOneLayerName, value8_2_2[2],
-                                    Common.TypeUnit.Length_PL, new GALVENO.Common.UnitConverters.PLConverter()));
+                                    Common.TypeUnit.Length_PL, new CI.Common.UnitConverters.PLConverter()));
                         dataItems.Add(new DataSetupItem(224, "8.2(2)", "s l,min", Translation.CodeValuesDictionary_IncrementMoreLayersName, value8_2_2[3],
-                                    Common.TypeUnit.Length_PL, new GALVENO.Common.UnitConverters.PLConverter()));
+                                    Common.TypeUnit.Length_PL, new CI.Common.UnitConverters.PLConverter()));
                     }
 
                 // This row is labelled by anInt (the national flag), not by bUserCoeff.
@@ -1998,7 +1998,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                 // ρl,min is the larger of the ratio and factor·fctm/fyk·bt·d. The report shows
                 // only the formula note for DE, and shows the ratio and factor otherwise.
                 dataItems.Add(new DataSetupItem(238, "9.2.1.1(1)", "ρ l,min", Translation.CodeValuesDictionary_RatioName, csEn == null ? 0.0013 : csEn.MinLongReinfPercBeam.Value2,
-                              Common.TypeUnit.Percentage, new GALVENO.Common.UnitConverters.ReinfRatioConverter()));
+                              Common.TypeUnit.Percentage, new CI.Common.UnitConverters.ReinfRatioConverter()));
                 dataItems.Add(new DataSetupItem(239, "9.2.1.1(1)", "ρ l,min", Translation.CodeValuesDictionary_FactorName, csEn == null ? 0.26 : csEn.MinLongReinfPercBeam.Value3, Common.TypeUnit.Ratio));
                 dataItems.Add(new DataSetupItem(240, "9.2.1.1(1)", "ρ l,min", "", "NDP re 9.2.1.1(1)"));
             }
@@ -2010,7 +2010,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
             else
             {
                 dataItems.Add(new DataSetupItem(238, "9.2.1.1(1)", "ρ l,min", Translation.CodeValuesDictionary_RatioName, csEn == null ? 0.0013 : csEn.MinLongReinfPercBeam.Value2,
-                              Common.TypeUnit.Percentage, new GALVENO.Common.UnitConverters.ReinfRatioConverter()));
+                              Common.TypeUnit.Percentage, new CI.Common.UnitConverters.ReinfRatioConverter()));
                 dataItems.Add(new DataSetupItem(239, "9.2.1.1(1)", "ρ l,min", Translation.CodeValuesDictionary_FactorName, csEn == null ? 0.26 : csEn.MinLongReinfPercBeam.Value3, Common.TypeUnit.Ratio));
             }
 
@@ -2027,7 +2027,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
 
             dataItems = new List<DataSetupItem>();
             dataItems.Add(new DataSetupItem(241, "9.2.1.1(3)", "ρ l,max", Resources.Check, bUserCoeff));
-            dataItems.Add(new DataSetupItem(242, "9.2.1.1(3)", "ρ l,max", "", ecMaxLongReinfPercBeam, Common.TypeUnit.Percentage, new GALVENO.Common.UnitConverters.ReinfRatioConverter()));
+            dataItems.Add(new DataSetupItem(242, "9.2.1.1(3)", "ρ l,max", "", ecMaxLongReinfPercBeam, Common.TypeUnit.Percentage, new CI.Common.UnitConverters.ReinfRatioConverter()));
             items.Add(new SetupItem(Translation.CodeValuesDictionary_MaxLongReinfPercColumnDesc, NadNameCode(setup, en1992_1_1, anInt), "", "", dataItems));
 
             // 9.2.2
@@ -2096,14 +2096,14 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                 {
                     dataItems.Add(new DataSetupItem(249, "9.2.2(6)", "s w,max", Translation.CodeValuesDictionary_FactorName, maxShearReinfPercBeam, Common.TypeUnit.Ratio));
                     dataItems.Add(new DataSetupItem(250, "9.2.2(6)", "s w,max", Translation.CodeValuesDictionary_DistanceName,
-                  maxShearReinfPercBeamDist, Common.TypeUnit.Length_PL, new GALVENO.Common.UnitConverters.PLConverter()));
+                  maxShearReinfPercBeamDist, Common.TypeUnit.Length_PL, new CI.Common.UnitConverters.PLConverter()));
                 }
                 else
                 if (anInt && csEn.AnnexCode == NationalAnnexCode.NL)
                 {
-                    dataItems.Add(new DataSetupItem(320, "9.2.2(6)", "s w,max", Translation.CodeValuesDictionary_FactorName, maxShearReinfPercBeam, Common.TypeUnit.Ratio, new GALVENO.Common.UnitConverters.CoeffConverter()));
+                    dataItems.Add(new DataSetupItem(320, "9.2.2(6)", "s w,max", Translation.CodeValuesDictionary_FactorName, maxShearReinfPercBeam, Common.TypeUnit.Ratio, new CI.Common.UnitConverters.CoeffConverter()));
                     dataItems.Add(new DataSetupItem(248, "9.2.2(6)", "s w,max", Translation.CodeValuesDictionary_DistanceName,
-                  maxShearReinfPercBeamDist, Common.TypeUnit.Length_PL, new GALVENO.Common.UnitConverters.PLConverter()));
+                  maxShearReinfPercBeamDist, Common.TypeUnit.Length_PL, new CI.Common.UnitConverters.PLConverter()));
                 }
                 else
                 if (anInt && csEn.AnnexCode == NationalAnnexCode.DE)
@@ -2115,33 +2115,33 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                     {
                         dataItems = new List<DataSetupItem>();
                         dataItems.Add(new DataSetupItem(245, "9.2.2(6)", $"s w,max: VEd <= 0.3 VRdmax, {Translation.CodeValuesDictionary_UpTo50}", Resources.Check, bUserCoeff));
-                        dataItems.Add(new DataSetupItem(252, "9.2.2(6)", $"s w,max: VEd <= 0.3 VRdmax, {Translation.CodeValuesDictionary_UpTo50}", Resources.Multiple + " h", maxShearReinfPercBeam, Common.TypeUnit.Ratio, new GALVENO.Common.UnitConverters.CoeffConverter()));
-                        dataItems.Add(new DataSetupItem(253, "9.2.2(6)", $"s w,max: VEd <= 0.3 VRdmax, {Translation.CodeValuesDictionary_UpTo50}", "s w,max", maxShearReinfPercBeamDist, Common.TypeUnit.Length_PL, new GALVENO.Common.UnitConverters.PLConverter()));
+                        dataItems.Add(new DataSetupItem(252, "9.2.2(6)", $"s w,max: VEd <= 0.3 VRdmax, {Translation.CodeValuesDictionary_UpTo50}", Resources.Multiple + " h", maxShearReinfPercBeam, Common.TypeUnit.Ratio, new CI.Common.UnitConverters.CoeffConverter()));
+                        dataItems.Add(new DataSetupItem(253, "9.2.2(6)", $"s w,max: VEd <= 0.3 VRdmax, {Translation.CodeValuesDictionary_UpTo50}", "s w,max", maxShearReinfPercBeamDist, Common.TypeUnit.Length_PL, new CI.Common.UnitConverters.PLConverter()));
                         items.Add(new SetupItem(Translation.CodeValuesDictionary_MaxShearReinfDistBeamDesc, NadNameCode(setup, en1992_1_1, anInt), "(9.6N)", "", dataItems));
 
                         dataItems = new List<DataSetupItem>();
                         csEn.GetNA_MaxShearReinfDistBeam(3, ref anInt, ref bUserCoeff, ref maxShearReinfPercBeam, ref maxShearReinfPercBeamDist);
                         // Ids 255 and 256 are used for two different ranges.
-                        dataItems.Add(new DataSetupItem(255, "9.2.2(6)", $"s w,max: VEd <= 0.3 VRdmax, {Translation.CodeValuesDictionary_Over50}", Resources.Multiple + " h", maxShearReinfPercBeam, Common.TypeUnit.Ratio, new GALVENO.Common.UnitConverters.CoeffConverter()));
-                        dataItems.Add(new DataSetupItem(256, "9.2.2(6)", $"s w,max: VEd <= 0.3 VRdmax, {Translation.CodeValuesDictionary_Over50}", "s w,max", maxShearReinfPercBeamDist, Common.TypeUnit.Length_PL, new GALVENO.Common.UnitConverters.PLConverter()));
+                        dataItems.Add(new DataSetupItem(255, "9.2.2(6)", $"s w,max: VEd <= 0.3 VRdmax, {Translation.CodeValuesDictionary_Over50}", Resources.Multiple + " h", maxShearReinfPercBeam, Common.TypeUnit.Ratio, new CI.Common.UnitConverters.CoeffConverter()));
+                        dataItems.Add(new DataSetupItem(256, "9.2.2(6)", $"s w,max: VEd <= 0.3 VRdmax, {Translation.CodeValuesDictionary_Over50}", "s w,max", maxShearReinfPercBeamDist, Common.TypeUnit.Length_PL, new CI.Common.UnitConverters.PLConverter()));
                         items.Add(new SetupItem(Translation.CodeValuesDictionary_MaxShearReinfDistBeamDesc, NadNameCode(setup, en1992_1_1, anInt), "(9.6N)", "", dataItems));
 
                         dataItems = new List<DataSetupItem>();
                         csEn.GetNA_MaxShearReinfDistBeam(1, ref anInt, ref bUserCoeff, ref maxShearReinfPercBeam, ref maxShearReinfPercBeamDist);
-                        dataItems.Add(new DataSetupItem(255, "9.2.2(6)", $"s w,max: 0.3 VRdmax < VEd <= 0.6 VRdmax, {Translation.CodeValuesDictionary_UpTo50}", Resources.Multiple + " h", maxShearReinfPercBeam, Common.TypeUnit.Ratio, new GALVENO.Common.UnitConverters.CoeffConverter()));
-                        dataItems.Add(new DataSetupItem(256, "9.2.2(6)", $"s w,max: 0.3 VRdmax < VEd <= 0.6 VRdmax, {Translation.CodeValuesDictionary_UpTo50}", "s w,max", maxShearReinfPercBeamDist, Common.TypeUnit.Length_PL, new GALVENO.Common.UnitConverters.PLConverter()));
+                        dataItems.Add(new DataSetupItem(255, "9.2.2(6)", $"s w,max: 0.3 VRdmax < VEd <= 0.6 VRdmax, {Translation.CodeValuesDictionary_UpTo50}", Resources.Multiple + " h", maxShearReinfPercBeam, Common.TypeUnit.Ratio, new CI.Common.UnitConverters.CoeffConverter()));
+                        dataItems.Add(new DataSetupItem(256, "9.2.2(6)", $"s w,max: 0.3 VRdmax < VEd <= 0.6 VRdmax, {Translation.CodeValuesDictionary_UpTo50}", "s w,max", maxShearReinfPercBeamDist, Common.TypeUnit.Length_PL, new CI.Common.UnitConverters.PLConverter()));
                         items.Add(new SetupItem(Translation.CodeValuesDictionary_MaxShearReinfDistBeamDesc, NadNameCode(setup, en1992_1_1, anInt), "(9.6N)", "", dataItems));
 
                         dataItems = new List<DataSetupItem>();
                         csEn.GetNA_MaxShearReinfDistBeam(4, ref anInt, ref bUserCoeff, ref maxShearReinfPercBeam, ref maxShearReinfPercBeamDist);
-                        dataItems.Add(new DataSetupItem(255, "9.2.2(6)", $"s w,max: 0.3 VRdmax < VEd <= 0.6 VRdmax, {Translation.CodeValuesDictionary_Over50}", Resources.Multiple + " h", maxShearReinfPercBeam, Common.TypeUnit.Ratio, new GALVENO.Common.UnitConverters.CoeffConverter()));
-                        dataItems.Add(new DataSetupItem(256, "9.2.2(6)", $"s w,max: 0.3 VRdmax < VEd <= 0.6 VRdmax, {Translation.CodeValuesDictionary_Over50}", "s w,max", maxShearReinfPercBeamDist, Common.TypeUnit.Length_PL, new GALVENO.Common.UnitConverters.PLConverter()));
+                        dataItems.Add(new DataSetupItem(255, "9.2.2(6)", $"s w,max: 0.3 VRdmax < VEd <= 0.6 VRdmax, {Translation.CodeValuesDictionary_Over50}", Resources.Multiple + " h", maxShearReinfPercBeam, Common.TypeUnit.Ratio, new CI.Common.UnitConverters.CoeffConverter()));
+                        dataItems.Add(new DataSetupItem(256, "9.2.2(6)", $"s w,max: 0.3 VRdmax < VEd <= 0.6 VRdmax, {Translation.CodeValuesDictionary_Over50}", "s w,max", maxShearReinfPercBeamDist, Common.TypeUnit.Length_PL, new CI.Common.UnitConverters.PLConverter()));
                         items.Add(new SetupItem(Translation.CodeValuesDictionary_MaxShearReinfDistBeamDesc, NadNameCode(setup, en1992_1_1, anInt), "(9.6N)", "", dataItems));
 
                         dataItems = new List<DataSetupItem>();
                         csEn.GetNA_MaxShearReinfDistBeam(2, ref anInt, ref bUserCoeff, ref maxShearReinfPercBeam, ref maxShearReinfPercBeamDist);
-                        dataItems.Add(new DataSetupItem(264, "9.2.2(6)", "s w,max: VEd > 0.6 VRdmax", Resources.Multiple + " h", maxShearReinfPercBeam, Common.TypeUnit.Ratio, new GALVENO.Common.UnitConverters.CoeffConverter()));
-                        dataItems.Add(new DataSetupItem(265, "9.2.2(6)", "s w,max: VEd > 0.6 VRdmax", "s w,max", maxShearReinfPercBeamDist, Common.TypeUnit.Length_PL, new GALVENO.Common.UnitConverters.PLConverter()));
+                        dataItems.Add(new DataSetupItem(264, "9.2.2(6)", "s w,max: VEd > 0.6 VRdmax", Resources.Multiple + " h", maxShearReinfPercBeam, Common.TypeUnit.Ratio, new CI.Common.UnitConverters.CoeffConverter()));
+                        dataItems.Add(new DataSetupItem(265, "9.2.2(6)", "s w,max: VEd > 0.6 VRdmax", "s w,max", maxShearReinfPercBeamDist, Common.TypeUnit.Length_PL, new CI.Common.UnitConverters.PLConverter()));
                     }
                 }
                 else
@@ -2171,7 +2171,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
             if (forReport == false)
             {
                 dataItems.Add(new DataSetupItem(267, "9.2.2(8)", "s t,max", Resources.Check, bUserCoeff));
-                dataItems.Add(new DataSetupItem(268, "9.2.2(8)", "s t,max", Translation.CodeValuesDictionary_DistanceName, maxShearReinfTransDist, Common.TypeUnit.Length_PL, new GALVENO.Common.UnitConverters.PLConverter()));
+                dataItems.Add(new DataSetupItem(268, "9.2.2(8)", "s t,max", Translation.CodeValuesDictionary_DistanceName, maxShearReinfTransDist, Common.TypeUnit.Length_PL, new CI.Common.UnitConverters.PLConverter()));
                 dataItems.Add(new DataSetupItem(269, "9.2.2(8)", "s t,max", Translation.CodeValuesDictionary_FactorName, maxShearReinfTransDistFactor, Common.TypeUnit.Ratio));
                 dataItems.Add(new DataSetupItem(270, "9.2.2(8)", $"  VEd <= 0.3 VRdmax, {Translation.CodeValuesDictionary_UpTo50}", "", ""));
                 dataItems.Add(new DataSetupItem(271, "9.2.2(8)", $"  {Resources.Multiple} h", "", 1.0, Common.TypeUnit.Ratio));
@@ -2193,29 +2193,29 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                 {
                     dataItems = new List<DataSetupItem>();
                     dataItems.Add(new DataSetupItem(266, "9.2.2(8)", $"s t,max: VEd <= 0.3 VRdmax, {Translation.CodeValuesDictionary_UpTo50}", Resources.Check, bUserCoeff));
-                    dataItems.Add(new DataSetupItem(271, "9.2.2(8)", $"s t,max: VEd <= 0.3 VRdmax, {Translation.CodeValuesDictionary_UpTo50}", Resources.Multiple + " h", maxShearReinfTransDist, Common.TypeUnit.Ratio, new GALVENO.Common.UnitConverters.CoeffConverter()));
+                    dataItems.Add(new DataSetupItem(271, "9.2.2(8)", $"s t,max: VEd <= 0.3 VRdmax, {Translation.CodeValuesDictionary_UpTo50}", Resources.Multiple + " h", maxShearReinfTransDist, Common.TypeUnit.Ratio, new CI.Common.UnitConverters.CoeffConverter()));
                     // In the DE path the two values have swapped roles: the distance variable goes
                     // to the "multiple of h" ratio, and the factor variable goes to the s_t,max
                     // length.
-                    dataItems.Add(new DataSetupItem(272, "9.2.2(8)", $"s t,max: VEd <= 0.3 VRdmax, {Translation.CodeValuesDictionary_UpTo50}", "s t,max", maxShearReinfTransDistFactor, Common.TypeUnit.Length_PL, new GALVENO.Common.UnitConverters.PLConverter()));
+                    dataItems.Add(new DataSetupItem(272, "9.2.2(8)", $"s t,max: VEd <= 0.3 VRdmax, {Translation.CodeValuesDictionary_UpTo50}", "s t,max", maxShearReinfTransDistFactor, Common.TypeUnit.Length_PL, new CI.Common.UnitConverters.PLConverter()));
                     items.Add(new SetupItem(Translation.CodeValuesDictionary_MaxShearReinfTransDistDesc, NadNameCode(setup, en1992_1_1, anInt), "(9.8N)", "", dataItems));
 
                     dataItems = new List<DataSetupItem>();
                     csEn.GetNA_MaxShearReinfTransDist(2, ref anInt, ref bUserCoeff, ref maxShearReinfTransDist, ref maxShearReinfTransDistFactor);
-                    dataItems.Add(new DataSetupItem(274, "9.2.2(8)", $"s t,max: VEd <= 0.3 VRdmax, {Translation.CodeValuesDictionary_Over50}", Resources.Multiple + " h", maxShearReinfTransDist, Common.TypeUnit.Ratio, new GALVENO.Common.UnitConverters.CoeffConverter()));
-                    dataItems.Add(new DataSetupItem(275, "9.2.2(8)", $"s t,max: VEd <= 0.3 VRdmax, {Translation.CodeValuesDictionary_Over50}", "s t,max", maxShearReinfTransDistFactor, Common.TypeUnit.Length_PL, new GALVENO.Common.UnitConverters.PLConverter()));
+                    dataItems.Add(new DataSetupItem(274, "9.2.2(8)", $"s t,max: VEd <= 0.3 VRdmax, {Translation.CodeValuesDictionary_Over50}", Resources.Multiple + " h", maxShearReinfTransDist, Common.TypeUnit.Ratio, new CI.Common.UnitConverters.CoeffConverter()));
+                    dataItems.Add(new DataSetupItem(275, "9.2.2(8)", $"s t,max: VEd <= 0.3 VRdmax, {Translation.CodeValuesDictionary_Over50}", "s t,max", maxShearReinfTransDistFactor, Common.TypeUnit.Length_PL, new CI.Common.UnitConverters.PLConverter()));
                     items.Add(new SetupItem(Translation.CodeValuesDictionary_MaxShearReinfTransDistDesc, NadNameCode(setup, en1992_1_1, anInt), "(9.8N)", "", dataItems));
 
                     dataItems = new List<DataSetupItem>();
                     csEn.GetNA_MaxShearReinfTransDist(1, ref anInt, ref bUserCoeff, ref maxShearReinfTransDist, ref maxShearReinfTransDistFactor);
-                    dataItems.Add(new DataSetupItem(277, "9.2.2(8)", $"s t,max: VEd > 0.3 VRdmax, {Translation.CodeValuesDictionary_UpTo50}", Resources.Multiple + " h", maxShearReinfTransDist, Common.TypeUnit.Ratio, new GALVENO.Common.UnitConverters.CoeffConverter()));
-                    dataItems.Add(new DataSetupItem(278, "9.2.2(8)", $"s t,max: VEd > 0.3 VRdmax, {Translation.CodeValuesDictionary_UpTo50}", "s t,max", maxShearReinfTransDistFactor, Common.TypeUnit.Length_PL, new GALVENO.Common.UnitConverters.PLConverter()));
+                    dataItems.Add(new DataSetupItem(277, "9.2.2(8)", $"s t,max: VEd > 0.3 VRdmax, {Translation.CodeValuesDictionary_UpTo50}", Resources.Multiple + " h", maxShearReinfTransDist, Common.TypeUnit.Ratio, new CI.Common.UnitConverters.CoeffConverter()));
+                    dataItems.Add(new DataSetupItem(278, "9.2.2(8)", $"s t,max: VEd > 0.3 VRdmax, {Translation.CodeValuesDictionary_UpTo50}", "s t,max", maxShearReinfTransDistFactor, Common.TypeUnit.Length_PL, new CI.Common.UnitConverters.PLConverter()));
                     items.Add(new SetupItem(Translation.CodeValuesDictionary_MaxShearReinfTransDistDesc, NadNameCode(setup, en1992_1_1, anInt), "(9.8N)", "", dataItems));
 
                     dataItems = new List<DataSetupItem>();
                     csEn.GetNA_MaxShearReinfTransDist(3, ref anInt, ref bUserCoeff, ref maxShearReinfTransDist, ref maxShearReinfTransDistFactor);
-                    dataItems.Add(new DataSetupItem(280, "9.2.2(8)", $"s t,max: VEd > 0.3 VRdmax, {Translation.CodeValuesDictionary_Over50}", Resources.Multiple + " h", maxShearReinfTransDist, Common.TypeUnit.Ratio, new GALVENO.Common.UnitConverters.CoeffConverter()));
-                    dataItems.Add(new DataSetupItem(281, "9.2.2(8)", $"s t,max: VEd > 0.3 VRdmax, {Translation.CodeValuesDictionary_Over50}", "s t,max", maxShearReinfTransDistFactor, Common.TypeUnit.Length_PL, new GALVENO.Common.UnitConverters.PLConverter()));
+                    dataItems.Add(new DataSetupItem(280, "9.2.2(8)", $"s t,max: VEd > 0.3 VRdmax, {Translation.CodeValuesDictionary_Over50}", Resources.Multiple + " h", maxShearReinfTransDist, Common.TypeUnit.Ratio, new CI.Common.UnitConverters.CoeffConverter()));
+                    dataItems.Add(new DataSetupItem(281, "9.2.2(8)", $"s t,max: VEd > 0.3 VRdmax, {Translation.CodeValuesDictionary_Over50}", "s t,max", maxShearReinfTransDistFactor, Common.TypeUnit.Length_PL, new CI.Common.UnitConverters.PLConverter()));
                 }
             }
             else
@@ -2224,7 +2224,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                 // holds it twice.
                 dataItems.Add(new DataSetupItem(266, "9.2.2(8)", "s t,max", Resources.Check, bUserCoeff));
                 dataItems.Add(new DataSetupItem(268, "9.2.2(8)", "s t,max", Translation.CodeValuesDictionary_DistanceName,
-                              maxShearReinfTransDist, Common.TypeUnit.Length_PL, new GALVENO.Common.UnitConverters.PLConverter()));
+                              maxShearReinfTransDist, Common.TypeUnit.Length_PL, new CI.Common.UnitConverters.PLConverter()));
                 dataItems.Add(new DataSetupItem(269, "9.2.2(8)", "s t,max", Translation.CodeValuesDictionary_FactorName,
                               maxShearReinfTransDistFactor, Common.TypeUnit.Ratio));
             }
@@ -2244,7 +2244,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
 
             dataItems = new List<DataSetupItem>();
             dataItems.Add(new DataSetupItem(282, "9.2.3(4)", "s l,max", Resources.Check, bUserCoeff));
-            dataItems.Add(new DataSetupItem(283, "9.2.3(4)", "s l,max", "", dProp4, Common.TypeUnit.Length_PL, new GALVENO.Common.UnitConverters.PLConverter()));
+            dataItems.Add(new DataSetupItem(283, "9.2.3(4)", "s l,max", "", dProp4, Common.TypeUnit.Length_PL, new CI.Common.UnitConverters.PLConverter()));
             items.Add(new SetupItem(Translation.CodeValuesDictionary_MaxAxialBrasDistanceDesc, en1992_1_1, "", "", dataItems));
 
             // 9.5.2
@@ -2275,12 +2275,12 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                 {
                     if (anInt && ((csEn.AnnexCode == NationalAnnexCode.AT) || (csEn.AnnexCode == NationalAnnexCode.CZ)))
                     {
-                        dataItems.Add(new DataSetupItem(287, "9.5.2(1)", "Φ min", "Min(b,h) >= 200mm", minLongReinfDiamColumn, Common.TypeUnit.Length_PL, new GALVENO.Common.UnitConverters.PLConverter()));
-                        dataItems.Add(new DataSetupItem(288, "9.5.2(1)", "Φ min", Translation.CodeValuesDictionary_OtherCasesName, minLongReinfDiamColumn2, Common.TypeUnit.Length_PL, new GALVENO.Common.UnitConverters.PLConverter()));
+                        dataItems.Add(new DataSetupItem(287, "9.5.2(1)", "Φ min", "Min(b,h) >= 200mm", minLongReinfDiamColumn, Common.TypeUnit.Length_PL, new CI.Common.UnitConverters.PLConverter()));
+                        dataItems.Add(new DataSetupItem(288, "9.5.2(1)", "Φ min", Translation.CodeValuesDictionary_OtherCasesName, minLongReinfDiamColumn2, Common.TypeUnit.Length_PL, new CI.Common.UnitConverters.PLConverter()));
                     }
                     else
                     {
-                        dataItems.Add(new DataSetupItem(286, "9.5.2(1)", "Φ min", "", minLongReinfDiamColumn, Common.TypeUnit.Length_PL, new GALVENO.Common.UnitConverters.PLConverter()));
+                        dataItems.Add(new DataSetupItem(286, "9.5.2(1)", "Φ min", "", minLongReinfDiamColumn, Common.TypeUnit.Length_PL, new CI.Common.UnitConverters.PLConverter()));
                     }
                 }
             }
@@ -2305,7 +2305,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
             {
                 dataItems.Add(new DataSetupItem(290, "9.5.2(2)", "ρ l,min", Resources.Check, bUserCoeff));
                 dataItems.Add(new DataSetupItem(291, "9.5.2(2)", "ρ l,min", Translation.CodeValuesDictionary_RatioName, minLongReinfPercColumn,
-                              Common.TypeUnit.Percentage, new GALVENO.Common.UnitConverters.ReinfRatioConverter()));
+                              Common.TypeUnit.Percentage, new CI.Common.UnitConverters.ReinfRatioConverter()));
                 dataItems.Add(new DataSetupItem(292, "9.5.2(2)", "ρ l,min", Translation.CodeValuesDictionary_FactorName, minLongReinfPercColumn2, Common.TypeUnit.Ratio));
                 dataItems.Add(new DataSetupItem(293, "9.5.2(2)", "ρ l,min", "", "0,15|Ned|/fyd"));
             }
@@ -2319,7 +2319,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
                 else
                 {
                     dataItems.Add(new DataSetupItem(291, "9.5.2(2)", "ρ l,min", Translation.CodeValuesDictionary_RatioName, minLongReinfPercColumn,
-                                  Common.TypeUnit.Percentage, new GALVENO.Common.UnitConverters.ReinfRatioConverter()));
+                                  Common.TypeUnit.Percentage, new CI.Common.UnitConverters.ReinfRatioConverter()));
                     dataItems.Add(new DataSetupItem(292, "9.5.2(2)", "ρ l,min", Translation.CodeValuesDictionary_FactorName, minLongReinfPercColumn2, Common.TypeUnit.Ratio));
                 }
             }
@@ -2338,7 +2338,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
 
             dataItems = new List<DataSetupItem>();
             dataItems.Add(new DataSetupItem(294, "9.5.2(3)", "ρ l,max", Resources.Check, bUserCoeff));
-            dataItems.Add(new DataSetupItem(295, "9.5.2(3)", "ρ l,max", "", maxLongReinfPercColumn, Common.TypeUnit.Percentage, new GALVENO.Common.UnitConverters.ReinfRatioConverter()));
+            dataItems.Add(new DataSetupItem(295, "9.5.2(3)", "ρ l,max", "", maxLongReinfPercColumn, Common.TypeUnit.Percentage, new CI.Common.UnitConverters.ReinfRatioConverter()));
             items.Add(new SetupItem(Translation.CodeValuesDictionary_MaxLongReinfPercColumnDesc, en1992_1_1, "", "", dataItems));
 
             bUserCoeff = true;
@@ -2368,7 +2368,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
             dataItems = new List<DataSetupItem>();
             dataItems.Add(new DataSetupItem(298, "9.5.3(1)", "Φ w,min", Resources.Check, bUserCoeff));
             dataItems.Add(new DataSetupItem(299, "9.5.3(1)", "Φ w,min", "", minShearReinfDiamColumn,
-                          Common.TypeUnit.Length_PL, new GALVENO.Common.UnitConverters.PLConverter()));
+                          Common.TypeUnit.Length_PL, new CI.Common.UnitConverters.PLConverter()));
             items.Add(new SetupItem(Translation.CodeValuesDictionary_MinShearReinfDiamColumnDescr, en1992_1_1, "", "", dataItems));
 
             bUserCoeff = true;
@@ -2384,7 +2384,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
             dataItems = new List<DataSetupItem>();
             dataItems.Add(new DataSetupItem(300, "9.5.3(3)", "s ct,tmax", Resources.Check, bUserCoeff));
             dataItems.Add(new DataSetupItem(301, "9.5.3(3)", "s ct,tmax", Translation.CodeValuesDictionary_DistanceName, maxShearReinfDistColumn,
-                          Common.TypeUnit.Length_PL, new GALVENO.Common.UnitConverters.PLConverter()));
+                          Common.TypeUnit.Length_PL, new CI.Common.UnitConverters.PLConverter()));
             dataItems.Add(new DataSetupItem(302, "9.5.3(3)", "s ct,tmax", Translation.CodeValuesDictionary_FactorName, maxShearReinfDistColumnNumber, Common.TypeUnit.Ratio));
             items.Add(new SetupItem(Translation.CodeValuesDictionary_MaxShearReinfDistColumnDesc, NadNameCode(setup, en1992_1_1, anInt), "", "", dataItems));
 
@@ -2401,11 +2401,11 @@ namespace SyneLin.Services.DataProvider.Results.Lib
             double neglectRedistributionOfMoments = (setup == null) ? 0.1 : ((IConcSetup)csEn).NeglectRedistributionOfMoments;
             items.Add(new SetupItem(4, "", Translation.CodeValuesDictionary_NameNeglectRedistributionOfMomentsShort,
                                         Translation.CodeValuesDictionary_NameNeglectRedistributionOfMoments, "", "", "",
-                                        neglectRedistributionOfMoments, Common.TypeUnit.Percentage, new GALVENO.Common.UnitConverters.ReinfRatioConverter()));
+                                        neglectRedistributionOfMoments, Common.TypeUnit.Percentage, new CI.Common.UnitConverters.ReinfRatioConverter()));
 
             double limitCheckValue = (setup == null) ? 1.0 : ((IConcSetup)csEn).LimitCheckValue;
             items.Add(new SetupItem(1, "", Translation.CodeValuesDictionary_LimitCheckValueName, Translation.CodeValuesDictionary_LimitCheckValueDesc, "", "", "",
-                                        limitCheckValue, Common.TypeUnit.Percentage, new GALVENO.Common.UnitConverters.ReinfRatioConverter()));
+                                        limitCheckValue, Common.TypeUnit.Percentage, new CI.Common.UnitConverters.ReinfRatioConverter()));
 
             // The default is 20 iteration steps when setup is null.
             int iIterationSteps = (setup == null) ? 20 : ((IConcSetup)csEn).IterationSteps;
@@ -2449,7 +2449,7 @@ namespace SyneLin.Services.DataProvider.Results.Lib
 
                     // Maximum length of a design zone
                     items.Add(new SetupItem(0, "", Resources.MaxLengthZone, Resources.MaxLengthZoneTT, "",
-                                                "", "", ((IConcSetup)csEn).MaxLengthOfZone, Common.TypeUnit.Length_GL, new GALVENO.Common.UnitConverters.GLConverter()));
+                                                "", "", ((IConcSetup)csEn).MaxLengthOfZone, Common.TypeUnit.Length_GL, new CI.Common.UnitConverters.GLConverter()));
                 }
             }
 

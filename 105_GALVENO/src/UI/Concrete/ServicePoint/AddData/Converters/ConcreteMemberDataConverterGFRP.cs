@@ -1,4 +1,4 @@
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 using GALVENO.Services.MemberData.Concrete;
 using GALVENO.Services.MemberData.Concrete.GFRP;
 using GALVENO.StructModel.Structure;

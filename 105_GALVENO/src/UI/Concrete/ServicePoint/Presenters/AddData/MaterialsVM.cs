@@ -1,4 +1,4 @@
-using GALVENO.Common;
+using CI.Common;
 using GALVENO.Concrete.PresentationBase;
 using GALVENO.StructModel.Libraries.Material;
 using Unity;

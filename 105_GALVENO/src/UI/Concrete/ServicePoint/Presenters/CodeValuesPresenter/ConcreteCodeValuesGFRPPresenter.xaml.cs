@@ -2,7 +2,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CodeValuesPresenter
 {
     using System.Collections.Generic;
     using System.Windows;
-    using GALVENO.DataModel;
+    using CI.DataModel;
     using GALVENO.Services.Setup.Concrete.GFRP;
     using GALVENO.UI.Common;
     using GALVENO.UI.Services.CodeValuesPresenter;

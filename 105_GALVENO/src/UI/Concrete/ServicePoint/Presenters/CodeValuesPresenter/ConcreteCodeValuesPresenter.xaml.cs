@@ -43,7 +43,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CodeValuesPresenter
             
             // The annex restore button is hidden when the stored pre-version is below 1. If no
             // pre-version is stored, the button stays visible.
-            if ( GALVENO.Common.DE.Instance.Data.TryGetValue(GALVENO.Common.DE.DEGlobals.PREVERSION, out version))
+            if ( CI.Common.DE.Instance.Data.TryGetValue(CI.Common.DE.DEGlobals.PREVERSION, out version))
             {
                 if((int)version < 1)
                     RestoreNA.Visibility = Visibility.Hidden;

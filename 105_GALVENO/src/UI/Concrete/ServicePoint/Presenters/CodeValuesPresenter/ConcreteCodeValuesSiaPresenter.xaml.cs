@@ -1,5 +1,5 @@
 using GALVENO.Concrete.SingleCheckProject;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Services.Setup;
 using GALVENO.Services.Setup.Concrete.SIA;
 using GALVENO.UI.Common;

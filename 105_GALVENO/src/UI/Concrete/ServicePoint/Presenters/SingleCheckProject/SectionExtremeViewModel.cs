@@ -1,10 +1,10 @@
 using GALVENO.Analysis;
-using GALVENO.Common;
-using GALVENO.Common.UnitConverters;
+using CI.Common;
+using CI.Common.UnitConverters;
 using GALVENO.ConcServicePresentation.Presenters;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Mathematics;
-using GALVENO.ProjectData;
+using CI.ProjectData;
 using GALVENO.Results.Checks;
 using GALVENO.Services.Concrete;
 using GALVENO.Services.Concrete.ReinforcedSection;

@@ -1,6 +1,6 @@
 using System.Security.Policy;
 using GALVENO.Concrete.SingleCheckProject;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Services.Concrete.ServicePoint;
 
 namespace GALVENO.UI.Concrete.ServicePoint.Presenters.SingleCheckProject

@@ -128,7 +128,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.SingleCheckProject
             return new SectionViewModel(section, newSectionMap, project, mainViewModel);
         }
 
-        private static void CreateSectionsViewModels(System.Collections.IEnumerable sections, GALVENO.Concrete.SingleCheckProject.SingleCheckProject project, GALVENO.Common.MultiMethods.Delegates.Action<ISectionExtremeViewModel> action)
+        private static void CreateSectionsViewModels(System.Collections.IEnumerable sections, GALVENO.Concrete.SingleCheckProject.SingleCheckProject project, CI.Common.MultiMethods.Delegates.Action<ISectionExtremeViewModel> action)
         {
             // Non-section items are skipped, and the list is copied before view models are
             // created.

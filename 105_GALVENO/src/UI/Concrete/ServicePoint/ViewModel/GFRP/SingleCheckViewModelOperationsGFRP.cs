@@ -966,7 +966,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.GFRP
 
 		public override bool Protection1D()
 		{
-            GALVENO.Common.DE.Instance.Data.TryGetValue(1013, out object value);
+            CI.Common.DE.Instance.Data.TryGetValue(1013, out object value);
             // The method returns false only when the entry exists and is below 1. A missing entry
             // allows the 1D mode.
             if (value != null && (uint)value < 1u)

@@ -60,7 +60,7 @@ namespace GALVENO.UI.Services.Concrete.ServicePoint.Results
         /// </summary>
         public static void DetailedComponentResultsNoLimits(
              HtmlProtocolChapter protocolChapter,
-             GALVENO.Common.PlaneDeformation planeDeformation,
+             CI.Common.PlaneDeformation planeDeformation,
             IExtremeResultsOnCSS extremeResultsOnCSS,
             GALVENO.Concrete.SingleCheckProject.Protocol.DetailedResultInPoint detailConcrete,
             GALVENO.Concrete.SingleCheckProject.Protocol.DetailedResultInPoint detailReinf,

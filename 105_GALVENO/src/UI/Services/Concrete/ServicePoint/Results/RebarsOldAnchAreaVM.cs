@@ -70,7 +70,7 @@ namespace GALVENO.UI.Services.Concrete.ServicePoint.Results
             cssArea = 0;
             // The unit label is reset on every call, so the "/m2" or "/m" suffix is added only
             // once.
-            ReinfMassUnit = (string)new GALVENO.Common.UnitConverters.MassConverter().Convert(1.0, typeof(Double), "signOnly", null);
+            ReinfMassUnit = (string)new CI.Common.UnitConverters.MassConverter().Convert(1.0, typeof(Double), "signOnly", null);
 
             if (reinfSection == null)
                 return false;

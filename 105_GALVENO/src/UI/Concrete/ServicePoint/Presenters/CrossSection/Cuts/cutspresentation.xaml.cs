@@ -1,8 +1,8 @@
-using GALVENO.Common;
+using CI.Common;
 using GALVENO.Concrete.DataModel.CrossSection;
 using GALVENO.Concrete.StructModel.Libraries.CrossSection;
 using GALVENO.Geometry2D;
-using GALVENO.ProjectData;
+using CI.ProjectData;
 using GALVENO.StructModel.Libraries.CrossSection;
 using GALVENO.UI.Common;
 using GALVENO.UI.Common.Util;

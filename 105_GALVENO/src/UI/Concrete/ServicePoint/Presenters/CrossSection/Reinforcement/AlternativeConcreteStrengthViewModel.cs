@@ -1,7 +1,7 @@
 using System;
 
-using GALVENO.Common;
-using DM = GALVENO.DataModel;
+using CI.Common;
+using DM = CI.DataModel;
 using GALVENO.CrossSection;
 using GALVENO.Services.CrossSection;
 using GALVENO.Services.MemberData.Concrete;

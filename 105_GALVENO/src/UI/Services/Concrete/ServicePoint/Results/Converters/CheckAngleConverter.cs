@@ -3,7 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using Point = System.Windows.Point;
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 
 
 namespace GALVENO.UI.Services.Concrete.ServicePoint.Results.Converters

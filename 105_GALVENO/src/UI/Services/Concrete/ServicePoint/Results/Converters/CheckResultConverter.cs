@@ -3,7 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using Point = System.Windows.Point;
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 using GALVENO.UI.Services.Concrete.ServicePoint.Result;
 using GALVENO.Results.Checks;
 using GALVENO.Services.Concrete.ServicePoint.Results.Checks;

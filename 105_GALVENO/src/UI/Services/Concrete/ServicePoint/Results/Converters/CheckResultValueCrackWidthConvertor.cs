@@ -1,4 +1,4 @@
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 using GALVENO.Services.Concrete.ServicePoint.Calculations;
 using GALVENO.UI.Common;
 using System;

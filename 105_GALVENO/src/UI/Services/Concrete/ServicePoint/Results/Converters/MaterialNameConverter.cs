@@ -1,4 +1,4 @@
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.StructModel.Libraries.Material;
 using System;
 using System.Windows.Data;

@@ -11,12 +11,12 @@ namespace GALVENO.UI.Services.Concrete.ServicePoint.Results.Converters
 		/// <summary>
 		/// One instance is created per converter and reused for every conversion.
 		/// </summary>
-		private Common.UnitConverters.StrainConverter converter;
+		private CI.Common.UnitConverters.StrainConverter converter;
 
 		///<inheritdoc/>
 		public StrainConverterNaN()
 		{
-			converter = new Common.UnitConverters.StrainConverter();
+			converter = new CI.Common.UnitConverters.StrainConverter();
 		}
 
 		///<inheritdoc/>

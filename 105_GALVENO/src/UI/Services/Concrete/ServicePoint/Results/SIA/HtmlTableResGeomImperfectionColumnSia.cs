@@ -1,6 +1,6 @@
 namespace GALVENO.UI.Services.Concrete.ServicePoint.Results.SIA
 {
-    using GALVENO.Common.UnitConverters;
+    using CI.Common.UnitConverters;
     using GALVENO.Services.Concrete.ServicePoint.Results.SIA;
     using GALVENO.UI.Common.HtmlProtocol;
     using GALVENO.UI.Common.HtmlProtocol.Helpers;

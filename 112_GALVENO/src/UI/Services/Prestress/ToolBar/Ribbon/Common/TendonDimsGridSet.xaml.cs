@@ -1,7 +1,7 @@
 using GALVENO.UI.Common;
 using GALVENO.UI.Common.Controls;
 using GALVENO.StructModel.Structure;
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 using GALVENO.Prestress.TendonDesignerProject;
 
 namespace GALVENO.UI.Services.Prestress.ToolBar.Ribbon.Common

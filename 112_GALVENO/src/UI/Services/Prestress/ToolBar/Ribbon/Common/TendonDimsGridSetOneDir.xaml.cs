@@ -3,7 +3,7 @@ using GALVENO.UI.Common;
 using GALVENO.UI.Common.Controls;
 using GALVENO.StructModel.Structure;
 using System.Collections.Generic;
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 using System.Windows.Controls;
 
 namespace GALVENO.UI.Services.Prestress.ToolBar.Ribbon.Common

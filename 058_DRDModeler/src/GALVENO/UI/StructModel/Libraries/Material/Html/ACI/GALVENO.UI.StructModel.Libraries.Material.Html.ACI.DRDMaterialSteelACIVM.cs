@@ -40,9 +40,9 @@ namespace GALVENO.UI.StructModel.Libraries.Material.Html.ACI
                               System.Globalization.CultureInfo requiredCulture)
     {
       var rm = Properties.Resources.ResourceManager;
-      GALVENO.Common.UnitConverters.StressConverter converterStress = new GALVENO.Common.UnitConverters.StressConverter();
-      new GALVENO.Common.UnitConverters.CoeffConverter();
-      new GALVENO.Common.UnitConverters.UnitWeightConverter();
+      CI.Common.UnitConverters.StressConverter converterStress = new CI.Common.UnitConverters.StressConverter();
+      new CI.Common.UnitConverters.CoeffConverter();
+      new CI.Common.UnitConverters.UnitWeightConverter();
 
       // Controlling nameof with resourcemanager
       return new TableColumnDefinition[] {

@@ -1,8 +1,8 @@
 using System.ComponentModel;
 using System.Linq;
-using GALVENO.Common;
-using GALVENO.Common.UnitConverters;
-using GALVENO.DataModel;
+using CI.Common;
+using CI.Common.UnitConverters;
+using CI.DataModel;
 using GALVENO.Extension;
 using GALVENO.Geometry2D;
 using GALVENO.Services.Concrete.ReinforcedSection;

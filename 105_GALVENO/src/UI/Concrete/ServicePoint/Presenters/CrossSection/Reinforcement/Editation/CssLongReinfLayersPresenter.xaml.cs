@@ -1,4 +1,4 @@
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.MemberData.Concrete;
 using GALVENO.StructModel.Structure;

@@ -1,5 +1,5 @@
 using System.Windows.Controls;
-using GALVENO.BasicTypes.Basic;
+using CI.BasicTypes.Basic;
 using GALVENO.CommonUI;
 using GALVENO.WC.GridClasses.Composite;
 using GALVENO.WC.ValueBinding;

@@ -1,5 +1,5 @@
 using GALVENO.MainApplicationProject;
-using GALVENO.ProjectData;
+using CI.ProjectData;
 using GALVENO.Services.Concrete;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.SectionModel;

@@ -1,5 +1,5 @@
 using GALVENO.MainApplicationProject;
-using GALVENO.ProjectData;
+using CI.ProjectData;
 using GALVENO.Services.Concrete;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.SectionModel;
@@ -8,7 +8,7 @@ using GALVENO.StructModel.Libraries.Material;
 using PrideZa.WebBrowser;
 using System.Windows;
 using System.Linq;
-using GALVENO.DataModel.ParametersClasses;
+using CI.DataModel.ParametersClasses;
 
 namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement.Editation
 {

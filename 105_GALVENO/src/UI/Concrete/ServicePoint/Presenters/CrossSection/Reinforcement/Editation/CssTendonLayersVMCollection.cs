@@ -1,4 +1,4 @@
-using GALVENO.Common;
+using CI.Common;
 using GALVENO.Geometry2DTypes;
 using GALVENO.Material;
 using GALVENO.Material.Standard;

@@ -1,4 +1,4 @@
-using GALVENO.Common;
+using CI.Common;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

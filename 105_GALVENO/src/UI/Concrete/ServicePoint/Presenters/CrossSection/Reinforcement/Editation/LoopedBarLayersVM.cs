@@ -1,5 +1,5 @@
-using GALVENO.Common.UnitConverters;
-using GALVENO.DataModel;
+using CI.Common.UnitConverters;
+using CI.DataModel;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.StructModel.Libraries;
 using GALVENO.StructModel.Libraries.Material;
@@ -12,7 +12,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
     /// Wraps one looped shear-bar layer; each setter writes to the layer and then reads back its
     /// stored value, so limits the layer applies are shown.
     /// </summary>
-    public class LoopedBarLayersVM : GALVENO.Common.NotifyPropertyChangedImpl
+    public class LoopedBarLayersVM : CI.Common.NotifyPropertyChangedImpl
     {
         private IShearLoopedBars loopedBarLayer;
         public LoopedBarLayersVM(IShearLoopedBars layer, IMprlItemToProjectControl mprlControler)

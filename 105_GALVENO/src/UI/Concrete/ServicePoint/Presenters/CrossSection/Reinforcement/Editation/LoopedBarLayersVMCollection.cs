@@ -5,7 +5,7 @@ using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Data;
-using GALVENO.Common;
+using CI.Common;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.StructModel.Libraries;
 

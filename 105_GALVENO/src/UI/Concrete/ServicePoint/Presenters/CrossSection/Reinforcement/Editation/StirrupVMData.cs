@@ -7,9 +7,9 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
     using System.Windows;
     using System.Windows.Data;
     using System.Xml.Linq;
-    using GALVENO.Common;
-    using GALVENO.Common.UnitConverters;
-    using GALVENO.DataModel;
+    using CI.Common;
+    using CI.Common.UnitConverters;
+    using CI.DataModel;
     using GALVENO.Services.Concrete.ReinforcedSection;
     using GALVENO.StructModel.Libraries;
     using GALVENO.StructModel.Libraries.Material;

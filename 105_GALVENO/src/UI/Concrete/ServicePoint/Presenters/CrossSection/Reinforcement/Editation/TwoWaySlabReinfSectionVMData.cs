@@ -1,8 +1,8 @@
 namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement.Editation
 {
     using System.Windows;
-    using GALVENO.Common;
-    using GALVENO.DataModel;
+    using CI.Common;
+    using CI.DataModel;
     using GALVENO.Services.Concrete.ReinforcedSection;
     using GALVENO.Services.Concrete;
     using GALVENO.Services.MemberData.Concrete;

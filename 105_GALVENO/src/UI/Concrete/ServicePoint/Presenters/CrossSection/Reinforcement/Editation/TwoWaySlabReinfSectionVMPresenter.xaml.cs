@@ -3,7 +3,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
     using System.Windows;
     using System.Windows.Controls;
     using GALVENO.UI.Common;
-    using GALVENO.DataModel;
+    using CI.DataModel;
     using GALVENO.Services.Concrete.ReinforcedSection;
 
     /// <summary>

@@ -1,5 +1,5 @@
-using GALVENO.Common;
-using GALVENO.DataModel;
+using CI.Common;
+using CI.DataModel;
 using GALVENO.Extension;
 using GALVENO.Geometry2DCommon.Math;
 using GALVENO.Services.Concrete.ReinforcedSection;

@@ -1,0 +1,77 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace CI.DataModel
+{
+	/// <summary>
+	/// Holds one container for each type of model item.
+	/// </summary>
+	public class ContainerStorage : IContainerStorage
+	{
+		private readonly Dictionary<Type, IContainer> containers = new Dictionary<Type, IContainer>();
+
+		private readonly Stack<TransactionType> transactions = new Stack<TransactionType>();
+
+		/// <summary>Gets the kind of the transaction begun last, or null outside one.</summary>
+		public TransactionType? CurrentTransaction => this.transactions.Count > 0 ? this.transactions.Peek() : (TransactionType?)null;
+
+		/// <inheritdoc/>
+		public IContainer<T> GetContainer<T>()
+			where T : class
+		{
+			return (IContainer<T>)this.GetContainer(typeof(T));
+		}
+
+		/// <inheritdoc/>
+		public IContainer GetContainer(Type type)
+		{
+			if (!this.containers.TryGetValue(type, out IContainer container))
+			{
+				container = (IContainer)Activator.CreateInstance(typeof(Container<>).MakeGenericType(type));
+				this.containers.Add(type, container);
+			}
+
+			return container;
+		}
+
+		/// <inheritdoc/>
+		public bool TryGetContainer<T>(out IContainer<T> container)
+			where T : class
+		{
+			container = this.containers.TryGetValue(typeof(T), out IContainer found) ? (IContainer<T>)found : null;
+			return container != null;
+		}
+
+		/// <inheritdoc/>
+		public bool IsContainer<T>()
+			where T : class
+		{
+			return this.containers.ContainsKey(typeof(T));
+		}
+
+		/// <inheritdoc/>
+		public void BeginTransaction(TransactionType transactionType = TransactionType.ReadWrite)
+		{
+			this.transactions.Push(transactionType);
+		}
+
+		/// <inheritdoc/>
+		public void EndTransaction()
+		{
+			if (this.transactions.Count > 0)
+			{
+				this.transactions.Pop();
+			}
+		}
+
+		/// <inheritdoc/>
+		public void Commit()
+		{
+			foreach (var item in this.containers.Values.SelectMany(c => c.OfType<PersistentBase>()).Where(i => i.IsModified))
+			{
+				item.OnStore();
+			}
+		}
+	}
+}

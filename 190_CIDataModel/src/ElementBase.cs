@@ -1,0 +1,56 @@
+using System;
+
+namespace CI.DataModel
+{
+	/// <summary>
+	/// Base of the model items: a stored object with an id and a name.
+	/// </summary>
+	[Serializable]
+	public class ElementBase : PersistentBase, IModelItem
+	{
+		private int id;
+		private string name;
+
+		/// <inheritdoc/>
+		public Guid ContainerID { get; set; }
+
+		/// <inheritdoc/>
+		public virtual int Id
+		{
+			get { return this.id; }
+			set { this.id = value; }
+		}
+
+		/// <inheritdoc/>
+		public virtual string Name
+		{
+			get
+			{
+				return this.name;
+			}
+
+			set
+			{
+				if (this.name != value)
+				{
+					this.name = value;
+					this.NotifyPropertyChanged(nameof(this.Name));
+				}
+			}
+		}
+
+		/// <summary>Returns a copy that shares the values of this item.</summary>
+		/// <returns>The copy.</returns>
+		public virtual object GetShallowCopy()
+		{
+			return this.MemberwiseClone();
+		}
+
+		/// <summary>Returns a copy of this item.</summary>
+		/// <returns>The copy.</returns>
+		public virtual object Clone()
+		{
+			return this.MemberwiseClone();
+		}
+	}
+}

@@ -1,0 +1,34 @@
+using System;
+
+namespace CI.DataModel
+{
+	/// <summary>
+	/// Holds one container for each type of model item.
+	/// </summary>
+	public interface IContainerStorage
+	{
+		/// <summary>Gets the container of the type, made on first use.</summary>
+		IContainer<T> GetContainer<T>()
+			where T : class;
+
+		/// <summary>Gets the container of the type, made on first use.</summary>
+		IContainer GetContainer(Type type);
+
+		/// <summary>Finds the container of the type where it was made already.</summary>
+		bool TryGetContainer<T>(out IContainer<T> container)
+			where T : class;
+
+		/// <summary>Tells whether a container of the type was made.</summary>
+		bool IsContainer<T>()
+			where T : class;
+
+		/// <summary>Begins a transaction.</summary>
+		void BeginTransaction(TransactionType transactionType = TransactionType.ReadWrite);
+
+		/// <summary>Ends the transaction begun last.</summary>
+		void EndTransaction();
+
+		/// <summary>Stores the items changed since the last commit.</summary>
+		void Commit();
+	}
+}

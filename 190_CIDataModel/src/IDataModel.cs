@@ -1,0 +1,42 @@
+using System;
+using System.Collections.Generic;
+
+namespace CI.DataModel
+{
+	/// <summary>
+	/// The items of a scene: the presenters draw what is added, redraw what is updated and take
+	/// away what is removed. Each event hands the changed items on as a List of IModelItem.
+	/// </summary>
+	public interface IDataModel
+	{
+		/// <summary>Raised when items are added.</summary>
+		event EventHandler DataModelCreated;
+
+		/// <summary>Raised when items change.</summary>
+		event EventHandler DataModelUpdated;
+
+		/// <summary>Raised when items are removed.</summary>
+		event EventHandler DataModelDeleted;
+
+		/// <summary>Raised when items are shown or hidden, with a DataModelEventArgs.</summary>
+		event EventHandler DataModelVisiblityChanged;
+
+		/// <summary>Gets the items of the scene.</summary>
+		IEnumerable<object> DataCollection { get; }
+
+		/// <summary>Adds an item.</summary>
+		void AddDataElement(IModelItem item);
+
+		/// <summary>Tells that an item changed.</summary>
+		void UpdateDataElement(IModelItem item);
+
+		/// <summary>Removes an item.</summary>
+		void RemoveDataElement(IModelItem item);
+
+		/// <summary>Removes the items.</summary>
+		void RemoveDataElements(IEnumerable<IModelItem> items);
+
+		/// <summary>Tells that all the items changed.</summary>
+		void Notify();
+	}
+}

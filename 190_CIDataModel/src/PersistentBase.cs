@@ -1,0 +1,71 @@
+using System;
+using System.ComponentModel;
+using System.Windows;
+
+namespace CI.DataModel
+{
+	/// <summary>
+	/// Base of the stored objects: tells its listeners of property changes, marks itself modified,
+	/// and gets the hooks that run after loading and before storing.
+	/// </summary>
+	[Serializable]
+	public class PersistentBase : IPersistentBase, IWeakEventListener
+	{
+		[NonSerialized]
+		private PropertyChangedEventHandler propertyChanged;
+
+		/// <inheritdoc/>
+		public event PropertyChangedEventHandler PropertyChanged
+		{
+			add { this.propertyChanged += value; }
+			remove { this.propertyChanged -= value; }
+		}
+
+		/// <summary>Gets whether the object changed since it was last stored or loaded.</summary>
+		public bool IsModified { get; private set; }
+
+		/// <summary>Marks the object changed.</summary>
+		public virtual void Modify()
+		{
+			this.IsModified = true;
+		}
+
+		/// <summary>Called after the object is loaded; the object counts as unchanged then.</summary>
+		public virtual void OnLoad()
+		{
+			this.IsModified = false;
+		}
+
+		/// <summary>Called before the object is stored.</summary>
+		public virtual void OnStore()
+		{
+			this.IsModified = false;
+		}
+
+		/// <summary>Tells the listeners that a property changed (null or empty: all of them) and marks the object changed.</summary>
+		/// <param name="propertyName">The name of the property.</param>
+		public virtual void NotifyPropertyChanged(string propertyName)
+		{
+			this.Modify();
+			this.propertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+		}
+
+		/// <summary>Tells the listeners that all properties changed.</summary>
+		public void NotifyAllChanges()
+		{
+			this.NotifyPropertyChanged(string.Empty);
+		}
+
+		/// <summary>Receives an event from a weak event manager.</summary>
+		/// <returns>True where the event was handled.</returns>
+		protected virtual bool ReceiveWeakEventTo(Type managerType, object sender, EventArgs e)
+		{
+			return false;
+		}
+
+		bool IWeakEventListener.ReceiveWeakEvent(Type managerType, object sender, EventArgs e)
+		{
+			return this.ReceiveWeakEventTo(managerType, sender, e);
+		}
+	}
+}

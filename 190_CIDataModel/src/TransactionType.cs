@@ -1,0 +1,14 @@
+namespace CI.DataModel
+{
+	/// <summary>
+	/// What a transaction on a container storage may do.
+	/// </summary>
+	public enum TransactionType
+	{
+		/// <summary>Reads and writes.</summary>
+		ReadWrite,
+
+		/// <summary>Only reads.</summary>
+		ReadOnly,
+	}
+}

@@ -1,0 +1,46 @@
+using System;
+
+namespace CI.Common
+{
+	/// <summary>
+	/// The internal forces in a section: the normal force N, the shear forces Qy and Qz, the
+	/// torsional moment Mx and the bending moments My and Mz.
+	/// </summary>
+	[Serializable]
+	public class InternalForce
+	{
+		/// <summary>Initializes a new instance of the <see cref="InternalForce"/> class with zero forces.</summary>
+		public InternalForce()
+		{
+		}
+
+		/// <summary>Initializes a new instance of the <see cref="InternalForce"/> class.</summary>
+		public InternalForce(double n, double qy, double qz, double mx, double my, double mz)
+		{
+			this.N = n;
+			this.Qy = qy;
+			this.Qz = qz;
+			this.Mx = mx;
+			this.My = my;
+			this.Mz = mz;
+		}
+
+		/// <summary>Gets or sets the normal force.</summary>
+		public double N { get; set; }
+
+		/// <summary>Gets or sets the shear force in the y direction.</summary>
+		public double Qy { get; set; }
+
+		/// <summary>Gets or sets the shear force in the z direction.</summary>
+		public double Qz { get; set; }
+
+		/// <summary>Gets or sets the torsional moment.</summary>
+		public double Mx { get; set; }
+
+		/// <summary>Gets or sets the bending moment about the y axis.</summary>
+		public double My { get; set; }
+
+		/// <summary>Gets or sets the bending moment about the z axis.</summary>
+		public double Mz { get; set; }
+	}
+}

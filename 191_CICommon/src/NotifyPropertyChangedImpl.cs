@@ -1,0 +1,28 @@
+using System.ComponentModel;
+using System.Runtime.CompilerServices;
+
+namespace CI.Common
+{
+	/// <summary>
+	/// Base of the view models and data that tell their listeners which property changed.
+	/// </summary>
+	public class NotifyPropertyChangedImpl : INotifyPropertyChanged
+	{
+		/// <inheritdoc/>
+		public event PropertyChangedEventHandler PropertyChanged;
+
+		/// <summary>Tells the listeners that a property changed (null or empty: all of them).</summary>
+		/// <param name="propertyName">The name of the property.</param>
+		public void NotifyPropertyChanged([CallerMemberName] string propertyName = null)
+		{
+			this.OnPropertyChanged(propertyName);
+		}
+
+		/// <summary>Tells the listeners that a property changed (null or empty: all of them).</summary>
+		/// <param name="propertyName">The name of the property.</param>
+		protected virtual void OnPropertyChanged([CallerMemberName] string propertyName = null)
+		{
+			this.PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+		}
+	}
+}
