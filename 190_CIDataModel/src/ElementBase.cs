@@ -6,7 +6,7 @@ namespace CI.DataModel
 	/// Base of the model items: a stored object with an id and a name.
 	/// </summary>
 	[Serializable]
-	public class ElementBase : PersistentBase, IModelItem
+	public class ElementBase : PersistentBase, IModelItem, ICopyable
 	{
 		private int id;
 		private string name;

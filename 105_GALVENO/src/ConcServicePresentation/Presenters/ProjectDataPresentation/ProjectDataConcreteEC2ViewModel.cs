@@ -124,7 +124,7 @@ namespace GALVENO.ConcServicePresentation.Presenters.ProjectDataPresentation
         {
             get 
             {
-                switch ((CI.ProjectData.CodeDependentData as IProjectDataEc).AnnexCode)
+                switch ((ProjectData.CodeDependentData as IProjectDataEc).AnnexCode)
                 {
                     case NationalAnnexCode.Austria:
                         return Resources.EN_1992_1_1_ONORM;
@@ -167,7 +167,7 @@ namespace GALVENO.ConcServicePresentation.Presenters.ProjectDataPresentation
         {
             get 
             {
-                switch ((CI.ProjectData.CodeDependentData as IProjectDataEc).AnnexCode)
+                switch ((ProjectData.CodeDependentData as IProjectDataEc).AnnexCode)
                 {
                     case NationalAnnexCode.Austria:
                         return Resources.EN_1992_2_ONORM;
@@ -203,7 +203,7 @@ namespace GALVENO.ConcServicePresentation.Presenters.ProjectDataPresentation
         {
             get 
             {
-                switch ((CI.ProjectData.CodeDependentData as IProjectDataEc).AnnexCode)
+                switch ((ProjectData.CodeDependentData as IProjectDataEc).AnnexCode)
                 {
                     case NationalAnnexCode.Czech:
                         return Resources.EN_1992_3_CSN;
@@ -337,14 +337,14 @@ namespace GALVENO.ConcServicePresentation.Presenters.ProjectDataPresentation
         {
             get
             {
-                return (CI.ProjectData.CodeDependentData as IProjectDataEc).FatigueCheck;
+                return (ProjectData.CodeDependentData as IProjectDataEc).FatigueCheck;
             }
             set
             {
                 // Change guard so that re-setting the same value raises no notifications.
-                if ((CI.ProjectData.CodeDependentData as IProjectDataEc).FatigueCheck != value)
+                if ((ProjectData.CodeDependentData as IProjectDataEc).FatigueCheck != value)
                 {
-                    (CI.ProjectData.CodeDependentData as IProjectDataEc).FatigueCheck = value;
+                    (ProjectData.CodeDependentData as IProjectDataEc).FatigueCheck = value;
                     OnPropertyChanged("FatigueCheck");
                     // The annex NN option depends on both the fatigue check and part 2, so it is
                     // refreshed here as well as in the part 2 setter.
@@ -373,13 +373,13 @@ namespace GALVENO.ConcServicePresentation.Presenters.ProjectDataPresentation
         {
             get
             {
-                return (CI.ProjectData.CodeDependentData as IProjectDataEc).FatigueAnnexNN;
+                return (ProjectData.CodeDependentData as IProjectDataEc).FatigueAnnexNN;
             }
             set
             {
-                if ((CI.ProjectData.CodeDependentData as IProjectDataEc).FatigueAnnexNN != value)
+                if ((ProjectData.CodeDependentData as IProjectDataEc).FatigueAnnexNN != value)
                 {
-                    (CI.ProjectData.CodeDependentData as IProjectDataEc).FatigueAnnexNN = value;
+                    (ProjectData.CodeDependentData as IProjectDataEc).FatigueAnnexNN = value;
                     OnPropertyChanged("FatigueAnnexNN");
                 }
             }
@@ -404,13 +404,13 @@ namespace GALVENO.ConcServicePresentation.Presenters.ProjectDataPresentation
         {
             get
             {
-                return CI.ProjectData.FireResistanceCheck;
+                return ProjectData.FireResistanceCheck;
             }
             set
             {
-                if (CI.ProjectData.FireResistanceCheck != value)
+                if (ProjectData.FireResistanceCheck != value)
                 {
-                    CI.ProjectData.FireResistanceCheck = value;
+                    ProjectData.FireResistanceCheck = value;
                     OnPropertyChanged("FireResistanceCheck");
                 }
             }
@@ -430,14 +430,14 @@ namespace GALVENO.ConcServicePresentation.Presenters.ProjectDataPresentation
         /// </summary>
         public NationalAnnexCode AnnexCode
         {
-            get { return (CI.ProjectData.CodeDependentData as IProjectDataEc).AnnexCode; }
+            get { return (ProjectData.CodeDependentData as IProjectDataEc).AnnexCode; }
             set
             {
                 // The guard skips the rebuild below when the same annex is chosen again, so a
                 // working life is not reset for nothing.
-                if (value != (CI.ProjectData.CodeDependentData as IProjectDataEc).AnnexCode)
+                if (value != (ProjectData.CodeDependentData as IProjectDataEc).AnnexCode)
                 {
-                    (CI.ProjectData.CodeDependentData as IProjectDataEc).AnnexCode = value;
+                    (ProjectData.CodeDependentData as IProjectDataEc).AnnexCode = value;
                     OnPropertyChanged("AnnexCode");
                     OnPropertyChanged("ConcreteMaterialSource");
                     OnPropertyChanged("SelectedNameConcrete");
@@ -679,18 +679,18 @@ namespace GALVENO.ConcServicePresentation.Presenters.ProjectDataPresentation
             // annex text when the annex is not EN. For example, Czech with part 2 gives the 1-1
             // text, ", ", the CSN text, a new line, the part 2 text, ", " and the part 2 CSN text.
             string name = TextCodeEN1992_1_1;
-            if ((CI.ProjectData.CodeDependentData as IProjectDataEc).AnnexCode != NationalAnnexCode.EN)
+            if ((ProjectData.CodeDependentData as IProjectDataEc).AnnexCode != NationalAnnexCode.EN)
                 name += ", " + TextAnnexEN1992_1_1;
             if (CodeEN1992_2)
             {
                 name += ProtocolHelpersCs.NewLine + TextCodeEN1992_2;
-                if ((CI.ProjectData.CodeDependentData as IProjectDataEc).AnnexCode != NationalAnnexCode.EN)
+                if ((ProjectData.CodeDependentData as IProjectDataEc).AnnexCode != NationalAnnexCode.EN)
                     name += ", " + TextAnnexEN1992_2;
             }
             if (CodeEN1992_3)
             {
                 name += ProtocolHelpersCs.NewLine + TextCodeEN1992_3;
-                if ((CI.ProjectData.CodeDependentData as IProjectDataEc).AnnexCode != NationalAnnexCode.EN)
+                if ((ProjectData.CodeDependentData as IProjectDataEc).AnnexCode != NationalAnnexCode.EN)
                     name += ", " + TextAnnexEN1992_3;
             }
             return name;

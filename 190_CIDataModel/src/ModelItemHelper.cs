@@ -1,0 +1,28 @@
+namespace CI.DataModel
+{
+	/// <summary>
+	/// Copies model items so that a changed copy can be put in place of the original.
+	/// </summary>
+	public static class ModelItemHelper
+	{
+		/// <summary>Returns a copy of the item that shares its values, as the item's own <see cref="ICopyable"/> makes it.</summary>
+		public static T CreateShallowCopy<T>(this T item)
+			where T : class
+		{
+			return (T)((ICopyable)item).GetShallowCopy();
+		}
+
+		/// <summary>Returns a copy of the item that shares its values and keeps its id.</summary>
+		public static T CreateShallowCopy2<T>(this T item)
+			where T : class
+		{
+			var copy = item.CreateShallowCopy();
+			if (item is IModelItem source && copy is IModelItem target)
+			{
+				target.Id = source.Id;
+			}
+
+			return copy;
+		}
+	}
+}

@@ -1,0 +1,35 @@
+namespace CI.DataModel
+{
+	/// <summary>
+	/// Which values a limit lets through.
+	/// </summary>
+	public enum ValueLimiting
+	{
+		/// <summary>Values from the minimum to the maximum, both included; others are an error.</summary>
+		LimitToIntervalError,
+
+		/// <summary>Values from the minimum to the maximum, both included.</summary>
+		Inclusive,
+
+		/// <summary>Values between the minimum and the maximum, neither included.</summary>
+		Exclusive,
+
+		/// <summary>Values not below the minimum.</summary>
+		MinOnly,
+
+		/// <summary>Values not below the minimum.</summary>
+		Minimum,
+
+		/// <summary>Values not below the minimum.</summary>
+		MoreThanOrEqualToMin,
+
+		/// <summary>Values above the minimum.</summary>
+		PositiveValue,
+
+		/// <summary>Values below the limit.</summary>
+		StrictlyLowerThan,
+
+		/// <summary>Values below the limit.</summary>
+		Less,
+	}
+}
