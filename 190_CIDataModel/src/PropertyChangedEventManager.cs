@@ -24,9 +24,14 @@ namespace CI.DataModel
 			}
 		}
 
-		/// <summary>Adds a listener to the property changes of the source.</summary>
+		/// <summary>Adds a listener to the property changes of the source, unless weak events are switched off.</summary>
 		public static void AddListener(INotifyPropertyChanged source, IWeakEventListener listener)
 		{
+			if (CI.Common.OSHelper.DisableWeakEventListening)
+			{
+				return;
+			}
+
 			CurrentManager.ProtectedAddListener(source, listener);
 		}
 

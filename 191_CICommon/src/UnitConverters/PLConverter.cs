@@ -3,7 +3,7 @@ namespace CI.Common.UnitConverters
 	/// <summary>
 	/// Turns a value of the kind <see cref="UnitsEnum.PL"/> from its SI base unit into the unit chosen for it, and back.
 	/// </summary>
-	public class PLConverter : BaseLengthConverter
+	public class PLConverter : StraightConverter
 	{
 		/// <summary>Initializes a new instance of the <see cref="PLConverter"/> class.</summary>
 		public PLConverter()

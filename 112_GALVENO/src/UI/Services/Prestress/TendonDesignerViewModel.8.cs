@@ -81,7 +81,7 @@ namespace GALVENO.UI.Services.Prestress
             ((GALVENO.PresenterSetup.Presenter3DSetup)this.structuralModelPresenterSetup).PaletteSettings = this.PaletteSetting;
             // The result class provider is created here for the ULS condition; every property
             // notification below depends on it, so it must be assigned before they are raised.
-            GALVENO.StructModel.Loading.IResultClassProvider resultClassProvider = new GALVENO.StructModel.Loading.ResultClassProvider(new CI.Common.ResultClassProviderData(this.Project.StructuralModel), this.container, GALVENO.StructModel.Loading.TypeConditionRC.ULS);
+            GALVENO.StructModel.Loading.IResultClassProvider resultClassProvider = new GALVENO.StructModel.Loading.ResultClassProvider(new CI.Common.ResultClassProviderData(this.Project.StructuralModel), this.container, CI.Common.TypeConditionRC.ULS);
             this.resultClassProvider = resultClassProvider;
             base.OnPropertyChanged("ListResultsClass");
             base.OnPropertyChanged("ActualResultClassULS");

@@ -1,0 +1,24 @@
+using System.Globalization;
+using System.Linq;
+using System.Text;
+
+namespace CI.Common
+{
+	/// <summary>
+	/// Helpers for texts.
+	/// </summary>
+	public static class StringHelper
+	{
+		/// <summary>Returns the text with its letters stripped of their diacritics (č gives c).</summary>
+		public static string RemoveDiacritism(string text)
+		{
+			if (string.IsNullOrEmpty(text))
+			{
+				return text;
+			}
+
+			var letters = text.Normalize(NormalizationForm.FormD).Where(c => CharUnicodeInfo.GetUnicodeCategory(c) != UnicodeCategory.NonSpacingMark);
+			return new string(letters.ToArray()).Normalize(NormalizationForm.FormC);
+		}
+	}
+}

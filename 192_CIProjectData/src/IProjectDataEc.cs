@@ -1,0 +1,14 @@
+namespace CI.ProjectData
+{
+	/// <summary>
+	/// The project data that the Eurocodes add.
+	/// </summary>
+	public interface IProjectDataEc
+	{
+		/// <summary>Gets or sets whether fatigue is checked.</summary>
+		bool FatigueCheck { get; set; }
+
+		/// <summary>Gets or sets whether the fatigue check follows the national annex.</summary>
+		bool FatigueAnnexNN { get; set; }
+	}
+}
