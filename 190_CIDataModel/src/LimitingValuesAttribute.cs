@@ -17,11 +17,12 @@ namespace CI.DataModel
 		}
 
 		/// <summary>Initializes a new instance of the <see cref="LimitingValuesAttribute"/> class: one bound.</summary>
-		public LimitingValuesAttribute(ValueLimiting limiting, double limit)
+		/// <remarks>The bound is an object, so that two plain numbers such as (0, 1000) pick the interval.</remarks>
+		public LimitingValuesAttribute(ValueLimiting limiting, object limit)
 		{
 			this.Limiting = limiting;
-			this.Min = limit;
-			this.Max = limit;
+			this.Min = Convert.ToDouble(limit, System.Globalization.CultureInfo.InvariantCulture);
+			this.Max = this.Min;
 		}
 
 		/// <summary>Gets which values the limit lets through.</summary>

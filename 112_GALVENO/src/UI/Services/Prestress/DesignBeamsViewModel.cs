@@ -55,7 +55,7 @@ namespace GALVENO.UI.Services.Prestress
 		/// The collection is seeded from the map's values, so the map and the list must hold the
 		/// same view models.
 		/// </summary>
-		private DesignBeamsViewModel(IContainerStorage containerStorage, Unity.IUnityContainer container, IContainer designBeams, IDictionary<int, DesignBeamViewModel> designBeamsViewMap, IModeler modeler, Window window, TendonDesignerViewModel mainViewModel) // base on constructor parent class
+		private DesignBeamsViewModel(IContainerStorage containerStorage, Unity.IUnityContainer container, CI.DataModel.IContainer designBeams, IDictionary<int, DesignBeamViewModel> designBeamsViewMap, IModeler modeler, Window window, TendonDesignerViewModel mainViewModel) // base on constructor parent class
 			: base(designBeamsViewMap.Values)
 		{
 			this.containerStorage = containerStorage;
@@ -106,7 +106,7 @@ namespace GALVENO.UI.Services.Prestress
 			}
 		}
 
-		public IContainer DesignBeams { get; private set; }
+		public CI.DataModel.IContainer DesignBeams { get; private set; }
 
         public TendonDesignerViewModel MainViewModel
         {
@@ -117,7 +117,7 @@ namespace GALVENO.UI.Services.Prestress
 		/// Builds one view model per beam keyed by beam id; a duplicate id throws in
 		/// Dictionary.Add.
 		/// </summary>
-		public static DesignBeamsViewModel CreateInstance(IContainerStorage containerStorage, Unity.IUnityContainer container, IContainer designBeams, IModeler modeler, Window window, TendonDesignerViewModel mainViewModel)
+		public static DesignBeamsViewModel CreateInstance(IContainerStorage containerStorage, Unity.IUnityContainer container, CI.DataModel.IContainer designBeams, IModeler modeler, Window window, TendonDesignerViewModel mainViewModel)
 		{
 			IDictionary<int, DesignBeamViewModel> newDesignBeamsMap = new Dictionary<int, DesignBeamViewModel>();
 

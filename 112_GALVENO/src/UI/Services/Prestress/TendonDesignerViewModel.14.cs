@@ -711,7 +711,7 @@ namespace GALVENO.UI.Services.Prestress
     }
 
 
-    public IContainer ListResultsClass
+    public CI.DataModel.IContainer ListResultsClass
     {
       get
       {

@@ -490,7 +490,7 @@ namespace GALVENO.UI.Services.ServiceOne
 			}
 		}
 
-		public IContainer ListActualDesignOptionSteelSWCCData
+		public CI.DataModel.IContainer ListActualDesignOptionSteelSWCCData
 		{
 			get
 			{
@@ -525,7 +525,7 @@ namespace GALVENO.UI.Services.ServiceOne
 			}
 		}
 
-		public IContainer ListResultsClass
+		public CI.DataModel.IContainer ListResultsClass
 		{
 			get
 			{

@@ -1,0 +1,11 @@
+using CI.DataModel;
+
+namespace CI.ProjectData
+{
+	/// <summary>
+	/// The design data of a member, kept as an item of the model under its id and name.
+	/// </summary>
+	public interface IMemberData : IModelItem
+	{
+	}
+}
