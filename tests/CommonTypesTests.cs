@@ -52,6 +52,21 @@ namespace Tests
 			Assert.Equal(235.0, units.Convert(UnitsEnum.Stress, 2.35e8), 9);
 			Assert.Equal(2.35e8, units.ConvertBack(UnitsEnum.Stress, 235.0), 3);
 			Assert.Equal(12.5, units.Convert(UnitsEnum.Moment, 12500.0), 9);
+
+			// The user's choice of the imperial system shows section sizes in inches.
+			units.Setting.Default(1);
+			try
+			{
+				Assert.True(units.Setting.IsImperialUnitSystem());
+				Assert.Equal("in", units.UnitDataObject(UnitsEnum.PL).SelectedUnit.Sign);
+				Assert.Equal(1.0, units.Convert(UnitsEnum.PL, 0.0254), 9);
+			}
+			finally
+			{
+				units.Setting.Default(0);
+			}
+
+			Assert.True(units.Setting.IsMetricUnitSystem());
 		}
 
 		// The undo history steps back and forth; a new state forgets the states stepped back from.

@@ -323,15 +323,15 @@ namespace IdeaConnectionApp
                     string unitSystemName = unitsArgument.Substring(10);
                     if (unitSystemName == "metric")
                     {
-                        unitsSetting.UnitSystem = EUnitSystem.Metric;
+                        unitsSetting.UnitsSystem = EUnitSystem.Metric;
                     }
                     else if (unitSystemName == "imperial")
                     {
-                        unitsSetting.UnitSystem = EUnitSystem.Imperial;
+                        unitsSetting.UnitsSystem = EUnitSystem.Imperial;
                     }
                     else
                     {
-                        unitsSetting.UnitSystem = EUnitSystem.Metric;
+                        unitsSetting.UnitsSystem = EUnitSystem.Metric;
                     }
 
                     unitsSetting.Save();

@@ -83,6 +83,9 @@ namespace CI.Common.UnitConverters
 			Add(UnitsEnum.CheckValue, 1, Percent());
 			Add(UnitsEnum.Ratio, 3, None());
 			this.UnitsData = new UnitsData(Enum.GetValues(typeof(UnitsEnum)).Cast<UnitsEnum>().Select(k => data[k]).ToList());
+			this.Setting = new UnitsSetting(this.UnitsData);
+			this.Setting.Load();
+			this.UnitsData.AplyUnitsSetting(this.Setting);
 		}
 
 		/// <summary>Gets the one instance.</summary>
@@ -90,6 +93,25 @@ namespace CI.Common.UnitConverters
 
 		/// <summary>Gets the units of every kind of quantity.</summary>
 		public UnitsData UnitsData { get; }
+
+		/// <summary>Gets the user's choice of units that the values are shown in.</summary>
+		public UnitsSetting Setting { get; private set; }
+
+		/// <summary>Returns a copy of the choice of units, to edit apart from the one in use.</summary>
+		public UnitsSetting CopySetting()
+		{
+			return this.Setting.Copy();
+		}
+
+		/// <summary>Makes the choice of units the one in use.</summary>
+		public void RewriteSetting(IUnitSetting setting)
+		{
+			this.UnitsData.AplyUnitsSetting(setting);
+			if (setting is UnitsSetting choice)
+			{
+				this.Setting = choice;
+			}
+		}
 
 		/// <summary>Gets the units of a kind of quantity.</summary>
 		public IUnitsDataItem UnitDataObject(UnitsEnum key)
