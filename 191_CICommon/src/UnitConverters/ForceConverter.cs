@@ -10,5 +10,8 @@ namespace CI.Common.UnitConverters
 			: base(UnitsEnum.Force)
 		{
 		}
+
+		/// <summary>Gets a shared instance.</summary>
+		public static ForceConverter Singleton { get; } = new ForceConverter();
 	}
 }

@@ -10,5 +10,8 @@ namespace CI.Common.UnitConverters
 			: base(UnitsEnum.GL)
 		{
 		}
+
+		/// <summary>Gets a shared instance.</summary>
+		public static GLConverter Instance { get; } = new GLConverter();
 	}
 }

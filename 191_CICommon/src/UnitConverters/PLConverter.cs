@@ -10,5 +10,10 @@ namespace CI.Common.UnitConverters
 			: base(UnitsEnum.PL)
 		{
 		}
+
+		/// <summary>Returns a shared instance.</summary>
+		public static PLConverter GetInstance() => Shared;
+
+		private static PLConverter Shared { get; } = new PLConverter();
 	}
 }

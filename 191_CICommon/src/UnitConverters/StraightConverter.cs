@@ -6,9 +6,10 @@ namespace CI.Common.UnitConverters
 {
 	/// <summary>
 	/// Turns a value in the SI base unit into the unit chosen for the kind of quantity given by
-	/// <see cref="Key"/> (a plain number unless a derived converter sets it), and back. Convert gives a number for a target type
-	/// double, the sign of the unit for the parameter "signOnly" (HTML for "htmlSign"), and else
-	/// the number as text with the decimals chosen.
+	/// <see cref="Key"/> (a plain number unless a derived converter sets it), and back. Convert
+	/// gives the sign of the unit for the parameter "signOnly" (HTML for "htmlSign"), and else the
+	/// number in that unit as text with the decimals chosen, whatever the target type; ConvertBack
+	/// gives the number in the base unit.
 	/// </summary>
 	public class StraightConverter : IUnitConverter
 	{
@@ -46,13 +47,7 @@ namespace CI.Common.UnitConverters
 				return value;
 			}
 
-			double converted = data.SelectedUnit.Convert(number);
-			if (targetType == typeof(double) || targetType == typeof(object))
-			{
-				return converted;
-			}
-
-			return converted.ToString("F" + data.Decimals, culture ?? CultureInfo.CurrentCulture);
+			return data.SelectedUnit.Convert(number).ToString("F" + data.Decimals, culture ?? CultureInfo.CurrentCulture);
 		}
 
 		/// <inheritdoc/>

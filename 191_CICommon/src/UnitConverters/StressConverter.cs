@@ -10,5 +10,10 @@ namespace CI.Common.UnitConverters
 			: base(UnitsEnum.Stress)
 		{
 		}
+
+		/// <summary>Returns a shared instance.</summary>
+		public static StressConverter GetConverter() => Shared;
+
+		private static StressConverter Shared { get; } = new StressConverter();
 	}
 }
