@@ -13,6 +13,12 @@ namespace CI.DataModel
 
 		private readonly Stack<TransactionType> transactions = new Stack<TransactionType>();
 
+		/// <summary>
+		/// Gets or sets whether several clients use storages in one process, as in a service. Each
+		/// storage keeps its containers to itself, so storages stay apart whatever it is set to.
+		/// </summary>
+		public static bool MultiClientSupport { get; set; }
+
 		/// <summary>Gets the kind of the transaction begun last, or null outside one.</summary>
 		public TransactionType? CurrentTransaction => this.transactions.Count > 0 ? this.transactions.Peek() : (TransactionType?)null;
 
