@@ -1,3 +1,4 @@
+using CI.DataModel;
 using CI.Common;
 using GALVENO.StructModel.Libraries;
 using GALVENO.StructModel.Libraries.CrossSection;

@@ -1,5 +1,6 @@
 namespace GALVENO.LibrariesPresentationControler.NewCrossSection
 {
+using CI.Common;
     using System.Collections.Generic;
 
     using Common;

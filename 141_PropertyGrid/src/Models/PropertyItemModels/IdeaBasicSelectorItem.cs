@@ -4,6 +4,7 @@ namespace PropertyGrid.Models.PropertyItemModels
     extern alias WsLibCss;
     using CsObjects::CI.DataModel;
     using CsObjects::GALVENO.StructModel.Libraries.Material;
+using CI.DataModel;
     using Common.Controls.ViewModels;
     using SyneLin;
     using SyneLin.WsLibCssService;

@@ -1,3 +1,4 @@
+using CI.DataModel;
 using GALVENO.Geometry3D;
 using GALVENO.StructModel;
 using GALVENO.StructModel.Libraries.Prestress;

@@ -1,3 +1,4 @@
+using CI.Common;
 using AnalysisModel;
 using CI.Common.CheckMember;
 using CI.Common.UnitConverters;
