@@ -8,7 +8,7 @@ using System.Windows.Media;
 
 using CI.Mathematics;
 using GALVENO.SceneDrw2D;
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 
 
 namespace GALVENO.UI.Services.Concrete.ReinforcedSection

@@ -8,9 +8,9 @@ using CI.Math;
 using CI.Math.Matrix;
 using CI.Math.Polygon2D;
 
-using GALVENO.Common;
-using GALVENO.Common.UnitConverters;
-using GALVENO.DataModel;
+using CI.Common;
+using CI.Common.UnitConverters;
+using CI.DataModel;
 
 using CI.GiCL2D;
 using CI.Geometry2D;

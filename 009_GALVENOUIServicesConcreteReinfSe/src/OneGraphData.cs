@@ -1,4 +1,4 @@
- using GALVENO.Common;
+ using CI.Common;
  using CI.GiCL2D;
  using GALVENO.UI.Presentation2D;
  using System.Collections.Generic;

@@ -1,6 +1,6 @@
 using System.Windows;
 using App.Metadata;
-using GALVENO.Common;
+using CI.Common;
 using GALVENO.Concrete.SingleCheckProject.Protocol;
 using CI.Math;
 using GALVENO.Services.Concrete;

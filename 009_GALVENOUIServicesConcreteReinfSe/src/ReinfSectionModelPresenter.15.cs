@@ -1,5 +1,5 @@
-using GALVENO.Common.MaterialData;
-using GALVENO.Common.UnitConverters;
+using CI.Common.MaterialData;
+using CI.Common.UnitConverters;
 using CI.Geometry2D;
 using CI.GiCL2D;
 using CI.Math;

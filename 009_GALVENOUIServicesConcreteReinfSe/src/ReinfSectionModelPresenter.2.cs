@@ -1,4 +1,4 @@
-using GALVENO.Common;
+using CI.Common;
 using GALVENO.Concrete.Results;
 using CI.Geometry2D;
 using CI.Geometry2D.GeomTools2D;

@@ -1,5 +1,5 @@
-using GALVENO.Common.Converters;
-using GALVENO.Common.UnitConverters;
+using CI.Common.Converters;
+using CI.Common.UnitConverters;
 using GALVENO.ConcCalculations;
 using CI.Geometry2D;
 using CI.Geometry3D;

@@ -3,7 +3,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
     using System;
     using System.Collections.Generic;
     using System.Windows;
-    using GALVENO.DataModel;
+    using CI.DataModel;
     using CI.Geometry2D;
     using CI.GiCL2D;
     using GALVENO.Results.Checks;

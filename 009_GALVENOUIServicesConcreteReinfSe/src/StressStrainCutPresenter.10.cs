@@ -1,4 +1,4 @@
-using GALVENO.Common;
+using CI.Common;
 using CI.Geometry2D;
 using CI.GiCL2D;
 using GALVENO.SceneDrw2D;

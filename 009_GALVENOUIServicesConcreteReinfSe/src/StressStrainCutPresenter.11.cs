@@ -1,7 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Media;
-using GALVENO.Common;
+using CI.Common;
 using CI.Geometry2D;
 using CI.Mathematics;
 using GALVENO.Results.Checks;

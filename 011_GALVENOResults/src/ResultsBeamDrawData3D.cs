@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Data;
 using System.Windows.Media;
-using GALVENO.DataModel;
+using CI.DataModel;
 using CI.Geometry3D;
 using CI.Geometry3D.Extensions;
 using GALVENO.Results;

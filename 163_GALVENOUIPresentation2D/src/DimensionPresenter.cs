@@ -1,4 +1,4 @@
-using GALVENO.Common.CrossSection;
+using CI.Common.CrossSection;
 using CI.Geometry2D;
 using CI.Geometry2D.Shapes.Steel;
 using CI.GiCL2D;

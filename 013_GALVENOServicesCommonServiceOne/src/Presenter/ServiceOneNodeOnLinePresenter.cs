@@ -1,6 +1,6 @@
 namespace GALVENO.Services.Common.ServiceOne.Presenter
 {
-    using GALVENO.DataModel;
+    using CI.DataModel;
     using CI.Geometry3D;
     using CI.Geometry3D.GeometryModel;
     using GALVENO.Presenter.Point;

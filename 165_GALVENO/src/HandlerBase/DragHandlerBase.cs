@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows;
-using GALVENO.DataModel;
+using CI.DataModel;
 using CI.Geometry3D;
 using CI.Geometry3D.GeometryModel;
 using GALVENO.GraphicModel;

@@ -1,7 +1,7 @@
 using App.Instances;
 using CI.GiCL2D;
 using CI.Geometry2D;
-using GALVENO.Common;
+using CI.Common;
 using GALVENO.Results;
 using GALVENO.SceneDrw2D;
 using System;

@@ -1,8 +1,8 @@
 using CI.Geometry2D;
 using CI.Geometry3D;
 using GALVENO.SceneDrw2D;
-using GALVENO.Common;
-using GALVENO.BasicTypes;
+using CI.Common;
+using CI.BasicTypes;
 using App.Instances;
 
 using System;

@@ -1,10 +1,11 @@
 namespace GALVENO.LibrariesPresentationControler.NewCrossSection
 {
+using CI.Common;
     using System.Collections.Generic;
 
     using Common;
 
-    using GALVENO.DataModel;
+    using CI.DataModel;
     using GALVENO.StructModel.Libraries;
     using GALVENO.StructModel.Libraries.CrossSection;
     using GALVENO.StructModel.Libraries.Material;

@@ -2,8 +2,9 @@ namespace PropertyGrid.Models.PropertyItemModels
 {
     extern alias CsObjects;
     extern alias WsLibCss;
-    using CsObjects::GALVENO.DataModel;
+    using CsObjects::CI.DataModel;
     using CsObjects::GALVENO.StructModel.Libraries.Material;
+using CI.DataModel;
     using Common.Controls.ViewModels;
     using SyneLin;
     using SyneLin.WsLibCssService;

@@ -1,4 +1,4 @@
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 using GALVENO.ControlLibraryWpf;
 using CI.Geometry;
 using CI.Geometry2D;

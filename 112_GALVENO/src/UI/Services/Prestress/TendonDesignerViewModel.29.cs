@@ -23,7 +23,7 @@ using Media = System.Windows.Media;
 
 namespace GALVENO.UI.Services.Prestress
 {
-	public partial class TendonDesignerViewModel : GALVENO.Common.NotifyPropertyChangedImpl, GALVENO.UI.Common.IServiceViewModel
+	public partial class TendonDesignerViewModel : CI.Common.NotifyPropertyChangedImpl, GALVENO.UI.Common.IServiceViewModel
 	{
 		/// <summary>
 		/// Builds the unrolled view for one projection. The result is the beam scene followed by a
@@ -344,7 +344,7 @@ namespace GALVENO.UI.Services.Prestress
 			};
 			double dimTextHeight = GALVENO.UI.Services.Prestress.Settings.TendonDesignerPresentationSettings.GetTextHeight(presentationSettings.UncoiledView.TxtHeightDim, presentationSettings.UncoiledView.TxtSizeByDevice);
 			List<Member1DPresentationData> member1DPresentationData;
-			IEnumerable<GALVENO.DataModel.IModelItem> members = actualDesignMember.Members;
+			IEnumerable<CI.DataModel.IModelItem> members = actualDesignMember.Members;
 			if (activeContext != null)
 			{
 				members = activeContext;
@@ -408,11 +408,11 @@ namespace GALVENO.UI.Services.Prestress
 		/// member members when iList is null. Support positions are in model units and go through
 		/// matrix. The symbols themselves are inserted without it, at a size set by size.
 		/// </summary>
-		private static void DrawSupport(GALVENO.Common.CheckMember.IDesignMember actualDesignMember, GALVENO.Prestress.TendonDesignerProject.TendonDesignerProject project, GALVENO.SceneDrw2D.Scene2D scene, Media.Matrix matrix, IList<GALVENO.StructModel.Structure.IMember1D> iList, Rect boundBox, Scene2D.Pen penSupport, SyneLin.StructModel.Libraries.ConstructionStage.IConstructionStage stage, double size = 1.0)
+		private static void DrawSupport(CI.Common.CheckMember.IDesignMember actualDesignMember, GALVENO.Prestress.TendonDesignerProject.TendonDesignerProject project, GALVENO.SceneDrw2D.Scene2D scene, Media.Matrix matrix, IList<GALVENO.StructModel.Structure.IMember1D> iList, Rect boundBox, Scene2D.Pen penSupport, SyneLin.StructModel.Libraries.ConstructionStage.IConstructionStage stage, double size = 1.0)
 		{
 			IList<Tuple<CI.Geometry3D.IPoint3D, Point>> supportPoints;
 			IList<Tuple<CI.Geometry3D.ISegment3D, Tuple<Point, Point>>> supportSegments;
-			IEnumerable<GALVENO.DataModel.IModelItem> members = actualDesignMember.Members;
+			IEnumerable<CI.DataModel.IModelItem> members = actualDesignMember.Members;
 			if (iList != null)
 			{
 				members = iList;

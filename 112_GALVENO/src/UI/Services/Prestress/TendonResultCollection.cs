@@ -5,7 +5,7 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Text;
 using System.Windows;
-using GALVENO.Common;
+using CI.Common;
 using CI.Geometry2D;
 using CI.Geometry3D;
 using GALVENO.Services.Common;

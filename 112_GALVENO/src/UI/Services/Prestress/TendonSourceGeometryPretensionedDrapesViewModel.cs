@@ -6,7 +6,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Markup;
 
-using GALVENO.DataModel;
+using CI.DataModel;
 using CI.Geometry2D;
 using CI.Geometry3D;
 using GALVENO.StructModel;

@@ -7,7 +7,7 @@ using GALVENO.Concrete.SingleCheckProject.StructSetup;
 using GALVENO.ConcreteResults.Reinforcement;
 using GALVENO.ConcreteResults.Results;
 using GALVENO.Concrete.SingleCheckProject.ConcreteSetup;
-using GALVENO.DataModel;
+using CI.DataModel;
 using CI.Geometry2D;
 using CI.Geometry3D;
 using GALVENO.Services.Concrete.ConcreteSetup;
