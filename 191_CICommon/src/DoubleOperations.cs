@@ -10,7 +10,7 @@ namespace CI.Common
 		/// <summary>Tells whether the value is zero within the tolerance.</summary>
 		public static bool IsZero(double value, double tolerance)
 		{
-			return Math.Abs(value) <= tolerance;
+			return System.Math.Abs(value) <= tolerance;
 		}
 	}
 }

@@ -44,7 +44,7 @@ namespace CI.Common.UnitConverters
 			Add(UnitsEnum.Meter, 3, M());
 			Add(UnitsEnum.Milimeter, 1, Mm());
 			Add(UnitsEnum.Point, 1, new Unit("pt", 72 * Inch));
-			Add(UnitsEnum.PhyAngle, 1, new Unit("°", 180 / Math.PI), new Unit("rad", 1));
+			Add(UnitsEnum.PhyAngle, 1, new Unit("°", 180 / System.Math.PI), new Unit("rad", 1));
 			Add(UnitsEnum.NoUnits, 2, None());
 			Add(UnitsEnum.Number, 0, None());
 			Add(UnitsEnum.DimensionlessExtraPrecise, 6, None());
@@ -55,11 +55,11 @@ namespace CI.Common.UnitConverters
 			Add(UnitsEnum.Coeff, 2, None());
 			Add(UnitsEnum.Strain, 2, new Unit("‰", 1000));
 			Add(UnitsEnum.PLL, 0, new Unit("mm²", 1e6), new Unit("in²", Inch * Inch));
-			Add(UnitsEnum.PLLL, 0, new Unit("mm³", 1e9), new Unit("in³", Math.Pow(Inch, 3)));
-			Add(UnitsEnum.PLLLL, 0, new Unit("mm⁴", 1e12), new Unit("in⁴", Math.Pow(Inch, 4)));
-			Add(UnitsEnum.PLLLLLL, 0, new Unit("mm⁶", 1e18), new Unit("in⁶", Math.Pow(Inch, 6)));
+			Add(UnitsEnum.PLLL, 0, new Unit("mm³", 1e9), new Unit("in³", System.Math.Pow(Inch, 3)));
+			Add(UnitsEnum.PLLLL, 0, new Unit("mm⁴", 1e12), new Unit("in⁴", System.Math.Pow(Inch, 4)));
+			Add(UnitsEnum.PLLLLLL, 0, new Unit("mm⁶", 1e18), new Unit("in⁶", System.Math.Pow(Inch, 6)));
 			Add(UnitsEnum.GLL, 3, new Unit("m²", 1), new Unit("ft²", Foot * Foot));
-			Add(UnitsEnum.GLLL, 3, new Unit("m³", 1), new Unit("ft³", Math.Pow(Foot, 3)));
+			Add(UnitsEnum.GLLL, 3, new Unit("m³", 1), new Unit("ft³", System.Math.Pow(Foot, 3)));
 			Add(UnitsEnum.PLL_L, 0, new Unit("mm²/m", 1e6), new Unit("in²/ft", Inch * Inch / Foot));
 			Add(UnitsEnum.F_L, 2, new Unit("kN/m", 1e-3), new Unit("kip/ft", Kip / Foot));
 			Add(UnitsEnum.M_L, 2, new Unit("kNm/m", 1e-3), new Unit("kip·ft/ft", Kip));
@@ -71,8 +71,8 @@ namespace CI.Common.UnitConverters
 			Add(UnitsEnum.RelativeHumidity, 0, Percent());
 			Add(UnitsEnum.Time, 0, new Unit("d", 1));
 			Add(UnitsEnum.ShortTime, 1, new Unit("h", 1));
-			Add(UnitsEnum.UnitWeight, 1, new Unit("kN/m³", 1e-3), new Unit("lbf/ft³", 1 / 4.4482216152605 / Math.Pow(Foot, 3)));
-			Add(UnitsEnum.MassToVolume, 0, new Unit("kg/m³", 1), new Unit("lb/ft³", 1 / 0.45359237 / Math.Pow(Foot, 3)));
+			Add(UnitsEnum.UnitWeight, 1, new Unit("kN/m³", 1e-3), new Unit("lbf/ft³", 1 / 4.4482216152605 / System.Math.Pow(Foot, 3)));
+			Add(UnitsEnum.MassToVolume, 0, new Unit("kg/m³", 1), new Unit("lb/ft³", 1 / 0.45359237 / System.Math.Pow(Foot, 3)));
 			Add(UnitsEnum.BendingStiffness, 1, new Unit("kNm²", 1e-3), new Unit("kip·ft²", Kip * Foot * Foot));
 			Add(UnitsEnum.AxialStiffness, 1, KN(), KipU());
 			Add(UnitsEnum.STIF_F_G, 1, new Unit("kN/m", 1e-3), new Unit("kip/ft", Kip / Foot));

@@ -29,7 +29,7 @@ namespace CI.Common.UnitConverters
 			{
 				if (choice.Units.TryGetValue(item.Key, out int index))
 				{
-					item.SelectedUnit = item.Units[Math.Max(0, Math.Min(index, item.Units.Count - 1))];
+					item.SelectedUnit = item.Units[System.Math.Max(0, System.Math.Min(index, item.Units.Count - 1))];
 				}
 
 				if (choice.Decimals.TryGetValue(item.Key, out int decimals))

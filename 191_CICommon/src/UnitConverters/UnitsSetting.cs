@@ -64,7 +64,7 @@ namespace CI.Common.UnitConverters
 		{
 			foreach (var item in UnitDataControler.Instance.UnitsData.Data)
 			{
-				this.Units[item.Key] = Math.Max(0, Math.Min(unitSystem, item.Units.Count - 1));
+				this.Units[item.Key] = System.Math.Max(0, System.Math.Min(unitSystem, item.Units.Count - 1));
 			}
 
 			if (ReferenceEquals(this, UnitDataControler.Instance.Setting))
