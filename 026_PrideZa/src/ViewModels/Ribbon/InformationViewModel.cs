@@ -75,7 +75,7 @@ namespace PrideZa.ViewModels.Ribbon
 		/// </summary>
 		private void OnChanged()
 		{
-			State state = this.store.State;
+			State state = this.store.GetState();
 			store.Dispatch(this.structuralModelService.LoadData(state.Storage.ContainerStorage, this.projectData));
 		}
 	}

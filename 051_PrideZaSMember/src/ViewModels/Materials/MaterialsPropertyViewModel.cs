@@ -208,7 +208,7 @@ namespace PrideZa.SMember.ViewModels.Materials
     {
       get
       {
-        var appState = this.store.State.AppStateNotPersistent;
+        var appState = this.store.GetState().AppStateNotPersistent;
         return appState.ApplicationMode == ApplicationMode.VIEW || appState.ApplicationMode == ApplicationMode.WebVIEW;
       }
     }
@@ -231,13 +231,13 @@ namespace PrideZa.SMember.ViewModels.Materials
           {
             action = StoreActions.SMemberChangeCss(
               addMatAr.Material,
-              this.store.State.InputModel.Libraries);
+              this.store.GetState().InputModel.Libraries);
           }
           if (DataModel is IBoltAssembly)
           {
             action = StoreActions.SMemberChangeCss(
               addMatAr.Material,
-              this.store.State.InputModel.Libraries);
+              this.store.GetState().InputModel.Libraries);
           }
         }
         else if (IsEditedArgs is AddCrossSectionEventArgs addCssAr) // přidání nového průřezu
@@ -246,7 +246,7 @@ namespace PrideZa.SMember.ViewModels.Materials
           {
             action = StoreActions.SMemberChangeCss(
               addCssAr.CrossSection,
-              this.store.State.InputModel.Libraries);
+              this.store.GetState().InputModel.Libraries);
           }
         }
         else if (IsEditedArgs is MaterialEventArgs matAr) // prvni vytvoreni modifikovaneho materialu 
@@ -273,7 +273,7 @@ namespace PrideZa.SMember.ViewModels.Materials
           }
           action = StoreActions.SMemberChangeCss(
             modifiedModel,
-            this.store.State.InputModel.Libraries);
+            this.store.GetState().InputModel.Libraries);
         }
         else if (IsEditedArgs is ChangedMaterialEventArgs changedAr) // modifikace materialu
         {
@@ -290,13 +290,13 @@ namespace PrideZa.SMember.ViewModels.Materials
 
             action = StoreActions.SMemberChangeCss(
               newCrossSection,
-              this.store.State.InputModel.Libraries);
+              this.store.GetState().InputModel.Libraries);
           }
         } else if (IsEditedArgs is ChangedCrossSectionEventArgs ar)// prvni vytvoreni modifikovaneho prurezu 
         {
           action = StoreActions.SMemberChangeCss(
             ModelItemHelper.CreateShallowCopy2((IModelItem)ar.CrossSection),
-            this.store.State.InputModel.Libraries);
+            this.store.GetState().InputModel.Libraries);
         }
         else
         {
@@ -304,7 +304,7 @@ namespace PrideZa.SMember.ViewModels.Materials
           modifiedItem.Name = (DataModel as IModelItem).Name;
           action = StoreActions.SMemberChangeCss(
             modifiedItem,
-            this.store.State.InputModel.Libraries);
+            this.store.GetState().InputModel.Libraries);
         }
 
         if (action != null)
@@ -396,7 +396,7 @@ namespace PrideZa.SMember.ViewModels.Materials
       // This is computed after DataModel has been replaced, because the catalogue flag of the new
       // item decides the result.
       this.IsReadOnly = this.IsPropertyGridReadOnly(obj);
-      Description = ((IModelItem)DataModel).CreateDescription(this.store.State);
+      Description = ((IModelItem)DataModel).CreateDescription(this.store.GetState());
       // The preview is drawn into the new control, and a change notification is raised explicitly.
       // Replacing Scene already notified, but the redraw happens afterwards.
       Scene.Redraw(draw => draw(scene), FlagAlignment.None);

@@ -66,7 +66,7 @@ namespace PrideZa.SMember.ViewModels.Ribbon
         private void OnChanged()
         {
             SMemberState state = this.store.GetState();
-            this.store.ActionDispatch(new ChangeGeneralInformationAction(state.InputModel.GetTemplateDictionary(), this.projectData));
+            this.store.Dispatch(new ChangeGeneralInformationAction(state.InputModel.GetTemplateDictionary(), this.projectData));
         }
     }
 }

@@ -185,7 +185,7 @@ namespace PrideZa.SMember.ViewModels.Results.Concrete
 		protected override void OnSelectedItemChanged(SummaryNLAResultTableData oldItem, SummaryNLAResultTableData newItem)
 		{
 			// Get custom context from the store
-			var justPersonalOptions = this.store.State.UIOptions.PersonalOptions.ConcreteDrawingSettings;
+			var justPersonalOptions = this.store.GetState().UIOptions.PersonalOptions.ConcreteDrawingSettings;
 
 			// Only dispatch when the drawn section actually changes; DisplayMode holds the
 			// selected row id, so reselecting the shown row sends no action.
@@ -202,7 +202,7 @@ namespace PrideZa.SMember.ViewModels.Results.Concrete
 				newResultsOptions.DisplayPrefabs = justPersonalOptions.DisplayPrefabs;
 				newResultsOptions.ColorSchema = justPersonalOptions.ColorSchema;
 
-				store.PassAction(new SetConcreteDrawingSettingsAction(newResultsOptions));
+				store.Dispatch(new SetConcreteDrawingSettingsAction(newResultsOptions));
 			}
 		}
 	}
