@@ -16,7 +16,6 @@ using GALVENO.StructModel.Reinforcement;
 using GALVENO.StructModel.Structure;
 using PrideZa.Diagnostics;
 using Newtonsoft.Json;
-using PerstNetGenerics;
 using StructuralModelTools.Intersections;
 using StructuralModelTools.StructuralModelTransform;
 using MeshIntf = GALVENO.StructModel.Structure.MeshIntf;

@@ -26,7 +26,6 @@ using SyneLin.OpenModel.Model;
 using SyneLin.OpenModel.Result;
 using PrideZa.Diagnostics;
 using Newtonsoft.Json;
-using PerstNetGenerics.Generics;
 using System;
 using System.Collections;
 using System.Collections.Generic;

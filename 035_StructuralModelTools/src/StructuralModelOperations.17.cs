@@ -45,7 +45,6 @@ using SyneLin.OpenModelExtension.Tendon;
 using SyneLin.OpenModelServices;
 using SyneLin.OpenModelUtilities;
 using Newtonsoft.Json;
-using PerstNetGenerics;
 using System;
 using System.Collections.Generic;
 using System.Linq;

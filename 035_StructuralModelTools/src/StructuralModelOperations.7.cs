@@ -9,7 +9,6 @@ using GALVENO.StructModel;
 using GALVENO.StructModel.Loading;
 using GALVENO.StructModel.Structure;
 using CI.StructuralElements;
-using PerstNet;
 using System;
 using System.Collections;
 using System.Collections.Generic;

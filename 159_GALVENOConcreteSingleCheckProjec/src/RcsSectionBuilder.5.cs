@@ -20,7 +20,6 @@ using SyneLin.OpenModel.Geometry2D;
 using SyneLin.OpenModel.Loading;
 using SyneLin.StructModel.Libraries.CrossSection;
 using PrideZa.Plugin;
-using PerstNET.Generics;
 
 namespace GALVENO.Concrete.SingleCheckProject.Builder
 {

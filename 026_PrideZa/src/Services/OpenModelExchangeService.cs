@@ -29,7 +29,6 @@ using PrideZa.Store.Shared;
 using PrideZa.Store.States;
 using PrideZaStore.UserMemberPoint;
 using Redux;
-using Redux.Base;
 using System;
 using System.Collections.Generic;
 using System.Linq;

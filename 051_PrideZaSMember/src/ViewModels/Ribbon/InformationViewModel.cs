@@ -8,8 +8,6 @@ using PrideZa.SMemberStore.Utils;
 using Redux;
 using System;
 using System.Reactive.Linq;
-using Redux.StatePart.ConnectionPoints;
-using Redux.StatePart.Loads;
 
 namespace PrideZa.SMember.ViewModels.Ribbon
 {

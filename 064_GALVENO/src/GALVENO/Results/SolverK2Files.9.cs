@@ -1,7 +1,6 @@
 using AnalysisModel;
 using AnalysisModel.Results;
 using GALVENO.Results;
-using PerstNetGenerics40;
 using Service.RequestProcessor.AnalysisModel;
 using Service.RequestProcessor.Results;
 using System;

@@ -16,7 +16,6 @@ namespace PrideZa.SMember.ViewModels.Results.Concrete
 	using PrideZa.SMember.ViewModels.Results.Concrete;
 	using ViewModels.Results.General;
 	using GALVENO.UI.Common;
-	using Redux.Middleware;
 	using Mprl;
 
 	/// <summary>

@@ -71,7 +71,6 @@ using GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Editation;
 using GALVENO.UI.Concrete.ServicePoint.Presenters.Section;
 using GALVENO.UI.Services;
 using GALVENO.UI.Services.Protocol.Design;
-using PerstNetGenerics40;
 using Prism.Events;
 using Prism.Regions;
 using TemplateDescriptor = GALVENO.Services.RcsEurocodes.TemplateLoadSetup.TemplateDescriptor;

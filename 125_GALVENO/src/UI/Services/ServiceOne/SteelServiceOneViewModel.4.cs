@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Documents;
-using AvalonDock.Layout;
 using GALVENO.AppErrorHandler;
 using GALVENO.BasicTypes;
 using GALVENO.CommonController;

@@ -1,4 +1,3 @@
-using AvalonDock.Layout;
 using CI.Common;
 using CI.CommonUI;
 using GALVENO.Concrete.Calculations;
