@@ -42,8 +42,6 @@ namespace CefSharp
     {
         bool IsMain { get; }
 
-        string Url { get; }
-
         void Undo();
 
         void Redo();

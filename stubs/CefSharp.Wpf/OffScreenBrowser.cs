@@ -61,7 +61,7 @@ namespace CefSharp.OffScreen
         private void OnLoaded(string url)
         {
             this.address = url;
-            this.FrameLoadEnd?.Invoke(this, new FrameLoadEndEventArgs(this.core, this.core, 200));
+            this.FrameLoadEnd?.Invoke(this, new FrameLoadEndEventArgs(this.core));
         }
     }
 }

@@ -76,36 +76,22 @@ namespace CefSharp
 
     public class FrameLoadEndEventArgs : EventArgs
     {
-        public FrameLoadEndEventArgs(IBrowser browser, IFrame frame, int httpStatusCode)
+        public FrameLoadEndEventArgs(IFrame frame)
         {
-            this.Browser = browser;
             this.Frame = frame;
-            this.HttpStatusCode = httpStatusCode;
         }
 
-        public IBrowser Browser { get; }
-
         public IFrame Frame { get; }
-
-        public int HttpStatusCode { get; }
-
-        public string Url => this.Frame?.Url;
     }
 
     public class LoadErrorEventArgs : EventArgs
     {
-        public LoadErrorEventArgs(IFrame frame, string errorText, string failedUrl)
+        public LoadErrorEventArgs(string errorText)
         {
-            this.Frame = frame;
             this.ErrorText = errorText;
-            this.FailedUrl = failedUrl;
         }
 
-        public IFrame Frame { get; }
-
         public string ErrorText { get; }
-
-        public string FailedUrl { get; }
     }
 }
 

@@ -105,11 +105,11 @@ namespace CefSharp.Wpf
             string path = Uri.TryCreate(url, UriKind.Absolute, out Uri uri) && uri.IsFile ? uri.LocalPath : null;
             if (path != null && !System.IO.File.Exists(path))
             {
-                this.LoadError?.Invoke(this, new LoadErrorEventArgs(this.core, "File not found: " + path, url));
+                this.LoadError?.Invoke(this, new LoadErrorEventArgs("File not found: " + path));
                 return;
             }
 
-            this.FrameLoadEnd?.Invoke(this, new FrameLoadEndEventArgs(this.core, this.core, 200));
+            this.FrameLoadEnd?.Invoke(this, new FrameLoadEndEventArgs(this.core));
         }
 
         private sealed class ZoomCommand : ICommand
