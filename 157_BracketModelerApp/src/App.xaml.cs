@@ -19,18 +19,14 @@ namespace BracketModelerApp
 		/// Created in a static initializer, so diagnostics begin before any App instance exists and
 		/// end in OnExit.
 		/// </summary>
-		private static IDisposable ideaDiagnostics = IdeaClientDiagnostics.Factory.Create(
-			clientName: "BM",
-			isOpenTelemetryEnabled: false,
-			isDistributedTraceDumpEnabled: true,
-			ideaWindowsInformationGetter: WsApp.ideaWindowsInformationGetter);
+		private static IDisposable ideaDiagnostics = IdeaDiagnostics.Init("BM", ideaWindowsInformationGetter: WsApp.ideaWindowsInformationGetter);
 
 		static App()
 		{
 			// initialize the logger
-			ideaLogger = IdeaLoggerFactory.CreateLogger("ZalvoLix");
+			ideaLogger = IdeaDiagnostics.GetLogger("ZalvoLix");
 			// Log some text to a log file
-			ideaLogger.Log(IdeaSeverity.Info, "Example application v. 1.0");
+			ideaLogger.LogInformation( "Example application v. 1.0");
 
 			SyneLin.Controls.Implementations.ControlSettings.RegisterSettings(new FrameworkSettings());
 			SyneLin.Controls.FilePhysicalPaths.RegisterDefaultPath(new PrideZa.UserPreferencesPathProvider());
@@ -88,7 +84,7 @@ namespace BracketModelerApp
 
 			AppHelper.SaveAppExitState(e, ideaLogger);
 
-			ideaLogger.Log(IdeaSeverity.Info,
+			ideaLogger.LogInformation(
 				"OnExit, e.ApplicationExitCode= " + e.ApplicationExitCode.ToString());
 
 			ideaDiagnostics.Dispose();

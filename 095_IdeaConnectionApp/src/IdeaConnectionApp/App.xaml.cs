@@ -36,7 +36,7 @@ namespace IdeaConnectionApp
 {
     public partial class App : WsApp
     {
-        private static readonly IIdeaLogger logger = IdeaLoggerFactory.Create("IdeaConnectionApp.App", LoggerCreationOptions.Default);
+        private static readonly IIdeaLogger logger = IdeaDiagnostics.GetLogger("IdeaConnectionApp.App", LoggerCreationOptions.Default);
         private static IDisposable subscription;
         private static readonly IServiceCollection collection;
 
@@ -89,7 +89,7 @@ namespace IdeaConnectionApp
                 .AddErrorHandler()
                 .AddLogging("ConnectionBrowserCloudClient", LoggerCreationOptions.Default);
 
-            logger.LogEvent(ApplicationInfo.GetStartupInfo(), null, null);
+            logger.LogEventInformation(new ApplicationStartedEvent(), null, null);
 
             ApplicationInfo.SetApplicationName("Connection");
             ApplicationInfo.SetProcessType("Wpf");
@@ -350,7 +350,7 @@ namespace IdeaConnectionApp
             }
             catch (Exception ex)
             {
-                int exitCode = ErrorMessageHelper.ShowAndLog(ex, logger);
+                int exitCode = ErrorMessageHelper.HandleApplicationStartupException(ex, logger);
                 Shutdown(exitCode);
             }
         }
@@ -361,7 +361,7 @@ namespace IdeaConnectionApp
             // exit has been logged.
             base.OnExit(e);
             ExitCodeLogger.Log(e, logger);
-            logger.LogEvent(ApplicationInfo.GetExitInfo(e.ApplicationExitCode), null, null);
+            logger.LogEventInformation(new ApplicationExitedEvent(e.ApplicationExitCode), null, null);
             subscription.Dispose();
             subscription = null;
         }

@@ -7,7 +7,6 @@ using SyneLin.OpenModel;
 using SyneLin.OpenModel.Result;
 using SyneLin.Tekla.InputGUI;
 using PrideZa.OpenModelLink;
-using Logger;
 using Tekla.Structures.Model;
 using Tekla.Structures.Model.Operations;
 using SyneLin.WsLibCssService;
@@ -33,7 +32,7 @@ namespace SyneLin.TeklaLink
         /// <summary>
         /// The idea logger
         /// </summary>
-        private IIdeaLogger ideaLogger = IdeaLogger.CreateIdeaLogger(typeof(SaveToUserFileStrategy).ToString());
+        private IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger(typeof(SaveToUserFileStrategy).ToString());
 
         /// <summary>
         /// Writes the project.

@@ -11,7 +11,6 @@ using ConModeler.Data;
 using SyneLin.ConnectionService.Service;
 using SyneLin.OpenModel.Result;
 using PrideZa.CADCommon;
-using PrideZa.AdvanceSteel.Diagnostics;
 using PrideZa.Diagnostics;
 
 namespace PrideZa.AdvanceSteel
@@ -23,7 +22,7 @@ namespace PrideZa.AdvanceSteel
 	public class IdeaConCheckCmdBase
 	{
 		static public bool ResourcesInitialized = false;
-		IIdeaLogger logger = IdeaLoggerFactory.CreateLogger("PrideZa.AdvanceSteel.IdeaConCheckCmdBase");
+		IIdeaLogger logger = IdeaDiagnostics.GetLogger("PrideZa.AdvanceSteel.IdeaConCheckCmdBase");
 		CodeType designCode;
 		
 		internal IdeaConCheckCmdBase(CodeType code)
