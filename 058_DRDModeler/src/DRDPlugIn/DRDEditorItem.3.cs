@@ -48,7 +48,6 @@ using PrideZa.Diagnostics;
 using PrideZa.License;
 using PrideZa.License.Auth;
 using PrideZa.License.Seat;
-using PrideZa.License.Services.Tools;
 using PrideZa.License.Tools;
 using PrideZa.ReportTools;
 using PrideZa.Safnull;
@@ -477,7 +476,7 @@ namespace DRDModeler.DRDPlugIn
         /// </summary>
         public Tuple<DRDModelProvider, IList<Tuple<DRCalcCase, IEnumerable<object>>>> GetDRDAnalysisItemTask()
         {
-            if (ISeatStatusProviderExtension.GetSeatStatus(LicenseObjectFactory.CreateInstance<ISeatStatusProvider>(), EmbeddedOperationMode.Embedded) == null)
+            if (ISeatStatusProviderExtension.GetSeatStatus(LicenseObjectFactory.CreateInstance<ISeatStatusProvider>(), EmbeddedOperationMode.EmbeddedMode) == null)
             {
                 return null;
             }

@@ -1,5 +1,4 @@
 using PrideZa.Diagnostics;
-using Shafer;
 using System;
 using System.Collections.Generic;
 using System.Linq;
