@@ -8,8 +8,6 @@ using PrideZa.SMemberStore.Utils;
 using Redux;
 using System;
 using System.Reactive.Linq;
-using Redux.StatePart.ConnectionPoints;
-using Redux.StatePart.Loads;
 
 namespace PrideZa.SMember.ViewModels.Ribbon
 {
@@ -66,7 +64,7 @@ namespace PrideZa.SMember.ViewModels.Ribbon
         private void OnChanged()
         {
             SMemberState state = this.store.GetState();
-            this.store.ActionDispatch(new ChangeGeneralInformationAction(state.InputModel.GetTemplateDictionary(), this.projectData));
+            this.store.Dispatch(new ChangeGeneralInformationAction(state.InputModel.GetTemplateDictionary(), this.projectData));
         }
     }
 }
