@@ -390,7 +390,7 @@ namespace PrideZa
                     Owner = this,
                     ResizeMode = System.Windows.ResizeMode.NoResize,
                     Style = this.TryFindResource("Default") as Style,
-                    ViewData = optionsControl,
+                    Content = optionsControl,
                     FooterVisibility = Visibility.Visible
                 };
 

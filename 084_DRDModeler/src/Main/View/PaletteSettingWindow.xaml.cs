@@ -97,8 +97,8 @@ namespace DRDModeler.Main.View
 
                 Telerik.Windows.Controls.RadColorEditor colorSelector = new Telerik.Windows.Controls.RadColorEditor();
                 colorSelector.SelectedColor = this.ItemColor;
-                win.AddControl(colorSelector);
-                win.SetWindowWidth(400);
+                win.Content = colorSelector;
+                win.Width = 400;
                 bool? res = win.ShowDialog();
 
                 // The colour is copied back only on a true dialog result; cancelling or closing

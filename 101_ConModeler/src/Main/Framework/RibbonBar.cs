@@ -346,7 +346,7 @@ namespace ConModeler.Main.Framework
                     this.SetWaitingCursor();
                     var view = this.Resources["PreferencesView"] as PreferencesView;
                     view.DataContext = PreferencesVM.BuildPreferencesViewModel((this.DataContext as MainController).EventAgregator, PaletteSettingVM.PaletteProfile.Connection);
-                    TelerikHelpers.ShowBackstageItemContentOnDemand(bi, view, AppStrings.ApplicationPreferences, true);
+                    bi.ShowActivity(view, AppStrings.ApplicationPreferences, true);
 
                     e.Handled = true;
 
@@ -385,7 +385,7 @@ namespace ConModeler.Main.Framework
             // Each call rebuilds the view model on the same shared view instance, with units
             // filtered for steel.
             view.BuildViewModel((this.DataContext as MainController).EventAgregator, GALVENO.Common.UnitConverters.UnitsEnumFilterFactory.CreateFilterForSteel());
-            TelerikHelpers.ShowBackstageItemContentOnDemand(bi, view, AppStrings.Units, true);
+            bi.ShowActivity(view, AppStrings.Units, true);
             this.RestoreCursor();
         }
 		#endregion

@@ -1,0 +1,107 @@
+namespace SyneLin.Controls.PropertyGrid
+{
+    using System;
+    using System.ComponentModel;
+    using System.Globalization;
+    using System.Reflection;
+    using System.Windows;
+
+    /// <summary>
+    /// Property grid row for one property of an object: its value is read and written through the
+    /// property, and a change the object reports is passed on as a change of Value.
+    /// </summary>
+    public class PGItem : DependencyObject, IPropertyGridItem, INotifyPropertyChanged
+    {
+        private readonly PropertyInfo info;
+        private bool show = true;
+
+        public PGItem(string propertyName, object parent)
+        {
+            this.Name = propertyName;
+            this.DisplayName = propertyName;
+            this.ParentModel = parent;
+            this.info = parent?.GetType().GetProperty(propertyName);
+            this.CanWrite = this.info != null && this.info.CanWrite;
+            if (parent is INotifyPropertyChanged notifier)
+            {
+                notifier.PropertyChanged += (s, e) =>
+                {
+                    if (string.IsNullOrEmpty(e.PropertyName) || e.PropertyName == propertyName)
+                    {
+                        this.NotifyPropertyChanged(nameof(this.Value));
+                    }
+                };
+            }
+        }
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        public string PgId { get; set; }
+
+        /// <summary>
+        /// Gets the name of the property the row shows.
+        /// </summary>
+        public string Name { get; }
+
+        /// <summary>
+        /// Gets the object whose property the row shows.
+        /// </summary>
+        public object ParentModel { get; }
+
+        public string DisplayName { get; set; }
+
+        public string Category { get; set; }
+
+        public string Description { get; set; }
+
+        public string TooltipText { get; set; }
+
+        /// <summary>
+        /// Gets or sets the unit shown beside the value.
+        /// </summary>
+        public string Unit { get; set; }
+
+        public bool CanWrite { get; set; }
+
+        public bool Show
+        {
+            get => this.show;
+            set
+            {
+                this.show = value;
+                this.NotifyPropertyChanged(nameof(this.Show));
+            }
+        }
+
+        public Type PropertyType => this.info?.PropertyType ?? typeof(object);
+
+        /// <summary>
+        /// Gets or sets the property's value; a value of another type (text typed in) is converted to
+        /// the property's type.
+        /// </summary>
+        public virtual object Value
+        {
+            get => this.info?.GetValue(this.ParentModel);
+            set
+            {
+                if (this.info == null || !this.info.CanWrite)
+                {
+                    return;
+                }
+
+                if (value != null && !this.PropertyType.IsInstanceOfType(value))
+                {
+                    value = TypeDescriptor.GetConverter(this.PropertyType).ConvertFrom(null, CultureInfo.CurrentCulture, value);
+                }
+
+                this.info.SetValue(this.ParentModel, value);
+                this.NotifyPropertyChanged(nameof(this.Value));
+            }
+        }
+
+        protected void NotifyPropertyChanged(string propertyName)
+        {
+            this.PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+        }
+    }
+}
