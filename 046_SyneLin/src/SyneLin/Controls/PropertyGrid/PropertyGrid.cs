@@ -8,7 +8,8 @@ namespace SyneLin.Controls.PropertyGrid
     using System.Windows.Data;
 
     /// <summary>
-    /// Grid of named values grouped by category, one expander a category. An item is an
+    /// Grid of named values grouped by category, one expander a category, headed by the
+    /// DisplayName of the PGCategory of that id where the items hold one. An item is an
     /// IPropertyGridItem, or any other object, whose public properties each become a row. An item
     /// that is an IPropertyGridEditorService builds its own editor; other rows get a check box for a
     /// bool and a text box otherwise.
@@ -97,8 +98,9 @@ namespace SyneLin.Controls.PropertyGrid
             this.categories.Children.Clear();
             var rows = (this.ItemsSource ?? new object[0]).Cast<object>().SelectMany(o => o is IPropertyGridItem item
                 ? new[] { item }
-                : o.GetType().GetProperties().Where(p => p.CanRead && p.GetIndexParameters().Length == 0).Select(p => (IPropertyGridItem)new PGItem(p.Name, o) { Category = o.GetType().Name }));
-            foreach (var category in rows.Where(r => r.Show).GroupBy(r => r.Category ?? string.Empty))
+                : o.GetType().GetProperties().Where(p => p.CanRead && p.GetIndexParameters().Length == 0).Select(p => (IPropertyGridItem)new PGItem(p.Name, o) { Category = o.GetType().Name })).ToList();
+            var headers = rows.OfType<PGCategory>().GroupBy(c => c.Id ?? string.Empty).ToDictionary(g => g.Key, g => g.Last().DisplayName);
+            foreach (var category in rows.Where(r => r.Show && !(r is PGCategory)).GroupBy(r => r.Category ?? string.Empty))
             {
                 var table = new Grid();
                 table.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Auto, MinWidth = this.MinWidthPropertyName });
@@ -115,12 +117,17 @@ namespace SyneLin.Controls.PropertyGrid
                     table.Children.Add(editor);
                 }
 
-                this.categories.Children.Add(new Expander { Header = category.Key, Content = table, IsExpanded = true });
+                this.categories.Children.Add(new Expander { Header = headers.TryGetValue(category.Key, out var header) ? header : category.Key, Content = table, IsExpanded = true });
             }
         }
 
         private static ValueEditorBase CreateEditor(IPropertyGridItem row, PropertyGridLabel label)
         {
+            if (row.PropertyType == typeof(UserDefinedCombo))
+            {
+                return new UserDefinedCombo(label, row);
+            }
+
             var mode = row.CanWrite ? BindingMode.TwoWay : BindingMode.OneWay;
             FrameworkElement editor;
             if (row.PropertyType == typeof(bool))

@@ -1,0 +1,11 @@
+namespace SyneLin.Controls.Ribbon
+{
+    using Telerik.Windows.Controls;
+
+    /// <summary>
+    /// Backstage item of the suite's ribbons.
+    /// </summary>
+    public class RibbonBackstageItem : RadRibbonBackstageItem
+    {
+    }
+}
