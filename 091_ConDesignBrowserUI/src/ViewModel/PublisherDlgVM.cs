@@ -2,6 +2,7 @@ using ConDesignBrowserUI.Converters;
 using ConDesignBrowserUI.Helpers;
 using ConDesignBrowserUI.Properties;
 using SyneLin.Controls;
+using SyneLin.Controls.PropertyGrid;
 using PrideZa.ConDesignProposer.Common;
 using PrideZa.Diagnostics;
 using System;

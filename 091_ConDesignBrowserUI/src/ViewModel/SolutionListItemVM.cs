@@ -2,6 +2,7 @@ using CI.Common;
 using ConDesignBrowserUI.Converters;
 using ConDesignBrowserUI.PropertyGrid;
 using PrideZa.ConDesignProposer.Common;
+using SyneLin.Controls.PropertyGrid;
 using System;
 using System.Collections.Generic;
 using System.Linq;
