@@ -1,0 +1,30 @@
+using System;
+using System.Collections.Generic;
+using CI.Geometry3D;
+
+namespace AnalysisModel
+{
+	/// <summary>
+	/// The analysis (finite element) model: nodes, elements, supports and load cases, and the status of its solution.
+	/// </summary>
+	public interface IAnalysisModel : IDisposable
+	{
+		IList<IPoint3D> Nodes { get; }
+
+		IList<IFemElement1D> Elements1D { get; }
+
+		IList<IFemElement2D> Elements2D { get; }
+
+		List<ISinglePointConstraint> Boundaries { get; }
+
+		IList<ISolverLoadCase> LoadCases { get; }
+
+		AnalysisModelSettings Settings { get; }
+
+		ISolverStatus SolverStatus { get; set; }
+
+		IList<IPoint3D> GetNodes();
+
+		IList<ISolverLoadCase> GetSolverLoadCases();
+	}
+}
