@@ -1,0 +1,20 @@
+using System;
+
+namespace GALVENO.Results.Checks
+{
+	/// <summary>
+	/// The result of one check: the value checked against its limit, and the calculator that
+	/// made it.
+	/// </summary>
+	public interface IResultCheckBase
+	{
+		/// <summary>Gets the value of the check.</summary>
+		double CheckValue { get; }
+
+		/// <summary>Gets the limit the check value is compared with.</summary>
+		double LimitCheckValue { get; }
+
+		/// <summary>Gets or sets the id of the calculator that made the result.</summary>
+		Guid CalculatorId { get; set; }
+	}
+}

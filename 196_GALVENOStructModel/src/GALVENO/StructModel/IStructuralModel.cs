@@ -1,0 +1,21 @@
+using CI.DataModel;
+
+namespace GALVENO.StructModel
+{
+	/// <summary>
+	/// The structural model: its members, nodes, load cases and the other items, each type in
+	/// its own container, found by id.
+	/// </summary>
+	public interface IStructuralModel
+	{
+		/// <summary>Gets the storage of the model's containers.</summary>
+		IContainerStorage ContainerStorage { get; }
+
+		/// <summary>Gets the storage of the model's containers.</summary>
+		/// <returns>The storage.</returns>
+		IContainerStorage GetContainerStorage();
+
+		/// <summary>Stores the items changed since the last commit.</summary>
+		void Commit();
+	}
+}

@@ -1,0 +1,13 @@
+using CI.DataModel;
+
+namespace GALVENO.StructModel.Loading
+{
+	/// <summary>
+	/// A combination of load cases, as the user puts it in.
+	/// </summary>
+	public interface ICombiInput : IModelItem
+	{
+		/// <summary>Gets or sets the description of the combination.</summary>
+		string Description { get; set; }
+	}
+}

@@ -1,0 +1,42 @@
+using CI.DataModel;
+
+namespace GALVENO.StructModel
+{
+	/// <summary>
+	/// The structural model: keeps each type of item in its own container of the storage.
+	/// </summary>
+	public class StructuralModel : IStructuralModel
+	{
+		/// <summary>
+		/// Initializes a new instance of the <see cref="StructuralModel"/> class, empty.
+		/// </summary>
+		public StructuralModel()
+			: this(new CI.DataModel.ContainerStorage())
+		{
+		}
+
+		/// <summary>
+		/// Initializes a new instance of the <see cref="StructuralModel"/> class on a storage.
+		/// </summary>
+		/// <param name="containerStorage">The storage of the containers.</param>
+		public StructuralModel(IContainerStorage containerStorage)
+		{
+			this.ContainerStorage = containerStorage;
+		}
+
+		/// <inheritdoc/>
+		public IContainerStorage ContainerStorage { get; }
+
+		/// <inheritdoc/>
+		public IContainerStorage GetContainerStorage()
+		{
+			return this.ContainerStorage;
+		}
+
+		/// <inheritdoc/>
+		public void Commit()
+		{
+			this.ContainerStorage.Commit();
+		}
+	}
+}

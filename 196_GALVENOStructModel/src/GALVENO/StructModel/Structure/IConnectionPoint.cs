@@ -1,0 +1,18 @@
+using System.Collections.Generic;
+using CI.DataModel;
+using CI.Geometry3D;
+
+namespace GALVENO.StructModel.Structure
+{
+	/// <summary>
+	/// A point of the structure where members meet and a connection is designed.
+	/// </summary>
+	public interface IConnectionPoint : IModelItem
+	{
+		/// <summary>Gets or sets the node of the connection.</summary>
+		IPoint3D Node { get; set; }
+
+		/// <summary>Gets the members joined in the connection.</summary>
+		IList<IConnectedMember> ConnectedMembers { get; }
+	}
+}

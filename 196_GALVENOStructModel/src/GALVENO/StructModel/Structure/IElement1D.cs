@@ -1,0 +1,14 @@
+using CI.DataModel;
+using CI.Geometry3D;
+
+namespace GALVENO.StructModel.Structure
+{
+	/// <summary>
+	/// A 1D element of a member, on one segment of the member's axis.
+	/// </summary>
+	public interface IElement1D : IModelItem
+	{
+		/// <summary>Gets or sets the segment the element lies on.</summary>
+		ISegment3D Segment { get; set; }
+	}
+}

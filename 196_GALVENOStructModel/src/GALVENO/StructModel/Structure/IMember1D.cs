@@ -1,0 +1,18 @@
+using System.Collections.Generic;
+using CI.DataModel;
+using CI.Geometry3D;
+
+namespace GALVENO.StructModel.Structure
+{
+	/// <summary>
+	/// A member of the structure along a polyline, made of 1D elements, one on each segment.
+	/// </summary>
+	public interface IMember1D : IModelItem
+	{
+		/// <summary>Gets or sets the axis of the member.</summary>
+		IPolyLine3D Geometry { get; set; }
+
+		/// <summary>Gets the elements of the member, in order along it.</summary>
+		IList<IElement1D> Elements1D { get; }
+	}
+}

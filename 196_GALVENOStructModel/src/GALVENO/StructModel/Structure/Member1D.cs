@@ -1,0 +1,34 @@
+using System;
+using System.Collections.Generic;
+using CI.DataModel;
+using CI.Geometry3D;
+
+namespace GALVENO.StructModel.Structure
+{
+	/// <summary>
+	/// A member of the structure along a polyline, made of 1D elements.
+	/// </summary>
+	[Serializable]
+	public class Member1D : ElementBase, IMember1D
+	{
+		private IPolyLine3D geometry;
+
+		/// <inheritdoc/>
+		public IPolyLine3D Geometry
+		{
+			get
+			{
+				return this.geometry;
+			}
+
+			set
+			{
+				this.geometry = value;
+				this.NotifyPropertyChanged(nameof(this.Geometry));
+			}
+		}
+
+		/// <inheritdoc/>
+		public IList<IElement1D> Elements1D { get; } = new List<IElement1D>();
+	}
+}

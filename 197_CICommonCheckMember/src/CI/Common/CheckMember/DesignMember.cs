@@ -1,0 +1,23 @@
+using System;
+using System.Collections.Generic;
+using CI.DataModel;
+
+namespace CI.Common.CheckMember
+{
+	/// <summary>
+	/// A member as it is designed: the 1D members of the model that it is made of, in order.
+	/// </summary>
+	[Serializable]
+	public class DesignMember : ElementBase, IDesignMember
+	{
+		/// <inheritdoc/>
+		public IList<IModelItem> Members { get; } = new List<IModelItem>();
+
+		/// <inheritdoc/>
+		public void AddMember(IModelItem member, IContainerStorage storage)
+		{
+			this.Members.Add(member);
+			this.Modify();
+		}
+	}
+}

@@ -1,0 +1,19 @@
+using System.Collections.Generic;
+using CI.DataModel;
+
+namespace CI.Common.CheckMember
+{
+	/// <summary>
+	/// A member as it is designed: the 1D members of the model that it is made of, in order.
+	/// </summary>
+	public interface IDesignMember : IModelItem
+	{
+		/// <summary>Gets the members the design member is made of.</summary>
+		IList<IModelItem> Members { get; }
+
+		/// <summary>Adds a member at the end.</summary>
+		/// <param name="member">The member.</param>
+		/// <param name="storage">The storage of the model, or null.</param>
+		void AddMember(IModelItem member, IContainerStorage storage);
+	}
+}
