@@ -6,7 +6,7 @@ using SyneLin.DRDesignCalculator.Result;
 
 namespace SyneLin.DRDesignCalculator.Check
 {
-  public static class CheckValue2DTools
+  public static partial class CheckValue2DTools
   {
     /// <summary>
     /// For each node key, averages the crack angle of the node's elements from nonlinear concrete

@@ -13,7 +13,7 @@ namespace SyneLin.DRDesignCalculator.Check
 {
 
 
-  public static class CheckValue2DTools
+  public static partial class CheckValue2DTools
   {
     /// <summary>
     /// Returns the result keys found in the expression, and through values the expression's own
