@@ -1,0 +1,11 @@
+using CI.DataModel;
+
+namespace GALVENO.StructModel.Loading
+{
+	/// <summary>
+	/// An item the results are shown for: a load case, a combination or a result class.
+	/// </summary>
+	public interface ISelectionItemForResults : IModelItem
+	{
+	}
+}

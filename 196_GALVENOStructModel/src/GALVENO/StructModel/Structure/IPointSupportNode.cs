@@ -1,0 +1,14 @@
+using CI.DataModel;
+using CI.Geometry3D;
+
+namespace GALVENO.StructModel.Structure
+{
+	/// <summary>
+	/// A support of the structure in a point.
+	/// </summary>
+	public interface IPointSupportNode : IModelItem
+	{
+		/// <summary>Gets or sets the point supported.</summary>
+		IPoint3D GeoPoint { get; set; }
+	}
+}

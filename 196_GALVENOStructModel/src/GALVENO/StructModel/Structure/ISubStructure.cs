@@ -1,0 +1,11 @@
+using CI.DataModel;
+
+namespace GALVENO.StructModel.Structure
+{
+	/// <summary>
+	/// A part of the structure taken out to be designed on its own, as a connection is.
+	/// </summary>
+	public interface ISubStructure : IModelItem
+	{
+	}
+}
