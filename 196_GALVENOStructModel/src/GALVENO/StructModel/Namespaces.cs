@@ -1,0 +1,29 @@
+// Namespaces of the structural model that the parts import (using lines) but from which they use
+// no type. Declaring them lets those files compile as they are written.
+namespace GALVENO.StructModel.Entities
+{
+}
+
+namespace GALVENO.StructModel.Geometry
+{
+}
+
+namespace GALVENO.StructModel.Model
+{
+}
+
+namespace GALVENO.StructModel.PartModel
+{
+}
+
+namespace GALVENO.StructModel.Services
+{
+}
+
+namespace GALVENO.StructModel.StructuralElements
+{
+}
+
+namespace GALVENO.StructModel.Structure.Prestress
+{
+}

@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+
+namespace GALVENO.StructModel.Structure
+{
+	/// <summary>
+	/// The geometry of a substructure: its design members.
+	/// </summary>
+	public interface ISubStructureGeometry
+	{
+		/// <summary>Gets the design members of the substructure.</summary>
+		IEnumerable<IDesignMemberInSubStructure> DesignMembers { get; }
+	}
+}

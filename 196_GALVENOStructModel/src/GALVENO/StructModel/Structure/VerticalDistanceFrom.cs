@@ -1,0 +1,55 @@
+namespace GALVENO.StructModel.Structure
+{
+	/// <summary>
+	/// The edge, axis or extreme of a member's cross-section that a vertical distance (of a
+	/// tendon, a dimension line or a grid) is measured from.
+	/// </summary>
+	public enum VerticalDistanceFrom
+	{
+		AboveBeam,
+		AxisVertical,
+		BelowBeam,
+		Bottom,
+		BottomOrMin,
+		CG,
+		CenterOfGravity,
+		Centre,
+		CentreOfGravity,
+		Centroid,
+		EdgeMinus,
+		EdgePlus,
+		ElementDown,
+		ElementUp,
+		ExtremeInterior,
+		ExtremeNegative,
+		ExtremePositive,
+		ExtremeSurface,
+		FromBottom,
+		FromCenter,
+		FromCg,
+		FromMemberTop,
+		FromTop,
+		FromTopLeft,
+		FromTopRight,
+		Front,
+		Left,
+		Max,
+		MaximalTendon,
+		Maximum,
+		Middle,
+		Min,
+		MinimalTendon,
+		Minimum,
+		NA,
+		RefAxis,
+		ReferenceAxis,
+		Right,
+		StartBeam,
+		Top,
+		TopOrMax,
+		X,
+		Xr,
+		Ymax,
+		Ymin,
+	}
+}
