@@ -1,0 +1,23 @@
+using System.Windows;
+using GALVENO.StructModel.Libraries.Material;
+
+namespace GALVENO.Services.Concrete.ReinforcedSection
+{
+	/// <summary>
+	/// One bar of a reinforced section: where it lies and its diameter, area and material.
+	/// </summary>
+	public interface IReinfBarBase
+	{
+		int Id { get; set; }
+
+		/// <summary>The centre of the bar in the section's plane.</summary>
+		Point CentrePoint { get; set; }
+
+		double Diameter { get; set; }
+
+		/// <summary>The area of the bar's cross-section.</summary>
+		double As { get; }
+
+		IMaterial Material { get; set; }
+	}
+}

@@ -1,0 +1,19 @@
+using System.Collections.Generic;
+using GALVENO.StructModel.Libraries.Material;
+
+namespace GALVENO.Services.Concrete.ReinforcedSection
+{
+	/// <summary>
+	/// A group (layer) of bars of one material in a reinforced section.
+	/// </summary>
+	public interface IReinfBarsGroupBase
+	{
+		int Id { get; set; }
+
+		IList<IReinfBarBase> Bars { get; }
+
+		int NumberOfBars { get; }
+
+		IMaterial Material { get; set; }
+	}
+}

@@ -1,0 +1,34 @@
+using System.Collections.Generic;
+using CI.DataModel;
+using GALVENO.StructModel.Libraries.CrossSection;
+
+namespace GALVENO.Services.Concrete.ReinforcedSection
+{
+	/// <summary>
+	/// A reinforced concrete section: its concrete cross-section with the longitudinal bars, the
+	/// shear reinforcement and the tendon and duct layers laid in it.
+	/// </summary>
+	public interface IReinforcedSection : IModelItem
+	{
+		ICrossSection CrossSection { get; set; }
+
+		ICssLongReinfLayers LongReinf { get; }
+
+		ICssShearReinf ShearReinf { get; }
+
+		IList<IReinfBarsGroupBase> TendonLayers { get; }
+
+		IList<IReinfBarsGroupBase> TendonDuctLayers { get; }
+
+		/// <summary>True where the section's reinforcement is laid out by a general shape (not by one of the template shapes).</summary>
+		bool GeneralReinfShapeType { get; }
+
+		/// <summary>True where the section is a slab reinforced in two directions.</summary>
+		bool TwoWaySlabSection();
+
+		IReinforcedSection Clone();
+
+		/// <summary>A copy of the section cut in the given direction (radians) of a two-way slab.</summary>
+		IReinforcedSection CloneReinfSectionInAngle(double angle, bool withReinforcement);
+	}
+}

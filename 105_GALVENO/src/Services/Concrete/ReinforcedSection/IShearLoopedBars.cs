@@ -1,0 +1,9 @@
+namespace GALVENO.Services.Concrete.ReinforcedSection
+{
+	/// <summary>
+	/// Looped bars (links) of a section's shear reinforcement.
+	/// </summary>
+	public interface IShearLoopedBars
+	{
+	}
+}

@@ -1,0 +1,27 @@
+using System;
+using System.Windows;
+using CI.DataModel;
+
+namespace GALVENO.StructModel.Libraries.CrossSection
+{
+	/// <summary>
+	/// A cross-section of the project's library: its type and the components (a region of one
+	/// material each) that it is made of.
+	/// </summary>
+	public interface ICrossSection : IModelItem, ICloneable
+	{
+		CrossSectionType CrossSectionType { get; set; }
+
+		/// <summary>The components, in the order they were added.</summary>
+		CssComponentList Components { get; }
+
+		/// <summary>The rectangle that holds every component's outline.</summary>
+		Rect Bounds { get; }
+
+		/// <summary>The section properties, worked out again from the components when <see cref="RecalcCharacteristic"/> is set.</summary>
+		ICssCharacteristics CssCharact { get; }
+
+		/// <summary>Set it to have the section properties worked out again on the next read.</summary>
+		bool RecalcCharacteristic { get; set; }
+	}
+}

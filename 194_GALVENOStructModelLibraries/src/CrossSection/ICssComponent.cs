@@ -1,0 +1,22 @@
+using System;
+using CI.DataModel;
+using CI.Geometry2D;
+using GALVENO.StructModel.Libraries.Material;
+
+namespace GALVENO.StructModel.Libraries.CrossSection
+{
+	/// <summary>
+	/// One component of a cross-section: a region of one material, cast in one phase.
+	/// </summary>
+	public interface ICssComponent : IModelItem, ICloneable
+	{
+		IRegion2D Geometry { get; }
+
+		IMaterial Material { get; set; }
+
+		/// <summary>The construction phase in which the component is added.</summary>
+		int Phase { get; set; }
+
+		void SetGeometry(IRegion2D geometry);
+	}
+}

@@ -1,0 +1,6 @@
+namespace GALVENO.StructModel.Libraries.CrossSection
+{
+	public enum InputValueType
+	{
+	}
+}

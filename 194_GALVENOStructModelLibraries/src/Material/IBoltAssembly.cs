@@ -1,0 +1,6 @@
+namespace GALVENO.StructModel.Libraries.Material
+{
+	public interface IBoltAssembly
+	{
+	}
+}
