@@ -1,7 +1,7 @@
 using CI.DataModel;
-using GALVENO.GraphicModel;
-using GALVENO.GraphicModel.Strategy.RegionStrategy;
-using GALVENO.GraphicModel.Strategy.PolylineStrategy;
+using CI.GraphicModel;
+using CI.GraphicModel.Strategy.RegionStrategy;
+using CI.GraphicModel.Strategy.PolylineStrategy;
 using GALVENO.PresentationStrategy;
 using CI.Geometry3D;
 using GALVENO.Presenter.Presenter2D;

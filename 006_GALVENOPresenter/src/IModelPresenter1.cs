@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Media;
 using CI.DataModel;
-using GALVENO.GraphicModel;
+using CI.GraphicModel;
 
 namespace GALVENO.Presenter
 {

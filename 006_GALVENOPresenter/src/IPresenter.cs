@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using CI.DataModel;
-using GALVENO.GraphicModel;
+using CI.GraphicModel;
 using CI.Geometry3D;
 using System.Windows.Media;
 

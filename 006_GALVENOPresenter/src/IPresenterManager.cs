@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using GALVENO.GraphicModel;
+using CI.GraphicModel;
 using CI.DataModel;
 
 namespace GALVENO.Presenter

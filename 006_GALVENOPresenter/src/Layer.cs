@@ -1,6 +1,6 @@
 namespace GALVENO.Presenter
 {
-    using GALVENO.GraphicModel;
+    using CI.GraphicModel;
 
     /// <summary>
     /// Layer class for drawing layer 

@@ -1,7 +1,7 @@
 using CI.Geometry3D;
 using CI.DataModel;
 using GALVENO.PresentationStrategy;
-using GALVENO.GraphicModel;
+using CI.GraphicModel;
 
 namespace GALVENO.Presenter
 {   /// <summary>

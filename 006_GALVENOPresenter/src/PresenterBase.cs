@@ -5,7 +5,7 @@ namespace GALVENO.Presenter
     using System.Linq;
     using System.Windows.Media;
     using CI.DataModel;
-    using GALVENO.GraphicModel;
+    using CI.GraphicModel;
 
     /// <summary>
     /// Abstract base class to map DataElements as DrawEntity
@@ -15,7 +15,7 @@ namespace GALVENO.Presenter
         /// <summary>
         /// Gets list of currently selected drawing entities
         /// </summary>
-        public System.Collections.Generic.List<GALVENO.GraphicModel.IDrawEntity> SelectedDrawingEntityList
+        public System.Collections.Generic.List<CI.GraphicModel.IDrawEntity> SelectedDrawingEntityList
         {
             get
             {
@@ -36,7 +36,7 @@ namespace GALVENO.Presenter
         /// </summary>
         /// <param name="dataModel">Model provider instance</param>
         /// <param name="viewport">graphics viewport that this object will render on screen</param>
-        public PresenterBase(IDataModel dataModel, GALVENO.GraphicModel.IViewport viewport)
+        public PresenterBase(IDataModel dataModel, CI.GraphicModel.IViewport viewport)
         {
             this.FloorModel = dataModel;
             this.Viewport = viewport;
@@ -53,7 +53,7 @@ namespace GALVENO.Presenter
             this.selectedDrawingEntityList = new List<IDrawEntity>();
         }
 
-        public PresenterBase(IDataModel dataModel, GALVENO.GraphicModel.IViewport viewport, CI.DataModel.IContainerStorage storage) : this(dataModel, viewport)
+        public PresenterBase(IDataModel dataModel, CI.GraphicModel.IViewport viewport, CI.DataModel.IContainerStorage storage) : this(dataModel, viewport)
         {
             // Only this overload sets ContainerStorage; otherwise it stays null.
             this.ContainerStorage = storage;

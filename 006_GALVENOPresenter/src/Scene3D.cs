@@ -1,4 +1,4 @@
- using GALVENO.GraphicModel;
+ using CI.GraphicModel;
  using System;
 using System.Collections.Generic;
 

@@ -9,7 +9,7 @@ using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.SIA;
 using GALVENO.UI.Presentation2D.CrossSection;
 using CI.Geometry3D;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using System.Windows;
 using GALVENO.CrossSection;
 using Singletons;

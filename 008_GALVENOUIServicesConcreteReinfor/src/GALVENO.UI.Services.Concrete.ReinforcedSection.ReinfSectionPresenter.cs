@@ -6,7 +6,7 @@ using System.Windows.Media;
 using CI.Geometry2D;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.CrossSection;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.Services.Concrete.Math;
 using GALVENO.Services.Concrete.GeomElem;
 using GALVENO.Services.ImportData;
@@ -44,7 +44,7 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
         /// Return true if edge cover is drawn
         /// </summary>
         private static bool PresentEdgeCoverMark(GALVENO.Services.Concrete.ReinforcedSection.IReinforcedSection reinfSection, int inxEdge,
-                                                     int idComp, GALVENO.SceneDrw2D.Scene2D scene, double cover, 
+                                                     int idComp, CI.SceneDrw2D.Scene2D scene, double cover, 
                                                      GALVENO.Services.Concrete.ReinforcedSection.ICssEdgeCover tagObject)
         {
             System.Windows.Point centerPoint;
@@ -210,7 +210,7 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
         /// <param name="mySetupPresenter"></param>
         /// <param name="scene">Scene in which the presentation is drawn</param>
         /// <returns></returns>
-        private static bool PresentLongReinfBarsDimLines(GALVENO.Services.Concrete.ReinforcedSection.IReinforcedSection reinfSection, GALVENO.SceneDrw2D.Scene2D scene, SetupPresenter mySetupPresenter)
+        private static bool PresentLongReinfBarsDimLines(GALVENO.Services.Concrete.ReinforcedSection.IReinforcedSection reinfSection, CI.SceneDrw2D.Scene2D scene, SetupPresenter mySetupPresenter)
         {
             //Side controll
             foreach (var group in reinfSection.Reinforcement.ReinforcementGroups)
@@ -234,7 +234,7 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
                             // of GroupBars.
                             vertices[group.GroupBars.IndexOf(point)] = new Point(point.Point.X, asb == true ? scene.Rect.Top : scene.Rect.Bottom);
                         }
-                        PresentHelperReinfSection.PresentDimLine(vertices, asb, scene, mySetupPresenter.Setup.ReinfBarsDimLines, GALVENO.SceneDrw2D.Scene2D.DimCollectionType.Aligned);
+                        PresentHelperReinfSection.PresentDimLine(vertices, asb, scene, mySetupPresenter.Setup.ReinfBarsDimLines, CI.SceneDrw2D.Scene2D.DimCollectionType.Aligned);
                     }
                 }
             }
@@ -242,8 +242,8 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
         }
 
         ///Both four sides together
-        private static void DrawReinforcementDimensionLines(GALVENO.Services.Concrete.ReinforcedSection.IReinforcedSection reinfSection, GALVENO.SceneDrw2D.Scene2D scene, SetupPresenter mySetupPresenter, double rotation,
-            out GALVENO.SceneDrw2D.Scene2D sceneDimLeft, out GALVENO.SceneDrw2D.Scene2D sceneDimRight, out GALVENO.SceneDrw2D.Scene2D sceneDimTop, out GALVENO.SceneDrw2D.Scene2D sceneDimBottom)
+        private static void DrawReinforcementDimensionLines(GALVENO.Services.Concrete.ReinforcedSection.IReinforcedSection reinfSection, CI.SceneDrw2D.Scene2D scene, SetupPresenter mySetupPresenter, double rotation,
+            out CI.SceneDrw2D.Scene2D sceneDimLeft, out CI.SceneDrw2D.Scene2D sceneDimRight, out CI.SceneDrw2D.Scene2D sceneDimTop, out CI.SceneDrw2D.Scene2D sceneDimBottom)
         {
             IList<ReinfBarsProperty> reinfCoord = new List<ReinfBarsProperty>();
             foreach (var group in reinfSection.Reinforcement.ReinforcementGroups)

@@ -7,7 +7,7 @@ using System.Windows.Data;
 using System.Windows.Media;
 
 using CI.Mathematics;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using CI.Common.UnitConverters;
 
 

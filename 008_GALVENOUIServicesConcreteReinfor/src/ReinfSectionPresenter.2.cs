@@ -1,6 +1,6 @@
 using System;
 using GALVENO.Services.Concrete.ReinforcedSection;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.Services;
 using GALVENO.StructModel.Libraries.CrossSection;
 using System.Collections.Generic;

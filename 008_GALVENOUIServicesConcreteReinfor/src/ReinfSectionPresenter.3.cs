@@ -1,4 +1,4 @@
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.UI.Presentation2D.CrossSection;
 using System.Linq;
 using GALVENO.Services.Concrete.ReinforcedSection;

@@ -11,7 +11,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Windows;
 using System.Windows.Media;
-using SC2D = GALVENO.SceneDrw2D;
+using SC2D = CI.SceneDrw2D;
 
 namespace GALVENO.UI.Services.Concrete.ReinforcedSection
     {

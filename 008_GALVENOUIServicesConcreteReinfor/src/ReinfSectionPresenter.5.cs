@@ -8,7 +8,7 @@ using GALVENO.StructModel.Libraries.CrossSection;
 
 using CI.Geometry2D;
 using CI.Geometry3D;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.UI.Presentation2D.CrossSection;
 using GALVENO.Services.Concrete.ReinforcedSection;
 
@@ -72,7 +72,7 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
         foreach (var rgn in crssCompos.Components)
         {
           // Transform regions to final rotation
-          var transfRgn = SceneDrw2D.Tools.Transform(rgn.Region, rotation);
+          var transfRgn = CI.SceneDrw2D.Tools.Transform(rgn.Region, rotation);
           // Update bound
           regionsBound = Rect.Union(transfRgn.Outline.Bound, regionsBound);
           // Add region to list

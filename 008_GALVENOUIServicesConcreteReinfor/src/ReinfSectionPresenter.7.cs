@@ -8,14 +8,14 @@ using CI.Geometry3D;
 using CI.Math;
 using GALVENO.Presentation2D;
 using GALVENO.Presentation2D.CrossSection;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Presentation.ReinforcedSection;
 using GALVENO.Services.Types.ReinforcedSection;
 using GALVENO.UI.GeomItemPresentation;
-using SceneBBox = GALVENO.SceneDrw2D.Scene2D.Utilities.BoundingBoxes;
+using SceneBBox = CI.SceneDrw2D.Scene2D.Utilities.BoundingBoxes;
 using static CI.Geometry2D.Methods.Polygons2D;
-using static GALVENO.SceneDrw2D.Scene2D.Utilities.BoundingBoxes;
+using static CI.SceneDrw2D.Scene2D.Utilities.BoundingBoxes;
 
 namespace GALVENO.UI.Services.Concrete.ReinforcedSection
 {

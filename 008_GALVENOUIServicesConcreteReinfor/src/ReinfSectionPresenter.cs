@@ -6,7 +6,7 @@ using System.Windows.Media;
 using CI.Common;
 using CI.Common.BasicTypes;
 using CI.Geometry2D;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.ReinforcedSection.CrossSection;
 using GALVENO.Services.ServicesPresentTypes;
@@ -207,7 +207,7 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
         /// <summary>
         /// Returns a scene with the presentation of one reinforcing bars group.
         /// </summary>
-        public static GALVENO.SceneDrw2D.Scene2D PresentLongReinfLayer(IReinforcedSection reinfSection, IReinfBarsGroupBase group,
+        public static CI.SceneDrw2D.Scene2D PresentLongReinfLayer(IReinforcedSection reinfSection, IReinfBarsGroupBase group,
             ReinfSectDrawingSetup setup, Color color, bool tagObject, out string sceneName, bool labelBars = false)
         {
             // Uses the same colour for pen and fill.
@@ -217,7 +217,7 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
         /// <summary>
         /// Returns a scene with the presentation of one reinforcing bars group.
         /// </summary>
-        public static GALVENO.SceneDrw2D.Scene2D PresentLongReinfLayer(IReinforcedSection reinfSection, IReinfBarsGroupBase group,
+        public static CI.SceneDrw2D.Scene2D PresentLongReinfLayer(IReinforcedSection reinfSection, IReinfBarsGroupBase group,
             ReinfSectDrawingSetup setup, Color color, Color colorBrush, bool tagObject, out string sceneName, bool labelBars = false)
         {
             sceneName = String.Empty;
@@ -270,7 +270,7 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
         /// <summary>
         /// Returns a scene with the presentation of one reinforcing bar.
         /// </summary>
-        public static GALVENO.SceneDrw2D.Scene2D PresentOneReinfBar(IReinforcedSection reinfSection, IReinfBarsGroupBase group,
+        public static CI.SceneDrw2D.Scene2D PresentOneReinfBar(IReinforcedSection reinfSection, IReinfBarsGroupBase group,
             IReinfBarBase bar, double lcsRotation, Color color, Color colorBrush, object tag)
         {
             var scene = new Scene2D();
@@ -339,7 +339,7 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
             return committingScene;
         }
 
-        static GALVENO.SceneDrw2D.Scene2D ReinfBarScene(Point centre, double diameter, Scene2D.Pen pen, Scene2D.Brush brush, object tag)
+        static CI.SceneDrw2D.Scene2D ReinfBarScene(Point centre, double diameter, Scene2D.Pen pen, Scene2D.Brush brush, object tag)
         {
             var scene = new Scene2D();
             // The diameter is halved because the circle is given by its radius.

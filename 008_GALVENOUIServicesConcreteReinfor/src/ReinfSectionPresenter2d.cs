@@ -1,6 +1,6 @@
 using CI.Geometry2D;
 using CI.GiCL2D;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.StructModel.Libraries.CrossSection;
 using System;
@@ -12,7 +12,7 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
 {
 	public static partial class ReinfSectionPresenter
 	{
-		private static void PresentTransvReinf(IReinforcedSection reinfSection, GALVENO.SceneDrw2D.Scene2D scene, SetupPresenter mySetupPresenter, bool tagObject = true)
+		private static void PresentTransvReinf(IReinforcedSection reinfSection, CI.SceneDrw2D.Scene2D scene, SetupPresenter mySetupPresenter, bool tagObject = true)
 		{
 			using (IEnumerator<ITransverseBar> transvReinforcement = reinfSection.TransverseReinforcement.CssComponents.GetEnumerator())
 			{
@@ -35,7 +35,7 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
 			}
 		}
 
-		private static void PresentLongReinfBars(IReinforcedSection reinfSection, GALVENO.SceneDrw2D.Scene2D scene, SetupPresenter mySetupPresenter, ReinfSectDrawingSetup drawingSetup,
+		private static void PresentLongReinfBars(IReinforcedSection reinfSection, CI.SceneDrw2D.Scene2D scene, SetupPresenter mySetupPresenter, ReinfSectDrawingSetup drawingSetup,
 			bool tagObject = true, bool labelBars = false)
 		{
 			// In a tapered section all longitudinal bars share one colour instead of the style's
@@ -82,7 +82,7 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
 			}
 		}
 
-		private static void PresentTendons(IReinforcedSection reinfSection, GALVENO.SceneDrw2D.Scene2D scene, SetupPresenter mySetupPresenter, ReinfSectDrawingSetup drawingSetup,
+		private static void PresentTendons(IReinforcedSection reinfSection, CI.SceneDrw2D.Scene2D scene, SetupPresenter mySetupPresenter, ReinfSectDrawingSetup drawingSetup,
 			bool tagObject = true, bool labelBars = false)
 		{
 			// Iterate through all long. reinfRects
@@ -161,7 +161,7 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
 			}
 		}
 
-		private static void PresentTendonDucts(IReinforcedSection reinfSection, GALVENO.SceneDrw2D.Scene2D scene, ReinfSectDrawingSetup drawingSetup, bool tagObject = true)
+		private static void PresentTendonDucts(IReinforcedSection reinfSection, CI.SceneDrw2D.Scene2D scene, ReinfSectDrawingSetup drawingSetup, bool tagObject = true)
 		{
 			// Iterate through all long. reinfRects
 			using (IEnumerator<IReinfBarsGroupBase> reinfBars = reinfSection.TendonDucts.GetEnumerator())

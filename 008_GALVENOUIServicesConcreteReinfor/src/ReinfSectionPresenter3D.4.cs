@@ -5,7 +5,7 @@ using PointsChain2D = CI.Geometry2D.PointsChain2D;
 using System.Windows.Media;
 using System.Windows.Controls;
 using System.Windows;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using CI.Math;
 
 namespace GALVENO.UI.Services.Concrete.ReinforcedSection

@@ -1,14 +1,14 @@
 using CI.Geometry2D;
 using CI.Geometry3D;
 using GALVENO.ReinforcedSection;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.UI.Services.ReinforcedSection.Windows;
 using System.Windows.Controls;
 
 
 namespace GALVENO.UI.Services.Concrete.ReinforcedSection
 {
-   using Pen = GALVENO.SceneDrw2D.Scene2D.Pen;
+   using Pen = CI.SceneDrw2D.Scene2D.Pen;
 
    public static partial class ReinfSectionPresenter3D
    {

@@ -4,7 +4,7 @@ using CrossSecModel = GALVENO.StructModel.Libraries.CrossSection;
 using CI.GiCL2D;
 using GALVENO.GiCL3D;
 using CS = GALVENO.Services.Concrete;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using System.Windows.Media.Media3D;
 using System.Windows.Media;
 

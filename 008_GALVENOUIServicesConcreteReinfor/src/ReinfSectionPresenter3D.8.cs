@@ -7,7 +7,7 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
     using System.Windows.Media;
     using CI.Common;
     using CI.Common.UnitConverters;
-    using GALVENO.SceneDrw2D;
+    using CI.SceneDrw2D;
     using GALVENO.Services.Concrete.ReinforcedSection;
     using GALVENO.StructModel.Libraries.CrossSection;
     using CI.Geometry2D;

@@ -11,7 +11,7 @@ using CI.Geometry2D;
 using CI.Geometry3D;
 
 using GALVENO.ReinforcedSection;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.SectionModel;
 using System.Windows.Media.Media3D;

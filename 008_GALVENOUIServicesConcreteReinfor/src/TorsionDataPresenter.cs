@@ -17,7 +17,7 @@ using CI.Geometry2D;
 using CI.Geometry3D;
 using GALVENO.CrossSection.SurfFndrs;
 
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.ServPresentTypes;
 using GALVENO.SectionM;
 using GALVENO.Services;

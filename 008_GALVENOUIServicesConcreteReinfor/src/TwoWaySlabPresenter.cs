@@ -12,7 +12,7 @@ using CI.GiCL2D;
 using GALVENO.Presentation2D.CrossSection;
 using GALVENO.Presentations;
 using GALVENO.Presentation2D.CrossSection.Concrete.ReinforcedConcrete;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.ReinforcedSections;
 using System.Windows;

@@ -14,7 +14,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
   using CI.GiCL2D;
   using CI.Math;
   using GALVENO.Results.Checks;
-  using GALVENO.SceneDrw2D;
+  using CI.SceneDrw2D;
   using GALVENO.Services.Concrete.GeometryItemsPresentation;
   using GALVENO.Services.Concrete.ReinforcedSection;
   using GALVENO.Services.Concrete.SectionModel;

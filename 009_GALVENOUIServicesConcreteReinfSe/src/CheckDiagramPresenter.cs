@@ -9,7 +9,7 @@ using CI.Common;
 using CI.Common.UnitConverters;
 using CI.GiCL2D;
 using GALVENO.Results.Checks;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.Services.Concrete.IntDiagram;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.SectionModel;

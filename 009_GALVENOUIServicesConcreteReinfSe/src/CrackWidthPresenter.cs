@@ -8,7 +8,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
     using CI.Geometry2D;
     using CI.GiCL2D;
     using CI.Math;
-    using GALVENO.SceneDrw2D;
+    using CI.SceneDrw2D;
     using GALVENO.Services.Concrete.ReinforcedSection;
     using GALVENO.Services.Concrete.SectionModel;
     using GALVENO.Services.Concrete.ServicePoint.Results;

@@ -18,14 +18,14 @@ using GALVENO.Services.Concrete.SIA;
 using GALVENO.Services.Concrete.SectionModel;
 using GALVENO.Presentation2D;
 
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.UI.Services.Presenters;
 using GALVENO.Drawing;
 using System.Windows.Media.Media3D;
 using GALVENO.Graphics.Media2D;
 using GALVENO.Services.MemberData.Concrete.SIA;
 using GALVENO.Services.Concrete.ServicePoint.Results.SIA;
-using GALVENO.SceneDrw2D.Plot;
+using CI.SceneDrw2D.Plot;
 using GALVENO.Presentation3D.Services;
 using GALVENO.Services.CrossSection;
 using GALVENO.Services.CrossSection.ReinforcementDesign;
@@ -45,7 +45,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
 	/// </summary>
 	public static class DetailingPresenter
 	{
-		public static void Present(GALVENO.Services.Concrete.ReinforcedSection.IReinforcedSection reinfSection, GALVENO.SceneDrw2D.Scene2D scene, 
+		public static void Present(GALVENO.Services.Concrete.ReinforcedSection.IReinforcedSection reinfSection, CI.SceneDrw2D.Scene2D scene, 
 		GALVENO.UI.Services.Concrete.ReinforcedSection.SetupPresenter mySetupPresenter, GALVENO.Results.Checks.IResultCheckBase resultBase, GALVENO.Services.Concrete.ServicePoint.Results.IResListChecks resultsList)
 		{
 			GALVENO.Services.Concrete.ServicePoint.Results.IResOneCombiBase result;

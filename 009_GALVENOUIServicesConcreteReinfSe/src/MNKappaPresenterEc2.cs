@@ -8,7 +8,7 @@ using GALVENO.Concrete.Results;
 using CI.GiCL2D;
 using CI.Mathematics;
 using GALVENO.Results.Checks;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.ServicePoint.Results;
 using GALVENO.Services.Concrete.ServicePoint.Results.Ec2;
@@ -161,7 +161,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
 
             gs.CurvesEly = new double?(5d);
 
-            GALVENO.SceneDrw2D.SceneElements2D.Diagram.GraphTwoYZUtil(scene, g, gs);
+            CI.SceneDrw2D.SceneElements2D.Diagram.GraphTwoYZUtil(scene, g, gs);
         }
 
         /// <summary>

@@ -16,7 +16,7 @@ using CI.Math;
 using CI.Mathematics;
 using GALVENO.Presentation2D;
 using GALVENO.Results.Checks;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.ReinforcedSection.ConcreteStressDiagrams;
 using GALVENO.Services.Concrete.ReinforcedSection.RCSPlasticAnalysisTypes.RebarPlasticAnalysisTypes.UltimateDef;

@@ -13,7 +13,7 @@ using GALVENO.Services.Setup;
 using GALVENO.UI.Services.Concrete.ReinforcedSection;
 using GALVENO.UI.Services.Protocol.Concrete;
 using GALVENO.Results.Checks;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.StructModel.Structure;
 
 namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter

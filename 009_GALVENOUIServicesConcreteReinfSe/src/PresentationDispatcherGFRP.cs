@@ -18,7 +18,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
 		{
 		}
 
-		public override bool PresentResultInScene(ReinfSectScene2DPresenters requiredPresenter, GALVENO.Services.Concrete.ReinforcedSection.IReinforcedSection reinfSection, GALVENO.Services.Concrete.SectionModel.IReinforcedSectModel reinfSectModel, GALVENO.Services.Concrete.SectionModel.IReinforcedSectModel iniReinfSectModel, double lcsRotation, GALVENO.Services.Concrete.ServicePoint.Results.IResOneCombiBase result, GALVENO.SceneDrw2D.Scene2D scene, GALVENO.UI.Services.Concrete.ReinforcedSection.SetupPresenter setupPresent, 
+		public override bool PresentResultInScene(ReinfSectScene2DPresenters requiredPresenter, GALVENO.Services.Concrete.ReinforcedSection.IReinforcedSection reinfSection, GALVENO.Services.Concrete.SectionModel.IReinforcedSectModel reinfSectModel, GALVENO.Services.Concrete.SectionModel.IReinforcedSectModel iniReinfSectModel, double lcsRotation, GALVENO.Services.Concrete.ServicePoint.Results.IResOneCombiBase result, CI.SceneDrw2D.Scene2D scene, GALVENO.UI.Services.Concrete.ReinforcedSection.SetupPresenter setupPresent, 
 			GALVENO.Services.MemberData.Concrete.IConcreteMemberData memberData, GALVENO.Services.Concrete.IProjectDataConcrete projectDataConcrete,
 			GALVENO.Services.Setup.ICalculationSetup concreteSetup, bool isStagedSection, bool rcsStandalone, int designMemberSpanIndex, GALVENO.Concrete.SingleCheckProject.Protocol.TypePresentResult typePresentResult)
 		{

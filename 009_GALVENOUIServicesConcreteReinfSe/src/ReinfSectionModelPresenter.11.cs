@@ -7,7 +7,7 @@ using CI.BasicTypes;
 using CI.Common;
 using GALVENO.Concrete.Results;
 using GALVENO.Results.Checks;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.ServicesPresentationTypes.Concrete;
 using GALVENO.ServicesTypes;
 using GALVENO.Services.Concrete.ReinforcedSection;

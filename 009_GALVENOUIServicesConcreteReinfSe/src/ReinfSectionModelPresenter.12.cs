@@ -2,7 +2,7 @@ using GALVENO.Services.Concrete.SectionModel;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.UI.Services.Concrete.ReinforcedSection;
 using GALVENO.UI.Services.Concrete.ReinfSectPresenter;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using System.Collections.Generic;
 using System.Windows;
 

@@ -8,7 +8,7 @@ using System.Windows.Media;
 using CI.Common;
 using CI.GiCL2D;
 using GALVENO.Services.Concrete.SectionModel;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.StructModel.Libraries.CrossSection;
 using GALVENO.UI.Services.Concrete.ReinforcedSection;
 

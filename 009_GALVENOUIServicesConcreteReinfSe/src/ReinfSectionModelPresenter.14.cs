@@ -12,7 +12,7 @@ using GALVENO.Services.Concrete.SectionModel;
 using GALVENO.Services.Concrete.SectionResult;
 using GALVENO.Services.Concrete.SectionResult.ULS;
 
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using CI.Geometry2D;
 using CI.GiCL2D;
 

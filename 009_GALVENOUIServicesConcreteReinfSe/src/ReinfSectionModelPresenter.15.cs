@@ -10,14 +10,14 @@ using GALVENO.Services.Concrete.ReinforcedSection.Service;
 using GALVENO.Services.Concrete.SectionModel;
 using GALVENO.Services.ConcreteResultsTensionStiffening;
 using GALVENO.Services.ConcreteResultsTensionStiffening.Service;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.UI.Services.Concrete.ReinforcedSection;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Windows;
-using static GALVENO.SceneDrw2D.Scene2D;
+using static CI.SceneDrw2D.Scene2D;
 
 namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
 {

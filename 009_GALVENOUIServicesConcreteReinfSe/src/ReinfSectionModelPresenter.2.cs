@@ -6,7 +6,7 @@ using CI.GiCL2D;
 using CI.Math;
 using GALVENO.Presentation2D;
 using GALVENO.Results.Checks;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.ServicePoint.Results;
 using GALVENO.Services.Concrete.SectionModel;

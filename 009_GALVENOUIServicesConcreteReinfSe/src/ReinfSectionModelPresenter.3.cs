@@ -1,8 +1,8 @@
 using CI.Common;
 using GALVENO.Concrete.Results;
 using CI.Math;
-using GALVENO.SceneDrw2D;
-using GALVENO.SceneDrw2D.PropertyAccessors;
+using CI.SceneDrw2D;
+using CI.SceneDrw2D.PropertyAccessors;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.SectionModel;
 using GALVENO.StructModel.Libraries.CrossSection;

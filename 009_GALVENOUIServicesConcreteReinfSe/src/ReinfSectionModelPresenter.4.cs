@@ -7,7 +7,7 @@ using CI.Geometry2D;
 using CI.GiCL2D;
 using GALVENO.GeomItemPresentation.Geometry2D.CrossSection2D;
 using GALVENO.Presentation2D;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.UI.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.Ec2;
 using GALVENO.Services.Concrete.ReinforcedSection;

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.UI.Common.Common;
 using GALVENO.UI.Services.Concrete.ReinforcedSectionPresenter;
 using GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter.Properties;

@@ -9,7 +9,7 @@ using CI.Geometry;
 using CI.Geometry2D;
 using CI.Math;
 using GALVENO.Presentation2D;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.SectionModel;
 using GALVENO.StructModel.Libraries.Material;

@@ -6,7 +6,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
 	using System.Windows;
 
 	using CI.Geometry2D;
-	using GALVENO.SceneDrw2D;
+	using CI.SceneDrw2D;
 
 	public static partial class ReinfSectionModelPresenter {
 		static Color BarColor = Colors.DarkRed;
@@ -38,7 +38,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
 						var barScene = new Scene2D();
 						// The bar context already receives RotAngle, and its sub-scene is rotated
 						// again by angleInDegs when added to the scene.
-						var context = GALVENO.SceneDrw2D.CrossSectionPresenterTools.CreateRefGeomPointsContextForReinfBar(reinfSect, bar, bar.PresentationDiam, presSetup.RotAngle, pen, brush, null);
+						var context = CI.SceneDrw2D.CrossSectionPresenterTools.CreateRefGeomPointsContextForReinfBar(reinfSect, bar, bar.PresentationDiam, presSetup.RotAngle, pen, brush, null);
 						var item = barScene.AddItem(context, 1.0, 0.0, new System.Windows.Point(), "", null, "");
 						var item2 = scene.AddItem(barScene, 1.0, angleInDegs, new System.Windows.Point(), "", null, "");
 					}

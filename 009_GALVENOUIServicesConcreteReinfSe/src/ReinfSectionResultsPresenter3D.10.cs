@@ -1,7 +1,7 @@
 using CI.Geometry2D;
 using CI.Geometry3D;
 using GALVENO.GeomItemPresentation;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.UI.Services.Concrete.ReinfSectPresenter;
 using System;

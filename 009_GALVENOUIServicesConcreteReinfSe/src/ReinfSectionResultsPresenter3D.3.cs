@@ -1,5 +1,5 @@
 using CI.Geometry3D;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using System.Windows.Media;
 namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter {
     public static partial class ReinfSectionResultsPresenter3D {

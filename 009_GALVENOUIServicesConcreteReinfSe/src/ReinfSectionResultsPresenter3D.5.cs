@@ -7,12 +7,12 @@ using GALVENO.StructModel.Libraries.Sections;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.Reinforcement.DistributionLine;
 using GALVENO.StructModel.Libraries.CrossSection;
-using GALVENO.SceneDrw2D.Presenters;
+using CI.SceneDrw2D.Presenters;
 
 using GALVENO.StructModel.Libraries.Sections.Polys;
 using GALVENO.StructModel.ModelBase;
 using GALVENO.Services.Concrete.SectionModel;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using App.Metadata;
 
 
@@ -34,16 +34,16 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
             Scene2D dat = new Scene2D();
             double scale = 0.02;
             
-            Scene2D.Pen penNull = GALVENO.SceneDrw2D.Colors.GetDefPen(GetPrimaryColor(), 0);
+            Scene2D.Pen penNull = CI.SceneDrw2D.Colors.GetDefPen(GetPrimaryColor(), 0);
             PresentationUtils.AddPenTextInfo(penNull, scale, 0.5);
             
-            Scene2D.Pen penX = GALVENO.SceneDrw2D.Colors.GetDefPen(GetSecondaryColor(), 0);
+            Scene2D.Pen penX = CI.SceneDrw2D.Colors.GetDefPen(GetSecondaryColor(), 0);
             PresentationUtils.AddPenTextInfo(penX, scale, 0.5);
 
-            Scene2D.Pen penY = GALVENO.SceneDrw2D.Colors.GetDefPen(GetTertiaryColor(), 0);
+            Scene2D.Pen penY = CI.SceneDrw2D.Colors.GetDefPen(GetTertiaryColor(), 0);
             PresentationUtils.AddPenTextInfo(penY, scale, 0.5);
 
-            GALVENO.SceneDrw2D.ISceneItem axisL = Presenter2D.AddLine3D(scene,
+            CI.SceneDrw2D.ISceneItem axisL = Presenter2D.AddLine3D(scene,
               ProjectIsometric(-1.5 * LabelOffset, 0, 0), ProjectIsometric(LabelOffset, 0, 0), penNull, null);
 
             // Each axis extends dist beyond the section on the negative side and 2*dist on the
@@ -52,11 +52,11 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
             DrawLine(new Point(r1.xmin - dist, 0), new Point(System.Math.Max(r1.xmax + 2 * dist, 6 * dist), 0), dat, penX);
             DrawLine(new Point(0, r1.ymin - dist), new Point(0, System.Math.Max(r1.ymax + 2 * dist, 6 * dist)), dat, penY);
 
-            GALVENO.SceneDrw2D.ISceneItem axisMarker = Presenter2D.AddPath(scene,
-              DrawAxisMarker(dist, GALVENO.SceneDrw2D.Colors.GetDefPen(GetPrimaryColor(), 0)), 1, 180,
+            CI.SceneDrw2D.ISceneItem axisMarker = Presenter2D.AddPath(scene,
+              DrawAxisMarker(dist, CI.SceneDrw2D.Colors.GetDefPen(GetPrimaryColor(), 0)), 1, 180,
               ProjectIsometric(-1.5 * LabelOffset, 0, 0), "", null, "");
 
-            GALVENO.SceneDrw2D.ISceneItem axisX = Presenter2D.AddText(scene,
+            CI.SceneDrw2D.ISceneItem axisX = Presenter2D.AddText(scene,
               StringResolver.ReadString(584), PresentationUtils.GetTextHeight(PresentationUtils.GetDefaultScale()),
               ProjectIsometric(-1.5 * LabelOffset, 0, 0), 0, Scene2D.TextAlign.Left | Scene2D.TextAlign.VCenter,
               new Scene2D.TextStyle(string.Empty, penNull.Color, Scene2D.FontStyle.Normal, null), null);
@@ -64,24 +64,24 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
             // The marker and label positions reuse the same end-point expression as the axis
             // lines, so they stay at the tips.
             Presenter2D.AddPath(scene,
-              DrawSectionMarker(dist, 0, GALVENO.SceneDrw2D.Colors.GetDefPen(GetSecondaryColor(), 0)), 1, 0,
+              DrawSectionMarker(dist, 0, CI.SceneDrw2D.Colors.GetDefPen(GetSecondaryColor(), 0)), 1, 0,
               ProjectIsometric(0, System.Math.Max(r1.xmax + 2 * dist, 6 * dist), 0), "", null, "");
 
-            GALVENO.SceneDrw2D.ISceneItem axisY = Presenter2D.AddText(scene,
+            CI.SceneDrw2D.ISceneItem axisY = Presenter2D.AddText(scene,
               StringResolver.ReadString(587), PresentationUtils.GetTextHeight(PresentationUtils.GetDefaultScale()),
               ProjectIsometric(0, System.Math.Max(r1.xmax + 2 * dist, 6 * dist), 0), 0, Scene2D.TextAlign.Left | Scene2D.TextAlign.Top,
               new Scene2D.TextStyle(string.Empty, penX.Color, Scene2D.FontStyle.Normal, null), null);
 
-            GALVENO.SceneDrw2D.ISceneItem sectionMarker = Presenter2D.AddPath(scene,
-              DrawSectionMarker(dist, 90, GALVENO.SceneDrw2D.Colors.GetDefPen(GetTertiaryColor(), 0)), 1, 0,
+            CI.SceneDrw2D.ISceneItem sectionMarker = Presenter2D.AddPath(scene,
+              DrawSectionMarker(dist, 90, CI.SceneDrw2D.Colors.GetDefPen(GetTertiaryColor(), 0)), 1, 0,
               ProjectIsometric(0, 0, System.Math.Max(r1.ymax + 2 * dist, 6 * dist)), "", null, "");
 
-            GALVENO.SceneDrw2D.ISceneItem axisZ = Presenter2D.AddText(scene,
+            CI.SceneDrw2D.ISceneItem axisZ = Presenter2D.AddText(scene,
               StringResolver.ReadString(590), PresentationUtils.GetTextHeight(PresentationUtils.GetDefaultScale()),
               ProjectIsometric(0, 0, System.Math.Max(r1.ymax + 2 * dist, 6 * dist)), 0, Scene2D.TextAlign.Bottom,
               new Scene2D.TextStyle(string.Empty, penY.Color, Scene2D.FontStyle.Normal, null), null);
 
-            GALVENO.SceneDrw2D.ISceneItem null_ = Presenter2D.AddPath(scene, dat, 1, 0, default(Point), "", null, "");
+            CI.SceneDrw2D.ISceneItem null_ = Presenter2D.AddPath(scene, dat, 1, 0, default(Point), "", null, "");
         }
 
         /// <summary>
@@ -135,27 +135,27 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
             // cross.
             double hh = PenWidth * ymax * 10;
 
-            Scene2D.Pen penNull = GALVENO.SceneDrw2D.Colors.GetDefPen(GetPrimaryColor(), hh);
-            Scene2D.Pen penX = GALVENO.SceneDrw2D.Colors.GetDefPen(GetSecondaryColor(), hh);
-            Scene2D.Pen penY = GALVENO.SceneDrw2D.Colors.GetDefPen(GetTertiaryColor(), hh);
+            Scene2D.Pen penNull = CI.SceneDrw2D.Colors.GetDefPen(GetPrimaryColor(), hh);
+            Scene2D.Pen penX = CI.SceneDrw2D.Colors.GetDefPen(GetSecondaryColor(), hh);
+            Scene2D.Pen penY = CI.SceneDrw2D.Colors.GetDefPen(GetTertiaryColor(), hh);
 
             double angleComp = StrainStepLower;
 
-            GALVENO.SceneDrw2D.ISceneItem axisL = Presenter2D.AddLine3D(dat,
+            CI.SceneDrw2D.ISceneItem axisL = Presenter2D.AddLine3D(dat,
               ProjectIsometric(0, 0, 0), ProjectIsometric(-ymax, 0, 0), penNull, null);
 
             DrawLine(mm.Transform(new Point(ymax, 0)), new Point(), dat, penX);
             DrawLine(mm.Transform(new Point(0, ymax)), new Point(), dat, penY);
 
-            GALVENO.SceneDrw2D.ISceneItem arrowX = Presenter2D.AddPath(dat,
+            CI.SceneDrw2D.ISceneItem arrowX = Presenter2D.AddPath(dat,
               Presenter2D.CreateArrow3D(dist, new System.Windows.Media.Media3D.Vector3D(1, 0, 0), penNull), 1, 0,
               ProjectIsometric(-ymax, 0, 0), "", null, "");
 
-            GALVENO.SceneDrw2D.ISceneItem axisX = Presenter2D.AddText(dat,
+            CI.SceneDrw2D.ISceneItem axisX = Presenter2D.AddText(dat,
               StringResolver.ReadString(107), angleComp, ProjectIsometric(-ymax, 0, 0), 0, Scene2D.TextAlign.Left | Scene2D.TextAlign.Top,
               new Scene2D.TextStyle(string.Empty, penNull.Color, Scene2D.FontStyle.Normal, null), null);
 
-            GALVENO.SceneDrw2D.ISceneItem arrowY = Presenter2D.AddPath(dat,
+            CI.SceneDrw2D.ISceneItem arrowY = Presenter2D.AddPath(dat,
               Presenter2D.CreateArrow3D(dist, new System.Windows.Media.Media3D.Vector3D(0, -1, 0), penX), 1, angle * 180 / System.Math.PI,
               mm.Transform(ProjectIsometric(0, ymax, 0)), "", null, "");
 
@@ -165,11 +165,11 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
               ? Scene2D.TextAlign.Right | Scene2D.TextAlign.Top
               : Scene2D.TextAlign.Left | Scene2D.TextAlign.Top;
 
-            GALVENO.SceneDrw2D.ISceneItem axisY = Presenter2D.AddText(dat,
+            CI.SceneDrw2D.ISceneItem axisY = Presenter2D.AddText(dat,
               StringResolver.ReadString(593), angleComp, mm.Transform(ProjectIsometric(0, ymax, 0)), 0, ifThen,
               new Scene2D.TextStyle(string.Empty, penX.Color, Scene2D.FontStyle.Normal, null), null);
 
-            GALVENO.SceneDrw2D.ISceneItem arrowZ = Presenter2D.AddPath(dat,
+            CI.SceneDrw2D.ISceneItem arrowZ = Presenter2D.AddPath(dat,
               Presenter2D.CreateArrow3D(dist, new System.Windows.Media.Media3D.Vector3D(0, 0, -1), penY), 1, angle * 180 / System.Math.PI,
               mm.Transform(ProjectIsometric(0, 0, ymax)), "", null, "");
 
@@ -177,14 +177,14 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
               ? Scene2D.TextAlign.Right | Scene2D.TextAlign.VCenter
               : Scene2D.TextAlign.Right | Scene2D.TextAlign.Top;
 
-            GALVENO.SceneDrw2D.ISceneItem axisZ = Presenter2D.AddText(dat,
+            CI.SceneDrw2D.ISceneItem axisZ = Presenter2D.AddText(dat,
               StringResolver.ReadString(598), angleComp, mm.Transform(ProjectIsometric(0, 0, ymax)), 0, ifThen,
               new Scene2D.TextStyle(string.Empty, penY.Color, Scene2D.FontStyle.Normal, null), null);
 
             // The offset is rotated by the same matrix as the axes, so the cross moves together
             // with the rotated section.
             Point tt = mm.Transform(ProjectIsometric(0, origin.X, origin.Y));
-            GALVENO.SceneDrw2D.ISceneItem done_ = Presenter2D.AddPath(scene, dat, 1, 0, tt, "", null, "");
+            CI.SceneDrw2D.ISceneItem done_ = Presenter2D.AddPath(scene, dat, 1, 0, tt, "", null, "");
         }
 
         /// <summary>
@@ -206,16 +206,16 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
             ymax = System.Math.Max(ymax, dist);
             double hh = PenWidth * ymax * 10;
 
-            Scene2D.Pen penNull = GALVENO.SceneDrw2D.Colors.GetDefPen(GetPrimaryColor(), hh);
-            Scene2D.Pen penX = GALVENO.SceneDrw2D.Colors.GetDefPen(GetSecondaryColor(), hh);
-            Scene2D.Pen penY = GALVENO.SceneDrw2D.Colors.GetDefPen(GetTertiaryColor(), hh);
+            Scene2D.Pen penNull = CI.SceneDrw2D.Colors.GetDefPen(GetPrimaryColor(), hh);
+            Scene2D.Pen penX = CI.SceneDrw2D.Colors.GetDefPen(GetSecondaryColor(), hh);
+            Scene2D.Pen penY = CI.SceneDrw2D.Colors.GetDefPen(GetTertiaryColor(), hh);
 
             double angleComp = StrainStepLower;
 
             Presenter2D.AddPath(dat,
               CreateArrowedPolylineScene(ymax, GenerateArcPoints(0, 0), penNull, false), 1, 0, default(Point), "", null, "");
 
-            GALVENO.SceneDrw2D.ISceneItem axisX = Presenter2D.AddText(dat,
+            CI.SceneDrw2D.ISceneItem axisX = Presenter2D.AddText(dat,
               StringResolver.ReadString(603), angleComp, ProjectIsometric(0, ymax, 0), 0, Scene2D.TextAlign.Left | Scene2D.TextAlign.Bottom,
               new Scene2D.TextStyle(string.Empty, penNull.Color, Scene2D.FontStyle.Normal, null), null);
 
@@ -232,11 +232,11 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
             // half a turn.
             bool reversed = CI.Math.Numerical.IsEqual(CI.Math.Constants.AngleToDistance(angleMy), System.Math.PI, 1e-5);
 
-            GALVENO.SceneDrw2D.ISceneItem arcMy = Presenter2D.AddPath(dat,
+            CI.SceneDrw2D.ISceneItem arcMy = Presenter2D.AddPath(dat,
               CreateArrowedPolylineScene(-ymax, GenerateArcPoints(1, angleMy), penX, reversed), 1, angleMy * 180 / System.Math.PI,
               default(Point), "", null, "");
 
-            GALVENO.SceneDrw2D.ISceneItem axisY = Presenter2D.AddText(dat,
+            CI.SceneDrw2D.ISceneItem axisY = Presenter2D.AddText(dat,
               StringResolver.ReadString(110), angleComp, ProjectIsometric(0, 0, -ymax), 0, Scene2D.TextAlign.Right | Scene2D.TextAlign.VCenter,
               new Scene2D.TextStyle(string.Empty, penX.Color, Scene2D.FontStyle.Normal, null), null);
 
@@ -252,13 +252,13 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
             Presenter2D.AddPath(dat,
               CreateArrowedPolylineScene(-ymax, GenerateArcPoints(2, 0), penY, reversed), 1, 0, default(Point), "", null, "");
 
-            GALVENO.SceneDrw2D.ISceneItem axisZ = Presenter2D.AddText(dat,
+            CI.SceneDrw2D.ISceneItem axisZ = Presenter2D.AddText(dat,
               StringResolver.ReadString(115), angleComp, ProjectIsometric(0, -ymax, 0), 0, Scene2D.TextAlign.Right | Scene2D.TextAlign.VCenter,
               new Scene2D.TextStyle(string.Empty, penY.Color, Scene2D.FontStyle.Normal, null), null);
 
             // The group is shifted 2.3 axis lengths back along the longitudinal axis so that it
             // does not overlap the rotated-axis cross drawn at the same origin.
-            GALVENO.SceneDrw2D.ISceneItem done_ = Presenter2D.AddPath(scene, dat, 1, 0,
+            CI.SceneDrw2D.ISceneItem done_ = Presenter2D.AddPath(scene, dat, 1, 0,
               ProjectIsometric(-ymax * 2.3, origin.X, origin.Y), "", null, "");
         }
     }

@@ -2,9 +2,9 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
 {
 	public static partial class ReinfSectionResultsPresenter3D
 	{
-		private static GALVENO.SceneDrw2D.Scene2D CreateArrowedPolylineScene(double scale, System.Collections.Generic.IList<CI.Geometry3D.Point3D> points, GALVENO.SceneDrw2D.Scene2D.Pen pen, bool arrowAtStart = true)
+		private static CI.SceneDrw2D.Scene2D CreateArrowedPolylineScene(double scale, System.Collections.Generic.IList<CI.Geometry3D.Point3D> points, CI.SceneDrw2D.Scene2D.Pen pen, bool arrowAtStart = true)
 		{
-			GALVENO.SceneDrw2D.Scene2D scene = App.Metadata.InstanceHolder402.Invoke();
+			CI.SceneDrw2D.Scene2D scene = App.Metadata.InstanceHolder402.Invoke();
 			// Each segment joins point i to point i + 1, so n points give n - 1 lines. One point
 			// or none gives no lines.
 			for (int i = 0; i < App.Metadata.SingletonHolder0532.Call(points) - 1; i++)
@@ -33,7 +33,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
 			// Only the direction matters here, so scale is left out.
 			CI.Geometry3D.Matrix44 orientation = App.Metadata.InstanceHolder59.Invoke(new CI.Geometry3D.Vector3D(App.Metadata.InstanceHolder0282.Call(directionPoint) - App.Metadata.InstanceHolder0282.Call(arrowTip), App.Metadata.AxisYAccessor.Call(directionPoint) - App.Metadata.AxisYAccessor.Call(arrowTip), App.Metadata.SingletonHolder041.Call(directionPoint) - App.Metadata.SingletonHolder041.Call(arrowTip)));
 			// The triad is drawn at half the line scale and placed at the projected tip.
-			GALVENO.SceneDrw2D.ISceneItem triadItem = App.Metadata.InstanceHolder061.Call(scene, DrawOrientedTriad(scale / 2.0, orientation, pen), 1.0, 0.0, ProjectIsometric(App.Metadata.InstanceHolder0282.Call(arrowTip) * scale, App.Metadata.AxisYAccessor.Call(arrowTip) * scale, App.Metadata.SingletonHolder041.Call(arrowTip) * scale), "", null, "");
+			CI.SceneDrw2D.ISceneItem triadItem = App.Metadata.InstanceHolder061.Call(scene, DrawOrientedTriad(scale / 2.0, orientation, pen), 1.0, 0.0, ProjectIsometric(App.Metadata.InstanceHolder0282.Call(arrowTip) * scale, App.Metadata.AxisYAccessor.Call(arrowTip) * scale, App.Metadata.SingletonHolder041.Call(arrowTip) * scale), "", null, "");
 			return scene;
 		}
 
@@ -80,16 +80,16 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
 			return App.Metadata.TertiaryColorProvider.Invoke();
 		}
 
-		private static void DrawStrainContourLabels(GALVENO.Services.Concrete.SectionModel.ISectCompModel component, CI.Common.PlaneDeformation deformation, double diagramScale, System.Windows.Media.Color color, double transparency, GALVENO.UI.Services.Concrete.ReinforcedSection.SetupPresenter setupPresenter, double rotationAngle, GALVENO.SceneDrw2D.Scene2D scene)
+		private static void DrawStrainContourLabels(GALVENO.Services.Concrete.SectionModel.ISectCompModel component, CI.Common.PlaneDeformation deformation, double diagramScale, System.Windows.Media.Color color, double transparency, GALVENO.UI.Services.Concrete.ReinforcedSection.SetupPresenter setupPresenter, double rotationAngle, CI.SceneDrw2D.Scene2D scene)
 		{
 			// Without a deformation there is nothing to draw.
 			if (deformation == null)
 			{
 				return;
 			}
-			GALVENO.SceneDrw2D.Scene2D.Pen pen = App.Metadata.SingletonHolder0382.Invoke(color, 0.0);
-			GALVENO.SceneDrw2D.Scene2D.FontPattern fontPattern = App.Metadata.InstanceHolder098.Invoke(string.Empty, color, GALVENO.SceneDrw2D.Scene2D.FontStyle.Regular, default(System.Nullable<System.Windows.Media.Color>));
-			GALVENO.SceneDrw2D.Scene2D.Brush brush = App.Metadata.InstanceHolder028.Invoke(-20.0, transparency, App.Metadata.SingletonHolder0482.Invoke(), pen);
+			CI.SceneDrw2D.Scene2D.Pen pen = App.Metadata.SingletonHolder0382.Invoke(color, 0.0);
+			CI.SceneDrw2D.Scene2D.FontPattern fontPattern = App.Metadata.InstanceHolder098.Invoke(string.Empty, color, CI.SceneDrw2D.Scene2D.FontStyle.Regular, default(System.Nullable<System.Windows.Media.Color>));
+			CI.SceneDrw2D.Scene2D.Brush brush = App.Metadata.InstanceHolder028.Invoke(-20.0, transparency, App.Metadata.SingletonHolder0482.Invoke(), pen);
 			double minStrain = 0.0;
 			double maxStrain = 0.0;
 			App.Metadata.SingletonHolder1112.Invoke(component, deformation, out minStrain, out maxStrain, false);
@@ -125,7 +125,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
 					transformed = App.Metadata.PointTransformer.Invoke(ref rotation, endPoint);
 					App.Metadata.InstanceHolder202.Call(diagramPoints, ProjectIsometric(direction * diagramScale * endStrain, App.Metadata.PointXAccessor.Invoke(ref transformed), App.Metadata.InstanceHolder1443.Invoke(ref transformed)));
 					App.Metadata.InstanceHolder202.Call(diagramPoints, ProjectIsometric(0.0, App.Metadata.PointXAccessor.Invoke(ref transformed), App.Metadata.InstanceHolder1443.Invoke(ref transformed)));
-					GALVENO.SceneDrw2D.ISceneItem diagramItem = App.Metadata.SelfInstanceHolder103.Call(scene, App.Metadata.SingletonHolder045.Invoke(diagramPoints, true, null), pen, brush, null);
+					CI.SceneDrw2D.ISceneItem diagramItem = App.Metadata.SelfInstanceHolder103.Call(scene, App.Metadata.SingletonHolder045.Invoke(diagramPoints, true, null), pen, brush, null);
 					// Only the strain at the start vertex is a candidate for a label. The decision
 					// uses the component's min and max strain and the setup.
 					if (App.Metadata.InstanceHolder97.Invoke(minStrain, maxStrain, startStrain, App.Metadata.InstanceHolder045.Call(setupPresenter)))
@@ -137,10 +137,10 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
 						// away from the diagram.
 						System.Windows.Point labelPosition = App.Metadata.InstanceHolder90.Invoke(startStrain, 0.0, 1E-10) ? ProjectIsometric(direction * diagramScale * startStrain + textHeight / 2.0, App.Metadata.PointXAccessor.Invoke(ref transformed), App.Metadata.InstanceHolder1443.Invoke(ref transformed)) : ProjectIsometric(direction * diagramScale * startStrain - textHeight / 2.0, App.Metadata.PointXAccessor.Invoke(ref transformed), App.Metadata.InstanceHolder1443.Invoke(ref transformed));
 						System.Windows.Point rotatedLabelPosition = App.Metadata.PointTransformer.Invoke(ref rotation, labelPosition);
-						GALVENO.SceneDrw2D.Scene2D.TextAlign alignment = App.Metadata.InstanceHolder90.Invoke(startStrain, 0.0, 1E-10) ? GALVENO.SceneDrw2D.Scene2D.TextAlign.Right : GALVENO.SceneDrw2D.Scene2D.TextAlign.Left;
+						CI.SceneDrw2D.Scene2D.TextAlign alignment = App.Metadata.InstanceHolder90.Invoke(startStrain, 0.0, 1E-10) ? CI.SceneDrw2D.Scene2D.TextAlign.Right : CI.SceneDrw2D.Scene2D.TextAlign.Left;
 						// The text comes from the strain converter, so units and format follow it
 						// rather than the raw value.
-						GALVENO.SceneDrw2D.ISceneItem labelItem = App.Metadata.SingletonHolder036.Invoke(scene, (string)App.Metadata.SingletonHolder019.Invoke(App.Metadata.SingletonHolder075.Invoke(), startStrain, typeof(double), null, null), textHeight, labelPosition, -20.0, alignment, fontPattern, null);
+						CI.SceneDrw2D.ISceneItem labelItem = App.Metadata.SingletonHolder036.Invoke(scene, (string)App.Metadata.SingletonHolder019.Invoke(App.Metadata.SingletonHolder075.Invoke(), startStrain, typeof(double), null, null), textHeight, labelPosition, -20.0, alignment, fontPattern, null);
 					}
 				}
 				vertexIndex++;

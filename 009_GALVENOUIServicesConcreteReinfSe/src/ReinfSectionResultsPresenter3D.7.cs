@@ -5,7 +5,7 @@ using CI.Common;
 using GALVENO.Concrete.Results;
 using GALVENO.Services.Concrete.SectionModel;
 using GALVENO.Services.Concrete.SectionModel.Design.Services;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.UI.Services.Concrete.ReinforcedSection;
 using Geometry2D;
 using Math;

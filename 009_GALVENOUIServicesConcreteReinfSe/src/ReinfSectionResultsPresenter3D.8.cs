@@ -1,6 +1,6 @@
 using GALVENO.Presentation2D;
 using GALVENO.Presentation2D.GraphWindow;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.UI.Presentation;
 using System;
 using System.Collections.Generic;

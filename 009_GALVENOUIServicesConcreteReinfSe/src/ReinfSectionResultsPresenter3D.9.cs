@@ -10,7 +10,7 @@ using App.Metadata;
 
 using CI.Common;
 using CI.Common.UnitConverters;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 
 using GALVENO.Services.Concrete;
 using GALVENO.Services.Concrete.ServicePoint.Calculations;

@@ -5,7 +5,7 @@ using CI.Common;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Concrete.Results;
 using GALVENO.UI.Services.Concrete.ReinforcedSection;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.Services.Concrete.SectionModel;
 using GALVENO.Services.Concrete.ServicePoint.Results;
 using GALVENO.UI.Services.Concrete.SectionModel;

@@ -22,7 +22,7 @@ using GALVENO.Presentation2D;
 using GALVENO.Presentation2D.Decorations;
 using GALVENO.Presentation2D.InteractionTools;
 using GALVENO.Presentation2D.Presenters;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 
 namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
 {
@@ -33,7 +33,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
                                                 GALVENO.Services.Concrete.SectionModel.IReinforcedSectModel reinfSectModel,
                                                 GALVENO.Services.Concrete.SectionModel.IReinforcedSectModel iniReinfSectModel,                                                
                                                 GALVENO.Services.Concrete.ServicePoint.Results.IResOneCombiBase resultBase,
-                                                GALVENO.SceneDrw2D.Scene2D scene,
+                                                CI.SceneDrw2D.Scene2D scene,
                                                 GALVENO.UI.Services.Concrete.ReinforcedSection.SetupPresenter setupPresent,
                                                 double lcsRotation,
                                                 TypeOfPresentaionGraphs typeOfPresentaionGraphs)

@@ -2,7 +2,7 @@ using CI.Common.UnitConverters;
 using CI.Geometry2D;
 using CI.GiCL2D;
 using GALVENO.UI.Presentation2D.CrossSection;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.SectionModel;
 using GALVENO.Services.MemberData.Concrete;

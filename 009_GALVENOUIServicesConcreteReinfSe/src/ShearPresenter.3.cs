@@ -7,7 +7,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
     using CI.Geometry2D;
     using CI.GiCL2D;
     using GALVENO.Results.Checks;
-    using GALVENO.SceneDrw2D;
+    using CI.SceneDrw2D;
     using GALVENO.Services.Concrete.ReinforcedSection;
     using GALVENO.Services.Concrete.SectionModel;
     using GALVENO.Services.Concrete.ServicePoint.Calculations;

@@ -7,7 +7,7 @@ using CI.Common;
 using CI.Geometry2D;
 using CI.GiCL2D;
 using GALVENO.StructModel.Libraries.CrossSection;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.UI.Geometry.Presentation;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.UI.Services.Concrete.ReinfSectPresenter;

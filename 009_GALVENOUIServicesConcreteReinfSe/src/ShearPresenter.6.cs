@@ -1,7 +1,7 @@
 using App.Metadata;
 using CI.Geometry2D;
 using CI.Math;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.SectionModel;
 using GALVENO.StructModel.Libraries.CrossSection;

@@ -8,7 +8,7 @@ using GALVENO.Services.Concrete.ServicePoint.Results.Ec2;
 using GALVENO.Services.Concrete.ServicePoint.Results.SIA;
 using GALVENO.UI.Presentation2D.CrossSection;
 using GALVENO.UI.Services.Concrete.ReinforcedSection;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.StructModel.Concrete.LimitStates;
 using GALVENO.StructModel.Concrete.LimitStates.CrkStrBase;
 using GALVENO.StructModel.Libraries.CrossSection;

@@ -22,7 +22,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
         /// </summary>
         public static void PresentResult(ICI.IReinforcedSection reinfSection, ICU.IReinforcedSectModel reinfSectModel,
             ICU.IReinforcedSectModel iniReinfSectModel, IU.IResultCheckBase resultBase,
-            GALVENO.SceneDrw2D.Scene2D scene, SetupPresenter setupPresent, double lcsRotation, TypeOfPresentaionGraphs typeOfPresentaionGraphs)
+            CI.SceneDrw2D.Scene2D scene, SetupPresenter setupPresent, double lcsRotation, TypeOfPresentaionGraphs typeOfPresentaionGraphs)
         {
             IP.IResSLSStiffnessOneCombi stiffnesses;
             if(resultBase is IP.IResSLSStiffnessOneCombi)
@@ -204,7 +204,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
         {
             // A new scene is created on each call, so the shape drawing is never shared between
             // presentations.
-            GALVENO.SceneDrw2D.Scene2D cssCompModelPresentation = ScenePresenter.CreateScene2D();
+            CI.SceneDrw2D.Scene2D cssCompModelPresentation = ScenePresenter.CreateScene2D();
             ReinforcedSectionPresenter.ReinforcedSectionPresentation(reinfSectModel,
                        reinfSection, cssCompModelPresentation, setupPresent,
                        lcsRotation, false, false, true, false, null, null, null, null);

@@ -5,7 +5,7 @@ using CI.Common;
 using CI.Geometry2D;
 using CI.Mathematics;
 using GALVENO.Results.Checks;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.Services.Concrete.SectionModel;
 using GALVENO.Services.Concrete.ServicePoint.Results;
 using GALVENO.UI.Services.Concrete.ReinforcedSection;

@@ -1,7 +1,7 @@
 using CI.Common;
 using GALVENO.Concrete.Results;
 using CI.Geometry2D;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using CI.GiCL2D;
 using GALVENO.Services.Concrete.SectionModel;
 using GALVENO.Services.Concrete.ReinforcedSection;

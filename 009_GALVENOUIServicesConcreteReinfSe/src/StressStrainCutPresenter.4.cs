@@ -7,7 +7,7 @@ using CI.Common.UnitConverters;
 using GALVENO.Concrete.Results;
 using CI.Geometry2D;
 using GALVENO.Results.Checks;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.SectionModel;
 using GALVENO.Services.Concrete.ServicePoint.Results;

@@ -3,7 +3,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
     using GALVENO.Concrete.Results;
     using CI.Common;
     using CI.Geometry2D;
-    using GALVENO.SceneDrw2D;
+    using CI.SceneDrw2D;
     using GALVENO.Services.Concrete.SectionModel;
     using GALVENO.UI.Services.Concrete.ReinforcedSection;
     using GALVENO.Utilities;

@@ -17,7 +17,7 @@ using GALVENO.ConcCalculations;
 using GALVENO.Services.Concrete.STModel.Materials;
 using GALVENO.Concrete.Results;
 using GALVENO.Services.Concrete.ServicePoint.Results;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 
 namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
 {

@@ -11,7 +11,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
 
     using GALVENO.Presentation2D;
 
-    using GALVENO.SceneDrw2D;
+    using CI.SceneDrw2D;
 
     using GALVENO.Services.Concrete.ReinforcedSection;
 

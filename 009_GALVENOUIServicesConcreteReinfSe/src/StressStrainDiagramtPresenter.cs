@@ -3,7 +3,7 @@ using GALVENO.Concrete.Results;
 using GALVENO.ConcreteServices.Base;
 using CI.Geometry2D.Libraries.Presentation2D;
 using CI.GiCL2D;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.SectionModel;
 using GALVENO.Services.Concrete.ServicePoint.Results;

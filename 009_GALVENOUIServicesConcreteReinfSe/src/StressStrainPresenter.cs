@@ -14,7 +14,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
     using CI.GiCL2D;
     using CI.Math;
     using GALVENO.Presentation2D.CrossSection;
-    using GALVENO.SceneDrw2D;
+    using CI.SceneDrw2D;
     using GALVENO.Services.Concrete.ReinforcedSection;
     using GALVENO.Services.Concrete.SectionModel;
     using GALVENO.Services.Concrete.ServicePoint.Results;
@@ -563,7 +563,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
 
                 if (dessEndAllInform != null)
                 {
-                    GALVENO.SceneDrw2D.ISceneItem sceneItemInform = Utility2.InsertSceneSectionItem(
+                    CI.SceneDrw2D.ISceneItem sceneItemInform = Utility2.InsertSceneSectionItem(
                                                                         scene,
                                                                         dessEndAllInform,
                                                                         1.0,
@@ -585,7 +585,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
 
                 if (dessEndAllInform != null)
                 {
-                    GALVENO.SceneDrw2D.ISceneItem sceneItemInform =
+                    CI.SceneDrw2D.ISceneItem sceneItemInform =
                                                 Utility2.InsertSceneSectionItem(
                                                         scene, dessEndAllInform,
                                                         1.0,
@@ -837,12 +837,12 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
 
                         dess.AddMarkShape(
                             MathTools.MulOnScale(new Point(force.Mx, force.My), lcsRotation),
-                            GALVENO.SceneDrw2D.Scene2D.MarkShape.Ellipse,
+                            CI.SceneDrw2D.Scene2D.MarkShape.Ellipse,
                             markSize,
                             Scene2D.Brushes.DarkGreen,
                             null);
 
-                        GALVENO.SceneDrw2D.ISceneItem sceneItem =
+                        CI.SceneDrw2D.ISceneItem sceneItem =
                             Utility2.InsertSceneSectionItem(scene, dess, 1.0, 0.0, new Point(), text, null, string.Empty);
                     }
                 }

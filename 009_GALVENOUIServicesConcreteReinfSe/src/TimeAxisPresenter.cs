@@ -1,5 +1,5 @@
 using CI.Geometry3D;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.Services.Common;
 using GALVENO.Services.Concrete;
 using GALVENO.Services.Concrete.SectionModel;

@@ -9,7 +9,7 @@ using GALVENO.Services.Setup;
 using GALVENO.UI.Services.Concrete.ReinfSectPresenter;
 using GALVENO.UI.Services.Concrete.ReinforcedSection;
 using GALVENO.UI.Services.Concrete.Results.Request;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using static GALVENO.Services.Concrete.SectionModel.CssCompModel;
 
 namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter

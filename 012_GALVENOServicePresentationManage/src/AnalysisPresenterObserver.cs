@@ -8,7 +8,7 @@ using System.Collections.Specialized;
 using System.Windows;
 using System.Windows.Data;
 using GALVENO.PresenterSetup.Presenter2D;
-using GALVENO.GraphicModel;
+using CI.GraphicModel;
 using GALVENO.Presenter;
 
 namespace GALVENO.ServicePresentationManager

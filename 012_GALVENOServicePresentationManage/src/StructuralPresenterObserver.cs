@@ -16,7 +16,7 @@ using GALVENO.StructModel.Libraries.CrossSection;
 using GALVENO.StructModel.Structure;
 using GALVENO.StructuralModelPresenter.Presenter3D;
 using StructuralModelTools;
-using GALVENO.GraphicModel;
+using CI.GraphicModel;
 using PropertyChangedEventManager = CI.DataModel.PropertyChangedEventManager;
 
 

@@ -72,13 +72,13 @@ namespace PrideZa.SMember
                     {
                         // A fresh mesh is filled for each zone, so cutting it leaves the source
                         // block's mesh untouched.
-                        IMesh mesh = new GALVENO.GraphicModel.GraphicEntities.Mesh();
+                        IMesh mesh = new CI.GraphicModel.GraphicEntities.Mesh();
                         mesh.Append(solidBlock.Mesh);
                         Vector3D direction = beam.LCS.AxisX;
                         // The two plane normals point in opposite directions along the beam X
                         // axis, so the two cuts keep only the part between Start and End.
-                        IPlane startPlane = new GALVENO.GraphicModel.Plane(beam.Segment.GetPointAt(zoneCheck.Start), -direction);
-                        IPlane endPlane = new GALVENO.GraphicModel.Plane(beam.Segment.GetPointAt(zoneCheck.End), direction);
+                        IPlane startPlane = new CI.GraphicModel.Plane(beam.Segment.GetPointAt(zoneCheck.Start), -direction);
+                        IPlane endPlane = new CI.GraphicModel.Plane(beam.Segment.GetPointAt(zoneCheck.End), direction);
                         IMesh zoneMesh = mesh.Cut(startPlane);
                         zoneMesh = zoneMesh.Cut(endPlane);
 

@@ -1,6 +1,6 @@
 using System.Windows.Controls;
 using GALVENO.Presentation2D.Construction;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.UI.Common.Modules;
 using GALVENO.UI.Geometry.Shapes;
 using PrideZa.IoC;

@@ -1,7 +1,7 @@
 using CI.Geometry2D;
 using CI.Geometry2D.Characteristics;
 using CI.GiCL2D;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.UI.Common;
 using GALVENO.UI.Geometry.Properties;
 using GALVENO.UI.Presentation2D;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using GALVENO.ControlLibraryWpf;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.StructModel.Libraries.CrossSection;
 using GALVENO.UI.Common;
 

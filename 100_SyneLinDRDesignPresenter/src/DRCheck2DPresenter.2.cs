@@ -24,7 +24,7 @@ namespace SyneLin.DRDesignPresenter
         /// other converter. On any early return sceneLegend stays null and nothing is drawn.
         /// </summary>
         public static void DrawPartValue(
-            IDictionary<GALVENO.SceneDrw2D.Scene2D, IList<MemberPart2D>> scenes,
+            IDictionary<CI.SceneDrw2D.Scene2D, IList<MemberPart2D>> scenes,
             CheckValueNode value,
             string valueName,
             IValueConverter valueConverter,
@@ -37,7 +37,7 @@ namespace SyneLin.DRDesignPresenter
             bool onlyCheckedParts,
             PaletteType paletteType,
             string sceneLabel,
-            out GALVENO.SceneDrw2D.Scene2D sceneLegend)
+            out CI.SceneDrw2D.Scene2D sceneLegend)
         {
             sceneLegend = null;
             if (scenes == null)
@@ -93,7 +93,7 @@ namespace SyneLin.DRDesignPresenter
             IDictionary<ResultPointReader.ResultType, List<ResultNode>> pointResults = new Dictionary<ResultPointReader.ResultType, List<ResultNode>>();
             IDictionary<ResultNodeReader.ResultType, List<ResultNode>> lastNodeResults = null;
             IDictionary<ResultPointReader.ResultType, List<ResultNode>> lastPointResults = null;
-            IDictionary<GALVENO.SceneDrw2D.Scene2D, IList<int>> singeBucCharWithMembers = new Dictionary<GALVENO.SceneDrw2D.Scene2D, IList<int>>();
+            IDictionary<CI.SceneDrw2D.Scene2D, IList<int>> singeBucCharWithMembers = new Dictionary<CI.SceneDrw2D.Scene2D, IList<int>>();
             int lastIncrement = -1;
             if (value.UsesLastIncrement)
             {
@@ -351,8 +351,8 @@ namespace SyneLin.DRDesignPresenter
                 }
             }
 
-            var nodeValuesDict = new List<Tuple<GALVENO.SceneDrw2D.Scene2D, Dictionary<int, ElementValuesBase>>>();
-            var sceneElements = new Dictionary<GALVENO.SceneDrw2D.Scene2D, IList<IAnalysisElemBase>>();
+            var nodeValuesDict = new List<Tuple<CI.SceneDrw2D.Scene2D, Dictionary<int, ElementValuesBase>>>();
+            var sceneElements = new Dictionary<CI.SceneDrw2D.Scene2D, IList<IAnalysisElemBase>>();
             foreach (var kvp in singeBucCharWithMembers)
             {
                 nodeValuesDict.Add(Tuple.Create(kvp.Key, new Dictionary<int, ElementValuesBase>()));

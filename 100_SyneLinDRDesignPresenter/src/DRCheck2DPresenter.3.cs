@@ -42,7 +42,7 @@ namespace SyneLin.DRDesignPresenter
                 Scene2D s = new Scene2D();
                 // Symbol is 1.7 units wide by 1 unit high, placed at the scene origin.
                 CI.GiCL2D.Path2D gi = new Path2D(new Rect2D(0, 0, 1.7 * wDefaultLegendTitle4Steel, 1.0 * wDefaultLegendTitle4Steel), true);
-                GALVENO.SceneDrw2D.ISceneItem legendProvider4Steel = s.AddItem(gi, brush);
+                CI.SceneDrw2D.ISceneItem legendProvider4Steel = s.AddItem(gi, brush);
 
                 _listProviders.Add(new Tuple<Scene2D, Color, string>(s, fill, text1));
             }

@@ -42,7 +42,7 @@ namespace SyneLin.DRDesignPresenter
         /// <param name="drawModel">Draw the walls of the model</param>
         /// <param name="labelPoints">Label the coordinates of the points</param>
         /// <returns></returns>
-        public static GALVENO.SceneDrw2D.Scene2D BarGeneralShapeScene(IDRModel2D model, SyneLin.DRDesign.Data.ReinfBarShapeData shape3D, double angle3DX, double angle3DY, bool drawModel, bool labelPoints)
+        public static CI.SceneDrw2D.Scene2D BarGeneralShapeScene(IDRModel2D model, SyneLin.DRDesign.Data.ReinfBarShapeData shape3D, double angle3DX, double angle3DY, bool drawModel, bool labelPoints)
         {
             // A null shape or one with no points yields no scene at all. A single point still
             // produces axes and labels, but GetShapeScene draws no polyline for it.
@@ -53,10 +53,10 @@ namespace SyneLin.DRDesignPresenter
 
             System.Windows.Media.Media3D.Matrix3D m = GetMatrix(angle3DX, angle3DY);
 
-            GALVENO.SceneDrw2D.Scene2D ret = new GALVENO.SceneDrw2D.Scene2D();
+            CI.SceneDrw2D.Scene2D ret = new CI.SceneDrw2D.Scene2D();
             ExtensionMethods.InitBasicScene(ret);
 
-            ret.CoordinatesType = GALVENO.SceneDrw2D.Scene2D.TypeCoordinate.Object;
+            ret.CoordinatesType = CI.SceneDrw2D.Scene2D.TypeCoordinate.Object;
             ret.ObjectCoordinates = m;
 
             // The model is passed only when walls are drawn, so the axes are sized to cover the
@@ -118,7 +118,7 @@ namespace SyneLin.DRDesignPresenter
 
             // The negative width is passed through as given to pen_width. The same sign convention
             // appears on every pen in this file.
-            GALVENO.SceneDrw2D.Scene2D.Pen pen = ExtensionMethods.pen_width(ExtensionMethods.GetBlue(), -0.001);
+            CI.SceneDrw2D.Scene2D.Pen pen = ExtensionMethods.pen_width(ExtensionMethods.GetBlue(), -0.001);
 
 
 
@@ -187,7 +187,7 @@ namespace SyneLin.DRDesignPresenter
         /// <param name="scene"></param>
         private static void AddContour(IPolyLine2D polyline, double thickness, GALVENO.SceneDrw3D.Scene3D scene)
         {
-            GALVENO.SceneDrw2D.Scene2D.Pen pen = ExtensionMethods.pen_width(ExtensionMethods.GetContourColor(), -0.0002);
+            CI.SceneDrw2D.Scene2D.Pen pen = ExtensionMethods.pen_width(ExtensionMethods.GetContourColor(), -0.0002);
             IList<System.Windows.Media.Media3D.Point3D> verts = GetContourPoints(polyline, thickness / 2d);
             // The two outlines sit at +thickness/2 and -thickness/2 in Y, so the wall is centred
             // on the Y=0 plane. Example: thickness 0.2 gives outlines at Y=0.1 and Y=-0.1.
@@ -288,19 +288,19 @@ namespace SyneLin.DRDesignPresenter
             }
             minZ = MathTasks.IsLess(minZ, 0.0, 0.001) ? (scale * minZ) : 0;
             maxZ = MathTasks.IsGreater(maxZ, 0.0, 0.001) ? (scale * maxZ) : Math.Min(minZ / 10.0, 0.5);
-            GALVENO.SceneDrw2D.Scene2D.Pen pen = ExtensionMethods.pen_width(ExtensionMethods.GetAxisColor(), -0.0002);
+            CI.SceneDrw2D.Scene2D.Pen pen = ExtensionMethods.pen_width(ExtensionMethods.GetAxisColor(), -0.0002);
             pen.SetArrow(-0.003, 0.5);
-            GALVENO.SceneDrw2D.Scene2D.FontPattern fontPattern = new GALVENO.SceneDrw2D.Scene2D.FontPattern("", ExtensionMethods.GetAxisColor(), GALVENO.SceneDrw2D.Scene2D.FontStyle.Bold, new System.Windows.Media.Color?(ExtensionMethods.GetRed()));
+            CI.SceneDrw2D.Scene2D.FontPattern fontPattern = new CI.SceneDrw2D.Scene2D.FontPattern("", ExtensionMethods.GetAxisColor(), CI.SceneDrw2D.Scene2D.FontStyle.Bold, new System.Windows.Media.Color?(ExtensionMethods.GetRed()));
             System.Windows.Media.Media3D.Point3D point3D = default(System.Windows.Media.Media3D.Point3D);
             point3D = new System.Windows.Media.Media3D.Point3D(maxX, 0.0, 0.0);
             scene3D.Add(new System.Windows.Media.Media3D.Point3D(minX, 0.0, 0.0), point3D, pen, null);
-            scene3D.Add("x", -0.004, point3D, new System.Windows.Media.Media3D.Vector3D?(new System.Windows.Media.Media3D.Vector3D(1.0, 0.0, 0.0)), 0, GALVENO.SceneDrw2D.Scene2D.TextAlign.vCenterLeft, fontPattern);
+            scene3D.Add("x", -0.004, point3D, new System.Windows.Media.Media3D.Vector3D?(new System.Windows.Media.Media3D.Vector3D(1.0, 0.0, 0.0)), 0, CI.SceneDrw2D.Scene2D.TextAlign.vCenterLeft, fontPattern);
             point3D = new System.Windows.Media.Media3D.Point3D(0.0, maxY, 0.0);
             scene3D.Add(new System.Windows.Media.Media3D.Point3D(0.0, minY, 0.0), point3D, pen, null);
-            scene3D.Add("y", -0.004, point3D, new System.Windows.Media.Media3D.Vector3D?(new System.Windows.Media.Media3D.Vector3D(0.0, 1.0, 0.0)), 0, GALVENO.SceneDrw2D.Scene2D.TextAlign.vCenterCenter, fontPattern);
+            scene3D.Add("y", -0.004, point3D, new System.Windows.Media.Media3D.Vector3D?(new System.Windows.Media.Media3D.Vector3D(0.0, 1.0, 0.0)), 0, CI.SceneDrw2D.Scene2D.TextAlign.vCenterCenter, fontPattern);
             point3D = new System.Windows.Media.Media3D.Point3D(0.0, 0.0, maxZ);
             scene3D.Add(new System.Windows.Media.Media3D.Point3D(0.0, 0.0, minZ), point3D, pen, null);
-            scene3D.Add("z", -0.004, point3D, new System.Windows.Media.Media3D.Vector3D?(new System.Windows.Media.Media3D.Vector3D(0.0, 0.0, 1.0)), 0, GALVENO.SceneDrw2D.Scene2D.TextAlign.vCenterLeft, fontPattern);
+            scene3D.Add("z", -0.004, point3D, new System.Windows.Media.Media3D.Vector3D?(new System.Windows.Media.Media3D.Vector3D(0.0, 0.0, 1.0)), 0, CI.SceneDrw2D.Scene2D.TextAlign.vCenterLeft, fontPattern);
             return scene3D;
         }
 
@@ -316,11 +316,11 @@ namespace SyneLin.DRDesignPresenter
             List<double> yValues = new List<double>();
             List<double> zValues = new List<double>();
             GALVENO.SceneDrw3D.Scene3D scene3D = new GALVENO.SceneDrw3D.Scene3D();
-            GALVENO.SceneDrw2D.Scene2D.Pen pen = ExtensionMethods.pen_width(ExtensionMethods.GetContourColor(), -0.00025);
+            CI.SceneDrw2D.Scene2D.Pen pen = ExtensionMethods.pen_width(ExtensionMethods.GetContourColor(), -0.00025);
             // The line thickness is set again after pen_width, and this value is the one the pen
             // keeps.
             pen.LineThickness = -0.0005;
-            GALVENO.SceneDrw2D.Scene2D.FontPattern font = new GALVENO.SceneDrw2D.Scene2D.FontPattern("", ExtensionMethods.GetAxisColor(), GALVENO.SceneDrw2D.Scene2D.FontStyle.Bold, new System.Windows.Media.Color?(ExtensionMethods.GetRed()));
+            CI.SceneDrw2D.Scene2D.FontPattern font = new CI.SceneDrw2D.Scene2D.FontPattern("", ExtensionMethods.GetAxisColor(), CI.SceneDrw2D.Scene2D.FontStyle.Bold, new System.Windows.Media.Color?(ExtensionMethods.GetRed()));
 
             // For each point, lines are drawn from the point and its projections back to the
             // coordinate planes and axes. Any coordinate within 1E-06 of zero is treated as zero,
@@ -403,7 +403,7 @@ namespace SyneLin.DRDesignPresenter
                 {
                     uom = UOM.Force
                 }, null);
-                scene3D.Add(label, diameterOffset, new System.Windows.Media.Media3D.Point3D(xValue, 0.0, 0.0), new System.Windows.Media.Media3D.Vector3D?(new System.Windows.Media.Media3D.Vector3D(0.0, 0.0, 1.0)), 0, GALVENO.SceneDrw2D.Scene2D.TextAlign.vCenterLeft, font);
+                scene3D.Add(label, diameterOffset, new System.Windows.Media.Media3D.Point3D(xValue, 0.0, 0.0), new System.Windows.Media.Media3D.Vector3D?(new System.Windows.Media.Media3D.Vector3D(0.0, 0.0, 1.0)), 0, CI.SceneDrw2D.Scene2D.TextAlign.vCenterLeft, font);
             }
 
             foreach (double yValue in yValues)
@@ -412,7 +412,7 @@ namespace SyneLin.DRDesignPresenter
                 {
                     uom = UOM.Force
                 }, null);
-                scene3D.Add(label2, diameterOffset, new System.Windows.Media.Media3D.Point3D(0.0, yValue, 0.0), new System.Windows.Media.Media3D.Vector3D?(new System.Windows.Media.Media3D.Vector3D(0.0, 0.0, 1.0)), 0, GALVENO.SceneDrw2D.Scene2D.TextAlign.vCenterLeft, font);
+                scene3D.Add(label2, diameterOffset, new System.Windows.Media.Media3D.Point3D(0.0, yValue, 0.0), new System.Windows.Media.Media3D.Vector3D?(new System.Windows.Media.Media3D.Vector3D(0.0, 0.0, 1.0)), 0, CI.SceneDrw2D.Scene2D.TextAlign.vCenterLeft, font);
             }
 
 
@@ -424,7 +424,7 @@ namespace SyneLin.DRDesignPresenter
                 }, null);
                 // Z labels are oriented along the (1,1,0) direction, while X and Y labels use the
                 // Z direction.
-                scene3D.Add(label3, diameterOffset, new System.Windows.Media.Media3D.Point3D(0.0, 0.0, zValue), new System.Windows.Media.Media3D.Vector3D?(new System.Windows.Media.Media3D.Vector3D(1.0, 1.0, 0.0)), 0, GALVENO.SceneDrw2D.Scene2D.TextAlign.vCenterLeft, font);
+                scene3D.Add(label3, diameterOffset, new System.Windows.Media.Media3D.Point3D(0.0, 0.0, zValue), new System.Windows.Media.Media3D.Vector3D?(new System.Windows.Media.Media3D.Vector3D(1.0, 1.0, 0.0)), 0, CI.SceneDrw2D.Scene2D.TextAlign.vCenterLeft, font);
             }
 
 

@@ -72,11 +72,11 @@ namespace SyneLin.DRDesignPresenter
          }
 
          var presenter = new Dictionary<Scene2D, IList<KeyValuePair<Point, IList<TenzorData>>>>();
-         var surfaceValues = new List<Tuple<Scene2D, Dictionary<int, GALVENO.GraphicModel.Mesh.ElementValuesBase>>>();
+         var surfaceValues = new List<Tuple<Scene2D, Dictionary<int, CI.GraphicModel.Mesh.ElementValuesBase>>>();
          foreach (var scene2D in elements.Keys)
          {
             presenter.Add(scene2D, new List<KeyValuePair<Point, IList<TenzorData>>>());
-            surfaceValues.Add(new Tuple<Scene2D, Dictionary<int, GALVENO.GraphicModel.Mesh.ElementValuesBase>>(scene2D, new Dictionary<int, GALVENO.GraphicModel.Mesh.ElementValuesBase>()));
+            surfaceValues.Add(new Tuple<Scene2D, Dictionary<int, CI.GraphicModel.Mesh.ElementValuesBase>>(scene2D, new Dictionary<int, CI.GraphicModel.Mesh.ElementValuesBase>()));
          }
 
          var alfSigmaConverter = new StressConverter();
@@ -188,11 +188,11 @@ namespace SyneLin.DRDesignPresenter
             // only updates to negMin and posMax.
             if (satType != SaTType.Tenzors)
             {
-               var elementValusBase = (GALVENO.GraphicModel.Mesh.ElementValuesBase)null;
+               var elementValusBase = (CI.GraphicModel.Mesh.ElementValuesBase)null;
                var feElement = resultElement.Element as IFemElement2D;
                if (feElement != null)
                {
-                  elementValusBase = new GALVENO.GraphicModel.Mesh.ElementValuesBase();
+                  elementValusBase = new CI.GraphicModel.Mesh.ElementValuesBase();
                   for (var i = 0; i < resultElement.Nodes.Count; i++)
                   {
                      var nodeId = resultElement.Nodes[i].Id;
@@ -217,7 +217,7 @@ namespace SyneLin.DRDesignPresenter
                {
                   // The first result node is the centre and the rest are vertices. For example, 5
                   // nodes give a centre plus 4 vertices, so vertex index i - 1.
-                  elementValusBase = new GALVENO.GraphicModel.Mesh.ElementPolyValues(resultElement.Nodes.Count - 1);
+                  elementValusBase = new CI.GraphicModel.Mesh.ElementPolyValues(resultElement.Nodes.Count - 1);
                   for (int i = 0; i < resultElement.Nodes.Count; i++)
                   {
                      var nodeId = resultElement.Nodes[i].Id;
@@ -226,7 +226,7 @@ namespace SyneLin.DRDesignPresenter
 
                      if (i == 0)
                      {
-                        ((GALVENO.GraphicModel.Mesh.ElementPolyValues)elementValusBase).SetCenterValue(ReductionToCrossSection(nodeId, factor));
+                        ((CI.GraphicModel.Mesh.ElementPolyValues)elementValusBase).SetCenterValue(ReductionToCrossSection(nodeId, factor));
                      }
                      else
                      {

@@ -85,7 +85,7 @@ namespace SyneLin.DRDesignPresenter
             }
             var arrows = new List<KeyValuePair<System.Windows.Point, IList<TenzorData>>>();
             var elements = new List<IAnalysisElemBase>();
-            var elemValuesDict = new Dictionary<int, GALVENO.GraphicModel.Mesh.ElementValuesBase>();
+            var elemValuesDict = new Dictionary<int, CI.GraphicModel.Mesh.ElementValuesBase>();
 
             StressConverter stressConverter = new StressConverter();
 
@@ -178,7 +178,7 @@ namespace SyneLin.DRDesignPresenter
                             minAbsValue = Math.Min(minAbsValue, tensorValuePressure);
 
                             elements.Add(elemValues.ElemData);
-                            GALVENO.GraphicModel.Mesh.ElementValuesBase elemValuesBase = null;
+                            CI.GraphicModel.Mesh.ElementValuesBase elemValuesBase = null;
 
                             IFemElement2D elem2D = elemValues.ElemData as IFemElement2D;
                             if (elem2D != null)

@@ -130,7 +130,7 @@ namespace SyneLin.DRDesignPresenter
             var min = double.PositiveInfinity;
             var max = double.NegativeInfinity;
 
-            var resElemVals = new Dictionary<int, GALVENO.GraphicModel.Mesh.ElementValuesBase>();
+            var resElemVals = new Dictionary<int, CI.GraphicModel.Mesh.ElementValuesBase>();
             var usedElems = new List<IAnalysisElemBase>(); 
 
             IValueConverter cvt = new DensityColorConverter();
@@ -159,7 +159,7 @@ namespace SyneLin.DRDesignPresenter
                     usedElems.AddRange(mpels);
                     foreach (IFemElement2D ele2d in mpels)
                     {
-                        var elemVal = new GALVENO.GraphicModel.Mesh.ElementValues();
+                        var elemVal = new CI.GraphicModel.Mesh.ElementValues();
                         // FirstOrDefault returns null when no density entry carries this element
                         // id, and the GetValue call on the next line then throws; every element of
                         // the part needs a matching entry.
@@ -167,19 +167,19 @@ namespace SyneLin.DRDesignPresenter
                         // Every corner node gets the same element value, so the map is flat per
                         // element; min and max track all corners, giving for example 0.2 to 0.9
                         // when the element values run from 0.2 to 0.9.
-                        elemVal.SetValue(0, new GALVENO.GraphicModel.Mesh.NodeValue(ele2d.Node1, node.GetValue(valId)));
+                        elemVal.SetValue(0, new CI.GraphicModel.Mesh.NodeValue(ele2d.Node1, node.GetValue(valId)));
                         min = Math.Min(min, elemVal[0].Value); max = Math.Max(max, elemVal[0].Value);
 
-                        elemVal.SetValue(1, new GALVENO.GraphicModel.Mesh.NodeValue(ele2d.Node2, node.GetValue(valId)));
+                        elemVal.SetValue(1, new CI.GraphicModel.Mesh.NodeValue(ele2d.Node2, node.GetValue(valId)));
                         min = Math.Min(min, elemVal[1].Value); max = Math.Max(max, elemVal[1].Value);
 
-                        elemVal.SetValue(2, new GALVENO.GraphicModel.Mesh.NodeValue(ele2d.Node3, node.GetValue(valId)));
+                        elemVal.SetValue(2, new CI.GraphicModel.Mesh.NodeValue(ele2d.Node3, node.GetValue(valId)));
                         min = Math.Min(min, elemVal[2].Value); max = Math.Max(max, elemVal[2].Value);
 
                         // Only quads have a fourth node; triangles leave slot 3 unset.
                         if (ele2d.IsQuad)
                         {
-                            elemVal.SetValue(3, new GALVENO.GraphicModel.Mesh.NodeValue(ele2d.Node4, node.GetValue(valId)));
+                            elemVal.SetValue(3, new CI.GraphicModel.Mesh.NodeValue(ele2d.Node4, node.GetValue(valId)));
                             min = Math.Min(min, elemVal[3].Value); max = Math.Max(max, elemVal[3].Value);
                         }
 

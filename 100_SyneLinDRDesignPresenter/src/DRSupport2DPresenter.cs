@@ -38,13 +38,13 @@ namespace SyneLin.DRDesignPresenter
         /// X roller: the same roller with the quad line, turned -90 degrees so that it bears along
         /// X. The scale is applied through the block, not by redrawing.
         /// </summary>
-        public GALVENO.SceneDrw2D.Scene2D SuppX( GALVENO.SceneDrw2D.Scene2D.Pen penLine, double scale = 1 )
+        public CI.SceneDrw2D.Scene2D SuppX( CI.SceneDrw2D.Scene2D.Pen penLine, double scale = 1 )
         {
-            GALVENO.SceneDrw2D.Scene2D symbol = Roller( penLine, true );
+            CI.SceneDrw2D.Scene2D symbol = Roller( penLine, true );
 
-            GALVENO.SceneDrw2D.Scene2D result2d = new GALVENO.SceneDrw2D.Scene2D();
+            CI.SceneDrw2D.Scene2D result2d = new CI.SceneDrw2D.Scene2D();
 
-            GALVENO.SceneDrw2D.ISceneItem scaled =
+            CI.SceneDrw2D.ISceneItem scaled =
                 result2d.AddBlockOrGroup( symbol, scale, -90,
                 new System.Windows.Point( 0, 0 ), "", this.localTagObject );
 
@@ -53,13 +53,13 @@ namespace SyneLin.DRDesignPresenter
 
 
 
-        public GALVENO.SceneDrw2D.Scene2D SuppY( GALVENO.SceneDrw2D.Scene2D.Pen penLine, double scale = 1 )
+        public CI.SceneDrw2D.Scene2D SuppY( CI.SceneDrw2D.Scene2D.Pen penLine, double scale = 1 )
         {
-            GALVENO.SceneDrw2D.Scene2D symbol = Roller( penLine, true );
+            CI.SceneDrw2D.Scene2D symbol = Roller( penLine, true );
 
-            GALVENO.SceneDrw2D.Scene2D result2d = new GALVENO.SceneDrw2D.Scene2D();
+            CI.SceneDrw2D.Scene2D result2d = new CI.SceneDrw2D.Scene2D();
 
-            GALVENO.SceneDrw2D.ISceneItem scaled =
+            CI.SceneDrw2D.ISceneItem scaled =
                 result2d.AddBlockOrGroup( symbol, scale, 0,
                 new System.Windows.Point( 0, 0 ), "", this.localTagObject );
 
@@ -69,13 +69,13 @@ namespace SyneLin.DRDesignPresenter
         /// <summary>
         /// Pin restraining X and Y: the triangle only, with no roller line.
         /// </summary>
-        public GALVENO.SceneDrw2D.Scene2D SuppXY( GALVENO.SceneDrw2D.Scene2D.Pen penLine, double scale = 1 )
+        public CI.SceneDrw2D.Scene2D SuppXY( CI.SceneDrw2D.Scene2D.Pen penLine, double scale = 1 )
         {
-            GALVENO.SceneDrw2D.Scene2D symbol = Roller( penLine, false );
+            CI.SceneDrw2D.Scene2D symbol = Roller( penLine, false );
 
-            GALVENO.SceneDrw2D.Scene2D result2d = new GALVENO.SceneDrw2D.Scene2D();
+            CI.SceneDrw2D.Scene2D result2d = new CI.SceneDrw2D.Scene2D();
 
-            GALVENO.SceneDrw2D.ISceneItem scaled =
+            CI.SceneDrw2D.ISceneItem scaled =
                 result2d.AddBlockOrGroup( symbol, scale, 0,
                 new System.Windows.Point( 0, 0 ), "", this.localTagObject );
 
@@ -86,22 +86,22 @@ namespace SyneLin.DRDesignPresenter
         /// Rotation restraint drawn as a square of side radiusRotule * scale centred on the node.
         /// With scale 1 the square runs from -0.5 to 0.5.
         /// </summary>
-        public GALVENO.SceneDrw2D.Scene2D SuppRz( GALVENO.SceneDrw2D.Scene2D.Pen penLine, double scale = 1 )
+        public CI.SceneDrw2D.Scene2D SuppRz( CI.SceneDrw2D.Scene2D.Pen penLine, double scale = 1 )
         {
             double r = ( this.radiusRotule / 2 ) * scale;
 
-            GALVENO.SceneDrw2D.Scene2D drawing = new GALVENO.SceneDrw2D.Scene2D();
-            GALVENO.SceneDrw2D.ISceneItem point1 = drawing.AddLine( new System.Windows.Point( -r, -r ), new System.Windows.Point( r, -r ), penLine, this.localTagObject );
-            GALVENO.SceneDrw2D.ISceneItem point2 = drawing.AddLine( new System.Windows.Point( r, -r ), new System.Windows.Point( r, r ), penLine, this.localTagObject );
-            GALVENO.SceneDrw2D.ISceneItem point3 = drawing.AddLine( new System.Windows.Point( r, r ), new System.Windows.Point( -r, r ), penLine, this.localTagObject );
-            GALVENO.SceneDrw2D.ISceneItem point4 = drawing.AddLine( new System.Windows.Point( -r, r ), new System.Windows.Point( -r, -r ), penLine, this.localTagObject );
+            CI.SceneDrw2D.Scene2D drawing = new CI.SceneDrw2D.Scene2D();
+            CI.SceneDrw2D.ISceneItem point1 = drawing.AddLine( new System.Windows.Point( -r, -r ), new System.Windows.Point( r, -r ), penLine, this.localTagObject );
+            CI.SceneDrw2D.ISceneItem point2 = drawing.AddLine( new System.Windows.Point( r, -r ), new System.Windows.Point( r, r ), penLine, this.localTagObject );
+            CI.SceneDrw2D.ISceneItem point3 = drawing.AddLine( new System.Windows.Point( r, r ), new System.Windows.Point( -r, r ), penLine, this.localTagObject );
+            CI.SceneDrw2D.ISceneItem point4 = drawing.AddLine( new System.Windows.Point( -r, r ), new System.Windows.Point( -r, -r ), penLine, this.localTagObject );
 
             return drawing;
         }
 
-        public GALVENO.SceneDrw2D.Scene2D SuppRzX( GALVENO.SceneDrw2D.Scene2D.Pen penLine, double? supportWidth, double scale = 1, bool pointSupport = false, double? rotation = null )
+        public CI.SceneDrw2D.Scene2D SuppRzX( CI.SceneDrw2D.Scene2D.Pen penLine, double? supportWidth, double scale = 1, bool pointSupport = false, double? rotation = null )
         {
-            GALVENO.SceneDrw2D.Scene2D result2d = new GALVENO.SceneDrw2D.Scene2D();
+            CI.SceneDrw2D.Scene2D result2d = new CI.SceneDrw2D.Scene2D();
 
             // An explicit supportWidth is used as given and is not multiplied by scale. The
             // fallback width of radiusRotule / 2 * scale is scaled.
@@ -116,13 +116,13 @@ namespace SyneLin.DRDesignPresenter
 
             if ( pointSupport )
             {
-                GALVENO.SceneDrw2D.Scene2D symbol1 = XsymbolLineCenterZero( penLine, halfSupportWidth, linelength, lineheigth );
+                CI.SceneDrw2D.Scene2D symbol1 = XsymbolLineCenterZero( penLine, halfSupportWidth, linelength, lineheigth );
 
-                GALVENO.SceneDrw2D.ISceneItem scaledBodyTop =
+                CI.SceneDrw2D.ISceneItem scaledBodyTop =
                 result2d.AddBlockOrGroup( symbol1, 1, -90,
                 new System.Windows.Point( 0, 0 ), "", this.localTagObject );
 
-                GALVENO.SceneDrw2D.ISceneItem scaledBodyUnder =
+                CI.SceneDrw2D.ISceneItem scaledBodyUnder =
                 result2d.AddBlockOrGroup( symbol1, 1, 90,
                 new System.Windows.Point( 0, 0 ), "", this.localTagObject );
             }
@@ -132,14 +132,14 @@ namespace SyneLin.DRDesignPresenter
                 // hatched top and bottom. This matches the non-rotated branch of SuppRzY.
                 if ( rotation.HasValue && ( MathHelper.IsEqualWithTol( rotation.GetValueOrDefault(), 90, 1e-10 ) || MathHelper.IsEqualWithTol( rotation.GetValueOrDefault(), 270, 1e-10 ) ) )
                 {
-                    GALVENO.SceneDrw2D.Scene2D symbol1 = XsymbolLineCenterZero( penLine, halfSupportWidth, linelength, lineheigth );
-                    GALVENO.SceneDrw2D.Scene2D symbol2 = XsymbolLineCenterZeroDown( penLine, halfSupportWidth, linelength, lineheigth );
+                    CI.SceneDrw2D.Scene2D symbol1 = XsymbolLineCenterZero( penLine, halfSupportWidth, linelength, lineheigth );
+                    CI.SceneDrw2D.Scene2D symbol2 = XsymbolLineCenterZeroDown( penLine, halfSupportWidth, linelength, lineheigth );
 
-                    GALVENO.SceneDrw2D.ISceneItem scaledBodyTop =
+                    CI.SceneDrw2D.ISceneItem scaledBodyTop =
                     result2d.AddBlockOrGroup( symbol1, 1, 0,
                     new System.Windows.Point( 0, 0 ), "", this.localTagObject );
 
-                    GALVENO.SceneDrw2D.ISceneItem scaledBodyUnder =
+                    CI.SceneDrw2D.ISceneItem scaledBodyUnder =
                     result2d.AddBlockOrGroup( symbol2, 1, 180,
                     new System.Windows.Point( 0, 0 ), "", this.localTagObject );
                 }
@@ -168,9 +168,9 @@ namespace SyneLin.DRDesignPresenter
             return result2d;
         }
 
-        public GALVENO.SceneDrw2D.Scene2D SuppRzY( GALVENO.SceneDrw2D.Scene2D.Pen penLine, double? supportWidth, double scale = 1, bool pressureOnlyY = false, bool pointSupport = false, double? rotation = null )
+        public CI.SceneDrw2D.Scene2D SuppRzY( CI.SceneDrw2D.Scene2D.Pen penLine, double? supportWidth, double scale = 1, bool pressureOnlyY = false, bool pointSupport = false, double? rotation = null )
         {
-            GALVENO.SceneDrw2D.Scene2D result2d = new GALVENO.SceneDrw2D.Scene2D();
+            CI.SceneDrw2D.Scene2D result2d = new CI.SceneDrw2D.Scene2D();
 
             double halfSupportWidth = supportWidth.HasValue ?
                 ( supportWidth.GetValueOrDefault() / 2 ) :
@@ -197,9 +197,9 @@ namespace SyneLin.DRDesignPresenter
             }
             else
             {
-                GALVENO.SceneDrw2D.Scene2D symbol1 = XsymbolLineCenterZero( penLine, halfSupportWidth, linelength, lineheigth );
+                CI.SceneDrw2D.Scene2D symbol1 = XsymbolLineCenterZero( penLine, halfSupportWidth, linelength, lineheigth );
 
-                GALVENO.SceneDrw2D.ISceneItem scaledBodyTop =
+                CI.SceneDrw2D.ISceneItem scaledBodyTop =
                 result2d.AddBlockOrGroup( symbol1, 1, 0,
                 new System.Windows.Point( 0, 0 ), "", this.localTagObject );
 
@@ -207,7 +207,7 @@ namespace SyneLin.DRDesignPresenter
                 // instead of the separate lower variant.
                 if ( pointSupport )
                 {
-                    GALVENO.SceneDrw2D.ISceneItem scaledBodyUnder =
+                    CI.SceneDrw2D.ISceneItem scaledBodyUnder =
                    result2d.AddBlockOrGroup( symbol1, 1, 180,
                    new System.Windows.Point( 0, 0 ), "", this.localTagObject );
                 }
@@ -217,8 +217,8 @@ namespace SyneLin.DRDesignPresenter
                     // shows a support that takes only one direction of Y force.
                     if ( !pressureOnlyY ) //подошвой наверх и вниз
                     {
-                        GALVENO.SceneDrw2D.Scene2D symbol2 = XsymbolLineCenterZeroDown( penLine, halfSupportWidth, linelength, lineheigth );
-                        GALVENO.SceneDrw2D.ISceneItem scaledBodyUnder =
+                        CI.SceneDrw2D.Scene2D symbol2 = XsymbolLineCenterZeroDown( penLine, halfSupportWidth, linelength, lineheigth );
+                        CI.SceneDrw2D.ISceneItem scaledBodyUnder =
                         result2d.AddBlockOrGroup( symbol2, 1, 180,
                         new System.Windows.Point( 0, 0 ), "", this.localTagObject );
                     }
@@ -229,9 +229,9 @@ namespace SyneLin.DRDesignPresenter
             return result2d;
         }
 
-        public GALVENO.SceneDrw2D.Scene2D SuppRzXY( GALVENO.SceneDrw2D.Scene2D.Pen penLine, double? supportWidth, double scale = 1, bool pressureOnlyY = false, bool pointSupport = false )
+        public CI.SceneDrw2D.Scene2D SuppRzXY( CI.SceneDrw2D.Scene2D.Pen penLine, double? supportWidth, double scale = 1, bool pressureOnlyY = false, bool pointSupport = false )
         {
-            GALVENO.SceneDrw2D.Scene2D result2d = new GALVENO.SceneDrw2D.Scene2D();
+            CI.SceneDrw2D.Scene2D result2d = new CI.SceneDrw2D.Scene2D();
 
             double halfSupportWidth = supportWidth.HasValue ?
                 ( supportWidth.GetValueOrDefault() / 2 ) :
@@ -243,28 +243,28 @@ namespace SyneLin.DRDesignPresenter
 
             if ( pointSupport )
             {
-                GALVENO.SceneDrw2D.Scene2D symbol = XsymbolLineCenterZero( penLine, halfSupportWidth, linelength, lineheigth );
-                GALVENO.SceneDrw2D.ISceneItem scaledBodyTop =
+                CI.SceneDrw2D.Scene2D symbol = XsymbolLineCenterZero( penLine, halfSupportWidth, linelength, lineheigth );
+                CI.SceneDrw2D.ISceneItem scaledBodyTop =
                 result2d.AddBlockOrGroup( symbol, 1, 0,
                 new System.Windows.Point( 0, 0 ), "", this.localTagObject );
 
                 // The vertical stem from the origin down to -lineheigth ties the point symbol to
                 // the node.
-                GALVENO.SceneDrw2D.ISceneItem point3 = result2d.AddLine( new System.Windows.Point( 0, 0 ), new System.Windows.Point( 0, -lineheigth ), penLine, this.localTagObject );
+                CI.SceneDrw2D.ISceneItem point3 = result2d.AddLine( new System.Windows.Point( 0, 0 ), new System.Windows.Point( 0, -lineheigth ), penLine, this.localTagObject );
             }
             else
             {
                 // The base lines are drawn at height 0, so the hatched edge passes through the
                 // node itself rather than being offset from it.
-                GALVENO.SceneDrw2D.Scene2D symbol = XsymbolLineCenterZero( penLine, halfSupportWidth, linelength, 0 );
-                GALVENO.SceneDrw2D.ISceneItem scaledBodyTop =
+                CI.SceneDrw2D.Scene2D symbol = XsymbolLineCenterZero( penLine, halfSupportWidth, linelength, 0 );
+                CI.SceneDrw2D.ISceneItem scaledBodyTop =
                 result2d.AddBlockOrGroup( symbol, 1, 0,
                 new System.Windows.Point( 0, 0 ), "", this.localTagObject );
 
                 if ( !pressureOnlyY ) //подошвой наверх и вниз
                 {
-                    GALVENO.SceneDrw2D.Scene2D symbol2 = XsymbolLineCenterZeroDown( penLine, halfSupportWidth, linelength, 0 );
-                    GALVENO.SceneDrw2D.ISceneItem scaledBodyUnder =
+                    CI.SceneDrw2D.Scene2D symbol2 = XsymbolLineCenterZeroDown( penLine, halfSupportWidth, linelength, 0 );
+                    CI.SceneDrw2D.ISceneItem scaledBodyUnder =
                     result2d.AddBlockOrGroup( symbol2, 1, 180,
                     new System.Windows.Point( 0, 0 ), "", this.localTagObject );
                 }
@@ -279,25 +279,25 @@ namespace SyneLin.DRDesignPresenter
         /// Together they form a vertical hatched edge whose top and bottom base offsets are given
         /// separately.
         /// </summary>
-        private void LineRz( GALVENO.SceneDrw2D.Scene2D.Pen penLine, double hlaf, double lineL, double lineHTop, double lineHBottom, GALVENO.SceneDrw2D.Scene2D result2d )
+        private void LineRz( CI.SceneDrw2D.Scene2D.Pen penLine, double hlaf, double lineL, double lineHTop, double lineHBottom, CI.SceneDrw2D.Scene2D result2d )
         {
-            GALVENO.SceneDrw2D.Scene2D symbol1 = XsymbolLineCenterZero( penLine, hlaf, lineL, lineHTop );
+            CI.SceneDrw2D.Scene2D symbol1 = XsymbolLineCenterZero( penLine, hlaf, lineL, lineHTop );
 
-            GALVENO.SceneDrw2D.ISceneItem scaledBodyTop =
+            CI.SceneDrw2D.ISceneItem scaledBodyTop =
             result2d.AddBlockOrGroup( symbol1, 1, -90,
             new System.Windows.Point( 0, 0 ), "", this.localTagObject );
 
-            GALVENO.SceneDrw2D.Scene2D symbol2 = XsymbolLineCenterZeroDown( penLine, hlaf, lineL, lineHBottom );
+            CI.SceneDrw2D.Scene2D symbol2 = XsymbolLineCenterZeroDown( penLine, hlaf, lineL, lineHBottom );
 
-            GALVENO.SceneDrw2D.ISceneItem scaledBodyUnder =
+            CI.SceneDrw2D.ISceneItem scaledBodyUnder =
             result2d.AddBlockOrGroup( symbol2, 1, 90,
             new System.Windows.Point( 0, 0 ), "", this.localTagObject );
         }
 
-        private GALVENO.SceneDrw2D.Scene2D XsymbolLineCenterZero( GALVENO.SceneDrw2D.Scene2D.Pen penLine, double hlaf, double lineL, double lineH )
+        private CI.SceneDrw2D.Scene2D XsymbolLineCenterZero( CI.SceneDrw2D.Scene2D.Pen penLine, double hlaf, double lineL, double lineH )
         {
-            GALVENO.SceneDrw2D.Scene2D drawing = new GALVENO.SceneDrw2D.Scene2D();
-            GALVENO.SceneDrw2D.ISceneItem point13 = drawing.AddLine(
+            CI.SceneDrw2D.Scene2D drawing = new CI.SceneDrw2D.Scene2D();
+            CI.SceneDrw2D.ISceneItem point13 = drawing.AddLine(
                 new System.Windows.Point( hlaf, -lineH ), new System.Windows.Point( -hlaf, -lineH ), penLine, null );
 
             // Hatch ticks start at +hlaf and step left by lineL, each drawn from the base line
@@ -320,17 +320,17 @@ namespace SyneLin.DRDesignPresenter
                 // and the tick's lower end depends on MathHelper.Cot of that value.
                 var dr = -lineH - MathHelper.Cot( x - i );
 
-                GALVENO.SceneDrw2D.ISceneItem pointDrL = drawing.AddLine( new System.Windows.Point( i, -lineH ), new System.Windows.Point( x, dr ), penLine, null );
+                CI.SceneDrw2D.ISceneItem pointDrL = drawing.AddLine( new System.Windows.Point( i, -lineH ), new System.Windows.Point( x, dr ), penLine, null );
 
             }
 
             return drawing;
         }
 
-        private GALVENO.SceneDrw2D.Scene2D XsymbolLineCenterZeroDown( GALVENO.SceneDrw2D.Scene2D.Pen penLine, double hlaf, double lineL, double lineH )
+        private CI.SceneDrw2D.Scene2D XsymbolLineCenterZeroDown( CI.SceneDrw2D.Scene2D.Pen penLine, double hlaf, double lineL, double lineH )
         {
-            GALVENO.SceneDrw2D.Scene2D drawing = new GALVENO.SceneDrw2D.Scene2D();
-            GALVENO.SceneDrw2D.ISceneItem point13 = drawing.AddLine(
+            CI.SceneDrw2D.Scene2D drawing = new CI.SceneDrw2D.Scene2D();
+            CI.SceneDrw2D.ISceneItem point13 = drawing.AddLine(
                 new System.Windows.Point( hlaf, -lineH ), new System.Windows.Point( -hlaf, -lineH ), penLine, null );
 
             // This is the mirror of XsymbolLineCenterZero. Ticks start at -hlaf and step right by
@@ -351,7 +351,7 @@ namespace SyneLin.DRDesignPresenter
 
                 var dr = -lineH - MathHelper.Cot( i + lineL - x );
 
-                GALVENO.SceneDrw2D.ISceneItem pointDrL = drawing.AddLine( new System.Windows.Point( i, dr ), new System.Windows.Point( x, -lineL - lineH ), penLine, null );
+                CI.SceneDrw2D.ISceneItem pointDrL = drawing.AddLine( new System.Windows.Point( i, dr ), new System.Windows.Point( x, -lineL - lineH ), penLine, null );
 
             }
 
@@ -365,16 +365,16 @@ namespace SyneLin.DRDesignPresenter
         /// Triangle with its apex at the node and its base at -heightCilinder, in unscaled units.
         /// When drawQuad is set, a second line at -heightRoller stands for the rolling surface.
         /// </summary>
-        private GALVENO.SceneDrw2D.Scene2D Roller( GALVENO.SceneDrw2D.Scene2D.Pen penLine, bool drawQuad )
+        private CI.SceneDrw2D.Scene2D Roller( CI.SceneDrw2D.Scene2D.Pen penLine, bool drawQuad )
         {
-            GALVENO.SceneDrw2D.Scene2D drawing = new GALVENO.SceneDrw2D.Scene2D();
-            GALVENO.SceneDrw2D.ISceneItem point13 = drawing.AddLine( new System.Windows.Point( 0, 0 ), new System.Windows.Point( -this.radiusRotule / 2, -this.heightCilinder ), penLine, null );
-            GALVENO.SceneDrw2D.ISceneItem point14 = drawing.AddLine( new System.Windows.Point( -this.radiusRotule / 2, -this.heightCilinder ), new System.Windows.Point( this.radiusRotule / 2, -this.heightCilinder ), penLine, null );
-            GALVENO.SceneDrw2D.ISceneItem point15 = drawing.AddLine( new System.Windows.Point( this.radiusRotule / 2, -this.heightCilinder ), new System.Windows.Point( 0, 0 ), penLine, null );
+            CI.SceneDrw2D.Scene2D drawing = new CI.SceneDrw2D.Scene2D();
+            CI.SceneDrw2D.ISceneItem point13 = drawing.AddLine( new System.Windows.Point( 0, 0 ), new System.Windows.Point( -this.radiusRotule / 2, -this.heightCilinder ), penLine, null );
+            CI.SceneDrw2D.ISceneItem point14 = drawing.AddLine( new System.Windows.Point( -this.radiusRotule / 2, -this.heightCilinder ), new System.Windows.Point( this.radiusRotule / 2, -this.heightCilinder ), penLine, null );
+            CI.SceneDrw2D.ISceneItem point15 = drawing.AddLine( new System.Windows.Point( this.radiusRotule / 2, -this.heightCilinder ), new System.Windows.Point( 0, 0 ), penLine, null );
 
             if ( drawQuad )
             {
-                GALVENO.SceneDrw2D.ISceneItem point16 = drawing.AddLine( new System.Windows.Point( this.radiusRotule / 2, -this.heightRoller ), new System.Windows.Point( -this.radiusRotule / 2, -this.heightRoller ), penLine, null );
+                CI.SceneDrw2D.ISceneItem point16 = drawing.AddLine( new System.Windows.Point( this.radiusRotule / 2, -this.heightRoller ), new System.Windows.Point( -this.radiusRotule / 2, -this.heightRoller ), penLine, null );
             }
             return drawing;
         }

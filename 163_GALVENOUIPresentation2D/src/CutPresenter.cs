@@ -1,6 +1,6 @@
 using CI.Geometry2D;
 using CI.GiCL2D;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.StructModel.Libraries.CrossSection;
 using System;
 using System.Collections.Generic;

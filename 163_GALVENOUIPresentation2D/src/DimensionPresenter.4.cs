@@ -1,11 +1,11 @@
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.UI.Presentation2D.CrossSection;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using CI.Geometry2D;
-using static GALVENO.SceneDrw2D.Scene2D;
+using static CI.SceneDrw2D.Scene2D;
 using IRegion2D = CI.Geometry2D.IRegion2D;
 
 namespace GALVENO.UI.Presentation2D

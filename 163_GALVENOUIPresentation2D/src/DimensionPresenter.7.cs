@@ -1,6 +1,6 @@
 using CI.Geometry2D;
 using CI.Geometry2D.Shapes.Steel;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.UI.Presentation2D.CrossSection;
 using System;
 using System.Linq;

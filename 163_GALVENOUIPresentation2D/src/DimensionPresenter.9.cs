@@ -2,7 +2,7 @@ using CI.Geometry2D;
 using CI.Geometry2D.Characteristics;
 using CI.Geometry2D.Shapes.Steel;
 using CI.GiCL2D;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.StructModel.Libraries.CrossSection;
 using GALVENO.UI.Presentation2D.CrossSection;
 using System;

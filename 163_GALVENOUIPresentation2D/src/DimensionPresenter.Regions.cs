@@ -1,7 +1,7 @@
 namespace GALVENO.UI.Presentation2D
 {
 	using CI.Geometry2D;
-	using GALVENO.SceneDrw2D;
+	using CI.SceneDrw2D;
 	using GALVENO.UI.Presentation2D.CrossSection;
 	using System;
 	using System.Collections.Generic;

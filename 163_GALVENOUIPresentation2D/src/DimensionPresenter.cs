@@ -4,7 +4,7 @@ using CI.Geometry2D.Shapes.Steel;
 using CI.GiCL2D;
 using CI.Math;
 using GALVENO.Presentation2D.Extensions;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.StructModel.Libraries.CrossSection;
 using System;
 using System.Collections.Generic;

@@ -8,7 +8,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Media;
-using static GALVENO.SceneDrw2D.Scene2D;
+using static CI.SceneDrw2D.Scene2D;
 using Pen = CI.SceneDrw2D.Scene2D.Pen;
 
 namespace GALVENO.UI.Presentation2D

@@ -1,7 +1,7 @@
 using GALVENO.External.STL;
 using CI.Geometry2D;
 using GALVENO.Presentation;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using PrideZa.CrossSectionPresenterServices;
 using PrideZa.SceneBuilder;
 using PrideZa.SceneBuilder.CrossSectionBrushes;

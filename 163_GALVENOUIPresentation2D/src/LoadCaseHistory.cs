@@ -7,10 +7,10 @@ using CI.Mathematics;
 using GALVENO.StructModel.Loading;
 using CI.Geometry2D;
 using Point = System.Windows.Point;
-using GALVENO.SceneDrw2D;
-using static GALVENO.SceneDrw2D.Scene2D;
-using Pen = GALVENO.SceneDrw2D.Scene2D.Pen;
-using FontStyle = GALVENO.SceneDrw2D.Scene2D.FontStyle;
+using CI.SceneDrw2D;
+using static CI.SceneDrw2D.Scene2D;
+using Pen = CI.SceneDrw2D.Scene2D.Pen;
+using FontStyle = CI.SceneDrw2D.Scene2D.FontStyle;
 using GALVENO.UI.Presentation2D.CrossSection;
 using CI.DataModel;
 

@@ -136,7 +136,7 @@ namespace GALVENO.UI.Presentation2D
 		/// <summary>
 		/// Draws segment
 		/// </summary>
-		internal abstract SceneDrw2D.Scene2D Draw();
+		internal abstract CI.SceneDrw2D.Scene2D Draw();
 	}
 
 	/// <summary>
@@ -158,12 +158,12 @@ namespace GALVENO.UI.Presentation2D
 		/// <summary>
 		/// Draws segment
 		/// </summary>
-		internal override SceneDrw2D.Scene2D Draw()
+		internal override CI.SceneDrw2D.Scene2D Draw()
 		{
-			SceneDrw2D.Scene2D Draw = new SceneDrw2D.Scene2D();
+			CI.SceneDrw2D.Scene2D Draw = new CI.SceneDrw2D.Scene2D();
 			// Widths and sizes in this file are passed as negative values, and they are used the
 			// same way in every segment, so a new segment should follow the same sign.
-			SceneDrw2D.Scene2D.Pen p = new SceneDrw2D.Scene2D.Pen(this.ColorPoint, -0.0005);
+			CI.SceneDrw2D.Scene2D.Pen p = new CI.SceneDrw2D.Scene2D.Pen(this.ColorPoint, -0.0005);
 			p.Dash(-0.0025);
 			Draw.AddLine(Beg, End, p);
 			return Draw;
@@ -188,18 +188,18 @@ namespace GALVENO.UI.Presentation2D
 		/// <summary>
 		/// Draws segment
 		/// </summary>
-		internal override SceneDrw2D.Scene2D Draw()
+		internal override CI.SceneDrw2D.Scene2D Draw()
 		{
-			SceneDrw2D.Scene2D Draw = new SceneDrw2D.Scene2D();
-			SceneDrw2D.Scene2D.Pen p = new SceneDrw2D.Scene2D.Pen(this.ColorPoint, -0.0005);
+			CI.SceneDrw2D.Scene2D Draw = new CI.SceneDrw2D.Scene2D();
+			CI.SceneDrw2D.Scene2D.Pen p = new CI.SceneDrw2D.Scene2D.Pen(this.ColorPoint, -0.0005);
 			p.Dash(-0.0025);
 			Draw.AddLine(Beg, End, p);
-			Draw.AddMark(End, SceneDrw2D.Scene2D.MarkShape.Speace, -0.005, this.ColorPoint);
+			Draw.AddMark(End, CI.SceneDrw2D.Scene2D.MarkShape.Speace, -0.005, this.ColorPoint);
 
-			var drawText = new SceneDrw2D.Scene2D();
+			var drawText = new CI.SceneDrw2D.Scene2D();
 			if (LoadCase != null)
 			{
-				drawText.AddText(LoadCase.Name, -0.0035, End, 0, SceneDrw2D.Scene2D.TextAlign.MiddleCenter, new SceneDrw2D.Scene2D.FontPattern(string.Empty, this.ColorPoint, SceneDrw2D.Scene2D.FontStyle.Normal, Colors.White));
+				drawText.AddText(LoadCase.Name, -0.0035, End, 0, CI.SceneDrw2D.Scene2D.TextAlign.MiddleCenter, new CI.SceneDrw2D.Scene2D.FontPattern(string.Empty, this.ColorPoint, CI.SceneDrw2D.Scene2D.FontStyle.Normal, Colors.White));
 			}
 			else
 			{
@@ -208,8 +208,8 @@ namespace GALVENO.UI.Presentation2D
 				return Draw;
 			}
 
-			SceneDrw2D.Scene2D MarkAndText = new SceneDrw2D.Scene2D();
-			SceneDrw2D.Scene2D[,] blk = new SceneDrw2D.Scene2D[2, 1];
+			CI.SceneDrw2D.Scene2D MarkAndText = new CI.SceneDrw2D.Scene2D();
+			CI.SceneDrw2D.Scene2D[,] blk = new CI.SceneDrw2D.Scene2D[2, 1];
 			blk[0, 0] = Draw;
 			blk[1, 0] = drawText;
 			// The mark and line go in the first grid row and the label in the second, so the text
@@ -237,19 +237,19 @@ namespace GALVENO.UI.Presentation2D
 		/// <summary>
 		/// Draws segment
 		/// </summary>
-		internal override SceneDrw2D.Scene2D Draw()
+		internal override CI.SceneDrw2D.Scene2D Draw()
 		{
-			SceneDrw2D.Scene2D Draw = new SceneDrw2D.Scene2D();
-			SceneDrw2D.Scene2D.Pen p = new SceneDrw2D.Scene2D.Pen(this.ColorPoint, -0.0005);
+			CI.SceneDrw2D.Scene2D Draw = new CI.SceneDrw2D.Scene2D();
+			CI.SceneDrw2D.Scene2D.Pen p = new CI.SceneDrw2D.Scene2D.Pen(this.ColorPoint, -0.0005);
 			// This is the only labelled segment drawn solid, with no dash on the pen, which sets
 			// residual cases apart from the dashed variable ones.
 			Draw.AddLine(Beg, End, p);
-			Draw.AddMark(End, SceneDrw2D.Scene2D.MarkShape.Speace, -0.005, this.ColorPoint);
+			Draw.AddMark(End, CI.SceneDrw2D.Scene2D.MarkShape.Speace, -0.005, this.ColorPoint);
 
-			var drawText = new SceneDrw2D.Scene2D();
+			var drawText = new CI.SceneDrw2D.Scene2D();
 			if (LoadCase != null)
 			{
-				drawText.AddText(LoadCase.Name, -0.0035, End, 0, SceneDrw2D.Scene2D.TextAlign.MiddleCenter, new SceneDrw2D.Scene2D.FontPattern(string.Empty, this.ColorPoint, SceneDrw2D.Scene2D.FontStyle.Normal, Colors.White));
+				drawText.AddText(LoadCase.Name, -0.0035, End, 0, CI.SceneDrw2D.Scene2D.TextAlign.MiddleCenter, new CI.SceneDrw2D.Scene2D.FontPattern(string.Empty, this.ColorPoint, CI.SceneDrw2D.Scene2D.FontStyle.Normal, Colors.White));
 			}
 			else
 			{
@@ -258,8 +258,8 @@ namespace GALVENO.UI.Presentation2D
 				return Draw;
 			}
 
-			SceneDrw2D.Scene2D MarkAndText = new SceneDrw2D.Scene2D();
-			SceneDrw2D.Scene2D[,] blk = new SceneDrw2D.Scene2D[2, 1];
+			CI.SceneDrw2D.Scene2D MarkAndText = new CI.SceneDrw2D.Scene2D();
+			CI.SceneDrw2D.Scene2D[,] blk = new CI.SceneDrw2D.Scene2D[2, 1];
 			blk[0, 0] = Draw;
 			blk[1, 0] = drawText;
 			MarkAndText.AddBlockInsertGrid(blk, 0, default(Point), -0.001);
@@ -289,10 +289,10 @@ namespace GALVENO.UI.Presentation2D
 		/// <summary>
 		/// Draws parabola
 		/// </summary>
-		internal override SceneDrw2D.Scene2D Draw()
+		internal override CI.SceneDrw2D.Scene2D Draw()
 		{
-			SceneDrw2D.Scene2D Draw = new SceneDrw2D.Scene2D();
-			SceneDrw2D.Scene2D.Pen p = new SceneDrw2D.Scene2D.Pen(this.ColorPoint, -0.0005);
+			CI.SceneDrw2D.Scene2D Draw = new CI.SceneDrw2D.Scene2D();
+			CI.SceneDrw2D.Scene2D.Pen p = new CI.SceneDrw2D.Scene2D.Pen(this.ColorPoint, -0.0005);
 			double Tx = End.X - Beg.X;
 			double Ty = End.Y - Beg.Y;
 
@@ -342,15 +342,15 @@ namespace GALVENO.UI.Presentation2D
 		/// <summary>
 		/// Draws segment
 		/// </summary>
-		internal override SceneDrw2D.Scene2D Draw()
+		internal override CI.SceneDrw2D.Scene2D Draw()
 		{
-			SceneDrw2D.Scene2D Draw = new SceneDrw2D.Scene2D();
-			SceneDrw2D.Scene2D.Pen p = new SceneDrw2D.Scene2D.Pen(this.ColorPoint, -0.0005);
+			CI.SceneDrw2D.Scene2D Draw = new CI.SceneDrw2D.Scene2D();
+			CI.SceneDrw2D.Scene2D.Pen p = new CI.SceneDrw2D.Scene2D.Pen(this.ColorPoint, -0.0005);
 			p.Dash(-0.0025);
 			Draw.AddLine(Beg, End, p);
-			Draw.AddMark(End, SceneDrw2D.Scene2D.MarkShape.Speace, -0.005, this.ColorPoint);
+			Draw.AddMark(End, CI.SceneDrw2D.Scene2D.MarkShape.Speace, -0.005, this.ColorPoint);
 
-			var drawText = new SceneDrw2D.Scene2D();
+			var drawText = new CI.SceneDrw2D.Scene2D();
 			if (this.LoadCases != null && this.LoadCases.Any())
 			{
 				// FirstOrDefault returns null when every load case has an empty name, and reading
@@ -360,15 +360,15 @@ namespace GALVENO.UI.Presentation2D
 				// to signal the rest.
 				if (LoadCases.Count > 1)
 					Name = string.Format("{0}, ...",Name);
-				drawText.AddText(Name, -0.0035, End, 0, SceneDrw2D.Scene2D.TextAlign.MiddleCenter, new SceneDrw2D.Scene2D.FontPattern(string.Empty, this.ColorPoint, SceneDrw2D.Scene2D.FontStyle.Normal, Colors.White));
+				drawText.AddText(Name, -0.0035, End, 0, CI.SceneDrw2D.Scene2D.TextAlign.MiddleCenter, new CI.SceneDrw2D.Scene2D.FontPattern(string.Empty, this.ColorPoint, CI.SceneDrw2D.Scene2D.FontStyle.Normal, Colors.White));
 			}
 			else
 			{
 				return Draw;
 			}
 
-			SceneDrw2D.Scene2D MarkAndText = new SceneDrw2D.Scene2D();
-			SceneDrw2D.Scene2D[,] blk = new SceneDrw2D.Scene2D[2, 1];
+			CI.SceneDrw2D.Scene2D MarkAndText = new CI.SceneDrw2D.Scene2D();
+			CI.SceneDrw2D.Scene2D[,] blk = new CI.SceneDrw2D.Scene2D[2, 1];
 			blk[0, 0] = Draw;
 			blk[1, 0] = drawText;
 			MarkAndText.AddBlockInsertGrid(blk, 0, default(Point), -0.001);

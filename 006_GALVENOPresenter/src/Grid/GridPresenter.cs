@@ -1,6 +1,6 @@
 using GALVENO.GADrawingEntities;
 using CI.Geometry3D;
-using GALVENO.GraphicModel;
+using CI.GraphicModel;
 using GALVENO.PresentationStrategy;
 
 namespace GALVENO.Presenter.Grid
@@ -9,7 +9,7 @@ namespace GALVENO.Presenter.Grid
     using System.Windows.Media;
     using CI.DataModel;
     using GALVENO.Presenter.Segment;
-    using SegmentStrategies = GALVENO.GraphicModel.Strategy.SegmentStrategy.SegmentStrategy;
+    using SegmentStrategies = CI.GraphicModel.Strategy.SegmentStrategy.SegmentStrategy;
 
     /// <summary>
     /// Presenter class for Grid.

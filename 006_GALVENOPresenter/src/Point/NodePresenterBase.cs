@@ -5,9 +5,9 @@ using System.Windows.Media;
 
 using CI.DataModel;
 using CI.Geometry3D;
-using GALVENO.GraphicModel;
+using CI.GraphicModel;
 using GALVENO.PresentationStrategy;
-using GALVENO.GraphicModel.Strategy.PointStrategy;
+using CI.GraphicModel.Strategy.PointStrategy;
 
 
 namespace GALVENO.Presenter.Point

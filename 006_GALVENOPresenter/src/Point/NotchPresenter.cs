@@ -4,8 +4,8 @@ using System.Windows.Media;
 
 using CI.DataModel;
 using CI.Geometry3D;
-using GALVENO.GraphicModel;
-using GALVENO.GraphicModel.Strategy.PointStrategy;
+using CI.GraphicModel;
+using CI.GraphicModel.Strategy.PointStrategy;
 using GALVENO.StructModel.Structure;
 using GALVENO.PresentationStrategy;
 using GALVENO.StructModel.Libraries.CrossSection;

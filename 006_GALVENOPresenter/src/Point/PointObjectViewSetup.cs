@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Media;
-using GALVENO.GraphicModel.Strategy.PointStrategy;
+using CI.GraphicModel.Strategy.PointStrategy;
 using CI.Geometry3D;
 using GALVENO.StructModel.Structure;
 

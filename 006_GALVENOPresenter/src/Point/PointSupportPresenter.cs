@@ -6,10 +6,10 @@ using System.Collections.Generic;
 using System.Windows.Media;
 
 using GALVENO.StructModel.Structure;
-using GALVENO.GraphicModel;
+using CI.GraphicModel;
 using CI.DataModel;
 using CI.Geometry3D;
-using GALVENO.GraphicModel.Strategy.PointStrategy;
+using CI.GraphicModel.Strategy.PointStrategy;
 using GALVENO.PresentationStrategy;
 
 #endregion Using Directives

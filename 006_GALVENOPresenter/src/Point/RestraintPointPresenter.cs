@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Windows.Media;
 using CI.DataModel;
 using CI.Geometry3D;
-using GALVENO.GraphicModel;
-using GALVENO.GraphicModel.Strategy.PointStrategy;
+using CI.GraphicModel;
+using CI.GraphicModel.Strategy.PointStrategy;
 using GALVENO.PresentationStrategy;
 using GALVENO.StructModel.Structure;
 

@@ -1,8 +1,8 @@
 using CI.DataModel;
 using CI.Geometry3D;
 using CI.Geometry3D.GeometryModel;
-using GALVENO.GraphicModel;
-using GALVENO.GraphicModel.Strategy.PointStrategy;
+using CI.GraphicModel;
+using CI.GraphicModel.Strategy.PointStrategy;
 using GALVENO.PresentationStrategy;
 using System.Windows.Media;
 

@@ -1,6 +1,6 @@
 using CI.Geometry3D;
-using GALVENO.GraphicModel;
-using GALVENO.GraphicModel.Strategy.PolylineStrategy;
+using CI.GraphicModel;
+using CI.GraphicModel.Strategy.PolylineStrategy;
 using GALVENO.StructModel.Structure;
 using GALVENO.PresentationStrategy;
 using System;

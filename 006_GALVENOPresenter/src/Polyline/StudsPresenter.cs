@@ -4,8 +4,8 @@ using System.Windows.Media;
 
 using CI.DataModel;
 using CI.Geometry3D;
-using GALVENO.GraphicModel;
-using GALVENO.GraphicModel.Strategy.PolylineStrategy;
+using CI.GraphicModel;
+using CI.GraphicModel.Strategy.PolylineStrategy;
 using GALVENO.StructModel.Structure;
 using GALVENO.PresentationStrategy;
 

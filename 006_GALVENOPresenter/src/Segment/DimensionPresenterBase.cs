@@ -1,9 +1,9 @@
 using GALVENO.GADrawingEntities;
 using CI.DataModel;
-using GALVENO.GraphicModel.Strategy.SegmentStrategy;
+using CI.GraphicModel.Strategy.SegmentStrategy;
 using System.Windows.Media;
 using System.Collections.Generic;
-using GALVENO.GraphicModel;
+using CI.GraphicModel;
 using GALVENO.PresentationStrategy;
 using System;
 

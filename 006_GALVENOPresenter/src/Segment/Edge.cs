@@ -1,8 +1,8 @@
 using CI.DataModel;
 using CI.Geometry3D;
-using GALVENO.GraphicModel;
-using GALVENO.GraphicModel.Strategy;
-using GALVENO.GraphicModel.Strategy.SegmentStrategy;
+using CI.GraphicModel;
+using CI.GraphicModel.Strategy;
+using CI.GraphicModel.Strategy.SegmentStrategy;
 using System;
 using System.Windows.Media;
 

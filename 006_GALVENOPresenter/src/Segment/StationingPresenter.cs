@@ -1,9 +1,9 @@
 using GALVENO.GADrawingEntities;
 using CI.Geometry3D;
-using GALVENO.GraphicModel.Strategy.SegmentStrategy;
+using CI.GraphicModel.Strategy.SegmentStrategy;
 using CI.DataModel;
 using GALVENO.PresentationStrategy;
-using GALVENO.GraphicModel;
+using CI.GraphicModel;
 
 namespace GALVENO.Presenter.Segment
 {

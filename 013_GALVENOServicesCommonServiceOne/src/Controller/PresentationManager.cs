@@ -6,7 +6,7 @@ using GALVENO.AnalysisModelPresenter.Presenter3D;
 using GALVENO.Commands.Selection;
 using GALVENO.CommonController;
 using CI.DataModel;
-using GALVENO.GraphicModel;
+using CI.GraphicModel;
 using GALVENO.Presenter;
 using GALVENO.PresenterSetup.Presenter3D;
 using GALVENO.PresenterSetup.Setup;

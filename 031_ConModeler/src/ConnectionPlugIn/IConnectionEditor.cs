@@ -328,10 +328,10 @@ namespace ConModeler.ConnectionPlugIn
         void SetPaletteSetting(PaletteSettingData palette);
 
         [WsServiceMethod]
-        GALVENO.SceneDrw2D.Scene2D LegendScene(ConnectionDrawingSetup drawingSetup, CheckSetupData setup, CheckResultsData checkResultsData);
+        CI.SceneDrw2D.Scene2D LegendScene(ConnectionDrawingSetup drawingSetup, CheckSetupData setup, CheckResultsData checkResultsData);
 
         [WsServiceMethod]
-        GALVENO.SceneDrw2D.Scene2D DetailedScene(ConnectionDrawingSetup drawingSetup);
+        CI.SceneDrw2D.Scene2D DetailedScene(ConnectionDrawingSetup drawingSetup);
 
         /// <summary>
         /// Returns 2D scene for a given check
@@ -339,7 +339,7 @@ namespace ConModeler.ConnectionPlugIn
         /// <param name="drawingSetup">Setup containing draw configuration </param>
         /// <param name="commonDrawSetup">drawing setup</param>
         [WsServiceMethod]
-        GALVENO.SceneDrw2D.Scene2D CheckResultsScene(CheckSetupData drawingSetup, ConnectionDrawingSetup commonDrawSetup, CheckResultsData checkResultsData);
+        CI.SceneDrw2D.Scene2D CheckResultsScene(CheckSetupData drawingSetup, ConnectionDrawingSetup commonDrawSetup, CheckResultsData checkResultsData);
 
         /// <summary>
         /// Generate chart model

@@ -58,7 +58,7 @@ namespace ConModeler.DataProviderService
 
             IPlate plate = conModel.AllPlates.Values.FirstOrDefault(p => p.UniqueId == componentId);
 
-            GALVENO.SceneDrw2D.Scene2D scene = new GALVENO.SceneDrw2D.Scene2D();
+            CI.SceneDrw2D.Scene2D scene = new CI.SceneDrw2D.Scene2D();
             if (plate != null)
                 ConnItemReportModel.DrawPlateShape(scene, plate, conModel, true, conEditor.UnitsProvider);
 

@@ -62,7 +62,7 @@ namespace ConModeler.PlateEditor {
         /// Builds the same preview as a scene object rather than bytes, for callers that draw it
         /// themselves.
         /// </summary>
-        GALVENO.SceneDrw2D.Scene2D MainScene2D(PlateEditorDataContract editorData, PlateEditorSetup setup);
+        CI.SceneDrw2D.Scene2D MainScene2D(PlateEditorDataContract editorData, PlateEditorSetup setup);
 
     }
 

@@ -276,7 +276,7 @@ namespace SyneLin.ConnectionPresenter.Presenters
         /// Returns null when the factory has no strategy for the type, so callers must handle a
         /// missing entity.
         /// </summary>
-        public GALVENO.GraphicModel.IDrawEntity PrepareDrawEntity()
+        public CI.GraphicModel.IDrawEntity PrepareDrawEntity()
         {
             IDrawStrategy strategy = StrategyFactory.GetPointStrategy(TypeStrategy);
             if (strategy != null)

@@ -191,7 +191,7 @@ namespace SyneLin.ConnectionPresenter.Presenters
                 IsSelected = true;
         }
 
-        public GALVENO.GraphicModel.IDrawEntity PrepareDrawEntity()
+        public CI.GraphicModel.IDrawEntity PrepareDrawEntity()
         {
             // Must run before building the entity, because IsSelected is copied onto it right
             // after.

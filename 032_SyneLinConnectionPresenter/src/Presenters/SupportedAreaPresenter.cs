@@ -120,7 +120,7 @@ namespace SyneLin.ConnectionPresenter.Presenters
         public IDrawEntity PrepareDrawEntity()
         {
             InitializePropertiesAccToSetup();
-            global::GALVENO.GraphicModel.IDrawStrategy strategy = StrategyFactory.GetRegionStrategy(TypeStrategy);
+            global::CI.GraphicModel.IDrawStrategy strategy = StrategyFactory.GetRegionStrategy(TypeStrategy);
             if (strategy != null)
             {
                 IDrawEntity de = strategy.BuildDrawElement(this);

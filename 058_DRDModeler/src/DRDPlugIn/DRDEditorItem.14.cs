@@ -428,7 +428,7 @@ namespace DRDModeler.DRDPlugIn
             }
         }
 
-        public GALVENO.SceneDrw2D.Scene2D LoadsScene(IDRModel2D model2D, LoadsSetupData setupData, DRDDrawingSetup dRDDrawingSetup, PaletteSettingData paletteSetting)
+        public CI.SceneDrw2D.Scene2D LoadsScene(IDRModel2D model2D, LoadsSetupData setupData, DRDDrawingSetup dRDDrawingSetup, PaletteSettingData paletteSetting)
         {
             if (model2D != null && model2D.Member != null)
             {
@@ -474,8 +474,8 @@ namespace DRDModeler.DRDPlugIn
             }
 
             // Without a model or member, a placeholder scene holding only a label is returned.
-            GALVENO.SceneDrw2D.Scene2D scene = new GALVENO.SceneDrw2D.Scene2D();
-            scene.AddText("Scene Loads", 10, new Point(0, 0), 0.0, GALVENO.SceneDrw2D.Scene2D.TextAlign.Left, null, null);
+            CI.SceneDrw2D.Scene2D scene = new CI.SceneDrw2D.Scene2D();
+            scene.AddText("Scene Loads", 10, new Point(0, 0), 0.0, CI.SceneDrw2D.Scene2D.TextAlign.Left, null, null);
             return scene;
         }
 

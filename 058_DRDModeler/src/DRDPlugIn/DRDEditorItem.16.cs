@@ -269,7 +269,7 @@ namespace DRDModeler.DRDPlugIn
             return false;
           }
 
-          Dictionary<int, GALVENO.GraphicModel.Mesh.ElementValuesBase> TopoFemValues = new Dictionary<int, GALVENO.GraphicModel.Mesh.ElementValuesBase>();
+          Dictionary<int, CI.GraphicModel.Mesh.ElementValuesBase> TopoFemValues = new Dictionary<int, CI.GraphicModel.Mesh.ElementValuesBase>();
           List<IAnalysisElemBase> TopoFemElements = new List<IAnalysisElemBase>();
           int index = 0;
 
@@ -341,13 +341,13 @@ namespace DRDModeler.DRDPlugIn
                               // elements, and they display with zero values.
                               if (!((resultType == TypeOfTopoResult.Max || resultType == TypeOfTopoResult.Min) && (val1sign == 0 && val2sign == 0 && val3sign == 0 && val4sign == 0)))
                               {
-                                  var v = new GALVENO.GraphicModel.Mesh.ElementValues();
-                                  v[0] = new GALVENO.GraphicModel.Mesh.NodeValue(fem.IdNode0, val1sign * val1);
-                                  v[1] = new GALVENO.GraphicModel.Mesh.NodeValue(fem.IdNode1, val2sign * val2);
-                                  v[2] = new GALVENO.GraphicModel.Mesh.NodeValue(fem.IdNode2, val3sign * val3);
+                                  var v = new CI.GraphicModel.Mesh.ElementValues();
+                                  v[0] = new CI.GraphicModel.Mesh.NodeValue(fem.IdNode0, val1sign * val1);
+                                  v[1] = new CI.GraphicModel.Mesh.NodeValue(fem.IdNode1, val2sign * val2);
+                                  v[2] = new CI.GraphicModel.Mesh.NodeValue(fem.IdNode2, val3sign * val3);
                                   if (fem.IsQuad4)
                                   {
-                                      v[3] = new GALVENO.GraphicModel.Mesh.NodeValue(fem.IdNode3, val4sign * val4);
+                                      v[3] = new CI.GraphicModel.Mesh.NodeValue(fem.IdNode3, val4sign * val4);
                                   }
 
                                   // Add throws on a duplicate element id, so the same FE element

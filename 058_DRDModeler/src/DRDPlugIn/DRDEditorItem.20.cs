@@ -56,7 +56,7 @@ namespace DRDModeler.DRDPlugIn
     {
         #region Result Scene
 
-        public GALVENO.SceneDrw2D.Scene2D CheckResultsDetailScene(IDRModel2D model2D, CheckSetupData checkSetupData, DRDDrawingSetup dRDDrawingSetup, PaletteSettingData paletteSetting, CheckResultsData checkResultsData)
+        public CI.SceneDrw2D.Scene2D CheckResultsDetailScene(IDRModel2D model2D, CheckSetupData checkSetupData, DRDDrawingSetup dRDDrawingSetup, PaletteSettingData paletteSetting, CheckResultsData checkResultsData)
         {
             CheckSetupData.TypeTable checkTable = checkSetupData.SelectedTable;
             var matrix = new Matrix();
@@ -183,7 +183,7 @@ namespace DRDModeler.DRDPlugIn
                         {
                             // All concrete scenes for the table are fetched, and the selected
                             // concrete id picks one of them.
-                            IDictionary<GALVENO.SceneDrw2D.Scene2D, IList<MemberPart2D>> concreteScenes = this.ResultSceneRepository.GetAllScenesConcrete(checkSetupData.SelectedTable, checkSetupData, dRDDrawingSetup);
+                            IDictionary<CI.SceneDrw2D.Scene2D, IList<MemberPart2D>> concreteScenes = this.ResultSceneRepository.GetAllScenesConcrete(checkSetupData.SelectedTable, checkSetupData, dRDDrawingSetup);
                             Scene2D outScene = this.CheckResultsDetailSceneSummaryConcrete(model2D, checkSetupData.ActualDetailResultConcrete, concreteScenes, true);
 
                             ConcreteStressCheckResDataOneCheck concreteStressItem = null;
@@ -476,7 +476,7 @@ namespace DRDModeler.DRDPlugIn
         /// <summary>
         /// Return scene with concrete result for given wsGeomDataId
         /// </summary>
-        public GALVENO.SceneDrw2D.Scene2D CheckResultDetailScene_Concrete(IDRModel2D model2D, CheckSetupData checkSetupData, DRDDrawingSetup dRDDrawingSetup, PaletteSettingData paletteSetting, UlsStrengthCheckResData actualData, Matrix matrix)
+        public CI.SceneDrw2D.Scene2D CheckResultDetailScene_Concrete(IDRModel2D model2D, CheckSetupData checkSetupData, DRDDrawingSetup dRDDrawingSetup, PaletteSettingData paletteSetting, UlsStrengthCheckResData actualData, Matrix matrix)
         {
             // A missing detail list or an unmatched id passes null details on to the overload.
             UlsStrengthCheckConcreteResData ulsStrengthDetResult = actualData.Concrete.DetailResults == null ? null : actualData.Concrete.DetailResults.Find(c => c.WsGeomDataId == checkSetupData.ActualDetailResultConcrete);

@@ -556,7 +556,7 @@ namespace DRDModeler.DRDPlugIn
             return (int)Element1DValue.eReinforcementRatioY;
         }
 
-        private void AddLabelExtremeConcrete(GALVENO.SceneDrw2D.Scene2D scene, System.Windows.Media.Matrix matrix,
+        private void AddLabelExtremeConcrete(CI.SceneDrw2D.Scene2D scene, System.Windows.Media.Matrix matrix,
             IDRDResultNonLinear result, IList<MemberPart2D> parts, int increment, Element2DValue extremeValue, Element2DValue presentValue,
             bool addMaximum, bool addMinimum, double textHeight,
             CheckSetupData.TypeTable selectedTable)
@@ -575,7 +575,7 @@ namespace DRDModeler.DRDPlugIn
             }
         }
 
-        private void AddLabelExtremeConcrete(GALVENO.SceneDrw2D.Scene2D scene, System.Windows.Media.Matrix matrix,
+        private void AddLabelExtremeConcrete(CI.SceneDrw2D.Scene2D scene, System.Windows.Media.Matrix matrix,
             IDRDResultNonLinear result, IList<MemberPart2D> parts, int increment, Element2DValue extremeValue,
             Element2DValue presentValue, bool isMaximum, Color color, double textHeight, CheckSetupData.TypeTable selectedTable)
         {

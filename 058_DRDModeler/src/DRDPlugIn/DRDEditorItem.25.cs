@@ -42,7 +42,7 @@ namespace DRDModeler.DRDPlugIn
         /// Places one label for a concrete (2D) extreme. It draws nothing when there is no extreme
         /// or when extremeValue has no converter in the switch.
         /// </summary>
-        void AddLabelExtremeConcrete(GALVENO.SceneDrw2D.Scene2D scene, Matrix matrix, SyneLin.DRDesignCalculator.Result.IDRDResultNonLinear result, SyneLin.DRDesignCalculator.Result.MinMaxValue2D extrMinMax, Element2DValue extremeValue, string headerTooltip, Color color, double textHeight, CheckSetupData.TypeTable selectedTable)
+        void AddLabelExtremeConcrete(CI.SceneDrw2D.Scene2D scene, Matrix matrix, SyneLin.DRDesignCalculator.Result.IDRDResultNonLinear result, SyneLin.DRDesignCalculator.Result.MinMaxValue2D extrMinMax, Element2DValue extremeValue, string headerTooltip, Color color, double textHeight, CheckSetupData.TypeTable selectedTable)
         {
             if (extrMinMax == null)
                 return;
@@ -100,7 +100,7 @@ namespace DRDModeler.DRDPlugIn
         /// point is in model coordinates. It is written into the tooltip as-is and transformed by
         /// matrix only for placement.
         /// </summary>
-        void AddLabelExtremeConcreteToScene(Matrix matrix, GALVENO.SceneDrw2D.Scene2D scene, string partName, System.Windows.Point point, string valueStr, string tooltip, string headerTooltip, Color color, double textHeight)
+        void AddLabelExtremeConcreteToScene(Matrix matrix, CI.SceneDrw2D.Scene2D scene, string partName, System.Windows.Point point, string valueStr, string tooltip, string headerTooltip, Color color, double textHeight)
         {
             CI.Common.UnitConverters.GLConverter lengthConv = new CI.Common.UnitConverters.GLConverter();
             if (!string.IsNullOrEmpty(partName))
@@ -115,7 +115,7 @@ namespace DRDModeler.DRDPlugIn
                 tooltip = string.IsNullOrEmpty(tooltip) ? str : string.Format("{0}\n{1}", str, tooltip);
             }
 
-            GALVENO.SceneDrw2D.Scene2D markBlock = AddLabelExtremeMark(valueStr, color, textHeight);
+            CI.SceneDrw2D.Scene2D markBlock = AddLabelExtremeMark(valueStr, color, textHeight);
 
             // The mark is added only when some tooltip text exists. With no part name and no value
             // tooltip, nothing is drawn for this extreme.
@@ -135,33 +135,33 @@ namespace DRDModeler.DRDPlugIn
         /// Builds a block whose origin is the anchor: the value text centred on the origin, with a
         /// pixel mark at the same point.
         /// </summary>
-        private GALVENO.SceneDrw2D.Scene2D AddLabelExtremeMark(string valueStr, Color color, double textHeight)
+        private CI.SceneDrw2D.Scene2D AddLabelExtremeMark(string valueStr, Color color, double textHeight)
         {
-            GALVENO.SceneDrw2D.Scene2D.FontPattern markFontPattern;
+            CI.SceneDrw2D.Scene2D.FontPattern markFontPattern;
             double markTextHeight;
 
             // NaN text height means no height was given. The label then uses bold text with the
             // fixed -0.003 height, otherwise normal text at the caller's height.
             if (double.IsNaN(textHeight))
             {
-                markFontPattern = new GALVENO.SceneDrw2D.Scene2D.FontPattern(string.Empty, color, GALVENO.SceneDrw2D.Scene2D.FontStyle.Bold, Colors.White);
+                markFontPattern = new CI.SceneDrw2D.Scene2D.FontPattern(string.Empty, color, CI.SceneDrw2D.Scene2D.FontStyle.Bold, Colors.White);
                 markTextHeight = -0.003;
             }
             else
             {
-                markFontPattern = new GALVENO.SceneDrw2D.Scene2D.FontPattern(string.Empty, color, GALVENO.SceneDrw2D.Scene2D.FontStyle.Normal, Colors.White);
+                markFontPattern = new CI.SceneDrw2D.Scene2D.FontPattern(string.Empty, color, CI.SceneDrw2D.Scene2D.FontStyle.Normal, Colors.White);
                 markTextHeight = textHeight;
             }
 
-            GALVENO.SceneDrw2D.Scene2D markBlock = new GALVENO.SceneDrw2D.Scene2D();
+            CI.SceneDrw2D.Scene2D markBlock = new CI.SceneDrw2D.Scene2D();
             markBlock.AddText(
                 valueStr
                 , markTextHeight
                 , new System.Windows.Point(0, 0)
                 , 0.0
-                , GALVENO.SceneDrw2D.Scene2D.TextAlign.MiddleCenter
+                , CI.SceneDrw2D.Scene2D.TextAlign.MiddleCenter
                 , markFontPattern);
-            markBlock.AddMark(new System.Windows.Point(0, 0), GALVENO.SceneDrw2D.Scene2D.MarkShape.Pixel, -0.003, color);
+            markBlock.AddMark(new System.Windows.Point(0, 0), CI.SceneDrw2D.Scene2D.MarkShape.Pixel, -0.003, color);
 
             return markBlock;
         }
@@ -265,7 +265,7 @@ namespace DRDModeler.DRDPlugIn
         /// Draws the max and/or min label for one reinforcement criterion. The int arguments are
         /// cast to Element1DValue, labels are always black, and the result is always true.
         /// </summary>
-        bool AddLabelExtremeReinforcement(GALVENO.SceneDrw2D.Scene2D scene, Matrix matrix, SyneLin.DRDesignCalculator.Result.IDRDResultNonLinear result, IList<SyneLin.DRDesign.IReinforcement2D> reinforcement,
+        bool AddLabelExtremeReinforcement(CI.SceneDrw2D.Scene2D scene, Matrix matrix, SyneLin.DRDesignCalculator.Result.IDRDResultNonLinear result, IList<SyneLin.DRDesign.IReinforcement2D> reinforcement,
             int increment, int extremeValue, int presentValue, bool addMaximum, bool addMinimum, BaseCheckResData checkResultData, double textHeight)
         {
             if (addMaximum)
@@ -286,7 +286,7 @@ namespace DRDModeler.DRDPlugIn
         /// Tendon counterpart of the reinforcement wrapper, with the same casts, black colour and
         /// constant true result.
         /// </summary>
-        bool AddLabelExtremeTendon(GALVENO.SceneDrw2D.Scene2D scene, Matrix matrix, SyneLin.DRDesignCalculator.Result.IDRDResultNonLinear result, IList<SyneLin.DRDesign.ITendon2D>tendon,
+        bool AddLabelExtremeTendon(CI.SceneDrw2D.Scene2D scene, Matrix matrix, SyneLin.DRDesignCalculator.Result.IDRDResultNonLinear result, IList<SyneLin.DRDesign.ITendon2D>tendon,
             int increment, int extremeValue, int presentValue, bool addMaximum, bool addMinimum, BaseCheckResData checkResultData, double textHeight)
         {
             if (addMaximum)
@@ -303,7 +303,7 @@ namespace DRDModeler.DRDPlugIn
             return true;
         }
 
-        void AddLabelExtremeReinforcement(GALVENO.SceneDrw2D.Scene2D scene, Matrix matrix, SyneLin.DRDesignCalculator.Result.IDRDResultNonLinear result, IList<SyneLin.DRDesign.IReinforcement2D> reinforcement,
+        void AddLabelExtremeReinforcement(CI.SceneDrw2D.Scene2D scene, Matrix matrix, SyneLin.DRDesignCalculator.Result.IDRDResultNonLinear result, IList<SyneLin.DRDesign.IReinforcement2D> reinforcement,
             int increment, Element1DValue extremeValue, Element1DValue presentValue, bool isMaximum, Color color, double textHeight)
         {
             // The location is chosen by the extremeValue criterion, but the label shows
@@ -316,7 +316,7 @@ namespace DRDModeler.DRDPlugIn
             AddLabelExtremeReinforcement(scene, matrix, result, extrMinMax, presentValue, headerTooltip, color, textHeight);
         }
 
-        void AddLabelExtremeTendon(GALVENO.SceneDrw2D.Scene2D scene, Matrix matrix, SyneLin.DRDesignCalculator.Result.IDRDResultNonLinear result, IList<SyneLin.DRDesign.ITendon2D> tendon,
+        void AddLabelExtremeTendon(CI.SceneDrw2D.Scene2D scene, Matrix matrix, SyneLin.DRDesignCalculator.Result.IDRDResultNonLinear result, IList<SyneLin.DRDesign.ITendon2D> tendon,
             int increment, Element1DValue extremeValue, Element1DValue presentValue, bool isMaximum, Color color, double textHeight)
         {
             SyneLin.DRDesignCalculator.Result.MinMaxTendonValue1D extrMinMax = DROveralResultPresenter.GetMaxCriteriaTendon(tendon, result, increment, extremeValue, isMaximum);
@@ -329,7 +329,7 @@ namespace DRDModeler.DRDPlugIn
         /// Formats one reinforcement extreme. It returns without drawing when there is no extreme
         /// or when extremeValue has no converter below.
         /// </summary>
-        void AddLabelExtremeReinforcement(GALVENO.SceneDrw2D.Scene2D scene, Matrix matrix, SyneLin.DRDesignCalculator.Result.IDRDResultNonLinear result, 
+        void AddLabelExtremeReinforcement(CI.SceneDrw2D.Scene2D scene, Matrix matrix, SyneLin.DRDesignCalculator.Result.IDRDResultNonLinear result, 
             SyneLin.DRDesignCalculator.Result.MinMaxValue1D extrMinMax, Element1DValue extremeValue, string headerTooltip, Color color, double textHeight)
         {            
             if (extrMinMax == null)
@@ -381,7 +381,7 @@ namespace DRDModeler.DRDPlugIn
         /// Mirrors the reinforcement version, including the switch, so the two lists should be kept
         /// in step.
         /// </summary>
-        void AddLabelExtremeTendon(GALVENO.SceneDrw2D.Scene2D scene, Matrix matrix, SyneLin.DRDesignCalculator.Result.IDRDResultNonLinear result,
+        void AddLabelExtremeTendon(CI.SceneDrw2D.Scene2D scene, Matrix matrix, SyneLin.DRDesignCalculator.Result.IDRDResultNonLinear result,
             SyneLin.DRDesignCalculator.Result.MinMaxTendonValue1D extrMinMax, Element1DValue extremeValue, string headerTooltip, System.Windows.Media.Color color, double textHeight)
         {
             if (extrMinMax == null)
@@ -429,7 +429,7 @@ namespace DRDModeler.DRDPlugIn
         /// Resolves the display name and the drawing point of the bar at positionOnReinf along its
         /// geometry.
         /// </summary>
-        void AddLabelExtremeReinforcementToScene(Matrix matrix, GALVENO.SceneDrw2D.Scene2D scene, SyneLin.DRDesign.IReinforcement2D reinforcement, double positionOnReinf, string valueStr, string tooltip, string headerTooltip, System.Windows.Media.Color color, double textHeight)
+        void AddLabelExtremeReinforcementToScene(Matrix matrix, CI.SceneDrw2D.Scene2D scene, SyneLin.DRDesign.IReinforcement2D reinforcement, double positionOnReinf, string valueStr, string tooltip, string headerTooltip, System.Windows.Media.Color color, double textHeight)
         {
             string reinfName = null;
             System.Windows.Point pointOnReinf = new System.Windows.Point();
@@ -446,7 +446,7 @@ namespace DRDModeler.DRDPlugIn
             AddLabelExtremeToScene(matrix, scene, reinfName, pointOnReinf, valueStr, tooltip, headerTooltip, color, textHeight);
         }
 
-        void AddLabelExtremeTendonToScene(Matrix matrix, GALVENO.SceneDrw2D.Scene2D scene, SyneLin.DRDesign.ITendon2D tendon, double positionOnReinf, string valueStr, string tooltip, string headerTooltip, System.Windows.Media.Color color, double textHeight)
+        void AddLabelExtremeTendonToScene(Matrix matrix, CI.SceneDrw2D.Scene2D scene, SyneLin.DRDesign.ITendon2D tendon, double positionOnReinf, string valueStr, string tooltip, string headerTooltip, System.Windows.Media.Color color, double textHeight)
         {
             string reinfName = null;
             System.Windows.Point pointOnReinf = new System.Windows.Point();
@@ -461,9 +461,9 @@ namespace DRDModeler.DRDPlugIn
             AddLabelExtremeToScene(matrix, scene, reinfName, pointOnReinf, valueStr, tooltip, headerTooltip, color, textHeight);
         }
 
-        private void AddLabelExtremeToScene(Matrix matrix, GALVENO.SceneDrw2D.Scene2D scene, string reinfName, System.Windows.Point pointOnReinf, string valueStr, string tooltip, string headerTooltip, System.Windows.Media.Color color, double textHeight)
+        private void AddLabelExtremeToScene(Matrix matrix, CI.SceneDrw2D.Scene2D scene, string reinfName, System.Windows.Point pointOnReinf, string valueStr, string tooltip, string headerTooltip, System.Windows.Media.Color color, double textHeight)
         {
-            GALVENO.SceneDrw2D.Scene2D markBlock = AddLabelExtremeMark(valueStr, color, textHeight);
+            CI.SceneDrw2D.Scene2D markBlock = AddLabelExtremeMark(valueStr, color, textHeight);
 
             // Reinforcement and tendon marks are inserted only when a bar or group name is known.
             // A null bar or missing geometry draws nothing.

@@ -271,7 +271,7 @@ namespace DRDModeler.DRDPlugIn
       }
       return null;
     }
-    private void AddLabelExtremeReinforcementCheck(Matrix matrix, GALVENO.SceneDrw2D.Scene2D scene, IDRDResultNonLinear result, BaseCheckResData checkResultData,
+    private void AddLabelExtremeReinforcementCheck(Matrix matrix, CI.SceneDrw2D.Scene2D scene, IDRDResultNonLinear result, BaseCheckResData checkResultData,
      CheckDispatcher.CheckValue1DExtreme extrMinMax, Color color, int extremeValue, double textHeight)
     {
       if (extrMinMax == null || extrMinMax.MinMaxValue1D == null)
@@ -311,7 +311,7 @@ namespace DRDModeler.DRDPlugIn
       string text; text = string.Format("{0} {1}", (string)convert.Convert(value, typeof(double), "default", null), convert.Convert(1.0, typeof(string), "signOnly", null));
       GLConverter fontSizeConvert = new GLConverter();
 
-      GALVENO.SceneDrw2D.Scene2D.FontPattern fontPattern = new GALVENO.SceneDrw2D.Scene2D.FontPattern(string.Empty, color, GALVENO.SceneDrw2D.Scene2D.FontStyle.Normal, Colors.White);
+      CI.SceneDrw2D.Scene2D.FontPattern fontPattern = new CI.SceneDrw2D.Scene2D.FontPattern(string.Empty, color, CI.SceneDrw2D.Scene2D.FontStyle.Normal, Colors.White);
 
       // GetModelTypeStr throws for any model type other than "LongShort" or "ShortShort", so the
       // extreme passed in must carry one of these two exact strings.
@@ -351,7 +351,7 @@ namespace DRDModeler.DRDPlugIn
          color, textHeight);
     }
 
-    private void AddLabelExtremeCrackWidthCheck(Matrix matrix, GALVENO.SceneDrw2D.Scene2D scene, CrackWidthCheckResData resData,
+    private void AddLabelExtremeCrackWidthCheck(Matrix matrix, CI.SceneDrw2D.Scene2D scene, CrackWidthCheckResData resData,
      Color color, string extremeValue, string extremeValueName, double textHeight)
     {
       if (resData == null)
@@ -499,7 +499,7 @@ namespace DRDModeler.DRDPlugIn
     }
 
 
-    private bool AddLabelExtremeReinforcementCheck(GALVENO.SceneDrw2D.Scene2D scene, Matrix matrix, IDRDResultNonLinear result,
+    private bool AddLabelExtremeReinforcementCheck(CI.SceneDrw2D.Scene2D scene, Matrix matrix, IDRDResultNonLinear result,
      IList<IReinforcement2D> reinforcement, int increment, int extremeValue, int presentValue, bool addMaximum, bool addMinimum, BaseCheckResData checkResultData,
      double textHeight)
     {

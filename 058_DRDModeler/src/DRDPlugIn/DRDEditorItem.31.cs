@@ -74,7 +74,7 @@ namespace DRDModeler.DRDPlugIn
         /// repository gives no scene. Returns the not-calculated placeholder when there is no
         /// result or the finished scene has empty bounds.
         /// </summary>
-        private GALVENO.SceneDrw2D.Scene2D GetResultSceneCheckDeflection(IDRModel2D model2D, CheckSetupData checkSetupData, DRDDrawingSetup dRDDrawingSetup, PaletteSettingData paletteSetting,
+        private CI.SceneDrw2D.Scene2D GetResultSceneCheckDeflection(IDRModel2D model2D, CheckSetupData checkSetupData, DRDDrawingSetup dRDDrawingSetup, PaletteSettingData paletteSetting,
             CheckResultsData checkResultsData, out Scene2D sceneLegend)
         {
             sceneLegend = null;
@@ -340,7 +340,7 @@ namespace DRDModeler.DRDPlugIn
             return false;
         }
 
-        private GALVENO.SceneDrw2D.Scene2D GetResultSceneReaction(IDRModel2D model2D, CheckSetupData checkSetupData, DRDDrawingSetup dRDDrawingSetup, PaletteSettingData paletteSetting,
+        private CI.SceneDrw2D.Scene2D GetResultSceneReaction(IDRModel2D model2D, CheckSetupData checkSetupData, DRDDrawingSetup dRDDrawingSetup, PaletteSettingData paletteSetting,
             bool drawMesh)
         {
             IDRDResultNonLinear result = GetDRDResultForDrawing(model2D, checkSetupData, CombinationType.ULS, null);

@@ -323,7 +323,7 @@ namespace DRDModeler.DRDPlugIn
         /// The .drdtemp extension and the "DRDesign" keyword pair this with the design templates
         /// request in OpenTemplateManager.
         /// </summary>
-        public StringParam CreateTemplate(GALVENO.GraphicModel.IViewport viewPort, bool addToTemplateMng, SyneLin.DRDesignPresenter.PaletteSettingData paletteSetting, bool useEyeshot)
+        public StringParam CreateTemplate(CI.GraphicModel.IViewport viewPort, bool addToTemplateMng, SyneLin.DRDesignPresenter.PaletteSettingData paletteSetting, bool useEyeshot)
         {
             SyneLin.DRDesign.DRDesignTemplateFactory factory = new SyneLin.DRDesign.DRDesignTemplateFactory();
             SyneLin.DRDesign.Data.DRDesignTemplate drdesignTemplate = factory.CreateTemplate(DRDesignOperations.DRDesignData, DRDesignModel2D, 36);
@@ -339,7 +339,7 @@ namespace DRDModeler.DRDPlugIn
         /// The .drdreinf extension and the "DRDReinforcement" keyword pair this with the
         /// reinforcement request in OpenTemplateManager.
         /// </summary>
-        public StringParam CreateReinfTemplate(GALVENO.GraphicModel.IViewport viewPort, bool addToTemplateMng, SyneLin.DRDesignPresenter.PaletteSettingData paletteSetting, bool useEyeshot)
+        public StringParam CreateReinfTemplate(CI.GraphicModel.IViewport viewPort, bool addToTemplateMng, SyneLin.DRDesignPresenter.PaletteSettingData paletteSetting, bool useEyeshot)
         {
             SyneLin.DRDesign.DRDesignTemplateFactory factory = new SyneLin.DRDesign.DRDesignTemplateFactory();
             SyneLin.DRDesign.Data.DRDesignTemplate drdesignTemplate = factory.CreateReinfTemplate(DRDesignOperations.DRDesignData, DRDesignModel2D, 36);
@@ -357,7 +357,7 @@ namespace DRDModeler.DRDPlugIn
         /// Value is returned. Otherwise the template is returned as an XML string. If no provider
         /// is obtained, the XML path is taken even when addToTemplateMng is set.
         /// </summary>
-        public StringParam CreateReinfTemplateBase(GALVENO.GraphicModel.IViewport viewport, bool addToTemplateMng, SyneLin.DRDesign.Data.DRDesignTemplate drdesignTemplate, string templateExt, string taggedAttribute, SyneLin.DRDesignPresenter.PaletteSettingData paletteSetting, bool useEyeshot)
+        public StringParam CreateReinfTemplateBase(CI.GraphicModel.IViewport viewport, bool addToTemplateMng, SyneLin.DRDesign.Data.DRDesignTemplate drdesignTemplate, string templateExt, string taggedAttribute, SyneLin.DRDesignPresenter.PaletteSettingData paletteSetting, bool useEyeshot)
         {
             // The command data types are passed as known types so that the command data held
             // inside the template can be serialized.
@@ -431,7 +431,7 @@ namespace DRDModeler.DRDPlugIn
                         presenterSetup.DrawLcs = false;
                         presenterSetup.LabelModelItemName = false;
                         presenterSetup.DimensionLinesType = SyneLin.DRDesignPresenter.DimensionLinesType.None;
-                        GALVENO.SceneDrw2D.Scene2D scene = SyneLin.DRDesignPresenter.DRModel2DPresenter.DRModel2DScene(DRDesignModel2D, presenterSetup);
+                        CI.SceneDrw2D.Scene2D scene = SyneLin.DRDesignPresenter.DRModel2DPresenter.DRModel2DScene(DRDesignModel2D, presenterSetup);
 
                         CreateThumbnailFile(scene, templateThumbnailFileNamePath, 300, 300);
                         taggedFile.ThumbnailFileName = templateThumbnailFileNamePath;
@@ -494,7 +494,7 @@ namespace DRDModeler.DRDPlugIn
         /// Returns false on any exception and true once the PNG is written. The image is rendered
         /// into memory first.
         /// </summary>
-        private bool CreateThumbnailFile(GALVENO.SceneDrw2D.Scene2D scene, string thumbnailFileName, double width, double height)
+        private bool CreateThumbnailFile(CI.SceneDrw2D.Scene2D scene, string thumbnailFileName, double width, double height)
         {
             try
             {

@@ -14,8 +14,8 @@ namespace DRDModeler.DRDPlugIn
 {
     public partial class DRDEditorItem : IScriptExecutionContext, IDRDEditorItem, IDisposable, IDRDEditorContext, IDRDesignDataRepository
     {
-        private Tuple<GALVENO.SceneDrw2D.Scene2D, GALVENO.SceneDrw2D.Scene2D> CheckResultsDetailSceneSummaryReinfocement(IDRModel2D model2D,
-            int reinfUniqueId, IDictionary<GALVENO.SceneDrw2D.Scene2D, ReinforcementScene> scenesReinforcement)
+        private Tuple<CI.SceneDrw2D.Scene2D, CI.SceneDrw2D.Scene2D> CheckResultsDetailSceneSummaryReinfocement(IDRModel2D model2D,
+            int reinfUniqueId, IDictionary<CI.SceneDrw2D.Scene2D, ReinforcementScene> scenesReinforcement)
         {
             // Skip(1) leaves the first scene in the repository's enumeration out, so only the
             // later scenes can supply the detail; with no scenes or a single one, the method
@@ -45,7 +45,7 @@ namespace DRDModeler.DRDPlugIn
                         // qualifying earlier scene at the origin (scale 1, rotation 0), so results
                         // split across several scenes show together. The legend still comes from
                         // the last match only.
-                        summaryScene = new GALVENO.SceneDrw2D.Scene2D();
+                        summaryScene = new CI.SceneDrw2D.Scene2D();
                         // A scene qualifies when the runtime type of its first criterion key
                         // equals the selected bar's type and its selected bar is any member bar of
                         // that type, not only one with this UniqueId.
@@ -83,16 +83,16 @@ namespace DRDModeler.DRDPlugIn
             }
             // An empty scene with a null legend means "nothing to show", and callers test this
             // with IsEmpty.
-            return Tuple.Create(new GALVENO.SceneDrw2D.Scene2D(), (GALVENO.SceneDrw2D.Scene2D)null);
+            return Tuple.Create(new CI.SceneDrw2D.Scene2D(), (CI.SceneDrw2D.Scene2D)null);
         }
 
         /// <summary>
         /// Builds the detail drawing for one tendon: the combined earlier scenes, optionally the
         /// tendon itself, and extreme labels. It returns null when there is nothing to show.
         /// </summary>
-        private GALVENO.SceneDrw2D.Scene2D CheckResultDetailSceneTendon(IDRModel2D model2D, CheckSetupData checkSetupData, DRDDrawingSetup dRDDrawingSetup, PaletteSettingData paletteSetting,
+        private CI.SceneDrw2D.Scene2D CheckResultDetailSceneTendon(IDRModel2D model2D, CheckSetupData checkSetupData, DRDDrawingSetup dRDDrawingSetup, PaletteSettingData paletteSetting,
             IList<Tuple<int, bool>> element1DValues, CombinationType combiType, int selReinfUniqueId, bool drawReinforcement, bool addMinMaxInHeader, BaseCheckResData checkResultData,
-            Func<GALVENO.SceneDrw2D.Scene2D, Matrix, IDRDResultNonLinear, IList<ITendon2D>, int, int, int, bool, bool, BaseCheckResData, double, bool> addLabelExtremeFuncs, Func<DRDDrawingSetup, int> getElement1DValueFunc)
+            Func<CI.SceneDrw2D.Scene2D, Matrix, IDRDResultNonLinear, IList<ITendon2D>, int, int, int, bool, bool, BaseCheckResData, double, bool> addLabelExtremeFuncs, Func<DRDDrawingSetup, int> getElement1DValueFunc)
         {
             var tendonScenes = this.ResultSceneRepository.GetAllScenesTendon(checkSetupData.SelectedTable, checkSetupData, dRDDrawingSetup);
             var detailSummaryScene = this.CheckResultsDetailSceneSummaryTendon(model2D, selReinfUniqueId, tendonScenes);
@@ -209,9 +209,9 @@ namespace DRDModeler.DRDPlugIn
         /// Builds the detail drawing for one reinforcement bar the same way the tendon version
         /// does. It returns null when no earlier scene shows the bar.
         /// </summary>
-        private GALVENO.SceneDrw2D.Scene2D CheckResultDetailSceneReinforcement(IDRModel2D model2D, CheckSetupData checkSetupData, DRDDrawingSetup dRDDrawingSetup, PaletteSettingData paletteSetting, 
+        private CI.SceneDrw2D.Scene2D CheckResultDetailSceneReinforcement(IDRModel2D model2D, CheckSetupData checkSetupData, DRDDrawingSetup dRDDrawingSetup, PaletteSettingData paletteSetting, 
             IList<Tuple<int, bool>> element1DValues, CombinationType combiType, int selReinfUniqueId, bool drawReinforcement, bool addMinMaxInHeader, BaseCheckResData checkResultData, 
-            Func<GALVENO.SceneDrw2D.Scene2D, Matrix, IDRDResultNonLinear, IList<IReinforcement2D>, int, int, int, bool, bool, BaseCheckResData, double, bool> addLabelExtremeFuncs, Func<DRDDrawingSetup, int> getElement1DValueFunc)
+            Func<CI.SceneDrw2D.Scene2D, Matrix, IDRDResultNonLinear, IList<IReinforcement2D>, int, int, int, bool, bool, BaseCheckResData, double, bool> addLabelExtremeFuncs, Func<DRDDrawingSetup, int> getElement1DValueFunc)
         {
             var reinforcementScenes = this.ResultSceneRepository.GetAllScenesReinforcement(checkSetupData.SelectedTable, checkSetupData, dRDDrawingSetup);
             var detailSummaryScene = this.CheckResultsDetailSceneSummaryReinfocement(model2D, selReinfUniqueId, reinforcementScenes);
@@ -319,8 +319,8 @@ namespace DRDModeler.DRDPlugIn
         /// the first scene is skipped, the last match supplies the legend, and an empty scene with
         /// a null legend means no match.
         /// </summary>
-        private Tuple<GALVENO.SceneDrw2D.Scene2D, GALVENO.SceneDrw2D.Scene2D> CheckResultsDetailSceneSummaryTendon(IDRModel2D model2D,
-            int reinfUniqueId, IDictionary<GALVENO.SceneDrw2D.Scene2D, TendonScene> scenesTendon)
+        private Tuple<CI.SceneDrw2D.Scene2D, CI.SceneDrw2D.Scene2D> CheckResultsDetailSceneSummaryTendon(IDRModel2D model2D,
+            int reinfUniqueId, IDictionary<CI.SceneDrw2D.Scene2D, TendonScene> scenesTendon)
         {
             var previuosScenesTendon = scenesTendon != null && scenesTendon.Count > 0 ? scenesTendon.Skip(1) : null;
             var selTend = model2D.Member.AllTendons.Where(r => r.UniqueId == reinfUniqueId).ToList();
@@ -338,7 +338,7 @@ namespace DRDModeler.DRDPlugIn
                     var reinPresentedSameType = model2D.Member.AllTendons.Where(r => r.GetType() == firstSelReinf.GetType()).ToList();
                     if (reinPresentedSameType != null && reinPresentedSameType.Count > 0) // this condition is due to assygning cross-section which is only on some part of splines and not all (for UniqueId there are morer splines in model)
                     {
-                        summaryScene = new GALVENO.SceneDrw2D.Scene2D();
+                        summaryScene = new CI.SceneDrw2D.Scene2D();
                         // Earlier scenes qualify by the type of their first criterion key and by
                         // showing any tendon of the same type as the selection.
                         foreach (var reinAllDetail in previuosScenesTendon.Where(r => r.Value.SelectedCriteria != null && r.Value.SelectedCriteria.Count > 0 &&
@@ -370,22 +370,22 @@ namespace DRDModeler.DRDPlugIn
                 }
             }
             // Callers treat this empty scene as "nothing to show".
-            return Tuple.Create(new GALVENO.SceneDrw2D.Scene2D(), (GALVENO.SceneDrw2D.Scene2D)null);
+            return Tuple.Create(new CI.SceneDrw2D.Scene2D(), (CI.SceneDrw2D.Scene2D)null);
         }
 
         /// <summary>
         /// Returns a new scene with the header text stacked next to the given scene. The given
         /// scene is inserted as a block and is not modified here.
         /// </summary>
-        private GALVENO.SceneDrw2D.Scene2D AddHeaderToScene(GALVENO.SceneDrw2D.Scene2D scene, double textHeight, string header)
+        private CI.SceneDrw2D.Scene2D AddHeaderToScene(CI.SceneDrw2D.Scene2D scene, double textHeight, string header)
         {
-            var headerTextScene = new GALVENO.SceneDrw2D.Scene2D();
+            var headerTextScene = new CI.SceneDrw2D.Scene2D();
             // The text starts at the scene's left bound at y = 0 and is middle-left aligned, so it
             // lines up with the drawing's left edge.
-            headerTextScene.AddText(header, textHeight, new Point(scene.Bounds.Left, 0.0), 0.0, GALVENO.SceneDrw2D.Scene2D.TextAlign.ML, null, null);
-            var alignStack = new List<GALVENO.SceneDrw2D.Scene2D> { scene, headerTextScene };
-            var headerScene = new GALVENO.SceneDrw2D.Scene2D();
-            headerScene.AddBlockInsertStack(alignStack, 0.0, new Point(), -0.003, GALVENO.SceneDrw2D.Scene2D.BlockInsertStack.Orientation.Left2D, null);
+            headerTextScene.AddText(header, textHeight, new Point(scene.Bounds.Left, 0.0), 0.0, CI.SceneDrw2D.Scene2D.TextAlign.ML, null, null);
+            var alignStack = new List<CI.SceneDrw2D.Scene2D> { scene, headerTextScene };
+            var headerScene = new CI.SceneDrw2D.Scene2D();
+            headerScene.AddBlockInsertStack(alignStack, 0.0, new Point(), -0.003, CI.SceneDrw2D.Scene2D.BlockInsertStack.Orientation.Left2D, null);
             return headerScene;
         }
 
@@ -393,7 +393,7 @@ namespace DRDModeler.DRDPlugIn
         /// Returns the legend stored by the last detail build that found one, or null if none has
         /// been stored yet.
         /// </summary>
-        public GALVENO.SceneDrw2D.Scene2D CheckResultsLegendScene()
+        public CI.SceneDrw2D.Scene2D CheckResultsLegendScene()
         {
             return this.myLegendScene;
         }

@@ -19,11 +19,11 @@ namespace DRDModeler.DRDPlugIn
         /// reinforcement, a label for the displayed column's extreme and a label for the element's
         /// own governing value.
         /// </summary>
-        public GALVENO.SceneDrw2D.Scene2D CheckResultDetailScene_Concrete(IDRModel2D model2D, CheckSetupData checkSetupData, DRDDrawingSetup dRDDrawingSetup,
+        public CI.SceneDrw2D.Scene2D CheckResultDetailScene_Concrete(IDRModel2D model2D, CheckSetupData checkSetupData, DRDDrawingSetup dRDDrawingSetup,
             PaletteSettingData paletteSetting, UlsStrengthCheckConcreteResData actConcreteData, System.Windows.Media.Matrix matrix, int operationId)
         {
             var allResultScenesConcrete = ResultSceneRepository.GetAllScenesConcrete(checkSetupData.SelectedTable, checkSetupData, dRDDrawingSetup);
-            GALVENO.SceneDrw2D.Scene2D scene = CheckResultsDetailSceneSummaryConcrete(model2D, operationId, allResultScenesConcrete, true);
+            CI.SceneDrw2D.Scene2D scene = CheckResultsDetailSceneSummaryConcrete(model2D, operationId, allResultScenesConcrete, true);
             // Reinforcement is drawn only for a calculated case, i.e. CalcCaseId greater than
             // zero, and only in the walls sharing its WsGeomDataId.
             if (dRDDrawingSetup.DrawReinfocement && actConcreteData != null && actConcreteData.CalcCaseId > 0)
@@ -107,7 +107,7 @@ namespace DRDModeler.DRDPlugIn
         /// Draws reinforcement only in walls whose WsGeomDataId matches. All other parts are passed
         /// as not drawn, and nothing is drawn when no wall matches.
         /// </summary>
-        private void PresentReinforcementInParts(IDRModel2D model2D, GALVENO.SceneDrw2D.Scene2D scene, DRDDrawingSetup dRDDrawingSetup, PaletteSettingData paletteSetting,
+        private void PresentReinforcementInParts(IDRModel2D model2D, CI.SceneDrw2D.Scene2D scene, DRDDrawingSetup dRDDrawingSetup, PaletteSettingData paletteSetting,
             int wsGeomDataId)
         {
             List<MemberPart2D> selectedParts = model2D.Member.Parts.OfType<Wall2D>().ToList<MemberPart2D>().Where(part => (part as Wall2D).WsGeomDataId.Equals(wsGeomDataId)).ToList();
@@ -124,13 +124,13 @@ namespace DRDModeler.DRDPlugIn
         /// Builds the detail scene for the summary group selected in the setup. A missing data set,
         /// group, group result or result list gives an empty scene.
         /// </summary>
-        public GALVENO.SceneDrw2D.Scene2D CheckResultsDetailSceneSummary(IDRModel2D model2D, CheckSetupData checkSetupData, DRDDrawingSetup dRDDrawingSetup,
+        public CI.SceneDrw2D.Scene2D CheckResultsDetailSceneSummary(IDRModel2D model2D, CheckSetupData checkSetupData, DRDDrawingSetup dRDDrawingSetup,
             PaletteSettingData paletteSetting, CheckResultsData checkResultsData, System.Windows.Media.Matrix matrix)
         {
             SummaryCheckGroupResData summaryGroup = checkResultsData == null ? null :
                     checkResultsData.SummaryGroup.Values.FirstOrDefault(g => (g.GroupResult.CheckType == checkSetupData.CurrentSummaryResultGroupType));
             if (summaryGroup == null || summaryGroup.GroupResult == null || summaryGroup.Results == null) 
-                return new GALVENO.SceneDrw2D.Scene2D();
+                return new CI.SceneDrw2D.Scene2D();
 
             SummaryCheckResData summaryResult = null;
             var summaryCheckType = summaryGroup.GroupResult.CheckType;
@@ -173,7 +173,7 @@ namespace DRDModeler.DRDPlugIn
                         !(c.CheckType == SummaryCheckResData.SummaryCheckType.CriticalCheckType)).OrderByDescending(c => c.CheckValue).FirstOrDefault();
                     summaryCheckType = summaryResult.CheckType;
                 }
-                GALVENO.SceneDrw2D.Scene2D retScene = null;
+                CI.SceneDrw2D.Scene2D retScene = null;
                 switch (summaryCheckType)
                 {
                     case SummaryCheckResData.SummaryCheckType.Concrete:
@@ -290,7 +290,7 @@ namespace DRDModeler.DRDPlugIn
                             }
                         }
                         // An empty or unmatched ExtremeCheckType gives an empty scene.
-                        return new GALVENO.SceneDrw2D.Scene2D();
+                        return new CI.SceneDrw2D.Scene2D();
                     case SummaryCheckResData.SummaryCheckType.CrackWidth:
                         if (summaryResult != null)
                         {
@@ -312,7 +312,7 @@ namespace DRDModeler.DRDPlugIn
                             dRDDrawingSetup.CrackWidthUnrenforcedZone = unrenz;
                             return retScene2;
                         }
-                        return new GALVENO.SceneDrw2D.Scene2D();
+                        return new CI.SceneDrw2D.Scene2D();
                     case SummaryCheckResData.SummaryCheckType.DeflectionCheck:
                         if (summaryResult != null)
                         {
@@ -329,7 +329,7 @@ namespace DRDModeler.DRDPlugIn
                             checkSetupData.ActualItemTable = actTab;
                             return retScene2;
                         }
-                        return new GALVENO.SceneDrw2D.Scene2D();
+                        return new CI.SceneDrw2D.Scene2D();
                     default:
                         throw new NotImplementedException("CheckResultsDetailScene");
                 }
@@ -354,7 +354,7 @@ namespace DRDModeler.DRDPlugIn
                     // green.
                     var col = summaryResult.NotAppliedAllLoadLastIncrement || summaryResult.CheckValue.IsGreater(summaryResult.LimitCheckValue, 0.000001) ?
                         System.Windows.Media.Colors.Red : System.Windows.Media.Colors.DarkGreen;
-                    GALVENO.SceneDrw2D.Scene2D arrowSceneComp = DROveralResultPresenter.DrawArrow(p1, p2, col);
+                    CI.SceneDrw2D.Scene2D arrowSceneComp = DROveralResultPresenter.DrawArrow(p1, p2, col);
                     if (arrowSceneComp != null)
                     {
                         // p1 and p2 are already transformed, so the block is inserted at the
@@ -364,7 +364,7 @@ namespace DRDModeler.DRDPlugIn
                 }
                 return retScene;
             }
-            return new GALVENO.SceneDrw2D.Scene2D();
+            return new CI.SceneDrw2D.Scene2D();
         }
 
         /// <summary>
@@ -379,8 +379,8 @@ namespace DRDModeler.DRDPlugIn
         /// Picks the scene for one wall operation. It needs more than one scene and at least one
         /// wall with that operation id; otherwise it returns an empty scene.
         /// </summary>
-        private GALVENO.SceneDrw2D.Scene2D CheckResultsDetailSceneSummaryConcrete(IDRModel2D model2D, int concrOperationId,
-            IDictionary<GALVENO.SceneDrw2D.Scene2D, IList<MemberPart2D>> scenesConcrete, bool addEntityName = true)
+        private CI.SceneDrw2D.Scene2D CheckResultsDetailSceneSummaryConcrete(IDRModel2D model2D, int concrOperationId,
+            IDictionary<CI.SceneDrw2D.Scene2D, IList<MemberPart2D>> scenesConcrete, bool addEntityName = true)
         {
             List<MemberPart2D> parts = model2D.Member.Parts.OfType<Wall2D>().Where(wall => wall.OperationId == concrOperationId).ToList<MemberPart2D>();
             if (parts != null && parts.Count > 0 && scenesConcrete != null && scenesConcrete.Count > 1)
@@ -400,7 +400,7 @@ namespace DRDModeler.DRDPlugIn
                     return AddHeaderToScene(sceneItem.Key, -0.0035, string.Format("{0}: {1}", Properties.Resources.ResultsPresentedFor, entityName));
                 }
             }
-            return new GALVENO.SceneDrw2D.Scene2D();
+            return new CI.SceneDrw2D.Scene2D();
         }
     }
 }

@@ -125,7 +125,7 @@ namespace DRDModeler.DRDPlugIn
         /// </summary>
         /// <param name="viewport">Viewport</param>
         /// <param name="drawingSetup">Drawing settings</param>
-        void SceneSetView(global::GALVENO.GraphicModel.IViewport viewport, DRDDrawingSetup drawingSetup);
+        void SceneSetView(global::CI.GraphicModel.IViewport viewport, DRDDrawingSetup drawingSetup);
 
         System.Collections.Generic.List<global::SyneLin.Common.WsDataRecord> SelfModif(string idContract, byte[] dataModif);
 
@@ -136,54 +136,54 @@ namespace DRDModeler.DRDPlugIn
         /// </summary>
         /// <param name="drawingSetup">Drawing settings</param>
         /// <returns>Composed complex scene</returns>
-        global::GALVENO.SceneDrw2D.Scene2D DetailedScene(global::DRDModeler.DRDPlugIn.DRDDrawingSetup drawingSetup);
+        global::CI.SceneDrw2D.Scene2D DetailedScene(global::DRDModeler.DRDPlugIn.DRDDrawingSetup drawingSetup);
         /// <summary>
         /// Read-only; callers cannot set the current operation id through this interface.
         /// </summary>
         int CurrentOperationId { get; }
 
-        global::GALVENO.SceneDrw2D.Scene2D GeometryScene(
+        global::CI.SceneDrw2D.Scene2D GeometryScene(
             global::SyneLin.DRDesign.IDRModel2D model2D,
             global::DRDModeler.DRDPlugIn.GeometrySetupData geometrySetupData,
             DRDDrawingSetup dRDDrawingSetup,
             global::SyneLin.DRDesignPresenter.PaletteSettingData paletteSetting);
 
-        global::GALVENO.SceneDrw2D.Scene2D LoadsScene(
+        global::CI.SceneDrw2D.Scene2D LoadsScene(
             global::SyneLin.DRDesign.IDRModel2D model2D,
             global::DRDModeler.DRDPlugIn.LoadsSetupData setupData,
             DRDDrawingSetup dRDDrawingSetup,
             global::SyneLin.DRDesignPresenter.PaletteSettingData paletteSetting);
 
-        global::GALVENO.SceneDrw2D.Scene2D ReinforcementsScene(
+        global::CI.SceneDrw2D.Scene2D ReinforcementsScene(
             global::SyneLin.DRDesign.IDRModel2D model2D,
             global::DRDModeler.DRDPlugIn.ReinforSetupData setupData,
             DRDDrawingSetup dRDDrawingSetup,
             global::SyneLin.DRDesignPresenter.PaletteSettingData paletteSetting);
 
-        global::GALVENO.SceneDrw2D.Scene2D DesignReinforcementLegend(
+        global::CI.SceneDrw2D.Scene2D DesignReinforcementLegend(
             global::SyneLin.DRDesign.IDRModel2D model2D,
             global::DRDModeler.DRDPlugIn.ReinforSetupData setupData,
             DRDDrawingSetup dRDDrawingSetup);
 
-        global::System.Tuple<GALVENO.SceneDrw2D.Scene2D, string> DesignReinforcementDetail(global::SyneLin.DRDesign.IDRModel2D model2D,
+        global::System.Tuple<CI.SceneDrw2D.Scene2D, string> DesignReinforcementDetail(global::SyneLin.DRDesign.IDRModel2D model2D,
             ReinforSetupData setupData,
             global::DRDModeler.DRDPlugIn.DRDDrawingSetup dRDDrawingSetup,
             global::SyneLin.DRDesignPresenter.PaletteSettingData paletteSetting);
 
-        global::GALVENO.SceneDrw2D.Scene2D CheckResultsScene(
+        global::CI.SceneDrw2D.Scene2D CheckResultsScene(
             global::SyneLin.DRDesign.IDRModel2D model2D,
             global::DRDModeler.DRDPlugIn.CheckSetupData setupData,
             DRDDrawingSetup dRDDrawingSetup,
             global::SyneLin.DRDesignPresenter.PaletteSettingData paletteSetting,
             global::DRDModeler.DRDPlugIn.CheckResultsData checkResultsData);
 
-        global::GALVENO.SceneDrw2D.Scene2D BillOfMaterialScene(
+        global::CI.SceneDrw2D.Scene2D BillOfMaterialScene(
             global::SyneLin.DRDesign.IDRModel2D model2D,
             global::DRDModeler.DRDPlugIn.BOMSetupData setupData,
             global::DRDModeler.DRDPlugIn.DRDDrawingSetup dRDDrawingSetup,
             global::SyneLin.DRDesignPresenter.PaletteSettingData paletteSetting);
 
-        global::GALVENO.SceneDrw2D.Scene2D BillOfMaterialSceneDXF(
+        global::CI.SceneDrw2D.Scene2D BillOfMaterialSceneDXF(
             global::SyneLin.DRDesign.IDRModel2D model2D,
             global::DRDModeler.DRDPlugIn.BOMSetupData setupData,
             global::DRDModeler.DRDPlugIn.DRDDrawingSetup dRDDrawingSetup,
@@ -193,7 +193,7 @@ namespace DRDModeler.DRDPlugIn
         /// Composes check results detailed scene
         /// </summary>
         /// <returns>Composed complex scene</returns>
-        global::GALVENO.SceneDrw2D.Scene2D CheckResultsDetailScene(
+        global::CI.SceneDrw2D.Scene2D CheckResultsDetailScene(
             global::SyneLin.DRDesign.IDRModel2D model2D,
             CheckSetupData checkSetupData,
             DRDDrawingSetup dRDDrawingSetup,
@@ -203,9 +203,9 @@ namespace DRDModeler.DRDPlugIn
         /// <summary>
         /// Composes a scene of the check results legend.
         /// </summary>
-        global::GALVENO.SceneDrw2D.Scene2D CheckResultsLegendScene();
+        global::CI.SceneDrw2D.Scene2D CheckResultsLegendScene();
 
-        global::GALVENO.SceneDrw2D.Scene2D InputResultSectionsScene(
+        global::CI.SceneDrw2D.Scene2D InputResultSectionsScene(
             global::SyneLin.DRDesign.IDRModel2D model2D,
             global::System.Collections.Generic.IList<global::DRDModeler.DRDPlugIn.SectionResultSettings> resultSections,
             global::SyneLin.DRDesignPresenter.PaletteSettingData paletteSetting);
@@ -283,7 +283,7 @@ namespace DRDModeler.DRDPlugIn
         /// <param name="paletteSetting">Color settings.</param>
         /// <param name="useEyeshot">If true, a snapshot from C is used.</param>
         /// <returns>GUID of the template.</returns>
-        global::SyneLin.WsLib.StringParam CreateTemplate(GALVENO.GraphicModel.IViewport viewPort,
+        global::SyneLin.WsLib.StringParam CreateTemplate(CI.GraphicModel.IViewport viewPort,
             bool addToTemplateMng,
             SyneLin.DRDesignPresenter.PaletteSettingData paletteSetting,
             bool useEyeshot);
@@ -296,7 +296,7 @@ namespace DRDModeler.DRDPlugIn
         /// <param name="paletteSetting">Color settings.</param>
         /// <param name="useEyeshot">If true, a snapshot from C is used.</param>
         /// <returns>GUID of the template.</returns>
-        global::SyneLin.WsLib.StringParam CreateReinfTemplate(GALVENO.GraphicModel.IViewport viewPort, bool addToTemplateMng, SyneLin.DRDesignPresenter.PaletteSettingData paletteSetting, bool useEyeshot);
+        global::SyneLin.WsLib.StringParam CreateReinfTemplate(CI.GraphicModel.IViewport viewPort, bool addToTemplateMng, SyneLin.DRDesignPresenter.PaletteSettingData paletteSetting, bool useEyeshot);
 
         void OpenTemplateManager(bool reinfTemplete);
 
@@ -381,7 +381,7 @@ namespace DRDModeler.DRDPlugIn
         /// </summary>
         /// <param name="viewport">Repared viewport</param>
         SyneLin.WsLib.StringParam AddPictureIntoGallery(
-            GALVENO.GraphicModel.IViewport viewport, // prepared viewport (snapshot)
+            CI.GraphicModel.IViewport viewport, // prepared viewport (snapshot)
             global::DRDModeler.DRDPlugIn.DRDDrawingSetup drawingSetup,
             GeometrySetupData geomSetup,
             LoadsSetupData loadsSetup,

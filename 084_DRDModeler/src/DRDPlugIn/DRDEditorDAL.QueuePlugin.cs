@@ -73,7 +73,7 @@ namespace DRDModeler.DRDPlugIn
 
 		#region IDRDEditorDAL Members
 
-		public void AssignViewportToController(GALVENO.GraphicModel.IViewport viewport)
+		public void AssignViewportToController(CI.GraphicModel.IViewport viewport)
 		{
 			// Fire-and-forget: there is no callback, so the caller cannot tell when the viewport
 			// has been assigned.
@@ -84,42 +84,42 @@ namespace DRDModeler.DRDPlugIn
 		/// The SceneRegenerate methods below only forward to the editor and return nothing. Any
 		/// ordering between them is left to the callers.
 		/// </summary>
-		public void SceneRegenerateGeometry(GALVENO.GraphicModel.IViewport viewport, GeometrySetupData setup, DRDDrawingSetup drawingSetup)
+		public void SceneRegenerateGeometry(CI.GraphicModel.IViewport viewport, GeometrySetupData setup, DRDDrawingSetup drawingSetup)
 		{
 			myService.ResolveInterface<IDRDEditor>(i => i.OnRegenerateGeometry(viewport, setup, drawingSetup));
 		}
 
-		public void SceneRegenerateLoads(GALVENO.GraphicModel.IViewport viewport, LoadsSetupData setup, DRDDrawingSetup drawingSetup)
+		public void SceneRegenerateLoads(CI.GraphicModel.IViewport viewport, LoadsSetupData setup, DRDDrawingSetup drawingSetup)
 		{
 			myService.ResolveInterface<IDRDEditor>(i => i.OnRegenerateLoads(viewport, setup, drawingSetup));
 		}
 
-		public void SceneRegenerateReinforcement(GALVENO.GraphicModel.IViewport viewport, ReinforSetupData setup, DRDDrawingSetup drawingSetup)
+		public void SceneRegenerateReinforcement(CI.GraphicModel.IViewport viewport, ReinforSetupData setup, DRDDrawingSetup drawingSetup)
 		{
 			myService.ResolveInterface<IDRDEditor>(i => i.OnRegenerateReinforcement(viewport, setup, drawingSetup));
 		}
 
-		public void SceneRegenerateCheckResults(GALVENO.GraphicModel.IViewport viewport, CheckSetupData setup, DRDDrawingSetup drawingSetup)
+		public void SceneRegenerateCheckResults(CI.GraphicModel.IViewport viewport, CheckSetupData setup, DRDDrawingSetup drawingSetup)
 		{
 			myService.ResolveInterface<IDRDEditor>(i => i.OnRegenerateCheckResults(viewport, setup, drawingSetup));
 		}
 
-		public void SceneRegenerateFull3DModel(GALVENO.GraphicModel.IViewport viewport, DRDDrawingSetup drawingSetup)
+		public void SceneRegenerateFull3DModel(CI.GraphicModel.IViewport viewport, DRDDrawingSetup drawingSetup)
 		{
 			myService.ResolveInterface<IDRDEditor>(i => i.OnRegenerateFull3DModel(viewport, drawingSetup));
 		}
 
-		public void SceneRegenerateBOM(GALVENO.GraphicModel.IViewport viewport, BOMSetupData setup, DRDDrawingSetup drawingSetup)
+		public void SceneRegenerateBOM(CI.GraphicModel.IViewport viewport, BOMSetupData setup, DRDDrawingSetup drawingSetup)
 		{
 			myService.ResolveInterface<IDRDEditor>(i => i.OnRegenerateBOM(viewport, setup, drawingSetup));
 		}
 
-		public void SceneSetView(GALVENO.GraphicModel.IViewport viewport, DRDDrawingSetup drawingSetup)
+		public void SceneSetView(CI.GraphicModel.IViewport viewport, DRDDrawingSetup drawingSetup)
 		{
 			myService.ResolveInterface<IDRDEditor>(i => i.OnSceneSetView(viewport, drawingSetup));
 		}
 
-		public void SceneClean(GALVENO.GraphicModel.IViewport viewport, System.Action callback)
+		public void SceneClean(CI.GraphicModel.IViewport viewport, System.Action callback)
 		{
 			// The callback runs inside the resolve delegate, after OnSceneClean has returned, so
 			// by the time the caller is notified the scene has already been cleaned.
@@ -485,7 +485,7 @@ namespace DRDModeler.DRDPlugIn
 			});
 		}
 
-		public void BarGeneralShape3DScene2D(SyneLin.DRDesign.Data.ReinfBarShapeData data, BarGeneralShapeDrwSetup drawingSetup, Action<GALVENO.SceneDrw2D.Scene2D> callback)
+		public void BarGeneralShape3DScene2D(SyneLin.DRDesign.Data.ReinfBarShapeData data, BarGeneralShapeDrwSetup drawingSetup, Action<CI.SceneDrw2D.Scene2D> callback)
 		{
 			myService.ResolveInterface<IDRDEditor>(i =>
 			{
@@ -519,7 +519,7 @@ namespace DRDModeler.DRDPlugIn
 
 		#region IDRDEditorDAL Members
 
-		public void CreateTemplate(GALVENO.GraphicModel.IViewport viewport, bool addToTemplateMng, bool useEyeshot, System.Action<string> callback)
+		public void CreateTemplate(CI.GraphicModel.IViewport viewport, bool addToTemplateMng, bool useEyeshot, System.Action<string> callback)
 		{
 			myService.ResolveInterface<IDRDEditor>(i =>
 			{
@@ -531,7 +531,7 @@ namespace DRDModeler.DRDPlugIn
 			});
 		}
 
-		public void CreateReinfTemplate(GALVENO.GraphicModel.IViewport viewport, bool addToTemplateMng, bool useEyeshot, System.Action<string> callback)
+		public void CreateReinfTemplate(CI.GraphicModel.IViewport viewport, bool addToTemplateMng, bool useEyeshot, System.Action<string> callback)
 		{
 			myService.ResolveInterface<IDRDEditor>(i =>
 			{
@@ -890,7 +890,7 @@ namespace DRDModeler.DRDPlugIn
 		/// sceneType is last because it is optional. When left out it takes the enum's default
 		/// value, not a value chosen by the service.
 		/// </summary>
-		public void AddPictureIntoGallery(GALVENO.GraphicModel.IViewport viewport, DRDDrawingSetup drawingSetup, GeometrySetupData geomSetup, LoadsSetupData loadsSetup, ReinforSetupData reinfSetup, CheckSetupData checkSetup, Action<string> callback, SyneLin.PictureGallery.eGallerySceneType sceneType = default(SyneLin.PictureGallery.eGallerySceneType))
+		public void AddPictureIntoGallery(CI.GraphicModel.IViewport viewport, DRDDrawingSetup drawingSetup, GeometrySetupData geomSetup, LoadsSetupData loadsSetup, ReinforSetupData reinfSetup, CheckSetupData checkSetup, Action<string> callback, SyneLin.PictureGallery.eGallerySceneType sceneType = default(SyneLin.PictureGallery.eGallerySceneType))
 		{
 			myService.ResolveInterface<IDRDEditor>(i =>
 			{

@@ -189,7 +189,7 @@ namespace DRDModeler.DRDPlugIn
             return StubService.CreateEditorControl(this.ViewSettings);
         }
 
-        public override void SceneProvider(Action<GALVENO.SceneDrw2D.Scene2D> callback)
+        public override void SceneProvider(Action<CI.SceneDrw2D.Scene2D> callback)
         {
             // Passes the current setup data and the view settings queue so the scene matches what
             // the editor shows.

@@ -30,13 +30,13 @@ namespace DRDModeler.PlugIn
     /// Uses the data held by this object, not a passed-in contract, so Data must be set before
     /// drawing the main scene.
     /// </summary>
-    public void MainScene2D(MainPresenterSetup drawingSetup, Action<GALVENO.SceneDrw2D.Scene2D> callback)
+    public void MainScene2D(MainPresenterSetup drawingSetup, Action<CI.SceneDrw2D.Scene2D> callback)
     {
       // The editor is resolved on each call; the callback runs whenever the service hands the
       // interface back, not before this method returns.
       myService.ResolveInterface<IMainEditor>(editor =>
         {
-          GALVENO.SceneDrw2D.Scene2D ret = editor.MainScene2D(myActualData, drawingSetup);
+          CI.SceneDrw2D.Scene2D ret = editor.MainScene2D(myActualData, drawingSetup);
           // A null callback is allowed: the remote call still runs and its result is dropped.
           if (callback != null)
             callback(ret);
@@ -46,11 +46,11 @@ namespace DRDModeler.PlugIn
     /// <summary>
     /// Unlike MainScene2D, this draws from the data passed in, which may differ from the held Data.
     /// </summary>
-    public void SectionScene2D(MainDataContract data, int sectionID, SectionPresenterSetup setup, Action<GALVENO.SceneDrw2D.Scene2D> callback)
+    public void SectionScene2D(MainDataContract data, int sectionID, SectionPresenterSetup setup, Action<CI.SceneDrw2D.Scene2D> callback)
     {
       myService.ResolveInterface<IMainEditor>(editor =>
         {
-          GALVENO.SceneDrw2D.Scene2D ret = editor.SectionScene2D(data, sectionID, setup);
+          CI.SceneDrw2D.Scene2D ret = editor.SectionScene2D(data, sectionID, setup);
           if (callback != null)
             callback(ret);
         });
@@ -98,33 +98,33 @@ namespace DRDModeler.PlugIn
     }
 
     public void GraphScene2D(DRDModeler.DRDPlugIn.GeneralPolylineData data, DRDModeler.DRDPlugIn.GraphShapeDrwSetup drawingSetup, bool revertPolyline,
-      Action<GALVENO.SceneDrw2D.Scene2D> callback)
+      Action<CI.SceneDrw2D.Scene2D> callback)
     {
       myService.ResolveInterface<IMainEditor>(editor =>
         {
-          GALVENO.SceneDrw2D.Scene2D ret = editor.GraphScene2D(data, drawingSetup, revertPolyline);
+          CI.SceneDrw2D.Scene2D ret = editor.GraphScene2D(data, drawingSetup, revertPolyline);
           if (callback != null)
             callback(ret);
         });
     }
 
     public void UserDiagramSceneScene2D(DRDModeler.DRDPlugIn.UserDiagramReinforcementData data, DRDModeler.DRDPlugIn.GraphShapeDrwSetup drawingSetup,
-      Action<GALVENO.SceneDrw2D.Scene2D> callback)
+      Action<CI.SceneDrw2D.Scene2D> callback)
     {
       myService.ResolveInterface<IMainEditor>(editor =>
         {
-          GALVENO.SceneDrw2D.Scene2D ret = editor.UserDiagramSceneScene2D(data, drawingSetup);
+          CI.SceneDrw2D.Scene2D ret = editor.UserDiagramSceneScene2D(data, drawingSetup);
           if (callback != null)
             callback(ret);
         });
     }
 
-    public void MaterialGraphScene2D(int materialId, bool ethParameter, int graphIndex, Action<GALVENO.SceneDrw2D.Scene2D> callback)
+    public void MaterialGraphScene2D(int materialId, bool ethParameter, int graphIndex, Action<CI.SceneDrw2D.Scene2D> callback)
     {
       myService.ResolveInterface<IMainEditor>(editor =>
         {
           // Plain values are wrapped in parameter objects before being passed to the editor.
-          GALVENO.SceneDrw2D.Scene2D ret = editor.MaterialGraphScene2D(new IntParam(materialId), new BoolParam(ethParameter), new IntParam(graphIndex));
+          CI.SceneDrw2D.Scene2D ret = editor.MaterialGraphScene2D(new IntParam(materialId), new BoolParam(ethParameter), new IntParam(graphIndex));
           if (callback != null)
             callback(ret);
         });

@@ -411,7 +411,7 @@ namespace ConModeler.ConnectionPlugIn
       /// Unlike the Invoke-based calls above, these methods resolve the editor interface and call
       /// it directly. Whether the lambda runs now or later depends on ResolveInterface.
       /// </summary>
-      public void AssignViewportToController(GALVENO.GraphicModel.IViewport viewport)
+      public void AssignViewportToController(CI.GraphicModel.IViewport viewport)
       {
          this.myService.ResolveInterface<IConnectionEditor>((i) =>
          {
@@ -419,7 +419,7 @@ namespace ConModeler.ConnectionPlugIn
          });
       }
 
-      public void GetClippingBoxService(GALVENO.GraphicModel.IViewport viewport, Action<IClippingBoxService> callback)
+      public void GetClippingBoxService(CI.GraphicModel.IViewport viewport, Action<IClippingBoxService> callback)
       {
          myService.ResolveInterface<IConnectionEditor>((IConnectionEditor i) =>
          {
@@ -453,7 +453,7 @@ namespace ConModeler.ConnectionPlugIn
          });
       }
 
-      public void SceneClean(GALVENO.GraphicModel.IViewport viewport, Action callback)
+      public void SceneClean(CI.GraphicModel.IViewport viewport, Action callback)
       {
          myService.ResolveInterface<IConnectionEditor>((i) =>
          {
@@ -471,7 +471,7 @@ namespace ConModeler.ConnectionPlugIn
          });
       }
 
-      public void SceneSetView(GALVENO.GraphicModel.IViewport viewport, ConnectionDrawingSetup drawingSetup)
+      public void SceneSetView(CI.GraphicModel.IViewport viewport, ConnectionDrawingSetup drawingSetup)
       {
          myService.ResolveInterface<IConnectionEditor>((i) =>
          {
@@ -479,7 +479,7 @@ namespace ConModeler.ConnectionPlugIn
          });
       }
 
-      public void ItemChanged(GALVENO.GraphicModel.IViewport viewport, ConnectionDrawingSetup drawingSetup, Action<GALVENO.Services.NonConformity.INonConformityIssues> callback)
+      public void ItemChanged(CI.GraphicModel.IViewport viewport, ConnectionDrawingSetup drawingSetup, Action<GALVENO.Services.NonConformity.INonConformityIssues> callback)
       {
          myService.ResolveInterface<IConnectionEditor>((i) =>
          {
@@ -488,7 +488,7 @@ namespace ConModeler.ConnectionPlugIn
          });
       }
 
-        public void ItemDataChanged(GALVENO.GraphicModel.IViewport viewport, ConnectionDrawingSetup drawingSetup, Action<GALVENO.Services.NonConformity.INonConformityIssues> callback)
+        public void ItemDataChanged(CI.GraphicModel.IViewport viewport, ConnectionDrawingSetup drawingSetup, Action<GALVENO.Services.NonConformity.INonConformityIssues> callback)
         {
             myService.ResolveInterface<IConnectionEditor>((i) =>
             {
@@ -497,7 +497,7 @@ namespace ConModeler.ConnectionPlugIn
             });
         }
 
-      public void ActualItemDataChanged(GALVENO.GraphicModel.IViewport viewport, ConnectionDrawingSetup drawingSetup, Action<GALVENO.Services.NonConformity.INonConformityIssues>callback)
+      public void ActualItemDataChanged(CI.GraphicModel.IViewport viewport, ConnectionDrawingSetup drawingSetup, Action<GALVENO.Services.NonConformity.INonConformityIssues>callback)
         {
             myService.ResolveInterface<IConnectionEditor>((i) =>
             {
@@ -558,7 +558,7 @@ namespace ConModeler.ConnectionPlugIn
             });
         }
 
-      public void CreateConnectionBrowserTemplate(GALVENO.GraphicModel.IViewport viewport, Action<(string fileName, byte[] binData)> callback)
+      public void CreateConnectionBrowserTemplate(CI.GraphicModel.IViewport viewport, Action<(string fileName, byte[] binData)> callback)
       {
          myService.ResolveInterface<IConnectionEditor>((IConnectionEditor i) =>
          {
@@ -610,7 +610,7 @@ namespace ConModeler.ConnectionPlugIn
          });
       }
 
-      public void AddPictureIntoGallery(GALVENO.GraphicModel.IViewport viewport, ConnectionDrawingSetup drawingSetup, CheckSetupData checkSetup, Action callback)
+      public void AddPictureIntoGallery(CI.GraphicModel.IViewport viewport, ConnectionDrawingSetup drawingSetup, CheckSetupData checkSetup, Action callback)
       {
          myService.ResolveInterface<IConnectionEditor>((i) =>
          {

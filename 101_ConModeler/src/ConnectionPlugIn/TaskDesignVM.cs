@@ -517,7 +517,7 @@ namespace ConModeler.ConnectionPlugIn
            
         }
 
-        public override void SceneProvider(Action<GALVENO.SceneDrw2D.Scene2D> callback)
+        public override void SceneProvider(Action<CI.SceneDrw2D.Scene2D> callback)
         {
             
         }

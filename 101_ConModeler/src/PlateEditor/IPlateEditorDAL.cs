@@ -28,7 +28,7 @@ namespace ConModeler.PlateEditor
         /// </summary>
         void GetOriginalBoltData(Action<System.Collections.Generic.Dictionary<int, BoltAnchoringData>> callback);
 
-        void MainScene2D(PlateEditorSetup drawingSetup, Action<GALVENO.SceneDrw2D.Scene2D> callback);
+        void MainScene2D(PlateEditorSetup drawingSetup, Action<CI.SceneDrw2D.Scene2D> callback);
 
         PlateEditorDataContract Data { get; }
 

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using GALVENO.Concrete.SingleCheckProject;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.UI.Concrete.ServicePoint;
 using GALVENO.UI.Services.Concrete.ReinforcedSection;
 using GALVENO.Analysis;

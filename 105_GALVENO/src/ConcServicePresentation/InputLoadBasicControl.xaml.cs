@@ -4,7 +4,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using GALVENO.UI.Common;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.Concrete.SingleCheckProject;
 using GALVENO.UI.Common.Controls;
 using GALVENO.Analysis;

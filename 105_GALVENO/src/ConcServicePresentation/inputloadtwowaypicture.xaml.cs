@@ -1,5 +1,5 @@
 using GALVENO.ControlLibraryWpf;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using System.Windows;
 using System.Windows.Controls;
 using Veldazo;

@@ -52,7 +52,7 @@ using GALVENO.ServicesPresentation;
 using SyneLin.WsExpert;
 using CI.Common;
 using GALVENO.CommonController;
-using GALVENO.GraphicModel.Primitives;
+using CI.GraphicModel.Primitives;
 using GALVENO.PresenterSetup;
 using GALVENO.Results;
 using GALVENO.ServicesCommon;

@@ -3,10 +3,10 @@ using System.Windows;
 using System.Windows.Data;
 using System.Windows.Media;
 using CI.Common.UnitConverters;
-using GALVENO.GraphicModel;
-using GALVENO.GraphicModel.Mesh;
-using GALVENO.GraphicModel.Strategy.RegionStrategy;
-using GALVENO.SceneDrw2D;
+using CI.GraphicModel;
+using CI.GraphicModel.Mesh;
+using CI.GraphicModel.Strategy.RegionStrategy;
+using CI.SceneDrw2D;
 
 namespace GALVENO.UI.Presentation2D.Mesh
 {

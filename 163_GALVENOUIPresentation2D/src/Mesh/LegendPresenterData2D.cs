@@ -1,5 +1,5 @@
 using System.Windows.Data;
-using GALVENO.GraphicModel.Strategy.RegionStrategy;
+using CI.GraphicModel.Strategy.RegionStrategy;
 
 namespace GALVENO.UI.Presentation2D.Mesh
 {

@@ -1,6 +1,6 @@
 // Ignore Spelling: Viewport
 
-using GALVENO.GraphicModel;
+using CI.GraphicModel;
 using GALVENO.HandlerBase;
 using System.Collections.Generic;
 using System.Windows;

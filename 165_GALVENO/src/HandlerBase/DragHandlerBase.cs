@@ -4,7 +4,7 @@ using System.Windows;
 using CI.DataModel;
 using CI.Geometry3D;
 using CI.Geometry3D.GeometryModel;
-using GALVENO.GraphicModel;
+using CI.GraphicModel;
 using GALVENO.JIG;
 
 namespace GALVENO.HandlerBase

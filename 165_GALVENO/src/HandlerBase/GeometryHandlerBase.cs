@@ -2,7 +2,7 @@ using CI.Common;
 using CI.DataModel;
 using CI.Geometry3D;
 using CI.Geometry3D.GeometryModel;
-using GALVENO.GraphicModel;
+using CI.GraphicModel;
 using GALVENO.JIG;
 using System;
 using System.Windows;

@@ -3,8 +3,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using CI.DataModel;
 using CI.Geometry3D;
-using GALVENO.GraphicModel;
-using GALVENO.GraphicModel.Strategy;
+using CI.GraphicModel;
+using CI.GraphicModel.Strategy;
 using PrideZa.IoC;
 using Point = System.Windows.Point;
 

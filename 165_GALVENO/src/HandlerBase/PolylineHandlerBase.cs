@@ -6,9 +6,9 @@ using SegmentType = CI.Geometry3D.SegmentType;
 
 using CI.DataModel;
 using CI.Geometry3D;
-using GALVENO.GraphicModel;
+using CI.GraphicModel;
 using GALVENO.JIG;
-using GALVENO.GraphicModel.Strategy;
+using CI.GraphicModel.Strategy;
 
 namespace GALVENO.HandlerBase
 {

@@ -239,7 +239,7 @@ namespace GALVENO.HandlerBase
 		private void UpdateContainer()
 		{
 			// When user edit properties from tree, update to containter.
-			if (handlerController.Viewport.ViewState != GraphicModel.ViewportState.Disposed)
+			if (handlerController.Viewport.ViewState != CI.GraphicModel.ViewportState.Disposed)
 			{
 				handlerController.DefaultItemsContainer.UpdateDefaultItem(
 					handlerController.PropertyObjectDataContext.GetType(),

@@ -5,8 +5,8 @@ using System.Windows.Forms;
 
 using CI.DataModel;
 using CI.Geometry3D;
-using GALVENO.GraphicModel;
-using GALVENO.GraphicModel.Strategy;
+using CI.GraphicModel;
+using CI.GraphicModel.Strategy;
 using GALVENO.JIG;
 
 using SegmentType = CI.Geometry3D.SegmentType;

@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Windows;
 using System.Collections.Generic;
-using GALVENO.SceneDrw2D.Scene2D;
+using static CI.SceneDrw2D.Scene2D;
 using CI.BasicTypes;
 using CI.Geometry2D;
 

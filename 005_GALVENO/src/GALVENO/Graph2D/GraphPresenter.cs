@@ -3,7 +3,7 @@ using CI.GiCL2D;
 using CI.Geometry2D;
 using CI.Common;
 using GALVENO.Results;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,14 +1,14 @@
 using System.Windows;
 using CI.Geometry2D.PrimitiveShape;
 using CI.Geometry2D.PrimitiveShape.Collections;
-using GALVENO.SceneDrw2D.Scenery.Shapes;
-using GALVENO.SceneDrw2D.PrimitiveShapes.Collections;
+using CI.SceneDrw2D.Scenery.Shapes;
+using CI.SceneDrw2D.PrimitiveShapes.Collections;
 using CI.Geometry2D.SetOfPolylines;
 using CI.DataModel;
 using CI.Geometry2D.SetOfPolylines.Collections;
-using GALVENO.SceneDrw2D.Scenery.Collections;
-using GALVENO.SceneDrw2D.PrimitiveShapes;
-using GALVENO.SceneDrw2D.Scene2D;
+using CI.SceneDrw2D.Scenery.Collections;
+using CI.SceneDrw2D.PrimitiveShapes;
+using static CI.SceneDrw2D.Scene2D;
 using App.Instances;
 namespace GALVENO.Graph2D
 {

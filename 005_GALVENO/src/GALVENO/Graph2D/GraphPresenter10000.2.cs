@@ -3,7 +3,7 @@ using System.Windows;
 using System.Windows.Data;
 using App.Instances;
 using CI.SceneDrw2D;
-using static GALVENO.SceneDrw2D.Scene2D;
+using static CI.SceneDrw2D.Scene2D;
 
 namespace GALVENO.Graph2D 
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CI.DataModel;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using System.Windows;
 using CI.Geometry2D;
 using CI.Geometry3D;

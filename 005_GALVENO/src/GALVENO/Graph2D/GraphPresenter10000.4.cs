@@ -4,8 +4,8 @@ using System.Linq;
 using System.Windows;
 using CI.Common;
 using System.Windows.Media;
-using GALVENO.SceneDrw2D;
-using Scene2D = GALVENO.SceneDrw2D.Scene2D;
+using CI.SceneDrw2D;
+using Scene2D = CI.SceneDrw2D.Scene2D;
 using CI.DataModel;
 using CI.Geometry2D;
 using CI.Geometry3D;
@@ -250,7 +250,7 @@ namespace GALVENO.Graph2D
         /// This builds a closed axis-aligned rectangle that has fpoint and spoint as opposite
         /// corners.
         /// </summary>
-        private void DrawClosedPath(Point fpoint, Point spoint, GALVENO.SceneDrw2D.Scene2D scene, Scene2D.Brush pen)
+        private void DrawClosedPath(Point fpoint, Point spoint, CI.SceneDrw2D.Scene2D scene, Scene2D.Brush pen)
         {
             Path2D newLine = TypeFactory.CreatePath2D();
             Path2D.Polyline polyline = newLine.AddPolyline(new Point(fpoint.X, fpoint.Y), null);

@@ -5,7 +5,7 @@ using CI.GiCL2D;
 using CI.Geometry2D;
 using App.Instances;
 
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 
 
 namespace GALVENO.Graph2D

@@ -1,5 +1,5 @@
 using System.Windows;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using CI.Geometry2D;
 using CI.BasicTypes;
 using System;

@@ -15,13 +15,13 @@ namespace GALVENO.Graph2D
 		/// </summary>
 		/// <param name="scene"></param>
 		/// <param name="singleGraph"></param>
-		private void DrawScaleMarks(GALVENO.SceneDrw2D.Scene2D scene, SingleDataGraph2D10000 singleGraph)
+		private void DrawScaleMarks(CI.SceneDrw2D.Scene2D scene, SingleDataGraph2D10000 singleGraph)
 		{
 			var basePointTop = new Point(-4, singleGraph.Axis.DisplayMax);
 			var basePointBottom = new Point(-4, -singleGraph.Axis.DisplayMin);
 			DrawLine(scene, basePointTop, basePointBottom, DashPen);
 
-			var txtAlgn = GALVENO.SceneDrw2D.Scene2D.TextAlign.LEFT_CENTER;
+			var txtAlgn = CI.SceneDrw2D.Scene2D.TextAlign.LEFT_CENTER;
 			basePointTop.X = -6;
 
 			double mgnf = 1.0;
@@ -148,7 +148,7 @@ namespace GALVENO.Graph2D
 		/// <param name="singleGraph"></param>
 		/// <param name="isTop">原点より上側を描画するか</param>
 		/// <param name="interval">目盛間隔</param>
-		private void DrawTickLabels(GALVENO.SceneDrw2D.Scene2D scene, SingleDataGraph2D10000 singleGraph, bool isTop, double interval)
+		private void DrawTickLabels(CI.SceneDrw2D.Scene2D scene, SingleDataGraph2D10000 singleGraph, bool isTop, double interval)
 		{
 			double mgnf2 = 1.0;
 
@@ -162,7 +162,7 @@ namespace GALVENO.Graph2D
 			}
 
 			double value = singleGraph.Axis.Origin;
-			var txtAlgn = GALVENO.SceneDrw2D.Scene2D.TextAlign.LEFT_CENTER;
+			var txtAlgn = CI.SceneDrw2D.Scene2D.TextAlign.LEFT_CENTER;
 			double limit = 0.0;
 
 			if (graph.Config.InvertMinValue)
@@ -207,7 +207,7 @@ namespace GALVENO.Graph2D
 		/// 線描画ラッパー(描画範囲外の点は描画しない)
 		/// </summary>
 		/// <param name="scene"></param>
-		private void DrawLine(GALVENO.SceneDrw2D.Scene2D scene, Point startPoint, Point endPoint, GALVENO.SceneDrw2D.Scene2D.Pen pen = null)
+		private void DrawLine(CI.SceneDrw2D.Scene2D scene, Point startPoint, Point endPoint, CI.SceneDrw2D.Scene2D.Pen pen = null)
 		{
 			if (IsOutOfRange(startPoint))
 			{
@@ -244,7 +244,7 @@ namespace GALVENO.Graph2D
 		/// 単一グラフのタイトル表示処理
 		/// </summary>
 		/// <param name="scene"></param>
-		private bool DrawTitle(GALVENO.SceneDrw2D.Scene2D scene, SingleDataGraph2D10000 singleGraph)
+		private bool DrawTitle(CI.SceneDrw2D.Scene2D scene, SingleDataGraph2D10000 singleGraph)
 		{
 			// タイトルが無ければ描画しない
 			if (string.IsNullOrEmpty(singleGraph.Axis.Title))
@@ -252,7 +252,7 @@ namespace GALVENO.Graph2D
 				return false;
 			}
 
-			var txtAlgn = SceneDrw2D.Scene2D.TextAlign.LEFT_BOTTOM;
+			var txtAlgn = CI.SceneDrw2D.Scene2D.TextAlign.LEFT_BOTTOM;
 			var pointtarget = new Point(0,0);
 			pointtarget.X = -5.0;
 			DrawText(scene, singleGraph.Axis.Title, -0.0035, pointtarget, 0.0, txtAlgn);
@@ -264,11 +264,11 @@ namespace GALVENO.Graph2D
 		/// 文言描画ラッパー
 		/// </summary>
 		/// <param name="scene"></param>
-		private void DrawText(GALVENO.SceneDrw2D.Scene2D scene, string str
+		private void DrawText(CI.SceneDrw2D.Scene2D scene, string str
 			, double textSize
 			, Point basePoint
 			, double deg
-			, SceneDrw2D.Scene2D.TextAlign txtAlg)
+			, CI.SceneDrw2D.Scene2D.TextAlign txtAlg)
 		{
 			if (str == null)
 			{

@@ -1,6 +1,6 @@
 using CI.Geometry2D;
 using CI.Geometry3D;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using CI.Common;
 using CI.BasicTypes;
 using App.Instances;

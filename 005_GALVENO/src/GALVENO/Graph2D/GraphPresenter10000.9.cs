@@ -2,14 +2,14 @@ using App.Instances;
 using CI.Common;
 using CI.DataModel;
 using CI.Geometry2D;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using System.Windows;
 using System.Windows.Media;
 using System.Collections.Generic;
 using System;
 using System.Linq;
-using Pen = GALVENO.SceneDrw2D.Scene2D.Pen;
-using TextAlign = GALVENO.SceneDrw2D.Scene2D.TextAlign;
+using Pen = CI.SceneDrw2D.Scene2D.Pen;
+using TextAlign = CI.SceneDrw2D.Scene2D.TextAlign;
 
 namespace GALVENO.Graph2D
 {

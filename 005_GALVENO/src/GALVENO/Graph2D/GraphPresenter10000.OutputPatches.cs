@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using CI.Common;
 using GALVENO.Results;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 
 namespace GALVENO.Graph2D
 {

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using CI.BasicTypes;
 
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using CI.DataModel;
 using System.Windows;
 using App.Instances;

@@ -1,5 +1,5 @@
 using CI.DataModel;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using System;
 using System.Linq;
 using System.Windows;
@@ -63,7 +63,7 @@ namespace GALVENO.Graph2D
     /// <summary>
     /// Align
     /// </summary>
-    GALVENO.SceneDrw2D.Scene2D.TextAlign Align { get; set; }
+    CI.SceneDrw2D.Scene2D.TextAlign Align { get; set; }
 
     /// <summary>
     /// Whether new design group has been created

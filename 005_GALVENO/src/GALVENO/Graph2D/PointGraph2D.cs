@@ -3,7 +3,7 @@ using System.Windows;
 using System.Windows.Data;
 using System.Diagnostics;
 using CI.Geometry3D;
-using GALVENO.SceneDrw2D.Scene2D;
+using static CI.SceneDrw2D.Scene2D;
 using CI.DataModel;
 
 

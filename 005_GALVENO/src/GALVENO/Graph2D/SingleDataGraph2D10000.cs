@@ -1,7 +1,7 @@
 #region Using Directives
 
 using CI.Geometry2D;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 
 using System;
 using System.Collections.Generic;

@@ -30,9 +30,9 @@ namespace SyneLin.Grcs.Member
         /// My new scene from configuration with legend
         /// </summary>
         /// <param name="callback">Scene2D in return</param>
-        public override void SceneProvider(Action<GALVENO.SceneDrw2D.Scene2D> callback)
+        public override void SceneProvider(Action<CI.SceneDrw2D.Scene2D> callback)
         {
-            myService.GetSceneMsg(myService.MemberDesignHelper.currentParamsWr(), GrcsParameters.CrssScene2DRegime.Reinforcement, (GALVENO.SceneDrw2D.Scene2D scene) =>
+            myService.GetSceneMsg(myService.MemberDesignHelper.currentParamsWr(), GrcsParameters.CrssScene2DRegime.Reinforcement, (CI.SceneDrw2D.Scene2D scene) =>
             {
                 // The scene is stored before the callback runs, so a callback that reads the
                 // cached scene sees the new one. A null callback still updates the cache.

@@ -36,7 +36,7 @@ namespace SyneLin.Grcs.Member
 
     private List<System.Windows.Controls.Control> ribbonControls = null;
     private IList<LabelCssPointSource> currentLabelCssPoint;
-    private GALVENO.SceneDrw2D.Scene2D myScene;
+    private CI.SceneDrw2D.Scene2D myScene;
         #region biz
         public TaskMemberReinforcementVM(MemberGrcsEditorVM owner)
             : base(owner)

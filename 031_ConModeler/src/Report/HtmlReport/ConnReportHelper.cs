@@ -19,7 +19,7 @@ namespace ConModeler.Report.HtmlReport
         /// <summary>
         /// CreateNew throws if the file already exists, so existing output is never overwritten.
         /// </summary>
-        internal static void CreatePNGFileFromScene2D(GALVENO.SceneDrw2D.Scene2D scene, double pictWidth, double pictHeight, string outFileName)
+        internal static void CreatePNGFileFromScene2D(CI.SceneDrw2D.Scene2D scene, double pictWidth, double pictHeight, string outFileName)
         {
             using (var stream = new System.IO.FileStream(outFileName, System.IO.FileMode.CreateNew))
             {
@@ -28,7 +28,7 @@ namespace ConModeler.Report.HtmlReport
             }
         }
 
-        internal static void CreatePNGFileFromScene2D(GALVENO.SceneDrw2D.Scene2D scene, double pictWidth, double pictHeight, System.IO.Stream stream)
+        internal static void CreatePNGFileFromScene2D(CI.SceneDrw2D.Scene2D scene, double pictWidth, double pictHeight, System.IO.Stream stream)
         {
             var grid = new Grid();
 

@@ -607,7 +607,7 @@ namespace SyneLin.PictureGallery
 		/// Stores the current viewport and drawing setup as a new gallery item and renders its
 		/// picture into the directory. Any failure returns null.
 		/// </summary>
-		public IPictureGalleryItem CreateSnapshot(string templateDirTemp, GALVENO.GraphicModel.IViewport viewport, ConnectionDrawingSetup drawSetup, CheckSetupData checkSetup)
+		public IPictureGalleryItem CreateSnapshot(string templateDirTemp, CI.GraphicModel.IViewport viewport, ConnectionDrawingSetup drawSetup, CheckSetupData checkSetup)
 		{
 			IPictureGalleryController galleryController = this.context.GetPictureGalleryController();
 			IPictureGalleryItem snapItem;
@@ -619,7 +619,7 @@ namespace SyneLin.PictureGallery
 				{
 					if (drawSetup.ActualViewType == TaskIdent.Loads || drawSetup.ActualViewType == TaskIdent.Geometry)
 					{
-						viewport.DisplayTypeMode = GALVENO.GraphicModel.DisplayTypeMode.GhostAndLines;
+						viewport.DisplayTypeMode = CI.GraphicModel.DisplayTypeMode.GhostAndLines;
 						// The non short-circuit & is used; all three operands are plain
 						// comparisons, so the result equals &&.
 						if (drawSetup.Transparency != eConnectionTransparency.Ghost &

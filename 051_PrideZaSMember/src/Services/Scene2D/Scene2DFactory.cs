@@ -32,7 +32,7 @@ namespace PrideZa.SMember.Services.Scene2D
 	{
 		#region Create Scene2D
 
-		public static GALVENO.SceneDrw2D.Scene2D CreateCheckLegendScene(IPresentationData source, ResultsDrawingSetup drawSetup)
+		public static CI.SceneDrw2D.Scene2D CreateCheckLegendScene(IPresentationData source, ResultsDrawingSetup drawSetup)
 		{
 			var title = CiLang.CI.Get(21674);
 			Isobands isobands = default;
@@ -46,7 +46,7 @@ namespace PrideZa.SMember.Services.Scene2D
 			return CreateCheckLegendScene(source.Results.FemResults.CheckResults, ref isobands, title);
 		}
 
-		public static GALVENO.SceneDrw2D.Scene2D CreateLegendScene(IPresentationData source,
+		public static CI.SceneDrw2D.Scene2D CreateLegendScene(IPresentationData source,
 			ConModeler.ConnectionPlugIn.ConnectionDrawingSetup drawSetup,
 			ConModeler.ConnectionPlugIn.CheckSetupData checkSetup,
 			ConModeler.ConnectionPlugIn.IConnectionSetup connectionAnalysisSetup)
@@ -58,7 +58,7 @@ namespace PrideZa.SMember.Services.Scene2D
 			return CreateConnectionLegendScene(source.Results.FemResults.CheckResults, null);
 		}
 
-		public static GALVENO.SceneDrw2D.Scene2D CreateLBALegendSceneForConcrete(IPresentationData source, ResultsDrawingSetup drawSetup)
+		public static CI.SceneDrw2D.Scene2D CreateLBALegendSceneForConcrete(IPresentationData source, ResultsDrawingSetup drawSetup)
 		{
 			ISubStructure substructure = null;
 			SubStructureHelper.CreateSubStructure(source.ProjectData.GetContainer<ISubStructure>(), source.ApplicationData, out substructure);
@@ -68,7 +68,7 @@ namespace PrideZa.SMember.Services.Scene2D
 				IAnalysisModel analysisModel = source.Results.FemResults.LbaAnalysisModel;
 				if (analysisModel is null)
 				{
-					return new GALVENO.SceneDrw2D.Scene2D();
+					return new CI.SceneDrw2D.Scene2D();
 				}
 
 				var femResults = source.Results.FemResults;
@@ -123,10 +123,10 @@ namespace PrideZa.SMember.Services.Scene2D
 				}
 			}
 
-			return new GALVENO.SceneDrw2D.Scene2D();
+			return new CI.SceneDrw2D.Scene2D();
 		}
 
-		public static GALVENO.SceneDrw2D.Scene2D CreateNLALegendSceneForConcrete(IPresentationData source, ResultsDrawingSetup drawSetup, FrameNLAAnalysisResults frameResult)
+		public static CI.SceneDrw2D.Scene2D CreateNLALegendSceneForConcrete(IPresentationData source, ResultsDrawingSetup drawSetup, FrameNLAAnalysisResults frameResult)
 		{
 			var valueType = (CheckValueType)Enum.Parse(typeof(CheckValueType), drawSetup.ConcreteDrawingSettings.PresentationValueType.ToString());
 
@@ -134,7 +134,7 @@ namespace PrideZa.SMember.Services.Scene2D
 			return CreateNLALegendScene(valueType, minMaxValue.Item1, minMaxValue.Item2);
 		}
 
-		public static GALVENO.SceneDrw2D.Scene2D CreateNLALegendSceneForReinforcement(IPresentationData source, ResultsDrawingSetup drawSetup, FrameNLAAnalysisResults frameResult)
+		public static CI.SceneDrw2D.Scene2D CreateNLALegendSceneForReinforcement(IPresentationData source, ResultsDrawingSetup drawSetup, FrameNLAAnalysisResults frameResult)
 		{
 			var valueType = (CheckValueType)Enum.Parse(typeof(CheckValueType), drawSetup.ConcreteDrawingSettings.PresentationValueType.ToString());
 
@@ -146,7 +146,7 @@ namespace PrideZa.SMember.Services.Scene2D
 		/// The scale runs from min to max in 16 bands. A type without a converter gets an empty
 		/// unit text in the title.
 		/// </summary>
-		public static GALVENO.SceneDrw2D.Scene2D CreateNLALegendScene(CheckValueType concreteValueType, double min, double max)
+		public static CI.SceneDrw2D.Scene2D CreateNLALegendScene(CheckValueType concreteValueType, double min, double max)
 		{
 			var unitConverter = GetUnitConverter(concreteValueType);
 			var textPattern = unitConverter is not null ?
@@ -160,7 +160,7 @@ namespace PrideZa.SMember.Services.Scene2D
 		/// <summary>
 		/// Legend for result mesh in IOM
 		/// </summary>
-		public static GALVENO.SceneDrw2D.Scene2D CreateSurfaceNLALegendScene(IPresentationData source, ResultsDrawingSetup drawSetup, FrameNLAAnalysisResults frameResult)
+		public static CI.SceneDrw2D.Scene2D CreateSurfaceNLALegendScene(IPresentationData source, ResultsDrawingSetup drawSetup, FrameNLAAnalysisResults frameResult)
 		{
 			ConcreteResults concreteData = null;
 			MemberSurfaceMesh surfaceMesh = null;
@@ -269,7 +269,7 @@ namespace PrideZa.SMember.Services.Scene2D
 					}
 				}
 
-				return new GALVENO.SceneDrw2D.Scene2D();
+				return new CI.SceneDrw2D.Scene2D();
 			}
 			else
 			{
@@ -289,14 +289,14 @@ namespace PrideZa.SMember.Services.Scene2D
 			}
 		}
 
-		public static GALVENO.SceneDrw2D.Scene2D CreateDrawingOfCrossSection(ICrossSection css)
+		public static CI.SceneDrw2D.Scene2D CreateDrawingOfCrossSection(ICrossSection css)
 		{
-			var scene = new GALVENO.SceneDrw2D.Scene2D();
+			var scene = new CI.SceneDrw2D.Scene2D();
 			CrossSectionDrawingHelper.DrawCss(css, scene, null, true, null, true, true, null, 0d, null);
 			return scene;
 		}
 
-		public static void CreateDrawingOfConcreteResultSection(IPresentationData source, int lcId, int sectionId, CheckValueType valueType, string title, out GALVENO.SceneDrw2D.Scene2D resultScene, out GALVENO.SceneDrw2D.Scene2D legend)
+		public static void CreateDrawingOfConcreteResultSection(IPresentationData source, int lcId, int sectionId, CheckValueType valueType, string title, out CI.SceneDrw2D.Scene2D resultScene, out CI.SceneDrw2D.Scene2D legend)
 		{
 			FrameNLAAnalysisResults nlaResults = source.Results.NonlinearResults.NlaResults;
 			// Long-term analysis has its own NLA result set. Every other analysis type reads the
@@ -340,13 +340,13 @@ namespace PrideZa.SMember.Services.Scene2D
 				isobands = resultIsobands;
 			}
 
-			resultScene = new GALVENO.SceneDrw2D.Scene2D();
+			resultScene = new CI.SceneDrw2D.Scene2D();
 			resultScene.BackgroundColor = WhiteColor;
-			resultScene.Transformation.TypeCoordinate = GALVENO.SceneDrw2D.Scene2D.TypeCoordinate.Cartesian;
+			resultScene.Transformation.TypeCoordinate = CI.SceneDrw2D.Scene2D.TypeCoordinate.Cartesian;
 			resultScene.DrawIsobands(isobands, 1d);
 		}
 
-		public static void CreateDrawingOfReinfResultSection(IPresentationData source, int lcId, int sectionId, CheckValueType valueType, string title, out GALVENO.SceneDrw2D.Scene2D resultScene, out GALVENO.SceneDrw2D.Scene2D legend)
+		public static void CreateDrawingOfReinfResultSection(IPresentationData source, int lcId, int sectionId, CheckValueType valueType, string title, out CI.SceneDrw2D.Scene2D resultScene, out CI.SceneDrw2D.Scene2D legend)
 		{
 			FrameNLAAnalysisResults nlaResults = source.Results.NonlinearResults.NlaResults;
 			if (source.DrawingSetup.AnalysisType.AnalysisType == AnalysisModel.SolverAnalysisType.LongTermAnalysis)
@@ -354,14 +354,14 @@ namespace PrideZa.SMember.Services.Scene2D
 				nlaResults = source.Results.NonlinearResults.LongTermNlaResults;
 			}
 
-			resultScene = new GALVENO.SceneDrw2D.Scene2D();
+			resultScene = new CI.SceneDrw2D.Scene2D();
 			resultScene.BackgroundColor = WhiteColor;
-			resultScene.Transformation.TypeCoordinate = GALVENO.SceneDrw2D.Scene2D.TypeCoordinate.Cartesian;
-			legend = new GALVENO.SceneDrw2D.Scene2D();
+			resultScene.Transformation.TypeCoordinate = CI.SceneDrw2D.Scene2D.TypeCoordinate.Cartesian;
+			legend = new CI.SceneDrw2D.Scene2D();
 
 			double rotation = 0d;
-			var barPen = new GALVENO.SceneDrw2D.Scene2D.Pen(BarBorderColor, 0d);
-			var extremePen = new GALVENO.SceneDrw2D.Scene2D.Pen(ExtremeMarkerColor, 0.01);
+			var barPen = new CI.SceneDrw2D.Scene2D.Pen(BarBorderColor, 0d);
+			var extremePen = new CI.SceneDrw2D.Scene2D.Pen(ExtremeMarkerColor, 0.01);
 			IValueConverter unitConverter = GetUnitConverter(valueType);
 
 			// The bars are drawn only when results exist for the load case and section and the
@@ -372,7 +372,7 @@ namespace PrideZa.SMember.Services.Scene2D
 			{
 				CrossSectionDrawingHelper.DrawCss(cssMesh.CssData.CrossSection, resultScene, null, true, null, true, true, null, 0d, null);
 
-				var barsScene = new GALVENO.SceneDrw2D.Scene2D();
+				var barsScene = new CI.SceneDrw2D.Scene2D();
 				var isobands = new Isobands(20);
 				if (valueType == CheckValueType.UtilizationLongTerm || valueType == CheckValueType.Utilization)
 				{
@@ -412,8 +412,8 @@ namespace PrideZa.SMember.Services.Scene2D
 						maxValue = value;
 					}
 
-					var brush = new GALVENO.SceneDrw2D.Scene2D.Brush(isobands.GetColor(value));
-					var barScene = new GALVENO.SceneDrw2D.Scene2D();
+					var brush = new CI.SceneDrw2D.Scene2D.Brush(isobands.GetColor(value));
+					var barScene = new CI.SceneDrw2D.Scene2D();
 					string valueText = unitConverter is null
 						? resultValue.Value.GetValue(valueType).ToString()
 						: unitConverter.Convert(value, typeof(string), null, System.Globalization.CultureInfo.CurrentCulture).ToString();
@@ -424,7 +424,7 @@ namespace PrideZa.SMember.Services.Scene2D
 					barsScene.AddScene(barScene, 1d, rotation, default(System.Windows.Point), valueText + CiLang.CI.Get(21674) + textPattern, null, "");
 				}
 
-				var font = GALVENO.SceneDrw2D.Scene2D.FontPattern.Default;
+				var font = CI.SceneDrw2D.Scene2D.FontPattern.Default;
 				// The labels get a half-transparent white background so they stay readable over
 				// the coloured bars.
 				font.BackgroundColor = System.Windows.Media.Color.FromArgb(100, 255, 255, 255);
@@ -439,7 +439,7 @@ namespace PrideZa.SMember.Services.Scene2D
 						: minValue.ToString();
 					barsScene.AddText(minText + CiLang.CI.Get(21674) + textPattern, -0.0035,
 						new System.Windows.Point(minBar.Position.X + minBar.Diameter, minBar.Position.Y + minBar.Diameter),
-						0d, GALVENO.SceneDrw2D.Scene2D.TextAlign.LeftBottom, font, null);
+						0d, CI.SceneDrw2D.Scene2D.TextAlign.LeftBottom, font, null);
 				}
 
 				if (maxBar is not null)
@@ -450,7 +450,7 @@ namespace PrideZa.SMember.Services.Scene2D
 						: maxValue.ToString();
 					barsScene.AddText(maxText + CiLang.CI.Get(21674) + textPattern, -0.0035,
 						new System.Windows.Point(maxBar.Position.X + maxBar.Diameter, maxBar.Position.Y + maxBar.Diameter),
-						0d, GALVENO.SceneDrw2D.Scene2D.TextAlign.LeftBottom, font, null);
+						0d, CI.SceneDrw2D.Scene2D.TextAlign.LeftBottom, font, null);
 				}
 
 				resultScene.AddScene(barsScene, 1d, rotation, default(System.Windows.Point), string.Empty, null, "");
@@ -483,7 +483,7 @@ namespace PrideZa.SMember.Services.Scene2D
 			return null;
 		}
 
-		internal static void CreatePNGFileFromScene2D(GALVENO.SceneDrw2D.Scene2D scene, double pictWidth, double pictHeight, string outFileName, bool student)
+		internal static void CreatePNGFileFromScene2D(CI.SceneDrw2D.Scene2D scene, double pictWidth, double pictHeight, string outFileName, bool student)
 		{
 			// FileMode.CreateNew makes this throw an IOException when the file already exists, so
 			// callers must pick a fresh name or delete the old file first.
@@ -494,7 +494,7 @@ namespace PrideZa.SMember.Services.Scene2D
 			}
 		}
 
-		internal static void CreatePNGFileFromScene2D(GALVENO.SceneDrw2D.Scene2D scene, double pictWidth, double pictHeight, System.IO.Stream stream, bool student)
+		internal static void CreatePNGFileFromScene2D(CI.SceneDrw2D.Scene2D scene, double pictWidth, double pictHeight, System.IO.Stream stream, bool student)
 		{
 			// WPF controls may only be built and rendered on the UI thread, so the whole render
 			// runs through the application dispatcher. Invoke blocks the caller until the PNG has

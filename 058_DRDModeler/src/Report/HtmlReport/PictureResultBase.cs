@@ -34,7 +34,7 @@ public abstract class PictureResultBase : PictureBase
 	/// Gets the result legend as <see cref="CI.SceneDrw2D.Scene2D"/>
 	/// </summary>
 	/// <value>The legend scene.</value>
-	public GALVENO.SceneDrw2D.Scene2D LegendScene { get; protected set; }
+	public CI.SceneDrw2D.Scene2D LegendScene { get; protected set; }
 
 	/// <summary>
 	/// Maximal exceeded value to count with
@@ -71,7 +71,7 @@ public abstract class PictureResultBase : PictureBase
 	/// Adds to scene legend for check results.
 	/// </summary>
 	/// <param name="resultScene">Result scene.</param>
-	protected void AddLegendToScene(GALVENO.SceneDrw2D.Scene2D resultScene)
+	protected void AddLegendToScene(CI.SceneDrw2D.Scene2D resultScene)
 	{
 		Scene2D resultsLegendScene = this.Item.CheckResultsLegendScene();
 		// The legend is scaled to the height of the result scene; a 200 high scene and a 50 high
@@ -90,7 +90,7 @@ public abstract class PictureResultBase : PictureBase
 	/// <param name="cultureInfo">Culture info.</param>
 	/// <param name="setMaximalHeight">Set maximal height.</param>
 	/// <param name="legendScene">Legend scene.</param>
-	public string ToHtmlStringResult(CultureInfo cultureInfo, int setMaximalHeight = 0, GALVENO.SceneDrw2D.Scene2D legendScene = null)
+	public string ToHtmlStringResult(CultureInfo cultureInfo, int setMaximalHeight = 0, CI.SceneDrw2D.Scene2D legendScene = null)
 	{
 		// Null is returned when there is nothing to print: no scene, a zero or negative size, or
 		// no scene items.

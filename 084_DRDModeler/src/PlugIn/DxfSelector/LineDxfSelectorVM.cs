@@ -79,7 +79,7 @@ namespace DRDModeler.PlugIn.DxfSelector
 			return ViewInvoker.QuotePlugin(this, arg);
 		}
 
-		protected override void DetailSceneProvider(System.Action<GALVENO.SceneDrw2D.Scene2D> callback)
+		protected override void DetailSceneProvider(System.Action<CI.SceneDrw2D.Scene2D> callback)
 		{
 			ComponentScope.QuotePlugin(myService, (sc) => DeploymentResolverPcitureEditor.QuotePlugin(callback, sc));
 		}

@@ -1,7 +1,7 @@
 using CI.Common.UnitConverters;
 using GALVENO.ConcServicePresentation.Presenters;
 using CI.Geometry2D;
-using GALVENO.SceneDrw2D.Scene2D;
+using static CI.SceneDrw2D.Scene2D;
 using GALVENO.Services.Concrete.ServicePoint.Results;
 using GALVENO.StructModel.Structure;
 using System;

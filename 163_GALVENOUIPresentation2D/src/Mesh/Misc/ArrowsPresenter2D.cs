@@ -8,12 +8,12 @@ namespace GALVENO.UI.Presentation2D.Mesh.Misc
 
   using CI.GiCL2D;
   using CI.GiCL2D.Path2D;
-  using GALVENO.SceneDrw2D;
-  using GALVENO.SceneDrw2D.Scene2D;
+  using CI.SceneDrw2D;
+  using static CI.SceneDrw2D.Scene2D;
 
   using GraphicModel.Strategy.RegionStrategy;
 
-  using Scene2D = GALVENO.SceneDrw2D.Scene2D;
+  using Scene2D = CI.SceneDrw2D.Scene2D;
 
   /// <summary>
   /// It presents a cladding mesh in 2D view. It adds-up for displaying for ‘straind’ diagrams.

@@ -4,8 +4,8 @@ namespace GALVENO.UI.Presentation2D.Mesh.Misc
   using System.Windows;
   using System.Windows.Media;
 
-  using GALVENO.SceneDrw2D;
-  using GALVENO.SceneDrw2D.Scene2D;
+  using CI.SceneDrw2D;
+  using static CI.SceneDrw2D.Scene2D;
   using CI.GiCL2D.Path2D;
   using CI.GiCL2D;
 

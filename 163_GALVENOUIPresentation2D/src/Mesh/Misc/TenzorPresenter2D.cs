@@ -8,13 +8,13 @@ namespace GALVENO.UI.Presentation2D.Mesh.Misc
 
   using CI.GiCL2D;
   using CI.GiCL2D.Path2D;
-  using GALVENO.SceneDrw2D;
-  using GALVENO.SceneDrw2D.Scene2D;
+  using CI.SceneDrw2D;
+  using static CI.SceneDrw2D.Scene2D;
 
   using GraphicModel.Strategy.RegionStrategy;
 
-  using Pen = GALVENO.SceneDrw2D.Scene2D.Pen;
-  using Scene2D = GALVENO.SceneDrw2D.Scene2D;
+  using Pen = CI.SceneDrw2D.Scene2D.Pen;
+  using Scene2D = CI.SceneDrw2D.Scene2D;
 
   /// <summary>
   /// A vector of tenzor with its sign.

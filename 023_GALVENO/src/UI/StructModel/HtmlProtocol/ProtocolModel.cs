@@ -3,7 +3,7 @@ using GALVENO.ControlLibraryWpf;
 using GALVENO.ControlLibraryWpf.Controls;
 using CI.DataModel;
 using CI.ProjectData;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.Services.Common;
 using GALVENO.StructModel;
 using GALVENO.StructModel.Libraries.CrossSection;

@@ -76,7 +76,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
                                 {
                                     Text = $"{contact.Fasteners.Count}x{contact.FastenerProperties.BoltAssemblyName}",
                                     Origin = pos,
-                                    TypeStrategy = GALVENO.GraphicModel.Strategy.PointStrategy.PointStrategyTypes.JustMarker,
+                                    TypeStrategy = CI.GraphicModel.Strategy.PointStrategy.PointStrategyTypes.JustMarker,
                                     Quadrant = PresenterOperations.GetQuadrant(pos)
                                 };
                                 target.AddDataElement(leaderLine);
@@ -123,7 +123,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
                                     {
                                         Text = $"{contact.Fasteners.Count}x{contact.FastenerProperties.BoltAssemblyName}",
                                         Origin = pos,
-                                        TypeStrategy = GALVENO.GraphicModel.Strategy.PointStrategy.PointStrategyTypes.JustMarker,
+                                        TypeStrategy = CI.GraphicModel.Strategy.PointStrategy.PointStrategyTypes.JustMarker,
                                         Quadrant = PresenterOperations.GetQuadrant(pos)
                                     };
                                     target.AddDataElement(leaderLine);

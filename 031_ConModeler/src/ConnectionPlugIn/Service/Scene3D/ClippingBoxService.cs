@@ -138,7 +138,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
             }
             // The clipped view is forced to hidden lines removed; this method never restores the
             // earlier display mode.
-            myViewport.DisplayTypeMode = GALVENO.GraphicModel.DisplayTypeMode.HiddenLinesRemoved;
+            myViewport.DisplayTypeMode = CI.GraphicModel.DisplayTypeMode.HiddenLinesRemoved;
             // clipping plane give entities a square symbology that is unwanted.
             myViewport.HiddenLinesEntityColor();
             myViewport.HideOriginSymbol();

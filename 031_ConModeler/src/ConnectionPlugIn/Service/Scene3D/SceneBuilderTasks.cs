@@ -386,7 +386,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
                             {
                                 Text = converter.Convert(w.Value.Size, typeof(string), null, System.Threading.Thread.CurrentThread.CurrentUICulture).ToString(),
                                 Origin = p3,
-                                TypeStrategy = GALVENO.GraphicModel.Strategy.PointStrategy.PointStrategyTypes.Circle,
+                                TypeStrategy = CI.GraphicModel.Strategy.PointStrategy.PointStrategyTypes.Circle,
                                 Weldtype = quadrant,
                                 Quadrant = PresenterOperations.GetQuadrant(delta)
                             };

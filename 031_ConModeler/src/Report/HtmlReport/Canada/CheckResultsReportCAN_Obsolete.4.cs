@@ -109,7 +109,7 @@ namespace ConModeler.Report.HtmlReport.Canada
                     // group and per run, so earlier pictures in the same output folder are not
                     // overwritten.
                     uint groupNumber = (uint)Guid.NewGuid().GetHashCode();
-                    var scene = new GALVENO.SceneDrw2D.Scene2D();
+                    var scene = new CI.SceneDrw2D.Scene2D();
                     // The plate is drawn into a 100 x 100 picture, and the file path is used
                     // directly as the img source in the report.
                     ConnItemReportModel.DrawPlateShape(scene, plate, model.Editor.ConnectionModel, false, model.Editor.Owner.UnitsProvider, true, false, true);

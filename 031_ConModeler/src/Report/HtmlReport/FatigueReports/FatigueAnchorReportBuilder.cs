@@ -64,7 +64,7 @@ namespace ConModeler.Report.HtmlReport.FatigueReports
             uint uniqueDiagramNr = (uint)Guid.NewGuid().GetHashCode();
             uint inFileDiagramNr = 1;
 
-            var prev = new GALVENO.SceneDrw2D.Scene2D();
+            var prev = new CI.SceneDrw2D.Scene2D();
             // The sketch is drawn with dimension lines into a fresh scene, then saved as a 100 by
             // 100 PNG.
             ConnItemReportModel.DrawPlateShape(prev, plate, model.Editor.ConnectionModel, false, model.Editor.Owner.UnitsProvider, addDimensionLines: true, false, true);

@@ -62,7 +62,7 @@ namespace ConModeler.Report.HtmlReport.FatigueReports
             uint uniqueDiagramNr = (uint)Guid.NewGuid().GetHashCode();
             uint inFileDiagramNr = 1;
 
-            var prev = new GALVENO.SceneDrw2D.Scene2D();
+            var prev = new CI.SceneDrw2D.Scene2D();
             ConnItemReportModel.DrawPlateShape(prev, plate, model.Editor.ConnectionModel, false, model.Editor.Owner.UnitsProvider, addDimensionLines: true, false, true);
             String fileName = Path.Combine(model.OutputDir, "picPlateBLT" + uniqueDiagramNr + inFileDiagramNr + ".png");
             ConnReportHelper.CreatePNGFileFromScene2D(prev, 100, 100, fileName);

@@ -10,7 +10,7 @@ using CI.DataModel;
 using GALVENO.MaterialData;
 using CI.Common.NugetVersion;
 using GALVENO.ProjectData2;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.Services.Concrete;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.ReinforcedSection.Properties;

@@ -25,7 +25,7 @@ using CI.Geometry2D;
 using CI.Math;
 using GALVENO.ProjectData2;
 using GALVENO.ReinfSect;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.Services.Concrete;
 using GALVENO.Services.Concrete.Annotations;
 using GALVENO.Services.Concrete.Dimension;

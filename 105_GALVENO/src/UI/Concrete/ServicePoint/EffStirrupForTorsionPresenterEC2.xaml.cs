@@ -1,6 +1,6 @@
 using GALVENO.ControlLibraryWpf;
 using CI.Geometry2D;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -12,7 +12,7 @@ using System.Collections.Generic;
 using System.IO;
 using GALVENO.UI.Services.Concrete.ReinforcedSection;
 using GALVENO.UI.Presentation2D.CrossSection;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using CI.Common.UnitConverters;
 using GALVENO.Services.NonConformity;
 using GALVENO.Services.Concrete.ReinforcedSection;

@@ -1,6 +1,6 @@
 using GALVENO.ControlLibraryWpf;
 using CI.Math;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.UI.Presentation2D.CrossSection;
 using GALVENO.UI.Presentation2D.DrawingTools;
 using System.Windows;

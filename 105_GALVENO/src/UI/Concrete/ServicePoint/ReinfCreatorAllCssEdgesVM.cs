@@ -3,7 +3,7 @@ using CI.DataModel;
 using CI.Geometry2D;
 using GALVENO.StructModel.Libraries.Material;
 using GALVENO.Ref;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.NonConformity;
 using GALVENO.Services.Setup;
@@ -43,7 +43,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
         /// </summary>
         public ReinfCreatorAllCssEdges Creator { get; private set; }
 
-        private GALVENO.SceneDrw2D.Scene2D scene;
+        private CI.SceneDrw2D.Scene2D scene;
         private CrossSectionPresenterSetup cssPresenterSetup;
         private SetupPresenter setupPresenter;
         private ReinfSectDrawingSetup reinfSectSetup;
@@ -188,7 +188,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
         /// <summary>
         /// Reinforcement creation scene
         /// </summary>
-        public GALVENO.SceneDrw2D.Scene2D Scene
+        public CI.SceneDrw2D.Scene2D Scene
         {
             get
             {

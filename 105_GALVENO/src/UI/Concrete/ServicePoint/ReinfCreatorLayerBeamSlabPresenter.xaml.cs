@@ -17,7 +17,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
     public partial class ReinfCreatorLayerBeamSlabPresenter : GALVENO.UI.Common.ObjectPresentationControl
     {
         # region Private variables
-        GALVENO.SceneDrw2D.Scene2D scene = new GALVENO.SceneDrw2D.Scene2D();
+        CI.SceneDrw2D.Scene2D scene = new CI.SceneDrw2D.Scene2D();
 
         /// <summary>
         /// presentation setup
@@ -166,7 +166,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
                     as GALVENO.Services.Concrete.ReinforcedSection.ReinfCreatorLayerBeamSlabCollection;
             if (creator.ReinfSection != null)
             {
-                GALVENO.SceneDrw2D.Scene2D csBlock = new GALVENO.SceneDrw2D.Scene2D();
+                CI.SceneDrw2D.Scene2D csBlock = new CI.SceneDrw2D.Scene2D();
                 // Both setups follow the collection's local coordinate rotation so that the
                 // section and the bars are drawn in the same orientation.
                 cssSetup.LcsRotation = creator.LcsRotation;
@@ -208,16 +208,16 @@ namespace GALVENO.UI.Concrete.ServicePoint
 
                             // present bars
                             string dimTextErr = string.Empty;
-                            GALVENO.SceneDrw2D.Scene2D block = ReinfSectionPresenter.PresentLongReinfLayer(creator.ReinfSection, bars, drawingSetup, color, false, ref dimTextErr);
+                            CI.SceneDrw2D.Scene2D block = ReinfSectionPresenter.PresentLongReinfLayer(creator.ReinfSection, bars, drawingSetup, color, false, ref dimTextErr);
                             csBlock.AddBlockInsert(block, 1, 0, new Point(), @"", null, @"");
                         }
                     }
                 }
 
-                GALVENO.SceneDrw2D.Scene2D blockTop = null;
-                GALVENO.SceneDrw2D.Scene2D blockLeft = null;
-                GALVENO.SceneDrw2D.Scene2D blockRight = null;
-                GALVENO.SceneDrw2D.Scene2D blockBottom = null;
+                CI.SceneDrw2D.Scene2D blockTop = null;
+                CI.SceneDrw2D.Scene2D blockLeft = null;
+                CI.SceneDrw2D.Scene2D blockRight = null;
+                CI.SceneDrw2D.Scene2D blockBottom = null;
                 // Dimension lines are drawn only when a layer is selected, that layer was placed,
                 // and the option is on.
                 if (selectedLayer != null && creator.DrawActLayerDimLines)
@@ -227,7 +227,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
                         setupPresent.CssPresenterSetup.DimensionSetup, barDimLineSetting, creator.LcsRotation,
                         ref blockTop, ref blockLeft, ref blockRight, ref blockBottom);
                     // present scene
-                    GALVENO.SceneDrw2D.Scene2D[,] arrays2 = new GALVENO.SceneDrw2D.Scene2D[3, 3];
+                    CI.SceneDrw2D.Scene2D[,] arrays2 = new CI.SceneDrw2D.Scene2D[3, 3];
                     arrays2[0, 1] = blockTop;
                     arrays2[1, 0] = blockLeft;
                     arrays2[1, 1] = csBlock;
@@ -236,7 +236,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 
                     double scenesDistance = BaseObjectPresenter.GetScenesDistance();
                     scene.AddBlockInsertGrid(arrays2, 0, new Point(), scenesDistance,
-                        GALVENO.SceneDrw2D.Scene2D.BlockInsertStack.Orientation.Both);
+                        CI.SceneDrw2D.Scene2D.BlockInsertStack.Orientation.Both);
                 }
                 else
                 {

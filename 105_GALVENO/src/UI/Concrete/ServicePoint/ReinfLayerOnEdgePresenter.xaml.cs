@@ -2,7 +2,7 @@ using CI.Common.UnitConverters;
 using GALVENO.ControlLibraryWpf;
 using CI.Geometry;
 using CI.Geometry2D;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.NonConformity;
 using GALVENO.StructModel.Libraries.CrossSection;

@@ -5,7 +5,7 @@ using System.Windows.Threading;
 using CI.BasicTypes;
 using GALVENO.CommonUI;
 using GALVENO.ReinfSectPresenter;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.ControlLibraryWpf;
 using GALVENO.UI.Common;
 using GALVENO.UI.Common.Controls;

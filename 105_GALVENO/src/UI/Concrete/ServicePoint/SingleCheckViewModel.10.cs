@@ -24,7 +24,7 @@ using GALVENO.Services.Concrete.IntDiagram;
 using GALVENO.Services.MemberData.Concrete;
 using GALVENO.StructModel.Structure;
 using GALVENO.Results.Checks;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using CI.Geometry2D;
 using GALVENO.UI.Concrete.ServicePoint.Results;
 using GALVENO.UI.Common.ValueContainer;

@@ -64,7 +64,7 @@ using GALVENO.ReinfSectPresenter.Presenter2D;
 using GALVENO.ReinfSectResultsPresenter.Presenter2D;
 using GALVENO.ReinforcedSection;
 using GALVENO.ReinfSectFactory;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.TikZPreviewGenerator;
 using GALVENO.UI.Concrete.ServicePoint.Properties;
 using GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Editation;

@@ -6,7 +6,7 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using CI.Common;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.ControlLibraryWpf;
 using CI.DataModel;
 using GALVENO.Services.MemberData.Concrete;

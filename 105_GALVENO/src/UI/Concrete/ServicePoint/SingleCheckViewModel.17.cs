@@ -25,7 +25,7 @@ using System.Linq;
 using GALVENO.Concrete.Setup;
 using GALVENO.Calculation;
 
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.Concrete.Design;
 
 using GALVENO.ServiceTypes;
@@ -217,7 +217,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 
             // The result scene is cleared first so that no drawing from an earlier run stays
             // visible while the background calculation runs.
-            sceneControl.PresenterScene.RewriteScene(new GALVENO.SceneDrw2D.Scene2D(), true);
+            sceneControl.PresenterScene.RewriteScene(new CI.SceneDrw2D.Scene2D(), true);
 
 			// odpaleni tasku
 			calculationController.Run(calcStatus, calcManager, 
@@ -282,7 +282,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
             var sceneControl = RegionManager.Regions["MainRegion"].GetView("concrResultView")
                 as SceneControl2D;
 			// Clears the drawing before the design run for the same reason as the check run.
-			sceneControl.PresenterScene.RewriteScene(new GALVENO.SceneDrw2D.Scene2D(), true);
+			sceneControl.PresenterScene.RewriteScene(new CI.SceneDrw2D.Scene2D(), true);
 
             // odpaleni tasku
 			designController.Run(calcStatus, calcManager, 

@@ -27,7 +27,7 @@ using CI.DataModel;
 using GALVENO.DesignMemberZoneEditor;
 using CI.Geometry2D;
 using GALVENO.MathSolver;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.ServiceTypes;
 using GALVENO.ServiceTypes.CalculationControl;
 using GALVENO.Services.Common;
@@ -60,7 +60,7 @@ using GALVENO.MainApplicationProject;
 using GALVENO.Material;
 using GALVENO.ReinfSectPresenter;
 using GALVENO.ReinformentMprlXtpImp;
-using GALVENO.SceneDrw2D.DrwPrimitive;
+using CI.SceneDrw2D.DrwPrimitive;
 using GALVENO.Services.Concrete.MprlImpXtp;
 using GALVENO.Services.Concrete.ReinforcementTendonCover;
 using GALVENO.Services.Concrete.ServicePoint;
@@ -336,7 +336,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
         /// <param name="width"></param>
         /// <param name="height"></param>
         /// <returns></returns>
-        private bool CreateThumbnailFile(GALVENO.SceneDrw2D.Scene2D scene, string thumbnailFileName, double width, double height)
+        private bool CreateThumbnailFile(CI.SceneDrw2D.Scene2D scene, string thumbnailFileName, double width, double height)
         {
             try
             {

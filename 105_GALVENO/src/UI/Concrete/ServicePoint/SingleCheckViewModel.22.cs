@@ -5,7 +5,7 @@ using System.Linq;
 using System.Xml.Serialization;
 
 using CI.Common;
-using GALVENO.SceneDrw2D.ReinfSection;
+using CI.SceneDrw2D.ReinfSection;
 using GALVENO.Services.Concrete.ServicePoint.Results;
 using GALVENO.UI.Common;
 using GALVENO.UI.Concrete.ServicePoint.ViewModel;

@@ -17,7 +17,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 	/// </summary>
 	public partial class StirrupAroundBarsCreatorPresenter : UI.Common.ObjectPresentationControl
     {
-        SceneDrw2D.Scene2D scene = new GALVENO.SceneDrw2D.Scene2D();
+        CI.SceneDrw2D.Scene2D scene = new CI.SceneDrw2D.Scene2D();
         bool selectBarMode = false;
         IReinfBarBase selReinfBar = null;
         double? buttonFinishWidth = null;
@@ -106,13 +106,13 @@ namespace GALVENO.UI.Concrete.ServicePoint
                 setup.BarsAsGroup = false;
                 foreach (IReinfBarsGroupBase grp in stirrupDraw.ReinfSection.LongReinf.Groups)
                 {
-                    SceneDrw2D.Scene2D sc = ReinfSectionPresenter.PresentLongReinfLayer(stirrupDraw.ReinfSection, grp, setup, longReinfColor, 
+                    CI.SceneDrw2D.Scene2D sc = ReinfSectionPresenter.PresentLongReinfLayer(stirrupDraw.ReinfSection, grp, setup, longReinfColor, 
                         includeBarID, ref barsAsGroupType, false, includeIDLabel: true );
                     if (sc != null)
                     {
                         scene.AddBlockInsert(sc, 1, 0, new System.Windows.Point(), barsAsGroupType);
                     }
-                    SceneDrw2D.Scene2D scID = ReinfSectionPresenter.LabelReinfBarsId(grp, setup, longReinfColor, includeBarID);
+                    CI.SceneDrw2D.Scene2D scID = ReinfSectionPresenter.LabelReinfBarsId(grp, setup, longReinfColor, includeBarID);
                     if (scID != null)
                     {
                         scene.AddBlockInsert(scID, 1, 0);
@@ -120,18 +120,18 @@ namespace GALVENO.UI.Concrete.ServicePoint
                 }
                 if (selReinfBar != null)
                 {
-                    SceneDrw2D.Scene2D scb = new SceneDrw2D.Scene2D();
+                    CI.SceneDrw2D.Scene2D scb = new CI.SceneDrw2D.Scene2D();
                     // The highlight point is rotated here by hand, unlike the stirrup block below,
                     // which gets its rotation through the block insert.
                     scb.AddCircle(new System.Windows.Point[] { myMatrix1.Transform(selReinfBar.CentrePoint) }, selReinfBar.Diameter / 2
-                        , new System.Windows.Media.PointCollection(), new SceneDrw2D.Scene2D.Pen(System.Windows.Media.Colors.Red, 0)
-                        , new SceneDrw2D.Scene2D.Brush(System.Windows.Media.Colors.Red));
+                        , new System.Windows.Media.PointCollection(), new CI.SceneDrw2D.Scene2D.Pen(System.Windows.Media.Colors.Red, 0)
+                        , new CI.SceneDrw2D.Scene2D.Brush(System.Windows.Media.Colors.Red));
                     scene.AddBlockInsert(scb, 1, 0);
                 }
                 ReinfCreatorStirrupAroundBars.OneStirrup stirrup = stirrupDraw.CreateOneStirrup();
                 if (stirrup != null)
                 {
-                    SceneDrw2D.Scene2D scStirrup = ReinfSectionPresenter.PresentOneStirrup(stirrupDraw.ReinfSection.ShearReinf, stirrup, System.Windows.Media.Colors.Red);
+                    CI.SceneDrw2D.Scene2D scStirrup = ReinfSectionPresenter.PresentOneStirrup(stirrupDraw.ReinfSection.ShearReinf, stirrup, System.Windows.Media.Colors.Red);
                     if (scStirrup != null)
                     {
                         // The stirrup block is inserted rotated by the same angle in degrees, so
@@ -251,7 +251,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
         {
             // Only the first scene item under the cursor is used, and only if its tag is a
             // reinforcement bar.
-            SceneDrw2D.ISceneItem obj = scenedata.OfType<SceneDrw2D.ISceneItem>().FirstOrDefault();
+            CI.SceneDrw2D.ISceneItem obj = scenedata.OfType<CI.SceneDrw2D.ISceneItem>().FirstOrDefault();
             if (obj != null && obj.Tag != null && obj.Tag is IReinfBarBase)
             {
                 ReinfCreatorStirrupAroundBars stirrupDraw = this.DataContext as ReinfCreatorStirrupAroundBars;

@@ -8,7 +8,7 @@ using CI.Common.UnitConverters;
 using GALVENO.ControlLibraryWpf.WpfPresenterScene2D;
 using CI.Geometry2D;
 using CI.GiCL2D;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.StructModel.Libraries.CrossSection;
 using GALVENO.UI.Common;

@@ -18,7 +18,7 @@ using GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter;
 using GALVENO.Services.Concrete.IntDiagram;
 using CI.Common;
 using GALVENO.Concrete.Results;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 
 using GL = CI.Geometry.Line2D;
 using GP = CI.Geometry.Point2D;

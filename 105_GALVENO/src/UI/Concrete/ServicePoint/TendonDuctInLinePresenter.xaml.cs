@@ -15,7 +15,7 @@ using GALVENO.StructModel.Libraries.CrossSection;
 using GALVENO.UI.Services.CrossSection;
 using GALVENO.UI.Services.CrossSections;
 using GALVENO.UI.Presentation2D;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.ControlLibraryWpf;
 
 namespace GALVENO.UI.Concrete.ServicePoint

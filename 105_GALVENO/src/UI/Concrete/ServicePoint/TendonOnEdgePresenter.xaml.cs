@@ -9,7 +9,7 @@ using System.Xml;
 using CI.Common.UnitConverters;
 using CI.Geometry2D;
 using CI.Math;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.NonConformity;
 using GALVENO.StructModel.Libraries.CrossSection;

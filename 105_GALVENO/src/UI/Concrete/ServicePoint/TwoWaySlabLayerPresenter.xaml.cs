@@ -1,6 +1,6 @@
 using GALVENO.ControlLibraryWpf;
 using CI.DataModel;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.StructModel.Structure;
 using GALVENO.UI.Common;
@@ -22,7 +22,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
     /// </summary>
 	public partial class TwoWaySlabLayerPresenter : ObjectPresentationControl
 	{
-        private GALVENO.SceneDrw2D.Scene2D scene = new GALVENO.SceneDrw2D.Scene2D();
+        private CI.SceneDrw2D.Scene2D scene = new CI.SceneDrw2D.Scene2D();
         
     public TwoWaySlabLayerPresenter()
 		{   

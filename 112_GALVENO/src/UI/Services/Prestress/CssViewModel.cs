@@ -7,7 +7,7 @@ using CI.Geometry2D;
 using CI.Geometry3D;
 using GALVENO.PresenterSetup.Settings;
 using GALVENO.Prestress.TendonDesignerProject;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.StructModel;
 using GALVENO.StructModel.Libraries.CrossSection;
 using GALVENO.StructModel.Libraries.Material;

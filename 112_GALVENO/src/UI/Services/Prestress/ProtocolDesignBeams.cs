@@ -82,7 +82,7 @@ namespace GALVENO.UI.Services.Prestress
                                 // invalid members get only the geometry data chapter.
                                 if (item.IsValidForCalculation)
                                 {
-                                    var scene = new SceneDrw2D.Scene2D();
+                                    var scene = new CI.SceneDrw2D.Scene2D();
 
                                     // The scene is drawn at 350 by 500 and then exported at 650 by
                                     // 450 in this variant.
@@ -211,7 +211,7 @@ namespace GALVENO.UI.Services.Prestress
                                             // from the same set.
                                             if (doc.AddPicture(TendonDesignerScene2DPresenters.TendonGeometry, doc.GeometryDesignBeamSet))
                                             {
-                                                var scene = new SceneDrw2D.Scene2D();
+                                                var scene = new CI.SceneDrw2D.Scene2D();
 
                                                 TDPresentationDispatcher.PresentInScene(scene, TendonDesignerScene2DPresenters.TendonGeometry,
                                                                item.DesignMember, null, null,
@@ -295,7 +295,7 @@ namespace GALVENO.UI.Services.Prestress
                                                             // block.
                                                             chapter2.AddText("<div>");
                                                             string text = position.Description;
-                                                            var scene = new SceneDrw2D.Scene2D();
+                                                            var scene = new CI.SceneDrw2D.Scene2D();
                                                             GALVENO.UI.Services.Concrete.ReinforcedSection.ReinfSectionPresenter.Present(res.SingleCheckSection.ReinfSection, null, scene, setupPresenter, string.Empty, null, setup, position.Position.ToString(), true);
                                                             string name = text;
                                                             AddScene2DChapter(scene, chapter2, param.OutputDirectory, doc.PositionsSet.PictureWidth, doc.PositionsSet.PictureHeight, name);

@@ -161,7 +161,7 @@ namespace GALVENO.UI.Services.Prestress
                                                     // spacer picture.
                                                     foreach (ITendon tendon in designMemberVM.PrestressedAttribute.Tendons.Where(t=> tendonGridYZPoints.TendonsIdInTable.Contains(t)))
                                                     {
-                                                        SceneDrw2D.Scene2D scene2D = new SceneDrw2D.Scene2D();
+                                                        CI.SceneDrw2D.Scene2D scene2D = new CI.SceneDrw2D.Scene2D();
                                                         TDPresentationDispatcher.PresentInScene(scene2D, TendonDesignerScene2DPresenters.SpacerYZ, designMemberVM.DesignMember, tendon, null, inputParam.Project,
                                                             inputParam.PresentationSettings, inputParam.TendonResultSetting, inputParam.TendonsStageResultProvider, inputParam.LoadBalancingSett,
                                                             settings.GeometryTendonSet.PictureWidth, settings.GeometryTendonSet.PictureHeight, tendonGridYZPoints.SpacerYTable, tendonGridYZPoints.SpacerZTable);
@@ -315,7 +315,7 @@ namespace GALVENO.UI.Services.Prestress
                                                 // graficka prezentace geometrie
                                                 if (settings.AddPicture(TendonDesignerScene2DPresenters.TendonSection, settings.GeometryTendonSet))
                                                 {
-                                                    SceneDrw2D.Scene2D scene2D = new SceneDrw2D.Scene2D();
+                                                    CI.SceneDrw2D.Scene2D scene2D = new CI.SceneDrw2D.Scene2D();
                                                     // The section view is rendered at a fixed 350 by
                                                     // 500, but it is placed using the picture size from
                                                     // the geometry settings.
@@ -363,7 +363,7 @@ namespace GALVENO.UI.Services.Prestress
                                                     if (settings.AddPicture(TendonDesignerScene2DPresenters.GeometryProfileAgainstBond, settings.GeometryTendonSet) &&
                                                         !(tendon is IPretensionedTendonGroup))
                                                     {
-                                                        SceneDrw2D.Scene2D scene2D = new SceneDrw2D.Scene2D();
+                                                        CI.SceneDrw2D.Scene2D scene2D = new CI.SceneDrw2D.Scene2D();
                                                         TDPresentationDispatcher.PresentInScene(scene2D, TendonDesignerScene2DPresenters.GeometryProfileAgainstBond, designMemberVM.DesignMember, tendon, null, inputParam.Project,
                                                             inputParam.PresentationSettings, inputParam.TendonResultSetting, inputParam.TendonsStageResultProvider, inputParam.LoadBalancingSett, 350, 500, true, true);
                                                         string header = settings.GetPictureName(TendonDesignerScene2DPresenters.GeometryProfileAgainstBond, settings.GeometryTendonSet);
@@ -447,7 +447,7 @@ namespace GALVENO.UI.Services.Prestress
                                                 // graficka prezentace
                                                 if (settings.AddPicture(TendonDesignerScene2DPresenters.EquivalentLoad, settings.EquivalentLoadSet))
                                                 {
-                                                    SceneDrw2D.Scene2D scene2D = new SceneDrw2D.Scene2D();
+                                                    CI.SceneDrw2D.Scene2D scene2D = new CI.SceneDrw2D.Scene2D();
                                                     // Height and width are passed in that order to
                                                     // PresentInScene, while AddScene2DChapter receives
                                                     // width then height. The drawing is added only when
@@ -532,7 +532,7 @@ namespace GALVENO.UI.Services.Prestress
                                                 // graficka prezentace
                                                 if (settings.AddPicture(TendonDesignerScene2DPresenters.ShortTermlosses, settings.LossesSet))
                                                 {
-                                                    SceneDrw2D.Scene2D scene2D = new SceneDrw2D.Scene2D();
+                                                    CI.SceneDrw2D.Scene2D scene2D = new CI.SceneDrw2D.Scene2D();
                                                     // The returned success flag is ignored here, unlike
                                                     // the equivalent-load and stress drawings. The
                                                     // picture is added whatever the presenter reports.
@@ -575,7 +575,7 @@ namespace GALVENO.UI.Services.Prestress
 
                             if (printScene)
                             {
-                                SceneDrw2D.Scene2D scene2D = new SceneDrw2D.Scene2D();
+                                CI.SceneDrw2D.Scene2D scene2D = new CI.SceneDrw2D.Scene2D();
                                 if (TDPresentationDispatcher.PresentInScene(scene2D, TendonDesignerScene2DPresenters.Stress,
                                     designMemberVM.DesignMember, null, inputParam.TendonResults, inputParam.Project,
                                     inputParam.PresentationSettings, inputParam.TendonResultSetting, inputParam.TendonsStageResultProvider, null,
@@ -614,7 +614,7 @@ namespace GALVENO.UI.Services.Prestress
         /// returns null for a null scene, and returns the scene unchanged for an empty header. A
         /// null header throws.
         /// </summary>
-        SceneDrw2D.Scene2D AddHeaderToScene(SceneDrw2D.Scene2D scene, String header)
+        CI.SceneDrw2D.Scene2D AddHeaderToScene(CI.SceneDrw2D.Scene2D scene, String header)
         {
             if (scene == null)
             {
@@ -625,16 +625,16 @@ namespace GALVENO.UI.Services.Prestress
             {
                 return scene;
             }
-            SceneDrw2D.Scene2D headerSceneHeader = new SceneDrw2D.Scene2D();
+            CI.SceneDrw2D.Scene2D headerSceneHeader = new CI.SceneDrw2D.Scene2D();
             // The negative value comes from the code; half of its magnitude is used as the
             // stacking gap, which is -0.002.
             double textHeight = -0.004d;
             // The text is anchored at the left edge of the drawing's bounds, at y = 0, and aligned
             // right.
-            headerSceneHeader.AddText(header, textHeight, new Point(scene.Bounds.Left, 0), 0, SceneDrw2D.Scene2D.TextAlign.Right, null);
-            List<SceneDrw2D.Scene2D> scenes = new List<SceneDrw2D.Scene2D>() { scene, headerSceneHeader };
-            SceneDrw2D.Scene2D tendonScene = new SceneDrw2D.Scene2D();
-            tendonScene.AddBlockInsertStack(scenes, 0, new Point(0, 0), textHeight / 2, SceneDrw2D.Scene2D.BlockInsertStack.Orientation.AlignBottom);
+            headerSceneHeader.AddText(header, textHeight, new Point(scene.Bounds.Left, 0), 0, CI.SceneDrw2D.Scene2D.TextAlign.Right, null);
+            List<CI.SceneDrw2D.Scene2D> scenes = new List<CI.SceneDrw2D.Scene2D>() { scene, headerSceneHeader };
+            CI.SceneDrw2D.Scene2D tendonScene = new CI.SceneDrw2D.Scene2D();
+            tendonScene.AddBlockInsertStack(scenes, 0, new Point(0, 0), textHeight / 2, CI.SceneDrw2D.Scene2D.BlockInsertStack.Orientation.AlignBottom);
 
             return tendonScene;
         }

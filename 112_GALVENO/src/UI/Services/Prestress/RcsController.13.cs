@@ -63,7 +63,7 @@ using PrideZa.WebBrowser;
 
 using GALVENO.ConcreteResults.CombiData;
 using GALVENO.Services.Concrete.Rcs.MemberResultGetters.FatigueReinforced;
-using GALVENO.SceneDrw2D.DrwObject;
+using CI.SceneDrw2D.DrwObject;
 using GALVENO.UI.Services.Prestress.Builder;
 using GALVENO.Services.Prestress.PrestressedCs;
 using SyneLin.ConcreteBuilder.Shared;

@@ -1,4 +1,4 @@
-using GALVENO.GraphicModel;
+using CI.GraphicModel;
 using GALVENO.StructModel.Structure;
 using System;
 using System.Windows;

@@ -7,7 +7,7 @@ using GALVENO.Results.Checks;
 using System.Windows;
 using CI.Common.CheckMember;
 using GALVENO.Services.Prestress;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.UI.Services.Prestress.Settings;
 using System.Linq;
 using System.Collections.Generic;

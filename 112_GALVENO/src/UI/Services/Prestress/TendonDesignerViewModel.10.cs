@@ -20,7 +20,7 @@ using CI.DataModel;
 using GALVENO.Prestress.TendonDesignerProject;
 using GALVENO.Results;
 using GALVENO.ResultsServices;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.Services.CheckResults;
 using GALVENO.Services.Common.ServiceOne;
 using GALVENO.Services.Prestress;

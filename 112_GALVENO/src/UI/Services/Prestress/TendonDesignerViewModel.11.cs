@@ -14,8 +14,8 @@ using GALVENO.ConcreteResultsEC2;
 using GALVENO.ConcreteSetup;
 using GALVENO.ControlLibraryWpf;
 using CI.DataModel;
-using GALVENO.GraphicModel;
-using GALVENO.GraphicModel.Shapes;
+using CI.GraphicModel;
+using CI.GraphicModel.Shapes;
 using GALVENO.Loading;
 using GALVENO.Prestress.TendonDesignerProject;
 using GALVENO.Presentation;
@@ -821,7 +821,7 @@ namespace GALVENO.UI.Services.Prestress
 
             // An existing scene is reused and cleared. A new one is made only when the presenter
             // has none.
-            var scene = viewScene.PresenterScene.Scene ?? new GALVENO.SceneDrw2D.Scene2D();
+            var scene = viewScene.PresenterScene.Scene ?? new CI.SceneDrw2D.Scene2D();
             scene.ClearItems();
 
             // Without a valid member and cross-section the scene is left empty but still shown.

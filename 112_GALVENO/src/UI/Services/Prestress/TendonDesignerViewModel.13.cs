@@ -24,7 +24,7 @@ using GALVENO.PresterssUI.Service.Results.Document.DistributedLoad;
 using GALVENO.Project;
 using GALVENO.Project.GeometryModel;
 using GALVENO.Results;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.Services.CheckResults;
 using GALVENO.Services.Common;
 using GALVENO.Services.Common.ServiceOne;

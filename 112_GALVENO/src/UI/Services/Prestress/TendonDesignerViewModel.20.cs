@@ -26,7 +26,7 @@ using GALVENO.StructModel.Structure.Settings.BuildingCode;
 using GALVENO.StructModel.Tools.TraceHelpers;
 using GALVENO.UI.Services.Prestress.Settings;
 using GALVENO.StructModel.PresentationAttributes;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.UI.Services.Prestress.Messages;
 using GALVENO.UI.WpfCanvas;
 using GALVENO.UI.Common;
@@ -70,10 +70,10 @@ namespace GALVENO.UI.Services.Prestress
         public void OnHitMouseInScene(IFrameworkDepend caller, IList<object> scenedata, System.Windows.Point pt)
         {
          
-            var sceneItems = scenedata.OfType<SceneDrw2D.ISceneItem>();
+            var sceneItems = scenedata.OfType<CI.SceneDrw2D.ISceneItem>();
 
             //first check for hit on tendon point
-            SceneDrw2D.ISceneItem tendonPtItem = sceneItems.FirstOrDefault(it => it.Tag is TendonSourceGeometrySpanPointViewModelBase || it.Tag is ITendonSourceGeometryPolygonPoint);
+            CI.SceneDrw2D.ISceneItem tendonPtItem = sceneItems.FirstOrDefault(it => it.Tag is TendonSourceGeometrySpanPointViewModelBase || it.Tag is ITendonSourceGeometryPolygonPoint);
             // Tendon points are checked first, so a click on a point selects that point instead of
             // the tendon under it.
             if (tendonPtItem != null && tendonPtItem.Tag is TendonSourceGeometrySpanPointViewModelBase)
@@ -115,7 +115,7 @@ namespace GALVENO.UI.Services.Prestress
             }
             else
             {
-                SceneDrw2D.ISceneItem prwIt = sceneItems.FirstOrDefault(it => it.Tag is ITendon);
+                CI.SceneDrw2D.ISceneItem prwIt = sceneItems.FirstOrDefault(it => it.Tag is ITendon);
                 if (prwIt != null && prwIt.Tag is ITendon)
                 {
 
@@ -127,7 +127,7 @@ namespace GALVENO.UI.Services.Prestress
                 }
 
                 //find a check position and set it active
-                SceneDrw2D.ISceneItem checkPositionItem = sceneItems.FirstOrDefault(it => it.Tag is ICheckPositionOnDesignMember1D);
+                CI.SceneDrw2D.ISceneItem checkPositionItem = sceneItems.FirstOrDefault(it => it.Tag is ICheckPositionOnDesignMember1D);
 
                 if (checkPositionItem != null && checkPositionItem.Tag is ICheckPositionOnDesignMember1D)
                 {
@@ -174,12 +174,12 @@ namespace GALVENO.UI.Services.Prestress
             throw new NotImplementedException();
         }
 
-        private System.Windows.Rect DrawPolyline(SceneDrw2D.Scene2D scene, System.Windows.Media.Matrix matrix, CI.Geometry3D.IPolyLine3D polyline, CI.Geometry2D.Projection2D plane, GALVENO.SceneDrw2D.Scene2D.Pen pen)
+        private System.Windows.Rect DrawPolyline(CI.SceneDrw2D.Scene2D scene, System.Windows.Media.Matrix matrix, CI.Geometry3D.IPolyLine3D polyline, CI.Geometry2D.Projection2D plane, CI.SceneDrw2D.Scene2D.Pen pen)
         {
             // new Rect() starts at (0,0) with zero size, and Union always includes that origin in
             // the result.
             Rect boundary = new Rect();
-            SceneDrw2D.ISceneItem item = null;
+            CI.SceneDrw2D.ISceneItem item = null;
             foreach (var segment in polyline.Segments)
             {
                 System.Windows.Point p1 = matrix.Transform(GetPointInPlane(segment.StartPoint, plane));
@@ -217,10 +217,10 @@ namespace GALVENO.UI.Services.Prestress
         /// previous end. Segment types other than line, circular arc and parabola re-add the
         /// previous item's boundary.
         /// </summary>
-        private System.Windows.Rect DrawPolyline(SceneDrw2D.Scene2D scene, System.Windows.Media.Matrix matrix, CI.Geometry2D.IPolyLine2D polyline, CI.Geometry2D.Projection2D plane, GALVENO.SceneDrw2D.Scene2D.Pen pen)
+        private System.Windows.Rect DrawPolyline(CI.SceneDrw2D.Scene2D scene, System.Windows.Media.Matrix matrix, CI.Geometry2D.IPolyLine2D polyline, CI.Geometry2D.Projection2D plane, CI.SceneDrw2D.Scene2D.Pen pen)
         {
             Rect boundary = new Rect();
-            SceneDrw2D.ISceneItem item = null;
+            CI.SceneDrw2D.ISceneItem item = null;
 
             System.Windows.Point p1 = matrix.Transform(polyline.StartPoint);
 
@@ -255,10 +255,10 @@ namespace GALVENO.UI.Services.Prestress
             return boundary;
         }
 
-        private System.Windows.Rect DrawPolylineOld(SceneDrw2D.Scene2D scene, System.Windows.Media.Matrix matrix, CI.Geometry3D.IPolyLine3D polyline, CI.Geometry2D.Projection2D plane, GALVENO.SceneDrw2D.Scene2D.Pen pen)
+        private System.Windows.Rect DrawPolylineOld(CI.SceneDrw2D.Scene2D scene, System.Windows.Media.Matrix matrix, CI.Geometry3D.IPolyLine3D polyline, CI.Geometry2D.Projection2D plane, CI.SceneDrw2D.Scene2D.Pen pen)
         {
             Rect boundary = new Rect();
-            SceneDrw2D.ISceneItem item = null;
+            CI.SceneDrw2D.ISceneItem item = null;
             foreach (var segment in polyline.Segments)
             {
                 System.Windows.Point p1 = matrix.Transform(GetPointInPlane(segment.StartPoint, plane));
@@ -310,7 +310,7 @@ namespace GALVENO.UI.Services.Prestress
         /// returns the union of their bounds. It also returns per-element presentation data with
         /// shifted stations and the vertical mirroring (+1 or -1) that tendons must use.
         /// </summary>
-        static private Rect DrawMembers1D(IDesignMember actualDesignMember, TendonDesignerProject project, SceneDrw2D.Scene2D scene, System.Windows.Media.Matrix matrix, Projection2D projection, ViewMember1D viewType, SceneDrw2D.Scene2D.Pen penOutline, SceneDrw2D.Scene2D.Pen penEdge, SceneDrw2D.Scene2D.Pen penCentreLine, SceneDrw2D.Scene2D.Brush brushOutline, SceneDrw2D.Scene2D.Brush brushOutlineNoContext, bool labelMemberNumber, DesignMemberLoadCasePartContextVM activeContext, out List<Member1DPresentationData> membersPresentationData, out int localScale)
+        static private Rect DrawMembers1D(IDesignMember actualDesignMember, TendonDesignerProject project, CI.SceneDrw2D.Scene2D scene, System.Windows.Media.Matrix matrix, Projection2D projection, ViewMember1D viewType, CI.SceneDrw2D.Scene2D.Pen penOutline, CI.SceneDrw2D.Scene2D.Pen penEdge, CI.SceneDrw2D.Scene2D.Pen penCentreLine, CI.SceneDrw2D.Scene2D.Brush brushOutline, CI.SceneDrw2D.Scene2D.Brush brushOutlineNoContext, bool labelMemberNumber, DesignMemberLoadCasePartContextVM activeContext, out List<Member1DPresentationData> membersPresentationData, out int localScale)
         {
             membersPresentationData = new List<Member1DPresentationData>();
 
@@ -359,7 +359,7 @@ namespace GALVENO.UI.Services.Prestress
                         localScale = -1;
                 }
 
-                var fontPatt = new SceneDrw2D.Scene2D.FontPattern("", System.Windows.Media.Colors.Black, SceneDrw2D.Scene2D.FontStyle.Normal,
+                var fontPatt = new CI.SceneDrw2D.Scene2D.FontPattern("", System.Windows.Media.Colors.Black, CI.SceneDrw2D.Scene2D.FontStyle.Normal,
                         WpfColors.White);
 
                 var doubleComp = new DoubleEqualityComparer();
@@ -457,7 +457,7 @@ namespace GALVENO.UI.Services.Prestress
                                 // The negative text height is passed on as given to AddText; the
                                 // label sits at the mid-point between the first element start and
                                 // the last element end, at height 0.
-                                scene.AddText(memb.Member.Name, -3 * 0.001, tmpPoint, 0, Scene2D.TextAlign.MiddleCenter, (SceneDrw2D.Scene2D.FontPattern)fontPatt, null);
+                                scene.AddText(memb.Member.Name, -3 * 0.001, tmpPoint, 0, Scene2D.TextAlign.MiddleCenter, (CI.SceneDrw2D.Scene2D.FontPattern)fontPatt, null);
                             }
                         }
                     }
@@ -489,7 +489,7 @@ namespace GALVENO.UI.Services.Prestress
         /// Draws the member axes end to end on y = 0, each member offset by the summed lengths of
         /// the members before it.
         /// </summary>
-        private static void DrawMember1DAxis(SceneDrw2D.Scene2D scene, IDesignMember actualDesignMember, TendonDesignerProject project, Projection2D projection, System.Windows.Media.Matrix matrix, SceneDrw2D.Scene2D.Pen penCentreLine)
+        private static void DrawMember1DAxis(CI.SceneDrw2D.Scene2D scene, IDesignMember actualDesignMember, TendonDesignerProject project, Projection2D projection, System.Windows.Media.Matrix matrix, CI.SceneDrw2D.Scene2D.Pen penCentreLine)
         {
             double dx = 0;
 
@@ -540,7 +540,7 @@ namespace GALVENO.UI.Services.Prestress
         /// the beam and moved to offsetX. It returns the presenter boundary. Tendon types other
         /// than bonded and pretensioned groups throw.
         /// </summary>
-        private static Rect DrawTendon(SceneDrw2D.Scene2D scene, System.Windows.Media.Matrix matrix, ITendon tendon, Projection2D plane, Rect boundBox, bool activeTendon,
+        private static Rect DrawTendon(CI.SceneDrw2D.Scene2D scene, System.Windows.Media.Matrix matrix, ITendon tendon, Projection2D plane, Rect boundBox, bool activeTendon,
                         int selectedSpan, TendonPresentationSettings settings, double localScale, object selectedPoint, bool drawDimLines, bool drawEditPoint, bool labelEditPoint, bool tagObject, double txtHeightDim, bool standaloneDrawing,
                         double offsetX)
         {
@@ -617,7 +617,7 @@ namespace GALVENO.UI.Services.Prestress
                 // then only the tendon equal to it is drawn, and a null actual tendon draws none.
                 if (presentationSettings.UncoiledView.TendonShape != DrawDetailingTendonShape.ActualTendon || (actualTendon != null && tendon.Equals(actualTendon)))
                 {
-                    SceneDrw2D.Scene2D scene = new SceneDrw2D.Scene2D();
+                    CI.SceneDrw2D.Scene2D scene = new CI.SceneDrw2D.Scene2D();
 
                     double textHeightDim = TendonDesignerPresentationSettings.GetTextHeight(presentationSettings.UncoiledView.TxtHeightDim, presentationSettings.UncoiledView.TxtSizeByDevice);
 
@@ -662,7 +662,7 @@ namespace GALVENO.UI.Services.Prestress
                 PenTendonNonActive = presentationSettings.Tendon.Pen,
                 PenSelectedSpan = presentationSettings.Tendon.ActiveSpanPen,
                 PenTendonPoint = presentationSettings.Beam.PenOutline,
-                BrushTendonPoint = new SceneDrw2D.Scene2D.Brush(WpfColors.White),
+                BrushTendonPoint = new CI.SceneDrw2D.Scene2D.Brush(WpfColors.White),
                 PattDimension = StationingPattern(UnitsEnum.Length),
                 DrawDimensions = true,
                 DrawTendonStationing = presentationSettings.UncoiledView.DimensionLines,

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Linq;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.StructModel.Original;
 using GALVENO.Services.Prestress;
 using GALVENO.UI.Services.Prestress;

@@ -151,7 +151,7 @@ namespace GALVENO.UI.Services.Prestress
         return null;
 
       //vykreslení grid linek
-      GALVENO.SceneDrw2D.Scene2D.Pen penDistGridLine = new GALVENO.SceneDrw2D.Scene2D.Pen(Colors.DarkGray, 0);
+      CI.SceneDrw2D.Scene2D.Pen penDistGridLine = new CI.SceneDrw2D.Scene2D.Pen(Colors.DarkGray, 0);
       labelGrid = new Scene2D();
       penDistGridLine.Dash(-0.0015);
       Scene2D.FontPattern gridTextFont = new Scene2D.FontPattern(string.Empty, Colors.DimGray, Scene2D.FontStyle.Regular);
@@ -178,7 +178,7 @@ namespace GALVENO.UI.Services.Prestress
       double alignTop = sceneTendon.Bounds.Top;
 
       List<Point> stationB = new List<Point>();
-      GALVENO.SceneDrw2D.Scene2D.Pen penStation = new GALVENO.SceneDrw2D.Scene2D.Pen();
+      CI.SceneDrw2D.Scene2D.Pen penStation = new CI.SceneDrw2D.Scene2D.Pen();
       penStation.Dash(-0.0005);
 
       //body z tendonu

@@ -9,7 +9,7 @@ using GALVENO.Prestress.ControlForces;
 using GALVENO.Prestress.ShearResistance;
 using GALVENO.Prestress.TendonDesignerProject;
 using GALVENO.Prestress.Warnings;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.StructModel.Loading;
 using GALVENO.TendonDesignerProject;
 using GALVENO.UI.Common;
@@ -151,7 +151,7 @@ namespace GALVENO.UI.Services.Prestress
                                 }
 
                                 sceneHeader.AddText(sb.ToString(), HeaderSizeRatio * loadSettings.TextHeight, new Point(0, 0),
-                                    0.0, GALVENO.SceneDrw2D.Scene2D.TextAlign.Center_Bottom);
+                                    0.0, CI.SceneDrw2D.Scene2D.TextAlign.Center_Bottom);
                             }
                         }
                     }

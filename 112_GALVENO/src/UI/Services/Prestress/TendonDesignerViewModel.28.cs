@@ -89,7 +89,7 @@ namespace GALVENO.UI.Services.Prestress
 		}
 		#endregion
 
-		private static void DrawBendingMoment(GALVENO.SceneDrw2D.Scene2D scene, LoadPresentationSettings settings, string txt, double m, System.Windows.Point pt, double v, bool drawText, bool drawArc)
+		private static void DrawBendingMoment(CI.SceneDrw2D.Scene2D scene, LoadPresentationSettings settings, string txt, double m, System.Windows.Point pt, double v, bool drawText, bool drawArc)
 		{
 			#region Radial direction
 			System.Windows.Point point1;
@@ -264,10 +264,10 @@ namespace GALVENO.UI.Services.Prestress
 			}
 		}
 
-		private void AddNoBeamMessage(GALVENO.SceneDrw2D.Scene2D scene)
+		private void AddNoBeamMessage(CI.SceneDrw2D.Scene2D scene)
 		{
 			// infinity scale for no-beam text
-			scene.AddLine(new System.Windows.Point(-0.001, 0.000), new System.Windows.Point(0.001, 0.000), new GALVENO.SceneDrw2D.Scene2D.Pen(System.Windows.Media.Colors.Transparent), null);
+			scene.AddLine(new System.Windows.Point(-0.001, 0.000), new System.Windows.Point(0.001, 0.000), new CI.SceneDrw2D.Scene2D.Pen(System.Windows.Media.Colors.Transparent), null);
 
 			var messageHead = new Scene2D();
 			messageHead.AddText($"{Properties.Resources.NeBesingBeamFound}", -0.005, new System.Windows.Point(-100, 0), 0, Scene2D.TextAlign.Center);
@@ -283,7 +283,7 @@ namespace GALVENO.UI.Services.Prestress
 			scene.AddBlockInsertStack(messages, 0, new System.Windows.Point(0, 0), -0.002, Scene2D.BlockInsertStack.Orientation.TopToDown);
 		}
 
-		private void AddNoMemberMessage(GALVENO.SceneDrw2D.Scene2D scene)
+		private void AddNoMemberMessage(CI.SceneDrw2D.Scene2D scene)
 		{
 			// infinity scale for no-beam text
 			scene.AddLine(new System.Windows.Point(-0.001, 0.000), new System.Windows.Point(0.001, 0.000), new Scene2D.Pen(System.Windows.Media.Colors.Transparent), null);
@@ -301,10 +301,10 @@ namespace GALVENO.UI.Services.Prestress
 			scene.AddBlockInsertStack(messages, 0, new System.Windows.Point(0, 0), -0.002, Scene2D.BlockInsertStack.Orientation.TopToDown);
 		}
 
-		private void AddNoValidDesignMemberMessage(GALVENO.SceneDrw2D.Scene2D scene)
+		private void AddNoValidDesignMemberMessage(CI.SceneDrw2D.Scene2D scene)
 		{
 			// infinity scale for no-beam text
-			scene.AddLine(new System.Windows.Point(-0.001, 0.000), new System.Windows.Point(0.001, 0.000), new GALVENO.SceneDrw2D.Scene2D.Pen(System.Windows.Media.Colors.Transparent), null);
+			scene.AddLine(new System.Windows.Point(-0.001, 0.000), new System.Windows.Point(0.001, 0.000), new CI.SceneDrw2D.Scene2D.Pen(System.Windows.Media.Colors.Transparent), null);
 
 			var messageHead = new Scene2D();
 			messageHead.AddText($"{Properties.Resources.NoValidDesignBeam}", -0.005, new System.Windows.Point(-100, 0), 0, Scene2D.TextAlign.Center);
@@ -323,14 +323,14 @@ namespace GALVENO.UI.Services.Prestress
 			scene.AddBlockInsertStack(messages, 0, new System.Windows.Point(0, 0), -0.002, Scene2D.BlockInsertStack.Orientation.TopToDown);
 		}
 
-		private void AddNoTendonMessage(GALVENO.SceneDrw2D.Scene2D scene)
+		private void AddNoTendonMessage(CI.SceneDrw2D.Scene2D scene)
 		{
 			// infinity scale for no-beam text
-			scene.AddLine(new System.Windows.Point(-0.001, 0.000), new System.Windows.Point(0.001, 0.000), new GALVENO.SceneDrw2D.Scene2D.Pen(System.Windows.Media.Colors.Transparent), null);
+			scene.AddLine(new System.Windows.Point(-0.001, 0.000), new System.Windows.Point(0.001, 0.000), new CI.SceneDrw2D.Scene2D.Pen(System.Windows.Media.Colors.Transparent), null);
 			scene.AddText($"{Properties.Resources.NoTendonFound}", -0.005, new System.Windows.Point(-100, 0), 0, Scene2D.TextAlign.Center);
 		}
 
-		private void AddTendonLossesErrMessage(GALVENO.SceneDrw2D.Scene2D scene, string message)
+		private void AddTendonLossesErrMessage(CI.SceneDrw2D.Scene2D scene, string message)
 		{
 			// Same transparent extent line, so the error text is fitted on screen.
 			scene.AddLine(new System.Windows.Point(-0.001, 0.000), new System.Windows.Point(0.001, 0.000), new Scene2D.Pen(System.Windows.Media.Colors.Transparent), null);
@@ -342,7 +342,7 @@ namespace GALVENO.UI.Services.Prestress
 		/// </summary>
 		/// <param name="stage">if null, last stage is used for project.</param>
 		/// <param name="drawWithStageContext">false, full scheme; true, scheme for selected stage</param>
-		private void UncoiledView(GALVENO.SceneDrw2D.Scene2D scene, bool highlightTendon, bool highlightSpan,
+		private void UncoiledView(CI.SceneDrw2D.Scene2D scene, bool highlightTendon, bool highlightSpan,
 			bool highlightActualPos, bool detailedTendonShape, bool memberDimLines, bool memberNumber, bool drawPretenCssPosition, IConstructionStage stage, bool drawWithStageContext)
 		{
 			// The guards run in order: no design member, then no members, then an invalid member.
@@ -524,7 +524,7 @@ namespace GALVENO.UI.Services.Prestress
 		/// <summary>
 		/// Simple uncoiled view for report service.
 		/// </summary>
-		internal static bool UncoiledViewReport(GALVENO.SceneDrw2D.Scene2D scene, IDesignMember designMember,
+		internal static bool UncoiledViewReport(CI.SceneDrw2D.Scene2D scene, IDesignMember designMember,
 			TendonDesignerProject project, TendonDesignerPresentationSettings presentationSettings, ref int localScaleXY, ref int localScaleXZ)
 		{
 			Matrix baseMatrix;
@@ -548,14 +548,14 @@ namespace GALVENO.UI.Services.Prestress
 				}
 			}
 
-			var sceneXZ = new GALVENO.SceneDrw2D.Scene2D();
+			var sceneXZ = new CI.SceneDrw2D.Scene2D();
 			localScaleXZ = 1;
 			var drawSettings = new UncoiledViewSetting(highlightTendon, highlightSpan, dimensionLines, memberDimLines, false);
 			// The report always draws both planes, with no tendons view model, no highlight and no
 			// pretensioning position.
 			UncoiledViewPlane(designMember, null, actualCss, actualTendon, project, sceneXZ, Projection2D.XZ, 0,
 				presentationSettings.UncoiledView.ScaleFactorXZ, drawSettings, presentationSettings, null, stage, out baseMatrix, out localScaleXZ, false);
-			var sceneXY = new GALVENO.SceneDrw2D.Scene2D();
+			var sceneXY = new CI.SceneDrw2D.Scene2D();
 			localScaleXY = 1;
 			UncoiledViewPlane(designMember, null, actualCss, actualTendon, project, sceneXY, Projection2D.XY, 0,
 				presentationSettings.UncoiledView.ScaleFactorXY, drawSettings, presentationSettings, null, stage, out baseMatrix, out localScaleXY, false);
@@ -582,7 +582,7 @@ namespace GALVENO.UI.Services.Prestress
 		/// <param name="baseMatrix">matrix which scale the base scene; for compound scales the same matrix</param>
 		/// <param name="localScale">scale when all compound parts are same</param>
 		private static Rect UncoiledViewPlane(IDesignMember actualDesignMember, DesignMemberLoadCasePartContextVM activeContext,
-			CssViewModel actualCss, ITendon actualTendon, TendonDesignerProject project, GALVENO.SceneDrw2D.Scene2D scene, Projection2D projection,
+			CssViewModel actualCss, ITendon actualTendon, TendonDesignerProject project, CI.SceneDrw2D.Scene2D scene, Projection2D projection,
 		double elevation, double scale, UncoiledViewSetting drawSetting, TendonDesignerPresentationSettings presentationSettings,
 		TendonsViewModel tendons, IConstructionStage stage, out Matrix baseMatrix, out int localScale, bool drawPretenCssPosition)
 		{

@@ -38,13 +38,13 @@ namespace GALVENO.UI.Services.Prestress
 			// Only Y is exaggerated, so stationing along X stays in real length, while heights are
 			// divided by scale again when labelled.
 			matrix.Scale(1.0, scale);
-			Scene2D beamScene = new GALVENO.SceneDrw2D.Scene2D();
+			Scene2D beamScene = new CI.SceneDrw2D.Scene2D();
 			baseMatrix = matrix;
 			if (actualDesignMember == null)
 			{
 				return null;
 			}
-			IList<Scene2D> scenes = new System.Collections.Generic.List<GALVENO.SceneDrw2D.Scene2D>();
+			IList<Scene2D> scenes = new System.Collections.Generic.List<CI.SceneDrw2D.Scene2D>();
 			Scene2D.Pen penCentreLine = (Scene2D.Pen)presentationSettings.Beam.PenCentreLine;
             Scene2D.Pen penOutline = (Scene2D.Pen)presentationSettings.Beam.PenOutline;
             Scene2D.Pen penEdge = (Scene2D.Pen)presentationSettings.Beam.PenEdge;
@@ -296,7 +296,7 @@ namespace GALVENO.UI.Services.Prestress
 			}
 			string titleStr = GALVENO.UI.Services.Prestress.Properties.Resources.Plane + ((projection == CI.Geometry2D.Projection2D.XY) ? " XY" : " XZ");
 			double textSize = GALVENO.UI.Services.Prestress.Settings.TendonDesignerPresentationSettings.GetTextHeight(presentationSettings.UncoiledView.TxtHeightHeader, presentationSettings.UncoiledView.TxtSizeByDevice);
-			Scene2D titleScene = new GALVENO.SceneDrw2D.Scene2D();
+			Scene2D titleScene = new CI.SceneDrw2D.Scene2D();
 			titleScene.AddText(titleStr, textSize, default(Point), 0.0, Scene2D.TextAlign.TopCenter);
 			scenes.Add(beamScene);
 			scenes.Add(titleScene);
@@ -313,13 +313,13 @@ namespace GALVENO.UI.Services.Prestress
 			localScale = 1;
 			Media.Matrix matrix = default(System.Windows.Media.Matrix);
 			matrix.Scale(1.0 * scaleGlobal, scale * scaleGlobal);
-			Scene2D beamScene = new GALVENO.SceneDrw2D.Scene2D();
+			Scene2D beamScene = new CI.SceneDrw2D.Scene2D();
 			baseMatrix = matrix;
 			if (actualDesignMember == null)
 			{
 				return null;
 			}
-			IList<Scene2D> scenes = new System.Collections.Generic.List<GALVENO.SceneDrw2D.Scene2D>();
+			IList<Scene2D> scenes = new System.Collections.Generic.List<CI.SceneDrw2D.Scene2D>();
 			Scene2D.Pen penCentreLine = (Scene2D.Pen)presentationSettings.Beam.PenCentreLine;
             Scene2D.Pen penOutline = (Scene2D.Pen)presentationSettings.Beam.PenOutline;
             Scene2D.Pen penEdge = (Scene2D.Pen)presentationSettings.Beam.PenEdge;
@@ -393,7 +393,7 @@ namespace GALVENO.UI.Services.Prestress
 					title = GALVENO.UI.Services.Prestress.Properties.Resources.Plane + " XY";
 				}
 				double textSize = -0.002;
-                Scene2D titleScene = new GALVENO.SceneDrw2D.Scene2D();
+                Scene2D titleScene = new CI.SceneDrw2D.Scene2D();
 				titleScene.AddText(title, textSize, default(Point), 0.0, Scene2D.TextAlign.TopCenter);
 				scenes.Add(beamScene);
 				scenes.Add(titleScene);
@@ -408,7 +408,7 @@ namespace GALVENO.UI.Services.Prestress
 		/// member members when iList is null. Support positions are in model units and go through
 		/// matrix. The symbols themselves are inserted without it, at a size set by size.
 		/// </summary>
-		private static void DrawSupport(CI.Common.CheckMember.IDesignMember actualDesignMember, GALVENO.Prestress.TendonDesignerProject.TendonDesignerProject project, GALVENO.SceneDrw2D.Scene2D scene, Media.Matrix matrix, IList<GALVENO.StructModel.Structure.IMember1D> iList, Rect boundBox, Scene2D.Pen penSupport, SyneLin.StructModel.Libraries.ConstructionStage.IConstructionStage stage, double size = 1.0)
+		private static void DrawSupport(CI.Common.CheckMember.IDesignMember actualDesignMember, GALVENO.Prestress.TendonDesignerProject.TendonDesignerProject project, CI.SceneDrw2D.Scene2D scene, Media.Matrix matrix, IList<GALVENO.StructModel.Structure.IMember1D> iList, Rect boundBox, Scene2D.Pen penSupport, SyneLin.StructModel.Libraries.ConstructionStage.IConstructionStage stage, double size = 1.0)
 		{
 			IList<Tuple<CI.Geometry3D.IPoint3D, Point>> supportPoints;
 			IList<Tuple<CI.Geometry3D.ISegment3D, Tuple<Point, Point>>> supportSegments;
@@ -422,7 +422,7 @@ namespace GALVENO.UI.Services.Prestress
 			{
 				foreach (GALVENO.StructModel.Structure.Prestress.Tools.BeamDecomposer.PointSupportNodePosition pointSupportNodePosition in pointSupportNodePositions)
 				{
-					Scene2D supportScene = new GALVENO.SceneDrw2D.Scene2D();
+					Scene2D supportScene = new CI.SceneDrw2D.Scene2D();
 					PointSupportPresenter2D presenter = new PointSupportPresenter2D(pointSupportNodePosition.Movement, pointSupportNodePosition.Rotation, Projection2D.XZ, default(System.Windows.Media.Matrix), penSupport, size);
 					supportScene.AddItem(presenter);
 					scene.AddShapeInsert(supportScene, -0.003, 0.0, matrix.Transform(pointSupportNodePosition.Position), "");
@@ -463,7 +463,7 @@ namespace GALVENO.UI.Services.Prestress
 						Vector direction = end - start;
 						direction.Normalize();
 						Vector offset = new System.Windows.Vector(start.X, start.Y);
-						Scene2D supportScene = new GALVENO.SceneDrw2D.Scene2D();
+						Scene2D supportScene = new CI.SceneDrw2D.Scene2D();
 						PointSupportPresenter2D presenter = new PointSupportPresenter2D(supp.Movement, supp.Rotation, Projection2D.XZ, default(System.Windows.Media.Matrix), penSupport, size);
 						supportScene.AddItem(presenter);
 						// Symbols are repeated along the line at most 0.5 apart, with at least 3
@@ -490,13 +490,13 @@ namespace GALVENO.UI.Services.Prestress
 			}
 		}
 
-		private static void DrawActualCssPosition(CssViewModel actualCss, GALVENO.SceneDrw2D.Scene2D scene, Rect beamBoundary, Media.Matrix matrix, CI.Geometry2D.Projection2D plane)
+		private static void DrawActualCssPosition(CssViewModel actualCss, CI.SceneDrw2D.Scene2D scene, Rect beamBoundary, Media.Matrix matrix, CI.Geometry2D.Projection2D plane)
 		{
 			if (actualCss == null)
 			{
 				return;
 			}
-			Scene2D.Pen pen = new GALVENO.SceneDrw2D.Scene2D.Pen(Media.Colors.Red, -0.0002);
+			Scene2D.Pen pen = new CI.SceneDrw2D.Scene2D.Pen(Media.Colors.Red, -0.0002);
 			TendonDesignerViewModel.DrawCheckPosition(scene, null, actualCss.CssPosition, beamBoundary, matrix, plane, pen);
 		}
 
@@ -505,13 +505,13 @@ namespace GALVENO.UI.Services.Prestress
 		/// because overhang is clamped by min then max to exactly 0.1. It is drawn at the CSS
 		/// position clamped into the scene's X range.
 		/// </summary>
-		private static void DrawActualCssPosition(CssViewModel actualCss, GALVENO.SceneDrw2D.Scene2D scene)
+		private static void DrawActualCssPosition(CssViewModel actualCss, CI.SceneDrw2D.Scene2D scene)
 		{
 			if (actualCss == null)
 			{
 				return;
 			}
-			Scene2D.Pen pen = new GALVENO.SceneDrw2D.Scene2D.Pen(Media.Colors.Red, -0.0002);
+			Scene2D.Pen pen = new CI.SceneDrw2D.Scene2D.Pen(Media.Colors.Red, -0.0002);
 			double overhang = Math.Abs(scene.Bounds.Top).IsGreater(0.0, 1E-10) ? Math.Abs(scene.Bounds.Top) : 0.0;
 			overhang = (overhang.IsZero(1E-09) ? (Math.Abs(scene.Bounds.Bottom).IsGreater(0.0, 1E-10) ? Math.Abs(scene.Bounds.Bottom) : 0.0) : (Math.Abs(scene.Bounds.Bottom).IsGreater(0.0, 1E-10) ? Math.Min(overhang, Math.Abs(scene.Bounds.Bottom)) : overhang));
 			overhang = Math.Min(overhang * 0.1, 0.1);
@@ -534,7 +534,7 @@ namespace GALVENO.UI.Services.Prestress
 		/// The position is clamped into the beam's X range, so positions outside it show at the
 		/// nearest end.
 		/// </summary>
-		private static void DrawCheckPosition(GALVENO.SceneDrw2D.Scene2D scene, GALVENO.StructModel.Structure.ICheckPositionOnDesignMember1D sp, double pos, Rect beamBoundary, Media.Matrix matrix, CI.Geometry2D.Projection2D plane, GALVENO.SceneDrw2D.Scene2D.Pen pen)
+		private static void DrawCheckPosition(CI.SceneDrw2D.Scene2D scene, GALVENO.StructModel.Structure.ICheckPositionOnDesignMember1D sp, double pos, Rect beamBoundary, Media.Matrix matrix, CI.Geometry2D.Projection2D plane, CI.SceneDrw2D.Scene2D.Pen pen)
 		{
 			double overhang = Math.Min(beamBoundary.Height * 0.3, 0.15);
 			double position = Math.Max(beamBoundary.Left, pos);

@@ -460,7 +460,7 @@ namespace GALVENO.UI.Services.Prestress
       {
         SceneControl3D scene = view as SceneControl3D;
         IModelPresenter presenter = presentationManager.GetStructuralModelPresenter();
-        IList<GALVENO.GraphicModel.GraphicEntities.IEntity> entities = new List<GALVENO.GraphicModel.GraphicEntities.IEntity>();
+        IList<CI.GraphicModel.GraphicEntities.IEntity> entities = new List<CI.GraphicModel.GraphicEntities.IEntity>();
         // Nothing is zoomed when no design member is active; the check runs after the view lookup,
         // so the lookup alone has no effect.
         if (DesignMembers==null|| DesignMembers.ActualDesignMember == null || DesignMembers.ActualDesignMember.DesignMember == null)

@@ -276,37 +276,37 @@ namespace GALVENO.UI.Services.Prestress
             {
             }
 
-            public SceneDrw2D.Scene2D.Pen PenTendonActive
+            public CI.SceneDrw2D.Scene2D.Pen PenTendonActive
             {
                 get;
                 set;
             }
 
-            public SceneDrw2D.Scene2D.Pen PenTendonNonActive
+            public CI.SceneDrw2D.Scene2D.Pen PenTendonNonActive
             {
                 get;
                 set;
             }
 
-            public SceneDrw2D.Scene2D.Pen PenSelectedSpan
+            public CI.SceneDrw2D.Scene2D.Pen PenSelectedSpan
             {
                 get;
                 set;
             }
 
-            public SceneDrw2D.Scene2D.DimPattern PattDimension
+            public CI.SceneDrw2D.Scene2D.DimPattern PattDimension
             {
                 get;
                 set;
             }
 
-            public SceneDrw2D.Scene2D.Pen PenTendonPoint
+            public CI.SceneDrw2D.Scene2D.Pen PenTendonPoint
             {
                 get;
                 set;
             }
 
-            public SceneDrw2D.Scene2D.Brush BrushTendonPoint
+            public CI.SceneDrw2D.Scene2D.Brush BrushTendonPoint
             {
                 get;
                 set;
@@ -418,7 +418,7 @@ namespace GALVENO.UI.Services.Prestress
                 set;
             }
 
-            public SceneDrw2D.Scene2D.Pen Pen
+            public CI.SceneDrw2D.Scene2D.Pen Pen
             {
                 get;
                 set;
@@ -430,7 +430,7 @@ namespace GALVENO.UI.Services.Prestress
                 set;
             }
 
-            public SceneDrw2D.Scene2D.Brush Brush
+            public CI.SceneDrw2D.Scene2D.Brush Brush
             {
                 get;
                 set;

@@ -42,7 +42,7 @@ using Prism.Events;
 using StructuralModelTools;
 using Prism.Regions;
 using GALVENO.UI.StructModel.Libraries.Material;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.ReinforcedSection.ReinforcedSettingsDialog;
 using GALVENO.UI.SceneDrw2D;
 using GALVENO.UI.Common.SettingsManager;
@@ -470,7 +470,7 @@ namespace GALVENO.UI.Services.Prestress
       {
         // Reuses the presenter's scene when it has one so its settings persist; items are always
         // cleared before drawing.
-        GALVENO.SceneDrw2D.Scene2D scene = appView.PresenterScene.Scene == null ? new GALVENO.SceneDrw2D.Scene2D() : appView.PresenterScene.Scene;
+        CI.SceneDrw2D.Scene2D scene = appView.PresenterScene.Scene == null ? new CI.SceneDrw2D.Scene2D() : appView.PresenterScene.Scene;
         scene.ClearItems();
 
         if (ActualDesignMember != null)
@@ -526,7 +526,7 @@ namespace GALVENO.UI.Services.Prestress
       var appView = regionManager.Regions["MainRegion"].GetView("View2D") as SceneControl2D;
       regionManager.Regions["MainRegion"].Activate(appView);
 
-      GALVENO.SceneDrw2D.Scene2D scene = new GALVENO.SceneDrw2D.Scene2D();
+      CI.SceneDrw2D.Scene2D scene = new CI.SceneDrw2D.Scene2D();
       CheckPositionView(scene);
       appView.UpdateScene(scene, true);
 

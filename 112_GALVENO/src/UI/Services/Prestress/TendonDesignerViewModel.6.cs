@@ -26,7 +26,7 @@ using GALVENO.Reporting;
 using GALVENO.Reporting.Common;
 using GALVENO.Results;
 using GALVENO.Results.Checks;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.ServiceTypes;
 using GALVENO.ServiceTypes.Common;
 using GALVENO.ServiceTypes.Concrete;

@@ -8,7 +8,7 @@ using CI.Common.CheckMember;
 using CI.Geometry2D;
 using CI.Geometry3D;
 using GALVENO.Prestress.TendonDesignerProject;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.Services.Prestress;
 using GALVENO.StructModel.Structure;
 using GALVENO.UI.Common;

@@ -1,4 +1,4 @@
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 
 
 namespace GALVENO.UI.Services.Prestress

@@ -9,7 +9,7 @@ namespace GALVENO.UI.Services.Prestress
     using CI.Geometry2D;
     using CI.Geometry3D;
     using GALVENO.Prestress.TendonDesignerProject;
-    using GALVENO.SceneDrw2D;
+    using CI.SceneDrw2D;
     using GALVENO.StructModel.Structure;
     using GALVENO.UI.Serialization;
     using UI.Common.HtmlProtocol;

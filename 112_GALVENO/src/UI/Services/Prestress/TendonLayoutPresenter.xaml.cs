@@ -10,7 +10,7 @@ using GALVENO.ControlLibraryWpf.GraphicModel;
 using GALVENO.ControlLibraryWpf;
 using GALVENO.UI.Common;
 using GALVENO.UI.Common.UnitsExtensions;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.Measure;
 using GALVENO.GMC;
 using GALVENO.GMC.Graph2D;

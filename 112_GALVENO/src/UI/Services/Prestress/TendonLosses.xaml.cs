@@ -23,7 +23,7 @@ using GALVENO.StructModel.Structure;
 using GALVENO.Prestress.TendonDesignerProject;
 using GALVENO.ControlLibraryWpf;
 using GALVENO.ControlLibraryWpf.Extensions;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.Services.Setup;
 using GALVENO.Services.Setup.Prestress;
 using GALVENO.Loading;

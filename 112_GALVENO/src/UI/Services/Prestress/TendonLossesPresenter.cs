@@ -6,7 +6,7 @@ using System.Windows.Media;
 using CI.Common.UnitConverters;
 using GALVENO.Graph2D;
 using GALVENO.Results;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.Services.Prestress;
 using GALVENO.StructModel.Libraries.Prestress;
 using GALVENO.StructModel.Structure;

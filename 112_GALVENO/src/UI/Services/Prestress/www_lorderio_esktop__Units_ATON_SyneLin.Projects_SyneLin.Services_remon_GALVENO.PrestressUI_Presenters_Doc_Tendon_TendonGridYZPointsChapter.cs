@@ -1,6 +1,6 @@
 using CI.Common.CheckMember;
 using GALVENO.Prestress.TendonDesignerProject;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.StructModel.Structure;
 using GALVENO.UI.Services.Prestress.Settings;
 using System;

@@ -125,7 +125,7 @@ namespace GALVENO.UI.Services.ServiceOne
 			}
 			SceneControl3D sceneCtrl3D = new SceneControl3D(scene3DSetup);
 			sceneCtrl3D.ViewPort.HideOriginSymbol();
-			sceneCtrl3D.ViewPort.CameraProjectionType = GALVENO.GraphicModel.CameraProjection.Parallel;
+			sceneCtrl3D.ViewPort.CameraProjectionType = CI.GraphicModel.CameraProjection.Parallel;
 			mainRegion.Add(sceneCtrl3D, Viewnames.View3D.ToString());
 
 			SceneControl2D sceneView2D = new SceneControl2D();

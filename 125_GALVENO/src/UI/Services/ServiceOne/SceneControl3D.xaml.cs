@@ -1,7 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using GALVENO.EyeshotStarter;
-using GALVENO.GraphicModel;
+using CI.GraphicModel;
 using GALVENO.Services.Common.Setup;
 
 namespace GALVENO.UI.Services.ServiceOne

@@ -10,7 +10,7 @@ using GALVENO.CommonUI;
 using GALVENO.ControlLibraryWpf;
 using CI.DataModel;
 using GALVENO.GeomItemPresentation;
-using GALVENO.GraphicModel;
+using CI.GraphicModel;
 using GALVENO.HandlerBase;
 using GALVENO.BrileRex;
 using GALVENO.LibrariesPresentation;

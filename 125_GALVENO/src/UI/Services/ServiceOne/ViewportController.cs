@@ -6,7 +6,7 @@ using CI.Common;
 using CI.DataModel;
 using CI.Geometry3D;
 using CI.Geometry3D.GeometryModel;
-using GALVENO.GraphicModel;
+using CI.GraphicModel;
 using GALVENO.HandlerBase;
 using GALVENO.PresenterSetup.Settings;
 using GALVENO.StructModel;

@@ -1,6 +1,6 @@
 using GALVENO.ControlLibraryWpf;
 using GALVENO.StructModel.Libraries.CrossSection;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.GeometryDrw2D;
 using GALVENO.UI.Presentation2D.CrossSection;
 using CI.Geometry2D;

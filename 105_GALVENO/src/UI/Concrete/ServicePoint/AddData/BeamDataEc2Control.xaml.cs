@@ -20,7 +20,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData
         /// One scene is reused across refreshes; each refresh clears it before presenting the beam
         /// again.
         /// </summary>
-        private readonly SceneDrw2D.Scene2D _scene = new SceneDrw2D.Scene2D();
+        private readonly CI.SceneDrw2D.Scene2D _scene = new CI.SceneDrw2D.Scene2D();
 
         public BeamDataEc2Control()
         {

@@ -11,7 +11,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData
     /// </summary>
     public partial class BeamDataEc2ControlAdvanced
     {
-        private readonly SceneDrw2D.Scene2D _scene = new SceneDrw2D.Scene2D();
+        private readonly CI.SceneDrw2D.Scene2D _scene = new CI.SceneDrw2D.Scene2D();
 
         public BeamDataEc2ControlAdvanced()
         {

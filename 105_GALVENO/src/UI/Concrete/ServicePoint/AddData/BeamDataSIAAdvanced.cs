@@ -3,7 +3,7 @@ using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.SIA;
 using GALVENO.Services.MemberData.Concrete.SIA;
 using GALVENO.UI.Services.Concrete.ReinforcedSection;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 
 namespace GALVENO.UI.Concrete.ServicePoint.AddData
 {

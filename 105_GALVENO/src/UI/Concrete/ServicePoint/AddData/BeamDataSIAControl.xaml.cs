@@ -7,7 +7,7 @@ using GALVENO.Services.MemberData.Concrete;
 using GALVENO.UI.Common;
 using GALVENO.UI.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.SIA;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 
 namespace GALVENO.UI.Concrete.ServicePoint.AddData
 {

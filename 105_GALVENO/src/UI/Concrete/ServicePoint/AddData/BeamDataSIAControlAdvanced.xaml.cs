@@ -20,7 +20,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData
         /// <summary>
         /// The scene is reused; RefreshScene clears it before each redraw.
         /// </summary>
-        private SceneDrw2D.Scene2D scene = new SceneDrw2D.Scene2D();
+        private CI.SceneDrw2D.Scene2D scene = new CI.SceneDrw2D.Scene2D();
         public BeamDataSIAControlAdvanced()
         {
             InitializeComponent();

@@ -13,7 +13,7 @@ using GALVENO.Services.Concrete.Ec2;
 using GALVENO.Services.MemberData.Concrete;
 using GALVENO.UI.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.ControlLibraryWpf;
 using CI.ProjectData;
 using GALVENO.UI.NodeCheck.EC3.AddData;

@@ -5,7 +5,7 @@ using GALVENO.UI.Concrete.ServicePoint.AddData;
 using GALVENO.UI.Services.Concrete.ReinforcedSection;
 using System.Linq;
 using System.Windows;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.ControlLibraryWpf;
 using GALVENO.Concrete.SingleCheckProject;
 using GALVENO.Services.MemberData.Concrete;

@@ -16,7 +16,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData
         /// <summary>
         /// One scene is kept and cleared on each refresh rather than rebuilt.
         /// </summary>
-        GALVENO.SceneDrw2D.Scene2D scene = new GALVENO.SceneDrw2D.Scene2D();
+        CI.SceneDrw2D.Scene2D scene = new CI.SceneDrw2D.Scene2D();
 
 		public ColumnDataSIAAdvancedControl()
             : base()

@@ -11,7 +11,7 @@ using GALVENO.MainApplicationProject;
 using CI.Math;
 using GALVENO.Results;
 using GALVENO.Results.Checks;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.ServicePoint;
 using GALVENO.Services.MemberData.Concrete;

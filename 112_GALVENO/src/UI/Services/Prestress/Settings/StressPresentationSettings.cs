@@ -4,7 +4,7 @@ namespace GALVENO.UI.Services.Prestress.Settings
     using System.Windows.Media;
 
     using CI.SceneDrw2D;
-    using CI.SceneDrw2D.Scene2D;
+    using static CI.SceneDrw2D.Scene2D;
     using GALVENO.Services.Concrete.ServicePoint.Results;
 
     using Common;

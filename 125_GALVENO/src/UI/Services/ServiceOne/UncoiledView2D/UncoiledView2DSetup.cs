@@ -1,5 +1,5 @@
 using System.Windows.Media;
-using GALVENO.SceneDrw2D.Scene2D;
+using static CI.SceneDrw2D.Scene2D;
 using GALVENO.StructModel.Structure;
 using SyneLin.StructuralModelPresenter2D.ElementPresenters;
 using Prism.Mvvm;
@@ -11,8 +11,8 @@ using CI.Geometry2D.Fastener;
 using GALVENO.StructModel.FastenerOld;
 using GALVENO.ResultsServices;
 using GALVENO.UI.Presentation2D;
-using Brush = GALVENO.SceneDrw2D.Scene2D.Brush;
-using Pen = GALVENO.SceneDrw2D.Scene2D.Pen;
+using Brush = CI.SceneDrw2D.Scene2D.Brush;
+using Pen = CI.SceneDrw2D.Scene2D.Pen;
 
 namespace GALVENO.UI.Services.ServiceOne.UncoiledView2D
 {

@@ -2,7 +2,7 @@ using System;
 using System.Windows.Media;
 using CI.DataModel;
 using CI.Geometry2D;
-using GALVENO.SceneDrw2D.Scene2D;
+using static CI.SceneDrw2D.Scene2D;
 using GALVENO.StructModel.Structure;
 using GALVENO.UI.Presentation2D.ViewCube;
 using GALVENO.UI.Services.ServiceOne.UncoiledView2D.Dimensioning;
@@ -101,7 +101,7 @@ namespace GALVENO.UI.Services.ServiceOne.UncoiledView2D
 
             // The boundary and outline edges come from the member presenter and feed every later
             // presenter, so it must be built first.
-            Rect bound = ((GALVENO.SceneDrw2D.ItemBase)m1d).Boundary;
+            Rect bound = ((CI.SceneDrw2D.ItemBase)m1d).Boundary;
             var topoutline = m1d.TopOutlineEdge;
             var btmoutline = m1d.BottomOutlineEdge;
 

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using CI.DataModel;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.StructModel;
 using GALVENO.StructModel.ReportingModel.BOM;
 using GALVENO.UI.StructModel.HtmlProtocol.Tables.BOM;

@@ -504,7 +504,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.GFRP
             // types draw the single selected point: Mr, Mc, Ms or Mu, checked in that order.
             if (Project.ResultPresentationSetting.TypeOfGraph == TypeOfPresentaionGraphs.Envelope)
             {
-                SceneStrain = new SceneDrw2D.Scene2D();
+                SceneStrain = new CI.SceneDrw2D.Scene2D();
                 MNKappaPresenterGFRP.GraphPresenter(Project.ResultPresentationSetting.GetMNKappaType(), mnKappaDiagramOneCombi,
                     SceneStrain, Project.ResultPresentationSetting.ScaleMNKappaGrid);
             }
@@ -535,7 +535,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.GFRP
                 {
                     // A new scene replaces the previous one only when a point and its model exist.
                     // Otherwise the earlier scene is drawn again below.
-                    SceneStrain = new SceneDrw2D.Scene2D();
+                    SceneStrain = new CI.SceneDrw2D.Scene2D();
                     double lcsRotation = ViewModel.SelectedSingleCheckSectionLcsRotation();
                     bool constantStressLineColor = Project.ResultPresentationSetting.ConstantColorStressLine;
                     // The shared setting is turned off only while this scene is drawn and is put
@@ -589,7 +589,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.GFRP
             // The same temporary switch-off as in the moment-curvature drawing: the flag is saved,
             // cleared for StiffnessesPresenter and restored after it returns.
             Project.ResultPresentationSetting.ConstantColorStressLine = false;
-            SceneStrain = new SceneDrw2D.Scene2D();
+            SceneStrain = new CI.SceneDrw2D.Scene2D();
             double lcsRotation = ViewModel.SelectedSingleCheckSectionLcsRotation();
             StiffnessesPresenter.PresentResult(reinfSection, leffModel, linearModel, resOneCombiForScene, SceneStrain,
                 Project.ResultPresentationSetting, lcsRotation, Project.ResultPresentationSetting.TypeOfGraph);

@@ -6,7 +6,7 @@ using CI.DataModel;
 using GALVENO.Extension;
 using CI.Geometry3D;
 using GALVENO.Graph2D;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.StructModel.Structure;
 
 namespace GALVENO.UI.Services.ServiceOne.UncoiledView2D.Dimensioning

@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using System.Windows;
 using CI.Common.UnitConverters;
-using GALVENO.SceneDrw2D;
-using Scene2D = GALVENO.SceneDrw2D.Scene2D;
+using CI.SceneDrw2D;
+using Scene2D = CI.SceneDrw2D.Scene2D;
 
 namespace GALVENO.UI.Services.ServiceOne.UncoiledView2D.Dimensioning
 {

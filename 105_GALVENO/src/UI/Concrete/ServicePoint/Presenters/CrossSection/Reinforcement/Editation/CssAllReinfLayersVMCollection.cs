@@ -13,7 +13,7 @@ using GALVENO.GView.Core.GUI.Enums;
 using GALVENO.UI.Geometry;
 using GALVENO.UI.Resources;
 using CI.Geometry2D.Factory;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.UI.Common;
 using GALVENO.ReinforcedSection.Presenters;
 using System.Windows;

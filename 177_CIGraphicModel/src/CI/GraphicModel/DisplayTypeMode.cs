@@ -1,0 +1,11 @@
+namespace CI.GraphicModel
+{
+  public enum DisplayTypeMode
+  {
+    Rendered,
+    Shaded,
+    HiddenLinesRemoved,
+    GhostAndLines,
+    ModelIcon,
+  }
+}

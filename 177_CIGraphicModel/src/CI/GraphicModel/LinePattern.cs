@@ -1,0 +1,8 @@
+namespace CI.GraphicModel
+{
+  public enum LinePattern
+  {
+    Solid,
+    Plain = Solid,
+  }
+}
