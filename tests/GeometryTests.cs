@@ -65,6 +65,32 @@ namespace Tests
 			Assert.Equal(new System.Windows.Point(2, 2), GeomTools2D.LineIntersection(new System.Windows.Point(0, 0), new Vector(1, 1), new System.Windows.Point(2, 0), new Vector(0, 1)));
 		}
 
+		// A section line through (1,1) along x crosses the 4 x 2 box first at (0,1), on its side
+		// from (0,2), and last at (4,1), on its side from (4,0); ahead of (1,1) only (4,1) counts;
+		// the line y = 5 misses. (1,0,0) lies a quarter along (0,0,0)-(4,0,0), (5,0,0) past its end.
+		[Fact]
+		public void ASectionLineCrossesTheOutlineFirstAndLastAlongItsDirection()
+		{
+			var box = Rectangle(0, 0, 4, 2);
+			var begin = new System.Windows.Point(1, 1);
+			var along = new Vector(1, 0);
+
+			Assert.True(GeomTools2D.GetIntersectionWithPolyline(begin, along, box, CI.Geometry2D.IntersectionType.CrossBegin, false, out var first, out var firstSide, out _));
+			Assert.Equal(new System.Windows.Point(0, 1), first);
+			Assert.Equal(new System.Windows.Point(0, 2), firstSide);
+			GeomTools2D.GetIntersectionWithPolyline(begin, along, box, CI.Geometry2D.IntersectionType.CrossEnd, false, out var last, out var lastSide, out _);
+			Assert.Equal(new System.Windows.Point(4, 1), last);
+			Assert.Equal(new System.Windows.Point(4, 0), lastSide);
+			GeomTools2D.GetIntersectionWithPolyline(begin, along, box, CI.Geometry2D.IntersectionType.StartPoint, true, out var ahead, out _, out _);
+			Assert.Equal(new System.Windows.Point(4, 1), ahead);
+			Assert.False(GeomTools2D.GetIntersectionWithPolyline(new System.Windows.Point(1, 5), along, box, CI.Geometry2D.IntersectionType.StartPoint, false, out _, out _, out _));
+
+			var segment = new LineSegment3D(new CI.Geometry3D.Point3D(0, 0, 0), new CI.Geometry3D.Point3D(4, 0, 0));
+			Assert.True(segment.ClosestPointTo(new CI.Geometry3D.Point3D(1, 0, 0), out double position));
+			Assert.Equal(0.25, position, 12);
+			Assert.False(segment.ClosestPointTo(new CI.Geometry3D.Point3D(5, 0, 0), out _, 1e-4, 1e-4));
+		}
+
 		// A polyline of a 4 m line and a half circle of radius 1 (length pi) round (4,1,0): the
 		// point 4 + pi/4 along it lies 45 degrees round the arc from (4,0,0), at (4 + 0.707, 0.293, 0).
 		[Fact]

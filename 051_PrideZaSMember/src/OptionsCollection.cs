@@ -138,7 +138,7 @@ namespace PrideZa.SMember
                                 {
                                     foreach (var cssResult in elementResult.CssResults)
                                     {
-                                        CI.Geometry3D.IPoint3D point = new CI.Geometry3D.Point();
+                                        CI.Geometry3D.IPoint3D point = new CI.Geometry3D.Point3D();
                                         // Maps a section position to a relative position on the
                                         // element. For example, with Begin 2, End 6 and Position
                                         // 0.5 the point is at 4, which on a segment 8 long gives

@@ -730,5 +730,87 @@ namespace CI.Geometry3D
 				return true;
 			}
 		}
+
+		/// <summary>
+		/// The other names under which the callers read and write the ends of a segment.
+		/// </summary>
+		extension(ISegment3D segment)
+		{
+			public IPoint3D Start { get => segment.StartPoint; set => segment.StartPoint = value; }
+
+			public IPoint3D End { get => segment.EndPoint; set => segment.EndPoint = value; }
+
+			public IPoint3D PointBegin { get => segment.StartPoint; set => segment.StartPoint = value; }
+
+			public IPoint3D PointEnd { get => segment.EndPoint; set => segment.EndPoint = value; }
+
+			public IPoint3D P1 { get => segment.StartPoint; set => segment.StartPoint = value; }
+
+			public IPoint3D P2 { get => segment.EndPoint; set => segment.EndPoint = value; }
+
+			public IPoint3D GetStartPoint() => segment.StartPoint;
+
+			public IPoint3D GetEndPoint() => segment.EndPoint;
+
+			/// <summary>
+			/// The relative position of the point's foot on the segment, and whether the point
+			/// lies on it: nearer than the distance tolerance, within the relative tolerance past
+			/// its ends (arcs take the distance tolerance only).
+			/// </summary>
+			public bool ClosestPointTo(IPoint3D point, out double relativePosition, double distanceTolerance = Tolerance, double relativeTolerance = Tolerance)
+			{
+				relativePosition = 0.0;
+				if (segment is IArcSegment3D)
+				{
+					return IsPointOnSegment(segment, point, ref relativePosition, distanceTolerance);
+				}
+
+				Vector3D d = GetDirection(segment);
+				double lengthSquared = Vector3D.DotProduct(d, d);
+				if (lengthSquared > 0.0)
+				{
+					relativePosition = Vector3D.DotProduct(Subtract(point, segment.StartPoint), d) / lengthSquared;
+				}
+
+				IPoint3D foot = GetLinearPoint(segment.StartPoint, segment.EndPoint, relativePosition);
+				return relativePosition >= -relativeTolerance && relativePosition <= 1.0 + relativeTolerance && Distance(foot, point) <= distanceTolerance;
+			}
+		}
+
+		/// <summary>
+		/// The other names of the arc's intermediate point.
+		/// </summary>
+		extension(IArcSegment3D arc)
+		{
+			public IPoint3D MidPoint { get => arc.IntermedPoint; set => arc.IntermedPoint = value; }
+
+			public IPoint3D IntermediatePoint { get => arc.IntermedPoint; set => arc.IntermedPoint = value; }
+		}
+
+		/// <summary>
+		/// The other names under which the callers read and write a point's coordinates.
+		/// </summary>
+		extension(IPoint3D point)
+		{
+			public double x { get => point.X; set => point.X = value; }
+
+			public double y { get => point.Y; set => point.Y = value; }
+
+			public double z { get => point.Z; set => point.Z = value; }
+
+			public double GetX() => point.X;
+
+			public double GetY() => point.Y;
+
+			public double GetZ() => point.Z;
+
+			public void SetX(double value) => point.X = value;
+
+			public void SetY(double value) => point.Y = value;
+
+			public void SetZ(double value) => point.Z = value;
+
+			public double DistanceFrom(IPoint3D other) => Distance(point, other);
+		}
 	}
 }

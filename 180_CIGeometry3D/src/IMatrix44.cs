@@ -51,6 +51,12 @@ namespace CI.Geometry3D
 
 		IPoint3D TransformPoint(IPoint3D pointInLcs);
 
+		IPoint3D Transform(IPoint3D pointInLcs);
+
+		IPolyLine3D Transform(IPolyLine3D polylineInLcs);
+
+		Vector3D TransformVector(Vector3D vectorInLcs);
+
 		void Rotate(double angle, Vector3D axis);
 
 		void SetOrigin(IPoint3D origin);

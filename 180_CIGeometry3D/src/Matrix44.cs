@@ -110,6 +110,12 @@ namespace CI.Geometry3D
 
 		public IPoint3D TransformPoint(IPoint3D pointInLcs) => TransformToGCS(pointInLcs);
 
+		public IPoint3D Transform(IPoint3D pointInLcs) => TransformToGCS(pointInLcs);
+
+		public IPolyLine3D Transform(IPolyLine3D polylineInLcs) => TransformToGCS(polylineInLcs);
+
+		public Vector3D TransformVector(Vector3D vectorInLcs) => TransformToGCS(vectorInLcs);
+
 		public ISegment3D TransformToGCS(ISegment3D segmentInLcs)
 		{
 			return GeomOperation.MapPoints(segmentInLcs, TransformToGCS);

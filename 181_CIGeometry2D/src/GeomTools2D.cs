@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Windows;
 
 namespace CI.Geometry2D
@@ -7,6 +8,81 @@ namespace CI.Geometry2D
 	/// </summary>
 	public static class GeomTools2D
 	{
+		/// <summary>
+		/// How two lines meet.
+		/// </summary>
+		public enum IntersectionType
+		{
+			Parallel,
+			OneIntersectionPoint
+		}
+
+		/// <summary>
+		/// The crossing of the line through p1 along v1 with the line through p2 along v2, and
+		/// whether there is one.
+		/// </summary>
+		public static IntersectionType LineIntersection(Point p1, Vector v1, Point p2, Vector v2, out Point intersection)
+		{
+			intersection = LineIntersection(p1, v1, p2, v2);
+			return double.IsNaN(intersection.X) ? IntersectionType.Parallel : IntersectionType.OneIntersectionPoint;
+		}
+
+		/// <summary>
+		/// The first (StartPoint, CrossBegin) or last (EndPoint, CrossEnd) crossing, along the
+		/// direction, of the line through begin with the polyline; arcs are followed by 36 chords.
+		/// With halfLine only the crossings ahead of begin count. Gives the crossed segment and the
+		/// point where that segment starts; false where the line misses the polyline.
+		/// </summary>
+		public static bool GetIntersectionWithPolyline(Point begin, Vector direction, IPolyLine2D polyline, CI.Geometry2D.IntersectionType type, bool halfLine, out Point intersection, out Point segmentStart, out ISegment2D segment)
+		{
+			bool first = type == CI.Geometry2D.IntersectionType.StartPoint || type == CI.Geometry2D.IntersectionType.CrossBegin;
+			bool found = false;
+			double best = 0.0;
+			intersection = begin;
+			segmentStart = polyline.StartPoint;
+			segment = null;
+			Point start = polyline.StartPoint;
+			foreach (ISegment2D item in polyline.Segments)
+			{
+				var chord = new List<Point> { start };
+				int parts = item is LineSegment2D ? 1 : 36;
+				for (int i = 1; i <= parts; i++)
+				{
+					chord.Add(i == parts ? item.EndPoint : item.GetPointOnSegment(ref start, (double)i / parts));
+				}
+
+				for (int i = 1; i < chord.Count; i++)
+				{
+					Vector side = chord[i] - chord[i - 1];
+					double denominator = Vector.CrossProduct(direction, side);
+					if (System.Math.Abs(denominator) < 1e-15 * direction.Length * side.Length)
+					{
+						continue;
+					}
+
+					double t = Vector.CrossProduct(chord[i - 1] - begin, side) / denominator;
+					double s = Vector.CrossProduct(chord[i - 1] - begin, direction) / denominator;
+					if (s < -1e-12 || s > 1.0 + 1e-12 || (halfLine && t < 0.0))
+					{
+						continue;
+					}
+
+					if (!found || (first ? t < best : t > best))
+					{
+						found = true;
+						best = t;
+						intersection = begin + (direction * t);
+						segmentStart = start;
+						segment = item;
+					}
+				}
+
+				start = item.EndPoint;
+			}
+
+			return found;
+		}
+
 		/// <summary>
 		/// The crossing of the line through p1 along v1 with the line through p2 along v2; a point
 		/// of NaN coordinates where they run parallel.
@@ -61,6 +137,30 @@ namespace CI.Geometry2D
 			}
 
 			return result;
+		}
+
+		/// <summary>
+		/// The other names under which the callers read a region's outlines.
+		/// </summary>
+		extension(IRegion2D region)
+		{
+			public IPolyLine2D OuterBoundary { get => region.Outline; set => region.Outline = value; }
+
+			public IList<IPolyLine2D> InnerBoundaries => region.Openings;
+
+			/// <summary>
+			/// A copy of the region with copies of its outlines.
+			/// </summary>
+			public IRegion2D Clone()
+			{
+				var openings = new List<IPolyLine2D>();
+				foreach (IPolyLine2D opening in region.Openings)
+				{
+					openings.Add(opening.Clone());
+				}
+
+				return new Region2D(region.Outline?.Clone(), openings);
+			}
 		}
 	}
 }

@@ -39,5 +39,13 @@ namespace CI.Geometry2D
 		{
 			return new LineSegment2D(EndPoint);
 		}
+
+		public double EndX { get => EndPoint.X; set => EndPoint = new Point(value, EndPoint.Y); }
+
+		public double EndY { get => EndPoint.Y; set => EndPoint = new Point(EndPoint.X, value); }
+
+		public double EndPointX { get => EndX; set => EndX = value; }
+
+		public double EndPointY { get => EndY; set => EndY = value; }
 	}
 }

@@ -20,5 +20,11 @@ namespace CI.Mathematics
 		public static double DegreesToRadians(double degrees) => degrees * System.Math.PI / 180.0;
 
 		public static double InchToMeter(double inches) => inches * 0.0254;
+
+		/// <summary>
+		/// The position of the time (days) on a logarithmic time axis that starts at the origin
+		/// (days): log10(1 + time - origin), 0 at the origin and 1 nine days after it.
+		/// </summary>
+		public static double ToLogAxis(double time, double origin) => System.Math.Log10(1.0 + time - origin);
 	}
 }

@@ -88,8 +88,8 @@ namespace DRDModeler.DRDPlugIn
                     // The infinite line through the begin point along the vector is crossed with
                     // the rectangle, first on its start side and then on its end side. This makes
                     // the dashed line span the whole picture.
-                    GeomTools2D.GetIntersectionWithPolyline(new System.Windows.Point(sec.BeginX, sec.BeginY), new System.Windows.Vector(sec.VectorX, sec.VectorY), boundingRect, IntersectionType.CrossBegin, false, ref point1, ref wallPoint, ref segment);
-                    GeomTools2D.GetIntersectionWithPolyline(new System.Windows.Point(sec.BeginX, sec.BeginY), new System.Windows.Vector(sec.VectorX, sec.VectorY), boundingRect, IntersectionType.CrossEnd, false, ref point2, ref wallPoint, ref segment);
+                    GeomTools2D.GetIntersectionWithPolyline(new System.Windows.Point(sec.BeginX, sec.BeginY), new System.Windows.Vector(sec.VectorX, sec.VectorY), boundingRect, IntersectionType.CrossBegin, false, out point1, out wallPoint, out segment);
+                    GeomTools2D.GetIntersectionWithPolyline(new System.Windows.Point(sec.BeginX, sec.BeginY), new System.Windows.Vector(sec.VectorX, sec.VectorY), boundingRect, IntersectionType.CrossEnd, false, out point2, out wallPoint, out segment);
                     // If both crossings coincide, the section's own segment is used instead. For
                     // example, begin (1, 2) and vector (0, 3) give a line from (1, 2) to (1, 5).
                     if (Funcs2D.Distance(point1, point2).IsZero())

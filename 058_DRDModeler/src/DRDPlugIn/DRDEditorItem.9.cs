@@ -41,7 +41,7 @@ using DRDModeler.DRDPlugIn;
 using DRDModeler.Properties;
 using SyneLin.DRDesignPresenter.CheckCombinations.ViewModel;
 using CI.EyeshotStarter.Graphics;
-using Point = CI.Geometry3D.Point; 
+using Point = CI.Geometry3D.Point3D; 
 
 namespace DRDModeler.DRDPlugIn
 {

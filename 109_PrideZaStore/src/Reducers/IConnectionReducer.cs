@@ -4,7 +4,6 @@ using PrideZa.Store.States;
 using PrideZa.Store.Services;
 using PrideZa.Store.Actions;
 using GALVENO.StructModel.Structure;
-using CI.Geometry3D.Point;
 using CI.DataModel;
 using GALVENO.StructModel.Loading;
 using GALVENO.StructModel;

@@ -20,7 +20,6 @@ using CI.ProjectData;
 using PrideZa.Store.Model;
 using PrideZa.Store.SyneLinApiModel.Connection;
 using CI.Geometry3D;
-using CI.Geometry3D.Point;
 using PrideZa.Store.Services.SyneLinApiExtensions;
 using PrideZa.Plugin.Utilities;
 using CI.CrossSection;

@@ -17,7 +17,6 @@ using CI.Geometry3D;
 using SyneLin.OpenModel.BimModel;
 using SyneLin.OpenModel.Visitors;
 using CI.Associations;
-using CI.Geometry3D.Point;
 using SyneLin.OpenModel.Loading;
 using PrideZa.Store.Mapper;
 using CI.DataProvider;

@@ -202,7 +202,7 @@ namespace PrideZa.TeklaShared.TeklaToIOM
                     point2 = vertices[1];
                     point3 = vertices[0];
 
-                    CITriangle = TriangleMeshFactory.Create(new CI.Geometry3D.Point(point1.X, point1.Y, point1.Z), new CI.Geometry3D.Point(point2.X, point2.Y, point2.Z), new CI.Geometry3D.Point(point3.X, point3.Y, point3.Z));
+                    CITriangle = TriangleMeshFactory.Create(new CI.Geometry3D.Point3D(point1.X, point1.Y, point1.Z), new CI.Geometry3D.Point3D(point2.X, point2.Y, point2.Z), new CI.Geometry3D.Point3D(point3.X, point3.Y, point3.Z));
                     triangleMesh.Add(CITriangle);
                 }
 
@@ -212,7 +212,7 @@ namespace PrideZa.TeklaShared.TeklaToIOM
                     point2 = vertices[1];
                     point3 = vertices[0];
 
-                    CITriangle = TriangleMeshFactory.Create(new CI.Geometry3D.Point(point1.X, point1.Y, point1.Z), new CI.Geometry3D.Point(point2.X, point2.Y, point2.Z), new CI.Geometry3D.Point(point3.X, point3.Y, point3.Z));
+                    CITriangle = TriangleMeshFactory.Create(new CI.Geometry3D.Point3D(point1.X, point1.Y, point1.Z), new CI.Geometry3D.Point3D(point2.X, point2.Y, point2.Z), new CI.Geometry3D.Point3D(point3.X, point3.Y, point3.Z));
                     triangleMesh.Add(CITriangle);
 
                     // The quad is split along the diagonal v0–v2 into (v2,v1,v0) and (v3,v2,v0).
@@ -221,7 +221,7 @@ namespace PrideZa.TeklaShared.TeklaToIOM
                     point2 = vertices[2];
                     point3 = vertices[0];
 
-                    CITriangle = TriangleMeshFactory.Create(new CI.Geometry3D.Point(point1.X, point1.Y, point1.Z), new CI.Geometry3D.Point(point2.X, point2.Y, point2.Z), new CI.Geometry3D.Point(point3.X, point3.Y, point3.Z));
+                    CITriangle = TriangleMeshFactory.Create(new CI.Geometry3D.Point3D(point1.X, point1.Y, point1.Z), new CI.Geometry3D.Point3D(point2.X, point2.Y, point2.Z), new CI.Geometry3D.Point3D(point3.X, point3.Y, point3.Z));
                     triangleMesh.Add(CITriangle);
                 }
             }

@@ -17,14 +17,11 @@ using GALVENO.SDK.Plugins;
 using Microsoft.Win32;
 
 using Visibility = System.Windows.Visibility;
-using Point3D = CI.Math.Geometry.Point3D;
 using GALVENO.UI.StructureModel;
 using GALVENO.UI3D;
 using GALVENO.CoreServices.ServicePoint.ViewModels;
 using CI.Common;
 using Unity;
-using PointsCollection2D = CI.Math.Geometry.PointsCollection2D;
-using PointsCollection = CI.Math.Geometry.PointsCollection;
 using GALVENO.ConcreteResults;
 using GALVENO.Concrete.CheckProject;
 using GALVENO.Concrete.SingleCheckProject;

@@ -1,0 +1,57 @@
+// Namespaces of the geometry family that the parts import (using lines) but from which they use
+// no type. Declaring them lets those files compile as they are written.
+namespace CI.Geometry
+{
+}
+
+namespace CI.Geometry.Calculus
+{
+}
+
+namespace CI.Geometry.D2
+{
+}
+
+namespace CI.Geometry.D3
+{
+}
+
+namespace CI.Geometry.D3.Processing
+{
+}
+
+namespace CI.Geometry.D3.Simple
+{
+}
+
+namespace CI.Geometry.Drw2D.Drws
+{
+}
+
+namespace CI.Geometry.Drw2D.Interactive
+{
+}
+
+namespace CI.Geometry.Drw2D.Selection
+{
+}
+
+namespace CI.Geometry.Drw2D.View
+{
+}
+
+namespace CI.Geometry.Load
+{
+}
+
+namespace CI.Geometry.Persistence
+{
+}
+
+namespace CI.Geometry.Presentation
+{
+}
+
+namespace CI.Geometry3D.Extensions
+{
+}

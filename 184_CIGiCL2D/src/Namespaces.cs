@@ -1,0 +1,4 @@
+// The 3D twin of GiCL2D that the parts import (using lines) but from which they use no type.
+namespace CI.GiCL3D
+{
+}
