@@ -1,7 +1,12 @@
+using CI.ApplicationSettings;
+using CI.ApplicationSettings.Cost;
+using CI.ApplicationSettings.PreDesign;
 using CI.Common.Store.History;
 using CI.Common.UnitConverters;
 using CI.DataModel;
 using CI.ProjectData;
+using CI.Units;
+using PrideZa.SettingsStore.SettingsFactory;
 using Xunit;
 
 namespace Tests
@@ -84,6 +89,28 @@ namespace Tests
 			Assert.False(history.CanRedoAction);
 			Assert.Equal("c", history.Present);
 			Assert.Equal("a", history.GetStepByIndex(0));
+		}
+
+		// A design code's default settings: the pre-design rounds in metres for no unit system and
+		// SI, in US steps for US, and has none for other systems; the costs are priced by the code.
+		[Fact]
+		public void CodeFactoryGivesDefaultSettingsByUnitSystem()
+		{
+			var factory = new SettingsFactoryECEN();
+			var metric = (IPDSettings)factory.CreateDefaultPDSettings(default(EUnitSystem));
+			Assert.Equal(SettingsType.PreDesign, metric.GetSettingsType());
+			Assert.Equal(PreferredRounding.SI, metric.PreferredRounding);
+			Assert.Equal(0.005, metric.PrecisionRoundingPlate, 9);
+			var us = (IPDSettings)factory.CreateDefaultPDSettings(EUnitSystem.US);
+			Assert.Equal(PreferredRounding.USCustomary, us.PreferredRounding);
+			Assert.Equal(0.003175, us.PrecisionRoundingPlate, 9);
+			Assert.Null(factory.CreateDefaultPDSettings(EUnitSystem.Eurocodes));
+
+			var cost = (ICostSettings)factory.CreateDefaultCostSettings();
+			Assert.Equal(SettingsType.Cost, cost.GetSettingsType());
+			Assert.Equal("€", cost.Currency);
+			Assert.Equal(50, cost.ButtWeldsCost[0].Value);
+			Assert.Equal(factory.GetDefaultCost(CostItemType.Bolt), cost.BoltGradesCost[0].CostItems[0].Value);
 		}
 	}
 }

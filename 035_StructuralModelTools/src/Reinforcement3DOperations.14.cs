@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using CI.Common.Services.Geometry;
 using CI.Geometry3D;
 using CI.Material;
 using CI.Section.CentralStressState;

@@ -1,5 +1,4 @@
 using CI.ApplicationSettings.PreDesign;
-using CI.BasicTypes.Generic;
 using CI.Common.CheckMember;
 using CI.DataModel;
 using CI.Geometry3D;

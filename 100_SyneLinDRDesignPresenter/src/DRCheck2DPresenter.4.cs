@@ -1,8 +1,6 @@
 using AnalysisModel;
 using CI.BasicTypes;
 using CI.Common;
-using CI.DataModel.Presenter;
-using CI.DataModel.Sections;
 using CI.GiCL2D;
 using CI.Geometry2D;
 using CI.Geometry3D;

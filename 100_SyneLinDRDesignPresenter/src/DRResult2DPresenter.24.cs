@@ -13,7 +13,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Media;
 using SyneLin.DRDesignCalculator.Result;
-using CI.BasicTypes.Operations;
 using CI.Math;
 
 namespace SyneLin.DRDesignPresenter

@@ -301,10 +301,10 @@ namespace SyneLin.TeklaLink
 					dataService.GetModel(project.Connections[1].Header.ConnectionID, out prevModel, out editorContext);
 
 					// Set pre-design setting
-					GALVENO.ApplicationSettings.PreDesign.IPDSettings pdSettings = dataService.GetPreDesignSettings();
+					CI.ApplicationSettings.PreDesign.IPDSettings pdSettings = dataService.GetPreDesignSettings();
 					// If no pre-design settings are returned, the default rounding is used here.
 					// The later blocks read PreferredRounding without this fallback.
-					var preferredRounding = default(GALVENO.ApplicationSettings.PreDesign.PreferredRounding);
+					var preferredRounding = default(CI.ApplicationSettings.PreDesign.PreferredRounding);
 					if (pdSettings != null) {
 						preferredRounding = pdSettings.PreferredRounding;
 					}
@@ -376,7 +376,7 @@ namespace SyneLin.TeklaLink
 					IConnectionEditorContext editorContext;
 					dataService.GetModel(project.Connections[1].Header.ConnectionID, out prevModel, out editorContext);
 
-					GALVENO.ApplicationSettings.PreDesign.IPDSettings pdSettings = dataService.GetPreDesignSettings();
+					CI.ApplicationSettings.PreDesign.IPDSettings pdSettings = dataService.GetPreDesignSettings();
 					SelfConnectionEditorContextProvider connContextProvider = new SelfConnectionEditorContextProvider(
 						editorContext.DataWs,
 						editorContext.ConnectionModel,
@@ -411,7 +411,7 @@ namespace SyneLin.TeklaLink
 					IConnectionEditorContext editorContext;
 					dataService.GetModel(project.Connections[1].Header.ConnectionID, out prevModel, out editorContext);
 
-					GALVENO.ApplicationSettings.PreDesign.IPDSettings pdSettings = dataService.GetPreDesignSettings();
+					CI.ApplicationSettings.PreDesign.IPDSettings pdSettings = dataService.GetPreDesignSettings();
 					SelfConnectionEditorContextProvider connContextProvider = new SelfConnectionEditorContextProvider(
 						editorContext.DataWs,
 						editorContext.ConnectionModel,

@@ -1,5 +1,4 @@
 using CI.ApplicationSettings;
-using CI.Common.Misc;
 using SyneLin.WsLibCssService;
 using PrideZa.FileLock;
 using PrideZa.SettingsStore.Actions;

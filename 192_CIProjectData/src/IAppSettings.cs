@@ -1,3 +1,5 @@
+using CI.ApplicationSettings;
+
 namespace CI.ProjectData
 {
 	/// <summary>
@@ -7,5 +9,11 @@ namespace CI.ProjectData
 	{
 		/// <summary>Gets whether the concrete settings are set up.</summary>
 		bool ConcreteSetup { get; }
+
+		/// <summary>Gets the settings of the given kind, or null where none are kept.</summary>
+		ISettings GetSettings(SettingsType settingsType);
+
+		/// <summary>Keeps the settings under their own kind.</summary>
+		void SetSettings(ISettings settings);
 	}
 }

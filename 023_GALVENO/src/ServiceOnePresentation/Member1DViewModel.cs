@@ -14,7 +14,6 @@ using GALVENO.SWCO;
 using GALVENO.UI.Common.Base;
 using GALVENO.UI.StructModel;
 
-using CI.Common.Protocol;
 using GALVENO.Results.Checks;
 
 using GALVENO.StructModel.Structure;

@@ -38,7 +38,6 @@ using ConModeler.Interfaces;
 using PrideZa.ConnectionChecks.ChecksTable.Content;
 using PrideZa.ConnectionChecks.UserControls;
 using ConModeler.Controls.SafTreeView;
-using CI.Common.TypeValidation;
 
 namespace PrideZa.Helpers
 {

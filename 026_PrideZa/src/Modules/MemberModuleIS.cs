@@ -1,5 +1,4 @@
 using CI.DataModel;
-using CI.DataModel.Transactions;
 using GALVENO.StructModel;
 using GALVENO.StructModel.Structure;
 using SyneLin;

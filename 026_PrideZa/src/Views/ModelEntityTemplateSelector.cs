@@ -9,7 +9,6 @@ using PrideZa.ViewModels;
 using PrideZa.Plugin.Converters;
 using System.Collections.Generic;
 using System.Windows.Shapes;
-using CI.DataModel.MaterialDB.CrosssectionDB;
 
 namespace PrideZa.Views
 {

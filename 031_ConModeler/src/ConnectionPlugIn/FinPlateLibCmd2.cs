@@ -103,7 +103,7 @@ namespace ConModeler.ConnectionPlugIn
 		/// <param name="context">Editor context</param>
 		/// <param name="pDSettings"></param>
 		/// <param name="cleanup">if true then it expects libData is not initialized</param>
-		public override void CleanUpDefaultValues(LibItemData libData, IConnectionEditorContext context, GALVENO.ApplicationSettings.PreDesign.IPDSettings pDSettings, bool cleanup = true)
+		public override void CleanUpDefaultValues(LibItemData libData, IConnectionEditorContext context, CI.ApplicationSettings.PreDesign.IPDSettings pDSettings, bool cleanup = true)
 		{
 			ConnectionDataContract conData = context?.DataWs;
 			if (conData is null)
@@ -118,7 +118,7 @@ namespace ConModeler.ConnectionPlugIn
 			var realPlate = realMember1?.Plates.Values.FirstOrDefault();
 			var realRelatedPlate = realRelatedMember?.Plates.Values.FirstOrDefault();
 
-			bool isInch = pDSettings.PreferredRounding == GALVENO.ApplicationSettings.PreDesign.PreferredRounding.Inch;
+			bool isInch = pDSettings.PreferredRounding == CI.ApplicationSettings.PreDesign.PreferredRounding.Inch;
 
 			WeldDataCmdProp.WeldTypeCode memberWeldType = WeldDataCmdProp.WeldTypeCode.Fillet;
 			WeldDataCmdProp.WeldTypeCode plateWeldType = WeldDataCmdProp.WeldTypeCode.DoubleFillet;
@@ -189,7 +189,7 @@ namespace ConModeler.ConnectionPlugIn
 		/// <param name="cmdData"> new data from context</param>
 		/// <param name="context"></param>  
 		/// <param name="pDSettings"></param>
-		public override void InitializeOperation(LibItemData libData, ConnectionCmdData cmdData, IConnectionEditorContext context, GALVENO.ApplicationSettings.PreDesign.IPDSettings pDSettings)
+		public override void InitializeOperation(LibItemData libData, ConnectionCmdData cmdData, IConnectionEditorContext context, CI.ApplicationSettings.PreDesign.IPDSettings pDSettings)
 		{
 			FinPlateData finPlateData = cmdData as FinPlateData;
 
@@ -258,7 +258,7 @@ namespace ConModeler.ConnectionPlugIn
 			// update fastening
 			var boltsize = new List<ValueCount>();
 			var numBolts = new List<ValueCount>();
-			if (pDSettings.PreferredRounding == GALVENO.ApplicationSettings.PreDesign.PreferredRounding.Inch)
+			if (pDSettings.PreferredRounding == CI.ApplicationSettings.PreDesign.PreferredRounding.Inch)
 				boltsize.Add(ValueCount.Create(0.0381, 1));
 			else
 				boltsize.Add(ValueCount.Create(0.04, 1));

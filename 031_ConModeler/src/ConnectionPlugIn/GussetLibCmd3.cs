@@ -127,7 +127,7 @@ namespace ConModeler.ConnectionPlugIn
 			WizardSettings set = SettingsStorage.ReadData<WizardSettings>();
 
 			// default preffered rounding
-			var rounding = default(GALVENO.ApplicationSettings.PreDesign.PreferredRounding);
+			var rounding = default(CI.ApplicationSettings.PreDesign.PreferredRounding);
 
 			// Without a context or workspace, no design code is known, so the weld material
 			// default below becomes null.

@@ -427,7 +427,7 @@ namespace ConModeler.ConnectionPlugIn
         /// </summary>
         void DeleteThumbnail(System.Guid connId);
 
-        GALVENO.ApplicationSettings.PreDesign.PreferredRounding GetPreferredRounding();
+        CI.ApplicationSettings.PreDesign.PreferredRounding GetPreferredRounding();
 
         [WsServiceMethod]
         CheckResultsData GetCheckResultsData(CheckSetupData setup);

@@ -234,7 +234,7 @@ namespace ConModeler.ConnectionPlugIn
             // There is no data contract, so there is nothing to default and the method returns
             // early.
             if (dataWs == null) return;
-            bool isImperial = pDSettings.PreferredRounding == GALVENO.ApplicationSettings.PreDesign.PreferredRounding.Imperial;
+            bool isImperial = pDSettings.PreferredRounding == CI.ApplicationSettings.PreDesign.PreferredRounding.Imperial;
             int currentOperationId = GetOperationID(libData);
             List<IConnectedBeam> beams = context.ConnectionModel.Beams.Values
                 .Where(b => LibCmdTools.CheckBeamOperationId(currentOperationId, ((IConnectionPart)b).OperationId)).ToList();

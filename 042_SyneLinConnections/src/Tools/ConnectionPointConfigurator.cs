@@ -45,7 +45,7 @@ namespace SyneLin.Connections.Tools
 
             // The sort node is seeded with the first member's model; with no connected members
             // FirstOrDefault yields a default tuple, so the seed member is null.
-            var sort = new ItemsSorter.SortNode(0, new CI.Geometry3D.Point3D(connectionPoint.Origin), new GALVENO.Common.BoundingBox3D(), members.FirstOrDefault().member);
+            var sort = new ItemsSorter.SortNode(0, new CI.Geometry3D.Point3D(connectionPoint.Origin), new CI.Geometry3D.BoundingBox3D(), members.FirstOrDefault().member);
 
             var main = ItemsSorter.SelectBestMember(members, sort);
 

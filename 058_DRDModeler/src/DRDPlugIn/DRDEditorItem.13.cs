@@ -1,4 +1,3 @@
-using CI.CommonUI.Dialogs.Forms;
 using CI.Diagnostics.WPF;
 using CI.EyeshotStarter;
 using CI.Geometry3D;

@@ -1,5 +1,4 @@
 using CI.Common;
-using CI.CommonUI.Geometry;
 using CI.Geometry2D;
 using CI.GiCL2D;
 using CI.GraphicModel.Selection;

@@ -1,5 +1,4 @@
 using CI.ProjectData;
-using CI.ProjectData.PublicationLogger;
 using GALVENO.Services.NonConformity;
 using GALVENO.StartupApp;
 using PrideZa.Diagnostics;

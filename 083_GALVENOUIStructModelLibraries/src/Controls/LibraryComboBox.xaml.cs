@@ -1,4 +1,3 @@
-using CI.Common.Model;
 using CI.DataModel;
 using GALVENO.StructModel.Libraries;
 using GALVENO.UI.Common;

@@ -1,4 +1,3 @@
-using CI.Common.Resources;
 using CI.Common.UnitConverters;
 using SyneLin.Common;
 using SyneLin.Controls.PropertyGrid;

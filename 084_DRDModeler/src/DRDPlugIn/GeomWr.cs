@@ -1,7 +1,6 @@
 namespace DRDModeler.DRDPlugIn {
     using System;
 
-    using CI.CommonUI.TreeNode;
     using CI.Geometry2D;
 
     using SyneLin.Common;

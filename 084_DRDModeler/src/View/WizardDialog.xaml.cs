@@ -215,13 +215,13 @@ namespace DRDModeler.View
         {
             // The Frame joint and Empty buttons carry shared UI string tags. Every other tag, such
             // as "Member1D", "Wall" or "Diaphragm", is passed as-is to the CBFEM creation.
-            if (param == GALVENO.CommonUI.UIStrings.CreateDesignButtonDRD)
+            if (param == CI.CommonUI.UIStrings.CreateDesignButtonDRD)
                 myOwner.CreateNewDRDesign(myData, () =>
                 {
                     myCallback?.Invoke(true);
                     Close();
                 });
-            else if (param == GALVENO.CommonUI.UIStrings.CreateDesignButtonFrame)
+            else if (param == CI.CommonUI.UIStrings.CreateDesignButtonFrame)
                 myOwner.CreateNewFrameDesign(myData, () =>
                 {
                     myCallback?.Invoke(true);

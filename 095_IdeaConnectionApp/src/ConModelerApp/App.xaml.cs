@@ -1,5 +1,4 @@
 using GALVENO;
-using CI.Common.Exceptions;
 using GALVENO.UI.Common;
 using ConModeler;
 using ConModelerApp.Properties;

@@ -45,7 +45,7 @@ namespace ConModeler.ConnectionPlugIn
       });
     }
 
-    public LibCommandItemVM CreateLibItem(GALVENO.ApplicationSettings.PreDesign.PreferredRounding rounding)
+    public LibCommandItemVM CreateLibItem(CI.ApplicationSettings.PreDesign.PreferredRounding rounding)
     {
       IDalWsLibMulti dal = Wrapper.Context.Resolve<IDalWsLibMulti>("connCommand");
       var ret = new LibCommandItemVM(dal, Wrapper.CommandId, Wrapper.Unit, Wrapper.Context.Resolve<IConnectionEditorWr>(), Container, Id, rounding, (r) =>

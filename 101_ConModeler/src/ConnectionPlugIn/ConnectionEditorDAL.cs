@@ -868,11 +868,11 @@ namespace ConModeler.ConnectionPlugIn
          });
       }
 
-      public void GetPreferredRounding(Action<GALVENO.ApplicationSettings.PreDesign.PreferredRounding> callback)
+      public void GetPreferredRounding(Action<CI.ApplicationSettings.PreDesign.PreferredRounding> callback)
       {
          this.myService.ResolveInterface<IConnectionEditor>((connEditor) =>
          {
-            GALVENO.ApplicationSettings.PreDesign.PreferredRounding rounding = connEditor.GetPreferredRounding();
+            CI.ApplicationSettings.PreDesign.PreferredRounding rounding = connEditor.GetPreferredRounding();
             callback?.Invoke(rounding);
          });
       }

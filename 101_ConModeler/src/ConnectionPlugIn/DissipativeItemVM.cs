@@ -101,7 +101,7 @@ namespace ConModeler.ConnectionPlugIn
         /// Changes from the library item are forwarded to the wrapper, which stores and commits
         /// them; null results are ignored.
         /// </summary>
-        public LibCommandItemVM CreateLibItem(GALVENO.ApplicationSettings.PreDesign.PreferredRounding rounding)
+        public LibCommandItemVM CreateLibItem(CI.ApplicationSettings.PreDesign.PreferredRounding rounding)
         {
             var dal = Wrapper.Context.Resolve<IDalWsLibMulti>("connCommand");
             var ret = new LibCommandItemVM(dal,

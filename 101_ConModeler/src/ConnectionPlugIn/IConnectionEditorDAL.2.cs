@@ -31,6 +31,6 @@ namespace ConModeler.ConnectionPlugIn
         /// </summary>
         void DoPreDesign(SyneLin.Connections.PDesign.PreDesignType preDesignType, SyneLin.Connections.PDesign.Category category, OpCommandData existingCmdData, Action<OpCommandData> callback);
 
-        void GetPreferredRounding(Action<GALVENO.ApplicationSettings.PreDesign.PreferredRounding> callback);
+        void GetPreferredRounding(Action<CI.ApplicationSettings.PreDesign.PreferredRounding> callback);
     }
 }

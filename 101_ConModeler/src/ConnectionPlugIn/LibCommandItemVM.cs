@@ -18,9 +18,9 @@ namespace ConModeler.ConnectionPlugIn
         private IConnectionEditorWr myContext;
         private IUnityContainer myContainer;
         private int myOpCmdId;
-        private GALVENO.ApplicationSettings.PreDesign.PreferredRounding myRounding;
+        private CI.ApplicationSettings.PreDesign.PreferredRounding myRounding;
 
-        public LibCommandItemVM(IDalWsLibMulti dalLib, System.Guid idCommand, System.Collections.Generic.IDictionary<int, IUnitData> units, IConnectionEditorWr context, IUnityContainer container, int opCmdId, GALVENO.ApplicationSettings.PreDesign.PreferredRounding rounding, System.Action<LibItemData> onResult)
+        public LibCommandItemVM(IDalWsLibMulti dalLib, System.Guid idCommand, System.Collections.Generic.IDictionary<int, IUnitData> units, IConnectionEditorWr context, IUnityContainer container, int opCmdId, CI.ApplicationSettings.PreDesign.PreferredRounding rounding, System.Action<LibItemData> onResult)
                 : base(dalLib, DataSerializer<GuidParam>.WriteBIN(new GuidParam() { Value = idCommand }), units)
         {
             myOnResult = onResult;

@@ -200,7 +200,7 @@ namespace AnalysisModelCreator
 		/// <summary>
 		///     Generates a new nonlinear analysis model from the given structural model and analysis model setup.
 		/// </summary>
-		public void GenerateAnalysisModelNLA(IAnalysisModel analysisModel, IStructuralModel structuralModel, IAnalysisModelSetup modelCreationParam, IThermalResults thermalResult = null, GALVENO.Services.Prestress.ILossesCalculationProvider lossesCalculatorProvider = null, GALVENO.ApplicationSettings.Concrete.IConcreteSettings concreteSettings = null, bool withoutDescendingBranch = false)
+		public void GenerateAnalysisModelNLA(IAnalysisModel analysisModel, IStructuralModel structuralModel, IAnalysisModelSetup modelCreationParam, IThermalResults thermalResult = null, GALVENO.Services.Prestress.ILossesCalculationProvider lossesCalculatorProvider = null, CI.ApplicationSettings.Concrete.IConcreteSettings concreteSettings = null, bool withoutDescendingBranch = false)
 		{
 			logger.LogDebug(StringPool.ReadPooledString(332), null);
 			IDictionary<ElementKey, PhysicalType1DComp> psComp = new Dictionary<ElementKey, PhysicalType1DComp>(new SectionKeyComparer());
@@ -247,7 +247,7 @@ namespace AnalysisModelCreator
 		///     For faster runtime. It does what is required for a new IS
 		///     FillAnalysisResults and AddMembers1DNla methods does.
 		/// </summary>
-		public void AddMaterialsNla(IAnalysisModel analysisModel, IAnalysisModelSetup modelCreationParam, IList<ICrossSection> crossSections, IList<IMatReinforcement> reinforcement, IList<IMember1D> members, GALVENO.ApplicationSettings.Concrete.IConcreteSettings concreteSettings, bool withoutDescendingBranch)
+		public void AddMaterialsNla(IAnalysisModel analysisModel, IAnalysisModelSetup modelCreationParam, IList<ICrossSection> crossSections, IList<IMatReinforcement> reinforcement, IList<IMember1D> members, CI.ApplicationSettings.Concrete.IConcreteSettings concreteSettings, bool withoutDescendingBranch)
 		{
 			// The physical type map and imperfection map are replaced here, so results from an
 			// earlier call are not carried over.

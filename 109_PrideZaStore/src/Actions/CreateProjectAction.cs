@@ -39,7 +39,7 @@ namespace PrideZa.Store.Actions
 			var templates = new PrideZa.SettingsStore.Services.TemplatesOnDisk(SyneLin.Constants.SettingsTemplateFolder);
 			// The default materials template for the country, if present, overrides the unitSystem
 			// argument.
-			var countryTemplate = templates.GetSettingsTemplates(GALVENO.ApplicationSettings.SettingsType.Materials, projectSettings.CountryCode.GetCodeType()).FirstOrDefault(s => s.IsDefault);
+			var countryTemplate = templates.GetSettingsTemplates(CI.ApplicationSettings.SettingsType.Materials, projectSettings.CountryCode.GetCodeType()).FirstOrDefault(s => s.IsDefault);
 			if(countryTemplate != null)
 			{
 				unitSystem = countryTemplate.UnitSystem;

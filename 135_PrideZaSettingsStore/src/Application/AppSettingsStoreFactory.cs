@@ -73,7 +73,7 @@ namespace PrideZa.SettingsStore.Application
                         new PDSettingsState(pdSettings)
                     );
                 case SettingsType.Solver:
-                    var solverSettings = (GALVENO.ApplicationSettings.Solver.ISolverSettings)appSettingsService.GetSettings(settingsType);
+                    var solverSettings = (CI.ApplicationSettings.Solver.ISolverSettings)appSettingsService.GetSettings(settingsType);
                     return new SettingsStore<SolverSettingsState>(
                         settingsType,
                         appSettingsService.DesignCode,
@@ -81,7 +81,7 @@ namespace PrideZa.SettingsStore.Application
                         new SolverSettingsState(solverSettings)
                     );
                 case SettingsType.Concrete:
-                    var concreteSettings = (GALVENO.ApplicationSettings.Concrete.IConcreteSettings)appSettingsService.GetSettings(settingsType);
+                    var concreteSettings = (CI.ApplicationSettings.Concrete.IConcreteSettings)appSettingsService.GetSettings(settingsType);
                     return new SettingsStore<ConcreteSettingsState>(
                       settingsType,
                       appSettingsService.DesignCode,

@@ -48,7 +48,7 @@ namespace PrideZa.SettingsStore.Reducers
             if (action is LoadSettingsAction)
             {
                 // Load settings
-                clone.ConcreteSettings = (GALVENO.ApplicationSettings.Concrete.IConcreteSettings)(((LoadSettingsAction)action).Settings);
+                clone.ConcreteSettings = (CI.ApplicationSettings.Concrete.IConcreteSettings)(((LoadSettingsAction)action).Settings);
                 return clone;
             }
 

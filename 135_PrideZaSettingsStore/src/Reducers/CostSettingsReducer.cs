@@ -50,7 +50,7 @@ namespace PrideZa.SettingsStore.Reducers
             if (action is LoadSettingsAction)
             {
                 // Load settings
-                clone.CostSettings = (GALVENO.ApplicationSettings.Cost.ICostSettings)(((LoadSettingsAction)action).Settings);
+                clone.CostSettings = (CI.ApplicationSettings.Cost.ICostSettings)(((LoadSettingsAction)action).Settings);
                 return clone;
             }
 

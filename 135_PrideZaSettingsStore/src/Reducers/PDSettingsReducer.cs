@@ -49,7 +49,7 @@ namespace PrideZa.SettingsStore.Reducers
             if (action is LoadSettingsAction)
             {
                 // Load settings
-                clone.PDSettings = (GALVENO.ApplicationSettings.PreDesign.IPDSettings)(((LoadSettingsAction)action).Settings);
+                clone.PDSettings = (CI.ApplicationSettings.PreDesign.IPDSettings)(((LoadSettingsAction)action).Settings);
                 return clone;
             }
 

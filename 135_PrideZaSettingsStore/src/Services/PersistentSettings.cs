@@ -129,23 +129,23 @@ namespace PrideZa.SettingsStore.Services
 			// The result decides both lookup in PersistentApplicationSettings and the file name.
 			// Any unmapped T is reported as Code.
 			Type SType = typeof(T);
-			if (SType == typeof(GALVENO.ApplicationSettings.Code.CodeSettings))
+			if (SType == typeof(CI.ApplicationSettings.Code.CodeSettings))
 			{
 				return SettingsType.Code;
 			}
-			else if (SType == typeof(GALVENO.ApplicationSettings.Cost.CostSettings))
+			else if (SType == typeof(CI.ApplicationSettings.Cost.CostSettings))
 			{
 				return SettingsType.Cost;
 			}
-			else if (SType == typeof(GALVENO.ApplicationSettings.PreDesign.PDSettings))
+			else if (SType == typeof(CI.ApplicationSettings.PreDesign.PDSettings))
 			{
 				return SettingsType.PreDesign;
 			}
-			else if (SType == typeof(GALVENO.ApplicationSettings.Solver.SolverSettings))
+			else if (SType == typeof(CI.ApplicationSettings.Solver.SolverSettings))
 			{
 				return SettingsType.Solver;
 			}
-			else if (SType == typeof(GALVENO.ApplicationSettings.Concrete.ConcreteSettings))
+			else if (SType == typeof(CI.ApplicationSettings.Concrete.ConcreteSettings))
 			{
 				return SettingsType.Concrete;
 			}

@@ -12,7 +12,7 @@ namespace PrideZa.SettingsStore.Services
     using PrideZa.SettingsStore.SettingsFactory;
     using PrideZa.SettingsStore.SharedSettingsFactory;
     using System.Collections.Generic;
-    using static GALVENO.ApplicationSettings.PreDesign.PDSettings;
+    using static CI.ApplicationSettings.PreDesign.PDSettings;
 
     /// <summary>
     /// Builds project settings stores in which a concrete setup holds Solver and Concrete settings,

@@ -7,7 +7,7 @@ namespace PrideZa.SettingsStore.Services
   /// </summary>
   public class SettingsChangeEventArgs : EventArgs
   {
-    public SettingsChangeEventArgs(GALVENO.ApplicationSettings.ISettings settings)
+    public SettingsChangeEventArgs(CI.ApplicationSettings.ISettings settings)
     {
       this.Settings = settings;
     }
@@ -15,6 +15,6 @@ namespace PrideZa.SettingsStore.Services
     /// <summary>
     /// The same instance that was stored in the cache, not a copy.
     /// </summary>
-    public GALVENO.ApplicationSettings.ISettings Settings { get; }
+    public CI.ApplicationSettings.ISettings Settings { get; }
   }
 }

@@ -84,11 +84,11 @@ namespace PrideZa.SettingsStore.Services
 			//Factory settings permanent templates
 			switch (settingsType)
 			{
-                case SettingsType.CostSettings:
+                case SettingsType.Cost:
                     templatesInfo.Add(new SettingsTemplateInfo("Factory settings template " + designCodeName,
 	                    !isFileManaged || !settingsTemplateInfo.Any(t => t.IsDefault), true));
 					break;
-				case SettingsType.PreDesignSettings:
+				case SettingsType.PreDesign:
                     string metricTemplateName = "Factory settings template " + designCodeName + " - Metric";
                     var isDefaultMetric = isFileManaged
 					   ? settingsTemplateInfo.Find(t => t.Name.Equals(metricTemplateName))?.IsDefault
@@ -102,15 +102,15 @@ namespace PrideZa.SettingsStore.Services
 					  : false;
 					templatesInfo.Add(new SettingsTemplateInfo(imperialTemplateName, (bool)isDefaultImperial, true, CI.Units.EUnitSystem.Imperial));
 
-                    configHandler.UpdateDefaultTemplatesConfigFile(SettingsType.PreDesignSettings, codeType,
+                    configHandler.UpdateDefaultTemplatesConfigFile(SettingsType.PreDesign, codeType,
 						new SettingsTemplateConfigItem { Name = metricTemplateName, IsDefault = (bool)isDefaultMetric },
 						(items, newAddedItem) => configHandler.AddSettingsTemplateInfo(items, newAddedItem));
 
-					configHandler.UpdateDefaultTemplatesConfigFile(SettingsType.PreDesignSettings, codeType,
+					configHandler.UpdateDefaultTemplatesConfigFile(SettingsType.PreDesign, codeType,
 						new SettingsTemplateConfigItem { Name = imperialTemplateName, IsDefault = (bool)isDefaultImperial },
 						(items, newAddedItem) => configHandler.AddSettingsTemplateInfo(items, newAddedItem));
 					break;
-				case SettingsType.CodeSettings:
+				case SettingsType.Code:
 					break;
 			}
 
@@ -242,12 +242,12 @@ namespace PrideZa.SettingsStore.Services
         {
             switch (settingsType)
             {
-                case SettingsType.CodeSettings:
-                    return typeof(GALVENO.ApplicationSettings.Code.CodeSettings);
-                case SettingsType.CostSettings:
-                    return typeof(GALVENO.ApplicationSettings.Cost.CostSettings);
-                case SettingsType.PreDesignSettings:
-                    return typeof(GALVENO.ApplicationSettings.PreDesign.PDSettings);
+                case SettingsType.Code:
+                    return typeof(CI.ApplicationSettings.Code.CodeSettings);
+                case SettingsType.Cost:
+                    return typeof(CI.ApplicationSettings.Cost.CostSettings);
+                case SettingsType.PreDesign:
+                    return typeof(CI.ApplicationSettings.PreDesign.PDSettings);
                 default:
                     return null;
             }

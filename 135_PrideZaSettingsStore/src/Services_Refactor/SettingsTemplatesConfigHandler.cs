@@ -7,7 +7,7 @@ namespace PrideZa.SettingsStore.Services_Refactor
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using static GALVENO.ApplicationSettings.PreDesign.PDSettings;
+    using static CI.ApplicationSettings.PreDesign.PDSettings;
 
     /// <summary>
     /// Keeps one defaults config file per settings type and design code, listing the named
@@ -37,7 +37,7 @@ namespace PrideZa.SettingsStore.Services_Refactor
         /// The action chooses the edit to make, for example AddSettingsTemplateInfo or
         /// SetSettingsTemplateInfoAsDefault, and the log records its method name as "isDefault".
         /// </summary>
-        public void UpdateDefaultTemplatesConfigFile(GALVENO.ApplicationSettings.SettingsType settingsType, SyneLin.WsLibCssService.CodeType codeType, SettingsTemplateConfigItem settingsTemplateInfo, Action<List<SettingsTemplateConfigItem>, SettingsTemplateConfigItem> action)
+        public void UpdateDefaultTemplatesConfigFile(CI.ApplicationSettings.SettingsType settingsType, SyneLin.WsLibCssService.CodeType codeType, SettingsTemplateConfigItem settingsTemplateInfo, Action<List<SettingsTemplateConfigItem>, SettingsTemplateConfigItem> action)
         {
             ideaLogger.LogDebug($"method:{nameof(UpdateDefaultTemplatesConfigFile)}; type of settings = '{settingsType}', codeType = {codeType}, settingsTemplateInfoName = {settingsTemplateInfo.Name}, isDefault = {action.Method.Name}");
 
@@ -101,7 +101,7 @@ namespace PrideZa.SettingsStore.Services_Refactor
         /// Does nothing when the config file is missing or unreadable. Every entry with the old
         /// name is renamed, and an entry that already has the new name is not merged with it.
         /// </summary>
-        public void RenameDefaultTemplatesConfigFile(GALVENO.ApplicationSettings.SettingsType settingsType, SyneLin.WsLibCssService.CodeType codeType, string oldTemplateName, string newTemplateName)
+        public void RenameDefaultTemplatesConfigFile(CI.ApplicationSettings.SettingsType settingsType, SyneLin.WsLibCssService.CodeType codeType, string oldTemplateName, string newTemplateName)
         {
             ideaLogger.LogDebug($"method:{nameof(RenameDefaultTemplatesConfigFile)}; type of settings = '{settingsType}', codeType = {codeType}, oldtemplateName = {oldTemplateName}, newTemplateName = {newTemplateName}");
 
@@ -123,7 +123,7 @@ namespace PrideZa.SettingsStore.Services_Refactor
         /// Removes every entry with the name. If that entry was the default, the remaining list is
         /// left with no default.
         /// </summary>
-        public void DeleteDefaultTemplatesConfigFile(GALVENO.ApplicationSettings.SettingsType settingsType, SyneLin.WsLibCssService.CodeType codeType, string templateName)
+        public void DeleteDefaultTemplatesConfigFile(CI.ApplicationSettings.SettingsType settingsType, SyneLin.WsLibCssService.CodeType codeType, string templateName)
         {
             ideaLogger.LogDebug($"method:{nameof(DeleteDefaultTemplatesConfigFile)}; type of settings = '{settingsType}', codeType = {codeType}, templateName = {templateName}");
 
@@ -141,7 +141,7 @@ namespace PrideZa.SettingsStore.Services_Refactor
         /// Returns null rather than an empty list when the file is missing or cannot be parsed, and
         /// callers treat null as "recreate".
         /// </summary>
-        public List<SettingsTemplateConfigItem> GetSettingTemplateDefaults(GALVENO.ApplicationSettings.SettingsType settingsType, SyneLin.WsLibCssService.CodeType codeType)
+        public List<SettingsTemplateConfigItem> GetSettingTemplateDefaults(CI.ApplicationSettings.SettingsType settingsType, SyneLin.WsLibCssService.CodeType codeType)
         {
             ideaLogger.LogDebug($"method:{nameof(GetSettingTemplateDefaults)}; type of settings = '{settingsType}', codeType = {codeType}");
 
@@ -172,7 +172,7 @@ namespace PrideZa.SettingsStore.Services_Refactor
 
         // helper methods
 
-        private string GetDefaultTemplateConfigFilePath(GALVENO.ApplicationSettings.SettingsType settingsType, SyneLin.WsLibCssService.CodeType codeType)
+        private string GetDefaultTemplateConfigFilePath(CI.ApplicationSettings.SettingsType settingsType, SyneLin.WsLibCssService.CodeType codeType)
         {
             string myAppDataFolder = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
             // Example: with templateDir "T", Cost and codeType EC, this gives

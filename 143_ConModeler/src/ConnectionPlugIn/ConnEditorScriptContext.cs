@@ -74,10 +74,10 @@ namespace ConModeler.ConnectionPlugIn
 		/// <summary>
 		/// With no pre-design service, rounding defaults to 5 mm.
 		/// </summary>
-		public GALVENO.ApplicationSettings.PreDesign.PreferredRounding GetPreferredRounding()
+		public CI.ApplicationSettings.PreDesign.PreferredRounding GetPreferredRounding()
 		{
 		   if (this.PreDesignService == null) {
-				return GALVENO.ApplicationSettings.PreDesign.PreferredRounding.Round_5mm;
+				return CI.ApplicationSettings.PreDesign.PreferredRounding.Round_5mm;
 			}
 
 		   return this.PreDesignService.PreDesignSettings.PreferredRounding;

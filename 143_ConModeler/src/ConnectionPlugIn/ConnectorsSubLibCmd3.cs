@@ -117,7 +117,7 @@ namespace ConModeler.ConnectionPlugIn
 		}
 
 		public void AddMyDefine(LibItemDefine def, Fastener type, double rowsDefault, double colsDefault,
-						GALVENO.ApplicationSettings.PreDesign.PreferredRounding rounding,
+						CI.ApplicationSettings.PreDesign.PreferredRounding rounding,
 						HeaderType headerType = HeaderType.TopBottomLeftRight,
 						bool allowHeader = true, UniqueType uniqueType = UniqueType.Nonunique)
 		{
@@ -131,7 +131,7 @@ namespace ConModeler.ConnectionPlugIn
 						false, 0, 0, allowHeader, uniqueType);
 		}
 
-		public void AddMyDefine(LibItemDefine def, Fastener? type, GALVENO.ApplicationSettings.PreDesign.PreferredRounding rounding,
+		public void AddMyDefine(LibItemDefine def, Fastener? type, CI.ApplicationSettings.PreDesign.PreferredRounding rounding,
 						HeaderType headerType = HeaderType.RowsPositions, NumberGroups rowsDefault = null, NumberGroups colsDefault = null, bool enablePolar = false, double boltStartOffset = 0, double boltEndOffset = 0, bool allowHeader = true, UniqueType uniqueType = UniqueType.Nonunique)
 		{
             this.uniqueType = uniqueType;
@@ -144,7 +144,7 @@ namespace ConModeler.ConnectionPlugIn
 			// The default spacing is 0.035 for SI rounding and 0.0381 otherwise. It is also used
 			// as the default edge-distance string, except for Transverse, where the longitudinal
 			// default is "0".
-			var defaultSpacing = rounding == GALVENO.ApplicationSettings.PreDesign.PreferredRounding.SI ? 0.035 : 0.038100;
+			var defaultSpacing = rounding == CI.ApplicationSettings.PreDesign.PreferredRounding.SI ? 0.035 : 0.038100;
 			var defaultMinimalEdgeDistance = uniqueType == UniqueType.Transverse ? "0" : defaultSpacing.ToString(CultureInfo.InvariantCulture);
 
 			this.enablePolar = enablePolar;

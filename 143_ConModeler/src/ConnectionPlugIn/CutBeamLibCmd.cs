@@ -198,7 +198,7 @@ namespace ConModeler.ConnectionPlugIn
           
           
             var method = libData.ReadEnum<CutMethod>((int)myID.Method);
-            bool IsMetric = (pDSettings?.PreferredRounding == GALVENO.ApplicationSettings.PreDesign.PreferredRounding.MilliMetre);
+            bool IsMetric = (pDSettings?.PreferredRounding == CI.ApplicationSettings.PreDesign.PreferredRounding.MilliMetre);
             var rounding = IsMetric ? 0.00635 : 0.004;
 
             double webWeldSize = rounding;

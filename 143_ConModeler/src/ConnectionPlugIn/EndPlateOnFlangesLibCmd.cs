@@ -172,7 +172,7 @@ namespace ConModeler.ConnectionPlugIn
 
 
 
-        public override void CleanUpDefaultValues(LibItemData libData, IConnectionEditorContext context, GALVENO.ApplicationSettings.PreDesign.IPDSettings pDSettings, Boolean cleanup=true)
+        public override void CleanUpDefaultValues(LibItemData libData, IConnectionEditorContext context, CI.ApplicationSettings.PreDesign.IPDSettings pDSettings, Boolean cleanup=true)
         {
             ConnectionDataContract data = null;
             if (context != null)
@@ -371,7 +371,7 @@ namespace ConModeler.ConnectionPlugIn
         }
 
         public override void InitializeOperation(LibItemData libData, ConnectionCmdData cmdData,
-            IConnectionEditorContext context, GALVENO.ApplicationSettings.PreDesign.IPDSettings pDSettings)
+            IConnectionEditorContext context, CI.ApplicationSettings.PreDesign.IPDSettings pDSettings)
         {
             bool metric = pDSettings.PreferredRounding == PreferredRounding.Fabrication;
 

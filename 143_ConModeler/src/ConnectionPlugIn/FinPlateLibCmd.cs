@@ -76,7 +76,7 @@ namespace ConModeler.ConnectionPlugIn
 
         public override void CreateMyDefine(LibItemDefine def)
         {
-            GALVENO.ApplicationSettings.PreDesign.PreferredRounding roundSize = myContextProvider.ActualContext.Rounding;
+            CI.ApplicationSettings.PreDesign.PreferredRounding roundSize = myContextProvider.ActualContext.Rounding;
 
             // hlavni menu
             def.AddGroupe((int)myID.MainGroup, SyneLin.Connections.Properties.Resources.CmdName_FinPlate, string.Empty);
@@ -131,12 +131,12 @@ namespace ConModeler.ConnectionPlugIn
             def.AddInt((int)myID.Version, "Version", string.Empty, 0);                        
         }
 
-        public override void CleanUpDefaultValues(LibItemData libData, IConnectionEditorContext context, GALVENO.ApplicationSettings.PreDesign.IPDSettings pDSettings, bool cleanup = true)
+        public override void CleanUpDefaultValues(LibItemData libData, IConnectionEditorContext context, CI.ApplicationSettings.PreDesign.IPDSettings pDSettings, bool cleanup = true)
         {
         }
 
 
-        public override void InitializeOperation(LibItemData libData, ConnectionCmdData cmdData, IConnectionEditorContext context, GALVENO.ApplicationSettings.PreDesign.IPDSettings pDSettings)
+        public override void InitializeOperation(LibItemData libData, ConnectionCmdData cmdData, IConnectionEditorContext context, CI.ApplicationSettings.PreDesign.IPDSettings pDSettings)
         {
         }
 

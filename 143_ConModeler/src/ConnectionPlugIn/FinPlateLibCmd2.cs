@@ -133,7 +133,7 @@ namespace ConModeler.ConnectionPlugIn
         /// Writes default welds, plate thickness and material into libData. With cleanup set, it
         /// also reads the welds and cutting plate already in the model and changes them in place.
         /// </summary>
-        public override void CleanUpDefaultValues(SyneLin.WsLib.LibItemData libData, IConnectionEditorContext context, GALVENO.ApplicationSettings.PreDesign.IPDSettings pDSettings, bool cleanup = true)
+        public override void CleanUpDefaultValues(SyneLin.WsLib.LibItemData libData, IConnectionEditorContext context, CI.ApplicationSettings.PreDesign.IPDSettings pDSettings, bool cleanup = true)
         {
             var df = context == null ? null : context.DataWs;
             // Without a data workspace there is nothing to write the welds into, so no defaults

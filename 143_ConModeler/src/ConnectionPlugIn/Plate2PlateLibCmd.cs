@@ -85,7 +85,7 @@ namespace ConModeler.ConnectionPlugIn
         public override void CreateMyDefine(LibItemDefine def)
         {
             WizardSettings wizSettings = SettingsStorage.ReadData<WizardSettings>();
-            GALVENO.ApplicationSettings.PreDesign.PreferredRounding rounding = GALVENO.ApplicationSettings.PreDesign.PreferredRounding.Mm_01;
+            CI.ApplicationSettings.PreDesign.PreferredRounding rounding = CI.ApplicationSettings.PreDesign.PreferredRounding.Mm_01;
             // Without a context with connection data, no weld material default is set and metric
             // rounding is assumed.
             if (myContextProvider != null && myContextProvider.ActualContext.DataWs != null)
@@ -105,8 +105,8 @@ namespace ConModeler.ConnectionPlugIn
             }
             // Metric gives 50 mm spacing and 70 mm edge distance; imperial gives 2 in (0.0508 m)
             // and 3 in (0.0762 m).
-            double boltSpacingDefault = (rounding == GALVENO.ApplicationSettings.PreDesign.PreferredRounding.Mm_01 ? 0.05 : 2d * 0.0254d);
-            double boltDistDefault = (rounding == GALVENO.ApplicationSettings.PreDesign.PreferredRounding.Mm_01 ? 0.07 : 3d * 0.0254d);
+            double boltSpacingDefault = (rounding == CI.ApplicationSettings.PreDesign.PreferredRounding.Mm_01 ? 0.05 : 2d * 0.0254d);
+            double boltDistDefault = (rounding == CI.ApplicationSettings.PreDesign.PreferredRounding.Mm_01 ? 0.07 : 3d * 0.0254d);
 
             //main group
             def.AddGroupe((int)myID.MainGroup, SyneLin.Connections.Properties.Resources.CmdName_Plate2Plate, string.Empty);
@@ -137,7 +137,7 @@ namespace ConModeler.ConnectionPlugIn
         }
 
 
-        public override void CleanUpDefaultValues(LibItemData libData, IConnectionEditorContext context, GALVENO.ApplicationSettings.PreDesign.IPDSettings pDSettings, bool cleanup = true)
+        public override void CleanUpDefaultValues(LibItemData libData, IConnectionEditorContext context, CI.ApplicationSettings.PreDesign.IPDSettings pDSettings, bool cleanup = true)
         {
             ConnectionDataContract connectionData = null;
             if (context != null)
@@ -145,7 +145,7 @@ namespace ConModeler.ConnectionPlugIn
                 connectionData = context.DataWs;
             }
 
-            bool isImperial = pDSettings.PreferredRounding == GALVENO.ApplicationSettings.PreDesign.PreferredRounding.Inch;
+            bool isImperial = pDSettings.PreferredRounding == CI.ApplicationSettings.PreDesign.PreferredRounding.Inch;
 
             int currentOperationId = GetOperationID(libData);
             // Only beams belonging to this operation are considered; member ids that match no such
@@ -288,9 +288,9 @@ namespace ConModeler.ConnectionPlugIn
         }
 
 
-        public override void InitializeOperation(LibItemData libData, ConnectionCmdData cmdData, IConnectionEditorContext context, GALVENO.ApplicationSettings.PreDesign.IPDSettings pDSettings)
+        public override void InitializeOperation(LibItemData libData, ConnectionCmdData cmdData, IConnectionEditorContext context, CI.ApplicationSettings.PreDesign.IPDSettings pDSettings)
         {
-            bool isImperial = pDSettings.PreferredRounding == GALVENO.ApplicationSettings.PreDesign.PreferredRounding.Inch;
+            bool isImperial = pDSettings.PreferredRounding == CI.ApplicationSettings.PreDesign.PreferredRounding.Inch;
 
             // init 2d part
             int currentOperationId = GetOperationID(libData);

@@ -121,7 +121,7 @@ namespace ConModeler.ConnectionPlugIn
             // material.
             var wiz = SettingsStorage.ReadData<WizardSettings>(null);
             // Metric rounding applies unless the context supplies its own rounding.
-            var round = GALVENO.ApplicationSettings.PreDesign.PreferredRounding.Metric_UltimateStrength;
+            var round = CI.ApplicationSettings.PreDesign.PreferredRounding.Metric_UltimateStrength;
             if (myContextProvider == null || myContextProvider.ActualContext.DataWs == null)
             {
                 wiz = null;

@@ -6,8 +6,6 @@ namespace ConModeler.ConnectionPlugIn
     using GALVENO;
     using CI.ApplicationSettings.PreDesign;
     using CI.Common;
-    using CI.DataModel.CrossSections;
-    using CI.DataModel.CrossSections.PortalFrame;
     using CI.Mathematics;
     using CI.Quantities;
     using CI.SteelSetup.DataModel.Elements;
@@ -292,7 +290,7 @@ namespace ConModeler.ConnectionPlugIn
         /// <param name="context">Context.</param>
         /// <param name="pDSettings">Pre-design settings.</param>
         /// <param name="cleanup">True to take the values from the existing plates and welds of the operation.</param>
-        public override void CleanUpDefaultValues(LibItemData libData, IConnectionEditorContext context, GALVENO.ApplicationSettings.PreDesign.IPDSettings pDSettings, bool cleanup = true)
+        public override void CleanUpDefaultValues(LibItemData libData, IConnectionEditorContext context, CI.ApplicationSettings.PreDesign.IPDSettings pDSettings, bool cleanup = true)
         {
             ConnectionDataContract connectionDataContract = null;
             if (context != null)

@@ -45,7 +45,7 @@ namespace ConModeler.ConnectionPlugIn
 			// Saved wizard settings are used only when they match the current design code; without
 			// a workspace there is no default weld material.
 			var settings = SettingsStorage.ReadData<WizardSettings>();
-			GALVENO.ApplicationSettings.PreDesign.PreferredRounding rounding = GALVENO.ApplicationSettings.PreDesign.PreferredRounding.AVG;
+			CI.ApplicationSettings.PreDesign.PreferredRounding rounding = CI.ApplicationSettings.PreDesign.PreferredRounding.AVG;
 
 			if (context.DataWs == null)
 			{

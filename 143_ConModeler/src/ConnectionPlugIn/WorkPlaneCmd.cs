@@ -84,7 +84,7 @@ namespace ConModeler.ConnectionPlugIn {
     /// </summary>
     public override void InitializeOperation(LibItemData libData, ConnectionCmdData cmdData,
       IConnectionEditorContext context,
-      GALVENO.ApplicationSettings.PreDesign.IPDSettings pDSettings) {
+      CI.ApplicationSettings.PreDesign.IPDSettings pDSettings) {
     }
     #endregion
 
@@ -93,7 +93,7 @@ namespace ConModeler.ConnectionPlugIn {
     /// No defaults depend on settings here, so nothing is reset whether or not cleanup is
     /// requested.
     /// </summary>
-    public override void CleanUpDefaultValues(LibItemData libData, IConnectionEditorContext context, GALVENO.ApplicationSettings.PreDesign.IPDSettings pDSettings, bool cleanup = true) {
+    public override void CleanUpDefaultValues(LibItemData libData, IConnectionEditorContext context, CI.ApplicationSettings.PreDesign.IPDSettings pDSettings, bool cleanup = true) {
       return;
     }
     #endregion

@@ -2305,7 +2305,7 @@ namespace ConModeler.Data
 				IUnityContainer unityContainer = new UnityContainer();
 				// The factory is built once, on first use, and then shared by every migration
 				// step, so all steps resolve command types through the same container.
-				unityContainer.RegisterInstance<IConnectionEditorContextProvider>(new SelfConnectionEditorContextProvider(null, null, GALVENO.ApplicationSettings.PreDesign.PreferredRounding.Decimal_3));
+				unityContainer.RegisterInstance<IConnectionEditorContextProvider>(new SelfConnectionEditorContextProvider(null, null, CI.ApplicationSettings.PreDesign.PreferredRounding.Decimal_3));
 				ConnectionCommandFactory cons = new ConnectionCommandFactory(unityContainer);
 				factory = new LibCommandFactory(unityContainer, cons);
 			}

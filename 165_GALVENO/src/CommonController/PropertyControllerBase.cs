@@ -1,4 +1,3 @@
-using CI.DataModel.Tables.Features;
 using GALVENO.HandlerBase;
 using System;
 

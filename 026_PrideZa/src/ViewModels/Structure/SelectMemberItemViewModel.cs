@@ -3,7 +3,6 @@ using GALVENO.StructModel.Structure;
 using GALVENO.StructModel.Structure.SteelStructure;
 using System.Collections.Generic;
 using GALVENO.UI.Common.Mvvm;
-using CI.DataModel.Identificator;
 using CI.Common.CheckMember;
 using Redux;
 using PrideZa.Store.States;

@@ -1,4 +1,3 @@
-using CI.Common.TypesPresentControler;
 using CI.DataModel;
 using CI.Presentation2D;
 using CI.SceneDrw2D;

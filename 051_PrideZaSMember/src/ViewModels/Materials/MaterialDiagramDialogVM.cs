@@ -1,5 +1,4 @@
 using CI.Common;
-using CI.Common.Geometry;
 using GALVENO.StructModel;
 using GALVENO.StructModel.Libraries.Material;
 using GALVENO.StructModel.Loads;

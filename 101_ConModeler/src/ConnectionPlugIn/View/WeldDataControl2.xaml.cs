@@ -11,7 +11,6 @@ using SyneLin.Connections.Data.PlateEditor;
 using GALVENO.UI.PermissionHelper;
 using CI.Helpers;
 using ConModeler.ConnectionPlugIn.Helpers;
-using CI.Common.Grid;
 
 namespace ConModeler.ConnectionPlugIn.View
 {

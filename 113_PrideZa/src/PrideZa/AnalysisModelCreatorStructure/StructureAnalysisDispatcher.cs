@@ -33,7 +33,7 @@ namespace PrideZa.AnalysisModelCreatorStructure
         /// Stores the three models in fields, then builds the analysis data, then adds each member
         /// of the structure; a structure with no members still gets materials and node collections.
         /// </summary>
-        public void GenerateAnalysModelFrameNLA(IGeometricalModel structure, IAnalysisModel analysisModel, ILoadingModel loadModel, bool nla, IAnalysisModelSetupNLA setupNLA, GALVENO.ApplicationSettings.Concrete.IConcreteSettings concreteSettings, bool withoutDescendingBranch)
+        public void GenerateAnalysModelFrameNLA(IGeometricalModel structure, IAnalysisModel analysisModel, ILoadingModel loadModel, bool nla, IAnalysisModelSetupNLA setupNLA, CI.ApplicationSettings.Concrete.IConcreteSettings concreteSettings, bool withoutDescendingBranch)
         {
             this.structure = structure;
             this.analysisModel = analysisModel;

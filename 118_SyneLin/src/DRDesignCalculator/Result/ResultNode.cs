@@ -1,6 +1,5 @@
 using System;
 using CI.BasicTypes;
-using CI.BasicTypes.Member;
 using CI.DataModel;
 using CI.Geometry3D;
 using AnalysisModel;

@@ -503,7 +503,7 @@ namespace PrideZa.TeklaShared.Descriptors
         internal HashSet<Identifier> MainBeams { get; set; }
 
         internal List<NotchInBeamDescriptor> BeamNotches { get; set; }
-		internal CI.Common.BoundingBox3D ConnectionBoundingBox { get; set; }
+		internal CI.Geometry3D.BoundingBox3D ConnectionBoundingBox { get; set; }
 		internal HashSet<string> WeldPartsSet { get; set; }
 
 		internal List<BentPlate> BentPlates { get; set; }

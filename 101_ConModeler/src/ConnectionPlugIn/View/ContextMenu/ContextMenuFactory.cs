@@ -324,7 +324,7 @@ namespace ConModeler.ConnectionPlugIn.View.ContextMenu {
                 // A private container with a self context provider lets commands be created
                 // without the running editor; only the pre-design rounding setting is taken from
                 // the application settings.
-                container.RegisterInstance<IConnectionEditorContextProvider>(new SelfConnectionEditorContextProvider(null, null, GALVENO.ApplicationSettings.PreDesign.PreferredRounding.BoundedByAttribute));
+                container.RegisterInstance<IConnectionEditorContextProvider>(new SelfConnectionEditorContextProvider(null, null, CI.ApplicationSettings.PreDesign.PreferredRounding.BoundedByAttribute));
                 fakeCommandFactory = new LibCommandFactory(container, null);
             }
             return fakeCommandFactory;

@@ -1,5 +1,5 @@
 using CI.Common;
-using GALVENO.CommonUI;
+using CI.CommonUI;
 using GALVENO.Concrete.SingleCheckProject;
 using GALVENO.ControlLibraryWpf;
 using GALVENO.ControlLibraryWpf.Controls;

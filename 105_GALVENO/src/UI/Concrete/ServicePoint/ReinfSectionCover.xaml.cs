@@ -3,7 +3,7 @@ using System.Windows.Controls;
 using System.Windows.Threading;
 
 using CI.BasicTypes;
-using GALVENO.CommonUI;
+using CI.CommonUI;
 using GALVENO.ReinfSectPresenter;
 using GALVENO.SceneDrw2D;
 using GALVENO.ControlLibraryWpf;

@@ -4,7 +4,6 @@ using System.Reflection;
 using System.Xml.Linq;
 using Prism.Events;
 using CI.Common;
-using CI.Common.Services;
 using MessageBoxResult = System.Windows.MessageBoxResult;
 using GALVENO.UI.Common;
 using GALVENO.Concrete.SingleCheckProject;

@@ -1,5 +1,3 @@
-using CI.Common.DesignStrings;
-using CI.Common.UI;
 using GALVENO.ConcServicePresentation;
 using GALVENO.ConcServicePresentation.Presenters;
 using GALVENO.ConcServicePresentation.Presenters.AddData;

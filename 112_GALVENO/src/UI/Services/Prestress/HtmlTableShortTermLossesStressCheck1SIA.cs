@@ -1,4 +1,3 @@
-using CI.CommonUI.Converters;
 using GALVENO.UI.Common.HtmlProtocol;
 using GALVENO.UI.Common.HtmlProtocol.Helpers;
 using System.Collections.Generic;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CI.Common.Prestress;
 using CI.DataModel;
 using GALVENO.Services.Prestress;
 using GALVENO.Services.Concrete.ServicePoint.Calculations;

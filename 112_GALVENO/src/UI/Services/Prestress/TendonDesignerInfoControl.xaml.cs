@@ -1,7 +1,6 @@
 using System.ComponentModel.Composition;
 using System.Windows;
 using System.Windows.Controls;
-using GALVENO.DataModelResults.Design;
 using GALVENO.UI.Common;
 using GALVENO.UI.Styles;
 using GALVENO.Utilities.XmlSerializer.DependencyMark;

@@ -25,7 +25,6 @@ using System.Windows;
 using GALVENO.UI.Services.Prestress.Settings;
 using GALVENO.UI.Services.Prestress.Properties;
 using GALVENO.UI.Services.Prestress.Results.Cracking;
-using CI.DataModel.ModelLibrary;
 
 namespace GALVENO.UI.Services.Prestress
 {

@@ -17,7 +17,7 @@ using SettingItem = GALVENO.Services.Setup.PaletteSettingItem;
 using GALVENO.StructModel.Structure;
 using GALVENO.UI.Common;
 using Prism.Commands;
-using GALVENO.CommonUI;
+using CI.CommonUI;
 
 namespace GALVENO.UI.Services.Prestress
 {

@@ -13,7 +13,7 @@ using GALVENO.Services.Prestress;
 using Prism.Events;
 using GALVENO.Graph2D;
 using System.Windows.Controls;
-using GALVENO.CommonUI;
+using CI.CommonUI;
 using GALVENO.UI.Common;
 using GALVENO.UI.Services.Prestress.Properties;
 using GALVENO.ControlLibraryWpf;

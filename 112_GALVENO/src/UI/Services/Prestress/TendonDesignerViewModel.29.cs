@@ -31,7 +31,7 @@ namespace GALVENO.UI.Services.Prestress
 		/// given. baseMatrix scales only the vertical axis by scale, and localScale comes from
 		/// DrawMembers1D (1 until then). Its sign flips the vertical axis line and arrow.
 		/// </summary>
-		private static IList<Scene2D> UncoiledViewPlaneScenes(GALVENO.Common.CheckMember.IDesignMember actualDesignMember, DesignMemberLoadCasePartContextVM activeContext, CssViewModel actualCss, GALVENO.StructModel.Structure.ITendon actualTendon, GALVENO.Prestress.TendonDesignerProject.TendonDesignerProject project, CI.Geometry2D.Projection2D projection, double elevation, double scale, UncoiledViewSetting drawSetting, GALVENO.UI.Services.Prestress.Settings.TendonDesignerPresentationSettings presentationSettings, TendonsViewModel tendons, SyneLin.StructModel.Libraries.ConstructionStage.IConstructionStage stage, out Media.Matrix baseMatrix, out int localScale, bool drawPretenCssPosition)
+		private static IList<Scene2D> UncoiledViewPlaneScenes(CI.Common.CheckMember.IDesignMember actualDesignMember, DesignMemberLoadCasePartContextVM activeContext, CssViewModel actualCss, GALVENO.StructModel.Structure.ITendon actualTendon, GALVENO.Prestress.TendonDesignerProject.TendonDesignerProject project, CI.Geometry2D.Projection2D projection, double elevation, double scale, UncoiledViewSetting drawSetting, GALVENO.UI.Services.Prestress.Settings.TendonDesignerPresentationSettings presentationSettings, TendonsViewModel tendons, SyneLin.StructModel.Libraries.ConstructionStage.IConstructionStage stage, out Media.Matrix baseMatrix, out int localScale, bool drawPretenCssPosition)
 		{
 			localScale = 1;
 			Media.Matrix matrix = default(System.Windows.Media.Matrix);
@@ -308,7 +308,7 @@ namespace GALVENO.UI.Services.Prestress
 		/// only actualTendon. Stations are worked out but never drawn here, and the title text size
 		/// is fixed instead of coming from the settings.
 		/// </summary>
-		private static IList<Scene2D> SimpleUncoiledViewPlaneScenes(GALVENO.Common.CheckMember.IDesignMember actualDesignMember, IEnumerable<GALVENO.StructModel.Structure.IMember1D> activeContext, GALVENO.StructModel.Structure.ITendon actualTendon, GALVENO.Prestress.TendonDesignerProject.TendonDesignerProject project, CI.Geometry2D.Projection2D projection, double scale, double scaleGlobal, UncoiledViewSetting drawSetting, GALVENO.UI.Services.Prestress.Settings.TendonDesignerPresentationSettings presentationSettings, SyneLin.StructModel.Libraries.ConstructionStage.IConstructionStage stage, out Media.Matrix baseMatrix, out int localScale)
+		private static IList<Scene2D> SimpleUncoiledViewPlaneScenes(CI.Common.CheckMember.IDesignMember actualDesignMember, IEnumerable<GALVENO.StructModel.Structure.IMember1D> activeContext, GALVENO.StructModel.Structure.ITendon actualTendon, GALVENO.Prestress.TendonDesignerProject.TendonDesignerProject project, CI.Geometry2D.Projection2D projection, double scale, double scaleGlobal, UncoiledViewSetting drawSetting, GALVENO.UI.Services.Prestress.Settings.TendonDesignerPresentationSettings presentationSettings, SyneLin.StructModel.Libraries.ConstructionStage.IConstructionStage stage, out Media.Matrix baseMatrix, out int localScale)
 		{
 			localScale = 1;
 			Media.Matrix matrix = default(System.Windows.Media.Matrix);

@@ -1,7 +1,5 @@
 using CI.Common;
 using CI.Common.CheckMember;
-using CI.Common.Services;
-using CI.Common.Services.Decomposition;
 using CI.Common.UnitConverters;
 using CI.DataModel;
 using CI.Geometry2D;

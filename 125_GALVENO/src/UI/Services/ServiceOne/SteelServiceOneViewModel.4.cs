@@ -6,7 +6,7 @@ using System.Windows.Documents;
 using GALVENO.AppErrorHandler;
 using CI.BasicTypes;
 using GALVENO.CommonController;
-using GALVENO.CommonUI;
+using CI.CommonUI;
 using GALVENO.ControlLibraryWpf;
 using CI.DataModel;
 using GALVENO.GeomItemPresentation;

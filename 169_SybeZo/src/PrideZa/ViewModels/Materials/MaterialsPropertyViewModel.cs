@@ -1,4 +1,3 @@
-using CI.Common.Settings.DataProvider;
 using CI.ControlLibraryWpf.Controls;
 using CI.DataModel;
 using CI.Geometry2D;

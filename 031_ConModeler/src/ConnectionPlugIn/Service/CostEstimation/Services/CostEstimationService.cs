@@ -35,7 +35,7 @@ namespace ConModeler.ConnectionPlugIn.Service.CostEstimation.Services
     /// A null appSettings leaves CostSettings null, and EstimateCost then falls back to the default
     /// cost settings of the code type.
     /// </summary>
-    public void Reset(IAppSettings appSettings) => this.CostSettings = (ICostSettings) appSettings?.GetSettings(GALVENO.ApplicationSettings.SettingsType.Cost);
+    public void Reset(IAppSettings appSettings) => this.CostSettings = (ICostSettings) appSettings?.GetSettings(CI.ApplicationSettings.SettingsType.Cost);
 
     public CostEstimationResults EstimateCost(
       IConnectionModel connectionModel)

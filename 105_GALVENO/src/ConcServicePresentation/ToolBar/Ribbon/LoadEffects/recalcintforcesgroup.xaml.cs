@@ -11,7 +11,6 @@ using GALVENO.ConcServicePresentation.Windows;
 using GALVENO.Concrete.SingleCheckProject;
 using GALVENO.Logging;
 using GALVENO.Operations;
-using CI.ProjectData.ServicePoint;
 
 namespace GALVENO.ConcServicePresentation.ToolBar.Ribbon.LoadEffects
 {

@@ -1,5 +1,4 @@
 using CI.DataModel;
-using CI.DataModel.Services;
 using GALVENO.StructModel.Structure;
 using GALVENO.StructModel.StructBasic;
 using GALVENO.Services.Concrete;

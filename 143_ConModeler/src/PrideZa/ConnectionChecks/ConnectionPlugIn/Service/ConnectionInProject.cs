@@ -40,7 +40,7 @@ namespace PrideZa.ConnectionChecks.ConnectionPlugIn.Service
 
       myContext = new MyContext();
       myContext.DataWs = dataContract;
-      myContext.Rounding = GALVENO.ApplicationSettings.PreDesign.PreferredRounding.Polska;
+      myContext.Rounding = CI.ApplicationSettings.PreDesign.PreferredRounding.Polska;
       container.RegisterInstance<IConnectionEditorContextProvider>(myContext);
 
       ConnectionRegistration.RegisterAll(container);

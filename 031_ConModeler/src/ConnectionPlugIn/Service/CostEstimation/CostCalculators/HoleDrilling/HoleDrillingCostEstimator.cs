@@ -10,8 +10,8 @@ namespace ConModeler.ConnectionPlugIn.Service.CostEstimation.CostCalculators.Hol
 	/// </summary>
 	public class HoleDrillingCostEstimator : ICostEstimator
 	{
-		private GALVENO.ApplicationSettings.Cost.ICostSettings costSettings;
-		public HoleDrillingCostEstimator(GALVENO.ApplicationSettings.Cost.ICostSettings costSettings)
+		private CI.ApplicationSettings.Cost.ICostSettings costSettings;
+		public HoleDrillingCostEstimator(CI.ApplicationSettings.Cost.ICostSettings costSettings)
 		{
 			this.costSettings = costSettings;
 		}

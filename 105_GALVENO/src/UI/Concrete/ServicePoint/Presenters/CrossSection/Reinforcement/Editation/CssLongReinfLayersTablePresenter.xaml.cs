@@ -1,6 +1,5 @@
 using System.Windows.Controls;
-using CI.BasicTypes.Basic;
-using GALVENO.CommonUI;
+using CI.CommonUI;
 using GALVENO.WC.GridClasses.Composite;
 using GALVENO.WC.ValueBinding;
 using AppRes = GALVENO.UI.Concrete.ServicePoint.ConcServicePresAppRes;
