@@ -174,7 +174,7 @@ namespace DRDModeler
                 // The report plug-in is licensed only for non-demo data, and only when feature 874
                 // is absent or not true. The same rule is repeated for each ReportEditorVM below
                 // and must stay in sync.
-                ApplicationLicense.Current.Features.TryGetValue(874, out featureValue);
+                CI.Common.DE.Instance.Data.TryGetValue(874, out featureValue);
                 ReportPlugIn.IsLicensed = !data.IsDemo && (featureValue == null || !Convert.ToBoolean(featureValue));
                 ReportPlugIn.IsDemo = data.IsDemo;
 
@@ -327,7 +327,7 @@ namespace DRDModeler
                     ReportEditorVM reportEditorVM = new ReportEditorVM(myContainer, null);
                     reportEditorVM.ReportProviders = ReportPlugIn.ReportProviders;
                     object featureValue;
-                    ApplicationLicense.Current.Features.TryGetValue(874, out featureValue);
+                    CI.Common.DE.Instance.Data.TryGetValue(874, out featureValue);
                     reportEditorVM.IsLicensed = !conDataProvider.Data.IsDemo && (featureValue == null || !Convert.ToBoolean(featureValue));
                     reportEditorVM.IsDemo = conDataProvider.Data.IsDemo;
                     reportEditorVM.ReportType = TypeReport.Detailed;
@@ -414,7 +414,7 @@ namespace DRDModeler
                 ReportEditorVM reportEditorVM = new ReportEditorVM(myContainer, null);
                 reportEditorVM.ReportProviders = ReportPlugIn.ReportProviders;
                 object featureValue;
-                ApplicationLicense.Current.Features.TryGetValue(874, out featureValue);
+                CI.Common.DE.Instance.Data.TryGetValue(874, out featureValue);
                 reportEditorVM.IsLicensed = !conDataProvider.Data.IsDemo && (featureValue == null || !Convert.ToBoolean(featureValue));
                 reportEditorVM.IsDemo = conDataProvider.Data.IsDemo;
                 reportEditorVM.ReportType = TypeReport.Detailed;

@@ -7,7 +7,6 @@ using System.Threading;
 using System;
 using System.Web;
 using System.Net;
-using Ci;
 using SyneLin.OpenModel.Application;
 using PrideZa.Translation;
 using PrideZa.License.Auth;

@@ -67,11 +67,11 @@ namespace Licensing
 			userInformation.Login = userName;
 			userInformation.EMail = accessToken.Email;
 			userInformation.Name = accessToken.UserName;
-			data.AuthenticationInformation = userInformation;
+			data.UserInformation = userInformation;
 			data.RefreshToken = refreshToken;
 			data.AccessToken = accessToken;
 
-			_diagnosticsScopeSetter.SetUser(data.AuthenticationInformation);
+			_diagnosticsScopeSetter.SetUser(data.UserInformation);
 			LogTokenDetails(userName, accessToken);
 			_logger.LogInformation("Successfully authenticated, " + userName + ".");
 
@@ -117,17 +117,17 @@ namespace Licensing
 			{
 				if (userStatus.RefreshToken != null)
 				{
-					_logger.LogDebug("Current refresh token of user " + userStatus.AuthenticationInformation.Login + " is being revoked.");
+					_logger.LogDebug("Current refresh token of user " + userStatus.UserInformation.Login + " is being revoked.");
 					// If revocation throws, the status stays stored and none of the later steps
 					// run.
 					await _authWsClient.RevokeTokenAsync(userStatus.RefreshToken, cancellationToken);
 				}
 				else
 				{
-					_logger.LogDebug("Current refresh token of user " + userStatus.AuthenticationInformation.Login + " was not available.");
+					_logger.LogDebug("Current refresh token of user " + userStatus.UserInformation.Login + " was not available.");
 				}
 
-				_logger.LogInformation("User " + userStatus.AuthenticationInformation.Login + " has been signed out.");
+				_logger.LogInformation("User " + userStatus.UserInformation.Login + " has been signed out.");
 				_authenticationData.AuthenticatedUserStatus = null;
 			}
 
@@ -135,7 +135,7 @@ namespace Licensing
 			if (_accessTokenProvider != null)
 			{
 				// Called only after the status has been cleared.
-				await _accessTokenProvider.RefreshAccessToken(CancellationToken.None);
+				await _accessTokenProvider.ClearCachedAccessTokenAsync(CancellationToken.None);
 			}
 			_featureHolder.SetFeatures(null);
 		}
@@ -155,7 +155,7 @@ namespace Licensing
 			// The whole refresh runs inside a cross-process exclusive section, so only one process
 			// at a time refreshes or rewrites the shared tokens. The status is read inside it, so
 			// each pass sees what is stored at that moment.
-			await _crossProcessCommunication.RunExclusivelyAsync(async () =>
+			await _crossProcessCommunication.WithAuthMutexAsync(async () =>
 			{
 				// The loop ends only after a successful refresh or a browser login, or when it
 				// throws. A sign-in by stored credentials leaves repeat true, so the next pass
@@ -171,25 +171,25 @@ namespace Licensing
 						{
 							(refreshToken, accessToken) = await _authWsClient.RefreshAccessTokenAsync(userStatus.RefreshToken, cancellationToken);
 
-							if (userStatus.AuthenticationInformation.EMail != accessToken.Email)
+							if (userStatus.UserInformation.EMail != accessToken.Email)
 							{
-								_logger.LogDebug("Authentication: e-mail in the access token is " + accessToken.Email + ", stored e-mail is " + userStatus.AuthenticationInformation.EMail + ".");
+								_logger.LogDebug("Authentication: e-mail in the access token is " + accessToken.Email + ", stored e-mail is " + userStatus.UserInformation.EMail + ".");
 							}
-							if (userStatus.AuthenticationInformation.Name != accessToken.UserName)
+							if (userStatus.UserInformation.Name != accessToken.UserName)
 							{
-								_logger.LogDebug("Authentication: user name in the access token is " + accessToken.UserName + ", stored user name is " + userStatus.AuthenticationInformation.Name + ".");
+								_logger.LogDebug("Authentication: user name in the access token is " + accessToken.UserName + ", stored user name is " + userStatus.UserInformation.Name + ".");
 							}
 							_logger.LogDebug("Refreshing token complete.");
 
 							// A new status object is stored rather than the old one changed,
 							// keeping the previous user information with the new token pair.
 							AuthenticatedUserStatus data = new AuthenticatedUserStatus();
-							data.AuthenticationInformation = userStatus.AuthenticationInformation;
+							data.UserInformation = userStatus.UserInformation;
 							data.RefreshToken = refreshToken;
 							data.AccessToken = accessToken;
 							_authenticationData.AuthenticatedUserStatus = data;
 
-							LogTokenDetails(userStatus.AuthenticationInformation != null ? userStatus.AuthenticationInformation.Login : null, accessToken);
+							LogTokenDetails(userStatus.UserInformation != null ? userStatus.UserInformation.Login : null, accessToken);
 							repeat = false;
 						}
 						catch (UnauthorizedTokenException)
@@ -198,7 +198,7 @@ namespace Licensing
 							// Tokens are cleared but the user information is kept, because its
 							// Login is needed below to match the stored credentials.
 							AuthenticatedUserStatus data = new AuthenticatedUserStatus();
-							data.AuthenticationInformation = userStatus.AuthenticationInformation;
+							data.UserInformation = userStatus.UserInformation;
 							data.RefreshToken = null;
 							data.AccessToken = null;
 							_authenticationData.AuthenticatedUserStatus = data;
@@ -222,8 +222,8 @@ namespace Licensing
 					// Stored credentials are used only if a password was saved and the user name
 					// equals the stored login by ordinal comparison. Otherwise the browser login
 					// is used.
-					if (userStatus != null && userStatus.AuthenticationInformation != null && credentials != null && !string.IsNullOrWhiteSpace(credentials.UserName) &&
-						!string.IsNullOrWhiteSpace(credentials.Password) && StringComparer.Ordinal.Equals(userStatus.AuthenticationInformation.Login, credentials.UserName))
+					if (userStatus != null && userStatus.UserInformation != null && credentials != null && !string.IsNullOrWhiteSpace(credentials.UserName) &&
+						!string.IsNullOrWhiteSpace(credentials.Password) && StringComparer.Ordinal.Equals(userStatus.UserInformation.Login, credentials.UserName))
 					{
 						_logger.LogDebug("Refresh tokens restarting login by stored credentials.");
 						// This re-stores the same user name and password. CancellationToken.None

@@ -8,6 +8,6 @@ namespace Licensing
         /// <summary>
         /// Returns the security identifier as text for the current user.
         /// </summary>
-        public string GetCurrentUserSid() => SyneLinStd.IdeaLogger.UserInformation.Current.Sid().ToString();
+        public string GetCurrentUserSid() => UserInformation.Current.Sid().ToString();
     }
 }

@@ -43,18 +43,18 @@ namespace Licensing
                 _logger.LogInformation($"{nameof(LicenseConfigurationStorage)}.{nameof(SaveConfigurationAsync)}, saving {optionsBase}");
                 // create new SeatConfigurationV2
                 var seatConfigurationV2 = new SeatConfigurationV2();
-                seatConfigurationV2.KeepSeatReserved = optionsBase.KeepSeatReserved;
+                seatConfigurationV2.KeepUserSignedIn = optionsBase.KeepSeatReserved;
                 // Feature ids are stored as their string names. Loading maps them back, so
                 // renaming an enum member turns its stored entry into an unknown key.
                 seatConfigurationV2.ActiveFeatures = optionsBase.ActiveFeatures.ToDictionary(
                     item => item.Key.ToString(),
                     item => item.Value);
-                _seatConfigurationXmlStorage.Save(seatConfigurationV2);
+                _seatConfigurationXmlStorage.StoreLicenseOptions(seatConfigurationV2);
 
                 _logger.LogInformation($"{nameof(LicenseConfigurationStorage)}.{nameof(SaveConfigurationAsync)} saved.");
 
                 // notify other processes
-                _crossProcessCommunication.NotifyLicenseConfigurationChange();
+                _crossProcessCommunication.SendLicenseChangedBroadCast();
             }
             else
             {
@@ -71,7 +71,7 @@ namespace Licensing
 
             try
             {
-                var seatConfigurationV2 = _seatConfigurationXmlStorage.Load();
+                var seatConfigurationV2 = _seatConfigurationXmlStorage.LoadLicenseOptions();
                 if (seatConfigurationV2 is not null)
                 {
                     // Stored keys that FeatureIdFromString cannot turn into a FeatureId are
@@ -79,7 +79,7 @@ namespace Licensing
                     // the file.
                     var customerConfigurationOptionsBase = new ConfigurationOptions
                     {
-                        KeepSeatReserved = seatConfigurationV2.KeepSeatReserved,
+                        KeepSeatReserved = seatConfigurationV2.KeepUserSignedIn,
                         ActiveFeatures = seatConfigurationV2.ActiveFeatures
                             .Select(item => new KeyValuePair<FeatureId?, bool>(FeatureIdFromString.CreateFromString(item.Key), item.Value))
                             .Where(item => item.Key is not null)

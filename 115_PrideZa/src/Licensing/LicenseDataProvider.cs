@@ -9,12 +9,12 @@ namespace Licensing
     internal class LicenseDataProvider : IDataCarrier
     {
         /// <summary>
-        /// Gives the licensing code the inherited NativeData as a dictionary keyed by number.
+        /// Gives the licensing code the program's shared values (CI.Common.DE) as a dictionary keyed by number.
         /// </summary>
         public IDictionary<int, object> Data {
             get
             {
-                return base.NativeData;
+                return CI.Common.DE.Instance.Data;
             }
         }
     }

@@ -52,9 +52,9 @@ namespace Licensing
         {
             var hasData = false;
 
-            await crossProcessCommunication.ExtendMessageBodyAndGetResponseAsync(async data =>
+            await crossProcessCommunication.CommunicateAsync(async data =>
             {
-                hasData = data.HasData;
+                hasData = data.ThisProcessIsMaster;
 
                 // Tokens are refreshed only when the signal carries data; an empty signal ends the
                 // callback without touching them.

@@ -95,10 +95,10 @@ internal class RequestedFeaturesConfigurator : SeatLicenseClient, IRequestedFeat
             // The last argument is true only in standalone mode. The callback fills runningApps;
             // if it is never invoked, runningApps stays null and the loop runs again without
             // asking anyone to close.
-            await crossProcessCommunication.IfRequestChangeAsync(
+            await crossProcessCommunication.CommunicateAsync(
                 async (data) =>
                 {
-                    (runningApps, appCount) = data.GetRunningApps();
+                    (runningApps, appCount) = data.GetOtherRegisteredProcessNamesByType();
                     // Saving happens only when no other instance is running, so none of them keeps
                     // using the old edition selection.
                     if (runningApps.Count == 0)

@@ -68,7 +68,7 @@ namespace Licensing
 		{
 			// The whole refresh runs inside the cross-process lock callback, so acquiring,
 			// validating and storing all happen within it.
-			await transferLock.RunWithData(
+			await transferLock.CommunicateAsync(
 				async (data) =>
 				{
 					// A null token skips validation, storing and the transfer entirely.
@@ -78,16 +78,16 @@ namespace Licensing
 						// When this check is false, nothing is validated or stored on this tick,
 						// and the branch only logs; the next attempt waits for the following
 						// period.
-						if (data.TransferDataHadReceivedWaiter())
+						if (data.ThisProcessIsMaster)
 						{
-							await transferLock.TransferData(
+							await transferLock.WithSeatMutexAsync(
 								async () =>
 								{
 									logger.LogInformation("Online the seat token is refreshing.");
 									// The token is replaced by the value the account service
 									// returns, so only that validated value reaches
 									// StoreTokenAsync.
-									token = await accountApiWebService.ValidateSeatToken(token, cancellationToken);
+									token = await accountApiWebService.RefreshSeatAsync(token, cancellationToken);
 									// Storing happens only after ValidateSeatToken completes; if
 									// validation throws, the token is not stored.
 									await StoreTokenAsync(token, cancellationToken);

@@ -72,9 +72,9 @@ namespace Licensing
 
 			// The exclusive section is nested inside the shared-data scope, and HasReservedSeat is
 			// set only after it returns, so a throw anywhere in reservation leaves the flag unset.
-			await interProcessCommunication.ExecuteWithSharedDataAsync(async data =>
+			await interProcessCommunication.CommunicateAsync(async data =>
 			{
-				await interProcessCommunication.ExecuteExclusiveAsync(async () =>
+				await interProcessCommunication.WithSeatMutexAsync(async () =>
 				{
 					// A stored token is reused when present; only when none exists is a new token
 					// requested from the server.
@@ -163,7 +163,7 @@ namespace Licensing
 					}
 				}, embeddedOperationMode == EmbeddedOperationMode.StandaloneMode);
 
-				data.HasReservedSeat = true;
+				data.ThisProcessIsRegistered = true;
 				Logger.LogDebug("Seat reserved");
 			}, embeddedOperationMode == EmbeddedOperationMode.StandaloneMode);
 
@@ -174,13 +174,13 @@ namespace Licensing
 		{
 			Logger.LogDebug("ReleaseSeatAsync");
 
-			await interProcessCommunication.ExecuteWithSharedDataAsync(async data =>
+			await interProcessCommunication.CommunicateAsync(async data =>
 			{
 				// Cleared first so this instance is not counted in the usage returned by
 				// GetSeatUsage.
-				data.HasReservedSeat = false;
+				data.ThisProcessIsRegistered = false;
 
-				var (applications, instanceCount) = data.GetSeatUsage();
+				var (applications, instanceCount) = data.GetOtherRegisteredProcessNamesByType();
 				int applicationCount = applications.Count();
 
 				// Other applications block release entirely; a forced release then throws with

@@ -39,6 +39,17 @@ namespace Licensing
 		}
 
 		/// <summary>
+		/// The id of the seat token.
+		/// </summary>
+		public string SeatId
+		{
+			get
+			{
+				return token.Id;
+			}
+		}
+
+		/// <summary>
 		/// When the lock license becomes effective
 		/// </summary>
 		public DateTime ValidFrom

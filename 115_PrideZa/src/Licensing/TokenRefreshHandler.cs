@@ -106,7 +106,7 @@ namespace Licensing
 			_logger.LogInformation(">CredentialsTokenHandler-token received requestId:{RequestId}", requestId);
 
 			// Overwrites the header set by a previous attempt on the same request.
-			request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", accessToken.Token._jwtTokenString);
+			request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", accessToken.PlainTextValue);
 			return await base.SendAsync(request, cancellationToken);
 		});
 
@@ -115,7 +115,7 @@ namespace Licensing
 			_logger.LogInformation(">Licence watcher requesting new token {TokenName}", tokenName);
 			// Goes to the identity server rather than the provider's normal path, so a new token
 			// is requested.
-			AccessToken accessToken = await this._accessTokenProvider.GetAccessTokenFromIdentityServerAsync(CancellationToken.None);
+			AccessToken accessToken = await this._accessTokenProvider.RegenerateAccessTokenAsync(CancellationToken.None);
 			_logger.LogInformation(">Licence watcher new token received {TokenName}", tokenName);
 			return accessToken;
 		}

@@ -169,10 +169,10 @@ namespace Licensing
                 logger.LogTrace(String.Concat(
                     nameof(SaveAuthenticatedUserStatus),
                     " - Credentials saved, ",
-                    $"UserName: {authenticatedUserStatus.AuthenticatedUserInformation.UserName}, ",
-                    $"Email: {authenticatedUserStatus.AuthenticatedUserInformation.Email}, ",
-                    $"UserNalpId: {authenticatedUserStatus.AuthenticatedUserInformation.UserNalpId}, ",
-                    $"LicenseId: {authenticatedUserStatus.AuthenticatedUserInformation.LicenseId}, ",
+                    $"UserName: {authenticatedUserStatus.UserInformation.UserName}, ",
+                    $"Email: {authenticatedUserStatus.UserInformation.Email}, ",
+                    $"UserNalpId: {authenticatedUserStatus.UserInformation.UserNalpId}, ",
+                    $"LicenseId: {authenticatedUserStatus.UserInformation.LicenseId}, ",
                     $"RefreshToken: {normalizedRefreshTokenToLog}, ",
                     $"AccessToken: {normalizedAccessTokenToLog}"
                     )
@@ -182,15 +182,15 @@ namespace Licensing
                 // tokens go into the credential password.
                 StoredAuthenticationData serializable = new StoredAuthenticationData
                 {
-                    UserNalpId = authenticatedUserStatus.AuthenticatedUserInformation.UserNalpId,
-                    LicenseId = authenticatedUserStatus.AuthenticatedUserInformation.LicenseId,
+                    UserNalpId = authenticatedUserStatus.UserInformation.UserNalpId,
+                    LicenseId = authenticatedUserStatus.UserInformation.LicenseId,
                     RefreshToken = normalizedRefreshToken,
                     AccessToken = normalizedAccessToken
                 };
 
                 // Do not store more data that needed, since this is vulnerable
                 storedMachineUserCredentials = new WindowsCredentialManagerUserCredentials();
-                storedMachineUserCredentials.UserName = authenticatedUserStatus.AuthenticatedUserInformation.UserName;
+                storedMachineUserCredentials.UserName = authenticatedUserStatus.UserInformation.UserName;
                 storedMachineUserCredentials.Password = JsonSerializer.Serialize(serializable);
 
             }

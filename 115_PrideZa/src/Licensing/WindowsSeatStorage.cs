@@ -26,13 +26,13 @@ namespace Licensing
 
 		public SeatToken LoadSeatTokenV1()
 		{
-			string value = credentialManagement.GetFromFile(SEATTOKEN_STORAGE_TARGET_V1);
+			string value = credentialManagement.LoadCredential(SEATTOKEN_STORAGE_TARGET_V1)?.Password;
 			// A blank or whitespace-only stored value counts as no token, so callers get null and
 			// no parse is attempted.
 			if (!string.IsNullOrWhiteSpace(value))
 			{
 				var seatToken = new SeatToken(value);
-				Logger.LogDebug("Got seat token {0}", seatToken.GetAnonymizedToken());
+				Logger.LogDebug("Got seat token {0}", seatToken.AnonymizedValue);
 				return seatToken;
 			}
 			Logger.LogInformation("Got seat token null");
@@ -42,11 +42,11 @@ namespace Licensing
 
 		public SeatToken LoadSeatTokenV2()
 		{
-			string value = credentialManagement.GetFromFile(SEATTOKEN_STORAGE_TARGET_V2);
+			string value = credentialManagement.LoadCredential(SEATTOKEN_STORAGE_TARGET_V2)?.Password;
 			if (!string.IsNullOrWhiteSpace(value))
 			{
 				var seatToken = new SeatToken(value);
-				Logger.LogDebug("Got seat token {0}", seatToken.GetAnonymizedToken());
+				Logger.LogDebug("Got seat token {0}", seatToken.AnonymizedValue);
 				return seatToken;
 			}
 			Logger.LogInformation("Got seat token null");
@@ -59,7 +59,7 @@ namespace Licensing
 			Logger.LogInformation("Clear seat token");
 			// Writing a null value under the v1 target is how this slot is cleared; this class
 			// never saves a v1 token.
-			credentialManagement.SaveInFile(SEATTOKEN_STORAGE_TARGET_V1, SEATTOKEN_STORAGE_FIELD, string.Empty, null);
+			credentialManagement.SaveCredential(SEATTOKEN_STORAGE_TARGET_V1, SEATTOKEN_STORAGE_FIELD, null);
 		}
 
 		public void SaveSeatTokenV2(SeatToken seatToken)
@@ -68,14 +68,14 @@ namespace Licensing
 			// save and clear.
 			if (seatToken != null)
 			{
-				Logger.LogDebug("Save seat token {0}", seatToken.GetAnonymizedToken());
+				Logger.LogDebug("Save seat token {0}", seatToken.AnonymizedValue);
 				// The raw token string is stored, so a later load rebuilds the same token from it.
-				credentialManagement.SaveInFile(SEATTOKEN_STORAGE_TARGET_V2, SEATTOKEN_STORAGE_FIELD, string.Empty, seatToken.OriginalTokenString);
+				credentialManagement.SaveCredential(SEATTOKEN_STORAGE_TARGET_V2, SEATTOKEN_STORAGE_FIELD, new WindowsCredentialManagerUserCredentials { Username = string.Empty, Password = seatToken.PlainTextValue });
 			}
 			else
 			{
 				Logger.LogInformation("Clear seat token");
-				credentialManagement.SaveInFile(SEATTOKEN_STORAGE_TARGET_V2, SEATTOKEN_STORAGE_FIELD, string.Empty, null);
+				credentialManagement.SaveCredential(SEATTOKEN_STORAGE_TARGET_V2, SEATTOKEN_STORAGE_FIELD, null);
 			}
 		}
 	}

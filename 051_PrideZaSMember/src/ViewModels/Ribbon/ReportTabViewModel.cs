@@ -1,7 +1,6 @@
 using GALVENO.UI.Common;
 using GALVENO.UI.Common.Events;
 using GALVENO.UI.Common.Mvvm;
-using PrideZa.Licensing;
 using PrideZa.SMember.UI.Common;
 using PrideZa.SMember.UI.Common.Events;
 using PrideZa.SMemberStore.States;
@@ -84,12 +83,12 @@ namespace PrideZa.SMember.ViewModels.Ribbon
 		{
 			// A missing feature entry counts as unrestricted; a present entry must hold a bool or
 			// the cast throws.
-			LicenseService.Current.Features.TryGetValue(874, out object exportRestriction);
+			CI.Common.DE.Instance.Data.TryGetValue(874, out object exportRestriction);
 			this.IsEnabledExport = exportRestriction == null || !(bool)exportRestriction;
 
 			// Export stays enabled only if neither restriction is set; this second check can only
 			// turn it off.
-			LicenseService.Current.Features.TryGetValue(1030, out object reportRestriction);
+			CI.Common.DE.Instance.Data.TryGetValue(1030, out object reportRestriction);
 			this.IsEnabledExport = this.IsEnabledExport && (reportRestriction == null || !(bool)reportRestriction);
 		}
 	}

@@ -112,7 +112,7 @@ namespace PrideZa.License.Seat
         {
             // Two features count as the same edition only when their FeatureId values are equal.
             // Every Is... helper above goes through this comparison.
-            return feature.FeatureId() == featureId; 
+            return feature.Id == featureId; 
         }   
 
     }

@@ -2,6 +2,7 @@ using System;
 using System.Threading;
 using System.Threading.Tasks;
 using PrideZa.License.Auth;
+using PrideZa.License.Tools;
 
 namespace PrideZa.License.Seat
 {

@@ -11,9 +11,9 @@ namespace PrideZa.License.Seat
 		{
 		}
 
-		public string Nonce => GetFieldStringValue("nonce");
+		public string Nonce => GetRequestedJwtPayloadValue("nonce");
 
-		public string HardwareId => GetFieldStringValue("hardwareId");
+		public string HardwareId => GetRequestedJwtPayloadValue("hardwareId");
 
 		public List<FeatureId> ReservedFeatures
 		{
@@ -21,7 +21,7 @@ namespace PrideZa.License.Seat
 			{
 				// The "res" claim holds comma-separated feature names; an entry that does not
 				// parse as a FeatureId is dropped instead of failing the whole list.
-				var featureIdStrings = GetFieldStringValue("res")
+				var featureIdStrings = GetRequestedJwtPayloadValue("res")
 					.Split(new[] { ',' })
 					.Select(cbVal => {
 

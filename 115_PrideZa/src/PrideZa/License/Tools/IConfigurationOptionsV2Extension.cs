@@ -11,7 +11,7 @@ namespace PrideZa.License.Tools
         {
             // A feature with no entry reads as not requested, since TryGetValue leaves the out
             // value false.
-            configurationOptions.RequestedFeatures.TryGetValue(id, out bool requested);
+            configurationOptions.ActiveFeatures.TryGetValue(id, out bool requested);
             return requested;
         }
         /// <summary>
@@ -19,14 +19,14 @@ namespace PrideZa.License.Tools
         /// </summary>
         public static IConfigurationOptionsV2 SetFeatureRequestedStatus(this IConfigurationOptionsV2 configurationOptions, FeatureId id, bool requested)
         {
-            configurationOptions.RequestedFeatures[id] = requested;
+            configurationOptions.ActiveFeatures[id] = requested;
             return configurationOptions;
         }
         public static bool AnyFeatureRequested(this IConfigurationOptionsV2 configurationOptions)
         {
             // Only values defined in FeatureId are checked; dictionary entries for other values
             // are ignored.
-            IEnumerable<bool> allRequested = Enum.GetValues(typeof(FeatureId)).Cast<FeatureId>().Select(x => configurationOptions.RequestedFeatures.TryGetValue(x, out var requested) && requested);
+            IEnumerable<bool> allRequested = Enum.GetValues(typeof(FeatureId)).Cast<FeatureId>().Select(x => configurationOptions.ActiveFeatures.TryGetValue(x, out var requested) && requested);
             return allRequested.Where(x => x == true).Any();
         }
     }

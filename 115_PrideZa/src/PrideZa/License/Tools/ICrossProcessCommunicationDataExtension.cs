@@ -18,7 +18,7 @@ namespace PrideZa.License.Tools
         {
             List<string> processNamesByType = new List<string>();
             int counter = 0;
-            foreach (var processId in crossProcessCommunicationData.GetOtherRegisteredProcessIds())
+            foreach (var processId in crossProcessCommunicationData.OtherRegisteredProcessIds)
             {
                 try
                 {

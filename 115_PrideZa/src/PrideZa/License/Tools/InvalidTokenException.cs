@@ -9,6 +9,11 @@ namespace PrideZa.License.Tools
 	{
 		private readonly InvalidTokenRecoveryType _recoveryType;
 
+		/// <summary>
+		/// How the holder of the token recovers: drop it here, or release it on the server too.
+		/// </summary>
+		public InvalidTokenRecoveryType Type => _recoveryType;
+
 		public InvalidTokenException(string invalidityReasonMessage, InvalidTokenRecoveryType recoveryType, JwtTokenBase jwtToken, Exception innerException) : base(invalidityReasonMessage, innerException)
 		{
 			_recoveryType = recoveryType;
@@ -16,7 +21,7 @@ namespace PrideZa.License.Tools
 			// "Token" were already present.
 			if (jwtToken != null)
 			{
-				Data.Add("Token", jwtToken.AsString());
+				Data.Add("Token", jwtToken.PlainTextValue);
 			}
 		}
 

@@ -68,6 +68,28 @@ namespace PrideZa.License.Tools
             get { return GetRequestedJwtPayloadValue("licenseId"); }
         }
         /// <summary>
+        /// The seat claim, or null when the token has none; read for logs, so it never throws.
+        /// </summary>
+        public string Seat
+        {
+            get { return jsonWebToken.Payload.Claims.FirstOrDefault(claim => claim.Type == "seat")?.Value; }
+        }
+        public string Audience
+        {
+            get { return string.Join(",", jsonWebToken.Audiences); }
+        }
+        public string Type
+        {
+            get { return jsonWebToken.Header.Typ; }
+        }
+        /// <summary>
+        /// SHA-1 of the token text: tells tokens apart in logs without showing them.
+        /// </summary>
+        public string Hash
+        {
+            get { return Licensing.Sha1Hasher.ComputeSha1Hex(jsonWebToken.RawData); }
+        }
+        /// <summary>
         /// Returns the first claim with the given type; a missing claim throws
         /// InvalidTokenException with DisposeToken recovery instead of returning null.
         /// </summary>

@@ -24,11 +24,11 @@ namespace PrideZa.License.Tools
 
 		/// <summary>
 		/// A caller-supplied user information getter takes priority; without one, the user
-		/// information is read through ExtendedUserInformationGetter.
+		/// information is read through IdeaCurrentUserInformationGetter.
 		/// </summary>
 		public static IServiceCollection AddLicenseServices(this IServiceCollection serviceCollection, IIdeaCurrentUserInformationGetter ideaUserInformationGetter = null)
 		{
-			var isLocalRequest = Utils.IsUserLocal(ideaUserInformationGetter != null ? ideaUserInformationGetter.GetCurrentUserInformation() : Utils.GetUserInformation(new ExtendedUserInformationGetter()));
+			var isLocalRequest = Utils.IsUserLocal(ideaUserInformationGetter != null ? ideaUserInformationGetter.GetCurrentUserInformation() : Utils.GetUserInformation(new IdeaCurrentUserInformationGetter()));
 
 			var accountUiUrl = Environment.GetEnvironmentVariable(ACCOUNT_API_URL_ENVIRONMENTAL_VARIABLE);
             var authServiceUrl = Environment.GetEnvironmentVariable(AUTH_URL_ENVIRONMENTAL_VARIABLE);
