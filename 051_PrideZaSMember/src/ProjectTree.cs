@@ -16,7 +16,7 @@ using GALVENO.StructModel.Libraries.Material;
 using GALVENO.StructModel.Loading;
 using GALVENO.StructModel.Structure;
 using GALVENO.StructModel.Structure.SteelStructure;
-using PrideZa.SMemberModel;
+using PrideZa.Store.Model;
 using PrideZa.SMemberStore.Actions;
 using PrideZa.SMemberStore.Services;
 using PrideZa.SMemberStore.States;

@@ -35,7 +35,6 @@ using MessageInformator = CI.Service.MessageInformator;
 using OpenModelService = CI.Service.OpenModelService;
 using Point = CI.Geometry2D.Point;
 using PresenterConstants = GALVENO.Presenter.Constants;
-using Service = SyneLin.OpenModelService.Model.Service;
 using Settings = SyneLin.OpenModel.Settings;
 using Thickness = System.Windows.Thickness;
 using Transform = System.Windows.Media.Transform;

@@ -311,3 +311,36 @@ namespace SyneLin.OpenModel.Visitors
 namespace SyneLin.OpenModel.Weld.Parameter
 {
 }
+
+// The open model's sibling libraries, imported by 035 in the same way.
+namespace SyneLin.OpenModelCreator
+{
+}
+
+namespace SyneLin.OpenModelExtension
+{
+}
+
+namespace SyneLin.OpenModelExtension.Concrete
+{
+}
+
+namespace SyneLin.OpenModelExtension.Reinforcement
+{
+}
+
+namespace SyneLin.OpenModelExtension.Section
+{
+}
+
+namespace SyneLin.OpenModelExtension.Tendon
+{
+}
+
+namespace SyneLin.OpenModelServices
+{
+}
+
+namespace SyneLin.OpenModelUtilities
+{
+}

@@ -21,7 +21,7 @@ namespace PrideZa.SMember.Helpers
   using GALVENO.UI.Presentation2D.CrossSection;
   using GALVENO.UI.Services.Concrete.ReinforcedSection;
   using CommonServiceLocator;
-  using PrideZa.SMemberModel;
+  using PrideZa.Store.Model;
   using PrideZa.SMemberStore.Actions;
   using PrideZa.SMemberStore.States;
   using PrideZa.Structure.Services;

@@ -3,7 +3,7 @@ using System;
 using System.Windows;
 using PrideZa.BimApi;
 using PrideZa.ConnectionRestApi;
-using PrideZa.SMemberModel;
+using PrideZa.Store.Model;
 using PrideZa.SMemberStore.Actions;
 using PrideZa.SMemberStore.States;
 using GALVENO.StructModel.Libraries.CrossSection;

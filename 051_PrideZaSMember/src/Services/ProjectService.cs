@@ -29,7 +29,7 @@ namespace PrideZa.SMember.Services
 
 	using PrideZa.AppAutomation;
 	using PrideZa.Diagnostics;
-	using PrideZa.SMemberModel;
+	using PrideZa.Store.Model;
 	using PrideZa.SMemberStore.Services;
 	using PrideZa.SMemberStore.States;
 	using PrideZa.Structure.Presentation;

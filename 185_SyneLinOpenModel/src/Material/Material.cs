@@ -43,6 +43,11 @@ namespace SyneLin.OpenModel.Material
 		public bool LoadFromLibrary { get; set; }
 		public bool IsDefaultMaterial { get; set; }
 		public int OrderInCode { get; set; }
+		public ThermalConductivityState StateOfThermalConductivity { get; set; }
+		public ThermalExpansionState StateOfThermalExpansion { get; set; }
+		public ThermalSpecificHeatState StateOfThermalSpecificHeat { get; set; }
+		public ThermalStrainState StateOfThermalStrain { get; set; }
+		public ThermalStressStrainState StateOfThermalStressStrain { get; set; }
 		public Polygon2D UserThermalConductivityCurvature { get; set; }
 		public Polygon2D UserThermalExpansionCurvature { get; set; }
 		public Polygon2D UserThermalSpecificHeatCurvature { get; set; }

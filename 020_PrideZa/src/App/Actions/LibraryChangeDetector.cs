@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using CI.StructuralElements;
-using PrideZa.SMemberModel;
+using PrideZa.Store.Model;
 using GALVENO.StructModel.Structure;
 
 namespace App.Actions
@@ -16,7 +16,7 @@ namespace App.Actions
         /// Only material, cross-section and bolt assembly changes count. Changes to any other type
         /// return false.
         /// </summary>
-        internal static bool HasLibraryChanges(PrideZa.SMemberModel.ContainerStorageImmutable oldStorage, PrideZa.SMemberModel.ContainerStorageImmutable newStorage)
+        internal static bool HasLibraryChanges(PrideZa.Store.Model.ContainerStorageImmutable oldStorage, PrideZa.Store.Model.ContainerStorageImmutable newStorage)
         {
             // Identical references mean the storage is unchanged, so the diff is skipped.
             if (oldStorage == newStorage)

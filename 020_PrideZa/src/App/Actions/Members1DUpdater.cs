@@ -2,7 +2,7 @@ namespace App.Actions
 {
     using System.Collections.Immutable;
     using GALVENO.StructModel.Structure;
-    using PrideZa.SMemberModel;
+    using PrideZa.Store.Model;
     using PrideZa.SMemberStore.Tools;
 
     /// <summary>
@@ -13,7 +13,7 @@ namespace App.Actions
     {
         public void Apply(Redux.IAction action, object context, PrideZa.SMemberStore.States.ChangeLogger changelog)
         {
-            var storage = context as PrideZa.SMemberModel.ContainerStorageImmutable;
+            var storage = context as PrideZa.Store.Model.ContainerStorageImmutable;
             // Captured before the loop so every diff compares against the members as they were
             // before this action.
             ImmutableDictionary<int, IMember1D> oldValues = storage.GetDictionary<IMember1D>();

@@ -1,7 +1,7 @@
 namespace App.Actions
 {
     using GALVENO.StructModel.Structure;
-    using PrideZa.SMemberModel;
+    using PrideZa.Store.Model;
     using PrideZa.SMemberStore.Actions;
     using PrideZa.SMemberStore.States;
     using PrideZa.SMemberStore.Tools;

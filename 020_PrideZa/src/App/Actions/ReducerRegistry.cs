@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Redux;
-using PrideZa.SMemberModel;
+using PrideZa.Store.Model;
 using PrideZa.SMemberStore.Actions;
 using PrideZa.SMemberStore.Reducers.Structure.ActionHandler;
 using PrideZa.SMemberStore.States;

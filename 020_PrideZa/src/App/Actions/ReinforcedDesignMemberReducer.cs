@@ -2,7 +2,7 @@ using Redux;
 using PrideZa.SMemberStore.States;
 using PrideZa.SMemberStore.Actions;
 using PrideZa.SMemberStore.Tools;
-using PrideZa.SMemberModel;
+using PrideZa.Store.Model;
 using CI.DataModel;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.StructModel.Structure;

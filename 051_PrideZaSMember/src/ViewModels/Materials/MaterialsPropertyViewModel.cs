@@ -21,7 +21,7 @@ using PropertyGrid.Models.PropertyItemModels;
 using GALVENO.UI.Common.Mvvm;
 using PrideZa.SMemberStore.States;
 using GALVENO.UI.Common.Extensions;
-using PrideZa.SMemberModel;
+using PrideZa.Store.Model;
 using PrideZa.SMember.Design;
 using CI.ProjectData;
 using GALVENO.StructModel.Libraries.CrossSection;

@@ -22,7 +22,7 @@ namespace PrideZa.SMember.ViewModels.Materials
 	using PrideZa.SMember.ViewModels.Tree;
 	using PropertyGrid;
 	using PrideZa.SMemberStore.States;
-	using PrideZa.SMemberModel;
+	using PrideZa.Store.Model;
 	using CI.CrossSection;
 	using CI.ServicesCommon;
 	using Prism.Services.Dialogs;

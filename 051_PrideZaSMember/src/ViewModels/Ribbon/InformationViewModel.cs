@@ -1,6 +1,6 @@
 using CI.DataModel;
 using GALVENO.StructModel.Structure;
-using PrideZa.SMemberModel;
+using PrideZa.Store.Model;
 using PrideZa.SMemberStore;
 using PrideZa.SMemberStore.Actions;
 using PrideZa.SMemberStore.States;

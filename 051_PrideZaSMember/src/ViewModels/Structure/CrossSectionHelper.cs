@@ -10,7 +10,7 @@ using SyneLin.WsLibCssClient;
 using SyneLin.WsLibCssService;
 using SyneLin.WsLibCssService.Service;
 using PrideZa.Plugin;
-using PrideZa.SMemberModel;
+using PrideZa.Store.Model;
 using PrideZa.SMemberStore.States;
 using PrideZa.Structure.Presentation;
 using System;

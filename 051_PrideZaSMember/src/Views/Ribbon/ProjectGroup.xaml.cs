@@ -1,6 +1,6 @@
 using PrideZa.SMember.Views.ModelActions;
 using PrideZa.SMember.Views.Structure;
-using PrideZa.SMemberModel;
+using PrideZa.Store.Model;
 using System.Windows.Controls;
 using Telerik.Windows.Controls;
 

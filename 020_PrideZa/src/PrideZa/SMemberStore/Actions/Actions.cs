@@ -5,7 +5,7 @@ using GALVENO.Services.NonConformity;
 using GALVENO.StructModel.Loading;
 using CI.ProjectData;
 using SyneLin.Connections.Data;
-using PrideZa.SMemberModel;
+using PrideZa.Store.Model;
 using PrideZa.SMemberStore.Services;
 using PrideZa.SMemberStore.States;
 using Redux;

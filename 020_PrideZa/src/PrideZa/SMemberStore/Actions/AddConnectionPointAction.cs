@@ -1,4 +1,4 @@
-using PrideZa.SMemberModel;
+using PrideZa.Store.Model;
 using PrideZa.SMemberStore.Services;
 using GALVENO.StructModel.Structure;
 using PrideZa.SMemberStore.Actions;

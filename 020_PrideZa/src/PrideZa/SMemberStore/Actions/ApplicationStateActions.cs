@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using PrideZa.SMemberStore.Nonconformities;
 using GALVENO.Services.NonConformity;
 using GALVENO.StructModel.Libraries.Material;
-using PrideZa.SMemberModel;
+using PrideZa.Store.Model;
 using PrideZa.SMemberStore.States;
 using PrideZa.Structure.Presentation;
 using System.Collections.Immutable;

@@ -1,7 +1,7 @@
 using CI.Geometry3D;
 using GALVENO.StructModel.Structure;
 using SyneLin;
-using PrideZa.SMemberModel;
+using PrideZa.Store.Model;
 using PrideZa.SMemberStore.States;
 
 namespace PrideZa.SMemberStore.Actions

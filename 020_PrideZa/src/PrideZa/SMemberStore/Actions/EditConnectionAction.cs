@@ -1,6 +1,6 @@
 using GALVENO.StructModel.Structure;
 using PrideZa.SMemberStore.Services;
-using PrideZa.SMemberModel;
+using PrideZa.Store.Model;
 using PrideZa.SMemberStore.Actions;
 
 namespace PrideZa.SMemberStore.Actions

@@ -1,6 +1,6 @@
 using CI.ProjectData;
 using GALVENO.StructModel;
-using PrideZa.SMemberModel;
+using PrideZa.Store.Model;
 
 namespace PrideZa.SMemberStore.Actions
 {

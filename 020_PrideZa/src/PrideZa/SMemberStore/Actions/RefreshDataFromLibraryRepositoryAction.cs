@@ -1,4 +1,4 @@
-using PrideZa.SMemberModel;
+using PrideZa.Store.Model;
 using Redux;
 
 namespace PrideZa.SMemberStore.Actions

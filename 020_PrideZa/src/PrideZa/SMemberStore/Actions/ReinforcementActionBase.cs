@@ -1,5 +1,5 @@
 using App.Actions;
-using PrideZa.SMemberModel;
+using PrideZa.Store.Model;
 using PrideZa.SMemberStore.Services;
 using PrideZa.Structure;
 using Redux;

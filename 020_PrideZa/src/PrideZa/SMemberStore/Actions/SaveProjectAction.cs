@@ -1,7 +1,7 @@
 using App.Actions;
 using SyneLin;
 using SyneLin.MPRL;
-using PrideZa.SMemberModel;
+using PrideZa.Store.Model;
 using PrideZa.SMemberStore.Services;
 using GALVENO.StructModel;
 

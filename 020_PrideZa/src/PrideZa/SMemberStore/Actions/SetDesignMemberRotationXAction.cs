@@ -1,5 +1,5 @@
 using GALVENO.StructModel.Structure;
-using PrideZa.SMemberModel;
+using PrideZa.Store.Model;
 using PrideZa.SMemberStore.Services;
 using PrideZa.SMemberStore.Actions;
 

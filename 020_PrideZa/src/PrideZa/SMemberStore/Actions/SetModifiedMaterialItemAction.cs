@@ -1,7 +1,7 @@
 using CI.DataModel;
 using GALVENO.StructModel.Libraries.CrossSection;
 using GALVENO.StructModel.Libraries.Material;
-using PrideZa.SMemberModel;
+using PrideZa.Store.Model;
 
 namespace PrideZa.SMemberStore.Actions
 {

@@ -1,7 +1,7 @@
 using CI.Geometry3D;
 using GALVENO.StructModel.Structure;
 using PrideZa.SMemberStore.Services;
-using PrideZa.SMemberModel;
+using PrideZa.Store.Model;
 using PrideZa.SMemberStore.Actions;
 
 namespace PrideZa.SMemberStore.Actions

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using GALVENO.StructModel.Structure;
 using PrideZa.SMemberStore.Actions;
-using PrideZa.SMemberModel;
+using PrideZa.Store.Model;
 using PrideZa.SMemberStore.States;
 
 namespace PrideZa.SMemberStore.Services;

@@ -1,7 +1,7 @@
 using CI.DataModel;
 using GALVENO.StructModel;
 using GALVENO.StructModel.Structure;
-using PrideZa.SMemberModel;
+using PrideZa.Store.Model;
 using PrideZa.Structure;
 using PrideZa.Structure.Presentation;
 using PrideZa.Structure.Services.CalculationSettings;

@@ -9,7 +9,7 @@ using SyneLin.Connections.Data;
 using SyneLin.Connections.Model;
 using PrideZa.Diagnostics;
 using PrideZa.MinimumReinforcementData;
-using PrideZa.SMemberModel;
+using PrideZa.Store.Model;
 using PrideZa.Structure;
 using PrideZa.Structure.Presentation;
 using PrideZa.Structure.Services.CalculationSettings;

@@ -20,7 +20,7 @@ namespace PrideZa.SMember.ViewModels.Structure.Reinforcement
     using SyneLin.Common.PlugIn;
     using SyneLin.Controls.PropertyGrid;
     using PrideZa.Diagnostics;
-    using PrideZa.SMemberModel;
+    using PrideZa.Store.Model;
     using PrideZa.SMemberStore.States;
     using Prism.Commands;
     using Prism.Events;

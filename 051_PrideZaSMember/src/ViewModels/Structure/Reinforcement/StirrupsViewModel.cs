@@ -14,7 +14,7 @@ using SyneLin.Common;
 using SyneLin.Common.PlugIn;
 using SyneLin.Controls.PropertyGrid;
 using PrideZa.Diagnostics;
-using PrideZa.SMemberModel;
+using PrideZa.Store.Model;
 using PrideZa.SMemberStore.Actions;
 using PrideZa.SMemberStore.States;
 using Prism.Commands;

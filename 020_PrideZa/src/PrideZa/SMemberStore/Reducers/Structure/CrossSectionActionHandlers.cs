@@ -3,7 +3,7 @@ using PrideZa.SMemberStore.Actions;
 using PrideZa.SMemberStore.Reducers.Structure.ActionHandler;
 using CI.Common;
 using GALVENO.StructModel.Structure;
-using PrideZa.SMemberModel;
+using PrideZa.Store.Model;
 using System;
 using GALVENO.StructModel.Libraries.Material;
 using GALVENO.StructModel.Libraries.CrossSection;

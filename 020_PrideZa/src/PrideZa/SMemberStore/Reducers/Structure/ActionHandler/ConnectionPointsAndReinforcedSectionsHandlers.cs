@@ -4,7 +4,7 @@ namespace PrideZa.SMemberStore.Reducers.Structure.ActionHandler
 {
     using App.Actions;
     using GALVENO.StructModel.Structure;
-    using PrideZa.SMemberModel;
+    using PrideZa.Store.Model;
     using PrideZa.SMemberStore.Actions;
     using PrideZa.SMemberStore.States;
     using PrideZa.SMemberStore.Tools;
@@ -42,7 +42,7 @@ namespace App.Actions
     using CI.Common.CheckMember;
     using GALVENO.Services.Concrete.ReinforcedSection;
     using GALVENO.StructModel.Structure;
-    using PrideZa.SMemberModel;
+    using PrideZa.Store.Model;
     using PrideZa.SMemberStore.Actions;
     using PrideZa.SMemberStore.States;
     using PrideZa.SMemberStore.Tools;

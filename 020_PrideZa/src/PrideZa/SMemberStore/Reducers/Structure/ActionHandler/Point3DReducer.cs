@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using PrideZa.SMemberModel;
+using PrideZa.Store.Model;
 using PrideZa.SMemberStore.Actions;
 using PrideZa.SMemberStore.States;
 using PrideZa.SMemberStore.Tools;

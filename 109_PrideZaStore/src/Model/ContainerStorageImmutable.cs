@@ -1,0 +1,129 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.Immutable;
+using CI.DataModel;
+
+namespace PrideZa.Store.Model
+{
+	/// <summary>
+	/// Model items by type and id, held in immutable dictionaries. A copy shares every dictionary
+	/// with its source; a change through a container replaces that type's dictionary in the
+	/// storage that made the change only, so earlier states (undo/redo) stay intact.
+	/// </summary>
+	public class ContainerStorageImmutable : IContainerStorage
+	{
+		/// <summary>Each type's dictionary (ImmutableDictionary&lt;int, T&gt;), keyed by the type's GUID.</summary>
+		private ImmutableDictionary<Guid, IDictionary> dictionaries;
+
+		public ContainerStorageImmutable()
+		{
+			dictionaries = ImmutableDictionary<Guid, IDictionary>.Empty;
+		}
+
+		/// <summary>
+		/// Takes a snapshot of the source: an immutable source's dictionaries are shared, the
+		/// containers of a storage that lists them are copied item by item, and a null source gives
+		/// an empty storage.
+		/// </summary>
+		public ContainerStorageImmutable(IContainerStorage source)
+			: this()
+		{
+			if (source is ContainerStorageImmutable immutable)
+			{
+				dictionaries = immutable.dictionaries;
+			}
+			else if (source is IEnumerable<IContainer> containers)
+			{
+				foreach (IContainer container in containers)
+				{
+					var copy = (IContainer)Activator.CreateInstance(typeof(ImmutableContainer<>).MakeGenericType(container.GetContItemType()), this);
+					foreach (object item in container)
+					{
+						copy.AddWithId(item, (item as IModelItem)?.Id ?? copy.Count + 1);
+					}
+				}
+			}
+			else if (source != null)
+			{
+				// Like ImmutableContainer, only a storage whose containers can be read is taken.
+				throw new InvalidOperationException();
+			}
+		}
+
+		/// <summary>The storage that the items put into this one are bound to: this storage.</summary>
+		public IContainerStorage StorageProvider => this;
+
+		/// <summary>The storage itself where it is immutable already, else a snapshot of it.</summary>
+		public static ContainerStorageImmutable Create(IContainerStorage storage)
+		{
+			return storage as ContainerStorageImmutable ?? new ContainerStorageImmutable(storage);
+		}
+
+		/// <summary>A new storage that shares every dictionary with this one.</summary>
+		public ContainerStorageImmutable ShallowCopy()
+		{
+			return new ContainerStorageImmutable(this);
+		}
+
+		public ImmutableDictionary<int, T> GetImmutableDict<T>()
+		{
+			return GetImmutableDict<T>(typeof(T).GUID);
+		}
+
+		public ImmutableDictionary<int, T> GetImmutableDict<T>(Guid containerId)
+		{
+			return GetDictionary(containerId) as ImmutableDictionary<int, T>;
+		}
+
+		/// <summary>The dictionary stored under the container id, or null.</summary>
+		public IDictionary GetDictionary(Guid containerId)
+		{
+			return dictionaries.TryGetValue(containerId, out IDictionary dictionary) ? dictionary : null;
+		}
+
+		/// <summary>Puts the type's new dictionary in place of the one that this storage held.</summary>
+		public void SetDictionary<T>(ImmutableDictionary<int, T> dictionary)
+		{
+			dictionaries = dictionaries.SetItem(typeof(T).GUID, dictionary);
+		}
+
+		public IContainer<T> GetContainer<T>()
+			where T : class
+		{
+			return new ImmutableContainer<T>(this);
+		}
+
+		public IContainer GetContainer(Type type)
+		{
+			return (IContainer)Activator.CreateInstance(typeof(ImmutableContainer<>).MakeGenericType(type), this);
+		}
+
+		/// <summary>Gives the type's container where the storage holds a dictionary for it.</summary>
+		public bool TryGetContainer<T>(out IContainer<T> container)
+			where T : class
+		{
+			container = IsContainer<T>() ? GetContainer<T>() : null;
+			return container != null;
+		}
+
+		public bool IsContainer<T>()
+			where T : class
+		{
+			return dictionaries.ContainsKey(typeof(T).GUID);
+		}
+
+		// Every change makes a new dictionary, so there is nothing to lock, roll back or store.
+		public void BeginTransaction(TransactionType transactionType = TransactionType.ReadWrite)
+		{
+		}
+
+		public void EndTransaction()
+		{
+		}
+
+		public void Commit()
+		{
+		}
+	}
+}
