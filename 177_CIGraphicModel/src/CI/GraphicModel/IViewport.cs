@@ -23,12 +23,24 @@ namespace CI.GraphicModel
     ViewActionMode ViewActionMode { get; set; }
     ViewType TypeOfView { get; set; }
     DisplayTypeMode DisplayTypeMode { get; set; }
+    bool IsLoaded { get; }
+    DisplayTypeMode DisplayType { get; set; }
+    CameraProjection CameraProjectionType { get; set; }
+    ContextMenuStrip ContextMenuStrip { get; set; }
+    IList<object> Entities { get; }
     void Add(IScene3D scene);
     void Clear();
     void ShowScene(IScene3D scene);
     void HideScene(IScene3D scene);
     void Invalidate();
     void RefreshScene();
+    void Refresh();
+    void UpdateControl();
+    void InvalidateCache();
+    void ResetView();
+    void ScaleToFit();
+    void ZoomExtents();
+    System.Drawing.Image RenderToBitmap(int width, int height);
     void ZoomFit();
     void ZoomFit(IList<object> entities, bool includeHidden);
     int[] GetAllCrossingEntities(Point mouseLocation, bool firstOnly, bool visibleOnly);

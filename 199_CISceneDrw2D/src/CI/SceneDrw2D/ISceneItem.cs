@@ -10,8 +10,10 @@ namespace CI.SceneDrw2D
   public interface ISceneItem
   {
     object Tag { get; set; }
+    object Data { get; set; }
     string Info { get; set; }
     bool Selectable { get; set; }
     Rect Bounds { get; }
+    Rect Boundary { get; }
   }
 }

@@ -1,23 +1,39 @@
 // The 2D drawing scene. The renderer that paints a scene on screen is not rebuilt: a scene keeps
-// what the parts give it (items, pens, brushes, fonts, blocks) and computes the bounds of the
-// geometry it holds, so the parts' drawing code runs; nothing is drawn to a screen here.
+// what the parts give it (items, pens, brushes, fonts, blocks, dimensions) and computes the bounds
+// of the geometry it holds, so the parts' drawing code runs; nothing is drawn to a screen here.
+// The scene's axes are those of a drawing: X to the right, Y up.
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Windows;
+using System.Windows.Data;
+using CI.GiCL2D;
 using Color = System.Windows.Media.Color;
-using Colors = System.Windows.Media.Colors;
+using Matrix = System.Windows.Media.Matrix;
 
 namespace CI.SceneDrw2D
 {
   /// <summary>
-  /// A 2D drawing: lines, texts, marks, dimensions and inserted sub-scenes.
+  /// A 2D drawing: lines, paths, texts, marks, dimensions and inserted sub-scenes.
   /// </summary>
   public class Scene2D
   {
     private readonly List<ISceneItem> items = new List<ISceneItem>();
+    private Rect? fixedBounds;
+
+    /// <summary>A new empty scene.</summary>
+    public static Scene2D New => new Scene2D();
+
+    public string Name { get; set; }
+    public string LayerName { get; set; }
+    public Pen DefaultPen { get; set; } = Pen.Default;
+    public Brush DefaultBrush { get; set; }
+    public CoordinateSetup Coordinate { get; set; } = new CoordinateSetup();
 
     /// <summary>The items in the order they were added.</summary>
     public IList<ISceneItem> Items => items;
+
+    public bool IsEmpty => items.Count == 0;
 
     /// <summary>The smallest rectangle that holds every item; Rect.Empty for an empty scene.</summary>
     public Rect Bounds
@@ -33,6 +49,22 @@ namespace CI.SceneDrw2D
       }
     }
 
+    /// <summary>The rectangle the scene is shown in: the one set by SetBounds, else its bounds.</summary>
+    public Rect ViewRect => fixedBounds ?? Bounds;
+
+    public Rect Rect => Bounds;
+
+    public Rect Extent => Bounds;
+
+    public Rect GetSceneExtents() => Bounds;
+
+    public Rect ComputedBoundingBox() => Bounds;
+
+    public Rect GetOverallRect() => ViewRect;
+
+    /// <summary>Fixes the rectangle the scene is shown in; Rect.Empty shows no more than the items.</summary>
+    public void SetBounds(Rect bounds) => fixedBounds = bounds.IsEmpty ? (Rect?)null : bounds;
+
     public void ClearItems() => items.Clear();
 
     private T Put<T>(T item, object tag) where T : SceneItem
@@ -42,15 +74,107 @@ namespace CI.SceneDrw2D
       return item;
     }
 
+    public static Pen CreatePen() => Pen.Default;
+
+    public static Pen CreatePen(Color color, double width) => new Pen(color, width);
+
+    public static Pen CreatePen(System.Windows.Media.SolidColorBrush brush, double width) => new Pen(brush.Color, width);
+
+    public static FontPattern CreateFontPattern(string fontFamily, Color color, FontStyle style, Color? background) => new FontPattern(fontFamily, color, style, background);
+
+    public static FontPattern CreateTextStyle(string fontFamily, Brush brush, FontStyle style, Color? background) => new FontPattern(fontFamily, brush.Color, style, background);
+
     public ISceneItem Add(Point begin, Point end, Pen pen, object tag) => AddLine(begin, end, pen, tag);
 
-    public ISceneItem AddLine(Point begin, Point end, Pen pen, object tag = null) => Put(new Line(begin, end, pen), tag);
+    public ISceneItem AddLine(Point begin, Point end, Pen pen = null, object tag = null) => Put(new LineItem(begin, end, pen ?? DefaultPen), tag);
+
+    public ISceneItem Line(Point begin, Point end, Pen pen = null, object tag = null) => AddLine(begin, end, pen, tag);
+
+    public ISceneItem CreateLine(Point begin, Point end, Pen pen = null, object tag = null) => AddLine(begin, end, pen, tag);
+
+    public ISceneItem CreateLine2D(Point begin, Point end, Pen pen = null, object tag = null) => AddLine(begin, end, pen, tag);
+
+    public ISceneItem DrawLine(Point begin, Point end, Pen pen, object tag = null) => AddLine(begin, end, pen, tag);
+
+    public ISceneItem AddLineMarked(Point begin, Point end, CommonShape? beginShape, CommonShape? endShape, double shapeSize, Pen pen, object tag = null)
+      => Put(new LineItem(begin, end, pen ?? DefaultPen) { BeginShape = beginShape ?? CommonShape.None, EndShape = endShape ?? CommonShape.None, ShapeSize = shapeSize }, tag);
 
     public ISceneItem Add(string text, double height, Point position, double angle, TextAlign align, FontPattern font, object tag)
       => AddText(text, height, position, angle, align, font, tag);
 
-    public ISceneItem AddText(string text, double height, Point position, double angle, TextAlign align, FontPattern font, object tag = null)
+    /// <summary>A text; a negative height is a fixed height on paper.</summary>
+    public ISceneItem AddText(string text, double height, Point position = default(Point), double angle = 0, TextAlign align = TextAlign.Default, FontPattern font = null, object tag = null)
       => Put(new Text(text, height, position, angle, align, font), tag);
+
+    public ISceneItem CreateText(string text, double height, Point position, double angle, TextAlign align, FontPattern font, object tag = null)
+      => AddText(text, height, position, angle, align, font, tag);
+
+    /// <summary>The label of a point.</summary>
+    public ISceneItem AddPoint(string text, double height, Point position, double angle, TextAlign align, FontPattern font, object tag = null)
+      => AddText(text, height, position, angle, align, font, tag);
+
+    public ISceneItem TextLabel(string text, double height, Point position, double angle, TextAlign align, FontPattern font, object tag = null)
+      => AddText(text, height, position, angle, align, font, tag);
+
+    /// <summary>An outline (open or closed polylines) drawn with the pen and, where closed, filled with the brush.</summary>
+    public ISceneItem AddRegion(Path2D path, Pen pen, Brush brush = null, object tag = null) => Put(new PathItem(path, pen ?? DefaultPen, brush ?? DefaultBrush), tag);
+
+    public ISceneItem AddRegion(Path2D path, Pen pen, object tag) => AddRegion(path, pen, null, tag);
+
+    public ISceneItem AddRegion(Path2D path, Brush brush, object tag = null) => AddRegion(path, null, brush, tag);
+
+    public ISceneItem AddPath(Path2D path, Pen pen, Brush brush = null, object tag = null) => AddRegion(path, pen, brush, tag);
+
+    public ISceneItem AddItem(Path2D path, Brush brush) => AddRegion(path, null, brush, null);
+
+    public ISceneItem AddItem(Path2D path, Pen pen, Brush brush, object tag) => AddRegion(path, pen, brush, tag);
+
+    public ISceneItem AddItem(Path2D path, Pen pen, object tag) => AddRegion(path, pen, null, tag);
+
+    public ISceneItem AddCircle(Point center, double radius, Brush brush, object tag = null) => Put(new Circle(center, radius, null, brush ?? DefaultBrush), tag);
+
+    /// <summary>A closed polygon through the points.</summary>
+    public ISceneItem AddPolygon(IEnumerable<Point> points, Pen pen, Brush brush = null, object tag = null) => AddRegion(new Path2D(points, true), pen, brush, tag);
+
+    /// <summary>A filled dot; data is kept with it for whoever picks it.</summary>
+    public ISceneItem AddDot(Point position, double size, Color color, object tag = null, object data = null)
+    {
+      var dot = Put(new Mark(position, MarkShape.Disk, size, color), tag);
+      dot.Data = data;
+      return dot;
+    }
+
+    /// <summary>Sets the pen that later items drawn without a pen take.</summary>
+    public void AppendBrushItem(Pen pen) => DefaultPen = pen;
+
+    /// <summary>Sets the fill that later items drawn without a fill take.</summary>
+    public void AppendBrushItem(Brush brush) => DefaultBrush = brush;
+
+    /// <summary>An arrow of the given length from the origin, turned by the angle (degrees), its head at the end.</summary>
+    public static Scene2D CreateArrow(double length, double angle, Pen pen)
+    {
+      var arrow = new Scene2D();
+      double a = angle * System.Math.PI / 180;
+      arrow.AddLineMarked(new Point(), new Point(length * System.Math.Cos(a), length * System.Math.Sin(a)), CommonShape.None, CommonShape.Arrow, length / 5, pen);
+      return arrow;
+    }
+
+    /// <summary>The colour a new drawing item takes when none is given.</summary>
+    public static Color CreateColor() => System.Windows.Media.Colors.Black;
+
+    /// <summary>Circles of one radius about each centre, as one item.</summary>
+    public ISceneItem AddCircle(IEnumerable<Point> centers, double radius, Pen pen, Brush brush, object tag = null)
+    {
+      var group = new Group();
+      foreach (Point c in centers)
+      {
+        group.Members.Add(new Circle(c, radius, pen, brush));
+      }
+      return Put(group, tag);
+    }
+
+    public ISceneItem AddMark(Point position, MarkShape shape, double size, Color color, object tag = null)
+      => Put(new Mark(position, shape, size, color), tag);
 
     /// <summary>Inserts a sub-scene scaled, turned by angle (degrees) and moved to position.</summary>
     public ISceneItem Add(Scene2D block, double scale, double angle, Point position, string name, object tag, string info)
@@ -63,15 +187,115 @@ namespace CI.SceneDrw2D
       return insert;
     }
 
-    public ISceneItem AddMark(Point position, MarkShape shape, double size, Color color, object tag = null)
-      => Put(new Mark(position, shape, size, color), tag);
+    public ISceneItem AddScene(Scene2D block, double scale = 1, double angle = 0, Point position = default(Point), string name = "", object tag = null, string info = "")
+      => AddBlockInsert(block, scale, angle, position, name, tag, info);
 
-    public ISceneItem AddLineMarked(Point begin, Point end, CommonShape? beginShape, CommonShape? endShape, double shapeSize, Pen pen, object tag = null)
-      => Put(new Line(begin, end, pen) { BeginShape = beginShape ?? CommonShape.None, EndShape = endShape ?? CommonShape.None, ShapeSize = shapeSize }, tag);
+    public ISceneItem Insert(Scene2D block, double scale = 1, double angle = 0, Point position = default(Point), string name = "", object tag = null, string info = "")
+      => AddBlockInsert(block, scale, angle, position, name, tag, info);
+
+    public ISceneItem AddBlock(Scene2D block, double scale = 1, double angle = 0, Point position = default(Point), string name = "", object tag = null, string info = "")
+      => AddBlockInsert(block, scale, angle, position, name, tag, info);
+
+    public ISceneItem AddBlockOrGroup(Scene2D block, double scale = 1, double angle = 0, Point position = default(Point), string name = "", object tag = null, string info = "")
+      => AddBlockInsert(block, scale, angle, position, name, tag, info);
+
+    public ISceneItem AddShapeInsert(Scene2D block, double scale = 1, double angle = 0, Point position = default(Point), string name = "", object tag = null, string info = "")
+      => AddBlockInsert(block, scale, angle, position, name, tag, info);
+
+    public ISceneItem PutItem(Scene2D block, double scale = 1, double angle = 0, Point position = default(Point), string name = "", object tag = null, string info = "")
+      => AddBlockInsert(block, scale, angle, position, name, tag, info);
+
+    public ISceneItem Add(Scene2D[,] cells, double angle, Point position, double distance, object tag = null) => AddBlockInsertGrid(cells, angle, position, distance, tag);
+
+    public ISceneItem Add(IEnumerable<Scene2D> scenes, double angle, Point position, double offset, object tag = null)
+      => AddBlockInsertStack(scenes, angle, position, offset, BlockInsertStack.Orientation.Vertical, tag);
+
+    public ISceneItem AddSymbol(Scene2D block, double scale = 1, double angle = 0, Point position = default(Point), string name = "", object tag = null, string info = "")
+      => AddBlockInsert(block, scale, angle, position, name, tag, info);
+
+    public ISceneItem AddInsertion(Scene2D block, double scale = 1, double angle = 0, Point position = default(Point), string name = "", object tag = null, string info = "")
+      => AddBlockInsert(block, scale, angle, position, name, tag, info);
+
+    public ISceneItem UseScene(Scene2D block, double scale = 1, double angle = 0, Point position = default(Point), string name = "", object tag = null, string info = "")
+      => AddBlockInsert(block, scale, angle, position, name, tag, info);
 
     /// <summary>
-    /// A chain of horizontal dimensions between neighbouring points, drawn offset above (plus) or
-    /// below (minus) the lowest or highest point.
+    /// Places the scenes of a grid cell by cell, row 0 at the top, each column as wide and each row
+    /// as high as its largest scene, with the given distance between them; empty cells stay empty.
+    /// </summary>
+    public ISceneItem AddBlockInsertGrid(Scene2D[,] cells, double angle, Point position, double distance, object tag = null)
+    {
+      int rows = cells.GetLength(0), cols = cells.GetLength(1);
+      var widths = new double[cols];
+      var heights = new double[rows];
+      for (int r = 0; r < rows; r++)
+      {
+        for (int c = 0; c < cols; c++)
+        {
+          Rect b = cells[r, c]?.Bounds ?? Rect.Empty;
+          if (!b.IsEmpty)
+          {
+            widths[c] = System.Math.Max(widths[c], b.Width);
+            heights[r] = System.Math.Max(heights[r], b.Height);
+          }
+        }
+      }
+      var group = new Group();
+      double top = position.Y;
+      for (int r = 0; r < rows; r++)
+      {
+        double left = position.X;
+        for (int c = 0; c < cols; c++)
+        {
+          Rect b = cells[r, c]?.Bounds ?? Rect.Empty;
+          if (!b.IsEmpty)
+          {
+            group.Members.Add(new BlockInsert(cells[r, c], 1, angle, new Point(left - b.Left, top - b.Bottom), string.Empty));
+          }
+          left += widths[c] + distance;
+        }
+        top -= heights[r] + distance;
+      }
+      return Put(group, tag);
+    }
+
+    /// <summary>
+    /// Places the scenes one after another, top to bottom (or left to right for a horizontal
+    /// stack), the given offset apart.
+    /// </summary>
+    public ISceneItem AddBlockInsertStack(IEnumerable<Scene2D> scenes, double angle, Point position, double offset, BlockInsertStack.Orientation orientation, object tag = null)
+    {
+      var group = new Group();
+      Point cursor = position;
+      foreach (Scene2D scene in scenes)
+      {
+        Rect b = scene?.Bounds ?? Rect.Empty;
+        if (b.IsEmpty)
+        {
+          continue;
+        }
+        group.Members.Add(new BlockInsert(scene, 1, angle, new Point(cursor.X - b.Left, cursor.Y - b.Bottom), string.Empty));
+        if (orientation == BlockInsertStack.Orientation.Horizontal)
+        {
+          cursor.X += b.Width + offset;
+        }
+        else
+        {
+          cursor.Y -= b.Height + offset;
+        }
+      }
+      return Put(group, tag);
+    }
+
+    public ISceneItem InsertBlock(IEnumerable<Scene2D> scenes, double angle, Point position, double offset, BlockInsertStack.Orientation orientation, object tag = null)
+      => AddBlockInsertStack(scenes, angle, position, offset, orientation, tag);
+
+    /// <summary>Puts a scene into a cell of a grid of scenes, making the cell's row and column as needed.</summary>
+    public static void AddItemInScene2DArray(Scene2D[,] grid, int row, int column, Scene2D scene) => grid[row, column] = scene;
+
+    /// <summary>
+    /// A chain of horizontal dimensions between neighbouring points (sorted by X), drawn the
+    /// offset above (plus) or below (minus) the highest or lowest point.
     /// </summary>
     public ISceneItem AddDimHorizontal(IList<Point> points, double offset, double textHeight, DimCollectionType type, DimPattern pattern, bool reversed = false)
     {
@@ -84,18 +308,18 @@ namespace CI.SceneDrw2D
       var dims = new DimCollection(type, pattern);
       for (int i = 1; i < sorted.Count; i++)
       {
-        dims.Dimensions.Add(new DimLinear(new Point(sorted[i - 1].X, y), new Point(sorted[i].X, y), textHeight, pattern));
+        dims.Dimensions.Add(new DimLinear(sorted[i - 1], sorted[i], new Point(sorted[i - 1].X, y), new Point(sorted[i].X, y), textHeight, pattern));
       }
       if (type == DimCollectionType.JoinedLast && sorted.Count > 2)
       {
-        dims.Dimensions.Add(new DimLinear(new Point(sorted[0].X, y + offset), new Point(sorted[sorted.Count - 1].X, y + offset), textHeight, pattern));
+        dims.Dimensions.Add(new DimLinear(sorted[0], sorted[sorted.Count - 1], new Point(sorted[0].X, y + offset), new Point(sorted[sorted.Count - 1].X, y + offset), textHeight, pattern));
       }
       return Put(dims, null);
     }
 
     /// <summary>
     /// Stationing: each point is dimensioned by its distance from origin along the direction given
-    /// by angle (degrees), at the given offset.
+    /// by angle (degrees), the offset to the left of that direction.
     /// </summary>
     public ISceneItem AddDimStationing(Point origin, double angle, IList<Point> points, double offset, double textHeight, DimAlign align, DimPattern pattern)
     {
@@ -105,14 +329,34 @@ namespace CI.SceneDrw2D
       foreach (Point p in points)
       {
         double station = Vector.Multiply(p - origin, dir);
-        dims.Dimensions.Add(new DimLinear(origin + normal, origin + dir * station + normal, textHeight, pattern));
+        dims.Dimensions.Add(new DimLinear(origin, p, origin + normal, origin + dir * station + normal, textHeight, pattern));
       }
       return Put(dims, null);
+    }
+
+    /// <summary>The dimension of the distance between two points, its line the offset to the left of begin-to-end.</summary>
+    public ISceneItem AddDimGeneral(Point begin, Point end, double offset, double textHeight, DimAlign align, DimPattern pattern, object tag = null)
+    {
+      Vector along = end - begin;
+      Vector normal = along.Length > 0 ? new Vector(-along.Y, along.X) / along.Length * offset : new Vector();
+      return Put(new DimLinear(begin, end, begin + normal, end + normal, textHeight, pattern), tag);
+    }
+
+    /// <summary>The dimension of the vertical distance between two points, its line the offset right (plus) or left (minus) of them.</summary>
+    public ISceneItem AddDimVertical(Point begin, Point end, double offset, double textHeight, TextAlign align, DimPattern pattern, object tag = null)
+    {
+      double x = offset >= 0 ? System.Math.Max(begin.X, end.X) + offset : System.Math.Min(begin.X, end.X) + offset;
+      return Put(new DimLinear(begin, end, new Point(x, begin.Y), new Point(x, end.Y), textHeight, pattern), tag);
     }
 
     /// <summary>A drawing pen: colour, width (negative is a fixed width on paper) and dash pattern.</summary>
     public class Pen
     {
+      public Pen()
+        : this(System.Windows.Media.Colors.Black)
+      {
+      }
+
       public Pen(Color color, double width = 0, double[] pattern = null)
       {
         Color = color;
@@ -125,7 +369,15 @@ namespace CI.SceneDrw2D
       {
       }
 
-      public static Pen Default => new Pen(Colors.Black, 0);
+      public static Pen Default => new Pen(System.Windows.Media.Colors.Black, 0);
+
+      public static Pen BlackPen => new Pen(System.Windows.Media.Colors.Black, 0);
+
+      public static Pen CreateRegular(Color color, double width) => new Pen(color, width);
+
+      public static Pen FromArgb(Color color, double width) => new Pen(color, width);
+
+      public static Pen FromColorAndThickness(Color color, double width) => new Pen(color, width);
 
       public Color Color { get; set; }
       public double Width { get; set; }
@@ -133,13 +385,38 @@ namespace CI.SceneDrw2D
       public double[] Pattern { get; set; }
       public Brush Brush => new Brush(Color);
 
+      /// <summary>Dash, gap: the gap half the dash.</summary>
       public static double[] PatternDash(double length) => new[] { length, length / 2 };
+
+      /// <summary>Dot, gap: the dot a quarter and the gap half the length.</summary>
       public static double[] PatternDot(double length) => new[] { length / 4, length / 2 };
 
       /// <summary>The same pen dotted with the given step.</summary>
       public Pen Dot(double length) => new Pen(Color, Width, PatternDot(length));
 
       public Pen Dash(double length) => new Pen(Color, Width, PatternDash(length));
+
+      /// <summary>Sets a dash-dot pattern: dash of the length, then gaps and a dot by the ratio.</summary>
+      public Pen DashDot(double length, double ratio)
+      {
+        Pattern = new[] { length, length * ratio / 2, length * ratio / 4, length * ratio / 2 };
+        return this;
+      }
+
+      /// <summary>Sets a dash pattern: dash of the length and a gap of length times ratio.</summary>
+      public Pen SetDash(double length, double ratio)
+      {
+        Pattern = new[] { length, length * ratio };
+        return this;
+      }
+
+      public Pen SetDashStyle(double length, double ratio) => SetDash(length, ratio);
+
+      public Pen SetWidth(double width)
+      {
+        Width = width;
+        return this;
+      }
     }
 
     /// <summary>A solid fill.</summary>
@@ -155,31 +432,87 @@ namespace CI.SceneDrw2D
       {
       }
 
-      public static Brush Default => new Brush(Colors.Black);
+      public static Brush Default => new Brush(System.Windows.Media.Colors.Black);
+
+      public static Brush FromColor(Color color) => new Brush(color);
 
       public Color Color { get; set; }
+    }
+
+    /// <summary>A fill of parallel lines at an angle (degrees) and spacing, over an optional background colour.</summary>
+    public class HatchingBrush : Brush
+    {
+      public HatchingBrush(double angle, double spacing, Color color, Pen pen = null)
+        : base(color)
+      {
+        Angle = angle;
+        Spacing = spacing;
+        Pen = pen ?? new Pen(color, 0);
+      }
+
+      public HatchingBrush(double angle, double spacing, System.Drawing.Color color)
+        : this(angle, spacing, Color.FromArgb(color.A, color.R, color.G, color.B))
+      {
+      }
+
+      public double Angle { get; }
+      public double Spacing { get; }
+      public Pen Pen { get; }
     }
 
     /// <summary>A text font: family, colour, style and an optional background.</summary>
     public class FontPattern
     {
+      public FontPattern()
+        : this(string.Empty, System.Windows.Media.Colors.Black)
+      {
+      }
+
       public FontPattern(string fontFamily, Color color, FontStyle style = FontStyle.Normal, Color? background = null)
       {
         FontFamily = fontFamily;
         Color = color;
         Style = style;
-        Background = background;
+        BackgroundColor = background;
       }
 
-      public static FontPattern Default => new FontPattern(string.Empty, Colors.Black);
+      public FontPattern(string fontFamily, Brush brush, FontStyle style = FontStyle.Normal, Color? background = null)
+        : this(fontFamily, brush.Color, style, background)
+      {
+      }
+
+      public static FontPattern Default => new FontPattern(string.Empty, System.Windows.Media.Colors.Black);
 
       public string FontFamily { get; set; }
       public Color Color { get; set; }
       public FontStyle Style { get; set; }
-      public Color? Background { get; set; }
+      public Color? BackgroundColor { get; set; }
+
+      public void SetColor(Color color) => Color = color;
     }
 
-    /// <summary>How dimensions look: pen, font, end symbol, digits and units.</summary>
+    public class Font : FontPattern
+    {
+      public Font(string fontFamily, Color color, FontStyle style = FontStyle.Normal, Color? background = null)
+        : base(fontFamily, color, style, background)
+      {
+      }
+    }
+
+    public class TextStyle : FontPattern
+    {
+      public TextStyle(string fontFamily, Brush brush, FontStyle style = FontStyle.Normal, Color? background = null)
+        : base(fontFamily, brush, style, background)
+      {
+      }
+
+      public TextStyle(string fontFamily, Color color, FontStyle style = FontStyle.Normal, Color? background = null)
+        : base(fontFamily, color, style, background)
+      {
+      }
+    }
+
+    /// <summary>How dimensions look: pen, font, end symbol, digits, units and an optional value converter.</summary>
     public class DimPattern
     {
       public DimPattern(Pen pen, FontPattern font)
@@ -196,23 +529,43 @@ namespace CI.SceneDrw2D
       public short NumDigit { get; set; } = 2;
       public double UnitScale { get; set; } = 1;
       public string UnitSuffix { get; set; } = string.Empty;
+      public IValueConverter ValueConverter { get; set; }
 
-      /// <summary>The text a dimension of the given length shows.</summary>
-      public string Format(double length) => (length * UnitScale).ToString("F" + NumDigit) + UnitSuffix;
+      /// <summary>
+      /// The text a dimension of the given length shows: through the converter where there is one,
+      /// else the length times the unit scale with NumDigit decimals, then the unit suffix.
+      /// </summary>
+      public string Format(double length)
+      {
+        if (ValueConverter != null)
+        {
+          return ValueConverter.Convert(length, typeof(string), null, CultureInfo.CurrentCulture) + UnitSuffix;
+        }
+        return (length * UnitScale).ToString("F" + NumDigit, CultureInfo.CurrentCulture) + UnitSuffix;
+      }
+    }
+
+    /// <summary>How the scene shows coordinates: the kind and the scale of a drawing unit.</summary>
+    public class CoordinateSetup
+    {
+      public TypeCoordinate Coordinate { get; set; }
+      public double Measure { get; set; } = 1;
     }
 
     /// <summary>Base of the scene's items.</summary>
     public abstract class SceneItem : ISceneItem
     {
       public object Tag { get; set; }
+      public object Data { get; set; }
       public string Info { get; set; }
       public bool Selectable { get; set; }
       public abstract Rect Bounds { get; }
+      public Rect Boundary => Bounds;
     }
 
-    public class Line : SceneItem
+    public class LineItem : SceneItem
     {
-      public Line(Point begin, Point end, Pen pen)
+      public LineItem(Point begin, Point end, Pen pen)
       {
         Begin = begin;
         End = end;
@@ -226,6 +579,79 @@ namespace CI.SceneDrw2D
       public CommonShape EndShape { get; set; }
       public double ShapeSize { get; set; }
       public override Rect Bounds => new Rect(Begin, End);
+    }
+
+    /// <summary>Polylines of a path, with a pen and a fill.</summary>
+    public class PathItem : SceneItem
+    {
+      public PathItem(Path2D path, Pen pen, Brush brush)
+      {
+        Path = path;
+        Pen = pen;
+        Brush = brush;
+      }
+
+      public Path2D Path { get; }
+      public Pen Pen { get; }
+      public Brush Brush { get; }
+
+      /// <summary>The box of every vertex, arc middles included.</summary>
+      public override Rect Bounds
+      {
+        get
+        {
+          Rect r = Rect.Empty;
+          foreach (Path2D.Polyline polyline in Path?.Polylines ?? new List<Path2D.Polyline>())
+          {
+            r.Union(polyline.Begin);
+            foreach (Path2D.Segment segment in polyline.Segments)
+            {
+              r.Union(segment.End);
+              if (segment is Path2D.ArcSegment arc)
+              {
+                r.Union(arc.Middle);
+              }
+            }
+          }
+          return r;
+        }
+      }
+    }
+
+    public class Circle : SceneItem
+    {
+      public Circle(Point center, double radius, Pen pen, Brush brush)
+      {
+        Center = center;
+        Radius = radius;
+        Pen = pen;
+        Brush = brush;
+      }
+
+      public Point Center { get; }
+      public double Radius { get; }
+      public Pen Pen { get; }
+      public Brush Brush { get; }
+      public override Rect Bounds => new Rect(Center.X - System.Math.Abs(Radius), Center.Y - System.Math.Abs(Radius), 2 * System.Math.Abs(Radius), 2 * System.Math.Abs(Radius));
+    }
+
+    /// <summary>Items added as one.</summary>
+    public class Group : SceneItem
+    {
+      public IList<SceneItem> Members { get; } = new List<SceneItem>();
+
+      public override Rect Bounds
+      {
+        get
+        {
+          Rect r = Rect.Empty;
+          foreach (SceneItem member in Members)
+          {
+            r.Union(member.Bounds);
+          }
+          return r;
+        }
+      }
     }
 
     public class Text : SceneItem
@@ -248,8 +674,8 @@ namespace CI.SceneDrw2D
       public FontPattern Font { get; }
 
       /// <summary>
-      /// The box of the text, its width taken as 0.6 of the height a character, placed by the
-      /// alignment and turned by the angle about the position.
+      /// The box of the text, each character taken 0.6 of the height wide, placed by the alignment
+      /// and turned by the angle (degrees) about the position.
       /// </summary>
       public override Rect Bounds
       {
@@ -260,7 +686,7 @@ namespace CI.SceneDrw2D
           double x = (Align & TextAlign.Right) != 0 ? -w : (Align & TextAlign.Center) != 0 ? -w / 2 : 0;
           double y = (Align & TextAlign.Top) != 0 ? -h : (Align & TextAlign.Middle) != 0 ? -h / 2 : 0;
           var box = new Rect(x, y, w, h);
-          var turn = new System.Windows.Media.Matrix();
+          var turn = new Matrix();
           turn.Rotate(Angle);
           turn.Translate(Position.X, Position.Y);
           box.Transform(turn);
@@ -286,7 +712,7 @@ namespace CI.SceneDrw2D
       public override Rect Bounds => new Rect(Position.X - System.Math.Abs(Size) / 2, Position.Y - System.Math.Abs(Size) / 2, System.Math.Abs(Size), System.Math.Abs(Size));
     }
 
-    /// <summary>A sub-scene inserted scaled, turned and moved.</summary>
+    /// <summary>A sub-scene inserted scaled, turned by the angle (degrees) and moved.</summary>
     public class BlockInsert : SceneItem
     {
       public BlockInsert(Scene2D block, double scale, double angle, Point position, string name)
@@ -314,7 +740,7 @@ namespace CI.SceneDrw2D
           {
             return r;
           }
-          var m = new System.Windows.Media.Matrix();
+          var m = new Matrix();
           m.Scale(Scale, Scale);
           m.Rotate(Angle);
           m.Translate(Position.X, Position.Y);
@@ -324,26 +750,44 @@ namespace CI.SceneDrw2D
       }
     }
 
-    /// <summary>One linear dimension between two points.</summary>
+    /// <summary>One linear dimension: the measured points and the dimension line drawn for them.</summary>
     public class DimLinear : SceneItem
     {
-      public DimLinear(Point begin, Point end, double textHeight, DimPattern pattern)
+      public DimLinear(Point measuredBegin, Point measuredEnd, Point lineBegin, Point lineEnd, double textHeight, DimPattern pattern)
       {
-        Begin = begin;
-        End = end;
+        MeasuredBegin = measuredBegin;
+        MeasuredEnd = measuredEnd;
+        Begin = lineBegin;
+        End = lineEnd;
         TextHeight = textHeight;
         Pattern = pattern ?? DimPattern.Default;
       }
 
+      public Point MeasuredBegin { get; }
+      public Point MeasuredEnd { get; }
       public Point Begin { get; }
       public Point End { get; }
       public double TextHeight { get; }
       public DimPattern Pattern { get; }
       public string Prefix { get; set; } = string.Empty;
       public bool PresentValue { get; set; } = true;
+
+      /// <summary>The length along the dimension line.</summary>
       public double Length => (End - Begin).Length;
+
       public string Text => Prefix + (PresentValue ? Pattern.Format(Length) : string.Empty);
-      public override Rect Bounds => new Rect(Begin, End);
+
+      /// <summary>The measured points, the extension lines and the dimension line.</summary>
+      public override Rect Bounds
+      {
+        get
+        {
+          var r = new Rect(Begin, End);
+          r.Union(MeasuredBegin);
+          r.Union(MeasuredEnd);
+          return r;
+        }
+      }
     }
 
     /// <summary>A chain of dimensions added together.</summary>
@@ -385,31 +829,81 @@ namespace CI.SceneDrw2D
       Middle = 16,
       Bottom = 32,
       BaseLine = 64,
+      /// <summary>Set aside from the point, across the text.</summary>
+      AltKern = 128,
+      /// <summary>Set aside from the point, upwards.</summary>
+      AltUp = 256,
+      LEFT = Left,
+      left = Left,
+      txtLeft = Left,
+      Since = Left,
+      Start = Left,
+      right = Right,
+      txtRight = Right,
+      Until = Right,
+      top = Top,
+      bottom = Bottom,
+      Mid = Center | Middle,
+      VCenter = Middle,
+      NoneCenter = Center,
       Default = Left | Bottom,
       BottomLeft = Left | Bottom,
       LeftBottom = BottomLeft,
       LEFT_BOTTOM = BottomLeft,
+      bottomLeft = BottomLeft,
+      DownLeft = BottomLeft,
+      LeftDown = BottomLeft,
       BottomCenter = Center | Bottom,
       CenterBottom = BottomCenter,
+      BOTTOM_CENTER = BottomCenter,
+      Center_Bottom = BottomCenter,
+      BC = BottomCenter,
+      AlignDownCenter = BottomCenter,
+      MiddleBottom = BottomCenter,
       BottomRight = Right | Bottom,
+      RightBottom = BottomRight,
       LeftCenter = Left | Middle,
       LEFT_CENTER = LeftCenter,
       CenterLeft = LeftCenter,
       MiddleLeft = LeftCenter,
+      LeftMid = LeftCenter,
+      LeftMiddle = LeftCenter,
+      ML = LeftCenter,
+      vCenterLeft = LeftCenter,
       MiddleCenter = Center | Middle,
+      CenterMiddle = MiddleCenter,
+      CenterCenter = MiddleCenter,
+      CenterMid = MiddleCenter,
+      MIDDLE_CENTER = MiddleCenter,
+      vCenterCenter = MiddleCenter,
       CenterRight = Right | Middle,
       RightCenter = CenterRight,
       MiddleRight = CenterRight,
+      RightMiddle = CenterRight,
+      MIDDLE_RIGHT = CenterRight,
       TopLeft = Left | Top,
+      LeftTop = TopLeft,
+      LeftUp = TopLeft,
       TopCenter = Center | Top,
+      CenterTop = TopCenter,
+      UpperCenter = TopCenter,
       TopRight = Right | Top,
+      RightTop = TopRight,
+      BaselineLeft = Left | BaseLine,
+      BaseLeft = BaselineLeft,
       CenterBaseLine = Center | BaseLine,
+      CenterBaselineLine = CenterBaseLine,
+      TopBaseLine = CenterBaseLine,
+      RightBaseline = Right | BaseLine,
     }
 
     public enum FontStyle
     {
       Normal,
       Regular = Normal,
+      Default = Normal,
+      None = Normal,
+      plain = Normal,
       Bold,
       Italic,
     }
@@ -417,37 +911,76 @@ namespace CI.SceneDrw2D
     public enum MarkShape
     {
       Point,
+      Pixel,
       Cross,
-      Circle,
-      Square,
-      Triangle,
+      XCross,
+      x,
+      mkShapeX,
+      Diagonal,
       Slash,
+      Circle,
+      CIRCLE,
+      Bullet,
+      Disk,
+      Ellipse,
+      FillCircleX,
+      CrossInCircle,
+      Square,
+      Rectangle45,
+      Triangle,
+      SolidTriangle,
+      TriangleScHatched,
+      Star,
+      Speace,
     }
 
     public enum CommonShape
     {
       None,
+      Start,
       Arrow,
       Arrow2,
       ArrowHead,
+      Arrowhead,
+      ArrowOpen,
+      DoubleArrow,
+      LineArrow15,
+      ShortArrowEnd,
+      TriangledArrow,
+      TriangleWithLine,
+      Square,
+      Dot1,
     }
 
     public enum DimAlign
     {
       Default,
+      None,
       Over,
-      Horizontal,
+      Above,
+      UPPER,
+      Midle,
+      Bottom,
+      BottomRight,
       Left,
+      Side,
+      Horizontal,
+      Vertical,
+      LineAligned,
+      Radial,
     }
 
     public enum DimCollectionType
     {
       Line,
       Aligned,
+      Horizontal,
       NoJoin,
+      Separated,
+      Together,
       JoinedLast,
       Total,
-      Horizontal,
+      HalfWidth,
     }
 
     public enum DimLinearShape
@@ -455,6 +988,20 @@ namespace CI.SceneDrw2D
       Tick,
       Cross,
       Point,
+      Sq,
+      FLAT,
+      Center,
+      Horizontal,
+      SlashScaled,
+    }
+
+    public enum TypeCoordinate
+    {
+      Cartesian,
+      Hide,
+      BottomLeft,
+      Object,
+      NonMirrorOnlyScaling,
     }
 
     public class BlockInsertStack
@@ -462,9 +1009,17 @@ namespace CI.SceneDrw2D
       public enum Orientation
       {
         NoOrientation,
+        Top,
+        TopToDown,
         Vertical,
         Horizontal,
+        WCS,
       }
+    }
+
+    public static class Scene2DFactory
+    {
+      public static Scene2D Scene2D() => new Scene2D();
     }
   }
 }

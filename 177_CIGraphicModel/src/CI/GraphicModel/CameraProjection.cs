@@ -1,0 +1,9 @@
+namespace CI.GraphicModel
+{
+  public enum CameraProjection
+  {
+    Perspective,
+    Parallel,
+    Orthographic,
+  }
+}
