@@ -34,13 +34,13 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
             Scene2D dat = new Scene2D();
             double scale = 0.02;
             
-            Scene2D.Pen penNull = CI.SceneDrw2D.Colors.GetDefPen(GetPrimaryColor(), 0);
+            Scene2D.Pen penNull = new Scene2D.Pen(GetPrimaryColor(), 0);
             PresentationUtils.AddPenTextInfo(penNull, scale, 0.5);
             
-            Scene2D.Pen penX = CI.SceneDrw2D.Colors.GetDefPen(GetSecondaryColor(), 0);
+            Scene2D.Pen penX = new Scene2D.Pen(GetSecondaryColor(), 0);
             PresentationUtils.AddPenTextInfo(penX, scale, 0.5);
 
-            Scene2D.Pen penY = CI.SceneDrw2D.Colors.GetDefPen(GetTertiaryColor(), 0);
+            Scene2D.Pen penY = new Scene2D.Pen(GetTertiaryColor(), 0);
             PresentationUtils.AddPenTextInfo(penY, scale, 0.5);
 
             CI.SceneDrw2D.ISceneItem axisL = Presenter2D.AddLine3D(scene,
@@ -53,7 +53,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
             DrawLine(new Point(0, r1.ymin - dist), new Point(0, System.Math.Max(r1.ymax + 2 * dist, 6 * dist)), dat, penY);
 
             CI.SceneDrw2D.ISceneItem axisMarker = Presenter2D.AddPath(scene,
-              DrawAxisMarker(dist, CI.SceneDrw2D.Colors.GetDefPen(GetPrimaryColor(), 0)), 1, 180,
+              DrawAxisMarker(dist, new Scene2D.Pen(GetPrimaryColor(), 0)), 1, 180,
               ProjectIsometric(-1.5 * LabelOffset, 0, 0), "", null, "");
 
             CI.SceneDrw2D.ISceneItem axisX = Presenter2D.AddText(scene,
@@ -64,7 +64,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
             // The marker and label positions reuse the same end-point expression as the axis
             // lines, so they stay at the tips.
             Presenter2D.AddPath(scene,
-              DrawSectionMarker(dist, 0, CI.SceneDrw2D.Colors.GetDefPen(GetSecondaryColor(), 0)), 1, 0,
+              DrawSectionMarker(dist, 0, new Scene2D.Pen(GetSecondaryColor(), 0)), 1, 0,
               ProjectIsometric(0, System.Math.Max(r1.xmax + 2 * dist, 6 * dist), 0), "", null, "");
 
             CI.SceneDrw2D.ISceneItem axisY = Presenter2D.AddText(scene,
@@ -73,7 +73,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
               new Scene2D.TextStyle(string.Empty, penX.Color, Scene2D.FontStyle.Normal, null), null);
 
             CI.SceneDrw2D.ISceneItem sectionMarker = Presenter2D.AddPath(scene,
-              DrawSectionMarker(dist, 90, CI.SceneDrw2D.Colors.GetDefPen(GetTertiaryColor(), 0)), 1, 0,
+              DrawSectionMarker(dist, 90, new Scene2D.Pen(GetTertiaryColor(), 0)), 1, 0,
               ProjectIsometric(0, 0, System.Math.Max(r1.ymax + 2 * dist, 6 * dist)), "", null, "");
 
             CI.SceneDrw2D.ISceneItem axisZ = Presenter2D.AddText(scene,
@@ -135,9 +135,9 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
             // cross.
             double hh = PenWidth * ymax * 10;
 
-            Scene2D.Pen penNull = CI.SceneDrw2D.Colors.GetDefPen(GetPrimaryColor(), hh);
-            Scene2D.Pen penX = CI.SceneDrw2D.Colors.GetDefPen(GetSecondaryColor(), hh);
-            Scene2D.Pen penY = CI.SceneDrw2D.Colors.GetDefPen(GetTertiaryColor(), hh);
+            Scene2D.Pen penNull = new Scene2D.Pen(GetPrimaryColor(), hh);
+            Scene2D.Pen penX = new Scene2D.Pen(GetSecondaryColor(), hh);
+            Scene2D.Pen penY = new Scene2D.Pen(GetTertiaryColor(), hh);
 
             double angleComp = StrainStepLower;
 
@@ -206,9 +206,9 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
             ymax = System.Math.Max(ymax, dist);
             double hh = PenWidth * ymax * 10;
 
-            Scene2D.Pen penNull = CI.SceneDrw2D.Colors.GetDefPen(GetPrimaryColor(), hh);
-            Scene2D.Pen penX = CI.SceneDrw2D.Colors.GetDefPen(GetSecondaryColor(), hh);
-            Scene2D.Pen penY = CI.SceneDrw2D.Colors.GetDefPen(GetTertiaryColor(), hh);
+            Scene2D.Pen penNull = new Scene2D.Pen(GetPrimaryColor(), hh);
+            Scene2D.Pen penX = new Scene2D.Pen(GetSecondaryColor(), hh);
+            Scene2D.Pen penY = new Scene2D.Pen(GetTertiaryColor(), hh);
 
             double angleComp = StrainStepLower;
 
