@@ -34,36 +34,36 @@ namespace Licensing
         {
             _logger.LogTrace("Getting authenticated user information...");
 
-            AuthenticatedUserStatus? authenticatedUserStatus = _storage.GetAuthenticatedUserStatus();
+            AuthenticatedUserStatus? authenticatedUserStatus = _storage.LoadAuthenticatedUserStatus();
             // With no stored status the diagnostics scope is cleared, so it never keeps a previous
             // user after sign-out.
             if (authenticatedUserStatus != null)
             {
                 // The scope is updated before the token check, so it reflects stored user
                 // information even when the token is null and null is returned.
-                _diagnosticsScopeSetter.UpdateCurrentDiagnosticScope(authenticatedUserStatus.Information);
+                _diagnosticsScopeSetter.SetGlobalIdeaDiagnosticsScopeTags(authenticatedUserStatus.UserInformation);
 
                 LogTokenDetails(
-                    authenticatedUserStatus.Information != null ? authenticatedUserStatus.Information.Login : null,
-                    authenticatedUserStatus.SingleACloudLogin);
+                    authenticatedUserStatus.UserInformation != null ? authenticatedUserStatus.UserInformation.Username : null,
+                    authenticatedUserStatus.AccessToken);
 
                 // A stored user without a token counts as not signed in: callers get null, though
                 // the scope keeps that user's information.
-                if (authenticatedUserStatus.Jwt != null)
+                if (authenticatedUserStatus.AccessToken != null)
                 {
                     _logger.LogTrace(
-                        "Authenticated user exists. Login = " + authenticatedUserStatus.Information.Login +
-                        ", Company = " + authenticatedUserStatus.Information.CompanyId +
+                        "Authenticated user exists. Login = " + authenticatedUserStatus.UserInformation.Username +
+                        ", Licence = " + authenticatedUserStatus.UserInformation.LicenseId +
                         ". Returning authenticated user information.");
 
-                    return authenticatedUserStatus.Information;
+                    return authenticatedUserStatus.UserInformation;
                 }
 
                 // This message and the one above read Information without a null check, unlike the
                 // call at line 42.
                 _logger.LogTrace(
-                    "Authenticated user exists. Login = " + authenticatedUserStatus.Information.Login +
-                    ", Company = " + authenticatedUserStatus.Information.CompanyId +
+                    "Authenticated user exists. Login = " + authenticatedUserStatus.UserInformation.Username +
+                    ", Licence = " + authenticatedUserStatus.UserInformation.LicenseId +
                     ". Token is null. Returning null user information.");
 
                 return null;
@@ -71,7 +71,7 @@ namespace Licensing
             else
             {
                 _logger.LogTrace("No authenticated user. Returning null user information.");
-                _diagnosticsScopeSetter.UpdateCurrentDiagnosticScope(null);
+                _diagnosticsScopeSetter.SetGlobalIdeaDiagnosticsScopeTags(null);
 
                 return null;
             }

@@ -60,24 +60,24 @@ namespace Licensing
 		{
 			_logger.LogDebug(string.Format("Accepting temporal AuthorizationCode = {0}, UseWindowsAuthentication = {1}, StoreCredentials = {2}.", userName, rememberUser, saveCredentials));
 
-			(RefreshToken refreshToken, AccessToken accessToken) = await _authWsClient.GetTokensAsync(userName, password, cancellationToken);
+			(RefreshToken refreshToken, AccessToken accessToken) = await _authWsClient.SignInAsync(userName, password, cancellationToken);
 
 			AuthenticatedUserStatus data = new AuthenticatedUserStatus();
 			AuthenticatedUserInformation userInformation = new AuthenticatedUserInformation();
-			userInformation.Login = userName;
-			userInformation.EMail = accessToken.Email;
+			userInformation.Username = userName;
+			userInformation.Email = accessToken.Email;
 			userInformation.Name = accessToken.UserName;
 			data.UserInformation = userInformation;
 			data.RefreshToken = refreshToken;
 			data.AccessToken = accessToken;
 
-			_diagnosticsScopeSetter.SetUser(data.UserInformation);
+			_diagnosticsScopeSetter.SetGlobalIdeaDiagnosticsScopeTags(data.UserInformation);
 			LogTokenDetails(userName, accessToken);
 			_logger.LogInformation("Successfully authenticated, " + userName + ".");
 
 			// The status is stored before the credentials, so a failure while storing credentials
 			// still leaves the user signed in.
-			this._authenticationData.AuthenticatedUserStatus = data;
+			this._authenticationData.SaveAuthenticatedUserStatus(data);
 
 			if (rememberUser)
 			{
@@ -98,10 +98,10 @@ namespace Licensing
 			}
 			else
 			{
-				windowsCredential.UserName = userName;
+				windowsCredential.Username = userName;
 				windowsCredential.Password = saveCredentials ? password : null;
 			}
-			_authenticationData.UserCredentials = windowsCredential;
+			_authenticationData.SaveStoredUserCredentials(windowsCredential);
 		}
 
 		/// <summary>
@@ -112,26 +112,26 @@ namespace Licensing
 		{
 			_logger.LogTrace("Refreshing tokens...");
 
-			AuthenticatedUserStatus userStatus = _authenticationData.AuthenticatedUserStatus;
+			AuthenticatedUserStatus userStatus = _authenticationData.LoadAuthenticatedUserStatus();
 			if (userStatus != null)
 			{
 				if (userStatus.RefreshToken != null)
 				{
-					_logger.LogDebug("Current refresh token of user " + userStatus.UserInformation.Login + " is being revoked.");
+					_logger.LogDebug("Current refresh token of user " + userStatus.UserInformation.Username + " is being revoked.");
 					// If revocation throws, the status stays stored and none of the later steps
 					// run.
-					await _authWsClient.RevokeTokenAsync(userStatus.RefreshToken, cancellationToken);
+					await _authWsClient.SignOutAsync(userStatus.RefreshToken, cancellationToken);
 				}
 				else
 				{
-					_logger.LogDebug("Current refresh token of user " + userStatus.UserInformation.Login + " was not available.");
+					_logger.LogDebug("Current refresh token of user " + userStatus.UserInformation.Username + " was not available.");
 				}
 
-				_logger.LogInformation("User " + userStatus.UserInformation.Login + " has been signed out.");
-				_authenticationData.AuthenticatedUserStatus = null;
+				_logger.LogInformation("User " + userStatus.UserInformation.Username + " has been signed out.");
+				_authenticationData.SaveAuthenticatedUserStatus(null);
 			}
 
-			_diagnosticsScopeSetter.SetUser(null);
+			_diagnosticsScopeSetter.SetGlobalIdeaDiagnosticsScopeTags(null);
 			if (_accessTokenProvider != null)
 			{
 				// Called only after the status has been cleared.
@@ -164,16 +164,16 @@ namespace Licensing
 				while (repeat)
 				{
 					bool loginRequired = false;
-					AuthenticatedUserStatus userStatus = _authenticationData.AuthenticatedUserStatus;
+					AuthenticatedUserStatus userStatus = _authenticationData.LoadAuthenticatedUserStatus();
 					if (userStatus != null && userStatus.RefreshToken != null)
 					{
 						try
 						{
-							(refreshToken, accessToken) = await _authWsClient.RefreshAccessTokenAsync(userStatus.RefreshToken, cancellationToken);
+							(refreshToken, accessToken) = await _authWsClient.RenewTokensAsync(userStatus.RefreshToken, cancellationToken);
 
-							if (userStatus.UserInformation.EMail != accessToken.Email)
+							if (userStatus.UserInformation.Email != accessToken.Email)
 							{
-								_logger.LogDebug("Authentication: e-mail in the access token is " + accessToken.Email + ", stored e-mail is " + userStatus.UserInformation.EMail + ".");
+								_logger.LogDebug("Authentication: e-mail in the access token is " + accessToken.Email + ", stored e-mail is " + userStatus.UserInformation.Email + ".");
 							}
 							if (userStatus.UserInformation.Name != accessToken.UserName)
 							{
@@ -187,9 +187,9 @@ namespace Licensing
 							data.UserInformation = userStatus.UserInformation;
 							data.RefreshToken = refreshToken;
 							data.AccessToken = accessToken;
-							_authenticationData.AuthenticatedUserStatus = data;
+							_authenticationData.SaveAuthenticatedUserStatus(data);
 
-							LogTokenDetails(userStatus.UserInformation != null ? userStatus.UserInformation.Login : null, accessToken);
+							LogTokenDetails(userStatus.UserInformation != null ? userStatus.UserInformation.Username : null, accessToken);
 							repeat = false;
 						}
 						catch (UnauthorizedTokenException)
@@ -201,7 +201,7 @@ namespace Licensing
 							data.UserInformation = userStatus.UserInformation;
 							data.RefreshToken = null;
 							data.AccessToken = null;
-							_authenticationData.AuthenticatedUserStatus = data;
+							_authenticationData.SaveAuthenticatedUserStatus(data);
 							loginRequired = true;
 						}
 					}
@@ -218,17 +218,17 @@ namespace Licensing
 						continue;
 					}
 
-					WindowsCredentialManagerUserCredentials credentials = _authenticationData.UserCredentials;
+					WindowsCredentialManagerUserCredentials credentials = _authenticationData.LoadStoredUserCredentials();
 					// Stored credentials are used only if a password was saved and the user name
 					// equals the stored login by ordinal comparison. Otherwise the browser login
 					// is used.
-					if (userStatus != null && userStatus.UserInformation != null && credentials != null && !string.IsNullOrWhiteSpace(credentials.UserName) &&
-						!string.IsNullOrWhiteSpace(credentials.Password) && StringComparer.Ordinal.Equals(userStatus.UserInformation.Login, credentials.UserName))
+					if (userStatus != null && userStatus.UserInformation != null && credentials != null && !string.IsNullOrWhiteSpace(credentials.Username) &&
+						!string.IsNullOrWhiteSpace(credentials.Password) && StringComparer.Ordinal.Equals(userStatus.UserInformation.Username, credentials.Username))
 					{
 						_logger.LogDebug("Refresh tokens restarting login by stored credentials.");
 						// This re-stores the same user name and password. CancellationToken.None
 						// keeps the caller's cancellation from stopping the re-login halfway.
-						await SignInAsync2(credentials.UserName, credentials.Password, true, true, CancellationToken.None);
+						await SignInAsync2(credentials.Username, credentials.Password, true, true, CancellationToken.None);
 					}
 					else
 					{
@@ -236,7 +236,7 @@ namespace Licensing
 						_licenseAppRunner.RunLicenseProcess(LicenseRunMode.AuthenticateUser);
 						// Re-read because the mode switch may have stored new tokens. If either
 						// token is still missing, the refresh fails with a not-authorized error.
-						userStatus = _authenticationData.AuthenticatedUserStatus;
+						userStatus = _authenticationData.LoadAuthenticatedUserStatus();
 						if (userStatus == null || userStatus.RefreshToken == null || userStatus.AccessToken == null)
 						{
 							_logger.LogDebug("Refreshing tokens failed. The tokens are not available.");
@@ -249,7 +249,7 @@ namespace Licensing
 
 					_logger.LogDebug("Token has been refreshed successfully.");
 				}
-			}, lockingMutex: true);
+			}, useLock: true);
 
 			return (refreshToken, accessToken);
 		}

@@ -112,7 +112,7 @@ namespace Licensing
                     string userRegistryId = string.Empty;
                     try
                     {
-                        userRegistryId = userInformationGetter.GetUserRegistryId();
+                        userRegistryId = userInformationGetter.GetCurrentUserSid();
                     }
                     catch (Exception ex)
                     {

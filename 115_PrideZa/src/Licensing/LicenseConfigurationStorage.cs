@@ -74,14 +74,14 @@ namespace Licensing
                 var seatConfigurationV2 = _seatConfigurationXmlStorage.LoadLicenseOptions();
                 if (seatConfigurationV2 is not null)
                 {
-                    // Stored keys that FeatureIdFromString cannot turn into a FeatureId are
+                    // Stored keys that TryParseFeatureIdFromString cannot turn into a FeatureId are
                     // dropped instead of failing the load. Saving again then leaves them out of
                     // the file.
                     var customerConfigurationOptionsBase = new ConfigurationOptions
                     {
                         KeepSeatReserved = seatConfigurationV2.KeepUserSignedIn,
                         ActiveFeatures = seatConfigurationV2.ActiveFeatures
-                            .Select(item => new KeyValuePair<FeatureId?, bool>(FeatureIdFromString.CreateFromString(item.Key), item.Value))
+                            .Select(item => new KeyValuePair<FeatureId?, bool>(Feature.TryParseFeatureIdFromString(item.Key), item.Value))
                             .Where(item => item.Key is not null)
                             .ToDictionary(item => (FeatureId)item.Key, item => item.Value)
                     };

@@ -34,7 +34,7 @@ namespace Licensing
         /// <param name="licenseAppRunner">The license app runner</param>
         /// <param name="ide">The IDE</param>
         public LicenseStartupService(IAuthenticationWebServiceClient webServiceClient, IConfigurationStorage configurationStorage, IAuthenticationStorage? cacheStorage, ICrossProcessCommunication crossProcessCommunication, IDiagnosticsScopeSetter diagnosticsScopeSetter, ILicenseAppRunner licenseAppRunner, IDataCarrier ide)
-            : base(webServiceClient, configurationStorage, cacheStorage, crossProcessCommunication, diagnosticsScopeSetter, licenseAppRunner, ide, browser: null, loginHintService: null)
+            : base(webServiceClient, configurationStorage, cacheStorage, crossProcessCommunication, diagnosticsScopeSetter, licenseAppRunner, ide, accessTokenProvider: null, featureHolder: null)
         {
             _log.LogDebug("DeviceFlowTokenClient is ready.");
 

@@ -169,7 +169,7 @@ internal class SeatLicenseClient : TokenLoggingBase
 		{
 			try
 			{
-				foreach (int item2 in item.GetFeatureDefinition().AppLauncherLicenceValues)
+				foreach (int item2 in new Feature(item).Modules)
 				{
 					// Each feature value is offset by 1000, so value 5 sets key 1005 to 1. A
 					// feature whose definition fails is logged and skipped, and the remaining

@@ -83,10 +83,10 @@ namespace Licensing
 					// Get Seat Token and check licence edition and region limitation
 					if (seatToken != null)
 					{
-						Logger.LogDebug($"GetSeatTokenAsync return token for features {string.Join(",", seatToken.Features)}");
+						Logger.LogDebug($"GetSeatTokenAsync return token for features {string.Join(",", seatToken.ReservedFeatures)}");
 						// Throws when a required feature is absent from the token, so a reused
 						// token never grants less than the caller asked for.
-						ValidateFeaturesNotPresent(seatToken.Features.ToFeatures(), checkedFeatures);
+						ValidateFeaturesNotPresent(seatToken.ReservedFeatures.ToFeatures(), checkedFeatures);
 						Logger.LogDebug("Features of the seat token checked");
 					}
 					else
@@ -94,11 +94,11 @@ namespace Licensing
 						Logger.LogDebug("GetSeatTokenAsync return null token");
 
 						var hardwareId = await hardwareIdGetter.GetHardwareIdAsync();
-						List<IFeature> availableFeaturesWithLicenceEditionAndRegionLimitation = await availableFeaturesCache.GetAvailableFeaturesAsync(hardwareId, cancellationToken);
+						List<IFeature> availableFeaturesWithLicenceEditionAndRegionLimitation = await availableFeaturesCache.GetAvailableFeaturesCachedAsync(hardwareId, cancellationToken);
 
 						Logger.LogDebug($"Server list of features ({availableFeaturesWithLicenceEditionAndRegionLimitation.Count}) {String.Join(",", availableFeaturesWithLicenceEditionAndRegionLimitation.Select(x => x.Id.ToString()))}");
 
-						var configurationOptions = configurationStorage.ConfigurationOptions;
+						var configurationOptions = configurationStorage.LoadConfigurationOptions();
 						// Resolved before filtering because GetFeatureIdFromProductVersion throws
 						// for any major version other than 21, aborting before the server is asked
 						// for a token.
@@ -113,7 +113,7 @@ namespace Licensing
 							switch (x.Type) {
 							case FeatureType.LicenseProduct:
 							case FeatureType.LicenseEdition:
-								return configurationOptions.ContainsFeature(x.Id);
+								return configurationOptions.GetFeatureRequestedStatus(x.Id);
 							case FeatureType.RegionLimitation:
 								return true;
 							case FeatureType.ProductVersion:
@@ -140,7 +140,7 @@ namespace Licensing
 						// The hardware id is read again rather than reusing the value from the
 						// feature lookup.
 						hardwareId = await hardwareIdGetter.GetHardwareIdAsync();
-						seatToken = await accountApiClient.GetSeatTokenAsync(availableFeatures, productMajorVersion, hardwareId, cancellationToken);
+						seatToken = await accountApiClient.ReserveSeatAsync(availableFeatures, productMajorVersion, hardwareId, cancellationToken);
 
 						// Stored so that later reservations, including other instances, take the
 						// reuse branch.
@@ -152,10 +152,10 @@ namespace Licensing
 
 					// Either the user or the status can be null, in which case token details are
 					// logged without names.
-					var authentetedUserStatus = this.authenticationStorage.AuthenticatedUserStatus;
-					if (authentetedUserStatus != null && authentetedUserStatus.AuthenticatedUser != null)
+					var authentetedUserStatus = this.authenticationStorage.LoadAuthenticatedUserStatus();
+					if (authentetedUserStatus != null && authentetedUserStatus.UserInformation != null)
 					{
-						this.LogTokenDetails(authentetedUserStatus.AuthenticatedUser.FullName, authentetedUserStatus.Name);
+						this.LogTokenDetails(authentetedUserStatus.UserInformation.Username, authentetedUserStatus.AccessToken);
 					}
 					else
 					{
@@ -177,7 +177,7 @@ namespace Licensing
 			await interProcessCommunication.CommunicateAsync(async data =>
 			{
 				// Cleared first so this instance is not counted in the usage returned by
-				// GetSeatUsage.
+				// GetOtherRegisteredProcessNamesByType.
 				data.ThisProcessIsRegistered = false;
 
 				var (applications, instanceCount) = data.GetOtherRegisteredProcessNamesByType();
@@ -199,7 +199,7 @@ namespace Licensing
 						{
 							releaseSeat = true;
 						}
-						else if (configurationStorage.ConfigurationOptions.KeepSeatReserved)
+						else if (configurationStorage.LoadConfigurationOptions().KeepSeatReserved)
 						{
 							Logger.LogDebug("Seat is kept reserved by configuration");
 						}
@@ -249,7 +249,7 @@ namespace Licensing
 
 		private FeatureId GetFeatureIdFromProductVersion()
 		{
-			if (this.productVersionGetter.ProductMajorVersion == ProductMajorVersion.ProductMajorVersion21)
+			if (this.productVersionGetter.ProductMajorVersion == ProductMajorVersion.V21)
 			{
 				return FeatureId.V21;
 			}

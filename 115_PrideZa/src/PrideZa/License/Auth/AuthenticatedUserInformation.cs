@@ -36,6 +36,10 @@ namespace PrideZa.License.Auth
 			set { mUserAccountId = value; }
 		}
 
+		public string Email { get; set; }
+
+		public string Name { get; set; }
+
 		public string LicenseId
 		{
 			get { return mLicenseId; }

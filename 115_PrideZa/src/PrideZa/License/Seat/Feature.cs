@@ -69,19 +69,19 @@ namespace PrideZa.License.Seat
         /// Flag if the feature can be reserved as a seat.
         /// If flag is false, the feature is e.g. a module, which is available based on license subscription and the seat does not need to be reserved for the client.
         /// </summary>
-        public bool CanBeReserved => Type == FeatureType.Application || Type == FeatureType.LicenseEdition;
+        public bool CanBeReserved => Type == FeatureType.LicenseProduct || Type == FeatureType.LicenseEdition;
 
         public string GetLocalizedFeatureName()
         {
             // Mirrors CanBeReserved: only reservable features have a translated name.
-            if (Type != FeatureType.Application && Type != FeatureType.LicenseEdition)
+            if (Type != FeatureType.LicenseProduct && Type != FeatureType.LicenseEdition)
             {
                 throw new InvalidOperationException($"There is no localized module name for ({Id.ToString()}). The FeatureType is {Type}");
             }
 
             // The lookup key is the enum name, so renaming a FeatureId member also changes the
             // translation key.
-            var localized = Application.Translator.Translate(_def.IdText);
+            var localized = PrideZa.Translation.Resources.ResourceManager.GetString(_def.IdText);
             if (string.IsNullOrEmpty(localized))
             {
                 throw new InvalidOperationException($"There is no localization for ({Id.ToString()}). The FeatureName is {_def.IdText}");

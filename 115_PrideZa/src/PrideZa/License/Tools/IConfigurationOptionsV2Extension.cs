@@ -5,6 +5,8 @@ using PrideZa.License.Seat;
 
 namespace PrideZa.License.Tools
 {
+    using FeatureId = PrideZa.License.Seat.FeatureId;
+
     public static class IConfigurationOptionsV2Extension
     {
         public static bool GetFeatureRequestedStatus(this IConfigurationOptionsV2 configurationOptions, FeatureId id)

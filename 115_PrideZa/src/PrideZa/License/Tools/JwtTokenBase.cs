@@ -74,6 +74,14 @@ namespace PrideZa.License.Tools
         {
             get { return jsonWebToken.Payload.Claims.FirstOrDefault(claim => claim.Type == "seat")?.Value; }
         }
+        public string Email
+        {
+            get { return jsonWebToken.Payload.Claims.FirstOrDefault(claim => claim.Type == "email")?.Value; }
+        }
+        public string UserName
+        {
+            get { return jsonWebToken.Payload.Claims.FirstOrDefault(claim => claim.Type == "name")?.Value; }
+        }
         public string Audience
         {
             get { return string.Join(",", jsonWebToken.Audiences); }
