@@ -1,5 +1,5 @@
 using CI.BasicTypes;
-using CI.WSBasicTypes;
+using SyneLin.WsBasicTypes;
 using SyneLin.Controls;
 using SyneLin.ConversionSupportUI;
 using SyneLin.OpenModel;

@@ -10,7 +10,7 @@ using CI.Math;
 using CI.Math.Units;
 using CI.Presentation2D;
 using CI.SceneDrw2D;
-using CI.WSBasicTypes.Common;
+using SyneLin.WsBasicTypes.Common;
 using DRDModeler.Data;
 using DRDModeler.DRDPlugIn.Service;
 using DRDModeler.DRDPlugIn.Service.Scene3D;

@@ -1,5 +1,6 @@
 using System;
 using System.Runtime;
+using System.Threading;
 using System.Threading.Tasks;
 using PrideZa.License.Exceptions;
 using PrideZa.License.Seat;
@@ -30,7 +31,7 @@ namespace PrideZa
             {
                 try
                 {
-                    reservedSeat = await seatReservationService.ReserveSeat(TimeSpan.FromMinutes(5));
+                    reservedSeat = await seatReservationService.ReserveSeatAsync(null, new CancellationTokenSource(TimeSpan.FromMinutes(5)).Token);
                 }
                 catch (LicenseException ex)
                 {
@@ -53,7 +54,7 @@ namespace PrideZa
         {
             if (reservedSeat != null)
             {
-                seatReservationService.ReleaseSeat(reservedSeat);
+                reservedSeat.Dispose();
                 // Clearing the field lets a later ReserveSeatIfInvalid reserve a new seat.
                 reservedSeat = null;
             }

@@ -3,7 +3,6 @@ using Prism.Commands;
 using Prism.Events;
 using Prism.Regions;
 using SyneLin.WsBase;
-using SyneLin.WsBasic;
 using SyneLin.WsBasicTypes;
 using SyneLin.WsCommon;
 using SyneLin.WsLibCssClient;

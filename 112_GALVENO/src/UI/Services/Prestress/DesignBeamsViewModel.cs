@@ -2,7 +2,7 @@ using CI.Common;
 using CI.DataModel;
 using GALVENO.Prestress.TendonDesignerProject;
 using GALVENO.UI.Services.Prestress.Properties;
-using GALVENO.WSBasicTypes;
+using SyneLin.WsBasicTypes;
 using System;
 using System.Collections;
 using System.Collections.Generic;
