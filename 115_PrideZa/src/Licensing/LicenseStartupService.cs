@@ -56,8 +56,8 @@ namespace Licensing
             {
                 hasData = data.ThisProcessIsMaster;
 
-                // Tokens are refreshed only when the signal carries data; an empty signal ends the
-                // callback without touching them.
+                // Tokens are refreshed only by the master process; in any other process the
+                // callback ends without touching them.
                 if (hasData)
                 {
                     _log.LogInformation("Refreshing tokens.");
