@@ -27,3 +27,7 @@ namespace PrideZa.Store.SyneLinApiModel.Connection
 namespace PrideZa.Store.Utilities
 {
 }
+
+namespace PrideZa.Store.Presenters.PresenterHelpers
+{
+}

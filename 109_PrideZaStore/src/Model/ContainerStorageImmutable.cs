@@ -2,7 +2,11 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Collections.Immutable;
+using System.Linq;
 using CI.DataModel;
+using GALVENO.StructModel.Libraries.CrossSection;
+using GALVENO.StructModel.Libraries.Material;
+using GALVENO.StructModel.Structure;
 
 namespace PrideZa.Store.Model
 {
@@ -64,6 +68,52 @@ namespace PrideZa.Store.Model
 		public ContainerStorageImmutable ShallowCopy()
 		{
 			return new ContainerStorageImmutable(this);
+		}
+
+		public ImmutableDictionary<int, IConnectionPoint> ConnectionPoints => GetImmutableDict<IConnectionPoint>();
+
+		public ImmutableDictionary<int, ISubStructure> SubStructures => GetImmutableDict<ISubStructure>();
+
+		public ImmutableDictionary<int, IMember1D> Members1D => GetImmutableDict<IMember1D>();
+
+		public ImmutableDictionary<int, IDesignMember> DesignMembers => GetImmutableDict<IDesignMember>();
+
+		public ImmutableDictionary<int, IDesignMemberInSubStructure> DesignMembersInSubStructure => GetImmutableDict<IDesignMemberInSubStructure>();
+
+		public ImmutableDictionary<int, ICrossSection> CrossSections
+		{
+			get => GetImmutableDict<ICrossSection>();
+			set => SetDictionary(value);
+		}
+
+		public ImmutableDictionary<int, IMaterial> Materials
+		{
+			get => GetImmutableDict<IMaterial>();
+			set => SetDictionary(value);
+		}
+
+		/// <summary>A copy whose materials are the given ones, by their ids; this storage stays as it is.</summary>
+		public ContainerStorageImmutable SetMaterials(IEnumerable<IMaterial> materials)
+		{
+			var copy = ShallowCopy();
+			copy.Materials = materials.ToImmutableDictionary(material => material.Id);
+			return copy;
+		}
+
+		/// <summary>
+		/// The ids of the containers whose items this storage holds in another dictionary than the
+		/// other storage: the types changed or added since the two parted.
+		/// </summary>
+		public IEnumerable<Guid> GetChangedContainers(ContainerStorageImmutable other)
+		{
+			return dictionaries.Where(pair => other?.GetDictionary(pair.Key) != pair.Value).Select(pair => pair.Key).ToList();
+		}
+
+		/// <summary>The container whose dictionary is stored under the id, or null where there is none.</summary>
+		public IContainer GetContainer(Guid containerId)
+		{
+			IDictionary dictionary = GetDictionary(containerId);
+			return dictionary == null ? null : GetContainer(dictionary.GetType().GetGenericArguments()[1]);
 		}
 
 		public ImmutableDictionary<int, T> GetImmutableDict<T>()
