@@ -24,7 +24,6 @@ using CI.SceneDrw2D;
 using System.Drawing.Imaging;
 using CI.Material;
 using CI.BasicTypes;
-using CI.BasicTypes.Geometry3D;
 using System.Reflection;
 using ConModeler.ConnectionPlugIn;
 using SyneLin.WsLibMath;
@@ -58,7 +57,7 @@ namespace ConModeler.DataProviderService
 
             IPlate plate = conModel.AllPlates.Values.FirstOrDefault(p => p.UniqueId == componentId);
 
-            GALVENO.SceneDrw2D.Scene2D scene = new GALVENO.SceneDrw2D.Scene2D();
+            CI.SceneDrw2D.Scene2D scene = new CI.SceneDrw2D.Scene2D();
             if (plate != null)
                 ConnItemReportModel.DrawPlateShape(scene, plate, conModel, true, conEditor.UnitsProvider);
 

@@ -10,19 +10,11 @@ using System.Windows.Media;
 using System.Windows.Media.Media3D;
 
 using CI.Common;
-using CI.Common.AnalyticalModel;
-using CI.Common.Bim;
-using CI.Common.DataDrawing;
-using CI.Common.Drawing;
-using CI.Common.ModelRender;
-using CI.Common.Enums.Concrete;
-using CI.Common.Enums.Materials;
 using CI.CommonUI;
 using CI.ControlLibraryWpf.Controls;
 using CI.ConcreteSetup.Data.Concrete;
 using CI.ConcreteSetup.Translation;
 using CI.DataModel;
-using CI.DataModel.Templates;
 using CI.Geometry3D;
 using CI.GeomModel;
 using CI.GeomModel.Bim.AnalyticalModel;
@@ -56,7 +48,7 @@ namespace DRDModeler.DRDPlugIn
     {
         #region Result Scene
 
-        public GALVENO.SceneDrw2D.Scene2D CheckResultsDetailScene(IDRModel2D model2D, CheckSetupData checkSetupData, DRDDrawingSetup dRDDrawingSetup, PaletteSettingData paletteSetting, CheckResultsData checkResultsData)
+        public CI.SceneDrw2D.Scene2D CheckResultsDetailScene(IDRModel2D model2D, CheckSetupData checkSetupData, DRDDrawingSetup dRDDrawingSetup, PaletteSettingData paletteSetting, CheckResultsData checkResultsData)
         {
             CheckSetupData.TypeTable checkTable = checkSetupData.SelectedTable;
             var matrix = new Matrix();
@@ -183,7 +175,7 @@ namespace DRDModeler.DRDPlugIn
                         {
                             // All concrete scenes for the table are fetched, and the selected
                             // concrete id picks one of them.
-                            IDictionary<GALVENO.SceneDrw2D.Scene2D, IList<MemberPart2D>> concreteScenes = this.ResultSceneRepository.GetAllScenesConcrete(checkSetupData.SelectedTable, checkSetupData, dRDDrawingSetup);
+                            IDictionary<CI.SceneDrw2D.Scene2D, IList<MemberPart2D>> concreteScenes = this.ResultSceneRepository.GetAllScenesConcrete(checkSetupData.SelectedTable, checkSetupData, dRDDrawingSetup);
                             Scene2D outScene = this.CheckResultsDetailSceneSummaryConcrete(model2D, checkSetupData.ActualDetailResultConcrete, concreteScenes, true);
 
                             ConcreteStressCheckResDataOneCheck concreteStressItem = null;
@@ -476,7 +468,7 @@ namespace DRDModeler.DRDPlugIn
         /// <summary>
         /// Return scene with concrete result for given wsGeomDataId
         /// </summary>
-        public GALVENO.SceneDrw2D.Scene2D CheckResultDetailScene_Concrete(IDRModel2D model2D, CheckSetupData checkSetupData, DRDDrawingSetup dRDDrawingSetup, PaletteSettingData paletteSetting, UlsStrengthCheckResData actualData, Matrix matrix)
+        public CI.SceneDrw2D.Scene2D CheckResultDetailScene_Concrete(IDRModel2D model2D, CheckSetupData checkSetupData, DRDDrawingSetup dRDDrawingSetup, PaletteSettingData paletteSetting, UlsStrengthCheckResData actualData, Matrix matrix)
         {
             // A missing detail list or an unmatched id passes null details on to the overload.
             UlsStrengthCheckConcreteResData ulsStrengthDetResult = actualData.Concrete.DetailResults == null ? null : actualData.Concrete.DetailResults.Find(c => c.WsGeomDataId == checkSetupData.ActualDetailResultConcrete);
