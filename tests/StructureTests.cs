@@ -1,0 +1,72 @@
+using System;
+using System.IO;
+using System.Linq;
+using GALVENO.Results.Checks;
+using GALVENO.Services.CheckResults;
+using GALVENO.StructModel;
+using GALVENO.StructModel.Loading;
+using GALVENO.StructModel.Structure;
+using Xunit;
+
+namespace Tests
+{
+	public class StructureTests
+	{
+		// The checks keep each member's results per load case in the project's check-result file,
+		// keyed by the member and the load case as the structural model holds them; after the file
+		// is opened again they are found by member, load case and check type, and by member or by
+		// load case alone.
+		[Fact]
+		public void CheckResultsOfTheModelsMembersAreFoundAgainAfterReopening()
+		{
+			var model = new StructuralModel();
+			var members = model.ContainerStorage.GetContainer<IMember1D>();
+			var beam = new Member1D { Name = "B1" };
+			var column = new Member1D { Name = "C1" };
+			members.Add(beam);
+			members.Add(column);
+			var loadCase = new LoadCase { Name = "LC1" };
+			model.ContainerStorage.GetContainer<ILoadCase>().Add(loadCase);
+			Guid check = Guid.NewGuid();
+			string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".db");
+			try
+			{
+				using (ICheckResultStorage storage = CheckResultStorageFactory.GetCheckResultStorage(path))
+				{
+					foreach (var (member, value) in new[] { (beam, 0.8), (column, 0.3) })
+					{
+						ICheckResult1D result = CheckResultStorageFactory.CreateResult1D(member, loadCase, check);
+						result.Add(new Utilization { CheckValue = value });
+						storage.Add(result);
+					}
+
+					storage.Commit();
+				}
+
+				using (ICheckResultStorage storage = CheckResultStorageFactory.GetCheckResultStorage(path))
+				{
+					IMember1D found = members.GetValue(beam.Id);
+					Assert.Equal(0.8, storage.GetResult1D(check, found, loadCase).Results.Single().CheckValue);
+					Assert.Null(storage.GetResult1D(Guid.NewGuid(), found, loadCase));
+					Assert.Equal(0.3, storage.QueryWithElement(column).Cast<ICheckResult1DKey>().Single().Results.Single().CheckValue);
+					Assert.Equal(2, storage.QueryWithLoading(loadCase).Cast<ICheckResult1DKey>().Count());
+				}
+			}
+			finally
+			{
+				File.Delete(path);
+			}
+		}
+
+		// A check's result as the calculators hand it to the storage.
+		[Serializable]
+		private sealed class Utilization : IResultCheckBase
+		{
+			public double CheckValue { get; set; }
+
+			public double LimitCheckValue => 1;
+
+			public Guid CalculatorId { get; set; }
+		}
+	}
+}
