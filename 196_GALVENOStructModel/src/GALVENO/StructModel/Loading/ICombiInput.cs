@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using CI.DataModel;
 
 namespace GALVENO.StructModel.Loading
@@ -9,5 +10,8 @@ namespace GALVENO.StructModel.Loading
 	{
 		/// <summary>Gets or sets the description of the combination.</summary>
 		string Description { get; set; }
+
+		/// <summary>Gets the load cases of the combination with their coefficients.</summary>
+		IList<ICombiItem> Items { get; }
 	}
 }

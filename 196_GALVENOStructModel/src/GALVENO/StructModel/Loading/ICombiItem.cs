@@ -1,0 +1,19 @@
+using CI.DataModel;
+
+namespace GALVENO.StructModel.Loading
+{
+	/// <summary>
+	/// One item of a combination: a load case with its coefficient.
+	/// </summary>
+	public interface ICombiItem : IModelItem
+	{
+		/// <summary>Gets or sets the load case.</summary>
+		ILoadCase LoadCase { get; set; }
+
+		/// <summary>Gets or sets the coefficient of the load case.</summary>
+		double Coeff { get; set; }
+
+		/// <summary>Gets or sets the combination the item belongs to.</summary>
+		ICombiInput Combination { get; set; }
+	}
+}
