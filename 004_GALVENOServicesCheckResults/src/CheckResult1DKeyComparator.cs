@@ -71,12 +71,10 @@ namespace GALVENO.Services.CheckResults
 					return new CheckResult1DKey(src.MemberKey, 0, Guid.Empty);
 
 				case 1:
-					// Component 1 is compared as the check type in Compare, but this branch copies
-					// the loading key instead.
-					return new CheckResult1DKey(0, src.LoadingKey, Guid.Empty);
+					return new CheckResult1DKey(0, 0, src.CheckType);
 
 				case 2:
-					return new CheckResult1DKey(0, 0, src.CheckType);
+					return new CheckResult1DKey(0, src.LoadingKey, Guid.Empty);
 			}
 			// Reached for any component outside 0 to 2.
 			throw new ArgumentException();
