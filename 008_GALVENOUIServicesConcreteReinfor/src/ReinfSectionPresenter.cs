@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Media;
 using CI.Common;
+using CI.Common.BasicTypes;
 using CI.Geometry2D;
 using GALVENO.SceneDrw2D;
 using GALVENO.Services.Concrete.ReinforcedSection;

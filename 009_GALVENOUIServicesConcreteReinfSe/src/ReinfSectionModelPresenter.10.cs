@@ -3,6 +3,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter {
     using System.Collections.Generic;
     using System.Linq;
     using CI.Common;
+    using CI.Common.Globalization;
     using CI.Common.UnitConverters;
     using GALVENO.Presentation2D;
     using CI.Math;

@@ -1,3 +1,4 @@
+using CI.Common.MaterialData;
 using CI.Common.UnitConverters;
 using CI.Geometry2D;
 using CI.GiCL2D;

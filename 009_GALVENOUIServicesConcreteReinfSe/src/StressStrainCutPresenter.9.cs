@@ -15,6 +15,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using GALVENO.ReinforcedSection;
+using CI.BasicTypes.Reinforcement;
 using GALVENO.Services.Concrete.ConcreteModel;
 using CI.Math.Vector;
 using GALVENO.Services.Concrete.ReinforcementModel;

@@ -2,6 +2,7 @@ using GALVENO;
 using CI.Common.CheckMember;
 using CI.CrossSection;
 using CI.DataModel;
+using CI.DataModel.CrossSection;
 using CI.Geometry3D;
 using CI.Geometry3D.Databag;
 using CI.Geometry3D.Gts;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using CI.Common.Services.Geometry;
 using CI.Geometry3D;
 using CI.Material;
 using CI.Section.CentralStressState;

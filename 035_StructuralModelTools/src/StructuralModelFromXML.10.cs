@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
+using CI.Common.CrossSectionData;
 using CI.Geometry2D;
 using CI.Geometry3D;
 using CI.MaterialModels;

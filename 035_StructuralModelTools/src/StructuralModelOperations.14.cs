@@ -6,6 +6,7 @@ using GALVENO.StructModel.Structure;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using CI.Common.Prestress;
 
 namespace StructuralModelTools
 {

@@ -4,6 +4,7 @@ using System.Linq;
 using GALVENO;
 using CI.Analysis;
 using CI.Common;
+using CI.DataModel.Useful;
 using CI.Geometry2D;
 using CI.Geometry3D;
 using CI.Loading;

@@ -21,6 +21,7 @@ using CI.Geometry2D.GeomTools2D;
 using CI.Geometry2D.Characteristics;
 using CI.GiCL2D;
 using CI.Common.UnitConverters;
+using CI.Common.GiCL2DExtensions;
 
 using PrideZa.Mvvm.Command;
 using PrideZa.NotificationBase.Vm;

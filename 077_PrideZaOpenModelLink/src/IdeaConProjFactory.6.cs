@@ -1,4 +1,5 @@
 using CI.ApplicationSettings.PreDesign;
+using CI.BasicTypes.Generic;
 using CI.Common.CheckMember;
 using CI.DataModel;
 using CI.Geometry3D;

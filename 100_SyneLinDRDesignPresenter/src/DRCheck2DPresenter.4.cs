@@ -1,6 +1,8 @@
 using AnalysisModel;
 using CI.BasicTypes;
 using CI.Common;
+using CI.DataModel.Presenter;
+using CI.DataModel.Sections;
 using CI.GiCL2D;
 using CI.Geometry2D;
 using CI.Geometry3D;

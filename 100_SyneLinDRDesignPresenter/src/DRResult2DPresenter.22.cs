@@ -1,3 +1,4 @@
+using CI.Common.UnitConverters.StressStrain;
 using CI.Geometry2D;
 using CI.Geometry3D;
 using CI.Presentation2D.Mesh.Misc;

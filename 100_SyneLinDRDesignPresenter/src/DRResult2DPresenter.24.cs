@@ -13,6 +13,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Media;
 using SyneLin.DRDesignCalculator.Result;
+using CI.BasicTypes.Operations;
 using CI.Math;
 
 namespace SyneLin.DRDesignPresenter

@@ -13,6 +13,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Media;
 using AnalysisModel;
+using CI.DataModel2D;
 using Point = System.Windows.Point;
 
 namespace SyneLin.DRDesignPresenter

@@ -5,6 +5,7 @@ using CI.GraphicModel;
 using CI.DataModel;
 using CI.SceneDrw2D;
 using CI.Presentation2D;
+using CI.DataModel.Load;
 using SyneLin.DRDesignCalculator.Result;
 using SyneLin.DRDesignCalculator.Result.Forms;
 using SyneLin.DRDesignPresenter.Component;

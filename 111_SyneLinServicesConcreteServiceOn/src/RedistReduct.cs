@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using CI.Common.CheckMember;
+using CI.Common.ResultHelpers;
 using GALVENO.Concrete.SingleCheckProject.Builder;
 using GALVENO.Concrete.SingleCheckProject.Common;
 using CI.DataModel;

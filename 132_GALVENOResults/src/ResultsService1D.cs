@@ -31,6 +31,7 @@ using MessageBox = GALVENO.UI.Common.MessageBox;
 using ResultsProvider;
 using PrideZa.ReportTools;
 using CI.Common;
+using CI.Common.Units;
 using CI.Common.CheckMember;
 using GALVENO.StructModel.Results;
 using GALVENO.StructModel.Plasticity;

@@ -1,4 +1,5 @@
 using CI.ApplicationSettings;
+using CI.Common.Misc;
 using SyneLin.WsLibCssService;
 using PrideZa.FileLock;
 using PrideZa.SettingsStore.Actions;

@@ -14,6 +14,7 @@ using GALVENO.SWCO;
 using GALVENO.UI.Common.Base;
 using GALVENO.UI.StructModel;
 
+using CI.Common.Protocol;
 using GALVENO.Results.Checks;
 
 using GALVENO.StructModel.Structure;

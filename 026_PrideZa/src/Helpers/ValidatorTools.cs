@@ -38,6 +38,7 @@ using ConModeler.Interfaces;
 using PrideZa.ConnectionChecks.ChecksTable.Content;
 using PrideZa.ConnectionChecks.UserControls;
 using ConModeler.Controls.SafTreeView;
+using CI.Common.TypeValidation;
 
 namespace PrideZa.Helpers
 {

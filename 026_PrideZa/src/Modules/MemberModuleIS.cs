@@ -1,4 +1,5 @@
 using CI.DataModel;
+using CI.DataModel.Transactions;
 using GALVENO.StructModel;
 using GALVENO.StructModel.Structure;
 using SyneLin;

@@ -19,6 +19,7 @@ using Unity;
 using PrideZa.AppAutomation;
 using CI.Common.CheckMember;
 using CI.DataModel;
+using CI.DataModel.GridData;
 
 namespace PrideZa.PropertyGrid
 {

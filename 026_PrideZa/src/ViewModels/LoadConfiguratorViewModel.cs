@@ -14,6 +14,7 @@ using PrideZa.LoadImporter.Design;
 using PrideZa.LoadImporter.Design.ViewModels;
 using PrideZa.Plugin.Check.ViewModels;
 using PrideZa.Store.States;
+using CI.Common.DataModel;
 using PrideZa.Store;
 using PrideZa.LoadImporter.Design.Dialog;
 

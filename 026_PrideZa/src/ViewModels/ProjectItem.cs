@@ -20,6 +20,7 @@ using PrideZa.FileLocking;
 using ConModeler.Data;
 using CI.Geometry3D;
 using GALVENO.StructModel.Structure;
+using CI.Common.Calculation;
 using CI.Common.CheckMember;
 using System.Linq;
 using CI.ServicesCommon;

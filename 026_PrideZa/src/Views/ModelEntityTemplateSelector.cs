@@ -9,6 +9,7 @@ using PrideZa.ViewModels;
 using PrideZa.Plugin.Converters;
 using System.Collections.Generic;
 using System.Windows.Shapes;
+using CI.DataModel.MaterialDB.CrosssectionDB;
 
 namespace PrideZa.Views
 {

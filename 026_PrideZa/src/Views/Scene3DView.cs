@@ -2,6 +2,7 @@ using System.Windows.Controls;
 using System.Windows.Forms.Integration;
 using GALVENO.StructuralModelPresenterGUI.Controls;
 using PrideZa.ViewModels;
+using CI.BasicTypes.Graphics;
 using CI.StructuralElements;
 using GALVENO.UI.Common.Helpers;
 using SyneLin.PlugIn.StructuralModelPresenterGUI.Controls;

@@ -24,6 +24,7 @@ using CI.SceneDrw2D;
 using System.Drawing.Imaging;
 using CI.Material;
 using CI.BasicTypes;
+using CI.BasicTypes.Geometry3D;
 using System.Reflection;
 using ConModeler.ConnectionPlugIn;
 using SyneLin.WsLibMath;

@@ -5,6 +5,7 @@ using System.Linq;
 using AnalysisModel;
 using AnalysisModel.ResultsData;
 using CI.BasicTypes;
+using CI.BasicTypes.Mathematics;
 using CI.DataModel;
 using CI.DataStorage;
 using CI.DataStorage.Core.Logger;

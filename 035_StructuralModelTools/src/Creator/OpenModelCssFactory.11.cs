@@ -4,6 +4,7 @@ using System.Linq;
 using GALVENO.StructModel.Libraries.DataModel;
 using GALVENO.StructModel.Libraries.CrossSection;
 using GALVENO.StructModel.Libraries.Material;
+using CI.DataModel.FEM;
 using GALVENO.StructModel.Interfaces.CrossSection;
 
 using StructuralModelTools.Converter;

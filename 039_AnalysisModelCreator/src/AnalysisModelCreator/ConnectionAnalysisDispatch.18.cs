@@ -13,6 +13,8 @@ namespace AnalysisModelCreator
     using CI.Common;
     using CI.StructuralElements.Materials;
     using GALVENO.StructModel.Libraries.Material.Standards;
+    using CI.DataModel.Materials;
+    using CI.DataModel.App;
     using CI.Material;
     using GALVENO.StructModel.Sections.Steel;
     using GALVENO.StructModel.Libraries.Material;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SyneLin.Connections.Model;
+using CI.BasicTypes.Exceptions;
 using CI.Geometry3D.BasicTypes.Const;
 using CI.Geometry3D;
 using CI.Geometry3D.Exceptions;

@@ -6,6 +6,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Threading;
+using CI.Common.Exceptions;
 using GALVENO.Concrete.SingleCheckProject;
 using CI.Units;
 using Core;

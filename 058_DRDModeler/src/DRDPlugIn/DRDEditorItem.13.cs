@@ -1,3 +1,4 @@
+using CI.CommonUI.Dialogs.Forms;
 using CI.Diagnostics.WPF;
 using CI.EyeshotStarter;
 using CI.Geometry3D;

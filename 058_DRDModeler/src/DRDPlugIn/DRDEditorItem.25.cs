@@ -16,6 +16,7 @@ using SyneLin.DRDesignCalculator.AutoDesign;
 using SyneLin.DRDesignCalculator.Result;
 using SyneLin.DRDesignDRModel2DClearSript;
 using DRDModeler.DRDPlugIn.Nodes;
+using CI.Common.Details;
 using CI.ConcreteSetup;
 
 using System.ServiceModel;

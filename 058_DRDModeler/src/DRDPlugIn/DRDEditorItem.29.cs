@@ -6,6 +6,8 @@ using Ci.PresenterLibrary.Common;
 using CI.CommonUI;
 using CI.Controls.Common.Controller;
 using CI.Controls.Common.Helpers;
+using CI.DataModel.StcResultService;
+using CI.DataModel.WSPresMng;
 using CI.Geometry2D;
 using CI.Geometry3D;
 using CI.Loading;

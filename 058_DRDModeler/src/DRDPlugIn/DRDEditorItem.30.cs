@@ -5,6 +5,7 @@ using System.Windows;
 using System.Windows.Data;
 using System.Windows.Media;
 using CI.CommonUI;
+using CI.CommonUI.Config;
 using SyneLin.DRDesign;
 using SyneLin.DRDesignCalculator;
 using SyneLin.DRDesignCalculator.Check;

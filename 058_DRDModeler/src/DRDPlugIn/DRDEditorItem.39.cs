@@ -1,4 +1,5 @@
 using CI.Common;
+using CI.CommonUI.Geometry;
 using CI.Geometry2D;
 using CI.GiCL2D;
 using CI.GraphicModel.Selection;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using CI.BasicTypes;
+using CI.BasicTypes.Attributes;
 using CI.Common;
 using CI.DataModel;
 using CI.Geometry2D;

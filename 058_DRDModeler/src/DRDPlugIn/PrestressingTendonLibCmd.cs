@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.InteropServices;
+using CI.Common.ObjectModel;
 using CI.Common.UnitConverters;
 using CI.Geometry2D;
 using CI.GiCL2D;

@@ -1,4 +1,5 @@
 using CI.ProjectData;
+using CI.ProjectData.PublicationLogger;
 using GALVENO.Services.NonConformity;
 using GALVENO.StartupApp;
 using PrideZa.Diagnostics;

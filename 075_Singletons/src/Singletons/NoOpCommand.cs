@@ -1,6 +1,7 @@
 using CI.ProjectData;
 using System.Windows;
 using System.Windows.Forms;
+using CI.ProjectData.PublicationLogger;
 using System.Threading.Tasks;
 
 namespace Singletons

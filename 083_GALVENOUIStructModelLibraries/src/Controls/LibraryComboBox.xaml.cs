@@ -1,3 +1,4 @@
+using CI.Common.Model;
 using CI.DataModel;
 using GALVENO.StructModel.Libraries;
 using GALVENO.UI.Common;

@@ -1,3 +1,4 @@
+using CI.Common.Resources;
 using CI.Common.UnitConverters;
 using SyneLin.Common;
 using SyneLin.Controls.PropertyGrid;

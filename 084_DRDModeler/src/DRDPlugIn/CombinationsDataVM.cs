@@ -13,6 +13,7 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
 using System.Linq.Expressions;
+using CI.Common.Resources;
 using SyneLin.CommonGUI;
 using MessagesNS = CI.Common.Resources.LocalizedMessages;
 

@@ -1,6 +1,7 @@
 namespace DRDModeler.DRDPlugIn {
     using System;
 
+    using CI.CommonUI.TreeNode;
     using CI.Geometry2D;
 
     using SyneLin.Common;

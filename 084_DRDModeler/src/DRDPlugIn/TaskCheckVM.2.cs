@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using SyneLin.Common.PlugIn;
 using SyneLin.DRDesign;
 using CI.Common.UnitConverters;
+using CI.Common.UnitConverters.UnitTemplates;
 using System.Windows;
 using DRDModeler.DRDModelView;
 using DRDModeler.DRDPlugIn.ImperfectionMCG;

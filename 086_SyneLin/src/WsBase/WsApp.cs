@@ -12,6 +12,7 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Markup;
 using System.Windows.Threading;
 using CI.Common;
+using CI.Common.Properties;
 using CI.Common.UnitConverters;
 using CI.SceneDrw2D.Tools;
 using GALVENO.UI.Common.Constant;

@@ -1,4 +1,5 @@
 using GALVENO;
+using CI.Common.Exceptions;
 using GALVENO.UI.Common;
 using ConModeler;
 using ConModelerApp.Properties;

@@ -14,6 +14,7 @@ using System.Windows.Media.Imaging;
 using System.Collections.Generic;
 using System.Configuration;
 using GALVENO;
+using CI.Common.Exceptions;
 using CI.Common.UnitConverters;
 using CI.Units;
 using GALVENO.UI.Common;

@@ -3,6 +3,7 @@ using CI.Common.Store.Actions;
 using CI.Common.Store.History;
 using CI.DataModel;
 using Redux;
+using CI.Common.Models.Changes;
 using CI.Common.Store.Model.Changes;
 using CI.Common.Store.Model.LogEntries;
 using PrideZa.AppAutomation;

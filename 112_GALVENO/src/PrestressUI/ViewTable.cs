@@ -5,6 +5,7 @@ namespace GALVENO.PrestressUI
   using System.ComponentModel;
   using System.Runtime.InteropServices;
   using CI.Common;
+  using CI.Common.Extensions;
   using GALVENO.ConcreteSolution;
   using CI.Geometry;
   using GALVENO.PrestressCalculations;

@@ -7,6 +7,7 @@ using CI.Geometry2D;
 using PrideZa.License;
 using CI.Common;
 using CI.Geometry3D;
+using CI.DataModel.TypeTable;
 
 namespace ConModeler.ConnectionPlugIn
 {

@@ -19,6 +19,7 @@ using SyneLin.Connections.Commands.DataProviders;
 using SyneLin.Connections.Commands;
 using ConModeler.ConnectionPlugIn.Adapters;
 using ConModeler.Connection2D;
+using CI.CommonWs;
 using CI.ModelWs.Reader;
 using CI.Geometry2D;
 using ConModeler.Connection2D.ToolProviders;

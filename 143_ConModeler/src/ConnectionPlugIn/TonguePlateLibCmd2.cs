@@ -6,6 +6,8 @@ namespace ConModeler.ConnectionPlugIn
     using GALVENO;
     using CI.ApplicationSettings.PreDesign;
     using CI.Common;
+    using CI.DataModel.CrossSections;
+    using CI.DataModel.CrossSections.PortalFrame;
     using CI.Mathematics;
     using CI.Quantities;
     using CI.SteelSetup.DataModel.Elements;

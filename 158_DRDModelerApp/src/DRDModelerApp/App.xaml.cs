@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Windows;
 using System.Windows.Data;
+using CI.Common.Exceptions;
 using CI.ServiceTypes.Common;
 using GALVENO.UI.Services;
 using GALVENO.UI.Services.Setup.MainSetup;

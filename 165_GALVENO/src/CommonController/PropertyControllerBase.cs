@@ -1,3 +1,4 @@
+using CI.DataModel.Tables.Features;
 using GALVENO.HandlerBase;
 using System;
 

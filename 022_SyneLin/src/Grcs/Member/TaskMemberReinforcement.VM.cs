@@ -1,7 +1,9 @@
 using System.Collections.Generic;
 
 using CI.BasicTypes;
+using CI.BasicTypes.SceneSettings;
 using CI.Common;
+using CI.CommonUI.Base;
 using CI.ControlLibraryWpf.Controls.BIM360;
 using CI.ControlLibraryWpf.Controls.BIM360.Camera;
 using CI.CrossSection;

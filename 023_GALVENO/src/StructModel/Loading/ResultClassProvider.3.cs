@@ -21,6 +21,7 @@ namespace GALVENO.StructModel.Loading
 	using System.Linq;
 	using System.Windows.Controls;
 	using UI.StructModel.Properties;
+	using CI.BasicTypes.StandardWindows;
 
 	public partial class ResultClassProvider: IResultClassProvider, IResultClassProviderCore
 	{

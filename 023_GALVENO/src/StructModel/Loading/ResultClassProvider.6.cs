@@ -1,4 +1,5 @@
 using SyneLin.WsBase;
+using CI.BasicTypes.StandardWindows;
 using GALVENO.User.Services.Services.Common.UI;
 using System.Collections.Generic;
 using System;
@@ -34,6 +35,7 @@ using static GALVENO.User.Services.Services.Common.LoadGroupCaseAndResultClassFi
 using static GALVENO.User.Services.Services.Common.SCMB.SmUtilities;
 using static GALVENO.StructModel.Loading.ResultClassProvider;
 using SyneLin.WsBase.ResultsDb;
+using CI.Common.Extensions.Unity;
 using System.Linq;
 using SyneLin.WsBase.Connection;
 using SyneLin.WsBase.StructuralModel.Loads;

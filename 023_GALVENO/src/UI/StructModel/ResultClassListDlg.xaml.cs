@@ -10,6 +10,7 @@ namespace GALVENO.UI.StructModel
 {
 	using CI.Common;
 	using CI.DataModel;
+	using CI.DataModel.Loading;
 	using GALVENO.StructModel;
 	using GALVENO.StructModel.Loading;
 	using GALVENO.StructModel.Structure;

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Web.UI;
 using System.Windows;
 using System.Windows.Media;
+using CI.BasicTypes.Geometry3D;
 using CI.Drawing2D.DataInterface.Helper;
 using CI.Geometry2D;
 using CI.Geometry3D;

@@ -3,6 +3,7 @@ namespace PrideZa.Services.Scene3D
 	using System.Collections.Generic;
 	using System.Linq;
 	using CI.DataModel;
+	using CI.DataModel.ResultsData.ConnectionPresenter;
 	using GALVENO.UI.Common.Selection;
 	using PrideZa.Store.States.Scene3D;
 	using PrideZa.Translations;

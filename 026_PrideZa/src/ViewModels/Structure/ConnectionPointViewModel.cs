@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reactive.Linq;
 using CI.BasicTypes;
 using CI.Common.CheckMember;
+using CI.Common.Structure;
 using CI.DataModel;
 using CI.Geometry3D;
 using CI.ServicesCommon.StructureHelpers;

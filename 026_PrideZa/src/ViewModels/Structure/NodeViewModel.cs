@@ -24,8 +24,10 @@ using SyneLin.OpenModel.SectionSolid;
 using GALVENO.StructModel.Calculation;
 
 using PropertyIdentificator = PrideZa.Store.ModelItemIdentificator;
+using CI.CommonUI.MessageDialog;
 using PrideZa.Store;
 using PrideZa.Store.States;
+using CI.DataModel.Identificator;
 using GALVENO.StructModel.Structure;
 using PrideZa.ViewModels.Structure;
 using PrideZa.PropertyGrid;

@@ -3,6 +3,7 @@ using GALVENO.StructModel.Structure;
 using GALVENO.StructModel.Structure.SteelStructure;
 using System.Collections.Generic;
 using GALVENO.UI.Common.Mvvm;
+using CI.DataModel.Identificator;
 using CI.Common.CheckMember;
 using Redux;
 using PrideZa.Store.States;

@@ -4,6 +4,7 @@ using System.Linq;
 
 using CI.Common;
 using CI.DataModel;
+using CI.BasicTypes.Geometry2D;
 using GALVENO.StructModel.Libraries;
 using GALVENO.StructModel.Libraries.Material;
 using GALVENO.StructModel.Libraries.Standard.AISC360_05;

@@ -1,4 +1,9 @@
 using CI.Common;
+using CI.Common.Controls.DataLibrary;
+using CI.Common.Convert2D;
+using CI.Common.CrossSection.Flat;
+using CI.Common.MPRL;
+using CI.Common.TypesPresentControler;
 using CI.DataModel;
 using CI.Presentation2D;
 using CI.SceneDrw2D;

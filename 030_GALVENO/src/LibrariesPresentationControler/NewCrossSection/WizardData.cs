@@ -1,3 +1,4 @@
+using CI.Common.TypesPresentControler;
 using CI.DataModel;
 using CI.Presentation2D;
 using CI.SceneDrw2D;

@@ -1,4 +1,5 @@
 using CI.Common;
+using CI.Common.Geometry;
 using GALVENO.StructModel;
 using GALVENO.StructModel.Libraries.Material;
 using GALVENO.StructModel.Loads;

@@ -1,6 +1,7 @@
 namespace GALVENO.StartupApp
 {
     using System.Windows.Controls;
+    using CI.ProjectData.Events;
     using CI.ServicesCommon.Data;
     using CI.ServicesCommon.Events;
     using GALVENO.ServicesPresentation.ViewModelEvents;

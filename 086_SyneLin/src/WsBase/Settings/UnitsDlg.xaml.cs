@@ -5,6 +5,7 @@ using System.Windows.Threading;
 using SyneLin.WsBase.Properties;
 using Microsoft.Win32;
 using CI.Common.UnitConverters;
+using CI.Common.UnitConverters.Collection;
 using Prism.Events;
 using SyneLin.Controls.ViewModel;
 using SyneLin.Controls;

@@ -11,6 +11,7 @@ using SyneLin.Connections.Data.PlateEditor;
 using GALVENO.UI.PermissionHelper;
 using CI.Helpers;
 using ConModeler.ConnectionPlugIn.Helpers;
+using CI.Common.Grid;
 
 namespace ConModeler.ConnectionPlugIn.View
 {

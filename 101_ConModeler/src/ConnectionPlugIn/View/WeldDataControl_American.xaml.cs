@@ -10,6 +10,7 @@ using CI.Geometry2D;
 using SyneLin.Connections.Data.PlateEditor;
 using CI.Helpers;
 using ConModeler.ConnectionPlugIn.Helpers;
+using CI.Common.Grid;
 using SyneLin.PropertyGrid.Editors;
 
 namespace ConModeler.ConnectionPlugIn.View

@@ -1,3 +1,4 @@
+using CI.Common.InternalForceCommon;
 using GALVENO.Results.Checks;
 using GALVENO.Services.Concrete.ServicePoint.Results.SIA;
 using GALVENO.UI.Services.Concrete.ServicePoint.Results.Converters;

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Windows;
 using CI.Common;
 using CI.Common.UnitConverters;
+using CI.Common.VectorExtensions;
 using GALVENO.Services.Concrete.ServicePoint.Results.Ec2;
 using GALVENO.UI.Common.HtmlProtocol;
 using GALVENO.UI.Common.HtmlProtocol.Helpers;

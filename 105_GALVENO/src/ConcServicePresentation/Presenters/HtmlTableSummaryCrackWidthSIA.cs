@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Windows;
 using CI.Common;
+using CI.Common.InternalForceCommon;
 using CI.Common.UnitConverters;
 using GALVENO.Services.Concrete.ServicePoint.Results.SIA;
 using GALVENO.UI.Common.HtmlProtocol;

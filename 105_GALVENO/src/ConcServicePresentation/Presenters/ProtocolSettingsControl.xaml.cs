@@ -1,5 +1,6 @@
 namespace GALVENO.ConcServicePresentation.Presenters
 {
+    using CI.Common.Services;
     using GALVENO.Concrete.SingleCheckProject;
     using GALVENO.Concrete.SingleCheckProject.Checks.Sections;
     using GALVENO.Concrete.SingleCheckProject.Protocol;

@@ -10,6 +10,7 @@ namespace GALVENO.ConcServicePresentation.Protocol {
   using System.Windows.Documents;
 
   using CI.Analysis;
+  using CI.Common.Notifications;
   using CI.Common.Tools;
   using GALVENO.Concrete.SingleCheckProject;
   using GALVENO.Concrete.SingleCheckProject.Protocol;

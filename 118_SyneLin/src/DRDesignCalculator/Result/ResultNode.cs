@@ -1,5 +1,6 @@
 using System;
 using CI.BasicTypes;
+using CI.BasicTypes.Member;
 using CI.DataModel;
 using CI.Geometry3D;
 using AnalysisModel;

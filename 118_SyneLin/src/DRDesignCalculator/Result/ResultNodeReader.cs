@@ -1,5 +1,6 @@
 using AnalysisModel;
 using CI.BasicTypes;
+using CI.BasicTypes.Member;
 using CI.DataModel;
 using CI.Geometry3D;
 using CI.Math;

@@ -1,3 +1,8 @@
+using CI.BasicTypes.Enums;
+using CI.DataModel.Common;
+using CI.DataModel.Common.Interfaces;
+using CI.DataModel.Generated;
+using CI.DataModel.Generated.Design.StructModel;
 using CI.ServicesCommon;
 using CI.StructuralElements.Geometry;
 using SyneLin.Common;

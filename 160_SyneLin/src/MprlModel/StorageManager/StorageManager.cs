@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Threading;
+using CI.Common.Exceptions;
 using SyneLin.MprlService.ConversionTable;
 using SyneLin.MprlService.Properties;
 using SyneLin.MprlModel;

@@ -2,6 +2,7 @@ using System;
 using System.Threading;
 using System.Threading.Tasks;
 using AnalysisModel;
+using CI.Common.Reporters;
 using CI.Common.Store.Actions;
 using GALVENO.Services.NonConformity;
 using SyneLin.Common;

@@ -21,6 +21,7 @@ using GALVENO.Services.Presentation;
 using System.Runtime.ConstrainedExecution;
 using Point = System.Windows.Point;
 using System.Diagnostics.CodeAnalysis;
+using CI.DataModel.Logic;
 using System.ServiceModel.Configuration;
 using ConModeler.Presenter.StyleData;
 using SyneLin.ConnectionPresenter.Service;

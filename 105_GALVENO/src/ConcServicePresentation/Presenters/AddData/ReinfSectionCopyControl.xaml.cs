@@ -3,6 +3,7 @@ using GALVENO.Concrete.Setup.ConcSet;
 using GALVENO.Concrete.Setup.ConfSet.Factors;
 using GALVENO.Concrete.Setup.ConfSet.SynthesisExpos;
 using CI.DataModel;
+using CI.Common.NugetVersion;
 using GALVENO.StructModel.Structure;
 using GALVENO.UI.Common;
 using GALVENO.UI.Concrete;

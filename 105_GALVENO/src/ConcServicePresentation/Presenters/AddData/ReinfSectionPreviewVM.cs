@@ -8,6 +8,7 @@ using GALVENO.Concrete.Setup.ConfSet.SynthesisExpos;
 using GALVENO.Concrete.Setup.Steel;
 using CI.DataModel;
 using GALVENO.MaterialData;
+using CI.Common.NugetVersion;
 using CI.ProjectData;
 using GALVENO.SceneDrw2D;
 using GALVENO.Services.Concrete;

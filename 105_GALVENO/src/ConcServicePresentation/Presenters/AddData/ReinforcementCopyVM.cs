@@ -18,6 +18,7 @@ using GALVENO.Concrete.Setup.ECS;
 using GALVENO.Concrete.Utils;
 using CI.DataModel;
 using GALVENO.MaterialData;
+using CI.Common.NugetVersion;
 using CI.Geometry;
 using CI.Geometry.Load;
 using CI.Geometry2D;

@@ -2,6 +2,7 @@ namespace GALVENO.ConcServicePresentation.Presenters.Ec2
 {
     using System.Collections.Generic;
 
+    using CI.Common.General.Functions;
     using CI.Common.UnitConverters;
     using GALVENO.Services.Concrete.ServicePoint.Results;
     using GALVENO.Services.Concrete.ServicePoint.Results.Ec2;

@@ -18,6 +18,7 @@ using GALVENO.Services.NonConformity;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.StructModel.Libraries.CrossSection;
 using GALVENO.UI.Presentation2D;
+using CI.Common.Scripts;
 using GALVENO.MainApplicationProject.Common.Dialog;
 using GALVENO.MainApplicationProject.Common.WPFStandards;
 using GALVENO.UI.Common;

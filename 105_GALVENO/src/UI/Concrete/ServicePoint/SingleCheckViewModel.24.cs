@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
+using CI.BasicTypes.Input;
+using CI.BasicTypes.Input.Concrete.SectionResistance;
 using CI.Common;
 using GALVENO.ConcServicePresentation;
 using GALVENO.Concrete.Calculations;

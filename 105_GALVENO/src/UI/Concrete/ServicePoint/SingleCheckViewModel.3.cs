@@ -2,6 +2,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 {
 	using System.Xml.Linq;
 	using CI.Common;
+	using CI.DataModel.ReinforcedSection;
 	using CI.Geometry2D;
 	using GALVENO.ReinfSectPresenter;
 	using GALVENO.Services.Concrete.ReinforcedSection;

@@ -11,6 +11,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 	using GALVENO.Concrete;
 	using GALVENO.Concrete.SingleCheckProject;
 	using GALVENO.Concrete.SingleCheckProject.Protocol;
+	using CI.DataModel.Decorator;
 	using CI.Geometry2D;
 	using GALVENO.MaM.Storage.Concrete.Materials.ConcreteND;
 	using CI.Math.Numerics;

@@ -36,6 +36,7 @@ using GALVENO.UI.Concrete.ServicePoint.ViewModel;
 using GALVENO.Concrete.BasicTypes;
 using GALVENO.Sentry;
 using GALVENO.StructModel.MainStructure;
+using CI.Common.CSharp;
 using SyneLin.OpenModel.CrossSection;
 using GALVENO.ServicePoint.Services;
 using GALVENO.StructModel.Libraries.CrossSection;

@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Xml.Linq;
 using Prism.Events;
 using CI.Common;
+using CI.Common.Services;
 using MessageBoxResult = System.Windows.MessageBoxResult;
 using GALVENO.UI.Common;
 using GALVENO.Concrete.SingleCheckProject;

@@ -1,3 +1,5 @@
+using CI.Common.DesignStrings;
+using CI.Common.UI;
 using GALVENO.ConcServicePresentation;
 using GALVENO.ConcServicePresentation.Presenters;
 using GALVENO.ConcServicePresentation.Presenters.AddData;

@@ -1,7 +1,9 @@
 using System.Windows;
 using System.Windows.Controls;
 using CI.CommonUI;
+using CI.CommonUI.Controls;
 using CI.CrossSectionService;
+using CI.DataModel.Model;
 using CI.GeomItemPresentation.Tendon;
 using CI.Geometry2D.Crossings;
 using CI.Geometry2D.General;

@@ -5,6 +5,7 @@ using GALVENO.UI.Common.HtmlProtocol.Helpers;
 using GALVENO.UI.Common.HtmlProtocol.VM;
 using GALVENO.UI.Services.Helpers;
 using CI.Common.UnitConverters;
+using CI.Common.UnitConverters.Common;
 using GALVENO.UI.Services.General;
 using CI.Literals;
 using PrideZa.Translation;

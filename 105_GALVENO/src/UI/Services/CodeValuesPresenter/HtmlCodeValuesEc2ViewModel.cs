@@ -10,6 +10,7 @@ using PrideZa.Translation;
 using System;
 using System.Windows;
 using GALVENO.Services.Concrete;
+using CI.Common.ObjectModel;
 using MemberType = GALVENO.StructModel.Structure.MemberType;
 using Resources = PrideZa.Translation.Resources;
 using ServicePointResources = GALVENO.UI.Concrete.ServicePoint.Properties.Resources;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using CI.Common.CheckMember;
 using CI.DataModel;
+using CI.DataModel.Query;
 using CI.Geometry2D;
 using CI.Geometry3D;
 using GALVENO.Services.Common;

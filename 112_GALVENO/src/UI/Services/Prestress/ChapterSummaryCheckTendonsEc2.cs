@@ -13,6 +13,8 @@ using GALVENO.Services;
 using GALVENO.Services.Concrete;
 using GALVENO.StructModel.Libraries.Concrete;
 using System.Windows.Markup;
+using CI.DataModel.Model.Fields;
+using CI.DataModel.FieldFormater;
 using GALVENO.Prestress.TendonDesignerProject;
 using GALVENO.Services.Prestress;
 using GALVENO.Services.Concrete.Ec2;

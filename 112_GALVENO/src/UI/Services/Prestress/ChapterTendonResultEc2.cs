@@ -1,7 +1,9 @@
 using System;
 using GALVENO.UI.Common;
 using GALVENO.StructModel.Structure;
+using CI.DataModel.Model.Fields;
 using GALVENO.StructModel.Checks;
+using CI.DataModel.FieldFormater;
 using GALVENO.ControlLibraryWpf.Common.Doc;
 using GALVENO.Geometry2DBasicTypes;
 using GALVENO.Graph2DBasicTypes;

@@ -1,3 +1,4 @@
+using CI.CommonUI.Converters;
 using GALVENO.UI.Common.HtmlProtocol;
 using GALVENO.UI.Common.HtmlProtocol.Helpers;
 using System.Collections.Generic;

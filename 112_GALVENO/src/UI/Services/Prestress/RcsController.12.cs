@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using CI.Common.Prestress;
 using CI.DataModel;
 using GALVENO.Services.Prestress;
 using GALVENO.Services.Concrete.ServicePoint.Calculations;

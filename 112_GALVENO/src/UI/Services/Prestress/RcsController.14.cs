@@ -24,6 +24,7 @@ using GALVENO.Concrete.SingleCheckProject.Builder;
 using GALVENO.StructModel.Libraries.Material.SIA;
 using SyneLin.ConcreteBuilder;
 using GALVENO.Services.Prestress;
+using CI.BasicTypes.Presentation;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Analysis;
 using GALVENO.Annotations;

@@ -6,6 +6,7 @@ namespace GALVENO.UI.Services.Prestress
     using CI.Common;
     using CI.Common.CheckMember;
     using CI.Common.CalculationControl;
+    using CI.Common.ExceptionWrappers;
     using GALVENO.Concrete.Calculations;
     using GALVENO.Concrete.SingleCheckProject;
     using GALVENO.Concrete.SingleCheckProject.Builder;

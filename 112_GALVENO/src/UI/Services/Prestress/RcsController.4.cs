@@ -27,6 +27,7 @@ using GALVENO.StructModel.Loading;
 using GALVENO.StructModel.Libraries.CrossSection;
 using GALVENO.Services.Nodes.Ec2;
 using GALVENO.Services.MemberData.Concrete;
+using CI.Common.Prestress;
 
 namespace GALVENO.UI.Services.Prestress
 {

@@ -1,5 +1,6 @@
 using CI.Common;
 using CI.Common.CheckMember;
+using CI.Common.Prestress;
 using GALVENO.Concrete.Ec2;
 using GALVENO.Concrete.Ec2.ChangeTypesForTendonBars;
 using GALVENO.Concrete.ReinforcedSection.Proxy;

@@ -2,6 +2,7 @@ using GALVENO.Analysis.BaseModule.Results.ResultServices;
 using CI.Common;
 using CI.Common.CheckMember;
 using CI.Common.CheckMember.Validator;
+using CI.Common.Services.PostStressingTDLimiter.Interface;
 using CI.DataModel;
 using GALVENO.DocumentModel;
 using GALVENO.DocumentModel.Common;

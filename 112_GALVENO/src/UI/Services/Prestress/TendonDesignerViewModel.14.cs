@@ -25,6 +25,7 @@ using System.Windows;
 using GALVENO.UI.Services.Prestress.Settings;
 using GALVENO.UI.Services.Prestress.Properties;
 using GALVENO.UI.Services.Prestress.Results.Cracking;
+using CI.DataModel.ModelLibrary;
 
 namespace GALVENO.UI.Services.Prestress
 {

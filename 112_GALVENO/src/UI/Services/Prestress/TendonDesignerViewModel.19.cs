@@ -44,6 +44,7 @@ using GALVENO.UI.Common.Helpers;
 using GALVENO.UI.ResultsServices;
 using CI.XmlSerialazible;
 using CI.CommonUI;
+using CI.DataModel.Misc;
 using CI.Report.BaseTypes.Prestress;
 
 // Use alias for namespaces with same name spaces and type names

@@ -2,6 +2,7 @@ using CI.Codes.CiCode;
 using CI.Common;
 using CI.Common.CheckMember;
 using CI.DataModel;
+using CI.DataModel.ComputeProject;
 using CI.Geometry2D;
 using CI.Geometry3D;
 using GALVENO.Prestress.TendonDesignerProject;

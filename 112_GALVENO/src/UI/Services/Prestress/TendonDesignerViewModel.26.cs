@@ -9,6 +9,7 @@ using System.Windows.Threading;
 using CI.Common;
 using CI.Common.CheckMember;
 using CI.Common.UnitConverters;
+using CI.Common.Units;
 using CI.GiCL2D;
 using GALVENO.Graph2D;
 using CI.Geometry2D;

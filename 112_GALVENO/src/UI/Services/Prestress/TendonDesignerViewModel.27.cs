@@ -14,6 +14,7 @@ using System.Globalization;
 using System.Text;
 using CI.Material.Concrete;
 using CI.Common;
+using CI.Common.Attributes;
 using CI.Common.UnitConverters;
 using IMember1D = GALVENO.StructModel.Structure.IMember1D;
 using CI.ConcreteResultsEC2;

@@ -1,5 +1,7 @@
 using CI.Common;
 using CI.Common.CheckMember;
+using CI.Common.Services;
+using CI.Common.Services.Decomposition;
 using CI.Common.UnitConverters;
 using CI.DataModel;
 using CI.Geometry2D;

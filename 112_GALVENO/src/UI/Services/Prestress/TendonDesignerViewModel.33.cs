@@ -14,6 +14,7 @@ using GALVENO.UI.Common;
 using Fluent;
 using GALVENO.Prestress.TendonDesignerProject;
 using GALVENO.UI.Services.Prestress.Resources.Controls;
+using CI.Common.CalculationInfo.CalcInput;
 using GALVENO.Application.Styles;
 using System.ServiceModel;
 using Prism.Services.Dialogs;

@@ -10,8 +10,10 @@ using GALVENO.AG.Geo2D;
 using GALVENO.Graph2DBasicTypes.Data;
 using GALVENO.ControlLibraryWpf;
 using GALVENO.Graph2D.Drawing;
+using GALVENO.CommonUI.Presenters;
 using GALVENO.Graph2D.Widgets;
 using GALVENO.Graph2D.EventArguments;
+using CI.DataModel.Report;
 using GALVENO.Graph2D.Drawing.Axis;
 using GALVENO.Adapter.Concrete.Ec2;
 
@@ -20,6 +22,7 @@ using GALVENO.Services.Concrete;
 using GALVENO.Services.Concrete.Ec2;
 using GALVENO.Services.Prestress.CalculatorEc2;
 using GALVENO.Services.Setup.Concrete;
+using CI.ProjectData.Prestress;
 using GALVENO.Services.Prestress.CalculatorEc2.ShorttermLosses;
 using GALVENO.Services.Setup.Prestress;
 using GALVENO.Georgia.Commands;

@@ -14,6 +14,7 @@ using SyneLin.StructModel.Libraries.ConstructionStage;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using CI.Common.Prestress;
 using GALVENO.Services.Prestress.ServiceOne.Controller;
 using System.Windows.Input;
 using GALVENO.StructModel.Loading.Parameters.Materials;

@@ -1,3 +1,4 @@
+using CI.Common.Settings.DataProvider;
 using CI.ControlLibraryWpf.Controls;
 using CI.DataModel;
 using CI.Geometry2D;

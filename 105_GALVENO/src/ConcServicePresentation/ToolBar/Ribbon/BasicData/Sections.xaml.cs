@@ -10,10 +10,12 @@ using Prism.Commands;
 using System;
 using System.Linq;
 using System.Windows;
+using CI.Common.Logging;
 using GALVENO.ConcServicePresentation.ToolBar.Ribbon.General.Commands;
 using CI.Math;
 using GALVENO.UI.Presenters.ToolbarButtons;
 using Fluent;
+using CI.Common.Logging.Sentry;
 using GALVENO.UI;
 using PrideZa.License;
 

@@ -6,6 +6,10 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Media.Imaging;
+using GALVENO.CommonUI.Settings.Data;
+using GALVENO.CommonUI.Settings.Dialog;
+using GALVENO.CommonUI.Settings.Spreadsheet;
+using CI.Common.UIlib.Translation;
 using CI.Math.Algo;
 using GALVENO.StructModel.Structure;
 using GALVENO.UI.Concrete.CalcSettings;
@@ -25,6 +29,7 @@ using GALVENO.UI.Concrete.ServicePoint.UserSettings;
 using GALVENO.UI.Concrete.ServicePoint.CrossSections;
 using GALVENO.UIlib.Composite;
 using GALVENO.StructModel.Collection;
+using CI.Common.UIlib.Visitors;
 
 namespace GALVENO.ConcServicePresentation.ToolBar.Ribbon.CrossSection
 {

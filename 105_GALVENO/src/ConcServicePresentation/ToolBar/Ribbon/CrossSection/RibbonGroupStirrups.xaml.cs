@@ -1,6 +1,7 @@
 using Fluent;
 using GALVENO.UI.Concrete.ServicePoint;
 using GALVENO.UI.Concrete.ServicePoint.Commands;
+using GALVENO.CommonUI.Settings.Data.ButtonSetting;
 
 namespace GALVENO.ConcServicePresentation.ToolBar.Ribbon.CrossSection
 {

@@ -11,6 +11,7 @@ using GALVENO.ConcServicePresentation.Windows;
 using GALVENO.Concrete.SingleCheckProject;
 using GALVENO.Logging;
 using GALVENO.Operations;
+using CI.ProjectData.ServicePoint;
 
 namespace GALVENO.ConcServicePresentation.ToolBar.Ribbon.LoadEffects
 {

@@ -1,4 +1,5 @@
 using CI.DataModel;
+using CI.DataModel.Services;
 using GALVENO.StructModel.Structure;
 using GALVENO.StructModel.StructBasic;
 using GALVENO.Services.Concrete;

@@ -3,6 +3,8 @@ using System.Web;
 using System.Windows;
 using GALVENO.UI.Common.HtmlProtocol;
 using System.Resources;
+using OptionalBehaviours = CI.Common.UnitConverters.OptionalBehaviours;
+using CI.Common.Standards;
 using CI.Common.UnitConverters;
 using CI.DataModel;
 using CI.Geometry2D;

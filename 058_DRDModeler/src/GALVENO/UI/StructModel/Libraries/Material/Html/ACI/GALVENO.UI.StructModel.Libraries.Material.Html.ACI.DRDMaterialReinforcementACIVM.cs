@@ -3,6 +3,7 @@ using System.Web;
 using System.Windows;
 using GALVENO.UI.Common.HtmlProtocol;
 using System.Resources;
+using OptionalBehaviours = CI.Common.UnitConverters.OptionalBehaviours;
 using PrideZa.Diagnostics;
 using CI.Common.UnitConverters;
 using CI.Geometry2D;

@@ -1,6 +1,7 @@
 using System.Web;
 using GALVENO.UI.Common.HtmlProtocol;
 using System.Resources;
+using OptionalBehaviours = CI.Common.UnitConverters.OptionalBehaviours;
 
 namespace GALVENO.UI.StructModel.Libraries.Material.Html.ACI 
 {

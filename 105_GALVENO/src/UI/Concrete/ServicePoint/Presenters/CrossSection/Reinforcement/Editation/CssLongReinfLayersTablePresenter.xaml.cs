@@ -1,4 +1,5 @@
 using System.Windows.Controls;
+using CI.BasicTypes.Basic;
 using CI.CommonUI;
 using GALVENO.WC.GridClasses.Composite;
 using GALVENO.WC.ValueBinding;

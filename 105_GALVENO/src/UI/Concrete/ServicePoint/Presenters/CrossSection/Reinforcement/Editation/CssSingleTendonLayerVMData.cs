@@ -8,6 +8,7 @@ using GALVENO.StructModel.Libraries.Material;
 using PrideZa.WebBrowser;
 using System.Windows;
 using System.Linq;
+using CI.DataModel.ParametersClasses;
 
 namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement.Editation
 {
