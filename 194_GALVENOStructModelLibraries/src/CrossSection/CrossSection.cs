@@ -1,6 +1,75 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using CI.DataModel;
+using CI.Geometry2D;
+
 namespace GALVENO.StructModel.Libraries.CrossSection
 {
-	public class CrossSection
+	/// <summary>
+	/// A cross-section made of components; its bounds and section properties are worked out from
+	/// the components' regions.
+	/// </summary>
+	[Serializable]
+	public class CrossSection : ElementBase, ICrossSection
 	{
+		private CssCharacteristics characteristics;
+
+		public CrossSectionType CrossSectionType { get; set; }
+
+		public CssComponentList Components { get; private set; } = new CssComponentList();
+
+		public Rect Bounds
+		{
+			get
+			{
+				IPolygon2D polygon = null;
+				foreach (ICssComponent component in Components.Where(c => c.Geometry?.Outline != null))
+				{
+					new PolyLine2DDiscretizator { Angle = 1.0 }.Discretize(component.Geometry.Outline, ref polygon, null);
+				}
+
+				if (polygon == null || polygon.Count == 0)
+				{
+					return Rect.Empty;
+				}
+
+				return new Rect(new Point(polygon.Min(p => p.X), polygon.Min(p => p.Y)), new Point(polygon.Max(p => p.X), polygon.Max(p => p.Y)));
+			}
+		}
+
+		public IList<ICssJoint> Joints { get; private set; } = new List<ICssJoint>();
+
+		public ICrossSectionCharacteristics CssCharact
+		{
+			get
+			{
+				if (characteristics == null || RecalcCharacteristic)
+				{
+					characteristics = new CssCharacteristics(Components.Select(c => c.Geometry));
+					RecalcCharacteristic = false;
+				}
+
+				return characteristics;
+			}
+		}
+
+		public bool RecalcCharacteristic { get; set; }
+
+		/// <summary>A copy with copies of the components.</summary>
+		public override object Clone()
+		{
+			var copy = (CrossSection)MemberwiseClone();
+			copy.Components = new CssComponentList();
+			foreach (ICssComponent component in Components)
+			{
+				copy.Components.Add((ICssComponent)component.Clone());
+			}
+
+			copy.Joints = new List<ICssJoint>(Joints);
+			copy.characteristics = null;
+			return copy;
+		}
 	}
 }

@@ -1,6 +1,35 @@
+using System;
+using CI.DataModel;
+using CI.Geometry2D;
+using GALVENO.StructModel.Libraries.Material;
+
 namespace GALVENO.StructModel.Libraries.CrossSection
 {
-	public class CssComponent
+	/// <summary>
+	/// A component of a cross-section: a region of one material.
+	/// </summary>
+	[Serializable]
+	public class CssComponent : ElementBase, ICssComponent
 	{
+		public CssComponent()
+		{
+		}
+
+		public CssComponent(IRegion2D geometry, IMaterial material)
+		{
+			Geometry = geometry;
+			Material = material;
+		}
+
+		public IRegion2D Geometry { get; private set; }
+
+		public IMaterial Material { get; set; }
+
+		public int Phase { get; set; }
+
+		public void SetGeometry(IRegion2D geometry)
+		{
+			Geometry = geometry;
+		}
 	}
 }

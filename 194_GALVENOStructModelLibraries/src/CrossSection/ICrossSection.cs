@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Windows;
 using CI.DataModel;
 
@@ -18,8 +19,11 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 		/// <summary>The rectangle that holds every component's outline.</summary>
 		Rect Bounds { get; }
 
+		/// <summary>The joints between components cast at different times.</summary>
+		IList<ICssJoint> Joints { get; }
+
 		/// <summary>The section properties, worked out again from the components when <see cref="RecalcCharacteristic"/> is set.</summary>
-		ICssCharacteristics CssCharact { get; }
+		ICrossSectionCharacteristics CssCharact { get; }
 
 		/// <summary>Set it to have the section properties worked out again on the next read.</summary>
 		bool RecalcCharacteristic { get; set; }

@@ -9,6 +9,8 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 	{
 		string Name { get; set; }
 
+		CssJointType Type { get; set; }
+
 		/// <summary>True where the joint carries its own weight.</summary>
 		bool OwnWeight { get; set; }
 

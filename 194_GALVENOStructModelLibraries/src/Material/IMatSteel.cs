@@ -12,9 +12,9 @@ namespace GALVENO.StructModel.Libraries.Material
 		double fu { get; set; }
 
 		/// <summary>Yield strength of a part of the given thickness.</summary>
-		double GetFy(double thickness);
+		double GetFy(double thickness = 0.0);
 
 		/// <summary>Ultimate strength of a part of the given thickness.</summary>
-		double GetFu(double thickness);
+		double GetFu(double thickness = 0.0);
 	}
 }

@@ -4,7 +4,25 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 	public enum EdgeCoverType
 	{
 		None,
+		All,
+		AllEdges,
+		BelowAndAbove,
+		BigX,
+		Bottom,
+		BottomEdge,
+		CompEdges,
+		Left,
+		LeftEdge,
+		LinearSymmetric,
 		Primary,
-		Variable
+		Right,
+		RightEdge,
+		SmallX,
+		Top,
+		TopEdge,
+		Uniform,
+		Variable,
+		eMinimal,
+		eNominal
 	}
 }

@@ -14,6 +14,9 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 		/// <summary>The index of the edge (segment) in its polyline.</summary>
 		int IndexEdge { get; set; }
 
+		/// <summary>The number of the edge that the user sees.</summary>
+		int IdEdge { get; }
+
 		EdgeCoverType Type { get; set; }
 
 		/// <summary>The cover.</summary>

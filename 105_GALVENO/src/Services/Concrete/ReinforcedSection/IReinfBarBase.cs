@@ -19,5 +19,15 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 		double As { get; }
 
 		IMaterial Material { get; set; }
+
+		/// <summary>True where the bar is bent up; then it rises over the distance at the inclinations.</summary>
+		bool BentUpBar { get; set; }
+
+		double BentUpDistance { get; set; }
+
+		/// <summary>The bar's inclinations in the planes XZ and YZ.</summary>
+		double BarInclXZ { get; set; }
+
+		double BarInclYZ { get; set; }
 	}
 }

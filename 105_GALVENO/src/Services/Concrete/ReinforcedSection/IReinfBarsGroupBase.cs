@@ -15,5 +15,8 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 		int NumberOfBars { get; }
 
 		IMaterial Material { get; set; }
+
+		/// <summary>The area of all the group's bars.</summary>
+		double GetAllBarsLayerArea();
 	}
 }

@@ -1,3 +1,5 @@
+using GALVENO.StructModel.Libraries.Material;
+
 namespace GALVENO.Services.Concrete.ReinforcedSection
 {
 	/// <summary>
@@ -5,5 +7,6 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 	/// </summary>
 	public interface IShearLoopedBars
 	{
+		IMaterial Material { get; set; }
 	}
 }

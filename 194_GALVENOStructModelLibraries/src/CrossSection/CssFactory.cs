@@ -1,6 +1,0 @@
-namespace GALVENO.StructModel.Libraries.CrossSection
-{
-	public class CssFactory
-	{
-	}
-}

@@ -1,0 +1,16 @@
+namespace GALVENO.StructModel.Libraries.Material.ECEN
+{
+	/// <summary>
+	/// Reinforcing steel of EN 1992-1-1 (3.2 and Annex C): the tensile strength is k · fyk.
+	/// </summary>
+	public interface IMatReinforcementECEN : IMatReinforcement
+	{
+		/// <summary>k = (ft/fy)k.</summary>
+		double CoeffFtkByFyk { get; set; }
+
+		/// <summary>Characteristic tensile strength: k · fyk.</summary>
+		double Ftk { get; }
+
+		ReinfDiagramType DiagramType { get; set; }
+	}
+}

@@ -1,6 +1,0 @@
-namespace GALVENO.StructModel.Libraries.Material
-{
-	public enum SteelDiagramType
-	{
-	}
-}
