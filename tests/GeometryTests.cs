@@ -151,6 +151,22 @@ namespace Tests
 			Assert.Equal(2 * Math.PI, circle.Length, 9);
 		}
 
+		// An angle 4 x 4 x 1: two legs of 4 and 3, A = 7, centroid 9.5 / 7 from the heel on both
+		// axes. A root radius of 1 adds 1 - pi/4, each toe radius of 0.5 takes 0.25 (1 - pi/4);
+		// mirrored about the vertical axis, the centroid goes to the other side.
+		[Fact]
+		public void AngleAreaFollowsItsLegsAndRoundings()
+		{
+			var sharp = new Region2DCharacteristics().Calculate(new CI.Geometry2D.Shapes.Steel.CssSteelAngle(4, 4, 1, 0, 0, false));
+			Assert.Equal(7.0, sharp.A, 9);
+			Assert.Equal(9.5 / 7.0, sharp.Cgx, 9);
+			Assert.Equal(9.5 / 7.0, sharp.Cgy, 9);
+
+			var rounded = new Region2DCharacteristics().Calculate(new CI.Geometry2D.Shapes.Steel.CssSteelAngle(4, 4, 1, 1, 0.5, true));
+			Assert.Equal(7.0 + (0.5 * (1 - (Math.PI / 4))), rounded.A, 4);
+			Assert.True(rounded.Cgx < -1.0);
+		}
+
 		// Plate thicknesses are rounded up to the precision: 15.1 mm to 20 mm in steps of 5 mm;
 		// 15 mm is a step already and stays.
 		[Fact]

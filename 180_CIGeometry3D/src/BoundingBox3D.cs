@@ -23,5 +23,29 @@ namespace CI.Geometry3D
 			MinimumValue = new Point3D(System.Math.Min(MinimumValue.X, point.X), System.Math.Min(MinimumValue.Y, point.Y), System.Math.Min(MinimumValue.Z, point.Z));
 			MaximumValue = new Point3D(System.Math.Max(MaximumValue.X, point.X), System.Math.Max(MaximumValue.Y, point.Y), System.Math.Max(MaximumValue.Z, point.Z));
 		}
+
+		public void Add(IPoint3D point) => Inflate(point);
+
+		public double MinX { get => MinimumValue.X; set => MinimumValue = new Point3D(value, MinimumValue.Y, MinimumValue.Z); }
+
+		public double MinY { get => MinimumValue.Y; set => MinimumValue = new Point3D(MinimumValue.X, value, MinimumValue.Z); }
+
+		public double MinZ { get => MinimumValue.Z; set => MinimumValue = new Point3D(MinimumValue.X, MinimumValue.Y, value); }
+
+		public double MaxX { get => MaximumValue.X; set => MaximumValue = new Point3D(value, MaximumValue.Y, MaximumValue.Z); }
+
+		public double MaxY { get => MaximumValue.Y; set => MaximumValue = new Point3D(MaximumValue.X, value, MaximumValue.Z); }
+
+		public double MaxZ { get => MaximumValue.Z; set => MaximumValue = new Point3D(MaximumValue.X, MaximumValue.Y, value); }
+
+		/// <summary>
+		/// The size along the global x.
+		/// </summary>
+		public double Length => MaxX - MinX;
+
+		/// <summary>
+		/// The size along the global y.
+		/// </summary>
+		public double Width => MaxY - MinY;
 	}
 }

@@ -54,6 +54,37 @@ namespace CI.Geometry3D
 			return System.Math.Abs(a - b) <= tolerance;
 		}
 
+		/// <summary>
+		/// True where the segments are of one type and their start, end (and an arc's
+		/// intermediate) points coincide within the tolerance.
+		/// </summary>
+		public static bool IsEqual(ISegment3D a, ISegment3D b, double tolerance = Tolerance)
+		{
+			if (a.SegmentType != b.SegmentType || Distance(a.StartPoint, b.StartPoint) > tolerance || Distance(a.EndPoint, b.EndPoint) > tolerance)
+			{
+				return false;
+			}
+
+			return !(a is IArcSegment3D arcA && b is IArcSegment3D arcB) || Distance(arcA.IntermedPoint, arcB.IntermedPoint) <= tolerance;
+		}
+
+		/// <summary>
+		/// A hash of the segment's type and end points rounded to a micrometre, so that segments
+		/// equal by <see cref="IsEqual(ISegment3D, ISegment3D, double)"/> hash alike.
+		/// </summary>
+		public static int GetSegmentHash(ISegment3D segment)
+		{
+			int hash = (int)segment.SegmentType;
+			foreach (IPoint3D point in new[] { segment.StartPoint, segment.EndPoint })
+			{
+				hash = (hash * 397) ^ (System.Math.Round(point.X, 6) + 0.0).GetHashCode();
+				hash = (hash * 397) ^ (System.Math.Round(point.Y, 6) + 0.0).GetHashCode();
+				hash = (hash * 397) ^ (System.Math.Round(point.Z, 6) + 0.0).GetHashCode();
+			}
+
+			return hash;
+		}
+
 		public static bool IsZero(double value, double tolerance = Tolerance)
 		{
 			return System.Math.Abs(value) <= tolerance;
@@ -811,6 +842,14 @@ namespace CI.Geometry3D
 			public void SetZ(double value) => point.Z = value;
 
 			public double DistanceFrom(IPoint3D other) => Distance(point, other);
+		}
+
+		extension(IPolyLine3D polyline)
+		{
+			/// <summary>
+			/// The polyline in the plane xy of the coordinate system.
+			/// </summary>
+			public IPolyLine2D ConvertTo2D(IMatrix44 lcs) => ConvertTo2D(lcs, polyline);
 		}
 	}
 }

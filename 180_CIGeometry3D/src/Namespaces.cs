@@ -55,3 +55,67 @@ namespace CI.Geometry.Presentation
 namespace CI.Geometry3D.Extensions
 {
 }
+
+namespace CI.Geometry3D.BasicTypes
+{
+}
+
+namespace CI.Geometry3D.Concrete
+{
+}
+
+namespace CI.Geometry3D.CssGeometry
+{
+}
+
+namespace CI.Geometry3D.Databag
+{
+}
+
+namespace CI.Geometry3D.Exceptions
+{
+}
+
+namespace CI.Geometry3D.ForLibrary
+{
+}
+
+namespace CI.Geometry3D.ForProject
+{
+}
+
+namespace CI.Geometry3D.Gts
+{
+}
+
+namespace CI.Geometry3D.IAMath
+{
+}
+
+namespace CI.Geometry3D.Ifc4
+{
+}
+
+namespace CI.Geometry3D.Loads
+{
+}
+
+namespace CI.Geometry3D.PlaneIntersectionOperation
+{
+}
+
+namespace CI.Geometry3D.Repository
+{
+}
+
+namespace CI.Geometry3D.Tessalation
+{
+}
+
+namespace CI.Geometry3D.Vector3DService
+{
+}
+
+namespace CI.Geometry3DToSceneDrw2DConverters
+{
+}

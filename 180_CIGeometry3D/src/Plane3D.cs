@@ -42,5 +42,7 @@ namespace CI.Geometry3D
 		{
 			return GetIntersection(segment.StartPoint, GeomOperation.Subtract(segment.EndPoint, segment.StartPoint));
 		}
+
+		public Vector3D Normal { get => NormalVector; set => NormalVector = value; }
 	}
 }

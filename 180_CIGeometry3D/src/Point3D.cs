@@ -73,5 +73,10 @@ namespace CI.Geometry3D
 		{
 			return string.Format(System.Globalization.CultureInfo.InvariantCulture, "[{0}; {1}; {2}]", X, Y, Z);
 		}
+
+		/// <summary>
+		/// True where the points are nearer than the tolerance.
+		/// </summary>
+		public bool IsAlmostEqual(IPoint3D other, double tolerance) => AreSame(this, other, tolerance);
 	}
 }

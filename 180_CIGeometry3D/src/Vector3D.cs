@@ -133,5 +133,13 @@ namespace CI.Geometry3D
 		{
 			return string.Format(System.Globalization.CultureInfo.InvariantCulture, "[{0}; {1}; {2}]", DirectionX, DirectionY, DirectionZ);
 		}
+
+		public double Length => Magnitude;
+
+		public double GetLenX() => DirectionX;
+
+		public double GetLenY() => DirectionY;
+
+		public double GetLenZ() => DirectionZ;
 	}
 }

@@ -148,6 +148,12 @@ namespace CI.Geometry2D
 
 			public IList<IPolyLine2D> InnerBoundaries => region.Openings;
 
+			public IList<IPolyLine2D> InnerOutlines => region.Openings;
+
+			public IList<IPolyLine2D> HoleContours => region.Openings;
+
+			public IPolyLine2D GetOuterPolyLine2D() => region.Outline;
+
 			/// <summary>
 			/// A copy of the region with copies of its outlines.
 			/// </summary>
@@ -161,6 +167,16 @@ namespace CI.Geometry2D
 
 				return new Region2D(region.Outline?.Clone(), openings);
 			}
+		}
+
+		extension(IPolyLine2D polyline)
+		{
+			public Rect GetBounds() => polyline.Bounds;
+		}
+
+		extension(ISegment2D segment)
+		{
+			public Point End { get => segment.EndPoint; set => segment.EndPoint = value; }
 		}
 	}
 }

@@ -35,3 +35,83 @@ namespace GALVENO.Geometry2DBasicTypes
 namespace GALVENO.Geometry2DBasicTypes.Data
 {
 }
+
+namespace CI.Geometry2D.Shapes
+{
+}
+
+namespace CI.Geometry2D.Shapes.Extensions
+{
+}
+
+namespace CI.Geometry2D.Algorithms
+{
+}
+
+namespace CI.Geometry2D.BuildingBlocks
+{
+}
+
+namespace CI.Geometry2D.Combinatorics
+{
+}
+
+namespace CI.Geometry2D.Contact
+{
+}
+
+namespace CI.Geometry2D.Coverage
+{
+}
+
+namespace CI.Geometry2D.Experimental
+{
+}
+
+namespace CI.Geometry2D.ForLibrary
+{
+}
+
+namespace CI.Geometry2D.ForProject
+{
+}
+
+namespace CI.Geometry2D.GeometryEditor
+{
+}
+
+namespace CI.Geometry2D.IIdea
+{
+}
+
+namespace CI.Geometry2D.Injection
+{
+}
+
+namespace CI.Geometry2D.Libraries
+{
+}
+
+namespace CI.Geometry2D.Methods
+{
+}
+
+namespace CI.Geometry2D.Polygons
+{
+}
+
+namespace CI.Geometry2D.Providers
+{
+}
+
+namespace CI.Geometry2D.Toolkit
+{
+}
+
+namespace CI.Geometry2D.Utils
+{
+}
+
+namespace CI.Geometry2DInterop
+{
+}

@@ -15,3 +15,71 @@ namespace CI.Math.Matrix
 namespace CI.MathTools
 {
 }
+
+namespace CI.Math.FMath
+{
+}
+
+namespace CI.Math.Geom2d
+{
+}
+
+namespace CI.Math.Interpolation
+{
+}
+
+namespace CI.Math.Interpolators
+{
+}
+
+namespace CI.Math.Linear
+{
+}
+
+namespace CI.Math.LinearAlgebra
+{
+}
+
+namespace CI.Math.MathExpressionNamespace
+{
+}
+
+namespace CI.Math.MathFunc
+{
+}
+
+namespace CI.Math.Numeric
+{
+}
+
+namespace CI.Math.Numerics
+{
+}
+
+namespace CI.Math.RCS
+{
+}
+
+namespace CI.Math._2D
+{
+}
+
+namespace CI.MathConstants
+{
+}
+
+namespace CI.MathGeom3D
+{
+}
+
+namespace CI.MathLib
+{
+}
+
+namespace CI.MathTypes
+{
+}
+
+namespace CI.SimpleMath
+{
+}

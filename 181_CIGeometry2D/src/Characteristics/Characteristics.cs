@@ -33,6 +33,10 @@ namespace CI.Geometry2D.Characteristics
 
 		public double Cgy => A == 0.0 ? 0.0 : Sx / A;
 
+		public double CenterOfGravityX => Cgx;
+
+		public double CenterOfGravityY => Cgy;
+
 		public double Ix => yy - (A * Cgy * Cgy);
 
 		public double Iy => xx - (A * Cgx * Cgx);
