@@ -11,7 +11,6 @@ using GALVENO.UI.Models.RibbonTabModels;
 using GALVENO.UI.Services.Concrete.SectionModel;
 using GALVENO.UI.Services.Concrete.SectionPresenter3d;
 using GALVENO.UI.Services.Contracts;
-using Quaternion = CI.Math.Quaternion;
 using System;
 using System.Linq;
 using System.Windows;

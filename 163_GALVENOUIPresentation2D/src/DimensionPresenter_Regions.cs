@@ -9,7 +9,6 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Windows;
-using Line2D = CI.Geometry2D.Line2D;
 using Point = System.Windows.Point;
 using GALVENO.UI.Presentation2D.CrossSection;
 

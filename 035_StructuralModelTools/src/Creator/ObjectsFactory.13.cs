@@ -35,7 +35,6 @@ using CrossSectionWithNegativeThickness = StructuralModelTools.Creator.Converter
 using SmSection = GALVENO.StructModel.Section;
 using SMSection = GALVENO.StructModel.Section;
 using IdeaPoint3D = SyneLin.OpenModel.Geometry3D.Point3D;
-using Vector2D = CI.Geometry2D.Vector2D;
 using Vector3D = CI.Geometry3D.Vector3D;
 using SyneLin.OpenModel.Model; 
 using SyneLin.OpenModel.Connection;

@@ -16,7 +16,6 @@ using SyneLin.OpenModel.Result;
 using SyneLin.Controls;
 using SyneLin.TaskItems;
 using DRDModeler.DRDPlugIn.PartiallyLoadedArea;
-using Vec3D = CI.Geometry2D.Vec3D;
 using SyneLin.Common;
 using CI.DataTypes;
 using CI.Geometry2D;

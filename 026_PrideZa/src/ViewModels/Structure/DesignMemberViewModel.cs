@@ -10,7 +10,6 @@ using System.Windows;
 using System.Windows.Input;
 using StructModel = GALVENO.StructModel;
 using CrossSection = GALVENO.StructModel.Libraries.CrossSection;
-using Drawing2D = CI.Geometry.Drawing2D;
 using ViewModelBase = GALVENO.UI.Common.Mvvm.ViewModelBase;
 using GALVENO.Services.Common;
 using SyneLin.DRDesignPresenter.Messages.SelectorModel;

@@ -33,7 +33,6 @@ using GALVENO.UI.Services.Cracks;
 using GALVENO.UI.Services.Prestress.Properties;
 using Unity;
 using Point = GALVENO.Graph2D.Point;
-using Vector3 = CI.Geometry3D.Vector3;
 
 namespace GALVENO.UI.Services.Prestress
 {

@@ -32,7 +32,6 @@ namespace ConModeler.ConnectionPlugIn.Service.Tools
     using GALVENO.UI.Common.Present;
     using CIColor = CI.Drawing.Color;
     using Polyline = GALVENO.StructModel.Design3D.Polyline;
-    using Vector3D = CI.Math.Vector3D;
     using Point = System.Windows.Point;
     using GALVENO.StructModel.Member;
     using CI.Geometry3D;
