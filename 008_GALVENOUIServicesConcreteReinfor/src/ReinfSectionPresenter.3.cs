@@ -188,11 +188,11 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
 		/// Returns the union of all stirrup bounding boxes. Diameter and distance come from the
 		/// first stirrup only and stay 0 when there are no stirrups.
 		/// </summary>
-		public static GiCL2D.Rect2D GetStirrupsRectangle(IReinforcedSection reinfSection, out double diameter, out double distance )
+		public static CI.GiCL2D.Rect2D GetStirrupsRectangle(IReinforcedSection reinfSection, out double diameter, out double distance )
 		{
 			diameter = 0;
 			distance = 0;
-			GiCL2D.Rect2D bRect = new GiCL2D.Rect2D();
+			CI.GiCL2D.Rect2D bRect = new CI.GiCL2D.Rect2D();
 			
 			if (reinfSection != null && reinfSection.ShearReinf != null)
 			{			
@@ -204,7 +204,7 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
 						IPolyLine2D pl = CrossSectionPresenter.GetPolyLine2DFromIPolyLine2D(reinfSection.ShearReinf, item, true);
 						if (pl != null)
 						{
-							GiCL2D.Rect2D oneStirrupR = GiCL2DStatic.GetRect2DFromPoint2DCollection(CrossSectionPresenter.GetPoint2DCollectionFromIPolyLine2D(pl),null);
+							CI.GiCL2D.Rect2D oneStirrupR = GiCL2DStatic.GetRect2DFromPoint2DCollection(CrossSectionPresenter.GetPoint2DCollectionFromIPolyLine2D(pl),null);
 							bRect = bRect.AddRect2D(oneStirrupR);
 						}
 					}
@@ -224,10 +224,10 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
 		/// Collects one spacing per distinct diameter, keeping the first stirrup's spacing. For
 		/// example, 8 mm at 150 then 8 mm at 200 keeps 8→150.
 		/// </summary>
-		public static GiCL2D.Rect2D GetStirrupsRectangle(IReinforcedSection reinfSection, out IDictionary<double, double> stirrupParam )
+		public static CI.GiCL2D.Rect2D GetStirrupsRectangle(IReinforcedSection reinfSection, out IDictionary<double, double> stirrupParam )
 		{
 			stirrupParam = new Dictionary<double, double>();
-			GiCL2D.Rect2D bRect = new GiCL2D.Rect2D();
+			CI.GiCL2D.Rect2D bRect = new CI.GiCL2D.Rect2D();
 			
 			if (reinfSection != null && reinfSection.ShearReinf != null)
 			{			
@@ -240,7 +240,7 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
 						IPolyLine2D pl = CrossSectionPresenter.GetPolyLine2DFromIPolyLine2D(reinfSection.ShearReinf, ecData.stirrup, true);
 						if (pl != null)
 						{
-							GiCL2D.Rect2D oneStirrupR = GiCL2DStatic.GetRect2DFromPoint2DCollection(CrossSectionPresenter.GetPoint2DCollectionFromIPolyLine2D(pl),null);
+							CI.GiCL2D.Rect2D oneStirrupR = GiCL2DStatic.GetRect2DFromPoint2DCollection(CrossSectionPresenter.GetPoint2DCollectionFromIPolyLine2D(pl),null);
 							bRect = bRect.AddRect2D(oneStirrupR);
 						}
 						

@@ -230,7 +230,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
         /// valueRight is then the end of the last line selected by comparing its two ends'
         /// distances from valueLeft. The tolerance is 0.00001.
         /// </summary>
-        private static bool GetLineEndPoints( IEnumerable<GiCL2D.Line2D> sceneLines,out Point valueLeft,out Point valueRight)
+        private static bool GetLineEndPoints( IEnumerable<CI.GiCL2D.Line2D> sceneLines,out Point valueLeft,out Point valueRight)
         {
             // An empty sequence yields null lines here, and the calls below would fail on them.
             var ls1 = sceneLines.FirstOrDefault();

@@ -66,7 +66,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
 
                     double lineDeformation =
                         ModelPolygonComponentMethods.PointDeformationAt(
-                           concreteModelComponent, concreteDeformation, new Geometry2D.PointD(point));
+                           concreteModelComponent, concreteDeformation, new CI.Geometry2D.PointD(point));
 
                     // Points whose strain falls outside the bottom/top extremes get no line or
                     // label. The compression sign setting is passed so the range test follows the
@@ -169,7 +169,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
 
                     double lineDeformation =
                         ModelPolygonComponentMethods.PointDeformationAt(
-                            concreteCompModel, concreteDeformation, new Geometry2D.PointD(point));
+                            concreteCompModel, concreteDeformation, new CI.Geometry2D.PointD(point));
 
                     if (FunctionMethods.CompareRange(deformationAtBottom, deformationAtTop, lineDeformation, setup.IsCompressionPositive))
                     {
@@ -286,7 +286,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
 
                     double lineDeformation =
                         ModelPolygonComponentMethods.PointDeformationAt(
-                            concreteCompModel, concreteDeformation, new Geometry2D.PointD(point));
+                            concreteCompModel, concreteDeformation, new CI.Geometry2D.PointD(point));
                     var concreteStressFromResult = 0.0;
                     // This call overwrites lineDeformation through its out argument, so the value
                     // computed just above is not the one left after this call.

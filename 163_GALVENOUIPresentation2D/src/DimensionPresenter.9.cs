@@ -14,11 +14,11 @@ namespace GALVENO.UI.Presentation2D;
 
 public partial class DimensionPresenter
 {
-	private static void PresentRegionDim(Geometry2D.IRegion2D region, object comp, Scene2D scene, DimensionPresenterSetup dimensionPresenterSetup)
+	private static void PresentRegionDim(CI.Geometry2D.IRegion2D region, object comp, Scene2D scene, DimensionPresenterSetup dimensionPresenterSetup)
 	{
 		// The region is rotated into the LCS first, so every handler below works in drawing
 		// orientation.
-		Geometry2D.IRegion2D iRegion2D = CrossSectionPresenter.TranformRegion(region, dimensionPresenterSetup.LcsRotation);
+		CI.Geometry2D.IRegion2D iRegion2D = CrossSectionPresenter.TranformRegion(region, dimensionPresenterSetup.LcsRotation);
 		Rectangle2DHollow rectangle2DHollow = iRegion2D as Rectangle2DHollow;
 		if (rectangle2DHollow != null)
 		{
@@ -186,7 +186,7 @@ public partial class DimensionPresenter
 		PresentRegionDimGeneral(iRegion2D, comp, scene, dimensionPresenterSetup);
 	}
 
-	private static void PresentRegionDimGeneral(Geometry2D.IRegion2D region, object comp, Scene2D scene, DimensionPresenterSetup dimensionPresenterSetup)
+	private static void PresentRegionDimGeneral(CI.Geometry2D.IRegion2D region, object comp, Scene2D scene, DimensionPresenterSetup dimensionPresenterSetup)
 	{
 		// A rotation of 0 is passed here, since the caller has already turned the region by the
 		// LCS rotation.
@@ -330,7 +330,7 @@ public partial class DimensionPresenter
 		return scene2D3;
 	}
 
-	private static Point GetCenterOfGravity(Geometry2D.IRegion2D region)
+	private static Point GetCenterOfGravity(CI.Geometry2D.IRegion2D region)
 	{
 		CI.Geometry2D.Characteristics.Characteristics characteristics = new Region2DCharacteristics().Calculate(region);
 		return new Point(characteristics.Cgx, characteristics.Cgy);

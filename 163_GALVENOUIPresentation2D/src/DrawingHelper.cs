@@ -105,7 +105,7 @@ namespace GALVENO.UI.Presentation2D
 
                         // Arcs whose centres differ by 1e-5 or more make a rounded outline rather
                         // than a circle, so it is handled as a general polyline.
-                        if (!GiCL2D.Extension.IsEqual(firstCenter, center.Center, 1e-5))
+                        if (!CI.GiCL2D.Extension.IsEqual(firstCenter, center.Center, 1e-5))
                         {
                             isAssemblyCircle = false;
                             break;
@@ -179,30 +179,30 @@ namespace GALVENO.UI.Presentation2D
 
                     bool curvePoint = false;
 
-                    if (curr is GiCL2D.Path2D.LineSegment)
+                    if (curr is CI.GiCL2D.Path2D.LineSegment)
                     {
                         // An arc's direction is taken from its middle point, so a tangent arc to a
                         // line does not count as a corner.
-                        Point prevPoint = prev is GiCL2D.Path2D.ArcSegment ? (prev as GiCL2D.Path2D.ArcSegment).Middle : prevOfPrev.End;
+                        Point prevPoint = prev is CI.GiCL2D.Path2D.ArcSegment ? (prev as CI.GiCL2D.Path2D.ArcSegment).Middle : prevOfPrev.End;
                         Vector vec1 = new Vector(prev.End.X - prevPoint.X, prev.End.Y - prevPoint.Y);
                         Vector vec2 = new Vector(curr.End.X - prev.End.X, curr.End.Y - prev.End.Y);
 
                         // Turns above 0.3 (radians if AngleBetweenVectors returns radians) mark
                         // the start of the current line as a corner, so slight bends from facets
                         // add no stops.
-                        if (Geometry2D.GeomTools2D.AngleBetweenVectors(vec1, vec2) > 0.3)
+                        if (CI.Geometry2D.GeomTools2D.AngleBetweenVectors(vec1, vec2) > 0.3)
                         {
                             curvePoint = true;
                         }
                     }
 
                     bool inflectionPoint = false;
-                    if (curr is GiCL2D.Path2D.LineSegment)
+                    if (curr is CI.GiCL2D.Path2D.LineSegment)
                     {
-                        Point nextPoint = next_seg is GiCL2D.Path2D.ArcSegment ? (next_seg as GiCL2D.Path2D.ArcSegment).Middle : next_seg.End;
+                        Point nextPoint = next_seg is CI.GiCL2D.Path2D.ArcSegment ? (next_seg as CI.GiCL2D.Path2D.ArcSegment).Middle : next_seg.End;
                         Vector vec2 = new Vector(curr.End.X - prev.End.X, curr.End.Y - prev.End.Y);
                         Vector vec3 = new Vector(nextPoint.X - curr.End.X, nextPoint.Y - curr.End.Y);
-                        if (Geometry2D.GeomTools2D.AngleBetweenVectors(vec2, vec3) > 0.3)
+                        if (CI.Geometry2D.GeomTools2D.AngleBetweenVectors(vec2, vec3) > 0.3)
                         {
                             inflectionPoint = true;
                         }
@@ -272,7 +272,7 @@ namespace GALVENO.UI.Presentation2D
                 foreach (var seg in polyline.Segments)
                 {
                     // show radius of arc
-                    CI.GiCL2D.Path2D.ArcSegment arc = seg as GiCL2D.Path2D.ArcSegment;
+                    CI.GiCL2D.Path2D.ArcSegment arc = seg as CI.GiCL2D.Path2D.ArcSegment;
                     if (arc != null)
                     {
                         CI.GiCL2D.Circle2D c = arc.Arc2D(prevPoint2) as CI.GiCL2D.Circle2D;

@@ -234,8 +234,8 @@ namespace GALVENO.BrileRex
                 idMember2 = sl.Parts[i].Member.Id;
             }
 
-            IContainer<Geometry3D.GeometryModel.INode> conNode = containerStorage.GetContainer<Geometry3D.GeometryModel.INode>();
-            Geometry3D.GeometryModel.INode oldNode;
+            IContainer<CI.Geometry3D.GeometryModel.INode> conNode = containerStorage.GetContainer<CI.Geometry3D.GeometryModel.INode>();
+            CI.Geometry3D.GeometryModel.INode oldNode;
             var pen = new CI.SceneDrw2D.Scene2D.Pen(System.Windows.Media.Colors.Blue, -0.005*0.1);
             // A node id missing from the container leaves oldNode null and the node gets no ticks.
             conNode.GetElements().TryGetValue(idNode, out oldNode);

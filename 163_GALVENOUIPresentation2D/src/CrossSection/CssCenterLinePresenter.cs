@@ -26,7 +26,7 @@ namespace GALVENO.UI.Presentation2D.CrossSection
 
 				foreach (ICssCenterLineSegment seg in centerline.Segments)
 				{
-					scene.AddRegion(Geometry2D.ConvertorGeometry2DToPath2D.Convert(seg.Geometry), new Scene2D.Pen(System.Windows.Media.Colors.Red, -0.0002, Scene2D.Pen.PatternDash(-0.002)));
+					scene.AddRegion(CI.Geometry2D.ConvertorGeometry2DToPath2D.Convert(seg.Geometry), new Scene2D.Pen(System.Windows.Media.Colors.Red, -0.0002, Scene2D.Pen.PatternDash(-0.002)));
 				}
 			}
 

@@ -64,7 +64,7 @@ namespace GALVENO.UI.Presentation2D.CrossSection
 						{
 							// The arc is built through three points: its start, its interior
 							// point, and its end.
-							exposedOutline.AddArc(new GiCL2D.Arc2D(rotation.Transform((System.Windows.Point)lastPoint), rotation.Transform(arc.Point), rotation.Transform((System.Windows.Point)seg.EndPoint)), pen);
+							exposedOutline.AddArc(new CI.GiCL2D.Arc2D(rotation.Transform((System.Windows.Point)lastPoint), rotation.Transform(arc.Point), rotation.Transform((System.Windows.Point)seg.EndPoint)), pen);
 						}
 						else
 						{

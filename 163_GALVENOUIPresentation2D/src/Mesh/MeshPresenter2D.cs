@@ -124,7 +124,7 @@ namespace GALVENO.UI.Presentation2D.Mesh
     /// <summary> 
     /// It returns the minimum bounding rectangle of the item in the FEM coordinate system.
     /// </summary>
-    public override GiCL2D.Rect2D Boundary
+    public override CI.GiCL2D.Rect2D Boundary
     {
       get
       {

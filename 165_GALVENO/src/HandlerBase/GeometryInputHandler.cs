@@ -199,7 +199,7 @@ namespace GALVENO.HandlerBase
                 CreateNodeObject(element as IPointOnLine);
             }
             else if (element is IPoint3D)
-                base.CreateNodeObject(element as Geometry3D.IPoint3D);
+                base.CreateNodeObject(element as CI.Geometry3D.IPoint3D);
         }
         /// <summary>
         /// Create Node on Line object
@@ -208,7 +208,7 @@ namespace GALVENO.HandlerBase
         protected void CreateNodeObject(IPointOnLine pointOnLine)
         {
             if (pointOnLine == null) return;
-            Geometry3D.GeometryModel.NodeOnLine nodeOnLine = (Geometry3D.GeometryModel.NodeOnLine)HandlerController.GeometryModelFactory.CreateNodeOnLine(pointOnLine);
+            CI.Geometry3D.GeometryModel.NodeOnLine nodeOnLine = (CI.Geometry3D.GeometryModel.NodeOnLine)HandlerController.GeometryModelFactory.CreateNodeOnLine(pointOnLine);
             // The name is the prefix plus the factory-assigned Id, e.g. Id 12 gives "NL12"; the
             // region variant uses "NR".
             nodeOnLine.Name = "NL" + nodeOnLine.Id;
@@ -228,7 +228,7 @@ namespace GALVENO.HandlerBase
         protected void CreateNodeObject(IPointOnRegion pointOnRegion)
         {
             if (pointOnRegion == null) return;
-            Geometry3D.GeometryModel.NodeOnRegion nodeOnRegion = (Geometry3D.GeometryModel.NodeOnRegion)HandlerController.GeometryModelFactory.CreateNodeOnRegion(pointOnRegion);
+            CI.Geometry3D.GeometryModel.NodeOnRegion nodeOnRegion = (CI.Geometry3D.GeometryModel.NodeOnRegion)HandlerController.GeometryModelFactory.CreateNodeOnRegion(pointOnRegion);
             nodeOnRegion.Name = "NR" + nodeOnRegion.Id;
 
             //Subscribe to property change event so that we will update model once users modify the value on "Property View"
@@ -287,7 +287,7 @@ namespace GALVENO.HandlerBase
 
         #region Jig
 
-        protected virtual void UpdateJig(Geometry3D.IPoint3D screenPoint)
+        protected virtual void UpdateJig(CI.Geometry3D.IPoint3D screenPoint)
         {
         }
 
@@ -420,9 +420,9 @@ namespace GALVENO.HandlerBase
 
         #region Privates
 
-        protected virtual Geometry3D.IPoint3D UpdateMousePosition(System.Drawing.Point mousePosition)
+        protected virtual CI.Geometry3D.IPoint3D UpdateMousePosition(System.Drawing.Point mousePosition)
         {
-            Geometry3D.IPoint3D screenPoint = this.GetSnapPoint(mousePosition.X, mousePosition.Y);
+            CI.Geometry3D.IPoint3D screenPoint = this.GetSnapPoint(mousePosition.X, mousePosition.Y);
             // GetJigBase returns null by default, so handlers that receive mouse moves must
             // override it.
             GetJigBase().UpdateJigOnMove(screenPoint);

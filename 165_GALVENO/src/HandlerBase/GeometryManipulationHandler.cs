@@ -19,7 +19,7 @@ namespace GALVENO.HandlerBase
         /// Execute.
         /// </summary>
         private int inputPointCount;
-        private Geometry3D.IPoint3D previousMousePoint;
+        private CI.Geometry3D.IPoint3D previousMousePoint;
         private PolylineJig inputJig;
 
         #region AbstractMethods
@@ -217,8 +217,8 @@ namespace GALVENO.HandlerBase
             inputPointCount = 1;
             InputPoints = new List<IPoint3D>();
             ManipulateList = new List<IModelItem>();
-            previousMousePoint = new Geometry3D.Point3D();
-            Normal = new Geometry3D.Vector3D(0, 0, 1);
+            previousMousePoint = new CI.Geometry3D.Point3D();
+            Normal = new CI.Geometry3D.Vector3D(0, 0, 1);
         }
 
         private void OnPointJanetKeyDown(object sender, EventArgs e)

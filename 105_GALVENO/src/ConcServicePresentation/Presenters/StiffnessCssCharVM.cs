@@ -20,18 +20,18 @@ namespace GALVENO.ConcServicePresentation.Presenters
         private readonly int index;
 
         // Properties for geometric characteristics
-        private readonly Geometry2D.ISectModelCalcChar chars_I;
-        private readonly Geometry2D.ISectModelCalcChar chars_II;
-        private readonly Geometry2D.ISectModelCalcChar linearChars;
+        private readonly CI.Geometry2D.ISectModelCalcChar chars_I;
+        private readonly CI.Geometry2D.ISectModelCalcChar chars_II;
+        private readonly CI.Geometry2D.ISectModelCalcChar linearChars;
 
         /// <summary>
         /// The unmoved characteristics are kept apart because Cgy and Cgz must show the centre of
         /// gravity in the input axes; after moving, the moved copies' own centroid is no longer the
         /// position to report.
         /// </summary>
-        private readonly Geometry2D.ISectModelCalcChar original_linearChars;
-        private readonly Geometry2D.ISectModelCalcChar original_chars_I;
-        private readonly Geometry2D.ISectModelCalcChar original_chars_II;
+        private readonly CI.Geometry2D.ISectModelCalcChar original_linearChars;
+        private readonly CI.Geometry2D.ISectModelCalcChar original_chars_I;
+        private readonly CI.Geometry2D.ISectModelCalcChar original_chars_II;
 
         // Properties for stiffnesses
         private readonly ISectStiffnesses stiff_I;
@@ -68,7 +68,7 @@ namespace GALVENO.ConcServicePresentation.Presenters
                 else
                 {
                     // A missing state becomes an empty characteristics object instead of null.
-                    linearChars = new Geometry2D.SectModelCalcChar();
+                    linearChars = new CI.Geometry2D.SectModelCalcChar();
                 }
 
                 if (chars_I != null)
@@ -78,7 +78,7 @@ namespace GALVENO.ConcServicePresentation.Presenters
                 }
                 else
                 {
-                    chars_I = new Geometry2D.SectModelCalcChar();
+                    chars_I = new CI.Geometry2D.SectModelCalcChar();
                 }
 
                 if (chars_II != null)
@@ -88,7 +88,7 @@ namespace GALVENO.ConcServicePresentation.Presenters
                 }
                 else
                 {
-                    chars_II = new Geometry2D.SectModelCalcChar();
+                    chars_II = new CI.Geometry2D.SectModelCalcChar();
                 }
             }
         }

@@ -226,7 +226,7 @@ namespace GALVENO.UI.Presentation2D.Mesh.IsoBand
 			{
 				Scene2D.Brush isoBrush = new Scene2D.Brush(iso.Color.Opacity(opacity));
 
-				var path = new GiCL2D.Path2D();
+				var path = new CI.GiCL2D.Path2D();
 				foreach (IPolyLine3D polyline in iso.BaseBands)
 				{
 					var pointList = new List<Point>(polyline.Count);
@@ -242,7 +242,7 @@ namespace GALVENO.UI.Presentation2D.Mesh.IsoBand
 						pointList.Add(new Point(seg.EndPoint.X, seg.EndPoint.Y));
 					}
 
-					path.AddPolyline(new GiCL2D.Path2D.Polyline(pointList, true, null));
+					path.AddPolyline(new CI.GiCL2D.Path2D.Polyline(pointList, true, null));
 				}
 
 				scene.AddRegion(path, isoBrush, null);
@@ -263,7 +263,7 @@ namespace GALVENO.UI.Presentation2D.Mesh.IsoBand
 				double opacity = opacityList[index];
 				Scene2D.Brush isoBrush = new Scene2D.Brush(iso.Color.Opacity(opacity));
 
-				var path = new GiCL2D.Path2D();
+				var path = new CI.GiCL2D.Path2D();
 				foreach (IPolyLine3D polyline in iso.BaseBands)
 				{
 					var pointList = new List<Point>(polyline.Count);
@@ -276,7 +276,7 @@ namespace GALVENO.UI.Presentation2D.Mesh.IsoBand
 						pointList.Add(new Point(seg.EndPoint.X, seg.EndPoint.Y));
 					}
 
-					path.AddPolyline(new GiCL2D.Path2D.Polyline(pointList, true, null));
+					path.AddPolyline(new CI.GiCL2D.Path2D.Polyline(pointList, true, null));
 				}
 
 				scene.AddRegion(path, isoBrush, null);

@@ -12,10 +12,10 @@ namespace GALVENO.UI.Concrete.ServicePoint
         /// orphans the stored values, and the load then returns the defaults. If no element exists,
         /// the shape comes back exactly as its constructor built it.
         /// </summary>
-        private Geometry2D.IRegions2D LoadShapeCompositeBeamShapeChamf(ShapeType shapeType)
+        private CI.Geometry2D.IRegions2D LoadShapeCompositeBeamShapeChamf(ShapeType shapeType)
         {
             System.Xml.Linq.XElement root = null;
-            var shape = new Geometry2D.CompositeBeamShapeChamf();
+            var shape = new CI.Geometry2D.CompositeBeamShapeChamf();
             root = TryFindShapeElement(shapeType.ToString());
             if (root != null)
             {
@@ -50,12 +50,12 @@ namespace GALVENO.UI.Concrete.ServicePoint
         /// <summary>
         /// Save Shape
         /// </summary>
-        private void SaveShapeCompositeBeamShapeChamf(ShapeType shapeType, Geometry2D.IRegions2D region)
+        private void SaveShapeCompositeBeamShapeChamf(ShapeType shapeType, CI.Geometry2D.IRegions2D region)
         {
             // The as cast yields null when region is not a CompositeBeamShapeChamf, and the first
             // property access then throws. Callers must pass the shape type that matches this
             // method.
-            var shape = region as Geometry2D.CompositeBeamShapeChamf;
+            var shape = region as CI.Geometry2D.CompositeBeamShapeChamf;
             // When no root is available, nothing is written and the method returns without error.
             System.Xml.Linq.XElement root = LoadOrCreateRoot();
             if (root != null)
@@ -92,10 +92,10 @@ namespace GALVENO.UI.Concrete.ServicePoint
         /// Same lookup and fallback rules as the symmetric chamfered shape, with left and right
         /// flange widths stored separately.
         /// </summary>
-        private Geometry2D.IRegions2D LoadShapeCompositeBeamShapeChamfAssym(ShapeType shapeType)
+        private CI.Geometry2D.IRegions2D LoadShapeCompositeBeamShapeChamfAssym(ShapeType shapeType)
         {
             System.Xml.Linq.XElement root = null;
-            var shape = new Geometry2D.CompositeBeamShapeChamfAssym();
+            var shape = new CI.Geometry2D.CompositeBeamShapeChamfAssym();
             root = TryFindShapeElement(shapeType.ToString());
             if (root != null)
             {
@@ -124,11 +124,11 @@ namespace GALVENO.UI.Concrete.ServicePoint
         /// <summary>
         /// Save Shape
         /// </summary>
-        private void SaveShapeCompositeBeamShapeChamfAssym(ShapeType shapeType, Geometry2D.IRegions2D region)
+        private void SaveShapeCompositeBeamShapeChamfAssym(ShapeType shapeType, CI.Geometry2D.IRegions2D region)
         {
             // region must be a CompositeBeamShapeChamfAssym, otherwise shape is null and the first
             // property access throws.
-            Geometry2D.CompositeBeamShapeChamfAssym shape = region as Geometry2D.CompositeBeamShapeChamfAssym;
+            CI.Geometry2D.CompositeBeamShapeChamfAssym shape = region as CI.Geometry2D.CompositeBeamShapeChamfAssym;
             System.Xml.Linq.XElement root = LoadOrCreateRoot();
             if (root != null)
             {   // + xml create new node
@@ -157,10 +157,10 @@ namespace GALVENO.UI.Concrete.ServicePoint
         /// <summary>
         /// Same lookup and fallback rules. Missing elements keep the constructor defaults.
         /// </summary>
-        private Geometry2D.IRegions2D LoadShapeCompositeBeamShapeIgen(ShapeType shapeType)
+        private CI.Geometry2D.IRegions2D LoadShapeCompositeBeamShapeIgen(ShapeType shapeType)
         {
             System.Xml.Linq.XElement root = null;
-            var shape = new Geometry2D.CompositeBeamShapeIgen();
+            var shape = new CI.Geometry2D.CompositeBeamShapeIgen();
             root = TryFindShapeElement(shapeType.ToString());
             if (root != null)
             {
@@ -187,11 +187,11 @@ namespace GALVENO.UI.Concrete.ServicePoint
         /// <summary>
         /// Save Shape
         /// </summary>
-        private void SaveShapeCompositeBeamShapeIgen(ShapeType shapeType, Geometry2D.IRegions2D region)
+        private void SaveShapeCompositeBeamShapeIgen(ShapeType shapeType, CI.Geometry2D.IRegions2D region)
         {
             // region must be a CompositeBeamShapeIgen, otherwise shape is null and the first
             // property access throws.
-            var shape = region as Geometry2D.CompositeBeamShapeIgen;
+            var shape = region as CI.Geometry2D.CompositeBeamShapeIgen;
             System.Xml.Linq.XElement root = LoadOrCreateRoot();
             if (root != null)
             {   // + xml create new node
@@ -218,10 +218,10 @@ namespace GALVENO.UI.Concrete.ServicePoint
         /// <summary>
         /// Same lookup and fallback rules. Hn and Bn are the extra values for this shape.
         /// </summary>
-        private Geometry2D.IRegions2D LoadShapeCompositeBeamShapeIT(ShapeType shapeType)
+        private CI.Geometry2D.IRegions2D LoadShapeCompositeBeamShapeIT(ShapeType shapeType)
         {
             System.Xml.Linq.XElement root = null;
-            var shape = new Geometry2D.CompositeBeamShapeIT();
+            var shape = new CI.Geometry2D.CompositeBeamShapeIT();
             root = TryFindShapeElement(shapeType.ToString());
             if (root != null)
             {
@@ -252,11 +252,11 @@ namespace GALVENO.UI.Concrete.ServicePoint
         /// <summary>
         /// Save Shape
         /// </summary>
-        private void SaveShapeCompositeBeamShapeIT(ShapeType shapeType, Geometry2D.IRegions2D region)
+        private void SaveShapeCompositeBeamShapeIT(ShapeType shapeType, CI.Geometry2D.IRegions2D region)
         {
             // region must be a CompositeBeamShapeIT, otherwise shape is null and the first
             // property access throws.
-            var shape = region as Geometry2D.CompositeBeamShapeIT;
+            var shape = region as CI.Geometry2D.CompositeBeamShapeIT;
             System.Xml.Linq.XElement root = LoadOrCreateRoot();
             if (root != null)
             {   // + xml create new node
@@ -286,10 +286,10 @@ namespace GALVENO.UI.Concrete.ServicePoint
         /// <summary>
         /// Same lookup and fallback rules, combining the asymmetric flange widths with Hn and Bn.
         /// </summary>
-        private Geometry2D.IRegions2D LoadShapeCompositeBeamShapeITAssym(ShapeType shapeType)
+        private CI.Geometry2D.IRegions2D LoadShapeCompositeBeamShapeITAssym(ShapeType shapeType)
         {
             System.Xml.Linq.XElement root = null;
-            var shape = new Geometry2D.CompositeBeamShapeITAssym();
+            var shape = new CI.Geometry2D.CompositeBeamShapeITAssym();
             root = TryFindShapeElement(shapeType.ToString());
             if (root != null)
             {
@@ -324,11 +324,11 @@ namespace GALVENO.UI.Concrete.ServicePoint
         /// <summary>
         /// Save Shape
         /// </summary>
-        private void SaveShapeCompositeBeamShapeITAssym(ShapeType shapeType, Geometry2D.IRegions2D region)
+        private void SaveShapeCompositeBeamShapeITAssym(ShapeType shapeType, CI.Geometry2D.IRegions2D region)
         {
             // region must be a CompositeBeamShapeITAssym, otherwise shape is null and the first
             // property access throws.
-            Geometry2D.CompositeBeamShapeITAssym shape = region as Geometry2D.CompositeBeamShapeITAssym;
+            CI.Geometry2D.CompositeBeamShapeITAssym shape = region as CI.Geometry2D.CompositeBeamShapeITAssym;
             System.Xml.Linq.XElement root = LoadOrCreateRoot();
             if (root != null)
             {   // + xml create new node
@@ -362,10 +362,10 @@ namespace GALVENO.UI.Concrete.ServicePoint
         /// Same lookup and fallback rules. This shape stores its own set of element names, which is
         /// not shared with the beam shapes above.
         /// </summary>
-        private Geometry2D.IRegions2D LoadShapeCompositeBeamShapeTT(ShapeType shapeType)
+        private CI.Geometry2D.IRegions2D LoadShapeCompositeBeamShapeTT(ShapeType shapeType)
         {
             System.Xml.Linq.XElement root = null;
-            var shape = new Geometry2D.CompositeBeamShapeTT();
+            var shape = new CI.Geometry2D.CompositeBeamShapeTT();
             root = TryFindShapeElement(shapeType.ToString());
             if (root != null)
             {
@@ -390,11 +390,11 @@ namespace GALVENO.UI.Concrete.ServicePoint
         /// <summary>
         /// Save Shape
         /// </summary>
-        private void SaveShapeCompositeBeamShapeTT(ShapeType shapeType, Geometry2D.IRegions2D region)
+        private void SaveShapeCompositeBeamShapeTT(ShapeType shapeType, CI.Geometry2D.IRegions2D region)
         {
             // region must be a CompositeBeamShapeTT, otherwise shape is null and the first
             // property access throws.
-            var shape = region as Geometry2D.CompositeBeamShapeTT;
+            var shape = region as CI.Geometry2D.CompositeBeamShapeTT;
             System.Xml.Linq.XElement root = LoadOrCreateRoot();
             if (root != null)
             {   // + xml create new node
@@ -419,10 +419,10 @@ namespace GALVENO.UI.Concrete.ServicePoint
         /// <summary>
         /// Same lookup and fallback rules. Only the ten elements saved below are restored.
         /// </summary>
-        private Geometry2D.IRegions2D LoadShapeCompositeBeamTLeft(ShapeType shapeType)
+        private CI.Geometry2D.IRegions2D LoadShapeCompositeBeamTLeft(ShapeType shapeType)
         {
             System.Xml.Linq.XElement root = null;
-            var shape = new Geometry2D.CompositeBeamTLeft();
+            var shape = new CI.Geometry2D.CompositeBeamTLeft();
             root = TryFindShapeElement(shapeType.ToString());
             if (root != null)
             {
@@ -447,11 +447,11 @@ namespace GALVENO.UI.Concrete.ServicePoint
         /// <summary>
         /// Save Shape
         /// </summary>
-        private void SaveShapeCompositeBeamTLeft(ShapeType shapeType, Geometry2D.IRegions2D region)
+        private void SaveShapeCompositeBeamTLeft(ShapeType shapeType, CI.Geometry2D.IRegions2D region)
         {
             // region must be a CompositeBeamTLeft, otherwise shape is null and the first property
             // access throws.
-            var shape = region as Geometry2D.CompositeBeamTLeft;
+            var shape = region as CI.Geometry2D.CompositeBeamTLeft;
             System.Xml.Linq.XElement root = LoadOrCreateRoot();
             if (root != null)
             {   // + xml create new node
@@ -477,10 +477,10 @@ namespace GALVENO.UI.Concrete.ServicePoint
         /// <summary>
         /// Same lookup and fallback rules. Only six dimensions are stored.
         /// </summary>
-        private Geometry2D.IRegions2D LoadShapeCompositeBeamTrapezoid(ShapeType shapeType)
+        private CI.Geometry2D.IRegions2D LoadShapeCompositeBeamTrapezoid(ShapeType shapeType)
         {
             System.Xml.Linq.XElement root = null;
-            var shape = new Geometry2D.CompositeBeamTrapezoid();
+            var shape = new CI.Geometry2D.CompositeBeamTrapezoid();
             root = TryFindShapeElement(shapeType.ToString());
             if (root != null)
             {
@@ -501,11 +501,11 @@ namespace GALVENO.UI.Concrete.ServicePoint
         /// <summary>
         /// Save Shape
         /// </summary>
-        private void SaveShapeCompositeBeamTrapezoid(ShapeType shapeType, Geometry2D.IRegions2D region)
+        private void SaveShapeCompositeBeamTrapezoid(ShapeType shapeType, CI.Geometry2D.IRegions2D region)
         {
             // region must be a CompositeBeamTrapezoid, otherwise shape is null and the first
             // property access throws.
-            var shape = region as Geometry2D.CompositeBeamTrapezoid;
+            var shape = region as CI.Geometry2D.CompositeBeamTrapezoid;
             System.Xml.Linq.XElement root = LoadOrCreateRoot();
             if (root != null)
             {   // + xml create new node
@@ -528,10 +528,10 @@ namespace GALVENO.UI.Concrete.ServicePoint
         /// <summary>
         /// Same lookup and fallback rules. Only the seven elements read here are restored.
         /// </summary>
-        private Geometry2D.IRegions2D LoadShapeCompositeBeamTresT(ShapeType shapeType)
+        private CI.Geometry2D.IRegions2D LoadShapeCompositeBeamTresT(ShapeType shapeType)
         {
             System.Xml.Linq.XElement root = null;
-            var shape = new Geometry2D.CompositeBeamTresT();
+            var shape = new CI.Geometry2D.CompositeBeamTresT();
             root = TryFindShapeElement(shapeType.ToString());
             if (root != null)
             {

@@ -142,7 +142,7 @@ namespace GALVENO.UI.Services.Prestress
 			}
 			else
 			{
-				double length = Geometry3D.GeomOperation.GetLength(member.Geometry);
+				double length = CI.Geometry3D.GeomOperation.GetLength(member.Geometry);
 				double count1 = Math.Ceiling(length / checkPositionGenerationViewModel.PositionsDistance) + 1;
 				for(int i1 = 0; i1 < count1; i1++)
 				{

@@ -161,13 +161,13 @@ namespace GALVENO.UI.Services.Prestress
   {
     #region Fields
 
-    private IList<Geometry3D.IPoint3D> data;
+    private IList<CI.Geometry3D.IPoint3D> data;
 
     #endregion
 
     #region Constructors
 
-    public HtmlTableOneTendonCoordinates3D(ResourceDictionary resources, IList<Geometry3D.IPoint3D> data) : base(resources)
+    public HtmlTableOneTendonCoordinates3D(ResourceDictionary resources, IList<CI.Geometry3D.IPoint3D> data) : base(resources)
     {
       this.data = data;
     }

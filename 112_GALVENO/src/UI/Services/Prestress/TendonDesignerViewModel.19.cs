@@ -222,7 +222,7 @@ namespace GALVENO.UI.Services.Prestress
                 }
             }
 
-            IList<BeamSpan> spans = BeamDecomposer.GetSpans(memberAllocation.OfType<IMember1D>().ToList(), Geometry2D.Projection2D.XZ, project.StructuralModel, constructionStage);
+            IList<BeamSpan> spans = BeamDecomposer.GetSpans(memberAllocation.OfType<IMember1D>().ToList(), CI.Geometry2D.Projection2D.XZ, project.StructuralModel, constructionStage);
             TendonOperation.CorrectSpans(spans); 
             foreach (var span in spans)
             {
@@ -394,7 +394,7 @@ namespace GALVENO.UI.Services.Prestress
                 }
             }
 
-            IList<BeamSpan> spans = BeamDecomposer.GetSpans(memberAllocation.OfType<IMember1D>().ToList(), Geometry2D.Projection2D.XZ, project.StructuralModel, constructionStage);
+            IList<BeamSpan> spans = BeamDecomposer.GetSpans(memberAllocation.OfType<IMember1D>().ToList(), CI.Geometry2D.Projection2D.XZ, project.StructuralModel, constructionStage);
             TendonOperation.CorrectSpans(spans); 
             foreach (var span in spans)
             {

@@ -96,7 +96,7 @@ namespace GALVENO.UI.Services.Prestress
                     // once.
                     if ((t & loadBalancingSett.EqvLoadForceType) != 0)
                     {
-                        Geometry2D.Projection2D plane = GetPlane(t);
+                        CI.Geometry2D.Projection2D plane = GetPlane(t);
                         loadSettings.Type = t;
                         // Each component is scaled on its own, from 0 up to its own maximum. The Y
                         // value is 10% of the member length, so a 20 m beam gives a maximum
@@ -177,13 +177,13 @@ namespace GALVENO.UI.Services.Prestress
             {
                 sceneBeamXY = new Scene2D();
                 int xyPageCount;
-                UncoiledViewPlane(actualDesignMember, null, actualCss, actualTendon, project, sceneBeamXY, Geometry2D.Projection2D.ProjXY, 0,
+                UncoiledViewPlane(actualDesignMember, null, actualCss, actualTendon, project, sceneBeamXY, CI.Geometry2D.Projection2D.ProjXY, 0,
                                   presentationSettings.UncoiledView.ScaleFactorXY, uncoiledViewSettings, presentationSettings, tendons, stage,
                                   out var matXY, out xyPageCount, false);
 
                 // The plane is built a second time as separate blocks so that the header and the
                 // beam can be placed as two grid cells.
-                var blocks = UncoiledViewPlaneScenes(actualDesignMember, null, actualCss, actualTendon, project, Geometry2D.Projection2D.ProjXY, 0,
+                var blocks = UncoiledViewPlaneScenes(actualDesignMember, null, actualCss, actualTendon, project, CI.Geometry2D.Projection2D.ProjXY, 0,
                                                      presentationSettings.UncoiledView.ScaleFactorXY,
                                                      uncoiledViewSettings, presentationSettings, tendons, stage, out _, out _, false);
                 // Index 1 holds the header and index 0 holds the beam. The entries are added only
@@ -201,11 +201,11 @@ namespace GALVENO.UI.Services.Prestress
             {
                 sceneBeamXZ = new Scene2D();
                 int xzPageCount;
-                UncoiledViewPlane(actualDesignMember, null, actualCss, actualTendon, project, sceneBeamXZ, Geometry2D.Projection2D.ProjXZ, 0,
+                UncoiledViewPlane(actualDesignMember, null, actualCss, actualTendon, project, sceneBeamXZ, CI.Geometry2D.Projection2D.ProjXZ, 0,
                                   presentationSettings.UncoiledView.ScaleFactorXZ, uncoiledViewSettings, presentationSettings, tendons, stage,
                                   out var matXZ, out xzPageCount, false);
 
-                var blocks = UncoiledViewPlaneScenes(actualDesignMember, null, actualCss, actualTendon, project, Geometry2D.Projection2D.ProjXZ, 0,
+                var blocks = UncoiledViewPlaneScenes(actualDesignMember, null, actualCss, actualTendon, project, CI.Geometry2D.Projection2D.ProjXZ, 0,
                                                      presentationSettings.UncoiledView.ScaleFactorXZ,
                                                      uncoiledViewSettings, presentationSettings, tendons, stage, out _, out _, false);
                 if (blocks != null && blocks.Count == 2)
@@ -482,7 +482,7 @@ namespace GALVENO.UI.Services.Prestress
             {
                 sceneBeamXY = new Scene2D();
                 int xyPageCount;
-                UncoiledViewPlane(ActualDesignMember, null, DesignMembers.ActualDesignMember.ActualCss, ActualTendon, Project, sceneBeamXY, Geometry2D.Projection2D.ProjXY, 0,
+                UncoiledViewPlane(ActualDesignMember, null, DesignMembers.ActualDesignMember.ActualCss, ActualTendon, Project, sceneBeamXY, CI.Geometry2D.Projection2D.ProjXY, 0,
                                   PresentationSettings.UncoiledView.ScaleFactorXY, uncoiledViewSettings, PresentationSettings, Tendons, stage,
                                   out var matXY, out xyPageCount, false);
             }
@@ -492,7 +492,7 @@ namespace GALVENO.UI.Services.Prestress
             {
                 sceneBeamXZ = new Scene2D();
                 int xzPageCount;
-                UncoiledViewPlane(ActualDesignMember, null, DesignMembers.ActualDesignMember.ActualCss, ActualTendon, Project, sceneBeamXZ, Geometry2D.Projection2D.ProjXZ, 0,
+                UncoiledViewPlane(ActualDesignMember, null, DesignMembers.ActualDesignMember.ActualCss, ActualTendon, Project, sceneBeamXZ, CI.Geometry2D.Projection2D.ProjXZ, 0,
                                   PresentationSettings.UncoiledView.ScaleFactorXZ, uncoiledViewSettings, PresentationSettings, Tendons, stage,
                                   out var matXZ, out xzPageCount, false);
             }

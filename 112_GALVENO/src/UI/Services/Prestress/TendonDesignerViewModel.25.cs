@@ -327,7 +327,7 @@ namespace GALVENO.UI.Services.Prestress
 			IEnumerable<IMember1D> members1D)
 		{
 			LoadingItemFactoryEC lFactory = new LoadingItemFactoryEC();
-			Geometry3D.GeomItemFactory3D gFactory = new Geometry3D.GeomItemFactory3D();
+			CI.Geometry3D.GeomItemFactory3D gFactory = new CI.Geometry3D.GeomItemFactory3D();
             List<ICombiItem> combiItems = new List<ICombiItem>();
             // A single load case is wrapped in a combination item with factor 1 so cases and
             // combinations go through one merge loop. Any other item type throws.
@@ -380,7 +380,7 @@ namespace GALVENO.UI.Services.Prestress
 			IEnumerable<IMember1D> members1D)
 		{
 			LoadingItemFactoryEC lFactory = new LoadingItemFactoryEC();
-			Geometry3D.GeomItemFactory3D gFactory = new Geometry3D.GeomItemFactory3D();
+			CI.Geometry3D.GeomItemFactory3D gFactory = new CI.Geometry3D.GeomItemFactory3D();
             List<ICombiItem> combiItems = new List<ICombiItem>();
             // Same as the single-item overload but gathers every selected case and combination
             // into one load case; duplicates are added as many times as they are selected.
@@ -426,7 +426,7 @@ namespace GALVENO.UI.Services.Prestress
 		
 		private IEnumerable<ILoadInPoint> ConvertPointLoadOnLineToLoadInPoint(IEnumerable<IPointLoadOnLine> list,
 			ILoadingItemFactory lf,
-			Geometry3D.IGeomItemFactory3D gf)
+			CI.Geometry3D.IGeomItemFactory3D gf)
 		{
 			var ret = new List<ILoadInPoint>(list.Count());
 			foreach (var po in list)

@@ -378,7 +378,7 @@ namespace GALVENO.UI.Services.Prestress
             var load1 = lf.CreateLoadInPoint();
             load1.Direction = dir;
             load1.Geometry = load.Geometry;
-            if (load.Geometry is Geometry3D.IPointOnLine)
+            if (load.Geometry is CI.Geometry3D.IPointOnLine)
             {
                 // Forces and moments both use the axes at the load position, with the origin
                 // zeroed for the same reason.

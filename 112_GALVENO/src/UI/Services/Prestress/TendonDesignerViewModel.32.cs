@@ -188,7 +188,7 @@ namespace GALVENO.UI.Services.Prestress
         points = containerPoint.GetElements().Values;        
       }
 
-      var memberPoints = new List<Geometry3D.IPoint3D>();
+      var memberPoints = new List<CI.Geometry3D.IPoint3D>();
       foreach (IDesignMember item in Project.ListDesignMember)
       {
         foreach (var member1d in item.Members)
@@ -207,12 +207,12 @@ namespace GALVENO.UI.Services.Prestress
           // Each member's polyline is appended to one shared list for the whole design member, so
           // later design members also match support points found on earlier ones; the list is
           // never cleared between iterations.
-          Geometry3D.GeomOperation.ConvertPolylineToPointList((member1d as StructModel.Structure.IMember1D).Geometry, memberPoints, true, 15);
+          CI.Geometry3D.GeomOperation.ConvertPolylineToPointList((member1d as StructModel.Structure.IMember1D).Geometry, memberPoints, true, 15);
         }
 
         // A support node is included only when a point of some member polyline carries the same
         // Id, so supports that sit on no listed member are left out of the scene.
-        foreach (var member0digit in points.Where(point=> memberPoints.OfType<Geometry3D.IPoint3D>().Any(pts=>pts.Id == point.Id)))
+        foreach (var member0digit in points.Where(point=> memberPoints.OfType<CI.Geometry3D.IPoint3D>().Any(pts=>pts.Id == point.Id)))
         {
           if (redrawStructureModelData)
           {
@@ -683,7 +683,7 @@ namespace GALVENO.UI.Services.Prestress
 
       // Maps each allocated member polyline to its start station along the tendon. For members 4 m
       // and 6 m long the stations are 0 and 4, and dlim is 10.
-      IDictionary<Geometry3D.IPolyLine3D, double> geoDist = new Dictionary<Geometry3D.IPolyLine3D, double>();
+      IDictionary<CI.Geometry3D.IPolyLine3D, double> geoDist = new Dictionary<CI.Geometry3D.IPolyLine3D, double>();
       double d = 0.0;
       double dim = d;
       string labels = string.Empty;
@@ -700,7 +700,7 @@ namespace GALVENO.UI.Services.Prestress
             labels += $", {item.Id}";
           }
           geoDist.Add((item as StructModel.Structure.IMember1D).Geometry, d);
-          d += Geometry3D.GeomOperation.GetLength((item as StructModel.Structure.IMember1D).Geometry);
+          d += CI.Geometry3D.GeomOperation.GetLength((item as StructModel.Structure.IMember1D).Geometry);
         }
       }
       double dlim = d;
@@ -766,7 +766,7 @@ namespace GALVENO.UI.Services.Prestress
           // segment's length.
           foreach (CI.Geometry3D.ISegment3D seg in item.GeometryPolyLine.Segments)
           {
-            actL = Geometry3D.GeomOperation.GetLength(seg);
+            actL = CI.Geometry3D.GeomOperation.GetLength(seg);
             actPos = actPos + actL;
           }
           //assume uniformity:

@@ -36,14 +36,14 @@ namespace GALVENO.UI.Services.Prestress
 			return num;
 		}
 
-		private static IList<GiCL2D.Line2D> GetDesignMemberLinesFroGrid(IDesignMember designMember, Projection2D plane, VerticalDistanceFrom vertFrom, out double minZ, out double maxZ)
+		private static IList<CI.GiCL2D.Line2D> GetDesignMemberLinesFroGrid(IDesignMember designMember, Projection2D plane, VerticalDistanceFrom vertFrom, out double minZ, out double maxZ)
 		{
 			bool flag = true;
 			// NaN marks "not yet set" until the first cross-section is found. If no segment yields
 			// a cross-section, both bounds stay NaN.
 			minZ = double.NaN;
 			maxZ = double.NaN;
-			IList<GiCL2D.Line2D> line2Ds = new List<GiCL2D.Line2D>();
+			IList<CI.GiCL2D.Line2D> line2Ds = new List<CI.GiCL2D.Line2D>();
 			double num = 0.0;
 			foreach (IMember1D member in designMember.Members)
 			{
@@ -63,7 +63,7 @@ namespace GALVENO.UI.Services.Prestress
 						TendonGeometryOperation.CssInfo cssInfo1 = cssInfos1.First<TendonGeometryOperation.CssInfo>();
 						if (cssInfo != null && cssInfo1 != null)
 						{
-							GiCL2D.Line2D line2D = null;
+							CI.GiCL2D.Line2D line2D = null;
 							switch (vertFrom)
 							{
 								case VerticalDistanceFrom.Left:
@@ -72,20 +72,20 @@ namespace GALVENO.UI.Services.Prestress
 									{
 										if (plane == Projection2D.XZ)
 										{
-											line2D = new GiCL2D.Line2D(new System.Windows.Point(num, cssInfo.Css.Bounds.Top + cssInfo.Ecc.DirectionZ), new System.Windows.Point(num1, cssInfo1.Css.Bounds.Top + cssInfo1.Ecc.DirectionZ));
+											line2D = new CI.GiCL2D.Line2D(new System.Windows.Point(num, cssInfo.Css.Bounds.Top + cssInfo.Ecc.DirectionZ), new System.Windows.Point(num1, cssInfo1.Css.Bounds.Top + cssInfo1.Ecc.DirectionZ));
 											break;
 										}
 									}
 									else
 									{
-										line2D = new GiCL2D.Line2D(new System.Windows.Point(num, cssInfo.Css.Bounds.Left + cssInfo.Ecc.DirectionY), new System.Windows.Point(num1, cssInfo1.Css.Bounds.Left + cssInfo1.Ecc.DirectionY));
+										line2D = new CI.GiCL2D.Line2D(new System.Windows.Point(num, cssInfo.Css.Bounds.Left + cssInfo.Ecc.DirectionY), new System.Windows.Point(num1, cssInfo1.Css.Bounds.Left + cssInfo1.Ecc.DirectionY));
 										break;
 									}
 									break;
 								}
 								case VerticalDistanceFrom.Middle:
 								{
-									line2D = new GiCL2D.Line2D(new System.Windows.Point(num, 0), new System.Windows.Point(num1, 0));
+									line2D = new CI.GiCL2D.Line2D(new System.Windows.Point(num, 0), new System.Windows.Point(num1, 0));
 									break;
 								}
 								case VerticalDistanceFrom.Right:
@@ -94,13 +94,13 @@ namespace GALVENO.UI.Services.Prestress
 									{
 										if (plane == Projection2D.XZ)
 										{
-											line2D = new GiCL2D.Line2D(new System.Windows.Point(num, cssInfo.Css.Bounds.Bottom + cssInfo.Ecc.DirectionZ), new System.Windows.Point(num1, cssInfo1.Css.Bounds.Bottom + cssInfo1.Ecc.DirectionZ));
+											line2D = new CI.GiCL2D.Line2D(new System.Windows.Point(num, cssInfo.Css.Bounds.Bottom + cssInfo.Ecc.DirectionZ), new System.Windows.Point(num1, cssInfo1.Css.Bounds.Bottom + cssInfo1.Ecc.DirectionZ));
 											break;
 										}
 									}
 									else
 									{
-										line2D = new GiCL2D.Line2D(new System.Windows.Point(num, cssInfo.Css.Bounds.Right + cssInfo.Ecc.DirectionY), new System.Windows.Point(num1, cssInfo1.Css.Bounds.Right + cssInfo1.Ecc.DirectionY));
+										line2D = new CI.GiCL2D.Line2D(new System.Windows.Point(num, cssInfo.Css.Bounds.Right + cssInfo.Ecc.DirectionY), new System.Windows.Point(num1, cssInfo1.Css.Bounds.Right + cssInfo1.Ecc.DirectionY));
 										break;
 									}
 									break;
@@ -140,15 +140,15 @@ namespace GALVENO.UI.Services.Prestress
 			return line2Ds;
 		}
 
-		private static IDictionary<double, IList<GiCL2D.Line2D>> GetVerticalGridLines(TendonDimLineGridYZSetting setup, IList<GiCL2D.Line2D> baseLines, double minZ, double maxZ)
+		private static IDictionary<double, IList<CI.GiCL2D.Line2D>> GetVerticalGridLines(TendonDimLineGridYZSetting setup, IList<CI.GiCL2D.Line2D> baseLines, double minZ, double maxZ)
 		{
 			// Null means there are no base lines, which is different from an empty result when the
 			// setup matches no case.
-			if (baseLines == null || baseLines.Count<GiCL2D.Line2D>() < 1)
+			if (baseLines == null || baseLines.Count<CI.GiCL2D.Line2D>() < 1)
 			{
 				return null;
 			}
-			IDictionary<double, IList<GiCL2D.Line2D>> nums = new Dictionary<double, IList<GiCL2D.Line2D>>();
+			IDictionary<double, IList<CI.GiCL2D.Line2D>> nums = new Dictionary<double, IList<CI.GiCL2D.Line2D>>();
 			switch (setup.DistanceType)
 			{
 				case VerticalDistanceFrom.Left:
@@ -275,18 +275,18 @@ namespace GALVENO.UI.Services.Prestress
 			return nums;
 		}
 
-		private static void AddVertPosInDict(IDictionary<double, IList<GiCL2D.Line2D>> vertPositions, IList<GiCL2D.Line2D> baseLine, double positionStep, double gridStep)
+		private static void AddVertPosInDict(IDictionary<double, IList<CI.GiCL2D.Line2D>> vertPositions, IList<CI.GiCL2D.Line2D> baseLine, double positionStep, double gridStep)
 		{
 			// Keys are compared with a 1e-9 tolerance. When a step is requested twice, only the
 			// first offset is kept, so an offset added first takes precedence.
-			if (!vertPositions.Any((KeyValuePair<double, IList<GiCL2D.Line2D>> p) => p.Key.IsEqual(gridStep, 1E-09)))
+			if (!vertPositions.Any((KeyValuePair<double, IList<CI.GiCL2D.Line2D>> p) => p.Key.IsEqual(gridStep, 1E-09)))
 			{
-				List<GiCL2D.Line2D> line2Ds = new List<GiCL2D.Line2D>();
-				foreach (GiCL2D.Line2D line2D in baseLine)
+				List<CI.GiCL2D.Line2D> line2Ds = new List<CI.GiCL2D.Line2D>();
+				foreach (CI.GiCL2D.Line2D line2D in baseLine)
 				{
 					// Each grid line is a copy of the base polyline, shifted vertically by
 					// positionStep; its x range stays unchanged.
-					line2Ds.Add(new GiCL2D.Line2D(new System.Windows.Point(line2D.Begin.X, line2D.Begin.Y + positionStep), new System.Windows.Point(line2D.End.X, line2D.End.Y + positionStep)));
+					line2Ds.Add(new CI.GiCL2D.Line2D(new System.Windows.Point(line2D.Begin.X, line2D.Begin.Y + positionStep), new System.Windows.Point(line2D.End.X, line2D.End.Y + positionStep)));
 				}
 				vertPositions.Add(gridStep, line2Ds);
 			}

@@ -65,7 +65,7 @@ namespace GALVENO.UI.Services.Prestress
                         // XY projection
                         CreateTendonSourceGeometryPolygon(tendonGeomFactory,
                             tendonElements.Elements("BondedTendonPolygonXY"),
-                            Geometry2D.Projection2D.XY,
+                            CI.Geometry2D.Projection2D.XY,
                             beamLength,
                             geometryPolygon.PolygonXY);
                         // Horizontal positions are remapped through the spans mapper after the
@@ -74,7 +74,7 @@ namespace GALVENO.UI.Services.Prestress
                         // XZ projection
                         CreateTendonSourceGeometryPolygon(tendonGeomFactory,
                             tendonElements.Elements("BondedTendonPolygonXZ"),
-                            Geometry2D.Projection2D.XZ,
+                            CI.Geometry2D.Projection2D.XZ,
                             beamLength,
                             geometryPolygon.PolygonXZ);
                         UpdatePolygon(geometryPolygon.PolygonXZ, spansMapper);
@@ -177,7 +177,7 @@ namespace GALVENO.UI.Services.Prestress
         }
 
         private static bool CreateTendonSourceGeometrySpanList(ITendonGeometryItemFactory tendonGeomFactory,
-            IEnumerable<XElement> elements, Geometry2D.Projection2D projection,
+            IEnumerable<XElement> elements, CI.Geometry2D.Projection2D projection,
             double beamLength, IList<ITendonSourceGeometrySpan> spanList, bool reduct)
         {
             foreach (var el in elements)
@@ -223,7 +223,7 @@ namespace GALVENO.UI.Services.Prestress
         }
 
         private static bool CreateTendonSourceGeometryPolygon(ITendonGeometryItemFactory tendonGeomFactory, 
-            IEnumerable<XElement> elements, Geometry2D.Projection2D projection, 
+            IEnumerable<XElement> elements, CI.Geometry2D.Projection2D projection, 
             double beamLength, ITendonSourceGeometryPolygon polygon)
         {
             // Only the first PolygonPoints element found among all the given elements is read.

@@ -151,29 +151,29 @@ namespace GALVENO.UI.Services.Prestress
 			int _0_1 = prestrAtt.Tendons.OfType<StructModel.Structure.IBondedTendon>().Count();
 
 			//Měřítko na 3D referenční geometrii, kterou pak bude potřeba transformovat do 2d osové geometrie.
-			Geometry3D.IPolyLine3D referenceCurve3D = tendon.Geometry.ReferenceGeometry.ReferenceCurve;
-			Geometry3D.IPolyLine3D referenceCurve3DMerge = new Geometry3D.PolyLine3D();
+			CI.Geometry3D.IPolyLine3D referenceCurve3D = tendon.Geometry.ReferenceGeometry.ReferenceCurve;
+			CI.Geometry3D.IPolyLine3D referenceCurve3DMerge = new CI.Geometry3D.PolyLine3D();
 
-			Geometry3D.IPoint3D begin3D = null;
-			Geometry3D.IPoint3D end3D = null;
+			CI.Geometry3D.IPoint3D begin3D = null;
+			CI.Geometry3D.IPoint3D end3D = null;
 
 			bool first = true;
-			foreach (Geometry3D.ISegment3D lineIt in referenceCurve3D.Segments)
+			foreach (CI.Geometry3D.ISegment3D lineIt in referenceCurve3D.Segments)
 			{
 				if (first)
 				{
-					begin3D = new Geometry3D.Point3D(lineIt.StartPoint);
+					begin3D = new CI.Geometry3D.Point3D(lineIt.StartPoint);
 					begin3D.X = 0;
 					begin3D.Y = 0;
 					begin3D.Z = 0;
 					first = false;
 				}
-				double linLenght = Geometry3D.GeomOperation.GetLength(lineIt);
-				end3D = new Geometry3D.Point3D();
+				double linLenght = CI.Geometry3D.GeomOperation.GetLength(lineIt);
+				end3D = new CI.Geometry3D.Point3D();
 				end3D.X = begin3D.X + linLenght;
 				end3D.Y = 0;
 				end3D.Z = 0;
-				Geometry3D.ILineSegment3D lin3D = new Geometry3D.LineSegment3D(begin3D, end3D);
+				CI.Geometry3D.ILineSegment3D lin3D = new CI.Geometry3D.LineSegment3D(begin3D, end3D);
 				referenceCurve3DMerge.Add(lin3D);
 				begin3D = end3D;
 			}
@@ -341,29 +341,29 @@ namespace GALVENO.UI.Services.Prestress
 			int _0_1 = prestrAtt.Tendons.Count();
 
 			//Měřítko na 3D referenční geometrii, kterou pak bude potřeba transformovat do 2d osové geometrie.
-			Geometry3D.IPolyLine3D referenceCurve3D = tendon.Geometry.ReferenceGeometry.ReferenceCurve;
-			Geometry3D.IPolyLine3D referenceCurve3DMerge = new Geometry3D.PolyLine3D();
+			CI.Geometry3D.IPolyLine3D referenceCurve3D = tendon.Geometry.ReferenceGeometry.ReferenceCurve;
+			CI.Geometry3D.IPolyLine3D referenceCurve3DMerge = new CI.Geometry3D.PolyLine3D();
 
-			Geometry3D.IPoint3D begin3D = null;
-			Geometry3D.IPoint3D end3D = null;
+			CI.Geometry3D.IPoint3D begin3D = null;
+			CI.Geometry3D.IPoint3D end3D = null;
 
 			bool first = true;
-			foreach (Geometry3D.ISegment3D lineIt in referenceCurve3D.Segments)
+			foreach (CI.Geometry3D.ISegment3D lineIt in referenceCurve3D.Segments)
 			{
 				if (first)
 				{
-					begin3D = new Geometry3D.Point3D(lineIt.StartPoint);
+					begin3D = new CI.Geometry3D.Point3D(lineIt.StartPoint);
 					begin3D.X = 0;
 					begin3D.Y = 0;
 					begin3D.Z = 0;
 					first = false;
 				}
-				double linLenght = Geometry3D.GeomOperation.GetLength(lineIt);
-				end3D = new Geometry3D.Point3D();
+				double linLenght = CI.Geometry3D.GeomOperation.GetLength(lineIt);
+				end3D = new CI.Geometry3D.Point3D();
 				end3D.X = begin3D.X + linLenght;
 				end3D.Y = 0;
 				end3D.Z = 0;
-				Geometry3D.ILineSegment3D lin3D = new Geometry3D.LineSegment3D(begin3D, end3D);
+				CI.Geometry3D.ILineSegment3D lin3D = new CI.Geometry3D.LineSegment3D(begin3D, end3D);
 				referenceCurve3DMerge.Add(lin3D);
 				begin3D = end3D;
 			}
@@ -401,7 +401,7 @@ namespace GALVENO.UI.Services.Prestress
 						(source3DPolyline as StructModel.Structure.ITendonSourceGeometryPretensionedGroupBase).ReferenceGeometry = tendonReferenceGeometry;
 						(source3DPolyline as StructModel.Structure.ITendonSourceGeometryPretensionedGroupBase).RelativePositionOfCss = true;
 						(source3DPolyline as StructModel.Structure.ITendonSourceGeometryPretensionedGroupBase).PositionOfCss = positionOfInput;
-						Geometry2D.IPolyLine2D crvBot;
+						CI.Geometry2D.IPolyLine2D crvBot;
 						// The edge found at the bottom of the actual cross-section replaces the
 						// default edge index 1. That default is kept when no member or element is
 						// allocated.
@@ -448,7 +448,7 @@ namespace GALVENO.UI.Services.Prestress
 						(source3DPolyline as StructModel.Structure.ITendonSourceGeometryPretensionedGroupBase).ReferenceGeometry = tendonReferenceGeometry;
 						(source3DPolyline as StructModel.Structure.ITendonSourceGeometryPretensionedGroupBase).RelativePositionOfCss = true;
 						(source3DPolyline as StructModel.Structure.ITendonSourceGeometryPretensionedGroupBase).PositionOfCss = positionOfInput;
-						Geometry2D.IPolyLine2D crvBot;
+						CI.Geometry2D.IPolyLine2D crvBot;
 						// The bottom edge index is shifted by one to give the begin point, so the
 						// points here are numbered from 1 and the edges from 0.
 						int begpoint = FindTheBottomEdge(

@@ -89,9 +89,9 @@ namespace GALVENO.UI.Services.Prestress
 				foreach (ITendon tendon1 in tendons.Where(t => !(t is IPretensionedTendonGroup)))
 				{
 					bool intersectionY = false;
-					SetItemSourceTendon(tendon1, Geometry2D.Projection2D.XY, gridSettingY, tendonIntersectionsY, tendonLevelsY, out intersectionY);
+					SetItemSourceTendon(tendon1, CI.Geometry2D.Projection2D.XY, gridSettingY, tendonIntersectionsY, tendonLevelsY, out intersectionY);
 					bool intersectionZ = false;
-					SetItemSourceTendon(tendon1, Geometry2D.Projection2D.XZ, gridSettingZ, tendonIntersectionsZ, tendonLevelsZ, out intersectionZ);
+					SetItemSourceTendon(tendon1, CI.Geometry2D.Projection2D.XZ, gridSettingZ, tendonIntersectionsZ, tendonLevelsZ, out intersectionZ);
 
 					// A tendon is listed when it meets the grid in at least one of the two planes.
 					if (intersectionY || intersectionZ)
@@ -206,9 +206,9 @@ namespace GALVENO.UI.Services.Prestress
 		/// row is written only by the first tendon that has levels, because every tendon shares the
 		/// same grid setting.
 		/// </summary>
-		private bool SetItemSourceTendon(ITendon tendon, Geometry2D.Projection2D plane, TendonDimLineGridYZSetting setup, IList<TendonGridYZLine> gridInters, IList<TendonGridYZData> gridLevels, out bool addIntersection)
+		private bool SetItemSourceTendon(ITendon tendon, CI.Geometry2D.Projection2D plane, TendonDimLineGridYZSetting setup, IList<TendonGridYZLine> gridInters, IList<TendonGridYZData> gridLevels, out bool addIntersection)
 		{
-			IDictionary<double, IList<GiCL2D.Line2D>> levels = null;
+			IDictionary<double, IList<CI.GiCL2D.Line2D>> levels = null;
 			addIntersection = false;
 			IList<Point> tendonIntersections = TendonOperation.GetTendonIntersectionGridYZ(tendon, this.designMember, plane, setup, out levels);
 

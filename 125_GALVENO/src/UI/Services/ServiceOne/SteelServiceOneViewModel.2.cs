@@ -710,7 +710,7 @@ namespace GALVENO.UI.Services.ServiceOne
         /// <summary>
         /// The working plane is always the global YZ plane.
         /// </summary>
-        public CI.Geometry3D.Plane WorkingPlane { get { return Geometry3D.Plane.YZ; } }
+        public CI.Geometry3D.Plane WorkingPlane { get { return CI.Geometry3D.Plane.YZ; } }
 
         public void ObjectCreated(IModelItem dataElement)
         {

@@ -162,10 +162,10 @@ namespace GALVENO.Services.Common.ServiceOne
 
         private void GetCoeffBeams(IContainer<IMember1D> members, IContainer<IPolyLine3D> polyLineCont, IMember1D membA, IEnumerable<IMember1D> connectedMem, IElement1D elem, bool usestartPoint, ref double coeffx, ref double coeffy, ref double coeffz)
         {
-            Geometry3D.IMatrix44 m1ef;
+            CI.Geometry3D.IMatrix44 m1ef;
             if (usestartPoint)
             {
-                m1ef = Geometry3D.GeomOperation.GetLCSMatrix(elem.GetGeometryElement(),
+                m1ef = CI.Geometry3D.GeomOperation.GetLCSMatrix(elem.GetGeometryElement(),
                     elem.GetGeometryElement().GetStartPoint(), elem.GetGeometryElement().GetEndPoint());
                 // The ref coefficients are passed on as out, so the callee replaces any incoming
                 // values rather than adding to them, unlike GetCoeffRigitLinkBeams.
@@ -174,7 +174,7 @@ namespace GALVENO.Services.Common.ServiceOne
             }
             // The LCS always runs from start to end. Only the node passed on depends on
             // usestartPoint.
-            m1ef = Geometry3D.GeomOperation.GetLCSMatrix(elem.GetGeometryElement(),
+            m1ef = CI.Geometry3D.GeomOperation.GetLCSMatrix(elem.GetGeometryElement(),
                 elem.GetGeometryElement().GetStartPoint(), elem.GetGeometryElement().GetEndPoint());
             GetCoordinntsSpecificnodesOwnBeams(members, polyLineCont, membA, connectedMem, m1ef, elem.GetGeometryElement().GetEndPoint(), out coeffx, out coeffy, out coeffz);
         }
@@ -232,18 +232,18 @@ namespace GALVENO.Services.Common.ServiceOne
                             {
                                 // m1 is elem's LCS from start to end. The connected element's unit
                                 // x axis is passed through m2 and then m1.
-                                Geometry3D.IMatrix44 m1 = Geometry3D.GeomOperation.GetLCSMatrix(
+                                CI.Geometry3D.IMatrix44 m1 = CI.Geometry3D.GeomOperation.GetLCSMatrix(
                                     elem.GetGeometryElement(),
                                     elem.GetGeometryElement().GetStartPoint(),
                                     elem.GetGeometryElement().GetEndPoint());
-                                Geometry3D.IMatrix44 m2 = Geometry3D.GeomOperation.GetLCSMatrix(
+                                CI.Geometry3D.IMatrix44 m2 = CI.Geometry3D.GeomOperation.GetLCSMatrix(
                                     elemConnected.GetGeometryElement(),
                                     elemConnected.GetGeometryElement().GetStartPoint(),
                                     elemConnected.GetGeometryElement().GetEndPoint());
 
-                                Geometry3D.Point3D point = new Geometry3D.Point3D(1, 0, 0);
-                                Geometry3D.IPoint3D pointRotated = m2.Transform(point);
-                                Geometry3D.IPoint3D pointTransformed = m1.Transform(pointRotated);
+                                CI.Geometry3D.Point3D point = new CI.Geometry3D.Point3D(1, 0, 0);
+                                CI.Geometry3D.IPoint3D pointRotated = m2.Transform(point);
+                                CI.Geometry3D.IPoint3D pointTransformed = m1.Transform(pointRotated);
                                 coeffx += MyMath.Abs(pointTransformed.X);
                                 coeffy += MyMath.Abs(pointTransformed.Y);
                                 coeffz += MyMath.Abs(pointTransformed.Z);
@@ -254,20 +254,20 @@ namespace GALVENO.Services.Common.ServiceOne
                             // node adds twice before the break.
                             if (nodeRigidLink == elemConnected.GetGeometryElement().GetEndPoint())
                             {
-                                Geometry3D.IMatrix44 m1 = Geometry3D.GeomOperation.GetLCSMatrix(
+                                CI.Geometry3D.IMatrix44 m1 = CI.Geometry3D.GeomOperation.GetLCSMatrix(
                                     elem.GetGeometryElement(),
                                     elem.GetGeometryElement().GetStartPoint(),
                                     elem.GetGeometryElement().GetEndPoint());
                                 // m2 runs from end to start, so the x axis points away from the
                                 // shared node, as it does in the start-point case.
-                                Geometry3D.IMatrix44 m2 = Geometry3D.GeomOperation.GetLCSMatrix(
+                                CI.Geometry3D.IMatrix44 m2 = CI.Geometry3D.GeomOperation.GetLCSMatrix(
                                     elemConnected.GetGeometryElement(),
                                     elemConnected.GetGeometryElement().GetEndPoint(),
                                     elemConnected.GetGeometryElement().GetStartPoint());
 
-                                Geometry3D.Point3D point = new Geometry3D.Point3D(1, 0, 0);
-                                Geometry3D.IPoint3D pointRotated = m2.Transform(point);
-                                Geometry3D.IPoint3D pointTransformed = m1.Transform(pointRotated);
+                                CI.Geometry3D.Point3D point = new CI.Geometry3D.Point3D(1, 0, 0);
+                                CI.Geometry3D.IPoint3D pointRotated = m2.Transform(point);
+                                CI.Geometry3D.IPoint3D pointTransformed = m1.Transform(pointRotated);
                                 coeffx += MyMath.Abs(pointTransformed.X);
                                 coeffy += MyMath.Abs(pointTransformed.Y);
                                 coeffz += MyMath.Abs(pointTransformed.Z);
@@ -299,35 +299,35 @@ namespace GALVENO.Services.Common.ServiceOne
         /// <param name="localLCS">Input. Local LCS</param>
         /// <param name="movement">Output. translation</param>
         /// <param name="rotation">Output. Rotation</param>
-        private static void PointSupportOnNodeToVector(IPointSupportNode psn, Geometry3D.IMatrix44 localLCS, out Geometry3D.Vector3D movement , out Geometry3D.Vector3D rotation)
+        private static void PointSupportOnNodeToVector(IPointSupportNode psn, CI.Geometry3D.IMatrix44 localLCS, out CI.Geometry3D.Vector3D movement , out CI.Geometry3D.Vector3D rotation)
         {
             // Translation uses Ux, Uy, Uz and rotation uses Rx, Ry, Rz from the general support
             // view of the node support.
             ISupportGeneral supp = psn as ISupportGeneral;
-            Geometry3D.IMatrix44 lcs = psn.GetMatrix();
+            CI.Geometry3D.IMatrix44 lcs = psn.GetMatrix();
             // Any support type other than Rigid counts as free. A free local axis is mapped
             // through the support's own matrix first and then localLCS. A rigid axis stays a zero
             // vector after NormalizeOrZero.
-            Geometry3D.Vector3D Direction1 = localLCS.Transform(lcs.Transform(new Geometry3D.Vector3D((supp.Ux != SupportTypeInDirrection.Rigid ? 1 : 0), 0, 0))).NormalizeOrZero();
-            Geometry3D.Vector3D Direction2 = localLCS.Transform(lcs.Transform(new Geometry3D.Vector3D(0, (supp.Uy != SupportTypeInDirrection.Rigid ? 1 : 0), 0))).NormalizeOrZero();
-            Geometry3D.Vector3D Direction3 = localLCS.Transform(lcs.Transform(new Geometry3D.Vector3D(0, 0, (supp.Uz != SupportTypeInDirrection.Rigid ? 1 : 0)))).NormalizeOrZero();
-            Geometry3D.Vector3D llTransCURed = Direction1.Add(Direction2).Add(Direction3);
+            CI.Geometry3D.Vector3D Direction1 = localLCS.Transform(lcs.Transform(new CI.Geometry3D.Vector3D((supp.Ux != SupportTypeInDirrection.Rigid ? 1 : 0), 0, 0))).NormalizeOrZero();
+            CI.Geometry3D.Vector3D Direction2 = localLCS.Transform(lcs.Transform(new CI.Geometry3D.Vector3D(0, (supp.Uy != SupportTypeInDirrection.Rigid ? 1 : 0), 0))).NormalizeOrZero();
+            CI.Geometry3D.Vector3D Direction3 = localLCS.Transform(lcs.Transform(new CI.Geometry3D.Vector3D(0, 0, (supp.Uz != SupportTypeInDirrection.Rigid ? 1 : 0)))).NormalizeOrZero();
+            CI.Geometry3D.Vector3D llTransCURed = Direction1.Add(Direction2).Add(Direction3);
             // The free translation axes are summed and normalized to one direction. Example: with
             // both matrices identity and Ux, Uz free, movement is about (0.707, 0, 0.707). The
             // next statement starts the same procedure for Rx, Ry and Rz.
-            movement = CI.Geometry3D.Vector3D.Normalize(ref llTransCURed);            Geometry3D.Vector3D DirectionRot1 = localLCS.Transform(lcs.Transform(new Geometry3D.Vector3D((supp.Rx != SupportTypeInDirrection.Rigid ? 1 : 0), 0, 0))).NormalizeOrZero();
-            Geometry3D.Vector3D DirectionRot2 = localLCS.Transform(lcs.Transform(new Geometry3D.Vector3D(0, (supp.Ry != SupportTypeInDirrection.Rigid ? 1 : 0), 0))).NormalizeOrZero();
-            Geometry3D.Vector3D DirectionRot3 = localLCS.Transform(lcs.Transform(new Geometry3D.Vector3D(0, 0, (supp.Rz != SupportTypeInDirrection.Rigid ? 1 : 0)))).NormalizeOrZero();
-            Geometry3D.Vector3D llRotCURed = DirectionRot1.Add(DirectionRot2).Add(DirectionRot3);
+            movement = CI.Geometry3D.Vector3D.Normalize(ref llTransCURed);            CI.Geometry3D.Vector3D DirectionRot1 = localLCS.Transform(lcs.Transform(new CI.Geometry3D.Vector3D((supp.Rx != SupportTypeInDirrection.Rigid ? 1 : 0), 0, 0))).NormalizeOrZero();
+            CI.Geometry3D.Vector3D DirectionRot2 = localLCS.Transform(lcs.Transform(new CI.Geometry3D.Vector3D(0, (supp.Ry != SupportTypeInDirrection.Rigid ? 1 : 0), 0))).NormalizeOrZero();
+            CI.Geometry3D.Vector3D DirectionRot3 = localLCS.Transform(lcs.Transform(new CI.Geometry3D.Vector3D(0, 0, (supp.Rz != SupportTypeInDirrection.Rigid ? 1 : 0)))).NormalizeOrZero();
+            CI.Geometry3D.Vector3D llRotCURed = DirectionRot1.Add(DirectionRot2).Add(DirectionRot3);
             rotation = CI.Geometry3D.Vector3D.Normalize(ref llRotCURed);
         }
 
         /// <summary>
         /// Component-wise absolute value, so opposite directions give the same vector.
         /// </summary>
-        private static Geometry3D.Vector3D Abs(Geometry3D.Vector3D vect)
+        private static CI.Geometry3D.Vector3D Abs(CI.Geometry3D.Vector3D vect)
         {
-            return new Geometry3D.Vector3D(MyMath.Abs(vect.X), MyMath.Abs(vect.Y), MyMath.Abs(vect.Z));
+            return new CI.Geometry3D.Vector3D(MyMath.Abs(vect.X), MyMath.Abs(vect.Y), MyMath.Abs(vect.Z));
         }
     }
 }

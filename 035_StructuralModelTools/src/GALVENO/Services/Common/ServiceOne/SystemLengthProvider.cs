@@ -352,7 +352,7 @@ namespace GALVENO.Services.Common.ServiceOne
 		/// Returns the Id of the node of the first point support whose node equals point3D, or 0
 		/// when there is none.
 		/// </summary>
-		private int GetIDNode(Geometry3D.IPoint3D point3D )
+		private int GetIDNode(CI.Geometry3D.IPoint3D point3D )
 		{
             var supportNode = this.serviceInputParam.Model.StructuralModel.GetContainer<IPointSupportNode>().FirstOrDefault(supportObj => supportObj.Node == point3D);
             if (supportNode != null)
