@@ -194,11 +194,11 @@ namespace PrideZa.ViewModels
 					    ProjectCleanup.Run();
 					    // When no modelling application is attached, sourceApp and sourceAppName
 					    // keep the values from any earlier creation.
-					    IApplicationBIM applicationBim = automationHosting?.ApplicationBIM;
+					    IApplicationBIM applicationBim = automationHosting?.Service;
 					    if (applicationBim != null)
 					    {
-						    sourceApp = automationHosting.ApplicationBIM.IsCAD() ? SourceAppType.CAD : SourceAppType.FEA;
-						    sourceAppName = automationHosting.ApplicationBIM.GetApplicationName();
+						    sourceApp = automationHosting.Service.IsCAD() ? SourceAppType.CAD : SourceAppType.FEA;
+						    sourceAppName = automationHosting.Service.GetApplicationName();
 					    }
 
 					    if (state.Project != null)

@@ -5,7 +5,7 @@ namespace PrideZa.Diagnostics.PluginAdapter
     /// <summary>
     /// Hands a program's <see cref="IIdeaLogger"/> to the BIM plug-in hosting, which logs through it.
     /// </summary>
-    public class PluginLogger
+    public class PluginLogger : PrideZa.Plugin.IPluginLogger
     {
         private readonly IIdeaLogger ideaLogger;
 

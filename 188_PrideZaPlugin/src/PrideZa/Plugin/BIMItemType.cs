@@ -1,0 +1,15 @@
+namespace PrideZa.Plugin
+{
+	/// <summary>
+	/// The kind of item of the BIM model that a <see cref="BIMItemId"/> names.
+	/// </summary>
+	public enum BIMItemType
+	{
+		Node,
+		Member,
+		BIMItemsGroup,
+		Connection,
+		ConnectionPoint,
+		Substructure,
+	}
+}
