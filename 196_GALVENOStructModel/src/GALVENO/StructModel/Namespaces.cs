@@ -27,3 +27,39 @@ namespace GALVENO.StructModel.StructuralElements
 namespace GALVENO.StructModel.Structure.Prestress
 {
 }
+
+namespace GALVENO.StructModel.Export
+{
+}
+
+namespace GALVENO.StructModel.Inputs
+{
+}
+
+namespace GALVENO.StructModel.Loading.Types
+{
+}
+
+namespace GALVENO.StructModel.Materials
+{
+}
+
+namespace GALVENO.StructModel.Models
+{
+}
+
+namespace GALVENO.StructModel.Results
+{
+}
+
+namespace GALVENO.StructModel.Structure.Prestress.Tools
+{
+}
+
+namespace GALVENO.StructModel.Structure.SteelStructure
+{
+}
+
+namespace GALVENO.StructModel.Sync
+{
+}

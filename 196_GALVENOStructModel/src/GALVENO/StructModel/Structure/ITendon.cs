@@ -1,0 +1,22 @@
+using CI.DataModel;
+using GALVENO.StructModel.Libraries.Material;
+using GALVENO.StructModel.Loading;
+
+namespace GALVENO.StructModel.Structure
+{
+	/// <summary>
+	/// A prestressing tendon of the structure: strands of a prestressing steel, stressed in a
+	/// load case.
+	/// </summary>
+	public interface ITendon : IModelItem
+	{
+		/// <summary>Gets or sets the prestressing steel of the strands.</summary>
+		IMatPrestressSteel Material { get; set; }
+
+		/// <summary>Gets or sets the number of strands of the tendon.</summary>
+		int NumberOfStrand { get; set; }
+
+		/// <summary>Gets or sets the load case in which the tendon is stressed.</summary>
+		ILoadCase LoadCase { get; set; }
+	}
+}
