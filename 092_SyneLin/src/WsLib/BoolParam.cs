@@ -1,0 +1,27 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace SyneLin.WsLib
+{
+    /// <summary>
+    /// A bool value handed to and from the services (a parameter or a result).
+    /// </summary>
+    [DataContract, Serializable]
+    public class BoolParam
+    {
+        public BoolParam()
+        {
+        }
+
+        public BoolParam(bool value)
+        {
+            Value = value;
+        }
+
+        /// <summary>The value.</summary>
+        [DataMember]
+        public bool Value { get; set; }
+
+        public override string ToString() => Convert.ToString(Value);
+    }
+}

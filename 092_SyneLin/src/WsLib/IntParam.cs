@@ -1,0 +1,27 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace SyneLin.WsLib
+{
+    /// <summary>
+    /// A int value handed to and from the services (a parameter or a result).
+    /// </summary>
+    [DataContract, Serializable]
+    public class IntParam
+    {
+        public IntParam()
+        {
+        }
+
+        public IntParam(int value)
+        {
+            Value = value;
+        }
+
+        /// <summary>The value.</summary>
+        [DataMember]
+        public int Value { get; set; }
+
+        public override string ToString() => Convert.ToString(Value);
+    }
+}

@@ -1,0 +1,71 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+
+namespace SyneLin.WsLib
+{
+    /// <summary>
+    /// What the validation of a library item's parameters gives back: whether they hold, the
+    /// message, the item's data as validation left it, and per parameter number what is hidden,
+    /// enabled, valid and how its choices are filtered.
+    /// </summary>
+    [DataContract, Serializable]
+    public class ValidateResult
+    {
+        /// <summary>True while the parameters hold.</summary>
+        [DataMember]
+        public bool Result { get; set; } = true;
+
+        /// <summary>The message of the validation (an error where <see cref="Result"/> is false).</summary>
+        [DataMember]
+        public string Message { get; set; }
+
+        /// <summary>The item's data after validation.</summary>
+        [DataMember]
+        public LibItemData ResData { get; set; }
+
+        /// <summary>Parameter number: true where the parameter is hidden.</summary>
+        [DataMember]
+        public Dictionary<int, bool> UnVisibility { get; set; } = new Dictionary<int, bool>();
+
+        /// <summary>Parameter number: whether it is enabled (null: read only).</summary>
+        [DataMember]
+        public Dictionary<int, bool?> Enabled { get; set; } = new Dictionary<int, bool?>();
+
+        /// <summary>Parameter number: false where its value is wrong, null where it holds.</summary>
+        [DataMember]
+        public Dictionary<int, bool?> Results { get; set; } = new Dictionary<int, bool?>();
+
+        /// <summary>Parameter number: the filter of its choices.</summary>
+        public Dictionary<int, object> Filtering { get; } = new Dictionary<int, object>();
+
+        /// <summary>Hides (or shows) a parameter.</summary>
+        public void SetUnVisibility(int id, bool unVisible = true)
+        {
+            UnVisibility[id] = unVisible;
+        }
+
+        /// <summary>Sets the filter of a parameter's choices.</summary>
+        public void SetFiltering<T>(int id, T filter)
+        {
+            Filtering[id] = filter;
+        }
+
+        /// <summary>Fails the validation with the message.</summary>
+        public void SetErrorMessage(string message)
+        {
+            Result = false;
+            Message = message;
+        }
+
+        /// <summary>Fails the validation and adds the message unless it is there already.</summary>
+        public void AddOnceError(string message)
+        {
+            Result = false;
+            if (string.IsNullOrEmpty(Message))
+                Message = message;
+            else if (!Message.Contains(message))
+                Message = Message + Environment.NewLine + message;
+        }
+    }
+}
