@@ -1,0 +1,36 @@
+using System.Collections.Generic;
+using SyneLin.WsLib;
+using Xunit;
+
+namespace Tests
+{
+	public class WsBasicTests
+	{
+		// A library item keeps its parameters as records of serialized values: what is written under
+		// a number reads back typed, and a clone is a deep copy that later writes don't reach.
+		[Fact]
+		public void LibraryItemWritesReadsAndClonesItsParameters()
+		{
+			var item = new LibItemData
+			{
+				Data = new Dictionary<int, DataRec>
+				{
+					[1] = new DataRec { Id = 1, TypeValue = TypeValue.Double },
+					[2] = new DataRec { Id = 2, TypeValue = TypeValue.Enum },
+					[3] = new DataRec { Id = 3, TypeValue = TypeValue.String },
+				}
+			};
+			item.WriteDouble(1, 0.25);
+			item.WriteEnum(2, TypeValue.Combo);
+			item.WriteString(3, "HEA200");
+
+			LibItemData copy = item.Clone();
+			item.WriteDouble(1, 0.5);
+
+			Assert.Equal(0.5, item.ReadDouble(1));
+			Assert.Equal(0.25, copy.ReadDouble(1));
+			Assert.Equal(TypeValue.Combo, copy.ReadEnum<TypeValue>(2));
+			Assert.Equal("HEA200", copy.ReadString(3));
+		}
+	}
+}
