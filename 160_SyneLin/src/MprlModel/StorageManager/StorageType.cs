@@ -1,0 +1,16 @@
+namespace SyneLin.MprlModel.StorageManager
+{
+	/// <summary>
+	/// The kind of storage that holds the MPRL tables.
+	/// </summary>
+	public enum StorageType
+	{
+		PERST,
+		PERST_USER_TABLES,
+		XAML,
+		XAML_USER_TABLES,
+		XML,
+		CSM,
+		Database,
+	}
+}

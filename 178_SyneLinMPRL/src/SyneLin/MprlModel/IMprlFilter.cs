@@ -1,0 +1,9 @@
+namespace SyneLin.MprlModel
+{
+	/// <summary>
+	/// Narrows a search in the MPRL tables.
+	/// </summary>
+	public interface IMprlFilter
+	{
+	}
+}
