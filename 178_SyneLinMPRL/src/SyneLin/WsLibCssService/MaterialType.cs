@@ -51,6 +51,7 @@ namespace SyneLin.WsLibCssService
 		TpSteel,
 		Screw,
 		Metal,
-		CrossSections
+		CrossSections,
+		Fastener
 	}
 }
