@@ -177,6 +177,81 @@ namespace Tests
 			Assert.Equal(0.015, Rounding.Mround2(0.0162, 0.005, ""), 12);
 		}
 
+		// A section 2 wide (y) and 4 high (z) with its corner at the origin: A = 8, Sz = 8,
+		// Sy = 16, Iz = 2^3 * 4 / 3 = 32/3, Iy = 2 * 4^3 / 3 = 128/3. Moved to its centroid
+		// (1, 2) the first moments vanish and Iz = 2^3 * 4 / 12 = 8/3, Iy = 2 * 4^3 / 12 = 32/3.
+		[Fact]
+		public void SectionCharacteristicsMoveByTheParallelAxisRule()
+		{
+			var chars = new SectModelCalcChar { A = 8, Sz = 8, Sy = 16, Iz = 32.0 / 3, Iy = 128.0 / 3, E = 30e9 };
+
+			ISectModelCalcChar moved = chars.GetMoved(new System.Windows.Point(chars.Cgy, chars.Cgz));
+
+			Assert.Equal(1.0, chars.Cgy, 12);
+			Assert.Equal(2.0, chars.Cgz, 12);
+			Assert.Equal(8.0, moved.A, 12);
+			Assert.Equal(0.0, moved.Sy, 12);
+			Assert.Equal(0.0, moved.Sz, 12);
+			Assert.Equal(8.0 / 3, moved.Iz, 12);
+			Assert.Equal(32.0 / 3, moved.Iy, 12);
+			Assert.Equal(0.0, moved.E);
+		}
+
+		// A unit square offset by 0.1 to the right of its edges: clockwise it shrinks to the
+		// square 0.1..0.9 (area 0.64); counter-clockwise the callers pass -0.1 for the same
+		// result. Offset by 0.6 nothing is left. The cover strip point (0.05, 0.5) is inside the
+		// square but not inside the offset one.
+		[Fact]
+		public void PolygonOffsetShrinksTheOutlineByTheCover()
+		{
+			var clockwise = new CI.GiCL2D.BoxListPoint(new System.Collections.Generic.List<System.Windows.Point> { new System.Windows.Point(0, 0), new System.Windows.Point(0, 1), new System.Windows.Point(1, 1), new System.Windows.Point(1, 0) });
+			var counterClockwise = new CI.GiCL2D.PolygonReader(new[] { new System.Windows.Point(0, 0), new System.Windows.Point(1, 0), new System.Windows.Point(1, 1), new System.Windows.Point(0, 1) });
+
+			CI.GiCL2D.IPolygonReader[] inner = new CI.GiCL2D.PolygonOffset(clockwise, true, true).MakeOffset(0.1);
+			CI.GiCL2D.IPolygonReader[] innerCcw = new CI.GiCL2D.PolygonOffset(counterClockwise, true, true).MakeOffset(-0.1);
+
+			Assert.Single(inner);
+			Assert.Equal(0.64, AreaOf(inner[0]), 6);
+			Assert.Equal(0.64, AreaOf(innerCcw[0]), 6);
+			Assert.Empty(new CI.GiCL2D.PolygonOffset(clockwise, true, true).MakeOffset(0.6));
+			Assert.True(new CI.GiCL2D.PointInsideInPolygon(clockwise).PointIsInside(0.05, 0.5));
+			Assert.False(new CI.GiCL2D.PointInsideInPolygon(inner[0]).PointIsInside(0.05, 0.5));
+			Assert.True(new CI.GiCL2D.PointInsideInPolygon(inner[0]).PointIsInside(0.5, 0.5));
+		}
+
+		// The polyline (0,0,0)-(2,0,0)-(2,2,0) is 4 long. The plane y = 1 cuts its second
+		// segment at (2, 1, 0), 3 along: 0.75. The plane x = -1 misses it; the first segment's
+		// line meets it 1 before the start: -0.25. A vertical segment 4 long meets z = 1 at 0.25.
+		[Fact]
+		public void PlaneCutsAPolylineAtItsRelativePosition()
+		{
+			var polyline = new PolyLine3D();
+			var a = new CI.Geometry3D.Point3D(0, 0, 0);
+			var b = new CI.Geometry3D.Point3D(2, 0, 0);
+			polyline.Add(new LineSegment3D(a, b));
+			polyline.Add(new LineSegment3D(b, new CI.Geometry3D.Point3D(2, 2, 0)));
+			var operation = new PlaneIntersectionOperation(polyline);
+
+			var hit = new PlaneIntersectionOperation.PlaneIntersection();
+			Assert.True(operation.IntersectWithPlane(new Vector3D(0, 1, 0), new CI.Geometry3D.Point3D(0, 1, 0), ref hit, 1e-9));
+			Assert.Equal(0.75, hit.ShiftAlongMemberPct, 9);
+			AssertPoint(2, 1, 0, hit.Intersection);
+
+			var miss = new PlaneIntersectionOperation.PlaneIntersection();
+			Assert.False(operation.IntersectWithPlane(new Vector3D(1, 0, 0), new CI.Geometry3D.Point3D(-1, 0, 0), ref miss, 1e-9));
+			Assert.Equal(-0.25, miss.ShiftAlongMemberPct, 9);
+
+			var list = new System.Collections.Generic.List<PlaneIntersectionOperation.PlaneIntersection>();
+			Assert.True(PlaneIntersectionOperation.GetPlaneIntersections(new LineSegment3D(a, new CI.Geometry3D.Point3D(0, 0, 4)), new Vector3D(0, 0, 1), new CI.Geometry3D.Point3D(0, 0, 1), ref list, 1e-9));
+			AssertPoint(0, 0, 1, list[0].Point);
+			Assert.Equal(0.25, list[0].ShiftAlongMemberPct, 9);
+		}
+
+		private static double AreaOf(CI.GiCL2D.IPolygonReader polygon)
+		{
+			return new Polygon2D(System.Linq.Enumerable.Select(System.Linq.Enumerable.Range(0, polygon.Count), polygon.GetPointByIndex)).Area;
+		}
+
 		private static PolyLine2D Rectangle(double x1, double y1, double x2, double y2)
 		{
 			var polyline = new PolyLine2D { StartPoint = new System.Windows.Point(x1, y1) };

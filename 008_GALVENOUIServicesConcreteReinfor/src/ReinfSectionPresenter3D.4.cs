@@ -1,7 +1,6 @@
 using System;
 using Point2D = CI.Geometry2D.Point2D;
 using Point3D = CI.Geometry3D.Point3D;
-using PointsChain2D = CI.Geometry2D.PointsChain2D;
 using System.Windows.Media;
 using System.Windows.Controls;
 using System.Windows;

@@ -2,7 +2,7 @@ using System;
 using System.Windows;
 using CrossSecModel = GALVENO.StructModel.Libraries.CrossSection;
 using CI.GiCL2D;
-using GALVENO.GiCL3D;
+using CI.GiCL3D;
 using CS = GALVENO.Services.Concrete;
 using CI.SceneDrw2D;
 using System.Windows.Media.Media3D;

@@ -7,7 +7,7 @@ using CI.Common.GeometricalItems.Concrete;
 using CI.Common.UnitConverters;
 using CI.Geometry;
 using CI.Geometry2D;
-using GALVENO.GiCL;
+using CI.GiCL;
 using CI.GiCL2D;
 using GALVENO.Presentation2D.CrossSection;
 using GALVENO.Presentations;

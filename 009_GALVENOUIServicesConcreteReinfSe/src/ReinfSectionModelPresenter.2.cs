@@ -1,7 +1,7 @@
 using CI.Common;
 using GALVENO.Concrete.Results;
 using CI.Geometry2D;
-using CI.Geometry2D.GeomTools2D;
+using static CI.Geometry2D.GeomTools2D;
 using CI.GiCL2D;
 using CI.Math;
 using GALVENO.Presentation2D;

@@ -3,7 +3,7 @@ using CI.Common.UnitConverters;
 using GALVENO.Concrete.Results;
 using GALVENO.Drw2D.Resource;
 using CI.GiCL2D;
-using GALVENO.GiCLStruct2D;
+using CI.GiCLStruct2D;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.SectionModel;
 using GALVENO.Services.Concrete.ServicePoint.Results;

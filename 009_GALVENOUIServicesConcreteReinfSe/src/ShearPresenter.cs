@@ -1,4 +1,4 @@
-using GALVENO.GeometryPresenter;
+using CI.GeometryPresenter;
 using CI.GiCL2D;
 using GALVENO.Services;
 using GALVENO.Services.Concrete.ReinforcedSection;

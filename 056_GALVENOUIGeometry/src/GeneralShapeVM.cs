@@ -17,7 +17,7 @@ using GALVENO.UI.Presentation2D;
 using GALVENO.UI.Common;
 using GALVENO.UI.Geometry.Properties;
 using CI.Geometry2D;
-using CI.Geometry2D.GeomTools2D;
+using static CI.Geometry2D.GeomTools2D;
 using CI.Geometry2D.Characteristics;
 using CI.GiCL2D;
 using CI.Common.UnitConverters;

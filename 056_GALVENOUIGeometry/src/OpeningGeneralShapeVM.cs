@@ -21,7 +21,7 @@ using PrideZa.Mvvm.Command;
 using System.Collections.Specialized;
 using PrideZa.AppErrorHandler.Interfaces;
 using PrideZa.AppErrorHandler.Services;
-using CI.Geometry2D.GeomTools2D;
+using static CI.Geometry2D.GeomTools2D;
 using PrideZa.NotificationBase.Vm;
 using System.ComponentModel;
 

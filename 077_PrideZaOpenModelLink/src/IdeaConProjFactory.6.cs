@@ -43,7 +43,6 @@ using System.Linq;
 using Unity;
 using CssFactory = GALVENO.StructModel.Libraries.CrossSection.CssFactory;
 using GeometricItems = SyneLin.GeometricItems;
-using Matrix4Double = CI.BasicTypes.CoordinateSystems.Conversion.Matrix4Double;
 using OpenModelMaterial = SyneLin.OpenModel.Material.Material;
 using Point3D = CI.Geometry3D.Point3D;
 using ProfileDB = SyneLin.Connections.ProfileDB;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Media.Media3D;
+using Point3D = System.Windows.Media.Media3D.Point3D;
 using GALVENO;
 using CI.Geometry3D;
 using ConModeler.ConnectionPlugIn;

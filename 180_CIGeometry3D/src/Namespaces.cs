@@ -100,10 +100,6 @@ namespace CI.Geometry3D.Loads
 {
 }
 
-namespace CI.Geometry3D.PlaneIntersectionOperation
-{
-}
-
 namespace CI.Geometry3D.Repository
 {
 }
@@ -117,5 +113,21 @@ namespace CI.Geometry3D.Vector3DService
 }
 
 namespace CI.Geometry3DToSceneDrw2DConverters
+{
+}
+
+namespace CI.Geometry3D.BasicTypes.Const
+{
+}
+
+namespace CI.Geometry3D.Load
+{
+}
+
+namespace CI.Geometry3D.Primitives
+{
+}
+
+namespace CI.Geometry3D.Vector
 {
 }

@@ -5,7 +5,7 @@ namespace CI.Geometry2D
 	/// <summary>
 	/// A circular arc of a 2D polyline from the start point through <see cref="Point"/> to its end point.
 	/// </summary>
-	public class CircularArcSegment2D : ISegment2D
+	public class CircularArcSegment2D : ICircularArcSegment2D
 	{
 		public CircularArcSegment2D()
 		{

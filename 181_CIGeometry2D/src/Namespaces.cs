@@ -115,3 +115,75 @@ namespace CI.Geometry2D.Utils
 namespace CI.Geometry2DInterop
 {
 }
+
+namespace CI.Geometry2D.Area
+{
+}
+
+namespace CI.Geometry2D.Extensions
+{
+}
+
+namespace CI.Geometry2D.Factory
+{
+}
+
+namespace CI.Geometry2D.Fastener
+{
+}
+
+namespace CI.Geometry2D.General
+{
+}
+
+namespace CI.Geometry2D.Geometry
+{
+}
+
+namespace CI.Geometry2D.Helpers
+{
+}
+
+namespace CI.Geometry2D.IIdea.Geometry2D
+{
+}
+
+namespace CI.Geometry2D.Libraries.Presentation2D
+{
+}
+
+namespace CI.Geometry2D.Load
+{
+}
+
+namespace CI.Geometry2D.Primitives
+{
+}
+
+namespace CI.Geometry2DCommon
+{
+}
+
+namespace CI.Geometry2DCommon.Math
+{
+}
+
+namespace CI.Geometry2DTypes
+{
+}
+
+namespace CI.GeometryDrw2D
+{
+}
+
+namespace CI.GeometryPresenter
+{
+}
+
+namespace CI.Geometry2D.GeometricObjects2D
+{
+}
+
+namespace CI.Geometry2D.GraphicPrimitives
+{
+}

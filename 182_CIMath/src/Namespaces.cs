@@ -83,3 +83,31 @@ namespace CI.MathTypes
 namespace CI.SimpleMath
 {
 }
+
+namespace CI.Math.Geom2d.Polygon
+{
+}
+
+namespace CI.Math.Polygon2D
+{
+}
+
+namespace CI.Math.Units
+{
+}
+
+namespace CI.Math.Vector
+{
+}
+
+namespace CI.Math._2D.Vector
+{
+}
+
+namespace CI.MathSolver
+{
+}
+
+namespace CI.MathSupport
+{
+}

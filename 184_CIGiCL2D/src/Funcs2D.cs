@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows;
 
 namespace CI.GiCL2D
@@ -45,6 +46,11 @@ namespace CI.GiCL2D
 			}
 
 			return twice < 0.0;
+		}
+
+		public static bool PolygonIsClockwise(this IPolygonReader polygon)
+		{
+			return PolygonIsClockwise(Enumerable.Range(0, polygon.Count).Select(polygon.GetPointByIndex).ToList());
 		}
 	}
 }

@@ -2,3 +2,11 @@
 namespace CI.GiCL3D
 {
 }
+
+namespace CI.GiCL
+{
+}
+
+namespace CI.GiCLStruct2D
+{
+}

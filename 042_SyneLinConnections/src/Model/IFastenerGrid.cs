@@ -4,6 +4,7 @@ using CI.Geometry3D;
 using SyneLin.Connections.Data;
 
 using System.Windows.Media.Media3D;
+using Vector3D = System.Windows.Media.Media3D.Vector3D;
 
 namespace SyneLin.Connections.Model
 {

@@ -6,7 +6,7 @@ using CI.Geometry3D;
 using CI.Geometry3D.Primitives;
 using GALVENO.HandlerBase;
 using GALVENO.LoopStructures;
-using GALVENO.MathTools;
+using CI.MathTools;
 using GALVENO.PredefinedContructionProducts.Plugins;
 using GALVENO.PresenterSetup.Presenter3D;
 using GALVENO.Presenter;

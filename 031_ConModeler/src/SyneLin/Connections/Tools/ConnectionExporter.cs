@@ -38,6 +38,7 @@ using PolyLine2D = SyneLin.OpenModel.Geometry2D.PolyLine2D;
 using PolyLine3D = SyneLin.OpenModel.Geometry3D.PolyLine3D;
 using Region2D = SyneLin.OpenModel.Geometry2D.Region2D;
 using Region3D = CI.Geometry3D.Region3D;
+using CoordSystemByVector = SyneLin.OpenModel.Geometry3D.CoordSystemByVector;
 using TemperatureCurve2D = SyneLin.OpenModel.Geometry2D.TemperatureCurve2D;
 using Vector3D = SyneLin.OpenModel.Geometry3D.Vector3D;
 

@@ -28,6 +28,7 @@ using SyneLin.OpenModel.Weld.Parameter;
 using System.Linq;
 using Polyline = Tekla.Structures.Model.Polyline;
 using Point3D = CI.Geometry3D.Point3D;
+using CoordSystemByVector = SyneLin.OpenModel.Geometry3D.CoordSystemByVector;
 using PrideZa.TeklaPluginBase.LicenseModel;
 using SyneLin.ConnectionService;
 using SyneLin.OpenModel.Model.ModelData;

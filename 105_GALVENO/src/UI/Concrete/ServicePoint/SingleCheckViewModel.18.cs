@@ -26,7 +26,7 @@ using GALVENO.Concrete.SingleCheckProject;
 using CI.DataModel;
 using GALVENO.DesignMemberZoneEditor;
 using CI.Geometry2D;
-using GALVENO.MathSolver;
+using CI.MathSolver;
 using CI.SceneDrw2D;
 using GALVENO.ServiceTypes;
 using GALVENO.ServiceTypes.CalculationControl;

@@ -34,9 +34,9 @@ namespace SyneLin.ConnectionBuilder.Substructure
         /// Gets the DM geometry with excentricity.
         /// </summary>
         /// <param name="dm">The dm.</param>
-        public static CI.Geometry3D.IPolyLine3D GetDMGeometryWithExcentricity(IDesignMember dm)
+        public static global::CI.Geometry3D.IPolyLine3D GetDMGeometryWithExcentricity(IDesignMember dm)
         {
-            var memberSet = new CI.Geometry3D.PolyLine3D() as CI.Geometry3D.IPolyLine3D;
+            var memberSet = new global::CI.Geometry3D.PolyLine3D() as global::CI.Geometry3D.IPolyLine3D;
             // Null members are skipped. Each member uses its LCS at mid-length for all of its
             // elements, even on curved members.
             foreach (IMember1D m in dm.Members)
@@ -89,7 +89,7 @@ namespace SyneLin.ConnectionBuilder.Substructure
                 var result = new List<CI.StructModel.Structure.IPointSupportNode>();
                 foreach (IMember1D mem in memberModel.DesignMember.DesignMember.Members.OfType<IMember1D>())
                 {
-                    foreach (var geoPoint in mem.Geometry.Segments.SelectMany<CI.Geometry3D.ISegment3D, CI.Geometry3D.IPoint3D>(s => new[] { s.StartPoint, s.EndPoint }))
+                    foreach (var geoPoint in mem.Geometry.Segments.SelectMany<global::CI.Geometry3D.ISegment3D, global::CI.Geometry3D.IPoint3D>(s => new[] { s.StartPoint, s.EndPoint }))
                     {
                         // Points are compared by reference, so a support at the same coordinates
                         // but on another point object is not found.
@@ -302,7 +302,7 @@ namespace SyneLin.ConnectionBuilder.Substructure
                             rSingle.Material = bar.Material as IMatReinforcement;
                             // Section X/Y become the bar's local Y/Z offsets, and the bar's axis
                             // is along X.
-                            rSingle.Translation = new CI.Geometry3D.Vector3D(0, bar.CentrePoint.X, bar.CentrePoint.Y);
+                            rSingle.Translation = new global::CI.Geometry3D.Vector3D(0, bar.CentrePoint.X, bar.CentrePoint.Y);
                             rSingle.RotationXrad = 0.0;
                             rSingle.RebarShape = sharedShape;
                             rSingle.SetRebarParentElement(designMember);
@@ -314,7 +314,7 @@ namespace SyneLin.ConnectionBuilder.Substructure
                             rSingle.Id = barId;
                             rSingle.Diameter = bar.Diameter;
                             rSingle.Material = bar.Material as IMatReinforcement;
-                            rSingle.Translation = new CI.Geometry3D.Vector3D(0, bar.CentrePoint.X, bar.CentrePoint.Y);
+                            rSingle.Translation = new global::CI.Geometry3D.Vector3D(0, bar.CentrePoint.X, bar.CentrePoint.Y);
                             rSingle.RotationXrad = 0.0;
                             rSingle.RebarShape = sharedShape;
                             rSingle.SetRebarParentElement(designMember);
@@ -370,7 +370,7 @@ namespace SyneLin.ConnectionBuilder.Substructure
                         rSingle.Id = barId;
                         rSingle.Diameter = bar.Diameter;
                         rSingle.Material = bar.Material as IMatReinforcement;
-                        rSingle.Translation = new CI.Geometry3D.Vector3D(0, bar.CentrePoint.X, bar.CentrePoint.Y);
+                        rSingle.Translation = new global::CI.Geometry3D.Vector3D(0, bar.CentrePoint.X, bar.CentrePoint.Y);
                         rSingle.RotationXrad = 0.0;
                         rSingle.RebarShape = sharedShape;
                         rSingle.SetRebarParentElement(designMember);

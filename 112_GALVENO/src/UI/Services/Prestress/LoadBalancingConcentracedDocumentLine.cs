@@ -11,7 +11,7 @@ using GALVENO.StructModel.Loading;
 using GALVENO.StructModel.Structure;
 using PrideZa.Support.GenericProgressWindow;
 using GALVENO.UI.Common.Logging;
-using GALVENO.DataModelResults;
+using CI.DataModelResults;
 using PrideZa.PresentationResources;
 
 namespace GALVENO.UI.Services.Prestress

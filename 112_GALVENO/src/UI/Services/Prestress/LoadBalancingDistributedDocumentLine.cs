@@ -8,7 +8,7 @@ using GALVENO.StructModel.Structure;
 using System.ComponentModel.Composition;
 using PrideZa.Support.GenericProgressWindow;
 using GALVENO.UI.Common.Logging;
-using GALVENO.DataModelResults;
+using CI.DataModelResults;
 using PrideZa.PresentationResources;
 
 namespace GALVENO.UI.Services.Prestress

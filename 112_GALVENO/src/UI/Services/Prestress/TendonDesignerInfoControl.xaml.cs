@@ -1,7 +1,7 @@
 using System.ComponentModel.Composition;
 using System.Windows;
 using System.Windows.Controls;
-using GALVENO.DataModelResults.Design;
+using CI.DataModelResults.Design;
 using GALVENO.UI.Common;
 using GALVENO.UI.Styles;
 using GALVENO.Utilities.XmlSerializer.DependencyMark;

@@ -1,7 +1,7 @@
 using GALVENO.Prestress.TendonDesignerProject;
 using CI.Common;
 using CI.Common.CheckMember;
-using GALVENO.MathSupport;
+using CI.MathSupport;
 using GALVENO.StructModel.Structure;
 using System.Collections.Generic;
 using System.Windows;

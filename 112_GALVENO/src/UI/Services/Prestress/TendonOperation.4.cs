@@ -9,7 +9,7 @@ namespace GALVENO.UI.Services.Prestress
 	using CI.GiCL2D;
 	using GALVENO.Prestress.StructuralElements;
 	using GALVENO.Prestress.TendonDesignerProject;
-	using GALVENO.ProjectDataModel;
+	using CI.ProjectDataModel;
 	using GALVENO.ReinforcedSection;
 	using GALVENO.Services.Concrete.ReinforcedSection;
 	using GALVENO.Services.Prestress;

@@ -1,7 +1,7 @@
 using GALVENO.ControlLibraryWpf;
 using GALVENO.StructModel.Libraries.CrossSection;
 using CI.SceneDrw2D;
-using GALVENO.GeometryDrw2D;
+using CI.GeometryDrw2D;
 using GALVENO.UI.Presentation2D.CrossSection;
 using CI.Geometry2D;
 

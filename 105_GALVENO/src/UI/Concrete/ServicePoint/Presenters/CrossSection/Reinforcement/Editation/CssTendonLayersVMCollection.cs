@@ -1,5 +1,5 @@
 using CI.Common;
-using GALVENO.Geometry2DTypes;
+using CI.Geometry2DTypes;
 using GALVENO.Material;
 using GALVENO.Material.Standard;
 using GALVENO.Services.Concrete.ReinforcedSection;

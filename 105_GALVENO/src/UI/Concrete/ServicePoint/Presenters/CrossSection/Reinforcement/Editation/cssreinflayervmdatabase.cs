@@ -1,7 +1,7 @@
 using CI.Common;
 using CI.DataModel;
 using GALVENO.Extension;
-using GALVENO.Geometry2DCommon.Math;
+using CI.Geometry2DCommon.Math;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.SectionModel;
 using GALVENO.StructModel.Libraries;

@@ -1,0 +1,12 @@
+namespace CI.Geometry3D
+{
+	/// <summary>
+	/// A coordinate plane of the global system.
+	/// </summary>
+	public enum Plane
+	{
+		XY,
+		XZ,
+		YZ,
+	}
+}

@@ -1,5 +1,0 @@
-// Namespaces of the maths family that the parts import (using lines) but from which they use no
-// type. Declaring them lets those files compile as they are written.
-namespace CI.Mathematics.MathUtils
-{
-}
