@@ -7,8 +7,8 @@ using GALVENO.Services.Concrete.SectionModel;
 using GALVENO.Services.Concrete.SectionModel.Design.Services;
 using CI.SceneDrw2D;
 using GALVENO.UI.Services.Concrete.ReinforcedSection;
-using Geometry2D;
-using Math;
+using CI.Geometry2D;
+using CI.Math;
 
 namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
 {

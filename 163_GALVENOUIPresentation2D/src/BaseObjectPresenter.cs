@@ -7,7 +7,7 @@ using CI.SceneDrw2D;
 using GALVENO.StructModel.Entities.SectionMeasures;
 using System;
 using System.Resources;
-using BasicTypes;
+using CI.BasicTypes;
 using GALVENO.StructModel.Entities.Measurements;
 using DrawingTools;
 using GALVENO.ServicesPresentTypes;

@@ -3,7 +3,7 @@ namespace GALVENO.LibrariesPresentationControler.NewCrossSection
 using CI.Common;
     using System.Collections.Generic;
 
-    using Common;
+    using CI.Common;
 
     using CI.DataModel;
     using GALVENO.StructModel.Libraries;

@@ -6,7 +6,7 @@ namespace GALVENO.UI.Presentation2D.Mesh.Misc
 
   using CI.SceneDrw2D;
   using static CI.SceneDrw2D.Scene2D;
-  using CI.GiCL2D.Path2D;
+  using static CI.GiCL2D.Path2D;
   using CI.GiCL2D;
 
   /// <summary>

@@ -7,7 +7,7 @@ namespace GALVENO.UI.Presentation2D.Mesh.Misc
   using System.Windows.Media;
 
   using CI.GiCL2D;
-  using CI.GiCL2D.Path2D;
+  using static CI.GiCL2D.Path2D;
   using CI.SceneDrw2D;
   using static CI.SceneDrw2D.Scene2D;
 

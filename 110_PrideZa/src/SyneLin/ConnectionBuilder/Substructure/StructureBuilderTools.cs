@@ -18,7 +18,7 @@ namespace SyneLin.ConnectionBuilder.Substructure
     using GALVENO.StructModel.Structure;
     using CI.Geometry3D;
     using CI.Geometry2D;
-    using CI.GiCL2D.Path2D;
+    using static CI.GiCL2D.Path2D;
     using CI.Common.CheckMember;
     using GALVENO.Services.Concrete.ReinforcedSection;
     using GALVENO.StructModel.Libraries.Material;

@@ -4,7 +4,7 @@ namespace GALVENO.UI.Services.Prestress
     using System.Windows;
     using CI.Common.UnitConverters;
     using GALVENO.UI.Services.Prestress.Properties;
-    using DataModel;
+    using CI.DataModel;
     using PresenterSetup;
     using StructModel.Structure;
 

@@ -13,7 +13,7 @@ namespace GALVENO.UI.Services.Prestress
     using GALVENO.StructModel.Structure;
     using GALVENO.UI.Serialization;
     using UI.Common.HtmlProtocol;
-    using DataModel;
+    using CI.DataModel;
     using UI.Common;
     using UI.Common.ProtocolExport;
     using UI.Common.ProtocolTree;

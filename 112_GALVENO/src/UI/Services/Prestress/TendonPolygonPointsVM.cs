@@ -1,6 +1,6 @@
 namespace GALVENO.UI.Services.Prestress
 {
-    using DataModel;
+    using CI.DataModel;
     using PresenterSetup;
     using StructModel.Structure;
 

@@ -1,7 +1,7 @@
 namespace GALVENO.Services.Common.ServiceOne
 {
-    using DataModel;
-    using ProjectData;
+    using CI.DataModel;
+    using CI.ProjectData;
     using StructModel.Structure;
     using System;
     using System.Collections.Generic;

@@ -7,7 +7,7 @@ namespace CI.DataModel
 	/// <summary>
 	/// The items of a scene, telling its presenters what is added, changed and removed.
 	/// </summary>
-	public class DataModelImpl : IDataModel
+	public class DataModelBase : IDataModel
 	{
 		private readonly List<IModelItem> items = new List<IModelItem>();
 
