@@ -1,4 +1,8 @@
+using System;
 using System.Reflection;
+using Microsoft.Extensions.DependencyInjection;
+using PrideZa.Diagnostics.Internal;
+using PrideZa.License.Tools;
 using System.Threading.Tasks;
 using PrideZa.License.Exceptions;
 using PrideZa.License.Seat;
@@ -19,6 +23,24 @@ namespace Tests
 			var refusal = await Assert.ThrowsAsync<LicenseException>(() => (Task)reserveSeat.Invoke(null, null));
 
 			Assert.Equal("Seat was not reserved.", refusal.Message);
+		}
+
+		// The starts that check the seat through LicenseObjectFactory's ISeatStatusProvider
+		// (SettingsInitializer, TendonDesigner, the steel check window, the Advance Steel and
+		// connection links): with no seat reserved the check gives the refusal's message. The
+		// factory's container is AddLicenseServices; here it is given the user that Windows would
+		// give it.
+		[Fact]
+		public void SeatStatusCheckRefuses()
+		{
+			ISeatStatusProvider seatStatusProvider = new ServiceCollection().AddLicenseServices(new TestUser()).BuildServiceProvider().GetRequiredService<ISeatStatusProvider>();
+
+			Assert.Equal("Seat was not reserved.", seatStatusProvider.GetSeatReservationErrorMessage());
+		}
+
+		private class TestUser : IIdeaCurrentUserInformationGetter
+		{
+			public UserInformation GetCurrentUserInformation() => new UserInformation(Environment.UserName, Environment.MachineName, null);
 		}
 	}
 }

@@ -72,10 +72,10 @@ namespace Licensing
 			TokenResponse tokenResponse = await _httpClient.RequestPasswordTokenAsync(request, cancellationToken);
 			await ThrowIfHasErrors("SignInAsync", request, tokenResponse);
 
-			var refreshToken = RefreshToken.Create(tokenResponse.RefreshToken);
+			var refreshToken = new RefreshToken(tokenResponse.RefreshToken);
 			var accessToken = new AccessToken(tokenResponse.AccessToken);
 
-			Logger.LogDebug("SignInAsync: expTime refresh={0}, access={1}, endpoint={2}", refreshToken.ExpirationTime, accessToken.ExpirationTime, request.Address);
+			Logger.LogDebug("SignInAsync: refresh={0}, access valid till {1}, endpoint={2}", refreshToken.AnonymizedValue, accessToken.ValidTo, request.Address);
 			return (refreshToken, accessToken);
 		}
 
@@ -85,7 +85,7 @@ namespace Licensing
 		/// <param name="refreshToken"></param>
 		public async Task SignOutAsync(RefreshToken refreshToken, CancellationToken cancellationToken = default)
 		{
-			Logger.LogTrace($"SignOutAsync: refresh token valid till '{refreshToken.ExpirationTime}'");
+			Logger.LogTrace($"SignOutAsync: refresh token '{refreshToken.AnonymizedValue}'");
 			await Task.CompletedTask;
 		}
 
@@ -105,19 +105,19 @@ namespace Licensing
 			request.ClientSecret = "secret";
 			// Renewal asks for offline_access in addition to the sign in scope.
 			request.Scope = "clientApi offline_access";
-			request.RefreshToken = refreshToken.Value;
+			request.RefreshToken = refreshToken.PlainTextValue;
 
-			Logger.LogDebug($"RenewTokensAsync: refreshing token valid till '{refreshToken.ExpirationTime}'", request.Address);
+			Logger.LogDebug($"RenewTokensAsync: refreshing token '{refreshToken.AnonymizedValue}'", request.Address);
 
 			TokenResponse tokenResponse = await _httpClient.RequestRefreshTokenAsync(request, cancellationToken);
 			await ThrowIfHasErrors("RenewTokensAsync", request, tokenResponse);
 
 			// The server's new refresh token replaces the one passed in; callers should keep the
 			// returned pair.
-			var newRefreshToken = RefreshToken.Create(tokenResponse.RefreshToken);
+			var newRefreshToken = new RefreshToken(tokenResponse.RefreshToken);
 			var newAccessToken = new AccessToken(tokenResponse.AccessToken);
 
-			Logger.LogDebug($"RenewTokensAsync: token valid till '{refreshToken.ExpirationTime}' was updated", newRefreshToken.ExpirationTime, newAccessToken.ExpirationTime, request.Address);
+			Logger.LogDebug($"RenewTokensAsync: token '{refreshToken.AnonymizedValue}' was updated", newRefreshToken.AnonymizedValue, newAccessToken.ValidTo, request.Address);
 			return (newRefreshToken, newAccessToken);
 		}
 
@@ -129,7 +129,7 @@ namespace Licensing
 			{
 				if (response.IsError)
 				{
-					await HttpResponseValidator.ValidateAsync(() =>
+					await ErrorResponses.ExecuteWithRetryAsync(() =>
 					{
 						// The request is null when checking the discovery document, so the method
 						// and body fall back to empty strings and the address falls back to the
@@ -189,7 +189,7 @@ namespace Licensing
 
 				// Reached only when IsError is false, as the validation callback above always
 				// throws.
-				await HttpResponseValidator.EnsureSuccessAsync(response.HttpResponse);
+				await ErrorResponses.EnsureSuccessAsync(response.HttpResponse);
 			});
 		}
 

@@ -11,6 +11,7 @@ namespace Licensing
     using PrideZa.Diagnostics;
     using PrideZa.License.Exceptions;
     using PrideZa.License.Tools;
+    using PrideZa.License.Auth;
 
     internal static class ErrorResponses
     {
@@ -199,6 +200,21 @@ namespace Licensing
             }
         }
 
+        /// <summary>
+        /// A 401 answer means the server no longer accepts the user's tokens: that is thrown in
+        /// place of the exception, which becomes its inner exception.
+        /// </summary>
+        public static Task TryThrowUnauthorizedFromResponseAsync(this Exception exception, HttpResponseMessage? response)
+        {
+            if (response?.StatusCode == HttpStatusCode.Unauthorized)
+            {
+                logger.LogDebug("Request was unauthorized, throwing UnauthorizedTokenException.");
+                throw new UnauthorizedTokenException(exception);
+            }
+
+            return Task.CompletedTask;
+        }
+
         public static async Task HandleErrorResponseAsync(this Exception exception, HttpResponseMessage? response)
         {
             // Called before the null check, so it also receives a null response.
@@ -281,9 +297,9 @@ namespace Licensing
                         {
                             // tokenType only leaves Undefined when error was parsed, so error is
                             // non-null inside this branch.
-                            logger.LogDebug("Throwing InvalidTokenRecoveryException with {TokenType}.", error.ErrorType);
+                            logger.LogDebug("Throwing InvalidTokenException with {TokenType}.", error.ErrorType);
                             // this exception triggeres recovery
-                            throw new InvalidTokenRecoveryException(error.ErrorMessage ?? "error was null", InvalidTokenRecoveryType.NoAction, ex);
+                            throw new InvalidTokenException(error.ErrorMessage ?? "error was null", InvalidTokenRecoveryType.NoAction, ex);
                         }
 
                         if (error is not null)
@@ -298,7 +314,7 @@ namespace Licensing
                             }
                         }
 
-                        logger.LogInformation("Re-throwing original exception as InvalidTokenRecoveryException could not be thrown.");
+                        logger.LogInformation("Re-throwing original exception as InvalidTokenException could not be thrown.");
                         // Rethrows the status-code exception with any ErrorType and ErrorMessage
                         // already in its Data.
                         throw;

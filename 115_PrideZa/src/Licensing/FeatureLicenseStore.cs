@@ -16,6 +16,13 @@ namespace Licensing
     {
         private static readonly IIdeaLogger Logger = IdeaDiagnostics.GetLogger("CommonInterfaces", LoggerCreationOptions.Default);
 
+        /// <summary>
+        /// The folder of the seat's files under the user's application data, and the file of the
+        /// features that the licence grants.
+        /// </summary>
+        internal const string SeatDirectory = "Seat";
+        private const string XmlseatfilePath = "LicenseFeatures.xml";
+
        
 
         public List<IFeature> GetFeatures()

@@ -40,8 +40,13 @@ namespace Licensing
 				// The cast throws if the PEM text holds anything other than RSA public key
 				// parameters, so a bad key fails at construction.
 				var rsaKeyParameters = (RsaKeyParameters)pemReader.ReadObject();
-				RSAParameters rsaParameters = DotNetUtilities.ToRSAParameters(rsaKeyParameters);
-				_securityKey = new RsaSecurityKey(rsaParameters);
+				// Without the server's key (Secret holds none) the checker has no key, and every
+				// seat token fails EnsureSeatTokenIsTrusted.
+				if (rsaKeyParameters != null)
+				{
+					RSAParameters rsaParameters = DotNetUtilities.ToRSAParameters(rsaKeyParameters);
+					_securityKey = new RsaSecurityKey(rsaParameters);
+				}
 			}
 		}
 

@@ -10,5 +10,9 @@ namespace PrideZa.License.Exceptions
 		public LicenseException(string message) : base(message)
 		{
 		}
+
+		public LicenseException(string message, Exception innerException) : base(message, innerException)
+		{
+		}
 	}
 }

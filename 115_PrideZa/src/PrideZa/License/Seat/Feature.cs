@@ -71,6 +71,11 @@ namespace PrideZa.License.Seat
         /// </summary>
         public bool CanBeReserved => Type == FeatureType.LicenseProduct || Type == FeatureType.LicenseEdition;
 
+        /// <summary>
+        /// A feature that can be reserved is asked for unless the user turns it off.
+        /// </summary>
+        public bool IsActiveByDefault => CanBeReserved;
+
         public string GetLocalizedFeatureName()
         {
             // Mirrors CanBeReserved: only reservable features have a translated name.

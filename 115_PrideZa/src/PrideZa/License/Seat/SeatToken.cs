@@ -11,6 +11,21 @@ namespace PrideZa.License.Seat
 		{
 		}
 
+		/// <summary>
+		/// The token that the server sent, or null where it sent none or no readable token.
+		/// </summary>
+		public static SeatToken TryParse(string plainTextValue)
+		{
+			try
+			{
+				return string.IsNullOrEmpty(plainTextValue) ? null : new SeatToken(plainTextValue);
+			}
+			catch (Exception)
+			{
+				return null;
+			}
+		}
+
 		public string Nonce => GetRequestedJwtPayloadValue("nonce");
 
 		public string HardwareId => GetRequestedJwtPayloadValue("hardwareId");

@@ -9,6 +9,7 @@ using Polly.Contrib.WaitAndRetry;
 using System;
 using System.Net.Http;
 using Microsoft.Extensions.DependencyInjection;
+using PrideZa.Common;
 
 namespace PrideZa.License.Tools
 {
@@ -56,25 +57,25 @@ namespace PrideZa.License.Tools
 
 
             // Handlers run in the order added, so the retry policy is outermost. Each retry passes
-            // again through the scope, logging and default handlers. Transient errors are network
+            // again through the correlation id and logging handlers. Transient errors are network
             // failures, 5xx and 408. They get up to 3 retries with decorrelated jitter around a 1
             // second median delay.
             serviceCollection.AddHttpClient<IAuthenticationWebServiceClient, AuthenticationClient>(
                                     httpClient => httpClient.BaseAddress = new Uri(authUrl))
 							.AddTransientHttpErrorPolicy(policyBuilder => policyBuilder.WaitAndRetryAsync(Backoff.DecorrelatedJitterBackoffV2(TimeSpan.FromSeconds(1), 3)))
-							.AddDiagnosticsScopeHandler()
-							.AddHttpLogging("AuthenticationWebServiceClient", LoggerCreationOptions.Default)
-							.AddDefaultPolicyHandler();
+							.AddCorrelationIdEnricher()
+							.AddRequestLogger("AuthenticationWebServiceClient", LoggerCreationOptions.Default)
+							.ConfigurePrimaryHttpMessageHandlerWithProxy();
 
             // The token refresh handler sits inside the retry policy, so each retried request goes
             // through it again before logging.
             serviceCollection.AddHttpClient<IAccountApiWebServiceClient, SeatApiClient>(
 							httpClient => httpClient.BaseAddress = new Uri(accountApiUrl))
 							.AddTransientHttpErrorPolicy(policyBuilder => policyBuilder.WaitAndRetryAsync(Backoff.DecorrelatedJitterBackoffV2(TimeSpan.FromSeconds(1), 3)))
-							.AddDiagnosticsScopeHandler()
+							.AddCorrelationIdEnricher()
                             .AddAuthenticationHttpMessageHandler()
-							.AddHttpLogging("AccountApiWebServiceClient", LoggerCreationOptions.Default)
-							.AddDefaultPolicyHandler();
+							.AddRequestLogger("AccountApiWebServiceClient", LoggerCreationOptions.Default)
+							.ConfigurePrimaryHttpMessageHandlerWithProxy();
 
             //DI for xml storage with Seat configs
             serviceCollection.AddTransient<ISeatConfigurationXmlStorage, SeatConfigurationXmlStorage>();
