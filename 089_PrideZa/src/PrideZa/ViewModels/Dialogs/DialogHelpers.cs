@@ -1,0 +1,20 @@
+using System.Windows;
+using PrideZa.License.Exceptions;
+
+namespace PrideZa.ViewModels.Dialogs
+{
+	/// <summary>
+	/// Dialogs of the launcher that are shown from outside its windows.
+	/// </summary>
+	public static class DialogHelpers
+	{
+		/// <summary>
+		/// Tells the user why the licence refused the program (the refusal's message), on the
+		/// application's thread, as the seat is reserved on another.
+		/// </summary>
+		public static void LicenseErrorDialog(LicenseException exception)
+		{
+			Application.Current?.Dispatcher.Invoke(() => MessageBox.Show(exception.Message, Application.Current.MainWindow?.Title ?? string.Empty, MessageBoxButton.OK, MessageBoxImage.Error));
+		}
+	}
+}
