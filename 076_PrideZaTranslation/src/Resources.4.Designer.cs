@@ -1465,5 +1465,17 @@ namespace PrideZa.Translation {
                 return ResourceManager.GetString("TwoWaySlabLayerPresenter_firstBarDist", resourceCulture);
             }
         }
+        
+        public static string NumberAllowedActivationsExceededDeviceError {
+            get {
+                return ResourceManager.GetString("NumberAllowedActivationsExceededDeviceError", resourceCulture);
+            }
+        }
+        
+        public static string NumberAllowedActivationsExceededFailedProducts {
+            get {
+                return ResourceManager.GetString("NumberAllowedActivationsExceededFailedProducts", resourceCulture);
+            }
+        }
     }
 }

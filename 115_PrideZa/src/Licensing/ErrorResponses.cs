@@ -188,14 +188,14 @@ namespace Licensing
 
                 if (!string.IsNullOrEmpty(licenseError.DeviceResponseError))
                 {
-                    exception.Data["DeviceResponseError"] = licenseError.DeviceResponseError;
+                    exception.Data["HttpResponseContentDeviceErrorMessage"] = licenseError.DeviceResponseError;
                 }
 
                 if (licenseError.FailedFeatures != null)
                 {
                     // A list of ["A", "B"] is stored as "A, B". An empty list is still attached,
                     // as an empty string.
-                    exception.Data["FailedFeatures"] = string.Join(", ", licenseError.FailedFeatures);
+                    exception.Data["HttpResponseContentFailedFeatures"] = string.Join(", ", licenseError.FailedFeatures);
                 }
             }
         }

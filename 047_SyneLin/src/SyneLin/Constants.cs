@@ -1,0 +1,14 @@
+namespace SyneLin
+{
+	/// <summary>
+	/// Values that the suite's programs and their automation share.
+	/// </summary>
+	public static class Constants
+	{
+		/// <summary>
+		/// The exit code of a program that the automation started and that showed its first-run
+		/// dialog: the automation starts it again.
+		/// </summary>
+		public const int AutomationAppNeedsRestartDueToFirstRunDialogExitCode = 2;
+	}
+}
