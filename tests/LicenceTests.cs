@@ -4,6 +4,7 @@ using Microsoft.Extensions.DependencyInjection;
 using PrideZa.Diagnostics.Internal;
 using PrideZa.License.Tools;
 using System.Threading.Tasks;
+using PrideZa.License.Auth;
 using PrideZa.License.Exceptions;
 using PrideZa.License.Seat;
 using Xunit;
@@ -27,15 +28,16 @@ namespace Tests
 
 		// The starts that check the seat through LicenseObjectFactory's ISeatStatusProvider
 		// (SettingsInitializer, TendonDesigner, the steel check window, the Advance Steel and
-		// connection links): with no seat reserved the check gives the refusal's message. The
-		// factory's container is AddLicenseServices; here it is given the user that Windows would
-		// give it.
+		// connection links): with no seat reserved the check gives the refusal's message, and the
+		// embedded checks (DRD, connection analysis) get no seat status. The factory's container
+		// is AddLicenseServices; here it is given the user that Windows would give it.
 		[Fact]
 		public void SeatStatusCheckRefuses()
 		{
 			ISeatStatusProvider seatStatusProvider = new ServiceCollection().AddLicenseServices(new TestUser()).BuildServiceProvider().GetRequiredService<ISeatStatusProvider>();
 
 			Assert.Equal("Seat was not reserved.", seatStatusProvider.GetSeatReservationErrorMessage());
+			Assert.Null(seatStatusProvider.GetSeatStatus(EmbeddedOperationMode.EmbeddedMode));
 		}
 
 		private class TestUser : IIdeaCurrentUserInformationGetter
