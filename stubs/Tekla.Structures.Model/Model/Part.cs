@@ -1,0 +1,66 @@
+// Stand-in for Tekla Structures' Part, Profile, Material, Position and Offset (host API, not served): a part
+// keeps its profile, material, name and the children (bolts, welds, booleans, rebars) given to it.
+using System.Collections;
+using System.Linq;
+using Tekla.Structures.Geometry3d;
+
+namespace Tekla.Structures.Model
+{
+    public abstract class Part : ModelObject
+    {
+        public string Name { get; set; } = "";
+        public string Class { get; set; } = "";
+        public Profile Profile { get; set; } = new Profile();
+        public Material Material { get; set; } = new Material();
+        public Position Position { get; set; } = new Position();
+
+        public ModelObjectEnumerator GetBolts() => new ModelObjectEnumerator(Model.Objects.All.OfType<BoltGroup>().Where(b => b.PartToBoltTo == this || b.PartToBeBolted == this || b.OtherPartsToBolt.Contains(this)));
+        public ModelObjectEnumerator GetWelds() => new ModelObjectEnumerator(Model.Objects.All.OfType<BaseWeld>().Where(w => w.MainObject == this || w.SecondaryObject == this));
+        public ModelObjectEnumerator GetBooleans() => new ModelObjectEnumerator(Children.Where(c => c is BooleanPart));
+        public ModelObjectEnumerator GetReinforcements() => new ModelObjectEnumerator(Children.OfType<Reinforcement>());
+
+        public virtual Solid GetSolid() => GetSolid(Solid.SolidCreationTypeEnum.NORMAL);
+        public virtual Solid GetSolid(Solid.SolidCreationTypeEnum type) => new Solid(this);
+
+        /// <summary>The part's reference line: start and end (with the offsets when withCutsFittings is false no offsets apply).</summary>
+        public virtual ArrayList GetCenterLine(bool withCutsFittings) => new ArrayList(ReferencePoints().Select(p => (object)new Point(p)).ToList());
+
+        internal abstract Point[] ReferencePoints();
+    }
+
+    public class Profile
+    {
+        public string ProfileString { get; set; } = "";
+    }
+
+    public class Material
+    {
+        public string MaterialString { get; set; } = "";
+    }
+
+    public class Position
+    {
+        public PlaneEnum Plane { get; set; }
+        public double PlaneOffset { get; set; }
+        public RotationEnum Rotation { get; set; }
+        public double RotationOffset { get; set; }
+        public DepthEnum Depth { get; set; }
+        public double DepthOffset { get; set; }
+
+        public enum PlaneEnum { MIDDLE, LEFT, RIGHT }
+        public enum RotationEnum { FRONT, TOP, BACK, BELOW }
+        public enum DepthEnum { MIDDLE, FRONT, BEHIND }
+    }
+
+    public class Offset
+    {
+        public double Dx { get; set; }
+        public double Dy { get; set; }
+        public double Dz { get; set; }
+    }
+
+    public class BooleanPart : ModelObject
+    {
+        public Part OperativePart { get; set; }
+    }
+}
