@@ -21,6 +21,7 @@ namespace Tekla.Structures.Model
         internal readonly List<GeometryNode> Nodes = new List<GeometryNode>();
         public void Add(GeometryNode node) => Nodes.Add(node);
         public GeometrySectionEnumerator GetGeometryEnumerator() => new GeometrySectionEnumerator(Nodes);
+        public IEnumerable<GeometrySection> GetGeometryLegSections() => Nodes.Select((n, i) => new GeometrySection(n, i)).Where(s => s.Node is PolygonNode);
     }
 
     public abstract class GeometryNode { }
@@ -31,7 +32,19 @@ namespace Tekla.Structures.Model
         public Contour Contour { get; }
     }
 
-    public class CylindricalSurfaceNode : GeometryNode { }
+    public class CylindricalSurfaceNode : GeometryNode
+    {
+        public CylindricalSurfaceNode(CylindricalSurface surface) { Surface = surface; }
+        public CylindricalSurface Surface { get; }
+    }
+
+    public class CylindricalSurface
+    {
+        public double Radius { get; set; }
+        public Vector EndFaceNormal1 { get; set; } = new Vector();
+        public LineSegment SideBoundary1 { get; set; } = new LineSegment();
+        public LineSegment SideBoundary2 { get; set; } = new LineSegment();
+    }
 
     public class GeometrySection
     {

@@ -6,13 +6,19 @@ using Tekla.Structures.Geometry3d;
 
 namespace Tekla.Structures.Model
 {
-    public abstract class ModelObject
+    public abstract class Object
+    {
+        public Identifier Identifier { get; set; } = new Identifier();
+    }
+
+    public abstract class ModelObject : Object
     {
         internal readonly Dictionary<string, object> Properties = new Dictionary<string, object>();
         internal readonly List<ModelObject> Children = new List<ModelObject>();
         internal ModelObject Father;
 
-        public Identifier Identifier { get; set; } = new Identifier();
+        public static bool AreModelObjectsIdentical(ModelObject a, ModelObject b) =>
+            a != null && b != null && a.Identifier.ID == b.Identifier.ID && a.Identifier.GUID == b.Identifier.GUID;
 
         public virtual bool Insert() => Model.Objects.Insert(this);
         public virtual bool Modify() => Identifier.ID > 0;

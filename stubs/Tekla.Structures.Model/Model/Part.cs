@@ -18,6 +18,7 @@ namespace Tekla.Structures.Model
         public ModelObjectEnumerator GetWelds() => new ModelObjectEnumerator(Model.Objects.All.OfType<BaseWeld>().Where(w => w.MainObject == this || w.SecondaryObject == this));
         public ModelObjectEnumerator GetBooleans() => new ModelObjectEnumerator(Children.Where(c => c is BooleanPart));
         public ModelObjectEnumerator GetReinforcements() => new ModelObjectEnumerator(Children.OfType<Reinforcement>());
+        public ModelObjectEnumerator GetAssemblyReinforcingBars() => GetReinforcements();
 
         public virtual Solid GetSolid() => GetSolid(Solid.SolidCreationTypeEnum.NORMAL);
         public virtual Solid GetSolid(Solid.SolidCreationTypeEnum type) => new Solid(this);
@@ -62,5 +63,8 @@ namespace Tekla.Structures.Model
     public class BooleanPart : ModelObject
     {
         public Part OperativePart { get; set; }
+        public BooleanTypeEnum Type { get; set; }
+
+        public enum BooleanTypeEnum { BOOLEAN_ADD, BOOLEAN_CUT, BOOLEAN_WELDPREP }
     }
 }

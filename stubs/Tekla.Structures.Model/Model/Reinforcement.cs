@@ -23,6 +23,8 @@ namespace Tekla.Structures.Model
             double.TryParse(Size, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var d);
             return new ArrayList { new RebarGeometry(new PolyLine(Polygon.Points.Cast<Point>()), d) };
         }
+
+        public ArrayList GetGeometries(bool withHooks) => GetRebarGeometries(withHooks);
     }
 
     public class SingleRebar : Reinforcement { }
@@ -39,6 +41,7 @@ namespace Tekla.Structures.Model
         public RebarGeometry(PolyLine shape, double diameter) { Shape = shape; Diameter = diameter; }
         public PolyLine Shape { get; }
         public double Diameter { get; }
+        public ArrayList BendingRadiuses { get; set; } = new ArrayList();
     }
 
     public class RebarHookData

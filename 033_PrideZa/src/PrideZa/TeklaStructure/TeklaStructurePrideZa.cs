@@ -291,7 +291,7 @@ namespace PrideZa.TeklaStructure
             {
                 // This is a static setting, so it stays on for later enumerations in this process
                 // too.
-                global::Tekla.Structures.Model.UI.ModelObjectEnumerator.AutoFetch = true;
+                global::Tekla.Structures.Model.ModelObjectEnumerator.AutoFetch = true;
 
                 var tl = new TeklaToIdeaTool();
                 switch (requestedType)

@@ -6,7 +6,6 @@ using Autodesk.AdvanceSteel.DotNetRoots.Units;
 using Autodesk.AdvanceSteel.Geometry;
 using Autodesk.AdvanceSteel.Modelling;
 using Autodesk.AdvanceSteel.Profiles;
-using Point3D = Autodesk.AdvanceSteel.Geometry.Point3D;
 using Vector3d = Autodesk.AdvanceSteel.Geometry.Vector3d;
 using Autodesk.AdvanceSteel.DotNetRoots.RevisionsWrapper;
 

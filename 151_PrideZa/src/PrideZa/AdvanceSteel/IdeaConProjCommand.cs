@@ -10,7 +10,6 @@ using AcEd = Autodesk.AutoCAD.EditorInput.Editor;
 using AcGe = Autodesk.AutoCAD.Geometry;
 using AcGi = Autodesk.AutoCAD.GraphicsInterface;
 using AcIF = Autodesk.AutoCAD.Interop.Common;
-using AcIFApp = Autodesk.AutoCAD.Interop.Common.AcadApplication;
 using AcDbg = Autodesk.AutoCAD.Internal;
 using AcUi = Autodesk.AutoCAD.Internal.Windows;
 using AcWnd = Autodesk.AutoCAD.Windows;

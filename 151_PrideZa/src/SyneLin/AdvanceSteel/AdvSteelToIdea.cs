@@ -37,8 +37,6 @@ using PrideZa.Diagnostics;
 using System.Windows;
 using ASOUnitty = Autodesk.AdvanceSteel.DotNetRoots.Units;
 using AsUnit = Autodesk.AdvanceSteel.DotNetRoots.Units.Unit;
-using ASTypes = Autodesk.AdvanceSteel.Geometry.Types;
-using ASGeom3d = Autodesk.AdvanceSteel.Geometry.Geometry3D;
 
 namespace SyneLin.AdvanceSteel {
     /// <summary>

@@ -14,7 +14,6 @@ using SyneLin.OpenModel.Geometry3D;
 using Autodesk.AutoCAD.Internal;
 using Autodesk.AdvanceSteel.ModelServices;
 using Autodesk.AutoCAD.GraphicsSystem;
-using ASConnectionCheckgarvoToow = Autodesk.AdvanceSteel.DocumentManagement.ConnectionCheckgarvoToow;
 using Autodesk.AdvanceSteel.Modelling;
 using SyneLin.OpenModel.Connection;
 using SyneLin.OpenModel.Material;

@@ -1,0 +1,50 @@
+// Stand-in for Advance Steel's CADAccess.FilerObject (host API, not served): the base of every object of the
+// stand-in database, with its handle, unique id and kind.
+using System;
+using Autodesk.AdvanceSteel.CADLink.Database;
+
+namespace Autodesk.AdvanceSteel.CADAccess
+{
+    public abstract class FilerObject
+    {
+        protected FilerObject() { Handle = DatabaseManager.Objects.NextHandle(); ObjectId = new ObjectId(Handle); }
+
+        public string Handle { get; }
+        public ObjectId ObjectId { get; }
+        public Guid UniqueId { get; } = Guid.NewGuid();
+
+        public abstract eObjectType Type();
+        public eObjectType ObjectType => Type();
+        public long GetAccessId() => ObjectId.Handle.Value;
+        public long ASId => GetAccessId();
+        public void Close() { }
+        public virtual bool IsKindOf(eObjectType type) => Type() == type;
+        public Guid GetUniqueId() => UniqueId;
+        public ObjectHandle GetHandle() => ObjectId.Handle;
+        public ObjectId GetObjectId() => ObjectId;
+
+        /// <summary>Puts the object into the stand-in database (what the host does when it is drawn).</summary>
+        public void WriteToDb() => DatabaseManager.Objects.Add(this);
+
+        public static FilerObject GetFilerObjectByHandle(string handle) => DatabaseManager.Objects.Find(handle);
+        public static FilerObject GetFilerObject(ObjectId id) => id == null ? null : DatabaseManager.Objects.Find(id.Handle.ToString());
+        public static FilerObject Create(string handle) => GetFilerObjectByHandle(handle);
+
+        public enum eOpenMode { kForRead, kForWrite, kForNotify }
+
+        public enum eTypeCode { FootingIsolated }
+
+        public enum eObjectType
+        {
+            kUnknown, kBeam, kBeamObject, kBeamType, kStraightBeam, kStraightBeamType, kPolyBeam, kPolyBeamObject,
+            kCompound, kCompoundBeam, kCompoundStraightBeam, kCompoundStraightBeamType, kCompundBeamObject,
+            kPlate, kPlateType, kFoldedPlate, kBeamShortening, kBeamMultiContourNotch, kMultiContourNotch,
+            kWeldPoint, kAnchor, kAnchorPattern, kBoltPattern, kScrewBoltPattern, kCircleScrewBoltPattern,
+            kCircleScrewBoltPatternRound, kCircularScrewBoltPattern, kFinitRectScrewBoltPattern, kInfinitMidScrewBoltPattern,
+            kInfinitRectScrewBoltPattern, kLinearRectReinforcedScrewBoltPattern, kMidScrewBoltPattern, kRectScrewBoltPattern,
+            kSingleScrewBoltPattern, kWasherScrewBoltPattern, kCircleStdBolts, kFinitRectStdBolts, kIndivStdBolts,
+            kInfinitMidStdBolts, kInfinitRectStdBolts, kStdBolt, kFootingIsolated, kIsolatedFooting,
+            kUserAutoConstructionObject, kUserAutoConstructionObjectType,
+        }
+    }
+}

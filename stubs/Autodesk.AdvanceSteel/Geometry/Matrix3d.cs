@@ -1,0 +1,44 @@
+// Stand-in for Advance Steel's Geometry.Matrix3d (host API, not served): a 4x4 affine transform.
+namespace Autodesk.AdvanceSteel.Geometry
+{
+    public class Matrix3d
+    {
+        private readonly double[,] m = { { 1, 0, 0, 0 }, { 0, 1, 0, 0 }, { 0, 0, 1, 0 }, { 0, 0, 0, 1 } };
+
+        public Matrix3d() { }
+
+        public Matrix3d SetCoordSystem(Point3d origin, Vector3d xAxis, Vector3d yAxis, Vector3d zAxis)
+        {
+            var axes = new[] { xAxis, yAxis, zAxis };
+            for (int c = 0; c < 3; c++) { m[0, c] = axes[c].x; m[1, c] = axes[c].y; m[2, c] = axes[c].z; }
+            m[0, 3] = origin.x; m[1, 3] = origin.y; m[2, 3] = origin.z;
+            return this;
+        }
+
+        public void GetCoordSystem(out Point3d origin, out Vector3d xAxis, out Vector3d yAxis, out Vector3d zAxis)
+        {
+            origin = new Point3d(m[0, 3], m[1, 3], m[2, 3]);
+            xAxis = new Vector3d(m[0, 0], m[1, 0], m[2, 0]);
+            yAxis = new Vector3d(m[0, 1], m[1, 1], m[2, 1]);
+            zAxis = new Vector3d(m[0, 2], m[1, 2], m[2, 2]);
+        }
+
+        public void GetFrame(ref Point3d origin, ref Vector3d xAxis, ref Vector3d yAxis, ref Vector3d zAxis)
+        {
+            GetCoordSystem(out var o, out var x, out var y, out var z);
+            origin = o; xAxis = x; yAxis = y; zAxis = z;
+        }
+
+        public double[,] Values => (double[,])m.Clone();
+
+        internal Point3d Transform(Point3d p) => new Point3d(
+            m[0, 0] * p.x + m[0, 1] * p.y + m[0, 2] * p.z + m[0, 3],
+            m[1, 0] * p.x + m[1, 1] * p.y + m[1, 2] * p.z + m[1, 3],
+            m[2, 0] * p.x + m[2, 1] * p.y + m[2, 2] * p.z + m[2, 3]);
+
+        internal Vector3d Transform(Vector3d v) => new Vector3d(
+            m[0, 0] * v.x + m[0, 1] * v.y + m[0, 2] * v.z,
+            m[1, 0] * v.x + m[1, 1] * v.y + m[1, 2] * v.z,
+            m[2, 0] * v.x + m[2, 1] * v.y + m[2, 2] * v.z);
+    }
+}

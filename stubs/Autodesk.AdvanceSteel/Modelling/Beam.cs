@@ -1,0 +1,93 @@
+// Stand-in for Advance Steel's Modelling beams (host API, not served): members with profile, end points and
+// the features (shortenings, notches) and connection objects attached to them.
+using System.Collections.Generic;
+using Autodesk.AdvanceSteel.CADAccess;
+using Autodesk.AdvanceSteel.CADLink.Database;
+using Autodesk.AdvanceSteel.ConstructionTypes;
+using Autodesk.AdvanceSteel.Geometry;
+
+namespace Autodesk.AdvanceSteel.Modelling
+{
+    public abstract class Beam : AtomicElement
+    {
+        internal readonly List<FilerObject> Features = new List<FilerObject>();
+
+        protected Beam(string profName, Point3d start, Point3d end) { ProfName = profName; StartPoint = start; EndPoint = end; }
+
+        public string ProfName { get; set; }
+        public Point3d StartPoint { get; set; }
+        public Point3d EndPoint { get; set; }
+        public eRefAxis RefAxis { get; set; }
+        public eRefAxis ReferenceAxis => RefAxis;
+        public double Angle { get; set; }
+        public double Rotation => Angle;
+        public bool Mirror { get; set; }
+        public bool IsToward { get; set; }
+        public Vector2d Offsets { get; set; } = new Vector2d();
+        public string ProfileName => ProfName;
+        public Point3d CenterPoint => new Point3d((StartPoint.x + EndPoint.x) / 2, (StartPoint.y + EndPoint.y) / 2, (StartPoint.z + EndPoint.z) / 2);
+        public long GetLongId() => GetAccessId();
+        public Profile GetProfile() => new Profile(new Autodesk.AdvanceSteel.Profiles.ProfileType(new Autodesk.AdvanceSteel.Profiles.ProfileName(ProfName)));
+
+        /// <summary>The member's system at its start: x along the member, z as the coordinate system's z.</summary>
+        public Matrix3d PhysCSStart
+        {
+            get
+            {
+                CS.GetCoordSystem(out _, out _, out _, out var z);
+                var x = (EndPoint - StartPoint).Normalize();
+                var y = z.CrossProduct(x).Normalize();
+                return new Matrix3d().SetCoordSystem(StartPoint, x, y, x.CrossProduct(y));
+            }
+        }
+
+        public Matrix3d Matrix => PhysCSStart;
+
+        public Point3d GetPointAtStart() => StartPoint;
+        public Point3d GetPointAtEnd() => EndPoint;
+        public List<ObjectId> GetFeatures(bool includeInherited) => Features.ConvertAll(f => f.ObjectId);
+        public void AddFeature(FilerObject feature) => Features.Add(feature);
+        public override bool IsKindOf(FilerObject.eObjectType type) => type == FilerObject.eObjectType.kBeam || base.IsKindOf(type);
+
+        public enum eEnd { kStart, kEnd, kEndA = kStart, kEndB = kEnd }
+        public enum eRefAxis { kUpperLeft, kUpperSys, kUpperRight, kMidLeft, kMidSys, kMidRight, kLowerLeft, kLowerSys, kLowerRight }
+    }
+
+    public class Profile
+    {
+        public Profile(Autodesk.AdvanceSteel.Profiles.ProfileType type) { Type = type; }
+        public Autodesk.AdvanceSteel.Profiles.ProfileType Type { get; }
+    }
+
+    public class StraightBeam : Beam
+    {
+        public StraightBeam(string profName, Point3d start, Point3d end, Vector3d vOrientation) : base(profName, start, end) { }
+        public override FilerObject.eObjectType Type() => FilerObject.eObjectType.kStraightBeam;
+    }
+
+    public class PolyBeam : Beam
+    {
+        public PolyBeam(string profName, Polyline3d polyline, Vector3d vOrientation)
+            : base(profName, polyline.Vertices[0], polyline.Vertices[polyline.Vertices.Length - 1]) { Polyline = polyline; }
+        public Polyline3d Polyline { get; }
+        public override FilerObject.eObjectType Type() => FilerObject.eObjectType.kPolyBeam;
+    }
+
+    public class CompoundStraightBeam : Beam
+    {
+        public CompoundStraightBeam(string profName, Point3d start, Point3d end, Vector3d vOrientation) : base(profName, start, end) { }
+        public override FilerObject.eObjectType Type() => FilerObject.eObjectType.kCompoundStraightBeam;
+        public override bool IsKindOf(FilerObject.eObjectType type) => type == FilerObject.eObjectType.kCompoundBeam || base.IsKindOf(type);
+    }
+
+    public class BeamShortening : ConstructionElement
+    {
+        public Beam.eEnd ShortEnd { get; set; }
+        public override eObjectType Type() => eObjectType.kBeamShortening;
+    }
+
+    public class BeamMultiContourNotch : ConstructionElement
+    {
+        public override eObjectType Type() => eObjectType.kBeamMultiContourNotch;
+    }
+}
