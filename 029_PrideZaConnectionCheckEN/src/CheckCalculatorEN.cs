@@ -1,4 +1,4 @@
-using CI.Analysis;
+using GALVENO.Analysis;
 using CI.Geometry3D;
 using ConModeler.ConnectionPlugIn;
 using SyneLin.Connections.Data;

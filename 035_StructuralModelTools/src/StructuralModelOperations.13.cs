@@ -1,7 +1,7 @@
 namespace StructuralModelTools
 {
     using GALVENO;
-    using CI.Analysis;
+    using GALVENO.Analysis;
     using CI.Common;
     using CI.DataModel;
     using CI.Geometry3D;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CI.Analysis;
+using GALVENO.Analysis;
 using CI.DataModel;
 using CI.Geometry2D;
 using CI.Geometry3D;

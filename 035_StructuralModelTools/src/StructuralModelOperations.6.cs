@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
-using CI.Analysis;
+using GALVENO.Analysis;
 using CI.Common;
 using CI.Common.CheckMember;
 using CI.DataModel;

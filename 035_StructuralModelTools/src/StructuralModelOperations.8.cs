@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CI.Analysis;
+using GALVENO.Analysis;
 using CI.Common;
 using CI.DataModel;
 using CI.Geometry3D;

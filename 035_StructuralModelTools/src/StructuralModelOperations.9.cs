@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using GALVENO;
-using CI.Analysis;
+using GALVENO.Analysis;
 using CI.Common;
 using CI.DataModel.Useful;
 using CI.Geometry2D;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using CI.Analysis;
+using GALVENO.Analysis;
 using GALVENO.Services.Setup.Steel.American;
 using PrideZa.ConnectionCheck.CodeSpecificCalculations;
 using PrideZa.ConnectionCheck.Detailing;

@@ -1,6 +1,6 @@
 using SyneLin.Services.Concrete.ReinforcedDetail;
 using CI.Common;
-using CI.Analysis;
+using GALVENO.Analysis;
 
 namespace SyneLin.Services.Concrete.ServiceOne.Details.Calculations
 {

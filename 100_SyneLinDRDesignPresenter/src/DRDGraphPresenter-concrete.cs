@@ -1,4 +1,4 @@
-using CI.Analysis;
+using GALVENO.Analysis;
 using CI.Common.UnitConverters;
 using CI.Geometry2D;
 using CI.Geometry3D;

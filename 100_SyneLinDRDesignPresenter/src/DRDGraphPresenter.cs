@@ -11,7 +11,7 @@ using GALVENO.UI.Presentation2D.ServicesPresent2d;
 using CI.Geometry2D;
 using GALVENO.StructModel.Libraries.Material;
 using GALVENO.StructModel.Libraries.Material.ECEN;
-using CI.Analysis;
+using GALVENO.Analysis;
 using GALVENO.Services;
 using GALVENO.Services.Setup;
 using GALVENO.Services.Setup.Concrete.Ec2;

@@ -6,7 +6,7 @@ using CI.DataModel;
 using CI.Geometry3D;
 using CI.ProjectData;
 using CI.ServiceTypes;
-using CI.ServiceTypes.CalculationControl;
+using GALVENO.ServiceTypes.CalculationControl;
 using GALVENO.Services.Cmn;
 using GALVENO.Services.Common;
 using GALVENO.Services.Concrete.Memberdata;
@@ -109,7 +109,7 @@ namespace SyneLin.Services.Concrete.ServiceOne
 
         protected CssTda(ICalculationStatus calculationStatus)
         {
-            cancellationToken = calculationStatus.CancellationTokenSource.Token;
+            cancellationToken = calculationStatus.Cancellation.Token;
         }
 
         /// <summary>

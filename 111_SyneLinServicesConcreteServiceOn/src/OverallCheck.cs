@@ -11,7 +11,7 @@ using CI.Common;
 using CI.Common.CalculationControl;
 using CI.Geometry3D;
 using CI.ServiceTypes;
-using CI.ServiceTypes.CalculationControl;
+using GALVENO.ServiceTypes.CalculationControl;
 using GALVENO.Concrete.BasicTypes;
 using CI.ServicesCommon;
 using GALVENO.Concrete.Calculations;
@@ -29,7 +29,7 @@ using CI.Loading;
 using CI.Geometry2D;
 using GALVENO.Results.Checks;
 using GALVENO.Results;
-using CI.Analysis;
+using GALVENO.Analysis;
 using CI.MaterialBasis.Interactions;
 using CI.ReinforcedSection.Interface;
 using CI.ReinforcedSection;
@@ -304,7 +304,7 @@ namespace SyneLin.Services.Concrete.ServiceOne
             // The progress callback and cancellation token are attached only for the duration of
             // the build and cleared afterwards.
             sectionBuildParam.ProgressAction = progr;
-            sectionBuildParam.CancellationTokenSource = calculationStatus.CancellationTokenSource;            
+            sectionBuildParam.CancellationTokenSource = calculationStatus.Cancellation;            
 
             SingleCheckProject rcsProject = serviceInputParam.SectionBuilder(sectionBuildParam, checkPosCache) as SingleCheckProject;
 
@@ -331,7 +331,7 @@ namespace SyneLin.Services.Concrete.ServiceOne
             SectionSelection checkSection = new SectionSelection(rcsProject.Model.GetContainer<ISingleCheckSection>().ElementsStorage.First(), null);
             calculationStatus.Initialize(0);
             calculationStatus.SetNumStep(checkSection.GetNumCheckSection());
-            (calculationStatus as CalulationStatusImpl).Changed += CalculationChanged;
+            (calculationStatus as CalulationStatusImpl).CalculationChanged += CalculationChanged;
 
             try
             {
@@ -341,8 +341,8 @@ namespace SyneLin.Services.Concrete.ServiceOne
             }
             finally
             {
-                (calculationStatus as CalulationStatusImpl).Changed -= CalculationChanged;
-                CancellationToken token = calculationStatus.CancellationTokenSource.Token;
+                (calculationStatus as CalulationStatusImpl).CalculationChanged -= CalculationChanged;
+                CancellationToken token = calculationStatus.Cancellation.Token;
                 // Cancellation is raised only after the handler has been detached. When the user
                 // cancelled, the exception skips result processing and restoring the check items.
                 token.ThrowIfCancellationRequested();
@@ -514,9 +514,9 @@ namespace SyneLin.Services.Concrete.ServiceOne
                 double complete = 1.0;
                 // Calculation progress fills the band from 0.2 to 1. For example, step 5 of 10
                 // gives 0.2 + 0.8 * 0.5 = 0.6. With no steps, 1 is reported.
-                if (status.NumStep > 0)
+                if (status.Total > 0)
                 {
-                    complete = 0.2 + 0.8 * ((double)status.Step / (double)status.NumStep);
+                    complete = 0.2 + 0.8 * ((double)status.Process / (double)status.Total);
                 }
                 ProgressAction(complete, Resource.serviceNameCalculation);
             }

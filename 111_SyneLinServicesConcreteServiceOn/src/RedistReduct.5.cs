@@ -4,7 +4,7 @@ namespace SyneLin.Services.Concrete.ServiceOne
   using System.Collections.Generic;
 
   using PrideZa.Diagnostics;
-  using CI.Analysis;
+  using GALVENO.Analysis;
   using CI.Common;
   using CI.Common.CheckMember;
   using GALVENO.Concrete.SingleCheckProject.Builder;

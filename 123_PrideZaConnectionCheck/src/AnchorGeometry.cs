@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using CI.Analysis;
+using GALVENO.Analysis;
 using CI.Common;
 using CI.Geometry3D;
 using SyneLin.Connections.Model;

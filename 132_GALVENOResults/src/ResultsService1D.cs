@@ -36,7 +36,7 @@ using CI.Common.CheckMember;
 using GALVENO.StructModel.Results;
 using GALVENO.StructModel.Plasticity;
 using StructuralModelTools;
-using CI.Analysis;
+using GALVENO.Analysis;
 using AnalysisModel;
 using GALVENO.StructModel.VolumeLoad;
 using IViewBase = PrideZa.ReportTools.IViewBase;

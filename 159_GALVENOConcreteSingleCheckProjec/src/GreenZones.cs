@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CI.Analysis;
+using GALVENO.Analysis;
 using App.Holders;
 
 namespace GALVENO.Concrete.SingleCheckProject.Builder

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using App.Holders;
 using CI.Common.CheckMember;
-using CI.Analysis;
+using GALVENO.Analysis;
 using GALVENO.Concrete.SingleCheckProject.Factory;
 using CI.ConcreteResults;
 using CI.Loading;

@@ -1,4 +1,4 @@
-using CI.Analysis;
+using GALVENO.Analysis;
 using CI.Common.CheckMember;
 using CI.DataModel;
 using GALVENO.Services.Concrete;

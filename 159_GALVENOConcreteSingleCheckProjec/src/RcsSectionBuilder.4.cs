@@ -1,4 +1,4 @@
-using CI.Analysis;
+using GALVENO.Analysis;
 using CI.Common;
 using GALVENO.Concrete.SingleCheckProject;
 using CI.DataModel;

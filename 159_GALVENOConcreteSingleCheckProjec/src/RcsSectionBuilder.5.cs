@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using App.Holders;
-using CI.Analysis;
+using GALVENO.Analysis;
 using CI.ConcreteStructureCalculation;
 using CI.DataModel;
 using GALVENO.Results;

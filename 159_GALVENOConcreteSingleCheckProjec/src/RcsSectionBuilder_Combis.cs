@@ -4,7 +4,7 @@ namespace GALVENO.Concrete.SingleCheckProject.Builder
     using System.Collections.Generic;
     using System.Linq;
     using App.Holders;
-    using CI.Analysis;
+    using GALVENO.Analysis;
     using CI.Common.CheckMember;
     using GALVENO.Services.Common;
     using GALVENO.Services.Concrete.ServicePoint;
@@ -85,8 +85,8 @@ namespace GALVENO.Concrete.SingleCheckProject.Builder
             // The characteristic, SLS-frequent, frequent, quasi-permanent and fatigue groups each
             // follow the same lookup, one call per combination type. Removing a call drops that
             // group from the section.
-            IList<CheckCombi> chasCombis = generateCheckCombisGroup(param, csMember, extremes, (!combinations.ContainsKey(GALVENO.Analysis.CombinationType.SLS_Char) ? null : combinations[GALVENO.Analysis.CombinationType.SLS_Char]), res1D, check, checkPosition, nonConformityBuilder, bothSides, sectionItems, processEccFactors, isSLS);
-            IList<CheckCombi> sls_freqCombis = generateCheckCombisGroup(param, csMember, extremes, (!combinations.ContainsKey(GALVENO.Analysis.CombinationType.SLS_Frequent) ? null : combinations[GALVENO.Analysis.CombinationType.SLS_Frequent]), res1D, check, checkPosition, nonConformityBuilder, bothSides, sectionItems, processEccFactors, isSLS);
+            IList<CheckCombi> chasCombis = generateCheckCombisGroup(param, csMember, extremes, (!combinations.ContainsKey(GALVENO.Analysis.CombinationType.Characteristic) ? null : combinations[GALVENO.Analysis.CombinationType.Characteristic]), res1D, check, checkPosition, nonConformityBuilder, bothSides, sectionItems, processEccFactors, isSLS);
+            IList<CheckCombi> sls_freqCombis = generateCheckCombisGroup(param, csMember, extremes, (!combinations.ContainsKey(GALVENO.Analysis.CombinationType.Frequent) ? null : combinations[GALVENO.Analysis.CombinationType.Frequent]), res1D, check, checkPosition, nonConformityBuilder, bothSides, sectionItems, processEccFactors, isSLS);
             IList<CheckCombi> freqCombis = generateCheckCombisGroup(param, csMember, extremes, (!combinations.ContainsKey(GALVENO.Analysis.CombinationType.Frequent) ? null : combinations[GALVENO.Analysis.CombinationType.Frequent]), res1D, check, checkPosition, nonConformityBuilder, bothSides, sectionItems, processEccFactors, isSLS);
             IList<CheckCombi> qpCombis = generateCheckCombisGroup(param, csMember, extremes, (!combinations.ContainsKey(GALVENO.Analysis.CombinationType.QuasiPermanent) ? null : combinations[GALVENO.Analysis.CombinationType.QuasiPermanent]), res1D, check, checkPosition, nonConformityBuilder, bothSides, sectionItems, processEccFactors, isSLS);
             IList<CheckCombi> fatCombis = generateCheckCombisGroup(param, csMember, extremes, (!combinations.ContainsKey(GALVENO.Analysis.CombinationType.Fatigue) ? null : combinations[GALVENO.Analysis.CombinationType.Fatigue]), res1D, check, checkPosition, nonConformityBuilder, bothSides, sectionItems, processEccFactors, isSLS);

@@ -1,7 +1,7 @@
 namespace GALVENO.Concrete.SingleCheckProject.Builder
 {
     using App.Holders;
-    using CI.Analysis;
+    using GALVENO.Analysis;
     using CI.Common;
     using GALVENO.Concrete.SingleCheckProject;
     using CI.DataModel;

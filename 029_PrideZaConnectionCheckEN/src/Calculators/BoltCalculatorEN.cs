@@ -1,4 +1,4 @@
-using CI.Analysis;
+using GALVENO.Analysis;
 using GALVENO.Services.Setup.Steel.ECEN;
 using GALVENO.StructModel.Libraries.Material;
 using ConModeler.ConnectionPlugIn;

@@ -5,7 +5,7 @@ namespace PrideZa.SMember.Helpers
   using CI.DataModel;
   using CI.ProjectData;
   using CI.SceneDrw2D;
-  using CI.ServiceTypes.CalculationControl;
+  using GALVENO.ServiceTypes.CalculationControl;
   using GALVENO.Services.CheckResults;
   using GALVENO.Services.Common;
   using GALVENO.Services.Common.ServiceOne;
@@ -513,9 +513,9 @@ namespace PrideZa.SMember.Helpers
 
     private static void OnProgress(object sender, CalculationStatus status, ICalculationStatus calculationStatus, object state)
     {
-      if (calculationStatus.TotalWork > 0)
+      if (calculationStatus.Total > 0)
       {
-        var proportionCompleted = (double)calculationStatus.CompletedWork / (double)calculationStatus.TotalWork;
+        var proportionCompleted = (double)calculationStatus.Process / (double)calculationStatus.Total;
       }
     }
 

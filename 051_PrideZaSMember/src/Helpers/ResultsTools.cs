@@ -1,5 +1,5 @@
 using AnalysisModel;
-using CI.Analysis;
+using GALVENO.Analysis;
 using CI.DataModel;
 using CI.GraphicModel;
 using CI.GraphicModel.Mesh;

@@ -8,7 +8,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using GALVENO;
-using CI.Analysis;
+using GALVENO.Analysis;
 using CI.Common;
 using CI.Geometry3D;
 using GALVENO.K2Solver;

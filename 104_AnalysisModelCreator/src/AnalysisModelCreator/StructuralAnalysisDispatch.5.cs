@@ -6,7 +6,7 @@ using AnalysisModel.Loading;
 using AnalysisModel.Results;
 using AnalysisModel.Settings;
 using AnalysisModelMesher.Surfaces;
-using CI.Analysis;
+using GALVENO.Analysis;
 using CI.CrossSection;
 using CI.Geometry2D;
 using CI.Geometry3D;

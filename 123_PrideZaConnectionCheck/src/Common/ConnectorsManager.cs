@@ -1,4 +1,4 @@
-using CI.Analysis;
+using GALVENO.Analysis;
 using SyneLin.Connections.Model;
 using PrideZa.ConnectionBasicTypes;
 using System.Collections.Generic;

@@ -1,6 +1,6 @@
 using AnalysisModel;
 using AnalysisModelCreatorConnection;
-using CI.Analysis;
+using GALVENO.Analysis;
 using CI.Common;
 using CI.CrossSection.GeometryOperations;
 using CI.DataModel;

@@ -18,7 +18,7 @@ using System.Windows.Media;
 using System.Windows.Media.Media3D;
 using ConModeler.ConnectionPlugIn.Service.Tools;
 using CI.Common;
-using CI.Analysis;
+using GALVENO.Analysis;
 using Point3D = CI.Geometry3D.Point3D;
 using MediaPoint3D = System.Windows.Media.Media3D.Point3D;
 

@@ -1,4 +1,4 @@
-using CI.Analysis;
+using GALVENO.Analysis;
 using CI.BasicTypes;
 using CI.CrossSection;
 using CI.DataModel;

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Windows;
-using CI.Analysis;
+using GALVENO.Analysis;
 using CI.Common;
 using CI.Common.UnitConverters;
 using GALVENO.Concrete.SingleCheckProject;

@@ -1,7 +1,7 @@
 using System;
 using System.Globalization;
 using System.Windows.Data;
-using CI.Analysis;
+using GALVENO.Analysis;
 using GALVENO.Concrete.SingleCheckProject;
 using GALVENO.UI.Concrete.ServicePoint.Properties;
 

@@ -1,4 +1,4 @@
-using CI.Analysis;
+using GALVENO.Analysis;
 using CI.ConcCalculations.Total.Control;
 using GALVENO.ConcServicePresentation.Presenters.InputLoad;
 using GALVENO.ConcServicePresentation.Services;

@@ -32,7 +32,7 @@ using GALVENO.StructModel.Structure;
 using CI.DataModel;
 using GALVENO.Services.Concrete;
 using GALVENO.Services.Concrete.ServicePoint;
-using CI.ServiceTypes.CalculationControl;
+using GALVENO.ServiceTypes.CalculationControl;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Setup;
 using GALVENO.Services.Concrete.SectionModel;

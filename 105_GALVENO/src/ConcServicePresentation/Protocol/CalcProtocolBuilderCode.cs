@@ -9,7 +9,7 @@ namespace GALVENO.ConcServicePresentation.Protocol {
   using System.Windows.Controls;
   using System.Windows.Documents;
 
-  using CI.Analysis;
+  using GALVENO.Analysis;
   using CI.Common.Notifications;
   using CI.Common.Tools;
   using GALVENO.Concrete.SingleCheckProject;

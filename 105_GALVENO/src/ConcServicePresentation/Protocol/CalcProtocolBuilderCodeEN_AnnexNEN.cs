@@ -2,7 +2,7 @@ namespace GALVENO.ConcServicePresentation.Protocol
 {
     using System.Windows;
 
-    using CI.Analysis;
+    using GALVENO.Analysis;
     using GALVENO.Concrete.SingleCheckProject.Protocol;
     using CI.Math;
     using GALVENO.Results.Checks;

@@ -8,7 +8,7 @@ namespace GALVENO.ConcServicePresentation.Protocol
     using System.Windows;
     using System.Windows.Documents;
 
-    using CI.Analysis;
+    using GALVENO.Analysis;
     using GALVENO.Concrete.SingleCheckProject;
     using GALVENO.Concrete.SingleCheckProject.Protocol;
     using GALVENO.ConcServicePresentation.Presenters.ProjectDataPresentation;

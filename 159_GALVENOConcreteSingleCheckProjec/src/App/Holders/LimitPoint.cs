@@ -1,4 +1,4 @@
-using CI.Analysis;
+using GALVENO.Analysis;
 
 namespace App.Holders
 {

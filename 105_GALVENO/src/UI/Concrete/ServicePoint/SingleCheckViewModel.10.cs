@@ -313,7 +313,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 					// Limit stresses are recalculated only on the transition from a failed status
 					// to LimitStateOk, because the check compares the incoming value with the
 					// status stored before it is overwritten at the end of this delegate.
-					if (project != null && value == CalculationStatus.LimitStateOk && project.IsCalculationOk(value) && project.IsCalculationFailed(currentCalculationStatus))
+					if (project != null && value == CalculationStatus.Finished && project.IsCalculationOk(value) && project.IsCalculationFailed(currentCalculationStatus))
 					{
 						// Nothing is recalculated when there is no limit value provider or the
 						// modeler fails to solve the sigma limits.

@@ -1,4 +1,4 @@
-using CI.Analysis;
+using GALVENO.Analysis;
 using CI.Common;
 using GALVENO.ConcServicePresentation;
 using GALVENO.Concrete.SingleCheckProject;

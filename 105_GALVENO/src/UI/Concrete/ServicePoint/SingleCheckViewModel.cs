@@ -16,7 +16,7 @@ using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.SectionModel;
 using GALVENO.Services.Concrete.ServicePoint;
 using GALVENO.Services.Concrete.ServicePoint.Results;
-using CI.ServiceTypes.CalculationControl;
+using GALVENO.ServiceTypes.CalculationControl;
 using GALVENO.StructModel.Libraries.CrossSection;
 using GALVENO.UI.Common;
 using GALVENO.UI.Concrete.ServicePoint.Presenters;

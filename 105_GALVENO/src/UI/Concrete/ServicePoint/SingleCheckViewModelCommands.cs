@@ -6,7 +6,7 @@ using GALVENO.ConcServicePresentation.Presenters.AddData;
 using GALVENO.Concrete.SingleCheckProject;
 using GALVENO.Concrete.SingleCheckProject.Protocol;
 using CI.DataModel;
-using CI.ServiceTypes.CalculationControl;
+using GALVENO.ServiceTypes.CalculationControl;
 using GALVENO.StructModel.Analyse;
 using GALVENO.StructModel.Libraries.Material;
 using GALVENO.StructModel.Structure;
@@ -126,7 +126,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 
 		private bool CanChangeSelectedSectionExtreme(ConcServicePresentStateEnum? arg)
 		{
-			return this.CurrentCalculationStatus != CalculationStatus.Calculated;
+			return this.CurrentCalculationStatus != CalculationStatus.Finished;
 		}
 
 		/// <summary>

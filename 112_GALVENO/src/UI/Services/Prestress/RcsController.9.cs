@@ -4,7 +4,7 @@ namespace GALVENO.UI.Services.Prestress
     using System.Collections.Generic;
     using System.Linq;
 
-    using CI.Analysis;
+    using GALVENO.Analysis;
     using CI.Common;
     using GALVENO.Concrete.SingleCheckProject;
     using GALVENO.Concrete.SingleCheckProject.Builder;

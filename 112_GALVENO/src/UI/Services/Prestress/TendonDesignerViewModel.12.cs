@@ -418,7 +418,7 @@ namespace GALVENO.UI.Services.Prestress
 
                     // This must be set here on the UI thread before the task starts, so the
                     // application frame shows the running state.
-                    CurrentCalculationStatus = CalculationStatus.Running; // this has to be here to change status AppFrame
+                    CurrentCalculationStatus = CalculationStatus.Active; // this has to be here to change status AppFrame
 
                     MainWindow.TaskbarItemInfo.ProgressValue = 0.1;
                     var culture = Thread.CurrentThread.CurrentUICulture;
@@ -429,25 +429,25 @@ namespace GALVENO.UI.Services.Prestress
                     {
                         try
                         {
-                            calcDeflectionStatus.Status = CalculationStatus.Running;
+                            calcDeflectionStatus.Status = CalculationStatus.Active;
                             deflections.Run(inputParamsDeflect, (progress, message) =>
                             {
                                 calcDeflectionStatus.Process = ((int)(1000000 * progress));
                                 if (calcDeflectionStatus.Process >= 1000000 || progress >= 1)
                                 { calcDeflectionStatus.Process = ((int)(1000000 * progress)); }
-                                calcDeflectionStatus.StatusDescription = CalculationStatusImpl.GetStatusDescription(message, culture);
+                                calcDeflectionStatus.StatusText = CalculationStatusImpl.GetStatusDescription(message, culture);
                             });
-                            calcDeflectionStatus.Status = CalculationStatus.Completed;
+                            calcDeflectionStatus.Status = CalculationStatus.Finished;
                         }
                         catch (OperationCanceledException)
                         {
-                            calcDeflectionStatus.Status = CalculationStatus.Cancelled;
+                            calcDeflectionStatus.Status = CalculationStatus.Canceled;
                         }
                         catch (AggregateException ex)
                         {
                             if (ex.InnerExceptions.Any(e => e is OperationCanceledException))
                             {
-                                calcDeflectionStatus.Status = CalculationStatus.Cancelled;
+                                calcDeflectionStatus.Status = CalculationStatus.Canceled;
                             }
                             else
                             {
@@ -489,25 +489,25 @@ namespace GALVENO.UI.Services.Prestress
         {
             try
             {
-                cs.Status = CalculationStatus.Running;
+                cs.Status = CalculationStatus.Active;
                 deflections.Run(inputParams, (progress, message) =>
                 {
                     cs.Process = ((int)(1000000 * progress));
                     if (cs.Process >= 1000000 || progress >= 1)
                     { cs.Process = ((int)(1000000 * progress)); }
-                    cs.StatusDescription = CalculationStatusImpl.GetStatusDescription(message, Thread.CurrentThread.CurrentUICulture);
+                    cs.StatusText = CalculationStatusImpl.GetStatusDescription(message, Thread.CurrentThread.CurrentUICulture);
                 });
-                cs.Status = CalculationStatus.Completed;
+                cs.Status = CalculationStatus.Finished;
             }
             catch (OperationCanceledException)
             {
-                cs.Status = CalculationStatus.Cancelled;
+                cs.Status = CalculationStatus.Canceled;
             }
             catch (AggregateException ex)
             {
                 if (ex.InnerExceptions.Any(e => e is OperationCanceledException))
                 {
-                    cs.Status = CalculationStatus.Cancelled;
+                    cs.Status = CalculationStatus.Canceled;
                 }
                 else
                 {

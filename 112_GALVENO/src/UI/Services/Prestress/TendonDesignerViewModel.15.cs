@@ -5,7 +5,7 @@ using CI.DataModel;
 using GALVENO.Results;
 using CI.Common;
 using CI.Common.CalculationControl;
-using CI.ServiceTypes.CalculationControl;
+using GALVENO.ServiceTypes.CalculationControl;
 using GALVENO.StructModel;
 using GALVENO.StructModel.Loading;
 using GALVENO.Prestress.TendonDesignerProject;
@@ -626,7 +626,7 @@ namespace GALVENO.UI.Services.Prestress
                         }
                 }
 
-                CurrentCalculationStatus = CalculationStatus.Running;
+                CurrentCalculationStatus = CalculationStatus.Active;
 
                 MainWindow.TaskbarItemInfo.ProgressValue = 0.1;
 
@@ -648,21 +648,21 @@ namespace GALVENO.UI.Services.Prestress
         {
             try
             {
-                cs.Status = CalculationStatus.Running;
+                cs.Status = CalculationStatus.Active;
                 // run calculation
                 stresses.Run((a, b) => cs.Set(a, b));
                 cs.Status = CalculationStatus.Finished;
             }
             catch (OperationCanceledException)
             {
-                cs.Status = CalculationStatus.Canceling;
+                cs.Status = CalculationStatus.Canceled;
             }
             catch (AggregateException e)
             {
                 // Any cancellation inside the aggregate is treated as a cancel.
                 if (e.InnerExceptions.Any(x => x is OperationCanceledException))
                 {
-                    cs.Status = CalculationStatus.Canceling;
+                    cs.Status = CalculationStatus.Canceled;
                 }
                 else
                 {

@@ -647,7 +647,7 @@ namespace GALVENO.UI.Services.Prestress
 
       MainWindow.TaskbarItemInfo.ProgressState = System.Windows.Shell.TaskbarItemProgressState.Normal;
 
-      CurrentCalculationStatus = CalculationStatus.Calculating;
+      CurrentCalculationStatus = CalculationStatus.Active;
       // Run receives the status, manager and selection; completion is reported back through
       // CalculationChanged rather than by this call returning.
       calcSrv.Run(status, calculatorManager, selection, rcsProject.ProjectResults);
@@ -661,9 +661,9 @@ namespace GALVENO.UI.Services.Prestress
       // sound and cleanup are marshalled onto the main window's dispatcher.
       MainWindow.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (ThreadStart)delegate ()
       {
-        CurrentCalculationStatus = CalculationStatus.Calculated;
+        CurrentCalculationStatus = CalculationStatus.Finished;
 
-        if (statusWhenOccured == CalculationStatus.Calculated)
+        if (statusWhenOccured == CalculationStatus.Finished)
         {
           System.Media.SystemSounds.Asterisk.Play();
         }

@@ -1,5 +1,5 @@
 using SyneLin.Connections.Model;
-using CI.Analysis;
+using GALVENO.Analysis;
 using CI.Geometry3D;
 using ConModeler.ConnectionPlugIn;
 using CI.Geometry2D;

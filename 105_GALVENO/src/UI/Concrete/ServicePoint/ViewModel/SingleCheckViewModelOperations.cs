@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using CI.Analysis;
+using GALVENO.Analysis;
 using CI.Common;
 using GALVENO.ConcServicePresentation;
 using GALVENO.ConcServicePresentation.Presenters.ProjectDataPresentation;

@@ -5,7 +5,7 @@ using System.Text;
 using System.Windows;
 using System.Windows.Controls;
 using CI.ControlLibraryWpf;
-using CI.Analysis;
+using GALVENO.Analysis;
 using CI.Common;
 using CI.Common.UnitConverters;
 using GALVENO.Concrete;
@@ -65,7 +65,7 @@ using CI.Utility.Functions;
 using Prism.Commands;
 using Prism.Regions;
 using Unity;
-using CI.ServiceTypes.CalculationControl;
+using GALVENO.ServiceTypes.CalculationControl;
 using CI.SingleCheckProject;
 using ParametrsLoadEC2 = GALVENO.Concrete.Calculations.ParametrsLoadEC2;
 using CrackWidthPresenter = GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter.CrackWidthPresenter;
@@ -1854,7 +1854,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.Ec2
         return false;
       }
       // Calculation is blocked while a run is in progress, even when the setup allows it.
-      bool enableControl = ViewModel.CurrentCalculationStatus != CalculationStatus.Calculating;
+      bool enableControl = ViewModel.CurrentCalculationStatus != CalculationStatus.Active;
       if (CanCalculationBySetup(arg))
       {
         return enableControl;

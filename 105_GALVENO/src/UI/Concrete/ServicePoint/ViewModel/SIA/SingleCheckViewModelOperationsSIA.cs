@@ -44,7 +44,7 @@ using PrideZa.WebBrowser.Html;
 using GALVENO.Services.MemberData.Concrete;
 using CI.ControlLibraryWpf;
 using CI.Math;
-using CI.ServiceTypes.CalculationControl;
+using GALVENO.ServiceTypes.CalculationControl;
 using CI.ServiceTypes.CalculationControl.UIPresenter;
 using CI.Math.Linear;
 using GALVENO.Services.Setup;
@@ -79,7 +79,7 @@ using GALVENO.Services.MemberData.Concrete.SIA;
 using GALVENO.StructModel.Libraries.Material;
 using GALVENO.StructModel.Libraries.Material.SIA;
 using GALVENO.Concrete.SingleCheckProject.Results;
-using CI.Analysis;
+using GALVENO.Analysis;
 
 namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.SIA
 {
@@ -1290,7 +1290,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.SIA
                 return false;
 
             // Check - not nechanical calculate part
-            bool canNotInCalculation = (ViewModel.CurrentCalculationStatus != GALVENO.ServiceTypes.CalculationControl.CalculationStatus.ProcessingCalculation);
+            bool canNotInCalculation = (ViewModel.CurrentCalculationStatus != GALVENO.ServiceTypes.CalculationControl.CalculationStatus.Active);
 
             // Check setup
             if (CanCalculationBySetup(arg))

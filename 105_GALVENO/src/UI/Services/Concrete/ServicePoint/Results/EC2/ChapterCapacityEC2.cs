@@ -1,7 +1,7 @@
 using System;
 using System.Text;
 using System.Windows;
-using CI.Analysis;
+using GALVENO.Analysis;
 using GALVENO.Concrete.SingleCheckProject.Protocol;
 using GALVENO.Services.Concrete.ServicePoint.Results;
 using GALVENO.Services.Concrete.ServicePoint.Results.Ec2;

@@ -1,4 +1,4 @@
-using CI.Analysis;
+using GALVENO.Analysis;
 using GALVENO.ConcServicePresentation.Presenters;
 using CI.Material.Concrete.Ec2;
 using GALVENO.Results.Checks;

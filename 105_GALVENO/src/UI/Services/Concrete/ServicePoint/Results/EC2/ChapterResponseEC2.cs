@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Text;
 using System.Windows;
-using CI.Analysis;
+using GALVENO.Analysis;
 using GALVENO.Services.Concrete.ServicePoint.Calculations.Ec2;
 using GALVENO.Services.Concrete.ServicePoint.Results;
 using GALVENO.Services.Concrete.ServicePoint.Results.Ec2;

@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using System.Windows;
-using CI.Analysis;
+using GALVENO.Analysis;
 using GALVENO.Services.Concrete.ServicePoint.Calculations.Ec2;
 using GALVENO.Services.Concrete.ServicePoint.Results;
 using GALVENO.Services.Concrete.ServicePoint.Results.Ec2;

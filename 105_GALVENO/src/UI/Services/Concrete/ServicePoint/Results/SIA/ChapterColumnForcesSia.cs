@@ -5,7 +5,7 @@ using GALVENO.UI.Common.HtmlProtocol.Helpers;
 using PrideZa.Translation;
 using GALVENO.Services.Concrete.ServicePoint.Results.SIA;
 using GALVENO.UI.Services.Concrete.ServicePoint.Results.SIA;
-using CI.Analysis;
+using GALVENO.Analysis;
 
 using System;
 using System.Linq;

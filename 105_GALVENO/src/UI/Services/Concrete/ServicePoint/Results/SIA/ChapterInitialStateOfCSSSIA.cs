@@ -1,4 +1,4 @@
-using CI.Analysis;
+using GALVENO.Analysis;
 using GALVENO.Services.Concrete.ServicePoint.Calculations;
 using GALVENO.Services.Concrete.ServicePoint.Results;
 using GALVENO.UI.Common;

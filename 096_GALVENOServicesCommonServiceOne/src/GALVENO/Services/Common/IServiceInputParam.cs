@@ -1,0 +1,27 @@
+using AnalysisModel;
+using CI.ProjectData;
+using GALVENO.Services.CheckResults;
+using GALVENO.StructModel;
+
+namespace GALVENO.Services.Common
+{
+	/// <summary>
+	/// What a service is given to work on: the structural model, its analysis model, the project
+	/// data, the storage of check results, and the project's working directory and name.
+	/// </summary>
+	public interface IServiceInputParam
+	{
+		IStructuralModel StructuralModel { get; set; }
+
+		IAnalysisModel AnalysisModel { get; set; }
+
+		IProjectData ProjectData { get; set; }
+
+		ICheckResultStorage CheckResultStorage { get; set; }
+
+		/// <summary>Gets or sets the directory the structural model's files are kept in.</summary>
+		string StructModelWorkingDirectory { get; set; }
+
+		string ProjectName { get; set; }
+	}
+}

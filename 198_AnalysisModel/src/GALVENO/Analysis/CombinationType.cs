@@ -1,0 +1,30 @@
+namespace GALVENO.Analysis
+{
+	/// <summary>
+	/// The kind of a load combination: ultimate (fundamental, accidental, fatigue, fire) or
+	/// serviceability (characteristic, frequent, quasi-permanent, each with its upper and lower
+	/// value of prestressing), or a combination given as input.
+	/// </summary>
+	public enum CombinationType
+	{
+		ULS,
+		Fundamental,
+		Accidental,
+		Fatigue,
+		FatigueCyclic,
+		FireResistance,
+		NonAttachedTendonFatigueUsedInDependentCombination,
+		LoadCoefficientPrestressImp2NoPermanent,
+		SLS,
+		Characteristic,
+		Characteristic_sup,
+		Characteristic_inf,
+		Frequent,
+		Frequent_sup,
+		Frequent_inf,
+		QuasiPermanent,
+		QuasiPermanent_sup,
+		QuasiPermanent_inf,
+		CombinationInput,
+	}
+}
