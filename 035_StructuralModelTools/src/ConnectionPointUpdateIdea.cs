@@ -5,7 +5,7 @@ using GALVENO.StructModel.Structure.SteelStructure;
 using SyneLin.OpenModel;
 using PrideZa.Diagnostics;
 using System.Linq;
-using CI.Analysis.DataConnector;
+using GALVENO.Analysis.DataConnector;
 using System;
 using GALVENO.CommonServices;
 using CI.ProjectData;

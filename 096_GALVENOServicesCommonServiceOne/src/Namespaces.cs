@@ -120,4 +120,3 @@ namespace GALVENO.ServicesCommon.Steel
 namespace GALVENO.ServicesCommon.UnitConverters
 {
 }
-

@@ -204,4 +204,3 @@ namespace CI.ServicesCommon.Units
 namespace CI.ServicesCommon.Wizard
 {
 }
-

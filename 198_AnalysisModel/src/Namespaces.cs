@@ -12,3 +12,6 @@ namespace GALVENO.Analysis.General
 {
 }
 
+namespace GALVENO.Analysis.DataConnector
+{
+}
