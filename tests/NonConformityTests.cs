@@ -1,0 +1,44 @@
+using GALVENO.Services.NonConformity;
+using GALVENO.Services.Steel.Setup.SIA.Nonconformity;
+using Xunit;
+
+namespace Tests
+{
+	public class NonConformityTests
+	{
+		// The SIA steel check's catalogue gives its issues by their Guid; a section collects what
+		// the check found: Mz ignored in 6.3.4 (a warning) and Mz under the national limit (an
+		// error), the warning twice. The section keeps one item a kind, reports the error as its
+		// gravest severity, and keeps only the warning when the rest is filtered out.
+		[Fact]
+		public void SectionCollectsTheCheckIssuesWithTheirSeverity()
+		{
+			var setup = new NCSetupSIASteel();
+			INonConformityIssue mzIn634 = setup.GetNonConformityIssue(typeof(NCIssueMzIn634).GUID);
+			INonConformityIssue mzLimit = setup.GetNonConformityIssue(typeof(NCIssueMzLimitNotExceeded).GUID);
+			Assert.IsType<NCIssueMzIn634>(mzIn634);
+			Assert.Null(setup.GetNonConformityIssue(System.Guid.NewGuid()));
+
+			var section = new NonConformityInSection();
+			Assert.Equal(NonConformitySeverity.None, section.ExtremeSeverity);
+			section.AddNonConformity(mzIn634.GetNonConformity());
+			section.AddNonConformity(mzLimit.GetNonConformity());
+			section.AddNonConformity(mzIn634.GetNonConformity());
+
+			Assert.Equal(2, section.Items.Count);
+			Assert.Equal(NonConformitySeverity.Error, section.ExtremeSeverity);
+			Assert.Same(mzLimit, setup.GetNonConformityIssue(section.Items[1].Purpose));
+
+			INonConformityInSection warnings = section.Clone();
+			warnings.RemoveAllExcept(NonConformitySeverity.Warning);
+			Assert.Equal(NonConformitySeverity.Warning, warnings.ExtremeSeverity);
+			Assert.Equal(typeof(NCIssueMzIn634).GUID, Assert.Single(warnings.Items).Purpose);
+			Assert.Equal(2, section.Items.Count);
+
+			// A new issue of a kind is its own object: its severity can change for one finding.
+			INonConformityIssue created = setup.Create(typeof(NCIssueMzIn634).GUID);
+			Assert.NotSame(mzIn634, created);
+			Assert.Equal(NonConformitySeverity.Warning, created.Severity);
+		}
+	}
+}
