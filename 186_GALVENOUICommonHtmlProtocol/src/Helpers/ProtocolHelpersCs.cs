@@ -228,6 +228,37 @@ namespace GALVENO.UI.Common.HtmlProtocol.Helpers
             return sb.ToString();
         }
 
+        /// <summary>
+        /// The non-conformities of a section as a table: a row each, with the issue's text from
+        /// the setup's catalogue (the severity in a second column when asked for); empty when there
+        /// is none.
+        /// </summary>
+        public static IHtmlContent WriteNonconformityTable(this GALVENO.Services.NonConformity.INonConformityInSection nonConformities, GALVENO.Services.NonConformity.INonConformitySetup setup, bool withSeverity = false, bool useAlternatingRowBackground = false)
+        {
+            if (nonConformities == null || nonConformities.Items.Count == 0)
+            {
+                return HtmlString.Empty;
+            }
+
+            var sb = new StringBuilder("<table class=\"nonconformity\">\r\n");
+            int row = 0;
+            foreach (GALVENO.Services.NonConformity.INonConformity item in nonConformities.Items)
+            {
+                string text = setup?.GetNonConformityIssue(item.Purpose)?.Description ?? item.Purpose.ToString();
+                sb.Append(useAlternatingRowBackground && row++ % 2 == 1 ? "<tr class=\"alternate\">" : "<tr>");
+                sb.AppendFormat("<td>{0}</td>", EncodeSpecialCharacters(text));
+                if (withSeverity)
+                {
+                    sb.AppendFormat("<td>{0}</td>", item.Severity);
+                }
+
+                sb.Append("</tr>\r\n");
+            }
+
+            sb.Append("</table>\r\n");
+            return new HtmlString(sb.ToString());
+        }
+
         private static IEnumerable<KeyValuePair<string, string>> GetExplanations(SimpleTable table)
         {
             if (table == null)
