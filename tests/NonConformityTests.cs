@@ -1,5 +1,6 @@
 using GALVENO.Services.NonConformity;
 using GALVENO.Services.Steel.Setup.SIA.Nonconformity;
+using GALVENO.UI.Common.HtmlProtocol.Helpers;
 using Xunit;
 
 namespace Tests
@@ -39,6 +40,25 @@ namespace Tests
 			INonConformityIssue created = setup.Create(typeof(NCIssueMzIn634).GUID);
 			Assert.NotSame(mzIn634, created);
 			Assert.Equal(NonConformitySeverity.Warning, created.Severity);
+		}
+
+		// The protocol lists a section's non-conformities a row each, with the text that the
+		// check's catalogue gives for the kind and, when asked, the severity.
+		[Fact]
+		public void ProtocolTableListsTheSectionNonConformities()
+		{
+			var setup = new NCSetupSIASteel();
+			var section = new NonConformityInSection();
+			Assert.Equal(string.Empty, section.WriteNonconformityTable(setup).ToString());
+
+			section.AddNonConformity(new NCIssueMzIn634().GetNonConformity());
+			section.AddNonConformity(new NCIssueMzLimitNotExceeded().GetNonConformity());
+			string html = section.WriteNonconformityTable(setup, true).ToString();
+
+			string mzIn634 = ProtocolHelpersCs.EncodeSpecialCharacters(new NCIssueMzIn634().Description);
+			Assert.Equal(2, html.Split(new[] { "<tr>" }, System.StringSplitOptions.None).Length - 1);
+			Assert.Contains("<td>" + mzIn634 + "</td><td>Warning</td>", html);
+			Assert.Contains("<td>Error</td>", html);
 		}
 	}
 }

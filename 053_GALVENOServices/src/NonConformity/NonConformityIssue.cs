@@ -10,7 +10,8 @@ namespace GALVENO.Services.NonConformity
 	{
 		public NonConformitySeverity Severity { get; set; }
 
-		public abstract string Description { get; }
+		/// <summary>Gets or sets the text; the issue kinds with a fixed text override the getter.</summary>
+		public virtual string Description { get; set; }
 
 		/// <summary>Gets the Guid of the issue kind (the Guid attribute of its class).</summary>
 		public Guid Id => this.GetMyGuid();

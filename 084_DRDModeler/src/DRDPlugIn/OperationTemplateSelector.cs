@@ -36,7 +36,7 @@ namespace DRDModeler.DRDPlugIn
                 System.Windows.Controls.StackPanel stackpanel = new System.Windows.Controls.StackPanel();
                 foreach (var n in operation)
                 {
-                    stackpanel.Children.Add(new TextBlock() { Text = n.Message });
+                    stackpanel.Children.Add(new TextBlock() { Text = n.Description });
                 }
                 // An empty issue list still sets a tooltip, an empty panel.
                 elementContainer.ToolTip = stackpanel;

@@ -237,7 +237,7 @@ namespace GALVENO.UI.Common.HtmlProtocol.Helpers
         {
             if (nonConformities == null || nonConformities.Items.Count == 0)
             {
-                return HtmlString.Empty;
+                return Microsoft.AspNetCore.Html.HtmlString.Empty;
             }
 
             var sb = new StringBuilder("<table class=\"nonconformity\">\r\n");
@@ -256,7 +256,7 @@ namespace GALVENO.UI.Common.HtmlProtocol.Helpers
             }
 
             sb.Append("</table>\r\n");
-            return new HtmlString(sb.ToString());
+            return new Microsoft.AspNetCore.Html.HtmlString(sb.ToString());
         }
 
         private static IEnumerable<KeyValuePair<string, string>> GetExplanations(SimpleTable table)
