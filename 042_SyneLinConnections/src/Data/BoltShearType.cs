@@ -1,0 +1,34 @@
+namespace SyneLin.Connections.Data
+{
+	public enum BoltShearType
+	{
+		None,
+		Interaction,
+		Bearing,
+		PreloadedInteraction,
+		Friction,
+		Block,
+		BearingBolt,
+		Tension,
+		ETwoBearingOneSlipCategoryB,
+		OnShearPlane,
+		InteractionShearBearingSlipCapacity,
+		ShearDev,
+		NoTransfer,
+		Shear,
+		WithoutShear,
+		OnShearSurface,
+		NoInteraction,
+		FrictionSlipResistant,
+		ShearWithoutPreload,
+		HRCShear,
+		CShear,
+		WithPlate,
+		Normal,
+		WithPreTension,
+		ShearPlusBearing,
+		BearingType,
+		FillerBearingType,
+		PreloadedType
+	}
+}

@@ -1,0 +1,46 @@
+namespace SyneLin.Connections.Model
+{
+	/// <summary>
+	/// The properties a bolt or anchor takes from its assembly and grade.
+	/// </summary>
+	public interface IConnectorProperties
+	{
+		string BoltAssemblyName { get; }
+
+		string GradeName { get; }
+
+		double Diameter { get; }
+
+		double DiameterDesign { get; }
+
+		double BoreHole { get; }
+
+		double HoleDiameter { get; }
+
+		double DiameterHoleMin { get; }
+
+		double DiameterHoleMax { get; }
+
+		double WasherDiameter { get; }
+
+		double SizeFactor { get; }
+
+		double ConnectorTensileArea { get; }
+
+		double ConnectorGrossArea { get; }
+
+		double A { get; }
+
+		double E { get; }
+
+		double StressYield { get; }
+
+		double StressUltimate { get; }
+
+		double StressHardening { get; }
+
+		double StrainUltimate { get; }
+
+		double MatElongationA { get; }
+	}
+}

@@ -1,0 +1,52 @@
+using GALVENO.Services.Common;
+using PrideZa;
+using System;
+using System.IO;
+
+namespace SyneLin
+{
+	/// <summary>
+	/// One open design project: its service input, working folder, library repository, location
+	/// and info. IdeaProject implements it.
+	/// </summary>
+	public interface IIdeaProject : IDisposable
+	{
+		event EventHandler ProjectClosing;
+
+		IServiceInputParam ServiceInputParam { get; }
+
+		bool DeleteTempDirOnClose { get; set; }
+
+		bool IsFromIdeaFile { get; }
+
+		ILibEntityRepository LibraryEntityRepository { get; set; }
+
+		ProjectLocationInfo ProjectLocation { get; set; }
+
+		ProjectInfo ProjectInfo { get; set; }
+
+		string ProjectPath { get; }
+
+		void Close();
+
+		void CommitChanges();
+
+		void CreateFromStream(Stream projectStream, string projWorkingDir = null);
+
+		void DeleteCheckResults();
+
+		void ExtractProjectToDir(string projectPath, string projWorkingDir = null);
+
+		string New(string projWorkingDir = null);
+
+		IServiceInputParam Open(string projectPath, string projWorkingDir = null);
+
+		IServiceInputParam OpenProjectFromDir(string path, ILibEntityRepository libEntityRepository = null, Stream structModelDb = null);
+
+		void Save();
+
+		void SaveAs(string fileName);
+
+		void UpdateResult(IServiceInputParam sourceProj);
+	}
+}

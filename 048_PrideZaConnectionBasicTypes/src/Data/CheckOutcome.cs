@@ -1,0 +1,8 @@
+namespace PrideZa.ConnectionBasicTypes.Data
+{
+	public enum CheckOutcome
+	{
+		NotVerified,
+		Fail
+	}
+}

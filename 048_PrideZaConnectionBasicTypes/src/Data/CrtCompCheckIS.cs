@@ -1,0 +1,6 @@
+namespace PrideZa.ConnectionBasicTypes.Data
+{
+	public enum CrtCompCheckIS
+	{
+	}
+}
