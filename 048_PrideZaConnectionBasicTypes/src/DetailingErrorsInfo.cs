@@ -1,7 +1,8 @@
+using PrideZa.ConnectionBasicTypes.Data;
 using SyneLin.Connections.Model;
 using System.Collections.Generic;
 
-namespace PrideZa.ConnectionBasicTypes.Data
+namespace PrideZa.ConnectionBasicTypes
 {
 	/// <summary>
 	/// The detailing errors found for one connector or weld, numbered from 1 in the order they

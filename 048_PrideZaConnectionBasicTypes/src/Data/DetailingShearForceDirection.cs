@@ -1,0 +1,8 @@
+namespace PrideZa.ConnectionBasicTypes.Data
+{
+	public enum DetailingShearForceDirection
+	{
+		Parallel,
+		Perpendicular
+	}
+}

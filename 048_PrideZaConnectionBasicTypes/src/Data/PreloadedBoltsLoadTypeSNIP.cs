@@ -1,0 +1,9 @@
+namespace PrideZa.ConnectionBasicTypes.Data
+{
+	public enum PreloadedBoltsLoadTypeSNIP
+	{
+		Static,
+		Dynamic,
+		PreloadedBoltsLoadTypeSNIP_GK
+	}
+}

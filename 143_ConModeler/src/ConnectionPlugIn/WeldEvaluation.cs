@@ -1,0 +1,36 @@
+namespace ConModeler.ConnectionPlugIn
+{
+	public enum WeldEvaluation
+	{
+		ApplyPlasticWeldElements,
+		ForceResultant,
+		EquivalentStress,
+		Plastic,
+		MaxForce,
+		MaxForceElement,
+		ExtremePlasticStrainC,
+		PlasticWeldResistance,
+		EN1993_1_8,
+		Resultant,
+		Program,
+		Redistribution,
+		Direction,
+		PlasticRedistribution,
+		LinearInterpolation,
+		WeldResistanceCoeff,
+		WeldResistanceCoeffRho,
+		ePlasticRedistribution,
+		Directional,
+		MaxForceBrace,
+		ForceInDirection,
+		Huber_Mises,
+		ThroatEv,
+		MaxSectionForce,
+		Plate,
+		PlasticPlateOnRule,
+		VonMises3D,
+		MaximalValue,
+		AverageValue,
+		PlasticApproach
+	}
+}
