@@ -1,0 +1,143 @@
+using System.ComponentModel;
+using System.Reflection;
+using Unity;
+
+namespace SyneLin.Common
+{
+    /// <summary>
+    /// Editable wrapper over one data item of type T. A derived wrapper gives the item's id and copy;
+    /// its setters write <see cref="myValue"/> and call <see cref="ManageChange"/> (or its other
+    /// names), which drops temporary data, reports the modification to the holding collection and
+    /// raises PropertyChanged.
+    /// </summary>
+    public abstract class DiWrapper<T> : IDiWrapper, INotifyPropertyChanged where T : class
+    {
+        protected T myValue;
+
+        public DiWrapper(IUnityContainer unity)
+        {
+            Container = unity;
+        }
+
+        public IUnityContainer Container { get; private set; }
+
+        public IUnityContainer Unity => Container;
+
+        public IDiWrapperCollection Parent { get; private set; }
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        public abstract int GetID(T from);
+
+        public abstract void SetID(T to, int id);
+
+        public abstract void Copy(T from, T to);
+
+        public int Id
+        {
+            get { return myValue == null ? 0 : GetID(myValue); }
+            set { SetID(myValue, value); }
+        }
+
+        public T GetReal()
+        {
+            return myValue;
+        }
+
+        public object GetData()
+        {
+            return myValue;
+        }
+
+        object IDiWrapper.GetReal()
+        {
+            return myValue;
+        }
+
+        /// <summary>
+        /// Sets the wrapped item and the collection that holds it; with setId the item takes the id.
+        /// </summary>
+        public virtual void SetDataAndParents(T data, int id, IDiWrapperCollection parent, bool setId)
+        {
+            myValue = data;
+            Parent = parent;
+            if (setId)
+                SetID(myValue, id);
+        }
+
+        /// <summary>Copies every field of the item, so the target holds the same values.</summary>
+        protected void CopyBase(T from, T to)
+        {
+            for (System.Type type = from.GetType(); type != null && type != typeof(object); type = type.BaseType)
+            {
+                foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    field.SetValue(to, field.GetValue(from));
+            }
+        }
+
+        /// <summary>Copies the other wrapper's item into this one's, keeping this id.</summary>
+        public virtual void CopyFull(IDiWrapper from)
+        {
+            int id = Id;
+            Copy((T)from.GetData(), myValue);
+            SetID(myValue, id);
+        }
+
+        public virtual void AfterAdd()
+        {
+        }
+
+        public virtual void AfterModify()
+        {
+        }
+
+        public virtual void BeforeDelete()
+        {
+        }
+
+        /// <summary>Drops data derived from the item; called on each change.</summary>
+        protected virtual void ClearTempData()
+        {
+        }
+
+        public void CanUpdate()
+        {
+            if (Parent != null)
+                Parent.UpdateItem(Id);
+        }
+
+        /// <summary>Tells bound views that every property may have changed.</summary>
+        public virtual void Refresh()
+        {
+            RaisePropertyChanged(null);
+        }
+
+        /// <summary>A copy of the text, so that the item and its callers share no string.</summary>
+        protected static string CopyString(string text)
+        {
+            return text == null ? null : string.Copy(text);
+        }
+
+        protected void ManageChange(string propertyName = null)
+        {
+            ClearTempData();
+            CanUpdate();
+            RaisePropertyChanged(propertyName);
+        }
+
+        protected void OnValueChanged(string propertyName = null)
+        {
+            ManageChange(propertyName);
+        }
+
+        protected void ChangedOn(string propertyName = null)
+        {
+            ManageChange(propertyName);
+        }
+
+        protected void RaisePropertyChanged(string propertyName = null)
+        {
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+        }
+    }
+}

@@ -1,0 +1,183 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Unity;
+
+namespace SyneLin.Common
+{
+    /// <summary>
+    /// Keeps a dictionary of data items by id together with one wrapper W for each item. Adding,
+    /// removing and updating go through it, so the dictionary and the wrappers stay in step, and
+    /// each change is raised through <see cref="OnChanged"/>.
+    /// </summary>
+    public class DiWrapperDictionary<T, W> : IDiWrapperCollection where T : class where W : DiWrapper<T>
+    {
+        private readonly Dictionary<int, W> myWrappers = new Dictionary<int, W>();
+        private int myActualId;
+
+        /// <summary>
+        /// With registre the collection is registered in the container as IDiWrapperCollection under its id.
+        /// </summary>
+        public DiWrapperDictionary(IUnityContainer container, IDictionary<int, T> data, string id, bool registre)
+        {
+            Container = container ?? new UnityContainer();
+            ID = id;
+            if (registre && id != null)
+                Container.RegisterInstance<IDiWrapperCollection>(id, this);
+            Initialize(data);
+        }
+
+        public IUnityContainer Container { get; private set; }
+
+        public string ID { get; private set; }
+
+        /// <summary>The wrapped data items by id.</summary>
+        public IDictionary<int, T> Data { get; private set; }
+
+        public int Count => myWrappers.Count;
+
+        /// <summary>The wrappers in the order of their ids.</summary>
+        public List<W> List => myWrappers.OrderBy(p => p.Key).Select(p => p.Value).ToList();
+
+        public IEnumerable<W> Items => List;
+
+        IEnumerable<IDiWrapper> IDiWrapperCollection.Items => List;
+
+        public IEnumerable<W> Wrappers => List;
+
+        IEnumerable<IDiWrapper> IDiWrapperCollection.Wrappers => List;
+
+        public event DiCollectionChangedDelegate OnChanged;
+
+        public event Action<IDiWrapperCollection, int, int> OnChangedActualId;
+
+        public int ActualId
+        {
+            get { return myActualId; }
+            set
+            {
+                if (myActualId == value)
+                    return;
+                int old = myActualId;
+                myActualId = value;
+                OnChangedActualId?.Invoke(this, old, value);
+            }
+        }
+
+        public W ActualItem => GetData(myActualId);
+
+        /// <summary>Takes the items of the dictionary (a new one for null) and wraps each.</summary>
+        public void Initialize(IDictionary<int, T> data)
+        {
+            Data = data ?? new Dictionary<int, T>();
+            myWrappers.Clear();
+            foreach (KeyValuePair<int, T> item in Data)
+                myWrappers[item.Key] = CreateWrapper(item.Value, item.Key);
+        }
+
+        /// <summary>Removes every item.</summary>
+        public void Clean()
+        {
+            Data.Clear();
+            myWrappers.Clear();
+            myActualId = 0;
+        }
+
+        public W GetData(int id)
+        {
+            W wrapper;
+            return myWrappers.TryGetValue(id, out wrapper) ? wrapper : null;
+        }
+
+        IDiWrapper IDiWrapperCollection.GetData(int id) => GetData(id);
+
+        public V GetData<V>(int id) where V : class, IDiWrapper => GetData(id) as V;
+
+        public IDiWrapper GetWr(int id) => GetData(id);
+
+        public IDiWrapper FindObject(int id) => GetData(id);
+
+        /// <summary>The item with the id; a new item is added under that id when there is none.</summary>
+        public W SelectOrCreate(int id)
+        {
+            W wrapper = GetData(id);
+            if (wrapper == null)
+            {
+                T value = (T)Activator.CreateInstance(typeof(T));
+                wrapper = CreateWrapper(value, id);
+                Insert(wrapper, id);
+            }
+            return wrapper;
+        }
+
+        public IDiWrapper CreateCopy(object data)
+        {
+            W source = CreateWrapper((T)data, 0);
+            T value = (T)Activator.CreateInstance(typeof(T));
+            source.Copy((T)data, value);
+            return CreateWrapper(value, 0);
+        }
+
+        public void Add(IDiWrapper wrapper, Action<int> callback)
+        {
+            int id = NewId();
+            Insert((W)wrapper, id);
+            callback?.Invoke(id);
+        }
+
+        public int AddCopy(IDiWrapper wrapper)
+        {
+            int id = NewId();
+            W copy = (W)CreateCopy(wrapper.GetData());
+            Insert(copy, id);
+            copy.CopyFull(wrapper);
+            return id;
+        }
+
+        public void RemoveData(IDiWrapper wrapper)
+        {
+            int id = wrapper.Id;
+            if (!myWrappers.ContainsKey(id))
+                return;
+            wrapper.BeforeDelete();
+            myWrappers.Remove(id);
+            Data.Remove(id);
+            if (myActualId == id)
+                ActualId = 0;
+            Raise(DiCollectionChangedArgs.eAction.Delete, id);
+        }
+
+        public void UpdateItem(int id)
+        {
+            W wrapper = GetData(id);
+            if (wrapper == null)
+                return;
+            wrapper.AfterModify();
+            Raise(DiCollectionChangedArgs.eAction.Modify, id);
+        }
+
+        private int NewId() => myWrappers.Count == 0 ? 1 : myWrappers.Keys.Max() + 1;
+
+        private void Insert(W wrapper, int id)
+        {
+            T value = wrapper.GetReal();
+            wrapper.SetDataAndParents(value, id, this, true);
+            Data[id] = value;
+            myWrappers[id] = wrapper;
+            wrapper.AfterAdd();
+            Raise(DiCollectionChangedArgs.eAction.New, id);
+        }
+
+        private W CreateWrapper(T value, int id)
+        {
+            W wrapper = Container.Resolve<W>();
+            wrapper.SetDataAndParents(value, id, id == 0 ? null : this, false);
+            return wrapper;
+        }
+
+        private void Raise(DiCollectionChangedArgs.eAction action, int id)
+        {
+            OnChanged?.Invoke(this, new DiCollectionChangedArgs(action, id));
+        }
+    }
+}

@@ -1,0 +1,48 @@
+using System;
+using System.Collections.Generic;
+
+namespace SyneLin.Common
+{
+    /// <summary>
+    /// A collection of data wrappers under one ID: items by id, the actual (selected) item, and an
+    /// event for each new, deleted and modified item.
+    /// </summary>
+    public interface IDiWrapperCollection
+    {
+        string ID { get; }
+
+        int Count { get; }
+
+        IEnumerable<IDiWrapper> Items { get; }
+
+        IEnumerable<IDiWrapper> Wrappers { get; }
+
+        int ActualId { get; set; }
+
+        event DiCollectionChangedDelegate OnChanged;
+
+        event Action<IDiWrapperCollection, int, int> OnChangedActualId;
+
+        IDiWrapper GetData(int id);
+
+        W GetData<W>(int id) where W : class, IDiWrapper;
+
+        IDiWrapper GetWr(int id);
+
+        IDiWrapper FindObject(int id);
+
+        /// <summary>A new wrapper, outside the collection, over a copy of the data item.</summary>
+        IDiWrapper CreateCopy(object data);
+
+        /// <summary>Adds the wrapper under a new id; the callback gets that id.</summary>
+        void Add(IDiWrapper wrapper, Action<int> callback);
+
+        /// <summary>Adds a full copy of the wrapper under a new id and returns that id.</summary>
+        int AddCopy(IDiWrapper wrapper);
+
+        void RemoveData(IDiWrapper wrapper);
+
+        /// <summary>Raises the modification of the item.</summary>
+        void UpdateItem(int id);
+    }
+}

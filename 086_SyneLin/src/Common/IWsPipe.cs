@@ -1,0 +1,23 @@
+using System;
+
+namespace SyneLin.Common
+{
+    /// <summary>
+    /// The client's pipe to a Ws service: calls a method of a service interface by its name with
+    /// the parameters serialized, and hands the deserialized result to the callback.
+    /// </summary>
+    public interface IWsPipe
+    {
+        /// <summary>The service object behind the pipe.</summary>
+        object GetService();
+
+        /// <summary>Calls an action of the interface's instance (null: the default one).</summary>
+        void Invoke<I>(string instance, string method, object[] parameters, Action callback);
+
+        /// <summary>Calls a function of the interface's instance and hands on its result (null when it failed).</summary>
+        void Invoke<I, R>(string instance, string method, object[] parameters, Action<R> callback);
+
+        /// <summary>Hands the instance registered in the service for the interface to the callback.</summary>
+        void ResolveInterface<I>(Action<I> callback, string name = null) where I : class;
+    }
+}

@@ -1,0 +1,93 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using ConModeler.PlateEditor;
+using ConModeler.PlateEditor.DataContract;
+using SyneLin.Common;
+using SyneLin.WsLib;
+using Unity;
+using Xunit;
+
+namespace Tests
+{
+	public class WsUiTests
+	{
+		[WsServiceInterface]
+		public interface ICounterBase
+		{
+			[WsServiceMethod]
+			IntParam Add(IntParam value);
+		}
+
+		[WsServiceInterface]
+		public interface ICounter : ICounterBase
+		{
+		}
+
+		public class Counter : ICounter
+		{
+			int total;
+
+			public IntParam Add(IntParam value) => new IntParam { Value = total += value.Value };
+		}
+
+		public class CounterModule : IWsServiceModule
+		{
+			public void Registre(WsServiceContainer container) => container.RegisterType<ICounter, Counter>();
+		}
+
+		// A service finds what a client calls by the interface's GUID and the method's name, on the
+		// interface or the ones it extends, and calls one instance per service; a module registers
+		// once, and a type that is no module is refused.
+		[Fact]
+		public void ServiceContainerCallsAModulesMethodByInterfaceGuidAndName()
+		{
+			var container = new WsServiceContainer();
+			Assert.True(container.RegistreModule(typeof(CounterModule)));
+			Assert.False(container.RegistreModule(typeof(CounterModule)));
+			Assert.Throws<TypeAccessException>(() => container.RegistreModule(typeof(Counter)));
+
+			Type type = container.FindInterface(typeof(ICounter).GUID);
+			MethodInfo method = WsServiceExtend.FindMethod(type, "Add");
+			Assert.Equal(typeof(ICounterBase), method.DeclaringType);
+
+			object target = container.ResolveInstance(type);
+			Assert.Same(target, container.ResolveInstance(type));
+			// The arguments travel serialized, as the service reads them from the client's call.
+			byte[] argument = DataSerializer.WriteBIN(new IntParam { Value = 3 }, typeof(IntParam));
+			method.Invoke(target, new[] { DataSerializer.ReadBIN(argument, typeof(IntParam)) });
+			var total = (IntParam)method.Invoke(target, new object[] { new IntParam { Value = 4 } });
+			Assert.Equal(7, total.Value);
+		}
+
+		// A plate's bolt grid is edited through its wrapper in the editor's collection: a real change
+		// writes the item and is reported once as a modification, setting the same value reports
+		// nothing, and a copy added to the collection takes a new id and its own item.
+		[Fact]
+		public void BoltGridWrapperWritesItsItemAndReportsRealChanges()
+		{
+			var grid = new BoltGridData { ID = 1, Name = "G1" };
+			var grids = new DiWrapperDictionary<BoltGridData, BoltGridWr>(new UnityContainer(), new Dictionary<int, BoltGridData> { [1] = grid }, "BoltGrids", true);
+			var changes = new List<string>();
+			grids.OnChanged += (s, e) => changes.Add(e.Action + ":" + e.IdItem);
+
+			BoltGridWr wrapper = grids.GetData(1);
+			wrapper.Exploded = true;
+			wrapper.Exploded = true;
+			wrapper.DefaultSizeFactor = 2.0;
+
+			Assert.True(grid.Exploded);
+			Assert.Equal(new[] { "Modify:1", "Modify:1" }, changes);
+			Assert.Same(grids, grids.Container.Resolve<IDiWrapperCollection>("BoltGrids"));
+
+			int id = grids.AddCopy(wrapper);
+			BoltGridData copy = grids.Data[id];
+			Assert.Equal(2, id);
+			Assert.Equal("New:2", changes[2]);
+			Assert.NotSame(grid, copy);
+			Assert.Equal(2, copy.ID);
+			Assert.Equal("G1", copy.Name);
+			Assert.True(copy.Exploded);
+		}
+	}
+}
