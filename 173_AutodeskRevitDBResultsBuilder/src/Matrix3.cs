@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using ResultsPackageBuildPanel.ImplementationClasses;
 
 namespace Autodesk.Revit.DB.ResultsBuilder
 {

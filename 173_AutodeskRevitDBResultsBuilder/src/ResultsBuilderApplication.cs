@@ -8,7 +8,6 @@ using Autodesk.Revit.DB.ExtensibleStorage;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.ApplicationServices;
 using Autodesk.Revit.DB.Structure;
-using Autodesk.Revit.Utility;
 
 namespace Autodesk.Revit.DB.ResultsBuilder
 {

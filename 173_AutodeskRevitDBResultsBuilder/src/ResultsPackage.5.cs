@@ -10,30 +10,6 @@ using System.Runtime.CompilerServices;
 
 namespace Autodesk.Revit.DB.ResultsBuilder
 {
-    #region public enums
-
-    /// <summary>
-    /// Used in result builder to indicate what unit type the user wishes to get results in. 
-    /// Matches same enum in C# API
-    /// </summary>
-    public enum UnitsSystem
-    {
-        /// <summary>
-        /// Unitless, default value if the results are not defined for the results 
-        /// </summary>
-        Unknown,
-        /// <summary>
-        /// Unit system in feet and inches
-        /// </summary>
-        Imperial,
-        /// <summary>
-        /// Unit system in meters
-        /// </summary>
-        Metric
-    }
-
-    #endregion
-
     /// <summary>
     /// Defines a single calculation set that corresponds to certain loads acting on the model
     /// </summary>
@@ -439,9 +415,9 @@ namespace Autodesk.Revit.DB.ResultsBuilder
                     {
                         SurfaceResultType type = types.FirstOrDefault();
                         bool isReac = type == SurfaceResultType.LineReactionX || type == SurfaceResultType.LineReactionY || type == SurfaceResultType.LineReactionZ;
-                        DTXType = isReac ? DomainResultType.LineReactionX : DomainResultType.LoadX;
-                        DTYType = isReac ? DomainResultType.LineReactionY : DomainResultType.LoadY;
-                        DTZType = isReac ? DomainResultType.LineReactionZ : DomainResultType.LoadZ;
+                        DTXType = isReac ? DomainResultType.XR : DomainResultType.XL;
+                        DTYType = isReac ? DomainResultType.YR : DomainResultType.YL;
+                        DTZType = isReac ? DomainResultType.ZR : DomainResultType.ZL;
                     }
                     /// This is a core part of this function. It loops though all load cases or catalog combinations (<paramref name="lcIds"/> local variable of dictionary type)
                     /// and extracts node results at particular nodes based on values stored in extensible storage for load cases or catalogued combinations
@@ -601,11 +577,11 @@ namespace Autodesk.Revit.DB.ResultsBuilder
                             {
                                 // Line results and surface results are looked up under different
                                 // measurement kinds, even when they share a type name.
-                                i = this.FindMeasurementIndex(rType.ToString(), MeasurementResultType.ControlLineResult);
+                                i = this.FindMeasurementIndex(rType.ToString(), MeasurementResultType.LineSurface);
                             }
                             else
                             {
-                                i = this.FindMeasurementIndex(rType.ToString(), MeasurementResultType.SurfaceResult);
+                                i = this.FindMeasurementIndex(rType.ToString(), MeasurementResultType.Surface);
                             }
 
                             if (i < 0 || i >= this.measurements.Count)

@@ -8,7 +8,6 @@ using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.ExtensibleStorage;
 using Autodesk.Revit.DB.Structure;
-using Autodesk.Revit.DB.Analysis;
 using Autodesk.Revit.Exceptions;
 using ResultsPackageBuildPanel.ImplementationClasses;
 #endregion

@@ -15,11 +15,11 @@ namespace Autodesk.Revit.DB.ResultsBuilder
 
 		private Dictionary<int, Dictionary<int, ResultsBuilder.ESData>> resultsTreeStorageBase;
 
-		private static object lockerCalculate;
+		private static object lockerCalculate = new object();
 
-		private static object lockerFilter;
+		private static object lockerFilter = new object();
 
-		private static object lockerConvert;
+		private static object lockerConvert = new object();
 
 		private int packageSize;
 
@@ -47,13 +47,101 @@ namespace Autodesk.Revit.DB.ResultsBuilder
 
 		private string password;
 
-		internal static int loadCaseIndependentId;
+		private State state;
+
+		internal ElementId dataStorageId = ElementId.InvalidElementId;
+
+		internal List<MeasurementDescription> measurements = new List<MeasurementDescription>();
+
+		private List<ElementId> elements = new List<ElementId>();
+
+		private List<ElementId> loads = new List<ElementId>();
+
+		private DateTimeOffset creationTime;
+
+		private ElementId phaseId = ElementId.InvalidElementId;
+
+		private ElementId designOptionId = ElementId.InvalidElementId;
+
+		private ResultsPackageTypes resultsPackageTypes;
+
+		/// <summary>
+		/// Ids of the schemas that hold this package (the package itself, its per-element results,
+		/// the per-load-case map and the measurement descriptions); made on first use.
+		/// </summary>
+		internal string ResultsPackageSchemaGuid;
+
+		internal string ElementPackageSchemaGuid;
+
+		internal string LoadsMapSchemaGuid;
+
+		internal string MeasurementDescriptionSchemaGuid;
+
+		private const string ValuesSchemaName = "ResultsValues";
+
+		private const string LoadCasesMapSchemaName = "ResultsLoadCasesMap";
+
+		private const string AnalysisResultSchemaName = "ResultsElement";
+
+		// Names of the stored fields, one per value that a package writes.
+		private readonly string fieldGuid = "Guid";
+		private readonly string fieldNameName = "Name";
+		private readonly string fieldNameCreationTime = "CreationTime";
+		private readonly string fieldNamePhaseId = "PhaseId";
+		private readonly string fieldNameDesignOptionId = "DesignOptionId";
+		private readonly string fieldElementsId = "ElementsId";
+		private readonly string fieldLoadsId = "LoadsId";
+		private readonly string fieldMeasurements = "Measurements";
+		private readonly string fieldNameResultsGuid = "ResultsGuid";
+		private readonly string fieldNameLoadsGuid = "LoadsGuid";
+		private readonly string fieldNameMeasurementsGuid = "MeasurementsGuid";
+		private readonly string fieldNameResultsStatus = "ResultsStatus";
+		private readonly string fieldNameVendorId = "VendorId";
+		private readonly string fieldNameVendorDescription = "VendorDescription";
+		private readonly string fieldNameModelName = "ModelName";
+		private readonly string fieldNameDescription = "Description";
+		private readonly string fieldNameModelId = "ModelId";
+		private readonly string fieldNamePackageGuid = "PackageGuid";
+		private readonly string fieldNameAnalysisName = "AnalysisName";
+		private readonly string fieldNameResultsPackageType = "ResultsPackageType";
+		private readonly string fieldNamePackageSize = "PackageSize";
+		private readonly string fieldNamePass = "Pass";
+		private readonly string fieldNameProviderName = "ProviderName";
+		private readonly string fieldNameModelInfo = "ModelInfo";
+		private readonly string fieldNameAnalysisInfo = "AnalysisInfo";
+		private readonly string fieldNameMeasurementName = "MeasurementName";
+		private readonly string fieldNameUnitType = "UnitType";
+		private readonly string fieldNameUnit = "Unit";
+		private readonly string fieldNameResultType = "ResultType";
+		private readonly string fieldNameMeasurementGuid = "MeasurementGuid";
+		private readonly string fieldNameDependencyType = "DependencyType";
+		private readonly string fieldNameHasResults = "HasResults";
+		private readonly string fieldNameValuesArray = "ValuesArray";
+		private readonly string fieldNameValuesMode = "ValuesMode";
+		private readonly string fieldNameDirectionX = "DirectionX";
+		private readonly string fieldNameDirectionZ = "DirectionZ";
+		private readonly string fieldNameLinesLengths = "LinesLengths";
+		private readonly string fieldNameReacsLengths = "ReacsLengths";
+		private readonly string fieldLoadCasesMap = "LoadCasesMap";
+		private readonly string fieldLoadCase = "LoadCase";
+
+		internal static int loadCaseIndependentId = ElementId.InvalidElementId.IntegerValue;
 
 		internal ResultsAccess resultsAccess;
 
-		private static string[,] threes;
+		private static string[,] threes = new string[,]
+		{
+			// Surface results that turn together with the local axes: XX, YY and XY of one tensor.
+			{ nameof(SurfaceResultType.Mxx), nameof(SurfaceResultType.Myy), nameof(SurfaceResultType.Mxy) },
+			{ nameof(SurfaceResultType.Fxx), nameof(SurfaceResultType.Fyy), nameof(SurfaceResultType.Fxy) },
+			{ nameof(SurfaceResultType.Sxx), nameof(SurfaceResultType.Syy), nameof(SurfaceResultType.Sxy) }
+		};
 
-		private static string[,] fours;
+		private static string[,] fours = new string[,]
+		{
+			// Reinforcement areas that turn together: X and Y at the top face, X and Y at the bottom.
+			{ nameof(SurfaceResultType.AxxTop), nameof(SurfaceResultType.AyyTop), nameof(SurfaceResultType.AxxBottom), nameof(SurfaceResultType.AyyBottom) }
+		};
 
 		public ResultsPackageDescriptor ProviderDescriptor
 		{
@@ -96,6 +184,34 @@ namespace Autodesk.Revit.DB.ResultsBuilder
 		public override string ToString()
 		{
 			return this.Name;
+		}
+
+		/// <summary>
+		/// The start that both package constructors share. The units system of a new package is
+		/// not kept: each read names the units it wants.
+		/// </summary>
+		private ResultsPackage(ResultsAccess resultsAccess, UnitsSystem unitsSystem, ResultsPackageTypes types)
+		{
+			this.resultsAccess = resultsAccess;
+			this.resultsPackageTypes = types;
+		}
+
+		/// <summary>
+		/// A bar measurement that is the derivative of another (SFx of Fx, ShearY of Fy, ShearZ of
+		/// Fz); baseIndex is where that other one stands, or -1 when the package lacks it.
+		/// </summary>
+		private bool IsDerivativeMeasurement(int index, out int baseIndex)
+		{
+			string baseName;
+			switch (measurements[index].Name)
+			{
+				case nameof(LinearResultType.SFx): baseName = nameof(LinearResultType.Fx); break;
+				case nameof(LinearResultType.ShearY): baseName = nameof(LinearResultType.Fy); break;
+				case nameof(LinearResultType.ShearZ): baseName = nameof(LinearResultType.Fz); break;
+				default: baseIndex = -1; return false;
+			}
+			baseIndex = FindMeasurementIndex(baseName, measurements[index].ResultType);
+			return true;
 		}
 
 		internal string Password

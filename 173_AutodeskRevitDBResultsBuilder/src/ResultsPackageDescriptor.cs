@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace Autodesk.Revit.DB.ResultsBuilder
+namespace Autodesk.Revit.DB.ResultsBuilder.RemoteResults
 {
     /// <summary>
     /// Describes one result package offered by a provider. PackageGuid identifies it in the

@@ -114,6 +114,7 @@ namespace Autodesk.Revit.DB.ResultsBuilder.RemoteResults
     /// Invalidate all queried and loaded results loaded by results provider.
     /// </summary>
     ProviderResultsInvalidation = 5,
+    RemoveDocumentDescriptors = 6,
   }
 
   /// <summary>

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 
 using Autodesk.Revit.UI;
-using Autodesk.Revit.UI.Events;
 
 
 namespace Autodesk.Revit.DB.ResultsBuilder.RemoteResults

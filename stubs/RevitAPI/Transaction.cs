@@ -1,0 +1,22 @@
+// Stand-in for Revit's Transaction: the stand-in document applies each change at once, so a
+// transaction only keeps its name and status.
+using System;
+
+namespace Autodesk.Revit.DB
+{
+    public enum TransactionStatus { Uninitialized, Started, Committed }
+
+    public class Transaction : IDisposable
+    {
+        public Transaction(Document document) { Document = document; }
+
+        public Document Document { get; }
+        public string Name { get; private set; }
+        public TransactionStatus Status { get; private set; }
+
+        public void SetName(string name) => Name = name;
+        public TransactionStatus Start() => Status = TransactionStatus.Started;
+        public TransactionStatus Commit() => Status = TransactionStatus.Committed;
+        public void Dispose() { }
+    }
+}

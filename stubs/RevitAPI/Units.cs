@@ -1,0 +1,31 @@
+// Stand-in for Revit's units: the unit kinds and display units that the parts name, kept as
+// plain data. Only a value in one unit converts to that same unit here.
+using System;
+
+namespace Autodesk.Revit.DB
+{
+    public enum UnitType
+    {
+        UT_Custom = -1,
+    }
+
+    public enum DisplayUnitType
+    {
+        DUT_UNDEFINED = -2,
+        DUT_CUSTOM = -1,
+    }
+
+    public static class UnitUtils
+    {
+        public static bool IsValidDisplayUnit(DisplayUnitType displayUnitType) =>
+            displayUnitType != DisplayUnitType.DUT_UNDEFINED && displayUnitType != DisplayUnitType.DUT_CUSTOM
+            && Enum.IsDefined(typeof(DisplayUnitType), displayUnitType);
+
+        public static double Convert(double value, DisplayUnitType from, DisplayUnitType to)
+        {
+            if (from == to && IsValidDisplayUnit(from))
+                return value;
+            throw new ArgumentException($"No conversion from {from} to {to}.");
+        }
+    }
+}

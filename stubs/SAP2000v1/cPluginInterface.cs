@@ -1,0 +1,34 @@
+// Stand-in for SAP2000's plug-in contract, and for the objects through which a program starts
+// SAP2000 and opens a model in it.
+
+namespace SAP2000v1
+{
+    public enum eUnits
+    {
+        N_m_C,
+    }
+
+    public interface cPluginInterface
+    {
+        void Main(ref cSapModel SapModel, ref cPluginCallback ISapPlugin);
+        int Info(ref string Text);
+    }
+
+    /// <summary>The events a plug-in class names as its COM source interface.</summary>
+    public interface cPluginEvents
+    {
+    }
+
+    public interface cOAPI
+    {
+        cSapModel SapModel { get; }
+        int ApplicationStart(eUnits Units, bool Visible, string FileName);
+    }
+
+    /// <summary>Starts the SAP2000 program at the path given; SAP2000 is not rebuilt, so this stand-in has none to start.</summary>
+    public class Helper
+    {
+        public cOAPI CreateObject(string fullPath) =>
+            throw new System.IO.FileNotFoundException("SAP2000 is not installed on this machine.", fullPath);
+    }
+}
