@@ -311,7 +311,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 						CalculationManager.Instance.IsBusy = false;
 					
 					// Limit stresses are recalculated only on the transition from a failed status
-					// to LimitStateOk, because the check compares the incoming value with the
+					// to Finished, because the check compares the incoming value with the
 					// status stored before it is overwritten at the end of this delegate.
 					if (project != null && value == CalculationStatus.Finished && project.IsCalculationOk(value) && project.IsCalculationFailed(currentCalculationStatus))
 					{
