@@ -10,4 +10,3 @@ namespace Autodesk.AutoCAD.Interop.Common { internal class NamespaceHolder { } }
 namespace Autodesk.AutoCAD.InteropServices { internal class NamespaceHolder { } }
 namespace Autodesk.AutoCAD.Runtime { internal class NamespaceHolder { } }
 namespace Autodesk.AutoCAD.Windows { internal class NamespaceHolder { } }
-namespace Autodesk.AutoCAD.Customization { internal class NamespaceHolder { } }

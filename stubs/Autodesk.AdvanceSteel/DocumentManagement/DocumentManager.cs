@@ -19,6 +19,9 @@ namespace Autodesk.AdvanceSteel.DocumentManagement
     public class Database
     {
         public UidDictionary getUidDictionary() => new UidDictionary();
+
+        /// <summary>The drawing's file: the one the host's active document has open.</summary>
+        public string getFileName() => Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Database.Filename;
     }
 
     public class UidDictionary

@@ -28,9 +28,6 @@ namespace Autodesk.AdvanceSteel.Geometry
 
     public class Vector3d
     {
-        public static Vector3d kXAxis => new Vector3d(1, 0, 0);
-        public static Vector3d kYAxis => new Vector3d(0, 1, 0);
-        public static Vector3d kZAxis => new Vector3d(0, 0, 1);
         public Vector3d() { }
         public Vector3d(double x, double y, double z) { this.x = x; this.y = y; this.z = z; }
         public Vector3d(Vector3d v) : this(v.x, v.y, v.z) { }
@@ -45,7 +42,6 @@ namespace Autodesk.AdvanceSteel.Geometry
         public Vector3d Normalize() { var l = GetLength(); if (l > 0) { x /= l; y /= l; z /= l; } return this; }
         public Vector3d CrossProduct(Vector3d v) => new Vector3d(y * v.z - z * v.y, z * v.x - x * v.z, x * v.y - y * v.x);
         public double DotProduct(Vector3d v) => x * v.x + y * v.y + z * v.z;
-        public double GetAngleTo(Vector3d v) => Math.Acos(Math.Max(-1, Math.Min(1, DotProduct(v) / (GetLength() * v.GetLength()))));
         public Vector3d Negate() { x = -x; y = -y; z = -z; return this; }
         public bool IsParallelTo(Vector3d v) => CrossProduct(v).GetLength() < 1e-9 * GetLength() * v.GetLength();
         public Vector3d TransformBy(Matrix3d m) => m.Transform(this);
@@ -69,11 +65,4 @@ namespace Autodesk.AdvanceSteel.Geometry
         public static Vector2d operator *(double k, Vector2d v) => new Vector2d(v.x * k, v.y * k);
     }
 
-    public class Point2d
-    {
-        public Point2d() { }
-        public Point2d(double x, double y) { this.x = x; this.y = y; }
-        public double x { get; set; }
-        public double y { get; set; }
-    }
 }

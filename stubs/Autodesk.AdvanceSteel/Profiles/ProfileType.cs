@@ -55,6 +55,8 @@ namespace Autodesk.AdvanceSteel.Profiles
     public static class ProfilesManager
     {
         internal static readonly Dictionary<string, ProfileType> Table = new Dictionary<string, ProfileType>();
+
+        /// <summary>Puts a profile into the stand-in profile table (the host's profile database).</summary>
         public static void AddProfileType(ProfileType type) => Table[type.Name] = type;
         public static ProfileType GetProfileType(ProfileName name) => name != null && Table.TryGetValue(name.Name, out var t) ? t : null;
     }

@@ -11,17 +11,15 @@ namespace Autodesk.AutoCAD.ApplicationServices.Core
     {
         public static DocumentCollection DocumentManager { get; } = new DocumentCollection();
         public static Version Version { get; set; } = new Version(24, 0);
-        public static Dictionary<string, object> SystemVariables { get; } = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+        private static readonly Dictionary<string, object> SystemVariables = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
         public static IntPtr MainWindowHandle => IntPtr.Zero;
 
         public static object GetSystemVariable(string name) => SystemVariables.TryGetValue(name, out var v) ? v : null;
         public static void SetSystemVariable(string name, object value) => SystemVariables[name] = value;
-        public static void UpdateScreen() => ScreenUpdates++;
-        public static int ScreenUpdates { get; private set; }
+        public static void UpdateScreen() { }
 
         public static event PreTranslateMessageEventHandler PreTranslateMessage;
 
-        internal static void RaisePreTranslateMessage(PreTranslateMessageEventArgs e) => PreTranslateMessage?.Invoke(null, e);
     }
 }
 

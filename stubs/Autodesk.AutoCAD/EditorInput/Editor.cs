@@ -12,8 +12,6 @@ namespace Autodesk.AutoCAD.EditorInput
         public Queue<string> Replies { get; } = new Queue<string>();
         public List<string> Messages { get; } = new List<string>();
 
-        public void WriteMessage(string message) => Messages.Add(message);
-
         public PromptFileNameResult GetFileNameForOpen(string message)
         {
             Messages.Add(message);

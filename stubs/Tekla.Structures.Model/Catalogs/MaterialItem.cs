@@ -37,8 +37,7 @@ namespace Tekla.Structures.Catalogs
 
         public string Grade { get; set; } = "";
         public string Size { get; set; } = "";
-        public double ActualDiameter { get; set; }
-        public double NominalDiameter { get; set; }
+        public double Diameter { get; set; }
         public string Usage { get; set; } = "";
 
         public bool Insert() { Catalog.Add(this); return true; }

@@ -6,14 +6,10 @@ namespace Tekla.Structures.Geometry3d
     {
         public OBB(Point center, Vector axis0, Vector axis1, Vector axis2, double extent0, double extent1, double extent2)
         {
-            Center = center; Axis0 = axis0; Axis1 = axis1; Axis2 = axis2; Extent0 = extent0; Extent1 = extent1; Extent2 = extent2;
+            Center = center; Extent1 = extent1; Extent2 = extent2;
         }
 
         public Point Center { get; set; }
-        public Vector Axis0 { get; set; }
-        public Vector Axis1 { get; set; }
-        public Vector Axis2 { get; set; }
-        public double Extent0 { get; set; }
         public double Extent1 { get; set; }
         public double Extent2 { get; set; }
     }

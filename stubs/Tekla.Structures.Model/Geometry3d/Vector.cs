@@ -20,7 +20,6 @@ namespace Tekla.Structures.Geometry3d
         public Vector GetNormal() { var v = new Vector(this); v.Normalize(); return v; }
         public Vector Cross(Vector v) => Cross(this, v);
         public double Dot(Vector v) => Dot(this, v);
-        public double GetAngleBetween(Vector v) { var c = Dot(v) / (GetLength() * v.GetLength()); return Math.Acos(Math.Max(-1, Math.Min(1, c))); }
         public static Vector Cross(Vector a, Vector b) => new Vector(a.Y * b.Z - a.Z * b.Y, a.Z * b.X - a.X * b.Z, a.X * b.Y - a.Y * b.X);
         public static double Dot(Vector a, Vector b) => a.X * b.X + a.Y * b.Y + a.Z * b.Z;
         public static Vector operator *(Vector a, double k) => new Vector(a.X * k, a.Y * k, a.Z * k);

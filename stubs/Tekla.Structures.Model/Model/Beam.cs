@@ -45,7 +45,6 @@ namespace Tekla.Structures.Model
     public class Contour
     {
         public ArrayList ContourPoints { get; set; } = new ArrayList();
-        public void AddContourPoint(ContourPoint point) => ContourPoints.Add(point);
     }
 
     public class ContourPoint : Point

@@ -10,7 +10,6 @@ namespace Tekla.Structures.Model
         public ArrayList OtherPartsToBolt { get; set; } = new ArrayList();
         public ArrayList BoltPositions { get; set; } = new ArrayList();
         public double BoltSize { get; set; }
-        public string BoltStandard { get; set; } = "";
         public double Length { get; set; }
         public bool Bolt { get; set; } = true;
     }

@@ -13,6 +13,5 @@ namespace Tekla.Structures.Model
         }
 
         public bool Close() { Model.Objects.Close(); return true; }
-        public bool IsModelSaved() => true;
     }
 }

@@ -36,16 +36,8 @@ namespace Tekla.Structures.Model
         public bool SetUserProperty(string name, double value) { Properties[name] = value; return true; }
         public bool SetUserProperty(string name, int value) { Properties[name] = value; return true; }
 
-        public bool GetReportProperty(string name, ref string value) { if (Properties.TryGetValue(name, out var v) && v is string s) { value = s; return true; } return false; }
-        public bool GetReportProperty(string name, ref double value) { if (Properties.TryGetValue(name, out var v) && v is double d) { value = d; return true; } return false; }
-        public bool GetReportProperty(string name, ref int value) { if (Properties.TryGetValue(name, out var v) && v is int i) { value = i; return true; } return false; }
-        public bool GetUserProperty(string name, ref string value) => GetReportProperty(name, ref value);
-        public bool GetUserProperty(string name, ref double value) => GetReportProperty(name, ref value);
-        public bool GetUserProperty(string name, ref int value) => GetReportProperty(name, ref value);
-
         public bool GetDoubleReportProperties(ArrayList names, ref Hashtable values) => Collect<double>(names, ref values);
         public bool GetStringReportProperties(ArrayList names, ref Hashtable values) => Collect<string>(names, ref values);
-        public bool GetIntegerReportProperties(ArrayList names, ref Hashtable values) => Collect<int>(names, ref values);
         public bool GetAllReportProperties(ArrayList stringNames, ArrayList doubleNames, ArrayList integerNames, ref Hashtable values)
         {
             var s = Collect<string>(stringNames, ref values);

@@ -1,4 +1,4 @@
-// Stand-in for Tekla Structures' Part, Profile, Material, Position and Offset (host API, not served): a part
+// Stand-in for Tekla Structures' Part, Profile, Material and Offset (host API, not served): a part
 // keeps its profile, material, name and the children (bolts, welds, booleans, rebars) given to it.
 using System.Collections;
 using System.Linq;
@@ -9,10 +9,8 @@ namespace Tekla.Structures.Model
     public abstract class Part : ModelObject
     {
         public string Name { get; set; } = "";
-        public string Class { get; set; } = "";
         public Profile Profile { get; set; } = new Profile();
         public Material Material { get; set; } = new Material();
-        public Position Position { get; set; } = new Position();
 
         public ModelObjectEnumerator GetBolts() => new ModelObjectEnumerator(Model.Objects.All.OfType<BoltGroup>().Where(b => b.PartToBoltTo == this || b.PartToBeBolted == this || b.OtherPartsToBolt.Contains(this)));
         public ModelObjectEnumerator GetWelds() => new ModelObjectEnumerator(Model.Objects.All.OfType<BaseWeld>().Where(w => w.MainObject == this || w.SecondaryObject == this));
@@ -37,20 +35,6 @@ namespace Tekla.Structures.Model
     public class Material
     {
         public string MaterialString { get; set; } = "";
-    }
-
-    public class Position
-    {
-        public PlaneEnum Plane { get; set; }
-        public double PlaneOffset { get; set; }
-        public RotationEnum Rotation { get; set; }
-        public double RotationOffset { get; set; }
-        public DepthEnum Depth { get; set; }
-        public double DepthOffset { get; set; }
-
-        public enum PlaneEnum { MIDDLE, LEFT, RIGHT }
-        public enum RotationEnum { FRONT, TOP, BACK, BELOW }
-        public enum DepthEnum { MIDDLE, FRONT, BEHIND }
     }
 
     public class Offset

@@ -17,12 +17,6 @@ namespace Tekla.Structures.Model.UI
             return new ModelObjectEnumerator(picked);
         }
 
-        public ModelObject PickObject(PickObjectEnum type, string prompt)
-        {
-            Operations.Operation.DisplayPrompt(prompt);
-            return Model.Objects.Selected.FirstOrDefault() ?? throw new System.ApplicationException("User interrupt");
-        }
-
         public Point PickPoint(string prompt)
         {
             Operations.Operation.DisplayPrompt(prompt);
@@ -30,7 +24,6 @@ namespace Tekla.Structures.Model.UI
         }
 
         public enum PickObjectsEnum { PICK_N_OBJECTS, PICK_N_PARTS, PICK_TWO_OBJECTS, PICK_N_WELDS, PICK_N_BOLTGROUPS, PICK_N_REINFORCEMENTS }
-        public enum PickObjectEnum { PICK_ONE_OBJECT, PICK_ONE_PART, PICK_ONE_WELD, PICK_ONE_BOLTGROUP, PICK_ONE_REINFORCEMENT }
     }
 
     public class ModelObjectSelector
@@ -42,7 +35,5 @@ namespace Tekla.Structures.Model.UI
                 if (Model.Objects.Find(o.Identifier) != null) Model.Objects.Selected.Add(o);
             return true;
         }
-
-        public ModelObjectEnumerator GetSelectedObjects() => new ModelObjectEnumerator(Model.Objects.Selected.ToList());
     }
 }
