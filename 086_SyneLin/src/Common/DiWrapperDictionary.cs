@@ -95,6 +95,8 @@ namespace SyneLin.Common
 
         public IDiWrapper GetWr(int id) => GetData(id);
 
+        public IDiWrapper GetWrapper(int id) => GetData(id);
+
         public IDiWrapper FindObject(int id) => GetData(id);
 
         /// <summary>The item with the id; a new item is added under that id when there is none.</summary>

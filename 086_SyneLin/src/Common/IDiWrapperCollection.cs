@@ -29,6 +29,8 @@ namespace SyneLin.Common
 
         IDiWrapper GetWr(int id);
 
+        IDiWrapper GetWrapper(int id);
+
         IDiWrapper FindObject(int id);
 
         /// <summary>A new wrapper, outside the collection, over a copy of the data item.</summary>

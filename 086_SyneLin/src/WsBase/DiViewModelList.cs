@@ -1,0 +1,139 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using SyneLin.Common;
+using Unity;
+
+namespace SyneLin.WsBase
+{
+    /// <summary>
+    /// The view models (VM) of the items of a wrapper collection, or of the listed ids of it, kept
+    /// in step with the collection: a new item that passes <see cref="AddingFilter"/> gets its view
+    /// model, a deleted one loses it and a modified one is refreshed. Each view model is resolved
+    /// from a child container that holds its wrapper as the "DataInput" registration.
+    /// </summary>
+    public class DiViewModelList<VM> : IDisposable where VM : class, IDiViewModel
+    {
+        private readonly IUnityContainer myContainer;
+        private IDiWrapperCollection myCollection;
+        private int myActualId;
+
+        public DiViewModelList(IUnityContainer container, IDiWrapperCollection collection, IEnumerable<int> ids)
+        {
+            myContainer = container;
+            Items = new ObservableCollection<VM>();
+            if (collection != null)
+                Initialize(collection, ids);
+        }
+
+        public ObservableCollection<VM> Items { get; private set; }
+
+        public IDiWrapperCollection Collection => myCollection;
+
+        public bool IsInitialized => myCollection != null;
+
+        /// <summary>Decides whether an item that the collection gains joins the list.</summary>
+        public Func<IDiWrapperCollection, int, bool> AddingFilter { get; set; }
+
+        public event Action<DiViewModelList<VM>, VM> OnChangedActualItem;
+
+        public int ActualId
+        {
+            get { return myActualId; }
+            set
+            {
+                if (myActualId == value)
+                    return;
+                myActualId = value;
+                OnChangedActualItem?.Invoke(this, ActualItem);
+            }
+        }
+
+        public VM ActualItem
+        {
+            get { return Find(myActualId); }
+            set { ActualId = value == null ? 0 : value.Id; }
+        }
+
+        public VM Find(int id) => Items.FirstOrDefault(vm => vm.Id == id);
+
+        /// <summary>Takes the collection's items with the ids (all of them for null).</summary>
+        public void Initialize(IDiWrapperCollection collection, IEnumerable<int> ids)
+        {
+            if (myCollection != null)
+                myCollection.OnChanged -= Collection_OnChanged;
+            myCollection = collection;
+            myCollection.OnChanged += Collection_OnChanged;
+            Update(ids);
+        }
+
+        /// <summary>Builds the list again from the items that pass the filter.</summary>
+        public void Update()
+        {
+            Update(null);
+        }
+
+        /// <summary>Builds the list again from the items with the ids (all for null).</summary>
+        public void Update(IEnumerable<int> ids)
+        {
+            Items.Clear();
+            if (myCollection == null)
+                return;
+            IEnumerable<int> list = ids ?? myCollection.Items.Select(w => w.Id).Where(id => AddingFilter == null || AddingFilter(myCollection, id));
+            foreach (int id in list.ToList())
+            {
+                IDiWrapper wrapper = myCollection.GetData(id);
+                if (wrapper != null)
+                    Items.Add(Create(wrapper));
+            }
+        }
+
+        private VM Create(IDiWrapper wrapper)
+        {
+            IUnityContainer child = (myContainer ?? wrapper.Container).CreateChildContainer();
+            child.RegisterInstance<IDiWrapper>("DataInput", wrapper);
+            return child.Resolve<VM>();
+        }
+
+        private void Collection_OnChanged(object sender, DiCollectionChangedArgs e)
+        {
+            VM vm = Find(e.IdItem);
+            switch (e.Action)
+            {
+                case DiCollectionChangedArgs.eAction.New:
+                    if (vm == null && (AddingFilter == null || AddingFilter(myCollection, e.IdItem)))
+                    {
+                        vm = Create(myCollection.GetData(e.IdItem));
+                        Items.Add(vm);
+                        vm.AfterAdd();
+                    }
+                    break;
+                case DiCollectionChangedArgs.eAction.Delete:
+                    if (vm != null)
+                    {
+                        Items.Remove(vm);
+                        vm.AfterDelete();
+                        if (myActualId == e.IdItem)
+                            ActualId = 0;
+                    }
+                    break;
+                default:
+                    if (vm != null)
+                    {
+                        vm.AfterModify();
+                        vm.AllPropertyRefresh();
+                    }
+                    break;
+            }
+        }
+
+        public void Dispose()
+        {
+            if (myCollection != null)
+                myCollection.OnChanged -= Collection_OnChanged;
+            myCollection = null;
+            Items.Clear();
+        }
+    }
+}
