@@ -72,7 +72,7 @@ namespace SyneLin.Common
             Data = data ?? new Dictionary<int, T>();
             myWrappers.Clear();
             foreach (KeyValuePair<int, T> item in Data)
-                myWrappers[item.Key] = CreateWrapper(item.Value, item.Key);
+                myWrappers[item.Key] = CreateWrapper(item.Value, item.Key, this);
         }
 
         /// <summary>Removes every item.</summary>
@@ -106,7 +106,7 @@ namespace SyneLin.Common
             if (wrapper == null)
             {
                 T value = (T)Activator.CreateInstance(typeof(T));
-                wrapper = CreateWrapper(value, id);
+                wrapper = CreateWrapper(value, id, null);
                 Insert(wrapper, id);
             }
             return wrapper;
@@ -114,10 +114,10 @@ namespace SyneLin.Common
 
         public IDiWrapper CreateCopy(object data)
         {
-            W source = CreateWrapper((T)data, 0);
+            W source = CreateWrapper((T)data, 0, null);
             T value = (T)Activator.CreateInstance(typeof(T));
             source.Copy((T)data, value);
-            return CreateWrapper(value, 0);
+            return CreateWrapper(value, 0, null);
         }
 
         public void Add(IDiWrapper wrapper, Action<int> callback)
@@ -170,10 +170,11 @@ namespace SyneLin.Common
             Raise(DiCollectionChangedArgs.eAction.New, id);
         }
 
-        private W CreateWrapper(T value, int id)
+        /// <summary>A wrapper over the item; without a parent it stands outside the collection.</summary>
+        private W CreateWrapper(T value, int id, IDiWrapperCollection parent)
         {
             W wrapper = Container.Resolve<W>();
-            wrapper.SetDataAndParents(value, id, id == 0 ? null : this, false);
+            wrapper.SetDataAndParents(value, id, parent, false);
             return wrapper;
         }
 
