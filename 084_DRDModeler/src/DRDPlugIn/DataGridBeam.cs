@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows;
-using SyneLin.Common.DataChangedEventArg;
+using static SyneLin.Common.DataChangedEventArg;
 using SyneLin.WsBase;
 using SyneLin.WsBase.Controls;
 using SyneLin.WsBase.Controls.Di;

@@ -1,4 +1,4 @@
-using SyneLin.Common.DataChangedEventArg;
+using static SyneLin.Common.DataChangedEventArg;
 using SyneLin.DRDesign;
 using SyneLin.DRDesign.Data;
 using SyneLin.WsBase;
