@@ -123,7 +123,3 @@ namespace CI.BasicTypes.Results
 namespace CI.BasicTypes.SceneSettings
 {
 }
-
-namespace CI.BasicTypes.StandardWindows
-{
-}
