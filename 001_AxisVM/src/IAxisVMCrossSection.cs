@@ -1,0 +1,28 @@
+using System.Runtime.InteropServices;
+
+namespace AxisVM
+{
+	/// <summary>
+	/// Plain stand-in for the AxisVM host's native IAxisVMCrossSection interface (the host program
+	/// is not rebuilt): the values the host fills in for one cross-section, read by the converters.
+	/// </summary>
+	[StructLayout(LayoutKind.Sequential, Pack = 8)]
+	public struct IAxisVMCrossSection
+	{
+		private double size1;
+		private double size2;
+		private double thickness1;
+		private double thickness2;
+		private double thickness3;
+		private double spacing;
+		private double rotation;
+
+		public double GetSize1() { return size1; }
+		public double GetSize2() { return size2; }
+		public double GetThickness1() { return thickness1; }
+		public double GetThickness2() { return thickness2; }
+		public double GetThickness3() { return thickness3; }
+		public double GetSpacing() { return spacing; }
+		public double GetRotation() { return rotation; }
+	}
+}

@@ -1,0 +1,24 @@
+using System.Runtime.InteropServices;
+
+namespace AxisVM
+{
+	/// <summary>
+	/// Plain stand-in for the AxisVM host's native IAxisVMMaterial interface (the host program is
+	/// not rebuilt): the strengths the host fills in for one material, read by the material factory.
+	/// </summary>
+	[StructLayout(LayoutKind.Sequential, Pack = 8)]
+	public struct IAxisVMMaterial
+	{
+		private double fy;
+		private double fu;
+		private double fy40;
+		private double fu40;
+		private double fc;
+
+		public double GetFy() { return fy; }
+		public double GetFu() { return fu; }
+		public double GetFy40() { return fy40; }
+		public double GetFu40() { return fu40; }
+		public double GetFc() { return fc; }
+	}
+}
