@@ -13,12 +13,12 @@ namespace PrideZa
     public static class ProjectInfoTools
     {
         public static ProjectInfo Create(ProjectLocationInfo projectLocation, 
-            GALVENO.CountryCode countryCode, 
+            SyneLin.OpenModel.CountryCode countryCode, 
             OriginType origin, 
             SourceAppType sourceApp = SourceAppType.IdeaConnection,
             string sourceAppName = "PrideZa",
             SyneLin.WsLibCssService.AmericanSubcode designSubcode = default(SyneLin.WsLibCssService.AmericanSubcode),
-            GALVENO.Services.Setup.NationalAnnexCode nationalAnnex = default(GALVENO.Services.Setup.NationalAnnexCode))
+            SyneLin.OpenModel.Concrete.NationalAnnexCode nationalAnnex = default(SyneLin.OpenModel.Concrete.NationalAnnexCode))
         {
             if (projectLocation == null)
                 return null;

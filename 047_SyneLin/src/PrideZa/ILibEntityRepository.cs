@@ -1,0 +1,13 @@
+using System;
+
+namespace PrideZa
+{
+	/// <summary>
+	/// The project's shared repository of library entities (materials, sections, bolts). A project
+	/// saves it with itself and disposes it when it closes.
+	/// </summary>
+	public interface ILibEntityRepository : IDisposable
+	{
+		void Save();
+	}
+}

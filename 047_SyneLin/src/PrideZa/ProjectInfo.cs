@@ -1,0 +1,31 @@
+using System;
+
+namespace PrideZa
+{
+	/// <summary>
+	/// The project's description kept beside it (written as XML by ProjectInfoTools): its id,
+	/// version, design code and where its model came from.
+	/// </summary>
+	public class ProjectInfo
+	{
+		public string Version { get; set; }
+
+		public SyneLin.OpenModel.CountryCode CountryCode { get; set; }
+
+		public DateTime Created { get; set; }
+
+		public DateTime Modified { get; set; }
+
+		public OriginType Origin { get; set; }
+
+		public Guid ProjectId { get; set; }
+
+		public SourceAppType SourceApp { get; set; }
+
+		public string SourceAppName { get; set; }
+
+		public SyneLin.WsLibCssService.AmericanSubcode DesignSubcode { get; set; }
+
+		public SyneLin.OpenModel.Concrete.NationalAnnexCode NationalAnnex { get; set; }
+	}
+}
