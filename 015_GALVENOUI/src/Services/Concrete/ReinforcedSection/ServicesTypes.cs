@@ -32,7 +32,17 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
 		EC2GraphEpscs = 14,
 		SIAGraphEpsca = 15,
         SIAGraphEpscdInf = 16,
-        AllPlanesInOne = 17
+        AllPlanesInOne = 17,
+        SigmaTotSia = 18,
+        EpsilonTotSia = 19,
+        NmSia = 20,
+        SigmaInitialSia = 21,
+        EpsilonInitialSia = 22,
+        StressStrainDiagramSia = 23,
+        Creep = 24,
+        PhiTChange = 25,
+        PhiN = 26,
+        Shrinkage = 27
     }
 
 	public enum StrainDepictType
