@@ -1,0 +1,9 @@
+// Stand-in for Syncfusion DocIO (a paid-licence library, not to be used here): a plain Word
+// document model that keeps the sections, paragraphs, tables and text it is given and saves them.
+namespace Syncfusion.DocIO.DLS
+{
+    public interface ICompositeEntity : IEntity
+    {
+        EntityCollection ChildEntities { get; }
+    }
+}

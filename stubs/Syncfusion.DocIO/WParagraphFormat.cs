@@ -1,0 +1,20 @@
+// Stand-in for Syncfusion DocIO (a paid-licence library, not to be used here): a plain Word
+// document model that keeps the sections, paragraphs, tables and text it is given and saves them.
+namespace Syncfusion.DocIO.DLS
+{
+    public class WParagraphFormat
+    {
+        public bool KeepFollow { get; set; }
+
+        public bool Keep { get; set; }
+
+        public bool SpaceBeforeAuto { get; set; }
+
+        public void ClearFormatting()
+        {
+            KeepFollow = false;
+            Keep = false;
+            SpaceBeforeAuto = false;
+        }
+    }
+}

@@ -1,0 +1,18 @@
+// Stand-in for Syncfusion DocIO (a paid-licence library, not to be used here): a plain Word
+// document model that keeps the sections, paragraphs, tables and text it is given and saves them.
+namespace Syncfusion.DocIO.DLS
+{
+    public class WParagraphStyle : IWParagraphStyle
+    {
+        public WParagraphStyle(string name)
+        {
+            Name = name;
+        }
+
+        public string Name { get; }
+
+        public WCharacterFormat CharacterFormat { get; } = new WCharacterFormat();
+
+        public WParagraphFormat ParagraphFormat { get; } = new WParagraphFormat();
+    }
+}
