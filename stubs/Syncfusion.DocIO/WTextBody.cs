@@ -148,7 +148,7 @@ namespace Syncfusion.DocIO.DLS
                 string value = System.Text.RegularExpressions.Regex.Replace(text.Value, @"\s+", " ");
                 if (value.Trim().Length > 0)
                 {
-                    WTextRange range = paragraph.AppendText(value.Trim());
+                    WTextRange range = paragraph.AppendText(value);
                     range.CharacterFormat.Bold = bold;
                 }
                 return;
