@@ -5,7 +5,7 @@ namespace CI.Geometry2D
 	/// <summary>
 	/// A circular arc of a 2D polyline from the start point through <see cref="Point"/> to its end point.
 	/// </summary>
-	public class CircularArcSegment2D : ICircularArcSegment2D
+	public class CircularArcSegment2D : Segment2D, ICircularArcSegment2D
 	{
 		public CircularArcSegment2D()
 		{
@@ -16,8 +16,6 @@ namespace CI.Geometry2D
 			EndPoint = endPoint;
 			Point = point;
 		}
-
-		public Point EndPoint { get; set; }
 
 		/// <summary>
 		/// A point of the arc between its start and end.
@@ -48,12 +46,12 @@ namespace CI.Geometry2D
 			return GetSweep(ref startPoint) * 180.0 / System.Math.PI;
 		}
 
-		public double GetLength(ref Point startPoint)
+		public override double GetLength(ref Point startPoint)
 		{
 			return GetRadius(ref startPoint) * System.Math.Abs(GetSweep(ref startPoint));
 		}
 
-		public Point GetPointOnSegment(ref Point startPoint, double relativePosition)
+		public override Point GetPointOnSegment(ref Point startPoint, double relativePosition)
 		{
 			Point centre = GetCentre(ref startPoint);
 			double angle = StartAngle(ref startPoint, centre) + (relativePosition * GetSweep(ref startPoint));
@@ -61,7 +59,7 @@ namespace CI.Geometry2D
 			return new Point(centre.X + (radius * System.Math.Cos(angle)), centre.Y + (radius * System.Math.Sin(angle)));
 		}
 
-		public Vector GetTangentOnSegment(ref Point startPoint, double relativePosition)
+		public override Vector GetTangentOnSegment(ref Point startPoint, double relativePosition)
 		{
 			Point centre = GetCentre(ref startPoint);
 			double sweep = GetSweep(ref startPoint);
@@ -70,7 +68,7 @@ namespace CI.Geometry2D
 			return new Vector(-System.Math.Sin(angle) * sign, System.Math.Cos(angle) * sign);
 		}
 
-		public ISegment2D CloneSegment()
+		public override ISegment2D CloneSegment()
 		{
 			return new CircularArcSegment2D(EndPoint, Point);
 		}

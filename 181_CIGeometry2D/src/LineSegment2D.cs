@@ -5,7 +5,7 @@ namespace CI.Geometry2D
 	/// <summary>
 	/// A straight segment of a 2D polyline to its end point.
 	/// </summary>
-	public class LineSegment2D : ISegment2D
+	public class LineSegment2D : Segment2D
 	{
 		public LineSegment2D()
 		{
@@ -16,26 +16,7 @@ namespace CI.Geometry2D
 			EndPoint = endPoint;
 		}
 
-		public Point EndPoint { get; set; }
-
-		public double GetLength(ref Point startPoint)
-		{
-			return (EndPoint - startPoint).Length;
-		}
-
-		public Point GetPointOnSegment(ref Point startPoint, double relativePosition)
-		{
-			return startPoint + ((EndPoint - startPoint) * relativePosition);
-		}
-
-		public Vector GetTangentOnSegment(ref Point startPoint, double relativePosition)
-		{
-			Vector direction = EndPoint - startPoint;
-			direction.Normalize();
-			return direction;
-		}
-
-		public ISegment2D CloneSegment()
+		public override ISegment2D CloneSegment()
 		{
 			return new LineSegment2D(EndPoint);
 		}
