@@ -1,6 +1,5 @@
 using System.Windows.Media;
 using CI.DataModel;
-using CI.GraphicModel;
 
 namespace CI.Geometry3D.GeometryModel
 {

@@ -1,6 +1,4 @@
-using CI.DataModel;
-
-namespace CI.GraphicModel
+namespace CI.DataModel
 {
 	/// <summary>
 	/// The drawing setup a model keeps in its container storage; its scale sizes the symbols
