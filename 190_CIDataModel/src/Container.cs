@@ -161,20 +161,7 @@ namespace CI.DataModel
 		public XElement WriteXElement<TObject>(XmlSerializer ser = null, string customName = null)
 			where TObject : class
 		{
-			ser = ser ?? new XmlSerializer(typeof(TObject));
-			var root = new XElement(this.GetXmlName<TObject>(customName));
-			foreach (var pair in this.items)
-			{
-				var document = new XDocument();
-				using (var writer = document.CreateWriter())
-				{
-					ser.Serialize(writer, pair.Value);
-				}
-
-				root.Add(new XElement("Item", new XAttribute("Id", pair.Key), document.Root));
-			}
-
-			return root;
+			return GALVENO.DictionaryExtension.WriteXElement<int, T, TObject>(this.items, ser, this.GetXmlName<TObject>(customName));
 		}
 
 		/// <inheritdoc/>
