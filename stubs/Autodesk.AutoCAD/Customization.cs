@@ -27,12 +27,10 @@ namespace Autodesk.AutoCAD.Customization
         public string FileName { get; }
         public MenuGroup MenuGroup { get; }
         public WorkspaceCollection Workspaces { get; }
-        public int SaveCount { get; private set; }
 
         public bool Save()
         {
             Files[FileName] = (MenuGroup, Workspaces);
-            SaveCount++;
             return true;
         }
     }

@@ -37,9 +37,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
     public class Entity : DBObject
     {
-        public bool IsHighlighted { get; private set; }
-        public void Highlight() => IsHighlighted = true;
-        public void Unhighlight() => IsHighlighted = false;
+        public void Highlight() { }
+        public void Unhighlight() { }
     }
 
     public class TransactionManager

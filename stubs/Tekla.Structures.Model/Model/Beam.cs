@@ -13,7 +13,6 @@ namespace Tekla.Structures.Model
         public Point StartPoint { get; set; } = new Point();
         public Point EndPoint { get; set; } = new Point();
         public Offset StartPointOffset { get; set; } = new Offset();
-        public Offset EndPointOffset { get; set; } = new Offset();
 
         /// <summary>Local axes: x along the member, y in the vertical plane through it (world z for vertical members uses x).</summary>
         public override CoordinateSystem GetCoordinateSystem()
