@@ -23,7 +23,7 @@ namespace Tekla.Structures.Model.UI
             throw new System.ApplicationException("User interrupt");
         }
 
-        public enum PickObjectsEnum { PICK_N_OBJECTS, PICK_N_PARTS, PICK_TWO_OBJECTS, PICK_N_WELDS, PICK_N_BOLTGROUPS, PICK_N_REINFORCEMENTS }
+        public enum PickObjectsEnum { PICK_N_OBJECTS, PICK_N_PARTS, PICK_TWO_OBJECTS }
     }
 
     public class ModelObjectSelector
