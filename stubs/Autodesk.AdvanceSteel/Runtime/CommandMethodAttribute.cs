@@ -22,12 +22,12 @@ namespace Autodesk.AdvanceSteel.Runtime
     public enum CommandFlags
     {
         Modal = 0,
-        UsePickSet = 2,
-        Redraw = 4,
-        NoInternalLock = 131072,
-        Session = 2097152,
-        NoBlockEditor = 33554432,
-        Public = 0,
+        UsePickSet = 1,
+        Redraw = 2,
+        NoInternalLock = 4,
+        Session = 8,
+        NoBlockEditor = 16,
+        Public = 32,
     }
 
     public interface IExtensionApplication

@@ -19,7 +19,7 @@ namespace Autodesk.AutoCAD.EditorInput
         }
     }
 
-    public enum PromptStatus { None = 5000, Modeless = 5027, Other = 5028, OK = 5100, Keyword = -5005, Cancel = -5002, Error = -5001 }
+    public enum PromptStatus { Cancel, OK }
 
     public abstract class PromptResult
     {
