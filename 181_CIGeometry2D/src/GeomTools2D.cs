@@ -146,6 +146,8 @@ namespace CI.Geometry2D
 		{
 			public IPolyLine2D OuterBoundary { get => region.Outline; set => region.Outline = value; }
 
+			public IPolyLine2D OuterProfile => region.Outline;
+
 			public IList<IPolyLine2D> InnerBoundaries => region.Openings;
 
 			public IList<IPolyLine2D> InnerOutlines => region.Openings;
@@ -172,6 +174,11 @@ namespace CI.Geometry2D
 		extension(IPolyLine2D polyline)
 		{
 			public Rect GetBounds() => polyline.Bounds;
+		}
+
+		extension(Vector vector)
+		{
+			public double Norm() => vector.Length;
 		}
 
 		extension(ISegment2D segment)

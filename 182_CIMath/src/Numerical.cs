@@ -15,6 +15,10 @@ namespace CI.Math
 			return System.Math.Abs(value) < tolerance;
 		}
 
+		public static bool IsApproximatelyZero(this double value, double tolerance) => IsZero(value, tolerance);
+
+		public static bool Equals(this double value, double other, double tolerance) => IsEqual(value, other, tolerance);
+
 		/// <summary>
 		/// True where the values differ by the tolerance or less; two infinities or two NaNs are equal.
 		/// </summary>

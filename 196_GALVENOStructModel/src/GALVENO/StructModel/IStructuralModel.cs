@@ -15,6 +15,9 @@ namespace GALVENO.StructModel
 		/// <returns>The storage.</returns>
 		IContainerStorage GetContainerStorage();
 
+		/// <summary>Gets or sets the factory of the model's loading items.</summary>
+		GALVENO.StructModel.Loading.ILoadingItemFactory LoadingFactory { get; set; }
+
 		/// <summary>Stores the items changed since the last commit.</summary>
 		void Commit();
 	}

@@ -22,10 +22,14 @@ namespace GALVENO.StructModel
 		public StructuralModel(IContainerStorage containerStorage)
 		{
 			this.ContainerStorage = containerStorage;
+			this.LoadingFactory = new GALVENO.StructModel.Loading.LoadingItemFactoryEC(containerStorage);
 		}
 
 		/// <inheritdoc/>
 		public IContainerStorage ContainerStorage { get; }
+
+		/// <inheritdoc/>
+		public GALVENO.StructModel.Loading.ILoadingItemFactory LoadingFactory { get; set; }
 
 		/// <inheritdoc/>
 		public IContainerStorage GetContainerStorage()

@@ -6,5 +6,10 @@ namespace GALVENO.StructModel.Loading
 	/// </summary>
 	public interface ILoadingItemFactory
 	{
+		/// <summary>A new dictionary of result classes, kept in the model.</summary>
+		IResultClassProviderDictionary CreateResultClassProviderDictionary();
+
+		/// <summary>A new dictionary of result classes that the model does not keep.</summary>
+		IResultClassProviderDictionary CreateStandaloneResultClassProviderDictionary();
 	}
 }

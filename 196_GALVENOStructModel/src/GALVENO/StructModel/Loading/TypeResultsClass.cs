@@ -25,5 +25,30 @@ namespace GALVENO.StructModel.Loading
 
 		/// <summary>Serviceability limit state, quasi-permanent combinations.</summary>
 		SLSQuasiPermanent,
+
+		/// <summary>Ultimate limit state, persistent design situation only.</summary>
+		RCULSPermanent,
+
+		/// <summary>Stability, persistent design situation.</summary>
+		RCStabPermanent,
+
+		/// <summary>The class whose design ratios are shown.</summary>
+		DesignRatio,
+
+		/// <summary>A class of the model's results.</summary>
+		ResultsClass,
+
+		/// <summary>The superposition of all the load cases.</summary>
+		Superposition,
+
+		// The other names under which the callers read the same kinds.
+		RCULSPermanentAndTransient = ULS,
+		RCFatigue = ULSFatigueDesignSituation,
+		RCSLSChar = SLSCharacteristic,
+		SLSChar = SLSCharacteristic,
+		RCSLSFreq = SLSFrequent,
+		SLSFreq = SLSFrequent,
+		RCSLSQuasiPermanent = SLSQuasiPermanent,
+		SLSQuasi = SLSQuasiPermanent,
 	}
 }

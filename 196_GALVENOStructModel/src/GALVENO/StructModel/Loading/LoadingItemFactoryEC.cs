@@ -1,0 +1,32 @@
+using CI.DataModel;
+
+namespace GALVENO.StructModel.Loading
+{
+	/// <summary>
+	/// Makes the loading items of a structural model for the Eurocode; the items that belong to
+	/// the model go into its storage.
+	/// </summary>
+	public class LoadingItemFactoryEC : ILoadingItemFactory
+	{
+		private readonly IContainerStorage storage;
+
+		public LoadingItemFactoryEC(IContainerStorage storage = null)
+		{
+			this.storage = storage;
+		}
+
+		/// <inheritdoc/>
+		public IResultClassProviderDictionary CreateResultClassProviderDictionary()
+		{
+			var dictionary = new ResultClassProviderDictionary();
+			this.storage?.GetContainer<IResultClassProviderDictionary>().Add(dictionary);
+			return dictionary;
+		}
+
+		/// <inheritdoc/>
+		public IResultClassProviderDictionary CreateStandaloneResultClassProviderDictionary()
+		{
+			return new ResultClassProviderDictionary();
+		}
+	}
+}
