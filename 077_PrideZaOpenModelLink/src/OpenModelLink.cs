@@ -153,7 +153,7 @@ namespace PrideZa.OpenModelLink
                 foreach (IMaterial material in sm.ContainerStorage.GetContainer<IMaterial>())
                 {
                     // Parsed again for each material; Enum.Parse throws if the adapted code does
-                    // not match a CI.CountryCode name.
+                    // not match a GALVENO.CountryCode name.
                     GALVENO.CountryCode countryCode =
                         (GALVENO.CountryCode)Enum.Parse(typeof(GALVENO.CountryCode), CountryCodeAdapter.CountryCodeAdapt(openModel.OriginSettings.CountryCode));
 

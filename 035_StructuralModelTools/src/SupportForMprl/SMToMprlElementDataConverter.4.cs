@@ -8,7 +8,7 @@ using SyneLin.MprlModel.DataContract;
 using GALVENO.StructModel.Model.Geometry;
 using GALVENO.StructModel.Model.StructuralElements;
 using GALVENO.StructModel.Libraries.CrossSection.Common;
-using CountryCode = CI.CountryCode;
+using CountryCode = GALVENO.CountryCode;
 using MaterialType = SyneLin.MprlModel.MaterialType;
 
 namespace StructuralModelTools.SupportForMprl

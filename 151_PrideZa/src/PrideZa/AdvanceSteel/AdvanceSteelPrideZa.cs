@@ -54,6 +54,7 @@ using System.IO;
 using System.Windows.Threading;
 using SyneLin.WsBase;
 using PrideZa.CADCommon.ConvertReferenceElements;
+using CountryCode = SyneLin.OpenModel.CountryCode;
 
 namespace PrideZa.AdvanceSteel
 {

@@ -25,7 +25,7 @@ using PrideZa.Plugin;
 using PrideZa.Store.Reducers;
 using PrideZa.Store.Services;
 using PrideZa.Store.States;
-using CountryCode = CI.CountryCode;
+using CountryCode = GALVENO.CountryCode;
 
 namespace PrideZa.ViewModels;
 

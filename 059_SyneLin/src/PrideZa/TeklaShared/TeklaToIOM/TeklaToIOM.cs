@@ -15,6 +15,7 @@ using Tekla.Structures.Geometry3d;
 using Vector = Tekla.Structures.Geometry3d.Vector;
 using PrideZa.LinkTools;
 using PrideZa.TeklaShared;
+using CountryCode = SyneLin.OpenModel.CountryCode;
 
 
 

@@ -1,0 +1,71 @@
+namespace GALVENO.Services.Setup
+{
+	/// <summary>
+	/// The national annex whose values a Eurocode setup takes.
+	/// </summary>
+	public enum NationalAnnexCode
+	{
+		/// <summary>No annex: the code has none.</summary>
+		None,
+
+		/// <summary>The recommended values of the Eurocode itself.</summary>
+		EN,
+
+		Czech,
+		Slovak,
+		Dutch,
+		Austria,
+		Belgium,
+		Germany,
+		Singapore,
+		Poland,
+		UnitedKingdom,
+		BG,
+		DK,
+		EE,
+		ES,
+		SIA2018,
+
+		// The Czech annex's variants.
+		cz_si,
+		cz_si_PT2,
+		cz_pr,
+		cz_pr_PT1,
+		cz_pr_PT2,
+		cz_ia,
+		cz_ia_PT1,
+
+		// The other names under which the callers read the same annexes.
+		Undefined = None,
+		UNDEFINED = None,
+		BSP = EN,
+		Standard = EN,
+		Default = EN,
+		NoNA = EN,
+		EU_recommended = EN,
+		ENStandard = EN,
+		GENERAL = EN,
+		IDEA = EN,
+		PrideZa = EN,
+		CZ = Czech,
+		cz = Czech,
+		CSN = Czech,
+		NA_CSN_EN1992_1_1 = Czech,
+		STN = Slovak,
+		NL = Dutch,
+		NEN = Dutch,
+		NL_Dutch = Dutch,
+		AT = Austria,
+		AUSTRIA = Austria,
+		BE = Belgium,
+		BEL = Belgium,
+		DE = Germany,
+		DIN = Germany,
+		ANNEX_GERMANY_DIN = Germany,
+		PN = Poland,
+		UNITEDKINGDOM = UnitedKingdom,
+		British = UnitedKingdom,
+		EC2_UK = UnitedKingdom,
+		eur1993_1_1_2005_AC2011 = UnitedKingdom,
+	}
+}
