@@ -39,6 +39,15 @@ namespace CI.DataModel
 			}
 		}
 
+		/// <summary>Places the item in a storage: it takes the id of its container and its own id there.</summary>
+		/// <param name="storage">The storage the item is put in.</param>
+		/// <param name="itemId">The item's container and id in the storage.</param>
+		public void Initialize(IContainerStorage storage, ItemInContainerId itemId)
+		{
+			this.ContainerID = itemId.ContainerId;
+			this.Id = itemId.Id;
+		}
+
 		/// <summary>Returns a copy that shares the values of this item.</summary>
 		/// <returns>The copy.</returns>
 		public virtual object GetShallowCopy()
