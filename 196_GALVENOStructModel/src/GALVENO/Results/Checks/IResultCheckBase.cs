@@ -3,8 +3,8 @@ using System;
 namespace GALVENO.Results.Checks
 {
 	/// <summary>
-	/// The result of one check: the value checked against its limit, and the calculator that
-	/// made it.
+	/// The result of one check: the value checked against its limit, the outcome, and the
+	/// calculator that made it.
 	/// </summary>
 	public interface IResultCheckBase
 	{
@@ -13,6 +13,9 @@ namespace GALVENO.Results.Checks
 
 		/// <summary>Gets the limit the check value is compared with.</summary>
 		double LimitCheckValue { get; }
+
+		/// <summary>Gets the outcome of the check.</summary>
+		CheckResult Result { get; }
 
 		/// <summary>Gets or sets the id of the calculator that made the result.</summary>
 		Guid CalculatorId { get; set; }

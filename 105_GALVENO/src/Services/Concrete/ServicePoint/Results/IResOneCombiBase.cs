@@ -1,0 +1,19 @@
+using CI.Common;
+using GALVENO.Analysis;
+using GALVENO.Results.Checks;
+
+namespace GALVENO.Services.Concrete.ServicePoint.Results
+{
+	/// <summary>
+	/// The result of one check of a section in one combination: the design forces of the
+	/// combination, the check value against its limit, and the outcome.
+	/// </summary>
+	public interface IResOneCombiBase : IResultCheckBase
+	{
+		/// <summary>Gets the combination the result belongs to.</summary>
+		CombinationType CombiType { get; }
+
+		/// <summary>Gets the design internal forces of the combination.</summary>
+		InternalForce Fd { get; }
+	}
+}

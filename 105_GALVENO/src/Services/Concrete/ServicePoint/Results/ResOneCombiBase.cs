@@ -1,0 +1,31 @@
+using System;
+using CI.Common;
+using GALVENO.Analysis;
+using GALVENO.Results.Checks;
+
+namespace GALVENO.Services.Concrete.ServicePoint.Results
+{
+	/// <summary>
+	/// The result of one check of a section in one combination, as the calculation fills it.
+	/// </summary>
+	public class ResOneCombiBase : IResOneCombiBase
+	{
+		/// <inheritdoc/>
+		public CombinationType CombiType { get; set; }
+
+		/// <inheritdoc/>
+		public InternalForce Fd { get; set; }
+
+		/// <inheritdoc/>
+		public CheckResult Result { get; set; }
+
+		/// <inheritdoc/>
+		public double CheckValue { get; set; }
+
+		/// <inheritdoc/>
+		public double LimitCheckValue { get; set; }
+
+		/// <inheritdoc/>
+		public Guid CalculatorId { get; set; }
+	}
+}

@@ -1,0 +1,11 @@
+namespace GALVENO.Services.Concrete.ServicePoint.Results
+{
+	/// <summary>
+	/// A one-combination result of a check that analyses the section's state (cracked or not).
+	/// </summary>
+	public class ResOneCombiExtended : ResOneCombiBase, IResOneCombiExtended
+	{
+		/// <inheritdoc/>
+		public bool CrackedCrossSection { get; set; }
+	}
+}

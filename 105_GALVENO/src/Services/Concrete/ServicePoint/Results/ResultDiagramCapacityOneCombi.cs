@@ -1,0 +1,17 @@
+using CI.Common;
+
+namespace GALVENO.Services.Concrete.ServicePoint.Results
+{
+	/// <summary>
+	/// The capacity of a section in one combination: the resistant forces where the ray of the
+	/// design forces meets the interaction diagram (Fu1, and Fu2 on the other side).
+	/// </summary>
+	public class ResultDiagramCapacityOneCombi : ResOneCombiBase
+	{
+		/// <summary>Gets or sets the first resistant forces.</summary>
+		public InternalForce Fu1 { get; set; }
+
+		/// <summary>Gets or sets the second resistant forces.</summary>
+		public InternalForce Fu2 { get; set; }
+	}
+}

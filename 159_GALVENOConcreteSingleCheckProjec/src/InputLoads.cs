@@ -1,0 +1,79 @@
+using System.Collections.Generic;
+using System.Linq;
+using GALVENO.Analysis;
+
+namespace GALVENO.Concrete.SingleCheckProject
+{
+	/// <summary>
+	/// The loads of a single-check section: one list of loads, each keyed by its combination and
+	/// its kind, and which combinations are checked.
+	/// </summary>
+	public class InputLoads
+	{
+		/// <summary>Gets the loads of the section.</summary>
+		public List<InputLoad> Loads { get; } = new List<InputLoad>();
+
+		/// <summary>Gets or sets whether the fundamental combination is checked.</summary>
+		public bool UseFundamental { get; set; }
+
+		/// <summary>Gets or sets whether the accidental combination is checked.</summary>
+		public bool UseAccidental { get; set; }
+
+		/// <summary>Gets or sets whether the fatigue combinations are checked.</summary>
+		public bool UseFatigue { get; set; }
+
+		/// <summary>Gets or sets whether the characteristic combination is checked.</summary>
+		public bool UseCharacteristic { get; set; }
+
+		/// <summary>Gets or sets whether the frequent combination is checked.</summary>
+		public bool UseFrequent { get; set; }
+
+		/// <summary>Gets or sets whether the quasi-permanent combination is checked.</summary>
+		public bool UseQuasiPermanent { get; set; }
+
+		/// <summary>Gets or sets whether the fire resistance combination is checked.</summary>
+		public bool UseFireResistance { get; set; }
+
+		public InputLoad FundamentalBegin => this.GetLoad(CombinationType.Fundamental, LoadType.Begin);
+		public InputLoad FundamentalEnd => this.GetLoad(CombinationType.Fundamental, LoadType.End);
+		public InputLoad AccidentalBegin => this.GetLoad(CombinationType.Accidental, LoadType.Begin);
+		public InputLoad AccidentalEnd => this.GetLoad(CombinationType.Accidental, LoadType.End);
+		public InputLoad FatigueBegin => this.GetLoad(CombinationType.Fatigue, LoadType.Begin);
+		public InputLoad FatigueEnd => this.GetLoad(CombinationType.Fatigue, LoadType.End);
+		public InputLoad FatigueCyclicBegin => this.GetLoad(CombinationType.FatigueCyclic, LoadType.Begin);
+		public InputLoad FatigueCyclicEnd => this.GetLoad(CombinationType.FatigueCyclic, LoadType.End);
+		public InputLoad FireResistanceBegin => this.GetLoad(CombinationType.FireResistance, LoadType.Begin);
+		public InputLoad FireResistanceEnd => this.GetLoad(CombinationType.FireResistance, LoadType.End);
+
+		public InputLoad FundamentalImperfections => this.GetLoad(CombinationType.Fundamental, LoadType.Imperfection);
+		public InputLoad FundamentalSecondOrderEffects => this.GetLoad(CombinationType.Fundamental, LoadType.SecondOrderEffect);
+		public InputLoad AccidentalImperfections => this.GetLoad(CombinationType.Accidental, LoadType.Imperfection);
+		public InputLoad AccidentalSecondOrderEffects => this.GetLoad(CombinationType.Accidental, LoadType.SecondOrderEffect);
+		public InputLoad FatigueImperfections => this.GetLoad(CombinationType.Fatigue, LoadType.Imperfection);
+		public InputLoad FatigueSecondOrderEffects => this.GetLoad(CombinationType.Fatigue, LoadType.SecondOrderEffect);
+		public InputLoad FatigueCyclicImperfections => this.GetLoad(CombinationType.FatigueCyclic, LoadType.Imperfection);
+		public InputLoad FatigueCyclicSecondOrderEffects => this.GetLoad(CombinationType.FatigueCyclic, LoadType.SecondOrderEffect);
+		public InputLoad CharacteristicImperfections => this.GetLoad(CombinationType.Characteristic, LoadType.Imperfection);
+		public InputLoad FrequentImperfections => this.GetLoad(CombinationType.Frequent, LoadType.Imperfection);
+		public InputLoad QuasiPermanentImperfections => this.GetLoad(CombinationType.QuasiPermanent, LoadType.Imperfection);
+		public InputLoad FireResistanceImperfections => this.GetLoad(CombinationType.FireResistance, LoadType.Imperfection);
+		public InputLoad FireResistanceSecondOrderEffects => this.GetLoad(CombinationType.FireResistance, LoadType.SecondOrderEffect);
+
+		/// <summary>
+		/// Gets the load of the given combination and kind. A section holds one such load, so the
+		/// first one asked for is made with zero forces and kept in <see cref="Loads"/>; the views
+		/// edit it in place.
+		/// </summary>
+		public InputLoad GetLoad(CombinationType combiType, LoadType loadType)
+		{
+			InputLoad load = this.Loads.FirstOrDefault(l => l.CombiType == combiType && l.LoadType == loadType);
+			if (load == null)
+			{
+				load = InputLoad.CreateInputLoad(loadType, combiType, 0.0);
+				this.Loads.Add(load);
+			}
+
+			return load;
+		}
+	}
+}

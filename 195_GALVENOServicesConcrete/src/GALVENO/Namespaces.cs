@@ -1,0 +1,30 @@
+// Namespaces of the reinforced-section and concrete result families that the parts import (using
+// lines) but from which they use no type. Declaring them lets those files compile as they are
+// written; a type that a file does use from them shows in gaps.py under its own name.
+namespace GALVENO.ReinforcedSection
+{
+}
+
+namespace GALVENO.Concrete.ReinforcedSection
+{
+}
+
+namespace GALVENO.UI.ReinforcedSection
+{
+}
+
+namespace GALVENO.UI.Services.ReinforcedSection
+{
+}
+
+namespace GALVENO.UI.Services.Concrete.SectionModel
+{
+}
+
+namespace GALVENO.UI.Services.Concrete.Results
+{
+}
+
+namespace GALVENO.Services.Concrete.SectionModel.Design
+{
+}
