@@ -66,6 +66,8 @@ namespace Tests
 
 			public double LimitCheckValue => 1;
 
+			public CheckResult Result => CheckValue <= LimitCheckValue ? CheckResult.Ok : CheckResult.Fail;
+
 			public Guid CalculatorId { get; set; }
 		}
 	}
