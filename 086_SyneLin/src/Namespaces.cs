@@ -8,3 +8,23 @@ namespace SyneLin.WsCommon
 namespace SyneLin.Common.Parameters
 {
 }
+
+namespace GALVENO.UI.Common.Events
+{
+}
+
+namespace GALVENO.UI.Common.Controls
+{
+}
+
+namespace GALVENO.UI.Common.Converters
+{
+}
+
+namespace GALVENO.UI.Common.Dialogs
+{
+}
+
+namespace CI.ControlLibraryWpf
+{
+}

@@ -1,0 +1,42 @@
+using System.ComponentModel;
+using Prism.Mvvm;
+using Prism.Services.Dialogs;
+
+namespace GALVENO.UI.Common.Mvvm
+{
+	/// <summary>
+	/// The base of the view models: it tells the views of the changes of its properties, and keeps the dialog
+	/// service that it opens its dialogs with.
+	/// </summary>
+	public class ViewModelBase : BindableBase
+	{
+		/// <summary>Initializes a new instance of the <see cref="ViewModelBase"/> class with no dialog service.</summary>
+		public ViewModelBase()
+			: this(null)
+		{
+		}
+
+		/// <summary>Initializes a new instance of the <see cref="ViewModelBase"/> class.</summary>
+		/// <param name="dialogService">The service that the view model opens its dialogs with, or null.</param>
+		public ViewModelBase(IDialogService dialogService)
+		{
+			this.DialogService = dialogService;
+		}
+
+		/// <summary>Gets the service that the view model opens its dialogs with.</summary>
+		protected IDialogService DialogService { get; }
+
+		/// <summary>Tells the views that a property changed.</summary>
+		/// <param name="propertyName">The name of the property.</param>
+		protected void OnPropertyChanged([System.Runtime.CompilerServices.CallerMemberName] string propertyName = null)
+		{
+			this.OnPropertyChanged(new PropertyChangedEventArgs(propertyName));
+		}
+
+		/// <summary>Tells the views that every property changed.</summary>
+		protected void RaiseAllPropertiesChanged()
+		{
+			this.OnPropertyChanged(new PropertyChangedEventArgs(string.Empty));
+		}
+	}
+}

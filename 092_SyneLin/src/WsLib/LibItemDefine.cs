@@ -1,0 +1,135 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using SyneLin.Common;
+
+namespace SyneLin.WsLib
+{
+	/// <summary>
+	/// The definition of the parameters of a library item (a connection operation, a code setup, a material):
+	/// the rows that its property grid shows (<see cref="Define"/>) and the data that a new item starts with
+	/// (<see cref="InitData"/>). The items write it in their CreateMyDefine, one Add call a parameter.
+	/// </summary>
+	public class LibItemDefine
+	{
+		/// <summary>Initializes a new instance of the <see cref="LibItemDefine"/> class with no parameters.</summary>
+		public LibItemDefine()
+		{
+			this.Define = new List<DefineRec>();
+			this.InitData = new LibItemData { Data = new Dictionary<int, DataRec>() };
+		}
+
+		/// <summary>Gets a new definition with no parameters, for an item to add its own to.</summary>
+		public static LibItemDefine Empty => new LibItemDefine();
+
+		/// <summary>Gets or sets the id of the library item that the definition was opened for (Guid.Empty for none).</summary>
+		public Guid ItemId { get; set; }
+
+		/// <summary>Gets the parameters, in the order that the property grid shows them.</summary>
+		public List<DefineRec> Define { get; }
+
+		/// <summary>Gets the data of a new item: the default value of each parameter.</summary>
+		public LibItemData InitData { get; }
+
+		/// <summary>Adds a group header.</summary>
+		public void AddGroupe(int id, string header, string description = null)
+		{
+			this.AddRec(id, TypeValue.Header.ToString(), header, description, TypeUnit.None);
+		}
+
+		/// <summary>Adds a number, kept in the base unit of its kind and shown in the unit chosen for it.</summary>
+		public void AddDouble(int id, string header, string description, double value, TypeUnit unit = TypeUnit.None, string valueConverter = null, string converterParameter = null)
+		{
+			this.AddRec(id, TypeValue.Double.ToString(), header, description, unit, valueConverter, converterParameter);
+			this.InitData.WriteDouble(id, value);
+		}
+
+		/// <summary>Adds a whole number.</summary>
+		public void AddInt(int id, string header, string description, int value = 0)
+		{
+			this.AddRec(id, TypeValue.Int.ToString(), header, description, TypeUnit.None);
+			this.InitData.WriteInt(id, value);
+		}
+
+		/// <summary>Adds a yes or no.</summary>
+		public void AddBool(int id, string header, string description, bool value)
+		{
+			this.AddRec(id, TypeValue.Bool.ToString(), header, description, TypeUnit.None);
+			this.InitData.WriteBool(id, value);
+		}
+
+		/// <summary>Adds a text; a converter (its type as "assembly type") shows and reads it.</summary>
+		public void AddString(int id, string header, string description, string value, TypeUnit unit = TypeUnit.None, string valueConverter = null, string converterParameter = null)
+		{
+			this.AddRec(id, TypeValue.String.ToString(), header, description, unit, valueConverter, converterParameter);
+			this.InitData.WriteString(id, value);
+		}
+
+		/// <summary>Adds a choice of the values of an enumeration, with the names shown for them.</summary>
+		public void AddEnum<T>(int id, string header, string description, T value, IEnumerable<EnumRec<T>> choices)
+		{
+			var rec = this.AddRec(id, TypeValue.Combo.ToString(), header, description, TypeUnit.None);
+			rec.EnumDef = choices.Select(c => new EnumRec<string>(c.Value, c.Name)).ToList();
+			this.InitData.WriteEnum(id, value);
+		}
+
+		/// <summary>
+		/// Adds an object that an editor of its own shows (the property grid hands it to the item's
+		/// ParseUnknownParam); <paramref name="binary"/> marks its record as binary data (else as an XML object).
+		/// </summary>
+		public void AddObject<T>(int id, string header, string description, T value, bool binary = true, TypeUnit unit = TypeUnit.None, byte[] setup = null)
+			where T : class, new()
+		{
+			var rec = this.AddRec(id, typeof(T).Name, header, description, unit);
+			rec.TypeOf = typeof(T);
+			rec.Setup = setup;
+			this.InitData.Data[id].TypeName = typeof(T).FullName;
+			this.InitData.Data[id].TypeValue = binary ? TypeValue.XSPECIAL : TypeValue.XmlObject;
+			this.InitData.WriteObject(id, value);
+		}
+
+		/// <summary>Adds to the data of an item the parameters that it lacks, with their default values.</summary>
+		public void Synchronize(LibItemData data)
+		{
+			foreach (int id in this.InitData.Data.Keys)
+			{
+				this.SynchronizeOneID(data, id);
+			}
+		}
+
+		/// <summary>Adds one parameter to the data of an item that lacks it, with its default value.</summary>
+		public void SynchronizeOneID(LibItemData data, int id)
+		{
+			if (data.Data == null)
+			{
+				data.Data = new Dictionary<int, DataRec>();
+			}
+
+			if (!data.Data.ContainsKey(id) && this.InitData.Data.TryGetValue(id, out DataRec rec))
+			{
+				data.Data[id] = new DataRec(rec);
+			}
+		}
+
+		private DefineRec AddRec(int id, string type, string header, string description, TypeUnit unit, string valueConverter = null, string converterParameter = null)
+		{
+			var rec = new DefineRec
+			{
+				Id = id,
+				Type = type,
+				Header = header,
+				Description = description,
+				Unit = (int)unit,
+				ValueConverter = valueConverter,
+				ConverterParameter = converterParameter,
+			};
+			this.Define.Add(rec);
+			if (type != TypeValue.Header.ToString())
+			{
+				this.InitData.Data[id] = new DataRec { Id = id, DefineId = id, Name = header, Type = type, TypeValue = Enum.TryParse(type, out TypeValue kind) ? kind : TypeValue.Unknown };
+			}
+
+			return rec;
+		}
+	}
+}

@@ -1,0 +1,44 @@
+using CI.Common.UnitConverters;
+using SyneLin.Common;
+using SyneLin.WsLib;
+using Xunit;
+
+namespace Tests
+{
+	public class UnitsTests
+	{
+		// A parameter of a library item is kept in metres and shown in the unit that the user chose
+		// for its kind; a value written in
+		// that unit is read back in metres into the item's data, and the item's defaults stay.
+		[Fact]
+		public void ALibraryLengthIsShownInTheChosenUnitAndReadBack()
+		{
+			var define = LibItemDefine.Empty;
+			define.AddDouble(4, "Width", "Width of the opening", 0.25, TypeUnit.UnitLength);
+			LibItemData data = define.InitData.Clone();
+			UnitDataControler controler = UnitDataControler.Instance;
+			UnitsEnum unit = UnitsProvider.KeyOf((TypeUnit)define.Define[0].Unit);
+			Assert.Equal("mm", controler.UnitDataObject(unit).SelectedUnit.Sign);
+			Assert.Equal(250.0, controler.Convert(unit, data.ReadDouble(4)), 9);
+
+			UnitsSetting kept = controler.CopySetting();
+			UnitsSetting imperial = controler.CopySetting();
+			imperial.Default(1);
+			controler.RewriteSetting(imperial);
+			try
+			{
+				Assert.Equal("in", controler.UnitDataObject(unit).SelectedUnit.Sign);
+				Assert.Equal(0.25 / 0.0254, controler.Convert(unit, data.ReadDouble(4)), 9);
+				data.WriteDouble(4, controler.ConvertBack(unit, 12));
+				Assert.Equal(0.3048, data.ReadDouble(4), 9);
+				Assert.Equal(0.25, define.InitData.ReadDouble(4), 9);
+			}
+			finally
+			{
+				controler.RewriteSetting(kept);
+			}
+
+			Assert.Equal(304.8, controler.Convert(unit, data.ReadDouble(4)), 9);
+		}
+	}
+}
