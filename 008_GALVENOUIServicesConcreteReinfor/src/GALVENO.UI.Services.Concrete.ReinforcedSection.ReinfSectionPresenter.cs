@@ -22,7 +22,7 @@ using GALVENO.Services.Messages;
 using GALVENO.Messages.CrossSection;
 using GALVENO.Services.Concrete;
 using GALVENO.Services.Concrete.CrossSection.Types;
-using GALVENO.Presentation2D.CrossSection;
+using CI.Presentation2D.CrossSection;
 using GALVENO.UI.Presentation2D.CrossSection;
 using GALVENO.Services.Concrete.Presentation2D.CrossSection;
 using GALVENO.Services.Concrete.Math.Functions;

@@ -6,7 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Media;
 using GALVENO.UI.Services.Concrete.CrossSection;
-using GALVENO.Presentation2D.CrossSection;
+using CI.Presentation2D.CrossSection;
 using System.Windows;
 using CI.Geometry2D;
 using GALVENO.StructModel.Libraries.CrossSection;

@@ -1,7 +1,7 @@
 using CI.Geometry3D;
 using CI.GiCL2D;
 using GALVENO.Presentation.Report.Dimensions;
-using GALVENO.Presentation2D.CrossSectionPresentation;
+using CI.Presentation2D.CrossSectionPresentation;
 using CI.SceneDrw2D;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.States2D;

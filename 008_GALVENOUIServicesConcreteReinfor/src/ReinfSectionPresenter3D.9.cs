@@ -16,7 +16,7 @@ using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.SectionModel;
 using System.Windows.Media.Media3D;
 
-using GALVENO.Presentation2D;
+using CI.Presentation2D;
 using GALVENO.UI.Services.Concrete.CrossSectionComposite;
 
 namespace GALVENO.UI.Services.Concrete.ReinforcedSection

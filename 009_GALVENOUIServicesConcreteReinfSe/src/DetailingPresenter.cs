@@ -16,7 +16,7 @@ using GALVENO.Services.Concrete.Ec2;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.SIA;
 using GALVENO.Services.Concrete.SectionModel;
-using GALVENO.Presentation2D;
+using CI.Presentation2D;
 
 using CI.SceneDrw2D;
 using GALVENO.UI.Services.Presenters;

@@ -14,7 +14,7 @@ using GALVENO.GeomItemPresentation.RCS;
 using CI.GiCL2D;
 using CI.Math;
 using CI.Mathematics;
-using GALVENO.Presentation2D;
+using CI.Presentation2D;
 using GALVENO.Results.Checks;
 using CI.SceneDrw2D;
 using GALVENO.Services.Concrete.ReinforcedSection;

@@ -5,7 +5,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter {
     using CI.Common;
     using CI.Common.Globalization;
     using CI.Common.UnitConverters;
-    using GALVENO.Presentation2D;
+    using CI.Presentation2D;
     using CI.Math;
     using GALVENO.StructModel.Libraries.Material;
     using GALVENO.Services.Concrete.ReinforcedSection;

@@ -4,7 +4,7 @@ using CI.Geometry2D;
 using static CI.Geometry2D.GeomTools2D;
 using CI.GiCL2D;
 using CI.Math;
-using GALVENO.Presentation2D;
+using CI.Presentation2D;
 using GALVENO.Results.Checks;
 using CI.SceneDrw2D;
 using GALVENO.Services.Concrete.ReinforcedSection;

@@ -6,7 +6,7 @@ using System.Windows.Media;
 using CI.Geometry2D;
 using CI.GiCL2D;
 using GALVENO.GeomItemPresentation.Geometry2D.CrossSection2D;
-using GALVENO.Presentation2D;
+using CI.Presentation2D;
 using CI.SceneDrw2D;
 using GALVENO.UI.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.Ec2;

@@ -8,7 +8,7 @@ using GALVENO.UI.Services.Concrete.SectionModel;
 using CI.Geometry;
 using CI.Geometry2D;
 using CI.Math;
-using GALVENO.Presentation2D;
+using CI.Presentation2D;
 using CI.SceneDrw2D;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.SectionModel;

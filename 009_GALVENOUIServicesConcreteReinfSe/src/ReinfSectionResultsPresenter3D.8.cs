@@ -1,5 +1,5 @@
-using GALVENO.Presentation2D;
-using GALVENO.Presentation2D.GraphWindow;
+using CI.Presentation2D;
+using CI.Presentation2D.GraphWindow;
 using CI.SceneDrw2D;
 using GALVENO.UI.Presentation;
 using System;

@@ -18,10 +18,10 @@ using System.Linq;
 using System.Text;
 using System.Windows;
 
-using GALVENO.Presentation2D;
-using GALVENO.Presentation2D.Decorations;
-using GALVENO.Presentation2D.InteractionTools;
-using GALVENO.Presentation2D.Presenters;
+using CI.Presentation2D;
+using CI.Presentation2D.Decorations;
+using CI.Presentation2D.InteractionTools;
+using CI.Presentation2D.Presenters;
 using CI.SceneDrw2D;
 
 namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter

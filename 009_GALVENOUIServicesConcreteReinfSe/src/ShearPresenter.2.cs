@@ -9,7 +9,7 @@ using GALVENO.Services.MemberData.Concrete;
 using GALVENO.Services.Concrete.ServicePoint.Calculations;
 using System;
 using System.Windows;
-using GALVENO.Presentation2D;
+using CI.Presentation2D;
 using GALVENO.Results.Checks;
 using GALVENO.Services.Concrete.ServicePoint.Results.Ec2;
 using GALVENO.Services.Concrete.ServicePoint.Results.SIA;

@@ -13,7 +13,7 @@ using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.UI.Services.Concrete.ReinfSectPresenter;
 using GALVENO.Services.Concrete.ReinfSectResults;
 using CI.Common.UnitConverters;
-using GALVENO.Presentation2D;
+using CI.Presentation2D;
 using App.Metadata;
 
 namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using CI.Common;
 using CI.Geometry3D;
-using GALVENO.Presentation2D;
+using CI.Presentation2D;
 using System.Windows.Media;
 using CI.BasicTypes;
 

@@ -9,7 +9,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
 
     using GALVENO.Concrete.Results;
 
-    using GALVENO.Presentation2D;
+    using CI.Presentation2D;
 
     using CI.SceneDrw2D;
 

@@ -13,7 +13,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
     using CI.Geometry2D;
     using CI.GiCL2D;
     using CI.Math;
-    using GALVENO.Presentation2D.CrossSection;
+    using CI.Presentation2D.CrossSection;
     using CI.SceneDrw2D;
     using GALVENO.Services.Concrete.ReinforcedSection;
     using GALVENO.Services.Concrete.SectionModel;

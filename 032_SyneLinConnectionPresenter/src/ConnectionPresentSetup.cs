@@ -1,6 +1,6 @@
 using CI.DataModel;
 using CI.Geometry3D;
-using CI.PresentationStrategy;
+using GALVENO.PresentationStrategy;
 using GALVENO.StructModel.Structure;
 
 namespace SyneLin.ConnectionPresenter

@@ -1,5 +1,5 @@
 using System.Windows.Controls;
-using GALVENO.Presentation2D.Construction;
+using CI.Presentation2D.Construction;
 using CI.SceneDrw2D;
 using GALVENO.UI.Common.Modules;
 using GALVENO.UI.Geometry.Shapes;

@@ -4,7 +4,7 @@ namespace SyneLin.DRDesignPresenter
   using CI.Geometry3D;
   using CI.Presentation2D;
   using GALVENO.UI.Presentation2D.Mesh.Misc;
-  using CI.PresentationStrategy;
+  using GALVENO.PresentationStrategy;
   using CI.SceneDrw2D;
   using CI.SceneDrw2D.Viz;
   using SyneLin.DRDesign;

@@ -3,7 +3,7 @@ using CI.Common.UnitConverters;
 using CI.GraphicModel.Mesh;
 using CI.Geometry2D;
 using CI.Geometry3D;
-using CI.PresentationStrategy;
+using GALVENO.PresentationStrategy;
 using CI.Presentation2D;
 using CI.SceneDrw2D;
 using GALVENO.UI.Presentation2D.Mesh.Misc;

@@ -30,7 +30,7 @@ using CI.ServicesProcess.Triangulate2D;
 using SyneLin.Controls;
 using SyneLin.DRDesignCalculator.Model;
 using SyneLin.DRDesignUtils.Cross;
-using CI.PresentationStrategy;
+using GALVENO.PresentationStrategy;
 using System.Windows.Media.Media3D;
 using CI.ServicesProcess;
 

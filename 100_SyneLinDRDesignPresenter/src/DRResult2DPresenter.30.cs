@@ -7,7 +7,7 @@ using System.Windows.Media.Media3D;
 using CI.BasicTypes;
 using CI.Geometry3D;
 using CI.GraphicModel.Mesh;
-using CI.PresentationStrategy;
+using GALVENO.PresentationStrategy;
 using CI.SceneDrw2D;
 using CI.ServicesPresentTypes;
 using SyneLin.DRDesign;

@@ -4,7 +4,7 @@ using CI.DataModel;
 using CI.Geometry2D;
 using CI.Geometry3D;
 using CI.Presentation2D;
-using CI.PresentationStrategy;
+using GALVENO.PresentationStrategy;
 using CI.ServicesPresentTypes;
 using SyneLin.DRDesign;
 using SyneLin.DRDesignCalculator;

@@ -5,7 +5,7 @@ using System.Text;
 using CI.Common;
 using CI.GraphicModel;
 using CI.GraphicModel.Strategy.PolylineStrategy;
-using CI.PresentationStrategy;
+using GALVENO.PresentationStrategy;
 using GALVENO.Presenter;
 using CI.ServicesPresentTypes;
 using CI.ServicesPresentTypes.Drawing;

@@ -10,7 +10,7 @@ using System.Resources;
 using CI.BasicTypes;
 using GALVENO.StructModel.Entities.Measurements;
 using DrawingTools;
-using GALVENO.ServicesPresentTypes;
+using CI.ServicesPresentTypes;
 using GALVENO.ExtendedCore;
 using GALVENO.StructModel.Libraries.CrossSection;
 using CI.GiCL2D;

@@ -3,7 +3,7 @@ using CI.Geometry2D;
 using CI.Geometry2D.Shapes.Steel;
 using CI.GiCL2D;
 using CI.Math;
-using GALVENO.Presentation2D.Extensions;
+using CI.Presentation2D.Extensions;
 using CI.SceneDrw2D;
 using GALVENO.StructModel.Libraries.CrossSection;
 using System;

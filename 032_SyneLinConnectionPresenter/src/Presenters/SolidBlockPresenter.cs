@@ -3,7 +3,7 @@ using CI.EyeshotAdapter;
 using CI.GraphicModel;
 using CI.GraphicModel.GraphicEntities;
 using GALVENO.Presenter;
-using CI.PresentationStrategy;
+using GALVENO.PresentationStrategy;
 using SyneLin.Connections.Model;
 using System;
 using System.Collections.Generic;

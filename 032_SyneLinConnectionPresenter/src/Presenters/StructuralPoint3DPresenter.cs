@@ -3,7 +3,7 @@ using CI.Geometry3D;
 using CI.GraphicModel;
 using CI.GraphicModel.Strategy.PointStrategy;
 using GALVENO.Presenter;
-using CI.PresentationStrategy;
+using GALVENO.PresentationStrategy;
 using System;
 using System.Windows.Media;
 

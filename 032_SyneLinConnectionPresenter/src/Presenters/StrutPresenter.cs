@@ -4,7 +4,7 @@ using CI.GraphicModel;
 using CI.GraphicModel.Strategy;
 using CI.GraphicModel.Strategy.PolylineStrategy;
 using GALVENO.Presenter;
-using CI.PresentationStrategy;
+using GALVENO.PresentationStrategy;
 using GALVENO.StructModel.Libraries.CrossSection;
 using GALVENO.StructModel.Structure;
 using SyneLin.ConnectionPresenter.Structure;

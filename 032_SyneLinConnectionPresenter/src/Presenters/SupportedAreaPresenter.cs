@@ -3,7 +3,7 @@ using CI.Geometry3D;
 using CI.GraphicModel;
 using CI.GraphicModel.Strategy.RegionStrategy;
 using GALVENO.Presenter;
-using CI.PresentationStrategy;
+using GALVENO.PresentationStrategy;
 using SyneLin.Connections.Model;
 using System;
 using System.Linq;

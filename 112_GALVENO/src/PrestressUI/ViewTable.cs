@@ -9,7 +9,7 @@ namespace GALVENO.PrestressUI
   using GALVENO.ConcreteSolution;
   using CI.Geometry;
   using GALVENO.PrestressCalculations;
-  using GALVENO.ServicesPresentTypes;
+  using CI.ServicesPresentTypes;
   using GALVENO.PresenterSetup.ViewModel;
   using GALVENO.ReinforcedSection;
   using GALVENO.Services;

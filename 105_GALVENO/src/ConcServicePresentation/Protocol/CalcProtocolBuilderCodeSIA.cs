@@ -7,7 +7,7 @@ using GALVENO.Concrete.SingleCheckProject;
 using GALVENO.Concrete.SingleCheckProject.Protocol;
 using GALVENO.ConcServicePresentation.Presenters;
 using CI.Geometry2D;
-using GALVENO.Presentation2D;
+using CI.Presentation2D;
 using GALVENO.StructModel.Structure;
 using GALVENO.UI.Concrete.ServicePoint.AddData;
 using GALVENO.UI.Concrete.ServicePoint.Presenters;

@@ -33,7 +33,7 @@ using GALVENO.ConcCalculationsSIA;
 using GALVENO.Services.MemberData.Concrete;
 using GALVENO.UI.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.ServicesPresent.Concrete;
-using GALVENO.Presentation2D;
+using CI.Presentation2D;
 using SyneLin.OpenModel.Settings;
 using Prism.Mvvm;
 

@@ -17,7 +17,7 @@ using GALVENO.Services.MemberData.Concrete;
 using System.Linq;
 using System.Collections;
 using GALVENO.CrossSectionDrw;
-using GALVENO.Presentation2D.Grids;
+using CI.Presentation2D.Grids;
 using GALVENO.UI.Services.Concrete.ReinforcedSection;
 using GALVENO.UI.Services.Concrete.ServicesPresentation;
 using CI.DataModel;

@@ -10,7 +10,7 @@ using GALVENO.WpfTool.DrawPicker;
 
 using GALVENO.UI.StructModel;
 using GALVENO.CrossSection.Model;
-using GALVENO.ServicesPresentTypes;
+using CI.ServicesPresentTypes;
 using GALVENO.UI.StructModel.StructuralModelTools;
 using CI.DataModel;
 

@@ -3,7 +3,7 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using GALVENO.UI.Common;
 using GALVENO.Concrete.SingleCheckProject.Protocol;
-using GALVENO.Presentation2D;
+using CI.Presentation2D;
 using GALVENO.Services.Concrete;
 using GALVENO.Concrete.SingleCheckProject;
 

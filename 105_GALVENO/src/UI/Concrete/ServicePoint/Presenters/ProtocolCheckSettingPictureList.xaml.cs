@@ -2,7 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using GALVENO.UI.Common;
 using GALVENO.Concrete.SingleCheckProject.Protocol;
-using GALVENO.Presentation2D;
+using CI.Presentation2D;
 using GALVENO.Services.Concrete;
 
 namespace GALVENO.UI.Concrete.ServicePoint.Presenters;

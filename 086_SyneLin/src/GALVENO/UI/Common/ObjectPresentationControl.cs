@@ -1,0 +1,39 @@
+using System.Windows.Controls;
+using CI.DataModel;
+
+namespace GALVENO.UI.Common
+{
+    /// <summary>
+    /// Base of the views that show one object of a project: it holds the project's container
+    /// storage and tells the view when another storage is set.
+    /// </summary>
+    public class ObjectPresentationControl : UserControl
+    {
+        private IContainerStorage containerStorage;
+
+        /// <summary>
+        /// The storage of the project whose object the view shows.
+        /// </summary>
+        public IContainerStorage ContainerStorage
+        {
+            get => containerStorage;
+            set
+            {
+                if (ReferenceEquals(containerStorage, value))
+                {
+                    return;
+                }
+
+                containerStorage = value;
+                OnContainerStorageChange();
+            }
+        }
+
+        /// <summary>
+        /// Called after another storage is set.
+        /// </summary>
+        protected virtual void OnContainerStorageChange()
+        {
+        }
+    }
+}
