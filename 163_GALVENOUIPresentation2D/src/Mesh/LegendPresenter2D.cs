@@ -6,6 +6,7 @@ using CI.Common.UnitConverters;
 using CI.GraphicModel;
 using CI.GraphicModel.Mesh;
 using CI.GraphicModel.Strategy.RegionStrategy;
+using CI.Math;
 using CI.SceneDrw2D;
 
 namespace GALVENO.UI.Presentation2D.Mesh

@@ -75,3 +75,7 @@ namespace GALVENO.ServicesPresentation.ViewModelEvents
 namespace GALVENO.ServicesPresentation.WsTypes
 {
 }
+
+namespace GALVENO.ServicesPresentation.Serialization
+{
+}

@@ -30,6 +30,12 @@ namespace CI.SceneDrw2D
     public Brush DefaultBrush { get; set; }
     public CoordinateSetup Coordinate { get; set; } = new CoordinateSetup();
 
+    /// <summary>The lowest value the scene's items stand for (a legend's scale); 0 until set.</summary>
+    public double MinSceneItemValue { get; set; }
+
+    /// <summary>The highest value the scene's items stand for (a legend's scale); 0 until set.</summary>
+    public double MaxSceneItemValue { get; set; }
+
     /// <summary>The items in the order they were added.</summary>
     public IList<ISceneItem> Items => items;
 
