@@ -61,8 +61,14 @@ namespace CI.DataModel
 		}
 
 		/// <inheritdoc/>
+		public List<object> DeletedDataList { get; } = new List<object>();
+
+		/// <inheritdoc/>
 		public void Notify()
 		{
+			var deleted = this.DeletedDataList.OfType<IModelItem>().ToList();
+			this.DeletedDataList.Clear();
+			this.RemoveDataElements(deleted);
 			this.DataModelUpdated?.Invoke(this.items.ToList(), EventArgs.Empty);
 		}
 

@@ -36,7 +36,10 @@ namespace CI.DataModel
 		/// <summary>Removes the items.</summary>
 		void RemoveDataElements(IEnumerable<IModelItem> items);
 
-		/// <summary>Tells that all the items changed.</summary>
+		/// <summary>Items to take away at the next Notify.</summary>
+		List<object> DeletedDataList { get; }
+
+		/// <summary>Takes away the items of DeletedDataList, then tells that all the items changed.</summary>
 		void Notify();
 	}
 }
