@@ -1,5 +1,5 @@
 using CI.Common;
-using CI.Extension;
+using static GALVENO.Extension;
 using CI.Geometry;
 using CI.WsServiceReports.Rtf;
 using DRDModeler.Data;

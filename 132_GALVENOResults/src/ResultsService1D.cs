@@ -26,7 +26,7 @@ using GALVENO.UI.Common.HtmlProtocol;
 using GALVENO.UI.Common.HtmlProtocol.Helpers;
 using GALVENO.UI.StructModel.HtmlProtocol;
 using CI.WpfControlLib.FW6.ResultsTextPresentation;
-using Extension = CI.Extension;
+using Extension = GALVENO.Extension;
 using MessageBox = GALVENO.UI.Common.MessageBox;
 using ResultsProvider;
 using PrideZa.ReportTools;

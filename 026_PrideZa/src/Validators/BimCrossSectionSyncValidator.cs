@@ -8,7 +8,7 @@ using PrideZa.Plugin;
 using CI.Common.CheckMember;
 using GALVENO.StructModel.Libraries.CrossSection;
 using GALVENO.StructModel;
-using CI.Extension;
+using static GALVENO.Extension;
 using PrideZa.Store.States;
 using PrideZa.Store.Validators;
 using CrossSection = SyneLin.OpenModel.CrossSection.CrossSection;

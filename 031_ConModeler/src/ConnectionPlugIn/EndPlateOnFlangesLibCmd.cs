@@ -15,7 +15,7 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.Linq;
-using CI.Extension;
+using static GALVENO.Extension;
 using CI.Mathematics;
 using CI.ApplicationSettings.PreDesign;
 

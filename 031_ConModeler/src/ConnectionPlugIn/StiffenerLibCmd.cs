@@ -16,7 +16,7 @@ using CI.Geometry2D;
 using CI.BasicTypes;
 using CI.Common;
 using CI.ApplicationSettings.PreDesign;
-using CI.Extension;
+using static GALVENO.Extension;
 using CI.Common.UnitConverters;
 using GALVENO.StructModel.Sections;
 using SyneLin.WsLib;

@@ -2,7 +2,7 @@ namespace ConModeler.ConnectionPlugIn
 {
 	using CI.ApplicationSettings.PreDesign;
 	using CI.Common;
-	using CI.Extension;
+	using static GALVENO.Extension;
 	using SyneLin.Common;
 	using SyneLin.Connections.Commands;
 	using SyneLin.Connections.Data;

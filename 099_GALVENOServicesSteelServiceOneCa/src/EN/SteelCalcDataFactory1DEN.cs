@@ -5,7 +5,7 @@ using GALVENO.Analysis.FEM.Results;
 using GALVENO.Analysis.General;
 using CI.Common.UnitConverters;
 using CI.DataModel;
-using GALVENO.Extension;
+using static GALVENO.Extension;
 using CI.Geometry3D;
 using GALVENO.Infrastructure.StrCmdDataGet;
 using GALVENO.K2Solver.Result;

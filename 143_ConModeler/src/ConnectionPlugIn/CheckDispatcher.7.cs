@@ -6,7 +6,7 @@ using SyneLin.Connections.Model;
 using GALVENO.Results;
 using CI.DataModel;
 using GALVENO.StructModel.Libraries.Material.American;
-using CI.Extension;
+using static GALVENO.Extension;
 using SyneLin.WsLibCssService;
 using CI.SteelSetup;
 using CI.SteelSetup.American;

@@ -2,7 +2,7 @@ using CI.ApplicationSettings.PreDesign;
 using CI.ApplicationSettings.User;
 using CI.Connections.UI;
 using CI.Connections.WS.DTO;
-using CI.Extension;
+using static GALVENO.Extension;
 using ConModeler.Globals;
 using SyneLin.Checkbones.CM.Mechanical.Cutting;
 using SyneLin.Common;

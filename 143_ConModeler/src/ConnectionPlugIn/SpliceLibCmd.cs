@@ -7,7 +7,7 @@ namespace ConModeler.ConnectionPlugIn
     using SyneLin.Connections.Data;
     using SyneLin.Connections.Model;
     using CI.ApplicationSettings.PreDesign;
-    using CI.Extension;
+    using static GALVENO.Extension;
     using CI.Geometry3D;
     using GALVENO.StructModel.Libraries.CrossSection;
     using GALVENO.StructModel.Libraries.CrossSection.WeldSection;

@@ -15,7 +15,7 @@ using CI.Geometry2D.Shapes.Extensions;
 using SyneLin.Connections.Commands;
 using GALVENO.StructModel.Libraries.Material;
 using CI.ApplicationSettings.PreDesign;
-using CI.Extension;
+using static GALVENO.Extension;
 
 namespace ConModeler.ConnectionPlugIn
 {

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Windows;
-using CI.Extension;
+using static GALVENO.Extension;
 using CI.Geometry;
 using CI.LibrariesPresentation.LibraryTree;
 using GALVENO.StructModel.Analytic.Connections;

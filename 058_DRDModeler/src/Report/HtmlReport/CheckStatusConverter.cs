@@ -1,7 +1,7 @@
 using System;
 using System.Globalization;
 using System.Windows.Data;
-using CI.Extension;
+using static GALVENO.Extension;
 
 namespace DRDModeler.Report.HtmlReport
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Globalization;
 using System.IO;
-using CI.Extension;
+using static GALVENO.Extension;
 using CI.Geometry;
 using CI.SceneDrw2D;
 using GALVENO.UI.Common.HtmlProtocol;

@@ -1,4 +1,4 @@
-using CI.Extension;
+using static GALVENO.Extension;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.UI.Common.HtmlProtocol;
 using GALVENO.UI.Common.HtmlProtocol.Helpers;

@@ -3,7 +3,7 @@ using GALVENO.UI.Common.HtmlProtocol;
 using GALVENO.UI.Services.Concrete.ServicePoint.Results.Converters;
 using System.Collections.Generic;
 using GALVENO.Services.Concrete.ReinforcedSection;
-using CI.Extension;
+using static GALVENO.Extension;
 using System;
 using System.Globalization;
 using System.Windows.Data;

@@ -8,7 +8,7 @@ using SyneLin.ConnectionService.Service;
 using PrideZa.CADCommon;
 using PrideZa.AdvanceSteelPlugin;
 using ConModeler.Data;
-using CI.Extension;
+using static GALVENO.Extension;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

@@ -25,7 +25,7 @@ using AsSteel = Autodesk.AdvanceSteel.Modelling;
 using AdRuntime = Autodesk.AdvanceSteel.Runtime;
 using AdGeom = Autodesk.AdvanceSteel.Geometry;
 using AsMfr = Autodesk.AdvanceSteel.Modelling;
-using CI.Extension;
+using static GALVENO.Extension;
 using ConModeler.Data;
 using Microsoft.Win32;
 

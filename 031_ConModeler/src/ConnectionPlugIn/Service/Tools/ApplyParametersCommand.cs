@@ -572,7 +572,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Tools
                         if (propId == 103)
                         {
                             WeldDataCmdProp weldData = operationLibItemData.ReadObject<WeldDataCmdProp>(105);
-                            // The comparison uses CI.Extension.IsEqual, whereas the Expression
+                            // The comparison uses GALVENO.Extension.IsEqual, whereas the Expression
                             // branch below compares with exact ==.
                             if (GALVENO.Extension.IsEqual(valueNumber, weldData.Size))
                             {

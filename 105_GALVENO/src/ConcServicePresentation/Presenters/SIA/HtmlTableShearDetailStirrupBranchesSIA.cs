@@ -1,7 +1,7 @@
 namespace GALVENO.ConcServicePresentation.Presenters.SIA
 {
    using CI.Common.UnitConverters;
-   using CI.Extension;
+   using static GALVENO.Extension;
    using GALVENO.Services.Concrete.ServicePoint.Results;
    using GALVENO.Services.Concrete.ServicePoint.Results.SIA;
    using GALVENO.UI.Common.HtmlProtocol;

@@ -4,7 +4,7 @@ using GALVENO.UI.Common;
 using GALVENO.UI.Common.HtmlProtocol;
 using GALVENO.StructModel.Structure;
 using GALVENO.StructModel.Checks;
-using GALVENO.Extension;
+using static GALVENO.Extension;
 using GALVENO.ControlLibraryWpf;
 using GALVENO.UI.Services.Concrete.Ec2.Common;
 using System.Windows;

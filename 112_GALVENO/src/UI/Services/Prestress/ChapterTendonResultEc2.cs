@@ -23,7 +23,7 @@ using GALVENO.StructModel.Structure.Point;
 using System.Windows;
 using GALVENO.Prestress.TendonDesignerProject;
 using GALVENO.Services.Prestress;
-using GALVENO.Extension;
+using static GALVENO.Extension;
 using GALVENO.Services.Concrete.Ec2;
 using GALVENO.UI.Loads.Roads;
 

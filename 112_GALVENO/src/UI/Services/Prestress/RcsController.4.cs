@@ -15,7 +15,7 @@ using GALVENO.Services.Setup.Prestress;
 using GALVENO.Services.Common;
 using CI.Common.CheckMember;
 using GALVENO.Services.Linear;
-using GALVENO.Extension;
+using static GALVENO.Extension;
 using GALVENO.TendonDesignerProject.Prestress;
 using GALVENO.Prestress.TendonDesignerProject;
 using GALVENO.Services.Concrete.Ec2;

@@ -2,7 +2,7 @@ using System;
 using GALVENO.Services.Setup.Prestress;
 using GALVENO.Prestress.TendonDesignerProject;
 using GALVENO.StructModel.Structure;
-using GALVENO.Extension;
+using static GALVENO.Extension;
 using GALVENO.Results.Checks;
 using System.Windows;
 using CI.Common.CheckMember;

@@ -28,7 +28,7 @@ using GALVENO.Services.Concrete.ServicePoint.PositionSections;
 using GALVENO.Services.Concrete.ServicePoint.SurfaceSections;
 using GALVENO.SGUI.Concrete;
 using GALVENO.UI.SG.Reinforcement;
-using GALVENO.Extension;
+using static GALVENO.Extension;
 using CI.DataModel;
 using GALVENO.Services.MemberData.Concrete.Rebar;
 using GALVENO.Enum.StructuralAnalysis;

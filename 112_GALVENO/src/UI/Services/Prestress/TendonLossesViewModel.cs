@@ -3,7 +3,7 @@ using System.Linq;
 using GALVENO.StructModel.Structure;
 using GALVENO.Services.Prestress;
 using CI.DataModel;
-using GALVENO.Extension;
+using static GALVENO.Extension;
 using GALVENO.Results.Checks;
 using AG.Geo3D;
 using GALVENO.AG.Geo2D;

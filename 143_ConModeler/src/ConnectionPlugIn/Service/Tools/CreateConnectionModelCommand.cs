@@ -11,7 +11,7 @@ using SyneLin.Connections.Commands;
 using SyneLin.ConnectionBuilder;
 using GALVENO.StructModel.Sync;
 
-using Extension = CI.Extension;
+using Extension = GALVENO.Extension;
 using System.Collections;
 using SyneLin.Common;
 using SyneLin.ConnectionCalculator;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows;
 using CI.Common.UnitConverters;
 using CI.DataModel;
-using GALVENO.Extension;
+using static GALVENO.Extension;
 using CI.Geometry3D;
 using GALVENO.Graph2D;
 using CI.SceneDrw2D;

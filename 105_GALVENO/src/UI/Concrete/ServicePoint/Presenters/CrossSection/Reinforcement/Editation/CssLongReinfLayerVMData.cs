@@ -3,7 +3,7 @@ using System.Linq;
 using CI.Common;
 using CI.Common.UnitConverters;
 using CI.DataModel;
-using GALVENO.Extension;
+using static GALVENO.Extension;
 using CI.Geometry2D;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.SectionModel;

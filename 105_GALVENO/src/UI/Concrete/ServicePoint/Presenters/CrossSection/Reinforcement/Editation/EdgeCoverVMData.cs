@@ -1,4 +1,4 @@
-using GALVENO.Extension;
+using static GALVENO.Extension;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using System;
 

@@ -1,6 +1,6 @@
 using CI.Common;
 using CI.DataModel;
-using GALVENO.Extension;
+using static GALVENO.Extension;
 using CI.Geometry2DCommon.Math;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.SectionModel;

@@ -1,0 +1,123 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+
+namespace GALVENO
+{
+	/// <summary>
+	/// Comparisons of real numbers within a tolerance (see <see cref="CI.Math.Numerical"/>), and
+	/// small helpers on sequences, points and exceptions; written as extensions of their types.
+	/// </summary>
+	public static class Extension
+	{
+		public static bool IsZero(this double value, double tolerance = CI.Math.Numerical.DefaultTolerance) => CI.Math.Numerical.IsZero(value, tolerance);
+
+		public static bool IsEqual(this double value, double other, double tolerance = CI.Math.Numerical.DefaultTolerance) => CI.Math.Numerical.IsEqual(value, other, tolerance);
+
+		public static bool IsGreater(this double value, double other, double tolerance = CI.Math.Numerical.DefaultTolerance) => CI.Math.Numerical.IsGreater(value, other, tolerance);
+
+		public static bool IsLesser(this double value, double other, double tolerance = CI.Math.Numerical.DefaultTolerance) => CI.Math.Numerical.IsLesser(value, other, tolerance);
+
+		public static bool IsGreaterOrEqual(this double value, double other, double tolerance = CI.Math.Numerical.DefaultTolerance) => CI.Math.Numerical.IsGreaterOrEqual(value, other, tolerance);
+
+		public static bool IsLesserOrEqual(this double value, double other, double tolerance = CI.Math.Numerical.DefaultTolerance) => CI.Math.Numerical.IsLesserOrEqual(value, other, tolerance);
+
+		public static double Distance(this System.Windows.Point point, System.Windows.Point other) => (other - point).Length;
+
+		/// <summary>
+		/// True where the points are the tolerance or less apart.
+		/// </summary>
+		public static bool IsEqualWithTolerance(this System.Windows.Point point, System.Windows.Point other, double tolerance) => Distance(point, other) <= tolerance;
+
+		public static void ForEach<T>(this IEnumerable<T> items, Action<T> action)
+		{
+			foreach (T item in items)
+			{
+				action(item);
+			}
+		}
+
+		/// <summary>
+		/// The index of the first item that matches, or -1.
+		/// </summary>
+		public static int FirstIndexOf<T>(this IEnumerable<T> items, Func<T, bool> match)
+		{
+			int index = 0;
+			foreach (T item in items)
+			{
+				if (match(item))
+				{
+					return index;
+				}
+
+				index++;
+			}
+
+			return -1;
+		}
+
+		/// <summary>
+		/// The first item of the least value (values within the tolerance count as equal), or the
+		/// default of an empty sequence.
+		/// </summary>
+		public static T MinByOrDefault<T>(this IEnumerable<T> items, Func<T, double> value, double tolerance)
+		{
+			T best = default(T);
+			double least = double.NaN;
+			foreach (T item in items)
+			{
+				double current = value(item);
+				if (double.IsNaN(least) || current.IsLesser(least, tolerance))
+				{
+					best = item;
+					least = current;
+				}
+			}
+
+			return best;
+		}
+
+		/// <summary>
+		/// The first item of the greatest value, or the default of an empty sequence.
+		/// </summary>
+		public static T MaxByOrDefault<T, TValue>(this IEnumerable<T> items, Func<T, TValue> value)
+			where TValue : IComparable<TValue>
+		{
+			T best = default(T);
+			TValue greatest = default(TValue);
+			bool any = false;
+			foreach (T item in items)
+			{
+				TValue current = value(item);
+				if (!any || current.CompareTo(greatest) > 0)
+				{
+					best = item;
+					greatest = current;
+					any = true;
+				}
+			}
+
+			return best;
+		}
+
+		/// <summary>
+		/// The message of the exception with the messages of its inner exceptions.
+		/// </summary>
+		public static string GetDescription(this Exception exception)
+		{
+			var text = new StringBuilder();
+			for (Exception current = exception; current != null; current = current.InnerException)
+			{
+				if (text.Length > 0)
+				{
+					text.Append(" -> ");
+				}
+
+				text.Append(current.GetType().Name).Append(": ").Append(current.Message);
+			}
+
+			return text.ToString();
+		}
+	}
+}
