@@ -1,0 +1,28 @@
+namespace PrideZa.Public.Tools
+{
+	using System;
+	using System.IO;
+	using System.Linq;
+	using System.Reflection;
+
+	/// <summary>
+	/// Lets a link that runs inside its host program load the suite's assemblies: a host looks
+	/// for them in its own folder, this looks in the folder of the link's assembly.
+	/// </summary>
+	public static class AssemblyResolver
+	{
+		public static Assembly Domain_AssemblyResolve(object sender, ResolveEventArgs args)
+		{
+			string name = new AssemblyName(args.Name).Name;
+			Assembly loaded = AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(assembly => assembly.GetName().Name == name);
+			if (loaded != null)
+			{
+				return loaded;
+			}
+
+			string folder = Path.GetDirectoryName(typeof(AssemblyResolver).Assembly.Location);
+			string path = Path.Combine(folder ?? string.Empty, name + ".dll");
+			return File.Exists(path) ? Assembly.LoadFrom(path) : null;
+		}
+	}
+}
