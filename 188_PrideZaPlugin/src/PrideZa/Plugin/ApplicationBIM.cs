@@ -1,18 +1,27 @@
 namespace PrideZa.Plugin
 {
 	using System.Collections.Generic;
+	using System.Linq;
 	using System.Threading.Tasks;
 	using SyneLin.OpenModel;
 
 	/// <summary>
 	/// Base of a link to an analysis program: the link reads the host's model, and this class hands
-	/// it to the application as XML.
+	/// it to the application as XML. Where a link can't read the host's selection, its selection is
+	/// the items of the model it handed over last.
 	/// </summary>
 	public abstract class ApplicationBIM : IApplicationBIM
 	{
+		private List<BIMItemId> lastItems = new List<BIMItemId>();
+
+		/// <summary>
+		/// The application that the link is connected to; the hosting sets it.
+		/// </summary>
+		public IPrideZaApp PrideZaApp { get; set; }
+
 		protected abstract string ApplicationName { get; }
 
-		public abstract List<BIMItemId> GetActiveSelection();
+		public virtual List<BIMItemId> GetActiveSelection() => lastItems.ToList();
 
 		public abstract void ActivateInBIM(List<BIMItemId> items);
 
@@ -26,9 +35,11 @@ namespace PrideZa.Plugin
 
 		public Task SelectModelItemsAsync(List<BIMItemId> items) => Task.Run(() => ActivateInBIM(items));
 
-		public virtual string GetActiveSelectionModelXML(CountryCode countryCode, RequestedItemsType requestedType)
+		public string GetActiveSelectionModelXML(CountryCode countryCode, RequestedItemsType requestedType)
 		{
-			return BimConvert.ToXml(new List<ModelBIM> { ImportActive(countryCode, requestedType) });
+			ModelBIM model = ImportActive(countryCode, requestedType);
+			lastItems = model?.Items?.ToList() ?? new List<BIMItemId>();
+			return BimConvert.ToXml(new List<ModelBIM> { model });
 		}
 
 		public string GetModelForSelectionXML(CountryCode countryCode, List<BIMItemsGroup> items)

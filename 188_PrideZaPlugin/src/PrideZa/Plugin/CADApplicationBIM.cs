@@ -10,22 +10,11 @@ namespace PrideZa.Plugin
 	/// </summary>
 	public abstract class CADApplicationBIM : ApplicationBIM
 	{
-		private List<BIMItemId> lastItems = new List<BIMItemId>();
-
 		public abstract string GetProjetPath();
 
 		protected abstract ModelBIM ImportSelection(CountryCode countryCode, BIMItemsGroup bIMItemsGroup);
 
 		public override bool IsCAD() => true;
-
-		public override List<BIMItemId> GetActiveSelection() => lastItems.ToList();
-
-		public override string GetActiveSelectionModelXML(CountryCode countryCode, RequestedItemsType requestedType)
-		{
-			ModelBIM model = ImportActive(countryCode, requestedType);
-			lastItems = model?.Items?.ToList() ?? new List<BIMItemId>();
-			return BimConvert.ToXml(new List<ModelBIM> { model });
-		}
 
 		protected override List<ModelBIM> ImportSelection(CountryCode countryCode, List<BIMItemsGroup> items)
 		{

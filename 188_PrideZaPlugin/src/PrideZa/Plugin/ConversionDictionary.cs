@@ -8,6 +8,7 @@ namespace PrideZa.Plugin
 	/// back. A new key gets the next free id; the table is kept beside the host's project as XML,
 	/// so the same item gets the same id in every export.
 	/// </summary>
+	[System.Serializable]
 	public abstract class ConversionDictionary<TKey>
 	{
 		private readonly Dictionary<TKey, int> ids = new Dictionary<TKey, int>();
