@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Windows;
 using CI.Common;
 using CI.DataModel;
@@ -5,6 +6,7 @@ using CI.Geometry2D;
 using CI.Geometry2D.Methods;
 using GALVENO.StructModel;
 using GALVENO.StructModel.Loading;
+using SyneLin.WsBase.Settings;
 using Xunit;
 
 namespace Tests
@@ -72,6 +74,18 @@ namespace Tests
 			Assert.False(Variable.IsLess(0.299995, 0.3, 0.00001));
 			Assert.True(Variable.IsLess(0.2, 0.3, 0.00001));
 			Assert.False(Variable.IsGreater(0.300005, 0.3, 0.00001));
+		}
+
+		// The connection module offers each design code once, under the program's own code: the
+		// AISC code is the American one, and the old Canadian code stands beside the current one.
+		[Fact]
+		public void ConnectionFilterOffersEachDesignCodeOnce()
+		{
+			var codes = DesignCodeFilterFactory.CreateFilterForConnection();
+
+			Assert.Equal(8, codes.Distinct().Count());
+			Assert.Equal(GALVENO.CountryCode.American, codes[0]);
+			Assert.Contains(GALVENO.CountryCode.Canada, codes);
 		}
 	}
 }

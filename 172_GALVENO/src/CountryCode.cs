@@ -89,6 +89,9 @@ namespace GALVENO
 		kBLR_EN_NA,
 		kBLR_EN_NA_2021,
 
+		/// <summary>The older Canadian steel code (CSA S16-78), offered beside the current one.</summary>
+		DesignCodeCanadaCSA78,
+
 		// The other names under which the callers read the same codes.
 		Undefined = None,
 		Unknown = None,
@@ -116,7 +119,6 @@ namespace GALVENO
 		CA = Canada,
 		CSA = Canada,
 		DesignCodeCanadaCSA = Canada,
-		DesignCodeCanadaCSA78 = Canada,
 		ID_AS = Australia,
 		ccAUS = Australia,
 		AS = Australia,
