@@ -1,11 +1,10 @@
 using CI.Geometry2D;
-using SyneLin.DRDesign.Nonconformity;
 
 namespace SyneLin.DRDesign
 {
     /// <summary>
     /// Member part whose geometry is a 2D region (a wall or a plate seen in its plane) of a given
-    /// thickness; material, geometry and a positive thickness make it valid.
+    /// thickness.
     /// </summary>
     public class MemberPart2D : MemberPart
     {
@@ -17,16 +16,5 @@ namespace SyneLin.DRDesign
 
         /// <summary>Gets or sets whether the checks are evaluated on this part.</summary>
         public bool IsChecked { get; set; } = true;
-
-        protected override bool ValidDataObject(DRModel2DNonConformities nonconformities)
-        {
-            bool isValid = base.ValidDataObject(nonconformities);
-            if (Geometry == null || Geometry.Outline == null)
-            {
-                isValid = false;
-                nonconformities.Add(typeof(Nonconformity.Issues.IssueNoGeometry), this);
-            }
-            return isValid;
-        }
     }
 }

@@ -1,0 +1,15 @@
+namespace SyneLin.GeometricItems
+{
+    /// <summary>
+    /// The kind of a segment of a polyline: its start point, a straight line, a circular arc, a
+    /// parabola (both through an extra value), or an arc given by two points.
+    /// </summary>
+    public enum SegmentType
+    {
+        Point,
+        Straight,
+        Arc,
+        Parabola,
+        Arc2,
+    }
+}

@@ -1,0 +1,40 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+using SyneLin.WsLib;
+using SyneLin.WsLibCssService;
+
+namespace DRDModeler.DRDPlugIn
+{
+	/// <summary>
+	/// The data of one DRD editor item as the service keeps and sends it: geometry, reinforcement,
+	/// internal forces, materials, cross-sections and the code setup, each kept under its id.
+	/// </summary>
+	[DataContract, Serializable]
+	public class DRDDataContract
+	{
+		/// <summary>
+		/// Gets a new contract with every collection empty.
+		/// </summary>
+		public static DRDDataContract Default => new DRDDataContract();
+
+		[DataMember]
+		public Dictionary<int, GeomData> Geometry { get; set; } = new Dictionary<int, GeomData>();
+
+		[DataMember]
+		public Dictionary<int, ReinforData> Reinforcements { get; set; } = new Dictionary<int, ReinforData>();
+
+		[DataMember]
+		public Dictionary<int, InternalForcesData> Forces { get; set; } = new Dictionary<int, InternalForcesData>();
+
+		[DataMember]
+		public Dictionary<int, MaterialData> Materials { get; set; } = new Dictionary<int, MaterialData>();
+
+		[DataMember]
+		public Dictionary<int, CrossSectionData> CrossSections { get; set; } = new Dictionary<int, CrossSectionData>();
+
+		/// <summary>Gets or sets the code setup of the project, kept under key 1.</summary>
+		[DataMember]
+		public Dictionary<int, WsLibData> CodeSetup { get; set; } = new Dictionary<int, WsLibData>();
+	}
+}

@@ -1,0 +1,29 @@
+using System;
+using System.Runtime.Serialization;
+using SyneLin.WsLib;
+
+namespace DRDModeler.DRDPlugIn
+{
+	/// <summary>
+	/// One geometry item of the DRD model (a wall, member, opening, support...): the command that
+	/// creates it and that command's library data, kept under the item's id; the client edits it
+	/// through GeomWr.
+	/// </summary>
+	[DataContract, Serializable, SyneLin.Common.WsDataRecord]
+	public class GeomData
+	{
+		[DataMember]
+		public int Id { get; set; }
+
+		/// <summary>Gets or sets the command that creates the item in the model.</summary>
+		[DataMember]
+		public Guid CommandId { get; set; }
+
+		[DataMember]
+		public string Name { get; set; }
+
+		/// <summary>Gets or sets the command's parameters.</summary>
+		[DataMember]
+		public LibItemData Data { get; set; }
+	}
+}
