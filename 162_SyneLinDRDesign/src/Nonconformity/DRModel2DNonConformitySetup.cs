@@ -50,6 +50,23 @@ namespace SyneLin.DRDesign.Nonconformity
         }
 
         /// <summary>
+        /// True when the setup excludes the issue, so that the model's nonconformities do not keep
+        /// it.
+        /// </summary>
+        public bool NonconformityFilter(INonConformityIssue issue)
+        {
+            return IsExcludedIssue(issue);
+        }
+
+        /// <summary>
+        /// Adds a purpose to the excluded set; adding one twice keeps it once.
+        /// </summary>
+        protected void AddExcludedIssue(Guid purpose)
+        {
+            _excludedIssueGuids.Add(purpose);
+        }
+
+        /// <summary>
         /// Protected so a derived setup can call it again or extend it; since AddExcludedIssue adds
         /// to the existing set, a repeated call leaves the contents unchanged.
         /// </summary>
