@@ -5,5 +5,7 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results.SIA
 	/// </summary>
 	public class ResSLSCrackWidthOneCombiSIA : ResOneCombiExtended, IResSLSCrackWidthOneCombiSIA
 	{
+		/// <summary>Gets or sets the values of the crack width formulas; null for an uncracked section.</summary>
+		public CrackWidthDetailedSIA CrackWidthDetailedSIA { get; set; }
 	}
 }

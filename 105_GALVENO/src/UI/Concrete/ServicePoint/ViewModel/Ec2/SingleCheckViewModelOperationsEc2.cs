@@ -2094,6 +2094,41 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.Ec2
       return GetProjectDataViewModel();
     }
 
+    private CalculationSetupDataEc2VM calculationSetupVM;
+
+    /// <summary>
+    /// The view model of the calculation setup of the selected section's member. It is kept while
+    /// the member keeps its setup, so what the user chose in it (the annex ...) stays.
+    /// </summary>
+    public override object GetViewModelCalculationSetup()
+    {
+      MemberDataCalculationSetup setup = SelectedSingleCheckSection.CheckMember.GetAttribute<IConcreteMemberData>().GetCalculationSetup() as MemberDataCalculationSetup;
+      if (this.calculationSetupVM == null || this.calculationSetupVM.MemberDataCalculationSetupVM != setup)
+      {
+        this.calculationSetupVM = new CalculationSetupDataEc2VM(setup, Project.RcsModeler);
+      }
+
+      return this.calculationSetupVM;
+    }
+
+    /// <summary>Lets the action hear the changes of the selected section's calculation setup.</summary>
+    public override void ConnectEventOnSetup(Action<object, System.ComponentModel.PropertyChangedEventArgs> action)
+    {
+      if (SelectedSingleCheckSection.CheckMember.GetAttribute<IConcreteMemberData>().GetCalculationSetup() is System.ComponentModel.INotifyPropertyChanged setup)
+      {
+        setup.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(action);
+      }
+    }
+
+    /// <summary>Stops the action hearing the changes of the selected section's calculation setup.</summary>
+    public override void DisconnectEventOnSetup(Action<object, System.ComponentModel.PropertyChangedEventArgs> action)
+    {
+      if (SelectedSingleCheckSection.CheckMember.GetAttribute<IConcreteMemberData>().GetCalculationSetup() is System.ComponentModel.INotifyPropertyChanged setup)
+      {
+        setup.PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(action);
+      }
+    }
+
     public override object GetViewModelMemberData()
     {
       return new ConcreteMemberDataBaseEc2VM(SelectedSingleCheckSection.CheckMember.GetAttribute<IConcreteMemberData>(), Project.RcsModeler);

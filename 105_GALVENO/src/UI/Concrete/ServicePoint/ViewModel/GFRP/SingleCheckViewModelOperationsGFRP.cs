@@ -866,6 +866,41 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.GFRP
             return GetProjectDataViewModel();
         }
 
+        private CalculationSetupDataGFRPVM calculationSetupVM;
+
+        /// <summary>
+        /// The view model of the calculation setup of the selected section's member. It is kept while
+        /// the member keeps its setup, so what the user chose in it (the annex ...) stays.
+        /// </summary>
+        public override object GetViewModelCalculationSetup()
+        {
+            MemberDataCalculationSetup setup = SelectedSingleCheckSection.CheckMember.GetAttribute<GALVENO.Services.MemberData.Concrete.IConcreteMemberData>().GetCalculationSetup() as MemberDataCalculationSetup;
+            if (this.calculationSetupVM == null || this.calculationSetupVM.MemberDataCalculationSetupVM != setup)
+            {
+                this.calculationSetupVM = new CalculationSetupDataGFRPVM(setup, Project.RcsModeler);
+            }
+
+            return this.calculationSetupVM;
+        }
+
+        /// <summary>Lets the action hear the changes of the selected section's calculation setup.</summary>
+        public override void ConnectEventOnSetup(Action<object, System.ComponentModel.PropertyChangedEventArgs> action)
+        {
+            if (SelectedSingleCheckSection.CheckMember.GetAttribute<GALVENO.Services.MemberData.Concrete.IConcreteMemberData>().GetCalculationSetup() is System.ComponentModel.INotifyPropertyChanged setup)
+            {
+                setup.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(action);
+            }
+        }
+
+        /// <summary>Stops the action hearing the changes of the selected section's calculation setup.</summary>
+        public override void DisconnectEventOnSetup(Action<object, System.ComponentModel.PropertyChangedEventArgs> action)
+        {
+            if (SelectedSingleCheckSection.CheckMember.GetAttribute<GALVENO.Services.MemberData.Concrete.IConcreteMemberData>().GetCalculationSetup() is System.ComponentModel.INotifyPropertyChanged setup)
+            {
+                setup.PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(action);
+            }
+        }
+
 		public override object GetViewModelMemberData()
 		{
             return new ConcreteMemberDataBaseGFRPVM(SelectedSingleCheckSection.CheckMember.GetAttribute<GALVENO.Services.MemberData.Concrete.IConcreteMemberData>(), Project.RcsModeler);
