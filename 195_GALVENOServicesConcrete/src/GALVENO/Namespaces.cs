@@ -28,3 +28,11 @@ namespace GALVENO.UI.Services.Concrete.Results
 namespace GALVENO.Services.Concrete.SectionModel.Design
 {
 }
+
+namespace GALVENO.UI.Services.ReinforcedSection.Windows
+{
+}
+
+namespace GALVENO.UI.Services.Concrete.ServicePoint.Result
+{
+}

@@ -29,3 +29,15 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results.SIA
 namespace GALVENO.Services.Concrete.ServicePoint.Results.GFRP
 {
 }
+
+namespace GALVENO.Services.Concrete.ServicePoint.Results.Checks
+{
+}
+
+namespace GALVENO.Services.Concrete.ServicePoint.Results.ULS
+{
+}
+
+namespace GALVENO.Services.Concrete.SectionModel.Design.Services
+{
+}

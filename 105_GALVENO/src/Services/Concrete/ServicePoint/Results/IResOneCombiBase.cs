@@ -15,5 +15,8 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
 
 		/// <summary>Gets the design internal forces of the combination.</summary>
 		InternalForce Fd { get; }
+
+		/// <summary>Gets the angle of the direction the section is checked in, if the check has one.</summary>
+		double? CheckAngle { get; }
 	}
 }

@@ -17,6 +17,9 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
 		public InternalForce Fd { get; set; }
 
 		/// <inheritdoc/>
+		public double? CheckAngle { get; set; }
+
+		/// <inheritdoc/>
 		public CheckResult Result { get; set; }
 
 		/// <inheritdoc/>

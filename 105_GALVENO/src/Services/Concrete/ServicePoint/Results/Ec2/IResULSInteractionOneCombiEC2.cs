@@ -5,5 +5,13 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results.Ec2
 	/// </summary>
 	public interface IResULSInteractionOneCombiEC2 : IResOneCombiBase
 	{
+		/// <summary>Gets the shear check the interaction takes, or null.</summary>
+		IResULSShearOneCombiEC2 shear { get; }
+
+		/// <summary>Gets the check value of shear with torsion.</summary>
+		double CheckValueShearAndTorsion { get; }
+
+		/// <summary>Gets the check value of shear, torsion and bending together.</summary>
+		double CheckValueShearTorsionAndBending { get; }
 	}
 }

@@ -5,5 +5,13 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results.SIA
 	/// </summary>
 	public interface IResULSInteractionOneCombiSIA : IResOneCombiBase
 	{
+		/// <summary>Gets the shear check the interaction takes, or null.</summary>
+		IResULSShearOneCombiSIA shear { get; }
+
+		/// <summary>Gets the check value of shear with torsion.</summary>
+		double CheckValueShearAndTorsion { get; }
+
+		/// <summary>Gets the check value of shear, torsion and bending together.</summary>
+		double CheckValueShearTorsionAndBending { get; }
 	}
 }

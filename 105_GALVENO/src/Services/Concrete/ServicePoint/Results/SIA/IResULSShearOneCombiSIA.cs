@@ -5,5 +5,7 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results.SIA
 	/// </summary>
 	public interface IResULSShearOneCombiSIA : IResOneCombiBase
 	{
+		/// <summary>Gets the design shear force.</summary>
+		double ved { get; }
 	}
 }
