@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using GALVENO.StructModel.Libraries.Material;
 using GALVENO.StructModel.Structure;
-using CI.CrossSectionSettupLibrary.CrossSection;
 using CI.Geometry3D;
 
 namespace SyneLin.Connections.Model

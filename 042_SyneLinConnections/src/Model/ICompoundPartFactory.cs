@@ -1,8 +1,6 @@
-using CI.ConDPartsDataInterface;
 using CI.Geometry2D;
 using CI.Geometry3D;
 using CI.Math;
-using GALVENO.StructModel.Sections;
 
 namespace SyneLin.Connections.Model
 {

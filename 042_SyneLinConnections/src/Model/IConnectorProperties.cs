@@ -42,5 +42,19 @@ namespace SyneLin.Connections.Model
 		double StrainUltimate { get; }
 
 		double MatElongationA { get; }
+
+		double WasherThickness { get; }
+
+		bool WasherAtHeat { get; }
+
+		bool WasherAtNut { get; }
+
+		double HeadDiameter { get; }
+
+		double HeadThickness { get; }
+
+		double NutDiameter { get; }
+
+		double NutThickness { get; }
 	}
 }

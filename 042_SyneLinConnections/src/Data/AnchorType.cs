@@ -1,0 +1,11 @@
+namespace SyneLin.Connections.Data
+{
+  public enum AnchorType
+  {
+    Undefined,
+    Straight,
+    Standard,
+    WasherPlateCircular,
+    WasherPlateRectangular
+  }
+}

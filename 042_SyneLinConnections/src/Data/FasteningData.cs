@@ -1,0 +1,6 @@
+namespace SyneLin.Connections.Data
+{
+  public class FasteningData
+  {
+  }
+}

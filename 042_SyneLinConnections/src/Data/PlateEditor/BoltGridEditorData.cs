@@ -1,0 +1,6 @@
+namespace SyneLin.Connections.Data.PlateEditor
+{
+  public class BoltGridEditorData
+  {
+  }
+}

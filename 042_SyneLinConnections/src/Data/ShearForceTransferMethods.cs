@@ -1,0 +1,12 @@
+namespace SyneLin.Connections.Data
+{
+  /// <summary>
+  /// How the shear force of a base plate is taken to the foundation.
+  /// </summary>
+  public enum ShearForceTransferMethods
+  {
+    Friction,
+    Anchors,
+    ShearIron
+  }
+}

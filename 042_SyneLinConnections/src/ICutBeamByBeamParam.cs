@@ -1,0 +1,6 @@
+namespace SyneLin.Connections
+{
+  public interface ICutBeamByBeamParam
+  {
+  }
+}

@@ -1,0 +1,50 @@
+using System.Collections.Generic;
+using CI.ApplicationSettings.PreDesign;
+using CI.Geometry3D;
+using GALVENO.Services.NonConformity;
+using GALVENO.StructModel.Libraries.CrossSection;
+using GALVENO.StructModel.Libraries.Material;
+using SyneLin.Connections.Model;
+using SyneLin.WsLibCssService;
+
+namespace SyneLin.Connections
+{
+  /// <summary>
+  /// Shared state of one script run that builds a connection model: the current operation and
+  /// its part numbering, materials, cross-sections and connectors by name, and the issues found.
+  /// </summary>
+  public interface IScriptExecutionContext
+  {
+    int CurrentOperationId { get; }
+
+    double DefaultBeamSegmentLength { get; set; }
+
+    double MaxDiameterCHS { get; set; }
+
+    int SupportedMemberId { get; set; }
+
+    INonConformityIssues NonConformityIssues { get; set; }
+
+    ISet<int> DeactivatedBeams { get; set; }
+
+    int DivisionCylindricalTubes { get; set; }
+
+    int DivisionRectangularTubes { get; set; }
+
+    IMatrix44 ConnectionPointLCS { get; set; }
+
+    IConnectorProperties GetConnectorByName(string connectorName);
+
+    IMaterial GetMaterialByName(string materialName);
+
+    ICrossSection GetCrossSectionByName(string cssName, string materialName);
+
+    IMaterial GetMaterialByType(MaterialType materialType);
+
+    PreferredRounding GetPreferredRounding();
+
+    void BeginOperation(int operationId);
+
+    int GetPartId();
+  }
+}

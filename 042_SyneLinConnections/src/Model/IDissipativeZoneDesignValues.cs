@@ -1,0 +1,6 @@
+namespace SyneLin.Connections.Model
+{
+  public interface IDissipativeZoneDesignValues
+  {
+  }
+}

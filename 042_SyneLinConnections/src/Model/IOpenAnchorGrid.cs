@@ -1,0 +1,18 @@
+using SyneLin.Connections.Data;
+
+namespace SyneLin.Connections.Model
+{
+  /// <summary>
+  /// Read-only view of a grid of anchors under a base plate, set in a concrete block.
+  /// </summary>
+  public interface IOpenAnchorGrid : IOpenConnectorGrid
+  {
+    IOpenPlate BasePlate { get; }
+
+    IConcreteBlock ConcreteBlock { get; }
+
+    IShearIron ShearIron { get; }
+
+    ShearForceTransferMethods ShearForceTransfer { get; }
+  }
+}
