@@ -23,7 +23,7 @@ using CI.GiCL2D;
 using CI.Common.UnitConverters;
 using CI.Common.GiCL2DExtensions;
 
-using PrideZa.Mvvm.Command;
+using Prism.Commands;
 using PrideZa.NotificationBase.Vm;
 using PrideZa.AppErrorHandler;
 using PrideZa.AppErrorHandler.Services;

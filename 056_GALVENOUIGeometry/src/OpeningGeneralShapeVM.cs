@@ -17,7 +17,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using CI.Common.UnitConverters;
-using PrideZa.Mvvm.Command;
+using Prism.Commands;
 using System.Collections.Specialized;
 using PrideZa.AppErrorHandler.Interfaces;
 using PrideZa.AppErrorHandler.Services;

@@ -5,18 +5,6 @@ namespace SyneLin.WsCommon
 {
 }
 
-namespace SyneLin.Common.Parameters
-{
-}
-
-namespace GALVENO.UI.Common.Events
-{
-}
-
-namespace GALVENO.UI.Common.Controls
-{
-}
-
 namespace GALVENO.UI.Common.Converters
 {
 }
@@ -26,5 +14,9 @@ namespace GALVENO.UI.Common.Dialogs
 }
 
 namespace CI.ControlLibraryWpf
+{
+}
+
+namespace GALVENO.ControlLibraryWpf
 {
 }

@@ -11,7 +11,7 @@ using SyneLin.MprlClient;
 using SyneLin.MprlModel;
 using SyneLin.MprlModel.PlateThickness;
 using SyneLin.MprlServices;
-using PrideZa.Mvvm.Command;
+using Prism.Commands;
 using PrideZa.Translation.Translation;
 using System;
 using System.Linq;

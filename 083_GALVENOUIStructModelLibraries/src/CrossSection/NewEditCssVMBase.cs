@@ -9,7 +9,7 @@ using SyneLin.MPRL;
 using SyneLin.MprlClient;
 using SyneLin.MprlModel;
 using SyneLin.MprlServices;
-using PrideZa.Mvvm.Command;
+using Prism.Commands;
 using System;
 using System.Windows;
 

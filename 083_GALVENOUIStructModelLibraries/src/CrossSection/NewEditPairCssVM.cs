@@ -1,7 +1,7 @@
 using CI.DataModel;
 using GALVENO.StructModel.Libraries.CrossSection;
 using GALVENO.StructModel.Libraries;
-using PrideZa.Mvvm.Command;
+using Prism.Commands;
 using System.Collections.Generic;
 using Unity;
 using static SyneLin.MPRL.IMprlClientCore;

@@ -1,6 +1,6 @@
 using CI.DataModel;
-using PrideZa.Mvvm.Command;
-using PrideZa.Mvvm.Messenger;
+using Prism.Commands;
+using Prism.Events;
 using System.Windows;
 using System.Windows.Forms;
 using System.Windows.Input;

@@ -1,7 +1,7 @@
 using CI.Common;
 using CI.DataModel;
-using PrideZa.Mvvm.Command;
-using PrideZa.Mvvm.Messenger;
+using Prism.Commands;
+using Prism.Events;
 using Prism.Regions;
 using System.Windows;
 using CI.GraphicModel;

@@ -1,6 +1,6 @@
 using System;
 using CI.DataModel;
-using PrideZa.Mvvm.Messenger;
+using Prism.Events;
 using CI.Common;
 using Prism.Regions;
 using System.ComponentModel;
@@ -9,7 +9,7 @@ using System.Windows.Controls;
 using System.Windows;
 using CI.Geometry3D;
 using System.Linq;
-using PrideZa.Mvvm.Command;
+using Prism.Commands;
 using GALVENO.MainApplicationProject;
 using GALVENO.HandlerBase;
 using PrideZa.Settings;

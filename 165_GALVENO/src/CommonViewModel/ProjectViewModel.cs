@@ -1,4 +1,4 @@
-using PrideZa.Mvvm.Messenger;
+using Prism.Events;
 using CI.Common;
 using Prism.Regions;
 using System.ComponentModel;
@@ -6,7 +6,7 @@ using CI.GraphicModel;
 using System.Windows.Controls;
 using System.Windows;
 using System.Linq;
-using PrideZa.Mvvm.Command;
+using Prism.Commands;
 using GALVENO.MainApplicationProject;
 using System.Collections.ObjectModel;
 using System.IO;

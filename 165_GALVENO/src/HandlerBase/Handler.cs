@@ -3,7 +3,7 @@ using CI.DataModel;
 using CI.Geometry3D;
 using System.Windows;
 using PrideZa.BasicTypes;
-using PrideZa.Mvvm;
+using Prism.Mvvm;
 
 namespace GALVENO.HandlerBase
 {

@@ -1,5 +1,5 @@
 using CI.DataModel;
-using PrideZa.Mvvm.Messenger;
+using Prism.Events;
 
 namespace GALVENO.HandlerBase
 {

@@ -7,7 +7,7 @@ using GALVENO.JanetViewModel;
 using GALVENO.UI.Common;
 using GALVENO.UI.Common.Janet;
 using PrideZa.IoC;
-using PrideZa.Mvvm.Command;
+using Prism.Commands;
 using Point = System.Windows.Point;
 
 

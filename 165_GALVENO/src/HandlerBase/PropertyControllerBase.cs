@@ -5,7 +5,7 @@ using System.ComponentModel;
 using CI.DataModel;
 using GALVENO.UI.Common.PropertyPresentation;
 using PrideZa.IoC;
-using PrideZa.Mvvm.Command;
+using Prism.Commands;
 
 namespace GALVENO.HandlerBase
 {

@@ -1,4 +1,4 @@
-using PrideZa.Mvvm.Messenger;
+using Prism.Events;
 
 namespace GALVENO.MainApplicationProject
 {
