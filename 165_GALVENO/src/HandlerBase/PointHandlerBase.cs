@@ -5,6 +5,7 @@ using CI.DataModel;
 using CI.Geometry3D;
 using CI.GraphicModel;
 using CI.GraphicModel.Strategy;
+using PointStrategy = CI.GraphicModel.Strategy.PointStrategy;
 using PrideZa.IoC;
 using Point = System.Windows.Point;
 

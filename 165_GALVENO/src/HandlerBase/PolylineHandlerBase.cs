@@ -9,6 +9,7 @@ using CI.Geometry3D;
 using CI.GraphicModel;
 using GALVENO.JIG;
 using CI.GraphicModel.Strategy;
+using PolylineStrategy = CI.GraphicModel.Strategy.PolylineStrategy;
 
 namespace GALVENO.HandlerBase
 {

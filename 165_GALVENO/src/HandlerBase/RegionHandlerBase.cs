@@ -7,6 +7,7 @@ using CI.DataModel;
 using CI.Geometry3D;
 using CI.GraphicModel;
 using CI.GraphicModel.Strategy;
+using RegionStrategy = CI.GraphicModel.Strategy.RegionStrategy;
 using GALVENO.JIG;
 
 using SegmentType = CI.Geometry3D.SegmentType;
