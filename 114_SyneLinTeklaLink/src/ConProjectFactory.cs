@@ -26,6 +26,7 @@ using System.Linq;
 using System.Windows.Media.Media3D;
 using Tekla.Structures.Model;
 using Unity;
+using PrideZa.Tekla;
 using TS = Tekla.Structures.Model;
 using T3D = Tekla.Structures.Geometry3d;
 using TSG = Tekla.Structures;

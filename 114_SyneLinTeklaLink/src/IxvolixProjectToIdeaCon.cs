@@ -9,6 +9,8 @@ using System;
 using System.IO;
 using System.Windows;
 
+using PrideZa.Tekla;
+
 namespace SyneLin.TeklaLink
 {
     /// <summary>

@@ -1,5 +1,7 @@
 using Tekla.Structures.Model.Operations;
 
+using PrideZa.Tekla;
+
 namespace SyneLin.TeklaLink
 {
 	/// <summary>

@@ -11,6 +11,8 @@ using SyneLin.ConversionSupportUI;
 using PrideZa.ConProjectManager.Tools;
 using Microsoft.Win32;
 
+using PrideZa.Tekla;
+
 namespace SyneLin.TeklaLink
 {
     /// <summary>

@@ -9,6 +9,8 @@ using System;
 using System.Windows;
 using GALVENO;
 
+using PrideZa.Tekla;
+
 namespace SyneLin.TeklaLink
 {
     /// <summary>

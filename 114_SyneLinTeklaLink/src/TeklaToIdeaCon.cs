@@ -13,6 +13,8 @@ using Tekla.Structures;
 using Tekla.Structures.Model;
 using Tekla.Structures.Model.UI;
 
+using PrideZa.Tekla;
+
 namespace SyneLin.TeklaLink
 {
     /// <summary>
