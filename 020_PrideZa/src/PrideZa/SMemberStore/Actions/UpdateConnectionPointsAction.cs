@@ -4,7 +4,6 @@ using PrideZa.Structure.Presentation;
 using Redux;
 using System.Collections.Generic;
 using System.Linq;
-using static PrideZa.SMemberStore.HashExtensions;
 
 namespace PrideZa.SMemberStore.Actions
 {
