@@ -1,3 +1,6 @@
+using CI.DataModel;
+using GALVENO;
+
 namespace PrideZa
 {
 	/// <summary>
@@ -6,5 +9,10 @@ namespace PrideZa
 	/// </summary>
 	public interface ILibEntityReposFactory
 	{
+		/// <summary>Opens the repository of the library in the folder, for the design code.</summary>
+		ILibEntityRepository Create(string libraryPath, CountryCode countryCode);
+
+		/// <summary>A repository bound to the library items that a model's storage holds, for the design code.</summary>
+		ILibEntityRepository GetAttached(string libraryPath, IContainerStorage storage, CountryCode countryCode);
 	}
 }
