@@ -21,7 +21,6 @@ using Unity.Builder;
 using Unity.Exceptions;
 using Unity.Extension;
 using Unity.Injection;
-using Unity.Pipeline;
 using Unity.Policy;
 using PrideZa.SettingsStore.Api;
 
