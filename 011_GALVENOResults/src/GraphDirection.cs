@@ -15,7 +15,6 @@ namespace GALVENO.Results
 		LocalElement,
 		GDDown,
 		GDUp,
-		Direction,
 		MessageNormalOnly,
 
 		// The other names under which the callers give the same directions.

@@ -26,7 +26,6 @@ namespace GALVENO.Results.Checks
 		None = NotCalculated,
 		Nothing = NotCalculated,
 		NA = NotCalculated,
-		N = NotCalculated,
 		A = NotCalculated,
 		equal = NotCalculated,
 

@@ -14,8 +14,5 @@ namespace GALVENO.Results.Checks
 
 		/// <summary>Sets the result of its type, replacing the one held before.</summary>
 		void SetResult(IResultCheckBase result);
-
-		/// <summary>Gets the overall result of the section: the result that governs all checks.</summary>
-		IResultCheckBase GetOverallResult();
 	}
 }
