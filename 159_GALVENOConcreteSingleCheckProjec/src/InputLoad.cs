@@ -17,7 +17,7 @@ namespace GALVENO.Concrete.SingleCheckProject
 		/// <summary>Gets or sets the kind of the load in its combination.</summary>
 		public LoadType LoadType { get; set; }
 
-		/// <summary>Gets or sets the time (age of concrete in days) the load acts at.</summary>
+		/// <summary>Gets or sets the time (in seconds, as the callers give it: 28 days is 2419200) the load acts at.</summary>
 		public double Time { get; set; }
 
 		/// <summary>
