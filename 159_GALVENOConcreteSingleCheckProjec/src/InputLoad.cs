@@ -14,6 +14,9 @@ namespace GALVENO.Concrete.SingleCheckProject
 		/// <summary>Gets or sets the combination the load belongs to.</summary>
 		public CombinationType CombiType { get; set; }
 
+		/// <summary>Gets or sets the combination the load belongs to, under the name some callers read it by.</summary>
+		public CombinationType CombinationType { get => this.CombiType; set => this.CombiType = value; }
+
 		/// <summary>Gets or sets the kind of the load in its combination.</summary>
 		public LoadType LoadType { get; set; }
 
