@@ -24,6 +24,10 @@ namespace Tests
 			table.TableMaterials.Merge(new List<ProjectItem> { new ProjectItem { Identifier = 5, Name = "S355" } });
 			Assert.Equal(5, table.TableMaterials.MapId("S355"));
 			Assert.Equal(6, table.TableMaterials.MapId("S235"));
+			// Two host materials converted to the project's S355 both keep its id.
+			table.TableMaterials.InitMerge(new List<ProjectItem> { new ProjectItem { Identifier = 5, Name = "Fe510" }, new ProjectItem { Identifier = 5, Name = "St52" } });
+			Assert.Equal(5, table.TableMaterials.MapId("Fe510"));
+			Assert.Equal(5, table.TableMaterials.MapId("St52"));
 
 			var serializer = new XmlSerializer(typeof(SAP2000v21PlugIn_PrideZa.ConversionTable));
 			var writer = new StringWriter();

@@ -42,7 +42,8 @@ namespace PrideZa.Plugin
 		}
 
 		/// <summary>
-		/// The host's key of an open model id, or the default where the id isn't in the table.
+		/// The host's key of an open model id (the last one set where several share it), or the
+		/// default where the id isn't in the table.
 		/// </summary>
 		public TKey GetSaveKey(int id)
 		{
@@ -51,8 +52,8 @@ namespace PrideZa.Plugin
 		}
 
 		/// <summary>
-		/// Takes the application's project items as they are: each item's key gets the item's id,
-		/// and a key that held that id before gives it up.
+		/// Takes the application's project items as they are: each item's key gets the item's id.
+		/// Other keys may keep the same id (several host materials converted to one of the project).
 		/// </summary>
 		public void InitMerge(List<ProjectItem> items)
 		{
@@ -87,23 +88,10 @@ namespace PrideZa.Plugin
 		private void Set(TKey key, int id)
 		{
 			Index();
-			bool idTaken = keys.TryGetValue(id, out TKey other);
-			bool keyTaken = ids.TryGetValue(key, out int old);
-			if (keyTaken || idTaken)
+			if (ids.ContainsKey(key))
 			{
-				if (keyTaken)
-				{
-					ids.Remove(key);
-					keys.Remove(old);
-				}
-
-				if (idTaken)
-				{
-					ids.Remove(other);
-					keys.Remove(id);
-				}
-
-				Items.RemoveAll(item => item.Id == id || EqualityComparer<TKey>.Default.Equals(item.Key, key));
+				Items.RemoveAll(item => EqualityComparer<TKey>.Default.Equals(item.Key, key));
+				indexed = null;
 			}
 
 			ids[key] = id;
