@@ -15,8 +15,6 @@ namespace SyneLin.Connections
   /// </summary>
   public interface IScriptExecutionContext
   {
-    int CurrentOperationId { get; }
-
     double DefaultBeamSegmentLength { get; set; }
 
     double MaxDiameterCHS { get; set; }
