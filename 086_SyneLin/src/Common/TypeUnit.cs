@@ -81,10 +81,10 @@ namespace SyneLin.Common
 		Length_PL = Length, TypeUnit_Length = Length, UnitLength = Length, LengthInMilimeters = Length, Length_mm_m = Length,
 		mmDistance = Length, TypeLong = Length, HeightPlates = Length, TypeTheoLength = Length, zLength = Length, eLength = Length,
 		WeldGapLength = Length, Offset = Length, MilliMeter = Length, WeldDimension = Length, Cm = Length, PlateThickness = Thickness,
-		Dist = Distance, DISTANCE = Distance, Length_GL = Geometry3D, Geometry = Geometry3D,
+		Dist = Distance, DISTANCE = Distance, Length_GL = Geometry3D,
 		TypeAngle = Angle, TypeUnit_Angle = Angle, eAngle = Angle, BeamAngle = Angle, UnitPlaneAngle = Angle, Quantity_ANGLE = Angle,
 		Force_Kg = Force, BendingMoment = Moment, Pressure = Stress, eStress = Stress, ePlasticStrain = Strain,
-		Percent = Percentage, ePercent = Percentage, Relative = Ratio, eStiffness = Stiffness, Count = Number, Quantity = Number,
+		Percent = Percentage, ePercent = Percentage, Relative = Ratio, eStiffness = Stiffness, Count = Number,
 		TypeSlendernessLengthFactor = SectKoef,
 #pragma warning restore CS1591
 	}
