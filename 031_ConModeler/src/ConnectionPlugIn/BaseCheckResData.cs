@@ -57,6 +57,12 @@ namespace ConModeler.ConnectionPlugIn
 		public double MaxUnityCheck { get; set; }
 
 		/// <summary>
+		/// LimitCheckStatus
+		/// </summary>
+		[System.Runtime.Serialization.DataMemberAttribute]
+		public bool LimitCheckStatus { get; set; }
+
+		/// <summary>
 		/// Form
 		/// </summary>
 		[System.Runtime.Serialization.DataMemberAttribute]
