@@ -3,9 +3,7 @@ namespace SyneLin.ConnectionCalculator
     using CI.BasicTypes;
     using CI.Geometry2D;
     using CI.Geometry3D;
-    using Connections.Exceptions;
     using Connections.Model;
-    using Connections.Operation;
     using PrideZa.ConnectionBasicTypes.Data;
     using Point3D = System.Windows.Media.Media3D.Point3D;
     using Vector3D = System.Windows.Media.Media3D.Vector3D;

@@ -364,7 +364,7 @@ namespace AnalysisModelCreatorConnection
         {
             // The weld limit is 0.6 of the weld ultimate stress times the mesh setup's weld
             // resistance factor.
-            return 0.6 * weldData.SigmaUt * this.msetup.PhiWeld;
+            return 0.6 * weldData.Fuw * this.msetup.PhiWeld;
         }
 
         /// <summary>

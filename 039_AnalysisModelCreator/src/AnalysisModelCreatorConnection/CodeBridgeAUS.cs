@@ -254,7 +254,7 @@ namespace AnalysisModelCreatorConnection
         /// <returns>Maximal stress.</returns>
         public double WeldSigmaLimit(IWeldData weldData)
         {
-            return 0.6 * weldData.SigmaUt * this.msetup.PhiWeld;
+            return 0.6 * weldData.Fuw * this.msetup.PhiWeld;
         }
 
         /// <summary>

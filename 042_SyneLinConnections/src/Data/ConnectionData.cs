@@ -1,0 +1,41 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+
+namespace SyneLin.Connections.Data
+{
+  /// <summary>
+  /// The stored definition of a connection: the parameters of its operations and the sequence in
+  /// which the connection builder replays them to build the model.
+  /// </summary>
+  [DataContract]
+  public class ConnectionData
+  {
+    [DataMember]
+    public ConnectionPropData ConnectionProp { get; set; } = new ConnectionPropData();
+
+    [DataMember]
+    public ManufacturingSequenceData ManufacturingSequence { get; set; } = new ManufacturingSequenceData();
+
+    /// <summary>
+    /// Takes the operations' parameters of a template over into a dictionary of this connection's
+    /// own, so that clearing or filling it leaves the template's untouched.
+    /// </summary>
+    public void SetConnectionProp(ConnectionPropData connectionProp)
+    {
+      this.ConnectionProp = new ConnectionPropData { Commands = new Dictionary<int, ConnectionCmdData>(connectionProp.Commands) };
+    }
+
+    /// <summary>
+    /// Stores the parameters of an executed command under the operation id and appends the
+    /// operation to the manufacturing sequence.
+    /// </summary>
+    public ManufacturingOperationData CreateManufacturingOperation(int operationId, Guid commandId, ConnectionCmdData cmdData)
+    {
+      this.ConnectionProp.Commands[operationId] = cmdData;
+      var operation = new ManufacturingOperationData { ID = operationId, CommandId = commandId };
+      this.ManufacturingSequence.Operations.Add(operation);
+      return operation;
+    }
+  }
+}

@@ -1,0 +1,19 @@
+namespace SyneLin.ConnectionCalculator
+{
+    using Connections.Model;
+
+    /// <summary>
+    /// Weld data the code bridges read: the weld, its size and length, and the ultimate strength
+    /// of the weld metal.
+    /// </summary>
+    public interface IWeldData
+    {
+        IOpenWeld Weld { get; set; }
+
+        double Size { get; set; }
+
+        double Length { get; set; }
+
+        double Fuw { get; set; }
+    }
+}
