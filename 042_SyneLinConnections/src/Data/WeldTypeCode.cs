@@ -1,16 +1,24 @@
 namespace SyneLin.Connections.Data
 {
+	/// <summary>
+	/// Kind of a weld. Each value is one kind, compared by equality (the kinds are too many to be
+	/// bit flags); the basic kinds have the values of the weld type of the operation parameters
+	/// (WeldDataCmdProp.WeldTypeCode), which the library commands convert by number.
+	/// </summary>
 	public enum WeldTypeCode
 	{
-		None,
-		DoubleFillet,
-		Fillet,
-		eWS4PairAngle,
+		None = 0,
+		Fillet = 1,
+		DoubleFillet = 2,
+		Bevel = 4,
+		Square = 8,
+		Plug = 16,
+		Contact = 128,
+		eWS4PairAngle = 256,
 		Butt,
 		TwoSided,
 		eWS2TwoSides,
 		WT_DOUBLE_FILLET,
-		Contact,
 		WeldIntermittant,
 		Partial,
 		Flank,
@@ -22,7 +30,6 @@ namespace SyneLin.Connections.Data
 		WT_SINGLE_FILLET_END1,
 		ButEdgePrepared,
 		Skewed,
-		Plug,
 		TwoSidedFillet,
 		eWS6AdditionalWeld,
 		WT_INTERMITTENT,
@@ -48,7 +55,6 @@ namespace SyneLin.Connections.Data
 		TongueWeld,
 		YesNoGap,
 		FilletTwoSides,
-		Bevel,
 		CornerFillet,
 		bpt_Butt_PP_Transverse,
 		WeldBackIntermittant,
@@ -63,7 +69,6 @@ namespace SyneLin.Connections.Data
 		WeldSharpened,
 		GroupWeld,
 		FilletFree,
-		Square,
 		FILLET,
 		GROOVE,
 		NONE,
