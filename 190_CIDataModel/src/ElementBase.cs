@@ -54,12 +54,5 @@ namespace CI.DataModel
 		{
 			return this.MemberwiseClone();
 		}
-
-		/// <summary>Returns a copy of this item.</summary>
-		/// <returns>The copy.</returns>
-		public virtual object Clone()
-		{
-			return this.MemberwiseClone();
-		}
 	}
 }

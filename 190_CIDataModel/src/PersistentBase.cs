@@ -9,7 +9,7 @@ namespace CI.DataModel
 	/// and gets the hooks that run after loading and before storing.
 	/// </summary>
 	[Serializable]
-	public class PersistentBase : IPersistentBase, IWeakEventListener
+	public class PersistentBase : IPersistentBase, IWeakEventListener, ICloneable
 	{
 		[NonSerialized]
 		private PropertyChangedEventHandler propertyChanged;
@@ -51,6 +51,18 @@ namespace CI.DataModel
 		}
 
 		/// <summary>Tells the listeners that all properties changed.</summary>
+		/// <summary>Raises PropertyChanged for the property, without marking the item modified.</summary>
+		protected virtual void OnPropertyChanged(string propertyName)
+		{
+			this.propertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+		}
+
+		/// <summary>Returns a shallow copy; a derived item replaces what it must not share.</summary>
+		public virtual object Clone()
+		{
+			return this.MemberwiseClone();
+		}
+
 		public void NotifyAllChanges()
 		{
 			this.NotifyPropertyChanged(string.Empty);

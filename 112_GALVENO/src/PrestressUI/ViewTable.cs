@@ -16,7 +16,7 @@ namespace GALVENO.PrestressUI
   using GALVENO.StructModelPresentation.ViewModel;
   using GALVENO.Solution.Concrete;
   using GALVENO.StructuralElements;
-  using GALVENO.TendonDesignerProject;
+  using GALVENO.Prestress.TendonDesignerProject;
   using PrideZa.Diagnostics;
   using PrideZa.WebBrowser;
   using PrideZa.License;

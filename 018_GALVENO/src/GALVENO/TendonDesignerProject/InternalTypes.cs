@@ -1,4 +1,4 @@
-namespace GALVENO.TendonDesignerProject
+namespace GALVENO.Prestress.TendonDesignerProject
 {
     /// <summary>
     /// Every class in this file holds only a static readonly field set to null; with no static

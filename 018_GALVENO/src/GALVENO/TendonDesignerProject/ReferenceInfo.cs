@@ -1,4 +1,4 @@
-namespace GALVENO.TendonDesignerProject
+namespace GALVENO.Prestress.TendonDesignerProject
 {
 	internal static class ReferenceInfo
 	{

@@ -4,13 +4,10 @@ using CI.DataModel;
 using CI.Math;
 using GALVENO.Results.Checks;
 using GALVENO.Services.Common;
-using GALVENO.StructModel.Checks;
 using GALVENO.StructModel.Materials;
 using GALVENO.StructModel.Structure;
 using GALVENO.StructModel.Loading;
 using CI.Common;
-using GALVENO.StructModel.Structure.Design;
-using GALVENO.Results.Loads;
 using System.Windows;
 
 namespace GALVENO.Prestress.TendonDesignerProject

@@ -5,7 +5,6 @@ using CI.DataModel;
 using GALVENO.StructModel.Structure;
 using GALVENO.StructModel.Loading;
 using CI.Common;
-using GALVENO.StructModel.Checks;
 
 namespace GALVENO.Prestress.TendonDesignerProject
 {

@@ -1,7 +1,6 @@
 using System;
 using CI.DataModel;
 using GALVENO.Services.Prestress;
-using GALVENO.UI.Services.Prestress.Analysis.Themes;
 using GALVENO.UI.Services.Prestress.Protocol;
 
 namespace GALVENO.Prestress.TendonDesignerProject

@@ -33,7 +33,6 @@ using GALVENO.StructModel.Structure;
 using GALVENO.SThinTypes;
 using GALVENO.StructuralElements;
 using GALVENO.StructuralModelTools;
-using GALVENO.TendonDesignerProject;
 using GALVENO.UI.Common;
 using GALVENO.UI.Services.Prestress.Settings;
 using GALVENO.UI.Services.Prestress.View;

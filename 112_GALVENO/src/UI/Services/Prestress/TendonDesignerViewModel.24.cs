@@ -11,7 +11,6 @@ using GALVENO.Prestress.TendonDesignerProject;
 using GALVENO.Prestress.Warnings;
 using CI.SceneDrw2D;
 using GALVENO.StructModel.Loading;
-using GALVENO.TendonDesignerProject;
 using GALVENO.UI.Common;
 using GALVENO.UI.Common.ListWarningMembers;
 using GALVENO.UI.Services.Prestress.Settings;

@@ -22,7 +22,7 @@ using GALVENO.StructModel;
 using GALVENO.StructModel.Loading;
 using GALVENO.PresenterSetup.Presenter.UpdateStructModel;
 using GALVENO.StructModel.Structure;
-using GALVENO.TendonDesignerProject;
+using GALVENO.Prestress.TendonDesignerProject;
 using CI.LibrariesPresentation;
 using CI.Geometry3D;
 using GALVENO.UI.Common;

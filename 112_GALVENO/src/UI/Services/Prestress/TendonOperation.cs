@@ -28,7 +28,7 @@ namespace GALVENO.UI.Services.Prestress
 		/// <param name="typ">Typ geometrie tendonu</param>
 		/// <param name="tendonSourceGeometry">Vstupna hodnota s ktorej sa skopiruju definovane (zvetsa iba polygony) hodnoty do druheho vytvoreneho tendonu</param>
 		/// <returns>Vrati otrendovany tendon (geometriu, nastavenia atd), GUI presenter sa naviaze neskor priamo v tendon group</returns>
-		internal static StructModel.Structure.ITendon CreateTendon(Window mainWnd, TendonDesignerProject.TendonDesignerProject project, CI.Common.CheckMember.IDesignMember designMember,
+		internal static StructModel.Structure.ITendon CreateTendon(Window mainWnd, TendonDesignerProject project, CI.Common.CheckMember.IDesignMember designMember,
 			double positionOfInput, bool relativePosition, DesignMemberStageContext stageContext, TendonCreationType typ, StructModel.Structure.ITendonSourceGeometry tendonSourceGeometry = null)
 		{
 			// A design member without members yields no tendon, and the caller receives null.
@@ -60,7 +60,7 @@ namespace GALVENO.UI.Services.Prestress
 		/// <param name="typ"> type of the geometry</param>
 		/// <param name="tendonSourceGeometry">The input value from which we copy the defined values (only polygons) to another created tendons</param>
 		/// <returns> Returns the created tendon (geometry, settings, etc.), the GUI presenter will be attached later directly in tendon group </returns>
-		private static StructModel.Structure.ITendon CreateBondedTendon(Window mainWnd, TendonDesignerProject.TendonDesignerProject project, CI.Common.CheckMember.IDesignMember designMember,
+		private static StructModel.Structure.ITendon CreateBondedTendon(Window mainWnd, TendonDesignerProject project, CI.Common.CheckMember.IDesignMember designMember,
 			DesignMemberStageContext stageContext, TendonCreationType typ, StructModel.Structure.ITendonSourceGeometry tendonSourceGeometry = null)
 		{
 			//Members
@@ -262,7 +262,7 @@ namespace GALVENO.UI.Services.Prestress
 		/// <param name="typ"> type of the geometry</param>
 		/// <param name="tendonSourceGeometry">The input value from which we copy the defined values (only polygons) to another created tendons</param>
 		/// <returns> Returns the created tendon (geometry, settings, etc.), the GUI presenter will be attached later directly in tendon group </returns>
-		private static StructModel.Structure.ITendon CreatePretensionedTendonGroup(Window mainWnd, TendonDesignerProject.TendonDesignerProject project, CI.Common.CheckMember.IDesignMember designMember,
+		private static StructModel.Structure.ITendon CreatePretensionedTendonGroup(Window mainWnd, TendonDesignerProject project, CI.Common.CheckMember.IDesignMember designMember,
 			double positionOfInput, bool relativePosition, DesignMemberStageContext stageContext, TendonCreationType typ, StructModel.Structure.ITendonSourceGeometry tendonSourceGeometry = null)
 		{
 			//Members
