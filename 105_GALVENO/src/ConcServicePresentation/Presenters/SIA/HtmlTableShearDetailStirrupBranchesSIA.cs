@@ -13,7 +13,6 @@ namespace GALVENO.ConcServicePresentation.Presenters.SIA
    using System.Windows;
    using static CI.Math.Basic.BasicConstants;
 
-   using static GALVENO.Services.Concrete.ServicePoint.ServicePointConsts;
 
    public class HtmlTableShearDetailStirrupBranchesSIA : HtmlTable
    {

@@ -12,7 +12,6 @@ namespace GALVENO.ConcServicePresentation.Presenters.SIA
    using System.Collections.Generic;
    using System.Windows;
    using static CI.Math.Basic.BasicConstants;
-   using static GALVENO.Services.Concrete.ServicePoint.ServicePointConsts;
 
    public class HtmlTableShearForcesSIA : HtmlTable
    {

@@ -1,0 +1,81 @@
+using System;
+using CI.DataModel;
+using GALVENO.Services.NonConformity;
+
+namespace GALVENO.Services.Setup
+{
+	/// <summary>
+	/// Base of the code setups: the setup's values in an array indexed by the setup's value ids,
+	/// read and written by the typed GetValue and SetValue of each setup, and the setup's
+	/// non-conformities.
+	/// </summary>
+	[Serializable]
+	public abstract class CalculationSetup : ElementBase, ICalculationSetup
+	{
+		protected SetupValueBase[] values;
+
+		/// <summary>The setup's values, each at its id.</summary>
+		public SetupValueBase[] ValuesArray
+		{
+			get { return this.values; }
+		}
+
+		/// <summary>The non-conformities the checks of this setup may report.</summary>
+		public INonConformitySetup NonConformity { get; set; }
+
+		/// <summary>Sets every value back to the code's default.</summary>
+		public abstract void RestoreValues();
+
+		/// <summary>Checks the values and mends those out of their bounds.</summary>
+		public abstract void CheckValues();
+
+		/// <summary>False where the licence does not allow the chosen annex (the setup then falls back).</summary>
+		public abstract bool TestAnnexLicences();
+
+		public abstract void UpdateConcreteSetup(object projectData, object projectDataService);
+
+		/// <summary>A copy with copies of the values, so that changing one setup leaves the other.</summary>
+		public override object Clone()
+		{
+			CalculationSetup copy = (CalculationSetup)base.Clone();
+			if (this.values != null)
+			{
+				copy.values = (SetupValueBase[])this.values.Clone();
+				for (int i = 0; i < copy.values.Length; i++)
+				{
+					copy.values[i] = this.values[i]?.Copy();
+				}
+			}
+
+			return copy;
+		}
+
+		protected abstract void GetValue(int inx, out bool value);
+
+		protected abstract void SetValue(int inx, bool value);
+
+		protected abstract void GetValue(int inx, out short value);
+
+		protected abstract void SetValue(int inx, short value);
+
+		protected abstract void GetValue(int inx, out int value);
+
+		protected abstract void SetValue(int inx, int value);
+
+		protected abstract void GetValue(int inx, out long value);
+
+		protected abstract void SetValue(int inx, long value);
+
+		protected abstract void GetValue(int inx, out float value);
+
+		protected abstract void SetValue(int inx, float value);
+
+		protected abstract void GetValue(int inx, out double value);
+
+		protected abstract void SetValue(int inx, double value);
+
+		protected abstract void GetValue<T>(int inx, out T value);
+
+		protected abstract void SetValue<T>(int inx, T value);
+	}
+}

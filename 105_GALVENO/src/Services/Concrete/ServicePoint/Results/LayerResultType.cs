@@ -1,0 +1,14 @@
+namespace GALVENO.Services.Concrete.ServicePoint.Results
+{
+	/// <summary>
+	/// The surface of a slab or wall, or the layer of its reinforcement, a result is given for.
+	/// </summary>
+	public enum LayerResultType
+	{
+		/// <summary>The upper surface (positive local z).</summary>
+		Up,
+
+		/// <summary>The lower surface.</summary>
+		Lo,
+	}
+}
