@@ -80,7 +80,7 @@ namespace GALVENO.ConcServicePresentation.Presenters
             return new SimpleTable(rows, cns);
         }
         /// <summary>
-        /// Returns true when there is nothing to list: no extremes, mode NotShow, or an empty or
+        /// Returns true when there is nothing to list: no extremes, mode None, or an empty or
         /// null result list. Unlike the bar table, tendons with a NaN check value are not filtered
         /// out.
         /// </summary>
@@ -95,13 +95,13 @@ namespace GALVENO.ConcServicePresentation.Presenters
                 return true; //because I do not know
             }
 
-            if (detailedResultInPoint == DetailedResultInPoint.NotShow)
+            if (detailedResultInPoint == DetailedResultInPoint.None)
             {
                 return true;
             }
-            else if (detailedResultInPoint == DetailedResultInPoint.ShowExtremes)
+            else if (detailedResultInPoint == DetailedResultInPoint.Extreme)
             {
-                // In ShowExtremes mode only the tendon carrying the extreme tendon strain is
+                // In Extreme mode only the tendon carrying the extreme tendon strain is
                 // listed; a null Epstt leaves the list empty.
                 if (extremes.Epstt != null)
                 {

@@ -93,13 +93,13 @@ namespace GALVENO.ConcServicePresentation.Presenters
                 return true; //because I do not know
             }
 
-            if (detailedResultInPoint == DetailedResultInPoint.NotShow)
+            if (detailedResultInPoint == DetailedResultInPoint.None)
             {
                 return true;
             }
-            else if (detailedResultInPoint == DetailedResultInPoint.ShowExtremes)
+            else if (detailedResultInPoint == DetailedResultInPoint.Extreme)
             {
-                // Only the tendon with the extreme tendon strain in ShowExtremes mode; a null
+                // Only the tendon with the extreme tendon strain in Extreme mode; a null
                 // Epstt gives no rows.
                 if (extremes.Epstt != null)
                 {

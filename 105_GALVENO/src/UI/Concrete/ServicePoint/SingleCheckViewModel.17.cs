@@ -133,20 +133,20 @@ namespace GALVENO.UI.Concrete.ServicePoint
 
 		/// <summary>
 		/// Maps the presentation setting onto the detail level of the result model. Any value
-		/// without its own case, including one added later, maps to BarDetailed.
+		/// without its own case, including one added later, maps to Detailed.
 		/// </summary>
 		private DetailedResultInPoint ConvertDetailedType(StrainDepictType type)
 		{
 			switch (type)
 			{
 				case StrainDepictType.NotDetailed:
-					return DetailedResultInPoint.NotDetailed;
+					return DetailedResultInPoint.None;
 				case StrainDepictType.ExtremeDetailed:
-					return DetailedResultInPoint.ExtremeDetailed;
+					return DetailedResultInPoint.Extreme;
 				case StrainDepictType.BarDetailed:
-					return DetailedResultInPoint.BarDetailed;
+					return DetailedResultInPoint.Detailed;
 				default:
-					return DetailedResultInPoint.BarDetailed;
+					return DetailedResultInPoint.Detailed;
 			}
 		}
 

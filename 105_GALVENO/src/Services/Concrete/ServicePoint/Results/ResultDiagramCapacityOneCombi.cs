@@ -1,4 +1,5 @@
 using CI.Common;
+using GALVENO.Services.Concrete.IntDiagram;
 
 namespace GALVENO.Services.Concrete.ServicePoint.Results
 {
@@ -13,5 +14,14 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
 
 		/// <summary>Gets or sets the second resistant forces.</summary>
 		public InternalForce Fu2 { get; set; }
+
+		/// <summary>Gets or sets the resistant forces the design forces are checked against.</summary>
+		public InternalForce Fu { get; set; }
+
+		/// <summary>Gets or sets the part of the design forces added to the section's own (second order effects, imperfections).</summary>
+		public InternalForce Fadd { get; set; }
+
+		/// <summary>Gets or sets how the design forces were taken to the diagram.</summary>
+		public IntDiagCheckMethodFlags CheckMethod { get; set; }
 	}
 }

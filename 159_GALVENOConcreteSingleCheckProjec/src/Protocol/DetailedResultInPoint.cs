@@ -1,0 +1,18 @@
+namespace GALVENO.Concrete.SingleCheckProject.Protocol
+{
+    /// <summary>
+    /// How much of the result at the points of a section (concrete fibres, bars, tendons) a check's
+    /// report lists.
+    /// </summary>
+    public enum DetailedResultInPoint
+    {
+        /// <summary>No point is listed.</summary>
+        None,
+
+        /// <summary>Only the points of the extreme strains.</summary>
+        Extreme,
+
+        /// <summary>Every point.</summary>
+        Detailed,
+    }
+}
