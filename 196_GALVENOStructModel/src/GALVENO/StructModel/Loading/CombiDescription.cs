@@ -33,6 +33,12 @@ namespace GALVENO.StructModel.Loading
 		/// <summary>Gets or sets the description.</summary>
 		public string Description { get; set; }
 
+		/// <summary>
+		/// Gets or sets where the combination comes from: 0 a load case, 1 an ULS and 2 an SLS
+		/// combination, and so on as the result files number them.
+		/// </summary>
+		public int Type { get; set; }
+
 		/// <summary>Gets the load cases with their coefficients.</summary>
 		public List<CombiCoefficient> CombiRule { get; } = new List<CombiCoefficient>();
 	}
