@@ -30,6 +30,17 @@ namespace GALVENO
 		/// </summary>
 		public static bool IsEqualWithTolerance(this System.Windows.Point point, System.Windows.Point other, double tolerance) => Distance(point, other) <= tolerance;
 
+		/// <summary>
+		/// Appends the items in their order, as List.AddRange does, to any list.
+		/// </summary>
+		public static void AddRange<T>(this IList<T> list, IEnumerable<T> items)
+		{
+			foreach (T item in items)
+			{
+				list.Add(item);
+			}
+		}
+
 		public static void ForEach<T>(this IEnumerable<T> items, Action<T> action)
 		{
 			foreach (T item in items)

@@ -3,7 +3,6 @@ using PrideZa.ConnectionTools.ResultsDrawing;
 using GALVENO.Services.UIProjection.ResultsDrawing;
 using GALVENO.Results;
 using GALVENO.UI.Services.Concrete.Tools;
-using ConModeler.ConnectionPlugIn.Service.Scene3D;
 using PrideZa.Structure.Results;
 
 namespace PrideZa.Structure.Presentation
@@ -107,22 +106,5 @@ namespace PrideZa.Structure.Presentation
             // member stays shared with the original.
             return MemberwiseClone() as ResultsDrawingSetup;
         }
-    }
-
-    /// <summary>
-    /// Scene builder options for a member scene, carrying the model builder, the changed item and
-    /// the results drawing setup.
-    /// </summary>
-    public class SMemberSceneBuilderSetup : ConSceneBuilderSetup
-    {
-        public SMemberSceneBuilderSetup()
-        {
-        }
-
-        public IModelBuilderService<ISubStructure, ISubStructureGeometry, ISubStructureLoading, object, object> MemberModelBuilder { get; set; }
-
-        public CI.DataModel.IModelItem ChangedObject { get; set; }
-
-        public ResultsDrawingSetup ResultsDrawingSetup { get; set; }
     }
 }

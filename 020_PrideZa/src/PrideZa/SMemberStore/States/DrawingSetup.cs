@@ -16,7 +16,7 @@ namespace PrideZa.SMemberStore.States
 
 		private bool _drawBeamLcs;
 
-		private GALVENO.UI.RenderingMode _renderingMode;
+		private RenderingMode _renderingMode;
 
 		private bool _drawLoading;
 
@@ -95,7 +95,7 @@ namespace PrideZa.SMemberStore.States
 			}
 		}
 
-		public GALVENO.UI.RenderingMode RenderingMode
+		public RenderingMode RenderingMode
 		{
 			get
 			{

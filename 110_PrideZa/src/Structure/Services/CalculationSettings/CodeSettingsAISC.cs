@@ -1,7 +1,6 @@
 namespace PrideZa.Structure.Services.CalculationSettings
 {
 	using SyneLin.OpenModel;
-	using PrideZa.CodeSettings;
 	using System;
 
 	/// <summary>

@@ -79,6 +79,27 @@ namespace PrideZa.Structure.Services.CalculationSettings
         double Weld_Fiw { get; }
     }
 
+    /// <summary>
+    /// CHN code settings: the common ones alone.
+    /// </summary>
+    public interface ICodeSettingsCHN : ICodeSettings
+    {
+    }
+
+    /// <summary>
+    /// HKG code settings: the common ones alone.
+    /// </summary>
+    public interface ICodeSettingsHKG : ICodeSettings
+    {
+    }
+
+    /// <summary>
+    /// IND code settings: the common ones alone.
+    /// </summary>
+    public interface ICodeSettingsIND : ICodeSettings
+    {
+    }
+
     public interface ICodeSettingsEN : ICodeSettings
     {
         /// <summary>

@@ -1,0 +1,12 @@
+namespace GALVENO.Results
+{
+	/// <summary>
+	/// What a results service reads and shows: the kind of results and the component drawn.
+	/// </summary>
+	public interface IResultsSettings
+	{
+		TypeResults TypeResults { get; set; }
+
+		IResultsProperty ActResultsProp { get; set; }
+	}
+}

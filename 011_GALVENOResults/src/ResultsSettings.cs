@@ -1,0 +1,12 @@
+namespace GALVENO.Results
+{
+	/// <summary>
+	/// The settings a results service is started with.
+	/// </summary>
+	public class ResultsSettings : IResultsSettings
+	{
+		public TypeResults TypeResults { get; set; }
+
+		public IResultsProperty ActResultsProp { get; set; }
+	}
+}

@@ -1,0 +1,14 @@
+namespace PrideZa.Structure
+{
+	/// <summary>
+	/// The model an analysis of the member app runs on: the member alone, the real structure, the
+	/// 3D model, or the concrete member's compatible stress field model.
+	/// </summary>
+	public enum StructureModelType
+	{
+		Member,
+		RealStructure,
+		_3D,
+		Cm,
+	}
+}
