@@ -1,8 +1,9 @@
 namespace CI.Geometry3D
 {
 	/// <summary>
-	/// A point on a polyline at a relative position of its length. Its coordinates follow the
-	/// polyline; a point on no polyline keeps the coordinates that are set.
+	/// A point on a polyline at a position along it, relative to its length unless set otherwise,
+	/// from its start unless set otherwise. Its coordinates follow the polyline; a point on no
+	/// polyline keeps the coordinates that are set.
 	/// </summary>
 	public class PointOnLine : IPointOnLine
 	{
@@ -22,6 +23,24 @@ namespace CI.Geometry3D
 
 		public double Position { get; set; }
 
+		public bool IsRelative { get; set; } = true;
+
+		public bool IsFromStart { get; set; } = true;
+
+		public double RelativePositionFromStart
+		{
+			get
+			{
+				double length = PolyLine != null && PolyLine.Count > 0 ? PolyLine.GetLength() : 0.0;
+				double relative = IsRelative ? Position : (length > 0.0 ? Position / length : 0.0);
+				return IsFromStart ? relative : 1.0 - relative;
+			}
+		}
+
+		public double AbsolutePositionFromStart => RelativePositionFromStart * (PolyLine != null && PolyLine.Count > 0 ? PolyLine.GetLength() : 0.0);
+
+		public double GetAbsolutePosition() => IsRelative ? Position * (PolyLine != null && PolyLine.Count > 0 ? PolyLine.GetLength() : 0.0) : Position;
+
 		public int Id { get; set; }
 
 		public double X { get => Location.X; set => free.X = value; }
@@ -30,6 +49,6 @@ namespace CI.Geometry3D
 
 		public double Z { get => Location.Z; set => free.Z = value; }
 
-		private IPoint3D Location => (PolyLine != null && PolyLine.Count > 0 ? GeomOperation.GetPointOnPolyLine(PolyLine, Position) : null) ?? free;
+		private IPoint3D Location => (PolyLine != null && PolyLine.Count > 0 ? GeomOperation.GetPointOnPolyLine(PolyLine, RelativePositionFromStart) : null) ?? free;
 	}
 }

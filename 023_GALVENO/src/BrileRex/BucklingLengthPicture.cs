@@ -625,7 +625,7 @@ namespace GALVENO.BrileRex
                 // Repeated points need more than one repeat and a spacing above 1e-5; otherwise
                 // only the single point is drawn, which also avoids a stepping loop that would
                 // never advance.
-                if (point.RestraintType == LTBRestraintType.Multiple && point.RepeatN > 1 && point.Distance > 1e-05)
+                if (point.RestraintType == LTBRestraintType.Continuous && point.RepeatN > 1 && point.Distance > 1e-05)
                 {
                     CI.SceneDrw2D.Scene2D subScene = new CI.SceneDrw2D.Scene2D();
                     ILTBRestraintPoint multipleLTBPoint = model as ILTBRestraintPoint;
@@ -703,7 +703,7 @@ namespace GALVENO.BrileRex
                     x = beamOutline.BottomLeft.X + position;
                     scene.AddCircle(new Point(x, y), -1 * 0.001, new CI.SceneDrw2D.Scene2D.Brush(System.Windows.Media.Colors.Green), tag).Selectable = true;
                     break;
-                case LTBRestraintOrientation.TopBottom:
+                case LTBRestraintOrientation.Both:
                     y = beamOutline.Bottom;
                     x = beamOutline.BottomLeft.X + position;
                     scene.AddCircle(new Point(x, y), -1 * 0.001, new CI.SceneDrw2D.Scene2D.Brush(System.Windows.Media.Colors.Green), tag).Selectable = true;

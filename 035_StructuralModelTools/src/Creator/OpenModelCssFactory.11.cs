@@ -11,7 +11,7 @@ using StructuralModelTools.Converter;
 
 namespace StructuralModelTools.Creator
 {
-    public static class OpenModelCssFactory
+    public static partial class OpenModelCssFactory
     {
         /// <summary>
         /// Writes name, material, section type and eight length values for the

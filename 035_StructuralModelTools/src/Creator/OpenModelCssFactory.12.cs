@@ -13,7 +13,7 @@ namespace StructuralModelTools.Creator
 	/// <summary>
 	/// Factory for converting crossection library to open model crosssections
 	/// </summary>
-	public static class OpenModelCssFactory
+	public static partial class OpenModelCssFactory
 	{
 		/// <summary>
 		/// Convert CrossSection BeamShapeZDegen 

@@ -13,7 +13,7 @@ namespace StructuralModelTools.Creator
   /// method fills the width and height, the section kind and a fixed, ordered set of identified
   /// dimension values.
   /// </summary>
-  public static class OpenModelCssFactory
+  public static partial class OpenModelCssFactory
   {
 
     public static void ConvertCrossSectionWeldedIAsym(

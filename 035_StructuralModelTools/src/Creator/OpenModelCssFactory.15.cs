@@ -11,7 +11,7 @@ namespace StructuralModelTools.Creator
     /// method writes the header fields first and then appends one named numeric parameter for each
     /// dimension of the two component shapes.
     /// </summary>
-    public static class OpenModelCssFactory
+    public static partial class OpenModelCssFactory
     {
 
         /// <summary>

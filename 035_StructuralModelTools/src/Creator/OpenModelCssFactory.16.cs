@@ -17,7 +17,7 @@ namespace StructuralModelTools.Creator
     /// Each method fills an existing CrossSectionParameter in place and appends to its Parameters,
     /// so calling one twice on the same object adds duplicate entries.
     /// </summary>
-    public static class OpenModelCssFactory
+    public static partial class OpenModelCssFactory
     {
         /// <summary>
         /// First() and Last() throw InvalidOperationException when the workpoint has no components.

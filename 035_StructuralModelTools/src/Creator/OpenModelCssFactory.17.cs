@@ -8,7 +8,7 @@ namespace StructuralModelTools.Creator
 	/// Parameters list, so calling one twice on the same object leaves every parameter name listed
 	/// twice.
 	/// </summary>
-	public static class OpenModelCssFactory
+	public static partial class OpenModelCssFactory
 	{
 
 		/// <summary>

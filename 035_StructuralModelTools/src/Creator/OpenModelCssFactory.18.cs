@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace StructuralModelTools.Creator
 {
-  public static class OpenModelCssFactory
+  public static partial class OpenModelCssFactory
   {
 
 

@@ -12,7 +12,7 @@ namespace StructuralModelTools.Creator {
     /// added to the list read back from the target section, so the resulting order follows the
     /// order of the steps below.
     /// </summary>
-    public static class OpenModelCssFactory {
+    public static partial class OpenModelCssFactory {
 
         /// <summary>
         /// Fills ooObj1 as CompositeBeamShapeITAssym. The first component of smObj1 must cast to

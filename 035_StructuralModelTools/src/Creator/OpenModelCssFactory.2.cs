@@ -12,7 +12,7 @@ namespace StructuralModelTools.Creator
     /// Copies dimensions from structural model cross-sections into exchange format parameter lists.
     /// Each method appends to the parameter list it is given, so that list must be non-null.
     /// </summary>
-    public static class OpenModelCssFactory
+    public static partial class OpenModelCssFactory
     {
         /// <summary>
         /// Fill the CrossSectionParameter from the "I - haunch chamfer" CSS

@@ -17,7 +17,7 @@ namespace StructuralModelTools.Creator
     /// Each method fills a caller-supplied CrossSectionParameter. It sets the ids, then the section
     /// type, then appends the named dimensions in a fixed order.
     /// </summary>
-    public static class OpenModelCssFactory
+    public static partial class OpenModelCssFactory
     {
         public static void GetShapeTChamfer1Params(CrossSectionParameter ooObj1, ICrossSection smObj1)
         {

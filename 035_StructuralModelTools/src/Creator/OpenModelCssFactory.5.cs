@@ -15,7 +15,7 @@ namespace StructuralModelTools.Creator
     /// reads only the shape model of the first component, so the source must have at least one
     /// component, or First throws.
     /// </summary>
-    public static class OpenModelCssFactory
+    public static partial class OpenModelCssFactory
     {
         public static void GetShapeTrev2Params(CrossSectionParameter ooObj1, ICrossSection smObj1)
         {

@@ -12,7 +12,7 @@ namespace StructuralModelTools.Creator
     /// component of the structural-model section. It returns nothing and creates no new parameter
     /// object.
     /// </summary>
-    public static class OpenModelCssFactory
+    public static partial class OpenModelCssFactory
     {
         /// <summary>
         /// Precondition: the first component of smObj1 must be a Rectangle2DHollow. The six

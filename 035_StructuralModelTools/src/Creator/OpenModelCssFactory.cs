@@ -15,7 +15,7 @@ namespace StructuralModelTools.Creator
     /// one contour type and sets the material, the shape type and the dimensions as named double
     /// parameters.
     /// </summary>
-    public static class OpenModelCssFactory
+    public static partial class OpenModelCssFactory
     {
         /// <summary>
         /// Writes two parameters, width then depth, after the material and type SPR.

@@ -8,7 +8,7 @@ namespace StructuralModelTools.SupportForMprl
     /// <summary>
     /// DataConverter from StructuralModel to MprlElementData.
     /// </summary>
-    public static class SMToMprlElementDataConverter
+    public static partial class SMToMprlElementDataConverter
     {        
         /// <summary>
         /// Appends to data.Properties without clearing it, so calling this twice on the same record

@@ -10,7 +10,7 @@ namespace StructuralModelTools.SupportForMprl
     /// returns a new record with the basic data, a material type entry and the code's strength
     /// values.
     /// </summary>
-    public static class SMToMprlElementDataConverter
+    public static partial class SMToMprlElementDataConverter
     {
         private static MprlElementData ConvertMatConcreteACI(GALVENO.StructModel.Libraries.Material.American.IMatConcreteACI matConc)
         {
