@@ -26,5 +26,11 @@ namespace GALVENO.StructModel.Structure
 				this.NotifyPropertyChanged(nameof(this.Segment));
 			}
 		}
+
+		/// <inheritdoc/>
+		public GALVENO.StructModel.Libraries.CrossSection.ICrossSection CrossSectionBegin { get; set; }
+
+		/// <inheritdoc/>
+		public GALVENO.StructModel.Libraries.CrossSection.ICrossSection CrossSectionEnd { get; set; }
 	}
 }

@@ -10,5 +10,11 @@ namespace GALVENO.StructModel.Structure
 	{
 		/// <summary>Gets or sets the segment the element lies on.</summary>
 		ISegment3D Segment { get; set; }
+
+		/// <summary>Gets or sets the cross-section at the element's start.</summary>
+		GALVENO.StructModel.Libraries.CrossSection.ICrossSection CrossSectionBegin { get; set; }
+
+		/// <summary>Gets or sets the cross-section at the element's end.</summary>
+		GALVENO.StructModel.Libraries.CrossSection.ICrossSection CrossSectionEnd { get; set; }
 	}
 }

@@ -1,0 +1,18 @@
+using System.Collections.Generic;
+using CI.DataModel;
+
+namespace GALVENO.StructModel.Structure
+{
+	/// <summary>
+	/// The operations (cuts, connection commands ...) made on a design member at one of its
+	/// connection points, in the order they are made.
+	/// </summary>
+	public interface IDesignMemberOperations : IModelItem
+	{
+		int DesignMemberId { get; set; }
+
+		int ConPointId { get; set; }
+
+		IList<object> Operations { get; }
+	}
+}

@@ -1,0 +1,33 @@
+using CI.Geometry3D;
+
+namespace GALVENO.StructModel.Structure
+{
+	/// <summary>
+	/// Makes the items of the structure. A factory on a storage puts each item it makes into the
+	/// item's container there; one on no storage only makes them.
+	/// </summary>
+	public interface IStructureItemFactory
+	{
+		IMember1D CreateMember1D();
+
+		IMember1D CreateMember1D(int id);
+
+		IElement1D CreateElement1D();
+
+		IConnectionPoint CreateConnectionPoint();
+
+		IConnectionPoint CreateConnectionPoint(int id);
+
+		ISteelMemberData CreateSteelMemberData(IMember1D member);
+
+		void AddSteelMemberData(ISteelMemberData memberData);
+
+		ILTBRestraintPoint CreateLTBRestraintPoint(IPointOnLine point);
+
+		void AddLTBRestraintPoint(ILTBRestraintPoint restraint);
+
+		ILTBRestraintLine CreateLTBRestraintLine(IPolyLine3D geometry);
+
+		void AddLTBRestraintLine(ILTBRestraintLine restraint);
+	}
+}

@@ -1,0 +1,82 @@
+using CI.DataModel;
+using CI.Geometry3D;
+
+namespace GALVENO.StructModel.Structure
+{
+	/// <summary>
+	/// Makes the items of the structure and puts them into their containers of the storage it is
+	/// given (a new id each, or the id asked for); on no storage it only makes them.
+	/// </summary>
+	public class StructureItemFactory : IStructureItemFactory
+	{
+		private readonly IContainerStorage storage;
+
+		public StructureItemFactory(IContainerStorage storage)
+		{
+			this.storage = storage;
+		}
+
+		/// <inheritdoc/>
+		public IMember1D CreateMember1D() => this.Store<IMember1D>(new Member1D(), null);
+
+		/// <inheritdoc/>
+		public IMember1D CreateMember1D(int id) => this.Store<IMember1D>(new Member1D(), id);
+
+		/// <inheritdoc/>
+		public IElement1D CreateElement1D() => this.Store<IElement1D>(new Element1D(), null);
+
+		/// <inheritdoc/>
+		public IConnectionPoint CreateConnectionPoint() => this.Store<IConnectionPoint>(new ConnectionPoint(), null);
+
+		/// <inheritdoc/>
+		public IConnectionPoint CreateConnectionPoint(int id) => this.Store<IConnectionPoint>(new ConnectionPoint(), id);
+
+		/// <inheritdoc/>
+		public ISteelMemberData CreateSteelMemberData(IMember1D member) => this.Store<ISteelMemberData>(new SteelMemberData(member), null);
+
+		/// <inheritdoc/>
+		public void AddSteelMemberData(ISteelMemberData memberData) => this.Store(memberData, null);
+
+		/// <inheritdoc/>
+		public ILTBRestraintPoint CreateLTBRestraintPoint(IPointOnLine point) => this.Store<ILTBRestraintPoint>(new LTBRestraintPoint { Point = point }, null);
+
+		/// <inheritdoc/>
+		public void AddLTBRestraintPoint(ILTBRestraintPoint restraint) => this.Store(restraint, null);
+
+		/// <inheritdoc/>
+		public ILTBRestraintLine CreateLTBRestraintLine(IPolyLine3D geometry)
+		{
+			var line = new LTBRestraintLine { BeginPoint = new PointOnLine(geometry, 0.0), EndPoint = new PointOnLine(geometry, 1.0) };
+			return this.Store<ILTBRestraintLine>(line, null);
+		}
+
+		/// <inheritdoc/>
+		public void AddLTBRestraintLine(ILTBRestraintLine restraint) => this.Store(restraint, null);
+
+		private T Store<T>(T item, int? id)
+			where T : class, IModelItem
+		{
+			if (this.storage == null)
+			{
+				if (id.HasValue && item is ElementBase element)
+				{
+					element.Id = id.Value;
+				}
+
+				return item;
+			}
+
+			IContainer<T> container = this.storage.GetContainer<T>();
+			if (id.HasValue)
+			{
+				container.AddWithId(item, id.Value);
+			}
+			else
+			{
+				container.Add(item);
+			}
+
+			return item;
+		}
+	}
+}
