@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using CI.DataModel;
 using CI.Geometry3D;
 using GALVENO.Services.Common.ServiceOne;
 using GALVENO.Services.Steel.ServiceOne.Calculations.Common;
 using GALVENO.StructModel.Structure;
+using SyneLin.MprlService.ConversionTable;
 using Xunit;
 
 namespace Tests
@@ -55,6 +57,39 @@ namespace Tests
 			Assert.Equal(Tuple.Create(3.5, 5.5), Tuple.Create(Math.Round(topLines[0].Item1, 9), Math.Round(topLines[0].Item2, 9)));
 			Assert.Single(topLines);
 			Assert.Single(bottomLines);
+		}
+
+		// The library finds an element under the other names it goes by through the conversion
+		// tables its index file lists (a key and a table file a line): a regular-expression row
+		// gives every name of its mask, an exact row its one name, and a name no row matches none.
+		[Fact]
+		public void ConversionTablesTurnANameIntoItsOtherNames()
+		{
+			string folder = Path.Combine(Path.GetTempPath(), "members-mprl-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(folder);
+			try
+			{
+				File.WriteAllText(Path.Combine(folder, "Index.txt"), "EC steel.xml\nbroken\n");
+				File.WriteAllText(Path.Combine(folder, "steel.xml"),
+					"<?xml version=\"1.0\"?><MprlNameConversionTable><Rows>" +
+					"<MprlCTRow><ExprType>RegExp</ExprType><Expression>^S(\\d+)$</Expression><Mask>S$1; S$1JR</Mask></MprlCTRow>" +
+					"<MprlCTRow><ExprType>Static</ExprType><Expression>IPE 200</Expression><Mask>IPE200</Mask></MprlCTRow>" +
+					"</Rows></MprlNameConversionTable>");
+
+				IMprlConversionTablesIndex tables = MprlConversionTablesIndex.Load(Path.Combine(folder, "Index.txt"));
+
+				IMprlNameConversionTable steel = Assert.Single(tables.Index).Value;
+				Assert.True(steel.TryConvertName("S235", out string[] names));
+				Assert.Equal(new[] { "S235", "S235JR" }, names);
+				Assert.True(steel.TryConvertName("IPE 200", out names));
+				Assert.Equal(new[] { "IPE200" }, names);
+				Assert.False(steel.TryConvertName("HEA 100", out names));
+				Assert.Null(names);
+			}
+			finally
+			{
+				Directory.Delete(folder, true);
+			}
 		}
 
 		private static IPolyLine3D Axis(double from, double to)

@@ -16,7 +16,7 @@ using Singletons;
 
 namespace StructuralModelTools
 {
-    public class XMLImportTools
+    public partial class XMLImportTools
     {
         private static string actualCssName = null;
 

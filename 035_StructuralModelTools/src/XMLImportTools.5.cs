@@ -17,7 +17,7 @@ namespace StructuralModelTools
     /// Static helpers for the XML import: building rib cross-sections and reading the country and
     /// national annex from the design-code settings.
     /// </summary>
-    public class XMLImportTools
+    public partial class XMLImportTools
     {
         /// <summary>
         /// Returns null when the original is not a single rectangle. A section already in

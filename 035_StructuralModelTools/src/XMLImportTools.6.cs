@@ -19,7 +19,7 @@ namespace StructuralModelTools
 		/// <summary>
 	/// Class used for importing projects in XML formats
 	/// </summary>
-	public class XMLImportTools
+	public partial class XMLImportTools
 	{
 		#region Private Members
 		private static string missingParamMsg;

@@ -9,7 +9,6 @@ namespace StructuralModelTools.Creator
 	public partial class ObjectsFactory
   {
 
-    private static IIdeaLogger ideaLogger;
 
     /// <summary>
     /// Copies the descriptive project fields. Always returns true; if either object has an

@@ -16,10 +16,6 @@ namespace StructuralModelTools.Creator
     /// </summary>
     public partial class ObjectsFactory
     {
-        /// <summary>
-        /// logger
-        /// </summary>
-        static IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("3000");
 
         internal static HashSet<Type> UseFromSMClass;
 

@@ -62,7 +62,6 @@ namespace StructuralModelTools.Creator
    public partial class ObjectsFactory
         {
         
-            private static IIdeaLogger ideaLogger;
 
             #region private fields
 

@@ -23,7 +23,6 @@ namespace StructuralModelTools.Creator
 {
   public partial class ObjectsFactory
   {
-    static IIdeaLogger ideaLogger;
 
     /// <summary>
     /// Rebuilds a member from its exchanged counterpart. Any other pairing of types leaves the

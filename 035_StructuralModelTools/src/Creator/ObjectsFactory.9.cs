@@ -16,7 +16,6 @@ namespace StructuralModelTools.Creator
 
     public partial class ObjectsFactory
     {
-        private static IIdeaLogger ideaLogger;
 
         /// <summary>
         /// Strain load on line

@@ -1,0 +1,15 @@
+namespace SyneLin.MprlModel.Material
+{
+	/// <summary>
+	/// One row of a steel material's strength table in the library: the yield and ultimate
+	/// strengths up to a thickness.
+	/// </summary>
+	public class MaterialStrength
+	{
+		public double Fy { get; set; }
+
+		public double Fu { get; set; }
+
+		public double MaxThickness { get; set; }
+	}
+}
