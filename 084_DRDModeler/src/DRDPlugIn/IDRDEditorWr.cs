@@ -1,4 +1,5 @@
 using SyneLin.Common;
+using SyneLin.WsLibCssClient;
 using SyneLin.WsLibCssService;
 
 namespace DRDModeler.DRDPlugIn

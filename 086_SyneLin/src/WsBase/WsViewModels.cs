@@ -8,18 +8,13 @@ using GALVENO.UI.Common;
 using CI.BasicTypes;
 using SyneLin.WsBasicTypes;
 using SyneLin.Common;
-using SyneLin.Model;
-using SyneLin.Translation.Model;
 using SyneLin.Controls;
 using Unity;
 using Microsoft.Win32;
 
 using CI.SceneDrw2D;
-using SyneLin.Common.Transformations;
 
-using CI.MainAppResources;
 using System.Windows.Controls.Primitives;
-using CI.WS.Common.GPRStorage;
 using Prism.Events;
 
 namespace SyneLin.WsBase

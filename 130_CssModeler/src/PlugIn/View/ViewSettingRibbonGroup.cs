@@ -1,7 +1,7 @@
 using CssModeler.PlugIn;
 using SyneLin.Common;
 using SyneLin.Controls;
-using SyneLin.PropertyGrid;
+using SyneLin.Controls.PropertyGrid;
 using Telerik.Windows.Controls;
 using Unity;
 

@@ -1,0 +1,25 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace SyneLin.Common
+{
+    /// <summary>
+    /// Points at one report document that a service made: its id, the file it was written to,
+    /// the address a browser opens it at, and whether it is deleted with its session.
+    /// </summary>
+    [DataContract, Serializable]
+    public class DocumentIdentifierData
+    {
+        [DataMember]
+        public string Id { get; set; }
+
+        [DataMember]
+        public string Path { get; set; }
+
+        [DataMember]
+        public string Url { get; set; }
+
+        [DataMember]
+        public bool IsTemporary { get; set; }
+    }
+}
