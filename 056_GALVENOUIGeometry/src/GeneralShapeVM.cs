@@ -24,7 +24,7 @@ using CI.Common.UnitConverters;
 using CI.Common.GiCL2DExtensions;
 
 using Prism.Commands;
-using PrideZa.NotificationBase.Vm;
+using Prism.Mvvm;
 using PrideZa.AppErrorHandler;
 using PrideZa.AppErrorHandler.Services;
 using PrideZa.AppErrorHandler.Interfaces;

@@ -3,7 +3,7 @@ using CI.Presentation2D.Construction;
 using CI.SceneDrw2D;
 using GALVENO.UI.Common.Modules;
 using GALVENO.UI.Geometry.Shapes;
-using PrideZa.IoC;
+using Unity;
 
 namespace GALVENO.UI.Geometry
 {
@@ -13,9 +13,9 @@ namespace GALVENO.UI.Geometry
 	/// </summary>
 	public class GeomItemsPresentModule : IIdeaModule
 	{
-		private readonly IIdeaContainer container;
+		private readonly IUnityContainer container;
 
-		public GeomItemsPresentModule(IIdeaContainer container)
+		public GeomItemsPresentModule(IUnityContainer container)
 		{
 			// The registration methods use their container parameter, not this field.
 			this.container = container;
@@ -24,7 +24,7 @@ namespace GALVENO.UI.Geometry
 		/// <summary>
 		/// Nothing here depends on other modules being initialized.
 		/// </summary>
-		public void OnInitialized(IIdeaContainer container)
+		public void OnInitialized(IUnityContainer container)
 		{
 		}
 
@@ -32,7 +32,7 @@ namespace GALVENO.UI.Geometry
 		/// Registration happens here and not in OnInitialized, so the panels are in the container
 		/// before anything resolves them.
 		/// </summary>
-		public void RegisterTypes(IIdeaContainer container)
+		public void RegisterTypes(IUnityContainer container)
 		{
 			RegisterViewsAndServices(container);
 		}
@@ -41,7 +41,7 @@ namespace GALVENO.UI.Geometry
 		/// Static and protected so a derived module can reuse or extend the same registrations with
 		/// its own container.
 		/// </summary>
-		protected static void RegisterViewsAndServices(IIdeaContainer container)
+		protected static void RegisterViewsAndServices(IUnityContainer container)
 		{
 			// Each key is a full type name and must match it character for character, because the
 			// panel is resolved by that name. Registering the same name twice under Control

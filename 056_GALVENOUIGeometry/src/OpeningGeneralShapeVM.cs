@@ -22,7 +22,7 @@ using System.Collections.Specialized;
 using PrideZa.AppErrorHandler.Interfaces;
 using PrideZa.AppErrorHandler.Services;
 using static CI.Geometry2D.GeomTools2D;
-using PrideZa.NotificationBase.Vm;
+using Prism.Mvvm;
 using System.ComponentModel;
 
 namespace GALVENO.UI.Geometry

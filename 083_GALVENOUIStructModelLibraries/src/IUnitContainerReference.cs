@@ -1,10 +1,10 @@
 namespace GALVENO.UI.StructModel.Libraries
 {
     /// <summary>
-    /// Read-only access to an IIdeaContainer held by the implementer.
+    /// Read-only access to an IUnityContainer held by the implementer.
     /// </summary>
     public interface IUnitContainerReference
     {
-        PrideZa.IoC.IIdeaContainer Container { get; }
+        Unity.IUnityContainer Container { get; }
     }
 }

@@ -6,7 +6,7 @@ using GALVENO.UI.StructModel.Libraries.Material.GFRP;
 using GALVENO.UI.StructModel.Libraries.Material.SIA;
 using GALVENO.UI.StructModel.Libraries.Prestress;
 using GALVENO.UI.StructModel.Libraries.Prestress.SIA;
-using PrideZa.IoC;
+using Unity;
 
 namespace GALVENO.UI.StructModel.Libraries
 {
@@ -25,9 +25,9 @@ namespace GALVENO.UI.StructModel.Libraries
         /// Kept only so that Initialize can register into the same container that was passed to the
         /// constructor.
         /// </summary>
-        private readonly IIdeaContainer container;
+        private readonly IUnityContainer container;
 
-        public LibrariesUIModule(IIdeaContainer container)
+        public LibrariesUIModule(IUnityContainer container)
         {
             this.container = container;
         }
@@ -44,7 +44,7 @@ namespace GALVENO.UI.StructModel.Libraries
         /// <summary>
         /// Left empty because this module needs no work after the container is built.
         /// </summary>
-        public void OnInitialized(IIdeaContainer container)
+        public void OnInitialized(IUnityContainer container)
         {
         }
 
@@ -52,7 +52,7 @@ namespace GALVENO.UI.StructModel.Libraries
         /// Registers into the container passed here, which may differ from the one stored by the
         /// constructor.
         /// </summary>
-        public void RegisterTypes(IIdeaContainer container)
+        public void RegisterTypes(IUnityContainer container)
         {
             RegisterViewsAndServices(container);
         }
@@ -63,7 +63,7 @@ namespace GALVENO.UI.StructModel.Libraries
         /// plus name, so those entries do not clash. Within one base type, each name must appear
         /// once.
         /// </summary>
-        protected static void RegisterViewsAndServices(IIdeaContainer container)
+        protected static void RegisterViewsAndServices(IUnityContainer container)
         {
             // These two keys are view model type names from the UI layer, not data type names, so
             // the view is resolved from the view model's type.

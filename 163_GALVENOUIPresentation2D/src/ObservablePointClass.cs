@@ -2,7 +2,7 @@ using System.ComponentModel;
 using System.Windows;
 using CI.Common.UnitConverters;
 using CI.GiCL2D;
-using PrideZa.NotificationBase.Vm;
+using Prism.Mvvm;
 
 namespace GALVENO.UI.Presentation2D
 {
@@ -132,7 +132,7 @@ namespace GALVENO.UI.Presentation2D
 
         private void OnPropertyChanged(PropertyChangedEventArgs e)
         {
-            this.OnPropertyChangedWithCustomArgs(e);
+            base.OnPropertyChanged(e);
         }
 
         #endregion

@@ -1,7 +1,7 @@
 using System;
 using GALVENO.Services.Common.ServiceOne;
 using GALVENO.StructModel.Structure;
-using PrideZa.NotificationBase.Vm;
+using Prism.Mvvm;
 
 namespace GALVENO.BrileRex;
 

@@ -7,7 +7,7 @@ using GALVENO.StructModel.Libraries;
 using GALVENO.StructModel.Libraries.CrossSection;
 using GALVENO.StructModel.Libraries.Material;
 using GALVENO.UI.StructModel.Libraries.Material.Filter;
-using PrideZa.NotificationBase.Vm;
+using Prism.Mvvm;
 using System;
 using System.Collections.Generic;
 

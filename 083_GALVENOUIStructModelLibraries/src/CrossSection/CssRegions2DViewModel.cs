@@ -3,7 +3,7 @@ using CI.Geometry2D;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.StructModel.Libraries;
 using GALVENO.StructModel.Libraries.Material;
-using PrideZa.NotificationBase.Vm;
+using Prism.Mvvm;
 using System;
 
 namespace GALVENO.UI.StructModel.Libraries.CrossSection

@@ -1,6 +1,6 @@
 using GALVENO.StructModel.Libraries.Material;
 using GALVENO.UI.Common;
-using PrideZa.IoC;
+using Unity;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
@@ -19,7 +19,7 @@ namespace GALVENO.UI.StructModel.Libraries.Material
         /// >> IsEnabled
         /// </summary>
         /// <param name="unityContainer"></param>
-        internal void SetEditability(PrideZa.IoC.IIdeaContainer unityContainer)
+        internal void SetEditability(Unity.IUnityContainer unityContainer)
         {
             // is editability overriden at the step/action level?
             if (unityContainer.IsRegistered<ControlEditabilityDictionary>() == true)

@@ -1,7 +1,7 @@
 using CI.GraphicModel;
 using CI.DataModel;
 using System.Windows.Forms;
-using PrideZa.IoC;
+using Unity;
 
 namespace GALVENO.CommonController
 {
@@ -11,7 +11,7 @@ namespace GALVENO.CommonController
     /// </summary>
     public abstract class ViewportControllerBase
     {
-        public ViewportControllerBase(IIdeaContainer container, IViewport viewport, IContainerStorage containerStorage, IModelPresenter presenter)
+        public ViewportControllerBase(IUnityContainer container, IViewport viewport, IContainerStorage containerStorage, IModelPresenter presenter)
         {
             Container = container;
             Viewport = viewport;
@@ -23,7 +23,7 @@ namespace GALVENO.CommonController
             this.SubscribeViewPortEvent();
         }
 
-        protected IIdeaContainer Container { get; private set; }
+        protected IUnityContainer Container { get; private set; }
 
         protected IViewport Viewport { get; private set; }
 

@@ -7,7 +7,7 @@ using System.Windows;
 using CI.GraphicModel;
 using System.Windows.Controls;
 using PrideZa.Settings;
-using PrideZa.IoC;
+using Unity;
 
 namespace GALVENO.CommonServices
 {
@@ -34,10 +34,10 @@ namespace GALVENO.CommonServices
         /// Initializes a new instance of the <see cref="ServiceViewModelBase"/> class.
         /// </summary>
         /// <param name="container">The container.</param>
-        public ServiceViewModelBase(IIdeaContainer container)
+        public ServiceViewModelBase(IUnityContainer container)
             : this(container, null) { }
 
-        public ServiceViewModelBase(IIdeaContainer container, IContainerStorage containerStorage)        
+        public ServiceViewModelBase(IUnityContainer container, IContainerStorage containerStorage)        
         {
             Container = container;
             // The region manager must be registered in the container, because the constructor
@@ -48,7 +48,7 @@ namespace GALVENO.CommonServices
 
         #endregion Ctor.
 
-        protected IIdeaContainer Container { get; private set; }
+        protected IUnityContainer Container { get; private set; }
         /// <summary>
         /// Derived classes can replace this after construction.
         /// </summary>

@@ -4,7 +4,7 @@ using CI.Common;
 using CI.DataModel;
 using GALVENO.HandlerBase;
 
-using PrideZa.IoC;
+using Unity;
 
 namespace GALVENO.CommonViewModel
 {
@@ -13,7 +13,7 @@ namespace GALVENO.CommonViewModel
     /// </summary>
     public abstract class ElementBaseViewModel : NotifyPropertyChangedImpl, IElementBaseViewModel, ICloneable
     {
-        public ElementBaseViewModel(ElementBase model, IIdeaContainer unityContainer, IContainerStorage containerStorage)
+        public ElementBaseViewModel(ElementBase model, IUnityContainer unityContainer, IContainerStorage containerStorage)
         {
             Model = model;
             Container = unityContainer;
@@ -35,7 +35,7 @@ namespace GALVENO.CommonViewModel
 
         public bool ShowGeometryName { get { return false; } }
 
-        protected IIdeaContainer Container { get; private set; }
+        protected IUnityContainer Container { get; private set; }
 
         protected IContainerStorage ContainerStorage { get; private set; }
 

@@ -13,7 +13,7 @@ using Prism.Commands;
 using GALVENO.MainApplicationProject;
 using GALVENO.HandlerBase;
 using PrideZa.Settings;
-using PrideZa.IoC;
+using Unity;
 using GALVENO.CommonServices;
 
 namespace GALVENO.CommonViewModel
@@ -41,7 +41,7 @@ namespace GALVENO.CommonViewModel
 
         public event EventHandler FinishServiceCommand;
 
-        public MainViewModelBase(IIdeaContainer container, IContainerStorage containerStorage)
+        public MainViewModelBase(IUnityContainer container, IContainerStorage containerStorage)
         {
             Container = container;
             ContainerStorage = containerStorage;
@@ -56,7 +56,7 @@ namespace GALVENO.CommonViewModel
 
         protected IViewport ViewPort { get; private set; }
 
-        protected IIdeaContainer Container { get; private set; }
+        protected IUnityContainer Container { get; private set; }
 
         public IContainerStorage ContainerStorage { get; protected set; }
 

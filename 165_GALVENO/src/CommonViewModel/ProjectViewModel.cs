@@ -11,7 +11,7 @@ using GALVENO.MainApplicationProject;
 using System.Collections.ObjectModel;
 using System.IO;
 using PrideZa.Settings;
-using PrideZa.IoC;
+using Unity;
 
 namespace GALVENO.CommonViewModel
 {
@@ -25,7 +25,7 @@ namespace GALVENO.CommonViewModel
         private DelegateCommand<object> openProjectCommand;
         private DelegateCommand<object> newProjectCommand;
 
-        public ProjectViewModel(IIdeaContainer container)
+        public ProjectViewModel(IUnityContainer container)
         {
             Container = container;
             RecentFileListItems = new ObservableCollection<ProjectFilesInfo>();
@@ -47,7 +47,7 @@ namespace GALVENO.CommonViewModel
             }
         }
 
-        public IIdeaContainer Container { get; private set; }
+        public IUnityContainer Container { get; private set; }
 
         /// <summary>
         /// List for open or saved project files

@@ -4,7 +4,7 @@ using CI.Geometry3D.GeometryModel;
 using CI.GraphicModel;
 using GALVENO.UI.Common;
 using GALVENO.UI.Common.Selection;
-using PrideZa.IoC;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -38,7 +38,7 @@ namespace GALVENO.HandlerBase
 
         ISelectionController SelController { get; }
 
-        IIdeaContainer Container { get; }
+        IUnityContainer Container { get; }
 
         /// <summary>
         /// Gets the selected1 d member.

@@ -6,7 +6,7 @@ using CI.Geometry3D;
 using GALVENO.JanetViewModel;
 using GALVENO.UI.Common;
 using GALVENO.UI.Common.Janet;
-using PrideZa.IoC;
+using Unity;
 using Prism.Commands;
 using Point = System.Windows.Point;
 

@@ -6,7 +6,7 @@ using CI.Geometry3D;
 using CI.GraphicModel;
 using CI.GraphicModel.Strategy;
 using PointStrategy = CI.GraphicModel.Strategy.PointStrategy;
-using PrideZa.IoC;
+using Unity;
 using Point = System.Windows.Point;
 
 namespace GALVENO.HandlerBase

@@ -4,7 +4,7 @@ using System.Windows;
 using System.ComponentModel;
 using CI.DataModel;
 using GALVENO.UI.Common.PropertyPresentation;
-using PrideZa.IoC;
+using Unity;
 using Prism.Commands;
 
 namespace GALVENO.HandlerBase

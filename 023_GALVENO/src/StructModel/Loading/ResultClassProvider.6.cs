@@ -29,7 +29,6 @@ using GALVENO.UI.StructModel.Libraries.StructureModel;
 using GALVENO.Users.Presentation;
 using GALVENO.Users.StructModel.LoadResources.EN_1990_LoadCases;
 using PrideZa.BasicTypes;
-using PrideZa.IoC;
 using Unity;
 using static GALVENO.User.Services.Services.Common.LoadGroupCaseAndResultClassFilter;
 using static GALVENO.User.Services.Services.Common.SCMB.SmUtilities;

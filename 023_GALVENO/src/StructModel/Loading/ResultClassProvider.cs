@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using SyneLin.WsBase;
 using SyneLin.StructModel.Libraries.ConstructionStage;
-using PrideZa.IoC;
+using Unity;
 using CI.Common;
 using GALVENO.StructModel.Structure;
 using GALVENO.UI.StructModel;
@@ -15,7 +15,7 @@ namespace GALVENO.StructModel.Loading
 {
 	public partial class ResultClassProvider : CI.BasicTypes.StandardWindows.IResultClassProvider, IResultClassProviderCore
 	{
-		private IIdeaContainer container;
+		private IUnityContainer container;
 		IResultClass presentedResultClass = null;
 
 		private List<bool> expandCheckBoxRC = new List<bool> {true, true, true};
@@ -27,7 +27,7 @@ namespace GALVENO.StructModel.Loading
 
 		public ContainerItem SelectedContainerItem;
 
-		public ResultClassProvider(CI.Common.ResultClassProviderData resultClassProviderData, IIdeaContainer container, CI.Common.TypeConditionRC typeConditionRC = TypeConditionRC.RC)
+		public ResultClassProvider(CI.Common.ResultClassProviderData resultClassProviderData, IUnityContainer container, CI.Common.TypeConditionRC typeConditionRC = TypeConditionRC.RC)
 		{
 			this.resultClassProviderData  = resultClassProviderData;
 			this.container = container;

@@ -14,7 +14,7 @@ namespace GALVENO.UI.StructModel
 	using GALVENO.StructModel;
 	using GALVENO.StructModel.Loading;
 	using GALVENO.StructModel.Structure;
-	using PrideZa.IoC;
+	using Unity;
 
 	/// <summary>
 	/// Interaction logic for ResultClassListDlg.xaml
@@ -32,7 +32,7 @@ namespace GALVENO.UI.StructModel
         /// <summary>
         /// The container.
         /// </summary>
-        private IIdeaContainer container;
+        private IUnityContainer container;
 
 		ListRC listRC;
 
@@ -47,7 +47,7 @@ namespace GALVENO.UI.StructModel
         /// The ids in notEditableRC are never deleted, and they are edited with the edit flag
         /// false.
         /// </summary>
-        public ResultClassListDlg(IIdeaContainer container, IStructuralModel structuralModel, ResultClassProviderData resultClassProviderData, ResultClassProvider resultClassProvider, IList<int> notEditableRC)
+        public ResultClassListDlg(IUnityContainer container, IStructuralModel structuralModel, ResultClassProviderData resultClassProviderData, ResultClassProvider resultClassProvider, IList<int> notEditableRC)
 		{
             this.InitializeComponent();
             this.structuralModel = structuralModel;

@@ -1,7 +1,7 @@
 using CI.DataModel;
 using CI.Geometry3D;
 using GALVENO.StructModel.Structure;
-using PrideZa.NotificationBase.Vm;
+using Prism.Mvvm;
 
 namespace GALVENO.UI.StructModel
 {

@@ -1,5 +1,5 @@
 using GALVENO.UI.StructModel.SteelStructureView;
-using PrideZa.IoC;
+using Unity;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -11,23 +11,23 @@ namespace GALVENO.UI.StructModel
 	/// </summary>
 	public class StructModule : GALVENO.UI.Common.Modules.IIdeaModule
 	{
-		private readonly IIdeaContainer container;
+		private readonly IUnityContainer container;
 
-		public StructModule(IIdeaContainer container)
+		public StructModule(IUnityContainer container)
 		{
 			this.container = container;
 		}
 
-		public void OnInitialized(IIdeaContainer container)
+		public void OnInitialized(IUnityContainer container)
 		{
 		}
 
-		public void RegisterTypes(IIdeaContainer container)
+		public void RegisterTypes(IUnityContainer container)
 		{
 			RegisterViewsAndServices(container);
 		}
 
-		protected static void RegisterViewsAndServices(IIdeaContainer container)
+		protected static void RegisterViewsAndServices(IUnityContainer container)
 		{
 			container.RegisterType<Control, LTBRestraintPointV>("GALVENO.StructModel.Structure.LTBRestraintPoint");
 			// Point and line restraints share the same editor.

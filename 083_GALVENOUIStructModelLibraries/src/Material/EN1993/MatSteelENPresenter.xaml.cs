@@ -2,7 +2,7 @@ using PrideZa.BasicTypes;
 using GALVENO.StructModel.Libraries.Material.EN;
 using GALVENO.UI.Common;
 using System.Windows;
-using PrideZa.IoC;
+using Unity;
 
 namespace GALVENO.UI.StructModel.Libraries.Material.EN1993
 {

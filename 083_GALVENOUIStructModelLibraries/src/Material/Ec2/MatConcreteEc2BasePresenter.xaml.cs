@@ -9,7 +9,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using PrideZa.IoC;
+using Unity;
 
 namespace GALVENO.UI.StructModel.Libraries.Material.Ec2
 {
@@ -37,7 +37,7 @@ namespace GALVENO.UI.StructModel.Libraries.Material.Ec2
         /// Applies per-field edit rules registered for this control type; with no registered
         /// dictionary or no entry for this type, only the base presenter's rules apply.
         /// </summary>
-        public void SetEditability(IIdeaContainer unityContainer)
+        public void SetEditability(IUnityContainer unityContainer)
        {
            MaterialBasePresenter.SetEditability(unityContainer);
 

@@ -1,4 +1,4 @@
-using PrideZa.IoC;
+using Unity;
 using System.Windows.Controls;
 
 namespace GALVENO.UI.StructModel.Libraries.Material.Ec2;
@@ -8,7 +8,7 @@ namespace GALVENO.UI.StructModel.Libraries.Material.Ec2;
 /// </summary>
 public partial class MatConcreteEc2Presenter : UI.Common.ObjectPresentationControl
 {
-	public MatConcreteEc2Presenter(IIdeaContainer unityContainer)
+	public MatConcreteEc2Presenter(IUnityContainer unityContainer)
 	{
 		InitializeComponent();
 		// InitializeComponent must run first; it creates the named base presenter this call

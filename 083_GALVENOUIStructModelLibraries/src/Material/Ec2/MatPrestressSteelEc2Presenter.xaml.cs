@@ -4,7 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using GALVENO.StructModel.Libraries.Material.ECEN;
 using GALVENO.UI.Common;
-using PrideZa.IoC;
+using Unity;
 
 
 namespace GALVENO.UI.StructModel.Libraries.Material.Ec2
@@ -18,7 +18,7 @@ namespace GALVENO.UI.StructModel.Libraries.Material.Ec2
 		/// Editor for a prestressing steel material that edits a clone of the model and writes the
 		/// clone back only on commit.
 		/// </summary>
-		public MatPrestressSteelEc2Presenter(IIdeaContainer unityContainer)
+		public MatPrestressSteelEc2Presenter(IUnityContainer unityContainer)
 		{
 			this.InitializeComponent();
 			MatPrestressSteelEc2BasePresenter.MaterialBasePresenter.SetEditability(unityContainer);

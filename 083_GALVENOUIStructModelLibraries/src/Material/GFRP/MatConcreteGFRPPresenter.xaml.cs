@@ -1,13 +1,13 @@
 using System.Windows;
 using System.Windows.Controls;
 using GALVENO.UI.Common;
-using PrideZa.IoC;
+using Unity;
 
 namespace GALVENO.UI.StructModel.Libraries.Material.GFRP
 {
     public partial class MatConcreteGFRPPresenter : ObjectPresentationControl
     {
-        public MatConcreteGFRPPresenter(IIdeaContainer unityContainer)
+        public MatConcreteGFRPPresenter(IUnityContainer unityContainer)
         {
             InitializeComponent();
 

@@ -5,7 +5,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Linq;
 using System.Collections.Generic;
-using PrideZa.IoC;
+using Unity;
 
 namespace GALVENO.UI.StructModel.Libraries.Material.SIA;
 
@@ -24,7 +24,7 @@ public partial class MatConcreteSIABasePresenter : ObjectPresentationControl
 	/// Applies the base material rules first, then the rules registered for this presenter type;
 	/// with no dictionary registered or no entry for this type, only the base rules apply.
 	/// </summary>
-	public void SetEditability(IIdeaContainer unityContainer)
+	public void SetEditability(IUnityContainer unityContainer)
 	{
 		this.MaterialBasePresenter.SetEditability(unityContainer);
 

@@ -2,7 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using GALVENO.StructModel.Libraries.Material.SIA;
 using GALVENO.UI.Common;
-using PrideZa.IoC;
+using Unity;
 
 namespace GALVENO.UI.StructModel.Libraries.Material.SIA;
 
@@ -15,7 +15,7 @@ public partial class MatConcreteSIAPresenter : ObjectPresentationControl
 	/// The container is needed at construction because editability is applied once, right after the
 	/// XAML elements exist.
 	/// </summary>
-	public MatConcreteSIAPresenter(IIdeaContainer unityContainer) : base()
+	public MatConcreteSIAPresenter(IUnityContainer unityContainer) : base()
 	{
 		InitializeComponent();
 

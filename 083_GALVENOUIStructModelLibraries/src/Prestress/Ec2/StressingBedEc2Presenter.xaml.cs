@@ -1,6 +1,6 @@
 using GALVENO.StructModel.Libraries.Prestress;
 using GALVENO.UI.Common;
-using PrideZa.IoC;
+using Unity;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
@@ -44,7 +44,7 @@ namespace GALVENO.UI.StructModel.Libraries.Prestress.Ec2
         /// >> selected bound controls are enabled or disabled
         /// </summary>
         /// <param name="unityContainer"></param>
-        internal void SetEditability(PrideZa.IoC.IIdeaContainer unityContainer)
+        internal void SetEditability(Unity.IUnityContainer unityContainer)
         {
             // is editability overriden at the step/action level?
             if (unityContainer.IsRegistered<ControlEditabilityDictionary>() == true)

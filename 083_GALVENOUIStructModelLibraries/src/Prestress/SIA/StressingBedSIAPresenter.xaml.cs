@@ -2,7 +2,7 @@ using System.Linq;
 using System.Windows;
 using GALVENO.StructModel.Libraries.Prestress;
 using GALVENO.UI.Common;
-using PrideZa.IoC;
+using Unity;
 using System.Windows.Controls;
 
 namespace GALVENO.UI.StructModel.Libraries.Prestress.SIA
@@ -62,7 +62,7 @@ namespace GALVENO.UI.StructModel.Libraries.Prestress.SIA
         /// Sets the editability according to the defined presenter constraints.
         /// </summary>
         /// <param name="unityContainer">Unity container.</param>
-        internal void SetEditability(IIdeaContainer unityContainer)
+        internal void SetEditability(IUnityContainer unityContainer)
         {
             // Without a registered editability dictionary, or without an entry for this presenter
             // type, the enabled state is left unchanged.

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using GALVENO.StructModel.Structure;
-using PrideZa.NotificationBase.Vm;
+using Prism.Mvvm;
 
 namespace GALVENO.UI.StructModel.SteelStructureModelView
 {

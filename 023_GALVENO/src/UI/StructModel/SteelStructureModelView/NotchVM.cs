@@ -1,5 +1,5 @@
 using GALVENO.StructModel.Structure;
-using PrideZa.NotificationBase.Vm;
+using Prism.Mvvm;
 
 namespace GALVENO.UI.StructModel.SteelStructureModelView
 {
