@@ -1,0 +1,23 @@
+using System.IO;
+
+namespace SyneLin.TeklaLink.UI
+{
+	/// <summary>
+	/// One connection project exported from the Tekla model: the file that holds it, shown by its
+	/// name.
+	/// </summary>
+	public class ConnectionVM
+	{
+		public ConnectionVM(string fileName)
+		{
+			FileName = fileName;
+		}
+
+		public string FileName { get; }
+
+		public override string ToString()
+		{
+			return Path.GetFileNameWithoutExtension(FileName);
+		}
+	}
+}
