@@ -1,10 +1,7 @@
-using System.IO;
-
 namespace SyneLin.TeklaLink.UI
 {
 	/// <summary>
-	/// One connection project exported from the Tekla model: the file that holds it, shown by its
-	/// name.
+	/// One connection project exported from the Tekla model: the file that holds it.
 	/// </summary>
 	public class ConnectionVM
 	{
@@ -14,10 +11,5 @@ namespace SyneLin.TeklaLink.UI
 		}
 
 		public string FileName { get; }
-
-		public override string ToString()
-		{
-			return Path.GetFileNameWithoutExtension(FileName);
-		}
 	}
 }

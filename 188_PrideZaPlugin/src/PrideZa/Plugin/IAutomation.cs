@@ -1,7 +1,7 @@
 namespace PrideZa.Plugin
 {
 	/// <summary>
-	/// A check application driven from outside: opens, refreshes, closes and saves its project,
+	/// A check application driven from outside: opens, refreshes and closes its project,
 	/// selects an item of it and shuts down; NotifyChange tells the caller that the project
 	/// changed.
 	/// </summary>
