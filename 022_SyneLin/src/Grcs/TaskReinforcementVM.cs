@@ -13,7 +13,7 @@ using CI.Geometry3D;
 using SyneLin.Common;
 using SyneLin.Common.PlugIn;
 using SyneLin.PlugIn.Framework;
-using SyneLin.PropertyGrid;
+using SyneLin.Controls.PropertyGrid;
 using SyneLin.WsBase;
 using SyneLin.WsLibBlock2DService;
 using SyneLin.WsLibCssClient;

@@ -60,7 +60,7 @@ using GALVENO.UI.Common.SelectionHandler;
 using SyneLin.WsCommon.Stage;
 using PrideZa.Diagnostics;
 using SyneLin.WsCommon.Results;
-using SyneLin.PropertyGrid;
+using SyneLin.Controls.PropertyGrid;
 using CI.ServicesCommon;
 using SyneLin.Scene.PlugIn.Layers;
 

@@ -18,7 +18,7 @@ using SyneLin.IdeaProject.Services;
 using SyneLin.IdeaProject.Tasks.TaskEditor;
 using SyneLin.IdeaProject.Tasks.TaskEditor.DRDEditor;
 using SyneLin.Primitives.BasicTypes;
-using SyneLin.PropertyGrid;
+using SyneLin.Controls.PropertyGrid;
 using SyneLin.WsLibCss;
 using SyneLin.WsLibDesign;
 using System;

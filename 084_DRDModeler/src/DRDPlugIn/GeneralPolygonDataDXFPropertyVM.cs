@@ -13,7 +13,6 @@ using Unity;
 using CI.Geometry2D;
 using System.Windows.Controls;
 using SyneLin.Controls;
-using SyneLin.PropertyGrid;
 using SyneLin.Prestress.DataContract;
 using PrideZa.Common.Api.Contract;
 

@@ -18,7 +18,7 @@ using System.Windows;
 using DRDModeler.DRDPlugIn._03_Bomview;
 using CI.CommonUI;
 using SyneLin.LibraryDxf;
-using SyneLin.PropertyGrid;
+using SyneLin.Controls.PropertyGrid;
 using SyneLin.Common.PropertyGrid;
 using SyneLin.OpenModel.Drawing;
 using SyneLin.DRDesign;

@@ -11,7 +11,6 @@ using SyneLin.OpenModel.Annotation;
 using SyneLin.Common;
 using SyneLin.Controls.PropertyGrid;
 using SyneLin.Controls;
-using SyneLin.PropertyGrid;
 using System.Windows;
 
 namespace DRDModeler.PlugIn

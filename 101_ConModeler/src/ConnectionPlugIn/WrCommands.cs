@@ -6,7 +6,7 @@ using SyneLin.Common.PlugIn;
 using SyneLin.Common.Prism;
 using SyneLin.CSS.Common;
 using SyneLin.MprlManager.Proxy;
-using SyneLin.PropertyGrid;
+using SyneLin.Controls.PropertyGrid;
 using SyneLin.PropertyGrid.DataView;
 using SyneLin.PropertyGrid.Publising;
 using SyneLin.WsBasicTypes;

@@ -20,7 +20,7 @@ using CiTexts = SyneLin.WsLibCssClient.CiTexts;
 using CiCrossSection3D = CI.CrossSection3D;
 using Geo2D = CI.Geometry2D;
 using SyneLin.Controls;
-using SyneLin.PropertyGrid;
+using SyneLin.Controls.PropertyGrid;
 using System.Windows.Controls;
 using Geo3D = CI.Geometry3D;
 using SyneLin.Common.PlugIn;

@@ -6,7 +6,7 @@ using Telerik.Windows.Controls;
 using CI.SceneDrw2D.Draw;
 using SyneLin.Common.PlugIn;
 using SyneLin.Controls.Base;
-using SyneLin.PropertyGrid;
+using SyneLin.Controls.PropertyGrid;
 using SyneLin.PlugIn.Framework;
 using SyneLin.WsLibCssService.Grcs;
 using SyneLin.WsLibCssService.Mprl;

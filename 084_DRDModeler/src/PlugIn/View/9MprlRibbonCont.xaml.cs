@@ -1,5 +1,5 @@
 using SyneLin.Controls;
-using SyneLin.PropertyGrid;
+using SyneLin.Controls.PropertyGrid;
 using Telerik.Windows.Controls;
 
 namespace DRDModeler.PlugIn.View

@@ -1,4 +1,4 @@
-using SyneLin.PropertyGrid;
+using SyneLin.Controls.PropertyGrid;
 using System.Windows.Controls;
 using Telerik.Windows.Controls;
 

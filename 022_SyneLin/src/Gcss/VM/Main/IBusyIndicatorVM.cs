@@ -6,7 +6,7 @@ namespace SyneLin.Gcss.VM.Main
 	using SyneLin.WsLibCssClient;
 	using SyneLin.WsLibCssService;
 	using SyneLin.Controls;
-	using SyneLin.PropertyGrid;
+	using SyneLin.Controls.PropertyGrid;
 	using SyneLin.GcssModeler.Wrapper;
 	using SyneLin.WsLibCssService.Model;
 
