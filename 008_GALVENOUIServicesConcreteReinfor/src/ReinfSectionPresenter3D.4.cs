@@ -9,7 +9,7 @@ using CI.Math;
 
 namespace GALVENO.UI.Services.Concrete.ReinforcedSection
 {
-    public static class ReinfSectionPresenter3D
+    public static partial class ReinfSectionPresenter3D
     {
 
         static void AddLine(Point3D pointA, Point3D pointB, Scene2D scene, Scene2D.Pen pen = null)

@@ -1,10 +1,8 @@
 using GALVENO.Services.Common;
-using GALVENO.StructModel.Math.F3D;
 using CI.StructuralElements;
 using CI.DataModel;
 using SyneLin.Services.Concrete.ServiceOne;
 
-using CI.OM;
 using GALVENO.StructModel.Loading;
 using GALVENO.Results;
 

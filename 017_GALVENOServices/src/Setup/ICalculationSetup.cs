@@ -1,3 +1,5 @@
+using GALVENO.Services.NonConformity;
+
 namespace GALVENO.Services.Setup
 {
 	/// <summary>
@@ -5,5 +7,7 @@ namespace GALVENO.Services.Setup
 	/// </summary>
 	public interface ICalculationSetup
 	{
+		/// <summary>Gets the non-conformities the checks of this setup may report.</summary>
+		INonConformitySetup NonConformity { get; }
 	}
 }

@@ -3,7 +3,7 @@ namespace GALVENO.Analysis
 	/// <summary>
 	/// The kind of a load combination: ultimate (fundamental, accidental, fatigue, fire) or
 	/// serviceability (characteristic, frequent, quasi-permanent, each with its upper and lower
-	/// value of prestressing), or a combination given as input.
+	/// value of prestressing), a combination given as input, or none.
 	/// </summary>
 	public enum CombinationType
 	{
@@ -26,5 +26,8 @@ namespace GALVENO.Analysis
 		QuasiPermanent_sup,
 		QuasiPermanent_inf,
 		CombinationInput,
+
+		/// <summary>No combination: a result that belongs to none.</summary>
+		Empty,
 	}
 }

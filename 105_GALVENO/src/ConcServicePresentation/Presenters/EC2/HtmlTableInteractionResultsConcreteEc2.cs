@@ -9,7 +9,6 @@ using GALVENO.Services.Concrete.ServicePoint.Results.Ec2;
 using GALVENO.UI;
 using GALVENO.UI.Common.HtmlProtocol;
 using GALVENO.UI.Common.HtmlProtocol.Helpers;
-using GALVENO.UI.Presenters;
 using GALVENO.UI.Services.Concrete.ServicePoint.Results.Converters;
 
 namespace GALVENO.ConcServicePresentation.Presenters.Ec2

@@ -1,12 +1,9 @@
-using GALVENO.ConcCalculations;
 using GALVENO.UI.Concrete.ServicePoint;
 using GALVENO.UI.Services.Concrete.ReinforcedSection;
 using GALVENO.UI.Common;
 using System.ComponentModel;
 using System.Windows;
-using GALVENO.ConcServicePresentation.ToolBar.Ribbon.LoadEffects;
 using System.Windows.Controls;
-using GALVENO.LibConLib;
 
 namespace GALVENO.ConcServicePresentation.ToolBar.Ribbon
 {

@@ -1,4 +1,3 @@
-using GALVENO.UI.Concrete.SingleCheck.Local;
 using System.Collections.Generic;
 using System.Windows.Controls;
 

@@ -1,21 +1,14 @@
-using GALVENO.TemplateFileManager;
 using GALVENO.UI.Common;
 using GALVENO.StructModel.Structure;
-using GALVENO.UI.DataModel;
 using CI.DataModel;
 using GALVENO.Services.MemberData.Concrete.Ec2;
 using GALVENO.Services.MemberData.Concrete.EN1992_1_2;
 using GALVENO.Services.MemberData.Concrete;
-using GALVENO.UI.Services.Concrete.Ec2;
 using GALVENO.UI.Services.Concrete.ReinforcedSection;
-using GALVENO.UI.Services.Concrete.ReinfSectAttribCross;
-using GALVENO.UI.Services.Concrete.ReinfSectMprl;
 
 
 using GALVENO.Services.Concrete.Ec2;
 using GALVENO.Services.Concrete.ReinforcedSection;
-using GALVENO.Services.Concrete.ReinfSectAttribCross;
-using GALVENO.Services.Concrete.ReinfSectMprl;
 using GALVENO.UI.Services.Concrete;
 using GALVENO.Services.Concrete.ServicePoint;
 using GALVENO.Concrete.SingleCheckProject;
