@@ -1,0 +1,72 @@
+using System.Collections.Generic;
+using PrideZa.ConnectionBasicTypes;
+using PrideZa.ConnectionBasicTypes.Data;
+using PrideZa.ConnectionCheck.Common;
+using SyneLin.Connections.Data;
+using SyneLin.WsLibCssService;
+using Xunit;
+
+namespace Tests
+{
+	public class ConnCheckTests
+	{
+		// An anchor's unity checks only ratchet upward: tension and shear keep their own maxima,
+		// compression feeds only the overall one. The verdict passes while the largest check is at
+		// most 1 and no concrete cone check failed.
+		[Fact]
+		public void AnchorVerdictFollowsLargestUnityCheckAndConeFailures()
+		{
+			var anchor = new AnchorResult { AreBasePlatesAnchorsOfSameType = true };
+
+			UnityCheckManager.Update(anchor, 0.6, UnityCheckType.Tension);
+			UnityCheckManager.Update(anchor, 0.4, UnityCheckType.Tension);
+			UnityCheckManager.Update(anchor, 0.3, UnityCheckType.Shear);
+			UnityCheckManager.Update(anchor, 0.9);
+			UnityCheckManager.SetCheckStatus(anchor);
+
+			Assert.Equal(0.6, anchor.UnityCheckTensionMax);
+			Assert.Equal(0.3, anchor.UnityCheckShearMax);
+			Assert.Equal(0.9, anchor.MaxUnityCheck);
+			Assert.True(anchor.CheckStatus);
+
+			anchor.ConcreteConeCheckInShearFailed = true;
+			UnityCheckManager.SetCheckStatus(anchor);
+			Assert.False(anchor.CheckStatus);
+
+			anchor.ConcreteConeCheckInShearFailed = false;
+			UnityCheckManager.Update(anchor, 1.2, UnityCheckType.Shear);
+			UnityCheckManager.SetCheckStatus(anchor);
+			Assert.False(anchor.CheckStatus);
+		}
+
+		// The anchor's result as a checker fills it (BoltCheckResData stays pending for now).
+		private sealed class AnchorResult : IAnchorCheckResData
+		{
+			public int Id { get; set; }
+			public string Name { get; set; }
+			public bool CheckStatus { get; set; }
+			public bool LimitCheckStatus { get; set; }
+			public int LoadCaseId { get; set; }
+			public string LoadCase { get; set; }
+			public double MaxUnityCheck { get; set; }
+			public string Form { get; set; }
+			public CodeType CodeType { get; set; }
+			public AnchorType AnchorType { get; set; }
+			public ShearForceTransferMethods ShearForceTransfer { get; set; }
+			public bool Asd { get; set; }
+			public bool CanAnchorsBeChecked { get; set; }
+			public bool Detailing { get; set; }
+			public IDictionary<int, float[]> ForcesAllLoadCases { get; set; }
+			public double BoltTensionForce { get; set; }
+			public double BoltShearForce { get; set; }
+			public double BoltMomentForce { get; set; }
+			public double BoltTensionResistance { get; set; }
+			public double BearingResistance { get; set; }
+			public double UnityCheckTensionMax { get; set; }
+			public double UnityCheckShearMax { get; set; }
+			public bool ConcreteConeCheckInTensionFailed { get; set; }
+			public bool ConcreteConeCheckInShearFailed { get; set; }
+			public bool AreBasePlatesAnchorsOfSameType { get; set; }
+		}
+	}
+}
