@@ -6,7 +6,7 @@ namespace GALVENO.Results
 	/// </summary>
 	public interface IResultsLocation
 	{
-		string RelativeResultLocation { get; set; }
+		string RelativeResultLocation { get; }
 
 		void DeleteResults(string projectLocation);
 
