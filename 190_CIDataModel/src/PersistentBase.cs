@@ -50,7 +50,6 @@ namespace CI.DataModel
 			this.propertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
 		}
 
-		/// <summary>Tells the listeners that all properties changed.</summary>
 		/// <summary>Raises PropertyChanged for the property, without marking the item modified.</summary>
 		protected virtual void OnPropertyChanged(string propertyName)
 		{
@@ -63,6 +62,7 @@ namespace CI.DataModel
 			return this.MemberwiseClone();
 		}
 
+		/// <summary>Tells the listeners that all properties changed.</summary>
 		public void NotifyAllChanges()
 		{
 			this.NotifyPropertyChanged(string.Empty);
