@@ -78,7 +78,6 @@ namespace GALVENO.Results.Checks
 		SLS_QPStiffnesLong,
 		StagedSLSCrackLong,
 		StagedSLSStiffnesLong,
-		LTloss,
 		FatigueCheck,
 		LoadingDispersionULSFatigue,
 		CheckBeam,
@@ -97,10 +96,6 @@ namespace GALVENO.Results.Checks
 		NsEcCombination,
 		NsEcIsComprehensive,
 		FailureXY,
-		BeamLikeCalc,
-		FiniteElement,
 		ExternalK2,
-		PositionBased,
-		TimeBased,
 	}
 }
