@@ -9,7 +9,5 @@ namespace GALVENO.Results
 		string RelativeResultLocation { get; set; }
 
 		void DeleteResults(string projectLocation);
-
-		void OnStructureChanged();
 	}
 }

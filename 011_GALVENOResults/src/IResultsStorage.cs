@@ -9,8 +9,6 @@ namespace GALVENO.Results
 
 		bool ExItemsResults(CI.DataModel.IModelItem iC);
 
-		IItemResults GetItemResults(CI.DataModel.IModelItem iC);
-
 		int GetNumSection(CI.DataModel.IModelItem itemStruct);
 
 		void GetResultsVal(CI.DataModel.IModelItem itemStruct, FEMIdent section, double sectionD, int Lc, out float[] pVal);

@@ -1,13 +1,11 @@
-using System;
-using System.Collections.Generic;
 using CI.DataModel;
 using GALVENO.StructModel.Libraries.CrossSection;
 
 namespace GALVENO.UI.StructModel
 {
 	/// <summary>
-	/// A beam chosen for the steel check: the beam, its cross-section and the materials a section
-	/// may have, whether it is of one section all along, and the result of its check.
+	/// A beam chosen for the steel check: the beam, its cross-section, whether it is of one section
+	/// all along, and the result of its check.
 	/// </summary>
 	public interface ISelectedBeamCheck : IModelItem
 	{
@@ -16,8 +14,6 @@ namespace GALVENO.UI.StructModel
 		double CheckValue { get; }
 
 		ICrossSection CrossSection { get; set; }
-
-		IEnumerable<Type> CssMaterialFilter { get; }
 
 		GALVENO.Results.Checks.IResultCheckBase Results { get; set; }
 

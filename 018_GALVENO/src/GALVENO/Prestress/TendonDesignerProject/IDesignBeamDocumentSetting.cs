@@ -8,8 +8,6 @@ namespace GALVENO.Prestress.TendonDesignerProject
 	/// </summary>
 	public interface IDesignBeamDocumentSetting : IModelItem, ICopyable
 	{
-		string SettingDescription { get; set; }
-
 		bool GeometryDesignBeamEx { get; set; }
 
 		bool StagesEx { get; set; }

@@ -11,7 +11,5 @@ namespace GALVENO.Services.Common.ServiceOne
 		IEnumerable<IModelItem> Members { get; set; }
 
 		IModelItem Loading { get; set; }
-
-		IServicePointCalcProvider ServicePointCalcprovider { get; set; }
 	}
 }
