@@ -67,7 +67,7 @@ namespace AnalysisModelCreator
 					if (refWeld.Value != null)
 					{
 						var weld = refWeld.Value;
-						if ((weld.Type == WeldTypeCode.Butt) || (weld.Type == WeldTypeCode.Plug))
+						if (weld.Type.HasFlag(WeldTypeCode.Butt) || weld.Type.HasFlag(WeldTypeCode.Plug))
 						{
 							IPlate parent = weld.Parents[0] as IPlate;
 							IPlate child = weld.Parents[1] as IPlate;
@@ -80,7 +80,7 @@ namespace AnalysisModelCreator
 								// Welds between plates with matching normals get no eccentricity.
 								if (!Geometry3DUtils.IsAlmostEqual(childCs.Normal(), parentCs.Normal(), 0.0001))
 								{
-									bool eccentricitySigned = (weld.Type == WeldTypeCode.Plug);
+									bool eccentricitySigned = weld.Type.HasFlag(WeldTypeCode.Plug);
 									double configDecreaseFactor = Configuration.PlastWeldStrengthDecreaseCoefficient(analysisModel.GetModelCloneInfo());
 									// Plug welds use the signed key. CollectWeldNodeLists picks
 									// the side with the same flag, so both resolve to the same
@@ -146,7 +146,7 @@ namespace AnalysisModelCreator
 
 		private void CollectWeldNodeLists(IWeld weld, IList<Int32> hingeHelper, IAnalysisModel analysisModel)
 		{
-			if (weld.Type == WeldTypeCode.Fillet)
+			if (weld.Type.HasFlag(WeldTypeCode.Fillet))
 			{
 				var nodes = new List<IList<Node>>();
 				var cssNodes = new List<IList<Node>>();
@@ -160,7 +160,7 @@ namespace AnalysisModelCreator
 				var nodes = new List<IList<Node>>();
 				var cssNodes = new List<IList<Node>>();
 
-				CollectWeldNodeListsForSide(weld, (weld.Type == WeldTypeCode.Plug), hingeHelper, analysisModel, nodes, cssNodes);
+				CollectWeldNodeListsForSide(weld, weld.Type.HasFlag(WeldTypeCode.Plug), hingeHelper, analysisModel, nodes, cssNodes);
 			}
 		}
 

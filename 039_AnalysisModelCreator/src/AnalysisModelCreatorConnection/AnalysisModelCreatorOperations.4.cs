@@ -283,7 +283,7 @@ namespace AnalysisModelCreatorConnection
                 // A plate-end weld has both sides, so both ids of its pair are registered; other
                 // welds register one id, the second of the pair for backing welds. Dictionary.Add
                 // throws if two welds share a UniqueId.
-                if (wld.WeldType == WeldTypeCode.WeldType_PlateEndWelded)
+                if (wld.WeldType.HasFlag(WeldTypeCode.WeldType_PlateEndWelded))
                 {
                     int tmpId = magicNo + wld.UniqueId * 2;                   
                     int tmpId1 = magicNo + wld.UniqueId * 2 + 1;
@@ -294,7 +294,7 @@ namespace AnalysisModelCreatorConnection
                 else
                 {
                     int tmpId = magicNo + wld.UniqueId * 2;
-                    if (wld.WeldType == WeldTypeCode.WeldType_Backing) tmpId++;
+                    if (wld.WeldType.HasFlag(WeldTypeCode.WeldType_Backing)) tmpId++;
                     uniqueidWelds.Add(tmpId, wld);
                 }
             }

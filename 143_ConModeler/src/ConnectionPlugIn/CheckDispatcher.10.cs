@@ -20,7 +20,7 @@ namespace ConModeler.ConnectionPlugIn
     private double GetWeldLegSizeElastic(IWeld weldData)
     {
       double weldLegSize = 0;
-      if (weldData.WeldType == WeldTypeCode.TwoSided)
+      if (weldData.WeldType.HasFlag(WeldTypeCode.TwoSided))
       {
         double legSize1 = LegSize(weldData, true);
         double legSize2 = LegSize(weldData, false);
@@ -212,7 +212,7 @@ namespace ConModeler.ConnectionPlugIn
           // area
           double area = distance * weldThickness;
           // Both sides of a two-sided weld carry the segment force, so the area doubles.
-          if (weldData.WeldType == WeldTypeCode.TwoSided)
+          if (weldData.WeldType.HasFlag(WeldTypeCode.TwoSided))
           {
             area *= 2;
           }
@@ -296,7 +296,7 @@ namespace ConModeler.ConnectionPlugIn
 
         // area
         double area = distance * weldThickness;
-        if (weldData.WeldType == WeldTypeCode.TwoSided)
+        if (weldData.WeldType.HasFlag(WeldTypeCode.TwoSided))
         {
           area *= 2;
         }
@@ -410,7 +410,7 @@ namespace ConModeler.ConnectionPlugIn
 
       // Two-sided welds double the effective throat used to turn force per length into stress.
       double weldThickness = weldData.Size;
-      if (weldData.WeldType == WeldTypeCode.TwoSided)
+      if (weldData.WeldType.HasFlag(WeldTypeCode.TwoSided))
       {
         weldThickness *= 2;
       }
@@ -709,7 +709,7 @@ namespace ConModeler.ConnectionPlugIn
 
             double a = weldData.Size;
             double area = distance * a;
-            if (weldData.WeldType == WeldTypeCode.TwoSided)
+            if (weldData.WeldType.HasFlag(WeldTypeCode.TwoSided))
             {
               area *= 2;
             }
@@ -874,7 +874,7 @@ namespace ConModeler.ConnectionPlugIn
 
               // area
               double area = distance * weldThickness;
-              if (weld.WeldType == WeldTypeCode.TwoSided)
+              if (weld.WeldType.HasFlag(WeldTypeCode.TwoSided))
               {
                 area *= 2;
               }

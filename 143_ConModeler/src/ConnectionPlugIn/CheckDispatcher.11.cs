@@ -446,7 +446,7 @@ namespace ConModeler.ConnectionPlugIn
     {
       double thicknessA = weldData.Size;
       // Both sides of a double fillet count, so size 5 gives 10.
-      if (weldData.WeldType == WeldTypeCode.WT_DOUBLE_FILLET)
+      if (weldData.WeldType.HasFlag(WeldTypeCode.WT_DOUBLE_FILLET))
       {
         thicknessA *= 2.0;
       }
@@ -490,7 +490,7 @@ namespace ConModeler.ConnectionPlugIn
 
               // A double fillet is checked once per face, and each record is stored against that
               // face's plate id.
-              if (weld.WeldType == WeldTypeCode.WT_DOUBLE_FILLET)
+              if (weld.WeldType.HasFlag(WeldTypeCode.WT_DOUBLE_FILLET))
               {
                 WeldCheckResData weldCheckData = new WeldCheckResData(true);
                 calculatorFormulas.SetFormulasWelds(weldCheckData);
@@ -512,7 +512,7 @@ namespace ConModeler.ConnectionPlugIn
               {
                 // A single fillet is checked on one face only, chosen by the WT_SINGLE_FILLET_END1
                 // flag.
-                bool isEnd = (weld.WeldType == WeldTypeCode.WT_SINGLE_FILLET_END1);
+                bool isEnd = weld.WeldType.HasFlag(WeldTypeCode.WT_SINGLE_FILLET_END1);
                 WeldCheckResData weldCheckData = new WeldCheckResData(true);
                 calculatorFormulas.SetFormulasWelds(weldCheckData);
                 int filletProperFaceId = AnalysisModelCreatorOperations.GetProperWeldPlateId(weld, isEnd);
@@ -540,21 +540,21 @@ namespace ConModeler.ConnectionPlugIn
                 {
                   // Face plate ids for the merged records come from the first weld only.
                   IWeld FirstWeld = weldList[0];
-                  if (FirstWeld.WeldType == WeldTypeCode.WT_DOUBLE_FILLET)
+                  if (FirstWeld.WeldType.HasFlag(WeldTypeCode.WT_DOUBLE_FILLET))
                   {
                     edge1Index = AnalysisModelCreatorOperations.GetProperWeldPlateId(FirstWeld, false);
                     edge2Index = AnalysisModelCreatorOperations.GetProperWeldPlateId(FirstWeld, true);
                   }
                   else
                   {
-                    bool isEnd = (FirstWeld.WeldType == WeldTypeCode.WT_SINGLE_FILLET_END1);
+                    bool isEnd = FirstWeld.WeldType.HasFlag(WeldTypeCode.WT_SINGLE_FILLET_END1);
                     edge1Index = AnalysisModelCreatorOperations.GetProperWeldPlateId(FirstWeld, isEnd);
                   }
                 }
 
                 foreach (IWeld weld in weldList)
                 {
-                  if (weld.WeldType == WeldTypeCode.WT_DOUBLE_FILLET)
+                  if (weld.WeldType.HasFlag(WeldTypeCode.WT_DOUBLE_FILLET))
                   {
                     WeldCheckResData weldCheckData0 = new WeldCheckResData(true);
                     calculatorFormulas.SetFormulasWelds(weldCheckData0);
@@ -574,7 +574,7 @@ namespace ConModeler.ConnectionPlugIn
                   }
                   else
                   {
-                    bool isEnd = (weld.WeldType == WeldTypeCode.WT_SINGLE_FILLET_END1);
+                    bool isEnd = weld.WeldType.HasFlag(WeldTypeCode.WT_SINGLE_FILLET_END1);
                     WeldCheckResData weldCheckData0 = new WeldCheckResData(true);
                     calculatorFormulas.SetFormulasWelds(weldCheckData0);
                     SetDataWeldCheck(connectionCalculator, weldCheckData0, weld, resultForceCriteria, weldStresses, loadCaseName, loadCaseId, isEnd, femElementsMappedById);
@@ -587,7 +587,7 @@ namespace ConModeler.ConnectionPlugIn
 
                 // The type of the whole group is taken from its first weld, so a group must hold
                 // at least one weld and share one weld type.
-                if (weldList[0].WeldType == WeldTypeCode.WT_DOUBLE_FILLET)
+                if (weldList[0].WeldType.HasFlag(WeldTypeCode.WT_DOUBLE_FILLET))
                 {
                   double Length = 0d;
                   // Items is rebuilt to list every weld in the group, so the merged record can be
@@ -615,7 +615,7 @@ namespace ConModeler.ConnectionPlugIn
                   weldCheckData1Edge.Items.Add(weld.UniqueId);
                   // For intermittent welds, only the intermittent segments count towards the
                   // length.
-                  IWeldGeometry weldGeometry = (weld.WeldType == WeldTypeCode.WT_INTERMITTENT) ? (weld as IIntermittentWeld).GetIntermittentSegments() : weld.Geometry;
+                  IWeldGeometry weldGeometry = weld.WeldType.HasFlag(WeldTypeCode.WT_INTERMITTENT) ? (weld as IIntermittentWeld).GetIntermittentSegments() : weld.Geometry;
                   Length4 += GeomOperation.GetLength(weldGeometry.Line1);
                 }
                 weldCheckData1Edge.LoadCase = loadCaseName;
@@ -648,8 +648,8 @@ namespace ConModeler.ConnectionPlugIn
     {
       foreach (KeyValuePair<int, IWeld> value in welds)
       {
-        if (value.Value.WeldType == WeldTypeCode.WT_SPLICE) continue;
-        if (!(value.Value.WeldType == WeldTypeCode.WT_BUTTE) && value.Value.Placement != WeldLinePlacemet.Midline) continue;
+        if (value.Value.WeldType.HasFlag(WeldTypeCode.WT_SPLICE)) continue;
+        if (!value.Value.WeldType.HasFlag(WeldTypeCode.WT_BUTTE) && value.Value.Placement != WeldLinePlacemet.Midline) continue;
         // A weld that has stress results, or already has a record, gets no placeholder. Across
         // load cases, the name of the first case that creates the record is kept.
         if (weldStresses.ContainsKey(value.Value.UniqueId) || weldCheckDatas.ContainsKey(value.Value.UniqueId)) continue;
@@ -670,7 +670,7 @@ namespace ConModeler.ConnectionPlugIn
         weldCheckResData.LoadCase = loadCaseName;
         weldCheckResData.LoadCaseId = loadCaseId;
         weldCheckResData.Name = value.Value.Name;
-        IWeldGeometry weldGeometry = (value.Value.WeldType == WeldTypeCode.WT_INTERMITTENT) ? (value.Value as IIntermittentWeld).GetIntermittentSegments() : value.Value.Geometry;
+        IWeldGeometry weldGeometry = value.Value.WeldType.HasFlag(WeldTypeCode.WT_INTERMITTENT) ? (value.Value as IIntermittentWeld).GetIntermittentSegments() : value.Value.Geometry;
         weldCheckResData.Length = GeomOperation.GetLength(weldGeometry.Line1);
         weldCheckResData.MaterialName = ConnectionModelHelper.GetCriticalMaterialName(value.Value);
         SetPlateName(value.Value, weldCheckResData, false);

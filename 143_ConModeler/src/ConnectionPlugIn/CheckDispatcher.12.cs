@@ -208,7 +208,7 @@ namespace ConModeler.ConnectionPlugIn
                         if (WeldResistanceForces(unitVector, weldData.Size, weldLegSize, elLength, weldData.Material, connectionCalculator, weldCheckDataTemp, weldPlaneLCS))
                         {
                             weldCheckDataTemp.WeldEval = 4;
-                            IWeldGeometry geometry = (weldData.WeldType == WeldTypeCode.WeldIntermittant) ? (weldData as IIntermittentWeld).GetIntermittentSegments() : weldData.Geometry;
+                            IWeldGeometry geometry = weldData.WeldType.HasFlag(WeldTypeCode.WeldIntermittant) ? (weldData as IIntermittentWeld).GetIntermittentSegments() : weldData.Geometry;
                             weldCheckDataTemp.Length = geometry.Line1.GetLength();
                             weldCheckDataTemp.LengthElem = elLength;
                             weldCheckDataTemp.LoadCase = loadCaseName;
@@ -246,7 +246,7 @@ namespace ConModeler.ConnectionPlugIn
                 weldCheckDataTemp.LoadCase = loadCaseName;
                 weldCheckDataTemp.LoadCaseId = loadCaseId;
                 weldCheckDataTemp.Name = weldData.Name;
-                IWeldGeometry geometry = (weldData.WeldType == WeldTypeCode.WeldIntermittant) ? (weldData as IIntermittentWeld).GetIntermittentSegments() : weldData.Geometry;
+                IWeldGeometry geometry = weldData.WeldType.HasFlag(WeldTypeCode.WeldIntermittant) ? (weldData as IIntermittentWeld).GetIntermittentSegments() : weldData.Geometry;
                 weldCheckDataTemp.Length = geometry.Line1.GetLength(); ;
                 weldCheckDataTemp.MaterialName = ConModeler.ConnectionPlugIn.Service.Tools.ConnectionModelHelper.GetCriticalMaterialName(weldData);
                 SetPlateName(weldData, weldCheckDataTemp, false);
@@ -258,7 +258,7 @@ namespace ConModeler.ConnectionPlugIn
         {
 
             // Only full-penetration welds are blanked; other welds are left untouched.
-            if (weld.WeldType == WeldTypeCode.WeldFull)
+            if (weld.WeldType.HasFlag(WeldTypeCode.WeldFull))
             {
                 weldCheckDataTemp.PlasticStrain = Double.NaN;
                 weldCheckDataTemp.MaxEquivalentStress = Double.NaN;
@@ -319,7 +319,7 @@ namespace ConModeler.ConnectionPlugIn
                     weldCheckDataTemp.LoadCase = loadCaseName;
                     weldCheckDataTemp.LoadCaseId = loadCaseId;
                     weldCheckDataTemp.Name = weldData.Name;
-                    IWeldGeometry geometry = (weldData.WeldType == WeldTypeCode.WeldIntermittant) ? (weldData as IIntermittentWeld).GetIntermittentSegments() : weldData.Geometry;
+                    IWeldGeometry geometry = weldData.WeldType.HasFlag(WeldTypeCode.WeldIntermittant) ? (weldData as IIntermittentWeld).GetIntermittentSegments() : weldData.Geometry;
                     weldCheckDataTemp.Length = geometry.Line1.GetLength();
                     weldCheckDataTemp.MaterialName = ConModeler.ConnectionPlugIn.Service.Tools.ConnectionModelHelper.GetCriticalMaterialName(weldData);
                     SetWeldStresses(weldCheckDataTemp, conItemFEM, plateID, weldElementCriteria, weldElementsStress);
@@ -346,7 +346,7 @@ namespace ConModeler.ConnectionPlugIn
                 weldCheckDataTemp.LoadCase = loadCaseName;
                 weldCheckDataTemp.LoadCaseId = loadCaseId;
                 weldCheckDataTemp.Name = weldData.Name;
-                IWeldGeometry geometry = (weldData.WeldType == WeldTypeCode.WeldIntermittant) ? (weldData as IIntermittentWeld).GetIntermittentSegments() : weldData.Geometry;
+                IWeldGeometry geometry = weldData.WeldType.HasFlag(WeldTypeCode.WeldIntermittant) ? (weldData as IIntermittentWeld).GetIntermittentSegments() : weldData.Geometry;
                 weldCheckDataTemp.Length = geometry.Line1.GetLength();
                 weldCheckDataTemp.MaterialName = ConModeler.ConnectionPlugIn.Service.Tools.ConnectionModelHelper.GetCriticalMaterialName(weldData);
                 SetPlateName(weldData, weldCheckDataTemp, false);
@@ -513,7 +513,7 @@ namespace ConModeler.ConnectionPlugIn
             {
                 weldCheckDataTemp.JoinedItemName = ConModeler.ConnectionPlugIn.Service.Tools.ConnectionModelHelper.GetPlateName(plate2, ConnectionModel);
                 // The opposite side of a back intermittent weld gets empty names.
-                if (opposite && (weldData.WeldType == WeldTypeCode.WeldBackIntermittant))
+                if (opposite && weldData.WeldType.HasFlag(WeldTypeCode.WeldBackIntermittant))
                 {
                     weldCheckDataTemp.Name = string.Empty;
                     weldCheckDataTemp.JoinedItemName = string.Empty;

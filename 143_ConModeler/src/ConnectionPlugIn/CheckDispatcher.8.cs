@@ -444,7 +444,7 @@ namespace ConModeler.ConnectionPlugIn
             {
                 // HasFlag tests the bit, so a type combining WeldGroup with other flags also
                 // counts as a group.
-                if (!(wld.WeldType2 == WeldTypeCode.WeldGroup))
+                if (!wld.WeldType2.HasFlag(WeldTypeCode.WeldGroup))
                     return true;
             }
 

@@ -635,7 +635,7 @@ namespace ConModeler.ConnectionPlugIn
 			foreach (KeyValuePair<int, IWeld> weld in connectionModel.Welds)
 			{
 				// Additional welds get no fatigue section check.
-				if (weld.Value.WeldType == WeldTypeCode.eWS6AdditionalWeld)
+				if (weld.Value.WeldType.HasFlag(WeldTypeCode.eWS6AdditionalWeld))
 				{
 					continue;
 				}
@@ -880,12 +880,12 @@ namespace ConModeler.ConnectionPlugIn
 						{
 							"Items"
 						});
-						SetPlateName(item3, weldCheckResData, (item3.WeldType == WeldTypeCode.eWS4PairAngle));
+						SetPlateName(item3, weldCheckResData, item3.WeldType.HasFlag(WeldTypeCode.eWS4PairAngle));
 						// The stress unity check shown is the governing one.
 						weldCheckResData.UnityCheckStress = weldCheckResData.MaxUnityCheck;
 						EmptyUselessNames(weldCheckResData, item3, value, item4);
 						weldCheckResData.DesignedThickness = item3.Size;
-						weldCheckResData.LegSize = CheckDispatcher.LegSize(item3, (item3.WeldType == WeldTypeCode.eWS4PairAngle));
+						weldCheckResData.LegSize = CheckDispatcher.LegSize(item3, item3.WeldType.HasFlag(WeldTypeCode.eWS4PairAngle));
 						if (checkData.CodeType == CodeType.DIN18800)
 						{
 							// DIN 18800 reports leg size as throat × √2. Example: throat 5 mm
@@ -906,7 +906,7 @@ namespace ConModeler.ConnectionPlugIn
 		/// </summary>
 		private void EmptyUselessNames(WeldCheckResData trg, IWeld unsortedWeld, IList<int> ids, int uid)
 		{
-			if ((unsortedWeld.WeldType == WeldTypeCode.eWS2TwoSides) && uid == ids.Last())
+			if (unsortedWeld.WeldType.HasFlag(WeldTypeCode.eWS2TwoSides) && uid == ids.Last())
 			{
 				trg.Name = string.Empty;
 				trg.JoinedItemName = string.Empty;
@@ -928,7 +928,7 @@ namespace ConModeler.ConnectionPlugIn
 			if (plate2 != null)
 			{
 				weldCheckDataTemp.JoinedItemName = ConModeler.ConnectionPlugIn.Service.Tools.ConnectionModelHelper.GetPlateName(plate2, connectionModel);
-				if (opposite && (weldData.WeldType == WeldTypeCode.eWS2TwoSides))
+				if (opposite && weldData.WeldType.HasFlag(WeldTypeCode.eWS2TwoSides))
 				{
 					weldCheckDataTemp.Name = string.Empty;
 					weldCheckDataTemp.JoinedItemName = string.Empty;
@@ -947,7 +947,7 @@ namespace ConModeler.ConnectionPlugIn
 			if (plate2 != null)
 			{
 				checkDataTemp.JoinedItemName = ConModeler.ConnectionPlugIn.Service.Tools.ConnectionModelHelper.GetPlateName(plate2, connectionModel);
-				if (opposite && (weldData.WeldType == WeldTypeCode.eWS2TwoSides))
+				if (opposite && weldData.WeldType.HasFlag(WeldTypeCode.eWS2TwoSides))
 				{
 					checkDataTemp.Name = string.Empty;
 					checkDataTemp.JoinedItemName = string.Empty;
@@ -1066,7 +1066,7 @@ namespace ConModeler.ConnectionPlugIn
 			foreach (KeyValuePair<int, IWeld> weld in welds)
 			{
 				IList<int> list = new List<int>();
-				if (weld.Value.WeldType == WeldTypeCode.eWS2TwoSides)
+				if (weld.Value.WeldType.HasFlag(WeldTypeCode.eWS2TwoSides))
 				{
 					int properWeldPlateId = AnalysisModelCreatorOperations.GetProperWeldPlateId(weld.Value, firstPlate: false);
 					int properWeldPlateId2 = AnalysisModelCreatorOperations.GetProperWeldPlateId(weld.Value, firstPlate: true);
@@ -1075,7 +1075,7 @@ namespace ConModeler.ConnectionPlugIn
 				}
 				else
 				{
-					int properWeldPlateId3 = AnalysisModelCreatorOperations.GetProperWeldPlateId(weld.Value, (weld.Value.WeldType == WeldTypeCode.eWS4PairAngle));
+					int properWeldPlateId3 = AnalysisModelCreatorOperations.GetProperWeldPlateId(weld.Value, weld.Value.WeldType.HasFlag(WeldTypeCode.eWS4PairAngle));
 					list.Add(properWeldPlateId3);
 				}
 				dictionary.Add(weld.Value, list);
@@ -1297,7 +1297,7 @@ namespace ConModeler.ConnectionPlugIn
 				}
 				if (!(GeomOperation.GetLength(item.Geometry.Line1) < 0.0001))
 				{
-					if (item.WeldType == WeldTypeCode.eWS2TwoSides)
+					if (item.WeldType.HasFlag(WeldTypeCode.eWS2TwoSides))
 					{
 						int properWeldPlateId = AnalysisModelCreatorOperations.GetProperWeldPlateId(item.UniqueId, firstPlate: false);
 						int properWeldPlateId2 = AnalysisModelCreatorOperations.GetProperWeldPlateId(item.UniqueId, firstPlate: true);
@@ -1306,7 +1306,7 @@ namespace ConModeler.ConnectionPlugIn
 					}
 					else
 					{
-						bool firstPlate = (item.WeldType == WeldTypeCode.eWS4PairAngle);
+						bool firstPlate = item.WeldType.HasFlag(WeldTypeCode.eWS4PairAngle);
 						int properWeldPlateId3 = AnalysisModelCreatorOperations.GetProperWeldPlateId(item.UniqueId, firstPlate);
 						weldStructData.ConnectionWelds.Add(properWeldPlateId3, item);
 					}

@@ -855,11 +855,11 @@ namespace ConModeler.ConnectionPlugIn
             {
                 IWeld weld = itemWeld.Value;
                 // Plug-restrained welds are never checked.
-                if (weld != null && !(weld.WeldType == WeldTypeCode.PlugRestrained))
+                if (weld != null && !weld.WeldType.HasFlag(WeldTypeCode.PlugRestrained))
                 {
                     // A spliced weld checks the plates on both sides and either returns or
                     // continues here, so it never reaches the single-plate check below.
-                    if (weld.WeldType == WeldTypeCode.Spliced)
+                    if (weld.WeldType.HasFlag(WeldTypeCode.Spliced))
 	                {
                         int idPlate1 = AnalysisModelCreatorConnection.AnalysisModelCreatorOperations.GetProperWeldPlateId(weld.UniqueId, true);
                         int idPlate2 = AnalysisModelCreatorConnection.AnalysisModelCreatorOperations.GetProperWeldPlateId(weld.UniqueId, false);
@@ -874,7 +874,7 @@ namespace ConModeler.ConnectionPlugIn
                             return ConModeler.Properties.Resources.WeldCaption + " - " + CheckDispatcher.WeldTitle(weld, conItemModel.ConnectionModel);
                         }
                     }
-                    bool backBoardChecked = (weld.WeldType == WeldTypeCode.BackBoard);
+                    bool backBoardChecked = weld.WeldType.HasFlag(WeldTypeCode.BackBoard);
                     // The back-board flag selects which side's plate id is used.
                     int idPlate = AnalysisModelCreatorConnection.AnalysisModelCreatorOperations.GetProperWeldPlateId(weld.UniqueId, backBoardChecked);
                     if (CheckDispatcher.WeldDeformed(idPlate, deformationC, idsForSurfacePlates, analysisModel))

@@ -316,12 +316,12 @@ namespace ConModeler.ConnectionPlugIn
 			foreach (var weld in welds)
 			{
 				// Butt, Top, Size or Root
-                if (weld.WeldType == WeldTypeCode.EdgeWeld)
+                if (weld.WeldType.HasFlag(WeldTypeCode.EdgeWeld))
                 {
                     continue;
                 }
 
-                var typeOfCuttingNotch = (weld.WeldType == WeldTypeCode.NotchingTop);
+                var typeOfCuttingNotch = weld.WeldType.HasFlag(WeldTypeCode.NotchingTop);
 
                 var plate1 = weld.ConnectedParts[0] as IPlate;
 				var plate2 = weld.ConnectedParts[1] as IPlate;
@@ -330,7 +330,7 @@ namespace ConModeler.ConnectionPlugIn
 				var plateStructName2 = ConnectionModelHelper.GetPlateName(plate2, connectionModel);
 
 				// Intermittent welds are processed per segment.
-				var wGeometry = (weld.WeldType == WeldTypeCode.IntermittentJointType) ? (weld as IIntermittentWeld).GetIntermittentSegments() : weld.Geometry;
+				var wGeometry = weld.WeldType.HasFlag(WeldTypeCode.IntermittentJointType) ? (weld as IIntermittentWeld).GetIntermittentSegments() : weld.Geometry;
 
                 var fatigueSections = new List<FatigueSectionLine>();
                 weldSections.Add(weld.UniqueId, fatigueSections);
@@ -343,7 +343,7 @@ namespace ConModeler.ConnectionPlugIn
 					// a fraction of it. Example: size 5 and offset factor 0.5 give 5/0.707 +
 					// 0.5·5/0.707 ≈ 7.07 + 3.54 = 10.61.
 					var offSetSize = weld.Size / cos45 + fatigueSectionOffset* weld.Size / cos45;
-					if (weld.WeldType == WeldTypeCode.Notching)
+					if (weld.WeldType.HasFlag(WeldTypeCode.Notching))
 					{
 						offSetSize = fatigueSectionOffset * weld.Size / cos45;
 					}
@@ -375,7 +375,7 @@ namespace ConModeler.ConnectionPlugIn
 
 					// Both top lines share the side flag taken from where the second weld line
 					// lies.
-					if (weld.WeldType == WeldTypeCode.Top)
+					if (weld.WeldType.HasFlag(WeldTypeCode.Top))
 					{
 						var length = GeomOperation.GetLength(weldLine1[0]);
 						// Top welds sit on the plate mid-plane, so half the plate thickness is
@@ -649,12 +649,12 @@ namespace ConModeler.ConnectionPlugIn
 					foreach (var conWeld in plateAreaConWelds.Value)
                     {
 						// Butt, Top, Size or Root
-						if (conWeld.WeldType == WeldTypeCode.EdgeWeld)
+						if (conWeld.WeldType.HasFlag(WeldTypeCode.EdgeWeld))
                         {
 							continue;
                         }
 
-						var typeOfCuttingNotch = (conWeld.WeldType == WeldTypeCode.NotchingTop);
+						var typeOfCuttingNotch = conWeld.WeldType.HasFlag(WeldTypeCode.NotchingTop);
 
 						var plate1 = conWeld.ConnectedParts[0] as IPlate;
 						var plate2 = conWeld.ConnectedParts[1] as IPlate;
@@ -673,7 +673,7 @@ namespace ConModeler.ConnectionPlugIn
 						arcFStructPosShared2.ReferencedUID = connectionArea2 == null ? plate2.UniqueId : connectionArea2.UniqueId;
 						arcFStructNegShared2.ReferencedUID = connectionArea2 == null ? plate2.UniqueId : connectionArea2.UniqueId;
 
-						var wGeometry = (conWeld.WeldType == WeldTypeCode.IntermittentJointType) ? (conWeld as IIntermittentWeld).GetIntermittentSegments() : conWeld.Geometry;
+						var wGeometry = conWeld.WeldType.HasFlag(WeldTypeCode.IntermittentJointType) ? (conWeld as IIntermittentWeld).GetIntermittentSegments() : conWeld.Geometry;
 
 						Matrix44 lcsEdge = new Matrix44(plate2.LCS);
 						Matrix44 lcsArea = new Matrix44(plate1.LCS);
@@ -681,7 +681,7 @@ namespace ConModeler.ConnectionPlugIn
 						for (int i = 0, numOfSegments = wGeometry.Line1.Count; i < numOfSegments; ++i)
 						{
 							var offSetSize = conWeld.Size / cos45 + fatigueSectionOffset * conWeld.Size / cos45;
-							if (conWeld.WeldType == WeldTypeCode.Notching)
+							if (conWeld.WeldType.HasFlag(WeldTypeCode.Notching))
 							{
 								offSetSize = fatigueSectionOffset * conWeld.Size / cos45;
 							}
@@ -711,7 +711,7 @@ namespace ConModeler.ConnectionPlugIn
 							var lcs = GeomOperation.GetLCSMatrix(weldPli[0].StartPoint, weldPli[0].EndPoint, xVirtualPoint, Plane.XZ);
 							var positiveSide = PositiveSide(lcs, wGeometry.Line2[i]);
 
-							if (conWeld.WeldType == WeldTypeCode.Top)
+							if (conWeld.WeldType.HasFlag(WeldTypeCode.Top))
 							{
 								var length = GeomOperation.GetLength(weldPli[0]);
 								var weldPlpPositive = CreateOffset(lcs, length, offSetSize + plate1.Thickness * 0.5);

@@ -511,7 +511,7 @@ namespace ConModeler.ConnectionPlugIn
             {
                 cmdData.Weld.WeldType = WeldTypeCode.Contact;
             }
-            else if (weldOrContact == WeldOrContact.Weld && (cmdData.Weld.WeldType == WeldTypeCode.Fillet))
+            else if (weldOrContact == WeldOrContact.Weld && cmdData.Weld.WeldType.HasFlag(WeldTypeCode.Fillet))
             {
                 cmdData.Weld.WeldType = WeldTypeCode.Fillet;
                 cmdData.Weld.BeginOffset = cmdData.Weld.EndOffset = 0.0;

@@ -31,20 +31,20 @@ namespace ConModeler.Report.HtmlReport
 
       if(value is double)
       {
-        // A longitudinal construction weld shows a dash; the transverse and flange kinds get
-        // their symbols below.
+        // This checks for exact equality, so the dash is shown only for the plain longitudinal
+        // type, with no other flags set.
         if(weldType == WeldTypeCode.ConstructionWeldLongitudinal)
         {
           return "-";
         }
         string ret;
         // katetovy svar
-        if(weldType == WeldTypeCode.ConstructionWeldTransverse)
+        if(weldType.HasFlag(WeldTypeCode.ConstructionWeldTransverse))
         {
           ret = "◢{0}◣";
         }
         // svar na lemu
-        else if(weldType == WeldTypeCode.ConstructionWeldFlange)
+        else if(weldType.HasFlag(WeldTypeCode.ConstructionWeldFlange))
         {
           ret = "{0}";
         }

@@ -1209,11 +1209,11 @@ namespace PrideZa.Structure.Services
 					IWeld weld = weldKeyValue.Value;
 					if (weld == null)
 						continue;
-					if (weld.WeldType == WeldTypeCode.WebWelding)
+					if (weld.WeldType.HasFlag(WeldTypeCode.WebWelding))
 					{
 						continue;
 					}
-					if (weld.WeldType == WeldTypeCode.FlangeWelding)
+					if (weld.WeldType.HasFlag(WeldTypeCode.FlangeWelding))
 					{
 						int plState = StructureAnalysisOperations.GetProperWeldPlateId(weld.UniqueId, true);
 						int plElevation = StructureAnalysisOperations.GetProperWeldPlateId(weld.UniqueId, false);
@@ -1225,7 +1225,7 @@ namespace PrideZa.Structure.Services
 						}
 						continue;
 					}
-					bool local3DStress = (weld.WeldType == WeldTypeCode.Local3DStress);
+					bool local3DStress = weld.WeldType.HasFlag(WeldTypeCode.Local3DStress);
 					if (ConModeler.ConnectionPlugIn.CheckDispatcher.WeldDeformed(StructureAnalysisOperations.GetProperWeldPlateId(weld.UniqueId, local3DStress), pointsDef, nodeMap, femResults.AnalysisModel))
 					{
 						return "TODO weld caption";

@@ -92,9 +92,9 @@ namespace PrideZa.Structure.Services
                 {
                     IWeld w = weld.Value;
                     // Null welds and FilletCWeld welds are skipped and never reported.
-                    if (w == null || (w.WeldType == WeldTypeCode.FilletCWeld))
+                    if (w == null || w.WeldType.HasFlag(WeldTypeCode.FilletCWeld))
                         continue;
-                    if (w.WeldType == WeldTypeCode.Contact)
+                    if (w.WeldType.HasFlag(WeldTypeCode.Contact))
                     {
                         // for contact welds, both connected plates may be critical
                         int beamId = StructureAnalysisOperations.GetProperWeldPlateId(w.UniqueId, true);
@@ -108,7 +108,7 @@ namespace PrideZa.Structure.Services
                     {
                         // For fillet welds the FilletPWeld flag picks which of the two joined
                         // plates is tested, while contact welds test both sides.
-                        bool isBeam = (w.WeldType == WeldTypeCode.FilletPWeld);
+                        bool isBeam = w.WeldType.HasFlag(WeldTypeCode.FilletPWeld);
                         int weldPlateId = StructureAnalysisOperations.GetProperWeldPlateId(w.UniqueId, isBeam);
                         bool critical = ConnectionPlugIn.CheckDispatcher.WeldDeformed(weldPlateId, dispDict, rbe3Tree, femResults.AnalysisModel);
                         if (critical)

@@ -499,7 +499,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Tools
 				{
 					var weld = weldEntry.Value;
 
-					if ((weld?.WeldType == WeldTypeCode.NonContinuousIntermittent) == true)
+					if (weld?.WeldType.HasFlag(WeldTypeCode.NonContinuousIntermittent) == true)
 					{
 						AddNoncoformities(new AnalysisErrorIntermitted(
 								Resources.IntermittentWarning),
@@ -554,8 +554,8 @@ namespace ConModeler.ConnectionPlugIn.Service.Tools
 				GeomOperation.IsEqual(wld0.Geometry.Line2, wld1.Geometry.Line2, 0.0001))
 			{
 				//different intermittent welds
-				if ((wld0.WeldType == WeldTypeCode.NonContinuousIntermittent) &&
-					(wld1.WeldType == WeldTypeCode.NonContinuousIntermittent))
+				if (wld0.WeldType.HasFlag(WeldTypeCode.NonContinuousIntermittent) &&
+					wld1.WeldType.HasFlag(WeldTypeCode.NonContinuousIntermittent))
 				{
 					var g0 = (wld0 as IIntermittentWeld).GetIntermittentSegments();
 					var g1 = (wld1 as IIntermittentWeld).GetIntermittentSegments();

@@ -83,7 +83,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Tools
                     continue;
                 }
                 // Rod welds are always left unsorted, even when a beam is mapped to them.
-                if (weldPair.Value.WeldType == WeldTypeCode.Rod)
+                if (weldPair.Value.WeldType.HasFlag(WeldTypeCode.Rod))
                 {
                     unsortedWelds.Add(weldPair.Value);
                     continue;
