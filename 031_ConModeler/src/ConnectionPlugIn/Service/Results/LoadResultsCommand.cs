@@ -370,7 +370,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Results
 			ForceConverter iKNConverter = new ForceConverter();
 			DeflectConverter millimeterConverter = new DeflectConverter();
 			StressConverter iStressConverter = new StressConverter();
-			StrainSteelConverter strainConverter = new StrainSteelConverter();
+			StrainConverter strainConverter = new StrainConverter();
 			CheckValueConverter checkConverter = new CheckValueConverter();
 			switch (arg.DrawSetup.SelectedPresentation)
 			{
