@@ -20,3 +20,23 @@ namespace CI.ControlLibraryWpf
 namespace GALVENO.ControlLibraryWpf
 {
 }
+
+namespace SyneLin.Controls.Behaviors
+{
+}
+
+namespace SyneLin.Controls.Tools
+{
+}
+
+namespace GALVENO.UI.Common.Constant
+{
+}
+
+namespace CI.SceneDrw2D.Tools
+{
+}
+
+namespace Common
+{
+}

@@ -10,5 +10,16 @@ namespace SyneLin
 		/// dialog: the automation starts it again.
 		/// </summary>
 		public const int AutomationAppNeedsRestartDueToFirstRunDialogExitCode = 2;
+
+		/// <summary>
+		/// The diagnostics tag that carries the licence edition, and its values.
+		/// </summary>
+		public const string IdeaLicenseEditionSentryTagName = "license.edition";
+
+		public const string IdeaLicenseEditionTypePaid = "paid";
+
+		public const string IdeaLicenseEditionTypeTrial = "trial";
+
+		public const string IdeaLicenseEditionTypeEducation = "education";
 	}
 }
