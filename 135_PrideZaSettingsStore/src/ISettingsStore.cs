@@ -1,7 +1,6 @@
 using CI.ApplicationSettings;
 using CI.Common.Misc;
 using SyneLin.WsLibCssService;
-using PrideZa.FileLock;
 using PrideZa.SettingsStore.Actions;
 using PrideZa.SettingsStore.BasicTypes;
 using PrideZa.SettingsStore.States;

@@ -10,6 +10,9 @@ namespace CI.ProjectData
 		/// <summary>Gets whether the concrete settings are set up.</summary>
 		bool ConcreteSetup { get; }
 
+		/// <summary>Gets the design code the settings are made for.</summary>
+		SyneLin.WsLibCssService.CodeType DesignCode { get; }
+
 		/// <summary>Gets the settings of the given kind, or null where none are kept.</summary>
 		ISettings GetSettings(SettingsType settingsType);
 

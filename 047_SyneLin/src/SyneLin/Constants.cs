@@ -10,5 +10,11 @@ namespace SyneLin
 		/// dialog: the automation starts it again.
 		/// </summary>
 		public const int AutomationAppNeedsRestartDueToFirstRunDialogExitCode = 2;
+
+		/// <summary>
+		/// The folder under a project's folder that holds the project's own copy of the application
+		/// settings (one file per settings kind).
+		/// </summary>
+		public const string CCM_ProjectSettingsDir = "ApplicationSettings";
 	}
 }

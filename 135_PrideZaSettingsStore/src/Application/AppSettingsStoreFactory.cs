@@ -1,4 +1,6 @@
 using CI.ApplicationSettings;
+using CI.ApplicationSettings.Cost;
+using CI.ApplicationSettings.PreDesign;
 using CI.ProjectData;
 using System.Collections.Generic;
 using PrideZa.SettingsStore.Reducers;

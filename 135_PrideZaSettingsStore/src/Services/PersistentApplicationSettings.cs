@@ -14,7 +14,6 @@ namespace PrideZa.SettingsStore.Services
     using PrideZa.SettingsStore.SharedSettingsFactory;
     using CI.Units;
     using PrideZa.SettingsStore.SettingsFactory;
-    using CI.Notifications;
     using System.Xml.Serialization;
     using PrideZa.Diagnostics;
 

@@ -1,5 +1,4 @@
 using CI.ApplicationSettings;
-using CI.Notifications;
 using PrideZa.Diagnostics;
 using PrideZa.FileLocking;
 using PrideZa.SettingsStore.Services_Refactor;

@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using Redux;
 
@@ -7,11 +6,10 @@ namespace CI.Common.Store.Actions
 {
 	/// <summary>
 	/// Actions dispatched together: a reducer applies them in order to one state, as one step.
+	/// The reducers read it as the list of its actions.
 	/// </summary>
-	public class ActionSequence : IAction, IEnumerable<IAction>
+	public class ActionSequence : List<IAction>, IAction
 	{
-		private readonly List<IAction> actions = new List<IAction>();
-
 		public ActionSequence(params IAction[] actions)
 		{
 			foreach (IAction action in actions)
@@ -20,17 +18,10 @@ namespace CI.Common.Store.Actions
 			}
 		}
 
-		public int Count => actions.Count;
-
 		/// <summary>A sequence that begins with the action.</summary>
 		public static ActionSequence First(IAction action)
 		{
 			return new ActionSequence(action);
-		}
-
-		public void Add(IAction action)
-		{
-			actions.Add(action);
 		}
 
 		/// <summary>Adds the action after those already in the sequence; returns the sequence.</summary>
@@ -46,16 +37,6 @@ namespace CI.Common.Store.Actions
 		public ActionSequence ThenIf(Func<bool> condition, Func<IAction> action)
 		{
 			return condition() ? Then(action()) : this;
-		}
-
-		public IEnumerator<IAction> GetEnumerator()
-		{
-			return actions.GetEnumerator();
-		}
-
-		IEnumerator IEnumerable.GetEnumerator()
-		{
-			return GetEnumerator();
 		}
 	}
 }
