@@ -1,7 +1,20 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using CI.ApplicationSettings;
+using CI.ApplicationSettings.PreDesign;
 using CI.DataModel;
+using CI.ProjectData;
+using CI.Units;
 using GALVENO.StructModel.Structure;
+using PrideZa.SettingsStore;
+using PrideZa.SettingsStore.Actions;
+using PrideZa.SettingsStore.Application;
+using PrideZa.SettingsStore.Services;
+using PrideZa.SettingsStore.States;
 using PrideZa.Store.Model;
+using SyneLin.WsLibCssService;
 using Xunit;
 
 namespace Tests
@@ -29,6 +42,44 @@ namespace Tests
 			Assert.Equal(new[] { "M1" }, before.GetContainer<IMember1D>().Select(m => m.Name));
 			Assert.Equal(new[] { "M2" }, after.GetContainer<IMember1D>().Select(m => m.Name));
 			Assert.Equal(typeof(IMember1D).GUID, after.GetContainer<IMember1D>().GetValue(2).ContainerID);
+		}
+
+		// A project's shared settings start from the code's defaults, saved in the project's folder;
+		// the settings stores (cost and pre-design for a design model) start from them. Loaded
+		// settings become the store's state and its subscribers are told; saving writes them to the
+		// project's settings file, where a fresh reader finds them.
+		[Fact]
+		public void SettingsStoreLoadsAndSavesTheProjectSettings()
+		{
+			string projectDir = Path.Combine(Path.GetTempPath(), "StoreTests-" + Guid.NewGuid().ToString("N"));
+			try
+			{
+				IAppSettings appSettings = new ProjectSharedSettingsFactory().CreateApplicationSettings(CodeType.ECEN, EUnitSystem.SI, false, projectDir);
+				IList<ISettingsStore<ISettingsState>> stores = new AppSettingsStoreFactory().CreateSettingStores(appSettings);
+				ISettingsStore<ISettingsState> store = stores[1];
+				var told = new List<ISettingsState>();
+				store.Subscribe(told.Add);
+
+				var edited = (PDSettings)appSettings.GetSettings(SettingsType.PreDesign);
+				Assert.Equal(0.40, edited.ResistancePercentage);
+				edited = new PDSettings { UnitSystem = EUnitSystem.SI, ResistancePercentage = 0.55, MaxNumberOfFinPlateBoltRows = 3 };
+				store.Dispatch(new LoadSettingsAction(edited));
+				store.Dispatch(new SaveSettingsAction(SettingsType.PreDesign));
+
+				Assert.Equal(new[] { SettingsType.Cost, SettingsType.PreDesign }, stores.Select(s => s.SettingsType).ToArray());
+				Assert.Same(edited, ((PDSettingsState)store.GetState()).PDSettings);
+				Assert.Equal(3, told.Count);
+				PDSettings saved = new PersistentSettings<PDSettings>(projectDir).GetSettings(useCache: false);
+				Assert.Equal(0.55, saved.ResistancePercentage);
+				Assert.Equal(3, saved.MaxNumberOfFinPlateBoltRows);
+			}
+			finally
+			{
+				if (Directory.Exists(projectDir))
+				{
+					Directory.Delete(projectDir, true);
+				}
+			}
 		}
 	}
 }
