@@ -21,5 +21,11 @@ namespace SyneLin
 		public const string IdeaLicenseEditionTypeTrial = "trial";
 
 		public const string IdeaLicenseEditionTypeEducation = "education";
+
+		/// <summary>
+		/// The folder under a project's folder that holds the project's own copy of the application
+		/// settings (one file per settings kind).
+		/// </summary>
+		public const string CCM_ProjectSettingsDir = "ApplicationSettings";
 	}
 }
