@@ -1,0 +1,67 @@
+using System.IO;
+using System.Runtime.Serialization;
+using CssModeler.Data;
+using CssModeler.PlugIn;
+using SyneLin.Common;
+using Unity;
+using Xunit;
+
+namespace Tests
+{
+	public class ConnReportTests
+	{
+		static CssDataContract SaveAndRead(CssDataContract data)
+		{
+			var serializer = new DataContractSerializer(typeof(CssDataContract));
+			using (var stream = new MemoryStream())
+			{
+				serializer.WriteObject(stream, data);
+				stream.Position = 0;
+				return (CssDataContract)serializer.ReadObject(stream);
+			}
+		}
+
+		// A new cross-section project reports every chapter; a chapter turned off through the
+		// report setup's wrapper stays off once the project is saved and read back, and the
+		// extremes option is offered only while the stress checks are reported.
+		[Fact]
+		public void ReportSetupIsSavedAndRead()
+		{
+			CssDataContract data = CssDataContract.CreateDefault();
+			Assert.True(data.ReportSetup.StressChecksExtremes);
+			var setup = new ReportSetupWr(new UnityContainer());
+			setup.SetDataAndParents(data.ReportSetup, 1, null, false);
+			Assert.True(setup.IsEnableExtremes);
+
+			setup.StressChecks = false;
+			setup.CssPicture = false;
+			Assert.False(setup.IsEnableExtremes);
+
+			CssDataContract read = SaveAndRead(data);
+			Assert.False(read.ReportSetup.StressChecks);
+			Assert.False(read.ReportSetup.CssPicture);
+			Assert.True(read.ReportSetup.StressChecksExtremes);
+			Assert.False(read.NewVersionUpdate());
+			Assert.Equal(1, read.InternalForces[1].MatrixId);
+			Assert.Equal(new[] { 1 }, read.Matrixes[1].InternalForcesIds);
+		}
+
+		// A copied force set keeps its matrix and values under a new id; changing the copy leaves
+		// the original as it was.
+		[Fact]
+		public void CopiedInternalForcesKeepTheirMatrix()
+		{
+			CssDataContract data = CssDataContract.CreateDefault();
+			data.InternalForces[1].N = -250e3;
+			var forces = new DiWrapperDictionary<InternalForces, InternalForcesWr>(new UnityContainer(), data.InternalForces, "InternalForces", true);
+
+			int id = forces.AddCopy(forces.GetData(1));
+			forces.GetData(id).N = 10e3;
+
+			Assert.Equal(2, id);
+			Assert.Equal(1, data.InternalForces[id].MatrixId);
+			Assert.Equal(10e3, data.InternalForces[id].N);
+			Assert.Equal(-250e3, data.InternalForces[1].N);
+		}
+	}
+}
