@@ -3,6 +3,7 @@ using System.Runtime.Serialization;
 using CssModeler.Data;
 using CssModeler.PlugIn;
 using SyneLin.Common;
+using SyneLin.WsBase;
 using Unity;
 using Xunit;
 
@@ -62,6 +63,29 @@ namespace Tests
 			Assert.Equal(1, data.InternalForces[id].MatrixId);
 			Assert.Equal(10e3, data.InternalForces[id].N);
 			Assert.Equal(-250e3, data.InternalForces[1].N);
+		}
+
+		// A load matrix's view model lists the force sets of its own matrix: a force set added for
+		// another matrix shows only in that matrix's list.
+		[Fact]
+		public void MatrixListsOnlyItsOwnForces()
+		{
+			CssDataContract data = CssDataContract.CreateDefault();
+			data.Matrixes.Add(2, new MatrixData { Id = 2, Name = "SLS", Type = TypeDesign.SLSchar });
+			var container = new UnityContainer();
+			var forces = new DiWrapperDictionary<InternalForces, InternalForcesWr>(container, data.InternalForces, DataType.InternalForces.ToString(), true);
+			var matrixes = new DiWrapperDictionary<MatrixData, MatrixDataWr>(container, data.Matrixes, "Matrixes", true);
+			var list = new DiViewModelList<MatrixDataVM>(container, matrixes, null);
+			MatrixDataVM uls = list.Find(1), sls = list.Find(2);
+			Assert.Single(uls.InternalForces.Items);
+			Assert.Empty(sls.InternalForces.Items);
+
+			var added = new InternalForcesWr(container);
+			added.SetDataAndParents(new InternalForces { MatrixId = 2, Name = "F2" }, 0, null, false);
+			forces.Add(added, null);
+
+			Assert.Single(uls.InternalForces.Items);
+			Assert.Equal("F2", Assert.Single(sls.InternalForces.Items).Name);
 		}
 	}
 }

@@ -180,7 +180,7 @@ namespace ConModeler.ConnectionPlugIn
             {
                 // The flag is set as soon as any task carries the Error bit, so a single failed
                 // load case makes the whole plastic run count as failed.
-                if ((task.SolverTaskStatus.CurrentStatus & GALVENO.TaskAsync.EnumCIObjectStatus.Error) > 0)
+                if ((task.SolverTaskStatus.CurrentStatus & SolverTaskStatus.Error) > 0)
                 {
                     plastAnalysisCompleted = true;
                     break;
@@ -283,7 +283,7 @@ namespace ConModeler.ConnectionPlugIn
             bool plastAnalysisCompleted = false;
             foreach (var task in solverTasks)
             {
-                if ((task.SolverTaskStatus.CurrentStatus & GALVENO.TaskAsync.EnumCIObjectStatus.Error) > 0)
+                if ((task.SolverTaskStatus.CurrentStatus & SolverTaskStatus.Error) > 0)
                 {
                     plastAnalysisCompleted = true;
                     break;
@@ -315,7 +315,7 @@ namespace ConModeler.ConnectionPlugIn
             bool plastAnalysisCompleted = false;
             foreach (var task in capacitySolverTasks)
             {
-                if ((task.SolverTaskStatus.CurrentStatus & GALVENO.TaskAsync.EnumCIObjectStatus.Error) > 0)
+                if ((task.SolverTaskStatus.CurrentStatus & SolverTaskStatus.Error) > 0)
                 {
                     plastAnalysisCompleted = true;
                     break;
@@ -497,7 +497,7 @@ namespace ConModeler.ConnectionPlugIn
                 bool plastAnalysisCompleted = false;
                 foreach (var task in solverTasks)
                 {
-                    if ((task.SolverTaskStatus.CurrentStatus & GALVENO.TaskAsync.EnumCIObjectStatus.Error) > 0)
+                    if ((task.SolverTaskStatus.CurrentStatus & SolverTaskStatus.Error) > 0)
                     {
                         plastAnalysisCompleted = true;
                         break;
@@ -594,7 +594,7 @@ namespace ConModeler.ConnectionPlugIn
                 bool buckleAnalysisCompleted = false;
                 foreach (var task in solverTasks)
                 {
-                    if ((task.SolverTaskStatus.CurrentStatus & GALVENO.TaskAsync.EnumCIObjectStatus.Error) > 0)
+                    if ((task.SolverTaskStatus.CurrentStatus & SolverTaskStatus.Error) > 0)
                     {
                         buckleAnalysisCompleted = true;
                         break;
@@ -676,7 +676,7 @@ namespace ConModeler.ConnectionPlugIn
                 //check if plastic analysis totals finished OK
                 foreach (FemSolverServiceTask task in solverTasks)
                 {
-                    if ((task.SolverTaskStatus.CurrentStatus & GALVENO.TaskAsync.EnumCIObjectStatus.Error) > 0)
+                    if ((task.SolverTaskStatus.CurrentStatus & SolverTaskStatus.Error) > 0)
                     {
                         isPlasticDone = false;
                         break;
@@ -759,7 +759,7 @@ namespace ConModeler.ConnectionPlugIn
             bool plastAnalysisCompleted = false;
             foreach (var task in solverTasks)
             {
-                if ((task.SolverTaskStatus.CurrentStatus & GALVENO.TaskAsync.EnumCIObjectStatus.Error) > 0)
+                if ((task.SolverTaskStatus.CurrentStatus & SolverTaskStatus.Error) > 0)
                 {
                     plastAnalysisCompleted = true;
                     break;

@@ -23,6 +23,9 @@ namespace SyneLin.Common
 
         public IUnityContainer Unity => Container;
 
+        /// <summary>The container where the collections of the item's siblings are registered by name.</summary>
+        public IUnityContainer Context => Container;
+
         public IDiWrapperCollection Parent { get; private set; }
 
         public event PropertyChangedEventHandler PropertyChanged;

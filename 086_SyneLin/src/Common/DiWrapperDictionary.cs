@@ -93,6 +93,11 @@ namespace SyneLin.Common
 
         public V GetData<V>(int id) where V : class, IDiWrapper => GetData(id) as V;
 
+        /// <summary>The wrapper of the item with the id; null when there is none.</summary>
+        public W this[int id] => GetData(id);
+
+        IDiWrapper IDiWrapperCollection.this[int id] => GetData(id);
+
         public IDiWrapper GetWr(int id) => GetData(id);
 
         public IDiWrapper GetWrapper(int id) => GetData(id);

@@ -25,6 +25,9 @@ namespace SyneLin.Common
 
         IDiWrapper GetData(int id);
 
+        /// <summary>The wrapper of the item with the id; null when there is none.</summary>
+        IDiWrapper this[int id] { get; }
+
         W GetData<W>(int id) where W : class, IDiWrapper;
 
         IDiWrapper GetWr(int id);
