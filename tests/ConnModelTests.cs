@@ -2,6 +2,9 @@ using System.Collections.Generic;
 using System.Windows;
 using PrideZa.ConnectionBasicTypes;
 using PrideZa.ConnectionCheck.CodeSpecificCalculations;
+using PrideZa.ConnectionCheck.CodeSpecificCalculations.SNIP;
+using PrideZa.ConnectionCheck.Detailing;
+using SyneLin.Connections.Data;
 using SyneLin.Connections.Model;
 using SyneLin.Connections.Param;
 using Xunit;
@@ -25,6 +28,26 @@ namespace Tests
 
 			Assert.Equal(new List<double> { 39, 54 }, calculator.GetCodeSpecificBoltBearingDistances(distances, new Bolt(7, properties)));
 			Assert.Empty(calculator.GetCodeSpecificBoltBearingDistances(distances, new Bolt(8, properties)));
+		}
+
+		// The SNIP minimal weld is read from the table row of the thicker plate (a limit itself
+		// moves to the next row) and capped by the thinner plate, for structural welds by the
+		// thinner plate over the square root of two; a weld type without a table has no minimum.
+		[Fact]
+		public void SnipMinimalWeldComesFromTheTableCappedByTheThinnerPlate()
+		{
+			var weld = new WeldDetailingData { WeldTypeCode = WeldTypeCode.FilletWeldDoubleSided, ConnPartsMaxThickness = 0.011, ConnPartsMinThickness = 0.02 };
+			Assert.Equal(0.008, WeldDetailingConstraintsTableSNIP.GetWeldMinThickness(weld), 9);
+
+			weld.ConnPartsMinThickness = 0.005;
+			Assert.Equal(0.005, WeldDetailingConstraintsTableSNIP.GetWeldMinThickness(weld), 9);
+
+			weld.WeldTypeCode = WeldTypeCode.FilletStructuralWelds;
+			weld.ConnPartsMinThickness = 0.005;
+			Assert.Equal(0.005 / System.Math.Sqrt(2), WeldDetailingConstraintsTableSNIP.GetWeldMinThickness(weld), 9);
+
+			weld.WeldTypeCode = WeldTypeCode.Bevel;
+			Assert.Equal(0, WeldDetailingConstraintsTableSNIP.GetWeldMinThickness(weld));
 		}
 
 		private class Bolt : IConnector

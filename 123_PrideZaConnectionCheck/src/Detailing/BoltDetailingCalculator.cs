@@ -1,3 +1,4 @@
+using PrideZa.ConnectionBasicTypes;
 using CI.Geometry3D;
 using ConModeler.ConnectionPlugIn;
 using SyneLin.Connections;

@@ -1,3 +1,4 @@
+using PrideZa.ConnectionBasicTypes;
 using CI.Geometry3D;
 using GALVENO.StructModel.Libraries.Material.RUS;
 using ConModeler.ConnectionPlugIn;
