@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.Windows;
+using ConModeler.ConnectionPlugIn;
+using SyneLin.Common.Parameters;
 using PrideZa.ConnectionBasicTypes;
 using PrideZa.ConnectionCheck.CodeSpecificCalculations;
 using PrideZa.ConnectionCheck.CodeSpecificCalculations.SNIP;
@@ -48,6 +50,25 @@ namespace Tests
 
 			weld.WeldTypeCode = WeldTypeCode.Bevel;
 			Assert.Equal(0, WeldDetailingConstraintsTableSNIP.GetWeldMinThickness(weld));
+		}
+
+		// A connection's data is copied record by record: the copy holds the same parameters and
+		// parameter links, under the same connection id, but shares no record with the source.
+		[Fact]
+		public void ConnectionDataCloneCopiesParametersAndLinksIntoRecordsOfItsOwn()
+		{
+			ConnectionDataContract data = ConnectionDataContract.Default;
+			data.Parameters.Add(3, new ParameterData { Id = 3, Identifier = "t", ParameterType = "Float", Value = 0.02 });
+			data.ParamModelLinks.Add(5, new ParameterModelLink { Id = 5, ParameterId = 3, PropertyId = "12;Thickness" });
+
+			ConnectionDataContract copy = data.Clone();
+			copy.ParamModelLinks[5].ParameterId = 4;
+
+			Assert.Equal(data.HeaderData.ConnectionID, copy.HeaderData.ConnectionID);
+			Assert.Equal("t", copy.Parameters[3].Identifier);
+			Assert.NotSame(data.Parameters[3], copy.Parameters[3]);
+			Assert.Equal("12;Thickness", copy.ParamModelLinks[5].PropertyId);
+			Assert.Equal(3, data.ParamModelLinks[5].ParameterId);
 		}
 
 		private class Bolt : IConnector

@@ -1,12 +1,10 @@
 using SyneLin.Common;
 using SyneLin.Common.Parameters;
-using SyneLin.Connections.Drawing;
 using SyneLin.Connections.Model;
 using SyneLin.OpenModel.Extensions.StructuralIntegrity;
 using SyneLin.WsBasicTypes.DataMembers;
 using SyneLin.WsLib;
 using SyneLin.WsLibCssService;
-using PrideZa.ConnectionAnalyzerCommons.Data;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -191,7 +189,7 @@ namespace ConModeler.ConnectionPlugIn
 				Mx = this.Mx,
 				My = this.My,
 				Mz = this.Mz,
-				Position = this.IsBegin ? SyneLin.Connections.Data.InternalForcesPosition.Begin : SyneLin.Connections.Data.InternalForcesPosition.End
+				Position = (int)(this.IsBegin ? SyneLin.Connections.Data.InternalForcesPosition.Begin : SyneLin.Connections.Data.InternalForcesPosition.End)
 			};
 
 			return result;

@@ -1,9 +1,7 @@
 using AnalysisModel;
-using AnalysisModel.Results;
 using SyneLin.OpenModel;
 using SyneLin.OpenModel.Result;
 using SyneLin.WsLib;
-using PrideZa.BimApiLinkV2;
 using PrideZa.Plugin;
 using System;
 using System.Linq;

@@ -7,7 +7,6 @@ using SyneLin.Common;
 using SyneLin.WsCommon;
 using CI.Geometry;
 using CI.CommonUI;
-using PrideZa.PlugInUtils;
 
 namespace ConModeler.ConnectionPlugIn
 {
