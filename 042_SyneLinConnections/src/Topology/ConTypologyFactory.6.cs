@@ -8,7 +8,7 @@ using SyneLin.Connections.Data;
 
 namespace SyneLin.Connections.Topology
 {
-	public class ConTypologyFactory
+	public partial class ConTypologyFactory
 	{
 
 		/// <summary>
