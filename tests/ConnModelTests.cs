@@ -1,7 +1,12 @@
 using System.Collections.Generic;
 using System.Windows;
+using ConModeler.ConnectionPlugIn;
+using SyneLin.Common.Parameters;
 using PrideZa.ConnectionBasicTypes;
 using PrideZa.ConnectionCheck.CodeSpecificCalculations;
+using PrideZa.ConnectionCheck.CodeSpecificCalculations.SNIP;
+using PrideZa.ConnectionCheck.Detailing;
+using SyneLin.Connections.Data;
 using SyneLin.Connections.Model;
 using SyneLin.Connections.Param;
 using Xunit;
@@ -25,6 +30,45 @@ namespace Tests
 
 			Assert.Equal(new List<double> { 39, 54 }, calculator.GetCodeSpecificBoltBearingDistances(distances, new Bolt(7, properties)));
 			Assert.Empty(calculator.GetCodeSpecificBoltBearingDistances(distances, new Bolt(8, properties)));
+		}
+
+		// The SNIP minimal weld is read from the table row of the thicker plate (a limit itself
+		// moves to the next row) and capped by the thinner plate, for structural welds by the
+		// thinner plate over the square root of two; a weld type without a table has no minimum.
+		[Fact]
+		public void SnipMinimalWeldComesFromTheTableCappedByTheThinnerPlate()
+		{
+			var weld = new WeldDetailingData { WeldTypeCode = WeldTypeCode.FilletWeldDoubleSided, ConnPartsMaxThickness = 0.011, ConnPartsMinThickness = 0.02 };
+			Assert.Equal(0.008, WeldDetailingConstraintsTableSNIP.GetWeldMinThickness(weld), 9);
+
+			weld.ConnPartsMinThickness = 0.005;
+			Assert.Equal(0.005, WeldDetailingConstraintsTableSNIP.GetWeldMinThickness(weld), 9);
+
+			weld.WeldTypeCode = WeldTypeCode.FilletStructuralWelds;
+			weld.ConnPartsMinThickness = 0.005;
+			Assert.Equal(0.005 / System.Math.Sqrt(2), WeldDetailingConstraintsTableSNIP.GetWeldMinThickness(weld), 9);
+
+			weld.WeldTypeCode = WeldTypeCode.Bevel;
+			Assert.Equal(0, WeldDetailingConstraintsTableSNIP.GetWeldMinThickness(weld));
+		}
+
+		// A connection's data is copied record by record: the copy holds the same parameters and
+		// parameter links, under the same connection id, but shares no record with the source.
+		[Fact]
+		public void ConnectionDataCloneCopiesParametersAndLinksIntoRecordsOfItsOwn()
+		{
+			ConnectionDataContract data = ConnectionDataContract.Default;
+			data.Parameters.Add(3, new ParameterData { Id = 3, Identifier = "t", ParameterType = "Float", Value = 0.02 });
+			data.ParamModelLinks.Add(5, new ParameterModelLink { Id = 5, ParameterId = 3, PropertyId = "12;Thickness" });
+
+			ConnectionDataContract copy = data.Clone();
+			copy.ParamModelLinks[5].ParameterId = 4;
+
+			Assert.Equal(data.HeaderData.ConnectionID, copy.HeaderData.ConnectionID);
+			Assert.Equal("t", copy.Parameters[3].Identifier);
+			Assert.NotSame(data.Parameters[3], copy.Parameters[3]);
+			Assert.Equal("12;Thickness", copy.ParamModelLinks[5].PropertyId);
+			Assert.Equal(3, data.ParamModelLinks[5].ParameterId);
 		}
 
 		private class Bolt : IConnector
