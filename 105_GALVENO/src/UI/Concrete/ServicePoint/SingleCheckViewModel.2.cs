@@ -13,7 +13,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
         /// The region must be a BeamShapeIHaunchChamferAssym. Otherwise the "as" cast yields null
         /// and the first property read throws a NullReferenceException before anything is written.
         /// </summary>
-        private void SaveShapeBeamShapeIHaunchChamferAssym(Services.Concrete.ReinforcedSection.ShapeType shapeType, IRegion2D region)
+        private void SaveShapeBeamShapeIHaunchChamferAssym(GALVENO.Services.Concrete.ReinforcedSection.ShapeType shapeType, IRegion2D region)
         {
             BeamShapeIHaunchChamferAssym value = region as BeamShapeIHaunchChamferAssym;
             XElement root = LoadOrCreateRoot();
@@ -47,7 +47,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
         /// Returns a fresh BeamShapeIrevDegen. If no element is stored for this shape type, it is
         /// returned with its constructor defaults untouched.
         /// </summary>
-        private IRegion2D LoadShapeBeamShapeIrevDegen(Services.Concrete.ReinforcedSection.ShapeType shapeType)
+        private IRegion2D LoadShapeBeamShapeIrevDegen(GALVENO.Services.Concrete.ReinforcedSection.ShapeType shapeType)
         {
             BeamShapeIrevDegen shape = new BeamShapeIrevDegen();
             XElement shapeElement = TryFindShapeElement(shapeType.ToString());
@@ -74,7 +74,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
         /// The region must be a BeamShapeIrevDegen, or the cast gives null and the first property
         /// read throws.
         /// </summary>
-        private void SaveShapeBeamShapeIrevDegen(Services.Concrete.ReinforcedSection.ShapeType shapeType, IRegion2D region)
+        private void SaveShapeBeamShapeIrevDegen(GALVENO.Services.Concrete.ReinforcedSection.ShapeType shapeType, IRegion2D region)
         {
             BeamShapeIrevDegen value = region as BeamShapeIrevDegen;
             XElement root = LoadOrCreateRoot();
@@ -99,7 +99,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
         /// Same pattern as the other loaders: defaults come from the constructor, and stored values
         /// override them one by one.
         /// </summary>
-        private IRegion2D LoadShapeBeamShapeIrevDegenAdd(Services.Concrete.ReinforcedSection.ShapeType shapeType)
+        private IRegion2D LoadShapeBeamShapeIrevDegenAdd(GALVENO.Services.Concrete.ReinforcedSection.ShapeType shapeType)
         {
             BeamShapeIrevDegenAdd shape = new BeamShapeIrevDegenAdd();
             XElement shapeElement = TryFindShapeElement(shapeType.ToString());
@@ -125,7 +125,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
         /// The region must be a BeamShapeIrevDegenAdd, or the cast gives null and the first
         /// property read throws.
         /// </summary>
-        private void SaveShapeBeamShapeIrevDegenAdd(Services.Concrete.ReinforcedSection.ShapeType shapeType, IRegion2D region)
+        private void SaveShapeBeamShapeIrevDegenAdd(GALVENO.Services.Concrete.ReinforcedSection.ShapeType shapeType, IRegion2D region)
         {
             BeamShapeIrevDegenAdd value = region as BeamShapeIrevDegenAdd;
             XElement root = LoadOrCreateRoot();
@@ -154,7 +154,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
         /// A missing element leaves the constructor defaults. A missing child leaves only that
         /// dimension at its default.
         /// </summary>
-        private IRegion2D LoadShapeBeamShapeIZDegen(Services.Concrete.ReinforcedSection.ShapeType shapeType)
+        private IRegion2D LoadShapeBeamShapeIZDegen(GALVENO.Services.Concrete.ReinforcedSection.ShapeType shapeType)
         {
             BeamShapeIZDegen shape = new BeamShapeIZDegen();
             XElement shapeElement = TryFindShapeElement(shapeType.ToString());
@@ -179,7 +179,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
         /// The region must be a BeamShapeIZDegen, or the cast gives null and the first property
         /// read throws.
         /// </summary>
-        private void SaveShapeBeamShapeIZDegen(Services.Concrete.ReinforcedSection.ShapeType shapeType, IRegion2D region)
+        private void SaveShapeBeamShapeIZDegen(GALVENO.Services.Concrete.ReinforcedSection.ShapeType shapeType, IRegion2D region)
         {
             BeamShapeIZDegen value = region as BeamShapeIZDegen;
             XElement root = LoadOrCreateRoot();
@@ -204,7 +204,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
         /// Loads six stored dimensions over the constructor defaults; nothing is applied when no
         /// element exists for this shape type.
         /// </summary>
-        private IRegion2D LoadShapeBeamShapeLDegen(Services.Concrete.ReinforcedSection.ShapeType shapeType)
+        private IRegion2D LoadShapeBeamShapeLDegen(GALVENO.Services.Concrete.ReinforcedSection.ShapeType shapeType)
         {
             BeamShapeLDegen shape = new BeamShapeLDegen();
             XElement shapeElement = TryFindShapeElement(shapeType.ToString());
@@ -225,7 +225,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
         /// The region must be a BeamShapeLDegen, or the cast gives null and the first property read
         /// throws.
         /// </summary>
-        private void SaveShapeBeamShapeLDegen(Services.Concrete.ReinforcedSection.ShapeType shapeType, IRegion2D region)
+        private void SaveShapeBeamShapeLDegen(GALVENO.Services.Concrete.ReinforcedSection.ShapeType shapeType, IRegion2D region)
         {
             BeamShapeLDegen value = region as BeamShapeLDegen;
             XElement root = LoadOrCreateRoot();
@@ -248,7 +248,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
         /// The shape is built with the same constructor argument as elsewhere, so its properties
         /// supply the defaults for any missing child.
         /// </summary>
-        private IRegion2D LoadShapeBeamShapeRevU(Services.Concrete.ReinforcedSection.ShapeType shapeType)
+        private IRegion2D LoadShapeBeamShapeRevU(GALVENO.Services.Concrete.ReinforcedSection.ShapeType shapeType)
         {
             BeamShapeRevU shape = new BeamShapeRevU(true);
             XElement shapeElement = TryFindShapeElement(shapeType.ToString());
@@ -270,7 +270,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
         /// The region must be a BeamShapeRevU, or the cast gives null and the first property read
         /// throws.
         /// </summary>
-        private void SaveShapeBeamShapeRevU(Services.Concrete.ReinforcedSection.ShapeType shapeType, IRegion2D region)
+        private void SaveShapeBeamShapeRevU(GALVENO.Services.Concrete.ReinforcedSection.ShapeType shapeType, IRegion2D region)
         {
             BeamShapeRevU value = region as BeamShapeRevU;
             XElement root = LoadOrCreateRoot();
@@ -291,7 +291,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
         /// Stored values override constructor defaults one dimension at a time. With no stored
         /// element, the shape is returned unchanged.
         /// </summary>
-        private IRegion2D LoadShapeBeamShapeTrevChamferHaunchD(Services.Concrete.ReinforcedSection.ShapeType shapeType)
+        private IRegion2D LoadShapeBeamShapeTrevChamferHaunchD(GALVENO.Services.Concrete.ReinforcedSection.ShapeType shapeType)
         {
             BeamShapeTrevChamferHaunchD shape = new BeamShapeTrevChamferHaunchD(true);
             XElement shapeElement = TryFindShapeElement(shapeType.ToString());
@@ -318,7 +318,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
         /// The region must be a BeamShapeTrevChamferHaunchD, or the cast gives null and the first
         /// property read throws.
         /// </summary>
-        private void SaveShapeBeamShapeTrevChamferHaunchD(Services.Concrete.ReinforcedSection.ShapeType shapeType, IRegion2D region)
+        private void SaveShapeBeamShapeTrevChamferHaunchD(GALVENO.Services.Concrete.ReinforcedSection.ShapeType shapeType, IRegion2D region)
         {
             BeamShapeTrevChamferHaunchD value = region as BeamShapeTrevChamferHaunchD;
             XElement root = LoadOrCreateRoot();
@@ -345,7 +345,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
         /// The same pattern as the D variant, but with no Bbfh value and a different SetDimensions
         /// parameter order.
         /// </summary>
-        private IRegion2D LoadShapeBeamShapeTrevChamferHaunchS(Services.Concrete.ReinforcedSection.ShapeType shapeType)
+        private IRegion2D LoadShapeBeamShapeTrevChamferHaunchS(GALVENO.Services.Concrete.ReinforcedSection.ShapeType shapeType)
         {
 
             BeamShapeTrevChamferHaunchS shape = new BeamShapeTrevChamferHaunchS(true);
@@ -372,7 +372,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
         /// The region must be a BeamShapeTrevChamferHaunchS, or the cast gives null and the first
         /// property read throws.
         /// </summary>
-        private void SaveShapeBeamShapeTrevChamferHaunchS(Services.Concrete.ReinforcedSection.ShapeType shapeType, IRegion2D region)
+        private void SaveShapeBeamShapeTrevChamferHaunchS(GALVENO.Services.Concrete.ReinforcedSection.ShapeType shapeType, IRegion2D region)
         {
             BeamShapeTrevChamferHaunchS value = region as BeamShapeTrevChamferHaunchS;
             XElement root = LoadOrCreateRoot();
@@ -393,7 +393,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
         /// <summary>
         /// Defaults come from the constructor; each stored child overrides one dimension.
         /// </summary>
-        private IRegion2D LoadShapeBeamShapeTrevDegen(Services.Concrete.ReinforcedSection.ShapeType shapeType)
+        private IRegion2D LoadShapeBeamShapeTrevDegen(GALVENO.Services.Concrete.ReinforcedSection.ShapeType shapeType)
         {
             BeamShapeTrevDegen shape = new BeamShapeTrevDegen();
             XElement shapeElement = TryFindShapeElement(shapeType.ToString());
@@ -414,7 +414,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
         /// The region must be a BeamShapeTrevDegen, or the cast gives null and the first property
         /// read throws.
         /// </summary>
-        private void SaveShapeBeamShapeTrevDegen(Services.Concrete.ReinforcedSection.ShapeType shapeType, IRegion2D region)
+        private void SaveShapeBeamShapeTrevDegen(GALVENO.Services.Concrete.ReinforcedSection.ShapeType shapeType, IRegion2D region)
         {
             BeamShapeTrevDegen value = region as BeamShapeTrevDegen;
             XElement root = LoadOrCreateRoot();
@@ -435,7 +435,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
         /// Six dimensions are loaded over the constructor defaults; a missing child keeps that
         /// dimension's default.
         /// </summary>
-        private IRegion2D LoadShapeBeamShapeTrevDegenAdd(Services.Concrete.ReinforcedSection.ShapeType shapeType)
+        private IRegion2D LoadShapeBeamShapeTrevDegenAdd(GALVENO.Services.Concrete.ReinforcedSection.ShapeType shapeType)
         {
             BeamShapeTrevDegenAdd shape = new BeamShapeTrevDegenAdd();
             XElement shapeElement = TryFindShapeElement(shapeType.ToString());
@@ -455,7 +455,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
         /// The region must be a BeamShapeTrevDegenAdd, or the cast gives null and the first
         /// property read throws.
         /// </summary>
-        private void SaveShapeBeamShapeTrevDegenAdd(Services.Concrete.ReinforcedSection.ShapeType shapeType, IRegion2D region)
+        private void SaveShapeBeamShapeTrevDegenAdd(GALVENO.Services.Concrete.ReinforcedSection.ShapeType shapeType, IRegion2D region)
         {
             BeamShapeTrevDegenAdd value = region as BeamShapeTrevDegenAdd;
             XElement root = LoadOrCreateRoot();
@@ -475,7 +475,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
         /// Eight dimensions are loaded over the constructor defaults, and SetDimensions runs only
         /// when an element is stored.
         /// </summary>
-        private IRegion2D LoadShapeBeamShapeZDegen(Services.Concrete.ReinforcedSection.ShapeType shapeType)
+        private IRegion2D LoadShapeBeamShapeZDegen(GALVENO.Services.Concrete.ReinforcedSection.ShapeType shapeType)
         {
             BeamShapeZDegen shape = new BeamShapeZDegen();
             XElement shapeElement = TryFindShapeElement(shapeType.ToString());
@@ -497,7 +497,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
         /// The region must be a BeamShapeZDegen, or the cast gives null and the first property read
         /// throws.
         /// </summary>
-        private void SaveShapeBeamShapeZDegen(Services.Concrete.ReinforcedSection.ShapeType shapeType, IRegion2D region)
+        private void SaveShapeBeamShapeZDegen(GALVENO.Services.Concrete.ReinforcedSection.ShapeType shapeType, IRegion2D region)
         {
             BeamShapeZDegen value = region as BeamShapeZDegen;
             XElement root = LoadOrCreateRoot();

@@ -24,7 +24,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 {
     public partial class SingleCheckViewModel : NotifyPropertyChangedImpl, IServiceViewModel, IDisposable
     {
-        private bool EditCSS(Services.Concrete.ReinforcedSection.ShapeType? param)
+        private bool EditCSS(GALVENO.Services.Concrete.ReinforcedSection.ShapeType? param)
         {
             // show dialog window
             if (SelectedSingleCheckSection.ReinfSection.CrossSection != null)
@@ -32,7 +32,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 #pragma warning disable CA1416 // Validate platform compatibility
                 if (IsCSSLicenceReady)
                 {
-                    if (SelectedSingleCheckSection.ReinfSection.ShapeType != Services.Concrete.ReinforcedSection.ShapeType.General)
+                    if (SelectedSingleCheckSection.ReinfSection.ShapeType != GALVENO.Services.Concrete.ReinforcedSection.ShapeType.General)
                     {
                         // A non-general section is converted to a general one by the polygon
                         // dialog; a false result (no shape chosen or the user declined the
@@ -63,7 +63,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
                 {
                     // Without the editor, only a general section is sent to the polygon dialog;
                     // other shapes fall through and just refresh the commands.
-                    if (SelectedSingleCheckSection.ReinfSection.ShapeType == Services.Concrete.ReinforcedSection.ShapeType.General)
+                    if (SelectedSingleCheckSection.ReinfSection.ShapeType == GALVENO.Services.Concrete.ReinforcedSection.ShapeType.General)
                     {
                         if (!CreateGeneralCSSByPolygon(param))
                             return false;
@@ -103,7 +103,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
             return true;
         }
 
-        private bool CreateGeneralCSSByPolygon(Services.Concrete.ReinforcedSection.ShapeType? param)
+        private bool CreateGeneralCSSByPolygon(GALVENO.Services.Concrete.ReinforcedSection.ShapeType? param)
         {
             // A null shape type means nothing to create; false tells EditCSS to stop without
             // refreshing commands.
@@ -273,7 +273,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
             return isColumn;
         }
 
-        private bool CanCreateShape(Services.Concrete.ReinforcedSection.ShapeType? arg)
+        private bool CanCreateShape(GALVENO.Services.Concrete.ReinforcedSection.ShapeType? arg)
         {
             return true;
         }

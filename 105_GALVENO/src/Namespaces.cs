@@ -1,0 +1,1742 @@
+// Namespaces that this part's files import (using lines) but from which they use no type that
+// the tree holds. Declaring them lets those files compile as they are written; a type that a
+// file does use from them shows in gaps.py under its own name.
+namespace Analysis.Distributions
+{
+}
+
+namespace CI.ConcCalculations
+{
+}
+
+namespace CI.ConcCalculationsEC2
+{
+}
+
+namespace CI.ConcResultsEC2.ServicePoint.Results
+{
+}
+
+namespace CI.ConcreteCalc.Slender
+{
+}
+
+namespace CI.ConcreteResultsGFRP
+{
+}
+
+namespace CI.ConcreteService.Layouts
+{
+}
+
+namespace CI.ConcreteSetup
+{
+}
+
+namespace CI.Construction
+{
+}
+
+namespace CI.Construction.View
+{
+}
+
+namespace CI.ControlLibraryWpf.Controls
+{
+}
+
+namespace CI.ControlLibraryWpf.WpfPresenterScene2D
+{
+}
+
+namespace CI.Diagnostics.Trace
+{
+}
+
+namespace CI.Dialogs
+{
+}
+
+namespace CI.FileFormat
+{
+}
+
+namespace CI.FileQuantity
+{
+}
+
+namespace CI.HelperUI.ValueConverters
+{
+}
+
+namespace CI.Interface
+{
+}
+
+namespace CI.Literals
+{
+}
+
+namespace CI.Material.Concrete.Ec2
+{
+}
+
+namespace CI.MemberDataDB
+{
+}
+
+namespace CI.OutputData.TypesToIdea
+{
+}
+
+namespace CI.ReinfDependent
+{
+}
+
+namespace CI.ReinfSectPresenter
+{
+}
+
+namespace CI.ReinfSectionResultPresenter
+{
+}
+
+namespace CI.SSCheck.Concrete
+{
+}
+
+namespace CI.SceneDrw2D.Controls
+{
+}
+
+namespace CI.SceneDrw2D.DrwPrimitive
+{
+}
+
+namespace CI.SceneDrw2D.ReinfSection
+{
+}
+
+namespace CI.ServicePointDE.Concrete.Results
+{
+}
+
+namespace CI.ServiceTypes.Concrete.MemberData.Ec2
+{
+}
+
+namespace CI.SingleCheckProject
+{
+}
+
+namespace CI.Utility.Functions
+{
+}
+
+namespace CI.v3DEngine
+{
+}
+
+namespace DataContracts.ConcreteAccordance
+{
+}
+
+namespace GALVENO.Annotations
+{
+}
+
+namespace GALVENO.App.Concrete.SingleCheck.SingleCheckProject
+{
+}
+
+namespace GALVENO.Calculation
+{
+}
+
+namespace GALVENO.ConcCalculations
+{
+}
+
+namespace GALVENO.ConcCalculationsEC2
+{
+}
+
+namespace GALVENO.ConcCalculationsSIA
+{
+}
+
+namespace GALVENO.ConcProjectsPres
+{
+}
+
+namespace GALVENO.ConcServicePresentation.DesignMembers
+{
+}
+
+namespace GALVENO.ConcServicePresentation.ExportImport
+{
+}
+
+namespace GALVENO.ConcServicePresentation.MNKappaEnvelop
+{
+}
+
+namespace GALVENO.ConcServicePresentation.Presenters.Common
+{
+}
+
+namespace GALVENO.ConcServicePresentation.Presenters.CrossSection.Reinforcement.General
+{
+}
+
+namespace GALVENO.ConcServicePresentation.Presenters.Mprl
+{
+}
+
+namespace GALVENO.ConcServicePresentation.Presenters.PresenterHelpers
+{
+}
+
+namespace GALVENO.ConcServicePresentation.Presenters.ResultsPresentations
+{
+}
+
+namespace GALVENO.ConcServicePresentation.Presenters.SingleCheckProject
+{
+}
+
+namespace GALVENO.ConcServicePresentation.SettingDocument
+{
+}
+
+namespace GALVENO.ConcServicePresentation.StatusBar
+{
+}
+
+namespace GALVENO.ConcServicePresentation.ToolBar.Ribbon.CrossSection
+{
+}
+
+namespace GALVENO.ConcServicePresentation.ToolBar.Ribbon.LoadEffects
+{
+}
+
+namespace GALVENO.ConcServicePresentation.ToolBar.Ribbon.MemberData
+{
+}
+
+namespace GALVENO.ConcServicePresentation.ToolBar.Ribbon.ResultDrawing
+{
+}
+
+namespace GALVENO.ConcServicePresentation.Validation
+{
+}
+
+namespace GALVENO.ConcServicePresentation.ViewModel
+{
+}
+
+namespace GALVENO.Concrete.AnalysisParams.ViewModel
+{
+}
+
+namespace GALVENO.Concrete.BasicTypes
+{
+}
+
+namespace GALVENO.Concrete.Calculations
+{
+}
+
+namespace GALVENO.Concrete.Calculations.Errors
+{
+}
+
+namespace GALVENO.Concrete.CheckProject
+{
+}
+
+namespace GALVENO.Concrete.Codes
+{
+}
+
+namespace GALVENO.Concrete.Commands
+{
+}
+
+namespace GALVENO.Concrete.Common
+{
+}
+
+namespace GALVENO.Concrete.CommonUI
+{
+}
+
+namespace GALVENO.Concrete.CrossSection.CssCreators
+{
+}
+
+namespace GALVENO.Concrete.CssProj
+{
+}
+
+namespace GALVENO.Concrete.Design
+{
+}
+
+namespace GALVENO.Concrete.EC2.Calculations
+{
+}
+
+namespace GALVENO.Concrete.Input
+{
+}
+
+namespace GALVENO.Concrete.Main
+{
+}
+
+namespace GALVENO.Concrete.MainApplicationProject.PathManager
+{
+}
+
+namespace GALVENO.Concrete.PresentationBase
+{
+}
+
+namespace GALVENO.Concrete.ReinforcedSection.Exceptions
+{
+}
+
+namespace GALVENO.Concrete.ReinforcedSection.Proxy
+{
+}
+
+namespace GALVENO.Concrete.ReinforcedSection.Proxy3D
+{
+}
+
+namespace GALVENO.Concrete.ReinforcedSection.SpatialProxy
+{
+}
+
+namespace GALVENO.Concrete.ReinforcedSectionEC2
+{
+}
+
+namespace GALVENO.Concrete.ReinforcementTendonCover
+{
+}
+
+namespace GALVENO.Concrete.Results.Ec2
+{
+}
+
+namespace GALVENO.Concrete.Results.Ec2.GeneralAnalysis
+{
+}
+
+namespace GALVENO.Concrete.Results.General
+{
+}
+
+namespace GALVENO.Concrete.Results.ReinforcedSectResult
+{
+}
+
+namespace GALVENO.Concrete.SDK.SetupState
+{
+}
+
+namespace GALVENO.Concrete.SectionModel
+{
+}
+
+namespace GALVENO.Concrete.ServicePoint
+{
+}
+
+namespace GALVENO.Concrete.ServicePoint.Results
+{
+}
+
+namespace GALVENO.Concrete.ServicePoint.Results.ReinforcedSectResult
+{
+}
+
+namespace GALVENO.Concrete.ServicePresentation
+{
+}
+
+namespace GALVENO.Concrete.Services
+{
+}
+
+namespace GALVENO.Concrete.Services.ControlLibrary
+{
+}
+
+namespace GALVENO.Concrete.Services.Geometry.StructModel.ServicePoint
+{
+}
+
+namespace GALVENO.Concrete.Services.Load
+{
+}
+
+namespace GALVENO.Concrete.Services.Setup
+{
+}
+
+namespace GALVENO.Concrete.ServicesCommon
+{
+}
+
+namespace GALVENO.Concrete.Setup
+{
+}
+
+namespace GALVENO.Concrete.Setup.ClQ
+{
+}
+
+namespace GALVENO.Concrete.Setup.ClS
+{
+}
+
+namespace GALVENO.Concrete.Setup.ConcSet
+{
+}
+
+namespace GALVENO.Concrete.Setup.ConfSet.Factors
+{
+}
+
+namespace GALVENO.Concrete.Setup.ConfSet.SynthesisExpos
+{
+}
+
+namespace GALVENO.Concrete.Setup.ECS
+{
+}
+
+namespace GALVENO.Concrete.Setup.Steel
+{
+}
+
+namespace GALVENO.Concrete.SingleCheckProject.Answers
+{
+}
+
+namespace GALVENO.Concrete.SingleCheckProject.Ec2
+{
+}
+
+namespace GALVENO.Concrete.SingleCheckProject.Output
+{
+}
+
+namespace GALVENO.Concrete.SingleCheckProject.Preferences
+{
+}
+
+namespace GALVENO.Concrete.SingleCheckProject.Results
+{
+}
+
+namespace GALVENO.Concrete.Spandrel.Results.ReinforcedSectResult
+{
+}
+
+namespace GALVENO.Concrete.StatusOfCrossSection
+{
+}
+
+namespace GALVENO.Concrete.Tool
+{
+}
+
+namespace GALVENO.Concrete.Tools
+{
+}
+
+namespace GALVENO.Concrete.Utils
+{
+}
+
+namespace GALVENO.Concrete.ValueContainers
+{
+}
+
+namespace GALVENO.Concrete.Verification
+{
+}
+
+namespace GALVENO.ConcreteResultsEC2
+{
+}
+
+namespace GALVENO.ConcreteResultsSIA
+{
+}
+
+namespace GALVENO.ControlLibraryWpf.Controls
+{
+}
+
+namespace GALVENO.ControlLibraryWpf.WpfPresenterScene2D
+{
+}
+
+namespace GALVENO.CoreServices.ServicePoint.ViewModels
+{
+}
+
+namespace GALVENO.CrossSection.Cut
+{
+}
+
+namespace GALVENO.CrossSection.Presenters.Editation.Reinforcement.Editation
+{
+}
+
+namespace GALVENO.CrossSectionDrw
+{
+}
+
+namespace GALVENO.CrossSectionPresent.Presenter2D
+{
+}
+
+namespace GALVENO.DesignMemberZoneEditor
+{
+}
+
+namespace GALVENO.Diagnostics
+{
+}
+
+namespace GALVENO.Extensions
+{
+}
+
+namespace GALVENO.GView.Core.GUI.Enums
+{
+}
+
+namespace GALVENO.GView.Core.Math
+{
+}
+
+namespace GALVENO.GeomItemPresentation.MeshConfiguration
+{
+}
+
+namespace GALVENO.GeomItemPresentation.Presenters.Result
+{
+}
+
+namespace GALVENO.HdsViz
+{
+}
+
+namespace GALVENO.IO.BasicTypes
+{
+}
+
+namespace GALVENO.Input.ApplicationModel.UI
+{
+}
+
+namespace GALVENO.LimitState.Result
+{
+}
+
+namespace GALVENO.MaM.Storage.Concrete.Materials.ConcreteND
+{
+}
+
+namespace GALVENO.MainApplication.Presentation.Libraries.CrossSection
+{
+}
+
+namespace GALVENO.Material.Standard
+{
+}
+
+namespace GALVENO.MaterialData
+{
+}
+
+namespace GALVENO.Member
+{
+}
+
+namespace GALVENO.Presentation2DLib
+{
+}
+
+namespace GALVENO.PresentationService.Concrete
+{
+}
+
+namespace GALVENO.PresentationService.Concrete.PostProcessing
+{
+}
+
+namespace GALVENO.Printing.OpenXmlPowerTools
+{
+}
+
+namespace GALVENO.RF.ServicePoint.Presenters
+{
+}
+
+namespace GALVENO.Ref
+{
+}
+
+namespace GALVENO.ReinfSect
+{
+}
+
+namespace GALVENO.ReinfSectFactory
+{
+}
+
+namespace GALVENO.ReinfSectModelBase
+{
+}
+
+namespace GALVENO.ReinfSectPresenter
+{
+}
+
+namespace GALVENO.ReinfSectPresenter.Concrete.ReinforcedSection.AddData
+{
+}
+
+namespace GALVENO.ReinfSectPresenter.Concrete.ReinforcedSection.Calculate
+{
+}
+
+namespace GALVENO.ReinfSectPresenter.Presenter2D
+{
+}
+
+namespace GALVENO.ReinfSectResultsPresenter.Concrete.ReinforcedSection.AddData
+{
+}
+
+namespace GALVENO.ReinfSectResultsPresenter.Presenter2D
+{
+}
+
+namespace GALVENO.ReinforcedSection.Presenters
+{
+}
+
+namespace GALVENO.ReinformentMprlXtpImp
+{
+}
+
+namespace GALVENO.Report
+{
+}
+
+namespace GALVENO.Reports.OpenXml.ServicePoint
+{
+}
+
+namespace GALVENO.Results.Checks.ConcreteCheckItems
+{
+}
+
+namespace GALVENO.Results.Checks.ConcreteMaterialCheck
+{
+}
+
+namespace GALVENO.Results.Containers
+{
+}
+
+namespace GALVENO.Results.Iteration
+{
+}
+
+namespace GALVENO.Results.ResultsGeoTypes.CrossSection
+{
+}
+
+namespace GALVENO.ResultsLimitState
+{
+}
+
+namespace GALVENO.SDK
+{
+}
+
+namespace GALVENO.SDK.Model
+{
+}
+
+namespace GALVENO.SDK.Plugins
+{
+}
+
+namespace GALVENO.SDK.Proxy
+{
+}
+
+namespace GALVENO.Sentry
+{
+}
+
+namespace GALVENO.Service.ServicesEnums
+{
+}
+
+namespace GALVENO.ServicePoint.Services
+{
+}
+
+namespace GALVENO.ServicePresentation
+{
+}
+
+namespace GALVENO.Services.AnnexNationalConstants
+{
+}
+
+namespace GALVENO.Services.Base.Presenters
+{
+}
+
+namespace GALVENO.Services.Commons
+{
+}
+
+namespace GALVENO.Services.Component
+{
+}
+
+namespace GALVENO.Services.Concrete.Annotations
+{
+}
+
+namespace GALVENO.Services.Concrete.ApiData
+{
+}
+
+namespace GALVENO.Services.Concrete.ConcShortTerm
+{
+}
+
+namespace GALVENO.Services.Concrete.Constants
+{
+}
+
+namespace GALVENO.Services.Concrete.CrCapacityForInteractionDiagram
+{
+}
+
+namespace GALVENO.Services.Concrete.CrossSection
+{
+}
+
+namespace GALVENO.Services.Concrete.CrossSectionViewModel
+{
+}
+
+namespace GALVENO.Services.Concrete.DataModel
+{
+}
+
+namespace GALVENO.Services.Concrete.DataServices
+{
+}
+
+namespace GALVENO.Services.Concrete.Dimension
+{
+}
+
+namespace GALVENO.Services.Concrete.Joint
+{
+}
+
+namespace GALVENO.Services.Concrete.Load
+{
+}
+
+namespace GALVENO.Services.Concrete.MaterialServices
+{
+}
+
+namespace GALVENO.Services.Concrete.Metadata.SingleCheckReport
+{
+}
+
+namespace GALVENO.Services.Concrete.MprlImpXtp
+{
+}
+
+namespace GALVENO.Services.Concrete.ProjectData
+{
+}
+
+namespace GALVENO.Services.Concrete.ReinfSect
+{
+}
+
+namespace GALVENO.Services.Concrete.ReinfSectPresenter
+{
+}
+
+namespace GALVENO.Services.Concrete.ReinfSectResultsPresenter
+{
+}
+
+namespace GALVENO.Services.Concrete.ReinforcedSection.Properties
+{
+}
+
+namespace GALVENO.Services.Concrete.ReinforcedSection.Providers.CrossSection
+{
+}
+
+namespace GALVENO.Services.Concrete.ReinforcedSection.ReinforcementMeaning
+{
+}
+
+namespace GALVENO.Services.Concrete.ReinforcedSection.SoftwareMembraneData
+{
+}
+
+namespace GALVENO.Services.Concrete.ReinforcementTendonCover
+{
+}
+
+namespace GALVENO.Services.Concrete.Results
+{
+}
+
+namespace GALVENO.Services.Concrete.Results.ServiceResults
+{
+}
+
+namespace GALVENO.Services.Concrete.SectionModel.Ec2
+{
+}
+
+namespace GALVENO.Services.Concrete.SectionModel.ResultModel
+{
+}
+
+namespace GALVENO.Services.Concrete.SectionModel.SIA
+{
+}
+
+namespace GALVENO.Services.Concrete.ServicePoint.Calculations.SIA
+{
+}
+
+namespace GALVENO.Services.Concrete.ServicePoint.Check.Ec2
+{
+}
+
+namespace GALVENO.Services.Concrete.ServicePoint.ResultModel
+{
+}
+
+namespace GALVENO.Services.Concrete.ServicePoint.Results.AnalysisOutputCustomization
+{
+}
+
+namespace GALVENO.Services.Concrete.ServicePoint.Results.Common
+{
+}
+
+namespace GALVENO.Services.Concrete.ServicePoint.Results.CrossSection
+{
+}
+
+namespace GALVENO.Services.Concrete.ServicePoint.Results.Ec2.Check
+{
+}
+
+namespace GALVENO.Services.Concrete.ServicePoint.Results.Ec2.Utils
+{
+}
+
+namespace GALVENO.Services.Concrete.ServicePoint.Results.Ec2.Utils.ResultTables
+{
+}
+
+namespace GALVENO.Services.Concrete.ServicePoint.Results.Ec2.Utils.ResultTables.ConcShortTerm
+{
+}
+
+namespace GALVENO.Services.Concrete.ServicePoint.Results.SIA.StagedSections
+{
+}
+
+namespace GALVENO.Services.Concrete.ServicePoint.Results.Sia2020
+{
+}
+
+namespace GALVENO.Services.Concrete.ServicePoint.Results.Templates
+{
+}
+
+namespace GALVENO.Services.Concrete.ServicePoint.SoftwareMembraneData
+{
+}
+
+namespace GALVENO.Services.Concrete.ServicePointModel
+{
+}
+
+namespace GALVENO.Services.Concrete.StageSimulation
+{
+}
+
+namespace GALVENO.Services.Concrete.Standards
+{
+}
+
+namespace GALVENO.Services.Concrete.StressesCalculation
+{
+}
+
+namespace GALVENO.Services.Concrete.TemplateLoadSetup
+{
+}
+
+namespace GALVENO.Services.Concrete.Terms
+{
+}
+
+namespace GALVENO.Services.Concrete.Tolerance
+{
+}
+
+namespace GALVENO.Services.ConcreteProject
+{
+}
+
+namespace GALVENO.Services.CrossSection
+{
+}
+
+namespace GALVENO.Services.Data
+{
+}
+
+namespace GALVENO.Services.Geometry
+{
+}
+
+namespace GALVENO.Services.Libraries.Services
+{
+}
+
+namespace GALVENO.Services.LibrariesConcrete.CrossSection
+{
+}
+
+namespace GALVENO.Services.Load
+{
+}
+
+namespace GALVENO.Services.MemberData.Concrete.EC2
+{
+}
+
+namespace GALVENO.Services.NonConformity.Concrete
+{
+}
+
+namespace GALVENO.Services.Presentation
+{
+}
+
+namespace GALVENO.Services.ProjectData
+{
+}
+
+namespace GALVENO.Services.Protocol.ForceEquilibriumCheck
+{
+}
+
+namespace GALVENO.Services.RcsEurocodes.ReinforcedSection
+{
+}
+
+namespace GALVENO.Services.RcsEurocodes.ServicePoint
+{
+}
+
+namespace GALVENO.Services.ReinforcedSection
+{
+}
+
+namespace GALVENO.Services.ServicePoint
+{
+}
+
+namespace GALVENO.Services.ServicePoint.LimitStateManager
+{
+}
+
+namespace GALVENO.Services.ServicesPresent.Concrete
+{
+}
+
+namespace GALVENO.Services.ServicesPresentTypes
+{
+}
+
+namespace GALVENO.Services.Settings.Concrete
+{
+}
+
+namespace GALVENO.Services.Setup.Concrete.EC2
+{
+}
+
+namespace GALVENO.Services.Setup.Concrete.EC2.ClassSetup
+{
+}
+
+namespace GALVENO.Services.Setup.Concrete.Ec2.ConcSetupEc2
+{
+}
+
+namespace GALVENO.Services.Setup.Concrete.GFRP
+{
+}
+
+namespace GALVENO.Services.UI
+{
+}
+
+namespace GALVENO.Settings.Display
+{
+}
+
+namespace GALVENO.Setup
+{
+}
+
+namespace GALVENO.SingleCheckProject
+{
+}
+
+namespace GALVENO.StructModel.Analyse
+{
+}
+
+namespace GALVENO.StructModel.Common
+{
+}
+
+namespace GALVENO.StructModel.Concrete.ConcSetup
+{
+}
+
+namespace GALVENO.StructModel.DataServices.DraftGeneratorDataProvider
+{
+}
+
+namespace GALVENO.StructModel.MainData
+{
+}
+
+namespace GALVENO.StructModel.MainStructure
+{
+}
+
+namespace GALVENO.StructModel.Material
+{
+}
+
+namespace GALVENO.StructModel.Structure.CrossSection
+{
+}
+
+namespace GALVENO.StructModel.Wpf.Geo
+{
+}
+
+namespace GALVENO.TikZPreviewGenerator
+{
+}
+
+namespace GALVENO.UI.Application
+{
+}
+
+namespace GALVENO.UI.Biax
+{
+}
+
+namespace GALVENO.UI.Common.DocControls
+{
+}
+
+namespace GALVENO.UI.Common.Helpers
+{
+}
+
+namespace GALVENO.UI.Common.HtmlProtocol.Converter
+{
+}
+
+namespace GALVENO.UI.Common.HtmlProtocol.Extensions
+{
+}
+
+namespace GALVENO.UI.Common.HtmlProtocol.Protocol
+{
+}
+
+namespace GALVENO.UI.Common.HtmlProtocol.VM
+{
+}
+
+namespace GALVENO.UI.Common.ResultsUI
+{
+}
+
+namespace GALVENO.UI.Common.SingleCheck
+{
+}
+
+namespace GALVENO.UI.Common.TaskManagement
+{
+}
+
+namespace GALVENO.UI.Common.UnitPresenters
+{
+}
+
+namespace GALVENO.UI.Common.ValueContainer
+{
+}
+
+namespace GALVENO.UI.Common.Windows
+{
+}
+
+namespace GALVENO.UI.Common.ctrlIndexFile
+{
+}
+
+namespace GALVENO.UI.Concrete.AnalysisParams
+{
+}
+
+namespace GALVENO.UI.Concrete.AnalysisParams.ViewModel
+{
+}
+
+namespace GALVENO.UI.Concrete.General
+{
+}
+
+namespace GALVENO.UI.Concrete.Libraries.ReinforcedSection
+{
+}
+
+namespace GALVENO.UI.Concrete.Load
+{
+}
+
+namespace GALVENO.UI.Concrete.Openings
+{
+}
+
+namespace GALVENO.UI.Concrete.ReinforcedSection
+{
+}
+
+namespace GALVENO.UI.Concrete.ReinforcedSection.Presenters
+{
+}
+
+namespace GALVENO.UI.Concrete.ReinforcedSection.Presenters.Editation
+{
+}
+
+namespace GALVENO.UI.Concrete.ReinforcedSection.Presenters.Protocol
+{
+}
+
+namespace GALVENO.UI.Concrete.ReinforcedSectionPresent
+{
+}
+
+namespace GALVENO.UI.Concrete.SectionModel
+{
+}
+
+namespace GALVENO.UI.Concrete.SectionModel.Concrete
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.Helpers
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.Interactions
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.LoadImport
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CodeValuesPresenter.CodeValuesPresenterEC2
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Cuts
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Editation
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Model
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.ReinforcedSection
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement.InputData
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.Presenters.Ec2
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.Presenters.Ec2.Ec2Fire
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.Presenters.Geometry
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.Presenters.MaterialsSelect
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.Presenters.ProjectDataPresentation
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.Presenters.RCitems
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.Presenters.Results
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.Presenters.Section
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.Presenters.SectionExtremeResults
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.Presenters.SectionResults
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.Presenters.SingleCheckProject.ContainerViewModels
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.Results
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.SpatialProxy
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.View
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.View.ChangeSection
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.ActionStages
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.Attributes
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.BottomPanels
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.BottomTabs
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.BottomTabs.Analysis
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.BottomTabs.Crosssection
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.BottomTabs.CrsStrain
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.BottomTabs.CrsStress
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.BottomTabs.Crw
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.BottomTabs.FatigTimesFactor
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.BottomTabs.FatigueFactors
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.BottomTabs.FatigueStress
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.BottomTabs.Information
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.BottomTabs.Mcr
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.BottomTabs.Mrd
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.BottomTabs.Mrg
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.BottomTabs.Mrsl
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.BottomTabs.Msl
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.BottomTabs.Plots
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.BottomTabs.Skf
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.BottomTabs.Sls
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.BottomTabs.StressStrain
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.EC2
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.ManualMember
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.Protocol
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.ReinforcedSection
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.ResultPresentation
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.SectionExtremeResults
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.Win
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.XtraReport.Design
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.XtraReport.Message
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePointProject
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicesPresentation
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicesPresentation.DesignEngine
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicesPresentation.ViewModel
+{
+}
+
+namespace GALVENO.UI.Concrete.TreeModelViewModel
+{
+}
+
+namespace GALVENO.UI.Concrete.TreeModelViewModel.Selection
+{
+}
+
+namespace GALVENO.UI.Concrete.TreeModelViewModel.Tree
+{
+}
+
+namespace GALVENO.UI.ControlLibrary
+{
+}
+
+namespace GALVENO.UI.DefaultSoftBehavior
+{
+}
+
+namespace GALVENO.UI.DialogBoxes
+{
+}
+
+namespace GALVENO.UI.Infrastructure
+{
+}
+
+namespace GALVENO.UI.Infrastructure.UiGroup
+{
+}
+
+namespace GALVENO.UI.Misc
+{
+}
+
+namespace GALVENO.UI.PerstProvider
+{
+}
+
+namespace GALVENO.UI.Presentation
+{
+}
+
+namespace GALVENO.UI.Presenters
+{
+}
+
+namespace GALVENO.UI.Presenters.Concrete.ReinfSectResultsPresenter
+{
+}
+
+namespace GALVENO.UI.ProjectData
+{
+}
+
+namespace GALVENO.UI.ProjectDataEC
+{
+}
+
+namespace GALVENO.UI.ProjectWizardStates
+{
+}
+
+namespace GALVENO.UI.Providers
+{
+}
+
+namespace GALVENO.UI.ServicePoint
+{
+}
+
+namespace GALVENO.UI.ServicePoint.Common
+{
+}
+
+namespace GALVENO.UI.ServicePoint.Common.AnswerProvider
+{
+}
+
+namespace GALVENO.UI.ServiceUI
+{
+}
+
+namespace GALVENO.UI.Services.Common
+{
+}
+
+namespace GALVENO.UI.Services.Concrete.Converters
+{
+}
+
+namespace GALVENO.UI.Services.Concrete.GFRP.Protocol
+{
+}
+
+namespace GALVENO.UI.Services.Concrete.Global.Presenters.HtmlTables
+{
+}
+
+namespace GALVENO.UI.Services.Concrete.MprlImpXtp
+{
+}
+
+namespace GALVENO.UI.Services.Concrete.RegionNamesProvider
+{
+}
+
+namespace GALVENO.UI.Services.Concrete.ReinforcedSection.AddData
+{
+}
+
+namespace GALVENO.UI.Services.Concrete.ReinforcedSection.Presenters
+{
+}
+
+namespace GALVENO.UI.Services.Concrete.ReinforcementTendonCover
+{
+}
+
+namespace GALVENO.UI.Services.Concrete.ServicePoint.Dialogs
+{
+}
+
+namespace GALVENO.UI.Services.Concrete.ServicePoint.Results.EC2.Check
+{
+}
+
+namespace GALVENO.UI.Services.Concrete.ServicesPresentation
+{
+}
+
+namespace GALVENO.UI.Services.Constants
+{
+}
+
+namespace GALVENO.UI.Services.ErrorMessages
+{
+}
+
+namespace GALVENO.UI.Services.General
+{
+}
+
+namespace GALVENO.UI.Services.Libraries.ReinforcedSection
+{
+}
+
+namespace GALVENO.UI.Services.Loads
+{
+}
+
+namespace GALVENO.UI.Services.Presenters
+{
+}
+
+namespace GALVENO.UI.Services.Protocol.Design
+{
+}
+
+namespace GALVENO.UI.Services.Service.ServicePoint
+{
+}
+
+namespace GALVENO.UI.Services.ServicesCalculation
+{
+}
+
+namespace GALVENO.UI.Services.Setting
+{
+}
+
+namespace GALVENO.UI.Services.Setup.Converters
+{
+}
+
+namespace GALVENO.UI.Services.StructModel
+{
+}
+
+namespace GALVENO.UI.SingleCheckProject.Protocol
+{
+}
+
+namespace GALVENO.UI.StructModel.Libraries.MatConControler
+{
+}
+
+namespace GALVENO.UI.StructModel.Libraries.Material.Filter
+{
+}
+
+namespace GALVENO.UI.StructureModel
+{
+}
+
+namespace GALVENO.UI.UserControls.Services.ServiceProjectResult
+{
+}
+
+namespace GALVENO.UI3D
+{
+}
+
+namespace IoMan
+{
+}
+
+namespace PrideZa.BimApiLink
+{
+}
+
+namespace PrideZa.DocGen.Interop
+{
+}
+
+namespace PrideZa.ForceTranslation
+{
+}
+
+namespace PrideZa.Plugin.Concrete
+{
+}
+
+namespace PrideZa.Plugin.Utilities
+{
+}
+
+namespace PrideZa.ProjectData
+{
+}
+
+namespace PrideZa.SceneDrw2D
+{
+}
+
+namespace PrideZa.Sentry
+{
+}
+
+namespace PrideZa.ServicePointProject
+{
+}
+
+namespace PrideZa.Settings
+{
+}
+
+namespace PrideZa.Spreadsheets.Abstractions
+{
+}
+
+namespace PrideZa.TopologyInfo
+{
+}
+
+namespace PrideZa.WebBrowser.ProtocolExport
+{
+}
+
+namespace SyneLin.Icons
+{
+}
+
+namespace SyneLin.MprlEditor
+{
+}
+
+namespace SyneLin.MprlEditor.Commands
+{
+}
+
+namespace SyneLin.MprlModel.DataContract
+{
+}
+
+namespace SyneLin.RsDocument
+{
+}
+
+namespace SyneLin.TemplateFileManager
+{
+}
+
+namespace SyneLin.TemplateFileManager.Model
+{
+}
+
+namespace SyneLin.TemplateFileManager.Service
+{
+}
+
+namespace SyneLin.TemplateFileManager.Service.DataContract
+{
+}
+
+namespace SyneLin.TemplateFileManagerUI
+{
+}
+
+namespace SyneLin.TemplateFileManagerUI.TemplateOperations
+{
+}
+
+namespace SyneLin.TemplateFileManagerUI.UI
+{
+}
+
+namespace SyneLin.Templates
+{
+}
+
+namespace SyneLin.Types
+{
+}
+
+namespace SyneLin.WsBase.Controls.Ws
+{
+}
