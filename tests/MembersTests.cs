@@ -1,11 +1,17 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using CI.DataModel;
 using CI.Geometry3D;
 using GALVENO.Services.Common.ServiceOne;
 using GALVENO.Services.Steel.ServiceOne.Calculations.Common;
 using GALVENO.StructModel.Structure;
+using SyneLin.MprlModel;
+using SyneLin.MprlModel.DataContract;
+using SyneLin.MprlModel.StorageManager;
+using SyneLin.MprlModel.Tables.Access.Xml;
+using SyneLin.MprlService.Commands;
 using SyneLin.MprlService.ConversionTable;
 using Xunit;
 
@@ -90,6 +96,67 @@ namespace Tests
 			{
 				Directory.Delete(folder, true);
 			}
+		}
+
+		// A material added to the user tables goes, when no group or table is named, into the
+		// group of its material type and the table of its country code; the user tables' file is
+		// written at once, and read again it gives the element under the header the command
+		// returns. A steel element goes into the steel group whatever its type, and a second
+		// element for the same table id joins the first one's table.
+		[Fact]
+		public void AnElementAddedToTheUserTablesIsStoredUnderItsKindAndCode()
+		{
+			string folder = Path.Combine(Path.GetTempPath(), "members-user-" + Guid.NewGuid().ToString("N"));
+			string file = Path.Combine(folder, "UserMprlData.xml");
+			try
+			{
+				StorageManager.Instance.GetStorageByType(StorageType.XAML_USER_TABLES, file);
+				var command = new AddMprlElementIntoUserDBCommand();
+				IMprlElementHeader concrete = command.Execute(new AddMprlElementIntoUserDBCommandArg
+				{
+					MprlElement = Material("C30/37", "Concrete", "ECEN", 3.3e10),
+					ContainerType = TableContainerType.Concrete,
+				});
+				IMprlElementHeader steel = command.Execute(new AddMprlElementIntoUserDBCommandArg
+				{
+					MprlElement = Material("S355", "Concrete", "ECEN", 2.1e11),
+					ContainerType = TableContainerType.eSteel,
+					TableID = new Guid("6a1c2d6e-8c7b-4c55-9a51-3f0e4b8a2d11"),
+				});
+				command.Execute(new AddMprlElementIntoUserDBCommandArg
+				{
+					MprlElement = Material("S460", "Steel", "ECEN", 2.1e11),
+					ContainerType = TableContainerType.eSteel,
+					GroupName = "other",
+					TableName = "other",
+					TableID = steel.DatabaseTableUniqueId,
+				});
+
+				var reread = new XamlStorage { Path = file };
+				reread.Load(false);
+				Assert.Equal(new[] { "Concrete/ECEN/1", "#LNG093/ECEN/2" }, reread.StorageData.Tables.Select(t => t.GroupName + "/" + t.Name + "/" + t.Elements.Count));
+				var stored = (MprlElementData)reread.GetElement(concrete);
+				Assert.Equal("C30/37", stored.Name);
+				Assert.Equal(3.3e10, stored.Data.Single(p => p.Name == "IMprlMaterial.E").Value);
+				Assert.Equal(TableContainerType.Concrete, reread.StorageData.Tables[0].Headers.Single().ElementTableType);
+			}
+			finally
+			{
+				StorageManager.Instance.CloseAll();
+				if (Directory.Exists(folder))
+				{
+					Directory.Delete(folder, true);
+				}
+			}
+		}
+
+		private static MprlElementData Material(string name, string materialType, string countryCode, double modulus)
+		{
+			var element = new MprlElementData { Name = name };
+			element.Data.Add(new PropertyDescriptor { Name = "IMprlMaterial.MaterialType", Value = materialType, Type = "String" });
+			element.Data.Add(new PropertyDescriptor { Name = "IMprlMaterial.CountryCode", Value = countryCode, Type = "String" });
+			element.Data.Add(new PropertyDescriptor { Name = "IMprlMaterial.E", Value = modulus, Type = "Double" });
+			return element;
 		}
 
 		private static IPolyLine3D Axis(double from, double to)

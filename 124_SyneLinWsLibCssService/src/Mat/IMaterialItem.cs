@@ -1,6 +1,5 @@
 using SyneLin.OpenModel.Geometry2D;
 using SyneLin.OpenModel.Material;
-using SyneLin.OpenModel.Reinforcement;
 using SyneLin.WsBasicTypes;
 using SyneLin.WsLib;
 using System.Windows.Media.Imaging;

@@ -12,5 +12,6 @@ namespace SyneLin.MprlModel.StorageManager
 		XML,
 		CSM,
 		Database,
+		AXIS,
 	}
 }

@@ -3,14 +3,17 @@ using System;
 namespace SyneLin.MprlModel
 {
 	/// <summary>
-	/// Identifies one element of an MPRL table: its name, its id and the table it stands in.
+	/// Identifies one element of an MPRL table: its name, its id, the table it stands in and the
+	/// kind of that table.
 	/// </summary>
 	public interface IMprlElementHeader
 	{
-		string Name { get; }
+		string Name { get; set; }
 
-		Guid UniqueElementId { get; }
+		Guid UniqueElementId { get; set; }
 
-		Guid DatabaseTableUniqueId { get; }
+		Guid DatabaseTableUniqueId { get; set; }
+
+		TableContainerType ElementTableType { get; set; }
 	}
 }

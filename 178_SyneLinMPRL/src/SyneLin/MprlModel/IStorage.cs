@@ -1,0 +1,26 @@
+using SyneLin.MprlModel.StorageManager;
+using SyneLin.MprlService.ConversionTable;
+
+namespace SyneLin.MprlModel
+{
+	/// <summary>
+	/// A storage of MPRL tables and their elements, kept in one file.
+	/// </summary>
+	public interface IStorage
+	{
+		/// <summary>Gets or sets the file the storage is kept in.</summary>
+		string Path { get; set; }
+
+		/// <summary>Gets or sets the tables by which an element is found under its other names.</summary>
+		IMprlConversionTablesIndex ConversionTables { get; set; }
+
+		/// <summary>Gets the technology the storage is kept in.</summary>
+		StorageType StorageType { get; }
+
+		/// <summary>Gets the element of the header, or null when the storage has none.</summary>
+		IMprlElement GetElement(IMprlElementHeader header);
+
+		/// <summary>Closes the storage; it is opened again by loading it.</summary>
+		void Close();
+	}
+}
