@@ -138,7 +138,8 @@ namespace Tests
 				var stored = (MprlElementData)reread.GetElement(concrete);
 				Assert.Equal("C30/37", stored.Name);
 				Assert.Equal(3.3e10, stored.Data.Single(p => p.Name == "IMprlMaterial.E").Value);
-				Assert.Equal(TableContainerType.Concrete, reread.StorageData.Tables[0].Headers.Single().ElementTableType);
+				Assert.Equal(new[] { "S355", "S460" }, reread.GetTable(steel.DatabaseTableUniqueId).Select(h => h.Name));
+				Assert.Equal(TableContainerType.Concrete, reread.GetTable(concrete.DatabaseTableUniqueId).Single().ElementTableType);
 			}
 			finally
 			{

@@ -1,4 +1,7 @@
+using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Runtime.Serialization;
 using SyneLin.MprlModel.Tables.Access.Xml;
 using SyneLin.MprlService.ConversionTable;
@@ -55,6 +58,15 @@ namespace SyneLin.MprlModel.StorageManager
 			{
 				new DataContractSerializer(typeof(MprlDatabase)).WriteObject(stream, this.StorageData);
 			}
+		}
+
+		/// <inheritdoc/>
+		public IList<IMprlElementHeader> GetTable(Guid tableUniqueId)
+		{
+			return this.StorageData.Tables.Where(t => t.UniqueId == tableUniqueId)
+				.SelectMany(t => t.Headers)
+				.Cast<IMprlElementHeader>()
+				.ToList();
 		}
 
 		/// <inheritdoc/>

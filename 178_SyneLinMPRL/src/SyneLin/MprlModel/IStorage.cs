@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using SyneLin.MprlModel.StorageManager;
 using SyneLin.MprlService.ConversionTable;
 
@@ -16,6 +18,9 @@ namespace SyneLin.MprlModel
 
 		/// <summary>Gets the technology the storage is kept in.</summary>
 		StorageType StorageType { get; }
+
+		/// <summary>Gets the headers of the elements of the table, in their order; empty when the storage has no such table.</summary>
+		IList<IMprlElementHeader> GetTable(Guid tableUniqueId);
 
 		/// <summary>Gets the element of the header, or null when the storage has none.</summary>
 		IMprlElement GetElement(IMprlElementHeader header);
