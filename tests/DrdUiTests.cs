@@ -1,4 +1,9 @@
 using System.Collections.Generic;
+using System.Linq;
+using GALVENO.Services.NonConformity;
+using SyneLin.DRDesign;
+using SyneLin.DRDesign.Nonconformity;
+using SyneLin.DRDesign.Nonconformity.Issues;
 using SyneLin.Common;
 using SyneLin.WsLibCssClient;
 using SyneLin.WsLibCssService;
@@ -38,6 +43,43 @@ namespace Tests
 			Assert.Equal(MaterialType.Concrete, copy.MaterialType);
 			Assert.Equal(MaterialType.steel, materials.GetData(1).MaterialType);
 			Assert.Equal(new[] { "New:2", "Modify:2" }, changes);
+		}
+
+		// Before each analysis the model provider takes a fresh register of the model's
+		// nonconformities from its setup; a member part that has no material records the issue
+		// against itself, once however often it is validated, and the register hands back the
+		// issue kind and the part it was found on.
+		[Fact]
+		public void MemberPartWithoutMaterialIsRecordedInTheModelNonconformities()
+		{
+			var setup = new DRModel2DNonConformitySetup();
+			DRModel2DNonConformities register = setup.Setup();
+			var part = new MemberPart2D { Name = "W1" };
+
+			Assert.False(part.Validate(register));
+			Assert.False(part.IsValid(register));
+
+			DRModel2DNonConformity found = Assert.Single(register.Nonconformities);
+			Assert.IsType<IssueNoMaterial>(found.Issue);
+			Assert.Same(part, found.DataObject);
+			Assert.Equal(typeof(IssueNoMaterial).GUID, found.NonConformity.Purpose);
+			Assert.Equal(NonConformitySeverity.Error, found.NonConformity.Severity);
+			Assert.Equal(new Model2DBase[] { part }, register.GetData(new IssueNoMaterial()));
+			Assert.Equal(typeof(IssueNoMaterial), register.GetAllIssues().Single().GetType());
+
+			register.RemoveIssueNonconformity(typeof(IssueNoMaterial));
+			Assert.Empty(register.Nonconformities);
+			Assert.Null(register.GetNonconformities(part));
+		}
+
+		// A register whose setup knows no issue kinds (any other setup than the model's) creates no
+		// issue from a type, so nothing is recorded and no error is raised.
+		[Fact]
+		public void RegisterOfAnEmptyCatalogueRecordsNothing()
+		{
+			var register = new DRModel2DNonConformities(new NonConformitySetup());
+			Assert.False(new MemberPart2D().Validate(register));
+			Assert.Empty(register.Nonconformities);
 		}
 	}
 }
