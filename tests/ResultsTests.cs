@@ -1,5 +1,8 @@
 using CI.DataModel;
 using GALVENO.Results;
+using GALVENO.Services.Common;
+using GALVENO.UI.Services.BillOfMaterial;
+using System.Collections.Generic;
 using GALVENO.StructModel.Structure;
 using PrideZa.Store.Model;
 using Xunit;
@@ -36,6 +39,43 @@ namespace Tests
 			Assert.Equal(2, storage.GetNumSection(withResults));
 			Assert.Equal(new float[] { 70, 80 }, atSection);
 			Assert.Equal(new float[] { 40, 50 }, atOneMetre);
+		}
+
+		// The bill of material's view model sums its rows: each row's amounts count Quantity times,
+		// steel rows go to the uniform or non-uniform total and to the overall one.
+		[Fact]
+		public void BillOfMaterialSumsRowsByQuantityIntoUniformAndNonUniformSteel()
+		{
+			var uniform = new BOMRecord { Name = "B1", Quantity = 4, UniformMember = true, WeightSteel = 12.5, Weight = 12.5, PriceSteel = 10, WeightCoeffSteel = 0.1, UnitPriceSteel = 2, CurrencySign = "EUR" };
+			var tapered = new BOMRecord { Name = "B2", Quantity = 1, UniformMember = false, WeightSteel = 30, Weight = 30, PriceSteel = 5, WeightCoeffSteel = 0.1, UnitPriceSteel = 2, CurrencySign = "EUR" };
+			var concrete = new BOMRecord { VolumeConcrete = 2, WeightReinforcement = 150, Quantity = 2, ReinfBarsList = new List<ReinfBarsLength> { new ReinfBarsLength { Diameter = 0.012, MaterialId = 1, ReinfBar = true, Length = 10, Weight = 8.9 } } };
+
+			var vm = new BillOfMaterialVM(new List<BOMRecord> { uniform, tapered }, new List<BOMRecord>(), new List<BOMRecord> { concrete + concrete }, new List<BOMRecord>());
+
+			Assert.Equal(50, vm.SummationUniformMembersSteel.WeightSteel, 6);
+			Assert.Equal(30, vm.SummationNonUniformMembersSteel.WeightSteel, 6);
+			Assert.Equal(80, vm.SummationSteel.WeightSteel, 6);
+			Assert.Equal(88, vm.SummationSteel.RecalculatedWeightSteel, 6);
+			Assert.Equal(45, vm.SummationSteel.PriceSteel, 6);
+			Assert.Equal(8, vm.SummationConcrete.VolumeConcrete, 6);
+			Assert.Equal(75, vm.SummationConcrete.RecalculatedWeightReinforcementToConcrete, 6);
+			Assert.Equal(40, Assert.Single(vm.SummationConcrete.ReinfBarsList).Length, 6);
+			Assert.True(vm.ShowSteelTables);
+			Assert.False(vm.ShowConcreteTables);
+		}
+
+		// Equal pieces are one row of the bill: records compare by cross-section, material and
+		// amounts, not by name or count.
+		[Fact]
+		public void BillOfMaterialRecordsOfEqualPiecesAreEqualWhateverTheirNames()
+		{
+			var a = new BOMRecord { Name = "B1", CssName = "1 - IPE200", MaterialName = "S235", Length = 6, WeightSteel = 134 };
+			var b = new BOMRecord { Name = "B2", CssName = "1 - IPE200", MaterialName = "S235", Length = 6, WeightSteel = 134, Quantity = 3 };
+			var longer = new BOMRecord { Name = "B3", CssName = "1 - IPE200", MaterialName = "S235", Length = 7, WeightSteel = 156 };
+
+			Assert.True(a.Equals(b));
+			Assert.False(a.Equals(longer));
+			Assert.Equal(a.GetHashCode(), b.GetHashCode());
 		}
 	}
 }
