@@ -1,8 +1,10 @@
 using CI.DataModel;
 using GALVENO.Results;
 using GALVENO.Services.Common;
+using GALVENO.StructModel.Loading;
 using GALVENO.UI.Services.BillOfMaterial;
 using System.Collections.Generic;
+using System.Linq;
 using GALVENO.StructModel.Structure;
 using PrideZa.Store.Model;
 using Xunit;
@@ -76,6 +78,66 @@ namespace Tests
 			Assert.True(a.Equals(b));
 			Assert.False(a.Equals(longer));
 			Assert.Equal(a.GetHashCode(), b.GetHashCode());
+		}
+			// A results service picks the extremes of stored results as ResultsService1D does: for each
+		// member, section and load case it reads the values from the storage and adds one candidate
+		// per value, closing each section and member; GlobalExtreme leaves the smallest and the
+		// biggest of each value over all members, with the member and load case they come from.
+		// With the section kind of extremes, each section keeps its own.
+		[Fact]
+		public void ExtremeSelectionPicksTheExtremesOfStoredResultsOverAllMembersOrPerSection()
+		{
+			var model = new ContainerStorageImmutable();
+			IContainer<IMember1D> members = model.GetContainer<IMember1D>();
+			IMember1D m1 = members.GetValue(members.Add(new Member1D { Name = "M1" }));
+			IMember1D m2 = members.GetValue(members.Add(new Member1D { Name = "M2" }));
+			IResultsStorage storage = new ResultsStorage();
+			// values N, My by section and load case: section 0 (LC1, LC2), section 1 (LC1, LC2)
+			Store(storage, m1, new float[] { -10, 5, -30, 8, 20, -2, 40, 1 });
+			Store(storage, m2, new float[] { 15, 12, -60, 3, 25, 0, 35, -9 });
+			var combis = new[] { new CombiDescription(1), new CombiDescription(2) };
+
+			List<ExtremeItem> Pick(ResultsExtreme extreme)
+			{
+				var list = new ExtremeSelectionList(true, true);
+				list.SetObjects(new ResultsSettings { ResultsSettingsGlobal = new ResultsSettingsGlobal { Extreme = extreme } }, null);
+				foreach (IMember1D member in new[] { m1, m2 })
+				{
+					for (int section = 0; section < storage.GetNumSection(member); section++)
+					{
+						for (int lc = 0; lc < combis.Length; lc++)
+						{
+							storage.GetResultsVal(member, new FEMIdent(true, section), 0, lc, out float[] values);
+							for (int inx = 0; inx < values.Length; inx++)
+							{
+								var combi = combis[lc];
+								list.AddItem(new ExtremeItem(member, ref combi) { section = section, InxProperty = inx, obj = values });
+							}
+						}
+						list.SectionExtreme();
+					}
+					list.MemberExtreme();
+				}
+				list.GlobalExtreme();
+				return list.ListExt;
+			}
+
+			List<ExtremeItem> global = Pick(ResultsExtreme.Extreme);
+			Assert.Equal(new[] { "M2 2 0 -60", "M1 2 1 40", "M2 2 1 -9", "M2 1 0 12" },
+				global.Select(e => $"{e.ModelItem.Name} {e.CombiDescription.Id} {e.section} {((float[])e.obj)[e.InxProperty]}"));
+			Assert.All(global.Take(2), e => Assert.Equal(0, e.InxProperty));
+
+			List<ExtremeItem> perSection = Pick(ResultsExtreme.Section);
+			Assert.Equal(16, perSection.Count);
+			Assert.Equal(new float[] { 20, 40 }, perSection.Where(e => e.ModelItem == m1 && e.section == 1 && e.InxProperty == 0).Select(e => ((float[])e.obj)[0]));
+		}
+
+		private static void Store(IResultsStorage storage, IMember1D member, float[] values)
+		{
+			var info = new ResultsStoringInfo { ItemStruct = member, NumCase = 2, NumVal = 2, NumSection = 2, NumDx = 1 };
+			var itemResults = new ItemResults(info.NumVal, TypeResults.Force);
+			itemResults.AddResults(info, values, new IIdentSection[] { new DxBeam(0), new DxBeam(4) });
+			storage.AddItemResults(member, itemResults);
 		}
 	}
 }

@@ -8,5 +8,7 @@ namespace GALVENO.Results
 		TypeResults TypeResults { get; set; }
 
 		IResultsProperty ActResultsProp { get; set; }
+
+		ResultsSettingsGlobal ResultsSettingsGlobal { get; set; }
 	}
 }

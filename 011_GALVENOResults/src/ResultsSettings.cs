@@ -8,5 +8,7 @@ namespace GALVENO.Results
 		public TypeResults TypeResults { get; set; }
 
 		public IResultsProperty ActResultsProp { get; set; }
+
+		public ResultsSettingsGlobal ResultsSettingsGlobal { get; set; }
 	}
 }

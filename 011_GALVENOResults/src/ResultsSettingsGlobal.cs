@@ -1,0 +1,42 @@
+namespace GALVENO.Results
+{
+	/// <summary>
+	/// The settings that all the results services of a project share: which results they pick and
+	/// how the scenes draw them.
+	/// </summary>
+	public class ResultsSettingsGlobal
+	{
+		/// <summary>
+		/// Which results the tables and reports pick: all, the extremes of each section or the
+		/// extremes over all.
+		/// </summary>
+		public ResultsExtreme Extreme { get; set; }
+
+		/// <summary>
+		/// True where the FE mesh is drawn deformed.
+		/// </summary>
+		public bool MeshDeformed { get; set; }
+
+		public bool DrawMesh { get; set; }
+
+		/// <summary>
+		/// The scale the deformations are drawn with.
+		/// </summary>
+		public double DeformationIncrease { get; set; }
+
+		/// <summary>
+		/// True where positions are measured from the start of the design member, not of the member.
+		/// </summary>
+		public bool DesignMemberStationing { get; set; }
+
+		/// <summary>
+		/// The position of the section picked in the 2D scene.
+		/// </summary>
+		public double Scene2DSectionPosition { get; set; }
+
+		/// <summary>
+		/// True where the combinations are worked out for the construction stages too.
+		/// </summary>
+		public bool CalcCombiForStage { get; set; }
+	}
+}
