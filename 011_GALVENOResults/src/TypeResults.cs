@@ -44,6 +44,9 @@ namespace GALVENO.Results
 		BENDING_MOMENT_AND_TORSION,
 		NODAL_TEMPERATURE,
 
+		// Strains of the direct design.
+		DirectDesignStrain,
+
 		// The other names under which the callers read the same kinds.
 		F = Force,
 		R = Reaction,

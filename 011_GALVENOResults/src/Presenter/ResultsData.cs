@@ -371,8 +371,8 @@ namespace GALVENO.Results.Presenter
         for (int index = 0; index < listCombi.Count; ++index)
         {
           CombiDescription fceID = listCombi[index];
-          float[] results;
-          resultsProvider.GetResultsVal(resultsProvider.ResultsSettings.TypeResults, itemStruct, infoFEM, Eplus, ref fceID, out results);
+          float[] results = null;
+          resultsProvider.GetResultsVal(resultsProvider.ResultsSettings.TypeResults, itemStruct, infoFEM, Eplus, ref fceID, ref results);
           if (results != null)
           {
             // The first non-null result of a section seeds the extreme; later combinations only
@@ -524,8 +524,8 @@ namespace GALVENO.Results.Presenter
           float? nullable3 = new float?();
           CombiDescription fceID = new CombiDescription(1);
           fceID.DescriptionType = CombiDescriptionType.Default;
-          float[] results;
-          resultsProvider.GetResultsVal(resultsProvider.ResultsSettings.TypeResults, itemStruct, infoFEM, Eplus, ref fceID, out results);
+          float[] results = null;
+          resultsProvider.GetResultsVal(resultsProvider.ResultsSettings.TypeResults, itemStruct, infoFEM, Eplus, ref fceID, ref results);
           if (results != null)
           {
             if (!nullable3.HasValue)

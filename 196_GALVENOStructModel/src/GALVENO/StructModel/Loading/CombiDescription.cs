@@ -33,6 +33,9 @@ namespace GALVENO.StructModel.Loading
 		/// <summary>Gets or sets the description.</summary>
 		public string Description { get; set; }
 
+		/// <summary>Gets or sets what kind of combination it is: a plain one, an envelope, the prestress.</summary>
+		public CombiDescriptionType DescriptionType { get; set; }
+
 		/// <summary>
 		/// Gets or sets where the combination comes from: 0 a load case, 1 an ULS and 2 an SLS
 		/// combination, and so on as the result files number them.
