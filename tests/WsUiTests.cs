@@ -1,8 +1,16 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using ConModeler.PlateEditor;
 using ConModeler.PlateEditor.DataContract;
+using CI.DataModel;
+using GALVENO.Commands.Selection;
+using GALVENO.UI.Common.Commands;
+using GALVENO.UI.Common.Commands.Selection;
+using GALVENO.UI.Common.Selection;
+using Prism.Events;
+using PrideZa.Store.States;
 using SyneLin.Common;
 using SyneLin.WsLib;
 using Unity;
@@ -88,6 +96,86 @@ namespace Tests
 			Assert.Equal(2, copy.ID);
 			Assert.Equal("G1", copy.Name);
 			Assert.True(copy.Exploded);
+		}
+
+		public class ListSelector : ISelector
+		{
+			public string CursorScreenTip => "pick";
+
+			public ICollection<IModelItem> SelectedItems { get; } = new List<IModelItem>();
+
+			public bool AddSelectedItem(IModelItem item)
+			{
+				SelectedItems.Add(item);
+				return true;
+			}
+
+			public bool Contains(IModelItem item) => SelectedItems.Contains(item);
+
+			public bool RemoveItemFromSelection(IModelItem item) => SelectedItems.Remove(item);
+
+			public void Reset() => SelectedItems.Clear();
+		}
+
+		public class OddIdRule : ISelectionRule
+		{
+			public bool CanSelect(IModelItem item) => item.Id % 2 == 1;
+		}
+
+		// A pick in the scene runs as a command: it starts the controller's selection, each item the
+		// scene hands on is taken (or given back on a second pick) as the rule allows, and the
+		// controller's OK ends it Completed; the states reach the whole program through the event
+		// aggregator, ending with Inactive.
+		[Fact]
+		public void MultiSelectionCommandCollectsPicksUntilTheControllerIsConfirmed()
+		{
+			var aggregator = new EventAggregator();
+			var published = new List<CommandStatus>();
+			aggregator.GetEvent<CommandActionEvent>().Subscribe(a => published.Add(a.Status));
+			var controller = new SelectionController();
+			var selector = new ListSelector();
+			var command = new MultiSelectionCommand(aggregator, new SelectionCommandContext { SceneViewControl = controller, ModelItemSelector = selector }, new OddIdRule());
+			CommandStatus? end = null;
+			command.CommandCompleted += (s, a) => end = a.Status;
+
+			Assert.False(controller.OKCommand.CanExecute(null));
+			command.Execute(null);
+			Assert.True(controller.IsSelecting);
+			Assert.False(command.CanExecute(null));
+
+			var first = new NotContaineredItem(1, default(SelectedItemType));
+			Assert.True(controller.Pick(first));
+			Assert.False(controller.Pick(new NotContaineredItem(2, default(SelectedItemType))));
+			Assert.True(controller.Pick(new NotContaineredItem(3, default(SelectedItemType))));
+			Assert.True(controller.Pick(first));
+			controller.OKCommand.Execute(null);
+
+			Assert.Equal(CommandStatus.Finished, end);
+			Assert.Equal(new[] { 3 }, selector.SelectedItems.Select(i => i.Id));
+			var expected = new[] { CommandStatus.Started, CommandStatus.Running, CommandStatus.Active, CommandStatus.Active, CommandStatus.Active, CommandStatus.Completed, CommandStatus.Inactive };
+			Assert.Equal(expected.Select(c => (int)c), published.Select(c => (int)c));
+			Assert.False(controller.Pick(first));
+		}
+
+		// A new selection cancels the one that runs, whose command ends Canceled; Stop cancels too.
+		[Fact]
+		public void ASecondSelectionCancelsTheFirstCommand()
+		{
+			var controller = new SelectionController();
+			var first = new MultiSelectionCommand(null, new SelectionCommandContext { Controller = controller, Selector = new ListSelector() }, null);
+			var second = new MultiSelectionCommand(null, new SelectionCommandContext { Controller = controller, Selector = new ListSelector() }, null);
+			var ends = new List<string>();
+			first.CommandCompleted += (s, a) => ends.Add("first:" + a.Status);
+			second.CommandCompleted += (s, a) => ends.Add("second:" + a.Status);
+
+			first.Execute(null);
+			second.Execute(null);
+			Assert.True(controller.IsSelecting);
+			second.Stop();
+
+			Assert.Equal(new[] { "first:Canceled", "second:Canceled" }, ends);
+			Assert.False(controller.IsAccepted);
+			Assert.False(controller.IsSelecting);
 		}
 	}
 }

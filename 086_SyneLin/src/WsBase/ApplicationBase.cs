@@ -327,6 +327,7 @@ namespace SyneLin.WsBase
         protected override void RegisterTypes(IContainerRegistry containerRegistry)
         {
             containerRegistry.RegisterSingleton<IApplicationCommands, ApplicationCommands>();
+            containerRegistry.RegisterSingleton<GALVENO.UI.Common.Dialogs.IFileFolderDialogService, GALVENO.UI.Common.Dialogs.FileFolderDialogService>();
         }
 
         protected void UpdateColors()

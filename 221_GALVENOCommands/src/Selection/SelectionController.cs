@@ -1,0 +1,124 @@
+using System;
+using System.Windows.Input;
+using CI.DataModel;
+using GALVENO.UI.Common.Selection;
+using Prism.Commands;
+
+namespace GALVENO.Commands.Selection
+{
+	/// <summary>
+	/// The selection controller of a 3D scene: the scene hands on the items the user clicks
+	/// (<see cref="Pick"/>), the controller keeps them in the running selection's selector, and its OK and
+	/// Cancel buttons end the selection.
+	/// </summary>
+	public class SelectionController : ISelectionController, ISelectionControllerCommands
+	{
+		private readonly DelegateCommand okCommand;
+		private readonly DelegateCommand cancelCommand;
+		private ISelectionRule rule;
+
+		/// <summary>
+		/// A controller with no selection running.
+		/// </summary>
+		public SelectionController()
+		{
+			this.okCommand = new DelegateCommand(FinishSelection, () => IsSelecting);
+			this.cancelCommand = new DelegateCommand(CancelSelection, () => IsSelecting);
+		}
+
+		/// <inheritdoc/>
+		public event EventHandler SelectionStarted;
+
+		/// <inheritdoc/>
+		public event EventHandler SelectionChanged;
+
+		/// <inheritdoc/>
+		public event EventHandler SelectionCompleted;
+
+		/// <inheritdoc/>
+		public bool IsSelecting => Selector != null;
+
+		/// <inheritdoc/>
+		public bool IsAccepted { get; private set; }
+
+		/// <inheritdoc/>
+		public ISelector Selector { get; private set; }
+
+		/// <inheritdoc/>
+		public ICommand OKCommand => this.okCommand;
+
+		/// <inheritdoc/>
+		public ICommand CancelCommand => this.cancelCommand;
+
+		/// <inheritdoc/>
+		public void StartSelection(ISelector selector, ISelectionRule rule)
+		{
+			if (selector == null)
+			{
+				throw new ArgumentNullException(nameof(selector));
+			}
+
+			if (IsSelecting)
+			{
+				CancelSelection();
+			}
+
+			Selector = selector;
+			this.rule = rule;
+			IsAccepted = false;
+			RaiseCanExecuteChanged();
+			SelectionStarted?.Invoke(this, EventArgs.Empty);
+		}
+
+		/// <inheritdoc/>
+		public bool Pick(IModelItem item)
+		{
+			if (!IsSelecting || item == null)
+			{
+				return false;
+			}
+
+			bool changed = Selector.Contains(item)
+				? Selector.RemoveItemFromSelection(item)
+				: (this.rule == null || this.rule.CanSelect(item)) && Selector.AddSelectedItem(item);
+			if (changed)
+			{
+				SelectionChanged?.Invoke(this, EventArgs.Empty);
+			}
+
+			return changed;
+		}
+
+		/// <inheritdoc/>
+		public void FinishSelection()
+		{
+			End(true);
+		}
+
+		/// <inheritdoc/>
+		public void CancelSelection()
+		{
+			End(false);
+		}
+
+		private void End(bool accepted)
+		{
+			if (!IsSelecting)
+			{
+				return;
+			}
+
+			Selector = null;
+			this.rule = null;
+			IsAccepted = accepted;
+			RaiseCanExecuteChanged();
+			SelectionCompleted?.Invoke(this, EventArgs.Empty);
+		}
+
+		private void RaiseCanExecuteChanged()
+		{
+			this.okCommand.RaiseCanExecuteChanged();
+			this.cancelCommand.RaiseCanExecuteChanged();
+		}
+	}
+}
