@@ -81,5 +81,35 @@ namespace Tests
 				}
 			}
 		}
+
+		// The user's own settings are kept as templates beside the code's factory templates: a saved
+		// template is listed with them, can be made the default one and gives back its settings.
+		[Fact]
+		public void SettingsTemplateIsListedMadeDefaultAndReadBack()
+		{
+			string templateDir = "StoreTests-" + Guid.NewGuid().ToString("N");
+			var templates = new TemplatesOnDisk(templateDir);
+			try
+			{
+				templates.CreateSettingsTemplate(new PDSettings { UnitSystem = EUnitSystem.SI, ResistancePercentage = 0.6 }, CodeType.ECEN, "Shop");
+				var shop = templates.GetSettingsTemplates(SettingsType.PreDesign, CodeType.ECEN).Single(t => !t.IsFactoryTemplate);
+				Assert.False(shop.IsDefault);
+
+				templates.SetSettingsTemplateAsDefault(SettingsType.PreDesign, CodeType.ECEN, shop);
+				var listed = templates.GetSettingsTemplates(SettingsType.PreDesign, CodeType.ECEN);
+
+				Assert.Equal(new[] { "Shop" }, listed.Where(t => t.IsDefault).Select(t => t.Name).ToArray());
+				Assert.Equal(2, listed.Count(t => t.IsFactoryTemplate));
+				Assert.Equal(0.6, ((PDSettings)templates.GetSettingsFromTemplate(SettingsType.PreDesign, CodeType.ECEN, "Shop")).ResistancePercentage);
+			}
+			finally
+			{
+				string dir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "SYNELIN", templateDir);
+				if (Directory.Exists(dir))
+				{
+					Directory.Delete(dir, true);
+				}
+			}
+		}
 	}
 }

@@ -7,5 +7,8 @@ namespace CI.ApplicationSettings
 	{
 		/// <summary>Gets the kind of these settings.</summary>
 		SettingsType GetSettingsType();
+
+		/// <summary>Gets the unit system the settings are given in (Default where none is chosen).</summary>
+		CI.Units.EUnitSystem UnitSystem { get; }
 	}
 }

@@ -21,6 +21,8 @@ namespace CI.ApplicationSettings.Code
 
 		public bool BaseMetalCapacity { get; set; }
 
+		public CI.Units.EUnitSystem UnitSystem { get; set; }
+
 		public SettingsType GetSettingsType() => SettingsType.Code;
 	}
 }

@@ -23,6 +23,8 @@ namespace CI.ApplicationSettings.Concrete
 
 		public double K3 { get; set; }
 
+		public CI.Units.EUnitSystem UnitSystem { get; set; }
+
 		public SettingsType GetSettingsType() => SettingsType.Concrete;
 	}
 }

@@ -25,6 +25,8 @@ namespace CI.ApplicationSettings.Cost
 
 		public double ButtWeldPlateThicknessLowerLimit { get; set; }
 
+		public CI.Units.EUnitSystem UnitSystem { get; set; }
+
 		public SettingsType GetSettingsType() => SettingsType.Cost;
 	}
 }

@@ -19,6 +19,8 @@ namespace CI.ApplicationSettings.Solver
 
 		public int LoadIncremNum { get; set; }
 
+		public CI.Units.EUnitSystem UnitSystem { get; set; }
+
 		public SettingsType GetSettingsType() => SettingsType.Solver;
 	}
 }
