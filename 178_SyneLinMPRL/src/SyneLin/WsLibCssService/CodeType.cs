@@ -98,6 +98,8 @@ namespace SyneLin.WsLibCssService
 		eurocode3,
 		AISC360_05,
 		CANADA,
-		Finland
+		Finland,
+		Unknown,
+		STEEL
 	}
 }
