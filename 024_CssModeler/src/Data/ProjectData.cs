@@ -48,7 +48,7 @@ namespace CssModeler.Data
         public int CountOriginalMatrix { get; set; }
 
         /// <summary>
-        /// A new project dated today, with empty texts and the Eurocode.
+        /// A new project dated today, with empty texts.
         /// </summary>
         public static ProjectData CreateDefault()
         {
@@ -58,8 +58,6 @@ namespace CssModeler.Data
             pd.Author = string.Empty;
             pd.Number = string.Empty;
             pd.Date = DateTime.Today;
-            pd.CountryCode = CodeType.EC;
-            pd.AnnexCode = AnnexType.None;
             return pd;
         }
 
