@@ -1,4 +1,4 @@
-using ConModeler.PlugIn.ConEditorVM;
+using static ConModeler.PlugIn.ConEditorVM;
 using ConModeler.View;
 using SyneLin.WsLibCssService;
 

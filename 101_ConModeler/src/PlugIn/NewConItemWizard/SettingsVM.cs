@@ -1,6 +1,6 @@
 using CI.Common;
 using ConModeler.ConnectionPlugIn.DataContract;
-using ConModeler.ConnectionPlugIn.ConnectionHeaderData;
+using static ConModeler.ConnectionPlugIn.ConnectionHeaderData;
 using SyneLin.WsLibCssClient;
 using SyneLin.WsLibCssService;
 using Prism.Commands;
