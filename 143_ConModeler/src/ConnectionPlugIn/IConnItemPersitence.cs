@@ -1,6 +1,5 @@
 using System;
 using SyneLin.Common;
-using SyneLin.LibCss;
 
 namespace ConModeler.ConnectionPlugIn
 {

@@ -1,0 +1,72 @@
+namespace SyneLin.ConnectionCalculator
+{
+    /// <summary>
+    /// Data of one bolt or anchor that the resistance formulas and the code bridges read: its
+    /// diameters and hole, its material values and, for an anchor, the free length between the
+    /// concrete and the base plate. Lengths and areas in metres, stresses in Pa.
+    /// </summary>
+    public class BoltData
+    {
+        /// <summary>Nominal diameter the bolt is named by.</summary>
+        public double Diameter { get; set; }
+
+        /// <summary>Diameter the resistance formulas use.</summary>
+        public double DiameterDesign { get; set; }
+
+        /// <summary>Diameter given in the bolt assembly.</summary>
+        public double DiameterNominal { get; set; }
+
+        public double HoleDiameter { get; set; }
+
+        /// <summary>Middle of the range of hole diameters.</summary>
+        public double HoleDiameterSpan { get; set; }
+
+        /// <summary>Tensile stress area.</summary>
+        public double EffectiveArea { get; set; }
+
+        /// <summary>Yield strength of the bolt material.</summary>
+        public double Yield { get; set; }
+
+        public double Hardening { get; set; }
+
+        public double StressUltimate { get; set; }
+
+        public double StrainUltimate { get; set; }
+
+        public double MatElongationA { get; set; }
+
+        /// <summary>Reduction for thick packing; 1 where none applies.</summary>
+        public double BetaFactor { get; set; }
+
+        /// <summary>Allowable stress design (ASD) rather than LRFD.</summary>
+        public bool IsALLY { get; set; }
+
+        /// <summary>The bolt is an anchor of a base plate.</summary>
+        public bool IsAnchor { get; set; }
+
+        public bool InstallWithInjections { get; set; }
+
+        /// <summary>Shear acts over the length of the bolt (a base plate's anchors).</summary>
+        public bool ShearLength { get; set; }
+
+        /// <summary>Anchoring length of the grid.</summary>
+        public double AnchorLength { get; set; }
+
+        public int AnchorsCount { get; set; }
+
+        /// <summary>
+        /// Free length of a stand-off anchor: the gap to the base plate plus half the bolt diameter
+        /// and half the plate thickness.
+        /// </summary>
+        public double AnchorsLength { get; set; }
+
+        /// <summary>Length the buckling of a stand-off anchor is worked out over.</summary>
+        public double Em24Effd() => AnchorsLength;
+
+        /// <summary>Strength the buckling slenderness is worked out with.</summary>
+        public double Em29Effl() => Yield;
+
+        /// <summary>Area the buckling of a stand-off anchor is worked out with.</summary>
+        public double Em32Effls() => EffectiveArea;
+    }
+}
