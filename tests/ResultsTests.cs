@@ -132,6 +132,32 @@ namespace Tests
 			Assert.Equal(new float[] { 20, 40 }, perSection.Where(e => e.ModelItem == m1 && e.section == 1 && e.InxProperty == 0).Select(e => ((float[])e.obj)[0]));
 		}
 
+		// The fast path of ResultsService1D keeps running extremes instead of candidates: the first
+		// result of each value starts both lists, a later one replaces the smallest or the biggest only
+		// where it goes beyond it, and GlobalExtreme hands them over as the extremes over all.
+		[Fact]
+		public void ExtremeSelectionFastPathKeepsTheRunningSmallestAndBiggestOfEachValue()
+		{
+			var list = new ExtremeSelectionList(true, true);
+			list.SetObjects(new ResultsSettings { ResultsSettingsGlobal = new ResultsSettingsGlobal { Extreme = ResultsExtreme.Extreme } }, null);
+			var member = new Member1D { Name = "M1" };
+			float[][] results = { new float[] { 3, -1 }, new float[] { -4, 2 }, new float[] { 1, 6 } };
+			for (int lc = 0; lc < results.Length; lc++)
+			{
+				var combi = new CombiDescription(lc + 1);
+				for (int inx = 0; inx < 2; inx++)
+				{
+					list.AddItemFastExtreme(new ExtremeItem(member, ref combi) { InxProperty = inx, obj = results[lc] });
+				}
+			}
+
+			Assert.Equal(new[] { 2, 1 }, list.listExtremeMin.Select(e => e.CombiDescription.Id));
+			Assert.Equal(new[] { 1, 3 }, list.listExtremeMax.Select(e => e.CombiDescription.Id));
+			list.GlobalExtreme();
+			Assert.Equal(new float[] { -4, 3, -1, 6 }, list.ListExt.Select(e => ((float[])e.obj)[e.InxProperty]));
+			Assert.Empty(list.listExtremeMin);
+		}
+
 		private static void Store(IResultsStorage storage, IMember1D member, float[] values)
 		{
 			var info = new ResultsStoringInfo { ItemStruct = member, NumCase = 2, NumVal = 2, NumSection = 2, NumDx = 1 };
