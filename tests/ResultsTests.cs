@@ -1,3 +1,4 @@
+using CI.Common.CheckMember;
 using CI.DataModel;
 using GALVENO.Results;
 using GALVENO.Services.Common;
@@ -79,11 +80,13 @@ namespace Tests
 			Assert.False(a.Equals(longer));
 			Assert.Equal(a.GetHashCode(), b.GetHashCode());
 		}
-			// A results service picks the extremes of stored results as ResultsService1D does: for each
-		// member, section and load case it reads the values from the storage and adds one candidate
-		// per value, closing each section and member; GlobalExtreme leaves the smallest and the
-		// biggest of each value over all members, with the member and load case they come from.
-		// With the section kind of extremes, each section keeps its own.
+
+		// A results service picks the extremes of stored results as ResultsService1D does: for each
+		// member of its selection (a design member stands for its members), section and load case it
+		// reads the values from the storage and adds one candidate per value, closing each section and
+		// member; GlobalExtreme leaves the smallest and the biggest of each value over all members,
+		// with the member and load case they come from. With the section kind of extremes, each
+		// section keeps its own.
 		[Fact]
 		public void ExtremeSelectionPicksTheExtremesOfStoredResultsOverAllMembersOrPerSection()
 		{
@@ -99,9 +102,14 @@ namespace Tests
 
 			List<ExtremeItem> Pick(ResultsExtreme extreme)
 			{
+				var settings = new ResultsSettings { ResultsSettingsGlobal = new ResultsSettingsGlobal { Extreme = extreme } };
+				var designMember = new DesignMember();
+				designMember.Members.Add(m1);
+				designMember.Members.Add(m2);
+				settings.SelectionItemList.AddDesignMemberToSelectionUI(designMember);
 				var list = new ExtremeSelectionList(true, true);
-				list.SetObjects(new ResultsSettings { ResultsSettingsGlobal = new ResultsSettingsGlobal { Extreme = extreme } }, null);
-				foreach (IMember1D member in new[] { m1, m2 })
+				list.SetObjects(settings, null);
+				foreach (IModelItem member in settings.SelectionItemList.List)
 				{
 					for (int section = 0; section < storage.GetNumSection(member); section++)
 					{

@@ -10,5 +10,10 @@ namespace GALVENO.Results
 		IResultsProperty ActResultsProp { get; set; }
 
 		ResultsSettingsGlobal ResultsSettingsGlobal { get; set; }
+
+		/// <summary>
+		/// The items the results are shown of.
+		/// </summary>
+		SelectionItemList SelectionItemList { get; }
 	}
 }

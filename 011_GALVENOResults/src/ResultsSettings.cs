@@ -10,5 +10,7 @@ namespace GALVENO.Results
 		public IResultsProperty ActResultsProp { get; set; }
 
 		public ResultsSettingsGlobal ResultsSettingsGlobal { get; set; }
+
+		public SelectionItemList SelectionItemList { get; } = new SelectionItemList();
 	}
 }
