@@ -1,3 +1,4 @@
+using CI.Common.CheckMember;
 using CI.DataModel;
 using GALVENO.Results;
 using GALVENO.Services.Common;
@@ -79,11 +80,13 @@ namespace Tests
 			Assert.False(a.Equals(longer));
 			Assert.Equal(a.GetHashCode(), b.GetHashCode());
 		}
-			// A results service picks the extremes of stored results as ResultsService1D does: for each
-		// member, section and load case it reads the values from the storage and adds one candidate
-		// per value, closing each section and member; GlobalExtreme leaves the smallest and the
-		// biggest of each value over all members, with the member and load case they come from.
-		// With the section kind of extremes, each section keeps its own.
+
+		// A results service picks the extremes of stored results as ResultsService1D does: for each
+		// member of its selection (a design member stands for its members), section and load case it
+		// reads the values from the storage and adds one candidate per value, closing each section and
+		// member; GlobalExtreme leaves the smallest and the biggest of each value over all members,
+		// with the member and load case they come from. With the section kind of extremes, each
+		// section keeps its own.
 		[Fact]
 		public void ExtremeSelectionPicksTheExtremesOfStoredResultsOverAllMembersOrPerSection()
 		{
@@ -99,9 +102,14 @@ namespace Tests
 
 			List<ExtremeItem> Pick(ResultsExtreme extreme)
 			{
+				var settings = new ResultsSettings { ResultsSettingsGlobal = new ResultsSettingsGlobal { Extreme = extreme } };
+				var designMember = new DesignMember();
+				designMember.Members.Add(m1);
+				designMember.Members.Add(m2);
+				settings.SelectionItemList.AddDesignMemberToSelectionUI(designMember);
 				var list = new ExtremeSelectionList(true, true);
-				list.SetObjects(new ResultsSettings { ResultsSettingsGlobal = new ResultsSettingsGlobal { Extreme = extreme } }, null);
-				foreach (IMember1D member in new[] { m1, m2 })
+				list.SetObjects(settings, null);
+				foreach (IModelItem member in settings.SelectionItemList.List)
 				{
 					for (int section = 0; section < storage.GetNumSection(member); section++)
 					{
@@ -130,6 +138,32 @@ namespace Tests
 			List<ExtremeItem> perSection = Pick(ResultsExtreme.Section);
 			Assert.Equal(16, perSection.Count);
 			Assert.Equal(new float[] { 20, 40 }, perSection.Where(e => e.ModelItem == m1 && e.section == 1 && e.InxProperty == 0).Select(e => ((float[])e.obj)[0]));
+		}
+
+		// The fast path of ResultsService1D keeps running extremes instead of candidates: the first
+		// result of each value starts both lists, a later one replaces the smallest or the biggest only
+		// where it goes beyond it, and GlobalExtreme hands them over as the extremes over all.
+		[Fact]
+		public void ExtremeSelectionFastPathKeepsTheRunningSmallestAndBiggestOfEachValue()
+		{
+			var list = new ExtremeSelectionList(true, true);
+			list.SetObjects(new ResultsSettings { ResultsSettingsGlobal = new ResultsSettingsGlobal { Extreme = ResultsExtreme.Extreme } }, null);
+			var member = new Member1D { Name = "M1" };
+			float[][] results = { new float[] { 3, -1 }, new float[] { -4, 2 }, new float[] { 1, 6 } };
+			for (int lc = 0; lc < results.Length; lc++)
+			{
+				var combi = new CombiDescription(lc + 1);
+				for (int inx = 0; inx < 2; inx++)
+				{
+					list.AddItemFastExtreme(new ExtremeItem(member, ref combi) { InxProperty = inx, obj = results[lc] });
+				}
+			}
+
+			Assert.Equal(new[] { 2, 1 }, list.listExtremeMin.Select(e => e.CombiDescription.Id));
+			Assert.Equal(new[] { 1, 3 }, list.listExtremeMax.Select(e => e.CombiDescription.Id));
+			list.GlobalExtreme();
+			Assert.Equal(new float[] { -4, 3, -1, 6 }, list.ListExt.Select(e => ((float[])e.obj)[e.InxProperty]));
+			Assert.Empty(list.listExtremeMin);
 		}
 
 		private static void Store(IResultsStorage storage, IMember1D member, float[] values)
