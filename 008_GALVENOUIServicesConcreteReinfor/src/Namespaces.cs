@@ -33,14 +33,6 @@ namespace GALVENO.Geom3D.Abstract
 {
 }
 
-namespace GALVENO.Messages
-{
-}
-
-namespace GALVENO.Messages.CrossSection
-{
-}
-
 namespace GALVENO.PolyRounding
 {
 }
@@ -73,15 +65,7 @@ namespace GALVENO.ServPresentTypes
 {
 }
 
-namespace GALVENO.Services.Concrete.Assembly
-{
-}
-
 namespace GALVENO.Services.Concrete.ConcreteMaterial
-{
-}
-
-namespace GALVENO.Services.Concrete.CrossSection.Types
 {
 }
 
@@ -113,18 +97,6 @@ namespace GALVENO.Services.Concrete.Math.Functions
 {
 }
 
-namespace GALVENO.Services.Concrete.Presentation2D.CrossSection
-{
-}
-
-namespace GALVENO.Services.Concrete.Project
-{
-}
-
-namespace GALVENO.Services.Concrete.ReinforcedSection.CrossSection
-{
-}
-
 namespace GALVENO.Services.Concrete.ReinforcedSections
 {
 }
@@ -133,19 +105,11 @@ namespace GALVENO.Services.Concrete.SteelMaterial
 {
 }
 
-namespace GALVENO.Services.Concrete.Units
-{
-}
-
 namespace GALVENO.Services.Geometry2D
 {
 }
 
 namespace GALVENO.Services.ImportData
-{
-}
-
-namespace GALVENO.Services.Messages
 {
 }
 
@@ -173,10 +137,6 @@ namespace GALVENO.SoftComponents.DataTypes
 {
 }
 
-namespace GALVENO.Solvers.Concrete.CrossSection
-{
-}
-
 namespace GALVENO.Solvers.Concrete.ReinforcedSection
 {
 }
@@ -197,10 +157,6 @@ namespace GALVENO.UI.GeomItemPresentation
 {
 }
 
-namespace GALVENO.UI.Model
-{
-}
-
 namespace GALVENO.UI.Models.RibbonTabModels
 {
 }
@@ -210,10 +166,6 @@ namespace GALVENO.UI.PtRegColor
 }
 
 namespace GALVENO.UI.ServicePresenter.ConstructorTest.Forces3DFactory
-{
-}
-
-namespace GALVENO.UI.Services.Concrete.CrossSection
 {
 }
 
@@ -233,10 +185,6 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection.ReinforcedSection
 {
 }
 
-namespace GALVENO.UI.Services.Concrete.ReinforcedSection.ReinforcedSection.CrossSection
-{
-}
-
 namespace GALVENO.UI.Services.Concrete.SceneDrw2D
 {
 }
@@ -250,10 +198,6 @@ namespace GALVENO.UI.Services.Concrete.Setup
 }
 
 namespace GALVENO.UI.Services.Concrete.StatesModels
-{
-}
-
-namespace GALVENO.UI.Services.Concrete.Units
 {
 }
 

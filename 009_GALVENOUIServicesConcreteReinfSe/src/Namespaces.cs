@@ -45,10 +45,6 @@ namespace GALVENO.Concrete.STModel
 {
 }
 
-namespace GALVENO.ConcreteResults.Checks
-{
-}
-
 namespace GALVENO.ConcreteServices.Base
 {
 }
@@ -57,23 +53,7 @@ namespace GALVENO.CrossSection.ConcreteReinfSect
 {
 }
 
-namespace GALVENO.CrossSection.Materials
-{
-}
-
-namespace GALVENO.CrossSection.Sections
-{
-}
-
-namespace GALVENO.CrossSection.Sections.Rebars
-{
-}
-
 namespace GALVENO.Drawing
-{
-}
-
-namespace GALVENO.Drw2D.Resource
 {
 }
 
@@ -122,10 +102,6 @@ namespace GALVENO.RCResults
 }
 
 namespace GALVENO.SceneDrw.Drw2D
-{
-}
-
-namespace GALVENO.Services.Basic.Materials
 {
 }
 
@@ -181,23 +157,11 @@ namespace GALVENO.Services.Concrete.ReinforcedSection.StrainStrCriteria
 {
 }
 
-namespace GALVENO.Services.Concrete.Reinforcement.DistributionLine
-{
-}
-
 namespace GALVENO.Services.Concrete.ReinforcementModel
 {
 }
 
 namespace GALVENO.Services.Concrete.RslResults
-{
-}
-
-namespace GALVENO.Services.Concrete.STModel.Materials
-{
-}
-
-namespace GALVENO.Services.Concrete.SectionModel.Properties
 {
 }
 
@@ -214,10 +178,6 @@ namespace GALVENO.Services.Concrete.SectionResult.ULS
 }
 
 namespace GALVENO.Services.Concrete.SectionResultSet
-{
-}
-
-namespace GALVENO.Services.Concrete.ServicePoint.Reinforcement
 {
 }
 
@@ -257,10 +217,6 @@ namespace GALVENO.Services.ConcreteStrMaterials.StrMaterial
 {
 }
 
-namespace GALVENO.Services.CrossSection.ReinforcementDesign
-{
-}
-
 namespace GALVENO.Services.GeomItemPresentation
 {
 }
@@ -289,14 +245,6 @@ namespace GALVENO.Services.PresentationTypes.Common
 {
 }
 
-namespace GALVENO.Services.Steel.CrossSection
-{
-}
-
-namespace GALVENO.Services.Steel.ServicePoint.Results.EC3
-{
-}
-
 namespace GALVENO.Services.Types
 {
 }
@@ -314,10 +262,6 @@ namespace GALVENO.ServicesPresentationTypes.Concrete
 }
 
 namespace GALVENO.ServicesTypes
-{
-}
-
-namespace GALVENO.State
 {
 }
 
@@ -345,10 +289,6 @@ namespace GALVENO.StructModel.ModelBase
 {
 }
 
-namespace GALVENO.Structure2D.Resource
-{
-}
-
 namespace GALVENO.UI.Common.Common
 {
 }
@@ -366,14 +306,6 @@ namespace GALVENO.UI.Geometry.Presentation
 }
 
 namespace GALVENO.UI.Presentation2D.Annotations
-{
-}
-
-namespace GALVENO.UI.Presentation2D.ReinfSectAnnotations.Results
-{
-}
-
-namespace GALVENO.UI.Presentation2D.Utils
 {
 }
 

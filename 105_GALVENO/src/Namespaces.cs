@@ -13,10 +13,6 @@ namespace CI.ConcCalculationsEC2
 {
 }
 
-namespace CI.ConcResultsEC2.ServicePoint.Results
-{
-}
-
 namespace CI.ConcreteCalc.Slender
 {
 }
@@ -34,10 +30,6 @@ namespace CI.ConcreteSetup
 }
 
 namespace CI.Construction
-{
-}
-
-namespace CI.Construction.View
 {
 }
 
@@ -117,18 +109,6 @@ namespace CI.SceneDrw2D.ReinfSection
 {
 }
 
-namespace CI.ServicePointDE.Concrete.Results
-{
-}
-
-namespace CI.ServiceTypes.Concrete.MemberData.Ec2
-{
-}
-
-namespace CI.SingleCheckProject
-{
-}
-
 namespace CI.Utility.Functions
 {
 }
@@ -142,10 +122,6 @@ namespace DataContracts.ConcreteAccordance
 }
 
 namespace GALVENO.Annotations
-{
-}
-
-namespace GALVENO.App.Concrete.SingleCheck.SingleCheckProject
 {
 }
 
@@ -166,10 +142,6 @@ namespace GALVENO.ConcCalculationsSIA
 }
 
 namespace GALVENO.ConcProjectsPres
-{
-}
-
-namespace GALVENO.ConcServicePresentation.DesignMembers
 {
 }
 
@@ -198,10 +170,6 @@ namespace GALVENO.ConcServicePresentation.Presenters.PresenterHelpers
 }
 
 namespace GALVENO.ConcServicePresentation.Presenters.ResultsPresentations
-{
-}
-
-namespace GALVENO.ConcServicePresentation.Presenters.SingleCheckProject
 {
 }
 
@@ -273,10 +241,6 @@ namespace GALVENO.Concrete.CommonUI
 {
 }
 
-namespace GALVENO.Concrete.CrossSection.CssCreators
-{
-}
-
 namespace GALVENO.Concrete.CssProj
 {
 }
@@ -306,10 +270,6 @@ namespace GALVENO.Concrete.PresentationBase
 }
 
 namespace GALVENO.Concrete.ReinforcedSection.Exceptions
-{
-}
-
-namespace GALVENO.Concrete.ReinforcedSection.Proxy
 {
 }
 
@@ -354,14 +314,6 @@ namespace GALVENO.Concrete.SectionModel
 }
 
 namespace GALVENO.Concrete.ServicePoint
-{
-}
-
-namespace GALVENO.Concrete.ServicePoint.Results
-{
-}
-
-namespace GALVENO.Concrete.ServicePoint.Results.ReinforcedSectResult
 {
 }
 
@@ -441,27 +393,11 @@ namespace GALVENO.Concrete.SingleCheckProject.Preferences
 {
 }
 
-namespace GALVENO.Concrete.SingleCheckProject.Results
-{
-}
-
-namespace GALVENO.Concrete.Spandrel.Results.ReinforcedSectResult
-{
-}
-
 namespace GALVENO.Concrete.StatusOfCrossSection
 {
 }
 
 namespace GALVENO.Concrete.Tool
-{
-}
-
-namespace GALVENO.Concrete.Tools
-{
-}
-
-namespace GALVENO.Concrete.Utils
 {
 }
 
@@ -497,10 +433,6 @@ namespace GALVENO.CrossSection.Cut
 {
 }
 
-namespace GALVENO.CrossSection.Presenters.Editation.Reinforcement.Editation
-{
-}
-
 namespace GALVENO.CrossSectionDrw
 {
 }
@@ -514,10 +446,6 @@ namespace GALVENO.DesignMemberZoneEditor
 }
 
 namespace GALVENO.Diagnostics
-{
-}
-
-namespace GALVENO.Extensions
 {
 }
 
@@ -553,35 +481,11 @@ namespace GALVENO.LimitState.Result
 {
 }
 
-namespace GALVENO.MaM.Storage.Concrete.Materials.ConcreteND
-{
-}
-
-namespace GALVENO.MainApplication.Presentation.Libraries.CrossSection
-{
-}
-
 namespace GALVENO.Material.Standard
 {
 }
 
-namespace GALVENO.MaterialData
-{
-}
-
-namespace GALVENO.Member
-{
-}
-
 namespace GALVENO.Presentation2DLib
-{
-}
-
-namespace GALVENO.PresentationService.Concrete
-{
-}
-
-namespace GALVENO.PresentationService.Concrete.PostProcessing
 {
 }
 
@@ -665,10 +569,6 @@ namespace GALVENO.Results.Iteration
 {
 }
 
-namespace GALVENO.Results.ResultsGeoTypes.CrossSection
-{
-}
-
 namespace GALVENO.ResultsLimitState
 {
 }
@@ -677,15 +577,7 @@ namespace GALVENO.SDK
 {
 }
 
-namespace GALVENO.SDK.Model
-{
-}
-
 namespace GALVENO.SDK.Plugins
-{
-}
-
-namespace GALVENO.SDK.Proxy
 {
 }
 
@@ -717,10 +609,6 @@ namespace GALVENO.Services.Commons
 {
 }
 
-namespace GALVENO.Services.Component
-{
-}
-
 namespace GALVENO.Services.Concrete.Annotations
 {
 }
@@ -733,15 +621,7 @@ namespace GALVENO.Services.Concrete.ConcShortTerm
 {
 }
 
-namespace GALVENO.Services.Concrete.Constants
-{
-}
-
 namespace GALVENO.Services.Concrete.CrCapacityForInteractionDiagram
-{
-}
-
-namespace GALVENO.Services.Concrete.CrossSection
 {
 }
 
@@ -761,10 +641,6 @@ namespace GALVENO.Services.Concrete.Dimension
 {
 }
 
-namespace GALVENO.Services.Concrete.Joint
-{
-}
-
 namespace GALVENO.Services.Concrete.Load
 {
 }
@@ -781,10 +657,6 @@ namespace GALVENO.Services.Concrete.MprlImpXtp
 {
 }
 
-namespace GALVENO.Services.Concrete.ProjectData
-{
-}
-
 namespace GALVENO.Services.Concrete.ReinfSect
 {
 }
@@ -797,14 +669,6 @@ namespace GALVENO.Services.Concrete.ReinfSectResultsPresenter
 {
 }
 
-namespace GALVENO.Services.Concrete.ReinforcedSection.Properties
-{
-}
-
-namespace GALVENO.Services.Concrete.ReinforcedSection.Providers.CrossSection
-{
-}
-
 namespace GALVENO.Services.Concrete.ReinforcedSection.ReinforcementMeaning
 {
 }
@@ -814,14 +678,6 @@ namespace GALVENO.Services.Concrete.ReinforcedSection.SoftwareMembraneData
 }
 
 namespace GALVENO.Services.Concrete.ReinforcementTendonCover
-{
-}
-
-namespace GALVENO.Services.Concrete.Results
-{
-}
-
-namespace GALVENO.Services.Concrete.Results.ServiceResults
 {
 }
 
@@ -857,23 +713,7 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results.Common
 {
 }
 
-namespace GALVENO.Services.Concrete.ServicePoint.Results.CrossSection
-{
-}
-
 namespace GALVENO.Services.Concrete.ServicePoint.Results.Ec2.Check
-{
-}
-
-namespace GALVENO.Services.Concrete.ServicePoint.Results.Ec2.Utils
-{
-}
-
-namespace GALVENO.Services.Concrete.ServicePoint.Results.Ec2.Utils.ResultTables
-{
-}
-
-namespace GALVENO.Services.Concrete.ServicePoint.Results.Ec2.Utils.ResultTables.ConcShortTerm
 {
 }
 
@@ -925,10 +765,6 @@ namespace GALVENO.Services.ConcreteProject
 {
 }
 
-namespace GALVENO.Services.CrossSection
-{
-}
-
 namespace GALVENO.Services.Data
 {
 }
@@ -938,10 +774,6 @@ namespace GALVENO.Services.Geometry
 }
 
 namespace GALVENO.Services.Libraries.Services
-{
-}
-
-namespace GALVENO.Services.LibrariesConcrete.CrossSection
 {
 }
 
@@ -958,14 +790,6 @@ namespace GALVENO.Services.NonConformity.Concrete
 }
 
 namespace GALVENO.Services.Presentation
-{
-}
-
-namespace GALVENO.Services.ProjectData
-{
-}
-
-namespace GALVENO.Services.Protocol.ForceEquilibriumCheck
 {
 }
 
@@ -997,10 +821,6 @@ namespace GALVENO.Services.ServicesPresentTypes
 {
 }
 
-namespace GALVENO.Services.Settings.Concrete
-{
-}
-
 namespace GALVENO.Services.Setup.Concrete.EC2
 {
 }
@@ -1021,15 +841,7 @@ namespace GALVENO.Services.UI
 {
 }
 
-namespace GALVENO.Settings.Display
-{
-}
-
 namespace GALVENO.Setup
-{
-}
-
-namespace GALVENO.SingleCheckProject
 {
 }
 
@@ -1057,23 +869,11 @@ namespace GALVENO.StructModel.MainStructure
 {
 }
 
-namespace GALVENO.StructModel.Material
-{
-}
-
-namespace GALVENO.StructModel.Structure.CrossSection
-{
-}
-
 namespace GALVENO.StructModel.Wpf.Geo
 {
 }
 
 namespace GALVENO.TikZPreviewGenerator
-{
-}
-
-namespace GALVENO.UI.Application
 {
 }
 
@@ -1090,14 +890,6 @@ namespace GALVENO.UI.Common.Helpers
 }
 
 namespace GALVENO.UI.Common.HtmlProtocol.Converter
-{
-}
-
-namespace GALVENO.UI.Common.HtmlProtocol.Extensions
-{
-}
-
-namespace GALVENO.UI.Common.HtmlProtocol.Protocol
 {
 }
 
@@ -1169,10 +961,6 @@ namespace GALVENO.UI.Concrete.ReinforcedSection.Presenters.Editation
 {
 }
 
-namespace GALVENO.UI.Concrete.ReinforcedSection.Presenters.Protocol
-{
-}
-
 namespace GALVENO.UI.Concrete.ReinforcedSectionPresent
 {
 }
@@ -1209,10 +997,6 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Editation
 {
 }
 
-namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Model
-{
-}
-
 namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.ReinforcedSection
 {
 }
@@ -1245,14 +1029,6 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.RCitems
 {
 }
 
-namespace GALVENO.UI.Concrete.ServicePoint.Presenters.Results
-{
-}
-
-namespace GALVENO.UI.Concrete.ServicePoint.Presenters.Section
-{
-}
-
 namespace GALVENO.UI.Concrete.ServicePoint.Presenters.SectionExtremeResults
 {
 }
@@ -1265,23 +1041,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.SingleCheckProject.Contain
 {
 }
 
-namespace GALVENO.UI.Concrete.ServicePoint.Results
-{
-}
-
 namespace GALVENO.UI.Concrete.ServicePoint.SpatialProxy
-{
-}
-
-namespace GALVENO.UI.Concrete.ServicePoint.View
-{
-}
-
-namespace GALVENO.UI.Concrete.ServicePoint.View.ChangeSection
-{
-}
-
-namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.ActionStages
 {
 }
 
@@ -1377,10 +1137,6 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.ManualMember
 {
 }
 
-namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.Protocol
-{
-}
-
 namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.ReinforcedSection
 {
 }
@@ -1401,10 +1157,6 @@ namespace GALVENO.UI.Concrete.ServicePoint.XtraReport.Design
 {
 }
 
-namespace GALVENO.UI.Concrete.ServicePoint.XtraReport.Message
-{
-}
-
 namespace GALVENO.UI.Concrete.ServicePointProject
 {
 }
@@ -1422,10 +1174,6 @@ namespace GALVENO.UI.Concrete.ServicesPresentation.ViewModel
 }
 
 namespace GALVENO.UI.Concrete.TreeModelViewModel
-{
-}
-
-namespace GALVENO.UI.Concrete.TreeModelViewModel.Selection
 {
 }
 
@@ -1473,10 +1221,6 @@ namespace GALVENO.UI.Presenters.Concrete.ReinfSectResultsPresenter
 {
 }
 
-namespace GALVENO.UI.ProjectData
-{
-}
-
 namespace GALVENO.UI.ProjectDataEC
 {
 }
@@ -1513,10 +1257,6 @@ namespace GALVENO.UI.Services.Concrete.Converters
 {
 }
 
-namespace GALVENO.UI.Services.Concrete.GFRP.Protocol
-{
-}
-
 namespace GALVENO.UI.Services.Concrete.Global.Presenters.HtmlTables
 {
 }
@@ -1550,10 +1290,6 @@ namespace GALVENO.UI.Services.Concrete.ServicePoint.Results.EC2.Check
 }
 
 namespace GALVENO.UI.Services.Concrete.ServicesPresentation
-{
-}
-
-namespace GALVENO.UI.Services.Constants
 {
 }
 
@@ -1601,10 +1337,6 @@ namespace GALVENO.UI.Services.StructModel
 {
 }
 
-namespace GALVENO.UI.SingleCheckProject.Protocol
-{
-}
-
 namespace GALVENO.UI.StructModel.Libraries.MatConControler
 {
 }
@@ -1649,10 +1381,6 @@ namespace PrideZa.Plugin.Utilities
 {
 }
 
-namespace PrideZa.ProjectData
-{
-}
-
 namespace PrideZa.SceneDrw2D
 {
 }
@@ -1662,10 +1390,6 @@ namespace PrideZa.Sentry
 }
 
 namespace PrideZa.ServicePointProject
-{
-}
-
-namespace PrideZa.Settings
 {
 }
 
@@ -1702,10 +1426,6 @@ namespace SyneLin.RsDocument
 }
 
 namespace SyneLin.TemplateFileManager
-{
-}
-
-namespace SyneLin.TemplateFileManager.Model
 {
 }
 

@@ -13,14 +13,6 @@ namespace CI.CalcServices.Servises.ConcSectionCalcService.SIA
 {
 }
 
-namespace CI.CheckResultStorage
-{
-}
-
-namespace CI.CheckResultStorage.SingleCheck
-{
-}
-
 namespace CI.ConcreteFem
 {
 }
@@ -34,10 +26,6 @@ namespace CI.MaterialBasis.Interactions
 }
 
 namespace CI.OM
-{
-}
-
-namespace CI.OM.Loading
 {
 }
 
@@ -70,10 +58,6 @@ namespace GALVENO.Concrete.SingleCheckProject.Common
 }
 
 namespace GALVENO.Concrete.SingleCheckProject.Property
-{
-}
-
-namespace GALVENO.Concrete.SingleCheckProject.Section
 {
 }
 
@@ -117,10 +101,6 @@ namespace GALVENO.StructModel.BarElement
 {
 }
 
-namespace GALVENO.StructModel.Extensions
-{
-}
-
 namespace GALVENO.StructModel.ExternalModuleSupport
 {
 }
@@ -141,10 +121,6 @@ namespace GALVENO.StructModel.Load
 {
 }
 
-namespace GALVENO.StructModel.Loading.Selection.Items
-{
-}
-
 namespace GALVENO.StructModel.Structure.EntityFilter
 {
 }
@@ -153,19 +129,7 @@ namespace GALVENO.StructModel.Structure.Prestress.Tools.BeamDecomposer
 {
 }
 
-namespace GALVENO.StructModel.Structure.Sections
-{
-}
-
-namespace GALVENO.StructModel.Supports
-{
-}
-
 namespace K2SolverBridge
-{
-}
-
-namespace Poz.Concrete.Configuration.Concrete.Calculations.FiniteElementMethod
 {
 }
 

@@ -9,10 +9,6 @@ namespace AG.Geo3D.Intersect3D
 {
 }
 
-namespace CB.Support
-{
-}
-
 namespace CI.Abstract.DataModel
 {
 }
@@ -33,27 +29,11 @@ namespace CI.ConcCalculations.Concrete
 {
 }
 
-namespace CI.ConcreteResults.HtmlProtocol.Options
-{
-}
-
 namespace CI.ConcreteResultsEC2
 {
 }
 
-namespace CI.Converter.Tendon
-{
-}
-
 namespace CI.Convertors
-{
-}
-
-namespace CI.Detailing.Project
-{
-}
-
-namespace CI.Detailing.Project.Common
 {
 }
 
@@ -69,23 +49,11 @@ namespace CI.Drawing
 {
 }
 
-namespace CI.ErrorHandler
-{
-}
-
 namespace CI.GUIDataModel
 {
 }
 
 namespace CI.GraphicModel.GraphicEntities
-{
-}
-
-namespace CI.GraphicModel.Results
-{
-}
-
-namespace CI.GraphicModel.Scene3D
 {
 }
 
@@ -141,10 +109,6 @@ namespace CI.ServiceOne.Controller
 {
 }
 
-namespace CI.SingleCheckProject.StructuralModel.Setup
-{
-}
-
 namespace CI.StrUIServices
 {
 }
@@ -185,10 +149,6 @@ namespace GALVENO.Adapter.Concrete.Ec2
 {
 }
 
-namespace GALVENO.Application.Styles
-{
-}
-
 namespace GALVENO.ApplicationCore.UnityCore
 {
 }
@@ -225,10 +185,6 @@ namespace GALVENO.Concrete.CoreAdapters7.SingleCheck
 {
 }
 
-namespace GALVENO.Concrete.Detailing
-{
-}
-
 namespace GALVENO.Concrete.Ec2
 {
 }
@@ -242,14 +198,6 @@ namespace GALVENO.Concrete.FEM
 }
 
 namespace GALVENO.Concrete.FEM.Abstract
-{
-}
-
-namespace GALVENO.Concrete.FEM.ModelImporter
-{
-}
-
-namespace GALVENO.Concrete.ReinforcedSection.Section
 {
 }
 
@@ -289,10 +237,6 @@ namespace GALVENO.Concrete.SingleCheckProject.ResultServices
 {
 }
 
-namespace GALVENO.Concrete.SingleCheckProject.ResultServices.Proxy
-{
-}
-
 namespace GALVENO.Concrete.SingleCheckProject.Setup
 {
 }
@@ -314,10 +258,6 @@ namespace GALVENO.Concrete.SingleCheckProjectUI.Viewer.ViewModels
 }
 
 namespace GALVENO.Concrete.SinglecheckProject
-{
-}
-
-namespace GALVENO.ConcreteResults.CombiData
 {
 }
 
@@ -385,10 +325,6 @@ namespace GALVENO.Graph2D.Drawing
 {
 }
 
-namespace GALVENO.Graph2D.Drawing.Axis
-{
-}
-
 namespace GALVENO.Graph2D.EventArguments
 {
 }
@@ -398,10 +334,6 @@ namespace GALVENO.Graph2D.GraphRender
 }
 
 namespace GALVENO.Graph2D.Grid
-{
-}
-
-namespace GALVENO.Graph2D.Tools
 {
 }
 
@@ -437,31 +369,7 @@ namespace GALVENO.Lib.Concrete.CrackWidthAndDecompression.ECS
 {
 }
 
-namespace GALVENO.LibrariesPresentation.Settings
-{
-}
-
 namespace GALVENO.LibsPresenter.Attribute
-{
-}
-
-namespace GALVENO.Loading
-{
-}
-
-namespace GALVENO.Loading.DesignParameters
-{
-}
-
-namespace GALVENO.Loading.Service.Results
-{
-}
-
-namespace GALVENO.Loading.Service.Results.Group
-{
-}
-
-namespace GALVENO.Loading.Wind
 {
 }
 
@@ -477,19 +385,7 @@ namespace GALVENO.MaterialModel.Strength
 {
 }
 
-namespace GALVENO.ModelConverter
-{
-}
-
-namespace GALVENO.Models.SYNELIN.Tendon
-{
-}
-
 namespace GALVENO.Models.Structural.Geometry
-{
-}
-
-namespace GALVENO.Models.Structural.Tendon
 {
 }
 
@@ -517,19 +413,7 @@ namespace GALVENO.PresenterSetup.ViewModel
 {
 }
 
-namespace GALVENO.PresterssUI.Common.Configuration
-{
-}
-
-namespace GALVENO.PresterssUI.Service.Results.Document.DistributedLoad
-{
-}
-
 namespace GALVENO.Prestress.Analysis.Rcs
-{
-}
-
-namespace GALVENO.Prestress.Analysis.Rcs.Forces
 {
 }
 
@@ -562,14 +446,6 @@ namespace GALVENO.Prestress.CrackWidthCalculation.Expressions
 }
 
 namespace GALVENO.Prestress.DataControler
-{
-}
-
-namespace GALVENO.Prestress.LoadAction
-{
-}
-
-namespace GALVENO.Prestress.Presentation.Tendon
 {
 }
 
@@ -629,23 +505,7 @@ namespace GALVENO.Prestress.TendonDesignerProject.Run
 {
 }
 
-namespace GALVENO.Prestress.TendonDesignerProject.Settings
-{
-}
-
 namespace GALVENO.Prestress.TendonDesignerProject.Shapes
-{
-}
-
-namespace GALVENO.Prestress.TendonDesignerProject.Tendon
-{
-}
-
-namespace GALVENO.Prestress.TendonDesignerProject.Tendon.Data
-{
-}
-
-namespace GALVENO.Prestress.TendonDesignerProject.Tendon.Profile
 {
 }
 
@@ -673,19 +533,7 @@ namespace GALVENO.PrestressCalculations.Unbonded
 {
 }
 
-namespace GALVENO.Project
-{
-}
-
-namespace GALVENO.Project.GeometryModel
-{
-}
-
 namespace GALVENO.ProjectUI
-{
-}
-
-namespace GALVENO.ProjectUI.Common.Settings.Reporting
 {
 }
 
@@ -694,10 +542,6 @@ namespace GALVENO.Reinforce.DrawModel.Rebar
 }
 
 namespace GALVENO.Reinforce.Models.Begonia
-{
-}
-
-namespace GALVENO.Reinforce.Models.Reinforcement
 {
 }
 
@@ -721,22 +565,6 @@ namespace GALVENO.ReinforcedSection.Base.Core
 {
 }
 
-namespace GALVENO.ReinforcedSection.Base.Reinforcement
-{
-}
-
-namespace GALVENO.ReinforcedSection.Base.Reinforcement.Atoms
-{
-}
-
-namespace GALVENO.ReinforcedSection.Bitmap
-{
-}
-
-namespace GALVENO.ReinforcedSection.Component
-{
-}
-
 namespace GALVENO.ReinforcedSection.PdfComposer
 {
 }
@@ -757,19 +585,11 @@ namespace GALVENO.ReinforcedSection.ReinforcedSettingsDialog
 {
 }
 
-namespace GALVENO.ReinforcedSection.Reinforcement
-{
-}
-
 namespace GALVENO.ReinforcedSection.WpfCanvas
 {
 }
 
 namespace GALVENO.ReinforcedSection.WpfCanvas.Primitives
-{
-}
-
-namespace GALVENO.Reinforcement
 {
 }
 
@@ -798,10 +618,6 @@ namespace GALVENO.Results.InternalForces
 }
 
 namespace GALVENO.ResultsServices
-{
-}
-
-namespace GALVENO.SG.Reinforcement
 {
 }
 
@@ -857,14 +673,6 @@ namespace GALVENO.Services.Concrete.MaterialsServices.Concrete
 {
 }
 
-namespace GALVENO.Services.Concrete.MaterialsServices.Tendon
-{
-}
-
-namespace GALVENO.Services.Concrete.MemberData
-{
-}
-
 namespace GALVENO.Services.Concrete.Model3D.ResultToDrw
 {
 }
@@ -898,26 +706,6 @@ namespace GALVENO.Services.Concrete.ReinforcementProtocol
 }
 
 namespace GALVENO.Services.Concrete.SectionPoint
-{
-}
-
-namespace GALVENO.Services.Concrete.ServiceOne.Results
-{
-}
-
-namespace GALVENO.Services.Concrete.ServiceOne.Results.Controls
-{
-}
-
-namespace GALVENO.Services.Concrete.ServiceOne.SingleCheckReport.Configuration
-{
-}
-
-namespace GALVENO.Services.Concrete.ServiceOne.SingleCheckReport.Configuration.Controls
-{
-}
-
-namespace GALVENO.Services.Concrete.ServiceOne.SingleCheckReport.Configuration.Template
 {
 }
 
@@ -969,19 +757,7 @@ namespace GALVENO.Services.Locks
 {
 }
 
-namespace GALVENO.Services.MemberData.BuilderHelper
-{
-}
-
 namespace GALVENO.Services.MemberData.Concrete.Rebar
-{
-}
-
-namespace GALVENO.Services.MemberData.Settings
-{
-}
-
-namespace GALVENO.Services.MemberData.Settings.ServicePoint
 {
 }
 
@@ -1077,14 +853,6 @@ namespace GALVENO.Services.Prestress.TendonBars
 {
 }
 
-namespace GALVENO.Services.Prestress.TendonDesigner
-{
-}
-
-namespace GALVENO.Services.Prestress.Tools
-{
-}
-
 namespace GALVENO.Services.PrestressedDesign
 {
 }
@@ -1101,22 +869,6 @@ namespace GALVENO.Services.SharedData
 {
 }
 
-namespace GALVENO.Services.TendonDesigner.Presenter
-{
-}
-
-namespace GALVENO.Services.Tendons
-{
-}
-
-namespace GALVENO.Settings
-{
-}
-
-namespace GALVENO.Settings.Main
-{
-}
-
 namespace GALVENO.Setup.Geometry
 {
 }
@@ -1126,10 +878,6 @@ namespace GALVENO.Shell.Odyssey
 }
 
 namespace GALVENO.Shell.Odyssey.Concrete
-{
-}
-
-namespace GALVENO.SingleCheckProject.BackwardCompatibility
 {
 }
 
@@ -1177,30 +925,6 @@ namespace GALVENO.StructModel.Inputs.ConstructionStage
 {
 }
 
-namespace GALVENO.StructModel.Inputs.LoadCase
-{
-}
-
-namespace GALVENO.StructModel.Inputs.LoadCase.Combination
-{
-}
-
-namespace GALVENO.StructModel.Inputs.LoadCase.CombinationClause
-{
-}
-
-namespace GALVENO.StructModel.Inputs.LoadCase.CombinationSpectrum
-{
-}
-
-namespace GALVENO.StructModel.Inputs.LoadCase.OwnWeightCase
-{
-}
-
-namespace GALVENO.StructModel.Inputs.LoadCase.TimeDependentForceCases
-{
-}
-
 namespace GALVENO.StructModel.Inputs.LoadCombination
 {
 }
@@ -1229,10 +953,6 @@ namespace GALVENO.StructModel.Loading.LyrOut
 {
 }
 
-namespace GALVENO.StructModel.Loading.Parameters.Materials
-{
-}
-
 namespace GALVENO.StructModel.Loads
 {
 }
@@ -1257,10 +977,6 @@ namespace GALVENO.StructModel.PresentationAttributes
 {
 }
 
-namespace GALVENO.StructModel.Resources.Core
-{
-}
-
 namespace GALVENO.StructModel.Services.StructuralModelGenerators
 {
 }
@@ -1281,31 +997,11 @@ namespace GALVENO.StructModel.Structure.Point
 {
 }
 
-namespace GALVENO.StructModel.Structure.Prestress.Settings
-{
-}
-
-namespace GALVENO.StructModel.Structure.Properties
-{
-}
-
-namespace GALVENO.StructModel.Structure.Settings
-{
-}
-
-namespace GALVENO.StructModel.Structure.Settings.BuildingCode
-{
-}
-
 namespace GALVENO.StructModel.Structure.TendonGeometryOperation
 {
 }
 
 namespace GALVENO.StructModel.Structure.VolumeElements
-{
-}
-
-namespace GALVENO.StructModel.StructureData
 {
 }
 
@@ -1322,14 +1018,6 @@ namespace GALVENO.StructModel.StructureElements.MeshElements.Volume
 }
 
 namespace GALVENO.StructModel.StructureFeatures.DoubleCurvedBridge
-{
-}
-
-namespace GALVENO.StructModel.Tools
-{
-}
-
-namespace GALVENO.StructModel.Tools.TraceHelpers
 {
 }
 
@@ -1381,31 +1069,11 @@ namespace GALVENO.UI.Common.RawDataConvertedDataBinding
 {
 }
 
-namespace GALVENO.UI.Common.Results.Checks
-{
-}
-
 namespace GALVENO.UI.Common.SecondaryViewModels
 {
 }
 
-namespace GALVENO.UI.Common.Settings.Environment
-{
-}
-
-namespace GALVENO.UI.Common.Settings.Presenter
-{
-}
-
-namespace GALVENO.UI.Common.SettingsManager
-{
-}
-
 namespace GALVENO.UI.Common.Undo
-{
-}
-
-namespace GALVENO.UI.Common.Units
 {
 }
 
@@ -1445,10 +1113,6 @@ namespace GALVENO.UI.Drawing.ModelAdapter3D
 {
 }
 
-namespace GALVENO.UI.Drawing.Selection
-{
-}
-
 namespace GALVENO.UI.Drawing.VisualElementsDrawning
 {
 }
@@ -1458,14 +1122,6 @@ namespace GALVENO.UI.Drawing.VisualElementsIO
 }
 
 namespace GALVENO.UI.Drawing.VisualElementsManager
-{
-}
-
-namespace GALVENO.UI.Loading
-{
-}
-
-namespace GALVENO.UI.Loading.Presenters
 {
 }
 
@@ -1486,10 +1142,6 @@ namespace GALVENO.UI.ProjectUI
 }
 
 namespace GALVENO.UI.ResultsServices
-{
-}
-
-namespace GALVENO.UI.SG.Reinforcement
 {
 }
 
@@ -1533,10 +1185,6 @@ namespace GALVENO.UI.Services.Prestress.AboutTD
 {
 }
 
-namespace GALVENO.UI.Services.Prestress.Builder
-{
-}
-
 namespace GALVENO.UI.Services.Prestress.Commands
 {
 }
@@ -1550,10 +1198,6 @@ namespace GALVENO.UI.Services.Prestress.Controls.Begonia
 }
 
 namespace GALVENO.UI.Services.Prestress.Controls.Common.Dialogs
-{
-}
-
-namespace GALVENO.UI.Services.Prestress.Detailing
 {
 }
 
@@ -1573,23 +1217,7 @@ namespace GALVENO.UI.Services.Prestress.Document.ResultLoss.Diagram
 {
 }
 
-namespace GALVENO.UI.Services.Prestress.Document.ResultTable.Stress
-{
-}
-
-namespace GALVENO.UI.Services.Prestress.Messages
-{
-}
-
-namespace GALVENO.UI.Services.Prestress.Model
-{
-}
-
 namespace GALVENO.UI.Services.Prestress.Presenters.EquivalentLoad
-{
-}
-
-namespace GALVENO.UI.Services.Prestress.Presenters.Tendon
 {
 }
 
@@ -1606,14 +1234,6 @@ namespace GALVENO.UI.Services.Prestress.PrestressRecalculation
 }
 
 namespace GALVENO.UI.Services.Prestress.ProtocolBuilder.ProtocolItems
-{
-}
-
-namespace GALVENO.UI.Services.Prestress.Results
-{
-}
-
-namespace GALVENO.UI.Services.Prestress.Results.Cracking
 {
 }
 
@@ -1653,23 +1273,7 @@ namespace GALVENO.UI.Services.Prestress.ToolBar.Ribbon.Common
 {
 }
 
-namespace GALVENO.UI.Services.Prestress.ToolBar.Toolbar
-{
-}
-
-namespace GALVENO.UI.Services.Prestress.Utils
-{
-}
-
 namespace GALVENO.UI.Services.Prestress.Version1_0
-{
-}
-
-namespace GALVENO.UI.Services.Prestress.View
-{
-}
-
-namespace GALVENO.UI.Services.Prestress.View.Design
 {
 }
 
@@ -1690,18 +1294,6 @@ namespace GALVENO.UI.Services.Results.Presenters
 }
 
 namespace GALVENO.UI.Services.TrasfTemplate
-{
-}
-
-namespace GALVENO.UI.Services.View.Design
-{
-}
-
-namespace GALVENO.UI.Settings.Base
-{
-}
-
-namespace GALVENO.UI.Settings.Project
 {
 }
 
@@ -1729,19 +1321,7 @@ namespace GALVENO.UI.WpfCanvas
 {
 }
 
-namespace GALVENO.Utils.Geometry2D.Structures
-{
-}
-
-namespace GALVENO.WpfTools.Extensions
-{
-}
-
 namespace GALVENO.WsBase
-{
-}
-
-namespace GALVENO.WsBase.Extension
 {
 }
 
@@ -1793,18 +1373,6 @@ namespace PrideZa.ReportHandling.StructuralElementExtension
 {
 }
 
-namespace PrideZa.Support.GenericProgressWindow
-{
-}
-
-namespace PrideZa.TendonDesignerProject.GeometryEditorVM.CrossSectionConfigurator
-{
-}
-
-namespace PrideZa.UI.ControlLibraryWpf.Controls.DialogHelper
-{
-}
-
 namespace PrideZa.WebBrowser.WPF
 {
 }
@@ -1845,27 +1413,11 @@ namespace RcsModule.Factories
 {
 }
 
-namespace RcsModule.Messages
-{
-}
-
-namespace RcsModule.Messages.Calculation
-{
-}
-
 namespace RcsModule.Primitives
 {
 }
 
-namespace RcsModule.Visualiser.View
-{
-}
-
 namespace RcsModule.Visualiser.ViewModel
-{
-}
-
-namespace RcsModule.Visualizer.View
 {
 }
 
@@ -1925,23 +1477,7 @@ namespace SyneLin.BasicTypes.Geometry2D
 {
 }
 
-namespace SyneLin.BasicTypes.Properties
-{
-}
-
-namespace SyneLin.ConcCalculationsDm.Results
-{
-}
-
 namespace SyneLin.ConcreteBuilder
-{
-}
-
-namespace SyneLin.ConcreteBuilder.Builder
-{
-}
-
-namespace SyneLin.ConcreteBuilder.Builder.ChangeTypesForTendonBars
 {
 }
 
@@ -1950,10 +1486,6 @@ namespace SyneLin.ConcreteBuilder.Checking
 }
 
 namespace SyneLin.ConcreteBuilder.Data
-{
-}
-
-namespace SyneLin.ConcreteBuilder.Extension
 {
 }
 
@@ -1974,10 +1506,6 @@ namespace SyneLin.ConcreteBuilder.Shared
 }
 
 namespace SyneLin.Controls.Html
-{
-}
-
-namespace SyneLin.Controls.Message
 {
 }
 
@@ -2021,18 +1549,6 @@ namespace SyneLin.StructModel.Integration
 {
 }
 
-namespace SyneLin.StructModel.Libraries.CrossSection
-{
-}
-
-namespace SyneLin.StructModel.Libraries.Materials
-{
-}
-
-namespace SyneLin.StructModel.Loading
-{
-}
-
 namespace SyneLin.StructModel.Structure
 {
 }
@@ -2058,5 +1574,9 @@ namespace UI.Common.ProtocolTree
 }
 
 namespace XmlMappingManager
+{
+}
+
+namespace PrideZa.Support.GenericProgressWindow
 {
 }

@@ -9,14 +9,6 @@ namespace CI.ConcreteStructureCalculation
 {
 }
 
-namespace CI.SingleCheckProject.Data
-{
-}
-
-namespace CI.StructuralElements.StructuralModel.Loading
-{
-}
-
 namespace CI.Structures
 {
 }
