@@ -1,5 +1,9 @@
+using System.Linq;
 using GALVENO.Services.Setup;
 using GALVENO.Services.Setup.Steel.American;
+using GALVENO.StructModel.Structure;
+using GALVENO.UI.Common;
+using GALVENO.UI.Services.Prestress;
 using Xunit;
 
 namespace Tests
@@ -33,6 +37,19 @@ namespace Tests
 			setup.Nad = null;
 			Assert.Equal(0.75, setup.FilletWelds_Phi);
 			Assert.Equal(NationalAnnexCode.None, setup.AnnexCode);
+		}
+
+		// The tendon designer's points table offers the vertical references of each projection
+		// (the plan's Y, the elevation's Z) as choices whose key is the reference; the edge
+		// intersections are not offered.
+		[Fact]
+		public void TendonPointsTableOffersTheReferencesOfEachProjection()
+		{
+			var table = new PointsTableViewModel();
+			var z = table.VerticalDistanceTypeZ.Cast<ValueDescriptionPair>().ToList();
+			Assert.Equal(new object[] { VerticalDistanceFrom.Ymax, VerticalDistanceFrom.AxisVertical, VerticalDistanceFrom.CenterOfGravity, VerticalDistanceFrom.Ymin }, z.Select(i => i.Key));
+			Assert.EndsWith(" Z+", z[0].ToString());
+			Assert.EndsWith(" Y-", table.VerticalDistanceTypeY.Cast<ValueDescriptionPair>().Last().Description);
 		}
 
 		private class Annex : NadStrategy
