@@ -112,5 +112,28 @@ namespace Tests
 			register.RemoveObjectNonconformities(opening);
 			Assert.Null(register.GetNonconformities(opening));
 		}
+
+		// A reinforcement bar is validated as a member part first (its material) and then for its
+		// own polyline: a bar with neither records both issues in one pass; a bar whose polyline
+		// has no length still lacks its geometry, and one with a straight segment has none missing.
+		[Fact]
+		public void ReinforcementBarRecordsMaterialAndGeometryIssuesInOnePass()
+		{
+			DRModel2DNonConformities register = new DRModel2DNonConformitySetup().Setup();
+			var bar = new Reinforcement2D { Diameter = 0.012 };
+
+			Assert.False(bar.Validate(register));
+			Assert.Equal(new[] { typeof(IssueNoMaterial), typeof(IssueNoGeometry) }, register.GetNonconformities(bar).Select(n => n.Issue.GetType()).ToArray());
+
+			register.Clear();
+			bar.Geometry = new CI.Geometry2D.PolyLine2D { StartPoint = new System.Windows.Point(0, 0) };
+			bar.Validate(register);
+			Assert.Equal(2, register.GetNonconformities(bar).Count());
+
+			register.Clear();
+			bar.Geometry.Segments.Add(new CI.Geometry2D.LineSegment2D(new System.Windows.Point(2, 0)));
+			bar.Validate(register);
+			Assert.IsType<IssueNoMaterial>(Assert.Single(register.GetNonconformities(bar)).Issue);
+		}
 	}
 }
