@@ -81,5 +81,59 @@ namespace Tests
 			Assert.False(new MemberPart2D().Validate(register));
 			Assert.Empty(register.Nonconformities);
 		}
+
+		// The register keeps one finding per issue kind and item: the first one added decides the
+		// severity; removing an item's kind leaves the item with an empty list, and a copy of the
+		// register goes through the same rules.
+		[Fact]
+		public void RegisterKeepsTheFirstFindingOfEachKindPerItem()
+		{
+			DRModel2DNonConformities register = new DRModel2DNonConformitySetup().Setup();
+			var wall = new MemberPart2D();
+			var opening = new MemberPart2D();
+
+			register.Add(typeof(IssueNoMaterial), wall, NonConformitySeverity.Warning);
+			register.Add(typeof(IssueNoMaterial), wall, NonConformitySeverity.Fatal);
+			register.Add(typeof(IssueOpeningOutsideModel).GUID, opening, NonConformitySeverity.Error);
+			register.Add(typeof(IssueNoGeometry), wall);
+
+			Assert.Equal(3, register.Nonconformities.Count());
+			Assert.Equal(NonConformitySeverity.Warning, register.GetNonconformities(wall).First().NonConformity.Severity);
+			Assert.Equal(3, register.GetNonconformities(new List<Model2DBase> { wall, opening }).Count());
+
+			var copy = new DRModel2DNonConformitySetup().Setup();
+			copy.CopyFrom(register);
+			copy.CopyFrom(register);
+			Assert.Equal(3, copy.Nonconformities.Count());
+
+			register.RemoveObjectNonconformity(wall, typeof(IssueNoMaterial));
+			register.RemoveObjectNonconformity(wall, typeof(IssueNoGeometry));
+			Assert.Empty(register.GetNonconformities(wall));
+			register.RemoveObjectNonconformities(opening);
+			Assert.Null(register.GetNonconformities(opening));
+		}
+
+		// A reinforcement bar is validated as a member part first (its material) and then for its
+		// own polyline: a bar with neither records both issues in one pass; a bar whose polyline
+		// has no length still lacks its geometry, and one with a straight segment has none missing.
+		[Fact]
+		public void ReinforcementBarRecordsMaterialAndGeometryIssuesInOnePass()
+		{
+			DRModel2DNonConformities register = new DRModel2DNonConformitySetup().Setup();
+			var bar = new Reinforcement2D { Diameter = 0.012 };
+
+			Assert.False(bar.Validate(register));
+			Assert.Equal(new[] { typeof(IssueNoMaterial), typeof(IssueNoGeometry) }, register.GetNonconformities(bar).Select(n => n.Issue.GetType()).ToArray());
+
+			register.Clear();
+			bar.Geometry = new CI.Geometry2D.PolyLine2D { StartPoint = new System.Windows.Point(0, 0) };
+			bar.Validate(register);
+			Assert.Equal(2, register.GetNonconformities(bar).Count());
+
+			register.Clear();
+			bar.Geometry.Segments.Add(new CI.Geometry2D.LineSegment2D(new System.Windows.Point(2, 0)));
+			bar.Validate(register);
+			Assert.IsType<IssueNoMaterial>(Assert.Single(register.GetNonconformities(bar)).Issue);
+		}
 	}
 }
