@@ -1,7 +1,12 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Xml.Serialization;
+using PrideZa.ConProjectManager;
 using PrideZa.Plugin;
+using StaadProPlugIn_IDEA_Connection.Connector;
+using SyneLin.ConnectionHelper;
 using Xunit;
 
 namespace Tests
@@ -39,6 +44,111 @@ namespace Tests
 			Assert.Equal("S235", read.TableMaterials.GetSaveKey(6));
 			Assert.NotEqual(b12, read.TableMembers.MapId("B99"));
 			Assert.NotEqual(b7, read.TableMembers.MapId("B99"));
+		}
+
+		// STAAD.Pro's project manager lists the connection projects kept in the folder named after
+		// the model, with the members and nodes of their selection files; choosing one selects them
+		// in STAAD, and updating or creating one hands the link the right procedure.
+		[Fact]
+		public void StaadProjectManagerListsChoosesAndHandsOnConnections()
+		{
+			string modelDir = Path.Combine(Path.GetTempPath(), "links-pm-" + Guid.NewGuid().ToString("N"));
+			string conDir = Path.Combine(modelDir, "Frame");
+			Directory.CreateDirectory(conDir);
+			WriteConnection(conDir, "N12", 3, new[] { 4, 7 }, 12);
+			File.WriteAllText(Path.Combine(conDir, "N20.ideacon"), "");
+
+			var staad = new FakeStaad();
+			var link = new FakeStaadLink { NewFile = Path.Combine(conDir, "N30.ideacon") };
+			var vm = new EvlaNex.ProjectConnectionsVM(link, staad, "Frame", modelDir, "ideacon");
+			var controller = new IdeaConController(vm);
+			Assert.True(controller.IsButtonEnabled(ButtonsEmum.SaveProjectAs));
+			Assert.False(controller.IsButtonEnabled(ButtonsEmum.OpenModel));
+
+			vm.InitAsync().Wait();
+			Assert.Equal(new[] { "N12", "N20" }, vm.Connections.Select(c => c.Name));
+			// A project without its selection file has no members to show.
+			Assert.Empty(vm.Connections[1].Members);
+
+			vm.SelectedConnection = vm.Connections[0];
+			Assert.Equal(new[] { 4, 7 }, staad.Geometry.Beams);
+			Assert.Equal(new[] { 12 }, staad.Geometry.Nodes);
+
+			Assert.True(vm.UpdateSelectedConnection());
+			Assert.Equal(TypeOfPrecedure.Update, link.Procedure);
+			Assert.Equal(3, link.DesignCode);
+
+			WriteConnection(conDir, "N30", 1, new[] { 9 }, 30);
+			vm.DesignCode = 1;
+			var created = vm.NewConnectionAsync().Result;
+			Assert.Equal("N30", created.Name);
+			Assert.Same(created, vm.SelectedConnection);
+			Assert.Equal(new[] { 9 }, staad.Geometry.Beams);
+
+			vm.Dispose();
+			Assert.Empty(vm.Connections);
+			Directory.Delete(modelDir, true);
+		}
+
+		// A model whose connections folder doesn't exist yet shows an empty list.
+		[Fact]
+		public void ProjectManagerOfModelWithoutConnectionsFolderListsNothing()
+		{
+			var vm = new EvlaNex.ProjectConnectionsVM(new FakeStaadLink(), new FakeStaad(), "Frame", Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")), "ideacon");
+			vm.InitAsync().Wait();
+			Assert.Empty(vm.Connections);
+		}
+
+		private static void WriteConnection(string dir, string name, int designCode, int[] members, int node)
+		{
+			File.WriteAllText(Path.Combine(dir, name + ".ideacon"), "");
+			var descriptor = new SelectionDescriptorSerializable();
+			descriptor.Members.AddRange(members.Select(m => new Selectionidentificator { Id = m }));
+			descriptor.Nodes.Add(new Selectionidentificator { Id = node });
+			var selection = new ProjectSelection { DesignCode = designCode, Description = "Frame", SelectionDescriptorSerializable = descriptor };
+			using (var writer = new StreamWriter(Path.Combine(dir, name + ".selection")))
+			{
+				new XmlSerializer(typeof(ProjectSelection)).Serialize(writer, selection);
+			}
+		}
+
+		/// <summary>STAAD.Pro's OpenSTAAD object as the link drives it: its view and its selection.</summary>
+		public class FakeStaad
+		{
+			public FakeView View { get; } = new FakeView();
+			public FakeGeometry Geometry { get; } = new FakeGeometry();
+		}
+
+		public class FakeView
+		{
+			public void HideAllMembers() { }
+			public void ShowAllMembers() { }
+			public void RefreshView() { }
+		}
+
+		public class FakeGeometry
+		{
+			public int[] Beams = new int[0];
+			public int[] Nodes = new int[0];
+			public int GetNoOfSelectedBeams() { return Beams.Length; }
+			public void GetSelectedBeams(ref int[] beams, int sorted) { Beams.CopyTo(beams, 0); }
+			public void SelectMultipleBeams(int[] beams) { Beams = beams; }
+			public void SelectMultipleNodes(int[] nodes) { Nodes = nodes; }
+		}
+
+		/// <summary>The STAAD link's StartFromPM, which starts the connection application.</summary>
+		public class FakeStaadLink : IProjectManagerStaadPro
+		{
+			public string NewFile;
+			public TypeOfPrecedure Procedure;
+			public int DesignCode;
+
+			public string StartFromPM(dynamic staadPro, int myDesignCode, CallerManager CallerManager, IConnectionVM selectedItem)
+			{
+				Procedure = CallerManager.TypeOfPrecedure;
+				DesignCode = myDesignCode;
+				return selectedItem == null ? NewFile : selectedItem.FileName;
+			}
 		}
 	}
 }
