@@ -99,6 +99,22 @@ namespace Tests
 			Assert.Empty(vm.Connections);
 		}
 
+		// The STAAD link's failures while updating or receiving a connection are only logged and the
+		// project manager goes on; a failure while creating a new one reaches the wizard.
+		[Fact]
+		public void StaadLinkFailuresAreLoggedOnUpdateAndRaisedOnCreate()
+		{
+			var link = new FakeStaadLink { Fails = true };
+			var vm = new EvlaNex.ProjectConnectionsVM(link, new FakeStaad(), "Frame", Path.GetTempPath(), "ideacon");
+			var conn = new ConnectionVMnoSM(Path.Combine(Path.GetTempPath(), "missing.ideacon"), typeof(ProjectSelection));
+			Assert.True(vm.UpdateIdeaData(conn, vm.CallerManager));
+			bool? received = null;
+			vm.GenerateIdeaData(2, conn, vm.CallerManager, ok => received = ok);
+			Assert.True(received);
+			Assert.Equal(TypeOfPrecedure.Receive, link.Procedure);
+			Assert.Throws<AggregateException>(() => vm.NewConnectionAsync().Wait());
+		}
+
 		private static void WriteConnection(string dir, string name, int designCode, int[] members, int node)
 		{
 			File.WriteAllText(Path.Combine(dir, name + ".ideacon"), "");
@@ -142,11 +158,16 @@ namespace Tests
 			public string NewFile;
 			public TypeOfPrecedure Procedure;
 			public int DesignCode;
+			public bool Fails;
 
 			public string StartFromPM(dynamic staadPro, int myDesignCode, CallerManager CallerManager, IConnectionVM selectedItem)
 			{
 				Procedure = CallerManager.TypeOfPrecedure;
 				DesignCode = myDesignCode;
+				if (Fails)
+				{
+					throw new InvalidOperationException("STAAD.Pro is busy");
+				}
 				return selectedItem == null ? NewFile : selectedItem.FileName;
 			}
 		}

@@ -23,6 +23,7 @@ using EvlaNex.Properties;
 using System.ComponentModel;
 using SyneLin.OpenModel.Geometry3D;
 using PrideZa.ConProjectManager;
+using StaadProPlugIn_IDEA_Connection.Connector;
 using System.Net.Http;
 using SyneLin.Controls;
 

@@ -1,5 +1,5 @@
 using System.Windows.Interop;
-using CI.WsBase;
+using PrideZa.ConProjectManager;
 using SyneLin.ConnectionHelper;
 using SyneLin.Controls;
 using RFEM5Support;

@@ -16,6 +16,11 @@ namespace PrideZa.ConProjectManager
         public string Description { get; set; }
 
         /// <summary>
+        /// File name of the CAD model (Tekla's links).
+        /// </summary>
+        public string TeklaProjectFileName { get; set; }
+
+        /// <summary>
         /// Design code of the connection.
         /// </summary>
         public int DesignCode { get; set; }
