@@ -58,6 +58,22 @@ namespace Tests
 			}
 		}
 
+		// The frame report's set-up starts from its defaults and is copied into the project's own
+		// set-up; the construction stages' settings are copied too, so a change to the copy leaves
+		// the defaults as they were.
+		[Fact]
+		public void FrameReportSetupIsCopiedWithItsOwnConstructionStageSettings()
+		{
+			var defaults = FrameModeler.DataProviderService.Data.ReportSetupData.Default;
+			defaults.ConstructionStagesReportSetup.Add(1, new FrameModeler.DataProviderService.Data.ConstructionStagesReportSetup());
+			var project = new FrameModeler.DataProviderService.Data.ReportSetupData();
+			FrameModeler.DataProviderService.Data.ReportSetupData.Copy(defaults, project);
+			Assert.Equal(FrameModeler.DataProviderService.Data.TypeIntenzity.Constant, project.TypeIntenzity);
+			Assert.NotSame(defaults.ConstructionStagesReportSetup[1], project.ConstructionStagesReportSetup[1]);
+			project.ConstructionStagesReportSetup.Remove(1);
+			Assert.Single(defaults.ConstructionStagesReportSetup);
+		}
+
 		// A check's result as the calculators hand it to the storage.
 		[Serializable]
 		private sealed class Utilization : IResultCheckBase
