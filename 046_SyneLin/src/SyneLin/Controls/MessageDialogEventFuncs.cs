@@ -1,0 +1,7 @@
+namespace SyneLin.Controls
+{
+    /// <summary>
+    /// Handles the answer of a message dialog.
+    /// </summary>
+    public delegate void MessageDialogEventFuncs(object sender, MessageDialogArgs arg);
+}
