@@ -5,7 +5,7 @@ using System.Windows.Controls;
 using CI.Geometry2D;
 using CI.SceneDrw2D;
 using GALVENO.UI.Common;
-using GALVENO.ControlLibraryWpf;
+using CI.ControlLibraryWpf;
 using GALVENO.UI.Presentation2D;
 using GALVENO.UI.Presentation2D.CrossSection;
 

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
-using GALVENO.ControlLibraryWpf;
+using CI.ControlLibraryWpf;
 using CI.SceneDrw2D;
 using GALVENO.StructModel.Libraries.CrossSection;
 using GALVENO.UI.Common;

@@ -1,7 +1,7 @@
 using CI.Geometry2D;
 using GALVENO.UI.Common;
 using GALVENO.UI.Common.Controls;
-using GALVENO.ControlLibraryWpf;
+using CI.ControlLibraryWpf;
 
 namespace GALVENO.UI.Geometry
 {
