@@ -13,6 +13,7 @@ using Prism.Events;
 using PrideZa.Store.States;
 using SyneLin.Common;
 using SyneLin.WsLib;
+using SyneLin.WsBase.Controls;
 using Unity;
 using Xunit;
 
@@ -176,6 +177,36 @@ namespace Tests
 			Assert.Equal(new[] { "first:Canceled", "second:Canceled" }, ends);
 			Assert.False(controller.IsAccepted);
 			Assert.False(controller.IsSelecting);
+		}
+
+		// The preferences offer English and each culture whose translated resources lie in a folder
+		// beside the program, once per language; folders that are no culture or hold no resources
+		// are passed over.
+		[Fact]
+		public void PreferencesOfferTheLanguagesWhoseResourcesShipWithTheProgram()
+		{
+			string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "uiapps-langs-" + Guid.NewGuid().ToString("N"));
+			try
+			{
+				foreach (string dir in new[] { "de", "cs-CZ", "cs", "fr", "bin" })
+				{
+					System.IO.Directory.CreateDirectory(System.IO.Path.Combine(folder, dir));
+				}
+
+				foreach (string dir in new[] { "de", "cs-CZ", "cs", "bin" })
+				{
+					System.IO.File.WriteAllText(System.IO.Path.Combine(folder, dir, "Core.resources.dll"), string.Empty);
+				}
+
+				LangRec[] languages = WsAppPreferencesVM.GetLanguages(folder).ToArray();
+
+				Assert.Equal(new[] { "en-US", "cs-CZ", "de-DE" }, languages.Select(l => l.Lang));
+				Assert.All(languages, l => Assert.False(string.IsNullOrEmpty(l.Name)));
+			}
+			finally
+			{
+				System.IO.Directory.Delete(folder, true);
+			}
 		}
 	}
 }
