@@ -208,5 +208,24 @@ namespace Tests
 				System.IO.Directory.Delete(folder, true);
 			}
 		}
+
+		// A single pick ends the selection as completed with the one item taken.
+		[Fact]
+		public void SingleSelectionCommandEndsOnTheFirstItemTaken()
+		{
+			var controller = new SelectionController();
+			var selector = new ListSelector();
+			var command = new SingleSelectionCommand(null, new SelectionCommandContext { Controller = controller, Selector = selector }, null);
+			var states = new List<int>();
+			command.CommandAction += (s, a) => states.Add((int)a.Status);
+
+			command.Execute(null);
+			controller.Pick(new NotContaineredItem(5, default(SelectedItemType)));
+
+			Assert.False(controller.IsSelecting);
+			Assert.True(controller.IsAccepted);
+			Assert.Single(selector.SelectedItems);
+			Assert.Equal(new[] { CommandStatus.Started, CommandStatus.Running, CommandStatus.Active, CommandStatus.Completed, CommandStatus.Inactive }.Select(c => (int)c), states);
+		}
 	}
 }
