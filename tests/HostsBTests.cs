@@ -4,7 +4,10 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.ResultsBuilder;
 using Autodesk.Revit.DB.ResultsBuilder.Storage;
 using Autodesk.Revit.DB.Structure;
+using PrideZa.CADCommon;
 using Xunit;
+using AsGeometry = Autodesk.AdvanceSteel.Geometry;
+using AsModelling = Autodesk.AdvanceSteel.Modelling;
 
 namespace Tests
 {
@@ -39,6 +42,46 @@ namespace Tests
 
 			Assert.Equal("Static", package.Name);
 			Assert.Equal(new[] { (0.0, 10.0), (0.5, 20.0), (1.0, 30.0) }, graph.Points.Select(p => (p.U, p.V)));
+		}
+
+		/// <summary>
+		/// The Advance Steel link keeps a joint's selection as a ".selection" file in a folder: the
+		/// first gets id 1, the next one past the highest id there, and reading the folder finds
+		/// the members and connected objects of the drawing again by handle and unique id.
+		/// </summary>
+		[Fact]
+		public void AdvanceSteelSelectionIsSavedAndFoundInTheDrawingAgain()
+		{
+			string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+			System.IO.Directory.CreateDirectory(folder);
+			var column = new AsModelling.StraightBeam("HEA200", new AsGeometry.Point3d(0, 0, 0), new AsGeometry.Point3d(0, 0, 3000), new AsGeometry.Vector3d(1, 0, 0));
+			var beam = new AsModelling.StraightBeam("IPE300", new AsGeometry.Point3d(0, 0, 3000), new AsGeometry.Point3d(5000, 0, 3000), new AsGeometry.Vector3d(0, 0, 1));
+			var other = new AsModelling.StraightBeam("IPE300", new AsGeometry.Point3d(0, 0, 0), new AsGeometry.Point3d(5000, 0, 0), new AsGeometry.Vector3d(0, 0, 1));
+			column.WriteToDb();
+			beam.WriteToDb();
+			other.WriteToDb();
+
+			new SelectionDescriptor
+			{
+				ConnectionPoint = new AsGeometry.Point3d(0, 0, 3000),
+				Beams = new System.Collections.Generic.List<Autodesk.AdvanceSteel.CADLink.Database.ObjectId> { column.ObjectId, beam.ObjectId },
+				SelectedBeams = new System.Collections.Generic.List<AsModelling.Beam> { beam },
+			}.Save(folder);
+			var second = new SelectionDescriptor
+			{
+				ConnectionPoint = new AsGeometry.Point3d(5000, 0, 0),
+				Beams = new System.Collections.Generic.List<Autodesk.AdvanceSteel.CADLink.Database.ObjectId> { other.ObjectId },
+				SelectedBeams = new System.Collections.Generic.List<AsModelling.Beam> { other },
+			};
+			second.Save(folder);
+
+			var read = SelectionDescriptor.ReadSelectionFiles(folder);
+			Assert.Equal(2, second.Id);
+			Assert.Equal(new[] { 1, 2 }, read.Keys.OrderBy(k => k));
+			Assert.Equal(new[] { column.ObjectId, beam.ObjectId }, read[1].Beams);
+			Assert.Equal(new[] { beam.ObjectId }, read[1].ConectedObjects);
+			Assert.Equal(3000, read[1].ConnectionPoint.z);
+			Assert.Equal(new[] { other.ObjectId }, read[2].Beams);
 		}
 	}
 }

@@ -15,7 +15,7 @@ namespace Autodesk.AdvanceSteel.ConstructionTypes
         public UserAutoConstructionObject DrivingPassiveConstructionObject { get; set; }
         public Autodesk.AdvanceSteel.Modelling.Beam CCSBaseBeam { get; set; }
         public Autodesk.AdvanceSteel.Modelling.Beam GetCCSBaseBeam() => CCSBaseBeam;
-        public bool GetIsLCS() => CCSBaseBeam == null;
+        public bool GetIsLCS() => CCSBaseBeam != null;
     }
 
     public abstract class AtomicElement : ConstructionElement
