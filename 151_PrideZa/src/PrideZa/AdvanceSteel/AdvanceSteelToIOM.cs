@@ -25,6 +25,7 @@ using System.Linq;
 using System.Text;
 
 using PrideZa.AdvanceSteelPlugin;
+using ConnectionDescriptor = PrideZa.RevitPlugin.ConnectionDescriptor;
 
 namespace PrideZa.AdvanceSteel
 {
