@@ -31,6 +31,17 @@ namespace PrideZa.Plugin
 
 		public string GetApplicationName() => ApplicationName;
 
+		/// <summary>
+		/// The cross-sections of the application's library that the host's items can be converted
+		/// to; a link that reads the library itself gives them in place of the application.
+		/// </summary>
+		public virtual List<LibraryItem> GetCrossectionList(CountryCode countryCode) => PrideZaApp?.GetCssInMPRL(countryCode) ?? new List<LibraryItem>();
+
+		/// <summary>
+		/// The materials of the application's library that the host's items can be converted to.
+		/// </summary>
+		public virtual List<LibraryItem> GetMaterialList(CountryCode countryCode) => PrideZaApp?.GetMaterialsInMPRL(countryCode) ?? new List<LibraryItem>();
+
 		public virtual bool IsCAD() => false;
 
 		public Task SelectModelItemsAsync(List<BIMItemId> items) => Task.Run(() => ActivateInBIM(items));
