@@ -20,6 +20,13 @@ namespace CI.Common
 
 		/// <summary>Tells the listeners that a property changed (null or empty: all of them).</summary>
 		/// <param name="propertyName">The name of the property.</param>
+		public void RaisePropertyChanged([CallerMemberName] string propertyName = null)
+		{
+			this.OnPropertyChanged(propertyName);
+		}
+
+		/// <summary>Tells the listeners that a property changed (null or empty: all of them).</summary>
+		/// <param name="propertyName">The name of the property.</param>
 		protected virtual void OnPropertyChanged([CallerMemberName] string propertyName = null)
 		{
 			this.PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));

@@ -11,6 +11,9 @@ namespace GALVENO.StructModel.Libraries.Material
 		/// <summary>Ultimate strength of the thinnest parts.</summary>
 		double fu { get; set; }
 
+		/// <summary>The user-defined stress-strain diagram.</summary>
+		MaterialStressStrainCurve StressStrainCurve { get; set; }
+
 		/// <summary>Yield strength of a part of the given thickness.</summary>
 		double GetFy(double thickness = 0.0);
 

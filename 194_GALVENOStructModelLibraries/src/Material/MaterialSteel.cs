@@ -13,6 +13,8 @@ namespace GALVENO.StructModel.Libraries.Material
 
 		public double fu { get; set; }
 
+		public MaterialStressStrainCurve StressStrainCurve { get; set; }
+
 		public virtual double GetFy(double thickness)
 		{
 			return fy;

@@ -5,6 +5,12 @@ namespace GALVENO.StructModel.Libraries.Material.ECEN
 	/// </summary>
 	public interface IMatReinforcementECEN : IMatReinforcement
 	{
+		/// <summary>Characteristic yield strength.</summary>
+		double Fyk { get; set; }
+
+		/// <summary>Characteristic strain at maximum force.</summary>
+		double Epsuk { get; set; }
+
 		/// <summary>k = (ft/fy)k.</summary>
 		double CoeffFtkByFyk { get; set; }
 
