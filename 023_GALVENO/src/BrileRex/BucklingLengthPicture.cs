@@ -1,4 +1,4 @@
-using GALVENO.ControlLibraryWpf;
+using CI.ControlLibraryWpf;
 using CI.DataModel;
 using CI.Geometry3D;
 using GALVENO.Services.Common.ServiceOne;

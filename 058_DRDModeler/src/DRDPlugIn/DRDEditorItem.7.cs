@@ -499,7 +499,7 @@ namespace DRDModeler.DRDPlugIn
             try
             {
                 System.IO.MemoryStream memoryStream = new System.IO.MemoryStream();
-                GALVENO.ControlLibraryWpf.PngFromScene2D.Go(scene, null, GALVENO.ControlLibraryWpf.WpfPresenterScene2D.StatusCoordShape.BottomRightCell, width, height, memoryStream);
+                GALVENO.ControlLibraryWpf.PngFromScene2D.Go(scene, null, CI.ControlLibraryWpf.WpfPresenterScene2D.StatusCoordShape.BottomRightCell, width, height, memoryStream);
 
                 // The stream is rewound after rendering. Without this, CopyTo would start at the
                 // end and write an empty file.

@@ -215,7 +215,7 @@ namespace DRDModeler.DRDPlugIn
                     if (NodeType.QuotePlugin(ActivityList.QuotePlugin(scene2D)))
                     {
                         DeploymentSettings.QuotePlugin(ActivityList.QuotePlugin(scene2D), false);
-                        RegistryQueue.QuotePlugin(ActivityList.QuotePlugin(scene2D), default(GALVENO.ControlLibraryWpf.WpfPresenterScene2D.StatusCoordShape));
+                        RegistryQueue.QuotePlugin(ActivityList.QuotePlugin(scene2D), default(CI.ControlLibraryWpf.WpfPresenterScene2D.StatusCoordShape));
                     }
 
                     ProjectContext.QuotePlugin(ToolboxLayout.QuotePlugin(ActivityList.QuotePlugin(scene2D)), previewXAPath);

@@ -224,7 +224,7 @@ namespace DRDModeler.DRDPlugIn
                 if (myLegendControl == null)
                 {
                     myLegendControl = new SyneLin.Common.PlugIn.Drawing2DControl();
-                    myLegendControl.CustomPanel.ShowToolbar(GALVENO.ControlLibraryWpf.SceneControl2D.ToolbarAction.None);
+                    myLegendControl.CustomPanel.ShowToolbar(CI.ControlLibraryWpf.SceneControl2D.ToolbarAction.None);
 
                 }
                 return myLegendControl;

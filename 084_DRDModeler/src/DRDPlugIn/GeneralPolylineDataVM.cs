@@ -77,7 +77,7 @@ namespace DRDModeler.DRDPlugIn
                 if (myDrawingControl == null)
                 {
                     myDrawingControl = new SyneLin.Common.PlugIn.Drawing2DControl();
-                    this.myDrawingControl.Presenter.CoordStatusShape = GALVENO.ControlLibraryWpf.WpfPresenterScene2D.StatusCoordShape.None;
+                    this.myDrawingControl.Presenter.CoordStatusShape = CI.ControlLibraryWpf.WpfPresenterScene2D.StatusCoordShape.None;
                     this.RedrawShape();
                 }
                 return myDrawingControl;

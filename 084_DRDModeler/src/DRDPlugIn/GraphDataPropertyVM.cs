@@ -14,7 +14,7 @@ using SyneLin.WsBaseCore;
 using SyneLin.WsLib;
 using Prism.Commands;
 using Telerik.Windows.Controls.Input;
-using static GALVENO.ControlLibraryWpf.WpfPresenterScene2D;
+using CI.ControlLibraryWpf.WpfPresenterScene2D;
 using Unity;
 
 namespace DRDModeler.DRDPlugIn

@@ -12,7 +12,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using static GALVENO.ControlLibraryWpf.WpfPresenterScene2D;
+using CI.ControlLibraryWpf.WpfPresenterScene2D;
 
 namespace DRDModeler.DRDPlugIn
 {

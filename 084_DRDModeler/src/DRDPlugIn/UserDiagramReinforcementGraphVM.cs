@@ -70,7 +70,7 @@ namespace DRDModeler.DRDPlugIn
                 if(myDrawingControl==null)
                 {
                     myDrawingControl = new Drawing2DControl();
-                    myDrawingControl.BackcolorSetActive(GALVENO.ControlLibraryWpf.WpfPresenterScene2D.StatusCoordShape.Ok);
+                    myDrawingControl.BackcolorSetActive(CI.ControlLibraryWpf.WpfPresenterScene2D.StatusCoordShape.Ok);
                     RedrawShape();
                 }
                 return myDrawingControl;

@@ -1,4 +1,4 @@
-using GALVENO.ControlLibraryWpf;
+using CI.ControlLibraryWpf;
 using CI.SceneDrw2D;
 using System.Windows;
 using System.Windows.Controls;

@@ -6,7 +6,7 @@ using GALVENO.StructModel;
 using GALVENO.StructModel.Libraries.Material;
 using GALVENO.StructModel.Structure;
 using GALVENO.UI.StructModel;
-using GALVENO.ControlLibraryWpf.Controls;
+using CI.ControlLibraryWpf.Controls;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;

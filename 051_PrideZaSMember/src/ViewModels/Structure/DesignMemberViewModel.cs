@@ -543,7 +543,7 @@ namespace PrideZa.SMember.ViewModels.Structure
 		{
 			Drawing2DControl drawing2DControl = PluginConverter.UpdateDirectory();
 			AssemblyStream.UpdateDirectory(LineFactory.UpdateDirectory(drawing2DControl), StatusCoordShape.DirectionArrow);
-			NodeContext.UpdateDirectory(LineFactory.UpdateDirectory(drawing2DControl), GALVENO.ControlLibraryWpf.SceneControl2D.ToolbarAction.None);
+			NodeContext.UpdateDirectory(LineFactory.UpdateDirectory(drawing2DControl), CI.ControlLibraryWpf.SceneControl2D.ToolbarAction.None);
 			Scene2D scene = TemplateSet.UpdateDirectory(this.store, ResourceLoader.UpdateDirectory(ControlStream.UpdateDirectory(this.model)), -1, false, -1);
 			AddinService.UpdateDirectory(drawing2DControl, new Action<Action<Scene2D>>((Action<Scene2D> updatePresentationScene) => CommandEditorDirectorySerializer.UpdateDirectory(updatePresentationScene, scene)), default(GALVENO.ControlLibraryWpf.Controls.FlagAlignment));
 			return drawing2DControl;

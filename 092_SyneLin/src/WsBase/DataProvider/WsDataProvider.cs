@@ -389,9 +389,9 @@ namespace SyneLin.WsBase.DataProvider
             return async;
         }
 
-        public virtual GALVENO.ControlLibraryWpf.WpfPresenterScene2D.StatusCoordShape PictureCoordShape(S status)
+        public virtual CI.ControlLibraryWpf.WpfPresenterScene2D.StatusCoordShape PictureCoordShape(S status)
 		{
-			return GALVENO.ControlLibraryWpf.WpfPresenterScene2D.StatusCoordShape.StretchToFit;
+			return CI.ControlLibraryWpf.WpfPresenterScene2D.StatusCoordShape.StretchToFit;
 		}
 
         public byte[] EndGetPicture(IAsyncResult result)

@@ -1,6 +1,6 @@
 using CI.Common.CheckMember;
-using GALVENO.ControlLibraryWpf;
-using GALVENO.ControlLibraryWpf.Controls;
+using CI.ControlLibraryWpf;
+using CI.ControlLibraryWpf.Controls;
 using CI.DataModel;
 using CI.ProjectData;
 using CI.SceneDrw2D;

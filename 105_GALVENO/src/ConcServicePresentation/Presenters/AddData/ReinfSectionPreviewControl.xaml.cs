@@ -1,4 +1,4 @@
-using GALVENO.ControlLibraryWpf;
+using CI.ControlLibraryWpf;
 using GALVENO.UI.Common;
 using GALVENO.UI.Concrete;
 using System.Windows;

@@ -1,4 +1,4 @@
-using GALVENO.ControlLibraryWpf;
+using CI.ControlLibraryWpf;
 using GALVENO.UI.Common;
 using System.Windows;
 

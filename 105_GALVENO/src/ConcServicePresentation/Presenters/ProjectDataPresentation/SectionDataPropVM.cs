@@ -1,8 +1,8 @@
 using CI.Common;
 using CI.CommonUI;
 using GALVENO.Concrete.SingleCheckProject;
-using GALVENO.ControlLibraryWpf;
-using GALVENO.ControlLibraryWpf.Controls;
+using CI.ControlLibraryWpf;
+using CI.ControlLibraryWpf.Controls;
 using CI.ProjectData;
 using GALVENO.Results.Checks;
 using GALVENO.Services.Concrete.Ec2;

@@ -1,4 +1,4 @@
-using GALVENO.ControlLibraryWpf;
+using CI.ControlLibraryWpf;
 using CI.Geometry2D;
 using CI.SceneDrw2D;
 using System;
@@ -6,7 +6,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Media;
-using static GALVENO.ControlLibraryWpf.WpfPresenterScene2D;
+using CI.ControlLibraryWpf.WpfPresenterScene2D;
 using Point = System.Windows.Point;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.SectionModel;
@@ -264,7 +264,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 			}
 		}
 		
-		private void OnHitMouseInScene(GALVENO.ControlLibraryWpf.IFrameworkDepend caller, IList<object> scenedata, Point pt)
+		private void OnHitMouseInScene(CI.ControlLibraryWpf.IFrameworkDepend caller, IList<object> scenedata, Point pt)
 		{
 			var item = scenedata.OfType<ISceneItem>().FirstOrDefault();
 			//aktivní počkání na výběr požadovaného bodu modelu - výstřižek nebo definice

@@ -38,7 +38,7 @@ namespace GALVENO.UI.Concrete.ServicePoint {
     IDimLinesSetting barDimLineSetting;
     public LongReinfPresenter() {
       InitializeComponent();
-      sceneControl2D.PresenterScene.CoordShapeFlag = GALVENO.ControlLibraryWpf.WpfPresenterScene2D.StatusCoordShape.None;
+      sceneControl2D.PresenterScene.CoordShapeFlag = CI.ControlLibraryWpf.WpfPresenterScene2D.StatusCoordShape.None;
       setupPresent = new SetupPresenter();
       setupPresent.LableConcretePointsInReinfSection = Services.Concrete.ReinforcedSection.DepictConcretePoint.DoNotShow;
       cssSetup  = new CrossSectionPresenterSetup();

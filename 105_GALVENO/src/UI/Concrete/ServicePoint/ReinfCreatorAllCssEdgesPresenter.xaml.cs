@@ -1,4 +1,4 @@
-using GALVENO.ControlLibraryWpf;
+using CI.ControlLibraryWpf;
 using CI.Math;
 using CI.SceneDrw2D;
 using GALVENO.UI.Presentation2D.CrossSection;

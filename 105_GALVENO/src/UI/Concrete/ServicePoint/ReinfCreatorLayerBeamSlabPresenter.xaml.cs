@@ -42,7 +42,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
         {
             InitializeComponent();
             // The coordinate display of the scene control is turned off for this panel.
-            sceneControl2D.PresenterScene.CoordShapeFlag = GALVENO.ControlLibraryWpf.WpfPresenterScene2D.StatusCoordShape.Off;
+            sceneControl2D.PresenterScene.CoordShapeFlag = CI.ControlLibraryWpf.WpfPresenterScene2D.StatusCoordShape.Off;
 
             cssSetup = new CrossSectionPresenterSetup();
             drawingSetup = new ReinfSectDrawingSetup();

@@ -1,5 +1,5 @@
 using CI.Common.UnitConverters;
-using GALVENO.ControlLibraryWpf;
+using CI.ControlLibraryWpf;
 using CI.Geometry;
 using CI.Geometry2D;
 using CI.SceneDrw2D;
@@ -230,7 +230,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
       statusTextBorder.Width = grid.ActualWidth;
 
       sceneControl2D.PresenterScene.RewriteScene(scene, true);
-      sceneControl2D.PresenterScene.ZoomAll((int)GALVENO.ControlLibraryWpf.WpfPresenterScene2D.PresenterMode.CoordinateFix);
+      sceneControl2D.PresenterScene.ZoomAll((int)CI.ControlLibraryWpf.WpfPresenterScene2D.PresenterMode.CoordinateFix);
     }
 
     private ReinfBarsGroupBase CreateNewLayer(ReinfCreatorLayerOnCssEdge layer)

@@ -6,7 +6,7 @@ using CI.BasicTypes;
 using CI.CommonUI;
 using GALVENO.ReinfSectPresenter;
 using CI.SceneDrw2D;
-using GALVENO.ControlLibraryWpf;
+using CI.ControlLibraryWpf;
 using GALVENO.UI.Common;
 using GALVENO.UI.Common.Controls;
 

@@ -28,7 +28,7 @@ using CI.SceneDrw2D;
 using CI.Geometry2D;
 using GALVENO.UI.Concrete.ServicePoint.Results;
 using GALVENO.UI.Common.ValueContainer;
-using GALVENO.ControlLibraryWpf;
+using CI.ControlLibraryWpf;
 using System.IO;
 using GALVENO.Input.ApplicationModel.UI;
 using Prism.Regions;

@@ -52,7 +52,7 @@ using ViewModelOperations = GALVENO.Concrete.Presents.ViewModelOperations;
 using SyneLin.OpenModel;
 using DataContracts.ConcreteAccordance;
 using System.Drawing.Imaging;
-using GALVENO.ControlLibraryWpf;
+using CI.ControlLibraryWpf;
 using GALVENO.CrossSection;
 using GALVENO.GeomItemPresentation.MeshConfiguration;
 using CI.Math;

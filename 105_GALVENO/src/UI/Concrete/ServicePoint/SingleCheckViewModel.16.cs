@@ -7,7 +7,7 @@ using System.Windows;
 using System.Windows.Controls;
 using CI.Common;
 using CI.SceneDrw2D;
-using GALVENO.ControlLibraryWpf;
+using CI.ControlLibraryWpf;
 using CI.DataModel;
 using GALVENO.Services.MemberData.Concrete;
 using GALVENO.Services.Concrete.ServicePoint;

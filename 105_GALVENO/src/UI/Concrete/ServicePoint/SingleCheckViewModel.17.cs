@@ -11,7 +11,7 @@ using GALVENO.UI.Concrete.ServicePoint.Presenters.SingleCheckProject;
 using GALVENO.UI.Concrete.ServicePoint.Properties;
 using GALVENO.Results;
 using GALVENO.Results.Checks;
-using GALVENO.ControlLibraryWpf;
+using CI.ControlLibraryWpf;
 using GALVENO.ConcServicePresentation.Presenters;
 using CI.ProjectData;
 using SyneLin.WsBase;

@@ -54,7 +54,7 @@ using Unity;
 using Unity.Resolution;
 using GALVENO.UI.Concrete.ReinforcedSection;
 using SyneLin.TemplateFileManagerUI.TemplateOperations;
-using GALVENO.ControlLibraryWpf;
+using CI.ControlLibraryWpf;
 using GALVENO.CrossSection.Cut;
 using GALVENO.MainApplicationProject;
 using GALVENO.Material;

@@ -31,7 +31,7 @@ using GALVENO.Services.NonConformity;
 using GALVENO.Presentation2DLib;
 using CI.Common;
 using CI.DataModel;
-using GALVENO.ControlLibraryWpf;
+using CI.ControlLibraryWpf;
 using GALVENO.UI.Concrete.ServicePoint.ViewModel;
 using GALVENO.Concrete.BasicTypes;
 using GALVENO.Sentry;

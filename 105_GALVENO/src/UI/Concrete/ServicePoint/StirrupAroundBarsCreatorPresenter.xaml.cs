@@ -29,7 +29,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
         {
             InitializeComponent();
             sceneControl2D.PresenterScene.CoordShapeFlag = ControlLibraryWpf.WpfPresenterScene2D.StatusCoordShape.None;
-            sceneControl2D.PresenterScene.OnHitMouse += new GALVENO.ControlLibraryWpf.WpfPresenterScene2D.HitMouseDelegate(OnHitMouseInScene);
+            sceneControl2D.PresenterScene.OnHitMouse += new CI.ControlLibraryWpf.WpfPresenterScene2D.HitMouseDelegate(OnHitMouseInScene);
             this.setup = new ReinfSectDrawingSetup();
             this.cssPresenterSetup = new CrossSectionPresenterSetup();
             AddHandler(UI.Common.WpfModelItemHelper.ModelItemChangedEvent, new UI.Common.ModelItemChangedEventHandler(this.OnModelItemChanged));

@@ -5,7 +5,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Xml.Linq;
 using CI.Common.UnitConverters;
-using GALVENO.ControlLibraryWpf.WpfPresenterScene2D;
+using CI.ControlLibraryWpf.WpfPresenterScene2D;
 using CI.Geometry2D;
 using CI.GiCL2D;
 using CI.SceneDrw2D;

@@ -12,7 +12,7 @@ using GALVENO.UI.Presentation2D;
 using GALVENO.UI.Presentation2D.CrossSection;
 using GALVENO.UI.Services.Concrete.ReinforcedSection;
 using GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter;
-using GALVENO.ControlLibraryWpf;
+using CI.ControlLibraryWpf;
 using GALVENO.StructModel.Libraries.CrossSection;
 using GALVENO.UI.Common;
 using Point = System.Windows.Point;

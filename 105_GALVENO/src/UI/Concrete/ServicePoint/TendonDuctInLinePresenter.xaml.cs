@@ -16,7 +16,7 @@ using GALVENO.UI.Services.CrossSection;
 using GALVENO.UI.Services.CrossSections;
 using GALVENO.UI.Presentation2D;
 using CI.SceneDrw2D;
-using GALVENO.ControlLibraryWpf;
+using CI.ControlLibraryWpf;
 
 namespace GALVENO.UI.Concrete.ServicePoint
 {

@@ -57,7 +57,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
             // sceneControl2D exist only after it.
             InitializeComponent();
             // Hides the coordinate-system symbol in the drawing.
-            sceneControl2D.PresenterScene.CoordShapeFlag = GALVENO.ControlLibraryWpf.WpfPresenterScene2D.StatusCoordShape.Invisible;
+            sceneControl2D.PresenterScene.CoordShapeFlag = CI.ControlLibraryWpf.WpfPresenterScene2D.StatusCoordShape.Invisible;
             this.cssSetup = new CrossSectionPresenterSetup();
             this.drawingSetup = new GALVENO.UI.Services.Concrete.ReinforcedSection.ReinfSectDrawingSetup();
             this.setupPresent = new GALVENO.UI.Services.Concrete.ReinforcedSection.SetupPresenter();

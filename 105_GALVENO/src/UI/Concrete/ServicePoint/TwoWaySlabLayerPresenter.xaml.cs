@@ -1,4 +1,4 @@
-using GALVENO.ControlLibraryWpf;
+using CI.ControlLibraryWpf;
 using CI.DataModel;
 using CI.SceneDrw2D;
 using GALVENO.Services.Concrete.ReinforcedSection;

@@ -5,7 +5,7 @@ using GALVENO.UI.Common.HtmlProtocol;
 using GALVENO.StructModel.Structure;
 using GALVENO.StructModel.Checks;
 using static GALVENO.Extension;
-using GALVENO.ControlLibraryWpf;
+using CI.ControlLibraryWpf;
 using GALVENO.UI.Services.Concrete.Ec2.Common;
 using System.Windows;
 using GALVENO.UI.Services.Prestress.Settings;

@@ -16,7 +16,7 @@ using GALVENO.Graph2D.Drawing;
 using GALVENO.Graph2D;
 using AG.Geo3D.Intersect3D;
 using GALVENO.UI.Common.HtmlProtocol;
-using GALVENO.ControlLibraryWpf;
+using CI.ControlLibraryWpf;
 using GALVENO.UI.Services.Concrete;
 using GALVENO.UI.Services.Concrete.Ec2.Common;
 using GALVENO.StructModel.Structure.Point;

@@ -1,7 +1,7 @@
 using CI.Common;
 using CI.Common.UnitConverters;
-using GALVENO.ControlLibraryWpf;
-using GALVENO.ControlLibraryWpf.Controls;
+using CI.ControlLibraryWpf;
+using CI.ControlLibraryWpf.Controls;
 using CI.DataModel;
 using CI.Geometry2D;
 using CI.Geometry3D;

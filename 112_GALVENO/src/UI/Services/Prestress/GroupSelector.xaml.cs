@@ -2,7 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
 using System.ComponentModel.Composition;
-using GALVENO.ControlLibraryWpf;
+using CI.ControlLibraryWpf;
 using GALVENO.UI.Common;
 using CI.DataModel;
 

@@ -1,6 +1,6 @@
 using System.ComponentModel.Composition;
 using System.Runtime.CompilerServices;
-using GALVENO.ControlLibraryWpf;
+using CI.ControlLibraryWpf;
 using GALVENO.UI.Common;
 using GALVENO.UI.Services;
 using GALVENO.Services.Common;

@@ -15,7 +15,7 @@ using PrideZa.WebBrowser;
 
 using CI.Common;
 using CI.Common.CheckMember;
-using GALVENO.ControlLibraryWpf;
+using CI.ControlLibraryWpf;
 using CI.DataModel;
 using GALVENO.Prestress.TendonDesignerProject;
 using GALVENO.Results;

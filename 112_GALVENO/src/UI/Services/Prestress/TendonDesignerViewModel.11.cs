@@ -12,7 +12,7 @@ using System.Windows.Media;
 using GALVENO.ConcCalculations;
 using GALVENO.ConcreteResultsEC2;
 using GALVENO.ConcreteSetup;
-using GALVENO.ControlLibraryWpf;
+using CI.ControlLibraryWpf;
 using CI.DataModel;
 using CI.GraphicModel;
 using CI.GraphicModel.Shapes;

@@ -351,7 +351,7 @@ namespace GALVENO.UI.Services.Prestress
 				!PrestressedDesignMemberTools.IsValidDesignMember(Project.StructuralModel, DesignMembers.ActualDesignMember.DesignMember) ||
 				!DesignMembers.ActualDesignMember.IsValidForCheck)
 			{
-				var sceneControl = regionManager.Regions["MainRegion"].GetView("View2D") as GALVENO.ControlLibraryWpf.SceneControl2D;
+				var sceneControl = regionManager.Regions["MainRegion"].GetView("View2D") as CI.ControlLibraryWpf.SceneControl2D;
 				regionManager.Regions["MainRegion"].Activate(sceneControl);
 
 				Scene2D scene2D = new Scene2D();

@@ -1,5 +1,5 @@
 using CI.Common;
-using GALVENO.ControlLibraryWpf;
+using CI.ControlLibraryWpf;
 using CI.DataModel;
 using GALVENO.PresenterSetup.Settings;
 using GALVENO.Prestress.TendonDesignerProject;

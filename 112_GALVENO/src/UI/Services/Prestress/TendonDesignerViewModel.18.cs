@@ -16,7 +16,7 @@ using System.Windows.Controls;
 using CI.CommonUI;
 using GALVENO.UI.Common;
 using GALVENO.UI.Services.Prestress.Properties;
-using GALVENO.ControlLibraryWpf;
+using CI.ControlLibraryWpf;
 using GALVENO.PresenterSetup.Settings;
 using GALVENO.Prestress.TendonDesignerProject;
 using GALVENO.StructModel.Structure;

@@ -1,6 +1,6 @@
 using CI.Common.CheckMember;
 using GALVENO.ConcreteResults;
-using GALVENO.ControlLibraryWpf;
+using CI.ControlLibraryWpf;
 using CI.Geometry2D;
 using CI.Geometry3D;
 using GALVENO.ProjectUI;

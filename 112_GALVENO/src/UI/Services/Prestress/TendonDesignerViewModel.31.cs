@@ -2,7 +2,7 @@ using CI.Common;
 using AnalysisModel;
 using CI.Common.CheckMember;
 using CI.Common.UnitConverters;
-using GALVENO.ControlLibraryWpf;
+using CI.ControlLibraryWpf;
 using CI.DataModel;
 using CI.Geometry2D;
 using SyneLin;

@@ -14,7 +14,7 @@ using CI.Common.CalculationControl;
 using GALVENO.ServiceTypes;
 using SyneLin.StructModel.Libraries.ConstructionStage;
 using CI.Common.CheckMember;
-using GALVENO.ControlLibraryWpf;
+using CI.ControlLibraryWpf;
 using GALVENO.StructModel.Structure;
 using GALVENO.Results.Checks;
 using GALVENO.Services.Concrete.ServicePoint.Calculations.Ec2;

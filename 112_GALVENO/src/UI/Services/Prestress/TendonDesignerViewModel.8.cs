@@ -202,7 +202,7 @@ namespace GALVENO.UI.Services.Prestress
                 this.eventAggregator.GetEvent<ResetControlEvent>().Publish(setting4);
             }
             SceneControl2D sceneControl2D = this.regionManager.Regions["MainRegion"].GetView("View2D") as SceneControl2D;
-            sceneControl2D.CoordinateShapeFlags = GALVENO.ControlLibraryWpf.WpfPresenterScene2D.StatusCoordShape.none;
+            sceneControl2D.CoordinateShapeFlags = CI.ControlLibraryWpf.WpfPresenterScene2D.StatusCoordShape.none;
             object obj;
             // A non-zero value stored under this key switches on the student watermark in the 2D
             // scene and in the protocol view.

@@ -7,7 +7,7 @@ using CI.Common;
 using GALVENO.StructModel;
 using GALVENO.StructModel.Structure;
 using GALVENO.ControlLibraryWpf.GraphicModel;
-using GALVENO.ControlLibraryWpf;
+using CI.ControlLibraryWpf;
 using GALVENO.UI.Common;
 using GALVENO.UI.Common.UnitsExtensions;
 using CI.SceneDrw2D;

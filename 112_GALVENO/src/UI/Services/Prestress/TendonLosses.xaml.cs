@@ -21,7 +21,7 @@ using GALVENO.UI.Common;
 using GALVENO.UI.Services.Prestress.Settings;
 using GALVENO.StructModel.Structure;
 using GALVENO.Prestress.TendonDesignerProject;
-using GALVENO.ControlLibraryWpf;
+using CI.ControlLibraryWpf;
 using GALVENO.ControlLibraryWpf.Extensions;
 using CI.SceneDrw2D;
 using GALVENO.Services.Setup;
@@ -31,7 +31,7 @@ using System.CodeDom.Compiler;
 using System.Windows.Controls;
 using System.Windows.Markup;
 using CI.ProjectData;
-using GALVENO.ControlLibraryWpf.Controls;
+using CI.ControlLibraryWpf.Controls;
 
 namespace GALVENO.UI.Services.Prestress
 {

@@ -8,7 +8,7 @@ using GALVENO.Results.Checks;
 using AG.Geo3D;
 using GALVENO.AG.Geo2D;
 using GALVENO.Graph2DBasicTypes.Data;
-using GALVENO.ControlLibraryWpf;
+using CI.ControlLibraryWpf;
 using GALVENO.Graph2D.Drawing;
 using GALVENO.CommonUI.Presenters;
 using GALVENO.Graph2D.Widgets;

@@ -7,7 +7,7 @@ using GALVENO.AppErrorHandler;
 using CI.BasicTypes;
 using GALVENO.CommonController;
 using CI.CommonUI;
-using GALVENO.ControlLibraryWpf;
+using CI.ControlLibraryWpf;
 using CI.DataModel;
 using GALVENO.GeomItemPresentation;
 using CI.GraphicModel;

@@ -1,4 +1,4 @@
-using GALVENO.ControlLibraryWpf;
+using CI.ControlLibraryWpf;
 using GALVENO.StructModel.Libraries.CrossSection;
 using CI.SceneDrw2D;
 using CI.GeometryDrw2D;

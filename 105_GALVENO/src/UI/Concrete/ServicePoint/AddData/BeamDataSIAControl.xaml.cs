@@ -34,7 +34,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData
 		{
       InitializeComponent();
       SceneControl2D.PresenterScene.CoordShapeFlag =
-        GALVENO.ControlLibraryWpf.WpfPresenterScene2D.StatusCoordShape.none;
+        CI.ControlLibraryWpf.WpfPresenterScene2D.StatusCoordShape.none;
 
       AddHandler(WpfModelItemHelper.ModelItemChangedEvent,
         new ModelItemChangedEventHandler(OnModelItemChanged));

@@ -1,5 +1,5 @@
 using GALVENO.Concrete.SingleCheckProject;
-using GALVENO.ControlLibraryWpf;
+using CI.ControlLibraryWpf;
 using GALVENO.HelperClass;
 using GALVENO.Services.Concrete.ServicePoint;
 using GALVENO.Services.MemberData.Concrete.SIA;

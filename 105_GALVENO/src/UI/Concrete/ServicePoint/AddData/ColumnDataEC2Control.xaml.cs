@@ -14,7 +14,7 @@ using GALVENO.Services.MemberData.Concrete;
 using GALVENO.UI.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete;
 using CI.SceneDrw2D;
-using GALVENO.ControlLibraryWpf;
+using CI.ControlLibraryWpf;
 using CI.ProjectData;
 using GALVENO.UI.NodeCheck.EC3.AddData;
 using GALVENO.Services.MemberData.Concrete.Ec2;

@@ -6,7 +6,7 @@ using GALVENO.UI.Services.Concrete.ReinforcedSection;
 using System.Linq;
 using System.Windows;
 using CI.SceneDrw2D;
-using GALVENO.ControlLibraryWpf;
+using CI.ControlLibraryWpf;
 using GALVENO.Concrete.SingleCheckProject;
 using GALVENO.Services.MemberData.Concrete;
 using GALVENO.Services.MemberData.Concrete.Ec2;

@@ -24,7 +24,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData
             this.InitializeComponent();
             // Constant passed to the scene presenter's CoordShapeFlag when the control is created.
             this.SceneControl2D.PresenterScene.CoordShapeFlag =
-               GALVENO.ControlLibraryWpf.WpfPresenterScene2D.StatusCoordShape.LEFT_NO;
+               CI.ControlLibraryWpf.WpfPresenterScene2D.StatusCoordShape.LEFT_NO;
             // Edits in any bound child raise ModelItemChanged, which bubbles up here so the
             // drawing follows the input.
             this.AddHandler(WpfModelItemHelper.ModelItemChangedEvent, new ModelItemChangedEventHandler(OnModelItemChanged));

@@ -46,7 +46,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData
     public ColumnDataSIAControl ()
     {
       InitializeComponent ();
-      SceneControl2D.PresenterScene.CoordShapeFlag = GALVENO.ControlLibraryWpf.WpfPresenterScene2D.StatusCoordShape.NoneShape;
+      SceneControl2D.PresenterScene.CoordShapeFlag = CI.ControlLibraryWpf.WpfPresenterScene2D.StatusCoordShape.NoneShape;
       // Registered as a routed handler so that model edits raised by any child control reach this
       // panel and redraw the sketch.
       this.AddHandler (WpfModelItemHelper.ModelItemChangedEvent, new ModelItemChangedEventHandler (OnModelItemChanged));
