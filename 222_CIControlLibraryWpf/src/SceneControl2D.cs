@@ -57,6 +57,11 @@ namespace CI.ControlLibraryWpf
 		public PresenterScene2D Presenter => PresenterScene;
 
 		/// <summary>
+		/// The canvas the scene is drawn on.
+		/// </summary>
+		public Canvas MainCanvas => this.canvas;
+
+		/// <summary>
 		/// The scene shown.
 		/// </summary>
 		public Scene2D Scene
@@ -103,6 +108,15 @@ namespace CI.ControlLibraryWpf
 		}
 
 		/// <summary>
+		/// How the cursor's coordinates are shown (<see cref="StatusCoordShape"/>).
+		/// </summary>
+		public StatusCoordShape CoordinateShapeFlags
+		{
+			get => StatusCoordShape;
+			set => StatusCoordShape = value;
+		}
+
+		/// <summary>
 		/// True to show the status bar.
 		/// </summary>
 		public bool ShowStatusBar { get; set; } = true;
@@ -128,6 +142,15 @@ namespace CI.ControlLibraryWpf
 		public void SetStatusControl(StatusCoordShape shape)
 		{
 			StatusCoordShape = shape;
+		}
+
+		/// <summary>
+		/// Shows <paramref name="scene"/>; with <paramref name="limits"/> the whole of it comes into view,
+		/// else the part in view stays.
+		/// </summary>
+		public void UpdateScene(Scene2D scene, bool limits = false)
+		{
+			PresenterScene.RewriteScene(scene, !limits);
 		}
 
 		private void OnMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
