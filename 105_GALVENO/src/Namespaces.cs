@@ -421,10 +421,6 @@ namespace GALVENO.ControlLibraryWpf.Controls
 {
 }
 
-namespace GALVENO.ControlLibraryWpf.WpfPresenterScene2D
-{
-}
-
 namespace GALVENO.CoreServices.ServicePoint.ViewModels
 {
 }
