@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Documents;
 using System.Windows.Documents.Serialization;
-using GALVENO.UI.Settings;
 using GALVENO.StructModel.Libraries.Material;
 using GALVENO.StructModel.Libraries.Material.ECEN;
 using GALVENO.UI.StructModel.Libraries.Properties;
