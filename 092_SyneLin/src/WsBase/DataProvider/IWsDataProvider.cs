@@ -15,6 +15,7 @@ namespace SyneLin.WsBase.DataProvider
   /// </summary>
   [WsServiceInterface()]
   public interface IWsDataProvider<D, S> : IWsDataProviderBase<D>
+    where D : class
   {
     /// <summary>
     /// Get picture from project
