@@ -40,3 +40,7 @@ namespace CI.SceneDrw2D.Tools
 namespace Common
 {
 }
+
+namespace CI.MainAppResources
+{
+}

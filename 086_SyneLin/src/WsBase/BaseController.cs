@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using Prism.Events;
 using Unity;
 
@@ -10,7 +11,7 @@ namespace SyneLin.WsBase
     /// <typeparam name="D">model data</typeparam>
     /// <typeparam name="VM">view model</typeparam>
     /// <typeparam name="S">UI status</typeparam>
-    public abstract class BaseController<D, VM, S>
+    public abstract class BaseController<D, VM, S> : INotifyPropertyChanged
         where D : class
         where S : class, new()
         where VM : class, IDataViewModel<D, S>
@@ -19,6 +20,12 @@ namespace SyneLin.WsBase
         protected IEventAggregator myEventAggregator;
         protected IWsDalModel<D, S> myDalModel;
         protected VM myViewModel;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        public IUnityContainer Container => myContainer;
+
+        public IEventAggregator EventAggregator => myEventAggregator;
 
         /// <summary>
         /// Both subscriptions run on the UI thread with a strong reference.
@@ -38,6 +45,11 @@ namespace SyneLin.WsBase
         public virtual void OnProjectChanged(ProjectChangedEventArg<VM> arg)
         {
             myViewModel = arg?.ViewModel;
+        }
+
+        protected void OnPropertyChanged(string propertyName)
+        {
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }
 
         /// <summary>The navigator changed the UI status; nothing to do here.</summary>
