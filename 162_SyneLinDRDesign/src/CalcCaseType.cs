@@ -31,7 +31,7 @@ namespace SyneLin.DRDesign
         Static,
         Cyclic,
         Nonlinear,
-        Model,
+        Model2D,
         LinearFirstPart,
         SecondOrderFirstPart,
         SecondOrderSecondPart,
