@@ -31,12 +31,12 @@ namespace CI.ControlLibraryWpf.WpfPresenterScene2D
 		CoordShapeOff = None,
 		NotCoordinatesOperation = None,
 		Zero = None,
+		STATUS_COORD_NONE = None,
 
 		/// <summary>The coordinates in the status bar and the axis cross.</summary>
 		CoordShape,
 		Ok = CoordShape,
 		Simple = CoordShape,
-		STATUS = CoordShape,
 
 		/// <summary>A plus sign at the origin.</summary>
 		Plus,
@@ -51,7 +51,7 @@ namespace CI.ControlLibraryWpf.WpfPresenterScene2D
 		LD,
 
 		/// <summary>The axis cross at the left edge.</summary>
-		LEFT,
+		LEFT_NO,
 
 		/// <summary>The axis cross at the bottom edge.</summary>
 		Bottom,
@@ -60,7 +60,7 @@ namespace CI.ControlLibraryWpf.WpfPresenterScene2D
 		BottomRightCell,
 
 		/// <summary>The y axis pointing down.</summary>
-		NEGY,
+		NEGY_NEGZ,
 
 		/// <summary>Arrows of the axes' directions.</summary>
 		DirectionArrow,

@@ -40,7 +40,7 @@ namespace SyneLin.WsBase.Controls
 		public IEnumerable<LangRec> Languages
 		{
 			get => this.languages;
-			set => SetProperty(ref this.languages, value ?? Enumerable.Empty<LangRec>());
+			set => SetProperty(ref this.languages, value ?? Enumerable.Empty<LangRec>(), () => RaisePropertyChanged(nameof(LangList)));
 		}
 
 		/// <summary>
@@ -58,7 +58,7 @@ namespace SyneLin.WsBase.Controls
 		public LangRec SelectedLanguage
 		{
 			get => this.language;
-			set => SetProperty(ref this.language, value);
+			set => SetProperty(ref this.language, value, () => { RaisePropertyChanged(nameof(SelectedLang)); RaisePropertyChanged(nameof(Language)); });
 		}
 
 		/// <summary>

@@ -7,5 +7,8 @@ namespace SyneLin.MprlModel
 	{
 		/// <summary>Opens the database of the storage's path, a new empty one when createNew is set.</summary>
 		void Load(bool createNew, bool readOnly);
+
+		/// <summary>Takes the user tables of another storage into this one.</summary>
+		void AssignUserTables(IStorage userTables);
 	}
 }

@@ -33,5 +33,8 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results.Ec2
 
 		/// <summary>Gets the load level at normal temperature (EN 1992-1-2 (5.8a)).</summary>
 		double n { get; }
+
+		/// <summary>Gets the design axial load in the fire situation (the table's N0,Ed,fi column).</summary>
+		double N0ed_fi { get; }
 	}
 }
