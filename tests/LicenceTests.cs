@@ -1,6 +1,7 @@
 using System;
 using System.Reflection;
 using Microsoft.Extensions.DependencyInjection;
+using PrideZa.Common.Tools;
 using PrideZa.Diagnostics.Internal;
 using PrideZa.License.Tools;
 using System.Threading.Tasks;
@@ -38,6 +39,22 @@ namespace Tests
 
 			Assert.Equal("Seat was not reserved.", seatStatusProvider.GetSeatReservationErrorMessage());
 			Assert.Null(seatStatusProvider.GetSeatStatus(EmbeddedOperationMode.EmbeddedMode));
+		}
+
+		// The licence path keeps a user's sign-in in the credential store through the storage that
+		// AddLicenseServices registers; saving no credentials deletes the entry.
+		[Fact]
+		public void SignInIsKeptInTheCredentialStoreUntilSavedAsNone()
+		{
+			IAuthenticationStorage storage = new ServiceCollection().AddLicenseServices(new TestUser()).BuildServiceProvider().GetRequiredService<IAuthenticationStorage>();
+
+			storage.SaveStoredUserCredentials(new WindowsCredentialManagerUserCredentials { Username = "engineer", Password = "s3cret" });
+			WindowsCredentialManagerUserCredentials loaded = storage.LoadStoredUserCredentials();
+			storage.SaveStoredUserCredentials(null);
+
+			Assert.Equal("engineer", loaded.Username);
+			Assert.Equal("s3cret", loaded.Password);
+			Assert.Null(storage.LoadStoredUserCredentials());
 		}
 
 		private class TestUser : IIdeaCurrentUserInformationGetter
