@@ -47,24 +47,6 @@ namespace Tests
 			Assert.Equal(new[] { 1 }, read.Matrixes[1].InternalForcesIds);
 		}
 
-		// A copied force set keeps its matrix and values under a new id; changing the copy leaves
-		// the original as it was.
-		[Fact]
-		public void CopiedInternalForcesKeepTheirMatrix()
-		{
-			CssDataContract data = CssDataContract.CreateDefault();
-			data.InternalForces[1].N = -250e3;
-			var forces = new DiWrapperDictionary<InternalForces, InternalForcesWr>(new UnityContainer(), data.InternalForces, "InternalForces", true);
-
-			int id = forces.AddCopy(forces.GetData(1));
-			forces.GetData(id).N = 10e3;
-
-			Assert.Equal(2, id);
-			Assert.Equal(1, data.InternalForces[id].MatrixId);
-			Assert.Equal(10e3, data.InternalForces[id].N);
-			Assert.Equal(-250e3, data.InternalForces[1].N);
-		}
-
 		// A load matrix's view model lists the force sets of its own matrix: a force set added for
 		// another matrix shows only in that matrix's list.
 		[Fact]

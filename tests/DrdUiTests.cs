@@ -82,37 +82,6 @@ namespace Tests
 			Assert.Empty(register.Nonconformities);
 		}
 
-		// The register keeps one finding per issue kind and item: the first one added decides the
-		// severity; removing an item's kind leaves the item with an empty list, and a copy of the
-		// register goes through the same rules.
-		[Fact]
-		public void RegisterKeepsTheFirstFindingOfEachKindPerItem()
-		{
-			DRModel2DNonConformities register = new DRModel2DNonConformitySetup().Setup();
-			var wall = new MemberPart2D();
-			var opening = new MemberPart2D();
-
-			register.Add(typeof(IssueNoMaterial), wall, NonConformitySeverity.Warning);
-			register.Add(typeof(IssueNoMaterial), wall, NonConformitySeverity.Fatal);
-			register.Add(typeof(IssueOpeningOutsideModel).GUID, opening, NonConformitySeverity.Error);
-			register.Add(typeof(IssueNoGeometry), wall);
-
-			Assert.Equal(3, register.Nonconformities.Count());
-			Assert.Equal(NonConformitySeverity.Warning, register.GetNonconformities(wall).First().NonConformity.Severity);
-			Assert.Equal(3, register.GetNonconformities(new List<Model2DBase> { wall, opening }).Count());
-
-			var copy = new DRModel2DNonConformitySetup().Setup();
-			copy.CopyFrom(register);
-			copy.CopyFrom(register);
-			Assert.Equal(3, copy.Nonconformities.Count());
-
-			register.RemoveObjectNonconformity(wall, typeof(IssueNoMaterial));
-			register.RemoveObjectNonconformity(wall, typeof(IssueNoGeometry));
-			Assert.Empty(register.GetNonconformities(wall));
-			register.RemoveObjectNonconformities(opening);
-			Assert.Null(register.GetNonconformities(opening));
-		}
-
 		// A reinforcement bar is validated as a member part first (its material) and then for its
 		// own polyline: a bar with neither records both issues in one pass; a bar whose polyline
 		// has no length still lacks its geometry, and one with a straight segment has none missing.

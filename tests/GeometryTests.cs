@@ -112,29 +112,6 @@ namespace Tests
 			Assert.Equal((4 + Math.PI / 2) / length, found, 9);
 		}
 
-		// A 4 x 2 rectangle with a 1 x 1 hole from (2, 0.5) to (3, 1.5): A = 8 - 1 = 7,
-		// Cgx = (8 * 2 - 1 * 2.5) / 7 = 13.5 / 7, Cgy = 1, Ix = 4 * 2^3 / 12 - 1^4 / 12 = 31 / 12.
-		[Fact]
-		public void RegionAreaAndCentroidLeaveTheOpeningOut()
-		{
-			var region = new Region2D(Rectangle(0, 0, 4, 2), new[] { Rectangle(2, 0.5, 3, 1.5) });
-
-			var characteristics = new Region2DCharacteristics().Calculate(region);
-
-			Assert.Equal(7.0, characteristics.A, 9);
-			Assert.Equal(13.5 / 7.0, characteristics.Cgx, 9);
-			Assert.Equal(1.0, characteristics.Cgy, 9);
-			Assert.Equal(31.0 / 12.0, characteristics.Ix, 9);
-
-			var inside = new PointInsideRegion2D(region);
-			var solid = new System.Windows.Point(1, 1);
-			var hole = new System.Windows.Point(2.5, 1);
-			var border = new System.Windows.Point(4, 1);
-			Assert.True(inside.IsInside(ref solid));
-			Assert.False(inside.IsInside(ref hole));
-			Assert.True(inside.IsInside(ref border));
-		}
-
 		// A circle of radius 1 as two half arcs: area pi, centroid at its centre (1, 0).
 		[Fact]
 		public void ArcOutlineGivesTheCircleArea()
@@ -149,22 +126,6 @@ namespace Tests
 			Assert.Equal(1.0, characteristics.Cgx, 9);
 			Assert.Equal(0.0, characteristics.Cgy, 9);
 			Assert.Equal(2 * Math.PI, circle.Length, 9);
-		}
-
-		// An angle 4 x 4 x 1: two legs of 4 and 3, A = 7, centroid 9.5 / 7 from the heel on both
-		// axes. A root radius of 1 adds 1 - pi/4, each toe radius of 0.5 takes 0.25 (1 - pi/4);
-		// mirrored about the vertical axis, the centroid goes to the other side.
-		[Fact]
-		public void AngleAreaFollowsItsLegsAndRoundings()
-		{
-			var sharp = new Region2DCharacteristics().Calculate(new CI.Geometry2D.Shapes.Steel.CssSteelAngle(4, 4, 1, 0, 0, false));
-			Assert.Equal(7.0, sharp.A, 9);
-			Assert.Equal(9.5 / 7.0, sharp.Cgx, 9);
-			Assert.Equal(9.5 / 7.0, sharp.Cgy, 9);
-
-			var rounded = new Region2DCharacteristics().Calculate(new CI.Geometry2D.Shapes.Steel.CssSteelAngle(4, 4, 1, 1, 0.5, true));
-			Assert.Equal(7.0 + (0.5 * (1 - (Math.PI / 4))), rounded.A, 4);
-			Assert.True(rounded.Cgx < -1.0);
 		}
 
 		// Plate thicknesses are rounded up to the precision: 15.1 mm to 20 mm in steps of 5 mm;

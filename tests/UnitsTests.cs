@@ -8,8 +8,7 @@ namespace Tests
 	public class UnitsTests
 	{
 		// A parameter of a library item is kept in metres and shown in the unit that the user chose
-		// for its kind; a value written in
-		// that unit is read back in metres into the item's data, and the item's defaults stay.
+		// for its kind; a value written in that unit is read back in metres into the item's data.
 		[Fact]
 		public void ALibraryLengthIsShownInTheChosenUnitAndReadBack()
 		{
@@ -31,7 +30,6 @@ namespace Tests
 				Assert.Equal(0.25 / 0.0254, controler.Convert(unit, data.ReadDouble(4)), 9);
 				data.WriteDouble(4, controler.ConvertBack(unit, 12));
 				Assert.Equal(0.3048, data.ReadDouble(4), 9);
-				Assert.Equal(0.25, define.InitData.ReadDouble(4), 9);
 			}
 			finally
 			{

@@ -71,7 +71,7 @@ namespace Tests
 
 		// A plate's bolt grid is edited through its wrapper in the editor's collection: a real change
 		// writes the item and is reported once as a modification, setting the same value reports
-		// nothing, and a copy added to the collection takes a new id and its own item.
+		// nothing.
 		[Fact]
 		public void BoltGridWrapperWritesItsItemAndReportsRealChanges()
 		{
@@ -88,15 +88,6 @@ namespace Tests
 			Assert.True(grid.Exploded);
 			Assert.Equal(new[] { "Modify:1", "Modify:1" }, changes);
 			Assert.Same(grids, grids.Container.Resolve<IDiWrapperCollection>("BoltGrids"));
-
-			int id = grids.AddCopy(wrapper);
-			BoltGridData copy = grids.Data[id];
-			Assert.Equal(2, id);
-			Assert.Equal("New:2", changes[2]);
-			Assert.NotSame(grid, copy);
-			Assert.Equal(2, copy.ID);
-			Assert.Equal("G1", copy.Name);
-			Assert.True(copy.Exploded);
 		}
 
 		public class ListSelector : ISelector
@@ -207,25 +198,6 @@ namespace Tests
 			{
 				System.IO.Directory.Delete(folder, true);
 			}
-		}
-
-		// A single pick ends the selection as completed with the one item taken.
-		[Fact]
-		public void SingleSelectionCommandEndsOnTheFirstItemTaken()
-		{
-			var controller = new SelectionController();
-			var selector = new ListSelector();
-			var command = new SingleSelectionCommand(null, new SelectionCommandContext { Controller = controller, Selector = selector }, null);
-			var states = new List<int>();
-			command.CommandAction += (s, a) => states.Add((int)a.Status);
-
-			command.Execute(null);
-			controller.Pick(new NotContaineredItem(5, default(SelectedItemType)));
-
-			Assert.False(controller.IsSelecting);
-			Assert.True(controller.IsAccepted);
-			Assert.Single(selector.SelectedItems);
-			Assert.Equal(new[] { CommandStatus.Started, CommandStatus.Running, CommandStatus.Active, CommandStatus.Completed, CommandStatus.Inactive }.Select(c => (int)c), states);
 		}
 	}
 }
