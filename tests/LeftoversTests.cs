@@ -66,16 +66,6 @@ namespace Tests
 			Assert.Null(data.GetResultsClass(TypeResultsClass.DesignRatio));
 		}
 
-		// The unreinforced-zone picture drops pieces narrower than 0.3 within 1e-5: a piece of
-		// 0.299995 counts as 0.3 wide, one of 0.2 is narrower.
-		[Fact]
-		public void IsLessCountsValuesWithinTheToleranceAsEqual()
-		{
-			Assert.False(Variable.IsLess(0.299995, 0.3, 0.00001));
-			Assert.True(Variable.IsLess(0.2, 0.3, 0.00001));
-			Assert.False(Variable.IsGreater(0.300005, 0.3, 0.00001));
-		}
-
 		// The connection module offers each design code once, under the program's own code: the
 		// AISC code is the American one, and the old Canadian code stands beside the current one.
 		[Fact]

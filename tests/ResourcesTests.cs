@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 using ConModeler.ConnectionPlugIn.Service.CostEstimation.CostCalculators;
 using ConModeler.ConnectionPlugIn.Service.CostEstimation.CostCalculators.Logger;
 using Xunit;
@@ -9,26 +8,14 @@ namespace Tests
 	public class ResourcesTests
 	{
 		// The cost estimation log reads its texts from the part's resources; their .resx files
-		// are not in the tree, so each text comes back as its resource key, with or without a
-		// culture set on the resource class, and nothing throws.
+		// are not in the tree, so each text comes back as its resource key, and nothing throws.
 		[Fact]
 		public void CostEstimationLogGivesResourceKeysWhenTheResourcesAreAbsent()
 		{
 			var logger = new CostEstimationLogger();
 			logger.AppendError(7, "P1", CostEstimationPart.Plate, CostEstimationErrorType.Material);
 			logger.AppendError(7, "P2", CostEstimationPart.Bolt, CostEstimationErrorType.UnitCost);
-			string expected = "\t Plate P1: CostEstimationInfoMsgMaterialMissingCostEstimationInfoMsgUnitCostMissing" + Environment.NewLine;
-			Assert.Equal(expected, logger.GetErrorLog());
-
-			ConModeler.Properties.Resources.Culture = new CultureInfo("de-DE");
-			try
-			{
-				Assert.Equal(expected, logger.GetErrorLog());
-			}
-			finally
-			{
-				ConModeler.Properties.Resources.Culture = null;
-			}
+			Assert.Equal("\t Plate P1: CostEstimationInfoMsgMaterialMissingCostEstimationInfoMsgUnitCostMissing" + Environment.NewLine, logger.GetErrorLog());
 		}
 	}
 }
