@@ -14,15 +14,15 @@ namespace Tests
 	public class HostsBTests
 	{
 		/// <summary>
-		/// Revit starts the results builder as its manifest names it; the builder then writes a
+		/// Revit starts the results builder as an add-in manifest names it (by its full class name,
+		/// through its public constructor and IExternalDBApplication); the builder then writes a
 		/// package into the document's extensible storage, and a new access to the same document
 		/// finds it there and reads the bar's graph back.
 		/// </summary>
 		[Fact]
 		public void ResultsBuilderKeepsBarResultsInTheDocument()
 		{
-			var application = (IExternalDBApplication)Activator.CreateInstance(
-				typeof(ResultsAccess).Assembly.GetType("Autodesk.Revit.DB.ResultsBuilder.ResultsBuilderApplication"), true);
+			var application = (IExternalDBApplication)typeof(ResultsAccess).Assembly.CreateInstance("Autodesk.Revit.DB.ResultsBuilder.ResultsBuilderApplication");
 			application.OnStartup(new Autodesk.Revit.ApplicationServices.ControlledApplication(new AddInId(Guid.NewGuid())));
 			var doc = new Document(new Autodesk.Revit.ApplicationServices.Application("Revit 2021"));
 			var beam = new FamilyInstance(doc);

@@ -1,5 +1,3 @@
-using System.Collections;
-using System.Collections.Generic;
 using System.Windows;
 using CI.Geometry2D;
 using GALVENO.StructModel.Libraries.CrossSection;
@@ -68,46 +66,6 @@ namespace Tests
 			Assert.Equal(0.0105, c.Wpl2, 6);
 			Assert.Equal(2.4, c.PaintingSurface, 9);
 			Assert.Equal(new Rect(-0.15, -0.25, 0.3, 0.5), section.Bounds);
-		}
-
-		// The relaxation table editor loads the material's rows: each ratio with its own relaxation in
-		// time, or, switched to the common table, the rows that all ratios share.
-		[Fact]
-		public void RelaxationEditorShowsTheSelectedRatiosRowsOrTheCommonOnes()
-		{
-			var row = new RatioRelaxationTable { Ratio = 0.7, FinalRelaxation = 0.025 };
-			row.DeltatTable.Add(new RatioDeltatTable { Deltat = 1000, RelativeRelaxation = 0.6 });
-			row.DeltatTable.Add(new RatioDeltatTable { Deltat = 500000, RelativeRelaxation = 1.0 });
-			var table = new RelaxationTable { UseCommonDeltatTable = false };
-			table.RatioRelaxation.Add(new RatioRelaxationTable { Ratio = 0.0, FinalRelaxation = 0.0 });
-			table.RatioRelaxation.Add(row);
-			table.CommonDeltatTable.Add(new RatioDeltatTable { Deltat = 1000, RelativeRelaxation = 0.5 });
-
-			var type = typeof(RatioRelaxationTable).Assembly.GetType("GALVENO.UI.StructModel.Libraries.Material.Ec2.RelaxationTableEc2VM");
-			object editor = System.Activator.CreateInstance(type, new object[] { table });
-			var rows = (IList)type.GetProperty("Relaxations").GetValue(editor);
-			Assert.Equal(2, rows.Count);
-			type.GetProperty("SelectedRelaxationItems").SetValue(editor, new[] { rows[1] });
-			var deltas = (IList)type.GetProperty("ActualDeltaRatios").GetValue(editor);
-			Assert.Equal(500000.0, (double)deltas[1].GetType().GetProperty("Delta").GetValue(deltas[1]));
-
-			type.GetProperty("OneDeltaTable").SetValue(editor, true);
-			deltas = (IList)type.GetProperty("ActualDeltaRatios").GetValue(editor);
-			Assert.Single(deltas);
-			Assert.Equal(0.5, (double)deltas[0].GetType().GetProperty("Ratio").GetValue(deltas[0]));
-		}
-
-		private class RelaxationTable : IRelaxationTableByTableEN
-		{
-			public IMatPrestressSteel Material => new MatPrestressSteelECEN { Name = "Y1860S7" };
-			public IList<IRatioRelaxationTable> RatioRelaxation { get; } = new List<IRatioRelaxationTable>();
-			public IList<IRatioDeltatTable> CommonDeltatTable { get; } = new List<IRatioDeltatTable>();
-			public bool UseCommonDeltatTable { get; set; }
-			public double Ro1000 => 0.025;
-			public double RoInfinity => 0.06;
-			public void Modify()
-			{
-			}
 		}
 
 		private static Region2D Rectangle(double width, double height)

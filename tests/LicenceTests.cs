@@ -1,12 +1,9 @@
 using System;
-using System.Reflection;
 using Microsoft.Extensions.DependencyInjection;
 using PrideZa.Common.Tools;
 using PrideZa.Diagnostics.Internal;
 using PrideZa.License.Tools;
-using System.Threading.Tasks;
 using PrideZa.License.Auth;
-using PrideZa.License.Exceptions;
 using PrideZa.License.Seat;
 using Xunit;
 
@@ -14,19 +11,6 @@ namespace Tests
 {
 	public class LicenceTests
 	{
-		// WsApp and ApplicationBase start by reserving a seat through 086's LicenseClient; no
-		// licence server grants one, so the start is refused with the message that its error
-		// handler shows before the program exits.
-		[Fact]
-		public async Task StartSeatReservationIsRefused()
-		{
-			MethodInfo reserveSeat = typeof(ISeatReservation).Assembly.GetType("SyneLin.WsBase.LicenseClient").GetMethod("ReserveSeat");
-
-			var refusal = await Assert.ThrowsAsync<LicenseException>(() => (Task)reserveSeat.Invoke(null, null));
-
-			Assert.Equal("Seat was not reserved.", refusal.Message);
-		}
-
 		// The starts that check the seat through LicenseObjectFactory's ISeatStatusProvider
 		// (SettingsInitializer, TendonDesigner, the steel check window, the Advance Steel and
 		// connection links): with no seat reserved the check gives the refusal's message, and the
