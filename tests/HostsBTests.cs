@@ -47,13 +47,15 @@ namespace Tests
 		/// <summary>
 		/// The Advance Steel link keeps a joint's selection as a ".selection" file in a folder: the
 		/// first gets id 1, the next one past the highest id there, and reading the folder finds
-		/// the members and connected objects of the drawing again by handle and unique id.
+		/// the members and connected objects of the drawing again by handle and unique id; a file
+		/// of the folder that holds no selection is passed over.
 		/// </summary>
 		[Fact]
 		public void AdvanceSteelSelectionIsSavedAndFoundInTheDrawingAgain()
 		{
 			string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N"));
 			System.IO.Directory.CreateDirectory(folder);
+			System.IO.File.WriteAllText(System.IO.Path.Combine(folder, "broken.selection"), "no selection");
 			var column = new AsModelling.StraightBeam("HEA200", new AsGeometry.Point3d(0, 0, 0), new AsGeometry.Point3d(0, 0, 3000), new AsGeometry.Vector3d(1, 0, 0));
 			var beam = new AsModelling.StraightBeam("IPE300", new AsGeometry.Point3d(0, 0, 3000), new AsGeometry.Point3d(5000, 0, 3000), new AsGeometry.Vector3d(0, 0, 1));
 			var other = new AsModelling.StraightBeam("IPE300", new AsGeometry.Point3d(0, 0, 0), new AsGeometry.Point3d(5000, 0, 0), new AsGeometry.Vector3d(0, 0, 1));
@@ -82,30 +84,6 @@ namespace Tests
 			Assert.Equal(new[] { beam.ObjectId }, read[1].ConectedObjects);
 			Assert.Equal(3000, read[1].ConnectionPoint.z);
 			Assert.Equal(new[] { other.ObjectId }, read[2].Beams);
-		}
-
-		/// <summary>
-		/// A file of the folder that holds no selection is passed over; a selection saved under a
-		/// file name keeps its id, and the next one saved to the folder gets the id after it.
-		/// </summary>
-		[Fact]
-		public void AdvanceSteelSelectionFolderPassesOverBrokenFilesAndNumbersOn()
-		{
-			string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-			System.IO.Directory.CreateDirectory(folder);
-			System.IO.File.WriteAllText(System.IO.Path.Combine(folder, "broken.selection"), "no selection");
-			var beam = new AsModelling.StraightBeam("IPE200", new AsGeometry.Point3d(0, 0, 0), new AsGeometry.Point3d(4000, 0, 0), new AsGeometry.Vector3d(0, 0, 1));
-			beam.WriteToDb();
-			var beams = new System.Collections.Generic.List<Autodesk.AdvanceSteel.CADLink.Database.ObjectId> { beam.ObjectId };
-			var selected = new System.Collections.Generic.List<AsModelling.Beam> { beam };
-
-			new SelectionDescriptor { Id = 7, ConnectionPoint = new AsGeometry.Point3d(0, 0, 0), Beams = beams, SelectedBeams = selected }
-				.Save(System.IO.Path.Combine(folder, "joint.selection"));
-			var next = new SelectionDescriptor { ConnectionPoint = new AsGeometry.Point3d(4000, 0, 0), Beams = beams, SelectedBeams = selected };
-			next.GenerateId(folder);
-
-			Assert.Equal(new[] { 7 }, SelectionDescriptor.ReadSelectionFiles(folder).Keys);
-			Assert.Equal(8, next.Id);
 		}
 	}
 }
