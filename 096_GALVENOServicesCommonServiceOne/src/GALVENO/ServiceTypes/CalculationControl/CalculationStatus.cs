@@ -15,5 +15,35 @@ namespace GALVENO.ServiceTypes.CalculationControl
 		Canceled,
 		Faulted,
 		Error,
+
+		/// <summary>A cancel was asked for and the run is stopping.</summary>
+		Canceling,
+
+		/// <summary>The run was interrupted, and its results can't be used.</summary>
+		Interrupted,
+
+		/// <summary>The run was forced to stop, and its results can't be used.</summary>
+		Forced,
+
+		/// <summary>Only the first step of a run of several has finished.</summary>
+		FirstStepFinished,
+
+		/// <summary>A finished run whose limit state is met.</summary>
+		LimitStateOk,
+
+		// The names the views use for the states above.
+		Running = Active,
+		eRunning = Active,
+		Calculating = Active,
+		Calculation = Active,
+		InProgress = Active,
+		DoingWork = Active,
+		ProcessingCalculation = Active,
+		WaitingForResults = Active,
+		Calculated = Finished,
+		WasCalculated = Finished,
+		Completed = Finished,
+		Successful = Finished,
+		Cancelled = Canceled,
 	}
 }

@@ -182,13 +182,13 @@ namespace GALVENO.UI.Concrete.ServicePoint
 
 				// Only the selected tab's groups are greyed out. Tabs hidden during a calculation
 				// keep whatever enabled state they last had.
-				bool enabled = vm.CurrentCalculationStatus != CalculationStatus.Active;
+				bool enabled = vm.CurrentCalculationStatus != CalculationStatus.InProgress;
 				foreach (RibbonGroupBox grp in this.SelectedTabItem.Groups)
 				{
 					grp.IsEnabled = enabled;
 				}
 
-				if (vm.CurrentCalculationStatus == CalculationStatus.Finished)
+				if (vm.CurrentCalculationStatus == CalculationStatus.Successful)
 				{
 					UpdateVisibility(this.SelectedTabItem);
 				}

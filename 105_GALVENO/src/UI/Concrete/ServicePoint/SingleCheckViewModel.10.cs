@@ -311,9 +311,9 @@ namespace GALVENO.UI.Concrete.ServicePoint
 						CalculationManager.Instance.IsBusy = false;
 					
 					// Limit stresses are recalculated only on the transition from a failed status
-					// to Finished, because the check compares the incoming value with the
+					// to LimitStateOk, because the check compares the incoming value with the
 					// status stored before it is overwritten at the end of this delegate.
-					if (project != null && value == CalculationStatus.Finished && project.IsCalculationOk(value) && project.IsCalculationFailed(currentCalculationStatus))
+					if (project != null && value == CalculationStatus.LimitStateOk && project.IsCalculationOk(value) && project.IsCalculationFailed(currentCalculationStatus))
 					{
 						// Nothing is recalculated when there is no limit value provider or the
 						// modeler fails to solve the sigma limits.

@@ -548,7 +548,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
             try
             {
                 this.Project.LoadResults(rcr);
-                this.CurrentCalculationStatus = CalculationControl.CalculationStatus.Finished;
+                this.CurrentCalculationStatus = CalculationControl.CalculationStatus.WasCalculated;
                 foreach (ISingleCheckSection section in this.Project.Sections)
                     this.SectionsViewModel.RefreshResults(section);
             }

@@ -792,7 +792,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 			if (!CanReport(arg))
 				return false;
 
-			if (CurrentCalculationStatus == GALVENO.ServiceTypes.CalculationControl.CalculationStatus.Active)
+			if (CurrentCalculationStatus == GALVENO.ServiceTypes.CalculationControl.CalculationStatus.Calculation)
 				return false;
 
 			// The target is compared by its enum name. Calculation setup needs a reinforced

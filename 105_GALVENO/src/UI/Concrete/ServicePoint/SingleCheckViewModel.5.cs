@@ -643,13 +643,13 @@ namespace GALVENO.UI.Concrete.ServicePoint
         }
 
         /// <summary>
-        /// Navigation is allowed in every state except CalculationStatus.Active, so the selection
+        /// Navigation is allowed in every state except CalculationStatus.Running, so the selection
         /// cannot change while a calculation is in progress. The direction argument is not
         /// consulted here.
         /// </summary>
         private bool CanChangeSelectedSection(ConcServicePresentStateEnum? arg)
         {
-            return this.CurrentCalculationStatus != CalculationStatus.Active;
+            return this.CurrentCalculationStatus != CalculationStatus.Running;
         }
 
         #endregion

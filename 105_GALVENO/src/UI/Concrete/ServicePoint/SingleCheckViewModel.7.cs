@@ -575,7 +575,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
     private bool CanNavigateCss(ConcServicePresentStateEnum? param)
     {
       // No navigation is possible while a calculation is running or without a target state.
-      if (CurrentCalculationStatus == CalculationStatus.Active || param == null)
+      if (CurrentCalculationStatus == CalculationStatus.Calculating || param == null)
         return false;
 
       switch (param)

@@ -126,7 +126,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 
 		private bool CanChangeSelectedSectionExtreme(ConcServicePresentStateEnum? arg)
 		{
-			return this.CurrentCalculationStatus != CalculationStatus.Finished;
+			return this.CurrentCalculationStatus != CalculationStatus.Calculated;
 		}
 
 		/// <summary>

@@ -864,7 +864,7 @@ namespace GALVENO.UI.Services.Prestress
         {
             // The UI is locked only while a calculation is waiting for results; every other status
             // enables it.
-            bool enabled = (CurrentCalculationStatus != GALVENO.ServiceTypes.CalculationControl.CalculationStatus.Active);
+            bool enabled = (CurrentCalculationStatus != GALVENO.ServiceTypes.CalculationControl.CalculationStatus.WaitingForResults);
 
             // Only views active at the time of this call are affected. A view activated later
             // during the calculation is not locked.

@@ -418,7 +418,7 @@ namespace GALVENO.UI.Services.Prestress
 
                     // This must be set here on the UI thread before the task starts, so the
                     // application frame shows the running state.
-                    CurrentCalculationStatus = CalculationStatus.Active; // this has to be here to change status AppFrame
+                    CurrentCalculationStatus = CalculationStatus.Running; // this has to be here to change status AppFrame
 
                     MainWindow.TaskbarItemInfo.ProgressValue = 0.1;
                     var culture = Thread.CurrentThread.CurrentUICulture;
@@ -429,7 +429,7 @@ namespace GALVENO.UI.Services.Prestress
                     {
                         try
                         {
-                            calcDeflectionStatus.Status = CalculationStatus.Active;
+                            calcDeflectionStatus.Status = CalculationStatus.Running;
                             deflections.Run(inputParamsDeflect, (progress, message) =>
                             {
                                 calcDeflectionStatus.Process = ((int)(1000000 * progress));
@@ -437,17 +437,17 @@ namespace GALVENO.UI.Services.Prestress
                                 { calcDeflectionStatus.Process = ((int)(1000000 * progress)); }
                                 calcDeflectionStatus.StatusText = CalculationStatusImpl.GetStatusDescription(message, culture);
                             });
-                            calcDeflectionStatus.Status = CalculationStatus.Finished;
+                            calcDeflectionStatus.Status = CalculationStatus.Completed;
                         }
                         catch (OperationCanceledException)
                         {
-                            calcDeflectionStatus.Status = CalculationStatus.Canceled;
+                            calcDeflectionStatus.Status = CalculationStatus.Cancelled;
                         }
                         catch (AggregateException ex)
                         {
                             if (ex.InnerExceptions.Any(e => e is OperationCanceledException))
                             {
-                                calcDeflectionStatus.Status = CalculationStatus.Canceled;
+                                calcDeflectionStatus.Status = CalculationStatus.Cancelled;
                             }
                             else
                             {
@@ -489,7 +489,7 @@ namespace GALVENO.UI.Services.Prestress
         {
             try
             {
-                cs.Status = CalculationStatus.Active;
+                cs.Status = CalculationStatus.Running;
                 deflections.Run(inputParams, (progress, message) =>
                 {
                     cs.Process = ((int)(1000000 * progress));
@@ -497,17 +497,17 @@ namespace GALVENO.UI.Services.Prestress
                     { cs.Process = ((int)(1000000 * progress)); }
                     cs.StatusText = CalculationStatusImpl.GetStatusDescription(message, Thread.CurrentThread.CurrentUICulture);
                 });
-                cs.Status = CalculationStatus.Finished;
+                cs.Status = CalculationStatus.Completed;
             }
             catch (OperationCanceledException)
             {
-                cs.Status = CalculationStatus.Canceled;
+                cs.Status = CalculationStatus.Cancelled;
             }
             catch (AggregateException ex)
             {
                 if (ex.InnerExceptions.Any(e => e is OperationCanceledException))
                 {
-                    cs.Status = CalculationStatus.Canceled;
+                    cs.Status = CalculationStatus.Cancelled;
                 }
                 else
                 {

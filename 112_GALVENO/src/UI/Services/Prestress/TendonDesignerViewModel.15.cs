@@ -626,7 +626,7 @@ namespace GALVENO.UI.Services.Prestress
                         }
                 }
 
-                CurrentCalculationStatus = CalculationStatus.Active;
+                CurrentCalculationStatus = CalculationStatus.Running;
 
                 MainWindow.TaskbarItemInfo.ProgressValue = 0.1;
 
@@ -648,21 +648,21 @@ namespace GALVENO.UI.Services.Prestress
         {
             try
             {
-                cs.Status = CalculationStatus.Active;
+                cs.Status = CalculationStatus.Running;
                 // run calculation
                 stresses.Run((a, b) => cs.Set(a, b));
                 cs.Status = CalculationStatus.Finished;
             }
             catch (OperationCanceledException)
             {
-                cs.Status = CalculationStatus.Canceled;
+                cs.Status = CalculationStatus.Canceling;
             }
             catch (AggregateException e)
             {
                 // Any cancellation inside the aggregate is treated as a cancel.
                 if (e.InnerExceptions.Any(x => x is OperationCanceledException))
                 {
-                    cs.Status = CalculationStatus.Canceled;
+                    cs.Status = CalculationStatus.Canceling;
                 }
                 else
                 {

@@ -577,9 +577,9 @@ namespace GALVENO.UI.Services.Prestress
 							if (this.currentCalculationStatus ==
 								CalculationControl.CalculationStatus.Faulted ||
 								this.currentCalculationStatus ==
-								CalculationControl.CalculationStatus.Canceled ||
+								CalculationControl.CalculationStatus.Interrupted ||
 								this.currentCalculationStatus ==
-								CalculationControl.CalculationStatus.Error)
+								CalculationControl.CalculationStatus.Forced)
 							{
 								if (DesignMembers.ActualDesignMember != null)
 								{
@@ -596,7 +596,7 @@ namespace GALVENO.UI.Services.Prestress
 								DesignMembers.ActualDesignMember.NotifyPropertyChanged("CheckPositions");
 							}
 							else if (this.currentCalculationStatus ==
-									 CalculationControl.CalculationStatus.WorkDone)
+									 CalculationControl.CalculationStatus.FirstStepFinished)
 							{
 								// After only the first step has finished, the project must not
 								// count as fully calculated; this changes the report text from no

@@ -647,7 +647,7 @@ namespace GALVENO.UI.Services.Prestress
 
       MainWindow.TaskbarItemInfo.ProgressState = System.Windows.Shell.TaskbarItemProgressState.Normal;
 
-      CurrentCalculationStatus = CalculationStatus.Active;
+      CurrentCalculationStatus = CalculationStatus.Calculating;
       // Run receives the status, manager and selection; completion is reported back through
       // CalculationChanged rather than by this call returning.
       calcSrv.Run(status, calculatorManager, selection, rcsProject.ProjectResults);
@@ -661,9 +661,9 @@ namespace GALVENO.UI.Services.Prestress
       // sound and cleanup are marshalled onto the main window's dispatcher.
       MainWindow.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (ThreadStart)delegate ()
       {
-        CurrentCalculationStatus = CalculationStatus.Finished;
+        CurrentCalculationStatus = CalculationStatus.Calculated;
 
-        if (statusWhenOccured == CalculationStatus.Finished)
+        if (statusWhenOccured == CalculationStatus.Calculated)
         {
           System.Media.SystemSounds.Asterisk.Play();
         }

@@ -258,7 +258,7 @@ namespace GALVENO.UI.Services.Prestress
 
 			// The state is set to calculating before Run is called, so it is already set while Run
 			// executes.
-			this.CurrentCalculationStatus = CalculationStatus.Active;
+			this.CurrentCalculationStatus = CalculationStatus.Calculating;
 
 			// 6. run calculation
 			calcService.Run(calcStatus, calculatorProvider, sectionSelection, rcsProject.ProjectResults);

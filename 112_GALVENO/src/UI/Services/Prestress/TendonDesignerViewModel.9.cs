@@ -302,7 +302,7 @@ namespace GALVENO.UI.Services.Prestress
         {
             // No view switch is allowed while a calculation is running, and Undefined is never
             // chosen by the user.
-            if (this.CurrentCalculationStatus == ServiceTypes.CalculationControl.CalculationStatus.Active)
+            if (this.CurrentCalculationStatus == ServiceTypes.CalculationControl.CalculationStatus.DoingWork)
                 return false;
             else if (arg == NavigatorCommands.Undefined)
                 return false;

@@ -1854,7 +1854,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.Ec2
         return false;
       }
       // Calculation is blocked while a run is in progress, even when the setup allows it.
-      bool enableControl = ViewModel.CurrentCalculationStatus != CalculationStatus.Active;
+      bool enableControl = ViewModel.CurrentCalculationStatus != CalculationStatus.Calculating;
       if (CanCalculationBySetup(arg))
       {
         return enableControl;

@@ -678,7 +678,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.GFRP
 
             // Calculation is allowed only when the setup allows the requested state and no
             // calculation is already running.
-            var isNotCalculation = this.ViewModel.CurrentCalculationStatus != GALVENO.ServiceTypes.CalculationControl.CalculationStatus.Active;
+            var isNotCalculation = this.ViewModel.CurrentCalculationStatus != GALVENO.ServiceTypes.CalculationControl.CalculationStatus.InProgress;
             if (CanCalculationBySetup(arg))
                 return isNotCalculation;
 

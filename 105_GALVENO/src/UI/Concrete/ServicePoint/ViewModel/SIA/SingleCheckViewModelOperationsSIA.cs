@@ -1290,7 +1290,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.SIA
                 return false;
 
             // Check - not nechanical calculate part
-            bool canNotInCalculation = (ViewModel.CurrentCalculationStatus != GALVENO.ServiceTypes.CalculationControl.CalculationStatus.Active);
+            bool canNotInCalculation = (ViewModel.CurrentCalculationStatus != GALVENO.ServiceTypes.CalculationControl.CalculationStatus.ProcessingCalculation);
 
             // Check setup
             if (CanCalculationBySetup(arg))
