@@ -66,7 +66,7 @@ namespace GALVENO.UI.Services.Concrete.ServicePoint.Results.SIA
             if (result.ActualResultCombi == ActualResultCombi.SLS && (check.CombiResults != null))
             {
                 /* combination */
-                IResOneCombiBase cmbSLS = check.CombiResults.FirstOrDefault<IResOneCombiBase>(r => r.CombiType == GALVENO.Analysis.CombinationType.Fundamental);
+                IResOneCombiBase cmbSLS = check.CombiResults.FirstOrDefault<IResOneCombiBase>(r => r.CombiType == GALVENO.Analysis.CombinationType.LoadCombination);
                 if (cmbSLS != null && cmbSLS is ResULSDiagramCapacityOneCombiSIA combiObject)
                 {
                     cmb = combiObject;
