@@ -19,7 +19,7 @@ namespace GALVENO.UI.Presentation2D
         /// sceneCss as blocks. Outline coordinates are taken from the shape's own parameters, not
         /// from the region geometry; only the overall extents come from the rotated regions.
         /// </summary>
-        private static void PresentCompositeRegionsDim(CompositeBeamShapeChamfAssym regions, object comp, CI.SceneDrw2D.Scene2D sceneCss, CrossSection.DimensionPresenterSetup dimensionPresenterSetup)
+        private static void PresentCompositeRegionsDim(CompositeBeamShapeChamfAssym regions, object comp, SceneDrw2D.Scene2D sceneCss, CrossSection.DimensionPresenterSetup dimensionPresenterSetup)
         {
             // Both parts are rotated by the LCS rotation first, so that the union extents below
             // match what is drawn in the scene.
@@ -38,8 +38,8 @@ namespace GALVENO.UI.Presentation2D
             // This value is passed on to the helpers as their length parameter. For example, with
             // part heights of 200 and 600 and a second part 300 wide, it is max(800, 300) = 800.
             double length = Math.Max(bounds1Part.Height + bounds2Part.Height, bounds2Part.Width);
-            CI.SceneDrw2D.Scene2D dims_Up = new CI.SceneDrw2D.Scene2D() { LayerName = "Dimension lines" };
-            CI.SceneDrw2D.Scene2D dims_Vert = new CI.SceneDrw2D.Scene2D() { LayerName = "Dimension lines" };
+            SceneDrw2D.Scene2D dims_Up = new SceneDrw2D.Scene2D() { LayerName = "Dimension lines" };
+            SceneDrw2D.Scene2D dims_Vert = new SceneDrw2D.Scene2D() { LayerName = "Dimension lines" };
 
             // A part with zero width or height has a degenerate bounding box, so only the base
             // dimensions are drawn. The detailed layout would place ticks on an empty extent.
@@ -250,7 +250,7 @@ namespace GALVENO.UI.Presentation2D
         /// This variant is for symmetric sections. x positions are measured from the centre of the
         /// top part, with +/- pairs added for each width.
         /// </summary>
-        private static void PresentCompositeRegionsDim(CompositeBeamShapeIgen regions, object comp, CI.SceneDrw2D.Scene2D sceneCss, CrossSection.DimensionPresenterSetup dimensionPresenterSetup)
+        private static void PresentCompositeRegionsDim(CompositeBeamShapeIgen regions, object comp, SceneDrw2D.Scene2D sceneCss, CrossSection.DimensionPresenterSetup dimensionPresenterSetup)
         {
             IRegion2D regionTranslated1Part = CrossSectionPresenter.TranformRegion(regions.CrossSection_1stPart, dimensionPresenterSetup.LcsRotation);
             IRegion2D regionTranslated2Part = CrossSectionPresenter.TranformRegion(regions.CrossSection_2ndPart, dimensionPresenterSetup.LcsRotation);
@@ -262,8 +262,8 @@ namespace GALVENO.UI.Presentation2D
             double xCoordUnion_Left = Math.Min(bounds1Part.Left, bounds2Part.Left);
             double xCoordUnion_Right = Math.Max(bounds1Part.Right, bounds2Part.Right);
             double length = Math.Max(bounds1Part.Height + bounds2Part.Height, bounds2Part.Width);
-            CI.SceneDrw2D.Scene2D dims_Up = new CI.SceneDrw2D.Scene2D() { LayerName = "Dimension lines" };
-            CI.SceneDrw2D.Scene2D dims_Vert = new CI.SceneDrw2D.Scene2D() { LayerName = "Dimension lines" };
+            SceneDrw2D.Scene2D dims_Up = new SceneDrw2D.Scene2D() { LayerName = "Dimension lines" };
+            SceneDrw2D.Scene2D dims_Vert = new SceneDrw2D.Scene2D() { LayerName = "Dimension lines" };
 
             if (bounds1Part.Width.IsZero() ||
                 bounds1Part.Height.IsZero() ||
@@ -415,7 +415,7 @@ namespace GALVENO.UI.Presentation2D
         /// This variant is like the symmetric one, but it also dimensions the bottom part's web,
         /// the haunches, and a lower step of width Bn and height Hn.
         /// </summary>
-        private static void PresentCompositeRegionsDim(CompositeBeamShapeIT regions, object comp, CI.SceneDrw2D.Scene2D sceneCss, CrossSection.DimensionPresenterSetup dimensionPresenterSetup)
+        private static void PresentCompositeRegionsDim(CompositeBeamShapeIT regions, object comp, SceneDrw2D.Scene2D sceneCss, CrossSection.DimensionPresenterSetup dimensionPresenterSetup)
         {
             IRegion2D regionTranslated1Part = CrossSectionPresenter.TranformRegion(regions.CrossSection_1stPart, dimensionPresenterSetup.LcsRotation);
             IRegion2D regionTranslated2Part = CrossSectionPresenter.TranformRegion(regions.CrossSection_2ndPart, dimensionPresenterSetup.LcsRotation);
@@ -427,8 +427,8 @@ namespace GALVENO.UI.Presentation2D
             double xCoordUnion_Left = Math.Min(bounds1Part.Left, bounds2Part.Left);
             double xCoordUnion_Right = Math.Max(bounds1Part.Right, bounds2Part.Right);
             double length = Math.Max(bounds1Part.Height + bounds2Part.Height, bounds2Part.Width);
-            CI.SceneDrw2D.Scene2D dims_Up = new CI.SceneDrw2D.Scene2D() { LayerName = "Dimension lines" };
-            CI.SceneDrw2D.Scene2D dims_Vert = new CI.SceneDrw2D.Scene2D() { LayerName = "Dimension lines" };
+            SceneDrw2D.Scene2D dims_Up = new SceneDrw2D.Scene2D() { LayerName = "Dimension lines" };
+            SceneDrw2D.Scene2D dims_Vert = new SceneDrw2D.Scene2D() { LayerName = "Dimension lines" };
 
             if (bounds1Part.Width.IsZero() ||
                 bounds1Part.Height.IsZero() ||

@@ -10,6 +10,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Data;
 using Properties = GALVENO.UI.StructModel.Libraries.Properties;
+using SceneDrw2D = CI.SceneDrw2D;
 
 namespace GALVENO.BrileRex
 {
@@ -28,7 +29,7 @@ namespace GALVENO.BrileRex
         /// </summary>
         public void FillPicture(SceneControl2D sceneControl2D, IContainerStorage containerStorage, ISystemLengthProvider systemLengthProvider, ISystemLength1D sl, IMember1D member)
         {
-            CI.SceneDrw2D.Scene2D scene = new CI.SceneDrw2D.Scene2D();
+            SceneDrw2D.Scene2D scene = new SceneDrw2D.Scene2D();
             this.systemLengthProvider = systemLengthProvider;
             sceneControl2D.PresenterScene.CoordShapeFlag = WpfPresenterScene2D.StatusCoordShape.NoneCoordShape;
             IList<IMember1D> listmb = sl.Members1D;
@@ -41,17 +42,17 @@ namespace GALVENO.BrileRex
         /// Draws the axis and node labels first, then restraint markers per member, then the
         /// dimension chains, each chain placed one row lower than the previous one via dimCount.
         /// </summary>
-        private void UncoiledView(CI.SceneDrw2D.Scene2D scene, IContainerStorage containerStorage, ISystemLength1D sl, IList<IMember1D> listmb, IMember1D member)
+        private void UncoiledView(SceneDrw2D.Scene2D scene, IContainerStorage containerStorage, ISystemLength1D sl, IList<IMember1D> listmb, IMember1D member)
         {
             //colors
-            CI.SceneDrw2D.Scene2D.Pen PenMember = new CI.SceneDrw2D.Scene2D.Pen(System.Windows.Media.Colors.Black, -0.2*0.001);
+            SceneDrw2D.Scene2D.Pen PenMember = new SceneDrw2D.Scene2D.Pen(System.Windows.Media.Colors.Black, -0.2*0.001);
             PenMember.DashDot(-2.0 * 0.001, 0.5);
-            CI.SceneDrw2D.Scene2D.Pen PenDevisionLine = new CI.SceneDrw2D.Scene2D.Pen(System.Windows.Media.Colors.Black, -0.2 * 0.001);
-            CI.SceneDrw2D.Scene2D.Pen PenSelectedMember = new CI.SceneDrw2D.Scene2D.Pen(System.Windows.Media.Colors.Red, -0.4 * 0.001);
-            CI.SceneDrw2D.Scene2D.Brush BrushLtbRestrainsInsideBucklingLength = new CI.SceneDrw2D.Scene2D.Brush(System.Windows.Media.Colors.White);
-            CI.SceneDrw2D.Scene2D.Brush BrushLtbRestrainsFrameOutsideBucklingLength = new CI.SceneDrw2D.Scene2D.Brush(System.Windows.Media.Colors.Black);
-            CI.SceneDrw2D.Scene2D.Pen PenFlagOfParting = new CI.SceneDrw2D.Scene2D.Pen(System.Windows.Media.Colors.Gray, -0.2 * 0.001).Dot(-0.2 * 0.001);
-            CI.SceneDrw2D.Scene2D.Brush BrushLight = new CI.SceneDrw2D.Scene2D.Brush(System.Windows.Media.Colors.LightYellow);
+            SceneDrw2D.Scene2D.Pen PenDevisionLine = new SceneDrw2D.Scene2D.Pen(System.Windows.Media.Colors.Black, -0.2 * 0.001);
+            SceneDrw2D.Scene2D.Pen PenSelectedMember = new SceneDrw2D.Scene2D.Pen(System.Windows.Media.Colors.Red, -0.4 * 0.001);
+            SceneDrw2D.Scene2D.Brush BrushLtbRestrainsInsideBucklingLength = new SceneDrw2D.Scene2D.Brush(System.Windows.Media.Colors.White);
+            SceneDrw2D.Scene2D.Brush BrushLtbRestrainsFrameOutsideBucklingLength = new SceneDrw2D.Scene2D.Brush(System.Windows.Media.Colors.Black);
+            SceneDrw2D.Scene2D.Pen PenFlagOfParting = new SceneDrw2D.Scene2D.Pen(System.Windows.Media.Colors.Gray, -0.2 * 0.001).Dot(-0.2 * 0.001);
+            SceneDrw2D.Scene2D.Brush BrushLight = new SceneDrw2D.Scene2D.Brush(System.Windows.Media.Colors.LightYellow);
             //--
             int lencrcs = sl.Parts.Count;
 
@@ -88,15 +89,15 @@ namespace GALVENO.BrileRex
                     // stands out from the rest of the chain.
                     if (member.Id == sl.Parts[i].Member.Id)
                     {
-                        scene.AddLineMarked(p1, p2, CI.SceneDrw2D.Scene2D.CommonShape.None, CI.SceneDrw2D.Scene2D.CommonShape.None, 5.0 * 0.001, PenSelectedMember, null);
+                        scene.AddLineMarked(p1, p2, SceneDrw2D.Scene2D.CommonShape.None, SceneDrw2D.Scene2D.CommonShape.None, 5.0 * 0.001, PenSelectedMember, null);
                     }
                     else
                     {
-                        scene.AddLineMarked(p1, p2, CI.SceneDrw2D.Scene2D.CommonShape.None, CI.SceneDrw2D.Scene2D.CommonShape.None, 5.0 * 0.001, PenMember, null);
+                        scene.AddLineMarked(p1, p2, SceneDrw2D.Scene2D.CommonShape.None, SceneDrw2D.Scene2D.CommonShape.None, 5.0 * 0.001, PenMember, null);
                     }
 
                     // Node numbers are one-based: node index 0 is labelled "1".
-                    scene.AddText((i + 1).ToString(), yP, p1, 0, CI.SceneDrw2D.Scene2D.TextAlign.BaseLine, null, null);
+                    scene.AddText((i + 1).ToString(), yP, p1, 0, SceneDrw2D.Scene2D.TextAlign.BaseLine, null, null);
                     DrawConnectedBeams(scene, containerStorage, sl, i, memberList);
                 }
 
@@ -105,7 +106,7 @@ namespace GALVENO.BrileRex
                 // labelled here; an empty Nodes list would throw at this index.
                 double xLast = sl.Nodes[(sl.Nodes.Count) - 1].PositionOnSystemLength;
                 Point pLast = new Point(xLast, 0);
-                scene.AddText((sl.Nodes.Count).ToString(), yP, pLast, 0, CI.SceneDrw2D.Scene2D.TextAlign.BaseLine, null, null);
+                scene.AddText((sl.Nodes.Count).ToString(), yP, pLast, 0, SceneDrw2D.Scene2D.TextAlign.BaseLine, null, null);
                 DrawConnectedBeams(scene, containerStorage, sl, sl.Nodes.Count - 1, memberList);
             }
             i = 0;
@@ -180,7 +181,7 @@ namespace GALVENO.BrileRex
                 int ind = i;
                 double xLast = sl.Nodes[ind].PositionOnSystemLength;
                 Point pLast = new Point(xLast, 0);
-                scene.AddText((i + 1).ToString(), yP, pLast, 0, CI.SceneDrw2D.Scene2D.TextAlign.BaseLine, null, null);
+                scene.AddText((i + 1).ToString(), yP, pLast, 0, SceneDrw2D.Scene2D.TextAlign.BaseLine, null, null);
                 DrawConnectedBeams(scene, containerStorage, sl, ind, memberList);
             }
             // Row 1 holds the geometric lengths per part; the buckling chains follow in rows 2 and
@@ -209,7 +210,7 @@ namespace GALVENO.BrileRex
         /// Draws a short blue tick at node i for every beam outside this system length whose
         /// element starts (tick below) or ends (tick above) at that node's point.
         /// </summary>
-        private void DrawConnectedBeams(CI.SceneDrw2D.Scene2D scene, IContainerStorage containerStorage, ISystemLength1D sl, int i, IDictionary<int, bool> memberList)
+        private void DrawConnectedBeams(SceneDrw2D.Scene2D scene, IContainerStorage containerStorage, ISystemLength1D sl, int i, IDictionary<int, bool> memberList)
         {
 
             // Tick length is a twentieth of the total system length, e.g. 0.3 for a 6.0 long
@@ -236,7 +237,7 @@ namespace GALVENO.BrileRex
 
             IContainer<CI.Geometry3D.GeometryModel.INode> conNode = containerStorage.GetContainer<CI.Geometry3D.GeometryModel.INode>();
             CI.Geometry3D.GeometryModel.INode oldNode;
-            var pen = new CI.SceneDrw2D.Scene2D.Pen(System.Windows.Media.Colors.Blue, -0.005*0.1);
+            var pen = new SceneDrw2D.Scene2D.Pen(System.Windows.Media.Colors.Blue, -0.005*0.1);
             // A node id missing from the container leaves oldNode null and the node gets no ticks.
             conNode.GetElements().TryGetValue(idNode, out oldNode);
             if(oldNode == null)
@@ -287,7 +288,7 @@ namespace GALVENO.BrileRex
         /// direction, and its label shows the buckling length and coefficient of the span since the
         /// previous break.
         /// </summary>
-        private void AddDim(IContainerStorage containerStorage, CI.SceneDrw2D.Scene2D scene, ISystemLength1D sl, BucklingDirection dir, int inxDim)
+        private void AddDim(IContainerStorage containerStorage, SceneDrw2D.Scene2D scene, ISystemLength1D sl, BucklingDirection dir, int inxDim)
         {
             int lencrcs = sl.Nodes.Count;
 
@@ -340,7 +341,7 @@ namespace GALVENO.BrileRex
 
             System.Windows.Data.IValueConverter converter1 = new CI.Common.UnitConverters.GLConverter();
             System.Windows.Data.IValueConverter converter2 = new CI.Common.UnitConverters.CoeffConverter();
-            CI.SceneDrw2D.Scene2D.DimPattern dp = new CI.SceneDrw2D.Scene2D.DimPattern(CI.SceneDrw2D.Scene2D.Pen.Default, CI.SceneDrw2D.Scene2D.FontPattern.Default);
+            CI.SceneDrw2D.Scene2D.DimPattern dp = new CI.SceneDrw2D.Scene2D.DimPattern(SceneDrw2D.Scene2D.Pen.Default, SceneDrw2D.Scene2D.FontPattern.Default);
             dp.Symbol = CI.SceneDrw2D.Scene2D.DimLinearShape.Tick;
 
             // If no node is restrained in this direction only the seed point exists and no segment
@@ -360,7 +361,7 @@ namespace GALVENO.BrileRex
                     endDimLine.X = points[j + 1].X;
                     endDimLine.Y = -1.0 * (dimBig) / 3 - offsetDimChain - offsetDimChain;
 
-                    var dimLinear = (CI.SceneDrw2D.Scene2D.DimLinear)scene.AddDimGeneral(startDimLine, endDimLine, dimParametr, yP, CI.SceneDrw2D.Scene2D.DimAlign.Default, dp, null);
+                    var dimLinear = (SceneDrw2D.Scene2D.DimLinear)scene.AddDimGeneral(startDimLine, endDimLine, dimParametr, yP, SceneDrw2D.Scene2D.DimAlign.Default, dp, null);
                     dimLinear.PresentValue = false;
 
                     string coeff1 = (string)converter1.Convert(points[j + 1].Y, typeof(double), null, null);
@@ -395,14 +396,14 @@ namespace GALVENO.BrileRex
 
             // Only the title is used; the column captions filled by GetName are not drawn here.
             GetName(dir, ref name1, ref name2, ref name3);
-            scene.AddText(name1, yP * 1, endText, 0, CI.SceneDrw2D.Scene2D.TextAlign.Center, null, null);
+            scene.AddText(name1, yP * 1, endText, 0, SceneDrw2D.Scene2D.TextAlign.Center, null, null);
         }
 
         /// <summary>
         /// First row: one segment per part showing its length and the member id as
         /// "length/M&lt;id&gt;", independent of any restraint.
         /// </summary>
-        private void AddDimFirst(CI.SceneDrw2D.Scene2D scene, ISystemLength1D sl, int inxDim)
+        private void AddDimFirst(SceneDrw2D.Scene2D scene, ISystemLength1D sl, int inxDim)
         {
             int lencrcs = sl.Nodes.Count;
             double xLast = sl.Nodes[(sl.Nodes.Count) - 1].PositionOnSystemLength;
@@ -420,7 +421,7 @@ namespace GALVENO.BrileRex
             double yP = -3.0 * 0.001;
 
             System.Windows.Data.IValueConverter converter1 = new CI.Common.UnitConverters.GLConverter();
-            CI.SceneDrw2D.Scene2D.DimPattern dp = new CI.SceneDrw2D.Scene2D.DimPattern(CI.SceneDrw2D.Scene2D.Pen.Default, CI.SceneDrw2D.Scene2D.FontPattern.Default);
+            CI.SceneDrw2D.Scene2D.DimPattern dp = new CI.SceneDrw2D.Scene2D.DimPattern(SceneDrw2D.Scene2D.Pen.Default, SceneDrw2D.Scene2D.FontPattern.Default);
             dp.Symbol = CI.SceneDrw2D.Scene2D.DimLinearShape.Tick;
 
             if (points.Count > 1)
@@ -438,7 +439,7 @@ namespace GALVENO.BrileRex
                     endDimLine.X = points[j + 1].X;
                     endDimLine.Y = -1.0 * (dimBig) / 3 - offsetDimChain - offsetDimChain;
 
-                    var dimLinear = (CI.SceneDrw2D.Scene2D.DimLinear)scene.AddDimGeneral(startDimLine, endDimLine, dimParametr, yP, CI.SceneDrw2D.Scene2D.DimAlign.Default, dp, null);
+                    var dimLinear = (SceneDrw2D.Scene2D.DimLinear)scene.AddDimGeneral(startDimLine, endDimLine, dimParametr, yP, SceneDrw2D.Scene2D.DimAlign.Default, dp, null);
                     dimLinear.PresentValue = false;
 
                     string coeff1 = (string)converter1.Convert(endDimLine.X - startDimLine.X, typeof(double), null, null);
@@ -616,7 +617,7 @@ namespace GALVENO.BrileRex
         /// Draws restraint markers along a member outline; xScale of -1 mirrors positions measured
         /// from the beam start.
         /// </summary>
-        private void DrawLTBRestrain(IModelItem model, Rect beamOutline, CI.SceneDrw2D.Scene2D scene, double xScale)
+        private void DrawLTBRestrain(IModelItem model, Rect beamOutline, SceneDrw2D.Scene2D scene, double xScale)
         {
             double beamLength = beamOutline.Width;
             if (model is ILTBRestraintPoint)
@@ -625,9 +626,9 @@ namespace GALVENO.BrileRex
                 // Repeated points need more than one repeat and a spacing above 1e-5; otherwise
                 // only the single point is drawn, which also avoids a stepping loop that would
                 // never advance.
-                if (point.RestraintType == LTBRestraintType.Continuous && point.RepeatN > 1 && point.Distance > 1e-05)
+                if (point.RestraintType == LTBRestraintType.Multiple && point.RepeatN > 1 && point.Distance > 1e-05)
                 {
-                    CI.SceneDrw2D.Scene2D subScene = new CI.SceneDrw2D.Scene2D();
+                    SceneDrw2D.Scene2D subScene = new SceneDrw2D.Scene2D();
                     ILTBRestraintPoint multipleLTBPoint = model as ILTBRestraintPoint;
                     double startRelative = multipleLTBPoint.Point.AbsolutePositionFromStart / beamLength;
                     double endRelative = 1;
@@ -656,7 +657,7 @@ namespace GALVENO.BrileRex
                     // Markers of one restraint go into a single selectable block tagged with the
                     // restraint.
                     var subSceneItem = scene.AddBlockInsert(subScene, 1, 0, new Point(0, 0), null, multipleLTBPoint, LtbRestrainsSceneNameConstant.LtbRestraintsItem);
-                    ((CI.SceneDrw2D.Scene2D.BlockInsert)subSceneItem).Atomized = false;
+                    ((SceneDrw2D.Scene2D.BlockInsert)subSceneItem).Atomized = false;
                     subSceneItem.Selectable = true;
                 }
                 else
@@ -664,7 +665,7 @@ namespace GALVENO.BrileRex
             }
             if (model is ILTBRestraintLine)
             {
-                CI.SceneDrw2D.Scene2D subScene = new CI.SceneDrw2D.Scene2D();
+                SceneDrw2D.Scene2D subScene = new SceneDrw2D.Scene2D();
                 ILTBRestraintLine lineRestraint = model as ILTBRestraintLine;
                 double startRelative = lineRestraint.BeginPoint.AbsolutePositionFromStart / beamLength;
                 double endRelative = lineRestraint.EndPoint.AbsolutePositionFromStart / beamLength;
@@ -677,7 +678,7 @@ namespace GALVENO.BrileRex
                     pos += repeatDistance;
                 }
                 var subSceneItem = scene.AddBlockInsert(subScene, 1, 0, new Point(0, 0), null, lineRestraint, LtbRestrainsSceneNameConstant.LtbRestraintsItem);
-                ((CI.SceneDrw2D.Scene2D.BlockInsert)subSceneItem).Atomized = false;
+                ((SceneDrw2D.Scene2D.BlockInsert)subSceneItem).Atomized = false;
                 subSceneItem.Selectable = true;
             }
         }
@@ -686,7 +687,7 @@ namespace GALVENO.BrileRex
         /// Puts a green dot at the top and/or bottom edge of the outline; position is an offset
         /// from the outline's left X.
         /// </summary>
-        private void DrawLTBPoint(CI.SceneDrw2D.Scene2D scene, double position, LTBRestraintOrientation lTBRestraintOrientation, Rect beamOutline, object tag)
+        private void DrawLTBPoint(SceneDrw2D.Scene2D scene, double position, LTBRestraintOrientation lTBRestraintOrientation, Rect beamOutline, object tag)
         {
             double x = 0;
             double y = 0;
@@ -696,20 +697,20 @@ namespace GALVENO.BrileRex
                 case LTBRestraintOrientation.Bottom:
                     y = beamOutline.Bottom;
                     x = beamOutline.BottomLeft.X + position;
-                    scene.AddCircle(new Point(x, y), -1 * 0.001, new CI.SceneDrw2D.Scene2D.Brush(System.Windows.Media.Colors.Green), tag).Selectable = true;
+                    scene.AddCircle(new Point(x, y), -1 * 0.001, new SceneDrw2D.Scene2D.Brush(System.Windows.Media.Colors.Green), tag).Selectable = true;
                     break;
                 case LTBRestraintOrientation.Top:
                     y = beamOutline.Top;
                     x = beamOutline.BottomLeft.X + position;
-                    scene.AddCircle(new Point(x, y), -1 * 0.001, new CI.SceneDrw2D.Scene2D.Brush(System.Windows.Media.Colors.Green), tag).Selectable = true;
+                    scene.AddCircle(new Point(x, y), -1 * 0.001, new SceneDrw2D.Scene2D.Brush(System.Windows.Media.Colors.Green), tag).Selectable = true;
                     break;
-                case LTBRestraintOrientation.Both:
+                case LTBRestraintOrientation.TopBottom:
                     y = beamOutline.Bottom;
                     x = beamOutline.BottomLeft.X + position;
-                    scene.AddCircle(new Point(x, y), -1 * 0.001, new CI.SceneDrw2D.Scene2D.Brush(System.Windows.Media.Colors.Green), tag).Selectable = true;
+                    scene.AddCircle(new Point(x, y), -1 * 0.001, new SceneDrw2D.Scene2D.Brush(System.Windows.Media.Colors.Green), tag).Selectable = true;
                     y = beamOutline.Top;
                     x = beamOutline.BottomLeft.X + position;
-                    scene.AddCircle(new Point(x, y), -1 * 0.001, new CI.SceneDrw2D.Scene2D.Brush(System.Windows.Media.Colors.Green), tag).Selectable = true;
+                    scene.AddCircle(new Point(x, y), -1 * 0.001, new SceneDrw2D.Scene2D.Brush(System.Windows.Media.Colors.Green), tag).Selectable = true;
                     break;
             }
         }

@@ -137,7 +137,7 @@ namespace GALVENO.Services.Steel.ServiceOne.Calculations.Common
         {
           // A continuous restraint is expanded into repeated points. The Distance > 1e-05 test
           // keeps the step below from being zero or negative, which would make the loop endless.
-          if (pt.RestraintType == StructModel.Structure.LTBRestraintType.Continuous && pt.RepeatN > 1 && pt.Distance > 1e-05)
+          if (pt.RestraintType == StructModel.Structure.LTBRestraintType.Continous && pt.RepeatN > 1 && pt.Distance > 1e-05)
           {
             double l = CI.Geometry3D.GeomOperation.GetLength(pt.Point.PolyLine);
             double start = pt.Point.AbsolutePositionFromStart;
@@ -173,7 +173,7 @@ namespace GALVENO.Services.Steel.ServiceOne.Calculations.Common
       {
         foreach (var pt in pointsLTB)
         {
-          if (pt.RestraintType == StructModel.Structure.LTBRestraintType.Continuous && pt.RepeatN > 1 && pt.Distance > 1e-05)
+          if (pt.RestraintType == StructModel.Structure.LTBRestraintType.Continous && pt.RepeatN > 1 && pt.Distance > 1e-05)
           {
             double l = CI.Geometry3D.GeomOperation.GetLength(pt.Point.PolyLine);
             double start = pt.Point.AbsolutePositionFromStart;
@@ -202,7 +202,7 @@ namespace GALVENO.Services.Steel.ServiceOne.Calculations.Common
       {
         foreach (var pt in pointsLTB)
         {
-          if (pt.RestraintType == StructModel.Structure.LTBRestraintType.Continuous && pt.RepeatN > 1 && pt.Distance > 1e-05)
+          if (pt.RestraintType == StructModel.Structure.LTBRestraintType.Continous && pt.RepeatN > 1 && pt.Distance > 1e-05)
           {
             double l = CI.Geometry3D.GeomOperation.GetLength(pt.Point.PolyLine);
             double start = pt.Point.AbsolutePositionFromStart;
@@ -230,7 +230,7 @@ namespace GALVENO.Services.Steel.ServiceOne.Calculations.Common
       {
         foreach (var pt in pointsLTB)
         {
-          if (pt.RestraintType == StructModel.Structure.LTBRestraintType.Continuous && pt.RepeatN > 1 && pt.Distance > 1e-05)
+          if (pt.RestraintType == StructModel.Structure.LTBRestraintType.Continous && pt.RepeatN > 1 && pt.Distance > 1e-05)
           {
             double l = CI.Geometry3D.GeomOperation.GetLength(pt.Point.PolyLine);
             double start = pt.Point.AbsolutePositionFromStart;
@@ -261,7 +261,7 @@ namespace GALVENO.Services.Steel.ServiceOne.Calculations.Common
     /// </summary>
     private static void AddPointIntoField(StructModel.Structure.ILTBRestraintPoint pt, double offset, ref List<double> ltbUpper, ref List<double> ltbBottom)    
     {
-      if (pt.RestraintOrientation == StructModel.Structure.LTBRestraintOrientation.Top || pt.RestraintOrientation == StructModel.Structure.LTBRestraintOrientation.Both)
+      if (pt.RestraintOrientation == StructModel.Structure.LTBRestraintOrientation.Upper || pt.RestraintOrientation == StructModel.Structure.LTBRestraintOrientation.Both)
         ltbUpper.Add(pt.Point.AbsolutePositionFromStart + offset);
       if (pt.RestraintOrientation == StructModel.Structure.LTBRestraintOrientation.Bottom || pt.RestraintOrientation == StructModel.Structure.LTBRestraintOrientation.Both)
         ltbBottom.Add(pt.Point.AbsolutePositionFromStart + offset);      
@@ -273,7 +273,7 @@ namespace GALVENO.Services.Steel.ServiceOne.Calculations.Common
     /// </summary>
     private static void AddLineIntoField(StructModel.Structure.ILTBRestraintLine line, AddPoint whatPoint, double offset, ref List<double> ltbUpper, ref List<double> ltbBottomb, ref List<Tuple<double, double>> ltbLinesUp, ref List<Tuple<double, double>> ltbLinesDown)
     {
-      if (line.RestraintOrientation == StructModel.Structure.LTBRestraintOrientation.Top || line.RestraintOrientation == StructModel.Structure.LTBRestraintOrientation.Both)
+      if (line.RestraintOrientation == StructModel.Structure.LTBRestraintOrientation.Upper || line.RestraintOrientation == StructModel.Structure.LTBRestraintOrientation.Both)
       {
         switch (whatPoint)
         {

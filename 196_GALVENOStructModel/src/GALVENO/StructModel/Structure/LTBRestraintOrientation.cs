@@ -10,5 +10,13 @@ namespace GALVENO.StructModel.Structure
 		Bottom,
 		Both,
 		Centre,
+
+		// The names the checks and views use for the flanges above.
+		Upper = Top,
+		UPPER = Top,
+		Lower = Bottom,
+		LOWER = Bottom,
+		BOTH = Both,
+		TopBottom = Both,
 	}
 }

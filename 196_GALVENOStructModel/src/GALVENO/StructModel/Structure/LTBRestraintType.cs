@@ -9,5 +9,12 @@ namespace GALVENO.StructModel.Structure
 		Discrete,
 		Continuous,
 		ShortcutLTB,
+
+		/// <summary>An elastic (spring) restraint.</summary>
+		SPRING_RESTRAINT,
+
+		// The names the checks and views use for the kinds above.
+		Continous = Continuous,
+		Multiple = Continuous,
 	}
 }

@@ -62,11 +62,11 @@ namespace GALVENO.UI.Services.ServiceOne.UncoiledView2D.Dimensioning
     {
       foreach (var point in lstPoints)
       {
-        if (point.RestraintOrientation == LTBRestraintOrientation.Top || point.RestraintOrientation == LTBRestraintOrientation.Both)
+        if (point.RestraintOrientation == LTBRestraintOrientation.UPPER || point.RestraintOrientation == LTBRestraintOrientation.BOTH)
         {
-          // Only a continuous restraint with more than one repeat and a spacing above 1e-5 is expanded
+          // Only a spring restraint with more than one repeat and a spacing above 1e-5 is expanded
           // into a series; a zero spacing would never advance the loop.
-          if (point.RestraintType == LTBRestraintType.Continuous && point.RepeatN > 1 && point.Distance > 1e-5)
+          if (point.RestraintType == LTBRestraintType.SPRING_RESTRAINT && point.RepeatN > 1 && point.Distance > 1e-5)
           {
             double polyLen = GeomOperation.GetLength(point.Point.PolyLine);
             double from = point.Point.AbsolutePositionFromStart;
@@ -94,10 +94,10 @@ namespace GALVENO.UI.Services.ServiceOne.UncoiledView2D.Dimensioning
           }
         }
 
-        if (point.RestraintOrientation == LTBRestraintOrientation.Bottom || point.RestraintOrientation == LTBRestraintOrientation.Both)
+        if (point.RestraintOrientation == LTBRestraintOrientation.LOWER || point.RestraintOrientation == LTBRestraintOrientation.BOTH)
         {
           // Same expansion as the upper side, applied to the lower chain.
-          if (point.RestraintType == LTBRestraintType.Continuous && point.RepeatN > 1 && point.Distance > 1e-5)
+          if (point.RestraintType == LTBRestraintType.SPRING_RESTRAINT && point.RepeatN > 1 && point.Distance > 1e-5)
           {
             double polyLen = GeomOperation.GetLength(point.Point.PolyLine);
             double from = point.Point.AbsolutePositionFromStart;
@@ -128,13 +128,13 @@ namespace GALVENO.UI.Services.ServiceOne.UncoiledView2D.Dimensioning
       {
         // A restraint line adds both its end positions, so a chain gets a dimension covering the
         // restrained stretch.
-        if (line.RestraintOrientation == LTBRestraintOrientation.Top || line.RestraintOrientation == LTBRestraintOrientation.Both)
+        if (line.RestraintOrientation == LTBRestraintOrientation.UPPER || line.RestraintOrientation == LTBRestraintOrientation.BOTH)
         {
           upperSide.Add(line.BeginPoint.AbsolutePositionFromStart);
           upperSide.Add(line.EndPoint.AbsolutePositionFromStart);
         }
 
-        if (line.RestraintOrientation == LTBRestraintOrientation.Bottom || line.RestraintOrientation == LTBRestraintOrientation.Both)
+        if (line.RestraintOrientation == LTBRestraintOrientation.LOWER || line.RestraintOrientation == LTBRestraintOrientation.BOTH)
         {
           bottomSide.Add(line.BeginPoint.AbsolutePositionFromStart);
           bottomSide.Add(line.EndPoint.AbsolutePositionFromStart);
