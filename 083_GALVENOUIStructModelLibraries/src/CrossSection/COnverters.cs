@@ -22,7 +22,7 @@ namespace GALVENO.UI.StructModel.Libraries.CrossSection
                 {
                     switch (valueAsCharacteristicsType)
                     {
-                        case CharacteristicsType.Css:
+                        case CharacteristicsType.CrossSection:
                             // Only the parameter "explanation" adds the " *)" footnote mark; a
                             // null or any other parameter gives the plain caption.
                             if (parameter != null)
@@ -38,11 +38,11 @@ namespace GALVENO.UI.StructModel.Libraries.CrossSection
                                 return Properties.Resources.CrossSectionCharacteristics;
                         case CharacteristicsType.Reinforcement:
                             return Properties.Resources.ReinforcementCharacteristics;
-                        case CharacteristicsType.Tendons:
+                        case CharacteristicsType.Tendon:
                             return Properties.Resources.TendonCharacteristics;
-                        case CharacteristicsType.Ducts:
+                        case CharacteristicsType.Duct:
                             return Properties.Resources.DuctCharacteristics;
-                        case CharacteristicsType.WeakenedCss:
+                        case CharacteristicsType.Weaken:
                             // The same footnote rule as for CrossSection: only the "explanation"
                             // parameter adds " *)".
                             if (parameter != null)

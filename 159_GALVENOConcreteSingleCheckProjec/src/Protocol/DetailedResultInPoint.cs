@@ -14,5 +14,12 @@ namespace GALVENO.Concrete.SingleCheckProject.Protocol
 
         /// <summary>Every point.</summary>
         Detailed,
+
+        // The names the reports and the view model use for the levels above.
+        NotShow = None,
+        NotDetailed = None,
+        ShowExtremes = Extreme,
+        ExtremeDetailed = Extreme,
+        BarDetailed = Detailed,
     }
 }

@@ -10,6 +10,12 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 		WeakenedCss,
 		Reinforcement,
 		Tendons,
-		Ducts
+		Ducts,
+
+		// The names the converter uses for the parts above.
+		CrossSection = Css,
+		Weaken = WeakenedCss,
+		Tendon = Tendons,
+		Duct = Ducts,
 	}
 }

@@ -97,11 +97,11 @@ namespace GALVENO.ConcServicePresentation.Presenters
                 return true; //because I do not know
             }
 
-            if (detailedResultInPoint == DetailedResultInPoint.None)
+            if (detailedResultInPoint == DetailedResultInPoint.NotShow)
             {
                 return true;
             }
-            else if (detailedResultInPoint == DetailedResultInPoint.Extreme)
+            else if (detailedResultInPoint == DetailedResultInPoint.ShowExtremes)
             {
                 reinforcementBars = new List<ReinforcementResultCheckPointVM>();
                 // In Extreme mode only the one bar carrying the extreme reinforcement strain

@@ -95,11 +95,11 @@ namespace GALVENO.ConcServicePresentation.Presenters
                 return true; //because I do not know
             }
 
-            if (detailedResultInPoint == DetailedResultInPoint.None)
+            if (detailedResultInPoint == DetailedResultInPoint.NotShow)
             {
                 return true;
             }
-            else if (detailedResultInPoint == DetailedResultInPoint.Extreme)
+            else if (detailedResultInPoint == DetailedResultInPoint.ShowExtremes)
             {
                 // In Extreme mode only the tendon carrying the extreme tendon strain is
                 // listed; a null Epstt leaves the list empty.

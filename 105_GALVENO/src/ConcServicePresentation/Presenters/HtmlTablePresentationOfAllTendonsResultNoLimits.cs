@@ -93,11 +93,11 @@ namespace GALVENO.ConcServicePresentation.Presenters
                 return true; //because I do not know
             }
 
-            if (detailedResultInPoint == DetailedResultInPoint.None)
+            if (detailedResultInPoint == DetailedResultInPoint.NotShow)
             {
                 return true;
             }
-            else if (detailedResultInPoint == DetailedResultInPoint.Extreme)
+            else if (detailedResultInPoint == DetailedResultInPoint.ShowExtremes)
             {
                 // Only the tendon with the extreme tendon strain in Extreme mode; a null
                 // Epstt gives no rows.

@@ -140,13 +140,13 @@ namespace GALVENO.UI.Concrete.ServicePoint
 			switch (type)
 			{
 				case StrainDepictType.NotDetailed:
-					return DetailedResultInPoint.None;
+					return DetailedResultInPoint.NotDetailed;
 				case StrainDepictType.ExtremeDetailed:
-					return DetailedResultInPoint.Extreme;
+					return DetailedResultInPoint.ExtremeDetailed;
 				case StrainDepictType.BarDetailed:
-					return DetailedResultInPoint.Detailed;
+					return DetailedResultInPoint.BarDetailed;
 				default:
-					return DetailedResultInPoint.Detailed;
+					return DetailedResultInPoint.BarDetailed;
 			}
 		}
 
