@@ -30,18 +30,13 @@ namespace GALVENO.Analysis
 		/// <summary>No combination: a result that belongs to none.</summary>
 		Empty,
 
-		/// <summary>The serviceability frequent combination, a group of its own beside Frequent.</summary>
+		/// <summary>The serviceability characteristic group of a section's combinations.</summary>
+		SLS_Char,
+
+		/// <summary>The serviceability frequent group of a section's combinations, beside Frequent.</summary>
 		SLS_Frequent,
 
 		/// <summary>A load combination of no given kind.</summary>
 		LoadCombination,
-
-		// The names the checks use for the kinds above.
-		SLS_Char = Characteristic,
-		characSLS = Characteristic,
-		FundamentalCombination = Fundamental,
-		QP = QuasiPermanent,
-		QP_sup = QuasiPermanent_sup,
-		QP_inf = QuasiPermanent_inf,
 	}
 }
