@@ -10,5 +10,9 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
 
 		/// <summary>The lower surface.</summary>
 		Lo,
+
+		// The names the surface converter uses for the two above.
+		Upper = Up,
+		Lower = Lo,
 	}
 }

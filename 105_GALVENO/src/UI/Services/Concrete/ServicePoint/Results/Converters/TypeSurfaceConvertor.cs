@@ -15,9 +15,9 @@ namespace GALVENO.UI.Services.Concrete.ServicePoint.Results.Converters
 		public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
 		{
 			var type = (LayerResultType)value;
-			if (type == LayerResultType.Up)
+			if (type == LayerResultType.Upper)
 				return Resources.Upper;
-			if (type == LayerResultType.Lo)
+			if (type == LayerResultType.Lower)
 				return Resources.Lower;
 			// Other surface values show their raw enum name.
 			return type.ToString();
