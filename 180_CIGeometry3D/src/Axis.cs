@@ -8,5 +8,8 @@ namespace CI.Geometry3D
 		X,
 		Y,
 		Z,
+
+		/// <summary>The name 112's tendon designer uses for Z.</summary>
+		ZAxis = Z,
 	}
 }

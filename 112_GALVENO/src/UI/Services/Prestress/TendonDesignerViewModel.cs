@@ -93,7 +93,7 @@ namespace GALVENO.UI.Services.Prestress
         private string tmpPath = string.Empty;
         private GALVENO.Results.ServiceProviderResults serviceProviderResults = new GALVENO.Results.ServiceProviderResults();
         private Guid lastSelectedTFMTreeItemID = Guid.Empty;
-        private CI.Geometry3D.Axis loadAxis = CI.Geometry3D.Axis.Z;
+        private CI.Geometry3D.Axis loadAxis = CI.Geometry3D.Axis.ZAxis;
         private double resultScale = 1d;
         private int ResultComponentXZInx = 3;
         private int ResultComponentXYInx = 1;
