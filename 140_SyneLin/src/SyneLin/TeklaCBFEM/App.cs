@@ -97,7 +97,7 @@ namespace SyneLin.TeklaCBFEM
             // was set up in the constructor.
             base.OnExit(e);
             ErrorReporting.SendUseCaseInfoOnExit(e, pluginLogger);
-            pluginLogger.LogEventInformation(new ApplicationExitedEvent(e.ApplicationExitCode));
+            pluginLogger.LogEventInformation(new BimPluginClosedEvent(e.ApplicationExitCode));
             app.Dispose();
             app = null;
         }
