@@ -224,7 +224,7 @@ internal class SeatLicenseClient : TokenLoggingBase
 		}
 		try
 		{
-			logger.LogInformation(string.Format("Releasing token {0}", seatToken.Id));
+			logger.LogInformation(string.Format("Releasing token of {0}", seatToken.Email));
 			await this.accountApiWebServiceClient.ReleaseSeatAsync(seatToken, cancellationToken);
 			logger.LogInformation(string.Format("Token {0} released", seatToken.Id));
 		}
