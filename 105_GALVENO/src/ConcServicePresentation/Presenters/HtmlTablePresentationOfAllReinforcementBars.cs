@@ -83,7 +83,7 @@ namespace GALVENO.ConcServicePresentation.Presenters
         }
 
         /// <summary>
-        /// Returns true when there is nothing to list: no extremes, mode None, or an empty or
+        /// Returns true when there is nothing to list: no extremes, mode NotShow, or an empty or
         /// null result list. When it returns true the out list may be empty but is never null.
         /// </summary>
         private bool GetBars(IExtremeResultsOnCSS extremes, out IList<ReinforcementResultCheckPointVM> reinforcementBars)
@@ -104,7 +104,7 @@ namespace GALVENO.ConcServicePresentation.Presenters
             else if (detailedResultInPoint == DetailedResultInPoint.ShowExtremes)
             {
                 reinforcementBars = new List<ReinforcementResultCheckPointVM>();
-                // In Extreme mode only the one bar carrying the extreme reinforcement strain
+                // In ShowExtremes mode only the one bar carrying the extreme reinforcement strain
                 // is listed; if Epsr is null the list stays empty and the method returns true.
                 if (extremes.Epsr != null)
                 {

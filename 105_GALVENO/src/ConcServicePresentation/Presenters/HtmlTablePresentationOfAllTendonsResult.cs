@@ -80,7 +80,7 @@ namespace GALVENO.ConcServicePresentation.Presenters
             return new SimpleTable(rows, cns);
         }
         /// <summary>
-        /// Returns true when there is nothing to list: no extremes, mode None, or an empty or
+        /// Returns true when there is nothing to list: no extremes, mode NotShow, or an empty or
         /// null result list. Unlike the bar table, tendons with a NaN check value are not filtered
         /// out.
         /// </summary>
@@ -101,7 +101,7 @@ namespace GALVENO.ConcServicePresentation.Presenters
             }
             else if (detailedResultInPoint == DetailedResultInPoint.ShowExtremes)
             {
-                // In Extreme mode only the tendon carrying the extreme tendon strain is
+                // In ShowExtremes mode only the tendon carrying the extreme tendon strain is
                 // listed; a null Epstt leaves the list empty.
                 if (extremes.Epstt != null)
                 {

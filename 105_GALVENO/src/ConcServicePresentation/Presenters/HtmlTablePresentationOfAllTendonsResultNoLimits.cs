@@ -99,7 +99,7 @@ namespace GALVENO.ConcServicePresentation.Presenters
             }
             else if (detailedResultInPoint == DetailedResultInPoint.ShowExtremes)
             {
-                // Only the tendon with the extreme tendon strain in Extreme mode; a null
+                // Only the tendon with the extreme tendon strain in ShowExtremes mode; a null
                 // Epstt gives no rows.
                 if (extremes.Epstt != null)
                 {

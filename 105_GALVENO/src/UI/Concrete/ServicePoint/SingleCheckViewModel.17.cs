@@ -133,7 +133,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 
 		/// <summary>
 		/// Maps the presentation setting onto the detail level of the result model. Any value
-		/// without its own case, including one added later, maps to Detailed.
+		/// without its own case, including one added later, maps to BarDetailed.
 		/// </summary>
 		private DetailedResultInPoint ConvertDetailedType(StrainDepictType type)
 		{
