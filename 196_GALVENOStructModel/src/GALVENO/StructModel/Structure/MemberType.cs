@@ -34,5 +34,8 @@ namespace GALVENO.StructModel.Structure
 
 		/// <summary>A wall.</summary>
 		Wall,
+
+		/// <summary>The name 105's member data helper uses for TwoWaySlab.</summary>
+		Slab2W = TwoWaySlab,
 	}
 }

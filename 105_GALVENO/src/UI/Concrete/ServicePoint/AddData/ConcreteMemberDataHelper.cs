@@ -39,9 +39,9 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData
             {
                 items.Add(new ValueDescriptionPair(MemberType.Column, Resources.ColumnText));
             }
-            if (memberData != null && memberData.MemberType == MemberType.TwoWaySlab)
+            if (memberData != null && memberData.MemberType == MemberType.Slab2W)
             {
-                items.Add(new ValueDescriptionPair(MemberType.TwoWaySlab, Resources.TwoWaySlab));
+                items.Add(new ValueDescriptionPair(MemberType.Slab2W, Resources.TwoWaySlab));
             }
             return items;
         }
