@@ -29,5 +29,14 @@ namespace GALVENO.Analysis
 
 		/// <summary>No combination: a result that belongs to none.</summary>
 		Empty,
+
+		/// <summary>The serviceability characteristic group of a section's combinations.</summary>
+		SLS_Char,
+
+		/// <summary>The serviceability frequent group of a section's combinations, beside Frequent.</summary>
+		SLS_Frequent,
+
+		/// <summary>A load combination of no given kind.</summary>
+		LoadCombination,
 	}
 }

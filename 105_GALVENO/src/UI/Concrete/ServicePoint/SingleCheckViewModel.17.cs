@@ -133,20 +133,20 @@ namespace GALVENO.UI.Concrete.ServicePoint
 
 		/// <summary>
 		/// Maps the presentation setting onto the detail level of the result model. Any value
-		/// without its own case, including one added later, maps to Detailed.
+		/// without its own case, including one added later, maps to BarDetailed.
 		/// </summary>
 		private DetailedResultInPoint ConvertDetailedType(StrainDepictType type)
 		{
 			switch (type)
 			{
 				case StrainDepictType.NotDetailed:
-					return DetailedResultInPoint.None;
+					return DetailedResultInPoint.NotDetailed;
 				case StrainDepictType.ExtremeDetailed:
-					return DetailedResultInPoint.Extreme;
+					return DetailedResultInPoint.ExtremeDetailed;
 				case StrainDepictType.BarDetailed:
-					return DetailedResultInPoint.Detailed;
+					return DetailedResultInPoint.BarDetailed;
 				default:
-					return DetailedResultInPoint.Detailed;
+					return DetailedResultInPoint.BarDetailed;
 			}
 		}
 
