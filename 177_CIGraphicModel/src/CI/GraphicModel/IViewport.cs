@@ -19,7 +19,7 @@ namespace CI.GraphicModel
     event MouseEventHandler OnViewportMouseDown;
     event MouseEventHandler OnViewportMouseMove;
     event MouseEventHandler OnViewportMouseUp;
-    ViewportState ViewState { get; }
+    ViewportState ViewState { get; set; }
     ViewActionMode ViewActionMode { get; set; }
     ViewType TypeOfView { get; set; }
     DisplayTypeMode DisplayTypeMode { get; set; }
