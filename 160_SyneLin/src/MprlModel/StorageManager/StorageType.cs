@@ -13,5 +13,6 @@ namespace SyneLin.MprlModel.StorageManager
 		CSM,
 		Database,
 		AXIS,
+		Document,
 	}
 }

@@ -26,7 +26,7 @@ namespace SyneLin.MprlManager
 			TypeOfMprlStorage = storageType;
 		}
 
-		public StorageType TypeOfMprlStorage { get; }
+		public StorageType TypeOfMprlStorage { get; set; }
 
 		/// <summary>
 		/// Puts an element into the table its header names; an element of the same name there is replaced.

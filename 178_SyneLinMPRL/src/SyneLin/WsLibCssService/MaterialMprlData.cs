@@ -19,7 +19,7 @@ namespace SyneLin.WsLibCssService
 
 		public string UserName { get; set; }
 
-		public MaterialType MaterialType => Type;
+		public MaterialType MaterialType { get => Type; set => Type = value; }
 
 		public static MaterialMprlData Copy(MaterialMprlData from)
 		{
