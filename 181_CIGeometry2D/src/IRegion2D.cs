@@ -9,6 +9,8 @@ namespace CI.Geometry2D
 	{
 		IPolyLine2D Outline { get; set; }
 
-		IList<IPolyLine2D> Openings { get; }
+		IList<IPolyLine2D> Openings { get; set; }
+
+		void AddOpening(IPolyLine2D opening);
 	}
 }

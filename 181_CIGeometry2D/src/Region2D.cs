@@ -7,8 +7,6 @@ namespace CI.Geometry2D
 	/// </summary>
 	public class Region2D : IRegion2D
 	{
-		private readonly List<IPolyLine2D> openings = new List<IPolyLine2D>();
-
 		public Region2D()
 		{
 		}
@@ -21,16 +19,16 @@ namespace CI.Geometry2D
 		public Region2D(IPolyLine2D outline, IEnumerable<IPolyLine2D> openings)
 		{
 			Outline = outline;
-			this.openings.AddRange(openings);
+			Openings = new List<IPolyLine2D>(openings);
 		}
 
 		public IPolyLine2D Outline { get; set; }
 
-		public IList<IPolyLine2D> Openings => openings;
+		public IList<IPolyLine2D> Openings { get; set; } = new List<IPolyLine2D>();
 
 		public void AddOpening(IPolyLine2D opening)
 		{
-			openings.Add(opening);
+			Openings.Add(opening);
 		}
 	}
 }

@@ -21,7 +21,7 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 			Material = material;
 		}
 
-		public IRegion2D Geometry { get; private set; }
+		public IRegion2D Geometry { get; set; }
 
 		public IMaterial Material { get; set; }
 

@@ -10,7 +10,7 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 	/// </summary>
 	public interface ICssComponent : IModelItem, ICloneable
 	{
-		IRegion2D Geometry { get; }
+		IRegion2D Geometry { get; set; }
 
 		IMaterial Material { get; set; }
 
