@@ -113,7 +113,7 @@ namespace Tests
 		}
 
 		// A 4 x 2 rectangle with a 1 x 1 hole from (2, 0.5) to (3, 1.5): A = 8 - 1 = 7,
-		// Cgx = (8 * 2 - 1 * 2.5) / 7 = 13.5 / 7, Cgy = 1, Ix = 4 * 2^3 / 12 - 1^4 / 12 = 31 / 12.
+		// Cgx = (8 * 2 - 1 * 2.5) / 7 = 13.5 / 7, Cgy = 1, Ix about the x axis = 4 * 2^3 / 3 - (1.5^3 - 0.5^3) / 3 = 115 / 12.
 		[Fact]
 		public void RegionAreaAndCentroidLeaveTheOpeningOut()
 		{
@@ -124,7 +124,7 @@ namespace Tests
 			Assert.Equal(7.0, characteristics.A, 9);
 			Assert.Equal(13.5 / 7.0, characteristics.Cgx, 9);
 			Assert.Equal(1.0, characteristics.Cgy, 9);
-			Assert.Equal(31.0 / 12.0, characteristics.Ix, 9);
+			Assert.Equal(115.0 / 12.0, characteristics.Ix, 9);
 
 			var inside = new PointInsideRegion2D(region);
 			var solid = new System.Windows.Point(1, 1);

@@ -1,9 +1,8 @@
 namespace CI.Geometry2D
 {
 	/// <summary>
-	/// The characteristics of a plane section: its area, the first moments about the axes of the
-	/// coordinate system, the centroid, and the second moments and radii of gyration about the axes
-	/// through the centroid, parallel to x and y.
+	/// The characteristics of a plane section: its area, the first and second moments and the radii
+	/// of gyration about the axes of the coordinate system, and the centroid.
 	/// </summary>
 	public interface ICssCharacteristics
 	{
@@ -20,12 +19,12 @@ namespace CI.Geometry2D
 		double Sy { get; }
 
 		/// <summary>
-		/// The second moment about the centroidal axis parallel to x.
+		/// The second moment about the x axis: the integral of y squared over the area.
 		/// </summary>
 		double Ix { get; }
 
 		/// <summary>
-		/// The second moment about the centroidal axis parallel to y.
+		/// The second moment about the y axis: the integral of x squared over the area.
 		/// </summary>
 		double Iy { get; }
 

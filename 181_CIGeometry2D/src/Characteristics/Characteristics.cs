@@ -1,33 +1,25 @@
 namespace CI.Geometry2D.Characteristics
 {
 	/// <summary>
-	/// The characteristics of a plane section (see <see cref="ICssCharacteristics"/>). It keeps the
-	/// integrals about the origin, so that the characteristics of parts add up and subtract.
+	/// The characteristics of a plane section (see <see cref="ICssCharacteristics"/>): the area and
+	/// its first and second moments about the axes through the origin, so that the characteristics
+	/// of parts add up and subtract, as a bar's (A, x A, y A, x x A, y y A, x y A) do.
 	/// </summary>
 	public class Characteristics : ICssCharacteristics
 	{
-		/// <summary>
-		/// The integral of x squared over the area.
-		/// </summary>
-		private double xx;
-
-		/// <summary>
-		/// The integral of y squared over the area.
-		/// </summary>
-		private double yy;
-
-		/// <summary>
-		/// The integral of x times y over the area.
-		/// </summary>
-		private double xy;
-
-		public double A { get; private set; }
+		public double A { get; set; }
 
 		public double Area => A;
 
-		public double Sx { get; private set; }
+		/// <summary>
+		/// The first moment about the x axis: the integral of y over the area.
+		/// </summary>
+		public double Sx { get; set; }
 
-		public double Sy { get; private set; }
+		/// <summary>
+		/// The first moment about the y axis: the integral of x over the area.
+		/// </summary>
+		public double Sy { get; set; }
 
 		public double Cgx => A == 0.0 ? 0.0 : Sy / A;
 
@@ -37,23 +29,30 @@ namespace CI.Geometry2D.Characteristics
 
 		public double CenterOfGravityY => Cgy;
 
-		public double Ix => yy - (A * Cgy * Cgy);
-
-		public double Iy => xx - (A * Cgx * Cgx);
+		/// <summary>
+		/// The second moment about the x axis: the integral of y squared over the area.
+		/// </summary>
+		public double Ix { get; set; }
 
 		/// <summary>
-		/// The product moment about the centroidal axes.
+		/// The second moment about the y axis: the integral of x squared over the area.
 		/// </summary>
-		public double Ixy => xy - (A * Cgx * Cgy);
+		public double Iy { get; set; }
+
+		/// <summary>
+		/// The product moment about the axes: the integral of x times y over the area.
+		/// </summary>
+		public double Ixy { get; set; }
 
 		public double Rgx => A == 0.0 ? 0.0 : System.Math.Sqrt(Ix / A);
 
 		public double Rgy => A == 0.0 ? 0.0 : System.Math.Sqrt(Iy / A);
 
 		/// <summary>
-		/// The angle (radians, from the x axis) of the principal axis of the larger second moment.
+		/// The angle (radians, from the x axis) of the principal axis of the larger second moment
+		/// about the centroid.
 		/// </summary>
-		public double Alpha => 0.5 * System.Math.Atan2(-2.0 * Ixy, Ix - Iy);
+		public double Alpha => 0.5 * System.Math.Atan2(-2.0 * (Ixy - (A * Cgx * Cgy)), (Ix - (A * Cgy * Cgy)) - (Iy - (A * Cgx * Cgx)));
 
 		public void Add(Characteristics other)
 		{
@@ -79,9 +78,9 @@ namespace CI.Geometry2D.Characteristics
 				part.A += cross / 2.0;
 				part.Sy += (p.X + q.X) * cross / 6.0;
 				part.Sx += (p.Y + q.Y) * cross / 6.0;
-				part.xx += ((p.X * p.X) + (p.X * q.X) + (q.X * q.X)) * cross / 12.0;
-				part.yy += ((p.Y * p.Y) + (p.Y * q.Y) + (q.Y * q.Y)) * cross / 12.0;
-				part.xy += ((p.X * q.Y) + (2.0 * p.X * p.Y) + (2.0 * q.X * q.Y) + (q.X * p.Y)) * cross / 24.0;
+				part.Iy += ((p.X * p.X) + (p.X * q.X) + (q.X * q.X)) * cross / 12.0;
+				part.Ix += ((p.Y * p.Y) + (p.Y * q.Y) + (q.Y * q.Y)) * cross / 12.0;
+				part.Ixy += ((p.X * q.Y) + (2.0 * p.X * p.Y) + (2.0 * q.X * q.Y) + (q.X * p.Y)) * cross / 24.0;
 			}
 
 			Combine(part, part.A < 0.0 ? -factor : factor);
@@ -92,9 +91,9 @@ namespace CI.Geometry2D.Characteristics
 			A += factor * other.A;
 			Sx += factor * other.Sx;
 			Sy += factor * other.Sy;
-			xx += factor * other.xx;
-			yy += factor * other.yy;
-			xy += factor * other.xy;
+			Ix += factor * other.Ix;
+			Iy += factor * other.Iy;
+			Ixy += factor * other.Ixy;
 		}
 	}
 }

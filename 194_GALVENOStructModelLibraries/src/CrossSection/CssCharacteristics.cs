@@ -7,18 +7,17 @@ using CI.Geometry2D;
 namespace GALVENO.StructModel.Libraries.CrossSection
 {
 	/// <summary>
-	/// The section properties of a set of regions (a cross-section's components): the centroidal
-	/// ones from <see cref="Region2DCharacteristics"/>, the principal axes, the elastic moduli over
-	/// the farthest vertex and the plastic moduli about the axes that halve the area.
+	/// The section properties of a set of regions (a cross-section's components): those about the
+	/// origin from <see cref="Region2DCharacteristics"/>, the principal axes through the centroid,
+	/// the elastic moduli over the farthest vertex and the plastic moduli about the axes that halve
+	/// the area.
 	/// </summary>
-	public class CssCharacteristics : ICrossSectionCharacteristics
+	public class CssCharacteristics : CI.Geometry2D.Characteristics.Characteristics, ICrossSectionCharacteristics
 	{
-		private readonly CI.Geometry2D.Characteristics.Characteristics basic;
-
 		public CssCharacteristics(IEnumerable<IRegion2D> regions)
 		{
 			var list = regions.Where(r => r?.Outline != null).ToList();
-			basic = new Region2DCharacteristics().Calculate(list);
+			Add(new Region2DCharacteristics().Calculate(list));
 			var discretizator = new PolyLine2DDiscretizator { Angle = 1.0 };
 			var polygons = new List<KeyValuePair<IPolygon2D, double>>();
 			foreach (IRegion2D region in list)
@@ -28,11 +27,12 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 				PaintingSurface += region.Outline.Length + region.Openings.Sum(o => o.Length);
 			}
 
-			double halfDiff = 0.5 * (basic.Ix - basic.Iy);
-			double radius = Math.Sqrt(halfDiff * halfDiff + basic.Ixy * basic.Ixy);
-			I1 = 0.5 * (basic.Ix + basic.Iy) + radius;
-			I2 = 0.5 * (basic.Ix + basic.Iy) - radius;
-			Alpha = basic.Alpha;
+			// the second moments about the centroidal axes parallel to x and y
+			double ix = Ix - A * Cgy * Cgy, iy = Iy - A * Cgx * Cgx, ixy = Ixy - A * Cgx * Cgy;
+			double halfDiff = 0.5 * (ix - iy);
+			double radius = Math.Sqrt(halfDiff * halfDiff + ixy * ixy);
+			I1 = 0.5 * (ix + iy) + radius;
+			I2 = 0.5 * (ix + iy) - radius;
 
 			// v: the distance from the axis 1, u: the distance from the axis 2
 			double cos = Math.Cos(Alpha), sin = Math.Sin(Alpha);
@@ -52,29 +52,9 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 			Wpl2 = PlasticModulus(polygons, u, points.Min(u), points.Max(u));
 		}
 
-		public double A => basic.A;
-
-		public double Sx => basic.Sx;
-
-		public double Sy => basic.Sy;
-
-		public double Ix => basic.Ix;
-
-		public double Iy => basic.Iy;
-
-		public double Cgx => basic.Cgx;
-
-		public double Cgy => basic.Cgy;
-
-		public double Rgx => basic.Rgx;
-
-		public double Rgy => basic.Rgy;
-
 		public double I1 { get; }
 
 		public double I2 { get; }
-
-		public double Alpha { get; }
 
 		public double Wel1 { get; }
 

@@ -1,8 +1,8 @@
 namespace GALVENO.StructModel.Libraries.CrossSection
 {
 	/// <summary>
-	/// The section properties of a cross-section (SI units) beside the centroidal ones of
-	/// <see cref="CI.Geometry2D.ICssCharacteristics"/>: 1 and 2 are its principal axes.
+	/// The section properties of a cross-section (SI units) beside those of
+	/// <see cref="CI.Geometry2D.ICssCharacteristics"/>: 1 and 2 are its principal axes through the centroid.
 	/// </summary>
 	public interface ICrossSectionCharacteristics : CI.Geometry2D.ICssCharacteristics
 	{
