@@ -22,7 +22,7 @@ namespace CI.Geometry3D
 
 		public IPoint3D EndPoint { get; set; }
 
-		public SegmentType SegmentType { get => SegmentType.Arc; set { } }
+		public SegmentType SegmentType { get; set; } = SegmentType.Arc;
 
 		public ISegment3D CloneSegment(bool clonePoints = true)
 		{

@@ -19,7 +19,7 @@ namespace CI.Geometry3D
 
 		public IPoint3D EndPoint { get; set; }
 
-		public SegmentType SegmentType { get => SegmentType.Line; set { } }
+		public SegmentType SegmentType { get; set; } = SegmentType.Line;
 
 		public ISegment3D CloneSegment(bool clonePoints = true)
 		{

@@ -23,8 +23,8 @@ namespace CI.GiCL2D
 
 		public Point LastPoint { get; set; }
 
-		public Point Begin => FirstPoint;
+		public Point Begin { get => FirstPoint; set => FirstPoint = value; }
 
-		public Point End => LastPoint;
+		public Point End { get => LastPoint; set => LastPoint = value; }
 	}
 }

@@ -7,6 +7,6 @@ namespace SyneLin.OpenModel.Connection
 	{
 		public List<PlateData> Plates { get; set; } = new List<PlateData>();
 		public List<BendData> Bends { get; set; } = new List<BendData>();
-		[XmlIgnore] public List<BendData> Relations => Bends;
+		[XmlIgnore] public List<BendData> Relations { get => Bends; set => Bends = value; }
 	}
 }

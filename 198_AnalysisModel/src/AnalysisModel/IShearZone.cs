@@ -8,8 +8,8 @@ namespace AnalysisModel
 		int Id { get; }
 
 		/// <summary>
-		/// Gets the id of the reinforcement list the zone takes its stirrups from.
+		/// Gets or sets the id of the reinforcement list the zone takes its stirrups from.
 		/// </summary>
-		int ReinforcementListId { get; }
+		int ReinforcementListId { get; set; }
 	}
 }

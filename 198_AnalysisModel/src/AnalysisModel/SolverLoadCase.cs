@@ -7,7 +7,7 @@ namespace AnalysisModel
 	/// </summary>
 	public class SolverLoadCase : ISolverLoadCase
 	{
-		public int Id { get; private set; }
+		public int Id { get; set; }
 
 		public int LoadCaseTypeId { get; set; }
 

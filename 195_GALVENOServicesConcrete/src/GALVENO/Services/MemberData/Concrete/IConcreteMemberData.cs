@@ -7,8 +7,8 @@ namespace GALVENO.Services.MemberData.Concrete
 	/// </summary>
 	public interface IConcreteMemberData
 	{
-		/// <summary>Gets the kind of the member (beam, column, two-way slab ...).</summary>
-		MemberType MemberType { get; }
+		/// <summary>Gets or sets the kind of the member (beam, column, two-way slab ...).</summary>
+		MemberType MemberType { get; set; }
 
 		/// <summary>Gets the relative humidity of the member's surroundings.</summary>
 		double RelativeHumidity { get; }
