@@ -224,14 +224,14 @@ namespace InstalatorTemplat
             {                
                 AddRowToLog("Failed to unpack templates, exit info: " + runShell.ExitInfo + " " + runShell.ErrInfo);
             }
-            if (runShell.OutInfo != null || runShell.OutInfo.Any())
+            if (runShell.OutInfo != null && runShell.OutInfo.Any())
             {
-                foreach (string line in runShell.OutInfo)
+                foreach (string line in runShell.OutInfo.Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries))
                     AddRowToLog(line);
             }
-            if (runShell.ErrInfo != null || runShell.ErrInfo.Any())
+            if (runShell.ErrInfo != null && runShell.ErrInfo.Any())
             {
-                foreach (string line in runShell.ErrInfo)
+                foreach (string line in runShell.ErrInfo.Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries))
                     AddRowToLog(line);
             }
         }

@@ -1,0 +1,117 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using Xunit;
+
+namespace Tests
+{
+	// Windows Forms needs a display; where there is none (Mono without xvfb-run) the test is skipped.
+	public sealed class DisplayFactAttribute : FactAttribute
+	{
+		public DisplayFactAttribute()
+		{
+			if (Environment.OSVersion.Platform == PlatformID.Unix && string.IsNullOrEmpty(Environment.GetEnvironmentVariable("DISPLAY")))
+			{
+				Skip = "Windows Forms needs a display: run the tests under xvfb-run -a";
+			}
+		}
+	}
+
+	public class ProgramsTests
+	{
+		// The registrar, started as the installer starts it for Advance Steel 2021, finds the
+		// product in the uninstall registry, writes the add-on file that points at the link's
+		// assembly into the host's Addons folder and returns 1. Mono keeps the registry in files:
+		// the run gets a registry of its own in a domain of its own.
+		[Fact]
+		public void PluginRegWritesTheAdvanceSteelAddOnAndReturnsOne()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "PluginReg-" + Guid.NewGuid().ToString("N"));
+			string bin = AppDomain.CurrentDomain.BaseDirectory;
+			string[] links = { Path.Combine(bin, "SyneLin.AdvanceSteel2018.dll"), Path.Combine(bin, "SyneLin.AdvanceSteel2021.dll") };
+			string registry = Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH");
+			Directory.CreateDirectory(dir);
+			Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(dir, "registry"));
+			AppDomain domain = AppDomain.CreateDomain("PluginReg", null, new AppDomainSetup { ApplicationBase = bin });
+			try
+			{
+				foreach (string link in links)
+					File.WriteAllText(link, "");
+				domain.SetData("dir", dir);
+				domain.DoCallBack(InstallAdvanceSteel2021);
+
+				int result = domain.ExecuteAssembly(Path.Combine(bin, "SyneLin.PluginReg.exe"), new[] { "-AS", "-VER:2021" });
+
+				Assert.Equal(1, result);
+				Assert.Contains("<Path>" + links[1] + "</Path>", File.ReadAllText(Path.Combine(dir, "Addons", "PrideZaAddons.xml")));
+				Assert.Contains("Idea plugin for Advance Steel 2021 was registered.", File.ReadAllText(Path.Combine(dir, "out.txt")));
+			}
+			finally
+			{
+				AppDomain.Unload(domain);
+				Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", registry);
+				foreach (string link in links)
+					File.Delete(link);
+				Directory.Delete(dir, true);
+			}
+		}
+
+		static void InstallAdvanceSteel2021()
+		{
+			string dir = (string)AppDomain.CurrentDomain.GetData("dir");
+			using (RegistryKey product = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\AdvanceSteel2021"))
+			{
+				product.SetValue("DisplayName", "Autodesk Advance Steel 2021");
+				product.SetValue("InstallLocation", dir);
+			}
+			using (RegistryKey addons = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Autodesk\AutoCAD\R24.0\ACAD-4126"))
+				addons.SetValue("BinPath", dir);
+			Console.SetOut(new StreamWriter(Path.Combine(dir, "out.txt")) { AutoFlush = true });
+		}
+
+		// The template installer's window lists the versions found in the registry, highest first,
+		// and copies the chosen version's templates into its user folder; the unpacking tool is
+		// not there, which the log says.
+		[DisplayFact]
+		public void InstalatorTemplatListsTheVersionsAndCopiesTheChosenOnesTemplates()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "InstalatorTemplat-" + Guid.NewGuid().ToString("N"));
+			string templates = Path.Combine(dir, "Templates");
+			Directory.CreateDirectory(templates);
+			foreach (string file in new[] { "IDEA_Import_Designer_2009.TDX", "IDEA_import_RCS_1D_2009.TDX", "otx_2009.zip" })
+				File.WriteAllText(Path.Combine(templates, file), file);
+			foreach (string version in new[] { "8.0", "9.1" })
+				using (RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\TORTETRA\Esa\" + version + @"\Admin\Dir"))
+					key.SetValue("User", Path.Combine(dir, version));
+			InstalatorTemplat.Program.IDEAINstallationDirectory = templates;
+			try
+			{
+				using (var form = new InstalatorTemplat.Form1())
+				{
+					form.Show();
+					var versions = (CheckedListBox)form.Controls["ESAVersions"];
+					Assert.Equal(new[] { "9.1", "8.0" }, versions.Items.Cast<string>());
+
+					versions.SetItemChecked(0, true);
+					((Button)form.Controls["CopyButton"]).PerformClick();
+
+					string copied = Path.Combine(dir, "9.1", "DocumentTemplates", "XML");
+					Assert.Equal("IDEA_import_RCS_1D_2009.TDX", File.ReadAllText(Path.Combine(copied, "IDEA_import_RCS_1D_2009.TDX")));
+					Assert.False(Directory.Exists(Path.Combine(dir, "8.0")));
+					string log = form.Controls["logTextBox"].Text;
+					Assert.Contains("Found version 9.1, user directory " + Path.Combine(dir, "9.1"), log);
+					Assert.Contains("Failed to unpack templates, exit info: File not found", log);
+					Assert.EndsWith("Finished.", log);
+					form.Close();
+				}
+			}
+			finally
+			{
+				Registry.CurrentUser.DeleteSubKeyTree(@"Software\TORTETRA", false);
+				Directory.Delete(dir, true);
+			}
+		}
+	}
+}
