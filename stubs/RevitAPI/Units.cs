@@ -1,5 +1,6 @@
 // Stand-in for Revit's units: the unit kinds and display units that the parts name, kept as
-// plain data. Only a value in one unit converts to that same unit here.
+// plain data. The parts name no unit of measure (only custom and undefined), so a value converts
+// only to its own unit here.
 using System;
 
 namespace Autodesk.Revit.DB
@@ -21,11 +22,7 @@ namespace Autodesk.Revit.DB
             displayUnitType != DisplayUnitType.DUT_UNDEFINED && displayUnitType != DisplayUnitType.DUT_CUSTOM
             && Enum.IsDefined(typeof(DisplayUnitType), displayUnitType);
 
-        public static double Convert(double value, DisplayUnitType from, DisplayUnitType to)
-        {
-            if (from == to && IsValidDisplayUnit(from))
-                return value;
-            throw new ArgumentException($"No conversion from {from} to {to}.");
-        }
+        public static double Convert(double value, DisplayUnitType from, DisplayUnitType to) =>
+            from == to ? value : throw new ArgumentException($"No conversion from {from} to {to}.");
     }
 }
