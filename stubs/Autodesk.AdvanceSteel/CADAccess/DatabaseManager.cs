@@ -1,5 +1,5 @@
 // Stand-in for Advance Steel's CADAccess database access (host API, not served): one in-process store of the
-// drawing's objects, transactions over it and the command line's messages.
+// drawing's objects, transactions over it and the command line.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -42,23 +42,14 @@ namespace Autodesk.AdvanceSteel.CADAccess
 
     public static class UserInteraction
     {
-        public static List<string> Messages { get; } = new List<string>();
-        public static void PrintMess(string message) => Messages.Add(message);
+        /// <summary>The host's command line: the console.</summary>
+        public static void PrintMess(string message) => Console.WriteLine(message);
 
-        /// <summary>The user's selection: with no screen to pick on, the objects queued as picked.</summary>
-        public static Queue<ObjectId[]> PickedObjects { get; } = new Queue<ObjectId[]>();
-        public static Queue<Autodesk.AdvanceSteel.Geometry.Point3d> PickedPoints { get; } = new Queue<Autodesk.AdvanceSteel.Geometry.Point3d>();
-
+        /// <summary>The user's selection: with no screen to pick on, nothing is picked.</summary>
         public static ObjectId[] SelectObjects(string prompt, int mode)
         {
             PrintMess(prompt);
-            return PickedObjects.Count > 0 ? PickedObjects.Dequeue() : new ObjectId[0];
-        }
-
-        public static Autodesk.AdvanceSteel.Geometry.Point3d GetPoint(string prompt)
-        {
-            PrintMess(prompt);
-            return PickedPoints.Count > 0 ? PickedPoints.Dequeue() : null;
+            return new ObjectId[0];
         }
     }
 }

@@ -30,7 +30,7 @@ namespace Autodesk.AdvanceSteel.CADAccess
         public static FilerObject GetFilerObject(ObjectId id) => id == null ? null : DatabaseManager.Objects.Find(id.Handle.ToString());
         public static FilerObject Create(string handle) => GetFilerObjectByHandle(handle);
 
-        public enum eOpenMode { kForRead, kForWrite, kForNotify }
+        public enum eOpenMode { kForWrite }
 
         public enum eTypeCode { FootingIsolated }
 

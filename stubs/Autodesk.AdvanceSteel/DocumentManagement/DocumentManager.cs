@@ -1,12 +1,11 @@
-// Stand-in for Advance Steel's DocumentManagement.DocumentManager (host API, not served): locks the current
-// document around changes.
+// Stand-in for Advance Steel's DocumentManagement.DocumentManager (host API, not served): the current document;
+// with no other user of the drawing, locking it changes nothing.
 namespace Autodesk.AdvanceSteel.DocumentManagement
 {
     public static class DocumentManager
     {
-        public static int LockCount { get; private set; }
-        public static void LockCurrentDocument() => LockCount++;
-        public static void UnlockCurrentDocument() { if (LockCount > 0) LockCount--; }
+        public static void LockCurrentDocument() { }
+        public static void UnlockCurrentDocument() { }
         public static Document GetCurrentDocument() => Document.Current;
     }
 

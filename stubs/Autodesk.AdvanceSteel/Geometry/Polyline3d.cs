@@ -44,7 +44,8 @@ namespace Autodesk.AdvanceSteel.Geometry
             return mid - mid;
         }
 
-        public enum VertexInfoType { kUndefined, kArc, kBulge, eChamfer }
+        // 0: a vertex whose type was not set
+        public enum VertexInfoType { kArc = 1, kBulge, eChamfer }
     }
 
     public class Plane

@@ -3,6 +3,6 @@ namespace Autodesk.AdvanceSteel.Modeler
 {
     public class BodyContext
     {
-        public enum eBodyContext { kNormal, kDetailed, kMaxDetailed, kUnNotched }
+        public enum eBodyContext { kNormal }
     }
 }

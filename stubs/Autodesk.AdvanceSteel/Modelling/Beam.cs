@@ -10,8 +10,6 @@ namespace Autodesk.AdvanceSteel.Modelling
 {
     public abstract class Beam : AtomicElement
     {
-        internal readonly List<FilerObject> Features = new List<FilerObject>();
-
         protected Beam(string profName, Point3d start, Point3d end) { ProfName = profName; StartPoint = start; EndPoint = end; }
 
         public string ProfName { get; set; }
@@ -27,7 +25,6 @@ namespace Autodesk.AdvanceSteel.Modelling
         public string ProfileName => ProfName;
         public Point3d CenterPoint => new Point3d((StartPoint.x + EndPoint.x) / 2, (StartPoint.y + EndPoint.y) / 2, (StartPoint.z + EndPoint.z) / 2);
         public long GetLongId() => GetAccessId();
-        public Profile GetProfile() => new Profile(new Autodesk.AdvanceSteel.Profiles.ProfileType(new Autodesk.AdvanceSteel.Profiles.ProfileName(ProfName)));
 
         /// <summary>The member's system at its start: x along the member, z as the coordinate system's z.</summary>
         public Matrix3d PhysCSStart
@@ -45,18 +42,12 @@ namespace Autodesk.AdvanceSteel.Modelling
 
         public Point3d GetPointAtStart() => StartPoint;
         public Point3d GetPointAtEnd() => EndPoint;
-        public List<ObjectId> GetFeatures(bool includeInherited) => Features.ConvertAll(f => f.ObjectId);
-        public void AddFeature(FilerObject feature) => Features.Add(feature);
+        /// <summary>The stand-in's beams carry no features (shortenings, notches).</summary>
+        public List<ObjectId> GetFeatures(bool includeInherited) => new List<ObjectId>();
         public override bool IsKindOf(FilerObject.eObjectType type) => type == FilerObject.eObjectType.kBeam || base.IsKindOf(type);
 
         public enum eEnd { kStart, kEnd, kEndA = kStart, kEndB = kEnd }
-        public enum eRefAxis { kUpperLeft, kUpperSys, kUpperRight, kMidLeft, kMidSys, kMidRight, kLowerLeft, kLowerSys, kLowerRight }
-    }
-
-    public class Profile
-    {
-        public Profile(Autodesk.AdvanceSteel.Profiles.ProfileType type) { Type = type; }
-        public Autodesk.AdvanceSteel.Profiles.ProfileType Type { get; }
+        public enum eRefAxis { }
     }
 
     public class StraightBeam : Beam

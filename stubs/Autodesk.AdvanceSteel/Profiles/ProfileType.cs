@@ -1,5 +1,5 @@
-// Stand-in for Advance Steel's Profiles (host API, not served): profile types found by name in the stand-in
-// profile table, with their dimension values.
+// Stand-in for Advance Steel's Profiles (host API, not served): a profile type is the host's profile table entry
+// of its name; its dimensions and reference-axis offsets are what the model sets there.
 using System.Collections.Generic;
 
 namespace Autodesk.AdvanceSteel.Profiles
@@ -12,12 +12,25 @@ namespace Autodesk.AdvanceSteel.Profiles
 
     public class ProfileType
     {
-        internal readonly Dictionary<eCommonData, double> Values = new Dictionary<eCommonData, double>();
+        private static readonly Dictionary<string, ProfileType> Table = new Dictionary<string, ProfileType>();
 
-        public ProfileType(string name) { Name = name; }
-        public ProfileType(ProfileName name) : this(name.Name) { if (ProfilesManager.Table.TryGetValue(name.Name, out var known)) foreach (var v in known.Values) Values[v.Key] = v.Value; }
+        public ProfileType(ProfileName name)
+        {
+            Name = name.Name;
+            if (!Table.TryGetValue(Name, out var entry)) Table[Name] = entry = this;
+            Values = entry.Values ?? new Dictionary<eCommonData, double>();
+            ReferenceAxisOffsets = entry.ReferenceAxisOffsets ?? new Dictionary<Modelling.Beam.eRefAxis, Geometry.Vector3d>();
+        }
+
         public string Name { get; }
         public string RunName => Name;
+
+        /// <summary>The profile's dimensions, as the model sets them.</summary>
+        public Dictionary<eCommonData, double> Values { get; }
+
+        /// <summary>The shift of each reference axis from the section's centre, as the model sets it; none set is no shift.</summary>
+        public Dictionary<Modelling.Beam.eRefAxis, Geometry.Vector3d> ReferenceAxisOffsets { get; }
+
         public double GetOutsideDimension(eCommonData key) => GetDoubleValue(key);
         public object GetGeometricalData(eCommonData key) => Values.TryGetValue(key, out var v) ? (object)v : null;
 
@@ -30,20 +43,12 @@ namespace Autodesk.AdvanceSteel.Profiles
             max = new Geometry.Point3d(w, h, 0);
         }
 
-        /// <summary>The shift from the section's centre to the reference axis (a 3x3 grid of the section's box).</summary>
-        public void GetReferenceAxisOffset(Modelling.Beam.eRefAxis axis, out Geometry.Vector3d offset)
-        {
-            var i = (int)axis;
-            offset = new Geometry.Vector3d((i % 3 - 1) * GetDoubleValue(eCommonData.kWidth) / 2, (1 - i / 3) * GetDoubleValue(eCommonData.kHeight) / 2, 0);
-        }
+        public void GetReferenceAxisOffset(Modelling.Beam.eRefAxis axis, out Geometry.Vector3d offset) =>
+            offset = ReferenceAxisOffsets.TryGetValue(axis, out var o) ? o : new Geometry.Vector3d();
 
-        public void GetDeviationByRefAxis(Modelling.Beam.eRefAxis axis, ref Geometry.Vector3d deviation)
-        {
-            GetReferenceAxisOffset(axis, out var o);
-            deviation = new Geometry.Vector3d(0, o.x, o.y);
-        }
-        public void SetValue(eCommonData key, double value) => Values[key] = value;
-        public double GetDoubleValue(eCommonData key) => Values.TryGetValue(key, out var v) ? v : 0;
+        public void GetDeviationByRefAxis(Modelling.Beam.eRefAxis axis, ref Geometry.Vector3d deviation) => GetReferenceAxisOffset(axis, out deviation);
+
+        private double GetDoubleValue(eCommonData key) => Values.TryGetValue(key, out var v) ? v : 0;
 
         public enum eCommonData
         {
@@ -54,10 +59,6 @@ namespace Autodesk.AdvanceSteel.Profiles
 
     public static class ProfilesManager
     {
-        internal static readonly Dictionary<string, ProfileType> Table = new Dictionary<string, ProfileType>();
-
-        /// <summary>Puts a profile into the stand-in profile table (the host's profile database).</summary>
-        public static void AddProfileType(ProfileType type) => Table[type.Name] = type;
-        public static ProfileType GetProfileType(ProfileName name) => name != null && Table.TryGetValue(name.Name, out var t) ? t : null;
+        public static ProfileType GetProfileType(ProfileName name) => name == null ? null : new ProfileType(name);
     }
 }
