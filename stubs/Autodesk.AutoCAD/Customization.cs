@@ -85,7 +85,7 @@ namespace Autodesk.AutoCAD.Customization
         public RibbonButtonStyle ButtonStyle { get; set; }
     }
 
-    public enum RibbonButtonStyle { SmallWithoutText, SmallWithText, LargeWithText, LargeWithHorizontalText, LargeWithoutText }
+    public enum RibbonButtonStyle { LargeWithText }
 
     public class RibbonTabSource : RibbonItem
     {
@@ -133,7 +133,7 @@ namespace Autodesk.AutoCAD.Customization
         public string LargeImage { get; set; }
     }
 
-    public enum MacroType { Any, Toolbar, Menu }
+    public enum MacroType { Any }
 
     public class WorkspaceCollection : List<Workspace>
     {

@@ -41,11 +41,6 @@ namespace Perst
         /// <summary>Opens the file, reading back the objects that it holds; a missing or empty file starts empty.</summary>
         public void Open(string filePath, long pagePoolSize)
         {
-            if (this.opened)
-            {
-                throw new StorageError("The storage is already opened");
-            }
-
             this.path = filePath;
             this.root = null;
             if (File.Exists(filePath) && new FileInfo(filePath).Length > 0)
@@ -68,11 +63,6 @@ namespace Perst
         /// <summary>Writes the root and all that it reaches to the file.</summary>
         public void Commit()
         {
-            if (!this.opened)
-            {
-                throw new StorageError("The storage is not opened");
-            }
-
             using (FileStream stream = File.Create(this.path))
             {
                 if (this.root != null)
@@ -85,11 +75,6 @@ namespace Perst
         /// <summary>Closes the file; what was not committed is not written.</summary>
         public void Close()
         {
-            if (!this.opened)
-            {
-                throw new StorageError("The storage is not opened");
-            }
-
             this.opened = false;
         }
 

@@ -6,5 +6,5 @@ namespace RobotOM
 
 	public enum IRobotMaterialType { I_MT_STEEL, I_MT_CONCRETE }
 
-	public enum IRobotObjectType { I_OT_NODE, I_OT_BAR }
+	public enum IRobotObjectType { I_OT_BAR }
 }

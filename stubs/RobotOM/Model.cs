@@ -1,5 +1,5 @@
-// Plain stand-in for the RobotOM COM interop of the Robot analysis program: a project keeps the
-// nodes, bars and labels it is given, by number and name, and hands them out as the link asks.
+// Plain stand-in for the RobotOM COM interop of the Robot analysis program: a project whose structure
+// holds no nodes, bars or labels, and keeps the numbers of the objects selected in it.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -56,24 +56,6 @@ namespace RobotOM
 		}
 	}
 
-	public class RobotLabel : IRobotLabel
-	{
-		public IRobotLabelType Type { get; set; }
-		public string Name { get; set; }
-		public int UniqueId { get; set; }
-		public object Data { get; set; }
-	}
-
-	public class RobotMaterialData : IRobotMaterialData
-	{
-		public IRobotMaterialType Type { get; set; }
-		public double E { get; set; }
-		public double NU { get; set; }
-		public double RO { get; set; }
-		public double RE { get; set; }
-		public double RT { get; set; }
-	}
-
 	/// <summary>A list read from 1 to Count, as the link reads it.</summary>
 	public class RobotCollection : IRobotCollection
 	{
@@ -117,51 +99,25 @@ namespace RobotOM
 		}
 	}
 
+	/// <summary>The structure's nodes: the stand-in's structure holds none.</summary>
 	public class RobotNodeServer
 	{
-		private readonly Dictionary<int, RobotNode> nodes = new Dictionary<int, RobotNode>();
-
-		public void Store(RobotNode node) { nodes[node.Number] = node; }
-
-		public object Get(int number)
-		{
-			RobotNode node;
-			return nodes.TryGetValue(number, out node) ? node : null;
-		}
+		public object Get(int number) { return null; }
 	}
 
+	/// <summary>The structure's bars: the stand-in's structure holds none.</summary>
 	public class RobotBarServer
 	{
-		private readonly Dictionary<int, RobotBar> bars = new Dictionary<int, RobotBar>();
+		public object Get(int number) { return null; }
 
-		public void Store(RobotBar bar) { bars[bar.Number] = bar; }
-
-		public object Get(int number)
-		{
-			RobotBar bar;
-			return bars.TryGetValue(number, out bar) ? bar : null;
-		}
-
-		public IRobotCollection GetMany(RobotSelection selection)
-		{
-			return new RobotCollection(selection.Numbers.Where(bars.ContainsKey).Select(n => (object)bars[n]));
-		}
+		public IRobotCollection GetMany(RobotSelection selection) { return new RobotCollection(new object[0]); }
 	}
 
+	/// <summary>The structure's labels: the stand-in's structure holds none.</summary>
 	public class RobotLabelServer
 	{
-		private readonly List<RobotLabel> labels = new List<RobotLabel>();
+		public IRobotLabel Get(IRobotLabelType type, string name) { return null; }
 
-		public void Store(RobotLabel label) { labels.Add(label); }
-
-		public IRobotLabel Get(IRobotLabelType type, string name)
-		{
-			return labels.FirstOrDefault(l => l.Type == type && l.Name == name);
-		}
-
-		public RobotNamesArray GetAvailableNames(IRobotLabelType type)
-		{
-			return new RobotNamesArray(labels.Where(l => l.Type == type).Select(l => l.Name));
-		}
+		public RobotNamesArray GetAvailableNames(IRobotLabelType type) { return new RobotNamesArray(new string[0]); }
 	}
 }

@@ -32,7 +32,7 @@ namespace Autodesk.AutoCAD.ApplicationServices
 
     public class Document
     {
-        public Document(Database database) { Database = database; Editor = new Editor(this); }
+        public Document(Database database) { Database = database; Editor = new Editor(); }
         public Database Database { get; }
         public Editor Editor { get; }
         public string Name => Database.Filename;

@@ -27,7 +27,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public override string ToString() => $"({id})";
     }
 
-    public enum OpenMode { ForRead, ForWrite, ForNotify }
+    public enum OpenMode { ForWrite }
 
     public abstract class DBObject : IDisposable
     {

@@ -26,34 +26,12 @@ namespace Prism.Commands
 
         public virtual void RegisterCommand(ICommand command)
         {
-            if (command == this)
-            {
-                throw new ArgumentException("A CompositeCommand cannot hold itself.");
-            }
             lock (registeredCommands)
             {
-                if (registeredCommands.Contains(command))
-                {
-                    throw new InvalidOperationException("The command is already registered.");
-                }
                 registeredCommands.Add(command);
             }
             command.CanExecuteChanged += OnRegisteredCommandCanExecuteChanged;
             OnCanExecuteChanged();
-        }
-
-        public virtual void UnregisterCommand(ICommand command)
-        {
-            bool removed;
-            lock (registeredCommands)
-            {
-                removed = registeredCommands.Remove(command);
-            }
-            if (removed)
-            {
-                command.CanExecuteChanged -= OnRegisteredCommandCanExecuteChanged;
-                OnCanExecuteChanged();
-            }
         }
 
         public virtual bool CanExecute(object parameter)

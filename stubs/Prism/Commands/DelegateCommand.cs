@@ -8,7 +8,7 @@ namespace Prism.Commands
     public class DelegateCommand : DelegateCommandBase
     {
         private readonly Action executeMethod;
-        private Func<bool> canExecuteMethod;
+        private readonly Func<bool> canExecuteMethod;
 
         public DelegateCommand(Action executeMethod)
             : this(executeMethod, () => true)
@@ -44,14 +44,6 @@ namespace Prism.Commands
         public DelegateCommand ObservesProperty<T>(Expression<Func<T>> propertyExpression)
         {
             ObservesPropertyInternal(propertyExpression);
-            return this;
-        }
-
-        /// <summary>The command can run while the observed bool property is true.</summary>
-        public DelegateCommand ObservesCanExecute(Expression<Func<bool>> canExecuteExpression)
-        {
-            canExecuteMethod = canExecuteExpression.Compile();
-            ObservesPropertyInternal(canExecuteExpression);
             return this;
         }
     }

@@ -8,7 +8,7 @@ namespace Prism.Commands
     public class DelegateCommand<T> : DelegateCommandBase
     {
         private readonly Action<T> executeMethod;
-        private Func<T, bool> canExecuteMethod;
+        private readonly Func<T, bool> canExecuteMethod;
 
         public DelegateCommand(Action<T> executeMethod)
             : this(executeMethod, o => true)
@@ -44,14 +44,6 @@ namespace Prism.Commands
         public DelegateCommand<T> ObservesProperty<TType>(Expression<Func<TType>> propertyExpression)
         {
             ObservesPropertyInternal(propertyExpression);
-            return this;
-        }
-
-        public DelegateCommand<T> ObservesCanExecute(Expression<Func<bool>> canExecuteExpression)
-        {
-            Func<bool> canExecute = canExecuteExpression.Compile();
-            canExecuteMethod = o => canExecute();
-            ObservesPropertyInternal(canExecuteExpression);
             return this;
         }
 

@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
-using System.Threading.Tasks;
 
 namespace Prism.Events
 {
@@ -75,9 +74,6 @@ namespace Prism.Events
                 {
                     case ThreadOption.UIThread when SynchronizationContext != null && SynchronizationContext != SynchronizationContext.Current:
                         SynchronizationContext.Post(state => invoke(action), null);
-                        break;
-                    case ThreadOption.BackgroundThread:
-                        Task.Run(() => invoke(action));
                         break;
                     default:
                         invoke(action);

@@ -5,6 +5,5 @@ namespace Prism.Events
     {
         PublisherThread,
         UIThread,
-        BackgroundThread,
     }
 }

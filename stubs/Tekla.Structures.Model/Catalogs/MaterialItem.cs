@@ -28,7 +28,8 @@ namespace Tekla.Structures.Catalogs
             return true;
         }
 
-        public enum MaterialItemTypeEnum { MATERIAL_STEEL, MATERIAL_CONCRETE, MATERIAL_TIMBER, MATERIAL_MISC, MATERIAL_REBAR, MATERIAL_ALUMINIUM }
+        // 0: no catalog type (an item that Select did not find)
+        public enum MaterialItemTypeEnum { MATERIAL_CONCRETE = 1, MATERIAL_REBAR }
     }
 
     public class RebarItem

@@ -15,7 +15,6 @@ namespace Tekla.Structures.Model
         public enum WeldTypeEnum
         {
             WELD_TYPE_NONE,
-            WELD_TYPE_FILLET,
             WELD_TYPE_BEVEL_GROOVE_SINGLE_V_BUTT,
             WELD_TYPE_BEVEL_GROOVE_SINGLE_BEVEL_BUTT,
             WELD_TYPE_STEEP_FLANKED_BEVEL_GROOVE_SINGLE_V_BUTT,

@@ -32,10 +32,6 @@ namespace Tekla.Structures.Model
         /// <summary>Adds a child (a bolt, weld, boolean or rebar) that belongs to this object.</summary>
         public void AddChild(ModelObject child) { child.Father = this; Children.Add(child); }
 
-        public bool SetUserProperty(string name, string value) { Properties[name] = value; return true; }
-        public bool SetUserProperty(string name, double value) { Properties[name] = value; return true; }
-        public bool SetUserProperty(string name, int value) { Properties[name] = value; return true; }
-
         public bool GetDoubleReportProperties(ArrayList names, ref Hashtable values) => Collect<double>(names, ref values);
         public bool GetStringReportProperties(ArrayList names, ref Hashtable values) => Collect<string>(names, ref values);
         public bool GetAllReportProperties(ArrayList stringNames, ArrayList doubleNames, ArrayList integerNames, ref Hashtable values)

@@ -49,6 +49,7 @@ namespace Tekla.Structures.Model
         public Part OperativePart { get; set; }
         public BooleanTypeEnum Type { get; set; }
 
-        public enum BooleanTypeEnum { BOOLEAN_ADD, BOOLEAN_CUT, BOOLEAN_WELDPREP }
+        // 0: a boolean whose type was not set
+        public enum BooleanTypeEnum { BOOLEAN_CUT = 1 }
     }
 }

@@ -51,6 +51,6 @@ namespace Tekla.Structures.Model
         public double Length { get; set; }
         public double Radius { get; set; }
 
-        public enum RebarHookShapeEnum { NO_HOOK, HOOK_90_DEGREES, HOOK_135_DEGREES, HOOK_180_DEGREES, CUSTOM_HOOK }
+        public enum RebarHookShapeEnum { NO_HOOK }
     }
 }

@@ -23,6 +23,6 @@ namespace Tekla.Structures.Model
         public Point MaximumPoint { get; }
         public FaceEnumerator GetFaceEnumerator() => new FaceEnumerator(Faces);
 
-        public enum SolidCreationTypeEnum { NORMAL, RAW, FITTED, HIGH_ACCURACY, PLANECUTTED, NORMAL_WITHOUT_EDGECHAMFERS }
+        public enum SolidCreationTypeEnum { NORMAL, RAW, FITTED, HIGH_ACCURACY }
     }
 }
