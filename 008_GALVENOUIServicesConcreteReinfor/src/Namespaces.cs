@@ -1,10 +1,6 @@
 // Namespaces that this part's files import (using lines) but from which they use no type that
 // the tree holds. Declaring them lets those files compile as they are written; a type that a
 // file does use from them shows in gaps.py under its own name.
-namespace CI.ReinfSectAppl.Concrete
-{
-}
-
 namespace CI.ReinfSectAppl.Concrete.Validators
 {
 }
@@ -49,10 +45,6 @@ namespace GALVENO.Rebar
 {
 }
 
-namespace GALVENO.SDF
-{
-}
-
 namespace GALVENO.SDF.Presentation2D
 {
 }
@@ -86,10 +78,6 @@ namespace GALVENO.Services.Concrete.GeomElem
 }
 
 namespace GALVENO.Services.Concrete.GeomItem
-{
-}
-
-namespace GALVENO.Services.Concrete.Math
 {
 }
 

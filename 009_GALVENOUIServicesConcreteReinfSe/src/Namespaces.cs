@@ -57,10 +57,6 @@ namespace GALVENO.Drawing
 {
 }
 
-namespace GALVENO.GeomItemPresentation
-{
-}
-
 namespace GALVENO.GeomItemPresentation.Geometry2D.CrossSection2D
 {
 }
@@ -86,10 +82,6 @@ namespace GALVENO.Presentation.Geometry2D
 }
 
 namespace GALVENO.Presentation.Services
-{
-}
-
-namespace GALVENO.Presentation3D
 {
 }
 
@@ -137,10 +129,6 @@ namespace GALVENO.Services.Concrete.ReinforcedSection.RCSPlasticAnalysisTypes.Re
 {
 }
 
-namespace GALVENO.Services.Concrete.ReinforcedSection.ReinforcedSectionCalc
-{
-}
-
 namespace GALVENO.Services.Concrete.ReinforcedSection.ReinforcedSectionCalc.SectionDeformation
 {
 }
@@ -166,10 +154,6 @@ namespace GALVENO.Services.Concrete.RslResults
 }
 
 namespace GALVENO.Services.Concrete.SectionModel.Surface
-{
-}
-
-namespace GALVENO.Services.Concrete.SectionResult
 {
 }
 
@@ -201,15 +185,7 @@ namespace GALVENO.Services.Concrete.StressStrain
 {
 }
 
-namespace GALVENO.Services.ConcreteResultsTensionStiffening
-{
-}
-
 namespace GALVENO.Services.ConcreteResultsTensionStiffening.Service
-{
-}
-
-namespace GALVENO.Services.ConcreteStrMaterials
 {
 }
 
@@ -218,10 +194,6 @@ namespace GALVENO.Services.ConcreteStrMaterials.StrMaterial
 }
 
 namespace GALVENO.Services.GeomItemPresentation
-{
-}
-
-namespace GALVENO.Services.MemberData.Concrete.Ec8
 {
 }
 
@@ -237,15 +209,7 @@ namespace GALVENO.Services.MemberData.Internal
 {
 }
 
-namespace GALVENO.Services.PresentationTypes
-{
-}
-
 namespace GALVENO.Services.PresentationTypes.Common
-{
-}
-
-namespace GALVENO.Services.Types
 {
 }
 
@@ -270,10 +234,6 @@ namespace GALVENO.StructBasicTypesPresent.Include
 }
 
 namespace GALVENO.StructModel.BasicTypes
-{
-}
-
-namespace GALVENO.StructModel.Concrete.LimitStates
 {
 }
 

@@ -9,18 +9,6 @@ namespace GALVENO.UI.Common.Converters
 {
 }
 
-namespace GALVENO.UI.Common.Dialogs
-{
-}
-
-namespace CI.ControlLibraryWpf
-{
-}
-
-namespace GALVENO.ControlLibraryWpf
-{
-}
-
 namespace SyneLin.Controls.Behaviors
 {
 }

@@ -1,15 +1,7 @@
 // Namespaces of the GALVENO service types and services common that the parts import (using
 // lines) but from which they use no type. Declaring them lets those files compile as they are
 // written.
-namespace GALVENO.ServiceTypes
-{
-}
-
 namespace GALVENO.ServiceTypes.Common
-{
-}
-
-namespace GALVENO.ServiceTypes.Concrete
 {
 }
 
@@ -61,10 +53,6 @@ namespace GALVENO.Services.Common.Primitives
 {
 }
 
-namespace GALVENO.Services.Common.Results
-{
-}
-
 namespace GALVENO.Services.Common.Results.ResultLogic
 {
 }
@@ -94,10 +82,6 @@ namespace GALVENO.Services.Common.StatickEquilibrium
 }
 
 namespace GALVENO.Services.Common.Validation
-{
-}
-
-namespace GALVENO.ServicesCommon
 {
 }
 

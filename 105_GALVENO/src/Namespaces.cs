@@ -5,10 +5,6 @@ namespace Analysis.Distributions
 {
 }
 
-namespace CI.ConcCalculations
-{
-}
-
 namespace CI.ConcCalculationsEC2
 {
 }
@@ -34,10 +30,6 @@ namespace CI.Construction
 }
 
 namespace CI.ControlLibraryWpf.Controls
-{
-}
-
-namespace CI.ControlLibraryWpf.WpfPresenterScene2D
 {
 }
 
@@ -129,10 +121,6 @@ namespace GALVENO.Calculation
 {
 }
 
-namespace GALVENO.ConcCalculations
-{
-}
-
 namespace GALVENO.ConcCalculationsEC2
 {
 }
@@ -157,10 +145,6 @@ namespace GALVENO.ConcServicePresentation.Presenters.Common
 {
 }
 
-namespace GALVENO.ConcServicePresentation.Presenters.CrossSection.Reinforcement.General
-{
-}
-
 namespace GALVENO.ConcServicePresentation.Presenters.Mprl
 {
 }
@@ -181,19 +165,11 @@ namespace GALVENO.ConcServicePresentation.StatusBar
 {
 }
 
-namespace GALVENO.ConcServicePresentation.ToolBar.Ribbon.CrossSection
-{
-}
-
 namespace GALVENO.ConcServicePresentation.ToolBar.Ribbon.LoadEffects
 {
 }
 
 namespace GALVENO.ConcServicePresentation.ToolBar.Ribbon.MemberData
-{
-}
-
-namespace GALVENO.ConcServicePresentation.ToolBar.Ribbon.ResultDrawing
 {
 }
 
@@ -210,10 +186,6 @@ namespace GALVENO.Concrete.AnalysisParams.ViewModel
 }
 
 namespace GALVENO.Concrete.BasicTypes
-{
-}
-
-namespace GALVENO.Concrete.Calculations
 {
 }
 
@@ -242,10 +214,6 @@ namespace GALVENO.Concrete.CommonUI
 }
 
 namespace GALVENO.Concrete.CssProj
-{
-}
-
-namespace GALVENO.Concrete.Design
 {
 }
 
@@ -289,10 +257,6 @@ namespace GALVENO.Concrete.ReinforcementTendonCover
 {
 }
 
-namespace GALVENO.Concrete.Results.Ec2
-{
-}
-
 namespace GALVENO.Concrete.Results.Ec2.GeneralAnalysis
 {
 }
@@ -321,10 +285,6 @@ namespace GALVENO.Concrete.ServicePresentation
 {
 }
 
-namespace GALVENO.Concrete.Services
-{
-}
-
 namespace GALVENO.Concrete.Services.ControlLibrary
 {
 }
@@ -342,10 +302,6 @@ namespace GALVENO.Concrete.Services.Setup
 }
 
 namespace GALVENO.Concrete.ServicesCommon
-{
-}
-
-namespace GALVENO.Concrete.Setup
 {
 }
 
@@ -414,10 +370,6 @@ namespace GALVENO.ConcreteResultsEC2
 }
 
 namespace GALVENO.ConcreteResultsSIA
-{
-}
-
-namespace GALVENO.ControlLibraryWpf.Controls
 {
 }
 
@@ -509,10 +461,6 @@ namespace GALVENO.ReinfSectModelBase
 {
 }
 
-namespace GALVENO.ReinfSectPresenter
-{
-}
-
 namespace GALVENO.ReinfSectPresenter.Concrete.ReinforcedSection.AddData
 {
 }
@@ -566,10 +514,6 @@ namespace GALVENO.Results.Iteration
 }
 
 namespace GALVENO.ResultsLimitState
-{
-}
-
-namespace GALVENO.SDK
 {
 }
 
@@ -785,10 +729,6 @@ namespace GALVENO.Services.NonConformity.Concrete
 {
 }
 
-namespace GALVENO.Services.Presentation
-{
-}
-
 namespace GALVENO.Services.RcsEurocodes.ReinforcedSection
 {
 }
@@ -801,10 +741,6 @@ namespace GALVENO.Services.ReinforcedSection
 {
 }
 
-namespace GALVENO.Services.ServicePoint
-{
-}
-
 namespace GALVENO.Services.ServicePoint.LimitStateManager
 {
 }
@@ -814,10 +750,6 @@ namespace GALVENO.Services.ServicesPresent.Concrete
 }
 
 namespace GALVENO.Services.ServicesPresentTypes
-{
-}
-
-namespace GALVENO.Services.Setup.Concrete.EC2
 {
 }
 
@@ -834,10 +766,6 @@ namespace GALVENO.Services.Setup.Concrete.GFRP
 }
 
 namespace GALVENO.Services.UI
-{
-}
-
-namespace GALVENO.Setup
 {
 }
 
@@ -921,10 +849,6 @@ namespace GALVENO.UI.Common.ctrlIndexFile
 {
 }
 
-namespace GALVENO.UI.Concrete.AnalysisParams
-{
-}
-
 namespace GALVENO.UI.Concrete.AnalysisParams.ViewModel
 {
 }
@@ -945,23 +869,11 @@ namespace GALVENO.UI.Concrete.Openings
 {
 }
 
-namespace GALVENO.UI.Concrete.ReinforcedSection
-{
-}
-
-namespace GALVENO.UI.Concrete.ReinforcedSection.Presenters
-{
-}
-
 namespace GALVENO.UI.Concrete.ReinforcedSection.Presenters.Editation
 {
 }
 
 namespace GALVENO.UI.Concrete.ReinforcedSectionPresent
-{
-}
-
-namespace GALVENO.UI.Concrete.SectionModel
 {
 }
 
@@ -998,10 +910,6 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.ReinforcedSec
 }
 
 namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement.InputData
-{
-}
-
-namespace GALVENO.UI.Concrete.ServicePoint.Presenters.Ec2
 {
 }
 
@@ -1046,10 +954,6 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.Attributes
 }
 
 namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.BottomPanels
-{
-}
-
-namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.BottomTabs
 {
 }
 
@@ -1157,19 +1061,11 @@ namespace GALVENO.UI.Concrete.ServicePointProject
 {
 }
 
-namespace GALVENO.UI.Concrete.ServicesPresentation
-{
-}
-
 namespace GALVENO.UI.Concrete.ServicesPresentation.DesignEngine
 {
 }
 
 namespace GALVENO.UI.Concrete.ServicesPresentation.ViewModel
-{
-}
-
-namespace GALVENO.UI.Concrete.TreeModelViewModel
 {
 }
 
@@ -1189,10 +1085,6 @@ namespace GALVENO.UI.DialogBoxes
 {
 }
 
-namespace GALVENO.UI.Infrastructure
-{
-}
-
 namespace GALVENO.UI.Infrastructure.UiGroup
 {
 }
@@ -1202,14 +1094,6 @@ namespace GALVENO.UI.Misc
 }
 
 namespace GALVENO.UI.PerstProvider
-{
-}
-
-namespace GALVENO.UI.Presentation
-{
-}
-
-namespace GALVENO.UI.Presenters
 {
 }
 
@@ -1226,14 +1110,6 @@ namespace GALVENO.UI.ProjectWizardStates
 }
 
 namespace GALVENO.UI.Providers
-{
-}
-
-namespace GALVENO.UI.ServicePoint
-{
-}
-
-namespace GALVENO.UI.ServicePoint.Common
 {
 }
 
@@ -1302,10 +1178,6 @@ namespace GALVENO.UI.Services.Libraries.ReinforcedSection
 }
 
 namespace GALVENO.UI.Services.Loads
-{
-}
-
-namespace GALVENO.UI.Services.Presenters
 {
 }
 
@@ -1405,15 +1277,7 @@ namespace SyneLin.Icons
 {
 }
 
-namespace SyneLin.MprlEditor
-{
-}
-
 namespace SyneLin.MprlEditor.Commands
-{
-}
-
-namespace SyneLin.MprlModel.DataContract
 {
 }
 
@@ -1421,19 +1285,7 @@ namespace SyneLin.RsDocument
 {
 }
 
-namespace SyneLin.TemplateFileManager
-{
-}
-
-namespace SyneLin.TemplateFileManager.Service
-{
-}
-
 namespace SyneLin.TemplateFileManager.Service.DataContract
-{
-}
-
-namespace SyneLin.TemplateFileManagerUI
 {
 }
 
@@ -1442,10 +1294,6 @@ namespace SyneLin.TemplateFileManagerUI.TemplateOperations
 }
 
 namespace SyneLin.TemplateFileManagerUI.UI
-{
-}
-
-namespace SyneLin.Templates
 {
 }
 

@@ -12,10 +12,6 @@ namespace PrideZa.Store.Services.SyneLinApiExtensions
 {
 }
 
-namespace PrideZa.Store.SyneLinApiModel
-{
-}
-
 namespace PrideZa.Store.SyneLinApiModel.BIM
 {
 }

@@ -1,10 +1,6 @@
 // Namespaces that this part's files import (using lines) but from which they use no type that
 // the tree holds. Declaring them lets those files compile as they are written; a type that a
 // file does use from them shows in gaps.py under its own name.
-namespace CI.CalcServices.Servises.ConcSectionCalcService
-{
-}
-
 namespace CI.CalcServices.Servises.ConcSectionCalcService.Ec2
 {
 }
@@ -42,10 +38,6 @@ namespace CI.ReinforcedSectionResults
 }
 
 namespace GALVENO.Concrete.Concrete
-{
-}
-
-namespace GALVENO.Concrete.ConcreteSetup
 {
 }
 
@@ -101,10 +93,6 @@ namespace GALVENO.StructModel.BarElement
 {
 }
 
-namespace GALVENO.StructModel.ExternalModuleSupport
-{
-}
-
 namespace GALVENO.StructModel.ExternalModuleSupport.SectionResults
 {
 }
@@ -130,10 +118,6 @@ namespace GALVENO.StructModel.Structure.Prestress.Tools.BeamDecomposer
 }
 
 namespace K2SolverBridge
-{
-}
-
-namespace StructureModule
 {
 }
 

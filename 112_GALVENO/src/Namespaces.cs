@@ -1,10 +1,6 @@
 // Namespaces that this part's files import (using lines) but from which they use no type that
 // the tree holds. Declaring them lets those files compile as they are written; a type that a
 // file does use from them shows in gaps.py under its own name.
-namespace AG.Geo3D
-{
-}
-
 namespace AG.Geo3D.Intersect3D
 {
 }
@@ -41,10 +37,6 @@ namespace CI.Details.Shapes
 {
 }
 
-namespace CI.Diagnostics
-{
-}
-
 namespace CI.Drawing
 {
 }
@@ -78,10 +70,6 @@ namespace CI.ProjectOperations
 }
 
 namespace CI.ProjectServices
-{
-}
-
-namespace CI.ReinfSect
 {
 }
 
@@ -185,15 +173,7 @@ namespace GALVENO.Concrete.CoreAdapters7.SingleCheck
 {
 }
 
-namespace GALVENO.Concrete.Ec2
-{
-}
-
 namespace GALVENO.Concrete.Ec2.ChangeTypesForTendonBars
-{
-}
-
-namespace GALVENO.Concrete.FEM
 {
 }
 
@@ -221,10 +201,6 @@ namespace GALVENO.Concrete.SingleCheckProject.BuilderProxy
 {
 }
 
-namespace GALVENO.Concrete.SingleCheckProject.Data
-{
-}
-
 namespace GALVENO.Concrete.SingleCheckProject.Data.Failure
 {
 }
@@ -246,10 +222,6 @@ namespace GALVENO.Concrete.SingleCheckProject.StagedCalc
 }
 
 namespace GALVENO.Concrete.SingleCheckProject.VisualModel
-{
-}
-
-namespace GALVENO.Concrete.SingleCheckProjectUI.Viewer
 {
 }
 
@@ -277,10 +249,6 @@ namespace GALVENO.Controller
 {
 }
 
-namespace GALVENO.Coordinates
-{
-}
-
 namespace GALVENO.Coordinates.Interfaces
 {
 }
@@ -290,10 +258,6 @@ namespace GALVENO.CrossSectionCommon.Boundaries
 }
 
 namespace GALVENO.CrossSectionCommon.Serializing.Xml
-{
-}
-
-namespace GALVENO.DocumentModel
 {
 }
 
@@ -341,23 +305,11 @@ namespace GALVENO.Graph2D.Widgets
 {
 }
 
-namespace GALVENO.Graph2DBasicTypes
-{
-}
-
-namespace GALVENO.Graph2DBasicTypes.Canvas
-{
-}
-
 namespace GALVENO.Graph2DBasicTypes.Canvas.Util
 {
 }
 
 namespace GALVENO.Graph2DBasicTypes.Data
-{
-}
-
-namespace GALVENO.Infrastructure.Renderer.UI.Viewer
 {
 }
 
@@ -390,10 +342,6 @@ namespace GALVENO.Models.Structural.Geometry
 }
 
 namespace GALVENO.PType.Controller.Controller
-{
-}
-
-namespace GALVENO.Presentation
 {
 }
 
@@ -437,10 +385,6 @@ namespace GALVENO.Prestress.ControlForces
 {
 }
 
-namespace GALVENO.Prestress.CrackWidthCalculation
-{
-}
-
 namespace GALVENO.Prestress.CrackWidthCalculation.Expressions
 {
 }
@@ -474,10 +418,6 @@ namespace GALVENO.Prestress.StructuralElements
 }
 
 namespace GALVENO.Prestress.TendonDesignerProject.Calculation
-{
-}
-
-namespace GALVENO.Prestress.TendonDesignerProject.Concrete
 {
 }
 
@@ -517,10 +457,6 @@ namespace GALVENO.Prestress.Warnings
 {
 }
 
-namespace GALVENO.PrestressCalculations
-{
-}
-
 namespace GALVENO.PrestressCalculations.Bonded
 {
 }
@@ -549,23 +485,11 @@ namespace GALVENO.Reinforce.Presenter
 {
 }
 
-namespace GALVENO.Reinforce.PresenterHelpers
-{
-}
-
 namespace GALVENO.Reinforce.PresenterHelpers.Common
 {
 }
 
-namespace GALVENO.ReinforcedSection.Base
-{
-}
-
 namespace GALVENO.ReinforcedSection.Base.Core
-{
-}
-
-namespace GALVENO.ReinforcedSection.PdfComposer
 {
 }
 
@@ -585,19 +509,11 @@ namespace GALVENO.ReinforcedSection.ReinforcedSettingsDialog
 {
 }
 
-namespace GALVENO.ReinforcedSection.WpfCanvas
-{
-}
-
 namespace GALVENO.ReinforcedSection.WpfCanvas.Primitives
 {
 }
 
 namespace GALVENO.ReportHandling.ReportExtensions
-{
-}
-
-namespace GALVENO.Reporting
 {
 }
 
@@ -665,10 +581,6 @@ namespace GALVENO.Services.Concrete.Element
 {
 }
 
-namespace GALVENO.Services.Concrete.MaterialsServices
-{
-}
-
 namespace GALVENO.Services.Concrete.MaterialsServices.Concrete
 {
 }
@@ -677,15 +589,7 @@ namespace GALVENO.Services.Concrete.Model3D.ResultToDrw
 {
 }
 
-namespace GALVENO.Services.Concrete.NonConformity
-{
-}
-
 namespace GALVENO.Services.Concrete.NonConformity.PrestressedNonConformity
-{
-}
-
-namespace GALVENO.Services.Concrete.Rcs.MemberResultGetters
 {
 }
 
@@ -777,10 +681,6 @@ namespace GALVENO.Services.NodalState
 {
 }
 
-namespace GALVENO.Services.Nodes
-{
-}
-
 namespace GALVENO.Services.Nodes.Ec2
 {
 }
@@ -801,15 +701,7 @@ namespace GALVENO.Services.PresenterSetup.FRCM.Operations.UserAPI
 {
 }
 
-namespace GALVENO.Services.PresenterSetup.PlanDrawing
-{
-}
-
 namespace GALVENO.Services.PresenterSetup.PlanDrawing.Axes
-{
-}
-
-namespace GALVENO.Services.Prestress.CalculatorEc2
 {
 }
 
@@ -873,10 +765,6 @@ namespace GALVENO.Setup.Geometry
 {
 }
 
-namespace GALVENO.Shell.Odyssey
-{
-}
-
 namespace GALVENO.Shell.Odyssey.Concrete
 {
 }
@@ -901,10 +789,6 @@ namespace GALVENO.StructModel.Cloning
 {
 }
 
-namespace GALVENO.StructModel.Concrete
-{
-}
-
 namespace GALVENO.StructModel.ConstrainedStructure
 {
 }
@@ -922,10 +806,6 @@ namespace GALVENO.StructModel.Infos
 }
 
 namespace GALVENO.StructModel.Inputs.ConstructionStage
-{
-}
-
-namespace GALVENO.StructModel.Inputs.LoadCombination
 {
 }
 
@@ -1005,10 +885,6 @@ namespace GALVENO.StructModel.Structure.VolumeElements
 {
 }
 
-namespace GALVENO.StructModel.StructureElements
-{
-}
-
 namespace GALVENO.StructModel.StructureElements.MeshElements.MeshLines
 {
 }
@@ -1045,10 +921,6 @@ namespace GALVENO.StructuralModelPresenter.Presenter2D
 {
 }
 
-namespace GALVENO.UI.Common.Commands
-{
-}
-
 namespace GALVENO.UI.Common.Document
 {
 }
@@ -1077,10 +949,6 @@ namespace GALVENO.UI.Common.Undo
 {
 }
 
-namespace GALVENO.UI.Common.ViewModels
-{
-}
-
 namespace GALVENO.UI.Common.ViewModels.Checks
 {
 }
@@ -1090,10 +958,6 @@ namespace GALVENO.UI.CommonModel
 }
 
 namespace GALVENO.UI.Concrete.Common
-{
-}
-
-namespace GALVENO.UI.Concrete.Presenters.CheckLimitStatePresentation
 {
 }
 
@@ -1209,10 +1073,6 @@ namespace GALVENO.UI.Services.Prestress.Document.Input.TendonInSlab
 {
 }
 
-namespace GALVENO.UI.Services.Prestress.Document.ResultLoss
-{
-}
-
 namespace GALVENO.UI.Services.Prestress.Document.ResultLoss.Diagram
 {
 }
@@ -1265,14 +1125,6 @@ namespace GALVENO.UI.Services.Prestress.StressCalculation.Views
 {
 }
 
-namespace GALVENO.UI.Services.Prestress.ToolBar.Ribbon
-{
-}
-
-namespace GALVENO.UI.Services.Prestress.ToolBar.Ribbon.Common
-{
-}
-
 namespace GALVENO.UI.Services.Prestress.Version1_0
 {
 }
@@ -1298,10 +1150,6 @@ namespace GALVENO.UI.Services.TrasfTemplate
 }
 
 namespace GALVENO.UI.Stressing
-{
-}
-
-namespace GALVENO.UI.StructModel.Libraries.Material.SIA
 {
 }
 
@@ -1349,19 +1197,11 @@ namespace PrideZa.ReportHandling.ConcreteReport
 {
 }
 
-namespace PrideZa.ReportHandling.GraphReport
-{
-}
-
 namespace PrideZa.ReportHandling.GraphReport.Items
 {
 }
 
 namespace PrideZa.ReportHandling.ReportExtension
-{
-}
-
-namespace PrideZa.ReportHandling.ReportFilters
 {
 }
 
@@ -1386,10 +1226,6 @@ namespace Prisma
 }
 
 namespace RcsModule.Common
-{
-}
-
-namespace RcsModule.ConcCalculations
 {
 }
 
@@ -1477,10 +1313,6 @@ namespace SyneLin.BasicTypes.Geometry2D
 {
 }
 
-namespace SyneLin.ConcreteBuilder
-{
-}
-
 namespace SyneLin.ConcreteBuilder.Checking
 {
 }
@@ -1550,10 +1382,6 @@ namespace SyneLin.StructModel.Integration
 }
 
 namespace SyneLin.StructModel.Structure
-{
-}
-
-namespace SyneLin.StructuralModelPresenter2D
 {
 }
 

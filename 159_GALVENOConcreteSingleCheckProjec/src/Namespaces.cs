@@ -17,19 +17,11 @@ namespace GALVENO.Concrete.ApplicationEntry
 {
 }
 
-namespace GALVENO.Concrete.DataModel
-{
-}
-
 namespace GALVENO.Concrete.DataModel.ReinforcedSection.Solution1D.Single
 {
 }
 
 namespace GALVENO.Concrete.SingleCheckProject.Factory
-{
-}
-
-namespace GALVENO.Services.Service
 {
 }
 

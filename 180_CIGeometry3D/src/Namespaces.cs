@@ -1,18 +1,10 @@
 // Namespaces of the geometry family that the parts import (using lines) but from which they use
 // no type. Declaring them lets those files compile as they are written.
-namespace CI.Geometry
-{
-}
-
 namespace CI.Geometry.Calculus
 {
 }
 
 namespace CI.Geometry.D2
-{
-}
-
-namespace CI.Geometry.D3
 {
 }
 
@@ -53,10 +45,6 @@ namespace CI.Geometry.Presentation
 }
 
 namespace CI.Geometry3D.Extensions
-{
-}
-
-namespace CI.Geometry3D.BasicTypes
 {
 }
 

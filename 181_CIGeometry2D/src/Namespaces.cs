@@ -4,15 +4,7 @@ namespace CI.Geometry2D.Geom2DDebug
 {
 }
 
-namespace CI.Geometry2D.PrimitiveShape
-{
-}
-
 namespace CI.Geometry2D.PrimitiveShape.Collections
-{
-}
-
-namespace CI.Geometry2D.SetOfPolylines
 {
 }
 
@@ -28,15 +20,7 @@ namespace CI.Geometry2DUI.SceneObjects
 {
 }
 
-namespace GALVENO.Geometry2DBasicTypes
-{
-}
-
 namespace GALVENO.Geometry2DBasicTypes.Data
-{
-}
-
-namespace CI.Geometry2D.Shapes
 {
 }
 
@@ -80,19 +64,7 @@ namespace CI.Geometry2D.GeometryEditor
 {
 }
 
-namespace CI.Geometry2D.IIdea
-{
-}
-
 namespace CI.Geometry2D.Injection
-{
-}
-
-namespace CI.Geometry2D.Libraries
-{
-}
-
-namespace CI.Geometry2D.Methods
 {
 }
 
@@ -157,10 +129,6 @@ namespace CI.Geometry2D.Load
 }
 
 namespace CI.Geometry2D.Primitives
-{
-}
-
-namespace CI.Geometry2DCommon
 {
 }
 

@@ -20,10 +20,6 @@ namespace CI.Math.FMath
 {
 }
 
-namespace CI.Math.Geom2d
-{
-}
-
 namespace CI.Math.Interpolation
 {
 }
@@ -57,10 +53,6 @@ namespace CI.Math.Numerics
 }
 
 namespace CI.Math.RCS
-{
-}
-
-namespace CI.Math._2D
 {
 }
 

@@ -317,10 +317,6 @@ namespace SyneLin.OpenModelCreator
 {
 }
 
-namespace SyneLin.OpenModelExtension
-{
-}
-
 namespace SyneLin.OpenModelExtension.Concrete
 {
 }

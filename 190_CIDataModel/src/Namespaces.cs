@@ -8,19 +8,11 @@ namespace CI.DataModel.App
 {
 }
 
-namespace CI.DataModel.ApplicationSetting
-{
-}
-
 namespace CI.DataModel.ApplicationSetting.ValueTypes
 {
 }
 
 namespace CI.DataModel.CmdInterface
-{
-}
-
-namespace CI.DataModel.Common
 {
 }
 
@@ -37,10 +29,6 @@ namespace CI.DataModel.Concrete
 }
 
 namespace CI.DataModel.CrossSection
-{
-}
-
-namespace CI.DataModel.CrossSections
 {
 }
 
@@ -69,10 +57,6 @@ namespace CI.DataModel.FieldFormater
 }
 
 namespace CI.DataModel.FragmentTracking
-{
-}
-
-namespace CI.DataModel.Generated
 {
 }
 
@@ -197,10 +181,6 @@ namespace CI.DataModel.Settings
 }
 
 namespace CI.DataModel.StcResultService
-{
-}
-
-namespace CI.DataModel.Structure
 {
 }
 

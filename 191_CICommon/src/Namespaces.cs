@@ -60,10 +60,6 @@ namespace CI.Common.Converters
 {
 }
 
-namespace CI.Common.CrossSection
-{
-}
-
 namespace CI.Common.CrossSection.Flat
 {
 }
@@ -73,10 +69,6 @@ namespace CI.Common.CrossSectionData
 }
 
 namespace CI.Common.CssMessages
-{
-}
-
-namespace CI.Common.DRDesign
 {
 }
 
@@ -129,10 +121,6 @@ namespace CI.Common.Events
 }
 
 namespace CI.Common.ExceptionWrappers
-{
-}
-
-namespace CI.Common.Exceptions
 {
 }
 
@@ -276,10 +264,6 @@ namespace CI.Common.ResultsEC2
 {
 }
 
-namespace CI.Common.Services
-{
-}
-
 namespace CI.Common.Services.Decomposition
 {
 }
@@ -293,10 +277,6 @@ namespace CI.Common.Services.PostStressingTDLimiter.Interface
 }
 
 namespace CI.Common.Services.Steel
-{
-}
-
-namespace CI.Common.Settings
 {
 }
 
@@ -345,10 +325,6 @@ namespace CI.Common.UnitConverters.UnitTemplates
 }
 
 namespace CI.Common.UnitEnums
-{
-}
-
-namespace CI.Common.UntEdt
 {
 }
 

@@ -1,10 +1,6 @@
 // Namespaces of the service-types, services-common and loading family that the parts import
 // (using lines) but from which they use no type. Declaring them lets those files compile as
 // they are written.
-namespace CI.Loading
-{
-}
-
 namespace CI.Loading.Concrete
 {
 }
@@ -26,10 +22,6 @@ namespace CI.Loading.LoadParams
 }
 
 namespace CI.Loading.LoadSpecifig
-{
-}
-
-namespace CI.ServiceTypes
 {
 }
 
@@ -102,10 +94,6 @@ namespace CI.ServiceTypes.ReinforcedDetail
 }
 
 namespace CI.ServiceTypes.Services
-{
-}
-
-namespace CI.ServicesCommon
 {
 }
 

@@ -8,15 +8,7 @@ namespace CI.ProjectData.Apps.Conc.Concrete
 {
 }
 
-namespace CI.ProjectData.Apps.Conc.ServicePoint
-{
-}
-
 namespace CI.ProjectData.Apps.Conc.ServicePoint.ImpFailStandardProbability
-{
-}
-
-namespace CI.ProjectData.Apps.Conc.ServicePoint.ResEffectors
 {
 }
 

@@ -28,10 +28,6 @@ namespace GALVENO.StructModel.Libraries.Combination
 {
 }
 
-namespace GALVENO.StructModel.Libraries.Common
-{
-}
-
 namespace GALVENO.StructModel.Libraries.Common.BasicTypes.Structures
 {
 }
@@ -41,10 +37,6 @@ namespace GALVENO.StructModel.Libraries.Concrete
 }
 
 namespace GALVENO.StructModel.Libraries.ConcreteSetup
-{
-}
-
-namespace GALVENO.StructModel.Libraries.Connection
 {
 }
 
@@ -116,10 +108,6 @@ namespace GALVENO.StructModel.Libraries.CrossSection.ReinfBar
 {
 }
 
-namespace GALVENO.StructModel.Libraries.CrossSection.Section
-{
-}
-
 namespace GALVENO.StructModel.Libraries.CrossSection.Section.ConcreteSection
 {
 }
@@ -176,10 +164,6 @@ namespace GALVENO.StructModel.Libraries.InternalForces
 {
 }
 
-namespace GALVENO.StructModel.Libraries.Load
-{
-}
-
 namespace GALVENO.StructModel.Libraries.Load.LoadCase
 {
 }
@@ -189,10 +173,6 @@ namespace GALVENO.StructModel.Libraries.Load.Predefined
 }
 
 namespace GALVENO.StructModel.Libraries.Load.Prestress
-{
-}
-
-namespace GALVENO.StructModel.Libraries.Loading
 {
 }
 
@@ -217,10 +197,6 @@ namespace GALVENO.StructModel.Libraries.Material.Canadian
 }
 
 namespace GALVENO.StructModel.Libraries.Material.DEU
-{
-}
-
-namespace GALVENO.StructModel.Libraries.Material.ECEN
 {
 }
 
@@ -280,10 +256,6 @@ namespace GALVENO.StructModel.Libraries.Material.RUS
 {
 }
 
-namespace GALVENO.StructModel.Libraries.Material.SIA
-{
-}
-
 namespace GALVENO.StructModel.Libraries.Material.SIA.SIANA
 {
 }
@@ -296,10 +268,6 @@ namespace GALVENO.StructModel.Libraries.MaterialDataBase
 {
 }
 
-namespace GALVENO.StructModel.Libraries.Materials
-{
-}
-
 namespace GALVENO.StructModel.Libraries.Materials.Concrete
 {
 }
@@ -309,14 +277,6 @@ namespace GALVENO.StructModel.Libraries.ModalDialog
 }
 
 namespace GALVENO.StructModel.Libraries.NodalSupport
-{
-}
-
-namespace GALVENO.StructModel.Libraries.Prestress
-{
-}
-
-namespace GALVENO.StructModel.Libraries.Profile
 {
 }
 
@@ -340,15 +300,7 @@ namespace GALVENO.StructModel.Libraries.Reinforcement
 {
 }
 
-namespace GALVENO.StructModel.Libraries.Section
-{
-}
-
 namespace GALVENO.StructModel.Libraries.Section.StandardSections
-{
-}
-
-namespace GALVENO.StructModel.Libraries.Section.Steel
 {
 }
 
@@ -357,10 +309,6 @@ namespace GALVENO.StructModel.Libraries.Section.Steel.ECEN
 }
 
 namespace GALVENO.StructModel.Libraries.Section.Steel.SIA
-{
-}
-
-namespace GALVENO.StructModel.Libraries.Sections
 {
 }
 

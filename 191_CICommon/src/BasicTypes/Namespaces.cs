@@ -12,10 +12,6 @@ namespace CI.BasicTypes.CVectorFieldRelax
 {
 }
 
-namespace CI.BasicTypes.Calculation
-{
-}
-
 namespace CI.BasicTypes.Calculation.BasicTypes.ReinforcementType
 {
 }
@@ -61,10 +57,6 @@ namespace CI.BasicTypes.Graphics
 }
 
 namespace CI.BasicTypes.Guids
-{
-}
-
-namespace CI.BasicTypes.Input
 {
 }
 

@@ -2,31 +2,8 @@
 // that the parts import (using lines) but from which they use no type. Declaring them lets those
 // files compile as they are written; a type that a file does use from them shows in gaps.py
 // under its own name.
-namespace GALVENO.ReinforcedSection
-{
-}
-
-namespace GALVENO.Concrete.ReinforcedSection
-{
-}
 
 namespace GALVENO.UI.ReinforcedSection
-{
-}
-
-namespace GALVENO.UI.Services.ReinforcedSection
-{
-}
-
-namespace GALVENO.UI.Services.Concrete.SectionModel
-{
-}
-
-namespace GALVENO.UI.Services.Concrete.Results
-{
-}
-
-namespace GALVENO.Services.Concrete.SectionModel.Design
 {
 }
 
@@ -35,13 +12,5 @@ namespace GALVENO.UI.Services.ReinforcedSection.Windows
 }
 
 namespace GALVENO.UI.Services.Concrete.ServicePoint.Result
-{
-}
-
-namespace GALVENO.Material
-{
-}
-
-namespace GALVENO.CrossSection
 {
 }

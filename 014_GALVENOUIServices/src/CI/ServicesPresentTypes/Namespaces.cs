@@ -1,9 +1,5 @@
 // Namespaces of the services' presentation types family that the parts import (using lines) but from which they use
 // no type. Declaring them lets those files compile as they are written.
-namespace CI.ServicesPresentTypes
-{
-}
-
 namespace CI.ServicesPresentTypes.Common
 {
 }
@@ -13,10 +9,6 @@ namespace CI.ServicesPresentTypes.Concrete.Ribbon3D
 }
 
 namespace CI.ServicesPresentTypes.DRD
-{
-}
-
-namespace CI.ServicesPresentTypes.DRDesign
 {
 }
 
@@ -33,10 +25,6 @@ namespace CI.ServicesPresentTypes.Details
 }
 
 namespace CI.ServicesPresentTypes.Drawing
-{
-}
-
-namespace CI.ServicesPresentTypes.GeomItemPresentation2D
 {
 }
 

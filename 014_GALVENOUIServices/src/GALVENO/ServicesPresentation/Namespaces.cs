@@ -16,10 +16,6 @@ namespace GALVENO.ServicesPresentation.ResultsStorage
 {
 }
 
-namespace GALVENO.ServicesPresentation.SectionDesigner
-{
-}
-
 namespace GALVENO.ServicesPresentation.SectionDesigner.Bar2DWizard
 {
 }
@@ -57,10 +53,6 @@ namespace GALVENO.ServicesPresentation.Services
 }
 
 namespace GALVENO.ServicesPresentation.Settings
-{
-}
-
-namespace GALVENO.ServicesPresentation.StructModel
 {
 }
 

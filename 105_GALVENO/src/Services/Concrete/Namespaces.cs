@@ -1,10 +1,6 @@
 // Namespaces of the concrete services that the parts import (using lines) but from which no type
 // is written yet. Declaring them lets a file that uses no type from them compile as it is written;
 // a type that a file does use from them shows in gaps.py under its own name.
-namespace GALVENO.Services.Concrete.Ec2
-{
-}
-
 namespace GALVENO.Services.Concrete.SIA
 {
 }
@@ -13,18 +9,6 @@ namespace GALVENO.Services.Concrete.GFRP
 {
 }
 
-namespace GALVENO.Services.Concrete.IntDiagram
-{
-}
-
-
-namespace GALVENO.Services.Concrete.ServicePoint.Results.Ec2
-{
-}
-
-namespace GALVENO.Services.Concrete.ServicePoint.Results.SIA
-{
-}
 
 namespace GALVENO.Services.Concrete.ServicePoint.Results.GFRP
 {

@@ -1,9 +1,5 @@
 // Namespaces of the 2D presentation family that the parts import (using lines) but from which they use
 // no type. Declaring them lets those files compile as they are written.
-namespace CI.Presentation2D
-{
-}
-
 namespace CI.Presentation2D.Animations
 {
 }
@@ -21,10 +17,6 @@ namespace CI.Presentation2D.Concrete
 }
 
 namespace CI.Presentation2D.Construction
-{
-}
-
-namespace CI.Presentation2D.CrossSection
 {
 }
 
@@ -80,10 +72,6 @@ namespace CI.Presentation2D.InteractionTools
 {
 }
 
-namespace CI.Presentation2D.Mesh
-{
-}
-
 namespace CI.Presentation2D.Mesh.Misc
 {
 }
@@ -112,19 +100,7 @@ namespace CI.Presentation2D.SelectStrategies
 {
 }
 
-namespace CI.Presentation2D.Strategies.Scene
-{
-}
-
 namespace CI.Presentation2D.Strategies.Scene.TwoDimensional.SceneView
-{
-}
-
-namespace CI.Presentation2D.Widgets
-{
-}
-
-namespace CI.Presentation2D.Widgets.ViewOptions
 {
 }
 

@@ -4,10 +4,6 @@ namespace GALVENO.StructModel.Entities
 {
 }
 
-namespace GALVENO.StructModel.Geometry
-{
-}
-
 namespace GALVENO.StructModel.Model
 {
 }
@@ -16,23 +12,7 @@ namespace GALVENO.StructModel.PartModel
 {
 }
 
-namespace GALVENO.StructModel.Services
-{
-}
-
 namespace GALVENO.StructModel.StructuralElements
-{
-}
-
-namespace GALVENO.StructModel.Structure.Prestress
-{
-}
-
-namespace GALVENO.StructModel.Export
-{
-}
-
-namespace GALVENO.StructModel.Inputs
 {
 }
 
@@ -52,14 +32,6 @@ namespace GALVENO.StructModel.Results
 {
 }
 
-namespace GALVENO.StructModel.Structure.Prestress.Tools
-{
-}
-
 namespace GALVENO.StructModel.Structure.SteelStructure
-{
-}
-
-namespace GALVENO.StructModel.Sync
 {
 }
