@@ -1,12 +1,10 @@
 namespace SAP2000v19
 {
     /// <summary>
-    /// What a combination's entry names: a load case or another combination. This part's interfaces
-    /// name no member; these are the two its comments tell of.
+    /// What a combination's entry names: a load case (the one kind the parts name).
     /// </summary>
     public enum eCNameType
     {
-        LoadCase,
-        LoadCombo
+        LoadCase
     }
 }

@@ -19,7 +19,7 @@ namespace PrideZa.Diagnostics
     /// </summary>
     public sealed class IdeaDiagnostics : IIdeaDiagnostics, IIdeaDiagnosticsSettings
     {
-        public const string DefaultLogFileName = "PrideZa.log";
+        private const string DefaultLogFileName = "PrideZa.log";
 
         private static readonly object SyncRoot = new object();
         private static readonly Dictionary<string, string> GlobalScopeTags = new Dictionary<string, string>();

@@ -229,24 +229,6 @@ namespace SyneLin.OpenModel
 			}
 		}
 
-		public void SaveToXmlFile(string fileName)
-		{
-			File.WriteAllText(fileName, ToXmlString());
-		}
-
-		public static OpenModel FromXmlString(string xml)
-		{
-			using (var reader = new StringReader(xml))
-			{
-				return (OpenModel)new XmlSerializer(typeof(OpenModel)).Deserialize(reader);
-			}
-		}
-
-		public static OpenModel LoadFromXmlFile(string fileName)
-		{
-			return FromXmlString(File.ReadAllText(fileName));
-		}
-
 		private IEnumerable<IList> AllLists()
 		{
 			return GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance)

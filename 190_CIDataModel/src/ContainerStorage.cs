@@ -19,9 +19,6 @@ namespace CI.DataModel
 		/// </summary>
 		public static bool MultiClientSupport { get; set; }
 
-		/// <summary>Gets the kind of the transaction begun last, or null outside one.</summary>
-		public TransactionType? CurrentTransaction => this.transactions.Count > 0 ? this.transactions.Peek() : (TransactionType?)null;
-
 		/// <inheritdoc/>
 		public IContainer<T> GetContainer<T>()
 			where T : class

@@ -28,17 +28,14 @@ namespace PrideZa.ConProjectManager
         /// <param name="buttons">Buttons the wizard shows.</param>
         protected ProjectConnectionsVM(string baseName, Type selectionType, string projectDir, string ideaProjExt, string cadName, ButtonsEmum buttons)
         {
-            BaseName = baseName;
             SelectionType = selectionType;
             ProjectDir = projectDir;
             IdeaProjExt = ideaProjExt;
-            CadName = cadName;
             Buttons = buttons;
+            ExportedConDir = string.IsNullOrEmpty(baseName) ? projectDir : Path.Combine(projectDir ?? string.Empty, baseName);
         }
 
         public event PropertyChangedEventHandler PropertyChanged;
-
-        public string BaseName { get; }
 
         public Type SelectionType { get; }
 
@@ -46,14 +43,12 @@ namespace PrideZa.ConProjectManager
 
         public string IdeaProjExt { get; }
 
-        public string CadName { get; }
-
         public ButtonsEmum Buttons { get; }
 
         /// <summary>
         /// Folder of the model's connection projects.
         /// </summary>
-        public string ExportedConDir => string.IsNullOrEmpty(BaseName) ? ProjectDir : Path.Combine(ProjectDir ?? string.Empty, BaseName);
+        public string ExportedConDir { get; }
 
         /// <summary>
         /// The wizard window that shows this view model.
@@ -145,17 +140,6 @@ namespace PrideZa.ConProjectManager
         public bool UpdateSelectedConnection()
         {
             return SelectedConnection != null && UpdateIdeaData(SelectedConnection, CallerManager);
-        }
-
-        /// <summary>
-        /// Has the link update the chosen connection and calculate it.
-        /// </summary>
-        public void AnalyseSelectedConnection()
-        {
-            if (SelectedConnection != null)
-            {
-                UpdateItemAndAnalyse(SelectedConnection, CallerManager);
-            }
         }
 
         /// <summary>

@@ -110,7 +110,7 @@ namespace Autodesk.AutoCAD.Customization
 
         public MenuMacro CreateMenuMacro(string name, string command, string tag, string helpString, MacroType type, string smallImage, string largeImage, string labelId)
         {
-            var macro = new MenuMacro(new Macro { Name = name, Command = command, HelpString = helpString, SmallImage = smallImage, LargeImage = largeImage }, tag);
+            var macro = new MenuMacro(new Macro { Name = name, Command = command, SmallImage = smallImage, LargeImage = largeImage }, tag);
             MenuMacros.Add(macro);
             return macro;
         }
@@ -128,7 +128,6 @@ namespace Autodesk.AutoCAD.Customization
         public string Name { get; set; }
         public string Command { get; set; }
         public string CLICommand { get; set; }
-        public string HelpString { get; set; }
         public string SmallImage { get; set; }
         public string LargeImage { get; set; }
     }

@@ -25,8 +25,6 @@ namespace CefSharp
 
         public IFrame FocusedFrame => this;
 
-        public IFrame MainFrame => this;
-
         public bool IsMain => true;
 
         public void Navigate(string url)

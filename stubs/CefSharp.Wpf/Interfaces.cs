@@ -14,8 +14,6 @@ namespace CefSharp
     {
         IFrame FocusedFrame { get; }
 
-        IFrame MainFrame { get; }
-
         IBrowserHost GetHost();
 
         void GoBack();
@@ -124,7 +122,6 @@ namespace CefSharp
 
     public interface IJavascriptNameConverter
     {
-        string ConvertToJavascript(string name);
     }
 
     public interface IJavascriptObjectRepository

@@ -5,7 +5,6 @@ namespace CefSharp
 {
     public enum CefMenuCommand
     {
-        NotFound = -1,
         Back = 100,
         Forward = 101,
         Reload = 102,
@@ -68,10 +67,8 @@ namespace CefSharp
     {
         public string FilePath { get; private set; }
 
-        public string MimeType { get; private set; }
-
         public static ResourceHandler FromFilePath(string fileName, string mimeType) =>
-            new ResourceHandler { FilePath = fileName, MimeType = mimeType };
+            new ResourceHandler { FilePath = fileName };
     }
 
     public class FrameLoadEndEventArgs : EventArgs
@@ -116,7 +113,5 @@ namespace CefSharp.JavascriptBinding
     /// <summary>Gives .NET member names to scripts with a lower-case first letter.</summary>
     public class CamelCaseJavascriptNameConverter : IJavascriptNameConverter
     {
-        public string ConvertToJavascript(string name) =>
-            string.IsNullOrEmpty(name) ? name : char.ToLowerInvariant(name[0]) + name.Substring(1);
     }
 }

@@ -11,7 +11,6 @@ namespace ClipperLib
     /// <summary>Which areas count as inside a path.</summary>
     public enum PolyFillType
     {
-        pftEvenOdd,
         pftNonZero,
     }
 

@@ -4,7 +4,8 @@ using System;
 
 namespace Autodesk.Revit.DB
 {
-    public enum TransactionStatus { Uninitialized, Started, Committed }
+    // 0: a transaction not started
+    public enum TransactionStatus { Started = 1, Committed }
 
     public class Transaction : IDisposable
     {

@@ -6,6 +6,5 @@ namespace Syncfusion.DocIO.DLS
     {
         None,
         Transitional,
-        Strict,
     }
 }

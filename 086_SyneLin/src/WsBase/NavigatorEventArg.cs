@@ -8,11 +8,8 @@ namespace SyneLin.WsBase
     {
         public NavigatorEventArg(int oldStatus, int status)
         {
-            OldStatus = oldStatus;
             Status = status;
         }
-
-        public int OldStatus { get; private set; }
 
         /// <summary>The new status.</summary>
         public int Status { get; private set; }

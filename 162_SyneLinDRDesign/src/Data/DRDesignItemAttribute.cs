@@ -13,18 +13,13 @@ namespace SyneLin.DRDesign.Data
         public DRDesignItemAttribute(Type itemType)
         {
             ItemType = itemType;
-            ItemTypeName = itemType?.FullName;
         }
 
         public DRDesignItemAttribute(string itemTypeName)
         {
-            ItemTypeName = itemTypeName;
         }
 
         /// <summary>Gets the kind of item the path leads to, when it was given as a type.</summary>
         public Type ItemType { get; }
-
-        /// <summary>Gets the name of the kind of item the path leads to.</summary>
-        public string ItemTypeName { get; }
     }
 }

@@ -2,7 +2,6 @@ namespace SyneLin.OpenModel.Connection
 {
 	public enum CutMethod
 	{
-		Bisector,
 		Surface,
 		SurfaceOnce,
 		Orthogonal,

@@ -3,10 +3,6 @@ namespace SyneLin.OpenModel.Loading
 	public enum LoadCaseSubType
 	{
 		NoDefinedCaseType,
-		PermanentStandard,
-		PermanentPrestress,
-		VariableStatic,
-		VariableDynamic,
 		Live,
 		Dead,
 		Permanent,

@@ -4,6 +4,5 @@ namespace SyneLin.OpenModel.Model
 	{
 		public string Name { get; set; }
 		public ReferenceElement MasterNode { get; set; }
-		public ReferenceElement SlaveNode { get; set; }
 	}
 }

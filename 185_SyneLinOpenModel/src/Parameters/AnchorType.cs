@@ -5,7 +5,6 @@ namespace SyneLin.OpenModel.Parameters
 		Undefined,
 		Straight,
 		StraightAnchor,
-		Washer,
 		WasherPlateCircular,
 		WasherPlateRectangular,
 		Hook,

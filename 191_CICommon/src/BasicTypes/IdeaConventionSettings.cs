@@ -5,13 +5,9 @@ namespace CI.BasicTypes
 	/// </summary>
 	public static class IdeaConventionSettings
 	{
-		/// <summary>Gets the provider of the axes, as the program set it.</summary>
-		public static IdeaConventionAxisProvider AxisProvider { get; private set; }
-
-		/// <summary>Sets the provider of the axes.</summary>
+		/// <summary>Sets the provider of the axes; nothing reads it back.</summary>
 		public static void SetAxisProvider(IdeaConventionAxisProvider axisProvider)
 		{
-			AxisProvider = axisProvider;
 		}
 	}
 }

@@ -9,12 +9,10 @@ namespace Autodesk.AdvanceSteel.Runtime
     {
         public CommandMethodAttribute(string groupName, string globalName, string localizedNameId, CommandFlags flags)
         {
-            GroupName = groupName; GlobalName = globalName; LocalizedNameId = localizedNameId; Flags = flags;
+            GroupName = groupName; Flags = flags;
         }
 
         public string GroupName { get; }
-        public string GlobalName { get; }
-        public string LocalizedNameId { get; }
         public CommandFlags Flags { get; }
     }
 

@@ -16,7 +16,6 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
             GUID = builder.Guid;
             SchemaName = builder.Name;
             VendorId = builder.VendorId;
-            ApplicationGUID = builder.ApplicationGuid;
             Documentation = builder.Documentation;
             fields = builder.Fields.Select(f => f.Build()).ToList();
             lock (registered)
@@ -26,7 +25,6 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
         public Guid GUID { get; }
         public string SchemaName { get; }
         public string VendorId { get; }
-        public Guid ApplicationGUID { get; }
         public string Documentation { get; }
 
         public static Schema Lookup(Guid guid)

@@ -11,13 +11,12 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
         internal Guid Guid { get; }
         internal string Name { get; private set; }
         internal string VendorId { get; private set; }
-        internal Guid ApplicationGuid { get; private set; }
         internal string Documentation { get; private set; }
         internal List<FieldBuilder> Fields { get; } = new List<FieldBuilder>();
 
         public SchemaBuilder SetSchemaName(string name) { Name = name; return this; }
         public SchemaBuilder SetVendorId(string vendorId) { VendorId = vendorId; return this; }
-        public SchemaBuilder SetApplicationGUID(Guid guid) { ApplicationGuid = guid; return this; }
+        public SchemaBuilder SetApplicationGUID(Guid guid) => this;
         public SchemaBuilder SetDocumentation(string documentation) { Documentation = documentation; return this; }
 
         public FieldBuilder AddSimpleField(string name, Type type) => Add(new FieldBuilder(name, ContainerType.Simple, null, type));

@@ -5,8 +5,6 @@ namespace Telerik.Windows.Controls
     {
         Auto,
         Pixel,
-        SizeToCells,
-        SizeToHeader,
         Star,
     }
 }

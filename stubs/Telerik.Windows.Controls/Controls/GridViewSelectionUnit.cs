@@ -5,6 +5,5 @@ namespace Telerik.Windows.Controls
     {
         FullRow,
         Cell,
-        Mixed,
     }
 }

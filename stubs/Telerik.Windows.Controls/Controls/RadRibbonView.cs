@@ -52,8 +52,6 @@ namespace Telerik.Windows.Controls
 
         public static bool GetIsApplicationMenuOpen(DependencyObject element) => (bool)element.GetValue(IsApplicationMenuOpenProperty);
 
-        public static void SetIsApplicationMenuOpen(DependencyObject element, bool value) => element.SetValue(IsApplicationMenuOpenProperty, value);
-
         private static void OnIsApplicationMenuOpenChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             if (d is RadRibbonView ribbon)

@@ -14,7 +14,7 @@ namespace SyneLin.PictureGallery
 		/// <inheritdoc/>
 		public IPictureGalleryItem CreateRootCategory()
 		{
-			return new PictureGalleryItem() { IsCategory = true };
+			return new PictureGalleryItem();
 		}
 	}
 }

@@ -10,17 +10,11 @@ namespace SyneLin.Controls
     public class GridViewConvertDataColumn : GridViewDataColumn
     {
         /// <summary>
-        /// Gets the binding that gives each cell its foreground brush, or null.
-        /// </summary>
-        public Binding ForegroundBinding { get; private set; }
-
-        /// <summary>
         /// Colours each cell from the given binding: the cell shows the column's value in a text block
         /// whose Foreground is bound to it.
         /// </summary>
         public void SetForegroundBinding(Binding foregroundBinding)
         {
-            this.ForegroundBinding = foregroundBinding;
             var text = new FrameworkElementFactory(typeof(TextBlock));
             if (this.DataMemberBinding != null)
             {

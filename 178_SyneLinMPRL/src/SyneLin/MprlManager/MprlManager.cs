@@ -28,20 +28,6 @@ namespace SyneLin.MprlManager
 
 		public StorageType TypeOfMprlStorage { get; }
 
-		/// <summary>
-		/// Puts an element into the table its header names; an element of the same name there is replaced.
-		/// </summary>
-		public void AddMprlElement(IMprlElementHeader header, IMprlElement element)
-		{
-			if (!tables.TryGetValue(header.DatabaseTableUniqueId, out var table))
-			{
-				table = new List<KeyValuePair<IMprlElementHeader, IMprlElement>>();
-				tables.Add(header.DatabaseTableUniqueId, table);
-			}
-			table.RemoveAll(e => e.Key.Name == header.Name);
-			table.Add(new KeyValuePair<IMprlElementHeader, IMprlElement>(header, element));
-		}
-
 		public IMprlElementHeader GetMprlElementHeader(string name, Guid tableId, IMprlFilter filter)
 		{
 			return Find(name, tableId)?.Key;

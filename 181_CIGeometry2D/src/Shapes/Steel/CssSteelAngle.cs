@@ -14,8 +14,6 @@ namespace CI.Geometry2D.Shapes.Steel
 			Width = width;
 			Height = height;
 			Thickness = thickness;
-			Radius1 = radius1;
-			Radius2 = radius2;
 			MirrorZ = mirrorZ;
 
 			double b = width, h = height, t = thickness, r1 = radius1, r2 = radius2;
@@ -36,10 +34,6 @@ namespace CI.Geometry2D.Shapes.Steel
 		public double Thickness { get; }
 
 		public double FlangeThickness => Thickness;
-
-		public double Radius1 { get; }
-
-		public double Radius2 { get; }
 
 		public bool MirrorZ { get; }
 

@@ -103,7 +103,7 @@ namespace CI.SceneDrw2D
     public ISceneItem DrawLine(Point begin, Point end, Pen pen, object tag = null) => AddLine(begin, end, pen, tag);
 
     public ISceneItem AddLineMarked(Point begin, Point end, CommonShape? beginShape, CommonShape? endShape, double shapeSize, Pen pen, object tag = null)
-      => Put(new LineItem(begin, end, pen ?? DefaultPen) { BeginShape = beginShape ?? CommonShape.None, EndShape = endShape ?? CommonShape.None, ShapeSize = shapeSize }, tag);
+      => Put(new LineItem(begin, end, pen ?? DefaultPen), tag);
 
     public ISceneItem Add(string text, double height, Point position, double angle, TextAlign align, FontPattern font, object tag)
       => AddText(text, height, position, angle, align, font, tag);
@@ -581,9 +581,6 @@ namespace CI.SceneDrw2D
       public Point Begin { get; }
       public Point End { get; }
       public Pen Pen { get; }
-      public CommonShape BeginShape { get; set; }
-      public CommonShape EndShape { get; set; }
-      public double ShapeSize { get; set; }
       public override Rect Bounds => new Rect(Begin, End);
     }
 

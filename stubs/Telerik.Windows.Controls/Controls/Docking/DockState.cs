@@ -4,10 +4,7 @@ namespace Telerik.Windows.Controls.Docking
     public enum DockState
     {
         DockedLeft,
-        DockedTop,
         DockedRight,
         DockedBottom,
-        FloatingDockable,
-        FloatingOnly,
     }
 }

@@ -31,11 +31,6 @@ namespace SyneLin.PictureGallery.Model
 		/// <inheritdoc/>
 		public object DataSource { get; set; }
 
-		/// <summary>
-		/// Gets whether the item is a category that holds pictures rather than a picture.
-		/// </summary>
-		public bool IsCategory { get; set; }
-
 		/// <inheritdoc/>
 		public List<SetupItem> Setup { get; private set; }
 
