@@ -54,10 +54,10 @@ namespace Licensing
 
             await crossProcessCommunication.CommunicateAsync(async data =>
             {
-                hasData = data.ThisProcessIsMaster;
+                hasData = data.HasData;
 
-                // Tokens are refreshed only by the master process; in any other process the
-                // callback ends without touching them.
+                // Tokens are refreshed only when the signal carries data; an empty signal ends the
+                // callback without touching them.
                 if (hasData)
                 {
                     _log.LogInformation("Refreshing tokens.");

@@ -78,7 +78,7 @@ namespace Licensing
 						// When this check is false, nothing is validated or stored on this tick,
 						// and the branch only logs; the next attempt waits for the following
 						// period.
-						if (data.ThisProcessIsMaster)
+						if (data.TransferDataHadReceivedWaiter())
 						{
 							await transferLock.WithSeatMutexAsync(
 								async () =>

@@ -64,5 +64,23 @@ namespace PrideZa.License.Tools
             logger.LogTrace($"Found {counter} processes that were identified as a TrialManagement and {processNamesByType.Count} other processes");
             return (processNamesByType, counter);
         }
+
+        /// <summary>
+        /// Whether a process waits on the shared record: this process or another one has registered
+        /// in it (a process registers when it reserves its seat and leaves when it releases it).
+        /// </summary>
+        public static bool TransferDataHadReceivedWaiter(this ICrossProcessCommunicationData crossProcessCommunicationData)
+        {
+            return crossProcessCommunicationData.ThisProcessIsRegistered || crossProcessCommunicationData.OtherRegisteredProcessIds.Count > 0;
+        }
+
+        extension(ICrossProcessCommunicationData crossProcessCommunicationData)
+        {
+            /// <summary>
+            /// Whether the shared record carries what a process wrote to it: a registered process or
+            /// the time of the next licence check. A record that no process has written to is empty.
+            /// </summary>
+            public bool HasData => crossProcessCommunicationData.NextLicenseCheckTimestamp.HasValue || crossProcessCommunicationData.TransferDataHadReceivedWaiter();
+        }
 	}
 }
