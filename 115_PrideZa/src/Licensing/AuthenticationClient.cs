@@ -75,7 +75,7 @@ namespace Licensing
 			var refreshToken = new RefreshToken(tokenResponse.RefreshToken);
 			var accessToken = new AccessToken(tokenResponse.AccessToken);
 
-			Logger.LogDebug("SignInAsync: refresh={0}, access valid till {1}, endpoint={2}", refreshToken.AnonymizedValue, accessToken.ValidTo, request.Address);
+			Logger.LogDebug("SignInAsync: expTime refresh={0}, access={1}, endpoint={2}", refreshToken.ExpirationTime, accessToken.ExpirationTime, request.Address);
 			return (refreshToken, accessToken);
 		}
 
@@ -85,7 +85,7 @@ namespace Licensing
 		/// <param name="refreshToken"></param>
 		public async Task SignOutAsync(RefreshToken refreshToken, CancellationToken cancellationToken = default)
 		{
-			Logger.LogTrace($"SignOutAsync: refresh token '{refreshToken.AnonymizedValue}'");
+			Logger.LogTrace($"SignOutAsync: refresh token valid till '{refreshToken.ExpirationTime}'");
 			await Task.CompletedTask;
 		}
 
@@ -107,7 +107,7 @@ namespace Licensing
 			request.Scope = "clientApi offline_access";
 			request.RefreshToken = refreshToken.PlainTextValue;
 
-			Logger.LogDebug($"RenewTokensAsync: refreshing token '{refreshToken.AnonymizedValue}'", request.Address);
+			Logger.LogDebug($"RenewTokensAsync: refreshing token valid till '{refreshToken.ExpirationTime}'", request.Address);
 
 			TokenResponse tokenResponse = await _httpClient.RequestRefreshTokenAsync(request, cancellationToken);
 			await ThrowIfHasErrors("RenewTokensAsync", request, tokenResponse);
@@ -117,7 +117,7 @@ namespace Licensing
 			var newRefreshToken = new RefreshToken(tokenResponse.RefreshToken);
 			var newAccessToken = new AccessToken(tokenResponse.AccessToken);
 
-			Logger.LogDebug($"RenewTokensAsync: token '{refreshToken.AnonymizedValue}' was updated", newRefreshToken.AnonymizedValue, newAccessToken.ValidTo, request.Address);
+			Logger.LogDebug($"RenewTokensAsync: token valid till '{refreshToken.ExpirationTime}' was updated", newRefreshToken.ExpirationTime, newAccessToken.ExpirationTime, request.Address);
 			return (newRefreshToken, newAccessToken);
 		}
 

@@ -12,6 +12,11 @@ namespace PrideZa.License.Auth
 		}
 
 		/// <summary>
+		/// When the token expires: its exp claim, as ValidTo reads it.
+		/// </summary>
+		public DateTime ExpirationTime => ValidTo;
+
+		/// <summary>
 		/// Gets anonymized values as a simple string
 		/// </summary>
 		/// <returns></returns>

@@ -25,6 +25,23 @@ namespace PrideZa.License.Auth
         }
 
         /// <summary>
+        /// Kept from the token when it is built; see <see cref="ExpirationTime"/>.
+        /// </summary>
+        private readonly System.DateTime? expirationTime;
+
+        /// <summary>
+        /// Gets when the token expires, as the token itself carries it (the exp claim of a token in
+        /// JWT form); null for a token that carries no expiry, such as an opaque handle.
+        /// </summary>
+        public System.DateTime? ExpirationTime
+        {
+            get
+            {
+                return expirationTime;
+            }
+        }
+
+        /// <summary>
         /// Gets anonymized version of the value property.
         /// </summary>
         public string AnonymizedValue
@@ -51,6 +68,13 @@ namespace PrideZa.License.Auth
         public RefreshToken(string plainTextValue)
         {
             this.plainTextValue = plainTextValue;
+
+            var handler = new System.IdentityModel.Tokens.Jwt.JwtSecurityTokenHandler();
+            if (!string.IsNullOrEmpty(plainTextValue) && handler.CanReadToken(plainTextValue))
+            {
+                System.DateTime validTo = handler.ReadJwtToken(plainTextValue).ValidTo;
+                expirationTime = validTo == System.DateTime.MinValue ? null : validTo;
+            }
         }
     }
 }
