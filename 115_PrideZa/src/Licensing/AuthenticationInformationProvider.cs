@@ -53,7 +53,7 @@ namespace Licensing
                 {
                     _logger.LogTrace(
                         "Authenticated user exists. Login = " + authenticatedUserStatus.UserInformation.Username +
-                        ", Licence = " + authenticatedUserStatus.UserInformation.LicenseId +
+                        ", Company = " + authenticatedUserStatus.UserInformation.CompanyId +
                         ". Returning authenticated user information.");
 
                     return authenticatedUserStatus.UserInformation;
@@ -63,7 +63,7 @@ namespace Licensing
                 // call at line 42.
                 _logger.LogTrace(
                     "Authenticated user exists. Login = " + authenticatedUserStatus.UserInformation.Username +
-                    ", Licence = " + authenticatedUserStatus.UserInformation.LicenseId +
+                    ", Company = " + authenticatedUserStatus.UserInformation.CompanyId +
                     ". Token is null. Returning null user information.");
 
                 return null;

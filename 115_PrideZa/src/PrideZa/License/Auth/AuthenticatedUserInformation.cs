@@ -40,6 +40,11 @@ namespace PrideZa.License.Auth
 
 		public string Name { get; set; }
 
+		/// <summary>
+		/// The id of the company that the user signs in for.
+		/// </summary>
+		public string CompanyId { get; set; }
+
 		public string LicenseId
 		{
 			get { return mLicenseId; }
