@@ -43,7 +43,7 @@ namespace Licensing
                 _logger.LogInformation($"{nameof(LicenseConfigurationStorage)}.{nameof(SaveConfigurationAsync)}, saving {optionsBase}");
                 // create new SeatConfigurationV2
                 var seatConfigurationV2 = new SeatConfigurationV2();
-                seatConfigurationV2.KeepUserSignedIn = optionsBase.KeepSeatReserved;
+                seatConfigurationV2.KeepSeatReserved = optionsBase.KeepSeatReserved;
                 // Feature ids are stored as their string names. Loading maps them back, so
                 // renaming an enum member turns its stored entry into an unknown key.
                 seatConfigurationV2.ActiveFeatures = optionsBase.ActiveFeatures.ToDictionary(
@@ -79,7 +79,7 @@ namespace Licensing
                     // the file.
                     var customerConfigurationOptionsBase = new ConfigurationOptions
                     {
-                        KeepSeatReserved = seatConfigurationV2.KeepUserSignedIn,
+                        KeepSeatReserved = seatConfigurationV2.KeepSeatReserved,
                         ActiveFeatures = seatConfigurationV2.ActiveFeatures
                             .Select(item => new KeyValuePair<FeatureId?, bool>(Feature.TryParseFeatureIdFromString(item.Key), item.Value))
                             .Where(item => item.Key is not null)

@@ -6,7 +6,7 @@ using PrideZa.License.Tools;
 namespace Licensing
 {
 	/// <summary>
-	/// Keeps the user's seat configuration (stay signed in, the features to reserve) in an XML file
+	/// Keeps the user's seat configuration (keep the seat reserved, the features to reserve) in an XML file
 	/// beside the seat's other files; no file means no configuration yet.
 	/// </summary>
 	internal class SeatConfigurationXmlStorage : ISeatConfigurationXmlStorage

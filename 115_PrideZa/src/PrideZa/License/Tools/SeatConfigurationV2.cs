@@ -15,6 +15,16 @@ namespace PrideZa.License.Tools
             set { keepUserSignedIn = value; }
         }
 
+        bool keepSeatReserved;
+        /// <summary>
+        /// Whether the seat stays reserved when the last program that uses it closes.
+        /// </summary>
+        public bool KeepSeatReserved
+        {
+            get { return keepSeatReserved; }
+            set { keepSeatReserved = value; }
+        }
+
         /// <summary>
         /// Keys are feature id strings; a null map and a missing key both read as inactive.
         /// </summary>
