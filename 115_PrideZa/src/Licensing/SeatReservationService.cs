@@ -155,7 +155,7 @@ namespace Licensing
 					var authentetedUserStatus = this.authenticationStorage.LoadAuthenticatedUserStatus();
 					if (authentetedUserStatus != null && authentetedUserStatus.UserInformation != null)
 					{
-						this.LogTokenDetails(authentetedUserStatus.UserInformation.Username, authentetedUserStatus.AccessToken);
+						this.LogTokenDetails(authentetedUserStatus.UserInformation.Name, authentetedUserStatus.AccessToken);
 					}
 					else
 					{
