@@ -163,6 +163,25 @@ namespace SyneLin.Common
             Raise(DiCollectionChangedArgs.eAction.Modify, id);
         }
 
+        public void ApplyRecord(bool delete, int id, object value)
+        {
+            bool exists = myWrappers.ContainsKey(id);
+            if (delete)
+            {
+                if (!exists)
+                    return;
+                myWrappers.Remove(id);
+                Data.Remove(id);
+                if (myActualId == id)
+                    ActualId = 0;
+                Raise(DiCollectionChangedArgs.eAction.Delete, id);
+                return;
+            }
+            Data[id] = (T)value;
+            myWrappers[id] = CreateWrapper((T)value, id, this);
+            Raise(exists ? DiCollectionChangedArgs.eAction.Modify : DiCollectionChangedArgs.eAction.New, id);
+        }
+
         private int NewId() => myWrappers.Count == 0 ? 1 : myWrappers.Keys.Max() + 1;
 
         private void Insert(W wrapper, int id)

@@ -49,5 +49,8 @@ namespace SyneLin.Common
 
         /// <summary>Raises the modification of the item.</summary>
         void UpdateItem(int id);
+
+        /// <summary>Takes a change that the service made: the item removed, or its value set under the id.</summary>
+        void ApplyRecord(bool delete, int id, object value);
     }
 }
