@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Controls;
+using CI.SceneDrw2D;
 using Prism.Commands;
 using Prism.Events;
 using Unity;
@@ -13,7 +14,8 @@ namespace SyneLin.Common.PlugIn
     /// <see cref="CreateDataWrapper"/>) and its setup wrapper (S, <see cref="CreateSetupWrapper"/>),
     /// both recorded by the plug-in's undo/redo service, and the plug-in's container. Changes of the
     /// data reach <see cref="OnDataChanged"/> and the <see cref="OnChangedData"/> event; the ribbon's
-    /// actions run through <see cref="ActionCommand"/>.
+    /// actions run through <see cref="ActionCommand"/>. Its main view is a 2D drawing that shows
+    /// the scene of <see cref="SceneProvider"/>.
     /// </summary>
     public abstract class VMController<D, S> : IVMController, INotifyPropertyChanged where D : class where S : class
     {
@@ -21,6 +23,7 @@ namespace SyneLin.Common.PlugIn
         protected IWrController<D> myDataWr;
         protected S mySetupWr;
         private readonly IUrService myUndoRedo;
+        private Drawing2DControl myDrawing;
 
         protected VMController(IUnityContainer container, IPlugIn owner)
         {
@@ -127,7 +130,10 @@ namespace SyneLin.Common.PlugIn
 
         #endregion
 
-        public virtual Control GetMainControl() => null;
+        /// <summary>The drawing of the main scene, made on first use.</summary>
+        protected Control DrawingControl => myDrawing ?? (myDrawing = new Drawing2DControl());
+
+        public virtual Control GetMainControl() => DrawingControl;
 
         public virtual Control GetDataControl() => null;
 
@@ -161,8 +167,21 @@ namespace SyneLin.Common.PlugIn
             ActionCommand.RaiseCanExecuteChanged();
         }
 
+        /// <summary>The callback gets the main scene (null: the view model draws none).</summary>
+        protected virtual void SceneProvider(Action<Scene2D> callback)
+        {
+            callback?.Invoke(null);
+        }
+
+        /// <summary>Shows the scene of <see cref="SceneProvider"/> in the drawing.</summary>
+        protected virtual void OnSceneRegenerate()
+        {
+            SceneProvider(scene => ((Drawing2DControl)DrawingControl).SceneControl.UpdateScene(scene));
+        }
+
         public virtual void RaiseMainSceneRegenerate()
         {
+            OnSceneRegenerate();
             MainSceneRegenerate?.Invoke();
         }
 

@@ -80,7 +80,8 @@ namespace SyneLin.Common.PlugIn
                 child.CleanVM();
         }
 
-        public override Control GetMainControl() => OtherChild(ActualChild)?.GetMainControl();
+        /// <summary>The actual task's main view, else the drawing.</summary>
+        public override Control GetMainControl() => OtherChild(ActualChild)?.GetMainControl() ?? base.GetMainControl();
 
         public override Control GetDataControl() => OtherChild(ActualChild)?.GetDataControl();
 
@@ -100,11 +101,20 @@ namespace SyneLin.Common.PlugIn
             OtherChild(ActualChild)?.OnIdle();
         }
 
-        /// <summary>The actual task's child draws its scene again.</summary>
+        /// <summary>The actual task's child draws its scene again; the drawing shows the child's scene.</summary>
         public override void RaiseMainSceneRegenerate()
         {
             OtherChild(ActualChild)?.OnSceneRegenerate();
             base.RaiseMainSceneRegenerate();
+        }
+
+        protected override void SceneProvider(Action<Scene2D> callback)
+        {
+            IVMControllerChild child = OtherChild(ActualChild);
+            if (child != null)
+                child.SceneProvider(callback);
+            else
+                base.SceneProvider(callback);
         }
 
         protected override void DispatchDataChanged(DataChangedEventArg arg)
@@ -145,14 +155,12 @@ namespace SyneLin.Common.PlugIn
         {
         }
 
-        /// <summary>The callback gets the scene of the task (null: it draws none).</summary>
-        public virtual void SceneProvider(Action<Scene2D> callback) => callback?.Invoke(null);
+        void IVMControllerChild.SceneProvider(Action<Scene2D> callback) => SceneProvider(callback);
 
+        /// <summary>The callback gets the detail scene of the task (null: it draws none).</summary>
         public virtual void DetailSceneProvider(Action<Scene2D> callback) => callback?.Invoke(null);
 
-        public virtual void OnSceneRegenerate()
-        {
-        }
+        void IVMControllerChild.OnSceneRegenerate() => OnSceneRegenerate();
 
         #endregion
 
