@@ -32,9 +32,13 @@ namespace SyneLin.Common.PlugIn
 
         public O Owner => myOwner;
 
+        public O Parent => myOwner;
+
         public IUnityContainer Container => myOwner.Container;
 
         public IUnityContainer Unity => Container;
+
+        public IUnityContainer UnityContainer => Container;
 
         public IUrService UrService => myOwner.UndoRedo;
 
