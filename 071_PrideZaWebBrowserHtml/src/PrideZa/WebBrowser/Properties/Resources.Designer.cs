@@ -62,5 +62,23 @@ namespace PrideZa.WebBrowser.Properties {
                 return ResourceManager.GetString("MissingWord", resourceCulture);
             }
         }
+        
+        public static string ExportPDFFailed {
+            get {
+                return ResourceManager.GetString("ExportPDFFailed", resourceCulture);
+            }
+        }
+        
+        public static string FileBussy {
+            get {
+                return ResourceManager.GetString("FileBussy", resourceCulture);
+            }
+        }
+        
+        public static string PDFReaderNotInstalled {
+            get {
+                return ResourceManager.GetString("PDFReaderNotInstalled", resourceCulture);
+            }
+        }
     }
 }
