@@ -9,7 +9,7 @@ namespace CI.DataModel
 	/// and gets the hooks that run after loading and before storing.
 	/// </summary>
 	[Serializable]
-	public class PersistentBase : IPersistentBase, IWeakEventListener, ICloneable
+	public class PersistentBase : IPersistentObj, IWeakEventListener, ICloneable
 	{
 		[NonSerialized]
 		private PropertyChangedEventHandler propertyChanged;
