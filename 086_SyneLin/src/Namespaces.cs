@@ -21,18 +21,6 @@ namespace GALVENO.ControlLibraryWpf
 {
 }
 
-namespace SyneLin.Controls.Behaviors
-{
-}
-
-namespace SyneLin.Controls.Tools
-{
-}
-
-namespace GALVENO.UI.Common.Constant
-{
-}
-
 namespace CI.SceneDrw2D.Tools
 {
 }
@@ -42,5 +30,9 @@ namespace Common
 }
 
 namespace CI.MainAppResources
+{
+}
+
+namespace SyneLin.Controls.ViewModel
 {
 }

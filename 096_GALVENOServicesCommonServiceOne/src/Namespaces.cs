@@ -1,6 +1,10 @@
 // Namespaces of the GALVENO service types and services common that the parts import (using
 // lines) but from which they use no type. Declaring them lets those files compile as they are
 // written.
+namespace GALVENO.Services.Processors
+{
+}
+
 namespace GALVENO.ServiceTypes
 {
 }

@@ -117,8 +117,18 @@ namespace GALVENO
 		/// </summary>
 		public static string GetDescription(this Exception exception)
 		{
+			return exception.GetDescription(int.MaxValue);
+		}
+
+		/// <summary>
+		/// The message of the exception with the messages of its inner exceptions, down to
+		/// <paramref name="levels"/> exceptions in all.
+		/// </summary>
+		public static string GetDescription(this Exception exception, int levels)
+		{
 			var text = new StringBuilder();
-			for (Exception current = exception; current != null; current = current.InnerException)
+			int level = 0;
+			for (Exception current = exception; current != null && level < levels; current = current.InnerException, level++)
 			{
 				if (text.Length > 0)
 				{

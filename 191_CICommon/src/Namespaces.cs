@@ -248,10 +248,6 @@ namespace CI.Common.Prestress
 {
 }
 
-namespace CI.Common.Properties
-{
-}
-
 namespace CI.Common.Protocol
 {
 }
@@ -325,6 +321,10 @@ namespace CI.Common.TypesPresentControler
 }
 
 namespace CI.Common.UI
+{
+}
+
+namespace CI.Common.UnitConverters.Collection
 {
 }
 

@@ -1,7 +1,7 @@
 // Stand-in for Prism's PrismApplication on Unity (Prism is not served here): on startup it
 // creates the Unity container, registers Prism's services and the application's types, builds
 // the module catalog and the shell, initialises the modules, and then OnInitialized shows the
-// shell.
+// shell. The region manager attaches the default region behaviours to the regions added.
 using System.Windows;
 using Prism.Ioc;
 using Prism.Modularity;
@@ -32,6 +32,7 @@ namespace Prism.Unity
             var regionBehaviors = new RegionBehaviorFactory();
             ConfigureDefaultRegionBehaviors(regionBehaviors);
             containerExtension.RegisterInstance<IRegionBehaviorFactory>(regionBehaviors);
+            ((RegionManager)containerExtension.Resolve(typeof(IRegionManager), null)).DefaultBehaviors = regionBehaviors;
             Window shell = CreateShell();
             if (shell != null)
             {

@@ -383,7 +383,7 @@ namespace SyneLin.WsBase
             // saved at once so the value persists.
             if (string.IsNullOrWhiteSpace(SharedAppSettings.Default.ProjectsDir))
             {
-                SharedAppSettings.Default.ProjectsDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "PrideZa " + Properties.Resources.Projects);
+                SharedAppSettings.Default.ProjectsDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "PrideZa " + SyneLin.WsBase.Properties.Resources.Projects);
                 SharedAppSettings.Default.Save();
             }
 
@@ -396,7 +396,7 @@ namespace SyneLin.WsBase
             // on duplicate keys.
             if (brand == Brand.Deerlijk)
             {
-                appSettings.MergedStyles = new[]
+                appSettings.ResourceDictionaries = new[]
                 {
                     "/CI.MainAppResources;component/Converters/Converters.xaml",
                     "/SyneLin.WsBase;component/Controls/Ws/Colors.xaml",
@@ -408,7 +408,7 @@ namespace SyneLin.WsBase
             }
             else
             {
-                appSettings.MergedStyles = new[]
+                appSettings.ResourceDictionaries = new[]
                 {
                     "/CI.MainAppResources;component/Converters/Converters.xaml",
                     "/SyneLin.WsBase;component/Controls/Ws/Colors.xaml",
@@ -419,7 +419,7 @@ namespace SyneLin.WsBase
                 };
             }
 
-            foreach (var styleUri in appSettings.MergedStyles)
+            foreach (var styleUri in appSettings.ResourceDictionaries)
             {
                 Application.Current.Resources.MergedDictionaries.Add(new ResourceDictionary() { Source = new Uri(styleUri, UriKind.Relative) });
             }

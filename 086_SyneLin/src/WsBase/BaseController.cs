@@ -28,7 +28,7 @@ namespace SyneLin.WsBase
         public IEventAggregator EventAggregator => myEventAggregator;
 
         /// <summary>
-        /// Both subscriptions run on the UI thread with a strong reference.
+        /// The subscriptions run on the UI thread with a strong reference.
         /// </summary>
         protected BaseController(IUnityContainer container, IWsDalModel<D, S> dalModel)
         {
@@ -37,6 +37,7 @@ namespace SyneLin.WsBase
             myEventAggregator = container.Resolve<IEventAggregator>();
             myEventAggregator.GetEvent<ProjectChangedEvent<VM>>().Subscribe(OnProjectChanged, ThreadOption.UIThread, true);
             myEventAggregator.GetEvent<NavigatorEvent<D>>().Subscribe(OnUIStatusChanged, ThreadOption.UIThread, true);
+            myEventAggregator.GetEvent<UnitsSettingsChangedEvent>().Subscribe(OnUnitSetingsChanged, ThreadOption.UIThread, true);
         }
 
         /// <summary>

@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Data;
 using System.Windows.Interop;
 using System.Runtime.InteropServices;
-using SyneLin.Model;
 using SyneLin.Controls;
 using SyneLin.Common;
 using System.Windows.Controls;

@@ -91,6 +91,12 @@ namespace CI.Common.UnitConverters
 		/// <summary>Gets the one instance.</summary>
 		public static UnitDataControler Instance => instance.Value;
 
+		/// <summary>
+		/// Gets or sets whether the running program is a Ws program, whose choice of units is kept
+		/// apart from the other programs'; set before the units are first used.
+		/// </summary>
+		public static bool IsWsSettings { get; set; }
+
 		/// <summary>Gets the units of every kind of quantity.</summary>
 		public UnitsData UnitsData { get; }
 

@@ -14,7 +14,8 @@ namespace CI.Common.UnitConverters
 	/// </summary>
 	public class UnitsSetting : IUnitSetting
 	{
-		private static readonly string FilePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "CI", "UnitsSetting.xml");
+		/// <summary>The file of the choice; the Ws programs (<see cref="UnitDataControler.IsWsSettings"/>) keep theirs apart.</summary>
+		private static string FilePath => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "CI", UnitDataControler.IsWsSettings ? "WsUnitsSetting.xml" : "UnitsSetting.xml");
 
 		/// <summary>Initializes a new instance of the <see cref="UnitsSetting"/> class with the choice that the units hold now.</summary>
 		public UnitsSetting(UnitsData units)
@@ -89,22 +90,34 @@ namespace CI.Common.UnitConverters
 		/// <inheritdoc/>
 		public void Save()
 		{
-			Directory.CreateDirectory(Path.GetDirectoryName(FilePath));
+			this.Save(FilePath);
+		}
+
+		/// <summary>Writes the choice into the XML file <paramref name="path"/>.</summary>
+		public void Save(string path)
+		{
+			Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(path)));
 			new XElement(
 				"Units",
 				this.Units.Select(p => new XElement("Unit", new XAttribute("Key", p.Key), new XAttribute("Index", p.Value), new XAttribute("Decimals", this.Decimals[p.Key]))))
-				.Save(FilePath);
+				.Save(path);
 		}
 
-		/// <summary>Reads the choice kept by <see cref="Save"/>, where there is one, into this setting.</summary>
+		/// <summary>Reads the choice kept by <see cref="Save()"/>, where there is one, into this setting.</summary>
 		internal void Load()
 		{
-			if (!File.Exists(FilePath))
+			this.Load(FilePath);
+		}
+
+		/// <summary>Reads the choice written by <see cref="Save(string)"/> into the XML file <paramref name="path"/>, where it exists, into this setting.</summary>
+		public void Load(string path)
+		{
+			if (!File.Exists(path))
 			{
 				return;
 			}
 
-			foreach (var element in XElement.Load(FilePath).Elements("Unit"))
+			foreach (var element in XElement.Load(path).Elements("Unit"))
 			{
 				if (Enum.TryParse((string)element.Attribute("Key"), out UnitsEnum key))
 				{

@@ -10,7 +10,7 @@ namespace Prism.Regions
 
         object Context { get; set; }
 
-        IEnumerable<object> Views { get; }
+        IViewsCollection Views { get; }
 
         IEnumerable<object> ActiveViews { get; }
 

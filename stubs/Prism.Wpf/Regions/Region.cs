@@ -1,8 +1,11 @@
 // Stand-in for Prism's Region (Prism is not served here): keeps its views with their names and
 // which of them are active; navigating to a name activates that view, creating it from the type
-// registered under that name when the region does not hold it yet.
+// registered under that name when the region does not hold it yet. Its views tell when one is
+// added or removed.
 using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.Linq;
 using System.Windows;
 
@@ -12,6 +15,12 @@ namespace Prism.Regions
     {
         private readonly List<KeyValuePair<string, object>> views = new List<KeyValuePair<string, object>>();
         private readonly List<object> activeViews = new List<object>();
+        private readonly ViewsCollection viewsCollection;
+
+        public Region()
+        {
+            viewsCollection = new ViewsCollection(this);
+        }
 
         public string Name { get; set; }
 
@@ -19,7 +28,7 @@ namespace Prism.Regions
 
         public IRegionManager RegionManager { get; set; }
 
-        public virtual IEnumerable<object> Views => views.Select(v => v.Value).ToList();
+        public virtual IViewsCollection Views => viewsCollection;
 
         public virtual IEnumerable<object> ActiveViews => activeViews.ToList();
 
@@ -35,13 +44,17 @@ namespace Prism.Regions
                 throw new InvalidOperationException($"Region '{Name}' already holds a view named '{viewName}'.");
             }
             views.Add(new KeyValuePair<string, object>(viewName, view));
+            viewsCollection.Raise(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, view));
             return RegionManager;
         }
 
         public virtual void Remove(object view)
         {
-            views.RemoveAll(v => Equals(v.Value, view));
-            activeViews.Remove(view);
+            if (views.RemoveAll(v => Equals(v.Value, view)) > 0)
+            {
+                activeViews.Remove(view);
+                viewsCollection.Raise(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, view));
+            }
         }
 
         public virtual void Activate(object view)
@@ -100,6 +113,33 @@ namespace Prism.Regions
         private static INavigationAware NavigationAware(object view)
         {
             return view as INavigationAware ?? (view as FrameworkElement)?.DataContext as INavigationAware;
+        }
+
+        private sealed class ViewsCollection : IViewsCollection
+        {
+            private readonly Region region;
+
+            public ViewsCollection(Region region)
+            {
+                this.region = region;
+            }
+
+            public event NotifyCollectionChangedEventHandler CollectionChanged;
+
+            public void Raise(NotifyCollectionChangedEventArgs e)
+            {
+                CollectionChanged?.Invoke(this, e);
+            }
+
+            public IEnumerator<object> GetEnumerator()
+            {
+                return region.views.Select(v => v.Value).ToList().GetEnumerator();
+            }
+
+            IEnumerator IEnumerable.GetEnumerator()
+            {
+                return GetEnumerator();
+            }
         }
     }
 }

@@ -1,7 +1,8 @@
 // Stand-in for Prism's RegionBehaviorFactory (Prism is not served here): keeps the first type
-// given for each behaviour key.
+// given for each behaviour key and creates one behaviour of each for a region.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Prism.Regions
 {
@@ -15,6 +16,11 @@ namespace Prism.Regions
             {
                 behaviors.Add(behaviorKey, behaviorType);
             }
+        }
+
+        internal IEnumerable<IRegionBehavior> CreateBehaviors()
+        {
+            return behaviors.Values.Select(t => (IRegionBehavior)Activator.CreateInstance(t)).ToList();
         }
     }
 }

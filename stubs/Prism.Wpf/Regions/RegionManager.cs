@@ -1,5 +1,6 @@
 // Stand-in for Prism's RegionManager (Prism is not served here): keeps named regions; a view
-// registered with a region is added to it now, or when a region of that name is added.
+// registered with a region is added to it now, or when a region of that name is added. A region
+// added gets the application's default region behaviours.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -16,6 +17,9 @@ namespace Prism.Regions
         }
 
         public IRegionCollection Regions { get; }
+
+        /// <summary>The application's default region behaviours, attached to each region added.</summary>
+        internal RegionBehaviorFactory DefaultBehaviors { get; set; }
 
         /// <summary>The view is created when it is added, and is named after its type.</summary>
         public IRegionManager RegisterViewWithRegion(string regionName, Type viewType)
@@ -114,6 +118,11 @@ namespace Prism.Regions
                 }
                 regions.Add(region.Name, region);
                 region.RegionManager = owner;
+                foreach (IRegionBehavior behavior in owner.DefaultBehaviors?.CreateBehaviors() ?? Enumerable.Empty<IRegionBehavior>())
+                {
+                    behavior.Region = region;
+                    behavior.Attach();
+                }
                 foreach (Registration registration in owner.registrations.Where(r => r.RegionName == region.Name).ToList())
                 {
                     registration.AddTo(region);

@@ -129,6 +129,12 @@ namespace SyneLin.WsBase.Properties {
             }
         }
         
+        public static string InvalidVerData {
+            get {
+                return ResourceManager.GetString("InvalidVerData", resourceCulture);
+            }
+        }
+        
         public static string MsgTitleError {
             get {
                 return ResourceManager.GetString("MsgTitleError", resourceCulture);
@@ -174,6 +180,24 @@ namespace SyneLin.WsBase.Properties {
         public static string Open_tooltip {
             get {
                 return ResourceManager.GetString("Open_tooltip", resourceCulture);
+            }
+        }
+        
+        public static string PreferencesControl_CustomerLogo {
+            get {
+                return ResourceManager.GetString("PreferencesControl_CustomerLogo", resourceCulture);
+            }
+        }
+        
+        public static string PreferencesControl_Language {
+            get {
+                return ResourceManager.GetString("PreferencesControl_Language", resourceCulture);
+            }
+        }
+        
+        public static string PreferencesControl_UnitSystem {
+            get {
+                return ResourceManager.GetString("PreferencesControl_UnitSystem", resourceCulture);
             }
         }
         

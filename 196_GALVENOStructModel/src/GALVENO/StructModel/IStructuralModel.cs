@@ -18,6 +18,9 @@ namespace GALVENO.StructModel
 		/// <summary>Gets or sets the factory of the model's loading items.</summary>
 		GALVENO.StructModel.Loading.ILoadingItemFactory LoadingFactory { get; set; }
 
+		/// <summary>Gets the items added, changed or deleted since the changes were last taken over.</summary>
+		ModelChanges ModelChanges { get; }
+
 		/// <summary>Stores the items changed since the last commit.</summary>
 		void Commit();
 	}

@@ -32,6 +32,9 @@ namespace GALVENO.StructModel
 		public GALVENO.StructModel.Loading.ILoadingItemFactory LoadingFactory { get; set; }
 
 		/// <inheritdoc/>
+		public ModelChanges ModelChanges { get; } = new ModelChanges();
+
+		/// <inheritdoc/>
 		public IContainerStorage GetContainerStorage()
 		{
 			return this.ContainerStorage;

@@ -6,6 +6,7 @@ namespace SyneLin.Controls.PropertyGrid
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Data;
+    using System.Windows.Media;
 
     /// <summary>
     /// Grid of named values grouped by category, one expander a category, headed by the
@@ -18,6 +19,8 @@ namespace SyneLin.Controls.PropertyGrid
     {
         public static readonly DependencyProperty ItemsSourceProperty = DependencyProperty.Register(
             nameof(ItemsSource), typeof(IEnumerable), typeof(PropertyGrid), new PropertyMetadata(null, OnItemsSourceChanged));
+
+        private static Brush accentBrush;
 
         private readonly StackPanel categories = new StackPanel();
 
@@ -61,6 +64,16 @@ namespace SyneLin.Controls.PropertyGrid
         {
             get => this.ContextMenu;
             set => this.ContextMenu = value;
+        }
+
+        /// <summary>
+        /// Frames the categories of the grids built from now on in the program's accent colour.
+        /// </summary>
+        public static void SetNewStyle(Color accentColor)
+        {
+            var brush = new SolidColorBrush(accentColor);
+            brush.Freeze();
+            accentBrush = brush;
         }
 
         public void ExpandAll() => this.SetExpanded(true);
@@ -117,7 +130,13 @@ namespace SyneLin.Controls.PropertyGrid
                     table.Children.Add(editor);
                 }
 
-                this.categories.Children.Add(new Expander { Header = headers.TryGetValue(category.Key, out var header) ? header : category.Key, Content = table, IsExpanded = true });
+                var expander = new Expander { Header = headers.TryGetValue(category.Key, out var header) ? header : category.Key, Content = table, IsExpanded = true };
+                if (accentBrush != null)
+                {
+                    expander.BorderBrush = accentBrush;
+                }
+
+                this.categories.Children.Add(expander);
             }
         }
 
