@@ -134,8 +134,9 @@ namespace SyneLin.WsBase.Controls
 		}
 
 		/// <summary>
-		/// Writes the unit system chosen into the unit settings (None leaves them as they are) and makes the
-		/// language chosen the one of the threads that start from now on.
+		/// Writes the unit system chosen into the unit settings (None leaves them as they are), stores the
+		/// language chosen in the shared settings (the next start shows it) and makes it the one of the
+		/// threads that start from now on.
 		/// </summary>
 		public void Save()
 		{
@@ -149,6 +150,8 @@ namespace SyneLin.WsBase.Controls
 
 			if (SelectedLanguage != null)
 			{
+				Properties.SharedAppSettings.Default.UILanguage = SelectedLanguage.Lang;
+				Properties.SharedAppSettings.Default.Save();
 				CultureInfo.DefaultThreadCurrentUICulture = new CultureInfo(SelectedLanguage.Lang);
 			}
 		}
