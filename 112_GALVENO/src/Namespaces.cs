@@ -1505,10 +1505,6 @@ namespace SyneLin.ConcreteBuilder.Shared
 {
 }
 
-namespace SyneLin.Controls.Html
-{
-}
-
 namespace SyneLin.Controls.ViewModels
 {
 }

@@ -102,6 +102,24 @@ namespace SyneLin.WsBase
 
 
 
+    /// <summary>
+    /// The program's name as the shell shows and reports it (SharedAppData.ApplicationName); a
+    /// window may set its own.
+    /// </summary>
+    protected string ApplicationName
+    {
+      get { return SharedAppData.ApplicationName; }
+      set { SharedAppData.ApplicationName = value; }
+    }
+
+    /// <summary>
+    /// Sets the window going once its content exists (<see cref="Initialize"/>).
+    /// </summary>
+    protected void InitAppVisualizer()
+    {
+      Initialize();
+    }
+
     protected void Initialize()
     {
       Binding bindingTitle = new Binding("MainTitle");
