@@ -1337,10 +1337,6 @@ namespace SyneLin.ConcreteBuilder.Shared
 {
 }
 
-namespace SyneLin.Controls.Html
-{
-}
-
 namespace SyneLin.Controls.ViewModels
 {
 }
