@@ -1,4 +1,4 @@
-using Ci.ServicesCommon;
+using CI.ServicesCommon;
 
 namespace FrameModeler
 {

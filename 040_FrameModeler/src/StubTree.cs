@@ -1,5 +1,5 @@
 using FrameModeler.GlobalSolution.DataModel;
-using Ci.ServicesCommon;
+using CI.ServicesCommon;
 using SyneLin.OpenModel.CrossSection;
 using PrideZa.Diagnostics;
 

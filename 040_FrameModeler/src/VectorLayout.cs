@@ -3,7 +3,7 @@ using FrameModeler.GlobalSolution.DataModel;
 using FrameModeler.GlobalSolution.Icons;
 using FrameModeler.ResultDevice;
 using Telerik.Windows.Controls;
-using Ci.ServicesCommon;
+using CI.ServicesCommon;
 using PrideZa.Diagnostics;
 
 namespace FrameModeler

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Unity;
 using FrameModeler.DataProviderService;
+using GALVENO.StructModel.Loading;
 using SyneLin.Common;
 
 namespace SyneLin.PiloModeler

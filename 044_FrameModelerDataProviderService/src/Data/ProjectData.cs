@@ -1,0 +1,23 @@
+using System.Runtime.Serialization;
+using SyneLin.WsLibCssService;
+
+namespace FrameModeler.DataProviderService.Data {
+  /// <summary>
+  /// The frame project's own data: its name, design code, the material of its members and the
+  /// plane it is loaded in.
+  /// </summary>
+  [DataContract]
+  public class ProjectData {
+    [DataMember]
+    public string Name { get; set; }
+
+    [DataMember]
+    public CodeType CountryCode { get; set; }
+
+    [DataMember]
+    public MaterialType MaterialType { get; set; }
+
+    [DataMember]
+    public LoadPlaneType LoadPlaneType { get; set; }
+  }
+}
