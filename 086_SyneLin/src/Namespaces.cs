@@ -20,3 +20,7 @@ namespace Common
 namespace CI.MainAppResources
 {
 }
+
+namespace SyneLin.Controls.ViewModel
+{
+}

@@ -171,10 +171,12 @@ namespace SyneLin.Common.PlugIn
                 myUnityContainer.RegisterInstance<T>(parent.Resolve<T>());
         }
 
-        /// <summary>Passes the plug-in's data changes (its own aggregator's) on to the program's aggregator.</summary>
+        /// <summary>Passes the plug-in's data changes (its own aggregator's) on to the program's aggregator,
+        /// and the program's units changes on to the plug-in's.</summary>
         protected virtual void TranslateEvent(IEventAggregator parent, IEventAggregator my)
         {
             my.GetEvent<DataChangedEvent>().Subscribe(arg => parent.GetEvent<DataChangedEvent>().Publish(arg));
+            parent.GetEvent<SyneLin.WsBase.UnitsSettingsChangedEvent>().Subscribe(units => my.GetEvent<SyneLin.WsBase.UnitsSettingsChangedEvent>().Publish(units), true);
         }
 
         public void Refresh(Action callback)

@@ -4,7 +4,9 @@ using System.ComponentModel;
 using System.Windows.Controls;
 using CI.SceneDrw2D;
 using Prism.Commands;
+using Prism.Events;
 using SyneLin.PlugIn.Framework;
+using SyneLin.WsBase;
 using Unity;
 
 namespace SyneLin.Common.PlugIn
@@ -28,6 +30,8 @@ namespace SyneLin.Common.PlugIn
             myService = FindService(owner.Container);
             ActionCommand = new DelegateCommand<string>(OnAction, CanAction);
             mySetup = CreateSetup(owner.Container, owner.UndoRedo);
+            if (owner.Container.IsRegistered<IEventAggregator>())
+                owner.Container.Resolve<IEventAggregator>().GetEvent<UnitsSettingsChangedEvent>().Subscribe(OnUnitSetingsChanged, true);
         }
 
         public O Owner => myOwner;
@@ -129,6 +133,8 @@ namespace SyneLin.Common.PlugIn
 
         public void Dispose()
         {
+            if (Container.IsRegistered<IEventAggregator>())
+                Container.Resolve<IEventAggregator>().GetEvent<UnitsSettingsChangedEvent>().Unsubscribe(OnUnitSetingsChanged);
             OnDispose();
         }
 
