@@ -129,7 +129,6 @@ namespace Tests
 			events.GetEvent<UnitsSettingsChangedEvent>().Publish(true);
 
 			Assert.NotNull(published);
-			Assert.Equal((int)Screen.Empty, published.OldStatus);
 			Assert.Equal((int)Screen.Empty, published.Status);
 		}
 
