@@ -143,7 +143,7 @@ namespace AnalysisModelCreatorConnection
 
         public double WeldSigmaLimit(IWeldData weldData)
         {
-            return 0.67 * weldData.Weld.Material.Fu * meshSetup.WeldConnFactor;
+            return 0.67 * weldData.Weld.Material.Fu * meshSetup.FilletWelds;
         }
 
         public double HardeningCoefficient(double defValue)

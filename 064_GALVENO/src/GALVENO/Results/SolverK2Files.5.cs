@@ -20,7 +20,6 @@ namespace GALVENO.Results
     /// </summary>
     public partial class SolverK2Files : IDisposable
     {
-        private int loadedVersion;
 
         /// <summary>
         /// Builds one entry per load case index 0 to Count-1, each with factor 1.0, so every case

@@ -12,7 +12,6 @@ namespace PrideZa.AnalysisModelCreatorStructure
 {
     public partial class StructureAnalysisDispatcher
     {
-        protected IAnalysisModel analysisModel;
 
         private void AddFemElements1D(ConnectionAnalysisDispatch connectionGenerator, IDesignMemberInSubStructure designMember, IDictionary<int, Node> masterNodes, IList<IPointSupportNode> supports)
         {

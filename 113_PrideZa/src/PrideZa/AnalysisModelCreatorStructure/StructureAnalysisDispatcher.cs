@@ -15,7 +15,7 @@ using StructuralModelTools.Reinforcement3DOperations;
 
 namespace PrideZa.AnalysisModelCreatorStructure
 {
-	public class StructureAnalysisDispatcher 
+	public partial class StructureAnalysisDispatcher 
 	{
         protected IGeometricalModel structure;
         protected IAnalysisModel analysisModel;

@@ -1,0 +1,17 @@
+using GALVENO.Results;
+
+namespace GALVENO.StructModel
+{
+	/// <summary>
+	/// Describes one analysis model of the structure: which solver solved it, where its files are kept
+	/// (relative to the project) and whether its analysis is done.
+	/// </summary>
+	public interface IAnalysisModelDescriptor
+	{
+		SolverType AnalysisSolverType { get; set; }
+
+		string RelativePath { get; set; }
+
+		bool AnalysisDone { get; set; }
+	}
+}

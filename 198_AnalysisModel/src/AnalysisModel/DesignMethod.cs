@@ -1,0 +1,12 @@
+namespace AnalysisModel
+{
+	/// <summary>
+	/// Design method of the code the connection is checked by.
+	/// </summary>
+	public enum DesignMethod
+	{
+		LRFD,
+		ASD,
+		IEC,
+	}
+}
