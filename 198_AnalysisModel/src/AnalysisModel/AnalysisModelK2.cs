@@ -20,6 +20,8 @@ namespace AnalysisModel
 
 		public AnalysisModelSettings Settings { get; } = new AnalysisModelSettings();
 
+		public IMeshSetup MeshSetupData { get; } = new MeshSetup();
+
 		public ISolverStatus SolverStatus { get; set; }
 
 		/// <summary>

@@ -21,6 +21,11 @@ namespace AnalysisModel
 
 		AnalysisModelSettings Settings { get; }
 
+		/// <summary>
+		/// The setup that the model is meshed and solved with.
+		/// </summary>
+		IMeshSetup MeshSetupData { get; }
+
 		ISolverStatus SolverStatus { get; set; }
 
 		IList<IPoint3D> GetNodes();
