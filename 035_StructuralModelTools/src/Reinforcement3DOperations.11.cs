@@ -4,7 +4,7 @@ using GALVENO.StructModel.Structure;
 
 namespace StructuralModelTools
 {
-    public static class Reinforcement3DOperations
+    public static partial class Reinforcement3DOperations
     {
         /// <summary>
         /// Merges a shape, whose point X is its distance along the path, with the parent's path

@@ -8,8 +8,6 @@ using CI.Section.CentralStressState.Max2018;
 using CI.Section.ReinforcedSection.Max2018;
 using GALVENO.Services.Common;
 using GALVENO.Services.Concrete.ReinforcedSection;
-using GALVENO.Services.Concrete.Settings;
-using GALVENO.Services.Settings;
 using GALVENO.StructModel.Structure;
 
 namespace StructuralModelTools

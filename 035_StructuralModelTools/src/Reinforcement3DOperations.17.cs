@@ -12,7 +12,6 @@ using CI.Loading;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.StructModel.CalculationModel;
 using GALVENO.StructModel.Loading;
-using GALVENO.StructModel.Reinforcement;
 using GALVENO.StructModel.Structure;
 using PrideZa.Diagnostics;
 using Newtonsoft.Json;

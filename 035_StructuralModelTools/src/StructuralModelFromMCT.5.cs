@@ -5,8 +5,6 @@ using CI.Geometry3D.Repository;
 using CI.Loading;
 using CI.Loading.EditModel;
 using CI.Material;
-using CI.Model;
-using CI.Model.Extensions;
 using CI.ProjectData;
 using GALVENO.Services.NonConformity;
 using GALVENO.StructModel;

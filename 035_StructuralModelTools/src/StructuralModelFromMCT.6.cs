@@ -8,8 +8,6 @@ using GALVENO.StructModel;
 using GALVENO.StructModel.Libraries.Material;
 using GALVENO.StructModel.Libraries.Material.ECEN;
 using GALVENO.StructModel.Structure;
-using StructuralModelTools.Extensions;
-using StructuralModelTools.Utilities;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

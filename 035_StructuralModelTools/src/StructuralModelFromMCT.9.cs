@@ -13,7 +13,6 @@ using GALVENO.StructModel.Libraries.Material;
 using System.Globalization;
 using GALVENO.StructModel.Libraries.Prop.Section;
 using GALVENO.StructModel.Conversion;
-using GALVENO.StructModel.Enum;
 using GALVENO.StructModel.Libraries.Material.ECEN;
 using GALVENO.StructModel.Structure.Prop.Section;
 using SyneLin.OpenModel;

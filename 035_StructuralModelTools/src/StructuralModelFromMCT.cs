@@ -1,5 +1,4 @@
 using AnalysisModel;
-using AnalysisModel.Conversion;
 using GALVENO;
 using CI.DataModel;
 using CI.DataStorage.Container;

@@ -15,10 +15,6 @@ namespace StructuralModelTools
     /// </summary>
     public partial class StructuralModelFromXML
     {
-        private IDictionary<int, IElement2D> mapElement2D;
-        private IDictionary<int, IMember1D> mapMember1D;
-        private IDictionary<int, ILoadCase> mapLoadCase;
-        private IDictionary<int, IPolyLine3D> mapPolyLine;
 
         /// <summary>
         /// Add line loads to structural model.

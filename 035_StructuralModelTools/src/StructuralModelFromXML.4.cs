@@ -16,17 +16,8 @@ using StructuralModelTools;
 
 namespace StructuralModelTools
 {
-	public class StructuralModelFromXML
+	public partial class StructuralModelFromXML
 	{
-		private IDictionary<int, IPoint3D> mapNodes;   // original point number and ide object for work
-		private IDictionary<int, IElement2D> mapElement2D;  // original elementNumber and struct2d object from ide
-		private IDictionary<int, IPolyLine3D> mapPolyLine;
-		/// <summary>
-		/// A region present here has its segment order reversed relative to the XML numbering; see
-		/// AdaptIndexSegment.
-		/// </summary>
-		private IDictionary<IRegion3D,bool> mapReveresed;
-		XElement defFile ;
 
 		private void AddLineSupports(XNamespace ns, XElement root, IStructuralModel structuralModel)
 		{

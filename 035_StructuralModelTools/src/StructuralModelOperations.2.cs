@@ -12,7 +12,7 @@ namespace StructuralModelTools
 	/// Static helpers that rebuild a free-outline cross-section as a parametric one of the same
 	/// kind as a reference section.
 	/// </summary>
-	public static class StructuralModelOperations
+	public static partial class StructuralModelOperations
 	{
 		/// <summary>
 		/// Replaces the geometry of the first component of slave with a parametric shape whose type

@@ -11,7 +11,6 @@ using CI.Loading;
 using CI.Material;
 using CI.Material.Metal;
 using CI.ReinforcedSection;
-using CI.ReinforcedSection.Shape;
 using CI.Section;
 using CI.Stress;
 using GALVENO.StructModel;

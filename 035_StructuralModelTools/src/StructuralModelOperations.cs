@@ -16,7 +16,6 @@ using GALVENO.StructModel.Geometry;
 using GALVENO.StructModel.Geometry.Lines;
 using CI.CrossSection;
 using GALVENO.StructModel.Geometry.Meshes;
-using GALVENO.StructModel.Support;
 using GALVENO.StructModel.DupStruct;
 using CI.ProjectData;
 

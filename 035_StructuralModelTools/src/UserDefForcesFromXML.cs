@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
-using CI.StructuralModelTools.InternalForces;
 using Singletons;
 
 namespace StructuralModelTools

@@ -4,7 +4,6 @@ using StructuralModelTools.XMLObjects;
 using StructuralModelTools.XMLObjects.OpenModel;
 using System;
 using System.Collections.Generic;
-using StructuralModelTools.PrideZa;
 
 namespace StructuralModelTools
 {

@@ -16,15 +16,6 @@ namespace StructuralModelTools
 {
     public partial class XMLImportTools
     {
-        private static string missingParamMsg;
-        private static string errorMsg;
-        private static string containerMsg;
-        private static string missingMsg;
-
-        private static string actualCssName;
-
-        private static IDictionary<string, IList<Guid>> nonConformity;
-
         /// <summary>
         /// Creates the cross-sections defined in the XML and stores them in mapCrossSections
         /// </summary>

@@ -21,14 +21,6 @@ namespace StructuralModelTools
 	/// </summary>
 	public partial class XMLImportTools
 	{
-		#region Private Members
-		private static string missingParamMsg;
-		private static string errorMsg;
-		private static string containerMsg;
-		private static string missingMsg;
-		#endregion
-
-		private static IDictionary<string, IList<Guid>> nonConformity;
 
 		#region Public methods
 		/// <summary>

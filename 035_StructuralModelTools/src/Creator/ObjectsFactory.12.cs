@@ -1,4 +1,3 @@
-using CI.CrossSection.Shape;
 using CI.Geometry2D;
 using CI.Geometry3D;
 using CI.Loading;
@@ -9,10 +8,7 @@ using GALVENO.StructModel;
 using SyneLin.OpenModel;
 using SyneLin.OpenModel.Connection;
 using SyneLin.OpenModel.Message;
-using StructuralModelTools.CrossSection;
-using StructuralModelTools.Loading;
 using StructuralModelTools.Geometry;
-using StructuralModelTools.Tools;
 using StructuralModelTools.Validator;
 using System;
 using System.Collections.Generic;

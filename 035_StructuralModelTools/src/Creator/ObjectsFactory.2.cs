@@ -13,14 +13,6 @@ namespace StructuralModelTools.Creator
 	public partial class ObjectsFactory
 	{
 		/// <summary>
-		/// Keys are exact runtime types, and a derived type is a separate key. That is why every
-		/// national material class is listed on its own line, not just its base.
-		/// </summary>
-		private IDictionary<Type, UserCreatorFunc> userCreators;
-		private IDictionary<Type, UserConversionFunc> userConversions;
-		private IDictionary<Type, CheckDataFunc> checkData;
-
-		/// <summary>
 		/// initializes a new instance of the <see cref="ObjectsFactory"/>
 		/// </summary>
 		public ObjectsFactory()

@@ -17,8 +17,6 @@ namespace StructuralModelTools.Creator
     public partial class ObjectsFactory
     {
 
-        internal static HashSet<Type> UseFromSMClass;
-
 
         /// <summary>
         /// Fills UseFromSMClass once, before any member of the class is used.

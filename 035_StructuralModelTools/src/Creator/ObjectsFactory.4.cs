@@ -16,7 +16,6 @@ namespace StructuralModelTools.Creator
   using GALVENO.StructModel.Libraries.Material;
   using GALVENO.StructModel.Loading;
   using GALVENO.StructModel.Structure;
-  using GALVENO.StructModel.Utils;
 
   using SyneLin.MprlModel;
   using OM = SyneLin.OpenModel;
@@ -28,14 +27,6 @@ namespace StructuralModelTools.Creator
 
   public partial class ObjectsFactory
   {
-    /// <summary>
-    /// Per-type hooks, registered through AddUserCreator, AddUserConversion and AddCheckData and
-    /// keyed by object type.
-    /// </summary>
-    private IDictionary<Type, UserCreatorFunc> userCreators;
-    private IDictionary<Type, UserConversionFunc> userConversions;
-    private IDictionary<Type, CheckDataFunc> checkData;
-
     /// <summary>
     /// Cross-section creator from MPRL
     /// </summary>

@@ -15,9 +15,6 @@ using GALVENO.StructModel.Libraries.CrossSection.Section.ConcreteSection;
 using GALVENO.StructModel.Libraries.Material;
 using GALVENO.StructModel.Loading;
 using GALVENO.StructModel.Structure;
-using GALVENO.StructModel.Structure.Assembly;
-using GALVENO.StructModel.Structure.CrossSection;
-using GALVENO.StructModel.Structure.SubStructure;
 using CI.StructuralElements.Libraries.AssemblyGrade;
 using SyneLin.OpenModel;
 using MprlService;
@@ -63,22 +60,6 @@ namespace StructuralModelTools.Creator
         {
         
 
-            #region private fields
-
-            /// <summary>
-            /// The three lookups below are keyed by the exact runtime type of the open-model
-            /// object. A handler registered for a base type does not match a derived type.
-            /// </summary>
-            private IDictionary<Type, UserCreatorFunc> userCreators =
-               new Dictionary<Type, UserCreatorFunc>();
-
-            private IDictionary<Type, UserConversionFunc> userConversions =
-               new Dictionary<Type, UserConversionFunc>();
-
-            private IDictionary<Type, CheckDataFunc> checkData =
-               new Dictionary<Type, CheckDataFunc>();
-
-            #endregion
 
         #region private method
 

@@ -1,4 +1,3 @@
-using GALVENO.StructModel.Entity;
 using GALVENO.StructModel.Objects;
 using CI.StructuralElements;
 

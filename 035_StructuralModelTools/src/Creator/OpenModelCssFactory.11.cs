@@ -7,7 +7,6 @@ using GALVENO.StructModel.Libraries.Material;
 using CI.DataModel.FEM;
 using GALVENO.StructModel.Interfaces.CrossSection;
 
-using StructuralModelTools.Converter;
 
 namespace StructuralModelTools.Creator
 {

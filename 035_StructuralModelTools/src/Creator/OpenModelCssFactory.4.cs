@@ -6,7 +6,6 @@ using GALVENO.StructModel.Libraries.CrossSection;
 using GALVENO.StructModel.Libraries.Material;
 using SyneLin.OpenModel.CrossSection;
 using SyneLin.OpenModel.Geometry3D;
-using StructuralModelTools.Helpers;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -3,7 +3,6 @@ using GALVENO.StructModel.Libraries.CrossSection.Pss;
 using GALVENO.StructModel.Libraries.Material.DEU;
 using GALVENO.StructModel.Libraries.Material.HKG;
 using GALVENO.StructModel.Libraries.Material.IND;
-using GALVENO.StructModel.Model.Unit;
 using SyneLin.MprlModel.DataContract;
 using GALVENO.StructModel.Model.Geometry;
 using GALVENO.StructModel.Model.StructuralElements;

@@ -1,12 +1,7 @@
 using CI.DataModel.Common;
 using CI.Geometry3D;
-using GALVENO.StructModel.Math;
 using GALVENO.StructModel.Structure;
 using GALVENO.StructModel.Structure.Member1D;
-using GALVENO.StructModel.Structure.System;
-using GALVENO.StructModel.Topology;
-using GALVENO.StructModel.Topology.Point;
-using GALVENO.StructModel.Topology.Rod;
 using SyneLin.OpenModel;
 using SyneLin.OpenModel.Connectivity;
 using SyneLin.OpenModel.CrossSection;

@@ -6,7 +6,6 @@ using CI.DataModel;
 using GALVENO.StructModel.Loading;
 using GALVENO.StructModel.Structure;
 
-using GALVENO.Results.Utils;
 using GALVENO.Results;
 using CI.SWCCCheckData;
 
