@@ -53,5 +53,28 @@ namespace GALVENO.Results
 			get { return this.rz; }
 			set { this.rz = value; }
 		}
+
+		// The names the model importers read the same components by: the normal force, the
+		// shears and the moments (Nxx, Vxx, Mxy; Mxx, Myy, Mzz), and the shear (S) and bending
+		// moment (H) pairs about the member's y and z axes.
+		public float Nxx { get => this.x; set => this.x = value; }
+
+		public float Vxx { get => this.y; set => this.y = value; }
+
+		public float Mxy { get => this.z; set => this.z = value; }
+
+		public float Mxx { get => this.rx; set => this.rx = value; }
+
+		public float Myy { get => this.ry; set => this.ry = value; }
+
+		public float Mzz { get => this.rz; set => this.rz = value; }
+
+		public float Sx { get => this.y; set => this.y = value; }
+
+		public float Sy { get => this.z; set => this.z = value; }
+
+		public float Hx { get => this.ry; set => this.ry = value; }
+
+		public float Hy { get => this.rz; set => this.rz = value; }
 	}
 }

@@ -17,7 +17,6 @@ using PrideZa.Diagnostics;
 using Newtonsoft.Json;
 using StructuralModelTools.Intersections;
 using StructuralModelTools.StructuralModelTransform;
-using MeshIntf = GALVENO.StructModel.Structure.MeshIntf;
 
 #pragma warning disable 618
 
@@ -295,7 +294,7 @@ namespace StructuralModelTools
 		/// Initializes member type.
 		/// </summary>
 		/// <returns>The member type.</returns>
-		internal static MemberType InitMember1DType(Member1DType memberType)
+		internal static MemberType InitMember1DType(SyneLin.OpenModel.Model.Member1DType memberType)
         {
             // Both cantilever kinds count as beams. Unrecognised values are logged and fall back
             // to Beam instead of throwing.

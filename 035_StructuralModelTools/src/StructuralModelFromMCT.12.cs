@@ -1,3 +1,4 @@
+using GALVENO.Results;
 using System;
 using System.Collections.Generic;
 using System.Globalization;

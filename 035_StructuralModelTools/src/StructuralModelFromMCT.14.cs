@@ -7,13 +7,9 @@ namespace StructuralModelTools
     using GALVENO.StructModel.Libraries.Load.LoadCase;
     using GALVENO.StructModel.Libraries.Load.Predefined;
     using GALVENO.StructModel.Libraries.Load.Prestress;
-    using GALVENO.StructModel.Resources;
     using GALVENO.StructModel.Libraries.Material;
     using GALVENO.StructModel.Libraries.Material.Operation;
-    using GALVENO.StructModel.Member;
     using GALVENO.StructModel.Metadata;
-    using GALVENO.StructModel.ModelService;
-    using GALVENO.StructModel.Transformations;
     using PrideZa.Diagnostics;
     using System;
     using System.Collections.Generic;

@@ -1,6 +1,7 @@
 namespace StructuralModelTools
 {
   using AnalysisModel;
+  using GALVENO.Results;
   using CI.CrossSection;
   using CI.DataModel;
   using CI.Geometry2D;
@@ -8,7 +9,6 @@ namespace StructuralModelTools
   using CI.ReinforcedSection;
   using GALVENO.Services.NonConformity;
   using GALVENO.StructModel;
-  using GALVENO.StructModel.KIM;
   using GALVENO.StructModel.Libraries.CrossSection;
   using GALVENO.StructModel.Loading;
   using GALVENO.StructModel.Structure;

@@ -8,7 +8,6 @@ using GALVENO.StructModel.Loading;
 using GALVENO.StructModel.Structure;
 using SyneLin.OpenModel.Geometry;
 using MCTConvertor;
-using ISectionDictionaryMct = GALVENO.StructModel.Libraries.Prop.Section.ISectionDictionary;
 using GALVENO.StructModel.Libraries.Material;
 using System.Globalization;
 using GALVENO.StructModel.Libraries.Prop.Section;

@@ -1,3 +1,4 @@
+using GALVENO.Results;
 using GALVENO.StructModel;
 using GALVENO.StructModel.Conversion;
 using GALVENO.StructModel.Loading;

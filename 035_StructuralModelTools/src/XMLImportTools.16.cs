@@ -18,7 +18,6 @@ namespace StructuralModelTools
 {
     public partial class XMLImportTools
     {
-        private static string actualCssName = null;
 
         /// <summary>
         /// Builds a section from the type name or the catalog item; the first matching branch wins,

@@ -9,7 +9,6 @@ namespace StructuralModelTools
     using CI.Geometry2D;
     using GALVENO.StructModel.Libraries.CrossSection;
     using GALVENO.StructModel.Libraries.Material;
-    using StructModelTools.Base;
     using GALVENO.Services.Setup;
     using Singletons;
 

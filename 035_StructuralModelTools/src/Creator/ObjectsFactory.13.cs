@@ -28,14 +28,8 @@ using SyneLin.OpenModel.Message;
 using SyneLin.OpenModel.Result;
 using PrideZa.Diagnostics;
 using Newtonsoft.Json;
-using CrossSectionWithNegativeThickness = StructuralModelTools.Creator.Converters.CrossSectionWithNegativeThickness;
-using SmSection = GALVENO.StructModel.Section;
-using SMSection = GALVENO.StructModel.Section;
-using IdeaPoint3D = SyneLin.OpenModel.Geometry3D.Point3D;
-using Vector3D = CI.Geometry3D.Vector3D;
 using SyneLin.OpenModel.Model; 
 using SyneLin.OpenModel.Connection;
-using SyneLin.OpenModel.CrossSection.ReinforcedCrossSection;
 using SyneLin.OpenModel.Geometry3D;
 using StructuralModelTools.Properties;
 

@@ -2,7 +2,6 @@ using GALVENO.StructModel.Structure.IDEA;
 using System;
 using System.Collections.Generic;
 using StructuralModel = GALVENO.StructModel.StructuralModel;
-using StructuralModelParameters = GALVENO.StructModel.StructuralModel.StructuralModelParameters;
 using GALVENO.StructModel.Libraries.Material;
 using static System.Collections.Specialized.BitVector32;
 using SyneLin.OpenModel.Geometry3D;

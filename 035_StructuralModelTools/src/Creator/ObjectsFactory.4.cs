@@ -11,7 +11,6 @@ namespace StructuralModelTools.Creator
   using CI.Geometry2D;
   using CI.Geometry3D;
   using CI.Material;
-  using CI.StructElements;
   using GALVENO.StructModel.Libraries.CrossSection;
   using GALVENO.StructModel.Libraries.Material;
   using GALVENO.StructModel.Loading;

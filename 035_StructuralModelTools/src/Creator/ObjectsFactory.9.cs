@@ -4,7 +4,6 @@ namespace StructuralModelTools.Creator
     using CI.Geometry3D;
     using GALVENO.StructModel;
     using GALVENO.StructModel.Loading;
-    using CMP;
     using SyneLin.OpenModel;
     using SyneLin.OpenModel.Geometry2D;
     using SyneLin.OpenModel.Loading;

@@ -13,6 +13,7 @@ using CI.Common;
 using GALVENO.Results;
 using SyneLin.OpenModel.Result;
 using GALVENO.ResultsIOM;
+using FileSeekFemElem1D = GALVENO.Results.FileSeekFemElem1D;
 using System.IO;
 using GALVENO.StructModel.Services;
 using System.Xml.Linq;

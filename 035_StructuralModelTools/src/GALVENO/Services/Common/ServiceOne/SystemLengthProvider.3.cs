@@ -133,8 +133,9 @@ namespace GALVENO.Services.Common.ServiceOne
             }
         }
 
-        public void GetSystemLength(BucklingDirection direction, double Position, IMember1D Beam, ref double BegPos, ref IMember1D BegID, ref double EndPos, ref IMember1D EndID, ref List<CTurnedMember1D> VectorBeam, ref double beginDistOnSysLength, ref double endDistOnSysLength, ref TypeOfInputBuckling typeOfInputBuckling, ref double kk, ref double kk2, ref double dSysLength, ref double mcr, ref ConsoleDefinition consoleDefinition, ref bool console, ref TypeOfInputBuckling typeOfInputBucklingMcr)
+        public void GetSystemLength(BucklingDirection direction, double Position, IMember1D Beam, out double BegPos, out IMember1D BegID, out double EndPos, out IMember1D EndID, out List<CTurnedMember1D> VectorBeam, out double beginDistOnSysLength, out double endDistOnSysLength, out TypeOfInputBuckling typeOfInputBuckling, out double kk, out double kk2, out double dSysLength, out double mcr, out ConsoleDefinition consoleDefinition, out bool console, out TypeOfInputBuckling typeOfInputBucklingMcr)
         {
+            BegPos = EndPos = beginDistOnSysLength = endDistOnSysLength = kk = kk2 = dSysLength = mcr = 0.0; BegID = EndID = null; VectorBeam = null; typeOfInputBuckling = typeOfInputBucklingMcr = default(TypeOfInputBuckling); consoleDefinition = default(ConsoleDefinition); console = false;
             // Filled by GetSystemLengthLoc and passed to GetSupportCoeffs, so the two calls must
             // keep this order.
             int lPosPart = 0;

@@ -1,7 +1,6 @@
 using CI.DataModel.Common;
 using CI.Geometry3D;
 using GALVENO.StructModel.Structure;
-using GALVENO.StructModel.Structure.Member1D;
 using SyneLin.OpenModel;
 using SyneLin.OpenModel.Connectivity;
 using SyneLin.OpenModel.CrossSection;

@@ -1,0 +1,96 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using CI.DataModel;
+using CI.Geometry2D;
+using GALVENO.StructModel.Libraries.Material;
+using SyneLin.MPRL;
+
+namespace GALVENO.StructModel.Libraries.CrossSection
+{
+	/// <summary>
+	/// Builds cross-sections from their kind and dimensions (metres): one component, the shape's
+	/// region of the given material. The shape is drawn with y up, centred on x = 0, from y = 0 at
+	/// its bottom. A factory with a storage adds each new section to the storage's container of
+	/// cross-sections.
+	/// </summary>
+	public class CssFactory : ICssFactory
+	{
+		public CssFactory(IContainerStorage storage, IMprlManager mprl)
+		{
+			Storage = storage;
+			Mprl = mprl;
+		}
+
+		public CssFactory(IContainerStorage storage)
+			: this(storage, null)
+		{
+		}
+
+		/// <summary>Gets the storage the new sections are added to, or null.</summary>
+		public IContainerStorage Storage { get; }
+
+		/// <summary>Gets the material and profile library the factory was given, or null.</summary>
+		public IMprlManager Mprl { get; }
+
+		/// <summary>A solid rectangle, h high and b wide.</summary>
+		public ICrossSection CreateRectCSS(double h, double b, IMaterial material, string name)
+		{
+			return Create(CrossSectionType.Rect, material, name, Box(-0.5 * b, 0.0, 0.5 * b, h));
+		}
+
+		/// <summary>A trapezoid h high, b1 wide at its top and b2 wide at its bottom, symmetric about x = 0.</summary>
+		public ICrossSection CreateTrapezoidCSS(double h, double b1, double b2, IMaterial material, string name)
+		{
+			return Create(CrossSectionType.Trapezoid, material, name, Polygon(new Point(-0.5 * b2, 0.0), new Point(0.5 * b2, 0.0), new Point(0.5 * b1, h), new Point(-0.5 * b1, h)));
+		}
+
+		/// <summary>A T: a flange b wide and tf thick on top of a web tw thick, h high in all.</summary>
+		public ICrossSection CreateTShapeCSS(double h, double b, double tf, double tw, IMaterial material, string name)
+		{
+			return Create(CrossSectionType.BeamTShape, material, name, Tee(h, b, tf, tw, false));
+		}
+
+		/// <summary>A reversed T: the flange b wide and tf thick at the bottom, the web tw thick above it, h high in all.</summary>
+		public ICrossSection CreateTrevShapeCSS(double h, double b, double tf, double tw, IMaterial material, string name)
+		{
+			return Create(CrossSectionType.BeamTShape, material, name, Tee(h, b, tf, tw, true));
+		}
+
+		private static IRegion2D Tee(double h, double b, double tf, double tw, bool flangeAtBottom)
+		{
+			// the upright T, mirrored about y = h / 2 when its flange is at the bottom
+			var points = new[]
+			{
+				new Point(-0.5 * tw, 0.0), new Point(0.5 * tw, 0.0), new Point(0.5 * tw, h - tf), new Point(0.5 * b, h - tf),
+				new Point(0.5 * b, h), new Point(-0.5 * b, h), new Point(-0.5 * b, h - tf), new Point(-0.5 * tw, h - tf),
+			};
+			return Polygon(flangeAtBottom ? points.Select(p => new Point(p.X, h - p.Y)).Reverse().ToArray() : points);
+		}
+
+		private static IRegion2D Box(double x0, double y0, double x1, double y1)
+		{
+			return Polygon(new Point(x0, y0), new Point(x1, y0), new Point(x1, y1), new Point(x0, y1));
+		}
+
+		private static IRegion2D Polygon(params Point[] points)
+		{
+			var polygon = new Polygon2D();
+			polygon.AddRange(points);
+			polygon.Add(points[0]);
+			return new Region2D(new PolyLine2D(polygon));
+		}
+
+		private ICrossSection Create(CrossSectionType type, IMaterial material, string name, params IRegion2D[] regions)
+		{
+			var css = new CrossSection { CrossSectionType = type, Name = name };
+			foreach (IRegion2D region in regions.Where(r => r != null))
+			{
+				css.Components.Add(new CssComponent(region, material));
+			}
+
+			Storage?.GetContainer<ICrossSection>().Add(css);
+			return css;
+		}
+	}
+}
