@@ -67,5 +67,52 @@ namespace GALVENO.Services.Common.ServiceOne
 
 		/// <inheritdoc/>
 		public double DefZZ { get; set; }
+
+		// The names the system length provider writes the same values by, for the directions
+		// of BucklingDirection: the coefficient and the length of the element.
+		public double KyCoefficient { get => Kyy; set => Kyy = value; }
+
+		public double KyLengthOfElement { get => act_L0Y; set => act_L0Y = value; }
+
+		public double KzCoefficient { get => Kzz; set => Kzz = value; }
+
+		public double KzLengthOfElement { get => act_L0Z; set => act_L0Z = value; }
+
+		public double KtCoefficient { get => Kyz; set => Kyz = value; }
+
+		public double KtLengthOfElement { get => act_L0YZ; set => act_L0YZ = value; }
+
+		public double KltCoefficient { get => Kz_ltb; set => Kz_ltb = value; }
+
+		public double KltLengthOfElement { get => act_L0LTB; set => act_L0LTB = value; }
+
+		public double KltSecondLengthOfElement { get; set; } = 1.0;
+
+		public double KyDeflCoefficient { get; set; } = 1.0;
+
+		public double KyDeflLengthOfElement { get; set; }
+
+		public double KyDeflSecondLengthOfElement { get; set; }
+
+		public double KzDeflCoefficient { get; set; } = 1.0;
+
+		public double KzDeflLengthOfElement { get; set; }
+
+		public double KzDeflSecondLengthOfElement { get; set; }
+
+		public ConsoleDefinition ConsoleDefinitionY { get; set; }
+
+		public ConsoleDefinition ConsoleDefinitionZ { get; set; }
+
+		// The node coefficients of the member's ends for each direction of the buckling data.
+		public CoordinantCoefficients CoordinantY { get; set; } = new CoordinantCoefficients();
+
+		public CoordinantCoefficients CoordinantZ { get; set; } = new CoordinantCoefficients();
+
+		public CoordinantCoefficients CoordinantLT { get; set; } = new CoordinantCoefficients();
+
+		public CoordinantCoefficients CoordinantYSway { get; set; } = new CoordinantCoefficients();
+
+		public CoordinantCoefficients CoordinantLTSway { get; set; } = new CoordinantCoefficients();
 	}
 }
