@@ -1,7 +1,16 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using System.Xml.Serialization;
+using FrameModeler.DataProviderService;
+using FrameModeler.DataProviderService.Data;
 using Prism.Events;
 using SyneLin.Common;
+using SyneLin.OpenModel;
+using SyneLin.OpenModel.Geometry3D;
+using SyneLin.OpenModel.Loading;
+using SyneLin.OpenModel.Model;
 using SyneLin.WsBase;
 using Unity;
 using Xunit;
@@ -56,6 +65,84 @@ namespace Tests
 
 			Assert.False(modeler.IsProject);
 			Assert.Null(service.Data);
+		}
+
+		// The modeler's "NewIOM" hands an open model's XML through Convertor_IOM_FrameDataDAL to the
+		// data service (the DAL reads SharedAppData, a WPF type, so the service is called here as the
+		// pipe calls it), which makes the frame data: nodes, the supported one, straight members with
+		// their cross-sections, load groups, cases and combinations.
+		[Fact]
+		public void OpenModelBecomesFrameData()
+		{
+			var model = PortalFrame();
+
+			var result = Import(model, "frame");
+
+			Assert.Null(result.Message);
+			FrameData frame = result.Result;
+			Assert.Equal(TypeSubApp.Frame, frame.SubApp);
+			Assert.Equal(LoadPlaneType.YZ, frame.LoadPlaneType);
+			Assert.Equal(3, frame.Node.Count);
+			Assert.True(frame.Node[1].Support);
+			Assert.False(frame.Node[2].Support);
+			Assert.Equal(2, frame.Beam.Count);
+			Assert.Equal(2, frame.Beam[2].BeginNode);
+			Assert.Equal(3, frame.Beam[2].EndNode);
+			Assert.Equal("HEA200", frame.CrossSection[frame.Beam[2].CrossSection].Name);
+			Assert.True(frame.LoadGroup[1].Permanent);
+			Assert.Equal(1, frame.LoadCase[1].LoadGroup);
+			Assert.Equal(1.35, frame.Combination[1].Items[1]);
+		}
+
+		// A plane frame must lie in one YZ plane; the 3D frame takes the same model; a model with
+		// no straight member and text that is no open model give a message and no data.
+		[Fact]
+		public void ImportRefusesWhatIsNoFrameOfTheProgram()
+		{
+			var model = PortalFrame();
+			model.Point3D[2].X = 4.0;
+
+			Assert.Null(Import(model, "frame").Result);
+			Assert.Equal(LoadPlaneType.LoadPlane3D, Import(model, "frame3D").Result.LoadPlaneType);
+
+			model.Element1D.Clear();
+			Assert.Null(Import(model, "frame3D").Result);
+			Assert.NotNull(Import(model, "frame3D").Message);
+
+			var noModel = new Convertor_IOM_FrameData().IOMtoFrameData(Encoding.UTF8.GetBytes("<OpenModel><Point3D>"), new SyneLin.WsLib.StringParam("frame"));
+			Assert.Null(noModel.Result);
+			Assert.NotNull(noModel.Message);
+		}
+
+		private static IOMtoFrameDataResult Import(OpenModel model, string subApp)
+		{
+			var file = new MemoryStream();
+			new XmlSerializer(typeof(OpenModel)).Serialize(file, model);
+			return new Convertor_IOM_FrameData().IOMtoFrameData(file.ToArray(), new SyneLin.WsLib.StringParam(subApp));
+		}
+
+		private static OpenModel PortalFrame()
+		{
+			var model = new OpenModel();
+			var points = new[] { new Point3D { Id = 1, Name = "N1" }, new Point3D { Id = 2, Name = "N2", Z = 3.0 }, new Point3D { Id = 3, Name = "N3", Y = 6.0, Z = 3.0 } };
+			model.Point3D.AddRange(points);
+			var css = new SyneLin.OpenModel.CrossSection.CrossSectionParameter { Id = 7, Name = "HEA200" };
+			model.CrossSection.Add(css);
+			for (int i = 0; i < 2; i++)
+			{
+				var segment = new LineSegment3D { Id = i + 1, StartPoint = new ReferenceElement(points[i]), EndPoint = new ReferenceElement(points[i + 1]) };
+				model.LineSegment3D.Add(segment);
+				model.Element1D.Add(new Element1D { Id = i + 1, Name = "E" + (i + 1), Segment = new ReferenceElement(segment), CrossSectionBegin = new ReferenceElement(css) });
+			}
+			model.PointSupportNode.Add(new PointSupportNode { Id = 1, Node = new ReferenceElement(points[0]) });
+			var group = new LoadGroup { Id = 1, Name = "G", GroupType = LoadGroupType.Permanent };
+			model.LoadGroup.Add(group);
+			var loadCase = new LoadCase { Id = 1, Name = "Self weight", LoadGroup = new ReferenceElement(group) };
+			model.LoadCase.Add(loadCase);
+			var combi = new CombiInput { Id = 1, Name = "ULS" };
+			combi.Items.Add(new CombiItem { Id = 1, Coeff = 1.35, LoadCase = new ReferenceElement(loadCase) });
+			model.CombiInput.Add(combi);
+			return model;
 		}
 
 		private enum Groups
