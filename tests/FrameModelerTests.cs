@@ -1,0 +1,230 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using System.Xml.Serialization;
+using FrameModeler.DataProviderService;
+using FrameModeler.DataProviderService.Data;
+using Prism.Events;
+using SyneLin.Common;
+using SyneLin.OpenModel;
+using SyneLin.OpenModel.Geometry3D;
+using SyneLin.OpenModel.Loading;
+using SyneLin.OpenModel.Model;
+using SyneLin.WsBase;
+using Unity;
+using Xunit;
+
+namespace Tests
+{
+	// The Ws modelers' main region controller (086's MainRegionControllerBase) and their ribbon
+	// (WsToolBarController), as a modeler joins them: the ribbon's project buttons go through the
+	// toolbar to the controller, the service makes the project, and the toolbar follows it.
+	public class FrameModelerTests
+	{
+		// "New" runs the program's wizard, the service creates the project and the wizard's data is
+		// written into it; the toolbar hears the new project and its buttons follow; "Close" drops it.
+		[Fact]
+		public void RibbonNewMakesTheWizardsProjectAndCloseDropsIt()
+		{
+			var container = new UnityContainer();
+			container.RegisterInstance<IEventAggregator>(new EventAggregator());
+			var service = new ProjectService();
+			var modeler = new Modeler(container, service);
+			var toolbar = new Toolbar(container, service);
+
+			Assert.False(toolbar.CanProjectAction("Close"));
+			toolbar.ProjectAction("New");
+
+			Assert.True(modeler.IsProject);
+			Assert.Equal(new[] { "project 1", "beam 6 m" }, service.Data);
+			Assert.Equal(Groups.Model, toolbar.FlagGroupe);
+			Assert.True(toolbar.CanProjectAction("Close"));
+			Assert.False(toolbar.CanProjectAction("New"));
+			Assert.False(toolbar.CanProjectAction("Undo"));
+			Assert.False(toolbar.CanProjectAction("Calculate"));
+
+			toolbar.ProjectAction("Close");
+
+			Assert.False(modeler.IsProject);
+			Assert.Null(service.Data);
+			Assert.Equal(Groups.Nothing, toolbar.FlagGroupe);
+		}
+
+		// A wizard that is cancelled never calls back: no project is made.
+		[Fact]
+		public void CancelledWizardMakesNoProject()
+		{
+			var container = new UnityContainer();
+			container.RegisterInstance<IEventAggregator>(new EventAggregator());
+			var service = new ProjectService();
+			var modeler = new Modeler(container, service) { Cancel = true };
+			var toolbar = new Toolbar(container, service);
+
+			toolbar.ProjectAction("New");
+
+			Assert.False(modeler.IsProject);
+			Assert.Null(service.Data);
+		}
+
+		// The modeler's "NewIOM" hands an open model's XML through Convertor_IOM_FrameDataDAL to the
+		// data service (the DAL reads SharedAppData, a WPF type, so the service is called here as the
+		// pipe calls it), which makes the frame data: nodes, the supported one, straight members with
+		// their cross-sections, load groups, cases and combinations.
+		[Fact]
+		public void OpenModelBecomesFrameData()
+		{
+			var model = PortalFrame();
+
+			var result = Import(model, "frame");
+
+			Assert.Null(result.Message);
+			FrameData frame = result.Result;
+			Assert.Equal(TypeSubApp.Frame, frame.SubApp);
+			Assert.Equal(LoadPlaneType.YZ, frame.LoadPlaneType);
+			Assert.Equal(3, frame.Node.Count);
+			Assert.True(frame.Node[1].Support);
+			Assert.False(frame.Node[2].Support);
+			Assert.Equal(2, frame.Beam.Count);
+			Assert.Equal(2, frame.Beam[2].BeginNode);
+			Assert.Equal(3, frame.Beam[2].EndNode);
+			Assert.Equal("HEA200", frame.CrossSection[frame.Beam[2].CrossSection].Name);
+			Assert.True(frame.LoadGroup[1].Permanent);
+			Assert.Equal(1, frame.LoadCase[1].LoadGroup);
+			Assert.Equal(1.35, frame.Combination[1].Items[1]);
+		}
+
+		// A plane frame must lie in one YZ plane; the 3D frame takes the same model; a model with
+		// no straight member and text that is no open model give a message and no data.
+		[Fact]
+		public void ImportRefusesWhatIsNoFrameOfTheProgram()
+		{
+			var model = PortalFrame();
+			model.Point3D[2].X = 4.0;
+
+			Assert.Null(Import(model, "frame").Result);
+			Assert.Equal(LoadPlaneType.LoadPlane3D, Import(model, "frame3D").Result.LoadPlaneType);
+
+			model.Element1D.Clear();
+			Assert.Null(Import(model, "frame3D").Result);
+			Assert.NotNull(Import(model, "frame3D").Message);
+
+			var noModel = new Convertor_IOM_FrameData().IOMtoFrameData(Encoding.UTF8.GetBytes("<OpenModel><Point3D>"), new SyneLin.WsLib.StringParam("frame"));
+			Assert.Null(noModel.Result);
+			Assert.NotNull(noModel.Message);
+		}
+
+		private static IOMtoFrameDataResult Import(OpenModel model, string subApp)
+		{
+			var file = new MemoryStream();
+			new XmlSerializer(typeof(OpenModel)).Serialize(file, model);
+			return new Convertor_IOM_FrameData().IOMtoFrameData(file.ToArray(), new SyneLin.WsLib.StringParam(subApp));
+		}
+
+		private static OpenModel PortalFrame()
+		{
+			var model = new OpenModel();
+			var points = new[] { new Point3D { Id = 1, Name = "N1" }, new Point3D { Id = 2, Name = "N2", Z = 3.0 }, new Point3D { Id = 3, Name = "N3", Y = 6.0, Z = 3.0 } };
+			model.Point3D.AddRange(points);
+			var css = new SyneLin.OpenModel.CrossSection.CrossSectionParameter { Id = 7, Name = "HEA200" };
+			model.CrossSection.Add(css);
+			for (int i = 0; i < 2; i++)
+			{
+				var segment = new LineSegment3D { Id = i + 1, StartPoint = new ReferenceElement(points[i]), EndPoint = new ReferenceElement(points[i + 1]) };
+				model.LineSegment3D.Add(segment);
+				model.Element1D.Add(new Element1D { Id = i + 1, Name = "E" + (i + 1), Segment = new ReferenceElement(segment), CrossSectionBegin = new ReferenceElement(css) });
+			}
+			model.PointSupportNode.Add(new PointSupportNode { Id = 1, Node = new ReferenceElement(points[0]) });
+			var group = new LoadGroup { Id = 1, Name = "G", GroupType = LoadGroupType.Permanent };
+			model.LoadGroup.Add(group);
+			var loadCase = new LoadCase { Id = 1, Name = "Self weight", LoadGroup = new ReferenceElement(group) };
+			model.LoadCase.Add(loadCase);
+			var combi = new CombiInput { Id = 1, Name = "ULS" };
+			combi.Items.Add(new CombiItem { Id = 1, Coeff = 1.35, LoadCase = new ReferenceElement(loadCase) });
+			model.CombiInput.Add(combi);
+			return model;
+		}
+
+		private enum Groups
+		{
+			Nothing,
+			Model,
+		}
+
+		private class ProjectService : IWsDalModel<List<string>, object>
+		{
+			private int count;
+
+			public List<string> Data { get; private set; }
+
+			public IWsDataProviderDAL<List<string>, object> Provider => null;
+
+			IDataProvider<List<string>> IDalModel<List<string>>.Provider => null;
+
+			public IWsPipe Pipe => null;
+
+			public string ProjectDir { get; set; }
+
+			public bool SilentMode { get; set; }
+
+			public void CreateModel(string projectId, List<string> basic, Action<List<string>> callBack)
+			{
+				Data = new List<string> { "project " + ++count };
+				callBack(Data);
+			}
+
+			public void Close(Action callBack)
+			{
+				Data = null;
+				callBack();
+			}
+		}
+
+		private class ProjectVM : IDataViewModel<List<string>, object>
+		{
+			private readonly UrClientComplex<object> status = new UrClientComplex<object>(UrClientType.Data);
+
+			public event EventHandler OnChangedForUI;
+
+			public event EventHandler OnChangedData;
+
+			public IUrService UndoRedo { get; } = new UrService();
+
+			public bool IsCalculate => false;
+
+			public UrClientComplex<object> GetStatusWrapper() => status;
+		}
+
+		private class Modeler : MainRegionControllerBase<List<string>, ProjectVM, object>
+		{
+			public Modeler(IUnityContainer container, IWsDalModel<List<string>, object> service)
+				: base(container, null, container.Resolve<IEventAggregator>(), service, null)
+			{
+			}
+
+			public bool Cancel { get; set; }
+
+			public override void OnWizard(string type, Action<object> callback)
+			{
+				if (!Cancel)
+					callback("beam 6 m");
+			}
+
+			public override void UpdateDataWizard(object wizardData, List<string> modelerData, Action<bool> callback)
+			{
+				modelerData.Add((string)wizardData);
+				callback(true);
+			}
+		}
+
+		private class Toolbar : WsToolBarController<List<string>, ProjectVM, object, Groups>
+		{
+			public Toolbar(IUnityContainer container, IWsDalModel<List<string>, object> service)
+				: base(container, service)
+			{
+			}
+
+			public override Groups InitialStatus(bool empty) => empty ? Groups.Nothing : Groups.Model;
+		}
+	}
+}
