@@ -27,5 +27,9 @@ namespace PrideZa.AppAutomation
         public string ApplicationTempDir { get; set; }
 
         public string GrpcPort { get; set; }
+
+        string IApplicationConfig.ClientId => AutomationClientId;
+
+        string IApplicationConfig.ProjectPath => StartupProject;
     }
 }

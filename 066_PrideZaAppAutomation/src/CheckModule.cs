@@ -12,6 +12,7 @@ namespace PrideZa.AppAutomation
     using SyneLin;
     using PrideZa.Diagnostics;
     using PrideZa.Plugin;
+    using PrideZa.Plugin.Utilities;
 
     public abstract class CheckModule<T> : ModuleBase, ICheckModule<T>
     {

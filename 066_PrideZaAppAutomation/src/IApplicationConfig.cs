@@ -1,13 +1,17 @@
 namespace PrideZa.AppAutomation
 {
 	/// <summary>
-	/// How the application was started: its mode and the port of the gRPC channel to the program
-	/// that started it (empty when none).
+	/// How the application was started: its mode, the id of the program that started it and the
+	/// port of the gRPC channel to it (empty when none), and the project folder to open.
 	/// </summary>
 	public interface IApplicationConfig
 	{
 		ApplicationMode Mode { get; }
 
 		string GrpcPort { get; }
+
+		string ClientId { get; }
+
+		string ProjectPath { get; }
 	}
 }

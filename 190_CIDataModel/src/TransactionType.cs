@@ -10,5 +10,12 @@ namespace CI.DataModel
 
 		/// <summary>Only reads.</summary>
 		ReadOnly,
+
+		/// <summary>The names other callers give the two.</summary>
+		Read = ReadOnly,
+
+		Write = ReadWrite,
+
+		Update = ReadWrite,
 	}
 }

@@ -1,4 +1,5 @@
 using CI.DataModel;
+using SyneLin;
 
 namespace CI.ProjectData
 {
@@ -10,6 +11,9 @@ namespace CI.ProjectData
 	{
 		/// <summary>Gets the state that is not saved with the project.</summary>
 		IAppStateNotPersistent AppStateNotPersistent { get; }
+
+		/// <summary>Gets the open project.</summary>
+		IIdeaProject Project { get; }
 
 		/// <summary>Gets the storage of the model's items.</summary>
 		IContainerStorage Storage { get; }

@@ -12,6 +12,14 @@ namespace SyneLin
 		public const int AutomationAppNeedsRestartDueToFirstRunDialogExitCode = 2;
 
 		/// <summary>
+		/// The folders under the user's local application data that hold the programs' temporary
+		/// files: the suite's folder and the working projects' folder in it.
+		/// </summary>
+		public const string SyneLinTempDirName = "SyneLin";
+
+		public const string WsTempDirName = "WsTemp";
+
+		/// <summary>
 		/// The diagnostics tag that carries the licence edition, and its values.
 		/// </summary>
 		public const string IdeaLicenseEditionSentryTagName = "license.edition";

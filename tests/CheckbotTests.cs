@@ -1,0 +1,128 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Threading;
+using System.Threading.Tasks;
+using PrideZa.Plugin;
+using PrideZa.Plugin.Grpc;
+using SyneLin.OpenModel;
+using Xunit;
+
+namespace Tests
+{
+	public class CheckbotTests
+	{
+		// A link hosted over gRPC starts the checkbot with a port of the hosting's range; the
+		// checkbot's end connects there as its start does, and its import of the host's active
+		// selection reaches the link's ImportActive, whose model comes back to it. When the checkbot
+		// leaves, the link's hosting reports that the application finished.
+		[Fact]
+		public void LinkHostingServesItsImportToTheCheckbotOverGrpc()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "checkbot-grpc-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(dir);
+			string argsFile = Path.Combine(dir, "args.txt");
+			// The checkbot itself is a WPF program: in its place a script notes how it was started.
+			string app = Path.Combine(dir, "ValroTra.sh");
+			File.WriteAllText(app, "#!/bin/sh\necho \"$@\" > '" + argsFile + "'\n");
+			Process.Start("chmod", "+x " + app).WaitForExit();
+
+			var link = new TestLink();
+			IBIMPluginHosting hosting = new GrpcBimHostingFactory(new TestLinkFactory(link, app), null).Create();
+			var statuses = new List<AppStatus>();
+			hosting.AppStatusChanged += (sender, e) => statuses.Add(e.Status);
+			Task linkRun = hosting.RunAsync("4711", dir);
+
+			string args = WaitForFile(argsFile);
+			int port = int.Parse(Regex.Match(args, @"-grpcPort:(\d+)").Groups[1].Value);
+			Assert.InRange(port, GrpcBimPluginHosting.FirstPort, GrpcBimPluginHosting.LastPort);
+			Assert.Contains("-automation:4711", args);
+			Assert.Contains(dir, args);
+
+			var communicator = new GrpcClient(null);
+			communicator.Connect("4711", port);
+			Task session = communicator.StartAsync();
+			var checkbot = new AutomationHostingGrpc<IPrideZaApp, IApplicationBIM>(null, communicator, null, "PrideZaAutomationHosting");
+			Assert.Null(checkbot.Service);
+			var connected = new ManualResetEventSlim();
+			checkbot.AppStatusChanged += (sender, e) => { if (e.Status == AppStatus.Connected) connected.Set(); };
+			Task checkbotRun = checkbot.RunAsync("4711");
+			Assert.True(connected.Wait(TimeSpan.FromSeconds(30)));
+
+			Assert.Equal("Test host", checkbot.Service.GetApplicationName());
+			Assert.False(checkbot.Service.IsCAD());
+			List<ModelBIM> models = BimConvert.ConvertBimModel19(checkbot.Service.GetActiveSelectionModelXML(CountryCode.ECEN, RequestedItemsType.Connections));
+			Assert.Equal(RequestedItemsType.Connections, link.Requested);
+			Assert.Equal("Frame", models.Single().Project);
+			Assert.Equal(new[] { 3, 8 }, models.Single().Items.Select(i => i.Id));
+			// The link keeps what it handed over as its selection, and selects on the checkbot's call.
+			Assert.Equal(2, checkbot.Service.GetActiveSelection().Count);
+			checkbot.Service.SelectModelItemsAsync(new List<BIMItemId> { new BIMItemId { Id = 8, Type = BIMItemType.Member } }).Wait();
+			Assert.Equal(8, link.Activated.Single().Id);
+			Assert.NotNull(link.PrideZaApp);
+
+			communicator.Dispose();
+			Assert.True(linkRun.Wait(TimeSpan.FromSeconds(30)));
+			Assert.True(checkbotRun.Wait(TimeSpan.FromSeconds(30)));
+			Assert.Equal(new[] { AppStatus.Connected, AppStatus.Finished }, statuses.ToArray());
+			Assert.Null(checkbot.Service);
+		}
+
+		private static string WaitForFile(string path)
+		{
+			for (int i = 0; i < 300 && !File.Exists(path); i++)
+			{
+				Thread.Sleep(100);
+			}
+
+			Thread.Sleep(100);
+			return File.ReadAllText(path);
+		}
+
+		// A link as an analysis program's plug-in writes it: its model of the host's selection.
+		private class TestLink : ApplicationBIM
+		{
+			public RequestedItemsType? Requested { get; private set; }
+
+			public List<BIMItemId> Activated { get; private set; }
+
+			protected override string ApplicationName => "Test host";
+
+			public override void ActivateInBIM(List<BIMItemId> items) => Activated = items;
+
+			protected override ModelBIM ImportActive(CountryCode countryCode, RequestedItemsType requestedType)
+			{
+				Requested = requestedType;
+				return new ModelBIM
+				{
+					Project = "Frame",
+					Model = new OpenModel(),
+					RequestedItems = requestedType,
+					Items = new List<BIMItemId> { new BIMItemId { Id = 3, Type = BIMItemType.Node }, new BIMItemId { Id = 8, Type = BIMItemType.Member } },
+				};
+			}
+
+			protected override List<ModelBIM> ImportSelection(CountryCode countryCode, List<BIMItemsGroup> items) => new List<ModelBIM>();
+		}
+
+		private class TestLinkFactory : IBIMPluginFactory
+		{
+			private readonly ApplicationBIM link;
+
+			public TestLinkFactory(ApplicationBIM link, string appPath)
+			{
+				this.link = link;
+				PrideZaAppPath = appPath;
+			}
+
+			public string FeaAppName => "Test host";
+
+			public string PrideZaAppPath { get; }
+
+			public IApplicationBIM Create() => link;
+		}
+	}
+}
