@@ -9,18 +9,6 @@ namespace GALVENO.UI.Common.Converters
 {
 }
 
-namespace SyneLin.Controls.Behaviors
-{
-}
-
-namespace SyneLin.Controls.Tools
-{
-}
-
-namespace GALVENO.UI.Common.Constant
-{
-}
-
 namespace CI.SceneDrw2D.Tools
 {
 }
@@ -30,5 +18,9 @@ namespace Common
 }
 
 namespace CI.MainAppResources
+{
+}
+
+namespace SyneLin.Controls.ViewModel
 {
 }
