@@ -8,6 +8,14 @@ using System.Threading;
 using System.Threading.Tasks;
 using PrideZa.Plugin;
 using PrideZa.Plugin.Grpc;
+using CI.ApplicationSettings;
+using CI.ApplicationSettings.Concrete;
+using CI.ApplicationSettings.Solver;
+using MahApps.Metro.Controls.Dialogs;
+using PrideZa.SettingsStore.Application;
+using PrideZa.SettingsStore.Services;
+using PrideZa.SettingsUI.ViewModels;
+using SyneLin.WsLibCssService;
 using SyneLin.OpenModel;
 using Xunit;
 
@@ -69,6 +77,63 @@ namespace Tests
 			Assert.True(checkbotRun.Wait(TimeSpan.FromSeconds(30)));
 			Assert.Equal(new[] { AppStatus.Connected, AppStatus.Finished }, statuses.ToArray());
 			Assert.Null(checkbot.Service);
+		}
+
+		// The settings dialog of a concrete setup: its page comes from the project's concrete
+		// settings; an edit of γc goes to the concrete store, and Save writes it to the
+		// project's settings file and closes the dialog.
+		[Fact]
+		public void SettingsDialogEditsAndSavesASetting()
+		{
+			string dir = NewProjectSettings(out PersistentApplicationSettings appSettings);
+			var dialog = new SettingsViewModel(appSettings, ConcreteStore(appSettings), DialogCoordinator.Instance);
+			bool closed = false;
+			dialog.DialogClosed += () => closed = true;
+
+			GammaC(dialog).Content = "1,45";
+			dialog.SaveCommand.Execute(null);
+
+			Assert.True(dialog.IsSaved);
+			Assert.True(closed);
+			Assert.Equal(1.45, new PersistentSettings<ConcreteSettings>(dir).GetSettings(false).GammaCPersistentTransient, 6);
+		}
+
+		// Closing the dialog without saving keeps the project's settings file as it was.
+		[Fact]
+		public void SettingsDialogClosedUnsavedKeepsTheSettings()
+		{
+			string dir = NewProjectSettings(out PersistentApplicationSettings appSettings);
+			var dialog = new SettingsViewModel(appSettings, ConcreteStore(appSettings), DialogCoordinator.Instance);
+
+			GammaC(dialog).Content = "1,45";
+			dialog.CloseCommand.Execute(null);
+
+			Assert.False(dialog.IsSaved);
+			Assert.Equal(1.5, new PersistentSettings<ConcreteSettings>(dir).GetSettings(false).GammaCPersistentTransient, 6);
+		}
+
+		private static string NewProjectSettings(out PersistentApplicationSettings appSettings)
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "checkbot-settings-" + Guid.NewGuid().ToString("N"));
+			var solver = new PersistentSettings<SolverSettings>(dir);
+			var concrete = new PersistentSettings<ConcreteSettings>(dir);
+			solver.SaveSettings(new SolverSettings());
+			concrete.SaveSettings(new ConcreteSettings { GammaCPersistentTransient = 1.5 });
+			appSettings = new PersistentApplicationSettings(new List<IPersistentSettings<ISettings>> { solver, concrete }, CodeType.ECEN, true);
+			return dir;
+		}
+
+		// The solver page's tree shows lengths through a WPF converter, which doesn't load under
+		// Mono: the dialog gets the concrete store of the two the project's factory makes.
+		private static IList<PrideZa.SettingsStore.ISettingsStore<PrideZa.SettingsStore.States.ISettingsState>> ConcreteStore(PersistentApplicationSettings appSettings)
+		{
+			return new AppSettingsStoreFactory().CreateSettingStores(appSettings).Where(store => store.SettingsType == SettingsType.Concrete).ToList();
+		}
+
+		private static PrideZa.SettingsStore.BasicTypes.IHierarchicalItem GammaC(SettingsViewModel dialog)
+		{
+			return dialog.Pages.SelectMany(page => page.SubItems).SelectMany(group => group.SubItems ?? Enumerable.Empty<PrideZa.SettingsStore.BasicTypes.IHierarchicalItem>())
+				.Single(item => item.PropertyInfo?.Name == nameof(IConcreteSettings.GammaCPersistentTransient));
 		}
 
 		private static string WaitForFile(string path)

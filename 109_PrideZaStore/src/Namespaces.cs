@@ -27,3 +27,31 @@ namespace PrideZa.Store.Utilities
 namespace PrideZa.Store.Presenters.PresenterHelpers
 {
 }
+
+namespace GALVENO.StructModel.Structure.Geometry
+{
+}
+
+namespace GALVENO.StructModel.Structure.ImmutableWrappers
+{
+}
+
+namespace GALVENO.StructModel.StructuralMember
+{
+}
+
+namespace GALVENO.StructModel.Plugins
+{
+}
+
+namespace CI.Associations
+{
+}
+
+namespace SyneLin.BimToConnectionsService
+{
+}
+
+namespace SyneLin.SyneLinApiModel.Dummy
+{
+}

@@ -12,7 +12,6 @@ using GALVENO.StructModel.Structure;
 using SyneLin.OpenModel.CrossSection;
 using SyneLin.OpenModel.Material;
 using GALVENO.StructModel.Loading;
-using GALVENO.StructModel.Structure.ConnectionPoint;
 using CI.Geometry3D;
 using SyneLin.OpenModel.BimModel;
 using SyneLin.OpenModel.Visitors;
