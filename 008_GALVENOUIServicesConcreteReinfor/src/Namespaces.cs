@@ -200,3 +200,27 @@ namespace GALVENO.UI.ServicesPresentType
 namespace GALVENO.UI.ServicesPresentation.Concrete.ReinfSect
 {
 }
+
+namespace GALVENO.Services.Concrete.Assembly
+{
+}
+
+namespace GALVENO.Services.Concrete.Project
+{
+}
+
+namespace GALVENO.Services.Concrete.Units
+{
+}
+
+namespace GALVENO.Services.Messages
+{
+}
+
+namespace GALVENO.Solvers.Concrete.CrossSection
+{
+}
+
+namespace GALVENO.UI.Services.Concrete.ReinforcedSection.ReinforcedSection.CrossSection
+{
+}

@@ -320,3 +320,27 @@ namespace GALVENO.Utilities
 namespace GALVENO.WM.ServicesPresentTypes
 {
 }
+
+namespace GALVENO.CrossSection.Materials
+{
+}
+
+namespace GALVENO.CrossSection.Sections
+{
+}
+
+namespace GALVENO.Services.Concrete.SectionModel.Properties
+{
+}
+
+namespace GALVENO.Services.Concrete.ServicePoint.Reinforcement
+{
+}
+
+namespace GALVENO.Services.Steel.CrossSection
+{
+}
+
+namespace GALVENO.UI.Presentation2D.Utils
+{
+}

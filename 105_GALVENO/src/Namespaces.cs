@@ -1304,3 +1304,143 @@ namespace SyneLin.Types
 namespace SyneLin.WsBase.Controls.Ws
 {
 }
+
+namespace CI.Construction.View
+{
+}
+
+namespace CI.SingleCheckProject
+{
+}
+
+namespace GALVENO.Concrete.Calculations.CalculationControl
+{
+}
+
+namespace GALVENO.Concrete.ReinforcedSection.Proxy
+{
+}
+
+namespace GALVENO.Concrete.ServicePoint.Results
+{
+}
+
+namespace GALVENO.Concrete.SingleCheckProject.Results
+{
+}
+
+namespace GALVENO.Concrete.Tools
+{
+}
+
+namespace GALVENO.Concrete.Utils
+{
+}
+
+namespace GALVENO.ConcreteResults
+{
+}
+
+namespace GALVENO.Extensions
+{
+}
+
+namespace GALVENO.MaterialData
+{
+}
+
+namespace GALVENO.SDK.Model
+{
+}
+
+namespace GALVENO.SDK.Proxy
+{
+}
+
+namespace GALVENO.Services.Component
+{
+}
+
+namespace GALVENO.Services.Concrete.Constants
+{
+}
+
+namespace GALVENO.Services.Concrete.Joint
+{
+}
+
+namespace GALVENO.Services.Concrete.ProjectData
+{
+}
+
+namespace GALVENO.Services.Concrete.ReinforcedSection.Properties
+{
+}
+
+namespace GALVENO.Services.Concrete.Results
+{
+}
+
+namespace GALVENO.Services.Concrete.ServicePoint.Results.CrossSection
+{
+}
+
+namespace GALVENO.Services.Concrete.ServicePoint.Results.Ec2.Utils
+{
+}
+
+namespace GALVENO.StructModel.Structure.CrossSection
+{
+}
+
+namespace GALVENO.UI.Common.HtmlProtocol.Extensions
+{
+}
+
+namespace GALVENO.UI.Common.HtmlProtocol.Protocol
+{
+}
+
+namespace GALVENO.UI.Concrete.ReinforcedSection.Presenters.Protocol
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Model
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.Presenters.Results
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.View
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.ActionStages
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.BottomTabs.TimeAxis
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.Protocol
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.XtraReport.Message
+{
+}
+
+namespace GALVENO.UI.Concrete.TreeModelViewModel.Selection
+{
+}
+
+namespace GALVENO.UI.Services.Constants
+{
+}
+
+namespace SyneLin.TemplateFileManager.Model
+{
+}

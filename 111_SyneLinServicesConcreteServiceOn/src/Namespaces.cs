@@ -136,3 +136,23 @@ namespace SyneLin.StructModel.Construction
 namespace SyneLin.TaskAssignment.TasksInput.FollowingSources
 {
 }
+
+namespace CI.CheckResultStorage
+{
+}
+
+namespace CI.OM.Loading
+{
+}
+
+namespace GALVENO.StructModel.Extensions
+{
+}
+
+namespace GALVENO.StructModel.Structure.Sections
+{
+}
+
+namespace GALVENO.StructModel.Supports
+{
+}

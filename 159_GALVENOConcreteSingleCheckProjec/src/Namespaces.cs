@@ -36,3 +36,11 @@ namespace GALVENO.StructModel.Structure.Instances
 namespace Result_Connection
 {
 }
+
+namespace SyneLin.ConcreteBuilder.Builder
+{
+}
+
+namespace SyneLin.StructModel.Libraries.CrossSection
+{
+}

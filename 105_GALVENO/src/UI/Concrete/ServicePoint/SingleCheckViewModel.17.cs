@@ -4,6 +4,7 @@ using CI.Common.CalculationControl;
 using GALVENO.Concrete.SingleCheckProject;
 using GALVENO.Concrete.SingleCheckProject.Protocol;
 using GALVENO.ConcServicePresentation;
+using Control = System.Windows.Controls.Control;
 using GALVENO.ConcServicePresentation.Protocol;
 
 using GALVENO.UI.Concrete.ServicePoint.Presenters;

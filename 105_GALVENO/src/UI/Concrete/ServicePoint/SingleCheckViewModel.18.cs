@@ -18,6 +18,7 @@ using System.Windows.Media;
 using CI.Common;
 using GALVENO.ConcCalculations;
 using GALVENO.ConcServicePresentation;
+using Window = System.Windows.Window;
 using GALVENO.ConcreteResults;
 using GALVENO.Concrete.ReinforcedSection.Proxy;
 using GALVENO.Concrete.ReinforcementTendonCover;

@@ -20,6 +20,7 @@ using CI.Common;
 using GALVENO.Concrete.SingleCheckProject;
 using GALVENO.Concrete.SingleCheckProject.Protocol;
 using GALVENO.ConcServicePresentation;
+using Window = System.Windows.Window;
 using GALVENO.ConcServicePresentation.Protocol;
 using GALVENO.Results;
 using GALVENO.Results.Checks;

@@ -42,34 +42,8 @@ using Prism.Regions;
 
 namespace GALVENO.UI.Concrete.ServicePoint
 {
-    public class SingleCheckViewModel : NotifyPropertyChangedImpl, IServiceViewModel, IDisposable
+    public partial class SingleCheckViewModel : NotifyPropertyChangedImpl, IServiceViewModel, IDisposable
     {
-        private IUnityContainer container;
-
-        private SingleCheckSectionLimitProvider limitValueProvider;
-
-        internal SingleCheckViewModelOperations viewModelOperations;
-
-        public ISingleCheckSection SelectedCheckSection { get; }
-
-        IReinforcedSection LastReinforcedSection { get; set; }
-
-        IReinforcedSection LastReinforcedSlab { get; set; }
-        ISectionDocumentSetting LastSectionDocumentSettings { get; set; }
-        ICheckMember LastCheckMember { get; set; }
-        ICheckMember LastCheckMemberSlab { get; set; }
-
-        public SingleCheckProject Project { get; set; }
-
-        public SectionsInProjectViewModel SectionsViewModel { get; set; }
-
-        public IRegionManager RegionManager { get; }
-
-        /// <summary>
-        /// Current state of the ServicePresenter
-        /// </summary>
-        public ConcServicePresentStateEnum ControlerState { get; set; }
-
         #region Methods
 
         /// <summary>

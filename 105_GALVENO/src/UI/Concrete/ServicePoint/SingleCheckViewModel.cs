@@ -6,6 +6,7 @@ using System.Xml.Linq;
 using CI.Common;
 using CI.Common.CalculationControl;
 using GALVENO.ConcServicePresentation;
+using Window = System.Windows.Window;
 using GALVENO.ConcServicePresentation.Presenters.ProjectDataPresentation;
 using GALVENO.Concrete.Calculations;
 using CI.ControlLibraryWpf;

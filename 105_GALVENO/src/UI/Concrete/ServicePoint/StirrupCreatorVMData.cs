@@ -8,6 +8,7 @@ using CI.Common.UnitConverters;
 using CI.DataModel;
 using CI.Geometry2D;
 using CI.GiCL2D;
+using Point2D = CI.Geometry2D.Point2D;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.StructModel.Libraries.Material;
 using GALVENO.UI.Common;

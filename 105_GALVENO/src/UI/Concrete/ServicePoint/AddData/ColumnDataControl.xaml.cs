@@ -6,7 +6,7 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Controls;
 using GALVENO.UI.Common;
-using GALVENO.SingleCheckProject;
+using GALVENO.Concrete.SingleCheckProject;
 using GALVENO.ReinfSectData;
 using GALVENO.MainApplicationProject;
 using GALVENO.ReinforcedSection;

@@ -3,7 +3,7 @@ using CI.ProjectData;
 using GALVENO.Services.Concrete;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.SectionModel;
-using GALVENO.SingleCheckProject;
+using GALVENO.Concrete.SingleCheckProject;
 using GALVENO.StructModel.Libraries.Material;
 using PrideZa.WebBrowser;
 using System;

@@ -1,0 +1,6 @@
+// Namespaces that this part's files import (using lines) but from which they use no type that
+// the tree holds.
+
+namespace GALVENO.UI.Services.SettingsPresentation
+{
+}
