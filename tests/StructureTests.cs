@@ -85,6 +85,8 @@ namespace Tests
 			public CheckResult Result => CheckValue <= LimitCheckValue ? CheckResult.Ok : CheckResult.Fail;
 
 			public Guid CalculatorId { get; set; }
+
+			public GALVENO.Services.NonConformity.INonConformityInSection NonConformityInSection => null;
 		}
 	}
 }

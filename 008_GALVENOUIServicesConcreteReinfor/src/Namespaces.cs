@@ -224,3 +224,11 @@ namespace GALVENO.Solvers.Concrete.CrossSection
 namespace GALVENO.UI.Services.Concrete.ReinforcedSection.ReinforcedSection.CrossSection
 {
 }
+
+namespace GALVENO.Services.Concrete.CrossSection.Types
+{
+}
+
+namespace GALVENO.Services.Concrete.Presentation2D.CrossSection
+{
+}

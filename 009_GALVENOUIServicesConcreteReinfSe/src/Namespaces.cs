@@ -344,3 +344,47 @@ namespace GALVENO.Services.Steel.CrossSection
 namespace GALVENO.UI.Presentation2D.Utils
 {
 }
+
+namespace GALVENO.ConcreteResults.Checks
+{
+}
+
+namespace GALVENO.CrossSection.Sections.Rebars
+{
+}
+
+namespace GALVENO.Drw2D.Resource
+{
+}
+
+namespace GALVENO.Services.Basic.Materials
+{
+}
+
+namespace GALVENO.Services.Concrete.Reinforcement.DistributionLine
+{
+}
+
+namespace GALVENO.Services.Concrete.STModel.Materials
+{
+}
+
+namespace GALVENO.Services.CrossSection.ReinforcementDesign
+{
+}
+
+namespace GALVENO.Services.Steel.ServicePoint.Results.EC3
+{
+}
+
+namespace GALVENO.StructModel.LimitState.Concrete.Enum
+{
+}
+
+namespace GALVENO.Structure2D.Resource
+{
+}
+
+namespace GALVENO.UI.Presentation2D.ReinfSectAnnotations.Results
+{
+}

@@ -4,3 +4,11 @@
 namespace SyneLin.MprlAPI
 {
 }
+
+namespace PrideZa.BasicApplication
+{
+}
+
+namespace PrideZa.BasicApplication.SupportServices
+{
+}

@@ -757,10 +757,6 @@ namespace GALVENO.Services.Setup.Concrete.EC2.ClassSetup
 {
 }
 
-namespace GALVENO.Services.Setup.Concrete.Ec2.ConcSetupEc2
-{
-}
-
 namespace GALVENO.Services.Setup.Concrete.GFRP
 {
 }
@@ -1442,5 +1438,701 @@ namespace GALVENO.UI.Services.Constants
 }
 
 namespace SyneLin.TemplateFileManager.Model
+{
+}
+
+namespace CI.ArchiveData
+{
+}
+
+namespace CI.BasicTypes.Basic
+{
+}
+
+namespace CI.Common.Logging
+{
+}
+
+namespace CI.Common.Logging.Sentry
+{
+}
+
+namespace CI.Common.Scripts
+{
+}
+
+namespace CI.Common.UIlib.Translation
+{
+}
+
+namespace CI.Common.UIlib.Visitors
+{
+}
+
+namespace CI.CommonUI.Controls
+{
+}
+
+namespace CI.ConcCalculations.Total.Control
+{
+}
+
+namespace CI.ConcCalculationsSIA.Empty
+{
+}
+
+namespace CI.ConcResultsEC2.ServicePoint.Results
+{
+}
+
+namespace CI.ConcService.Presentation
+{
+}
+
+namespace CI.ConcService.Presentation.SectionResultsFactory
+{
+}
+
+namespace CI.ConcreteResults.Fatigue
+{
+}
+
+namespace CI.CrossSectionService
+{
+}
+
+namespace CI.DataModel.Services
+{
+}
+
+namespace CI.Diagnostic
+{
+}
+
+namespace CI.Finance.Lib
+{
+}
+
+namespace CI.GeomItemPresentation.Tendon
+{
+}
+
+namespace CI.Geometry2D.Crossings
+{
+}
+
+namespace CI.Math.Algo
+{
+}
+
+namespace CI.ProjectData.ServicePoint
+{
+}
+
+namespace CI.ServicePointDE.Concrete.Results
+{
+}
+
+namespace CI.ServiceTypes.Concrete.MemberData.Ec2
+{
+}
+
+namespace CI.SingleCheckProject.ViewsServices
+{
+}
+
+namespace CI.Utils
+{
+}
+
+namespace GALVENO.Beta.ConcSetup
+{
+}
+
+namespace GALVENO.Beta.ConcSetup.CrossSection.Reinforcement.ShapeI
+{
+}
+
+namespace GALVENO.CommonUI.Settings.Data
+{
+}
+
+namespace GALVENO.CommonUI.Settings.Data.ButtonSetting
+{
+}
+
+namespace GALVENO.CommonUI.Settings.Dialog
+{
+}
+
+namespace GALVENO.CommonUI.Settings.Spreadsheet
+{
+}
+
+namespace GALVENO.ConcServicePresentation.PresenterBuilders.SectionPresenters
+{
+}
+
+namespace GALVENO.ConcServicePresentation.Presenters.RcsModelerPresentation
+{
+}
+
+namespace GALVENO.ConcServicePresentation.ToolBar.Ribbon.Calculation.Command
+{
+}
+
+namespace GALVENO.ConcServicePresentation.ToolBar.Ribbon.General.Commands
+{
+}
+
+namespace GALVENO.ConcServicePresentation.Utility
+{
+}
+
+namespace GALVENO.ConcServicePresentation.Windows
+{
+}
+
+namespace GALVENO.Concrete.ControlLibraryWpf.Controls
+{
+}
+
+namespace GALVENO.Concrete.CrossSection.CssCreators
+{
+}
+
+namespace GALVENO.Concrete.DataModel.CrossSection
+{
+}
+
+namespace GALVENO.Concrete.ReinforcedSection.EditorPresentation
+{
+}
+
+namespace GALVENO.Concrete.ServicePoint.AddData
+{
+}
+
+namespace GALVENO.Concrete.ServicePoint.Results.ReinforcedSectResult
+{
+}
+
+namespace GALVENO.Concrete.SingleCheckProject.Checker
+{
+}
+
+namespace GALVENO.Concrete.SingleCheckProject.Checks.Sections
+{
+}
+
+namespace GALVENO.Concrete.SingleCheckProject.ConcreteResults
+{
+}
+
+namespace GALVENO.Concrete.SingleCheckProject.ConcreteSetup
+{
+}
+
+namespace GALVENO.Concrete.SingleCheckProject.Controller
+{
+}
+
+namespace GALVENO.Concrete.SingleCheckProject.MemberCheckResult
+{
+}
+
+namespace GALVENO.Concrete.SingleCheckProject.SlsLimits
+{
+}
+
+namespace GALVENO.Concrete.SingleCheckProject.StructSetup
+{
+}
+
+namespace GALVENO.Concrete.Spandrel.Results.ReinforcedSectResult
+{
+}
+
+namespace GALVENO.ConcreteResults.Reinforcement
+{
+}
+
+namespace GALVENO.ConcreteResults.Results
+{
+}
+
+namespace GALVENO.ConcreteResults.ResultsControl
+{
+}
+
+namespace GALVENO.ControlLibrary
+{
+}
+
+namespace GALVENO.CrossSection.Components
+{
+}
+
+namespace GALVENO.CrossSection.Hybrid
+{
+}
+
+namespace GALVENO.CrossSection.Presenters.Editation.Reinforcement.Editation
+{
+}
+
+namespace GALVENO.CrossSection.Visitors
+{
+}
+
+namespace GALVENO.HelperClass
+{
+}
+
+namespace GALVENO.LibConLib
+{
+}
+
+namespace GALVENO.Localize
+{
+}
+
+namespace GALVENO.Logging
+{
+}
+
+namespace GALVENO.MaM.Storage.Concrete.Materials.ConcreteND
+{
+}
+
+namespace GALVENO.MainApplication.Presentation.Libraries.CrossSection
+{
+}
+
+namespace GALVENO.MainApplicationProject.Common.Dialog
+{
+}
+
+namespace GALVENO.MainApplicationProject.Common.WPFStandards
+{
+}
+
+namespace GALVENO.Nuget.FontAwesome
+{
+}
+
+namespace GALVENO.PresentationService.Concrete
+{
+}
+
+namespace GALVENO.PresentationService.Concrete.PostProcessing
+{
+}
+
+namespace GALVENO.Results.GFRP
+{
+}
+
+namespace GALVENO.Results.GFRP.Psm
+{
+}
+
+namespace GALVENO.Results.ResultsGeoTypes.CrossSection
+{
+}
+
+namespace GALVENO.Services.Concrete.Attributes.Prestress
+{
+}
+
+namespace GALVENO.Services.Concrete.Calculations
+{
+}
+
+namespace GALVENO.Services.Concrete.Eurocode
+{
+}
+
+namespace GALVENO.Services.Concrete.LibrariesConcrete
+{
+}
+
+namespace GALVENO.Services.Concrete.Protocol
+{
+}
+
+namespace GALVENO.Services.Concrete.Protocol.Check
+{
+}
+
+namespace GALVENO.Services.Concrete.ReinfSTMReport
+{
+}
+
+namespace GALVENO.Services.Concrete.ReinfSectAttribCross
+{
+}
+
+namespace GALVENO.Services.Concrete.ReinfSectMprl
+{
+}
+
+namespace GALVENO.Services.Concrete.ReinforcedSection.Calculations
+{
+}
+
+namespace GALVENO.Services.Concrete.ReinforcedSection.CrossSection.Reinforcement.Rectan
+{
+}
+
+namespace GALVENO.Services.Concrete.ReinforcedSection.CrossSection.Reinforcement.ShapeI
+{
+}
+
+namespace GALVENO.Services.Concrete.ReinforcedSection.Providers.CrossSection
+{
+}
+
+namespace GALVENO.Services.Concrete.ReinforcedSection.Services
+{
+}
+
+namespace GALVENO.Services.Concrete.Results.ServiceResults
+{
+}
+
+namespace GALVENO.Services.Concrete.ServicePoint.Results.Ec2.Utils.ResultTables.ConcShortTerm
+{
+}
+
+namespace GALVENO.Services.Concrete.StressLosses
+{
+}
+
+namespace GALVENO.Services.ConnectionToUser
+{
+}
+
+namespace GALVENO.Services.LibrariesConcrete.CrossSection
+{
+}
+
+namespace GALVENO.Services.LongTerm
+{
+}
+
+namespace GALVENO.Services.MemberData.Concrete.SIA.Geometry
+{
+}
+
+namespace GALVENO.Services.NonConformity.Concrete.Ec2
+{
+}
+
+namespace GALVENO.Services.Protocol.ForceEquilibriumCheck
+{
+}
+
+namespace GALVENO.Services.Section.Concrete
+{
+}
+
+namespace GALVENO.Services.Section.Concrete.CrossSectionEditor
+{
+}
+
+namespace GALVENO.Services.Standard
+{
+}
+
+namespace GALVENO.StructModel.Collection
+{
+}
+
+namespace GALVENO.StructModel.Diff
+{
+}
+
+namespace GALVENO.StructModel.HelpClasses
+{
+}
+
+namespace GALVENO.StructModel.StructBasic
+{
+}
+
+namespace GALVENO.TemplateFileManager.Interfaces
+{
+}
+
+namespace GALVENO.UI.Common.ComboBoxable
+{
+}
+
+namespace GALVENO.UI.Common.Controls.IdeaGrid
+{
+}
+
+namespace GALVENO.UI.Common.Controls.ParagraphEditor
+{
+}
+
+namespace GALVENO.UI.Common.PropertiesEditor
+{
+}
+
+namespace GALVENO.UI.Common.Util
+{
+}
+
+namespace GALVENO.UI.Common.Utilities
+{
+}
+
+namespace GALVENO.UI.CommonUI.GeomItemPresentation.Templates
+{
+}
+
+namespace GALVENO.UI.CommonUI.PresentationInit
+{
+}
+
+namespace GALVENO.UI.Concrete.CalcSettings
+{
+}
+
+namespace GALVENO.UI.Concrete.CalculationSetting
+{
+}
+
+namespace GALVENO.UI.Concrete.ConcreteCrossSectionData
+{
+}
+
+namespace GALVENO.UI.Concrete.Controls.CrossSection.Reinforcement.TendonPresenter
+{
+}
+
+namespace GALVENO.UI.Concrete.Controls.Main
+{
+}
+
+namespace GALVENO.UI.Concrete.Controls.Properties
+{
+}
+
+namespace GALVENO.UI.Concrete.CrossSectionEditor
+{
+}
+
+namespace GALVENO.UI.Concrete.CrossSectionEditor.PrestressNone
+{
+}
+
+namespace GALVENO.UI.Concrete.CrossSectionView
+{
+}
+
+namespace GALVENO.UI.Concrete.Presentation.Controls
+{
+}
+
+namespace GALVENO.UI.Concrete.Presentation.Libraries
+{
+}
+
+namespace GALVENO.UI.Concrete.PresentationInit
+{
+}
+
+namespace GALVENO.UI.Concrete.Presenters.Common
+{
+}
+
+namespace GALVENO.UI.Concrete.Presenters.CommonData
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.CrossSections
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement.Main
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement.Model
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.UserSettings
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.View.ChangeSection
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.Protocol.Check
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.ViewModels.CrossSection.Reinforcement.Editation
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.Views.CrossSection.Components
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.Views.CrossSection.Components.CompConcrete
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.Views.CrossSection.Components.CompConcrete.Layers
+{
+}
+
+namespace GALVENO.UI.Concrete.WebBrowserUI
+{
+}
+
+namespace GALVENO.UI.DataProvider
+{
+}
+
+namespace GALVENO.UI.Interactions
+{
+}
+
+namespace GALVENO.UI.Mvp.Application
+{
+}
+
+namespace GALVENO.UI.NodeCheck.EC3
+{
+}
+
+namespace GALVENO.UI.NodeCheck.EC3.AddData
+{
+}
+
+namespace GALVENO.UI.Presentation2D.DrawingTools
+{
+}
+
+namespace GALVENO.UI.Presenters.ToolbarButtons
+{
+}
+
+namespace GALVENO.UI.RC
+{
+}
+
+namespace GALVENO.UI.Services.Common.MenuRibbonToolbar.Menu
+{
+}
+
+namespace GALVENO.UI.Services.Common.MenuRibbonToolbar.Setting
+{
+}
+
+namespace GALVENO.UI.Services.Common.MenuRibbonToolbar.Setting.MenuResult
+{
+}
+
+namespace GALVENO.UI.Services.Concrete.Calculation
+{
+}
+
+namespace GALVENO.UI.Services.Concrete.FlowPresentation
+{
+}
+
+namespace GALVENO.UI.Services.Concrete.GFRP.Protocol
+{
+}
+
+namespace GALVENO.UI.Services.Concrete.IntDiagram
+{
+}
+
+namespace GALVENO.UI.Services.Concrete.ReinforcedSection.ReinfSectResults
+{
+}
+
+namespace GALVENO.UI.Services.Concrete.ReinforcedSection.Setup
+{
+}
+
+namespace GALVENO.UI.Services.CrossSections
+{
+}
+
+namespace GALVENO.UI.Services.Interfaces
+{
+}
+
+namespace GALVENO.UI.Services.ProjectTreeBrowser
+{
+}
+
+namespace GALVENO.UI.ServicesPresentation.Presenters.Common.Metro
+{
+}
+
+namespace GALVENO.UI.WpfControlLibrary
+{
+}
+
+namespace GALVENO.UIlib.Composite
+{
+}
+
+namespace GALVENO.Utility2D
+{
+}
+
+namespace GALVENO.WC.GridClasses.Composite
+{
+}
+
+namespace GALVENO.WC.ValueBinding
+{
+}
+
+namespace PrideZa.ServicesPresenter.Input
+{
+}
+
+namespace PrideZa.Spreadsheets.Abstractions.Concrete.SpreadsheetsServicePoint
+{
+}
+
+namespace PrideZa.SyneLinModelLibrary
+{
+}
+
+namespace PrideZa.TranslationManager
+{
+}
+
+namespace GALVENO.UI.Concrete.Export
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.CheckMember
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.Commands
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.Data
+{
+}
+
+namespace GALVENO.UI.Concrete.ServicePoint.Presenters.Section
 {
 }

@@ -7,7 +7,7 @@ using CI.ProductInformation;
 using GALVENO.Services.Concrete;
 using GALVENO.Services.Setup.Concrete;
 using GALVENO.StructModel.Structure;
-using GALVENO.StructModel.Structure.CheckMember;
+using static GALVENO.StructModel.Structure.CheckMember;
 
 namespace SyneLin.Services.Concrete.ServiceOne
 {

@@ -156,3 +156,15 @@ namespace GALVENO.StructModel.Structure.Sections
 namespace GALVENO.StructModel.Supports
 {
 }
+
+namespace CI.CheckResultStorage.SingleCheck
+{
+}
+
+namespace GALVENO.Services.Concrete.ServiceOne.Results
+{
+}
+
+namespace GALVENO.StructModel.Loading.Selection.Items
+{
+}

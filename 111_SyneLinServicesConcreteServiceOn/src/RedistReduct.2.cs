@@ -17,7 +17,7 @@ using CI.Geometry3D;
 using GALVENO.StructModel.Geometry;
 using CI.ConcreteResults;
 using CI.ConcreteResultsEC2;
-using GALVENO.Concrete.SingleCheckProject.Builder.RcsSectionBuilder;
+using static GALVENO.Concrete.SingleCheckProject.Builder.RcsSectionBuilder;
 using GALVENO.StructModel.Structure.Sections;
 using GALVENO.Concrete.SingleCheckProject.Section;
 using GALVENO.Concrete.SingleCheckProject.Property;

@@ -23,6 +23,12 @@ namespace GALVENO.Concrete.SingleCheckProject
 		/// <summary>Gets or sets the time (in seconds, as the callers give it: 28 days is 2419200) the load acts at.</summary>
 		public double Time { get; set; }
 
+		/// <summary>Sets the load to a copy of the internal force.</summary>
+		public void SetInternalForce(CI.Common.InternalForce force)
+		{
+			this.LoadImpulse = new CI.Common.InternalForce(force.N, force.Qy, force.Qz, force.Mx, force.My, force.Mz);
+		}
+
 		/// <summary>
 		/// Creates a load of the given kind and combination acting at the given time, with zero
 		/// internal forces.

@@ -44,3 +44,15 @@ namespace SyneLin.ConcreteBuilder.Builder
 namespace SyneLin.StructModel.Libraries.CrossSection
 {
 }
+
+namespace CI.SingleCheckProject.Data
+{
+}
+
+namespace CI.StructuralElements.StructuralModel.Loading
+{
+}
+
+namespace GALVENO.Concrete.SingleCheckProject.Section
+{
+}

@@ -1,15 +1,22 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using CI.DataModel;
 using CI.ProjectData;
+using GALVENO.Concrete.SingleCheckProject.Results;
 using GALVENO.Services.Concrete;
+using GALVENO.Services.Concrete.ReinforcedSection;
+using GALVENO.Services.Concrete.ServicePoint;
 using GALVENO.Services.NonConformity;
+using GALVENO.Services.Setup;
 
 namespace GALVENO.Concrete.SingleCheckProject
 {
 	/// <summary>
-	/// A project of the concrete section check: the storage of its containers, the modeler that
-	/// handed the model in, the design code, and the project data held in the storage.
+	/// A project of the concrete section check: the storage of its containers (project data,
+	/// concrete data, setup, members, reinforced sections, sections), the modeler that handed the
+	/// model in, the design code, the results of its checks and its file.
 	/// </summary>
 	public class SingleCheckProject
 	{
@@ -25,11 +32,17 @@ namespace GALVENO.Concrete.SingleCheckProject
 			this.ContainerStorage = containerStorage;
 			this.RcsModeler = rcsModeler;
 			this.DesignCode = designCode;
-			this.IsStandAloneRcs = isStandAloneRcs;
+			this.SingleCheckFactory = new SingleCheckFactory(containerStorage);
 		}
+
+		/// <summary>Gets or sets whether the check runs as a program of its own (the stand-alone program sets it at its start).</summary>
+		public static bool IsStandAloneRcs { get; set; }
 
 		/// <summary>Gets the storage of the project's containers.</summary>
 		public IContainerStorage ContainerStorage { get; }
+
+		/// <summary>Gets the storage of the project's containers (the name the services read it under).</summary>
+		public IContainerStorage Model => this.ContainerStorage;
 
 		/// <summary>Gets the modeler that handed the model in.</summary>
 		public IRcsModeler RcsModeler { get; }
@@ -37,19 +50,85 @@ namespace GALVENO.Concrete.SingleCheckProject
 		/// <summary>Gets the design code of the project.</summary>
 		public GALVENO.CountryCode DesignCode { get; }
 
-		/// <summary>Gets whether the check runs as a program of its own.</summary>
-		public bool IsStandAloneRcs { get; }
-
 		/// <summary>Gets the project data held in the storage.</summary>
 		public IProjectData ProjectData => this.ContainerStorage.GetContainer<IProjectData>().FirstOrDefault();
 
 		/// <summary>Gets the concrete data of the project (code and its setup) held in the storage.</summary>
 		public IProjectDataConcrete ProjectDataConcrete => this.ContainerStorage.GetContainer<IProjectDataConcrete>().FirstOrDefault();
 
+		/// <summary>Gets the setup of the design code held in the storage.</summary>
+		public ICalculationSetup ConcreteSetup => this.ContainerStorage.GetContainer<ICalculationSetup>().FirstOrDefault();
+
+		/// <summary>Gets the setup of the design code (the name the services read it under).</summary>
+		public ICalculationSetup CalculationSetup => this.ConcreteSetup;
+
+		/// <summary>Gets the sections of the project.</summary>
+		public IEnumerable<ISingleCheckSection> Sections => this.ContainerStorage.GetContainer<ISingleCheckSection>();
+
+		/// <summary>Gets the reinforced sections of the project.</summary>
+		public IEnumerable<IReinforcedSection> ReinfSections => this.ContainerStorage.GetContainer<IReinforcedSection>();
+
+		/// <summary>Gets the factory of the project's items.</summary>
+		public SingleCheckFactory SingleCheckFactory { get; }
+
+		/// <summary>Gets the results of the checks.</summary>
+		public SingleCheckProjectResults ProjectResults { get; } = new SingleCheckProjectResults();
+
+		/// <summary>Gets or sets what the licence allows with the report.</summary>
+		public StudentVersionData StudentVersionData { get; set; } = new StudentVersionData();
+
 		/// <summary>Gets or sets the path and name of the project's file.</summary>
 		public string ProjectPathName { get; set; }
 
+		/// <summary>Gets the name of the project's file (null where it has none).</summary>
+		public string ProjectFileName => string.IsNullOrEmpty(this.ProjectPathName) ? null : Path.GetFileName(this.ProjectPathName);
+
+		/// <summary>Gets or sets the stamp of the saving in progress (empty while none is).</summary>
+		public Guid SavedProjectStamp { get; set; }
+
 		/// <summary>Gets or sets the nonconformities found when the model was imported.</summary>
 		public IList<INonConformityIssues> ImportIssues { get; set; }
+
+		/// <summary>Gets whether the project has a section to check.</summary>
+		public bool IsProjectReady => this.Sections.Any();
+
+		/// <summary>Writes the project to its file; with setAsProjectFile the file becomes the project's.</summary>
+		public void SaveProject(string fileName, bool overwrite, bool setAsProjectFile)
+		{
+			if (!overwrite && File.Exists(fileName))
+			{
+				throw new IOException($"The file {fileName} exists.");
+			}
+
+			SingleCheckProjectFile.Write(this, fileName);
+			if (setAsProjectFile)
+			{
+				this.ProjectPathName = fileName;
+			}
+		}
+
+		/// <summary>Writes the project in the XML format (.rcs, .xml).</summary>
+		public void XmlSerialize(string fileName, bool overwrite)
+		{
+			this.SaveProject(fileName, overwrite, false);
+		}
+
+		/// <summary>Forgets the results of every section.</summary>
+		public void DeleteResultAllSections()
+		{
+			this.ProjectResults.Clear();
+		}
+
+		/// <summary>Forgets the results of the section and of its extremes.</summary>
+		public void DeleteSectionResults(ISingleCheckSection section)
+		{
+			this.ProjectResults.DeleteSectionResults(section);
+		}
+
+		/// <summary>Closes the project: its results are forgotten.</summary>
+		public void Close()
+		{
+			this.ProjectResults.Clear();
+		}
 	}
 }

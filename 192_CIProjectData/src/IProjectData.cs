@@ -29,5 +29,8 @@ namespace CI.ProjectData
 
 		/// <summary>Gets or sets whether the fire resistance is checked.</summary>
 		bool FireResistanceCheck { get; set; }
+
+		/// <summary>Gets or sets the design code of the project.</summary>
+		GALVENO.CountryCode Code { get; set; }
 	}
 }

@@ -16,6 +16,7 @@ namespace CI.ProjectData
 		private string description;
 		private object codeDependentData;
 		private bool fireResistanceCheck;
+		private GALVENO.CountryCode code;
 
 		/// <inheritdoc/>
 		public string ProjectName
@@ -64,6 +65,12 @@ namespace CI.ProjectData
 		{
 			get => this.fireResistanceCheck;
 			set => this.Set(ref this.fireResistanceCheck, value, nameof(this.FireResistanceCheck));
+		}
+
+		public GALVENO.CountryCode Code
+		{
+			get => this.code;
+			set => this.Set(ref this.code, value, nameof(this.Code));
 		}
 
 		private void Set<T>(ref T field, T value, string propertyName)

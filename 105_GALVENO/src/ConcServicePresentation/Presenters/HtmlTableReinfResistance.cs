@@ -6,7 +6,7 @@ using GALVENO.UI.Common.HtmlProtocol;
 using GALVENO.UI.Common.HtmlProtocol.Helpers;
 using GALVENO.UI.Concrete.ServicePoint.Presenters.ResultsPresentations.Converters;
 using GALVENO.UI.Services.Concrete.ServicePoint.Results.Converters;
-using PrideZa.Translation.Resources;
+using static PrideZa.Translation.Resources;
 
 namespace GALVENO.ConcServicePresentation.Presenters
 {

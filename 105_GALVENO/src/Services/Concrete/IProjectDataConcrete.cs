@@ -1,9 +1,17 @@
+using CI.DataModel;
+using GALVENO.StructModel.Libraries.Material;
+
 namespace GALVENO.Services.Concrete
 {
 	/// <summary>
-	/// The concrete data of a project: the code and its setup.
+	/// The concrete data of a project: the materials new sections and bars take.
 	/// </summary>
-	public interface IProjectDataConcrete
+	public interface IProjectDataConcrete : IModelItem
 	{
+		/// <summary>Gets or sets the concrete of new sections.</summary>
+		IMatConcrete DefaultConcreteMaterial { get; set; }
+
+		/// <summary>Gets or sets the reinforcement of new bars and stirrups.</summary>
+		IMatReinforcement DefaultReinforcementMaterial { get; set; }
 	}
 }

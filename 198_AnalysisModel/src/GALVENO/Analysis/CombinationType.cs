@@ -38,5 +38,13 @@ namespace GALVENO.Analysis
 
 		/// <summary>A load combination of no given kind.</summary>
 		LoadCombination,
+		/// <summary>The limit states of a section extreme built from a member's combinations (ULS is the fundamental one).</summary>
+		ULS_ACC,
+		ULS_FATIGUE,
+		ULS_FATIGUE_SERVICEABILITY,
+		SLS_CHARACTERISTICS,
+		SLS_FREQUENT,
+		SLS_QUASI_PERMANENT,
+		FIRE_RESISTANCE,
 	}
 }

@@ -15,5 +15,13 @@ namespace GALVENO.Analysis
 		SecondOrderEffect,
 		Begin,
 		End,
+		/// <summary>The forces of a section extreme: in general, for the reinforcement (and its additional part), for the stresses (in general, of concrete, of steel) and for shear.</summary>
+		InternalForce,
+		Reinforcement,
+		ReinforcementAdditional,
+		Stress,
+		ConcrStress,
+		SteelStress,
+		Shear,
 	}
 }

@@ -1,4 +1,5 @@
 using CI.DataModel;
+using GALVENO.Concrete.SingleCheckProject.Protocol;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.StructModel.Structure;
 
@@ -18,5 +19,8 @@ namespace GALVENO.Services.Concrete.ServicePoint
 
 		/// <summary>Gets or sets the reinforced cross-section of the section.</summary>
 		IReinforcedSection ReinfSection { get; set; }
+
+		/// <summary>Gets how the section is written in the report.</summary>
+		SectionReportSetting ReportSetting { get; }
 	}
 }

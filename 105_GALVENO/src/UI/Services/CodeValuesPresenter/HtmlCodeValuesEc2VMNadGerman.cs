@@ -1,6 +1,6 @@
 using System.Windows;
 using GALVENO.Services.Setup;
-using GALVENO.Services.Setup.Concrete.Ec2.ConcSetupEc2;
+using static GALVENO.Services.Setup.Concrete.Ec2.ConcSetupEc2;
 using GALVENO.UI.Common.HtmlProtocol.Helpers;
 using GALVENO.UI.Common.HtmlProtocol.VM;
 using GALVENO.UI.Services.Helpers;

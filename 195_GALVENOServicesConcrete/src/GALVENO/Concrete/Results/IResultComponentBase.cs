@@ -1,9 +1,14 @@
+using GALVENO.Services.Concrete.SectionModel;
+
 namespace GALVENO.Concrete.Results
 {
 	/// <summary>
-	/// The result of one component of a reinforced section model (a concrete region, a bar, a tendon) in one combination.
+	/// The result in one component of a checked section (a concrete point, a bar, a tendon): where it
+	/// lies, its strain and stress and their limits.
 	/// </summary>
-	public interface IResultComponentBase
+	public interface IResultComponentBase : GALVENO.Services.Concrete.ServicePoint.Results.IResultCheckPoint
 	{
+		/// <summary>Gets the kind of component the result belongs to.</summary>
+		CssCompModelAttribute CompModelAttribute { get; }
 	}
 }

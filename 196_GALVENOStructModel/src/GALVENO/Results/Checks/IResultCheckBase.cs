@@ -1,4 +1,5 @@
 using System;
+using GALVENO.Services.NonConformity;
 
 namespace GALVENO.Results.Checks
 {
@@ -19,5 +20,8 @@ namespace GALVENO.Results.Checks
 
 		/// <summary>Gets or sets the id of the calculator that made the result.</summary>
 		Guid CalculatorId { get; set; }
+
+		/// <summary>Gets the findings of the check in the section (null where it has none).</summary>
+		INonConformityInSection NonConformityInSection { get; }
 	}
 }

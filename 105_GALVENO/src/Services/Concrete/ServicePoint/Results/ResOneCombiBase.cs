@@ -2,6 +2,7 @@ using System;
 using CI.Common;
 using GALVENO.Analysis;
 using GALVENO.Results.Checks;
+using GALVENO.Services.NonConformity;
 
 namespace GALVENO.Services.Concrete.ServicePoint.Results
 {
@@ -30,5 +31,8 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
 
 		/// <inheritdoc/>
 		public Guid CalculatorId { get; set; }
+
+		/// <inheritdoc/>
+		public INonConformityInSection NonConformityInSection { get; set; } = new NonConformityInSection();
 	}
 }

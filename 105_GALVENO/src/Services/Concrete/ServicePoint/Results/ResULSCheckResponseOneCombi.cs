@@ -1,9 +1,27 @@
+using System.Collections.Generic;
+using System.Linq;
+using CI.Common;
+using GALVENO.Concrete.Results;
+
 namespace GALVENO.Services.Concrete.ServicePoint.Results
 {
 	/// <summary>
-	/// The response of a section to the ultimate forces of one combination.
+	/// The response of a section to the design forces of one combination: the plane of strain
+	/// found, the strains and stresses in the concrete's points and in the bars, and the greatest
+	/// ratio of a strain to its limit as the check value.
 	/// </summary>
-	public class ResULSCheckResponseOneCombi : ResOneCombiBase, IResULSCheckResponseOneCombi
+	public class ResULSCheckResponseOneCombi : ResOneCombiBase, IResULSCheckResponseOneCombi, IExtremeResultsOnCSS
 	{
+		public PlaneDeformation PlaneDeformation { get; set; }
+
+		public IList<IResultComponentBase> ComponentResults { get; } = new List<IResultComponentBase>();
+
+		public IResultCheckPoint Epscc => this.ComponentResults.OfType<IResultPolygonComponent>().OrderBy(c => c.Strain).FirstOrDefault();
+
+		public IResultCheckPoint Epsct => this.ComponentResults.OfType<IResultPolygonComponent>().OrderByDescending(c => c.Strain).FirstOrDefault();
+
+		public IResultCheckPoint Epstt => this.ComponentResults.OfType<IResultReinforcementComponent>().OrderByDescending(c => c.Strain).FirstOrDefault();
+
+		public IResultCheckPoint Epsr => this.ComponentResults.OfType<IResultReinforcementComponent>().OrderByDescending(c => c.LimStrain == 0 ? 0 : System.Math.Abs(c.Strain / c.LimStrain)).FirstOrDefault();
 	}
 }

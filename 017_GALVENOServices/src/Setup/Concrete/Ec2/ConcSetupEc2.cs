@@ -1,0 +1,253 @@
+using System;
+using GALVENO.Services.Setup;
+
+namespace GALVENO.Services.Setup.Concrete.Ec2
+{
+	/// <summary>
+	/// The EN 1992-1-1 setup of a concrete project: the code's coefficients, each kept as a setup
+	/// value that a national annex may replace (the recommended values where the code gives one).
+	/// </summary>
+	[Serializable]
+	public class ConcSetupEc2 : CalculationSetup, IConcSetup
+	{
+		public ConcSetupEc2()
+		{
+			this.InitValues();
+		}
+
+		/// <summary>The coefficients of the setup, by their place in its values.</summary>
+		public enum SetupValue
+		{
+			AlphacW,
+			BarArrangmentLimitationType,
+			BarLimitationNdMax,
+			CU2_Ec2_table_3_10,
+			Coeff5_10_9_r_inf_post,
+			Coeff5_10_9_r_inf_pre,
+			Coeff5_10_9_r_sup_post,
+			Coeff5_10_9_r_sup_pre,
+			Coeff5_2_5_theta0,
+			Coeff5_8_6_3_GammaCe,
+			CoeffCrdc,
+			CoeffEpsudByEpsuk,
+			CoeffEpsudByEpsuk_p,
+			CoeffK,
+			CoeffK1,
+			CoeffKl,
+			CoeffKp,
+			CoeffNi1,
+			CoeffNi_DIN_1992_1_1,
+			CoeffVmin,
+			Coeff_2_4_2_2_Gamma_p_fav,
+			Coeff_2_4_2_2_Gamma_p_unfav,
+			Coeff_7_1,
+			Coeff_7_1a,
+			Coeff_7_2,
+			Coeff_7_2_K1,
+			Coeff_7_2_K2,
+			Coeff_7_2_K3,
+			Coeff_7_2_K4,
+			Coeff_7_2_K5,
+			Coeff_7_2a,
+			Coeff_7_3,
+			Coeff_7_3_4_K3,
+			Coeff_7_3_4_K4,
+			Coeff_7_4,
+			DecompressionDistance,
+			DecompressionLimitValue,
+			DecompressionLimitValueForSecondStat,
+			DesignShearForceLimitDistance_Beam_Switch,
+			DesignShearForceLimitDistance_TransverseLayer_Switch,
+			DivisionStrain,
+			GammaC,
+			GammaS,
+			GammaSp,
+			InteractionDiagramCheckType,
+			IterationPrecission,
+			IterationSteps,
+			LimitCheckValue,
+			LimitationMinB,
+			LoadDuration,
+			MaxDisplayCheckValue,
+			MaxLongReinfDistBeam,
+			MaxLongReinfPercBeam,
+			MaxLongReinfPercColumn,
+			MaxShearReinfDistBeam,
+			MaxShearReinfDistColumn,
+			MaxShearReinfDistTrans,
+			MaxShearReinfPercBeam,
+			MinLongReinfDiamColumn,
+			MinLongReinfDistBeam,
+			MinLongReinfPercBeam,
+			MinLongReinfPercColumn,
+			MinNoBarCircColumn,
+			MinShearReinfDiamColumn,
+			MinShearReinfPercBeam,
+			ModulusType,
+			NA_7_3_1_Wmax_Ec2_1_1,
+			NA_7_3_1_Wmax_Ec2_2,
+			NA_Fat63_Exp0,
+			NA_Table_7_4N_1991_1_1,
+			PlaneDiagramCount,
+			RcsEftCapacityReductionCoefAlfaAlfac,
+			RcsShearCapacityResistanceMethod,
+			RcsTorsionCapacityMethod,
+			RcsTorsionReinforcementDefinition,
+			ReinforcementArea,
+			SetupTable63,
+			SetupTable63_OENORM,
+			SetupTable64,
+			SetupTable64_OENORM,
+			SetupTable74_W_max_1992_1_1_OENORM,
+			SetupTableOENORM11_Annex10,
+			SetupTable_45n_1991_2,
+			SetupTable_NA_49A9A4E0_5c25_4e5b_A338_2838743bC06F,
+			SetupTable_NA_7_101DE_1992_2_Roadway,
+			SetupTable_NA_7_102DE_1992_2_Railway,
+			SetupTable_NA_7_103DE,
+			SetupTable_NA_7_3_1_WmaxDecomp_Ec2_1_1,
+			SetupTable_NA_7_3_1_Wmax_Ec2_1_1,
+			SetupTable_NA_C18086AC_f917_488d_A7f3_F5e9cf1B983F,
+			SetupTable_NA_WmaxDecompShortTimeLoading_63ab9ih3i9,
+			SetupTable_NA_WmaxShortTimeLoading_63ab9ih3i9,
+			SetupTable_W_max_1992_2,
+			SigmaLimitType,
+			TableJointParameters_DIN_1992_1_1,
+			Theta,
+			ThetaMax,
+			ThetaMin,
+			Theta_c,
+			Theta_max_f,
+			Theta_min_c,
+			Theta_min_t,
+			Theta_t,
+			WeakenedByBars,
+			WeakenedByDucts,
+			WeakenedByTendons,
+			Size,
+		}
+
+		/// <summary>Gets or sets the partial factor of concrete γc (2.4.2.4).</summary>
+		public double GammaC { get => this.Get(SetupValue.GammaC); set => this.SetValue((int)SetupValue.GammaC, value); }
+
+		/// <summary>Gets or sets the partial factor of reinforcing steel γs (2.4.2.4).</summary>
+		public double GammaS { get => this.Get(SetupValue.GammaS); set => this.SetValue((int)SetupValue.GammaS, value); }
+
+		/// <summary>Gets or sets the ratio of the design to the characteristic ultimate strain of reinforcement εud/εuk (3.2.7(2)).</summary>
+		public double CoeffEpsudByEpsuk { get => this.Get(SetupValue.CoeffEpsudByEpsuk); set => this.SetValue((int)SetupValue.CoeffEpsudByEpsuk, value); }
+
+		/// <summary>Gets or sets k3 of the maximum crack spacing (7.11).</summary>
+		public double Coeff_7_3_4_K3 { get => this.Get(SetupValue.Coeff_7_3_4_K3); set => this.SetValue((int)SetupValue.Coeff_7_3_4_K3, value); }
+
+		/// <summary>Gets or sets k4 of the maximum crack spacing (7.11).</summary>
+		public double Coeff_7_3_4_K4 { get => this.Get(SetupValue.Coeff_7_3_4_K4); set => this.SetValue((int)SetupValue.Coeff_7_3_4_K4, value); }
+
+		public override void RestoreValues()
+		{
+			this.values = null;
+			this.InitValues();
+		}
+
+		public override void CheckValues()
+		{
+		}
+
+		public override bool TestAnnexLicences()
+		{
+			return true;
+		}
+
+		public override void UpdateConcreteSetup(object projectData, object projectDataService)
+		{
+		}
+
+		protected override void GetValue(int inx, out bool value) => value = Convert.ToBoolean(this.values[inx].ValueObject);
+
+		protected override void SetValue(int inx, bool value) => this.Set(inx, value ? 1.0 : 0.0);
+
+		protected override void GetValue(int inx, out short value) => value = Convert.ToInt16(this.values[inx].ValueObject);
+
+		protected override void SetValue(int inx, short value) => this.Set(inx, value);
+
+		protected override void GetValue(int inx, out int value) => value = Convert.ToInt32(this.values[inx].ValueObject);
+
+		protected override void SetValue(int inx, int value) => this.Set(inx, value);
+
+		protected override void GetValue(int inx, out long value) => value = Convert.ToInt64(this.values[inx].ValueObject);
+
+		protected override void SetValue(int inx, long value) => this.Set(inx, value);
+
+		protected override void GetValue(int inx, out float value) => value = Convert.ToSingle(this.values[inx].ValueObject);
+
+		protected override void SetValue(int inx, float value) => this.Set(inx, value);
+
+		protected override void GetValue(int inx, out double value) => value = Convert.ToDouble(this.values[inx].ValueObject);
+
+		protected override void SetValue(int inx, double value) => this.Set(inx, value);
+
+		protected override void GetValue<T>(int inx, out T value) => value = (T)Convert.ChangeType(this.values[inx].ValueObject, typeof(T));
+
+		protected override void SetValue<T>(int inx, T value) => this.Set(inx, Convert.ToDouble(value));
+
+		private double Get(SetupValue id)
+		{
+			this.GetValue((int)id, out double value);
+			return value;
+		}
+
+		private void Set(int inx, double value)
+		{
+			((SetupValueEc<double>)this.values[inx]).Value = value;
+			this.NotifyAllChanges();
+		}
+
+		private void InitValues()
+		{
+			if (this.values != null)
+			{
+				return;
+			}
+
+			this.values = new SetupValueBaseEc[(int)SetupValue.Size];
+			for (int i = 0; i < this.values.Length; i++)
+			{
+				this.values[i] = new SetupValueEc<double>(i, 0.0);
+			}
+
+			this.values[(int)SetupValue.GammaC] = new SetupValueEc<double>((int)SetupValue.GammaC, 1.5);
+			this.values[(int)SetupValue.GammaS] = new SetupValueEc<double>((int)SetupValue.GammaS, 1.15);
+			this.values[(int)SetupValue.GammaSp] = new SetupValueEc<double>((int)SetupValue.GammaSp, 1.15);
+			this.values[(int)SetupValue.CoeffEpsudByEpsuk] = new SetupValueEc<double>((int)SetupValue.CoeffEpsudByEpsuk, 0.9);
+			this.values[(int)SetupValue.CoeffEpsudByEpsuk_p] = new SetupValueEc<double>((int)SetupValue.CoeffEpsudByEpsuk_p, 0.9);
+			this.values[(int)SetupValue.Coeff_7_2_K1] = new SetupValueEc<double>((int)SetupValue.Coeff_7_2_K1, 0.6);
+			this.values[(int)SetupValue.Coeff_7_2_K2] = new SetupValueEc<double>((int)SetupValue.Coeff_7_2_K2, 0.45);
+			this.values[(int)SetupValue.Coeff_7_2_K3] = new SetupValueEc<double>((int)SetupValue.Coeff_7_2_K3, 0.8);
+			this.values[(int)SetupValue.Coeff_7_2_K4] = new SetupValueEc<double>((int)SetupValue.Coeff_7_2_K4, 1.0);
+			this.values[(int)SetupValue.Coeff_7_2_K5] = new SetupValueEc<double>((int)SetupValue.Coeff_7_2_K5, 0.75);
+			this.values[(int)SetupValue.Coeff_7_3_4_K3] = new SetupValueEc<double>((int)SetupValue.Coeff_7_3_4_K3, 3.4);
+			this.values[(int)SetupValue.Coeff_7_3_4_K4] = new SetupValueEc<double>((int)SetupValue.Coeff_7_3_4_K4, 0.425);
+			this.values[(int)SetupValue.CoeffCrdc] = new SetupValueEc<double>((int)SetupValue.CoeffCrdc, 0.18);
+			this.values[(int)SetupValue.CoeffK1] = new SetupValueEc<double>((int)SetupValue.CoeffK1, 0.15);
+			this.values[(int)SetupValue.CoeffNi1] = new SetupValueEc<double>((int)SetupValue.CoeffNi1, 0.6);
+			this.values[(int)SetupValue.Coeff_2_4_2_2_Gamma_p_fav] = new SetupValueEc<double>((int)SetupValue.Coeff_2_4_2_2_Gamma_p_fav, 1.0);
+			this.values[(int)SetupValue.Coeff_2_4_2_2_Gamma_p_unfav] = new SetupValueEc<double>((int)SetupValue.Coeff_2_4_2_2_Gamma_p_unfav, 1.3);
+			this.values[(int)SetupValue.Coeff5_10_9_r_sup_pre] = new SetupValueEc<double>((int)SetupValue.Coeff5_10_9_r_sup_pre, 1.05);
+			this.values[(int)SetupValue.Coeff5_10_9_r_inf_pre] = new SetupValueEc<double>((int)SetupValue.Coeff5_10_9_r_inf_pre, 0.95);
+			this.values[(int)SetupValue.Coeff5_10_9_r_sup_post] = new SetupValueEc<double>((int)SetupValue.Coeff5_10_9_r_sup_post, 1.1);
+			this.values[(int)SetupValue.Coeff5_10_9_r_inf_post] = new SetupValueEc<double>((int)SetupValue.Coeff5_10_9_r_inf_post, 0.9);
+			this.values[(int)SetupValue.Coeff5_8_6_3_GammaCe] = new SetupValueEc<double>((int)SetupValue.Coeff5_8_6_3_GammaCe, 1.2);
+			this.values[(int)SetupValue.Coeff5_2_5_theta0] = new SetupValueEc<double>((int)SetupValue.Coeff5_2_5_theta0, 0.005);
+			this.values[(int)SetupValue.ThetaMin] = new SetupValueEc<double>((int)SetupValue.ThetaMin, 21.8);
+			this.values[(int)SetupValue.ThetaMax] = new SetupValueEc<double>((int)SetupValue.ThetaMax, 45.0);
+			this.values[(int)SetupValue.LimitCheckValue] = new SetupValueEc<double>((int)SetupValue.LimitCheckValue, 1.0);
+			this.values[(int)SetupValue.MaxDisplayCheckValue] = new SetupValueEc<double>((int)SetupValue.MaxDisplayCheckValue, 1.0);
+			this.values[(int)SetupValue.IterationSteps] = new SetupValueEc<double>((int)SetupValue.IterationSteps, 100);
+			this.values[(int)SetupValue.IterationPrecission] = new SetupValueEc<double>((int)SetupValue.IterationPrecission, 0.0001);
+			this.values[(int)SetupValue.MinLongReinfDiamColumn] = new SetupValueEc<double>((int)SetupValue.MinLongReinfDiamColumn, 0.008);
+			this.values[(int)SetupValue.MinShearReinfDiamColumn] = new SetupValueEc<double>((int)SetupValue.MinShearReinfDiamColumn, 0.006);
+			this.values[(int)SetupValue.MinNoBarCircColumn] = new SetupValueEc<double>((int)SetupValue.MinNoBarCircColumn, 4);
+			this.values[(int)SetupValue.MaxLongReinfPercColumn] = new SetupValueEc<double>((int)SetupValue.MaxLongReinfPercColumn, 0.04);
+			this.values[(int)SetupValue.MaxLongReinfPercBeam] = new SetupValueEc<double>((int)SetupValue.MaxLongReinfPercBeam, 0.04);
+		}
+	}
+}

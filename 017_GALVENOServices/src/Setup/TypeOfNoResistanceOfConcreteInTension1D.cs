@@ -1,0 +1,11 @@
+namespace GALVENO.Services.Setup
+{
+	/// <summary>
+	/// The kinds its callers name.
+	/// </summary>
+	public enum TypeOfNoResistanceOfConcreteInTension1D
+	{
+		VestigialResistance,
+		InSectionCheck,
+	}
+}

@@ -1,0 +1,52 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using GALVENO.Services.Setup.Concrete.Ec2;
+
+namespace GALVENO.Services.Concrete.Ec2
+{
+	/// <summary>
+	/// The exposure classes (EN 1992-1-1 Table 4.1) a project's concrete is exposed to.
+	/// </summary>
+	public class ExposureClassesDataEc2 : IExposureClassesDataEc2
+	{
+		private readonly List<ExposureClassEc2> classes = new List<ExposureClassEc2>();
+
+		public ExposureClassesDataEc2(params ExposureClassEc2[] classes)
+		{
+			this.classes.AddRange(classes);
+		}
+
+		public event PropertyChangedEventHandler PropertyChanged;
+
+		/// <summary>Chooses a class (once).</summary>
+		public void Add(ExposureClassEc2 exposureClass)
+		{
+			if (!this.classes.Contains(exposureClass))
+			{
+				this.classes.Add(exposureClass);
+				this.PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(this.ExposureClasses)));
+			}
+		}
+
+		public IList<ExposureClassEc2> ExposureClasses(bool withFreezeThaw, bool withChemicalAttack)
+		{
+			return this.classes.Where(c => (withFreezeThaw || c < ExposureClassEc2.XF1 || c > ExposureClassEc2.XF4) && (withChemicalAttack || c < ExposureClassEc2.XA1)).OrderBy(c => c).ToList();
+		}
+
+		public ExposureClassEc2 MaxExposureClass()
+		{
+			return this.classes.Where(c => c >= ExposureClassEc2.X0 && c <= ExposureClassEc2.XS3).DefaultIfEmpty(ExposureClassEc2.X0).Max();
+		}
+
+		public IExposureClassesDataEc2 Clone()
+		{
+			return new ExposureClassesDataEc2(this.classes.ToArray());
+		}
+
+		public override string ToString()
+		{
+			return string.Join(", ", this.ExposureClasses(true, true));
+		}
+	}
+}

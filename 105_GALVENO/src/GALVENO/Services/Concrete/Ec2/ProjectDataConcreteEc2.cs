@@ -1,0 +1,22 @@
+using CI.DataModel;
+using GALVENO.StructModel.Libraries.Material;
+
+namespace GALVENO.Services.Concrete.Ec2
+{
+	/// <summary>
+	/// The concrete data of a project checked by EN 1992: the default materials, the parts of the
+	/// code applied and the exposure of the concrete.
+	/// </summary>
+	public class ProjectDataConcreteEc2 : ElementBase, IProjectDataConcreteEc2
+	{
+		public IMatConcrete DefaultConcreteMaterial { get; set; }
+
+		public IMatReinforcement DefaultReinforcementMaterial { get; set; }
+
+		public bool CodeEN1992_2 { get; set; }
+
+		public bool CodeEN1992_3 { get; set; }
+
+		public IExposureClassesDataEc2 ExposureClassesData { get; set; } = new ExposureClassesDataEc2(Setup.Concrete.Ec2.ExposureClassEc2.XC1);
+	}
+}

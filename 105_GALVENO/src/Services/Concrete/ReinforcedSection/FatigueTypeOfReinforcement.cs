@@ -1,0 +1,10 @@
+namespace GALVENO.Services.Concrete.ReinforcedSection
+{
+	/// <summary>
+	/// The kinds its callers name.
+	/// </summary>
+	public enum FatigueTypeOfReinforcement
+	{
+		Tensile,
+	}
+}

@@ -1,0 +1,73 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using GALVENO.StructModel.Libraries.Material;
+
+namespace GALVENO.Services.Concrete.ReinforcedSection
+{
+	/// <summary>
+	/// A group of bars placed by its input position: whenever bars are added or taken away the
+	/// centres of all of them are laid out again.
+	/// </summary>
+	public abstract class ReinfBarsGroupBase : IReinfBarsGroupBase
+	{
+		private readonly ObservableCollection<IReinfBarBase> bars = new ObservableCollection<IReinfBarBase>();
+		private IMaterial material;
+
+		protected ReinfBarsGroupBase(IBarTypePos typeInputPosition, IReinforcedSectionObserver observer)
+		{
+			this.TypeInputPosition = typeInputPosition;
+			this.Observer = observer;
+			this.bars.CollectionChanged += (s, e) => this.UpdateBarsPosition();
+		}
+
+		public int Id { get; set; }
+
+		/// <summary>Gets or sets how the bars are placed.</summary>
+		public IBarTypePos TypeInputPosition { get; set; }
+
+		/// <summary>Gets or sets the section told about changes.</summary>
+		public IReinforcedSectionObserver Observer { get; set; }
+
+		public IList<IReinfBarBase> Bars => this.bars;
+
+		public int NumberOfBars => this.bars.Count;
+
+		public IMaterial Material
+		{
+			get => this.material ?? this.bars.Select(b => b.Material).FirstOrDefault();
+			set
+			{
+				this.material = value;
+				foreach (IReinfBarBase bar in this.bars)
+				{
+					bar.Material = value;
+				}
+			}
+		}
+
+		public double GetAllBarsLayerArea()
+		{
+			return this.bars.Sum(b => b.As);
+		}
+
+		/// <summary>Places the bars' centres by the input position.</summary>
+		public void UpdateBarsPosition()
+		{
+			if (this.TypeInputPosition == null)
+			{
+				return;
+			}
+
+			var points = this.TypeInputPosition.GetBarPositions(this.bars.Count);
+			for (int i = 0; i < this.bars.Count; i++)
+			{
+				this.bars[i].Id = i + 1;
+				this.bars[i].CentrePoint = points[i];
+			}
+
+			this.Observer?.Modify();
+		}
+	}
+}

@@ -1,0 +1,79 @@
+using System;
+using System.Linq;
+using GALVENO.StructModel.Libraries;
+using GALVENO.StructModel.Libraries.Material;
+using GALVENO.StructModel.Structure;
+
+namespace GALVENO.Services.Concrete.ReinforcedSection
+{
+	/// <summary>
+	/// The base of the creators of a section's reinforcement: the section (and its component) they
+	/// work on, how it is turned in the member, the materials of the bars and stirrups, and the code
+	/// limits they take (the least mandrel diameter, the greatest stirrup spacing, the least bar
+	/// spacing).
+	/// </summary>
+	public abstract class ReinfCreatorSectBase
+	{
+		/// <summary>Gets the section the reinforcement is made in.</summary>
+		public IReinforcedSection ReinfSection { get; private set; }
+
+		/// <summary>Gets the index of the component of the cross-section the reinforcement is laid in.</summary>
+		public int ComponentIndex { get; private set; }
+
+		/// <summary>Gets the turning of the section in the member (radians).</summary>
+		public double LcsRotation { get; private set; }
+
+		/// <summary>Gets the control that brings materials of the library into the project.</summary>
+		public IMprlItemToProjectControl MprlControler { get; private set; }
+
+		/// <summary>Gets the member the section is checked on.</summary>
+		public ICheckMember CheckMember { get; private set; }
+
+		/// <summary>Gets whether the check runs as a program of its own.</summary>
+		public bool StandaloneRcs { get; private set; }
+
+		/// <summary>Gets or sets the setup of the design code.</summary>
+		public object ConcSetup { get; set; }
+
+		public IMaterial LongReinfMaterial { get; set; }
+
+		public IMaterial StirrupMaterial { get; set; }
+
+		public IMaterial TendonMaterial { get; set; }
+
+		protected Func<double, double?> MinMandrelDiameter { get; private set; }
+
+		protected Func<double, double, double, double, bool, double?> MaxShearReinfDistance { get; private set; }
+
+		protected Func<double, IMaterial, int, double?> MinLongReinfDistance { get; private set; }
+
+		/// <summary>
+		/// Takes the section and its component to reinforce with the code's limits; false (nothing
+		/// taken) where the creator does not suit the component's shape.
+		/// </summary>
+		public bool SetReinfSectionAndComponent(IReinforcedSection reinfSection, int cssLibrary, double lcsRotation, IMprlItemToProjectControl mprlControler, Func<double, double?> scaleIn0Request, Func<double, double, double, double, bool, double?> scaleAngleRequest, Func<double, IMaterial, int, double?> scaleMatRequest, ICheckMember checkMember, bool boundaryReinferment)
+		{
+			if (reinfSection?.CrossSection == null || cssLibrary < 0 || cssLibrary >= reinfSection.CrossSection.Components.Count || !this.SuitsComponent(reinfSection.CrossSection.Components.ElementAt(cssLibrary)))
+			{
+				return false;
+			}
+
+			this.ReinfSection = reinfSection;
+			this.ComponentIndex = cssLibrary;
+			this.LcsRotation = lcsRotation;
+			this.MprlControler = mprlControler;
+			this.MinMandrelDiameter = scaleIn0Request;
+			this.MaxShearReinfDistance = scaleAngleRequest;
+			this.MinLongReinfDistance = scaleMatRequest;
+			this.CheckMember = checkMember;
+			this.StandaloneRcs = boundaryReinferment;
+			return true;
+		}
+
+		/// <summary>Makes the reinforcement in the section, in place of what it had where clear is set.</summary>
+		public abstract void CreateReinforcement(object concSetup, bool clear);
+
+		/// <summary>Whether the creator can reinforce the component.</summary>
+		protected abstract bool SuitsComponent(GALVENO.StructModel.Libraries.CrossSection.ICssComponent component);
+	}
+}

@@ -1,0 +1,152 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using System.Windows.Media;
+using CI.DataModel;
+using CI.Geometry2D;
+using GALVENO.StructModel.Libraries.CrossSection;
+
+namespace GALVENO.Services.Concrete.ReinforcedSection
+{
+	/// <summary>
+	/// A reinforced section of a member: its concrete cross-section, the longitudinal bars, the shear
+	/// reinforcement and the tendon and duct layers. The bars and covers tell it (Modify) when they
+	/// change.
+	/// </summary>
+	public class ReinfSection : ElementBase, IReinforcedSection, IReinforcedSectionObserver
+	{
+		public ReinfSection()
+			: this(null)
+		{
+		}
+
+		public ReinfSection(ICrossSection crossSection)
+		{
+			this.CrossSection = crossSection;
+		}
+
+		public ICrossSection CrossSection { get; set; }
+
+		public ICssLongReinfLayers LongReinf { get; private set; } = new CssLongReinfLayers();
+
+		public ICssShearReinf ShearReinf { get; private set; } = new CssShearReinf();
+
+		public IList<IReinfBarsGroupBase> TendonLayers { get; private set; } = new List<IReinfBarsGroupBase>();
+
+		public IList<IReinfBarsGroupBase> TendonDuctLayers { get; private set; } = new List<IReinfBarsGroupBase>();
+
+		/// <summary>Gets whether the concrete is not one of the template shapes (a rectangle).</summary>
+		public bool GeneralReinfShapeType => !(this.CrossSection?.Components.FirstOrDefault()?.Geometry is Rectangle2D);
+
+		/// <summary>A section of a member (not of a slab reinforced in two directions).</summary>
+		public virtual bool TwoWaySlabSection()
+		{
+			return false;
+		}
+
+		public IReinforcedSection Clone()
+		{
+			return this.CloneTransformed(Matrix.Identity, true);
+		}
+
+		/// <summary>A copy turned by the angle (radians) about the origin, with or without its reinforcement.</summary>
+		public IReinforcedSection CloneReinfSectionInAngle(double angle, bool withReinforcement)
+		{
+			var matrix = Matrix.Identity;
+			matrix.Rotate(angle * 180.0 / System.Math.PI);
+			return this.CloneTransformed(matrix, withReinforcement);
+		}
+
+		private ReinfSection CloneTransformed(Matrix matrix, bool withReinforcement)
+		{
+			var copy = new ReinfSection(this.CrossSection?.Clone() as ICrossSection) { Id = this.Id, Name = this.Name };
+			if (copy.CrossSection != null && !matrix.IsIdentity)
+			{
+				foreach (ICssComponent component in copy.CrossSection.Components)
+				{
+					component.SetGeometry(Transform(component.Geometry, matrix));
+				}
+			}
+
+			if (!withReinforcement)
+			{
+				return copy;
+			}
+
+			foreach (IReinfBarsGroupBase group in this.LongReinf.Groups)
+			{
+				// A layer keeps its placing only where the copy is not turned; the bars keep their centres.
+				ReinfBarsGroupBase newGroup = group is ReinfBarsGroupUniform uniform
+					? new ReinfBarsGroupUniform(matrix.IsIdentity ? uniform.TypeInputPosition : null, uniform.Diameter, uniform.Material, copy, uniform.Id)
+					: (ReinfBarsGroupBase)new ReinfBarsGroupSingle(null, copy) { Id = group.Id, Material = group.Material };
+				foreach (IReinfBarBase bar in group.Bars)
+				{
+					newGroup.Bars.Add(new ReinfBar(bar.Diameter, bar.Material, copy) { Id = bar.Id, CentrePoint = matrix.Transform(bar.CentrePoint), BentUpBar = bar.BentUpBar, BentUpDistance = bar.BentUpDistance, BarInclXZ = bar.BarInclXZ, BarInclYZ = bar.BarInclYZ });
+				}
+
+				copy.LongReinf.Groups.Add(newGroup);
+			}
+
+			foreach (IOneStirrup stirrup in this.ShearReinf.Stirrups)
+			{
+				copy.ShearReinf.Stirrups.Add(new OneStirrup { Id = stirrup.Id, Diameter = stirrup.Diameter, Distance = stirrup.Distance, BaseDistance = stirrup.BaseDistance, Material = stirrup.Material, Geometry = Transform((stirrup as OneStirrup)?.Geometry, matrix) });
+			}
+
+			foreach (IShearLoopedBars looped in this.ShearReinf.LoopedBars)
+			{
+				copy.ShearReinf.LoopedBars.Add(looped);
+			}
+
+			foreach (ICssEdgeCover cover in this.ShearReinf.Covers.Covers)
+			{
+				copy.ShearReinf.Covers.Covers.Add(new CssEdgeCover(copy, cover.IdCss, cover.IdOpening, cover.IndexEdge, cover.Cover, cover.Type));
+			}
+
+			foreach (IReinfBarsGroupBase layer in this.TendonLayers)
+			{
+				copy.TendonLayers.Add(layer);
+			}
+
+			foreach (IReinfBarsGroupBase layer in this.TendonDuctLayers)
+			{
+				copy.TendonDuctLayers.Add(layer);
+			}
+
+			return copy;
+		}
+
+		private static IRegion2D Transform(IRegion2D region, Matrix matrix)
+		{
+			if (region == null)
+			{
+				return null;
+			}
+
+			return new Region2D(Transform(region.Outline, matrix), region.Openings.Select(o => Transform(o, matrix)));
+		}
+
+		private static IPolyLine2D Transform(IPolyLine2D polyline, Matrix matrix)
+		{
+			if (polyline == null)
+			{
+				return null;
+			}
+
+			var copy = new PolyLine2D { StartPoint = matrix.Transform(polyline.StartPoint) };
+			foreach (ISegment2D segment in polyline.Segments)
+			{
+				ISegment2D newSegment = segment.CloneSegment();
+				newSegment.EndPoint = matrix.Transform(segment.EndPoint);
+				if (newSegment is ICircularArcSegment2D arc)
+				{
+					arc.Point = matrix.Transform(arc.Point);
+				}
+
+				copy.Segments.Add(newSegment);
+			}
+
+			return copy;
+		}
+	}
+}

@@ -1,0 +1,34 @@
+using System.Linq;
+using GALVENO.Results.Checks;
+using GALVENO.Services.Concrete.ServicePoint.Calculations;
+
+namespace GALVENO.Services.Concrete.ServicePoint.Results.Ec2
+{
+	/// <summary>
+	/// The crack width of a section under its SLS combinations (EN 1992-1-1 7.3.4): the long-term
+	/// (quasi-permanent) check, and the short-term one where it is made.
+	/// </summary>
+	public class ResSLSCrackWidthEC2 : ResListChecks, IResSLSCrackWidthEC2
+	{
+		/// <summary>Gets or sets the kind of the check.</summary>
+		public TypeSLSCrackWidthCheck Check { get; set; }
+
+		/// <summary>Gets the check under short-term loading (null where it is not made).</summary>
+		public ResListChecks ShortCrackWidth { get; set; }
+
+		/// <summary>Gets the check under long-term loading.</summary>
+		public ResListChecks LongCrackWidth { get; set; }
+
+		/// <summary>Gets the check of a staged section (null for a section of one stage).</summary>
+		public ResListChecks StageCrackWidth { get; set; }
+
+		/// <summary>The long-term result; short-term where asked for CW_Short or CrackWidthTotal.</summary>
+		public IResOneCombiBase GetCombiResultAccAngle(double? checkAngle, CalculationType type)
+		{
+			ResListChecks source = type == CalculationType.CrackWidthStagedSection ? this.StageCrackWidth
+				: (type == CalculationType.CW_Short || type == CalculationType.CrackWidthTotal) && this.ShortCrackWidth != null ? this.ShortCrackWidth
+				: this.LongCrackWidth ?? this;
+			return source?.GetCombiResultAccAngle(checkAngle);
+		}
+	}
+}

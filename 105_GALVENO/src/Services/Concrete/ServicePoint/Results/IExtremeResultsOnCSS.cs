@@ -1,0 +1,32 @@
+using System.Collections.Generic;
+using CI.Common;
+using GALVENO.Concrete.Results;
+
+namespace GALVENO.Services.Concrete.ServicePoint.Results
+{
+	/// <summary>
+	/// The results in the points of a section under one combination: the plane of strain, the
+	/// result in each component, and the extreme ones (the most compressed and the most tensioned
+	/// concrete, the most tensioned and the most strained reinforcement).
+	/// </summary>
+	public interface IExtremeResultsOnCSS
+	{
+		/// <summary>Gets the plane of strain.</summary>
+		PlaneDeformation PlaneDeformation { get; }
+
+		/// <summary>Gets the result in each component (concrete points, bars).</summary>
+		IList<IResultComponentBase> ComponentResults { get; }
+
+		/// <summary>Gets the concrete point with the greatest compression.</summary>
+		IResultCheckPoint Epscc { get; }
+
+		/// <summary>Gets the concrete point with the greatest tension.</summary>
+		IResultCheckPoint Epsct { get; }
+
+		/// <summary>Gets the bar with the greatest tension.</summary>
+		IResultCheckPoint Epstt { get; }
+
+		/// <summary>Gets the bar with the greatest strain against its limit.</summary>
+		IResultCheckPoint Epsr { get; }
+	}
+}

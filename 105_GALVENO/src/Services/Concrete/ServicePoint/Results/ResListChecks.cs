@@ -1,0 +1,52 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using GALVENO.Results.Checks;
+using GALVENO.Services.NonConformity;
+
+namespace GALVENO.Services.Concrete.ServicePoint.Results
+{
+	/// <summary>
+	/// A check of a section over its combinations. Its check value, limit and outcome are the
+	/// decisive combination's; its findings are those of all combinations.
+	/// </summary>
+	public class ResListChecks : IResListChecks
+	{
+		public List<IResOneCombiBase> CombiResults { get; } = new List<IResOneCombiBase>();
+
+		public IResOneCombiBase ExtremeCombi => this.CombiResults.OrderByDescending(c => c.Result == CheckResult.NotOk ? 1 : 0).ThenByDescending(c => c.CheckValue).FirstOrDefault();
+
+		public double CheckValue => this.ExtremeCombi?.CheckValue ?? 0.0;
+
+		public double LimitCheckValue => this.ExtremeCombi?.LimitCheckValue ?? 0.0;
+
+		public CheckResult Result => this.ExtremeCombi?.Result ?? CheckResult.NotCalculated;
+
+		public Guid CalculatorId { get; set; }
+
+		public INonConformityInSection NonConformityInSection
+		{
+			get
+			{
+				var all = new NonConformityInSection();
+				foreach (IResOneCombiBase combi in this.CombiResults)
+				{
+					all.AddNonConformity(combi.NonConformityInSection);
+				}
+
+				return all;
+			}
+		}
+
+		/// <summary>The result in the combination checked at the angle (radians); with no angle, the decisive one.</summary>
+		public IResOneCombiBase GetCombiResultAccAngle(double? checkAngle)
+		{
+			if (checkAngle == null)
+			{
+				return this.ExtremeCombi;
+			}
+
+			return this.CombiResults.Where(c => c.CheckAngle.HasValue && System.Math.Abs(c.CheckAngle.Value - checkAngle.Value) < 1e-6).OrderByDescending(c => c.CheckValue).FirstOrDefault() ?? this.ExtremeCombi;
+		}
+	}
+}

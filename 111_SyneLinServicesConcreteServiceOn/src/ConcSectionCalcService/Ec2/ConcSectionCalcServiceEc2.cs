@@ -1,0 +1,387 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using CI.Common;
+using GALVENO.Analysis;
+using GALVENO.Concrete.Calculations;
+using GALVENO.Concrete.Results;
+using GALVENO.Concrete.SingleCheckProject;
+using GALVENO.Concrete.SingleCheckProject.Results;
+using GALVENO.Results.Checks;
+using GALVENO.Services.Concrete;
+using GALVENO.Services.Concrete.Ec2;
+using GALVENO.Services.Concrete.SectionModel;
+using GALVENO.Services.Concrete.ServicePoint;
+using GALVENO.Services.Concrete.ServicePoint.Calculations;
+using GALVENO.Services.Concrete.ServicePoint.Results;
+using GALVENO.Services.Concrete.ServicePoint.Results.Ec2;
+using GALVENO.Services.Setup.Concrete.Ec2;
+using GALVENO.ServiceTypes.CalculationControl;
+using GALVENO.StructModel.Libraries.Material;
+using GALVENO.StructModel.Libraries.Material.ECEN;
+
+namespace CI.CalcServices.Servises.ConcSectionCalcService.Ec2
+{
+	/// <summary>
+	/// The checks of reinforced sections by EN 1992-1-1. For each extreme of the chosen sections:
+	/// <list type="bullet">
+	/// <item>the response to each ULS combination (6.1): the plane of strain under the design forces
+	/// with the parabola-rectangle concrete (3.1.7 (3.17), fcd = αcc·fck/γc, no tension) and bars
+	/// with a horizontal top branch (3.2.7, fyd = fyk/γs), checked against εcu2 and εud;</item>
+	/// <item>the capacity for each ULS combination: the factor by which the design forces may grow
+	/// before a limit strain is reached, the design forces' share of the resisting ones being the
+	/// check value;</item>
+	/// <item>the crack width under each quasi-permanent combination (7.3.4): the cracked section with
+	/// linear concrete in compression (Ecm) where fctm is exceeded, wk = sr,max·(εsm − εcm) against
+	/// wmax of Table 7.1N.</item>
+	/// </list>
+	/// </summary>
+	public class ConcSectionCalcServiceEc2 : IConcSectionCalcService
+	{
+		/// <summary>The recommended αcc (3.1.6 (1)).</summary>
+		private const double AlphaCc = 1.0;
+
+		/// <summary>k1 of (7.11) for bars of high bond.</summary>
+		private const double K1 = 0.8;
+
+		/// <summary>kt of (7.9) for long term loading.</summary>
+		private const double KtLongTerm = 0.4;
+
+		private static readonly Guid CalculatorGuid = new Guid("6a0f3a52-3f3e-4d8c-9f55-1f3c4b2a9e11");
+
+		public Task Run(ICalculationStatus status, CalculatorManager calculatorManager, SectionSelection sectionSelection, SingleCheckProjectResults results)
+		{
+			var extremes = sectionSelection.GetExtremes().ToList();
+			status?.SetNumStep(extremes.Count);
+			var setup = calculatorManager.ConcreteSetup as ConcSetupEc2 ?? new ConcSetupEc2();
+			double wmax = MaxCrackWidth((calculatorManager.ProjectDataConcrete as IProjectDataConcreteEc2)?.ExposureClassesData?.MaxExposureClass() ?? ExposureClassEc2.XC1);
+			return Task.Run(() =>
+			{
+				foreach (ISectionExtremeBase extreme in extremes)
+				{
+					status?.Cancellation?.Token.ThrowIfCancellationRequested();
+					foreach (IResultCheckBase result in CheckExtreme(extreme, setup, wmax))
+					{
+						results.GetResultsInSection(extreme).SetResult(result);
+					}
+
+					status?.IncreaseFinishCounter(extreme);
+				}
+			});
+		}
+
+		/// <summary>wmax of EN 1992-1-1 Table 7.1N for reinforced members (quasi-permanent loading).</summary>
+		private static double MaxCrackWidth(ExposureClassEc2 exposureClass)
+		{
+			return exposureClass <= ExposureClassEc2.XC1 ? 0.4e-3 : 0.3e-3;
+		}
+
+		private static IEnumerable<IResultCheckBase> CheckExtreme(ISectionExtremeBase extreme, ConcSetupEc2 setup, double wmax)
+		{
+			var loads = (extreme as StandardSectionExtreme)?.Setup.InputLoads ?? new List<InputLoad>();
+			var model = new SectionFibreModel(extreme.ReinfSection);
+			var concrete = (IMatConcreteECEN)model.Concrete;
+			var section = new SectionMaterials(model, concrete, setup);
+
+			var ulsLoads = Loads(loads, new[] { CombinationType.ULS, CombinationType.Fundamental }, LoadType.Reinforcement).ToList();
+			if (ulsLoads.Count > 0)
+			{
+				var response = new ResULSResponseEC2 { CalculatorId = CalculatorGuid };
+				var capacity = new ResULSDiagramCapacityEC2 { CalculatorId = CalculatorGuid };
+				foreach (var (combiType, force) in ulsLoads)
+				{
+					ResultDiagramCapacityOneCombi capacityOne = section.Capacity(force, combiType);
+					capacityOne.CalculatorId = CalculatorGuid;
+					capacity.CombiResults.Add(capacityOne);
+					ResULSCheckResponseOneCombi responseOne = section.Response(force, combiType, capacityOne.CheckValue);
+					responseOne.CalculatorId = CalculatorGuid;
+					response.CombiResults.Add(responseOne);
+				}
+
+				yield return response;
+				yield return capacity;
+			}
+
+			var slsLoads = Loads(loads, new[] { CombinationType.SLS_QUASI_PERMANENT, CombinationType.QuasiPermanent }, LoadType.SteelStress).ToList();
+			if (slsLoads.Count > 0)
+			{
+				var crackWidth = new ResSLSCrackWidthEC2 { CalculatorId = CalculatorGuid, Check = TypeSLSCrackWidthCheck.CW_w_k, LongCrackWidth = new ResListChecks { CalculatorId = CalculatorGuid } };
+				foreach (var (combiType, force) in slsLoads)
+				{
+					ResSLSCrackWidthOneCombiEC2 one = section.CrackWidth(force, combiType, wmax, setup);
+					one.CalculatorId = CalculatorGuid;
+					crackWidth.CombiResults.Add(one);
+					crackWidth.LongCrackWidth.CombiResults.Add(one);
+				}
+
+				yield return crackWidth;
+			}
+		}
+
+		/// <summary>
+		/// The forces of the loads of the combinations: of the given kind where the extreme has it,
+		/// else the general internal forces.
+		/// </summary>
+		private static IEnumerable<(CombinationType, InternalForce)> Loads(IList<InputLoad> loads, CombinationType[] combiTypes, LoadType preferred)
+		{
+			foreach (var group in loads.Where(l => combiTypes.Contains(l.CombiType) && l.LoadImpulse is InternalForce).GroupBy(l => l.CombiType))
+			{
+				InputLoad load = group.FirstOrDefault(l => l.LoadType == preferred) ?? group.FirstOrDefault(l => l.LoadType == LoadType.InternalForce) ?? group.First();
+				yield return (group.Key, (InternalForce)load.LoadImpulse);
+			}
+		}
+
+		/// <summary>
+		/// A section's parts with the design values of their materials, and the calculations on them.
+		/// </summary>
+		private sealed class SectionMaterials
+		{
+			private readonly SectionFibreModel model;
+			private readonly IMatConcreteECEN concrete;
+			private readonly double fcd;
+			private readonly double epsCu2;
+			private readonly double[] fyd;
+			private readonly double[] epsUd;
+			private readonly double[] es;
+			private readonly StrainPlaneSolver uls;
+			private readonly double forceScale;
+			private readonly double lengthScale;
+
+			public SectionMaterials(SectionFibreModel model, IMatConcreteECEN concrete, ConcSetupEc2 setup)
+			{
+				this.model = model;
+				this.concrete = concrete;
+				this.fcd = AlphaCc * concrete.Fck / setup.GammaC;
+				this.epsCu2 = concrete.GetEcu();
+				int count = model.Bars.Count;
+				this.fyd = new double[count];
+				this.epsUd = new double[count];
+				this.es = new double[count];
+				var barLaws = new List<MaterialLaw>();
+				for (int i = 0; i < count; i++)
+				{
+					var steel = (IMatReinforcementECEN)model.BarMaterials[i];
+					this.fyd[i] = steel.Fyk / setup.GammaS;
+					this.epsUd[i] = setup.CoeffEpsudByEpsuk * steel.Epsuk;
+					this.es[i] = steel.E;
+					barLaws.Add(MaterialLaw.ElasticPlastic(steel.E, this.fyd[i]));
+				}
+
+				this.lengthScale = System.Math.Max(model.Vertices.Max(p => p.Y) - model.Vertices.Min(p => p.Y), model.Vertices.Max(p => p.X) - model.Vertices.Min(p => p.X));
+				this.forceScale = this.fcd * model.ConcreteArea + model.Bars.Select((b, i) => b.Area * this.fyd[i]).Sum();
+				this.uls = new StrainPlaneSolver(model.ConcreteFibres, MaterialLaw.ParabolaRectangle(this.fcd, concrete.GetEc(), concrete.GetN()), model.Bars, barLaws, this.forceScale, this.lengthScale);
+			}
+
+			/// <summary>The capacity on the ray of the design forces: the factor λ to the failing forces, 1/λ as the check value.</summary>
+			public ResultDiagramCapacityOneCombi Capacity(InternalForce force, CombinationType combiType)
+			{
+				var result = new ResultDiagramCapacityOneCombi { CombiType = combiType, Fd = force, LimitCheckValue = 1.0 };
+				if (System.Math.Abs(force.N) + (System.Math.Abs(force.My) + System.Math.Abs(force.Mz)) / this.lengthScale < 1e-12 * this.forceScale)
+				{
+					result.Fu = force;
+					result.CheckValue = 0.0;
+					result.Result = CheckResult.OK;
+					return result;
+				}
+
+				double lo = 0.0, hi = 1.0;
+				var loPlane = new PlaneDeformation();
+				PlaneDeformation plane = this.Resist(force, hi, loPlane);
+				while (plane != null && hi < 1e9)
+				{
+					lo = hi;
+					loPlane = plane;
+					hi *= 2.0;
+					plane = this.Resist(force, hi, loPlane);
+				}
+
+				while (hi - lo > 1e-6 * hi)
+				{
+					double mid = (lo + hi) / 2.0;
+					plane = this.Resist(force, mid, loPlane);
+					if (plane != null)
+					{
+						lo = mid;
+						loPlane = plane;
+					}
+					else
+					{
+						hi = mid;
+					}
+				}
+
+				result.Fu = Scale(force, lo);
+				result.CheckValue = lo > 0 ? 1.0 / lo : double.PositiveInfinity;
+				result.Result = result.CheckValue <= 1.0 ? CheckResult.OK : CheckResult.NotOk;
+				return result;
+			}
+
+			/// <summary>The plane of strain under the design forces and the strains and stresses it gives, against their limits.</summary>
+			public ResULSCheckResponseOneCombi Response(InternalForce force, CombinationType combiType, double capacityCheckValue)
+			{
+				var result = new ResULSCheckResponseOneCombi { CombiType = combiType, Fd = force, LimitCheckValue = 1.0 };
+				PlaneDeformation plane = this.uls.Solve(force, new PlaneDeformation());
+				if (plane == null)
+				{
+					// No plane carries the forces: the section fails, by as much as its capacity says.
+					result.CheckValue = System.Math.Max(capacityCheckValue, 1.0);
+					result.Result = CheckResult.NotOk;
+					return result;
+				}
+
+				result.PlaneDeformation = plane;
+				var concreteLaw = MaterialLaw.ParabolaRectangle(this.fcd, this.concrete.GetEc(), this.concrete.GetN());
+				int index = 1;
+				foreach (var vertex in this.model.Vertices)
+				{
+					double strain = StrainPlaneSolver.Strain(plane, vertex.X, vertex.Y);
+					result.ComponentResults.Add(new ResultPolygonComponent { PointIndex = index++, Point2D = vertex, Strain = strain, Stress = concreteLaw.Stress(strain), LimStrain = -this.epsCu2, LimStress = -this.fcd, CompModelAttribute = CssCompModelAttribute.Concrete });
+				}
+
+				for (int i = 0; i < this.model.Bars.Count; i++)
+				{
+					SectionFibre bar = this.model.Bars[i];
+					double strain = StrainPlaneSolver.Strain(plane, bar.Y, bar.Z);
+					double sign = strain < 0 ? -1.0 : 1.0;
+					result.ComponentResults.Add(new ResultReinforcementComponent { PointIndex = i + 1, Point2D = new System.Windows.Point(bar.Y, bar.Z), Strain = strain, Stress = MaterialLaw.ElasticPlastic(this.es[i], this.fyd[i]).Stress(strain), LimStrain = sign * this.epsUd[i], LimStress = sign * this.fyd[i], Diameter = bar.Diameter, Area = bar.Area, CompModelAttribute = CssCompModelAttribute.Reinforcement });
+				}
+
+				result.CheckValue = result.ComponentResults.Max(c => c.Strain / c.LimStrain);
+				result.Result = result.CheckValue <= 1.0 ? CheckResult.OK : CheckResult.NotOk;
+				return result;
+			}
+
+			/// <summary>The crack width under the forces (EN 1992-1-1 7.3.4).</summary>
+			public ResSLSCrackWidthOneCombiEC2 CrackWidth(InternalForce force, CombinationType combiType, double wmax, ConcSetupEc2 setup)
+			{
+				var result = new ResSLSCrackWidthOneCombiEC2 { CombiType = combiType, Fd = force, TypeCheck = TypeSLSCrackWidthCheck.CW_w_k, LimResultValue = wmax, LimitCheckValue = 1.0, K1 = K1, K3 = setup.Coeff_7_3_4_K3, K4 = setup.Coeff_7_3_4_K4, Kt = KtLongTerm };
+				double ecm = this.concrete.Ecm, fctm = this.concrete.Fctm;
+				var elasticBars = this.es.Select(e => MaterialLaw.Linear(e, true)).ToList();
+
+				// Uncracked: the concrete carries tension; the section cracks where fctm is exceeded.
+				var uncracked = new StrainPlaneSolver(this.model.ConcreteFibres, MaterialLaw.Linear(ecm, true), this.model.Bars, elasticBars, this.forceScale, this.lengthScale).Solve(force, new PlaneDeformation());
+				double sigmaCt = uncracked == null ? double.PositiveInfinity : this.model.Vertices.Max(v => ecm * StrainPlaneSolver.Strain(uncracked, v.X, v.Y));
+				if (sigmaCt <= fctm)
+				{
+					result.CrackedCrossSection = false;
+					result.Result = CheckResult.OK;
+					return result;
+				}
+
+				result.CrackedCrossSection = true;
+				PlaneDeformation plane = new StrainPlaneSolver(this.model.ConcreteFibres, MaterialLaw.Linear(ecm, false), this.model.Bars, elasticBars, this.forceScale, this.lengthScale).Solve(force, uncracked ?? new PlaneDeformation());
+				if (plane == null)
+				{
+					result.CheckValue = double.PositiveInfinity;
+					result.Result = CheckResult.NotOk;
+					return result;
+				}
+
+				// Depths along the direction of the strain's growth (from the compressed edge to the tensioned one).
+				double gradient = System.Math.Sqrt(plane.EpsY * plane.EpsY + plane.EpsZ * plane.EpsZ);
+				bool bending = gradient > 1e-12;
+				double uy = bending ? plane.EpsY / gradient : 0.0, uz = bending ? plane.EpsZ / gradient : -1.0;
+				Func<double, double, double> depth = (y, z) => y * uy + z * uz;
+				double sMin = this.model.Vertices.Min(v => depth(v.X, v.Y)), sMax = this.model.Vertices.Max(v => depth(v.X, v.Y));
+				double h = sMax - sMin;
+				var tension = Enumerable.Range(0, this.model.Bars.Count).Where(i => StrainPlaneSolver.Strain(plane, this.model.Bars[i].Y, this.model.Bars[i].Z) > 0).ToList();
+				if (tension.Count == 0)
+				{
+					result.Result = CheckResult.OK;
+					return result;
+				}
+
+				double eps1 = StrainPlaneSolver.Strain(plane, 0, 0) + gradient * sMax;
+				double eps2 = System.Math.Max(0.0, StrainPlaneSolver.Strain(plane, 0, 0) + gradient * sMin);
+				double x = bending ? System.Math.Min(System.Math.Max(-StrainPlaneSolver.Strain(plane, 0, 0) / gradient - sMin, 0.0), h) : 0.0;
+				double asTension = tension.Sum(i => this.model.Bars[i].Area);
+				double d = tension.Sum(i => this.model.Bars[i].Area * depth(this.model.Bars[i].Y, this.model.Bars[i].Z)) / asTension - sMin;
+				double hcEff = System.Math.Min(2.5 * (h - d), System.Math.Min((h - x) / 3.0, h / 2.0));
+				if (!bending)
+				{
+					hcEff = System.Math.Min(2.5 * (h - d), h / 2.0);
+				}
+
+				double edge = sMax - hcEff;
+				double acEff = this.model.ConcreteFibres.Where(f => depth(f.Y, f.Z) >= edge).Sum(f => f.Area);
+				var effective = tension.Where(i => depth(this.model.Bars[i].Y, this.model.Bars[i].Z) >= edge).ToList();
+				if (effective.Count == 0)
+				{
+					effective = tension;
+				}
+
+				double asEff = effective.Sum(i => this.model.Bars[i].Area);
+				double rho = asEff / acEff;
+				int decisive = tension.OrderByDescending(i => StrainPlaneSolver.Strain(plane, this.model.Bars[i].Y, this.model.Bars[i].Z)).First();
+				double esDecisive = this.es[decisive];
+				double sigmaS = esDecisive * StrainPlaneSolver.Strain(plane, this.model.Bars[decisive].Y, this.model.Bars[decisive].Z);
+				double alphaE = esDecisive / ecm;
+				double epsDiff = System.Math.Max((sigmaS - KtLongTerm * fctm / rho * (1.0 + alphaE * rho)) / esDecisive, 0.6 * sigmaS / esDecisive);
+
+				// The equivalent diameter (7.12) and the cover of the tensioned bars to the tensioned face.
+				double phi = effective.Sum(i => this.model.Bars[i].Diameter * this.model.Bars[i].Diameter) / effective.Sum(i => this.model.Bars[i].Diameter);
+				double cover = effective.Min(i => sMax - depth(this.model.Bars[i].Y, this.model.Bars[i].Z) - this.model.Bars[i].Diameter / 2.0);
+				double k2 = (eps1 + eps2) / (2.0 * eps1);
+
+				// The bars lie farther apart than 5(c + φ/2): (7.14) instead of (7.11).
+				var across = effective.Select(i => this.model.Bars[i].Y * -uz + this.model.Bars[i].Z * uy).OrderBy(v => v).ToList();
+				double spacing = across.Zip(across.Skip(1), (a, b) => b - a).DefaultIfEmpty(0.0).Max();
+				double srMax = spacing > 5.0 * (cover + phi / 2.0)
+					? 1.3 * (h - x)
+					: setup.Coeff_7_3_4_K3 * cover + K1 * k2 * setup.Coeff_7_3_4_K4 * phi / rho;
+				double wk = srMax * epsDiff;
+
+				result.As = asTension;
+				result.Xu = x;
+				result.Hceff = hcEff;
+				result.D = d;
+				result.Aceff = acEff;
+				result.Aseff = asEff;
+				result.Ros_eff = rho;
+				result.EpssmMinusEpscm = epsDiff;
+				result.K2 = k2;
+				result.C = cover;
+				result.Eps1 = eps1;
+				result.Eps2 = eps2;
+				result.Fi = phi;
+				result.Sigmas_max = sigmaS;
+				result.Sr_max = srMax;
+				result.ResultValue = wk;
+				result.CheckValue = wk / wmax;
+				result.Result = wk <= wmax ? CheckResult.OK : CheckResult.NotOk;
+				return result;
+			}
+
+			/// <summary>The plane under λ times the forces where it keeps every strain within its limit; else null.</summary>
+			private PlaneDeformation Resist(InternalForce force, double factor, PlaneDeformation start)
+			{
+				PlaneDeformation plane = this.uls.Solve(Scale(force, factor), start);
+				if (plane == null)
+				{
+					return null;
+				}
+
+				if (this.model.Vertices.Any(v => StrainPlaneSolver.Strain(plane, v.X, v.Y) < -this.epsCu2 * (1 + 1e-9)))
+				{
+					return null;
+				}
+
+				for (int i = 0; i < this.model.Bars.Count; i++)
+				{
+					if (System.Math.Abs(StrainPlaneSolver.Strain(plane, this.model.Bars[i].Y, this.model.Bars[i].Z)) > this.epsUd[i] * (1 + 1e-9))
+					{
+						return null;
+					}
+				}
+
+				return plane;
+			}
+
+			private static InternalForce Scale(InternalForce force, double factor)
+			{
+				return new InternalForce(force.N * factor, force.Qy * factor, force.Qz * factor, force.Mx * factor, force.My * factor, force.Mz * factor);
+			}
+		}
+	}
+}

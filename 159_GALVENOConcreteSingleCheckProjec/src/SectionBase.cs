@@ -1,0 +1,48 @@
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using CI.DataModel;
+using GALVENO.Concrete.SingleCheckProject.Protocol;
+using GALVENO.Services.Concrete.ReinforcedSection;
+using GALVENO.Services.Concrete.ServicePoint;
+using GALVENO.StructModel.Structure;
+
+namespace GALVENO.Concrete.SingleCheckProject
+{
+	/// <summary>
+	/// A section checked on its own: its member, its reinforced section, how it is reported, and
+	/// its extremes (the sets of loads it is checked for).
+	/// </summary>
+	public abstract class SectionBase : ElementBase, ISectionBase
+	{
+		public string Description { get; set; }
+
+		public ICheckMember CheckMember { get; set; }
+
+		public IReinforcedSection ReinfSection { get; set; }
+
+		public SectionReportSetting ReportSetting { get; } = new SectionReportSetting();
+
+		public ObservableCollection<ISectionExtremeBase> SectionExtremes { get; } = new ObservableCollection<ISectionExtremeBase>();
+
+		public IList<ISectionExtremeBase> Extremes => this.SectionExtremes;
+
+		/// <summary>Gets the name of the section's member.</summary>
+		public string CheckMemberName => this.CheckMember?.Name;
+
+		/// <summary>Adds the first extreme of a new section: one set of loads, none given yet.</summary>
+		public void CreateSectionExtreme()
+		{
+			var extreme = (StandardSectionExtreme)this.CreateExtremeEmpty1D();
+			extreme.Description = "E " + this.SectionExtremes.Count;
+			extreme.Setup.SetCombinationULS(true);
+			extreme.Setup.SetCombinationSLSQuasiPermament(true);
+		}
+
+		public ISectionExtremeBase CreateExtremeEmpty1D()
+		{
+			var extreme = new StandardSectionExtreme(this) { Id = this.SectionExtremes.Count + 1 };
+			this.SectionExtremes.Add(extreme);
+			return extreme;
+		}
+	}
+}

@@ -1,0 +1,9 @@
+namespace GALVENO.Concrete.SingleCheckProject
+{
+	/// <summary>
+	/// A section of a beam or column checked for the loads of its extremes.
+	/// </summary>
+	public class StandardSection : SectionBase
+	{
+	}
+}

@@ -1,0 +1,19 @@
+using System;
+using GALVENO.StructModel.Structure;
+
+namespace GALVENO.Services.MemberData.Concrete
+{
+	/// <summary>
+	/// The concrete data of a checked member.
+	/// </summary>
+	[Serializable]
+	public class ConcreteMemberData : IConcreteMemberData
+	{
+		public MemberType MemberType { get; set; }
+
+		/// <summary>Gets or sets the relative humidity of the surroundings (in percent; 50 indoors).</summary>
+		public double RelativeHumidity { get; set; } = 50.0;
+
+		public TwoWaySlabType TwoWaySlabType { get; set; }
+	}
+}

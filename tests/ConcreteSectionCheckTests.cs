@@ -1,0 +1,146 @@
+using System;
+using System.IO;
+using System.Linq;
+using CI.Common;
+using GALVENO.Analysis;
+using GALVENO.Concrete.Calculations;
+using GALVENO.Concrete.Results;
+using GALVENO.Concrete.SingleCheckProject;
+using GALVENO.Results.Checks;
+using GALVENO.Services.Concrete.ReinforcedSection;
+using GALVENO.Services.Concrete.ServicePoint;
+using GALVENO.Services.Concrete.ServicePoint.Results;
+using GALVENO.Services.Concrete.ServicePoint.Results.Ec2;
+using CI.Common.CalculationControl;
+using GALVENO.StructModel.Libraries.Material.ECEN;
+using CI.CalcServices.Servises.ConcSectionCalcService.Ec2;
+using Xunit;
+
+namespace Tests
+{
+	public class ConcreteSectionCheckTests
+	{
+		// A new single-check project (the stand-alone program's model factory) with its section's
+		// loads set is saved to its file and opened again: the same section, concrete, bars and
+		// loads come back, and the file becomes the project's.
+		[Fact]
+		public void SingleCheckProjectIsMadeSavedAndOpenedAgain()
+		{
+			var factory = new SingleCheckModelFactory(null);
+			var project = (SingleCheckProject)factory.CreateNewModel(null);
+			Ulsload(project).SetInternalForce(new InternalForce(-200e3, 0, 0, 0, 120e3, 0));
+			string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".norrivio");
+			try
+			{
+				project.SaveProject(file, true, true);
+				var opened = (SingleCheckProject)factory.ReadModelFromFile(file);
+
+				Assert.Equal(file, project.ProjectPathName);
+				ISingleCheckSection section = opened.Sections.Single();
+				Assert.Equal("S 1", section.Description);
+				Assert.Equal(5, section.ReinfSection.LongReinf.Groups.Sum(g => g.NumberOfBars));
+				Assert.Equal(project.Sections.Single().ReinfSection.LongReinf.Groups.SelectMany(g => g.Bars).Sum(b => b.As), section.ReinfSection.LongReinf.Groups.SelectMany(g => g.Bars).Sum(b => b.As), 12);
+				Assert.Equal(30e6, ((MatConcreteECEN)section.ReinfSection.CrossSection.Components.Single().Material).Fck);
+				var force = (InternalForce)Ulsload(opened).LoadImpulse;
+				Assert.Equal(-200e3, force.N);
+				Assert.Equal(120e3, force.My);
+			}
+			finally
+			{
+				File.Delete(file);
+			}
+		}
+
+		// A 0.3 x 0.5 m beam of C30/37 with three 16 mm bars of B 500B at 454 mm (no upper bars)
+		// under a sagging 80 kNm: the strains lie in one plane, the bars' stress is their strain's
+		// under Hooke's law below fyd, the top face is the most compressed, and the capacity is the hand
+		// value of EN 1992-1-1 (parabola-rectangle, εcu2 = 3.5‰: x = 54 mm, MRd = 113.1 kNm).
+		[Fact]
+		public void RectangularSectionUnderOneLoadIsCalculated()
+		{
+			SingleCheckProject project = SinglyReinforcedBeam(out StandardSectionExtreme extreme);
+			Ulsload(project).SetInternalForce(new InternalForce(0, 0, 0, 0, 80e3, 0));
+			Calculate(project);
+
+			IResultInSectionProvider results = project.ProjectResults.GetResultsInSection(extreme);
+			var response = (ResULSCheckResponseOneCombi)results.OfType<IResULSResponseEC2>().Single().GetCombiResultAccAngle(null);
+			var bars = response.ComponentResults.OfType<IResultReinforcementComponent>().ToList();
+			Assert.Equal(3, bars.Count);
+			foreach (var bar in bars)
+			{
+				Assert.Equal(response.PlaneDeformation.EpsX + response.PlaneDeformation.EpsZ * bar.Point2D.Y, bar.Strain, 12);
+				Assert.Equal(200e9 * bar.Strain, bar.Stress, 0);
+			}
+
+			Assert.All(bars, b => Assert.InRange(b.Stress, 0.0, 500e6 / 1.15));
+			Assert.InRange(response.Epscc.Strain, -3.5e-3, 0.0);
+			Assert.Equal(0.25, response.Epscc.Point2D.Y, 12);
+			Assert.Equal(CheckResult.OK, response.Result);
+
+			var capacity = (ResultDiagramCapacityOneCombi)results.OfType<ResULSDiagramCapacityEC2>().Single().ExtremeCombi;
+			Assert.Equal(113.1e3, capacity.Fu.My, 113.1e3 * 0.015);
+			Assert.Equal(80e3 / 113.1e3, capacity.CheckValue, 0.015);
+			Assert.Equal(CheckResult.OK, capacity.Result);
+		}
+
+		// The same beam under a quasi-permanent 50 kNm cracks (σct 4 MPa > fctm 2.9 MPa); EN 1992-1-1
+		// 7.3.4 by hand: x = 93.9 mm, σs = 196 MPa, hc,eff = 115 mm, ρp,eff = 1.75 %,
+		// εsm − εcm = 0.614 ‰, sr,max = 285 mm, wk = 0.175 mm against 0.4 mm for XC1.
+		[Fact]
+		public void CrackWidthOfTheSectionUnderServiceLoad()
+		{
+			SingleCheckProject project = SinglyReinforcedBeam(out StandardSectionExtreme extreme);
+			extreme.Setup.InputLoads.Single(l => l.CombiType == CombinationType.SLS_QUASI_PERMANENT).SetInternalForce(new InternalForce(0, 0, 0, 0, 50e3, 0));
+			Calculate(project);
+
+			var crackWidth = project.ProjectResults.GetResultsInSection(extreme).OfType<ResSLSCrackWidthEC2>().Single();
+			var one = (ResSLSCrackWidthOneCombiEC2)crackWidth.GetCombiResultAccAngle(null, CalculationType.CrackWidthQuasiPer);
+			Assert.True(one.CrackedCrossSection);
+			Assert.Equal(0.0939, one.Xu, 0.002);
+			Assert.Equal(196.1e6, one.Sigmas_max, 3e6);
+			Assert.Equal(0.115, one.Hceff, 0.001);
+			Assert.Equal(0.2848, one.Sr_max, 0.004);
+			Assert.Equal(0.175e-3, one.ResultValue, 0.005e-3);
+			Assert.Equal(0.4e-3, one.LimResultValue);
+			Assert.Equal(CheckResult.OK, crackWidth.Result);
+		}
+
+		// Under 150 kNm the beam (MRd 113 kNm) fails: the capacity check is not met by its
+		// utilisation, and the response finds the section's limit strains exceeded.
+		[Fact]
+		public void SectionFailsItsCheck()
+		{
+			SingleCheckProject project = SinglyReinforcedBeam(out StandardSectionExtreme extreme);
+			Ulsload(project).SetInternalForce(new InternalForce(0, 0, 0, 0, 150e3, 0));
+			Calculate(project);
+
+			IResultInSectionProvider results = project.ProjectResults.GetResultsInSection(extreme);
+			var capacity = results.OfType<ResULSDiagramCapacityEC2>().Single();
+			Assert.Equal(CheckResult.NotOk, capacity.Result);
+			Assert.Equal(150e3 / 113.1e3, capacity.CheckValue, 0.02);
+			Assert.Equal(CheckResult.NotOk, results.OfType<IResULSResponseEC2>().Single().Result);
+		}
+
+		private static InputLoad Ulsload(SingleCheckProject project)
+		{
+			return ((ISectionBase)project.Sections.Single()).Extremes.OfType<StandardSectionExtreme>().Single().Setup.InputLoads.Single(l => l.CombiType == CombinationType.ULS);
+		}
+
+		private static SingleCheckProject SinglyReinforcedBeam(out StandardSectionExtreme extreme)
+		{
+			var project = (SingleCheckProject)new SingleCheckModelFactory(null).CreateNewModel(null);
+			ISingleCheckSection section = project.Sections.Single();
+			var creator = new ReinfCreatorSectRect2Cut { NumberOfUpperBars = 0, NumberOfLowerBars = 3, LowerBarsDiameter = 0.016, StirrupsDiameter = 0.008, StirrupsCover = 0.03, LongReinfMaterial = project.ProjectDataConcrete.DefaultReinforcementMaterial };
+			Assert.True(creator.SetReinfSectionAndComponent(section.ReinfSection, 0, 0.0, null, null, null, null, section.CheckMember, true));
+			creator.CreateReinforcement(project.ConcreteSetup, true);
+			extreme = ((ISectionBase)section).Extremes.OfType<StandardSectionExtreme>().Single();
+			return project;
+		}
+
+		private static void Calculate(SingleCheckProject project)
+		{
+			var manager = new CalculatorManager(project.ConcreteSetup, project.ProjectDataConcrete, project.ProjectData, null);
+			new ConcSectionCalcServiceEc2().Run(new CalulationStatusImpl(), manager, new SectionSelection(project.Sections, null), project.ProjectResults).Wait();
+		}
+	}
+}
