@@ -6,6 +6,8 @@ using GALVENO.Analysis;
 using GALVENO.Concrete.Calculations;
 using GALVENO.Concrete.Results;
 using GALVENO.Concrete.SingleCheckProject;
+using GALVENO.Concrete.SingleCheckProject.Builder;
+using GALVENO.StructModel.Loading;
 using GALVENO.Results.Checks;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.ServicePoint;
@@ -119,6 +121,41 @@ namespace Tests
 			Assert.Equal(CheckResult.NotOk, capacity.Result);
 			Assert.Equal(150e3 / 113.1e3, capacity.CheckValue, 0.02);
 			Assert.Equal(CheckResult.NotOk, results.OfType<IResULSResponseEC2>().Single().Result);
+		}
+
+		// A member's section takes one extreme for each n-th combination of its limit states: two ULS
+		// combinations and one quasi-permanent one make two extremes, the first with both limit
+		// states' forces and its description from the combinations, the second with the second ULS
+		// combination only. The built extremes are then checked by the section calculation.
+		[Fact]
+		public void SectionExtremesOfAMemberAreBuilt()
+		{
+			var project = (SingleCheckProject)new SingleCheckModelFactory(null).CreateNewModel(null);
+			var section = (StandardSection)project.Sections.Single();
+			section.Extremes.Clear();
+			var builder = new SectionExtremeBuilder1D(section, new[] { Combination("CO1", 100e3), Combination("CO2", 60e3) }, null, null, null, null, new[] { Combination("QP1", 40e3) }, null);
+			builder.Build();
+
+			Assert.Equal(2, section.Extremes.Count);
+			var first = (StandardSectionExtreme)section.Extremes[0];
+			var second = (StandardSectionExtreme)section.Extremes[1];
+			Assert.Equal(100e3, ((InternalForce)first.Setup.InputLoads.Single(l => l.CombiType == CombinationType.ULS).LoadImpulse).My);
+			Assert.Equal(40e3, ((InternalForce)first.Setup.InputLoads.Single(l => l.CombiType == CombinationType.SLS_QUASI_PERMANENT).LoadImpulse).My);
+			Assert.True(first.Setup.IsChecked(CombinationType.SLS_QUASI_PERMANENT));
+			Assert.Contains("G CO1", first.Description);
+			Assert.Contains("G QP1", first.Description);
+			Assert.Equal(60e3, ((InternalForce)second.Setup.InputLoads.Single().LoadImpulse).My);
+			Assert.False(second.Setup.IsChecked(CombinationType.SLS_QUASI_PERMANENT));
+
+			Calculate(project);
+			Assert.NotNull(project.ProjectResults.GetResultsInSection(second).OfType<IResULSResponseEC2>().Single().ExtremeCombi);
+			Assert.Empty(project.ProjectResults.GetResultsInSection(second).OfType<ResSLSCrackWidthEC2>());
+		}
+
+		private static CheckCombiInternalForces1D Combination(string name, double my)
+		{
+			var description = new CombiDescription { Name = name, CombinationInput = new CombiDescription { Name = name }, CalculationGroup = "G " + name };
+			return new CheckCombiInternalForces1D(new CheckCombi(description), null, 0, 0, 0, 0, my, 0, null);
 		}
 
 		private static InputLoad Ulsload(SingleCheckProject project)

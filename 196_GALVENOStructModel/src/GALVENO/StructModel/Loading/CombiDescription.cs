@@ -33,6 +33,9 @@ namespace GALVENO.StructModel.Loading
 		/// <summary>Gets or sets the description.</summary>
 		public string Description { get; set; }
 
+		/// <summary>Gets or sets the group of the calculation the combination was made in.</summary>
+		public string CalculationGroup { get; set; }
+
 		/// <summary>Gets or sets what kind of combination it is: a plain one, an envelope, the prestress.</summary>
 		public CombiDescriptionType DescriptionType { get; set; }
 
