@@ -236,10 +236,6 @@ namespace CI.Common.Prestress
 {
 }
 
-namespace CI.Common.Properties
-{
-}
-
 namespace CI.Common.Protocol
 {
 }
@@ -305,6 +301,10 @@ namespace CI.Common.TypesPresentControler
 }
 
 namespace CI.Common.UI
+{
+}
+
+namespace CI.Common.UnitConverters.Collection
 {
 }
 
