@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using GALVENO.Results.Checks;
+using PrideZa.ReportTools;
 using GALVENO.UI.Services.Concrete.ServicePoint.Results.Converters;
 using CI.Common.UnitConverters;
 using PrideZa.Translation;

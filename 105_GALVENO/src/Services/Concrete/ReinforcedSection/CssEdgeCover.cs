@@ -33,6 +33,20 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 
 		public EdgeCoverType Type { get; set; }
 
-		public double Cover { get; set; }
+		private double cover;
+
+		/// <summary>Gets or sets the cover; a change is told to those listening to EventChangeCover.</summary>
+		public double Cover
+		{
+			get => this.cover;
+			set
+			{
+				this.cover = value;
+				this.EventChangeCover?.Invoke(this);
+			}
+		}
+
+		/// <summary>Raised with this cover when its value is set.</summary>
+		public event System.Action<object> EventChangeCover;
 	}
 }

@@ -1,5 +1,6 @@
 using CI.Common;
 using System.Collections;
+using System.Collections.CI.Common;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 

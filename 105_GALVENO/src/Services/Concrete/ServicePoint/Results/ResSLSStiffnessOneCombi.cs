@@ -48,5 +48,11 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
 
 		/// <summary>Gets or sets the ratio of the moduli of the reinforcement and the concrete.</summary>
 		public double BaseAlfaE { get; set; }
+
+		/// <summary>Gets or sets the shrinkage characteristics of the uncracked section.</summary>
+		public ShrinkageState Shrinkage_I { get; set; }
+
+		/// <summary>Gets or sets the shrinkage characteristics of the cracked section, if it cracks.</summary>
+		public ShrinkageState Shrinkage_II { get; set; }
 	}
 }

@@ -8,7 +8,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
 	/// Shows and edits the concrete cover of one edge of a section part, and stays in step when the
 	/// cover is changed somewhere else.
 	/// </summary>
-	public class EdgeCoverVMData : Common.NotifyPropertyChangedImpl
+	public class EdgeCoverVMData : CI.Common.NotifyPropertyChangedImpl
 	{
 		private ICssEdgeCover edgeCover;
 
