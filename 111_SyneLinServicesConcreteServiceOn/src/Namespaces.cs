@@ -136,3 +136,35 @@ namespace SyneLin.StructModel.Construction
 namespace SyneLin.TaskAssignment.TasksInput.FollowingSources
 {
 }
+
+namespace CI.CheckResultStorage
+{
+}
+
+namespace CI.OM.Loading
+{
+}
+
+namespace GALVENO.StructModel.Extensions
+{
+}
+
+namespace GALVENO.StructModel.Structure.Sections
+{
+}
+
+namespace GALVENO.StructModel.Supports
+{
+}
+
+namespace CI.CheckResultStorage.SingleCheck
+{
+}
+
+namespace GALVENO.Services.Concrete.ServiceOne.Results
+{
+}
+
+namespace GALVENO.StructModel.Loading.Selection.Items
+{
+}

@@ -36,3 +36,23 @@ namespace GALVENO.StructModel.Structure.Instances
 namespace Result_Connection
 {
 }
+
+namespace SyneLin.ConcreteBuilder.Builder
+{
+}
+
+namespace SyneLin.StructModel.Libraries.CrossSection
+{
+}
+
+namespace CI.SingleCheckProject.Data
+{
+}
+
+namespace CI.StructuralElements.StructuralModel.Loading
+{
+}
+
+namespace GALVENO.Concrete.SingleCheckProject.Section
+{
+}
