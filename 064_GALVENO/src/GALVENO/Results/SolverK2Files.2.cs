@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.IO.MemoryMappedFiles;
 
-using GALVENO.AnalysisModel;
+using AnalysisModel;
 using GALVENO.FileIO;
 
 

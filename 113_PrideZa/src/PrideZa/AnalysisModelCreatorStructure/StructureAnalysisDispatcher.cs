@@ -11,7 +11,7 @@ using GALVENO.StructModel.Libraries.CrossSection;
 using CI.Geometry3D;
 using AnalysisModel;
 using AnalysisModelCreator;
-using StructuralModelTools.Reinforcement3DOperations;
+using static StructuralModelTools.Reinforcement3DOperations;
 
 namespace PrideZa.AnalysisModelCreatorStructure
 {

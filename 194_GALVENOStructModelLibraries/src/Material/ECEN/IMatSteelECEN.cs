@@ -9,5 +9,8 @@ namespace GALVENO.StructModel.Libraries.Material.ECEN
 		double fy40 { get; set; }
 
 		double fu40 { get; set; }
+
+		/// <summary>The overstrength ratio of the steel; below 1.0 it is not applied.</summary>
+		double Over_Rt { get; set; }
 	}
 }

@@ -16,6 +16,8 @@ namespace GALVENO.StructModel.Libraries.Material.ECEN
 
 		public double fu40 { get; set; }
 
+		public double Over_Rt { get; set; }
+
 		public override double GetFy(double thickness)
 		{
 			return thickness > ThicknessLimit ? fy40 : fy;

@@ -1,0 +1,53 @@
+using System.Collections.Generic;
+
+namespace AnalysisModel
+{
+	/// <summary>
+	/// The other names under which the analysis model's builders of several versions reach the same members.
+	/// </summary>
+	public static class AnalysisModelNames
+	{
+		extension(IRbe3 rbe3)
+		{
+			public int RefNode { get => rbe3.MasterNode; set => rbe3.MasterNode = value; }
+
+			public int ReferenceNodeId { get => rbe3.MasterNode; set => rbe3.MasterNode = value; }
+
+			public void SetNodeWithWeightFactor(int nodeId, double weight) => rbe3.AddSlaveNode(nodeId, weight);
+
+			public void SetNodeMasterWeight(int nodeId, double weight) => rbe3.AddSlaveNode(nodeId, weight);
+
+			public void AddSecondary(int nodeId, double weight) => rbe3.AddSlaveNode(nodeId, weight);
+
+			public IList<int> GetSecondaries() => rbe3.SlaveNodes;
+
+			public IList<int> UidOfItemsDependingOn() => rbe3.DependingUids;
+		}
+
+		extension(IPBush20 bush)
+		{
+			public void SetYoungModulus(double value) => bush.YoungModulus = value;
+
+			public void SetShearModulus(double value) => bush.ShearModulus = value;
+
+			public void SetTheoreticalThickness(double value) => bush.TheoreticalThickness = value;
+
+			public void SetShearAreaReductionFactor(double value) => bush.ShearAreaReductionFactor = value;
+
+			public void SetLinearPoissonsRatio(double value) => bush.LinearPoissonsRatio = value;
+		}
+
+		extension(IPBush21 bush)
+		{
+			public void SetYoungModulus(double value) => bush.YoungModulus = value;
+
+			public void SetShearModulus(double value) => bush.ShearModulus = value;
+
+			public void SetTheoreticalThickness(double value) => bush.TheoreticalThickness = value;
+
+			public void SetShearAreaReductionFactor(double value) => bush.ShearAreaReductionFactor = value;
+
+			public void SetLinearPoissonsRatio(double value) => bush.LinearPoissonsRatio = value;
+		}
+	}
+}
