@@ -26,11 +26,17 @@ namespace PrideZa.ConnectionBasicTypes
     double BoltMomentForce { get; set; }
     double BoltTensionResistance { get; set; }
     double BearingResistance { get; set; }
+    double BoltShearResistanceAnchor { get; set; }
+    double CompressionResistance { get; set; }
+    double MomentResistance { get; set; }
+    double InteractionTensionShear { get; set; }
 
     double UnityCheckTensionMax { get; set; }
     double UnityCheckShearMax { get; set; }
     bool ConcreteConeCheckInTensionFailed { get; set; }
     bool ConcreteConeCheckInShearFailed { get; set; }
+    BasePlateContactType BasePlateContactType { get; set; }
+
     bool AreBasePlatesAnchorsOfSameType { get; set; }
   }
 }

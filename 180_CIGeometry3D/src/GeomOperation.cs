@@ -236,7 +236,7 @@ namespace CI.Geometry3D
 				return a.TangentAt(relativePosition);
 			}
 
-			return GetDirection(segment).Normalize();
+			return GetDirection(segment).Normalize;
 		}
 
 		/// <summary>
@@ -348,8 +348,8 @@ namespace CI.Geometry3D
 				y = new Vector3D(0.0, 1.0, 0.0);
 			}
 
-			y.Normalize();
-			Vector3D z = Vector3D.CrossProduct(x, y).Normalize();
+			y = y.Normalize;
+			Vector3D z = Vector3D.CrossProduct(x, y).Normalize;
 			return new Matrix44(origin, x, y, z);
 		}
 
@@ -381,6 +381,31 @@ namespace CI.Geometry3D
 		/// True where the point lies on the segment within the tolerance; param gets its relative
 		/// position on the segment's length.
 		/// </summary>
+		/// <summary>
+		/// The foot of the perpendicular from the point to the line of a straight segment, as its
+		/// position along the segment (0 at the start, 1 at the end); false for a segment of no length.
+		/// </summary>
+		public static bool GetPerpendicuralPoint(ISegment3D segment, IPoint3D point, ref double param)
+		{
+			Vector3D d = GetDirection(segment);
+			double lengthSquared = Vector3D.DotProduct(d, d);
+			if (lengthSquared == 0.0)
+			{
+				return false;
+			}
+
+			param = Vector3D.DotProduct(Subtract(point, segment.StartPoint), d) / lengthSquared;
+			return true;
+		}
+
+		/// <summary>
+		/// The segments of the region's outline and of its openings.
+		/// </summary>
+		public static IEnumerable<ISegment3D> GetAllSegments(IRegion3D region)
+		{
+			return region.Outline.Segments.Concat(region.Openings.SelectMany(o => o.Segments));
+		}
+
 		public static bool IsPointOnSegment(ISegment3D segment, IPoint3D point, ref double param, double tolerance = Tolerance)
 		{
 			if (segment is IArcSegment3D arc && Arc.TryCreate(arc, out Arc a))
@@ -475,6 +500,55 @@ namespace CI.Geometry3D
 			{
 				points.Add(polyline[polyline.Count - 1].EndPoint);
 			}
+		}
+
+		/// <summary>
+		/// The polyline's points with each arc divided so that no chord lies further from the arc than
+		/// the deviation.
+		/// </summary>
+		public static void ConvertPolylineToPointList(IPolyLine3D polyline, IList<IPoint3D> points, bool includeLast, double deviation)
+		{
+			foreach (ISegment3D segment in polyline.Segments)
+			{
+				points.Add(segment.StartPoint);
+				if (segment is IArcSegment3D arc && Arc.TryCreate(arc, out Arc a))
+				{
+					double step = deviation > 0.0 && deviation < a.Radius ? 2.0 * System.Math.Acos(1.0 - deviation / a.Radius) : System.Math.PI / 8.0;
+					int divisions = System.Math.Max(1, (int)System.Math.Ceiling(System.Math.Abs(a.Sweep) / step));
+					for (int i = 1; i < divisions; i++)
+					{
+						points.Add(a.PointAt((double)i / divisions));
+					}
+				}
+			}
+
+			if (includeLast && polyline.Count > 0)
+			{
+				points.Add(polyline[polyline.Count - 1].EndPoint);
+			}
+		}
+
+		/// <summary>
+		/// Where the line through the first segment crosses the second segment, within its ends.
+		/// </summary>
+		public static bool IntersectLineAndSegment(ISegment3D line, ISegment3D segment, ref IPoint3D intersection, double tolerance = Tolerance)
+		{
+			double t1 = 0.0, t2 = 0.0;
+			bool parallel = false;
+			if (!GetIntersectionOfLines(line, segment, ref t1, ref t2, ref parallel) || t2 < -tolerance || t2 > 1.0 + tolerance)
+			{
+				return false;
+			}
+
+			IPoint3D onLine = GetLinearPoint(line.StartPoint, line.EndPoint, t1);
+			IPoint3D onSegment = GetLinearPoint(segment.StartPoint, segment.EndPoint, t2);
+			if (Distance(onLine, onSegment) > tolerance)
+			{
+				return false;
+			}
+
+			intersection = onSegment;
+			return true;
 		}
 
 		public static IList<IPoint3D> GetPolylinePoints(IPolyLine3D polyline)
@@ -715,7 +789,7 @@ namespace CI.Geometry3D
 				Vector3D toCentre = Vector3D.CrossProduct((b * Vector3D.DotProduct(a, a)) - (a * Vector3D.DotProduct(b, b)), n) / (2.0 * nn);
 				result.Centre = Add(arc.StartPoint, toCentre);
 				result.Radius = toCentre.Magnitude;
-				result.u = (-toCentre).Normalize();
+				result.u = (-toCentre).Normalize;
 				result.w = Vector3D.CrossProduct(n.GetNormalized(), result.u);
 				result.Sweep = result.AngleOf(arc.EndPoint);
 				return true;
@@ -737,7 +811,7 @@ namespace CI.Geometry3D
 			public Vector3D TangentAt(double relativePosition)
 			{
 				double angle = relativePosition * Sweep;
-				return ((u * -System.Math.Sin(angle)) + (w * System.Math.Cos(angle))).Normalize();
+				return ((u * -System.Math.Sin(angle)) + (w * System.Math.Cos(angle))).Normalize;
 			}
 
 			public bool TryGetPosition(IPoint3D point, double tolerance, out double relativePosition)

@@ -26,6 +26,14 @@ namespace CI.Geometry3D
 		{
 		}
 
+		/// <summary>
+		/// A system of the axes x and y at the origin; z is x cross y.
+		/// </summary>
+		public Matrix44(IPoint3D origin, Vector3D axisX, Vector3D axisY)
+			: this(origin, axisX, axisY, Vector3D.CrossProduct(axisX, axisY))
+		{
+		}
+
 		public Matrix44(Vector3D axisX, Vector3D axisY, Vector3D axisZ)
 			: this(new Point3D(), axisX, axisY, axisZ)
 		{

@@ -23,6 +23,11 @@ namespace CI.Geometry3D
 		/// The point where the line through the point in the direction meets the plane; null where
 		/// the line runs parallel to the plane.
 		/// </summary>
+		public Plane3D(System.Windows.Media.Media3D.Point3D pointOnPlane, System.Windows.Media.Media3D.Vector3D normalVector)
+			: this(GeomOperation.ToIndoPoint3D(pointOnPlane), GeomOperation.ToIndoVector3D(normalVector))
+		{
+		}
+
 		public Point3D GetIntersection(IPoint3D point, Vector3D direction)
 		{
 			double denominator = Vector3D.DotProduct(NormalVector, direction);

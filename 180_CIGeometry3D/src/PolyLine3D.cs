@@ -9,6 +9,14 @@ namespace CI.Geometry3D
 	/// </summary>
 	public class PolyLine3D : IPolyLine3D
 	{
+		/// <summary>
+		/// The polyline with its arcs divided into straight segments.
+		/// </summary>
+		public PolyLine3D GetDiscretizedPolyline(bool closed)
+		{
+			return GeomOperation.GetPolylineFromPointList(GeomOperation.GetPolylinePoints(GeomOperation.GetDiscretizedPolyline(this)), closed);
+		}
+
 		private readonly List<ISegment3D> segments = new List<ISegment3D>();
 
 		public PolyLine3D()

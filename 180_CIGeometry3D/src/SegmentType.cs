@@ -7,6 +7,7 @@ namespace CI.Geometry3D
 	{
 		Line,
 		Arc,
+		Circle,
 		LineSegment = Line,
 		ArcSegment = Arc,
 	}

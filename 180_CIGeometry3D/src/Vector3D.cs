@@ -38,25 +38,36 @@ namespace CI.Geometry3D
 		/// <summary>
 		/// Makes this vector a unit vector and returns it; a zero vector stays as it is.
 		/// </summary>
-		public Vector3D Normalize()
+		/// <summary>
+		/// Makes this vector a unit vector and gives it back.
+		/// </summary>
+		public Vector3D Normalize
 		{
-			double length = Magnitude;
-			if (length > 0.0)
+			get
 			{
-				DirectionX /= length;
-				DirectionY /= length;
-				DirectionZ /= length;
-			}
+				double length = Magnitude;
+				if (length > 0.0)
+				{
+					DirectionX /= length;
+					DirectionY /= length;
+					DirectionZ /= length;
+				}
 
-			return this;
+				return this;
+			}
 		}
 
 		/// <summary>
 		/// The unit vector of this direction, this vector unchanged.
 		/// </summary>
+		public bool IsCollinear(Vector3D other, double epsilon)
+		{
+			return GeomOperation.IsCollinear(this, other, epsilon);
+		}
+
 		public Vector3D GetNormalized()
 		{
-			return new Vector3D(this).Normalize();
+			return new Vector3D(this).Normalize;
 		}
 
 		public void Set(double x, double y, double z)
@@ -122,6 +133,18 @@ namespace CI.Geometry3D
 		public static Vector3D operator *(double factor, Vector3D a)
 		{
 			return a * factor;
+		}
+
+		/// <summary>The dot product.</summary>
+		public static double operator |(Vector3D a, Vector3D b)
+		{
+			return DotProduct(a, b);
+		}
+
+		/// <summary>The cross product.</summary>
+		public static Vector3D operator *(Vector3D a, Vector3D b)
+		{
+			return CrossProduct(a, b);
 		}
 
 		public static Vector3D operator /(Vector3D a, double divisor)

@@ -7,7 +7,7 @@ namespace CI.Common
 	/// torsional moment Mx and the bending moments My and Mz.
 	/// </summary>
 	[Serializable]
-	public class InternalForce
+	public class InternalForce : GALVENO.Analysis.IInternalForce
 	{
 		/// <summary>Initializes a new instance of the <see cref="InternalForce"/> class with zero forces.</summary>
 		public InternalForce()
@@ -42,5 +42,19 @@ namespace CI.Common
 
 		/// <summary>Gets or sets the bending moment about the z axis.</summary>
 		public double Mz { get; set; }
+
+		/// <summary>Gets or sets the normal force, under its name in the analysis results.</summary>
+		public double Fx { get => N; set => N = value; }
+
+		/// <summary>Gets or sets the shear force in the y direction, under its name in the analysis results.</summary>
+		public double Fy { get => Qy; set => Qy = value; }
+
+		/// <summary>Gets or sets the shear force in the z direction, under its name in the analysis results.</summary>
+		public double Fz { get => Qz; set => Qz = value; }
+
+		public GALVENO.Analysis.IInternalForce Copy()
+		{
+			return new InternalForce(N, Qy, Qz, Mx, My, Mz);
+		}
 	}
 }

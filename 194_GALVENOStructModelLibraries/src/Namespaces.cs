@@ -276,10 +276,6 @@ namespace GALVENO.StructModel.Libraries.Material.Operation
 {
 }
 
-namespace GALVENO.StructModel.Libraries.Material.RUS
-{
-}
-
 namespace GALVENO.StructModel.Libraries.Material.SIA
 {
 }

@@ -6,6 +6,7 @@ namespace SyneLin.Connections.Data
     Straight,
     Standard,
     WasherPlateCircular,
-    WasherPlateRectangular
+    WasherPlateRectangular,
+    WeldMushroomHead
   }
 }

@@ -7,6 +7,10 @@ namespace SyneLin.Connections.Data
   {
     Friction,
     Anchors,
-    ShearIron
+    ShearIron,
+    ByFriction = Friction,
+    ByAnchors = Anchors,
+    AnchorBending = Anchors,
+    ByShearLug = ShearIron
   }
 }

@@ -1,9 +1,15 @@
+using SyneLin.Connections.Data;
+
 namespace SyneLin.Connections.Model
 {
   /// <summary>
-  /// The mortar layer between a base plate and its concrete block.
+  /// How the base plate of an anchor grid sits on the concrete, with the thickness of the mortar
+  /// joint or of the gap.
   /// </summary>
   public interface IBasePlateContact
   {
+    BasePlateContactType Type { get; }
+
+    double Thickness { get; }
   }
 }

@@ -7,7 +7,7 @@ namespace SyneLin.Connections.Model
   /// </summary>
   public interface IConcreteBlock : IConnectionPart
   {
-    IPolyLine3D Geometry { get; set; }
+    IRegion3D Geometry { get; set; }
 
     double Depth { get; set; }
   }

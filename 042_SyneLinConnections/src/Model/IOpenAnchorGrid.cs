@@ -14,5 +14,11 @@ namespace SyneLin.Connections.Model
     IShearIron ShearIron { get; }
 
     ShearForceTransferMethods ShearForceTransfer { get; }
+
+    AnchorType AnchorTypeData { get; }
+
+    double AnchorTypeDataSize { get; }
+
+    IBasePlateContact BasePlateContact { get; }
   }
 }

@@ -6,5 +6,7 @@ namespace SyneLin.Connections.Model
   public interface IOpenConnectorGrid : IOpenGrid
   {
     bool ShearPlaneThread { get; }
+
+    IConnectorProperties FastenerProperties { get; }
   }
 }

@@ -19,5 +19,7 @@ namespace SyneLin.Connections.Model
 		IRegion3D Geometry { get; }
 
 		PartType PartType { get; }
+
+		GALVENO.StructModel.Libraries.Material.IMaterial Material { get; }
 	}
 }

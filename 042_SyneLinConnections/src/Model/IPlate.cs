@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using CI.Geometry2D;
 using CI.Geometry3D;
 using CI.Math;
+using SyneLin.Connections.Data;
 using SyneLin.Connections.Data.PlateEditor;
 
 namespace SyneLin.Connections.Model
@@ -41,5 +42,7 @@ namespace SyneLin.Connections.Model
     int PartTypeSequenceNum { get; set; }
 
     string OriginalModelId { get; set; }
+
+    PositionCode Position { get; set; }
   }
 }

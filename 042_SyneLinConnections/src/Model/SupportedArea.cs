@@ -85,6 +85,16 @@ namespace SyneLin.Connections.Model
 				lateralRestraint = value;
 			}
 		}
+		/// <summary>
+		/// The side of the supported plate that lies on the support.
+		/// </summary>
+		public PlateSideCode SupportedSide { get; set; }
+
+		/// <summary>
+		/// The side of the supported plate away from the support.
+		/// </summary>
+		public PlateSideCode OppositeSide { get; set; }
+
 		public SupportedArea()
 		{
 			// A new area starts as continuous support, so the zero spacing below is the default
@@ -107,7 +117,7 @@ namespace SyneLin.Connections.Model
 				// The position is cast to int, so the text shows its numeric value rather than its
 				// enum name.
 				int num = (int)this.SupportedPlate.Position;
-				var compoundConnectionPart = this.SupportedPlate.CompoundPart;
+				var compoundConnectionPart = this.SupportedPlate.Assembly;
 				string str;
 				// A plate outside any compound part leaves compoundPart null, which string.Format
 				// writes as an empty string.

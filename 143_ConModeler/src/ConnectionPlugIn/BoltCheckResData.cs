@@ -1368,6 +1368,9 @@ namespace ConModeler.ConnectionPlugIn
     public double vrkcp { get; set; }
 
     [DataMember]
+    public BasePlateContactType BasePlateContactType { get; set; }
+
+    [DataMember]
     public double StandOffGap { get; set; }
 
     [DataMember]

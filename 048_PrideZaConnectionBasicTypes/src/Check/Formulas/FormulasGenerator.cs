@@ -1,4 +1,5 @@
 using CI.Common.UnitConverters;
+using PrideZa.ReportTools;
 using SyneLin.Connections.Data;
 using SyneLin.WsLibCssService;
 using System.Globalization;

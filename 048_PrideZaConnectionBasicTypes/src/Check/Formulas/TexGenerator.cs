@@ -1,6 +1,6 @@
 using System.Text;
 
-namespace PrideZa.ConnectionBasicTypes.Check.Formulas
+namespace PrideZa.ReportTools
 {
 	/// <summary>
 	/// Gathers the formula blocks of one check result, in the order they are added, into the HTML

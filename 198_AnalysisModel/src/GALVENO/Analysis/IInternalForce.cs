@@ -17,6 +17,15 @@ namespace GALVENO.Analysis
 
 		double Mz { get; set; }
 
+		/// <summary>The normal force, Fx under the sections' name.</summary>
+		double N { get; set; }
+
+		/// <summary>The shear force Fy under the sections' name.</summary>
+		double Qy { get; set; }
+
+		/// <summary>The shear force Fz under the sections' name.</summary>
+		double Qz { get; set; }
+
 		/// <summary>Returns a copy of these forces.</summary>
 		IInternalForce Copy();
 	}

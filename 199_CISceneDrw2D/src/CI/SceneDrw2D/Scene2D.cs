@@ -182,6 +182,14 @@ namespace CI.SceneDrw2D
     public ISceneItem AddMark(Point position, MarkShape shape, double size, Color color, object tag = null)
       => Put(new Mark(position, shape, size, color), tag);
 
+    /// <summary>A mark drawn in the outline colour with the tooltip as its info.</summary>
+    public ISceneItem AddMark(Point position, MarkShape shape, double size, Color color, Color fillColor, object tag, string tooltip)
+    {
+      var mark = AddMark(position, shape, size, color, tag);
+      mark.Info = tooltip;
+      return mark;
+    }
+
     /// <summary>Inserts a sub-scene scaled, turned by angle (degrees) and moved to position.</summary>
     public ISceneItem Add(Scene2D block, double scale, double angle, Point position, string name, object tag, string info)
       => AddBlockInsert(block, scale, angle, position, name, tag, info);

@@ -1,0 +1,30 @@
+namespace SyneLin.Connections.Data
+{
+	/// <summary>
+	/// How a base plate sits on its concrete block. The parts name each kind in several ways; the
+	/// names of one kind are one value.
+	/// </summary>
+	public enum BasePlateContactType
+	{
+		/// <summary>The plate lies directly on the concrete.</summary>
+		Fixed,
+
+		/// <summary>A mortar joint of some thickness lies between the plate and the concrete.</summary>
+		Mortar,
+
+		/// <summary>A gap: the plate stands off the concrete on its anchors.</summary>
+		Gap,
+
+		/// <summary>A shear lug under the plate takes the shear into the concrete.</summary>
+		ShearIron,
+
+		Direct = Fixed,
+		DirectContact = Fixed,
+		ContactOnConcrete = Fixed,
+		CONCRETE = Fixed,
+		MortarJoint = Mortar,
+		GROUT = Mortar,
+		GapContact = Gap,
+		Anchoring = Gap,
+	}
+}

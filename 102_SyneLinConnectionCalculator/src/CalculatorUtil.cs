@@ -1,0 +1,192 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using CI.Common;
+using CI.Geometry3D;
+using GALVENO.Analysis;
+using PrideZa.ConnectionBasicTypes;
+using SyneLin.Connections.Model;
+
+namespace SyneLin.ConnectionCalculator
+{
+	/// <summary>
+	/// What the design codes' check calculators look up about the fasteners: each fastener's grid,
+	/// plates, coordinate system and concrete block by the fastener's id, the forces on its shear
+	/// planes, and the result of a fastener kept over its load cases.
+	/// </summary>
+	public static class CalculatorUtil
+	{
+		public static IDictionary<int, IList<IOpenConnectorGridPart>> ConnectedPlates(ConnectorData connectorData)
+		{
+			return ByConnector(connectorData.Grids, g => g.ConnectedParts);
+		}
+
+		public static IDictionary<int, IList<IOpenConnectorGridPart>> ConnectedBasePlates(ConnectorData connectorData)
+		{
+			return ByConnector(connectorData.AnchorGrids, g => g.ConnectedParts);
+		}
+
+		public static IDictionary<int, IOpenConnectorGrid> ConnectorsGrids(IEnumerable<IOpenConnectorGrid> grids)
+		{
+			return ByConnector(grids, g => g);
+		}
+
+		public static IDictionary<int, IOpenAnchorGrid> AnchorGrids(IEnumerable<IOpenAnchorGrid> grids)
+		{
+			return ByConnector(grids, g => g);
+		}
+
+		public static IDictionary<int, IMatrix44> ConnectorsGridsLCS(IEnumerable<IOpenConnectorGrid> grids)
+		{
+			return ByConnector(grids, g => g.LCS);
+		}
+
+		public static IDictionary<int, IMatrix44> AnchorsGridsLCS(IEnumerable<IOpenAnchorGrid> grids)
+		{
+			return ByConnector(grids, g => g.LCS);
+		}
+
+		public static IDictionary<int, IConcreteBlock> AnchorConcreteBlocks(IEnumerable<IOpenAnchorGrid> grids)
+		{
+			return ByConnector(grids, g => g.ConcreteBlock);
+		}
+
+		/// <summary>
+		/// True when every grid's anchors are the same as the first grid's (diameter, length, grade
+		/// and anchor type).
+		/// </summary>
+		public static bool AreBasePlatesAnchorsOfSameType(IEnumerable<IOpenAnchorGrid> anchorGrids)
+		{
+			var grids = anchorGrids.Where(g => g.Fasteners.Count > 0).ToList();
+			return grids.All(g => PrideZa.ConnectionCheck.GeometryCalculations.CalcHelper.AreAnchorsInGridsEqual(grids[0], g));
+		}
+
+		/// <summary>
+		/// The sum of the given connectors' forces (of their first shear plane) in each load case.
+		/// </summary>
+		public static IDictionary<int, IInternalForce> GetConnectorsIntegralForce(IDictionary<int, BoltInternalForces> loadCases, IList<int> connectorIds)
+		{
+			var result = new Dictionary<int, IInternalForce>();
+			foreach (var loadCase in loadCases)
+			{
+				var sum = new InternalForce();
+				foreach (int id in connectorIds)
+				{
+					if (loadCase.Value.BoltsForces.TryGetValue(id, out var planes) && planes.Count > 0)
+					{
+						sum.N += planes[0].N;
+						sum.Qy += planes[0].Qy;
+						sum.Qz += planes[0].Qz;
+					}
+				}
+
+				result.Add(loadCase.Key, sum);
+			}
+
+			return result;
+		}
+
+		/// <summary>
+		/// The anchors of every grid that shares a plate with a grid of the given anchor, the anchor
+		/// itself among them.
+		/// </summary>
+		public static IList<IConnector> GetConnectorsWithCommonConnectedPlates(IConnector connector, IEnumerable<IOpenAnchorGrid> grids)
+		{
+			var gridList = grids.ToList();
+			var plates = new HashSet<int>(gridList.Where(g => g.Fasteners.Any(f => f.UniqueId == connector.UniqueId))
+				.SelectMany(g => g.ConnectedParts).Select(p => p.Plate.UniqueId));
+			return gridList.Where(g => g.ConnectedParts.Any(p => plates.Contains(p.Plate.UniqueId)))
+				.SelectMany(g => g.Fasteners).GroupBy(f => f.UniqueId).Select(f => f.First()).ToList();
+		}
+
+		/// <summary>
+		/// Keeps, for the fastener, the result of the load case with the highest utilisation.
+		/// </summary>
+		public static void UpdateCheckResults(IDictionary<int, IBaseCheckResData> results, IBaseCheckResData result, int connectorId)
+		{
+			if (!results.TryGetValue(connectorId, out var kept) || result.MaxUnityCheck > kept.MaxUnityCheck)
+			{
+				results[connectorId] = result;
+			}
+		}
+
+		/// <summary>
+		/// The shear force of each shear plane.
+		/// </summary>
+		public static IList<double> CalculateShearForces(BoltInternalForcesShearPlanes shearPlanes)
+		{
+			return shearPlanes.Select(p => Math.Sqrt(p.Qy * p.Qy + p.Qz * p.Qz)).ToList();
+		}
+
+		/// <summary>
+		/// The bearing force on each plate the bolt goes through, in their order: the outer plates
+		/// bear the shear of their one plane, an inner plate the larger shear of its two planes.
+		/// </summary>
+		public static IList<double> CalculateBearForces(BoltInternalForcesShearPlanes shearPlanes)
+		{
+			IList<double> shears = CalculateShearForces(shearPlanes);
+			var result = new List<double>();
+			for (int plate = 0; plate <= shears.Count; plate++)
+			{
+				double before = plate > 0 ? shears[plate - 1] : 0.0;
+				double after = plate < shears.Count ? shears[plate] : 0.0;
+				result.Add(Math.Max(before, after));
+			}
+
+			return result;
+		}
+
+		/// <summary>
+		/// Grids on one base plate as one grid. They lie in the base plate's plane, so the anchors
+		/// keep their positions in the first grid's coordinate system.
+		/// </summary>
+		public static IList<IOpenAnchorGrid> MergeGridsWithCommonBasePlate(IList<IOpenAnchorGrid> grids)
+		{
+			var result = new List<IOpenAnchorGrid>();
+			foreach (var group in grids.GroupBy(g => g.BasePlate.UniqueId))
+			{
+				var first = group.First();
+				if (group.Count() == 1)
+				{
+					result.Add(first);
+					continue;
+				}
+
+				var merged = new SimpleAnchorGrid
+				{
+					UniqueId = first.UniqueId,
+					LCS = first.LCS,
+					ShearPlaneThread = first.ShearPlaneThread,
+					FastenerProperties = first.FastenerProperties,
+					BasePlate = first.BasePlate,
+					ConcreteBlock = first.ConcreteBlock,
+					ShearIron = first.ShearIron,
+					ShearForceTransfer = first.ShearForceTransfer,
+					AnchorTypeData = first.AnchorTypeData,
+					AnchorTypeDataSize = first.AnchorTypeDataSize,
+					BasePlateContact = first.BasePlateContact,
+					ConnectedParts = first.ConnectedParts,
+					Fasteners = group.SelectMany(g => g.Fasteners).ToList(),
+				};
+				result.Add(merged);
+			}
+
+			return result;
+		}
+
+		private static IDictionary<int, TValue> ByConnector<TGrid, TValue>(IEnumerable<TGrid> grids, Func<TGrid, TValue> value)
+			where TGrid : IOpenGrid
+		{
+			var result = new Dictionary<int, TValue>();
+			foreach (var grid in grids ?? Enumerable.Empty<TGrid>())
+			{
+				foreach (var connector in grid.Fasteners)
+				{
+					result[connector.UniqueId] = value(grid);
+				}
+			}
+
+			return result;
+		}
+	}
+}
