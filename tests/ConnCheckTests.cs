@@ -62,6 +62,11 @@ namespace Tests
 			public double BoltMomentForce { get; set; }
 			public double BoltTensionResistance { get; set; }
 			public double BearingResistance { get; set; }
+			public double BoltShearResistanceAnchor { get; set; }
+			public double CompressionResistance { get; set; }
+			public double MomentResistance { get; set; }
+			public double InteractionTensionShear { get; set; }
+			public BasePlateContactType BasePlateContactType { get; set; }
 			public double UnityCheckTensionMax { get; set; }
 			public double UnityCheckShearMax { get; set; }
 			public bool ConcreteConeCheckInTensionFailed { get; set; }

@@ -1,0 +1,118 @@
+using System.Collections.Generic;
+using System.Linq;
+using CI.Common;
+using CI.Geometry3D;
+using PrideZa.ConnectionBasicTypes;
+using PrideZa.ConnectionCheck.GeometricCalculations.ConeBreakoutAreas;
+using SyneLin.ConnectionCalculator;
+using SyneLin.Connections;
+using SyneLin.Connections.Data;
+using SyneLin.Connections.Model;
+using SyneLin.Connections.Param;
+using SyneLin.WsLibCssService;
+using Xunit;
+
+namespace Tests
+{
+	public class ConnectionBuilderTests
+	{
+		// A base plate with two anchors 0.2 m apart, 0.15 m from the edge of a 1 m square block,
+		// embedded 0.2 m: their cones of side 3 h_ef = 0.6 m make one cone in tension, 0.8 m wide
+		// and cut by the edge to 0.45 m deep (0.36 m²); the nearest edge is 0.15 m away and the
+		// resultant 20 kN acts at the anchors' centre, or 0.04 m off it when they take 14 and 6 kN.
+		[Fact]
+		public void AnchorsInTensionShareOneConeCutByTheBlockEdge()
+		{
+			var model = AnchorModel(0.2, 10000, 10000);
+			var wrapper = new ConeBreakoutAreasCalculatorWrapper(model.Grids.ToList(), model.Loads, CalculatorUtil.AnchorsGridsLCS(model.Grids), CodeType.EN_1993_1_8);
+			wrapper.ExecuteCalculations();
+
+			var data = wrapper.GetAnchorGeometryData(model.Anchors[0], 1);
+			Assert.Equal(0.36, data.Anc, 6);
+			Assert.Equal(0.2, data.Heff, 9);
+			Assert.Equal(0.15, data.CaMin, 9);
+			Assert.Equal(20000, data.Ft, 6);
+			Assert.Equal(0.0, data.eNx, 9);
+			Assert.Equal(data.ListOfAncAnchorIDs, wrapper.GetAnchorGeometryData(model.Anchors[1], 1).ListOfAncAnchorIDs);
+
+			model = AnchorModel(0.2, 14000, 6000);
+			wrapper = new ConeBreakoutAreasCalculatorWrapper(model.Grids.ToList(), model.Loads, CalculatorUtil.AnchorsGridsLCS(model.Grids), CodeType.EN_1993_1_8);
+			wrapper.ExecuteCalculations();
+			Assert.Equal(0.04, wrapper.GetAnchorGeometryData(model.Anchors[1], 1).eNx, 9);
+		}
+
+		// Anchors farther apart than s_cr,N = 3 h_ef make cones of their own: with h_ef = 0.1 m each
+		// is a 0.3 m square that the edges 0.15 m away just touch; an anchor in compression makes
+		// none.
+		[Fact]
+		public void DistantAnchorsMakeConesOfTheirOwnAndCompressionMakesNone()
+		{
+			var model = AnchorModel(0.1, 10000, 10000);
+			var wrapper = new ConeBreakoutAreasCalculatorWrapper(model.Grids.ToList(), model.Loads, CalculatorUtil.AnchorsGridsLCS(model.Grids), CodeType.EN_1993_1_8);
+			wrapper.ExecuteCalculations();
+			var data = wrapper.GetAnchorGeometryData(model.Anchors[0], 1);
+			Assert.Equal(0.09, data.Anc, 6);
+			Assert.Single(data.ListOfAncAnchorIDs);
+
+			model = AnchorModel(0.2, 10000, -5000);
+			wrapper = new ConeBreakoutAreasCalculatorWrapper(model.Grids.ToList(), model.Loads, CalculatorUtil.AnchorsGridsLCS(model.Grids), CodeType.EN_1993_1_8);
+			wrapper.ExecuteCalculations();
+			Assert.Equal(10000, wrapper.GetAnchorGeometryData(model.Anchors[0], 1).Ft, 6);
+			Assert.Null(wrapper.GetAnchorGeometryData(model.Anchors[1], 1).ListOfAncAnchorIDs);
+		}
+
+		private class Model
+		{
+			public IList<IOpenAnchorGrid> Grids;
+			public IList<IConnector> Anchors;
+			public ConnectorLoadData Loads;
+		}
+
+		// A 1 m square concrete block, its top at z = 0, and a base plate on it with two anchors of
+		// the given embedment 0.15 m from its lower edge and 0.2 m (or, for a small embedment, 0.7 m)
+		// apart, each with the given tension in load case 1.
+		private static Model AnchorModel(double heff, double n1, double n2)
+		{
+			var repository = new ModeltemsRepository();
+			var block = repository.ConcreteBlock(1, 1);
+			block.Geometry = new Region3D(GeomOperation.GetPolylineFromPointList(new List<IPoint3D> { new Point3D(0, 0, 0), new Point3D(1, 0, 0), new Point3D(1, 1, 0), new Point3D(0, 1, 0) }, true));
+			block.Depth = 0.6;
+			((ConcreteBlock)block).LCS = new Matrix44();
+
+			var plate = (Plate)repository.CreatePlate(1);
+			plate.Thickness = 0.02;
+			plate.LCS = new Matrix44();
+
+			var properties = new ConnectorProperties { Diameter = 0.016, BoreHole = 0.018 };
+			double half = heff < 0.15 ? 0.35 : 0.1;
+			var anchors = new[] { repository.CreateAnchor(1, properties, -half, 0), repository.CreateAnchor(2, properties, half, 0) };
+			foreach (var anchor in anchors.Cast<Connector>())
+			{
+				anchor.Length = heff;
+			}
+
+			// The checks' view of the anchor grid (the model's grid carries a WPF vector, which
+			// Mono does not load).
+			var grid = new SimpleAnchorGrid
+			{
+				UniqueId = 1,
+				LCS = new Matrix44(new Point3D(0.5, 0.15, 0), new Vector3D(1, 0, 0), new Vector3D(0, 1, 0), new Vector3D(0, 0, 1)),
+				BasePlate = plate.ToSimplePlate(),
+				ConcreteBlock = block,
+				Fasteners = anchors.Cast<IConnector>().ToList(),
+			};
+			grid.ConnectedParts.Add(new SimpleConnectorGridPart(plate.ToSimplePlate(), new System.Windows.Point()));
+
+			var forces = new BoltInternalForces();
+			forces.BoltsForces.Add(anchors[0].UniqueId, new BoltInternalForcesShearPlanes { new InternalForce(n1, 0, 0, 0, 0, 0) });
+			forces.BoltsForces.Add(anchors[1].UniqueId, new BoltInternalForcesShearPlanes { new InternalForce(n2, 0, 0, 0, 0, 0) });
+			var loads = new ConnectorLoadData
+			{
+				LoadCases = new Dictionary<int, string> { { 1, "LE1" } },
+				BoltInternalForcesLoadCases = new Dictionary<int, BoltInternalForces> { { 1, forces } },
+			};
+
+			return new Model { Grids = new List<IOpenAnchorGrid> { grid }, Anchors = anchors.Cast<IConnector>().ToList(), Loads = loads };
+		}
+	}
+}
