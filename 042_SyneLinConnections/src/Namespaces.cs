@@ -67,3 +67,7 @@ namespace SyneLin.Connections.Profile
 namespace SyneLin.Connections.Utils
 {
 }
+
+namespace SyneLin.Connections.Wrapper
+{
+}
