@@ -60,10 +60,6 @@ namespace CI.Common.Converters
 {
 }
 
-namespace CI.Common.CrossSection
-{
-}
-
 namespace CI.Common.CrossSection.Flat
 {
 }
@@ -73,10 +69,6 @@ namespace CI.Common.CrossSectionData
 }
 
 namespace CI.Common.CssMessages
-{
-}
-
-namespace CI.Common.DRDesign
 {
 }
 
@@ -129,10 +121,6 @@ namespace CI.Common.Events
 }
 
 namespace CI.Common.ExceptionWrappers
-{
-}
-
-namespace CI.Common.Exceptions
 {
 }
 
@@ -248,10 +236,6 @@ namespace CI.Common.Prestress
 {
 }
 
-namespace CI.Common.Properties
-{
-}
-
 namespace CI.Common.Protocol
 {
 }
@@ -276,10 +260,6 @@ namespace CI.Common.ResultsEC2
 {
 }
 
-namespace CI.Common.Services
-{
-}
-
 namespace CI.Common.Services.Decomposition
 {
 }
@@ -293,10 +273,6 @@ namespace CI.Common.Services.PostStressingTDLimiter.Interface
 }
 
 namespace CI.Common.Services.Steel
-{
-}
-
-namespace CI.Common.Settings
 {
 }
 
@@ -328,6 +304,10 @@ namespace CI.Common.UI
 {
 }
 
+namespace CI.Common.UnitConverters.Collection
+{
+}
+
 namespace CI.Common.UnitConverters.Common
 {
 }
@@ -345,10 +325,6 @@ namespace CI.Common.UnitConverters.UnitTemplates
 }
 
 namespace CI.Common.UnitEnums
-{
-}
-
-namespace CI.Common.UntEdt
 {
 }
 
