@@ -3,6 +3,7 @@ using System.Linq;
 using CI.Common;
 using CI.Geometry3D;
 using PrideZa.ConnectionBasicTypes;
+using PrideZa.ConnectionCheck;
 using PrideZa.ConnectionCheck.GeometricCalculations.ConeBreakoutAreas;
 using SyneLin.ConnectionCalculator;
 using SyneLin.Connections;

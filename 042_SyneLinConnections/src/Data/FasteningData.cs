@@ -7,7 +7,7 @@ namespace SyneLin.Connections.Data
   /// The fasteners of an operation: their assembly, their layout in rows and columns or round a centre, their edge distances and, for anchors, their length and kind.
   /// </summary>
   [DataContract]
-  public class FasteningData
+  public class FasteningData : IFastening
   {
     [DataMember]
     public string FastenerName { get; set; }

@@ -37,6 +37,12 @@ namespace SyneLin.Connections.Model
 
 		double StressUltimate { get; }
 
+		/// <summary>The bolt material's ultimate strength, as the checks name it (StressUltimate).</summary>
+		double fu { get; }
+
+		/// <summary>The bolt material's yield strength, as the checks name it (StressYield).</summary>
+		double fy { get; }
+
 		double StressHardening { get; }
 
 		double StrainUltimate { get; }

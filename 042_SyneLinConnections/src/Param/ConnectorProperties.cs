@@ -38,6 +38,10 @@ namespace SyneLin.Connections.Param
 
     public double StressUltimate { get; set; }
 
+    public double fu => StressUltimate;
+
+    public double fy => StressYield;
+
     public double StressHardening { get; set; }
 
     public double StrainUltimate { get; set; }

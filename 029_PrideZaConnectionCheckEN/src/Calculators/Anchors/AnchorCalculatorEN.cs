@@ -9,6 +9,7 @@ using GALVENO.StructModel.Libraries.Material;
 using GALVENO.StructModel.Libraries.Material.ECEN;
 using PrideZa.ConnectionBasicTypes;
 using PrideZa.ConnectionBasicTypes.Check.Anchors;
+using PrideZa.ConnectionBasicTypes.Data;
 using PrideZa.ConnectionCheck;
 using PrideZa.ConnectionCheck.CodeSpecificCalculations.EN.BearingGeometryCalculation;
 using SyneLin.Connections.Data;

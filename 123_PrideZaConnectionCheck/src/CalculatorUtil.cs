@@ -5,9 +5,10 @@ using CI.Common;
 using CI.Geometry3D;
 using GALVENO.Analysis;
 using PrideZa.ConnectionBasicTypes;
+using SyneLin.ConnectionCalculator;
 using SyneLin.Connections.Model;
 
-namespace SyneLin.ConnectionCalculator
+namespace PrideZa.ConnectionCheck
 {
 	/// <summary>
 	/// What the design codes' check calculators look up about the fasteners: each fastener's grid,
