@@ -24,3 +24,15 @@ namespace CI.MainAppResources
 namespace SyneLin.Controls.ViewModel
 {
 }
+
+namespace CI.DiagnosticsNamespace
+{
+}
+
+namespace CI.GlobalizationNamespace
+{
+}
+
+namespace GALVENO.UI.Common.Setups
+{
+}

@@ -10,6 +10,8 @@ using PrideZa.License.Auth;
 using PrideZa.License.Seat;
 using PrideZa.License.Tools;
 using PrideZa.ViewModels;
+using SyneLin.WsBase.Controls;
+using SyneLin.Controls;
 using Microsoft.Extensions.DependencyInjection;
 using System;
 using System.Linq;
@@ -54,7 +56,7 @@ namespace PrideZa
             serviceCollection = new ServiceCollection();
             serviceCollection
                 .AddTranslationStaticLocalizer()
-                .AddLicensing()
+                .AddLicenseServices()
                 .AddAppErrorHandler()
                 .AddProxy();
 
@@ -94,7 +96,7 @@ namespace PrideZa
             // RegisterWindowMessage gives every process the same id for the same string. That lets
             // the hook below recognise broadcasts from other launchers without a fixed constant. A
             // return of 0 means registration failed.
-            licenseMessageId = RegisterWindowMessage(crossProcessCommunication.Message);
+            licenseMessageId = RegisterWindowMessage(crossProcessCommunication.LicenseChangeBroadcastMessageName);
 
             // The HwndSource only exists once base.OnSourceInitialized has run, so the hook has to
             // be added after it.
@@ -191,7 +193,7 @@ namespace PrideZa
         internal void RefreshLicenceStatus(bool reserveLicenseSeatIfNeeded)
         {
             TextResources localization = new TextResources();
-            AuthenticatedUserInformation authenticatedUserInformation = this.authenticationInformationProvider.AuthenticatedUserInformation;
+            AuthenticatedUserInformation authenticatedUserInformation = this.authenticationInformationProvider.GetAuthenticatedUserInformation();
             ISeatStatus seatStatus = this.seatStatusProvider.GetSeatStatus(EmbeddedOperationMode.Inactive);
 
             // Either source is enough. Only when both are null is the process unregistered and the
@@ -333,7 +335,7 @@ namespace PrideZa
             LogHelper.Info(ideaLogger, Translator.TranslateWithCode(TextResources.CommonKeys.Menu), Translator.TranslateWithCode(TextResources.CommonKeys.About), null);
             try
             {
-                var aboutWindow = new PrideZa.Controls.AboutWindow()
+                var aboutWindow = new GALVENO.StartupApp.AboutWindow()
                 {
                     Owner = this,
                     WindowStartupLocation = WindowStartupLocation.CenterOwner

@@ -40,7 +40,11 @@ namespace SyneLin.PlugIn.Framework
     public enum TypeLayout
     {
         Horizontal,
-        Vertical
+        Vertical,
+        /// <summary>
+        /// Navigator, data and detail: the data and detail panes docked below the scene.
+        /// </summary>
+        NDD
     }
 
 }

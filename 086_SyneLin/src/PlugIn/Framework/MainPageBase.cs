@@ -25,7 +25,7 @@ namespace SyneLin.PlugIn.Framework
 
 		private readonly IUnityContainer container;
 		private readonly MainPageSetup pageSetup;
-		private readonly MainPageLayout2 pageLayout = new MainPageLayout2();
+		private readonly MainPageLayout pageLayout = new MainPageLayout();
 
 		#endregion Data
 

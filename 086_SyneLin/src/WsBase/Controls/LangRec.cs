@@ -24,6 +24,11 @@ namespace SyneLin.WsBase.Controls
 		/// </summary>
 		public string Lang { get; }
 
+		/// <summary>
+		/// The culture name in capitals, as the launcher keeps the language chosen, e.g. "CS-CZ".
+		/// </summary>
+		public string Tag => Lang?.ToUpperInvariant();
+
 		/// <inheritdoc/>
 		public override string ToString() => Name;
 	}

@@ -30,6 +30,13 @@ namespace SyneLin.WsBase.Controls
 		}
 
 		/// <summary>
+		/// Preferences whose changes nobody is told of.
+		/// </summary>
+		public WsAppPreferencesVM() : this(null)
+		{
+		}
+
+		/// <summary>
 		/// The aggregator that announces changed units, or null.
 		/// </summary>
 		public IEventAggregator EventAggregator { get; }
@@ -78,6 +85,25 @@ namespace SyneLin.WsBase.Controls
 			get => SelectedLanguage;
 			set => SelectedLanguage = value;
 		}
+
+		/// <summary>
+		/// The language chosen (<see cref="SelectedLanguage"/>); the first one set is kept as
+		/// <see cref="OriginalLang"/>.
+		/// </summary>
+		public LangRec Lang
+		{
+			get => SelectedLanguage;
+			set
+			{
+				OriginalLang = OriginalLang ?? value;
+				SelectedLanguage = value;
+			}
+		}
+
+		/// <summary>
+		/// The language the preferences were opened with.
+		/// </summary>
+		public LangRec OriginalLang { get; private set; }
 
 		/// <summary>
 		/// The unit system chosen; None leaves the units as they are.

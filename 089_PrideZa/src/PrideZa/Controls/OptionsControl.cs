@@ -30,6 +30,15 @@ namespace PrideZa.Controls
         }
 
         /// <summary>
+        /// The preferences the control edits: its data context.
+        /// </summary>
+        public WsAppPreferencesVM WorkingPrefs
+        {
+            get { return (WsAppPreferencesVM)this.DataContext; }
+            set { this.DataContext = value; }
+        }
+
+        /// <summary>
         /// TExt on the Browse button
         /// </summary>
         public string LoadCustLogoText

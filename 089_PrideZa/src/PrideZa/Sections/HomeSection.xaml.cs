@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
-using PrideZa.Configuration;
 using PrideZa.Diagnostics;
 using PrideZa.Helpers;
 using PrideZa.Services;

@@ -24,9 +24,9 @@ namespace PrideZa.ViewModels
 	internal struct ProductModule
 	{
 		public Product Product;
-		public Bim.Module Module;
+		public Module Module;
 		
-		public ProductModule(Product product, Bim.Module module)
+		public ProductModule(Product product, Module module)
 		{
 			Product = product;
 			Module = module;
@@ -42,7 +42,7 @@ namespace PrideZa.ViewModels
         {
         }
         public Product Product { get; set; }
-		public Bim.SectionViewModel ViewModel { get; set; }
+		public SectionViewModel ViewModel { get; set; }
 	}
 	internal sealed class ProMoEqualityComparer : IEqualityComparer<ProductModule>
 	{

@@ -1,6 +1,5 @@
 using SyneLin.Common;
 using SyneLin.Controls;
-using PrideZa.Configuration;
 using PrideZa.Diagnostics;
 using PrideZa.Importer.Services;
 using PrideZa.Plugin;
@@ -73,7 +72,7 @@ namespace PrideZa.ViewModels
 					var backgroundWorker = new BackgroundWorker();
 					// The field is set on the worker thread; the arguments 10, 55 and 130 are
 					// handed to ReadItems unchanged.
-					backgroundWorker.DoWork += (sender, e) => { news = ReadItems(this.webProxy, url, 10, 55, 130); };
+					backgroundWorker.DoWork += (sender, e) => { news = NewsControl.CreateNews(this.webProxy, url, 10, 55, 130); };
 					// The completion event raises the property change so bindings read News again
 					// and pick up the loaded items.
 					backgroundWorker.RunWorkerCompleted += (sender, e) => this.OnPropertyChanged("News");
@@ -131,7 +130,7 @@ namespace PrideZa.ViewModels
 
                 ideaLogger.LogInformation($"HomeSectionViewModel.OpenFile - show question dialog [{message}]");
 
-                if (ShowMessageBoxYesNo(message, MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
+                if (PrideZa.Controls.MessageBox.Show(message, MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
 				{
                     ideaLogger.LogInformation($"HomeSectionViewModel.OpenFile Yes");
 

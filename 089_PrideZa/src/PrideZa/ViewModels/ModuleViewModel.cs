@@ -26,6 +26,11 @@ namespace PrideZa.ViewModels
 
 		public object CommandParameter { get; private set; }
 
+		/// <summary>
+		/// The module the tile starts; null for a tile that opens a web page.
+		/// </summary>
+		public Module? Module => this.CommandParameter as Module?;
+
 		public string Functionality { get; private set; }
 
 		public string ImageSource { get; private set; }

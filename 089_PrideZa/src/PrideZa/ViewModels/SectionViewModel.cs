@@ -34,7 +34,7 @@ namespace PrideZa.ViewModels
         /// <summary>
         /// ViewModel (for reinit in commands)
         /// </summary>
-        private ViewModel mainViewModel;
+        protected ViewModel mainViewModel;
 
         /// <summary>
         /// Initializes a new instance of the <see cref="SectionViewModel"/> class.
@@ -159,7 +159,7 @@ namespace PrideZa.ViewModels
         {
             // The parameter must have a value; a null module throws here. No process is started
             // when no start info is returned.
-            ProcessStartInfo psInfo = InitializationDataViewModel.GetProcessInfo(parameter.Value, null);
+            ProcessStartInfo psInfo = ProcessHelper.CreateProcessInfo(parameter.Value, null);
             if (psInfo != null)
             {
                 ideaLogger.LogInformation(string.Concat(new string[] { "PrideZa.Plugin.ViewModels Proces started: ", psInfo.FileName, " ", psInfo.Arguments, " exeName null" }));
@@ -184,7 +184,7 @@ namespace PrideZa.ViewModels
         /// </summary>
         /// <param name="proMo">product and module</param>
         /// <returns>True if use is enabled.</returns>
-        protected bool CanModuleBase(ProMo proMo)
+        protected bool CanModuleBase(ProductModule proMo)
         {
             bool module = false;
             bool isLicencedNew = false;
@@ -228,13 +228,13 @@ namespace PrideZa.ViewModels
             }
 
             // Files whose name matches no module are ignored without a message.
-            Module? module = MessageBoxResources.GetModuleFromFileName(projectFile);
+            Module? module = ProcessHelper.GetModuleFromFileName(projectFile);
             if (module.HasValue)
             {
                 ideaLogger.LogTrace(string.Format("PrideZa.Plugin.ViewModels File type match with module {0} {1} exeName null", projectFile, module.Value));
                 // The path is wrapped in quotes so that spaces in it stay one argument.
                 string arguments = "\"" + projectFile + "\"";
-                ProcessStartInfo psInfo = InitializationDataViewModel.GetProcessInfo(module.Value, arguments);
+                ProcessStartInfo psInfo = ProcessHelper.CreateProcessInfo(module.Value, arguments);
                 if (psInfo != null)
                 {
                     Process.Start(psInfo);
@@ -263,7 +263,7 @@ namespace PrideZa.ViewModels
                 {
                     // Import availability is always checked against the Bim product, not this
                     // section's product.
-                    if (this.CanModuleBase(new ProMo(PrideZa.ViewModels.Product.Bim, m)))
+                    if (this.CanModuleBase(new ProductModule(PrideZa.ViewModels.Product.Bim, m)))
                     {
                         return true;
                     }
@@ -273,7 +273,7 @@ namespace PrideZa.ViewModels
             }
             else
             {
-                return this.CanModuleBase(new ProMo(PrideZa.ViewModels.Product.Bim, parameter.Value));
+                return this.CanModuleBase(new ProductModule(PrideZa.ViewModels.Product.Bim, parameter.Value));
             }
         }
 
@@ -285,7 +285,7 @@ namespace PrideZa.ViewModels
         private bool CanModuleCommand(Module? parameter)
         {
             // A null module disables the command.
-            return parameter != null ? this.CanModuleBase(new ProMo(this.Product, parameter.Value)) : false;
+            return parameter != null ? this.CanModuleBase(new ProductModule(this.Product, parameter.Value)) : false;
         }
 
         /// <summary>
@@ -365,7 +365,7 @@ namespace PrideZa.ViewModels
                     }
                 }
 
-                string filters = MessageBoxResources.GetMyFileDialogFilter(localMods, false);
+                string filters = ProcessHelper.CreateFileFilters(localMods, false);
                 Microsoft.Win32.OpenFileDialog dialog = new Microsoft.Win32.OpenFileDialog();
                 dialog.Multiselect = false;
                 dialog.Filter = filters;
@@ -393,13 +393,13 @@ namespace PrideZa.ViewModels
                     {
                         // The module that opens the file comes from the file name, not from the
                         // import parameter, so the selected file decides which application starts.
-                        Module? module = MessageBoxResources.GetModuleFromFileName(projectFile);
+                        Module? module = ProcessHelper.GetModuleFromFileName(projectFile);
                         if (module.HasValue)
                         {
                             // The path is wrapped in quotes so that spaces in it stay one
                             // argument.
                             string arguments = "\"" + projectFile + "\"";
-                            ProcessStartInfo psInfo = InitializationDataViewModel.GetProcessInfo(module.Value, arguments);
+                            ProcessStartInfo psInfo = ProcessHelper.CreateProcessInfo(module.Value, arguments);
                             if (psInfo != null)
                             {
                                 Process.Start(psInfo);
@@ -456,7 +456,7 @@ namespace PrideZa.ViewModels
 
                 // The second argument is true only for the Home product and is passed on to the
                 // filter builder.
-                string filters = MessageBoxResources.GetMyFileDialogFilter(localMods, this.Product == Product.Home);
+                string filters = ProcessHelper.CreateFileFilters(localMods, this.Product == Product.Home);
                 Microsoft.Win32.OpenFileDialog dialog = new Microsoft.Win32.OpenFileDialog();
                 dialog.Multiselect = false;
                 dialog.Filter = filters;
@@ -504,8 +504,8 @@ namespace PrideZa.ViewModels
         {
             // The module must have a value; a null module throws before the process starter is
             // called.
-            ProcessStartInfo psInfo = InitializationDataViewModel.GetProcessInfo(module.Value);
-            ProcessStarter.RunAsAdminDotNet(psInfo);
+            ProcessStartInfo psInfo = ProcessHelper.CreateProcessInfo(module.Value, null);
+            ProcessHelper.RunProcessAsAdmin(psInfo.FileName, psInfo.Arguments);
         }
     }
 }

@@ -14,6 +14,11 @@ namespace PrideZa.License.Auth
         /// <summary>
         /// IDEA Backend switches to embedded storage.
         /// </summary>
-        EmbeddedMode
+        EmbeddedMode,
+
+        /// <summary>
+        /// The embedded operation is not active: the standalone mode under the name the launcher uses.
+        /// </summary>
+        Inactive = StandaloneMode
     }
 }

@@ -1,0 +1,38 @@
+// Namespaces that this part's files import (using lines) but from which they use no type that
+// the tree holds. Declaring them lets those files compile as they are written; a type that a
+// file does use from them shows in gaps.py under its own name.
+namespace CI.MainApp.ViewModels.Commands
+{
+}
+
+namespace PrideZa.BimApiLink.SyncWrapper
+{
+}
+
+namespace PrideZa.CadToModel.Manager
+{
+}
+
+namespace PrideZa.Helpers
+{
+}
+
+namespace PrideZa.Importer.Services
+{
+}
+
+namespace PrideZa.Plugin.ViewModels
+{
+}
+
+namespace PrideZa.ViewModels.Templates
+{
+}
+
+namespace PrideZa.WorkingSetUsage
+{
+}
+
+namespace PrideZa.WpfControls.ModelEditing
+{
+}
