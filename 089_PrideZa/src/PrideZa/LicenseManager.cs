@@ -12,8 +12,6 @@ namespace PrideZa
 	/// </summary>
 	internal class LicenseManager
 	{
-		private readonly ISeatStatusProvider seatStatusProvider = LicenseObjectFactory.CreateInstance<ISeatStatusProvider>();
-
 		/// <summary>
 		/// The status of the seat last read, or null when no seat is reserved.
 		/// </summary>
@@ -30,7 +28,7 @@ namespace PrideZa
 				SeatController.ReserveSeatIfInvalid();
 			}
 
-			this.SeatStatus = this.seatStatusProvider.GetSeatStatus(EmbeddedOperationMode.Inactive);
+			this.SeatStatus = LicenseObjectFactory.CreateInstance<ISeatStatusProvider>().GetSeatStatus(EmbeddedOperationMode.Inactive);
 		}
 
 		/// <summary>

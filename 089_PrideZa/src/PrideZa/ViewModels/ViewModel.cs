@@ -18,11 +18,8 @@ namespace PrideZa.ViewModels
 	internal class ViewModel : INotifyPropertyChanged
 	{
 		private static readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("PrideZa.ViewModels.ViewModel", LoggerCreationOptions.Default);
-		private readonly ICrossProcessCommunication crossProcessCommunication;
-
 		public ViewModel(ProxyHttpClientHandler proxy)
 		{
-			this.crossProcessCommunication = LicenseObjectFactory.CreateInstance<ICrossProcessCommunication>();
 			this.ActivateModuleCommand = new DelegateCommand<Module?>(this.OnActivateModule, this.CanActivateModule);
 			this.OpenInBrowserCommand = new DelegateCommand<string>(OnHyperLink);
 			this.LicenseManager = new LicenseManager();
@@ -125,7 +122,7 @@ namespace PrideZa.ViewModels
 		{
 			try
 			{
-				this.crossProcessCommunication.CommunicateAsync(data =>
+				LicenseObjectFactory.CreateInstance<ICrossProcessCommunication>().CommunicateAsync(data =>
 				{
 					data.ThisProcessIsRegistered = false;
 					return System.Threading.Tasks.Task.CompletedTask;

@@ -1,0 +1,103 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using Microsoft.Extensions.DependencyInjection;
+using PrideZa.Common.Proxy;
+using PrideZa.ViewModels;
+using Xunit;
+
+namespace Tests
+{
+	// The launcher (089), the slab and bracket modelers (133, 157, 166) and the editors and dialogs
+	// that serve them (022, 131, 141, 046). The launcher's window and the modelers' shells are WPF
+	// types, which don't load under Mono: the jobs run through the view models and services they use.
+	public class LauncherAndModelersTests
+	{
+		private static ViewModel NewLauncherViewModel()
+		{
+			// As the launcher's window makes it: with the proxy handler of its service collection.
+			var proxy = new ServiceCollection().AddProxy().BuildServiceProvider().GetRequiredService<ProxyHttpClientHandler>();
+			return new ViewModel(proxy);
+		}
+
+		// The steel section's connection tile starts its module through the launcher's command; the
+		// start info names the connection program's exe beside the launcher. No seat is reserved here
+		// (the licence service refuses), so the tile can't be started.
+		[Fact]
+		public void ConnectionTileBuildsTheStartOfTheConnectionProgram()
+		{
+			ViewModel launcher = NewLauncherViewModel();
+			ModuleViewModel tile = launcher.Products.Single(p => p.Product == Product.Steel).ViewModel.Modules.Single(m => m.Module == Module.Connection);
+
+			ProcessStartInfo start = ProcessHelper.CreateProcessInfo(tile.Module.Value, null);
+
+			Assert.Same(launcher.ActivateModuleCommand, tile.Command);
+			Assert.Equal(Path.Combine(Path.GetDirectoryName(typeof(ViewModel).Assembly.Location), "Connection.exe"), start.FileName);
+			Assert.False(start.UseShellExecute);
+			Assert.False(launcher.Licencovat[new ProductModule(Product.Steel, Module.Connection)]);
+			Assert.False(tile.Command.CanExecute(tile.CommandParameter));
+		}
+
+		// The RFEM importer reads the uninstall registry: with no RFEM there, no version is found, the
+		// importer counts as not active and the import dialog offers no RFEM files. Mono keeps the
+		// registry in files: the run gets an empty registry of its own in a domain of its own.
+		[Fact]
+		public void RfemImporterFindsNoVersionInAnEmptyRegistry()
+		{
+			string result = InRegistryOfItsOwn();
+
+			Assert.Equal("none|NotActive|", result);
+		}
+
+		private static string InRegistryOfItsOwn()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "LauncherRegistry-" + Guid.NewGuid().ToString("N"));
+			string registry = Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH");
+			Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", dir);
+			AppDomain domain = AppDomain.CreateDomain("LauncherRegistry", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory });
+			try
+			{
+				domain.DoCallBack(DetectRfem);
+				return (string)domain.GetData("result");
+			}
+			finally
+			{
+				AppDomain.Unload(domain);
+				Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", registry);
+				if (Directory.Exists(dir))
+					Directory.Delete(dir, true);
+			}
+		}
+
+		private static void DetectRfem()
+		{
+			AppDomain.CurrentDomain.SetData("result", ProcessHelper.DetectInstaledVersionRFEM() + "|" + UserActivityState.RfemState + "|" + ProcessHelper.CreateFileFilters(new[] { Module.ImportRFEM }, false));
+		}
+
+		// A project file opens in the module its extension belongs to (RFEM by the first three
+		// characters of its extension, whatever the version digit); a file of no module opens nothing.
+		[Fact]
+		public void FilesOpenInTheModuleOfTheirExtension()
+		{
+			Assert.Equal(Module.Connection, ProcessHelper.GetModuleFromFileName(@"C:\Projects\Frame 1.ideaCon"));
+			Assert.Equal(Module.ImportRFEM, ProcessHelper.GetModuleFromFileName("bridge.rf5"));
+			Assert.Equal(Module.ImportRFEM, ProcessHelper.GetModuleFromFileName("bridge.rf4"));
+			Assert.Null(ProcessHelper.GetModuleFromFileName("notes.txt"));
+			Assert.Null(ProcessHelper.GetModuleFromFileName(@"C:\Projects\"));
+		}
+
+		// The open dialog's filters: the project filter first when all projects are asked for, each
+		// module's filter once, separated by "|" and never led by one.
+		[Fact]
+		public void OpenDialogFiltersJoinEachModuleOnce()
+		{
+			string slab = PrideZa.ViewModels.Multilanguage.Resources.FilterSlab;
+			string corbel = PrideZa.ViewModels.Multilanguage.Resources.FilterCorbel;
+
+			Assert.Equal(slab + "|" + corbel, ProcessHelper.CreateFileFilters(new[] { Module.Slab, Module.Corbel, Module.Slab }, false));
+			Assert.Equal(CommonResourceStrings.FilterProject + "|" + slab, ProcessHelper.CreateFileFilters(new[] { Module.Slab }, true));
+			Assert.Equal(string.Empty, ProcessHelper.CreateFileFilters(new[] { Module.Member }, false));
+		}
+	}
+}
