@@ -15,9 +15,6 @@ using GALVENO.StructModel.Libraries.CrossSection.Section.ConcreteSection;
 using GALVENO.StructModel.Libraries.Material;
 using GALVENO.StructModel.Loading;
 using GALVENO.StructModel.Structure;
-using GALVENO.StructModel.Structure.Assembly;
-using GALVENO.StructModel.Structure.CrossSection;
-using GALVENO.StructModel.Structure.SubStructure;
 using CI.StructuralElements.Libraries.AssemblyGrade;
 using SyneLin.OpenModel;
 using MprlService;
@@ -30,31 +27,14 @@ using SyneLin.OpenModel.Material;
 using SyneLin.OpenModel.Message;
 using SyneLin.OpenModel.Model;
 using SyneLin.OpenModel.Results;
-using Dimension = GALVENO.StructModel.Reinforcement.Dimension;
-using IObject = GALVENO.StructModel.IObject;
 using Point2D = SyneLin.OpenModel.Geometry2D.Point2D;
-using Point3D = CI.Geometry3D.Point3D;
 using CI.StructuralElements;
-using AssemblyName = GALVENO.StructModel.Structure.Assembly.AssemblyName;
-using CrossSectionLocationAlignment = GALVENO.StructModel.Structure.CrossSection.CrossSectionLocationAlignment;
-using CrossSectionPoint = GALVENO.StructModel.CrossSectionPoint;
-using IFoundationSpring = GALVENO.StructModel.Structure.IFoundationSpring;
 using LineSegment2D = CI.Geometry2D.LineSegment2D;
-using LineSegment3D = CI.Geometry3D.LineSegment3D;
-using Material = GALVENO.StructModel.Libraries.Material.Material;
-using PanelZ = GALVENO.StructModel.Structure.PanelZ;
 using Polygon2D = CI.Geometry2D.Polygon2D;
 using PolyLine2D = CI.Geometry2D.PolyLine2D;
-using PolyLine3D = CI.Geometry3D.PolyLine3D;
-using Polyline2D = GALVENO.StructModel.Structure.CrossSection.SurfacePolygon.Polyline2D;
-using Polyline3D = GALVENO.StructModel.Structure.CrossSection.SurfacePolygon.Polyline3D;
-using Section = GALVENO.StructModel.Libraries.CrossSection.Section.Section;
 using Segment2D = CI.Geometry2D.Segment2D;
-using SupportType = SyneLin.OpenModel.Model.SupportType;
-using Surface = GALVENO.StructModel.Geometry.Surface;
 using CI.ProjectData;
 using CI.ProjectData.Code;
-using ProjectConfig = CI.StructuralElements.ProjectConfig;
 using PrideZa.Diagnostics;
 
 namespace StructuralModelTools.Creator
@@ -63,22 +43,6 @@ namespace StructuralModelTools.Creator
         {
         
 
-            #region private fields
-
-            /// <summary>
-            /// The three lookups below are keyed by the exact runtime type of the open-model
-            /// object. A handler registered for a base type does not match a derived type.
-            /// </summary>
-            private IDictionary<Type, UserCreatorFunc> userCreators =
-               new Dictionary<Type, UserCreatorFunc>();
-
-            private IDictionary<Type, UserConversionFunc> userConversions =
-               new Dictionary<Type, UserConversionFunc>();
-
-            private IDictionary<Type, CheckDataFunc> checkData =
-               new Dictionary<Type, CheckDataFunc>();
-
-            #endregion
 
         #region private method
 
