@@ -17,7 +17,7 @@ namespace ConModeler.PlugIn.View
         /// Hosts the given control as the dialog body; the caller reads the edited value from that
         /// control after OK, since the dialog itself holds no result.
         /// </summary>
-        public HtmlTextEditorDlg(Control content)
+        public HtmlTextEditorDlg(System.Windows.Controls.Control content)
         {
             InitializeComponent();
             this.MyContent.Content = content;
