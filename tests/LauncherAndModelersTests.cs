@@ -5,6 +5,9 @@ using System.Linq;
 using Microsoft.Extensions.DependencyInjection;
 using PrideZa.Common.Proxy;
 using PrideZa.ViewModels;
+using PropertyGrid.Atributes;
+using PropertyGrid.PredefinedValidators;
+using PropertyGrid.Validators;
 using Xunit;
 
 namespace Tests
@@ -98,6 +101,37 @@ namespace Tests
 			Assert.Equal(slab + "|" + corbel, ProcessHelper.CreateFileFilters(new[] { Module.Slab, Module.Corbel, Module.Slab }, false));
 			Assert.Equal(CommonResourceStrings.FilterProject + "|" + slab, ProcessHelper.CreateFileFilters(new[] { Module.Slab }, true));
 			Assert.Equal(string.Empty, ProcessHelper.CreateFileFilters(new[] { Module.Member }, false));
+		}
+
+		// A property-grid item's numeric limits (141): the item's Validate attribute takes the predefined
+		// limits validator, the item writes the limits its model gives and hands the attribute to the
+		// validator, as PropertyItem.Init does; a value outside, or on, a limit is rejected, and the
+		// validator tells which limit failed (the item's message names it).
+		[Fact]
+		public void PropertyGridItemRejectsAValueOutsideItsLimits()
+		{
+			var validator = new ValidateAttribute(typeof(PredefinedAttributesValidator)) { MinValue = 0.0, MaxValue = 0.5 };
+			validator.ValidationClass.InsertValidationDefinition(validator);
+			var limits = (NumericAttributeLimitsValidator)validator.ValidationClass;
+
+			Assert.True(limits.Validate(0.25));
+			Assert.False(limits.Validate(0.75));
+			Assert.False(limits.ValidateMaxValue(0.75));
+			Assert.True(limits.ValidateMinValue(0.75));
+			Assert.False(limits.Validate(-0.1));
+			Assert.False(limits.ValidateMinValue(-0.1));
+			Assert.False(limits.Validate(0.5));
+		}
+
+		// An item whose model gives no limits keeps the predefined validator's: none, so any number passes.
+		[Fact]
+		public void PropertyGridItemWithoutLimitsTakesAnyNumber()
+		{
+			var validator = new ValidateAttribute(typeof(PredefinedAttributesValidator));
+			validator.ValidationClass.InsertValidationDefinition(validator);
+
+			Assert.True(validator.ValidationClass.Validate(-1e12));
+			Assert.True(validator.ValidationClass.Validate(1e12));
 		}
 	}
 }
