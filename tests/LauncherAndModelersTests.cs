@@ -8,6 +8,7 @@ using PrideZa.ViewModels;
 using PropertyGrid.Atributes;
 using PropertyGrid.PredefinedValidators;
 using PropertyGrid.Validators;
+using SyneLin.GeometricItems;
 using Xunit;
 
 namespace Tests
@@ -132,6 +133,56 @@ namespace Tests
 
 			Assert.True(validator.ValidationClass.Validate(-1e12));
 			Assert.True(validator.ValidationClass.Validate(1e12));
+		}
+
+		// The region editor (022; the units provider it hands on is a WPF type, so none here): the outline is the first tab, each polyline a tab of its own; an edited
+		// point ends an edit, a polyline tab added after the outline lands in the region's list, and the
+		// points are written back in order (a point keeps x and y, an arc adds its value).
+		[Fact]
+		public void RegionEditorWritesItsTabsBackToTheRegion()
+		{
+			var region = new Region();
+			region.Outline.Segments.Add(Segment.StartPoint(0, 0, 0));
+			region.Outline.Segments.Add(Segment.LineSegment(2, 0, 0));
+			var editor = new RegionViewModel(region, null);
+			int edits = 0;
+			editor.EditEnded += (s, e) => edits++;
+
+			PolylineViewModel outline = editor.Tabs[0].Content;
+			outline.Points[1].AbsY = 1.5;
+			outline.Points.Add(new SegmentViewModel { Type = SegmentType.Arc, AbsX = 1, AbsY = 3, Value = 0.5 });
+			editor.InsertNewTab(editor.Tabs[0]);
+			editor.UpdateModel();
+
+			Assert.Equal(2, edits);
+			Assert.Equal(new[] { 2.0, 1.5 }, region.Outline.Segments[1].Coordinates);
+			Assert.Equal(new[] { 1.0, 3.0, 0.5 }, region.Outline.Segments[2].Coordinates);
+			Assert.Equal(SegmentType.Arc, region.Outline.Segments[2].Type);
+			Assert.Single(region.PolylineList);
+			Assert.Equal(2, editor.Tabs.Count);
+			Assert.False(editor.Tabs[0].RemoveTabCommand.CanExecute(null));
+		}
+
+		// A delete or paste in the polyline's grid is one edit, however many rows it touches.
+		[Fact]
+		public void PolylineEditsBetweenBeginAndEndCountOnce()
+		{
+			var polyline = new Polyline();
+			polyline.Segments.Add(Segment.StartPoint(0, 0, 0));
+			polyline.Segments.Add(Segment.LineSegment(1, 0, 0));
+			polyline.Segments.Add(Segment.LineSegment(2, 0, 0));
+			var editor = new PolylineViewModel(polyline, null);
+			int edits = 0;
+			editor.EditEnded += (s, e) => edits++;
+
+			editor.BeginEdit();
+			editor.Points.RemoveAt(2);
+			editor.Points.RemoveAt(1);
+			editor.EndEdit();
+			editor.UpdateModel();
+
+			Assert.Equal(1, edits);
+			Assert.Single(polyline.Segments);
 		}
 	}
 }

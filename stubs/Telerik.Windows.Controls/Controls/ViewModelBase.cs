@@ -18,7 +18,8 @@ namespace Telerik.Windows.Controls
         {
         }
 
-        protected virtual void OnPropertyChanged(string propertyName)
+        // Public: the view models raise it for one another (a region refreshes its tabs).
+        public virtual void OnPropertyChanged(string propertyName)
         {
             this.PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }
