@@ -18,6 +18,17 @@ namespace SyneLin.Controls.PropertyGrid
         }
 
         /// <summary>
+        /// An editor of its own content, as tall as the row asks.
+        /// </summary>
+        public ValueEditorBase(PropertyGridLabel label, IPropertyGridItem property, UIElement editor, double height, double maxHeight)
+            : this(label, property)
+        {
+            this.Content = editor;
+            this.Height = height;
+            this.MaxHeight = maxHeight;
+        }
+
+        /// <summary>
         /// Gets the label of the row.
         /// </summary>
         public PropertyGridLabel Label { get; }
