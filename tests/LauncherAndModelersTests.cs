@@ -1,0 +1,188 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using Microsoft.Extensions.DependencyInjection;
+using PrideZa.Common.Proxy;
+using PrideZa.ViewModels;
+using PropertyGrid.Atributes;
+using PropertyGrid.PredefinedValidators;
+using PropertyGrid.Validators;
+using SyneLin.GeometricItems;
+using Xunit;
+
+namespace Tests
+{
+	// The launcher (089), the slab and bracket modelers (133, 157, 166) and the editors and dialogs
+	// that serve them (022, 131, 141, 046). The launcher's window and the modelers' shells are WPF
+	// types, which don't load under Mono: the jobs run through the view models and services they use.
+	public class LauncherAndModelersTests
+	{
+		private static ViewModel NewLauncherViewModel()
+		{
+			// As the launcher's window makes it: with the proxy handler of its service collection.
+			var proxy = new ServiceCollection().AddProxy().BuildServiceProvider().GetRequiredService<ProxyHttpClientHandler>();
+			return new ViewModel(proxy);
+		}
+
+		// The steel section's connection tile starts its module through the launcher's command; the
+		// start info names the connection program's exe beside the launcher. No seat is reserved here
+		// (the licence service refuses), so the tile can't be started.
+		[Fact]
+		public void ConnectionTileBuildsTheStartOfTheConnectionProgram()
+		{
+			ViewModel launcher = NewLauncherViewModel();
+			ModuleViewModel tile = launcher.Products.Single(p => p.Product == Product.Steel).ViewModel.Modules.Single(m => m.Module == Module.Connection);
+
+			ProcessStartInfo start = ProcessHelper.CreateProcessInfo(tile.Module.Value, null);
+
+			Assert.Same(launcher.ActivateModuleCommand, tile.Command);
+			Assert.Equal(Path.Combine(Path.GetDirectoryName(typeof(ViewModel).Assembly.Location), "Connection.exe"), start.FileName);
+			Assert.False(start.UseShellExecute);
+			Assert.False(launcher.Licencovat[new ProductModule(Product.Steel, Module.Connection)]);
+			Assert.False(tile.Command.CanExecute(tile.CommandParameter));
+		}
+
+		// The RFEM importer reads the uninstall registry: with no RFEM there, no version is found, the
+		// importer counts as not active and the import dialog offers no RFEM files. Mono keeps the
+		// registry in files: the run gets an empty registry of its own in a domain of its own.
+		[Fact]
+		public void RfemImporterFindsNoVersionInAnEmptyRegistry()
+		{
+			string result = InRegistryOfItsOwn();
+
+			Assert.Equal("none|NotActive|", result);
+		}
+
+		private static string InRegistryOfItsOwn()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "LauncherRegistry-" + Guid.NewGuid().ToString("N"));
+			string registry = Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH");
+			Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", dir);
+			AppDomain domain = AppDomain.CreateDomain("LauncherRegistry", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory });
+			try
+			{
+				domain.DoCallBack(DetectRfem);
+				return (string)domain.GetData("result");
+			}
+			finally
+			{
+				AppDomain.Unload(domain);
+				Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", registry);
+				if (Directory.Exists(dir))
+					Directory.Delete(dir, true);
+			}
+		}
+
+		private static void DetectRfem()
+		{
+			AppDomain.CurrentDomain.SetData("result", ProcessHelper.DetectInstaledVersionRFEM() + "|" + UserActivityState.RfemState + "|" + ProcessHelper.CreateFileFilters(new[] { Module.ImportRFEM }, false));
+		}
+
+		// A project file opens in the module its extension belongs to (RFEM by the first three
+		// characters of its extension, whatever the version digit); a file of no module opens nothing.
+		[Fact]
+		public void FilesOpenInTheModuleOfTheirExtension()
+		{
+			Assert.Equal(Module.Connection, ProcessHelper.GetModuleFromFileName(@"C:\Projects\Frame 1.ideaCon"));
+			Assert.Equal(Module.ImportRFEM, ProcessHelper.GetModuleFromFileName("bridge.rf5"));
+			Assert.Equal(Module.ImportRFEM, ProcessHelper.GetModuleFromFileName("bridge.rf4"));
+			Assert.Null(ProcessHelper.GetModuleFromFileName("notes.txt"));
+			Assert.Null(ProcessHelper.GetModuleFromFileName(@"C:\Projects\"));
+		}
+
+		// The open dialog's filters: the project filter first when all projects are asked for, each
+		// module's filter once, separated by "|" and never led by one.
+		[Fact]
+		public void OpenDialogFiltersJoinEachModuleOnce()
+		{
+			string slab = PrideZa.ViewModels.Multilanguage.Resources.FilterSlab;
+			string corbel = PrideZa.ViewModels.Multilanguage.Resources.FilterCorbel;
+
+			Assert.Equal(slab + "|" + corbel, ProcessHelper.CreateFileFilters(new[] { Module.Slab, Module.Corbel, Module.Slab }, false));
+			Assert.Equal(CommonResourceStrings.FilterProject + "|" + slab, ProcessHelper.CreateFileFilters(new[] { Module.Slab }, true));
+			Assert.Equal(string.Empty, ProcessHelper.CreateFileFilters(new[] { Module.Member }, false));
+		}
+
+		// A property-grid item's numeric limits (141): the item's Validate attribute takes the predefined
+		// limits validator, the item writes the limits its model gives and hands the attribute to the
+		// validator, as PropertyItem.Init does; a value outside, or on, a limit is rejected, and the
+		// validator tells which limit failed (the item's message names it).
+		[Fact]
+		public void PropertyGridItemRejectsAValueOutsideItsLimits()
+		{
+			var validator = new ValidateAttribute(typeof(PredefinedAttributesValidator)) { MinValue = 0.0, MaxValue = 0.5 };
+			validator.ValidationClass.InsertValidationDefinition(validator);
+			var limits = (NumericAttributeLimitsValidator)validator.ValidationClass;
+
+			Assert.True(limits.Validate(0.25));
+			Assert.False(limits.Validate(0.75));
+			Assert.False(limits.ValidateMaxValue(0.75));
+			Assert.True(limits.ValidateMinValue(0.75));
+			Assert.False(limits.Validate(-0.1));
+			Assert.False(limits.ValidateMinValue(-0.1));
+			Assert.False(limits.Validate(0.5));
+		}
+
+		// An item whose model gives no limits keeps the predefined validator's: none, so any number passes.
+		[Fact]
+		public void PropertyGridItemWithoutLimitsTakesAnyNumber()
+		{
+			var validator = new ValidateAttribute(typeof(PredefinedAttributesValidator));
+			validator.ValidationClass.InsertValidationDefinition(validator);
+
+			Assert.True(validator.ValidationClass.Validate(-1e12));
+			Assert.True(validator.ValidationClass.Validate(1e12));
+		}
+
+		// The region editor (022; the units provider it hands on is a WPF type, so none here): the outline is the first tab, each polyline a tab of its own; an edited
+		// point ends an edit, a polyline tab added after the outline lands in the region's list, and the
+		// points are written back in order (a point keeps x and y, an arc adds its value).
+		[Fact]
+		public void RegionEditorWritesItsTabsBackToTheRegion()
+		{
+			var region = new Region();
+			region.Outline.Segments.Add(Segment.StartPoint(0, 0, 0));
+			region.Outline.Segments.Add(Segment.LineSegment(2, 0, 0));
+			var editor = new RegionViewModel(region, null);
+			int edits = 0;
+			editor.EditEnded += (s, e) => edits++;
+
+			PolylineViewModel outline = editor.Tabs[0].Content;
+			outline.Points[1].AbsY = 1.5;
+			outline.Points.Add(new SegmentViewModel { Type = SegmentType.Arc, AbsX = 1, AbsY = 3, Value = 0.5 });
+			editor.InsertNewTab(editor.Tabs[0]);
+			editor.UpdateModel();
+
+			Assert.Equal(2, edits);
+			Assert.Equal(new[] { 2.0, 1.5 }, region.Outline.Segments[1].Coordinates);
+			Assert.Equal(new[] { 1.0, 3.0, 0.5 }, region.Outline.Segments[2].Coordinates);
+			Assert.Equal(SegmentType.Arc, region.Outline.Segments[2].Type);
+			Assert.Single(region.PolylineList);
+			Assert.Equal(2, editor.Tabs.Count);
+			Assert.False(editor.Tabs[0].RemoveTabCommand.CanExecute(null));
+		}
+
+		// A delete or paste in the polyline's grid is one edit, however many rows it touches.
+		[Fact]
+		public void PolylineEditsBetweenBeginAndEndCountOnce()
+		{
+			var polyline = new Polyline();
+			polyline.Segments.Add(Segment.StartPoint(0, 0, 0));
+			polyline.Segments.Add(Segment.LineSegment(1, 0, 0));
+			polyline.Segments.Add(Segment.LineSegment(2, 0, 0));
+			var editor = new PolylineViewModel(polyline, null);
+			int edits = 0;
+			editor.EditEnded += (s, e) => edits++;
+
+			editor.BeginEdit();
+			editor.Points.RemoveAt(2);
+			editor.Points.RemoveAt(1);
+			editor.EndEdit();
+			editor.UpdateModel();
+
+			Assert.Equal(1, edits);
+			Assert.Single(polyline.Segments);
+		}
+	}
+}
