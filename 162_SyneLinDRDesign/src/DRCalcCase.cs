@@ -473,7 +473,7 @@ namespace SyneLin.DRDesign
                 if (this.tendons == null || this.tendons.Count() == 0)
                 {
                     valid = false;
-                    nonconformities.AddNonconformityDetail(this, typeof(IssueCalcCaseNoImpulses));
+                    nonconformities.Add(typeof(IssueCalcCaseNoImpulses), this);
                 }
 			}
 
@@ -481,7 +481,7 @@ namespace SyneLin.DRDesign
 			if (this.physParams == null || this.physParams.Count == 0)
 			{
 				valid = false;
-				nonconformities.AddNonconformityDetail(this, typeof(IssueCalcCaseNoPhysicalParameters));
+				nonconformities.Add(typeof(IssueCalcCaseNoPhysicalParameters), this);
 			}
 
 			return valid;

@@ -227,5 +227,49 @@ namespace SyneLin.DRDesign {
     public double GetCementClassCoeff(bool highStrength) {
       throw new System.NotImplementedException();
     }
+
+    //IMatConcreteECEN, under the names the library's materials give them
+
+    public double EpsCu2 => Epscu2;
+
+    public double eu => Fck;
+
+    public ConcDiagramType GetConcDiagramType() {
+      return DiagramType;
+    }
+
+    /// <summary>
+    /// The strain where the diagram reaches its plateau: epsilon c3 for the bilinear diagram,
+    /// epsilon c2 for the others.
+    /// </summary>
+    public double GetEc() {
+      return DiagramType == ConcDiagramType.Bilinear ? Epsc3 : Epsc2;
+    }
+
+    public double GetEcu() {
+      return Epscu2;
+    }
+
+    public double GetEcu1() {
+      return Epscu1;
+    }
+
+    public double GetN() {
+      return NFactor;
+    }
+
+    public double GetEcuReduced(double fac, double gamma) {
+      return fac * Fck / gamma;
+    }
+
+    //IMatConcreteCheck
+
+    /// <summary>
+    /// The strength reduction factor of concrete cracked in shear, nu = 1 - fck / 250 MPa (EN
+    /// 1992-1-1 (6.6N)).
+    /// </summary>
+    public double FcxkkFactor => 1.0 - Fck / 250e6;
+
+    public double Fctk_0005 => Fctk_0_05;
   }
 }

@@ -180,5 +180,11 @@ namespace SyneLin.DRDesign {
     protected override double GetRelaxationComparativeStrength() {
       return ifPk_;
     }
+
+    //IMatReinforcementCheck
+
+    public double FuReinf => Fpk;
+
+    public double EpsilonUk => Epsuk;
   }
 }

@@ -90,5 +90,12 @@ namespace SyneLin.DRDesign {
     public double CalcEpsud(double epsuk, double coeffepsudByepsuk) {
       return epsuk * coeffepsudByepsuk;
     }
+
+    //IMatReinforcementCheck
+
+    /// <summary>The characteristic tensile strength ftk = k fyk.</summary>
+    public double FuReinf => Fyk * CoeffFtkByFyk;
+
+    public double EpsilonUk => Epsuk;
   }
 }

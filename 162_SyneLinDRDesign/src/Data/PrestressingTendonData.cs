@@ -46,6 +46,10 @@ namespace SyneLin.DRDesign.Data
         #region Properties
 
         [DataMember]
+        [DRDesignItem(typeof(MemberPart2D))]
+        public string MasterComponentPath { get; set; }
+
+        [DataMember]
         public TypeShapeInput TypeShapeInput { get; set; }
 
         /// <summary>

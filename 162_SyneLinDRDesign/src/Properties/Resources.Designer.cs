@@ -75,9 +75,21 @@ namespace SyneLin.DRDesign.Properties {
             }
         }
         
-        public static string ResourcesString {
-            get {
-                return ResourceManager.GetString("ResourcesString", resourceCulture);
+        /// <summary>
+        ///   The strings the DR design's data give their new objects as names.
+        /// </summary>
+        public static class ResourcesString {
+            
+            public static string Reinforcement {
+                get {
+                    return ResourceManager.GetString("Reinforcement", resourceCulture);
+                }
+            }
+            
+            public static string StdBarString {
+                get {
+                    return ResourceManager.GetString("StdBarString", resourceCulture);
+                }
             }
         }
     }

@@ -10,6 +10,12 @@ namespace GALVENO.StructModel.Libraries.Material.ECEN
 
 		double Fp01k { get; set; }
 
-		double EpsUk { get; set; }
+		double Epsuk { get; set; }
+
+		/// <summary>The kind of the steel.</summary>
+		PrestressSteelType Type { get; set; }
+
+		/// <summary>The stress-strain diagram of the steel.</summary>
+		ReinfDiagramType DiagramType { get; set; }
 	}
 }

@@ -12,6 +12,10 @@ namespace GALVENO.StructModel.Libraries.Material.ECEN
 
 		public double Fp01k { get; set; }
 
-		public double EpsUk { get; set; }
+		public double Epsuk { get; set; }
+
+		public PrestressSteelType Type { get; set; }
+
+		public ReinfDiagramType DiagramType { get; set; }
 	}
 }
