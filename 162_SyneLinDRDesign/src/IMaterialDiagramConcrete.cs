@@ -3,7 +3,7 @@ namespace SyneLin.DRDesign
     /// <summary>
     /// A material diagram of the DR 2D model for concrete.
     /// </summary>
-    public interface IMaterialDiagramConcrete : IMaterialDiagram
+    public interface IMaterialDiagramConcrete : AnalysisModel.IMaterialDiagram
     {
     }
 }
