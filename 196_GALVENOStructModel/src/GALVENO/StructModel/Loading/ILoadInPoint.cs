@@ -28,5 +28,11 @@ namespace GALVENO.StructModel.Loading
 
 		/// <summary>Gets or sets the point the load acts in.</summary>
 		IPoint3D Geometry { get; set; }
+
+		/// <summary>Gets the value of one component.</summary>
+		double GetValue(LoadImpulseComponent component);
+
+		/// <summary>Sets the value of one component.</summary>
+		void SetValue(LoadImpulseComponent component, double value);
 	}
 }
