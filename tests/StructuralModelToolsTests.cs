@@ -1,4 +1,8 @@
+using System;
+using System.Collections.Generic;
 using GALVENO.StructModel.Libraries.CrossSection;
+using GALVENO.StructModel.Structure;
+using StructuralModelTools;
 using Xunit;
 
 namespace Tests
@@ -35,6 +39,32 @@ namespace Tests
 			ICrossSection trapezoid = factory.CreateTrapezoidCSS(0.6, 0.2, 0.4, null, "Tr");
 			Assert.Equal(0.5 * (0.2 + 0.4) * 0.6, trapezoid.CssCharact.A, 9);
 			Assert.Equal(0.6 * (0.4 + 2 * 0.2) / (3 * (0.4 + 0.2)), trapezoid.CssCharact.Cgy, 9);
+		}
+
+		// A bar from 5 to 15 along an L-shaped path (0,0,0)-(10,0,0)-(10,10,0): the shape gains a
+		// point at the path's corner (distance 10, its offsets interpolated), and the path gains the
+		// bar's end on the second leg, at (10,5,0), carrying the shape point's kind.
+		[Fact]
+		public void RebarShapeIsLaidAlongTheParentPath()
+		{
+			var shape = new List<IRebarPoint3D> { new RebarPoint3D(5, 0.1, 0.2), new RebarPoint3D(15, 0.3, 0.2) { PointType = 2 } };
+			var path = new List<IRebarPoint3D> { new RebarPoint3D(0, 0, 0), new RebarPoint3D(10, 0, 0), new RebarPoint3D(10, 10, 0) };
+			var distances = new List<double> { 0, 10, 20 };
+
+			Reinforcement3DOperations.MergeRebarShapeAndRebarParentElement(shape, path, distances,
+				out List<IRebarPoint3D> shapeMerged, out List<IRebarPoint3D> pathMerged, out List<double> distancesMerged);
+
+			Assert.Equal(new[] { 5.0, 10.0, 15.0 }, shapeMerged.ConvertAll(p => p.X));
+			Assert.Equal(0.2, shapeMerged[1].Y, 9);
+			Assert.Equal(new[] { 0.0, 10.0, 15.0 }, distancesMerged);
+			Assert.Equal(pathMerged.Count, distancesMerged.Count);
+			Assert.Equal(10, pathMerged[2].X, 9);
+			Assert.Equal(5, pathMerged[2].Y, 9);
+			Assert.Equal(2, pathMerged[2].PointType);
+
+			// Points and distances are paired by index: a missing distance is refused.
+			Assert.Throws<ArgumentException>(() => Reinforcement3DOperations.MergeRebarShapeAndRebarParentElement(
+				shape, path, new List<double> { 0, 10 }, out _, out _, out _));
 		}
 	}
 }

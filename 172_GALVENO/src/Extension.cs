@@ -31,6 +31,34 @@ namespace GALVENO
 		public static bool IsEqualWithTolerance(this System.Windows.Point point, System.Windows.Point other, double tolerance) => Distance(point, other) <= tolerance;
 
 		/// <summary>
+		/// The first item with the biggest key (an empty sequence throws).
+		/// </summary>
+		public static T MaxBy<T, TKey>(this IEnumerable<T> items, Func<T, TKey> key) => Extreme(items, key, 1);
+
+		/// <summary>
+		/// The first item with the smallest key (an empty sequence throws).
+		/// </summary>
+		public static T MinBy<T, TKey>(this IEnumerable<T> items, Func<T, TKey> key) => Extreme(items, key, -1);
+
+		private static T Extreme<T, TKey>(IEnumerable<T> items, Func<T, TKey> key, int sign)
+		{
+			Comparer<TKey> comparer = Comparer<TKey>.Default;
+			T best = items.First();
+			TKey bestKey = key(best);
+			foreach (T item in items.Skip(1))
+			{
+				TKey itemKey = key(item);
+				if (sign * comparer.Compare(itemKey, bestKey) > 0)
+				{
+					best = item;
+					bestKey = itemKey;
+				}
+			}
+
+			return best;
+		}
+
+		/// <summary>
 		/// Appends the items in their order, as List.AddRange does, to any list.
 		/// </summary>
 		public static void AddRange<T>(this IList<T> list, IEnumerable<T> items)

@@ -21,6 +21,9 @@ namespace GALVENO.StructModel
 		/// <summary>Gets the items added, changed or deleted since the changes were last taken over.</summary>
 		ModelChanges ModelChanges { get; }
 
+		/// <summary>Gets the buckling systems the model has made.</summary>
+		GALVENO.StructModel.Structure.ISystemLengthsInModel SystemLengths { get; }
+
 		/// <summary>Stores the items changed since the last commit.</summary>
 		void Commit();
 	}

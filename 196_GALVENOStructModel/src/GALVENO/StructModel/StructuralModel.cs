@@ -35,6 +35,9 @@ namespace GALVENO.StructModel
 		public ModelChanges ModelChanges { get; } = new ModelChanges();
 
 		/// <inheritdoc/>
+		public GALVENO.StructModel.Structure.ISystemLengthsInModel SystemLengths { get; } = new GALVENO.StructModel.Structure.SystemLengthsInModel();
+
+		/// <inheritdoc/>
 		public IContainerStorage GetContainerStorage()
 		{
 			return this.ContainerStorage;
