@@ -9,5 +9,9 @@ namespace GALVENO.StructModel.Libraries.Material.Canadian
 	public class MatSteelCAN : MaterialSteel, IMatSteelCAN
 	{
 		public double Over_Rt { get; set; }
+
+		public double fy40 { get; set; }
+
+		public double fu40 { get; set; }
 	}
 }
