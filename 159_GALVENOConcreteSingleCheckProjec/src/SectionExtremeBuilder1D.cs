@@ -11,6 +11,7 @@ namespace GALVENO.Concrete.SingleCheckProject.Builder
     using System;
     using System.Collections.Generic;
     using System.Linq;
+    using LoadType = GALVENO.Analysis.LoadType;
 
     /// <summary>
     /// 1D section builder
