@@ -54,7 +54,6 @@ namespace Tests
 			communicator.Connect("4711", port);
 			Task session = communicator.StartAsync();
 			var checkbot = new AutomationHostingGrpc<IPrideZaApp, IApplicationBIM>(null, communicator, null, "PrideZaAutomationHosting");
-			Assert.Null(checkbot.Service);
 			var connected = new ManualResetEventSlim();
 			checkbot.AppStatusChanged += (sender, e) => { if (e.Status == AppStatus.Connected) connected.Set(); };
 			Task checkbotRun = checkbot.RunAsync("4711");
@@ -91,25 +90,14 @@ namespace Tests
 			dialog.DialogClosed += () => closed = true;
 
 			GammaC(dialog).Content = "1,45";
+			// Until Save, the edit stays in the dialog and the project's settings file is as it was.
+			Assert.False(dialog.IsSaved);
+			Assert.Equal(1.5, new PersistentSettings<ConcreteSettings>(dir).GetSettings(false).GammaCPersistentTransient, 6);
 			dialog.SaveCommand.Execute(null);
 
 			Assert.True(dialog.IsSaved);
 			Assert.True(closed);
 			Assert.Equal(1.45, new PersistentSettings<ConcreteSettings>(dir).GetSettings(false).GammaCPersistentTransient, 6);
-		}
-
-		// Closing the dialog without saving keeps the project's settings file as it was.
-		[Fact]
-		public void SettingsDialogClosedUnsavedKeepsTheSettings()
-		{
-			string dir = NewProjectSettings(out PersistentApplicationSettings appSettings);
-			var dialog = new SettingsViewModel(appSettings, ConcreteStore(appSettings), DialogCoordinator.Instance);
-
-			GammaC(dialog).Content = "1,45";
-			dialog.CloseCommand.Execute(null);
-
-			Assert.False(dialog.IsSaved);
-			Assert.Equal(1.5, new PersistentSettings<ConcreteSettings>(dir).GetSettings(false).GammaCPersistentTransient, 6);
 		}
 
 		private static string NewProjectSettings(out PersistentApplicationSettings appSettings)

@@ -30,9 +30,15 @@ namespace Tests
 			var container = new UnityContainer();
 			container.RegisterInstance<IEventAggregator>(new EventAggregator());
 			var service = new ProjectService();
-			var modeler = new Modeler(container, service);
+			var modeler = new Modeler(container, service) { Cancel = true };
 			var toolbar = new Toolbar(container, service);
 
+			// A wizard that is cancelled never calls back: no project is made.
+			toolbar.ProjectAction("New");
+			Assert.False(modeler.IsProject);
+			Assert.Null(service.Data);
+
+			modeler.Cancel = false;
 			Assert.False(toolbar.CanProjectAction("Close"));
 			toolbar.ProjectAction("New");
 
@@ -49,22 +55,6 @@ namespace Tests
 			Assert.False(modeler.IsProject);
 			Assert.Null(service.Data);
 			Assert.Equal(Groups.Nothing, toolbar.FlagGroupe);
-		}
-
-		// A wizard that is cancelled never calls back: no project is made.
-		[Fact]
-		public void CancelledWizardMakesNoProject()
-		{
-			var container = new UnityContainer();
-			container.RegisterInstance<IEventAggregator>(new EventAggregator());
-			var service = new ProjectService();
-			var modeler = new Modeler(container, service) { Cancel = true };
-			var toolbar = new Toolbar(container, service);
-
-			toolbar.ProjectAction("New");
-
-			Assert.False(modeler.IsProject);
-			Assert.Null(service.Data);
 		}
 
 		// The modeler's "NewIOM" hands an open model's XML through Convertor_IOM_FrameDataDAL to the

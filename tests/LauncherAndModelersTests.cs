@@ -122,17 +122,12 @@ namespace Tests
 			Assert.False(limits.Validate(-0.1));
 			Assert.False(limits.ValidateMinValue(-0.1));
 			Assert.False(limits.Validate(0.5));
-		}
 
-		// An item whose model gives no limits keeps the predefined validator's: none, so any number passes.
-		[Fact]
-		public void PropertyGridItemWithoutLimitsTakesAnyNumber()
-		{
-			var validator = new ValidateAttribute(typeof(PredefinedAttributesValidator));
-			validator.ValidationClass.InsertValidationDefinition(validator);
-
-			Assert.True(validator.ValidationClass.Validate(-1e12));
-			Assert.True(validator.ValidationClass.Validate(1e12));
+			// An item whose model gives no limits keeps the predefined validator's: none, so any number passes.
+			var unlimited = new ValidateAttribute(typeof(PredefinedAttributesValidator));
+			unlimited.ValidationClass.InsertValidationDefinition(unlimited);
+			Assert.True(unlimited.ValidationClass.Validate(-1e12));
+			Assert.True(unlimited.ValidationClass.Validate(1e12));
 		}
 
 		// The region editor (022; the units provider it hands on is a WPF type, so none here): the outline is the first tab, each polyline a tab of its own; an edited
