@@ -25,7 +25,7 @@ namespace SyneLin.PlugIn.Framework
 
 		private readonly IUnityContainer container;
 		private readonly MainPageSetup pageSetup;
-		private readonly MainPageLayout pageLayout = new MainPageLayout();
+		private readonly MainPageLayout2 pageLayout = new MainPageLayout2();
 
 		#endregion Data
 
