@@ -17,7 +17,7 @@ namespace SyneLin.DRDesign.Data
         Point,
         ParabolicLine,
         OnEdge,
-        ONEDGE,
+        ONEDGE = OnEdge,
         LineOnEdgeBoundary,
         Line,
         AngularLine,

@@ -1,7 +1,7 @@
 namespace GALVENO.StructModel.Structure
 {
 	/// <summary>
-	/// The kinds its callers name.
+	/// The kinds its callers name; the upper-case names some callers write are the same kinds.
 	/// </summary>
 	public enum TwoWaySlabType
 	{
@@ -26,8 +26,8 @@ namespace GALVENO.StructModel.Structure
 		TwoWay,
 		Punching,
 		Composite,
-		WALL,
-		SLAB,
+		WALL = Wall,
+		SLAB = Slab,
 		DiscontinuousRibbedSlab,
 		ContinuousRibbedSlab,
 		SolidSlab,
@@ -47,10 +47,10 @@ namespace GALVENO.StructModel.Structure
 		eSlabWallDeep,
 		eSlabDeep,
 		eSlab,
-		TWO_WAY_SLAB,
+		TWO_WAY_SLAB = TwoWaySlab,
 		EACH_WAY_SLAB,
 		BEAM_OR_STRIP,
-		NONE,
+		NONE = None,
 		NoTwoWay,
 		PlainWall,
 		VerticalSlab,
