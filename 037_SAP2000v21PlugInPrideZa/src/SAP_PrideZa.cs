@@ -12,6 +12,7 @@ using PrideZa.Plugin;
 
 using PrideZa.Diagnostics;
 using PrideZa.Public;
+using SAP2000ToIDEAOpenModelBase;
 
 namespace SAP2000v21PlugIn_PrideZa
 {

@@ -23,6 +23,7 @@ namespace SAP2000v1
     {
         cSapModel SapModel { get; }
         int ApplicationStart(eUnits Units, bool Visible, string FileName);
+        int ApplicationExit(bool FileSave);
     }
 
     /// <summary>Starts the SAP2000 program at the path given; SAP2000 is not rebuilt, so this stand-in has none to start.</summary>

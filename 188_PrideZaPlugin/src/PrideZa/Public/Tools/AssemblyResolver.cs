@@ -11,6 +11,13 @@ namespace PrideZa.Public.Tools
 	/// </summary>
 	public static class AssemblyResolver
 	{
+		/// <summary>Hooks Domain_AssemblyResolve to the current domain, once however often it is called.</summary>
+		public static void ReplaceAssemblyResolve()
+		{
+			AppDomain.CurrentDomain.AssemblyResolve -= Domain_AssemblyResolve;
+			AppDomain.CurrentDomain.AssemblyResolve += Domain_AssemblyResolve;
+		}
+
 		public static Assembly Domain_AssemblyResolve(object sender, ResolveEventArgs args)
 		{
 			string name = new AssemblyName(args.Name).Name;

@@ -1,0 +1,126 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using PrideZa.Plugin;
+using SAP2000v1;
+using SAP2000v21PlugIn_PrideZa;
+using SyneLin.OpenModel.Connection;
+using SyneLin.OpenModel.CrossSection;
+using SyneLin.OpenModel.Loading;
+using Xunit;
+
+namespace Tests
+{
+	public class Sap2000LinkTests
+	{
+		// A portal corner saved as <temp>/Frame.sdb: column C1 (N1-N2, a 300x200 rectangle),
+		// beam B1 (N2-N3, IPE300 by name), steel S355, two patterns and a combination of them.
+		static StandInModel Corner(string dir)
+		{
+			var model = new StandInModel(Path.Combine(dir, "Frame.sdb"));
+			model.AddPoint("N1", 0, 0, 0);
+			model.AddPoint("N2", 0, 0, 3);
+			model.AddPoint("N3", 4, 0, 3);
+			model.AddSteel("S355", 210e9, 0.3, 1.2e-5, 355e6, 490e6);
+			model.AddSection("R300x200", "S355", 0.3, 0.2);
+			model.AddSection("IPE300", "S355");
+			model.AddFrame("C1", "N1", "N2", "R300x200");
+			model.AddFrame("B1", "N2", "N3", "IPE300");
+			model.AddLoadPattern("DEAD", eLoadPatternType.Dead);
+			model.AddLoadPattern("LIVE", eLoadPatternType.Live);
+			model.AddCombo("ULS1", (eCNameType.LoadCase, "DEAD", 1.35), (eCNameType.LoadCase, "LIVE", 1.5));
+			model.AddCombo("ULS2", (eCNameType.LoadCombo, "ULS1", 1.0), (eCNameType.LoadCombo, "ULS2", 2.0));
+			return model;
+		}
+
+		static string TempDir()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "sap-" + System.Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(dir);
+			return dir;
+		}
+
+		// The checkbot asks the link for SAP2000's selection as a connection: the selected point
+		// becomes a connection of the selected frames that meet there, with the frames' sections
+		// and material, the patterns as load cases and the combinations; the export is written
+		// beside the model with its conversion table.
+		[Fact]
+		public void ActiveSelectionExportsTheSelectedCornerAsAConnection()
+		{
+			string dir = TempDir();
+			var model = Corner(dir);
+			model.PointObj.SetSelected("N2", true);
+			model.FrameObj.SetSelected("C1", true);
+			model.FrameObj.SetSelected("B1", true);
+			IApplicationBIM link = new PrideZaClient.PluginFactory(model, null).Create();
+			((SAP_PrideZa)link).IxvolixRun = true;
+
+			ModelBIM bim = BimConvert.ConvertBimModel19(link.GetActiveSelectionModelXML(SyneLin.OpenModel.CountryCode.ECEN, RequestedItemsType.Connections)).Single();
+
+			ConnectionPoint connection = bim.Model.ConnectionPoint.Single();
+			Assert.Equal(2, connection.ConnectedMembers.Count);
+			Assert.Equal(new[] { "B1", "C1" }, bim.Model.Member1D.Select(m => m.Name).OrderBy(n => n));
+			Assert.Equal(3, bim.Model.Point3D.Single(p => p.Name == "N3").Z);
+			var rectangle = (CrossSectionParameter)bim.Model.CrossSection.Single(c => c.Name == "R300x200");
+			Assert.Equal(CrossSectionType.Rect, rectangle.CrossSectionType);
+			Assert.Equal(CrossSectionType.UniqueName, ((CrossSectionParameter)bim.Model.CrossSection.Single(c => c.Name == "IPE300")).CrossSectionType);
+			Assert.Equal(355e6, bim.Model.MatSteel.Single().fy);
+			Assert.Equal(new[] { "DEAD", "LIVE" }, bim.Model.LoadCase.Select(l => l.Name));
+			Assert.Equal(BIMItemType.Node, bim.Items.Single().Type);
+			Assert.Equal(connection.Id, bim.Items.Single().Id);
+			// No analysis has run, so no member has forces.
+			Assert.Empty(bim.Results.ResultOnMembers);
+
+			string exportDir = Path.Combine(dir, "PrideZa_Frame");
+			Assert.True(File.Exists(Path.Combine(exportDir, "Frame.xml")));
+			Assert.Equal("/members:C1,B1 /nodes:N2", File.ReadAllText(Path.Combine(exportDir, "Frame.xmlIdea")));
+			Assert.True(File.Exists(Path.Combine(exportDir, "SAP2000_ConversionTable.xml")));
+		}
+
+		// A combination holds load cases and other combinations with their factors; one that holds
+		// itself is not followed round again.
+		[Fact]
+		public void CombinationsKeepTheirFactorsAndNestedCombinations()
+		{
+			var model = Corner(TempDir());
+			cSapModel sap = model;
+			var importer = new SAP2000ToIDEAOpenModelBase.SAP2000v21ToIOM();
+			var open = new SyneLin.OpenModel.OpenModel();
+			importer.CreateIDEAOpenModel(new SyneLin.OpenModel.Message.IOMSettings { FileName = sap.GetModelFilename() }, ref sap, ref open);
+			importer.GetLoadCases(ref sap, open);
+			importer.GetCombination(ref sap, open);
+
+			CombiInput uls1 = open.CombiInput.Single(c => c.Name == "ULS1");
+			Assert.Equal(new[] { 1.35, 1.5 }, uls1.Items.Select(i => i.Coeff));
+			Assert.Equal("LIVE", ((LoadCase)uls1.Items[1].LoadCase.Element).Name);
+			CombiItem nested = open.CombiInput.Single(c => c.Name == "ULS2").Items.Single();
+			Assert.Same(uls1, nested.Combination.Element);
+			Assert.Equal(LoadGroupType.Permanent, ((LoadGroup)open.LoadCase[0].LoadGroup.Element).GroupType);
+			Assert.Equal(LoadGroupType.Variable, ((LoadGroup)open.LoadCase[1].LoadGroup.Element).GroupType);
+		}
+
+		// The checkbot hands back the ids it was given: the link selects those frames in SAP2000
+		// (and nothing else) and exports them as members, under the same ids.
+		[Fact]
+		public void SelectionByIdsSelectsTheFramesInSapAndExportsThemAsMembers()
+		{
+			var model = Corner(TempDir());
+			model.FrameObj.SetSelected("B1", true);
+			IApplicationBIM link = new PrideZaClient.PluginFactory(model, null).Create();
+			((SAP_PrideZa)link).IxvolixRun = true;
+			List<BIMItemId> ids = BimConvert.ConvertBimModel19(link.GetActiveSelectionModelXML(SyneLin.OpenModel.CountryCode.ECEN, RequestedItemsType.Members)).Single().Items;
+			model.PointObj.SetSelected("N1", true);
+			model.FrameObj.SetSelected("C1", true);
+
+			ModelBIM bim = BimConvert.ConvertBimModel19(link.GetModelForSelectionXML(SyneLin.OpenModel.CountryCode.ECEN,
+				new List<BIMItemsGroup> { new BIMItemsGroup { Type = RequestedItemsType.Members, Items = ids } })).Single();
+
+			Assert.Equal(ids.Single().Id, bim.Model.Member1D.Single().Id);
+			Assert.Equal("B1", bim.Model.Member1D.Single().Name);
+			bool selected = true;
+			model.PointObj.GetSelected("N1", ref selected);
+			Assert.False(selected);
+			Assert.Equal(1, model.RefreshCount);
+		}
+	}
+}
