@@ -122,5 +122,34 @@ namespace Tests
 			Assert.False(selected);
 			Assert.Equal(1, model.RefreshCount);
 		}
+		// ETABS's link reads its model through the same importer: the selected corner becomes a
+		// connection, with ids from ETABS's own conversion table, saved beside the model.
+		[Fact]
+		public void EtabsActiveSelectionExportsTheSelectedCornerAsAConnection()
+		{
+			string dir = TempDir();
+			var model = new ETABSv1.StandInModel(Path.Combine(dir, "Tower.edb"));
+			model.AddPoint("1", 0, 0, 0);
+			model.AddPoint("2", 0, 0, 3.5);
+			model.AddPoint("3", 6, 0, 3.5);
+			model.AddSteel("A992Fy50", 199.9e9, 0.3, 1.17e-5, 345e6, 448e6);
+			model.AddSection("W14X90", "A992Fy50");
+			model.AddFrame("C1", "1", "2", "W14X90");
+			model.AddFrame("B1", "2", "3", "W14X90");
+			model.AddLoadPattern("Dead", ETABSv1.eLoadPatternType.Dead);
+			model.PointObj.SetSelected("2", true);
+			model.FrameObj.SetSelected("C1", true);
+			model.FrameObj.SetSelected("B1", true);
+			var link = (PrileNor.ETABS_PrideZa)new PrileNor.PrideZaClient.PluginFactory(model, null).Create();
+			link.IxvolixRun = true;
+
+			ModelBIM bim = BimConvert.ConvertBimModel19(link.GetActiveSelectionModelXML(SyneLin.OpenModel.CountryCode.ECEN, RequestedItemsType.BIMItems)).Single();
+
+			Assert.Equal(2, bim.Model.ConnectionPoint.Single().ConnectedMembers.Count);
+			Assert.Equal("W14X90", bim.Model.CrossSection.Single().Name);
+			Assert.Equal("Dead", bim.Model.LoadCase.Single().Name);
+			var table = PrileNor.ETABSv18ToIOM.GetConversiontTables(Path.Combine(dir, "PrideZa_Tower"));
+			Assert.Equal("C1", table.TableMembers.GetSaveKey(bim.Model.Member1D.Single(m => m.Name == "C1").Id));
+		}
 	}
 }

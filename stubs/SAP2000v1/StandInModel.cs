@@ -1,3 +1,4 @@
+// (stubs/ETABSv1 compiles this file as ETABS's, under the ETABSv1 namespace: the same shape.)
 // Stand-in for a model open in SAP2000: it keeps the points, frames, frame sections, materials,
 // load patterns and combinations that it is given, with their selection, and answers the model
 // interfaces from them. SAP2000's analysis is not rebuilt: no case has results, so FrameForce
@@ -5,7 +6,11 @@
 using System.Collections.Generic;
 using System.Linq;
 
+#if ETABS
+namespace ETABSv1
+#else
 namespace SAP2000v1
+#endif
 {
     public class StandInModel : cSapModel, cPointObj, cFrameObj, cSelect, cView, cPropFrame, cPropMaterial, cLoadPatterns, cCombo, cAnalysisResults, cAnalysisResultsSetup
     {

@@ -1,7 +1,12 @@
+// (stubs/ETABSv1 compiles this file as ETABS's, under the ETABSv1 namespace: the same shape.)
 // Stand-in for SAP2000's plug-in contract, and for the objects through which a program starts
 // SAP2000 and opens a model in it.
 
+#if ETABS
+namespace ETABSv1
+#else
 namespace SAP2000v1
+#endif
 {
     public enum eUnits
     {

@@ -1,8 +1,13 @@
+// (stubs/ETABSv1 compiles this file as ETABS's, under the ETABSv1 namespace: the same shape.)
 // Stand-in for SAP2000's model interfaces that a plug-in is handed: the model's file, its point
 // and frame objects with their selection and geometry, the frame sections and materials, the load
 // patterns, combinations and analysis results, and the view. SAP2000 implements them (here
 // StandInModel does).
+#if ETABS
+namespace ETABSv1
+#else
 namespace SAP2000v1
+#endif
 {
     public enum eItemType
     {
