@@ -63,6 +63,7 @@ namespace Tests
 			Assert.Equal(3, bim.Model.Point3D.Single(p => p.Name == "N3").Z);
 			var rectangle = (CrossSectionParameter)bim.Model.CrossSection.Single(c => c.Name == "R300x200");
 			Assert.Equal(CrossSectionType.Rect, rectangle.CrossSectionType);
+			Assert.Equal(new[] { 0.2, 0.3 }, rectangle.Parameters.OfType<ParameterDouble>().Select(p => p.Value));
 			Assert.Equal(CrossSectionType.UniqueName, ((CrossSectionParameter)bim.Model.CrossSection.Single(c => c.Name == "IPE300")).CrossSectionType);
 			Assert.Equal(355e6, bim.Model.MatSteel.Single().fy);
 			Assert.Equal(new[] { "DEAD", "LIVE" }, bim.Model.LoadCase.Select(l => l.Name));

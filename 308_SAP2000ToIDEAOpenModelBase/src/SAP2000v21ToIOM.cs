@@ -351,7 +351,7 @@ namespace SAP2000ToIDEAOpenModelBase
             return member;
         }
 
-        /// <summary>A rectangular section by its sizes (in mm); any other by its SAP2000 name.</summary>
+        /// <summary>A rectangular section by its sizes (in metres); any other by its SAP2000 name.</summary>
         CrossSection AddCrossSection(cSapModel sapModel, OpenModel openStructModel, string name)
         {
             int id = myConversionTable.TableCrossSection.MapId(name);
@@ -367,7 +367,7 @@ namespace SAP2000ToIDEAOpenModelBase
             int color = 0;
             if (sapModel.PropFrame.GetRectangle(name, ref file, ref materialName, ref depth, ref width, ref color, ref notes, ref guid) == 0)
             {
-                CrossSectionFactory.FillRectangle(parameter, width * 1000, depth * 1000);
+                CrossSectionFactory.FillRectangle(parameter, width, depth);
             }
             else
             {
