@@ -1,0 +1,11 @@
+namespace WelleNex
+{
+    /// <summary>
+    /// The STAAD.Pro link's conversion table (STAAD names to open model ids): the same four
+    /// tables as the SAP2000 link's, whose class it is.
+    /// </summary>
+    [System.Serializable]
+    public class ConversionTable : SAP2000v21PlugIn_PrideZa.ConversionTable
+    {
+    }
+}
