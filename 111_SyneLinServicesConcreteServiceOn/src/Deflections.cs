@@ -3,7 +3,7 @@ using CI.Geometry3D;
 using CI.Math;
 using GALVENO.StructModel;
 using GALVENO.StructModel.Structure;
-using GALVENO.StructModel.Structure.Prestress.Tools.BeamDecomposer;
+using static GALVENO.StructModel.Structure.Prestress.Tools.BeamDecomposer;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -113,10 +113,6 @@ namespace GALVENO.StructModel.Structure.EntityFilter
 {
 }
 
-namespace GALVENO.StructModel.Structure.Prestress.Tools.BeamDecomposer
-{
-}
-
 namespace K2SolverBridge
 {
 }

@@ -17,6 +17,13 @@ namespace System.Collections.CI.Common
 		{
 		}
 
+		/// <summary>Tells of a change of the list's own properties (Count, the indexer), as the collection's protected event does.</summary>
+		public new event ComponentModel.PropertyChangedEventHandler PropertyChanged
+		{
+			add { base.PropertyChanged += value; }
+			remove { base.PropertyChanged -= value; }
+		}
+
 		/// <summary>Adds the items at the end, in their order, each with its own notice.</summary>
 		public void AddRange(IEnumerable<T> items)
 		{

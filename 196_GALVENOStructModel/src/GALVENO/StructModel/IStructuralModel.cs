@@ -18,6 +18,9 @@ namespace GALVENO.StructModel
 		/// <summary>Gets or sets the factory of the model's loading items.</summary>
 		GALVENO.StructModel.Loading.ILoadingItemFactory LoadingFactory { get; set; }
 
+		/// <summary>Gets or sets the factory of the model's prestress items (stressing beds).</summary>
+		GALVENO.StructModel.Libraries.Prestress.IPrestressItemFactory PrestressFactory { get; set; }
+
 		/// <summary>Gets the items added, changed or deleted since the changes were last taken over.</summary>
 		ModelChanges ModelChanges { get; }
 

@@ -23,6 +23,7 @@ namespace GALVENO.StructModel
 		{
 			this.ContainerStorage = containerStorage;
 			this.LoadingFactory = new GALVENO.StructModel.Loading.LoadingItemFactoryEC(containerStorage);
+			this.PrestressFactory = new GALVENO.StructModel.Libraries.Prestress.PrestressItemFactoryEC(containerStorage);
 		}
 
 		/// <inheritdoc/>
@@ -32,6 +33,8 @@ namespace GALVENO.StructModel
 		public GALVENO.StructModel.Loading.ILoadingItemFactory LoadingFactory { get; set; }
 
 		/// <inheritdoc/>
+		public GALVENO.StructModel.Libraries.Prestress.IPrestressItemFactory PrestressFactory { get; set; }
+
 		public ModelChanges ModelChanges { get; } = new ModelChanges();
 
 		/// <inheritdoc/>

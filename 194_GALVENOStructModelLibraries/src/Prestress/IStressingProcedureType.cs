@@ -1,0 +1,11 @@
+using CI.DataModel;
+
+namespace GALVENO.StructModel.Libraries.Prestress
+{
+	/// <summary>The stressing procedure a stressing bed applies.</summary>
+	public interface IStressingProcedureType : IModelItem
+	{
+		/// <summary>Gets or sets the kind of the procedure.</summary>
+		ProcedureType ProcedureType { get; set; }
+	}
+}

@@ -1,0 +1,11 @@
+using CI.DataModel;
+
+namespace GALVENO.StructModel.Libraries.Prestress
+{
+	/// <summary>The stressing procedure a stressing bed applies.</summary>
+	public class StressingProcedureType : ElementBase, IStressingProcedureType
+	{
+		/// <summary>Gets or sets the kind of the procedure.</summary>
+		public ProcedureType ProcedureType { get; set; }
+	}
+}
