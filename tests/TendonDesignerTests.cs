@@ -1,0 +1,133 @@
+using System.Collections.Generic;
+using System.Linq;
+using CI.Common;
+using CI.DataModel;
+using CI.Geometry3D;
+using GALVENO.Prestress.TendonDesignerProject;
+using GALVENO.StructModel;
+using GALVENO.StructModel.Libraries.Prestress;
+using GALVENO.StructModel.Structure;
+using Xunit;
+
+namespace Tests
+{
+#pragma warning disable CS0612, CS0618 // the design beam model is marked obsolete in the part
+	public class TendonDesignerTests : System.IDisposable
+	{
+		private readonly bool weakEvents = OSHelper.DisableWeakEventListening;
+
+		// WPF's weak event manager does not run on Mono: the model's items listen directly, as in the
+		// suite's calculation services (028's Initializer).
+		public TendonDesignerTests()
+		{
+			OSHelper.DisableWeakEventListening = true;
+		}
+
+		public void Dispose()
+		{
+			OSHelper.DisableWeakEventListening = this.weakEvents;
+		}
+
+		private static IMember1D Member(ContainerStorage storage, string name, double from, double to)
+		{
+			var member = new Member1D { Name = name, Geometry = new PolyLine3D(new[] { new LineSegment3D(new Point3D(from, 0, 0), new Point3D(to, 0, 0)) }) };
+			storage.GetContainer<IMember1D>().Add(member);
+			return member;
+		}
+
+		// Slice job: a check slice placed along a beam of two members (4 m and 6 m) finds the member
+		// it lies on and its position there; the check member made for the beam holds the beam and the
+		// check position made for the slice is linked back to it.
+		[Fact]
+		public void SliceAlongTheDesignBeamLiesOnItsMemberAndGetsACheckPosition()
+		{
+			var storage = new ContainerStorage();
+			var factory = new TendonDesignerProjectClassFactory(storage);
+			IDesignBeam beam = factory.CreateBesignBeam();
+			IMember1D first = Member(storage, "B1", 0, 4), second = Member(storage, "B2", 4, 10);
+			beam.Members.Add(first);
+			beam.Members.Add(second);
+
+			ISlicePosition slice = factory.CreateSlicePosition();
+			beam.CheckPositions.Add(slice);
+			slice.Member = first;
+			slice.OnMember = false;
+			slice.Position = 7;
+
+			Assert.Same(beam, slice.DesignBeam);
+			Assert.Same(second, slice.Member);
+			Assert.Equal(3, slice.AbsolutePositionOnMember, 9);
+			Assert.Equal(0.5, slice.RelativePositionOnMember, 9);
+			Assert.Equal(10, beam.GetLength(), 9);
+
+			slice.Relative = true;
+			Assert.Equal(0.7, slice.Position, 9);
+			slice.Position = 1.5;
+			Assert.Equal(1, slice.Position, 9);
+
+			beam.CheckMember = factory.CreateCheckBesignBeam();
+			ICheckDesignBeamPosition position = factory.CreateCheckBesignBeamPosition(slice);
+			beam.CheckMember.AddCheckPosition(position);
+			Assert.Equal(new[] { beam }, beam.CheckMember.GroupMembers);
+			Assert.Same(position, slice.CheckPositon);
+			Assert.Same(slice, position.Position);
+			Assert.Contains(position, beam.CheckMember.CheckPositions);
+		}
+
+		// Stressing job: the model's stressing bed is made once with the EN defaults (heat curing from
+		// 20 °C to 50 °C, anchorage slip 2 mm) and reused; a new bed copies a prototype's values and
+		// stays out of the model until it is added.
+		[Fact]
+		public void StressingBedIsMadeOnceWithItsDefaultsAndCopiedFromAPrototype()
+		{
+			var model = new StructuralModel();
+			var bed = (IStressingBedEc2)DesignBeamTools.GetStressingBed(model, false);
+
+			Assert.Equal("SB1", bed.Name);
+			Assert.Equal(0.002, bed.AnchorageSet);
+			Assert.Equal(293.15, bed.TemperatureT0, 9);
+			Assert.Equal(323.15, bed.TemperatureTmax, 9);
+			Assert.Equal(ProcedureType.NoneProcedure, bed.StressingProcedure.ProcedureType);
+			Assert.Same(bed, DesignBeamTools.GetStressingBed(model, false));
+
+			bed.NumberOfPrestressingUnits = 4;
+			var copy = (IStressingBedEc2)DesignBeamTools.GetNewStressingBed(model, bed);
+			Assert.NotSame(bed, copy);
+			Assert.Equal(4, copy.NumberOfPrestressingUnits);
+			Assert.Equal(bed.TemperatureTmax, copy.TemperatureTmax);
+			Assert.Single(model.ContainerStorage.GetContainer<IStressingBed>());
+		}
+
+		// A beam whose second member does not begin where the first ends is no valid design beam.
+		[Fact]
+		public void DesignBeamWithAGapBetweenItsMembersIsNotValid()
+		{
+			var storage = new ContainerStorage();
+			IDesignBeam beam = new TendonDesignerProjectClassFactory(storage).CreateBesignBeam();
+			beam.Members.Add(Member(storage, "B1", 0, 4));
+			beam.Members.Add(Member(storage, "B2", 4, 10));
+			Assert.True(beam.IsValid);
+
+			beam.Members.Add(Member(storage, "B3", 11, 15));
+			Assert.False(beam.IsValid);
+			Assert.False(new TendonDesignerProjectClassFactory(storage).CreateBesignBeam().IsValid);
+		}
+
+		// The ids typed to select members or tendons: ranges are read and written back as ranges,
+		// and a part that is no id is reported.
+		[Fact]
+		public void MemberIdsAreReadAndWrittenAsRanges()
+		{
+			bool noError = true;
+			IList<int> ids = ParseHelper.ParseID("5, 1-3", ref noError);
+			Assert.True(noError);
+			Assert.Equal(new[] { 5, 1, 2, 3 }, ids);
+			Assert.Equal("1-3, 5", ParseHelper.UnParseID(ids));
+			Assert.Equal(new[] { 1, 2, 3 }, new ProjectParams("Tendons:1-3").Items);
+
+			ParseHelper.ParseID("2, x", ref noError);
+			Assert.False(noError);
+		}
+	}
+#pragma warning restore CS0612, CS0618
+}
