@@ -11,3 +11,7 @@ namespace GALVENO.StructModel.Implant
 namespace PrideZa.BaseOutput.Data
 {
 }
+
+namespace SyneLin.WsBaseCore.DataProvider
+{
+}

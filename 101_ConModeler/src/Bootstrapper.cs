@@ -3,7 +3,6 @@ using CI.Public.Connections.Import;
 using ConModeler.InformationMessages;
 using EyeshotStarter;
 using SyneLin.Common;
-using SyneLin.Common.Application;
 using SyneLin.PlugIn.Framework;
 using SyneLin.Selection;
 using SyneLin.WsBase;

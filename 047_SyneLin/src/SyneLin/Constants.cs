@@ -35,5 +35,11 @@ namespace SyneLin
 		/// settings (one file per settings kind).
 		/// </summary>
 		public const string CCM_ProjectSettingsDir = "ApplicationSettings";
+
+		/// <summary>
+		/// The folder of the settings templates, under the suite's folder in the user's local
+		/// application data.
+		/// </summary>
+		public const string SettingsTemplateFolder = "SettingsTemplates";
 	}
 }

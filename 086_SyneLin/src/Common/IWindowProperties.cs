@@ -16,5 +16,8 @@ namespace SyneLin.Common
         /// Read-only, so callers can enumerate the groups but not replace the sequence.
         /// </summary>
         IEnumerable<Control> ListRibbonGroups { get; }
+        /// <summary>The main window's title and logo, which a brand may set.</summary>
+        string Title { get; set; }
+        ImageSource Logo { get; set; }
     }
 }

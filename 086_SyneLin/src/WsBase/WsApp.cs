@@ -468,6 +468,14 @@ namespace SyneLin.WsBase
         }
 
         /// <summary>
+        /// The program runs under the automation: its command line has the "-automation" switch.
+        /// </summary>
+        protected static bool IsAutomationRun()
+        {
+            return System.Environment.GetCommandLineArgs().Any(arg => arg.StartsWith("-automation"));
+        }
+
+        /// <summary>
         /// Calling this more than once is harmless: each reference is nulled after disposal. It is
         /// protected so derived applications can release the seat before exit.
         /// </summary>

@@ -53,7 +53,7 @@ namespace IdeaConnectionApp
             // proxy setup here and by the bootstrapper at startup.
             collection = new ServiceCollection();
             IServiceCollection apiInfoCollection = collection.AddWebClientApiInfo();
-            IServiceCollection proxyCollection = collection.AddProxyHttpClientService();
+            IServiceCollection proxyCollection = collection.AddProxy();
 
             WebProxyInitializer.InitializeSystemProxy(collection, ideaCurrentUserInformationGetter);
 
@@ -85,9 +85,9 @@ namespace IdeaConnectionApp
                 .AddTransientHttpErrorPolicy(p => p
                     .WaitAndRetryAsync(Backoff.DecorrelatedJitterBackoffV2(TimeSpan.FromSeconds(1), 3)))
                 .AddApiInfoHandler()
-                .AddProxyHandler()
+                .ConfigurePrimaryHttpMessageHandlerWithProxy()
                 .AddErrorHandler()
-                .AddLogging("ConnectionBrowserCloudClient", LoggerCreationOptions.Default);
+                .AddRequestLogger("ConnectionBrowserCloudClient", LoggerCreationOptions.Default);
 
             logger.LogEventInformation(new ApplicationStartedEvent(), null, null);
 
@@ -135,16 +135,16 @@ namespace IdeaConnectionApp
             if (!IsNet45Installed())
             {
                 logger.LogWarning(".NET Framework 4.5 was not found", null);
-                string message = Properties.Resources.NET45IsRequired;
+                string message = IdeaConnectionApp.Properties.Resources.NET45IsRequired;
                 logger.LogTrace("Showing message box");
                 logger.LogInformation("Message box text '" + message + "'", null);
-                MessageBox.Show(message, Properties.Resources.AppName, MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                MessageBox.Show(message, IdeaConnectionApp.Properties.Resources.AppName, MessageBoxButton.OK, MessageBoxImage.Exclamation);
                 logger.LogInformation("Message box closed", null);
             }
 
             try
             {
-                ApplicationInfo.SetProductName(Properties.Resources.AppName);
+                ApplicationInfo.SetProductName(IdeaConnectionApp.Properties.Resources.AppName);
 
                 MainWindow mainWindow = new MainWindow();
                 mainWindow.Icon = appSettings.Icon;
@@ -182,15 +182,15 @@ namespace IdeaConnectionApp
 
                 // UpgradeRequired defaults to true in a fresh settings file, so user settings from
                 // a previous install are copied over once and the flag is then persisted as false.
-                if (Properties.Settings.Default.UpgradeRequired)
+                if (IdeaConnectionApp.Properties.Settings.Default.UpgradeRequired)
                 {
-                    Properties.Settings.Default.Upgrade();
-                    Properties.Settings.Default.UpgradeRequired = false;
-                    Properties.Settings.Default.Save();
-                    Properties.Settings.Default.Reload();
+                    IdeaConnectionApp.Properties.Settings.Default.Upgrade();
+                    IdeaConnectionApp.Properties.Settings.Default.UpgradeRequired = false;
+                    IdeaConnectionApp.Properties.Settings.Default.Save();
+                    IdeaConnectionApp.Properties.Settings.Default.Reload();
                 }
 
-                if (!Properties.Settings.Default.FirstRunDone)
+                if (!IdeaConnectionApp.Properties.Settings.Default.FirstRunDone)
                 {
                     // "-skipfirstrun" bypasses the wizard without setting FirstRunDone, so it will
                     // appear again on a later run without the switch.
@@ -206,12 +206,12 @@ namespace IdeaConnectionApp
                         logger.LogTrace("Showing first run dialog");
                         new FirstRunWizardWindow(editor, unitSystem).ShowDialog();
 
-                        KeyValuePair<CountryCode, string> selectedCountry = editor.SelectedCountry;
+                        KeyValuePair<CountryCode, string> selectedCountry = editor.SelectedDesignCode;
                         CountryCodeSettings.SetDefault(selectedCountry.Key);
 
                         // A null language falls back to the current UI culture; an invalid name is
                         // only logged, so the wizard still completes.
-                        string language = ideaWindowsInformationGetter.GetUserLanguage();
+                        string language = ideaWindowsInformationGetter.GetAppLocaleOverride();
                         if (language == null)
                         {
                             language = CultureInfo.CurrentUICulture.Name;
@@ -234,8 +234,8 @@ namespace IdeaConnectionApp
 
                         // The flag is saved before restarting so the restarted copy skips the
                         // wizard instead of looping.
-                        Properties.Settings.Default.FirstRunDone = true;
-                        Properties.Settings.Default.Save();
+                        IdeaConnectionApp.Properties.Settings.Default.FirstRunDone = true;
+                        IdeaConnectionApp.Properties.Settings.Default.Save();
 
                         // Automation runs are not restarted in-process; the caller gets a
                         // dedicated exit code and is expected to launch the app again.
@@ -343,7 +343,7 @@ namespace IdeaConnectionApp
             {
                 logger.LogCritical("Fatal error during startup", ex, null);
                 logger.LogTrace("Showing message box");
-                MessageBox.Show(ex.Message, Properties.Resources.AppName, MessageBoxButton.OK, MessageBoxImage.Hand);
+                MessageBox.Show(ex.Message, IdeaConnectionApp.Properties.Resources.AppName, MessageBoxButton.OK, MessageBoxImage.Hand);
                 logger.LogInformation("Message box closed", null);
                 Environment.ExitCode = ErrorMessageHelper.UnhandledExceptionExitCode;
                 Shutdown(ErrorMessageHelper.UnhandledExceptionExitCode);
@@ -559,7 +559,7 @@ namespace IdeaConnectionApp
 
         private static void SaveWizardSettings(BasicDesignCodeSettingEditor editor)
         {
-            KeyValuePair<CountryCode, string> selectedCountry = editor.SelectedCountry;
+            KeyValuePair<CountryCode, string> selectedCountry = editor.SelectedDesignCode;
             // Assumes each CountryCode name also exists in CodeType; Enum.Parse throws otherwise.
             CodeType codeType = (CodeType)Enum.Parse(typeof(CodeType), selectedCountry.Key.ToString());
             SettingsStorage.WriteData<WizardSettings>(new WizardSettings(codeType), null);

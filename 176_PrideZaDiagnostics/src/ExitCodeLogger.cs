@@ -1,0 +1,19 @@
+using System.Windows;
+
+namespace PrideZa.Diagnostics
+{
+	/// <summary>
+	/// Logs the code a program exits with, and the one it set for itself if they differ.
+	/// </summary>
+	public static class ExitCodeLogger
+	{
+		public static void Log(ExitEventArgs e, IIdeaLogger logger)
+		{
+			logger.LogInformation($"Application exits with code {e.ApplicationExitCode}");
+			if (ApplicationExitCode.Value.HasValue && ApplicationExitCode.Value.Value != e.ApplicationExitCode)
+			{
+				logger.LogWarning($"The exit code set by the application was {ApplicationExitCode.Value.Value}");
+			}
+		}
+	}
+}
