@@ -168,6 +168,39 @@ namespace CI.Geometry3D
 
 		public static IPolyLine3D TransformToLCS(IMatrix44 lcs, IPolyLine3D polyline) => lcs.TransformToLCS(polyline);
 
+		/// <summary>
+		/// Moves the segment itself from the LCS to the GCS. With modifyPoints its own point objects
+		/// take the new coordinates (so a point it shares moves too); else it gets new points.
+		/// </summary>
+		public static void TransformToGCS(IMatrix44 lcs, ISegment3D segment, bool modifyPoints) => MovePoints(segment, lcs.TransformToGCS, modifyPoints);
+
+		/// <summary>
+		/// Moves the segment itself from the GCS to the LCS, as <see cref="TransformToGCS(IMatrix44, ISegment3D, bool)"/>.
+		/// </summary>
+		public static void TransformToLCS(IMatrix44 lcs, ISegment3D segment, bool modifyPoints) => MovePoints(segment, lcs.TransformToLCS, modifyPoints);
+
+		private static void MovePoints(ISegment3D segment, Func<IPoint3D, IPoint3D> map, bool modifyPoints)
+		{
+			IPoint3D Move(IPoint3D point)
+			{
+				IPoint3D moved = map(point);
+				if (!modifyPoints)
+				{
+					return moved;
+				}
+				point.X = moved.X;
+				point.Y = moved.Y;
+				point.Z = moved.Z;
+				return point;
+			}
+			segment.StartPoint = Move(segment.StartPoint);
+			if (segment is IArcSegment3D arc)
+			{
+				arc.IntermedPoint = Move(arc.IntermedPoint);
+			}
+			segment.EndPoint = Move(segment.EndPoint);
+		}
+
 		public static IRegion3D TransformToGCS(IMatrix44 lcs, IRegion3D region) => lcs.TransformToGCS(region);
 
 		public static IRegion3D TransformToLCS(IMatrix44 lcs, IRegion3D region) => lcs.TransformToLCS(region);
