@@ -1,0 +1,27 @@
+using CI.ProjectData;
+using GALVENO.Services.CheckResults;
+using GALVENO.Services.Common;
+using GALVENO.Services.Common.ServiceOne;
+using GALVENO.StructModel;
+
+namespace GALVENO.Results
+{
+	/// <summary>
+	/// The settings a check service hands to its results services: the model and the service's
+	/// input, the project data, the stored check results and the members' system lengths.
+	/// </summary>
+	public class ResultsServiceSettings : IResultsServiceSettings
+	{
+		public IStructuralModel StructuralModel { get; set; }
+
+		public IServiceInputParam ServiceInputParam { get; set; }
+
+		public ResultsSettings ResultsSettings { get; set; }
+
+		public IProjectData ProjectData { get; set; }
+
+		public ICheckResultStorage CheckResultStorage { get; set; }
+
+		public ISystemLengthProvider SystemLengthProvider { get; set; }
+	}
+}
