@@ -14,6 +14,9 @@ namespace GALVENO.Results
 	{
 		public IStructuralModel StructuralModel { get; set; }
 
+		/// <summary>The model, under the name that 154's presenter sets.</summary>
+		public IStructuralModel StructModel { get => StructuralModel; set => StructuralModel = value; }
+
 		public IServiceInputParam ServiceInputParam { get; set; }
 
 		public ResultsSettings ResultsSettings { get; set; }

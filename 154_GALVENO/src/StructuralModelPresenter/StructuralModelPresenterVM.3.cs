@@ -287,7 +287,7 @@ namespace GALVENO.StructuralModelPresenter
 			IList<IModelItem> memberItems = GetMemberItems(parameter);
 			ISystemLengthProvider service = container.Resolve<ISystemLengthProvider>();
 			ResultsServiceSettings resultsServiceSettings = new ResultsServiceSettings();
-			resultsServiceSettings.StructuralModel = StructModel;
+			resultsServiceSettings.StructModel = StructModel;
 			resultsServiceSettings.ProjectData = serviceInputParam.ProjectData;
 			resultsServiceSettings.ServiceInputParam = serviceInputParam;
 			resultsServiceSettings.SystemLengthProvider = service;
