@@ -29,4 +29,13 @@ public class IdeaWindowsInformationGetter
             return null;
         }
     }
+
+    /// <summary>
+    /// The language the programs run in: the user's choice (see GetAppLocaleOverride), or null.
+    /// </summary>
+    public string GetLanguage()
+    {
+        return GetAppLocaleOverride();
+    }
 }
+

@@ -90,6 +90,11 @@ namespace SyneLin.WsBase.Settings
         OnPropertyChanged(nameof(this.SelectedDesignCode));
       }
     }
+
+    /// <summary>
+    /// The selected design code, under the name the programs' first-run setups read it by.
+    /// </summary>
+    public KeyValuePair<GALVENO.CountryCode, string> SelectedCountry => SelectedDesignCode;
     /// <summary>
     /// UI correspondes this editor
     /// </summary>
