@@ -1,14 +1,6 @@
 // Namespaces of the Ws base that the parts import (using lines) but from which no type is written
 // yet. Declaring them lets a file that uses no type from them compile as it is written; a type that
 // a file does use from them shows in gaps.py under its own name.
-namespace SyneLin.WsCommon.SettingsStorage
-{
-}
-
-namespace SyneLin.PlugIn.Framework.Settings
-{
-}
-
 namespace GALVENO.UI.Common.Converters
 {
 }

@@ -7,7 +7,7 @@ namespace PrideZa.SMemberApp
 	/// The texts the app shows for its exit codes (a resource class). Its .resx is not in the
 	/// tree, so a text comes back as its key.
 	/// </summary>
-	internal static class ApplicationExitCodes
+	public static class ApplicationExitCodes
 	{
 		private static ResourceManager resourceManager;
 
