@@ -206,6 +206,61 @@ namespace PrideZa.SMemberStore.States
 		}
 
 		/// <summary>
+		/// The names the reducers and the module read the project, the input model and the results by.
+		/// </summary>
+		public IIdeaProject IdeaProject => Project;
+
+		public InputModel InputModel => Data;
+
+		public Results ResultsData => Results;
+
+		/// <summary>
+		/// The state a closed project leaves: nothing open, nothing calculated.
+		/// </summary>
+		public static SMemberState GetEmptyState()
+		{
+			return new SMemberState();
+		}
+
+		/// <summary>
+		/// A copy for a reducer to change: it shares every part with this state (see CopyFrom).
+		/// </summary>
+		public SMemberState With()
+		{
+			return new SMemberState(this);
+		}
+
+		public void SetProject(IIdeaProject project)
+		{
+			Project = project;
+		}
+
+		public void SetInputModel(InputModel inputModel)
+		{
+			Data = inputModel;
+		}
+
+		public void SetMaterialReadOnly(bool isReadOnly)
+		{
+			IsReadOnlyMaterial = isReadOnly;
+		}
+
+		public void SetAppStatePersistent(AppStatePersistent appStatePersistent)
+		{
+			AppStatePersistent = appStatePersistent;
+		}
+
+		public void SetAppStateNotPersistent(AppStateNotPersistent appStateNotPersistent)
+		{
+			AppStateNotPersistent = appStateNotPersistent;
+		}
+
+		public void SetNonConformities(ImmutableList<INonConformityIssue> nonConformities)
+		{
+			Nonconformities = nonConformities;
+		}
+
+		/// <summary>
 		/// Builds a state that shares every reference with source but has a new ChangeLogger.
 		/// </summary>
 		public SMemberState(SMemberState source)

@@ -11,6 +11,7 @@ namespace SyneLin.WsBase.PlugIn.Framework
         public CompositeCommand HelpCommand { get; } = new CompositeCommand();
         public CompositeCommand OpenCommand { get; } = new CompositeCommand();
         public CompositeCommand SaveCommand { get; } = new CompositeCommand();
+        public CompositeCommand SaveAsCommand { get; } = new CompositeCommand();
         public CompositeCommand CloseProjectCommand { get; } = new CompositeCommand();
     }
 }

@@ -11,6 +11,7 @@ namespace SyneLin.WsBase.PlugIn.Framework
         CompositeCommand HelpCommand { get; }
         CompositeCommand OpenCommand { get; }
         CompositeCommand SaveCommand { get; }
+        CompositeCommand SaveAsCommand { get; }
         CompositeCommand CloseProjectCommand { get; }
     }
 }
