@@ -206,7 +206,7 @@ namespace IdeaConnectionApp
                         logger.LogTrace("Showing first run dialog");
                         new FirstRunWizardWindow(editor, unitSystem).ShowDialog();
 
-                        KeyValuePair<CountryCode, string> selectedCountry = editor.SelectedDesignCode;
+                        KeyValuePair<CountryCode, string> selectedCountry = editor.SelectedCountry;
                         CountryCodeSettings.SetDefault(selectedCountry.Key);
 
                         // A null language falls back to the current UI culture; an invalid name is
@@ -559,7 +559,7 @@ namespace IdeaConnectionApp
 
         private static void SaveWizardSettings(BasicDesignCodeSettingEditor editor)
         {
-            KeyValuePair<CountryCode, string> selectedCountry = editor.SelectedDesignCode;
+            KeyValuePair<CountryCode, string> selectedCountry = editor.SelectedCountry;
             // Assumes each CountryCode name also exists in CodeType; Enum.Parse throws otherwise.
             CodeType codeType = (CodeType)Enum.Parse(typeof(CodeType), selectedCountry.Key.ToString());
             SettingsStorage.WriteData<WizardSettings>(new WizardSettings(codeType), null);
