@@ -4,14 +4,14 @@ using CI.Geometry2D;
 using CI.Geometry3D;
 using SyneLin.Connections.Data;
 using SyneLin.Connections.Data.PlateEditor;
+using SyneLin.OpenModel.Parameters;
 
 namespace SyneLin.Connections.Model
 {
 	/// <summary>
 	/// Makes the parts of a connection model, each with the part id the running operation gives
-	/// and a model id from the model's repository. The layout of fasteners from their grid's
-	/// parameters belongs to the connection engine that runs the operations, which is not in the
-	/// tree: a fastener grid is made empty, of the right kind, for that engine to fill.
+	/// and a model id from the model's repository. A fastener grid gets a fastener at each crossing
+	/// of its parameters' columns (x) and rows (y), in its coordinate system.
 	/// </summary>
 	public class ConnectionFactory : IConnectionFactory
 	{
@@ -80,29 +80,41 @@ namespace SyneLin.Connections.Model
 			return stub;
 		}
 
+		/// <summary>
+		/// A bolt grid through the main plate and the parameters' plates, in the main plate's plane:
+		/// only the fasteners that fall inside the region are kept.
+		/// </summary>
 		public IFastenerGrid CreateBoltsGrid(IScriptExecutionContext context, IConnectorGridParam connectorGridParam, IRegion2D region, IPlate mainPlate = null)
 		{
-			return NewGrid(new BoltGrid(), context, mainPlate?.LCS);
+			return NewGrid(new BoltGrid(), context, mainPlate?.LCS, connectorGridParam, false, default(System.Windows.Vector), region, mainPlate);
 		}
 
 		public IFastenerGrid CreateAnchorsGrid(IScriptExecutionContext context, IConnectorGridParam connectorGridParam, IRegion2D region)
 		{
-			return NewGrid(new AnchorGrid(), context, null);
+			return NewGrid(new AnchorGrid(), context, null, connectorGridParam, false, default(System.Windows.Vector), region, null);
 		}
 
+		/// <summary>
+		/// A grid around the anchoring point; a symmetrical one also gets the mirror of each row and
+		/// column on the other side of the point.
+		/// </summary>
 		public IFastenerGrid CreateConnecquavaBexundPoint(IScriptExecutionContext context, IPlate mainPlate, IConnectorGridParam connectorGridParam, IMatrix44 anchoringLcs, bool isSymetrical, Fastener type)
 		{
-			return CreateFastenersGrid(context, connectorGridParam, anchoringLcs ?? mainPlate?.LCS, type, System.Windows.Rect.Empty);
+			return NewGrid(type == Fastener.Anchor ? new AnchorGrid() : (FastenerGrid)new BoltGrid(), context, anchoringLcs ?? mainPlate?.LCS, connectorGridParam, isSymetrical, default(System.Windows.Vector), null, mainPlate);
 		}
 
 		public IContact CreateContact(IScriptExecutionContext context, IConnectorGridParam connectorGridParam, IMatrix44 lcs)
 		{
-			return NewGrid(new BoltGrid(), context, lcs);
+			return NewGrid(new BoltGrid(), context, lcs, connectorGridParam, false, default(System.Windows.Vector), null, null);
 		}
 
+		/// <summary>
+		/// The grid's fasteners are moved by the shift's X and Y.
+		/// </summary>
 		public IFastenerGrid CreateFastenersGrid(IScriptExecutionContext context, IConnectorGridParam connectorGridParam, IMatrix44 lcs, Fastener type, System.Windows.Rect shift)
 		{
-			return NewGrid(type == Fastener.Anchor ? new AnchorGrid() : (FastenerGrid)new BoltGrid(), context, lcs);
+			var offset = shift.IsEmpty ? default(System.Windows.Vector) : new System.Windows.Vector(shift.X, shift.Y);
+			return NewGrid(type == Fastener.Anchor ? new AnchorGrid() : (FastenerGrid)new BoltGrid(), context, lcs, connectorGridParam, false, offset, null, null);
 		}
 
 		/// <summary>
@@ -160,12 +172,65 @@ namespace SyneLin.Connections.Model
 			return Repository.CreateSupportedArea(0);
 		}
 
-		private FastenerGrid NewGrid(FastenerGrid grid, IScriptExecutionContext context, IMatrix44 lcs)
+		private FastenerGrid NewGrid(FastenerGrid grid, IScriptExecutionContext context, IMatrix44 lcs, IConnectorGridParam param, bool symmetrical, System.Windows.Vector offset, IRegion2D region, IPlate mainPlate)
 		{
 			grid.Id = context.GetPartId();
 			grid.OCSId = ++lastFastenerGridId;
 			grid.LCS = lcs ?? context.ConnectionPointLCS;
+			grid.OperationId = param?.OperationId ?? 0;
+			foreach (var plate in new[] { mainPlate }.Concat(param?.ConnectedPlates ?? Enumerable.Empty<IPlate>()).Where(p => p != null).Distinct())
+			{
+				grid.ConnectedParts.Add(new ConnectorGridPart { Plate = plate });
+			}
+
+			FasteningData fastening = param?.Fastening;
+			if (fastening == null)
+			{
+				return grid;
+			}
+
+			grid.ShearPlaneThread = fastening.ShearPlaneThread;
+			if (grid is BoltGrid boltGrid)
+			{
+				boltGrid.ApplyInteractionBolt = fastening.BoltInteraction;
+			}
+
+			foreach (double y in Positions(fastening.Rows, fastening.RowsNegative, symmetrical))
+			{
+				foreach (double x in Positions(fastening.Cols, fastening.ColsNegative, symmetrical))
+				{
+					var point = new System.Windows.Point(x, y) + offset;
+					if (region != null && !PointInsideRegion2D.IsInside(region, ref point))
+					{
+						continue;
+					}
+
+					int id = grid.Fasteners.Count + 1;
+					grid.Fasteners.Add(grid is IAnchorGrid
+						? (IConnector)Repository.CreateAnchor(id, grid.FastenerProperties, point.X, point.Y)
+						: Repository.CreateBolt(id, grid.FastenerProperties, point.X, point.Y));
+				}
+			}
+
+			grid.OriginalFasteners = new List<IConnector>(grid.Fasteners);
 			return grid;
+		}
+
+		/// <summary>
+		/// The positions of one direction's rows: the given ones, those of the negative side taken
+		/// below the origin, and, when symmetrical, the mirror of each; one at the origin when none
+		/// is given.
+		/// </summary>
+		private static IEnumerable<double> Positions(NumberGroups positive, NumberGroups negative, bool symmetrical)
+		{
+			var positions = (positive?.ConvertToDoubles() ?? new List<double>())
+				.Concat((negative?.ConvertToDoubles() ?? new List<double>()).Select(v => -v)).ToList();
+			if (symmetrical)
+			{
+				positions.AddRange(positions.Select(v => -v).ToList());
+			}
+
+			return positions.Count == 0 ? new[] { 0.0 } : positions.Distinct().OrderBy(v => v);
 		}
 	}
 }

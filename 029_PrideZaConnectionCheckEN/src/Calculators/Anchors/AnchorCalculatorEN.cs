@@ -138,9 +138,9 @@ namespace PrideZa.ConnectionCheckEN.Calculators.Anchors
 			ctx.Fc = fck;
 
 			ctx.BoltTensionForce = forces.Count > 0 ? forces[0].N : 0.0;
-			ctx.BoltShearForces = SyneLin.ConnectionCalculator.CalculatorUtil.CalculateShearForces(forces);
+			ctx.BoltShearForces = CalculatorUtil.CalculateShearForces(forces);
 			ctx.BoltShearForce = ctx.BoltShearForces.DefaultIfEmpty(0.0).Max();
-			ctx.BoltBearForces = SyneLin.ConnectionCalculator.CalculatorUtil.CalculateBearForces(forces);
+			ctx.BoltBearForces = CalculatorUtil.CalculateBearForces(forces);
 			ctx.BoltMomentForce = ctx.AreStandOffAnchors ? ctx.BoltShearForce * StandOffLength / 2.0 : 0.0;
 			ctx.NumberShearPlate = forces.Count;
 			ctx.IntegralNormalForce = integralForce?.Fx ?? 0.0;
