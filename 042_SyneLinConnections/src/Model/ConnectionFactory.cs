@@ -11,7 +11,7 @@ namespace SyneLin.Connections.Model
 	/// <summary>
 	/// Makes the parts of a connection model, each with the part id the running operation gives
 	/// and a model id from the model's repository. A fastener grid gets a fastener at each crossing
-	/// of its parameters' columns (x) and rows (y), in its coordinate system.
+	/// of its parameters' columns (x) and rows (y), in its coordinate system; a contact gets none.
 	/// </summary>
 	public class ConnectionFactory : IConnectionFactory
 	{
@@ -86,12 +86,12 @@ namespace SyneLin.Connections.Model
 		/// </summary>
 		public IFastenerGrid CreateBoltsGrid(IScriptExecutionContext context, IConnectorGridParam connectorGridParam, IRegion2D region, IPlate mainPlate = null)
 		{
-			return NewGrid(new BoltGrid(), context, mainPlate?.LCS, connectorGridParam, false, default(System.Windows.Vector), region, mainPlate);
+			return NewGrid(new BoltGrid(), Fastener.Bolt, context, mainPlate?.LCS, connectorGridParam, false, default(System.Windows.Vector), region, mainPlate);
 		}
 
 		public IFastenerGrid CreateAnchorsGrid(IScriptExecutionContext context, IConnectorGridParam connectorGridParam, IRegion2D region)
 		{
-			return NewGrid(new AnchorGrid(), context, null, connectorGridParam, false, default(System.Windows.Vector), region, null);
+			return NewGrid(new AnchorGrid(), Fastener.Anchor, context, null, connectorGridParam, false, default(System.Windows.Vector), region, null);
 		}
 
 		/// <summary>
@@ -100,12 +100,15 @@ namespace SyneLin.Connections.Model
 		/// </summary>
 		public IFastenerGrid CreateConnecquavaBexundPoint(IScriptExecutionContext context, IPlate mainPlate, IConnectorGridParam connectorGridParam, IMatrix44 anchoringLcs, bool isSymetrical, Fastener type)
 		{
-			return NewGrid(type == Fastener.Anchor ? new AnchorGrid() : (FastenerGrid)new BoltGrid(), context, anchoringLcs ?? mainPlate?.LCS, connectorGridParam, isSymetrical, default(System.Windows.Vector), null, mainPlate);
+			return NewGrid(type == Fastener.Anchor ? new AnchorGrid() : (FastenerGrid)new BoltGrid(), type, context, anchoringLcs ?? mainPlate?.LCS, connectorGridParam, isSymetrical, default(System.Windows.Vector), null, mainPlate);
 		}
 
+		/// <summary>
+		/// A contact joins the plates without fasteners.
+		/// </summary>
 		public IContact CreateContact(IScriptExecutionContext context, IConnectorGridParam connectorGridParam, IMatrix44 lcs)
 		{
-			return NewGrid(new BoltGrid(), context, lcs, connectorGridParam, false, default(System.Windows.Vector), null, null);
+			return NewGrid(new BoltGrid(), Fastener.Contact, context, lcs, connectorGridParam, false, default(System.Windows.Vector), null, null);
 		}
 
 		/// <summary>
@@ -114,7 +117,7 @@ namespace SyneLin.Connections.Model
 		public IFastenerGrid CreateFastenersGrid(IScriptExecutionContext context, IConnectorGridParam connectorGridParam, IMatrix44 lcs, Fastener type, System.Windows.Rect shift)
 		{
 			var offset = shift.IsEmpty ? default(System.Windows.Vector) : new System.Windows.Vector(shift.X, shift.Y);
-			return NewGrid(type == Fastener.Anchor ? new AnchorGrid() : (FastenerGrid)new BoltGrid(), context, lcs, connectorGridParam, false, offset, null, null);
+			return NewGrid(type == Fastener.Anchor ? new AnchorGrid() : (FastenerGrid)new BoltGrid(), type, context, lcs, connectorGridParam, false, offset, null, null);
 		}
 
 		/// <summary>
@@ -172,7 +175,7 @@ namespace SyneLin.Connections.Model
 			return Repository.CreateSupportedArea(0);
 		}
 
-		private FastenerGrid NewGrid(FastenerGrid grid, IScriptExecutionContext context, IMatrix44 lcs, IConnectorGridParam param, bool symmetrical, System.Windows.Vector offset, IRegion2D region, IPlate mainPlate)
+		private FastenerGrid NewGrid(FastenerGrid grid, Fastener type, IScriptExecutionContext context, IMatrix44 lcs, IConnectorGridParam param, bool symmetrical, System.Windows.Vector offset, IRegion2D region, IPlate mainPlate)
 		{
 			grid.Id = context.GetPartId();
 			grid.OCSId = ++lastFastenerGridId;
@@ -184,7 +187,7 @@ namespace SyneLin.Connections.Model
 			}
 
 			FasteningData fastening = param?.Fastening;
-			if (fastening == null)
+			if (fastening == null || type == Fastener.Contact)
 			{
 				return grid;
 			}
