@@ -62,6 +62,28 @@ namespace Tests
 			Assert.Null(wrapper.GetAnchorGeometryData(model.Anchors[1], 1).ListOfAncAnchorIDs);
 		}
 
+		// A project's materials come through the conversion table as the model's materials of
+		// their MPRL kind and code (the DRD concrete reads its diagram only off an EN concrete),
+		// under their keys, and are found back by their own id.
+		[Fact]
+		public void ProjectMaterialsBecomeModelMaterialsOfTheirKindAndCode()
+		{
+			var table = new SyneLin.WsLibCssService.Gcss.Service.ConversionTableAdapter(new Dictionary<int, MaterialData>
+			{
+				[1] = new MaterialData { Id = 1, IdMprl = new MaterialMprlData { Name = "C30/37", Type = MaterialType.Concrete, CountryCode = CodeType.ECEN } },
+				[2] = new MaterialData { Id = 2, IdMprl = new MaterialMprlData { Name = "A36", Type = MaterialType.Steel, CountryCode = CodeType.AISC } },
+			});
+
+			Assert.True(table.TryGetSMMaterial(1, out var concrete));
+			Assert.IsType<GALVENO.StructModel.Libraries.Material.ECEN.MatConcreteECEN>(concrete);
+			Assert.Equal("C30/37", concrete.Name);
+			Assert.True(table.TryGetSMMaterial(2, out var steel));
+			Assert.IsType<GALVENO.StructModel.Libraries.Material.MaterialSteel>(steel);
+			Assert.True(table.OldIdFromNew(steel, out int id));
+			Assert.Equal(2, id);
+			Assert.False(table.TryGetSMMaterial(3, out _));
+		}
+
 		private class Model
 		{
 			public IList<IOpenAnchorGrid> Grids;
