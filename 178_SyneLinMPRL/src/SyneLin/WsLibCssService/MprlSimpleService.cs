@@ -1,0 +1,44 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using SyneLin.MprlModel;
+using SyneLin.MprlModel.StorageManager;
+
+namespace SyneLin.WsLibCssService
+{
+	/// <summary>
+	/// The program's one MPRL data storage: opened at the start (InitializeDataStorage), read by
+	/// table and element, released at the end.
+	/// </summary>
+	public static class MprlSimpleService
+	{
+		/// <summary>The open storage; null before InitializeDataStorage and after ReleaseDataStorage.</summary>
+		public static IStorage MprlStorage { get; private set; }
+
+		/// <summary>Opens the storage of the type (from the file, or the type's default file when null).</summary>
+		public static void InitializeDataStorage(StorageType storageType, string dbFileName = null)
+		{
+			MprlStorage = StorageManager.Instance.GetStorageByType(storageType, dbFileName);
+		}
+
+		/// <summary>Closes the open storages, so that the next InitializeDataStorage opens them again.</summary>
+		public static void ReleaseDataStorage()
+		{
+			StorageManager.Instance.CloseAll();
+			MprlStorage = null;
+		}
+
+		/// <summary>The headers of the table's elements.</summary>
+		public static IList<IMprlElementHeader> GetMprlElements(Guid tableId)
+		{
+			return MprlStorage?.GetTable(tableId);
+		}
+
+		/// <summary>The element of the table with the unique id, or null when the table has none.</summary>
+		public static IMprlElement GetMprlElement(Guid tableId, Guid uniqueElementId)
+		{
+			var header = GetMprlElements(tableId)?.FirstOrDefault(h => h.UniqueElementId == uniqueElementId);
+			return header == null ? null : MprlStorage.GetElement(header);
+		}
+	}
+}
