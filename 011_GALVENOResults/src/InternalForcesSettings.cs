@@ -16,5 +16,30 @@ namespace GALVENO.Results
 		public InternalForcesSolverDimensional InternalForcesSolverDimensional { get; set; }
 
 		public PrestressInternalForcesTypes PrestressInternalForcesTypes { get; set; }
+
+		/// <summary>The internal force drawn.</summary>
+		public InternalForces1D Component { get; set; }
+
+		/// <summary>The direction drawn: <see cref="InternalForceDirection"/> under the name the drawing setups use.</summary>
+		public InternalForceDirection Direction
+		{
+			get => InternalForceDirection;
+			set => InternalForceDirection = value;
+		}
+
+		/// <summary>The labels drawn.</summary>
+		public LabelType DrawnLabel { get; set; }
+
+		/// <summary>The results drawn: the extremes or all of them.</summary>
+		public CheckResultsSettings Range { get; set; }
+
+		/// <summary>The drawing's scale.</summary>
+		public double Scale { get; set; }
+
+		/// <summary>The drawing's offset from the member.</summary>
+		public double Offset { get; set; }
+
+		/// <summary>The load case, combination or result class whose forces are drawn.</summary>
+		public CI.DataModel.IModelItem SelectedLoad { get; set; }
 	}
 }

@@ -30,6 +30,9 @@ namespace GALVENO
 		/// </summary>
 		public static bool IsEqualWithTolerance(this System.Windows.Point point, System.Windows.Point other, double tolerance) => Distance(point, other) <= tolerance;
 
+		/// <summary>The item alone in an array.</summary>
+		public static T[] AsArray<T>(this T item) => new[] { item };
+
 		/// <summary>
 		/// The first item with the biggest key (an empty sequence throws).
 		/// </summary>

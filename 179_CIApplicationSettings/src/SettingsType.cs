@@ -19,5 +19,11 @@ namespace CI.ApplicationSettings
 
 		/// <summary>The concrete check's safety factors.</summary>
 		Concrete,
+
+		Materials,
+
+		SystemSettings,
+
+		CodeSettings,
 	}
 }

@@ -17,5 +17,7 @@ namespace CI.DataModel
 		Write = ReadWrite,
 
 		Update = ReadWrite,
+
+		Backup,
 	}
 }

@@ -1,4 +1,3 @@
-using PrideZa.Structure.AppAutomation.Common;
 using Prism.Events;
 
 namespace PrideZa.Events

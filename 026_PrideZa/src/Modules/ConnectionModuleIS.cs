@@ -8,7 +8,6 @@ using PrideZa.AppAutomation;
 using PrideZa.Events;
 using PrideZa.Store.Model;
 using PrideZa.Store.States;
-using ModelCreatorLighter;
 using Prism.Events;
 using Redux;
 using System;

@@ -1,6 +1,5 @@
 using CI.Common.CheckMember;
 using CI.DataModel;
-using GALVENO.ServicePresentationManager.Selection;
 using GALVENO.StructModel.Structure;
 using GALVENO.UI.Common.Commands;
 using GALVENO.UI.Common.Commands.Selection;

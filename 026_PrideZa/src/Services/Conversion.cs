@@ -3,7 +3,6 @@ namespace PrideZa.Services
 	using System;
 	using CI.BasicTypes;
 	using PrideZa.Store;
-	using PrideZa.SettingsUI.ViewModels.ViewModelBase;
 
 	/// <summary>
 	/// Bindable form of a name mapping: every setter goes through SetProperty, so the change

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using ValroTra.ConversionTable;
 using SyneLin.MprlService;
 using SyneLin.MprlService.ConversionTable;
 using SyneLin.OpenModel;

@@ -1,5 +1,4 @@
 using SyneLin.Controls.PropertyGrid;
-using PrideZa.Category;
 using PrideZa.Common;
 using PrideZa.Services;
 using System;

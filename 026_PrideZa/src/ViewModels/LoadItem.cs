@@ -2,7 +2,6 @@ using CI.SceneDrw2D;
 using GALVENO.StructModel.Loading;
 using System.ComponentModel;
 using GALVENO.StructModel;
-using PrideZa.BimImporter;
 using System.Collections.Immutable;
 using CI.DataModel;
 

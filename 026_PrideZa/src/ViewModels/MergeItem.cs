@@ -2,7 +2,6 @@ using CI.Geometry;
 using CI.Geometry3D;
 using SyneLin.OpenModel.Model;
 using PrideZa.SettingsUI.ViewModels;
-using PrideZa.SettingsUI.ViewModels.Behavior;
 using System.Runtime.CompilerServices;
 
 namespace PrideZa.ViewModels

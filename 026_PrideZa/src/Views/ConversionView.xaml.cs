@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using GALVENO.UI.Common.Dialogs.Metro;
 
 
 namespace PrideZa.Views

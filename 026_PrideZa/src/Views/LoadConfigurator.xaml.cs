@@ -1,4 +1,3 @@
-using GALVENO.UI.Common.Dialogs.Metro;
 using PrideZa.ViewModels;
 using System;
 using System.Collections.ObjectModel;

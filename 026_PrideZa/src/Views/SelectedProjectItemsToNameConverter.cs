@@ -3,7 +3,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Data;
 using PrideZa.ViewModels;
-using PrideZa.Plugin.Converters;
 
 namespace PrideZa.Views
 {

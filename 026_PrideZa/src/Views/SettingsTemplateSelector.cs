@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using PrideZa.SettingsUI.Steel;
 using SyneLin.WsLibCssService;
 
 namespace PrideZa.Views

@@ -13,6 +13,6 @@ namespace PrideZa
 		ILibEntityRepository Create(string libraryPath, CountryCode countryCode);
 
 		/// <summary>A repository bound to the library items that a model's storage holds, for the design code.</summary>
-		ILibEntityRepository GetAttached(string libraryPath, IContainerStorage storage, CountryCode countryCode);
+		ILibEntityRepository GetAttached(string libraryPath, IContainerStorage storage, SyneLin.OpenModel.CountryCode countryCode);
 	}
 }

@@ -9,5 +9,8 @@ namespace PrideZa
 	public interface ILibEntityRepository : IDisposable
 	{
 		void Save();
+
+		/// <summary>Writes the library's items to the file.</summary>
+		void ExportToFile(string fileName);
 	}
 }

@@ -35,5 +35,8 @@ namespace SyneLin
 		/// settings (one file per settings kind).
 		/// </summary>
 		public const string CCM_ProjectSettingsDir = "ApplicationSettings";
+
+		/// <summary>The user's settings templates: %LOCALAPPDATA%\PrideZa\SettingsTemplates.</summary>
+		public static readonly string SettingsTemplateFolder = System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData), "PrideZa", "SettingsTemplates");
 	}
 }

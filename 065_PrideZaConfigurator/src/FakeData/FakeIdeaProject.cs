@@ -1,9 +1,7 @@
 namespace PrideZa.Configurator.FakeData
 {
-    using GALVENO.UI.ProjectUI.Projects;
     using GALVENO.Services.Common;
     using SyneLin;
-    using SyneLin.ModelRom;
     using SyneLin.OpenModel;
     using SyneLin.OpenModel.Connection;
     using SyneLin.OpenModel.Geometry3D;
@@ -11,7 +9,6 @@ namespace PrideZa.Configurator.FakeData
     using SyneLin.OpenModel.Structure;
     using System;
     using System.IO;
-    using PrideZa.AnalyticalModel.Factories;
 
     /// <summary>
     /// Minimal project wrapper that carries only the input data, location and info; most members

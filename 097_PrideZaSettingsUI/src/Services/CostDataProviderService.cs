@@ -1,7 +1,6 @@
 using GALVENO;
 using CI.Common.UnitConverters;
 using SyneLin.MprlModel;
-using SyneLin.MprlModel.Fasteners.Perst;
 using SyneLin.MprlModel.StorageManager;
 using SyneLin.WsLibCssService;
 using PrideZa.Diagnostics;

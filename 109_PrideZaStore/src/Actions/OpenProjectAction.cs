@@ -84,5 +84,8 @@ namespace PrideZa.Store.Actions
 
 		internal IAppSettings SharedAppSettings { get; }
         internal IStructuralModel StructuralModel { get; }
+
+        /// <summary>The project's storage, as the structural model holds it.</summary>
+        internal ContainerStorageImmutable Storage => (ContainerStorageImmutable)StructuralModel.ContainerStorage;
     }
 }

@@ -7,6 +7,7 @@ using CI.Common.CheckMember;
 using CI.DataModel;
 using GALVENO.StructModel.Libraries.CrossSection;
 using GALVENO.StructModel.Libraries.Material;
+using GALVENO.StructModel.Loading;
 using GALVENO.StructModel.Structure;
 
 namespace PrideZa.Store.Model
@@ -90,6 +91,20 @@ namespace PrideZa.Store.Model
 		public ImmutableDictionary<int, IMaterial> Materials
 		{
 			get => GetImmutableDict<IMaterial>();
+			set => SetDictionary(value);
+		}
+
+		public ImmutableDictionary<int, IElement1D> Elements1D => GetImmutableDict<IElement1D>();
+
+		public ImmutableDictionary<int, ILoadCase> LoadCases => GetImmutableDict<ILoadCase>();
+
+		public ImmutableDictionary<int, ICombiInput> CombiInputs => GetImmutableDict<ICombiInput>();
+
+		public ImmutableDictionary<int, IResultClass> ResultClasses => GetImmutableDict<IResultClass>();
+
+		public ImmutableDictionary<int, IBoltAssembly> BoltAssemblies
+		{
+			get => GetImmutableDict<IBoltAssembly>();
 			set => SetDictionary(value);
 		}
 

@@ -3,7 +3,6 @@ using GALVENO.StructModel;
 using GALVENO.Results;
 using SyneLin;
 using System.Collections.Generic;
-using GALVENO.UI.Results;
 using GALVENO.UI.Services.Concrete.Results;
 
 namespace PrideZa.Store.Presentation

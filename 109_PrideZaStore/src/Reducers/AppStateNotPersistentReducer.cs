@@ -1,6 +1,5 @@
 using CI.DataModel;
 using GALVENO.StructModel.Loading;
-using GALVENO.UI.Results;
 using Redux;
 using PrideZa.Store.Actions;
 using PrideZa.Store.States;
@@ -36,7 +35,7 @@ namespace PrideZa.Store.Reducers
 					state = state.GetShallowCopy();
 					// The copy is shallow, so this changes the ResultsDrawingSetup object that the
 					// previous state also holds.
-					state.ResultsDrawingSetup.InternalForcesSettings = new GALVENO.UI.Results.InternalForcesSettings
+					state.ResultsDrawingSetup.InternalForcesSettings = new GALVENO.Results.InternalForcesSettings
 					{
 						Component = InternalForces1D.N,
 						Direction = InternalForceDirection.Pos,

@@ -1,5 +1,4 @@
 using CI.ProjectData;
-using GALVENO.UI.Results;
 using SyneLin.WsLibCssService;
 using PrideZa.AppAutomation;
 using PrideZa.Store.Presentation;

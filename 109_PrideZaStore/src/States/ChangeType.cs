@@ -4,7 +4,6 @@ using SyneLin.OpenModel;
 using SyneLin.OpenModel.Connection;
 using SyneLin.OpenModel.Geometry3D;
 using SyneLin.OpenModel.Node;
-using PrideZa.Plugin.Extensions;
 using PrideZa.Store.Model;
 using PrideZa.Store.Services;
 using PrideZa.Store.States;
@@ -18,16 +17,12 @@ using SyneLin.OpenModel.Visitors;
 using CI.Associations;
 using SyneLin.OpenModel.Loading;
 using PrideZa.Store.Mapper;
-using CI.DataProvider;
 using CI.ProjectData;
 using PrideZa.Store.Utilities;
 using SyneLin.OpenModel.Extensions;
 using GALVENO.StructModel;
-using CrossSection = GALVENO.StructModel.CrossSection;
 using CI.CrossSection;
 using SyneLin.BimToConnectionsService;
-using GALVENO.StructModel.Material;
-using GALVENO.StructModel.CrossSection;
 
 namespace PrideZa.Store.States
 {

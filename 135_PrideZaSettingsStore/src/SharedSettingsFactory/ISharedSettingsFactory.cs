@@ -11,6 +11,6 @@ namespace PrideZa.SettingsStore.SharedSettingsFactory
         /// <summary>
         /// Builds application settings for one design code, unit system and settings directory.
         /// </summary>
-        IAppSettings CreateApplicationSettings(CodeType designCode, EUnitSystem unitSystem, bool concreteSetup, string settingsDir);
+        IAppSettings CreateApplicationSettings(CodeType designCode, EUnitSystem unitSystem, bool containsRcMaterial, string rootProjectFolder);
     }
 }

@@ -2,5 +2,6 @@ namespace GALVENO.StructModel.Libraries.Material
 {
 	public interface IBoltAssembly
 	{
+		int Id { get; }
 	}
 }

@@ -1,5 +1,4 @@
 using System;
-using GALVENO.UI.Common.Interface;
 using SyneLin.OpenModel;
 using SyneLin.OpenModel.ModelExplorer;
 using PrideZa.Plugin;

@@ -10,6 +10,7 @@ namespace PrideZa.SMemberStore.States
 		Solid = 0,
 		Transparent = 1,
 		Wireframe = 2,
-		Results = 3
+		Results = 3,
+		Surface = 4
 	}
 }

@@ -32,5 +32,14 @@ namespace GALVENO.StructModel.Structure
 
 		/// <inheritdoc/>
 		public GALVENO.StructModel.Libraries.CrossSection.ICrossSection CrossSectionEnd { get; set; }
+
+		/// <summary>The section's offsets from the member's axis at the element's ends, in local y and z.</summary>
+		public double EccentricityBeginY { get; set; }
+
+		public double EccentricityEndY { get; set; }
+
+		public double EccentricityBeginZ { get; set; }
+
+		public double EccentricityEndZ { get; set; }
 	}
 }

@@ -16,5 +16,13 @@ namespace GALVENO.StructModel.Structure
 
 		/// <summary>Gets or sets the cross-section at the element's end.</summary>
 		GALVENO.StructModel.Libraries.CrossSection.ICrossSection CrossSectionEnd { get; set; }
+
+		double EccentricityBeginY { get; set; }
+
+		double EccentricityEndY { get; set; }
+
+		double EccentricityBeginZ { get; set; }
+
+		double EccentricityEndZ { get; set; }
 	}
 }

@@ -7,5 +7,7 @@ namespace GALVENO.StructModel.Structure
 	/// </summary>
 	public interface ISubStructure : IModelItem
 	{
+		/// <summary>The substructure's members, connection points and supports.</summary>
+		ISubStructureGeometry Geometry { get; }
 	}
 }

@@ -9,5 +9,7 @@ namespace GALVENO.StructModel.Structure
 	{
 		/// <summary>Gets the design members of the substructure.</summary>
 		IEnumerable<IDesignMemberInSubStructure> DesignMembers { get; }
+
+		IEnumerable<IConnectionPoint> ConnectionPoints { get; }
 	}
 }

@@ -1,0 +1,12 @@
+namespace CI.DataModel
+{
+	/// <summary>
+	/// An item taken from the material and section library, by its library name.
+	/// </summary>
+	public interface ILibraryItem
+	{
+		string Name { get; }
+
+		LibraryItemFlags Flags { get; }
+	}
+}
