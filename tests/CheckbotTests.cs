@@ -18,6 +18,10 @@ using PrideZa.SettingsUI.ViewModels;
 using SyneLin.WsLibCssService;
 using SyneLin.OpenModel;
 using Xunit;
+using CI.Common.Store.History;
+using GALVENO.StructModel.Libraries.Material;
+using PrideZa.Store.Actions;
+using PrideZa.Store.States;
 
 namespace Tests
 {
@@ -81,6 +85,31 @@ namespace Tests
 		// The settings dialog of a concrete setup: its page comes from the project's concrete
 		// settings; an edit of γc goes to the concrete store, and Save writes it to the
 		// project's settings file and closes the dialog.
+		// The materials tab's edit through the checkbot's store, made as its module makes it: each
+		// edited material lands in the new state's storage, the state before keeps its own, and
+		// undo goes back one edit.
+		[Fact]
+		public void StoreTakesEditedMaterialsAndUndoGoesBack()
+		{
+			var history = new StateHistory<State>();
+			var store = new Redux.Store<State>(new Redux.Reducer<State>(ValroTra.MiddlewareProvider.ReducerWrap(history, null, null, null).Invoke), ValroTra.ApplicationStateProvider.InitializeState());
+			State start = store.GetState();
+
+			var steel = new MatSteelECEN { Id = 7, Name = "S 355", fy40 = 355e6 };
+			store.Dispatch(new SetModifiedMaterialItemAction(steel, start.Storage));
+			State first = store.GetState();
+			var other = new MatSteelECEN { Id = 8, Name = "S 235", fy40 = 235e6 };
+			store.Dispatch(new SetModifiedMaterialItemAction(other, first.Storage));
+			State second = store.GetState();
+
+			Assert.Null(start.Storage);
+			Assert.Same(steel, first.Storage.Materials[7]);
+			Assert.False(first.Storage.Materials.ContainsKey(8));
+			Assert.Equal(new[] { 7, 8 }, second.Storage.Materials.Keys.OrderBy(id => id));
+			Assert.Equal(first.Id + 1, second.Id);
+			Assert.Same(first, history.Undo());
+		}
+
 		[Fact]
 		public void SettingsDialogEditsAndSavesASetting()
 		{
