@@ -19,7 +19,7 @@ using SyneLin.WsLibCssService;
 using SyneLin.OpenModel;
 using Xunit;
 using CI.Common.Store.History;
-using GALVENO.StructModel.Libraries.Material;
+using GALVENO.StructModel.Libraries.Material.ECEN;
 using PrideZa.Store.Actions;
 using PrideZa.Store.States;
 
@@ -91,9 +91,12 @@ namespace Tests
 		[Fact]
 		public void StoreTakesEditedMaterialsAndUndoGoesBack()
 		{
+			// In place of a project's opening: a state with an empty model, the first of the history.
+			State start = ValroTra.ApplicationStateProvider.InitializeState();
+			start.StructuralModel = new GALVENO.StructModel.StructuralModelInMemory(new PrideZa.Store.Model.ContainerStorageImmutable());
 			var history = new StateHistory<State>();
-			var store = new Redux.Store<State>(new Redux.Reducer<State>(ValroTra.MiddlewareProvider.ReducerWrap(history, null, null, null).Invoke), ValroTra.ApplicationStateProvider.InitializeState());
-			State start = store.GetState();
+			history.Add(start);
+			var store = new Redux.Store<State>(new Redux.Reducer<State>(ValroTra.MiddlewareProvider.ReducerWrap(history, null, null, null).Invoke), start);
 
 			var steel = new MatSteelECEN { Id = 7, Name = "S 355", fy40 = 355e6 };
 			store.Dispatch(new SetModifiedMaterialItemAction(steel, start.Storage));
@@ -102,7 +105,7 @@ namespace Tests
 			store.Dispatch(new SetModifiedMaterialItemAction(other, first.Storage));
 			State second = store.GetState();
 
-			Assert.Null(start.Storage);
+			Assert.Null(start.Storage.Materials);
 			Assert.Same(steel, first.Storage.Materials[7]);
 			Assert.False(first.Storage.Materials.ContainsKey(8));
 			Assert.Equal(new[] { 7, 8 }, second.Storage.Materials.Keys.OrderBy(id => id));
