@@ -16,7 +16,6 @@ using SyneLin.OpenModel.Model;
 using PrideZa.Store;
 using Unity;
 using System;
-using TL = PrideZa.ConnectionChecks.Localization;
 using System.Resources;
 using PrideZa.Translation;
 using PrideZa.Store.Presentation;
@@ -28,6 +27,7 @@ using ConModeler.ConnectionPlugIn;
 using PrideZa.Plugin;
 
 using CI.Common.TypeValidation;
+using Material = SyneLin.OpenModel.Material.Material;
 
 namespace PrideZa.Helpers
 {

@@ -3,6 +3,7 @@ namespace PrideZa.Services
 	using System;
 	using CI.BasicTypes;
 	using PrideZa.Store;
+	using Prism.Mvvm;
 
 	/// <summary>
 	/// Bindable form of a name mapping: every setter goes through SetProperty, so the change

@@ -18,6 +18,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Point3D = SyneLin.OpenModel.Geometry3D.Point3D;
 using Segment3D = SyneLin.OpenModel.Geometry3D.Segment3D;
+using ConnectionPoint = SyneLin.OpenModel.Connection.ConnectionPoint;
 
 namespace PrideZa.Validators
 {

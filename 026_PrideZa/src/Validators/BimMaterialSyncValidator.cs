@@ -13,6 +13,8 @@ using PrideZa.Plugin;
 using PrideZa.Store.Validators;
 using System.Collections.Generic;
 using System.Linq;
+using Element1D = SyneLin.OpenModel.Model.Element1D;
+using Material = SyneLin.OpenModel.Material.Material;
 
 namespace PrideZa.Validators
 {
