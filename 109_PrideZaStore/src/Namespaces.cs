@@ -55,3 +55,19 @@ namespace SyneLin.BimToConnectionsService
 namespace SyneLin.SyneLinApiModel.Dummy
 {
 }
+
+namespace CI.DataProvider
+{
+}
+
+namespace GALVENO.UI.Results
+{
+}
+
+namespace PrideZa.Plugin.Extensions
+{
+}
+
+namespace PrideZa.Structure.AppAutomation.Common
+{
+}

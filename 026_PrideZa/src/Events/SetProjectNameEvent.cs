@@ -1,3 +1,4 @@
+using PrideZa.Structure.AppAutomation.Common;
 using Prism.Events;
 
 namespace PrideZa.Events

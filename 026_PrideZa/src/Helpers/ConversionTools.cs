@@ -3,19 +3,26 @@ using System.Linq;
 using ConModeler.ConnectionPlugIn;
 using ConModeler.Data;
 using PrideZa.AppAutomation;
+using PrideZa.BimImporter;
 using PrideZa.Plugin;
+using PrideZa.SAF2IOM;
 using PrideZa.Store;
 using Unity.Lifetime;
 using PrideZa.Store.Presentation;
 using SyneLin.IdeaProject;
+using PrideZa.Structure.Circle;
 using PrideZa.Structure;
 using System.IO;
+using SyneLin.IdeaProject.IdeaProjectData;
+using SyneLin.IdeaProject.IdeaProjectHistory;
+using SyneLin.WsBaseCore.Json;
 using Unity;
 using Unity.Builder;
 using Unity.Exceptions;
 using Unity.Extension;
 using Unity.Injection;
 using Unity.Policy;
+using PrideZa.SettingsStore.Api;
 
 namespace PrideZa.Helpers
 {

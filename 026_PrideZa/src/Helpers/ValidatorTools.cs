@@ -1,3 +1,5 @@
+using CI.GraphicModel.CrossSection.Trees;
+using GALVENO.StructModel.CrossSection;
 using GALVENO.StructModel.Libraries;
 using GALVENO.StructModel.Libraries.CrossSection;
 using GALVENO.StructModel.Libraries.Material;
@@ -13,19 +15,29 @@ using System.Linq;
 using SyneLin.OpenModel.CrossSection;
 using SyneLin.OpenModel.Material;
 using SyneLin.OpenModel.Model;
+using PrideZa.Checkbot.Services;
+using PrideZa.SAF2IOM;
 using PrideZa.Store;
 using Unity;
+using PrideZa.ConnectionChecks.SupportedTests;
 using System;
+using TL = PrideZa.ConnectionChecks.Localization;
 using System.Resources;
 using PrideZa.Translation;
 using PrideZa.Store.Presentation;
+using PrideZa.Plugin.Api;
 using System.Linq.Expressions;
 using System.ComponentModel;
 using GALVENO.UI;
 using GALVENO.UI.UserControls;
+using PrideZa.ConnectionChecks.Contracts;
 using ConModeler.ConnectionPlugIn;
 using PrideZa.Plugin;
+using ConModeler.Interfaces;
 
+using PrideZa.ConnectionChecks.ChecksTable.Content;
+using PrideZa.ConnectionChecks.UserControls;
+using ConModeler.Controls.SafTreeView;
 using CI.Common.TypeValidation;
 using Material = SyneLin.OpenModel.Material.Material;
 

@@ -8,6 +8,7 @@ using PrideZa.AppAutomation;
 using PrideZa.Events;
 using PrideZa.Store.Model;
 using PrideZa.Store.States;
+using ModelCreatorLighter;
 using Prism.Events;
 using Redux;
 using System;

@@ -7,6 +7,7 @@ using SyneLin.MPRL;
 using SyneLin.OpenModel.Result;
 using PrideZa.AppAutomation;
 using PrideZa.AppAutomation.ProjectData;
+using PrideZa.BimImporter;
 using PrideZa.Events;
 using PrideZa.Store.Model;
 using PrideZa.Store.States;

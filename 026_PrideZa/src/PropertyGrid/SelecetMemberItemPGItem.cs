@@ -1,5 +1,6 @@
 using CI.Common.CheckMember;
 using CI.DataModel;
+using GALVENO.ServicePresentationManager.Selection;
 using GALVENO.StructModel.Structure;
 using GALVENO.UI.Common.Commands;
 using GALVENO.UI.Common.Commands.Selection;

@@ -9,6 +9,7 @@ using SyneLin;
 using SyneLin.OpenModel.Material;
 using PrideZa.Diagnostics;
 using PrideZa.Plugin;
+using PrideZa.SAF2IOM;
 using PrideZa.Services.BimImport;
 using PrideZa.Store.Services;
 using PrideZa.Store.States;

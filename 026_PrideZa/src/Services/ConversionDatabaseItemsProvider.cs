@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using ValroTra.ConversionTable;
 using SyneLin.MprlService;
 using SyneLin.MprlService.ConversionTable;
 using SyneLin.OpenModel;

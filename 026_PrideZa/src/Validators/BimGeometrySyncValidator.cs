@@ -9,6 +9,7 @@ using SyneLin.OpenModel.Connection;
 using SyneLin.OpenModel.CrossSection;
 using SyneLin.OpenModel.Geometry3D;
 using SyneLin.OpenModel.Model;
+using PrideZa.BimImporter;
 using PrideZa.Diagnostics;
 using PrideZa.Plugin;
 using PrideZa.Store.States;

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using CI.Hub;
 using PrideZa.Diagnostics;
 using PrideZa.Plugin;
 using PrideZa.Store.States;

@@ -1,4 +1,5 @@
 using SyneLin.Controls.PropertyGrid;
+using PrideZa.Category;
 using PrideZa.Common;
 using PrideZa.Services;
 using System;

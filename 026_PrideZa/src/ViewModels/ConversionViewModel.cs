@@ -9,6 +9,7 @@ using System.Windows;
 using System.Windows.Input;
 using GALVENO.UI.Common.Dialogs;
 using GALVENO.UI.Common.Dialogs.ViewModels;
+using PrideZa.UI.Views.Services.Dialogs;
 
 namespace PrideZa.ViewModels
 {

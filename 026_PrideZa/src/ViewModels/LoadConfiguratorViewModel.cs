@@ -10,9 +10,13 @@ using Prism.Commands;
 using Prism.Services.Dialogs;
 using GALVENO.UI.Common.Dialogs.ViewModels;
 using PrideZa.Diagnostics;
+using PrideZa.LoadImporter.Design;
+using PrideZa.LoadImporter.Design.ViewModels;
+using PrideZa.Plugin.Check.ViewModels;
 using PrideZa.Store.States;
 using CI.Common.DataModel;
 using PrideZa.Store;
+using PrideZa.LoadImporter.Design.Dialog;
 
 namespace PrideZa.ViewModels
 {

@@ -2,6 +2,7 @@ using CI.SceneDrw2D;
 using GALVENO.StructModel.Loading;
 using System.ComponentModel;
 using GALVENO.StructModel;
+using PrideZa.BimImporter;
 using System.Collections.Immutable;
 using CI.DataModel;
 

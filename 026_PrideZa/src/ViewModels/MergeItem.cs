@@ -2,6 +2,7 @@ using CI.Geometry;
 using CI.Geometry3D;
 using SyneLin.OpenModel.Model;
 using PrideZa.SettingsUI.ViewModels;
+using PrideZa.SettingsUI.ViewModels.Behavior;
 using System.Runtime.CompilerServices;
 
 namespace PrideZa.ViewModels

@@ -15,6 +15,7 @@ using PrideZa.Store;
 using PrideZa.Diagnostics;
 using System.Collections.Generic;
 using CI.DataModel;
+using CI.GraphicModel.Drawables;
 using PrideZa.FileLocking;
 using ConModeler.Data;
 using CI.Geometry3D;

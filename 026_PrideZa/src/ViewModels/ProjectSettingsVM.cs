@@ -5,6 +5,7 @@ using GALVENO.StructModel;
 using GALVENO.UI.Common.Mvvm;
 using SyneLin.WsLibCssService;
 using PrideZa.Store;
+using PrideZa.Store.States.Actions;
 using Prism.Services.Dialogs;
 using Redux;
 using System;

@@ -1,13 +1,18 @@
 using GALVENO.UI.Common.Mvvm;
 using SyneLin.Common;
+using SyneLin.Controls.Attributes;
 using SyneLin.Controls.PropertyGrid;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows;
+using GALVENO.StructModel.Reinforcement.RebarDesign;
 using GALVENO.UI.Common.Controls;
+using SyneLin.Controls.PropertyGrid.Images;
 using PrideZa.Plugin;
+using PrideZa.SettingsUI.ViewModels.Enums;
+using PrideZa.SettingsUI.ViewModels.Interaction;
 
 namespace PrideZa.ViewModels;
 

@@ -16,6 +16,7 @@ using PrideZa.SettingsStore.SharedSettingsFactory;
 using PrideZa.Store;
 using PrideZa.Store.Services;
 using PrideZa.Store.States;
+using PrideZa.Store.States.ProjectSettingsHelper;
 using Prism.Commands;
 using Prism.Events;
 using Prism.Services.Dialogs;

@@ -2,6 +2,7 @@ using CI.Common;
 using GALVENO.Services.Common.Setup;
 using GALVENO.UI.Common.Dialogs;
 using GALVENO.UI.Services.Setup;
+using GALVENO.UI.Services.Setup.MainSetup;
 using CI.Units;
 using SyneLin.WsBase;
 using SyneLin.WsBase.Controls;

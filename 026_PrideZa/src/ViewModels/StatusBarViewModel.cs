@@ -4,6 +4,7 @@ using GALVENO.UI.Common.Mvvm;
 using SyneLin;
 using SyneLin.IdeaProject;
 using SyneLin.WsLibCssService;
+using PrideZa.BimApi;
 using PrideZa.Diagnostics;
 using PrideZa.Plugin;
 using PrideZa.Store;

@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
+using GALVENO.UI.Common.Dialogs.Metro;
 
 
 namespace PrideZa.Views

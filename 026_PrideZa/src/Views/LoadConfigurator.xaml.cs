@@ -1,3 +1,4 @@
+using GALVENO.UI.Common.Dialogs.Metro;
 using PrideZa.ViewModels;
 using System;
 using System.Collections.ObjectModel;

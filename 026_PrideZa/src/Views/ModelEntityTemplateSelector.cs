@@ -6,6 +6,7 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Markup;
 using PrideZa.ViewModels;
+using PrideZa.Plugin.Converters;
 using System.Collections.Generic;
 using System.Windows.Shapes;
 using CI.DataModel.MaterialDB.CrosssectionDB;

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Data;
 using PrideZa.ViewModels;
+using PrideZa.Plugin.Converters;
 
 namespace PrideZa.Views
 {

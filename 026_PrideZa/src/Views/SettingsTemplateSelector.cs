@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
+using PrideZa.SettingsUI.Steel;
 using SyneLin.WsLibCssService;
 
 namespace PrideZa.Views

@@ -1,6 +1,7 @@
 using GALVENO;
 using CI.Common.UnitConverters;
 using SyneLin.MprlModel;
+using SyneLin.MprlModel.Fasteners.Perst;
 using SyneLin.MprlModel.StorageManager;
 using SyneLin.WsLibCssService;
 using PrideZa.Diagnostics;

@@ -1,4 +1,5 @@
 using GALVENO.UI;
+using GALVENO.UI.Results;
 using GALVENO.UI.Services.Concrete.Results;
 using CI.DataModel;
 using RenderingMode = PrideZa.SMemberStore.States.RenderingMode;

@@ -3,6 +3,7 @@ using GALVENO.StructModel;
 using GALVENO.Results;
 using SyneLin;
 using System.Collections.Generic;
+using GALVENO.UI.Results;
 using GALVENO.UI.Services.Concrete.Results;
 
 namespace PrideZa.Store.Presentation

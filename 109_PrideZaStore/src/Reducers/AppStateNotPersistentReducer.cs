@@ -1,5 +1,6 @@
 using CI.DataModel;
 using GALVENO.StructModel.Loading;
+using GALVENO.UI.Results;
 using Redux;
 using PrideZa.Store.Actions;
 using PrideZa.Store.States;

@@ -10,6 +10,7 @@ using GALVENO.StructModel;
 using PrideZa.Store.Model;
 using PrideZa.Store.Utilities;
 using PrideZa.Store.SyneLinApiModel.Connection;
+using CI.DataProvider;
 using CI.Geometry3D;
 using SyneLin.OpenModel.Connection;
 using System.Collections.Immutable;

@@ -1,4 +1,5 @@
 using CI.ProjectData;
+using GALVENO.UI.Results;
 using SyneLin.WsLibCssService;
 using PrideZa.AppAutomation;
 using PrideZa.Store.Presentation;

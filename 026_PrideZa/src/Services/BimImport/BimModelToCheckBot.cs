@@ -8,6 +8,7 @@ using GALVENO.StructModel.Libraries.Material;
 using GALVENO.StructModel.Structure;
 using SyneLin;
 using SyneLin.Connections.Data;
+using SyneLin.ConnectionService.Model;
 using SyneLin.ConnectionService.Service;
 using SyneLin.MPRL;
 using SyneLin.MprlModel.StorageManager;

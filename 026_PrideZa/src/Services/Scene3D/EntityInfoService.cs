@@ -5,14 +5,25 @@ namespace PrideZa.Services.Scene3D
 	using CI.DataModel;
 	using CI.DataModel.Generated;
 	using CI.DataModel.ResultsData.ConnectionPresenter;
+	using GALVENO.StructModel.Geometry2D.Enums;
 	using CI.Geometry3D;
+	using CI.ModelBaseExt;
 	using GALVENO.Results;
 	using GALVENO.StructModel.Structure;
+	using GALVENO.UI.Common.Utils;
 	using CSharpFunctionalExtensions;
 	using PrideZa.EyeshotTools.Services;
+	using PrideZa.Services.HotkeysPresenter;
+	using PrideZa.Services.TopologyPresenter;
+	using PrideZa.Services.WorkingSetPresenter;
 	using PrideZa.Store;
 	using PrideZa.Store.States;
+	using PrideZa.Store.States.TopologyPresenter;
+	using PrideZa.Store.States.WorkingSetPresenter;
+	using PrideZa.Translations;
+	using PrideZaStore;
 	using Redux;
+	using Settings;
 	using SyneLin.ConnectionPresenter;
 
 	/// <summary>

@@ -5,6 +5,8 @@ namespace PrideZa.Services.Scene3D
 	using CI.DataModel;
 	using CI.DataModel.ResultsData.ConnectionPresenter;
 	using GALVENO.UI.Common.Selection;
+	using PrideZa.Store.States.Scene3D;
+	using PrideZa.Translations;
 	using SyneLin.ConnectionPresenter;
 
 	/// <summary>

@@ -7,6 +7,8 @@ namespace PrideZa.Services.Scene3D
 	using GALVENO.StructModel.Structure;
 
 	using GALVENO.UI.Common.Selection;
+	using PrideZa.Store.States.Scene3D;
+	using PrideZa.Translations;
 	using SyneLin.ConnectionPresenter;
 
 	/// <summary>

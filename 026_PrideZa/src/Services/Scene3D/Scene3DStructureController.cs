@@ -11,6 +11,7 @@ using SyneLin.ConnectionService;
 using ConModeler.ConnectionPlugIn.Service.Scene3D;
 using System.Linq;
 using PrideZa.AppAutomation;
+using PrideZa.Services.Structure.Scene3D;
 using static PrideZa.Services.Scene3D.Scene3DStructureController;
 
 namespace PrideZa.Services.Scene3D

@@ -1,11 +1,18 @@
 using CI.DataModel;
 using GALVENO.Services.Common;
 using GALVENO.StructModel.Structure;
+using ConModeler.ServiceShared.SceneNodes;
+using PrideZa.Services.Structure.Scene3D.Nodes;
 using SyneLin.Presentation.Scene3D;
 using PrideZa.Store.Presentation;
+using SyneLin.ConnectionService.Presentation.SceneNodes;
+using SyneLin.ConnectionService.Presentation.SceneProcessors;
+using SyneLin.ConnectionService.Presentation.SceneProcessors.Geometry;
 using PrideZa.AppAutomation;
+using PrideZa.Services.Structure.Scene3D;
 using SyneLin.WsLibCssService;
 using GALVENO.StructModel.Structure;
+using PrideZa.Plugin.Utils;
 
 namespace PrideZa.Services.Scene3D
 {

@@ -9,6 +9,7 @@ using PrideZa.Helpers;
 using PrideZa.Store;
 using PrideZa.Store.Services;
 using PrideZa.Store.States;
+using PrideZa.Structure.AppAutomation.Common;
 using PrideZa.Structure.Services;
 using System;
 using System.IO;

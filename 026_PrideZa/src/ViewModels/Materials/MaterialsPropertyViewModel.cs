@@ -9,6 +9,7 @@ using PrideZa.Diagnostics;
 using PrideZa.Store;
 using PrideZa.Store.Model;
 using PrideZa.Store.States;
+using PropertyGrid.Models.PropertyItem;
 using PropertyGrid.Models.PropertyItemModels;
 using Redux;
 using System;

@@ -10,6 +10,7 @@ namespace PrideZa.ViewModels.Ribbon
     using CI.Common.CheckMember;
     using CI.DataModel;
     using CI.Geometry3D;
+    using GALVENO.ServicePresentationManager.Selection;
     using GALVENO.StructModel.Loading;
     using GALVENO.StructModel.Structure;
     using GALVENO.UI;
@@ -18,6 +19,7 @@ namespace PrideZa.ViewModels.Ribbon
     using GALVENO.UI.Common.Dialogs;
     using GALVENO.UI.Common.Mvvm;
     using GALVENO.UI.Common.Selection;
+    using GALVENO.UI.Results;
     using SyneLin;
     using SyneLin.ConnectionPresenter;
     using PrideZa.AppAutomation;
@@ -30,6 +32,7 @@ namespace PrideZa.ViewModels.Ribbon
     using PrideZa.Store.Presentation;
     using PrideZa.Store.Services;
     using PrideZa.Store.States;
+    using PrideZa.ViewModels.Common;
     using Prism.Commands;
     using Prism.Events;
     using Prism.Services.Dialogs;

@@ -3,14 +3,20 @@ using CI.Geometry3D;
 using SyneLin.OpenModel.Structure;
 using SyneLin.OpenModel.Structure2D;
 using SyneLin.OpenModel.Structure3D;
+using SyneLin.PropertyGrid;
 using SyneLin.OpenModel.Geometry2D;
+using PrideZaStore.BasicToolkit.Translators;
 using System.Collections.Immutable;
 using System.Linq;
+using PrideZa.ViewModels.Printing.Dialog;
 using Prism.Services.Dialogs;
 using System.Reactive.Linq;
 using System;
+using PrideZa.BimApi;
 using System.IO;
+using PrideZaStore.BasicToolkit;
 using System.Runtime.InteropServices;
+using PrideZa.ViewModels.Plugin;
 using SyneLin.OpenModel;
 using SyneLin.OpenModel.LoadCase;
 using CI.DataModelTools.Structure;
@@ -18,6 +24,7 @@ using SyneLin.OpenModel.SectionSolid;
 using GALVENO.StructModel.Calculation;
 
 using PropertyIdentificator = PrideZa.Store.ModelItemIdentificator;
+using CI.CommonUI.MessageDialog;
 using PrideZa.Store;
 using PrideZa.Store.States;
 using CI.DataModel.Identificator;
@@ -30,8 +37,11 @@ using Redux;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows;
+using GALVENO.UI.Common.Tools;
+using PrideZa.Store.Interfaces.OperationServices.DatabaseServices;
 using CI.DataModel;
 using CI.Common.CheckMember;
+using PrideZa.ViewModels.Loads.LoadItems;
 
 namespace PrideZa.ViewModels.Structure
 {

@@ -1,5 +1,6 @@
 using GALVENO.UI.Common.Events;
 using PrideZa.Diagnostics;
+using Plugin;
 using Prism.Events;
 using System.Windows;
 using System.Windows.Controls;

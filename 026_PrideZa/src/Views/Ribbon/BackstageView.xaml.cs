@@ -14,6 +14,7 @@ namespace PrideZa.Views.Ribbon
     using GALVENO.UI.Common.Events;
     using SyneLin.Controls;
     using PrideZa.Plugin;
+    using PrideZa.Utils;
     using CI.GraphicModel;
 
     /// <summary>

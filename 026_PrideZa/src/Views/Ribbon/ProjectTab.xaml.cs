@@ -1,8 +1,10 @@
 using System;
+using GALVENO.UI.Common.Interface;
 using SyneLin;
 using SyneLin.OpenModel;
 using SyneLin.OpenModel.ModelExplorer;
 using PrideZa.Plugin;
+using PrideZa.RedesignElevation.Presentation;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.RibbonView;
 

@@ -1,4 +1,5 @@
 using System;
+using GALVENO.UI.Common.Interface;
 using SyneLin.OpenModel;
 using SyneLin.OpenModel.ModelExplorer;
 using PrideZa.Plugin;

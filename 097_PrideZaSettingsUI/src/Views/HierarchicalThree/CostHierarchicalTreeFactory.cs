@@ -2,6 +2,7 @@ using CI.ApplicationSettings.Cost;
 using CI.Common.UnitConverters;
 using SyneLin.Controls;
 using SyneLin.WsLibCssService;
+using PrideZa.SettingsUI.Comparers;
 using PrideZa.SettingsUI.Properties;
 using PrideZa.SettingsUI.Services;
 using PrideZa.SettingsUI.Views.HierarchicalItems;
