@@ -39,6 +39,7 @@ using PrideZa.ConnectionChecks.ChecksTable.Content;
 using PrideZa.ConnectionChecks.UserControls;
 using ConModeler.Controls.SafTreeView;
 using CI.Common.TypeValidation;
+using Material = SyneLin.OpenModel.Material.Material;
 
 namespace PrideZa.Helpers
 {

@@ -36,7 +36,7 @@ namespace PrideZa.Store.Reducers
 					state = state.GetShallowCopy();
 					// The copy is shallow, so this changes the ResultsDrawingSetup object that the
 					// previous state also holds.
-					state.ResultsDrawingSetup.InternalForcesSettings = new GALVENO.UI.Results.InternalForcesSettings
+					state.ResultsDrawingSetup.InternalForcesSettings = new GALVENO.Results.InternalForcesSettings
 					{
 						Component = InternalForces1D.N,
 						Direction = InternalForceDirection.Pos,

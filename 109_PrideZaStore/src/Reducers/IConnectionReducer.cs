@@ -7,7 +7,6 @@ using GALVENO.StructModel.Structure;
 using CI.DataModel;
 using GALVENO.StructModel.Loading;
 using GALVENO.StructModel;
-using GALVENO.StructModel.Material;
 using PrideZa.Store.Model;
 using PrideZa.Store.Utilities;
 using PrideZa.Store.SyneLinApiModel.Connection;
