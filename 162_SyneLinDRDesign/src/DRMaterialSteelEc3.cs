@@ -74,5 +74,7 @@ namespace SyneLin.DRDesign {
       get { return 1.25; }
       set { }
     }
+
+    public double Over_Rt { get; set; }
   }
 }

@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
+using IMaterialDiagram = AnalysisModel.IMaterialDiagram;
 
 namespace SyneLin.DRDesign
 {
