@@ -1,0 +1,9 @@
+// Namespaces that the DRD editor's files import (using lines) but from which they use no type.
+// Declaring them lets those files compile as they are written.
+namespace SyneLin.Toolbox
+{
+}
+
+namespace SyneLin.WsLibCss
+{
+}
