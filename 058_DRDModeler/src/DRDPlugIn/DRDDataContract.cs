@@ -8,7 +8,7 @@ namespace DRDModeler.DRDPlugIn
 {
 	/// <summary>
 	/// The data of one DRD editor item as the service keeps and sends it: geometry, reinforcement,
-	/// internal forces, materials, cross-sections and the code setup, each kept under its id.
+	/// calculation cases, internal forces, materials, cross-sections and the code setup, each kept under its id.
 	/// </summary>
 	[DataContract, Serializable]
 	public class DRDDataContract
@@ -23,6 +23,9 @@ namespace DRDModeler.DRDPlugIn
 
 		[DataMember]
 		public Dictionary<int, ReinforData> Reinforcements { get; set; } = new Dictionary<int, ReinforData>();
+
+		[DataMember]
+		public Dictionary<int, CalcCaseData> Loads { get; set; } = new Dictionary<int, CalcCaseData>();
 
 		[DataMember]
 		public Dictionary<int, InternalForcesData> Forces { get; set; } = new Dictionary<int, InternalForcesData>();

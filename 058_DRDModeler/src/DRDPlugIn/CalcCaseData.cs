@@ -1,0 +1,48 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+using SyneLin.DRDesign;
+using SyneLin.WsLib;
+
+namespace DRDModeler.DRDPlugIn
+{
+	/// <summary>
+	/// One calculation case of a DRD item (a load case or a combination, told by its command): its
+	/// library data, how its loads are entered, and the ids of its internal forces and load impulses.
+	/// </summary>
+	[DataContract, Serializable, SyneLin.Common.WsDataRecord]
+	public class CalcCaseData
+	{
+		[DataMember]
+		public int Id { get; set; }
+
+		[DataMember]
+		public Guid CommandId { get; set; }
+
+		[DataMember]
+		public string Name { get; set; }
+
+		[DataMember]
+		public string Description { get; set; }
+
+		[DataMember]
+		public bool IsActive { get; set; }
+
+		[DataMember]
+		public LoadInputType LoadInputType { get; set; }
+
+		[DataMember]
+		public LibItemData Data { get; set; }
+
+		/// <summary>Gets the ids of the case's internal forces (DRDDataContract.Forces).</summary>
+		[DataMember]
+		public List<int> InternalForces { get; set; } = new List<int>();
+
+		/// <summary>Gets the ids of the case's load impulses.</summary>
+		[DataMember]
+		public List<int> LoadImpulses { get; set; } = new List<int>();
+
+		/// <summary>The id under the spelling the editor's wrapper uses.</summary>
+		public int ID { get { return Id; } set { Id = value; } }
+	}
+}
