@@ -100,6 +100,10 @@ namespace SyneLin.WsLibCssService
 		CANADA,
 		Finland,
 		Unknown,
-		STEEL
+		STEEL,
+		CZ_CSN,
+		RU_SNIP,
+		CZ_CSN_3an_2017,
+		NA_GOST_R_54257_2010_Annex_6
 	}
 }
