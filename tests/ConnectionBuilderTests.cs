@@ -84,6 +84,16 @@ namespace Tests
 			Assert.False(table.TryGetSMMaterial(3, out _));
 		}
 
+		// The editor gives a weld's size as its leg (thickness * 2 / sqrt 2) under the Czech and
+		// Russian national codes only; under the other codes it stays the throat thickness.
+		[Fact]
+		public void WeldsAreGivenByLegSizeOnlyUnderTheNationalCodes()
+		{
+			Assert.True(ConModeler.Tools.CountrySpecificHelper.LegSizeForWeldThickness(CodeType.CZ_CSN));
+			Assert.True(ConModeler.Tools.CountrySpecificHelper.LegSizeForWeldThickness(CodeType.NA_GOST_R_54257_2010_Annex_6));
+			Assert.False(ConModeler.Tools.CountrySpecificHelper.LegSizeForWeldThickness(CodeType.ECEN));
+		}
+
 		private class Model
 		{
 			public IList<IOpenAnchorGrid> Grids;
