@@ -8,7 +8,8 @@ namespace DRDModeler.DRDPlugIn
 {
 	/// <summary>
 	/// The data of one DRD editor item as the service keeps and sends it: geometry, reinforcement,
-	/// calculation cases, internal forces, materials, cross-sections and the code setup, each kept under its id.
+	/// calculation cases, internal forces, materials, cross-sections, the code setup, the header, member data,
+	/// DR-Design materials and result sections, each kept under its id.
 	/// </summary>
 	[DataContract, Serializable]
 	public class DRDDataContract
@@ -39,5 +40,17 @@ namespace DRDModeler.DRDPlugIn
 		/// <summary>Gets or sets the code setup of the project, kept under key 1.</summary>
 		[DataMember]
 		public Dictionary<int, WsLibData> CodeSetup { get; set; } = new Dictionary<int, WsLibData>();
+
+		[DataMember]
+		public DRDHeaderData HeaderData { get; set; } = new DRDHeaderData();
+
+		[DataMember]
+		public Dictionary<int, MemberDataData> MemberData { get; set; } = new Dictionary<int, MemberDataData>();
+
+		[DataMember]
+		public Dictionary<int, DRDMaterialData> DRDMaterialData { get; set; } = new Dictionary<int, DRDMaterialData>();
+
+		[DataMember]
+		public Dictionary<int, SectionResultSettings> ResultSections { get; set; } = new Dictionary<int, SectionResultSettings>();
 	}
 }

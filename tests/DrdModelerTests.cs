@@ -1,0 +1,39 @@
+using System;
+using System.Collections.Generic;
+using DRDModeler.DRDPlugIn;
+using SyneLin.Common;
+using SyneLin.DRDesign;
+using SyneLin.WsLib;
+using SyneLin.WsLibCssService;
+using Xunit;
+
+namespace Tests
+{
+	public class DrdModelerTests
+	{
+		// The DRD service hands an item's data to the editor as bytes (WsService's DataSerializer):
+		// the header with its calculated flags and check value, the member data that gives new
+		// reinforcement its cover and ends, the DR-Design materials with their library data and
+		// the result sections must all arrive as the service kept them.
+		[Fact]
+		public void ItemDataReachesTheEditorWhole()
+		{
+			var data = DRDDataContract.Default;
+			data.HeaderData = new DRDHeaderData { BimID = Guid.NewGuid(), Name = "Wall W1", DesignCode = CodeType.EN, DetailType = DRDType.DRDWall, IsCalculated = true, CheckValue = 0.8 };
+			data.MemberData[1] = new MemberDataData { MemberDataId = 1, ConcreteCover = 0.03, DefaultLongReinfEnd = LongReinfEndType.Bend, DefaultStirrupEnd = StirrupEndType.Straight, DirectionOfConcreting = DirectionOfConcreting.BottomUp };
+			data.DRDMaterialData[2] = new DRDMaterialData { Id = 2, TypeId = Guid.NewGuid(), Name = "Mat", MaterialId = new List<int> { 5 }, LibData = new LibItemData { ShortName = "C30/37" } };
+			data.ResultSections[3] = new SectionResultSettings { Id = 3, BeginX = 1, BeginY = 2, VectorX = 0, VectorY = 3 };
+
+			var read = DataSerializer<DRDDataContract>.ReadBIN(DataSerializer<DRDDataContract>.WriteBIN(data));
+
+			Assert.True(read.HeaderData.Equals(data.HeaderData, false));
+			Assert.Equal(0.03, read.MemberData[1].ConcreteCover);
+			Assert.Equal(LongReinfEndType.Bend, read.MemberData[1].DefaultLongReinfEnd);
+			Assert.Equal(DirectionOfConcreting.BottomUp, read.MemberData[1].DirectionOfConcreting);
+			Assert.Equal(data.DRDMaterialData[2].TypeId, read.DRDMaterialData[2].MaterialGuid);
+			Assert.Equal(new[] { 5 }, read.DRDMaterialData[2].MaterialId);
+			Assert.Equal("C30/37", read.DRDMaterialData[2].LibData.ShortName);
+			Assert.Equal(3, read.ResultSections[3].VectorY);
+		}
+	}
+}
