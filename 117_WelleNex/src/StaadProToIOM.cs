@@ -57,7 +57,7 @@ namespace WelleNex
                 selitems.Add(new BIMItemId()
                 {
                     Id = m.Id,
-                    Type = BIMItemType.Bar
+                    Type = BIMItemType.Member
                 });
             }
 
@@ -340,6 +340,126 @@ namespace WelleNex
             // The stored angle is the principal-axis angle less a quarter turn; an alpha of pi/2
             // gives 0. Add throws if the name is already present.
             dictCssAlpha.Add(nameSec, characteristics.Alpha - Math.PI / 2);
+        }
+
+        /// <summary>
+        /// Reads the beam's section from the program: its name, and a rectangle of its width and
+        /// depth when its area is that of a solid rectangle. Another shape sets error (the caller
+        /// then refers to it by its name); a beam without section or dimensions gives null.
+        /// </summary>
+        private CrossSectionParameter getCrossSection(long beam, ref string name, ref bool error)
+        {
+            name = this.staadPro.Property.GetBeamSectionName(beam);
+            double width = 0, depth = 0, ax = 0, ay = 0, az = 0, ix = 0, iy = 0, iz = 0;
+            this.staadPro.Property.GetBeamProperty(beam, ref width, ref depth, ref ax, ref ay, ref az, ref ix, ref iy, ref iz);
+            if (string.IsNullOrEmpty(name) || width <= 0 || depth <= 0)
+            {
+                return null;
+            }
+
+            var css = new CrossSectionParameter() { Name = name };
+            error = Math.Abs(ax - width * depth) > 1e-6 * width * depth;
+            if (!error)
+            {
+                CrossSectionFactory.FillRectangle(css, width * UC(eUC.length), depth * UC(eUC.length));
+            }
+
+            return css;
+        }
+
+        /// <summary>
+        /// The model's material of the name (an empty name is "STEEL"), made once from the
+        /// program's properties: concrete when it has a strength fcu, else steel of grade S275's
+        /// strength; a name the program doesn't know gives S275.
+        /// </summary>
+        private Material GetMaterial(OpenModel openStructModel, string matName)
+        {
+            if (string.IsNullOrEmpty(matName))
+                matName = "STEEL";
+            Material mat;
+            if (dictMaterial.TryGetValue(matName, out mat) && mat != null)
+                return mat;
+
+            double e = 0, density = 0, poisson = 0, expansion = 0, fcu = 0;
+            this.staadPro.Property.GetMaterialProperty(matName, ref e, ref density, ref poisson, ref expansion, ref fcu);
+            // input force per length squared to Pa, input weight density to kg/m3
+            double stress = UC(eUC.force) / (UC(eUC.length) * UC(eUC.length));
+            if (e > 0 && fcu > 0)
+            {
+                mat = new MatConcreteEc2() { Fck = fcu * stress };
+                openStructModel.MatConcrete.Add((MatConcrete)mat);
+            }
+            else
+            {
+                var steel = new MatSteelEc2() { fy = 275e6, fu = 430e6, fy40 = 255e6, fu40 = 410e6, SpecificHeat = 0.49, ThermalConductivity = 50.2 };
+                if (e <= 0)
+                {
+                    matName = "S275";
+                    e = 210e9 / stress;
+                    poisson = 0.3;
+                    density = 7870 / UC(eUC.hustota);
+                    expansion = 1.2e-5;
+                }
+                mat = steel;
+                openStructModel.MatSteel.Add(steel);
+            }
+
+            mat.Id = GetNewmatId(openStructModel, matName);
+            mat.Name = matName;
+            mat.E = e * stress;
+            mat.Poisson = poisson;
+            mat.G = mat.E / (2 * (1 + poisson));
+            mat.UnitMass = density * UC(eUC.hustota);
+            mat.ThermalExpansion = expansion;
+            dictMaterial[matName] = mat;
+            return mat;
+        }
+
+        /// <summary>The member's length: the sum of its elements' segment lengths.</summary>
+        private double GetLenght(OpenModel openStructModel, Member1D member)
+        {
+            double length = 0;
+            foreach (var reference in member.Elements1D)
+            {
+                var element = (Element1D)openStructModel.GetObject(reference);
+                var segment = (LineSegment3D)openStructModel.GetObject(element.Segment);
+                var a = (Point3D)openStructModel.GetObject(segment.StartPoint);
+                var b = (Point3D)openStructModel.GetObject(segment.EndPoint);
+                length += Math.Sqrt((b.X - a.X) * (b.X - a.X) + (b.Y - a.Y) * (b.Y - a.Y) + (b.Z - a.Z) * (b.Z - a.Z));
+            }
+
+            return length;
+        }
+
+        /// <summary>
+        /// Reads from the model's input file what the program's calls don't give: SET Z UP makes Z
+        /// the vertical axis (else Y is).
+        /// </summary>
+        private void getDataFromSTDFile(string stdFileName)
+        {
+            SET_Z_UP = File.Exists(stdFileName)
+                && File.ReadLines(stdFileName).Any(l => string.Join(" ", l.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries)).ToUpperInvariant() == "SET Z UP");
+        }
+
+        /// <summary>
+        /// Imports the whole model open in the program (bars, load cases, combinations, results)
+        /// with the conversion table of its folder, and writes it beside the file as file.xml.
+        /// </summary>
+        public void TestFile(FileInfo file)
+        {
+            myConversionTable = GetConversionTable(GetIDAEStaticaDir(file.FullName));
+            var model = new OpenModel();
+            var messages = new OpenMessages();
+            var results = new SyneLin.OpenModel.Result.OpenModelResult();
+            CreateIDEAOpenModel(new IOMSettings() { CountryCode = CountryCode.ECEN }, ref model, ref messages);
+            AddBeams(model, messages);
+            GetLoadCases(model);
+            GetCombination(model);
+            CreateIDEAOpenModelResults(model, ref results);
+            using (var stream = File.Create(file.FullName + ".xml"))
+            {
+                new System.Xml.Serialization.XmlSerializer(typeof(OpenModel)).Serialize(stream, model);
+            }
         }
     }
 }

@@ -76,6 +76,16 @@ namespace SyneLin.MprlModel.StorageManager
 		}
 
 		/// <inheritdoc/>
+		public IMprlElementHeader SearchElement(IMprlFilter filter, string name, string[] groups = null)
+		{
+			TableContainerType type = (filter as MprlFilter)?.ContainerType ?? TableContainerType.Unknown;
+			return this.StorageData.Tables
+				.Where(t => (type == TableContainerType.Unknown || t.ContainerType == type) && (groups == null || groups.Contains(t.GroupName)))
+				.SelectMany(t => t.Headers)
+				.FirstOrDefault(h => string.Equals(h.Name, name, StringComparison.OrdinalIgnoreCase));
+		}
+
+		/// <inheritdoc/>
 		public void Close()
 		{
 			this.StorageData = new MprlDatabase();

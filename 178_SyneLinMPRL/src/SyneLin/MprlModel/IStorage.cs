@@ -25,6 +25,12 @@ namespace SyneLin.MprlModel
 		/// <summary>Gets the element of the header, or null when the storage has none.</summary>
 		IMprlElement GetElement(IMprlElementHeader header);
 
+		/// <summary>
+		/// Gets the header of the element named name (in any case) in the tables the filter lets through, only in the
+		/// tables of the groups given (all when null); null when there is none.
+		/// </summary>
+		IMprlElementHeader SearchElement(IMprlFilter filter, string name, string[] groups = null);
+
 		/// <summary>Closes the storage; it is opened again by loading it.</summary>
 		void Close();
 	}
