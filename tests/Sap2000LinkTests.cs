@@ -152,5 +152,41 @@ namespace Tests
 			var table = PrileNor.ETABSv18ToIOM.GetConversiontTables(Path.Combine(dir, "PrideZa_Tower"));
 			Assert.Equal("C1", table.TableMembers.GetSaveKey(bim.Model.Member1D.Single(m => m.Name == "C1").Id));
 		}
+
+		// The checkbot asks the STAAD.Pro link (062, 117) for the selected corner of a Z-up model
+		// as a connection: the nodes keep their coordinates, the solid rectangle is read from the
+		// program's dimensions, the rolled section (not a solid rectangle) goes by its name, and the
+		// program's steel comes in Pa.
+		[Fact]
+		public void StaadProActiveSelectionExportsTheSelectedCornerAsAConnection()
+		{
+			SyneLin.MprlModel.StorageManager.StorageManager.DefaultStorageType = SyneLin.MprlModel.StorageManager.StorageType.XAML;
+			string file = Path.Combine(TempDir(), "Frame.std");
+			File.WriteAllLines(file, new[] { "STAAD SPACE", "SET Z UP", "FINISH" });
+			var staad = new StaadPublicNS.StandInOpenSTAAD(file);
+			staad.AddNode(1, 0, 0, 0);
+			staad.AddNode(2, 0, 0, 3);
+			staad.AddNode(3, 4, 0, 3);
+			staad.AddMaterial("STEEL", 2.05e8, 76.8195, 0.3, 1.2e-5);
+			staad.AddSection("R300X200", 0.2, 0.3, 0.06);
+			staad.AddSection("IPE300", 0.15, 0.3, 0.00538);
+			staad.AddMember(1, 1, 2, "R300X200", "STEEL");
+			staad.AddMember(2, 2, 3, "IPE300", "STEEL");
+			staad.Geometry.SelectNode(2);
+			staad.Geometry.SelectBeam(1);
+			staad.Geometry.SelectBeam(2);
+			var link = (EvlaNex.StaadPro_PrideZa)new EvlaNex.PluginFactory(staad).Create();
+			link.IxvolixRun = true;
+
+			ModelBIM bim = BimConvert.ConvertBimModel19(link.GetActiveSelectionModelXML(SyneLin.OpenModel.CountryCode.ECEN, RequestedItemsType.Connections)).Single();
+
+			Assert.Equal(new[] { 1, 2 }, bim.Model.ConnectionPoint.Single().ConnectedMembers.Select(m => m.Id).OrderBy(i => i));
+			var corner = bim.Model.Point3D.Single(p => p.Id == 3);
+			Assert.Equal((4.0, 0.0, 3.0), (corner.X, corner.Y, corner.Z));
+			var sections = bim.Model.CrossSection.Cast<CrossSectionParameter>().ToDictionary(c => c.Name);
+			Assert.NotEqual(CrossSectionType.FromUniqueName, sections["R300X200"].CrossSectionType);
+			Assert.Equal(CrossSectionType.FromUniqueName, sections["IPE300"].CrossSectionType);
+			Assert.Equal(2.05e11, bim.Model.MatSteel.Single().E, 3);
+		}
 	}
 }
