@@ -26,6 +26,10 @@ namespace PrideZa.SMember.Services
 			return await Task.Run<ReportResult>(() => this.CreateReport(data, outputDirectory, progress));
 		}
 
+		ReportResult IReportService.CreateReport(IPresentationData data, string outputDirectory, ICalculationProgress progress) => this.CreateReport(data, outputDirectory, progress);
+
+		Task<ReportResult> IReportService.CreateReportAsync(IPresentationData data, string outputDirectory, ICalculationProgress progress) => this.RenderAsync(data, outputDirectory, progress);
+
 		private ReportResult CreateReport(IPresentationData data, string outputDirectory, ICalculationProgress progress)
 		{
 			IFeature feature = null;
