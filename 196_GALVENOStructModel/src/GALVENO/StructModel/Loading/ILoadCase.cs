@@ -12,5 +12,29 @@ namespace GALVENO.StructModel.Loading
 
 		/// <summary>Gets or sets the load group the case belongs to.</summary>
 		ILoadGroup LoadGroup { get; set; }
+
+		/// <summary>Gets or sets the kind of the load case.</summary>
+		LoadCaseType LoadType { get; set; }
+
+		/// <summary>Gets or sets what the case stands for within its kind.</summary>
+		LoadCaseSubType Type { get; set; }
+
+		/// <summary>Gets a value indicating whether the case is the self weight.</summary>
+		bool IsSelfWeight { get; }
+
+		/// <summary>Gets a value indicating whether the case is a standard permanent case.</summary>
+		bool IsPermanentStandard { get; }
+
+		/// <summary>Gets a value indicating whether the case is a standard variable case.</summary>
+		bool IsVariableStandard { get; }
+
+		/// <summary>Gets a value indicating whether the case is the permanent prestressing.</summary>
+		bool IsPermanentPrestressing { get; }
+
+		/// <summary>Gets a value indicating whether the case prestresses pretensioned tendons.</summary>
+		bool IsPermanentPrestressingPretensioned { get; }
+
+		/// <summary>Gets a value indicating whether the case prestresses post-tensioned tendons.</summary>
+		bool IsPermanentPrestressingPosttensioned { get; }
 	}
 }

@@ -11,6 +11,8 @@ namespace GALVENO.StructModel.Loading
 	{
 		private string description;
 		private ILoadGroup loadGroup;
+		private LoadCaseType loadType = LoadCaseType.PermanentStandard;
+		private LoadCaseSubType type;
 
 		/// <inheritdoc/>
 		public string Description
@@ -41,5 +43,53 @@ namespace GALVENO.StructModel.Loading
 				this.NotifyPropertyChanged(nameof(this.LoadGroup));
 			}
 		}
+
+		/// <inheritdoc/>
+		public LoadCaseType LoadType
+		{
+			get
+			{
+				return this.loadType;
+			}
+
+			set
+			{
+				this.loadType = value;
+				this.NotifyPropertyChanged(nameof(this.LoadType));
+			}
+		}
+
+		/// <inheritdoc/>
+		public LoadCaseSubType Type
+		{
+			get
+			{
+				return this.type;
+			}
+
+			set
+			{
+				this.type = value;
+				this.NotifyPropertyChanged(nameof(this.Type));
+			}
+		}
+
+		/// <inheritdoc/>
+		public bool IsSelfWeight => this.loadType == LoadCaseType.SelfWeight;
+
+		/// <inheritdoc/>
+		public bool IsPermanentStandard => this.loadType == LoadCaseType.PermanentStandard;
+
+		/// <inheritdoc/>
+		public bool IsVariableStandard => this.loadType == LoadCaseType.VariableStandard;
+
+		/// <inheritdoc/>
+		public bool IsPermanentPrestressing => this.loadType == LoadCaseType.PermanentPrestressing;
+
+		/// <inheritdoc/>
+		public bool IsPermanentPrestressingPretensioned => this.IsPermanentPrestressing && this.type == LoadCaseSubType.Pretension;
+
+		/// <inheritdoc/>
+		public bool IsPermanentPrestressingPosttensioned => this.IsPermanentPrestressing && this.type == LoadCaseSubType.Posttension;
 	}
 }
