@@ -128,6 +128,39 @@ namespace Tests
 			ParseHelper.ParseID("2, x", ref noError);
 			Assert.False(noError);
 		}
+
+		// Stage job: the model's stages hold their load cases; a design member's stage context reports
+		// the prestressing case of its own kind only (pretensioned or post-tensioned), and the self
+		// weight and the creep losses of the prestress are neither.
+		[Fact]
+		public void DesignMemberStageContextReportsThePrestressingCaseOfItsKind()
+		{
+			var model = new StructuralModel();
+			var stages = model.ConstructionStageFactory;
+			var stage = stages.CreateConstructionStage();
+			Assert.Same(stage, model.ContainerStorage.GetContainer<SyneLin.StructModel.Libraries.ConstructionStage.IConstructionStage>().First());
+			var selfWeight = new GALVENO.StructModel.Loading.LoadCase { Name = "SW", LoadType = GALVENO.StructModel.Loading.LoadCaseType.SelfWeight };
+			var creep = new GALVENO.StructModel.Loading.LoadCase { Name = "CR", LoadType = GALVENO.StructModel.Loading.LoadCaseType.PermanentPrestressing, Type = GALVENO.StructModel.Loading.LoadCaseSubType.CreepT };
+			var pretension = new GALVENO.StructModel.Loading.LoadCase { Name = "PT", LoadType = GALVENO.StructModel.Loading.LoadCaseType.PermanentPrestressing, Type = GALVENO.StructModel.Loading.LoadCaseSubType.Pretension };
+			foreach (var lc in new[] { selfWeight, creep, pretension })
+			{
+				((SyneLin.StructModel.Libraries.ConstructionStage.IStoreItemInStage)stage).Add(lc);
+			}
+
+			Assert.Equal("SW, CR, PT", stage.LoadCasesText);
+			var members = new List<IMember1D>();
+			var pre = new DesignMemberStageContext(stage, members, "DM1", SyneLin.StructModel.Libraries.ConstructionStage.lcpType.pretensioned);
+			var post = new DesignMemberStageContext(stage, members, "DM1", SyneLin.StructModel.Libraries.ConstructionStage.lcpType.postensioned);
+			Assert.Same(pretension, pre.PretensionedLC);
+			Assert.False(pre.IsPosttensionedLC);
+			Assert.Null(post.PretensionedLC);
+			Assert.False(post.IsPosttensionedLC);
+
+			var posttension = new GALVENO.StructModel.Loading.LoadCase { Name = "PO", LoadType = GALVENO.StructModel.Loading.LoadCaseType.PermanentPrestressing, Type = GALVENO.StructModel.Loading.LoadCaseSubType.Posttension };
+			stage.LoadCases.Add(posttension);
+			Assert.Same(posttension, post.PosttensionedLC);
+			Assert.True(new DesignMemberStageContext(stage, members, "DM1", SyneLin.StructModel.Libraries.ConstructionStage.lcpType.both).IsPretensionedLC);
+		}
 	}
 #pragma warning restore CS0612, CS0618
 }

@@ -21,6 +21,9 @@ namespace GALVENO.StructModel
 		/// <summary>Gets or sets the factory of the model's prestress items (stressing beds).</summary>
 		GALVENO.StructModel.Libraries.Prestress.IPrestressItemFactory PrestressFactory { get; set; }
 
+		/// <summary>Gets or sets the factory of the model's construction stages.</summary>
+		SyneLin.StructModel.Libraries.ConstructionStage.IConstructionStageFactory ConstructionStageFactory { get; set; }
+
 		/// <summary>Gets the items added, changed or deleted since the changes were last taken over.</summary>
 		ModelChanges ModelChanges { get; }
 

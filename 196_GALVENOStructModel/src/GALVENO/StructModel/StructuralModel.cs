@@ -24,6 +24,7 @@ namespace GALVENO.StructModel
 			this.ContainerStorage = containerStorage;
 			this.LoadingFactory = new GALVENO.StructModel.Loading.LoadingItemFactoryEC(containerStorage);
 			this.PrestressFactory = new GALVENO.StructModel.Libraries.Prestress.PrestressItemFactoryEC(containerStorage);
+			this.ConstructionStageFactory = new SyneLin.StructModel.Libraries.ConstructionStage.ConstructionStageFactory(containerStorage);
 		}
 
 		/// <inheritdoc/>
@@ -34,6 +35,9 @@ namespace GALVENO.StructModel
 
 		/// <inheritdoc/>
 		public GALVENO.StructModel.Libraries.Prestress.IPrestressItemFactory PrestressFactory { get; set; }
+
+		/// <inheritdoc/>
+		public SyneLin.StructModel.Libraries.ConstructionStage.IConstructionStageFactory ConstructionStageFactory { get; set; }
 
 		public ModelChanges ModelChanges { get; } = new ModelChanges();
 
