@@ -19,6 +19,15 @@ namespace GALVENO.StructModel.Loading
 		/// <summary>Gets or sets what the case stands for within its kind.</summary>
 		LoadCaseSubType Type { get; set; }
 
+		/// <summary>Gets or sets the loads of the case on lines (members, edges).</summary>
+		System.Collections.Generic.IList<ILoadOnLine> LoadsOnLine { get; set; }
+
+		/// <summary>Gets or sets the loads of the case on surfaces.</summary>
+		System.Collections.Generic.IList<ILoadOnSurface> LoadsOnSurface { get; set; }
+
+		/// <summary>Gets or sets the loads of the case in points.</summary>
+		System.Collections.Generic.IList<ILoadInPoint> LoadsInPoint { get; set; }
+
 		/// <summary>Gets a value indicating whether the case is the self weight.</summary>
 		bool IsSelfWeight { get; }
 

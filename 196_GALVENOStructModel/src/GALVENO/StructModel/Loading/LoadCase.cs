@@ -75,6 +75,15 @@ namespace GALVENO.StructModel.Loading
 		}
 
 		/// <inheritdoc/>
+		public System.Collections.Generic.IList<ILoadOnLine> LoadsOnLine { get; set; } = new System.Collections.Generic.List<ILoadOnLine>();
+
+		/// <inheritdoc/>
+		public System.Collections.Generic.IList<ILoadOnSurface> LoadsOnSurface { get; set; } = new System.Collections.Generic.List<ILoadOnSurface>();
+
+		/// <inheritdoc/>
+		public System.Collections.Generic.IList<ILoadInPoint> LoadsInPoint { get; set; } = new System.Collections.Generic.List<ILoadInPoint>();
+
+		/// <inheritdoc/>
 		public bool IsSelfWeight => this.loadType == LoadCaseType.SelfWeight;
 
 		/// <inheritdoc/>
