@@ -13,7 +13,10 @@ namespace GALVENO.StructModel.Loading
 		/// <summary>Gets or sets the coefficient of the load case.</summary>
 		double Coeff { get; set; }
 
-		/// <summary>Gets or sets the combination the item belongs to.</summary>
+		/// <summary>Gets or sets the combination the item takes in, where it takes in no load case.</summary>
 		ICombiInput Combination { get; set; }
+
+		/// <summary>Gets whether the item takes in a load case or another combination.</summary>
+		CombiItemType CombiItemTypeData { get; }
 	}
 }

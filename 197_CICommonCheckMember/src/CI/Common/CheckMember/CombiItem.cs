@@ -45,5 +45,8 @@ namespace CI.Common.CheckMember
 
 		/// <inheritdoc/>
 		public ICombiInput Combination { get; set; }
+
+		/// <inheritdoc/>
+		public CombiItemType CombiItemTypeData => this.Combination != null ? CombiItemType.Combination : CombiItemType.LoadCase;
 	}
 }
