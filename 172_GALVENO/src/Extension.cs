@@ -13,6 +13,8 @@ namespace GALVENO
 	{
 		public static bool IsZero(this double value, double tolerance = CI.Math.Numerical.DefaultTolerance) => CI.Math.Numerical.IsZero(value, tolerance);
 
+		public static bool IsZero(this float value, float tolerance) => CI.Math.Numerical.IsZero(value, tolerance);
+
 		public static bool IsEqual(this double value, double other, double tolerance = CI.Math.Numerical.DefaultTolerance) => CI.Math.Numerical.IsEqual(value, other, tolerance);
 
 		public static bool IsGreater(this double value, double other, double tolerance = CI.Math.Numerical.DefaultTolerance) => CI.Math.Numerical.IsGreater(value, other, tolerance);

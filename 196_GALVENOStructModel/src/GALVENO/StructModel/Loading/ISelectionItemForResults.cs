@@ -7,5 +7,7 @@ namespace GALVENO.StructModel.Loading
 	/// </summary>
 	public interface ISelectionItemForResults : IModelItem
 	{
+		/// <summary>Gets or sets the load case or combination whose results are selected.</summary>
+		IModelItem LoadItem { get; set; }
 	}
 }
