@@ -1,0 +1,13 @@
+using System.IO;
+
+namespace ValroTra
+{
+	/// <summary>A holder of the project service: Joins a folder and two names into a path.</summary>
+	internal static class DatabaseContext
+	{
+		public static string ToggleVector(string path1, string path2, string path3)
+		{
+			return Path.Combine(path1, path2, path3);
+		}
+	}
+}
