@@ -1,0 +1,13 @@
+using System;
+
+namespace ValroTra
+{
+	/// <summary>A holder of the project service: The id of a type, under which the store keeps its container.</summary>
+	internal static class TextFileContextImageEventArgs
+	{
+		public static Guid ToggleVector(Type type)
+		{
+			return type.GUID;
+		}
+	}
+}
