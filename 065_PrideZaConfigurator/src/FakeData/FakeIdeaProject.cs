@@ -1,7 +1,9 @@
 namespace PrideZa.Configurator.FakeData
 {
+    using GALVENO.UI.ProjectUI.Projects;
     using GALVENO.Services.Common;
     using SyneLin;
+    using SyneLin.ModelRom;
     using SyneLin.OpenModel;
     using SyneLin.OpenModel.Connection;
     using SyneLin.OpenModel.Geometry3D;
@@ -9,6 +11,7 @@ namespace PrideZa.Configurator.FakeData
     using SyneLin.OpenModel.Structure;
     using System;
     using System.IO;
+    using PrideZa.AnalyticalModel.Factories;
 
     /// <summary>
     /// Minimal project wrapper that carries only the input data, location and info; most members

@@ -6,8 +6,10 @@ namespace PrideZa.Views.Ribbon
     using PrideZa.ViewModels;
     using SyneLin.OpenModel.Connection;
     using SyneLin.OpenModel;
+    using OpenModelHelpers;
     using SyneLin.Controls;
     using SyneLin.IdeaProject;
+    using PrideZa.BimApi;
     using PrideZa.Plugin;
     using Telerik.Windows.Controls;
     using SyneLin.OpenModel.Model;

@@ -2,6 +2,8 @@ namespace PrideZa.Views.Settings
 {
     using SyneLin.OpenModel.Settings;
     using SyneLin.OpenModel.Validation;
+    using PrideZa.BimApi;
+    using PrideZa.Validations;
     using PropertyGrid;
     using System.Windows.Controls;
 

@@ -1,0 +1,12 @@
+// Namespaces that 026's built files import (using lines) but from which they use no type yet.
+namespace OpenModelHelpers
+{
+}
+
+namespace PrideZa.BimApi
+{
+}
+
+namespace PrideZa.Validations
+{
+}
