@@ -57,7 +57,7 @@ namespace WelleNex
                 selitems.Add(new BIMItemId()
                 {
                     Id = m.Id,
-                    Type = BIMItemType.Member
+                    Type = BIMItemType.Bar
                 });
             }
 

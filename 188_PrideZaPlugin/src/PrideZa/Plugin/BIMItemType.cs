@@ -11,5 +11,8 @@ namespace PrideZa.Plugin
 		Connection,
 		ConnectionPoint,
 		Substructure,
+
+		/// <summary>A member, under the name that 117's STAAD.Pro importer gives it.</summary>
+		Bar = Member,
 	}
 }
