@@ -1,4 +1,5 @@
 using CI.Mathematics;
+using CI.Math;
 using SyneLin.OpenModel;
 using SyneLin.OpenModel.Connection;
 using SyneLin.OpenModel.CrossSection;

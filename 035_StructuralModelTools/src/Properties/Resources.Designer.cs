@@ -760,16 +760,35 @@ namespace StructuralModelTools.Properties {
             }
         }
         
-        public static string Localization {
-            get {
-                return ResourceManager.GetString("Localization", resourceCulture);
-            }
+        /// <summary>
+        ///   The part's Localization string resource (Resources/Localization.resx), read as Resources.Localization.Name.
+        /// </summary>
+        public static class Localization {
+            private static readonly global::System.Resources.ResourceManager resourceMan = new global::PrideZa.Translation.KeyResourceManager("StructuralModelTools.Resources.Localization", typeof(Resources).Assembly);
+            
+            public static string Logger => resourceMan.GetString("Logger", resourceCulture);
+            public static string SMTLog014 => resourceMan.GetString("SMTLog014", resourceCulture);
+            public static string SMTLog015 => resourceMan.GetString("SMTLog015", resourceCulture);
+            public static string SMTLog016 => resourceMan.GetString("SMTLog016", resourceCulture);
+            public static string SMTLog017 => resourceMan.GetString("SMTLog017", resourceCulture);
+            public static string SMTLog018 => resourceMan.GetString("SMTLog018", resourceCulture);
+            public static string SMTLog019 => resourceMan.GetString("SMTLog019", resourceCulture);
+            public static string SMTLog020 => resourceMan.GetString("SMTLog020", resourceCulture);
+            public static string SMTLog021 => resourceMan.GetString("SMTLog021", resourceCulture);
+            public static string SMTLog037 => resourceMan.GetString("SMTLog037", resourceCulture);
         }
         
-        public static string ResCrossSectionTemperatureMessages {
-            get {
-                return ResourceManager.GetString("ResCrossSectionTemperatureMessages", resourceCulture);
-            }
+        /// <summary>
+        ///   The part's ResCrossSectionTemperatureMessages string resource (Resources/ResCrossSectionTemperatureMessages.resx), read as Resources.ResCrossSectionTemperatureMessages.Name.
+        /// </summary>
+        public static class ResCrossSectionTemperatureMessages {
+            private static readonly global::System.Resources.ResourceManager resourceMan = new global::PrideZa.Translation.KeyResourceManager("StructuralModelTools.Resources.ResCrossSectionTemperatureMessages", typeof(Resources).Assembly);
+            
+            public static string InitialSteelTemperatureC => resourceMan.GetString("InitialSteelTemperatureC", resourceCulture);
+            public static string TemperatureMessageTextExposureTimeCooling => resourceMan.GetString("TemperatureMessageTextExposureTimeCooling", resourceCulture);
+            public static string TemperatureMessageTextExposureTimeFire => resourceMan.GetString("TemperatureMessageTextExposureTimeFire", resourceCulture);
+            public static string TemperatureMessageTextMoisiture => resourceMan.GetString("TemperatureMessageTextMoisiture", resourceCulture);
+            public static string TextExposuredLine => resourceMan.GetString("TextExposuredLine", resourceCulture);
         }
     }
 }
