@@ -66,5 +66,47 @@ namespace Tests
 			Assert.Throws<ArgumentException>(() => Reinforcement3DOperations.MergeRebarShapeAndRebarParentElement(
 				shape, path, new List<double> { 0, 10 }, out _, out _, out _));
 		}
+
+		// Two open-model members that cross mid-span get their connection point's node at the
+		// crossing: the point is added to the model and each member's element is split there.
+		[Fact]
+		public void ConnectionPointGetsNodeWhereMembersCross()
+		{
+			var model = new SyneLin.OpenModel.OpenModel();
+			var connection = new SyneLin.OpenModel.Connection.ConnectionPoint { Id = 1 };
+			var members = new List<SyneLin.OpenModel.Model.Member1D>();
+			var css = new SyneLin.OpenModel.CrossSection.CrossSectionParameter { Id = 1, Name = "IPE200" };
+			model.AddObject(css);
+			double[][] ends = { new double[] { 0, 0, 2, 0 }, new double[] { 1, -1, 1, 1 } };
+			for (int i = 0; i < 2; i++)
+			{
+				var start = new SyneLin.OpenModel.Geometry3D.Point3D { Id = 2 * i + 1, X = ends[i][0], Y = ends[i][1] };
+				var end = new SyneLin.OpenModel.Geometry3D.Point3D { Id = 2 * i + 2, X = ends[i][2], Y = ends[i][3] };
+				var segment = new SyneLin.OpenModel.Geometry3D.LineSegment3D { Id = i + 1, StartPoint = new SyneLin.OpenModel.ReferenceElement(start), EndPoint = new SyneLin.OpenModel.ReferenceElement(end) };
+				var element = new SyneLin.OpenModel.Model.Element1D { Id = i + 1, Segment = new SyneLin.OpenModel.ReferenceElement(segment),
+					CrossSectionBegin = new SyneLin.OpenModel.ReferenceElement(css), CrossSectionEnd = new SyneLin.OpenModel.ReferenceElement(css) };
+				var member = new SyneLin.OpenModel.Model.Member1D { Id = i + 1 };
+				member.Elements1D.Add(new SyneLin.OpenModel.ReferenceElement(element));
+				foreach (SyneLin.OpenModel.OpenElementId item in new SyneLin.OpenModel.OpenElementId[] { start, end, segment, element, member })
+					model.AddObject(item);
+				members.Add(member);
+				connection.ConnectedMembers.Add(new SyneLin.OpenModel.Connection.ConnectedMember { Id = i + 1, MemberId = new SyneLin.OpenModel.ReferenceElement(member) });
+			}
+
+			StructuralModelTools.Creator.OpenModelGeomOperation.GetConnectionPoint(connection, model);
+
+			var node = Assert.IsType<SyneLin.OpenModel.Geometry3D.Point3D>(connection.Node.Element);
+			Assert.Equal(1, node.X, 9);
+			Assert.Equal(0, node.Y, 9);
+			Assert.Contains(node, model.Point3D);
+			foreach (var member in members)
+			{
+				Assert.Equal(2, member.Elements1D.Count);
+				var first = (SyneLin.OpenModel.Geometry3D.LineSegment3D)((SyneLin.OpenModel.Model.Element1D)member.Elements1D[0].Element).Segment.Element;
+				var second = (SyneLin.OpenModel.Geometry3D.LineSegment3D)((SyneLin.OpenModel.Model.Element1D)member.Elements1D[1].Element).Segment.Element;
+				Assert.Same(node, first.EndPoint.Element);
+				Assert.Same(node, second.StartPoint.Element);
+			}
+		}
 	}
 }
