@@ -16,7 +16,7 @@ using System.Windows;
 using CI.Geometry2D;
 using GALVENO.StructModel.Types;
 using CI.Geometry3D;
-using GALVENO.StructModel.Structure.Prestress.Tools.BeamDecomposer;
+using static GALVENO.StructModel.Structure.Prestress.Tools.BeamDecomposer;
 using CallanixTools.Extensions;
 using CI.ServicesCommon;
 using GALVENO.StructModel.Structure.Prestress.Tools;
