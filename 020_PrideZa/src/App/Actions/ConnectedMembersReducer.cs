@@ -27,7 +27,7 @@ namespace App.Actions
             {
                 // The old value comes from ConnectedMembers before Set; every key must already
                 // exist there.
-                changelog(() => ObjectDiffTools.GetDifferences(connectedMembers[item.Key], item.Value));
+                changelog.EvaluateChange(() => ObjectDiffTools.GetDifferences(connectedMembers[item.Key], item.Value));
                 container.Set(item.Value, item.Key);
             }
         }

@@ -247,6 +247,8 @@ namespace PrideZa.SMemberStore.Actions
 		{
 			get { return _nonConformities; }
 		}
+
+		internal IEnumerable<INonConformityIssue> NonConformityItems => _nonConformities;
 	}
 
 	public sealed class ClearNonConformityAction : NonConformityAction

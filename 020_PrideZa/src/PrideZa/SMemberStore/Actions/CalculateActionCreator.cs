@@ -219,7 +219,7 @@ namespace PrideZa.SMemberStore.Actions
         /// <param name="analysisMergedModel"><see cref="StructureModelType"/></param>
         /// <param name="setup"><see cref="ResultsDrawingSetup"/></param>
         /// <returns><see cref="ResultsDrawingSetup"/></returns>
-        private static ResultsDrawingSetup GetResultsDrawingSetup(SolverAnalysisType analysisType, StructureModelType analysisMergedModel, ResultsDrawingSetup setup)
+        private static ResultsDrawingSetup GetResultsDrawingSetup(SolverAnalysisType analysisType, Structure.StructureModelType analysisMergedModel, ResultsDrawingSetup setup)
         {
             var res = setup.Clone();
             SetupAnalysisType setupAnalysisType = new SetupAnalysisType();

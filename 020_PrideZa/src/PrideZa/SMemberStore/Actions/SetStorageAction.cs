@@ -26,6 +26,21 @@ namespace PrideZa.SMemberStore.Actions
         public ChangeLogger ChangeLog { get; protected set; }
 
         /// <summary>
+        /// Sets the storage that the action carries (a derived action's new model).
+        /// </summary>
+        protected void Set(ContainerStorageImmutable storage) => Storage = storage;
+
+        /// <summary>
+        /// Sets the storage that the action carries; another name of <see cref="Set(ContainerStorageImmutable)"/>.
+        /// </summary>
+        protected void SetStorage(ContainerStorageImmutable storage) => Set(storage);
+
+        /// <summary>
+        /// Sets the record of the changes that made the carried storage.
+        /// </summary>
+        protected void Set(ChangeLogger changeLog) => ChangeLog = changeLog;
+
+        /// <summary>
         /// Gets or sets the value updated by this action
         /// </summary>
         public ConnectionState ChangedConnection { get; set; }

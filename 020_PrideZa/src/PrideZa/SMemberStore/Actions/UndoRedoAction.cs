@@ -38,6 +38,16 @@ namespace PrideZa.SMemberStore.Actions
 		}
 
 		/// <summary>
+		/// The history to select in; another name of <see cref="StateHistory"/>.
+		/// </summary>
+		public IStateHistory<SMemberState> History => _stateHistory;
+
+		/// <summary>
+		/// The step to select: below zero undoes, zero or above redoes; another name of <see cref="Step"/>.
+		/// </summary>
+		public int Value => _step;
+
+		/// <summary>
 		/// Keeps a reference to the history plus the step to select; neither is validated here.
 		/// </summary>
 		public UndoRedoAction(IStateHistory<SMemberState> stateHistory, int step)

@@ -17,6 +17,8 @@ namespace PrideZa.SMemberStore.Actions
 			get { return _modifiedMembers; }
 		}
 
+		public IEnumerable<IMember1D> Members => _modifiedMembers;
+
 		public UpdateMembers1DAction(IEnumerable<IMember1D> updatedMembers)
 		{
 			_modifiedMembers = updatedMembers;

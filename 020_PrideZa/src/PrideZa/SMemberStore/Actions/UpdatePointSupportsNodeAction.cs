@@ -29,6 +29,8 @@ namespace PrideZa.SMemberStore.Actions
 			get { return _supports; }
 		}
 
+		internal IEnumerable<IStructurePointSupportNode> Items => _supports;
+
 		/// <summary>
 		/// Lists support ids joined by ", "; an empty set gives an empty string.
 		/// </summary>

@@ -29,5 +29,20 @@ namespace PrideZa.SMemberStore.States
 				this.Add(diff);
 			}
 		}
+
+		/// <summary>
+		/// Records the change that eval works out; another name of <see cref="EvaluateChange"/>.
+		/// </summary>
+		public void LogObj(Func<ObjectDiff> eval) => EvaluateChange(eval);
+
+		/// <summary>
+		/// Records the change that eval works out; another name of <see cref="EvaluateChange"/>.
+		/// </summary>
+		public void LogChange(Func<ObjectDiff> eval) => EvaluateChange(eval);
+
+		/// <summary>
+		/// Takes over the changes that another log recorded.
+		/// </summary>
+		public void Merge(ChangeLogger other) => AddRange(other);
 	}
 }

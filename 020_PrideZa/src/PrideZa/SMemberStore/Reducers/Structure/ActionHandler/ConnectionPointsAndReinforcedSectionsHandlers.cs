@@ -2,7 +2,7 @@ using PrideZa.SMemberStore.Actions;
 
 namespace PrideZa.SMemberStore.Reducers.Structure.ActionHandler
 {
-    using App.Actions;
+    using global::App.Actions;
     using GALVENO.StructModel.Structure;
     using PrideZa.Store.Model;
     using PrideZa.SMemberStore.Actions;
@@ -30,7 +30,7 @@ namespace PrideZa.SMemberStore.Reducers.Structure.ActionHandler
             {
                 // The diff is logged before Set so the old value read from ConnectionPoints is the
                 // one being replaced; the lambda runs only if the logger calls it.
-                changelog(() => ObjectDiffTools.GetDifferences(connectionPoints[item.Key], item.Value));
+                changelog.EvaluateChange(() => ObjectDiffTools.GetDifferences(connectionPoints[item.Key], item.Value));
                 cp.Set(item.Value, item.Key);
             }
         }
@@ -146,7 +146,7 @@ namespace App.Actions
                     drs.ReinforcedSection = section;
                 }
 
-                changelog(() => new ObjectDiff(section.Id, section.Name, nameof(action)));
+                changelog.EvaluateChange(() => new ObjectDiff(section.Id, section.Name, nameof(action)));
             }
         }
     }
