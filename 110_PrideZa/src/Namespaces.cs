@@ -20,3 +20,107 @@ namespace GALVENO.UI.Services.Concrete.Tools
 namespace CI.StructuralAnalysis.ModelOutput
 {
 }
+
+namespace GALVENO.Results.Nlstress
+{
+}
+
+namespace SyneLin.Connections.DesignModel
+{
+}
+
+namespace SyneLin.Connections.Constants
+{
+}
+
+namespace GALVENO.Services.ResultsStorage
+{
+}
+
+namespace PrideZa.ConnectionChecks.AlignmentCheck
+{
+}
+
+namespace SyneLin.Connections.Generators
+{
+}
+
+namespace PrideZa.AnalysisModelCreatorBase
+{
+}
+
+namespace GALVENO.Services.PluginBase
+{
+}
+
+namespace SyneLin.Connections.Rebar
+{
+}
+
+namespace GALVENO.Results.Calculation
+{
+}
+
+namespace CI.Wrapper
+{
+}
+
+namespace GALVENO.StructModel.Loading.ForceDistribution
+{
+}
+
+namespace GALVENO.Services.CheckResults.Factories
+{
+}
+
+namespace SyneLin.Connections.Substructure
+{
+}
+
+namespace GALVENO.Results.Extensions
+{
+}
+
+namespace SyneLin.ConnectionBuilder.Common
+{
+}
+
+namespace GALVENO.StructModel.Structure.AdditionalProperties
+{
+}
+
+namespace CI.Tools
+{
+}
+
+namespace ConModeler.Commands
+{
+}
+
+namespace GALVENO.Results.Basic
+{
+}
+
+namespace SyneLin.Connections.Structure.Member
+{
+}
+
+namespace GALVENO.StructModel.Structure.Member
+{
+}
+
+namespace GALVENO.Results.Extendable
+{
+}
+
+namespace GALVENO.Results.ResultsProvider
+{
+}
+
+namespace CI.ApplicationSettings.PreDesign.ConnectionParameters
+{
+}
+
+namespace SyneLin.Connections.Loading
+{
+}
