@@ -27,6 +27,11 @@ namespace PrideZa.SMemberStore.Actions
         public SelectedItemItem SelectedItem => selectedItem;
 
         /// <summary>
+        /// The selected material item; another name of <see cref="SelectedItem"/>.
+        /// </summary>
+        public SelectedItemItem SelectedContainerMaterialDO => selectedItem;
+
+        /// <summary>
         /// Uses null-conditional access, so a null selection still prints the prefix with empty
         /// identifier and type.
         /// </summary>

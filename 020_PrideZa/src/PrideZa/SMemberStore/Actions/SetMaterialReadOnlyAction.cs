@@ -25,5 +25,10 @@ namespace PrideZa.SMemberStore.Actions
         /// Gets the value updated by this action
         /// </summary>
         public bool ReadOnly => readOnly;
+
+        /// <summary>
+        /// Whether the materials become read-only; another name of <see cref="ReadOnly"/>.
+        /// </summary>
+        public bool IsReadOnly => readOnly;
     }
 }

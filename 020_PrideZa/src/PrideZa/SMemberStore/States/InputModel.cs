@@ -151,5 +151,15 @@ namespace PrideZa.SMemberStore.States
 				_currentSubStructureId = value;
 			}
 		}
+
+		/// <summary>
+		/// The names the reducers read the active substructure, the calculation settings and the
+		/// storage by.
+		/// </summary>
+		public ISubStructure GetSubStructure() => SubStructure;
+
+		public CalculationSettings GetCalculationSettings() => CalculationSettings;
+
+		public ContainerStorageImmutable GetContainerStorage() => Storage;
 	}
 }

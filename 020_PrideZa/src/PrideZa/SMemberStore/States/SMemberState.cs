@@ -261,6 +261,39 @@ namespace PrideZa.SMemberStore.States
 		}
 
 		/// <summary>
+		/// The other names the reducers use: the change log of the action being reduced, the
+		/// results (check and FEM) and the non-conformities, and the analysis model built from the
+		/// input (GeneratedModel, which the model builder reduces).
+		/// </summary>
+		public ChangeLogger ChangeLogger => ActionChanges;
+
+		public Results CheckResults => Results;
+
+		public ImmutableList<INonConformityIssue> NonConformities => Nonconformities;
+
+		public object Guid => GeneratedModel;
+
+		public void SetCheckResults(Results results)
+		{
+			Results = results;
+		}
+
+		public void SetConnectionData(object generatedModel)
+		{
+			GeneratedModel = generatedModel;
+		}
+
+		public void SetJointData(Connection connection)
+		{
+			Connection = connection;
+		}
+
+		public void SetSelectedMaterialItem(SelectedItemItem selectedMaterialItem)
+		{
+			SelectedMaterialItem = selectedMaterialItem;
+		}
+
+		/// <summary>
 		/// Builds a state that shares every reference with source but has a new ChangeLogger.
 		/// </summary>
 		public SMemberState(SMemberState source)
