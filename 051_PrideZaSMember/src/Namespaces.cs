@@ -340,3 +340,7 @@ namespace SyneLin.ResultsConnectionPresenter
 namespace SyneLin.WsLibCssService.Service
 {
 }
+
+namespace IdeaOut_GUID
+{
+}

@@ -124,3 +124,27 @@ namespace CI.ApplicationSettings.PreDesign.ConnectionParameters
 namespace SyneLin.Connections.Loading
 {
 }
+
+namespace K2Carrier
+{
+}
+
+namespace K2Solver
+{
+}
+
+namespace MaterialProperties
+{
+}
+
+namespace ReinforcedConcrete
+{
+}
+
+namespace ResultsProvider
+{
+}
+
+namespace UnitRepository
+{
+}

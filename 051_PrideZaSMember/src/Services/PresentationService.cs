@@ -105,6 +105,28 @@ namespace PrideZa.SMember.Services
         }
 
         /// <summary>
+        /// Draws the state; another name of <see cref="Render"/>, which the module's store
+        /// subscription and the wizard call.
+        /// </summary>
+        public void Update(SMemberState state, bool zoomAll) => Render(state, zoomAll);
+
+        public void RefreshViewport(SMemberState state, bool zoomAll) => Render(state, zoomAll);
+
+        /// <summary>
+        /// Draws the project just opened in the store, zoomed to fit.
+        /// </summary>
+        public void CreateModelView() => Render(store.GetState(), true);
+
+        /// <summary>
+        /// The scene (its viewport) that the presentation draws into; another name of <see cref="SetViewport"/>.
+        /// </summary>
+        public void SetScene(object scene) => SetViewport(scene);
+
+        public void AssignViewport(object viewport) => SetViewport(viewport);
+
+        public void ZoomFit() => ZoomAll();
+
+        /// <summary>
         /// Sets viewport that is used to rendering model.
         /// </summary>
         /// <param name="viewport">IViewport as object</param>
