@@ -191,5 +191,7 @@ namespace PrideZa.Store.Model
 		public void Commit()
 		{
 		}
+
+		public ImmutableDictionary<int, IConnectedMember> ConnectedMembers => GetImmutableDict<IConnectedMember>();
 	}
 }

@@ -17,6 +17,8 @@ namespace PrideZa.SMemberStore.Actions
 			get { return _modifiedMembers; }
 		}
 
+		public IDictionary<int, IConnectedMember> Items => _modifiedMembers;
+
 		public UpdateConnectedMembersAction(IDictionary<int, IConnectedMember> modifiedMembers)
 		{
 			_modifiedMembers = modifiedMembers;

@@ -1,4 +1,7 @@
 using System;
+using CI.DataModel;
+using GALVENO.StructModel.Structure;
+using PrideZa.SMemberStore.Tools;
 using PrideZa.SMemberStore.Actions;
 using PrideZa.SMemberStore.States;
 using PrideZa.Store.Model;
@@ -32,5 +35,23 @@ public static class SubStructureServiceNames
     public static Tuple<int, ContainerStorageImmutable, ChangeLogger?> AddConnectionPoint(this ISubStructureService service, CreateConnectionPointParameters param, ContainerStorageImmutable currentStorage)
     {
         return service.CreateConnectionPointRel(param, currentStorage);
+    }
+
+    /// <summary>
+    /// Puts the edited connection point into a copy of the storage in place of the one stored
+    /// under its id: the new storage and the record of what changed.
+    /// </summary>
+    public static (ContainerStorageImmutable, ChangeLogger) EditConnectionPoint(this ISubStructureService service, IConnectionPoint model, ContainerStorageImmutable currentStorage)
+    {
+        ContainerStorageImmutable storage = currentStorage.ShallowCopy();
+        IContainer<IConnectionPoint> connectionPoints = storage.GetContainer<IConnectionPoint>();
+        ChangeLogger log = new ChangeLogger();
+        if (connectionPoints.TryGetValue(model.Id, out IConnectionPoint old))
+        {
+            log.EvaluateChange(() => ObjectDiffTools.GetDifferences(old, model));
+        }
+
+        connectionPoints.Set(model, model.Id);
+        return (storage, log);
     }
 }
