@@ -128,7 +128,25 @@ namespace PrideZa.Structure.Results
                 // GetResult.
                 throw new NotSupportedException();
             }
+            set
+            {
+                // A zone has no calculator of its own, so none can be set either.
+                throw new NotSupportedException();
+            }
         }
+
+        /// <summary>
+        /// The names the member app's result views read the zone by.
+        /// </summary>
+        public double Start => ZoneBegin;
+
+        public double End => ZoneEnd;
+
+        public IResultCheckBase OverallCheck => OveralResult;
+
+        public IResultCheckBase MainResult => OveralResult;
+
+        public IResultCheckBase GetCheckResult(Guid calculatorId) => GetResult(calculatorId);
 
         public CalculationType Check
         {
