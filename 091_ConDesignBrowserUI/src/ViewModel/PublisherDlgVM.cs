@@ -116,11 +116,11 @@ namespace ConDesignBrowserUI.ViewModel
         {
             switch (cds.Type)
             {
-                case ConDesignSetType.IdeaSet:
+                case ConDesignSetType.Idea:
                     return Properties.Resources.Publish_IdeaSet;
-                case ConDesignSetType.DefaultCompanySet:
+                case ConDesignSetType.Company:
                     return Properties.Resources.Publish_CompanySet;
-                case ConDesignSetType.DefaultPrivateSet:
+                case ConDesignSetType.Private:
                     return Properties.Resources.Publish_PrivateSet;
                 default:
                     return Properties.Resources.Publish_InvalidDesignSet;
@@ -325,12 +325,12 @@ namespace ConDesignBrowserUI.ViewModel
 
             foreach (var cds in myCDSList)
             {
-                if (cds.Type == ConDesignSetType.DefaultPrivateSet)
+                if (cds.Type == ConDesignSetType.Private)
                 {
                     privateSetFound = true;
                 }
 
-                if (cds.Type == ConDesignSetType.DefaultCompanySet)
+                if (cds.Type == ConDesignSetType.Company)
                 {
                     companySetFound = true;
                 }
@@ -340,7 +340,7 @@ namespace ConDesignBrowserUI.ViewModel
             if (!privateSetFound)
             {
                 ConDesignSet cds = new ConDesignSet();
-                cds.Type = ConDesignSetType.DefaultPrivateSet;
+                cds.Type = ConDesignSetType.Private;
                 cds.Name = PrideZa.Translation.Resources.Publish_PrivateSet;
                 myCDSList.Add(cds);
             }
@@ -348,7 +348,7 @@ namespace ConDesignBrowserUI.ViewModel
             if (!companySetFound)
             {
                 ConDesignSet cds = new ConDesignSet();
-                cds.Type = ConDesignSetType.DefaultCompanySet;
+                cds.Type = ConDesignSetType.Company;
                 cds.Name = PrideZa.Translation.Resources.Publish_CompanySet;
                 myCDSList.Add(cds);
             }

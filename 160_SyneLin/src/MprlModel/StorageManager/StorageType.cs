@@ -14,5 +14,7 @@ namespace SyneLin.MprlModel.StorageManager
 		Database,
 		AXIS,
 		Document,
+		/// <summary>The tables that a connection project holds, read and written with the project (the hidden calculator's storage).</summary>
+		ReadWriteByCPrj,
 	}
 }

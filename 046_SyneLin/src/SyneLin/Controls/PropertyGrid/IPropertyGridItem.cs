@@ -19,7 +19,7 @@ namespace SyneLin.Controls.PropertyGrid
 
         Type PropertyType { get; }
 
-        bool CanWrite { get; }
+        bool CanWrite { get; set; }
 
         bool Show { get; set; }
     }

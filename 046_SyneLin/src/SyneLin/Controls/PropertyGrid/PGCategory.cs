@@ -48,7 +48,7 @@ namespace SyneLin.Controls.PropertyGrid
 
         public Type PropertyType => typeof(object);
 
-        public bool CanWrite => false;
+        public bool CanWrite { get => false; set { } }
 
         public bool Show { get; set; } = true;
     }

@@ -5,6 +5,7 @@ namespace SyneLin.Controls.PropertyGrid
     using System.Globalization;
     using System.Reflection;
     using System.Windows;
+    using System.Windows.Data;
 
     /// <summary>
     /// Property grid row for one property of an object: its value is read and written through the
@@ -14,6 +15,7 @@ namespace SyneLin.Controls.PropertyGrid
     {
         private readonly PropertyInfo info;
         private bool show = true;
+        private object toolTip;
 
         public PGItem(string propertyName, object parent)
         {
@@ -102,6 +104,30 @@ namespace SyneLin.Controls.PropertyGrid
         protected void NotifyPropertyChanged(string propertyName)
         {
             this.PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+        }
+
+        /// <summary>
+        /// The row's tooltip: a text (then the same as <see cref="TooltipText"/>) or any content.
+        /// </summary>
+        public object ToolTip
+        {
+            get => this.toolTip ?? this.TooltipText;
+            set
+            {
+                this.toolTip = value;
+                if (value is string text)
+                {
+                    this.TooltipText = text;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Binds one of the row's dependency properties (its list of items, ...).
+        /// </summary>
+        public BindingExpressionBase SetBinding(DependencyProperty property, BindingBase binding)
+        {
+            return BindingOperations.SetBinding(this, property, binding);
         }
     }
 }
