@@ -567,3 +567,47 @@ namespace SyneLin.WsLibMath
 namespace SyneLin.WsPerformCode
 {
 }
+
+namespace CommunicationModel
+{
+}
+
+namespace ConDataProvider.Base.Tools
+{
+}
+
+namespace ConDataProvider.Service.BuilderUtils
+{
+}
+
+namespace ConnectionMaterialModelNS.ConstitutiveEquations
+{
+}
+
+namespace FemSolverAbstract
+{
+}
+
+namespace IdeaLocalization
+{
+}
+
+namespace IdeaProjectNS
+{
+}
+
+namespace IdeaServices.Services.Connections
+{
+}
+
+namespace SMT.Common
+{
+}
+
+namespace Som.Progress
+{
+}
+
+namespace StructureEx.Model
+{
+}

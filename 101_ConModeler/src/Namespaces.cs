@@ -255,3 +255,19 @@ namespace SyneLin.WsLibCssClient.Proxy
 namespace SyneLin.WsLibCssClient.WsBimProvider
 {
 }
+
+namespace ConCommon.ConBolt
+{
+}
+
+namespace ConCommon.ConWeld
+{
+}
+
+namespace ConDesign.Load
+{
+}
+
+namespace ConnectionInternalData
+{
+}

@@ -1,0 +1,53 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using Newtonsoft.Json;
+using PrideZa.ConDesignProposer.Common;
+using PrideZa.SolutionRepository;
+using Xunit;
+
+namespace Tests
+{
+	public class ConnectionAppTests
+	{
+		// The connection app's design-set repository (ModuleInit creates it through the factory)
+		// reads the cloud's sets from its cache folder when the cloud is out of reach, and the
+		// proposer offers only the cached items of the asked design code.
+		[Fact]
+		public void CachedDesignSetsAreProposedByDesignCode()
+		{
+			string shipped = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+			string cache = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+			var set = new ConDesignSet { Id = Guid.NewGuid(), Name = "Company set", Type = ConDesignSetType.Company };
+			var storage = new CloudCacheStorage(cache);
+			using (var file = storage.OpenFileStorageAsync("data-sets.json", CancellationToken.None).Result)
+			{
+				file.StoreDataAsync(Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(new[] { set }))).Wait();
+			}
+
+			var items = new[] { "ECEN", "AISC" }.Select(code => new ConDesignItem
+			{
+				ConDesignItemId = Guid.NewGuid(),
+				ConDesignSetId = set.Id,
+				Name = "End plate " + code,
+				DesignCode = code,
+				DesignData = new ConDesignData { Manufacture = new ConManufacture { ManufacturingType = ManufacturingTypes.Bolted } },
+			}).ToList();
+			using (var file = storage.OpenFileStorageAsync($"design-items_{set.Id}.json", CancellationToken.None).Result)
+			{
+				file.StoreDataAsync(Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(items))).Wait();
+			}
+
+			IConDesignRepository repository = ConDesignRepositoryFactory.CreateLocalRepository(shipped, cache, new ConnectionBrowserCloudClient(null));
+			((IDesignSetSynchronizer)repository).LoadAllDataFromCacheAsync(CancellationToken.None).Wait();
+			var proposer = new PrideZa.ConDesignProposer.ConDesignProposer(repository);
+
+			var proposed = proposer.ProposeItems(new ProposalPreferences { Code = "ECEN", Bolted = true }).ToList();
+
+			Assert.Equal("End plate ECEN", Assert.Single(proposed).Name);
+			Assert.Equal("Company set", proposer.GetDesignSet(proposed[0].ConDesignSetId).Name);
+		}
+	}
+}
