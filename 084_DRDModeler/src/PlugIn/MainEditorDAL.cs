@@ -8,6 +8,9 @@ using SyneLin.DRDesign.Data;
 
 namespace DRDModeler.PlugIn
 {
+  // The callbacks are System.Action, not the part's own DRDModeler.Action.
+  using Action = System.Action;
+
   /// <summary>
   /// Client-side access to the remote main editor service; every call is asynchronous and reports
   /// its result only through the callback.
