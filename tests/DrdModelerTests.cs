@@ -35,5 +35,25 @@ namespace Tests
 			Assert.Equal("C30/37", read.DRDMaterialData[2].LibData.ShortName);
 			Assert.Equal(3, read.ResultSections[3].VectorY);
 		}
+
+		// The service hands the check results to the editor as bytes: a crack width result keeps
+		// its widths, bar, model and increment; a result not calculated has no increment label.
+		[Fact]
+		public void CheckResultsReachTheEditorWhole()
+		{
+			var results = CheckResultsData.Default;
+			results.CrackWidth[4] = new CrackWidthCheckResData { Id = 4, CheckValue = 0.7, Wtot = 0.21, ModelType = "LongShort", WsReinfDataUniqueId = 9, ExtremeValues = new List<string> { "w" },
+				IsCalculated = true, Increment = 0.5, CalcCaseType = CalcCaseType.Lim, SubCaseType = SubCaseType.G, IncludePrestressing = true };
+
+			var read = DataSerializer<CheckResultsData>.ReadBIN(DataSerializer<CheckResultsData>.WriteBIN(results)).CrackWidth[4];
+
+			Assert.Equal(0.21, read.Wtot);
+			Assert.Equal("LongShort", read.ModelType);
+			Assert.Equal(9, read.WsReinfDataUniqueId);
+			Assert.Equal(0.5, read.Increment);
+			Assert.True(read.IncludePrestressing);
+			read.IsCalculated = false;
+			Assert.Null(read.IncrementString);
+		}
 	}
 }

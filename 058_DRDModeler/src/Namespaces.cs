@@ -19,3 +19,7 @@ namespace GALVENO.Services.PlugIn
 namespace SyneLin.Common.Translation
 {
 }
+
+namespace SyneLin.WsBase.Data
+{
+}

@@ -7,3 +7,11 @@ namespace SyneLin.Toolbox
 namespace SyneLin.WsLibCss
 {
 }
+
+namespace DRDModeler.DataProviderService.BasicDataTypes
+{
+}
+
+namespace DRDModeler.ViewModelCommon
+{
+}

@@ -31,6 +31,10 @@ namespace DRDModeler.DRDPlugIn
 		[DataMember]
 		public Dictionary<int, InternalForcesData> Forces { get; set; } = new Dictionary<int, InternalForcesData>();
 
+		/// <summary>Gets the load impulses (point, line and surface loads) that the cases name by id.</summary>
+		[DataMember]
+		public Dictionary<int, LoadImpulseData> LoadImpulses { get; set; } = new Dictionary<int, LoadImpulseData>();
+
 		[DataMember]
 		public Dictionary<int, MaterialData> Materials { get; set; } = new Dictionary<int, MaterialData>();
 
