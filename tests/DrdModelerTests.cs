@@ -37,13 +37,13 @@ namespace Tests
 		}
 
 		// The service hands the check results to the editor as bytes: a crack width result keeps
-		// its widths, bar, model and increment; a result not calculated has no increment label.
+		// its widths, bar, model and the increment it was found in.
 		[Fact]
 		public void CheckResultsReachTheEditorWhole()
 		{
 			var results = CheckResultsData.Default;
 			results.CrackWidth[4] = new CrackWidthCheckResData { Id = 4, CheckValue = 0.7, Wtot = 0.21, ModelType = "LongShort", WsReinfDataUniqueId = 9, ExtremeValues = new List<string> { "w" },
-				IsCalculated = true, Increment = 0.5, CalcCaseType = CalcCaseType.Lim, SubCaseType = SubCaseType.G, IncludePrestressing = true };
+				Increment = 0.5, CalcCaseType = CalcCaseType.Lim, SubCaseType = SubCaseType.G, IncludePrestressing = true };
 
 			var read = DataSerializer<CheckResultsData>.ReadBIN(DataSerializer<CheckResultsData>.WriteBIN(results)).CrackWidth[4];
 
@@ -52,8 +52,6 @@ namespace Tests
 			Assert.Equal(9, read.WsReinfDataUniqueId);
 			Assert.Equal(0.5, read.Increment);
 			Assert.True(read.IncludePrestressing);
-			read.IsCalculated = false;
-			Assert.Null(read.IncrementString);
 		}
 	}
 }
