@@ -52,6 +52,8 @@ namespace SyneLin.WsLibCssService
 		Screw,
 		Metal,
 		CrossSections,
-		Fastener
+		Fastener,
+		/// <summary>Prestress under the name the DRD material items use.</summary>
+		PrestressingSteel = Prestress
 	}
 }
