@@ -47,6 +47,8 @@ namespace Tests
 		private class ResultClass : ElementBase, IResultClass
 		{
 			public string Description { get; set; }
+
+			public System.Collections.Generic.IList<ISelectionItemForResults> Items { get; } = new System.Collections.Generic.List<ISelectionItemForResults>();
 		}
 
 		// The model keeps one dictionary of result classes: the first reader makes it, a later one

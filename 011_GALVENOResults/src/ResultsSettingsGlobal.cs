@@ -81,5 +81,10 @@ namespace GALVENO.Results
 		/// True where the combinations are worked out for the construction stages too.
 		/// </summary>
 		public bool CalcCombiForStage { get; set; }
+
+		/// <summary>
+		/// What the results are read for: the selected load case, combination or result class.
+		/// </summary>
+		public GALVENO.StructModel.Loading.ITypeLoadEvaluation TypeLoadEvaluation { get; set; } = new GALVENO.StructModel.Loading.TypeLoadEvaluation();
 	}
 }

@@ -9,5 +9,8 @@ namespace GALVENO.StructModel.Loading
 	{
 		/// <summary>Gets or sets the description of the class.</summary>
 		string Description { get; set; }
+
+		/// <summary>Gets the load cases, combinations and classes the class takes its results from.</summary>
+		System.Collections.Generic.IList<ISelectionItemForResults> Items { get; }
 	}
 }

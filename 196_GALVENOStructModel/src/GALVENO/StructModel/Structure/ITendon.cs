@@ -18,5 +18,8 @@ namespace GALVENO.StructModel.Structure
 
 		/// <summary>Gets or sets the load case in which the tendon is stressed.</summary>
 		ILoadCase LoadCase { get; set; }
+
+		/// <summary>Gets or sets the geometry of the tendon.</summary>
+		ITendonGeometry Geometry { get; set; }
 	}
 }
