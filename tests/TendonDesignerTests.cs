@@ -161,6 +161,55 @@ namespace Tests
 			Assert.Same(posttension, post.PosttensionedLC);
 			Assert.True(new DesignMemberStageContext(stage, members, "DM1", SyneLin.StructModel.Libraries.ConstructionStage.lcpType.both).IsPretensionedLC);
 		}
+
+		// Calculation job: the FE manager knows which load cases have results. A case with no loads
+		// has none to calculate, a pretensioning case with no tendons neither; the prestress cases
+		// are left out unless asked for, and a case with loads waits on the modeler.
+		[Fact]
+		public void FemManagerKnowsWhichLoadCasesAreCalculated()
+		{
+			var model = new StructuralModel();
+			var cases = model.ContainerStorage.GetContainer<GALVENO.StructModel.Loading.ILoadCase>();
+			var variable = new GALVENO.StructModel.Loading.LoadCase { Name = "LC1" };
+			var pretension = new GALVENO.StructModel.Loading.LoadCase { Name = "PT", LoadType = GALVENO.StructModel.Loading.LoadCaseType.PermanentPrestressing, Type = GALVENO.StructModel.Loading.LoadCaseSubType.Pretension };
+			cases.Add(variable);
+			cases.Add(pretension);
+			var manager = new FEMCalculationManager(new TendonDesignerProject(new GALVENO.Services.Common.ServiceInputData { StructuralModel = model }, null));
+			Assert.False(manager.IsAllCalculated);
+
+			manager.Initalize(true);
+			Assert.True(manager.IsAllCalculated);
+
+			manager.Initalize(false);
+			Assert.False(manager.GetHasResult(pretension));
+			manager.SetHasResult(pretension, true);
+			Assert.True(manager.IsChanged);
+			Assert.True(manager.IsAllCalculated);
+
+			cases.Add(new GALVENO.StructModel.Loading.LoadCase { Name = "SW", LoadType = GALVENO.StructModel.Loading.LoadCaseType.SelfWeight });
+			manager.Initalize(true);
+			Assert.False(manager.IsAllCalculated);
+		}
+
+		// Results job: with no modeler to ask (the host hands none in), the reader still stores a
+		// result for each selected member: zeros for every load case at its two ends.
+		[Fact]
+		public void ResultsReaderStoresZerosAtTheEndsOfAMemberWithNoResults()
+		{
+			var model = new StructuralModel();
+			model.ContainerStorage.GetContainer<GALVENO.StructModel.Loading.ILoadCase>().Add(new GALVENO.StructModel.Loading.LoadCase { Name = "LC1" });
+			IMember1D member = Member((ContainerStorage)model.ContainerStorage, "B1", 0, 4);
+			var settings = new GALVENO.Results.ResultsSettings { TypeResults = GALVENO.Results.TypeResults.Deformations, ResultsSettingsGlobal = new GALVENO.Results.ResultsSettingsGlobal() };
+			settings.SelectionItemList.List.Add(member);
+			var storage = new GALVENO.Results.ResultsStorage();
+
+			new TendonDesignerResultsReader(null) { ResultSettings = settings }.ReadResults(storage, model, null, null);
+
+			var results = (GALVENO.Results.ItemResults)storage.GetItemResults(member);
+			Assert.Equal(2, results.NumSection());
+			results.GetResultsVal(4, 0, out float[] values);
+			Assert.Equal(new float[6], values);
+		}
 	}
 #pragma warning restore CS0612, CS0618
 }
