@@ -44,13 +44,6 @@ namespace Tests
 
 		private static Rect Round(Rect r) => new Rect(System.Math.Round(r.X, 6), System.Math.Round(r.Y, 6), System.Math.Round(r.Width, 6), System.Math.Round(r.Height, 6));
 
-		private class ResultClass : ElementBase, IResultClass
-		{
-			public string Description { get; set; }
-
-			public System.Collections.Generic.IList<ISelectionItemForResults> Items { get; } = new System.Collections.Generic.List<ISelectionItemForResults>();
-		}
-
 		// The model keeps one dictionary of result classes: the first reader makes it, a later one
 		// finds it, and the class the default generator stores as RCSLSChar is the one the
 		// concrete check reads as SLSChar. A kind with no class gives null.
@@ -58,7 +51,8 @@ namespace Tests
 		public void ResultClassesAreFoundByKindInTheModelsDictionary()
 		{
 			var model = new StructuralModel();
-			var resultClass = new ResultClass { Name = "All SLS Char" };
+			IResultClass resultClass = model.LoadingFactory.CreateResultClass();
+			resultClass.Name = "All SLS Char";
 			new ResultClassProviderData(model).GetResultClassProviderDictionary().DictResultClass.Add(TypeResultsClass.RCSLSChar, resultClass);
 
 			var data = new ResultClassProviderData(model);

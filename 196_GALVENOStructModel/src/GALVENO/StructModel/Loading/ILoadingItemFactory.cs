@@ -11,5 +11,8 @@ namespace GALVENO.StructModel.Loading
 
 		/// <summary>A new dictionary of result classes that the model does not keep.</summary>
 		IResultClassProviderDictionary CreateStandaloneResultClassProviderDictionary();
+
+		/// <summary>A new result class, kept in the model.</summary>
+		IResultClass CreateResultClass();
 	}
 }

@@ -28,5 +28,13 @@ namespace GALVENO.StructModel.Loading
 		{
 			return new ResultClassProviderDictionary();
 		}
+
+		/// <inheritdoc/>
+		public IResultClass CreateResultClass()
+		{
+			var resultClass = new ResultClass();
+			this.storage?.GetContainer<IResultClass>().Add(resultClass);
+			return resultClass;
+		}
 	}
 }
