@@ -4,16 +4,11 @@ namespace PlugIn.TendonClient
   using PlugIn.TendonService;
   using SyneLin.Common.PlugIn;
 
-  public interface ITendonEditorWr
+  public partial interface ITendonEditorWr
   {
     /// <summary>
     /// Data the view model reads but never edits.
     /// </summary>
     PlugIn.TendonService.Main.DataContract.ReadOnlyDataContract ReadOnlyData { get; }
-
-    /// <summary>
-    /// Records changes so they can be undone.
-    /// </summary>
-    IWrDataRecorder Recorder { get; }
   }
 }

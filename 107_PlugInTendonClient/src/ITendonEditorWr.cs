@@ -12,7 +12,7 @@ namespace PlugIn.TendonClient
     /// Editor surface seen by wrappers and views: the edited collections, deleting tendon member
     /// data, and the undo recorder.
     /// </summary>
-    public interface ITendonEditorWr
+    public partial interface ITendonEditorWr
     {
         DiWrapperDictionary<LTBRestraintData, LTBRestraintWrapper> LTBPointRestraints { get; }
 
