@@ -472,25 +472,6 @@ namespace GALVENO.UI.Services.Prestress {
 		return rcsApp;
 	}
 
-	internal partial class TendonLptMapItem
-	{
-		GALVENO.StructModel.Structure.ITendon tendon;
-		bool beginning;
-		ISingleCheckSection section;
-		int barId;
-		/// <summary>
-		/// Holds either a tendon result or an object array that pairs a value with its losses, so
-		/// the reader has to check the runtime type.
-		/// </summary>
-		object result;         // ITendonResult nebo object[] into(Double,PrestressLosses)
-		object result2;         // ITendonResult nebo object[] into(Double,PrestressLosses)
-		
-		TendonPosition tendonPosition;
-		IMember1D member;
-		Double memberPosition;
-	}
-
-	
 	internal class CssVsRS
         {
             public CssVsRS(ICrossSection css, IReinforcedSection rs, int typ)
