@@ -174,7 +174,8 @@ namespace Tests
 			var pretension = new GALVENO.StructModel.Loading.LoadCase { Name = "PT", LoadType = GALVENO.StructModel.Loading.LoadCaseType.PermanentPrestressing, Type = GALVENO.StructModel.Loading.LoadCaseSubType.Pretension };
 			cases.Add(variable);
 			cases.Add(pretension);
-			var manager = new FEMCalculationManager(new TendonDesignerProject(new GALVENO.Services.Common.ServiceInputData { StructuralModel = model }, null));
+			var project = new TendonDesignerProject(new GALVENO.Services.Common.ServiceInputData { StructuralModel = model }, null);
+			var manager = project.FemCalcManager;
 			Assert.False(manager.IsAllCalculated);
 
 			manager.Initalize(true);
@@ -189,6 +190,7 @@ namespace Tests
 			cases.Add(new GALVENO.StructModel.Loading.LoadCase { Name = "SW", LoadType = GALVENO.StructModel.Loading.LoadCaseType.SelfWeight });
 			manager.Initalize(true);
 			Assert.False(manager.IsAllCalculated);
+			System.GC.KeepAlive(project);
 		}
 
 		// Results job: with no modeler to ask (the host hands none in), the reader still stores a

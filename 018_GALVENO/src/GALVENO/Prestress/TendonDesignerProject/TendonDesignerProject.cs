@@ -25,6 +25,7 @@ namespace GALVENO.Prestress.TendonDesignerProject
 			this.ServiceInputParam = serviceInputParam;
 			this.Modeler = modeler;
 			this.Name = serviceInputParam.ProjectName;
+			this.FemCalcManager = new FEMCalculationManager(this);
 		}
 
 		/// <summary>Gets the model, project data and results storage of the project.</summary>
@@ -50,5 +51,8 @@ namespace GALVENO.Prestress.TendonDesignerProject
 
 		/// <summary>Gets or sets the nonconformities found when the model was imported.</summary>
 		public IList<INonConformityIssue> ImportIssues { get; set; }
+
+		/// <summary>Gets the manager that knows which load cases the modeler has calculated.</summary>
+		public FEMCalculationManager FemCalcManager { get; }
 	}
 }
