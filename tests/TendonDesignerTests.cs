@@ -162,9 +162,10 @@ namespace Tests
 			Assert.True(new DesignMemberStageContext(stage, members, "DM1", SyneLin.StructModel.Libraries.ConstructionStage.lcpType.both).IsPretensionedLC);
 		}
 
-		// Calculation job: the FE manager knows which load cases have results. A case with no loads
-		// has none to calculate, a pretensioning case with no tendons neither; the prestress cases
-		// are left out unless asked for, and a case with loads waits on the modeler.
+		// Calculation job: the project finds its prestressing case, and its FE manager knows which
+		// load cases have results. A case with no loads has none to calculate, a pretensioning case
+		// with no tendons neither; the prestress cases are left out unless asked for, and a case
+		// with loads waits on the modeler.
 		[Fact]
 		public void FemManagerKnowsWhichLoadCasesAreCalculated()
 		{
@@ -177,6 +178,8 @@ namespace Tests
 			var project = new TendonDesignerProject(new GALVENO.Services.Common.ServiceInputData { StructuralModel = model }, null);
 			var manager = project.FemCalcManager;
 			Assert.False(manager.IsAllCalculated);
+			Assert.Same(pretension, project.LcpPretensioned);
+			Assert.Null(project.LcpPosttensioned);
 
 			manager.Initalize(true);
 			Assert.True(manager.IsAllCalculated);

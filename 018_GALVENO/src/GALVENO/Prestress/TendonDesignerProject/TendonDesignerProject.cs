@@ -54,5 +54,11 @@ namespace GALVENO.Prestress.TendonDesignerProject
 
 		/// <summary>Gets the manager that knows which load cases the modeler has calculated.</summary>
 		public FEMCalculationManager FemCalcManager { get; }
+
+		/// <summary>Gets the model's load case of the pretensioning, if it has one.</summary>
+		public GALVENO.StructModel.Loading.ILoadCase LcpPretensioned => this.ContainerStorage.GetContainer<GALVENO.StructModel.Loading.ILoadCase>().FirstOrDefault(lc => lc.IsPermanentPrestressingPretensioned);
+
+		/// <summary>Gets the model's load case of the post-tensioning, if it has one.</summary>
+		public GALVENO.StructModel.Loading.ILoadCase LcpPosttensioned => this.ContainerStorage.GetContainer<GALVENO.StructModel.Loading.ILoadCase>().FirstOrDefault(lc => lc.IsPermanentPrestressingPosttensioned);
 	}
 }
