@@ -2,7 +2,7 @@ namespace GALVENO.UI.Services.Prestress
 {
     using CI.DataModel;
     using PresenterSetup;
-    using StructModel.Structure;
+    using GALVENO.StructModel.Structure;
 
     /// <summary>
     /// One report row of tendon coordinates at an x position; any value may be null to leave the

@@ -2,7 +2,7 @@ namespace GALVENO.UI.Services.Prestress
 {
     using CI.DataModel;
     using PresenterSetup;
-    using StructModel.Structure;
+    using GALVENO.StructModel.Structure;
 
     /// <Summary>
     /// Represents Input polygon points for tendon for application.
