@@ -6,7 +6,7 @@ namespace GALVENO.UI.Services.Prestress
     using GALVENO.UI.Services.Prestress.Properties;
     using CI.DataModel;
     using PresenterSetup;
-    using StructModel.Structure;
+    using GALVENO.StructModel.Structure;
 
     /// <summary>
     /// Layout row for a pretensioned group placed along a cross-section component edge, referenced
