@@ -498,7 +498,7 @@ namespace GALVENO.Prestress.TendonDesignerProject
 									new InternalForcePosition()
 									{
 										Position = k.Position,
-										InternalForce = new InternalForce(k.Deformations.Ux, k.Deformations.Uz, k.Deformations.Uz, k.Deformations.Fix, k.Deformations.Fiy, k.Deformations.Fiz)
+										InternalForce = new InternalForce(k.Deformations.Ux, k.Deformations.Uy, k.Deformations.Uz, k.Deformations.Fix, k.Deformations.Fiy, k.Deformations.Fiz)
 									});
 							}
 
@@ -1017,7 +1017,7 @@ namespace GALVENO.Prestress.TendonDesignerProject
 									new InternalForcePosition()
 									{
 										Position = k.Position,
-										InternalForce = new InternalForce(k.Deformations.Ux, k.Deformations.Uz, k.Deformations.Uz, k.Deformations.Fix, k.Deformations.Fiy, k.Deformations.Fiz)
+										InternalForce = new InternalForce(k.Deformations.Ux, k.Deformations.Uy, k.Deformations.Uz, k.Deformations.Fix, k.Deformations.Fiy, k.Deformations.Fiz)
 									});
 							}
 
