@@ -599,3 +599,99 @@ namespace SyneLin.WsServices.Message.Messages.DocumentService
 namespace SyneLin.WsWcfService
 {
 }
+
+namespace CI.ApplicationSettings.PreDesign.Result
+{
+}
+
+namespace CI.Extensions.LibWS
+{
+}
+
+namespace CI.SteelSetup
+{
+}
+
+namespace CI.SteelSetup.American
+{
+}
+
+namespace CI.SteelSetup.BasicUI.Model
+{
+}
+
+namespace CI.SteelSetup.Eng
+{
+}
+
+namespace CI.SteelSetup.DataModel.Elements
+{
+}
+
+namespace COM
+{
+}
+
+namespace ConModeler.ConnectionPlugIn.Connection
+{
+}
+
+namespace ConModeler.ConnectionPlugIn.CrossSection.CssPropertyCodeViewModels
+{
+}
+
+namespace ConModeler.ConnectionPlugIn.Tools
+{
+}
+
+namespace ConModeler.ConnectionPlugIn.Tools.Helpers
+{
+}
+
+namespace ConModeler.ConnectionPlugIn.Tools.OperationTools
+{
+}
+
+namespace ConModeler.Model
+{
+}
+
+namespace ConModeler.Model.ViewsCollection.DataCommand
+{
+}
+
+namespace ConnectionCommands.Tools
+{
+}
+
+namespace Connections
+{
+}
+
+namespace Connections.RequestData
+{
+}
+
+namespace GALVENO.UI.Form
+{
+}
+
+namespace PrideZa.ConnectionBasicTypes.CrossSection
+{
+}
+
+namespace PrideZa.PlugInUtils.PropertiesInternalizer
+{
+}
+
+namespace SyneLin.Connections.View.Tools
+{
+}
+
+namespace SyneLin.Connections.Tools.Extensions
+{
+}
+
+namespace SyneLin.WsLibCssService.Models
+{
+}

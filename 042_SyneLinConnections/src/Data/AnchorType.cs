@@ -7,6 +7,8 @@ namespace SyneLin.Connections.Data
     Standard,
     WasherPlateCircular,
     WasherPlateRectangular,
-    WeldMushroomHead
+    WeldMushroomHead,
+    StraightAnchor,
+    Rebar
   }
 }

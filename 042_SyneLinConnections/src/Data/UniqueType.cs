@@ -10,6 +10,8 @@ namespace SyneLin.Connections.Data
         TimberConnectingPlate,
         TopOfSteel,
         TopOfSteelCleat,
-        CleatOrdinary
+        CleatOrdinary,
+        None,
+        Nonunique
     }
 }

@@ -26,6 +26,8 @@ namespace SyneLin.Connections.Model
 		PltTonguePlate,
 		PltLidPlate,
 		Stub,
-		PlugWeld
+		PlugWeld,
+		Plate,
+		EndPlates
 	}
 }

@@ -29,12 +29,14 @@ using System.Runtime.CompilerServices;
 using ConModeler.ConnectionPlugIn.View;
 using CI.Common;
 using SyneLin.WsLibCssService;
+using AnchorType = SyneLin.Connections.Data.AnchorType;
+using BoltShearType = SyneLin.Connections.Data.BoltShearType;
 
 #nullable enable
 
 namespace ConModeler.ConnectionPlugIn
 {	
-	public class ConnectorsSubLibCmd3 : ILibCmdSubItem<FasteningData>
+	public class ConnectorsSubLibCmd3
 	{
 		public enum HeaderType { RowsPositions, TopBottomLeftRight, VerticalHorizontal, TransverseLongitudinal, TransverseLongitudinal_US, HorizontalVertical_US, Cleat_US }
 

@@ -9,6 +9,8 @@ using GALVENO.StructModel.Structure;
 using CI.SC.ConnectionData;
 using SyneLin.OpenModel.Parameters;
 using SyneLin.OpenModel;
+using AnchorType = SyneLin.Connections.Data.AnchorType;
+using BoltShearType = SyneLin.Connections.Data.BoltShearType;
 
 namespace ConModeler.ConnectionPlugIn
 {

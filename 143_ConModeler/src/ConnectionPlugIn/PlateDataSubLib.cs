@@ -2,6 +2,7 @@ using CI.Common;
 using SyneLin.Common;
 using SyneLin.Connections.Data;
 using SyneLin.Connections.Data.PlateEditor;
+using SyneLin.Connections.Model;
 using SyneLin.WsLib;
 using SyneLin.WsLibCssService;
 using System;
