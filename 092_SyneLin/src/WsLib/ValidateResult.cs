@@ -26,7 +26,7 @@ namespace SyneLin.WsLib
 
         /// <summary>Parameter number: true where the parameter is hidden.</summary>
         [DataMember]
-        public Dictionary<int, bool> UnVisibility { get; set; } = new Dictionary<int, bool>();
+        public Dictionary<int, bool?> UnVisibility { get; set; } = new Dictionary<int, bool?>();
 
         /// <summary>Parameter number: whether it is enabled (null: read only).</summary>
         [DataMember]
