@@ -205,25 +205,6 @@ namespace AnalysisModelCreatorConnection
       return null;
     }
 
-    public static bool IsTimberGrid(IBoltGrid grid)
-    {
-      if (grid != null)
-      {
-        // One timber bolt beam is enough to treat the whole grid as timber. A null or empty grid
-        // is not timber.
-        foreach (var elem in grid.GetBoltParts())
-        {
-          var material = elem.GetBoltBeam().BmLibMaterial;
-          if (material is IMatTimber)
-          {
-            return true;
-          }
-        }
-      }
-
-      return false;
-    }
-
     public static IList<int> GetContactList(IAnalysisModel analysisModel)
     {
       IList<int> result = new List<int>();
