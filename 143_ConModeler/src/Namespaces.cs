@@ -695,3 +695,15 @@ namespace SyneLin.Connections.Tools.Extensions
 namespace SyneLin.WsLibCssService.Models
 {
 }
+
+namespace GALVENO.StructModel.Connection.Inspection
+{
+}
+
+namespace GALVENO.StructModel.Connection.Model.Parts
+{
+}
+
+namespace ConModeler.ConnectionPlugIn.Modifications
+{
+}
