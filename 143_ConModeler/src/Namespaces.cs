@@ -707,3 +707,7 @@ namespace GALVENO.StructModel.Connection.Model.Parts
 namespace ConModeler.ConnectionPlugIn.Modifications
 {
 }
+
+namespace GALVENO.UI.Common.CIMath
+{
+}
