@@ -1,11 +1,10 @@
 using System;
-using SyneLin.DRDesign.Commands;
 
 namespace SyneLin.DRDesign
 {
 	/// <summary>
 	/// The ids of the DR design's script commands: a wrapper's CommandGuid tells which command made its item.
-	/// A command that has its class takes that class's Guid; the others have ids of their own.
+	/// A command whose class names its Guid has that id; the others have ids of their own.
 	/// </summary>
 	public static class DRDesignCmdTypes
 	{
@@ -24,23 +23,23 @@ namespace SyneLin.DRDesign
 		public static readonly Guid CreateHangingCommandGuid = new Guid("5767FA83-89E8-434A-AC2C-C0EFF281CD1E");
 		public static readonly Guid CreateHaunchCommandGuid = new Guid("D1A6F64C-24A6-4044-AD2A-5A8FECA1C6E4");
 		public static readonly Guid CreateInclinedReinfBarCommandGuid = new Guid("5443DC61-35A6-43F0-9ADD-8E4C8C44A1A8");
-		public static readonly Guid CreateInternalForceCommandGuid = typeof(CreateInternalForceCommand).GUID;
+		public static readonly Guid CreateInternalForceCommandGuid = new Guid("A2AB1929-5FB0-4BBE-8039-29779F3F8A07");
 		public static readonly Guid CreateLineLoadCommandGuid = new Guid("6D212B11-2E01-49F9-9732-9B4681C3D9F1");
 		public static readonly Guid CreateLineSupportCommandGuid = new Guid("4293BAF4-88D5-4367-BB11-3DD0949794E1");
 		public static readonly Guid CreateLoadCaseCommandGuid = new Guid("421737B1-BF25-44A9-95F8-BCA26645B5B6");
 		public static readonly Guid CreateMaterialDiagramCommandGuid = new Guid("73B03442-65FB-4F36-BF1A-C699AEA83B8A");
-		public static readonly Guid CreateMaterialPrestressingDiagramCommandGuid = typeof(CreateMaterialPrestressingDiagramCommand).GUID;
+		public static readonly Guid CreateMaterialPrestressingDiagramCommandGuid = new Guid("0D8A1463-2956-4620-912C-BDB993219E6C");
 		public static readonly Guid CreateMember1DCommandGuid = new Guid("82450F5D-B0CE-4063-B77A-6183D51323AD");
 		public static readonly Guid CreateOpeningCommandGuid = new Guid("3EA9C3B1-F42A-4AFB-B56D-97225CAE139E");
 		public static readonly Guid CreatePartiallyLoadedAreaCommandGuid = new Guid("FDBE5C50-6B38-4409-AFE7-0D151DB88E4F");
 		public static readonly Guid CreatePointLoadCommandGuid = new Guid("6F7B6688-17FA-40A2-8DDE-9B257A249854");
 		public static readonly Guid CreatePointSupportCommandGuid = new Guid("80058A1C-7229-41B8-9B19-695E17233877");
 		public static readonly Guid CreatePointSupportDistributedCommandGuid = new Guid("13AA6C4B-9C9F-4991-8FA4-E26A308C9C7B");
-		public static readonly Guid CreatePrestressingTendonCommandGuid = typeof(CreatePrestressingTendonCommand).GUID;
+		public static readonly Guid CreatePrestressingTendonCommandGuid = new Guid("46F168DD-7395-4F1B-B096-8B20EDA2ACAA");
 		public static readonly Guid CreateRectBearingPlateCommandGuid = new Guid("248B00D0-E582-4BBD-8B7C-89DB2ECC6C65");
 		public static readonly Guid CreateReinfAroundDeviceCommandGuid = new Guid("2A80CE13-3F89-47E0-B4E2-9CE6B223AEB9");
 		public static readonly Guid CreateReinfAroundOpeningCommandGuid = new Guid("094CF804-5A8A-4FF0-B2C1-07595172AB7F");
-		public static readonly Guid CreateReinforcementNetWholeWallCommandGuid = typeof(CreateReinforcementNetWholeWallCommand).GUID;
+		public static readonly Guid CreateReinforcementNetWholeWallCommandGuid = new Guid("80E09930-89D4-4510-893D-A9C6F7537446");
 		public static readonly Guid CreateSingleReinfBarCommandGuid = new Guid("12663FCD-A0A6-4820-B739-7F549E6F61A4");
 		public static readonly Guid CreateSlabCutRectCommandGuid = new Guid("826DA2D1-F664-48CA-87C6-64EA90BAAE00");
 		public static readonly Guid CreateSurfaceLoadCommandGuid = new Guid("97A738BF-8F1B-4F40-B1FD-B92691E60776");
