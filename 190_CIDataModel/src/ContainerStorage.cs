@@ -76,5 +76,11 @@ namespace CI.DataModel
 				item.OnStore();
 			}
 		}
+
+		/// <inheritdoc/>
+		public IContainer GetContainer(Guid containerId)
+		{
+			return this.containers.Values.FirstOrDefault(c => c.ContainerId == containerId);
+		}
 	}
 }

@@ -30,5 +30,8 @@ namespace CI.DataModel
 
 		/// <summary>Stores the items changed since the last commit.</summary>
 		void Commit();
+
+		/// <summary>Gets the container under its id (its item type's GUID), null when there is none.</summary>
+		IContainer GetContainer(Guid containerId);
 	}
 }

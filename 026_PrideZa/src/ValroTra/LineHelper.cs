@@ -9,5 +9,11 @@ namespace ValroTra
 		{
 			return location.Root;
 		}
+
+		/// <summary>The project's folder, as the saved project names it.</summary>
+		public static string PublishDialog(ProjectLocationInfo location)
+		{
+			return location.ProjectDir;
+		}
 	}
 }

@@ -16,5 +16,36 @@ namespace PrideZa
 		public string TempDir { get; set; }
 
 		public string TempLibEntReposFile() => Path.Combine(TempDir ?? Root, LibEntReposFileName);
+
+		/// <summary>The folder of the results, in the project's folder and in its temp folder.</summary>
+		public const string ResultsDirName = "Results";
+
+		/// <summary>The project's folder, as the project's files name it.</summary>
+		public string ProjectDir => Root;
+
+		/// <summary>The folder of the library entities that the project works with: their working copy's.</summary>
+		public string LibraryDir => Path.GetDirectoryName(TempLibEntReposFile());
+
+		/// <summary>The project's own file of library entities, and its working copy in the temp folder.</summary>
+		public string ProjectCssFile => Path.Combine(Root, LibEntReposFileName);
+
+		public string CssFile => TempLibEntReposFile();
+
+		/// <summary>The saved connections (a file each), and the folders they are unpacked to while the project is open.</summary>
+		public string ConnectionsDir => Path.Combine(Root, CI.Common.DefaultFileNames.ConnectionDir);
+
+		public string TempConnectionsDir => Path.Combine(TempDir ?? Root, CI.Common.DefaultFileNames.ConnectionDir);
+
+		/// <summary>The substructures' saved results, and the results being calculated (a folder each).</summary>
+		public string ResultsDir => Path.Combine(Root, ResultsDirName);
+
+		public string TempResultsDir => Path.Combine(TempDir ?? Root, ResultsDirName);
+
+		/// <summary>Sets the project's folder and its temp folder (under the project's folder, unless another is given).</summary>
+		public void FixUpPathNames(string projectDir, string tempDir)
+		{
+			Root = projectDir;
+			TempDir = tempDir ?? Path.Combine(projectDir, SyneLin.Constants.ProjectTempDirName);
+		}
 	}
 }

@@ -41,5 +41,11 @@ namespace SyneLin
 		/// application data.
 		/// </summary>
 		public const string SettingsTemplateFolder = "SettingsTemplates";
+
+		/// <summary>
+		/// The folder under a project's folder that holds the project's working copies while it is
+		/// open (the library entities, the results being calculated).
+		/// </summary>
+		public const string ProjectTempDirName = "Temp";
 	}
 }

@@ -30,5 +30,25 @@ namespace CI.Common.Tools
 				File.Delete(path);
 			}
 		}
+
+		/// <summary>Copies the folder with all it holds into another; with move, the source is deleted afterwards.</summary>
+		public static void CopyDirectory(string sourceDir, string destDir, bool move)
+		{
+			Directory.CreateDirectory(destDir);
+			foreach (var file in Directory.GetFiles(sourceDir))
+			{
+				File.Copy(file, Path.Combine(destDir, Path.GetFileName(file)), true);
+			}
+
+			foreach (var dir in Directory.GetDirectories(sourceDir))
+			{
+				CopyDirectory(dir, Path.Combine(destDir, Path.GetFileName(dir)), false);
+			}
+
+			if (move)
+			{
+				DeleteDirectory(sourceDir);
+			}
+		}
 	}
 }
