@@ -168,6 +168,36 @@ namespace Tests
 		}
 
 		// A link as an analysis program's plug-in writes it: its model of the host's selection.
+		// A new project's info is written into its folder and read back when the folder is opened
+		// again, as the project service's create and open do; the open project works in the temp
+		// folder under its own folder.
+		[Fact]
+		public void ProjectInfoIsWrittenOnCreateAndReadBackOnOpen()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "cbt-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(dir);
+			try
+			{
+				var created = new PrideZa.ProjectLocationInfo();
+				created.FixUpPathNames(dir, null);
+				PrideZa.ProjectInfo info = PrideZa.ProjectInfoTools.Create(created, CountryCode.ECEN, PrideZa.OriginType.Checkbot);
+
+				var opened = new PrideZa.ProjectLocationInfo();
+				opened.FixUpPathNames(dir, null);
+				PrideZa.ProjectInfo read = PrideZa.ProjectInfoTools.Get(opened);
+				PrideZa.ProjectsDirectoryStructureHelper.InitProjectTemp(opened, null, read);
+
+				Assert.Equal(info.ProjectId, read.ProjectId);
+				Assert.Equal(CountryCode.ECEN, read.CountryCode);
+				Assert.Equal(PrideZa.OriginType.Checkbot, read.Origin);
+				Assert.True(Directory.Exists(Path.Combine(dir, SyneLin.Constants.ProjectTempDirName, PrideZa.ProjectLocationInfo.ResultsDirName)));
+			}
+			finally
+			{
+				Directory.Delete(dir, true);
+			}
+		}
+
 		private class TestLink : ApplicationBIM
 		{
 			public RequestedItemsType? Requested { get; private set; }
