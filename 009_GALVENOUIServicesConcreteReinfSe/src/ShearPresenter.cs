@@ -19,6 +19,7 @@ using CI.Geometry2D;
 
 namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
 {
+    using Results = GALVENO.Results;
     public static partial class ShearPresenter
     {
         public static void PresentResultShearBase(IReinforcedSection reinfSect,IReinforcedSectModel reinfSectModel, Results.Checks.IResultCheckBase resultBase, Scene2D scene, SetupPresenter setupPresent,double lcsRot)

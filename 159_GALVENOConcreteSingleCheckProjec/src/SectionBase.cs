@@ -22,6 +22,9 @@ namespace GALVENO.Concrete.SingleCheckProject
 
 		public SectionReportSetting ReportSetting { get; } = new SectionReportSetting();
 
+		/// <summary>Gets the blocks of each report chapter of the section.</summary>
+		public CheckResultChapterSetting PresentationSetting { get; } = new CheckResultChapterSetting();
+
 		public ObservableCollection<ISectionExtremeBase> SectionExtremes { get; } = new ObservableCollection<ISectionExtremeBase>();
 
 		public IList<ISectionExtremeBase> Extremes => this.SectionExtremes;

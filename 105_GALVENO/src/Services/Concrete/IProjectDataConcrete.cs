@@ -1,4 +1,5 @@
 using CI.DataModel;
+using GALVENO.Concrete.SingleCheckProject.Protocol;
 using GALVENO.StructModel.Libraries.Material;
 
 namespace GALVENO.Services.Concrete
@@ -13,5 +14,11 @@ namespace GALVENO.Services.Concrete
 
 		/// <summary>Gets or sets the reinforcement of new bars and stirrups.</summary>
 		IMatReinforcement DefaultReinforcementMaterial { get; set; }
+
+		/// <summary>Gets or sets which chapters the project's report holds.</summary>
+		IDocumentSetting DocumentSetting { get; set; }
+
+		/// <summary>Gets or sets whether a new section is a staged one.</summary>
+		bool DefaultStagedSection { get; set; }
 	}
 }

@@ -1,4 +1,5 @@
 using CI.DataModel;
+using GALVENO.Concrete.SingleCheckProject.Protocol;
 using GALVENO.StructModel.Libraries.Material;
 
 namespace GALVENO.Services.Concrete.Ec2
@@ -12,6 +13,10 @@ namespace GALVENO.Services.Concrete.Ec2
 		public IMatConcrete DefaultConcreteMaterial { get; set; }
 
 		public IMatReinforcement DefaultReinforcementMaterial { get; set; }
+
+		public IDocumentSetting DocumentSetting { get; set; } = new DocumentSetting();
+
+		public bool DefaultStagedSection { get; set; }
 
 		public bool CodeEN1992_2 { get; set; }
 

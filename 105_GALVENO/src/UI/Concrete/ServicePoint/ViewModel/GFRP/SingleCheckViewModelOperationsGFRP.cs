@@ -34,6 +34,7 @@ using System.Windows;
 
 namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.GFRP
 {
+    using Results = GALVENO.Results;
     public class SingleCheckViewModelOperationsGFRP : SingleCheckViewModelOperations
     {
         public SingleCheckViewModelOperationsGFRP(SingleCheckViewModel singleCheckViewModel) : base(singleCheckViewModel)
