@@ -2136,3 +2136,11 @@ namespace GALVENO.UI.Concrete.ServicePoint.Data
 namespace GALVENO.UI.Concrete.ServicePoint.Presenters.Section
 {
 }
+
+namespace GALVENO.UI.Constants
+{
+}
+
+namespace GALVENO.ConcServicePresentation.Helpers
+{
+}
