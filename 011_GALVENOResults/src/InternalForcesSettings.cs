@@ -41,5 +41,11 @@ namespace GALVENO.Results
 
 		/// <summary>The load case, combination or result class whose forces are drawn.</summary>
 		public CI.DataModel.IModelItem SelectedLoad { get; set; }
+
+		/// <summary>Whether the internal forces are drawn.</summary>
+		public bool ToDraw { get; set; }
+
+		/// <summary>A copy to edit: the drawing settings' view model swaps it in when an edit is done.</summary>
+		public object Clone() => this.MemberwiseClone();
 	}
 }

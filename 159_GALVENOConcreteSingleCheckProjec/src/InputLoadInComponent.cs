@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace GALVENO.Concrete.SingleCheckProject
 {
 	/// <summary>
@@ -5,5 +7,7 @@ namespace GALVENO.Concrete.SingleCheckProject
 	/// </summary>
 	public class InputLoadInComponent : InputLoad
 	{
+		/// <summary>Gets the ids of the components (tendons, bars) the load acts on.</summary>
+		public List<int> ComponentId { get; } = new List<int>();
 	}
 }

@@ -3,7 +3,7 @@ namespace GALVENO.Concrete.SingleCheckProject
 	/// <summary>
 	/// One load of a two-way slab section: its membrane and bending forces.
 	/// </summary>
-	public class InputLoadSlab
+	public class InputLoadSlab : InputLoad
 	{
 	}
 }

@@ -5,5 +5,18 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results.Ec2
 	/// </summary>
 	public class ResSLSStressLimitationOneCombiEC2 : ResOneCombiExtended
 	{
+		public TypeSLSLimitStressCheck TypeCheck { get; set; }
+
+		/// <summary>Gets or sets the concrete point with the highest check value.</summary>
+		public ResultCheckPoint ConcreteExtremePoint { get; set; }
+
+		/// <summary>Gets or sets the reinforcement bar with the highest check value.</summary>
+		public ResultCheckPoint ReinforcementExtremePoint { get; set; }
+
+		/// <summary>Gets or sets the tendon with the highest check value.</summary>
+		public ResultCheckPoint TendonExtremePoint { get; set; }
+
+		/// <summary>Gets or sets the concrete fibre that decides the check.</summary>
+		public ResultCheckPoint DecisiveConcreteFiber { get; set; }
 	}
 }
