@@ -13,23 +13,20 @@ namespace GALVENO.Concrete.SingleCheckProject.Protocol
 	{
 		private readonly Dictionary<string, ChapterBlocks> chapters = new Dictionary<string, ChapterBlocks>();
 
-		public CheckResultChapterSetting()
-		{
-			var reinfSection = new ChapterBlocks();
-			foreach (string table in new[] { "CssComponents", "ReinforcementMass", "TendonLayers" })
-			{
-				reinfSection.Blocks.Add(new CheckResultBlockSetting { ObjectSetting = table });
-			}
-
-			this.chapters["CI.Services.Concrete.ReinforcedSection.ReinfSection"] = reinfSection;
-		}
-
 		public IChapterPresentSetting GetSetting(string chapter)
 		{
 			if (!this.chapters.TryGetValue(chapter, out ChapterBlocks blocks))
 			{
+				// The blocks are made when a report first asks for the chapter.
 				blocks = new ChapterBlocks();
-				blocks.Blocks.Add(new CheckResultBlockSetting { ObjectSetting = chapter });
+				string[] tables = chapter == "CI.Services.Concrete.ReinforcedSection.ReinfSection"
+					? new[] { "CssComponents", "ReinforcementMass", "TendonLayers" }
+					: new[] { chapter };
+				foreach (string table in tables)
+				{
+					blocks.Blocks.Add(new CheckResultBlockSetting { ObjectSetting = table });
+				}
+
 				this.chapters[chapter] = blocks;
 			}
 

@@ -1,14 +1,20 @@
 using System.Windows;
+using CI.DataModel;
 
 namespace GALVENO.UI.Common
 {
 	/// <summary>
 	/// The routed event by which a control that edits a model item tells its ancestors that the item
-	/// changed: a presenter adds a handler and redraws or refreshes what depends on the item.
+	/// changed: a presenter adds a handler and redraws or refreshes what depends on the item; and the
+	/// container storage of the model, handed down the element tree to the controls that list its
+	/// items.
 	/// </summary>
 	public static class WpfModelItemHelper
 	{
 		public static readonly RoutedEvent ModelItemChangedEvent = EventManager.RegisterRoutedEvent(
 			"ModelItemChanged", RoutingStrategy.Bubble, typeof(ModelItemChangedEventHandler), typeof(WpfModelItemHelper));
+
+		public static readonly DependencyProperty ContainerStorageProperty = DependencyProperty.RegisterAttached(
+			"ContainerStorage", typeof(IContainerStorage), typeof(WpfModelItemHelper), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.Inherits));
 	}
 }
