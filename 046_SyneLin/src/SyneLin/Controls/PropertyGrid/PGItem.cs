@@ -58,9 +58,6 @@ namespace SyneLin.Controls.PropertyGrid
 
         public string TooltipText { get; set; }
 
-        /// <summary>Gets or sets the tool tip: <see cref="TooltipText"/> under the name 014's property grid sets.</summary>
-        public string ToolTip { get => this.TooltipText; set => this.TooltipText = value; }
-
         /// <summary>
         /// Gets or sets the unit shown beside the value.
         /// </summary>
