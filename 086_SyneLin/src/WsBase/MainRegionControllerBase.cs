@@ -1,8 +1,14 @@
 using System;
+using System.Collections.Generic;
+using System.Windows.Controls;
+using CI.ProjectData;
 using Prism.Commands;
 using Prism.Events;
 using Prism.Regions;
+using SyneLin.Common;
+using SyneLin.Common.PlugIn;
 using SyneLin.PlugIn.Framework;
+using SyneLin.WsLib;
 using Unity;
 
 namespace SyneLin.WsBase
@@ -35,6 +41,7 @@ namespace SyneLin.WsBase
             myFrameworkLayout = layout;
             ActionProjectCommand = new DelegateCommand<string>(ProjectAction, CanProjectAction);
             container.RegisterInstance<object>("MainRegionController", this);
+            container.RegisterInstance(WsBaseNames.SolverOptions, new SolverOptions());
         }
 
         /// <summary>Raised when the buttons' states may have changed.</summary>
@@ -189,6 +196,79 @@ namespace SyneLin.WsBase
         {
             OnRefreshUI?.Invoke();
             ActionProjectCommand.RaiseCanExecuteChanged();
+        }
+
+        /// <summary>A saved project was opened; nothing more to do here.</summary>
+        protected virtual void OnProjectOpenned(D data)
+        {
+        }
+
+        /// <summary>The control that shows the project's data; a program without one has none.</summary>
+        protected virtual Control CreateDataControl()
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// Whether the data can be calculated now; exResults tells whether it already holds results.
+        /// </summary>
+        protected virtual bool CalculationReady(D d, ref bool exResults)
+        {
+            exResults = IsCalculated;
+            return d != null;
+        }
+
+        /// <summary>The solver answered; the buttons follow.</summary>
+        public virtual void OnCalculationCallBack(CalculationEventData result)
+        {
+            RefreshUI();
+        }
+
+        /// <summary>The analysis that the solver options ask for; elastic here.</summary>
+        protected virtual SolverOptions.CalculationType GetCalculationType()
+        {
+            return SolverOptions.CalculationType.Elastic;
+        }
+
+        /// <summary>Whether the project can be written to a stream for the command; only an open one.</summary>
+        public virtual bool CanSaveStream(string cmd, string header, string ext, Action<string> callback, byte[] setup = null)
+        {
+            return IsProject;
+        }
+
+        /// <summary>
+        /// Takes the data that a check service gave back; nothing is taken here, the callback runs.
+        /// </summary>
+        protected virtual void SyncWsData(D syncRes, bool calc, Action callback)
+        {
+            callback?.Invoke();
+        }
+
+        /// <summary>The program is idle; nothing deferred here.</summary>
+        protected virtual void OnIdle()
+        {
+        }
+
+        /// <summary>Another plug-in became the actual one; nothing more to do here.</summary>
+        protected virtual void OnChangedActualPlugIn(IPlugIn _old, IPlugIn _new)
+        {
+        }
+
+        /// <summary>The project's data (code, material) of the structural model; none here.</summary>
+        protected virtual IProjectData GetProjectData()
+        {
+            return null;
+        }
+
+        /// <summary>The ribbon's groups are rebuilt for the status; the program adds its own.</summary>
+        protected virtual void OnRegenerateListRibbonGroups(IList<Control> _newList)
+        {
+        }
+
+        /// <summary>What the report shows; a program without a report has none.</summary>
+        protected virtual IReportProvider CreateReportProvider()
+        {
+            return null;
         }
     }
 }
