@@ -1,6 +1,4 @@
 using System;
-using System.Collections.Generic;
-using System.Windows.Controls;
 using CI.ProjectData;
 using Prism.Commands;
 using Prism.Events;
@@ -203,12 +201,6 @@ namespace SyneLin.WsBase
         {
         }
 
-        /// <summary>The control that shows the project's data; a program without one has none.</summary>
-        protected virtual Control CreateDataControl()
-        {
-            return null;
-        }
-
         /// <summary>
         /// Whether the data can be calculated now; exResults tells whether it already holds results.
         /// </summary>
@@ -258,11 +250,6 @@ namespace SyneLin.WsBase
         protected virtual IProjectData GetProjectData()
         {
             return null;
-        }
-
-        /// <summary>The ribbon's groups are rebuilt for the status; the program adds its own.</summary>
-        protected virtual void OnRegenerateListRibbonGroups(IList<Control> _newList)
-        {
         }
 
         /// <summary>What the report shows; a program without a report has none.</summary>
