@@ -15,3 +15,19 @@ namespace GALVENO.UI.StructModel.Libraries.Material.GFRP
 namespace GALVENO.UI.StructModel.Libraries.Material.SIA
 {
 }
+namespace GALVENO.StructModel.Models.EarthquakeResistiveSubModel
+{
+}
+
+namespace PrideZa.Translation.Translation
+{
+}
+
+namespace SyneLin.MprlModel.PlateThickness
+{
+}
+
+namespace SyneLin.MprlServices
+{
+}
+

@@ -1,0 +1,102 @@
+// Namespaces that this part's files import (using lines) but from which they use no type.
+// Declaring them lets those files compile as they are written.
+namespace CI.Analytics
+{
+}
+
+namespace CI.Analytics.Types
+{
+}
+
+namespace CI.ApplicationServices.MainProject
+{
+}
+
+namespace CI.ApplicationServices.Overview
+{
+}
+
+namespace GALVENO.Services.BasicTypes
+{
+}
+
+namespace GALVENO.Services.CommonUI.BillOfMaterials
+{
+}
+
+namespace GALVENO.Services.CommonUI.Setup
+{
+}
+
+namespace GALVENO.Services.CommonUI.Setup.Renderers
+{
+}
+
+namespace GALVENO.Services.ConSetup
+{
+}
+
+namespace GALVENO.Services.DEVELOPMENT
+{
+}
+
+namespace GALVENO.Services.EquilibriumData2D
+{
+}
+
+namespace GALVENO.Services.ModelEntities
+{
+}
+
+namespace GALVENO.Services.Utils
+{
+}
+
+namespace GALVENO.StartupApp.ImportFromEpw
+{
+}
+
+namespace GALVENO.StartupApp.MainAppCommands
+{
+}
+
+namespace GALVENO.StartupApp.Services.Common
+{
+}
+
+namespace GALVENO.StartupApp.Version
+{
+}
+
+namespace GALVENO.UI.Common.AppInfo
+{
+}
+
+namespace GALVENO.UI.CommonUI.Commands
+{
+}
+
+namespace GALVENO.UI.CommonUI.Services
+{
+}
+
+namespace GALVENO.UI.StructModelIntegration.Controls.Common
+{
+}
+
+namespace GALVENO.UI.StructModelIntegration.Controls.CrossSelect
+{
+}
+
+namespace GALVENO.UI.StructModelIntegration.Controls.CrossSelect.Loads
+{
+}
+
+namespace GALVENO.UI.StructModelIntegration.Controls.CrossSelect.Resources
+{
+}
+
+namespace GALVENO.UI.StructModelIntegration.Controls.CrossSelect.Structure
+{
+}
+
