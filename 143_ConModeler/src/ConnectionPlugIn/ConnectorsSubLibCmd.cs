@@ -20,7 +20,7 @@ namespace ConModeler.ConnectionPlugIn
 	/// Editable bolt or anchor layout for a connection. Grid fields hold text lists of millimetre
 	/// values. The fastener kind chosen in AddMyDefine decides which extra fields exist.
 	/// </summary>
-	public class ConnectorsSubLibCmd
+	public class ConnectorsSubLibCmd : ILibCmdSubItem<AnchoringData>
 	{
 		#region myPrivateEnum
 

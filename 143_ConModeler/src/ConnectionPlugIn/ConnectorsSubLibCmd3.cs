@@ -36,7 +36,7 @@ using BoltShearType = SyneLin.Connections.Data.BoltShearType;
 
 namespace ConModeler.ConnectionPlugIn
 {	
-	public class ConnectorsSubLibCmd3
+	public class ConnectorsSubLibCmd3 : ILibCmdSubItem<FasteningData>
 	{
 		public enum HeaderType { RowsPositions, TopBottomLeftRight, VerticalHorizontal, TransverseLongitudinal, TransverseLongitudinal_US, HorizontalVertical_US, Cleat_US }
 

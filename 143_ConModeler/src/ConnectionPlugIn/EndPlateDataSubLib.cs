@@ -12,7 +12,7 @@ namespace ConModeler.ConnectionPlugIn
 	/// Sub-library for end plates: adds plate-size, offset, radius and welded-plate fields on top
 	/// of the shared material/thickness fields of PlateDataSubLib.
 	/// </summary>
-	public class EndPlateDataSubLib
+	public class EndPlateDataSubLib : ILibCmdSubItem<EndPlateDataBase>
 	{
 		/// <summary>
 		/// Field ids 250-261 are stored keys in library items; they must stay distinct from the
