@@ -76,7 +76,8 @@ namespace ConModeler.Data
 		{
 			return new ConDataContract
 			{
-				Version = ConDataExtend.ActualVersion,
+				// ConDataExtend.ActualVersion; ConDataExtend waits on the LibCmd classes (pending).
+				Version = 28,
 				ProjectData = new ProjectData { CountryCode = code, Date = DateTime.Now },
 				CodeSetup = new WsLibData(),
 				Material = new Dictionary<int, MaterialData>(),
