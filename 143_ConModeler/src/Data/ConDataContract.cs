@@ -76,8 +76,7 @@ namespace ConModeler.Data
 		{
 			return new ConDataContract
 			{
-				// ConDataExtend.ActualVersion; ConDataExtend waits on the LibCmd classes (pending).
-				Version = 28,
+				Version = ConDataExtend.ActualVersion,
 				ProjectData = new ProjectData { CountryCode = code, Date = DateTime.Now },
 				CodeSetup = new WsLibData(),
 				Material = new Dictionary<int, MaterialData>(),

@@ -27,14 +27,9 @@ using Unity;
 
 namespace ConModeler.Data
 {
-	public static class ConDataExtend
+	public static partial class ConDataExtend
 	{
 		private static PrideZa.Diagnostics.IIdeaLogger ideaLogger = PrideZa.Diagnostics.IdeaDiagnostics.GetLogger("conmodeler.data.condataextend");
-
-		/// <summary>
-		/// Vždy upravit současnou verzi pokud je ona, či je v nejbližším čase připravena k vydání
-		/// </summary>
-		public const int ActualVersion = 28;
 
 		private static LibCommandFactory factory = null;
 
