@@ -30,5 +30,8 @@ namespace GALVENO.StructModel.Structure
 
 		/// <inheritdoc/>
 		public IList<IConnectedMember> ConnectedMembers { get; } = new List<IConnectedMember>();
+
+		/// <inheritdoc/>
+		public string ProjectFileName { get; set; }
 	}
 }

@@ -14,5 +14,8 @@ namespace GALVENO.StructModel.Structure
 
 		/// <summary>Gets the members joined in the connection.</summary>
 		IList<IConnectedMember> ConnectedMembers { get; }
+
+		/// <summary>Gets or sets the file of the connection's project, relative to the structure's project folder.</summary>
+		string ProjectFileName { get; set; }
 	}
 }
