@@ -104,6 +104,7 @@ namespace SyneLin.WsLibCssService
 		CZ_CSN,
 		RU_SNIP,
 		CZ_CSN_3an_2017,
-		NA_GOST_R_54257_2010_Annex_6
+		NA_GOST_R_54257_2010_Annex_6,
+		Generic
 	}
 }
