@@ -18,5 +18,8 @@ namespace GALVENO.UI.Common
             get { return (string)this.GetValue(ChapterDescriptionProperty); }
             set { this.SetValue(ChapterDescriptionProperty, value); }
         }
+
+        /// <summary>The explanation rows the chapter collects from its tables.</summary>
+        public ExplanationTable Explanations { get; } = new ExplanationTable();
     }
 }
