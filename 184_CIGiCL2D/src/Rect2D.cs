@@ -67,5 +67,9 @@ namespace CI.GiCL2D
 			Right = System.Math.Max(Right, point.X);
 			Bottom = System.Math.Max(Bottom, point.Y);
 		}
+
+		public static implicit operator Rect2D(Rect rect) => new Rect2D(rect);
+
+		public static implicit operator Rect(Rect2D rect) => rect.IsEmpty ? Rect.Empty : new Rect(new Point(rect.Left, rect.Top), new Point(rect.Right, rect.Bottom));
 	}
 }

@@ -1,0 +1,14 @@
+// Part of the 2D drawing scene (see ISceneItem.cs).
+using System.Collections.Generic;
+using CI.GiCL2D;
+
+namespace CI.SceneDrw2D
+{
+  /// <summary>
+  /// The drawing context of one item, opened by <see cref="ISceneDC.OpenSceneItemDC"/>.
+  /// </summary>
+  public interface ISceneItemDC
+  {
+    void DrawRegion(IEnumerable<Path2D.Polyline> polylines, Scene2D.Pen pen, Scene2D.Brush brush);
+  }
+}
