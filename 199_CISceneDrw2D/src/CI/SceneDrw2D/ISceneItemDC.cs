@@ -1,5 +1,6 @@
 // Part of the 2D drawing scene (see ISceneItem.cs).
 using System.Collections.Generic;
+using System.Windows;
 using CI.GiCL2D;
 
 namespace CI.SceneDrw2D
@@ -10,5 +11,7 @@ namespace CI.SceneDrw2D
   public interface ISceneItemDC
   {
     void DrawRegion(IEnumerable<Path2D.Polyline> polylines, Scene2D.Pen pen, Scene2D.Brush brush);
+
+    void DrawPolyLine(IList<Point> points, Scene2D.Pen pen);
   }
 }
