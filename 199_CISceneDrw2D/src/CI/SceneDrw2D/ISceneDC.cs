@@ -11,5 +11,7 @@ namespace CI.SceneDrw2D
     void CloseSceneItemDC(ISceneItemDC itemDC);
 
     Scene2D.Pen FindDefaultPen();
+
+    double DependLength(double length);
   }
 }

@@ -13,5 +13,9 @@ namespace CI.SceneDrw2D
     void DrawRegion(IEnumerable<Path2D.Polyline> polylines, Scene2D.Pen pen, Scene2D.Brush brush);
 
     void DrawPolyLine(IList<Point> points, Scene2D.Pen pen);
+
+    void DrawMark(Point position, Scene2D.MarkShape shape, double size, System.Windows.Media.Color color, System.Windows.Media.Color fillColor);
+
+    void DrawText(string text, double height, Point position, double angle, Point offset, Scene2D.TextAlign align, Scene2D.FontPattern font);
   }
 }

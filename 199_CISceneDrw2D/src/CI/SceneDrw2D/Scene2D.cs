@@ -863,6 +863,7 @@ namespace CI.SceneDrw2D
       LEFT_BOTTOM = BottomLeft,
       bottomLeft = BottomLeft,
       DownLeft = BottomLeft,
+      DwnLeft = BottomLeft,
       LeftDown = BottomLeft,
       BottomCenter = Center | Bottom,
       CenterBottom = BottomCenter,
