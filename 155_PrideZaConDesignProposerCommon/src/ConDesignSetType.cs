@@ -8,5 +8,12 @@ namespace PrideZa.ConDesignProposer.Common
 		Private = 0,
 		Idea = 1,
 		Company = 2,
+
+		// The names that 091's design-set dialogs give the same kinds.
+		IdeaSet = Idea,
+		Internal = Private,
+		DefaultPrivateSet = Private,
+		External = Company,
+		DefaultCompanySet = Company,
 	}
 }

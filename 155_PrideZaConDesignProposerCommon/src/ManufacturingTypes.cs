@@ -15,5 +15,8 @@ namespace PrideZa.ConDesignProposer.Common
 		/// Equals Welded | Bolted; keep it at 3 if either value changes.
 		/// </summary>
 		WeldedAndBolted = 3, //Welded & Bolted
+
+		/// <summary>The name that 091's browser gives <see cref="Cleat"/>.</summary>
+		CCWBC = Cleat,
 	}
 }

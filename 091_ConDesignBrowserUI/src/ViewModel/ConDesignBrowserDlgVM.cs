@@ -1,6 +1,7 @@
 using SyneLin.Controls;
 using PrideZa.ConDesignProposer;
 using PrideZa.ConDesignProposer.Common;
+using ConType = PrideZa.ConDesignProposer.Common.ManufacturingTypes;
 using PrideZa.Diagnostics;
 using Prism.Commands;
 using System;
@@ -236,10 +237,10 @@ namespace ConDesignBrowserUI.ViewModel
 
 			// ConType is a flag set; an item that is both bolted and welded passes when either
 			// flag is ticked in the filter bar.
-			bool bolted = (item.ConType & ManufacturingTypes.Bolted) == ManufacturingTypes.Bolted;
-			bool welded = (item.ConType & ManufacturingTypes.Welded) == ManufacturingTypes.Welded;
-			bool CCWBC = (item.ConType & ManufacturingTypes.Cleat) == ManufacturingTypes.Cleat;
-			bool Anchoring = (item.ConType & ManufacturingTypes.Anchoring) == ManufacturingTypes.Anchoring;
+			bool bolted = (item.ConType & ConType.Bolted) == ConType.Bolted;
+			bool welded = (item.ConType & ConType.Welded) == ConType.Welded;
+			bool CCWBC = (item.ConType & ConType.CCWBC) == ConType.CCWBC;
+			bool Anchoring = (item.ConType & ConType.Anchoring) == ConType.Anchoring;
 
 			if (this.FilterBar.Cleat & CCWBC)
 			{

@@ -48,7 +48,7 @@ namespace ConDesignBrowserUI.ViewModel
 
 			// Starts in Current mode only when the model's typology equals the current one;
 			// otherwise Any.
-			myTopologyFilter = model.RequiredTypology == currentTopology ? TopologyFilter.Current : TopologyFilter.None;
+			myTopologyFilter = model.RequiredTypology == currentTopology ? TopologyFilter.Current : TopologyFilter.Any;
 
 			ClearCommand = new DelegateCommand(() => { this.FullText = string.Empty; });
 		}

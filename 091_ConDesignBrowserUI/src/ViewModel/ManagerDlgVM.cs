@@ -409,8 +409,8 @@ namespace ConDesignBrowserUI.ViewModel
                     var ideaSetId = new Guid(ConDesignProposer.PrideZaDesignSetID);
                     
                     var designSetsQueryable = this.conDesignProposer.ProposeDesignSets();
-                    var privateSets = designSetsQueryable.Where(w => w.Type == ConDesignSetType.Private && w.Id != ideaSetId);
-                    var companySets = designSetsQueryable.Where(w => w.Type == ConDesignSetType.Company && w.Id != ideaSetId);
+                    var privateSets = designSetsQueryable.Where(w => w.Type == ConDesignSetType.Internal && w.Id != ideaSetId);
+                    var companySets = designSetsQueryable.Where(w => w.Type == ConDesignSetType.External && w.Id != ideaSetId);
                     bool isPrivateSetPresent = privateSets.Any();
                     bool isCompaySetPresent = companySets.Any();
 

@@ -116,11 +116,11 @@ namespace ConDesignBrowserUI.ViewModel
         {
             switch (cds.Type)
             {
-                case ConDesignSetType.Idea:
+                case ConDesignSetType.IdeaSet:
                     return Properties.Resources.Publish_IdeaSet;
-                case ConDesignSetType.Company:
+                case ConDesignSetType.DefaultCompanySet:
                     return Properties.Resources.Publish_CompanySet;
-                case ConDesignSetType.Private:
+                case ConDesignSetType.DefaultPrivateSet:
                     return Properties.Resources.Publish_PrivateSet;
                 default:
                     return Properties.Resources.Publish_InvalidDesignSet;
@@ -325,12 +325,12 @@ namespace ConDesignBrowserUI.ViewModel
 
             foreach (var cds in myCDSList)
             {
-                if (cds.Type == ConDesignSetType.Private)
+                if (cds.Type == ConDesignSetType.DefaultPrivateSet)
                 {
                     privateSetFound = true;
                 }
 
-                if (cds.Type == ConDesignSetType.Company)
+                if (cds.Type == ConDesignSetType.DefaultCompanySet)
                 {
                     companySetFound = true;
                 }
@@ -340,7 +340,7 @@ namespace ConDesignBrowserUI.ViewModel
             if (!privateSetFound)
             {
                 ConDesignSet cds = new ConDesignSet();
-                cds.Type = ConDesignSetType.Private;
+                cds.Type = ConDesignSetType.DefaultPrivateSet;
                 cds.Name = PrideZa.Translation.Resources.Publish_PrivateSet;
                 myCDSList.Add(cds);
             }
@@ -348,7 +348,7 @@ namespace ConDesignBrowserUI.ViewModel
             if (!companySetFound)
             {
                 ConDesignSet cds = new ConDesignSet();
-                cds.Type = ConDesignSetType.Company;
+                cds.Type = ConDesignSetType.DefaultCompanySet;
                 cds.Name = PrideZa.Translation.Resources.Publish_CompanySet;
                 myCDSList.Add(cds);
             }

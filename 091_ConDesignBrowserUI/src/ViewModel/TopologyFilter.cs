@@ -18,6 +18,11 @@ namespace ConDesignBrowserUI.ViewModel
 		/// <summary>
 		/// Custom selected typology
 		/// </summary>
-		Selection
+		Selection,
+
+		/// <summary>
+		/// Another name of <see cref="None"/>: any topology.
+		/// </summary>
+		Any = None
 	}
 }
