@@ -97,6 +97,9 @@ namespace CI.DataModel
 		}
 
 		/// <inheritdoc/>
+		public T this[int id] => this.GetValue(id);
+
+		/// <inheritdoc/>
 		public T GetValue(int id)
 		{
 			return this.items[id];

@@ -20,6 +20,9 @@ namespace CI.DataModel
 		/// <summary>Gets the item stored under the id.</summary>
 		T GetValue(int id);
 
+		/// <summary>Gets the item stored under the id, as <see cref="GetValue"/>.</summary>
+		T this[int id] { get; }
+
 		/// <summary>Removes the item.</summary>
 		void Remove(T item);
 

@@ -166,6 +166,8 @@ namespace PrideZa.Store.Model
             return typeof(InterfaceT);
         }
 
+        public InterfaceT this[int id] => GetValue(id);
+
         public InterfaceT GetValue(int id)
         {
             // The indexer throws KeyNotFoundException for an unknown id; use TryGetValue when the

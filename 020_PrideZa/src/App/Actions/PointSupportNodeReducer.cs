@@ -41,7 +41,7 @@ namespace App.Actions
             {
                 // Logging reads container[item.Id] before Set overwrites it, so each item's Id
                 // must already be stored.
-                changelog.EvaluateChange(() => ObjectDiffTools.GetDifferences(container.GetValue(item.Id), item));
+                changelog.EvaluateChange(() => ObjectDiffTools.GetDifferences(container[item.Id], item));
                 container.Set(item, item.Id);
             }
         }
