@@ -2,7 +2,7 @@ using System.Runtime.Remoting;
 using System.Windows;
 using System.Reflection;
 
-namespace ConModeler.ClassDictionary
+namespace ConModeler
 {
     /// <summary>
     /// Each class here is sealed and declares only a static readonly field with no initializer, so
