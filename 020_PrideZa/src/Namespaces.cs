@@ -20,3 +20,7 @@ namespace PrideZa.Structure.Results.Extensions
 namespace PrideZa.Structure.Services.CheckServices
 {
 }
+
+namespace PrideZa.SMemberStore.Reducers.Structure.ActionHandler
+{
+}
