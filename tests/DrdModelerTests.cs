@@ -53,5 +53,20 @@ namespace Tests
 			Assert.Equal(0.5, read.Increment);
 			Assert.True(read.IncludePrestressing);
 		}
+
+		// The calculator reads the optimized area of each reinforcement group from the solver's
+		// result blocks: the group keeps the one value under AREA_CX_CY, and a block of the wrong
+		// length is refused with CI's exception, before anything is kept.
+		[Fact]
+		public void OptimizedGroupKeepsItsAreaAndRefusesAWrongBlock()
+		{
+			var group = new SyneLin.DRDesignCalculator.Result.ResultOptimizedGroup(7);
+			group.SetValues(new[] { 0.0025f });
+
+			var ex = Assert.Throws<CI.Exceptions.BaseException>(() => group.SetValues(new[] { 1f, 2f }));
+
+			Assert.Equal(0.0025f, group.GetValue((int)SyneLin.DRDesignCalculator.Result.OptimizedAreaFlag.AREA_CX_CY));
+			Assert.Equal(CI.Exceptions.Messages.INVALID_GROUP_VALUES, ex.Message);
+		}
 	}
 }
