@@ -8,5 +8,11 @@ namespace GALVENO.StructModel.Structure
 	{
 		/// <summary>Gets a value indicating whether the geometry gives a path the tendon can follow.</summary>
 		bool IsValid { get; }
+
+		/// <summary>Gets or sets what the tendon is laid along.</summary>
+		ITendonReferenceGeometry ReferenceGeometry { get; set; }
+
+		/// <summary>Gets or sets the source geometry the tendon's path is worked out from.</summary>
+		ITendonSourceGeometry SourceGeometry { get; set; }
 	}
 }
