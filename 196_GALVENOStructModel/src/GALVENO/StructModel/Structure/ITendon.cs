@@ -21,5 +21,8 @@ namespace GALVENO.StructModel.Structure
 
 		/// <summary>Gets or sets the geometry of the tendon.</summary>
 		ITendonGeometry Geometry { get; set; }
+
+		/// <summary>Gets or sets whether the tendon is locked against editing (1) or not (0).</summary>
+		int Locked { get; set; }
 	}
 }
