@@ -215,6 +215,21 @@ namespace Tests
 			results.GetResultsVal(4, 0, out float[] values);
 			Assert.Equal(new float[6], values);
 		}
+
+		// Tendon client job: the client's setup (shown task, projection) changes through its wrapper,
+		// and the undo service takes a change back.
+		[Fact]
+		public void TendonClientSetupChangeIsUndone()
+		{
+			var setup = new PlugIn.TendonClient.MainSetupDataWr();
+			var undo = new SyneLin.Common.UrService();
+			undo.RegistreClient(setup);
+			setup.ActualTaskID = PlugIn.TendonService.TaskIdent.Steel;
+			setup.ActualTaskID = PlugIn.TendonService.TaskIdent.ConnectDesign;
+			undo.GoUndo();
+			Assert.Equal(PlugIn.TendonService.TaskIdent.Steel, setup.ActualTaskID);
+			Assert.Equal(1, undo.CountUndo);
+		}
 	}
 #pragma warning restore CS0612, CS0618
 }

@@ -79,5 +79,13 @@ namespace SyneLin.Common
             OnClientChange?.Invoke(this, key, type, oldValue, newValue);
             OnWrapperChanged?.Invoke(this, key, type, oldValue, newValue);
         }
+
+        /// <summary>The value of the property that the expression names (its name is the key).</summary>
+        public X GetProperty<X>(System.Linq.Expressions.Expression<Func<X>> property) => GetProperty<X>(PropertyKey(property));
+
+        /// <summary>Sets the property that the expression names (its name is the key).</summary>
+        public void SetProperty<X>(System.Linq.Expressions.Expression<Func<X>> property, X value) => SetProperty(PropertyKey(property), value);
+
+        private static string PropertyKey<X>(System.Linq.Expressions.Expression<Func<X>> property) => ((System.Linq.Expressions.MemberExpression)property.Body).Member.Name;
     }
 }
