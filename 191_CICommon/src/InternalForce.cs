@@ -56,5 +56,20 @@ namespace CI.Common
 		{
 			return new InternalForce(N, Qy, Qz, Mx, My, Mz);
 		}
+
+		/// <summary>Initializes a new instance of the <see cref="InternalForce"/> class with a copy of the given forces.</summary>
+		public InternalForce(GALVENO.Analysis.IInternalForce force)
+			: this(force.N, force.Qy, force.Qz, force.Mx, force.My, force.Mz)
+		{
+		}
+
+		/// <summary>
+		/// Returns these forces with their point of action moved by (dy, dz) in the section's plane:
+		/// the forces stay, and the moments take in those of N, Qy and Qz about the new point.
+		/// </summary>
+		public InternalForce Move(double dy, double dz)
+		{
+			return new InternalForce(N, Qy, Qz, Mx + Qz * dy - Qy * dz, My + N * dz, Mz - N * dy);
+		}
 	}
 }

@@ -18,5 +18,8 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results.Ec2
 
 		/// <summary>Gets or sets the concrete fibre that decides the check.</summary>
 		public ResultCheckPoint DecisiveConcreteFiber { get; set; }
+
+		/// <summary>Gets or sets the creep of the concrete that the long-term stresses are worked out with.</summary>
+		public IResCreepAndShrinkageOneTimeInterval CreepCoefficient { get; set; }
 	}
 }

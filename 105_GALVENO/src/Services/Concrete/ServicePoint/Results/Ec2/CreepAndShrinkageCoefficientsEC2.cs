@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+
+namespace GALVENO.Services.Concrete.ServicePoint.Results.Ec2
+{
+	/// <summary>
+	/// The creep coefficients and shrinkage strains of a section (EN 1992-1-1 3.1.4), one entry a
+	/// time interval, creep and shrinkage mixed.
+	/// </summary>
+	public class CreepAndShrinkageCoefficientsEC2 : ResListChecks
+	{
+		/// <summary>Gets the creep and shrinkage entries.</summary>
+		public List<IResCreepAndShrinkageOneTimeInterval> CreepAndShrinkage { get; } = new List<IResCreepAndShrinkageOneTimeInterval>();
+	}
+}
