@@ -1,7 +1,8 @@
 using System.Globalization;
 using GALVENO.UI.Common.HtmlProtocol.Helpers;
+using GALVENO.UI.Common.HtmlProtocol;
 
-namespace GALVENO.UI.Common.HtmlProtocol
+namespace GALVENO.UI.Common
 {
     /// <summary>
     /// A table block of a chapter: its title and the table (each column a row when transposed),
