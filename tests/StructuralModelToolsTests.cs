@@ -108,5 +108,29 @@ namespace Tests
 				Assert.Same(node, second.StartPoint.Element);
 			}
 		}
+
+		// A section drawn as a free outline (a T, flange 0.6 x 0.1, web 0.2, 0.5 high) takes the
+		// kind of a parametric T master: it becomes a ShapeT of the measured dimensions, whose
+		// outline gives the hand area b * tf + tw * (h - tf).
+		[Fact]
+		public void GeneralCssBecomesParametricTee()
+		{
+			var master = new CrossSection();
+			master.Components.Add(new CssComponent(new CI.Geometry2D.ShapeT(0.3, 0.4, 0.05, 0.1), null));
+			var outline = new CI.Geometry2D.Polygon2D(new[] { new System.Windows.Point(-0.1, 0), new System.Windows.Point(0.1, 0), new System.Windows.Point(0.1, 0.4),
+				new System.Windows.Point(0.3, 0.4), new System.Windows.Point(0.3, 0.5), new System.Windows.Point(-0.3, 0.5), new System.Windows.Point(-0.3, 0.4), new System.Windows.Point(-0.1, 0.4), new System.Windows.Point(-0.1, 0) });
+			var slave = new CrossSection();
+			slave.Components.Add(new CssComponent(new CI.Geometry2D.Region2D(new CI.Geometry2D.PolyLine2D(outline)), null));
+
+			StructuralModelOperations.ConvertGeneralCss(master, slave);
+
+			var tee = Assert.IsType<CI.Geometry2D.ShapeT>(slave.Components.Items[0].Geometry);
+			Assert.Equal(0.6, tee.Width, 9);
+			Assert.Equal(0.5, tee.Height, 9);
+			Assert.Equal(0.1, tee.TopFlangeWidth, 9);
+			Assert.Equal(0.2, tee.WallWidth, 9);
+			Assert.Equal(CrossSectionType.OneComponentCss, slave.CrossSectionType);
+			Assert.Equal(0.6 * 0.1 + 0.2 * 0.4, slave.CssCharact.A, 9);
+		}
 	}
 }

@@ -1,0 +1,49 @@
+using System.Windows;
+
+namespace CI.Geometry2D
+{
+	/// <summary>
+	/// An I: a top flange and a bottom flange of their own widths and thicknesses on a web,
+	/// Height high in all, centred on the origin; a 45 degree haunch TopHaunch (BottomHaunch)
+	/// high joins the web to the top (bottom) flange on each side.
+	/// </summary>
+	public class ShapeIBase : Region2D
+	{
+		public ShapeIBase(double topFlangeWidth, double bottomFlangeWidth, double height, double topFlangeThickness, double bottomFlangeThickness, double webThickness, double topHaunch, double bottomHaunch)
+		{
+			TopFlangeWidth = topFlangeWidth;
+			BottomFlangeWidth = bottomFlangeWidth;
+			Height = height;
+			TopFlangeThickness = topFlangeThickness;
+			BottomFlangeThickness = bottomFlangeThickness;
+			WebThickness = webThickness;
+			TopHaunch = topHaunch;
+			BottomHaunch = bottomHaunch;
+			double bt = topFlangeWidth / 2, bb = bottomFlangeWidth / 2, w = webThickness / 2, yb = bottomFlangeThickness, yt = height - topFlangeThickness;
+			Outline = ShapeOutline.Polygon(
+				new[]
+				{
+					new Point(-bb, 0), new Point(bb, 0), new Point(bb, yb), new Point(w + bottomHaunch, yb), new Point(w, yb + bottomHaunch), new Point(w, yt - topHaunch), new Point(w + topHaunch, yt),
+					new Point(bt, yt), new Point(bt, height), new Point(-bt, height), new Point(-bt, yt), new Point(-w - topHaunch, yt), new Point(-w, yt - topHaunch), new Point(-w, yb + bottomHaunch),
+					new Point(-w - bottomHaunch, yb), new Point(-bb, yb),
+				},
+				height);
+		}
+
+		public double TopFlangeWidth { get; }
+
+		public double BottomFlangeWidth { get; }
+
+		public double Height { get; }
+
+		public double TopFlangeThickness { get; }
+
+		public double BottomFlangeThickness { get; }
+
+		public double WebThickness { get; }
+
+		public double TopHaunch { get; }
+
+		public double BottomHaunch { get; }
+	}
+}
