@@ -3,18 +3,18 @@ using System.Windows;
 namespace CI.Geometry2D
 {
 	/// <summary>
-	/// A U open at its top: a base Width wide and BottomThickness thick, and two walls of their own
-	/// thicknesses at its ends, Height high in all, centred on the origin.
+	/// A U open at its top: a base B wide and Tb thick, and two walls (Tl thick on the left, Tr on
+	/// the right) at its ends, H high in all, centred on the origin.
 	/// </summary>
 	public class ShapeU : Region2D
 	{
 		public ShapeU(double width, double height, double bottomThickness, double leftThickness, double rightThickness)
 		{
-			Width = width;
-			Height = height;
-			BottomThickness = bottomThickness;
-			LeftThickness = leftThickness;
-			RightThickness = rightThickness;
+			B = width;
+			H = height;
+			Tb = bottomThickness;
+			Tl = leftThickness;
+			Tr = rightThickness;
 			double b = width / 2;
 			Outline = ShapeOutline.Polygon(
 				new[]
@@ -25,14 +25,14 @@ namespace CI.Geometry2D
 				height);
 		}
 
-		public double Width { get; }
+		public double B { get; }
 
-		public double Height { get; }
+		public double H { get; }
 
-		public double BottomThickness { get; }
+		public double Tb { get; }
 
-		public double LeftThickness { get; }
+		public double Tl { get; }
 
-		public double RightThickness { get; }
+		public double Tr { get; }
 	}
 }
