@@ -132,5 +132,23 @@ namespace Tests
 			Assert.Equal(CrossSectionType.OneComponentCss, slave.CrossSectionType);
 			Assert.Equal(0.6 * 0.1 + 0.2 * 0.4, slave.CssCharact.A, 9);
 		}
+
+		// The XML import reads its definition file: a property's name and its enumeration's
+		// display names by the property's id; a property that is not defined gives the default.
+		[Fact]
+		public void XmlImportReadsDefinitionProperties()
+		{
+			System.Xml.Linq.XNamespace ns = "urn:def";
+			var def = System.Xml.Linq.XElement.Parse("<item xmlns='urn:def' ideString='beam'><childProperty id='7' name='Section'>"
+				+ "<simpleTypeRef><member value='1' displayName='Rect'/><member value='2' displayName='Tee'/></simpleTypeRef></childProperty></item>");
+
+			Assert.Equal("Section", XMLImportTools.GetPropertyName("x", ns, def, "7"));
+			Assert.Equal("x", XMLImportTools.GetPropertyName("x", ns, def, "8"));
+			var names = XMLImportTools.GetEnumNames(ns, def, "7");
+			Assert.Equal("Rect", names[1]);
+			Assert.Equal("Tee", names[2]);
+			Assert.Null(XMLImportTools.GetEnumNames(ns, def, "8"));
+			Assert.Same(def, XMLImportTools.GetContainerDef(ns, new System.Xml.Linq.XElement("root", def), "beam"));
+		}
 	}
 }

@@ -274,5 +274,29 @@ namespace StructuralModelTools
             return -1;
         }
 
+        private static readonly PrideZa.Diagnostics.IIdeaLogger importLogger = PrideZa.Diagnostics.IdeaDiagnostics.GetLogger(typeof(XMLImportTools).FullName);
+
+        private static readonly HashSet<string> loggedTexts = new HashSet<string>();
+
+        /// <summary>
+        /// Logs what a header read gave (value) for its text and the input it came from, with the
+        /// message: each line once, as a warning where nothing was read.
+        /// </summary>
+        private static void LogOnce(string value, string text, string input, string message)
+        {
+            string read = text.Contains("{0}") ? string.Format(text, input) : string.Join(" ", text, input);
+            string line = string.Join(" ", new[] { value, read, message }.Where(s => !string.IsNullOrEmpty(s)));
+            if (loggedTexts.Add(line))
+            {
+                if (string.IsNullOrEmpty(value))
+                {
+                    importLogger.LogWarning(line);
+                }
+                else
+                {
+                    importLogger.LogInformation(line);
+                }
+            }
+        }
     }
 }
