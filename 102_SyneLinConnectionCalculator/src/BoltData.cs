@@ -18,6 +18,9 @@ namespace SyneLin.ConnectionCalculator
 
         public double HoleDiameter { get; set; }
 
+        /// <summary>Mean of the head's (or nut's) across-points and across-flats size, for punching.</summary>
+        public double HeadDiameter { get; set; }
+
         /// <summary>Middle of the range of hole diameters.</summary>
         public double HoleDiameterSpan { get; set; }
 

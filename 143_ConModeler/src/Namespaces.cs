@@ -711,3 +711,7 @@ namespace ConModeler.ConnectionPlugIn.Modifications
 namespace GALVENO.UI.Common.CIMath
 {
 }
+
+namespace OmInterface
+{
+}

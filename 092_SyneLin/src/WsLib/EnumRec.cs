@@ -27,8 +27,11 @@ namespace SyneLin.WsLib
         [DataMember]
         public string Name { get; set; }
 
-        /// <summary>The code as the parameter stores it.</summary>
-        public string Value => Convert.ToString(Id);
+        /// <summary>The code.</summary>
+        public T Value => Id;
+
+        /// <summary>The text shown.</summary>
+        public string Description => Name;
 
         public override string ToString() => Name;
     }

@@ -69,7 +69,7 @@ namespace SyneLin.WsLib
 		public void AddEnum<T>(int id, string header, string description, T value, IEnumerable<EnumRec<T>> choices)
 		{
 			var rec = this.AddRec(id, TypeValue.Combo.ToString(), header, description, TypeUnit.None);
-			rec.EnumDef = choices.Select(c => new EnumRec<string>(c.Value, c.Name)).ToList();
+			rec.EnumDef = choices.Select(c => new EnumRec<string>(Convert.ToString(c.Value), c.Name)).ToList();
 			this.InitData.WriteEnum(id, value);
 		}
 

@@ -6,7 +6,7 @@ using Unity;
 namespace ConModeler.ConnectionPlugIn
 {
 	/// <summary>
-	/// Makes the connection app's code setup items (EN, AISC, RUS) by the id of their type.
+	/// Makes the connection app's code setup items (EN, AISC; RUS's item is another version, kept out) by the id of their type.
 	/// </summary>
 	public class CodeSetupFactory : WsLibFactory<CodeSetupItem>
 	{
@@ -18,7 +18,6 @@ namespace ConModeler.ConnectionPlugIn
 		{
 			base.RegistrationByType(typeof(CodeSetupItemEN));
 			base.RegistrationByType(typeof(CodeSetupItemAISC));
-			base.RegistrationByType(typeof(CodeSetupItemRUS));
 		}
 
 		/// <summary>The id of the setup item of the project's design code; Guid.Empty for a code with none.</summary>
@@ -31,8 +30,6 @@ namespace ConModeler.ConnectionPlugIn
 				return base.GetTypeID(typeof(CodeSetupItemEN));
 			case CodeType.AISC:
 				return base.GetTypeID(typeof(CodeSetupItemAISC));
-			case CodeType.RUS:
-				return base.GetTypeID(typeof(CodeSetupItemRUS));
 			}
 			return Guid.Empty;
 		}

@@ -514,7 +514,7 @@ namespace ConModeler.ConnectionPlugIn
 		/// Copies the exchange model into the stored data. Only some of the fields that ToIOMCommon
 		/// reads are written here.
 		/// </summary>
-		public void FromIOMCommon(ConnectionSetup codeSetup, LibItemData libData)
+		public void FromIOMCommon(WS.ConnectionSetup codeSetup, LibItemData libData)
 		{
 			libData.WriteDouble((int)CodeSetupId.MeshMinSize, codeSetup.MinSize);
 			libData.WriteDouble((int)CodeSetupId.MeshMaxSize, codeSetup.MaxSize);
@@ -545,7 +545,7 @@ namespace ConModeler.ConnectionPlugIn
 		/// without a presence check. Every other field is read only when present, so a missing
 		/// entry leaves the current model value in place.
 		/// </summary>
-		public void ToIOMCommon(ConnectionSetup connectionSetup, LibItemData libData)
+		public void ToIOMCommon(WS.ConnectionSetup connectionSetup, LibItemData libData)
 		{
 			connectionSetup.MinSize = libData.ReadDouble((int)CodeSetupId.MeshMinSize);
 			connectionSetup.MaxSize = libData.ReadDouble((int)CodeSetupId.MeshMaxSize);
@@ -1112,8 +1112,8 @@ namespace ConModeler.ConnectionPlugIn
 
 		#endregion Methods
 
-		public abstract void FromIOM(LibItemData libItemData, ConnectionSetup connectionSetupIOM);
+		public abstract void FromIOM(LibItemData libItemData, WS.ConnectionSetup connectionSetupIOM);
 
-		public abstract void ToIOM(LibItemData libItemData, ConnectionSetup connectionSetup);
+		public abstract void ToIOM(LibItemData libItemData, WS.ConnectionSetup connectionSetup);
 	}
 }

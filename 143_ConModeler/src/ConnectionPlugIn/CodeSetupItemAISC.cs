@@ -8,6 +8,7 @@ using PrideZa.ConnectionBasicTypes.Data;
 using System;
 using System.Linq;
 using System.Runtime.InteropServices;
+using ConeBreakoutCheckType = PrideZa.ConnectionBasicTypes.Data.ConeBreakoutCheckType;
 
 
 namespace ConModeler.ConnectionPlugIn
@@ -257,7 +258,7 @@ namespace ConModeler.ConnectionPlugIn
         /// when its id is present, so values missing from the library keep whatever the setup
         /// already holds.
         /// </summary>
-        public override void ToIOM(LibItemData libItemData, ConnectionSetup connectionSetup)
+        public override void ToIOM(LibItemData libItemData, SyneLin.OpenModel.ConnectionSetup connectionSetup)
         {
             SteelSetupAISC steelSetupAISC = connectionSetup.SteelSetup as SteelSetupAISC;
 
@@ -339,7 +340,7 @@ namespace ConModeler.ConnectionPlugIn
         /// Writes open-model values into the library data without presence checks. The AISC factors
         /// are written only when the steel setup is the AISC type.
         /// </summary>
-        public override void FromIOM(LibItemData libData, ConnectionSetup codeSetup)
+        public override void FromIOM(LibItemData libData, SyneLin.OpenModel.ConnectionSetup codeSetup)
         {
             libData.WriteDouble(15, codeSetup.FrictionCoefficient);
             libData.WriteBool(131, codeSetup.CheckDetailing);

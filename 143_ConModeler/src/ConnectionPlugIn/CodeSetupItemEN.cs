@@ -163,7 +163,7 @@ namespace ConModeler.ConnectionPlugIn
 				throw new Exception(string.Format(Resources.NegativeValue, name));
 		}
 
-		public override void ToIOM(LibItemData libItemData, ConnectionSetup connectionSetup)
+		public override void ToIOM(LibItemData libItemData, SyneLin.OpenModel.ConnectionSetup connectionSetup)
 		{
 			// Gamma M0, M1 and M2 are copied only when the steel setup is the Eurocode type. With
 			// any other setup they are skipped and the setup is left untouched.
@@ -260,7 +260,7 @@ namespace ConModeler.ConnectionPlugIn
 			ToIOMCommon(connectionSetup, libItemData);
 		}
 
-		public override void FromIOM(LibItemData libData, ConnectionSetup codeSetup)
+		public override void FromIOM(LibItemData libData, SyneLin.OpenModel.ConnectionSetup codeSetup)
 		{
 			SyneLin.OpenModel.SteelSetupECEN steelSetup = codeSetup.SteelSetup as SyneLin.OpenModel.SteelSetupECEN;
 			if (steelSetup != null)

@@ -1,0 +1,140 @@
+using System;
+using GALVENO.Services.Setup.Steel.American;
+using GALVENO.StructModel.Libraries.Material;
+
+namespace SyneLin.ConnectionCalculator
+{
+    /// <summary>
+    /// The resistance formulas of AISC 360-16 (chapter J) in load and resistance factor design: a
+    /// nominal strength times the steel setup's resistance factor phi.
+    /// </summary>
+    public class CalculatorLRFD : ICalculator
+    {
+        /// <summary>Resistance factor of concrete in bearing (J8).</summary>
+        private const double PhiConcrete = 0.65;
+
+        /// <summary>Safety factor of concrete in bearing (J8).</summary>
+        private const double OmegaConcrete = 2.31;
+
+        protected readonly ISteelSetupAISC steelSetup;
+
+        public CalculatorLRFD(ISteelSetupAISC steelSetup)
+        {
+            this.steelSetup = steelSetup;
+        }
+
+        /// <summary>What the nominal strength is multiplied by: phi here, 1 / omega in ASD.</summary>
+        protected virtual double Factor(double phi, double omega) => phi;
+
+        public double SafetyFactorFy() => Factor(steelSetup.MaterialFy_Phi, steelSetup.MaterialFy_Omega);
+
+        public double GammaC() => Factor(PhiConcrete, OmegaConcrete);
+
+        private static double GrossArea(BoltData boltData) => Math.PI * boltData.Diameter * boltData.Diameter / 4.0;
+
+        private double BoltFactor => Factor(steelSetup.BoltTensileShear_Phi, steelSetup.BoltTensileShear_Omega);
+
+        private double BearingFactor => Factor(steelSetup.BoltBearing_Phi, steelSetup.BoltBearing_Omega);
+
+        private double WeldFactor => Factor(steelSetup.FilletWelds_Phi, steelSetup.FilletWelds_Omega);
+
+        /// <summary>J3.6: Rn = Fnt Ab, Fnt = 0.75 Fu.</summary>
+        public double BoltTensionResistance(BoltData boltData) => BoltFactor * 0.75 * boltData.StressUltimate * GrossArea(boltData);
+
+        /// <summary>J3.6: Rn = Fnv Ab, Fnv = 0.45 Fu (threads not excluded from the shear plane).</summary>
+        public double BotlShearResistance(BoltData boltData) => BoltFactor * 0.45 * boltData.StressUltimate * GrossArea(boltData);
+
+        public double CompBotlShearResistance(BoltData boltData) => BotlShearResistance(boltData);
+
+        /// <summary>Yielding of the anchor rod's tensile stress area.</summary>
+        public double CompressionResistance(BoltData boltData) => SafetyFactorFy() * boltData.Yield * boltData.EffectiveArea;
+
+        /// <summary>F.11 of a round bar: Mn = Fy Z, Z = d^3 / 6.</summary>
+        public double MomentResistance(BoltData boltData)
+        {
+            double d = Math.Sqrt(4.0 * boltData.EffectiveArea / Math.PI);
+            return SafetyFactorFy() * boltData.Yield * d * d * d / 6.0;
+        }
+
+        /// <summary>J4.2 shear rupture round the head: Rn = 0.6 Fu pi dm t.</summary>
+        public double PunchingShearResistance(BoltData boltData, double plateFu, double plateThickness)
+        {
+            return BearingFactor * 0.6 * plateFu * Math.PI * boltData.HeadDiameter * plateThickness;
+        }
+
+        /// <summary>Commentary J3.7: (ft / Ft)^2 + (fv / Fv)^2.</summary>
+        public double InteractionTensionShear(double shearForce, double shearResistance, double tensionForce, double tensionResistance, BoltData boltData)
+        {
+            double t = Math.Max(tensionForce, 0.0) / tensionResistance;
+            double v = shearForce / shearResistance;
+            return t * t + v * v;
+        }
+
+        /// <summary>Table J3.1: Tb = 0.7 Fu As, 0.7 from the setup.</summary>
+        public double PreloadBoltPretesionForce(double factorPreloadBolt, BoltData boltData, double factor)
+        {
+            return factorPreloadBolt * boltData.StressUltimate * boltData.EffectiveArea * factor;
+        }
+
+        /// <summary>J3.8: Rn = mu Du hf Tb ns ksc, Du = 1.13, ksc = 1 - Tu / (Du Tb).</summary>
+        public double PreloadBoltShearResistance(bool oversizedHoles, double resistanceFactor, double frictionCoefficient, double preloadForce, double tensionForce, double gammaM3)
+        {
+            double ksc = Math.Max(0.0, 1.0 - Math.Max(tensionForce, 0.0) / (1.13 * preloadForce));
+            double factor = oversizedHoles ? Factor(0.85, 1.76) : Factor(steelSetup.BoltSlipRes_Phi, steelSetup.BoltSlipRes_Omega);
+            return factor * frictionCoefficient * 1.13 * resistanceFactor * preloadForce * ksc;
+        }
+
+        /// <summary>J3.10: Rn = 1.2 lc t Fu &lt;= 2.4 d t Fu (1.0 and 2.0 in slotted holes), lc in alfab.</summary>
+        public double BoltBearingResistance(double d, double plateFu, double t, double alfab, double alfab1, double k1, bool slottedHole)
+        {
+            double lcTerm = (slottedHole ? 1.0 : 1.2) * alfab * t * plateFu;
+            double dTerm = (slottedHole ? 2.0 : 2.4) * d * t * plateFu;
+            return BearingFactor * Math.Min(lcTerm, dTerm);
+        }
+
+        public double BoltBearingResistance3mm(double d, double plateFu, double t, double k1, double alfab, double kt)
+        {
+            return BoltBearingResistance(d, plateFu, t, alfab, 1.0, k1, false);
+        }
+
+        /// <summary>J3.3: the least spacing as a multiple of the bolt's diameter (2 2/3 d).</summary>
+        public double DistanceDiameterBetween(double diameter, double boreHole, double coefficient) => coefficient * diameter;
+
+        /// <summary>J3.4: the least edge distance as a multiple of the bolt's diameter.</summary>
+        public double DistanceDiameterEdge(double diameter, double boreHole, double coefficient) => coefficient * diameter;
+
+        public double ShearFrictionResistance(double compressionForce, double frictionCoefficient) => frictionCoefficient * Math.Abs(compressionForce);
+
+        /// <summary>J8: fp = 0.85 f'c sqrt(A2 / A1) &lt;= 1.7 f'c, sqrt(A2 / A1) in kj.</summary>
+        public double Fjd(double betaj, double kj, IMatConcrete concrete, double alphaCC)
+        {
+            return GammaC() * 0.85 * concrete.Fc * Math.Min(kj, 2.0);
+        }
+
+        public double EquivalentStress(double sigmaPerpendicular, double tauParallel, double tauPerpendicular)
+        {
+            return Math.Sqrt(sigmaPerpendicular * sigmaPerpendicular + 3.0 * (tauParallel * tauParallel + tauPerpendicular * tauPerpendicular));
+        }
+
+        /// <summary>J2.4's 0.6 FEXX as a shear stress, in terms of the equivalent stress (times sqrt 3).</summary>
+        public double WeldEquivalentStressResistance(double weldFu) => WeldFactor * 0.6 * weldFu * Math.Sqrt(3.0);
+
+        /// <summary>J2.4 for a weld loaded across its axis: 0.6 FEXX 1.5.</summary>
+        public double WeldPerpendicularResistance(double weldFu) => WeldFactor * 0.6 * weldFu * 1.5;
+
+        /// <summary>AISC has no correlation factor of the weld.</summary>
+        public double GetCorelationCoeff(double weldFu) => 1.0;
+
+        /// <summary>J2.4: Fnw = 0.6 FEXX (1 + 0.5 sin^1.5 theta).</summary>
+        public double WeldNominalStress(double weldFu, double angleRad)
+        {
+            return 0.6 * weldFu * (1.0 + 0.5 * Math.Pow(Math.Abs(Math.Sin(angleRad)), 1.5));
+        }
+
+        /// <summary>J2.4: Rn = Fnw Awe, Awe the throat times the length.</summary>
+        public double WeldResistance(double nominalStress, double weldLength, double weldThickness, double weldLegSize, ref double cantedLegSize, ref double alphaC)
+        {
+            return WeldFactor * nominalStress * weldThickness * weldLength;
+        }
+    }
+}

@@ -1,0 +1,65 @@
+using System;
+using CI.DataModel;
+using ConModeler.ConnectionPlugIn;
+using GALVENO.Services.NonConformity;
+using GALVENO.Services.Setup.Steel.ECEN;
+using SyneLin.ConnectionCalculator;
+using Xunit;
+
+namespace Tests
+{
+	public class ConnectionModelTests2
+	{
+		// The project's steel setup as the connection app hands it in (017's SteelSetupECEN is not built).
+		private class SteelSetupEN : ISteelSetupECEN, IModelItem
+		{
+			public double GammaM0 { get; set; }
+			public double GammaM1 { get; set; }
+			public double GammaM2 { get; set; }
+			public INonConformitySetup NonConformity { set { } }
+			public Guid ContainerID => Guid.Empty;
+			public int Id { get; set; }
+			public string Name { get; set; }
+			public void Modify() { }
+			public void NotifyAllChanges() { }
+		}
+
+		private static CalculatorEN CalculatorFromCodeSetup()
+		{
+			var item = new CodeSetupItemEN(null);
+			var setup = new ConnectionSetup { SteelSetup = new SteelSetupEN() };
+			item.ToSM(setup, item.CreateDefine().InitData);
+			return new CalculatorEN(setup.SteelSetup as ISteelSetupECEN, setup);
+		}
+
+		// M20 8.8: the EN code setup's defaults (gammaM2 1.25, Ft,Rd lowered to 85 %) reach the
+		// calculator; a weld's equivalent stress is checked against fu / (beta_w gammaM2).
+		[Fact]
+		public void CalculatorENChecksBoltAndWeldWithTheCodeSetupsFactors()
+		{
+			ICalculator calculator = CalculatorFromCodeSetup();
+			var bolt = new BoltData { StressUltimate = 8.0E8, EffectiveArea = 2.45E-4, BetaFactor = 1.0 };
+
+			Assert.Equal(0.9 * 8.0E8 * 2.45E-4 / 1.25 * 0.85, calculator.BoltTensionResistance(bolt), 3);
+			Assert.Equal(0.5 * 8.0E8 * 2.45E-4 / 1.25, calculator.BotlShearResistance(bolt), 3);
+
+			double stress = calculator.EquivalentStress(1.0E8, 0.0, 1.0E8);
+			double resistance = calculator.WeldEquivalentStressResistance(3.6E8);
+			Assert.Equal(2.0E8, stress, 3);
+			Assert.Equal(3.6E8 / (0.8 * 1.25), resistance, 3);
+			Assert.Equal(0.5556, stress / resistance, 4);
+		}
+
+		// Table 3.4's interaction of shear and tension decides pass or fail; compression does not count.
+		[Fact]
+		public void BoltInteractionPassesUpToOne()
+		{
+			ICalculator calculator = CalculatorFromCodeSetup();
+			var bolt = new BoltData();
+
+			Assert.Equal(0.5 + 0.7 / 1.4, calculator.InteractionTensionShear(50.0, 100.0, 70.0, 100.0, bolt), 9);
+			Assert.True(calculator.InteractionTensionShear(60.0, 100.0, 70.0, 100.0, bolt) > 1.0);
+			Assert.Equal(0.6, calculator.InteractionTensionShear(60.0, 100.0, -70.0, 100.0, bolt), 9);
+		}
+	}
+}
