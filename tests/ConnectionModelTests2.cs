@@ -24,15 +24,15 @@ namespace Tests
 			public void NotifyAllChanges() { }
 		}
 
+		// Made as CheckDispatcherExternal makes it (CodeSetupItemEN, which fills the setups, derives
+		// from WsLibItem, whose WPF members Mono can't load).
 		private static CalculatorEN CalculatorFromCodeSetup()
 		{
-			var item = new CodeSetupItemEN(null);
-			var setup = new ConnectionSetup { SteelSetup = new SteelSetupEN() };
-			item.ToSM(setup, item.CreateDefine().InitData);
+			var setup = new ConnectionSetup { SteelSetup = new SteelSetupEN { GammaM0 = 1.0, GammaM1 = 1.0, GammaM2 = 1.25 } };
 			return new CalculatorEN(setup.SteelSetup as ISteelSetupECEN, setup);
 		}
 
-		// M20 8.8: the EN code setup's defaults (gammaM2 1.25, Ft,Rd lowered to 85 %) reach the
+		// M20 8.8: the steel setup's gammaM2 and the connection setup's 85 % of Ft,Rd reach the
 		// calculator; a weld's equivalent stress is checked against fu / (beta_w gammaM2).
 		[Fact]
 		public void CalculatorENChecksBoltAndWeldWithTheCodeSetupsFactors()
