@@ -2,6 +2,7 @@ using System;
 using CI.DataModel;
 using ConModeler.ConnectionPlugIn;
 using GALVENO.Services.NonConformity;
+using GALVENO.Services.Setup.Steel.American;
 using GALVENO.Services.Setup.Steel.ECEN;
 using SyneLin.ConnectionCalculator;
 using Xunit;
@@ -60,6 +61,47 @@ namespace Tests
 			Assert.Equal(0.5 + 0.7 / 1.4, calculator.InteractionTensionShear(50.0, 100.0, 70.0, 100.0, bolt), 9);
 			Assert.True(calculator.InteractionTensionShear(60.0, 100.0, 70.0, 100.0, bolt) > 1.0);
 			Assert.Equal(0.6, calculator.InteractionTensionShear(60.0, 100.0, -70.0, 100.0, bolt), 9);
+		}
+	
+		private class SteelSetupUS : ISteelSetupAISC
+		{
+			public double ReductionFactorTension { get; set; }
+			public double ReductionFactorShear { get; set; }
+			public double BoltTensileShear_Omega { get; set; } = 2.0;
+			public double BoltTensileShearCombined_Omega { get; set; } = 2.0;
+			public double BoltBearing_Omega { get; set; }
+			public double FilletWelds_Omega { get; set; }
+			public double BoltTensileShear_Phi { get; set; } = 0.75;
+			public double BoltTensileShearCombined_Phi { get; set; } = 0.75;
+			public double BoltBearing_Phi { get; set; }
+			public double FilletWelds_Phi { get; set; }
+			public double MaterialFy_Omega { get; set; }
+			public double MaterialFy_Phi { get; set; }
+			public double BoltSlipRes_Phi { get; set; }
+			public double BoltSlipRes_Omega { get; set; }
+		}
+
+		// AISC J3.6/J3.7 as ConItemChecks makes the calculators by subcode: LRFD takes phi times
+		// Fnt Ab, ASD divides by omega; shear lowers the tensile stress to F'nt, which the formula
+		// report reads from the bolt.
+		[Fact]
+		public void AiscCalculatorsLowerTheTensileStressForShear()
+		{
+			var steel = new SteelSetupUS();
+			var bolt = new BoltData { Diameter = 0.02, StressUltimate = 8.0E8 };
+			double ab = Math.PI * 0.02 * 0.02 / 4.0;
+
+			Assert.Equal(0.75 * 0.75 * 8.0E8 * ab, new CalculatorLRFD(steel).BoltTensionResistance(bolt), 3);
+			Assert.Equal(0.75 * 8.0E8 * ab / 2.0, new CalculatorASD(steel).BoltTensionResistance(bolt), 3);
+			Assert.True(bolt.Asd);
+
+			ICalculator lrfd = new CalculatorLRFD(steel);
+			double frv = 1.0E8;
+			double uc = lrfd.InteractionTensionShear(frv * ab, 0.0, 1.0E5, 0.0, bolt);
+			double fntt = 1.3 * 6.0E8 - 6.0E8 / (0.75 * 3.6E8) * frv;
+			Assert.Equal(fntt, bolt.Fntt, 3);
+			Assert.Equal(1.0E5 / (0.75 * fntt * ab), uc, 6);
+			Assert.False(bolt.Asd);
 		}
 	}
 }

@@ -63,6 +63,24 @@ namespace SyneLin.ConnectionCalculator
         /// </summary>
         public double AnchorsLength { get; set; }
 
+        /// <summary>The AISC formulas are the allowable strength (ASD) ones; the calculator sets it.</summary>
+        public bool Asd { get; set; }
+
+        /// <summary>Nominal (gross) area Ab of the shank, that the AISC formulas use.</summary>
+        public double GrossArea { get; set; }
+
+        /// <summary>Nominal tensile stress Fnt (AISC J3.6).</summary>
+        public double Fnt { get; set; }
+
+        /// <summary>Nominal shear stress Fnv (AISC J3.6).</summary>
+        public double Fnv { get; set; }
+
+        /// <summary>Tensile stress F'nt lowered for the shear that acts with it (AISC J3.7).</summary>
+        public double Fntt { get; set; }
+
+        /// <summary>Tension resistance with shear acting, from F'nt (AISC J3.7).</summary>
+        public double BotlTensionResistanceCombined { get; set; }
+
         /// <summary>Length the buckling of a stand-off anchor is worked out over.</summary>
         public double Em24Effd() => AnchorsLength;
 

@@ -30,7 +30,13 @@ namespace SyneLin.ConnectionCalculator
 
         public double GammaC() => Factor(PhiConcrete, OmegaConcrete);
 
-        private static double GrossArea(BoltData boltData) => Math.PI * boltData.Diameter * boltData.Diameter / 4.0;
+        /// <summary>Ab, recorded with the formula's other values on the bolt for the report.</summary>
+        private double GrossArea(BoltData boltData)
+        {
+            boltData.Asd = this is CalculatorASD;
+            boltData.GrossArea = Math.PI * boltData.Diameter * boltData.Diameter / 4.0;
+            return boltData.GrossArea;
+        }
 
         private double BoltFactor => Factor(steelSetup.BoltTensileShear_Phi, steelSetup.BoltTensileShear_Omega);
 
@@ -39,10 +45,18 @@ namespace SyneLin.ConnectionCalculator
         private double WeldFactor => Factor(steelSetup.FilletWelds_Phi, steelSetup.FilletWelds_Omega);
 
         /// <summary>J3.6: Rn = Fnt Ab, Fnt = 0.75 Fu.</summary>
-        public double BoltTensionResistance(BoltData boltData) => BoltFactor * 0.75 * boltData.StressUltimate * GrossArea(boltData);
+        public double BoltTensionResistance(BoltData boltData)
+        {
+            boltData.Fnt = 0.75 * boltData.StressUltimate;
+            return BoltFactor * boltData.Fnt * GrossArea(boltData);
+        }
 
         /// <summary>J3.6: Rn = Fnv Ab, Fnv = 0.45 Fu (threads not excluded from the shear plane).</summary>
-        public double BotlShearResistance(BoltData boltData) => BoltFactor * 0.45 * boltData.StressUltimate * GrossArea(boltData);
+        public double BotlShearResistance(BoltData boltData)
+        {
+            boltData.Fnv = 0.45 * boltData.StressUltimate;
+            return BoltFactor * boltData.Fnv * GrossArea(boltData);
+        }
 
         public double CompBotlShearResistance(BoltData boltData) => BotlShearResistance(boltData);
 
@@ -62,12 +76,19 @@ namespace SyneLin.ConnectionCalculator
             return BearingFactor * 0.6 * plateFu * Math.PI * boltData.HeadDiameter * plateThickness;
         }
 
-        /// <summary>Commentary J3.7: (ft / Ft)^2 + (fv / Fv)^2.</summary>
+        /// <summary>
+        /// J3.7: the tension over Rn = F'nt Ab, F'nt = 1.3 Fnt - Fnt / (phi Fnv) frv &lt;= Fnt
+        /// (Omega Fnt / Fnv in ASD), frv the shear stress.
+        /// </summary>
         public double InteractionTensionShear(double shearForce, double shearResistance, double tensionForce, double tensionResistance, BoltData boltData)
         {
-            double t = Math.Max(tensionForce, 0.0) / tensionResistance;
-            double v = shearForce / shearResistance;
-            return t * t + v * v;
+            BoltTensionResistance(boltData);
+            BotlShearResistance(boltData);
+            double frv = Math.Abs(shearForce) / boltData.GrossArea;
+            boltData.Fntt = Math.Max(0.0, Math.Min(boltData.Fnt, 1.3 * boltData.Fnt - boltData.Fnt / (BoltFactor * boltData.Fnv) * frv));
+            double combinedFactor = Factor(steelSetup.BoltTensileShearCombined_Phi, steelSetup.BoltTensileShearCombined_Omega);
+            boltData.BotlTensionResistanceCombined = combinedFactor * boltData.Fntt * boltData.GrossArea;
+            return Math.Max(tensionForce, 0.0) / boltData.BotlTensionResistanceCombined;
         }
 
         /// <summary>Table J3.1: Tb = 0.7 Fu As, 0.7 from the setup.</summary>
