@@ -715,3 +715,55 @@ namespace GALVENO.UI.Common.CIMath
 namespace OmInterface
 {
 }
+
+namespace Datamodel
+{
+}
+
+namespace MiscUtility
+{
+}
+
+namespace Reporting
+{
+}
+
+namespace ConBaseExport
+{
+}
+
+namespace BaseModel
+{
+}
+
+namespace ModelChecker
+{
+}
+
+namespace Loads
+{
+}
+
+namespace StructureCondition
+{
+}
+
+namespace ResultsConnection
+{
+}
+
+namespace ConItemForAnalysersPlugin
+{
+}
+
+namespace MessagesForUser
+{
+}
+
+namespace AnalysisModelCreatorConnection.Helpers
+{
+}
+
+namespace ConnectionCalculator
+{
+}
