@@ -103,5 +103,18 @@ namespace Tests
 			Assert.Equal(1.0E5 / (0.75 * fntt * ab), uc, 6);
 			Assert.False(bolt.Asd);
 		}
+	
+		// The undo recorder's transactions are named by their task and read back; a name holding
+		// the separator is refused.
+		[Fact]
+		public void TaskTableNamesTransactionsByTask()
+		{
+			string id = TaskTable.TransactionID(TaskIdent.connDesign, "PreDesign");
+
+			Assert.True(TaskTable.TryDecodeTransaction(id, out Tuple<TaskIdent, string> decoded));
+			Assert.Equal(TaskIdent.connDesign, decoded.Item1);
+			Assert.Equal("PreDesign", decoded.Item2);
+			Assert.False(TaskTable.TryDecodeTransaction(TaskTable.TransactionID(TaskIdent.connLoads, "a|b"), out decoded));
+		}
 	}
 }
