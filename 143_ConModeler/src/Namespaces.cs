@@ -711,3 +711,59 @@ namespace ConModeler.ConnectionPlugIn.Modifications
 namespace GALVENO.UI.Common.CIMath
 {
 }
+
+namespace OmInterface
+{
+}
+
+namespace Datamodel
+{
+}
+
+namespace MiscUtility
+{
+}
+
+namespace Reporting
+{
+}
+
+namespace ConBaseExport
+{
+}
+
+namespace BaseModel
+{
+}
+
+namespace ModelChecker
+{
+}
+
+namespace Loads
+{
+}
+
+namespace StructureCondition
+{
+}
+
+namespace ResultsConnection
+{
+}
+
+namespace ConItemForAnalysersPlugin
+{
+}
+
+namespace MessagesForUser
+{
+}
+
+namespace AnalysisModelCreatorConnection.Helpers
+{
+}
+
+namespace ConnectionCalculator
+{
+}

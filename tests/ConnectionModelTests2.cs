@@ -1,0 +1,120 @@
+using System;
+using CI.DataModel;
+using ConModeler.ConnectionPlugIn;
+using GALVENO.Services.NonConformity;
+using GALVENO.Services.Setup.Steel.American;
+using GALVENO.Services.Setup.Steel.ECEN;
+using SyneLin.ConnectionCalculator;
+using Xunit;
+
+namespace Tests
+{
+	public class ConnectionModelTests2
+	{
+		// The project's steel setup as the connection app hands it in (017's SteelSetupECEN is not built).
+		private class SteelSetupEN : ISteelSetupECEN, IModelItem
+		{
+			public double GammaM0 { get; set; }
+			public double GammaM1 { get; set; }
+			public double GammaM2 { get; set; }
+			public INonConformitySetup NonConformity { set { } }
+			public Guid ContainerID => Guid.Empty;
+			public int Id { get; set; }
+			public string Name { get; set; }
+			public void Modify() { }
+			public void NotifyAllChanges() { }
+		}
+
+		// Made as CheckDispatcherExternal makes it (CodeSetupItemEN, which fills the setups, derives
+		// from WsLibItem, whose WPF members Mono can't load).
+		private static CalculatorEN CalculatorFromCodeSetup()
+		{
+			var setup = new ConnectionSetup { SteelSetup = new SteelSetupEN { GammaM0 = 1.0, GammaM1 = 1.0, GammaM2 = 1.25 } };
+			return new CalculatorEN(setup.SteelSetup as ISteelSetupECEN, setup);
+		}
+
+		// M20 8.8: the steel setup's gammaM2 and the connection setup's 85 % of Ft,Rd reach the
+		// calculator; a weld's equivalent stress is checked against fu / (beta_w gammaM2).
+		[Fact]
+		public void CalculatorENChecksBoltAndWeldWithTheCodeSetupsFactors()
+		{
+			ICalculator calculator = CalculatorFromCodeSetup();
+			var bolt = new BoltData { StressUltimate = 8.0E8, EffectiveArea = 2.45E-4, BetaFactor = 1.0 };
+
+			Assert.Equal(0.9 * 8.0E8 * 2.45E-4 / 1.25 * 0.85, calculator.BoltTensionResistance(bolt), 3);
+			Assert.Equal(0.5 * 8.0E8 * 2.45E-4 / 1.25, calculator.BotlShearResistance(bolt), 3);
+
+			double stress = calculator.EquivalentStress(1.0E8, 0.0, 1.0E8);
+			double resistance = calculator.WeldEquivalentStressResistance(3.6E8);
+			Assert.Equal(2.0E8, stress, 3);
+			Assert.Equal(3.6E8 / (0.8 * 1.25), resistance, 3);
+			Assert.Equal(0.5556, stress / resistance, 4);
+		}
+
+		// Table 3.4's interaction of shear and tension decides pass or fail; compression does not count.
+		[Fact]
+		public void BoltInteractionPassesUpToOne()
+		{
+			ICalculator calculator = CalculatorFromCodeSetup();
+			var bolt = new BoltData();
+
+			Assert.Equal(0.5 + 0.7 / 1.4, calculator.InteractionTensionShear(50.0, 100.0, 70.0, 100.0, bolt), 9);
+			Assert.True(calculator.InteractionTensionShear(60.0, 100.0, 70.0, 100.0, bolt) > 1.0);
+			Assert.Equal(0.6, calculator.InteractionTensionShear(60.0, 100.0, -70.0, 100.0, bolt), 9);
+		}
+	
+		private class SteelSetupUS : ISteelSetupAISC
+		{
+			public double ReductionFactorTension { get; set; }
+			public double ReductionFactorShear { get; set; }
+			public double BoltTensileShear_Omega { get; set; } = 2.0;
+			public double BoltTensileShearCombined_Omega { get; set; } = 2.0;
+			public double BoltBearing_Omega { get; set; }
+			public double FilletWelds_Omega { get; set; }
+			public double BoltTensileShear_Phi { get; set; } = 0.75;
+			public double BoltTensileShearCombined_Phi { get; set; } = 0.75;
+			public double BoltBearing_Phi { get; set; }
+			public double FilletWelds_Phi { get; set; }
+			public double MaterialFy_Omega { get; set; }
+			public double MaterialFy_Phi { get; set; }
+			public double BoltSlipRes_Phi { get; set; }
+			public double BoltSlipRes_Omega { get; set; }
+		}
+
+		// AISC J3.6/J3.7 as ConItemChecks makes the calculators by subcode: LRFD takes phi times
+		// Fnt Ab, ASD divides by omega; shear lowers the tensile stress to F'nt, which the formula
+		// report reads from the bolt.
+		[Fact]
+		public void AiscCalculatorsLowerTheTensileStressForShear()
+		{
+			var steel = new SteelSetupUS();
+			var bolt = new BoltData { Diameter = 0.02, StressUltimate = 8.0E8 };
+			double ab = Math.PI * 0.02 * 0.02 / 4.0;
+
+			Assert.Equal(0.75 * 0.75 * 8.0E8 * ab, new CalculatorLRFD(steel).BoltTensionResistance(bolt), 3);
+			Assert.Equal(0.75 * 8.0E8 * ab / 2.0, new CalculatorASD(steel).BoltTensionResistance(bolt), 3);
+			Assert.True(bolt.Asd);
+
+			ICalculator lrfd = new CalculatorLRFD(steel);
+			double frv = 1.0E8;
+			double uc = lrfd.InteractionTensionShear(frv * ab, 0.0, 1.0E5, 0.0, bolt);
+			double fntt = 1.3 * 6.0E8 - 6.0E8 / (0.75 * 3.6E8) * frv;
+			Assert.Equal(fntt, bolt.Fntt, 3);
+			Assert.Equal(1.0E5 / (0.75 * fntt * ab), uc, 6);
+			Assert.False(bolt.Asd);
+		}
+	
+		// The undo recorder's transactions are named by their task and read back; a name holding
+		// the separator is refused.
+		[Fact]
+		public void TaskTableNamesTransactionsByTask()
+		{
+			string id = TaskTable.TransactionID(TaskIdent.connDesign, "PreDesign");
+
+			Assert.True(TaskTable.TryDecodeTransaction(id, out Tuple<TaskIdent, string> decoded));
+			Assert.Equal(TaskIdent.connDesign, decoded.Item1);
+			Assert.Equal("PreDesign", decoded.Item2);
+			Assert.False(TaskTable.TryDecodeTransaction(TaskTable.TransactionID(TaskIdent.connLoads, "a|b"), out decoded));
+		}
+	}
+}
