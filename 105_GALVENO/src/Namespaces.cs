@@ -2144,3 +2144,7 @@ namespace GALVENO.UI.Constants
 namespace GALVENO.ConcServicePresentation.Helpers
 {
 }
+
+namespace GALVENO.Operations
+{
+}
