@@ -7,5 +7,13 @@ namespace GALVENO.Results
 	{
 		Extremes,
 		ForAll,
+		// What the check services and the presenter's ribbon choose: the limit state shown, all
+		// segments of a member, the batch and the EC check runs.
+		AllSegments,
+		UltimateLimitState,
+		Both,
+		RibbonDefault,
+		BatchCalculations,
+		ECCheck,
 	}
 }

@@ -26,5 +26,8 @@ namespace GALVENO.Results
 		public ICheckResultStorage CheckResultStorage { get; set; }
 
 		public ISystemLengthProvider SystemLengthProvider { get; set; }
+
+		/// <summary>Which results the check service shows (154's presenter, 125's and 112's view models set it).</summary>
+		public CheckResultsSettings CheckResultsSettings { get; set; }
 	}
 }
