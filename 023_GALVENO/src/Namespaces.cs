@@ -193,3 +193,51 @@ namespace SyneLin.WsExpert.StructModelPresent2D
 {
 }
 
+
+namespace GALVENO.Loading
+{
+}
+
+namespace GALVENO.StructModel.Structure1D
+{
+}
+
+namespace GALVENO.StructModel.StructureProperties
+{
+}
+
+namespace GALVENO.StructModel.Elements.ProjectData
+{
+}
+
+namespace GALVENO.UI.StructModel.DataModel.ProjectData
+{
+}
+
+namespace CI.DataModel.Loading
+{
+}
+
+namespace IdeaUnits.Units
+{
+}
+
+namespace GALVENO.UI.StructModel.DataModel.CrossSection
+{
+}
+
+namespace GALVENO.UI.StructModel.DataModel.Materials
+{
+}
+
+namespace GALVENO.UI.StructModel.DataModel.Elements
+{
+}
+
+namespace GALVENO.StructModel.Elements.Materials
+{
+}
+
+namespace GALVENO.StructModel.Elements.CrossSection
+{
+}
