@@ -31,3 +31,7 @@ namespace SyneLin.MprlServices
 {
 }
 
+
+namespace GALVENO.UI.StructModel.Libraries.Filters
+{
+}

@@ -88,3 +88,11 @@ namespace SyneLin.SteelCheckCalculation
 {
 }
 
+
+namespace GALVENO.Services.Setup.Steel.SIA
+{
+}
+
+namespace SyneLin.Service.Steel.Calculations
+{
+}

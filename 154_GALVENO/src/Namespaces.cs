@@ -136,3 +136,7 @@ namespace SyneLin.WsExpert.Model
 {
 }
 
+
+namespace GALVENO.Services.Common.ServiceOne.Controller
+{
+}

@@ -76,3 +76,7 @@ namespace PrideZa.SceneBuilder.CrossSectionBrushes
 {
 }
 
+
+namespace DrawingTools
+{
+}
