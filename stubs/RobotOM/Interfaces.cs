@@ -6,6 +6,9 @@ namespace RobotOM
 	{
 		int Number { get; }
 		int UniqueId { get; }
+		double X { get; }
+		double Y { get; }
+		double Z { get; }
 	}
 
 	public interface IRobotBar
@@ -36,6 +39,17 @@ namespace RobotOM
 		double RO { get; }
 		double RE { get; }
 		double RT { get; }
+	}
+
+	/// <summary>A bar's internal forces for one case at one relative position.</summary>
+	public interface IRobotBarForceData
+	{
+		double FX { get; }
+		double FY { get; }
+		double FZ { get; }
+		double MX { get; }
+		double MY { get; }
+		double MZ { get; }
 	}
 
 	public interface IRobotCollection

@@ -1,5 +1,7 @@
-// Plain stand-in for the RobotOM COM interop of the Robot analysis program: a project whose structure
-// holds no nodes, bars or labels, and keeps the numbers of the objects selected in it.
+// Plain stand-in for the RobotOM COM interop of the Robot analysis program: a project whose
+// structure keeps the nodes, bars, labels and cases that it is given, by number, and the numbers
+// of the objects selected in it. It runs no analysis, so it holds no results.
+using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -12,16 +14,32 @@ namespace RobotOM
 
 	public class RobotStructure
 	{
-		public RobotNodeServer Nodes { get; } = new RobotNodeServer();
-		public RobotBarServer Bars { get; } = new RobotBarServer();
-		public RobotLabelServer Labels { get; } = new RobotLabelServer();
+		int lastUniqueId;
+
+		public RobotStructure()
+		{
+			Nodes = new RobotNodeServer(this);
+			Bars = new RobotBarServer(this);
+			Labels = new RobotLabelServer(this);
+		}
+
+		public RobotNodeServer Nodes { get; }
+		public RobotBarServer Bars { get; }
+		public RobotLabelServer Labels { get; }
 		public RobotSelectionFactory Selections { get; } = new RobotSelectionFactory();
+		public RobotCaseServer Cases { get; } = new RobotCaseServer();
+		public RobotResultServer Results { get; } = new RobotResultServer();
+
+		internal int NextUniqueId() { return ++lastUniqueId; }
 	}
 
 	public class RobotNode : IRobotNode
 	{
 		public int Number { get; set; }
 		public int UniqueId { get; set; }
+		public double X { get; set; }
+		public double Y { get; set; }
+		public double Z { get; set; }
 
 		/// <summary>A bar's end node stands for its number where the link wants a number.</summary>
 		public static implicit operator int(RobotNode node) { return node.Number; }
@@ -36,9 +54,15 @@ namespace RobotOM
 		public RobotNode EndNode { get; set; }
 		int IRobotBar.StartNode { get { return StartNode; } }
 		int IRobotBar.EndNode { get { return EndNode; } }
-		public double Length { get; set; }
-		public double[] LocalMtx { get; set; } = new double[9];
+		internal RobotLabelServer LabelServer { get; set; }
 		public Dictionary<IRobotLabelType, IRobotLabel> Labels { get; } = new Dictionary<IRobotLabelType, IRobotLabel>();
+
+		public double Length
+		{
+			get { return Math.Sqrt(Sq(EndNode.X - StartNode.X) + Sq(EndNode.Y - StartNode.Y) + Sq(EndNode.Z - StartNode.Z)); }
+		}
+
+		static double Sq(double value) { return value * value; }
 
 		public int HasLabel(IRobotLabelType type) { return Labels.ContainsKey(type) ? 1 : 0; }
 
@@ -48,12 +72,42 @@ namespace RobotOM
 			return Labels.TryGetValue(type, out label) ? label : null;
 		}
 
+		/// <summary>Gives the bar the structure's label of that type and name.</summary>
+		public void SetLabel(IRobotLabelType type, string name)
+		{
+			IRobotLabel label = LabelServer.Get(type, name);
+			if (label == null)
+				throw new ArgumentException("The structure has no label " + name + ".", nameof(name));
+			Labels[type] = label;
+		}
+
+		/// <summary>The local axes: x along the bar, y horizontal (global Y for a vertical bar), z = x × y.</summary>
 		public void GetLocalMtx(out double x1, out double x2, out double x3, out double y1, out double y2, out double y3, out double z1, out double z2, out double z3)
 		{
-			x1 = LocalMtx[0]; x2 = LocalMtx[1]; x3 = LocalMtx[2];
-			y1 = LocalMtx[3]; y2 = LocalMtx[4]; y3 = LocalMtx[5];
-			z1 = LocalMtx[6]; z2 = LocalMtx[7]; z3 = LocalMtx[8];
+			double length = Length;
+			x1 = (EndNode.X - StartNode.X) / length; x2 = (EndNode.Y - StartNode.Y) / length; x3 = (EndNode.Z - StartNode.Z) / length;
+			double horizontal = Math.Sqrt(x1 * x1 + x2 * x2);
+			if (horizontal < 1e-9) { y1 = 0; y2 = 1; y3 = 0; }
+			else { y1 = -x2 / horizontal; y2 = x1 / horizontal; y3 = 0; }
+			z1 = x2 * y3 - x3 * y2; z2 = x3 * y1 - x1 * y3; z3 = x1 * y2 - x2 * y1;
 		}
+	}
+
+	public class RobotLabel : IRobotLabel
+	{
+		public string Name { get; set; }
+		public int UniqueId { get; set; }
+		public object Data { get; set; }
+	}
+
+	public class RobotMaterialData : IRobotMaterialData
+	{
+		public IRobotMaterialType Type { get; set; }
+		public double E { get; set; }
+		public double NU { get; set; }
+		public double RO { get; set; }
+		public double RE { get; set; }
+		public double RT { get; set; }
 	}
 
 	/// <summary>A list read from 1 to Count, as the link reads it.</summary>
@@ -99,25 +153,94 @@ namespace RobotOM
 		}
 	}
 
-	/// <summary>The structure's nodes: the stand-in's structure holds none.</summary>
+	/// <summary>The structure's nodes, by number.</summary>
 	public class RobotNodeServer
 	{
-		public object Get(int number) { return null; }
+		private readonly RobotStructure structure;
+		private readonly Dictionary<int, RobotNode> nodes = new Dictionary<int, RobotNode>();
+
+		internal RobotNodeServer(RobotStructure structure) { this.structure = structure; }
+
+		public void Create(int number, double x, double y, double z)
+		{
+			nodes.Add(number, new RobotNode() { Number = number, UniqueId = structure.NextUniqueId(), X = x, Y = y, Z = z });
+		}
+
+		public object Get(int number)
+		{
+			RobotNode node;
+			return nodes.TryGetValue(number, out node) ? node : null;
+		}
 	}
 
-	/// <summary>The structure's bars: the stand-in's structure holds none.</summary>
+	/// <summary>The structure's bars, by number.</summary>
 	public class RobotBarServer
 	{
-		public object Get(int number) { return null; }
+		private readonly RobotStructure structure;
+		private readonly Dictionary<int, RobotBar> bars = new Dictionary<int, RobotBar>();
 
-		public IRobotCollection GetMany(RobotSelection selection) { return new RobotCollection(new object[0]); }
+		internal RobotBarServer(RobotStructure structure) { this.structure = structure; }
+
+		public void Create(int number, int startNode, int endNode)
+		{
+			RobotNode start = (RobotNode)structure.Nodes.Get(startNode), end = (RobotNode)structure.Nodes.Get(endNode);
+			if (start == null || end == null)
+				throw new ArgumentException("A bar's nodes must be created first.");
+			bars.Add(number, new RobotBar() { Number = number, UniqueId = structure.NextUniqueId(), StartNode = start, EndNode = end, LabelServer = structure.Labels });
+		}
+
+		public object Get(int number)
+		{
+			RobotBar bar;
+			return bars.TryGetValue(number, out bar) ? bar : null;
+		}
+
+		/// <summary>The selected bars that the structure holds, in the order of the selection.</summary>
+		public IRobotCollection GetMany(RobotSelection selection)
+		{
+			return new RobotCollection(selection.Numbers.Where(bars.ContainsKey).Select(n => (object)bars[n]));
+		}
 	}
 
-	/// <summary>The structure's labels: the stand-in's structure holds none.</summary>
+	/// <summary>The structure's labels, by type and name.</summary>
 	public class RobotLabelServer
 	{
-		public IRobotLabel Get(IRobotLabelType type, string name) { return null; }
+		private readonly RobotStructure structure;
+		private readonly List<RobotLabel> materials = new List<RobotLabel>(), sections = new List<RobotLabel>();
 
-		public RobotNamesArray GetAvailableNames(IRobotLabelType type) { return new RobotNamesArray(new string[0]); }
+		internal RobotLabelServer(RobotStructure structure) { this.structure = structure; }
+
+		List<RobotLabel> Of(IRobotLabelType type) { return type == IRobotLabelType.I_LT_BAR_MATERIAL ? materials : sections; }
+
+		public IRobotLabel Create(IRobotLabelType type, string name, object data)
+		{
+			RobotLabel label = new RobotLabel() { Name = name, UniqueId = structure.NextUniqueId(), Data = data };
+			Of(type).Add(label);
+			return label;
+		}
+
+		public IRobotLabel Get(IRobotLabelType type, string name) { return Of(type).FirstOrDefault(l => l.Name == name); }
+
+		public RobotNamesArray GetAvailableNames(IRobotLabelType type) { return new RobotNamesArray(Of(type).Select(l => l.Name)); }
+	}
+
+	public class RobotCase
+	{
+		public int Number { get; set; }
+		public string Name { get; set; }
+	}
+
+	/// <summary>The structure's load cases, by number.</summary>
+	public class RobotCaseServer
+	{
+		public List<RobotCase> Cases { get; } = new List<RobotCase>();
+
+		public void Create(int number, string name) { Cases.Add(new RobotCase() { Number = number, Name = name }); }
+	}
+
+	/// <summary>The structure's results: the stand-in runs no analysis, so no bar has forces.</summary>
+	public class RobotResultServer
+	{
+		public IRobotBarForceData BarForces(int bar, int loadCase, double relativePosition) { return null; }
 	}
 }

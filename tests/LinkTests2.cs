@@ -1,0 +1,63 @@
+using System.Collections.Generic;
+using System.Linq;
+using RobotOM;
+using RobotToIdeaOpenModelBase;
+using SyneLin.OpenModel;
+using SyneLin.OpenModel.Material;
+using SyneLin.OpenModel.Message;
+using SyneLin.OpenModel.Model;
+using Xunit;
+
+namespace Tests
+{
+	public class LinkTests2
+	{
+		// A Robot portal corner: column 1 (nodes 1-2, HEB300) and beam 2 (nodes 2-3, IPE300), both
+		// S355 and selected; node 4 lies in the middle of the beam.
+		static RobotProject RobotCorner()
+		{
+			var project = new RobotProject();
+			var structure = project.Structure;
+			structure.Nodes.Create(1, 0, 0, 0);
+			structure.Nodes.Create(2, 0, 0, 3);
+			structure.Nodes.Create(3, 4, 0, 3);
+			structure.Nodes.Create(4, 2, 0, 3);
+			structure.Labels.Create(IRobotLabelType.I_LT_BAR_MATERIAL, "S355", new RobotMaterialData() { Type = IRobotMaterialType.I_MT_STEEL, E = 210e9, NU = 0, RO = 77008.5, RE = 355e6, RT = 490e6 });
+			structure.Labels.Create(IRobotLabelType.I_LT_BAR_SECTION, "HEB300", null);
+			structure.Labels.Create(IRobotLabelType.I_LT_BAR_SECTION, "IPE300", null);
+			structure.Bars.Create(1, 1, 2);
+			structure.Bars.Create(2, 2, 3);
+			((RobotBar)structure.Bars.Get(1)).SetLabel(IRobotLabelType.I_LT_BAR_SECTION, "HEB300");
+			((RobotBar)structure.Bars.Get(2)).SetLabel(IRobotLabelType.I_LT_BAR_SECTION, "IPE300");
+			((RobotBar)structure.Bars.Get(1)).SetLabel(IRobotLabelType.I_LT_BAR_MATERIAL, "S355");
+			((RobotBar)structure.Bars.Get(2)).SetLabel(IRobotLabelType.I_LT_BAR_MATERIAL, "S355");
+			structure.Selections.Get(IRobotObjectType.I_OT_BAR).Numbers.AddRange(new[] { 1, 2 });
+			return project;
+		}
+
+		[Fact]
+		public void RobotSelectionImportsMembersSectionsAndConnections()
+		{
+			var project = RobotCorner();
+			var link = new RobotToIOM(project);
+			OpenModel model = null;
+			OpenMessages messages = null;
+			link.CreateIDEAOpenModel(new IOMSettings() { CountryCode = CountryCode.ECEN }, ref model, ref messages);
+
+			Assert.Equal(new[] { "B1", "B2" }, model.Member1D.Select(m => m.Name));
+			Assert.Equal(3, model.Point3D.Count);
+			var steel = Assert.IsType<MatSteelEc2>(Assert.Single(model.MatSteel));
+			Assert.Equal(210e9 / 2.6, steel.G, 3);
+			var beam = model.Element1D.Single(e => e.Id == model.Member1D[1].Id);
+			Assert.Equal("IPE300", ((SyneLin.OpenModel.CrossSection.CrossSection)beam.CrossSectionBegin.Element).Name);
+			Assert.Same(steel, ((SyneLin.OpenModel.CrossSection.CrossSectionParameter)beam.CrossSectionBegin.Element).Material.Element);
+
+			// Node 2 ends both bars; node 4 lies on the beam only, so the column is only a helper there.
+			link.AddConnectionToOpenModel(project, model, messages, new List<int> { 2, 4 }, new List<int> { 1, 2 }, null);
+			Assert.Equal(new[] { "CON-2", "CON-4" }, model.ConnectionPoint.Select(c => c.Name));
+			Assert.Equal(2, model.ConnectionPoint[0].ConnectedMembers.Count);
+			Assert.Equal(model.Member1D[1].Id, Assert.Single(model.ConnectionPoint[1].ConnectedMembers).Id);
+			Assert.Equal(2, model.Member1D.Count);
+		}
+	}
+}
