@@ -17,6 +17,13 @@ namespace AxisVM
 		private double spacing;
 		private double rotation;
 
+		/// <summary>The values as the host fills them in (in metres and radians).</summary>
+		public IAxisVMCrossSection(double size1, double size2, double thickness1, double thickness2, double thickness3, double spacing, double rotation)
+		{
+			this.size1 = size1; this.size2 = size2; this.thickness1 = thickness1; this.thickness2 = thickness2;
+			this.thickness3 = thickness3; this.spacing = spacing; this.rotation = rotation;
+		}
+
 		public double GetSize1() { return size1; }
 		public double GetSize2() { return size2; }
 		public double GetThickness1() { return thickness1; }

@@ -15,6 +15,12 @@ namespace AxisVM
 		private double fu40;
 		private double fc;
 
+		/// <summary>The values as the host fills them in (in kN/m²).</summary>
+		public IAxisVMMaterial(double fy, double fu, double fy40, double fu40, double fc)
+		{
+			this.fy = fy; this.fu = fu; this.fy40 = fy40; this.fu40 = fu40; this.fc = fc;
+		}
+
 		public double GetFy() { return fy; }
 		public double GetFu() { return fu; }
 		public double GetFy40() { return fy40; }
