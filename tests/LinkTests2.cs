@@ -1,5 +1,9 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using AxisVM;
+using AxisVM_IDEA_IOM;
+using PrideZa.Plugin;
 using RobotOM;
 using RobotToIdeaOpenModelBase;
 using SyneLin.OpenModel;
@@ -58,6 +62,40 @@ namespace Tests
 			Assert.Equal(2, model.ConnectionPoint[0].ConnectedMembers.Count);
 			Assert.Equal(model.Member1D[1].Id, Assert.Single(model.ConnectionPoint[1].ConnectedMembers).Id);
 			Assert.Equal(2, model.Member1D.Count);
+		}
+	
+		[Fact]
+		public void AxisVMConnectionImportsSelectedMembersAtTheNode()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "AxisVMLinkTest");
+			Directory.CreateDirectory(Path.Combine(dir, CI.Common.DefaultFileNames.PrideZaDir + "Frame"));
+			var application = new AxisVMApplication();
+			var model = application.Model;
+			model.AddNode(0, 0, 0);
+			model.AddNode(0, 0, 3);
+			model.AddNode(4, 0, 3);
+			model.AddMaterial(new AxisVMMaterialData() { Name = "S355", Type = AxisVMMaterialType.Steel, E = 2.1e8, Nu = 0.3, Fy = 355000, Fu = 490000 });
+			model.AddCrossSection(new AxisVMCrossSectionData() { Name = "400x300", Shape = AxisVMCrossSectionShape.Rectangular, Size1 = 0.4, Size2 = 0.3 });
+			model.AddMember("C1", 1, 2, 1, 1);
+			model.AddMember("B1", 2, 3, 1, 1);
+			model.SelectedNodes.Add(2);
+			model.SelectedMembers.UnionWith(new[] { 1, 2 });
+
+			var link = (AxisVMPrideZaIOM)new PrideZaClientIOM.PluginFactory(application.Pointer(), Path.Combine(dir, "Frame.axs")).Create();
+			link.IxvolixRun = true;
+			ModelBIM bim = BimConvert.ConvertBimModel19(link.GetActiveSelectionModelXML(CountryCode.ECEN, RequestedItemsType.Connections)).Single();
+
+			Assert.Equal(new[] { "C1", "B1" }, bim.Model.Member1D.Select(m => m.Name));
+			var steel = Assert.IsType<MatSteelEc2>(Assert.Single(bim.Model.MatSteel));
+			Assert.Equal(355e6, steel.fy);
+			Assert.Equal(2.1e11, steel.E);
+			// AxisVM's Size1 is the height and Size2 the width.
+			var rectangle = (SyneLin.OpenModel.CrossSection.CrossSectionParameter)Assert.Single(bim.Model.CrossSection);
+			Assert.Equal(new[] { 0.3, 0.4 }, rectangle.Parameters.OfType<SyneLin.OpenModel.CrossSection.ParameterDouble>().Select(p => p.Value));
+			var connection = Assert.Single(bim.Model.ConnectionPoint);
+			Assert.Equal("Con N2", connection.Name);
+			Assert.Equal(new[] { 1, 2 }, connection.ConnectedMembers.Select(m => m.Id));
+			Assert.Equal(2, Assert.Single(bim.Items).Id);
 		}
 	}
 }
