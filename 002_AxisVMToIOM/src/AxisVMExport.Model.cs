@@ -61,6 +61,11 @@ namespace AxisVMToIOM
 		{
 			m_countryCode = countryCode;
 			m_RequestedType = requestedType;
+			// Each model is filled afresh: one export may fill several, one for each group of items.
+			m_selectionItem = new ImportSelectionItems();
+			m_mapCss.Clear();
+			m_mapMatCss.Clear();
+			m_mapMaterial.Clear();
 			res.Model.OriginSettings = new OriginSettings() { CountryCode = countryCode, CrossSectionConversionTable = CrossSectionConversionTable.IDEATechnical, DateOfCreate = DateTime.Now };
 
 			m_selectionItem.MemberIndex.UnionWith(Model.SelectedMembers);

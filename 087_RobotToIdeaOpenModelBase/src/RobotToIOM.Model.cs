@@ -116,7 +116,7 @@ namespace RobotToIdeaOpenModelBase
 				Id = section.UniqueId,
 				Name = section.Name,
 				CrossSectionType = CrossSectionType.UniqueName,
-				Material = new ReferenceElement(GetMaterial(openStructModel, openMessages, material?.Name))
+				Material = new ReferenceElement(GetMaterial(openStructModel, openMessages, material?.Name ?? string.Empty))
 			};
 			parameter.Parameters.Add(new ParameterString() { Name = "UniqueName", Value = section.Name });
 			dictCrossSectionParameter[section.UniqueId] = parameter;
