@@ -49,5 +49,25 @@ namespace Tests
 			Assert.Equal("End plate ECEN", Assert.Single(proposed).Name);
 			Assert.Equal("Company set", proposer.GetDesignSet(proposed[0].ConDesignSetId).Name);
 		}
+
+		// The cost estimation prices a fillet weld by the largest size threshold its size reaches;
+		// the Nordic codes size a weld by its leg, √2 times the throat, so they reach a higher one.
+		[Fact]
+		public void FilletWeldUnitCostTakesTheCodesWeldSize()
+		{
+			var settings = new CI.ApplicationSettings.Cost.CostSettings
+			{
+				FilletWeldsCost = new System.Collections.Generic.List<CI.ApplicationSettings.Cost.CostItem>
+				{
+					new CI.ApplicationSettings.Cost.CostItem { Title = "0,004", Value = 10 },
+					new CI.ApplicationSettings.Cost.CostItem { Title = "0.006", Value = 20 },
+				},
+			};
+			var weld = new SyneLin.Connections.Model.Weld { Size = 0.005 };
+
+			Assert.Equal(10, new ConModeler.ConnectionPlugIn.Service.CostEstimation.Services.UnitCostService(settings, SyneLin.WsLibCssService.CodeType.SteelEurope).GetFilletWeldUnitCost(weld));
+			Assert.Equal(20, new ConModeler.ConnectionPlugIn.Service.CostEstimation.Services.UnitCostService(settings, SyneLin.WsLibCssService.CodeType.SteelFinland).GetFilletWeldUnitCost(weld));
+		}
+
 	}
 }

@@ -9,7 +9,9 @@ namespace PrideZa.SettingsStore.SettingsFactory
         Plate,
         Bolt,
         FilletWeld,
-        ButtWeld
+        ButtWeld,
+        /// <summary>The cost of steel parts: the plates' cost under the name the cost service reads.</summary>
+        Steel = Plate
     }
 
     public interface ISettingsFactory  // a generic way of providing default settings

@@ -105,6 +105,12 @@ namespace SyneLin.WsLibCssService
 		RU_SNIP,
 		CZ_CSN_3an_2017,
 		NA_GOST_R_54257_2010_Annex_6,
-		Generic
+		Generic,
+		SteelFinland,
+		SteelNorway,
+		SteelSweden,
+		SteelDenmark,
+		SteelEurope,
+		NBCanada
 	}
 }
