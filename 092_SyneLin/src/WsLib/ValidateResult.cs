@@ -67,5 +67,20 @@ namespace SyneLin.WsLib
             else if (!Message.Contains(message))
                 Message = Message + Environment.NewLine + message;
         }
+
+        /// <summary>The items of the result, in the order they were added.</summary>
+        public List<ValidateResultItem> Items { get; } = new List<ValidateResultItem>();
+
+        /// <summary>Adds an item to the result.</summary>
+        public void Add(ValidateResultItem item)
+        {
+            Items.Add(item);
+        }
+
+        /// <summary>Adds a check's outcome: a failed check fails the whole result.</summary>
+        public void Add(bool result)
+        {
+            Result = Result && result;
+        }
     }
 }
