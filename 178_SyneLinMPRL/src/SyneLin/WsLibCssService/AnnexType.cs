@@ -15,6 +15,14 @@ namespace SyneLin.WsLibCssService
 		ProtocolConfig,
 		Short,
 		Slab,
-		Extended
+		Extended,
+
+		// The national annexes under which the bracket's code setup items are chosen (ConSetupFactory).
+		NL,
+		BE,
+		SG,
+		PL,
+		DE,
+		AT
 	}
 }
