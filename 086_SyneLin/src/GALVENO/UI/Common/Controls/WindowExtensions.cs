@@ -1,0 +1,32 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Windows;
+using System.Windows.Interop;
+
+namespace GALVENO.UI.Common.Controls
+{
+	/// <summary>
+	/// Window helpers over the window's handle (Windows only).
+	/// </summary>
+	public static class WindowExtensions
+	{
+		private const int GWL_STYLE = -16;
+		private const int WS_SYSMENU = 0x80000;
+
+		/// <summary>
+		/// Hides the system menu of the window, and with it the close button; call it once the handle
+		/// exists (OnSourceInitialized).
+		/// </summary>
+		public static void HideSysMenu(this Window window)
+		{
+			IntPtr hwnd = new WindowInteropHelper(window).Handle;
+			SetWindowLong(hwnd, GWL_STYLE, GetWindowLong(hwnd, GWL_STYLE) & ~WS_SYSMENU);
+		}
+
+		[DllImport("user32.dll")]
+		private static extern int SetWindowLong(IntPtr hwnd, int index, int value);
+
+		[DllImport("user32.dll")]
+		private static extern int GetWindowLong(IntPtr hwnd, int index);
+	}
+}
