@@ -57,13 +57,13 @@ namespace StructuralModelTools
 		/// </summary>
 		internal string GetHeaderString(XNamespace ns, XElement xnode, string textHeader, string inputChar, string headerString = "", bool check = true)
 		{
-			XElement xheader = (XElement)xnode.Element(ns + ParameterIdFactory.ReadEncodedString(983)).Element(ns + "Header");
+			XElement xheader = (XElement)xnode.Element(ns + Singletons.ParameterIdFactory.ReadEncodedString(983)).Element(ns + "Header");
 
 			if (xheader == null)
 			{
 				if ((headerString != string.Empty) && check)
 				{
-					this.ISNonConf(string.Empty, ParameterIdFactory.ReadEncodedString(997), Singletons.MeridianMarker.ToName(xnode));
+					this.ISNonConf(string.Empty, Singletons.ParameterIdFactory.ReadEncodedString(997), Singletons.MeridianMarker.ToName(xnode));
 				}
 				return string.Empty;
 			}
@@ -106,7 +106,7 @@ namespace StructuralModelTools
 		internal static bool AddMaterialParam(string paramName, string inputChar, bool check, XNamespace ns, XElement xmater, XElement xmaterial,
 			XElement nodesDef, IDictionary<string, double> matParams, string missingMatParam)
 		{
-			string header = GetParamString(ns, xmater, paramName, nodesDef, inputChar, ParameterIdFactory.ReadEncodedString(1008), check, missingMatParam, "");
+			string header = GetParamString(ns, xmater, paramName, nodesDef, inputChar, Singletons.ParameterIdFactory.ReadEncodedString(1008), check, missingMatParam, "");
 			if (header != string.Empty)
 			{
 				double value = getAttribute(ns, xmaterial, header, "val");
@@ -119,7 +119,7 @@ namespace StructuralModelTools
 		internal static bool AddMaterialParamInt(string paramName, string inputChar, bool check, XNamespace ns, XElement xmater, XElement xmaterial,
 			XElement nodesDef, IDictionary<string, double> matParams, string missingMatParam)
 		{
-			string header = GetParamString(ns, xmater, paramName, nodesDef, inputChar, ParameterIdFactory.ReadEncodedString(1008), check, missingMatParam, "");
+			string header = GetParamString(ns, xmater, paramName, nodesDef, inputChar, Singletons.ParameterIdFactory.ReadEncodedString(1008), check, missingMatParam, "");
 			if (header != string.Empty)
 			{
 				// The integer is stored widened to double.
@@ -155,7 +155,7 @@ namespace StructuralModelTools
 		{
 			if (value == string.Empty)
 			{
-				throw new Exception(string.Format(ParameterIdFactory.ReadEncodedString(1017), Environment.NewLine, expected, xmlNode));
+				throw new Exception(string.Format(Singletons.ParameterIdFactory.ReadEncodedString(1017), Environment.NewLine, expected, xmlNode));
 			}
 		}
 

@@ -71,11 +71,11 @@ namespace StructuralModelTools.Creator
                             var openObject = openModel.FindObject(referenceElement);
                             var connectionPoint =
                                 this.ConvertChild(creator, openObject,
-                                    ParameterIdFactory.ReadEncodedString(46047), referenceElement,
+                                    Singletons.ParameterIdFactory.ReadEncodedString(46047), referenceElement,
                                     openModel, refMap, messages) as GALVENO.StructModel.Structure.ConnectionPoint;
                             if (obj1.CssCalculation == null)
                             {
-                                ideaLogger.LogWarning(ParameterIdFactory.ReadEncodedString(46078), null);
+                                ideaLogger.LogWarning(Singletons.ParameterIdFactory.ReadEncodedString(46078), null);
                                 obj1.CssCalculation = new CssCalculation();
                             }
 
@@ -229,7 +229,7 @@ namespace StructuralModelTools.Creator
                     if (obj.CrossSectionBegin.Id != obj.CrossSectionEnd.Id ||
                         obj.CrossSectionBegin.TypeName != obj.CrossSectionEnd.TypeName)
                     {
-                        type = TypeResolver.GetType(ParameterIdFactory.ReadEncodedString(46149));
+                        type = TypeResolver.GetType(Singletons.ParameterIdFactory.ReadEncodedString(46149));
                     }
                     return ObjectCreateResolver.Create(type);
                 }
@@ -262,7 +262,7 @@ namespace StructuralModelTools.Creator
                         {
                             messages.Add(MessageHelper.Create(
                                 MessageNumber.ERR_CREATE_SMCLASS_FROM_OPENMODEL,
-                                matSteel, ParameterIdFactory.ReadEncodedString(18651),
+                                matSteel, Singletons.ParameterIdFactory.ReadEncodedString(18651),
                                 string.Empty, null));
                         }
 
@@ -292,7 +292,7 @@ namespace StructuralModelTools.Creator
                         {
                             messages.Add(MessageHelper.Create(
                                 MessageNumber.ERR_CREATE_SMCLASS_FROM_OPENMODEL,
-                                matConcrete, ParameterIdFactory.ReadEncodedString(18651),
+                                matConcrete, Singletons.ParameterIdFactory.ReadEncodedString(18651),
                                 string.Empty, null));
                         }
 
@@ -323,7 +323,7 @@ namespace StructuralModelTools.Creator
                         {
                             messages.Add(MessageHelper.Create(
                                 MessageNumber.ERR_CREATE_SMCLASS_FROM_OPENMODEL,
-                                matReinf, ParameterIdFactory.ReadEncodedString(18651),
+                                matReinf, Singletons.ParameterIdFactory.ReadEncodedString(18651),
                                 string.Empty, null));
                         }
 

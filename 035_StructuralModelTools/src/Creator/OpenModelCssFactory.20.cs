@@ -27,37 +27,37 @@ namespace StructuralModelTools.Creator
 			// ooObj1.Parameters. The first five are read from the flange shape and the last two
 			// from the web.
 			SyneLin.OpenModel.CrossSection.ParameterDouble dParamt_w = new SyneLin.OpenModel.CrossSection.ParameterDouble();
-			dParamt_w.Name = global::ParameterIdFactory.FromId(45124);
+			dParamt_w.Name = global::Singletons.ParameterIdFactory.FromId(45124);
 			dParamt_w.SetValue(global::Singletons.ValueHolder070.Convert(topflange));
 			ooObj1.Parameters.Add(dParamt_w);
 
 			SyneLin.OpenModel.CrossSection.ParameterDouble dParamt_f = new SyneLin.OpenModel.CrossSection.ParameterDouble();
-			dParamt_f.Name = global::ParameterIdFactory.FromId(45753);
+			dParamt_f.Name = global::Singletons.ParameterIdFactory.FromId(45753);
 			dParamt_f.SetValue(global::Singletons.Holder0672.Convert(topflange));
 			ooObj1.Parameters.Add(dParamt_f);
 
 			SyneLin.OpenModel.CrossSection.ParameterDouble dParamhw = new SyneLin.OpenModel.CrossSection.ParameterDouble();
-			dParamhw.Name = global::ParameterIdFactory.FromId(45611);
+			dParamhw.Name = global::Singletons.ParameterIdFactory.FromId(45611);
 			dParamhw.SetValue(global::Singletons.InstanceHolder1132.Convert(topflange));
 			ooObj1.Parameters.Add(dParamhw);
 
 			SyneLin.OpenModel.CrossSection.ParameterDouble dParambw = new SyneLin.OpenModel.CrossSection.ParameterDouble();
-			dParambw.Name = global::ParameterIdFactory.FromId(45599);
+			dParambw.Name = global::Singletons.ParameterIdFactory.FromId(45599);
 			dParambw.SetValue(global::Singletons.InvoiceMapper.Convert(topflange));
 			ooObj1.Parameters.Add(dParambw);
 
 			SyneLin.OpenModel.CrossSection.ParameterDouble dParamtw = new SyneLin.OpenModel.CrossSection.ParameterDouble();
-			dParamtw.Name = global::ParameterIdFactory.FromId(45604);
+			dParamtw.Name = global::Singletons.ParameterIdFactory.FromId(45604);
 			dParamtw.SetValue(global::Singletons.Holder1402.Convert(topflange));
 			ooObj1.Parameters.Add(dParamtw);
 
 			SyneLin.OpenModel.CrossSection.ParameterDouble dParamef = new SyneLin.OpenModel.CrossSection.ParameterDouble();
-			dParamef.Name = global::ParameterIdFactory.FromId(30259);
+			dParamef.Name = global::Singletons.ParameterIdFactory.FromId(30259);
 			dParamef.SetValue(global::Singletons.Holder0114.Convert(web));
 			ooObj1.Parameters.Add(dParamef);
 
 			SyneLin.OpenModel.CrossSection.ParameterDouble dParamc_z = new SyneLin.OpenModel.CrossSection.ParameterDouble();
-			dParamc_z.Name = global::ParameterIdFactory.FromId(45700);
+			dParamc_z.Name = global::Singletons.ParameterIdFactory.FromId(45700);
 			dParamc_z.SetValue(global::Singletons.SingletonHolder0062.Convert(web));
 			ooObj1.Parameters.Add(dParamc_z);
 		}

@@ -1,4 +1,4 @@
-namespace StructuralModelTools
+namespace Singletons
 {
 	/// <summary>
 	/// The importers' table of hidden names (XML element and attribute names, parameter names,
