@@ -80,3 +80,7 @@ namespace PrideZa.SceneBuilder.CrossSectionBrushes
 namespace DrawingTools
 {
 }
+
+namespace GraphicModel.Strategy.RegionStrategy
+{
+}

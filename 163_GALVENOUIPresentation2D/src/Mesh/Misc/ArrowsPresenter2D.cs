@@ -11,6 +11,7 @@ namespace GALVENO.UI.Presentation2D.Mesh.Misc
   using CI.SceneDrw2D;
   using static CI.SceneDrw2D.Scene2D;
 
+  using GraphicModel.Strategy.RegionStrategy;
   using CI.GraphicModel.Strategy.RegionStrategy;
 
   using Scene2D = CI.SceneDrw2D.Scene2D;
