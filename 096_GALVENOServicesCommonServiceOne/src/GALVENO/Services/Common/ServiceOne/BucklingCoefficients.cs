@@ -111,6 +111,8 @@ namespace GALVENO.Services.Common.ServiceOne
 
 		public CoordinantCoefficients CoordinantLT { get; set; } = new CoordinantCoefficients();
 
+		public CoordinantCoefficients Torasion { get; set; } = new CoordinantCoefficients();
+
 		public CoordinantCoefficients CoordinantYSway { get; set; } = new CoordinantCoefficients();
 
 		public CoordinantCoefficients CoordinantLTSway { get; set; } = new CoordinantCoefficients();
