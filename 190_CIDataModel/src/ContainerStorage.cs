@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Runtime.Serialization.Formatters.Binary;
 
 namespace CI.DataModel
 {
@@ -81,6 +83,13 @@ namespace CI.DataModel
 		public IContainer GetContainer(Guid containerId)
 		{
 			return this.containers.Values.FirstOrDefault(c => c.ContainerId == containerId);
+		}
+
+		/// <inheritdoc/>
+		public void CopyTo(Stream stream)
+		{
+			var image = this.containers.ToDictionary(pair => pair.Key.AssemblyQualifiedName, pair => pair.Value.Cast<object>().ToArray());
+			new BinaryFormatter().Serialize(stream, image);
 		}
 	}
 }

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 
 namespace CI.DataModel
 {
@@ -33,5 +34,8 @@ namespace CI.DataModel
 
 		/// <summary>Gets the container under its id (its item type's GUID), null when there is none.</summary>
 		IContainer GetContainer(Guid containerId);
+
+		/// <summary>Writes an image of the items of every container, by item type, into the stream.</summary>
+		void CopyTo(Stream stream);
 	}
 }

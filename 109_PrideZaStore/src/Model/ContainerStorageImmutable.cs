@@ -2,7 +2,9 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Collections.Immutable;
+using System.IO;
 using System.Linq;
+using System.Runtime.Serialization.Formatters.Binary;
 using CI.Common.CheckMember;
 using CI.DataModel;
 using GALVENO.StructModel.Libraries.CrossSection;
@@ -190,6 +192,13 @@ namespace PrideZa.Store.Model
 
 		public void Commit()
 		{
+		}
+
+		/// <summary>Writes the items of every dictionary, by item type, into the stream, as ContainerStorage does.</summary>
+		public void CopyTo(Stream stream)
+		{
+			var image = dictionaries.Values.ToDictionary(d => d.GetType().GetGenericArguments()[1].AssemblyQualifiedName, d => d.Values.Cast<object>().ToArray());
+			new BinaryFormatter().Serialize(stream, image);
 		}
 
 		public ImmutableDictionary<int, IConnectedMember> ConnectedMembers => GetImmutableDict<IConnectedMember>();

@@ -19,6 +19,9 @@ namespace PrideZa.Structure.Presentation.ResultsData
 
         public bool? Status { get; set; }
 
+        /// <summary>The state of the check: its Status, null while it has none.</summary>
+        public bool? State => this.Status;
+
         public double Value { get; set; }
 
         public string Message { get; set; }

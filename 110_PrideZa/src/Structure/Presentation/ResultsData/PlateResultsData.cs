@@ -58,6 +58,9 @@ namespace PrideZa.Structure.Presentation.ResultsData
             }
         }
 
+        /// <summary>Whether the plate passes: its Status.</summary>
+        public bool IsFine => this.Status;
+
         public double Thickness { get; set; }
 
         public override bool Equals(object obj)
