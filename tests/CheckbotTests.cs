@@ -198,6 +198,25 @@ namespace Tests
 			}
 		}
 
+		// A check app asks the checkbot for its model over the project data service: the open
+		// project's structural model comes back whole, each item under its type.
+		[Fact]
+		public void ProjectDataServiceHandsTheOpenModelToACheckApp()
+		{
+			var storage = new CI.DataModel.ContainerStorage();
+			storage.GetContainer<GALVENO.StructModel.Libraries.Material.IMaterial>().Add(new MatSteelECEN { Id = 7, Name = "S 355", fy40 = 355e6 });
+			State state = ValroTra.ApplicationStateProvider.InitializeState();
+			state.Project = new PrideZa.Configurator.FakeData.FakeIdeaProject(new GALVENO.Services.Common.ServiceInputData { StructuralModel = new GALVENO.StructModel.StructuralModelInMemory(storage) }, null, null);
+			var service = new PrideZa.AppAutomation.ProjectData.ProjectDataService<State>(new Redux.Store<State>((s, a) => s, state));
+
+			byte[] data = service.GetData(PrideZa.AppAutomation.ProjectData.ProjectData.StructuralModel);
+
+			var image = (Dictionary<string, object[]>)new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Deserialize(new MemoryStream(data));
+			var steel = (MatSteelECEN)image[typeof(GALVENO.StructModel.Libraries.Material.IMaterial).AssemblyQualifiedName].Single();
+			Assert.Equal("S 355", steel.Name);
+			Assert.Equal(355e6, steel.fy40);
+		}
+
 		private class TestLink : ApplicationBIM
 		{
 			public RequestedItemsType? Requested { get; private set; }
