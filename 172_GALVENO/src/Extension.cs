@@ -32,6 +32,12 @@ namespace GALVENO
 		/// </summary>
 		public static bool IsEqualWithTolerance(this System.Windows.Point point, System.Windows.Point other, double tolerance) => Distance(point, other) <= tolerance;
 
+		/// <summary>The date and time in the current culture's short form (short date, short time).</summary>
+		public static string ToShortString(this DateTime value) => value.ToString("g");
+
+		/// <summary>The date and time in the current culture's long form (long date, long time).</summary>
+		public static string ToLongString(this DateTime value) => value.ToString("F");
+
 		/// <summary>The item alone in an array.</summary>
 		public static T[] AsArray<T>(this T item) => new[] { item };
 
