@@ -51,6 +51,21 @@ namespace Tests
 			Assert.Equal(0.5556, stress / resistance, 4);
 		}
 
+		// The EN formula record of a weld holds what CalculatorEN checked it with: the report's
+		// fu / (beta_w gammaM2), with fu and beta_w set as CheckDispatcher sets them, gives the resistance.
+		[Fact]
+		public void CalculatorFormulasENRecordsTheWeldsResistance()
+		{
+			var setup = new ConnectionSetup { SteelSetup = new SteelSetupEN { GammaM2 = 1.25 } };
+			ICalculator calculator = new CalculatorEN(setup.SteelSetup as ISteelSetupECEN, setup);
+			ICalculatorFormulas formulas = new CalculatorFormulasEN(setup.SteelSetup as ISteelSetupECEN);
+			var weld = new WeldCheckResData { MaterialFu = 4.9E8, BetaW = calculator.GetCorelationCoeff(4.9E8) };
+
+			formulas.SetFormulasWelds(weld);
+
+			Assert.Equal(calculator.WeldEquivalentStressResistance(4.9E8), weld.MaterialFu / (weld.BetaW * weld.GammaM2), 3);
+		}
+
 		// Table 3.4's interaction of shear and tension decides pass or fail; compression does not count.
 		[Fact]
 		public void BoltInteractionPassesUpToOne()

@@ -41,6 +41,9 @@ namespace SyneLin.ConnectionCalculator
         /// <summary>Reduction for thick packing; 1 where none applies.</summary>
         public double BetaFactor { get; set; }
 
+        /// <summary>Factor c of an anchor's tension resistance, from the connection setup; unused at or below 0.001.</summary>
+        public double DecreaseFtrd { get; set; }
+
         /// <summary>Allowable stress design (ASD) rather than LRFD.</summary>
         public bool IsALLY { get; set; }
 
