@@ -12,8 +12,8 @@ namespace GALVENO.UI.Services.Prestress
         /// <summary>
         /// Changes stay in memory until Save is called.
         /// </summary>
-        public string AppLayout { get => Settings.Default.AppLayout; set => Settings.Default.AppLayout = value; }
-        public string AppLayoutDefault { get => Settings.Default.AppLayoutDefault; }
+        public string AppLayout { get => Properties.Settings.Default.AppLayout; set => Properties.Settings.Default.AppLayout = value; }
+        public string AppLayoutDefault { get => Properties.Settings.Default.AppLayoutDefault; }
         /// <summary>
         /// Always reports false, and assigned values are discarded.
         /// </summary>
@@ -21,7 +21,7 @@ namespace GALVENO.UI.Services.Prestress
 
         public void Save()
         {
-            Settings.Default.Save();
+            Properties.Settings.Default.Save();
         }
     }
 }
