@@ -1,5 +1,6 @@
 // Stand-in for the AvalonDock docking library's DockingManager: holds the panels, and saves and
-// restores which of its named contents are shown.
+// restores which of its named contents are shown (in the layout's XML: contents by name, the
+// hidden ones under Hidden).
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
@@ -9,22 +10,30 @@ namespace AvalonDock
 {
     public class DockingManager : System.Windows.Controls.ContentControl
     {
-        /// <summary>Writes the name and visibility of each named content to the file.</summary>
+        /// <summary>Writes the layout to the file.</summary>
         public void SaveLayout(string fileName)
         {
             this.Layout().Save(fileName);
         }
 
-        /// <summary>Writes the name and visibility of each named content to the writer.</summary>
+        /// <summary>Writes the layout to the writer.</summary>
         public void SaveLayout(System.IO.TextWriter writer)
         {
             this.Layout().Save(writer);
         }
 
+        /// <summary>The shown contents, then the hidden ones under Hidden, as AvalonDock writes them.</summary>
         private XElement Layout()
         {
+            List<ManagedContent> contents = this.Contents().ToList();
             return new XElement("DockingManager",
-                this.Contents().Select(c => new XElement("Content", new XAttribute("Name", c.Name), new XAttribute("Visibility", c.Visibility))));
+                contents.Where(c => c.Visibility == Visibility.Visible).Select(Entry),
+                new XElement("Hidden", contents.Where(c => c.Visibility != Visibility.Visible).Select(Entry)));
+        }
+
+        private static XElement Entry(ManagedContent content)
+        {
+            return new XElement(content is DocumentContent ? "DocumentContent" : "DockableContent", new XAttribute("Name", content.Name));
         }
 
         /// <summary>Shows or hides each named content as the file saved it.</summary>
@@ -39,15 +48,15 @@ namespace AvalonDock
             this.RestoreLayout(XElement.Load(reader));
         }
 
+        /// <summary>A content named in the layout is shown, or hidden where it stands under Hidden.</summary>
         private void RestoreLayout(XElement layout)
         {
             Dictionary<string, ManagedContent> byName = this.Contents().ToDictionary(c => c.Name);
-            foreach (XElement saved in layout.Elements("Content"))
+            foreach (XElement saved in layout.Descendants().Where(e => e.Attribute("Name") != null))
             {
-                if (byName.TryGetValue((string)saved.Attribute("Name"), out ManagedContent content) &&
-                    System.Enum.TryParse((string)saved.Attribute("Visibility"), out Visibility visibility))
+                if (byName.TryGetValue((string)saved.Attribute("Name"), out ManagedContent content))
                 {
-                    content.Visibility = visibility;
+                    content.Visibility = saved.Ancestors("Hidden").Any() ? Visibility.Collapsed : Visibility.Visible;
                 }
             }
         }
