@@ -69,7 +69,7 @@ using System.Windows.Data;
 
 namespace SyneLin.DRDesignPresenter
 {
-    public static class DRResult1DPresenter
+    public static partial class DRResult1DPresenter
     {
         #region bond
 

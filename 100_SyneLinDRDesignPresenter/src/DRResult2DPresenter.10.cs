@@ -11,7 +11,7 @@ using SyneLin.DRDesignCalculator.Result;
 
 namespace SyneLin.DRDesignPresenter
 {
-    public static class DRResult2DPresenter
+    public static partial class DRResult2DPresenter
     {
         /// <summary>
         /// Outlines the element polygons of each model part in one scene, with all vertices mapped

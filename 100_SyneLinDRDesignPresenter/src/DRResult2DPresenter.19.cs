@@ -21,7 +21,7 @@ namespace SyneLin.DRDesignPresenter
     /// Builds coloured result scenes for 2D finite elements from per-node values, then returns a
     /// colour-bar legend scene.
     /// </summary>
-    public static class DRResult2DPresenter
+    public static partial class DRResult2DPresenter
     {
         const double LegendOffset = -0.004;
 

@@ -17,7 +17,7 @@ namespace SyneLin.DRDesignPresenter
   /// Turns wall-design results into 2D visuals. Scenes are ordered by GetOrderedScene, and the
   /// visuals come back in blocks of three per scene.
   /// </summary>
-  public static class DRResult2DPresenter
+  public static partial class DRResult2DPresenter
   {
     #region Methods
 
