@@ -15,3 +15,7 @@ namespace CI.MeshEngine2D
 namespace SyneLin.DRDesign.Commands.Support
 {
 }
+
+namespace SyneLin.DRDesign.Model
+{
+}

@@ -4,7 +4,7 @@ namespace DRDModeler.Data
 {
 	using System.Runtime.Serialization;
 
-	using SyneLin.Controls.DataGrid;
+	using static SyneLin.Controls.DataGrid;
 	using SyneLin.DRDesign;
 	using SyneLin.DRDesign.Model;
 	using SyneLin.PictureGallery.Model;

@@ -12,7 +12,7 @@ namespace SyneLin.DRDesignCalculator.Result
     {
         private int _nodeId;
         private bool _isNode;
-        private readonly int _index;
+        private int _index;
 
         /// <summary>
         /// Index is the load increment the values belong to, counted from zero, as the reader
@@ -37,7 +37,7 @@ namespace SyneLin.DRDesignCalculator.Result
         {
             get => _isNode; protected set => _isNode = value;
         }
-        public int Index => _index;
+        public int Index { get => _index; protected set => _index = value; }
 
         /// <summary>
         /// Each subclass fixes how many values one node carries; both checks below measure against
