@@ -8,3 +8,7 @@ namespace PrideZa.CADCommon.Messages
 namespace PrideZa.CADCommon.ConvertReferenceElements
 {
 }
+
+namespace PrideZa.CADCommonDesktop
+{
+}
