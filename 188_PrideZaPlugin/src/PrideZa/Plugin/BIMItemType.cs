@@ -14,5 +14,11 @@ namespace PrideZa.Plugin
 
 		/// <summary>A member, under the name that 117's STAAD.Pro importer gives it.</summary>
 		Bar = Member,
+
+		/// <summary>A node, a member and a joint (a stored group of items) under the names that
+		/// the CAD links (151, 059) give them.</summary>
+		NODE = Node,
+		MEMBER = Member,
+		JOINT = BIMItemsGroup,
 	}
 }

@@ -7,6 +7,9 @@ namespace PrideZa.Plugin
 	/// </summary>
 	public class BIMItemsGroup
 	{
+		/// <summary>The id of the stored selection that the group stands for (-1: none yet).</summary>
+		public int Id { get; set; }
+
 		public RequestedItemsType Type { get; set; }
 
 		public List<BIMItemId> Items { get; set; }

@@ -27,5 +27,11 @@ namespace PrideZa.Plugin
 		Materials,
 		Stored,
 		All,
+
+		/// <summary>One picked joint, the joints found in a picked set and a substructure, under
+		/// the names that the Advance Steel link (151) gives them.</summary>
+		SINGLESELECTION = SingleConnection,
+		BESTPICK = BulkSelection,
+		SUBSTRUCTURE = Substructure,
 	}
 }
