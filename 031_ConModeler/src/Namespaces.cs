@@ -240,10 +240,6 @@ namespace ConModeler.Print
 {
 }
 
-namespace ConModeler.Report.Explanations.Table
-{
-}
-
 namespace ConModeler.Report.HtmlReport.Common.ReportModelComponentCalculations
 {
 }
@@ -609,5 +605,13 @@ namespace Som.Progress
 }
 
 namespace StructureEx.Model
+{
+}
+
+namespace KappaControl.Connection.ConnectionData
+{
+}
+
+namespace KappaControl.ConnectionConHelper
 {
 }

@@ -34,6 +34,9 @@ namespace PrideZa.ReportTools
     {
         Header,
         PlainHtml,
-        Body
+        Body,
+        InText,
+        Continuous,
+        Unknown
     }
 }

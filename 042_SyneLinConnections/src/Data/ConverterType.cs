@@ -27,6 +27,12 @@ namespace SyneLin.Connections.Data
 		ToLength,
 		ToMoment,
 		ToStress,
-		Volume
+		Volume,
+		ToLength3,
+		ToLength4,
+		eGenericArea,
+		eGenericCoefficient,
+		eGenericForce,
+		eGenericStress
 	}
 }

@@ -67,6 +67,12 @@ namespace PrideZa.ConnectionBasicTypes.Check.Formulas
 		/// <inheritdoc/>
 		public string AngleUnitStr => UnitSign(UnitConverterWrapper.AngleConverter);
 
+		/// <inheritdoc/>
+		public string Length3UnitStr => UnitSign(UnitConverterWrapper.ConverterLLL);
+
+		/// <inheritdoc/>
+		public string Length4UnitStr => UnitSign(UnitConverterWrapper.ConverterLLLL);
+
 		/// <summary>
 		/// Writes the value in the unit of its kind; a result is written in the unit of the quantity
 		/// it is, and a number without a unit with the decimals of coefficients.
@@ -78,10 +84,12 @@ namespace PrideZa.ConnectionBasicTypes.Check.Formulas
 				case ConverterType.Force:
 				case ConverterType.ResultForce:
 				case ConverterType.ToForce:
+				case ConverterType.eGenericForce:
 					return ResultsConverter(UnitConverterWrapper.ForceConverter, value);
 				case ConverterType.Stress:
 				case ConverterType.ResultStress:
 				case ConverterType.ToStress:
+				case ConverterType.eGenericStress:
 					return ResultsConverter(UnitConverterWrapper.StressConverter, value);
 				case ConverterType.Length:
 				case ConverterType.ToLength:
@@ -89,6 +97,7 @@ namespace PrideZa.ConnectionBasicTypes.Check.Formulas
 				case ConverterType.Area:
 				case ConverterType.ResultArea:
 				case ConverterType.ToArea:
+				case ConverterType.eGenericArea:
 					return ResultsConverter(UnitConverterWrapper.AreaConverter, value);
 				case ConverterType.Angle:
 				case ConverterType.ResultAngle:
@@ -97,8 +106,10 @@ namespace PrideZa.ConnectionBasicTypes.Check.Formulas
 				case ConverterType.ToMoment:
 					return ResultsConverter(UnitConverterWrapper.BendMomentConverter, value);
 				case ConverterType.MomentOfInertia:
+				case ConverterType.ToLength4:
 					return ResultsConverter(UnitConverterWrapper.ConverterLLLL, value);
 				case ConverterType.Volume:
+				case ConverterType.ToLength3:
 					return ResultsConverter(UnitConverterWrapper.ConverterLLL, value);
 				case ConverterType.Efficiency:
 					return ResultsConverter(UnitConverterWrapper.CheckValueConverter, value);

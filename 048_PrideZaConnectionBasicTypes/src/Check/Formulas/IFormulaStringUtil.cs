@@ -25,6 +25,12 @@ namespace PrideZa.ConnectionBasicTypes.Check.Formulas
 		/// <summary>Gets the sign of the unit of angles.</summary>
 		string AngleUnitStr { get; }
 
+		/// <summary>Gets the sign of the unit of section moduli (length cubed).</summary>
+		string Length3UnitStr { get; }
+
+		/// <summary>Gets the sign of the unit of moments of inertia (length to the fourth).</summary>
+		string Length4UnitStr { get; }
+
 		/// <summary>
 		/// Writes a value given in the base unit in the report's unit of its kind.
 		/// </summary>

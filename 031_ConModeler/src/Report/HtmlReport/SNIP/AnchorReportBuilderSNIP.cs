@@ -1,5 +1,5 @@
 using ConModeler.ConnectionPlugIn;
-using ConModeler.Report.Explanations.Table;
+using ConModeler.Report.HtmlReport;
 using SyneLin.WsBasicTypes;
 using SyneLin.WsLibCssService;
 using PrideZa.ConnectionBasicTypes;

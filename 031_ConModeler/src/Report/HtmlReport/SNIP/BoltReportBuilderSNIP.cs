@@ -1,5 +1,5 @@
 using ConModeler.ConnectionPlugIn;
-using ConModeler.Report.Explanations.Table;
+using ConModeler.Report.HtmlReport;
 using SyneLin.WsBasicTypes;
 using PrideZa.ConnectionBasicTypes;
 using PrideZa.ConnectionBasicTypes.Data;
