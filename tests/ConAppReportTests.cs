@@ -1,5 +1,5 @@
 using ConModeler.ConnectionPlugIn;
-using ConModeler.Report.HtmlReport.CHN;
+using ConModeler.Report.HtmlReport.Common.FormulaHelpers;
 using SyneLin.Common;
 using Xunit;
 
@@ -7,22 +7,16 @@ namespace Tests
 {
 	public class ConAppReportTests
 	{
-		// The concrete block's formulas block for a plain pad: the bearing resistance is checked
-		// against the acting force with the relation that the unity check gives, and the symbols'
-		// explanations follow in one list.
+		// A report's note on butt welds stands as one block of the formulas: italic text in the
+		// block, with no list of explanations. (The formula generators themselves stand on WPF's
+		// value converters, which Mono lacks.)
 		[Fact]
-		public void ConcreteBlockFormulasShowTheCheckRelation()
+		public void ButtWeldNoteIsAFormulasBlock()
 		{
-			var ctx = new ConcreteBlockCheckResData { ReinforcedConcretePad = false, UnityCheckStress = 1.2 };
-			string html = new ConcreteBlockFormulasCHN().GetFormulas(ctx);
-			Assert.Contains("F_c = \\omega", html);
-			Assert.Contains("&lt;", html);
-			Assert.DoesNotContain("&ge;", html);
-			Assert.Contains("\\(f_{cc} =\\)", html);
-			Assert.Equal(1, html.Split(new[] { "<ul class=" }, System.StringSplitOptions.None).Length - 1);
-
-			ctx.UnityCheckStress = 0.8;
-			Assert.Contains("&ge;", new ConcreteBlockFormulasCHN().GetFormulas(ctx));
+			string html = CommonFormulas.GetButtWeldFormulaInfo();
+			Assert.StartsWith("<div class=\"formulas-block\">", html);
+			Assert.Contains("<div class=\"formula-text div-inline text-italic\">ButtWeldInfo</div>", html);
+			Assert.DoesNotContain("<ul", html);
 		}
 
 		// The server-side data manager takes the committed data with the record of what changed,
