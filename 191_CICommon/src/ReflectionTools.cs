@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 
@@ -40,6 +41,18 @@ namespace CI.Common
 
 				targetProperty.SetValue(target, property.GetValue(source));
 			}
+		}
+
+		/// <summary>
+		/// The public instance properties of the object that hold a <typeparamref name="T"/> and can
+		/// be read and written, each with the object that owns it.
+		/// </summary>
+		public static IEnumerable<Tuple<PropertyInfo, object>> GetAllPublicPropertiesOfType<T>(object source)
+		{
+			return source.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance)
+				.Where(p => p.CanRead && p.CanWrite && p.GetIndexParameters().Length == 0 && typeof(T).IsAssignableFrom(p.PropertyType))
+				.Select(p => Tuple.Create(p, source))
+				.ToList();
 		}
 	}
 }

@@ -41,6 +41,11 @@ namespace PrideZa.SMemberStore.Actions
         protected void Set(ChangeLogger changeLog) => ChangeLog = changeLog;
 
         /// <summary>
+        /// Sets the record of the changes; another name of <see cref="Set(ChangeLogger)"/>.
+        /// </summary>
+        protected void SetChangeLogger(ChangeLogger changeLog) => Set(changeLog);
+
+        /// <summary>
         /// Gets or sets the value updated by this action
         /// </summary>
         public ConnectionState ChangedConnection { get; set; }

@@ -22,7 +22,7 @@ namespace PrideZa.SMemberStore.Reducers.Structure
         /// </summary>
         public static GALVENO.StructModel.Structure.ISubStructureGeometry CreateShallowCopy(GALVENO.StructModel.Structure.ISubStructureGeometry source)
         {
-            return source?.ShallowCopy();
+            return source == null ? null : CI.DataModel.ModelItemHelper.CreateShallowCopy(source);
         }
     }
 }
@@ -69,7 +69,7 @@ namespace App.Actions
                     property.Item1.SetValue(property.Item2, property.Item1.GetValue(property.Item2));
                 }
 
-                (context as ContainerStorageImmutable).GetContainer<ICrossSection>().Add(addCrossSectionAction.CrossSection, addCrossSectionAction.CrossSection.Guid);
+                (context as ContainerStorageImmutable).GetContainer<ICrossSection>().AddWithId(addCrossSectionAction.CrossSection, addCrossSectionAction.CrossSection.Id);
             }
         }
     }
