@@ -26,5 +26,21 @@ namespace Tests
 
 			Assert.Equal("{ [] }", output.ToString());
 		}
+
+		// The STAAD.Pro link's exe, started with no STAAD.Pro running, logs that the start failed
+		// and still ends its log normally.
+		[Fact]
+		public void StaadProToPrideZaLogsItsFailedStartWithoutARunningStaadPro()
+		{
+			var log = Path.Combine(PrideZa.Diagnostics.IdeaDiagnostics.DefaultLogFolder, "STAADProCCMLink.log");
+			long before = File.Exists(log) ? new FileInfo(log).Length : 0;
+			var exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "STAADProToPrideZa.exe");
+			AppDomain.CurrentDomain.ExecuteAssembly(exe, new string[0]);
+
+			string written = File.ReadAllText(log).Substring((int)before);
+			Assert.Contains("Start IDEASMember", written);
+			Assert.Contains("STAADProToPrideZa - failed", written);
+			Assert.True(written.IndexOf("STAADProToPrideZa - failed") < written.IndexOf("STAADProToPrideZa - end"));
+		}
 	}
 }
