@@ -8639,6 +8639,24 @@ namespace PrideZa.Translation
             }
         }
         
+        public static string ValidationMsg_EnterGreaterThen {
+            get {
+                return ResourceManager.GetString("ValidationMsg_EnterGreaterThen", resourceCulture);
+            }
+        }
+        
+        public static string ValidationMsg_EnterInRange {
+            get {
+                return ResourceManager.GetString("ValidationMsg_EnterInRange", resourceCulture);
+            }
+        }
+        
+        public static string ValidationMsg_NotNumber {
+            get {
+                return ResourceManager.GetString("ValidationMsg_NotNumber", resourceCulture);
+            }
+        }
+        
         public static string WizardDialog_author {
             get {
                 return ResourceManager.GetString("WizardDialog_author", resourceCulture);
