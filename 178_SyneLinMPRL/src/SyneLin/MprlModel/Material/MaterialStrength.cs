@@ -11,5 +11,8 @@ namespace SyneLin.MprlModel.Material
 		public double Fu { get; set; }
 
 		public double MaxThickness { get; set; }
+
+		/// <summary>A further strength of the row that its design code reads; the editors carry it over as it is.</summary>
+		public double F { get; set; }
 	}
 }
