@@ -1,7 +1,12 @@
 using System;
+using System.ComponentModel;
 using System.IO;
+using System.Linq;
 using System.Text;
 using PrideZa.Common.HttpClientDelegatingHandler;
+using CI.DataModel;
+using GALVENO.Services.Setup.Steel.ECEN;
+using GALVENO.Services.SteelSetup.SetupEC;
 using Xunit;
 
 namespace Tests
@@ -37,6 +42,26 @@ namespace Tests
 			{
 				File.Delete(path);
 			}
+		}
+
+		// The Eurocode steel setup starts with its deflection limits (L/250 beams, L/400
+		// cantilevers); a copy of the limits keeps values of its own, and a changed limit is told
+		// by the set it belongs to.
+		[Fact]
+		public void SteelSetupDeflectionLimitsCopyAndTellChanges()
+		{
+			var limits = new SteelSetupECEN().LimitsForDeflectionCheck;
+			Assert.Equal(new[] { 250, 400, 250, 250 }, limits.Items.Select(i => i.Limit));
+
+			var copy = (IDeflectionLimits)((ICopyable)limits).GetShallowCopy();
+			bool told = false;
+			((INotifyPropertyChanged)limits).PropertyChanged += (s, e) => told = true;
+			copy.Items[0].Limit = 300;
+			Assert.Equal(250, limits.Items[0].Limit);
+			Assert.False(told);
+
+			limits.Items[1].Limit = 500;
+			Assert.True(told);
 		}
 	}
 }
