@@ -23,3 +23,7 @@ namespace SyneLin.WsLibCssService.DataContract
 namespace SyneLin.WsCommon.Model
 {
 }
+
+namespace SyneLin.Prestress.DxfSelector
+{
+}

@@ -1093,10 +1093,6 @@ namespace GALVENO.UI.Services.Prestress.PrestressRecalculation
 {
 }
 
-namespace GALVENO.UI.Services.Prestress.ProtocolBuilder.ProtocolItems
-{
-}
-
 namespace GALVENO.UI.Services.Prestress.ServiceOne.Controller
 {
 }

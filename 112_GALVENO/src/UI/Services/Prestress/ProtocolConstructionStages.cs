@@ -1,5 +1,5 @@
 using GALVENO.UI.Common;
-using GALVENO.UI.Common.ProtocolBuilder;
+using static GALVENO.UI.Common.ProtocolBuilder;
 using System.Linq;
 
 namespace GALVENO.UI.Services.Prestress

@@ -15,7 +15,6 @@ using GALVENO.UI.Services.Prestress.Presenters.EquivalentLoad;
 using GALVENO.UI.Services.Prestress.Presenters.Tendon;
 using GALVENO.UI.Services.Prestress.Presenters.TendonDoc;
 using GALVENO.UI.Services.Prestress.Properties;
-using GALVENO.UI.Services.Prestress.ProtocolBuilder.ProtocolItems;
 using Prestress.Documents;
 using GALVENO.Results;
 

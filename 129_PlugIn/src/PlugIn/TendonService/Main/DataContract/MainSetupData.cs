@@ -48,5 +48,12 @@ namespace PlugIn.TendonService.Main.DataContract
 
 		[DataMember]
 		public double CssScale { get; set; }
+
+		/// <summary>
+		/// The design group (check member) the service opened; it sets this on each contract it
+		/// returns.
+		/// </summary>
+		[DataMember]
+		public SyneLin.Common.PlugIn.ModelItemIdentifier DesignGroup { get; set; }
 	}
 }
