@@ -14,5 +14,8 @@ namespace Fluent
         public object Header { get => this.GetValue(HeaderProperty); set => this.SetValue(HeaderProperty, value); }
 
         public ObservableCollection<RibbonGroupBox> Groups { get; } = new ObservableCollection<RibbonGroupBox>();
+
+        /// <summary>The order in which the groups are reduced when the ribbon narrows (group names, comma-separated).</summary>
+        public string ReduceOrder { get; set; }
     }
 }
