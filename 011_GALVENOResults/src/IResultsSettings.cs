@@ -15,5 +15,12 @@ namespace GALVENO.Results
 		/// The items the results are shown of.
 		/// </summary>
 		SelectionItemList SelectionItemList { get; }
+
+		/// <summary>
+		/// The result properties the service offers; ActResultsProp is one of them.
+		/// </summary>
+		ListResultsProp ListResultsProp { get; }
+
+		IResultsSettingsFinal ResultsSettingsFinal { get; set; }
 	}
 }

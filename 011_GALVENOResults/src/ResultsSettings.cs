@@ -12,5 +12,9 @@ namespace GALVENO.Results
 		public ResultsSettingsGlobal ResultsSettingsGlobal { get; set; }
 
 		public SelectionItemList SelectionItemList { get; } = new SelectionItemList();
+
+		public ListResultsProp ListResultsProp { get; } = new ListResultsProp();
+
+		public IResultsSettingsFinal ResultsSettingsFinal { get; set; }
 	}
 }
