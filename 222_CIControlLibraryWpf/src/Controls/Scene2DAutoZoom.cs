@@ -1,8 +1,7 @@
 using System.Windows;
-using CI.ControlLibraryWpf;
 using CI.SceneDrw2D;
 
-namespace GALVENO.ControlLibraryWpf.Controls
+namespace CI.ControlLibraryWpf.Controls
 {
 	/// <summary>
 	/// A 2D scene control that keeps its whole scene in view: a scene given as its data context is
