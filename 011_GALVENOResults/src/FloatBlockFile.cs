@@ -75,6 +75,38 @@ namespace GALVENO.Results {
 			return bufferSize;
 		}
 
+		// The names the solver's result readers (064's SolverK2Files) use for the same calls.
+		public bool Open(string fileName, bool write) {
+			return OpenFile(fileName, write);
+		}
+
+		public bool OpenReader(string fileName, bool write) {
+			return OpenFile(fileName, write);
+		}
+
+		public void Close() {
+			CloseFile();
+		}
+
+		public void CloseReader() {
+			CloseFile();
+		}
+
+		public Int32 ReadRecordTo(float[] buffer, Int32 offset, Int32 bufferSize) {
+			return Read(buffer, offset, bufferSize);
+		}
+
+		public Int32 ReadBlock(float[] buffer, Int32 offset, Int32 bufferSize) {
+			return Read(buffer, offset, bufferSize);
+		}
+
+		/// <summary>
+		/// No pool of files is kept: every call hands out a new one.
+		/// </summary>
+		public static FloatBlockFile FromPoolOrNew() {
+			return new FloatBlockFile();
+		}
+
 		#region IDisposable Members
 
 		public void Dispose() {

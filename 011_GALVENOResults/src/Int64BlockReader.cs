@@ -112,6 +112,38 @@ namespace GALVENO.Results {
             m_Fs.Close();
         }
 
+        // The names the solver's result readers (064's SolverK2Files) use for the same calls.
+        public bool Open(string fileName) {
+            return OpenFile(fileName);
+        }
+
+        public bool OpenReader(string fileName) {
+            return OpenFile(fileName);
+        }
+
+        public void Close() {
+            CloseFile();
+        }
+
+        public void CloseReader() {
+            CloseFile();
+        }
+
+        public string FileDescriptor() {
+            return FileName();
+        }
+
+        public int ReadBlock(Int64[] buffer, int offset, int bufferSize) {
+            return Read(buffer, offset, bufferSize);
+        }
+
+        /// <summary>
+        /// No pool of readers is kept: every call hands out a new reader.
+        /// </summary>
+        public static Int64BlockReader FromPoolOrNew() {
+            return new Int64BlockReader();
+        }
+
         public void Dispose() {
             Dispose(true);
             GC.SuppressFinalize(this);

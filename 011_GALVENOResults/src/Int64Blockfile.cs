@@ -108,6 +108,22 @@ namespace GALVENO.Results
             return bufferSize;
         }
 
+        // The names the solver's result readers (064's SolverK2Files) use for the same calls.
+        public bool Open(string fileName, bool write)
+        {
+            return OpenFile(fileName, write);
+        }
+
+        public void Close()
+        {
+            CloseFile();
+        }
+
+        public bool WriteBlock(Int64[] buffer, int offset, int bufferSize)
+        {
+            return Write(buffer, offset, bufferSize);
+        }
+
         public void Dispose()
         {
             Dispose(true);
