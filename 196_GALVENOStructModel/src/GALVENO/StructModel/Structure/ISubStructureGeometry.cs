@@ -11,5 +11,8 @@ namespace GALVENO.StructModel.Structure
 		IEnumerable<IDesignMemberInSubStructure> DesignMembers { get; }
 
 		IEnumerable<IConnectionPoint> ConnectionPoints { get; }
+
+		/// <summary>A copy of the geometry that shares its members and points with this one.</summary>
+		ISubStructureGeometry ShallowCopy();
 	}
 }

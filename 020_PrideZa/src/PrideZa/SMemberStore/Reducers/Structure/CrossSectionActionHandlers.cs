@@ -22,7 +22,7 @@ namespace PrideZa.SMemberStore.Reducers.Structure
         /// </summary>
         public static GALVENO.StructModel.Structure.ISubStructureGeometry CreateShallowCopy(GALVENO.StructModel.Structure.ISubStructureGeometry source)
         {
-            return source == null ? null : CI.DataModel.ModelItemHelper.CreateShallowCopy(source);
+            return source?.ShallowCopy();
         }
     }
 }
