@@ -3,3 +3,7 @@
 namespace PrideZa.Model
 {
 }
+
+namespace GALVENO.StructModel.FeModel
+{
+}

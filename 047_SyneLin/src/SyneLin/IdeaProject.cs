@@ -17,7 +17,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 
-namespace SyneLin
+namespace SyneLin.IdeaProject
 {
 	/// <summary>
 	/// Holds one open design project: its service input, working folder, library repository and
