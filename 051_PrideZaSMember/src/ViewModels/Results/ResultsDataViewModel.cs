@@ -1,6 +1,6 @@
 using AnalysisModel;
 using CI.ControlLibraryWpf.Controls;
-using CI.ControlLibraryWpf.SceneControl2D;
+using static CI.ControlLibraryWpf.SceneControl2D;
 using CI.ControlLibraryWpf.WpfPresenterScene2D;
 using CI.SceneDrw2D;
 using GALVENO.Services.CheckResults;

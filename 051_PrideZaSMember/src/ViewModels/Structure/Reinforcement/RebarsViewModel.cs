@@ -4,7 +4,7 @@ namespace PrideZa.SMember.ViewModels.Structure.Reinforcement
     using CI.Common.CheckMember;
     using CI.ControlLibraryWpf;
     using CI.ControlLibraryWpf.Controls;
-    using CI.ControlLibraryWpf.SceneControl2D;
+    using static CI.ControlLibraryWpf.SceneControl2D;
     using CI.ControlLibraryWpf.WpfPresenterScene2D;
     using CI.Geometry3D;
     using CI.SceneDrw2D;

@@ -1,7 +1,7 @@
 using CI.Common.CheckMember;
 using CI.ControlLibraryWpf;
 using CI.ControlLibraryWpf.Controls;
-using CI.ControlLibraryWpf.SceneControl2D;
+using static CI.ControlLibraryWpf.SceneControl2D;
 using CI.ControlLibraryWpf.WpfPresenterScene2D;
 using CI.Geometry3D;
 using CI.SceneDrw2D;
