@@ -27,7 +27,7 @@ namespace PrideZa.SMember.ViewModels.Structure
 		{
 			// The caller passes the object shown in the dialog under the "ViewModel" key.
 			ViewModel = parameters.GetValue<object>("ViewModel");
-			DialogTitle = StringResources.Result_Calculations_Settings;
+			Title = StringResources.Result_Calculations_Settings;
 		}
 	}
 }

@@ -1,0 +1,13 @@
+namespace PrideZa.SMember
+{
+	/// <summary>
+	/// Texts of the member app's views. The resource file that holds them is not in the tree: as
+	/// any missing string table, each gives its key as text.
+	/// </summary>
+	internal static class Resource
+	{
+		public static string SMemberMaterialResults_PointValidMsg => nameof(SMemberMaterialResults_PointValidMsg);
+
+		public static string SMemberMaterialResults_EpsSigmaChanged => nameof(SMemberMaterialResults_EpsSigmaChanged);
+	}
+}
