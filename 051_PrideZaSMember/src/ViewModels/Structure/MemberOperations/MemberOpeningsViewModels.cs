@@ -326,7 +326,7 @@ namespace PrideZa.SMember.ViewModels.Structure.MemberOperations
 
 				// Every property edit ends here, so each change sends one UpdateElementAction for
 				// this design member.
-				this.store.Dispatch(new UpdateElementAction(this.designMemberId, modTmp));
+				this.store.Dispatch(new UpdateMemberOperationAction(this.designMemberId, modTmp));
 			}
 			else 
 			{
