@@ -27,7 +27,7 @@ namespace PrideZa.SMember.ViewModels.Structure
 		{
 			// The caller passes the object shown in the dialog under the "ViewModel" key.
 			ViewModel = parameters.GetValue<object>("ViewModel");
-			Title = StringResources.Result_Calculations_Settings;
+			DialogTitle = StringResources.Result_Calculations_Settings;
 		}
 	}
 }

@@ -59,7 +59,7 @@ namespace PrideZa.SMember.ViewModels.Structure
 			TextTitle = parameters.GetValue<string>("TextTitle");
 			ImgSource = parameters.GetValue<string>("ImgSource");
 			Description = parameters.GetValue<string>("Description");
-			Title = StringResources.Concrete_Calculation_Type;
+			DialogTitle = StringResources.Concrete_Calculation_Type;
 		}
 	}
 }

@@ -22,6 +22,13 @@ namespace GALVENO.UI.Common.Dialogs.ViewModels
 			set => this.SetProperty(ref this.title, value);
 		}
 
+		/// <summary>Gets or sets the dialog's title, the one that <see cref="Title"/> gives.</summary>
+		public string DialogTitle
+		{
+			get => this.Title;
+			set => this.Title = value;
+		}
+
 		/// <inheritdoc/>
 		public virtual bool CanCloseDialog()
 		{
