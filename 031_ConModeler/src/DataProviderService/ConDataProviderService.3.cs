@@ -1,5 +1,6 @@
 namespace ConModeler.DataProviderService
 {
+  using ConnectionPlugIn = global::ConModeler.ConnectionPlugIn;
   using System;
   using System.Collections.Generic;
   using System.IO;

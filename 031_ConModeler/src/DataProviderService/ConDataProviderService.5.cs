@@ -13,6 +13,7 @@ namespace ConModeler.DataProviderService
     using ConModeler.Services;
     using ConModeler.Data;
     using Unity;
+    using BeamData = ConModeler.ConnectionPlugIn.BeamData;
 
 
     /// <summary>

@@ -582,9 +582,9 @@ namespace ConModeler.ConnectionPlugIn
       return Path.Combine(modelerDir, "Data.wsCon");
     }
 
-    internal void OnEntitySelected(ConnectionPlugIn.DataContract.CMEntityInfo entity)
+    internal void OnEntitySelected(DataContract.CMEntityInfo entity)
     {
-      if (entity.EntityType == ConnectionPlugIn.DataContract.EntityType.BEAM && entity.ParentEntityID != 0)
+      if (entity.EntityType == DataContract.EntityType.BEAM && entity.ParentEntityID != 0)
       {
         InternalForcesDataVM selected = Loads.ActualItem.InternalForces.List.FirstOrDefault(iforce => iforce.Wrapper.BeamId == entity.ParentEntityID);
         if (selected != null)
@@ -593,7 +593,7 @@ namespace ConModeler.ConnectionPlugIn
         }
       }
 
-      if (entity.EntityType == ConnectionPlugIn.DataContract.EntityType.INTERNAL_FORCES)
+      if (entity.EntityType == DataContract.EntityType.INTERNAL_FORCES)
       {
         // The id packs a beam id in bits 10 to 20 and a position in the low 10 bits; for example
         // 5121 gives beamId 5 and position 1, and position 0 selects the begin end.

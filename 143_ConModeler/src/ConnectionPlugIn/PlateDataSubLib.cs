@@ -8,6 +8,7 @@ using SyneLin.WsLibCssService;
 using System;
 using System.Collections.Generic;
 using ConModeler.Properties;
+using PartType = SyneLin.Connections.Data.PlateEditor.PartType;
 
 namespace ConModeler.ConnectionPlugIn
 {

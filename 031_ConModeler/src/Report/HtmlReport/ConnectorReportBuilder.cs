@@ -45,7 +45,7 @@ namespace ConModeler.Report.HtmlReport
             uint num = (uint)Guid.NewGuid().GetHashCode();
             uint num2 = 1u;
             CI.SceneDrw2D.Scene2D scene2D = new CI.SceneDrw2D.Scene2D();
-            ConnItemReportModel.DrawPlateShape(scene2D, plate, model.Editor.ConnectionModel, false, model.Editor.Owner.UnitsProvider, addDimensions: true, addTicks: false, addBaseSurface: true);
+            ConnItemReportModel.DrawPlateShape(scene2D, plate, model.Editor.ConnectionModel, false, model.Editor.Owner.UnitsProvider, addDimensionLines: true, addTicks: false, addBaseSurface: true);
             
             // num2 is always 1, so the name ends in "1" before the extension, e.g.
             // "picPlateBLT123456781.png".

@@ -15,6 +15,7 @@ using static ConModeler.ConnectionPlugIn.Service.Scene3D.PositionPartHelper;
 
 namespace ConModeler.ConnectionPlugIn.Service.Scene3D
 {
+    using ConnectionPlugIn = global::ConModeler.ConnectionPlugIn;
     /// <summary>
     /// Task for adding dimension lines
     /// </summary>

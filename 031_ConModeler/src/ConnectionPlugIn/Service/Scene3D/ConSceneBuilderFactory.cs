@@ -3,6 +3,7 @@ using CI.DataModel;
 
 namespace ConModeler.ConnectionPlugIn.Service.Scene3D
 {
+    using ConnectionPlugIn = global::ConModeler.ConnectionPlugIn;
     /// <summary>
     /// SceneModelBuilder factory
     /// </summary>

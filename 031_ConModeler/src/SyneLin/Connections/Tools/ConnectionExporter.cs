@@ -41,6 +41,7 @@ using Region3D = CI.Geometry3D.Region3D;
 using CoordSystemByVector = SyneLin.OpenModel.Geometry3D.CoordSystemByVector;
 using TemperatureCurve2D = SyneLin.OpenModel.Geometry2D.TemperatureCurve2D;
 using Vector3D = SyneLin.OpenModel.Geometry3D.Vector3D;
+using BeamData = SyneLin.OpenModel.Connection.BeamData;
 
 namespace SyneLin.Connections.Tools
 {
