@@ -129,7 +129,7 @@ namespace ConModeler.ConnectionPlugIn
         {
         }
 
-        public IEnumerable<(CMEntityInfo ep, CMEntityInfo sp, int ei, int si, double t, WeldTypeCode wtc, bool ishs)> GetConnectedPlatesWithMissingWelds()
+        public IEnumerable<(CMEntityInfo badWeldPlate, CMEntityInfo memberConnectedToPlate, int plateLine, int weldLine, double sizeWeld, WeldTypeCode weldType, bool existsWeldTo)> GetConnectedPlatesWithMissingWelds()
         {
             List<(CMEntityInfo ep, CMEntityInfo sp, int ei, int si, double t, WeldTypeCode wtc, bool ishs)> conMisWeldList = new List<(CMEntityInfo ep, CMEntityInfo sp, int ei, int si, double t, WeldTypeCode wtc, bool ishs)>();
             foreach (MissingWeldInfo conMisWeld in ConItemModel.GetConnectedPlatesWithMissingWelds())
@@ -2160,7 +2160,7 @@ namespace ConModeler.ConnectionPlugIn
             return ConnEditorItemsTools.ParseSelectionList(selection, ConnectionModel);
         }
 
-        public (string template, byte[] thumbnail) CreateConnectionBrowserTemplate(IViewport viewPort, bool sortMembers = true)
+        public (string fileNameSaveAs, byte[] data) CreateConnectionBrowserTemplate(IViewport viewPort, bool sortMembers = true)
         {
 
             // create connection model with all members parametrized

@@ -873,7 +873,7 @@ namespace ConModeler.ConnectionPlugIn
 
 		#region Connection browser templates
 
-		public (string name, byte[] conn) CreateConnectionBrowserTemplate(IViewport viewport, bool sortMembers)
+		public (string fileName, byte[] content) CreateConnectionBrowserTemplate(IViewport viewport, bool sortMembers)
 		{
 			return (myConnections[this.myActualConnection]).CreateConnectionBrowserTemplate(viewport, sortMembers);
 		}

@@ -558,7 +558,7 @@ namespace ConModeler.ConnectionPlugIn
             });
         }
 
-      public void CreateConnectionBrowserTemplate(CI.GraphicModel.IViewport viewport, Action<(string fileName, byte[] binData)> callback)
+      public void CreateConnectionBrowserTemplate(CI.GraphicModel.IViewport viewport, Action<(string id, byte[] content)> callback)
       {
          myService.ResolveInterface<IConnectionEditor>((IConnectionEditor i) =>
          {
