@@ -41,7 +41,6 @@ using System.ServiceModel.Activation;
 using Unity;
 
 namespace ConModeler.DataProviderService {
-	[ServiceBehavior(InstanceContextMode = InstanceContextMode.PerSession, AddressFilterMode = AddressFilterMode.Any)]
 	public partial class ConDataProviderService: DataProvider<ConDataContract, ConModel>, IConDataService {
 		#region get scene 3D with results
 

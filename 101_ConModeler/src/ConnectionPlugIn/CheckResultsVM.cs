@@ -1,3 +1,4 @@
+using SyneLin.Common;
 using SyneLin.Connections.Data;
 using SyneLin.CSS.Common;
 using SyneLin.WsBase;

@@ -18,6 +18,7 @@ using Point = System.Windows.Point;
 
 namespace ConModeler.ConnectionPlugIn.Service.Tools
 {
+    using Scene2D = CI.SceneDrw2D.Scene2D;
     /// <summary>
     /// command exports plate drawings of the bill of material into a DXF file
     /// </summary>
