@@ -7,7 +7,9 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 	public enum eCalculationType
 	{
 		Effective,
-		Geometric
+		Geometric,
+		ExactIntersections,
+		NoInfluence
 	}
 
 	/// <summary>

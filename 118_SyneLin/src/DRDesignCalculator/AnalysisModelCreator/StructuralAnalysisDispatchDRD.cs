@@ -12,6 +12,7 @@ using System.Windows;
 using PrideZa.Diagnostics;
 using CI.Geometry2D;
 using Singletons;
+using Point2D = SyneLin.DRDesign.Point2D;
 
 namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 {

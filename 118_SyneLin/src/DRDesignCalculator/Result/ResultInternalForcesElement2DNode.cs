@@ -27,9 +27,8 @@ namespace SyneLin.DRDesignCalculator.Result
 		/// <param name="values">Array of values for one element orded as described above.</param>
       public override void SetValues(float[] values, float coeff = 1)
       {
-         // The base receives the raw values without coeff, so only the fields here carry the
-         // scaling. With coeff 2 and values[3] = 1.5, Mx becomes 3.
-         base.SetValues(values);
+         // Only the fields here carry the scaling. With coeff 2 and values[3] = 1.5, Mx becomes 3.
+         IdeaUtilities.AssertM(this, values);
          // The array must hold at least eight values, or this method throws
          // IndexOutOfRangeException.
          Nx   = values[0] * coeff;
@@ -60,9 +59,8 @@ namespace SyneLin.DRDesignCalculator.Result
       /// <param name="value"></param>
       public override void SetValue(int inx, float value)
       {
-         // The base is called before the switch for every index. An index outside 0 to 7 changes
-         // no field here.
-         base.SetValue(inx,value);
+         // An index outside 0 to 7 changes no field here.
+         IdeaUtilities.AssertM(this, inx);
          switch (inx)
          {
             case 0:

@@ -1,0 +1,13 @@
+namespace SyneLin.DRDesignCalculator.Result
+{
+	/// <summary>
+	/// The tension stiffening model of a bar: none, the default one (the code's reinforcement ratio)
+	/// or one with a fixed ratio of its own.
+	/// </summary>
+	public enum StiffeningModel
+	{
+		No,
+		Default,
+		Fixed,
+	}
+}
