@@ -1,4 +1,4 @@
-namespace SyneLin.DRDesignCalculator.Result
+namespace SyneLin.DRDesign
 {
 	/// <summary>
 	/// The tension stiffening model of a bar: none, the default one (the code's reinforcement ratio)
