@@ -9,5 +9,8 @@ namespace SyneLin.DRDesign
 		No,
 		Default,
 		Fixed,
+
+		/// <summary>The name the stiffening parameters give the first.</summary>
+		NoStiffening = No,
 	}
 }

@@ -103,7 +103,7 @@ namespace Singletons
                 // match.
                 if (relaxRatioCheck)
                 {
-                    if (x.Model != StiffeningModel.No)
+                    if (x.Model != StiffeningModel.NoStiffening)
                     {
                         if (!ApproximatelyZero.IsEqual(x.Ratio, y.Ratio, 0.000001))
                         {

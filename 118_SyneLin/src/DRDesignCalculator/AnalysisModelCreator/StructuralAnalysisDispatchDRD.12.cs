@@ -189,8 +189,8 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator {
           if (pointSupports.Any())
           {
             IDictionary<SupportDirrection, bool> restraints = new Dictionary<SupportDirrection, bool>();
-            restraints.Add(SupportDirrection.X, true);
-            restraints.Add(SupportDirrection.Y, true);
+            restraints.Add(SupportDirrection.Ux, true);
+            restraints.Add(SupportDirrection.Uy, true);
             restraints.Add(SupportDirrection.Rz, true);
 
             double stiffness = 0d;
@@ -216,8 +216,8 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator {
             stiffness *= 100d;
 
             IDictionary<SupportDirrection, double> springs = new Dictionary<SupportDirrection, double>();
-            springs.Add(SupportDirrection.X, stiffness);
-            springs.Add(SupportDirrection.Y, stiffness);
+            springs.Add(SupportDirrection.Ux, stiffness);
+            springs.Add(SupportDirrection.Uy, stiffness);
             springs.Add(SupportDirrection.Rz, stiffness);
 
             // The springs join the point node to a new node at the same position, so the support

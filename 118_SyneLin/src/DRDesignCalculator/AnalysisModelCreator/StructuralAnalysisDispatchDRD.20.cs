@@ -276,8 +276,8 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 											1e12);
 									}
 
-									stiffnesses[SupportDirrection.X] = stiffnessX / divisor;
-									stiffnesses[SupportDirrection.Y] = stiffnessY / divisor;
+									stiffnesses[SupportDirrection.Dx] = stiffnessX / divisor;
+									stiffnesses[SupportDirrection.Dy] = stiffnessY / divisor;
 									stiffnesses[SupportDirrection.Rz] = stiffnessRz / divisor;
 									var restraints =
 										new Dictionary
@@ -301,10 +301,10 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 									int gapId = -1;
 									if (compressionOnly) {
 										gapId = GetOrCreatePGapId(
-											stiffnesses[SupportDirrection.Y]
+											stiffnesses[SupportDirrection.Dy]
 										);
 										CreateGap(loadNode.Id, supportNode.Id, gapId);
-										restraints[SupportDirrection.Y] = false;
+										restraints[SupportDirrection.Dy] = false;
 									}
 
 									CreateSupportSprings(

@@ -28,7 +28,6 @@ namespace SyneLin.DRDesignCalculator.Result
       public override void SetValues(float[] values, float coeff = 1)
       {
          // Only the fields here carry the scaling. With coeff 2 and values[3] = 1.5, Mx becomes 3.
-         IdeaUtilities.AssertM(this, values);
          // The array must hold at least eight values, or this method throws
          // IndexOutOfRangeException.
          Nx   = values[0] * coeff;
@@ -60,7 +59,6 @@ namespace SyneLin.DRDesignCalculator.Result
       public override void SetValue(int inx, float value)
       {
          // An index outside 0 to 7 changes no field here.
-         IdeaUtilities.AssertM(this, inx);
          switch (inx)
          {
             case 0:

@@ -12,5 +12,14 @@ namespace GALVENO.StructModel.Structure
 		Rx,
 		Ry,
 		Rz,
+
+		/// <summary>The names other callers give the two translations in the plane.</summary>
+		Ux = X,
+
+		Uy = Y,
+
+		Dx = X,
+
+		Dy = Y,
 	}
 }
