@@ -1,0 +1,9 @@
+namespace PrideZa.Spreadsheets.Abstractions
+{
+	public enum BorderLineStyle
+	{
+		None,
+		Thin,
+		Medium
+	}
+}

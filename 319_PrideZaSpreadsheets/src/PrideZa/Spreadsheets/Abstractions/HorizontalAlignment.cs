@@ -1,0 +1,9 @@
+namespace PrideZa.Spreadsheets.Abstractions
+{
+	public enum HorizontalAlignment
+	{
+		Left,
+		Center,
+		Right
+	}
+}

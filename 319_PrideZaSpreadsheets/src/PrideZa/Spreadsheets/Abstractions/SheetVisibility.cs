@@ -1,0 +1,8 @@
+namespace PrideZa.Spreadsheets.Abstractions
+{
+	public enum SheetVisibility
+	{
+		Visible,
+		Hidden
+	}
+}

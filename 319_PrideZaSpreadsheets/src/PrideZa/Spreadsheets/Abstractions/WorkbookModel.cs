@@ -1,0 +1,18 @@
+using System.Collections.Generic;
+
+namespace PrideZa.Spreadsheets.Abstractions
+{
+	/// <summary>
+	/// A workbook held in memory: its sheets in order and its named cell styles. An
+	/// <see cref="IWorkbookExporter"/> writes it to a file.
+	/// </summary>
+	public class WorkbookModel
+	{
+		public List<SheetModel> Sheets { get; } = new List<SheetModel>();
+
+		/// <summary>
+		/// Styles by name; a sheet's <see cref="StyledRange"/> refers to them by that name.
+		/// </summary>
+		public Dictionary<string, CellStyle> Styles { get; } = new Dictionary<string, CellStyle>();
+	}
+}
