@@ -28,6 +28,12 @@ namespace CI.Common
 		/// <summary>Gets or sets the normal force.</summary>
 		public double N { get; set; }
 
+		/// <summary>Gets the eccentricity of the normal force in y, the one that gives Mz (Mz / N).</summary>
+		public double EccY => Mz / N;
+
+		/// <summary>Gets the eccentricity of the normal force in z, the one that gives My (My / N).</summary>
+		public double EccZ => My / N;
+
 		/// <summary>Gets or sets the shear force in the y direction.</summary>
 		public double Qy { get; set; }
 

@@ -28,7 +28,7 @@ namespace GALVENO.UI.Common.HtmlProtocol.Helpers
         /// <summary>Name of the application that writes the report, put into the page's head.</summary>
         public static string App { get; set; }
 
-        public static string WriteSubscriptValue(this string value, string subscript)
+        public static string WriteSubscriptValue(string value, string subscript)
         {
             return string.Format("{0}<sub>{1}</sub>", value, subscript);
         }

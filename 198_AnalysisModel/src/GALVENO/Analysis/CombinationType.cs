@@ -46,5 +46,7 @@ namespace GALVENO.Analysis
 		SLS_FREQUENT,
 		SLS_QUASI_PERMANENT,
 		FIRE_RESISTANCE,
+		ULSFundamental,
+		ULSAccidental,
 	}
 }

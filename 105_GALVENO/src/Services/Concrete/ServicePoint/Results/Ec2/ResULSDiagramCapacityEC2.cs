@@ -4,7 +4,7 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results.Ec2
 	/// The capacity of a section for its ULS combinations (EN 1992-1-1 6.1): per combination the
 	/// resisting forces on the ray of the design forces and the design forces' share of them.
 	/// </summary>
-	public class ResULSDiagramCapacityEC2 : ResListChecks
+	public class ResULSDiagramCapacityEC2 : ResULSDiagramCapacity
 	{
 	}
 }

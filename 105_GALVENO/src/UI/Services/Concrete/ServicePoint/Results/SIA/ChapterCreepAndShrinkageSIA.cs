@@ -48,13 +48,13 @@ namespace GALVENO.UI.Services.Concrete.ServicePoint.Results.SIA
                 var creeps = res.CreepAndShrinkage.OfType<ResCreepSIA>();
                 if (creeps.Count() > 0)
                 {
-                    HtmlDocumentBlocksSIA.Creep(this, creeps);
+                    HtmlDocumentBlocksSIA.Creep(this, creeps, result.AddExplanations);
                 }
 
                 var shrinkages = res.CreepAndShrinkage.OfType<ResShrinkageSIA>();
                 if (shrinkages.Count() > 0)
                 {
-                    HtmlDocumentBlocksSIA.Shrinkage(this, shrinkages);
+                    HtmlDocumentBlocksSIA.Shrinkage(this, shrinkages, result.AddExplanations);
                 }
             }
 
