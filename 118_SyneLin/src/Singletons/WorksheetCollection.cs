@@ -27,7 +27,7 @@ namespace Singletons
 
 			SheetModel sheet = new PrideZa.Spreadsheets.Abstractions.SheetModel(prefix + number.ToString());
 			// Adding to the model and the list together keeps their indexes aligned.
-			_model.Sheets.Add(sheet);
+			_model.Worksheets.Add(sheet);
 			ExcelSheet worksheet = new ExcelSheet(sheet);
 
 			_list.Add(worksheet);

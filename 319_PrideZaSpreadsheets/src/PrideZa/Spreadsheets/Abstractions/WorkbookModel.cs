@@ -11,6 +11,11 @@ namespace PrideZa.Spreadsheets.Abstractions
 		public List<SheetModel> Sheets { get; } = new List<SheetModel>();
 
 		/// <summary>
+		/// The same sheets, under the name that 118's worksheet collection gives them.
+		/// </summary>
+		public List<SheetModel> Worksheets => this.Sheets;
+
+		/// <summary>
 		/// Styles by name; a sheet's <see cref="StyledRange"/> refers to them by that name.
 		/// </summary>
 		public Dictionary<string, CellStyle> Styles { get; } = new Dictionary<string, CellStyle>();
