@@ -170,6 +170,10 @@ namespace DRDModeler.DRDPlugIn
 		[DataMember]
 		public double SectionResultsScale { get; set; }
 
+		/// <summary>What the labels of the section results show.</summary>
+		[DataMember]
+		public SyneLin.DRDesignPresenter.TypeLabel SectionResultsTypeLabel { get; set; }
+
 		[DataMember]
 		public int ActualDetailResultULS { get; set; }
 

@@ -178,6 +178,10 @@ namespace DRDModeler.DRDPlugIn
         [DataMember]
         public ConcreteUlsResultType ConcreteUlsResultType { get; set; }
 
+        /// <summary>Selects the value of the concrete results shown along a cut.</summary>
+        [DataMember]
+        public TypeValueCut ConcreteUlsResultCutType { get; set; }
+
         /// <summary>Selects the result from the list of values for reinforcement stresses.</summary>
         [DataMember]
         public ReinforcementUlsResultType ReinforcementUlsResultType { get; set; }

@@ -233,7 +233,7 @@ namespace DRDModeler.DRDPlugIn
                     combinationItem.Coefficient = 1;
                     combinationItem.LongTermRatio = 1;
 
-                    combinationRule.AddItem(combinationItem);
+                    combinationRule.Add(combinationItem);
                 }
 
                 drdData.CombinationRule = combinationRule;

@@ -88,9 +88,9 @@ namespace DRDModeler.DRDPlugIn
 
 
 
-                            foreach (var item in wrapper.Value.CombinationRule.GetItems())
+                            foreach (var item in wrapper.Value.CombinationRule.Items)
                             {
-                                var lc = loadCases.Find(l => l.Id == item.LoadCase);
+                                var lc = loadCases.Find(l => l.Id == item.CalcCaseId);
 
                                 // 1.0 - nothing
                                 // X - coefX

@@ -138,6 +138,11 @@ namespace SyneLin.Common
             ManageChange(propertyName);
         }
 
+        protected void SavePropertyChange(string propertyName = null)
+        {
+            ManageChange(propertyName);
+        }
+
         protected void RaisePropertyChanged(string propertyName = null)
         {
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));

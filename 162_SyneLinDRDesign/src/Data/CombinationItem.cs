@@ -1,0 +1,30 @@
+using System.Runtime.Serialization;
+
+namespace SyneLin.DRDesign.Data
+{
+	/// <summary>
+	/// One calculation case in a combination rule, with its coefficient, multiplier and long-term
+	/// ratio.
+	/// </summary>
+	[DataContract]
+	public class CombinationItem
+	{
+		public CombinationItem()
+		{
+			Multiplier = 1.0;
+		}
+
+		/// <summary>The id of the calculation case (load case) that enters the combination.</summary>
+		[DataMember]
+		public int CalcCaseId { get; set; }
+
+		[DataMember]
+		public double Coefficient { get; set; }
+
+		[DataMember]
+		public double Multiplier { get; set; }
+
+		[DataMember]
+		public double LongTermRatio { get; set; }
+	}
+}
