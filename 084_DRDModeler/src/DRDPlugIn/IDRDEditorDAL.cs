@@ -112,6 +112,8 @@ namespace DRDModeler.DRDPlugIn
 
 		void DRDReinforcementDesignReady(eDRDesignOptimization type, Action<bool> callback);
 
+		void GetDrdSetup(Action<IDRDSetup> callback);
+
 		void IsReinforcementDispersed(int uniqueId, Action<bool> callback);
 
 		void GetDefaultConcreteSetupData(Guid codeType, Action<LibItemData> callback);
