@@ -233,7 +233,7 @@ namespace DRDModeler.DRDPlugIn
                     combinationItem.Coefficient = 1;
                     combinationItem.LongTermRatio = 1;
 
-                    combinationRule.Add(combinationItem);
+                    combinationRule.AddItem(combinationItem);
                 }
 
                 drdData.CombinationRule = combinationRule;

@@ -415,7 +415,7 @@ namespace DRDModeler.DRDPlugIn
                 ILibDataItem itemLib = myOwner.LibDataFactory.CreateType(combination.CommandId);
                 SyneLin.DRDesign.Data.CombinationData combData = itemLib.ToDRD(combination.Data, null) as SyneLin.DRDesign.Data.CombinationData;
                 // Only the first item referencing the case is removed.
-                CombinationItem cmbItem = combData.CombinationRule.Items.Find(cdi => cdi.CalcCaseId == loadCase.Id);
+                CombinationItem cmbItem = combData.CombinationRule.Items.Find(cdi => cdi.LoadId == loadCase.Id);
                 if (cmbItem != null)
                 {
                     combData.CombinationRule.RemoveItem(cmbItem);

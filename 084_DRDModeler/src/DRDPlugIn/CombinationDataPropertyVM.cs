@@ -88,9 +88,9 @@ namespace DRDModeler.DRDPlugIn
 
 
 
-                            foreach (var item in wrapper.Value.CombinationRule.Items)
+                            foreach (var item in wrapper.Value.CombinationRule.GetItems())
                             {
-                                var lc = loadCases.Find(l => l.Id == item.CalcCaseId);
+                                var lc = loadCases.Find(l => l.Id == item.LoadCase);
 
                                 // 1.0 - nothing
                                 // X - coefX

@@ -18,6 +18,19 @@ namespace SyneLin.DRDesign.Data
 		[DataMember]
 		public int CalcCaseId { get; set; }
 
+		/// <summary>The load case's id, under the names that the editor's other callers give it.</summary>
+		public int LoadId
+		{
+			get => CalcCaseId;
+			set => CalcCaseId = value;
+		}
+
+		public int LoadCase
+		{
+			get => CalcCaseId;
+			set => CalcCaseId = value;
+		}
+
 		[DataMember]
 		public double Coefficient { get; set; }
 

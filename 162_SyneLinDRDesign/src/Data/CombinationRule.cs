@@ -27,6 +27,17 @@ namespace SyneLin.DRDesign.Data
 			Items.Add(item);
 		}
 
+		/// <summary>Adds an item, as <see cref="Add"/> does.</summary>
+		public void AddItem(CombinationItem item)
+		{
+			Add(item);
+		}
+
+		public IEnumerable<CombinationItem> GetItems()
+		{
+			return Items;
+		}
+
 		public void RemoveItem(CombinationItem item)
 		{
 			Items.Remove(item);
