@@ -241,3 +241,7 @@ namespace GALVENO.StructModel.Elements.Materials
 namespace GALVENO.StructModel.Elements.CrossSection
 {
 }
+
+namespace GALVENO.UI.Common.Result
+{
+}

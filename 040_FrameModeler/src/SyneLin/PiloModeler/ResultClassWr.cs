@@ -3,6 +3,7 @@ using Unity;
 using FrameModeler.DataProviderService;
 using GALVENO.StructModel.Loading;
 using SyneLin.Common;
+using ResultClassItem = FrameModeler.DataProviderService.ResultClassItem;
 
 namespace SyneLin.PiloModeler
 {

@@ -41,6 +41,21 @@ namespace GALVENO.StructModel.Loading
 		/// <summary>The superposition of all the load cases.</summary>
 		Superposition,
 
+		// The kinds the combination selection dialogs switch on: one class for each item (or each
+		// item of a continuous member), the upper and lower non-continuous ULS bounds, fatigue, and
+		// the stress check's ULS and SLS kinds.
+		OneForeachItem,
+		OneForeachItemCont,
+		ULSNonContUpper,
+		ULSNonContLower,
+		SLSFatique,
+		ULS_BASIC,
+		SLS_CHARACTERISTIC,
+		SLS_FREQUENT,
+		SLS_PRACTICALLY_PERMANENT,
+		SLS_QUAS_PER,
+		SLS_RARE,
+
 		// The other names under which the callers read the same kinds.
 		RCULSPermanentAndTransient = ULS,
 		RCFatigue = ULSFatigueDesignSituation,
