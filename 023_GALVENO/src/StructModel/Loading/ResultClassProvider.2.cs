@@ -320,12 +320,6 @@ namespace GALVENO.StructModel.Loading
         #region IResultClassProvider_EVENTS_ATRIBUTY
         public event EventHandler Redraw;
 
-        public bool ExRedraw
-        {
-            get;
-            set;
-        }
-
         public delegate bool CanRedrawEventHandler();
         public event CanRedrawEventHandler CanRedraw;
 
