@@ -6,7 +6,7 @@ using GALVENO.StructModel;
 using GALVENO.StructModel.Libraries.CheckMember;
 using GALVENO.StructModel.Structure;
 using GALVENO.StructModel.StructureOverlap;
-using CI.SWCCCheckData;
+using GALVENO.SWCCCheckData;
 using System;
 using System.Linq;
 using System.Collections.Generic;

@@ -20,7 +20,7 @@ using GALVENO.Services.Steel.ServiceOne.DataModel;
 using GALVENO.StructModel;
 using GALVENO.StructModel.Loading;
 using GALVENO.StructModel.Structure;
-using CI.SWCCCheckData;
+using GALVENO.SWCCCheckData;
 using GALVENO.UI.Common;
 using GALVENO.UI.Membership;
 using GALVENO.UI.Services.Protocol;

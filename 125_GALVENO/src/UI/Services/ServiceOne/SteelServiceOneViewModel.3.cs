@@ -25,7 +25,7 @@ using GALVENO.StructModel.Loading.Convention;
 using GALVENO.StructModel.Nodes;
 using GALVENO.StructModel.Nodes.EventType;
 using GALVENO.StructModel.Structure;
-using CI.SWCCCheckData;
+using GALVENO.SWCCCheckData;
 using GALVENO.UI.Common;
 using GALVENO.UI.Common.MemberTypes;
 using GALVENO.UI.Common.Selection;

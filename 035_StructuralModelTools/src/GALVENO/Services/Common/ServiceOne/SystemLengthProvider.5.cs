@@ -7,7 +7,7 @@ using GALVENO.StructModel.Loading;
 using GALVENO.StructModel.Structure;
 
 using GALVENO.Results;
-using CI.SWCCCheckData;
+using GALVENO.SWCCCheckData;
 
 namespace GALVENO.Services.Common.ServiceOne
 {

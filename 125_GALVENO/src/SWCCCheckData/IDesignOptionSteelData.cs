@@ -1,6 +1,6 @@
 using CI.DataModel;
 
-namespace CI.SWCCCheckData
+namespace GALVENO.SWCCCheckData
 {
 	/// <summary>
 	/// A design group's steel design options: an item of the model's storage, given to the members
