@@ -889,6 +889,10 @@ namespace GALVENO.UI.Concrete.ServicePoint.LoadImport
 {
 }
 
+namespace GALVENO.UI.Concrete.ServicePoint.Results
+{
+}
+
 namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CodeValuesPresenter.CodeValuesPresenterEC2
 {
 }

@@ -31,7 +31,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
         /// Unlike the other setters, this has no equality check and raises no change notification
         /// for itself, so it relies on the IsDesignCalculated setter to refresh the results.
         /// </summary>
-        public StructModel.Libraries.Material.IMatReinforcement LongReinfMaterial
+        public GALVENO.StructModel.Libraries.Material.IMatReinforcement LongReinfMaterial
         {
             get { return Creator.LongReinfMaterial; }
             set
@@ -479,7 +479,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
             }
         }
 
-        public StructModel.Libraries.Material.IMatReinforcement StirrupMaterial
+        public GALVENO.StructModel.Libraries.Material.IMatReinforcement StirrupMaterial
         {
             get { return Creator.StirrupMaterial; }
             set

@@ -52,7 +52,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
         /// <param name="useAccidentalCombi">if set to <c>true</c> [use accidental combi].</param>
         /// <param name="projectDataConcrete">The project data concrete.</param>
         /// <param name="memberData">The member data.</param>
-        public RibbonVisibilityButton(ConcServicePresentation.ConcServicePresentStateEnum controlerState, CountryCode code, bool stageCrossSection, bool shortResults, TypeOfPresentaionGraphs typeOfPresentaionGraphs, bool isThereAnyTendonInCrossSection, MemberType sectionMemberType, bool useFundamentalCombi, bool useAccidentalCombi, Services.Concrete.IProjectDataConcrete projectDataConcrete, Services.MemberData.Concrete.IConcreteMemberData memberData) : base(controlerState, code, stageCrossSection, shortResults, sectionMemberType, projectDataConcrete, memberData)
+        public RibbonVisibilityButton(ConcServicePresentation.ConcServicePresentStateEnum controlerState, CountryCode code, bool stageCrossSection, bool shortResults, TypeOfPresentaionGraphs typeOfPresentaionGraphs, bool isThereAnyTendonInCrossSection, MemberType sectionMemberType, bool useFundamentalCombi, bool useAccidentalCombi, GALVENO.Services.Concrete.IProjectDataConcrete projectDataConcrete, GALVENO.Services.MemberData.Concrete.IConcreteMemberData memberData) : base(controlerState, code, stageCrossSection, shortResults, sectionMemberType, projectDataConcrete, memberData)
         {
             // These four values extend the base key. Any new property that should change
             // visibility must also be added to Equals, and may be added to GetHashCode.

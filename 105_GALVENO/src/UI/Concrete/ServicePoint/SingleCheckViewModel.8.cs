@@ -564,7 +564,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 
             return viewModelOperations.MaxShearReinfDist(reinfDiameter, stirrupDiameter, minCssDimension, effHeight, momentCapacity, memberType);
         }
-        private double? MinLongReinfDist(double diameter, StructModel.Libraries.Material.IMaterial concrete, int numLayers)
+        private double? MinLongReinfDist(double diameter, GALVENO.StructModel.Libraries.Material.IMaterial concrete, int numLayers)
         {
             return viewModelOperations.MinLongReinfDist(diameter, concrete, numLayers);
         }

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using GALVENO.Services.Concrete;
 using GALVENO.StructModel.Structure;
 
 namespace GALVENO.Services.MemberData.Concrete
@@ -15,5 +17,12 @@ namespace GALVENO.Services.MemberData.Concrete
 		public double RelativeHumidity { get; set; } = 50.0;
 
 		public TwoWaySlabType TwoWaySlabType { get; set; }
+
+		public IList<ITimeAxis> TimeAxisList { get; } = new List<ITimeAxis>();
+
+		public ITimeAxis GetTimeAxis(int index)
+		{
+			return index >= 0 && index < TimeAxisList.Count ? TimeAxisList[index] : null;
+		}
 	}
 }

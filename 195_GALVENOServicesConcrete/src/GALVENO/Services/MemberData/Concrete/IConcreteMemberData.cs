@@ -1,10 +1,12 @@
+using System.Collections.Generic;
+using GALVENO.Services.Concrete;
 using GALVENO.StructModel.Structure;
 
 namespace GALVENO.Services.MemberData.Concrete
 {
 	/// <summary>
-	/// The concrete data of a checked member: its kind, the relative humidity of its surroundings
-	/// and, for a slab, how it carries its load.
+	/// The concrete data of a checked member: its kind, the relative humidity of its surroundings,
+	/// for a slab how it carries its load, and its time axes.
 	/// </summary>
 	public interface IConcreteMemberData
 	{
@@ -16,5 +18,11 @@ namespace GALVENO.Services.MemberData.Concrete
 
 		/// <summary>Gets or sets how a slab carries its load.</summary>
 		TwoWaySlabType TwoWaySlabType { get; set; }
+
+		/// <summary>Gets the time axes of the member (a staged section names its own by index).</summary>
+		IList<ITimeAxis> TimeAxisList { get; }
+
+		/// <summary>Gets the time axis at the index, or null where there is none.</summary>
+		ITimeAxis GetTimeAxis(int index);
 	}
 }

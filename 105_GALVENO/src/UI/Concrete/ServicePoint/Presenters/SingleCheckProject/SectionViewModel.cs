@@ -29,20 +29,20 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.SingleCheckProject
 {
 	public class SectionViewModel : ObservableCollection<ISectionExtremeViewModel>, ISectionViewModel, INotifyPropertyChanged, IPropertyDataChanged
 	{
-        private Services.Concrete.ServicePoint.ISingleCheckSection section;
+        private GALVENO.Services.Concrete.ServicePoint.ISingleCheckSection section;
         private GALVENO.Concrete.SingleCheckProject.SingleCheckProject project;
 	    private IContainerStorage contStorage;
 	    private IDictionary<int, ISectionExtremeViewModel> sectionExtremesViewMap;
 	    private ISectionExtremeViewModel selectedSectionExtreme;
-        private IContainer<Services.Concrete.ServicePoint.ISingleCheckSection> containerSections;
+        private IContainer<GALVENO.Services.Concrete.ServicePoint.ISingleCheckSection> containerSections;
         private IContainer<ICheckMember> containerCheckMembers;
-        private IContainer<Services.Concrete.ReinforcedSection.IReinforcedSection> containerReinfSections;
+        private IContainer<GALVENO.Services.Concrete.ReinforcedSection.IReinforcedSection> containerReinfSections;
         private ObservableCollection<ICheckMember> newContainerCheckMember = new ObservableCollection<ICheckMember>();
-	    private ObservableCollection<GALVENO.Services.Concrete.ReinforcedSection.IReinforcedSection> newContainerReinfSection = new ObservableCollection<Services.Concrete.ReinforcedSection.IReinforcedSection>();
+	    private ObservableCollection<GALVENO.Services.Concrete.ReinforcedSection.IReinforcedSection> newContainerReinfSection = new ObservableCollection<GALVENO.Services.Concrete.ReinforcedSection.IReinforcedSection>();
 
         private WeakReference mainViewModel; 
 
-	    public SectionViewModel(Services.Concrete.ServicePoint.ISingleCheckSection section, IDictionary<int,ISectionExtremeViewModel> sectionExtremesVM, GALVENO.Concrete.SingleCheckProject.SingleCheckProject project, SingleCheckViewModel mainViewModel)
+	    public SectionViewModel(GALVENO.Services.Concrete.ServicePoint.ISingleCheckSection section, IDictionary<int,ISectionExtremeViewModel> sectionExtremesVM, GALVENO.Concrete.SingleCheckProject.SingleCheckProject project, SingleCheckViewModel mainViewModel)
 			: base(sectionExtremesVM.Values)
 	    {
             // Held weakly so this view model does not keep the main view model alive. While the
@@ -59,20 +59,20 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.SingleCheckProject
 	        // the first item.
 	        selectedSectionExtreme = sectionExtremesVM.FirstOrDefault().Value;
 
-            containerSections = contStorage.GetContainer<Services.Concrete.ServicePoint.ISingleCheckSection>();
+            containerSections = contStorage.GetContainer<GALVENO.Services.Concrete.ServicePoint.ISingleCheckSection>();
 	        containerCheckMembers = contStorage.GetContainer<ICheckMember>();
-	        containerReinfSections = contStorage.GetContainer<Services.Concrete.ReinforcedSection.IReinforcedSection>();
+	        containerReinfSections = contStorage.GetContainer<GALVENO.Services.Concrete.ReinforcedSection.IReinforcedSection>();
 
 	        // Only the concrete Container type raises CollectionChanged. Other container
 	        // implementations are not tracked for list rebuilds.
-	        if (containerSections is Container<Services.Concrete.ServicePoint.ISingleCheckSection>)
-	            (containerSections as Container<Services.Concrete.ServicePoint.ISingleCheckSection>).CollectionChanged += OnChangeContainer;
+	        if (containerSections is Container<GALVENO.Services.Concrete.ServicePoint.ISingleCheckSection>)
+	            (containerSections as Container<GALVENO.Services.Concrete.ServicePoint.ISingleCheckSection>).CollectionChanged += OnChangeContainer;
 
 	        if (containerCheckMembers is Container<ICheckMember>)
 	            (containerCheckMembers as Container<ICheckMember>).CollectionChanged += OnChangeContainer;
 
-	        if (containerReinfSections is Container<Services.Concrete.ReinforcedSection.IReinforcedSection>)
-	            (containerReinfSections as Container<Services.Concrete.ReinforcedSection.IReinforcedSection>).CollectionChanged += OnChangeContainer;
+	        if (containerReinfSections is Container<GALVENO.Services.Concrete.ReinforcedSection.IReinforcedSection>)
+	            (containerReinfSections as Container<GALVENO.Services.Concrete.ReinforcedSection.IReinforcedSection>).CollectionChanged += OnChangeContainer;
 
 	        // Runs after the fields and subscriptions are set, because both generators read the
 	        // section and the containers.
@@ -88,14 +88,14 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.SingleCheckProject
             if (Section != null && Section.CheckMember != null)
 	            ((Section.CheckMember as INotifyPropertyChanged)).PropertyChanged -= OnMemberDataChanged;
 
-	        if (containerReinfSections is Container<Services.Concrete.ReinforcedSection.IReinforcedSection>)
-	            (containerReinfSections as Container<Services.Concrete.ReinforcedSection.IReinforcedSection>).CollectionChanged -= OnChangeContainer;
+	        if (containerReinfSections is Container<GALVENO.Services.Concrete.ReinforcedSection.IReinforcedSection>)
+	            (containerReinfSections as Container<GALVENO.Services.Concrete.ReinforcedSection.IReinforcedSection>).CollectionChanged -= OnChangeContainer;
 
 	        if (containerCheckMembers is Container<ICheckMember>)
 	            (containerCheckMembers as Container<ICheckMember>).CollectionChanged -= OnChangeContainer;
 
-	        if (containerSections is Container<Services.Concrete.ServicePoint.ISingleCheckSection>)
-	            (containerSections as Container<Services.Concrete.ServicePoint.ISingleCheckSection>).CollectionChanged -= OnChangeContainer;
+	        if (containerSections is Container<GALVENO.Services.Concrete.ServicePoint.ISingleCheckSection>)
+	            (containerSections as Container<GALVENO.Services.Concrete.ServicePoint.ISingleCheckSection>).CollectionChanged -= OnChangeContainer;
 
 
             ((Section as ISectionBase).SectionExtremes).CollectionChanged -= OnSectionCollectionChanged;
@@ -132,7 +132,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.SingleCheckProject
         {
             // Non-section items are skipped, and the list is copied before view models are
             // created.
-            foreach (var sectionExtreme in sections.OfType<Services.Concrete.ServicePoint.ISingleCheckSection>().ToList())
+            foreach (var sectionExtreme in sections.OfType<GALVENO.Services.Concrete.ServicePoint.ISingleCheckSection>().ToList())
             {
                 IResultInSectionProvider results = project.ProjectResults.GetResultsInSection(sectionExtreme, false);
                 action(new SectionExtremeViewModel(sectionExtreme, project.ProjectData, project.ProjectDataConcrete, results,
@@ -185,7 +185,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.SingleCheckProject
 	    /// <value>
 	    /// The section.
 	    /// </value>
-	    public Services.Concrete.ServicePoint.ISingleCheckSection Section
+	    public GALVENO.Services.Concrete.ServicePoint.ISingleCheckSection Section
 	    {
 	        get { return section; }
             set
@@ -216,7 +216,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.SingleCheckProject
             get { return contStorage;}
 	    }
 
-        public IContainer<Services.Concrete.ServicePoint.ISingleCheckSection> ContainerSections
+        public IContainer<GALVENO.Services.Concrete.ServicePoint.ISingleCheckSection> ContainerSections
         {
             get { return containerSections; }
             set { containerSections = value; }
@@ -228,7 +228,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.SingleCheckProject
             set { containerCheckMembers = value; }
         }
 
-	    public IContainer<Services.Concrete.ReinforcedSection.IReinforcedSection> ContainerReinfSections
+	    public IContainer<GALVENO.Services.Concrete.ReinforcedSection.IReinforcedSection> ContainerReinfSections
 	    {
 	        get { return containerReinfSections; }
 	        set { containerReinfSections = value; }
@@ -319,7 +319,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.SingleCheckProject
 		/// <value>
 		/// The reinforced section.
 		/// </value>
-        public Services.Concrete.ReinforcedSection.IReinforcedSection ReinfSection
+        public GALVENO.Services.Concrete.ReinforcedSection.IReinforcedSection ReinfSection
         {
 	        get { return section.ReinfSection; }
 	        set
@@ -491,7 +491,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.SingleCheckProject
             }
         }
 
-        public void RefreshResults(Services.Concrete.ServicePoint.ISingleCheckSection section)
+        public void RefreshResults(GALVENO.Services.Concrete.ServicePoint.ISingleCheckSection section)
 	    {
             // A section with extremes refreshes each extreme. Any other section is refreshed on
             // its own.
@@ -686,7 +686,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.SingleCheckProject
 
 	    protected void GenerateNewContainerReinfSection()
 	    {
-            newContainerReinfSection = new ObservableCollection<Services.Concrete.ReinforcedSection.IReinforcedSection>();
+            newContainerReinfSection = new ObservableCollection<GALVENO.Services.Concrete.ReinforcedSection.IReinforcedSection>();
 
             if (containerReinfSections == null)
 	        {
@@ -702,7 +702,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.SingleCheckProject
 	                {
 	                    // Reinforced sections already used by sections of the same member type
 	                    // come first, each once.
-	                    foreach (Services.Concrete.ServicePoint.ISingleCheckSection sec in containerSections.GetElements().Values)
+	                    foreach (GALVENO.Services.Concrete.ServicePoint.ISingleCheckSection sec in containerSections.GetElements().Values)
                         {
 	                        if(sec.CheckMember.GetAttribute<IConcreteMemberData>().MemberType == mbOrg.MemberType && !newContainerReinfSection.Contains(sec.ReinfSection))
 	                            newContainerReinfSection.Add(sec.ReinfSection);
@@ -746,7 +746,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.SingleCheckProject
             }
             else if (args.Action == NotifyCollectionChangedAction.Remove)
             {
-                foreach (Services.Concrete.ServicePoint.ISingleCheckSection sectionExtreme in args.OldItems)
+                foreach (GALVENO.Services.Concrete.ServicePoint.ISingleCheckSection sectionExtreme in args.OldItems)
                 {
                     ISectionExtremeViewModel seved;
                     if (sectionExtremesViewMap.TryGetValue(sectionExtreme.Id, out seved))

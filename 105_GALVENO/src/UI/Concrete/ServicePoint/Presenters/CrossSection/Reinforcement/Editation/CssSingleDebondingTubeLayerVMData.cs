@@ -15,7 +15,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
 	/// </summary>
 	internal class CssSingleDebondingTubeLayerVMData : CssSingleTendonDuctLayerVMData
 	{
-		public CssSingleDebondingTubeLayerVMData(IReinforcedSection reinfSection, IReinfBarsGroupBase data, int id, bool fromTD, StructModel.Libraries.IMprlItemToProjectControl mprlControler)
+		public CssSingleDebondingTubeLayerVMData(IReinforcedSection reinfSection, IReinfBarsGroupBase data, int id, bool fromTD, GALVENO.StructModel.Libraries.IMprlItemToProjectControl mprlControler)
 			: base(reinfSection, data, id, fromTD, mprlControler)
 		{
 		}

@@ -17,7 +17,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
 	/// </summary>
 	public abstract class CssSingleLayerVMData : CssReinfLayerVMDataBase
 	{
-		public CssSingleLayerVMData(bool fromTD, StructModel.Libraries.IMprlItemToProjectControl mprlControler)
+		public CssSingleLayerVMData(bool fromTD, GALVENO.StructModel.Libraries.IMprlItemToProjectControl mprlControler)
 			: base(fromTD, mprlControler)
 		{
 		}

@@ -17,11 +17,11 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
 	/// </summary>
 	public class CssSingleTendonAndDuctLayersVMData : CssSingleTendonLayerVMData
 	{
-		public CssSingleTendonAndDuctLayersVMData(bool fromTD, StructModel.Libraries.IMprlItemToProjectControl mprlControler)
+		public CssSingleTendonAndDuctLayersVMData(bool fromTD, GALVENO.StructModel.Libraries.IMprlItemToProjectControl mprlControler)
 			: base(fromTD, mprlControler)
 		{
 		}
-		public CssSingleTendonAndDuctLayersVMData(IReinforcedSection reinfSection, IReinfBarsGroupBase dataTendon, IReinfBarsGroupBase dataDuct, int id, bool fromTD, StructModel.Libraries.IMprlItemToProjectControl mprlControler)
+		public CssSingleTendonAndDuctLayersVMData(IReinforcedSection reinfSection, IReinfBarsGroupBase dataTendon, IReinfBarsGroupBase dataDuct, int id, bool fromTD, GALVENO.StructModel.Libraries.IMprlItemToProjectControl mprlControler)
 			: base(fromTD, mprlControler)
 		{
 			// The section must be set before initialisation, which positions bars against it.

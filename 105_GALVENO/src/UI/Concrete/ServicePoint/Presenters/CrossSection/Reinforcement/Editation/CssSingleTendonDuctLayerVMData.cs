@@ -15,7 +15,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
 	/// </summary>
 	internal class CssSingleTendonDuctLayerVMData : CssSingleLayerVMData
 	{
-		public CssSingleTendonDuctLayerVMData(IReinforcedSection reinfSection, IReinfBarsGroupBase data, int id, bool fromTD, StructModel.Libraries.IMprlItemToProjectControl mprlControler)
+		public CssSingleTendonDuctLayerVMData(IReinforcedSection reinfSection, IReinfBarsGroupBase data, int id, bool fromTD, GALVENO.StructModel.Libraries.IMprlItemToProjectControl mprlControler)
 			: base(fromTD, mprlControler)
 		{
 			this.ReinfSection = reinfSection;

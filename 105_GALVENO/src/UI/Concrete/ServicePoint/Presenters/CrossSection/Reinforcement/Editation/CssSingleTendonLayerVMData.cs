@@ -18,11 +18,11 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
 	/// </summary>
 	public class CssSingleTendonLayerVMData : CssSingleLayerVMData
 	{
-		public CssSingleTendonLayerVMData(bool fromTD, StructModel.Libraries.IMprlItemToProjectControl mprlControler)
+		public CssSingleTendonLayerVMData(bool fromTD, GALVENO.StructModel.Libraries.IMprlItemToProjectControl mprlControler)
 			: base(fromTD, mprlControler)
 		{
 		}
-		public CssSingleTendonLayerVMData(IReinforcedSection reinfSection, IReinfBarsGroupBase data, int id, bool fromTD, StructModel.Libraries.IMprlItemToProjectControl mprlControler)
+		public CssSingleTendonLayerVMData(IReinforcedSection reinfSection, IReinfBarsGroupBase data, int id, bool fromTD, GALVENO.StructModel.Libraries.IMprlItemToProjectControl mprlControler)
 			: base(fromTD, mprlControler)
 		{
 			this.ReinfSection = reinfSection;

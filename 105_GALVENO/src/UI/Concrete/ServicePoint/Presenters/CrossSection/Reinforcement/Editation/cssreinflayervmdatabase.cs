@@ -653,7 +653,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
             return 0;
         }
 
-        protected abstract void SetMaterialInLayer(StructModel.Libraries.Material.IMatPrestressSteel newMaterial);
+        protected abstract void SetMaterialInLayer(GALVENO.StructModel.Libraries.Material.IMatPrestressSteel newMaterial);
         protected abstract int SetNumberOfBarsInLayer(int newNumber);
         protected abstract void SetBarPosition(double x, double y);
         protected abstract void SetEndBarPosition(double x, double y);
