@@ -153,9 +153,9 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel
 
         public abstract IResultCheckBase GetSLSStiffnessResultForDocument(ISingleCheckSection section, IResultInSectionProvider results);
 
-        public virtual IResultCheckBase GetMNKappaDiagramResultForDrawing(ISingleCheckSection section, IResultInSectionProvider results, CalculationType calcType, GALVENO.Services.Concrete.ServicePoint.Results.CalculatedDirection direction) => null;
+        public abstract IResultCheckBase GetMNKappaDiagramResultForDrawing(ISingleCheckSection section, IResultInSectionProvider results, CalculationType calcType, GALVENO.Services.Concrete.ServicePoint.Results.CalculatedDirection direction);
 
-        public virtual IResultCheckBase GetMNKappaDiagramResultForDocument(ISingleCheckSection section, IResultInSectionProvider results) => null;
+        public abstract IResultCheckBase GetMNKappaDiagramResultForDocument(ISingleCheckSection section, IResultInSectionProvider results);
 
         public abstract IResultCheckBase GetSLSCrackWidthResultForDrawing(ISingleCheckSection section, IResultInSectionProvider results);
 
@@ -187,17 +187,17 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel
 
         public abstract IResultCheckBase GetLinearStressResult(ISingleCheckSection section, IResultInSectionProvider results);
 
-        public virtual IResultCheckBase GetConcreteCover(ISingleCheckSection section, IResultInSectionProvider results) => null;
+        public abstract IResultCheckBase GetConcreteCover(ISingleCheckSection section, IResultInSectionProvider results);
 
         public abstract IResultCheckBase GetCreepAndShrinkage(ISingleCheckSection section, IResultInSectionProvider results);
 
         public abstract IResultCheckBase GetRedistribution(ISingleCheckSection section, IResultInSectionProvider results);
 
-        public virtual IResultCheckBase GetFatigueResults(ISingleCheckSection section, IResultInSectionProvider results, ActualResultCombi actualResultCombi) => null;
+        public abstract IResultCheckBase GetFatigueResults(ISingleCheckSection section, IResultInSectionProvider results, ActualResultCombi actualResultCombi);
 
         public abstract IResultCheckBase GetFatigueResultsForDocument(ISingleCheckSection section, IResultInSectionProvider results);
 
-        public virtual IResultCheckBase GetStateOfCrossSectionResults(ISingleCheckSection section, IResultInSectionProvider results) => null;
+        public abstract IResultCheckBase GetStateOfCrossSectionResults(ISingleCheckSection section, IResultInSectionProvider results);
 
         public abstract IResultCheckBase GetULSSectionsCapacityResults(ISingleCheckSection selectedCheckSection);
 
@@ -263,31 +263,31 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel
 
         public abstract void UpdateViewResultDeflections(ISingleCheckSection section, IResultInSectionProvider results);
 
-        public virtual void UpdateViewResultMNKappaDiagram(ISingleCheckSection section, IResultInSectionProvider results) { }
+        public abstract void UpdateViewResultMNKappaDiagram(ISingleCheckSection section, IResultInSectionProvider results);
 
         public abstract void UpdateViewResultCreepAndShrinkage(ISingleCheckSection section, IResultInSectionProvider results);
 
         public abstract void UpdateViewResultLinearStress(ISingleCheckSection section, IResultInSectionProvider results);
 
-        public virtual void UpdateViewResultConcreteCover(ISingleCheckSection section, IResultInSectionProvider results) { }
+        public abstract void UpdateViewResultConcreteCover(ISingleCheckSection section, IResultInSectionProvider results);
 
         public abstract void UpdateViewResultCrossSectionCharacteristics(ISingleCheckSection section, IResultInSectionProvider results);
 
-        public virtual void UpdateViewResultLongTermLosses(ISingleCheckSection section, IResultInSectionProvider results) { }
+        public abstract void UpdateViewResultLongTermLosses(ISingleCheckSection section, IResultInSectionProvider results);
 
-        public virtual void UpdateViewResultFatigue(ISingleCheckSection section, IResultInSectionProvider results) { }
+        public abstract void UpdateViewResultFatigue(ISingleCheckSection section, IResultInSectionProvider results);
 
-        public virtual void UpdateViewResultStateOfCrossSection(ISingleCheckSection section, IResultInSectionProvider results) { }
+        public abstract void UpdateViewResultStateOfCrossSection(ISingleCheckSection section, IResultInSectionProvider results);
 
-        public virtual void UpdateViewResultRedistribution(ISingleCheckSection section, IResultInSectionProvider results) { }
+        public abstract void UpdateViewResultRedistribution(ISingleCheckSection section, IResultInSectionProvider results);
 
-        public virtual void UpdateViewResultInitialStateOfCrossSection(ISingleCheckSection section, IResultInSectionProvider results) { }
+        public abstract void UpdateViewResultInitialStateOfCrossSection(ISingleCheckSection section, IResultInSectionProvider results);
 
-        public virtual void UpdateViewResultDesignReinforcement(ISingleCheckSection section, IResultInSectionProvider results) { }
+        public abstract void UpdateViewResultDesignReinforcement(ISingleCheckSection section, IResultInSectionProvider results);
 
-        public virtual void UpdateViewResultFireResistance(ISingleCheckSection section, IResultInSectionProvider results) { }
+        public abstract void UpdateViewResultFireResistance(ISingleCheckSection section, IResultInSectionProvider results);
 
-        public virtual void UpdateViewSectionsResultsDiagram(ISingleCheckSection section, IResultInSectionCaseProvider results) { }
+        public abstract void UpdateViewSectionsResultsDiagram(ISingleCheckSection section, IResultInSectionCaseProvider results);
 
         #endregion Result Presentation
 
@@ -330,7 +330,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel
 
         public abstract bool IsImportTendonAvailable();
 
-        public virtual bool IsActiveViewConcreteResult(object tag, out object result) { result = string.Empty; return false; }
+        public abstract bool IsActiveViewConcreteResult(object tag, out object result);
 
         public abstract void ShowColumnLoads();
 
