@@ -53,6 +53,10 @@ namespace CI.GraphicModel.Shapes
 {
 }
 
+namespace CI.LibrariesPresentation.Support.Localization
+{
+}
+
 namespace CI.Log
 {
 }
@@ -289,6 +293,10 @@ namespace GALVENO.Graph2D.Drawing
 {
 }
 
+namespace GALVENO.Graph2D.Drawing.Axis
+{
+}
+
 namespace GALVENO.Graph2D.EventArguments
 {
 }
@@ -337,7 +345,23 @@ namespace GALVENO.MaterialModel.Strength
 {
 }
 
+namespace GALVENO.ModelConverter
+{
+}
+
 namespace GALVENO.Models.Structural.Geometry
+{
+}
+
+namespace GALVENO.PresentationSetupTypes
+{
+}
+
+namespace GALVENO.PresentationSetupTypes.Presentation
+{
+}
+
+namespace GALVENO.PresentationSetupTypes.StrModel
 {
 }
 
@@ -493,6 +517,10 @@ namespace GALVENO.ReinforcedSection.Base.Core
 {
 }
 
+namespace GALVENO.ReinforcedSection.Component
+{
+}
+
 namespace GALVENO.ReinforcedSection.PdfComposer.Qdraw.Primitives
 {
 }
@@ -538,6 +566,18 @@ namespace GALVENO.ResultsServices
 }
 
 namespace GALVENO.SGUI.Concrete
+{
+}
+
+namespace GALVENO.SL
+{
+}
+
+namespace GALVENO.SL.Components
+{
+}
+
+namespace GALVENO.SL.StressPoints
 {
 }
 
@@ -857,6 +897,10 @@ namespace GALVENO.StructModel.PresentationAttributes
 {
 }
 
+namespace GALVENO.StructModel.Prestress
+{
+}
+
 namespace GALVENO.StructModel.Services.StructuralModelGenerators
 {
 }
@@ -914,6 +958,10 @@ namespace GALVENO.StructModelPresentation.ViewModel
 }
 
 namespace GALVENO.StructuralElements
+{
+}
+
+namespace GALVENO.StructuralElements.ResultBeam
 {
 }
 
@@ -986,6 +1034,14 @@ namespace GALVENO.UI.Drawing.VisualElementsIO
 }
 
 namespace GALVENO.UI.Drawing.VisualElementsManager
+{
+}
+
+namespace GALVENO.UI.Loading
+{
+}
+
+namespace GALVENO.UI.Loading.Presenters
 {
 }
 
@@ -1077,6 +1133,10 @@ namespace GALVENO.UI.Services.Prestress.Document.ResultLoss.Diagram
 {
 }
 
+namespace GALVENO.UI.Services.Prestress.Presentation
+{
+}
+
 namespace GALVENO.UI.Services.Prestress.Presenters.EquivalentLoad
 {
 }
@@ -1105,6 +1165,10 @@ namespace GALVENO.UI.Services.Prestress.Services.ViewModels.Utilities
 {
 }
 
+namespace GALVENO.UI.Services.Prestress.Settings.PresentationSettings.PrefSettView
+{
+}
+
 namespace GALVENO.UI.Services.Prestress.Settings.ProtokolSetting
 {
 }
@@ -1121,11 +1185,27 @@ namespace GALVENO.UI.Services.Prestress.StressCalculation.Views
 {
 }
 
+namespace GALVENO.UI.Services.Prestress.Utils
+{
+}
+
 namespace GALVENO.UI.Services.Prestress.Version1_0
 {
 }
 
+namespace GALVENO.UI.Services.Prestress.View
+{
+}
+
 namespace GALVENO.UI.Services.Prestress.ViewModel
+{
+}
+
+namespace GALVENO.UI.Services.Prestress.ViewModels
+{
+}
+
+namespace GALVENO.UI.Services.Prestress.ViewModels.Ribbon
 {
 }
 
@@ -1134,6 +1214,10 @@ namespace GALVENO.UI.Services.Prestress.Views
 }
 
 namespace GALVENO.UI.Services.Prestress.Workers
+{
+}
+
+namespace GALVENO.UI.Services.Resbeton.VM.Ribbon
 {
 }
 
@@ -1286,6 +1370,10 @@ namespace StructuralModelTools.GeoTools
 }
 
 namespace StructuralModelTools.StraightPart
+{
+}
+
+namespace StructuralModelTools.SupportForMprl
 {
 }
 

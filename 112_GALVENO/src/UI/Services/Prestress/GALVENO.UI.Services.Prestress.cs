@@ -103,12 +103,12 @@ namespace GALVENO.UI.Services.Prestress {
 	}
 
 	public class TendonDesignerDocumentSettingViewModel : CI.DataModel.ICopyable {
-		public TendonDesignerDocumentSettingViewModel(GALVENO.Services.Prestress.ITendonDesignerDocumentSetting documentSettings, GALVENO.Services.Prestress.IDesignMemberDocumentSetting designMemberDocumentSettings) {
+		public TendonDesignerDocumentSettingViewModel(GALVENO.Prestress.TendonDesignerProject.ITendonDesignerDocumentSetting documentSettings, GALVENO.Services.Prestress.IDesignMemberDocumentSetting designMemberDocumentSettings) {
 			DocumentSettings = documentSettings;
 			DesignMemberDocumentSettings = designMemberDocumentSettings;
 		}
 
-		public GALVENO.Services.Prestress.ITendonDesignerDocumentSetting DocumentSettings {
+		public GALVENO.Prestress.TendonDesignerProject.ITendonDesignerDocumentSetting DocumentSettings {
 			get;
 			set;
 		}
@@ -123,7 +123,7 @@ namespace GALVENO.UI.Services.Prestress {
 			// their own shallow copies. This keeps the copy from sharing settings instances with
 			// the original.
 			TendonDesignerDocumentSettingViewModel copy = (TendonDesignerDocumentSettingViewModel)MemberwiseClone();
-			copy.DocumentSettings = (DocumentSettings as CI.DataModel.ICopyable).GetShallowCopy() as GALVENO.Services.Prestress.ITendonDesignerDocumentSetting;
+			copy.DocumentSettings = (DocumentSettings as CI.DataModel.ICopyable).GetShallowCopy() as GALVENO.Prestress.TendonDesignerProject.ITendonDesignerDocumentSetting;
 			copy.DesignMemberDocumentSettings = ((CI.DataModel.ICopyable)DesignMemberDocumentSettings).GetShallowCopy() as GALVENO.Services.Prestress.IDesignMemberDocumentSetting;
 			return copy;
 		}

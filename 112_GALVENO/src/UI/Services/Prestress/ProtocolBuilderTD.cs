@@ -103,9 +103,9 @@ namespace GALVENO.UI.Services.Prestress
 			public ProtocolBuilderOperations Operations { get; set; }
 		}
 
-		private GALVENO.Services.Prestress.ITendonDesignerDocumentSetting documentSetting;
+		private GALVENO.Prestress.TendonDesignerProject.ITendonDesignerDocumentSetting documentSetting;
 
-		internal ProtocolBuilderTD(GALVENO.Services.Prestress.ITendonDesignerDocumentSetting documentSetting)
+		internal ProtocolBuilderTD(GALVENO.Prestress.TendonDesignerProject.ITendonDesignerDocumentSetting documentSetting)
 		{
 			this.documentSetting = documentSetting;
 			Initialize();

@@ -86,9 +86,9 @@ namespace GALVENO.UI.Services.Prestress.Properties
 		[global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
 		[global::System.Configuration.UserScopedSettingAttribute()]
 		[global::System.Configuration.DefaultSettingValueAttribute("Extreme")]
-		public global::TextDepiction ValuesDepiction {
+		public global::GALVENO.UI.Services.Prestress.TextDepiction ValuesDepiction {
 			get {
-				return ((global::TextDepiction)(this["ValuesDepiction"]));
+				return ((global::GALVENO.UI.Services.Prestress.TextDepiction)(this["ValuesDepiction"]));
 			}
 			set {
 				this["ValuesDepiction"] = value;
