@@ -14,6 +14,8 @@ namespace CI.DataModel
 		/// <summary>The names other callers give the two.</summary>
 		Read = ReadOnly,
 
+		Readonly = ReadOnly,
+
 		Write = ReadWrite,
 
 		Update = ReadWrite,

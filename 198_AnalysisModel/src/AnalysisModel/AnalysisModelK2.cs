@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using CI.Geometry3D;
 
 namespace AnalysisModel
@@ -33,6 +34,31 @@ namespace AnalysisModel
 		/// Gets the nodes made at the sections of each structural member: member id, then section id.
 		/// </summary>
 		public IDictionary<int, IDictionary<int, Node>> ModelIdNodes { get; private set; } = new Dictionary<int, IDictionary<int, Node>>();
+
+		/// <summary>
+		/// Gets the folder the model keeps its files in; null for a model held in memory only.
+		/// </summary>
+		public string WorkingDirectory { get; private set; }
+
+		/// <summary>
+		/// A model kept in the folder, which is made when missing.
+		/// </summary>
+		public static AnalysisModelK2 GetInstance(string workingDirectory)
+		{
+			Directory.CreateDirectory(workingDirectory);
+			return new AnalysisModelK2 { WorkingDirectory = workingDirectory };
+		}
+
+		/// <summary>
+		/// Makes sure the model's folder stands, for the files that its solver writes into it.
+		/// </summary>
+		public void Commit()
+		{
+			if (WorkingDirectory != null)
+			{
+				Directory.CreateDirectory(WorkingDirectory);
+			}
+		}
 
 		public IList<IPoint3D> GetNodes()
 		{

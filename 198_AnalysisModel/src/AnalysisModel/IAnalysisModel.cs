@@ -31,5 +31,8 @@ namespace AnalysisModel
 		IList<IPoint3D> GetNodes();
 
 		IList<ISolverLoadCase> GetSolverLoadCases();
+
+		/// <summary>Stores the model's changes in its folder.</summary>
+		void Commit();
 	}
 }

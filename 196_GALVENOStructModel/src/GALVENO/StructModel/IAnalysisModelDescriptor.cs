@@ -13,5 +13,8 @@ namespace GALVENO.StructModel
 		string RelativePath { get; set; }
 
 		bool AnalysisDone { get; set; }
+
+		/// <summary>Takes the solver, folder and state of another descriptor.</summary>
+		void CopyProperties(IAnalysisModelDescriptor source);
 	}
 }

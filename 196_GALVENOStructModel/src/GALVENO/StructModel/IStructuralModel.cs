@@ -32,5 +32,23 @@ namespace GALVENO.StructModel
 
 		/// <summary>Stores the items changed since the last commit.</summary>
 		void Commit();
+
+		/// <summary>Gets the design code of the model.</summary>
+		GALVENO.CountryCode DesignCode { get; }
+
+		/// <summary>Gets the factory that makes the structure's items in the model's storage.</summary>
+		GALVENO.StructModel.Structure.IStructureItemFactory StructureItemFactory { get; }
+
+		/// <summary>Gets the descriptors of the model's analysis models.</summary>
+		IAnalysisModelManager AnalysisModelManagerData { get; }
+
+		/// <summary>Gets the model's dangerous combinations, kept until its results change.</summary>
+		GALVENO.StructModel.Loading.DangerousCombiProvider GetDangerousCombiProvider();
+
+		/// <summary>Drops the dangerous combinations found so far.</summary>
+		void DisposeDangerousCombiProvider();
+
+		/// <summary>Gets the provider of the model's conversion tables database.</summary>
+		ConversionTablesProvider GetConversionTablesProvider();
 	}
 }

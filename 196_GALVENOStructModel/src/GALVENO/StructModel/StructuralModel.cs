@@ -1,12 +1,18 @@
+using System;
+using System.IO;
 using CI.DataModel;
+using PrideZa;
+using SyneLin.MPRL;
 
 namespace GALVENO.StructModel
 {
 	/// <summary>
 	/// The structural model: keeps each type of item in its own container of the storage.
 	/// </summary>
-	public class StructuralModel : IStructuralModel
+	public class StructuralModel : IStructuralModel, IDisposable
 	{
+		private GALVENO.StructModel.Loading.DangerousCombiProvider dangerousCombiProvider;
+
 		/// <summary>
 		/// Initializes a new instance of the <see cref="StructuralModel"/> class, empty.
 		/// </summary>
@@ -27,8 +33,44 @@ namespace GALVENO.StructModel
 			this.ConstructionStageFactory = new SyneLin.StructModel.Libraries.ConstructionStage.ConstructionStageFactory(containerStorage);
 		}
 
+		/// <summary>
+		/// Initializes a new instance of the <see cref="StructuralModel"/> class of a project: its
+		/// database's path in the project's working folder, the material and profile library, the
+		/// project's shared library repository and, when opened from one, the database's stream.
+		/// The items are held in memory.
+		/// </summary>
+		public StructuralModel(string databasePath, IMprlManager mprl, ILibEntityRepository libEntityRepository, Stream structModelDb)
+			: this()
+		{
+			this.DatabasePath = databasePath;
+			this.Mprl = mprl;
+			this.LibEntityRepository = libEntityRepository;
+			this.StructModelDb = structModelDb;
+		}
+
 		/// <inheritdoc/>
 		public IContainerStorage ContainerStorage { get; }
+
+		/// <summary>Gets the path of the model's database, null for a model of no project.</summary>
+		public string DatabasePath { get; }
+
+		/// <summary>Gets the material and profile library the model's design code was set with.</summary>
+		public IMprlManager Mprl { get; private set; }
+
+		/// <summary>Gets the project's shared repository of library entities.</summary>
+		public ILibEntityRepository LibEntityRepository { get; }
+
+		/// <summary>Gets the stream the model's database was opened from, if any.</summary>
+		public Stream StructModelDb { get; }
+
+		/// <inheritdoc/>
+		public GALVENO.CountryCode DesignCode { get; private set; }
+
+		/// <inheritdoc/>
+		public GALVENO.StructModel.Structure.IStructureItemFactory StructureItemFactory => new GALVENO.StructModel.Structure.StructureItemFactory(this.ContainerStorage);
+
+		/// <inheritdoc/>
+		public IAnalysisModelManager AnalysisModelManagerData => new AnalysisModelManager(this.ContainerStorage);
 
 		/// <inheritdoc/>
 		public GALVENO.StructModel.Loading.ILoadingItemFactory LoadingFactory { get; set; }
@@ -54,6 +96,43 @@ namespace GALVENO.StructModel
 		public void Commit()
 		{
 			this.ContainerStorage.Commit();
+		}
+
+		/// <summary>
+		/// Sets the design code of the model; the open model's code converts to the suite's by its
+		/// value.
+		/// </summary>
+		public void SetDesignCode(SyneLin.OpenModel.CountryCode code, IMprlManager mprl)
+		{
+			this.DesignCode = (GALVENO.CountryCode)(int)code;
+			this.Mprl = mprl;
+		}
+
+		/// <inheritdoc/>
+		public GALVENO.StructModel.Loading.DangerousCombiProvider GetDangerousCombiProvider()
+		{
+			return this.dangerousCombiProvider ?? (this.dangerousCombiProvider = new GALVENO.StructModel.Loading.DangerousCombiProvider());
+		}
+
+		/// <inheritdoc/>
+		public void DisposeDangerousCombiProvider()
+		{
+			this.dangerousCombiProvider = null;
+		}
+
+		/// <inheritdoc/>
+		public ConversionTablesProvider GetConversionTablesProvider()
+		{
+			return new ConversionTablesProvider(this.DatabasePath == null ? null : Path.GetDirectoryName(this.DatabasePath));
+		}
+
+		/// <summary>
+		/// Forgets the changes not taken over yet; the database stream is disposed by the project
+		/// that opened it.
+		/// </summary>
+		public void Dispose()
+		{
+			this.ModelChanges.Clear();
 		}
 	}
 }

@@ -1,5 +1,6 @@
 using AnalysisModel;
 using CI.ProjectData;
+using GALVENO.Results;
 using GALVENO.Services.CheckResults;
 using GALVENO.StructModel;
 
@@ -23,5 +24,11 @@ namespace GALVENO.Services.Common
 		string StructModelWorkingDirectory { get; set; }
 
 		string ProjectName { get; set; }
+
+		/// <summary>Gets or sets the project's analysis models and their solvers' results.</summary>
+		IProjectResultManager ProjectResultManager { get; set; }
+
+		/// <summary>Gets or sets the service that removes the results a change makes out of date.</summary>
+		IResultValidationService ResultValidationService { get; set; }
 	}
 }

@@ -1,5 +1,6 @@
 using AnalysisModel;
 using CI.ProjectData;
+using GALVENO.Results;
 using GALVENO.Services.CheckResults;
 using GALVENO.StructModel;
 
@@ -19,12 +20,7 @@ namespace GALVENO.Services.Common
 		{
 			if (source != null)
 			{
-				this.StructuralModel = source.StructuralModel;
-				this.AnalysisModel = source.AnalysisModel;
-				this.ProjectData = source.ProjectData;
-				this.CheckResultStorage = source.CheckResultStorage;
-				this.StructModelWorkingDirectory = source.StructModelWorkingDirectory;
-				this.ProjectName = source.ProjectName;
+				Copy(source, this);
 			}
 		}
 
@@ -39,5 +35,25 @@ namespace GALVENO.Services.Common
 		public string StructModelWorkingDirectory { get; set; }
 
 		public string ProjectName { get; set; }
+
+		public IProjectResultManager ProjectResultManager { get; set; }
+
+		public IResultValidationService ResultValidationService { get; set; }
+
+		/// <summary>
+		/// Sets every part of the target to the source's, so that holders of the target see the
+		/// source's project.
+		/// </summary>
+		public static void Copy(IServiceInputParam source, IServiceInputParam target)
+		{
+			target.StructuralModel = source.StructuralModel;
+			target.AnalysisModel = source.AnalysisModel;
+			target.ProjectData = source.ProjectData;
+			target.CheckResultStorage = source.CheckResultStorage;
+			target.StructModelWorkingDirectory = source.StructModelWorkingDirectory;
+			target.ProjectName = source.ProjectName;
+			target.ProjectResultManager = source.ProjectResultManager;
+			target.ResultValidationService = source.ResultValidationService;
+		}
 	}
 }

@@ -29,5 +29,8 @@ namespace GALVENO.StructModel.Structure
 		ILTBRestraintLine CreateLTBRestraintLine(IPolyLine3D geometry);
 
 		void AddLTBRestraintLine(ILTBRestraintLine restraint);
+
+		/// <summary>Makes a descriptor of an analysis model; the model's manager takes it with AddDescriptor.</summary>
+		IAnalysisModelDescriptor CreateAnalysisModelDescriptor();
 	}
 }

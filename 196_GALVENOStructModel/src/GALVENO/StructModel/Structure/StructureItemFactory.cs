@@ -26,6 +26,9 @@ namespace GALVENO.StructModel.Structure
 		public IElement1D CreateElement1D() => this.Store<IElement1D>(new Element1D(), null);
 
 		/// <inheritdoc/>
+		public IAnalysisModelDescriptor CreateAnalysisModelDescriptor() => new AnalysisModelDescriptor();
+
+		/// <inheritdoc/>
 		public IConnectionPoint CreateConnectionPoint() => this.Store<IConnectionPoint>(new ConnectionPoint(), null);
 
 		/// <inheritdoc/>
