@@ -32,6 +32,7 @@ namespace PrideZa.ConProjectManager
             ProjectDir = projectDir;
             IdeaProjExt = ideaProjExt;
             Buttons = buttons;
+            CadName = cadName;
             ExportedConDir = string.IsNullOrEmpty(baseName) ? projectDir : Path.Combine(projectDir ?? string.Empty, baseName);
         }
 
@@ -44,6 +45,11 @@ namespace PrideZa.ConProjectManager
         public string IdeaProjExt { get; }
 
         public ButtonsEmum Buttons { get; }
+
+        /// <summary>
+        /// Name of the program the link works with.
+        /// </summary>
+        public string CadName { get; }
 
         /// <summary>
         /// Folder of the model's connection projects.
