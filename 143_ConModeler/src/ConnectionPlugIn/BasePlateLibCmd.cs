@@ -22,6 +22,7 @@ namespace ConModeler.ConnectionPlugIn
     using SyneLin.WsLibCssService;
     using ConModeler.ConnectionPlugIn.DataContract;
     using ConModeler.ConnectionPlugIn.LibCommand;
+    using PartType = SyneLin.Connections.Data.PlateEditor.PartType;
 
     [Guid("56f869bd-ee80-473a-ba50-ba63d11b1268")]
     public class BasePlateLibCmd : LibCommandItem<BasePlateData>
@@ -165,7 +166,7 @@ namespace ConModeler.ConnectionPlugIn
                 if (cleanup)
                 {
                     var weldsForMember = ConnectedBeamTools.GetWeldsForOperationAndMember(context.ConnectionModel, currentOperationId, column, false);
-                    var webWelds = weldsForMember.webWelds;
+                    var webWelds = weldsForMember.welds;
                     var flangeWelds = weldsForMember.flangeWelds;
 
                     (webWeldSize, flangeWeldSize) = InitializeOperationTools.CalculateCleanUpWeldSize(context, pDSettings, webWelds, flangeWelds);

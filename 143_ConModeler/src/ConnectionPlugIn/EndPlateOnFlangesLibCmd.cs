@@ -21,6 +21,7 @@ using ConModeler.ConnectionPlugIn.LibCommand;
 using GALVENO;
 using CI.ApplicationSettings.PreDesign;
 using CI.Mathematics;
+using PartType = SyneLin.Connections.Data.PlateEditor.PartType;
 
 namespace ConModeler.ConnectionPlugIn
 {

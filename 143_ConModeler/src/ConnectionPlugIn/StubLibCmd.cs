@@ -20,6 +20,7 @@ using ConModeler.ConnectionPlugIn.ViewModels.LibraryViewModels.BeamCmds;
 using ConModeler.ConnectionPlugIn.ViewModels.LibraryViewModels.BeamCmds.Stub;
 using CI.Math;
 using System.Runtime.InteropServices;
+using PartType = SyneLin.Connections.Data.PlateEditor.PartType;
 
 namespace ConModeler.ConnectionPlugIn
 {

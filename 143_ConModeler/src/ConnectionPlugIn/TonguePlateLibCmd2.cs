@@ -30,6 +30,7 @@ namespace ConModeler.ConnectionPlugIn
     using System.Linq;
     using System.Runtime.InteropServices;
     using System.Windows.Media.Media3D;
+    using PartType = SyneLin.Connections.Data.PlateEditor.PartType;
 
     /// <summary>
     /// Tongue plate command.

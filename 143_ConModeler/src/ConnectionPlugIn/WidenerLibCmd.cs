@@ -16,6 +16,7 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using Resources = SyneLin.Connections.Properties.Resources;
 using ResourcesPlugins = ConModeler.Properties.Resources;
+using PartType = SyneLin.Connections.Data.PlateEditor.PartType;
 
 namespace ConModeler.ConnectionPlugIn
 {

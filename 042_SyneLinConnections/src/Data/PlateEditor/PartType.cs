@@ -28,5 +28,6 @@ namespace SyneLin.Connections.Data.PlateEditor
 		MemberStub,
 		Anchors_LoadedPlate_Beam_1,
 		Anchors_LoadedPlate_Beam_2,
+		BasePlate,
 	}
 }
