@@ -22,20 +22,20 @@ namespace SyneLin.Connections.Commands
 		private const int AddedMemberFlag = 1 << 30;
 
 		/// <summary>A member runs through the connection when the connection point lies inside its reference line, not at an end.</summary>
-		public static bool IsContinuous(IConnectedBeam beam)
+		public static bool IsContinuous(this IConnectedBeam beam)
 		{
 			double position = beam.PositionOnRefLine;
 			return Math.Abs(position) > PositionTolerance && Math.Abs(position - 1.0) > PositionTolerance;
 		}
 
 		/// <summary>The member meets the connection with the end of its reference line.</summary>
-		public static bool IsConnectedByEndPoint(IConnectedBeam beam)
+		public static bool IsConnectedByEndPoint(this IConnectedBeam beam)
 		{
 			return Math.Abs(beam.PositionOnRefLine - 1.0) <= PositionTolerance;
 		}
 
 		/// <summary>A member that an operation added to the connection, not one of the connection's own members.</summary>
-		public static bool IsAddedMember(IConnectedBeam beam)
+		public static bool IsAddedMember(this IConnectedBeam beam)
 		{
 			return (beam.OperationId & AddedMemberFlag) != 0;
 		}
