@@ -21,6 +21,14 @@ namespace SyneLin.Connections
 
         private static readonly Regex plateOfBeam = new Regex(@"^\s*BeamByOperationId\(\s*(-?\d+)\s*\)\.GetPlate\(\s*(-?\d+)\s*\)\s*$");
 
+        /// <summary>
+        /// Gives the template's operations their new ids, as <see cref="ConDesignItemTools.ReplaceOperationsId"/> does.
+        /// </summary>
+        public static System.Text.StringBuilder ReplaceOperationsId(string sequenceInXml, System.Collections.Generic.Dictionary<int, int> conversionTable, int actualOperationId = 0)
+        {
+            return ConDesignItemTools.ReplaceOperationsId(sequenceInXml, conversionTable, actualOperationId);
+        }
+
         /// <summary>True when the path names a member itself ("BeamByOperationId(n)").</summary>
         public static bool IsBeamByOperationArg(string path)
         {

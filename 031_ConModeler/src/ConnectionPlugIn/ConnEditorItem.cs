@@ -1616,7 +1616,7 @@ namespace ConModeler.ConnectionPlugIn
             using (System.IO.StreamReader Reader = new System.IO.StreamReader(templateStream, System.Text.Encoding.Unicode))
             {
                 ConnectionTemplate iConTemplate = ConnectionTemplatesTools.XmlToTemplate(
-                    ConDesignItemTools.ReplaceOperationsId(Reader.ReadToEnd(), mapOfBeamId, OperationIdBeforeApplyTemplate).ToString());
+                    ConnectionTemplatesTools.ReplaceOperationsId(Reader.ReadToEnd(), mapOfBeamId, OperationIdBeforeApplyTemplate).ToString());
                 // A template without parameter links has nothing to apply, so the operations added
                 // earlier stay as they are.
                 if (iConTemplate.ParametersModelLinks == null)

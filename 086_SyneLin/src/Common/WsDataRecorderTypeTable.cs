@@ -21,6 +21,12 @@ namespace SyneLin.Common
             }
         }
 
+        /// <summary>Registers a kind, as <see cref="RegistreType"/> does; the name that 129's tables use.</summary>
+        public static void RegisterType(string ident, Type type)
+        {
+            RegistreType(ident, type);
+        }
+
         /// <summary>The type registered for the kind <paramref name="ident"/>, or null when none is.</summary>
         public static Type GetRegisteredType(string ident)
         {

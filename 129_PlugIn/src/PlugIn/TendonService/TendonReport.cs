@@ -30,10 +30,10 @@ namespace PlugIn.TendonService
         /// </summary>
         static TypeTable()
         {
-            RegistreType(TypeIdent.tLTBPointRestraints.ToString(), typeof(LTBRestraintData));
-            RegistreType(TypeIdent.tLTBLineRestraints.ToString(), typeof(LTBRestraintData));
-            RegistreType(TypeIdent.TendonMembers1D.ToString(), typeof(Member1DData));
-            RegistreType(TypeIdent.TendonMemberDataList.ToString(), typeof(TendonMemberData));
+            RegisterType(TypeIdent.tLTBPointRestraints.ToString(), typeof(LTBRestraintData));
+            RegisterType(TypeIdent.tLTBLineRestraints.ToString(), typeof(LTBRestraintData));
+            RegisterType(TypeIdent.TendonMembers1D.ToString(), typeof(Member1DData));
+            RegisterType(TypeIdent.TendonMemberDataList.ToString(), typeof(TendonMemberData));
         }
     }
 
