@@ -33,6 +33,7 @@ namespace GALVENO.Concrete.SingleCheckProject
 			this.RcsModeler = rcsModeler;
 			this.DesignCode = designCode;
 			this.SingleCheckFactory = new SingleCheckFactory(containerStorage);
+			this.SectionProvider = new SectionProvider(containerStorage.GetContainer<ISingleCheckSection>());
 		}
 
 		/// <summary>Gets or sets whether the check runs as a program of its own (the stand-alone program sets it at its start).</summary>
@@ -64,6 +65,9 @@ namespace GALVENO.Concrete.SingleCheckProject
 
 		/// <summary>Gets the sections of the project.</summary>
 		public IEnumerable<ISingleCheckSection> Sections => this.ContainerStorage.GetContainer<ISingleCheckSection>();
+
+		/// <summary>Gets the sections of the project as a list that tells of its changes.</summary>
+		public ISectionProvider SectionProvider { get; }
 
 		/// <summary>Gets the reinforced sections of the project.</summary>
 		public IEnumerable<IReinforcedSection> ReinfSections => this.ContainerStorage.GetContainer<IReinforcedSection>();

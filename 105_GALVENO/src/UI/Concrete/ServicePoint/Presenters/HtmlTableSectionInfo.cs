@@ -8,6 +8,7 @@ using System.Windows;
 
 namespace GALVENO.UI.Concrete.ServicePoint.Presenters
 {
+    using Helpers = GALVENO.ConcServicePresentation.Presenters.Helpers;
     public class HtmlTableSectionInfo : HtmlProtocolChapter
     {
 
