@@ -61,10 +61,6 @@ namespace GALVENO.StructModel.Loading.Load
 {
 }
 
-namespace GALVENO.StructModel.Resources
-{
-}
-
 namespace GALVENO.UI.Common.Extensions
 {
 }

@@ -320,7 +320,6 @@ namespace GALVENO.StructModel.Loading
         #region IResultClassProvider_EVENTS_ATRIBUTY
         public event EventHandler Redraw;
 
-        public delegate bool CanRedrawEventHandler();
         public event CanRedrawEventHandler CanRedraw;
 
         public event EventHandler OnCloseOKEditLoadGroup;

@@ -13,5 +13,8 @@ namespace GALVENO.StructModel.Loading
 
 		/// <summary>Gets the load cases of the combination with their coefficients.</summary>
 		IList<ICombiItem> Items { get; }
+
+		/// <summary>Gets the kind of the combination: its limit state, or how it was made.</summary>
+		TypeOfCombi CombiType();
 	}
 }

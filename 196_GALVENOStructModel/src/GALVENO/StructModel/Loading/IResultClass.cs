@@ -12,5 +12,11 @@ namespace GALVENO.StructModel.Loading
 
 		/// <summary>Gets the load cases, combinations and classes the class takes its results from.</summary>
 		System.Collections.Generic.IList<ISelectionItemForResults> Items { get; }
+
+		/// <summary>Gets or sets the kind of results the class stands for.</summary>
+		TypeResultsClass TypeResultClass { get; set; }
+
+		/// <summary>Gets or sets how the class is kept up to date with the model's combinations.</summary>
+		TypeUpdateResultClass TypeUpdateResultClass { get; set; }
 	}
 }

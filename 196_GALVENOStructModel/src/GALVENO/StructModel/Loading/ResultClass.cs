@@ -14,5 +14,11 @@ namespace GALVENO.StructModel.Loading
 
 		/// <inheritdoc/>
 		public IList<ISelectionItemForResults> Items { get; } = new List<ISelectionItemForResults>();
+
+		/// <inheritdoc/>
+		public TypeResultsClass TypeResultClass { get; set; }
+
+		/// <inheritdoc/>
+		public TypeUpdateResultClass TypeUpdateResultClass { get; set; }
 	}
 }
