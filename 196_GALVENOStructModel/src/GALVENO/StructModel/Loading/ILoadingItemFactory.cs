@@ -14,5 +14,8 @@ namespace GALVENO.StructModel.Loading
 
 		/// <summary>A new result class, kept in the model.</summary>
 		IResultClass CreateResultClass();
+
+		/// <summary>Keeps in the model a result class that was made outside it.</summary>
+		void AddResultClass(IResultClass resultClass);
 	}
 }

@@ -36,5 +36,11 @@ namespace GALVENO.StructModel.Loading
 			this.storage?.GetContainer<IResultClass>().Add(resultClass);
 			return resultClass;
 		}
+
+		/// <inheritdoc/>
+		public void AddResultClass(IResultClass resultClass)
+		{
+			this.storage?.GetContainer<IResultClass>().Add(resultClass);
+		}
 	}
 }

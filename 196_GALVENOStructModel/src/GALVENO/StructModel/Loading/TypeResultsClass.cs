@@ -56,6 +56,19 @@ namespace GALVENO.StructModel.Loading
 		SLS_QUAS_PER,
 		SLS_RARE,
 
+		// The kinds the result class manager maps to and from its combination types: the SLS
+		// envelopes, the frequent, quasi-permanent and rare values, the ULS minimum and maximum,
+		// the accompanying effects and fatigue.
+		Serviceability,
+		EnvelopeServiceability,
+		Frequently,
+		QuasiPermanent,
+		Rare,
+		Min,
+		Max,
+		AccompanyingEffects,
+		Fatigue,
+
 		// The other names under which the callers read the same kinds.
 		RCULSPermanentAndTransient = ULS,
 		RCFatigue = ULSFatigueDesignSituation,
