@@ -1,4 +1,5 @@
 using System.Windows;
+using GALVENO.Results.Checks;
 using GALVENO.Services.Concrete.SectionModel;
 
 namespace GALVENO.Concrete.Results
@@ -21,5 +22,19 @@ namespace GALVENO.Concrete.Results
 		public double LimStress { get; set; }
 
 		public CssCompModelAttribute CompModelAttribute { get; set; }
+
+		public double CheckValue { get; set; }
+
+		public CheckResult Result { get; set; }
+
+		public double IniStrain { get; set; }
+
+		/// <summary>Gets the strain the combination adds to the initial state.</summary>
+		public double IncrementStrain => this.Strain - this.IniStrain;
+
+		public double IniStress { get; set; }
+
+		/// <summary>Gets the stress the combination adds to the initial state.</summary>
+		public double IncrementStress => this.Stress - this.IniStress;
 	}
 }

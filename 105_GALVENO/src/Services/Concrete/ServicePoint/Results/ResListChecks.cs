@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using GALVENO.Analysis;
 using GALVENO.Results.Checks;
 using GALVENO.Services.NonConformity;
 
@@ -13,6 +14,12 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
 	public class ResListChecks : IResListChecks
 	{
 		public List<IResOneCombiBase> CombiResults { get; } = new List<IResOneCombiBase>();
+
+		/// <summary>
+		/// Gets the kinds of combination the check needs, each marked true where no combination of
+		/// that kind was input (see <see cref="CombinationValidatorHelper"/>).
+		/// </summary>
+		public Dictionary<CombinationType, bool> NotInputCombinations { get; } = new Dictionary<CombinationType, bool>();
 
 		public IResOneCombiBase ExtremeCombi => this.CombiResults.OrderByDescending(c => c.Result == CheckResult.NotOk ? 1 : 0).ThenByDescending(c => c.CheckValue).FirstOrDefault();
 

@@ -24,5 +24,15 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
 		public double CheckValue { get; set; }
 
 		public CheckResult Result { get; set; }
+
+		public double IniStrain { get; set; }
+
+		/// <summary>Gets the strain the combination adds to the initial state.</summary>
+		public double IncrementStrain => this.Strain - this.IniStrain;
+
+		public double IniStress { get; set; }
+
+		/// <summary>Gets the stress the combination adds to the initial state.</summary>
+		public double IncrementStress => this.Stress - this.IniStress;
 	}
 }

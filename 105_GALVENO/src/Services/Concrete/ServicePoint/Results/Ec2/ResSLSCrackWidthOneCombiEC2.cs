@@ -6,7 +6,7 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results.Ec2
 	/// The EC2 crack width check of a section in one combination, with the values of its formulas
 	/// (EN 1992-1-1, 7.3).
 	/// </summary>
-	public class ResSLSCrackWidthOneCombiEC2 : ResOneCombiExtended
+	public class ResSLSCrackWidthOneCombiEC2 : ResOneCombiExtended, IResSLSCrackWidthOneCombiEC2
 	{
 		/// <summary>Gets or sets what the check compares (crack width, stress, decompression ...).</summary>
 		public TypeSLSCrackWidthCheck TypeCheck { get; set; }

@@ -1,0 +1,13 @@
+using GALVENO.Services.Concrete.ServicePoint.Calculations;
+
+namespace GALVENO.Services.Concrete.ServicePoint.Results.Ec2
+{
+	/// <summary>
+	/// The EC2 crack width check of a section in one combination (EN 1992-1-1 7.3).
+	/// </summary>
+	public interface IResSLSCrackWidthOneCombiEC2 : IResOneCombiExtended
+	{
+		/// <summary>Gets what the check compares (crack width, stress, decompression ...).</summary>
+		TypeSLSCrackWidthCheck TypeCheck { get; }
+	}
+}
