@@ -6707,6 +6707,15 @@ namespace PrideZa.Translation
             }
         }
         
+        /// <summary>
+        ///   Looks up a localized string under the key DictionaryConcreteResultsString_biaxial.
+        /// </summary>
+        public static string DictionaryConcreteResultsString_biaxial {
+            get {
+                return ResourceManager.GetString("DictionaryConcreteResultsString_biaxial", resourceCulture);
+            }
+        }
+        
         public static string DictionaryConcreteResultsString_checkForces {
             get {
                 return ResourceManager.GetString("DictionaryConcreteResultsString_checkForces", resourceCulture);
