@@ -51,6 +51,7 @@ using GALVENO.StructModel.Structure.Prestress;
 
 namespace GALVENO.UI.Services.Prestress
 {
+  using Results = GALVENO.Results;
   public class DesignMemberViewModel : NotifyPropertyChangedImpl
   {
     private IDesignMember designMember;

@@ -11,6 +11,7 @@ using GALVENO.StructModel.Structure;
 
 namespace GALVENO.UI.Services.Prestress
 {
+    using Results = GALVENO.Results;
     /// <summary>
     /// Report table of tendon geometry and short-term loss results for a tendon, as name and value
     /// rows with units.

@@ -11,6 +11,7 @@ using GALVENO.StructModel.Structure;
 
 namespace GALVENO.UI.Services.Prestress
 {
+    using Results = GALVENO.Results;
     /// <summary>
     /// Class responsible for filling tendon results
     /// </summary>

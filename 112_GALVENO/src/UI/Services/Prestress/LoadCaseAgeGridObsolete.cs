@@ -10,6 +10,7 @@ using GALVENO.StructModel.Loading;
 
 namespace GALVENO.UI.Services.Prestress
 {
+    using StructModel = GALVENO.StructModel;
     #region Obsolete
 
     /// <summary>

@@ -24,6 +24,7 @@ using StructuralModelTools.SupportForMprl;
 
 namespace GALVENO.UI.Services.Prestress
 {
+	using Results = GALVENO.Results;
 	/// <summary>
 	/// Class MultiBondedTendonDetailViewModel.
 	/// Implements the <see cref="CI.Common.NotifyPropertyChangedImpl" />

@@ -59,6 +59,7 @@ using GALVENO.Concrete.ConcreteSetup.NonConformity;
 
 namespace GALVENO.UI.Services.Prestress
 {
+    using StructModel = GALVENO.StructModel;
     public partial class TendonDesignerViewModel : NotifyPropertyChangedImpl, IServiceViewModel
     {
         #region Export to TXT

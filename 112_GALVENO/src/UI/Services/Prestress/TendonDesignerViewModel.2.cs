@@ -31,6 +31,7 @@ using GALVENO.Results;
 
 namespace GALVENO.UI.Services.Prestress
 {
+	using Results = GALVENO.Results;
 	/// <summary>
 	/// Represents the view model for the TendonDesigner UI.
 	/// </summary>

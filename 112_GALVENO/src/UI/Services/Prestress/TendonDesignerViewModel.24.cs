@@ -28,6 +28,7 @@ using XmlMappingManager;
 
 namespace GALVENO.UI.Services.Prestress
 {
+    using StructModel = GALVENO.StructModel;
     public partial class TendonDesignerViewModel : NotifyPropertyChangedImpl, IServiceViewModel
     {
         #region PresentEquivalentLoad

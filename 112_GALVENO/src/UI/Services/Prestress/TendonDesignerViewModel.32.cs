@@ -37,6 +37,7 @@ using GALVENO.PresenterSetup;
 using GALVENO.PresenterSetup.Presenter3D;
 namespace GALVENO.UI.Services.Prestress
 {
+  using StructModel = GALVENO.StructModel;
   public partial class TendonDesignerViewModel : NotifyPropertyChangedImpl, IServiceViewModel
   {
     internal void UpdateTendonInScene(object sender, PropertyChangedEventArgs arg)

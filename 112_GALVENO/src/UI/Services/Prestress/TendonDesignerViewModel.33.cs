@@ -40,6 +40,7 @@ using CI.Geometry3D;
 
 namespace GALVENO.UI.Services.Prestress
 {
+    using StructModel = GALVENO.StructModel;
     public partial class TendonDesignerViewModel : NotifyPropertyChangedImpl, IServiceViewModel
     {
         private partial class PointComparer : IEqualityComparer<Point>

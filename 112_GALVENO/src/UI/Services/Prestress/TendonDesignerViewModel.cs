@@ -24,6 +24,8 @@ using StructuralModelTools.BaseTypes.SectionRepresentation;
 
 namespace GALVENO.UI.Services.Prestress
 {
+    using StructModel = GALVENO.StructModel;
+    using Results = GALVENO.Results;
     /// <summary>
     /// Basic class to drive main view. Uses actual rcs project and prestress project and creates other subviewmodels.
     /// </summary>

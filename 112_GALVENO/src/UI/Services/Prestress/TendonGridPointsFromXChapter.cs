@@ -1,5 +1,6 @@
 namespace GALVENO.UI.Services.Prestress
 {
+    using StructModel = GALVENO.StructModel;
     using System;
     using System.Collections.Generic;
     using System.Linq;

@@ -19,6 +19,7 @@ using StructuralModelTools;
 
 namespace GALVENO.UI.Services.Prestress
 {
+    using StructModel = GALVENO.StructModel;
     internal partial class TendonOperation
     {
 

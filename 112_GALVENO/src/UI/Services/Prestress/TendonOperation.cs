@@ -9,6 +9,7 @@ using System.Windows;
 
 namespace GALVENO.UI.Services.Prestress
 {
+	using StructModel = GALVENO.StructModel;
 	/// <summary>
 	/// Class for creation of tendons, form route creation, geometry creation.
 	/// </summary>

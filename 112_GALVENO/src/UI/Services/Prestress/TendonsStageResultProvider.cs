@@ -21,6 +21,7 @@ using GALVENO.StructModel.Loading.Parameters.Materials;
 
 namespace GALVENO.UI.Services.Prestress
 {
+    using Results = GALVENO.Results;
     /// <summary>
     /// Class TendonStageResultProvider provides tendon stage results of tendons, cached per construction stage.
     /// </summary>
