@@ -31,6 +31,54 @@ namespace GALVENO.Services.Prestress
 		/// <summary>Gets the error of the short-term losses' calculation, empty if none.</summary>
 		string ErrorInfoSTL { get; }
 
+		/// <summary>Gets the tendon's whole length.</summary>
+		double TotalLength { get; }
+
+		/// <summary>Gets the tendon's smallest radius.</summary>
+		double MinRadius { get; }
+
+		/// <summary>Gets the length of the tendon's straight parts.</summary>
+		double StraightLength { get; }
+
+		/// <summary>Gets the length of the tendon's curved parts.</summary>
+		double CurveLength { get; }
+
+		/// <summary>Gets the sum of the tendon's angles of turn.</summary>
+		double AngleTurn { get; }
+
+		/// <summary>Gets the tendon's elongation before the transfer.</summary>
+		double TendonElongationBeforeTransfer { get; }
+
+		/// <summary>Gets the tendon's elongation.</summary>
+		double TendonElongation { get; }
+
+		/// <summary>Gets the limit of the tendon's stress, if the code gives one.</summary>
+		double? LimitTendonStress { get; }
+
+		/// <summary>Gets the limit of the tendon's initial stress, if the code gives one.</summary>
+		double? LimitInitTendonStress { get; }
+
+		/// <summary>Gets the length the anchorage set affects at the begin.</summary>
+		double LengthAffectedByAnchorageSetBegin { get; }
+
+		/// <summary>Gets the length the anchorage set affects at the end.</summary>
+		double LengthAffectedByAnchorageSetEnd { get; }
+
+		/// <summary>Gets the length of the friction range at the begin.</summary>
+		double LengthFrictionRangeBegin { get; }
+
+		/// <summary>Gets the transmission length at the begin.</summary>
+		ITransmissionLength TransmissionLengthBegin { get; }
+
+		/// <summary>Gets the transmission length at the end.</summary>
+		ITransmissionLength TransmissionLengthEnd { get; }
+
+		/// <summary>Gets the positions of the characteristic points.</summary>
+		IList<double> CharacteristicPointPositions { get; }
+
+		/// <summary>Gets the position of a characteristic point; false if the tendon has none.</summary>
+		bool GetCharacteristicPointValue(CharacteristicPoint point, out double value);
+
 		/// <summary>Sets the concrete setup the results are calculated with.</summary>
 		void SetConcreteSetup(GALVENO.Services.Setup.ICalculationSetup setup);
 
