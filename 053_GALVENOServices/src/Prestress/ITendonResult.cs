@@ -1,3 +1,8 @@
+using System.Collections.Generic;
+using GALVENO.Results.Checks;
+using GALVENO.StructModel.Loading;
+using GALVENO.StructModel.Structure;
+
 namespace GALVENO.Services.Prestress
 {
 	/// <summary>
@@ -5,5 +10,82 @@ namespace GALVENO.Services.Prestress
 	/// </summary>
 	public interface ITendonResult
 	{
+		/// <summary>Gets the tendon the results belong to.</summary>
+		ITendon Tendon { get; }
+
+		/// <summary>Gets whether the short-term losses are calculated.</summary>
+		bool IsShortTermLossesCalculated { get; }
+
+		/// <summary>Gets whether the equivalent load is calculated.</summary>
+		bool IsEquivalentLoadCalculated { get; }
+
+		/// <summary>Gets or sets the load that stands for the tendon's prestress.</summary>
+		ILoadCase EquivalentLoad { get; set; }
+
+		/// <summary>Gets the short-term losses along the tendon.</summary>
+		IList<IShortTermLosses> ListShortTermLosses { get; }
+
+		/// <summary>Gets the result of the short-term losses' calculation.</summary>
+		CheckResult ResultSTL { get; }
+
+		/// <summary>Gets the error of the short-term losses' calculation, empty if none.</summary>
+		string ErrorInfoSTL { get; }
+
+		/// <summary>Gets the tendon's whole length.</summary>
+		double TotalLength { get; }
+
+		/// <summary>Gets the tendon's smallest radius.</summary>
+		double MinRadius { get; }
+
+		/// <summary>Gets the length of the tendon's straight parts.</summary>
+		double StraightLength { get; }
+
+		/// <summary>Gets the length of the tendon's curved parts.</summary>
+		double CurveLength { get; }
+
+		/// <summary>Gets the sum of the tendon's angles of turn.</summary>
+		double AngleTurn { get; }
+
+		/// <summary>Gets the tendon's elongation before the transfer.</summary>
+		double TendonElongationBeforeTransfer { get; }
+
+		/// <summary>Gets the tendon's elongation.</summary>
+		double TendonElongation { get; }
+
+		/// <summary>Gets the limit of the tendon's stress, if the code gives one.</summary>
+		double? LimitTendonStress { get; }
+
+		/// <summary>Gets the limit of the tendon's initial stress, if the code gives one.</summary>
+		double? LimitInitTendonStress { get; }
+
+		/// <summary>Gets the length the anchorage set affects at the begin.</summary>
+		double LengthAffectedByAnchorageSetBegin { get; }
+
+		/// <summary>Gets the length the anchorage set affects at the end.</summary>
+		double LengthAffectedByAnchorageSetEnd { get; }
+
+		/// <summary>Gets the length of the friction range at the begin.</summary>
+		double LengthFrictionRangeBegin { get; }
+
+		/// <summary>Gets the transmission length at the begin.</summary>
+		ITransmissionLength TransmissionLengthBegin { get; }
+
+		/// <summary>Gets the transmission length at the end.</summary>
+		ITransmissionLength TransmissionLengthEnd { get; }
+
+		/// <summary>Gets the positions of the characteristic points.</summary>
+		IList<double> CharacteristicPointPositions { get; }
+
+		/// <summary>Gets the position of a characteristic point; false if the tendon has none.</summary>
+		bool GetCharacteristicPointValue(CharacteristicPoint point, out double value);
+
+		/// <summary>Sets the concrete setup the results are calculated with.</summary>
+		void SetConcreteSetup(GALVENO.Services.Setup.ICalculationSetup setup);
+
+		/// <summary>Clears the equivalent load.</summary>
+		void ClearEquivalentLoad();
+
+		/// <summary>Clears the losses and the equivalent load.</summary>
+		void Clear();
 	}
 }
