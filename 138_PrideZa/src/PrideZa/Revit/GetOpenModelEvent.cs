@@ -17,6 +17,7 @@ using PrideZa.CADCommon;
 using PrideZa.LinkTools;
 using PrideZa.Plugin;
 using PrideZa.Plugin.ConversionTables;
+using PersistentConversion = PrideZa.Services.PersistentConversion;
 using PrideZa.RevitPlugin;
 
 namespace PrideZa.Revit

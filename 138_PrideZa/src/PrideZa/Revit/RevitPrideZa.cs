@@ -4,6 +4,7 @@ using PrideZa.CADCommonDesktop;
 using PrideZa.LinkTools;
 using PrideZa.Plugin;
 using PrideZa.Plugin.ConversionTables;
+using PersistentConversion = PrideZa.Services.PersistentConversion;
 using PrideZa.RevitPlugin;
 using System;
 using System.Collections.Generic;
