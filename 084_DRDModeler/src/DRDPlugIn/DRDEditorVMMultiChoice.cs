@@ -153,10 +153,10 @@ namespace DRDModeler.DRDPlugIn
         /// Returns null, never an empty list, when no cross-sections are available or when the
         /// callback has not run before return.
         /// </summary>
-        public IList<int> AvailableCssForHaunch(int actualCssId)
+        public IList<int> GetAvailableCssForHaunch(int actualCssId)
         {
             var listCss = new List<int>();
-            myService.GetAvailableCssForHaunches(actualCssId, (List<IntParam> list) =>
+            myService.AvailableCssForHaunch(actualCssId, (List<IntParam> list) =>
             {
                 listCss = list.ConvertAll(item => item.Value);
             });
