@@ -21,6 +21,8 @@ namespace GALVENO.StructModel.Libraries.Prestress
 		Out,
 		Overadherence,
 		QuestionChecked,
-		Subadherence
+		Subadherence,
+		Both,
+		Middle
 	}
 }

@@ -12,6 +12,7 @@ using GALVENO.StructModel.Structure;
 namespace GALVENO.UI.Services.Prestress
 {
     using Results = GALVENO.Results;
+    using StructModel = GALVENO.StructModel;
     /// <summary>
     /// Report table of tendon geometry and short-term loss results for a tendon, as name and value
     /// rows with units.

@@ -16,6 +16,9 @@ namespace GALVENO.StructModel.Structure
 		/// <summary>Gets or sets the number of strands of the tendon.</summary>
 		int NumberOfStrand { get; set; }
 
+		/// <summary>Gets the area of the tendon's strands.</summary>
+		double Area { get; }
+
 		/// <summary>Gets or sets the load case in which the tendon is stressed.</summary>
 		ILoadCase LoadCase { get; set; }
 
