@@ -78,13 +78,13 @@ namespace SyneLin.Connections.Commands
 		/// a member they come split into the welds on its web and the others, unless all are
 		/// asked for together; a plate's welds all come first.
 		/// </summary>
-		public static (List<IWeld> welds, List<IWeld> flangeWelds) GetWeldsForOperationAndMember(IConnectionModel model, int operationId, IConnectionPart part, bool allTogether = false)
+		public static WeldsOfPart GetWeldsForOperationAndMember(IConnectionModel model, int operationId, IConnectionPart part, bool allTogether = false)
 		{
 			List<IWeld> first = new List<IWeld>();
 			List<IWeld> second = new List<IWeld>();
 			if (model?.Welds == null || part == null)
 			{
-				return (first, second);
+				return new WeldsOfPart(first, second);
 			}
 			ICompoundConnectionPart member = part as ICompoundConnectionPart;
 			List<IConnectionPart> ownParts = member != null
@@ -107,7 +107,7 @@ namespace SyneLin.Connections.Commands
 					second.Add(weld);
 				}
 			}
-			return (first, second);
+			return new WeldsOfPart(first, second);
 		}
 
 		/// <summary>The plate's part type and its sequence number ("EndPlate 2"); the type alone when it has no number.</summary>

@@ -166,7 +166,7 @@ namespace ConModeler.ConnectionPlugIn
                 if (cleanup)
                 {
                     var weldsForMember = ConnectedBeamTools.GetWeldsForOperationAndMember(context.ConnectionModel, currentOperationId, column, false);
-                    var webWelds = weldsForMember.welds;
+                    var webWelds = weldsForMember.webWelds;
                     var flangeWelds = weldsForMember.flangeWelds;
 
                     (webWeldSize, flangeWeldSize) = InitializeOperationTools.CalculateCleanUpWeldSize(context, pDSettings, webWelds, flangeWelds);

@@ -190,7 +190,7 @@ public class GussetLibCmd3 : LibCommandItem<GussetData>
       }
       // The last argument selects welds on the gusset plate itself; their Web half is the
       // plate-to-support weld written to property 25.
-      IEnumerable<IWeld> plateWelds = SyneLin.Connections.Commands.ConnectedBeamTools.GetWeldsForOperationAndMember(context.ConnectionModel, currentOperationId, (IConnectionPart) gussetPlate, true).welds;
+      IEnumerable<IWeld> plateWelds = SyneLin.Connections.Commands.ConnectedBeamTools.GetWeldsForOperationAndMember(context.ConnectionModel, currentOperationId, (IConnectionPart) gussetPlate, true).Web;
       (newNotWebWeldSize, double _) = InitializeOperationTools.CalculateCleanUpWeldSize(context, pDSettings, plateWelds, (IEnumerable<IWeld>) null);
       plateWelds?.ForEach<IWeld>((Action<IWeld>) (w => w.Size = newNotWebWeldSize));
       IWeld firstPlateWeld = plateWelds?.FirstOrDefault<IWeld>();
