@@ -51,6 +51,11 @@ namespace SyneLin.WsBase
 			return string.Empty;
 		}
 
+		/// <summary>A wrapper of data D takes its collections from the new data here.</summary>
+		protected virtual void OnUpdateData(D data, bool unitTransform)
+		{
+		}
+
 		#region Event
 		public event DiCollectionChangedDelegate OnAnyChanged;
 		public event DiCollectionChangedDelegate OnGeometryChanged;
