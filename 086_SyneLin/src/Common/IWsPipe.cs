@@ -1,4 +1,5 @@
 using System;
+using Unity;
 
 namespace SyneLin.Common
 {
@@ -8,6 +9,9 @@ namespace SyneLin.Common
     /// </summary>
     public interface IWsPipe
     {
+        /// <summary>The container the pipe's clients resolve from (a dialog gives it one of its own while it is open).</summary>
+        IUnityContainer Container { get; set; }
+
         /// <summary>The service object behind the pipe.</summary>
         object GetService();
 

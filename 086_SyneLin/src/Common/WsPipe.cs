@@ -25,7 +25,7 @@ namespace SyneLin.Common
             Container = container;
         }
 
-        public IUnityContainer Container { get; private set; }
+        public IUnityContainer Container { get; set; }
 
         protected void InitializeServiceProvider(Func<DP> provider)
         {
