@@ -23,6 +23,8 @@ using SyneLin.OpenModel.BoundaryCondition;
 using SyneLin.OpenModel.Connection;
 using SyneLin.OpenModel.Loading;
 using SyneLin.OpenModel.Result;
+using LoadImpulse = GALVENO.StructModel.Loading.LoadImpulse;
+using LoadCaseType = SyneLin.OpenModel.Loading.LoadCaseType;
 using Singletons;
 
 namespace StructuralModelTools

@@ -15,6 +15,12 @@ namespace GALVENO.StructModel
 		/// <returns>The storage.</returns>
 		IContainerStorage GetContainerStorage();
 
+		/// <summary>Gets the model's container of items of one type.</summary>
+		/// <typeparam name="T">The type of the items.</typeparam>
+		/// <returns>The container, from the model's storage.</returns>
+		IContainer<T> GetContainer<T>()
+			where T : class;
+
 		/// <summary>Gets or sets the factory of the model's loading items.</summary>
 		GALVENO.StructModel.Loading.ILoadingItemFactory LoadingFactory { get; set; }
 

@@ -93,6 +93,13 @@ namespace GALVENO.StructModel
 		}
 
 		/// <inheritdoc/>
+		public IContainer<T> GetContainer<T>()
+			where T : class
+		{
+			return this.ContainerStorage.GetContainer<T>();
+		}
+
+		/// <inheritdoc/>
 		public void Commit()
 		{
 			this.ContainerStorage.Commit();
