@@ -858,7 +858,7 @@ namespace StructuralModelTools.Creator
                             {
                                 // There is one reinforcement type per reinforced section, and
                                 // elements sharing that section share the type.
-                                if (!reinfTypes.Items.Any(rt => rt.Value.ReinforcementCrossSectionId == reinfSect.Id))
+                                if (!reinfTypes.Items.Any(rt => rt.Value.ReinforcedSectionId == reinfSect.Id))
                                 {
                                     int newId = 1;
                                     if (reinfTypes.Items.Count > 0)
@@ -871,7 +871,7 @@ namespace StructuralModelTools.Creator
                                     crossSectReinforce.Id = newId;
                                     (crossSectReinforce as GALVENO.Services.Common.IReinforcementType1D).BeginCrossSectionId = reinfSect.CrossSection.Id;
                                     (crossSectReinforce as GALVENO.Services.Common.IReinforcementType1D).EndCrossSectionId = reinfSect.CrossSection.Id;
-                                    crossSectReinforce.ReinforcementCrossSectionId = reinfSect.Id;
+                                    crossSectReinforce.ReinforcedSectionId = reinfSect.Id;
                                     char letter = (char)letterCode;
                                     // The letter advances only when a new type is made, giving
                                     // "Reinforcement AA", then "Reinforcement BB".
@@ -881,7 +881,7 @@ namespace StructuralModelTools.Creator
                                 }
                                 else
                                 {
-                                    crossSectReinforce = reinfTypes.Items.FirstOrDefault(rt => rt.Value.ReinforcementCrossSectionId == reinfSect.Id).Value;
+                                    crossSectReinforce = reinfTypes.Items.FirstOrDefault(rt => rt.Value.ReinforcedSectionId == reinfSect.Id).Value;
                                 }
                             }
                             else if (!reinfTypes.Items.Any(rt => MatchesElementSections(rt.Value, element)))
@@ -895,7 +895,7 @@ namespace StructuralModelTools.Creator
                                 crossSectReinforce.Id = newId;
                                 (crossSectReinforce as GALVENO.Services.Common.IReinforcementType1D).BeginCrossSectionId = element.CrossSectionBegin.Id;
                                 (crossSectReinforce as GALVENO.Services.Common.IReinforcementType1D).EndCrossSectionId = element.CrossSectionEnd.Id;
-                                crossSectReinforce.ReinforcementCrossSectionId = -1;
+                                crossSectReinforce.ReinforcedSectionId = -1;
                                 char letter = (char)letterCode;
                                 crossSectReinforce.Name = string.Format("Reinforcement {0}{1}", letter, letter);
                                 letterCode++;

@@ -12,5 +12,10 @@ namespace GALVENO.Services.Common
 		/// Gets or sets the id of the reinforced section the type stands for; -1 where it has none.
 		/// </summary>
 		int ReinforcementCrossSectionId { get; set; }
+
+		/// <summary>
+		/// Gets or sets the same id under the name the model creator reads; an implementation keeps both in one field.
+		/// </summary>
+		int ReinforcedSectionId { get; set; }
 	}
 }
