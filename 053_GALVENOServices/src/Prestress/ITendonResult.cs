@@ -79,6 +79,12 @@ namespace GALVENO.Services.Prestress
 		/// <summary>Gets the position of a characteristic point; false if the tendon has none.</summary>
 		bool GetCharacteristicPointValue(CharacteristicPoint point, out double value);
 
+		/// <summary>
+		/// Gets the losses to present by the setting (only the points every LossesDisplayDistance
+		/// where LossesDisplayDistanceOnly is set) and the characteristic points' positions.
+		/// </summary>
+		IList<IShortTermLosses> GetPresentedShortTermLosses(ITendonResultSetting setting, out IList<double> characteristicPoints);
+
 		/// <summary>Sets the concrete setup the results are calculated with.</summary>
 		void SetConcreteSetup(GALVENO.Services.Setup.ICalculationSetup setup);
 

@@ -1,0 +1,304 @@
+using System;
+using System.Collections.Generic;
+using CI.Geometry3D;
+using GALVENO.Prestress.TendonDesignerProject;
+using GALVENO.Results.Checks;
+using GALVENO.StructModel.Libraries.Prestress;
+using GALVENO.StructModel.Structure;
+
+namespace GALVENO.Services.Prestress
+{
+	/// <summary>
+	/// Calculates the short-term losses along a tendon's reference curve: the friction from each
+	/// stressed end (sigma0 * e^(-mu * (theta + k * x))), the anchorage set (the draw-in length
+	/// where the lost area of stress equals E * set) and the relaxation at transfer. A pretensioned
+	/// tendon has no friction; its anchorage set is spread over its length.
+	/// </summary>
+	public class LossesCalculatorProvider : ILossesCalculationProvider
+	{
+		public ITendonResult CreateTendonResultObject(ITendon tendon)
+		{
+			return new TendonResult(tendon);
+		}
+
+		public void CalculateShorttermLosses(ITendonCalculationData tendonData, IPretensionedCalculationData pretensionedData, ILossesCalculationSetup setup, ref ITendonResult result)
+		{
+			ITendon tendon = result?.Tendon ?? tendonData as ITendon;
+			if (!(result is TendonResult res))
+			{
+				res = new TendonResult(tendon);
+				result = res;
+			}
+
+			res.Clear();
+			setup = setup ?? new LossesCalculationSetup();
+			IPolyLine3D curve = tendon?.Geometry?.ReferenceGeometry?.ReferenceCurve;
+			if (tendonData == null || curve == null || curve.GetLength() <= 0.0)
+			{
+				res.ResultSTL = CheckResult.Error;
+				res.ErrorInfoSTL = "The tendon has no geometry or no calculation data.";
+				return;
+			}
+
+			var xs = new List<double>();
+			var points = new List<IPoint3D>();
+			var thetas = new List<double>();
+			Divide(curve, setup, res, xs, points, thetas);
+			int n = xs.Count;
+			double length = res.TotalLength;
+			double modulus = tendon.Material != null && tendon.Material.E > 0.0 ? tendon.Material.E : 195e9;
+			double diameter = tendon.Material != null ? tendon.Material.Diameter : 0.0;
+			bool pretensioned = pretensionedData != null || tendonData.StressingProcedure?.ProcedureType == ProcedureType.PreTension;
+			bool begin = IsStressedAtBegin(tendonData.Indication);
+			bool end = IsStressedAtEnd(tendonData.Indication);
+			if (!begin && !end)
+			{
+				begin = true;
+			}
+
+			var sigma = new double[n];
+			var friction = new double[n];
+			var setLoss = new double[n];
+			double frictionRangeBegin = length;
+			for (int i = 0; i < n; i++)
+			{
+				double fromBegin = begin ? Friction(tendonData.InitialStressBegin, tendonData, thetas[i], xs[i], pretensioned) : double.NegativeInfinity;
+				double fromEnd = end ? Friction(tendonData.InitialStressEnd, tendonData, thetas[n - 1] - thetas[i], length - xs[i], pretensioned) : double.NegativeInfinity;
+				sigma[i] = Math.Max(fromBegin, fromEnd);
+				friction[i] = (fromBegin >= fromEnd ? tendonData.InitialStressBegin : tendonData.InitialStressEnd) - sigma[i];
+				if (begin && end && fromEnd > fromBegin && xs[i] < frictionRangeBegin)
+				{
+					frictionRangeBegin = xs[i];
+				}
+			}
+
+			if (pretensioned)
+			{
+				double loss = modulus * ((begin ? tendonData.AnchorageSetBegin : 0.0) + (end ? tendonData.AnchorageSetEnd : 0.0)) / length;
+				for (int i = 0; i < n; i++)
+				{
+					setLoss[i] = Math.Min(loss, sigma[i]);
+				}
+			}
+			else
+			{
+				if (begin)
+				{
+					res.LengthAffectedByAnchorageSetBegin = AnchorageSet(xs, sigma, modulus * tendonData.AnchorageSetBegin, setLoss, false);
+				}
+
+				if (end)
+				{
+					res.LengthAffectedByAnchorageSetEnd = AnchorageSet(xs, sigma, modulus * tendonData.AnchorageSetEnd, setLoss, true);
+				}
+			}
+
+			double elongationBefore = 0.0, elongation = 0.0;
+			for (int i = 0; i < n; i++)
+			{
+				double afterSet = Math.Max(0.0, sigma[i] - setLoss[i]);
+				double relaxation = setup.RelaxationValue * afterSet;
+				double transfer = afterSet - relaxation;
+				var point = new TendonPoint3D { X = points[i].X, Y = points[i].Y, Z = points[i].Z, Position = xs[i] };
+				res.ListShortTermLosses.Add(new ShortTermLosses(point)
+				{
+					TotalAngleChange = AngleChange(xs, thetas, i, 1.5 * diameter) * 180.0 / Math.PI,
+					Friction = friction[i],
+					AnchorageSet = setLoss[i],
+					Relaxation = relaxation,
+					SigmaAfterRelaxation = transfer,
+					SigmaTransfer = transfer,
+					EpsilonTransfer = transfer / modulus,
+					SigmaRelaxationPassed = relaxation,
+				});
+				if (i > 0)
+				{
+					double dx = xs[i] - xs[i - 1];
+					elongationBefore += 0.5 * (sigma[i] + sigma[i - 1]) * dx / modulus;
+					elongation += 0.5 * (sigma[i] - setLoss[i] + sigma[i - 1] - setLoss[i - 1]) * dx / modulus;
+				}
+			}
+
+			res.TendonElongationBeforeTransfer = elongationBefore;
+			res.TendonElongation = elongation;
+			res.LengthFrictionRangeBegin = frictionRangeBegin;
+			res.SetCharacteristicPoint(CharacteristicPoint.Begin, 0.0);
+			res.SetCharacteristicPoint(CharacteristicPoint.End, length);
+			double initial = Math.Max(begin ? tendonData.InitialStressBegin : 0.0, end ? tendonData.InitialStressEnd : 0.0);
+			res.ResultSTL = tendonData.MaxAnchorageStress > 0.0 && initial > tendonData.MaxAnchorageStress ? CheckResult.NotOk : CheckResult.Ok;
+			res.IsShortTermLossesCalculated = true;
+		}
+
+		/// <summary>The stress left by friction at a distance and a total angle of turn from a stressed end.</summary>
+		private static double Friction(double initialStress, ITendonCalculationData data, double theta, double distance, bool pretensioned)
+		{
+			return pretensioned ? initialStress : initialStress * Math.Exp(-data.FrictionCoefficient * (theta + data.UnintendedAngularChangePerUnit * distance));
+		}
+
+		/// <summary>
+		/// Adds the anchorage set's losses from one end (the begin, or the end when fromEnd) and
+		/// returns the draw-in length: the set's loss 2 * (sigma(x) - sigma(l)) holds where
+		/// the integral of that loss over l equals E * set.
+		/// </summary>
+		private static double AnchorageSet(IList<double> xs, IList<double> sigma, double work, double[] losses, bool fromEnd)
+		{
+			int n = xs.Count;
+			if (work <= 0.0 || n < 2)
+			{
+				return 0.0;
+			}
+
+			double total = xs[n - 1];
+			Func<int, int> at = k => fromEnd ? n - 1 - k : k;
+			Func<int, double> x = k => fromEnd ? total - xs[at(k)] : xs[at(k)];
+			double integral = 0.0, previousArea = 0.0, reference = double.NaN, drawIn = total;
+			for (int k = 1; k < n && double.IsNaN(reference); k++)
+			{
+				double previousIntegral = integral;
+				integral += 0.5 * (sigma[at(k)] + sigma[at(k - 1)]) * (x(k) - x(k - 1));
+				double area = 2.0 * (integral - sigma[at(k)] * x(k));
+				if (area >= work)
+				{
+					double f = area > previousArea ? (work - previousArea) / (area - previousArea) : 1.0;
+					drawIn = x(k - 1) + f * (x(k) - x(k - 1));
+					reference = sigma[at(k - 1)] + f * (sigma[at(k)] - sigma[at(k - 1)]);
+				}
+
+				previousArea = area;
+			}
+
+			if (double.IsNaN(reference))
+			{
+				reference = integral / total - work / (2.0 * total);
+			}
+
+			for (int k = 0; k < n; k++)
+			{
+				if (x(k) <= drawIn)
+				{
+					losses[at(k)] += Math.Max(0.0, 2.0 * (sigma[at(k)] - reference));
+				}
+			}
+
+			return drawIn;
+		}
+
+		/// <summary>The largest angle of turn within the distance before and after the point.</summary>
+		private static double AngleChange(IList<double> xs, IList<double> thetas, int i, double distance)
+		{
+			int first = i, last = i;
+			while (first > 0 && xs[i] - xs[first - 1] <= distance)
+			{
+				first--;
+			}
+
+			while (last < xs.Count - 1 && xs[last + 1] - xs[i] <= distance)
+			{
+				last++;
+			}
+
+			return thetas[last] - thetas[first];
+		}
+
+		/// <summary>
+		/// Divides the curve into points at most MaxLength apart where the tangent turns by at most
+		/// DeltaAngle, with the total angle of turn at each; a kink between two segments adds to
+		/// the angle at its point. The result gets the curve's figures.
+		/// </summary>
+		private static void Divide(IPolyLine3D curve, ILossesCalculationSetup setup, TendonResult res, List<double> xs, List<IPoint3D> points, List<double> thetas)
+		{
+			double maxLength = setup.MaxLength > 0.0 ? setup.MaxLength : 0.3;
+			double walked = 0.0, theta = 0.0, minRadius = double.PositiveInfinity;
+			Vector3D previous = null;
+			foreach (ISegment3D segment in curve)
+			{
+				double length = segment.GetLength();
+				if (length <= 0.0)
+				{
+					continue;
+				}
+
+				IPoint3D p = null;
+				Vector3D t0 = GeomOperation.GetTangentOnSegment(segment, ref p, 0.0);
+				Vector3D tm = GeomOperation.GetTangentOnSegment(segment, ref p, 0.5);
+				Vector3D t1 = GeomOperation.GetTangentOnSegment(segment, ref p, 1.0);
+				double sweep = GeomOperation.GetAngle(t0, tm) + GeomOperation.GetAngle(tm, t1);
+				int count = (int)Math.Max(1.0, Math.Ceiling(length / maxLength));
+				if (setup.DeltaAngle > 0.0)
+				{
+					count = Math.Max(count, (int)Math.Ceiling(sweep / setup.DeltaAngle));
+				}
+
+				if (segment is IArcSegment3D && sweep > 1e-9)
+				{
+					res.CurveLength += length;
+					minRadius = Math.Min(minRadius, length / sweep);
+				}
+				else
+				{
+					res.StraightLength += length;
+				}
+
+				for (int j = 0; j <= count; j++)
+				{
+					IPoint3D point = null;
+					Vector3D tangent = GeomOperation.GetTangentOnSegment(segment, ref point, (double)j / count);
+					if (previous != null)
+					{
+						theta += GeomOperation.GetAngle(previous, tangent);
+					}
+
+					previous = tangent;
+					if (j == 0 && xs.Count > 0)
+					{
+						thetas[thetas.Count - 1] = theta;
+						continue;
+					}
+
+					xs.Add(walked + length * j / count);
+					points.Add(point);
+					thetas.Add(theta);
+				}
+
+				walked += length;
+			}
+
+			res.TotalLength = walked;
+			res.AngleTurn = theta;
+			res.MinRadius = double.IsInfinity(minRadius) ? 0.0 : minRadius;
+		}
+
+		private static bool IsStressedAtBegin(TendonIndication indication)
+		{
+			switch (indication)
+			{
+				case TendonIndication.Begin:
+				case TendonIndication.Beginning:
+				case TendonIndication.BeginningOfTendon:
+				case TendonIndication.BeginAnchoragePrestressed:
+				case TendonIndication.Both:
+				case TendonIndication.BothBegin:
+				case TendonIndication.BothEnd:
+					return true;
+				default:
+					return false;
+			}
+		}
+
+		private static bool IsStressedAtEnd(TendonIndication indication)
+		{
+			switch (indication)
+			{
+				case TendonIndication.End:
+				case TendonIndication.EndOfTendon:
+				case TendonIndication.EndAnchoragePrestressed:
+				case TendonIndication.Both:
+				case TendonIndication.BothBegin:
+				case TendonIndication.BothEnd:
+					return true;
+				default:
+					return false;
+			}
+		}
+	}
+}

@@ -1,0 +1,98 @@
+using System;
+using System.Linq;
+using CI.DataModel;
+using CI.Geometry3D;
+using GALVENO.Services.Prestress;
+using GALVENO.StructModel.Libraries.Material;
+using GALVENO.StructModel.Libraries.Prestress;
+using GALVENO.StructModel.Loading;
+using GALVENO.StructModel.Structure;
+using Xunit;
+
+namespace Tests
+{
+	public class TendonLossesTests
+	{
+		// A post-tensioned tendon stressed at its begin, as the tendon designer's model hands it to
+		// the losses' calculation (no tendon class of the model builds yet).
+		private class Tendon : ElementBase, ITendon, ITendonCalculationData, ITendonGeometry, ITendonReferenceGeometry
+		{
+			public IMatPrestressSteel Material { get; set; } = new MaterialPrestressSteel { E = 195e9, Diameter = 0.0157 };
+			public int NumberOfStrand { get; set; } = 1;
+			public double Area => 1.5e-4;
+			public ILoadCase LoadCase { get; set; }
+			public ITendonGeometry Geometry { get; set; }
+			public int Locked { get; set; }
+			public TendonIndication Indication { get; set; } = TendonIndication.Begin;
+			public IStressingProcedureType StressingProcedure { get; set; }
+			public double FrictionCoefficient { get; set; } = 0.2;
+			public double UnintendedAngularChangePerUnit { get; set; } = 0.01;
+			public double InitialStressBegin { get; set; } = 1.2e9;
+			public double InitialStressEnd { get; set; }
+			public double StressDuringCorrectingBegin { get; set; }
+			public double StressDuringCorrectingEnd { get; set; }
+			public double AnchorageSetBegin { get; set; }
+			public double AnchorageSetEnd { get; set; }
+			public double DurationOfKeepingStress { get; set; }
+			public double DurationOfShortTermRelaxation { get; set; }
+			public double MaxAnchorageStress => 1.4e9;
+			public bool IsValid => true;
+			public ITendonReferenceGeometry ReferenceGeometry { get; set; }
+			public ITendonSourceGeometry SourceGeometry { get; set; }
+			public IPolyLine3D ReferenceCurve { get; set; }
+
+			public Tendon(params ISegment3D[] segments)
+			{
+				this.Geometry = this;
+				this.ReferenceGeometry = this;
+				this.ReferenceCurve = new PolyLine3D(segments);
+			}
+		}
+
+		private static ITendonResult Calculate(Tendon tendon)
+		{
+			ILossesCalculationProvider provider = new LossesCalculatorProvider();
+			ITendonResult result = provider.CreateTendonResultObject(tendon);
+			provider.CalculateShorttermLosses(tendon, null, new LossesCalculationSetup(), ref result);
+			return result;
+		}
+
+		// Friction job: 10 m straight, then a quarter circle of radius 10 m: at the end the stress
+		// is sigma0 * e^(-mu * (pi/2 + k * x)).
+		[Fact]
+		public void FrictionFollowsTheAngleOfTurnAndTheLengthOfTheTendon()
+		{
+			var tendon = new Tendon(new LineSegment3D(new Point3D(0, 0, 0), new Point3D(10, 0, 0)),
+				new ArcSegment3D(new Point3D(10, 0, 0), new Point3D(10 + 10 * Math.Sin(Math.PI / 4), 0, 10 - 10 * Math.Cos(Math.PI / 4)), new Point3D(20, 0, 10)));
+			ITendonResult result = Calculate(tendon);
+
+			double length = 10 + 5 * Math.PI;
+			Assert.Equal(length, result.TotalLength, 6);
+			Assert.Equal(Math.PI / 2, result.AngleTurn, 3);
+			Assert.Equal(10, result.MinRadius, 3);
+			IShortTermLosses end = result.ListShortTermLosses.Last();
+			double expected = 1.2e9 * (1 - Math.Exp(-0.2 * (Math.PI / 2 + 0.01 * length)));
+			Assert.InRange(end.Friction, expected - 1e5, expected + 1e5);
+			Assert.Equal(0, result.ListShortTermLosses.First().Friction, 6);
+		}
+
+		// Anchorage set job: a set of 4 mm on a straight 40 m tendon draws in over about
+		// sqrt(E * set / p) = 18 m (p = sigma0 * mu * k) and loses 2 * p * l at the anchorage; the
+		// equivalent load of the stresses left is in equilibrium.
+		[Fact]
+		public void AnchorageSetDrawsInAndTheEquivalentLoadIsInEquilibrium()
+		{
+			var tendon = new Tendon(new LineSegment3D(new Point3D(0, 0, 0), new Point3D(40, 0, 0))) { AnchorageSetBegin = 0.004 };
+			ITendonResult result = Calculate(tendon);
+
+			Assert.InRange(result.LengthAffectedByAnchorageSetBegin, 17.0, 19.0);
+			Assert.InRange(result.ListShortTermLosses.First().AnchorageSet, 80e6, 90e6);
+			Assert.Equal(0, result.ListShortTermLosses.Last().AnchorageSet, 6);
+
+			new EquivalentLoadCalculator(new LoadingItemFactoryEC(null), new GeomItemFactory3D(null)).Calculate(result, 1.0, false);
+			Assert.True(result.IsEquivalentLoadCalculated);
+			Assert.Equal(0, result.EquivalentLoad.LoadsInPoint.Sum(l => l.Fx), 3);
+			Assert.True(result.EquivalentLoad.LoadsInPoint.First().Fx > 0);
+		}
+	}
+}
