@@ -76,5 +76,43 @@ namespace SyneLin.DRDesign {
     }
 
     public double Over_Rt { get; set; }
+
+    /// <summary>
+    /// The strengths over a thickness of 0.04 are the strength table's row for the thickness range
+    /// that follows 0.04 (EN 1993-1-1 Table 3.1: 40 mm &lt; t &lt;= 80 mm). Without such a row the single
+    /// values apply.
+    /// </summary>
+    private MaterialStrength GetStrength40() {
+      if (materialStrengthProp_?.List == null) {
+        return null;
+      }
+
+      foreach (var row in materialStrengthProp_.List) {
+        if (row.MaxThickness > 0.04) {
+          return row;
+        }
+      }
+
+      return null;
+    }
+
+    private double GetFy40() {
+      return GetStrength40()?.Fy ?? fy;
+    }
+
+    private double GetFu40() {
+      return GetStrength40()?.Fu ?? fu;
+    }
+
+    private void SetFy40(double value) {
+      var row = GetStrength40();
+      if (row == null) {
+        materialStrengthProp_ = materialStrengthProp_ ?? new MaterialStrengthProperty();
+        row = new MaterialStrength() { Fu = fu, MaxThickness = 0.08 };
+        materialStrengthProp_.List.Add(row);
+      }
+
+      row.Fy = value;
+    }
   }
 }

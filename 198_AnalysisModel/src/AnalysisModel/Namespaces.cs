@@ -59,3 +59,39 @@ namespace AnalysisModel.TypesSAP
 namespace AnalysisModel.loads
 {
 }
+
+namespace AnalysisModel.Fem
+{
+}
+
+namespace AnalysisModel.Geometry
+{
+}
+
+namespace AnalysisModel.IO.All
+{
+}
+
+namespace AnalysisModel.Members
+{
+}
+
+namespace AnalysisModel.ResultsData
+{
+}
+
+namespace AnalysisModel.SectionProperties
+{
+}
+
+namespace AnalysisModel.SupportingData
+{
+}
+
+namespace AnalysisModel.UserDataObjects
+{
+}
+
+namespace AnalysisModel.WriterReader
+{
+}
