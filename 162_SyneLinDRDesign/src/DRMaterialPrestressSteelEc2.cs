@@ -186,5 +186,17 @@ namespace SyneLin.DRDesign {
     public double FuReinf => Fpk;
 
     public double EpsilonUk => Epsuk;
+
+    private double GetArea() {
+      return Area;
+    }
+
+    /// <summary>
+    /// The diameter taken from an area as area to the given power: with 0.5, EN 1992-1-1's
+    /// equivalent diameter 1.6 * sqrt(A) of a tendon other than a 3- or 7-wire strand.
+    /// </summary>
+    private static double GetDiameterByArea(double area, double exponent) {
+      return System.Math.Pow(area, exponent);
+    }
   }
 }
