@@ -1,0 +1,31 @@
+using SyneLin.DRDesign;
+using SyneLin.MprlModel.Material;
+using Xunit;
+
+namespace Tests
+{
+	public class DrdMaterialTests
+	{
+		// An EN steel plate over 40 mm takes its strengths from the strength table's next row, and
+		// setting its yield strength there leaves the thin-plate value alone; a tendon that is no
+		// 3- or 7-wire strand has the equivalent diameter 1.6 * sqrt(A).
+		[Fact]
+		public void ThicknessAndTendonTypeChooseTheValues()
+		{
+			var steel = new DRMaterialSteelEc3 { fy = 355e6, fu = 510e6 };
+			steel.MaterialStrength = new MaterialStrengthProperty();
+			steel.MaterialStrength.List.Add(new MaterialStrength { Fy = 355e6, Fu = 510e6, MaxThickness = 0.04 });
+			steel.MaterialStrength.List.Add(new MaterialStrength { Fy = 335e6, Fu = 470e6, MaxThickness = 0.08 });
+
+			Assert.Equal(355e6, steel.GetFy(0.02));
+			Assert.Equal(335e6, steel.GetFy(0.04));
+			Assert.Equal(470e6, steel.GetFu(0.06));
+			steel.SetFy(320e6, 0.06);
+			Assert.Equal(320e6, steel.GetFy(0.06));
+			Assert.Equal(355e6, steel.GetFy(0.02));
+
+			var tendon = new DRMaterialPrestressSteelEc2 { NumberOfWires = 1, Area = 1e-4, Diameter = 0.0113 };
+			Assert.Equal(1.6 * 0.01, tendon.EquivalentDiameter, 10);
+		}
+	}
+}
