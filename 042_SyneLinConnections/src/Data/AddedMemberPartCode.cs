@@ -6,6 +6,8 @@ namespace SyneLin.Connections.Data
 	public enum AddedMemberPartCode
 	{
 		End,
-		Begin
+		Begin,
+		PlusPart = End,
+		MinusPart = Begin,
 	}
 }

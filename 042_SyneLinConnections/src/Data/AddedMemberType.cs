@@ -6,6 +6,8 @@ namespace SyneLin.Connections.Data
 	public enum AddedMemberType
 	{
 		StiffeningMember,
-		SolidMember   
+		SolidMember,
+		Stiffener = StiffeningMember,
+		Fin = SolidMember,   
 	}
 }

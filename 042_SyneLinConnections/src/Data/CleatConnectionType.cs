@@ -11,6 +11,8 @@ namespace SyneLin.Connections.Data
 		BoltedToConnectedMember,
 		BoltedNotConnected,
 		WeldedNotConnected,
-		NotConnected
+		NotConnected,
+		WeldedToConnected = WeldedToConnectedMember,
+		WeldedToMember = NotConnected + 1,
 	}
 }

@@ -8,6 +8,10 @@ namespace SyneLin.Connections.Data
 		NewPlate,
 		ExistingPlate,
 		Flange,
-		NewPlate2x
+		NewPlate2x,
+		ConnectedToNew = NewPlate,
+		ConnectedToExisting = ExistingPlate,
+		ConnectedToFlange = Flange,
+		ConnectedToNew2x = NewPlate2x,
 	}
 }

@@ -6,6 +6,8 @@ namespace SyneLin.Connections.Data
 	public enum CoordinateSystemType
 	{
 		ParentCss,
-		GlobalCss
+		GlobalCss,
+		Global = GlobalCss,
+		ParentPlate = ParentCss,
 	}
 }

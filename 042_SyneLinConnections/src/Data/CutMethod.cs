@@ -5,6 +5,7 @@ namespace SyneLin.Connections.Data
 		/// <summary>
 		/// Ordinals are implicit, so inserting a member shifts the values of later ones.
 		/// </summary>
-		BoundingBox, Surface, Mitre, SurfaceAll
+		BoundingBox, Surface, Mitre, SurfaceAll,
+		SurfaceOnce = Surface,
 	}
 }

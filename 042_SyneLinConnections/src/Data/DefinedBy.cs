@@ -5,6 +5,8 @@ namespace SyneLin.Connections.Data
     /// </summary>
     public enum DefinedBy
     {
-        Plate, CoordSys
+        Plate, CoordSys,
+        Coordsystem = CoordSys,
+        FirstPlate = Plate,
     }
 }

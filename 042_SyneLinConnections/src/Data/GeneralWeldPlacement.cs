@@ -7,5 +7,7 @@ namespace SyneLin.Connections.Data
     {
         EdgeToSurface =0,
         EdgeToEdge=1,
+        EdgeSurface = EdgeToSurface,
+        EdgeEdge = EdgeToEdge,
     }
 }

@@ -9,5 +9,6 @@ namespace SyneLin.Connections.Data
         Horizontal = 1,
         Vertical = 2,
         Custom = 3,
+        Perp = Perpendicular,
     }
 }

@@ -5,6 +5,7 @@ namespace SyneLin.Connections.Data
         /// <summary>
         /// Cut is 0 and the default; values follow the declaration order.
         /// </summary>
-        Cut, Notch, OnlyWeld
+        Cut, Notch, OnlyWeld,
+        Weld = OnlyWeld,
     }
 }

@@ -23,5 +23,10 @@ namespace SyneLin.Connections.Data
         Ngon = 0b_0010_0000,
 
         OwnerShape = 0b_0100_0000,
+        Circular = Circle,
+        Stub = 0b_1000_0000,
+        Notch = 0b_1_0000_0000,
+        DogBone = 0b_10_0000_0000,
+        DogBoneArc = 0b_100_0000_0000,
     }
 }

@@ -10,5 +10,8 @@ namespace SyneLin.Connections.Data
         /// </summary>
         BothSides = 3,
         Center = 4,
+        Lower = LowerSide,
+        Upper = UpperSide,
+        Both = BothSides,
     }
 }

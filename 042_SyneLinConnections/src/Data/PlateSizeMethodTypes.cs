@@ -17,6 +17,9 @@ namespace SyneLin.Connections.Data
         /// <summary>
         /// Equals ToProfile | Rectangle, so HasFlag on either is true for TopOfSteel.
         /// </summary>
-        TopOfSteel = 0x00000006
+        TopOfSteel = 0x00000006,
+        ToProfileSym = ToProfileSymmetrical,
+        RectangleSym = RectangleSymmetrical,
+        Identical = 0x0000010,
     }
 }

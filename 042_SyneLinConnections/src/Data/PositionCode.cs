@@ -14,5 +14,15 @@ namespace SyneLin.Connections.Data
         BothSides = LeftSide | RightSide,
         Center = 0x0000004,
         Custom = 0x00000008,
+        Left = LeftSide,
+        Right = RightSide,
+        LeftRight = BothSides,
+        Front = LeftSide,
+        Rear = RightSide,
+        One = LeftSide,
+        Two = RightSide,
+        End = 0x00000010,
+        FrontEnd = Front | End,
+        RearEnd = Rear | End,
     }
 }

@@ -7,6 +7,8 @@ namespace SyneLin.Connections.Data
         /// </summary>
         Beam = 0,
         Selected = 1,
-        None = 2
+        None = 2,
+        ProfileFromBeam = Beam,
+        SelectedProfile = Selected,
     }
 }

@@ -10,5 +10,10 @@ namespace SyneLin.Connections.Data
         Flange = 2,
         NewPlate2x=3,
         NotConnected = 4,
+        ConnectedToNew = NewPlate,
+        ConnectedToExisting = ExistingPlate,
+        ConnectedToExistingMemberPlate = Flange,
+        ConnectedToNew2x = NewPlate2x,
+        NoTonguePlate = NotConnected,
     }
 }

@@ -8,6 +8,8 @@ namespace SyneLin.Connections.Data
     public enum TimberTonguePlateType
     {
         Single=0,
-        Double=1
+        Double=1,
+        SingleTonguePlate = Single,
+        DoubleTonguePlate = Double,
     }
 }

@@ -5,6 +5,8 @@ namespace SyneLin.Connections.Data
 	/// </summary>
 	public enum WorkPlaneInputMethod
 	{
-		Rotations, ByNormalVector
+		Rotations, ByNormalVector,
+		ByRotation = Rotations,
+		ByNormal = ByNormalVector,
 	}
 }

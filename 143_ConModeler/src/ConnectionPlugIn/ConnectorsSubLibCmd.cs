@@ -305,6 +305,21 @@ namespace ConModeler.ConnectionPlugIn
 
 		#region Private Members
 
+		void ILibCmdSubItem<AnchoringData>.AddMyDefine(LibItemDefine def, IConnectionEditorContext context, IUnitsProvider unitsProvider)
+		{
+			AddMyDefine(def, Fastener.Bolt, context.Rounding);
+		}
+
+		string ILibCmdSubItem<AnchoringData>.MyValidate(bool initialize, LibItemData data, IConnectionEditorContext context, ValidateResult ret, ref bool bChangeData)
+		{
+			return MyValidate(initialize, data, context, ret, default(PlateSizeMethodTypes), ref bChangeData);
+		}
+
+		void ILibCmdSubItem<AnchoringData>.SetVisibility(bool? unvisibility, LibItemData data, Dictionary<int, bool?> unVisibility)
+		{
+			LibCmdTools.SetVisibilityForAll<myID>(unvisibility, unVisibility, 0);
+		}
+
 		public void HideAll(Dictionary<int, bool?> unVisibility)
 		{
 			// Passing true marks every myID field as not visible.

@@ -758,6 +758,21 @@ namespace ConModeler.ConnectionPlugIn
 			LibCmdTools.SetVisibilityFor((int)myID.BoltInteraction + shiftId, true, unVisibility);
 		}
 
+		void ILibCmdSubItem<FasteningData>.AddMyDefine(LibItemDefine def, IConnectionEditorContext context, IUnitsProvider unitsProvider)
+		{
+			AddMyDefine(def, Fastener.Bolt, context.Rounding);
+		}
+
+		string ILibCmdSubItem<FasteningData>.MyValidate(bool initialize, LibItemData data, IConnectionEditorContext context, ValidateResult ret, ref bool bChangeData)
+		{
+			return MyValidate(initialize, data, context, ret, default(PlateSizeMethodTypes), ref bChangeData);
+		}
+
+		void ILibCmdSubItem<FasteningData>.SetVisibility(bool? unvisibility, LibItemData data, Dictionary<int, bool?> unVisibility)
+		{
+			LibCmdTools.SetVisibilityForAll<myID>(unvisibility, unVisibility, shiftId);
+		}
+
 		public void HideAll(Dictionary<int, bool?> unVisibility)
 		{
 			// Hides every field of this enum, offset by shiftId.

@@ -59,6 +59,17 @@ namespace ConModeler.ConnectionPlugIn
             return true;
         }
 
+		void ILibCmdSubItem<EndPlateDataBase>.AddMyDefine(LibItemDefine def, IConnectionEditorContext context, IUnitsProvider unitsProvider)
+		{
+			AddMyDefine(def, string.Empty, context, unitsProvider);
+		}
+
+		void ILibCmdSubItem<EndPlateDataBase>.SetVisibility(bool? unvisibility, LibItemData data, Dictionary<int, bool?> unVisibility)
+		{
+			basicPlateData.SetVisibility(unvisibility, data, unVisibility);
+			LibCmdTools.SetVisibilityForAll<myID>(unvisibility, unVisibility, 0);
+		}
+
 		/// <summary>
 		/// The base plate fields are added first, then the end-plate fields; every id below is
 		/// later read back by ToCM, so each must be defined here.

@@ -542,7 +542,7 @@ namespace ConModeler.ConnectionPlugIn
         };
 
         /// <summary>
-        /// Surface is shown with the SurfaceOnce value. The CutMethod.Surface value appears only in
+        /// Surface is shown with the SurfaceOnce value. The CutMethod.SurfaceAll value appears only in
         /// CutMethod_BB_SUR_SURALL_MIT_TypeDefine, under its own "all" caption.
         /// </summary>
         public static readonly EnumRec<CutMethod>[] CutMethodTypeDefine = new EnumRec<CutMethod>[]{
@@ -560,7 +560,7 @@ namespace ConModeler.ConnectionPlugIn
         public static readonly EnumRec<CutMethod>[] CutMethod_BB_SUR_SURALL_MIT_TypeDefine = new EnumRec<CutMethod>[]{
             new EnumRec<CutMethod>(CutMethod.BoundingBox, Resources.Cmd_CuttingMethodBoundingBox),
             new EnumRec<CutMethod>(CutMethod.SurfaceOnce, Resources.Cmd_CuttingMethodSurface),
-            new EnumRec<CutMethod>(CutMethod.Surface, Resources.Cmd_CuttingMethodSurface_All),
+            new EnumRec<CutMethod>(CutMethod.SurfaceAll, Resources.Cmd_CuttingMethodSurface_All),
             new EnumRec<CutMethod>(CutMethod.Mitre, Resources.Cmd_CuttingMethodMitre),
         };
         /// <summary>
@@ -675,8 +675,8 @@ namespace ConModeler.ConnectionPlugIn
         // Inserted plate type
         public static readonly EnumRec<TimberInsertedPlateType>[] TimberInsertedPlateType = new EnumRec<TimberInsertedPlateType>[]
         {
-            new EnumRec<TimberInsertedPlateType>(TimberInsertedPlateType.Enclosed, Resources.Enclosed),
-            new EnumRec<TimberInsertedPlateType>(TimberInsertedPlateType.Inserted, Resources.Inserted),
+            new EnumRec<TimberInsertedPlateType>(SyneLin.Connections.Data.TimberInsertedPlateType.Enclosed, Resources.Enclosed),
+            new EnumRec<TimberInsertedPlateType>(SyneLin.Connections.Data.TimberInsertedPlateType.Inserted, Resources.Inserted),
         };
 
         /// <summary>
