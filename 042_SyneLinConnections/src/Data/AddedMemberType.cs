@@ -8,6 +8,6 @@ namespace SyneLin.Connections.Data
 		StiffeningMember,
 		SolidMember,
 		Stiffener = StiffeningMember,
-		Fin = SolidMember,   
+		Fin = SolidMember,
 	}
 }
