@@ -101,6 +101,36 @@ namespace SyneLin.Connections.PDesign
     /// Being the last member, its numeric value changes if categories are added above it.
     /// </summary>
     [EnumMember]
-    MockUp
+    MockUp,
+
+    /// <summary>
+    /// No category of its own: the operation is designed as it stands
+    /// </summary>
+    [EnumMember]
+    Indeterminate,
+
+    /// <summary>
+    /// End plate carrying shear only
+    /// </summary>
+    [EnumMember]
+    Shear,
+
+    /// <summary>
+    /// End plate flush with the beam's flanges
+    /// </summary>
+    [EnumMember]
+    Flush,
+
+    /// <summary>
+    /// End plate extended past the beam's flanges
+    /// </summary>
+    [EnumMember]
+    Extended,
+
+    /// <summary>
+    /// The category the pre-design chooses itself
+    /// </summary>
+    [EnumMember]
+    Default
   }
 }
