@@ -48,5 +48,10 @@ namespace GALVENO.Analysis
 		FIRE_RESISTANCE,
 		ULSFundamental,
 		ULSAccidental,
+		/// <summary>The name 105's load inputs and protocol chapters use for FireResistance.</summary>
+		Fire = FireResistance,
+		/// <summary>The two long-term fatigue load levels of a section's input loads.</summary>
+		LoadFatLongT1,
+		LoadFatLongT2,
 	}
 }

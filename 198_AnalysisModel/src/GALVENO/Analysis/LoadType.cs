@@ -23,5 +23,15 @@ namespace GALVENO.Analysis
 		ConcrStress,
 		SteelStress,
 		Shear,
+		/// <summary>The names 105's reduced loads read the permanent and prestressing loads under.</summary>
+		LoadPermanent = PermanentLoad,
+		LoadStressing = PrestressLoad,
+		/// <summary>The other loads and the creep and shrinkage loads of a staged section, and the load of a standard section's member.</summary>
+		LoadOther,
+		LoadCreepShrinkage,
+		LoadMember,
+		/// <summary>The loads that a moment redistribution and a basic reduction of the forces give.</summary>
+		ResultMomentRedistribution,
+		ResultBasicReduction,
 	}
 }

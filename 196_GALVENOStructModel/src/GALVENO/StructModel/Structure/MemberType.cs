@@ -1,39 +1,53 @@
 namespace GALVENO.StructModel.Structure
 {
 	/// <summary>
-	/// The kind of a member, as its design treats it.
+	/// The kind of a member, as its design treats it. The kinds are flags: 105's code values
+	/// give the kinds a value holds for as their union and filter them by a mask.
 	/// </summary>
+	[System.Flags]
 	public enum MemberType
 	{
+		/// <summary>No kind (no filter).</summary>
+		NONE = 0,
+
 		/// <summary>A beam.</summary>
-		Beam,
+		Beam = 1,
 
 		/// <summary>A column.</summary>
-		Column,
+		Column = 2,
 
 		/// <summary>A beam that carries a slab.</summary>
-		BeamSlab,
+		BeamSlab = 4,
 
 		/// <summary>A beam and column.</summary>
-		BeamColumn,
+		BeamColumn = 8,
 
 		/// <summary>A slab.</summary>
-		Slab,
+		Slab = 16,
 
 		/// <summary>A slab spanning both ways.</summary>
-		TwoWaySlab,
+		TwoWaySlab = 32,
 
 		/// <summary>A slab spanning one way.</summary>
-		OneWaySlab,
+		OneWaySlab = 64,
 
 		/// <summary>A shell.</summary>
-		Shell,
+		Shell = 128,
 
 		/// <summary>A plate.</summary>
-		Plate,
+		Plate = 256,
 
 		/// <summary>A wall.</summary>
-		Wall,
+		Wall = 512,
+
+		/// <summary>A pad foundation.</summary>
+		PadFoundation = 1024,
+
+		/// <summary>A steel beam-column.</summary>
+		SteelBeamColumn = 2048,
+
+		/// <summary>Every kind.</summary>
+		ALL = Beam | Column | BeamSlab | BeamColumn | Slab | TwoWaySlab | OneWaySlab | Shell | Plate | Wall | PadFoundation | SteelBeamColumn,
 
 		/// <summary>The name 105's member data helper uses for TwoWaySlab.</summary>
 		Slab2W = TwoWaySlab,
