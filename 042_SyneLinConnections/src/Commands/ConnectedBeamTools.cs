@@ -136,7 +136,7 @@ namespace SyneLin.Connections.Commands
 		}
 
 		/// <summary>A member's plate is named by its part type and number, any other plate by its own name.</summary>
-		public static string GetPlateName(IPlate plate)
+		public static string GetPlateName(this IPlate plate)
 		{
 			if (plate.Assembly is IConnectedBeam || string.IsNullOrEmpty(plate.Name))
 			{

@@ -19,24 +19,24 @@ namespace PrideZa.SMember.ViewModels
 		/// </summary>
 		public string CreatedShort
 		{
-			get { return this.Created.ToIdeaShortString(); }
+			get { return this.Created.ToShortString(); }
 		}
 
 		public string CreatedLong
 		{
-			get { return this.Created.ToIdeaString(); }
+			get { return this.Created.ToLongString(); }
 		}
 
 		public DateTime Modified { get; set; }
 
 		public string ModifiedShort
 		{
-			get { return this.Modified.ToIdeaShortString(); }
+			get { return this.Modified.ToShortString(); }
 		}
 
 		public string ModifiedLong
 		{
-			get { return this.Modified.ToIdeaString(); }
+			get { return this.Modified.ToLongString(); }
 		}
 
 		public string Path { get; set; }

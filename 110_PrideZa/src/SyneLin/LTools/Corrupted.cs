@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Security.Cryptography.X509Certificates;
 using PrideZa.Diagnostics;
+using DRDModeler.DataProviderService;
 
 namespace SyneLin.LTools
 {
