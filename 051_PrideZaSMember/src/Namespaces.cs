@@ -340,3 +340,11 @@ namespace SyneLin.WsLibCssService.Service
 namespace IdeaOut_GUID
 {
 }
+
+namespace ConModeler.SMember.Common.ViewModel.Materials
+{
+}
+
+namespace PrideZa.SMember.Views.ModelActions
+{
+}
