@@ -1,8 +1,7 @@
 namespace PropertyGrid.Models.PropertyItemModels
 {
-    extern alias CsObjects;
-    using CsObjects::GALVENO.StructModel.Libraries.CrossSection;
-    using CsObjects::GALVENO.StructModel.Libraries.Material;
+    using GALVENO.StructModel.Libraries.CrossSection;
+    using GALVENO.StructModel.Libraries.Material;
     using System;
     using System.Collections.Generic;
 
