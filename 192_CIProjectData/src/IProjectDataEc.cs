@@ -10,5 +10,8 @@ namespace CI.ProjectData
 
 		/// <summary>Gets or sets whether the fatigue check follows the national annex.</summary>
 		bool FatigueAnnexNN { get; set; }
+
+		/// <summary>Gets or sets the national annex applied.</summary>
+		GALVENO.Services.Setup.NationalAnnexCode AnnexCode { get; set; }
 	}
 }

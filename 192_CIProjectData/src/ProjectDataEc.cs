@@ -13,5 +13,8 @@ namespace CI.ProjectData
 
 		/// <inheritdoc/>
 		public bool FatigueAnnexNN { get; set; }
+
+		/// <inheritdoc/>
+		public GALVENO.Services.Setup.NationalAnnexCode AnnexCode { get; set; } = GALVENO.Services.Setup.NationalAnnexCode.EN;
 	}
 }

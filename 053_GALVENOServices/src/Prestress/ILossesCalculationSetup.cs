@@ -14,6 +14,9 @@ namespace GALVENO.Services.Prestress
 		/// <summary>Gets or sets the national annex of the code.</summary>
 		NationalAnnexCode Annex { get; set; }
 
+		/// <summary>Gets or sets the generation of EN 1992-1-1 applied.</summary>
+		GALVENO.Services.Setup.Concrete.Ec2.EC2CodeType CodeType { get; set; }
+
 		/// <summary>Gets or sets the largest change of the tangent's angle between two calculated points [rad].</summary>
 		double DeltaAngle { get; set; }
 

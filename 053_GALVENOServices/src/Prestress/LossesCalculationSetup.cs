@@ -12,6 +12,8 @@ namespace GALVENO.Services.Prestress
 
 		public NationalAnnexCode Annex { get; set; } = NationalAnnexCode.EN;
 
+		public GALVENO.Services.Setup.Concrete.Ec2.EC2CodeType CodeType { get; set; }
+
 		public double DeltaAngle { get; set; } = System.Math.PI / 180.0;
 
 		public double MaxLength { get; set; } = 0.3;

@@ -17,5 +17,14 @@ namespace GALVENO.StructModel.Loading
 
 		/// <summary>Keeps in the model a result class that was made outside it.</summary>
 		void AddResultClass(IResultClass resultClass);
+
+		/// <summary>A new load case, kept in the model.</summary>
+		ILoadCase CreateLoadCase();
+
+		/// <summary>A new load on a line, held by the load case it is put into.</summary>
+		ILoadOnLine CreateLoadOnLine();
+
+		/// <summary>A new load in a point, held by the load case it is put into.</summary>
+		ILoadInPoint CreateLoadInPoint();
 	}
 }

@@ -42,5 +42,22 @@ namespace GALVENO.StructModel.Loading
 		{
 			this.storage?.GetContainer<IResultClass>().Add(resultClass);
 		}
+
+		public ILoadCase CreateLoadCase()
+		{
+			var loadCase = new LoadCase();
+			this.storage?.GetContainer<ILoadCase>().Add(loadCase);
+			return loadCase;
+		}
+
+		public ILoadOnLine CreateLoadOnLine()
+		{
+			return new LoadOnLine();
+		}
+
+		public ILoadInPoint CreateLoadInPoint()
+		{
+			return new LoadInPoint();
+		}
 	}
 }

@@ -14,5 +14,8 @@ namespace GALVENO.Services.Concrete.Ec2
 
 		/// <summary>Gets or sets the exposure classes of the concrete.</summary>
 		IExposureClassesDataEc2 ExposureClassesData { get; set; }
+
+		/// <summary>Gets or sets the generation of EN 1992-1-1 applied.</summary>
+		GALVENO.Services.Setup.Concrete.Ec2.EC2CodeType CodeType { get; set; }
 	}
 }

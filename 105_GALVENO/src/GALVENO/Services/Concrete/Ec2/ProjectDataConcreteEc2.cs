@@ -22,6 +22,8 @@ namespace GALVENO.Services.Concrete.Ec2
 
 		public bool CodeEN1992_3 { get; set; }
 
+		public Setup.Concrete.Ec2.EC2CodeType CodeType { get; set; }
+
 		public IExposureClassesDataEc2 ExposureClassesData { get; set; } = new ExposureClassesDataEc2(Setup.Concrete.Ec2.ExposureClassEc2.XC1);
 	}
 }
