@@ -3,6 +3,9 @@ using System.Collections.Generic;
 using CI.Geometry3D;
 using GALVENO.Prestress.TendonDesignerProject;
 using GALVENO.Results.Checks;
+using GALVENO.Services.Setup.Concrete.Ec2;
+using GALVENO.StructModel.Libraries.CrossSection;
+using GALVENO.StructModel.Libraries.Material.ECEN;
 using GALVENO.StructModel.Libraries.Prestress;
 using GALVENO.StructModel.Structure;
 
@@ -126,7 +129,65 @@ namespace GALVENO.Services.Prestress
 			res.SetCharacteristicPoint(CharacteristicPoint.End, length);
 			double initial = Math.Max(begin ? tendonData.InitialStressBegin : 0.0, end ? tendonData.InitialStressEnd : 0.0);
 			res.ResultSTL = tendonData.MaxAnchorageStress > 0.0 && initial > tendonData.MaxAnchorageStress ? CheckResult.NotOk : CheckResult.Ok;
+			if (pretensioned && n > 0)
+			{
+				res.TransmissionLengthBegin = TransmissionLengthAt(tendon, pretensionedData, res.ListShortTermLosses[0].SigmaTransfer);
+				res.TransmissionLengthEnd = TransmissionLengthAt(tendon, pretensionedData, res.ListShortTermLosses[n - 1].SigmaTransfer);
+			}
+
 			res.IsShortTermLossesCalculated = true;
+		}
+
+		/// <summary>
+		/// The transmission length of a pretensioned tendon by EN 1992-1-1, 8.10.2.2, at its initial
+		/// stress, in the concrete of the cross-section (or the project's default concrete) at the
+		/// age of the member at release. Null where the concrete is not one of EN 1992.
+		/// </summary>
+		public static ITransmissionLength GetTransmitionLength(ITendon tendon, ICrossSection crossSection, IPretensionedCalculationData pretensionedData)
+		{
+			var data = tendon as ITendonCalculationData;
+			return TransmissionLengthAt(tendon, pretensionedData, data != null ? Math.Max(data.InitialStressBegin, data.InitialStressEnd) : 0.0, crossSection);
+		}
+
+		private static TransmissionLengthEc2 TransmissionLengthAt(ITendon tendon, IPretensionedCalculationData pretensionedData, double sigmapm0, ICrossSection crossSection = null)
+		{
+			IMatConcreteECEN concrete = null;
+			if (crossSection?.Components != null)
+			{
+				foreach (ICssComponent component in crossSection.Components)
+				{
+					concrete = concrete ?? component.Material as IMatConcreteECEN;
+				}
+			}
+
+			concrete = concrete ?? pretensionedData?.ProjectDataConcrete?.DefaultConcreteMaterial as IMatConcreteECEN;
+			if (concrete == null)
+			{
+				return null;
+			}
+
+			// fctd = alphact * fctk,0.05 / gammac with fctk,0.05 = 0.7 fctm and alphact = 1.0 (3.1.6);
+			// at release fctm(t) = betacc(t)^alpha * fctm (3.1.2(9)), betacc(t) = e^(s * (1 - sqrt(28 / t)))
+			// with s = 0.25 of cement class N, which the material does not name. A stressing bed
+			// releases gradually (alpha1 = 1.0) in good bond conditions (eta1 = 1.0); a strand has
+			// etap1 = 3.2, etap2 = 1.2, alpha2 = 0.19, a wire 2.7, 1.4 and 0.25 (8.10.2.2, 8.10.2.3).
+			double gammaC = (pretensionedData?.ConcreteSetup as ConcSetupEc2)?.GammaC ?? 1.5;
+			double age = pretensionedData?.AgeOfMember ?? 0.0;
+			double betacc = age > 0.0 ? Math.Exp(0.25 * (1.0 - Math.Sqrt(28.0 / age))) : 1.0;
+			double fctmt = Math.Pow(betacc, age < 28.0 ? 1.0 : 2.0 / 3.0) * concrete.Fctm;
+			bool strand = (tendon?.Material as IMatPrestressSteelECEN)?.Type == PrestressSteelType.MultiWire;
+			double eta1 = 1.0;
+			return new TransmissionLengthEc2
+			{
+				Fctdt = 0.7 * fctmt / gammaC,
+				Etap1 = strand ? 3.2 : 2.7,
+				Eta1 = eta1,
+				Alpha1 = 1.0,
+				Alpha2 = strand ? 0.19 : 0.25,
+				Diameter = tendon?.Material?.Diameter ?? 0.0,
+				Sigmapm0 = sigmapm0,
+				Fbpd = (strand ? 1.2 : 1.4) * eta1 * 0.7 * concrete.Fctm / gammaC,
+			};
 		}
 
 		/// <summary>The stress left by friction at a distance and a total angle of turn from a stressed end.</summary>
