@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using CI.DataModel;
 using CI.Geometry3D;
@@ -49,6 +50,22 @@ namespace Tests
 			}
 		}
 
+		private class PretensionedTendon : Tendon, IPretensionedTendon
+		{
+			public PretensionedTendon(params ISegment3D[] segments) : base(segments)
+			{
+			}
+		}
+
+		private class Group : PretensionedTendon, IPretensionedTendonGroup
+		{
+			public IEnumerable<IPretensionedTendon> Tendons { get; set; }
+
+			public Group(params ISegment3D[] segments) : base(segments)
+			{
+			}
+		}
+
 		private static ITendonResult Calculate(Tendon tendon)
 		{
 			ILossesCalculationProvider provider = new LossesCalculatorProvider();
@@ -93,6 +110,53 @@ namespace Tests
 			Assert.True(result.IsEquivalentLoadCalculated);
 			Assert.Equal(0, result.EquivalentLoad.LoadsInPoint.Sum(l => l.Fx), 3);
 			Assert.True(result.EquivalentLoad.LoadsInPoint.First().Fx > 0);
+		}
+	
+		// Group job: the tendon designer's results of a pretensioned group sum the equivalent loads
+		// of its tendons, merging the loads that act in the same point.
+		[Fact]
+		public void GroupEquivalentLoadIsTheSumOfItsTendons()
+		{
+			ISegment3D Line() => new LineSegment3D(new Point3D(0, 0, 0), new Point3D(10, 0, 0));
+			var one = new PretensionedTendon(Line());
+			var two = new PretensionedTendon(Line()) { InitialStressBegin = 0.6e9 };
+			var group = new Group(Line()) { Tendons = new IPretensionedTendon[] { one, two } };
+			var project = new GALVENO.Prestress.TendonDesignerProject.TendonDesignerProject(new GALVENO.Services.Common.ServiceInputData { StructuralModel = new GALVENO.StructModel.StructuralModel() }, null);
+			var results = new GALVENO.UI.Services.Prestress.TendonResults(project);
+
+			ILoadCase single = results.GetResult(one, null, null, false, true).EquivalentLoad;
+			ILoadCase sum = results.GetResult(group, null, null, false, true).EquivalentLoad;
+
+			Assert.Equal(single.LoadsInPoint.Count, sum.LoadsInPoint.Count);
+			Assert.Equal(1.5 * single.LoadsInPoint.First().Fx, sum.LoadsInPoint.First().Fx, 0);
+			Assert.True(GALVENO.StructModel.Loading.LoadExtension.Any(sum));
+		}
+
+		// Transmission job: a pretensioned strand of 15.7 mm at 1200 MPa in C40 concrete of the
+		// beam's project data: fbpt = 3.2 * 0.7 * fctm / 1.5 and lpt = 0.19 * 15.7 mm * 1200 / fbpt.
+		[Fact]
+		public void PretensionedTendonGetsItsTransmissionLengthAtBothEnds()
+		{
+			var tendon = new PretensionedTendon(new LineSegment3D(new Point3D(0, 0, 0), new Point3D(10, 0, 0)))
+			{
+				Material = new GALVENO.StructModel.Libraries.Material.ECEN.MatPrestressSteelECEN { E = 195e9, Diameter = 0.0157, Type = GALVENO.StructModel.Libraries.Material.ECEN.PrestressSteelType.MultiWire },
+			};
+			bool weakEvents = CI.Common.OSHelper.DisableWeakEventListening;
+			CI.Common.OSHelper.DisableWeakEventListening = true; // WPF's weak events do not run on Mono
+			var beam = new GALVENO.Prestress.TendonDesignerProject.TendonDesignerProjectClassFactory(new ContainerStorage()).CreateBesignBeam();
+			CI.Common.OSHelper.DisableWeakEventListening = weakEvents;
+			var concrete = new GALVENO.Services.Concrete.Ec2.ProjectDataConcreteEc2 { DefaultConcreteMaterial = new GALVENO.StructModel.Libraries.Material.ECEN.MatConcreteECEN { Fck = 40e6 } };
+			var data = beam.GetPretensionedCalculationData(tendon, new GALVENO.Services.Setup.Concrete.Ec2.ConcSetupEc2(), concrete);
+			ILossesCalculationProvider provider = new LossesCalculatorProvider();
+			ITendonResult result = provider.CreateTendonResultObject(tendon);
+			provider.CalculateShorttermLosses(tendon, data, new LossesCalculationSetup(), ref result);
+
+			var begin = (TransmissionLengthEc2)result.TransmissionLengthBegin;
+			double fbpt = 3.2 * 0.7 * 0.3 * Math.Pow(40, 2.0 / 3.0) / 1.5;
+			Assert.Equal(fbpt, begin.Fbpt / 1e6, 3);
+			Assert.Equal(0.19 * 0.0157 * 1200 / fbpt, begin.Lpt, 3);
+			Assert.Equal(1.2 * begin.Lpt, begin.Lpt2, 9);
+			Assert.NotNull(result.TransmissionLengthEnd);
 		}
 	}
 }
