@@ -15,6 +15,9 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 
 		double Diameter { get; set; }
 
+		/// <summary>Gives the bar the diameter.</summary>
+		void SetBarDiameter(double diameter);
+
 		/// <summary>The area of the bar's cross-section.</summary>
 		double As { get; }
 

@@ -16,6 +16,9 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 
 		IMaterial Material { get; set; }
 
+		/// <summary>How the group's bars are placed in the section.</summary>
+		IBarTypePos TypeInputPosition { get; set; }
+
 		/// <summary>The area of all the group's bars.</summary>
 		double GetAllBarsLayerArea();
 	}

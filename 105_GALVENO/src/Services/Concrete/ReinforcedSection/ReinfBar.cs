@@ -37,6 +37,11 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 			set { this.diameter = value; this.Observer?.Modify(); }
 		}
 
+		public void SetBarDiameter(double diameter)
+		{
+			this.Diameter = diameter;
+		}
+
 		public double As => System.Math.PI * this.diameter * this.diameter / 4.0;
 
 		public IMaterial Material { get; set; }

@@ -52,12 +52,24 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 			return this.bars.Sum(b => b.As);
 		}
 
+		/// <summary>Tells the section that this layer is the one now selected.</summary>
+		public void AddChangeActualSelectedLayerEvent()
+		{
+			(this.Observer as ReinfSection)?.OnChangeActualSelected("Layer", this.Id);
+		}
+
 		/// <summary>Places the bars' centres by the input position.</summary>
 		public void UpdateBarsPosition()
 		{
 			if (this.TypeInputPosition == null)
 			{
 				return;
+			}
+
+			if (this.TypeInputPosition is BarTypePosLayerOnCssEdge onEdge)
+			{
+				onEdge.Section = this.Observer as IReinforcedSection;
+				onEdge.BarDiameter = this.bars.Select(b => b.Diameter).FirstOrDefault();
 			}
 
 			var points = this.TypeInputPosition.GetBarPositions(this.bars.Count);

@@ -5,17 +5,43 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 	/// <summary>
 	/// A layer of bars of one diameter and material spread by its input position.
 	/// </summary>
-	public class ReinfBarsGroupUniform : ReinfBarsGroupBase
+	public class ReinfBarsGroupUniform : ReinfBarsGroupBase, IReinfBarsGroupUniform
 	{
+		private double diameter;
+
 		public ReinfBarsGroupUniform(IBarTypePos typeInputPosition, double diameter, IMaterial material, IReinforcedSectionObserver observer, int id)
 			: base(typeInputPosition, observer)
 		{
-			this.Diameter = diameter;
+			this.diameter = diameter;
 			this.Material = material;
 			this.Id = id;
 		}
 
 		/// <summary>Gets the diameter of the layer's bars.</summary>
-		public double Diameter { get; }
+		public double Diameter => this.diameter;
+
+		public IBarTypePos BarType => this.TypeInputPosition;
+
+		/// <summary>Gets or sets the diameter of the layer's bars; a change is given to every bar, and they are laid out again.</summary>
+		public double BarsDiameter
+		{
+			get => this.diameter;
+			set
+			{
+				this.diameter = value;
+				foreach (IReinfBarBase bar in this.Bars)
+				{
+					bar.Diameter = value;
+				}
+
+				this.UpdateBarsPosition();
+			}
+		}
+
+		public IMatReinforcement BarsMaterial
+		{
+			get => this.Material as IMatReinforcement;
+			set => this.Material = value;
+		}
 	}
 }

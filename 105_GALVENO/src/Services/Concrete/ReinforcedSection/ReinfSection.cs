@@ -45,6 +45,12 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 			return false;
 		}
 
+		/// <summary>Tells the section's listeners which item of the kind (Layer, Stirrup, ...) is now selected, by its id.</summary>
+		public void OnChangeActualSelected(string kind, int id)
+		{
+			this.OnPropertyChanged("OnChangeActualSelected" + kind + " - " + id.ToString(System.Globalization.CultureInfo.InvariantCulture));
+		}
+
 		public IReinforcedSection Clone()
 		{
 			return this.CloneTransformed(Matrix.Identity, true);
