@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -9,7 +10,7 @@ namespace CI.DataModel
 	/// <summary>
 	/// Holds one container for each type of model item.
 	/// </summary>
-	public class ContainerStorage : IContainerStorage
+	public class ContainerStorage : IContainerStorage, IEnumerable<IContainer>
 	{
 		private readonly Dictionary<Type, IContainer> containers = new Dictionary<Type, IContainer>();
 
@@ -90,6 +91,17 @@ namespace CI.DataModel
 		{
 			var image = this.containers.ToDictionary(pair => pair.Key.AssemblyQualifiedName, pair => pair.Value.Cast<object>().ToArray());
 			new BinaryFormatter().Serialize(stream, image);
+		}
+
+		/// <summary>Gets the containers made so far.</summary>
+		public IEnumerator<IContainer> GetEnumerator()
+		{
+			return this.containers.Values.ToList().GetEnumerator();
+		}
+
+		IEnumerator IEnumerable.GetEnumerator()
+		{
+			return this.GetEnumerator();
 		}
 	}
 }

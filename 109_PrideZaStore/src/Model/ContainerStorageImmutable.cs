@@ -19,7 +19,7 @@ namespace PrideZa.Store.Model
 	/// with its source; a change through a container replaces that type's dictionary in the
 	/// storage that made the change only, so earlier states (undo/redo) stay intact.
 	/// </summary>
-	public class ContainerStorageImmutable : IContainerStorage
+	public class ContainerStorageImmutable : IContainerStorage, IEnumerable<IContainer>
 	{
 		/// <summary>Each type's dictionary (ImmutableDictionary&lt;int, T&gt;), keyed by the type's GUID.</summary>
 		private ImmutableDictionary<Guid, IDictionary> dictionaries;
@@ -202,5 +202,16 @@ namespace PrideZa.Store.Model
 		}
 
 		public ImmutableDictionary<int, IConnectedMember> ConnectedMembers => GetImmutableDict<IConnectedMember>();
+
+		/// <summary>The containers of the types whose dictionaries this storage holds.</summary>
+		public IEnumerator<IContainer> GetEnumerator()
+		{
+			return dictionaries.Keys.ToList().Select(GetContainer).GetEnumerator();
+		}
+
+		IEnumerator IEnumerable.GetEnumerator()
+		{
+			return GetEnumerator();
+		}
 	}
 }

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using CI.DataModel;
 
 namespace GALVENO.StructModel
@@ -56,5 +58,11 @@ namespace GALVENO.StructModel
 
 		/// <summary>Gets the provider of the model's conversion tables database.</summary>
 		ConversionTablesProvider GetConversionTablesProvider();
+
+		/// <summary>Gets the model's containers under their ids (their item types' GUIDs).</summary>
+		IDictionary<Guid, IContainer> GetAllData();
+
+		/// <summary>Gets a new storage whose containers hold the model's items, each under its id.</summary>
+		IContainerStorage GetAllDataToStorage();
 	}
 }

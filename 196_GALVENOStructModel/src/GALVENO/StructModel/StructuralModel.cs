@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using CI.DataModel;
 using PrideZa;
@@ -131,6 +132,42 @@ namespace GALVENO.StructModel
 		public ConversionTablesProvider GetConversionTablesProvider()
 		{
 			return new ConversionTablesProvider(this.DatabasePath == null ? null : Path.GetDirectoryName(this.DatabasePath));
+		}
+
+		/// <inheritdoc/>
+		public IDictionary<Guid, IContainer> GetAllData()
+		{
+			return GetAllData(this.ContainerStorage);
+		}
+
+		/// <inheritdoc/>
+		public IContainerStorage GetAllDataToStorage()
+		{
+			return GetAllDataToStorage(this);
+		}
+
+		/// <summary>Gets the containers of a storage that lists them, under their ids.</summary>
+		internal static IDictionary<Guid, IContainer> GetAllData(IContainerStorage storage)
+		{
+			var data = new Dictionary<Guid, IContainer>();
+			foreach (IContainer container in (IEnumerable<IContainer>)storage)
+			{
+				data[container.ContainerId] = container;
+			}
+
+			return data;
+		}
+
+		/// <summary>Copies every container of the model into a new storage, the items under their ids.</summary>
+		internal static IContainerStorage GetAllDataToStorage(IStructuralModel model)
+		{
+			var storage = new CI.DataModel.ContainerStorage();
+			foreach (IContainer container in model.GetAllData().Values)
+			{
+				storage.GetContainer(container.GetContItemType()).Copy(container);
+			}
+
+			return storage;
 		}
 
 		/// <summary>
