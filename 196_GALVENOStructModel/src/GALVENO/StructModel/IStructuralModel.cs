@@ -13,6 +13,15 @@ namespace GALVENO.StructModel
 		/// <summary>Gets the storage of the model's containers.</summary>
 		IContainerStorage ContainerStorage { get; }
 
+		/// <summary>Gets the storage of the model's containers, as <see cref="ContainerStorage"/>.</summary>
+		IContainerStorage Storage { get; }
+
+		/// <summary>Gets the factory that makes the model's design members and check members.</summary>
+		GALVENO.Services.Common.CheckMemberFactory CheckStructMemberFactory { get; }
+
+		/// <summary>Gets the factory of the model's design and check members, as <see cref="CheckStructMemberFactory"/>.</summary>
+		GALVENO.Services.Common.CheckMemberFactory CheckFactory { get; }
+
 		/// <summary>Gets the storage of the model's containers.</summary>
 		/// <returns>The storage.</returns>
 		IContainerStorage GetContainerStorage();

@@ -68,6 +68,15 @@ namespace GALVENO.StructModel
 		public GALVENO.CountryCode DesignCode { get; private set; }
 
 		/// <inheritdoc/>
+		public IContainerStorage Storage => this.ContainerStorage;
+
+		/// <inheritdoc/>
+		public GALVENO.Services.Common.CheckMemberFactory CheckStructMemberFactory => new GALVENO.Services.Common.CheckMemberFactory(this.ContainerStorage);
+
+		/// <inheritdoc/>
+		public GALVENO.Services.Common.CheckMemberFactory CheckFactory => this.CheckStructMemberFactory;
+
+		/// <inheritdoc/>
 		public GALVENO.StructModel.Structure.IStructureItemFactory StructureItemFactory => new GALVENO.StructModel.Structure.StructureItemFactory(this.ContainerStorage);
 
 		/// <inheritdoc/>

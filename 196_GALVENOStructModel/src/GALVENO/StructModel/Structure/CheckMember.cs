@@ -58,5 +58,12 @@ namespace GALVENO.StructModel.Structure
 			copy.attributes = new List<object>(this.attributes);
 			return copy;
 		}
+
+		/// <summary>
+		/// A zone of a check member that is checked with one set of data, carried as its attributes.
+		/// </summary>
+		public interface ICheckZone : IModelItem, IMemberAttributes
+		{
+		}
 	}
 }

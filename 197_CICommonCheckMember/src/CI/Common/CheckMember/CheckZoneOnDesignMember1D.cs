@@ -8,7 +8,7 @@ namespace CI.Common.CheckMember
 	/// positions along the member (0 at its start, 1 at its end).
 	/// </summary>
 	[Serializable]
-	public class CheckZoneOnDesignMember1D : ElementBase
+	public class CheckZoneOnDesignMember1D : GALVENO.StructModel.StructuralElements.ElementWithAttributes, GALVENO.StructModel.Structure.CheckMember.ICheckZone
 	{
 		/// <summary>Gets or sets the relative position where the zone begins.</summary>
 		public double DivMin { get; set; }

@@ -1,0 +1,43 @@
+using System.Collections.Generic;
+using CI.DataModel;
+using GALVENO.Services.Common;
+using static GALVENO.StructModel.Structure.CheckMember;
+
+namespace GALVENO.StructModel.Structure
+{
+	/// <summary>
+	/// A check member of design members of 1D members that are checked as one: the validator
+	/// admits them, the first admitted leads, and the check zones lie along the leader.
+	/// </summary>
+	public interface ICompoundCheckMember1D : ICheckMember
+	{
+		/// <summary>Gets the validator that admits the members.</summary>
+		IValidator Validator { get; }
+
+		/// <summary>Gets the leading member.</summary>
+		IModelItem Member { get; }
+
+		/// <summary>Gets the members of the group, the leader first.</summary>
+		IEnumerable<IModelItem> GroupMembers { get; }
+
+		/// <summary>Gets the design members of the group.</summary>
+		IEnumerable<CI.Common.CheckMember.IDesignMember> CheckMembers { get; }
+
+		/// <summary>Gets the number of members of the group.</summary>
+		int MemberCount { get; }
+
+		/// <summary>Gets the check zones along the leading member.</summary>
+		IList<ICheckZone> CheckZones { get; }
+
+		/// <summary>Adds the member where the validator admits it.</summary>
+		/// <returns>Whether the member is in the group.</returns>
+		bool AddMember(IModelItem member, IContainerStorage storage);
+
+		/// <summary>Adds the design member where the validator admits it.</summary>
+		/// <returns>Whether the design member is in the group.</returns>
+		bool AddDesignMember(CI.Common.CheckMember.IDesignMember designMember, IContainerStorage storage);
+
+		/// <summary>Removes the member; the next one leads where the leader goes.</summary>
+		void RemoveMember(IModelItem member);
+	}
+}
