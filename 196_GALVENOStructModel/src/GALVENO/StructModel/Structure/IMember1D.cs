@@ -14,5 +14,11 @@ namespace GALVENO.StructModel.Structure
 
 		/// <summary>Gets the elements of the member, in order along it.</summary>
 		IList<IElement1D> Elements1D { get; }
+
+		/// <summary>Gets the elements of the member, as <see cref="Elements1D"/>.</summary>
+		IList<IElement1D> Elements { get; }
+
+		/// <summary>Gets the elements of the member, as <see cref="Elements1D"/>.</summary>
+		IEnumerable<IElement1D> GetElements();
 	}
 }

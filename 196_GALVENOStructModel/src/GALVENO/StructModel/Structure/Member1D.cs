@@ -30,5 +30,14 @@ namespace GALVENO.StructModel.Structure
 
 		/// <inheritdoc/>
 		public IList<IElement1D> Elements1D { get; } = new List<IElement1D>();
+
+		/// <inheritdoc/>
+		public IList<IElement1D> Elements => this.Elements1D;
+
+		/// <inheritdoc/>
+		public IEnumerable<IElement1D> GetElements()
+		{
+			return this.Elements1D;
+		}
 	}
 }
