@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using CI.DataModel;
 
 namespace GALVENO.StructModel
@@ -10,6 +12,15 @@ namespace GALVENO.StructModel
 	{
 		/// <summary>Gets the storage of the model's containers.</summary>
 		IContainerStorage ContainerStorage { get; }
+
+		/// <summary>Gets the storage of the model's containers, as <see cref="ContainerStorage"/>.</summary>
+		IContainerStorage Storage { get; }
+
+		/// <summary>Gets the factory that makes the model's design members and check members.</summary>
+		GALVENO.Services.Common.CheckMemberFactory CheckStructMemberFactory { get; }
+
+		/// <summary>Gets the factory of the model's design and check members, as <see cref="CheckStructMemberFactory"/>.</summary>
+		GALVENO.Services.Common.CheckMemberFactory CheckFactory { get; }
 
 		/// <summary>Gets the storage of the model's containers.</summary>
 		/// <returns>The storage.</returns>
@@ -56,5 +67,11 @@ namespace GALVENO.StructModel
 
 		/// <summary>Gets the provider of the model's conversion tables database.</summary>
 		ConversionTablesProvider GetConversionTablesProvider();
+
+		/// <summary>Gets the model's containers under their ids (their item types' GUIDs).</summary>
+		IDictionary<Guid, IContainer> GetAllData();
+
+		/// <summary>Gets a new storage whose containers hold the model's items, each under its id.</summary>
+		IContainerStorage GetAllDataToStorage();
 	}
 }
