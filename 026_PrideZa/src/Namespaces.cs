@@ -10,3 +10,15 @@ namespace PrideZa.BimApi
 namespace PrideZa.Validations
 {
 }
+
+namespace CI.GraphicModel.Drawables
+{
+}
+
+namespace PrideZa.SettingsUI.ViewModels.Behavior
+{
+}
+
+namespace PrideZa.ViewModels.Ribbon
+{
+}

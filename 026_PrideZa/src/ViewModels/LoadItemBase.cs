@@ -7,6 +7,8 @@ public abstract class LoadItemBase : ViewModelBase.BindableBase
 {
     public string? Description { get; set; }
 
+    public string? Symbol { get; set; }
+
     private string? name;
 
     public string? Name

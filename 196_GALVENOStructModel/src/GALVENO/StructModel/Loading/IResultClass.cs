@@ -18,5 +18,8 @@ namespace GALVENO.StructModel.Loading
 
 		/// <summary>Gets or sets how the class is kept up to date with the model's combinations.</summary>
 		TypeUpdateResultClass TypeUpdateResultClass { get; set; }
+
+		/// <summary>Gets or sets whether only the critical combinations of the class are evaluated.</summary>
+		bool EvaluateCriticalEffects { get; set; }
 	}
 }

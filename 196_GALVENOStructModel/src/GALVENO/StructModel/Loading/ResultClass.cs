@@ -20,5 +20,8 @@ namespace GALVENO.StructModel.Loading
 
 		/// <inheritdoc/>
 		public TypeUpdateResultClass TypeUpdateResultClass { get; set; }
+
+		/// <inheritdoc/>
+		public bool EvaluateCriticalEffects { get; set; }
 	}
 }
