@@ -59,9 +59,9 @@ namespace SyneLin.Controls.PropertyGrid
         public string TooltipText { get; set; }
 
         /// <summary>
-        /// Gets or sets the unit shown beside the value.
+        /// Gets or sets the unit shown beside the value: its sign, or the unit's data (IUnitData).
         /// </summary>
-        public string Unit { get; set; }
+        public object Unit { get; set; }
 
         public bool CanWrite { get; set; }
 
