@@ -86,6 +86,18 @@ namespace SyneLin.MprlModel.StorageManager
 		}
 
 		/// <inheritdoc/>
+		public IList<DatabaseTableDescription> GetDatabaseTree(IMprlFilter filter)
+		{
+			MprlFilter mprlFilter = filter as MprlFilter ?? new MprlFilter();
+			return this.StorageData.Tables
+				.Where(t => mprlFilter.ContainerType == TableContainerType.Unknown || t.ContainerType == mprlFilter.ContainerType)
+				.Where(t => mprlFilter.CountryCodeFilter == GALVENO.CountryCode.None || t.CountryCode == GALVENO.CountryCode.None || t.CountryCode == mprlFilter.CountryCodeFilter)
+				.Where(t => mprlFilter.CrossSectionTypeFilter == CssType.All || t.CrossSectionType == CssType.All || t.CrossSectionType == mprlFilter.CrossSectionTypeFilter)
+				.Select(t => new DatabaseTableDescription { TableUniqueID = t.UniqueId, TableName = t.Name })
+				.ToList();
+		}
+
+		/// <inheritdoc/>
 		public void Close()
 		{
 			this.StorageData = new MprlDatabase();

@@ -6,5 +6,8 @@ namespace SyneLin.MprlModel
 	public enum CssType
 	{
 		AnleGeneral,
+
+		/// <summary>Every kind: a filter that lets all cross-section tables through.</summary>
+		All,
 	}
 }

@@ -31,6 +31,9 @@ namespace SyneLin.MprlModel
 		/// </summary>
 		IMprlElementHeader SearchElement(IMprlFilter filter, string name, string[] groups = null);
 
+		/// <summary>Gets the tables that the filter lets through (their ids and names), in their order.</summary>
+		IList<DatabaseTableDescription> GetDatabaseTree(IMprlFilter filter);
+
 		/// <summary>Closes the storage; it is opened again by loading it.</summary>
 		void Close();
 	}

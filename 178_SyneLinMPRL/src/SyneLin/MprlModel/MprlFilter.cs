@@ -7,5 +7,11 @@ namespace SyneLin.MprlModel
 	{
 		/// <summary>Gets or sets the kind of table searched.</summary>
 		public TableContainerType ContainerType { get; set; }
+
+		/// <summary>Gets or sets the design code whose tables are searched; None searches the tables of every code.</summary>
+		public GALVENO.CountryCode CountryCodeFilter { get; set; }
+
+		/// <summary>Gets or sets the kind of cross-section whose tables are searched; All searches them all.</summary>
+		public CssType CrossSectionTypeFilter { get; set; } = CssType.All;
 	}
 }

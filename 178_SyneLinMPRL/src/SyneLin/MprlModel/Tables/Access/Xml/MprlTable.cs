@@ -24,6 +24,14 @@ namespace SyneLin.MprlModel.Tables.Access.Xml
 		[DataMember]
 		public string Name { get; set; }
 
+		/// <summary>Gets or sets the design code the table belongs to; None for a table of every code.</summary>
+		[DataMember]
+		public GALVENO.CountryCode CountryCode { get; set; }
+
+		/// <summary>Gets or sets the kind of the table's cross-sections; All for a table of every kind.</summary>
+		[DataMember]
+		public CssType CrossSectionType { get; set; } = CssType.All;
+
 		[DataMember]
 		public List<MprlElementHeader> Headers { get; set; } = new List<MprlElementHeader>();
 
