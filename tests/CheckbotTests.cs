@@ -258,5 +258,30 @@ namespace Tests
 
 			public IApplicationBIM Create() => link;
 		}
+
+		// The settings dialog's cleat list offers the cross-section tables of the project's code:
+		// a table of another code stays out, a table of every code comes in.
+		[Fact]
+		public void CleatSectionsListTheTablesOfTheProjectsCode()
+		{
+			SyneLin.MprlModel.StorageManager.StorageManager.DefaultStorageType = SyneLin.MprlModel.StorageManager.StorageType.XAML;
+			var storage = (SyneLin.MprlModel.StorageManager.XamlStorage)SyneLin.MprlModel.StorageManager.StorageManager.Instance.GetStorage();
+			var tables = new[]
+			{
+				new SyneLin.MprlModel.Tables.Access.Xml.MprlTable { UniqueId = Guid.NewGuid(), Name = "EN angles", ContainerType = SyneLin.MprlModel.TableContainerType.StandardTables, CountryCode = GALVENO.CountryCode.ECEN },
+				new SyneLin.MprlModel.Tables.Access.Xml.MprlTable { UniqueId = Guid.NewGuid(), Name = "AISC angles", ContainerType = SyneLin.MprlModel.TableContainerType.StandardTables, CountryCode = GALVENO.CountryCode.AISC },
+				new SyneLin.MprlModel.Tables.Access.Xml.MprlTable { UniqueId = Guid.NewGuid(), Name = "Flats", ContainerType = SyneLin.MprlModel.TableContainerType.StandardTables },
+			};
+			storage.StorageData.Tables.AddRange(tables);
+			try
+			{
+				var sections = new PrideZa.SettingsUI.Services.PDDataProviderService(CodeType.ECEN).GetCleatSections();
+				Assert.Equal(new[] { "EN angles", "Flats" }, sections.Values.OrderBy(n => n));
+			}
+			finally
+			{
+				storage.StorageData.Tables.RemoveAll(t => tables.Contains(t));
+			}
+		}
 	}
 }
