@@ -60,7 +60,7 @@ namespace SyneLin.ConnectionPresenter.Presenters
 
                 // The area is faded to alpha 50 unless it is selected, and always in
                 // all-transparent mode, even when it is selected.
-                if (!this.connectionPresentSetup.SelectedItems.Contains(SupportedArea) ||
+                if (!this.connectionPresentSetup.SelectedItems.Contains(SupportedArea as IModelItem) ||
                     connectionPresentSetup.PaletteSetting.TransparencySetting == ConModeler.ConnectionPlugIn.Transparency.AllTransparent)
                 {
                     clr.A = 50;
@@ -120,7 +120,7 @@ namespace SyneLin.ConnectionPresenter.Presenters
         public IDrawEntity PrepareDrawEntity()
         {
             InitializePropertiesAccToSetup();
-            global::CI.GraphicModel.IDrawStrategy strategy = StrategyFactory.GetRegionStrategy(TypeStrategy);
+            IDrawStrategy strategy = StrategyFactory.GetRegionStrategy(TypeStrategy);
             if (strategy != null)
             {
                 IDrawEntity de = strategy.BuildDrawElement(this);

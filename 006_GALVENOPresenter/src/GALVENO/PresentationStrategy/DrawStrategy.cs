@@ -5,6 +5,7 @@ using System;
 using System.Windows.Media;
 using CI.DataModel;
 using CI.GraphicModel.Strategy.PointStrategy;
+using CI.GraphicModel.Strategy.RegionStrategy;
 using CI.GraphicModel.Strategy.SegmentStrategy;
 using GALVENO.Presenter;
 
@@ -34,6 +35,7 @@ namespace GALVENO.PresentationStrategy
       Color color = data is IPointDrawStrategyData point ? point.Color
         : data is IDimensionDrawStrategyData dimension ? dimension.Color
         : data is ISegmentDrawStrategyData segment ? segment.Color
+        : data is ICompleteDrawStrategyData region ? region.Color
         : Colors.Gray;
       return new DrawEntity(data, item, color);
     }
