@@ -12,7 +12,7 @@ namespace SyneLin.ConnectionPresenter
   {
     public PaletteSettingData PaletteSetting { get; set; } = new PaletteSettingData();
 
-    public List<IModelItem> SelectedItems { get; } = new List<IModelItem>();
+    public List<object> SelectedItems { get; } = new List<object>();
 
     public double SizeOfMainElement { get; set; }
 

@@ -12,7 +12,8 @@ namespace SyneLin.ConnectionPresenter
   {
     PaletteSettingData PaletteSetting { get; set; }
 
-    List<IModelItem> SelectedItems { get; }
+    /// <summary>The selected parts; a supported area is one too, though it is no model item.</summary>
+    List<object> SelectedItems { get; }
 
     /// <summary>
     /// Size of the largest member of the connection; the supports and loads are scaled to it.

@@ -60,7 +60,7 @@ namespace SyneLin.ConnectionPresenter.Presenters
 
                 // The area is faded to alpha 50 unless it is selected, and always in
                 // all-transparent mode, even when it is selected.
-                if (!this.connectionPresentSetup.SelectedItems.Contains(SupportedArea as IModelItem) ||
+                if (!this.connectionPresentSetup.SelectedItems.Contains(SupportedArea) ||
                     connectionPresentSetup.PaletteSetting.TransparencySetting == ConModeler.ConnectionPlugIn.Transparency.AllTransparent)
                 {
                     clr.A = 50;
