@@ -38,6 +38,12 @@ namespace GALVENO
 		/// <summary>The date and time in the current culture's long form (long date, long time).</summary>
 		public static string ToLongString(this DateTime value) => value.ToString("F");
 
+		/// <summary>The short form under the name 051's project records call.</summary>
+		public static string ToIdeaShortString(this DateTime value) => ToShortString(value);
+
+		/// <summary>The long form under the name 051's project records call.</summary>
+		public static string ToIdeaString(this DateTime value) => ToLongString(value);
+
 		/// <summary>The item alone in an array.</summary>
 		public static T[] AsArray<T>(this T item) => new[] { item };
 

@@ -19,24 +19,24 @@ namespace PrideZa.SMember.ViewModels
 		/// </summary>
 		public string CreatedShort
 		{
-			get { return this.Created.ToShortString(); }
+			get { return this.Created.ToIdeaShortString(); }
 		}
 
 		public string CreatedLong
 		{
-			get { return this.Created.ToLongString(); }
+			get { return this.Created.ToIdeaString(); }
 		}
 
 		public DateTime Modified { get; set; }
 
 		public string ModifiedShort
 		{
-			get { return this.Modified.ToShortString(); }
+			get { return this.Modified.ToIdeaShortString(); }
 		}
 
 		public string ModifiedLong
 		{
-			get { return this.Modified.ToLongString(); }
+			get { return this.Modified.ToIdeaString(); }
 		}
 
 		public string Path { get; set; }
