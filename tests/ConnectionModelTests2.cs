@@ -23,6 +23,7 @@ namespace Tests
 			public string Name { get; set; }
 			public void Modify() { }
 			public void NotifyAllChanges() { }
+			public int CompareTo(object obj) => obj is IModelItem other ? Id.CompareTo(other.Id) : 1;
 		}
 
 		// Made as CheckDispatcherExternal makes it (CodeSetupItemEN, which fills the setups, derives

@@ -61,6 +61,12 @@ namespace SyneLin.ConnectionPresenter
         }
 
         /// <inheritdoc />
+        public int CompareTo(object obj)
+        {
+            return obj is IModelItem other ? this.Id.CompareTo(other.Id) : 1;
+        }
+
+        /// <inheritdoc />
         public void Modify()
         {
         }

@@ -37,6 +37,12 @@ namespace SyneLin.DRDesign
 
         public double ThermalConductivity { get; set; }
 
+        /// <summary>Orders the materials by id; a material comes after anything that is no model item.</summary>
+        public int CompareTo(object obj)
+        {
+            return obj is CI.DataModel.IModelItem other ? this.Id.CompareTo(other.Id) : 1;
+        }
+
         /// <summary>A model's material is not saved on its own, so there is nothing to mark.</summary>
         public void Modify()
         {

@@ -48,6 +48,14 @@ namespace CI.DataModel
 			this.Id = itemId.Id;
 		}
 
+		/// <summary>Orders the items by id; an item comes after anything that is no model item.</summary>
+		/// <param name="obj">The item to compare with.</param>
+		/// <returns>Less than 0, 0 or more than 0 as this item's id is lower, equal or higher.</returns>
+		public int CompareTo(object obj)
+		{
+			return obj is IModelItem other ? this.Id.CompareTo(other.Id) : 1;
+		}
+
 		/// <summary>Returns a copy that shares the values of this item.</summary>
 		/// <returns>The copy.</returns>
 		public virtual object GetShallowCopy()

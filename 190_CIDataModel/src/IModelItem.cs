@@ -3,9 +3,9 @@ using System;
 namespace CI.DataModel
 {
 	/// <summary>
-	/// An item of a model: a container keeps it under its id.
+	/// An item of a model: a container keeps it under its id; items compare by id.
 	/// </summary>
-	public interface IModelItem
+	public interface IModelItem : IComparable
 	{
 		/// <summary>Gets the id of the container that keeps the item.</summary>
 		Guid ContainerID { get; }

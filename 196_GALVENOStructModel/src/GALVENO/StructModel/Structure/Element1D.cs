@@ -28,6 +28,9 @@ namespace GALVENO.StructModel.Structure
 		}
 
 		/// <inheritdoc/>
+		public ILineSegment3D LineSegment => this.segment as ILineSegment3D;
+
+		/// <inheritdoc/>
 		public GALVENO.StructModel.Libraries.CrossSection.ICrossSection CrossSectionBegin { get; set; }
 
 		/// <inheritdoc/>

@@ -11,6 +11,9 @@ namespace GALVENO.StructModel.Structure
 		/// <summary>Gets or sets the segment the element lies on.</summary>
 		ISegment3D Segment { get; set; }
 
+		/// <summary>Gets the segment the element lies on, where it is straight; otherwise null.</summary>
+		ILineSegment3D LineSegment { get; }
+
 		/// <summary>Gets or sets the cross-section at the element's start.</summary>
 		GALVENO.StructModel.Libraries.CrossSection.ICrossSection CrossSectionBegin { get; set; }
 

@@ -20,5 +20,8 @@ namespace GALVENO.StructModel.Structure
 
 		/// <summary>Gets the elements of the member, as <see cref="Elements1D"/>.</summary>
 		IEnumerable<IElement1D> GetElements();
+
+		/// <summary>Gets the local coordinate system of the axis at a relative position (0 start, 1 end).</summary>
+		IMatrix44 GetLcsOnPosition(double relativePosition);
 	}
 }

@@ -39,5 +39,11 @@ namespace GALVENO.StructModel.Structure
 		{
 			return this.Elements1D;
 		}
+
+		/// <inheritdoc/>
+		public IMatrix44 GetLcsOnPosition(double relativePosition)
+		{
+			return GeomOperation.GetLCSMatrix(this.Geometry, relativePosition);
+		}
 	}
 }
