@@ -16,7 +16,7 @@ namespace ConModeler.ConnectionPlugIn.DataContract
 	using ConnectionPlugIn;
 	using SyneLin.MprlModel;
 	using SyneLin.WsLibCssService;
-	using IMaterial = GALVENO.StructModel.Libraries.Material.IMaterial;
+	using IMaterial = GALVENO.StructModel.Master.IMaterial;
 
 	/// <summary>
 	/// Settings for a new connection. The steel and concrete setters rewrite one table id on
