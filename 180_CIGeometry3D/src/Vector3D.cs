@@ -65,6 +65,16 @@ namespace CI.Geometry3D
 			return GeomOperation.IsCollinear(this, other, epsilon);
 		}
 
+		/// <summary>
+		/// True when each component of this vector lies within tolerance of the other's.
+		/// </summary>
+		public bool MathCloseTo(Vector3D other, double tolerance)
+		{
+			return System.Math.Abs(DirectionX - other.DirectionX) <= tolerance
+				&& System.Math.Abs(DirectionY - other.DirectionY) <= tolerance
+				&& System.Math.Abs(DirectionZ - other.DirectionZ) <= tolerance;
+		}
+
 		public Vector3D GetNormalized()
 		{
 			return new Vector3D(this).Normalize;
