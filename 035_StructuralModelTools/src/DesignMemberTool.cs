@@ -246,7 +246,7 @@ namespace StructuralModelTools
 				Vector3D vec1 = ends1.Item2.Substract(ends1.Item1);
 				Vector3D vec2 = ends2.Item2.Substract(ends2.Item1);
 
-				return vec1.Normalize().IsEqual(vec2.Normalize(), 1e-3);
+				return vec1.Normalize.IsEqual(vec2.Normalize, 1e-3);
 			}
 
 			return false;

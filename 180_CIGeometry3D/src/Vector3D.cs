@@ -65,6 +65,14 @@ namespace CI.Geometry3D
 			return GeomOperation.IsCollinear(this, other, epsilon);
 		}
 
+		/// <summary>
+		/// True when each direction differs from the other vector's by no more than the tolerance.
+		/// </summary>
+		public bool IsEqual(Vector3D other, double tolerance)
+		{
+			return GeomOperation.IsEqual(DirectionX, other.DirectionX, tolerance) && GeomOperation.IsEqual(DirectionY, other.DirectionY, tolerance) && GeomOperation.IsEqual(DirectionZ, other.DirectionZ, tolerance);
+		}
+
 		public Vector3D GetNormalized()
 		{
 			return new Vector3D(this).Normalize;

@@ -33,5 +33,26 @@ namespace GALVENO.StructModel.Structure
 
 		/// <inheritdoc/>
 		public string ProjectFileName { get; set; }
+
+		/// <summary>Places the connection point at the point.</summary>
+		public void SetPosition(IPoint3D point)
+		{
+			this.Node = point;
+		}
+
+		/// <summary>True when the point lies on the geometry of one of the design member's members.</summary>
+		public bool IsRelatedWith(CI.Common.CheckMember.IDesignMember designMember)
+		{
+			double position = 0.0;
+			foreach (IModelItem item in designMember.Members)
+			{
+				if (item is IMember1D member && member.Geometry != null && GeomOperation.GetRelativePosition(member.Geometry, this.node, ref position, GeomOperation.Tolerance))
+				{
+					return true;
+				}
+			}
+
+			return false;
+		}
 	}
 }

@@ -9,5 +9,8 @@ namespace GALVENO.StructModel.Structure
 	{
 		/// <summary>The substructure's members, connection points and supports.</summary>
 		ISubStructureGeometry Geometry { get; }
+
+		/// <summary>The substructure's own and linked design members.</summary>
+		ISubStructureDesignMembers DesignMembers { get; }
 	}
 }

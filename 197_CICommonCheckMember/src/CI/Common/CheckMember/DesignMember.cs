@@ -14,6 +14,9 @@ namespace CI.Common.CheckMember
 		public IList<IModelItem> Members { get; } = new List<IModelItem>();
 
 		/// <inheritdoc/>
+		public IList<IModelItem> SubStructure => this.Members;
+
+		/// <inheritdoc/>
 		public void AddMember(IModelItem member, IContainerStorage storage)
 		{
 			this.Members.Add(member);

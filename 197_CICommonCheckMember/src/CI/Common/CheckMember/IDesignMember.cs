@@ -11,6 +11,9 @@ namespace CI.Common.CheckMember
 		/// <summary>Gets the members the design member is made of.</summary>
 		IList<IModelItem> Members { get; }
 
+		/// <summary>Gets the members the design member is made of, as <see cref="Members"/>.</summary>
+		IList<IModelItem> SubStructure { get; }
+
 		/// <summary>Adds a member at the end.</summary>
 		/// <param name="member">The member.</param>
 		/// <param name="storage">The storage of the model, or null.</param>
