@@ -75,6 +75,11 @@ namespace CI.Geometry3D
 				&& System.Math.Abs(DirectionZ - other.DirectionZ) <= tolerance;
 		}
 
+		/// <summary>
+		/// The same test under the name 035's design member tool calls.
+		/// </summary>
+		public bool IsEqual(Vector3D other, double tolerance) => MathCloseTo(other, tolerance);
+
 		public Vector3D GetNormalized()
 		{
 			return new Vector3D(this).Normalize;
