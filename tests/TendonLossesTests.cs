@@ -158,5 +158,51 @@ namespace Tests
 			Assert.Equal(1.2 * begin.Lpt, begin.Lpt2, 9);
 			Assert.NotNull(result.TransmissionLengthEnd);
 		}
+
+		// Section job: the plane of a check section at x = 5.1 m crosses the tendon between two
+		// calculated points; the crossing, its distance along the tendon, the losses on either
+		// side and the tangent there are what the section's prestress is taken from.
+		[Fact]
+		public void SectionPlaneFindsTheLossesWhereItCrossesTheTendon()
+		{
+			ITendonResult result = Calculate(new Tendon(new LineSegment3D(new Point3D(0, 0, 0), new Point3D(10, 0, 0))));
+			IPoint3D crossing = null;
+			double distance = 0;
+			IShortTermLosses[] losses = null;
+
+			Assert.True(result.GetIntersection(new Point3D(1, 0, 0), new Point3D(5.1, 2, 0), ref crossing, ref distance, ref losses));
+
+			Assert.Equal(5.1, crossing.X, 9);
+			Assert.Equal(0, crossing.Y, 9);
+			Assert.Equal(5.1, distance, 9);
+			Assert.Equal(2, losses.Length);
+			Assert.InRange(5.1, losses[0].Point.Position, losses[1].Point.Position);
+			Assert.Equal(1, losses[0].Point.Vector.Normalize.DirectionX, 9);
+			Assert.Equal(losses, result.GetLossesByTendonPosition(5.1, 1e-6));
+			Assert.Single(result.GetLossesByTendonPosition(losses[1].Point.Position, 1e-6));
+		}
+
+		// A plane that crosses a V-shaped tendon twice takes the crossing nearest its point, or the
+		// first along the tendon; a plane beyond the tendon finds nothing.
+		[Fact]
+		public void SectionPlaneTakesTheNearestCrossingAndMissesBeyondTheTendon()
+		{
+			ITendonResult result = Calculate(new Tendon(
+				new LineSegment3D(new Point3D(0, 0, 0), new Point3D(10, 0, -1)),
+				new LineSegment3D(new Point3D(10, 0, -1), new Point3D(20, 0, 0))));
+			IPoint3D crossing = null;
+			double distance = 0;
+			IShortTermLosses[] losses = null;
+
+			Assert.True(result.GetIntersection(new Point3D(0, 0, 1), new Point3D(18, 0, -0.5), ref crossing, ref distance, ref losses));
+			Assert.Equal(15, crossing.X, 6);
+			Assert.True(result.GetIntersection(new Point3D(0, 0, 1), new Point3D(18, 0, -0.5), ref crossing, ref distance, ref losses, 1e-6, false));
+			Assert.Equal(5, crossing.X, 6);
+
+			Assert.False(result.GetIntersection(new Point3D(1, 0, 0), new Point3D(50, 0, 0), ref crossing, ref distance, ref losses));
+			Assert.Null(crossing);
+			Assert.Null(losses);
+			Assert.Empty(result.GetLossesByTendonPosition(50, 1e-6));
+		}
 	}
 }

@@ -9,5 +9,11 @@ namespace GALVENO.Services.Prestress
 	{
 		/// <summary>Gets or sets the position of the point along the tendon.</summary>
 		double Position { get; set; }
+
+		/// <summary>Gets the point in space.</summary>
+		IPoint3D Point { get; }
+
+		/// <summary>Gets the tangent of the tendon's axis at the point.</summary>
+		Vector3D Vector { get; }
 	}
 }

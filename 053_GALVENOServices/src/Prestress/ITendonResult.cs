@@ -1,3 +1,4 @@
+using CI.Geometry3D;
 using System.Collections.Generic;
 using GALVENO.Results.Checks;
 using GALVENO.StructModel.Loading;
@@ -89,6 +90,23 @@ namespace GALVENO.Services.Prestress
 		void SetConcreteSetup(GALVENO.Services.Setup.ICalculationSetup setup);
 
 		/// <summary>Clears the equivalent load.</summary>
+		/// <summary>
+		/// Finds where the plane through the point with the given normal crosses the tendon: the
+		/// point of crossing, its distance along the tendon and the short-term losses there (one
+		/// entry where a calculated point lies in the plane within the tolerance, else the two
+		/// calculated points on either side). Of several crossings the nearest to the point is
+		/// taken, or the first along the tendon when nearest is false. False (and nulls) when the
+		/// plane does not cross the tendon or no losses are calculated.
+		/// </summary>
+		bool GetIntersection(IPoint3D normal, IPoint3D point, ref IPoint3D intersection, ref double distance, ref IShortTermLosses[] losses, double tolerance = 1e-6, bool nearest = true);
+
+		/// <summary>
+		/// The short-term losses at a position along the tendon: one entry where a calculated point
+		/// lies within the tolerance of it, else the two calculated points on either side; empty
+		/// outside the tendon.
+		/// </summary>
+		IShortTermLosses[] GetLossesByTendonPosition(double position, double tolerance);
+
 		void ClearEquivalentLoad();
 
 		/// <summary>Clears the losses and the equivalent load.</summary>

@@ -46,7 +46,8 @@ namespace GALVENO.Services.Prestress
 			var xs = new List<double>();
 			var points = new List<IPoint3D>();
 			var thetas = new List<double>();
-			Divide(curve, setup, res, xs, points, thetas);
+			var tangents = new List<Vector3D>();
+			Divide(curve, setup, res, xs, points, thetas, tangents);
 			int n = xs.Count;
 			double length = res.TotalLength;
 			double modulus = tendon.Material != null && tendon.Material.E > 0.0 ? tendon.Material.E : 195e9;
@@ -102,7 +103,7 @@ namespace GALVENO.Services.Prestress
 				double afterSet = Math.Max(0.0, sigma[i] - setLoss[i]);
 				double relaxation = setup.RelaxationValue * afterSet;
 				double transfer = afterSet - relaxation;
-				var point = new TendonPoint3D { X = points[i].X, Y = points[i].Y, Z = points[i].Z, Position = xs[i] };
+				var point = new TendonPoint3D { X = points[i].X, Y = points[i].Y, Z = points[i].Z, Position = xs[i], Vector = tangents[i] };
 				res.ListShortTermLosses.Add(new ShortTermLosses(point)
 				{
 					TotalAngleChange = AngleChange(xs, thetas, i, 1.5 * diameter) * 180.0 / Math.PI,
@@ -263,10 +264,10 @@ namespace GALVENO.Services.Prestress
 
 		/// <summary>
 		/// Divides the curve into points at most MaxLength apart where the tangent turns by at most
-		/// DeltaAngle, with the total angle of turn at each; a kink between two segments adds to
-		/// the angle at its point. The result gets the curve's figures.
+		/// DeltaAngle, with the total angle of turn and the tangent at each; a kink between two
+		/// segments adds to the angle at its point. The result gets the curve's figures.
 		/// </summary>
-		private static void Divide(IPolyLine3D curve, ILossesCalculationSetup setup, TendonResult res, List<double> xs, List<IPoint3D> points, List<double> thetas)
+		private static void Divide(IPolyLine3D curve, ILossesCalculationSetup setup, TendonResult res, List<double> xs, List<IPoint3D> points, List<double> thetas, List<Vector3D> tangents)
 		{
 			double maxLength = setup.MaxLength > 0.0 ? setup.MaxLength : 0.3;
 			double walked = 0.0, theta = 0.0, minRadius = double.PositiveInfinity;
@@ -319,6 +320,7 @@ namespace GALVENO.Services.Prestress
 					xs.Add(walked + length * j / count);
 					points.Add(point);
 					thetas.Add(theta);
+					tangents.Add(tangent);
 				}
 
 				walked += length;

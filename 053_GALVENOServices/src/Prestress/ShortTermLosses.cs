@@ -4,14 +4,14 @@ namespace GALVENO.Services.Prestress
 	/// The short-term losses at one point of a tendon and the stresses they leave, as the losses
 	/// provider calculates them.
 	/// </summary>
-	public class ShortTermLosses : IShortTermLosses
+	public class ShortTermLosses : IShortTermLosses, System.ICloneable
 	{
 		public ShortTermLosses(ITendonPoint3D point)
 		{
 			this.Point = point;
 		}
 
-		public ITendonPoint3D Point { get; }
+		public ITendonPoint3D Point { get; set; }
 
 		public double TotalAngleChange { get; set; }
 
@@ -47,6 +47,12 @@ namespace GALVENO.Services.Prestress
 		public double GetSigmaAfterTransfer()
 		{
 			return this.SigmaAfterTransfer ?? this.SigmaTransfer;
+		}
+
+		/// <summary>Returns a copy of the losses that shares their point.</summary>
+		public object Clone()
+		{
+			return this.MemberwiseClone();
 		}
 	}
 }

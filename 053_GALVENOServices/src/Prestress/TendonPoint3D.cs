@@ -11,6 +11,25 @@ namespace GALVENO.Services.Prestress
 		/// <inheritdoc/>
 		public double Position { get; set; }
 
+		/// <summary>Gets the point in space (this point), or sets its coordinates from another point.</summary>
+		public IPoint3D Point
+		{
+			get
+			{
+				return this;
+			}
+
+			set
+			{
+				this.X = value.X;
+				this.Y = value.Y;
+				this.Z = value.Z;
+			}
+		}
+
+		/// <inheritdoc/>
+		public Vector3D Vector { get; set; }
+
 		/// <summary>Returns a copy of the point.</summary>
 		public object Clone()
 		{

@@ -1,3 +1,5 @@
+using System;
+using CI.Geometry3D;
 using System.Collections.Generic;
 using GALVENO.Results.Checks;
 using GALVENO.Services.Setup;
@@ -107,6 +109,98 @@ namespace GALVENO.Services.Prestress
 			}
 
 			return presented;
+		}
+
+		public bool GetIntersection(IPoint3D normal, IPoint3D point, ref IPoint3D intersection, ref double distance, ref IShortTermLosses[] losses, double tolerance = 1e-6, bool nearest = true)
+		{
+			intersection = null;
+			losses = null;
+			var n = new Vector3D(normal.X, normal.Y, normal.Z);
+			double size = n.Magnitude;
+			if (size <= 0.0 || this.ListShortTermLosses.Count == 0)
+			{
+				return false;
+			}
+
+			// The signed distances of the calculated points from the plane; a crossing lies where
+			// the sign changes between two neighbours, or on a point within the tolerance.
+			Func<IShortTermLosses, double> side = l => ((l.Point.X - point.X) * n.X + (l.Point.Y - point.Y) * n.Y + (l.Point.Z - point.Z) * n.Z) / size;
+			IShortTermLosses[] found = null;
+			double foundDistance = 0.0, foundGap = double.PositiveInfinity;
+			IPoint3D foundPoint = null;
+			for (int i = 0; i < this.ListShortTermLosses.Count; i++)
+			{
+				IShortTermLosses current = this.ListShortTermLosses[i];
+				double d = side(current);
+				IShortTermLosses[] hit = null;
+				IPoint3D at = null;
+				double position = 0.0;
+				if (Math.Abs(d) <= tolerance)
+				{
+					hit = new[] { current };
+					at = new Point3D(current.Point.X, current.Point.Y, current.Point.Z);
+					position = current.Point.Position;
+				}
+				else if (i > 0)
+				{
+					IShortTermLosses previous = this.ListShortTermLosses[i - 1];
+					double dp = side(previous);
+					if (Math.Abs(dp) > tolerance && (dp < 0.0) != (d < 0.0))
+					{
+						double f = dp / (dp - d);
+						hit = new[] { previous, current };
+						at = new Point3D(
+							previous.Point.X + f * (current.Point.X - previous.Point.X),
+							previous.Point.Y + f * (current.Point.Y - previous.Point.Y),
+							previous.Point.Z + f * (current.Point.Z - previous.Point.Z));
+						position = previous.Point.Position + f * (current.Point.Position - previous.Point.Position);
+					}
+				}
+
+				if (hit == null)
+				{
+					continue;
+				}
+
+				double gap = Math.Sqrt(Math.Pow(at.X - point.X, 2) + Math.Pow(at.Y - point.Y, 2) + Math.Pow(at.Z - point.Z, 2));
+				if (found == null || (nearest && gap < foundGap))
+				{
+					found = hit;
+					foundPoint = at;
+					foundDistance = position;
+					foundGap = gap;
+				}
+			}
+
+			if (found == null)
+			{
+				return false;
+			}
+
+			intersection = foundPoint;
+			distance = foundDistance;
+			losses = found;
+			return true;
+		}
+
+		public IShortTermLosses[] GetLossesByTendonPosition(double position, double tolerance)
+		{
+			IList<IShortTermLosses> list = this.ListShortTermLosses;
+			for (int i = 0; i < list.Count; i++)
+			{
+				double at = list[i].Point.Position;
+				if (Math.Abs(at - position) <= tolerance)
+				{
+					return new[] { list[i] };
+				}
+
+				if (at > position)
+				{
+					return i > 0 ? new[] { list[i - 1], list[i] } : new IShortTermLosses[0];
+				}
+			}
+
+			return new IShortTermLosses[0];
 		}
 
 		public void SetConcreteSetup(ICalculationSetup setup)
