@@ -1,3 +1,5 @@
+using GALVENO.StructModel.Libraries.Material;
+
 namespace SyneLin.ConnectionCalculator
 {
     /// <summary>
@@ -9,6 +11,12 @@ namespace SyneLin.ConnectionCalculator
     {
         /// <summary>Nominal diameter the bolt is named by.</summary>
         public double Diameter { get; set; }
+
+        /// <summary>The nominal diameter, as the code bridges name it.</summary>
+        public double BoltDiameter => Diameter;
+
+        /// <summary>The bolt's grade (its material), whose strength and name the code bridges read.</summary>
+        public IMaterialBoltGrade BoltGrade { get; set; }
 
         /// <summary>Diameter the resistance formulas use.</summary>
         public double DiameterDesign { get; set; }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using GALVENO.StructModel.Libraries.Material;
 using SyneLin.Connections.Data;
 
 namespace SyneLin.Connections.Model
@@ -17,5 +18,8 @@ namespace SyneLin.Connections.Model
     WeldTypeCode WeldType { get; }
 
     IList<IWeldable> ConnectedParts { get; }
+
+    /// <summary>The weld's material (its filler metal, or the steel that stands for it).</summary>
+    IMaterial Material { get; }
   }
 }

@@ -17,9 +17,15 @@ namespace GALVENO.StructModel.Libraries.Material
 		{
 			/// <summary>The yield stress of the grade.</summary>
 			public double Fya => steel.fy;
+		}
 
-			/// <summary>The tensile strength of the grade.</summary>
-			public double Fu => steel.fu;
+		extension(IMaterial material)
+		{
+			/// <summary>
+			/// The ultimate strength of a steel or a weld's material, as the welds' checks take it: a welding
+			/// material's fu governs, else the steel's; a material that is neither has none (0).
+			/// </summary>
+			public double Fu => material is IWeldingMaterial welding ? welding.fu : material is IMatSteel steel ? steel.fu : 0.0;
 		}
 	}
 }
