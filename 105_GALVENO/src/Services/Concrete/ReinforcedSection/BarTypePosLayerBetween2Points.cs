@@ -18,6 +18,19 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 
 		public Point EndPoint { get; set; }
 
+		/// <summary>Gets the first point (the name the editors read).</summary>
+		public Point BegPoint => this.BeginPoint;
+
+		public void SetBeginPoint(Point point)
+		{
+			this.BeginPoint = point;
+		}
+
+		public void SetEndPoint(Point point)
+		{
+			this.EndPoint = point;
+		}
+
 		/// <inheritdoc/>
 		public IList<Point> GetBarPositions(int count)
 		{

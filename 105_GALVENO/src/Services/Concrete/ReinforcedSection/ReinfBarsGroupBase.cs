@@ -58,6 +58,12 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 			(this.Observer as ReinfSection)?.OnChangeActualSelected("Layer", this.Id);
 		}
 
+		/// <summary>The input position has changed: the bars are laid out again and the section is told.</summary>
+		public void AddChangeInpPosDataEvent()
+		{
+			this.UpdateBarsPosition();
+		}
+
 		/// <summary>Places the bars' centres by the input position.</summary>
 		public void UpdateBarsPosition()
 		{
@@ -70,6 +76,11 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 			{
 				onEdge.Section = this.Observer as IReinforcedSection;
 				onEdge.BarDiameter = this.bars.Select(b => b.Diameter).FirstOrDefault();
+			}
+
+			if (this.TypeInputPosition is BarTypePosLayerInLine inLine)
+			{
+				inLine.Section = this.Observer as IReinforcedSection;
 			}
 
 			var points = this.TypeInputPosition.GetBarPositions(this.bars.Count);

@@ -5,7 +5,7 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 	/// <summary>
 	/// A layer of bars of one diameter and material spread by its input position.
 	/// </summary>
-	public class ReinfBarsGroupUniform : ReinfBarsGroupBase, IReinfBarsGroupUniform
+	public class ReinfBarsGroupUniform : ReinfBarsGroupUniformBase, IReinfBarsGroupUniform
 	{
 		private double diameter;
 
