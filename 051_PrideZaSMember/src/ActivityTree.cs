@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+
+namespace PrideZa.SMember
+{
+	/// <summary>A holder of the member app: Starts an enumeration of a collection.</summary>
+	internal static class ActivityTree
+	{
+		internal static IEnumerator<T> UpdateDirectory<T>(IEnumerable<T> items)
+		{
+			return items.GetEnumerator();
+		}
+	}
+}

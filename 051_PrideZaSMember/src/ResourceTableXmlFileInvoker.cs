@@ -1,0 +1,13 @@
+using AnalysisModel;
+
+namespace PrideZa.SMember
+{
+	/// <summary>A holder of the member app: Gives the id of a 1D FE element's begin node.</summary>
+	internal static class ResourceTableXmlFileInvoker
+	{
+		internal static int UpdateDirectory(IFemElement1D element)
+		{
+			return element.BeginNodeId;
+		}
+	}
+}
