@@ -9,6 +9,7 @@ using GALVENO.StructModel.Structure;
 using CI.GraphicModel;
 using CI.DataModel;
 using CI.Geometry3D;
+using CI.Geometry3D.GeometryModel;
 using CI.GraphicModel.Strategy.PointStrategy;
 using GALVENO.PresentationStrategy;
 

@@ -10,5 +10,8 @@ namespace GALVENO.StructModel.Structure
 	{
 		/// <summary>Gets or sets the point supported.</summary>
 		IPoint3D GeoPoint { get; set; }
+
+		/// <summary>The support's axes, placed at its point.</summary>
+		IMatrix44 GetCoordinateSystemMatrix();
 	}
 }

@@ -23,6 +23,43 @@ namespace GALVENO.StructModel.Structure
 		{
 			Name = source.Name;
 			geoPoint = source.GeoPoint;
+			if (source is ISupportGeneral support)
+			{
+				SupportTypeX = support.SupportTypeX;
+				SupportTypeY = support.SupportTypeY;
+				SupportTypeZ = support.SupportTypeZ;
+				SupportTypeRX = support.SupportTypeRX;
+				SupportTypeRY = support.SupportTypeRY;
+				SupportTypeRZ = support.SupportTypeRZ;
+			}
+		}
+
+		/// <inheritdoc/>
+		public SupportTypeInDirrection SupportTypeX { get; set; }
+
+		/// <inheritdoc/>
+		public SupportTypeInDirrection SupportTypeY { get; set; }
+
+		/// <inheritdoc/>
+		public SupportTypeInDirrection SupportTypeZ { get; set; }
+
+		/// <inheritdoc/>
+		public SupportTypeInDirrection SupportTypeRX { get; set; }
+
+		/// <inheritdoc/>
+		public SupportTypeInDirrection SupportTypeRY { get; set; }
+
+		/// <inheritdoc/>
+		public SupportTypeInDirrection SupportTypeRZ { get; set; }
+
+		/// <summary>
+		/// A node support holds the node in the global axes; the system sits at its point (at the
+		/// global origin while it has none).
+		/// </summary>
+		public IMatrix44 GetCoordinateSystemMatrix()
+		{
+			IPoint3D origin = geoPoint ?? new Point3D();
+			return new Matrix44(origin, new Vector3D(1.0, 0.0, 0.0), new Vector3D(0.0, 1.0, 0.0), new Vector3D(0.0, 0.0, 1.0));
 		}
 
 		/// <inheritdoc/>
