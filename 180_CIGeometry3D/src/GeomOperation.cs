@@ -366,6 +366,34 @@ namespace CI.Geometry3D
 			return BuildLcs(point, x);
 		}
 
+		/// <summary>
+		/// The segment's local x axis at its start (along it); a segment of no length gives the
+		/// zero vector.
+		/// </summary>
+		public static Vector3D GetVectorX(ISegment3D segment)
+		{
+			if (GetDirection(segment).Magnitude < 1e-10)
+			{
+				return new Vector3D(0.0, 0.0, 0.0);
+			}
+
+			return GetTransformation(segment, 0.0).AxisX;
+		}
+
+		/// <summary>
+		/// The segment's local y axis at its start (as in <see cref="GetTransformation"/>); a
+		/// segment of no length gives the zero vector.
+		/// </summary>
+		public static Vector3D GetVectorY(ISegment3D segment)
+		{
+			if (GetDirection(segment).Magnitude < 1e-10)
+			{
+				return new Vector3D(0.0, 0.0, 0.0);
+			}
+
+			return GetTransformation(segment, 0.0).AxisY;
+		}
+
 		public static Matrix44 GetLCSMatrix(IPolyLine3D polyline, double relativePosition)
 		{
 			ISegment3D segment = GetSegmentAtPosition(polyline, relativePosition, out double position, out int _);
