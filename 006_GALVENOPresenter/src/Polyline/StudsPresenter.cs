@@ -4,6 +4,7 @@ using System.Windows.Media;
 
 using CI.DataModel;
 using CI.Geometry3D;
+using CI.Geometry3D.GeometryModel;
 using CI.GraphicModel;
 using CI.GraphicModel.Strategy.PolylineStrategy;
 using GALVENO.StructModel.Structure;
