@@ -35,6 +35,18 @@ namespace CI.DataModel
 			CurrentManager.ProtectedAddListener(source, listener);
 		}
 
+		/// <summary>
+		/// Adds a listener to the property changes of a source typed by an interface that does not
+		/// promise them (a geometry segment); a source that raises none has nothing to listen to.
+		/// </summary>
+		public static void AddListener(object source, IWeakEventListener listener)
+		{
+			if (source is INotifyPropertyChanged notifying)
+			{
+				AddListener(notifying, listener);
+			}
+		}
+
 		/// <summary>Removes a listener from the property changes of the source.</summary>
 		public static void RemoveListener(INotifyPropertyChanged source, IWeakEventListener listener)
 		{
