@@ -38,6 +38,12 @@ namespace GALVENO.UI.Common.HtmlProtocol.Helpers
             return string.Format("{0}<sup>{1}</sup>", value, superscript);
         }
 
+        /// <summary>The superscript with its own CSS <paramref name="style"/> (e.g. a shift off the symbol).</summary>
+        public static string WriteSuperscriptValue(this string value, string superscript, string style)
+        {
+            return string.Format("{0}<sup style=\"{2}\">{1}</sup>", value, superscript, style);
+        }
+
         public static string EncodeSpecialCharacters(string text)
         {
             return HttpUtility.HtmlEncode(text);

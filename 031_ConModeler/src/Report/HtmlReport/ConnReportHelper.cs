@@ -32,7 +32,7 @@ namespace ConModeler.Report.HtmlReport
         {
             var grid = new Grid();
 
-            var controlPanel = new GALVENO.ControlLibraryWpf.Controls.TwoScene2DControl();
+            var controlPanel = new CI.ControlLibraryWpf.Controls.TwoScene2DControl();
             controlPanel.Margin = new Thickness(0);
             grid.Children.Add(controlPanel);
 
