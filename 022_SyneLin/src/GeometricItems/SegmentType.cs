@@ -11,5 +11,11 @@ namespace SyneLin.GeometricItems
         Arc,
         Parabola,
         Arc2,
+
+        /// <summary>The start point, as 084's bar shape segments name it.</summary>
+        Start = Point,
+
+        /// <summary>A straight line, as 084's bar shape segments name it.</summary>
+        Line = Straight,
     }
 }
