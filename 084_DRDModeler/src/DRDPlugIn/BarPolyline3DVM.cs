@@ -212,7 +212,7 @@ namespace DRDModeler.DRDPlugIn {
 			// Only the first point is a Start segment, which makes it non-deletable; all others
 			// are Line.
 			SegmentType type = SegmentType.Start;
-			foreach (BarPoint3D point in model.Points) {
+			foreach (BarPoint3D point in model.Points.ToList()) {
 				// Create item for the point
 				BarSegmentVM item = new BarSegmentVM(point);
 
