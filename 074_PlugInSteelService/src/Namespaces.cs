@@ -1,0 +1,9 @@
+// Namespaces that this part's files import (using lines) but from which they use no type.
+// Declaring them lets those files compile as they are written.
+namespace PlugIn.SteelService.Main
+{
+}
+
+namespace PlugIn.SteelService.Main.DataContract
+{
+}
