@@ -64,5 +64,17 @@ namespace GALVENO.Services.Common
 		{
 			return new StructuralReinforcementAttribute();
 		}
+
+		/// <summary>Makes the prestressing data of a design member, not yet attached to it.</summary>
+		public GALVENO.Services.Prestress.IPrestressedAttribute CreatePrestressedAttribute()
+		{
+			return new GALVENO.Services.Prestress.PrestressedAttribute();
+		}
+
+		/// <summary>Makes a design member's construction stage for the model's stage, of no combination yet.</summary>
+		public GALVENO.Services.Prestress.IDesignMemberConstructionStage CreateDesignMemberConstructionStage(SyneLin.StructModel.Libraries.ConstructionStage.IConstructionStage stage)
+		{
+			return new GALVENO.Services.Prestress.DesignMemberConstructionStage(stage);
+		}
 	}
 }

@@ -8,7 +8,7 @@ namespace CI.Common.CheckMember
 	/// A member as it is designed: the 1D members of the model that it is made of, in order.
 	/// </summary>
 	[Serializable]
-	public class DesignMember : ElementBase, IDesignMember
+	public class DesignMember : GALVENO.StructModel.StructuralElements.ElementWithAttributes, IDesignMember
 	{
 		/// <inheritdoc/>
 		public IList<IModelItem> Members { get; } = new List<IModelItem>();

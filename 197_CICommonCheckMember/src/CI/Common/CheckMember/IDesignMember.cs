@@ -4,9 +4,10 @@ using CI.DataModel;
 namespace CI.Common.CheckMember
 {
 	/// <summary>
-	/// A member as it is designed: the 1D members of the model that it is made of, in order.
+	/// A member as it is designed: the 1D members of the model that it is made of, in order, and
+	/// the data other services attach to it (its attributes).
 	/// </summary>
-	public interface IDesignMember : IModelItem
+	public interface IDesignMember : IModelItem, IMemberAttributes
 	{
 		/// <summary>Gets the members the design member is made of.</summary>
 		IList<IModelItem> Members { get; }
