@@ -62,6 +62,9 @@ namespace GALVENO.StructModel
 		/// <summary>Gets the model's dangerous combinations, kept until its results change.</summary>
 		GALVENO.StructModel.Loading.DangerousCombiProvider GetDangerousCombiProvider();
 
+		/// <summary>Gets the model's user-defined internal forces, kept until its results change.</summary>
+		GALVENO.StructModel.Loading.UserDefinedInternalForcesProvider GetUserDefinedInternalForcesProvider();
+
 		/// <summary>Drops the dangerous combinations found so far.</summary>
 		void DisposeDangerousCombiProvider();
 

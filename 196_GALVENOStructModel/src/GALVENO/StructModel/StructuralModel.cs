@@ -14,6 +14,8 @@ namespace GALVENO.StructModel
 	{
 		private GALVENO.StructModel.Loading.DangerousCombiProvider dangerousCombiProvider;
 
+		private GALVENO.StructModel.Loading.UserDefinedInternalForcesProvider userDefinedInternalForcesProvider;
+
 		/// <summary>
 		/// Initializes a new instance of the <see cref="StructuralModel"/> class, empty.
 		/// </summary>
@@ -129,6 +131,12 @@ namespace GALVENO.StructModel
 		public GALVENO.StructModel.Loading.DangerousCombiProvider GetDangerousCombiProvider()
 		{
 			return this.dangerousCombiProvider ?? (this.dangerousCombiProvider = new GALVENO.StructModel.Loading.DangerousCombiProvider());
+		}
+
+		/// <inheritdoc/>
+		public GALVENO.StructModel.Loading.UserDefinedInternalForcesProvider GetUserDefinedInternalForcesProvider()
+		{
+			return this.userDefinedInternalForcesProvider ?? (this.userDefinedInternalForcesProvider = new GALVENO.StructModel.Loading.UserDefinedInternalForcesProvider());
 		}
 
 		/// <inheritdoc/>

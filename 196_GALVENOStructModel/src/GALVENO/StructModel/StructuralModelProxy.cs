@@ -89,6 +89,12 @@ namespace GALVENO.StructModel
 		}
 
 		/// <inheritdoc/>
+		public GALVENO.StructModel.Loading.UserDefinedInternalForcesProvider GetUserDefinedInternalForcesProvider()
+		{
+			return this.structModel.GetUserDefinedInternalForcesProvider();
+		}
+
+		/// <inheritdoc/>
 		public void DisposeDangerousCombiProvider()
 		{
 			this.structModel.DisposeDangerousCombiProvider();
