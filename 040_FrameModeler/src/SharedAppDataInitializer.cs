@@ -1,4 +1,5 @@
 using SyneLin;
+using SyneLin.IdeaProject;
 using SyneLin.MPRL;
 using SyneLin.WsBase;
 using SyneLin.WsBase.DataProvider;
