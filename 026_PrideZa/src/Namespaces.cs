@@ -22,3 +22,7 @@ namespace PrideZa.SettingsUI.ViewModels.Behavior
 namespace PrideZa.ViewModels.Ribbon
 {
 }
+
+namespace ValroTra.Module.ViewModel
+{
+}

@@ -435,5 +435,61 @@ namespace SyneLin.WsBase
             DE.Instance.Data.TryGetValue(867, out ul);
             return (ul ?? string.Empty).ToString();
             }
+                // The start's steps that a program's App calls (026's checkbot): the container, the main page,
+        // the shell's view model, ribbon and commands, and the start's log lines.
+        protected static Unity.IUnityContainer GetUnityContainer(IContainerProvider containerProvider)
+            {
+            return containerProvider.GetContainer();
+            }
+
+        protected static SyneLin.PlugIn.Framework.MainPage3 CreateDefaultMainView(Unity.IUnityContainer container, SyneLin.PlugIn.Framework.MainPageSetup setup)
+            {
+            return new SyneLin.PlugIn.Framework.MainPage3(container, setup);
+            }
+
+        protected static void SetMainViewModel(SyneLin.WsBase.PlugIn.Framework.ShellViewModelBase viewModel, SyneLin.WsCommon.PrideZaFolderSetInfo folderSetInfo)
+            {
+            viewModel.SetPrideZaFolderSetInfo(folderSetInfo);
+            }
+
+        protected static void InitializeCommandAggregator(SyneLin.WsBase.PlugIn.Framework.ShellViewModelBase viewModel, string appId)
+            {
+            viewModel.StoredIdeaServiceAppId = appId;
+            }
+
+        protected static void CreateRibbon(PrideZa.MainAppUI.Shell.Shell shell, SyneLin.WsBase.PlugIn.Framework.ShellViewModelBase viewModel)
+            {
+            shell.DataContext = viewModel;
+            }
+
+        protected static void InitCommands(PrideZa.MainAppUI.Shell.Shell shell, SyneLin.PlugIn.Framework.MainPage3 mainPage)
+            {
+            shell.ShellControl.Content = mainPage;
+            }
+
+        /// <summary>
+        /// Marks the running program as the checkbot (SubApp "cbt").
+        /// </summary>
+        protected static void StartCheckbotService(ApplicationBase app)
+            {
+            SubApp = CheckbotName;
+            SharedAppData.SubApp = CheckbotName;
+            }
+
+        protected static void LogInfo(IIdeaLogger logger, string message, params object[] args)
+            {
+            logger.LogInformation(message, args);
+            }
+
+        protected static void LogDebug(IIdeaLogger logger, string message, params object[] args)
+            {
+            logger.LogDebug(message, args);
+            }
+
+        protected static void LogException(IIdeaLogger logger, string message, Exception exception, params object[] args)
+            {
+            logger.LogError(message, args);
+            logger.LogError(exception);
+            }
         }
     }

@@ -44,5 +44,15 @@ namespace SyneLin.PlugIn.Framework
 		public string DefaultController { get; set; }
 
 		public string IndexPage { get; set; }
+
+		/// <summary>
+		/// The product's name, the folder its settings are kept in and the controller the page starts
+		/// (an assembly-qualified type name).
+		/// </summary>
+		public string ProductName { get; set; }
+
+		public string AppSettings { get; set; }
+
+		public string MainController { get; set; }
 	}
 }
