@@ -1,0 +1,157 @@
+using System;
+using System.IO;
+using GALVENO.Services.Common;
+using SyneLin.MPRL;
+using SyneLin.OpenModel.Message;
+
+namespace SyneLin.Wizard
+{
+    /// <summary>
+    /// The data of a BIM import wizard: the import settings and the open model's creator, the
+    /// structural model made from them (Base.resultStructure), the project it goes into and the
+    /// file it is written to (Workbench.NewProjectFileName).
+    /// </summary>
+    public class BIMWizardVM : IDisposable
+    {
+        /// <summary>
+        /// Makes the open model (IOM) that the wizard imports, as the settings describe it.
+        /// </summary>
+        public delegate void CreateIOM(IIOMSettings settings, IDEAProgress progress);
+
+        private readonly IStructModelGenerator modelGenerator;
+
+        public BIMWizardVM(IServiceInputParam inputParam, SyneLin.IdeaProject.IdeaProject ideaProj, int partIndex, IStructModelGenerator modelGenerator, string structProjectFileName)
+        {
+            this.Base = new BIMWizardBase { resultStructure = inputParam };
+            this.IdeaProject = ideaProj;
+            this.PartIndex = partIndex;
+            this.modelGenerator = modelGenerator;
+            this.StructProjectFileName = structProjectFileName;
+            this.Workbench = new BIMWizardWorkbench();
+            this.IIOMSettings = new IOMSettings();
+            this.IsInteractive = true;
+        }
+
+        public BIMWizardBase Base { get; }
+
+        public BIMWizardWorkbench Workbench { get; }
+
+        public BIMWizardController Wizard { get; set; }
+
+        public CreateIOM myCreateIOM { get; set; }
+
+        public IIOMSettings IIOMSettings { get; set; }
+
+        public SyneLin.IdeaProject.IdeaProject IdeaProject { get; set; }
+
+        public IMprlManager Mprl { get; set; }
+
+        public int PartIndex { get; }
+
+        public string StructProjectFileName { get; }
+
+        /// <summary>
+        /// The import settings handed to the model generator.
+        /// </summary>
+        public object ConImportSettings { get; set; }
+
+        public GALVENO.CountryCode MemberCountry { get; private set; }
+
+        public bool IsInteractive { get; set; }
+
+        public bool OverwriteExisting { get; set; }
+
+        public bool OverwriteExistProjectFile { get; set; }
+
+        public int TheProgress { get; set; }
+
+        public string ProgressHeader { get; set; }
+
+        /// <summary>
+        /// Names of the members of the structural model, as LoadMembers read them.
+        /// </summary>
+        public System.Collections.Generic.List<GALVENO.StructModel.Structure.IMember1D> Members { get; } = new System.Collections.Generic.List<GALVENO.StructModel.Structure.IMember1D>();
+
+        /// <summary>
+        /// Sets the design code of the members: the wizard's own and the one the IOM is made for.
+        /// </summary>
+        public void ModifyMemberCountry(GALVENO.CountryCode country)
+        {
+            this.MemberCountry = country;
+            SyneLin.OpenModel.CountryCode omCode;
+            if (this.IIOMSettings != null && Enum.TryParse(country.ToString(), out omCode))
+            {
+                this.IIOMSettings.CountryCode = omCode;
+            }
+        }
+
+        /// <summary>
+        /// The project the structural model goes into; its model becomes the wizard's model.
+        /// </summary>
+        public void AttachProject(SyneLin.IdeaProject.IdeaProject project)
+        {
+            this.IdeaProject = project;
+            if (project != null && project.ServiceInputParam != null)
+            {
+                this.Base.resultStructure = project.ServiceInputParam;
+            }
+        }
+
+        /// <summary>
+        /// Imports the IOM file of the settings through the model generator into a structural
+        /// model; true when one was made.
+        /// </summary>
+        public bool CreateServiceInputParam(IDEAProgress progress)
+        {
+            if (this.modelGenerator == null)
+            {
+                return this.Base.resultStructure != null;
+            }
+            string source = this.IIOMSettings.FileName;
+            string workingPath = Path.GetDirectoryName(source);
+            IServiceInputParam param = null;
+            this.modelGenerator.Import(workingPath, source, this.Mprl, this.ConImportSettings, ref param);
+            if (param == null)
+            {
+                return false;
+            }
+            this.Base.resultStructure = param;
+            if (this.IdeaProject != null)
+            {
+                this.IdeaProject.ServiceInputParam = param;
+            }
+            progress?.Report(new IDEAProgressReport { CurrentProgressAmount = 100 });
+            return true;
+        }
+
+        public bool CreateStructuralModel(IDEAProgress progress)
+        {
+            return this.Wizard.CreateStructuralModel(progress);
+        }
+
+        public SyneLin.Controls.Wizard CreateWizardWindow(IntPtr owner, Action<SyneLin.Controls.WizardArgs> onClose)
+        {
+            return this.Wizard.CreateWizardWindow(owner, onClose);
+        }
+
+        /// <summary>
+        /// Reads the members of the structural model into Members.
+        /// </summary>
+        public void LoadMembers()
+        {
+            this.Members.Clear();
+            var model = this.Base.resultStructure?.StructuralModel;
+            if (model == null)
+            {
+                return;
+            }
+            this.Members.AddRange(model.GetContainer<GALVENO.StructModel.Structure.IMember1D>());
+        }
+
+        public void Dispose()
+        {
+            this.Wizard = null;
+            this.Base.resultStructure = null;
+        }
+    }
+}
