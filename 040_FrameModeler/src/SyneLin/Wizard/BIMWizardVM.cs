@@ -78,10 +78,21 @@ namespace SyneLin.Wizard
         public void ModifyMemberCountry(GALVENO.CountryCode country)
         {
             this.MemberCountry = country;
-            SyneLin.OpenModel.CountryCode omCode;
-            if (this.IIOMSettings != null && Enum.TryParse(country.ToString(), out omCode))
+            if (this.IIOMSettings == null)
             {
-                this.IIOMSettings.CountryCode = omCode;
+                return;
+            }
+            // A code can have several names (EC and ECEN); the IOM's code is the one under any of them.
+            foreach (string name in Enum.GetNames(typeof(GALVENO.CountryCode)))
+            {
+                SyneLin.OpenModel.CountryCode omCode;
+                if ((GALVENO.CountryCode)Enum.Parse(typeof(GALVENO.CountryCode), name) == country
+                    && Enum.IsDefined(typeof(SyneLin.OpenModel.CountryCode), name)
+                    && Enum.TryParse(name, out omCode))
+                {
+                    this.IIOMSettings.CountryCode = omCode;
+                    return;
+                }
             }
         }
 
