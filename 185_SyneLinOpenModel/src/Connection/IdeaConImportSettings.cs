@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using System.Xml.Serialization;
 
 namespace SyneLin.OpenModel.Connection
@@ -29,5 +31,19 @@ namespace SyneLin.OpenModel.Connection
 		public string TopologyCode { get; set; }
 		public string projectFile { get; set; }
 		public string filename { get; set; }
+
+		/// <summary>
+		/// Ids of the members (lines) that the import wizard made, as CheckCreatedLines took them.
+		/// </summary>
+		public List<int> CreatedLines { get; set; } = new List<int>();
+
+		/// <summary>
+		/// Takes the lines that the wizard made into the settings, each once and in order of id;
+		/// none when the wizard reports none.
+		/// </summary>
+		public void CheckCreatedLines(IEnumerable<int> createdLines)
+		{
+			this.CreatedLines = createdLines == null ? new List<int>() : createdLines.Distinct().OrderBy(id => id).ToList();
+		}
 	}
 }

@@ -73,6 +73,12 @@ namespace SyneLin.Wizard
         public System.Collections.Generic.List<GALVENO.StructModel.Structure.IMember1D> Members { get; } = new System.Collections.Generic.List<GALVENO.StructModel.Structure.IMember1D>();
 
         /// <summary>
+        /// Ids of the members (lines) that the wizard's import made: those of the imported model
+        /// that the model it replaced did not hold. The import settings take them (CheckCreatedLines).
+        /// </summary>
+        public System.Collections.Generic.List<int> CreatedLines { get; } = new System.Collections.Generic.List<int>();
+
+        /// <summary>
         /// Sets the design code of the members: the wizard's own and the one the IOM is made for.
         /// </summary>
         public void ModifyMemberCountry(GALVENO.CountryCode country)
@@ -118,6 +124,7 @@ namespace SyneLin.Wizard
             {
                 return this.Base.resultStructure != null;
             }
+            var before = new System.Collections.Generic.HashSet<int>(MemberIds(this.Base.resultStructure));
             string source = this.IIOMSettings.FileName;
             string workingPath = Path.GetDirectoryName(source);
             IServiceInputParam param = null;
@@ -127,12 +134,33 @@ namespace SyneLin.Wizard
                 return false;
             }
             this.Base.resultStructure = param;
+            this.CreatedLines.Clear();
+            foreach (int id in MemberIds(param))
+            {
+                if (!before.Contains(id))
+                {
+                    this.CreatedLines.Add(id);
+                }
+            }
             if (this.IdeaProject != null)
             {
                 this.IdeaProject.ServiceInputParam = param;
             }
             progress?.Report(new IDEAProgressReport { CurrentProgressAmount = 100 });
             return true;
+        }
+
+        private static System.Collections.Generic.IEnumerable<int> MemberIds(IServiceInputParam param)
+        {
+            var model = param?.StructuralModel;
+            if (model == null)
+            {
+                yield break;
+            }
+            foreach (var member in model.GetContainer<GALVENO.StructModel.Structure.IMember1D>())
+            {
+                yield return member.Id;
+            }
         }
 
         public bool CreateStructuralModel(IDEAProgress progress)
