@@ -1,7 +1,9 @@
+using System.Linq;
 using GALVENO;
 using GALVENO.Imports;
 using GALVENO.Services.Common;
 using GALVENO.StructModel;
+using GALVENO.StructModel.Loading;
 using GALVENO.StructModel.Structure;
 using SyneLin.MPRL;
 using SyneLin.OpenModel.Connection;
@@ -54,6 +56,45 @@ namespace Tests
 
             Assert.Equal(new[] { 2, 3 }, importSettings.CreatedLines);
             Assert.Equal(3, vm.Members.Count);
+        }
+
+        // 120's connection from RFEM: the wizard's model goes into the project that has none yet,
+        // and the members are read from it.
+        [Fact]
+        public void InitIdeaProject_GivesTheWizardsModelToAnEmptyProject()
+        {
+            var model = new StructuralModel();
+            model.ContainerStorage.GetContainer<IMember1D>().Add(new Member1D { Name = "B1" });
+            model.ContainerStorage.GetContainer<IMember1D>().Add(new Member1D { Name = "C1" });
+            var input = new ServiceInputData { StructuralModel = model };
+            var project = new SyneLin.IdeaProject.IdeaProject(new SyneLin.MprlManager.MprlManager());
+            var host = new BIMWizardVMConnection(input, project, 0, null, null);
+            host.Controler = new BIMWizardController(host, IDEAStructureType.IDEAConModel, null, null);
+
+            host.InitIdeaProject();
+
+            Assert.Same(input, project.ServiceInputParam);
+            Assert.Equal(2, host.Members.Count);
+        }
+
+        // 026's DefineLoads: the load wizard reads the load cases of the project's model.
+        [Fact]
+        public void LoadWizard_ReadsTheLoadCasesOfTheProjectsModel()
+        {
+            var model = new StructuralModel();
+            model.ContainerStorage.GetContainer<ILoadCase>().Add(new LoadCase { Name = "LC1" });
+            model.ContainerStorage.GetContainer<ILoadCase>().Add(new LoadCase { Name = "LC2" });
+            var project = new SyneLin.IdeaProject.IdeaProject(new SyneLin.MprlManager.MprlManager())
+            {
+                ServiceInputParam = new ServiceInputData { StructuralModel = model }
+            };
+            var wizard = new BIMWizardVMLoad(null, null, 0, null, null);
+            wizard.SetProject(project);
+            wizard.Initialize(project);
+
+            wizard.LoadData();
+
+            Assert.Equal(new[] { "LC1", "LC2" }, wizard.LoadCases.Select(c => c.Name));
         }
 
         // What the analysis program's generator makes of its IOM: a model of three members.
