@@ -17,6 +17,7 @@ using CI.Common.CalculationControl;
 using GALVENO.StructModel.Libraries.Material.ECEN;
 using CI.CalcServices.Servises.ConcSectionCalcService.Ec2;
 using Xunit;
+using CalculationType = GALVENO.Results.Checks.CalculationType;
 
 namespace Tests
 {
