@@ -8,6 +8,10 @@ namespace CI.Analytics.Types
 {
 }
 
+namespace CI.ProjectData.Events
+{
+}
+
 namespace CI.ApplicationServices.MainProject
 {
 }
