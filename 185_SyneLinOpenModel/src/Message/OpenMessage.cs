@@ -41,6 +41,14 @@ namespace SyneLin.OpenModel.Message
 			return new OpenMessage(number, openObject, description, text, openObject2);
 		}
 
+		/// <summary>
+		/// A message about one property of an object: the property's name as the description.
+		/// </summary>
+		public static OpenMessage CreateMessage(MessageNumber number, OpenObject openObject, string propertyName, string text)
+		{
+			return new OpenMessage(number, openObject, propertyName, text, null);
+		}
+
 		public static OpenMessage CreateError(MessageNumber number, OpenObject openObject = null, string description = null)
 		{
 			return new OpenMessage(number, openObject, description, description, null);
