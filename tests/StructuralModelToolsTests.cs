@@ -150,5 +150,42 @@ namespace Tests
 			Assert.Null(XMLImportTools.GetEnumNames(ns, def, "8"));
 			Assert.Same(def, XMLImportTools.GetContainerDef(ns, new System.Xml.Linq.XElement("root", def), "beam"));
 		}
+			// A member's reinforced regions: a stirrup run at 2..6 m of an 8 m member becomes
+		// 0.25..0.75 of it, and where it meets a bar run over the member's second half the
+		// reinforcement overlaps at 0.5..0.75.
+		[Fact]
+		public void RegionsAlongMemberAreMadeRelativeAndMerged()
+		{
+			var stirrups = new Reinforcement3DOperations.ReinforcedSectionRegionRebarStirrups();
+			stirrups.SetData(false, 6.0, 2.0);
+			stirrups.SetIncreasing();
+			stirrups.SetRelative(8.0);
+			Assert.Equal(0.25, stirrups.StartPosition, 9);
+			Assert.Equal(0.75, stirrups.EndPosition, 9);
+
+			var bars = new Reinforcement3DOperations.ReinforcedSectionRegionRebarSingle();
+			bars.SetData(true, 0.5, 1.0);
+			var both = stirrups.MergeWithExisting(bars);
+			Assert.True(both.Relative);
+			Assert.Equal(0.5, both.StartPosition, 9);
+			Assert.Equal(0.75, both.EndPosition, 9);
+
+			var end = new Reinforcement3DOperations.ReinforcedSectionRegionPosition(0, 0.0, null);
+			end.SetEndPosition(both);
+			Assert.Equal(0.75, end.Position, 9);
+			Assert.Same(both, end.Parent);
+			Assert.True(end.IsEndPosition());
+			Assert.False(end.IsStartPosition());
+		}
+
+		// Regions that only touch share nothing, and a relative region can't be merged with an
+		// absolute one.
+		[Fact]
+		public void RegionMergeRefusesTouchingAndMixedRegions()
+		{
+			var first = new Reinforcement3DOperations.ReinforcedSectionRegionBase(false, 0.0, 2.0);
+			Assert.Null(first.MergeWithExisting(new Reinforcement3DOperations.ReinforcedSectionRegionBase(false, 2.0, 5.0)));
+			Assert.Throws<InvalidOperationException>(() => first.MergeWithExisting(new Reinforcement3DOperations.ReinforcedSectionRegionBase(true, 0.0, 0.5)));
+		}
 	}
 }
