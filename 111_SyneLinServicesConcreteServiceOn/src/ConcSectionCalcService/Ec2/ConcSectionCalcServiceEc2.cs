@@ -71,6 +71,19 @@ namespace CI.CalcServices.Servises.ConcSectionCalcService.Ec2
 			});
 		}
 
+		/// <summary>
+		/// The capacity check values (6.1) of a reinforced section under the ULS combinations of an
+		/// extreme: the design forces' share of the forces the section resists on their ray.
+		/// </summary>
+		public static IList<double> UltimateCheckValues(GALVENO.Services.Concrete.ReinforcedSection.IReinforcedSection reinfSection, ISectionExtremeBase extreme, GALVENO.Services.Setup.ICalculationSetup concreteSetup)
+		{
+			var setup = concreteSetup as ConcSetupEc2 ?? new ConcSetupEc2();
+			var loads = (extreme as StandardSectionExtreme)?.Setup.InputLoads ?? new List<InputLoad>();
+			var model = new SectionFibreModel(reinfSection);
+			var section = new SectionMaterials(model, (IMatConcreteECEN)model.Concrete, setup);
+			return Loads(loads, new[] { CombinationType.ULS, CombinationType.Fundamental }, LoadType.Reinforcement).Select(l => section.Capacity(l.Item2, l.Item1).CheckValue).ToList();
+		}
+
 		/// <summary>wmax of EN 1992-1-1 Table 7.1N for reinforced members (quasi-permanent loading).</summary>
 		private static double MaxCrackWidth(ExposureClassEc2 exposureClass)
 		{
