@@ -34,6 +34,26 @@ namespace GALVENO.Concrete.SingleCheckProject.Builder
 		public InternalForce InternalForce { get; }
 
 		/// <summary>Gets or sets the forces for the reinforcement (null: none of their own).</summary>
+		public double CodeValueOne { get; set; } = -1;
+
+		public double CodeValueTwo { get; set; } = -1;
+
+		public double MuTopLeftConcrete { get; set; }
+
+		public double MuTopRightConcrete { get; set; }
+
+		public double MuBottomLeftConcrete { get; set; }
+
+		public double MuBottomRightConcrete { get; set; }
+
+		public double MuTopLeftRebar { get; set; }
+
+		public double MuTopRightRebar { get; set; }
+
+		public double MuBottomLeftRebar { get; set; }
+
+		public double MuBottomRightRebar { get; set; }
+
 		public InternalForce InternalForceReinforcement { get; set; }
 
 		/// <summary>Gets or sets the forces added to those for the reinforcement.</summary>
