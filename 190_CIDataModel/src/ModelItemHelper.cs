@@ -5,6 +5,12 @@ namespace CI.DataModel
 	/// </summary>
 	public static class ModelItemHelper
 	{
+		/// <summary>Returns the id the item was kept under, by which the solver's results index it.</summary>
+		public static int InitId(this IModelItem item)
+		{
+			return item.Id;
+		}
+
 		/// <summary>Returns a copy of the item that shares its values, as the item's own <see cref="ICopyable"/> makes it.</summary>
 		public static T CreateShallowCopy<T>(this T item)
 			where T : class

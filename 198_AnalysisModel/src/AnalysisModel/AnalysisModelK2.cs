@@ -40,6 +40,19 @@ namespace AnalysisModel
 		/// </summary>
 		public string WorkingDirectory { get; private set; }
 
+		public string ResultsPath
+		{
+			get
+			{
+				if (WorkingDirectory == null)
+				{
+					return null;
+				}
+
+				return WorkingDirectory.EndsWith(Path.DirectorySeparatorChar.ToString()) ? WorkingDirectory : WorkingDirectory + Path.DirectorySeparatorChar;
+			}
+		}
+
 		/// <summary>
 		/// A model kept in the folder, which is made when missing.
 		/// </summary>

@@ -28,6 +28,11 @@ namespace AnalysisModel
 
 		ISolverStatus SolverStatus { get; set; }
 
+		/// <summary>
+		/// The folder the solver writes the model's results in, ending with a separator; null for a model held in memory only.
+		/// </summary>
+		string ResultsPath { get; }
+
 		IList<IPoint3D> GetNodes();
 
 		IList<ISolverLoadCase> GetSolverLoadCases();
