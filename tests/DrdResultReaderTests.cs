@@ -50,6 +50,8 @@ namespace Tests
 				Assert.Empty(reader.ReadGroups(8));
 				reader.Close();
 			}
+
+			Directory.Delete(model.WorkingDirectory, true);
 		}
 
 		// A node's reactions, one block of six values per load increment after the node's offset in
@@ -71,6 +73,8 @@ namespace Tests
 				Assert.Equal(60f, nodes[1].GetValue(5));
 				Assert.Empty(reader.GetResultsById(6));
 			}
+
+			Directory.Delete(model.WorkingDirectory, true);
 		}
 	}
 }
