@@ -38,8 +38,8 @@ namespace Tests
 		public void GroupReaderReadsTheOptimisedAreaOfAGroup()
 		{
 			var model = ModelInNewFolder();
-			WriteLongs(Path.Combine(model.ResultsPath, "results.i41"), new long[] { 2, 0, 7, 0, 9, 4 });
-			WriteFloats(Path.Combine(model.ResultsPath, "results.r41"), 0, new[] { 2.5f, 0.75f });
+			WriteLongs(Path.Combine(model.ResultsPath, "index.41"), new long[] { 2, 0, 7, 0, 9, 4 });
+			WriteFloats(Path.Combine(model.ResultsPath, "val.41"), 0, new[] { 2.5f, 0.75f });
 
 			using (var reader = new ResultGroupReader(ResultGroupReader.ResultType.OptimizedArea, model))
 			{
@@ -60,7 +60,7 @@ namespace Tests
 		public void NodeReaderReadsTheReactionsOfEachIncrement()
 		{
 			var model = ModelInNewFolder();
-			string file = Path.Combine(model.ResultsPath, "results.r02");
+			string file = Path.Combine(model.ResultsPath, "val.2");
 			WriteLongs(file, new long[] { 1, 2, 5, 32 });
 			WriteFloats(file, 32, new float[] { 1, 2, 3, 4, 5, 6, 10, 20, 30, 40, 50, 60 });
 

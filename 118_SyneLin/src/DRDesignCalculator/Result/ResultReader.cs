@@ -12,11 +12,6 @@ namespace SyneLin.DRDesignCalculator.Result
 	/// </summary>
 	public abstract class ResultReader : IDisposable
 	{
-		/// <summary>
-		/// The stem of the result files in the results folder; a file's kind is its extension.
-		/// </summary>
-		private const string ResultsFileStem = "results";
-
 		private readonly int numberIncrement;
 		private bool disposed;
 
@@ -49,20 +44,21 @@ namespace SyneLin.DRDesignCalculator.Result
 		}
 
 		/// <summary>
-		/// The stem of the result files of the analysis model.
+		/// The folder of the analysis model's result files.
 		/// </summary>
 		protected static string CalcDataStorageFile(IAnalysisModel analysisModel)
 		{
-			return Path.Combine(analysisModel.ResultsPath ?? string.Empty, ResultsFileStem);
+			return analysisModel.ResultsPath ?? string.Empty;
 		}
 
 		/// <summary>
-		/// The file of one result kind (the solver's section number), as the solver names it: the
-		/// stem and ".rNN".
+		/// The values file of one result kind (the solver's section number) in the results folder,
+		/// named as <see cref="DataReader"/> names its values files ("val." and the kind); a node
+		/// reader finds its index at the file's start.
 		/// </summary>
-		protected static string CreateDataStorerFileName(string storageFile, int section)
+		protected static string CreateDataStorerFileName(string storageFolder, int section)
 		{
-			return storageFile + ".r" + section.ToString("00", CultureInfo.InvariantCulture);
+			return Path.Combine(storageFolder ?? string.Empty, "val." + section.ToString(CultureInfo.InvariantCulture));
 		}
 
 		/// <summary>
@@ -70,15 +66,16 @@ namespace SyneLin.DRDesignCalculator.Result
 		/// </summary>
 		protected static string ConstructBlockFilePath(string resultsPath, int storageType)
 		{
-			return CreateDataStorerFileName(Path.Combine(resultsPath ?? string.Empty, ResultsFileStem), storageType);
+			return CreateDataStorerFileName(resultsPath, storageType);
 		}
 
 		/// <summary>
-		/// The index file (item id and position in the block file) of a result kind in the results folder.
+		/// The index file (item id and position in the block file) of a result kind in the results
+		/// folder, named as <see cref="DataReader"/> names its index files ("index." and the kind).
 		/// </summary>
 		protected static string ConstructTypeLinkedFilePath(string resultsPath, int storageType)
 		{
-			return Path.Combine(resultsPath ?? string.Empty, ResultsFileStem) + ".i" + storageType.ToString("00", CultureInfo.InvariantCulture);
+			return Path.Combine(resultsPath ?? string.Empty, "index." + storageType.ToString(CultureInfo.InvariantCulture));
 		}
 
 		/// <summary>
