@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using GALVENO.Analysis;
+
 namespace GALVENO.Services.Concrete.SectionModel
 {
 	/// <summary>
@@ -5,5 +8,10 @@ namespace GALVENO.Services.Concrete.SectionModel
 	/// </summary>
 	public interface IReinforcedSectModel
 	{
+		/// <summary>Gets the kind of model (ultimate, serviceability, ...) it was made for.</summary>
+		ReinfSectModelType ModelType { get; }
+
+		/// <summary>Gets the models of the section's components.</summary>
+		IList<ISectCompModel> SectCompModels { get; }
 	}
 }

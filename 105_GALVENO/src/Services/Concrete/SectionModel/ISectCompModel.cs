@@ -5,5 +5,7 @@ namespace GALVENO.Services.Concrete.SectionModel
 	/// </summary>
 	public interface ISectCompModel
 	{
+		/// <summary>Gets what the component is (concrete, reinforcement, ...).</summary>
+		CssCompModelAttribute CompModelAttribute { get; }
 	}
 }
