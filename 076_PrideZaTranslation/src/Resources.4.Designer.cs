@@ -1477,5 +1477,11 @@ namespace PrideZa.Translation {
                 return ResourceManager.GetString("NumberAllowedActivationsExceededFailedProducts", resourceCulture);
             }
         }
+
+        public static string SupportInNode {
+            get {
+                return ResourceManager.GetString("SupportInNode", resourceCulture);
+            }
+        }
     }
 }

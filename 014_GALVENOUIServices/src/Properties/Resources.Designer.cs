@@ -890,5 +890,10 @@ namespace GALVENO.UI.Services.Properties {
             }
         }
 
+        public static string DesignMember {
+            get {
+                return ResourceManager.GetString("DesignMember", resourceCulture);
+            }
+        }
     }
 }
