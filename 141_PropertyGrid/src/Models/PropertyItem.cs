@@ -1,6 +1,5 @@
 namespace PropertyGrid.Models
 {
-    extern alias WsLibCss;
 
     using System;
     using System.Collections.Generic;
