@@ -3,3 +3,13 @@
 namespace GALVENO.StructModel.Core
 {
 }
+
+namespace Common.Controls.ViewModels
+{
+}
+
+// IdeaBasicSelectorItem's "using Material;" (inside PropertyGrid.Models.PropertyItemModels; a global
+// Material namespace would clash with the type Material that other parts name).
+namespace PropertyGrid.Models.PropertyItemModels.Material
+{
+}

@@ -1,9 +1,6 @@
 namespace PropertyGrid.Models.PropertyItemModels
 {
-    extern alias CsObjects;
-    extern alias WsLibCss;
-    using CsObjects::CI.DataModel;
-    using CsObjects::GALVENO.StructModel.Libraries.Material;
+    using GALVENO.StructModel.Libraries.Material;
 using CI.DataModel;
     using Common.Controls.ViewModels;
     using SyneLin;
