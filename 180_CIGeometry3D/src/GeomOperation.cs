@@ -216,7 +216,7 @@ namespace CI.Geometry3D
 		/// <summary>
 		/// The 3D point of the plane z = 0 for a 2D point.
 		/// </summary>
-		public static IPoint3D To3D_XY(System.Windows.Point point) => new Point3D(point.X, point.Y, 0.0);
+		public static Media3D.Point3D To3D_XY(System.Windows.Point point) => new Media3D.Point3D(point.X, point.Y, 0.0);
 
 		public static IPoint3D Clone(this IPoint3D point)
 		{

@@ -104,6 +104,19 @@ namespace CI.Geometry3D
 			return new Vector3D(Vector3D.DotProduct(vectorInGcs, AxisX), Vector3D.DotProduct(vectorInGcs, AxisY), Vector3D.DotProduct(vectorInGcs, AxisZ));
 		}
 
+		/// <summary>The same transforms for WPF points (the CAD links compute in them).</summary>
+		public System.Windows.Media.Media3D.Point3D TransformToGCS(System.Windows.Media.Media3D.Point3D pointInLcs)
+		{
+			IPoint3D p = TransformToGCS(new Point3D(pointInLcs.X, pointInLcs.Y, pointInLcs.Z));
+			return new System.Windows.Media.Media3D.Point3D(p.X, p.Y, p.Z);
+		}
+
+		public System.Windows.Media.Media3D.Point3D TransformToLCS(System.Windows.Media.Media3D.Point3D pointInGcs)
+		{
+			IPoint3D p = TransformToLCS(new Point3D(pointInGcs.X, pointInGcs.Y, pointInGcs.Z));
+			return new System.Windows.Media.Media3D.Point3D(p.X, p.Y, p.Z);
+		}
+
 		public IPoint3D Multiply(IPoint3D pointInLcs) => TransformToGCS(pointInLcs);
 
 		public Vector3D Multiply(Vector3D vectorInLcs) => TransformToGCS(vectorInLcs);

@@ -48,6 +48,10 @@ namespace CI.Geometry2D
 
 		public Point StartPoint { get; set; }
 
+		/// <summary>The start point's coordinates one by one (the CAD links set them so).</summary>
+		public double StartX { get => StartPoint.X; set => StartPoint = new Point(value, StartPoint.Y); }
+		public double StartY { get => StartPoint.Y; set => StartPoint = new Point(StartPoint.X, value); }
+
 		public IList<ISegment2D> Segments => segments;
 
 		public bool IsClosed => segments.Count > 0 && (segments[segments.Count - 1].EndPoint - StartPoint).Length < Tolerance;

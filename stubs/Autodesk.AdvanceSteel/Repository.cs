@@ -18,6 +18,7 @@ namespace ASDataObjects.AstorBase
         public double? FCd { get; set; }
         public double? FCt { get; set; }
         public double? M0 { get; set; }
+        public double? weight { get; set; }
     }
 }
 

@@ -18,7 +18,7 @@ namespace Autodesk.AdvanceSteel.ConstructionTypes
         public bool GetIsLCS() => CCSBaseBeam != null;
     }
 
-    public abstract class AtomicElement : ConstructionElement
+    public abstract class AtomicElement : MainAlias
     {
         public string Material { get; set; } = "";
         public eAssemblyLocation AssemblyLocation { get; set; }
@@ -45,10 +45,10 @@ namespace Autodesk.AdvanceSteel.ConstructionTypes
 
     public class UserAutoConstructionObject : FilerObject
     {
-        public List<FilerObject> Drivers { get; } = new List<FilerObject>();
+        public List<ObjectId> Drivers { get; } = new List<ObjectId>();
         public List<FilerObject> CreatedObjects { get; } = new List<FilerObject>();
         public Autodesk.AdvanceSteel.Geometry.Point3d CenterPoint { get; set; } = new Autodesk.AdvanceSteel.Geometry.Point3d();
-        public IEnumerable<ObjectId> InputObjectIds => Drivers.Select(d => d.ObjectId).ToList();
+        public IEnumerable<ObjectId> InputObjectIds => Drivers.ToList();
         public override eObjectType Type() => eObjectType.kUserAutoConstructionObject;
     }
 }

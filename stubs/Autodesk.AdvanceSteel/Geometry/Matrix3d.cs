@@ -29,6 +29,27 @@ namespace Autodesk.AdvanceSteel.Geometry
             origin = o; xAxis = x; yAxis = y; zAxis = z;
         }
 
+        /// <summary>Turns this transform into its inverse (in place) and returns it.</summary>
+        public Matrix3d GetInverse()
+        {
+            double a = m[0, 0], b = m[0, 1], c = m[0, 2], d = m[1, 0], e = m[1, 1], f = m[1, 2], g = m[2, 0], h = m[2, 1], i = m[2, 2];
+            double det = a * (e * i - f * h) - b * (d * i - f * g) + c * (d * h - e * g);
+            if (det == 0) throw new System.InvalidOperationException("The transform has no inverse.");
+            var r = new[,]
+            {
+                { (e * i - f * h) / det, (c * h - b * i) / det, (b * f - c * e) / det },
+                { (f * g - d * i) / det, (a * i - c * g) / det, (c * d - a * f) / det },
+                { (d * h - e * g) / det, (b * g - a * h) / det, (a * e - b * d) / det },
+            };
+            double tx = m[0, 3], ty = m[1, 3], tz = m[2, 3];
+            for (int row = 0; row < 3; row++)
+            {
+                for (int col = 0; col < 3; col++) m[row, col] = r[row, col];
+                m[row, 3] = -(r[row, 0] * tx + r[row, 1] * ty + r[row, 2] * tz);
+            }
+            return this;
+        }
+
         public double[,] Values => (double[,])m.Clone();
 
         internal Point3d Transform(Point3d p) => new Point3d(

@@ -45,6 +45,8 @@ namespace Autodesk.AdvanceSteel.Geometry
         public Vector3d Negate() { x = -x; y = -y; z = -z; return this; }
         public bool IsParallelTo(Vector3d v) => CrossProduct(v).GetLength() < 1e-9 * GetLength() * v.GetLength();
         public Vector3d TransformBy(Matrix3d m) => m.Transform(this);
+        public bool IsEqualTo(Vector3d v) => (this - v).GetLength() < 1e-6;
+        public void Dispose() { }
         public static Vector3d operator *(Vector3d v, double k) => new Vector3d(v.x * k, v.y * k, v.z * k);
         public static Vector3d operator *(double k, Vector3d v) => v * k;
         public static Vector3d operator +(Vector3d a, Vector3d b) => new Vector3d(a.x + b.x, a.y + b.y, a.z + b.z);

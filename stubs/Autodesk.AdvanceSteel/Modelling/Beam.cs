@@ -40,6 +40,11 @@ namespace Autodesk.AdvanceSteel.Modelling
 
         public Matrix3d Matrix => PhysCSStart;
 
+        /// <summary>The system line's coordinate system at the start (the stand-in's system and physical axes coincide).</summary>
+        public Matrix3d SysCSStart => PhysCSStart;
+
+        public bool IsCrossSectionMirrored => Mirror;
+
         public Point3d GetPointAtStart() => StartPoint;
         public Point3d GetPointAtEnd() => EndPoint;
         /// <summary>The stand-in's beams carry no features (shortenings, notches).</summary>
@@ -64,7 +69,15 @@ namespace Autodesk.AdvanceSteel.Modelling
         public override FilerObject.eObjectType Type() => FilerObject.eObjectType.kPolyBeam;
     }
 
-    public class CompoundStraightBeam : Beam
+    /// <summary>A beam made of several element beams.</summary>
+    public abstract class CompoundBeam : Beam
+    {
+        protected CompoundBeam(string profName, Point3d start, Point3d end) : base(profName, start, end) { }
+        public List<MainAlias> Elements { get; } = new List<MainAlias>();
+        public void getCompoundElements(out MainAlias[] elements) => elements = Elements.ToArray();
+    }
+
+    public class CompoundStraightBeam : CompoundBeam
     {
         public CompoundStraightBeam(string profName, Point3d start, Point3d end, Vector3d vOrientation) : base(profName, start, end) { }
         public override FilerObject.eObjectType Type() => FilerObject.eObjectType.kCompoundStraightBeam;
@@ -74,11 +87,22 @@ namespace Autodesk.AdvanceSteel.Modelling
     public class BeamShortening : ConstructionElement
     {
         public Beam.eEnd ShortEnd { get; set; }
+        public Beam.eEnd End => ShortEnd;
         public override eObjectType Type() => eObjectType.kBeamShortening;
     }
 
     public class BeamMultiContourNotch : ConstructionElement
     {
+        /// <summary>The notch's contour, its normal, its clip depths and the beam end it cuts, as the model sets them.</summary>
+        public Polyline3d Contour { get; set; } = new Polyline3d();
+        public Vector3d Normal { get; set; } = new Vector3d(0, 0, 1);
+        public double UpperClip { get; set; }
+        public double LowerClip { get; set; }
+        public Beam.eEnd End { get; set; }
+        public Polyline3d GetPolygon() => Contour;
+        public double GetUpperClip() => UpperClip;
+        public double GetLowerClip() => LowerClip;
+
         public override eObjectType Type() => eObjectType.kBeamMultiContourNotch;
     }
 }

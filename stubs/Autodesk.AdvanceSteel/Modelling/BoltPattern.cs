@@ -21,8 +21,40 @@ namespace Autodesk.AdvanceSteel.Modelling
 
     public class ScrewBoltPattern : BoltPattern
     {
+        /// <summary>The bolt set's dimensions, type, material and assembly location, as the model sets them.</summary>
+        public double BoltHeadDiameter { get; set; }
+        public double BoltHeadHeight { get; set; }
+        public double MaxTopDiameter { get; set; }
+        public double NutHeight { get; set; }
+        public double HoleTolerance { get; set; }
+        public double ScrewLength { get; set; }
+        public string ScrewBoltType { get; set; } = "";
+        public string Material { get; set; } = "";
+        public AtomicElement.eAssemblyLocation AssemblyLocation { get; set; }
+
         public override FilerObject.eObjectType Type() => FilerObject.eObjectType.kScrewBoltPattern;
         public override bool IsKindOf(FilerObject.eObjectType type) => type == FilerObject.eObjectType.kBoltPattern || base.IsKindOf(type);
+    }
+
+    /// <summary>The kinds of bolt sets, each reporting its own object type.</summary>
+    public class FinitRectScrewBoltPattern : ScrewBoltPattern
+    {
+        public override FilerObject.eObjectType Type() => FilerObject.eObjectType.kFinitRectScrewBoltPattern;
+    }
+
+    public class InfinitRectScrewBoltPattern : ScrewBoltPattern
+    {
+        public override FilerObject.eObjectType Type() => FilerObject.eObjectType.kInfinitRectScrewBoltPattern;
+    }
+
+    public class InfinitMidScrewBoltPattern : ScrewBoltPattern
+    {
+        public override FilerObject.eObjectType Type() => FilerObject.eObjectType.kInfinitMidScrewBoltPattern;
+    }
+
+    public class CircleScrewBoltPattern : ScrewBoltPattern
+    {
+        public override FilerObject.eObjectType Type() => FilerObject.eObjectType.kCircleScrewBoltPattern;
     }
 
     public class AnchorPattern : ScrewBoltPattern
@@ -52,6 +84,7 @@ namespace Autodesk.AdvanceSteel.Modelling
     public class WeldPoint : WeldPattern
     {
         public double WeldSize { get; set; }
+        public double Thickness { get; set; }
         public eWeldType UpperWeldType { get; set; }
         public eWeldType LowerWeldType { get; set; }
         public double GetWeldSize() => WeldSize;

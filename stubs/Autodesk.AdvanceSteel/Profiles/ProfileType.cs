@@ -32,7 +32,7 @@ namespace Autodesk.AdvanceSteel.Profiles
         public Dictionary<Modelling.Beam.eRefAxis, Geometry.Vector3d> ReferenceAxisOffsets { get; }
 
         public double GetOutsideDimension(eCommonData key) => GetDoubleValue(key);
-        public object GetGeometricalData(eCommonData key) => Values.TryGetValue(key, out var v) ? (object)v : null;
+        public double GetGeometricalData(eCommonData key) => GetDoubleValue(key);
 
         /// <summary>The box of the section around its centre: half the width and half the height each way.</summary>
         public void GetGeomExtents(out Geometry.Point3d min, out Geometry.Point3d max)
@@ -45,6 +45,22 @@ namespace Autodesk.AdvanceSteel.Profiles
 
         public void GetReferenceAxisOffset(Modelling.Beam.eRefAxis axis, out Geometry.Vector3d offset) =>
             offset = ReferenceAxisOffsets.TryGetValue(axis, out var o) ? o : new Geometry.Vector3d();
+
+        public void GetRefOffset(Modelling.Beam.eRefAxis axis, out Geometry.Vector3d offset) => GetReferenceAxisOffset(axis, out offset);
+
+        /// <summary>The profile's class ("I", "U", ...) and sub class, as the model sets them.</summary>
+        public string SectionClass { get; set; } = "";
+        public string SectionSubClass { get; set; } = "";
+        public void GetSectionClass(out string sectionClass, out string subClass) { sectionClass = SectionClass; subClass = SectionSubClass; }
+
+        /// <summary>The section's outer outline as the model sets it; none set is the box of the section.</summary>
+        public Geometry.Polyline3d OuterPolygon { get; set; }
+        public void GetOuterAugPolygon(bool addFillets, double tolerance, bool inner, out Geometry.Polyline3d polygon)
+        {
+            if (OuterPolygon != null) { polygon = new Geometry.Polyline3d(OuterPolygon.Vertices, OuterPolygon.VertexInfo, true, true); return; }
+            GetGeomExtents(out var min, out var max);
+            polygon = new Geometry.Polyline3d(new[] { min, new Geometry.Point3d(max.x, min.y, 0), max, new Geometry.Point3d(min.x, max.y, 0) }, null, true, true);
+        }
 
         public void GetDeviationByRefAxis(Modelling.Beam.eRefAxis axis, ref Geometry.Vector3d deviation) => GetReferenceAxisOffset(axis, out deviation);
 
