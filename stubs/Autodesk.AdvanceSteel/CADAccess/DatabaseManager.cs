@@ -45,11 +45,32 @@ namespace Autodesk.AdvanceSteel.CADAccess
         /// <summary>The host's command line: the console.</summary>
         public static void PrintMess(string message) => Console.WriteLine(message);
 
-        /// <summary>The user's selection: with no screen to pick on, nothing is picked.</summary>
+        /// <summary>The objects the user picks: with no screen to pick on, those the host puts here (none at first).</summary>
+        public static List<ObjectId> PickedObjects { get; } = new List<ObjectId>();
+
+        /// <summary>The point the user picks: the one the host puts here; none is a cancelled prompt.</summary>
+        public static Geometry.Point3d PickedPoint { get; set; }
+
         public static ObjectId[] SelectObjects(string prompt, int mode)
         {
             PrintMess(prompt);
-            return new ObjectId[0];
+            return PickedObjects.ToArray();
         }
+
+        public static List<ObjectId> SelectObjects() => PickedObjects.ToList();
+
+        public static Geometry.Point3d GetPoint(string prompt)
+        {
+            PrintMess(prompt);
+            if (PickedPoint == null) throw new Exception("*Cancel*");
+            return new Geometry.Point3d(PickedPoint);
+        }
+    }
+
+    /// <summary>The drawing's user coordinate system: the stand-in's drawing is always in world coordinates.</summary>
+    public static class AcadCoordSysToolbox
+    {
+        public static bool IsWcs { get; private set; } = true;
+        public static void SetWcsCoordSys() => IsWcs = true;
     }
 }

@@ -34,6 +34,9 @@ namespace Autodesk.AdvanceSteel.ConstructionTypes
         public void GetConnectedObjects(out IEnumerable<ObjectId> ids, AtomicElement.eAssemblyLocation location) =>
             ids = Connected.Where(c => location == AtomicElement.eAssemblyLocation.kIncludingAssembly || c.Location == location).Select(c => c.Item.ObjectId).ToList();
 
+        /// <summary>Every connected object, wherever it is assembled.</summary>
+        public void GetConnectedObjects(out IEnumerable<ObjectId> ids) => ids = Connected.Select(c => c.Item.ObjectId).ToList();
+
         public bool IsConnected => Connected.Count > 0;
         public UserAutoConstructionObject GetConnectionObject() => DrivingPassiveConstructionObject;
     }
