@@ -18,7 +18,7 @@ namespace Autodesk.AdvanceSteel.ConstructionTypes
         public bool GetIsLCS() => CCSBaseBeam != null;
     }
 
-    public abstract class AtomicElement : ConstructionElement
+    public abstract class AtomicElement : MainAlias
     {
         public string Material { get; set; } = "";
         public eAssemblyLocation AssemblyLocation { get; set; }
@@ -34,6 +34,9 @@ namespace Autodesk.AdvanceSteel.ConstructionTypes
         public void GetConnectedObjects(out IEnumerable<ObjectId> ids, AtomicElement.eAssemblyLocation location) =>
             ids = Connected.Where(c => location == AtomicElement.eAssemblyLocation.kIncludingAssembly || c.Location == location).Select(c => c.Item.ObjectId).ToList();
 
+        /// <summary>Every connected object, wherever it is assembled.</summary>
+        public void GetConnectedObjects(out IEnumerable<ObjectId> ids) => ids = Connected.Select(c => c.Item.ObjectId).ToList();
+
         public bool IsConnected => Connected.Count > 0;
         public UserAutoConstructionObject GetConnectionObject() => DrivingPassiveConstructionObject;
     }
@@ -45,10 +48,10 @@ namespace Autodesk.AdvanceSteel.ConstructionTypes
 
     public class UserAutoConstructionObject : FilerObject
     {
-        public List<FilerObject> Drivers { get; } = new List<FilerObject>();
+        public List<ObjectId> Drivers { get; } = new List<ObjectId>();
         public List<FilerObject> CreatedObjects { get; } = new List<FilerObject>();
         public Autodesk.AdvanceSteel.Geometry.Point3d CenterPoint { get; set; } = new Autodesk.AdvanceSteel.Geometry.Point3d();
-        public IEnumerable<ObjectId> InputObjectIds => Drivers.Select(d => d.ObjectId).ToList();
+        public IEnumerable<ObjectId> InputObjectIds => Drivers.ToList();
         public override eObjectType Type() => eObjectType.kUserAutoConstructionObject;
     }
 }
