@@ -977,6 +977,17 @@ namespace CI.Geometry3D
 			public void SetZ(double value) => point.Z = value;
 
 			public double DistanceFrom(IPoint3D other) => Distance(point, other);
+
+			/// <summary>The point moved by the vector (a new point).</summary>
+			public IPoint3D Plus(Vector3D vector) => Add(point, vector);
+		}
+
+		/// <summary>
+		/// The other names under which the callers read a coordinate system's axes.
+		/// </summary>
+		extension(IMatrix44 matrix)
+		{
+			public Vector3D GetSecondVector3D() => matrix.AxisY;
 		}
 
 		extension(IPolyLine3D polyline)

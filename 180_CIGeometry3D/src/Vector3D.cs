@@ -125,6 +125,12 @@ namespace CI.Geometry3D
 			return GeomOperation.Subtract(end, start);
 		}
 
+		/// <summary>The difference a - b (the other name of the builders' pieces).</summary>
+		public static Vector3D Substraction(Vector3D a, Vector3D b) => a - b;
+
+		/// <summary>The vector from b to a.</summary>
+		public static Vector3D Substraction(IPoint3D a, IPoint3D b) => Subtract(a, b);
+
 		public static Vector3D operator +(Vector3D a, Vector3D b)
 		{
 			return new Vector3D(a.DirectionX + b.DirectionX, a.DirectionY + b.DirectionY, a.DirectionZ + b.DirectionZ);

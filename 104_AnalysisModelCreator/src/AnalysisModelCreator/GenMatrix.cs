@@ -52,6 +52,12 @@ namespace AnalysisModelCreator
             get { return (this.matrix_); }
         }
 
+        /// <summary>The live row array of the row (as Matrix gives it).</summary>
+        public double[] this[int row]
+        {
+            get { return (this.matrix_[row]); }
+        }
+
         /// <summary>
         /// Scales every entry in place, e.g. factor 2 turns 1.5 into 3.0.
         /// </summary>

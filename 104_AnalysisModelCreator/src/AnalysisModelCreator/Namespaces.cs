@@ -71,3 +71,19 @@ namespace GALVENO.LibDbAdapter
 namespace GALVENO.Results.SkewedModel
 {
 }
+
+namespace CI.Logger
+{
+}
+
+namespace CI.Numerics
+{
+}
+
+namespace CI.Properties
+{
+}
+
+namespace GALVENO.StructModel.Settings
+{
+}

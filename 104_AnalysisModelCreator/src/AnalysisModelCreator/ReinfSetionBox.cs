@@ -46,5 +46,22 @@ namespace AnalysisModelCreator
         private double endPosition_;
 
         private IReinforcedSection reinforcedSection_;
+    
+        /// <summary>The start of the section's range (relative or absolute, as Relative says).</summary>
+        public double GetStart()
+        {
+            return StartPosition;
+        }
+
+        /// <summary>The end of the section's range (relative or absolute, as Relative says).</summary>
+        public double GetEnd()
+        {
+            return EndPosition;
+        }
+
+        public bool IsPosRelative()
+        {
+            return Relative;
+        }
     }
 }

@@ -16,6 +16,10 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 
 			/// <summary>Marks the section's properties to be worked out again from its changed components.</summary>
 			public void InvalidateGeometry() => css.RecalcCharacteristic = true;
+
+			public CssComponentList CrossSectionComponent => css.Components;
+
+			public IList<ICssComponent> CssComponents => css.Components.Items;
 		}
 	}
 }

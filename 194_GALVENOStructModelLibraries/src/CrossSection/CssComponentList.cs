@@ -12,6 +12,9 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 
 		public int Count => Items.Count;
 
+		/// <summary>The components under the name of the builders' pieces.</summary>
+		public IList<ICssComponent> Components => Items;
+
 		public void Add(ICssComponent component)
 		{
 			Items.Add(component);

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using CI.Geometry3D;
+using GALVENO.StructModel.Libraries.Material;
 
 namespace AnalysisModel
 {
@@ -29,6 +30,24 @@ namespace AnalysisModel
 		/// Gets the rigid links of the model.
 		/// </summary>
 		public IList<Rbe2> RigidLinks { get; private set; } = new List<Rbe2>();
+
+		/// <summary>The isotropic materials of the model's elements.</summary>
+		public IList<MaterialIso> Materials { get; private set; } = new List<MaterialIso>();
+
+		/// <summary>The id of the analysis material made for each library material.</summary>
+		public IDictionary<IMaterial, int> LibraryMaterialIds { get; private set; } = new Dictionary<IMaterial, int>();
+
+		/// <summary>The id of the analysis material that a steel takes in plates thicker than 40 mm.</summary>
+		public IDictionary<IMaterial, int> ThickSteelMaterialIds { get; private set; } = new Dictionary<IMaterial, int>();
+
+		/// <summary>The materials under the other names of the builders' pieces.</summary>
+		public IList<MaterialIso> Material => Materials;
+
+		public IList<MaterialIso> GetPmats() => Materials;
+
+		public IDictionary<IMaterial, int> GetMaterialMap() => LibraryMaterialIds;
+
+		public IDictionary<IMaterial, int> GetThickSteelMaterialMap() => ThickSteelMaterialIds;
 
 		/// <summary>
 		/// Gets the nodes made at the sections of each structural member: member id, then section id.
@@ -81,6 +100,9 @@ namespace AnalysisModel
 			Boundaries = new List<ISinglePointConstraint>();
 			LoadCases = new List<ISolverLoadCase>();
 			RigidLinks = new List<Rbe2>();
+			Materials = new List<MaterialIso>();
+			LibraryMaterialIds = new Dictionary<IMaterial, int>();
+			ThickSteelMaterialIds = new Dictionary<IMaterial, int>();
 			ModelIdNodes = new Dictionary<int, IDictionary<int, Node>>();
 			SolverStatus = null;
 		}

@@ -49,5 +49,26 @@ namespace AnalysisModel
 
 			public void SetLinearPoissonsRatio(double value) => bush.LinearPoissonsRatio = value;
 		}
+	
+		extension(IFemElement1D element)
+		{
+			public int BeginNode { get => element.BeginNodeId; set => element.BeginNodeId = value; }
+
+			public int EndNode { get => element.EndNodeId; set => element.EndNodeId = value; }
+
+			public int PhysicalType { get => element.PhysicalTypeId; set => element.PhysicalTypeId = value; }
+
+			public int Number { get => element.Id; set => element.Id = value; }
+
+			public void SetId(int id) => element.Id = id;
+
+			public void SetPhysicalType(int id) => element.PhysicalTypeId = id;
+
+			public void AddProperty(int id) => element.PhysicalTypeId = id;
+
+			public void AddNegativePoint(int nodeId) => element.BeginNodeId = nodeId;
+
+			public void AddPositivePoint(int nodeId) => element.EndNodeId = nodeId;
+		}
 	}
 }

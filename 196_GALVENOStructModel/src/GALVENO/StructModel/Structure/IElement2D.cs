@@ -1,4 +1,6 @@
 using CI.DataModel;
+using CI.Geometry3D;
+using GALVENO.StructModel.Libraries.Material;
 
 namespace GALVENO.StructModel.Structure
 {
@@ -7,5 +9,13 @@ namespace GALVENO.StructModel.Structure
 	/// </summary>
 	public interface IElement2D : IModelItem
 	{
+		/// <summary>Gets or sets the element's region: its outline and openings.</summary>
+		IRegion3D Geometry { get; set; }
+
+		/// <summary>Gets or sets the element's material.</summary>
+		IMaterial Material { get; set; }
+
+		/// <summary>Gets or sets the element's thickness.</summary>
+		double Thickness { get; set; }
 	}
 }

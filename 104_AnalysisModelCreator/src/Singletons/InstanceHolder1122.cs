@@ -1,0 +1,13 @@
+using GALVENO.StructModel.Libraries.Material.ECEN;
+
+namespace Singletons
+{
+	/// <summary>Holder of 104's material diagrams (StructuralAnalysisDispatch.11): the exponent of the concrete's parabola.</summary>
+	internal static class InstanceHolder1122
+	{
+		internal static double Invoke(IMatConcreteECEN material)
+		{
+			return material.GetN();
+		}
+	}
+}

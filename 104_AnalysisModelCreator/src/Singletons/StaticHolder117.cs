@@ -1,0 +1,14 @@
+using GALVENO.StructModel.Libraries.Material;
+using GALVENO.StructModel.Libraries.Material.ECEN;
+
+namespace Singletons
+{
+	/// <summary>Holder of 104's material diagrams (StructuralAnalysisDispatch.11): the concrete's diagram kind.</summary>
+	internal static class StaticHolder117
+	{
+		internal static ConcDiagramType Invoke(IMatConcreteECEN material)
+		{
+			return material.DiagramType;
+		}
+	}
+}
