@@ -40,6 +40,26 @@ namespace AnalysisModel
 		/// <summary>The id of the analysis material that a steel takes in plates thicker than 40 mm.</summary>
 		public IDictionary<IMaterial, int> ThickSteelMaterialIds { get; private set; } = new Dictionary<IMaterial, int>();
 
+		public IList<IPBush20> PBush20s { get; private set; } = new List<IPBush20>();
+
+		public IList<IPBush20> PBushs => PBush20s;
+
+		public IList<IPBush20> PBush20Properties => PBush20s;
+
+		public IList<IPBush20> CBush20Property => PBush20s;
+
+		public IList<IRbe3> Rbe3Elements { get; private set; } = new List<IRbe3>();
+
+		public IDictionary<int, IList<IFemElement1D>> ConnectorElements { get; private set; } = new Dictionary<int, IList<IFemElement1D>>();
+
+		public IDictionary<int, IList<IFemElement1D>> ConnectorsBarElements => ConnectorElements;
+
+		public IDictionary<int, IList<int>> ConnectorElementIds { get; private set; } = new Dictionary<int, IList<int>>();
+
+		public IDictionary<int, IList<int>> ConnectorsElementIds => ConnectorElementIds;
+
+		public IDictionary<int, IList<int>> ConnectionPartsInfo { get; private set; } = new Dictionary<int, IList<int>>();
+
 		/// <summary>The materials under the other names of the builders' pieces.</summary>
 		public IList<MaterialIso> Material => Materials;
 
@@ -103,6 +123,11 @@ namespace AnalysisModel
 			Materials = new List<MaterialIso>();
 			LibraryMaterialIds = new Dictionary<IMaterial, int>();
 			ThickSteelMaterialIds = new Dictionary<IMaterial, int>();
+			PBush20s = new List<IPBush20>();
+			Rbe3Elements = new List<IRbe3>();
+			ConnectorElements = new Dictionary<int, IList<IFemElement1D>>();
+			ConnectorElementIds = new Dictionary<int, IList<int>>();
+			ConnectionPartsInfo = new Dictionary<int, IList<int>>();
 			ModelIdNodes = new Dictionary<int, IDictionary<int, Node>>();
 			SolverStatus = null;
 		}

@@ -28,6 +28,34 @@ namespace AnalysisModel
 
 		ISolverStatus SolverStatus { get; set; }
 
+		/// <summary>The spring (bush) properties of the bolts and anchors; PBushs, PBush20Properties and
+		/// CBush20Property are its other names.</summary>
+		IList<IPBush20> PBush20s { get; }
+
+		IList<IPBush20> PBushs { get; }
+
+		IList<IPBush20> PBush20Properties { get; }
+
+		IList<IPBush20> CBush20Property { get; }
+
+		/// <summary>The interpolation elements.</summary>
+		IList<IRbe3> Rbe3Elements { get; }
+
+		/// <summary>The elements of each connector (bolt, anchor), by the connector's id;
+		/// ConnectorsBarElements is its other name.</summary>
+		IDictionary<int, IList<IFemElement1D>> ConnectorElements { get; }
+
+		IDictionary<int, IList<IFemElement1D>> ConnectorsBarElements { get; }
+
+		/// <summary>The ids of each connector's elements, by the connector's id; ConnectorsElementIds is
+		/// its other name.</summary>
+		IDictionary<int, IList<int>> ConnectorElementIds { get; }
+
+		IDictionary<int, IList<int>> ConnectorsElementIds { get; }
+
+		/// <summary>The ids of the connection's parts that each part (connector) stands for.</summary>
+		IDictionary<int, IList<int>> ConnectionPartsInfo { get; }
+
 		IList<IPoint3D> GetNodes();
 
 		IList<ISolverLoadCase> GetSolverLoadCases();
