@@ -10,6 +10,15 @@ namespace AnalysisModel
 	{
 		public int ID { get; set; }
 
+		/// <summary>The id under the other names of the builders' pieces.</summary>
+		public int Id { get => ID; set => ID = value; }
+
+		public int NId { get => ID; set => ID = value; }
+
+		public int GetId() => ID;
+
+		public void SetId(int id) => ID = id;
+
 		public IPoint3D PointX { get; set; }
 
 		public IPoint3D PointY { get; set; }
