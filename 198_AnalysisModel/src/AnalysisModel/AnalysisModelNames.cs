@@ -70,5 +70,47 @@ namespace AnalysisModel
 
 			public void AddPositivePoint(int nodeId) => element.EndNodeId = nodeId;
 		}
+	
+		/// <summary>
+		/// A 2D element's nodes by their place (the first to the fourth of NodeIds) under the pieces' names.
+		/// </summary>
+		extension(IFemElement2D element)
+		{
+			public bool IsQuad => element.NodeIds.Count == 4;
+
+			public bool IsQuadrangle => element.NodeIds.Count == 4;
+
+			public bool IsTriangle => element.NodeIds.Count == 3;
+
+			public int NodeA => element.NodeIds[0];
+
+			public int NodeB => element.NodeIds[1];
+
+			public int NodeC => element.NodeIds[2];
+
+			public int NodeD => element.NodeIds[3];
+
+			public int NodeAId => element.NodeIds[0];
+
+			public int NodeBId => element.NodeIds[1];
+
+			public int NodeCId => element.NodeIds[2];
+
+			public int NodeDId => element.NodeIds[3];
+
+			public int N1 => element.NodeIds[0];
+
+			public int N2 => element.NodeIds[1];
+
+			public int N3 => element.NodeIds[2];
+
+			public int N4 => element.NodeIds[3];
+
+			public int P1 => element.NodeIds[0];
+
+			public int P2 => element.NodeIds[1];
+
+			public int P3 => element.NodeIds[2];
+		}
 	}
 }

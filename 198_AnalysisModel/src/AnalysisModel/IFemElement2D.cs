@@ -8,5 +8,14 @@ namespace AnalysisModel
 	public interface IFemElement2D : IAnalysisElemBase
 	{
 		IList<int> NodeIds { get; }
+
+		/// <summary>The beam limbs of the element's edges (first to fourth).</summary>
+		int BeamLimb1 { get; set; }
+
+		int BeamLimb2 { get; set; }
+
+		int BeamLimb3 { get; set; }
+
+		int BeamLimb4 { get; set; }
 	}
 }
