@@ -35,6 +35,40 @@ namespace AnalysisModel
 			public void SetShearAreaReductionFactor(double value) => bush.ShearAreaReductionFactor = value;
 
 			public void SetLinearPoissonsRatio(double value) => bush.LinearPoissonsRatio = value;
+
+			public void SetPropertyId(int id) => bush.Id = id;
+
+			public void SetID(int id) => bush.Id = id;
+
+			public void SetAxialStiffness(double value) => bush.AxialStiffness = value;
+
+			public void SetShearStiffness(double value) => bush.ShearStiffness = value;
+
+			public void SetTorsionalConstant(double value) => bush.TorsionalConstant = value;
+
+			public void SetCrossSectionMomentOfInertia(double value) => bush.CrossSectionMomentOfInertia = value;
+
+			public void SetCrossRotationalAreaRatio(double value) => bush.CrossRotationalAreaRatio = value;
+
+			public void SetAreaIntegrator(double value) => bush.AreaIntegrator = value;
+
+			public void SetCouplingStiffness(double value) => bush.CouplingStiffness = value;
+
+			public void SetMaxDisplacementRatio(double value) => bush.MaxDisplacementRatio = value;
+
+			public void SetBoltSpacingForMaxDisplacement(double value) => bush.BoltSpacingForMaxDisplacement = value;
+
+			public void SetBoltTensionTransportationDistribution(double value) => bush.BoltTensionTransportationDistribution = value;
+
+			public void SetBoltTensionPrescribedStress(double value) => bush.BoltTensionPrescribedStress = value;
+
+			public void SetElasticityForZeroDisplacementOrRotation(double value) => bush.ElasticityForZeroDisplacementOrRotation = value;
+
+			public void SetForceAtDisplacementOrRotationZero(double value) => bush.ForceAtDisplacementOrRotationZero = value;
+
+			public void SetMinMaxAreaIndex(int value) => bush.MinMaxAreaIndex = value;
+
+			public void SetConnectionPropertyId(int value) => bush.ConnectionPropertyId = value;
 		}
 
 		extension(IPBush21 bush)
