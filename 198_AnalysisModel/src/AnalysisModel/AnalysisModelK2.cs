@@ -26,6 +26,10 @@ namespace AnalysisModel
 
 		public ISolverStatus SolverStatus { get; set; }
 
+		public SolverAnalysisType SolverAnalysisType { get; set; }
+
+		public string GuidHash { get; set; }
+
 		/// <summary>
 		/// Gets the rigid links of the model.
 		/// </summary>
@@ -114,6 +118,14 @@ namespace AnalysisModel
 		/// </summary>
 		public void Dispose()
 		{
+			Clear();
+			SolverStatus = null;
+		}
+
+		/// <summary>Removes the model's content (nodes, elements, supports, loads, materials, springs and
+		/// maps), so that it is built again from the start; its settings and folder stay.</summary>
+		public void Clear()
+		{
 			Nodes = new List<IPoint3D>();
 			Elements1D = new List<IFemElement1D>();
 			Elements2D = new List<IFemElement2D>();
@@ -129,7 +141,6 @@ namespace AnalysisModel
 			ConnectorElementIds = new Dictionary<int, IList<int>>();
 			ConnectionPartsInfo = new Dictionary<int, IList<int>>();
 			ModelIdNodes = new Dictionary<int, IDictionary<int, Node>>();
-			SolverStatus = null;
 		}
 	}
 }

@@ -28,6 +28,15 @@ namespace AnalysisModel
 
 		ISolverStatus SolverStatus { get; set; }
 
+		/// <summary>The kind of analysis that the model is built for.</summary>
+		SolverAnalysisType SolverAnalysisType { get; set; }
+
+		/// <summary>The hash of the setup that the model was built with.</summary>
+		string GuidHash { get; set; }
+
+		/// <summary>Removes the model's content, so that it is built again from the start.</summary>
+		void Clear();
+
 		/// <summary>The spring (bush) properties of the bolts and anchors; PBushs, PBush20Properties and
 		/// CBush20Property are its other names.</summary>
 		IList<IPBush20> PBush20s { get; }
