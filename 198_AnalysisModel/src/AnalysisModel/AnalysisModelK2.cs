@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using CI.Geometry3D;
+using GALVENO.StructModel.Libraries.Material;
 
 namespace AnalysisModel
 {
@@ -25,10 +26,52 @@ namespace AnalysisModel
 
 		public ISolverStatus SolverStatus { get; set; }
 
+		public SolverAnalysisType SolverAnalysisType { get; set; }
+
+		public string GuidHash { get; set; }
+
 		/// <summary>
 		/// Gets the rigid links of the model.
 		/// </summary>
 		public IList<Rbe2> RigidLinks { get; private set; } = new List<Rbe2>();
+
+		/// <summary>The isotropic materials of the model's elements.</summary>
+		public IList<MaterialIso> Materials { get; private set; } = new List<MaterialIso>();
+
+		/// <summary>The id of the analysis material made for each library material.</summary>
+		public IDictionary<IMaterial, int> LibraryMaterialIds { get; private set; } = new Dictionary<IMaterial, int>();
+
+		/// <summary>The id of the analysis material that a steel takes in plates thicker than 40 mm.</summary>
+		public IDictionary<IMaterial, int> ThickSteelMaterialIds { get; private set; } = new Dictionary<IMaterial, int>();
+
+		public IList<IPBush20> PBush20s { get; private set; } = new List<IPBush20>();
+
+		public IList<IPBush20> PBushs => PBush20s;
+
+		public IList<IPBush20> PBush20Properties => PBush20s;
+
+		public IList<IPBush20> CBush20Property => PBush20s;
+
+		public IList<IRbe3> Rbe3Elements { get; private set; } = new List<IRbe3>();
+
+		public IDictionary<int, IList<IFemElement1D>> ConnectorElements { get; private set; } = new Dictionary<int, IList<IFemElement1D>>();
+
+		public IDictionary<int, IList<IFemElement1D>> ConnectorsBarElements => ConnectorElements;
+
+		public IDictionary<int, IList<int>> ConnectorElementIds { get; private set; } = new Dictionary<int, IList<int>>();
+
+		public IDictionary<int, IList<int>> ConnectorsElementIds => ConnectorElementIds;
+
+		public IDictionary<int, IList<int>> ConnectionPartsInfo { get; private set; } = new Dictionary<int, IList<int>>();
+
+		/// <summary>The materials under the other names of the builders' pieces.</summary>
+		public IList<MaterialIso> Material => Materials;
+
+		public IList<MaterialIso> GetPmats() => Materials;
+
+		public IDictionary<IMaterial, int> GetMaterialMap() => LibraryMaterialIds;
+
+		public IDictionary<IMaterial, int> GetThickSteelMaterialMap() => ThickSteelMaterialIds;
 
 		/// <summary>
 		/// Gets the nodes made at the sections of each structural member: member id, then section id.
@@ -88,14 +131,29 @@ namespace AnalysisModel
 		/// </summary>
 		public void Dispose()
 		{
+			Clear();
+			SolverStatus = null;
+		}
+
+		/// <summary>Removes the model's content (nodes, elements, supports, loads, materials, springs and
+		/// maps), so that it is built again from the start; its settings and folder stay.</summary>
+		public void Clear()
+		{
 			Nodes = new List<IPoint3D>();
 			Elements1D = new List<IFemElement1D>();
 			Elements2D = new List<IFemElement2D>();
 			Boundaries = new List<ISinglePointConstraint>();
 			LoadCases = new List<ISolverLoadCase>();
 			RigidLinks = new List<Rbe2>();
+			Materials = new List<MaterialIso>();
+			LibraryMaterialIds = new Dictionary<IMaterial, int>();
+			ThickSteelMaterialIds = new Dictionary<IMaterial, int>();
+			PBush20s = new List<IPBush20>();
+			Rbe3Elements = new List<IRbe3>();
+			ConnectorElements = new Dictionary<int, IList<IFemElement1D>>();
+			ConnectorElementIds = new Dictionary<int, IList<int>>();
+			ConnectionPartsInfo = new Dictionary<int, IList<int>>();
 			ModelIdNodes = new Dictionary<int, IDictionary<int, Node>>();
-			SolverStatus = null;
 		}
 	}
 }

@@ -33,6 +33,43 @@ namespace AnalysisModel
 		/// </summary>
 		string ResultsPath { get; }
 
+		/// <summary>The kind of analysis that the model is built for.</summary>
+		SolverAnalysisType SolverAnalysisType { get; set; }
+
+		/// <summary>The hash of the setup that the model was built with.</summary>
+		string GuidHash { get; set; }
+
+		/// <summary>Removes the model's content, so that it is built again from the start.</summary>
+		void Clear();
+
+		/// <summary>The spring (bush) properties of the bolts and anchors; PBushs, PBush20Properties and
+		/// CBush20Property are its other names.</summary>
+		IList<IPBush20> PBush20s { get; }
+
+		IList<IPBush20> PBushs { get; }
+
+		IList<IPBush20> PBush20Properties { get; }
+
+		IList<IPBush20> CBush20Property { get; }
+
+		/// <summary>The interpolation elements.</summary>
+		IList<IRbe3> Rbe3Elements { get; }
+
+		/// <summary>The elements of each connector (bolt, anchor), by the connector's id;
+		/// ConnectorsBarElements is its other name.</summary>
+		IDictionary<int, IList<IFemElement1D>> ConnectorElements { get; }
+
+		IDictionary<int, IList<IFemElement1D>> ConnectorsBarElements { get; }
+
+		/// <summary>The ids of each connector's elements, by the connector's id; ConnectorsElementIds is
+		/// its other name.</summary>
+		IDictionary<int, IList<int>> ConnectorElementIds { get; }
+
+		IDictionary<int, IList<int>> ConnectorsElementIds { get; }
+
+		/// <summary>The ids of the connection's parts that each part (connector) stands for.</summary>
+		IDictionary<int, IList<int>> ConnectionPartsInfo { get; }
+
 		IList<IPoint3D> GetNodes();
 
 		IList<ISolverLoadCase> GetSolverLoadCases();
