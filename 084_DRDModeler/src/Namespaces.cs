@@ -15,3 +15,7 @@ namespace DRDModeler.DataProviderService.BasicDataTypes
 namespace DRDModeler.ViewModelCommon
 {
 }
+
+namespace SyneLin.WsCommon.PlugIn
+{
+}
