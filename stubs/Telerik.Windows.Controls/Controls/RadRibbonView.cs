@@ -50,6 +50,16 @@ namespace Telerik.Windows.Controls
             set => IsApplicationMenuOpen = value;
         }
 
+        public static readonly DependencyProperty BackstageClippingElementProperty = DependencyProperty.Register(
+            nameof(BackstageClippingElement), typeof(UIElement), typeof(RadRibbonView), new PropertyMetadata(null));
+
+        /// <summary>The element whose area the open backstage is clipped to.</summary>
+        public UIElement BackstageClippingElement
+        {
+            get => (UIElement)GetValue(BackstageClippingElementProperty);
+            set => SetValue(BackstageClippingElementProperty, value);
+        }
+
         public static bool GetIsApplicationMenuOpen(DependencyObject element) => (bool)element.GetValue(IsApplicationMenuOpenProperty);
 
         private static void OnIsApplicationMenuOpenChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
