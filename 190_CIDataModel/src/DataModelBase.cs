@@ -45,6 +45,16 @@ namespace CI.DataModel
 		}
 
 		/// <inheritdoc/>
+		public void UpdateDataElements(IEnumerable<object> items)
+		{
+			var updated = items.OfType<IModelItem>().ToList();
+			if (updated.Count > 0)
+			{
+				this.DataModelUpdated?.Invoke(updated, EventArgs.Empty);
+			}
+		}
+
+		/// <inheritdoc/>
 		public void RemoveDataElement(IModelItem item)
 		{
 			this.RemoveDataElements(new[] { item });

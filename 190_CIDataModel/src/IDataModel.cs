@@ -30,6 +30,9 @@ namespace CI.DataModel
 		/// <summary>Tells that an item changed.</summary>
 		void UpdateDataElement(IModelItem item);
 
+		/// <summary>Tells that the items changed.</summary>
+		void UpdateDataElements(IEnumerable<object> items);
+
 		/// <summary>Removes an item.</summary>
 		void RemoveDataElement(IModelItem item);
 

@@ -1,0 +1,5 @@
+// Namespaces that the parts' files import (using lines) but from which they use no type.
+// Declaring them lets those files compile as they are written.
+namespace GALVENO.PresenterSetup.Presenter2D
+{
+}
