@@ -22,6 +22,10 @@ namespace SyneLin.WsLib
         [DataMember]
         public bool Value { get; set; }
 
+        /// <summary>The value under the name the older clients set it by.</summary>
+        [IgnoreDataMember]
+        public bool value { get => Value; set => Value = value; }
+
         public override string ToString() => Convert.ToString(Value);
     }
 }
