@@ -11,6 +11,15 @@ namespace CI.Geometry3D
 			MaximumValue = new Point3D(double.NegativeInfinity, double.NegativeInfinity, double.NegativeInfinity);
 		}
 
+		/// <summary>
+		/// A copy of the box, which grows apart from it.
+		/// </summary>
+		public BoundingBox3D(BoundingBox3D source)
+		{
+			MinimumValue = new Point3D(source.MinX, source.MinY, source.MinZ);
+			MaximumValue = new Point3D(source.MaxX, source.MaxY, source.MaxZ);
+		}
+
 		public IPoint3D MinimumValue { get; set; }
 
 		public IPoint3D MaximumValue { get; set; }

@@ -207,6 +207,23 @@ namespace CI.Geometry3D
 
 		public static Media3D.Point3D ToMediaPoint(this IPoint3D point) => new Media3D.Point3D(point.X, point.Y, point.Z);
 
+		public static Media3D.Point3D ToPoint3D(this IPoint3D point) => point.ToMediaPoint();
+
+		/// <summary>
+		/// The point of the GCS in the coordinate system lcs.
+		/// </summary>
+		public static Media3D.Point3D TransformToLocal(this IMatrix44 lcs, Media3D.Point3D pointInGcs) => lcs.TransformToLocal(pointInGcs.ToIndoPoint3D()).ToMediaPoint();
+
+		/// <summary>
+		/// The point of the coordinate system lcs in the GCS.
+		/// </summary>
+		public static Media3D.Point3D TransformToGlobal(this IMatrix44 lcs, Media3D.Point3D pointInLcs) => lcs.TransformToGlobal(pointInLcs.ToIndoPoint3D()).ToMediaPoint();
+
+		/// <summary>
+		/// The vector from the point b to the point a.
+		/// </summary>
+		public static Media3D.Vector3D Subtract(this Media3D.Point3D a, IPoint3D b) => new Media3D.Vector3D(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
+
 		public static Media3D.Vector3D ToMediaVector(this Vector3D vector) => new Media3D.Vector3D(vector.DirectionX, vector.DirectionY, vector.DirectionZ);
 
 		public static IPoint3D ToIndoPoint3D(this Media3D.Point3D point) => new Point3D(point.X, point.Y, point.Z);

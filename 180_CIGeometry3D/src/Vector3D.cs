@@ -21,6 +21,14 @@ namespace CI.Geometry3D
 		{
 		}
 
+		/// <summary>
+		/// Takes the direction of the source vector.
+		/// </summary>
+		public void CopyFrom(Vector3D source)
+		{
+			Set(source.DirectionX, source.DirectionY, source.DirectionZ);
+		}
+
 		public double DirectionX { get; set; }
 
 		public double DirectionY { get; set; }

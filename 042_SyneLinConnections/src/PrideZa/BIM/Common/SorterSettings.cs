@@ -96,5 +96,21 @@ namespace PrideZa.BIM.Common
     			lengthTolerance = value;
     		}
     	}
+
+    	/// <summary>
+    	/// The sorter's names: Multiplier1 enlarges a joint along the member into it (EnlargeNodeXin),
+    	/// Multiplier4 beyond its end (EnlargeNodeXout), Multiplier2 and 3 across it (Y and Z).
+    	/// </summary>
+    	public double Multiplier1 => EnlargeNodeXin;
+
+    	public double Multiplier2 => EnlargeNodeY;
+
+    	public double Multiplier3 => EnlargeNodeZ;
+
+    	public double Multiplier4 => EnlargeNodeXout;
+
+    	public bool SearchRecursively => ChainNodes;
+
+    	public double Tolerance => LengthTolerance;
     }
 }

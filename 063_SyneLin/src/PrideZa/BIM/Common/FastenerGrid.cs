@@ -26,5 +26,10 @@ namespace PrideZa.BIM.Common
 		/// </summary>
 		public IMatrix44 LCS { get; protected set; }
 		public List<Point3D> GridPoints { get; protected set; }
+
+		/// <summary>
+		/// The sorter's name for LCS.
+		/// </summary>
+		public IMatrix44 CoordinateSystem => LCS;
 	}
 }

@@ -52,6 +52,45 @@ namespace PrideZa.BIM.Common
 			get => fasteners;
 			internal set => fasteners = value;
 		}
+
+		/// <summary>
+		/// Members that lie whole inside the joint (stiffeners, tapers): the sorter's name for StiffeningMembers.
+		/// </summary>
+		public IReadOnlyList<Member> TaperedMembers
+		{
+			get => StiffeningMembers;
+			internal set => StiffeningMembers = value;
+		}
+
+		/// <summary>
+		/// Sets the joint's members; the first is the one the joint is built on.
+		/// </summary>
+		internal void SetMembers(IEnumerable<Member> jointMembers)
+		{
+			Members = new List<Member>(jointMembers);
+		}
+
+		internal void AddPlates(IEnumerable<Plate> jointPlates)
+		{
+			Plates = Append(Plates, jointPlates);
+		}
+
+		internal void AddFasteners(IEnumerable<FastenerGrid> jointFasteners)
+		{
+			Fasteners = Append(Fasteners, jointFasteners);
+		}
+
+		internal void AddWelds(IEnumerable<Weld> jointWelds)
+		{
+			Welds = Append(Welds, jointWelds);
+		}
+
+		private static IReadOnlyList<T> Append<T>(IReadOnlyList<T> current, IEnumerable<T> added)
+		{
+			List<T> all = current == null ? new List<T>() : new List<T>(current);
+			all.AddRange(added);
+			return all;
+		}
 	}
 
 	public sealed class SorterResult

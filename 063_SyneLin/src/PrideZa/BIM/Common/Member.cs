@@ -28,5 +28,10 @@ namespace PrideZa.BIM.Common
 		public IPoint3D EndPoint { get; }
 
 		public Rect CrossSectionBounds { get; }
+
+		/// <summary>
+		/// The sorter's name for LCS.
+		/// </summary>
+		public IMatrix44 CoordinateSystem => LCS;
 	}
 }

@@ -21,5 +21,10 @@ namespace PrideZa.BIM.Common
 		public List<IPoint3D> Points { get; }
 
 		public double Thickness { get; }
+
+		/// <summary>
+		/// The sorter's name for Thickness.
+		/// </summary>
+		public double t => Thickness;
 	}
 }

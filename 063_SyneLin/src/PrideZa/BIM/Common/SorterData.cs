@@ -15,5 +15,14 @@ namespace PrideZa.BIM.Common
 		public IEnumerable<Plate> Plates { get; set; }
 		public IEnumerable<Weld> Welds { get; set; }
 		public IEnumerable<FastenerGrid> Fasteners { get; set; }
+
+		/// <summary>
+		/// The sorter's name for Fasteners.
+		/// </summary>
+		public IEnumerable<FastenerGrid> FastenerGrid
+		{
+			get => Fasteners;
+			set => Fasteners = value;
+		}
 	}
 }

@@ -26,5 +26,12 @@ namespace PrideZa.BIM.Common
 		{
 			get { return weldedSecondItem; }
 		}
+
+		/// <summary>
+		/// The sorter's names for FirstItem and SecondItem.
+		/// </summary>
+		public Item ConnectedItem1 => FirstItem;
+
+		public Item ConnectedItem2 => SecondItem;
 	}
 }
