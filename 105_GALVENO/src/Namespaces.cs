@@ -2152,3 +2152,7 @@ namespace GALVENO.ConcServicePresentation.Helpers
 namespace GALVENO.Operations
 {
 }
+
+namespace GALVENO.ReinfSectData
+{
+}
