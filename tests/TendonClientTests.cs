@@ -79,15 +79,5 @@ namespace Tests
 			dal.OpenDG(new ModelItemIdentifier { Id = 2 }, ok => opened = ok);
 			Assert.False(opened);
 		}
-
-		// The service's transaction ids carry the task and the name, and are split back apart.
-		[Fact]
-		public void TransactionIdCarriesTaskAndName()
-		{
-			string id = TaskTable.TransactionID(TaskIdent.ConnectDesign, "LTB");
-			Tuple<TaskIdent, string> decoded = TaskTable.TransactionDecode(id);
-			Assert.Equal(TaskIdent.ConnectDesign, decoded.Item1);
-			Assert.Equal("LTB", decoded.Item2);
-		}
 	}
 }

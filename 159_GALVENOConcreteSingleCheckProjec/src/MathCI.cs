@@ -7,27 +7,27 @@ namespace GALVENO.Concrete.DataModel
 	{
 		public static bool Equal(double a, double b, double tolerance)
 		{
-			return System.Math.Abs(a - b) <= tolerance;
+			return CI.Math.Numerical.IsEqual(a, b, tolerance);
 		}
 
 		public static bool Less(double a, double b, double tolerance)
 		{
-			return a < b - tolerance;
+			return CI.Math.Numerical.IsLesser(a, b, tolerance);
 		}
 
 		public static bool Greater(double a, double b, double tolerance)
 		{
-			return a > b + tolerance;
+			return CI.Math.Numerical.IsGreater(a, b, tolerance);
 		}
 
 		public static bool LessOrEqual(double a, double b, double tolerance)
 		{
-			return a <= b + tolerance;
+			return CI.Math.Numerical.IsLesserOrEqual(a, b, tolerance);
 		}
 
 		public static bool GreaterOrEqual(double a, double b, double tolerance)
 		{
-			return a >= b - tolerance;
+			return CI.Math.Numerical.IsGreaterOrEqual(a, b, tolerance);
 		}
 	}
 }
