@@ -97,6 +97,22 @@ namespace Tests
             Assert.Equal(new[] { "LC1", "LC2" }, wizard.LoadCases.Select(c => c.Name));
         }
 
+        // 093's import over a host's structure service (an IIdeaProject that is no IdeaProject):
+        // the wizard lists the host model's members as its beams.
+        [Fact]
+        public void WizardOverAHostProject_ListsTheHostModelsMembers()
+        {
+            var model = new StructuralModel();
+            model.ContainerStorage.GetContainer<IMember1D>().Add(new Member1D { Name = "B1" });
+            model.ContainerStorage.GetContainer<IMember1D>().Add(new Member1D { Name = "C1" });
+            SyneLin.IIdeaProject hostProject = new PrideZa.Configurator.FakeData.FakeIdeaProject(new ServiceInputData { StructuralModel = model }, null, null);
+            var vm = new BIMWizardVM(null, hostProject, 0, null, null);
+
+            vm.LoadMembers();
+
+            Assert.Equal(new[] { "B1", "C1" }, vm.Members.Select(b => b.Member.Name));
+        }
+
         // What the analysis program's generator makes of its IOM: a model of three members.
         private sealed class HostModel : IStructModelGenerator
         {

@@ -109,6 +109,14 @@ namespace SyneLin.IdeaProject
 			}
 		}
 
+		/// <summary>
+		/// The document (service input) that the project holds from now on.
+		/// </summary>
+		public void SetActiveDocument(IServiceInputParam document)
+		{
+			ServiceInputParam = document;
+		}
+
 		public Stream StructModelStream { get; private set; } = null;
 
 		/// <summary>

@@ -7,6 +7,7 @@ using GALVENO.StructModel.Loading;
 using GALVENO.StructModel.Structure;
 using SyneLin;
 using SyneLin.Controls;
+using SyneLin.IdeaProject;
 using SyneLin.MPRL;
 using SyneLin.OpenModel.Connection;
 using SyneLin.OpenModel.Message;

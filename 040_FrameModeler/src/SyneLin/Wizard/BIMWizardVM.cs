@@ -32,6 +32,14 @@ namespace SyneLin.Wizard
             this.IsInteractive = true;
         }
 
+        /// <summary>
+        /// A host's project (a plug-in's structure service): its model, when it holds one, is the wizard's.
+        /// </summary>
+        public BIMWizardVM(IServiceInputParam inputParam, SyneLin.IIdeaProject hostProject, int partIndex, IStructModelGenerator modelGenerator, string structProjectFileName)
+            : this(inputParam ?? hostProject?.ServiceInputParam, hostProject as SyneLin.IdeaProject.IdeaProject, partIndex, modelGenerator, structProjectFileName)
+        {
+        }
+
         public BIMWizardBase Base { get; }
 
         public BIMWizardWorkbench Workbench { get; }
@@ -68,9 +76,9 @@ namespace SyneLin.Wizard
         public string ProgressHeader { get; set; }
 
         /// <summary>
-        /// Names of the members of the structural model, as LoadMembers read them.
+        /// The members of the structural model, as LoadMembers read them.
         /// </summary>
-        public System.Collections.Generic.List<GALVENO.StructModel.Structure.IMember1D> Members { get; } = new System.Collections.Generic.List<GALVENO.StructModel.Structure.IMember1D>();
+        public System.Collections.Generic.List<BeamVM> Members { get; } = new System.Collections.Generic.List<BeamVM>();
 
         /// <summary>
         /// Ids of the members (lines) that the wizard's import made: those of the imported model
@@ -184,7 +192,10 @@ namespace SyneLin.Wizard
             {
                 return;
             }
-            this.Members.AddRange(model.GetContainer<GALVENO.StructModel.Structure.IMember1D>());
+            foreach (var member in model.GetContainer<GALVENO.StructModel.Structure.IMember1D>())
+            {
+                this.Members.Add(new BeamVM(member));
+            }
         }
 
         public void Dispose()

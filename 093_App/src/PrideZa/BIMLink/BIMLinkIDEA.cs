@@ -39,10 +39,10 @@ using (System.IDisposable scope=s_logger.StartMethod(string.Empty))
             container.RegisterInstance<SyneLin.WsLibCssService.FastenerLibFactory>(fastLibFact);
             // The default storage type is set before GetManager is called, so the manager and the
             // later connection-string call both use CSM.
-            SyneLin.MprlModel.StorageManager.DefaultStorageType=SyneLin.MprlModel.StorageManager.StorageType.CSM;
+            SyneLin.MprlModel.StorageManager.StorageManager.DefaultStorageType=SyneLin.MprlModel.StorageManager.StorageType.CSM;
             SyneLin.MPRL.IMprlManager mprl=SyneLin.MprlService.IdeaMprlManager.GetManager(SyneLin.MprlModel.StorageManager.StorageType.CSM);
             container.RegisterInstance<SyneLin.MPRL.IMprlManager>(mprl);
-            SyneLin.MprlModel.StorageManager.SetConnectionString(SyneLin.MprlModel.StorageManager.StorageType.CSM,null);
+            SyneLin.MprlModel.StorageManager.StorageManager.SetConnectionString(SyneLin.MprlModel.StorageManager.StorageType.CSM,null);
             WorkingDirectory=System.IO.Path.Combine(System.IO.Path.GetTempPath(),"BIMLink");
             if(System.IO.Directory.Exists(WorkingDirectory) == false)
             {

@@ -97,6 +97,15 @@ namespace SyneLin.MprlModel.StorageManager
 			get { return storageManagerLazy.Value; }
 		}
 
+		/// <summary>
+		/// Opens the storage of the type at the place the connection string names (null: the
+		/// type's default place) and keeps it, so that later calls for that type use it.
+		/// </summary>
+		public static void SetConnectionString(StorageType type, string connectionString)
+		{
+			Instance.GetStorageByType(type, connectionString);
+		}
+
 		#endregion
 
 
