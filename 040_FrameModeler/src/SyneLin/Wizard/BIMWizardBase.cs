@@ -13,6 +13,28 @@ namespace SyneLin.Wizard
         public event EventHandler Refreshed;
 
         /// <summary>
+        /// Writes the wizard's changes of the structural model to its storage, in one write
+        /// transaction, as a project commits its model.
+        /// </summary>
+        public void SaveModel()
+        {
+            var model = this.resultStructure?.StructuralModel;
+            if (model == null)
+            {
+                return;
+            }
+            model.ContainerStorage?.BeginTransaction(CI.DataModel.TransactionType.Write);
+            try
+            {
+                model.Commit();
+            }
+            finally
+            {
+                model.ContainerStorage?.EndTransaction();
+            }
+        }
+
+        /// <summary>
         /// Tells the wizard's views that the model changed.
         /// </summary>
         public void Refresh()
