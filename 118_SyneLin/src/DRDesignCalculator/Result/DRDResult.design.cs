@@ -7,17 +7,6 @@ namespace SyneLin.DRDesignCalculator.Result {
     
     public abstract partial class DRDResult : System.IDisposable {
         
-        private AnalysisModel.IAnalysisModel analysisModel;
-        
-        /// <summary>
-        /// The internal _AnalysisModel of DRDResult.
-        /// </summary>
-        public AnalysisModel.IAnalysisModel AnalysisModel {
-            get {
-                return this.analysisModel;
-            }
-        }
-        
         /// <summary>
         /// Returns start and end results of the reinforcement paired by position, in the same way
         /// as the tendon overload. It returns null if the model, the reader or the elements are
