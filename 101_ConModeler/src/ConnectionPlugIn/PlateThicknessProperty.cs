@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.Windows;
 using SyneLin.Common;
 using SyneLin.WsLib;
 using SyneLin.WsLibCssService;
@@ -35,7 +34,8 @@ namespace ConModeler.ConnectionPlugIn
 			if (unit != null)
 			{
 				object ob = unit.Converter.ConvertBack(value, typeof(double), "NoFormat", null);
-				if (ob == DependencyProperty.UnsetValue)
+				// Text that is no length comes back as DependencyProperty.UnsetValue.
+				if (!(ob is double))
 				{
 					throw new FormatException();
 				}

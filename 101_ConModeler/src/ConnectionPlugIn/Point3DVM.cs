@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.Windows;
 using SyneLin.OpenModel.Geometry3D;
 using SyneLin.Common;
 using SyneLin.WsLib;
@@ -56,18 +55,27 @@ namespace ConModeler.ConnectionPlugIn
 
 		private static string ToText(double v, IUnitData unit)
 		{
-			return unit != null ? (string)unit.Converter.Convert(v, typeof(string), null, null) : v.ToString("G8", CultureInfo.CurrentCulture);
+			return unit != null ? ToUnitText(v, unit) : v.ToString("G8", CultureInfo.CurrentCulture);
 		}
 
 		private static double FromText(string text, IUnitData unit)
 		{
-			if (unit == null)
-			{
-				return Convert.ToDouble(text.Trim(), CultureInfo.CurrentCulture);
-			}
+			return unit != null ? FromUnitText(text.Trim(), unit) : Convert.ToDouble(text.Trim(), CultureInfo.CurrentCulture);
+		}
 
-			object ob = unit.Converter.ConvertBack(text.Trim(), typeof(double), "NoFormat", null);
-			if (ob == DependencyProperty.UnsetValue)
+		// The unit's converter is a WPF value converter: it is named only in these two, so a row
+		// without a unit never loads it.
+		private static string ToUnitText(double v, IUnitData unit)
+		{
+			return (string)unit.Converter.Convert(v, typeof(string), null, null);
+		}
+
+		private static double FromUnitText(string text, IUnitData unit)
+		{
+			object ob = unit.Converter.ConvertBack(text, typeof(double), "NoFormat", null);
+
+			// Text that is no length comes back as DependencyProperty.UnsetValue.
+			if (!(ob is double))
 			{
 				throw new FormatException();
 			}
