@@ -49,6 +49,83 @@ namespace SyneLin.Connections.Commands
 			return distance;
 		}
 
+		/// <summary>
+		/// Reorders a closed outline made from another (a clipped copy of it) to follow that one:
+		/// it runs the same way round as the original and starts at its point nearest the
+		/// original's start point, so that its edges are counted from a stable start.
+		/// </summary>
+		public static void SortSegments(IPolyLine2D outline, IPolyLine2D original)
+		{
+			if (outline.Segments.Count < 2 || !outline.IsClosed)
+			{
+				return;
+			}
+
+			if (Math.Sign(SignedArea(outline)) * Math.Sign(SignedArea(original)) < 0)
+			{
+				Reverse(outline);
+			}
+
+			// The outline's points: its start (the same as its last segment's end) and each segment's end.
+			int count = outline.Segments.Count;
+			int nearest = count - 1;
+			double best = double.MaxValue;
+			for (int i = 0; i < count; i++)
+			{
+				double distance = (outline.Segments[i].EndPoint - original.StartPoint).LengthSquared;
+				if (distance < best)
+				{
+					best = distance;
+					nearest = i;
+				}
+			}
+
+			var rotated = outline.Segments.Skip(nearest + 1).Concat(outline.Segments.Take(nearest + 1)).ToList();
+			outline.StartPoint = outline.Segments[nearest].EndPoint;
+			outline.Segments.Clear();
+			foreach (ISegment2D segment in rotated)
+			{
+				outline.Segments.Add(segment);
+			}
+		}
+
+		/// <summary>Twice the signed area of a closed outline (positive counterclockwise); an arc counts through its middle point.</summary>
+		private static double SignedArea(IPolyLine2D outline)
+		{
+			double area = 0.0;
+			System.Windows.Point last = outline.StartPoint;
+			foreach (ISegment2D segment in outline.Segments)
+			{
+				if (segment is CircularArcSegment2D arc)
+				{
+					area += (last.X * arc.Point.Y) - (arc.Point.X * last.Y);
+					last = arc.Point;
+				}
+
+				area += (last.X * segment.EndPoint.Y) - (segment.EndPoint.X * last.Y);
+				last = segment.EndPoint;
+			}
+
+			return area;
+		}
+
+		/// <summary>Runs the outline the other way round, from its last point back to its start.</summary>
+		private static void Reverse(IPolyLine2D outline)
+		{
+			var points = new System.Collections.Generic.List<System.Windows.Point> { outline.StartPoint };
+			points.AddRange(outline.Segments.Select(s => s.EndPoint));
+			var segments = outline.Segments.ToList();
+			outline.Segments.Clear();
+			outline.StartPoint = points[points.Count - 1];
+			for (int i = segments.Count - 1; i >= 0; i--)
+			{
+				ISegment2D segment = segments[i] is CircularArcSegment2D arc
+					? new CircularArcSegment2D(points[i], arc.Point)
+					: (ISegment2D)new LineSegment2D(points[i]);
+				outline.Segments.Add(segment);
+			}
+		}
+
 		/// <summary>The least distance between the segments p1-q1 and p2-q2 (closest points of two segments).</summary>
 		private static double SegmentDistance(IPoint3D p1, IPoint3D q1, IPoint3D p2, IPoint3D q2)
 		{
