@@ -18,9 +18,14 @@ namespace Autodesk.AdvanceSteel.Profiles
         {
             Name = name.Name;
             if (!Table.TryGetValue(Name, out var entry)) Table[Name] = entry = this;
+            this.entry = entry;
             Values = entry.Values ?? new Dictionary<eCommonData, double>();
             ReferenceAxisOffsets = entry.ReferenceAxisOffsets ?? new Dictionary<Modelling.Beam.eRefAxis, Geometry.Vector3d>();
         }
+
+        private readonly ProfileType entry;
+        private string sectionClass = "", sectionSubClass = "";
+        private Geometry.Polyline3d outerPolygon;
 
         public string Name { get; }
         public string RunName => Name;
@@ -48,13 +53,13 @@ namespace Autodesk.AdvanceSteel.Profiles
 
         public void GetRefOffset(Modelling.Beam.eRefAxis axis, out Geometry.Vector3d offset) => GetReferenceAxisOffset(axis, out offset);
 
-        /// <summary>The profile's class ("I", "U", ...) and sub class, as the model sets them.</summary>
-        public string SectionClass { get; set; } = "";
-        public string SectionSubClass { get; set; } = "";
+        /// <summary>The profile's class ("I", "U", ...) and sub class, as the model sets them on its table entry.</summary>
+        public string SectionClass { get => entry.sectionClass; set => entry.sectionClass = value; }
+        public string SectionSubClass { get => entry.sectionSubClass; set => entry.sectionSubClass = value; }
         public void GetSectionClass(out string sectionClass, out string subClass) { sectionClass = SectionClass; subClass = SectionSubClass; }
 
         /// <summary>The section's outer outline as the model sets it; none set is the box of the section.</summary>
-        public Geometry.Polyline3d OuterPolygon { get; set; }
+        public Geometry.Polyline3d OuterPolygon { get => entry.outerPolygon; set => entry.outerPolygon = value; }
         public void GetOuterAugPolygon(bool addFillets, double tolerance, bool inner, out Geometry.Polyline3d polygon)
         {
             if (OuterPolygon != null) { polygon = new Geometry.Polyline3d(OuterPolygon.Vertices, OuterPolygon.VertexInfo, true, true); return; }

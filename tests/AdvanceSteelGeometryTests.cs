@@ -1,0 +1,39 @@
+using System.Linq;
+using Autodesk.AdvanceSteel.Profiles;
+using PrideZa.AdvanceSteel;
+using SyneLin.OpenModel;
+using Xunit;
+using AsGeometry = Autodesk.AdvanceSteel.Geometry;
+using AsModelling = Autodesk.AdvanceSteel.Modelling;
+
+namespace Tests
+{
+	public class AdvanceSteelGeometryTests
+	{
+		/// <summary>
+		/// A cold-formed profile (a class the link knows no shape of) becomes a one-component section
+		/// on the centre line of its outline: from the middle of one 3 mm end edge round the corner
+		/// to the middle of the other, in metres, and closed back to its start.
+		/// </summary>
+		[Fact]
+		public void ColdFormedProfileBecomesItsCentreLine()
+		{
+			var profile = ProfilesManager.GetProfileType(new ProfileName("CF-L100x3"));
+			profile.SectionClass = "K";
+			profile.Values[ProfileType.eCommonData.kThick2] = 3;
+			profile.OuterPolygon = new AsGeometry.Polyline3d(new[]
+			{
+				new AsGeometry.Point3d(0, 0, 0), new AsGeometry.Point3d(100, 0, 0), new AsGeometry.Point3d(100, 3, 0),
+				new AsGeometry.Point3d(3, 3, 0), new AsGeometry.Point3d(3, 100, 0), new AsGeometry.Point3d(0, 100, 0),
+			}, null, true, true);
+			var beam = new AsModelling.StraightBeam("CF-L100x3", new AsGeometry.Point3d(0, 0, 0), new AsGeometry.Point3d(2000, 0, 0), new AsGeometry.Vector3d(0, 0, 1)) { Material = "S235" };
+
+			var section = (SyneLin.OpenModel.CrossSection.CrossSectionComponent)new AdvanceSteelToIOM().GetCrossSection(new OpenModel(), beam);
+
+			var outline = ((SyneLin.OpenModel.CrossSection.CssComponent)section.Components.Single()).Geometry.Outline;
+			var points = new[] { outline.StartPoint }.Concat(outline.Segments.Select(s => s.EndPoint)).Select(p => (System.Math.Round(p.X, 6), System.Math.Round(p.Y, 6))).ToArray();
+			Assert.Equal(new[] { (0.1, 0.0015), (0.0015, 0.0015), (0.0015, 0.1), (0.1, 0.0015) }, points);
+			Assert.Equal("CF-L100x3", section.Name);
+		}
+	}
+}
