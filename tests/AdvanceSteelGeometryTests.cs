@@ -35,5 +35,21 @@ namespace Tests
 			Assert.Equal(new[] { (0.1, 0.0015), (0.0015, 0.0015), (0.0015, 0.1), (0.1, 0.0015) }, points);
 			Assert.Equal("CF-L100x3", section.Name);
 		}
+
+		/// <summary>An outline with no two edges as long as the wall (a solid square) is no open section: no section is made.</summary>
+		[Fact]
+		public void SolidOutlineOfAnUnknownClassGivesNoSection()
+		{
+			var profile = ProfilesManager.GetProfileType(new ProfileName("CF-SQ100"));
+			profile.SectionClass = "K";
+			profile.Values[ProfileType.eCommonData.kThick2] = 3;
+			profile.OuterPolygon = new AsGeometry.Polyline3d(new[]
+			{
+				new AsGeometry.Point3d(0, 0, 0), new AsGeometry.Point3d(100, 0, 0), new AsGeometry.Point3d(100, 100, 0), new AsGeometry.Point3d(0, 100, 0),
+			}, null, true, true);
+			var beam = new AsModelling.StraightBeam("CF-SQ100", new AsGeometry.Point3d(0, 0, 0), new AsGeometry.Point3d(2000, 0, 0), new AsGeometry.Vector3d(0, 0, 1));
+
+			Assert.Null(new AdvanceSteelToIOM().GetCrossSection(new OpenModel(), beam));
+		}
 	}
 }

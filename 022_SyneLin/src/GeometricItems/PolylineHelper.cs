@@ -10,8 +10,8 @@ namespace SyneLin.GeometricItems
 	/// Writes a region (or a polyline) as the plates' region text and reads it back. The text is an
 	/// SVG-like path, as the CAD links write it for a plate: <c>M x y</c> starts a polyline (the
 	/// first is the outline, each later one an opening), <c>L x y</c> is a straight segment,
-	/// <c>A r r 0 large sweep x y</c> a circular arc (sweep 1: counterclockwise, the way the angle
-	/// grows), <c>Q cx cy x y</c> a parabola (its control point), <c>Z</c> closes the polyline.
+	/// <c>A r r 0 large sweep x y</c> a circular arc (sweep 1: clockwise, with y up, as 151's and 138's
+	/// plate writers set it), <c>Q cx cy x y</c> a parabola (its control point), <c>Z</c> closes the polyline.
 	/// The value of an arc or a parabola segment is its rise: the distance of its middle from the
 	/// chord, positive where it lies to the left of the chord's direction.
 	/// </summary>
@@ -127,7 +127,7 @@ namespace SyneLin.GeometricItems
 					case "A":
 						double radius = Number(tokens, i);
 						bool large = Number(tokens, i + 3) != 0.0;
-						bool counterclockwise = Number(tokens, i + 4) != 0.0;
+						bool counterclockwise = Number(tokens, i + 4) == 0.0;
 						x = Number(tokens, i + 5);
 						y = Number(tokens, i + 6);
 						i += 7;
@@ -205,7 +205,7 @@ namespace SyneLin.GeometricItems
 			bool large = h > half;
 			bool counterclockwise = (rise > 0) == large;
 			sb.Append("A ").Append(Text(radius)).Append(' ').Append(Text(radius)).Append(" 0 ")
-				.Append(large ? '1' : '0').Append(' ').Append(counterclockwise ? '1' : '0').Append(' ')
+				.Append(large ? '1' : '0').Append(' ').Append(counterclockwise ? '0' : '1').Append(' ')
 				.Append(Text(x1)).Append(' ').Append(Text(y1));
 		}
 
