@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Reflection;
 using Unity;
@@ -10,8 +11,14 @@ namespace SyneLin.Common
     /// names), which drops temporary data, reports the modification to the holding collection and
     /// raises PropertyChanged.
     /// </summary>
-    public abstract class DiWrapper<T> : IDiWrapper, INotifyPropertyChanged where T : class
+    public abstract class DiWrapper<T> : DiWrapper_Base, IDiWrapper, INotifyPropertyChanged where T : class
     {
+        /// <summary>
+        /// The unit number (<see cref="DiWrapper_Base.getUnit"/>) of each of the item's values shown in
+        /// units, by property name; one table for all wrappers of T, filled by the first of them.
+        /// </summary>
+        protected static Dictionary<string, int> myUnitPropertyTable;
+
         protected T myValue;
 
         public DiWrapper(IUnityContainer unity)
@@ -139,6 +146,27 @@ namespace SyneLin.Common
         }
 
         protected void SavePropertyChange(string propertyName = null)
+        {
+            ManageChange(propertyName);
+        }
+
+        /// <summary>Hands the item to the collection that holds it, to be stored.</summary>
+        protected void Save()
+        {
+            CanUpdate();
+        }
+
+        protected void CommitChanges(string propertyName = null)
+        {
+            ManageChange(propertyName);
+        }
+
+        protected void OnScalarChanged(string propertyName = null)
+        {
+            ManageChange(propertyName);
+        }
+
+        protected void OnMemberChanged(string propertyName = null)
         {
             ManageChange(propertyName);
         }
