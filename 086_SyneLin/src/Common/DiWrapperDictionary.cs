@@ -125,11 +125,12 @@ namespace SyneLin.Common
             return CreateWrapper(value, 0, null);
         }
 
-        public void Add(IDiWrapper wrapper, Action<int> callback)
+        public int Add(IDiWrapper wrapper, Action<int> callback)
         {
             int id = NewId();
             Insert((W)wrapper, id);
             callback?.Invoke(id);
+            return id;
         }
 
         public int AddCopy(IDiWrapper wrapper)
@@ -152,6 +153,14 @@ namespace SyneLin.Common
             if (myActualId == id)
                 ActualId = 0;
             Raise(DiCollectionChangedArgs.eAction.Delete, id);
+        }
+
+        public bool Remove(IDiWrapper wrapper)
+        {
+            if (wrapper == null || !myWrappers.ContainsKey(wrapper.Id))
+                return false;
+            RemoveData(wrapper);
+            return true;
         }
 
         public void UpdateItem(int id)

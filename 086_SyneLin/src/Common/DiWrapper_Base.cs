@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using CI.Common.UnitConverters;
-using Unity;
 
 namespace SyneLin.Common
 {
@@ -85,15 +84,12 @@ namespace SyneLin.Common
         }
 
         /// <summary>
-        /// The unit that a wrapper shows its members' lengths in: the structure's lengths of the
-        /// units its container gives (<see cref="IUnitsProvider"/>), or of the Ws units.
+        /// The units that a wrapper shows its members' lengths in: the structure's lengths of
+        /// CI.Common.UnitConverters, the same for every wrapper.
         /// </summary>
-        protected static IUnitData GetMemberLengthUnits(IDiWrapper wrapper)
+        protected static IUnitsDataItem GetMemberLengthUnits(IDiWrapper wrapper)
         {
-            IUnitsProvider provider = UnitsProvider.Instance;
-            if (wrapper?.Container != null && wrapper.Container.IsRegistered<IUnitsProvider>())
-                provider = wrapper.Container.Resolve<IUnitsProvider>();
-            return provider.Units[TypeUnit.Geometry3D];
+            return UnitDataControler.Instance.UnitDataObject(UnitKind(UnitMemberLength));
         }
     }
 }

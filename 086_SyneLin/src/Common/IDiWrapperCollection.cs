@@ -39,13 +39,16 @@ namespace SyneLin.Common
         /// <summary>A new wrapper, outside the collection, over a copy of the data item.</summary>
         IDiWrapper CreateCopy(object data);
 
-        /// <summary>Adds the wrapper under a new id; the callback gets that id.</summary>
-        void Add(IDiWrapper wrapper, Action<int> callback);
+        /// <summary>Adds the wrapper under a new id; the callback gets that id, and so does the caller.</summary>
+        int Add(IDiWrapper wrapper, Action<int> callback);
 
         /// <summary>Adds a full copy of the wrapper under a new id and returns that id.</summary>
         int AddCopy(IDiWrapper wrapper);
 
         void RemoveData(IDiWrapper wrapper);
+
+        /// <summary>Removes the wrapper's item as <see cref="RemoveData"/> does; false when the collection does not hold it.</summary>
+        bool Remove(IDiWrapper wrapper);
 
         /// <summary>Raises the modification of the item.</summary>
         void UpdateItem(int id);

@@ -20,9 +20,6 @@ namespace SyneLin.Common
 		/// <summary>Gets the sign of the unit chosen, as the headers write it.</summary>
 		string UnitName { get; }
 
-		/// <summary>Gets the sign of the unit chosen, as a value's range message writes it.</summary>
-		string LabelShort { get; }
-
 		/// <summary>Gets the size of the unit chosen in base units (0.001 for mm): a value in the base unit divided by it is the value shown.</summary>
 		double ScaleCoeff { get; }
 

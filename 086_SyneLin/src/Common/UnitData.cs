@@ -37,9 +37,6 @@ namespace SyneLin.Common
 		public string UnitName => this.Unit.Sign;
 
 		/// <inheritdoc/>
-		public string LabelShort => this.Unit.Sign;
-
-		/// <inheritdoc/>
 		public double ScaleCoeff => 1 / this.Unit.Factor;
 
 		/// <inheritdoc/>

@@ -23,8 +23,6 @@ namespace SyneLin.Common
 
         public IUnityContainer Context => Container;
 
-        public IUnityContainer Unity => Container;
-
         public IUrService UndoRedo { get; private set; }
 
         public D Data { get; private set; }

@@ -16,6 +16,9 @@ namespace CI.Common.UnitConverters
 		/// <summary>Gets or sets the unit chosen.</summary>
 		Unit SelectedUnit { get; set; }
 
+		/// <summary>Gets the sign of the unit chosen, as a value's range message writes it.</summary>
+		string LabelShort { get; }
+
 		/// <summary>Gets or sets the number of decimals shown.</summary>
 		int Decimals { get; set; }
 

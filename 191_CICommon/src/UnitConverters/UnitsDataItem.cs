@@ -26,6 +26,9 @@ namespace CI.Common.UnitConverters
 		public Unit SelectedUnit { get; set; }
 
 		/// <inheritdoc/>
+		public string LabelShort => this.SelectedUnit.Sign;
+
+		/// <inheritdoc/>
 		public int Decimals { get; set; }
 
 		/// <inheritdoc/>
