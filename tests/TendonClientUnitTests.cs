@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using CI.Common.UnitConverters;
+using PlugIn.TendonClient;
 using PlugIn.TendonClient.Design.Wrapper;
+using PlugIn.TendonService.Main.DataContract;
 using PlugIn.TendonService.Design.DataContract;
 using SyneLin.Common;
 using Unity;
@@ -72,6 +74,30 @@ namespace Tests
 			{
 				lengths.SelectedUnit = chosen;
 			}
+		}
+
+		// A new point restraint on a member takes the last restraint's settings and the member's
+		// id and length, and goes to the service as one added item under the editor's transaction.
+		[Fact]
+		public void EditorAddsAPointRestraintCopiedFromTheLastOne()
+		{
+			var service = new PlugInFrameworkTests.ServiceRecorder();
+			var editor = new TendonEditorWr(new UrService(), service);
+			MainDataContract data = MainDataContract.Default;
+			data.EditDataContract.CblData[7] = new Member1DData { ID = 7, Length = 4.0 };
+			var last = new LTBRestraintData { ID = 1, MemberID = 3, MemberLength = 9.0 };
+			last.InitializePointRestraint();
+			last.RepeatN = 3;
+			data.EditDataContract.LTBPointRestraints[1] = last;
+			editor.InitializeData(data);
+
+			editor.NewLTBPoint(7);
+
+			LTBRestraintData made = data.EditDataContract.LTBPointRestraints[2];
+			Assert.Equal((7, 4.0, 3), (made.MemberID, made.MemberLength, made.RepeatN));
+			var written = Assert.Single(service.Written);
+			Assert.Equal("ChangeMaterial", written.Item1);
+			Assert.Equal(2, Assert.Single(written.Item2).Id);
 		}
 	}
 }
