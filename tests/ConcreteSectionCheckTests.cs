@@ -16,6 +16,10 @@ using GALVENO.Services.Concrete.ServicePoint.Results.Ec2;
 using CI.Common.CalculationControl;
 using GALVENO.StructModel.Libraries.Material.ECEN;
 using CI.CalcServices.Servises.ConcSectionCalcService.Ec2;
+using GALVENO.Services.Concrete.Ec2;
+using GALVENO.Services.Concrete.ServicePoint.Calculations;
+using GALVENO.Services.Concrete.ServicePoint.Calculations.Ec2;
+using GALVENO.Services.Setup.Concrete.Ec2;
 using Xunit;
 using CalculationType = GALVENO.Results.Checks.CalculationType;
 
@@ -151,6 +155,29 @@ namespace Tests
 			Calculate(project);
 			Assert.NotNull(project.ProjectResults.GetResultsInSection(second).OfType<IResULSResponseEC2>().Single().ExtremeCombi);
 			Assert.Empty(project.ProjectResults.GetResultsInSection(second).OfType<ResSLSCrackWidthEC2>());
+		}
+
+		// The interaction diagram's points that the single check exports (SingleCheckViewModel's
+		// ExportId): each point of the N-My plane lies on the section's capacity, its forces giving
+		// a check value of 1 on their ray; the accidental design values (γc 1.2, γs 1.0) resist more.
+		[Fact]
+		public void InteractionDiagramPointsLieOnTheCapacity()
+		{
+			SingleCheckProject project = SinglyReinforcedBeam(out StandardSectionExtreme extreme);
+			ISingleCheckSection section = project.Sections.Single();
+			var calculator = new CalculateDiagramPointsEC2(project.ConcreteSetup as IConcSetupECEN, project.ProjectDataConcrete as IProjectDataConcreteEc2, project.ProjectData, null);
+			var param = new CalculationInputParam(section.ReinfSection, null, null, 0, 0, 0, TypeOfSLSCalculation.Everything);
+
+			var points = (ResDiagramPoints)calculator.Calculate(param);
+
+			Assert.True(param.AllowFindOnly2D);
+			Assert.InRange(points.PermanentForces.Count, 15, 21);
+			ResultDiagramCapacityUltimaLimitMoments nearZero = points.PermanentForces.OrderBy(p => Math.Abs(p.Fu.N)).First();
+			Ulsload(project).SetInternalForce(new InternalForce(nearZero.Fu.N, 0, 0, 0, nearZero.Fu.My, 0));
+			Assert.Equal(1.0, ConcSectionCalcServiceEc2.UltimateCheckValues(section.ReinfSection, extreme, project.ConcreteSetup).Single(), 3);
+			Assert.Equal(nearZero.Fu.My, nearZero.Fu1.My);
+			ResultDiagramCapacityUltimaLimitMoments accidental = points.AccidentalForces.OrderBy(p => Math.Abs(p.Fu.N)).First();
+			Assert.True(accidental.Fu.My > nearZero.Fu.My);
 		}
 
 		private static CheckCombiInternalForces1D Combination(string name, double my)

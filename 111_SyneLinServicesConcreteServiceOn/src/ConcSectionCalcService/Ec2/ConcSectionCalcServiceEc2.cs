@@ -84,6 +84,20 @@ namespace CI.CalcServices.Servises.ConcSectionCalcService.Ec2
 			return Loads(loads, new[] { CombinationType.ULS, CombinationType.Fundamental }, LoadType.Reinforcement).Select(l => section.Capacity(l.Item2, l.Item1).CheckValue).ToList();
 		}
 
+		/// <summary>
+		/// The points of a reinforced section's interaction diagram in the N-My plane at design
+		/// values with the partial factors given (2.4.2.4): for each normal force from the section's
+		/// full compression to its full tension, a step apart, the bending moments My it resists
+		/// with that force, sagging (Mu1) and hogging (Mu2). A force the section can't carry with no
+		/// moment gives no point.
+		/// </summary>
+		public static List<(double N, double Mu1, double Mu2)> InteractionPointsNMy(GALVENO.Services.Concrete.ReinforcedSection.IReinforcedSection reinfSection, ConcSetupEc2 setup, double alphaCc, double gammaC, double gammaS, double normalForceStep)
+		{
+			var model = new SectionFibreModel(reinfSection);
+			var section = new SectionMaterials(model, (IMatConcreteECEN)model.Concrete, setup, alphaCc, gammaC, gammaS);
+			return section.InteractionPointsNMy(normalForceStep);
+		}
+
 		/// <summary>wmax of EN 1992-1-1 Table 7.1N for reinforced members (quasi-permanent loading).</summary>
 		private static double MaxCrackWidth(ExposureClassEc2 exposureClass)
 		{
@@ -162,10 +176,15 @@ namespace CI.CalcServices.Servises.ConcSectionCalcService.Ec2
 			private readonly double lengthScale;
 
 			public SectionMaterials(SectionFibreModel model, IMatConcreteECEN concrete, ConcSetupEc2 setup)
+				: this(model, concrete, setup, setup.AlphaCc, setup.GammaC, setup.GammaS)
+			{
+			}
+
+			public SectionMaterials(SectionFibreModel model, IMatConcreteECEN concrete, ConcSetupEc2 setup, double alphaCc, double gammaC, double gammaS)
 			{
 				this.model = model;
 				this.concrete = concrete;
-				this.fcd = AlphaCc * concrete.Fck / setup.GammaC;
+				this.fcd = alphaCc * concrete.Fck / gammaC;
 				this.epsCu2 = concrete.GetEcu();
 				int count = model.Bars.Count;
 				this.fyd = new double[count];
@@ -175,7 +194,7 @@ namespace CI.CalcServices.Servises.ConcSectionCalcService.Ec2
 				for (int i = 0; i < count; i++)
 				{
 					var steel = (IMatReinforcementECEN)model.BarMaterials[i];
-					this.fyd[i] = steel.Fyk / setup.GammaS;
+					this.fyd[i] = steel.Fyk / gammaS;
 					this.epsUd[i] = setup.CoeffEpsudByEpsuk * steel.Epsuk;
 					this.es[i] = steel.E;
 					barLaws.Add(MaterialLaw.ElasticPlastic(steel.E, this.fyd[i]));
@@ -364,6 +383,60 @@ namespace CI.CalcServices.Servises.ConcSectionCalcService.Ec2
 				result.CheckValue = wk / wmax;
 				result.Result = wk <= wmax ? CheckResult.OK : CheckResult.NotOk;
 				return result;
+			}
+
+			/// <summary>The interaction diagram's points in the N-My plane, the normal force a step apart (20 steps where none is given).</summary>
+			public List<(double N, double Mu1, double Mu2)> InteractionPointsNMy(double normalForceStep)
+			{
+				double barsForce = this.model.Bars.Select((b, i) => b.Area * this.fyd[i]).Sum();
+				double nCompression = -(this.fcd * this.model.ConcreteArea + barsForce);
+				double nTension = barsForce;
+				double step = normalForceStep > 0 ? normalForceStep : (nTension - nCompression) / 20.0;
+				var points = new List<(double, double, double)>();
+				for (double n = nCompression; n <= nTension + 1e-9 * step; n += step)
+				{
+					PlaneDeformation plane = this.Resist(new InternalForce(n, 0, 0, 0, 0, 0), 1.0, new PlaneDeformation());
+					if (plane == null)
+					{
+						continue;
+					}
+
+					points.Add((n, this.MomentCapacity(n, 1.0, plane), -this.MomentCapacity(n, -1.0, plane)));
+				}
+
+				return points;
+			}
+
+			/// <summary>The greatest moment My of the given sign that the section resists together with the normal force, its plane under N alone given.</summary>
+			private double MomentCapacity(double n, double sign, PlaneDeformation nPlane)
+			{
+				double lo = 0.0, hi = 0.01 * this.forceScale * this.lengthScale;
+				PlaneDeformation loPlane = nPlane;
+				PlaneDeformation plane = this.Resist(new InternalForce(n, 0, 0, 0, sign * hi, 0), 1.0, loPlane);
+				while (plane != null && hi < 1e9 * this.forceScale * this.lengthScale)
+				{
+					lo = hi;
+					loPlane = plane;
+					hi *= 2.0;
+					plane = this.Resist(new InternalForce(n, 0, 0, 0, sign * hi, 0), 1.0, loPlane);
+				}
+
+				while (hi - lo > 1e-6 * hi)
+				{
+					double mid = (lo + hi) / 2.0;
+					plane = this.Resist(new InternalForce(n, 0, 0, 0, sign * mid, 0), 1.0, loPlane);
+					if (plane != null)
+					{
+						lo = mid;
+						loPlane = plane;
+					}
+					else
+					{
+						hi = mid;
+					}
+				}
+
+				return lo;
 			}
 
 			/// <summary>The plane under λ times the forces where it keeps every strain within its limit; else null.</summary>

@@ -8,7 +8,7 @@ namespace GALVENO.Services.Setup.Concrete.Ec2
 	/// value that a national annex may replace (the recommended values where the code gives one).
 	/// </summary>
 	[Serializable]
-	public class ConcSetupEc2 : CalculationSetup, IConcSetup
+	public class ConcSetupEc2 : CalculationSetup, IConcSetupECEN
 	{
 		public ConcSetupEc2()
 		{
@@ -124,6 +124,10 @@ namespace GALVENO.Services.Setup.Concrete.Ec2
 			WeakenedByBars,
 			WeakenedByDucts,
 			WeakenedByTendons,
+			AlphaCc,
+			GammaC_Accidental,
+			GammaS_Accidental,
+			InteractionDiagramDivision,
 			Size,
 		}
 
@@ -141,6 +145,48 @@ namespace GALVENO.Services.Setup.Concrete.Ec2
 
 		/// <summary>Gets or sets k4 of the maximum crack spacing (7.11).</summary>
 		public double Coeff_7_3_4_K4 { get => this.Get(SetupValue.Coeff_7_3_4_K4); set => this.SetValue((int)SetupValue.Coeff_7_3_4_K4, value); }
+
+		/// <summary>γc and γs recommended for the persistent and transient design situations (Table 2.1N).</summary>
+		private const double GammaCPersistentCode = 1.5, GammaSPersistentCode = 1.15;
+
+		/// <summary>γc and γs recommended for the accidental design situations (Table 2.1N).</summary>
+		private const double GammaCAccidentalCode = 1.2, GammaSAccidentalCode = 1.0;
+
+		public double AlphaCc => this.Get(SetupValue.AlphaCc);
+
+		public double Theta { get => this.Get(SetupValue.Theta); set => this.SetValue((int)SetupValue.Theta, value); }
+
+		public double ThetaMax => this.Get(SetupValue.ThetaMax);
+
+		public double InteractionDiagramDivision { get => this.Get(SetupValue.InteractionDiagramDivision); set => this.SetValue((int)SetupValue.InteractionDiagramDivision, value); }
+
+		public void GetPersistentMaterialFactors(ref bool userDefined, ref double gammaC, ref double gammaS)
+		{
+			gammaC = this.GammaC;
+			gammaS = this.GammaS;
+			userDefined = gammaC != GammaCPersistentCode || gammaS != GammaSPersistentCode;
+		}
+
+		public void GetAccidentalMaterialFactors(ref bool userDefined, ref double gammaC, ref double gammaS)
+		{
+			gammaC = this.Get(SetupValue.GammaC_Accidental);
+			gammaS = this.Get(SetupValue.GammaS_Accidental);
+			userDefined = gammaC != GammaCAccidentalCode || gammaS != GammaSAccidentalCode;
+		}
+
+		public void SetPersistentMaterialFactors(double gammaC, double gammaS)
+		{
+			this.GammaC = gammaC;
+			this.GammaS = gammaS;
+		}
+
+		public void SetAccidentalMaterialFactors(double gammaC, double gammaS)
+		{
+			this.SetValue((int)SetupValue.GammaC_Accidental, gammaC);
+			this.SetValue((int)SetupValue.GammaS_Accidental, gammaS);
+		}
+
+		public void SetAlphaCc(double alphaCc) => this.SetValue((int)SetupValue.AlphaCc, alphaCc);
 
 		public override void RestoreValues()
 		{
@@ -214,8 +260,11 @@ namespace GALVENO.Services.Setup.Concrete.Ec2
 				this.values[i] = new SetupValueEc<double>(i, 0.0);
 			}
 
-			this.values[(int)SetupValue.GammaC] = new SetupValueEc<double>((int)SetupValue.GammaC, 1.5);
-			this.values[(int)SetupValue.GammaS] = new SetupValueEc<double>((int)SetupValue.GammaS, 1.15);
+			this.values[(int)SetupValue.GammaC] = new SetupValueEc<double>((int)SetupValue.GammaC, GammaCPersistentCode);
+			this.values[(int)SetupValue.GammaS] = new SetupValueEc<double>((int)SetupValue.GammaS, GammaSPersistentCode);
+			this.values[(int)SetupValue.GammaC_Accidental] = new SetupValueEc<double>((int)SetupValue.GammaC_Accidental, GammaCAccidentalCode);
+			this.values[(int)SetupValue.GammaS_Accidental] = new SetupValueEc<double>((int)SetupValue.GammaS_Accidental, GammaSAccidentalCode);
+			this.values[(int)SetupValue.AlphaCc] = new SetupValueEc<double>((int)SetupValue.AlphaCc, 1.0);
 			this.values[(int)SetupValue.GammaSp] = new SetupValueEc<double>((int)SetupValue.GammaSp, 1.15);
 			this.values[(int)SetupValue.CoeffEpsudByEpsuk] = new SetupValueEc<double>((int)SetupValue.CoeffEpsudByEpsuk, 0.9);
 			this.values[(int)SetupValue.CoeffEpsudByEpsuk_p] = new SetupValueEc<double>((int)SetupValue.CoeffEpsudByEpsuk_p, 0.9);
