@@ -152,6 +152,9 @@ namespace GALVENO.Services.Setup.Concrete.Ec2
 		/// <summary>γc and γs recommended for the accidental design situations (Table 2.1N).</summary>
 		private const double GammaCAccidentalCode = 1.2, GammaSAccidentalCode = 1.0;
 
+		/// <summary>Gets the national annex: the setup holds the code's recommended values, no annex's.</summary>
+		public NationalAnnexCode AnnexCode => NationalAnnexCode.BSP;
+
 		public double AlphaCc => this.Get(SetupValue.AlphaCc);
 
 		public double Theta { get => this.Get(SetupValue.Theta); set => this.SetValue((int)SetupValue.Theta, value); }

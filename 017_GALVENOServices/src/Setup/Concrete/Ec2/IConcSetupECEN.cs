@@ -7,6 +7,9 @@ namespace GALVENO.Services.Setup.Concrete.Ec2
 	/// </summary>
 	public interface IConcSetupECEN : IConcSetup
 	{
+		/// <summary>Gets the national annex whose values the setup holds.</summary>
+		NationalAnnexCode AnnexCode { get; }
+
 		/// <summary>Gets αcc, the long term effects on the compressive strength of concrete (3.1.6 (1)).</summary>
 		double AlphaCc { get; }
 
