@@ -180,6 +180,23 @@ namespace Tests
 			Assert.True(accidental.Fu.My > nearZero.Fu.My);
 		}
 
+		// The setup's export step (SetPropertiesForIDExport stores it in N) sets the normal forces of
+		// the points.
+		[Fact]
+		public void InteractionDiagramPointsFollowTheSetupStep()
+		{
+			SingleCheckProject project = SinglyReinforcedBeam(out _);
+			var setup = (IConcSetupECEN)project.ConcreteSetup;
+			setup.InteractionDiagramDivision = 250e3;
+			var param = new CalculationInputParam(project.Sections.Single().ReinfSection, null, null, 0, 0, 0);
+
+			var points = (ResDiagramPoints)new CalculateDiagramPointsEC2(setup, null, null, null).Calculate(param);
+
+			var n = points.PermanentForces.Select(p => p.Fu.N).ToList();
+			Assert.True(n.Count > 1);
+			Assert.All(n.Skip(1).Zip(n, (b, a) => b - a), d => Assert.Equal(250e3, d, 3));
+		}
+
 		private static CheckCombiInternalForces1D Combination(string name, double my)
 		{
 			var description = new CombiDescription { Name = name, CombinationInput = new CombiDescription { Name = name }, CalculationGroup = "G " + name };
