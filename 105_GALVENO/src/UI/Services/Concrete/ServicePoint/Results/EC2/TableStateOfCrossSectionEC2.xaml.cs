@@ -50,7 +50,7 @@ namespace GALVENO.UI.Services.Concrete.ServicePoint.Results.Ec2
         {
             // The DataContext must be a ResStateOfCrossSection with a non-null CombiResults list,
             // which is read without a check.
-            var res = DataContext as Result.ResStateOfCrossSection;
+            var res = DataContext as global::GALVENO.Services.Concrete.ServicePoint.Results.ResStateOfCrossSection;
           
             // An empty list marks the table empty and keeps the previous ItemsSource.
             if (res.CombiResults.Count != 0)
