@@ -14,6 +14,42 @@ namespace StructuralModelTools.Creator
 			return f.Value == null ? null : f.Key;
 		}
 
+		/// <summary>
+		/// The open model object that was converted to the item (its key), or null.
+		/// </summary>
+		public object GetOpenObject(IModelItem modelItem)
+		{
+			return this.GetKey(modelItem);
+		}
+
+		/// <summary>
+		/// The item the open object was converted to; false (and null) where it was not converted yet.
+		/// </summary>
+		public bool TryGetFromRef(OpenElementId openObject, out IModelItem modelItem)
+		{
+			modelItem = null;
+			if (openObject == null)
+			{
+				return false;
+			}
+
+			return this.TryGetValue(openObject, out modelItem);
+		}
+
+		/// <summary>
+		/// The item already kept for the open object, or the given one, kept for it now.
+		/// </summary>
+		public IModelItem GetOrAdd(OpenElementId openObject, IModelItem modelItem)
+		{
+			if (this.TryGetValue(openObject, out IModelItem existing))
+			{
+				return existing;
+			}
+
+			this.Add(openObject, modelItem);
+			return modelItem;
+		}
+
 		internal ReferenceElementMap() : base(new KeyComparer())
 		{
 		}
