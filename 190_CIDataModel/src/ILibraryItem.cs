@@ -8,5 +8,8 @@ namespace CI.DataModel
 		string Name { get; }
 
 		LibraryItemFlags Flags { get; }
+
+		/// <summary>Gets or sets the item's flags (those that <see cref="Flags"/> reads).</summary>
+		LibraryItemFlags LibraryItemFlags { get; set; }
 	}
 }

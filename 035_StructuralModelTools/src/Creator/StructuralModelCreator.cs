@@ -1,4 +1,5 @@
 using CI.ProjectData;
+using CI.Geometry3D;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.StructModel;
 using GALVENO.StructModel.Concrete;
@@ -70,6 +71,17 @@ namespace StructuralModelTools.Creator
 
             return this.GetSmObject(obj, opModel, false, refMap, messages);
         }
+
+        /// <summary>
+        /// The factory's name for <see cref="GetSmObject"/>: the open object converted (or found
+        /// converted already).
+        /// </summary>
+        internal object ConvertOpenObject(object anyObj, OpenModel openModel, bool toContainer, ReferenceElementMap refMap, OpenMessages messages) => this.GetSmObject(anyObj, openModel, toContainer, refMap, messages);
+
+        /// <summary>
+        /// The factory's other name for <see cref="GetSmObject"/>.
+        /// </summary>
+        internal object CreateObject(object anyObj, OpenModel openModel, bool toContainer, ReferenceElementMap refMap, OpenMessages messages) => this.GetSmObject(anyObj, openModel, toContainer, refMap, messages);
 
         /// <summary>
         /// Logs collected OpenModel data using the PrideZa logging system.
@@ -752,7 +764,7 @@ namespace StructuralModelTools.Creator
             ideaLogger.LogDebug("Post check of data", null);
 
             // check the imperfection has non zero geometrical definition
-            GALVENO.DataModel.IContainer<CI.Geometry3D.IPolyLine3D> polyLines = structuralModel.Storage.GetContainer<CI.Geometry3D.IPolyLine3D>();
+            CI.DataModel.IContainer<CI.Geometry3D.IPolyLine3D> polyLines = structuralModel.Storage.GetContainer<CI.Geometry3D.IPolyLine3D>();
             foreach (SyneLin.OpenModel.Model.InitialImperfectionOfPoint omIi in openModel.InitialImperfectionOfPoint)
             {
                 // Imperfections that were not converted are skipped.

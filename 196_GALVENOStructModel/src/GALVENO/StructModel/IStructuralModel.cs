@@ -50,6 +50,12 @@ namespace GALVENO.StructModel
 		/// <summary>Stores the items changed since the last commit.</summary>
 		void Commit();
 
+		/// <summary>Gets the data versions the model was written in.</summary>
+		ModelVersions Versions { get; }
+
+		/// <summary>Tells the listeners of every container that its content changed.</summary>
+		void Refresh();
+
 		/// <summary>Gets the design code of the model.</summary>
 		GALVENO.CountryCode DesignCode { get; }
 

@@ -99,6 +99,18 @@ namespace GALVENO.StructModel
 		public GALVENO.StructModel.Structure.ISystemLengthsInModel SystemLengths { get; } = new GALVENO.StructModel.Structure.SystemLengthsInModel();
 
 		/// <inheritdoc/>
+		/// <inheritdoc/>
+		public ModelVersions Versions { get; } = new ModelVersions();
+
+		/// <inheritdoc/>
+		public void Refresh()
+		{
+			foreach (IContainer container in this.GetAllData().Values)
+			{
+				container.Refresh(true);
+			}
+		}
+
 		public IContainerStorage GetContainerStorage()
 		{
 			return this.ContainerStorage;

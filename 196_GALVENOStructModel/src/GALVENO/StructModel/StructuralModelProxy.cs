@@ -64,6 +64,18 @@ namespace GALVENO.StructModel
 		public IAnalysisModelManager AnalysisModelManagerData => new AnalysisModelManager(this.ContainerStorage);
 
 		/// <inheritdoc/>
+		/// <inheritdoc/>
+		public ModelVersions Versions => this.structModel.Versions;
+
+		/// <inheritdoc/>
+		public void Refresh()
+		{
+			foreach (IContainer container in this.GetAllData().Values)
+			{
+				container.Refresh(true);
+			}
+		}
+
 		public IContainerStorage GetContainerStorage()
 		{
 			return this.ContainerStorage;
