@@ -18,6 +18,16 @@ namespace PrideZa.Plugin
 
 		public string Description { get; set; }
 
+		/// <summary>
+		/// The item's id under the name the links that read the library themselves give it.
+		/// </summary>
+		public string Identifier { get => Id; set => Id = value; }
+
+		/// <summary>
+		/// The item's table (<see cref="Category"/>) under the name those links give it.
+		/// </summary>
+		public string Group { get => Category; set => Category = value; }
+
 		public string GetName() => Name ?? string.Empty;
 
 		public string GetStandard() => Standard ?? string.Empty;
