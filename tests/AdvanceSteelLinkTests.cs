@@ -1,0 +1,67 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Threading;
+using Autodesk.AdvanceSteel.Profiles;
+using PrideZa.AdvanceSteel;
+using PrideZa.CADCommon;
+using SyneLin.OpenModel;
+using Xunit;
+using AcApp = Autodesk.AutoCAD.ApplicationServices.Core.Application;
+using AsGeometry = Autodesk.AdvanceSteel.Geometry;
+using AsModelling = Autodesk.AdvanceSteel.Modelling;
+
+namespace Tests
+{
+	public class AdvanceSteelLinkTests
+	{
+		/// <summary>
+		/// The BIM application that the Advance Steel link hands to Checkbot (PellaVelFactory)
+		/// turns a joint picked in the drawing (a column and a beam meeting at its top) into an open
+		/// model: the joint's node, the two members with their sections and steel, and one
+		/// connection point at the node.
+		/// </summary>
+		[Fact]
+		public void PickedJointBecomesAnOpenModelConnection()
+		{
+			string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+			System.IO.Directory.CreateDirectory(folder);
+			AcApp.DocumentManager.MdiActiveDocument.Database.Filename = System.IO.Path.Combine(folder, "Frame.dwg");
+			RolledI("HEA200", 200, 190, 6.5, 10, 18);
+			RolledI("IPE300", 150, 300, 7.1, 10.7, 15);
+			var column = new AsModelling.StraightBeam("HEA200", new AsGeometry.Point3d(0, 0, 0), new AsGeometry.Point3d(0, 0, 3000), new AsGeometry.Vector3d(1, 0, 0)) { Material = "S235" };
+			var beam = new AsModelling.StraightBeam("IPE300", new AsGeometry.Point3d(0, 0, 3000), new AsGeometry.Point3d(5000, 0, 3000), new AsGeometry.Vector3d(0, 0, 1)) { Material = "S235" };
+			column.WriteToDb();
+			beam.WriteToDb();
+
+			var link = (AdvanceSteelPrideZa)new PellaVelFactory(Dispatcher.CurrentDispatcher).Create();
+			OpenModel model = link.GetOpenModel(CountryCode.ECEN, new SelectionDescriptor
+			{
+				ConnectionPoint = new AsGeometry.Point3d(0, 0, 3000),
+				Beams = new List<Autodesk.AdvanceSteel.CADLink.Database.ObjectId> { column.ObjectId, beam.ObjectId },
+				SelectedBeams = new List<AsModelling.Beam> { column, beam },
+				ConectedObjects = new List<Autodesk.AdvanceSteel.CADLink.Database.ObjectId>(),
+			});
+
+			var point = model.ConnectionPoint.Single();
+			var node = model.Point3D.Single(p => p.Id == point.Node.Id);
+			Assert.Equal((0.0, 0.0, 3.0), (node.X, node.Y, node.Z));
+			Assert.Equal(2, model.Member1D.Count);
+			Assert.Equal(new[] { "HEA200", "IPE300" }, model.CrossSection.Select(c => c.Name).OrderBy(n => n));
+			Assert.Equal("S235", model.MatSteel.Single().Name);
+			Assert.Equal("Frame", model.OriginSettings.ProjectName);
+		}
+
+		/// <summary>A rolled I profile of the drawing's profile library (sizes in mm).</summary>
+		private static void RolledI(string name, double width, double height, double web, double flange, double radius)
+		{
+			var profile = ProfilesManager.GetProfileType(new ProfileName(name));
+			profile.SectionClass = "I";
+			profile.Values[ProfileType.eCommonData.kWidth] = width;
+			profile.Values[ProfileType.eCommonData.kHeight] = height;
+			profile.Values[ProfileType.eCommonData.kThick1] = web;
+			profile.Values[ProfileType.eCommonData.kThick2] = flange;
+			profile.Values[ProfileType.eCommonData.kRad1] = radius;
+		}
+	}
+}
