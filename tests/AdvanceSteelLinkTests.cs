@@ -52,6 +52,38 @@ namespace Tests
 			Assert.Equal("Frame", model.OriginSettings.ProjectName);
 		}
 
+		/// <summary>
+		/// The link that reads the library itself (AdvanceSteelPrideZaDirect, the one of the
+		/// parameter file commands) offers the sections of the code's cross-section tables, each
+		/// with its table as its group and its id; a table of another code stays out.
+		/// </summary>
+		[Fact]
+		public void DirectLinkListsTheSectionsOfItsCode()
+		{
+			string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+			System.IO.Directory.CreateDirectory(folder);
+			AcApp.DocumentManager.MdiActiveDocument.Database.Filename = System.IO.Path.Combine(folder, "Frame.dwg");
+			SyneLin.MprlModel.StorageManager.StorageManager.DefaultStorageType = SyneLin.MprlModel.StorageManager.StorageType.XAML;
+			var storage = (SyneLin.MprlModel.StorageManager.XamlStorage)SyneLin.MprlModel.StorageManager.StorageManager.Instance.GetStorage();
+			var ipe = new SyneLin.MprlModel.Tables.MprlElementHeader { Name = "IPE300", UniqueElementId = Guid.NewGuid() };
+			var tables = new[]
+			{
+				new SyneLin.MprlModel.Tables.Access.Xml.MprlTable { UniqueId = Guid.NewGuid(), Name = "EN I sections", ContainerType = SyneLin.MprlModel.TableContainerType.CrossSection, CountryCode = GALVENO.CountryCode.ECEN, Headers = { ipe } },
+				new SyneLin.MprlModel.Tables.Access.Xml.MprlTable { UniqueId = Guid.NewGuid(), Name = "AISC W", ContainerType = SyneLin.MprlModel.TableContainerType.CrossSection, CountryCode = GALVENO.CountryCode.AISC, Headers = { new SyneLin.MprlModel.Tables.MprlElementHeader { Name = "W12X26" } } },
+			};
+			storage.StorageData.Tables.AddRange(tables);
+			try
+			{
+				var item = new AdvanceSteelPrideZaDirect(Dispatcher.CurrentDispatcher).GetCrossectionList(CountryCode.ECEN).Single();
+
+				Assert.Equal(("IPE300", "EN I sections", ipe.UniqueElementId.ToString()), (item.Name, item.Group, item.Identifier));
+			}
+			finally
+			{
+				storage.StorageData.Tables.RemoveAll(t => tables.Contains(t));
+			}
+		}
+
 		/// <summary>A rolled I profile of the drawing's profile library (sizes in mm).</summary>
 		private static void RolledI(string name, double width, double height, double web, double flange, double radius)
 		{
