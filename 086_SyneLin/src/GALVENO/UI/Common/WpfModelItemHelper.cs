@@ -16,5 +16,12 @@ namespace GALVENO.UI.Common
 
 		public static readonly DependencyProperty ContainerStorageProperty = DependencyProperty.RegisterAttached(
 			"ContainerStorage", typeof(IContainerStorage), typeof(WpfModelItemHelper), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.Inherits));
+
+		/// <summary>
+		/// The project's library controller, handed down the element tree to the lists and
+		/// dialogs that pick library items (each adds itself as an owner).
+		/// </summary>
+		public static readonly DependencyProperty LibraryControllerProperty = DependencyProperty.RegisterAttached(
+			"LibraryController", typeof(GALVENO.StructModel.Libraries.ILibraryController), typeof(WpfModelItemHelper), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.Inherits));
 	}
 }
