@@ -155,20 +155,6 @@ namespace CI.Geometry2D
 			public IList<IPolyLine2D> HoleContours => region.Openings;
 
 			public IPolyLine2D GetOuterPolyLine2D() => region.Outline;
-
-			/// <summary>
-			/// A copy of the region with copies of its outlines.
-			/// </summary>
-			public IRegion2D Clone()
-			{
-				var openings = new List<IPolyLine2D>();
-				foreach (IPolyLine2D opening in region.Openings)
-				{
-					openings.Add(opening.Clone());
-				}
-
-				return new Region2D(region.Outline?.Clone(), openings);
-			}
 		}
 
 		extension(IPolyLine2D polyline)

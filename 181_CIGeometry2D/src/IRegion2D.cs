@@ -12,5 +12,10 @@ namespace CI.Geometry2D
 		IList<IPolyLine2D> Openings { get; set; }
 
 		void AddOpening(IPolyLine2D opening);
+
+		/// <summary>
+		/// A copy of the region with copies of its outlines.
+		/// </summary>
+		IRegion2D Clone();
 	}
 }

@@ -106,7 +106,7 @@ namespace CI.Geometry2D
 			}
 		}
 
-		public IPolyLine2D Clone()
+		public virtual IPolyLine2D Clone()
 		{
 			return new PolyLine2D(this);
 		}

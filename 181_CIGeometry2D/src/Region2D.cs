@@ -30,5 +30,16 @@ namespace CI.Geometry2D
 		{
 			Openings.Add(opening);
 		}
+
+		public IRegion2D Clone()
+		{
+			var openings = new List<IPolyLine2D>();
+			foreach (IPolyLine2D opening in Openings)
+			{
+				openings.Add(opening.Clone());
+			}
+
+			return new Region2D(Outline?.Clone(), openings);
+		}
 	}
 }

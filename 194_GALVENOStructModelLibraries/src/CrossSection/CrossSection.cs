@@ -57,6 +57,18 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 
 		public bool RecalcCharacteristic { get; set; }
 
+		/// <summary>Raises "OnChangeActualSelectedJoint - id", which the section's observers read back.</summary>
+		public void ActualSelectedJointEvent(int id)
+		{
+			OnPropertyChanged("OnChangeActualSelectedJoint - " + id.ToString(System.Globalization.CultureInfo.InvariantCulture));
+		}
+
+		/// <summary>Raises "OnChangeActualSelectedComponent - component,opening", which the section's observers read back.</summary>
+		public void ActualSelectedComponentEvent(int component, int opening)
+		{
+			OnPropertyChanged("OnChangeActualSelectedComponent - " + component.ToString(System.Globalization.CultureInfo.InvariantCulture) + "," + opening.ToString(System.Globalization.CultureInfo.InvariantCulture));
+		}
+
 		/// <summary>A copy with copies of the components.</summary>
 		public override object Clone()
 		{

@@ -27,5 +27,11 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 
 		/// <summary>Set it to have the section properties worked out again on the next read.</summary>
 		bool RecalcCharacteristic { get; set; }
+
+		/// <summary>Tells the section's listeners that the joint with this id is now the selected one.</summary>
+		void ActualSelectedJointEvent(int id);
+
+		/// <summary>Tells the section's listeners which component (and which of its openings, -1 for none) is now selected.</summary>
+		void ActualSelectedComponentEvent(int component, int opening);
 	}
 }

@@ -19,7 +19,7 @@ namespace GALVENO.UI.StructModel.Libraries.Prestress.SIA
         public StressingBedSIATable()
         {
             this.InitializeComponent();
-            this.DataContextChanged += this.OnDataContextChanged;
+            this.DataContextChanged += OnDataContextChanged;
             // Stays true until the data context is first applied, after which it is never reset.
             this.tableIsEmpty = true;
         }

@@ -30,6 +30,11 @@ namespace GALVENO.UI.Common
         }
 
         /// <summary>
+        /// The name of the kind of object the view shows (the view's title).
+        /// </summary>
+        public string PresentedObjectTypeName { get; set; }
+
+        /// <summary>
         /// Called after another storage is set.
         /// </summary>
         protected virtual void OnContainerStorageChange()

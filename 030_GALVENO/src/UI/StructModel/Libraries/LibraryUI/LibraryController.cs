@@ -25,8 +25,6 @@ namespace GALVENO.UI.StructModel.Libraries.LibraryUI
       this.designCode = designCode;
     }
 
-    public IUnityContainer Container => container;
-
     /// <summary>
     /// Opens a modal library dialog for the requested item type and returns the item selected when
     /// it closes, or null for an unsupported type. The dialog blocks until the user closes it.

@@ -1,0 +1,14 @@
+using CI.DataModel;
+
+namespace CI.Geometry3D.GeometryModel
+{
+	/// <summary>
+	/// Makes the nodes of the geometry model: a node at a point, and a node at a point on a line.
+	/// </summary>
+	public interface IGeometryModelFactory
+	{
+		ElementBase CreateNode(IPoint3D point);
+
+		INodeOnLine CreateNodeOnLine(IPointOnLine pointOnLine);
+	}
+}
