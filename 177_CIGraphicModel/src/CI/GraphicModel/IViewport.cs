@@ -44,6 +44,10 @@ namespace CI.GraphicModel
     void ZoomFit();
     void ZoomFit(IList<object> entities, bool includeHidden);
     int[] GetAllCrossingEntities(Point mouseLocation, bool firstOnly, bool visibleOnly);
+    /// <summary>The indexes of the entities within the pick area (width x height, device units) around the point.</summary>
+    int[] GetAllCrossingEntities(Point mouseLocation, int pickWidth, int pickHeight);
+    /// <summary>Gives the view the keyboard focus.</summary>
+    void Focus();
     List<IDrawEntity> GetAllDrawEntity(int[] entityIndexes);
   }
 }
