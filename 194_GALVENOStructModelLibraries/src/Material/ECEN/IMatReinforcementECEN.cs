@@ -18,5 +18,17 @@ namespace GALVENO.StructModel.Libraries.Material.ECEN
 		double Ftk { get; }
 
 		ReinfDiagramType DiagramType { get; set; }
+
+		/// <summary>The product: bars, decoiled rods, wire fabrics or lattice girders.</summary>
+		ReinfType Type { get; set; }
+
+		/// <summary>The ductility class (EN 1992-1-1 Annex C).</summary>
+		ReinfClass Class { get; set; }
+
+		/// <summary>How the steel is made: hot rolled or cold worked.</summary>
+		ReinfFabrication Fabrication { get; set; }
+
+		/// <summary>The stress-strain diagram in fire.</summary>
+		ReinfFireDiagramType FireDiagramType { get; set; }
 	}
 }

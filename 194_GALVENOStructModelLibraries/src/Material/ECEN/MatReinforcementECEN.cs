@@ -13,5 +13,13 @@ namespace GALVENO.StructModel.Libraries.Material.ECEN
 		public double Ftk => CoeffFtkByFyk * Fyk;
 
 		public ReinfDiagramType DiagramType { get; set; }
+
+		public ReinfType Type { get; set; }
+
+		public ReinfClass Class { get; set; }
+
+		public ReinfFabrication Fabrication { get; set; }
+
+		public ReinfFireDiagramType FireDiagramType { get; set; }
 	}
 }
