@@ -55,6 +55,36 @@ namespace CI.Common
 			return CodeType.ECEN;
 		}
 
+		/// <summary>
+		/// The design code's short name as the connection project shows it: CSA for the Canadian
+		/// code (its callers add the standard), AISC with LRFD or ASD after its subcode (empty for
+		/// another subcode), AS - 4100, SP16, CHN; any other code is EN.
+		/// </summary>
+		public static string GetCodeName(CodeType designCode, AmericanSubcode designSubcode)
+		{
+			switch (designCode)
+			{
+				case CodeType.CAN:
+					return "CSA";
+				case CodeType.AISC:
+					string subcode = designSubcode.ToString().ToUpperInvariant();
+					if (subcode.Contains("LRFD") || subcode.Contains("LFRD"))
+					{
+						return "AISC - LRFD";
+					}
+
+					return subcode.Contains("ASD") ? "AISC - ASD" : string.Empty;
+				case CodeType.AUS:
+					return "AS - 4100";
+				case CodeType.RUS:
+					return "SP16";
+				case CodeType.CHN:
+					return "CHN";
+				default:
+					return "EN";
+			}
+		}
+
 		/// <summary>The open model's country codes stand in the same order as GALVENO's.</summary>
 		public static CodeType GetCodeType(this SyneLin.OpenModel.CountryCode countryCode)
 		{

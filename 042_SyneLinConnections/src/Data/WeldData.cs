@@ -17,5 +17,8 @@ namespace SyneLin.Connections.Data
 
     [DataMember]
     public string Material { get; set; }
+
+    /// <summary>The library commands' name for Material.</summary>
+    public string WeldMaterialName { get => Material; set => Material = value; }
   }
 }

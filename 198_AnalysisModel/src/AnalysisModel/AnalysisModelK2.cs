@@ -62,6 +62,8 @@ namespace AnalysisModel
 
 		public IDictionary<int, IList<int>> ConnectorsElementIds => ConnectorElementIds;
 
+		public IDictionary<int, IList<int>> MapConnectorElement => ConnectorElementIds;
+
 		public IDictionary<int, IList<int>> ConnectionPartsInfo { get; private set; } = new Dictionary<int, IList<int>>();
 
 		/// <summary>The materials under the other names of the builders' pieces.</summary>

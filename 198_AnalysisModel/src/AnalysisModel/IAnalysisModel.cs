@@ -67,6 +67,10 @@ namespace AnalysisModel
 
 		IDictionary<int, IList<int>> ConnectorsElementIds { get; }
 
+		/// <summary>The results' name for ConnectorElementIds: each connector's 1D elements, by the
+		/// connector's id.</summary>
+		IDictionary<int, IList<int>> MapConnectorElement { get; }
+
 		/// <summary>The ids of the connection's parts that each part (connector) stands for.</summary>
 		IDictionary<int, IList<int>> ConnectionPartsInfo { get; }
 

@@ -21,6 +21,13 @@ namespace SyneLin.WsLibCssService
 
 		public MaterialType MaterialType { get => Type; set => Type = value; }
 
+		/// <summary>The id of the project's material that points at this MPRL material (below 1 while
+		/// the project has none).</summary>
+		public int Id { get; set; }
+
+		/// <summary>The material's name in the MPRL library.</summary>
+		public string MprlName { get => Name; set => Name = value; }
+
 		public static MaterialMprlData Copy(MaterialMprlData from)
 		{
 			return (MaterialMprlData)from?.MemberwiseClone();
