@@ -21,7 +21,7 @@ namespace GALVENO.UI.Services.Prestress
         /// </summary>
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            var db = (Prestress.TendonDesignerProject.IDesignBeam)value;
+            var db = (GALVENO.Prestress.TendonDesignerProject.IDesignBeam)value;
             // A null parameter throws here when the beam is not null.
             if (db != null && parameter.Equals("Members"))
             {
@@ -33,7 +33,7 @@ namespace GALVENO.UI.Services.Prestress
                 if (db.Members.Any())
                 {
                     // Member ids are joined into one string by the shared id formatter.
-                    return Common.ParseHelper.UnParseID(db.Members.Select(item => item.Id).ToList());
+                    return CI.Common.ParseHelper.UnParseID(db.Members.Select(item => item.Id).ToList());
                 }
             }
 
@@ -46,7 +46,7 @@ namespace GALVENO.UI.Services.Prestress
         /// </summary>
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            var db = (Prestress.TendonDesignerProject.IDesignBeam)value;
+            var db = (GALVENO.Prestress.TendonDesignerProject.IDesignBeam)value;
             if (db != null && parameter.Equals("Members"))
             {
                 if (db.Members == null)
