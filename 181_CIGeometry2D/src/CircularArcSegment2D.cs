@@ -68,6 +68,39 @@ namespace CI.Geometry2D
 			return new Vector(-System.Math.Sin(angle) * sign, System.Math.Cos(angle) * sign);
 		}
 
+		/// <summary>
+		/// The end points and, of the circle's four axis points (0°, 90°, 180°, 270°), those the
+		/// arc sweeps over.
+		/// </summary>
+		public override Rect GetBounds(ref Point startPoint)
+		{
+			var bounds = new Rect(startPoint, EndPoint);
+			Point centre = GetCentre(ref startPoint);
+			double radius = (startPoint - centre).Length;
+			double start = StartAngle(ref startPoint, centre);
+			double sweep = GetSweep(ref startPoint);
+			for (int quarter = 0; quarter < 4; quarter++)
+			{
+				double axis = quarter * System.Math.PI / 2.0;
+				double turn = (axis - start) % (2.0 * System.Math.PI);
+				if (sweep >= 0.0)
+				{
+					turn = turn < 0.0 ? turn + (2.0 * System.Math.PI) : turn;
+				}
+				else
+				{
+					turn = turn > 0.0 ? turn - (2.0 * System.Math.PI) : turn;
+				}
+
+				if (System.Math.Abs(turn) <= System.Math.Abs(sweep))
+				{
+					bounds.Union(new Point(centre.X + (radius * System.Math.Cos(axis)), centre.Y + (radius * System.Math.Sin(axis))));
+				}
+			}
+
+			return bounds;
+		}
+
 		public override ISegment2D CloneSegment()
 		{
 			return new CircularArcSegment2D(EndPoint, Point);

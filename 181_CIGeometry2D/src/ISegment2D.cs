@@ -22,6 +22,14 @@ namespace CI.Geometry2D
 		/// </summary>
 		Vector GetTangentOnSegment(ref Point startPoint, double relativePosition);
 
+		/// <summary>
+		/// The smallest axis-aligned rectangle holding the segment (an arc's bulge included).
+		/// </summary>
+		Rect GetBounds(ref Point startPoint);
+
+		/// <inheritdoc cref="GetBounds(ref Point)"/>
+		Rect GetBounds(Point startPoint);
+
 		ISegment2D CloneSegment();
 	}
 }

@@ -41,6 +41,16 @@ namespace CI.Geometry2D
 			return direction;
 		}
 
+		public virtual Rect GetBounds(ref Point startPoint)
+		{
+			return new Rect(startPoint, EndPoint);
+		}
+
+		public Rect GetBounds(Point startPoint)
+		{
+			return GetBounds(ref startPoint);
+		}
+
 		public virtual ISegment2D CloneSegment()
 		{
 			return new Segment2D(StartPoint, EndPoint);

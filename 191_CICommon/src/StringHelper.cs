@@ -1,3 +1,4 @@
+using System;
 using System.Globalization;
 using System.Linq;
 using System.Text;
@@ -19,6 +20,20 @@ namespace CI.Common
 
 			var letters = text.Normalize(NormalizationForm.FormD).Where(c => CharUnicodeInfo.GetUnicodeCategory(c) != UnicodeCategory.NonSpacingMark);
 			return new string(letters.ToArray()).Normalize(NormalizationForm.FormC);
+		}
+
+		/// <summary>
+		/// The lines of a text (a file's or an XML element's content), blank lines left out; null
+		/// for no text.
+		/// </summary>
+		public static string[] ParseLine(string text)
+		{
+			if (text == null)
+			{
+				return null;
+			}
+
+			return text.Split(new[] { "\r\n", "\n", "\r" }, StringSplitOptions.None).Where(line => !string.IsNullOrWhiteSpace(line)).ToArray();
 		}
 	}
 }
