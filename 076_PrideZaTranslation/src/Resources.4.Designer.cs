@@ -1483,5 +1483,59 @@ namespace PrideZa.Translation {
                 return ResourceManager.GetString("SupportInNode", resourceCulture);
             }
         }
+        
+        public static string DictionaryTendonDesigner_FrictionCoefficient {
+            get {
+                return ResourceManager.GetString("DictionaryTendonDesigner_FrictionCoefficient", resourceCulture);
+            }
+        }
+        
+        public static string DictionaryTendonDesigner_UnintendedAngularChange {
+            get {
+                return ResourceManager.GetString("DictionaryTendonDesigner_UnintendedAngularChange", resourceCulture);
+            }
+        }
+        
+        public static string DictionaryTendonDesigner_Indication {
+            get {
+                return ResourceManager.GetString("DictionaryTendonDesigner_Indication", resourceCulture);
+            }
+        }
+        
+        public static string DictionaryTendonDesigner_StressingType {
+            get {
+                return ResourceManager.GetString("DictionaryTendonDesigner_StressingType", resourceCulture);
+            }
+        }
+        
+        public static string DictionaryTendonDesigner_DurationKeepingStress {
+            get {
+                return ResourceManager.GetString("DictionaryTendonDesigner_DurationKeepingStress", resourceCulture);
+            }
+        }
+        
+        public static string DictionaryTendonDesigner_AnchorageSetBegin {
+            get {
+                return ResourceManager.GetString("DictionaryTendonDesigner_AnchorageSetBegin", resourceCulture);
+            }
+        }
+        
+        public static string DictionaryTendonDesigner_AnchorageSetEnd {
+            get {
+                return ResourceManager.GetString("DictionaryTendonDesigner_AnchorageSetEnd", resourceCulture);
+            }
+        }
+        
+        public static string DictionaryTendonDesigner_InitialStressBegin {
+            get {
+                return ResourceManager.GetString("DictionaryTendonDesigner_InitialStressBegin", resourceCulture);
+            }
+        }
+        
+        public static string DictionaryTendonDesigner_InitialStressEnd {
+            get {
+                return ResourceManager.GetString("DictionaryTendonDesigner_InitialStressEnd", resourceCulture);
+            }
+        }
     }
 }

@@ -4,7 +4,8 @@ namespace GALVENO.UI.Common.HtmlProtocol
 {
     /// <summary>
     /// A report table: a subclass builds its SimpleTable from its data and the resources of the
-    /// chapter that holds it.
+    /// chapter that holds it. A table that builds nothing gives none (null), which the chapters
+    /// skip; 112's HtmlTableX is such a table.
     /// </summary>
     public abstract class HtmlTable
     {
@@ -15,6 +16,9 @@ namespace GALVENO.UI.Common.HtmlProtocol
             this.resources = resources;
         }
 
-        public abstract SimpleTable Table();
+        public virtual SimpleTable Table()
+        {
+            return null;
+        }
     }
 }

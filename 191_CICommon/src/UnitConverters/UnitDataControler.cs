@@ -82,6 +82,7 @@ namespace CI.Common.UnitConverters
 			Add(UnitsEnum.ReinforcementSlip, 3, Mm(), In());
 			Add(UnitsEnum.CheckValue, 1, Percent());
 			Add(UnitsEnum.Ratio, 3, None());
+			Add(UnitsEnum.G1L, 4, new Unit("1/m", 1), new Unit("1/ft", 1 / Foot));
 			this.UnitsData = new UnitsData(Enum.GetValues(typeof(UnitsEnum)).Cast<UnitsEnum>().Select(k => data[k]).ToList());
 			this.Setting = new UnitsSetting(this.UnitsData);
 			this.Setting.Load();

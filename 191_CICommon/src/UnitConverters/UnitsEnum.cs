@@ -160,5 +160,8 @@ namespace CI.Common.UnitConverters
 
 		/// <summary>A ratio.</summary>
 		Ratio,
+
+		/// <summary>A quantity per global length, as a tendon's unintended angular change per length.</summary>
+		G1L,
 	}
 }
