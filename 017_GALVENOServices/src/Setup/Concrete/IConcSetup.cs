@@ -5,5 +5,7 @@ namespace GALVENO.Services.Setup.Concrete
 	/// </summary>
 	public interface IConcSetup
 	{
+		/// <summary>Gets or sets how the section's forces are checked against its interaction diagram.</summary>
+		GALVENO.Services.Concrete.IntDiagram.IntDiagCheckMethod InteractionDiagramCheckType { get; set; }
 	}
 }

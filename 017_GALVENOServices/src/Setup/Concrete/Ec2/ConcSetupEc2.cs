@@ -163,6 +163,12 @@ namespace GALVENO.Services.Setup.Concrete.Ec2
 
 		public double InteractionDiagramDivision { get => this.Get(SetupValue.InteractionDiagramDivision); set => this.SetValue((int)SetupValue.InteractionDiagramDivision, value); }
 
+		public GALVENO.Services.Concrete.IntDiagram.IntDiagCheckMethod InteractionDiagramCheckType
+		{
+			get => (GALVENO.Services.Concrete.IntDiagram.IntDiagCheckMethod)(int)this.Get(SetupValue.InteractionDiagramCheckType);
+			set => this.SetValue((int)SetupValue.InteractionDiagramCheckType, (double)(int)value);
+		}
+
 		public void GetPersistentMaterialFactors(ref bool userDefined, ref double gammaC, ref double gammaS)
 		{
 			gammaC = this.GammaC;

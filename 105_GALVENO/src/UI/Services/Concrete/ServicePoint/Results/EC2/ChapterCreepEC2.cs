@@ -68,7 +68,7 @@ namespace GALVENO.UI.Services.Concrete.ServicePoint.Results.EC2 {
 
         if (table != null)
         {
-          AddTable(table, Properties.Resources.TableCreepCoefficient, false, addExplanations);
+          AddTable(table, GALVENO.UI.Concrete.ServicePoint.Properties.Resources.TableCreepCoefficient, false, addExplanations);
         }
         else
         {
@@ -81,7 +81,7 @@ namespace GALVENO.UI.Services.Concrete.ServicePoint.Results.EC2 {
 
         if (table != null)
         {
-          AddTable(table, Properties.Resources.TableCreepCoefficient, false, addExplanations);
+          AddTable(table, GALVENO.UI.Concrete.ServicePoint.Properties.Resources.TableCreepCoefficient, false, addExplanations);
         }
         else
         {
@@ -94,7 +94,7 @@ namespace GALVENO.UI.Services.Concrete.ServicePoint.Results.EC2 {
 
         if (table != null)
         {
-          AddTable(table, Properties.Resources.TableCreepCoefficient, false, addExplanations);
+          AddTable(table, GALVENO.UI.Concrete.ServicePoint.Properties.Resources.TableCreepCoefficient, false, addExplanations);
         }
         else
         {
