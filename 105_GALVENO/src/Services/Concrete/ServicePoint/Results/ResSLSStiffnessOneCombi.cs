@@ -55,10 +55,13 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
 		/// <summary>Gets or sets the shrinkage characteristics of the cracked section, if it cracks.</summary>
 		public ShrinkageState Shrinkage_II { get; set; }
 
+		/// <summary>Gets or sets the shrinkage characteristics of the section between its uncracked and cracked states (by zeta).</summary>
+		public ShrinkageState Shrinkage { get; set; }
+
 		/// <summary>Gets or sets the creep of the combination's time interval (null for a short term stiffness).</summary>
 		public IResCreepAndShrinkageOneTimeInterval CreepCoefficient { get; set; }
 
 		/// <summary>Gets or sets the shrinkage of the combination's time interval (null where shrinkage is not taken).</summary>
-		public IResCreepAndShrinkageOneTimeInterval ShrinkageCoefficient { get; set; }
+		public IResShrinkage ShrinkageCoefficient { get; set; }
 	}
 }
