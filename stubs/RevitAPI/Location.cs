@@ -19,5 +19,8 @@ namespace Autodesk.Revit.DB
         private readonly XYZ start, end;
         public Line(XYZ start, XYZ end) { this.start = start; this.end = end; }
         public override XYZ GetEndPoint(int index) => index == 0 ? start : end;
+
+        /// <summary>The unit vector from the line's start to its end.</summary>
+        public XYZ Direction => (end - start) * (1 / (end - start).GetLength());
     }
 }

@@ -44,6 +44,7 @@ namespace Autodesk.AdvanceSteel.Modelling
         public Matrix3d SysCSStart => PhysCSStart;
 
         public bool IsCrossSectionMirrored => Mirror;
+        public bool CrossSectionMirrored => Mirror;
 
         public Point3d GetPointAtStart() => StartPoint;
         public Point3d GetPointAtEnd() => EndPoint;
@@ -99,6 +100,8 @@ namespace Autodesk.AdvanceSteel.Modelling
         public double UpperClip { get; set; }
         public double LowerClip { get; set; }
         public Beam.eEnd End { get; set; }
+        /// <summary>The notch's width, as the model sets it.</summary>
+        public double Width { get; set; }
         public Polyline3d GetPolygon() => Contour;
         public double GetUpperClip() => UpperClip;
         public double GetLowerClip() => LowerClip;

@@ -68,6 +68,11 @@ namespace Autodesk.AdvanceSteel.Modelling
 
         public enum eSeamPosition { kUpperSeam, kMiddleSeam, kAllAround }
 
+        /// <summary>The seams' weld types, as the model sets them; the middle seam is the lower one.</summary>
+        public eWeldType UpperWeldType { get; set; }
+        public eWeldType LowerWeldType { get; set; }
+        public eWeldType GetWeldType(eSeamPosition position) => position == eSeamPosition.kMiddleSeam ? LowerWeldType : UpperWeldType;
+
         public enum eWeldType
         {
             kFillet, kFilletWeld, kBevel, kSquare, kV, kVWeld, kUWeld, kHVWeld, kDoubleVWeld, kDoubleUWeld, kFlangeWelding,
@@ -85,10 +90,7 @@ namespace Autodesk.AdvanceSteel.Modelling
     {
         public double WeldSize { get; set; }
         public double Thickness { get; set; }
-        public eWeldType UpperWeldType { get; set; }
-        public eWeldType LowerWeldType { get; set; }
         public double GetWeldSize() => WeldSize;
-        public eWeldType GetWeldType(eSeamPosition position) => position == eSeamPosition.kMiddleSeam ? LowerWeldType : UpperWeldType;
         public void GetWeldingParts(ref IEnumerable<ObjectId> ids, AtomicElement.eAssemblyLocation location) { GetConnectedObjects(out var found, location); ids = found; }
         public override FilerObject.eObjectType Type() => FilerObject.eObjectType.kWeldPoint;
     }

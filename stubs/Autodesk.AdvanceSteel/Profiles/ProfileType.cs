@@ -25,6 +25,7 @@ namespace Autodesk.AdvanceSteel.Profiles
 
         private readonly ProfileType entry;
         private string sectionClass = "", sectionSubClass = "";
+        private bool isSymmetric;
         private Geometry.Polyline3d outerPolygon;
 
         public string Name { get; }
@@ -56,6 +57,9 @@ namespace Autodesk.AdvanceSteel.Profiles
         /// <summary>The profile's class ("I", "U", ...) and sub class, as the model sets them on its table entry.</summary>
         public string SectionClass { get => entry.sectionClass; set => entry.sectionClass = value; }
         public string SectionSubClass { get => entry.sectionSubClass; set => entry.sectionSubClass = value; }
+
+        /// <summary>Whether the section is symmetric, as the model sets it on its table entry.</summary>
+        public bool IsSymmetric { get => entry.isSymmetric; set => entry.isSymmetric = value; }
         public void GetSectionClass(out string sectionClass, out string subClass) { sectionClass = SectionClass; subClass = SectionSubClass; }
 
         /// <summary>The section's outer outline as the model sets it; none set is the box of the section.</summary>

@@ -1,5 +1,5 @@
 // Stand-in for Revit's steel fabrication data: the id that ties a Revit element to its object in
-// the steel fabrication model, and the transaction that steel edits run in.
+// the steel fabrication model.
 using System;
 using System.Linq;
 
@@ -26,18 +26,5 @@ namespace Autodesk.Revit.DB.Steel
             Element element = document.Elements.FirstOrDefault(e => e.SteelProperties?.UniqueID == uniqueId);
             return element == null ? null : new Reference(element);
         }
-    }
-
-    public class FabricationTransaction : IDisposable
-    {
-        public FabricationTransaction(Document document, bool clearSelection, string name)
-        {
-            Document = document;
-            Name = name;
-        }
-
-        public Document Document { get; }
-        public string Name { get; }
-        public void Dispose() { }
     }
 }

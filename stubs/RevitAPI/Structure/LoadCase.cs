@@ -26,6 +26,13 @@ namespace Autodesk.Revit.DB.Structure
     public class StructuralConnectionHandler : Element
     {
         public StructuralConnectionHandler(Document document) : base(document) { }
+
+        /// <summary>The connection's origin (in feet) and the elements it joins, as the model sets them.</summary>
+        public XYZ Origin { get; set; } = XYZ.Zero;
+        public List<ElementId> ConnectedElementIds { get; } = new List<ElementId>();
+
+        public XYZ GetOrigin() => Origin;
+        public IList<ElementId> GetConnectedElementIds() => ConnectedElementIds;
     }
 
     public enum LoadCombinationType { Combination, Envelope, Linear }

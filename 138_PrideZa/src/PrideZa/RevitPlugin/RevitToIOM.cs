@@ -23,6 +23,7 @@ using SyneLin.OpenModel.Result;
 using PrideZa.LinkTools;
 using PrideZa.Plugin;
 using PrideZa.Revit;
+using static PrideZa.AdvanceSteel.DoubleExtension;
 using IOM = SyneLin.OpenModel;
 using Material = SyneLin.OpenModel.Material.Material;
 using Plate = Autodesk.AdvanceSteel.Modelling.Plate;
@@ -1944,16 +1945,16 @@ namespace PrideZa.RevitPlugin
 			// against each slice 
 			IList<LinearResultType> linearResultTypes = new List<LinearResultType>
 			{
-				LinearResultType.Axial,
+				LinearResultType.Fx,
 				LinearResultType.ShearY,
 				LinearResultType.ShearZ,
-				LinearResultType.MomentX,
-				LinearResultType.MomentY,
-				LinearResultType.MomentZ
+				LinearResultType.Mx,
+				LinearResultType.My,
+				LinearResultType.Mz
 			};
 
 			var elementIds = new List<Autodesk.Revit.DB.ElementId> { elementId.Item1 };
-			var graphs = resultsPackage.GetLineGraphs(elementIds, loadCaseIds, linearResultTypes, new LineGraphParameters(UnitsSystem.SI));
+			var graphs = resultsPackage.GetLineGraphs(elementIds, loadCaseIds, linearResultTypes, new LineGraphParameters(UnitsSystem.Metric));
 			FormatLinearResultsOutput(resIF, elementId, graphs, selection);
 		}
 
@@ -2087,7 +2088,7 @@ namespace PrideZa.RevitPlugin
 						}
 						switch (rg.ResultType)
 						{
-							case LinearResultType.Axial:
+							case LinearResultType.Fx:
 								((memberResult.Results[cntStations2] as ResultOnSection).Results[posCnt] as ResultOfInternalForces).N = -d;
 								break;
 							case LinearResultType.ShearY:
@@ -2096,13 +2097,13 @@ namespace PrideZa.RevitPlugin
 							case LinearResultType.ShearZ:
 								((memberResult.Results[cntStations2] as ResultOnSection).Results[posCnt] as ResultOfInternalForces).Qz = d;
 								break;
-							case LinearResultType.MomentX:
+							case LinearResultType.Mx:
 								((memberResult.Results[cntStations2] as ResultOnSection).Results[posCnt] as ResultOfInternalForces).Mx = -d;
 								break;
-							case LinearResultType.MomentY:
+							case LinearResultType.My:
 								((memberResult.Results[cntStations2] as ResultOnSection).Results[posCnt] as ResultOfInternalForces).My = d;
 								break;
-							case LinearResultType.MomentZ:
+							case LinearResultType.Mz:
 								((memberResult.Results[cntStations2] as ResultOnSection).Results[posCnt] as ResultOfInternalForces).Mz = -d;
 								break;
 							default:
@@ -2124,7 +2125,7 @@ namespace PrideZa.RevitPlugin
 			foreach (var resultsPackage in resultsAccess.ResultsPackages)
 			{
 				// Only the first results package whose status is Finished is used.
-				if (resultsPackage.GetResultsStatus() == ResultsStatus.Finished)
+				if (resultsPackage.GetResultsStatus() == ResultsStatus.Available)
 					return resultsPackage;
 			}
 
