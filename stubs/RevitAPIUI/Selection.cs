@@ -18,6 +18,11 @@ namespace Autodesk.Revit.UI.Selection
 
         public IList<Reference> PickObjects(ObjectType objectType, string statusPrompt) => Next();
 
+        /// <summary>The elements selected (highlighted) in the UI.</summary>
+        public ICollection<ElementId> ElementIds { get; private set; } = new List<ElementId>();
+
+        public void SetElementIds(ICollection<ElementId> elementIds) => ElementIds = new List<ElementId>(elementIds);
+
         private IList<Reference> Next()
         {
             if (picks.Count == 0)
