@@ -1,0 +1,90 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Autodesk.AdvanceSteel.Profiles;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.DB.Steel;
+using Autodesk.Revit.UI;
+using PrideZa.LinkTools;
+using PrideZa.Plugin;
+using PrideZa.Revit;
+using SyneLin.OpenModel;
+using Xunit;
+using AsGeometry = Autodesk.AdvanceSteel.Geometry;
+using AsModelling = Autodesk.AdvanceSteel.Modelling;
+
+namespace Tests
+{
+	public class RevitLinkTests
+	{
+		/// <summary>
+		/// The Revit link's open model event (what RevitPrideZa raises and Revit runs on its thread)
+		/// turns a selected joint of the steel fabrication model (a column and a beam meeting at its
+		/// top, each standing on a Revit element) into an open model: the joint's node, the two members
+		/// with their sections and steel, one connection point at the node, and the document's load case.
+		/// </summary>
+		[Fact]
+		public void SelectedJointBecomesAnOpenModelConnection()
+		{
+			var deadLoads = new Category(new ElementId(-3000), "Dead Loads");
+			var doc = new Document(new Autodesk.Revit.ApplicationServices.Application("Revit 2021"), false,
+				new Dictionary<BuiltInCategory, Category> { [BuiltInCategory.OST_LoadCases] = new Category(new ElementId(-2000), "Load Cases", new[] { deadLoads }) });
+			new Autodesk.Revit.DB.Structure.LoadCase(doc, "Self weight", deadLoads.Id);
+			RolledI("HEA200", 200, 190);
+			RolledI("IPE300", 150, 300);
+			var column = new AsModelling.StraightBeam("HEA200", new AsGeometry.Point3d(0, 0, 0), new AsGeometry.Point3d(0, 0, 3000), new AsGeometry.Vector3d(1, 0, 0)) { Material = "S235" };
+			var beam = new AsModelling.StraightBeam("IPE300", new AsGeometry.Point3d(0, 0, 3000), new AsGeometry.Point3d(5000, 0, 3000), new AsGeometry.Vector3d(0, 0, 1)) { Material = "S235" };
+			column.WriteToDb();
+			beam.WriteToDb();
+			Element revitColumn = RevitElement(doc, column, new XYZ(0, 0, 0), new XYZ(0, 0, 3000 / 304.8));
+			Element revitBeam = RevitElement(doc, beam, new XYZ(0, 0, 3000 / 304.8), new XYZ(5000 / 304.8, 0, 3000 / 304.8));
+			var app = new UIApplication(doc.Application, new UIDocument(doc, new Autodesk.Revit.UI.Selection.Selection(new IList<Reference>[0])), IntPtr.Zero);
+
+			var selection = new SelectionDescriptorRevit
+			{
+				ConnectionPoint = new AsGeometry.Point3d(0, 0, 3000),
+				Beams = new List<Autodesk.AdvanceSteel.CADLink.Database.ObjectId> { column.ObjectId, beam.ObjectId },
+				SelectedBeams = new List<AsModelling.Beam> { column, beam },
+				ConectedObjects = new List<Autodesk.AdvanceSteel.CADLink.Database.ObjectId>(),
+				SelectedRevitBeams = new List<Tuple<ElementId, long, Element>>
+				{
+					Tuple.Create(revitColumn.Id, column.ASId, revitColumn),
+					Tuple.Create(revitBeam.Id, beam.ASId, revitBeam),
+				},
+			};
+
+			var result = new GetOpenModelEvent().Execute(app, Tuple.Create(CountryCode.ECEN, new ConversionIdTable(),
+				Tuple.Create(new ConversionIdTable(), new ConversionIdTable()), selection,
+				Tuple.Create(new List<ProjectItem>(), new List<ProjectItem>(), (ConversionDictionaryString)null, (ConversionDictionaryString)null),
+				new List<PrideZa.Services.PersistentConversion>(), (OpenModelContainer)null));
+
+			OpenModel model = result.Item1.OpenModel;
+			var point = model.ConnectionPoint.Single();
+			var node = model.Point3D.Single(p => p.Id == point.Node.Id);
+			Assert.Equal((0.0, 0.0, 3.0), (node.X, node.Y, node.Z));
+			Assert.Equal(2, model.Member1D.Count);
+			Assert.Equal(new[] { "HEA200", "IPE300" }, model.CrossSection.Select(c => c.Name).OrderBy(n => n));
+			Assert.Equal("S235", model.MatSteel.Single().Name);
+			Assert.Equal("Self weight", model.LoadCase.Single().Name);
+		}
+
+		private static Element RevitElement(Document doc, AsModelling.Beam beam, XYZ start, XYZ end)
+		{
+			var element = new FamilyInstance(doc) { Location = new LocationCurve(new Line(start, end)) };
+			new SteelElementProperties(element, beam.GetUniqueId());
+			return element;
+		}
+
+		private static void RolledI(string name, double width, double height)
+		{
+			var profile = ProfilesManager.GetProfileType(new ProfileName(name));
+			profile.SectionClass = "I";
+			profile.IsSymmetric = true;
+			profile.Values[ProfileType.eCommonData.kWidth] = width;
+			profile.Values[ProfileType.eCommonData.kHeight] = height;
+			profile.Values[ProfileType.eCommonData.kThick1] = 7;
+			profile.Values[ProfileType.eCommonData.kThick2] = 10;
+			profile.Values[ProfileType.eCommonData.kRad1] = 15;
+		}
+	}
+}
