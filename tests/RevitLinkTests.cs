@@ -26,18 +26,53 @@ namespace Tests
 		[Fact]
 		public void SelectedJointBecomesAnOpenModelConnection()
 		{
+			OpenModel model = ImportJoint(rafterAgainstRevitLine: false, unsymmetricRafter: false);
+
+			var point = model.ConnectionPoint.Single();
+			var node = model.Point3D.Single(p => p.Id == point.Node.Id);
+			Assert.Equal((0.0, 0.0, 3.0), (node.X, node.Y, node.Z));
+			Assert.Equal(2, model.Member1D.Count);
+			Assert.Equal(new[] { "HEA200", "IPE300" }, model.CrossSection.Select(c => c.Name).OrderBy(n => n));
+			Assert.Equal("S235", model.MatSteel.Single().Name);
+			Assert.Equal("Self weight", model.LoadCase.Single().Name);
+			Assert.Equal(0.0, RafterStart(model).X);
+		}
+
+		/// <summary>
+		/// A beam of an unsymmetric section whose Revit line runs against its steel x axis keeps its
+		/// axes: its segment is turned round instead, so it starts at the beam's far end.
+		/// </summary>
+		[Fact]
+		public void UnsymmetricBeamAgainstItsRevitLineIsTurnedRound()
+		{
+			OpenModel model = ImportJoint(rafterAgainstRevitLine: true, unsymmetricRafter: true);
+
+			Assert.Equal((5.0, 0.0, 3.0), (RafterStart(model).X, RafterStart(model).Y, RafterStart(model).Z));
+		}
+
+		private static SyneLin.OpenModel.Geometry3D.Point3D RafterStart(OpenModel model)
+		{
+			var rafter = model.LineSegment3D.Single(s => s.StartPoint.Id != s.EndPoint.Id
+				&& model.Point3D.Single(p => p.Id == s.StartPoint.Id).Z == 3.0 && model.Point3D.Single(p => p.Id == s.EndPoint.Id).Z == 3.0);
+			return model.Point3D.Single(p => p.Id == rafter.StartPoint.Id);
+		}
+
+		private static OpenModel ImportJoint(bool rafterAgainstRevitLine, bool unsymmetricRafter)
+		{
 			var deadLoads = new Category(new ElementId(-3000), "Dead Loads");
 			var doc = new Document(new Autodesk.Revit.ApplicationServices.Application("Revit 2021"), false,
 				new Dictionary<BuiltInCategory, Category> { [BuiltInCategory.OST_LoadCases] = new Category(new ElementId(-2000), "Load Cases", new[] { deadLoads }) });
 			new Autodesk.Revit.DB.Structure.LoadCase(doc, "Self weight", deadLoads.Id);
-			RolledI("HEA200", 200, 190);
-			RolledI("IPE300", 150, 300);
+			string rafterSection = unsymmetricRafter ? "UPE300" : "IPE300";
+			RolledI("HEA200", 200, 190, true);
+			RolledI(rafterSection, 150, 300, !unsymmetricRafter);
 			var column = new AsModelling.StraightBeam("HEA200", new AsGeometry.Point3d(0, 0, 0), new AsGeometry.Point3d(0, 0, 3000), new AsGeometry.Vector3d(1, 0, 0)) { Material = "S235" };
-			var beam = new AsModelling.StraightBeam("IPE300", new AsGeometry.Point3d(0, 0, 3000), new AsGeometry.Point3d(5000, 0, 3000), new AsGeometry.Vector3d(0, 0, 1)) { Material = "S235" };
+			var beam = new AsModelling.StraightBeam(rafterSection, new AsGeometry.Point3d(0, 0, 3000), new AsGeometry.Point3d(5000, 0, 3000), new AsGeometry.Vector3d(0, 0, 1)) { Material = "S235" };
 			column.WriteToDb();
 			beam.WriteToDb();
-			Element revitColumn = RevitElement(doc, column, new XYZ(0, 0, 0), new XYZ(0, 0, 3000 / 304.8));
-			Element revitBeam = RevitElement(doc, beam, new XYZ(0, 0, 3000 / 304.8), new XYZ(5000 / 304.8, 0, 3000 / 304.8));
+			XYZ top = new XYZ(0, 0, 3000 / 304.8), far = new XYZ(5000 / 304.8, 0, 3000 / 304.8);
+			Element revitColumn = RevitElement(doc, column, new XYZ(0, 0, 0), top);
+			Element revitBeam = rafterAgainstRevitLine ? RevitElement(doc, beam, far, top) : RevitElement(doc, beam, top, far);
 			var app = new UIApplication(doc.Application, new UIDocument(doc, new Autodesk.Revit.UI.Selection.Selection(new IList<Reference>[0])), IntPtr.Zero);
 
 			var selection = new SelectionDescriptorRevit
@@ -57,15 +92,7 @@ namespace Tests
 				Tuple.Create(new ConversionIdTable(), new ConversionIdTable()), selection,
 				Tuple.Create(new List<ProjectItem>(), new List<ProjectItem>(), (ConversionDictionaryString)null, (ConversionDictionaryString)null),
 				new List<PrideZa.Services.PersistentConversion>(), (OpenModelContainer)null));
-
-			OpenModel model = result.Item1.OpenModel;
-			var point = model.ConnectionPoint.Single();
-			var node = model.Point3D.Single(p => p.Id == point.Node.Id);
-			Assert.Equal((0.0, 0.0, 3.0), (node.X, node.Y, node.Z));
-			Assert.Equal(2, model.Member1D.Count);
-			Assert.Equal(new[] { "HEA200", "IPE300" }, model.CrossSection.Select(c => c.Name).OrderBy(n => n));
-			Assert.Equal("S235", model.MatSteel.Single().Name);
-			Assert.Equal("Self weight", model.LoadCase.Single().Name);
+			return result.Item1.OpenModel;
 		}
 
 		private static Element RevitElement(Document doc, AsModelling.Beam beam, XYZ start, XYZ end)
@@ -75,11 +102,11 @@ namespace Tests
 			return element;
 		}
 
-		private static void RolledI(string name, double width, double height)
+		private static void RolledI(string name, double width, double height, bool symmetric)
 		{
 			var profile = ProfilesManager.GetProfileType(new ProfileName(name));
 			profile.SectionClass = "I";
-			profile.IsSymmetric = true;
+			profile.IsSymmetric = symmetric;
 			profile.Values[ProfileType.eCommonData.kWidth] = width;
 			profile.Values[ProfileType.eCommonData.kHeight] = height;
 			profile.Values[ProfileType.eCommonData.kThick1] = 7;
