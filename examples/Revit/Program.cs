@@ -63,7 +63,14 @@ namespace Examples.Revit
 			rafter.WriteToDb();
 			Element revitColumn = OnRevitElement(doc, column, new XYZ(0, 0, 0), new XYZ(0, 0, 3000 / 304.8));
 			Element revitRafter = OnRevitElement(doc, rafter, new XYZ(0, 0, 3000 / 304.8), new XYZ(5000 / 304.8, 0, 3000 / 304.8));
+			doc.PathName = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "Frame.rvt");
 			var app = new UIApplication(doc.Application, new UIDocument(doc, new Autodesk.Revit.UI.Selection.Selection(new IList<Reference>[0])), IntPtr.Zero);
+
+			// Revit runs the link's command as its add-in manifest names it; the command starts the
+			// connection application over the plug-in hosting, which asks the link for its selection.
+			string message = "";
+			var command = (IExternalCommand)typeof(RevitPrideZaCommand).Assembly.CreateInstance("PrideZa.Revit.RevitPrideZaCommand");
+			Console.WriteLine($"RevitPrideZaCommand: {command.Execute(new ExternalCommandData(app), ref message, new ElementSet())}");
 
 			var selection = new SelectionDescriptorRevit
 			{
