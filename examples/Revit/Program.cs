@@ -18,9 +18,10 @@ namespace Examples.Revit
 	/// <summary>
 	/// Does Revit's part and no more: the results builder is created by its full class name, as its
 	/// add-in manifest names it, and started; a document with one beam and one load case gets a
-	/// static package of the beam's axial force, and a new access reads it back. Then a joint of the
-	/// steel fabrication model (a column and a beam, each on a Revit element) is handed to the link's
-	/// open model event (138) as RevitPrideZa raises it, and run as Revit runs a raised external event.
+	/// static package of the beam's axial force, and a new access reads it back. Then the steel link's
+	/// command (138) is run as Revit runs it, and a joint of the steel fabrication model (a column and a
+	/// beam, each on a Revit element) is handed to the link's open model event as RevitPrideZa raises
+	/// it, and run as Revit runs a raised external event.
 	/// </summary>
 	static class Program
 	{
