@@ -39,6 +39,12 @@ namespace CI.DataModel
 			}
 		}
 
+		/// <summary>The name the item takes when its user gives it none: its type's name and its id.</summary>
+		public virtual string DefaultName
+		{
+			get { return this.GetType().Name + " " + this.Id.ToString(System.Globalization.CultureInfo.InvariantCulture); }
+		}
+
 		/// <summary>Places the item in a storage: it takes the id of its container and its own id there.</summary>
 		/// <param name="storage">The storage the item is put in.</param>
 		/// <param name="itemId">The item's container and id in the storage.</param>

@@ -41,6 +41,8 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 
 		public IList<ICssJoint> Joints { get; private set; } = new List<ICssJoint>();
 
+		public IList<Fibres.ICssFibre> Fibres { get; set; }
+
 		public ICrossSectionCharacteristics CssCharact
 		{
 			get
@@ -80,6 +82,7 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 			}
 
 			copy.Joints = new List<ICssJoint>(Joints);
+			copy.Fibres = Fibres == null ? null : new List<Fibres.ICssFibre>(Fibres);
 			copy.characteristics = null;
 			return copy;
 		}

@@ -16,6 +16,9 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 		/// <summary>The components, in the order they were added.</summary>
 		CssComponentList Components { get; }
 
+		/// <summary>The section's fibres (points where stresses are looked at); null when none are made.</summary>
+		IList<GALVENO.StructModel.Libraries.CrossSection.Fibres.ICssFibre> Fibres { get; set; }
+
 		/// <summary>The rectangle that holds every component's outline.</summary>
 		Rect Bounds { get; }
 
