@@ -23,7 +23,7 @@ namespace ConModeler.ConnectionPlugIn
 		public override object ParseUnknownParam(DataRec data, IUnitData unit)
 		{
 			return string.Join("; ", new DataWrapper<NumberGroups>(data).Value
-				.Select(g => string.Join(" ", g.Select(v => v.Count == 1 ? ToText(v.Value, unit) : v.Count.ToString(CultureInfo.InvariantCulture) + "*" + ToText(v.Value, unit)))));
+				.Select(g => string.Join(" ", g.Select(v => v.Count == 1 ? UnitText.ToText(v.Value, unit) : v.Count.ToString(CultureInfo.InvariantCulture) + "*" + UnitText.ToText(v.Value, unit)))));
 		}
 
 		/// <summary>
@@ -45,7 +45,7 @@ namespace ConModeler.ConnectionPlugIn
 						throw new FormatException();
 					}
 
-					group.Add(ValueCount.Create(FromText(word.Substring(star + 1), unit), count));
+					group.Add(ValueCount.Create(UnitText.FromText(word.Substring(star + 1), unit), count));
 				}
 
 				if (group.Count == 0)
@@ -75,36 +75,6 @@ namespace ConModeler.ConnectionPlugIn
 		private static bool Same(NumberGroups a, NumberGroups b)
 		{
 			return a.Count == b.Count && a.Zip(b, (ga, gb) => ga.Count == gb.Count && ga.Zip(gb, (va, vb) => va.Value == vb.Value && va.Count == vb.Count).All(x => x)).All(x => x);
-		}
-
-		private static string ToText(double v, IUnitData unit)
-		{
-			return unit != null ? ToUnitText(v, unit) : v.ToString("G8", CultureInfo.CurrentCulture);
-		}
-
-		private static double FromText(string text, IUnitData unit)
-		{
-			return unit != null ? FromUnitText(text, unit) : Convert.ToDouble(text, CultureInfo.CurrentCulture);
-		}
-
-		// The unit's converter is a WPF value converter: it is named only in these two, so a row
-		// without a unit never loads it.
-		private static string ToUnitText(double v, IUnitData unit)
-		{
-			return (string)unit.Converter.Convert(v, typeof(string), null, null);
-		}
-
-		private static double FromUnitText(string text, IUnitData unit)
-		{
-			object ob = unit.Converter.ConvertBack(text, typeof(double), "NoFormat", null);
-
-			// Text that is no length comes back as DependencyProperty.UnsetValue.
-			if (!(ob is double))
-			{
-				throw new FormatException();
-			}
-
-			return (double)ob;
 		}
 	}
 }

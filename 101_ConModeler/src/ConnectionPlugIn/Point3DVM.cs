@@ -21,7 +21,7 @@ namespace ConModeler.ConnectionPlugIn
 		public override object ParseUnknownParam(DataRec data, IUnitData unit)
 		{
 			var p = new DataWrapper<Point3D>(data).Value;
-			return ToText(p.X, unit) + "; " + ToText(p.Y, unit) + "; " + ToText(p.Z, unit);
+			return UnitText.ToText(p.X, unit) + "; " + UnitText.ToText(p.Y, unit) + "; " + UnitText.ToText(p.Z, unit);
 		}
 
 		/// <summary>Text that is not three values separated by ';' is refused (reported through ValueError).</summary>
@@ -33,7 +33,7 @@ namespace ConModeler.ConnectionPlugIn
 				throw new FormatException();
 			}
 
-			double x = FromText(parts[0], unit), y = FromText(parts[1], unit), z = FromText(parts[2], unit);
+			double x = UnitText.FromText(parts[0], unit), y = UnitText.FromText(parts[1], unit), z = UnitText.FromText(parts[2], unit);
 			var wr = new DataWrapper<Point3D>(data);
 			if (wr.Value.X == x && wr.Value.Y == y && wr.Value.Z == z)
 			{
@@ -51,36 +51,6 @@ namespace ConModeler.ConnectionPlugIn
 		public override Type PropertyTypeUnknownParam(DefineRec def)
 		{
 			return typeof(string);
-		}
-
-		private static string ToText(double v, IUnitData unit)
-		{
-			return unit != null ? ToUnitText(v, unit) : v.ToString("G8", CultureInfo.CurrentCulture);
-		}
-
-		private static double FromText(string text, IUnitData unit)
-		{
-			return unit != null ? FromUnitText(text.Trim(), unit) : Convert.ToDouble(text.Trim(), CultureInfo.CurrentCulture);
-		}
-
-		// The unit's converter is a WPF value converter: it is named only in these two, so a row
-		// without a unit never loads it.
-		private static string ToUnitText(double v, IUnitData unit)
-		{
-			return (string)unit.Converter.Convert(v, typeof(string), null, null);
-		}
-
-		private static double FromUnitText(string text, IUnitData unit)
-		{
-			object ob = unit.Converter.ConvertBack(text, typeof(double), "NoFormat", null);
-
-			// Text that is no length comes back as DependencyProperty.UnsetValue.
-			if (!(ob is double))
-			{
-				throw new FormatException();
-			}
-
-			return (double)ob;
 		}
 	}
 }
