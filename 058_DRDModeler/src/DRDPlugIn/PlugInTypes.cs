@@ -426,6 +426,27 @@ namespace DRDModeler.DRDPlugIn
             set;
         }
 
+        /// <summary>The same as <see cref="Nonconformity"/>, the name the result wrappers read.</summary>
+        public Dictionary<Int32, NonconformityResData> Nonconformities
+        {
+            get { return Nonconformity; }
+            set { Nonconformity = value; }
+        }
+
+        /// <summary>The same as <see cref="ModelNonconformity"/>.</summary>
+        public Dictionary<Int32, NonconformityResData> ModelNonconformities
+        {
+            get { return ModelNonconformity; }
+            set { ModelNonconformity = value; }
+        }
+
+        /// <summary>The same as <see cref="OptimizationNonconformity"/>.</summary>
+        public Dictionary<Int32, NonconformityResData> OptimizationNonconformities
+        {
+            get { return OptimizationNonconformity; }
+            set { OptimizationNonconformity = value; }
+        }
+
         [DataMember]
         public Dictionary<Int32, DesignResData> LinearDesign
         {

@@ -98,6 +98,12 @@ namespace DRDModeler.DRDPlugIn
 
     #endregion
 
+    /// <summary>The editor's container, where its collections are registered and its wrappers resolved.</summary>
+    public IUnityContainer GetResourceContext()
+    {
+      return Container;
+    }
+
     #region Properties
     /// <summary>
     /// DAL directly for IDRDEditorDAL Need to define Save of DataRecorder

@@ -12,5 +12,8 @@ namespace DRDModeler.DRDPlugIn
 	{
 		/// <summary>Gets the materials of the project, kept under their ids.</summary>
 		DiWrapperDictionary<MaterialData, MaterialDiWrapper> Materials { get; }
+
+		/// <summary>The container that the editor's wrappers and their collections are resolved from.</summary>
+		Unity.IUnityContainer GetResourceContext();
 	}
 }

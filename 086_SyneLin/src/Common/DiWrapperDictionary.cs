@@ -75,6 +75,40 @@ namespace SyneLin.Common
                 myWrappers[item.Key] = CreateWrapper(item.Value, item.Key, this);
         }
 
+        /// <summary>
+        /// Takes new data: an item whose id is held already is copied into the held item (its wrapper
+        /// stays), an item with a new id gets a wrapper, and a held item whose id the data lacks is
+        /// removed. Each change is raised.
+        /// </summary>
+        public void UpdateSource(IDictionary<int, T> data)
+        {
+            if (data == null)
+                return;
+            foreach (int id in myWrappers.Keys.Where(k => !data.ContainsKey(k)).ToList())
+            {
+                myWrappers.Remove(id);
+                Data.Remove(id);
+                if (myActualId == id)
+                    ActualId = 0;
+                Raise(DiCollectionChangedArgs.eAction.Delete, id);
+            }
+            foreach (KeyValuePair<int, T> item in data)
+            {
+                W wrapper = GetData(item.Key);
+                if (wrapper != null)
+                {
+                    wrapper.Copy(item.Value, wrapper.GetReal());
+                    Raise(DiCollectionChangedArgs.eAction.Modify, item.Key);
+                }
+                else
+                {
+                    Data[item.Key] = item.Value;
+                    myWrappers[item.Key] = CreateWrapper(item.Value, item.Key, this);
+                    Raise(DiCollectionChangedArgs.eAction.New, item.Key);
+                }
+            }
+        }
+
         /// <summary>Removes every item.</summary>
         public void Clean()
         {

@@ -31,6 +31,15 @@ namespace SyneLin.Common
             { UnitForce, UnitsEnum.Force },
             { UnitMoment, UnitsEnum.Moment },
             { UnitWeight, UnitsEnum.Mass },
+            { (int)MyUnit.None, UnitsEnum.NoUnit },
+            { (int)MyUnit.SmallLength, UnitsEnum.PL },
+            { (int)MyUnit.Deflection, UnitsEnum.Deflection },
+            { (int)MyUnit.CrackWidth, UnitsEnum.CrackWidth },
+            { (int)MyUnit.Stress, UnitsEnum.Stress },
+            { (int)MyUnit.Ratio, UnitsEnum.Strain },
+            { (int)MyUnit.Coefficient, UnitsEnum.CheckValue },
+            { (int)MyUnit.Factor, UnitsEnum.Coeff },
+            { (int)MyUnit.Percentage, UnitsEnum.CheckValue },
         };
 
         /// <summary>
