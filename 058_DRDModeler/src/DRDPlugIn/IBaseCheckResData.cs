@@ -23,6 +23,9 @@ namespace DRDModeler.DRDPlugIn
 
 		int CalcCaseId { get; }
 
+		/// <summary>The id of the calculation case (the load case) of the result, the same as <see cref="CalcCaseId"/>.</summary>
+		int LoadCaseId { get; }
+
 		string CalcCaseName { get; }
 
 		CalcCaseType CalcCaseType { get; }

@@ -545,6 +545,12 @@ namespace DRDModeler.DRDPlugIn
         {
         }
 
+        /// <summary>The id of the calculation case (the load case) that the result was found in: <see cref="CalcCaseId"/>.</summary>
+        public Int32 LoadCaseId
+        {
+            get { return CalcCaseId; }
+        }
+
         [DataMember]
         public Int32 Id
         {

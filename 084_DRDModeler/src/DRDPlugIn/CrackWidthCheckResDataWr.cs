@@ -33,6 +33,12 @@ namespace DRDModeler.DRDPlugIn
 			get { return myValue.LimitationValue; }
 		}
 
+		/// <summary>The critical point of the crack spacing, the same as <see cref="Point"/>; its Y is the model's Z.</summary>
+		public Point CriticalPointSr
+		{
+			get { return myValue.Point; }
+		}
+
 		/// <summary>   Source member: Point. </summary>
 		public Point Point
 		{

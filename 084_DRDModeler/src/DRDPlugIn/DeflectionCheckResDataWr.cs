@@ -115,6 +115,12 @@ namespace DRDModeler.DRDPlugIn
 			get { return myValue.DeltaUCheck; }
 		}
 
+		/// <summary>The node of the extreme total deflection, the same as <see cref="Point"/>; its Y is the model's Z.</summary>
+		public Point CriticalPointTot
+		{
+			get { return myValue.Point; }
+		}
+
 		/// <summary>   Source member: Point. </summary>
 		public Point Point
 		{

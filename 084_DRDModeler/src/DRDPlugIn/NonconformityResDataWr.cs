@@ -27,6 +27,12 @@ namespace DRDModeler.DRDPlugIn
 			get { return myValue.Severity; }
 		}
 
+		/// <summary>The names of the items the non-conformity is found on, the same as <see cref="ItemNames"/>.</summary>
+		public List<string> SourceItems
+		{
+			get { return myValue.ItemNames; }
+		}
+
 		/// <summary>   Source member: ItemNames. </summary>
 		public List<string> ItemNames
 		{

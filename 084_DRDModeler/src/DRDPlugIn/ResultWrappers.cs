@@ -244,6 +244,10 @@ namespace DRDModeler.DRDPlugIn
         public CalcCaseType CalcCaseType { get { return myValue.CalcCaseType; } }
         public SubCaseType SubCaseType { get { return myValue.SubCaseType; } }
         public bool IncludePrestressing { get { return myValue.IncludePrestressing; } }
+        /// <summary>The same as <see cref="IncludePrestressing"/>, the name the summary view model reads.</summary>
+        public bool Includeprestressing { get { return IncludePrestressing; } }
+        /// <summary>The id of the calculation case (the load case) of the result.</summary>
+        public int LoadCaseId { get { return myValue.LoadCaseId; } }
         public double Increment { get { return myValue.Increment; } }
         public string IncrementString { get { return myValue.IncrementString; } }
         public string ItemName { get { return myValue.ItemName; } }

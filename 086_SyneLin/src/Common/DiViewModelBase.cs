@@ -94,6 +94,14 @@ namespace SyneLin.Common
         /// Trigger PropertyChanged event. Shuld be called in Set in a property where the change occured.
         /// </summary>
         /// <param name="name">Name of the property in which the change occured.</param>
+        protected void NotifyPropertyChanged(string name)
+        {
+            OnPropertyChanged(name);
+        }
+
+        /// <summary>
+        /// Trigger PropertyChanged event. Shuld be called in Set in a property where the change occured.
+        /// </summary>
         protected void OnPropertyChanged(string name)
         {
             // The handler is copied to a local, so an unsubscribe between the check and the call

@@ -84,6 +84,12 @@ namespace SyneLin.WsBase
       private set;
     }
 
+    /// <summary>The same as <see cref="Wrapper"/>: the wrapped item that the view model shows.</summary>
+    public W Data
+    {
+      get { return Wrapper; }
+    }
+
     /// <summary>
     /// Unity calls this after construction with the "DataInput" registration. The cast throws if
     /// that object is not a W. The virtual Initialize hook then runs.
