@@ -33,6 +33,18 @@ namespace DRDModeler.DRDPlugIn
 			get { return myValue.PresentInResultTable; }
 		}
 
+		/// <summary>The same as <see cref="TypeResult"/>, the name the view model reads.</summary>
+		public CheckSetupData.TypeTable TypeTable
+		{
+			get { return myValue.TypeResult; }
+		}
+
+		/// <summary>The same as <see cref="PresentInResultTable"/>, the name the view model reads.</summary>
+		public bool PresentInTable
+		{
+			get { return myValue.PresentInResultTable; }
+		}
+
 		/// <summary>   Source member: PresentInReport. </summary>
 		public bool PresentInReport
 		{
