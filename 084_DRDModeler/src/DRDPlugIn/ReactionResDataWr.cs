@@ -46,6 +46,12 @@ namespace DRDModeler.DRDPlugIn
 			get { return myValue.SubType; }
 		}
 
+		/// <summary>   The reaction's kind as its summary names it (the subkind). </summary>
+		public ReactionResData.ReactionType ResultType
+		{
+			get { return myValue.SubType; }
+		}
+
 		/// <summary>   Source member: WsDataId. </summary>
 		public int WsDataId
 		{
