@@ -85,6 +85,15 @@ namespace SyneLin.Common
         }
 
         /// <summary>
+        /// The delayed notification (084's settings view models call it so): the same as
+        /// <see cref="NotifyPropChangeThreadSafe"/>, raised later on the UI dispatcher.
+        /// </summary>
+        protected void PropertyChangedDelay(string propertyName)
+        {
+            NotifyPropChangeThreadSafe(propertyName);
+        }
+
+        /// <summary>
         /// Event sent on a property of the model changed.
         /// </summary>
         public event PropertyChangedEventHandler PropertyChanged;
