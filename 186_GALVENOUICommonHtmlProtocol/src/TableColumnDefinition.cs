@@ -41,6 +41,12 @@ namespace GALVENO.UI.Common.HtmlProtocol
             this.Converter2 = converter2;
         }
 
+        /// <summary>A column whose header is given as HTML markup (a symbol written as markup).</summary>
+        public TableColumnDefinition(string bindingPath, System.Web.HtmlString columnHeader1Name, IValueConverter converter, string explanation)
+            : this(bindingPath, columnHeader1Name?.ToHtmlString(), converter, explanation, true)
+        {
+        }
+
         /// <summary>Path of the value in the row object; dots go into nested objects.</summary>
         public string BindingPath { get; set; }
 

@@ -1,3 +1,4 @@
+using CI.Common.UnitConverters;
 using GALVENO.Services.Concrete.ServicePoint.Results.Ec2;
 using GALVENO.UI.Common.HtmlProtocol;
 using GALVENO.UI.Common.HtmlProtocol.Helpers;

@@ -32,8 +32,8 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results.Ec2
 		/// <summary>Gets or sets the area of the reinforcement.</summary>
 		public double As { get; set; }
 
-		/// <summary>Gets or sets the area of the prestressing reinforcement.</summary>
-		public double Fp { get; set; }
+		/// <summary>Gets or sets the force in the prestressing reinforcement (its N is shown).</summary>
+		public GALVENO.Analysis.IInternalForce Fp { get; set; }
 
 		/// <summary>Gets or sets the depth of the compression zone.</summary>
 		public double Xu { get; set; }

@@ -8,6 +8,12 @@ namespace GALVENO.UI.Services.Concrete.ServicePoint.Results.Converters
 	[ValueConversion(typeof(ICssJoint), typeof(string))]
 	public class JointConverter : IValueConverter
 	{
+		/// <summary>Converts in the current culture (the form the report tables call).</summary>
+		public object Convert(object value, Type targetType, object parameter)
+		{
+			return this.Convert(value, targetType, parameter, CultureInfo.CurrentCulture);
+		}
+
 		public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
 		{
 			// A non-ICssJoint value throws on the cast. A null value yields an empty string.
