@@ -22,5 +22,10 @@ namespace PrideZa.SMember.ViewModels.Results.Concrete
 
         public bool Status { get; set; }
         #endregion
+
+        /// <summary>
+        /// A row's value as the summary table's group aggregate orders the rows: its utilization.
+        /// </summary>
+        public static explicit operator double(SummaryNLAResultTableData data) => data.Utilization;
     }
 }
