@@ -15,5 +15,15 @@ namespace SyneLin.OpenModel.Model
 		public double EccentricityEndX { get; set; }
 		public double EccentricityEndY { get; set; }
 		public double EccentricityEndZ { get; set; }
+
+		/// <summary>
+		/// The element's cross-section, as the structural model's creator reads it: the section at its
+		/// begin (<see cref="CrossSectionBegin"/>).
+		/// </summary>
+		[System.ComponentModel.Browsable(false)]
+		public ReferenceElement CrossSection { get => CrossSectionBegin; set => CrossSectionBegin = value; }
+
+		/// <summary>The section the element's stiffness is taken from where it differs from its cross-section; null where none.</summary>
+		public ReferenceElement ElasticCrossSection { get; set; }
 	}
 }

@@ -62,6 +62,9 @@ namespace GALVENO.StructModel
 		/// <summary>Gets the factory that makes the structure's items in the model's storage.</summary>
 		GALVENO.StructModel.Structure.IStructureItemFactory StructureItemFactory { get; }
 
+		/// <summary>Gets the factory of the model's bars and stirrups, as <see cref="StructureItemFactory"/>.</summary>
+		GALVENO.StructModel.Structure.IStructureItemFactory RebarFactory { get; }
+
 		/// <summary>Gets the descriptors of the model's analysis models.</summary>
 		IAnalysisModelManager AnalysisModelManagerData { get; }
 

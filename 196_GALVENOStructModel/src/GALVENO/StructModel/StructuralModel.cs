@@ -82,6 +82,9 @@ namespace GALVENO.StructModel
 		public GALVENO.StructModel.Structure.IStructureItemFactory StructureItemFactory => new GALVENO.StructModel.Structure.StructureItemFactory(this.ContainerStorage);
 
 		/// <inheritdoc/>
+		public GALVENO.StructModel.Structure.IStructureItemFactory RebarFactory => this.StructureItemFactory;
+
+		/// <inheritdoc/>
 		public IAnalysisModelManager AnalysisModelManagerData => new AnalysisModelManager(this.ContainerStorage);
 
 		/// <inheritdoc/>

@@ -22,5 +22,14 @@ namespace GALVENO.StructModel.Structure
 
 		/// <summary>Gets the element the path is taken from, or null.</summary>
 		object GetIRebarParentElement();
+
+		/// <summary>Gets the item that owns the path: a member or a polyline.</summary>
+		object Owner { get; }
+
+		/// <summary>Gets the length of the path.</summary>
+		double Length { get; }
+
+		/// <summary>Gets the local system at a relative position along the path.</summary>
+		StructuralModelTools.Reinforcement3DOperations.LCSysAtPath GetLCSysAtPath(double relativePosition);
 	}
 }

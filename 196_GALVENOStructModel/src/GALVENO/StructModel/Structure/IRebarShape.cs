@@ -31,5 +31,11 @@ namespace GALVENO.StructModel.Structure
 
 		/// <summary>Gets the axis with its bends.</summary>
 		IRebarPolyLine3D GetRebarPolyLine3D();
+
+		/// <summary>Gets the axis with its bends, as <see cref="Geometry"/>.</summary>
+		IRebarPolyLine3D PolyLine { get; }
+
+		/// <summary>Takes the axis and the hooks of another shape.</summary>
+		void CopyFrom(IRebarShape source);
 	}
 }

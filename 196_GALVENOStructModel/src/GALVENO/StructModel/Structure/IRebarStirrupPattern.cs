@@ -32,5 +32,8 @@ namespace GALVENO.StructModel.Structure
 
 		/// <summary>Turns the locations into parts of the length.</summary>
 		void MakeRelative(double length);
+
+		/// <summary>Gets the location the run begins at, as <see cref="StartLocation"/>.</summary>
+		double Begin { get; }
 	}
 }

@@ -16,5 +16,14 @@ namespace GALVENO.StructModel.Structure
 
 		/// <summary>Gets or sets the member the stirrups are placed on.</summary>
 		IMember1D RebarAllocationElement { get; set; }
+
+		/// <summary>Gets or sets the element the stirrups are laid along.</summary>
+		IRebarParentElementBase ParentElement { get; set; }
+
+		/// <summary>Gets or sets the shape of one stirrup.</summary>
+		IRebarShape Shape { get; set; }
+
+		/// <summary>Gets the runs of the stirrups along the element.</summary>
+		System.Collections.Generic.List<IRebarStirrupPattern> Patterns { get; }
 	}
 }

@@ -32,5 +32,11 @@ namespace GALVENO.StructModel.Structure
 
 		/// <summary>Makes a descriptor of an analysis model; the model's manager takes it with AddDescriptor.</summary>
 		IAnalysisModelDescriptor CreateAnalysisModelDescriptor();
+
+		/// <summary>Creates a single bar and keeps it in the storage.</summary>
+		IRebarSingle CreateRebarSingle();
+
+		/// <summary>Creates stirrups and keeps them in the storage.</summary>
+		IRebarStirrups CreateRebarStirrups();
 	}
 }

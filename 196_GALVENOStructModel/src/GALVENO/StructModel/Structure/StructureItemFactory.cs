@@ -29,6 +29,12 @@ namespace GALVENO.StructModel.Structure
 		public IAnalysisModelDescriptor CreateAnalysisModelDescriptor() => new AnalysisModelDescriptor();
 
 		/// <inheritdoc/>
+		public IRebarSingle CreateRebarSingle() => this.Store<IRebarSingle>(new RebarSingle(), null);
+
+		/// <inheritdoc/>
+		public IRebarStirrups CreateRebarStirrups() => this.Store<IRebarStirrups>(new RebarStirrups(), null);
+
+		/// <inheritdoc/>
 		public IConnectionPoint CreateConnectionPoint() => this.Store<IConnectionPoint>(new ConnectionPoint(), null);
 
 		/// <inheritdoc/>

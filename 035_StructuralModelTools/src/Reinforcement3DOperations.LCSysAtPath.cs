@@ -1,0 +1,49 @@
+namespace StructuralModelTools
+{
+    using CI.Geometry3D;
+    using GALVENO.StructModel.Structure;
+
+    public static partial class Reinforcement3DOperations
+    {
+        /// <summary>
+        /// The local system at a point of a bar's path, as StructuralModelCreator reads it (its matrix
+        /// and x axis). Reinforcement3DOperations.17 declares this class in another version (LCSys,
+        /// Ecc, GetAxisX, ...); this piece stands in for it while .17 waits, and is joined with it
+        /// when .17 is built (its LCSys is this Matrix).
+        /// </summary>
+        public partial class LCSysAtPath
+        {
+            /// <summary>Initializes a new instance of the <see cref="LCSysAtPath"/> class on a local system.</summary>
+            public LCSysAtPath(IMatrix44 matrix)
+            {
+                this.Matrix = matrix;
+            }
+
+            /// <summary>Gets or sets the local system.</summary>
+            public IMatrix44 Matrix { get; set; }
+
+            /// <summary>Gets the x axis of the local system.</summary>
+            public Vector3D AxisX => this.Matrix.AxisX;
+        }
+
+        /// <summary>
+        /// Moves a bar's shape from a local system into the global one: each point of its axis is
+        /// transformed in place.
+        /// </summary>
+        public static void TransformShape(RebarShape shape, IMatrix44 lcs)
+        {
+            if (shape == null || lcs == null)
+            {
+                return;
+            }
+
+            foreach (IRebarPoint3D point in shape.RebarPointsPrimary)
+            {
+                IPoint3D global = lcs.TransformToGCS(point);
+                point.X = global.X;
+                point.Y = global.Y;
+                point.Z = global.Z;
+            }
+        }
+    }
+}
