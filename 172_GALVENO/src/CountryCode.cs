@@ -145,6 +145,8 @@ namespace GALVENO
 		Gfrp = GFRP,
 		CODE_GFRP = GFRP,
 		GFRP_TORTETRA = GFRP,
+		CCsCZgFRP = GFRP,
+		EN_Country = EN,
 		Czech_Republic = CZ,
 		DesignCodeCzechRepublic = CZ,
 		BS = UK,
