@@ -3,6 +3,7 @@ using System.Linq;
 using GALVENO.StructModel.Libraries;
 using GALVENO.StructModel.Libraries.Material;
 using GALVENO.StructModel.Structure;
+using GALVENO.Services.NonConformity;
 
 namespace GALVENO.Services.Concrete.ReinforcedSection
 {
@@ -70,8 +71,17 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 			return true;
 		}
 
-		/// <summary>Makes the reinforcement in the section, in place of what it had where clear is set.</summary>
-		public abstract void CreateReinforcement(object concSetup, bool clear);
+		/// <summary>
+		/// Makes the reinforcement in the section, in place of what it had where clear is set, and
+		/// gives what it found against the code's rules (the caller shows them as a warning).
+		/// </summary>
+		public abstract INonConformityInSection CreateReinforcement(object concSetup, bool clear);
+
+		/// <summary>Points the creator at another section (a copy to preview the reinforcement in).</summary>
+		public void ChangeReinforcedSection(IReinforcedSection reinfSection)
+		{
+			this.ReinfSection = reinfSection;
+		}
 
 		/// <summary>Whether the creator can reinforce the component.</summary>
 		protected abstract bool SuitsComponent(GALVENO.StructModel.Libraries.CrossSection.ICssComponent component);

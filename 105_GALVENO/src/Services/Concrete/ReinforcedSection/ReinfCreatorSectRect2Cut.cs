@@ -2,6 +2,7 @@ using System.Linq;
 using System.Windows;
 using CI.Geometry2D;
 using GALVENO.StructModel.Libraries.CrossSection;
+using GALVENO.Services.NonConformity;
 
 namespace GALVENO.Services.Concrete.ReinforcedSection
 {
@@ -32,7 +33,7 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 		/// <summary>Gets or sets the cover of the stirrups (to their outer face).</summary>
 		public double StirrupsCover { get; set; } = 0.03;
 
-		public override void CreateReinforcement(object concSetup, bool clear)
+		public override INonConformityInSection CreateReinforcement(object concSetup, bool clear)
 		{
 			this.ConcSetup = concSetup;
 			var rectangle = (Rectangle2D)this.ReinfSection.CrossSection.Components.ElementAt(this.ComponentIndex).Geometry;
@@ -66,6 +67,9 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 			{
 				this.ReinfSection.ShearReinf.Covers.Covers.Add(new CssEdgeCover(observer, this.ComponentIndex, edge, this.StirrupsCover, EdgeCoverType.All));
 			}
+
+			// The rectangle's layout is checked against no rule here: nothing found.
+			return new NonConformityInSection();
 		}
 
 		protected override bool SuitsComponent(ICssComponent component)
