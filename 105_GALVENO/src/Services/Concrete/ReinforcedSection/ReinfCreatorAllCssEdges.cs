@@ -154,7 +154,7 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 
 		/// <summary>
 		/// Each edge moved by the distance to the concrete's side, the new corners where neighbouring
-		/// moved edges meet; null where the polygon has no area or turns over (the cover doesn't fit).
+		/// moved edges meet; null where the polygon has no area or an edge turns over (the cover doesn't fit).
 		/// </summary>
 		private static List<Point> Offset(List<Point> points, double distance, bool inwards)
 		{
@@ -185,6 +185,16 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 
 				double t = Vector.CrossProduct(b - a, d2) / cross;
 				result.Add(a + d1 * t);
+			}
+
+			// Where the cover doesn't fit, moved edges turn against their own direction (a rectangle
+			// turned over in both directions keeps its area's sign, so that alone doesn't tell).
+			for (int i = 0; i < n; i++)
+			{
+				if ((result[(i + 1) % n] - result[i]) * (points[(i + 1) % n] - points[i]) <= 0)
+				{
+					return null;
+				}
 			}
 
 			double offsetArea = SignedArea(result);
