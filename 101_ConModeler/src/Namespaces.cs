@@ -271,3 +271,7 @@ namespace ConDesign.Load
 namespace ConnectionInternalData
 {
 }
+
+namespace CI.Helpers
+{
+}
