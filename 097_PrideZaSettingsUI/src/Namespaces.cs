@@ -2,3 +2,12 @@
 namespace CI.Controls.PropertyGrid
 {
 }
+
+// 026's property grid view model base imports these too.
+namespace PrideZa.SettingsUI.ViewModels.Enums
+{
+}
+
+namespace PrideZa.SettingsUI.ViewModels.Interaction
+{
+}

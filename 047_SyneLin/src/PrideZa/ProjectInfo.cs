@@ -27,5 +27,11 @@ namespace PrideZa
 		public SyneLin.WsLibCssService.AmericanSubcode DesignSubcode { get; set; }
 
 		public SyneLin.OpenModel.Concrete.NationalAnnexCode NationalAnnex { get; set; }
+
+		/// <summary>The project's country code as the suite's design codes name it (by its value, as the two enums share it; the status bar shows it).</summary>
+		public GALVENO.CountryCode DesignCode => (GALVENO.CountryCode)(int)CountryCode;
+
+		/// <summary>The American subcode of the design code (<see cref="DesignSubcode"/>).</summary>
+		public SyneLin.WsLibCssService.AmericanSubcode DesignSubCode => DesignSubcode;
 	}
 }

@@ -62,6 +62,19 @@ namespace PrideZa.Store.Model
 		/// <summary>The storage that the items put into this one are bound to: this storage.</summary>
 		public IContainerStorage StorageProvider => this;
 
+		/// <summary>This storage, under the name that the store's other version gives the storage of its state (026's information tab reads it).</summary>
+		public ContainerStorageImmutable ContainerStorage => this;
+
+		/// <summary>The project's data: the item of the project data container with the lowest id, or null where there is none.</summary>
+		public CI.ProjectData.IProjectData ProjectData
+		{
+			get
+			{
+				ImmutableDictionary<int, CI.ProjectData.IProjectData> projectData = GetImmutableDict<CI.ProjectData.IProjectData>();
+				return projectData == null || projectData.Count == 0 ? null : projectData[projectData.Keys.Min()];
+			}
+		}
+
 		/// <summary>The storage itself where it is immutable already, else a snapshot of it.</summary>
 		public static ContainerStorageImmutable Create(IContainerStorage storage)
 		{

@@ -35,3 +35,7 @@ namespace GALVENO.StructModel.Results
 namespace GALVENO.StructModel.Structure.SteelStructure
 {
 }
+
+namespace GALVENO.StructModel.Reinforcement.RebarDesign
+{
+}

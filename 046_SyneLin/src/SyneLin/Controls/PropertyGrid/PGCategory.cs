@@ -34,6 +34,15 @@ namespace SyneLin.Controls.PropertyGrid
 
         public string PgId { get; set; }
 
+        /// <summary>
+        /// Gets or sets the category's id, which its rows name as their category (<see cref="Id"/>).
+        /// </summary>
+        public string CategoryId
+        {
+            get => this.Id;
+            set => this.Id = value;
+        }
+
         public string Name => this.Id;
 
         public string CategoryName => this.Id;

@@ -63,7 +63,42 @@ namespace SyneLin.Controls.PropertyGrid
         /// </summary>
         public object Unit { get; set; }
 
+        /// <summary>
+        /// Shows the unit's data beside the value.
+        /// </summary>
+        public void SetUnit(SyneLin.Common.IUnitData unit)
+        {
+            this.Unit = unit;
+        }
+
         public bool CanWrite { get; set; }
+
+        /// <summary>
+        /// Gets or sets whether the row can be edited (<see cref="CanWrite"/>, as 026's grids name it).
+        /// </summary>
+        public bool IsEditable
+        {
+            get => this.CanWrite;
+            set => this.CanWrite = value;
+        }
+
+        /// <summary>
+        /// Gets or sets the id of the category the row falls under (<see cref="Category"/>).
+        /// </summary>
+        public string CategoryId
+        {
+            get => this.Category;
+            set => this.Category = value;
+        }
+
+        /// <summary>
+        /// Gets or sets the row's id in its grid (<see cref="PgId"/>).
+        /// </summary>
+        public string ItemId
+        {
+            get => this.PgId;
+            set => this.PgId = value;
+        }
 
         public bool Show
         {

@@ -33,6 +33,13 @@ namespace GALVENO.UI.Common.Mvvm
 			this.OnPropertyChanged(new PropertyChangedEventArgs(propertyName));
 		}
 
+		/// <summary>Tells the views that a property changed (the name 026's view models call it by).</summary>
+		/// <param name="propertyName">The name of the property.</param>
+		protected void RaiseNotify(string propertyName)
+		{
+			this.OnPropertyChanged(propertyName);
+		}
+
 		/// <summary>Tells the views that every property changed.</summary>
 		protected void RaiseAllPropertiesChanged()
 		{

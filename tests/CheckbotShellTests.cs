@@ -1,0 +1,64 @@
+using System.Collections.Immutable;
+using System.Collections.Generic;
+using CI.Common.Store.History;
+using CI.ProjectData;
+using PrideZa.Store.Actions;
+using PrideZa.Store.Model;
+using PrideZa.Store.States;
+using Xunit;
+
+namespace Tests
+{
+	public class CheckbotShellTests
+	{
+		// The checkbot's store as its module makes it: the state of an opened model, the first of the history.
+		private static Redux.Store<State> Store(ContainerStorageImmutable storage)
+		{
+			State start = ValroTra.ApplicationStateProvider.InitializeState();
+			start.StructuralModel = new GALVENO.StructModel.StructuralModelInMemory(storage);
+			var history = new StateHistory<State>();
+			history.Add(start);
+			return new Redux.Store<State>(new Redux.Reducer<State>(ValroTra.MiddlewareProvider.ReducerWrap(history, null, null, null).Invoke), start);
+		}
+
+		private static ContainerStorageImmutable WithProjectData(string name)
+		{
+			var storage = new ContainerStorageImmutable();
+			storage.SetDictionary(ImmutableDictionary<int, IProjectData>.Empty.Add(1, new ProjectData { Id = 1, ProjectName = name }));
+			return storage;
+		}
+
+		// The ribbon's information tab shows the project data of the store's storage, and follows
+		// it when the storage changes.
+		[Fact]
+		public void InformationTabFollowsTheProjectDataOfTheStorage()
+		{
+			var store = Store(WithProjectData("Hall A"));
+			var information = new PrideZa.ViewModels.Ribbon.InformationViewModel(store, null);
+			var changed = new List<string>();
+			information.PropertyChanged += (s, e) => changed.Add(e.PropertyName);
+			information.SubsribeStoreChanges();
+			Assert.Equal("Hall A", information.ProjectData.ProjectName);
+
+			store.Dispatch(new SetImmutableStorageAction(WithProjectData("Hall B")));
+
+			Assert.Equal("Hall B", information.ProjectData.ProjectName);
+			Assert.Equal(new[] { "ProjectData", "ProjectData" }, changed);
+		}
+
+		// The status bar shows whether a BIM application is linked: it follows the store's link
+		// state, and without a plug-in host it names no application.
+		[Fact]
+		public void StatusBarFollowsTheBimLink()
+		{
+			var store = Store(new ContainerStorageImmutable());
+			var statusBar = new PrideZa.ViewModels.StatusBarViewModel(store, new Prism.Events.EventAggregator(), null);
+			Assert.False(statusBar.IsConnected);
+
+			store.Dispatch(new SetBimAppStatusAction(true));
+
+			Assert.True(statusBar.IsConnected);
+			Assert.Equal(string.Empty, statusBar.BimApplicationName);
+		}
+	}
+}
