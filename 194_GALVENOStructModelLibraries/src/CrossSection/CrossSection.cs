@@ -41,6 +41,11 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 
 		public IList<ICssJoint> Joints { get; private set; } = new List<ICssJoint>();
 
+		private CssCuts cuts;
+
+		/// <summary>The cuts; a cut's selection is raised as the section's "OnChangeActualSelectedCut - index".</summary>
+		public CssCuts Cuts => this.cuts ?? (this.cuts = new CssCuts(this.OnPropertyChanged));
+
 		public IList<Fibres.ICssFibre> Fibres { get; set; }
 
 		public ICrossSectionCharacteristics CssCharact
@@ -82,6 +87,7 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 			}
 
 			copy.Joints = new List<ICssJoint>(Joints);
+			copy.cuts = this.cuts?.Clone(copy.OnPropertyChanged);
 			copy.Fibres = Fibres == null ? null : new List<Fibres.ICssFibre>(Fibres);
 			copy.characteristics = null;
 			return copy;

@@ -25,6 +25,9 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 		/// <summary>The joints between components cast at different times.</summary>
 		IList<ICssJoint> Joints { get; }
 
+		/// <summary>The cuts through the section, in the order they were made.</summary>
+		CssCuts Cuts { get; }
+
 		/// <summary>The section properties, worked out again from the components when <see cref="RecalcCharacteristic"/> is set.</summary>
 		ICrossSectionCharacteristics CssCharact { get; }
 
