@@ -1,3 +1,5 @@
+using CI.DataModel;
+
 namespace GALVENO.StructModel.Loading
 {
 	/// <summary>
@@ -17,6 +19,16 @@ namespace GALVENO.StructModel.Loading
 
 		/// <summary>Keeps in the model a result class that was made outside it.</summary>
 		void AddResultClass(IResultClass resultClass);
+
+		/// <summary>A new, empty item of a result class, kept in the model.</summary>
+		ISelectionItemForResults CreateSelectionItemForResults();
+
+		/// <summary>
+		/// A new item of a result class for the load case or combination, taken with the factor;
+		/// kept in the model when addToModel is true (an item of a result class that the model
+		/// does not keep is not).
+		/// </summary>
+		ISelectionItemForResults CreateSelectionItemForResults(IModelItem loadItem, double coeff, bool addToModel);
 
 		/// <summary>A new load case, kept in the model.</summary>
 		ILoadCase CreateLoadCase();

@@ -9,5 +9,11 @@ namespace GALVENO.StructModel.Loading
 	{
 		/// <summary>Gets or sets the load case or combination whose results are selected.</summary>
 		IModelItem LoadItem { get; set; }
+
+		/// <summary>Gets or sets the factor the item's results are taken with.</summary>
+		double Coeff { get; set; }
+
+		/// <summary>Gets or sets how the item is evaluated in its result class.</summary>
+		TypeClassEvaluation TypeClassEvaluation { get; set; }
 	}
 }

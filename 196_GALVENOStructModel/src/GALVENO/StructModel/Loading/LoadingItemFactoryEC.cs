@@ -43,6 +43,26 @@ namespace GALVENO.StructModel.Loading
 			this.storage?.GetContainer<IResultClass>().Add(resultClass);
 		}
 
+		/// <inheritdoc/>
+		public ISelectionItemForResults CreateSelectionItemForResults()
+		{
+			var item = new SelectionItemForResults();
+			this.storage?.GetContainer<ISelectionItemForResults>().Add(item);
+			return item;
+		}
+
+		/// <inheritdoc/>
+		public ISelectionItemForResults CreateSelectionItemForResults(IModelItem loadItem, double coeff, bool addToModel)
+		{
+			var item = new SelectionItemForResults { LoadItem = loadItem, Coeff = coeff };
+			if (addToModel)
+			{
+				this.storage?.GetContainer<ISelectionItemForResults>().Add(item);
+			}
+
+			return item;
+		}
+
 		public ILoadCase CreateLoadCase()
 		{
 			var loadCase = new LoadCase();
