@@ -111,6 +111,7 @@ namespace SyneLin.WsLibCssService
 		SteelSweden,
 		SteelDenmark,
 		SteelEurope,
-		NBCanada
+		NBCanada,
+		ISO
 	}
 }

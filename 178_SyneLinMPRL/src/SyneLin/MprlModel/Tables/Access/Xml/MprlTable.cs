@@ -10,6 +10,7 @@ namespace SyneLin.MprlModel.Tables.Access.Xml
 	/// elements with their headers.
 	/// </summary>
 	[DataContract]
+	[KnownType(typeof(SyneLin.MprlModel.Fasteners.Perst.BoltAssembly))]
 	public class MprlTable
 	{
 		[DataMember]
@@ -31,6 +32,18 @@ namespace SyneLin.MprlModel.Tables.Access.Xml
 		/// <summary>Gets or sets the kind of the table's cross-sections; All for a table of every kind.</summary>
 		[DataMember]
 		public CssType CrossSectionType { get; set; } = CssType.All;
+
+		/// <summary>Gets or sets the kind of material of the table's elements; null for a table of no one material.</summary>
+		[DataMember]
+		public SyneLin.WsLibCssService.MaterialType? MaterialType { get; set; }
+
+		/// <summary>Gets or sets the kind of fastener of the table's elements; null for a table of no one fastener kind.</summary>
+		[DataMember]
+		public FastenerType? FastenerType { get; set; }
+
+		/// <summary>Gets or sets the unit system of the table; None for a table of every unit system.</summary>
+		[DataMember]
+		public CI.Units.EUnitSystem UnitSystem { get; set; }
 
 		[DataMember]
 		public List<MprlElementHeader> Headers { get; set; } = new List<MprlElementHeader>();
