@@ -6,7 +6,7 @@ namespace Autodesk.AdvanceSteel.CADLink.Database
         public ObjectId(string handle) { Handle = new ObjectHandle(handle); }
         public ObjectHandle Handle { get; }
         public bool IsNull => Handle.Value == 0;
-        public System.IntPtr AsOldId() => new System.IntPtr(Handle.Value);
+        public nint AsOldId() => new System.IntPtr(Handle.Value);
         public override bool Equals(object obj) => obj is ObjectId o && o.Handle.Value == Handle.Value;
         public override int GetHashCode() => Handle.Value.GetHashCode();
         public override string ToString() => Handle.ToString();

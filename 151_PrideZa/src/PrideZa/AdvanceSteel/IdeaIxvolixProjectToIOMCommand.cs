@@ -31,6 +31,7 @@ using AsmPath = System.IO.Path;
 using IOM = SyneLin.OpenModel.Document;
 using PrideZa.Diagnostics;
 using PrideZa.CADCommon;
+using static GALVENO.Extension;
 
 namespace PrideZa.AdvanceSteel
 {

@@ -37,6 +37,7 @@ using PrideZa.Diagnostics;
 using System.Windows;
 using ASOUnitty = Autodesk.AdvanceSteel.DotNetRoots.Units;
 using AsUnit = Autodesk.AdvanceSteel.DotNetRoots.Units.Unit;
+using CountryCodeAdapter = PrideZa.AdvanceSteel.CountryCodeAdapter;
 
 namespace SyneLin.AdvanceSteel {
     /// <summary>
