@@ -1,0 +1,49 @@
+using System;
+using System.Collections.Concurrent;
+using System.IO;
+using System.Threading;
+using DraneNia.ThirdParty.SDK.Models.Commands;
+using DraneNia.ThirdParty.SDK.Models.Configuration;
+using DraneNia.ThirdParty.SDK.Services.Factory;
+using Xunit;
+
+namespace Tests
+{
+	public class DraneNiaSdkTests
+	{
+		/// <summary>
+		/// 121's third-party SDK over its folders: the integrator, started from a configuration
+		/// file, announces itself to the program's end point (the ready command), and the end
+		/// point's response reaches the integrator, which then works in the response's project
+		/// backup folder.
+		/// </summary>
+		[Fact]
+		public void IntegratorAndEndPointExchangeThroughTheFolders()
+		{
+			string root = Path.Combine(Path.GetTempPath(), "drane-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(root);
+			var config = new ApiConfiguration(Path.Combine(root, "read"), Path.Combine(root, "write"), Path.Combine(root, "temp"), -1);
+			string configPath = Path.Combine(root, "config.json");
+			ApiFactory.CreateJsonMakerConfiguration().WriteJson(configPath, config);
+
+			var commands = new BlockingCollection<ApiCommand>();
+			var responses = new BlockingCollection<ApiResponse>();
+			using (var endPoint = ApiFactory.CreateApiCommunicatorEndPoint())
+			using (var integrator = ApiFactory.CreateSdkIntegrator())
+			{
+				endPoint.Init(config, commands.Add);
+				Assert.NotNull(integrator.Init(configPath, responses.Add, null));
+
+				Assert.True(commands.TryTake(out ApiCommand ready, TimeSpan.FromSeconds(20)));
+				Assert.Equal(ApiCommandIdentification.ThirdPartyReadyId(), ready.Identification.Id);
+
+				string backUp = Path.Combine(root, "project");
+				endPoint.Execute(new ApiResponse(new ApiResponseInfo(ApiResponseType.ApiCommand, backUp, configPath), ready));
+
+				Assert.True(responses.TryTake(out ApiResponse response, TimeSpan.FromSeconds(20)));
+				Assert.Equal(backUp, response.ProjectBackUpFolder);
+				Assert.Equal(backUp, integrator.ActualProjectBackUpFolder);
+			}
+		}
+	}
+}
