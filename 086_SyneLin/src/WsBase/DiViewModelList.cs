@@ -36,7 +36,8 @@ namespace SyneLin.WsBase
         /// <summary>Decides whether an item that the collection gains joins the list.</summary>
         public Func<IDiWrapperCollection, int, bool> AddingFilter { get; set; }
 
-        public event Action<DiViewModelList<VM>, VM> OnChangedActualItem;
+        /// <summary>The actual item changed: the old actual item, then the new one.</summary>
+        public event Action<VM, VM> OnChangedActualItem;
 
         public int ActualId
         {
@@ -45,9 +46,44 @@ namespace SyneLin.WsBase
             {
                 if (myActualId == value)
                     return;
+                VM old = ActualItem;
                 myActualId = value;
-                OnChangedActualItem?.Invoke(this, ActualItem);
+                OnChangedActualItem?.Invoke(old, ActualItem);
             }
+        }
+
+        /// <summary>The same as <see cref="ActualId"/>.</summary>
+        public int ActualItemId => ActualId;
+
+        /// <summary>The same as <see cref="ActualId"/>.</summary>
+        public int ActualItemID
+        {
+            get { return ActualId; }
+            set { ActualId = value; }
+        }
+
+        /// <summary>The same as <see cref="ActualItem"/>.</summary>
+        public VM ActualItemS => ActualItem;
+
+        /// <summary>The same as <see cref="ActualItem"/>.</summary>
+        public VM Actual => ActualItem;
+
+        /// <summary>Makes the item with the id the actual one (0: none).</summary>
+        public void SetActualItem(int id)
+        {
+            ActualId = id;
+        }
+
+        /// <summary>Builds the list again from the collection's items with the ids (all for null).</summary>
+        public void LoadData(IEnumerable<int> ids)
+        {
+            Update(ids);
+        }
+
+        /// <summary>Empties the list; the collection stays joined.</summary>
+        public void Clear()
+        {
+            Items.Clear();
         }
 
         public VM ActualItem

@@ -42,7 +42,7 @@ namespace SyneLin.WsBase.Controls
 			}
 		}
 
-		private void OnChangedActualItem(DiViewModelList<VM> list, VM item)
+		private void OnChangedActualItem(VM old, VM item)
 		{
 			if (!ReferenceEquals(this.SelectedItem, item))
 			{
