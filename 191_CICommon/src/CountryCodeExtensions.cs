@@ -85,6 +85,15 @@ namespace CI.Common
 			}
 		}
 
+		/// <summary>
+		/// The short name of a project's design code: the name of the code family its country code
+		/// belongs to (<see cref="GetCodeType(CountryCode)"/>), as <see cref="GetCodeName(CodeType, AmericanSubcode)"/> gives it.
+		/// </summary>
+		public static string GetCodeName(this CountryCode countryCode)
+		{
+			return GetCodeName(countryCode.GetCodeType(), default(AmericanSubcode));
+		}
+
 		/// <summary>The open model's country codes stand in the same order as GALVENO's.</summary>
 		public static CodeType GetCodeType(this SyneLin.OpenModel.CountryCode countryCode)
 		{
