@@ -7,5 +7,11 @@ namespace GALVENO.Services.Setup.Concrete
 	{
 		/// <summary>Gets or sets how the section's forces are checked against its interaction diagram.</summary>
 		GALVENO.Services.Concrete.IntDiagram.IntDiagCheckMethod InteractionDiagramCheckType { get; set; }
+
+		/// <summary>Gets or sets how many parts a design member is cut into at least for zones of constant stiffness.</summary>
+		int InteractionDiagramCurveResolution { get; set; }
+
+		/// <summary>Gets or sets the longest zone of constant stiffness on a design member, in metres.</summary>
+		double InteractionDiagramSeekerGap { get; set; }
 	}
 }

@@ -128,6 +128,8 @@ namespace GALVENO.Services.Setup.Concrete.Ec2
 			GammaC_Accidental,
 			GammaS_Accidental,
 			InteractionDiagramDivision,
+			InteractionDiagramCurveResolution,
+			InteractionDiagramSeekerGap,
 			Size,
 		}
 
@@ -162,6 +164,10 @@ namespace GALVENO.Services.Setup.Concrete.Ec2
 		public double ThetaMax => this.Get(SetupValue.ThetaMax);
 
 		public double InteractionDiagramDivision { get => this.Get(SetupValue.InteractionDiagramDivision); set => this.SetValue((int)SetupValue.InteractionDiagramDivision, value); }
+
+		public int InteractionDiagramCurveResolution { get => (int)this.Get(SetupValue.InteractionDiagramCurveResolution); set => this.SetValue((int)SetupValue.InteractionDiagramCurveResolution, (double)value); }
+
+		public double InteractionDiagramSeekerGap { get => this.Get(SetupValue.InteractionDiagramSeekerGap); set => this.SetValue((int)SetupValue.InteractionDiagramSeekerGap, value); }
 
 		public GALVENO.Services.Concrete.IntDiagram.IntDiagCheckMethod InteractionDiagramCheckType
 		{
@@ -306,6 +312,8 @@ namespace GALVENO.Services.Setup.Concrete.Ec2
 			this.values[(int)SetupValue.MinNoBarCircColumn] = new SetupValueEc<double>((int)SetupValue.MinNoBarCircColumn, 4);
 			this.values[(int)SetupValue.MaxLongReinfPercColumn] = new SetupValueEc<double>((int)SetupValue.MaxLongReinfPercColumn, 0.04);
 			this.values[(int)SetupValue.MaxLongReinfPercBeam] = new SetupValueEc<double>((int)SetupValue.MaxLongReinfPercBeam, 0.04);
+			this.values[(int)SetupValue.InteractionDiagramCurveResolution] = new SetupValueEc<double>((int)SetupValue.InteractionDiagramCurveResolution, 10);
+			this.values[(int)SetupValue.InteractionDiagramSeekerGap] = new SetupValueEc<double>((int)SetupValue.InteractionDiagramSeekerGap, 1.0);
 		}
 	}
 }

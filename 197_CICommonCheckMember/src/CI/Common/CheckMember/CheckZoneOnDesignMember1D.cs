@@ -15,5 +15,11 @@ namespace CI.Common.CheckMember
 
 		/// <summary>Gets or sets the relative position where the zone ends.</summary>
 		public double DivMax { get; set; }
+
+		/// <summary>
+		/// Gets or sets the zone's relative position along the member: the place the model's
+		/// creator puts it at (<see cref="DivMax"/>), read as a zone boundary by the member's zoning.
+		/// </summary>
+		public double Position { get => this.DivMax; set => this.DivMax = value; }
 	}
 }
