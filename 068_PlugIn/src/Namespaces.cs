@@ -104,3 +104,7 @@ namespace SyneLin.Services.Model.Results
 namespace SyneLin.StructModel.Loading.SyneLin
 {
 }
+
+namespace SyneLin.DataProvider.Results
+{
+}
