@@ -348,3 +348,11 @@ namespace ConModeler.SMember.Common.ViewModel.Materials
 namespace PrideZa.SMember.Views.ModelActions
 {
 }
+
+namespace CI.CrossSectionTypes.Entities
+{
+}
+
+namespace ModelStructures.GraphicModel
+{
+}
