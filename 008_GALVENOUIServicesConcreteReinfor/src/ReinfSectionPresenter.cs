@@ -37,7 +37,7 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
         /// column.
         /// </summary>
         public static void Present(IReinforcedSection reinfSection, IReinforcedSection taperedReinfSection,
-            Scene2D scene, GALVENO.UI.Presentation2D.SetupPresenter mySetupPresenter,
+            Scene2D scene, SetupPresenter mySetupPresenter,
             string typeTagObject, Func<object, object> viewModelProvider,
             ReinfSectDrawingSetup drawingSetup, string actualTabName = "", bool addReinfSectionName = true)
         {

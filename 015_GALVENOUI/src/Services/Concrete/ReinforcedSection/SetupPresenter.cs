@@ -1767,5 +1767,155 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
     }
 
     #endregion
+
+    #region Members named by the section drawings (008, 009)
+
+    // The drawings of 008/009 name some of the settings above by other names; these give them
+    // those names, so that both read and write the one setting.
+
+    /// <summary>The external load point is drawn in the capacity diagrams (ShowExternalLoadPoint).</summary>
+    public bool ShowLoadPoint
+    {
+      get { return this.ShowExternalLoadPoint; }
+      set { this.ShowExternalLoadPoint = value; }
+    }
+
+    /// <summary>The ultimate (capacity) points are drawn in the capacity diagrams (ShowUltimateLoadPoint).</summary>
+    public bool ShowCapacityPoints
+    {
+      get { return this.ShowUltimateLoadPoint; }
+      set { this.ShowUltimateLoadPoint = value; }
+    }
+
+    /// <summary>The My-Mz capacity diagram is drawn (DrawMyMzDiagram).</summary>
+    public bool PresentDiagramMyMz { get { return this.DrawMyMzDiagram; } }
+    /// <summary>The N-M capacity diagram is drawn (DrawNMDiagram).</summary>
+    public bool PresentDiagramNM { get { return this.DrawNMDiagram; } }
+    /// <summary>The N-My capacity diagram is drawn (DrawNMyDiagram).</summary>
+    public bool PresentDiagramNMy { get { return this.DrawNMyDiagram; } }
+    /// <summary>The N-Mz capacity diagram is drawn (DrawNMzDiagram).</summary>
+    public bool PresentDiagramNMz { get { return this.DrawNMzDiagram; } }
+    /// <summary>The eccentricity diagram is drawn (DrawEccDiagram).</summary>
+    public bool PresentDiagramEcc { get { return this.DrawEccDiagram; } }
+
+    /// <summary>The bars are labelled in the reinforced section (LabelBarsInReinfSection).</summary>
+    public bool LabelBars
+    {
+      get { return this.LabelBarsInReinfSection; }
+      set { this.LabelBarsInReinfSection = value; }
+    }
+
+    /// <summary>The tendons are labelled in the reinforced section (LabelTendonsInReinfSection).</summary>
+    public bool LabelTendons
+    {
+      get { return this.LabelTendonsInReinfSection; }
+      set { this.LabelTendonsInReinfSection = value; }
+    }
+
+    /// <summary>The dimension setup of the cross-section drawing (CssPresenterSetup.DimensionSetup).</summary>
+    public DimensionPresenterSetup DimensionSetup
+    {
+      get { return this.CssPresenterSetup.DimensionSetup; }
+    }
+
+    static SetupPresenter defaultSetupPresenter;
+
+    /// <summary>
+    /// A setup with the default values, not the user's: the drawings read the sizes of their
+    /// axes and labels from it. It is made on first use.
+    /// </summary>
+    public static SetupPresenter Default
+    {
+      get { return defaultSetupPresenter ?? (defaultSetupPresenter = CreateDefaultSetupPresenter()); }
+    }
+
+    /// <summary>A new setup with the default values, not the user's.</summary>
+    public static SetupPresenter CreateDefaultSetupPresenter()
+    {
+      return new SetupPresenter(false);
+    }
+
+    // Capacity diagrams: their drawn size, grid and labels.
+
+    /// <summary>Drawn width of a capacity diagram, in drawing units.</summary>
+    public double SizeDiag { get; set; } = 1.0;
+    /// <summary>Drawn height of a capacity diagram, in drawing units.</summary>
+    public double SizeConvDiag { get; set; } = 1.0;
+    /// <summary>Decimal places of the values written at the diagram's grid.</summary>
+    public int DecimalPlacesForCoordGrid { get; set; } = 2;
+    /// <summary>The grid step of the diagram on screen is fixed by GridScaleX/GridScaleY.</summary>
+    public bool IsGridScaleFixed { get; set; }
+    /// <summary>Grid factor of the diagram's horizontal axis (the step is at most this times 1000).</summary>
+    public double GridScaleX { get; set; } = 1.0;
+    /// <summary>Grid factor of the diagram's vertical axis (the step is at most this times 1000).</summary>
+    public double GridScaleY { get; set; } = 1.0;
+
+    // Section with its results: axes, dimension lines and the strain lines' points.
+
+    /// <summary>The section is drawn turned into its local axes (the plane's Kappa).</summary>
+    public bool LcsState { get; set; }
+    /// <summary>Length of the drawn axes and their offset from the section's bounds.</summary>
+    public double ScAxsLength { get; set; } = 0.05;
+    /// <summary>Text height of the axes' and members' labels.</summary>
+    public double ScTxtSize { get; set; } = 0.01;
+    /// <summary>The section's extent is drawn as a dimension line.</summary>
+    public bool ScShowDimLine { get; set; } = true;
+    /// <summary>The strain plane's points (of the forces below) are drawn.</summary>
+    public bool ScDsnrStrain { get; set; } = true;
+    /// <summary>The point of the concrete's tension force is drawn.</summary>
+    public bool ScCssTension { get; set; } = true;
+    /// <summary>The point of the reinforcement's tension force is drawn.</summary>
+    public bool ScRebTension { get; set; } = true;
+    /// <summary>The point of the reinforcement's compression force is drawn.</summary>
+    public bool ScRebCompresion { get; set; } = true;
+    /// <summary>The point of the concrete's compression force is drawn.</summary>
+    public bool ScCssCompresion { get; set; } = true;
+
+    /// <summary>Angle of the labels' text, in radians.</summary>
+    public double TextRotation { get; set; }
+    /// <summary>The stress lines are drawn as tangents (no slope where the values are zero).</summary>
+    public bool Tangens { get; set; }
+    /// <summary>The labels are written in bold.</summary>
+    public bool BoldLabels { get; set; }
+    /// <summary>The local axes are drawn with the vertical axis upwards.</summary>
+    public bool LCSVerticalUp { get; set; }
+    /// <summary>The stress and strain cuts get their dimension lines.</summary>
+    public bool ActivateStressStrainDimLines { get; set; } = true;
+    /// <summary>The stress scale bar takes its range from the results.</summary>
+    public bool IsUsingAutomaticScaleBar { get; set; } = true;
+    /// <summary>The shear forces' resultants are drawn.</summary>
+    public bool ShearForceResPresentation { get; set; }
+    /// <summary>The reinforcement is drawn in grey under the shear results.</summary>
+    public bool GrayReinforcement { get; set; }
+
+    // Sign conventions and what the result drawings show.
+
+    /// <summary>The vertical coordinate of the stress and strain cuts runs downwards.</summary>
+    public bool IsCoordinateReversed { get; set; }
+    /// <summary>Compression is taken as positive in the stress and strain cuts.</summary>
+    public bool IsCompressionPositive { get; set; }
+    /// <summary>The stresses are drawn with the opposite sign to the one stored.</summary>
+    public bool IsStressSignReversed { get; set; }
+    /// <summary>The ultimate limit state's labels of the reinforcement are written.</summary>
+    public bool IsUllsActual { get; set; } = true;
+    /// <summary>The serviceability limit state's summary of the section is written.</summary>
+    public bool IsSstlsActual { get; set; } = true;
+    /// <summary>Only the governing (critical) values of the reinforcement design are listed.</summary>
+    public bool OnlyCriticalReinfDesign { get; set; }
+    /// <summary>The cuts are drawn in the colours of the layers the components were made in.</summary>
+    public bool UseCreationLayers { get; set; }
+    /// <summary>The bar layout's drawing is written with the bars' coordinates.</summary>
+    public bool IsGraphicWithCoords { get; set; }
+    /// <summary>The utilisation of the concrete is drawn in the 3D results.</summary>
+    public bool ActiveUC_C { get; set; } = true;
+    /// <summary>The utilisation of the normal force is drawn in the 3D results.</summary>
+    public bool ActiveUC_N { get; set; } = true;
+    /// <summary>The utilisation of the stirrups is drawn in the 3D results.</summary>
+    public bool ActiveUC_STIRRUPS { get; set; } = true;
+    /// <summary>The utilisation of the web's stirrups is drawn in the 3D results.</summary>
+    public bool ActiveUC_STIRRUPS_WEB { get; set; } = true;
+
+    #endregion
+
   }
 }
