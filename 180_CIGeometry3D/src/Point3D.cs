@@ -29,6 +29,15 @@ namespace CI.Geometry3D
 
 		public int Id { get; set; }
 
+		/// <summary>Sets the x coordinate.</summary>
+		public void SetX(double x) => X = x;
+
+		/// <summary>Sets the y coordinate.</summary>
+		public void SetY(double y) => Y = y;
+
+		/// <summary>Sets the z coordinate.</summary>
+		public void SetZ(double z) => Z = z;
+
 		/// <summary>
 		/// Moves the point by the vector times the value.
 		/// </summary>
