@@ -102,5 +102,48 @@ namespace ConModeler.ConnectionPlugIn
 
     [DataMember]
     public double Pa { get; set; }
+
+    /// <summary>Shear transfer of the base plate, as the anchor grid's ShearForceTransferMethods value (0: friction).</summary>
+    [DataMember]
+    public int ShearForceTransfer { get; set; }
+
+    /// <summary>Shear forces in the plate's x and y directions.</summary>
+    [DataMember]
+    public double Vx { get; set; }
+
+    [DataMember]
+    public double Vy { get; set; }
+
+    /// <summary>Shear resistances in x and y; Vrdf the friction resistance.</summary>
+    [DataMember]
+    public double Vrdx { get; set; }
+
+    [DataMember]
+    public double Vrdy { get; set; }
+
+    [DataMember]
+    public double Vrdf { get; set; }
+
+    /// <summary>Shear lug: its section's name, shear areas, yield strength and safety factors.</summary>
+    [DataMember]
+    public string ShearIronCss { get; set; }
+
+    [DataMember]
+    public double Avx { get; set; }
+
+    [DataMember]
+    public double Avy { get; set; }
+
+    [DataMember]
+    public double Fy { get; set; }
+
+    [DataMember]
+    public double GammM0 { get; set; }
+
+    [DataMember]
+    public double PhiOmega { get; set; }
+
+    [DataMember]
+    public double BearingResistance { get; set; }
   }
 }

@@ -99,5 +99,23 @@ namespace ConModeler.ConnectionPlugIn
 
     [DataMember]
     public double EffAreaOffset { get; set; }
+
+    /// <summary>Design bearing strength of the joint, alpha_cc beta_j k_j f_ck / gamma_c.</summary>
+    [DataMember]
+    public double Fjd { get; set; }
+
+    /// <summary>Concentration factor k_j.</summary>
+    [DataMember]
+    public double Kj { get; set; }
+
+    /// <summary>Joint material coefficient beta_j.</summary>
+    [DataMember]
+    public double Betaj { get; set; }
+
+    [DataMember]
+    public double AlphaCC { get; set; }
+
+    [DataMember]
+    public double GammaC { get; set; }
   }
 }

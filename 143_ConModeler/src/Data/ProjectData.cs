@@ -33,5 +33,42 @@ namespace ConModeler.Data
 
 		[DataMember]
 		public string ReportCommentary { get; set; } = string.Empty;
+
+		/// <summary>National annex of the Eurocode.</summary>
+		[DataMember]
+		public AnnexType AnnexCode { get; set; }
+
+		/// <summary>Functionality of the project's connections.</summary>
+		[DataMember]
+		public ConnectionFunctionality Functionality { get; set; }
+
+		/// <summary>Default material kind of the project.</summary>
+		[DataMember]
+		public MaterialType Material { get; set; }
+
+		/// <summary>Cross sections and material matrices that came with imported data.</summary>
+		[DataMember]
+		public int CountOriginalCss { get; set; }
+
+		[DataMember]
+		public int CountOriginalMatrix { get; set; }
+
+		/// <summary>Copies every value of one project data onto another.</summary>
+		public static void Copy(ProjectData from, ProjectData to)
+		{
+			to.Name = from.Name;
+			to.Number = from.Number;
+			to.Author = from.Author;
+			to.Description = from.Description;
+			to.Date = from.Date;
+			to.CountryCode = from.CountryCode;
+			to.AmericanSubcode = from.AmericanSubcode;
+			to.ReportCommentary = from.ReportCommentary;
+			to.AnnexCode = from.AnnexCode;
+			to.Functionality = from.Functionality;
+			to.Material = from.Material;
+			to.CountOriginalCss = from.CountOriginalCss;
+			to.CountOriginalMatrix = from.CountOriginalMatrix;
+		}
 	}
 }
