@@ -14,5 +14,10 @@ namespace SyneLin.OpenModel
 		public string Comment { get; set; }
 		public string DesignerComment { get; set; }
 		public string Descriptor { get; set; }
+
+		/// <summary>
+		/// The design code's own project data (<see cref="ProjectDataEc"/> for the Eurocodes); null where none is given.
+		/// </summary>
+		public object DesignMethod { get; set; }
 	}
 }

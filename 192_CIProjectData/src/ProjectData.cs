@@ -17,6 +17,11 @@ namespace CI.ProjectData
 		private object codeDependentData;
 		private bool fireResistanceCheck;
 		private GALVENO.CountryCode code;
+		private string comment;
+		private string designerComment;
+		private string descriptor;
+		private string designer;
+		private string job;
 
 		/// <inheritdoc/>
 		public string ProjectName
@@ -71,6 +76,45 @@ namespace CI.ProjectData
 		{
 			get => this.code;
 			set => this.Set(ref this.code, value, nameof(this.Code));
+		}
+
+		public string Comment
+		{
+			get => this.comment;
+			set => this.Set(ref this.comment, value, nameof(this.Comment));
+		}
+
+		public string DesignerComment
+		{
+			get => this.designerComment;
+			set => this.Set(ref this.designerComment, value, nameof(this.DesignerComment));
+		}
+
+		public string Descriptor
+		{
+			get => this.descriptor;
+			set => this.Set(ref this.descriptor, value, nameof(this.Descriptor));
+		}
+
+		public string Designer
+		{
+			get => this.designer;
+			set => this.Set(ref this.designer, value, nameof(this.Designer));
+		}
+
+		public string Job
+		{
+			get => this.job;
+			set => this.Set(ref this.job, value, nameof(this.Job));
+		}
+
+		/// <summary>
+		/// The design code's project data: another name of <see cref="CodeDependentData"/>.
+		/// </summary>
+		public object DesignMethod
+		{
+			get => this.CodeDependentData;
+			set => this.CodeDependentData = value;
 		}
 
 		private void Set<T>(ref T field, T value, string propertyName)

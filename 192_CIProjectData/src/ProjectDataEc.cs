@@ -16,5 +16,24 @@ namespace CI.ProjectData
 
 		/// <inheritdoc/>
 		public GALVENO.Services.Setup.NationalAnnexCode AnnexCode { get; set; } = GALVENO.Services.Setup.NationalAnnexCode.EN;
+
+		/// <summary>
+		/// Another name of <see cref="AnnexCode"/>.
+		/// </summary>
+		public GALVENO.Services.Setup.NationalAnnexCode NationalAnnexCode
+		{
+			get => this.AnnexCode;
+			set => this.AnnexCode = value;
+		}
+
+		/// <summary>
+		/// Which of EN 1990's expressions combine the actions at the ultimate limit state.
+		/// </summary>
+		public ActionsSettingEc ActionsSetting { get; set; }
+
+		/// <summary>
+		/// Whether the envelope combinations are made automatically.
+		/// </summary>
+		public bool AutomaticEnvelopeSetting { get; set; }
 	}
 }

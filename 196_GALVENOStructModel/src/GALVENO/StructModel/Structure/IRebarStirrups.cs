@@ -23,6 +23,18 @@ namespace GALVENO.StructModel.Structure
 		/// <summary>Gets or sets the shape of one stirrup.</summary>
 		IRebarShape Shape { get; set; }
 
+		/// <summary>Gets or sets the stirrups' label; null where they have none.</summary>
+		string Label { get; set; }
+
+		/// <summary>Gets or sets the construction stage that places the stirrups; null where they are there from the start.</summary>
+		IModelItem ConstructionStageOfCreation { get; set; }
+
+		/// <summary>Gets or sets the construction stage that takes the stirrups away; null where they stay.</summary>
+		IModelItem ConstructionStageOfRemoving { get; set; }
+
+		/// <summary>Gets the positions of the stirrups' bars on a ramus of their shape.</summary>
+		System.Collections.Generic.List<CI.Geometry3D.Vector3D> RebarStirrupsPositionsOnRamus { get; }
+
 		/// <summary>Gets the runs of the stirrups along the element.</summary>
 		System.Collections.Generic.List<IRebarStirrupPattern> Patterns { get; }
 	}

@@ -28,6 +28,21 @@ namespace GALVENO.StructModel.Structure
 		/// <inheritdoc/>
 		public IMember1D RebarAllocationElement { get; set; }
 
+		/// <summary>Gets or sets the bar's label; null where it has none.</summary>
+		public string Label { get; set; }
+
+		/// <summary>Gets or sets the area of the bar's section.</summary>
+		public double Area { get; set; }
+
+		/// <summary>Gets or sets the bar's shape along its element.</summary>
+		public IRebarShape Shape { get; set; }
+
+		/// <summary>Gets or sets the construction stage that places the bar; null where it is there from the start.</summary>
+		public IModelItem ConstructionStageOfCreation { get; set; }
+
+		/// <summary>Gets or sets the construction stage that takes the bar away; null where it stays.</summary>
+		public IModelItem ConstructionStageOfRemoving { get; set; }
+
 		/// <summary>
 		/// Takes the name, diameter and material of a general bar, and the member that owns the
 		/// element it is laid along.

@@ -25,6 +25,18 @@ namespace GALVENO.StructModel.Structure
 		public IRebarShape Shape { get; set; }
 
 		/// <inheritdoc/>
+		public string Label { get; set; }
+
+		/// <inheritdoc/>
+		public IModelItem ConstructionStageOfCreation { get; set; }
+
+		/// <inheritdoc/>
+		public IModelItem ConstructionStageOfRemoving { get; set; }
+
+		/// <inheritdoc/>
+		public List<CI.Geometry3D.Vector3D> RebarStirrupsPositionsOnRamus { get; } = new List<CI.Geometry3D.Vector3D>();
+
+		/// <inheritdoc/>
 		public List<IRebarStirrupPattern> Patterns { get; } = new List<IRebarStirrupPattern>();
 
 		/// <summary>Takes the name, diameter, material, element and shape of a general bar.</summary>
