@@ -23,6 +23,10 @@ namespace SyneLin.OpenModel
 	{
 		public int Version { get; set; } = 1;
 
+		/// <summary>The options of the model's conversion: its <see cref="OriginSettings"/>.</summary>
+		[XmlIgnore]
+		public OriginSettings OptionConversion => OriginSettings;
+
 		public OriginSettings OriginSettings { get; set; }
 
 		public ProjectData ProjectData { get; set; }

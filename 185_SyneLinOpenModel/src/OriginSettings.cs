@@ -6,6 +6,10 @@ namespace SyneLin.OpenModel
 	{
 		public CountryCode CountryCode { get; set; }
 		public CrossSectionConversionTable CrossSectionConversionTable { get; set; }
+
+		/// <summary>Another name of <see cref="CrossSectionConversionTable"/>.</summary>
+		[System.Xml.Serialization.XmlIgnore]
+		public CrossSectionConversionTable CrossSectionConversionMethod { get => CrossSectionConversionTable; set => CrossSectionConversionTable = value; }
 		public DateTime DateOfCreate { get; set; }
 		public string ProjectName { get; set; }
 		public string ProjectDescription { get; set; }

@@ -9,5 +9,9 @@ namespace SyneLin.OpenModel.CrossSection
 	public abstract class Parameter
 	{
 		public string Name { get; set; }
+
+		/// <summary>Another name of <see cref="Name"/>.</summary>
+		[XmlIgnore]
+		public string ParameterName { get => Name; set => Name = value; }
 	}
 }

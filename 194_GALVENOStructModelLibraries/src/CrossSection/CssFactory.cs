@@ -30,6 +30,28 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 		/// <summary>Gets the storage the new sections are added to, or null.</summary>
 		public IContainerStorage Storage { get; }
 
+		/// <summary>Gets the storage of the design's sections, or null.</summary>
+		public IContainerStorage DesignStorage { get; private set; }
+
+		/// <summary>
+		/// A factory adding its sections to the given storage, with the storage of the design's
+		/// sections and the library it was given (each may be null).
+		/// </summary>
+		public static CssFactory GetFactory(IContainerStorage storage, IContainerStorage designStorage = null, IMprlManager mprl = null)
+		{
+			return new CssFactory(storage, mprl) { DesignStorage = designStorage };
+		}
+
+		/// <summary>
+		/// Readies the storage to hold cross-sections (its container of sections is made where it
+		/// has none) and gives it back; null stays null.
+		/// </summary>
+		public static IContainerStorage RegisterCSSStorage(IContainerStorage storage, IMprlManager mprl)
+		{
+			storage?.GetContainer<ICrossSection>();
+			return storage;
+		}
+
 		/// <summary>Gets the material and profile library the factory was given, or null.</summary>
 		public IMprlManager Mprl { get; }
 

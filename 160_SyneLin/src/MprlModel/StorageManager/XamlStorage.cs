@@ -96,7 +96,7 @@ namespace SyneLin.MprlModel.StorageManager
 				.Where(t => mprlFilter.MaterialFilter == null || t.MaterialType == null || t.MaterialType == mprlFilter.MaterialFilter)
 				.Where(t => mprlFilter.FastenerTypeFilter == null || t.FastenerType == null || t.FastenerType == mprlFilter.FastenerTypeFilter)
 				.Where(t => mprlFilter.UnitSystemFilter == CI.Units.EUnitSystem.None || t.UnitSystem == CI.Units.EUnitSystem.None || t.UnitSystem == mprlFilter.UnitSystemFilter)
-				.Select(t => new DatabaseTableDescription { TableUniqueID = t.UniqueId, TableName = t.Name })
+				.Select(t => new DatabaseTableDescription { TableUniqueID = t.UniqueId, TableName = t.Name, GroupName = t.GroupName })
 				.ToList();
 		}
 

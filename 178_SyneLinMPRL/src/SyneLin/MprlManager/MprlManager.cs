@@ -26,7 +26,27 @@ namespace SyneLin.MprlManager
 			TypeOfMprlStorage = storageType;
 		}
 
+		private static readonly object instanceLock = new object();
+		private static MprlManager instance;
+
+		/// <summary>The library shared by the application's parts, made on first use.</summary>
+		public static MprlManager GetInstance()
+		{
+			lock (instanceLock)
+			{
+				if (instance == null)
+				{
+					instance = new MprlManager();
+				}
+
+				return instance;
+			}
+		}
+
 		public StorageType TypeOfMprlStorage { get; set; }
+
+		/// <summary>The library's opened storage; null until one is opened.</summary>
+		public IStorage Storage { get; set; }
 
 		public IMprlElementHeader GetMprlElementHeader(string name, Guid tableId, IMprlFilter filter)
 		{

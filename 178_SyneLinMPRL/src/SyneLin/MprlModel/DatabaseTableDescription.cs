@@ -12,5 +12,8 @@ namespace SyneLin.MprlModel
 
 		/// <summary>Gets or sets the name of the table.</summary>
 		public string TableName { get; set; }
+
+		/// <summary>The name of the group of tables the table belongs to.</summary>
+		public string GroupName { get; set; }
 	}
 }

@@ -8,6 +8,12 @@ namespace SyneLin.MprlModel
 		/// <summary>Gets or sets the kind of table searched.</summary>
 		public TableContainerType ContainerType { get; set; }
 
+		/// <summary>Limits the search to the tables of one kind.</summary>
+		public void SetOneTableTypes(TableContainerType tableType)
+		{
+			ContainerType = tableType;
+		}
+
 		/// <summary>Gets or sets the design code whose tables are searched; None searches the tables of every code.</summary>
 		public GALVENO.CountryCode CountryCodeFilter { get; set; }
 
