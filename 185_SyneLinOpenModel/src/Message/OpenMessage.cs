@@ -30,6 +30,9 @@ namespace SyneLin.OpenModel.Message
 
 		public string Text { get; set; }
 
+		/// <summary>The finding this message was made for; null where it stands alone.</summary>
+		public OpenMessage InnerMessage { get; set; }
+
 		[XmlIgnore]
 		public MessageNumber MessageBase1 => Number;
 
