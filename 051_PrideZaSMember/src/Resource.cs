@@ -9,5 +9,9 @@ namespace PrideZa.SMember
 		public static string SMemberMaterialResults_PointValidMsg => nameof(SMemberMaterialResults_PointValidMsg);
 
 		public static string SMemberMaterialResults_EpsSigmaChanged => nameof(SMemberMaterialResults_EpsSigmaChanged);
+
+		public static string SMemberMaterialResults_PointValidateMsg => nameof(SMemberMaterialResults_PointValidateMsg);
+
+		public static string SMemberMaterials_EpsMustBeBiggerMsg => nameof(SMemberMaterials_EpsMustBeBiggerMsg);
 	}
 }

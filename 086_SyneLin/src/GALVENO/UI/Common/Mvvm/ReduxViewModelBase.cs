@@ -16,6 +16,13 @@ namespace GALVENO.UI.Common.Mvvm
 
 		private IDisposable storeChangedUnsubscriber;
 
+		/// <summary>Initializes a new instance of the <see cref="ReduxViewModelBase{TState}"/> class with no store
+		/// (a dialog's view model that edits what it is handed and dispatches nothing).</summary>
+		public ReduxViewModelBase()
+			: this(null)
+		{
+		}
+
 		/// <summary>Initializes a new instance of the <see cref="ReduxViewModelBase{TState}"/> class.</summary>
 		/// <param name="store">The store.</param>
 		/// <param name="dialogService">The service that the view model opens its dialogs with, or null.</param>
