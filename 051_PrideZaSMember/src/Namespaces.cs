@@ -356,3 +356,179 @@ namespace CI.CrossSectionTypes.Entities
 namespace ModelStructures.GraphicModel
 {
 }
+
+namespace CI.CommonStructService.Doc
+{
+}
+
+namespace CI.CommonUI.Infrastructure
+{
+}
+
+namespace CI.ControlLibraryWpf.VirtualScene.Tools
+{
+}
+
+namespace CI.CrossSection.Dwg
+{
+}
+
+namespace CI.CrossSection.UI
+{
+}
+
+namespace CI.CrossSectionTypes.Intf
+{
+}
+
+namespace CI.DataModel.Filtration
+{
+}
+
+namespace CI.IGraphicsServices.Commands
+{
+}
+
+namespace CI.SceneDrw2D.GraphicObjects
+{
+}
+
+namespace CI.SceneDrw2D.Messages
+{
+}
+
+namespace CI.ServicesCommon
+{
+}
+
+namespace CI.StructuralElements.Entities
+{
+}
+
+namespace CI.StructuralElements.UI.Common.Utils
+{
+}
+
+namespace CI.Structure.Results
+{
+}
+
+namespace ConModeler.Modules.ConnectivityChecks
+{
+}
+
+namespace ConModeler.Serialization.Intf
+{
+}
+
+namespace GALVENO.Services.Interfaces.Structure
+{
+}
+
+namespace GALVENO.StructModel.Csg
+{
+}
+
+namespace GALVENO.StructModel.GraphicRepresentation
+{
+}
+
+namespace GALVENO.StructModel.OpenModel.Proxy
+{
+}
+
+namespace GALVENO.StructModel.Resources
+{
+}
+
+namespace GALVENO.UI.Common.Controls.PropertyGrid.Editors
+{
+}
+
+namespace GALVENO.UI.Common.Structure.Presentation
+{
+}
+
+namespace PrideZa.BimInterface.Geometry3D
+{
+}
+
+namespace PrideZa.EyeshotTools.Entities.Connection
+{
+}
+
+namespace PrideZa.EyeshotTools.Entities.Model
+{
+}
+
+namespace PrideZa.SMember.DataContracts.Structure
+{
+}
+
+namespace PrideZa.SMember.Model
+{
+}
+
+namespace PrideZa.SMember.Models.Report
+{
+}
+
+namespace PrideZa.SMember.ShapeTypes
+{
+}
+
+namespace PrideZa.SMember.UI.Common
+{
+}
+
+namespace PrideZa.SMember.UI.Common.Events
+{
+}
+
+namespace PrideZa.SMember.UI.WPFGLViewer
+{
+}
+
+namespace PrideZa.SMember.ViewModels.PropertyGrid
+{
+}
+
+namespace PrideZa.SMember.ViewModels.Results.General
+{
+}
+
+namespace PrideZa.SMember.Views.LoadCaseGenerator
+{
+}
+
+namespace PrideZa.SettingsUI.Controls.Analysis
+{
+}
+
+namespace PrideZa.SettingsUI.Controls.Design
+{
+}
+
+namespace PrideZa.StructuralModelTools.Reinforcement3DOperations
+{
+}
+
+namespace PrideZa.Structure.Business.Extensions.Services
+{
+}
+
+namespace PrideZa.Structure.Solver
+{
+}
+
+namespace PrideZa.StructureStore.Actions
+{
+}
+
+namespace PrideZa.WS.Diagnostics
+{
+}
+
+namespace SyneLin.Plugin.Framework
+{
+}

@@ -215,6 +215,12 @@ namespace PrideZa.SMemberStore.States
 		public Results ResultsData => Results;
 
 		/// <summary>
+		/// The view's state (drawing and results drawing setup, selection, mode) under the name 051's
+		/// results view models read it by.
+		/// </summary>
+		public AppStateNotPersistent View => AppStateNotPersistent;
+
+		/// <summary>
 		/// The state a closed project leaves: nothing open, nothing calculated.
 		/// </summary>
 		public static SMemberState GetEmptyState()

@@ -24,6 +24,9 @@ namespace PrideZa.Structure.Presentation.ResultsData
 
         public double Value { get; set; }
 
+        /// <summary>The applied load percentage (Value) under the name 051's analysis view model orders the items by.</summary>
+        public double Ratio => this.Value;
+
         public string Message { get; set; }
 
         public double SumX { get; set; }
