@@ -509,10 +509,6 @@ namespace PrideZa.SettingsUI.Controls.Design
 {
 }
 
-namespace PrideZa.StructuralModelTools.Reinforcement3DOperations
-{
-}
-
 namespace PrideZa.Structure.Business.Extensions.Services
 {
 }
