@@ -161,5 +161,8 @@ namespace PrideZa.SMemberStore.States
 		public CalculationSettings GetCalculationSettings() => CalculationSettings;
 
 		public ContainerStorageImmutable GetContainerStorage() => Storage;
+
+		/// <summary>The report setup under the name 051's report tab watches it by.</summary>
+		public ReportSettings Report => ReportSetup;
 	}
 }

@@ -220,6 +220,9 @@ namespace PrideZa.SMemberStore.States
 		/// </summary>
 		public AppStateNotPersistent View => AppStateNotPersistent;
 
+		/// <summary>The input model under the name 051's ribbon and results view models read it by.</summary>
+		public InputModel Input => Data;
+
 		/// <summary>
 		/// The state a closed project leaves: nothing open, nothing calculated.
 		/// </summary>
