@@ -215,6 +215,15 @@ namespace PrideZa.SMemberStore.States
 		public Results ResultsData => Results;
 
 		/// <summary>
+		/// The view's state (drawing and results drawing setup, selection, mode) under the name 051's
+		/// results view models read it by.
+		/// </summary>
+		public AppStateNotPersistent View => AppStateNotPersistent;
+
+		/// <summary>The input model under the name 051's ribbon and results view models read it by.</summary>
+		public InputModel Input => Data;
+
+		/// <summary>
 		/// The state a closed project leaves: nothing open, nothing calculated.
 		/// </summary>
 		public static SMemberState GetEmptyState()
