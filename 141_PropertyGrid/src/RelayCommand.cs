@@ -1,34 +1,16 @@
 using System;
-using System.Windows.Input;
 
 namespace PropertyGrid
 {
 	/// <summary>
-	/// A command of the grid's items that runs the action it is given with the command's parameter.
+	/// A command of the grid's items that runs the action it is given with the command's parameter
+	/// (086's view model command, under the name the grid's callers use).
 	/// </summary>
-	public class RelayCommand : ICommand
+	public class RelayCommand : GALVENO.UI.Common.Mvvm.RelayCommand
 	{
-		private readonly Action<object> execute;
-
 		public RelayCommand(Action<object> execute)
+			: base(execute)
 		{
-			this.execute = execute ?? throw new ArgumentNullException(nameof(execute));
-		}
-
-		public event EventHandler CanExecuteChanged
-		{
-			add { CommandManager.RequerySuggested += value; }
-			remove { CommandManager.RequerySuggested -= value; }
-		}
-
-		public bool CanExecute(object parameter)
-		{
-			return true;
-		}
-
-		public void Execute(object parameter)
-		{
-			this.execute(parameter);
 		}
 	}
 }
