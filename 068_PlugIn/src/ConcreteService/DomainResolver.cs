@@ -1,0 +1,14 @@
+namespace PlugIn.ConcreteService
+{
+	/// <summary>
+	/// One of the licence wrapper's hidden string tables. Its data is not in the tree (the wrapper's
+	/// reader, DialogAttribute, stays out), so a string comes back as its key ("#92"); nothing is decoded.
+	/// </summary>
+	internal static class DomainResolver
+	{
+		internal static string SelectOptions(int key)
+		{
+			return "#" + key;
+		}
+	}
+}
