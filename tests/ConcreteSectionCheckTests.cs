@@ -157,6 +157,27 @@ namespace Tests
 			Assert.Empty(project.ProjectResults.GetResultsInSection(second).OfType<ResSLSCrackWidthEC2>());
 		}
 
+		// An extreme keeps, for each limit state, the combination its forces came from: its name, its
+		// rule's description and its id, as the report's combination table reads them.
+		[Fact]
+		public void ExtremeKeepsItsCombinations()
+		{
+			var project = (SingleCheckProject)new SingleCheckModelFactory(null).CreateNewModel(null);
+			var section = (StandardSection)project.Sections.Single();
+			section.Extremes.Clear();
+			var uls = Combination("CO7", 80e3);
+			((CombiDescription)uls.Combi.CombiItem).Id = 7;
+			((CombiDescription)uls.Combi.CombiItem).Description = "1.35 G + 1.5 Q";
+			new SectionExtremeBuilder1D(section, new[] { uls }, null, null, null, null, new[] { Combination("QP1", 40e3) }, null).Build();
+
+			var attribute = ((GALVENO.StructModel.StructuralElements.ElementWithAttributes)section.Extremes.Single()).GetAttribute<ISectionExtremeAttribute>();
+			ISectionExtremeAttributeCombi combi = attribute.CombinationAttr[CombinationType.ULS];
+			Assert.Equal("CO7", combi.CombiName);
+			Assert.Equal("1.35 G + 1.5 Q", combi.CombiDescription);
+			Assert.Equal(7, combi.CombiDescriptionId);
+			Assert.Equal("QP1", attribute.CombinationAttr[CombinationType.SLS_QUASI_PERMANENT].CombiName);
+		}
+
 		// The interaction diagram's points that the single check exports (SingleCheckViewModel's
 		// ExportId): each point of the N-My plane lies on the section's capacity, its forces giving
 		// a check value of 1 on their ray; the accidental design values (γc 1.2, γs 1.0) resist more.

@@ -1,7 +1,9 @@
 using System.Collections.Generic;
 using CI.Common;
+using CI.DataModel;
 using GALVENO.Analysis;
 using GALVENO.Services.Concrete.ServicePoint;
+using GALVENO.StructModel.Loading;
 using SyneLin.ConcreteBuilder;
 
 namespace GALVENO.Concrete.SingleCheckProject.Builder
@@ -83,10 +85,17 @@ namespace GALVENO.Concrete.SingleCheckProject.Builder
 		/// <summary>Gets or sets the direction of the cracks (radians) this combination gives.</summary>
 		public double? CrackAngle { get; set; }
 
-		/// <summary>The combination's data kept on the extreme: its crack direction.</summary>
+		/// <summary>The combination's data kept on the extreme: its crack direction, name, rule and id.</summary>
 		public ISectionExtremeAttributeCombi GetSectionExtremeAttributeCombi()
 		{
-			return new SectionExtremeAttributeCombi { CrackAngle = this.CrackAngle };
+			IModelItem item = this.Combi?.CombiItem;
+			return new SectionExtremeAttributeCombi
+			{
+				CrackAngle = this.CrackAngle,
+				CombiName = item?.Name,
+				CombiDescription = (item as CombiDescription)?.Description,
+				CombiDescriptionId = item?.Id ?? 0,
+			};
 		}
 	}
 }
