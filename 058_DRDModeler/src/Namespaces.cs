@@ -23,3 +23,35 @@ namespace SyneLin.Common.Translation
 namespace SyneLin.WsBase.Data
 {
 }
+
+namespace GALVENO.StructModel.Loading.NodalLoads
+{
+}
+
+namespace CI.Compound.Collections
+{
+}
+
+namespace GALVENO.StructModel.Loading.Combinations
+{
+}
+
+namespace SyneLin.WsBase.DataProvider.Interface
+{
+}
+
+namespace CI.LibrariesPresentation.LibraryTree
+{
+}
+
+namespace GALVENO.StructModel.Analytic.Connections.Connector
+{
+}
+
+namespace GALVENO.StructModel.Geometry.Shape
+{
+}
+
+namespace DRDModeler.Report.HtmlReport.Tools
+{
+}

@@ -19,3 +19,11 @@ namespace DRDModeler.ViewModelCommon
 namespace SyneLin.WsCommon.PlugIn
 {
 }
+
+namespace SyneLin.PlugIn.Framework.Controls
+{
+}
+
+namespace SyneLin.WsLibCssClient.Constants
+{
+}
