@@ -27,3 +27,15 @@ namespace SyneLin.PlugIn.Framework.Controls
 namespace SyneLin.WsLibCssClient.Constants
 {
 }
+
+namespace DRDModeler.Main.ViewModel
+{
+}
+
+namespace DRDModeler.Settings
+{
+}
+
+namespace PrideZa.Imageating
+{
+}

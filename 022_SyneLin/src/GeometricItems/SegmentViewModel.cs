@@ -187,6 +187,13 @@ namespace SyneLin.GeometricItems
             }
         }
 
+        /// <summary>The segment's type, as 084's polyline and diagram grids name it (<see cref="Type"/>).</summary>
+        public SegmentType SegmentType
+        {
+            get { return this.Type; }
+            set { this.Type = value; }
+        }
+
         public object Parameters
         {
             get
