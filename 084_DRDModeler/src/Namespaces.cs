@@ -39,3 +39,7 @@ namespace DRDModeler.Settings
 namespace PrideZa.Imageating
 {
 }
+
+namespace PrideZa.Generics
+{
+}

@@ -1,12 +1,13 @@
+using System.Configuration;
+
 namespace DRDModeler
 {
-    internal sealed class OptionsTreeActionDesigner
+    /// <summary>A holder of the DRD editor: stores the application settings.</summary>
+    internal static class OptionsTree
     {
-        protected internal static readonly OptionsTreeActionDesigner lastNode;
-    }
-
-    internal sealed class OptionsTreeContextStack
-    {
-        internal static readonly OptionsTreeContextStack lastNode;
+        internal static void QuotePlugin(ApplicationSettingsBase settings)
+        {
+            settings.Save();
+        }
     }
 }

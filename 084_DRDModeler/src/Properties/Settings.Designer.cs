@@ -3,17 +3,7 @@
 namespace DRDModeler.Properties {
     
     
-    [System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "15.9.0.0")]
     internal sealed partial class Settings : global::System.Configuration.ApplicationSettingsBase {
-        
-        private static Settings defaultInstance = ((Settings)(global::DRDModeler.ImageSet.QuotePlugin(global::DRDModeler.PackageSettings.QuotePlugin())));
-        
-        public static Settings Default {
-            get {
-                return defaultInstance;
-            }
-        }
         
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("<?xml version=\"1.0\" encoding=\"utf-16\"?>\r\n<PaletteSettingData xmlns:xsi=\"htt" +
