@@ -19,3 +19,27 @@ namespace DRDModeler.ViewModelCommon
 namespace SyneLin.WsCommon.PlugIn
 {
 }
+
+namespace SyneLin.PlugIn.Framework.Controls
+{
+}
+
+namespace SyneLin.WsLibCssClient.Constants
+{
+}
+
+namespace DRDModeler.Main.ViewModel
+{
+}
+
+namespace DRDModeler.Settings
+{
+}
+
+namespace PrideZa.Imageating
+{
+}
+
+namespace PrideZa.Generics
+{
+}

@@ -9,4 +9,13 @@ namespace DRDModeler
     {
         internal static readonly OptionsTreeContextStack lastNode;
     }
+
+    /// <summary>A holder of the DRD editor: stores the application settings.</summary>
+    internal static class OptionsTree
+    {
+        internal static void QuotePlugin(System.Configuration.ApplicationSettingsBase settings)
+        {
+            settings.Save();
+        }
+    }
 }
