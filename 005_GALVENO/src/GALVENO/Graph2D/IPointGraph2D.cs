@@ -20,6 +20,10 @@ namespace GALVENO.Graph2D
     /// </summary>
     Point GPoint();
     /// <summary>
+    /// The point as it is drawn in the scene (its value scaled by Coeff, as GPoint gives it).
+    /// </summary>
+    Point ScenePointToDraw();
+    /// <summary>
     /// Adds move to Point and returns
     /// </summary>
     Point Sum(Point move);

@@ -37,6 +37,11 @@ namespace GALVENO.Graph2D
             return new Point(point.X, point.Y * coeff);
         }
 
+        public Point ScenePointToDraw()
+        {
+            return GPoint();
+        }
+
         public void Set(double poz, double val, double coeff, bool exLabels = true, IModelItem member = null)
         {
             // Both values are stored after rounding to float precision.
