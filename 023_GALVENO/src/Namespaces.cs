@@ -234,6 +234,10 @@ namespace GALVENO.UI.StructModel.DataModel.Elements
 {
 }
 
+namespace GALVENO.UI.StructModel.DataModel.Elements.Design
+{
+}
+
 namespace GALVENO.StructModel.Elements.Materials
 {
 }
