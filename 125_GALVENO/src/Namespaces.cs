@@ -484,3 +484,7 @@ namespace StructModel.Converters.ResearchData
 {
 }
 
+
+namespace GALVENO.UI.Common.Controller
+{
+}
