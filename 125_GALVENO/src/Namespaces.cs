@@ -484,7 +484,6 @@ namespace StructModel.Converters.ResearchData
 {
 }
 
-
 namespace GALVENO.UI.Common.Controller
 {
 }
