@@ -9,6 +9,7 @@ using Xunit;
 
 namespace Tests
 {
+	[Collection("DE licence data")]
 	public class MemberReportTabTests
 	{
 		// The member app's report tab: a changed report setup marks the report out of date, the
