@@ -55,6 +55,9 @@ namespace GALVENO.Prestress.TendonDesignerProject
 		/// <summary>Gets or sets the nonconformities found when the model was imported.</summary>
 		public IList<INonConformityIssue> ImportIssues { get; set; }
 
+		/// <summary>Gets the results of the design members and their check positions.</summary>
+		public DesignMembersResult DesignMembersResult { get; } = new DesignMembersResult();
+
 		/// <summary>Gets the manager that knows which load cases the modeler has calculated.</summary>
 		public FEMCalculationManager FemCalcManager { get; }
 
