@@ -1,7 +1,7 @@
 namespace SyneLin.Controls.PropertyGrid
 {
     /// <summary>
-    /// A grid row's members under the names that 026's property grid view models use.
+    /// A grid row's members under the names that 026's property grid view models and editors use.
     /// </summary>
     public static class PropertyGridItemExtensions
     {
@@ -16,6 +16,9 @@ namespace SyneLin.Controls.PropertyGrid
                 get => item.CanWrite;
                 set => item.CanWrite = value;
             }
+
+            /// <summary>Gets whether the row's editor takes input (<see cref="IPropertyGridItem.CanWrite"/>, as the grid's own editors are enabled).</summary>
+            public bool IsEnabled => item.CanWrite;
         }
     }
 }
