@@ -26,3 +26,11 @@ namespace PrideZa.ViewModels.Ribbon
 namespace ValroTra.Module.ViewModel
 {
 }
+
+namespace Plugin
+{
+}
+
+namespace GALVENO.UI.Common.Interface
+{
+}
