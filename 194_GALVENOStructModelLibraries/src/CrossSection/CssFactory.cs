@@ -1,3 +1,6 @@
+using System.Globalization;
+using System.Text.RegularExpressions;
+using SyneLin.MprlModel.PlateThickness;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
@@ -54,6 +57,20 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 
 		/// <summary>Gets the material and profile library the factory was given, or null.</summary>
 		public IMprlManager Mprl { get; }
+
+		private static readonly Regex PlateNumber = new Regex(@"\d+(?:[.,]\d+)?", RegexOptions.CultureInvariant);
+
+		/// <summary>
+		/// The plate that a plate name stands for when no plate table holds it: its thickness is the
+		/// first number in the name, in millimetres ("P12" and "12" give 0.012 m); a name without a
+		/// number gives a plate of no thickness.
+		/// </summary>
+		public static ISteelPlateThickness CreateEquivalent(string name)
+		{
+			Match match = PlateNumber.Match(name ?? string.Empty);
+			double thickness = match.Success ? double.Parse(match.Value.Replace(',', '.'), CultureInfo.InvariantCulture) / 1000.0 : 0.0;
+			return new SteelPlateThickness(name, thickness);
+		}
 
 		/// <summary>A solid rectangle, h high and b wide.</summary>
 		public ICrossSection CreateRectCSS(double h, double b, IMaterial material, string name)
