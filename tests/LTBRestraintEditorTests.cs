@@ -1,0 +1,32 @@
+using CI.Geometry3D;
+using GALVENO.StructModel.Structure;
+using GALVENO.UI.Services.ServiceOne.LTBRestraints.NewEditVM;
+using Xunit;
+
+namespace Tests
+{
+	public class LTBRestraintEditorTests
+	{
+		// The LTB controller edits a restraint through a shallow copy of its editor and writes the fields
+		// back on OK: the copy moves its own point, so the member's restraint keeps its place until then.
+		[Fact]
+		public void PointRestraintIsEditedOnACopy()
+		{
+			var member = new Member1D { Geometry = new PolyLine3D(new ISegment3D[] { new LineSegment3D(new Point3D(0, 0, 0), new Point3D(6, 0, 0)) }) };
+			IPointOnLine point = new GeomItemFactory3D(null).CreatePointOnLine();
+			point.PolyLine = member.Geometry;
+			point.Position = 0.5;
+			var editor = new LTBRestraintPointNewEditVM(new StructureItemFactory(null).CreateLTBRestraintPoint(point), member);
+			Assert.Equal(3.0, editor.FromBegAbs, 9);
+
+			var copy = (LTBRestraintPointNewEditVM)editor.GetShallowCopy();
+			copy.FromBegAbs = 1.5;
+			copy.RestraintOrientation = LTBRestraintOrientation.Bottom;
+			Assert.Equal(3.0, editor.FromBegAbs, 9);
+			Assert.Equal(LTBRestraintOrientation.Top, editor.RestraintOrientation);
+
+			editor.FromBegAbs = copy.FromBegAbs;
+			Assert.Equal(0.25, editor.Model.Point.RelativePositionFromStart, 9);
+		}
+	}
+}
