@@ -1,6 +1,10 @@
 // Namespaces of the Ws base that the parts import (using lines) but from which no type is written
 // yet. Declaring them lets a file that uses no type from them compile as it is written; a type that
 // a file does use from them shows in gaps.py under its own name.
+namespace GALVENO.UI.Common.Config
+{
+}
+
 namespace GALVENO.UI.Common.Converters
 {
 }

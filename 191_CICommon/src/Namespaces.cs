@@ -208,6 +208,10 @@ namespace CI.Common.Misc
 {
 }
 
+namespace CI.Common.Model
+{
+}
+
 namespace CI.Common.ModelRender
 {
 }

@@ -23,5 +23,12 @@ namespace GALVENO.UI.Common
 		/// </summary>
 		public static readonly DependencyProperty LibraryControllerProperty = DependencyProperty.RegisterAttached(
 			"LibraryController", typeof(GALVENO.StructModel.Libraries.ILibraryController), typeof(WpfModelItemHelper), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.Inherits));
+
+		/// <summary>
+		/// Whether the controls below an element only show their items and take no edits, handed
+		/// down the element tree (each control adds itself as an owner).
+		/// </summary>
+		public static readonly DependencyProperty ReadOnlyModeProperty = DependencyProperty.RegisterAttached(
+			"ReadOnlyMode", typeof(bool), typeof(WpfModelItemHelper), new FrameworkPropertyMetadata(false, FrameworkPropertyMetadataOptions.Inherits));
 	}
 }
