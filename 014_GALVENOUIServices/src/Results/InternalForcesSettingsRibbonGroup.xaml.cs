@@ -1,6 +1,7 @@
 using System.ComponentModel;
 using System.Windows;
 using GALVENO.UI.Results;
+using GALVENO.Results;
 
 namespace GALVENO.UI.Services.Results
 {
