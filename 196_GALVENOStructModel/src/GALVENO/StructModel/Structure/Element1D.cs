@@ -44,5 +44,14 @@ namespace GALVENO.StructModel.Structure
 		public double EccentricityBeginZ { get; set; }
 
 		public double EccentricityEndZ { get; set; }
+
+		/// <inheritdoc/>
+		public double RotationRx { get; set; }
+
+		/// <inheritdoc/>
+		public IMatrix44 GetLcsOnPositionNoRotation(double relativePosition)
+		{
+			return GeomOperation.GetTransformation(this.segment, relativePosition);
+		}
 	}
 }

@@ -12,5 +12,14 @@ namespace GALVENO.StructModel.Structure
 
 		/// <summary>The design member that the connected member belongs to.</summary>
 		CI.Common.CheckMember.IDesignMember DesignMember { get; set; }
+
+		/// <summary>True where the member runs through the connection point.</summary>
+		bool IsContinuous { get; set; }
+
+		/// <summary>True where the member bears the other members of the connection.</summary>
+		bool BearingMember { get; set; }
+
+		/// <summary>The member's id in the model it was imported from.</summary>
+		string OriginalModelId { get; set; }
 	}
 }

@@ -27,5 +27,11 @@ namespace GALVENO.StructModel.Structure
 		double EccentricityBeginZ { get; set; }
 
 		double EccentricityEndZ { get; set; }
+
+		/// <summary>Gets or sets the rotation of the element's section about its axis, in radians.</summary>
+		double RotationRx { get; set; }
+
+		/// <summary>The element's axes at the relative position on its segment, its rotation not applied.</summary>
+		IMatrix44 GetLcsOnPositionNoRotation(double relativePosition);
 	}
 }

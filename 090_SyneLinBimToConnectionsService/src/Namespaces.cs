@@ -1,0 +1,2 @@
+// Namespaces that this part's using lines name and no built part declares.
+namespace GALVENO.StructModel.Tools { }
