@@ -39,6 +39,12 @@ namespace CI.DataModel
 			}
 		}
 
+		/// <summary>
+		/// Gets or sets whether the item was edited and its change not yet sent out: an editor sets it,
+		/// and clears it once it has sent the item's change notification.
+		/// </summary>
+		public bool IsDirty { get; set; }
+
 		/// <summary>The name the item takes when its user gives it none: its type's name and its id.</summary>
 		public virtual string DefaultName
 		{
