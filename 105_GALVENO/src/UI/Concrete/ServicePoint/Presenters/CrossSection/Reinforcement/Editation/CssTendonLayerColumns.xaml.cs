@@ -29,7 +29,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
                 // Rows bound to anything other than CssReinfLayerVMDataBase are left unchanged.
                 if (context != null && context is CssReinfLayerVMDataBase)
                 {
-                    (context as CssReinfLayerVMDataBase).MaterialDuct = val == 0 ? Services.Concrete.ReinforcedSection.MaterialDuct.Metal : Services.Concrete.ReinforcedSection.MaterialDuct.Plastic;
+                    (context as CssReinfLayerVMDataBase).MaterialDuct = val == 0 ? global::GALVENO.Services.Concrete.ReinforcedSection.MaterialDuct.Metal : global::GALVENO.Services.Concrete.ReinforcedSection.MaterialDuct.Plastic;
                 }
             }
         }
@@ -44,7 +44,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
                 var context = dataModelComboBox.DataContext;
                 if (context != null && context is CssReinfLayerVMDataBase)
                 {
-                    (context as CssReinfLayerVMDataBase).PrestressReinforcementType = (Services.Concrete.SectionModel.FatigueTypeOfPrestressingSteel)val;
+                    (context as CssReinfLayerVMDataBase).PrestressReinforcementType = (global::GALVENO.Services.Concrete.SectionModel.FatigueTypeOfPrestressingSteel)val;
                 }
             }
         }
