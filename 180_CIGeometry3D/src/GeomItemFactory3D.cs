@@ -52,6 +52,8 @@ namespace CI.Geometry3D
 
 		public int AddPointOnLine(IPointOnLine point) => Store(point);
 
+		public int AddPointOnRegion(IPointOnRegion point) => Store(point);
+
 		public int AddLineSegment(ILineSegment3D segment) => Store(segment);
 
 		public int AddArcSegment(IArcSegment3D segment) => Store(segment);

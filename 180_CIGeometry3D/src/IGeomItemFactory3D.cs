@@ -19,6 +19,8 @@ namespace CI.Geometry3D
 
 		int AddPointOnLine(IPointOnLine point);
 
+		int AddPointOnRegion(IPointOnRegion point);
+
 		int AddLineSegment(ILineSegment3D segment);
 
 		int AddArcSegment(IArcSegment3D segment);

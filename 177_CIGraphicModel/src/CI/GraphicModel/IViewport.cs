@@ -49,5 +49,11 @@ namespace CI.GraphicModel
     /// <summary>Gives the view the keyboard focus.</summary>
     void Focus();
     List<IDrawEntity> GetAllDrawEntity(int[] entityIndexes);
+    /// <summary>Raised when the mouse rests over the view.</summary>
+    event MouseEventHandler OnMouseIdle;
+    /// <summary>The camera's distance from its target, in model units.</summary>
+    double CameraDistance { get; set; }
+    /// <summary>The model point under the screen point, projected onto the given plane.</summary>
+    void ScreenToWorld(int screenX, int screenY, out CI.Geometry3D.IPoint3D worldPoint, CI.Geometry3D.Plane plane);
   }
 }
