@@ -23,6 +23,9 @@ namespace CI.DataModel
 		public static bool MultiClientSupport { get; set; }
 
 		/// <inheritdoc/>
+		public IDictionary<string, object> NamedInstanceMap { get; } = new Dictionary<string, object>();
+
+		/// <inheritdoc/>
 		public IContainer<T> GetContainer<T>()
 			where T : class
 		{

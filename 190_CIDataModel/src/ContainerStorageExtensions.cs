@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace CI.DataModel
 {
@@ -14,6 +15,14 @@ namespace CI.DataModel
 		public static IContainer GetContainer(this IContainerStorage storage, Type type, bool create)
 		{
 			return storage.GetContainer(type);
+		}
+
+		/// <summary>
+		/// Finds the model's object stored under the name; false where none is.
+		/// </summary>
+		public static bool NamedInstanceMapTryGetValue(this IContainerStorage storage, string name, out object value)
+		{
+			return storage.NamedInstanceMap.TryGetValue(name, out value);
 		}
 	}
 }

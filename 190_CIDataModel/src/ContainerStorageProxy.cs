@@ -35,6 +35,9 @@ namespace CI.DataModel
 			this.commitToSource = commitToSource;
 		}
 
+		/// <summary>The source's named objects (the proxy's own where it has no source).</summary>
+		public IDictionary<string, object> NamedInstanceMap => this.source != null ? this.source.NamedInstanceMap : this.containers.NamedInstanceMap;
+
 		/// <inheritdoc/>
 		public IContainer<T> GetContainer<T>()
 			where T : class

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 
 namespace CI.DataModel
@@ -37,5 +38,8 @@ namespace CI.DataModel
 
 		/// <summary>Writes an image of the items of every container, by item type, into the stream.</summary>
 		void CopyTo(Stream stream);
+
+		/// <summary>The model's named objects (its settings and the like), by name.</summary>
+		IDictionary<string, object> NamedInstanceMap { get; }
 	}
 }

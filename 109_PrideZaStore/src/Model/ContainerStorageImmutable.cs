@@ -24,6 +24,9 @@ namespace PrideZa.Store.Model
 		/// <summary>Each type's dictionary (ImmutableDictionary&lt;int, T&gt;), keyed by the type's GUID.</summary>
 		private ImmutableDictionary<Guid, IDictionary> dictionaries;
 
+		/// <summary>The named objects; a snapshot takes a copy of its source's.</summary>
+		public IDictionary<string, object> NamedInstanceMap { get; private set; } = new ImmutableNamedInstanceMap();
+
 		public ContainerStorageImmutable()
 		{
 			dictionaries = ImmutableDictionary<Guid, IDictionary>.Empty;
@@ -40,9 +43,11 @@ namespace PrideZa.Store.Model
 			if (source is ContainerStorageImmutable immutable)
 			{
 				dictionaries = immutable.dictionaries;
+				NamedInstanceMap = ImmutableNamedInstanceMap.CreateRange(immutable.NamedInstanceMap);
 			}
 			else if (source is IEnumerable<IContainer> containers)
 			{
+				NamedInstanceMap = ImmutableNamedInstanceMap.CreateRange(source.NamedInstanceMap);
 				foreach (IContainer container in containers)
 				{
 					var copy = (IContainer)Activator.CreateInstance(typeof(ImmutableContainer<>).MakeGenericType(container.GetContItemType()), this);
