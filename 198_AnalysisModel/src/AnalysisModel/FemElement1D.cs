@@ -68,5 +68,34 @@ namespace AnalysisModel
 		public double LocalY { get; set; }
 
 		public double LocalZ { get; set; }
+
+		public int GetId() => Id;
+
+		public double GetAlpha()
+		{
+			// the local y axis that the reference vector of z gives: y = z x x
+			double yx = RefVectorY * LocalZ - RefVectorZ * LocalY;
+			double yy = RefVectorZ * LocalX - RefVectorX * LocalZ;
+			double yz = RefVectorX * LocalY - RefVectorY * LocalX;
+			// z = x x y
+			double zx = LocalY * yz - LocalZ * yy;
+			double zy = LocalZ * yx - LocalX * yz;
+			double zz = LocalX * yy - LocalY * yx;
+			double lengthY = System.Math.Sqrt(yx * yx + yy * yy + yz * yz);
+			double lengthZ = System.Math.Sqrt(zx * zx + zy * zy + zz * zz);
+			if (lengthY < 1e-12 || lengthZ < 1e-12)
+			{
+				return 0.0;
+			}
+
+			double alongY = (OrientationX * yx + OrientationY * yy + OrientationZ * yz) / lengthY;
+			double alongZ = (OrientationX * zx + OrientationY * zy + OrientationZ * zz) / lengthZ;
+			if (System.Math.Abs(alongY) < 1e-12 && System.Math.Abs(alongZ) < 1e-12)
+			{
+				return 0.0;
+			}
+
+			return System.Math.Atan2(alongZ, alongY);
+		}
 	}
 }

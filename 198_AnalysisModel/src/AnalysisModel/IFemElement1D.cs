@@ -53,5 +53,15 @@ namespace AnalysisModel
 		double LocalY { get; set; }
 
 		double LocalZ { get; set; }
+
+		/// <summary>The element's id (Id).</summary>
+		int GetId();
+
+		/// <summary>
+		/// The angle (radians, about the local x axis) from the local y axis that the reference vector
+		/// gives to the element's orientation (the y axis its results are given in); 0 where the axes
+		/// are not set.
+		/// </summary>
+		double GetAlpha();
 	}
 }
