@@ -29,6 +29,11 @@ namespace PrideZa.SMember.ViewModels.Results
 		}
 
 		/// <summary>
+		/// The rows' view under the name the NLA tables' scroll helper reads (<see cref="ItemsView"/>).
+		/// </summary>
+		public ICollectionView SelectionCollection => this.ItemsView;
+
+		/// <summary>
 		/// No-op by default; derived views re-filter when the selected load case changes.
 		/// </summary>
 		internal virtual void Refresh(object parameter)
