@@ -19,6 +19,10 @@ namespace PrideZa.SettingsUI.ViewModels.Behavior
 {
 }
 
+namespace PrideZa.SettingsUI.Steel
+{
+}
+
 namespace PrideZa.ViewModels.Ribbon
 {
 }

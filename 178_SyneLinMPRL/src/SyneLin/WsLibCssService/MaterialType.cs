@@ -53,6 +53,9 @@ namespace SyneLin.WsLibCssService
 		Metal,
 		CrossSections,
 		Fastener,
+		/// <summary>Steel and concrete as the one-letter kinds that 026's settings template selector tells apart.</summary>
+		S,
+		C,
 		/// <summary>Prestress under the name the DRD material items use.</summary>
 		PrestressingSteel = Prestress
 	}
