@@ -5,6 +5,7 @@ using GALVENO.StructModel.Libraries.Material;
 using SyneLin.Common.Parameters;
 using SyneLin.DRDesign.Data;
 using SyneLin.WsLib;
+using GeneralShapeData = SyneLin.GeometricItems.GeneralShapeData;
 using Polyline = SyneLin.GeometricItems.Polyline;
 using Region = SyneLin.GeometricItems.Region;
 

@@ -348,6 +348,11 @@ namespace DRDModeler.DRDPlugIn
         public ConcreteULSCheckResData Concrete { get { return myValue.Concrete; } }
         public ReinforcementULSCheckResData Reinforcement { get { return myValue.Reinforcement; } }
         public ReinforcementULSCheckResData Tendon { get { return myValue.Tendon; } }
+
+        // The view model's names of the three parts (its concrete, reinforcement and tendon rows).
+        public ConcreteULSCheckResData RoleSlab => Concrete;
+        public ReinforcementULSCheckResData ModelMemberULS => Reinforcement;
+        public ReinforcementULSCheckResData Code => Tendon;
     }
 
     public class ConcreteULSCheckResDataWr : BaseCheckResDataWr<ConcreteULSCheckResData>
@@ -395,5 +400,9 @@ namespace DRDModeler.DRDPlugIn
         public ConcreteStressCheckResData Concrete { get { return myValue.Concrete; } }
         public ReinforcementStressCheckResData Reinforcement { get { return myValue.Reinforcement; } }
         public bool AnyCheckCombination { get { return myValue.AnyCheckCombination; } }
+
+        // The view model's names of the two parts (its concrete and reinforcement rows).
+        public ConcreteStressCheckResData RoleElement => Concrete;
+        public ReinforcementStressCheckResData ModelMemberSLS => Reinforcement;
     }
 }
