@@ -21,6 +21,12 @@ namespace GALVENO.StructModel.Structure
 		/// <summary>Adds a point to the polygon, in its place along the beam.</summary>
 		void AddPoint(ITendonSourceGeometryPolygonPoint point);
 
+		/// <summary>Removes a point from the polygon; tells whether it was one of its points.</summary>
+		bool RemovePoint(ITendonSourceGeometryPolygonPoint point);
+
+		/// <summary>Gets the place of a point among the polygon's points (-1 if it is none of them).</summary>
+		int IndexOf(ITendonSourceGeometryPolygonPoint point);
+
 		/// <summary>Makes the polygon's points from a 2D polygon, with heights measured from the given edge.</summary>
 		void CreateFromPolygon(IPolygon2D polygon, VerticalDistanceFrom verticalDistance);
 	}

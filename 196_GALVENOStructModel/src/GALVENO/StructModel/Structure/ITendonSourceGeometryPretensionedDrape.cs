@@ -14,7 +14,7 @@ namespace GALVENO.StructModel.Structure
 		/// <summary>Gets or sets whether <see cref="Position"/> is relative to the beam's length.</summary>
 		bool Relative { get; set; }
 
-		/// <summary>Gets or sets the vertical offset of the strands at the drape point.</summary>
-		double Offset { get; set; }
+		/// <summary>Gets or sets the offset of the strands at the drape point (y and z in the section's plane).</summary>
+		System.Windows.Vector Offset { get; set; }
 	}
 }

@@ -8,8 +8,8 @@ namespace GALVENO.StructModel.Structure
 		/// <summary>Gets the drape points.</summary>
 		IEnumerable<ITendonSourceGeometryPretensionedDrape> Drapes { get; }
 
-		/// <summary>Adds a drape point.</summary>
-		void Add(ITendonSourceGeometryPretensionedDrape drape);
+		/// <summary>Adds a drape point; tells whether it was added.</summary>
+		bool Add(ITendonSourceGeometryPretensionedDrape drape);
 
 		/// <summary>Removes a drape point.</summary>
 		bool Remove(ITendonSourceGeometryPretensionedDrape drape);

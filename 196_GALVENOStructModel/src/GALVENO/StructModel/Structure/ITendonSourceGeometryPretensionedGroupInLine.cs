@@ -18,11 +18,11 @@ namespace GALVENO.StructModel.Structure
 		/// <summary>Gets or sets the index of the point the group ends at.</summary>
 		int EndPoint { get; set; }
 
-		/// <summary>Gets or sets the offset of the first strand from the begin point.</summary>
-		double BeginOffset { get; set; }
+		/// <summary>Gets or sets the offset of the first strand from the begin point (y and z in the section's plane).</summary>
+		System.Windows.Vector BeginOffset { get; set; }
 
-		/// <summary>Gets or sets the offset of the last strand from the end point.</summary>
-		double EndOffset { get; set; }
+		/// <summary>Gets or sets the offset of the last strand from the end point (y and z in the section's plane).</summary>
+		System.Windows.Vector EndOffset { get; set; }
 
 		/// <summary>Gets or sets the cover of the strands from the edge.</summary>
 		double EdgeCover { get; set; }
