@@ -1,4 +1,4 @@
-// Stand-in for the Fluent ribbon library's Ribbon: keeps its tabs, the selected tab, its backstage menu and quick access items.
+// Stand-in for the Fluent ribbon library's Ribbon: keeps its tabs, the selected tab, its backstage menu, quick access items and tool bar items.
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls;
@@ -18,6 +18,8 @@ namespace Fluent
         public ObservableCollection<RibbonTabItem> Tabs { get; } = new ObservableCollection<RibbonTabItem>();
 
         public ObservableCollection<QuickAccessMenuItem> QuickAccessItems { get; } = new ObservableCollection<QuickAccessMenuItem>();
+
+        public ObservableCollection<UIElement> ToolBarItems { get; } = new ObservableCollection<UIElement>();
 
         public RibbonTabItem SelectedTabItem { get => (RibbonTabItem)this.GetValue(SelectedTabItemProperty); set => this.SetValue(SelectedTabItemProperty, value); }
 

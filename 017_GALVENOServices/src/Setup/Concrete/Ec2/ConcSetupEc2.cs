@@ -157,6 +157,9 @@ namespace GALVENO.Services.Setup.Concrete.Ec2
 		/// <summary>Gets the national annex: the setup holds the code's recommended values, no annex's.</summary>
 		public NationalAnnexCode AnnexCode => NationalAnnexCode.BSP;
 
+		/// <summary>Only the German annex gives the NCI to 3.1.2 (6) for high strength concrete.</summary>
+		public bool? NA_3_1_2_6_NCI_HighStrengthConcrete() => AnnexCode == NationalAnnexCode.Germany;
+
 		public double AlphaCc => this.Get(SetupValue.AlphaCc);
 
 		public double Theta { get => this.Get(SetupValue.Theta); set => this.SetValue((int)SetupValue.Theta, value); }

@@ -33,5 +33,11 @@ namespace GALVENO.Services.Setup.Concrete.Ec2
 		void SetAccidentalMaterialFactors(double gammaC, double gammaS);
 
 		void SetAlphaCc(double alphaCc);
+
+		/// <summary>
+		/// Whether the setup's annex takes the cement coefficient s of a high strength concrete by its NCI to 3.1.2 (6)
+		/// (the German annex's complementary rule); the coefficient's callers read it as their high strength flag.
+		/// </summary>
+		bool? NA_3_1_2_6_NCI_HighStrengthConcrete();
 	}
 }

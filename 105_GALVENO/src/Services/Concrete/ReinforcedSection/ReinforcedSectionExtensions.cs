@@ -1,0 +1,79 @@
+using System.Collections.Generic;
+using GALVENO.StructModel.Libraries.Material;
+
+namespace GALVENO.Services.Concrete.ReinforcedSection
+{
+	/// <summary>
+	/// What a reinforced section is made of, as the reports and the project's material cleaning read it.
+	/// </summary>
+	public static class ReinforcedSectionExtensions
+	{
+		/// <summary>
+		/// The materials the section uses, each once: its cross-section components' materials, then
+		/// the longitudinal bars', the stirrups' and looped bars', and the tendons'.
+		/// </summary>
+		public static IList<IMaterial> GetUsedReinfSectionMaterialList(this IReinforcedSection section)
+		{
+			var used = new List<IMaterial>();
+			if (section == null)
+			{
+				return used;
+			}
+
+			void Add(IMaterial material)
+			{
+				if (material != null && !used.Contains(material))
+				{
+					used.Add(material);
+				}
+			}
+
+			if (section.CrossSection?.Components?.Items != null)
+			{
+				foreach (var component in section.CrossSection.Components.Items)
+				{
+					Add(component?.Material);
+				}
+			}
+
+			if (section.LongReinf?.Groups != null)
+			{
+				foreach (var group in section.LongReinf.Groups)
+				{
+					Add(group?.Material);
+				}
+			}
+
+			if (section.ShearReinf != null)
+			{
+				if (section.ShearReinf.Stirrups != null)
+				{
+					foreach (var stirrup in section.ShearReinf.Stirrups)
+					{
+						Add(stirrup?.Material);
+					}
+				}
+
+				if (section.ShearReinf.LoopedBars != null)
+				{
+					foreach (var looped in section.ShearReinf.LoopedBars)
+					{
+						Add(looped?.Material);
+					}
+				}
+
+				Add(section.ShearReinf.TorsionStirrup?.Material);
+			}
+
+			if (section.TendonLayers != null)
+			{
+				foreach (var tendons in section.TendonLayers)
+				{
+					Add(tendons?.Material);
+				}
+			}
+
+			return used;
+		}
+	}
+}
