@@ -1,0 +1,30 @@
+using System.Linq;
+using GALVENO.Concrete.SingleCheckProject;
+using GALVENO.Services.Concrete.ReinforcedSection;
+using GALVENO.Services.Concrete.ServicePoint;
+using Xunit;
+
+namespace Tests
+{
+	public class ReinforcedSectionMaterialsTests
+	{
+		// The materials a single check's reinforced section uses, as the material report and the
+		// project's material cleaning read them: the section's concrete and the bars' steel, which the
+		// longitudinal bars and the stirrups share, each listed once.
+		[Fact]
+		public void UsedMaterialsListTheConcreteAndTheBarsSteelOnce()
+		{
+			var project = (SingleCheckProject)new SingleCheckModelFactory(null).CreateNewModel(null);
+			ISingleCheckSection section = project.Sections.Single();
+			var rect = new ReinfCreatorSectRect2Cut { NumberOfUpperBars = 2, NumberOfLowerBars = 3, LowerBarsDiameter = 0.016, StirrupsDiameter = 0.008, StirrupsCover = 0.03, LongReinfMaterial = project.ProjectDataConcrete.DefaultReinforcementMaterial };
+			Assert.True(rect.SetReinfSectionAndComponent(section.ReinfSection, 0, 0.0, null, null, null, null, section.CheckMember, true));
+			rect.CreateReinforcement(project.ConcreteSetup, true);
+
+			var used = section.ReinfSection.GetUsedReinfSectionMaterialList();
+
+			Assert.Contains(section.ReinfSection.CrossSection.Components.Items[0].Material, used);
+			Assert.Contains(project.ProjectDataConcrete.DefaultReinforcementMaterial, used);
+			Assert.Equal(used.Count, used.Distinct().Count());
+		}
+	}
+}
