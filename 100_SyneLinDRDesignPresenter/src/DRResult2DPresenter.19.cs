@@ -23,7 +23,6 @@ namespace SyneLin.DRDesignPresenter
     /// </summary>
     public static partial class DRResult2DPresenter
     {
-        const double LegendOffset = -0.004;
 
         internal static void BuildResultScene(
             IEnumerable<ResultElement2D> values, IDRDResult iedrdResult,

@@ -23,13 +23,6 @@ namespace SyneLin.DRDesignPresenter
 	public static partial class DRResult2DPresenter
 	{
 
-        /// <summary>
-        /// Negative size, like the -0.0002 pen width and -0.0025 text heights below, is passed to
-        /// Scene2D as is; only the sign convention shown here is kept, so legend placement should
-        /// use the same sign.
-        /// </summary>
-        private const double LegendOffset = -0.004;
-
         public static void DrawVoronoiMesh(Scene2D scene, IDRModel2D model,
                                             DRDResultLinear result,
                                             IList<MemberPart2D> parts,

@@ -10,9 +10,6 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
     /// </summary>
     public partial class StructuralAnalysisDispatchDRD
     {
-        private const double Tolerance = 1e-3;
-        private AnalysisModelK2 analysisModel;
-        private readonly DRDAnalysisModelSetup analysisSetup;
 
         /// <summary>
         /// Clears both lists first so a repeated dispatch does not stack onto earlier entries. Each

@@ -9,7 +9,7 @@ using Point = System.Windows.Point;
 
 namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 {
-    public class StructuralAnalysisDispatchDRD
+    public partial class StructuralAnalysisDispatchDRD
     {
         /// <summary>
         /// Chains segments whose points meet within 1e-06 into polylines. Each tuple keeps the
