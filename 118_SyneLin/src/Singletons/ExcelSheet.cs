@@ -25,6 +25,11 @@ namespace Singletons
 		public WorksheetRange Range => _range;
 
 		/// <summary>
+		/// The sheet's cells under the name other pieces give the range.
+		/// </summary>
+		public WorksheetRange Cells => _range;
+
+		/// <summary>
 		/// Gets the worksheet.
 		/// </summary>
 		public ExcelSheet AsWorksheet => this;
