@@ -35,6 +35,17 @@ namespace Singletons
             }
         }
 
+        /// <summary>
+        /// The number format of the cell (as RangeText, each assignment adds one more one-cell format).
+        /// </summary>
+        public string NumberFormat
+        {
+            set
+            {
+                sheet.NumberFormats.Add(new RangeNumberFormat(new CellRange(row, column, row, column), value));
+            }
+        }
+
         public string RangeText
         {
             set
