@@ -32,13 +32,24 @@ namespace GALVENO.UI.Common.HtmlProtocol
         }
 
         /// <summary>
-        /// The value passes through the first converter and then through the second one; either
-        /// may be null. The explanation is listed when it is given.
+        /// A column whose header also gives a unit: the header converter's text (a unit the
+        /// report chose, such as a currency per kilogram) stands in brackets after the name.
+        /// Taken as an object, so that a fourth argument given as a string or as null stays the
+        /// explanation of the first form.
         /// </summary>
-        public TableColumnDefinition(string bindingPath, string columnHeader1Name, IValueConverter converter, IValueConverter converter2, string explanation)
+        public TableColumnDefinition(string bindingPath, string columnHeader1Name, IValueConverter converter, object headerConverter)
+            : this(bindingPath, columnHeader1Name, converter, headerConverter as IValueConverter, null)
+        {
+        }
+
+        /// <summary>
+        /// As the four-argument form, with the explanation listed when it is given; either
+        /// converter may be null.
+        /// </summary>
+        public TableColumnDefinition(string bindingPath, string columnHeader1Name, IValueConverter converter, IValueConverter headerConverter, string explanation)
             : this(bindingPath, columnHeader1Name, converter, explanation, true)
         {
-            this.Converter2 = converter2;
+            this.HeaderConverter = headerConverter;
         }
 
         /// <summary>A column whose header is given as HTML markup (a symbol written as markup).</summary>
@@ -54,7 +65,8 @@ namespace GALVENO.UI.Common.HtmlProtocol
 
         public IValueConverter Converter { get; set; }
 
-        public IValueConverter Converter2 { get; set; }
+        /// <summary>Gives the header's unit (converted from no value); null: the header is the name alone.</summary>
+        public IValueConverter HeaderConverter { get; set; }
 
         public object ConverterParameter { get; set; }
 

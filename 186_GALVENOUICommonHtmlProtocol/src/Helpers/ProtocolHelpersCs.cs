@@ -337,7 +337,7 @@ namespace GALVENO.UI.Common.HtmlProtocol.Helpers
                 List<object> rows = (table.DataSource ?? Enumerable.Empty<object>()).Cast<object>().ToList();
                 foreach (TableColumnDefinition column in cells.Concat(asRows))
                 {
-                    sb.Append("<tr>").Append(WriteHeaderCell(column, string.Empty));
+                    sb.Append("<tr>").Append(WriteHeaderCell(column, string.Empty, culture));
                     foreach (object row in rows)
                     {
                         sb.AppendFormat("<td{0}>{1}</td>", AlignStyle(column), WriteValue(column, row, culture));
@@ -355,7 +355,7 @@ namespace GALVENO.UI.Common.HtmlProtocol.Helpers
             {
                 int span = column.ColumnsDefinition != null ? column.ColumnsDefinition.Count() : 0;
                 string spans = span > 0 ? string.Format(" colspan=\"{0}\"", span) : twoLevels ? " rowspan=\"2\"" : string.Empty;
-                sb.Append(WriteHeaderCell(column, spans));
+                sb.Append(WriteHeaderCell(column, spans, culture));
             }
 
             sb.Append("</tr>\r\n");
@@ -364,7 +364,7 @@ namespace GALVENO.UI.Common.HtmlProtocol.Helpers
                 sb.Append("<tr>");
                 foreach (TableColumnDefinition column in top.Where(c => c.ColumnsDefinition != null).SelectMany(c => c.ColumnsDefinition))
                 {
-                    sb.Append(WriteHeaderCell(column, string.Empty));
+                    sb.Append(WriteHeaderCell(column, string.Empty, culture));
                 }
 
                 sb.Append("</tr>\r\n");
@@ -425,7 +425,7 @@ namespace GALVENO.UI.Common.HtmlProtocol.Helpers
             return sb.Append(withExplanations ? WriteExplanationTable(new[] { table }, null, table.UseAlternatingRowBackground) : null).ToString();
         }
 
-        private static string WriteHeaderCell(TableColumnDefinition column, string spans)
+        private static string WriteHeaderCell(TableColumnDefinition column, string spans, CultureInfo culture)
         {
             var attributes = new StringBuilder(spans);
             if (column.IsUlsHeaderHighlighted)
@@ -443,7 +443,14 @@ namespace GALVENO.UI.Common.HtmlProtocol.Helpers
                 attributes.AppendFormat(CultureInfo.InvariantCulture, " style=\"width: {0}px\"", column.Width.Value);
             }
 
-            return string.Format("<th{0}>{1}</th>", attributes, column.ColumnHeader1Name);
+            string header = column.ColumnHeader1Name;
+            string unit = column.HeaderConverter?.Convert(null, typeof(string), column.ConverterParameter, culture) as string;
+            if (!string.IsNullOrEmpty(unit))
+            {
+                header += " [" + unit + "]";
+            }
+
+            return string.Format("<th{0}>{1}</th>", attributes, header);
         }
 
         private static string AlignStyle(TableColumnDefinition column)
@@ -474,11 +481,6 @@ namespace GALVENO.UI.Common.HtmlProtocol.Helpers
             if (column.Converter != null)
             {
                 value = column.Converter.Convert(value, typeof(string), column.ConverterParameter, culture);
-            }
-
-            if (column.Converter2 != null)
-            {
-                value = column.Converter2.Convert(value, typeof(string), column.ConverterParameter, culture);
             }
 
             if (value is IHtmlContent html)
