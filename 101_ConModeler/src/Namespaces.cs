@@ -275,3 +275,12 @@ namespace ConnectionInternalData
 namespace CI.Helpers
 {
 }
+
+// Imported by ResultsGroup (the ribbon group of the results), which uses no type of theirs.
+namespace CI.GraphicModel.Base
+{
+}
+
+namespace IdeaStaCiCore.Modules.CommandManager
+{
+}
