@@ -17,6 +17,12 @@ namespace GALVENO
 
 		public static bool IsEqual(this double value, double other, double tolerance = CI.Math.Numerical.DefaultTolerance) => CI.Math.Numerical.IsEqual(value, other, tolerance);
 
+		/// <summary>
+		/// True where the value is zero within the given tolerance: 009's isometric arrow asks it of a
+		/// direction's components (<c>!(vect.X).EQL(1e-9)</c>: the first component that is not zero).
+		/// </summary>
+		public static bool EQL(this double value, double tolerance) => CI.Math.Numerical.IsZero(value, tolerance);
+
 		public static bool IsGreater(this double value, double other, double tolerance = CI.Math.Numerical.DefaultTolerance) => CI.Math.Numerical.IsGreater(value, other, tolerance);
 
 		public static bool IsLesser(this double value, double other, double tolerance = CI.Math.Numerical.DefaultTolerance) => CI.Math.Numerical.IsLesser(value, other, tolerance);
