@@ -55,6 +55,9 @@ namespace GALVENO.StructModel.Libraries.Material.GFRP
 		/// <summary>The largest aggregate size.</summary>
 		double StoneDiameter { get; }
 
+		/// <summary>The class of the cement (S, N, R).</summary>
+		ConcCementClass CementClass { get; }
+
 		/// <summary>The diagram used for the section's design.</summary>
 		ConcDiagramType DiagramType { get; }
 	}
