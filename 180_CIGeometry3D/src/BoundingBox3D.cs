@@ -20,6 +20,15 @@ namespace CI.Geometry3D
 			MaximumValue = new Point3D(source.MaxX, source.MaxY, source.MaxZ);
 		}
 
+		/// <summary>
+		/// The box around the point that reaches the tolerance from it along each axis.
+		/// </summary>
+		public BoundingBox3D(IPoint3D point, double tolerance)
+		{
+			MinimumValue = new Point3D(point.X - tolerance, point.Y - tolerance, point.Z - tolerance);
+			MaximumValue = new Point3D(point.X + tolerance, point.Y + tolerance, point.Z + tolerance);
+		}
+
 		public IPoint3D MinimumValue { get; set; }
 
 		public IPoint3D MaximumValue { get; set; }
@@ -34,6 +43,29 @@ namespace CI.Geometry3D
 		}
 
 		public void Add(IPoint3D point) => Inflate(point);
+
+		/// <summary>
+		/// Grows the box so that it holds the segment: its end points, and an arc's points along it.
+		/// </summary>
+		public void Inflate(ISegment3D segment)
+		{
+			var points = new System.Collections.Generic.List<IPoint3D>();
+			GeomOperation.ConvertPolylineToPointList(new PolyLine3D(new[] { segment }), points, true, 16);
+			foreach (IPoint3D point in points)
+			{
+				Inflate(point);
+			}
+		}
+
+		/// <summary>
+		/// True where the two boxes overlap or touch.
+		/// </summary>
+		public bool Intersects(BoundingBox3D other)
+		{
+			return MinX <= other.MaxX && other.MinX <= MaxX
+				&& MinY <= other.MaxY && other.MinY <= MaxY
+				&& MinZ <= other.MaxZ && other.MinZ <= MaxZ;
+		}
 
 		public double MinX { get => MinimumValue.X; set => MinimumValue = new Point3D(value, MinimumValue.Y, MinimumValue.Z); }
 

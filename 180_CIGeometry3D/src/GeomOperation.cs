@@ -819,6 +819,375 @@ namespace CI.Geometry3D
 			return new LineSegment3D(map(segment.StartPoint), map(segment.EndPoint));
 		}
 
+		/// <summary>
+		/// Moves the point by the vector. A point on a line stays on its line: it goes to the line's
+		/// point nearest to where the vector takes it.
+		/// </summary>
+		public static void Move(this IPoint3D point, Vector3D vector)
+		{
+			if (point is IPointOnLine pointOnLine && pointOnLine.PolyLine != null && pointOnLine.PolyLine.Count > 0)
+			{
+				IPoint3D target = Add(point, vector);
+				SetRelativePositionFromStart(pointOnLine, GetNearestRelativePosition(pointOnLine.PolyLine, target));
+				return;
+			}
+
+			Move(point, ref vector);
+		}
+
+		/// <summary>
+		/// The polyline's point nearest to the point.
+		/// </summary>
+		public static IPoint3D GetNearestPoint(IPolyLine3D polyline, IPoint3D point)
+		{
+			if (polyline == null || polyline.Count == 0 || point == null)
+			{
+				return null;
+			}
+
+			return GetPointOnPolyLine(polyline, GetNearestRelativePosition(polyline, point));
+		}
+
+		/// <summary>
+		/// GetRelativePosition within the distance tolerance of this class.
+		/// </summary>
+		public static bool GetRelativePosition(IPolyLine3D polyline, IPoint3D point, out double relativePosition)
+		{
+			relativePosition = 0.0;
+			return GetRelativePosition(polyline, point, ref relativePosition, Tolerance);
+		}
+
+		/// <summary>
+		/// Adds the points where the two polylines cross each other (arcs are taken as fine chords).
+		/// </summary>
+		public static void Intersect(IPolyLine3D polyline1, IPolyLine3D polyline2, List<IPoint3D> intersections)
+		{
+			if (polyline1 == null || polyline2 == null || intersections == null)
+			{
+				return;
+			}
+
+			foreach (ISegment3D segment1 in polyline1.Segments)
+			{
+				foreach (ISegment3D segment2 in polyline2.Segments)
+				{
+					foreach (IPoint3D point in IntersectSegment(segment1, segment2))
+					{
+						if (!intersections.Exists(p => Distance(p, point) <= Tolerance))
+						{
+							intersections.Add(point);
+						}
+					}
+				}
+			}
+		}
+
+		/// <summary>
+		/// The points where the two segments cross (arcs are taken as fine chords); empty where they
+		/// do not.
+		/// </summary>
+		public static List<IPoint3D> IntersectSegment(ISegment3D segment1, ISegment3D segment2)
+		{
+			var result = new List<IPoint3D>();
+			foreach (ISegment3D chord1 in ToChords(segment1))
+			{
+				foreach (ISegment3D chord2 in ToChords(segment2))
+				{
+					IPoint3D point = null;
+					if (IntersectSegment(chord1, chord2, ref point) && !result.Exists(p => Distance(p, point) <= Tolerance))
+					{
+						result.Add(point);
+					}
+				}
+			}
+
+			return result;
+		}
+
+		/// <summary>
+		/// The polyline's nodes: each segment's start, an arc's intermediate point, and the end of an
+		/// open polyline.
+		/// </summary>
+		public static void ConvertPolylineToPointList(IPolyLine3D polyline, IList<IPoint3D> points)
+		{
+			foreach (ISegment3D segment in polyline.Segments)
+			{
+				points.Add(segment.StartPoint);
+				if (segment is IArcSegment3D arc && arc.IntermedPoint != null)
+				{
+					points.Add(arc.IntermedPoint);
+				}
+			}
+
+			if (polyline.Count > 0 && !polyline.IsClosed)
+			{
+				points.Add(polyline[polyline.Count - 1].EndPoint);
+			}
+		}
+
+		/// <summary>
+		/// Adds the points at every interval (relative to the polyline's length) along the polyline,
+		/// its start and end too where includeEnds is set. An interval of 0.5 without the ends gives
+		/// the midpoint.
+		/// </summary>
+		public static void PointsAtInterval(IPolyLine3D polyline, double interval, List<IPoint3D> points, bool includeEnds)
+		{
+			if (polyline == null || polyline.Count == 0 || interval <= 0.0 || interval > 1.0)
+			{
+				return;
+			}
+
+			int steps = (int)System.Math.Round(1.0 / interval);
+			for (int i = includeEnds ? 0 : 1; i <= (includeEnds ? steps : steps - 1); i++)
+			{
+				points.Add(GetPointOnPolyLine(polyline, System.Math.Min(1.0, i * interval)));
+			}
+		}
+
+		/// <summary>
+		/// The centre of the arc's circle; false where its points lie on one line.
+		/// </summary>
+		public static bool GetCentrePoint(IArcSegment3D arc, out IPoint3D centre)
+		{
+			centre = null;
+			if (arc == null || !Arc.TryCreate(arc, out Arc a))
+			{
+				return false;
+			}
+
+			centre = a.Centre;
+			return true;
+		}
+
+		/// <summary>
+		/// The closed rectangle in the plane of the system with the two points as opposite corners
+		/// (each taken into the plane); null where they lie on one line along the plane's axes.
+		/// </summary>
+		public static IPolyLine3D GetRectangle(IMatrix44 plane, IPoint3D corner, IPoint3D oppositeCorner)
+		{
+			IPoint3D a = plane.TransformToLCS(corner), b = plane.TransformToLCS(oppositeCorner);
+			if (System.Math.Abs(a.X - b.X) < Tolerance || System.Math.Abs(a.Y - b.Y) < Tolerance)
+			{
+				return null;
+			}
+
+			IPoint3D[] corners =
+			{
+				plane.TransformToGCS(new Point3D(a.X, a.Y, a.Z)),
+				plane.TransformToGCS(new Point3D(b.X, a.Y, a.Z)),
+				plane.TransformToGCS(new Point3D(b.X, b.Y, a.Z)),
+				plane.TransformToGCS(new Point3D(a.X, b.Y, a.Z)),
+			};
+			var rectangle = new PolyLine3D();
+			for (int i = 0; i < 4; i++)
+			{
+				rectangle.Add(new LineSegment3D(corners[i], corners[(i + 1) % 4]));
+			}
+
+			return rectangle;
+		}
+
+		/// <summary>
+		/// True where two segments of the polyline cross or touch anywhere but at the point that
+		/// joins neighbours.
+		/// </summary>
+		public static bool IsSelfIntersect(IPolyLine3D polyline)
+		{
+			int count = polyline.Count;
+			bool closed = polyline.IsClosed;
+			for (int i = 0; i < count; i++)
+			{
+				for (int j = i + 1; j < count; j++)
+				{
+					var shared = new List<IPoint3D>();
+					if (j == i + 1)
+					{
+						shared.Add(polyline[i].EndPoint);
+					}
+
+					if (closed && i == 0 && j == count - 1)
+					{
+						shared.Add(polyline[0].StartPoint);
+					}
+
+					foreach (IPoint3D point in IntersectSegment(polyline[i], polyline[j]))
+					{
+						if (!shared.Exists(p => Distance(p, point) <= 1e-6))
+						{
+							return true;
+						}
+					}
+				}
+			}
+
+			return false;
+		}
+
+		/// <summary>
+		/// True where all the polyline's points lie in one plane.
+		/// </summary>
+		public static bool IsCoplanar(IPolyLine3D polyline)
+		{
+			List<IPoint3D> points = DistinctPoints(polyline).ToList();
+			Vector3D normal = null;
+			for (int i = 2; i < points.Count && normal == null; i++)
+			{
+				Vector3D n = Vector3D.CrossProduct(Subtract(points[1], points[0]), Subtract(points[i], points[0]));
+				if (n.Magnitude > 1e-9)
+				{
+					normal = n.GetNormalized();
+				}
+			}
+
+			if (normal == null)
+			{
+				return true;
+			}
+
+			return points.All(p => System.Math.Abs(Vector3D.DotProduct(Subtract(p, points[0]), normal)) <= 1e-6);
+		}
+
+		/// <summary>
+		/// The system of the region's plane: at the outline's first point, x along its first
+		/// segment, z along the outline's normal.
+		/// </summary>
+		public static Matrix44 GetMatrixPlane(IRegion3D region)
+		{
+			IPolyLine3D outline = region.Outline;
+			List<IPoint3D> points = DistinctPoints(outline).ToList();
+			var normal = new Vector3D();
+			for (int i = 0; i < points.Count; i++)
+			{
+				IPoint3D p = points[i], q = points[(i + 1) % points.Count];
+				normal = normal + new Vector3D((p.Y - q.Y) * (p.Z + q.Z), (p.Z - q.Z) * (p.X + q.X), (p.X - q.X) * (p.Y + q.Y));
+			}
+
+			Vector3D x = Subtract(outline[0].EndPoint, outline[0].StartPoint).GetNormalized();
+			Vector3D z = normal.GetNormalized();
+			Vector3D y = Vector3D.CrossProduct(z, x).GetNormalized();
+			return new Matrix44(new Point3D(outline[0].StartPoint), x, y, z);
+		}
+
+		/// <summary>
+		/// The point taken into the region's plane, as a point on the region; null where it falls
+		/// outside the outline or into an opening.
+		/// </summary>
+		public static IPointOnRegion GetPointOnRegion(IMatrix44 plane, IRegion3D region, IPoint3D point)
+		{
+			IPoint3D local = plane.TransformToLCS(point);
+			IPoint3D inPlane = plane.TransformToGCS(new Point3D(local.X, local.Y, 0.0));
+			if (!IsInside(plane, region.Outline, local) || region.Openings.Any(o => IsInside(plane, o, local)))
+			{
+				return null;
+			}
+
+			return new PointOnRegion(region, inPlane);
+		}
+
+		/// <summary>
+		/// The vector's end as a point.
+		/// </summary>
+		public static IPoint3D ToPoint(Vector3D vector)
+		{
+			return new Point3D(vector.DirectionX, vector.DirectionY, vector.DirectionZ);
+		}
+
+		/// <summary>
+		/// True where the points lie nearer to each other than the tolerance.
+		/// </summary>
+		public static bool IsEqualWithTolerance(this IPoint3D point, IPoint3D other, double tolerance = Tolerance)
+		{
+			return Distance(point, other) <= tolerance;
+		}
+
+		/// <summary>
+		/// The relative position along the polyline of its point nearest to the point.
+		/// </summary>
+		private static double GetNearestRelativePosition(IPolyLine3D polyline, IPoint3D point)
+		{
+			double total = GetLength(polyline), walked = 0.0, best = double.PositiveInfinity, result = 0.0;
+			foreach (ISegment3D segment in polyline.Segments)
+			{
+				double length = GetLength(segment);
+				double param = 0.0;
+				IPoint3D foot;
+				if (segment is IArcSegment3D arc && Arc.TryCreate(arc, out Arc a))
+				{
+					foot = a.NearestPoint(point, out param);
+				}
+				else
+				{
+					Vector3D d = GetDirection(segment);
+					double lengthSquared = Vector3D.DotProduct(d, d);
+					param = lengthSquared > 0.0 ? System.Math.Max(0.0, System.Math.Min(1.0, Vector3D.DotProduct(Subtract(point, segment.StartPoint), d) / lengthSquared)) : 0.0;
+					foot = GetLinearPoint(segment.StartPoint, segment.EndPoint, param);
+				}
+
+				double distance = Distance(foot, point);
+				if (distance < best)
+				{
+					best = distance;
+					result = total > 0.0 ? (walked + param * length) / total : 0.0;
+				}
+
+				walked += length;
+			}
+
+			return result;
+		}
+
+		/// <summary>
+		/// Sets the point's position from a relative position from the line's start, in the way the
+		/// point keeps its position (relative or absolute, from either end).
+		/// </summary>
+		private static void SetRelativePositionFromStart(IPointOnLine point, double relativeFromStart)
+		{
+			double relative = point.IsFromStart ? relativeFromStart : 1.0 - relativeFromStart;
+			point.Position = point.IsRelative ? relative : relative * GetLength(point.PolyLine);
+		}
+
+		/// <summary>
+		/// A straight segment as it is; an arc as 64 chords.
+		/// </summary>
+		private static IEnumerable<ISegment3D> ToChords(ISegment3D segment)
+		{
+			if (segment is IArcSegment3D arc && Arc.TryCreate(arc, out Arc a))
+			{
+				IPoint3D previous = arc.StartPoint;
+				for (int i = 1; i <= 64; i++)
+				{
+					IPoint3D next = i == 64 ? arc.EndPoint : a.PointAt(i / 64.0);
+					yield return new LineSegment3D(previous, next);
+					previous = next;
+				}
+
+				yield break;
+			}
+
+			yield return segment;
+		}
+
+		/// <summary>
+		/// True where the point (in the plane's system) lies inside the closed polyline.
+		/// </summary>
+		private static bool IsInside(IMatrix44 plane, IPolyLine3D polyline, IPoint3D local)
+		{
+			var points = new List<IPoint3D>();
+			ConvertPolylineToPointList(polyline, points, false, 16);
+			List<IPoint3D> locals = points.Select(p => plane.TransformToLCS(p)).ToList();
+			bool inside = false;
+			for (int i = 0, j = locals.Count - 1; i < locals.Count; j = i++)
+			{
+				if ((locals[i].Y > local.Y) != (locals[j].Y > local.Y)
+					&& local.X < (locals[j].X - locals[i].X) * (local.Y - locals[i].Y) / (locals[j].Y - locals[i].Y) + locals[i].X)
+				{
+					inside = !inside;
+				}
+			}
+
+			return inside;
+		}
+
 		private static IEnumerable<IPoint3D> DistinctPoints(IPolyLine3D polyline)
 		{
 			var seen = new HashSet<IPoint3D>();
@@ -878,6 +1247,24 @@ namespace CI.Geometry3D
 				Vector3D r = Subtract(point, Centre);
 				double angle = System.Math.Atan2(Vector3D.DotProduct(r, w), Vector3D.DotProduct(r, u));
 				return angle < 0.0 ? angle + 2.0 * System.Math.PI : angle;
+			}
+
+			/// <summary>
+			/// The arc's point nearest to the point, and its relative position on the arc.
+			/// </summary>
+			public IPoint3D NearestPoint(IPoint3D point, out double relativePosition)
+			{
+				double angle = AngleOf(point);
+				if (angle <= Sweep)
+				{
+					relativePosition = Sweep > 0.0 ? angle / Sweep : 0.0;
+				}
+				else
+				{
+					relativePosition = (angle - Sweep) < (2.0 * System.Math.PI - angle) ? 1.0 : 0.0;
+				}
+
+				return PointAt(relativePosition);
 			}
 
 			public IPoint3D PointAt(double relativePosition)

@@ -1,11 +1,14 @@
+using CI.DataModel;
+
 namespace CI.Geometry3D
 {
 	/// <summary>
 	/// A point on a polyline at a position along it, relative to its length unless set otherwise,
 	/// from its start unless set otherwise. Its coordinates follow the polyline; a point on no
-	/// polyline keeps the coordinates that are set.
+	/// polyline keeps the coordinates that are set. It is a model item, so the handlers store
+	/// it and tell its changes.
 	/// </summary>
-	public class PointOnLine : IPointOnLine
+	public class PointOnLine : ElementBase, IPointOnLine
 	{
 		private readonly Point3D free = new Point3D();
 
@@ -40,8 +43,6 @@ namespace CI.Geometry3D
 		public double AbsolutePositionFromStart => RelativePositionFromStart * (PolyLine != null && PolyLine.Count > 0 ? PolyLine.GetLength() : 0.0);
 
 		public double GetAbsolutePosition() => IsRelative ? Position * (PolyLine != null && PolyLine.Count > 0 ? PolyLine.GetLength() : 0.0) : Position;
-
-		public int Id { get; set; }
 
 		public double X { get => Location.X; set => free.X = value; }
 

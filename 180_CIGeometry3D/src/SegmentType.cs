@@ -10,5 +10,6 @@ namespace CI.Geometry3D
 		Circle,
 		LineSegment = Line,
 		ArcSegment = Arc,
+		CircularArc = Arc,
 	}
 }

@@ -68,6 +68,13 @@ namespace CI.DataModel
 			this.NotifyPropertyChanged(string.Empty);
 		}
 
+		/// <summary>Detaches every listener of the object's property changes: whoever followed it
+		/// (a property view, a handler) no longer hears of its changes.</summary>
+		public void UnRegisterEvents()
+		{
+			this.propertyChanged = null;
+		}
+
 		/// <summary>Receives an event from a weak event manager.</summary>
 		/// <returns>True where the event was handled.</returns>
 		protected virtual bool ReceiveWeakEventTo(Type managerType, object sender, EventArgs e)

@@ -457,7 +457,7 @@ namespace GALVENO.HandlerBase
             double position = nodeOnLine.BasePointOnLine.Position;
             double remainingLength = 0;
             int idx = 0;
-            ISegment3D segment = GeomOperation.GetSegmentAtPosition(nodeOnLine.BasePointOnLine.PolyLine, position, ref remainingLength, ref idx);
+            ISegment3D segment = GeomOperation.GetSegmentAtPosition(nodeOnLine.BasePointOnLine.PolyLine, position, out remainingLength, out idx);
 
             if (segment == null)
             {

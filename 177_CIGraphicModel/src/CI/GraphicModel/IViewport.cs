@@ -49,6 +49,10 @@ namespace CI.GraphicModel
     /// <summary>Gives the view the keyboard focus.</summary>
     void Focus();
     List<IDrawEntity> GetAllDrawEntity(int[] entityIndexes);
+    /// <summary>The indexes of the entities under the mouse cursor.</summary>
+    int[] GetAllEntitiesUnderMouseCursor(Point mouseLocation);
+    /// <summary>The draw entity at the index; null where there is none.</summary>
+    IDrawEntity GetDrawEntity(int index);
     /// <summary>Raised when the mouse rests over the view.</summary>
     event MouseEventHandler OnMouseIdle;
     /// <summary>The camera's distance from its target, in model units.</summary>
