@@ -22,6 +22,16 @@ namespace CI.Geometry3D
 			Position = position;
 		}
 
+		/// <summary>
+		/// A point at the position, relative to the line's length or absolute, from either end.
+		/// </summary>
+		public PointOnLine(IPolyLine3D polyLine, double position, bool isRelative, bool isFromStart)
+			: this(polyLine, position)
+		{
+			IsRelative = isRelative;
+			IsFromStart = isFromStart;
+		}
+
 		public IPolyLine3D PolyLine { get; set; }
 
 		public double Position { get; set; }

@@ -62,6 +62,16 @@ namespace GALVENO.StructModel.Structure
 		/// <inheritdoc/>
 		public void AddLTBRestraintLine(ILTBRestraintLine restraint) => this.Store(restraint, null);
 
+		/// <summary>
+		/// A new notch, stored.
+		/// </summary>
+		public INotch CreateNotch() => this.Store<INotch>(new Notch(), null);
+
+		/// <summary>
+		/// Stores the notch.
+		/// </summary>
+		public void AddNotch(INotch notch) => this.Store(notch, null);
+
 		private T Store<T>(T item, int? id)
 			where T : class, IModelItem
 		{
