@@ -9,8 +9,12 @@ namespace CI.Geometry3D
 	{
 		private readonly List<IPolyLine3D> openings = new List<IPolyLine3D>();
 
+		/// <summary>
+		/// A region with an empty outline, which its maker fills segment by segment.
+		/// </summary>
 		public Region3D()
 		{
+			Outline = new PolyLine3D();
 		}
 
 		public Region3D(IPolyLine3D outline)
