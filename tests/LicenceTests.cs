@@ -41,6 +41,15 @@ namespace Tests
 			Assert.Null(storage.LoadStoredUserCredentials());
 		}
 
+		// 161's licence loader reads the licensing library's folder and file names from its text
+		// table, which is not in the tree (each entry gives its key): no library is found, so no
+		// licence call goes through.
+		[Fact]
+		public void LicenceLoaderFindsNoLibraryWithoutItsTable()
+		{
+			Assert.ThrowsAny<Exception>(() => App.Licensing.AssemblyInvoker.InvokeNoArgs());
+		}
+
 		private class TestUser : IIdeaCurrentUserInformationGetter
 		{
 			public UserInformation GetCurrentUserInformation() => new UserInformation(Environment.UserName, Environment.MachineName, null);
