@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Forms;
 using SegmentType = CI.Geometry3D.SegmentType;
 
+using CI.Common;
 using CI.DataModel;
 using CI.Geometry3D;
 using CI.GraphicModel;
@@ -331,7 +332,7 @@ namespace GALVENO.HandlerBase
 			double relativePosStart = 0.0;
 			// Positions are fractions along the path; for example 0.25 is a quarter of the way
 			// from start to end.
-			GeomOperation.GetRelativePosition(path, partialPolyline[0].StartPoint, out relativePosStart, CreationPolyline.Accuracy);
+			GeomOperation.GetRelativePosition(path, partialPolyline[0].StartPoint, ref relativePosStart, CreationPolyline.Accuracy);
 			// A start within SameEntityAccuracy of 0 is snapped to the path's own start, so no
 			// extra node is created there.
 			if (Extension.IsZero(relativePosStart, Constants.SameEntityAccuracy))
@@ -348,7 +349,7 @@ namespace GALVENO.HandlerBase
 
 			double relativePosEnd = 0.0;
 			GeomOperation.GetRelativePosition(path, partialPolyline[size - 1].EndPoint,
-				out relativePosEnd, CreationPolyline.Accuracy);
+				ref relativePosEnd, CreationPolyline.Accuracy);
 			// An end equal to 1 within tolerance is set to exactly 1, which is the path's own end
 			// and needs no new node.
 			if (Extension.IsEqual(relativePosEnd, 1.0))
