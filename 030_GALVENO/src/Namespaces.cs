@@ -32,3 +32,27 @@ namespace SyneLin.MprlDialog
 {
 }
 
+
+namespace GALVENO.CrossSection.Model
+{
+}
+
+namespace GALVENO.Material.Model
+{
+}
+
+namespace GALVENO.UI.Forms
+{
+}
+
+namespace GALVENO.UI.StructModel.StructuralModelTools
+{
+}
+
+namespace GALVENO.WpfTool
+{
+}
+
+namespace GALVENO.WpfTool.DrawPicker
+{
+}
