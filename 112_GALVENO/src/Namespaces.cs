@@ -1488,3 +1488,43 @@ namespace XmlMappingManager
 namespace PrideZa.Support.GenericProgressWindow
 {
 }
+
+namespace CI.DataModelResults.Design
+{
+}
+
+namespace GALVENO.ControlLibraryWpf.Extensions
+{
+}
+
+namespace GALVENO.ControlLibraryWpf.GraphicModel
+{
+}
+
+namespace GALVENO.GMC
+{
+}
+
+namespace GALVENO.GMC.Graph2D
+{
+}
+
+namespace GALVENO.Measure
+{
+}
+
+namespace GALVENO.UI.Common.UnitsExtensions
+{
+}
+
+namespace GALVENO.UI.Styles
+{
+}
+
+namespace GALVENO.Utilities.XmlSerializer.DependencyMark
+{
+}
+
+namespace GALVENO.WPF.ControlLibrary
+{
+}
