@@ -3,7 +3,7 @@ namespace CI.Geometry3D
 	/// <summary>
 	/// A circular arc through its start, intermediate and end point.
 	/// </summary>
-	public class ArcSegment3D : IArcSegment3D
+	public class ArcSegment3D : CI.DataModel.ElementBase, IArcSegment3D
 	{
 		public ArcSegment3D()
 		{

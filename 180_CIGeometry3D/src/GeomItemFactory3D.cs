@@ -71,7 +71,11 @@ namespace CI.Geometry3D
 			}
 
 			int id = this.storage.GetContainer<T>().Add(item);
-			if (item is IPoint3D point)
+			if (item is IModelItem modelItem)
+			{
+				modelItem.Id = id;
+			}
+			else if (item is IPoint3D point)
 			{
 				point.Id = id;
 			}

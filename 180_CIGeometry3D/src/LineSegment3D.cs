@@ -3,7 +3,7 @@ namespace CI.Geometry3D
 	/// <summary>
 	/// A straight segment from its start to its end point.
 	/// </summary>
-	public class LineSegment3D : ILineSegment3D
+	public class LineSegment3D : CI.DataModel.ElementBase, ILineSegment3D
 	{
 		public LineSegment3D()
 		{

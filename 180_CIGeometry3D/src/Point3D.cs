@@ -3,7 +3,7 @@ namespace CI.Geometry3D
 	/// <summary>
 	/// A point of the 3D space.
 	/// </summary>
-	public class Point3D : IPoint3D
+	public class Point3D : CI.DataModel.ElementBase, IPoint3D
 	{
 		public Point3D()
 		{
@@ -26,8 +26,6 @@ namespace CI.Geometry3D
 		public double Y { get; set; }
 
 		public double Z { get; set; }
-
-		public int Id { get; set; }
 
 		/// <summary>Sets the x coordinate.</summary>
 		public void SetX(double x) => X = x;

@@ -7,7 +7,7 @@ namespace CI.Geometry3D
 	/// <summary>
 	/// A 3D polyline of line and arc segments.
 	/// </summary>
-	public class PolyLine3D : IPolyLine3D
+	public class PolyLine3D : CI.DataModel.ElementBase, IPolyLine3D
 	{
 		/// <summary>
 		/// The polyline with its arcs divided into straight segments.

@@ -5,7 +5,7 @@ namespace CI.Geometry3D
 	/// <summary>
 	/// A plane region of the 3D space with openings.
 	/// </summary>
-	public class Region3D : IRegion3D
+	public class Region3D : CI.DataModel.ElementBase, IRegion3D
 	{
 		private readonly List<IPolyLine3D> openings = new List<IPolyLine3D>();
 
