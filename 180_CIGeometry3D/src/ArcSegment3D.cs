@@ -1,7 +1,7 @@
 namespace CI.Geometry3D
 {
 	/// <summary>
-	/// A circular arc through its start, intermediate and end point.
+	/// A circular arc through its start, intermediate and end point; a model item, as the handlers store it.
 	/// </summary>
 	public class ArcSegment3D : CI.DataModel.ElementBase, IArcSegment3D
 	{

@@ -1,7 +1,7 @@
 namespace CI.Geometry3D
 {
 	/// <summary>
-	/// A straight segment from its start to its end point.
+	/// A straight segment from its start to its end point; a model item, as the handlers store it.
 	/// </summary>
 	public class LineSegment3D : CI.DataModel.ElementBase, ILineSegment3D
 	{

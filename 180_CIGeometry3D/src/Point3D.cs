@@ -1,7 +1,7 @@
 namespace CI.Geometry3D
 {
 	/// <summary>
-	/// A point of the 3D space.
+	/// A point of the 3D space; a model item, which the handlers store and give a node.
 	/// </summary>
 	public class Point3D : CI.DataModel.ElementBase, IPoint3D
 	{

@@ -5,7 +5,7 @@ using System.Linq;
 namespace CI.Geometry3D
 {
 	/// <summary>
-	/// A 3D polyline of line and arc segments.
+	/// A 3D polyline of line and arc segments; a model item, as the handlers store it.
 	/// </summary>
 	public class PolyLine3D : CI.DataModel.ElementBase, IPolyLine3D
 	{

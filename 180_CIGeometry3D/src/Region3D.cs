@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace CI.Geometry3D
 {
 	/// <summary>
-	/// A plane region of the 3D space with openings.
+	/// A plane region of the 3D space with openings; a model item, as the handlers store it.
 	/// </summary>
 	public class Region3D : CI.DataModel.ElementBase, IRegion3D
 	{
