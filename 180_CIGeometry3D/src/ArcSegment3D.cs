@@ -1,9 +1,9 @@
 namespace CI.Geometry3D
 {
 	/// <summary>
-	/// A circular arc through its start, intermediate and end point.
+	/// A circular arc through its start, intermediate and end point; a model item, as the handlers store it.
 	/// </summary>
-	public class ArcSegment3D : IArcSegment3D
+	public class ArcSegment3D : CI.DataModel.ElementBase, IArcSegment3D
 	{
 		public ArcSegment3D()
 		{

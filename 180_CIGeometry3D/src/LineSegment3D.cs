@@ -1,9 +1,9 @@
 namespace CI.Geometry3D
 {
 	/// <summary>
-	/// A straight segment from its start to its end point.
+	/// A straight segment from its start to its end point; a model item, as the handlers store it.
 	/// </summary>
-	public class LineSegment3D : ILineSegment3D
+	public class LineSegment3D : CI.DataModel.ElementBase, ILineSegment3D
 	{
 		public LineSegment3D()
 		{

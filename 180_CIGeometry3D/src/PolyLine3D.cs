@@ -5,9 +5,9 @@ using System.Linq;
 namespace CI.Geometry3D
 {
 	/// <summary>
-	/// A 3D polyline of line and arc segments.
+	/// A 3D polyline of line and arc segments; a model item, as the handlers store it.
 	/// </summary>
-	public class PolyLine3D : IPolyLine3D
+	public class PolyLine3D : CI.DataModel.ElementBase, IPolyLine3D
 	{
 		/// <summary>
 		/// The polyline with its arcs divided into straight segments.
