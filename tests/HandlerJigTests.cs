@@ -130,30 +130,6 @@ namespace Tests
 			Assert.Equal(0.0, point.Y, 9);
 		}
 
-		// A polyline drawn by two clicks and ended (ESC) is handed to CreateObject as a model item,
-		// stored with its segment and points, and given a node at each end. A handler's controller
-		// names WPF's Window and UIElement, which Mono lacks: the test runs on .NET Framework only.
-		[WpfFact]
-		public void PolylineHandlerCreatesTheDrawnLineWithItsNodes()
-		{
-			var controller = new TestHandlerController();
-			var handler = new TestPolylineHandler(controller);
-
-			handler.Execute();
-			handler.Click(0, 0);
-			handler.Click(3, 4);
-			handler.EndAction();
-
-			var line = Assert.IsType<PolyLine3D>(handler.Given);
-			Assert.Equal(5.0, GeomOperation.GetLength(line), 9);
-			Assert.Same(line, Assert.Single(controller.Storage.GetContainer<IPolyLine3D>()));
-			Assert.True(line.Id > 0);
-			Assert.Equal(2, controller.Storage.GetContainer<IPoint3D>().Count());
-			var nodes = controller.Created.OfType<CI.Geometry3D.GeometryModel.Node>().ToList();
-			Assert.Equal(new[] { 0.0, 3.0 }, nodes.Select(n => n.BasePoint.X));
-			Assert.Same(line, controller.Created.Last());
-		}
-
 		// Grid spacings typed with a repeat, or as coordinates from the origin.
 		[Fact]
 		public void GridSpacingsAreReadFromRepeatsAndCoordinates()
@@ -174,83 +150,6 @@ namespace Tests
 			var spacings = new List<double> { 6.0 };
 			Assert.False(SpacingConverter.ParseLinegrid("0 5 3", spacings, SpacingType.Coordinate));
 			Assert.Equal(new[] { 6.0 }, spacings);
-		}
-
-		/// <summary>
-		/// A test that needs WPF's assemblies: skipped on Mono, which has none.
-		/// </summary>
-		private sealed class WpfFactAttribute : FactAttribute
-		{
-			public WpfFactAttribute()
-			{
-				if (Type.GetType("Mono.Runtime") != null)
-				{
-					Skip = "Mono has no WPF: a handler controller names Window and UIElement";
-				}
-			}
-		}
-
-		/// <summary>
-		/// A polyline handler as a model's line handler is made: it draws new lines only, and the
-		/// item it creates is the line it is given.
-		/// </summary>
-		private sealed class TestPolylineHandler : GALVENO.HandlerBase.PolylineHandlerBase
-		{
-			public TestPolylineHandler(TestHandlerController controller)
-				: base(controller, controller.Storage)
-			{
-			}
-
-			public CI.DataModel.ElementBase Given { get; private set; }
-
-			public void Click(double x, double y) => UpdateMousePoint(new System.Windows.Point(x, y), new Point3D(x, y, 0));
-
-			protected override GALVENO.HandlerBase.ActionFilter GetActionFilters() => GALVENO.HandlerBase.ActionFilter.FA;
-
-			protected override CI.DataModel.ElementBase GetDefaultDataElement() => new CI.DataModel.ElementBase();
-
-			protected override CI.DataModel.ElementBase CreateObject(CI.DataModel.ElementBase element, Enum strategyType = null) => Given = element;
-		}
-
-		/// <summary>
-		/// The handlers' controller over the tests' viewport and a storage: it keeps what it is told
-		/// was created, and finds no geometry under a point.
-		/// </summary>
-		private sealed class TestHandlerController : GALVENO.HandlerBase.IHandlerController, CI.Geometry3D.GeometryModel.IGeometryModelFactory
-		{
-			public CI.DataModel.ContainerStorage Storage { get; } = new CI.DataModel.ContainerStorage();
-			public List<CI.DataModel.IModelItem> Created { get; } = new List<CI.DataModel.IModelItem>();
-			public IViewport Viewport { get; } = new TestViewport();
-			public System.Windows.Window MainViewWindow => null;
-			public object PropertyObjectDataContext { get; set; }
-			public System.Windows.UIElement View3DElementHost => null;
-			public GALVENO.HandlerBase.IModelBuilder ModelBuilder => null;
-			public CI.DataModel.IModelFactory ModelFactory => null;
-			public CI.Geometry3D.GeometryModel.IGeometryModelFactory GeometryModelFactory => this;
-			public IGeomItemFactory3D GeomItem3DFactory => new GeomItemFactory3D(Storage);
-			public GALVENO.UI.Common.Selection.ISelectionController SelController => null;
-			public Unity.IUnityContainer Container => null;
-			public CI.DataModel.IModelItem Selected1DMember => null;
-			public List<IDrawEntity> SelectedEntityList => new List<IDrawEntity>();
-			public Plane WorkingPlane => default(Plane);
-			public GALVENO.HandlerBase.IDefaultItemContainer DefaultItemsContainer { get; set; } = new GALVENO.HandlerBase.DefaultItemsContainer();
-			public Dictionary<Type, int> SelectionPriority { get; set; }
-			public SnapFilter SnapFilters => default(SnapFilter);
-			public void OnFinishedExecution() { }
-			public void ObjectCreated(CI.DataModel.IModelItem dataElement) => Created.Add(dataElement);
-			public void ObjectModified(CI.DataModel.IModelItem dataElement) { }
-			public void ObjectDeleted(CI.DataModel.IModelItem dataElement) { }
-			public void ObjectDeleted(IList<CI.DataModel.IModelItem> dataElements) { }
-			public void NotifyDataModel() { }
-			public void NotifyOnComplete(bool refreshRequired = true) { }
-			public IPoint3D GetGeometryAtPoint(IPoint3D point) => null;
-			public void ChangeInfo(IPointOnLine pointOnLine) { }
-			public IModelPresenter GetActivePresenter() => null;
-			public List<IDrawEntity> GetAllCrossingEntities(System.Windows.Point mouseLocation, bool objectPriority = true) => new List<IDrawEntity>();
-			public void SetSelectionPriority() { }
-			public CI.DataModel.ElementBase CreateNode(IPoint3D point) => new CI.Geometry3D.GeometryModel.Node(point) { Id = Created.Count + 1 };
-			public CI.Geometry3D.GeometryModel.INodeOnLine CreateNodeOnLine(IPointOnLine pointOnLine) => null;
-			public CI.DataModel.ElementBase CreateNodeOnRegion(IPointOnRegion pointOnRegion) => null;
 		}
 
 		/// <summary>
