@@ -24,21 +24,12 @@ namespace SyneLin.WsLibCssService.Gcss.Service
 			switch (mprl?.Type ?? MaterialType.Steel)
 			{
 				case MaterialType.Concrete:
-				case MaterialType.CONCRETE:
-				case MaterialType.concrete:
-				case MaterialType.MtConcrete:
-				case MaterialType.MATERIAL_TYPE_CONCRETE:
 					material = en ? new MatConcreteECEN() : new MaterialConcrete();
 					break;
 				case MaterialType.Reinforcement:
-				case MaterialType.REBAR:
-				case MaterialType.Rebars:
-				case MaterialType.SteelRebar:
-				case MaterialType.mtcReinforcing:
 					material = en ? new MatReinforcementECEN() : new MaterialReinforcement();
 					break;
 				case MaterialType.Prestress:
-				case MaterialType.Tendon:
 					material = en ? new MatPrestressSteelECEN() : new MaterialPrestressSteel();
 					break;
 				default:
