@@ -517,6 +517,10 @@ namespace PrideZa.Structure.Solver
 {
 }
 
+namespace PrideZa.SMember.ViewModels.Report
+{
+}
+
 namespace PrideZa.StructureStore.Actions
 {
 }
