@@ -105,9 +105,19 @@ namespace Prism.Regions
             {
                 NavigationAware(active)?.OnNavigatedFrom(context);
                 Deactivate(active);
+                // a view (or its data context) that is not kept alive leaves the region
+                if (MemberLifetime(active)?.KeepAlive == false)
+                {
+                    Remove(active);
+                }
             }
             Activate(view);
             NavigationAware(view)?.OnNavigatedTo(context);
+        }
+
+        private static IRegionMemberLifetime MemberLifetime(object view)
+        {
+            return view as IRegionMemberLifetime ?? (view as FrameworkElement)?.DataContext as IRegionMemberLifetime;
         }
 
         private static INavigationAware NavigationAware(object view)
