@@ -1,11 +1,13 @@
 namespace GALVENO.UI.Services {
     using System.Windows;
     using Unity;
+    using CI.Common;
     using CI.DataModel;
     using GALVENO.ServiceTypes;
     using GALVENO.UI.Common;
     using GALVENO.UI.Common.Controls;
     using GALVENO.UI.Services.Properties;
+    using SyneLin.Controls;
     
     
     /// <summary>

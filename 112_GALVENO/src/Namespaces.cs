@@ -1528,3 +1528,19 @@ namespace GALVENO.Utilities.XmlSerializer.DependencyMark
 namespace GALVENO.WPF.ControlLibrary
 {
 }
+
+namespace GALVENO.UI.Services.Prestress.Util
+{
+}
+
+namespace GALVENO.UI.Common.Commands.PropertyGrid
+{
+}
+
+namespace GALVENO.UI.Common.Controls.ElementPresenters
+{
+}
+
+namespace GALVENO.PrestressCalculations.Loads
+{
+}
