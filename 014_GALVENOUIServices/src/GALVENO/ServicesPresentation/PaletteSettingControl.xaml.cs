@@ -1,5 +1,6 @@
 using System;
 using System.Windows;
+using CI.Common;
 using GALVENO.Services.Setup;
 using GALVENO.ServiceTypes;
 using GALVENO.UI.Common;
