@@ -8,6 +8,7 @@ namespace GALVENO.UI.Services {
     using System.Windows.Controls;
     using System.Windows.Markup;
     using Unity;
+    using CI.Common;
     using CI.DataModel;
     using GALVENO.ServiceTypes;
     using GALVENO.UI.Common.Controls;

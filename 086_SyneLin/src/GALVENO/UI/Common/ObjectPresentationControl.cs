@@ -30,6 +30,11 @@ namespace GALVENO.UI.Common
         }
 
         /// <summary>
+        /// The limits of the values the view's editors take (as <see cref="PropEditDialog"/> holds them).
+        /// </summary>
+        public ILimitValueProvider LimitValueProvider { get; set; }
+
+        /// <summary>
         /// The name of the kind of object the view shows (the view's title).
         /// </summary>
         public string PresentedObjectTypeName { get; set; }
