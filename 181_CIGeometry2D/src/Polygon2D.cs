@@ -35,7 +35,10 @@ namespace CI.Geometry2D
 				}
 
 				var bounds = new Rect(this[0], this[0]);
-				ForEach(bounds.Union);
+				foreach (Point point in this)
+				{
+					bounds.Union(point);
+				}
 				return bounds;
 			}
 		}
