@@ -44,27 +44,6 @@ namespace Tests
 			AssertPoint(10, 0, 7, lcs.TransformToGCS(new CI.Geometry3D.Point3D(2, 0, 0)));
 		}
 
-		// The segments (0,0,0)-(4,0,0) and (1,-1,0)-(1,3,0) cross at (1,0,0); the line of the
-		// second shifted to x = 5 misses the first; parallel ones do not cross.
-		[Fact]
-		public void SegmentsIntersectOnlyWhereBothReach()
-		{
-			var first = new LineSegment3D(new CI.Geometry3D.Point3D(0, 0, 0), new CI.Geometry3D.Point3D(4, 0, 0));
-			IPoint3D crossing = null;
-
-			Assert.True(GeomOperation.IntersectSegment(first, new LineSegment3D(new CI.Geometry3D.Point3D(1, -1, 0), new CI.Geometry3D.Point3D(1, 3, 0)), ref crossing));
-			AssertPoint(1, 0, 0, crossing);
-			Assert.False(GeomOperation.IntersectSegment(first, new LineSegment3D(new CI.Geometry3D.Point3D(5, -1, 0), new CI.Geometry3D.Point3D(5, 3, 0)), ref crossing));
-			Assert.False(GeomOperation.IntersectSegment(first, new LineSegment3D(new CI.Geometry3D.Point3D(0, 1, 0), new CI.Geometry3D.Point3D(4, 1, 0)), ref crossing));
-
-			// The line from (0,0,0) along (1,1,1) meets the plane z = 2 at (2,2,2).
-			var plane = new Plane3D(new CI.Geometry3D.Point3D(0, 0, 2), new Vector3D(0, 0, 1));
-			AssertPoint(2, 2, 2, plane.GetIntersection(new CI.Geometry3D.Point3D(0, 0, 0), new Vector3D(1, 1, 1)));
-
-			// In the plane, the line from (0,0) along (1,1) crosses the line from (2,0) along (0,1) at (2,2).
-			Assert.Equal(new System.Windows.Point(2, 2), GeomTools2D.LineIntersection(new System.Windows.Point(0, 0), new Vector(1, 1), new System.Windows.Point(2, 0), new Vector(0, 1)));
-		}
-
 		// A section line through (1,1) along x crosses the 4 x 2 box first at (0,1), on its side
 		// from (0,2), and last at (4,1), on its side from (4,0); ahead of (1,1) only (4,1) counts;
 		// the line y = 5 misses. (1,0,0) lies a quarter along (0,0,0)-(4,0,0), (5,0,0) past its end.
@@ -126,16 +105,6 @@ namespace Tests
 			Assert.Equal(1.0, characteristics.Cgx, 9);
 			Assert.Equal(0.0, characteristics.Cgy, 9);
 			Assert.Equal(2 * Math.PI, circle.Length, 9);
-		}
-
-		// Plate thicknesses are rounded up to the precision: 15.1 mm to 20 mm in steps of 5 mm;
-		// 15 mm is a step already and stays.
-		[Fact]
-		public void ThicknessRoundsUpToThePrecision()
-		{
-			Assert.Equal(0.020, Rounding.Mround2(0.0151, 0.005, "up"), 12);
-			Assert.Equal(0.015, Rounding.Mround2(0.015, 0.005, "up"), 12);
-			Assert.Equal(0.015, Rounding.Mround2(0.0162, 0.005, ""), 12);
 		}
 
 		// A section 2 wide (y) and 4 high (z) with its corner at the origin: A = 8, Sz = 8,

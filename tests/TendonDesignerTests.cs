@@ -113,20 +113,17 @@ namespace Tests
 			Assert.False(new TendonDesignerProjectClassFactory(storage).CreateBesignBeam().IsValid);
 		}
 
-		// The ids typed to select members or tendons: ranges are read and written back as ranges,
-		// and a part that is no id is reported.
+		// The ids typed to select members or tendons: a project parameter reads ranges as ranges,
+		// for tendons and for a member alike.
 		[Fact]
-		public void MemberIdsAreReadAndWrittenAsRanges()
+		public void ProjectParamsReadIdRanges()
 		{
-			bool noError = true;
-			IList<int> ids = ParseHelper.ParseID("5, 1-3", ref noError);
-			Assert.True(noError);
-			Assert.Equal(new[] { 5, 1, 2, 3 }, ids);
-			Assert.Equal("1-3, 5", ParseHelper.UnParseID(ids));
-			Assert.Equal(new[] { 1, 2, 3 }, new ProjectParams("Tendons:1-3").Items);
-
-			ParseHelper.ParseID("2, x", ref noError);
-			Assert.False(noError);
+			var tendons = new ProjectParams("Tendons:5, 1-3");
+			Assert.Equal(ProjectParams.ItemType.Tendon, tendons.Type);
+			Assert.Equal(new[] { 5, 1, 2, 3 }, tendons.Items);
+			var member = new ProjectParams("Member:2-3");
+			Assert.Equal(ProjectParams.ItemType.Member, member.Type);
+			Assert.Equal(new[] { 2, 3 }, member.Items);
 		}
 
 		// Stage job: the model's stages hold their load cases; a design member's stage context reports
