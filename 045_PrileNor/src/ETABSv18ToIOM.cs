@@ -109,7 +109,7 @@ namespace PrileNor
 
             public string GetModelFilename(bool IncludePath = true) => m.GetModelFilename(IncludePath);
             public string GetModelFilepath() => m.GetModelFilepath();
-            public int SetPresentUnits(SAP2000v1.eUnits Units) => m.SetPresentUnits(eUnits.N_m_C);
+            public int SetPresentUnits(SAP2000v1.eUnits Units) => m.SetPresentUnits((eUnits)(int)Units);
             public SAP2000v1.cPointObj PointObj => this;
             public SAP2000v1.cFrameObj FrameObj => this;
             public SAP2000v1.cSelect SelectObj => this;
