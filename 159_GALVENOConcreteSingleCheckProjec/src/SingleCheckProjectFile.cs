@@ -127,8 +127,14 @@ namespace GALVENO.Concrete.SingleCheckProject
 			IConcreteMemberData memberData = section.CheckMember?.GetAttribute<IConcreteMemberData>();
 			element.Add(new XElement("Member", new XAttribute("Name", section.CheckMember?.Name ?? string.Empty), new XAttribute("Type", memberData?.MemberType ?? default(MemberType)), new XAttribute("RelativeHumidity", D(memberData?.RelativeHumidity ?? 50.0))));
 
-			var css = new XElement("CrossSection", new XAttribute("Name", reinforced.CrossSection.Name ?? string.Empty));
-			foreach (ICssComponent component in reinforced.CrossSection.Components)
+			// A slab reinforced in two directions has no cross-section: its thickness and concrete stand instead.
+			if (reinforced is IReinforcedSection2D slab)
+			{
+				element.Add(new XElement("Slab", new XAttribute("Thickness", D(slab.SlabThickness)), new XAttribute("Material", materialId(slab.Material))));
+			}
+
+			var css = new XElement("CrossSection", new XAttribute("Name", reinforced.CrossSection?.Name ?? string.Empty));
+			foreach (ICssComponent component in reinforced.CrossSection?.Components ?? Enumerable.Empty<ICssComponent>())
 			{
 				var comp = new XElement("Component", new XAttribute("Material", materialId(component.Material)));
 				if (component.Geometry is Rectangle2D rectangle)
@@ -180,7 +186,10 @@ namespace GALVENO.Concrete.SingleCheckProject
 				crossSection.Components.Add(new CssComponent(geometry, material(comp.Attribute("Material"))));
 			}
 
-			var reinforced = new ReinfSection(crossSection);
+			XElement slabElement = element.Element("Slab");
+			ReinfSection reinforced = slabElement == null
+				? new ReinfSection(crossSection)
+				: new ReinfSection2D(material(slabElement.Attribute("Material")) as IMatConcrete) { SlabThickness = P(slabElement.Attribute("Thickness")) };
 			foreach (XElement group in element.Element("Bars").Elements("Group"))
 			{
 				var layer = new ReinfBarsGroupSingle(null, reinforced) { Id = (int)group.Attribute("Id") };

@@ -7,6 +7,7 @@ using GALVENO.UI.Common.HtmlProtocol;
 using GALVENO.UI.Common.HtmlProtocol.Helpers;
 using GALVENO.UI.Services.Concrete.ServicePoint.Results.Converters;
 using PrideZa;
+using Translation = PrideZa.Translation;
 
 namespace GALVENO.ConcServicePresentation.Presenters
 {

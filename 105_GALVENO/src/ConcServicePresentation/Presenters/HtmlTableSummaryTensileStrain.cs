@@ -7,6 +7,7 @@ using GALVENO.Services.Concrete.ServicePoint.Results.Ec2;
 using GALVENO.UI.Common.HtmlProtocol;
 using GALVENO.UI.Common.HtmlProtocol.Helpers;
 using PrideZa;
+using Translation = PrideZa.Translation;
 
 namespace GALVENO.ConcServicePresentation.Presenters
 {

@@ -66,7 +66,9 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 
 		private ReinfSection CloneTransformed(Matrix matrix, bool withReinforcement)
 		{
-			var copy = new ReinfSection(this.CrossSection?.Clone() as ICrossSection) { Id = this.Id, Name = this.Name };
+			ReinfSection copy = this.CreateEmptyCopy();
+			copy.Id = this.Id;
+			copy.Name = this.Name;
 			if (copy.CrossSection != null && !matrix.IsIdentity)
 			{
 				foreach (ICssComponent component in copy.CrossSection.Components)
@@ -120,6 +122,12 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 			}
 
 			return copy;
+		}
+
+		/// <summary>A section of the same kind without reinforcement, over a copy of the cross-section.</summary>
+		protected virtual ReinfSection CreateEmptyCopy()
+		{
+			return new ReinfSection(this.CrossSection?.Clone() as ICrossSection);
 		}
 
 		private static IRegion2D Transform(IRegion2D region, Matrix matrix)

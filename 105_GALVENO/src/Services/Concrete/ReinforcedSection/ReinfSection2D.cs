@@ -1,0 +1,35 @@
+using GALVENO.StructModel.Libraries.Material;
+
+namespace GALVENO.Services.Concrete.ReinforcedSection
+{
+	/// <summary>
+	/// The reinforced section of a slab reinforced in two directions (see <see cref="IReinforcedSection2D"/>):
+	/// made with the project's default concrete, it has no cross-section; a copy keeps its concrete
+	/// and thickness.
+	/// </summary>
+	public class ReinfSection2D : ReinfSection, IReinforcedSection2D
+	{
+		/// <summary>The thickness of a new slab (m), until one is entered.</summary>
+		public const double DefaultSlabThickness = 0.2;
+
+		public ReinfSection2D(IMatConcrete material)
+		{
+			this.Material = material;
+		}
+
+		public IMaterial Material { get; set; }
+
+		public double SlabThickness { get; set; } = DefaultSlabThickness;
+
+		/// <summary>A section of a slab reinforced in two directions.</summary>
+		public override bool TwoWaySlabSection()
+		{
+			return true;
+		}
+
+		protected override ReinfSection CreateEmptyCopy()
+		{
+			return new ReinfSection2D(this.Material as IMatConcrete) { Material = this.Material, SlabThickness = this.SlabThickness };
+		}
+	}
+}
