@@ -3,10 +3,8 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
 	/// <summary>
 	/// The creep coefficient of the section's concrete over one time interval (EN 1992-1-1 B.1) with the values it is worked out from.
 	/// </summary>
-	public class ResCreep : IResCreep, IResCreepAndShrinkageOneTimeInterval
+	public class ResCreep : ResCreepAndShrinkageOneTimeInterval, IResCreep
 	{
-		public bool Automatic { get; set; }
-
 		public bool UseGammalt { get; set; }
 
 		public double H0 { get; set; }

@@ -1,0 +1,13 @@
+namespace GALVENO.Services.Concrete.ServicePoint.Results
+{
+	/// <summary>
+	/// The creep or shrinkage of a section over one time interval: the base of the creep
+	/// (<see cref="ResCreep"/>) and shrinkage (<see cref="ResShrinkage"/>) results, which the
+	/// explanation tables tell apart.
+	/// </summary>
+	public abstract class ResCreepAndShrinkageOneTimeInterval : IResCreepAndShrinkageOneTimeInterval
+	{
+		/// <summary>Gets or sets whether the coefficient was worked out from the section and time (not entered).</summary>
+		public bool Automatic { get; set; }
+	}
+}
