@@ -9,9 +9,6 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 	/// </summary>
 	public class ReinfSection2D : ReinfSection, IReinforcedSection2D
 	{
-		/// <summary>The thickness of a new slab (m), until one is entered.</summary>
-		public const double DefaultSlabThickness = 0.2;
-
 		public ReinfSection2D(IMatConcrete material)
 		{
 			this.Material = material;
@@ -19,7 +16,9 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 
 		public IMaterial Material { get; set; }
 
-		public double SlabThickness { get; set; } = DefaultSlabThickness;
+		/// <summary>The slab's thickness (m); 0 until one is entered, when the slab has no shape yet
+		/// (105's single check asks for a thickness above 0).</summary>
+		public double SlabThickness { get; set; }
 
 		/// <summary>A section of a slab reinforced in two directions.</summary>
 		public override bool TwoWaySlabSection()
