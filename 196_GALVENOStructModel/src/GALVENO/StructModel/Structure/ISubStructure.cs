@@ -12,5 +12,8 @@ namespace GALVENO.StructModel.Structure
 
 		/// <summary>The substructure's own and linked design members.</summary>
 		ISubStructureDesignMembers DesignMembers { get; }
+
+		/// <summary>The substructure's number, by which an unnamed one is shown ("ST_" and the number).</summary>
+		int SubStructureNo { get; }
 	}
 }
