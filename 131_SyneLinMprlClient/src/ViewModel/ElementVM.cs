@@ -5,6 +5,7 @@ using SyneLin.MPRL;
 using SyneLin.MprlModel;
 using SyneLin.MprlModel.CrossSections;
 using SyneLin.MprlModel.Fasteners;
+using IBoltAssembly = SyneLin.MprlModel.Fasteners.IBoltAssembly;
 using SyneLin.MprlModel.Material;
 using SyneLin.MprlModel.PlateThickness;
 using SyneLin.MprlModel.SteelStrands;

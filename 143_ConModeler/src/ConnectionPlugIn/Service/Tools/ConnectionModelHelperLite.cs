@@ -9,6 +9,7 @@ using SyneLin.Connections.Data;
 using SyneLin.Connections.Model;
 using SyneLin.MprlModel;
 using SyneLin.MprlModel.Fasteners;
+using IBoltAssembly = SyneLin.MprlModel.Fasteners.IBoltAssembly;
 using SyneLin.WsLib;
 using SyneLin.WsLibCssService;
 using SyneLin.WsLibCssService.Mat;
