@@ -55,7 +55,7 @@ namespace GALVENO.Concrete.SingleCheckProject
 			IProjectData data = project.ProjectData;
 			if (data != null)
 			{
-				root.Add(new XElement("ProjectData", new XAttribute("Name", data.ProjectName ?? string.Empty), new XAttribute("Number", data.ProjectNo ?? string.Empty), new XAttribute("Author", data.Author ?? string.Empty), new XAttribute("Description", data.Description ?? string.Empty), new XAttribute("Code", data.Code)));
+				root.Add(new XElement("ProjectData", new XAttribute("Name", data.ProjectName ?? string.Empty), new XAttribute("Number", data.ProjectNo ?? string.Empty), new XAttribute("Author", data.Author ?? string.Empty), new XAttribute("Description", data.Description ?? string.Empty), new XAttribute("Code", data.Code), data.CodeDependentData is IProjectDataEc dataEc ? new XAttribute("Annex", dataEc.AnnexCode) : null));
 			}
 
 			var sections = new XElement("Sections");
@@ -74,7 +74,7 @@ namespace GALVENO.Concrete.SingleCheckProject
 			root.Add(concreteData);
 			if (project.ConcreteSetup is ConcSetupEc2 setup)
 			{
-				root.Add(new XElement("Setup", setup.ValuesArray.Select(v => new XElement("Value", new XAttribute("Id", ((ConcSetupEc2.SetupValue)v.Id).ToString()), new XAttribute("Value", Convert.ToString(v.ValueObject, Invariant))))));
+				root.Add(new XElement("Setup", new XAttribute("Annex", setup.AnnexCode), setup.ValuesArray.Select(v => new XElement("Value", new XAttribute("Id", ((ConcSetupEc2.SetupValue)v.Id).ToString()), new XAttribute("Value", Convert.ToString(v.ValueObject, Invariant))))));
 			}
 
 			root.Add(new XElement("Materials", materials.Select((m, i) => WriteMaterial(m, i + 1))));
@@ -93,6 +93,11 @@ namespace GALVENO.Concrete.SingleCheckProject
 
 			XElement data = root.Element("ProjectData");
 			var projectData = new ProjectData { ProjectName = (string)data?.Attribute("Name"), ProjectNo = (string)data?.Attribute("Number"), Author = (string)data?.Attribute("Author"), Description = (string)data?.Attribute("Description"), Code = data == null ? code : (GALVENO.CountryCode)Enum.Parse(typeof(GALVENO.CountryCode), (string)data.Attribute("Code")) };
+			if (data?.Attribute("Annex") != null)
+			{
+				projectData.CodeDependentData = new ProjectDataEc { AnnexCode = (NationalAnnexCode)Enum.Parse(typeof(NationalAnnexCode), (string)data.Attribute("Annex")) };
+			}
+
 			storage.GetContainer<IProjectData>().Add(projectData);
 
 			XElement concreteData = root.Element("ConcreteData");
@@ -108,6 +113,13 @@ namespace GALVENO.Concrete.SingleCheckProject
 			foreach (XElement value in root.Element("Setup")?.Elements("Value") ?? Enumerable.Empty<XElement>())
 			{
 				((SetupValueEc<double>)setup.ValuesArray[(int)Enum.Parse(typeof(ConcSetupEc2.SetupValue), (string)value.Attribute("Id"))]).Value = double.Parse((string)value.Attribute("Value"), Invariant);
+			}
+
+			// The annex chosen is kept only where the licence gives it.
+			if (root.Element("Setup")?.Attribute("Annex") != null)
+			{
+				setup.SetNationalAnnexCode((NationalAnnexCode)Enum.Parse(typeof(NationalAnnexCode), (string)root.Element("Setup").Attribute("Annex")));
+				setup.TestAnnexLicences();
 			}
 
 			storage.GetContainer<ICalculationSetup>().Add(setup);

@@ -9,5 +9,8 @@ namespace GALVENO.Services.Setup
 	{
 		/// <summary>Gets the non-conformities the checks of this setup may report.</summary>
 		INonConformitySetup NonConformity { get; }
+
+		/// <summary>Takes what the setup follows from the project's data (a concrete setup: the national annex).</summary>
+		void UpdateConcreteSetup(object projectData, object projectDataService);
 	}
 }

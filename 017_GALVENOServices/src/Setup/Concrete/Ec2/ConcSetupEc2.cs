@@ -154,8 +154,34 @@ namespace GALVENO.Services.Setup.Concrete.Ec2
 		/// <summary>γc and γs recommended for the accidental design situations (Table 2.1N).</summary>
 		private const double GammaCAccidentalCode = 1.2, GammaSAccidentalCode = 1.0;
 
-		/// <summary>Gets the national annex: the setup holds the code's recommended values, no annex's.</summary>
-		public NationalAnnexCode AnnexCode => NationalAnnexCode.BSP;
+		/// <summary>The national annex chosen for the setup (the code's recommended values until one is set).</summary>
+		private NationalAnnexCode annexCode = NationalAnnexCode.BSP;
+
+		/// <summary>The annex values attached to the setup's values (null: none).</summary>
+		private NadStrategy nad;
+
+		/// <summary>
+		/// Gets or sets the annex values of the setup: setting them detaches the old strategy's values
+		/// from the setup's values, attaches the new one's, and makes its annex the setup's.
+		/// </summary>
+		public NadStrategy Nad
+		{
+			get => this.nad;
+			set
+			{
+				this.UpdateNadValues(value);
+				this.nad = value;
+				if (value != null)
+				{
+					this.annexCode = value.AnnexCode;
+				}
+
+				this.NotifyAllChanges();
+			}
+		}
+
+		/// <summary>Gets the national annex whose values the setup holds: its annex strategy's, else the one chosen.</summary>
+		public NationalAnnexCode AnnexCode => this.Nad != null ? this.Nad.AnnexCode : this.annexCode;
 
 		/// <summary>Only the German annex gives the NCI to 3.1.2 (6) for high strength concrete.</summary>
 		public bool? NA_3_1_2_6_NCI_HighStrengthConcrete() => AnnexCode == NationalAnnexCode.Germany;
@@ -216,13 +242,70 @@ namespace GALVENO.Services.Setup.Concrete.Ec2
 		{
 		}
 
+		/// <summary>
+		/// Refuses an annex that the licence does not give: where the licence's entry 1004 holds no
+		/// right, a setup on another annex than the recommended values falls back to them (false).
+		/// </summary>
 		public override bool TestAnnexLicences()
 		{
+			object symbolData;
+			CI.Common.DE.Instance.Data.TryGetValue(1004, out symbolData);
+			if (null != symbolData && (uint)symbolData <= 0 && this.AnnexCode != NationalAnnexCode.BSP)
+			{
+				this.SetNationalAnnexCode(NationalAnnexCode.BSP);
+				return false;
+			}
+
 			return true;
 		}
 
+		/// <summary>
+		/// Takes the national annex of the project's Eurocode data (<see cref="CI.ProjectData.IProjectDataEc.AnnexCode"/>),
+		/// then refuses it where the licence does not give it.
+		/// </summary>
 		public override void UpdateConcreteSetup(object projectData, object projectDataService)
 		{
+			if ((projectData as CI.ProjectData.IProjectData)?.CodeDependentData is CI.ProjectData.IProjectDataEc dataEc && dataEc.AnnexCode != this.AnnexCode)
+			{
+				this.SetNationalAnnexCode(dataEc.AnnexCode);
+			}
+
+			this.TestAnnexLicences();
+		}
+
+		/// <summary>
+		/// Chooses the national annex of the setup. Annex values of another annex are detached, as
+		/// they are not the chosen annex's.
+		/// </summary>
+		public void SetNationalAnnexCode(NationalAnnexCode code)
+		{
+			if (this.nad != null && this.nad.AnnexCode != code)
+			{
+				this.Nad = null;
+			}
+
+			this.annexCode = code;
+			this.NotifyAllChanges();
+		}
+
+		/// <summary>Detaches the current strategy's annex values from the setup's values and attaches the new one's.</summary>
+		private void UpdateNadValues(NadStrategy newNad)
+		{
+			if (this.nad != null)
+			{
+				foreach (NadValueBase value in this.nad.Values)
+				{
+					(this.values[value.Id] as SetupValueBaseEc)?.SetNadValue(null);
+				}
+			}
+
+			if (newNad != null)
+			{
+				foreach (NadValueBase value in newNad.Values)
+				{
+					(this.values[value.Id] as SetupValueBaseEc)?.SetNadValue(value);
+				}
+			}
 		}
 
 		protected override void GetValue(int inx, out bool value) => value = Convert.ToBoolean(this.values[inx].ValueObject);
