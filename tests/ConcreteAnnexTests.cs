@@ -1,0 +1,65 @@
+using System;
+using System.IO;
+using CI.ProjectData;
+using GALVENO.Concrete.SingleCheckProject;
+using GALVENO.Services.Setup;
+using GALVENO.Services.Setup.Concrete.Ec2;
+using Xunit;
+
+namespace Tests
+{
+	public class ConcreteAnnexTests
+	{
+		// The German annex chosen in a new single-check project's data is taken by its concrete
+		// setup (as the program does when the project's annex changes), saved and opened again:
+		// the opened setup holds it, and its NCI to 3.1.2 (6), which only the German annex gives,
+		// now answers true.
+		[Fact]
+		public void ChosenAnnexIsKeptSavedAndReadBack()
+		{
+			var factory = new SingleCheckModelFactory(null);
+			var project = (SingleCheckProject)factory.CreateNewModel(null);
+			((IProjectDataEc)project.ProjectData.CodeDependentData).AnnexCode = NationalAnnexCode.Germany;
+			project.ConcreteSetup.UpdateConcreteSetup(project.ProjectData, project.ProjectDataConcrete);
+			string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".norrivio");
+			try
+			{
+				project.SaveProject(file, true, true);
+				var opened = (SingleCheckProject)factory.ReadModelFromFile(file);
+
+				var setup = (IConcSetupECEN)opened.ConcreteSetup;
+				Assert.Equal(NationalAnnexCode.Germany, setup.AnnexCode);
+				Assert.True(setup.NA_3_1_2_6_NCI_HighStrengthConcrete());
+				Assert.Equal(NationalAnnexCode.Germany, ((IProjectDataEc)opened.ProjectData.CodeDependentData).AnnexCode);
+			}
+			finally
+			{
+				File.Delete(file);
+			}
+		}
+
+		// Where the licence's entry 1004 gives no annex right (0), the annex the project asks for
+		// is refused: the setup stays on the recommended values.
+		[Fact]
+		public void AnnexWithoutItsLicenceIsRefused()
+		{
+			var shared = CI.Common.DE.Instance.Data;
+			bool had = shared.TryGetValue(1004, out object before);
+			shared[1004] = 0u;
+			try
+			{
+				var project = (SingleCheckProject)new SingleCheckModelFactory(null).CreateNewModel(null);
+				((IProjectDataEc)project.ProjectData.CodeDependentData).AnnexCode = NationalAnnexCode.Germany;
+				project.ConcreteSetup.UpdateConcreteSetup(project.ProjectData, project.ProjectDataConcrete);
+
+				var setup = (IConcSetupECEN)project.ConcreteSetup;
+				Assert.Equal(NationalAnnexCode.BSP, setup.AnnexCode);
+				Assert.False(setup.NA_3_1_2_6_NCI_HighStrengthConcrete());
+			}
+			finally
+			{
+				if (had) shared[1004] = before; else shared.Remove(1004);
+			}
+		}
+	}
+}
