@@ -26,5 +26,15 @@ namespace Tests
 			Assert.Contains(project.ProjectDataConcrete.DefaultReinforcementMaterial, used);
 			Assert.Equal(used.Count, used.Distinct().Count());
 		}
+
+		// A two-way slab has no cross-section: its concrete is the slab's own, and is used all the same.
+		[Fact]
+		public void UsedMaterialsListASlabsConcrete()
+		{
+			var project = (SingleCheckProject)new SingleCheckModelFactory(null).CreateNewModel(null);
+			var slab = new ReinfSection2D(project.ProjectDataConcrete.DefaultConcreteMaterial) { SlabThickness = 0.25 };
+
+			Assert.Contains(project.ProjectDataConcrete.DefaultConcreteMaterial, slab.GetUsedReinfSectionMaterialList());
+		}
 	}
 }

@@ -433,9 +433,9 @@ namespace CI.Geometry3D
 
 		/// <summary>
 		/// The relative position of the point on the polyline's length, where the point lies on it
-		/// within the tolerance.
+		/// within the tolerance eps (the name 125's restraint line handler passes it by).
 		/// </summary>
-		public static bool GetRelativePosition(IPolyLine3D polyline, IPoint3D point, ref double relativePosition, double tolerance)
+		public static bool GetRelativePosition(IPolyLine3D polyline, IPoint3D point, ref double relativePosition, double eps)
 		{
 			double total = GetLength(polyline);
 			double walked = 0.0;
@@ -443,7 +443,7 @@ namespace CI.Geometry3D
 			{
 				double length = GetLength(segment);
 				double param = 0.0;
-				if (IsPointOnSegment(segment, point, ref param, tolerance))
+				if (IsPointOnSegment(segment, point, ref param, eps))
 				{
 					relativePosition = total > 0.0 ? (walked + param * length) / total : 0.0;
 					return true;

@@ -12,10 +12,10 @@ namespace SyneLin.Common
             wsCallBack?.RaiseProgress(percent, message);
         }
 
-        /// <summary>Writes the status text into the plug-in's progress log.</summary>
+        /// <summary>Writes the status text into the plug-in's progress log: the same report.</summary>
         public static void UpdateLog(IWsCallback wsCallBack, double percent, string message)
         {
-            wsCallBack?.RaiseProgress(percent, message);
+            PluginMessages(wsCallBack, percent, message);
         }
     }
 }

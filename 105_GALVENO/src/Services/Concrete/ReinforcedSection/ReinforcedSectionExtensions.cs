@@ -9,7 +9,8 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 	public static class ReinforcedSectionExtensions
 	{
 		/// <summary>
-		/// The materials the section uses, each once: its cross-section components' materials, then
+		/// The materials the section uses, each once: its cross-section components' materials (a
+		/// two-way slab's concrete, which has no cross-section), then
 		/// the longitudinal bars', the stirrups' and looped bars', and the tendons'.
 		/// </summary>
 		public static IList<IMaterial> GetUsedReinfSectionMaterialList(this IReinforcedSection section)
@@ -34,6 +35,11 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 				{
 					Add(component?.Material);
 				}
+			}
+
+			if (section is IReinforcedSection2D slab)
+			{
+				Add(slab.Material);
 			}
 
 			if (section.LongReinf?.Groups != null)
