@@ -2,7 +2,6 @@ using GALVENO.UI;
 using GALVENO.UI.Results;
 using GALVENO.UI.Services.Concrete.Results;
 using CI.DataModel;
-using RenderingMode = PrideZa.SMemberStore.States.RenderingMode;
 
 namespace PrideZa.Store.Presentation
 {

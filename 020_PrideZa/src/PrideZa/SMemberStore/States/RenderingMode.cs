@@ -10,7 +10,6 @@ namespace PrideZa.SMemberStore.States
 		Solid = 0,
 		Transparent = 1,
 		Wireframe = 2,
-		Results = 3,
-		Surface = 4
+		Results = 3
 	}
 }
