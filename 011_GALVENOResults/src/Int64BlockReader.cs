@@ -33,6 +33,14 @@ namespace GALVENO.Results {
             return m_Fs.Name;
         }
 
+        /// <summary>
+        /// Reads as <see cref="Read"/> does (the name the DRD point reader calls it by).
+        /// </summary>
+        public int ReadToBuffer(Int64[] buffer, int offset, int bufferSize)
+        {
+            return Read(buffer, offset, bufferSize);
+        }
+
         public int Read(Int64[] buffer, int offset, int bufferSize)
         {
             // From here on, bufferSize is in bytes. The return value is this requested count, not

@@ -85,6 +85,11 @@ namespace AnalysisModel
 		/// </summary>
 		public string WorkingDirectory { get; private set; }
 
+		public string ElmCatalog
+		{
+			get { return ResultsPath; }
+		}
+
 		public string ResultsPath
 		{
 			get

@@ -33,6 +33,11 @@ namespace AnalysisModel
 		/// </summary>
 		string ResultsPath { get; }
 
+		/// <summary>
+		/// The folder of the elements' result files: the results folder.
+		/// </summary>
+		string ElmCatalog { get; }
+
 		/// <summary>The kind of analysis that the model is built for.</summary>
 		SolverAnalysisType SolverAnalysisType { get; set; }
 

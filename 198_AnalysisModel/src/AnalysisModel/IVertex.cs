@@ -11,5 +11,10 @@ namespace AnalysisModel
 		/// Gets the vertex's number; the same as its id.
 		/// </summary>
 		int ID { get; }
+
+		/// <summary>
+		/// Gets the vertex's id (<see cref="ID"/>).
+		/// </summary>
+		int GetId();
 	}
 }

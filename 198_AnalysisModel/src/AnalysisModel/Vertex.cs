@@ -16,5 +16,10 @@ namespace AnalysisModel
 		{
 			get { return Id; }
 		}
+
+		public int GetId()
+		{
+			return ID;
+		}
 	}
 }

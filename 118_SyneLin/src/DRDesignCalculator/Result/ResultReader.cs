@@ -43,6 +43,11 @@ namespace SyneLin.DRDesignCalculator.Result
 			return NumberIncrement;
 		}
 
+		protected int NumberOfIncrements
+		{
+			get { return NumberIncrement; }
+		}
+
 		/// <summary>
 		/// The folder of the analysis model's result files.
 		/// </summary>
@@ -76,6 +81,31 @@ namespace SyneLin.DRDesignCalculator.Result
 		protected static string ConstructTypeLinkedFilePath(string resultsPath, int storageType)
 		{
 			return Path.Combine(resultsPath ?? string.Empty, "index." + storageType.ToString(CultureInfo.InvariantCulture));
+		}
+
+		/// <summary>
+		/// The values file of a result kind (the count the solver names the file by) in the folder
+		/// of the model's element results.
+		/// </summary>
+		protected static string GetFileName(string elementCatalog, int valuesCount)
+		{
+			return CreateDataStorerFileName(elementCatalog, valuesCount);
+		}
+
+		/// <summary>
+		/// Opens an index file for reading.
+		/// </summary>
+		protected static bool Open(GALVENO.Results.Int64BlockReader reader, string fileName)
+		{
+			return reader.Open(fileName);
+		}
+
+		/// <summary>
+		/// Opens a values file, for writing or for reading.
+		/// </summary>
+		protected static bool Open(GALVENO.Results.FloatBlockFile file, string fileName, bool write)
+		{
+			return file.Open(fileName, write);
 		}
 
 		/// <summary>
