@@ -108,3 +108,7 @@ namespace SyneLin.StructModel.Loading.SyneLin
 namespace SyneLin.DataProvider.Results
 {
 }
+
+namespace SyneLin.Services.DataProvider.Results.Lib
+{
+}
