@@ -5,5 +5,10 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results.Ec2
 	/// </summary>
 	public class ResFatigueOneCombiEC2 : ResOneCombiBase
 	{
+		/// <summary>
+		/// The fatigue check that governs this combination (the one its check value comes from);
+		/// None until a calculation decides it.
+		/// </summary>
+		public FatigueMethod DecissionMethod { get; set; }
 	}
 }
