@@ -24,6 +24,11 @@ namespace SyneLin.Connections.Model
 
 		public IMaterial Material { get; set; }
 
+		/// <summary>
+		/// A part is in the analysis until its builder takes it out.
+		/// </summary>
+		public bool IsValidForAnalysis { get; set; } = true;
+
 		public override string ToString()
 		{
 			return Name ?? GetType().Name + OCSId;

@@ -23,5 +23,11 @@ namespace SyneLin.Connections.Model
     IMatrix44 LCS { get; }
 
     IMaterial Material { get; set; }
+
+    /// <summary>
+    /// Whether the part takes part in the analysis (the scene, the checks and the model checker
+    /// pass over a part that is not).
+    /// </summary>
+    bool IsValidForAnalysis { get; set; }
   }
 }
