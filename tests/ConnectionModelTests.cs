@@ -41,6 +41,7 @@ namespace Tests
 			public int OperationId { get; set; }
 			public IMatrix44 LCS => null;
 			public IMaterial Material { get; set; }
+			public bool IsValidForAnalysis { get; set; } = true;
 			public IList<IWeldable> ConnectedParts { get; } = new List<IWeldable>();
 			public WeldTypeCode WeldType { get; set; }
 			public double Size { get; set; }
