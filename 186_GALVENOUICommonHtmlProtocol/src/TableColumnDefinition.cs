@@ -21,6 +21,15 @@ namespace GALVENO.UI.Common.HtmlProtocol
             this.IsUlsHeaderHighlighted = IsUlsHeaderHighlighted;
         }
 
+        /// <summary>
+        /// A column whose header is a value looked up in a resource dictionary (its text, or none
+        /// where the dictionary has no such entry).
+        /// </summary>
+        public TableColumnDefinition(string bindingPath, object columnHeader1Name, IValueConverter converter, string explanation, bool writeExplanation)
+            : this(bindingPath, columnHeader1Name?.ToString(), converter, explanation, writeExplanation)
+        {
+        }
+
         public TableColumnDefinition(string propertyName, string displayName)
             : this(propertyName, displayName, null)
         {

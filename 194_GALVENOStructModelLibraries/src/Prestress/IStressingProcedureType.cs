@@ -7,5 +7,8 @@ namespace GALVENO.StructModel.Libraries.Prestress
 	{
 		/// <summary>Gets or sets the kind of the procedure.</summary>
 		ProcedureType ProcedureType { get; set; }
+
+		/// <summary>Gets or sets the kind of the procedure (the same as <see cref="ProcedureType"/>).</summary>
+		ProcedureType Type { get; set; }
 	}
 }

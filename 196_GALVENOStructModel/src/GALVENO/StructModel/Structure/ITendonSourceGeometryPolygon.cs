@@ -18,8 +18,8 @@ namespace GALVENO.StructModel.Structure
 		/// <summary>Gets or sets the reference geometry the polygon is laid along.</summary>
 		ITendonReferenceGeometry ReferenceGeometry { get; set; }
 
-		/// <summary>Adds a point to the polygon, in its place along the beam.</summary>
-		void AddPoint(ITendonSourceGeometryPolygonPoint point);
+		/// <summary>Adds a point to the polygon, in its place along the beam; tells whether it was added.</summary>
+		bool AddPoint(ITendonSourceGeometryPolygonPoint point);
 
 		/// <summary>Removes a point from the polygon; tells whether it was one of its points.</summary>
 		bool RemovePoint(ITendonSourceGeometryPolygonPoint point);
