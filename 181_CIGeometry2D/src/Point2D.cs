@@ -18,5 +18,8 @@ namespace CI.Geometry2D
 		public double X { get; set; }
 
 		public double Y { get; set; }
+
+		/// <summary>The same point as WPF's <see cref="System.Windows.Point"/> (a polygon's vertex).</summary>
+		public static implicit operator System.Windows.Point(Point2D point) => new System.Windows.Point(point.X, point.Y);
 	}
 }
