@@ -11,6 +11,8 @@ namespace GALVENO.UI.Presentation2D.Mesh
   using CI.GiCL2D;
   using static CI.GiCL2D.Path2D;
   using CI.SceneDrw2D;
+  using CI.GraphicModel.Strategy.RegionStrategy;
+  using static AnalysisModel.AnalysisModelNames;
   using static CI.SceneDrw2D.Scene2D;
 
   using Pen = CI.SceneDrw2D.Scene2D.Pen;

@@ -145,6 +145,18 @@ namespace AnalysisModel
 			public int P2 => element.NodeIds[1];
 
 			public int P3 => element.NodeIds[2];
+
+			public bool IsQuad4 => element.NodeIds.Count == 4;
+
+			public int ID => element.Id;
+
+			public int IdNode0 => element.NodeIds[0];
+
+			public int IdNode1 => element.NodeIds[1];
+
+			public int IdNode2 => element.NodeIds[2];
+
+			public int IdNode3 => element.NodeIds[3];
 		}
 	}
 }

@@ -855,6 +855,7 @@ namespace CI.SceneDrw2D
       top = Top,
       bottom = Bottom,
       Mid = Center | Middle,
+      CntrMid = Mid,
       VCenter = Middle,
       NoneCenter = Center,
       Default = Left | Bottom,

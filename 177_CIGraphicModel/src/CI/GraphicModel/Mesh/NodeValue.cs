@@ -3,17 +3,16 @@
 namespace CI.GraphicModel.Mesh
 {
   /// <summary>
-  /// The value of a result at one mesh node.
+  /// The value of a result at one mesh node; its <see cref="BaseValue.Ident"/> is the node's id.
   /// </summary>
-  public class NodeValue
+  public class NodeValue : BaseValue
   {
     public NodeValue(int id, double value)
+      : base(id, value)
     {
-      Id = id;
-      Value = value;
     }
 
-    public int Id { get; set; }
-    public double Value { get; set; }
+    /// <summary>The node's id (the value's <see cref="BaseValue.Ident"/>).</summary>
+    public int Id { get => Ident; set => Ident = value; }
   }
 }
