@@ -8,6 +8,7 @@ namespace GALVENO.UI.StructModel
 	using GALVENO.UI.Common;
 
 	using DataModel;
+	using CI.DataModel;
 
 	/// <summary>
 	/// Interaction logic for CombiListPresenter.xaml

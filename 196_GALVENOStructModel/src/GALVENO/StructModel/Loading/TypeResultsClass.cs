@@ -69,6 +69,9 @@ namespace GALVENO.StructModel.Loading
 		AccompanyingEffects,
 		Fatigue,
 
+		/// <summary>Ultimate limit state, seismic design situation.</summary>
+		ULSSeismic,
+
 		// The other names under which the callers read the same kinds.
 		RCULSPermanentAndTransient = ULS,
 		RCFatigue = ULSFatigueDesignSituation,
@@ -78,5 +81,9 @@ namespace GALVENO.StructModel.Loading
 		SLSFreq = SLSFrequent,
 		RCSLSQuasiPermanent = SLSQuasiPermanent,
 		SLSQuasi = SLSQuasiPermanent,
+		SLSQuaziPerm = SLSQuasiPermanent,
+		SLSCharact = SLSCharacteristic,
+		SLSFatigue = SLSFatique,
+		ULSAccidental = ULSAccidentalDesignSituation,
 	}
 }
