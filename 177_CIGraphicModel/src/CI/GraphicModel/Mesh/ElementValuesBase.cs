@@ -36,7 +36,15 @@ namespace CI.GraphicModel.Mesh
 
     public NodeValue GetValue(int index) => nodes[index];
 
-    public void SetValue(int index, double value) => At(index).Value = value;
+    /// <summary>The value at the element's node of that id (its <see cref="BaseValue.Ident"/>), as the
+    /// averaging of the nodes' values sets it; a node the element lacks is left alone.</summary>
+    public void SetValue(int ident, double value)
+    {
+      foreach (NodeValue node in nodes.Where(n => n.Ident == ident))
+      {
+        node.Value = value;
+      }
+    }
 
     public void SetValue(int index, NodeValue value)
     {
@@ -46,7 +54,7 @@ namespace CI.GraphicModel.Mesh
 
     public void SetVertexValue(int index, NodeValue value) => SetValue(index, value);
 
-    public void SetVertexValue(int index, double value) => SetValue(index, value);
+    public void SetVertexValue(int index, double value) => At(index).Value = value;
 
     private NodeValue At(int index)
     {
