@@ -9,6 +9,11 @@ using PropertyGrid.Atributes;
 using PropertyGrid.PredefinedValidators;
 using PropertyGrid.Validators;
 using SyneLin.GeometricItems;
+using SyneLin.MprlClient.ViewModel;
+using SyneLin.MprlModel;
+using SyneLin.MprlModel.StorageManager;
+using SyneLin.MprlModel.Tables;
+using SyneLin.MprlModel.Tables.Access.Xml;
 using Xunit;
 
 namespace Tests
@@ -178,6 +183,38 @@ namespace Tests
 
 			Assert.Equal(1, edits);
 			Assert.Single(polyline.Segments);
+		}
+
+		// The MPRL client's dialog lists the tables its filter lets through, narrows the chosen
+		// table's elements by the search text, and holds the element picked; opened on an element,
+		// it starts on that element's table with the element picked.
+		[Fact]
+		public void MprlClientFiltersTheElementListAndPicksOne()
+		{
+			Guid steel = Guid.NewGuid(), concrete = Guid.NewGuid();
+			MprlTable Table(Guid id, string name, SyneLin.WsLibCssService.MaterialType kind, params string[] elements)
+			{
+				var table = new MprlTable { UniqueId = id, Name = name, ContainerType = TableContainerType.Material, MaterialType = kind };
+				table.Headers.AddRange(elements.Select(e => new MprlElementHeader { Name = e, UniqueElementId = Guid.NewGuid(), DatabaseTableUniqueId = id }));
+				return table;
+			}
+			var storage = new XamlStorage();
+			storage.StorageData.Tables.Add(Table(concrete, "EN 1992", SyneLin.WsLibCssService.MaterialType.Concrete, "C25/30", "C30/37"));
+			storage.StorageData.Tables.Add(Table(steel, "EN 1993", SyneLin.WsLibCssService.MaterialType.Steel, "S235", "S355", "S355 N"));
+			var filter = new MprlFilter { ContainerType = TableContainerType.Material, MaterialFilter = SyneLin.WsLibCssService.MaterialType.Steel };
+
+			var dialog = new MainVM(storage, filter, null);
+			Assert.Equal("EN 1993", Assert.Single(dialog.Tables).TableName);
+			Assert.Equal(3, dialog.Elements.Count);
+			Assert.Null(dialog.SelectedElementHeader);
+
+			dialog.SearchText = "s355 n";
+			dialog.SelectedElementHeader = Assert.Single(dialog.Elements);
+			Assert.Equal("S355 N", dialog.SelectedElementHeader.Name);
+
+			var reopened = new MainVM(storage, filter, dialog.SelectedElementHeader);
+			Assert.Equal(steel, reopened.SelectedTable.TableUniqueID);
+			Assert.Same(dialog.SelectedElementHeader, reopened.SelectedElementHeader);
 		}
 	}
 }
