@@ -215,6 +215,10 @@ namespace Tests
 			var reopened = new MainVM(storage, filter, dialog.SelectedElementHeader);
 			Assert.Equal(steel, reopened.SelectedTable.TableUniqueID);
 			Assert.Same(dialog.SelectedElementHeader, reopened.SelectedElementHeader);
+
+			// A search that hides the picked element unpicks it, so OK can't confirm an element not shown.
+			reopened.SearchText = "235";
+			Assert.Null(reopened.SelectedElementHeader);
 		}
 	}
 }
