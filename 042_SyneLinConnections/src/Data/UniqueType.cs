@@ -10,8 +10,6 @@ namespace SyneLin.Connections.Data
         TimberConnectingPlate,
         TopOfSteel,
         TopOfSteelCleat,
-        CleatOrdinary,
-        None,
-        Nonunique
+        CleatOrdinary
     }
 }
