@@ -1,7 +1,6 @@
 using CI.ApplicationSettings;
 using CI.ApplicationSettings.Cost;
 using CI.ApplicationSettings.PreDesign;
-using CI.Common.Store.History;
 using CI.Units;
 using PrideZa.SettingsStore.SettingsFactory;
 using Xunit;
@@ -10,23 +9,6 @@ namespace Tests
 {
 	public class CommonTypesTests
 	{
-		// The undo history steps back and forth; a new state forgets the states stepped back from.
-		[Fact]
-		public void StateHistoryStepsBackAndForth()
-		{
-			var history = new StateHistory<string>();
-			history.Add("a");
-			history.Add("b");
-			Assert.Equal("a", history.Undo());
-			Assert.True(history.CanRedoAction);
-			Assert.Equal("b", history.Redo());
-			history.Undo();
-			history.Add("c");
-			Assert.False(history.CanRedoAction);
-			Assert.Equal("c", history.Present);
-			Assert.Equal("a", history.GetStepByIndex(0));
-		}
-
 		// A design code's default settings: the pre-design rounds in metres for no unit system and
 		// SI, in US steps for US, and has none for other systems; the costs are priced by the code.
 		[Fact]

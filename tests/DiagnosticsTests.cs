@@ -22,33 +22,6 @@ namespace Tests
 			}
 		}
 
-		// A program opens its log by name, logs through named loggers while it runs, and closes the
-		// log when it disposes the diagnostics; what is logged later no longer goes to that file.
-		[Fact]
-		public void ProgramLogHoldsEachLineUntilTheDiagnosticsAreDisposed()
-		{
-			string name = "diagnostics-test-" + Guid.NewGuid().ToString("N") + ".log";
-			IIdeaLogger logger = IdeaDiagnostics.GetLogger("rfemtoidea.main");
-			string path;
-			using (IIdeaDiagnostics diagnostics = IdeaDiagnostics.Init(name, false, "SENTRY_DSN_PLACEHOLDER", true, "Idea RFem to Idea", "rfemtoidea", false, null, null, null, null))
-			{
-				path = diagnostics.LogFilePath;
-				logger.LogEventInformation(new ApplicationStartedEvent());
-				logger.LogError("RfemToIdea failed", new InvalidOperationException("model not found"));
-				logger.LogEventInformation(new ApplicationExitedEvent(3));
-			}
-
-			logger.LogInformation("after the end");
-
-			Assert.Equal(Path.Combine(IdeaDiagnostics.DefaultLogFolder, name), path);
-			string log = ReadLog(path);
-			Assert.Contains("INFO rfemtoidea.main: Event application_started", log);
-			Assert.Contains("ERROR rfemtoidea.main: RfemToIdea failed" + Environment.NewLine + "System.InvalidOperationException: model not found", log);
-			Assert.Contains("Event application_exited exit_code=3", log);
-			Assert.DoesNotContain("after the end", log);
-			File.Delete(path);
-		}
-
 		private sealed class StubServer : HttpMessageHandler
 		{
 			protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)

@@ -13,22 +13,12 @@ namespace Tests
 		}
 
 		// The area a load spreads to: the loaded area times the root of the distribution area's ratio
-		// to it (sqrt(0.16 / 0.04) = 2), less the opening.
+		// to it (sqrt(0.16 / 0.04) = 2), less the opening; the factor is capped at 3 (sqrt(1.0 / 0.04) = 5).
 		[Fact]
-		public void AdvancedAreaGrowsWithTheDistributionArea()
+		public void AdvancedAreaGrowsWithTheDistributionAreaUpToThreeTimes()
 		{
-			var area = new PartiallyLoadedArea3D(0.04, 0.16, 0.01, Rectangle(0.2, 0.2), Rectangle(0.4, 0.4));
-
-			Assert.Equal(0.07, area.GetAdvancedArea(), 12);
-		}
-
-		// The spread is capped at three times the loaded area (sqrt(1.0 / 0.04) = 5 gives 3).
-		[Fact]
-		public void AdvancedAreaIsCappedAtThreeTimesTheLoadedArea()
-		{
-			var area = new PartiallyLoadedArea3D(0.04, 1.0, 0.01, Rectangle(0.2, 0.2), Rectangle(1, 1));
-
-			Assert.Equal(0.11, area.GetAdvancedArea(), 12);
+			Assert.Equal(0.07, new PartiallyLoadedArea3D(0.04, 0.16, 0.01, Rectangle(0.2, 0.2), Rectangle(0.4, 0.4)).GetAdvancedArea(), 12);
+			Assert.Equal(0.11, new PartiallyLoadedArea3D(0.04, 1.0, 0.01, Rectangle(0.2, 0.2), Rectangle(1, 1)).GetAdvancedArea(), 12);
 		}
 
 		// The distribution area must be similar to the loaded one: both sides in the same ratio.

@@ -39,8 +39,9 @@ namespace Tests
 		{
 			var diagram = PrestressingDiagram.CreatePrestressingDiagram(new Polygon2D(new[] { new Point(0, 0), new Point(0, 1500), new Point(0.035, 1700) }), new Point(0, 1400));
 
+			// The refusal is the diagram's own plain Exception, with its text-table entry as the message.
 			var error = Assert.Throws<Exception>(() => diagram.YieldPointTension);
-			Assert.Equal("#58", error.Message);
+			Assert.Equal(CI.Geometry3D.TecnomImport.TextProvider.GetItems(58), error.Message);
 		}
 	}
 }

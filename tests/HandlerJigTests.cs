@@ -130,7 +130,8 @@ namespace Tests
 			Assert.Equal(0.0, point.Y, 9);
 		}
 
-		// Grid spacings typed with a repeat, or as coordinates from the origin.
+		// Grid spacings typed with a repeat, or as coordinates from the origin, as the grid handlers
+		// read them (GridHandlerBase.GetSpacing; a handler can't be made on Mono: its snap jig holds WPF colours).
 		[Fact]
 		public void GridSpacingsAreReadFromRepeatsAndCoordinates()
 		{

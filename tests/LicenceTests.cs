@@ -42,12 +42,12 @@ namespace Tests
 		}
 
 		// 161's licence loader reads the licensing library's folder and file names from its text
-		// table, which is not in the tree (each entry gives its key): no library is found, so no
-		// licence call goes through.
+		// table, which is not in the tree (each entry gives its key): the loader's Assembly.LoadFrom
+		// finds no library file under those names, so no licence call goes through.
 		[Fact]
 		public void LicenceLoaderFindsNoLibraryWithoutItsTable()
 		{
-			Assert.ThrowsAny<Exception>(() => App.Licensing.AssemblyInvoker.InvokeNoArgs());
+			Assert.Throws<System.IO.FileNotFoundException>(() => App.Licensing.AssemblyInvoker.InvokeNoArgs());
 		}
 
 		private class TestUser : IIdeaCurrentUserInformationGetter
