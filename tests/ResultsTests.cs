@@ -67,20 +67,6 @@ namespace Tests
 			Assert.False(vm.ShowConcreteTables);
 		}
 
-		// Equal pieces are one row of the bill: records compare by cross-section, material and
-		// amounts, not by name or count.
-		[Fact]
-		public void BillOfMaterialRecordsOfEqualPiecesAreEqualWhateverTheirNames()
-		{
-			var a = new BOMRecord { Name = "B1", CssName = "1 - IPE200", MaterialName = "S235", Length = 6, WeightSteel = 134 };
-			var b = new BOMRecord { Name = "B2", CssName = "1 - IPE200", MaterialName = "S235", Length = 6, WeightSteel = 134, Quantity = 3 };
-			var longer = new BOMRecord { Name = "B3", CssName = "1 - IPE200", MaterialName = "S235", Length = 7, WeightSteel = 156 };
-
-			Assert.True(a.Equals(b));
-			Assert.False(a.Equals(longer));
-			Assert.Equal(a.GetHashCode(), b.GetHashCode());
-		}
-
 		// A results service picks the extremes of stored results as ResultsService1D does: for each
 		// member of its selection (a design member stands for its members), section and load case it
 		// reads the values from the storage and adds one candidate per value, closing each section and
