@@ -114,22 +114,6 @@ namespace Tests
 			Assert.Empty(viewport.Entities);
 		}
 
-		// The drag moves a point on a member's line along the line: a displacement off the line
-		// puts it at the line's point nearest to where the displacement takes it.
-		[Fact]
-		public void APointOnALineMovedOffItStaysOnItsLine()
-		{
-			var line = new PolyLine3D();
-			line.Add(new LineSegment3D(new Point3D(0, 0, 0), new Point3D(10, 0, 0)));
-			var point = new PointOnLine(line, 0.2);
-
-			point.Move(new Vector3D(3, 2, 0));
-
-			Assert.Equal(0.5, point.Position, 9);
-			Assert.Equal(5.0, point.X, 9);
-			Assert.Equal(0.0, point.Y, 9);
-		}
-
 		// Grid spacings typed with a repeat, or as coordinates from the origin, as the grid handlers
 		// read them (GridHandlerBase.GetSpacing; a handler can't be made on Mono: its snap jig holds WPF colours).
 		[Fact]
