@@ -24,5 +24,18 @@ namespace PrideZa.SettingsUI.Views.HierarchicalItems
         /// Get and set IsShifted property - shifted header, headers with no unitcontrol 
         /// </summary>
         public bool IsShifted { get; set; }
+
+        /// <summary>
+        /// Create new panel, saying whether its row shows the remove button (the cost tree's headers don't)
+        /// </summary>
+        public HeaderWithUnit(string title, object content, bool showRemoveButton, bool isShifted = false) : this(title, content, isShifted)
+        {
+            ShowRemoveButton = showRemoveButton;
+        }
+
+        /// <summary>
+        /// Get and set ShowRemoveButton property - whether the header's row shows the remove button
+        /// </summary>
+        public bool ShowRemoveButton { get; set; } = true;
     }
 }
