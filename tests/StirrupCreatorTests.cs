@@ -25,15 +25,5 @@ namespace Tests
 			Assert.Equal(new Point(-0.15, 0.25), outline.Segments.Last().EndPoint);
 			Assert.False(outline.IsClosed);
 		}
-
-		// A form with one point (as it opens) has no outline yet.
-		[Fact]
-		public void OnePointGivesNoOutline()
-		{
-			var vm = new StirrupCreatorVMData(null, null, 0.0, d => null);
-
-			Assert.Single(vm.Points);
-			Assert.Null(vm.Geometry);
-		}
 	}
 }

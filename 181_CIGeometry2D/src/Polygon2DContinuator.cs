@@ -8,12 +8,13 @@ namespace CI.Geometry2D
 	{
 		/// <summary>
 		/// The polyline through the polygon's points in their order, open as given (callers close it
-		/// where they need an outline). A polygon of fewer than two points gives no polyline.
+		/// where they need an outline). A polygon of fewer than two points gives a polyline with no
+		/// segments, and false.
 		/// </summary>
 		public static bool CreatePolyLine2D(IPolygon2D polygon, out IPolyLine2D polyline)
 		{
-			polyline = polygon != null && polygon.Count > 1 ? new PolyLine2D(polygon) : null;
-			return polyline != null;
+			polyline = polygon != null ? new PolyLine2D(polygon) : null;
+			return polygon != null && polygon.Count > 1;
 		}
 	}
 }

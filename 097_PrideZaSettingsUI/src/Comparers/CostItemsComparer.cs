@@ -46,7 +46,7 @@ namespace PrideZa.SettingsUI.Comparers
 
 		private static double? Size(CostItem item)
 		{
-			if (double.TryParse(item.Title, NumberStyles.Float, CultureInfo.InvariantCulture, out double size))
+			if (double.TryParse(item.Title, NumberStyles.Float, CultureInfo.CurrentCulture, out double size) || double.TryParse(item.Title, NumberStyles.Float, CultureInfo.InvariantCulture, out size))
 			{
 				return size;
 			}

@@ -20,6 +20,7 @@ namespace PrideZa.SettingsUI.Views
             // through this dialog.
             var viewModel = new ThicknessDialogViewModel(title, codeType, PreferredRounding.PreferredRounding1);
             DataContext = viewModel;
+            PART_TbEditText.SetBinding(TextBox.TextProperty, nameof(ThicknessDialogViewModel.Size));
         }
 
         private void OK_Click(object sender, RoutedEventArgs e)

@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using GALVENO.Results;
 using AnalysisModel;
+using MemberResultDeformation = SyneLin.DRDesignCalculator.Result.ResultDeformationNode;
 
 namespace SyneLin.DRDesignCalculator.Result
 {
