@@ -24,5 +24,23 @@ namespace GALVENO.Services.MemberData.Concrete
 		{
 			return index >= 0 && index < TimeAxisList.Count ? TimeAxisList[index] : null;
 		}
+
+		/// <summary>Gets the beam data of the spans (none in a member data of no code).</summary>
+		protected virtual System.Collections.IList BeamItems
+		{
+			get { return null; }
+		}
+
+		public object GetBeamData(int spanIndex, bool copy)
+		{
+			var beams = BeamItems;
+			if (beams == null || spanIndex < 0 || spanIndex >= beams.Count)
+			{
+				return null;
+			}
+
+			var beam = beams[spanIndex];
+			return copy && beam is ICloneable cloneable ? cloneable.Clone() : beam;
+		}
 	}
 }

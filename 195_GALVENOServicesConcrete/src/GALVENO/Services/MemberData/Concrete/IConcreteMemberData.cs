@@ -24,5 +24,11 @@ namespace GALVENO.Services.MemberData.Concrete
 
 		/// <summary>Gets the time axis at the index, or null where there is none.</summary>
 		ITimeAxis GetTimeAxis(int index);
+
+		/// <summary>
+		/// Gets the beam data of the span at the index (a copy of it where <paramref name="copy"/> is set),
+		/// or null where the member has no such span.
+		/// </summary>
+		object GetBeamData(int spanIndex, bool copy);
 	}
 }

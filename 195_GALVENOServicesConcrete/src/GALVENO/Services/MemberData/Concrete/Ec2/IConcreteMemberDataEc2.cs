@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using GALVENO.Services.Concrete.Ec2;
+
 namespace GALVENO.Services.MemberData.Concrete.Ec2
 {
 	/// <summary>
@@ -5,5 +8,7 @@ namespace GALVENO.Services.MemberData.Concrete.Ec2
 	/// </summary>
 	public interface IConcreteMemberDataEc2 : IConcreteMemberData
 	{
+		/// <summary>Gets the beam data of the member's spans, one a span.</summary>
+		IList<IBeamDataEc2> BeamDataList { get; }
 	}
 }

@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using GALVENO.Services.Concrete.SIA;
+
 namespace GALVENO.Services.MemberData.Concrete.SIA
 {
 	/// <summary>
@@ -5,5 +8,7 @@ namespace GALVENO.Services.MemberData.Concrete.SIA
 	/// </summary>
 	public interface IConcreteMemberDataSIA : IConcreteMemberData
 	{
+		/// <summary>Gets the beam data of the member's spans, one a span.</summary>
+		IList<IBeamDataSIA> BeamDataList { get; }
 	}
 }

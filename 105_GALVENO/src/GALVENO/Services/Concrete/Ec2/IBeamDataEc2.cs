@@ -1,0 +1,27 @@
+using System;
+using GALVENO.Services.MemberData.Concrete;
+
+namespace GALVENO.Services.Concrete.Ec2
+{
+	/// <summary>
+	/// The beam data of one span of a concrete member checked to EN 1992-1-1: its clear span and its
+	/// supports at both ends.
+	/// </summary>
+	public interface IBeamDataEc2 : ICloneable
+	{
+		/// <summary>Gets or sets the clear span between the faces of the supports (m).</summary>
+		double Ln { get; set; }
+
+		/// <summary>Gets or sets how the span is supported at its left end.</summary>
+		TypeOfSupportConditions TypeOfSupportLeft { get; set; }
+
+		/// <summary>Gets or sets how the span is supported at its right end.</summary>
+		TypeOfSupportConditions TypeOfSupportRight { get; set; }
+
+		/// <summary>Gets or sets the width of the left support (m).</summary>
+		double WidthOfSupportLeft { get; set; }
+
+		/// <summary>Gets or sets the width of the right support (m).</summary>
+		double WidthOfSupportRight { get; set; }
+	}
+}
