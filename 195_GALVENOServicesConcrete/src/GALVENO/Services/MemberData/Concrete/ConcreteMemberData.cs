@@ -31,6 +31,18 @@ namespace GALVENO.Services.MemberData.Concrete
 			get { return null; }
 		}
 
+		/// <summary>Gets the column data of the spans (none in a member data of no code).</summary>
+		protected virtual System.Collections.IList ColumnItems
+		{
+			get { return null; }
+		}
+
+		public IColumnData GetColumnData(int spanIndex)
+		{
+			var columns = ColumnItems;
+			return columns != null && spanIndex >= 0 && spanIndex < columns.Count ? columns[spanIndex] as IColumnData : null;
+		}
+
 		public object GetBeamData(int spanIndex, bool copy)
 		{
 			var beams = BeamItems;

@@ -30,5 +30,8 @@ namespace GALVENO.Services.MemberData.Concrete
 		/// or null where the member has no such span.
 		/// </summary>
 		object GetBeamData(int spanIndex, bool copy);
+
+		/// <summary>Gets the column data of the span at the index, or null where the member has no such span.</summary>
+		IColumnData GetColumnData(int spanIndex);
 	}
 }

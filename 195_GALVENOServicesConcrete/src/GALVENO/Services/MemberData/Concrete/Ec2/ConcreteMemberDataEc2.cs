@@ -12,6 +12,13 @@ namespace GALVENO.Services.MemberData.Concrete.Ec2
 	{
 		private readonly List<IBeamDataEc2> beamDataList = new List<IBeamDataEc2>();
 
+		private readonly List<IColumnDataEc2> columnDataList = new List<IColumnDataEc2>();
+
+		public IList<IColumnDataEc2> ColumnDataList
+		{
+			get { return columnDataList; }
+		}
+
 		public IList<IBeamDataEc2> BeamDataList
 		{
 			get { return beamDataList; }
@@ -20,6 +27,11 @@ namespace GALVENO.Services.MemberData.Concrete.Ec2
 		protected override System.Collections.IList BeamItems
 		{
 			get { return beamDataList; }
+		}
+
+		protected override System.Collections.IList ColumnItems
+		{
+			get { return columnDataList; }
 		}
 	}
 }

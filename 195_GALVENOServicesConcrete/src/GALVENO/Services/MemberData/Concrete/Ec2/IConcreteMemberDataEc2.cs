@@ -10,5 +10,8 @@ namespace GALVENO.Services.MemberData.Concrete.Ec2
 	{
 		/// <summary>Gets the beam data of the member's spans, one a span.</summary>
 		IList<IBeamDataEc2> BeamDataList { get; }
+
+		/// <summary>Gets the column data of the member's spans, one a span.</summary>
+		IList<IColumnDataEc2> ColumnDataList { get; }
 	}
 }

@@ -12,6 +12,13 @@ namespace GALVENO.Services.MemberData.Concrete.SIA
 	{
 		private readonly List<IBeamDataSIA> beamDataList = new List<IBeamDataSIA>();
 
+		private readonly List<IColumnDataSIA> columnDataList = new List<IColumnDataSIA>();
+
+		public IList<IColumnDataSIA> ColumnDataList
+		{
+			get { return columnDataList; }
+		}
+
 		public IList<IBeamDataSIA> BeamDataList
 		{
 			get { return beamDataList; }
@@ -20,6 +27,11 @@ namespace GALVENO.Services.MemberData.Concrete.SIA
 		protected override System.Collections.IList BeamItems
 		{
 			get { return beamDataList; }
+		}
+
+		protected override System.Collections.IList ColumnItems
+		{
+			get { return columnDataList; }
 		}
 	}
 }

@@ -10,5 +10,8 @@ namespace GALVENO.Services.MemberData.Concrete.SIA
 	{
 		/// <summary>Gets the beam data of the member's spans, one a span.</summary>
 		IList<IBeamDataSIA> BeamDataList { get; }
+
+		/// <summary>Gets the column data of the member's spans, one a span.</summary>
+		IList<IColumnDataSIA> ColumnDataList { get; }
 	}
 }

@@ -1,0 +1,42 @@
+using System;
+using CI.DataModel;
+
+namespace GALVENO.Services.MemberData.Concrete
+{
+	/// <summary>
+	/// The column data of one span of a concrete member: how its effective length is given and the
+	/// buckling lengths from the FE model (NaN where there are none).
+	/// </summary>
+	[Serializable]
+	public class ColumnData : PersistentBase, IColumnData
+	{
+		private bool femLenghtFromFlexibleSupport;
+		private InputValue effectiveLength = InputValue.Calculated;
+		private double feml0Y = double.NaN;
+		private double feml0Z = double.NaN;
+
+		public bool FEMLenghtFromFlexibleSupport
+		{
+			get { return femLenghtFromFlexibleSupport; }
+			set { femLenghtFromFlexibleSupport = value; NotifyPropertyChanged(nameof(FEMLenghtFromFlexibleSupport)); }
+		}
+
+		public InputValue EffectiveLength
+		{
+			get { return effectiveLength; }
+			set { effectiveLength = value; NotifyPropertyChanged(nameof(EffectiveLength)); }
+		}
+
+		public double FEML0Y
+		{
+			get { return feml0Y; }
+			set { feml0Y = value; NotifyPropertyChanged(nameof(FEML0Y)); }
+		}
+
+		public double FEML0Z
+		{
+			get { return feml0Z; }
+			set { feml0Z = value; NotifyPropertyChanged(nameof(FEML0Z)); }
+		}
+	}
+}
