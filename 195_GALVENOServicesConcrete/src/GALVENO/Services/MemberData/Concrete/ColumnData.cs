@@ -14,6 +14,10 @@ namespace GALVENO.Services.MemberData.Concrete
 		private InputValue effectiveLength = InputValue.Calculated;
 		private double feml0Y = double.NaN;
 		private double feml0Z = double.NaN;
+		private SupportType supportTopY = SupportType.Hinge;
+		private SupportType supportTopZ = SupportType.Hinge;
+		private SupportType supportBottomY = SupportType.Hinge;
+		private SupportType supportBottomZ = SupportType.Hinge;
 
 		public bool FEMLenghtFromFlexibleSupport
 		{
@@ -37,6 +41,34 @@ namespace GALVENO.Services.MemberData.Concrete
 		{
 			get { return feml0Z; }
 			set { feml0Z = value; NotifyPropertyChanged(nameof(FEML0Z)); }
+		}
+
+		/// <summary>Gets or sets how the top of the column is held in y.</summary>
+		public SupportType SupportTopY
+		{
+			get { return supportTopY; }
+			set { supportTopY = value; NotifyPropertyChanged(nameof(SupportTopY)); }
+		}
+
+		/// <summary>Gets or sets how the top of the column is held in z.</summary>
+		public SupportType SupportTopZ
+		{
+			get { return supportTopZ; }
+			set { supportTopZ = value; NotifyPropertyChanged(nameof(SupportTopZ)); }
+		}
+
+		/// <summary>Gets or sets how the bottom of the column is held in y.</summary>
+		public SupportType SupportBottomY
+		{
+			get { return supportBottomY; }
+			set { supportBottomY = value; NotifyPropertyChanged(nameof(SupportBottomY)); }
+		}
+
+		/// <summary>Gets or sets how the bottom of the column is held in z.</summary>
+		public SupportType SupportBottomZ
+		{
+			get { return supportBottomZ; }
+			set { supportBottomZ = value; NotifyPropertyChanged(nameof(SupportBottomZ)); }
 		}
 	}
 }
