@@ -24,5 +24,35 @@ namespace GALVENO.Services.MemberData.Concrete
 		{
 			return index >= 0 && index < TimeAxisList.Count ? TimeAxisList[index] : null;
 		}
+
+		/// <summary>Gets the beam data of the spans (none in a member data of no code).</summary>
+		protected virtual System.Collections.IList BeamItems
+		{
+			get { return null; }
+		}
+
+		/// <summary>Gets the column data of the spans (none in a member data of no code).</summary>
+		protected virtual System.Collections.IList ColumnItems
+		{
+			get { return null; }
+		}
+
+		public IColumnData GetColumnData(int spanIndex)
+		{
+			var columns = ColumnItems;
+			return columns != null && spanIndex >= 0 && spanIndex < columns.Count ? columns[spanIndex] as IColumnData : null;
+		}
+
+		public object GetBeamData(int spanIndex, bool copy)
+		{
+			var beams = BeamItems;
+			if (beams == null || spanIndex < 0 || spanIndex >= beams.Count)
+			{
+				return null;
+			}
+
+			var beam = beams[spanIndex];
+			return copy && beam is ICloneable cloneable ? cloneable.Clone() : beam;
+		}
 	}
 }
