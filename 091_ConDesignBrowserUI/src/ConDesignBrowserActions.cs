@@ -17,7 +17,7 @@ namespace ConDesignBrowserUI
 	/// </summary>
 	public static class ConDesignBrowserActions
 	{
-		static readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("con.browser.managerdlg", LoggerCreationOptions.Default);
+		static readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("con.browser.managerdlg", LoggerCreationOptions.Shared);
 
 		/// <summary>
 		/// Opens the browser modelessly; the chosen design is applied only once the window has

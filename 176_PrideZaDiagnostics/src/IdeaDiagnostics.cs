@@ -23,6 +23,7 @@ namespace PrideZa.Diagnostics
 
         private static readonly object SyncRoot = new object();
         private static readonly Dictionary<string, string> GlobalScopeTags = new Dictionary<string, string>();
+        private static readonly Dictionary<string, IIdeaLogger> SharedLoggers = new Dictionary<string, IIdeaLogger>();
         private static IdeaDiagnostics current;
         private static int uniqueNameCount;
 
@@ -99,6 +100,23 @@ namespace PrideZa.Diagnostics
             if (options == LoggerCreationOptions.EnsureUniqueName)
             {
                 name += "#" + Interlocked.Increment(ref uniqueNameCount).ToString(CultureInfo.InvariantCulture);
+            }
+            else if (options == LoggerCreationOptions.Shared)
+            {
+                lock (SyncRoot)
+                {
+                    if (!SharedLoggers.TryGetValue(name ?? string.Empty, out IIdeaLogger shared))
+                    {
+                        shared = new IdeaLogger(name);
+                        SharedLoggers[name ?? string.Empty] = shared;
+                    }
+
+                    return shared;
+                }
+            }
+            else if (options == LoggerCreationOptions.ChangeIdeaContext)
+            {
+                SetGlobalScopeTag("context", name);
             }
 
             return new IdeaLogger(name);

@@ -13,5 +13,22 @@ namespace PrideZa.Diagnostics
         /// under one name (two HTTP clients, say) can be told apart.
         /// </summary>
         EnsureUniqueName = 2,
+
+        /// <summary>
+        /// A logger of its own under a name that other loggers share (091's manager dialog view
+        /// model beside its dialog): the same as <see cref="EnsureUniqueName"/>.
+        /// </summary>
+        CreateDistinctLogger = EnsureUniqueName,
+
+        /// <summary>
+        /// Loggers asked for under one name are one logger: the first is handed out again.
+        /// </summary>
+        Shared = 3,
+
+        /// <summary>
+        /// Asking for the logger marks in the log that the work moved to the part it names: the
+        /// global scope tag "context" becomes the logger's name.
+        /// </summary>
+        ChangeIdeaContext = 4,
     }
 }

@@ -11,7 +11,7 @@ namespace ConDesignBrowserUI.View
     /// </summary>
     public partial class ConDesignBrowserDlg
     {
-        static readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("con.browser.proposedlg", LoggerCreationOptions.Default);
+        static readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("con.browser.proposedlg", LoggerCreationOptions.Shared);
 
         /// <summary>
         /// Constructor

@@ -12,7 +12,7 @@ namespace ConDesignBrowserUI.View
     /// </summary>
     public partial class ManagerDlg
     {
-        static readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("con.browser.managerdlg", LoggerCreationOptions.Default);
+        static readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("con.browser.managerdlg", LoggerCreationOptions.Shared);
 
         /// <summary>
         /// Constructor

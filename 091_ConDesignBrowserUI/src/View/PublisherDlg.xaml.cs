@@ -8,7 +8,7 @@ namespace ConDesignBrowserUI.View
     /// </summary>
     public partial class PublisherDlg
     {
-        static readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("con.browser.publisherdlg", LoggerCreationOptions.Default);
+        static readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("con.browser.publisherdlg", LoggerCreationOptions.Shared);
 
         /// <summary>
         /// Constructor

@@ -21,7 +21,7 @@ namespace ConDesignBrowserUI.ViewModel
 	{
 		#region Static fields
 
-		private static readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("condesignproposer.ui", LoggerCreationOptions.Default);
+		private static readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("condesignproposer.ui", LoggerCreationOptions.ChangeIdeaContext);
 
 		#endregion
 

@@ -20,7 +20,7 @@ namespace ConDesignBrowserUI.ViewModel
 {
     public class ManagerDlgVM : NotifyPropertyChangedImpl
     {
-        private static readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("con.browser.managerdlg", LoggerCreationOptions.Default);
+        private static readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("con.browser.managerdlg", LoggerCreationOptions.CreateDistinctLogger);
 
         /// <summary>
         /// Helper for Repository access 
