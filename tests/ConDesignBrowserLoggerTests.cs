@@ -53,5 +53,20 @@ namespace Tests
 			Assert.Same(dialog, actions);
 			Assert.Matches(@"^con\.browser\.managerdlg#\d+$", viewModel.Name);
 		}
+	
+		// The web browser's callback object asks for a disabled logger: making it leaves nothing
+		// in the program's log.
+		[Fact]
+		public void WebBrowserCallbackObjectLogsNothing()
+		{
+			string path = Path.Combine(Path.GetTempPath(), "callback-log-" + Guid.NewGuid().ToString("N") + ".log");
+			using (IdeaDiagnostics.Init(path))
+			{
+				new PrideZa.WebBrowser.Html.CallbackObjectForJs(null, path + ".docx");
+			}
+
+			Assert.DoesNotContain("CallbackObjectForJs", ReadLog(path));
+			File.Delete(path);
+		}
 	}
 }

@@ -19,7 +19,7 @@ namespace PrideZa.WebBrowser.Html
 {
 	public class CallbackObjectForJs
 	{
-		private readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("webbrowser.callbackobjectforjs", LoggerCreationOptions.Default);
+		private readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("webbrowser.callbackobjectforjs", LoggerCreationOptions.Disabled);
 
 		private static ChromiumWebBrowser browser = null;
 		private static string outputPath = null;

@@ -118,6 +118,10 @@ namespace PrideZa.Diagnostics
             {
                 SetGlobalScopeTag("context", name);
             }
+            else if (options == LoggerCreationOptions.Disabled)
+            {
+                return new IdeaLogger(name, false);
+            }
 
             return new IdeaLogger(name);
         }

@@ -10,16 +10,28 @@ namespace PrideZa.Diagnostics
     /// </summary>
     public class IdeaLogger : IIdeaLogger
     {
+        private readonly bool enabled = true;
+
         public IdeaLogger(string name)
         {
             Name = name ?? string.Empty;
         }
 
+        /// <summary>
+        /// A logger that writes nothing, where <paramref name="enabled"/> is false
+        /// (<see cref="LoggerCreationOptions.Disabled"/>).
+        /// </summary>
+        internal IdeaLogger(string name, bool enabled)
+            : this(name)
+        {
+            this.enabled = enabled;
+        }
+
         public string Name { get; }
 
-        public bool IsDebugEnabled => true;
+        public bool IsDebugEnabled => enabled;
 
-        public bool IsTraceEnabled => true;
+        public bool IsTraceEnabled => enabled;
 
         public void LogTrace(string message, params object[] args) => Write("TRACE", message, args);
 
@@ -31,7 +43,7 @@ namespace PrideZa.Diagnostics
 
         public void LogError(string message, params object[] args) => Write("ERROR", message, args);
 
-        public void LogError(Exception exception) => IdeaDiagnostics.Write("ERROR", Name, exception?.Message, exception);
+        public void LogError(Exception exception) => Emit("ERROR", exception?.Message, exception);
 
         public void LogCritical(string message, params object[] args) => Write("FATAL", message, args);
 
@@ -43,10 +55,10 @@ namespace PrideZa.Diagnostics
                 message += $" (screen {screenName}{(string.IsNullOrEmpty(screenClass) ? string.Empty : ", " + screenClass)})";
             }
 
-            IdeaDiagnostics.Write("INFO", Name, message, null);
+            Emit("INFO", message, null);
         }
 
-        public void LogScreenViewInformation(string screenName) => IdeaDiagnostics.Write("INFO", Name, "Screen view " + screenName, null);
+        public void LogScreenViewInformation(string screenName) => Emit("INFO", "Screen view " + screenName, null);
 
         public IDisposable StartMethod(string methodName)
         {
@@ -64,7 +76,15 @@ namespace PrideZa.Diagnostics
                 message = Regex.Replace(message, @"\{[^{}]+\}", m => next < values.Length ? Convert.ToString(values[next++]) : m.Value);
             }
 
-            IdeaDiagnostics.Write(level, Name, message, ex);
+            Emit(level, message, ex);
+        }
+
+        private void Emit(string level, string message, Exception ex)
+        {
+            if (enabled)
+            {
+                IdeaDiagnostics.Write(level, Name, message, ex);
+            }
         }
 
         private sealed class MethodScope : IDisposable

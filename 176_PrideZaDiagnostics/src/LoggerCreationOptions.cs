@@ -30,5 +30,21 @@ namespace PrideZa.Diagnostics
         /// global scope tag "context" becomes the logger's name.
         /// </summary>
         ChangeIdeaContext = 4,
+
+        /// <summary>
+        /// A logger that writes nothing.
+        /// </summary>
+        Disabled = 5,
+
+        /// <summary>
+        /// The same as <see cref="None"/> (059's Tekla link writes it in lower case).
+        /// </summary>
+        none = None,
+
+        /// <summary>
+        /// Each line reaches the log file at once: every logger's does, so the same as
+        /// <see cref="Default"/>.
+        /// </summary>
+        AutoFlush = Default,
     }
 }

@@ -61,7 +61,7 @@ namespace ConModeler.ConnectionPlugIn
 {
     public class TaskDesignVM : VMControllerChild<ConnectionEditorVM, DesignSetupDataWr, IConnectionEditorDAL>, INotifyPropertyChanged
     {
-        private static readonly IIdeaLogger ideaLogger = PrideZa.Diagnostics.IdeaDiagnostics.GetLogger("conmodeler.plugin.design", LoggerCreationOptions.Default);
+        private static readonly IIdeaLogger ideaLogger = PrideZa.Diagnostics.IdeaDiagnostics.GetLogger("conmodeler.plugin.design", LoggerCreationOptions.AutoFlush);
 
        
         public TaskDesignVM(ConnectionEditorVM owner) : base(owner)

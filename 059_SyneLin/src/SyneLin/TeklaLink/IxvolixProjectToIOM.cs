@@ -20,7 +20,7 @@ namespace SyneLin.TeklaLink
 	{
 		private readonly string projectFileName;
 
-		private IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("prideza.teklalink.agataprojecttoIOM", LoggerCreationOptions.None);
+		private IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("prideza.teklalink.agataprojecttoIOM", LoggerCreationOptions.none);
 
 		public IxvolixProjectToIOM(string projectFileName)
 		{

@@ -33,7 +33,7 @@ namespace SyneLin.TeklaLink
 	{
 		private readonly string projectFileName;
 
-		private static IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("prideza.teklalink.agataprojectideacon", LoggerCreationOptions.None);
+		private static IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("prideza.teklalink.agataprojectideacon", LoggerCreationOptions.none);
 
 		public IxvolixProjectToIdeaCon(string projectFileName)
 		{

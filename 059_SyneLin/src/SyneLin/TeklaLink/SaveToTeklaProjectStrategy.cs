@@ -35,7 +35,7 @@ namespace SyneLin.TeklaLink
 	{
 		private string ProjectDir { get; }
 
-		private static IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("tekla.exportstrategy.totekla", LoggerCreationOptions.None);
+		private static IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("tekla.exportstrategy.totekla", LoggerCreationOptions.none);
 
 		public SaveToTeklaProjectStrategy(string projectDir)
 		{
