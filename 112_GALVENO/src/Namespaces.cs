@@ -1005,10 +1005,6 @@ namespace GALVENO.UI.CommonModel
 {
 }
 
-namespace GALVENO.UI.Concrete.Common
-{
-}
-
 namespace GALVENO.UI.Concrete.Presenters.CheckLimitStatePresentation.CheckLimitStateLinearVM
 {
 }

@@ -16,7 +16,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData
   /// <summary>
   /// HTML protocol chapter with the beam data table
   /// </summary>
-  public class HtmlTableBeamDataSIA : GALVENO.UI.Common.HtmlProtocolChapter
+  public class HtmlTableBeamDataSIA : Common.HtmlProtocolChapter
   {
     #region Constructors
 
