@@ -9,29 +9,16 @@ namespace GALVENO.StructModel.Structure
 	/// A check member of design members of 1D members that are checked as one: the validator
 	/// admits them, the first admitted leads, and the check zones lie along the leader.
 	/// </summary>
-	public interface ICompoundCheckMember1D : ICheckMember
+	public interface ICompoundCheckMember1D : ICheckMember, IDesignGroup
 	{
-		/// <summary>Gets the validator that admits the members.</summary>
-		IValidator Validator { get; }
-
 		/// <summary>Gets the leading member.</summary>
 		IModelItem Member { get; }
-
-		/// <summary>Gets the members of the group, the leader first.</summary>
-		IEnumerable<IModelItem> GroupMembers { get; }
 
 		/// <summary>Gets the design members of the group.</summary>
 		IEnumerable<CI.Common.CheckMember.IDesignMember> CheckMembers { get; }
 
-		/// <summary>Gets the number of members of the group.</summary>
-		int MemberCount { get; }
-
 		/// <summary>Gets the check zones along the leading member.</summary>
 		IList<ICheckZone> CheckZones { get; }
-
-		/// <summary>Adds the member where the validator admits it.</summary>
-		/// <returns>Whether the member is in the group.</returns>
-		bool AddMember(IModelItem member, IContainerStorage storage);
 
 		/// <summary>Adds the design member where the validator admits it.</summary>
 		/// <returns>Whether the design member is in the group.</returns>
