@@ -2,14 +2,16 @@ using System;
 using System.Collections.Generic;
 using CI.DataModel;
 using CI.Geometry3D;
+using GALVENO.StructModel.StructuralElements;
 
 namespace GALVENO.StructModel.Structure
 {
 	/// <summary>
-	/// A member of the structure along a polyline, made of 1D elements.
+	/// A member of the structure along a polyline, made of 1D elements, carrying the data of the
+	/// services (steel member data, LTB restraints, ...) as attributes.
 	/// </summary>
 	[Serializable]
-	public class Member1D : ElementBase, IMember1D
+	public class Member1D : ElementWithAttributes, IMember1D
 	{
 		private IPolyLine3D geometry;
 
