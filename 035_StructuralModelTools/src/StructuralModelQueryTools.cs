@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using CI.DataModel;
 using GALVENO.StructModel.Structure;
 
@@ -59,6 +60,19 @@ namespace StructuralModelTools
 					}
 				}
 			}
+		}
+
+		/// <summary>
+		/// Gets the members of the storage that have an element beginning or ending with the cross-section.
+		/// </summary>
+		public static IList<IMember1D> GetMembersWithThatCrossSection(GALVENO.StructModel.Libraries.CrossSection.ICrossSection css, IContainerStorage storage)
+		{
+			if (!storage.TryGetContainer(out IContainer<IMember1D> members))
+			{
+				return new List<IMember1D>();
+			}
+
+			return members.Where(m => m.Elements1D.Any(e => e.CrossSectionBegin == css || e.CrossSectionEnd == css)).ToList();
 		}
 	}
 }

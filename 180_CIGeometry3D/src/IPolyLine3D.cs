@@ -7,6 +7,9 @@ namespace CI.Geometry3D
 	/// </summary>
 	public interface IPolyLine3D : IEnumerable<ISegment3D>
 	{
+		/// <summary>Gets the id of the polyline in the model's storage.</summary>
+		int Id { get; }
+
 		IList<ISegment3D> Segments { get; }
 
 		int Count { get; }
