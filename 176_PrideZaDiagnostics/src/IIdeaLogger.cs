@@ -37,6 +37,35 @@ namespace PrideZa.Diagnostics
 
         void LogCritical(string message, params object[] args);
 
+        // The names that the programs' own lines give these calls: each is the call it names above.
+
+        /// <summary>As <see cref="LogTrace"/>.</summary>
+        void Trace(string message, params object[] args);
+
+        /// <summary>As <see cref="LogTrace"/>.</summary>
+        void Verbose(string message, params object[] args);
+
+        /// <summary>As <see cref="LogDebug"/>.</summary>
+        void Debug(string message, params object[] args);
+
+        /// <summary>As <see cref="LogInformation"/>.</summary>
+        void Info(string message, params object[] args);
+
+        /// <summary>As <see cref="LogInformation"/>.</summary>
+        void LogInfo(string message, params object[] args);
+
+        /// <summary>As <see cref="LogWarning"/>.</summary>
+        void Warn(string message, params object[] args);
+
+        /// <summary>As <see cref="LogWarning"/>.</summary>
+        void Warning(string message, params object[] args);
+
+        /// <summary>As <see cref="LogError(string, object[])"/>.</summary>
+        void Error(string message, params object[] args);
+
+        /// <summary>As <see cref="LogError(string, object[])"/>.</summary>
+        void Exception(string message, params object[] args);
+
         /// <summary>
         /// Logs what the user or the program did, with the screen it happened on where one is given.
         /// </summary>

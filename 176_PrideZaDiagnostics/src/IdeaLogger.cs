@@ -47,6 +47,24 @@ namespace PrideZa.Diagnostics
 
         public void LogCritical(string message, params object[] args) => Write("FATAL", message, args);
 
+        public void Trace(string message, params object[] args) => LogTrace(message, args);
+
+        public void Verbose(string message, params object[] args) => LogTrace(message, args);
+
+        public void Debug(string message, params object[] args) => LogDebug(message, args);
+
+        public void Info(string message, params object[] args) => LogInformation(message, args);
+
+        public void LogInfo(string message, params object[] args) => LogInformation(message, args);
+
+        public void Warn(string message, params object[] args) => LogWarning(message, args);
+
+        public void Warning(string message, params object[] args) => LogWarning(message, args);
+
+        public void Error(string message, params object[] args) => LogError(message, args);
+
+        public void Exception(string message, params object[] args) => LogError(message, args);
+
         public void LogEventInformation(IdeaEvent ideaEvent, string screenName = null, string screenClass = null)
         {
             string message = "Event " + ideaEvent;

@@ -97,7 +97,7 @@ namespace PrideZa.ViewModels
 				};
 			}).Subscribe(delegate(PrideZa.Store.States.State s)
 			{
-				ideaLogger.LogDebug($"Connected={s.IsConnected}");
+				ideaLogger.Debug($"Connected={s.IsConnected}");
 				IsConnected = s.IsConnected;
 				ProjectInfo projectInfo = s.Project?.ProjectInfo;
 				// Without project info the last shown design code and subcode are kept.

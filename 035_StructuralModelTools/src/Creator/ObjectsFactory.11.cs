@@ -69,7 +69,7 @@ namespace StructuralModelTools.Creator
         case SyneLin.OpenModel.Concrete.NationalAnnexCode.GENERAL: return GALVENO.Services.Setup.NationalAnnexCode.GENERAL;
         case SyneLin.OpenModel.Concrete.NationalAnnexCode.None: return GALVENO.Services.Setup.NationalAnnexCode.None;
         default:
-          ideaLogger.LogInformation("Unknown Annex Code. Using None as fallback");
+          ideaLogger.LogInfo("Unknown Annex Code. Using None as fallback");
           return GALVENO.Services.Setup.NationalAnnexCode.None;
       }
     }
@@ -102,7 +102,7 @@ namespace StructuralModelTools.Creator
       {
         // A dangling reference adds an ID103 message for the owning object and property. It wraps
         // an ID102 message that names the missing element.
-        ideaLogger.LogInformation($"Referenced native element {re.ElementType}:{re.Id} not found in the input model. Creating and empty record instead.");
+        ideaLogger.LogInfo($"Referenced native element {re.ElementType}:{re.Id} not found in the input model. Creating and empty record instead.");
         var innerMessage = SyneLin.OpenModel.Message.OpenMessage.Create(SyneLin.OpenModel.Message.MessageNumber.SemanticCheckError_ID102, re.Element, $"Linked object relation to not existing item", string.Empty);
         messages.Add(SyneLin.OpenModel.Message.OpenMessage.Create(SyneLin.OpenModel.Message.MessageNumber.SemanticCheckError_ID103, openObject, propertyName, string.Empty, innerMessage));
         return null;
@@ -116,7 +116,7 @@ namespace StructuralModelTools.Creator
         var returnedNewObject = creator.ConvertOpenObject(refId, openModel, true, refMap, messages);
         if (returnedNewObject == null)
         {
-          ideaLogger.LogInformation(string.Format("createed empty transaction object was null. Trying to continue"));
+          ideaLogger.LogInfo(string.Format("createed empty transaction object was null. Trying to continue"));
           return null;
         }
         return returnedNewObject;

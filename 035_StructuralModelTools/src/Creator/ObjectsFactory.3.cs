@@ -62,7 +62,7 @@ namespace StructuralModelTools.Creator
                     return (cssSimple.Parameters[su] as SyneLin.OpenModel.CrossSection.ParameterString).Value;
                 }
             }
-            ideaLogger.LogWarning($"GetStringCSS[{name}]: {cssSimple.CrossSectionId}", null);
+            ideaLogger.Warn($"GetStringCSS[{name}]: {cssSimple.CrossSectionId}", null);
             messages.Add(new SyneLin.OpenModel.Message.Message(SyneLin.OpenModel.Message.MessageNumber.ObjectDataNotFoundC0073, cssSimple, name, string.Empty));
             // Returns "A" rather than null after logging and reporting, so callers always receive
             // a string.
@@ -110,7 +110,7 @@ namespace StructuralModelTools.Creator
                     return (cssSimple.Parameters[su] as SyneLin.OpenModel.CrossSection.ParameterDouble).Value;
                 }
             }
-            ideaLogger.LogWarning($"GetDouleCSS[{name}]: {cssSimple.CrossSectionId}", null);
+            ideaLogger.Warn($"GetDouleCSS[{name}]: {cssSimple.CrossSectionId}", null);
             messages.Add(new SyneLin.OpenModel.Message.Message(SyneLin.OpenModel.Message.MessageNumber.ObjectDataNotFoundC0073, cssSimple, name, string.Empty));
             // A missing parameter yields 0.0, which callers cannot tell apart from a stored zero;
             // only the log and the message record it.
@@ -126,7 +126,7 @@ namespace StructuralModelTools.Creator
                     return (cssSimple.Parameters[su] as SyneLin.OpenModel.CrossSection.ParameterBool).Value;
                 }
             }
-            ideaLogger.LogWarning($"GetDouleCSS[{name}]: {cssSimple.CrossSectionId}", null);
+            ideaLogger.Warn($"GetDouleCSS[{name}]: {cssSimple.CrossSectionId}", null);
             messages.Add(new SyneLin.OpenModel.Message.Message(SyneLin.OpenModel.Message.MessageNumber.ObjectDataNotFoundC0073, cssSimple, name, string.Empty));
             // A missing flag yields false, the same as a stored false.
             return false;
@@ -141,7 +141,7 @@ namespace StructuralModelTools.Creator
                     return (cssSimple.Parameters[su] as SyneLin.OpenModel.CrossSection.ParameterReferenceElement).Value;
                 }
             }
-            ideaLogger.LogWarning($"GetReferenceElementParam[{name}]: {cssSimple.CrossSectionId}", null);
+            ideaLogger.Warn($"GetReferenceElementParam[{name}]: {cssSimple.CrossSectionId}", null);
             messages.Add(new SyneLin.OpenModel.Message.Message(SyneLin.OpenModel.Message.MessageNumber.ObjectDataNotFoundC0073, cssSimple, name, string.Empty));
             // A missing reference yields null after the warning and message, so callers must
             // null-check.

@@ -23,7 +23,7 @@ namespace PrideZa.SMember.Services
 		public MemberAutomationHosting(IAutomation hostedService)
 			: base(hostedService, new PluginLogger(LOG), "PrideZa.SMember", "MemberAutomationHosting", "PrideZaApp")
 		{
-			LOG.LogInformation("New MemberAutomationHosting created");
+			LOG.Info("New MemberAutomationHosting created");
 		}
 	}
 }

@@ -28,7 +28,7 @@ namespace PrideZa.SMember.Services
         /// <param name="logger"> A logger.</param>
         public MemberAutomationHostingGrpc(IAutomation hostedService, IGrpcCommunicator grpcCommunicator, IPluginLogger logger)
         {
-            Log.LogDebug("New MemberAutomationHosting created");
+            Log.Debug("New MemberAutomationHosting created");
 
             this.GrpcCommunicator = grpcCommunicator;
             // Incoming reflection messages are routed to the hosted service; without this handler

@@ -17,12 +17,12 @@ namespace DRDModelerApp
 		{
             // Uses the static logger, which is initialised by its field initialiser before this
             // constructor body runs.
-            ideaLogger.LogInformation($"new {nameof(MainWindow)}", null);
+            ideaLogger.Info($"new {nameof(MainWindow)}", null);
             InitializeComponent();
             // Called after InitializeComponent so the XAML-defined content exists first.
             InitAppVisualizer();
 
-            ideaLogger.LogInformation($"new {nameof(MainWindow)}.Done", null);
+            ideaLogger.Info($"new {nameof(MainWindow)}.Done", null);
         }
 
         #endregion

@@ -43,7 +43,7 @@ namespace PrideZa.SMember.Views.Report
                     }
                     catch (Exception e)
                     {
-                        this.ideaLogger.LogError("Report", e);
+                        this.ideaLogger.Error("Report", e);
                     }
                 }, ThreadOption.UIThread);
         }

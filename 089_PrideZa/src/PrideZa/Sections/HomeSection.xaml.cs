@@ -39,7 +39,7 @@ namespace PrideZa.Sections
                         // empty module name instead of failing.
                         Module? moduleTag = (Module?)btn.GetValue(FrameworkElement.TagProperty);
 
-                        ideaLogger.LogInformation($"From home tab selects module {moduleTag.ToString()}");
+                        ideaLogger.Info($"From home tab selects module {moduleTag.ToString()}");
                     }
                 }
 
@@ -49,7 +49,7 @@ namespace PrideZa.Sections
             {
                 // Any failure while logging the selection ends in an error box rather than
                 // escaping the event handler.
-                this.ideaLogger.LogError("Button_PreviewMouseLeftButtonDown", ex);
+                this.ideaLogger.Error("Button_PreviewMouseLeftButtonDown", ex);
                 MessageBox.Show("Cannot select module", "Error", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Error);
             }
         }

@@ -112,7 +112,7 @@ namespace PrideZa.ViewModels
 				// failed open.
 				if (!File.Exists(fullFilePath))
                 {
-                    ideaLogger.LogInformation($"HomeSectionViewModel.OpenFile(RecentFileRecord rfr) FileNotFoundException - file [{fullFilePath}]");
+                    ideaLogger.Info($"HomeSectionViewModel.OpenFile(RecentFileRecord rfr) FileNotFoundException - file [{fullFilePath}]");
 
                     throw new FileNotFoundException($"File [{fullFilePath}] not found");
 				}
@@ -122,17 +122,17 @@ namespace PrideZa.ViewModels
 			}
 			catch (Exception ex)
 			{
-                ideaLogger.LogError($"HomeSectionViewModel.OpenFile(RecentFileRecord rfr) file [{fullFilePath}]", ex);
+                ideaLogger.Error($"HomeSectionViewModel.OpenFile(RecentFileRecord rfr) file [{fullFilePath}]", ex);
 
                 // The dialog always uses the not-found text, even when opening failed for another
                 // reason.
                 var message = $"{Resources.UITexts.FileNotFoundExceptionMessage}{fullFilePath}";
 
-                ideaLogger.LogInformation($"HomeSectionViewModel.OpenFile - show question dialog [{message}]");
+                ideaLogger.Info($"HomeSectionViewModel.OpenFile - show question dialog [{message}]");
 
                 if (PrideZa.Controls.MessageBox.Show(message, MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
 				{
-                    ideaLogger.LogInformation($"HomeSectionViewModel.OpenFile Yes");
+                    ideaLogger.Info($"HomeSectionViewModel.OpenFile Yes");
 
                     // Removing the entry raises RecentFilesChanged, which refreshes the
                     // RecentFiles binding.
@@ -140,7 +140,7 @@ namespace PrideZa.ViewModels
 				}
                 else
                 {
-                    ideaLogger.LogInformation($"HomeSectionViewModel.OpenFile No");
+                    ideaLogger.Info($"HomeSectionViewModel.OpenFile No");
                 }
 			}
 		}

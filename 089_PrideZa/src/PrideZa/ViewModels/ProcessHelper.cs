@@ -113,7 +113,7 @@ namespace PrideZa.ViewModels
         internal static void StartProcess(ProcessStartInfo pi)
         {
             // pi must not be null, because FileName is read before the try block.
-            ideaLogger.LogInformation(string.Format("Process start {0}", pi.FileName), null);
+            ideaLogger.Info(string.Format("Process start {0}", pi.FileName), null);
 
             Cursor oldCursor = Mouse.OverrideCursor;
 
@@ -125,7 +125,7 @@ namespace PrideZa.ViewModels
 
                 try
                 {
-                    ideaLogger.LogInformation(string.Format("Process ID {0}", proc.Id), null);
+                    ideaLogger.Info(string.Format("Process ID {0}", proc.Id), null);
 
                     int safetyCounter = 0;
 
@@ -144,7 +144,7 @@ namespace PrideZa.ViewModels
                     if (proc.HasExited)
                     {
                         int exitCode = proc.ExitCode;
-                        ideaLogger.LogInformation(string.Format("Process {0} {1} exited unexpectedly with exit code {2}.", pi.FileName, pi.Arguments, exitCode), null);
+                        ideaLogger.Info(string.Format("Process {0} {1} exited unexpectedly with exit code {2}.", pi.FileName, pi.Arguments, exitCode), null);
                         throw new Exception($"Process module exited unexpectedly with exit code {exitCode}.");
                     }
 
@@ -152,11 +152,11 @@ namespace PrideZa.ViewModels
                     // and is left running.
                     if (proc.MainWindowHandle == IntPtr.Zero)
                     {
-                        ideaLogger.LogInformation(string.Format("Process {0} {1} failed to start within expected time", pi.FileName, pi.Arguments), null);
+                        ideaLogger.Info(string.Format("Process {0} {1} failed to start within expected time", pi.FileName, pi.Arguments), null);
                     }
                     else
                     {
-                        ideaLogger.LogInformation("Process main window handler", null);
+                        ideaLogger.Info("Process main window handler", null);
                     }
                 }
                 finally
@@ -171,7 +171,7 @@ namespace PrideZa.ViewModels
             }
             catch (Exception ex)
             {
-                ideaLogger.LogError(string.Format("Process {0} failed", pi.FileName), ex, null);
+                ideaLogger.Error(string.Format("Process {0} failed", pi.FileName), ex, null);
 
                 // Failures are shown to the user here and not rethrown, so callers cannot tell
                 // whether the start succeeded.
@@ -190,7 +190,7 @@ namespace PrideZa.ViewModels
         /// </summary>
         public static void RunProcessAsAdmin(string path, string parameters)
         {
-            ideaLogger.LogInformation(string.Format("Process as admin start {0}", path), null);
+            ideaLogger.Info(string.Format("Process as admin start {0}", path), null);
        
             try
             {
@@ -217,11 +217,11 @@ namespace PrideZa.ViewModels
                 // the user.
                 if (ex.HResult == -2147467259)
                 {
-                    ideaLogger.LogInformation(string.Format("Failed to run {0} as admin because wait cancelled", path), ex, null);
+                    ideaLogger.Info(string.Format("Failed to run {0} as admin because wait cancelled", path), ex, null);
                 }
                 else
                 {
-                    ideaLogger.LogError(string.Format("Failed to run {0} as admin", path), ex, null);
+                    ideaLogger.Error(string.Format("Failed to run {0} as admin", path), ex, null);
                     MessageBoxResult res = MessageBox.Show(Multilanguage.Resources.messageTitleConnectionFailed, ex.Message, MessageBoxButton.OK, MessageBoxImage.Error);
                 }
 

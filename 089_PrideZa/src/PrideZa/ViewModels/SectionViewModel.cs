@@ -138,7 +138,7 @@ namespace PrideZa.ViewModels
         internal static bool ModuleExist(Module mod, ViewModel vm)
         {
             // A null view model is logged as "Null" instead of throwing.
-            ideaLogger.LogDebug(string.Concat(new string[] { "PrideZa.Plugin.ViewModels Entering ", mod.ToString(), " viewModel ", vm != null ? vm.ToString() : "Null", " exeName null" }));
+            ideaLogger.Debug(string.Concat(new string[] { "PrideZa.Plugin.ViewModels Entering ", mod.ToString(), " viewModel ", vm != null ? vm.ToString() : "Null", " exeName null" }));
             bool exists = false;
 
             if (vm != null)
@@ -147,7 +147,7 @@ namespace PrideZa.ViewModels
                 vm.InstalledModules.TryGetValue(mod, out exists);
             }
 
-            ideaLogger.LogDebug(string.Concat(new string[] { "PrideZa.Plugin.ViewModels Exiting ", mod.ToString(), " with return ", exists ? "true" : "false", " exeName null" }));
+            ideaLogger.Debug(string.Concat(new string[] { "PrideZa.Plugin.ViewModels Exiting ", mod.ToString(), " with return ", exists ? "true" : "false", " exeName null" }));
             return exists;
         }
 
@@ -162,7 +162,7 @@ namespace PrideZa.ViewModels
             ProcessStartInfo psInfo = ProcessHelper.CreateProcessInfo(parameter.Value, null);
             if (psInfo != null)
             {
-                ideaLogger.LogInformation(string.Concat(new string[] { "PrideZa.Plugin.ViewModels Proces started: ", psInfo.FileName, " ", psInfo.Arguments, " exeName null" }));
+                ideaLogger.Info(string.Concat(new string[] { "PrideZa.Plugin.ViewModels Proces started: ", psInfo.FileName, " ", psInfo.Arguments, " exeName null" }));
                 Process.Start(psInfo);
             }
         }
@@ -193,7 +193,7 @@ namespace PrideZa.ViewModels
             // dictionary is disabled.
             vm.InstalledModules.TryGetValue(proMo.Module, out module);
             vm.Licencovat.TryGetValue(proMo, out isLicencedNew);
-            ideaLogger.LogDebug(string.Format("PrideZa.Plugin.ViewModels CanModuleBase {0} {1} canUseExe:{2} isLicenced:{3} exeName null", new object[] { proMo.Product.ToString(), proMo.Module.ToString(), module, isLicencedNew }));
+            ideaLogger.Debug(string.Format("PrideZa.Plugin.ViewModels CanModuleBase {0} {1} canUseExe:{2} isLicenced:{3} exeName null", new object[] { proMo.Product.ToString(), proMo.Module.ToString(), module, isLicencedNew }));
             // A module is usable only when it is both installed and licensed for this product.
             return isLicencedNew && module;
         }
@@ -219,7 +219,7 @@ namespace PrideZa.ViewModels
         /// <param name="projectFile">Project file name.</param>
         protected void OpenFileInternal(string projectFile)
         {
-            ideaLogger.LogTrace("PrideZa.Plugin.ViewModels OpenFileInternal " + projectFile + " Entering OpenFileInternal exeName null");
+            ideaLogger.Trace("PrideZa.Plugin.ViewModels OpenFileInternal " + projectFile + " Entering OpenFileInternal exeName null");
             // An empty name is reported as a missing file; the exception reaches the caller's
             // catch block.
             if (string.IsNullOrEmpty(projectFile))
@@ -231,7 +231,7 @@ namespace PrideZa.ViewModels
             Module? module = ProcessHelper.GetModuleFromFileName(projectFile);
             if (module.HasValue)
             {
-                ideaLogger.LogTrace(string.Format("PrideZa.Plugin.ViewModels File type match with module {0} {1} exeName null", projectFile, module.Value));
+                ideaLogger.Trace(string.Format("PrideZa.Plugin.ViewModels File type match with module {0} {1} exeName null", projectFile, module.Value));
                 // The path is wrapped in quotes so that spaces in it stay one argument.
                 string arguments = "\"" + projectFile + "\"";
                 ProcessStartInfo psInfo = ProcessHelper.CreateProcessInfo(module.Value, arguments);
@@ -295,7 +295,7 @@ namespace PrideZa.ViewModels
         private bool CanOpenCommand()
         {
             Product parameter = this.Product;
-            ideaLogger.LogTrace("PrideZa.Plugin.ViewModels CanOpenCommand " + parameter.ToString() + " Entering CanOpenCommand exeName null");
+            ideaLogger.Trace("PrideZa.Plugin.ViewModels CanOpenCommand " + parameter.ToString() + " Entering CanOpenCommand exeName null");
             bool canOpenAnyNew = false;
             try
             {
@@ -308,10 +308,10 @@ namespace PrideZa.ViewModels
             }
             catch (Exception ex)
             {
-                ideaLogger.LogError("PrideZa.Plugin.ViewModels CanOpenCommand exception:", ex);
+                ideaLogger.Error("PrideZa.Plugin.ViewModels CanOpenCommand exception:", ex);
             }
 
-            ideaLogger.LogTrace(string.Concat(new string[] { "PrideZa.Plugin.ViewModels CanOpenCommand ", parameter.ToString(), " Exiting CanOpenCommand return:", canOpenAnyNew.ToString(), " exeName null" }));
+            ideaLogger.Trace(string.Concat(new string[] { "PrideZa.Plugin.ViewModels CanOpenCommand ", parameter.ToString(), " Exiting CanOpenCommand return:", canOpenAnyNew.ToString(), " exeName null" }));
             return canOpenAnyNew;
         }
         
@@ -321,10 +321,10 @@ namespace PrideZa.ViewModels
         /// <param name="parameter">module of analysis</param>
         private void OnImportCommand(Module? parameter)
         {
-            ideaLogger.LogInformation("PrideZa.Plugin.ViewModels OnImportCommand exeName null");
+            ideaLogger.Info("PrideZa.Plugin.ViewModels OnImportCommand exeName null");
             if (parameter == null)
             {
-                ideaLogger.LogDebug("PrideZa.Plugin.ViewModels OnImportCommand parameter == null exeName null");
+                ideaLogger.Debug("PrideZa.Plugin.ViewModels OnImportCommand parameter == null exeName null");
                 // A null module cannot be mapped to any import, so the user gets the generic error
                 // box.
                 MessageBoxResult result = MessageBox.Show(
@@ -410,7 +410,7 @@ namespace PrideZa.ViewModels
             }
             catch (Exception ex)
             {
-                ideaLogger.LogError("PrideZa.Plugin.ViewModels OnImportCommand import exception:", ex);
+                ideaLogger.Error("PrideZa.Plugin.ViewModels OnImportCommand import exception:", ex);
                 MessageBoxResult result = MessageBox.Show(MessageBoxResources.UnexpectedErrorMessage,
                         "Error",
                         MessageBoxButton.OK,
@@ -432,7 +432,7 @@ namespace PrideZa.ViewModels
         /// </summary>
         private void OnOpenCommand()
         {
-            ideaLogger.LogInformation("PrideZa.Plugin.ViewModels OnOpenCommand exeName null");
+            ideaLogger.Info("PrideZa.Plugin.ViewModels OnOpenCommand exeName null");
             try
             {
                 Product parameter = this.Product;
@@ -474,7 +474,7 @@ namespace PrideZa.ViewModels
             }
             catch (Exception ex)
             {
-                ideaLogger.LogError("PrideZa.Plugin.ViewModels OnOpenCommand import exception:", ex);
+                ideaLogger.Error("PrideZa.Plugin.ViewModels OnOpenCommand import exception:", ex);
                 // Unlike the import error box, this message appends the exception text.
                 MessageBoxResult result = MessageBox.Show(MessageBoxResources.UnexpectedErrorMessage + ex.Message,
                         "Error",

@@ -128,7 +128,7 @@ namespace PrideZa.SMemberStore.Tools
             }
             catch (Exception ex)
             {
-                Logger.LogError("Error in getting differences.", ex);
+                Logger.Error("Error in getting differences.", ex);
             }
 
             return result;
@@ -175,7 +175,7 @@ namespace PrideZa.SMemberStore.Tools
             }
             catch (Exception ex)
             {
-                Logger.LogError("Error in getting differences.", ex);
+                Logger.Error("Error in getting differences.", ex);
             }
 
             return result;
