@@ -32,7 +32,7 @@ namespace Licensing
 
         public AuthenticatedUserInformation? GetAuthenticatedUserInformation()
         {
-            _logger.LogTrace("Getting authenticated user information...");
+            _logger.Trace("Getting authenticated user information...");
 
             AuthenticatedUserStatus? authenticatedUserStatus = _storage.LoadAuthenticatedUserStatus();
             // With no stored status the diagnostics scope is cleared, so it never keeps a previous
@@ -51,7 +51,7 @@ namespace Licensing
                 // the scope keeps that user's information.
                 if (authenticatedUserStatus.AccessToken != null)
                 {
-                    _logger.LogTrace(
+                    _logger.Trace(
                         "Authenticated user exists. Login = " + authenticatedUserStatus.UserInformation.Username +
                         ", Company = " + authenticatedUserStatus.UserInformation.CompanyId +
                         ". Returning authenticated user information.");
@@ -61,7 +61,7 @@ namespace Licensing
 
                 // This message and the one above read Information without a null check, unlike the
                 // call at line 42.
-                _logger.LogTrace(
+                _logger.Trace(
                     "Authenticated user exists. Login = " + authenticatedUserStatus.UserInformation.Username +
                     ", Company = " + authenticatedUserStatus.UserInformation.CompanyId +
                     ". Token is null. Returning null user information.");
@@ -70,7 +70,7 @@ namespace Licensing
             }
             else
             {
-                _logger.LogTrace("No authenticated user. Returning null user information.");
+                _logger.Trace("No authenticated user. Returning null user information.");
                 _diagnosticsScopeSetter.SetGlobalIdeaDiagnosticsScopeTags(null);
 
                 return null;

@@ -42,7 +42,7 @@ namespace Licensing
                 accessTokenProvider,
                 featureHolder)
         {
-            _logger.LogDebug("Creating authentication service.");
+            _logger.Debug("Creating authentication service.");
             _configurationStorage = configurationStorage;
             _crossProcessCommunication = crossProcessCommunication;
         }

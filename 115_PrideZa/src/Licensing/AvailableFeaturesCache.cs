@@ -32,7 +32,7 @@ namespace Licensing
         /// </summary>
         public async Task<List<IFeature>> GetAvailableFeaturesCachedAsync(string hardwareId, CancellationToken cancellationToken)
         { 
-            _logger.LogDebug("GetAvailableFeaturesCachedAsync");
+            _logger.Debug("GetAvailableFeaturesCachedAsync");
             // The cache only counts as empty when it returns null. An empty list is returned as it
             // is, and it does not trigger a web call.
             List<IFeature> features = _licenseCache.GetFeatures();
@@ -50,7 +50,7 @@ namespace Licensing
 
         public async Task<List<IFeature>> GetAvailableFeaturesOnlineAsync(string hardwareId, CancellationToken cancellationToken)
         {
-            _logger.LogDebug("GetAvailableFeaturesOnlineAsync");
+            _logger.Debug("GetAvailableFeaturesOnlineAsync");
             // ConfigureAwait(false) lets the work after this await run without going back to the
             // caller's synchronization context.
             List<IFeature> features = await _webservice.GetAvailableFeaturesAsync(hardwareId, cancellationToken).ConfigureAwait(false);

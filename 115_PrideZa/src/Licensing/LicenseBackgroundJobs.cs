@@ -29,7 +29,7 @@ namespace Licensing
 			}
 			catch (Exception ex)
 			{
-				_logger.LogWarning("Error while getting authenticated user information", ex);
+				_logger.Warning("Error while getting authenticated user information", ex);
 			}
 		}
 

@@ -40,7 +40,7 @@ namespace Licensing
             // references. An unchanged clone skips the write and the notification.
             if (optionsBase != options)
             {
-                _logger.LogInformation($"{nameof(LicenseConfigurationStorage)}.{nameof(SaveConfigurationAsync)}, saving {optionsBase}");
+                _logger.Info($"{nameof(LicenseConfigurationStorage)}.{nameof(SaveConfigurationAsync)}, saving {optionsBase}");
                 // create new SeatConfigurationV2
                 var seatConfigurationV2 = new SeatConfigurationV2();
                 seatConfigurationV2.KeepSeatReserved = optionsBase.KeepSeatReserved;
@@ -51,14 +51,14 @@ namespace Licensing
                     item => item.Value);
                 _seatConfigurationXmlStorage.StoreLicenseOptions(seatConfigurationV2);
 
-                _logger.LogInformation($"{nameof(LicenseConfigurationStorage)}.{nameof(SaveConfigurationAsync)} saved.");
+                _logger.Info($"{nameof(LicenseConfigurationStorage)}.{nameof(SaveConfigurationAsync)} saved.");
 
                 // notify other processes
                 _crossProcessCommunication.SendLicenseChangedBroadCast();
             }
             else
             {
-                _logger.LogInformation($"{nameof(LicenseConfigurationStorage)}.{nameof(SaveConfigurationAsync)}, no change detected {optionsBase}");
+                _logger.Info($"{nameof(LicenseConfigurationStorage)}.{nameof(SaveConfigurationAsync)}, no change detected {optionsBase}");
             }
         }
 
@@ -67,7 +67,7 @@ namespace Licensing
         /// </summary>
         private ConfigurationOptions LoadOptions()
         {
-            _logger.LogInformation($"{nameof(LicenseConfigurationStorage)}.{nameof(LoadConfigurationOptions)}");
+            _logger.Info($"{nameof(LicenseConfigurationStorage)}.{nameof(LoadConfigurationOptions)}");
 
             try
             {
@@ -86,20 +86,20 @@ namespace Licensing
                             .ToDictionary(item => (FeatureId)item.Key, item => item.Value)
                     };
 
-                    _logger.LogInformation($"{nameof(LicenseConfigurationStorage)}.{nameof(LoadConfigurationOptions)}=&gt;{customerConfigurationOptionsBase}");
+                    _logger.Info($"{nameof(LicenseConfigurationStorage)}.{nameof(LoadConfigurationOptions)}=&gt;{customerConfigurationOptionsBase}");
 
                     return customerConfigurationOptionsBase;
                 }
             }
             catch (Exception e)
             {
-                _logger.LogWarning($"{nameof(LicenseConfigurationStorage)}.{nameof(LoadConfigurationOptions)}=X", e);
+                _logger.Warn($"{nameof(LicenseConfigurationStorage)}.{nameof(LoadConfigurationOptions)}=X", e);
             }
 
             // Reached both when storage returns null and after an exception.
             var config = new ConfigurationOptions();
 
-            _logger.LogInformation($"{nameof(LicenseConfigurationStorage)}.{nameof(LoadConfigurationOptions)}=&gt;default {config}");
+            _logger.Info($"{nameof(LicenseConfigurationStorage)}.{nameof(LoadConfigurationOptions)}=&gt;default {config}");
             return config;
         }
 

@@ -53,7 +53,7 @@ internal class SeatApiClient : IAccountApiWebServiceClient
     /// <returns>The <see cref="Task{List{IFeature}}"/>.</returns>
     public async Task<List<IFeature>> GetAvailableFeaturesAsync(string hardwareId, CancellationToken cancellationToken)
     {
-        _logger.LogInformation("{Class}.{Method} called. {hardwareId}", nameof(SeatApiClient), nameof(GetAvailableFeaturesAsync), hardwareId);
+        _logger.Info("{Class}.{Method} called. {hardwareId}", nameof(SeatApiClient), nameof(GetAvailableFeaturesAsync), hardwareId);
         Stopwatch? stopwatch = Stopwatch.StartNew();
 
         try
@@ -70,12 +70,12 @@ internal class SeatApiClient : IAccountApiWebServiceClient
 
             if (features == null)
             {
-                _logger.LogInformation("{Class}.{Method} Features json is null {response}", nameof(SeatApiClient), nameof(GetAvailableFeaturesAsync), response.ToString());
+                _logger.Info("{Class}.{Method} Features json is null {response}", nameof(SeatApiClient), nameof(GetAvailableFeaturesAsync), response.ToString());
                 // Thrown inside the try, so the catch below also logs it as a failure before it
                 // propagates.
                 throw new ServerCommunicationException("");
             }
-            _logger.LogInformation("{Class}.{Method} result = {count}, {features} {elapsedMilliseconds}", nameof(SeatApiClient), nameof(GetAvailableFeaturesAsync), features.Length, string.Join(",", features), stopwatch.ElapsedMilliseconds);
+            _logger.Info("{Class}.{Method} result = {count}, {features} {elapsedMilliseconds}", nameof(SeatApiClient), nameof(GetAvailableFeaturesAsync), features.Length, string.Join(",", features), stopwatch.ElapsedMilliseconds);
             // Entries Feature.TryCreateFromFeatureIdString returns null for are dropped, so the list can be
             // shorter than the logged count of features.
             return features.Select(f => (IFeature)Feature.TryCreateFromFeatureIdString(f)).Where(x => x != null).ToList();
@@ -85,7 +85,7 @@ internal class SeatApiClient : IAccountApiWebServiceClient
             stopwatch.Stop();
             // The message is interpolated first, so the doubled braces leave {elapsedMilliseconds}
             // as a template placeholder for the logger to fill.
-            _logger.LogError($"{nameof(SeatApiClient)}.{nameof(GetAvailableFeaturesAsync)} failed. {{elapsedMilliseconds}}", ex, stopwatch.ElapsedMilliseconds);
+            _logger.Error($"{nameof(SeatApiClient)}.{nameof(GetAvailableFeaturesAsync)} failed. {{elapsedMilliseconds}}", ex, stopwatch.ElapsedMilliseconds);
             throw;
         }
     }
@@ -135,7 +135,7 @@ internal class SeatApiClient : IAccountApiWebServiceClient
         // Features are sent by their string form, and Distinct drops duplicates, so two features
         // that print the same text go to the server once.
         var featuresStrings = requestedFeatures.Select(f => f.ToString()).Distinct().ToList();
-        _logger.LogTrace("{Class}.{Method} called. {ProductMajorVersion} {Features} {hardwareId}", nameof(SeatApiClient), nameof(ReserveSeatAsync), productVersion, string.Join(",", featuresStrings), hardwareId);
+        _logger.Trace("{Class}.{Method} called. {ProductMajorVersion} {Features} {hardwareId}", nameof(SeatApiClient), nameof(ReserveSeatAsync), productVersion, string.Join(",", featuresStrings), hardwareId);
         Stopwatch? stopwatch = Stopwatch.StartNew();
         // Stays empty in the failure log when the post itself fails, since no response was
         // received.
@@ -162,14 +162,14 @@ internal class SeatApiClient : IAccountApiWebServiceClient
             var resultToken = JsonConvert.DeserializeObject<ReservationResponse>(await ReadResponseAsync(response)).ReservationToken;
             var seatToken = SeatToken.TryParse(resultToken);
             stopwatch.Stop();
-            _logger.LogInformation("{Class}.{Method} result. {hardwareId} {seatToken}, {response} {elapsedMilliseconds}", nameof(SeatApiClient), nameof(ReserveSeatAsync), hardwareId, seatToken, result, stopwatch.ElapsedMilliseconds);
+            _logger.Info("{Class}.{Method} result. {hardwareId} {seatToken}, {response} {elapsedMilliseconds}", nameof(SeatApiClient), nameof(ReserveSeatAsync), hardwareId, seatToken, result, stopwatch.ElapsedMilliseconds);
 
             return seatToken;
         }
         catch (Exception ex)
         {
             stopwatch.Stop();
-            _logger.LogInformation($"{nameof(SeatApiClient)}.{nameof(ReserveSeatAsync)} failed. {hardwareId} {ex.Message} {{response}} {{elapsedMilliseconds}}", result, stopwatch.ElapsedMilliseconds);
+            _logger.Info($"{nameof(SeatApiClient)}.{nameof(ReserveSeatAsync)} failed. {hardwareId} {ex.Message} {{response}} {{elapsedMilliseconds}}", result, stopwatch.ElapsedMilliseconds);
             throw;
         }
     }
@@ -182,7 +182,7 @@ internal class SeatApiClient : IAccountApiWebServiceClient
     /// <returns>The <see cref="Task"/>.</returns>
     public async System.Threading.Tasks.Task ReleaseSeatAsync(SeatToken seatToken, CancellationToken cancellationToken)
     {
-        _logger.LogInformation("{Class}.{Method} called. {hardwareId} {seatToken}", nameof(SeatApiClient), nameof(ReleaseSeatAsync), seatToken.HardwareId, seatToken.ToString());
+        _logger.Info("{Class}.{Method} called. {hardwareId} {seatToken}", nameof(SeatApiClient), nameof(ReleaseSeatAsync), seatToken.HardwareId, seatToken.ToString());
         Stopwatch? stopwatch = Stopwatch.StartNew();
         string result = string.Empty;
 
@@ -199,12 +199,12 @@ internal class SeatApiClient : IAccountApiWebServiceClient
 
             // Stopped after the post returns, so the time covers all retry attempts.
             stopwatch.Stop();
-            _logger.LogInformation("{Class}.{Method} response. {hardwareId} {seatToken} {response} {elapsedMilliseconds}", nameof(SeatApiClient), nameof(ReleaseSeatAsync), seatToken.HardwareId, seatToken.ToString(), result, stopwatch.ElapsedMilliseconds);
+            _logger.Info("{Class}.{Method} response. {hardwareId} {seatToken} {response} {elapsedMilliseconds}", nameof(SeatApiClient), nameof(ReleaseSeatAsync), seatToken.HardwareId, seatToken.ToString(), result, stopwatch.ElapsedMilliseconds);
         }
         catch (Exception ex)
         {
             stopwatch.Stop();
-            _logger.LogInformation($"{nameof(SeatApiClient)}.{nameof(ReleaseSeatAsync)} failed. {ex.Message} {seatToken.HardwareId} {{seatToken}} {{response}} {{elapsedMilliseconds}}", seatToken.ToString(), result, stopwatch.ElapsedMilliseconds);
+            _logger.Info($"{nameof(SeatApiClient)}.{nameof(ReleaseSeatAsync)} failed. {ex.Message} {seatToken.HardwareId} {{seatToken}} {{response}} {{elapsedMilliseconds}}", seatToken.ToString(), result, stopwatch.ElapsedMilliseconds);
             throw;
         }
     }
@@ -217,7 +217,7 @@ internal class SeatApiClient : IAccountApiWebServiceClient
     /// <returns>The <see cref="Task{SeatToken}"/>.</returns>
     public async Task<SeatToken> RefreshSeatAsync(SeatToken seatToken, CancellationToken cancellationToken)
     {
-        _logger.LogInformation("{Class}.{Method} called. {seatToken}", nameof(SeatApiClient), nameof(RefreshSeatAsync), seatToken);
+        _logger.Info("{Class}.{Method} called. {seatToken}", nameof(SeatApiClient), nameof(RefreshSeatAsync), seatToken);
         Stopwatch? stopwatch = Stopwatch.StartNew();
         string result = string.Empty;
 
@@ -234,7 +234,7 @@ internal class SeatApiClient : IAccountApiWebServiceClient
             // expected to keep using the returned token.
             var newToken = SeatToken.TryParse(JsonConvert.DeserializeObject<ReservationResponse>(await ReadResponseAsync(response)).ReservationToken);
             stopwatch.Stop();
-            _logger.LogInformation("{Class}.{Method}. {seatToken} {newToken} {response} {elapsedMilliseconds}", nameof(SeatApiClient), nameof(RefreshSeatAsync), seatToken, newToken, result, stopwatch.ElapsedMilliseconds);
+            _logger.Info("{Class}.{Method}. {seatToken} {newToken} {response} {elapsedMilliseconds}", nameof(SeatApiClient), nameof(RefreshSeatAsync), seatToken, newToken, result, stopwatch.ElapsedMilliseconds);
             return newToken;
         }
         catch (Exception ex)
@@ -242,7 +242,7 @@ internal class SeatApiClient : IAccountApiWebServiceClient
             stopwatch.Stop();
             // Here the response text is interpolated into the message itself, while only the
             // elapsed time is passed as a template argument.
-            _logger.LogInformation($"{nameof(SeatApiClient)}.{nameof(RefreshSeatAsync)} failed. {ex.Message} {result} {{elapsedMilliseconds}}", stopwatch.ElapsedMilliseconds);
+            _logger.Info($"{nameof(SeatApiClient)}.{nameof(RefreshSeatAsync)} failed. {ex.Message} {result} {{elapsedMilliseconds}}", stopwatch.ElapsedMilliseconds);
             throw;
         }
     }
@@ -260,7 +260,7 @@ internal class SeatApiClient : IAccountApiWebServiceClient
         // Built only for logging; the request itself posts the relative url and lets HttpClient
         // join it to BaseAddress. With no BaseAddress the logged URL is just the relative path.
         string requestUrl = string.Concat(_httpClient.BaseAddress?.ToString(), url);
-        _logger.LogInformation($"{nameof(SeatApiClient)}.{nameof(PostJsonAsync)} {hardwareId} {{method}} {{url}}", "POST", requestUrl);
+        _logger.Info($"{nameof(SeatApiClient)}.{nameof(PostJsonAsync)} {hardwareId} {{method}} {{url}}", "POST", requestUrl);
 
         HttpResponseMessage? response = null;
         // Every attempt posts the same StringContent instance, so a retry re-sends the body built
@@ -270,7 +270,7 @@ internal class SeatApiClient : IAccountApiWebServiceClient
         await RequestRunner.RunWithRetryAsync(async () =>
         {
             response = await _httpClient!.PostAsync(url, content, cancellationToken);
-            _logger.LogInformation($"{nameof(SeatApiClient)}.{nameof(PostJsonAsync)} response. {hardwareId} {{statusCode}} {{status}} {{reason}} {{method}} {{url}} {{response}}", (int)response.StatusCode, response.StatusCode, response.ReasonPhrase, "POST", requestUrl, response.ToString());
+            _logger.Info($"{nameof(SeatApiClient)}.{nameof(PostJsonAsync)} response. {hardwareId} {{statusCode}} {{status}} {{reason}} {{method}} {{url}} {{response}}", (int)response.StatusCode, response.StatusCode, response.ReasonPhrase, "POST", requestUrl, response.ToString());
             await ErrorResponses.EnsureSuccessAsync(response);
         });
 
@@ -293,12 +293,12 @@ internal class SeatApiClient : IAccountApiWebServiceClient
         // fails later at deserialization.
         if (stringResult == null)
         {
-            _logger.LogInformation("Received a null response from the API: {response}", response.ToString());
+            _logger.Info("Received a null response from the API: {response}", response.ToString());
             throw new ServerCommunicationException("Received a null response from the API");
         }
 
         // Logged at Debug so only the length and status line appear, not the body text.
-        _logger.LogDebug($"Received a response of {stringResult.Length} characters. {{response}}", response.ToString());
+        _logger.Debug($"Received a response of {stringResult.Length} characters. {{response}}", response.ToString());
         return stringResult;
     }
 

@@ -52,17 +52,17 @@ internal class SeatLicenseClient : TokenLoggingBase
 		SeatToken token = null;
 		try
 		{
-			logger.LogDebug("Looking for the stored seat token.");
+			logger.Debug("Looking for the stored seat token.");
 			token = this.seatStorage.LoadSeatTokenV2();
 			if (token == null)
 			{
 				// With no current token, a token persisted by an earlier run is released. The
 				// method still returns null, so the caller must acquire a new seat.
-				logger.LogDebug("No seat token is stored, looking for a token left behind.");
+				logger.Debug("No seat token is stored, looking for a token left behind.");
 				token = this.seatStorage.LoadSeatTokenV1();
 				if (token != null)
 				{
-					logger.LogDebug("Token left behind found, releasing it.");
+					logger.Debug("Token left behind found, releasing it.");
 					try
 					{
 						await this.ReleaseSeatTokenAsync(token, cancellationToken);
@@ -72,7 +72,7 @@ internal class SeatLicenseClient : TokenLoggingBase
 					}
 					catch (Exception ex)
 					{
-						logger.LogWarning("Unable to release the token left behind.", ex);
+						logger.Warning("Unable to release the token left behind.", ex);
 					}
 				}
 				this.ReportFeatureUsage();
@@ -84,7 +84,7 @@ internal class SeatLicenseClient : TokenLoggingBase
 		}
 		catch (InvalidTokenException ex2)
 		{
-			logger.LogError("Unable to use token {0}: '" + ex2.GetExceptionWithAllInnerMessages() + "'", new object[1] { token.Id });
+			logger.Error("Unable to use token {0}: '" + ex2.GetExceptionWithAllInnerMessages() + "'", new object[1] { token.Id });
 			// Only ReleaseToken failures call the server. DisposeToken failures (wrong user, wrong
 			// machine, no user info) are only dropped locally.
 			if (ex2.Type == InvalidTokenRecoveryType.ReleaseToken)
@@ -96,7 +96,7 @@ internal class SeatLicenseClient : TokenLoggingBase
 		}
 		catch (Exception ex3)
 		{
-			logger.LogDebug("Exception during token checking: '" + ex3.GetExceptionWithAllInnerMessages() + "'");
+			logger.Debug("Exception during token checking: '" + ex3.GetExceptionWithAllInnerMessages() + "'");
 			this.seatStorage.SaveSeatTokenV2(null);
 			return null;
 		}
@@ -108,7 +108,7 @@ internal class SeatLicenseClient : TokenLoggingBase
 		AuthenticatedUserInformation userInformation = this.authenticationInformationProvider.GetAuthenticatedUserInformation();
 		if (userInformation == null)
 		{
-			logger.LogDebug("Information about the authenticated user is not available.");
+			logger.Debug("Information about the authenticated user is not available.");
 			// Without a signed-in user the subject cannot be compared, so the token is treated as
 			// revoked rather than accepted.
 			throw new InvalidTokenException("Unable to check revocation, token assumed revoked.", InvalidTokenRecoveryType.DisposeToken, seatToken);
@@ -179,7 +179,7 @@ internal class SeatLicenseClient : TokenLoggingBase
 			}
 			catch (Exception ex)
 			{
-				logger.LogError(string.Format("Failed to assign feature value for feature '{0}'", item), ex);
+				logger.Error(string.Format("Failed to assign feature value for feature '{0}'", item), ex);
 			}
 			if (item == FeatureId.Edu)
 			{
@@ -219,7 +219,7 @@ internal class SeatLicenseClient : TokenLoggingBase
 	{
 		if (seatToken == null)
 		{
-			logger.LogDebug("No token to release.");
+			logger.Debug("No token to release.");
 			return;
 		}
 		try
@@ -230,11 +230,11 @@ internal class SeatLicenseClient : TokenLoggingBase
 		}
 		catch (InvalidTokenException ex)
 		{
-			logger.LogError("Token {0} cannot be released: '" + ex.GetExceptionWithAllInnerMessages() + "'", new object[1] { seatToken.Id });
+			logger.Error("Token {0} cannot be released: '" + ex.GetExceptionWithAllInnerMessages() + "'", new object[1] { seatToken.Id });
 		}
 		catch (Exception ex2)
 		{
-			logger.LogError("Exception during releasing token {0}: '" + ex2.GetExceptionWithAllInnerMessages() + "'", new object[1] { seatToken.Id });
+			logger.Error("Exception during releasing token {0}: '" + ex2.GetExceptionWithAllInnerMessages() + "'", new object[1] { seatToken.Id });
 			throw;
 		}
 		// This order is required: clear storage, remove the feature keys, then signal other

@@ -55,7 +55,7 @@ namespace Licensing
 			// other.
 			string mutexName = $"{VerifyMutexId}_{mutexSuffix}_{GetUserKey()}";
 
-			_logger.LogDebug($"Waiting for Task with time out:{mutexName}.");
+			_logger.Debug($"Waiting for Task with time out:{mutexName}.");
 
 			// available to other processes
 			Mutex mutex = new Mutex(false, mutexName, out bool createdNew);
@@ -66,7 +66,7 @@ namespace Licensing
 				// When waitForRelease is false, the callback runs without taking the mutex.
 				if (waitForRelease)
 				{
-					_logger.LogInformation($"Waiting for single TASK instance, mutex {(createdNew ? "created" : "opened")}, suffix: {mutexSuffix}.");
+					_logger.Info($"Waiting for single TASK instance, mutex {(createdNew ? "created" : "opened")}, suffix: {mutexSuffix}.");
 					try
 					{
 						mutex.WaitOne();
@@ -74,7 +74,7 @@ namespace Licensing
 					}
 					catch (AbandonedMutexException)
 					{
-						_logger.LogInformation($"Task mutex {mutexSuffix} was abandoned.");
+						_logger.Info($"Task mutex {mutexSuffix} was abandoned.");
 
 						hasHandle = true;
 					}
@@ -88,7 +88,7 @@ namespace Licensing
 			{
 				if (hasHandle)
 				{
-					_logger.LogInformation($"Task releasing mutex {mutexSuffix}.");
+					_logger.Info($"Task releasing mutex {mutexSuffix}.");
 
 					mutex.ReleaseMutex();
 				}
@@ -99,7 +99,7 @@ namespace Licensing
 
 		public static async Task RunSingleInstanceAsync(LoadedProcessesHandler loader, bool waitForRelease)
 		{
-			_logger.LogDebug("Update of loaded processes started.");
+			_logger.Debug("Update of loaded processes started.");
 
 			await RunSingleInstance("PrintLic", async () =>
 			{
@@ -108,18 +108,18 @@ namespace Licensing
 				// as this process runs, even when no other process holds it open.
 				if (MmpFileOut == null)
 				{
-					_logger.LogInformation($"Opened memory mapped name:{memoryName}.");
+					_logger.Info($"Opened memory mapped name:{memoryName}.");
 					MmpFileOut = MemoryMappedFile.CreateOrOpen(memoryName, BufferSize);
 				}
 				else
 				{
-					_logger.LogDebug($"Memory mapped file {memoryName} is already opened.");
+					_logger.Debug($"Memory mapped file {memoryName} is already opened.");
 				}
 
-				_logger.LogInformation($"MemoryMappedViewStream.CreateViewStream");
+				_logger.Info($"MemoryMappedViewStream.CreateViewStream");
 				using (MemoryMappedViewStream mViewStream = MmpFileOut.CreateViewStream())
 				{
-					_logger.LogDebug($"Read streams length: {mViewStream.Length}");
+					_logger.Debug($"Read streams length: {mViewStream.Length}");
 					BinaryFormatter bf = new BinaryFormatter();
 					// Only int[] may be rebuilt from shared memory. Any other type name makes
 					// Deserialize throw and is handled as corrupt data.
@@ -132,45 +132,45 @@ namespace Licensing
 					{
 						try
 						{
-							_logger.LogInformation($"Read values");
+							_logger.Info($"Read values");
 							obj = bf.Deserialize(mViewStream);
 						}
 						catch (Exception ex)
 						{
 							// A corrupt or unexpected payload is logged and handled like an empty
 							// list, so one bad write does not block later updates.
-							_logger.LogError("Deserialize memory mapped view stream failed.", ex);
+							_logger.Exception("Deserialize memory mapped view stream failed.", ex);
 						}
 					}
 
 					if (obj == null)
 					{
-						_logger.LogDebug($"obj == null");
+						_logger.Debug($"obj == null");
 						obj = new int[] { };
 					}
 					else
 					{
 						int[] lastProcesses = (int[])obj;
-						_logger.LogInformation($"obj [{lastProcesses.Length}]: {string.Join(",", lastProcesses)}");
+						_logger.Info($"obj [{lastProcesses.Length}]: {string.Join(",", lastProcesses)}");
 					}
 
 					List<int> loadedProcessesList = new List<int>((int[])obj);
 
 					RemoveRunningProcesses(ref loadedProcessesList);
 
-					_logger.LogDebug($"obj after remove: {loadedProcessesList.Count}");
+					_logger.Debug($"obj after remove: {loadedProcessesList.Count}");
 
 					List<int> updatedToSkip = await loader(loadedProcessesList);
 
-					_logger.LogDebug($"Task updatedProcess returns [{(updatedToSkip != null ? updatedToSkip.Count.ToString() : "null")}].");
+					_logger.Debug($"Task updatedProcess returns [{(updatedToSkip != null ? updatedToSkip.Count.ToString() : "null")}].");
 
 					// A null result from the loader leaves the shared memory unchanged.
 					if (updatedToSkip != null)
 					{
-						_logger.LogInformation($"Task writeToMemStream [{updatedToSkip.Count}]: {string.Join(",", updatedToSkip)}.");
+						_logger.Info($"Task writeToMemStream [{updatedToSkip.Count}]: {string.Join(",", updatedToSkip)}.");
 
 						int[] updatedToWrite = updatedToSkip.ToArray();
-						_logger.LogDebug($"Task writeToMemStream mViewStream.Length: {mViewStream.Length}, buffer size: {BufferSize}");
+						_logger.Debug($"Task writeToMemStream mViewStream.Length: {mViewStream.Length}, buffer size: {BufferSize}");
 
 						// Zero the whole view before serializing. A shorter list would otherwise
 						// leave bytes from the previous, longer one behind, and IsStreamEmpty only
@@ -181,20 +181,20 @@ namespace Licensing
 						byte[] bytes = new byte[BufferSize];
 						mViewStream.Write(bytes, 0, (int)mViewStream.Length);
 
-						_logger.LogInformation($"Task writeToMemStream buffer cleared.");
+						_logger.Info($"Task writeToMemStream buffer cleared.");
 
 						mViewStream.Seek(0, System.IO.SeekOrigin.Begin);
 
 						bf.Serialize(mViewStream, updatedToWrite);
 
-						_logger.LogInformation($"Task writeToMemStream mViewStream.Position: {mViewStream.Position}");
+						_logger.Info($"Task writeToMemStream mViewStream.Position: {mViewStream.Position}");
 
 						mViewStream.Close();
 					}
 				}
 			}, waitForRelease);
 
-			_logger.LogDebug("Update of loaded processes finished.");
+			_logger.Debug("Update of loaded processes finished.");
 		}
 
 		/// <summary>
@@ -221,7 +221,7 @@ namespace Licensing
 				{
 					try
 					{
-						_logger.LogDebug($"{nameof(RemoveRunningProcesses)} testing {id}");
+						_logger.Debug($"{nameof(RemoveRunningProcesses)} testing {id}");
 						// Opening the process is only a check that it exists. Any failure, such as
 						// an ID that is no longer in use, counts as "not running".
 						using (var process = Process.GetProcessById(id))
@@ -230,8 +230,8 @@ namespace Licensing
 					}
 					catch (Exception ex)
 					{
-						_logger.LogError(nameof(RemoveRunningProcesses), ex);
-						_logger.LogInformation($"{nameof(RemoveRunningProcesses)}: process {id} is not running");
+						_logger.Exception(nameof(RemoveRunningProcesses), ex);
+						_logger.Info($"{nameof(RemoveRunningProcesses)}: process {id} is not running");
 						procsToRemove.Add(id);
 					}
 				}
@@ -241,7 +241,7 @@ namespace Licensing
 			// throw.
 			foreach (var id in procsToRemove)
 			{
-				_logger.LogInformation($"{nameof(RemoveRunningProcesses)}: removing {id}");
+				_logger.Info($"{nameof(RemoveRunningProcesses)}: removing {id}");
 				loadedProcessesList.Remove(id);
 			}
 		}
@@ -262,7 +262,7 @@ namespace Licensing
 			{
 				if (b != 0)
 				{
-					_logger.LogDebug("read value: " + b + " position after read: " + (stream.Position - startOffset));
+					_logger.Debug("read value: " + b + " position after read: " + (stream.Position - startOffset));
 					stream.Seek(startOffset, System.IO.SeekOrigin.Begin);
 					return false;
 				}
@@ -270,7 +270,7 @@ namespace Licensing
 				b = stream.ReadByte();
 			}
 
-			_logger.LogDebug("End position: " + (stream.Position - startOffset));
+			_logger.Debug("End position: " + (stream.Position - startOffset));
 			stream.Seek(startOffset, System.IO.SeekOrigin.Begin);
 			return true;
 		}

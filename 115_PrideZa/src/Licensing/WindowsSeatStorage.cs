@@ -35,7 +35,7 @@ namespace Licensing
 				Logger.LogDebug("Got seat token {0}", seatToken.AnonymizedValue);
 				return seatToken;
 			}
-			Logger.LogInformation("Got seat token null");
+			Logger.Info("Got seat token null");
 
 			return null;
 		}
@@ -49,14 +49,14 @@ namespace Licensing
 				Logger.LogDebug("Got seat token {0}", seatToken.AnonymizedValue);
 				return seatToken;
 			}
-			Logger.LogInformation("Got seat token null");
+			Logger.Info("Got seat token null");
 
 			return null;
 		}
 
 		public void ClearSeatTokenV1()
 		{
-			Logger.LogInformation("Clear seat token");
+			Logger.Info("Clear seat token");
 			// Writing a null value under the v1 target is how this slot is cleared; this class
 			// never saves a v1 token.
 			credentialManagement.SaveCredential(SEATTOKEN_STORAGE_TARGET_V1, SEATTOKEN_STORAGE_FIELD, null);
@@ -74,7 +74,7 @@ namespace Licensing
 			}
 			else
 			{
-				Logger.LogInformation("Clear seat token");
+				Logger.Info("Clear seat token");
 				credentialManagement.SaveCredential(SEATTOKEN_STORAGE_TARGET_V2, SEATTOKEN_STORAGE_FIELD, null);
 			}
 		}

@@ -25,7 +25,7 @@ namespace PrideZa.License.Seat
 
             // Only the method and URI fill the format placeholders; the status code arguments are
             // passed but not shown in the message.
-            _logger.LogDebug("Intercepted http request {0} {1}", httpResponseMessage.RequestMessage.Method, httpResponseMessage.RequestMessage.RequestUri, (int)httpResponseMessage.StatusCode, httpResponseMessage.StatusCode);
+            _logger.Debug("Intercepted http request {0} {1}", httpResponseMessage.RequestMessage.Method, httpResponseMessage.RequestMessage.RequestUri, (int)httpResponseMessage.StatusCode, httpResponseMessage.StatusCode);
 
             // Only the listed codes are retried; 501 Not Implemented and every other code, success
             // included, end the retries at once.

@@ -37,20 +37,20 @@ namespace PrideZa.License.Tools
 
         public async Task CommunicateAsync(Func<ICrossProcessCommunicationData, Task> communicationAsyncAction, bool useLock = true)
         {
-            logger.LogDebug("CrossProcessCommunication.CommunicateAsync: start");
+            logger.Debug("CrossProcessCommunication.CommunicateAsync: start");
 
             // This runs while the cross-process mutex is held. The action reads and changes the
             // registration, and the list it leaves behind is returned to the mutex helper.
             async Task<List<int>> UpdateOtherProcessExistenceAsync(List<int> list)
             {
-                logger.LogDebug($"CrossProcessCommunication.UpdateOtherProcessExistenceAsync: start");
+                logger.Debug($"CrossProcessCommunication.UpdateOtherProcessExistenceAsync: start");
                 var dataObject = new ProcessRegistration(list);
 
-                logger.LogDebug("CrossProcessCommunication.UpdateOtherProcessExistenceAsync: communicationAsyncActionProvided");
+                logger.Debug("CrossProcessCommunication.UpdateOtherProcessExistenceAsync: communicationAsyncActionProvided");
 
                 await communicationAsyncAction(dataObject);
 
-                logger.LogDebug("CrossProcessCommunication.UpdateOtherProcessExistenceAsync: finish");
+                logger.Debug("CrossProcessCommunication.UpdateOtherProcessExistenceAsync: finish");
 
                 return await Task.FromResult(dataObject.GetProcessIds());
             }
@@ -60,7 +60,7 @@ namespace PrideZa.License.Tools
             // same time. When useLock is false, the lock is passed through to the helper as not
             // wanted.
             await Extensions.MutexExtensions.ExecuteWithMutexAsync<List<int>>(LicensingMutexes.CrossProcessCommunicationMutex, UpdateOtherProcessExistenceAsync, useLock);
-            logger.LogDebug("CrossProcessCommunication.CommunicateAsync: finished");
+            logger.Debug("CrossProcessCommunication.CommunicateAsync: finished");
         }
 
         public async Task WithAuthMutexAsync(Func<Task> action, bool useLock = true)
@@ -78,7 +78,7 @@ namespace PrideZa.License.Tools
 
         public void SendLicenseChangedBroadCast()
         {
-            logger.LogDebug("CrossProcessCommunication.SendLicenseChangedBroadCast");
+            logger.Debug("CrossProcessCommunication.SendLicenseChangedBroadCast");
             // RegisterWindowMessage gives the same id to every process that registers the same
             // name. This lets the windows of other instances recognise the message.
             uint message = RegisterWindowMessage(this.LicenseChangeBroadcastMessageName);
@@ -160,7 +160,7 @@ namespace PrideZa.License.Tools
                 // Slot 0 is the timestamp, so a count of 1 or less means no process is registered.
                 if (registeredProcessIds.Count <= 1) // we have to have at least time stamp and one app
                 {
-                    logger.LogDebug("General.GetIndexOfRegistration: no apps in list");
+                    logger.Debug("General.GetIndexOfRegistration: no apps in list");
                     return -1;
                 }
                 else
@@ -168,7 +168,7 @@ namespace PrideZa.License.Tools
                     // The search starts at index 1 so that the timestamp in slot 0 is never taken
                     // for a process id.
                     int result = registeredProcessIds.FindIndex(1, p => p == _thisProcessId);
-                    logger.LogDebug($"General.GetIndexOfRegistration: indexFound = {result}");
+                    logger.Debug($"General.GetIndexOfRegistration: indexFound = {result}");
                     return result;
                 }
             }
@@ -180,7 +180,7 @@ namespace PrideZa.License.Tools
             private bool GetThisProcessIsRegistered()
             {
                 var result = GetIndexOfRegistration() != -1;
-                logger.LogDebug($"General.GetThisProcessIsRegistered: {result}");
+                logger.Debug($"General.GetThisProcessIsRegistered: {result}");
                 return result;
             }
 
@@ -195,7 +195,7 @@ namespace PrideZa.License.Tools
                 {
                     if (value)
                     {
-                        logger.LogDebug($"General.SetThisProcessRegistered: not registered, we are creating registration for process {_thisProcessId}");
+                        logger.Debug($"General.SetThisProcessRegistered: not registered, we are creating registration for process {_thisProcessId}");
                         // New registrations go at the end, so a process only becomes leader once
                         // every process registered before it is gone.
                         registeredProcessIds.Add(_thisProcessId);
@@ -206,7 +206,7 @@ namespace PrideZa.License.Tools
                 {
                     if (!value)
                     {
-                        logger.LogDebug($"General.SetThisProcessRegistered: registered, we are removing the record of process {_thisProcessId}");
+                        logger.Debug($"General.SetThisProcessRegistered: registered, we are removing the record of process {_thisProcessId}");
                         registeredProcessIds.Remove(_thisProcessId);
                     }
                     // else - it's ok, doing nothing(?)                
@@ -223,7 +223,7 @@ namespace PrideZa.License.Tools
                 // leader removes itself, the next registered process moves into index 1 and takes
                 // over.
                 var result = GetIndexOfRegistration() == 1;
-                logger.LogDebug($"General.ThisProcessIsMaster {result}");
+                logger.Debug($"General.ThisProcessIsMaster {result}");
                 return result;
             }
 

@@ -22,20 +22,20 @@ namespace PrideZa.License.Tools
             {
                 try
                 {
-                    logger.LogTrace($"Found process registered with id {processId}");
+                    logger.Verbose($"Found process registered with id {processId}");
                     // A process that has exited makes GetProcessById throw; the catch below logs
                     // it and moves on to the next id.
                     using (Process process = Process.GetProcessById(processId))
                     {
                         if (process != null)
                         {
-                            logger.LogTrace($"Process with id {processId} found, name {process.MainWindowTitle}");
+                            logger.Verbose($"Process with id {processId} found, name {process.MainWindowTitle}");
                             // Reading MainModule can throw, for example when access is denied;
                             // that also lands in the catch and the process is neither listed nor
                             // counted.
                             if (process.MainModule.FileVersionInfo.OriginalFilename.Contains("SingleClick.exe", StringComparison.OrdinalIgnoreCase))
                             {
-                                logger.LogTrace($"Process with id {processId} belongs to TrialManagement ignoring it as ProcessName");
+                                logger.Verbose($"Process with id {processId} belongs to TrialManagement ignoring it as ProcessName");
                                 // Counted but not listed, so callers can tell these processes
                                 // apart from the other seat holders.
                                 counter++;
@@ -50,18 +50,18 @@ namespace PrideZa.License.Tools
                                 processName = $"{processName} with title '{process.MainWindowTitle}'";
                             }
 
-                            logger.LogTrace($"Adding Process as '{processName}'");
+                            logger.Verbose($"Adding Process as '{processName}'");
                             processNamesByType.Add(processName);
                         }
                     }
                 }
                 catch (Exception ex)
                 {
-                    logger.LogError("Error getting processName with processId", ex);
-                    logger.LogTrace($"Process with id {processId} not found probably it is already closed.");
+                    logger.Error("Error getting processName with processId", ex);
+                    logger.Verbose($"Process with id {processId} not found probably it is already closed.");
                 }
             }
-            logger.LogTrace($"Found {counter} processes that were identified as a TrialManagement and {processNamesByType.Count} other processes");
+            logger.Verbose($"Found {counter} processes that were identified as a TrialManagement and {processNamesByType.Count} other processes");
             return (processNamesByType, counter);
         }
 

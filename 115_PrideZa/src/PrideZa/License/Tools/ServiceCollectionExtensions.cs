@@ -52,8 +52,8 @@ namespace PrideZa.License.Tools
               ? (isLocalRequest ? RELEASE_AUTH_URL : STAGING_AUTH_URL)
               : authServiceUrl;
 
-            _logger.LogInformation("Using AUTH service URL: " + authUrl + ".");
-			_logger.LogInformation("Using account API service URL: " + accountApiUrl + ".");
+            _logger.Info("Using AUTH service URL: " + authUrl + ".");
+			_logger.Info("Using account API service URL: " + accountApiUrl + ".");
 
 
             // Handlers run in the order added, so the retry policy is outermost. Each retry passes
