@@ -27,6 +27,17 @@ namespace PrideZa.Diagnostics
             this.enabled = enabled;
         }
 
+        /// <summary>
+        /// The named logger, as <see cref="IdeaDiagnostics.GetLogger"/> gives it: the name the
+        /// programs' own lines give that call.
+        /// </summary>
+        public static IIdeaLogger Create(string name) => IdeaDiagnostics.GetLogger(name);
+
+        /// <summary>
+        /// As <see cref="Create"/>.
+        /// </summary>
+        public static IIdeaLogger Initialize(string name) => IdeaDiagnostics.GetLogger(name);
+
         public string Name { get; }
 
         public bool IsDebugEnabled => enabled;

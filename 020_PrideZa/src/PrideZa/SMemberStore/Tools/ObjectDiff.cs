@@ -69,7 +69,7 @@ namespace PrideZa.SMemberStore.Tools
     /// </summary>
     public static class ObjectDiffTools
     {
-        private static readonly IIdeaLogger Logger = IdeaDiagnostics.GetLogger(nameof(ObjectDiffTools));
+        private static readonly IIdeaLogger Logger = IdeaLogger.Create(nameof(ObjectDiffTools));
 
         /// <summary>
         /// Gets newly created ObjectDiff which contains changed properties from oldValue and newValue object.

@@ -9,7 +9,7 @@ namespace PrideZa.License.Tools
 	public static class ICrossProcessCommunicationDataExtension
 	{
 
-        static readonly IIdeaLogger logger = IdeaDiagnostics.GetLogger($"{nameof(ICrossProcessCommunicationDataExtension)}");
+        static readonly IIdeaLogger logger = IdeaLogger.Initialize($"{nameof(ICrossProcessCommunicationDataExtension)}");
         /// <summary>
         /// Returns display names of the other registered processes, plus a count of those skipped
         /// as SingleClick.exe, which are left out of the list.

@@ -28,7 +28,7 @@ namespace PrideZa.License.Tools
             // construction.
             jsonWebToken = tokenHandler.ReadJwtToken(plainTextValue);
         }
-        static readonly IIdeaLogger logger = IdeaDiagnostics.GetLogger($"{nameof(JwtTokenBase)}");
+        static readonly IIdeaLogger logger = IdeaLogger.Initialize($"{nameof(JwtTokenBase)}");
 
         public string PlainTextValue
         {
