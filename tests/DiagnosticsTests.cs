@@ -65,5 +65,28 @@ namespace Tests
 			Assert.Contains("failed with error 'no route to host' (HttpRequestException)", log);
 			File.Delete(path);
 		}
+
+		private sealed class Held
+		{
+			public int Size { get; set; } = 3;
+		}
+
+		// The member store's difference tool logs a failed comparison (the objects' types differ)
+		// through its own logger's Error call, with the exception, and gives no differences.
+		[Fact]
+		public void FailedObjectDifferenceIsLoggedAsError()
+		{
+			string path = Path.Combine(Path.GetTempPath(), "diagnostics-test-" + Guid.NewGuid().ToString("N") + ".log");
+			PrideZa.SMemberStore.Tools.ObjectDiff diff;
+			using (IdeaDiagnostics.Init(path))
+			{
+				diff = PrideZa.SMemberStore.Tools.ObjectDiffTools.GetDifferences<object>(new Held(), "other");
+			}
+
+			Assert.Empty(diff.Differencies);
+			string log = ReadLog(path);
+			Assert.Contains("ERROR ObjectDiffTools: Error in getting differences." + Environment.NewLine + "System.Reflection.", log);
+			File.Delete(path);
+		}
 	}
 }
