@@ -71,7 +71,7 @@ namespace StructuralModelTools
 						// can end up with fewer members than the exported connection.
 						if (conStrucM == null)
 						{
-							ideaLogger.LogWarning("Beam from the connection is not found on the stucture", null);
+							ideaLogger.Warn("Beam from the connection is not found on the stucture", null);
 							continue;
 						}
 

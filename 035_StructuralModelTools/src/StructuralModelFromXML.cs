@@ -113,19 +113,19 @@ namespace StructuralModelTools
             bool RunBool = false;
             try
             {
-                ideaLogger.LogInformation($"Loading .xml file {xmlFilePath}", null);
+                ideaLogger.Info($"Loading .xml file {xmlFilePath}", null);
                 RunBool = UpdateStructuralModelRun(worker, xmlFilePath, structuralModel, analysisModel, mprl, recalculateGeneralCrossSection, percentProgressFrom, percentProgressTo);
             }
             catch (Exception e)
             {
-                ideaLogger.LogError("Exception in StructuralModelFromXML", e);
+                ideaLogger.Error("Exception in StructuralModelFromXML", e);
                 // Any exception, including a cancellation from CheckCancel, clears and re-prepares
                 // the model, so a partly imported model is not left behind.
                 structuralModel.Model.Clear();
                 structuralModel.PrepareNewStructuralModel();
                 nonConformity = e.Message;
             }
-            ideaLogger.LogInformation("Loading .xml file status " + RunBool.ToString(), null);
+            ideaLogger.Info("Loading .xml file status " + RunBool.ToString(), null);
 
             // Assigned on failure as well, with the issues collected up to the point of failure.
             nonConfList = importNonConformity;
@@ -155,7 +155,7 @@ namespace StructuralModelTools
             string defFilePath = xmlFilePath + ExportOperations.VersionExtension;
             if (File.Exists(defFilePath))
             {
-                ideaLogger.LogInformation($"Version file {defFilePath}", null);
+                ideaLogger.Info($"Version file {defFilePath}", null);
                 defFile = XElement.Load(defFilePath);
             }
 
@@ -230,7 +230,7 @@ namespace StructuralModelTools
                 projectData.FixAllEcParameters();
             }
 
-            ideaLogger.LogInformation("CalculateImportOperations", null);
+            ideaLogger.Info("CalculateImportOperations", null);
             // Runs only after importOperations has been chosen for the country and before any
             // materials are loaded.
             LoadOpenModelXml(space, idea, structuralModel.GlobalAxisSystem);
@@ -240,7 +240,7 @@ namespace StructuralModelTools
                 CheckCancel(worker, structuralModel);
                 worker.ReportProgress(percentProgressFrom + (int)(20 * percCoef), AppResources.Splash_Screen_ProgressText_MaterialsLoading);
             }
-            ideaLogger.LogInformation("LoadMaterials", null);
+            ideaLogger.Info("LoadMaterials", null);
             LoadMaterials(space, idea, structuralModel);
 
             if (worker != null)
@@ -248,7 +248,7 @@ namespace StructuralModelTools
                 CheckCancel(worker, structuralModel);
                 worker.ReportProgress(percentProgressFrom + (int)(30 * percCoef), AppResources.Splash_Screen_ProgressText_CrossSectionsLoading);
             }
-            ideaLogger.LogInformation("LoadCrossSections", null);
+            ideaLogger.Info("LoadCrossSections", null);
             LoadCrossSections(space, idea, structuralModel, recalculateGeneralCrossSection);
 
             if (worker != null)
@@ -256,35 +256,35 @@ namespace StructuralModelTools
                 CheckCancel(worker, structuralModel);
                 worker.ReportProgress(percentProgressFrom + (int)(40 * percCoef), AppResources.Splash_Screen_ProgressText_GeneralCrossSectionsLoading);
             }
-            ideaLogger.LogInformation("LoadGeneralCrossSections", null);
+            ideaLogger.Info("LoadGeneralCrossSections", null);
             LoadGeneralCrossSections(space, idea, structuralModel);
 
-            ideaLogger.LogInformation("LoadArbitraryBeams", null);
+            ideaLogger.Info("LoadArbitraryBeams", null);
             LoadArbitraryBeams(space, idea, structuralModel);
 
-            ideaLogger.LogInformation("LoadCrossSectionsOnArbitraryBeams", null);
+            ideaLogger.Info("LoadCrossSectionsOnArbitraryBeams", null);
             LoadCrossSectionsOnArbitraryBeams(space, idea, structuralModel, recalculateGeneralCrossSection);
             LoadHaunchesOnBeams(space, idea, structuralModel);
 
-            ideaLogger.LogInformation("LoadRibOnConcreteSlabs", null);
+            ideaLogger.Info("LoadRibOnConcreteSlabs", null);
             LoadRibOnConcreteSlabs(space, idea, structuralModel);
 
-            ideaLogger.LogInformation("LoadConcrateStatus", null);
+            ideaLogger.Info("LoadConcrateStatus", null);
             LoadConcrateStatus(space, idea, structuralModel);
 
-            ideaLogger.LogInformation("LoadMembers", null);
+            ideaLogger.Info("LoadMembers", null);
             LoadMembers(space, idea, structuralModel);
 
-            ideaLogger.LogInformation("LoadElements", null);
+            ideaLogger.Info("LoadElements", null);
             LoadElements(space, idea, structuralModel);
 
-            ideaLogger.LogInformation("LoadArbitraryBeamForCsss", null);
+            ideaLogger.Info("LoadArbitraryBeamForCsss", null);
             LoadArbitraryBeamForCsss(space, idea, structuralModel);
 
-            ideaLogger.LogInformation("LoadMembers2D", null);
+            ideaLogger.Info("LoadMembers2D", null);
             LoadMembers2D(space, idea, structuralModel);
 
-            ideaLogger.LogInformation("LoadElements2D", null);
+            ideaLogger.Info("LoadElements2D", null);
             LoadElements2D(space, idea, structuralModel);
 
             if (worker != null)
@@ -292,7 +292,7 @@ namespace StructuralModelTools
                 CheckCancel(worker, structuralModel);
                 worker.ReportProgress(percentProgressFrom + (int)(50 * percCoef), AppResources.Splash_Screen_ProgressText_LoadCasesLoading);
             }
-            ideaLogger.LogInformation("LoadLoadCases", null);
+            ideaLogger.Info("LoadLoadCases", null);
             LoadLoadCases(space, idea, structuralModel);
 
             if (worker != null)
@@ -300,7 +300,7 @@ namespace StructuralModelTools
                 CheckCancel(worker, structuralModel);
                 worker.ReportProgress(percentProgressFrom + (int)(60 * percCoef), AppResources.Splash_Screen_ProgressText_LoadGroupsLoading);
             }
-            ideaLogger.LogInformation("LoadLoadGroups", null);
+            ideaLogger.Info("LoadLoadGroups", null);
             LoadLoadGroups(space, idea, structuralModel);
 
             if (worker != null)
@@ -308,38 +308,38 @@ namespace StructuralModelTools
                 CheckCancel(worker, structuralModel);
                 worker.ReportProgress(percentProgressFrom + (int)(65 * percCoef), AppResources.Splash_Screen_ProgressText_BucklingDefinitionsLoading);
             }
-            ideaLogger.LogInformation("LoadBucklingDefinitions", null);
+            ideaLogger.Info("LoadBucklingDefinitions", null);
             LoadBucklingDefinitions(space, idea, structuralModel);
 
-            ideaLogger.LogInformation("LoadBucklingResults", null);
+            ideaLogger.Info("LoadBucklingResults", null);
             LoadBucklingResults(space, idea, structuralModel);
 
-            ideaLogger.LogInformation("PrepareAnalysisModel", null);
+            ideaLogger.Info("PrepareAnalysisModel", null);
             StructuralModelToolsOperations.PrepareAnalysisModel(structuralModel, analysisModel);
 
             // Result combinations, geometry, loads and structures are read only when LoadImpulses
             // is set, and the constructor leaves it false.
             if (LoadImpulses)
             {
-                ideaLogger.LogInformation("LoadResultCombinations", null);
+                ideaLogger.Info("LoadResultCombinations", null);
                 LoadResultCombinations(space, idea, structuralModel);
 
-                ideaLogger.LogInformation("LoadPolyLines", null);
+                ideaLogger.Info("LoadPolyLines", null);
                 LoadPolyLines(space, idea, structuralModel);
 
-                ideaLogger.LogInformation("LoadRegions", null);
+                ideaLogger.Info("LoadRegions", null);
                 LoadRegions(space, idea, structuralModel);
 
-                ideaLogger.LogInformation("LoadRegions", null);
+                ideaLogger.Info("LoadRegions", null);
                 LoadSurfaceLoads(space, idea, structuralModel);
 
-                ideaLogger.LogInformation("LoadLineLoads", null);
+                ideaLogger.Info("LoadLineLoads", null);
                 LoadLineLoads(space, idea, structuralModel);
 
-                ideaLogger.LogInformation("LoadPointLoads", null);
+                ideaLogger.Info("LoadPointLoads", null);
                 LoadPointLoads(space, idea, structuralModel);
 
-                ideaLogger.LogInformation("LoadImpulses", null);
+                ideaLogger.Info("LoadImpulses", null);
                 LoadStructures(space, idea, structuralModel);
             }
 

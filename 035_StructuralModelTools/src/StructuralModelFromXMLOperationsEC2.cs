@@ -271,7 +271,7 @@ namespace StructuralModelTools
 					// the group already had.
 					default:
 					{
-						ideaLogger.LogError("StaticLoad, unknown LoadCategory " + xmlType, null);
+						ideaLogger.ErrorWithEvent("StaticLoad, unknown LoadCategory " + xmlType, null);
 						break;
 					}
 				}

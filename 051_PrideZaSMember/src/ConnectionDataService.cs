@@ -31,7 +31,7 @@ namespace PrideZa.SMember
         /// </summary>
         public static PrideZa.SMemberStore.States.Connection FindAllUpdatedConnectionPoints(PrideZa.SMemberStore.States.SMemberState state)
         {
-            rootCategory.LogDebug("ConnectionDataService.FindAllUpdatedConnectionPoints");
+            rootCategory.Debug("ConnectionDataService.FindAllUpdatedConnectionPoints");
             var connection = state.Status.Connection;
 
             foreach (ObjectDiff diff in state.UnacceptedChanges)

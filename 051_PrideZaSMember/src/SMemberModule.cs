@@ -74,7 +74,7 @@ namespace PrideZa.SMember
 
 			if (isOutDir && Directory.Exists(outputDir))
 			{
-				logger.LogInformation($"Executing SMemberModule.RunIxvolix, parameter outputDir={outputDir}");
+				logger.Info($"Executing SMemberModule.RunIxvolix, parameter outputDir={outputDir}");
 
 				//retrieve instances from container
 				var store = containerProvider.Resolve<IStore<SMemberState>>();
@@ -198,7 +198,7 @@ namespace PrideZa.SMember
 			}
 			else
 			{
-				logger.LogInformation("Module PrideZa.SMember folder does not exists.");
+				logger.Info("Module PrideZa.SMember folder does not exists.");
 			}
 		}
 
@@ -228,7 +228,7 @@ namespace PrideZa.SMember
 
 		public void OnInitialized(IContainerProvider containerProvider)
 		{
-			logger.LogInformation("Initializing module");
+			logger.Info("Initializing module");
 
 			var store = containerProvider.Resolve<IStore<SMemberState>>();
 			var presentationService = containerProvider.Resolve<IPresentationService>();
@@ -319,21 +319,21 @@ namespace PrideZa.SMember
 					// application then exits whatever the outcome.
 					if (applicationConfig.GetApplicationMode().HasFlag(ApplicationMode.Test))
 					{
-						logger.LogInformation("HERE 1");
+						logger.Info("HERE 1");
 						// This continuation exits even when RunIxvolix faults, so a failed automated
 						// run still ends the process.
 						RunIxvolix(containerProvider).ContinueWith(task =>
 						{
 							if (task.Exception != null)
 							{
-								logger.LogError("RecreatePage failed.", task.Exception);
+								logger.Error("RecreatePage failed.", task.Exception);
 							}
 							else
 							{
-								logger.LogInformation("HERE 5");
+								logger.Info("HERE 5");
 							}
 
-							logger.LogInformation("HERE 6");
+							logger.Info("HERE 6");
 							CloseAndExit(containerProvider, store);
 						});
 					}
@@ -356,22 +356,22 @@ namespace PrideZa.SMember
 				{
 					if (task.Exception != null)
 					{
-						logger.LogError("Grpc communication failed.", task.Exception);
+						logger.Error("Grpc communication failed.", task.Exception);
 						return;
 					}
 
-					logger.LogInformation("Grpc communication finished.");
+					logger.Info("Grpc communication finished.");
 				});
 
 				if (!string.IsNullOrEmpty(applicationConfig.PipeHandle()))
 				{
-					logger.LogInformation("HERE 2" + applicationConfig.PipeHandle());
+					logger.Info("HERE 2" + applicationConfig.PipeHandle());
 					var createPageTask = containerProvider.Resolve<IAutomationHosting>().RunAsync(applicationConfig.PipeHandle());
 					var exitAddinTask = createPageTask.ContinueWith(task =>
 					{
 						if (task.Exception != null)
 						{
-							logger.LogError("CreateFirstPage failed.", task.Exception);
+							logger.Error("CreateFirstPage failed.", task.Exception);
 							// The status bar is updated through the dispatcher because this
 							// continuation runs off the UI thread.
 							Application.Current.Dispatcher.BeginInvoke(new Action(() =>
@@ -441,7 +441,7 @@ namespace PrideZa.SMember
 					}
 					catch (Exception ex)
 					{
-						logger.LogError("Error AfterSave event", ex);
+						logger.Error("Error AfterSave event", ex);
 					}
 				},
 				() => store.GetState().Project != null && projectService.CanSave());
@@ -475,7 +475,7 @@ namespace PrideZa.SMember
 
 		private static OpenProjectAction CreateOpenJsonProjectAction(IContainerProvider containerProvider)
 		{
-			logger.LogInformation("HERE 4");
+			logger.Info("HERE 4");
 			ISharedSettingsFactory sharedFactory = containerProvider.Resolve<ISharedSettingsFactory>();
 			IProjectService projectService = containerProvider.Resolve<IProjectService>();
 			IApplicationConfig applicationConfig = containerProvider.Resolve<IApplicationConfig>();
@@ -485,9 +485,9 @@ namespace PrideZa.SMember
 			if (applicationConfig.GetApplicationMode().HasFlag(ApplicationMode.Plugin))
 			{
 				IProjectDataService projectDataService = containerProvider.Resolve<IProjectDataClientFactory>().Get(applicationConfig.PipeHandle());
-				logger.LogInformation("HERE 8");
+				logger.Info("HERE 8");
 				Stream data = projectDataService.GetProjectAsync(ProjectData.ProjectModel).Result;
-				logger.LogInformation("HERE 9");
+				logger.Info("HERE 9");
 				return projectService.CreateOpenJsonProjectActionFromStream(sharedFactory, applicationConfig.GetProjectDirectory(), applicationConfig.GetApplicationMode(), data);
 			}
 

@@ -73,7 +73,7 @@ namespace SyneLin.TeklaLink
 				}
 				catch (Exception ex)
 				{
-					logger.LogError($"Project '{projectFileName}': Transfer of joints from Tekla Steel structures model to IDEA failed", ex, null);
+					logger.Error($"Project '{projectFileName}': Transfer of joints from Tekla Steel structures model to IDEA failed", ex, null);
 					MessageBox.Show(ex.GetFullMessage(10));
 					ErrorReporter.SendMessageDialog(ErrorReporter.CreateMessage(ex));
 					return false;
@@ -104,7 +104,7 @@ namespace SyneLin.TeklaLink
 			}
 			catch (Exception ex)
 			{
-				logger.LogError($"Transfer of joints from Tekla Steel structures model to IDEA failed", ex, null);
+				logger.Error($"Transfer of joints from Tekla Steel structures model to IDEA failed", ex, null);
 				MessageBox.Show(ex.GetFullMessage(10));
 				bool sendMessage = ErrorReporter.SendMessageDialog(ErrorReporter.CreateMessage(ex));
 				// Rethrows after the user has seen the message, so the Service caller still
@@ -142,7 +142,7 @@ namespace SyneLin.TeklaLink
 			{
 				// Unlike the other paths, the full message text is logged here without the project
 				// file name.
-				logger.LogError(ex.GetFullMessage(10));
+				logger.Error(ex.GetFullMessage(10));
 				MessageBox.Show(ex.GetFullMessage(10));
 				ErrorReporter.SendMessageDialog(ErrorReporter.CreateMessage(ex));
 				throw;

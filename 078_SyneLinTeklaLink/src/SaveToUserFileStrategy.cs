@@ -82,7 +82,7 @@ namespace SyneLin.TeklaLink
                     return string.Empty;
 
                 usedPath = saveFileDialog.FileName;
-				_log.LogInformation($"Exporting file to: {usedPath}");
+				_log.Info($"Exporting file to: {usedPath}");
 
                 // The same flag that showed the report picks the writer: connection output reads
                 // the model and selection again, while project output writes the converted data.
@@ -108,7 +108,7 @@ namespace SyneLin.TeklaLink
             {
                 // Every failure, including conversion and writing, is logged, shown with up to ten
                 // inner exceptions, and reported to the caller as an empty path.
-                _log.LogError("SaveProjectCommand_Execute exception", ex);
+                _log.Error("SaveProjectCommand_Execute exception", ex);
 
                 ExceptionDialog.Show(ex.GetErrorMsgWithInners(10));
                 return string.Empty;

@@ -56,7 +56,7 @@ namespace SyneLin.TeklaLink
 				enumerator = picker.PickObjects(Tekla.Structures.Model.UI.Picker.PickObjectsEnum.PICK_N_PARTS, Properties.Resources.PickConnectionMembers);
 			}
 			catch (ApplicationException e) {
-				mLogger.LogError("Pick beam failed: ", e, null);
+				mLogger.Error("Pick beam failed: ", e, null);
 			}
 
 			if (enumerator != null) {
@@ -137,7 +137,7 @@ namespace SyneLin.TeklaLink
 				TeklaToIxvolixExporter.InvokeExporter(this.mDesignCode, point, list, list2, info.ModelPath, dlg.FileName);
 			}
 			catch (Exception e) {
-				mLogger.LogError("Exporting to " + dlg.FileName + " failed", e, null);
+				mLogger.Error("Exporting to " + dlg.FileName + " failed", e, null);
 				Operation.DisplayPrompt(e.Message);
 				return false;
 			}

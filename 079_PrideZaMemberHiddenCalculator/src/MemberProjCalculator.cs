@@ -63,7 +63,7 @@ public class MemberProjCalculator : IMemberHiddenCheck, IDisposable
         // Project must have been set by OpenProject or the Project setter first; with no open
         // project this dereference throws before any logging or transaction starts.
         var containerStore = Project.Project.SMemberProject.Storage;
-        logger.LogInformation("Calculate for SubStructure {0}", subStructureId);
+        logger.Info("Calculate for SubStructure {0}", subStructureId);
         // A new token is created for each run so that Cancel only reaches the calculation in
         // progress; it is cleared again in the outer finally.
         calculationCancellation = new CalculationCancellation();
@@ -129,13 +129,13 @@ public class MemberProjCalculator : IMemberHiddenCheck, IDisposable
 
                 calculationService.PrepareCalculation(parameters).Calculate();
 
-                logger.LogInformation("Calculate for SubStructure. End. {0}", subStructureId);
+                logger.Info("Calculate for SubStructure. End. {0}", subStructureId);
             }
             catch (Exception e)
             {
                 // Failures are logged and swallowed, so a failed or cancelled run still returns
                 // the same result text as a successful one.
-                logger.LogError(e);
+                logger.Error(e);
             }
             finally
             {
@@ -149,7 +149,7 @@ public class MemberProjCalculator : IMemberHiddenCheck, IDisposable
             calculationCancellation = null;
         }
 
-        logger.LogInformation("Calculate finished");
+        logger.Info("Calculate finished");
         // The returned text is the same for every run and does not reflect the calculation
         // outcome.
         return "{\"HiddenMembers\":[]}";
@@ -163,15 +163,15 @@ public class MemberProjCalculator : IMemberHiddenCheck, IDisposable
             // between the start and end of Calculate.
             if (calculationCancellation != null)
             {
-                logger.LogDebug("Cancel Calculate");
-                logger.LogInformation("Cancel Calculate. End");
+                logger.Debug("Cancel Calculate");
+                logger.Info("Cancel Calculate. End");
                 // Both log lines are written before the cancellation is signalled.
                 calculationCancellation.DoCancel();
             }
         }
         catch (Exception e)
         {
-            logger.LogError(e);
+            logger.Error(e);
             throw;
         }
     }
@@ -196,7 +196,7 @@ public class MemberProjCalculator : IMemberHiddenCheck, IDisposable
     /// </summary>
     public void CloseProject()
     {
-        logger.LogInformation("Close Project");
+        logger.Info("Close Project");
         try
         {
             Project.Dispose();
@@ -206,7 +206,7 @@ public class MemberProjCalculator : IMemberHiddenCheck, IDisposable
         }
         catch (Exception e)
         {
-            logger.LogError(e);
+            logger.Error(e);
             throw;
         }
     }
@@ -217,14 +217,14 @@ public class MemberProjCalculator : IMemberHiddenCheck, IDisposable
     /// <param name="projectLocation">Project location.</param>
     public void OpenProject(string projectLocation)
     {
-        logger.LogInformation("Open Project {0}", projectLocation);
+        logger.Info("Open Project {0}", projectLocation);
         try
         {
             project = OpenProjectInternal(projectLocation);
         }
         catch (Exception e)
         {
-            logger.LogError(e);
+            logger.Error(e);
             throw;
         }
     }

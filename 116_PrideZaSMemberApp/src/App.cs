@@ -51,7 +51,7 @@ namespace PrideZa.SMemberApp
       // be reported. OnExit disposes it.
       _rollbar = IdeaDiagnostics.Init(Constants.MainApp, false, Update.CurrentVersion_MainApplicationVersion, true, Update.Channel, Constants.ProductName, false, SyneLin.WsBase.ApplicationBase.ideaWindowsInformationGetter, null, null, null);
       _ideaLogger = IdeaDiagnostics.GetLogger(typeof(App).Assembly.GetName().Name);
-      _ideaLogger.LogEventInformation(new ApplicationStartedEvent());
+      _ideaLogger.LogEvent(new ApplicationStartedEvent());
       AppErrorHandler.ProjectId = Constants.SteelMemberProjectId;
       AppErrorHandler.ProductId = 29;
       AppErrorHandler.Register(Constants.MainApp);

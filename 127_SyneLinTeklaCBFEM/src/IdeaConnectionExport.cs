@@ -58,16 +58,16 @@ namespace SyneLin.TeklaCBFEM
 
 			try
 			{
-				_logger.LogInformation("Resources intialization...", null);
+				_logger.Info("Resources intialization...", null);
 
 				  ExportConnections(args);
 				
-				_logger.LogInformation("Resources intialized", null);
+				_logger.Info("Resources intialized", null);
 
 			}
 			catch(Exception ex)
 			{
-                _logger.LogError("Error when initializa resources", ex, null);
+                _logger.Error("Error when initializa resources", ex, null);
             }
 		}
 
@@ -77,7 +77,7 @@ namespace SyneLin.TeklaCBFEM
 			{
 				this.EnsureLicense();
 
-				_logger.LogInformation("Current thread:" + System.Threading.Thread.CurrentThread.ManagedThreadId, null);
+				_logger.Info("Current thread:" + System.Threading.Thread.CurrentThread.ManagedThreadId, null);
 
 				bool bFileContainer = false;
 				bool bCrossSectionsNewType = false;

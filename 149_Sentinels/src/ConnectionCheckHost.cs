@@ -101,7 +101,7 @@ namespace Sentinels
                 trackerService.ApplicationVersionNumber = GetTrackingName();
             }
 
-            log.LogInformation(TraceInfoMessages.SelectSteelMembers + "..");
+            log.Info(TraceInfoMessages.SelectSteelMembers + "..");
 
             SelectionDescriptor msdInitial = new SelectionDescriptor();
             msdInitial.Beams = new List<Autodesk.AdvanceSteel.Modelling.Beam>();
@@ -122,7 +122,7 @@ namespace Sentinels
                 }
                 catch (Exception e)
                 {
-                    log.LogError(TraceInfoMessages.ErrorInSelectSteelMembers, e);
+                    log.Error(TraceInfoMessages.ErrorInSelectSteelMembers, e);
                     return null;
                 }
 

@@ -58,13 +58,13 @@ namespace SyneLin.TeklaCBFEM
             // which rethrows non-application exceptions.
             try
             {
-                _logger.LogDebug("Export of connections started", null);
+                _logger.Debug("Export of connections started", null);
                 ExportConnections(args);
-                _logger.LogDebug("Export of connections finished", null);
+                _logger.Debug("Export of connections finished", null);
             }
             catch (Exception error)
             {
-                _logger.LogError("Export of connections failed", error, null);
+                _logger.Error("Export of connections failed", error, null);
             }
         }
 
@@ -91,7 +91,7 @@ namespace SyneLin.TeklaCBFEM
                     throw exc;
                 }
 
-                _logger.LogDebug("License reserved. " + Assembly.GetExecutingAssembly().GetName().ToString(), null);
+                _logger.Debug("License reserved. " + Assembly.GetExecutingAssembly().GetName().ToString(), null);
 
                 bool plus = false;
                 bool gettingModel = false;

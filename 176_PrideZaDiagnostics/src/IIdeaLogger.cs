@@ -66,6 +66,36 @@ namespace PrideZa.Diagnostics
         /// <summary>As <see cref="LogError(string, object[])"/>.</summary>
         void Exception(string message, params object[] args);
 
+        /// <summary>As <see cref="LogInformation"/>.</summary>
+        void Information(string message, params object[] args);
+
+        /// <summary>As <see cref="LogInformation"/>.</summary>
+        void Message(string message, params object[] args);
+
+        /// <summary>As <see cref="LogInformation"/>.</summary>
+        void LogMessage(string message, params object[] args);
+
+        /// <summary>As <see cref="LogError(string, object[])"/>.</summary>
+        void ErrorWithEvent(string message, params object[] args);
+
+        /// <summary>As <see cref="LogError(string, object[])"/>.</summary>
+        void LogThrown(string message, params object[] args);
+
+        /// <summary>As <see cref="LogCritical"/>.</summary>
+        void UnhandledException(string message, params object[] args);
+
+        /// <summary>As <see cref="LogError(string, object[])"/>, the exception given first.</summary>
+        void Error(Exception exception, string message, params object[] args);
+
+        /// <summary>As <see cref="LogEventInformation"/>.</summary>
+        void Info(IdeaEvent ideaEvent);
+
+        /// <summary>As <see cref="LogEventInformation"/>.</summary>
+        void LogEvent(IdeaEvent ideaEvent);
+
+        /// <summary>As <see cref="LogEventInformation"/>.</summary>
+        void LogInformation(IdeaEvent ideaEvent, string screenName = null, string screenClass = null);
+
         /// <summary>
         /// Logs what the user or the program did, with the screen it happened on where one is given.
         /// </summary>

@@ -76,6 +76,26 @@ namespace PrideZa.Diagnostics
 
         public void Exception(string message, params object[] args) => LogError(message, args);
 
+        public void Information(string message, params object[] args) => LogInformation(message, args);
+
+        public void Message(string message, params object[] args) => LogInformation(message, args);
+
+        public void LogMessage(string message, params object[] args) => LogInformation(message, args);
+
+        public void ErrorWithEvent(string message, params object[] args) => LogError(message, args);
+
+        public void LogThrown(string message, params object[] args) => LogError(message, args);
+
+        public void UnhandledException(string message, params object[] args) => LogCritical(message, args);
+
+        public void Error(Exception exception, string message, params object[] args) => LogError(message, new object[] { exception }.Concat(args ?? new object[0]).ToArray());
+
+        public void Info(IdeaEvent ideaEvent) => LogEventInformation(ideaEvent);
+
+        public void LogEvent(IdeaEvent ideaEvent) => LogEventInformation(ideaEvent);
+
+        public void LogInformation(IdeaEvent ideaEvent, string screenName = null, string screenClass = null) => LogEventInformation(ideaEvent, screenName, screenClass);
+
         public void LogEventInformation(IdeaEvent ideaEvent, string screenName = null, string screenClass = null)
         {
             string message = "Event " + ideaEvent;

@@ -66,7 +66,7 @@ namespace PrideZa.Services
 		/// <returns>Updated container storage.</returns>
 		public ContainerStorageImmutable AddResultClassToConnectionPoint(ContainerStorageImmutable currentStorage, IConnectionPoint connectionPoint, IResultClass resultClass)
 		{
-			Logger.LogInformation($"Update CP({connectionPoint?.Id}<= RC({resultClass?.Id}");
+			Logger.LogInfo($"Update CP({connectionPoint?.Id}<= RC({resultClass?.Id}");
 			// Adding a class that is already assigned returns the same storage instance, and no
 			// state flag is set.
 			if (!connectionPoint.GetResultClasses().Contains(resultClass))
@@ -97,7 +97,7 @@ namespace PrideZa.Services
 		/// <returns>Updated container storage.</returns>
 		public ContainerStorageImmutable AddResultClassToSubStructure(ContainerStorageImmutable currentStorage, ISubStructure subStructure, IResultClass resultClass)
 		{
-			Logger.LogInformation($"Update SS({subStructure?.Id}<= RC({resultClass?.Id}");
+			Logger.LogInfo($"Update SS({subStructure?.Id}<= RC({resultClass?.Id}");
 			if (!subStructure.GetLoading().GetResultClasses().Contains(resultClass))
 			{
 				ContainerStorageImmutable updatedStorage = currentStorage.Clone();
@@ -125,7 +125,7 @@ namespace PrideZa.Services
 		/// <returns>Updated container storage.</returns>
 		public ContainerStorageImmutable DeleteAllConnections(ContainerStorageImmutable currentStorage, ProjectLocationInfo location)
 		{
-			Logger.LogInformation("Store.DeleteAllConnections");
+			Logger.LogInfo("Store.DeleteAllConnections");
 			// When there is no connection point container, the same storage instance comes back,
 			// and callers can detect that nothing changed.
 			if (!currentStorage.IsContainer<IConnectionPoint>())
@@ -163,7 +163,7 @@ namespace PrideZa.Services
 		/// <returns>Updated container storage.</returns>
 		public ContainerStorageImmutable DeleteAllSubStructures(ContainerStorageImmutable currentStorage)
 		{
-			Logger.LogInformation("DeleteAllSubStructures");
+			Logger.LogInfo("DeleteAllSubStructures");
 			if (currentStorage.IsContainer<ISubStructure>())
 			{
 				ContainerStorageImmutable updatedStorage = currentStorage.Clone();
@@ -193,7 +193,7 @@ namespace PrideZa.Services
 		/// <returns>Updated container storage.</returns>
 		public ContainerStorageImmutable DeleteConnection(ContainerStorageImmutable currentStorage, IEnumerable<IConnectionPoint> connectionPoints)
 		{
-			Logger.LogInformation("Delete connection");
+			Logger.LogInfo("Delete connection");
 			ContainerStorageImmutable updatedStorage = currentStorage.Clone();
 
 			IContainer<IConnectionPoint> conectionPointContainer = updatedStorage.GetContainer<IConnectionPoint>();
@@ -213,7 +213,7 @@ namespace PrideZa.Services
 		/// <returns>Updated container storage.</returns>
 		public ContainerStorageImmutable DeleteSubStructure(ContainerStorageImmutable currentStorage, IEnumerable<ISubStructure> substructures)
 		{
-			Logger.LogInformation("Delete substructure");
+			Logger.LogInfo("Delete substructure");
 			ContainerStorageImmutable updatedStorage = currentStorage.Clone();
 
 			IContainer<ISubStructure> substructureContainer = updatedStorage.GetContainer<ISubStructure>();
@@ -258,7 +258,7 @@ namespace PrideZa.Services
 		/// <returns>Updated container storage.</returns>
 		public ContainerStorageImmutable EditProjectData(ContainerStorageImmutable currentStorage, IProjectData newProjectData)
 		{
-			Logger.LogInformation("EditProjectData");
+			Logger.LogInfo("EditProjectData");
 			ContainerStorageImmutable updatedStorage = currentStorage.Clone();
 			// The project data is replaced only if a project data container exists and is not
 			// empty. Otherwise the original storage comes back unchanged.
@@ -280,7 +280,7 @@ namespace PrideZa.Services
 		/// <returns>Updated container storage.</returns>
 		public ContainerStorageImmutable RemoveResultClassFromConnectionPoint(ContainerStorageImmutable currentStorage, IConnectionPoint connectionPoint, IResultClass resultClass)
 		{
-			Logger.LogInformation($"Update CP({connectionPoint?.Id}<= RC({resultClass?.Id}");
+			Logger.LogInfo($"Update CP({connectionPoint?.Id}<= RC({resultClass?.Id}");
 			if (connectionPoint.GetResultClasses().Contains(resultClass))
 			{
 				ContainerStorageImmutable updatedStorage = currentStorage.Clone();
@@ -308,7 +308,7 @@ namespace PrideZa.Services
 		/// <returns>Updated storage.</returns>
 		public ContainerStorageImmutable ResetItems(IStructuralModel currentStructuralModel, IEnumerable<IModelItem> items, IIdeaProject project)
 		{
-			Logger.LogInformation("Reset items");
+			Logger.LogInfo("Reset items");
 			// A fresh storage is built from the live model instead of cloning an immutable
 			// storage, so the reset starts from the model's current contents.
 			ContainerStorageImmutable updatedStorage = new ContainerStorageImmutable(currentStructuralModel.GetContainerStorage());
@@ -373,7 +373,7 @@ namespace PrideZa.Services
 		/// <returns>Updated container storage.</returns>
 		public ContainerStorageImmutable RemoveResultClassFromSubStructure(ContainerStorageImmutable currentStorage, ISubStructure subStructure, IResultClass resultClass)
 		{
-			Logger.LogInformation($"Update SS({subStructure?.Id}<= RC({resultClass?.Id}");
+			Logger.LogInfo($"Update SS({subStructure?.Id}<= RC({resultClass?.Id}");
 			if (subStructure.GetLoading().GetResultClasses().Contains(resultClass))
 			{
 				ContainerStorageImmutable updatedStorage = currentStorage.Clone();
@@ -408,7 +408,7 @@ namespace PrideZa.Services
 		/// <returns>Updated container storage.</returns>
 		public ContainerStorageImmutable SetIsConfigured(ContainerStorageImmutable currentStorage, IEnumerable<IModelItem> items, bool isConfigured, ProjectLocationInfo location)
 		{
-			Logger.LogInformation("SetIsConfigured");
+			Logger.LogInfo("SetIsConfigured");
 			ContainerStorageImmutable updatedStorage = currentStorage.Clone();
 			foreach (IModelItem item in items)
 			{
@@ -448,7 +448,7 @@ namespace PrideZa.Services
 		/// <returns>ContainerStorageImmutable.</returns>
 		public ContainerStorageImmutable SetResultClassToConnectionPointAction(ContainerStorageImmutable currentStorage, IConnectionPoint connectionPoint, IResultClass resultClass)
 		{
-			Logger.LogInformation("SetResultClassToConnectionPointAction");
+			Logger.LogInfo("SetResultClassToConnectionPointAction");
 			if (!connectionPoint.GetResultClasses().Contains(resultClass))
 			{
 				ContainerStorageImmutable updatedStorage = currentStorage.Clone();
@@ -483,7 +483,7 @@ namespace PrideZa.Services
 		/// <returns>Updated container storage.</returns>
 		public ContainerStorageImmutable SetResultClassToSubStructure(ContainerStorageImmutable currentStorage, ISubStructure subStructure, IResultClass resultClass)
 		{
-			Logger.LogInformation($"SetResultClassToSubStructure(SS({subStructure?.Id}<= RC({resultClass?.Id}");
+			Logger.LogInfo($"SetResultClassToSubStructure(SS({subStructure?.Id}<= RC({resultClass?.Id}");
 			if (!subStructure.GetLoading().GetResultClasses().Contains(resultClass))
 			{
 				ContainerStorageImmutable updatedStorage = currentStorage.Clone();
@@ -515,7 +515,7 @@ namespace PrideZa.Services
 		/// <returns>Updated container storage.</returns>
 		public ContainerStorageImmutable UpdateLoad(ContainerStorageImmutable currentStorage, IEnumerable<IModelItem> itemsToUpdate, IIdeaProject project)
 		{
-			Logger.LogInformation("UpdateLoad");
+			Logger.LogInfo("UpdateLoad");
 			ContainerStorageImmutable updatedStorage = currentStorage.Clone();
 			IIdeaProject fixedProject = FixProject(project, updatedStorage);
 
@@ -573,7 +573,7 @@ namespace PrideZa.Services
 		/// <returns>Updated container storage.</returns>
 		public ContainerStorageImmutable UpdateResultClasses(IEnumerable<IResultClass> editedRC, IEnumerable<IResultClass> createdRC, List<int> deletedRC, ContainerStorageImmutable currentStorage, IStructuralModelService service)
 		{
-			Logger.LogInformation("UpdateResultClasses");
+			Logger.LogInfo("UpdateResultClasses");
 			ContainerStorageImmutable updatedStorage = currentStorage.Clone();
 
 			IContainer<IResultClass> resultClassContainer = updatedStorage.GetContainer<IResultClass>();
@@ -613,7 +613,7 @@ namespace PrideZa.Services
 		/// <returns>Updated container storage.</returns>
 		public ContainerStorageImmutable UpdateCombinationClasses(IEnumerable<ICombiInput> editedCombinations, ContainerStorageImmutable currentStorage, IStructuralModelService service)
 		{
-			Logger.LogInformation("UpdateCombinaationClasses");
+			Logger.LogInfo("UpdateCombinaationClasses");
 			ContainerStorageImmutable updatedStorage = currentStorage.Clone();
 
 			IContainer<ICombiInput> combinationContainer = updatedStorage.GetContainer<ICombiInput>();
@@ -648,7 +648,7 @@ namespace PrideZa.Services
 		/// <returns>Updated container storage.</returns>
 		public (IConnectionPoint connectionPoint, ContainerStorageImmutable updatedContainerStorage) CreateConnectionPoint(ContainerStorageImmutable containerStorage, IPoint3D node, List<IModelItem> connectedItems, IIdeaProject project)
 		{
-			Logger.LogInformation("CreateConnectionPoint");
+			Logger.LogInfo("CreateConnectionPoint");
 			ContainerStorageImmutable updatedStorage = containerStorage.Clone();
 
 			StructureItemFactory structureItemFactory = updatedStorage.CreateStructureItemFactory();
@@ -693,7 +693,7 @@ namespace PrideZa.Services
 		/// <returns>Created substructure and updated container storage.</returns>
 		public (ISubStructure substructure, ContainerStorageImmutable updatedContainerStorage) CreateSubStructure(ContainerStorageImmutable containerStorage, List<IModelItem> nodes, List<IModelItem> connectedItems, IIdeaProject project)
 		{
-			Logger.LogInformation("CreateSubStructure");
+			Logger.LogInfo("CreateSubStructure");
 			IIdeaProject fixedProject = FixProject(project, containerStorage);
 
 			IDEAOpenFormatModelGenerator modelGenerator = new IDEAOpenFormatModelGenerator();
@@ -705,13 +705,13 @@ namespace PrideZa.Services
 				Id = item.Id,
 				Type = BIMItemType.Node,
 			}));
-			Logger.LogInformation(string.Format("Connected items: {0}", connectedItems.Count));
+			Logger.LogInfo(string.Format("Connected items: {0}", connectedItems.Count));
 			nodes.ForEach(node => items.Add(new BIMItemId
 			{
 				Id = node.Id,
 				Type = BIMItemType.Member,
 			}));
-			Logger.LogInformation(string.Format("Nodes: {0}", nodes.Count));
+			Logger.LogInfo(string.Format("Nodes: {0}", nodes.Count));
 
 			ISubStructure substructure = modelGenerator.CreateSubstructure(items, fixedProject.GetOptions());
 			substructure.SetConfigured(true);

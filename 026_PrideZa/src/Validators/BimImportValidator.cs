@@ -47,7 +47,7 @@ namespace PrideZa.Validators
 		/// <returns></returns>
 		public BimImportValidationResult Validate(IList<SelectedItem> items2sync, List<ModelBIM> modelBIMs, IStructuralModel structuralModel)
 		{
-			ideaLogger.LogInformation("User started Validate action");
+			ideaLogger.Info("User started Validate action");
 			// Geometry is checked first; any geometry difference stops validation before loads,
 			// materials or cross-sections are checked.
 			IBimEntitySyncValidatorResult geometryResult = geometryValidator.Validate(items2sync, modelBIMs, structuralModel);
@@ -57,7 +57,7 @@ namespace PrideZa.Validators
 				{
 					Type = bimImportInteractions.ShowMessage(geometryResult.GetMessage()) ? BimImportValidationResultType.Reimport : BimImportValidationResultType.Cancel,
 				};
-				ideaLogger.LogInformation($"Geometry validation failed, result is {geometryValidationResult.Type}");
+				ideaLogger.Info($"Geometry validation failed, result is {geometryValidationResult.Type}");
 				return geometryValidationResult;
 			}
 
@@ -73,7 +73,7 @@ namespace PrideZa.Validators
 					{
 						Type = bimImportInteractions.ShowMessage(loadResult.GetMessage()) ? BimImportValidationResultType.Reimport : BimImportValidationResultType.Cancel
 					};
-					ideaLogger.LogInformation($"Load validation failed, result is {loadValidationResult.Type}");
+					ideaLogger.Info($"Load validation failed, result is {loadValidationResult.Type}");
 					return loadValidationResult;
 				}
 			}
@@ -95,19 +95,19 @@ namespace PrideZa.Validators
 					results.Where(r => !r.Result).Select(r => r.GetMessage()));
 				if (!bimImportInteractions.ShowMessage(message))
 				{
-					ideaLogger.LogInformation("Validation is error and user cancelled action");
+					ideaLogger.Info("Validation is error and user cancelled action");
 					return new BimImportValidationResult() { Type = BimImportValidationResultType.Cancel}; // break the operation
 				}
 			}
 
 			// Reached both when everything passed and when the user accepted the reported issues.
-			ideaLogger.LogInformation("Validation is OK and user continue handle or accepted issues");
+			ideaLogger.Info("Validation is OK and user continue handle or accepted issues");
 			return new BimImportValidationResult() { Type = BimImportValidationResultType.Continue };
 		}
 
 		public BimImportValidationResult ValidateMergedDesignMembers(IList<SelectedItem> items2sync, List<ModelBIM> modelBIMs, IStructuralModel structuralModel)
 		{
-			ideaLogger.LogInformation("User started ValidateMergedDesignMembers action");
+			ideaLogger.Info("User started ValidateMergedDesignMembers action");
 			IBimEntitySyncValidatorResult geometryResult = geometryValidator.Validate(items2sync, modelBIMs, structuralModel);
 			if (!geometryResult.Result)
 			{

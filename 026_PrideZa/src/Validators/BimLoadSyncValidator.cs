@@ -24,7 +24,7 @@ namespace PrideZa.Validators
 		/// </summary>
 		public IBimEntitySyncValidatorResult Validate(IList<SelectedItem> items2sync, IList<ModelBIM> newBimModels, IStructuralModel currentStructuralModel)
 		{
-			ideaLogger.LogInformation("User started Load sync validation");
+			ideaLogger.Info("User started Load sync validation");
 			BimLoadSyncValidatorResult bimLoadSyncValidatorResult = new BimLoadSyncValidatorResult();
 			// With no imported model there is nothing to compare, so the empty result passes.
 			if(newBimModels.Count == 0)
@@ -42,7 +42,7 @@ namespace PrideZa.Validators
 			if (loadCaseContainer.Count() != newBimLoadGroups.Count() ||
 				loadCaseContainer.Select(lc => lc.GetId()).Except(newBimLoadGroups.Select(lc => lc.Id)).Any())
 			{
-				ideaLogger.LogInformation("Load case ids are not equal, validation will skip rest");
+				ideaLogger.Info("Load case ids are not equal, validation will skip rest");
 				bimLoadSyncValidatorResult.Add(new BimLoadSyncDifferentLoadCaseCount());
 
 				return bimLoadSyncValidatorResult;
@@ -55,7 +55,7 @@ namespace PrideZa.Validators
 			if (loadCombinationContainer.Count() != newBimLoadCombinNew.Count ||
 					loadCombinationContainer.Select(lc => lc.GetId()).Except(newBimLoadCombinNew.Select(lc => lc.Id)).Any())
 			{
-				ideaLogger.LogInformation("Load case combination ids are not equal, validation will skip rest");
+				ideaLogger.Info("Load case combination ids are not equal, validation will skip rest");
 				bimLoadSyncValidatorResult.Add(new BimLoadSyncDifferentCombinationCount());
 				return bimLoadSyncValidatorResult;
 			}
@@ -68,7 +68,7 @@ namespace PrideZa.Validators
 				if (loadCase.GetLoadGroup().GetId() != newBimLoadCase.LoadGroup.Id)
 				{
 					string message = $"Load case {loadCase.GetName()} has different load group ({loadCase.GetLoadGroup().GetId()}) then in imported BIM model ({newBimLoadCase.LoadGroup.Id})";
-					ideaLogger.LogInformation(message);
+					ideaLogger.Info(message);
 					bimLoadSyncValidatorResult.Add(new BimLoadSyncDifferentLoadGroup(loadCase));
 				}
 			}
@@ -82,7 +82,7 @@ namespace PrideZa.Validators
 				if(loadCombination.GetCombiItems().Count != newBimLoadCombin.LoadCombinationItems.Count)
 				{
 					string message = $"Load case combination {loadCombination.GetName()} has different combi items count then in imported BIM model";
-					ideaLogger.LogInformation(message);
+					ideaLogger.Info(message);
 					bimLoadSyncValidatorResult.Add(new BimLoadSyncDifferentCombiItemCount(loadCombination));
 				}
 				else
@@ -103,7 +103,7 @@ namespace PrideZa.Validators
 						{
 							string caseCombi = combiItem.GetCombiItemType() == CombiItemType.LoadCase ? combiItem.GetLoadCase()?.GetName() : combiItem.GetCombi()?.GetName();
 							string message = $"Combi item ({caseCombi}) for load case combination {newBimLoadCombin.Name} not exists in imported BIM model";
-							ideaLogger.LogInformation(message);
+							ideaLogger.Info(message);
 							bimLoadSyncValidatorResult.Add(new BimLoadSyncCombiItemNotExists(loadCombination));
 							// Only the first faulty term of a combination is reported, so each
 							// combination adds at most one issue.
@@ -111,9 +111,9 @@ namespace PrideZa.Validators
 						}
 						else if (!NumericHelpers.AreEqual(combiItem.GetQuotient(), combiItemBim.Quotient, 1e-10))
 						{
-							ideaLogger.LogInformation($"Combi item for load case combination {newBimLoadCombin.Name} has different quotient then imported BIM model");
-							ideaLogger.LogInformation($"Values are combiItem {combiItem.GetQuotient()} ({combiItem.GetLoadCase()?.GetId() ?? combiItem.GetCombi()?.GetId()})");
-							ideaLogger.LogInformation($"Values are combiItemBim {combiItemBim.Quotient} ({combiItemBim.LoadCase?.Id ?? combiItemBim.Combination?.Id})");
+							ideaLogger.Info($"Combi item for load case combination {newBimLoadCombin.Name} has different quotient then imported BIM model");
+							ideaLogger.Info($"Values are combiItem {combiItem.GetQuotient()} ({combiItem.GetLoadCase()?.GetId() ?? combiItem.GetCombi()?.GetId()})");
+							ideaLogger.Info($"Values are combiItemBim {combiItemBim.Quotient} ({combiItemBim.LoadCase?.Id ?? combiItemBim.Combination?.Id})");
 							bimLoadSyncValidatorResult.Add(new BimLoadSyncDifferentCombiItem(loadCombination));
 							break;
 						}

@@ -173,7 +173,7 @@ namespace PrideZa.ViewModels
         /// </summary>
         public override void OnDialogOpened(IDialogParameters parameters)
         {
-            ideaLogger.LogTrace("Dialog opened");
+            ideaLogger.Trace("Dialog opened");
             LoadCaseState = new LoadCaseState();
 
             state = parameters.GetValue<State>("state");
@@ -208,7 +208,7 @@ namespace PrideZa.ViewModels
 
         public override void RaiseRequestClose(IDialogResult dialogResult)
         {
-            ideaLogger.LogTrace("RaiseRequestClose");
+            ideaLogger.Trace("RaiseRequestClose");
             if (dialogResult.Result == ButtonResult.OK)
             {
                 // Only items with a NewName are treated as edits of existing classes; classes
@@ -265,7 +265,7 @@ namespace PrideZa.ViewModels
 
         private void AddResultClassItem()
         {
-            ideaLogger.LogTrace("AddResultClassItem");
+            ideaLogger.Trace("AddResultClassItem");
             // The search starts after the current count and moves up until the name is free. For
             // example, with 2 classes and "Result class 3" already in use, the new class gets
             // "Result class 4".
@@ -365,7 +365,7 @@ namespace PrideZa.ViewModels
             }
             else
             {
-                ideaLogger.LogTrace($"Unknown type of selection item{selectedItem}");
+                ideaLogger.Trace($"Unknown type of selection item{selectedItem}");
             }
         }
 
@@ -389,7 +389,7 @@ namespace PrideZa.ViewModels
 
         private LoadGroup GetLinearCombinations(IContainer<ICombiInput> combinations)
         {            
-            ideaLogger.LogTrace($"GetLinearCombinations{combinations.Count()}");
+            ideaLogger.Trace($"GetLinearCombinations{combinations.Count()}");
             // Combinations keep their container order and, unlike load cases, are not sorted by
             // name.
             var lbcs = combinations.Select(combination => new CombinationNewObj(new CombinationItem(combination), null));
@@ -415,7 +415,7 @@ namespace PrideZa.ViewModels
         /// <returns></returns>
         private LoadGroup GetLoadCases(IContainer<ILoadCase> loadCases)
         {
-            ideaLogger.LogTrace($"GetLoadCases{loadCases.Count()}");
+            ideaLogger.Trace($"GetLoadCases{loadCases.Count()}");
             var loadCaseItems = loadCases.Select(lc => new LoadCaseItem(lc)).OrderBy(x => PadNumbers(x.Name));
 
             LoadGroup group = new LoadGroup() { Name = "Load cases" };
@@ -433,8 +433,8 @@ namespace PrideZa.ViewModels
                 }
             }
 
-            ideaLogger.LogTrace("GetResultClasses - none");
-            ideaLogger.LogTrace("GetResultClasses2");
+            ideaLogger.Trace("GetResultClasses - none");
+            ideaLogger.Trace("GetResultClasses2");
             return new[]
             {
                 new ResultClassItem(allLoading.SelectMany(l => l.Items))
@@ -447,13 +447,13 @@ namespace PrideZa.ViewModels
 
         private IEnumerable<ResultClassItem> GetResultClasses(IContainer<IResultClass> resultClasses)
         {
-            ideaLogger.LogTrace($"GetResultClasses{resultClasses.Count()}");
+            ideaLogger.Trace($"GetResultClasses{resultClasses.Count()}");
             return resultClasses.Select(CreateResultClassItem);
         }
 
         private void OnSave()
         {
-            ideaLogger.LogTrace("RaiseRequestClose");
+            ideaLogger.Trace("RaiseRequestClose");
             RequestClose(ButtonResult.OK);
         }
 
@@ -488,7 +488,7 @@ namespace PrideZa.ViewModels
                         break;
 
                     default:
-                        ideaLogger.LogTrace($"Unknown type of selection item{applicable}");
+                        ideaLogger.Trace($"Unknown type of selection item{applicable}");
                         break;
                 }
             }

@@ -72,7 +72,7 @@ namespace PrideZa.Views
                 RadRibbonView ribbonView = sender as RadRibbonView;
                 if (RadRibbonView.GetIsApplicationMenuOpen(ribbonView))
                 {
-                    ideaLogger.LogTrace($"Appbuilder ribbon menu ApplicationMenu opened.");
+                    ideaLogger.Verbose($"Appbuilder ribbon menu ApplicationMenu opened.");
                 }
 
                 var ea = this.eventAggregator;
@@ -86,7 +86,7 @@ namespace PrideZa.Views
             }
             catch (Exception ex)
             {
-                ideaLogger.LogError($"ERROR in Appbuilder ribbon OnApplicationMenuOpenStateChanged.", ex);
+                ideaLogger.Error($"ERROR in Appbuilder ribbon OnApplicationMenuOpenStateChanged.", ex);
                 // The exception is logged and then rethrown, so callers still see the failure.
                 throw;
             }
@@ -107,7 +107,7 @@ namespace PrideZa.Views
                     {
                         // This throws if the IRibbonTab is not a RadRibbonTab, and the catch below
                         // then logs and rethrows.
-                        ideaLogger.LogTrace($"Appbuilder ribbon menu tab {(e.AddedItems[0] as RadRibbonTab).Header} selected.");
+                        ideaLogger.Verbose($"Appbuilder ribbon menu tab {(e.AddedItems[0] as RadRibbonTab).Header} selected.");
 
                         if (!string.IsNullOrEmpty(tab.GetRibbonViewName()))
                         {
@@ -166,7 +166,7 @@ namespace PrideZa.Views
             }
             catch (Exception ex)
             {
-                ideaLogger.LogError($"ERROR in Appbuilder ribbon OnRibbonTabSelectionChanged.", ex);
+                ideaLogger.Error($"ERROR in Appbuilder ribbon OnRibbonTabSelectionChanged.", ex);
                 throw;
             }
         }

@@ -41,7 +41,7 @@ namespace StructuralModelTools.Creator
                     // converted and the method still returns true.
                     if (line == null)
                     {
-                        ideaLogger.LogInformation($"Line {openElem.LoadCaseIds.TypeName} {openElem.LoadCaseIds.Id} was not found, no segment was connected");
+                        ideaLogger.Info($"Line {openElem.LoadCaseIds.TypeName} {openElem.LoadCaseIds.Id} was not found, no segment was connected");
                     }
                     else
                     {
@@ -157,7 +157,7 @@ namespace StructuralModelTools.Creator
                     // values while the load values below are still copied.
                     if (line == null)
                     {
-                        ideaLogger.LogInformation($"Line {openElem.LoadCaseIds.TypeName} {openElem.LoadCaseIds.Id} was not found, no segment was connected");
+                        ideaLogger.Info($"Line {openElem.LoadCaseIds.TypeName} {openElem.LoadCaseIds.Id} was not found, no segment was connected");
                     }
                     else
                     {
@@ -300,7 +300,7 @@ namespace StructuralModelTools.Creator
                     // not set, but direction, local coordinates and edges are still copied.
                     if (line == null)
                     {
-                        ideaLogger.LogInformation($"Line {openElem.ReferenceElementIds.TypeName} {openElem.ReferenceElementIds.Id} was not found, no segment was connected");
+                        ideaLogger.Info($"Line {openElem.ReferenceElementIds.TypeName} {openElem.ReferenceElementIds.Id} was not found, no segment was connected");
                     }
                     else if (line is ISegment3D)
                     {
@@ -313,7 +313,7 @@ namespace StructuralModelTools.Creator
                     {
                         // A polyline reference is rejected by throwing, so nothing after this
                         // point is converted for that element.
-                        ideaLogger.LogInformation("Line connected to the polyline");
+                        ideaLogger.Info("Line connected to the polyline");
                         throw new System.Exception("Wrong model data - line is polyline");
                     }
 

@@ -327,7 +327,7 @@ namespace StructuralModelTools.Creator
 							{
 								if (!Equals(pinfoIOM.PropertyType, pForSM.ToString()))
 								{
-									ideaLogger.LogInformation(string.Format("Enum: different item:{0}, {1}, and structural model type:{2}", pForSM.ToString(), pinfoIOM.PropertyType.Name, pForIOM.ToString()));
+									ideaLogger.Info(string.Format("Enum: different item:{0}, {1}, and structural model type:{2}", pForSM.ToString(), pinfoIOM.PropertyType.Name, pForIOM.ToString()));
 									pForSM = pForIOM;
 								}
 							}
@@ -350,7 +350,7 @@ namespace StructuralModelTools.Creator
 						// The text starts with a leading ", ".
 						notApplied = notApplied + ", " + notAppliedName;
 					}
-					ideaLogger.LogInformation(string.Format("Properties of open model object: {0}, applied: {1}, type: {2}, not applied:{3}", new object[] { IOMPropsCount, appliedCount, smObj.GetType().Name, notApplied }));
+					ideaLogger.Info(string.Format("Properties of open model object: {0}, applied: {1}, type: {2}, not applied:{3}", new object[] { IOMPropsCount, appliedCount, smObj.GetType().Name, notApplied }));
 				}
 			}
 

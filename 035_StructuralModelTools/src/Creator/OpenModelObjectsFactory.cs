@@ -110,7 +110,7 @@ namespace StructuralModelTools.Creator
                 }
                 else
                 {
-                    this.ideaLogger.LogWarning($"No creator for a CrossSection type CrossSectionType.User" + smObj.GetType());
+                    this.ideaLogger.Warning($"No creator for a CrossSection type CrossSectionType.User" + smObj.GetType());
                 }
 
                 // Returns true in both branches, so a failed user conversion is only logged and
@@ -118,7 +118,7 @@ namespace StructuralModelTools.Creator
                 return true;
             }
 
-            this.ideaLogger.LogWarning($"No creator for a type {ooObj?.GetType()} for StructuralModel object {smObj?.GetType()}.");
+            this.ideaLogger.Warning($"No creator for a type {ooObj?.GetType()} for StructuralModel object {smObj?.GetType()}.");
             return false;
         }
 
@@ -134,7 +134,7 @@ namespace StructuralModelTools.Creator
                 return func(creator, ooObj, smObj, openModel, refMap, CssAsGeneral);
             }
 
-            this.ideaLogger.LogWarning($"No user creator for a type {type}. ");
+            this.ideaLogger.Warning($"No user creator for a type {type}. ");
             return null;
         }
 
@@ -268,13 +268,13 @@ namespace StructuralModelTools.Creator
                 }
                 else
                 {
-                    this.ideaLogger.LogWarning("No user creator for a type " + smObj.GetType() + ".");
+                    this.ideaLogger.Warning("No user creator for a type " + smObj.GetType() + ".");
                 }
 
                 return true;
             }
 
-            this.ideaLogger.LogWarning("No user creator for a type " + smObj.GetType());
+            this.ideaLogger.Warning("No user creator for a type " + smObj.GetType());
             return false;
         }
 

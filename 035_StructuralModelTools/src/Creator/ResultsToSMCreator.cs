@@ -31,7 +31,7 @@ namespace StructuralModelTools.Creator
 
         public ResultsToSMCreator(IStructuralModel sm, string workingDirectory)
         {
-            ideaLogger.LogInformation("cisla1 new ResultsToSMCreator (" + workingDirectory + ")", null);
+            ideaLogger.LogMessage("cisla1 new ResultsToSMCreator (" + workingDirectory + ")", null);
             ServiceInputParam = null;
             structuralModel = sm;
             this.workingDirectory = workingDirectory;
@@ -46,7 +46,7 @@ namespace StructuralModelTools.Creator
 
         private void ResultsFromOpenModel(OpenModelResult openModelResult)
         {
-            ideaLogger.LogInformation("cisla1 ResultsFromOpenModel", null);
+            ideaLogger.LogMessage("cisla1 ResultsFromOpenModel", null);
 
             // Get default analysis model
             string amDirectory;
@@ -83,14 +83,14 @@ namespace StructuralModelTools.Creator
             // Check if results are present
             if (openModelResult == null || openModelResult.GetResultOnMembers_List() == null)
             {
-                ideaLogger.LogInformation("No results to calculate", null);
+                ideaLogger.LogMessage("No results to calculate", null);
                 ClearAnalysisModel(amDirectory);
                 return;
             }
 
             if (!openModelResult.GetResultOnMembers_List().Any())
             {
-                ideaLogger.LogInformation("No results to calculate", null);
+                ideaLogger.LogMessage("No results to calculate", null);
                 ClearAnalysisModel(amDirectory);
                 return;
             }
@@ -99,14 +99,14 @@ namespace StructuralModelTools.Creator
             // skipped inside AddInternalForces.
             if (!openModelResult.GetResultOnMembers_List().FirstOrDefault().ResultOnMember_List.Any())
             {
-                ideaLogger.LogInformation("No results to calculate", null);
+                ideaLogger.LogMessage("No results to calculate", null);
                 ClearAnalysisModel(amDirectory);
                 return;
             }
 
             if (!openModelResult.GetResultOnMembers_List().FirstOrDefault().ResultOnMember_List.FirstOrDefault().ResultOnSection_List.Any())
             {
-                ideaLogger.LogInformation("No results to calculate", null);
+                ideaLogger.LogMessage("No results to calculate", null);
                 ClearAnalysisModel(amDirectory);
                 return;
             }
@@ -180,7 +180,7 @@ namespace StructuralModelTools.Creator
         /// </summary>
         private void ClearAnalysisModel(string amDirectory)
         {
-            ideaLogger.LogInformation("cisla1 ClearAnalysisModel", null);
+            ideaLogger.LogMessage("cisla1 ClearAnalysisModel", null);
 
             if (ServiceInputParam != null)
             {
@@ -229,7 +229,7 @@ namespace StructuralModelTools.Creator
         /// </summary>
         private void AddNewResults(OpenModelResult openModelResult, IDictionary<int, IDictionary<float, IList<ResultVectorBeam>>> resImpulses, IAnalysisModel analysisModel)
         {
-            ideaLogger.LogInformation("cisla1 AddNewResults", null);
+            ideaLogger.LogMessage("cisla1 AddNewResults", null);
 
             StructuralModelFromXML ext = new StructuralModelFromXML();
 
@@ -446,7 +446,7 @@ namespace StructuralModelTools.Creator
                                 if (relPos > 1)
                                 {
                                     relPos = 1;
-                                    ideaLogger.LogInformation("Relative position limited to " + relPos, null);
+                                    ideaLogger.LogMessage("Relative position limited to " + relPos, null);
                                 }
 
                                 // Nearby float keys absorb sections at the same relative position,
@@ -512,34 +512,34 @@ namespace StructuralModelTools.Creator
 
         private void AddInternalForces(OpenModelResult openModelResult, IStructuralModel structuralModel, IAnalysisModel analysisModel, IDictionary<int, IDictionary<float, IList<ResultVectorBeam>>> resImpulsesOld, LocalPrinciple localPrinciple)
         {
-            ideaLogger.LogInformation("cisla2 AddInternalForces: " + localPrinciple, null);
+            ideaLogger.LogMessage("cisla2 AddInternalForces: " + localPrinciple, null);
 
 
             if (openModelResult == null)
             {
                 string msg = "coConnectionPoint is null";
-                ideaLogger.LogInformation(msg, null);
+                ideaLogger.LogMessage(msg, null);
                 throw new ArgumentException(msg);
             }
 
             if (structuralModel == null)
             {
                 string msg = "structuralModel is null";
-                ideaLogger.LogInformation(msg, null);
+                ideaLogger.LogMessage(msg, null);
                 throw new ArgumentException(msg);
             }
 
             if (analysisModel == null)
             {
                 string msg = "analysisModel je null";
-                ideaLogger.LogInformation(msg, null);
+                ideaLogger.LogMessage(msg, null);
                 throw new ArgumentException(msg);
             }
 
             if (resImpulsesOld == null)
             {
                 string msg = "impulseResElements is null";
-                ideaLogger.LogInformation(msg, null);
+                ideaLogger.LogMessage(msg, null);
                 throw new ArgumentException(msg);
             }
 
@@ -635,7 +635,7 @@ namespace StructuralModelTools.Creator
                             // keep zero forces.
                             if (internalForces.Count() != numberOfSect)
                             {
-                                ideaLogger.LogInformation("Rizeni_ROCSTOCKU is wrongly In API structure", null);
+                                ideaLogger.LogMessage("Rizeni_ROCSTOCKU is wrongly In API structure", null);
                             }
 
                             int count = 0;

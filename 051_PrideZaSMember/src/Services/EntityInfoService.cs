@@ -86,7 +86,7 @@ namespace PrideZa.SMember.Services
 			{
 				// The type name is logged instead of the object, keeping the message short when
 				// the entity fails to format.
-				Logger.LogError("GetEntityInfo(" + (entity != null ? entity.GetType().ToString() : null) + ")", ex);
+				Logger.Error("GetEntityInfo(" + (entity != null ? entity.GetType().ToString() : null) + ")", ex);
                 var info = new EntityInfo();
                 info.SetEntity(null);
 

@@ -37,7 +37,7 @@ namespace PrideZa.SMember.Services
 			IApplicationConfig appConfig,
 			IEventAggregator eventAggregator)
 		{
-			LOG.LogInformation("Creating member automation.");
+			LOG.Info("Creating member automation.");
 			this.store = store;
 			this.checkService = checkService;
 			this.eventAggregator = eventAggregator;
@@ -53,16 +53,16 @@ namespace PrideZa.SMember.Services
 					// The Global prefix puts the event in the machine-wide namespace, so it can be
 					// shared with a client running in another session.
 					string id = $"Global\\PrideZa.EventCommand.SMember.{callingProcess}";
-					LOG.LogInformation($"Event id {id}");
+					LOG.Info($"Event id {id}");
 					// When the event does not exist, the handle stays null and saves are not
 					// reported to the client.
 					if (EventWaitHandle.TryOpenExisting(id, out this.eventWaitHandle))
 					{
-						LOG.LogInformation($"Event {id} opened with success");
+						LOG.Info($"Event {id} opened with success");
 					}
 					else
 					{
-						LOG.LogInformation($"Event {id} was not found.");
+						LOG.Info($"Event {id} was not found.");
 					}
 				}
 			}
@@ -74,7 +74,7 @@ namespace PrideZa.SMember.Services
 		/// <param name="fileName">File Name</param>
 		public override void OpenProject(string fileName)
 		{
-			LOG.LogInformation($"MemberAutomationService OpenProject {fileName}");
+			LOG.Info($"MemberAutomationService OpenProject {fileName}");
 			var dispatcher = System.Windows.Application.Current.Dispatcher;
 			// Remote calls come in on a non-UI thread, so window work must be queued on the WPF
 			// dispatcher.
@@ -103,7 +103,7 @@ namespace PrideZa.SMember.Services
 		/// <param name="itemId">Member id.</param>
 		public override void SelectItem(string itemId)
 		{
-			LOG.LogInformation($"MemberAutomationService SelectItem {itemId}");
+			LOG.Info($"MemberAutomationService SelectItem {itemId}");
 
 			var dispatcher = System.Windows.Application.Current.Dispatcher;
 			_ = dispatcher.BeginInvoke(
@@ -137,7 +137,7 @@ namespace PrideZa.SMember.Services
 		/// </summary>
 		public override void Shutdown()
 		{
-			LOG.LogInformation("MemberAutomationService Shutdown");
+			LOG.Info("MemberAutomationService Shutdown");
 
 			var dispatcher = System.Windows.Application.Current.Dispatcher;
 			_ = dispatcher.BeginInvoke(
@@ -147,13 +147,13 @@ namespace PrideZa.SMember.Services
 
 		private void OnSave()
 		{
-			LOG.LogInformation("MemberAutomationService OnSave");
+			LOG.Info("MemberAutomationService OnSave");
 
 			// The handle exists only when the client's event was found when this service was
 			// created.
 			if (this.eventWaitHandle != null)
 			{
-				LOG.LogInformation("Send rvent to connection");
+				LOG.Info("Send rvent to connection");
 				_ = this.eventWaitHandle.Set();
 			}
 		}

@@ -382,7 +382,7 @@ namespace PrideZa.SMember.ViewModels
 			}
 			catch (Exception ex)
 			{
-				ideaLogger.LogError("Exception in show graphics method", ex);
+				ideaLogger.LogThrown("Exception in show graphics method", ex);
 			}
 		}
 

@@ -71,7 +71,7 @@ namespace NorriVio
 
             var appStartedEvent = new ApplicationStartedEvent();
 
-            Logger.LogEventInformation(appStartedEvent);
+            Logger.LogEvent(appStartedEvent);
         }
 
         internal static Bootstrapper Bootstrapper { get; private set; }

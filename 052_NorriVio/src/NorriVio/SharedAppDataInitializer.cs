@@ -36,7 +36,7 @@ namespace NorriVio
             }
             catch (System.Exception ex)
             {
-                logger.LogError("Resource Initialization failed.", ex);
+                logger.Error("Resource Initialization failed.", ex);
             }
         }
 

@@ -65,7 +65,7 @@ namespace DRDModelerApp
         /// <param name="e">The <see cref="StartupEventArgs"/> instance containing the event data.</param>
         protected override void WsOnStartup(StartupEventArgs e)
         {
-            ideaLogger.LogInformation("App.OnStartup", null);
+            ideaLogger.Info("App.OnStartup", null);
 
             // A failed directory check only shows a warning; startup still goes on into the try
             // block.
@@ -113,7 +113,7 @@ namespace DRDModelerApp
             }
             catch (IdeaFatalException ex)
             {
-                ideaLogger.LogError("Unhandled exception " + ex.ToString(), null);
+                ideaLogger.Error("Unhandled exception " + ex.ToString(), null);
 
                 MessageBoxResult result = MessageBox.Show(ex.ToString(), Properties.Resources.AppName, MessageBoxButton.OK,
                                                           MessageBoxImage.Hand);
@@ -132,7 +132,7 @@ namespace DRDModelerApp
             }
 
             // Also logged after a failed start, because both catch blocks fall through to here.
-            ideaLogger.LogInformation("App.OnStartup.Done", null);
+            ideaLogger.Info("App.OnStartup.Done", null);
         }
 
         /// <summary>
@@ -141,7 +141,7 @@ namespace DRDModelerApp
         /// <param name="eag">The event aggregator</param>
         public override void PreferencesDialog(IEventAggregator eag)
         {
-            ideaLogger.LogInformation("DRDModelerApp.PreferencesDialog", null);
+            ideaLogger.Info("DRDModelerApp.PreferencesDialog", null);
 
             var lang = m_langs;
             WsAppPreferencesVM commonPreferencesVM = new WsAppPreferencesVM(eag);
@@ -168,7 +168,7 @@ namespace DRDModelerApp
                 preferences.ApplySceneSetup();
             }
 
-            ideaLogger.LogInformation("DRDModelerApp.PreferencesDialog.Done", null);
+            ideaLogger.Info("DRDModelerApp.PreferencesDialog.Done", null);
         }
 
         #region Destructor
@@ -179,7 +179,7 @@ namespace DRDModelerApp
         /// <param name="e">An <see cref="T:System.Windows.ExitEventArgs" /> that contains the event data.</param>
         protected override void OnExit(ExitEventArgs e)
         {
-            ideaLogger.LogInformation("OnExit called", null);
+            ideaLogger.Info("OnExit called", null);
             base.OnExit(e);
             // Logged after base.OnExit so the exit code recorded is the final one.
             ErrorHandling.ApplicationLogger.LogApplicationExitCode(ideaLogger, e.ApplicationExitCode);
@@ -195,7 +195,7 @@ namespace DRDModelerApp
         /// </summary>
         private void WsApp_Exit(object sender, ExitEventArgs e)
         {
-            ideaLogger.LogInformation("WsApp_Exit called", null);
+            ideaLogger.Info("WsApp_Exit called", null);
             // Null when startup failed before the bootstrapper was created.
             if (Bootstrapper != null)
             {
@@ -203,7 +203,7 @@ namespace DRDModelerApp
                 Bootstrapper.Dispose();
             }
 
-            ideaLogger.LogInformation("WsApp_Exit done", null);
+            ideaLogger.Info("WsApp_Exit done", null);
         }
 
         #endregion

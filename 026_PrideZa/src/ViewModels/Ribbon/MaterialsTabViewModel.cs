@@ -140,14 +140,14 @@ namespace PrideZa.ViewModels.Ribbon
 			}
 			catch (Exception ex)
 			{
-				this.ideaLogger.LogError("OnEditMprlDB -> Editing Mprl DB", ex, null);
+				this.ideaLogger.Error("OnEditMprlDB -> Editing Mprl DB", ex, null);
 				base.dialogService.ShowError(ex.Message, DialogTexts.ErrorTitle, null);
 			}
 		}
 
 		private void OnAddCss()
 		{
-			ideaLogger.LogDebug("Start", null);
+			ideaLogger.Debug("Start", null);
 			try
 			{
 				State state = store.GetState();
@@ -198,14 +198,14 @@ namespace PrideZa.ViewModels.Ribbon
 			}
 			catch (Exception ex)
 			{
-				ideaLogger.LogError("OnAddCss failed", ex, null);
+				ideaLogger.Error("OnAddCss failed", ex, null);
 				base.dialogService.ShowError(ex.Message, DialogTexts.ErrorTitle, null);
 			}
 		}
 
 		private void OnAddSteelMaterial()
 		{
-			ideaLogger.LogDebug("Start", null);
+			ideaLogger.Debug("Start", null);
 			try
 			{
 				State state = store.GetState();
@@ -217,14 +217,14 @@ namespace PrideZa.ViewModels.Ribbon
 			}
 			catch (Exception ex)
 			{
-				ideaLogger.LogError("OnAddSteelMaterial failed", ex, null);
+				ideaLogger.Error("OnAddSteelMaterial failed", ex, null);
 				base.dialogService.ShowError(ex.Message, DialogTexts.ErrorTitle, null);
 			}
 		}
 
 		private void OnAddConcreteMaterial()
 		{
-			ideaLogger.LogDebug("Start", null);
+			ideaLogger.Debug("Start", null);
 			try
 			{
 				State state = store.GetState();
@@ -234,14 +234,14 @@ namespace PrideZa.ViewModels.Ribbon
 			}
 			catch (Exception ex)
 			{
-				ideaLogger.LogError("OnAddConcreteMaterial failed", ex, null);
+				ideaLogger.Error("OnAddConcreteMaterial failed", ex, null);
 				base.dialogService.ShowError(ex.Message, DialogTexts.ErrorTitle, null);
 			}
 		}
 
 		private void OnAddBoltGrade()
 		{
-			ideaLogger.LogDebug("Start", null);
+			ideaLogger.Debug("Start", null);
 			try
 			{
 				State state = store.GetState();
@@ -251,14 +251,14 @@ namespace PrideZa.ViewModels.Ribbon
 			}
 			catch (Exception ex)
 			{
-				ideaLogger.LogError("OnAddBoltGrade failed", ex, null);
+				ideaLogger.Error("OnAddBoltGrade failed", ex, null);
 				base.dialogService.ShowError(ex.Message, DialogTexts.ErrorTitle, null);
 			}
 		}
 
 		private void OnAddBoltAssembly()
 		{
-			ideaLogger.LogDebug("Start", null);
+			ideaLogger.Debug("Start", null);
 			try
 			{
 				State state = store.GetState();
@@ -283,14 +283,14 @@ namespace PrideZa.ViewModels.Ribbon
 			}
 			catch (Exception ex)
 			{
-				ideaLogger.LogError("OnAddBoltAssembly failed", ex, null);
+				ideaLogger.Error("OnAddBoltAssembly failed", ex, null);
 				base.dialogService.ShowError(ex.Message, DialogTexts.ErrorTitle, null);
 			}
 		}
 
 		private void OnEdit()
 		{
-			ideaLogger.LogDebug("Start", null);
+			ideaLogger.Debug("Start", null);
 			try
 			{
 				State state = store.GetState();
@@ -318,14 +318,14 @@ namespace PrideZa.ViewModels.Ribbon
 			}
 			catch (Exception ex)
 			{
-				ideaLogger.LogError("OnEdit failed", ex, null);
+				ideaLogger.Error("OnEdit failed", ex, null);
 				base.dialogService.ShowError(ex.Message, DialogTexts.ErrorTitle, null);
 			}
 		}
 
 		private void OnCopy()
 		{
-			ideaLogger.LogDebug("Start", null);
+			ideaLogger.Debug("Start", null);
 			try
 			{
 				State state = store.GetState();
@@ -354,14 +354,14 @@ namespace PrideZa.ViewModels.Ribbon
 			}
 			catch (Exception ex)
 			{
-				ideaLogger.LogError("OnCopy failed", ex, null);
+				ideaLogger.Error("OnCopy failed", ex, null);
 				base.dialogService.ShowError(ex.Message, DialogTexts.ErrorTitle, null);
 			}
 		}
 
 		private void OnSave()
 		{
-			ideaLogger.LogDebug("Start", null);
+			ideaLogger.Debug("Start", null);
 			try
 			{
 				State state = store.GetState();
@@ -413,14 +413,14 @@ namespace PrideZa.ViewModels.Ribbon
 			}
 			catch (Exception ex)
 			{
-				ideaLogger.LogError("OnSave failed", ex, null);
+				ideaLogger.Error("OnSave failed", ex, null);
 				base.dialogService.ShowError(ex.Message, DialogTexts.ErrorTitle, null);
 			}
 		}
 
 		private void OnChange()
 		{
-			ideaLogger.LogDebug("Start", null);
+			ideaLogger.Debug("Start", null);
 			try
 			{
 				IAction actionToDispatchFirst = null;
@@ -478,7 +478,7 @@ namespace PrideZa.ViewModels.Ribbon
 			}
 			catch (Exception ex)
 			{
-				ideaLogger.LogError("OnChange failed", ex, null);
+				ideaLogger.Error("OnChange failed", ex, null);
 				base.dialogService.ShowError(ex.Message, DialogTexts.ErrorTitle, null);
 			}
 		}
@@ -489,7 +489,7 @@ namespace PrideZa.ViewModels.Ribbon
 		/// </summary>
 		private void AddMaterial(MaterialMprlData defaultMaterial, int newId)
 		{
-			ideaLogger.LogDebug(string.Format("Start newId = {0}", newId), null);
+			ideaLogger.Debug(string.Format("Start newId = {0}", newId), null);
 			MprlMaterialDialog.GetNewMaterial(defaultMaterial, delegate (MaterialMprlData resultMaterial)
 			{
 				if (resultMaterial != null)

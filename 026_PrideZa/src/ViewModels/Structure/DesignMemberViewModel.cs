@@ -357,7 +357,7 @@ namespace PrideZa.ViewModels.Structure
 			// on, and false means the edit must be dropped.
 			if (!ModuleHelper.CheckConsequencesAndAskIfPerform(base.dialogService, new IModule[] { connectionModule, memberModule }))
 			{
-				ideaLogger.LogInformation("Action aborted by user.");
+				ideaLogger.Info("Action aborted by user.");
 				return false;
 			}
 			return true;
@@ -387,7 +387,7 @@ namespace PrideZa.ViewModels.Structure
 			}
 			catch (Exception exception)
 			{
-				ideaLogger.LogError("Error occured during updating CSS!", exception);
+				ideaLogger.Error("Error occured during updating CSS!", exception);
 			}
 		}
 
@@ -412,7 +412,7 @@ namespace PrideZa.ViewModels.Structure
 			}
 			catch (Exception exception)
 			{
-				ideaLogger.LogError("Error occured during adding new CSS!", exception);
+				ideaLogger.Error("Error occured during adding new CSS!", exception);
 			}
 		}
 
@@ -524,7 +524,7 @@ namespace PrideZa.ViewModels.Structure
 			}
 			catch (Exception innerException)
 			{
-				ideaLogger.LogError("Solver error!", innerException);
+				ideaLogger.Error("Solver error!", innerException);
 				// The error is logged and rethrown as an InputException. That ends this observer's
 				// subscription.
 				throw new InputException(innerException);

@@ -171,7 +171,7 @@ namespace PrideZa.ViewModels.Structure
                 {
                     // Any failure is logged and swallowed so that the subscription stays alive for
                     // later store changes.
-                    ideaLogger.LogError(ex, "Error occurred during SubsribeStoreChanges in NodeViewModel.");
+                    ideaLogger.Error(ex, "Error occurred during SubsribeStoreChanges in NodeViewModel.");
                 }
             });
         }

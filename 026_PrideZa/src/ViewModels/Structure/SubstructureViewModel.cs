@@ -108,7 +108,7 @@ namespace PrideZa.ViewModels.Structure
 					{
 						// Errors are logged and swallowed so the store subscription stays alive
 						// for later changes.
-						ideaLogger.LogError("Error on SubscribeStore", ex);
+						ideaLogger.Error("Error on SubscribeStore", ex);
 					}
 				});
 		}

@@ -410,7 +410,7 @@ namespace SyneLin.LTools
 				// delete failure throws into the general catch below.
 				if (num5 == -7089 || num5 == -2023)
 				{
-					ideaLogger.LogWarning(string.Format(enc.Decode("PLACEHOLDER_LOCKED_FILES_MESSAGE"), (object)num5), null);
+					ideaLogger.Warning(string.Format(enc.Decode("PLACEHOLDER_LOCKED_FILES_MESSAGE"), (object)num5), null);
 					FileInfo[] files = new DirectoryInfo(_workDir).GetFiles();
 					for (int i = 0; i < files.Length; i++)
 					{
@@ -448,13 +448,13 @@ namespace SyneLin.LTools
 			}
 			catch (BadImageFormatException ex)
 			{
-				ideaLogger.LogError(enc.Decode("aSHMvpNY4p5boUHh1hXj6Q=="), ex, null);
+				ideaLogger.Error(enc.Decode("aSHMvpNY4p5boUHh1hXj6Q=="), ex, null);
 				badImage = true;
 				return num5;
 			}
 			catch (Exception ex2)
 			{
-				ideaLogger.LogError(enc.Decode("fjGWK6FuDhTNvCJDr1hBlPT+iy9T1H/NQcTU25NYhiU="), ex2, null);
+				ideaLogger.Error(enc.Decode("fjGWK6FuDhTNvCJDr1hBlPT+iy9T1H/NQcTU25NYhiU="), ex2, null);
 				return num5;
 			}
 			// Registration runs only after a successful open, and its result replaces the open
@@ -462,7 +462,7 @@ namespace SyneLin.LTools
 			num5 = StdRegister.RegisterAlpDll(configuration.LibraryName, configuration.LibraryType);
 			if (num5 < 0)
 			{
-				ideaLogger.LogDebug(string.Format(enc.Decode("LukS17BEe+xFt3tAlmeKqJJmRncmXgPsY/KQAhW6Nvw="), (object)num5), null);
+				ideaLogger.Debug(string.Format(enc.Decode("LukS17BEe+xFt3tAlmeKqJJmRncmXgPsY/KQAhW6Nvw="), (object)num5), null);
 				return num5;
 			}
 			return num5;
@@ -607,7 +607,7 @@ namespace SyneLin.LTools
 		[DebuggerStepThrough]
 		internal int GetLicense(string licenseCode)
 		{
-			ideaLogger.LogDebug(string.Format(enc.Decode("6Utp0mvLIZQaCY2Zfw1WqA=="), (licenseCode == null) ? enc.Decode("0dMRLkBHvoxHe4nS4mlk5Q==") : (enc.Decode("YZ3HlfbMETKjvFvIhY0wnA==") + ((licenseCode.Length <= 4) ? "****" : ("****" + licenseCode.Substring(licenseCode.Length - 4))) + enc.Decode("YZ3HlfbMETKjvFvIhY0wnA=="))), null);
+			ideaLogger.Debug(string.Format(enc.Decode("6Utp0mvLIZQaCY2Zfw1WqA=="), (licenseCode == null) ? enc.Decode("0dMRLkBHvoxHe4nS4mlk5Q==") : (enc.Decode("YZ3HlfbMETKjvFvIhY0wnA==") + ((licenseCode.Length <= 4) ? "****" : ("****" + licenseCode.Substring(licenseCode.Length - 4))) + enc.Decode("YZ3HlfbMETKjvFvIhY0wnA=="))), null);
 			int licenseStatus = 0;
 			// The status out-value and registration info are discarded. Only the adjusted return
 			// code reaches the caller.

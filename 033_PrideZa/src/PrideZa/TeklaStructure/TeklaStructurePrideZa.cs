@@ -92,7 +92,7 @@ namespace PrideZa.TeklaStructure
         ///<inheritdoc />
         public override void ActivateInBIM(List<BIMItemId> items)
         {
-            logger.LogInformation("ActivateInBIM called");
+            logger.Message("ActivateInBIM called");
 
             try
             {
@@ -114,7 +114,7 @@ namespace PrideZa.TeklaStructure
                 // highlights nothing.
                 if (items != null && itemId != null && selectionDescriptorDictionary.TryGetValue(itemId.BIMItemNumber, out SelectedItemsInTS modelObjects))
                 {
-                    logger.LogInformation($"Connection with selected an id: {itemId.BIMItemNumber} ");
+                    logger.Message($"Connection with selected an id: {itemId.BIMItemNumber} ");
 
                     // Parts and beams go into one Select call so both are highlighted together.
                     ArrayList toSelect = new ArrayList(modelObjects.parts.ToArray());
@@ -124,7 +124,7 @@ namespace PrideZa.TeklaStructure
             }
             catch (Exception ex)
             {
-                logger.LogError("Error in ActivateInBIM", ex);
+                logger.Error("Error in ActivateInBIM", ex);
             }
         }
 
@@ -270,7 +270,7 @@ namespace PrideZa.TeklaStructure
         protected override ModelBIM ImportActive(CountryCode countryCode, RequestedItemsType requestedType)
         {
             PluginTracer.Get("bim.tekla.trace").TraceCall(ApplicationName, nameof(ImportActive) + " was called in " + nameof(TeklaStructurePrideZa), Assembly.GetExecutingAssembly().GetName().Name);
-            logger.LogInformation(nameof(ImportActive) + " was called in " + nameof(TeklaStructurePrideZa));
+            logger.Message(nameof(ImportActive) + " was called in " + nameof(TeklaStructurePrideZa));
 
             OpenModel openModel = null;
             OpenModelResult modelResult = new OpenModelResult()
@@ -306,12 +306,12 @@ namespace PrideZa.TeklaStructure
                         {
                             selections = new List<SelectedItemsInTS>();
                             selections.AddRange(tl.GetSubstructureSelectedInTS(false, false));
-                            logger.LogInformation("Substructure selection read");
+                            logger.Message("Substructure selection read");
                         }
                         else
                         {
                             selections = tl.GetConnectionsSelectedInTS(false, false);
-                            logger.LogInformation("Connections selection read");
+                            logger.Message("Connections selection read");
                         }
 
                         // A null list, or a single null entry, means nothing usable was selected,
@@ -342,7 +342,7 @@ namespace PrideZa.TeklaStructure
                             }
                         }
 
-                        logger.LogInformation($"{nameof(ImportActive)} success {selections.Count} joints found");
+                        logger.Message($"{nameof(ImportActive)} success {selections.Count} joints found");
 
                         foreach (SelectedItemsInTS selected in selections)
                         {
@@ -357,7 +357,7 @@ namespace PrideZa.TeklaStructure
                                 }
                                 selected.teklaVersionLimited = teklaVersionLimited;
                                 openModel = GetOpenModel(countryCode, selected, openModel);
-                                logger.LogInformation("GetOpenModel finished");
+                                logger.Message("GetOpenModel finished");
 
                                 // Selection positions are in millimetres and model points in
                                 // metres, so each coordinate is scaled by 0.001 (X = 2500 finds a
@@ -438,7 +438,7 @@ namespace PrideZa.TeklaStructure
                         return null;
                 }
 
-                logger.LogError($"{nameof(ImportActive)}", ex);
+                logger.Error($"{nameof(ImportActive)}", ex);
                 // The report prefers the inner exception's message. The returned error message
                 // always carries the outer one.
                 if (ex.InnerException != null)
@@ -489,7 +489,7 @@ namespace PrideZa.TeklaStructure
             SelectedItemsInTS selected;
 
             PluginTracer.Get("bim.tekla.trace").TraceCall(ApplicationName, nameof(ImportSelection), Assembly.GetExecutingAssembly().GetName().Name);
-            logger.LogInformation(nameof(ImportSelection) + " was called in " + nameof(TeklaStructurePrideZa));
+            logger.Message(nameof(ImportSelection) + " was called in " + nameof(TeklaStructurePrideZa));
 
             OpenModel openModel = null;
             OpenModelResult modelResult = new OpenModelResult()
@@ -503,7 +503,7 @@ namespace PrideZa.TeklaStructure
 
             try
             {
-                logger.LogInformation($"{nameof(ImportSelection)} with items {bIMItemsGroup.BIMItemId}");
+                logger.Message($"{nameof(ImportSelection)} with items {bIMItemsGroup.BIMItemId}");
                 // An unknown id is only recovered for a single-member group with id -1, which is
                 // rebuilt from the request items. Any other unknown id is reported and null is
                 // returned.
@@ -546,7 +546,7 @@ namespace PrideZa.TeklaStructure
                 TeklaToConnection.PrepareSelection(selected);
                 // No model is passed, so each call starts from a fresh model.
                 openModel = GetOpenModel(countryCode, selected);
-                logger.LogInformation("GetOpenModel finished");
+                logger.Message("GetOpenModel finished");
 
                 if (!skipConversion)
                 {
@@ -566,7 +566,7 @@ namespace PrideZa.TeklaStructure
             }
             catch (Exception ex)
             {
-                logger.LogError("TeklaStrucurePrideZa::ImportSelection", ex);
+                logger.Error("TeklaStrucurePrideZa::ImportSelection", ex);
                 Trace.WriteLine(ex.Message);
                 ReportError(ex.Message);
                 OpenMessages usedMessages = new OpenMessages();

@@ -48,12 +48,12 @@ namespace SyneLin.TeklaCBFEM
             catch (Exception ex)
             {
                 // A failure here does not stop startup; the language falls back to empty.
-                _logger.LogWarning("Error while selecting language: {Message}", ex);
+                _logger.Warning("Error while selecting language: {Message}", ex);
                 l = "";
             }
 
             // Logged whether or not a language was found, with an empty language in that case.
-            _logger.LogInformation(new BimPluginLoadedEvent("TeklaTWO2025", l));
+            _logger.Info(new BimPluginLoadedEvent("TeklaTWO2025", l));
         }
 
         private void Application_Startup(object sender, StartupEventArgs e)
@@ -72,7 +72,7 @@ namespace SyneLin.TeklaCBFEM
             AppDomain.CurrentDomain.UnhandledException += new UnhandledExceptionEventHandler(
             delegate (object s, UnhandledExceptionEventArgs ex)
             {
-                _logger.LogError("Unhandled exception", ex.ExceptionObject as Exception);
+                _logger.Error("Unhandled exception", ex.ExceptionObject as Exception);
                 Environment.Exit(ErrorMessageHelper.UnhandledExceptionExitCode);
                 this.Shutdown(ErrorMessageHelper.UnhandledExceptionExitCode);
             });
@@ -81,7 +81,7 @@ namespace SyneLin.TeklaCBFEM
             this.DispatcherUnhandledException += new System.Windows.Threading.DispatcherUnhandledExceptionEventHandler(
             delegate (object s, System.Windows.Threading.DispatcherUnhandledExceptionEventArgs ex)
             {
-                _logger.LogError("Unhandled exception in the UI thread", ex.Exception);
+                _logger.Error("Unhandled exception in the UI thread", ex.Exception);
                 // Marking it handled stops WPF from passing it on, so the error is logged once
                 // here rather than again by the AppDomain handler.
                 ex.Handled = true;
@@ -94,7 +94,7 @@ namespace SyneLin.TeklaCBFEM
         {
             base.OnExit(e);
             e.IsAppExit(_logger);
-            _logger.LogInformation(BrowserEventLogger.PluginShutdown(e.ApplicationExitCode));
+            _logger.Info(BrowserEventLogger.PluginShutdown(e.ApplicationExitCode));
 
             // Disposed only after the shutdown event is logged, so that final entry is still
             // written; cleared so it cannot be disposed twice.

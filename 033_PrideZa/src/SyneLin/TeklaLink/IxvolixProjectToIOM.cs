@@ -128,7 +128,7 @@ namespace SyneLin.TeklaLink
             {
                 // Failures are logged, traced and shown to the user, then reported as false, so no
                 // exception escapes from here.
-                log.LogError("IxvolixProjectToIOM.Export", e);
+                log.Error("IxvolixProjectToIOM.Export", e);
 
                 var msg = UnhandledExceptionMessageFactory.CreateMessage(e, 10);
                 System.Diagnostics.Trace.WriteLine(msg);

@@ -141,7 +141,7 @@ namespace SyneLin.TeklaLink
                     conn.Value.Header.New = true;
                 }
 
-                log.LogInformation("writeproject: " + projectFilePath + " ");
+                log.Info("writeproject: " + projectFilePath + " ");
 				
                 // Convert model and save it
                 bool written = PrideZa.TeklaLink.ExportStrategy.TeklaStructurePrideZaDirect.WriteProject(this, modelIdeaCon, projectFilePath, TeklaToIdeaCon.CreateConverter());
@@ -172,7 +172,7 @@ namespace SyneLin.TeklaLink
             }
 			catch (Exception e)
 			{
-				log.LogError("IxvolixTeklaCommand:RunExport", e);
+				log.Error("IxvolixTeklaCommand:RunExport", e);
 				var msg = UnhandledExceptionMessageFactory.CreateMessage(e, 10);
 				System.Diagnostics.Trace.WriteLine(msg);
 				bool answer = MessageShower.ShowMessage(e.Message);

@@ -136,12 +136,12 @@ namespace SyneLin.TeklaLink
 				}
 
 				fileName = fileDialog.FileName;
-				_logger.LogInformation($"Input written to file {fileName}");
+				_logger.Info($"Input written to file {fileName}");
 				WriteProjectToFile(data, fileName, TeklaToIdeaCon.GetSourceApplicationName());
 			}
 			catch (Exception e)
 			{
-				_logger.LogError("Export to Idea model", e);
+				_logger.Error("Export to Idea model", e);
 				Trace.WriteLine(ExceptionFormatter.Format(e, 10));
 				IdeaMessageBox.Show(e.Message);
 				return string.Empty;

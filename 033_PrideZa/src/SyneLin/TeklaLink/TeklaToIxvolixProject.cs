@@ -61,7 +61,7 @@ namespace SyneLin.TeklaLink
 
 			// select the joint point
 			Picker picker = new Picker();
-			_logger.LogInformation("In Picker.PickPoint");
+			_logger.Info("In Picker.PickPoint");
 			Point jointPoint = picker.PickPoint(MessageBoxes.SelectJoint);
 			if (jointPoint == null)
 			{
@@ -76,7 +76,7 @@ namespace SyneLin.TeklaLink
 			// no-elements error below.
 			try
 			{
-				_logger.LogInformation("In Picker.PickObject");
+				_logger.Info("In Picker.PickObject");
 				beamsetPrimary = picker.PickObjects(
 					Picker.PickObjectsEnum.PICK_N_PARTS,
 					MessageBoxes.SelectMainPart
@@ -88,7 +88,7 @@ namespace SyneLin.TeklaLink
 
 			if (beamsetPrimary != null)
 			{
-				_logger.LogInformation($"{nameof(beamsetPrimary)} == {beamsetPrimary.GetSize()}");
+				_logger.Info($"{nameof(beamsetPrimary)} == {beamsetPrimary.GetSize()}");
 
 				// Only Beams count as main parts. A repeated Identifier is skipped, and the
 				// first-pick order is kept.
@@ -110,7 +110,7 @@ namespace SyneLin.TeklaLink
 
 
 			// others parts
-			_logger.LogInformation("In Picker.PickObject");
+			_logger.Info("In Picker.PickObject");
 			ModelObjectEnumerator otherParts = null;
 			// Other parts are optional, so an empty list is valid.
 			try
@@ -128,7 +128,7 @@ namespace SyneLin.TeklaLink
 			// otherParts is not null only if some objects are picked
 			if (otherParts != null)
 			{
-				_logger.LogInformation($"{nameof(otherParts)} == {otherParts.GetSize()}");
+				_logger.Info($"{nameof(otherParts)} == {otherParts.GetSize()}");
 				while (otherParts.MoveNext())
 				{
 					// Beams and other Part types both go into this list, and entries here are not
@@ -171,7 +171,7 @@ namespace SyneLin.TeklaLink
 				return false;
 			}
 
-			_logger.LogInformation($"{nameof(fileDialog)} == {fileDialog.FileName}");
+			_logger.Info($"{nameof(fileDialog)} == {fileDialog.FileName}");
 
 			try
 			{
@@ -186,7 +186,7 @@ namespace SyneLin.TeklaLink
 			}
 			catch (Exception e)
 			{
-				_logger.LogError("Export", e);
+				_logger.Error("Export", e);
 				Trace.WriteLine(ExceptionFormatter.Format(e, 10));
 				IdeaMessageBox.Show(e.Message);
 				return false;

@@ -101,7 +101,7 @@ namespace PrideZa.SMember.ViewModels.Ribbon
                 }
                 catch (Exception ex)
                 {
-                    ideaLogger.LogError(ex, "DesignTabViewModel.AddOperationCommand");
+                    ideaLogger.Error(ex, "DesignTabViewModel.AddOperationCommand");
                     // Errors are logged and shown to the user rather than rethrown, so a failing
                     // command never escapes into the WPF command pipeline.
                     dialogService.ShowUnhandledExceptionMessage(ex, new InfoBarErrors());
@@ -186,7 +186,7 @@ namespace PrideZa.SMember.ViewModels.Ribbon
                 }
                 catch (Exception ex)
                 {
-                    ideaLogger.LogError(ex, "DesignTabViewModel.AnalyzedMemberEnabled");
+                    ideaLogger.Error(ex, "DesignTabViewModel.AnalyzedMemberEnabled");
                 }
 
                 return false;
@@ -215,7 +215,7 @@ namespace PrideZa.SMember.ViewModels.Ribbon
                 }
                 catch (Exception ex)
                 {
-                    ideaLogger.LogError(ex, "DesignTabViewModel.RebarEnabled");
+                    ideaLogger.Error(ex, "DesignTabViewModel.RebarEnabled");
                 }
 
                 return false;
@@ -246,7 +246,7 @@ namespace PrideZa.SMember.ViewModels.Ribbon
             }
             catch (Exception ex)
             {
-                ideaLogger.LogError(ex, "GetDesignMemberInSubStructure");
+                ideaLogger.Error(ex, "GetDesignMemberInSubStructure");
             }
 
             return null;
@@ -262,7 +262,7 @@ namespace PrideZa.SMember.ViewModels.Ribbon
                 // Concrete members are calculated with the SLS analysis type; every other material
                 // uses ULS.
                 var analysisType = store.GetState().Disposition.MaterialType == MaterialType.Concrete ? SolverAnalysisType.SLS : SolverAnalysisType.ULS;
-                ideaLogger.LogInformation($"Run calculation: {analysisType}");
+                ideaLogger.Info($"Run calculation: {analysisType}");
                 
                 // Existing FEM result models for each limit state are passed along; any of them is
                 // null when no results exist yet.
@@ -300,7 +300,7 @@ namespace PrideZa.SMember.ViewModels.Ribbon
                 }
                 else
                 {
-                    ideaLogger.LogError(ae, "CalculationFailed");
+                    ideaLogger.Error(ae, "CalculationFailed");
                     // Only the first inner exception is reported to the output, even when several
                     // occurred.
                     store.Dispatch(ProcessOutputAction.Create(ae.InnerException, MessageSeverity.Error, false));
@@ -308,7 +308,7 @@ namespace PrideZa.SMember.ViewModels.Ribbon
             }
             catch (Exception ex)
             {
-                ideaLogger.LogError(ex, "CalculationFailed");
+                ideaLogger.Error(ex, "CalculationFailed");
                 store.Dispatch(ProcessOutputAction.Create(ex, MessageSeverity.Error, false));
             }
             finally
@@ -337,7 +337,7 @@ namespace PrideZa.SMember.ViewModels.Ribbon
             }
             catch (Exception ex)
             {
-                ideaLogger.LogError(ex, "AddLoadCase");
+                ideaLogger.Error(ex, "AddLoadCase");
                 this.dialogService.ShowUnhandledExceptionMessage(ex, new InfoBarErrors());
             }
         }
@@ -376,7 +376,7 @@ namespace PrideZa.SMember.ViewModels.Ribbon
             }
             catch (Exception ex)
             {
-                ideaLogger.LogError(ex, "AddRelativeConnectionPoint");
+                ideaLogger.Error(ex, "AddRelativeConnectionPoint");
                 this.dialogService.ShowUnhandledExceptionMessage(ex, new InfoBarErrors());
             }
         }
@@ -391,7 +391,7 @@ namespace PrideZa.SMember.ViewModels.Ribbon
             }
             catch (Exception ex)
             {
-                ideaLogger.LogError(ex, "AddRebar");
+                ideaLogger.Error(ex, "AddRebar");
                 this.dialogService.ShowUnhandledExceptionMessage(ex, new InfoBarErrors());
             }
         }

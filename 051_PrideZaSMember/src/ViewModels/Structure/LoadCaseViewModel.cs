@@ -199,7 +199,7 @@ namespace PrideZa.SMember.ViewModels.Structure
 				}
 				catch (Exception ex)
 				{
-					LoadCaseViewModel.ideaLogger.LogError("LoadCaseViewModel - StateChanged", ex, null);
+					LoadCaseViewModel.ideaLogger.Error("LoadCaseViewModel - StateChanged", ex, null);
 				}
 			});
 		}

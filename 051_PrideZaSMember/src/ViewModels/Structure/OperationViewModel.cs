@@ -270,7 +270,7 @@ public class OperationViewModel : ReduxViewModelBase
         }
         catch (Exception ex) 
         {
-            ideaLogger.LogError(TelemetryConstants.UnhandledError, ex);
+            ideaLogger.Error(TelemetryConstants.UnhandledError, ex);
         }       
     }
 }

@@ -140,7 +140,7 @@ namespace SyneLin.TeklaLink
 			}
 			catch (Exception e)
 			{
-				logger.LogError(nameof(IxvolixProjectToIdeaCon) + " exception", e);
+				logger.Error(nameof(IxvolixProjectToIdeaCon) + " exception", e);
 				IdeaWindowTools.ShowException(new ExceptionWindow(e, 10));
 				PrideZaMessageBox.Show(e.Message);
 
@@ -236,7 +236,7 @@ namespace SyneLin.TeklaLink
 			}
 			catch (Exception e)
 			{
-				logger.LogError(nameof(IxvolixProjectToIdeaCon) + " exception", e);
+				logger.Error(nameof(IxvolixProjectToIdeaCon) + " exception", e);
 				IdeaWindowTools.ShowException(new ExceptionWindow(e, 10));
 				PrideZaMessageBox.Show(e.Message);
 
@@ -349,7 +349,7 @@ namespace SyneLin.TeklaLink
 			}
 			catch (Exception e)
 			{
-				logger.LogError(nameof(IxvolixProjectToIdeaCon) + " exception", e);
+				logger.Error(nameof(IxvolixProjectToIdeaCon) + " exception", e);
 				IdeaWindowTools.ShowException(new ExceptionWindow(e, 10));
 				PrideZaMessageBox.Show(e.Message);
 				

@@ -30,7 +30,7 @@ namespace GALVENO.StartupApp
 		public App()
 		{
 			ideaDiagnostics = IdeaDiagnostics.Init(ResourceStringTable.GetString(1122), false, ResourceStringTable.GetString(1145), true, ResourceStringTable.GetString(1293), ResourceStringTable.GetString(1310), false, windowsInformationGetter, null, null, null);
-			ideaLogger.LogEventInformation(new ApplicationStartedEvent());
+			ideaLogger.LogEvent(new ApplicationStartedEvent());
 
 			LocalizationManager.AllowMergingSatelliteAssemblies = false;
 			Telerik.Windows.Controls.Office_BlackTheme theme = new Telerik.Windows.Controls.Office_BlackTheme();
@@ -181,7 +181,7 @@ namespace GALVENO.StartupApp
 				this.ideaLogger.LogError($"LogException - PrideZaExceptionExtension.GetMessage", ex1);
 			}
 
-			this.ideaLogger.LogCritical(message, ex);
+			this.ideaLogger.UnhandledException(message, ex);
 		}
 
 		/// <summary>

@@ -88,7 +88,7 @@ namespace PrideZa.Sections
       }
       catch (Exception ex)
       {
-        ideaLogger.LogError("Project data could not be open by product", ex);
+        ideaLogger.Error("Project data could not be open by product", ex);
         MessageBoxResult result = MessageBox.Show(Application.Current.Dispatcher.DispatchService().Translate("SEC/OPERATION_FAILED"), AnalyticsConstans.ModelOpen, MessageBoxButton.OK, MessageBoxImage.Hand);
       }
     }

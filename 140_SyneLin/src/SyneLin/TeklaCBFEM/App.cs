@@ -58,7 +58,7 @@ namespace SyneLin.TeklaCBFEM
             }
 
             // Reported for every start, with either the parsed version or the fallback message.
-            pluginLogger.LogEventInformation(new BimPluginLoadedEvent("", teklaVersion));
+            pluginLogger.LogEvent(new BimPluginLoadedEvent("", teklaVersion));
         }
 
         private void Application_Startup(object sender, StartupEventArgs e)
@@ -97,7 +97,7 @@ namespace SyneLin.TeklaCBFEM
             // was set up in the constructor.
             base.OnExit(e);
             ErrorReporting.SendUseCaseInfoOnExit(e, pluginLogger);
-            pluginLogger.LogEventInformation(new BimPluginClosedEvent(e.ApplicationExitCode));
+            pluginLogger.LogEvent(new BimPluginClosedEvent(e.ApplicationExitCode));
             app.Dispose();
             app = null;
         }

@@ -28,10 +28,10 @@ namespace SyneLin.TeklaCBFEM
 		/// </summary>
 		private void HandleArgs(string[] args)
 		{
-			_ideaLogger.LogDebug("HandleArgs()");
+			_ideaLogger.Debug("HandleArgs()");
 			if (args != null && args.Length != 0 && string.Equals(args[0], "/EditIni", StringComparison.InvariantCultureIgnoreCase))
 			{
-				_ideaLogger.LogDebug("editing Args()");
+				_ideaLogger.Debug("editing Args()");
 				// The IDEA_TEKLA variable is read from the user scope only, not from the process
 				// or machine scope.
 				string path = Environment.GetEnvironmentVariable("IDEA_TEKLA", EnvironmentVariableTarget.User);
@@ -56,18 +56,18 @@ namespace SyneLin.TeklaCBFEM
 			{
 				try
 				{
-					_ideaLogger.LogDebug("StartTransferFromTekla()");
+					_ideaLogger.Debug("StartTransferFromTekla()");
 					RunExport(args);
-					_ideaLogger.LogDebug("Post StartTransferFromTekla()");
+					_ideaLogger.Debug("Post StartTransferFromTekla()");
 				}
 				catch (Exception ex)
 				{
 					// Export failures are logged and reported rather than rethrown.
-					_ideaLogger.LogError("Tekla crash", ex);
+					_ideaLogger.Error("Tekla crash", ex);
 					Application.ReportMessage(StringTranslatorExtension.Translate(ex));
 				}
 			}
-			_ideaLogger.LogDebug("HandleArgs() end");
+			_ideaLogger.Debug("HandleArgs() end");
 		}
 
 		/// <summary>
@@ -77,7 +77,7 @@ namespace SyneLin.TeklaCBFEM
 		/// </summary>
 		internal void RunExport(string[] args)
 		{
-			_ideaLogger.LogDebug("StartTransferFromTekla() begin");
+			_ideaLogger.Debug("StartTransferFromTekla() begin");
 			Console.WriteLine("IdeaConnectionExport has started");
 			try
 			{
@@ -89,7 +89,7 @@ namespace SyneLin.TeklaCBFEM
 					try
 					{
 						_seatReservation = await service.GetSeatAsync(ApplicationProductName.Tekla);
-						_ideaLogger.LogInformation($"Tekla CBFEM licence reserved, Id = {_seatReservation.SeatId}");
+						_ideaLogger.Information($"Tekla CBFEM licence reserved, Id = {_seatReservation.SeatId}");
 					}
 					catch (Exception ex)
 					{
@@ -98,7 +98,7 @@ namespace SyneLin.TeklaCBFEM
 						AppErrorException.ThrowException(10, StringTranslatorExtension.Translate("SeatTimeout_Tekla.Text") + "\n\n" + StringTranslatorExtension.Translate(5, ex));
 					}
 				}).Wait();
-				_ideaLogger.LogDebug("Seat web license acquired");
+				_ideaLogger.Debug("Seat web license acquired");
 				ExportStrategy exportStrategy = null;
 				bool generateJoints = false;
 				bool sendRequestByFile = false;
@@ -164,7 +164,7 @@ namespace SyneLin.TeklaCBFEM
 							{
 								task.Wait();
 							}
-							_ideaLogger.LogDebug("StartTransferFromTekla() end");
+							_ideaLogger.Debug("StartTransferFromTekla() end");
 							return;
 						}
 						if (string.Equals(text, "/EditIni", StringComparison.InvariantCultureIgnoreCase))
@@ -174,7 +174,7 @@ namespace SyneLin.TeklaCBFEM
 							if (!File.Exists(text2))
 							{
 								Application.ReportMessage("File with settings doesn't exists: " + text2);
-								_ideaLogger.LogDebug("StartTransferFromTekla() end");
+								_ideaLogger.Debug("StartTransferFromTekla() end");
 								return;
 							}
 							using (Process process = new Process())
@@ -183,7 +183,7 @@ namespace SyneLin.TeklaCBFEM
 								process.StartInfo = startInfo;
 								process.Start();
 							}
-							_ideaLogger.LogDebug("StartTransferFromTekla() end");
+							_ideaLogger.Debug("StartTransferFromTekla() end");
 							return;
 						}
 					}
@@ -215,21 +215,21 @@ namespace SyneLin.TeklaCBFEM
 			}
 			catch (ApplicationException ex)
 			{
-				_ideaLogger.LogError("StartTransferFromTekla ApplicationException", ex);
+				_ideaLogger.Error("StartTransferFromTekla ApplicationException", ex);
 				// The inner exception is reported when there is one, for example from the factory
 				// or the writer.
 				Application.ReportMessage(StringTranslatorExtension.Translate(ex.InnerException ?? ex));
 			}
 			catch (System.Security.Authentication.AuthenticationException ex2)
 			{
-				_ideaLogger.LogError("StartTransferFromTekla AuthenticationException", ex2);
+				_ideaLogger.Error("StartTransferFromTekla AuthenticationException", ex2);
 				Application.ReportMessage(StringTranslatorExtension.Translate(ex2));
 			}
 			catch (Exception exception)
 			{
 				// This is the only handler that rethrows, so unexpected errors still reach the
 				// caller after being reported.
-				_ideaLogger.LogError("StartTransferFromTekla ApplicationException", exception);
+				_ideaLogger.Error("StartTransferFromTekla ApplicationException", exception);
 				Exception ex3 = exception.InnerException ?? exception;
 				Application.ReportMessage(StringTranslatorExtension.Translate(ex3));
 				throw;
@@ -243,7 +243,7 @@ namespace SyneLin.TeklaCBFEM
 				}
 			}
 			// The early returns skip this line and log their own end message.
-			_ideaLogger.LogDebug("StartTransferFromTekla() end");
+			_ideaLogger.Debug("StartTransferFromTekla() end");
 		}
 	}
 }

@@ -35,7 +35,7 @@ namespace PrideZa.AdvanceSteel
 
     internal void ExportSelectionToXml()
     {
-      logger.LogDebug(GetLogPath(2687));
+      logger.Debug(GetLogPath(2687));
 
       FeaturedObjects.Start();
       using (Autodesk.AdvanceSteel.CADAccess.Transaction Tr = Autodesk.AdvanceSteel.CADAccess.TransactionManager.StartTransaction())
@@ -73,7 +73,7 @@ namespace PrideZa.AdvanceSteel
         }
         catch (System.Exception ex)
         {
-          logger.LogError(GetLogPath(2813), ex);
+          logger.Error(GetLogPath(2813), ex);
           AdvanceSteel.UI.ASUIRender.DisplayMessage(GetLogPath(2301));
           AdvanceSteel.UI.ASUIRender.DisplayMessage(CalculationCommand.GetExceptionMessageTree(ex, 10));
         }

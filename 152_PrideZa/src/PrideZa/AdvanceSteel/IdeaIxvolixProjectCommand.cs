@@ -30,7 +30,7 @@ namespace PrideZa.AdvanceSteel
 
 		internal void CreateProjectCore()
 		{
-			logger.LogDebug("Executing ConIxvolixToProject");
+			logger.Debug("Executing ConIxvolixToProject");
 
 			// The connection database is opened before the transaction starts.
 			ASConSchema.OpenConDatabase();
@@ -41,7 +41,7 @@ namespace PrideZa.AdvanceSteel
 			{
 				try
 				{
-					logger.LogDebug("Executing openFileDialog");
+					logger.Debug("Executing openFileDialog");
 					Autodesk.AutoCAD.ApplicationServices.Document doc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument;
 					Autodesk.AutoCAD.EditorInput.Editor ed = doc.Editor;
 					Autodesk.AutoCAD.DatabaseServices.Database db = doc.Database;
@@ -50,13 +50,13 @@ namespace PrideZa.AdvanceSteel
 					Autodesk.AutoCAD.EditorInput.PromptFileNameResult pr = ed.GetFileNameForOpen("OpenAGATafiles");
 					if (pr.Status != Autodesk.AutoCAD.EditorInput.PromptStatus.OK)
 					{
-						logger.LogDebug("Connection cancelled");
+						logger.Debug("Connection cancelled");
 						return;
 					}
 					string selectedFilePath = pr.StringResult;
 					if (!File.Exists(selectedFilePath))
 					{
-						logger.LogDebug("Connection cancelled. IXVOLIX file '" + selectedFilePath + "' not found.");
+						logger.Debug("Connection cancelled. IXVOLIX file '" + selectedFilePath + "' not found.");
 						return;
 					}
 
@@ -95,7 +95,7 @@ namespace PrideZa.AdvanceSteel
 						File.Delete(file);
 					}
 
-					logger.LogDebug("Saving connection project to '" + fileName + "'.");
+					logger.Debug("Saving connection project to '" + fileName + "'.");
 					SerializationHelper.SaveModel(model, ModelConverter.GetVersionedDataDir(), fileName, true, ModelConverter.GetAppName());
 					ApiEndpoint.Show(fileName);
 				}

@@ -35,14 +35,14 @@ namespace PrideZa.AdvanceSteel
 
     internal void ExportProjectToIom()
     {
-      logger.LogDebug(GetLogPath(2373));
+      logger.Debug(GetLogPath(2373));
 
       bool featuredObjects = FeaturedObjects.Start();
       using (Autodesk.AdvanceSteel.CADAccess.Transaction Tr = Autodesk.AdvanceSteel.CADAccess.TransactionManager.StartTransaction())
       {
         try
         {
-          logger.LogInformation(GetLogPath(1874));
+          logger.Info(GetLogPath(1874));
           Document doc = Application.DocumentManager.MdiActiveDocument;
           Editor edt = doc.Editor;
           Autodesk.AutoCAD.DatabaseServices.Database db = doc.Database;
@@ -50,7 +50,7 @@ namespace PrideZa.AdvanceSteel
           // Cancelling the file prompt ends the command without writing anything.
           if (fileRes.Status != PromptStatus.OK)
           {
-            logger.LogDebug(GetLogPath(1948));
+            logger.Debug(GetLogPath(1948));
             return;
           }
 
@@ -58,7 +58,7 @@ namespace PrideZa.AdvanceSteel
           // A file rejected by IsIomFile is only logged, and no project is written.
           if (!IsIomFile(modelPath))
           {
-            logger.LogDebug(MessageWrapFile(GetLogPath(2053), modelPath, GetLogPath(2066)));
+            logger.Debug(MessageWrapFile(GetLogPath(2053), modelPath, GetLogPath(2066)));
             return;
           }
 
@@ -99,15 +99,15 @@ namespace PrideZa.AdvanceSteel
           // "C:\work\joint.ipc2". WriteAllText overwrites an existing file.
           string conFile = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(modelPath), System.IO.Path.GetFileNameWithoutExtension(modelPath)) + ".ipc2";
 
-          logger.LogDebug(MessageWrapFile(GetLogPath(2429), conFile, GetLogPath(2259)));
+          logger.Debug(MessageWrapFile(GetLogPath(2429), conFile, GetLogPath(2259)));
 
           System.IO.File.WriteAllText(conFile, ConProject);
-          logger.LogInformation(GetLogPath(2476));
+          logger.Info(GetLogPath(2476));
         }
         catch (System.Exception ex)
         {
           // Failures are logged and shown to the user instead of reaching the CAD host.
-          logger.LogError(GetLogPath(2521), ex);
+          logger.Error(GetLogPath(2521), ex);
           AdvanceSteel.UI.ASUIRender.DisplayMessage(GetLogPath(2301));
           AdvanceSteel.UI.ASUIRender.DisplayMessage(CalculationCommand.GetExceptionMessageTree(ex, 10));
         }

@@ -74,9 +74,9 @@ namespace SyneLin.ConnectionLink
                 {
                     var storageType = SyneLin.MprlModel.StorageManager.StorageType.Csv;
 
-                    s_logger.LogInformation("Static constructor begin", null);
+                    s_logger.Info("Static constructor begin", null);
                     s_connectionLinkDirectory = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
-                    s_logger.LogInformation("ConnectionLink directory '" + s_connectionLinkDirectory + "'", null);
+                    s_logger.Info("ConnectionLink directory '" + s_connectionLinkDirectory + "'", null);
 
                     // Assembly lookups that fail elsewhere are retried from this library's own
                     // folder, so dependencies beside it load even when the host runs from another
@@ -117,13 +117,13 @@ namespace SyneLin.ConnectionLink
                         }
                         catch (Exception e)
                         {
-                            s_logger.LogError(e.GetBaseException(), "Could not get License information.");
+                            s_logger.Error(e.GetBaseException(), "Could not get License information.");
                         }
                     }
                 }
                 catch (Exception theEx)
                 {
-                    s_logger.LogError(theEx, "ConnectionLink initialization failed.");
+                    s_logger.Error(theEx, "ConnectionLink initialization failed.");
                     // Any other setup failure is rethrown, which leaves the type unusable for the
                     // rest of the application domain.
                     throw;
@@ -198,7 +198,7 @@ namespace SyneLin.ConnectionLink
 
         public void OpenIdeaConnection(Stream iomStream, Stream resultsStream, Stream existingConProjStream, Stream requiredTemplateStream, Stream importSettingsStream, bool closeInputStreams)
 		{
-            s_logger.LogInformation("The method begin", null);
+            s_logger.Info("The method begin", null);
             try
             {
                 IdeaConImportSettings iis = ModelImporter.ReadImportSettings(importSettingsStream, closeInputStreams);
@@ -207,14 +207,14 @@ namespace SyneLin.ConnectionLink
             }
             catch (Exception e)
             {
-                s_logger.LogError(e, "The method failed.");
+                s_logger.Error(e, "The method failed.");
                 throw;
             }
 		}
 
 		public void GetIdeaConnection(Stream iomStream, Stream resultsStream, Stream existingConProjStream, Stream requiredTemplateStream, Stream importSettingsStream, bool closeInputStreams)
 		{
-			s_logger.LogInformation("The method begin", null);
+			s_logger.Info("The method begin", null);
 			try
 			{
 				IdeaConImportSettings iis = ModelImporter.ReadImportSettings(importSettingsStream, closeInputStreams);
@@ -236,7 +236,7 @@ namespace SyneLin.ConnectionLink
 			}
 			catch (Exception theEx)
 			{
-				s_logger.LogError(theEx, "The method failed.");
+				s_logger.Error(theEx, "The method failed.");
 				throw;
 			}
 		}
@@ -341,7 +341,7 @@ namespace SyneLin.ConnectionLink
 		
 		public void RunHiddenAnalysis(Stream iomStream, Stream resultsStream, Stream existingConProjStream, Stream requiredTemplateStream, Stream importSettingsStream, bool closeInputStreams)
 		{
-            s_logger.LogInformation("The method begin", null);
+            s_logger.Info("The method begin", null);
             try
             {
 				// Stale check results of the previous project are deleted first, so results read
@@ -369,7 +369,7 @@ namespace SyneLin.ConnectionLink
             }
             catch (Exception e)
             {
-                s_logger.LogError(e, "The method failed.");
+                s_logger.Error(e, "The method failed.");
                 throw;
             }
 		}
@@ -380,7 +380,7 @@ namespace SyneLin.ConnectionLink
 			if (!IsConnectionProject())
 			{
 				var msg = "The Idea Connection is calculation!!!";
-				s_logger.LogError(msg, null);
+				s_logger.Error(msg, null);
 				throw new Exception(msg);
 			}
 
@@ -394,7 +394,7 @@ namespace SyneLin.ConnectionLink
 			}
 			catch (Exception e)
 			{
-				s_logger.LogError(e, $"The method failed. Trying to read {TempFileFullName}.");
+				s_logger.Error(e, $"The method failed. Trying to read {TempFileFullName}.");
 				throw;
 			}
 		}
@@ -422,7 +422,7 @@ namespace SyneLin.ConnectionLink
 			}
 			catch (Exception e)
 			{
-				s_logger.LogError(e, $"The method failed. Trying to read {projectDataFileName}.");
+				s_logger.Error(e, $"The method failed. Trying to read {projectDataFileName}.");
 				throw;
 			}
 			return true;
@@ -444,7 +444,7 @@ namespace SyneLin.ConnectionLink
 			}
 			catch (Exception e)
 			{
-				s_logger.LogError(e, $"The method failed. Trying to read {projectDataFileName}.");
+				s_logger.Error(e, $"The method failed. Trying to read {projectDataFileName}.");
 				throw;
 			}
 			return true;
@@ -466,7 +466,7 @@ namespace SyneLin.ConnectionLink
 			}
 			catch (Exception e)
 			{
-				s_logger.LogError(e, $"The method failed. Trying to read {projectDataFileName}.");
+				s_logger.Error(e, $"The method failed. Trying to read {projectDataFileName}.");
 				throw;
 			}
 			return true;
@@ -477,7 +477,7 @@ namespace SyneLin.ConnectionLink
 			if (!IsConnectionProject())
 			{
 				var msg = $"The method failed. The Idea Connection is calculation!!!";
-				s_logger.LogError(msg, null);
+				s_logger.Error(msg, null);
 				throw new Exception(msg);
 			}
 			// An empty results string counts as not calculated, so this branch also retries when
@@ -498,7 +498,7 @@ namespace SyneLin.ConnectionLink
 			if (!IsConnectionProject())
 			{
 				var msg = $"The method failed. The Idea Connection is calculation!!!";
-				s_logger.LogError(msg, null);
+				s_logger.Error(msg, null);
 				throw new Exception(msg);
 			}
 			String projectDataFileName = getCheckResultsFileName();
@@ -518,7 +518,7 @@ namespace SyneLin.ConnectionLink
 			if (!IsConnectionProject())
 			{
 				var msg = $"The method failed. The Idea Connection is calculation!!!";
-				s_logger.LogError(msg, null);
+				s_logger.Error(msg, null);
 				throw new Exception(msg);
 			}
 			// The extension is replaced, so for "a.ideaCon" the archive is "a.protocol.zip".
@@ -540,7 +540,7 @@ namespace SyneLin.ConnectionLink
 			if (!IsConnectionProject())
 			{
 				var msg = $"The method failed. The Idea Connection is calculation!!!";
-				s_logger.LogError(msg, null);
+				s_logger.Error(msg, null);
 				throw new Exception(msg);
 			}
 
@@ -560,7 +560,7 @@ namespace SyneLin.ConnectionLink
 			if (!IsConnectionProject())
 			{
 				var msg = $"The method failed. The Idea Connection is calculation!!!";
-				s_logger.LogError(msg, null);
+				s_logger.Error(msg, null);
 				throw new Exception(msg);
 			}
 			// Unlike the protocol, this suffix is appended, so "a.ideaCon" gives
@@ -664,21 +664,21 @@ namespace SyneLin.ConnectionLink
 		{
 			try
 			{
-				s_logger.LogInformation("Resolving assembly '" + args.Name + "'", null);
+				s_logger.Info("Resolving assembly '" + args.Name + "'", null);
 				AssemblyName asmName = new AssemblyName(args.Name);
 
 				string filePath = Path.Combine(s_connectionLinkDirectory, asmName.Name + ".dll");
                 if (File.Exists(filePath))
                 {
-                    s_logger.LogInformation("Assembly " + args.Name + " loaded from '" + filePath + "'", null);
+                    s_logger.Info("Assembly " + args.Name + " loaded from '" + filePath + "'", null);
                     return Assembly.LoadFile(filePath);
                 }
 
-                s_logger.LogInformation("Could not find assembly " + args.Name + " in '" + filePath + "'.", null);
+                s_logger.Info("Could not find assembly " + args.Name + " in '" + filePath + "'.", null);
             }
 			catch (Exception e)
 			{
-                s_logger.LogError(e, $"Assembly {args.Name}.");
+                s_logger.Error(e, $"Assembly {args.Name}.");
 			}
 			return null;
 		}

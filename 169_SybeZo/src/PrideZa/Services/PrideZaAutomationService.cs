@@ -53,7 +53,7 @@ namespace PrideZa.Services
       /// </summary>
       public List<LibraryItem> GetCssInMPRL(CountryCode countryCode)
       {
-         _logger.LogInformation($"{nameof(GetCssInMPRL)} countrycode: {countryCode}");
+         _logger.Info($"{nameof(GetCssInMPRL)} countrycode: {countryCode}");
          try
          {
             return MprlQueryHelper.GetMprlCss(countryCode).Select(m =>
@@ -69,7 +69,7 @@ namespace PrideZa.Services
          }
          catch (Exception ex)
          {
-            _logger.LogError($"{nameof(GetCssInMPRL)} countrycode:{countryCode}", ex);
+            _logger.Error($"{nameof(GetCssInMPRL)} countrycode:{countryCode}", ex);
             // Null tells the caller the query failed, as opposed to an empty list meaning no
             // items.
             return null;
@@ -79,7 +79,7 @@ namespace PrideZa.Services
 
       public List<LibraryItem> GetMaterialsInMPRL(CountryCode countryCode)
       {
-         _logger.LogInformation($"{nameof(GetMaterialsInMPRL)} countrycode: {countryCode}");
+         _logger.Info($"{nameof(GetMaterialsInMPRL)} countrycode: {countryCode}");
          try
          {
             return MprlQueryHelper.GetMprlMaterials(countryCode).Select(m =>
@@ -95,14 +95,14 @@ namespace PrideZa.Services
          }
          catch (Exception ex)
          {
-            _logger.LogError($"{nameof(GetMaterialsInMPRL)} countrycode:{countryCode}", ex);
+            _logger.Error($"{nameof(GetMaterialsInMPRL)} countrycode:{countryCode}", ex);
             return null;
          }
       }
 
       public List<ProjectItem> GetCssInProject()
       {
-         _logger.LogInformation($"{nameof(GetCssInProject)} START");
+         _logger.Info($"{nameof(GetCssInProject)} START");
          try
          {
             // Reads the current store state on every call, so results follow the project that is
@@ -118,7 +118,7 @@ namespace PrideZa.Services
          {
             // Logs the failure under the same START text as the entry log, which pairs the two
             // entries.
-            _logger.LogError($"{nameof(GetCssInProject)} START", ex);
+            _logger.Error($"{nameof(GetCssInProject)} START", ex);
             return null;
          }
 
@@ -126,7 +126,7 @@ namespace PrideZa.Services
 
       public List<ProjectItem> GetMaterialsInProject()
       {
-         _logger.LogInformation($"{nameof(GetMaterialsInProject)} START");
+         _logger.Info($"{nameof(GetMaterialsInProject)} START");
          try
          {
             var materialContainer = DataContainerStorage(_store.GetState()).GetContainer<IMaterial>();
@@ -138,7 +138,7 @@ namespace PrideZa.Services
          }
          catch (Exception ex)
          {
-            _logger.LogError($"{nameof(GetMaterialsInProject)} START", ex);
+            _logger.Error($"{nameof(GetMaterialsInProject)} START", ex);
             return null;
          }
 
@@ -146,7 +146,7 @@ namespace PrideZa.Services
 
       public ConnectionData GetConnectionModel(int connectionId)
       {
-         _logger.LogInformation($"{nameof(GetConnectionModel)} connectionId: {connectionId}");
+         _logger.Info($"{nameof(GetConnectionModel)} connectionId: {connectionId}");
          try
          {
             var state = _store.GetState();
@@ -167,7 +167,7 @@ namespace PrideZa.Services
          }
          catch (Exception ex)
          {
-            _logger.LogError($"{nameof(GetConnectionModel)}", ex);
+            _logger.Error($"{nameof(GetConnectionModel)}", ex);
             return null;
          }
       }

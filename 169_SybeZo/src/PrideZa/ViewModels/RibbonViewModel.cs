@@ -136,7 +136,7 @@ internal sealed class RibbonViewModel : ReduxViewModelBase<State>
                                       {
                                           fileFolderDialogService?.ShowSaveFileDialog(FileFolderDialogHelper.ZipFilter, string.Empty, Path.GetFileName(r.FileName), archivePath =>
                                           {
-                                              this.ideaLogger.LogDebug("Calling " + nameof(ArchiveProjectCommand));
+                                              this.ideaLogger.Debug("Calling " + nameof(ArchiveProjectCommand));
                                               try
                                               {
                                                   if (!string.IsNullOrEmpty(archivePath))
@@ -166,7 +166,7 @@ internal sealed class RibbonViewModel : ReduxViewModelBase<State>
         this.CloseBackstageCommand = new DelegateCommand(() => eventAggregator.GetEvent<CloseBackstageEvent>().Publish(), () => store.GetState().Project != null);
         this.CreateProjectCommand = new DelegateCommand(() =>
                                   {
-                                      this.ideaLogger.LogDebug("Calling " + nameof(CreateProjectCommand));
+                                      this.ideaLogger.Debug("Calling " + nameof(CreateProjectCommand));
                                       try
                                       {
                                           // Validation happens before the existence check so that
@@ -238,7 +238,7 @@ internal sealed class RibbonViewModel : ReduxViewModelBase<State>
 
         this.DeleteProjectCommand = new DelegateCommand<ProjectRecord>(r =>
                                   {
-                                      this.ideaLogger.LogDebug("Calling " + nameof(DeleteProjectCommand));
+                                      this.ideaLogger.Debug("Calling " + nameof(DeleteProjectCommand));
                                       try
                                       {
                                           var openPath = store.GetState()?.Project?.GetProjectLocationInfo()?.Path;
@@ -281,7 +281,7 @@ internal sealed class RibbonViewModel : ReduxViewModelBase<State>
         this.OpenProjectCommand = new DelegateCommand<ProjectRecord>(r =>
                                   {
                                       var s = store.GetState();
-                                      this.ideaLogger.LogDebug("Calling " + nameof(OpenProjectCommand));
+                                      this.ideaLogger.Debug("Calling " + nameof(OpenProjectCommand));
                                       try
                                       {
                                           // Same close guard as creating a project: a cancelled
@@ -314,7 +314,7 @@ internal sealed class RibbonViewModel : ReduxViewModelBase<State>
                                   });
         this.RefreshProjectsCommand = new DelegateCommand(() =>
                                   {
-                                      this.ideaLogger.LogDebug("Calling " + nameof(RefreshProjectsCommand));
+                                      this.ideaLogger.Debug("Calling " + nameof(RefreshProjectsCommand));
                                       try
                                       {
                                           this.RaisePropertyChanged(nameof(AllProjects));
@@ -329,7 +329,7 @@ internal sealed class RibbonViewModel : ReduxViewModelBase<State>
                                   {
                                       fileFolderDialogService?.ShowPickFolderDialog(this.ProjectsPath, AppDataHelper.GetRoamingProjectsPath(), dir =>
                                       {
-                                          this.ideaLogger.LogDebug("Calling " + nameof(SetProjectsPathCommand));
+                                          this.ideaLogger.Debug("Calling " + nameof(SetProjectsPathCommand));
                                           try
                                           {
                                               if (!string.IsNullOrWhiteSpace(dir))
@@ -460,7 +460,7 @@ internal sealed class RibbonViewModel : ReduxViewModelBase<State>
         get => this.defaultPage;
         set => this.SetProperty(ref this.defaultPage, value, () =>
                                                              {
-                                                                 this.ideaLogger.LogDebug(value.ToString());
+                                                                 this.ideaLogger.Debug(value.ToString());
                                                              });
     }
 

@@ -64,7 +64,7 @@ namespace PrideZa.Views
 				// below.
 				if (radView.IsBackstageOpen)
 				{
-					ideaLogger?.LogInformation(LogMessages.BackstageWasOpened);
+					ideaLogger?.Info(LogMessages.BackstageWasOpened);
 				}
 
 				// Other modules learn of both opening and closing; only opening is logged.
@@ -76,7 +76,7 @@ namespace PrideZa.Views
 			}
 			catch (Exception ex)
 			{
-				ideaLogger?.LogError(LogMessages.OnApplicationMenuOpenStateChanged, ex);
+				ideaLogger?.Error(LogMessages.OnApplicationMenuOpenStateChanged, ex);
 				throw;
 			}
 		}
@@ -91,7 +91,7 @@ namespace PrideZa.Views
 				{
 					if (e.AddedItems[0] is IRibbonTab curTab)
 					{
-						ideaLogger?.LogInformation(LogMessages.TabWasOpened(((RadRibbonTab)e.AddedItems[0]).Header));
+						ideaLogger?.Info(LogMessages.TabWasOpened(((RadRibbonTab)e.AddedItems[0]).Header));
 
 						if (!string.IsNullOrEmpty(curTab.ToolBarName))
 						{
@@ -129,7 +129,7 @@ namespace PrideZa.Views
 			}
 			catch (Exception ex)
 			{
-				ideaLogger?.LogError(LogMessages.OnRibbonTabSelectionChanged, ex);
+				ideaLogger?.Error(LogMessages.OnRibbonTabSelectionChanged, ex);
 				throw;
 			}
 		}

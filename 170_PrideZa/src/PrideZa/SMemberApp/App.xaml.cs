@@ -38,7 +38,7 @@ namespace PrideZa.SMemberApp
             // Logging starts before any Prism or container setup, so even an early failure gets a
             // start event.
             ideaLogger = IdeaDiagnostics.GetLogger("");
-            ideaLogger.LogEventInformation(new ApplicationStartedEvent(), null);
+            ideaLogger.LogInformation(new ApplicationStartedEvent(), null);
         }
 
         /// <summary>
@@ -148,7 +148,7 @@ namespace PrideZa.SMemberApp
                 MessageBoxResult result2 = MessageBox.Show(msg, rs.GetString(nameof(Resource2.ErrCaption)), MessageBoxButton.OK, MessageBoxImage.Hand);
             }
 
-            ideaLogger.LogEventInformation(new ApplicationExitedEvent(e.ApplicationExitCode), null);
+            ideaLogger.LogInformation(new ApplicationExitedEvent(e.ApplicationExitCode), null);
         }
 
         protected override void OnStartup(StartupEventArgs e)

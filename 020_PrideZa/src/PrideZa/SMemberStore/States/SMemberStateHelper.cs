@@ -290,7 +290,7 @@ namespace PrideZa.SMemberStore.States
 
 			if (subStructure == null)
 			{
-				logger.LogDebug("CurrentSubstructure is null. Returning null.");
+				logger.Debug("CurrentSubstructure is null. Returning null.");
 				return null;
 			}
 
@@ -298,11 +298,11 @@ namespace PrideZa.SMemberStore.States
 			// Negative ids mean no valid selection.
 			if (selectedItem == null || selectedItem.Id < 0)
 			{
-				logger.LogDebug($"SelectedItem: {selectedItem?.Id}. Returning null.");
+				logger.Debug($"SelectedItem: {selectedItem?.Id}. Returning null.");
 				return null;
 			}
 
-			logger?.LogDebug($"Selection type: {selectedItem.SelectionType} - Id: {selectedItem.Id}");
+			logger?.Debug($"Selection type: {selectedItem.SelectionType} - Id: {selectedItem.Id}");
 
 			IDesignMemberInSubStructure result;
 

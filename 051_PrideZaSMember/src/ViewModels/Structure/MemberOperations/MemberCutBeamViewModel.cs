@@ -333,7 +333,7 @@ namespace PrideZa.SMember.ViewModels.Structure.MemberOperations
 
 				return;
 			}
-            ideaLogger.LogWarning("ModelPart." + nameof(AttributesModel.Material) + " reference is null.");
+            ideaLogger.Warn("ModelPart." + nameof(AttributesModel.Material) + " reference is null.");
 		}
 	}
 }

@@ -242,7 +242,7 @@ namespace PrideZa.SMember.ViewModels.Structure.MemberOperations
             }
             else
             {
-                ideaLogger.LogError("Method modification failed.");
+                ideaLogger.Error("Method modification failed.");
             }
         }
     }

@@ -450,7 +450,7 @@ internal class MemberLongStifViewModel : MemberOperationViewModelBase
 		}
 		else
 		{
-			ideaLogger.LogWarning("Missing model", null);
+			ideaLogger.Warn("Missing model", null);
 		}
 	}
 }

@@ -448,7 +448,7 @@ namespace PrideZa.SMember.ViewModels.Structure.MemberOperations
             {
                 // With no model there is nothing to copy, so the edit is only logged and not
                 // dispatched.
-                this.ideaLogger.LogError("No current model", null);
+                this.ideaLogger.Error("No current model", null);
             }
         }
     }

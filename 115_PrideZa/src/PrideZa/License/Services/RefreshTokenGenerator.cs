@@ -25,14 +25,14 @@ namespace PrideZa.License.Services
         /// </summary>
         public async Task<(RefreshToken refreshToken, AccessToken accessToken)> RegenerateTokensAsync(CancellationToken cancellationToken)
         {
-            logger.LogTrace("Regenerating tokens");
+            logger.Trace("Regenerating tokens");
 
             RefreshToken refreshToken = await _tokenService.GenerateRefreshTokenAsync(cancellationToken).ConfigureAwait(false);
             // The token is written through string interpolation, so what appears in the log
             // depends on the token's string form.
-            logger.LogTrace($"Generated refresh token: {refreshToken}");
+            logger.Trace($"Generated refresh token: {refreshToken}");
             AccessToken accessToken = await _tokenService.AcquireAccessTokenAsync(cancellationToken).ConfigureAwait(false);
-            logger.LogTrace($"Acquired access token: {accessToken}");
+            logger.Trace($"Acquired access token: {accessToken}");
 
             return (refreshToken, accessToken);
         }

@@ -81,27 +81,27 @@ namespace PrideZa.License.Services
                 request.Password = config.Password;
                 request.Scope = "your-scopes";
                 request.ClientSecret = "your-client-secret";
-                log.LogInformation($"Requesting new token from {request.Address}");
+                log.Info($"Requesting new token from {request.Address}");
 
                 TokenResponse tokenResponse = await this.client.RequestPasswordTokenAsync(request, cancellationToken).ConfigureAwait(false);
                 // An error reply throws with the server's error code; the description is only
                 // logged.
                 if (tokenResponse.IsError)
                 {
-                    log.LogError($"{nameof(RegenerateRefreshTokenAsync)} Error response from server '{request.Address}' Error: '{tokenResponse.Error}', Error description: '{tokenResponse.ErrorDescription}'");
+                    log.Error($"{nameof(RegenerateRefreshTokenAsync)} Error response from server '{request.Address}' Error: '{tokenResponse.Error}', Error description: '{tokenResponse.ErrorDescription}'");
                     throw new IdeaException(tokenResponse.Error);
                 }
 
                 RefreshToken refreshToken = new RefreshToken() { Token = tokenResponse.RefreshToken };
                 AccessToken accessToken = new AccessToken() { Token = tokenResponse.AccessToken };
 
-                log.LogInformation("Refresh token and access token received.");
-                log.LogInformation("Storing the refresh token.");
+                log.Info("Refresh token and access token received.");
+                log.Info("Storing the refresh token.");
                 // The new refresh token is written to settings before the access token is set, so
                 // a later refresh uses the rotated token; on an error response neither is changed
                 // because the throw comes first.
                 settingsStorage.CurrentSettings.RefreshToken = refreshToken.Token;
-                log.LogInformation("Refresh token stored successfully.");
+                log.Info("Refresh token stored successfully.");
                 // Keeps the access token only in memory; GetAccessToken returns it until the next
                 // successful request.
                 this.AccessToken = accessToken;
@@ -129,12 +129,12 @@ namespace PrideZa.License.Services
                 request.RefreshToken = refreshToken.Token;
                 request.Scope = "your-scopes";
 
-                log.LogInformation($"Requesting new access token with refresh token from {request.Address}");
+                log.Info($"Requesting new access token with refresh token from {request.Address}");
 
                 var tokenResponse = await this.client.RequestRefreshTokenAsync(request, cancellationToken).ConfigureAwait(false);
                 if (tokenResponse.IsError)
                 {
-                    log.LogError($"Error response from server '{request.Address}' Error: '{tokenResponse.Error}', Error description: '{tokenResponse.ErrorDescription}'");
+                    log.Error($"Error response from server '{request.Address}' Error: '{tokenResponse.Error}', Error description: '{tokenResponse.ErrorDescription}'");
                     throw new IdeaException(tokenResponse.Error);
                 }
 
@@ -143,12 +143,12 @@ namespace PrideZa.License.Services
                 refreshToken = new RefreshToken() { Token = tokenResponse.RefreshToken };
                 var accessToken = new AccessToken() { Token = tokenResponse.AccessToken };
 
-                log.LogInformation("Refresh token and access token received.");
-                log.LogInformation("Storing the refresh token.");
+                log.Info("Refresh token and access token received.");
+                log.Info("Storing the refresh token.");
                 // If the server returns no new refresh token, the stored value is overwritten with
                 // that empty result.
                 settingsStorage.CurrentSettings.RefreshToken = refreshToken.Token;
-                log.LogInformation("Refresh token stored successfully.");
+                log.Info("Refresh token stored successfully.");
                 this.AccessToken = accessToken;
 
                 return accessToken;
@@ -161,12 +161,12 @@ namespace PrideZa.License.Services
         private async Task<DiscoveryDocumentResponse> GetDiscoveryDocumentAsync(CancellationToken cancellationToken)
         {
             string address = "https://device.example/preview";
-            log.LogTrace($"{nameof(GetDiscoveryDocumentAsync)} called for '{address}'");
+            log.Trace($"{nameof(GetDiscoveryDocumentAsync)} called for '{address}'");
             var response = await client.GetDiscoveryDocumentAsync(address, cancellationToken).ConfigureAwait(false);
             // A failed discovery lookup throws before any credentials are sent.
             if (response.IsError)
             {
-                log.LogError($"Error response from server '{address}': '{response.Error}'");
+                log.Error($"Error response from server '{address}': '{response.Error}'");
                 throw new IdeaException(response.Error);
             }
 

@@ -144,7 +144,7 @@ namespace SyneLin.ConnectionService.Service
         /// <param name="ideaConFile">The idea con file.</param>
         public void OpenIdeaConProjectFile(string ideaConFile, int unitProfile)
         {
-            m_logger.LogInformation($"OpenIdeaConProjectFile: {ideaConFile}");
+            m_logger.Information($"OpenIdeaConProjectFile: {ideaConFile}");
             // Each open path requires a fresh instance: once a project is held, CloseServices must
             // run before another project can be opened.
             if (m_syneLinProject != null)
@@ -179,7 +179,7 @@ namespace SyneLin.ConnectionService.Service
         /// <param name="conDataContract">The con data contract.</param>
         public void OpenConData(ConDataContract conDataContract, int unitProfile)
         {
-            m_logger.LogInformation($"OpenConData: {conDataContract == null}");
+            m_logger.Information($"OpenConData: {conDataContract == null}");
             if (m_syneLinProject != null)
                 throw new Exception("the m_syneLinProject must not be set");
 
@@ -207,7 +207,7 @@ namespace SyneLin.ConnectionService.Service
         /// <param name="ideaConFile">The idea con file.</param>
         public void SetAndOpenIdeaConProjectFile(byte[] ideaConFile, int unitProfile, string projectId)
         {
-            m_logger.LogInformation($"SetAndOpenIdeaConProjectFile: {projectId}");
+            m_logger.Information($"SetAndOpenIdeaConProjectFile: {projectId}");
             if (m_syneLinProject != null)
                 throw new Exception("the m_syneLinProject must not be set");
             var Eep = OperationContext.Current;
@@ -229,7 +229,7 @@ namespace SyneLin.ConnectionService.Service
                 WebServiceConfig.Instance.UnitConverter.Configure(WebServiceConfig.Instance.UnitSetting);
             }
 
-            m_logger.LogInformation($"SetAndOpenIdeaConProjectFile: {projectId}");
+            m_logger.Information($"SetAndOpenIdeaConProjectFile: {projectId}");
 
             // Only this path sets m_syneLinProject, so only after this call do the other open
             // methods refuse to run and SaveIdeaConToProjectFile save into the project directory.
@@ -246,7 +246,7 @@ namespace SyneLin.ConnectionService.Service
                 ProjectDirectory = m_syneLinProject.ProjectInfo.ProjectDirectory
             };
 
-            m_logger.LogInformation($"SetAndOpenIdeaConProjectFile: {projectId}");
+            m_logger.Information($"SetAndOpenIdeaConProjectFile: {projectId}");
 
             // The connection data is expected at ProjectDirectory\ConData\ConData.xml; a missing
             // file makes FileStream throw, and that exception is logged and rethrown.
@@ -257,11 +257,11 @@ namespace SyneLin.ConnectionService.Service
                 // The return value is ignored, so a null default location still counts as a
                 // successful open; only exceptions abort.
                 bool loaded = LoadConData(conDataFile);
-                m_logger.LogInformation($"SetAndOpenIdeaConProjectFile: {projectId}");
+                m_logger.Information($"SetAndOpenIdeaConProjectFile: {projectId}");
             }
             catch (Exception exc)
             {
-                m_logger.LogError($"Exc in LoadConData({conDataFile})", exc);
+                m_logger.Error($"Exc in LoadConData({conDataFile})", exc);
                 throw;
             }
 
@@ -296,7 +296,7 @@ namespace SyneLin.ConnectionService.Service
         /// <param name="ideaResultFile">The idea result file.</param>
         public void SaveResultToFile(string ideaResultFile)
         {
-            m_logger.LogInformation($"SaveResultFile: {ideaResultFile}");
+            m_logger.Information($"SaveResultFile: {ideaResultFile}");
 
             ConnProviderService.SaveResults(ideaResultFile);
         }
@@ -307,7 +307,7 @@ namespace SyneLin.ConnectionService.Service
         /// <returns>idea con result file</returns>
         public byte[] GetResultFile()
         {
-            m_logger.LogInformation($"GetResultFile");
+            m_logger.Information($"GetResultFile");
             return ConnProviderService.SaveResults();
         }
 
@@ -372,7 +372,7 @@ namespace SyneLin.ConnectionService.Service
 
             // Logs only whether result was already set at this point, not whether the open later
             // succeeds.
-            m_logger.LogInformation($"OpenConnectionService result: {result != null}");
+            m_logger.Information($"OpenConnectionService result: {result != null}");
 
             return result;
         }
@@ -487,18 +487,18 @@ namespace SyneLin.ConnectionService.Service
                 // depend on the caller's locale; finally restores the previous culture even when
                 // the call throws.
                 Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
-                m_logger.LogInformation("Before calcSync");
+                m_logger.Information("Before calcSync");
 
                 connResults = m_connProviderService.GetConResultsSync(connectionId);
 
-                m_logger.LogInformation("After calcSync");
+                m_logger.Information("After calcSync");
             }
             finally
             {
                 Thread.CurrentThread.CurrentCulture = currentCulture;
             }
 
-            m_logger.LogInformation($"Leave Get connection resultsData");
+            m_logger.Information($"Leave Get connection resultsData");
 
             return connResults;
         }
@@ -513,19 +513,19 @@ namespace SyneLin.ConnectionService.Service
             bool calculation = false;
             if (m_connProviderService != null)
             {
-                m_logger.LogInformation($"Find Conn View");
+                m_logger.Information($"Find Conn View");
                 // Having no active connection view only logs a warning; the calculation below
                 // still runs whatever calculation is.
                 if (!string.IsNullOrEmpty(m_connProviderService.ActiveConnViewId))
                 {
-                    m_logger.LogInformation($"Create conn view {m_connProviderService.ActiveConnViewId}");
+                    m_logger.Information($"Create conn view {m_connProviderService.ActiveConnViewId}");
                     calculation = true;
                 }
             }
 
             if (!calculation)
             {
-                m_logger.LogWarning($"Calculation of connection not processed");
+                m_logger.Warning($"Calculation of connection not processed");
             }
             ConnectionResultsData connResults = null;
             var currentCulture = Thread.CurrentThread.CurrentCulture;
@@ -534,20 +534,20 @@ namespace SyneLin.ConnectionService.Service
                 // As in GetConnectionResultsData, the invariant culture stays in effect for both
                 // calculating and reading results, and is restored in finally.
                 Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
-                m_logger.LogInformation("Before calcSync");
+                m_logger.Information("Before calcSync");
                 // The calculation outcome is not checked; results are read right after it whatever
                 // the outcome.
                 CalculateAllResult bFResult = m_connProviderService.CalculateAll(connectionId);
-                m_logger.LogInformation("After calcSync");
+                m_logger.Information("After calcSync");
                 connResults = m_connProviderService.GetConResultsSync(connectionId);
-                m_logger.LogInformation("Get connection results for connection");
+                m_logger.Information("Get connection results for connection");
             }
             finally
             {
                 Thread.CurrentThread.CurrentCulture = currentCulture;
             }
             
-            m_logger.LogInformation($"Leave Get connection resultsData");
+            m_logger.Information($"Leave Get connection resultsData");
 
             return connResults;
         }
@@ -576,7 +576,7 @@ namespace SyneLin.ConnectionService.Service
             }
             catch (Exception exc)
             {
-                m_logger.LogError($"Exception in GetConItemModel for connectionId {connectionId}", exc);
+                m_logger.Error($"Exception in GetConItemModel for connectionId {connectionId}", exc);
                 throw;
             }
         }
@@ -592,7 +592,7 @@ namespace SyneLin.ConnectionService.Service
                 m_connProviderService.CloseService();
                 m_connProviderService = null;
                 m_IdeakhonnectionService = null;
-                m_logger.LogInformation($"Closing the conData provider service");
+                m_logger.Information($"Closing the conData provider service");
             }
 
             if (m_syneLinProject != null)
@@ -651,20 +651,20 @@ namespace SyneLin.ConnectionService.Service
         }
         private byte[] ImportFromIOM(byte[] iomContainerInBytes, System.Guid connestionId = new System.Guid())
         {
-            m_logger.LogInformation($"ImportFromIOM Start");
+            m_logger.Information($"ImportFromIOM Start");
 
             // Neither reader nor stream is disposed; both live only in memory.
             var container =new StreamReader(new MemoryStream(iomContainerInBytes));
 
             var serializer = new XmlSerializer(typeof(OpenModelContainer));
 
-            m_logger.LogInformation($"serializer.Deserialize start");
+            m_logger.Information($"serializer.Deserialize start");
 
             OpenModelContainer omContainerIn = (OpenModelContainer)serializer.Deserialize(container);
 
             var openModelLink = new OpenModelLink();
 
-            m_logger.LogInformation($"omContainerIn Start");
+            m_logger.Information($"omContainerIn Start");
             // Converts with zero, null and default arguments for the options this overload
             // accepts, including a default AmericanSubcode.
             ConDataContract connDataIn = openModelLink.ConvertIom2Con(omContainerIn.Model, omContainerIn.IomGeometry, 0, null, default(AmericanSubcode), null);
@@ -680,11 +680,11 @@ namespace SyneLin.ConnectionService.Service
                 }
             }
 
-            m_logger.LogInformation($"Start con conData");
+            m_logger.Information($"Start con conData");
             // Serialization goes through a new GUID-named path under the application temp
             // directory, so concurrent imports do not collide.
             var conStream = connDataIn.ToStream(Path.Combine(GetAppTempDir(), System.Guid.NewGuid().ToString()), true, "");
-            m_logger.LogInformation($"End con data");
+            m_logger.Information($"End con data");
 
             return StreamToByteArray(conStream);
             }
