@@ -37,6 +37,65 @@ namespace PrideZa.Diagnostics
 
         void LogCritical(string message, params object[] args);
 
+        // The names that the programs' own lines give these calls: each is the call it names above.
+
+        /// <summary>As <see cref="LogTrace"/>.</summary>
+        void Trace(string message, params object[] args);
+
+        /// <summary>As <see cref="LogTrace"/>.</summary>
+        void Verbose(string message, params object[] args);
+
+        /// <summary>As <see cref="LogDebug"/>.</summary>
+        void Debug(string message, params object[] args);
+
+        /// <summary>As <see cref="LogInformation"/>.</summary>
+        void Info(string message, params object[] args);
+
+        /// <summary>As <see cref="LogInformation"/>.</summary>
+        void LogInfo(string message, params object[] args);
+
+        /// <summary>As <see cref="LogWarning"/>.</summary>
+        void Warn(string message, params object[] args);
+
+        /// <summary>As <see cref="LogWarning"/>.</summary>
+        void Warning(string message, params object[] args);
+
+        /// <summary>As <see cref="LogError(string, object[])"/>.</summary>
+        void Error(string message, params object[] args);
+
+        /// <summary>As <see cref="LogError(string, object[])"/>.</summary>
+        void Exception(string message, params object[] args);
+
+        /// <summary>As <see cref="LogInformation"/>.</summary>
+        void Information(string message, params object[] args);
+
+        /// <summary>As <see cref="LogInformation"/>.</summary>
+        void Message(string message, params object[] args);
+
+        /// <summary>As <see cref="LogInformation"/>.</summary>
+        void LogMessage(string message, params object[] args);
+
+        /// <summary>As <see cref="LogError(string, object[])"/>.</summary>
+        void ErrorWithEvent(string message, params object[] args);
+
+        /// <summary>As <see cref="LogError(string, object[])"/>.</summary>
+        void LogThrown(string message, params object[] args);
+
+        /// <summary>As <see cref="LogCritical"/>.</summary>
+        void UnhandledException(string message, params object[] args);
+
+        /// <summary>As <see cref="LogError(string, object[])"/>, the exception given first.</summary>
+        void Error(Exception exception, string message, params object[] args);
+
+        /// <summary>As <see cref="LogEventInformation"/>.</summary>
+        void Info(IdeaEvent ideaEvent);
+
+        /// <summary>As <see cref="LogEventInformation"/>.</summary>
+        void LogEvent(IdeaEvent ideaEvent);
+
+        /// <summary>As <see cref="LogEventInformation"/>.</summary>
+        void LogInformation(IdeaEvent ideaEvent, string screenName = null, string screenClass = null);
+
         /// <summary>
         /// Logs what the user or the program did, with the screen it happened on where one is given.
         /// </summary>

@@ -27,6 +27,17 @@ namespace PrideZa.Diagnostics
             this.enabled = enabled;
         }
 
+        /// <summary>
+        /// The named logger, as <see cref="IdeaDiagnostics.GetLogger"/> gives it: the name the
+        /// programs' own lines give that call.
+        /// </summary>
+        public static IIdeaLogger Create(string name) => IdeaDiagnostics.GetLogger(name);
+
+        /// <summary>
+        /// As <see cref="Create"/>.
+        /// </summary>
+        public static IIdeaLogger Initialize(string name) => IdeaDiagnostics.GetLogger(name);
+
         public string Name { get; }
 
         public bool IsDebugEnabled => enabled;
@@ -46,6 +57,44 @@ namespace PrideZa.Diagnostics
         public void LogError(Exception exception) => Emit("ERROR", exception?.Message, exception);
 
         public void LogCritical(string message, params object[] args) => Write("FATAL", message, args);
+
+        public void Trace(string message, params object[] args) => LogTrace(message, args);
+
+        public void Verbose(string message, params object[] args) => LogTrace(message, args);
+
+        public void Debug(string message, params object[] args) => LogDebug(message, args);
+
+        public void Info(string message, params object[] args) => LogInformation(message, args);
+
+        public void LogInfo(string message, params object[] args) => LogInformation(message, args);
+
+        public void Warn(string message, params object[] args) => LogWarning(message, args);
+
+        public void Warning(string message, params object[] args) => LogWarning(message, args);
+
+        public void Error(string message, params object[] args) => LogError(message, args);
+
+        public void Exception(string message, params object[] args) => LogError(message, args);
+
+        public void Information(string message, params object[] args) => LogInformation(message, args);
+
+        public void Message(string message, params object[] args) => LogInformation(message, args);
+
+        public void LogMessage(string message, params object[] args) => LogInformation(message, args);
+
+        public void ErrorWithEvent(string message, params object[] args) => LogError(message, args);
+
+        public void LogThrown(string message, params object[] args) => LogError(message, args);
+
+        public void UnhandledException(string message, params object[] args) => LogCritical(message, args);
+
+        public void Error(Exception exception, string message, params object[] args) => LogError(message, new object[] { exception }.Concat(args ?? new object[0]).ToArray());
+
+        public void Info(IdeaEvent ideaEvent) => LogEventInformation(ideaEvent);
+
+        public void LogEvent(IdeaEvent ideaEvent) => LogEventInformation(ideaEvent);
+
+        public void LogInformation(IdeaEvent ideaEvent, string screenName = null, string screenClass = null) => LogEventInformation(ideaEvent, screenName, screenClass);
 
         public void LogEventInformation(IdeaEvent ideaEvent, string screenName = null, string screenClass = null)
         {
