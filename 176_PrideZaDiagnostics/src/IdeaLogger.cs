@@ -38,6 +38,13 @@ namespace PrideZa.Diagnostics
         /// </summary>
         public static IIdeaLogger Initialize(string name) => IdeaDiagnostics.GetLogger(name);
 
+        /// <summary>
+        /// The logger named after the full name of the type whose code calls this (the class whose
+        /// field it sets), as <see cref="IdeaDiagnostics.GetLogger"/> gives it.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public static IIdeaLogger GetLogger() => IdeaDiagnostics.GetLogger(new System.Diagnostics.StackFrame(1, false).GetMethod()?.DeclaringType?.FullName);
+
         public string Name { get; }
 
         public bool IsDebugEnabled => enabled;

@@ -6,7 +6,8 @@ namespace PrideZa.Diagnostics
     using System.IO;
 
     /// <summary>
-    /// The error call that takes the files that go with the error.
+    /// The error call that takes the files that go with the error, and the call that names the
+    /// level of its line.
     /// </summary>
     public static class IdeaLoggerExtensions
     {
@@ -29,6 +30,23 @@ namespace PrideZa.Diagnostics
             foreach (string file in appender.Files)
             {
                 logger.LogInformation("Attachment kept in " + file);
+            }
+        }
+
+        /// <summary>
+        /// Writes the message at the level <paramref name="level"/> names: the form of the call that
+        /// 115's access token provider gives <see cref="IIdeaLogger.LogDebug"/> and
+        /// <see cref="IIdeaLogger.LogTrace"/>.
+        /// </summary>
+        public static void LogEvent(this IIdeaLogger logger, Events level, string message, params object[] args)
+        {
+            if (level == Events.DebugEvent)
+            {
+                logger.LogDebug(message, args);
+            }
+            else
+            {
+                logger.LogTrace(message, args);
             }
         }
 

@@ -30,7 +30,7 @@ namespace StructuralModelTools.Creator
         /// </summary>
         protected ObjectsFactory objectFactory;
 
-        private readonly PrideZa.Diagnostics.IIdeaLogger ideaLogger = PrideZa.Diagnostics.IdeaDiagnostics.GetLogger("StructuralModel", PrideZa.Diagnostics.LoggerCreationOptions.None);
+        private readonly PrideZa.Diagnostics.IIdeaLogger ideaLogger = PrideZa.Diagnostics.LoggerFactory.CreateLogger("StructuralModel", PrideZa.Diagnostics.LoggerCreationOptions.None);
 
         /// <summary>
         /// constructor

@@ -14,7 +14,7 @@ namespace PrideZa.SMember.Services
 		/// This logger name is also used by the gRPC hosting and the service itself, so all three
 		/// write to the same log category.
 		/// </summary>
-		private static readonly IIdeaLogger LOG = IdeaDiagnostics.GetLogger("MemberAutomationService");
+		private static readonly IIdeaLogger LOG = LogManager.GetLogger("MemberAutomationService");
 
 		/// <summary>
 		/// Initializes a new instance of the <see cref="MemberAutomationHosting"/> class.

@@ -16,7 +16,7 @@ namespace PrideZa.SMember.Services
     /// </summary>
     public class MemberAutomationHostingGrpc : IAutomationHosting
     {
-        private static readonly IIdeaLogger Log = IdeaDiagnostics.GetLogger("MemberAutomationService");
+        private static readonly IIdeaLogger Log = LogManager.GetLogger("MemberAutomationService");
 
         private IGrpcCommunicator grpcCommunicator;
 

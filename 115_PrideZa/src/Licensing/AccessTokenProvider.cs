@@ -48,7 +48,7 @@ namespace Licensing
 				  null,
 				  null)
 		{
-			log.LogDebug("AccessTokenProvider() : instance created.");
+			log.LogEvent(Events.DebugEvent, "AccessTokenProvider() : instance created.", null);
 
 			this.authTokenStorage = authTokenStorage;
 		}
@@ -62,19 +62,19 @@ namespace Licensing
 			// locking here, so concurrent first calls can each read storage or regenerate.
 			if (this.currentAccessToken == null)
 			{
-				log.LogTrace("A.B.C() : Getting refresh token from authTokenStorage");
+				log.LogEvent(Events.TracingEvent, "A.B.C() : Getting refresh token from authTokenStorage");
 				AuthenticatedUserStatus? authenticatedUserStatus = this.authTokenStorage.LoadAuthenticatedUserStatus();
 
 				// A stored status with no access token is treated like no status at all and leads
 				// to regenerating tokens.
 				if (authenticatedUserStatus != null && authenticatedUserStatus.AccessToken != null)
 				{
-					log.LogTrace("A.B.C() : Refresh token found in authTokenStorage.");
+					log.LogEvent(Events.TracingEvent, "A.B.C() : Refresh token found in authTokenStorage.");
 					this.currentAccessToken = authenticatedUserStatus.AccessToken;
 				}
 				else
 				{
-					log.LogTrace("A.B.C() : Refresh token is not availalable in authTokenStorage. Generating new refresh and access tokens.");
+					log.LogEvent(Events.TracingEvent, "A.B.C() : Refresh token is not availalable in authTokenStorage. Generating new refresh and access tokens.");
 					AccessToken refreshedAccessToken = await this.RegenerateAccessTokenAsync(cancellationToken);
 					// RegenerateAccessTokenAsync already sets the cache; this assignment keeps the
 					// field set on this path too.
@@ -82,7 +82,7 @@ namespace Licensing
 				}
 			}
 
-			log.LogTrace("A.B.C() : accessToken is available.");
+			log.LogEvent(Events.TracingEvent, "A.B.C() : accessToken is available.");
 			// Non-null here because both branches above assign a token before reaching this line.
 			return this.currentAccessToken!;
 		}
@@ -92,12 +92,12 @@ namespace Licensing
 		/// </summary>
 		public async Task<AccessToken> RegenerateAccessTokenAsync(CancellationToken cancellationToken)
 		{
-			log.LogTrace("A.B.C() : Initializing machine.");
+			log.LogEvent(Events.TracingEvent, "A.B.C() : Initializing machine.");
 			(RefreshToken refreshToken, AccessToken accessToken) = await this.RefreshTokensAsync(cancellationToken);
 
 			this.currentAccessToken = accessToken;
 
-			log.LogTrace("A.B.C() : accessToken regenerated.");
+			log.LogEvent(Events.TracingEvent, "A.B.C() : accessToken regenerated.");
 			return this.currentAccessToken;
 		}
 

@@ -28,7 +28,7 @@ namespace Licensing
         }
 
         private static readonly IIdeaLogger _logger =
-            IdeaDiagnostics.GetLogger(typeof(AuthenticationInformationProvider).FullName, LoggerCreationOptions.None);
+            IdeaLogFactory.CreateIdeaLogger(typeof(AuthenticationInformationProvider).FullName, LoggerCreationOptions.None);
 
         public AuthenticatedUserInformation? GetAuthenticatedUserInformation()
         {

@@ -48,7 +48,7 @@ namespace Licensing
         }
 
         private static readonly IIdeaLogger _logger =
-            IdeaDiagnostics.GetLogger(typeof(AuthenticationService).FullName, LoggerCreationOptions.None);
+            IdeaLogFactory.CreateIdeaLogger(typeof(AuthenticationService).FullName, LoggerCreationOptions.None);
 
         public async Task SignInAsync(
             string userName,

@@ -11,7 +11,7 @@ namespace Licensing
 	/// </summary>
 	internal class LicenseBackgroundJobs : IBackgroundJobs
 	{
-		private static readonly IIdeaLogger _logger = IdeaDiagnostics.GetLogger(typeof(LicenseBackgroundJobs).Name);
+		private static readonly IIdeaLogger _logger = LoggerFactory.CreateLogger(typeof(LicenseBackgroundJobs).Name);
 
 		private LicenseStartupService _checkedoutTokenUpdater;
 		private SeatRefreshService _clientConnectionInformer;

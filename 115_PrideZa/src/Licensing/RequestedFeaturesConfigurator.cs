@@ -19,7 +19,7 @@ internal class RequestedFeaturesConfigurator : SeatLicenseClient, IRequestedFeat
     private readonly IConfigurationStorage configurationStorage;
     private readonly ICrossProcessCommunication crossProcessCommunication;
     private readonly IHardwareIdGetter hardwareIdGetter;
-    private IIdeaLogger logger = IdeaDiagnostics.GetLogger(typeof(RequestedFeaturesConfigurator).FullName);
+    private IIdeaLogger logger = LoggerProvider.Logger(typeof(RequestedFeaturesConfigurator));
     private Dictionary<FeatureId, IRequestedFeature> requestedFeatures = new Dictionary<FeatureId, IRequestedFeature>();
 
     /// <summary>

@@ -27,7 +27,7 @@ namespace DRDModelerApp
 
         #endregion
 
-        private static IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger($"{nameof(MainWindow)}");
+        private static IIdeaLogger ideaLogger = PrideZa.Diagnostics.LoggerCreator.CreateLogger($"{nameof(MainWindow)}");
 
 		/// <summary>
 		/// Gets the name of the application.

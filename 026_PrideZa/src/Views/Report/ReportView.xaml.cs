@@ -12,7 +12,7 @@ namespace PrideZa.Views.Report
 	/// </summary>
 	public partial class ReportView : UserControl
 	{
-		private static readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger(typeof(MainWindow).FullName);
+		private static readonly IIdeaLogger ideaLogger = PrideZaLogger.GetLogger(typeof(MainWindow));
 
 		public ReportView(IEventAggregator eventAggregator)
 		{

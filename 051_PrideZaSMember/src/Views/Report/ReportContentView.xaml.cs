@@ -19,7 +19,7 @@ namespace PrideZa.SMember.Views.Report
         /// </summary>
         private bool disposedValue;
 
-        private readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger(typeof(ReportContentView).FullName);
+        private readonly IIdeaLogger ideaLogger = LoggerFactory.GetLogger<ReportContentView>();
 
         /// <summary>
         /// Report commands arrive as events. Each payload names a public parameterless method of

@@ -16,7 +16,7 @@ namespace PrideZa.Sections
     /// </summary>
     public partial class HomeSection : TransitionedUserControl
     {
-        private IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("HomeSection.cs");
+        private IIdeaLogger ideaLogger = LoggerFactory.Create("HomeSection.cs");
 
         public HomeSection()
         {

@@ -34,7 +34,7 @@ namespace PrideZa.ViewModels
 			this.webProxy = webProxy;
 		}
 
-        static IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("HomeSectionViewModel.cs");
+        static IIdeaLogger ideaLogger = LoggerFactory.Create("HomeSectionViewModel.cs");
 
         public override IEnumerable<ModuleViewModel> Modules
 		{

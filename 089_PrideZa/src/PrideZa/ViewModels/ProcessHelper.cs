@@ -27,7 +27,7 @@ namespace PrideZa.ViewModels
         private static string InstallLink = "LicenseTool.exe";
         private static string Checkbot = "CheckbotGui.exe";
 
-        private static Diagnostics.IIdeaLogger ideaLogger = PrideZa.Diagnostics.IdeaDiagnostics.GetLogger(nameof(ProcessHelper), default(Diagnostics.LoggerCreationOptions));
+        private static Diagnostics.IIdeaLogger ideaLogger = Diagnostics.LogManager.GetLogger(nameof(ProcessHelper), default(Diagnostics.LoggerCreationOptions));
         internal static string GetMainDirectory()
         {
             // Modules are looked up in the folder of this assembly, not the current working

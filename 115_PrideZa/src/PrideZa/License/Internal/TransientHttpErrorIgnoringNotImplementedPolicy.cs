@@ -8,7 +8,7 @@ namespace PrideZa.License.Internal
 {
     public static class TransientHttpErrorIgnoringNotImplementedPolicy
     {
-        private static readonly IIdeaLogger logger = IdeaDiagnostics.GetLogger("PrideZa.License.Internal.TransientHttpErrorIgnoringNotImplementedPolicy", LoggerCreationOptions.None); 
+        private static readonly IIdeaLogger logger = LoggerFactory.CreateLogger("PrideZa.License.Internal.TransientHttpErrorIgnoringNotImplementedPolicy", LoggerCreationOptions.None); 
 
         public static IAsyncPolicy<HttpResponseMessage> GetRetryPolicy()
         {

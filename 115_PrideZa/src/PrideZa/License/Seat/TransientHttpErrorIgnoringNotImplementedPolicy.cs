@@ -8,7 +8,7 @@ namespace PrideZa.License.Seat
 {
     public static class TransientHttpErrorIgnoringNotImplementedPolicy
     {
-        private static readonly IIdeaLogger _logger = IdeaDiagnostics.GetLogger(typeof(TransientHttpErrorIgnoringNotImplementedPolicy).Name);
+        private static readonly IIdeaLogger _logger = LoggerFactory.CreateLogger(typeof(TransientHttpErrorIgnoringNotImplementedPolicy).Name);
 
         /// <summary>
         /// Up to three retries after the first attempt, waiting 2, 4 and 8 seconds (2 to the power

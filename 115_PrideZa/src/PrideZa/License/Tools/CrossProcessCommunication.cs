@@ -12,7 +12,7 @@ namespace PrideZa.License.Tools
     /// </summary>
     public class CrossProcessCommunication : ICrossProcessCommunication
     {
-        private static readonly IIdeaLogger logger = IdeaDiagnostics.GetLogger(typeof(CrossProcessCommunication).FullName);
+        private static readonly IIdeaLogger logger = IdeaLogger.GetLogger();
 
         #region WindowsBroadcastCommunication
         /// <summary>
@@ -94,7 +94,7 @@ namespace PrideZa.License.Tools
         /// </summary>
         internal class ProcessRegistration : ICrossProcessCommunicationData
         {
-            private static readonly IIdeaLogger logger = IdeaDiagnostics.GetLogger(typeof(ProcessRegistration).FullName);
+            private static readonly IIdeaLogger logger = IdeaLogger.GetLogger();
 
             /// <summary>
             /// Position of the next license check timestamp in the list - IMPORTANT - changing this position
