@@ -88,5 +88,42 @@ namespace Tests
 			Assert.Contains("ERROR ObjectDiffTools: Error in getting differences." + Environment.NewLine + "System.Reflection.", log);
 			File.Delete(path);
 		}
+
+		private sealed class StoredStatus : PrideZa.License.Auth.IAuthenticationStorage
+		{
+			public PrideZa.License.Auth.AuthenticatedUserStatus Status { get; set; }
+
+			public PrideZa.License.Auth.AuthenticatedUserStatus LoadAuthenticatedUserStatus() => Status;
+
+			public void SaveAuthenticatedUserStatus(PrideZa.License.Auth.AuthenticatedUserStatus authenticatedUserStatus) => Status = authenticatedUserStatus;
+
+			public PrideZa.Common.Tools.WindowsCredentialManagerUserCredentials LoadStoredUserCredentials() => null;
+
+			public void SaveStoredUserCredentials(PrideZa.Common.Tools.WindowsCredentialManagerUserCredentials storedUserCredentials)
+			{
+			}
+		}
+
+		// The licence's access token provider hands out the access token it finds in the storage,
+		// and writes its first-commit LogEvent lines: a debug line when it is created, trace lines
+		// as it reads the storage.
+		[Fact]
+		public void AccessTokenProviderLogsItsStepsAtTheirLevels()
+		{
+			string path = Path.Combine(Path.GetTempPath(), "diagnostics-test-" + Guid.NewGuid().ToString("N") + ".log");
+			var stored = new PrideZa.License.Auth.AccessToken("eyJhbGciOiJub25lIiwidHlwIjoiSldUIn0.eyJzdWIiOiIxIn0.");
+			var storage = new StoredStatus { Status = new PrideZa.License.Auth.AuthenticatedUserStatus { AccessToken = stored } };
+			using (IdeaDiagnostics.Init(path))
+			{
+				var provider = new Licensing.AccessTokenProvider(null, null, storage, null, null, null, null);
+				Assert.Same(stored, provider.GetAccessTokenAsync(CancellationToken.None).Result);
+			}
+
+			string log = ReadLog(path);
+			Assert.Contains("DEBUG Licensing.AccessTokenProvider: AccessTokenProvider() : instance created.", log);
+			Assert.Contains("TRACE Licensing.AccessTokenProvider: A.B.C() : Refresh token found in authTokenStorage.", log);
+			Assert.Contains("TRACE Licensing.AccessTokenProvider: A.B.C() : accessToken is available.", log);
+			File.Delete(path);
+		}
 	}
 }
