@@ -81,6 +81,9 @@ namespace PrideZa.Diagnostics
         /// <summary>As <see cref="LogError(string, object[])"/>.</summary>
         void LogThrown(string message, params object[] args);
 
+        /// <summary>As <see cref="LogInformation"/>.</summary>
+        void WriteLine(string message, params object[] args);
+
         /// <summary>As <see cref="LogCritical"/>.</summary>
         void UnhandledException(string message, params object[] args);
 

@@ -93,6 +93,8 @@ namespace PrideZa.Diagnostics
 
         public void LogThrown(string message, params object[] args) => LogError(message, args);
 
+        public void WriteLine(string message, params object[] args) => LogInformation(message, args);
+
         public void UnhandledException(string message, params object[] args) => LogCritical(message, args);
 
         public void Error(Exception exception, string message, params object[] args) => LogError(message, new object[] { exception }.Concat(args ?? new object[0]).ToArray());

@@ -78,7 +78,7 @@ internal class SeatLicenseClient : TokenLoggingBase
 				this.ReportFeatureUsage();
 				return null;
 			}
-			logger.LogInformation(string.Format("Token {0} found", token.Id));
+			logger.WriteLine("Token {0} found", new object[1] { token.Id });
 			await this.VerifySeatTokenAsync(token, cancellationToken);
 			return await Task.FromResult(token);
 		}
@@ -211,7 +211,7 @@ internal class SeatLicenseClient : TokenLoggingBase
 		// Verification runs before the assignment, so a token that fails any check is never
 		// stored.
 		await this.VerifySeatTokenAsync(seatToken, cancellationToken);
-		logger.LogInformation(string.Format("Token {0} stored", seatToken.Id));
+		logger.WriteLine("Token {0} stored", new object[1] { seatToken.Id });
 		this.seatStorage.SaveSeatTokenV2(seatToken);
 	}
 
@@ -224,9 +224,9 @@ internal class SeatLicenseClient : TokenLoggingBase
 		}
 		try
 		{
-			logger.LogInformation(string.Format("Releasing token of {0}", seatToken.Email));
+			logger.WriteLine("Releasing token of {0}", new object[1] { seatToken.Email });
 			await this.accountApiWebServiceClient.ReleaseSeatAsync(seatToken, cancellationToken);
-			logger.LogInformation(string.Format("Token {0} released", seatToken.Id));
+			logger.WriteLine("Token {0} released", new object[1] { seatToken.Id });
 		}
 		catch (InvalidTokenException ex)
 		{

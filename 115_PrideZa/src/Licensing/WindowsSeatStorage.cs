@@ -32,7 +32,7 @@ namespace Licensing
 			if (!string.IsNullOrWhiteSpace(value))
 			{
 				var seatToken = new SeatToken(value);
-				Logger.LogDebug("Got seat token {0}", seatToken.AnonymizedValue);
+				Logger.Debug("Got seat token {0}", seatToken.GetAnonymizedToken());
 				return seatToken;
 			}
 			Logger.Info("Got seat token null");
@@ -46,7 +46,7 @@ namespace Licensing
 			if (!string.IsNullOrWhiteSpace(value))
 			{
 				var seatToken = new SeatToken(value);
-				Logger.LogDebug("Got seat token {0}", seatToken.AnonymizedValue);
+				Logger.Debug("Got seat token {0}", seatToken.GetAnonymizedToken());
 				return seatToken;
 			}
 			Logger.Info("Got seat token null");
@@ -68,7 +68,7 @@ namespace Licensing
 			// save and clear.
 			if (seatToken != null)
 			{
-				Logger.LogDebug("Save seat token {0}", seatToken.AnonymizedValue);
+				Logger.Debug("Save seat token {0}", seatToken.GetAnonymizedToken());
 				// The raw token string is stored, so a later load rebuilds the same token from it.
 				credentialManagement.SaveCredential(SEATTOKEN_STORAGE_TARGET_V2, SEATTOKEN_STORAGE_FIELD, new WindowsCredentialManagerUserCredentials { Username = string.Empty, Password = seatToken.PlainTextValue });
 			}

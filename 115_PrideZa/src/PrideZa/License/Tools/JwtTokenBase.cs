@@ -39,6 +39,10 @@ namespace PrideZa.License.Tools
             get { return GetTokenAnonymizedValue(); }
         }
         /// <summary>
+        /// As <see cref="AnonymizedValue"/>: the name 115's Windows seat storage calls it by.
+        /// </summary>
+        public string GetAnonymizedToken() => AnonymizedValue;
+        /// <summary>
         /// The times come from the token handler and are DateTime.MinValue when the claim is
         /// absent.
         /// </summary>
