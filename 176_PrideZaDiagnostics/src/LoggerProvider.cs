@@ -3,11 +3,13 @@ namespace PrideZa.Diagnostics
     using System;
 
     /// <summary>
-    /// <see cref="IdeaDiagnostics.GetLogger"/> under the name that 115's requested features
-    /// configurator gives it: the logger named after the type's full name.
+    /// <see cref="IdeaDiagnostics.GetLogger"/> under the names that 115's requested features
+    /// configurator (the logger named after the type's full name) and 026's materials view model give it.
     /// </summary>
     public static class LoggerProvider
     {
         public static IIdeaLogger Logger(Type type) => IdeaDiagnostics.GetLogger(type?.FullName);
+
+        public static IIdeaLogger GetLogger(string name, LoggerCreationOptions options) => IdeaDiagnostics.GetLogger(name, options);
     }
 }
