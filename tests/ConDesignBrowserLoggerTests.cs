@@ -40,14 +40,15 @@ namespace Tests
 			File.Delete(path);
 		}
 
-		// The manager dialog, its actions and its view model log under one name (091's WPF windows
-		// don't load here, so the loggers are asked for as they ask): the dialogs share one logger,
-		// the view model gets one of its own whose lines carry a numbered name.
+		// The manager dialog, its actions and its view model log under one name: the actions' logger
+		// (091's ConDesignBrowserActions) is the one the dialog shares; the view model (whose WPF
+		// types don't load here, so its logger is asked for as it asks) gets one of its own whose
+		// lines carry a numbered name.
 		[Fact]
 		public void ManagerDialogShareOneLoggerAndItsViewModelHasItsOwn()
 		{
 			IIdeaLogger dialog = IdeaDiagnostics.GetLogger("con.browser.managerdlg", LoggerCreationOptions.Shared);
-			IIdeaLogger actions = IdeaDiagnostics.GetLogger("con.browser.managerdlg", LoggerCreationOptions.Shared);
+			var actions = (IIdeaLogger)typeof(ConDesignBrowserUI.ConDesignBrowserActions).GetField("ideaLogger", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
 			var viewModel = (IdeaLogger)IdeaDiagnostics.GetLogger("con.browser.managerdlg", LoggerCreationOptions.CreateDistinctLogger);
 
 			Assert.Same(dialog, actions);

@@ -13,6 +13,11 @@ namespace PrideZa.Diagnostics
         public static IIdeaLogger Create(string name) => IdeaDiagnostics.GetLogger(name);
 
         /// <summary>
+        /// The logger named after the type's full name.
+        /// </summary>
+        public static IIdeaLogger CreateLogger(Type type) => IdeaDiagnostics.GetLogger(type.FullName);
+
+        /// <summary>
         /// The logger named after <typeparamref name="T"/>'s full name.
         /// </summary>
         public static IIdeaLogger GetLogger<T>() => IdeaDiagnostics.GetLogger(typeof(T).FullName);

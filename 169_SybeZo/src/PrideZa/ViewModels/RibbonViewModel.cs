@@ -151,13 +151,13 @@ internal sealed class RibbonViewModel : ReduxViewModelBase<State>
                                               }
                                               catch (Exception exc)
                                               {
-                                                  this.ideaLogger.LogError("Exception at calling " + nameof(ArchiveProjectCommand), exc);
+                                                  this.ideaLogger.Exception(exc, "Exception at calling " + nameof(ArchiveProjectCommand));
                                               }
                                           });
                                       }
                                       catch (Exception e)
                                       {
-                                          this.ideaLogger.LogError("Exception at calling " + nameof(ArchiveProjectCommand), e);
+                                          this.ideaLogger.Exception(e, "Exception at calling " + nameof(ArchiveProjectCommand));
                                       }
                                   },
                                   r => !IsOpenProject(r?.FileName))
@@ -232,7 +232,7 @@ internal sealed class RibbonViewModel : ReduxViewModelBase<State>
                                       }
                                       catch (Exception e)
                                       {
-                                          this.ideaLogger.LogError("Exception at calling " + nameof(CreateProjectCommand), e);
+                                          this.ideaLogger.Exception(e, "Exception at calling " + nameof(CreateProjectCommand));
                                       }
                                   });
 
@@ -273,7 +273,7 @@ internal sealed class RibbonViewModel : ReduxViewModelBase<State>
                                       }
                                       catch (Exception e)
                                       {
-                                          this.ideaLogger.LogError("Exception at calling " + nameof(DeleteProjectCommand), e);
+                                          this.ideaLogger.Exception(e, "Exception at calling " + nameof(DeleteProjectCommand));
                                       }
                                   },
                                   r => !IsOpenProject(r?.FileName))
@@ -309,7 +309,7 @@ internal sealed class RibbonViewModel : ReduxViewModelBase<State>
                                       }
                                       catch (Exception e)
                                       {
-                                          this.ideaLogger.LogError("Exception at calling " + nameof(OpenProjectCommand), e);
+                                          this.ideaLogger.Exception(e, "Exception at calling " + nameof(OpenProjectCommand));
                                       }
                                   });
         this.RefreshProjectsCommand = new DelegateCommand(() =>
@@ -322,7 +322,7 @@ internal sealed class RibbonViewModel : ReduxViewModelBase<State>
                                       }
                                       catch (Exception e)
                                       {
-                                          this.ideaLogger.LogError("Exception at calling " + nameof(RefreshProjectsCommand), e);
+                                          this.ideaLogger.Exception(e, "Exception at calling " + nameof(RefreshProjectsCommand));
                                       }
                                   });
         this.SetProjectsPathCommand = new DelegateCommand(() =>
@@ -349,7 +349,7 @@ internal sealed class RibbonViewModel : ReduxViewModelBase<State>
                                           }
                                           catch (Exception e)
                                           {
-                                              this.ideaLogger.LogError("Exception at calling " + nameof(SetProjectsPathCommand), e);
+                                              this.ideaLogger.Exception(e, "Exception at calling " + nameof(SetProjectsPathCommand));
                                           }
                                       });
                                   });

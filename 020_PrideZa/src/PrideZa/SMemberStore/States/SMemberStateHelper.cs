@@ -23,7 +23,7 @@ namespace PrideZa.SMemberStore.States
 	/// </summary>
 	public static class SMemberStateHelper
 	{
-		private static readonly IIdeaLogger logger = IdeaDiagnostics.GetLogger(typeof(SMemberStateHelper).FullName);
+		private static readonly IIdeaLogger logger = LoggerFactory.CreateLogger(typeof(SMemberStateHelper));
 
 		/// <summary>
 		/// Initial state of most of the features of the SMemberEditor module.
