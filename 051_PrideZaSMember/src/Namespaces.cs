@@ -205,6 +205,11 @@ namespace PrideZa.SMember.Wizard.Processor
 {
 }
 
+// NodeTopologyView imports it; its WizardViewModel is pending.
+namespace PrideZa.SMember.Wizard.ViewModels
+{
+}
+
 namespace PrideZa.SMemberBasicTypes
 {
 }

@@ -142,6 +142,29 @@ namespace SyneLin.Controls.PropertyGrid
         }
 
         /// <summary>
+        /// Raises the change of a property; with <paramref name="notifyValue"/> the row's
+        /// <see cref="Value"/> is told changed too (051's and 026's rows pass false: only the property).
+        /// </summary>
+        protected void NotifyPropertyChanged(string propertyName, bool notifyValue)
+        {
+            this.NotifyPropertyChanged(propertyName);
+            if (notifyValue && propertyName != nameof(this.Value))
+            {
+                this.NotifyPropertyChanged(nameof(this.Value));
+            }
+        }
+
+        /// <summary>
+        /// Gets the property the row shows (the name 051's rows read).
+        /// </summary>
+        protected PropertyInfo myPropInfo => this.info;
+
+        /// <summary>
+        /// Gets the object whose property the row shows (<see cref="ParentModel"/>, the name 051's rows read).
+        /// </summary>
+        protected object myParent => this.ParentModel;
+
+        /// <summary>
         /// The row's tooltip: a text (then the same as <see cref="TooltipText"/>) or any content.
         /// </summary>
         public object ToolTip
