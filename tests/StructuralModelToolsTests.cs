@@ -35,6 +35,22 @@ namespace Tests
 				shape, path, new List<double> { 0, 10 }, out _, out _, out _));
 		}
 
+		// A T section from the section factory, 0.5 high, its flange 0.4 x 0.1 and its web 0.2 thick:
+		// by hand A = 0.04 + 0.08 = 0.12, the centroid (0.04 * 0.45 + 0.08 * 0.2) / 0.12 above the
+		// bottom, I about the horizontal axis through it 0.0083 / 3 (the parts' own I plus their
+		// Steiner terms) and about the web's axis 0.1 * 0.4^3 / 12 + 0.4 * 0.2^3 / 12 = 0.0008.
+		[Fact]
+		public void FactoryTeeSectionHasHandAreaAndSecondMoments()
+		{
+			ICrossSection css = new CssFactory(null).CreateTShapeCSS(0.5, 0.4, 0.1, 0.2, null, "T");
+
+			Assert.Equal(CrossSectionType.BeamTShape, css.CrossSectionType);
+			Assert.Equal(0.12, css.CssCharact.A, 9);
+			Assert.Equal(0.034 / 0.12, css.CssCharact.Cgy, 9);
+			Assert.Equal(0.0083 / 3, css.CssCharact.I1, 9);
+			Assert.Equal(0.0008, css.CssCharact.I2, 9);
+		}
+
 		// Two open-model members that cross mid-span get their connection point's node at the
 		// crossing: the point is added to the model and each member's element is split there.
 		[Fact]
