@@ -12,3 +12,27 @@ namespace CI.GeometricModel
 namespace SyneLinServices
 {
 }
+
+namespace SyneLin.DRDesignCalculator.Result.Forms
+{
+}
+
+namespace SyneLin.DRDesignPresenter.Component
+{
+}
+
+namespace SyneLin.DRDesign.DataModel.ComponentModel.Combination
+{
+}
+
+namespace SyneLin.DRDesign.DataModel.ComponentModel.Element
+{
+}
+
+namespace SyneLin.DRDesign.DataModel.Load.LC_Def
+{
+}
+
+namespace SyneLin.DRDesign.DataModel.ConstructionLevel
+{
+}
