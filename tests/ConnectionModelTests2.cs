@@ -120,6 +120,17 @@ namespace Tests
 			Assert.False(bolt.Asd);
 		}
 	
+		// J3.8's slip-critical bolt: ASD counts the service tension 1.5 times in ksc (J3-5b), LRFD once.
+		[Fact]
+		public void AsdSlipResistanceCountsTensionOneAndAHalfTimes()
+		{
+			var steel = new SteelSetupUS { BoltSlipRes_Phi = 1.0, BoltSlipRes_Omega = 1.5 };
+			double rn(double tensionFactor) => 0.3 * 1.13 * 1.0 * 1.0E5 * (1.0 - tensionFactor * 4.0E4 / (1.13 * 1.0E5));
+
+			Assert.Equal(rn(1.0), new CalculatorLRFD(steel).PreloadBoltShearResistance(false, 1.0, 0.3, 1.0E5, 4.0E4, 1.0), 6);
+			Assert.Equal(rn(1.5) / 1.5, new CalculatorASD(steel).PreloadBoltShearResistance(false, 1.0, 0.3, 1.0E5, 4.0E4, 1.0), 6);
+		}
+
 		// The undo recorder's transactions are named by their task and read back; a name holding
 		// the separator is refused.
 		[Fact]

@@ -13,5 +13,7 @@ namespace SyneLin.ConnectionCalculator
         }
 
         protected override double Factor(double phi, double omega) => 1.0 / omega;
+
+        protected override ConModeler.ConnectionPlugIn.SlipResistantBoltLRFDCalculator SlipCalculator() => new ConModeler.ConnectionPlugIn.SlipResistantBoltASDCalculator();
     }
 }

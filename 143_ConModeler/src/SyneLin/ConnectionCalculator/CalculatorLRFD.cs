@@ -97,12 +97,14 @@ namespace SyneLin.ConnectionCalculator
             return factorPreloadBolt * boltData.StressUltimate * boltData.EffectiveArea * factor;
         }
 
+        /// <summary>The slip-critical bolt's J3.8 (ksc counts the tension once in LRFD, 1.5 times in ASD).</summary>
+        protected virtual ConModeler.ConnectionPlugIn.SlipResistantBoltLRFDCalculator SlipCalculator() => new ConModeler.ConnectionPlugIn.SlipResistantBoltLRFDCalculator();
+
         /// <summary>J3.8: Rn = mu Du hf Tb ns ksc, Du = 1.13, ksc = 1 - Tu / (Du Tb).</summary>
         public double PreloadBoltShearResistance(bool oversizedHoles, double resistanceFactor, double frictionCoefficient, double preloadForce, double tensionForce, double gammaM3)
         {
-            double ksc = Math.Max(0.0, 1.0 - Math.Max(tensionForce, 0.0) / (1.13 * preloadForce));
             double factor = oversizedHoles ? Factor(0.85, 1.76) : Factor(steelSetup.BoltSlipRes_Phi, steelSetup.BoltSlipRes_Omega);
-            return factor * frictionCoefficient * 1.13 * resistanceFactor * preloadForce * ksc;
+            return factor * SlipCalculator().NominalSlipResistance(frictionCoefficient, resistanceFactor, preloadForce, tensionForce);
         }
 
         /// <summary>J3.10: Rn = 1.2 lc t Fu &lt;= 2.4 d t Fu (1.0 and 2.0 in slotted holes), lc in alfab.</summary>
@@ -149,7 +151,7 @@ namespace SyneLin.ConnectionCalculator
         /// <summary>J2.4: Fnw = 0.6 FEXX (1 + 0.5 sin^1.5 theta).</summary>
         public double WeldNominalStress(double weldFu, double angleRad)
         {
-            return 0.6 * weldFu * (1.0 + 0.5 * Math.Pow(Math.Abs(Math.Sin(angleRad)), 1.5));
+            return ConModeler.ConnectionPlugIn.SlipResistantBoltLRFDCalculator.WeldNominalStress(weldFu, angleRad);
         }
 
         /// <summary>J2.4: Rn = Fnw Awe, Awe the throat times the length.</summary>
