@@ -17,5 +17,11 @@ namespace CI.Geometry3D.GeometryModel
 		public double Distance { get; }
 
 		public bool HasStartArrow { get; set; }
+
+		/// <summary>The stationing's length at the end of this part (the presenter's name for Distance).</summary>
+		public double Length => Distance;
+
+		/// <summary>The part's segment (the presenter's name for Segment).</summary>
+		public ILineSegment3D StationingSegment => Segment;
 	}
 }

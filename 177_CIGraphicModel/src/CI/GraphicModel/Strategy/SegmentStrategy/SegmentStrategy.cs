@@ -7,5 +7,6 @@ namespace CI.GraphicModel.Strategy.SegmentStrategy
   {
     SegmentStrategy,
     AlignedDimensionLine,
+    StationingDimensionLine,
   }
 }
