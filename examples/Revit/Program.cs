@@ -72,6 +72,9 @@ namespace Examples.Revit
 			string message = "";
 			var command = (IExternalCommand)typeof(RevitPrideZaCommand).Assembly.CreateInstance("PrideZa.Revit.RevitPrideZaCommand");
 			Console.WriteLine($"RevitPrideZaCommand: {command.Execute(new ExternalCommandData(app), ref message, new ElementSet())}");
+			// 036's external command (Info), created by its class name as Revit creates one.
+			var info = (IExternalCommand)typeof(PrideZa.RevitPlugin.Info).Assembly.CreateInstance("PrideZa.RevitPlugin.Info");
+			Console.WriteLine($"Info: {info.Execute(new ExternalCommandData(app), ref message, new ElementSet())}");
 
 			var selection = new SelectionDescriptorRevit
 			{
