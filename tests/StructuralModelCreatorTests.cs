@@ -60,5 +60,42 @@ namespace Tests
 			Assert.Same(bar, model.Storage.GetContainer<IRebarGeneral>().GetElements().Values.Single());
 			Assert.Empty(model.Storage.GetContainer<IRebarSingle>().GetElements());
 		}
+
+		[Fact]
+		public void Create_TurnsTheOpenModelsMemberIntoTheModelsMember()
+		{
+			OpenModel openModel = new OpenModel();
+			var begin = new SyneLin.OpenModel.Geometry3D.Point3D { Id = 1, Name = "N1", X = 0, Y = 0, Z = 0 };
+			var end = new SyneLin.OpenModel.Geometry3D.Point3D { Id = 2, Name = "N2", X = 4, Y = 0, Z = 1.5 };
+			var segment = new SyneLin.OpenModel.Geometry3D.LineSegment3D { Id = 1, StartPoint = new ReferenceElement(begin), EndPoint = new ReferenceElement(end) };
+			var steel = new SyneLin.OpenModel.Material.MatSteel { Id = 1, Name = "S 235", E = 2.1e11, fy = 2.35e8, fu = 3.6e8 };
+			var section = new SyneLin.OpenModel.CrossSection.CrossSectionComponent { Id = 1, Name = "Plate 200x10" };
+			var element = new SyneLin.OpenModel.Model.Element1D { Id = 1, Name = "E1", Segment = new ReferenceElement(segment), CrossSectionBegin = new ReferenceElement(section), CrossSectionEnd = new ReferenceElement(section) };
+			var member = new SyneLin.OpenModel.Model.Member1D { Id = 1, Name = "M1" };
+			member.Elements1D.Add(new ReferenceElement(element));
+			foreach (OpenElementId item in new OpenElementId[] { begin, end, segment, steel, section, element, member })
+			{
+				openModel.AddObject(item);
+			}
+
+			StructuralModel model = new StructuralModel();
+			OpenMessages messages = new OpenMessages();
+			new StructuralModelCreator(model).Create(openModel, ref messages);
+
+			var nodes = model.Storage.GetContainer<IPoint3D>().GetElements().Values.OrderBy(p => p.Id).ToList();
+			Assert.Equal(2, nodes.Count);
+			Assert.Equal(new[] { 4.0, 0.0, 1.5 }, new[] { nodes[1].X, nodes[1].Y, nodes[1].Z });
+			var smSteel = Assert.IsType<GALVENO.StructModel.Libraries.Material.MaterialSteel>(Assert.Single(model.Storage.GetContainer<GALVENO.StructModel.Libraries.Material.IMaterial>().GetElements().Values));
+			Assert.Equal(2.35e8, smSteel.fy);
+			IMember1D smMember = Assert.Single(model.Storage.GetContainer<IMember1D>().GetElements().Values);
+			Assert.Equal("M1", smMember.Name);
+			IElement1D smElement = Assert.Single(smMember.Elements1D);
+			Assert.Same(nodes[0], smElement.Segment.StartPoint);
+			Assert.Same(nodes[1], smElement.Segment.EndPoint);
+			var smSection = Assert.Single(model.Storage.GetContainer<GALVENO.StructModel.Libraries.CrossSection.ICrossSection>().GetElements().Values);
+			Assert.Same(smSection, smElement.CrossSectionBegin);
+			Assert.Same(smSection, smElement.CrossSectionEnd);
+			Assert.Equal("Plate 200x10", smSection.Name);
+		}
 	}
 }

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 
 namespace SyneLin.OpenModel.Connection
 {
+	[OpenModelClass("GALVENO.StructModel.Structure.ConnectionPoint", "GALVENO.StructModel.Structure.IConnectionPoint")]
 	public class ConnectionPoint : OpenElementId
 	{
 		public string Name { get; set; }

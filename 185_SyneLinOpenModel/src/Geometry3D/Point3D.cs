@@ -1,5 +1,6 @@
 namespace SyneLin.OpenModel.Geometry3D
 {
+	[OpenModelClass("CI.Geometry3D.Point3D", "CI.Geometry3D.IPoint3D")]
 	public class Point3D : OpenElementId
 	{
 		public string Name { get; set; }

@@ -1,7 +1,9 @@
 namespace SyneLin.OpenModel.Loading
 {
+	[OpenModelClass("GALVENO.StructModel.Loading.LoadInPoint", "GALVENO.StructModel.Loading.ILoadInPoint")]
 	public class LoadInPoint : OpenElementId
 	{
+		[OpenModelProperty("Geometry")]
 		public ReferenceElement ReferencePoint { get; set; }
 		public double Fx { get; set; }
 		public double Fy { get; set; }

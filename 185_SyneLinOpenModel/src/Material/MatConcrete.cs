@@ -11,6 +11,7 @@ namespace SyneLin.OpenModel.Material
 	[XmlInclude(typeof(MatConcreteIND))]
 	[XmlInclude(typeof(MatConcreteRUS))]
 	[XmlInclude(typeof(MatConcreteSIA))]
+	[OpenModelClass("GALVENO.StructModel.Libraries.Material.MaterialConcrete", "GALVENO.StructModel.Libraries.Material.IMaterial")]
 	public class MatConcrete : Material
 	{
 

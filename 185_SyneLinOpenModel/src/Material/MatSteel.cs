@@ -10,6 +10,7 @@ namespace SyneLin.OpenModel.Material
 	[XmlInclude(typeof(MatSteelHKG))]
 	[XmlInclude(typeof(MatSteelIND))]
 	[XmlInclude(typeof(MatSteelRUS))]
+	[OpenModelClass("GALVENO.StructModel.Libraries.Material.MaterialSteel", "GALVENO.StructModel.Libraries.Material.IMaterial")]
 	public class MatSteel : Material
 	{
 		public double fy { get; set; }

@@ -1,5 +1,6 @@
 namespace SyneLin.OpenModel.Material
 {
+	[OpenModelClass("GALVENO.StructModel.Libraries.Material.AUS.MatSteelAUS", "GALVENO.StructModel.Libraries.Material.IMaterial")]
 	public class MatSteelAUS : MatSteel
 	{
 		public double PhiOMFy { get; set; }

@@ -1,5 +1,6 @@
 namespace SyneLin.OpenModel.Model
 {
+	[OpenModelClass("GALVENO.StructModel.Structure.Element1D", "GALVENO.StructModel.Structure.IElement1D")]
 	public class Element1D : OpenElementId
 	{
 		public string Name { get; set; }

@@ -3,6 +3,7 @@ using System.Xml.Serialization;
 
 namespace SyneLin.OpenModel.Model
 {
+	[OpenModelClass("GALVENO.StructModel.Structure.Member1D", "GALVENO.StructModel.Structure.IMember1D")]
 	public class Member1D : OpenElementId
 	{
 		public string Name { get; set; }
