@@ -2,6 +2,7 @@ using System.Collections.Generic;
 
 namespace SyneLin.OpenModel.Loading
 {
+	[OpenModelClass("GALVENO.StructModel.Loading.TemperatureLoadOnLine", "GALVENO.StructModel.Loading.TemperatureLoadOnLine")]
 	public class TemperatureLoadOnLine : OpenElementId
 	{
 		public string Label { get; set; }

@@ -3,6 +3,7 @@ using System.Xml.Serialization;
 
 namespace SyneLin.OpenModel.Model
 {
+	[OpenModelClass("CI.Common.CheckMember.DesignMember", "CI.Common.CheckMember.IDesignMember")]
 	public class DesignMember : OpenElementId
 	{
 		public string Name { get; set; }
