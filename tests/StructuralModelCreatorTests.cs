@@ -97,5 +97,24 @@ namespace Tests
 			Assert.Same(smSection, smElement.CrossSectionEnd);
 			Assert.Equal("Plate 200x10", smSection.Name);
 		}
+
+		[Fact]
+		public void Create_ReportsAnElementsSectionThatIsNotInTheModel()
+		{
+			OpenModel openModel = new OpenModel();
+			var missing = new ReferenceElement { TypeName = "CrossSectionComponent", Id = 9 };
+			var element = new SyneLin.OpenModel.Model.Element1D { Id = 1, Name = "E1", CrossSectionBegin = missing };
+			openModel.AddObject(element);
+
+			StructuralModel model = new StructuralModel();
+			OpenMessages messages = new OpenMessages();
+			new StructuralModelCreator(model).Create(openModel, ref messages);
+
+			IElement1D smElement = Assert.Single(model.Storage.GetContainer<IElement1D>().GetElements().Values);
+			Assert.Null(smElement.CrossSectionBegin);
+			OpenMessage message = Assert.Single(messages.Messages, m => m.Number == MessageNumber.UnknownReferenceInProperty);
+			Assert.Same(element, message.OpenObject1);
+			Assert.Equal("CrossSectionBegin", message.Description);
+		}
 	}
 }
