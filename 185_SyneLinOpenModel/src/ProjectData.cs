@@ -2,7 +2,6 @@ using System;
 
 namespace SyneLin.OpenModel
 {
-	[OpenModelClass("CI.ProjectData.ProjectData", "CI.ProjectData.IProjectData")]
 	public class ProjectData : OpenElementId
 	{
 		public string Name { get; set; }
