@@ -218,6 +218,26 @@ namespace Tests
 			Assert.All(n.Skip(1).Zip(n, (b, a) => b - a), d => Assert.Equal(250e3, d, 3));
 		}
 
+		// A member's zone reads its overall check: the zone takes the kind of the governing single
+		// check (here the EC2 capacity, as the section calculation names it) and its utilisation; a
+		// zone with no result still names the concrete section check.
+		[Fact]
+		public void MemberZoneNamesTheKindOfItsGoverningCheck()
+		{
+			SingleCheckProject project = SinglyReinforcedBeam(out StandardSectionExtreme extreme);
+			Ulsload(project).SetInternalForce(new InternalForce(0, 0, 0, 0, 80e3, 0));
+			Calculate(project);
+
+			var capacity = project.ProjectResults.GetResultsInSection(extreme).OfType<ResULSDiagramCapacityEC2>().Single();
+			var overall = new ResOverallCheck();
+			overall.AddResults(new IResultCheckBase[] { capacity });
+			var zone = new PrideZa.Structure.Results.ConcreteZoneCheckResult(0.0, 2.0, overall, 1, new System.Collections.Generic.Dictionary<IResultCheckBase, int>());
+
+			Assert.Equal(CalculationType.Capacity, zone.Check);
+			Assert.Equal(capacity.CheckValue, zone.CheckValue);
+			Assert.Equal(CalculationType.ConcreteCSS, new PrideZa.Structure.Results.ConcreteZoneCheckResult(0.0, 2.0, null, 1, null).Check);
+		}
+
 		private static CheckCombiInternalForces1D Combination(string name, double my)
 		{
 			var description = new CombiDescription { Name = name, CombinationInput = new CombiDescription { Name = name }, CalculationGroup = "G " + name };

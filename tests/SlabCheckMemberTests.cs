@@ -48,6 +48,8 @@ namespace Tests
 			public Guid CalculatorId { get; set; }
 
 			public GALVENO.Services.NonConformity.INonConformityInSection NonConformityInSection => null;
+
+			public GALVENO.Results.Checks.CalculationType Check => GALVENO.Results.Checks.CalculationType.None;
 		}
 	}
 }

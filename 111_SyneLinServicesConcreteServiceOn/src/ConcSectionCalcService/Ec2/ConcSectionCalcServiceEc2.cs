@@ -208,7 +208,7 @@ namespace CI.CalcServices.Servises.ConcSectionCalcService.Ec2
 			/// <summary>The capacity on the ray of the design forces: the factor λ to the failing forces, 1/λ as the check value.</summary>
 			public ResultDiagramCapacityOneCombi Capacity(InternalForce force, CombinationType combiType)
 			{
-				var result = new ResultDiagramCapacityOneCombi { CombiType = combiType, Fd = force, LimitCheckValue = 1.0 };
+				var result = new ResultDiagramCapacityOneCombi { CombiType = combiType, Fd = force, LimitCheckValue = 1.0, Check = GALVENO.Results.Checks.CalculationType.Capacity };
 				if (System.Math.Abs(force.N) + (System.Math.Abs(force.My) + System.Math.Abs(force.Mz)) / this.lengthScale < 1e-12 * this.forceScale)
 				{
 					result.Fu = force;
@@ -252,7 +252,7 @@ namespace CI.CalcServices.Servises.ConcSectionCalcService.Ec2
 			/// <summary>The plane of strain under the design forces and the strains and stresses it gives, against their limits.</summary>
 			public ResULSCheckResponseOneCombi Response(InternalForce force, CombinationType combiType, double capacityCheckValue)
 			{
-				var result = new ResULSCheckResponseOneCombi { CombiType = combiType, Fd = force, LimitCheckValue = 1.0 };
+				var result = new ResULSCheckResponseOneCombi { CombiType = combiType, Fd = force, LimitCheckValue = 1.0, Check = GALVENO.Results.Checks.CalculationType.Response };
 				PlaneDeformation plane = this.uls.Solve(force, new PlaneDeformation());
 				if (plane == null)
 				{

@@ -23,5 +23,8 @@ namespace GALVENO.Results.Checks
 
 		/// <summary>Gets the findings of the check in the section (null where it has none).</summary>
 		INonConformityInSection NonConformityInSection { get; }
+
+		/// <summary>Gets the kind of check or calculation the result belongs to.</summary>
+		CalculationType Check { get; }
 	}
 }

@@ -22,6 +22,9 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
 
 		public CheckResult Result => this.PermanentForces.Count + this.AccidentalForces.Count > 0 ? CheckResult.OK : CheckResult.NotCalculated;
 
+		/// <summary>Gets or sets the kind of check or calculation the result belongs to (set by whoever makes it).</summary>
+		public CalculationType Check { get; set; }
+
 		public Guid CalculatorId { get; set; }
 
 		public INonConformityInSection NonConformityInSection => null;

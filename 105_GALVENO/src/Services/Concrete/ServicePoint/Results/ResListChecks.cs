@@ -29,6 +29,9 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
 
 		public CheckResult Result => this.ExtremeCombi?.Result ?? CheckResult.NotCalculated;
 
+		/// <summary>Gets the kind of check the list belongs to, that of its decisive combination (None while it has none).</summary>
+		public CalculationType Check => this.ExtremeCombi?.Check ?? CalculationType.None;
+
 		public Guid CalculatorId { get; set; }
 
 		public INonConformityInSection NonConformityInSection

@@ -30,6 +30,9 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
 		public double LimitCheckValue { get; set; }
 
 		/// <inheritdoc/>
+		/// <summary>Gets or sets the kind of check or calculation the result belongs to (set by whoever makes it).</summary>
+		public CalculationType Check { get; set; }
+
 		public Guid CalculatorId { get; set; }
 
 		/// <inheritdoc/>

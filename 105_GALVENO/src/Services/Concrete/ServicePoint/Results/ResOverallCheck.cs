@@ -74,6 +74,11 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
 		public Guid CalculatorId { get; set; }
 
 		/// <summary>
+		/// The kind of the governing single check (None while none is calculated).
+		/// </summary>
+		public CalculationType Check => ExtremeCheck?.Check ?? CalculationType.None;
+
+		/// <summary>
 		/// The nonconformities of all the single checks.
 		/// </summary>
 		public INonConformityInSection NonConformityInSection

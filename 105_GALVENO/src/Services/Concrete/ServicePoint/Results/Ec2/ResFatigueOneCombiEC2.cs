@@ -1,3 +1,5 @@
+using CI.Common;
+
 namespace GALVENO.Services.Concrete.ServicePoint.Results.Ec2
 {
 	/// <summary>
@@ -10,5 +12,11 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results.Ec2
 		/// None until a calculation decides it.
 		/// </summary>
 		public FatigueMethod DecissionMethod { get; set; }
+
+		/// <summary>Gets or sets the forces at the upper end of the combination's load cycle (null where not worked out).</summary>
+		public InternalForce InternalForceMax { get; set; }
+
+		/// <summary>Gets or sets the forces at the lower end of the combination's load cycle (null where not worked out).</summary>
+		public InternalForce InternalForceMin { get; set; }
 	}
 }

@@ -57,6 +57,9 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results.Ec2
 
 		public CheckResult Result { get; set; }
 
+		/// <summary>Gets or sets the kind of check or calculation the result belongs to (set by whoever makes it).</summary>
+		public CalculationType Check { get; set; }
+
 		public Guid CalculatorId { get; set; }
 
 		public INonConformityInSection NonConformityInSection { get; set; } = new NonConformityInSection();

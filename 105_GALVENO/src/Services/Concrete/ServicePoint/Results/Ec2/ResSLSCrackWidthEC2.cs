@@ -13,6 +13,9 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results.Ec2
 		/// <summary>Gets or sets the kind of the check.</summary>
 		public TypeSLSCrackWidthCheck Check { get; set; }
 
+		/// <summary>The kind of calculation the list of checks belongs to, as the list keeps it.</summary>
+		CalculationType IResultCheckBase.Check => base.Check;
+
 		/// <summary>Gets the check under short-term loading (null where it is not made).</summary>
 		public ResListChecks ShortCrackWidth { get; set; }
 
