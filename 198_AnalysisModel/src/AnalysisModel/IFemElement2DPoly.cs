@@ -16,5 +16,10 @@ namespace AnalysisModel
 		/// Gets the numbers of the element's sampling points.
 		/// </summary>
 		IList<int> Points { get; }
+
+		/// <summary>
+		/// Gets the number of the element's centre point (its centroid among the sampling points).
+		/// </summary>
+		int CenterPoint { get; }
 	}
 }
