@@ -287,7 +287,7 @@ namespace CI.CalcServices.Servises.ConcSectionCalcService.Ec2
 			/// <summary>The crack width under the forces (EN 1992-1-1 7.3.4).</summary>
 			public ResSLSCrackWidthOneCombiEC2 CrackWidth(InternalForce force, CombinationType combiType, double wmax, ConcSetupEc2 setup)
 			{
-				var result = new ResSLSCrackWidthOneCombiEC2 { CombiType = combiType, Fd = force, TypeCheck = TypeSLSCrackWidthCheck.CW_w_k, LimResultValue = wmax, LimitCheckValue = 1.0, K1 = K1, K3 = setup.Coeff_7_3_4_K3, K4 = setup.Coeff_7_3_4_K4, Kt = KtLongTerm };
+				var result = new ResSLSCrackWidthOneCombiEC2 { CombiType = combiType, Fd = force, Check = GALVENO.Results.Checks.CalculationType.CrackWidth, TypeCheck = TypeSLSCrackWidthCheck.CW_w_k, LimResultValue = wmax, LimitCheckValue = 1.0, K1 = K1, K3 = setup.Coeff_7_3_4_K3, K4 = setup.Coeff_7_3_4_K4, Kt = KtLongTerm };
 				double ecm = this.concrete.Ecm, fctm = this.concrete.Fctm;
 				var elasticBars = this.es.Select(e => MaterialLaw.Linear(e, true)).ToList();
 

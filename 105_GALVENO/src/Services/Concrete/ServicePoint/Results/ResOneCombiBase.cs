@@ -29,10 +29,10 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
 		/// <inheritdoc/>
 		public double LimitCheckValue { get; set; }
 
-		/// <inheritdoc/>
 		/// <summary>Gets or sets the kind of check or calculation the result belongs to (set by whoever makes it).</summary>
 		public CalculationType Check { get; set; }
 
+		/// <inheritdoc/>
 		public Guid CalculatorId { get; set; }
 
 		/// <inheritdoc/>
