@@ -15,6 +15,8 @@ namespace Tests
 		private sealed class MemberInSubStructure : ElementBase, IDesignMemberInSubStructure
 		{
 			public IDesignMember DesignMember { get; set; }
+
+			public CI.Geometry3D.IPolyLine3D EvaluationModel => null;
 		}
 
 		private static IList<IDesignMemberInSubStructure> Members(string name, int elementId)

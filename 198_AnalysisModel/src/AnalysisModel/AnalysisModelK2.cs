@@ -16,6 +16,10 @@ namespace AnalysisModel
 
 		public IList<IFemElement2D> Elements2D { get; private set; } = new List<IFemElement2D>();
 
+		public IList<IFemElement2D> FemElements2D => Elements2D;
+
+		public IDictionary<int, IList<IFemElement2D>> MapStructuralElem2D { get; private set; } = new Dictionary<int, IList<IFemElement2D>>();
+
 		public List<ISinglePointConstraint> Boundaries { get; private set; } = new List<ISinglePointConstraint>();
 
 		public IList<ISolverLoadCase> LoadCases { get; private set; } = new List<ISolverLoadCase>();
@@ -158,6 +162,7 @@ namespace AnalysisModel
 			PBush20s = new List<IPBush20>();
 			Rbe3Elements = new List<IRbe3>();
 			ConnectorElements = new Dictionary<int, IList<IFemElement1D>>();
+			MapStructuralElem2D = new Dictionary<int, IList<IFemElement2D>>();
 			ConnectorElementIds = new Dictionary<int, IList<int>>();
 			ConnectionPartsInfo = new Dictionary<int, IList<int>>();
 			ModelIdNodes = new Dictionary<int, IDictionary<int, Node>>();

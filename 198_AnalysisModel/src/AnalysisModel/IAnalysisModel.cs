@@ -15,6 +15,12 @@ namespace AnalysisModel
 
 		IList<IFemElement2D> Elements2D { get; }
 
+		/// <summary>The 2D elements, as <see cref="Elements2D"/>.</summary>
+		IList<IFemElement2D> FemElements2D { get; }
+
+		/// <summary>The 2D elements that each structural 2D element (plate, wall, slab) is meshed into, by the structural element's id.</summary>
+		IDictionary<int, IList<IFemElement2D>> MapStructuralElem2D { get; }
+
 		List<ISinglePointConstraint> Boundaries { get; }
 
 		IList<ISolverLoadCase> LoadCases { get; }

@@ -5,7 +5,7 @@ namespace AnalysisModel
 	/// <summary>
 	/// A node of the analysis model: a point that carries the node's id.
 	/// </summary>
-	public class Node : Point3D
+	public class Node : Point3D, INode
 	{
 		public Node()
 		{
@@ -34,5 +34,11 @@ namespace AnalysisModel
 		/// Gets or sets the id of the mesh the node lies on.
 		/// </summary>
 		public int MeshId { get; set; }
+
+		/// <inheritdoc/>
+		public INode CreateClone()
+		{
+			return new Node(this) { Id = Id, MeshId = MeshId };
+		}
 	}
 }

@@ -12,6 +12,9 @@ namespace GALVENO.StructModel.Structure
 		/// <summary>Gets or sets the axis of the member.</summary>
 		IPolyLine3D Geometry { get; set; }
 
+		/// <summary>Gets the axis of the member, as <see cref="Geometry"/>.</summary>
+		IPolyLine3D GeometryLine { get; }
+
 		/// <summary>Gets the elements of the member, in order along it.</summary>
 		IList<IElement1D> Elements1D { get; }
 

@@ -31,6 +31,9 @@ namespace GALVENO.StructModel.Structure
 		}
 
 		/// <inheritdoc/>
+		public IPolyLine3D GeometryLine => this.Geometry;
+
+		/// <inheritdoc/>
 		public IList<IElement1D> Elements1D { get; } = new List<IElement1D>();
 
 		/// <inheritdoc/>

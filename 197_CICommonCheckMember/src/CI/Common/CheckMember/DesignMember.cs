@@ -17,6 +17,9 @@ namespace CI.Common.CheckMember
 		public IList<IModelItem> SubStructure => this.Members;
 
 		/// <inheritdoc/>
+		public IList<IModelItem> TheoreticalModels => this.Members;
+
+		/// <inheritdoc/>
 		public void AddMember(IModelItem member, IContainerStorage storage)
 		{
 			this.Members.Add(member);

@@ -15,6 +15,9 @@ namespace CI.Common.CheckMember
 		/// <summary>Gets the members the design member is made of, as <see cref="Members"/>.</summary>
 		IList<IModelItem> SubStructure { get; }
 
+		/// <summary>Gets the theoretical members (the 1D members of the model) the design member is made of, as <see cref="Members"/>.</summary>
+		IList<IModelItem> TheoreticalModels { get; }
+
 		/// <summary>Adds a member at the end.</summary>
 		/// <param name="member">The member.</param>
 		/// <param name="storage">The storage of the model, or null.</param>
