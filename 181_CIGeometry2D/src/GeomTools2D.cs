@@ -9,6 +9,14 @@ namespace CI.Geometry2D
 	public static class GeomTools2D
 	{
 		/// <summary>
+		/// Gets the angle between two vectors in radians, from 0 (same direction) to pi (opposite).
+		/// </summary>
+		public static double AngleBetweenVectors(Vector first, Vector second)
+		{
+			return System.Math.Abs(Vector.AngleBetween(first, second)) * System.Math.PI / 180.0;
+		}
+
+		/// <summary>
 		/// How two lines meet.
 		/// </summary>
 		public enum IntersectionType

@@ -63,6 +63,40 @@ namespace CI.GiCL2D
 			return polyline;
 		}
 
+		/// <summary>
+		/// Gets the rectangle that holds the path: the begin and end points of its segments, and the
+		/// points of its arcs that lie farthest in each direction.
+		/// </summary>
+		public Rect2D MakeBoundary()
+		{
+			Rect2D boundary = Rect2D.Empty;
+			foreach (Polyline polyline in polylines)
+			{
+				Point begin = polyline.Begin;
+				boundary.Extend(begin);
+				foreach (Segment segment in polyline.Segments)
+				{
+					if (segment is ArcSegment arcSegment)
+					{
+						Arc2D arc = arcSegment.Arc2D(begin);
+						foreach (Vector direction in new[] { new Vector(1, 0), new Vector(0, 1), new Vector(-1, 0), new Vector(0, -1) })
+						{
+							Point extreme = arc.Center + (direction * arc.Radius);
+							if (arc.IsOnArc(extreme))
+							{
+								boundary.Extend(extreme);
+							}
+						}
+					}
+
+					boundary.Extend(segment.End);
+					begin = segment.End;
+				}
+			}
+
+			return boundary;
+		}
+
 		public IEnumerator<Polyline> GetEnumerator()
 		{
 			return polylines.GetEnumerator();
@@ -194,6 +228,12 @@ namespace CI.GiCL2D
 			}
 
 			public Point Middle { get; set; }
+
+			/// <summary>Gets the arc that the segment draws from the given begin point (the end of the segment before it).</summary>
+			public Arc2D Arc2D(Point begin)
+			{
+				return new Arc2D(begin, Middle, End);
+			}
 		}
 	}
 }

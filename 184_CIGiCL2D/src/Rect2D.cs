@@ -51,6 +51,9 @@ namespace CI.GiCL2D
 
 		public double Height => Bottom - Top;
 
+		/// <summary>Gets the centre of the rectangle.</summary>
+		public Point Center => new Point((Left + Right) * 0.5, (Top + Bottom) * 0.5);
+
 		/// <summary>
 		/// Grows the rectangle so that it holds the point.
 		/// </summary>

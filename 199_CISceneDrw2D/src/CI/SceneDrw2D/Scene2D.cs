@@ -356,6 +356,46 @@ namespace CI.SceneDrw2D
       return Put(new DimLinear(begin, end, begin + normal, end + normal, textHeight, pattern), tag);
     }
 
+    /// <summary>
+    /// The diameter of a circle: a dimension across the circle through its centre, in the direction
+    /// of angle (degrees), its text prefixed with the diameter sign.
+    /// </summary>
+    public ISceneItem AddDimDiameter(Circle2D circle, double angle, double textHeight, DimAlign align, DimPattern pattern, object tag = null)
+    {
+      var dir = new Vector(System.Math.Cos(angle * System.Math.PI / 180), System.Math.Sin(angle * System.Math.PI / 180)) * circle.Radius;
+      Point begin = circle.Center - dir;
+      Point end = circle.Center + dir;
+      return Put(new DimLinear(begin, end, begin, end, textHeight, pattern) { Prefix = "\u00D8" }, tag);
+    }
+
+    /// <summary>The radius of an arc: a dimension from its centre to a point on it, its text prefixed with R.</summary>
+    public ISceneItem AddDimRadius(Point center, Point pointOnArc, double textHeight, DimAlign align, DimPattern pattern, object tag = null)
+    {
+      return Put(new DimLinear(center, pointOnArc, center, pointOnArc, textHeight, pattern) { Prefix = "R" }, tag);
+    }
+
+    /// <summary>
+    /// Chains of dimensions on several levels along the direction given by angle (degrees) from
+    /// origin: each level's points are sorted along that direction and dimensioned one to the next,
+    /// level i drawn i times levelOffset to the left of the direction.
+    /// </summary>
+    public ISceneItem AddDimMultiLevel(Point[][] levels, Point origin, double levelOffset, double angle, double textHeight, DimPattern pattern, object tag = null)
+    {
+      var dims = new DimCollection(DimCollectionType.Line, pattern);
+      var dir = new Vector(System.Math.Cos(angle * System.Math.PI / 180), System.Math.Sin(angle * System.Math.PI / 180));
+      var normal = new Vector(-dir.Y, dir.X);
+      for (int level = 0; level < levels.Length; level++)
+      {
+        Vector shift = normal * (level * levelOffset);
+        var stations = levels[level].Select(p => new { Point = p, Station = Vector.Multiply(p - origin, dir) }).OrderBy(s => s.Station).ToList();
+        for (int i = 1; i < stations.Count; i++)
+        {
+          dims.Dimensions.Add(new DimLinear(stations[i - 1].Point, stations[i].Point, origin + (dir * stations[i - 1].Station) + shift, origin + (dir * stations[i].Station) + shift, textHeight, pattern));
+        }
+      }
+      return Put(dims, tag);
+    }
+
     /// <summary>The dimension of the vertical distance between two points, its line the offset right (plus) or left (minus) of them.</summary>
     public ISceneItem AddDimVertical(Point begin, Point end, double offset, double textHeight, TextAlign align, DimPattern pattern, object tag = null)
     {
