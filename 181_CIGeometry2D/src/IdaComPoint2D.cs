@@ -31,5 +31,7 @@ namespace CI.Geometry2D
 		public Point ToPoint() => ToWindowsPoint();
 
 		public static implicit operator Point(IdaComPoint2D point) => point.ToWindowsPoint();
+
+		public static implicit operator IdaComPoint2D(Point point) => new IdaComPoint2D(point);
 	}
 }
