@@ -10,8 +10,19 @@ namespace GALVENO.Concrete.SingleCheckProject
 	/// </summary>
 	public class InputLoads
 	{
+		public InputLoads()
+			: this(new List<InputLoad>())
+		{
+		}
+
+		/// <summary>Initializes the loads over a list kept elsewhere (an extreme's setup), so that both read and edit the same loads.</summary>
+		public InputLoads(List<InputLoad> loads)
+		{
+			this.Loads = loads;
+		}
+
 		/// <summary>Gets the loads of the section.</summary>
-		public List<InputLoad> Loads { get; } = new List<InputLoad>();
+		public List<InputLoad> Loads { get; }
 
 		/// <summary>Gets or sets whether the fundamental combination is checked.</summary>
 		public bool UseFundamental { get; set; }

@@ -12,7 +12,7 @@ namespace GALVENO.Concrete.SingleCheckProject
 		private readonly HashSet<CombinationType> checkedStates = new HashSet<CombinationType>();
 
 		/// <summary>Gets the loads of the extreme.</summary>
-		public IList<InputLoad> InputLoads { get; } = new List<InputLoad>();
+		public List<InputLoad> InputLoads { get; } = new List<InputLoad>();
 
 		/// <summary>Gets or sets where cracks are limited for the fundamental combination (SIA).</summary>
 		public CheckLimitation CrackLimitationLocationULS { get; set; }

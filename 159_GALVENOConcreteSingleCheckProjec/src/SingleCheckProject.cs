@@ -78,6 +78,9 @@ namespace GALVENO.Concrete.SingleCheckProject
 		/// <summary>Gets the results of the checks.</summary>
 		public SingleCheckProjectResults ProjectResults { get; } = new SingleCheckProjectResults();
 
+		/// <summary>Gets the settings of the results' presentation (graphs, strain depiction, report type, forces moved to the section's centre).</summary>
+		public GALVENO.UI.Services.Concrete.ReinforcedSection.SetupPresenter ResultPresentationSetting { get; } = new GALVENO.UI.Services.Concrete.ReinforcedSection.SetupPresenter();
+
 		/// <summary>Gets or sets what the licence allows with the report.</summary>
 		public StudentVersionData StudentVersionData { get; set; } = new StudentVersionData();
 

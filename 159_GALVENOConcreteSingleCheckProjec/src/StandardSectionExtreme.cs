@@ -15,9 +15,13 @@ namespace GALVENO.Concrete.SingleCheckProject
 		public StandardSectionExtreme(ISingleCheckSection section)
 			: base(section)
 		{
+			this.LoadingInSection = new InputLoads(this.Setup.InputLoads);
 		}
 
 		/// <summary>Gets what the extreme is checked for.</summary>
 		public SectionExtremeSetup Setup { get; } = new SectionExtremeSetup();
+
+		/// <summary>Gets the loads of the extreme: the loads of its setup, with which combinations the views and the report take.</summary>
+		public InputLoads LoadingInSection { get; }
 	}
 }

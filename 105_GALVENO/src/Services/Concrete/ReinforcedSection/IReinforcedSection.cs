@@ -26,6 +26,9 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 		/// <summary>True where the section is a slab reinforced in two directions.</summary>
 		bool TwoWaySlabSection();
 
+		/// <summary>True where a tendon layer of the section holds a tendon.</summary>
+		bool ExistTendon();
+
 		IReinforcedSection Clone();
 
 		/// <summary>A copy of the section cut in the given direction (radians) of a two-way slab.</summary>

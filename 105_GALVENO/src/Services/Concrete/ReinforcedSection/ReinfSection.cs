@@ -51,6 +51,12 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 			this.OnPropertyChanged("OnChangeActualSelected" + kind + " - " + id.ToString(System.Globalization.CultureInfo.InvariantCulture));
 		}
 
+		/// <summary>True where a tendon layer holds a tendon.</summary>
+		public bool ExistTendon()
+		{
+			return this.TendonLayers.Any(layer => layer.NumberOfBars > 0);
+		}
+
 		public IReinforcedSection Clone()
 		{
 			return this.CloneTransformed(Matrix.Identity, true);
