@@ -15,35 +15,75 @@ namespace GALVENO.Concrete.SingleCheckProject
 		{
 		}
 
-		/// <summary>Initializes the loads over a list kept elsewhere (an extreme's setup), so that both read and edit the same loads.</summary>
-		public InputLoads(List<InputLoad> loads)
+		private InputLoads(List<InputLoad> loads)
 		{
 			this.Loads = loads;
 		}
+
+		/// <summary>
+		/// Initializes the loads over an extreme's setup: they are the setup's loads, and the
+		/// combinations checked are the setup's checked limit states, so both read and edit the same.
+		/// </summary>
+		public InputLoads(SectionExtremeSetup setup)
+			: this(setup.InputLoads)
+		{
+			this.setup = setup;
+		}
+
+		private readonly SectionExtremeSetup setup;
+		private readonly HashSet<CombinationType> used = new HashSet<CombinationType>();
 
 		/// <summary>Gets the loads of the section.</summary>
 		public List<InputLoad> Loads { get; }
 
 		/// <summary>Gets or sets whether the fundamental combination is checked.</summary>
-		public bool UseFundamental { get; set; }
+		public bool UseFundamental
+		{
+			get => this.IsUsed(CombinationType.ULS);
+			set => this.Use(CombinationType.ULS, value);
+		}
 
 		/// <summary>Gets or sets whether the accidental combination is checked.</summary>
-		public bool UseAccidental { get; set; }
+		public bool UseAccidental
+		{
+			get => this.IsUsed(CombinationType.ULS_ACC);
+			set => this.Use(CombinationType.ULS_ACC, value);
+		}
 
 		/// <summary>Gets or sets whether the fatigue combinations are checked.</summary>
-		public bool UseFatigue { get; set; }
+		public bool UseFatigue
+		{
+			get => this.IsUsed(CombinationType.ULS_FATIGUE);
+			set => this.Use(CombinationType.ULS_FATIGUE, value);
+		}
 
 		/// <summary>Gets or sets whether the characteristic combination is checked.</summary>
-		public bool UseCharacteristic { get; set; }
+		public bool UseCharacteristic
+		{
+			get => this.IsUsed(CombinationType.SLS_CHARACTERISTICS);
+			set => this.Use(CombinationType.SLS_CHARACTERISTICS, value);
+		}
 
 		/// <summary>Gets or sets whether the frequent combination is checked.</summary>
-		public bool UseFrequent { get; set; }
+		public bool UseFrequent
+		{
+			get => this.IsUsed(CombinationType.SLS_FREQUENT);
+			set => this.Use(CombinationType.SLS_FREQUENT, value);
+		}
 
 		/// <summary>Gets or sets whether the quasi-permanent combination is checked.</summary>
-		public bool UseQuasiPermanent { get; set; }
+		public bool UseQuasiPermanent
+		{
+			get => this.IsUsed(CombinationType.SLS_QUASI_PERMANENT);
+			set => this.Use(CombinationType.SLS_QUASI_PERMANENT, value);
+		}
 
 		/// <summary>Gets or sets whether the fire resistance combination is checked.</summary>
-		public bool UseFireResistance { get; set; }
+		public bool UseFireResistance
+		{
+			get => this.IsUsed(CombinationType.FIRE_RESISTANCE);
+			set => this.Use(CombinationType.FIRE_RESISTANCE, value);
+		}
 
 		public InputLoad FundamentalBegin => this.GetLoad(CombinationType.Fundamental, LoadType.Begin);
 		public InputLoad FundamentalEnd => this.GetLoad(CombinationType.Fundamental, LoadType.End);
@@ -69,6 +109,24 @@ namespace GALVENO.Concrete.SingleCheckProject
 		public InputLoad QuasiPermanentImperfections => this.GetLoad(CombinationType.QuasiPermanent, LoadType.Imperfection);
 		public InputLoad FireResistanceImperfections => this.GetLoad(CombinationType.FireResistance, LoadType.Imperfection);
 		public InputLoad FireResistanceSecondOrderEffects => this.GetLoad(CombinationType.FireResistance, LoadType.SecondOrderEffect);
+
+		private bool IsUsed(CombinationType limitState) => this.setup?.IsChecked(limitState) ?? this.used.Contains(limitState);
+
+		private void Use(CombinationType limitState, bool check)
+		{
+			if (this.setup != null)
+			{
+				this.setup.SetCombination(limitState, check);
+			}
+			else if (check)
+			{
+				this.used.Add(limitState);
+			}
+			else
+			{
+				this.used.Remove(limitState);
+			}
+		}
 
 		/// <summary>
 		/// Gets the load of the given combination and kind. A section holds one such load, so the

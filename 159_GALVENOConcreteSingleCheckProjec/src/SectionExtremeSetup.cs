@@ -40,6 +40,9 @@ namespace GALVENO.Concrete.SingleCheckProject
 
 		public void SetCombinationFireResistance(bool check) => this.Set(CombinationType.FIRE_RESISTANCE, check);
 
+		/// <summary>Sets whether the limit state is checked.</summary>
+		public void SetCombination(CombinationType combinationType, bool check) => this.Set(combinationType, check);
+
 		private void Set(CombinationType combinationType, bool check)
 		{
 			if (check)

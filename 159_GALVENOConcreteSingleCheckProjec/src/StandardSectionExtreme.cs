@@ -15,7 +15,7 @@ namespace GALVENO.Concrete.SingleCheckProject
 		public StandardSectionExtreme(ISingleCheckSection section)
 			: base(section)
 		{
-			this.LoadingInSection = new InputLoads(this.Setup.InputLoads);
+			this.LoadingInSection = new InputLoads(this.Setup);
 		}
 
 		/// <summary>Gets what the extreme is checked for.</summary>

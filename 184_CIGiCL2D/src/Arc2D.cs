@@ -46,12 +46,7 @@ namespace CI.GiCL2D
 				return b;
 			}
 
-			double a2 = (a.X * a.X) + (a.Y * a.Y);
-			double b2 = (b.X * b.X) + (b.Y * b.Y);
-			double c2 = (c.X * c.X) + (c.Y * c.Y);
-			double x = ((a2 * (b.Y - c.Y)) + (b2 * (c.Y - a.Y)) + (c2 * (a.Y - b.Y))) / d;
-			double y = ((a2 * (c.X - b.X)) + (b2 * (a.X - c.X)) + (c2 * (b.X - a.X))) / d;
-			return new Point(x, y);
+			return new CI.Geometry2D.CircularArcSegment2D(c, b).GetCentre(ref a);
 		}
 	}
 }

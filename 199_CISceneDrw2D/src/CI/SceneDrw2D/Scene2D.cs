@@ -139,7 +139,6 @@ namespace CI.SceneDrw2D
 
     public ISceneItem AddCircle(Point center, double radius, Brush brush, object tag = null) => Put(new Circle(center, radius, null, brush ?? DefaultBrush), tag);
 
-    /// <summary>A closed polygon through the points.</summary>
     /// <summary>A circular arc, drawn as a path from its begin through its middle to its end point.</summary>
     public ISceneItem AddArc(Arc2D arc, Pen pen, object tag = null)
     {
@@ -148,6 +147,7 @@ namespace CI.SceneDrw2D
       return Put(new PathItem(path, pen ?? DefaultPen, null), tag);
     }
 
+    /// <summary>A closed polygon through the points.</summary>
     public ISceneItem AddPolygon(IEnumerable<Point> points, Pen pen, Brush brush = null, object tag = null) => AddRegion(new Path2D(points, true), pen, brush, tag);
 
     /// <summary>A filled dot; data is kept with it for whoever picks it.</summary>
