@@ -21,6 +21,9 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 		/// <summary>The area of the bar's cross-section.</summary>
 		double As { get; }
 
+		/// <summary>The number of bar areas the bar counts for (a bar of a slab layer stands for the bars of a unit width).</summary>
+		double AreaCoeff { get; }
+
 		IMaterial Material { get; set; }
 
 		/// <summary>True where the bar is bent up; then it rises over the distance at the inclinations.</summary>

@@ -44,6 +44,8 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 
 		public double As => System.Math.PI * this.diameter * this.diameter / 4.0;
 
+		public double AreaCoeff { get; set; } = 1.0;
+
 		public IMaterial Material { get; set; }
 
 		public bool BentUpBar { get; set; }

@@ -10,5 +10,8 @@ namespace GALVENO.Concrete.Results
 	{
 		/// <summary>Gets the kind of component the result belongs to.</summary>
 		CssCompModelAttribute CompModelAttribute { get; }
+
+		/// <summary>Gets the id of the component the result belongs to (bars are numbered from 20000, tendons from 10000).</summary>
+		int Id { get; }
 	}
 }

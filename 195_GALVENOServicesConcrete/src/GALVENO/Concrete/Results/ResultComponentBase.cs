@@ -23,6 +23,8 @@ namespace GALVENO.Concrete.Results
 
 		public CssCompModelAttribute CompModelAttribute { get; set; }
 
+		public int Id { get; set; }
+
 		public double CheckValue { get; set; }
 
 		public CheckResult Result { get; set; }
