@@ -20,6 +20,14 @@ namespace GALVENO.Services.MemberData.Concrete
 
 		public IList<ITimeAxis> TimeAxisList { get; } = new List<ITimeAxis>();
 
+		/// <summary>Gets the calculation setup of the member (the one setup it keeps).</summary>
+		public MemberDataCalculationSetup CalculationSetup { get; } = new MemberDataCalculationSetup();
+
+		public IMemberDataCalculationSetup GetCalculationSetup()
+		{
+			return CalculationSetup;
+		}
+
 		public ITimeAxis GetTimeAxis(int index)
 		{
 			return index >= 0 && index < TimeAxisList.Count ? TimeAxisList[index] : null;

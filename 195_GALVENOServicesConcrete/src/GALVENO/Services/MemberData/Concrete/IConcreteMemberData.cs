@@ -33,5 +33,8 @@ namespace GALVENO.Services.MemberData.Concrete
 
 		/// <summary>Gets the column data of the span at the index, or null where the member has no such span.</summary>
 		IColumnData GetColumnData(int spanIndex);
+
+		/// <summary>Gets the calculation setup of the member: which checks run on it.</summary>
+		IMemberDataCalculationSetup GetCalculationSetup();
 	}
 }

@@ -16,5 +16,74 @@ namespace GALVENO.Services.MemberData.Concrete
 
 		/// <summary>Brings the setup in line with the kind of the member.</summary>
 		void UpdateSettingAccMember(MemberType memberType);
+
+		/// <summary>Gets whether the ultimate response of the section (strains and stresses under the ULS forces) is checked.</summary>
+		bool ULSresponse { get; }
+
+		/// <summary>Gets whether the ultimate response of a two-way slab is checked.</summary>
+		bool ULSresponseTwoWaySlab { get; }
+
+		/// <summary>Gets whether the capacity of the section is found from its interaction diagram.</summary>
+		bool ULSdiagram { get; }
+
+		/// <summary>Gets whether the capacity of a two-way slab is found from its interaction diagram.</summary>
+		bool ULSdiagramTwoWaySlab { get; }
+
+		/// <summary>Gets whether the shear check runs.</summary>
+		bool ULSShear { get; }
+
+		/// <summary>Gets whether the shear check of a two-way slab runs.</summary>
+		bool ULSShearTwoWaySlab { get; }
+
+		/// <summary>Gets whether the torsion check runs.</summary>
+		bool ULSTorsion { get; }
+
+		/// <summary>Gets whether the interaction of shear, torsion and bending is checked.</summary>
+		bool ULSInteraction { get; }
+
+		/// <summary>Gets whether the interaction of shear and bending of a two-way slab is checked.</summary>
+		bool ULSInteractionTwoWaySlab { get; }
+
+		/// <summary>Gets whether the fatigue check runs.</summary>
+		bool Fatigue { get; }
+
+		/// <summary>Gets whether the fatigue check of a two-way slab runs.</summary>
+		bool FatigueTwoWaySlab { get; }
+
+		/// <summary>Gets whether the detailing rules are checked.</summary>
+		bool Detailing { get; }
+
+		/// <summary>Gets whether the detailing rules of a two-way slab are checked.</summary>
+		bool DetailingTwoWaySlab { get; }
+
+		/// <summary>Gets whether the fire resistance check runs.</summary>
+		bool FireResistance { get; }
+
+		/// <summary>Gets whether the fire resistance check of a two-way slab runs.</summary>
+		bool FireResistanceTwoWaySlab { get; }
+
+		/// <summary>Gets whether the crack width check runs.</summary>
+		bool SLScrack { get; }
+
+		/// <summary>Gets whether the crack width check of a two-way slab runs.</summary>
+		bool SLScrackTwoWaySlab { get; }
+
+		/// <summary>Gets whether the stress limitation check runs.</summary>
+		bool SLSstressLimitation { get; }
+
+		/// <summary>Gets whether the stress limitation check of a two-way slab runs.</summary>
+		bool SLSstressLimitationTwoWaySlab { get; }
+
+		/// <summary>Gets whether the stiffnesses of the section are calculated.</summary>
+		bool SLSstiffnesses { get; }
+
+		/// <summary>Gets whether the deflections of the member are calculated.</summary>
+		bool SLSdeflections { get; }
+
+		/// <summary>Gets whether the check against brittle failure (minimum reinforcement) runs.</summary>
+		bool SLSBrittleFailure { get; }
+
+		/// <summary>Gets whether the moment-normal force-curvature diagram of the section is calculated.</summary>
+		bool MNKappaDiagram { get; }
 	}
 }
