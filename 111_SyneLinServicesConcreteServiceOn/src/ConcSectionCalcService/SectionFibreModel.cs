@@ -59,6 +59,7 @@ namespace CI.CalcServices.Servises.ConcSectionCalcService
 				{
 					this.Bars.Add(new SectionFibre(bar.CentrePoint.X, bar.CentrePoint.Y, bar.As, bar.Diameter));
 					this.BarMaterials.Add(bar.Material ?? group.Material);
+					this.BarIds.Add(bar.Id);
 				}
 			}
 		}
@@ -72,6 +73,9 @@ namespace CI.CalcServices.Servises.ConcSectionCalcService
 		public IList<Point> Vertices { get; }
 
 		public IList<SectionFibre> Bars { get; } = new List<SectionFibre>();
+
+		/// <summary>Gets the ids of the section's bars, in the order of <see cref="Bars"/>.</summary>
+		public IList<int> BarIds { get; } = new List<int>();
 
 		/// <summary>Gets the material of each bar, in the order of the bars.</summary>
 		public IList<IMaterial> BarMaterials { get; } = new List<IMaterial>();

@@ -276,7 +276,7 @@ namespace CI.CalcServices.Servises.ConcSectionCalcService.Ec2
 					SectionFibre bar = this.model.Bars[i];
 					double strain = StrainPlaneSolver.Strain(plane, bar.Y, bar.Z);
 					double sign = strain < 0 ? -1.0 : 1.0;
-					result.ComponentResults.Add(new ResultReinforcementComponent { PointIndex = i + 1, Point2D = new System.Windows.Point(bar.Y, bar.Z), Strain = strain, Stress = MaterialLaw.ElasticPlastic(this.es[i], this.fyd[i]).Stress(strain), LimStrain = sign * this.epsUd[i], LimStress = sign * this.fyd[i], Diameter = bar.Diameter, Area = bar.Area, CompModelAttribute = CssCompModelAttribute.Reinforcement });
+					result.ComponentResults.Add(new ResultReinforcementComponent { PointIndex = i + 1, Id = 20000 + this.model.BarIds[i], Point2D = new System.Windows.Point(bar.Y, bar.Z), Strain = strain, Stress = MaterialLaw.ElasticPlastic(this.es[i], this.fyd[i]).Stress(strain), LimStrain = sign * this.epsUd[i], LimStress = sign * this.fyd[i], Diameter = bar.Diameter, Area = bar.Area, CompModelAttribute = CssCompModelAttribute.Reinforcement });
 				}
 
 				result.CheckValue = result.ComponentResults.Max(c => c.Strain / c.LimStrain);
