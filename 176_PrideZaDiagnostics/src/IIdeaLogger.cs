@@ -90,9 +90,6 @@ namespace PrideZa.Diagnostics
         /// <summary>As <see cref="LogError(string, object[])"/>, the exception given first.</summary>
         void Error(Exception exception, string message, params object[] args);
 
-        /// <summary>As <see cref="LogError(string, object[])"/>, the exception given first.</summary>
-        void Exception(Exception exception, string message, params object[] args);
-
         /// <summary>As <see cref="LogEventInformation"/>.</summary>
         void Info(IdeaEvent ideaEvent);
 

@@ -99,8 +99,6 @@ namespace PrideZa.Diagnostics
 
         public void Error(Exception exception, string message, params object[] args) => LogError(message, new object[] { exception }.Concat(args ?? new object[0]).ToArray());
 
-        public void Exception(Exception exception, string message, params object[] args) => Error(exception, message, args);
-
         public void Info(IdeaEvent ideaEvent) => LogEventInformation(ideaEvent);
 
         public void LogEvent(IdeaEvent ideaEvent) => LogEventInformation(ideaEvent);

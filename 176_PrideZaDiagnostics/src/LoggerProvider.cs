@@ -9,7 +9,5 @@ namespace PrideZa.Diagnostics
     public static class LoggerProvider
     {
         public static IIdeaLogger Logger(Type type) => IdeaDiagnostics.GetLogger(type?.FullName);
-
-        public static IIdeaLogger GetLogger(string name, LoggerCreationOptions options) => IdeaDiagnostics.GetLogger(name, options);
     }
 }
