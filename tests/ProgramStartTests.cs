@@ -1,5 +1,9 @@
 using System;
+using System.Collections;
 using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Resources;
 using Xunit;
 
 namespace Tests
@@ -41,6 +45,18 @@ namespace Tests
 			Assert.Contains("Start IDEASMember", written);
 			Assert.Contains("STAADProToPrideZa - failed", written);
 			Assert.True(written.IndexOf("STAADProToPrideZa - failed") < written.IndexOf("STAADProToPrideZa - end"));
+		}
+
+		// The checkbot's Main shows its splash before anything else: SplashScreen("splashscreen.png")
+		// reads the picture from the exe's WPF resources by that name, so the exe carries it there.
+		[Fact]
+		public void CheckbotCarriesTheSplashItsMainShowsFirst()
+		{
+			Assembly exe = Assembly.LoadFrom(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ValroTra.exe"));
+			using (var resources = new ResourceReader(exe.GetManifestResourceStream("ValroTra.g.resources")))
+			{
+				Assert.Contains("splashscreen.png", resources.Cast<DictionaryEntry>().Select(entry => (string)entry.Key));
+			}
 		}
 	}
 }
