@@ -43,6 +43,17 @@ namespace Tests
 			Assert.False(tile.Command.CanExecute(tile.CommandParameter));
 		}
 
+		// The launcher's frame tile starts the frame modeler by the name that 040's project builds,
+		// Frame.exe, which stands beside the launcher's assembly in the build's folder.
+		[Fact]
+		public void FrameTileStartsTheFrameModelerBuiltBesideIt()
+		{
+			ProcessStartInfo start = ProcessHelper.CreateProcessInfo(Module.Frame, null);
+
+			Assert.Equal("Frame.exe", Path.GetFileName(start.FileName));
+			Assert.True(File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Frame.exe")));
+		}
+
 		// The RFEM importer reads the uninstall registry: with no RFEM there, no version is found, the
 		// importer counts as not active and the import dialog offers no RFEM files. Mono keeps the
 		// registry in files: the run gets an empty registry of its own in a domain of its own.
