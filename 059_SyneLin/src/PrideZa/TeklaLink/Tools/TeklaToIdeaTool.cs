@@ -25,6 +25,9 @@ using Weld = PrideZa.BIM.Common.Weld;
 
 namespace PrideZa.TeklaLink.Tools
 {
+    // Tekla's Model: within PrideZa the namespace PrideZa.Model (047) would be found first.
+    using Model = global::Tekla.Structures.Model.Model;
+
     public class TeklaToIdeaTool
     {
         public static void RefreshItems(SelectedItemsInTS selection)
