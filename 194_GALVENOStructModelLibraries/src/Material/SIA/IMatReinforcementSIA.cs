@@ -18,5 +18,17 @@ namespace GALVENO.StructModel.Libraries.Material.SIA
 
 		/// <summary>Characteristic strain at the greatest load, εuk.</summary>
 		double Epsuk { get; }
+
+		/// <summary>The kind of the reinforcement (bars, decoiled rods, wire fabrics, lattice girders).</summary>
+		ReinfType Type { get; }
+
+		/// <summary>The ductility class of the steel.</summary>
+		ReinfClass Class { get; }
+
+		/// <summary>How the steel is made (hot rolled, cold worked).</summary>
+		ReinfFabrication Fabrication { get; }
+
+		/// <summary>The stress-strain diagram of the steel.</summary>
+		ReinfDiagramType DiagramType { get; }
 	}
 }
