@@ -55,15 +55,6 @@ namespace CI.Geometry3D
 		}
 
 		/// <summary>
-		/// True where the WPF vectors' components differ by no more than the tolerance (the Tekla
-		/// links compare a face's normal with a plate's this way).
-		/// </summary>
-		public static bool IsEqual(Media3D.Vector3D a, Media3D.Vector3D b, double tolerance = Tolerance)
-		{
-			return IsEqual(a.X, b.X, tolerance) && IsEqual(a.Y, b.Y, tolerance) && IsEqual(a.Z, b.Z, tolerance);
-		}
-
-		/// <summary>
 		/// True where the segments are of one type and their start, end (and an arc's
 		/// intermediate) points coincide within the tolerance.
 		/// </summary>

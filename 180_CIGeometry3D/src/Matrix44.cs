@@ -39,15 +39,6 @@ namespace CI.Geometry3D
 		{
 		}
 
-		/// <summary>
-		/// A system whose origin is given as a WPF vector from the global origin (the Tekla link
-		/// builds a bent plate leg's system so).
-		/// </summary>
-		public Matrix44(System.Windows.Media.Media3D.Vector3D origin, Vector3D axisX, Vector3D axisY, Vector3D axisZ)
-			: this(new Point3D(origin.X, origin.Y, origin.Z), axisX, axisY, axisZ)
-		{
-		}
-
 		public Matrix44(IPoint3D origin, Vector3D axisX, Vector3D axisY, Vector3D axisZ)
 		{
 			Origin = new Point3D(origin);
