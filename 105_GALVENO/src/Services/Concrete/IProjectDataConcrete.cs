@@ -1,3 +1,4 @@
+using System.Xml.Linq;
 using CI.DataModel;
 using GALVENO.Concrete.SingleCheckProject.Protocol;
 using GALVENO.StructModel.Libraries.Material;
@@ -20,5 +21,17 @@ namespace GALVENO.Services.Concrete
 
 		/// <summary>Gets or sets whether a new section is a staged one.</summary>
 		bool DefaultStagedSection { get; set; }
+
+		/// <summary>Gets or sets the prestressing steel of new tendons.</summary>
+		IMatPrestressSteel DefaultTendonMaterial { get; set; }
+
+		/// <summary>Gets or sets whether the project's calculation setup was loaded by the user (from <see cref="XMLSetupElement"/>).</summary>
+		bool UserLoadedSetup { get; set; }
+
+		/// <summary>Gets or sets the calculation setup the user loaded, as XML (null where none was loaded).</summary>
+		XElement XMLSetupElement { get; set; }
+
+		/// <summary>Makes a copy of the data that can be edited without changing this one.</summary>
+		object Clone();
 	}
 }

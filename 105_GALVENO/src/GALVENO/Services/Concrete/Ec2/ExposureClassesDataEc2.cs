@@ -39,6 +39,11 @@ namespace GALVENO.Services.Concrete.Ec2
 			return this.classes.Where(c => c >= ExposureClassEc2.X0 && c <= ExposureClassEc2.XS3).DefaultIfEmpty(ExposureClassEc2.X0).Max();
 		}
 
+		public ExposureClassEc2 MaxExposureClass(bool withFreezeThaw, bool withChemicalAttack)
+		{
+			return this.ExposureClasses(withFreezeThaw, withChemicalAttack).Where(c => c != ExposureClassEc2.None).DefaultIfEmpty(ExposureClassEc2.X0).Max();
+		}
+
 		public IExposureClassesDataEc2 Clone()
 		{
 			return new ExposureClassesDataEc2(this.classes.ToArray());

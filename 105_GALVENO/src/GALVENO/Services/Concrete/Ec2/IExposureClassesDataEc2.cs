@@ -15,6 +15,9 @@ namespace GALVENO.Services.Concrete.Ec2
 		/// <summary>The gravest of the classes of corrosion (X0 where none is chosen).</summary>
 		ExposureClassEc2 MaxExposureClass();
 
+		/// <summary>The gravest of the chosen classes, those of freeze/thaw attack and of chemical attack counted where asked (X0 where none is chosen).</summary>
+		ExposureClassEc2 MaxExposureClass(bool withFreezeThaw, bool withChemicalAttack);
+
 		IExposureClassesDataEc2 Clone();
 	}
 }
