@@ -4,3 +4,7 @@
 namespace PrideZa.Tekla.Utilities
 {
 }
+
+namespace PrideZa.TeklaShared.IdeaToTekla
+{
+}

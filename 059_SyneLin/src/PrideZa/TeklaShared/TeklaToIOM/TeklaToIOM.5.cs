@@ -32,6 +32,9 @@ using Solid = Tekla.Structures.Model.Solid;
 
 namespace PrideZa.TeklaShared.TeklaToIOM
 {
+    // Tekla Structures' own namespace: within PrideZa the namespace PrideZa.Tekla would be found first.
+    using Tekla = global::Tekla;
+
 	/// <summary>
 	/// Class creating PrideZa model from Tekla Structures
 	/// </summary>
@@ -349,6 +352,9 @@ namespace PrideZa.TeklaShared.TeklaToIOM
 
 namespace PrideZa.TeklaShared.Descriptors
 {
+    // Tekla Structures' own namespace: within PrideZa the namespace PrideZa.Tekla would be found first.
+    using Tekla = global::Tekla;
+
     internal class BeamDescriptor
     {
         internal BeamDescriptor()
