@@ -1,19 +1,23 @@
 using SyneLin.OpenModel;
 using SyneLin.OpenModel.Material;
+using MaterialItem = global::Tekla.Structures.Catalogs.MaterialItem;
 using TeklaMaterial = global::Tekla.Structures.Model.Material;
 
 namespace PrideZa.TeklaShared.TeklaToIOM
 {
 	/// <summary>
-	/// The materials of the converted parts: each Tekla material once in the open model, under
-	/// its Tekla name, with the id that the material table keeps for that name. Its properties
-	/// are the library's material of that name (LoadFromLibrary).
+	/// The materials of the converted parts, as 033's version of the class finds them (its
+	/// GetMaterial2 and CreateReinforcementMaterial, over that version's own cache, counter and
+	/// default materials): each Tekla material once in the open model, under its Tekla name, with
+	/// the id that the material table keeps for that name; its properties are the library's
+	/// material of that name (LoadFromLibrary).
 	/// </summary>
 	public partial class TeklaToIOM
 	{
 		/// <summary>
-		/// The steel of a plate or a part: the open model's material of that name where there is
-		/// one, else a new steel of the design code's kind.
+		/// The open model's material of the Tekla material's name (steel, then concrete, then
+		/// reinforcement); where there is none, a new one of the kind the Tekla catalog gives it
+		/// (concrete, reinforcement, else steel).
 		/// </summary>
 		private SyneLin.OpenModel.Material.Material GetMaterial2(OpenModel openModel, TeklaMaterial teklaMaterial)
 		{
@@ -21,15 +25,31 @@ namespace PrideZa.TeklaShared.TeklaToIOM
 			if (!dictMaterial.TryGetValue(name, out SyneLin.OpenModel.Material.Material material))
 			{
 				material = (SyneLin.OpenModel.Material.Material)openModel.MatSteel.Find(m => m.Name == name)
-					?? openModel.MatConcrete.Find(m => m.Name == name);
+					?? (SyneLin.OpenModel.Material.Material)openModel.MatConcrete.Find(m => m.Name == name)
+					?? openModel.MatReinforcement.Find(m => m.Name == name);
 				if (material == null)
 				{
-					MatSteel steel = CreateSteel();
-					steel.Id = TableMaterials.MapId(name);
-					steel.Name = name;
-					steel.LoadFromLibrary = true;
-					openModel.MatSteel.Add(steel);
-					material = steel;
+					MaterialItem item = new MaterialItem();
+					item.Select(name);
+					if (item.Type == MaterialItem.MaterialItemTypeEnum.MATERIAL_REBAR)
+					{
+						material = AddRebarMaterialToIOM(openModel, teklaMaterial);
+					}
+					else
+					{
+						material = item.Type == MaterialItem.MaterialItemTypeEnum.MATERIAL_CONCRETE ? CreateConcrete() : (SyneLin.OpenModel.Material.Material)CreateSteel();
+						material.Id = TableMaterials.MapId(name);
+						material.Name = name;
+						material.LoadFromLibrary = true;
+						if (material is MatConcrete concrete)
+						{
+							openModel.MatConcrete.Add(concrete);
+						}
+						else
+						{
+							openModel.MatSteel.Add((MatSteel)material);
+						}
+					}
 				}
 
 				dictMaterial.Add(name, material);
@@ -71,6 +91,29 @@ namespace PrideZa.TeklaShared.TeklaToIOM
 					return new MatSteelIND();
 				default:
 					return new MatSteelEc2();
+			}
+		}
+
+		private MatConcrete CreateConcrete()
+		{
+			switch (CountryCode)
+			{
+				case CountryCode.American:
+					return new MatConcreteACI();
+				case CountryCode.Canada:
+					return new MatConcreteCAN();
+				case CountryCode.Australia:
+					return new MatConcreteAUS();
+				case CountryCode.RUS:
+					return new MatConcreteRUS();
+				case CountryCode.CHN:
+					return new MatConcreteCHN();
+				case CountryCode.HKG:
+					return new MatConcreteHKG();
+				case CountryCode.India:
+					return new MatConcreteIND();
+				default:
+					return new MatConcreteEc2();
 			}
 		}
 	}
