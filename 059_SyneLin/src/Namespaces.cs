@@ -4,7 +4,3 @@
 namespace PrideZa.Tekla.Utilities
 {
 }
-
-namespace PrideZa.TeklaShared.IdeaToTekla
-{
-}

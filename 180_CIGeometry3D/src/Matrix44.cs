@@ -69,14 +69,6 @@ namespace CI.Geometry3D
 		}
 
 		/// <summary>
-		/// The origin given as a WPF point (059's Tekla link).
-		/// </summary>
-		public void SetOrigin(System.Windows.Media.Media3D.Point3D origin)
-		{
-			SetOrigin(GeomOperation.ToIndoPoint3D(origin));
-		}
-
-		/// <summary>
 		/// Turns the three axes by the angle (radians, right hand) around the direction of the axis;
 		/// the origin stays.
 		/// </summary>

@@ -6,6 +6,6 @@ namespace SyneLin.OpenModel.Model
 	{
 		public RebarHookBase StartHook { get; set; }
 		public RebarHookBase EndHook { get; set; }
-		public RebarPolyLine3D SourceGeometry { get; set; }
+		public PolyLine3D SourceGeometry { get; set; }
 	}
 }
