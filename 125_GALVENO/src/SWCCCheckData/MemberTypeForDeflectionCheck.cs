@@ -7,5 +7,19 @@ namespace GALVENO.SWCCCheckData
         Cantiliver,
         Column,
         Truss,
+        // The design groups' member kinds that 142's MemberTypeDGConverter shows.
+        Values,
+        Columns,
+        PurlinBeams,
+        CrosswallPurlinBeams,
+        SidewallPurlinBeams,
+        GableColumns,
+        GableColumnsMTBeams,
+        HelpForGableColumns,
+        CraneBeams,
+        FlangeBracings,
+        EavesBeams,
+        GirtBeams,
+        PurlinBeamsCEEC,
     }
 }

@@ -5,6 +5,12 @@ namespace GALVENO.StructModel.Libraries.Prestress
 	{
 		None,
 		Custom,
-		UserDefinition
+		UserDefinition,
+		/// <summary>The number of units follows the strand groups (083's stressing bed chapters' converter).</summary>
+		ByGroup,
+		/// <summary>One unit a strand.</summary>
+		ByStrand,
+		/// <summary>Given by the user (the chapters' converter's name for it).</summary>
+		UserDefined
 	}
 }

@@ -129,10 +129,86 @@ namespace GALVENO.ServiceOnePresentation.Properties
                 return ResourceManager.GetString("Walls", resourceCulture);
             }
         }
-        
-        public static string SteelService {
-            get {
-                return ResourceManager.GetString("SteelService", resourceCulture);
+
+        /// <summary>
+        /// The steel service's string table (the design groups' member kinds, as 142's
+        /// MemberTypeDGConverter reads them). Its .resx is not in the tree, so a missing entry
+        /// comes back as its key.
+        /// </summary>
+        internal static class SteelService {
+            private static System.Resources.ResourceManager steelServiceMan;
+            internal static System.Resources.ResourceManager ResourceManager {
+                get {
+                    if (steelServiceMan == null) {
+                        steelServiceMan = new global::PrideZa.Translation.KeyResourceManager("GALVENO.ServiceOnePresentation.Properties.SteelService", typeof(Resources).Assembly);
+                    }
+                    return steelServiceMan;
+                }
+            }
+            internal static string MemberTypeDG_Values {
+                get {
+                    return ResourceManager.GetString("MemberTypeDG_Values", resourceCulture);
+                }
+            }
+            internal static string MemberTypeDG_Columns {
+                get {
+                    return ResourceManager.GetString("MemberTypeDG_Columns", resourceCulture);
+                }
+            }
+            internal static string MemberTypeDG_PurlinBeams {
+                get {
+                    return ResourceManager.GetString("MemberTypeDG_PurlinBeams", resourceCulture);
+                }
+            }
+            internal static string MemberTypeDG_CrosswallPurlinBeams {
+                get {
+                    return ResourceManager.GetString("MemberTypeDG_CrosswallPurlinBeams", resourceCulture);
+                }
+            }
+            internal static string MemberTypeDG_SidewallPurlinBeams {
+                get {
+                    return ResourceManager.GetString("MemberTypeDG_SidewallPurlinBeams", resourceCulture);
+                }
+            }
+            internal static string MemberTypeDG_GableColumns {
+                get {
+                    return ResourceManager.GetString("MemberTypeDG_GableColumns", resourceCulture);
+                }
+            }
+            internal static string MemberTypeDG_GableColumnsMTBeams {
+                get {
+                    return ResourceManager.GetString("MemberTypeDG_GableColumnsMTBeams", resourceCulture);
+                }
+            }
+            internal static string MemberTypeDG_HelpForGableColumns {
+                get {
+                    return ResourceManager.GetString("MemberTypeDG_HelpForGableColumns", resourceCulture);
+                }
+            }
+            internal static string MemberTypeDG_CraneBeams {
+                get {
+                    return ResourceManager.GetString("MemberTypeDG_CraneBeams", resourceCulture);
+                }
+            }
+            internal static string MemberTypeDG_FlangeBracings {
+                get {
+                    return ResourceManager.GetString("MemberTypeDG_FlangeBracings", resourceCulture);
+                }
+            }
+            internal static string MemberTypeDG_EavesBeams {
+                get {
+                    return ResourceManager.GetString("MemberTypeDG_EavesBeams", resourceCulture);
+                }
+            }
+            internal static string MemberTypeDG_GirtBeams {
+                get {
+                    return ResourceManager.GetString("MemberTypeDG_GirtBeams", resourceCulture);
+                }
+            }
+            internal static string MemberTypeDG_PurlinBeamsCEEC {
+                get {
+                    return ResourceManager.GetString("MemberTypeDG_PurlinBeamsCEEC", resourceCulture);
+                }
             }
         }
     }

@@ -16,5 +16,8 @@ namespace SyneLin.MprlModel.StorageManager
 		Document,
 		/// <summary>The tables that a connection project holds, read and written with the project (the hidden calculator's storage).</summary>
 		ReadWriteByCPrj,
+		/// <summary>The kind that 028's connection service Initializer takes by default; no storage of
+		/// its own is written for it, so StorageManager opens it as its default (XAML) storage.</summary>
+		ABD,
 	}
 }
