@@ -48,6 +48,13 @@ namespace GALVENO.Analysis
 		FIRE_RESISTANCE,
 		ULSFundamental,
 		ULSAccidental,
+		/// <summary>The kinds that 105's InputLoadConverter names besides these: the maximum and minimum
+		/// cyclic (fatigue) load, the seismic and the infrequent combination, and all combinations.</summary>
+		FatigueMax,
+		FatigueMin,
+		Seismic,
+		InFrequent,
+		All,
 		/// <summary>The name 105's load inputs and protocol chapters use for FireResistance.</summary>
 		Fire = FireResistance,
 		/// <summary>The two long-term fatigue load levels of a section's input loads.</summary>

@@ -23,6 +23,30 @@ namespace GALVENO.Analysis
 		ConcrStress,
 		SteelStress,
 		Shear,
+		/// <summary>The result kinds of a section's loads that 105's InputLoadConverter labels: the total, the
+		/// variable (leading Qk1, the others' sum, accidental Ad, seismic Aed) and permanent (Gkj, their sum) loads,
+		/// the prestressing's primary and secondary effects, its initial states (of the tendon, the concrete and
+		/// the non-prestressed reinforcement) and its begin and end, imperfections, second-order effects, and the
+		/// moment redistribution and reduction.</summary>
+		Total,
+		Qk1,
+		SumQkj,
+		Ad,
+		Aed,
+		SumGkj,
+		PrimaryLoads,
+		SecondaryLoads,
+		Prestress,
+		InitialTendon,
+		InitialConcrete,
+		InitialNonPrestress,
+		Gkj,
+		PrestressBegin,
+		PrestressEnd,
+		Imperfections,
+		SecondOrderEffects,
+		Redistribution,
+		Reduction,
 		/// <summary>The names 105's reduced loads read the permanent and prestressing loads under.</summary>
 		LoadPermanent = PermanentLoad,
 		LoadStressing = PrestressLoad,
