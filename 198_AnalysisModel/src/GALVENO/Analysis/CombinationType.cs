@@ -55,10 +55,10 @@ namespace GALVENO.Analysis
 		Seismic,
 		InFrequent,
 		All,
-		/// <summary>The name 105's load inputs and protocol chapters use for FireResistance.</summary>
-		Fire = FireResistance,
 		/// <summary>The two long-term fatigue load levels of a section's input loads.</summary>
 		LoadFatLongT1,
 		LoadFatLongT2,
+		/// <summary>The name 105's load inputs and protocol chapters use for FireResistance.</summary>
+		Fire = FireResistance,
 	}
 }

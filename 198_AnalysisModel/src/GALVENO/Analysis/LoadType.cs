@@ -47,9 +47,6 @@ namespace GALVENO.Analysis
 		SecondOrderEffects,
 		Redistribution,
 		Reduction,
-		/// <summary>The names 105's reduced loads read the permanent and prestressing loads under.</summary>
-		LoadPermanent = PermanentLoad,
-		LoadStressing = PrestressLoad,
 		/// <summary>The other loads and the creep and shrinkage loads of a staged section, and the load of a standard section's member.</summary>
 		LoadOther,
 		LoadCreepShrinkage,
@@ -57,5 +54,8 @@ namespace GALVENO.Analysis
 		/// <summary>The loads that a moment redistribution and a basic reduction of the forces give.</summary>
 		ResultMomentRedistribution,
 		ResultBasicReduction,
+		/// <summary>The names 105's reduced loads read the permanent and prestressing loads under.</summary>
+		LoadPermanent = PermanentLoad,
+		LoadStressing = PrestressLoad,
 	}
 }
