@@ -11,6 +11,11 @@ namespace CI.DataModel
 	{
 		private readonly List<IModelItem> items = new List<IModelItem>();
 
+		// Items added by AddModelItem and not yet told; removals and changes already told when made.
+		private readonly List<IModelItem> addedNotTold = new List<IModelItem>();
+		private readonly HashSet<IModelItem> toldRemoved = new HashSet<IModelItem>();
+		private readonly HashSet<IModelItem> toldUpdated = new HashSet<IModelItem>();
+
 		/// <inheritdoc/>
 		public event EventHandler DataModelCreated;
 
@@ -41,6 +46,7 @@ namespace CI.DataModel
 		/// <inheritdoc/>
 		public void UpdateDataElement(IModelItem item)
 		{
+			this.RecordUpdated(new[] { item });
 			this.DataModelUpdated?.Invoke(new List<IModelItem> { item }, EventArgs.Empty);
 		}
 
@@ -50,6 +56,7 @@ namespace CI.DataModel
 			var updated = items.OfType<IModelItem>().ToList();
 			if (updated.Count > 0)
 			{
+				this.RecordUpdated(updated);
 				this.DataModelUpdated?.Invoke(updated, EventArgs.Empty);
 			}
 		}
@@ -66,6 +73,13 @@ namespace CI.DataModel
 			var removed = items.Where(this.items.Remove).ToList();
 			if (removed.Count > 0)
 			{
+				foreach (IModelItem item in removed)
+				{
+					this.addedNotTold.Remove(item);
+					this.RemovedItems.Add(item);
+					this.toldRemoved.Add(item);
+				}
+
 				this.DataModelDeleted?.Invoke(removed, EventArgs.Empty);
 			}
 		}
@@ -74,12 +88,82 @@ namespace CI.DataModel
 		public List<object> DeletedDataList { get; } = new List<object>();
 
 		/// <inheritdoc/>
+		public IList<IModelItem> RemovedItems { get; } = new List<IModelItem>();
+
+		/// <inheritdoc/>
+		public IList<IModelItem> UpdatedItems { get; } = new List<IModelItem>();
+
+		/// <inheritdoc/>
+		public void AddModelItem(IModelItem item)
+		{
+			if (item == null || this.items.Contains(item))
+			{
+				return;
+			}
+
+			this.items.Add(item);
+			this.addedNotTold.Add(item);
+		}
+
+		/// <inheritdoc/>
+		public IEnumerable<IModelItem> GetAllUpdateStructureItems()
+		{
+			return this.addedNotTold.ToList();
+		}
+
+		/// <inheritdoc/>
+		public void Clear()
+		{
+			this.items.Clear();
+			this.addedNotTold.Clear();
+			this.DeletedDataList.Clear();
+			this.ForgetChanges();
+		}
+
+		/// <inheritdoc/>
 		public void Notify()
 		{
+			var removedNotTold = this.RemovedItems.Where(i => !this.toldRemoved.Contains(i)).Distinct().ToList();
+			var addedNotTold = this.addedNotTold.ToList();
+			var updatedNotTold = this.UpdatedItems.Where(i => !this.toldUpdated.Contains(i) && !this.items.Contains(i)).Distinct().ToList();
+			this.addedNotTold.Clear();
+			if (removedNotTold.Count > 0)
+			{
+				this.DataModelDeleted?.Invoke(removedNotTold, EventArgs.Empty);
+			}
+
+			if (addedNotTold.Count > 0)
+			{
+				this.DataModelCreated?.Invoke(addedNotTold, EventArgs.Empty);
+			}
+
+			if (updatedNotTold.Count > 0)
+			{
+				this.DataModelUpdated?.Invoke(updatedNotTold, EventArgs.Empty);
+			}
+
 			var deleted = this.DeletedDataList.OfType<IModelItem>().ToList();
 			this.DeletedDataList.Clear();
 			this.RemoveDataElements(deleted);
+			this.ForgetChanges();
 			this.DataModelUpdated?.Invoke(this.items.ToList(), EventArgs.Empty);
+		}
+
+		private void RecordUpdated(IEnumerable<IModelItem> updated)
+		{
+			foreach (IModelItem item in updated)
+			{
+				this.UpdatedItems.Add(item);
+				this.toldUpdated.Add(item);
+			}
+		}
+
+		private void ForgetChanges()
+		{
+			this.RemovedItems.Clear();
+			this.UpdatedItems.Clear();
+			this.toldRemoved.Clear();
+			this.toldUpdated.Clear();
 		}
 
 		/// <summary>Shows or hides the items.</summary>

@@ -42,7 +42,25 @@ namespace CI.DataModel
 		/// <summary>Items to take away at the next Notify.</summary>
 		List<object> DeletedDataList { get; }
 
-		/// <summary>Takes away the items of DeletedDataList, then tells that all the items changed.</summary>
+		/// <summary>Items taken away since the last Notify; those not yet told are told at the next Notify.</summary>
+		IList<IModelItem> RemovedItems { get; }
+
+		/// <summary>Items changed since the last Notify; those not yet told are told at the next Notify.</summary>
+		IList<IModelItem> UpdatedItems { get; }
+
+		/// <summary>Adds an item without telling: it is told as added at the next Notify.</summary>
+		void AddModelItem(IModelItem item);
+
+		/// <summary>The items added by AddModelItem since the last Notify and still in the model.</summary>
+		IEnumerable<IModelItem> GetAllUpdateStructureItems();
+
+		/// <summary>Forgets every item and every change not yet told, telling nobody.</summary>
+		void Clear();
+
+		/// <summary>
+		/// Tells the changes not yet told (the removed, the added and the changed items), takes away
+		/// the items of DeletedDataList, then tells that all the items changed.
+		/// </summary>
 		void Notify();
 	}
 }
