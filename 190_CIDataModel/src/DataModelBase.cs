@@ -11,10 +11,8 @@ namespace CI.DataModel
 	{
 		private readonly List<IModelItem> items = new List<IModelItem>();
 
-		// Items added by AddModelItem and not yet told; removals and changes already told when made.
+		// Items added by AddModelItem and not yet told.
 		private readonly List<IModelItem> addedNotTold = new List<IModelItem>();
-		private readonly HashSet<IModelItem> toldRemoved = new HashSet<IModelItem>();
-		private readonly HashSet<IModelItem> toldUpdated = new HashSet<IModelItem>();
 
 		/// <inheritdoc/>
 		public event EventHandler DataModelCreated;
@@ -46,8 +44,7 @@ namespace CI.DataModel
 		/// <inheritdoc/>
 		public void UpdateDataElement(IModelItem item)
 		{
-			this.RecordUpdated(new[] { item });
-			this.DataModelUpdated?.Invoke(new List<IModelItem> { item }, EventArgs.Empty);
+			this.TellUpdated(new List<IModelItem> { item });
 		}
 
 		/// <inheritdoc/>
@@ -56,8 +53,7 @@ namespace CI.DataModel
 			var updated = items.OfType<IModelItem>().ToList();
 			if (updated.Count > 0)
 			{
-				this.RecordUpdated(updated);
-				this.DataModelUpdated?.Invoke(updated, EventArgs.Empty);
+				this.TellUpdated(updated);
 			}
 		}
 
@@ -73,14 +69,16 @@ namespace CI.DataModel
 			var removed = items.Where(this.items.Remove).ToList();
 			if (removed.Count > 0)
 			{
-				foreach (IModelItem item in removed)
+				removed.ForEach(i => this.addedNotTold.Remove(i));
+				if (this.DataModelDeleted != null)
 				{
-					this.addedNotTold.Remove(item);
-					this.RemovedItems.Add(item);
-					this.toldRemoved.Add(item);
+					this.DataModelDeleted.Invoke(removed, EventArgs.Empty);
 				}
-
-				this.DataModelDeleted?.Invoke(removed, EventArgs.Empty);
+				else
+				{
+					// No one listens: the removal waits in RemovedItems.
+					removed.ForEach(this.RemovedItems.Add);
+				}
 			}
 		}
 
@@ -123,9 +121,9 @@ namespace CI.DataModel
 		/// <inheritdoc/>
 		public void Notify()
 		{
-			var removedNotTold = this.RemovedItems.Where(i => !this.toldRemoved.Contains(i)).Distinct().ToList();
+			var removedNotTold = this.RemovedItems.Distinct().ToList();
 			var addedNotTold = this.addedNotTold.ToList();
-			var updatedNotTold = this.UpdatedItems.Where(i => !this.toldUpdated.Contains(i) && !this.items.Contains(i)).Distinct().ToList();
+			var updatedNotTold = this.UpdatedItems.Where(i => !this.items.Contains(i)).Distinct().ToList();
 			this.addedNotTold.Clear();
 			if (removedNotTold.Count > 0)
 			{
@@ -149,12 +147,16 @@ namespace CI.DataModel
 			this.DataModelUpdated?.Invoke(this.items.ToList(), EventArgs.Empty);
 		}
 
-		private void RecordUpdated(IEnumerable<IModelItem> updated)
+		private void TellUpdated(List<IModelItem> updated)
 		{
-			foreach (IModelItem item in updated)
+			if (this.DataModelUpdated != null)
 			{
-				this.UpdatedItems.Add(item);
-				this.toldUpdated.Add(item);
+				this.DataModelUpdated.Invoke(updated, EventArgs.Empty);
+			}
+			else
+			{
+				// No one listens: the change waits in UpdatedItems.
+				updated.ForEach(this.UpdatedItems.Add);
 			}
 		}
 
@@ -162,8 +164,6 @@ namespace CI.DataModel
 		{
 			this.RemovedItems.Clear();
 			this.UpdatedItems.Clear();
-			this.toldRemoved.Clear();
-			this.toldUpdated.Clear();
 		}
 
 		/// <summary>Shows or hides the items.</summary>

@@ -42,10 +42,10 @@ namespace CI.DataModel
 		/// <summary>Items to take away at the next Notify.</summary>
 		List<object> DeletedDataList { get; }
 
-		/// <summary>Items taken away since the last Notify; those not yet told are told at the next Notify.</summary>
+		/// <summary>Items taken away and not yet told (no one listened then); told at the next Notify.</summary>
 		IList<IModelItem> RemovedItems { get; }
 
-		/// <summary>Items changed since the last Notify; those not yet told are told at the next Notify.</summary>
+		/// <summary>Items changed and not yet told (no one listened then); told at the next Notify.</summary>
 		IList<IModelItem> UpdatedItems { get; }
 
 		/// <summary>Adds an item without telling: it is told as added at the next Notify.</summary>
