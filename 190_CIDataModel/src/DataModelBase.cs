@@ -11,6 +11,9 @@ namespace CI.DataModel
 	{
 		private readonly List<IModelItem> items = new List<IModelItem>();
 
+		// Items added by AddModelItem and not yet told.
+		private readonly List<IModelItem> addedNotTold = new List<IModelItem>();
+
 		/// <inheritdoc/>
 		public event EventHandler DataModelCreated;
 
@@ -41,7 +44,7 @@ namespace CI.DataModel
 		/// <inheritdoc/>
 		public void UpdateDataElement(IModelItem item)
 		{
-			this.DataModelUpdated?.Invoke(new List<IModelItem> { item }, EventArgs.Empty);
+			this.TellUpdated(new List<IModelItem> { item });
 		}
 
 		/// <inheritdoc/>
@@ -50,7 +53,7 @@ namespace CI.DataModel
 			var updated = items.OfType<IModelItem>().ToList();
 			if (updated.Count > 0)
 			{
-				this.DataModelUpdated?.Invoke(updated, EventArgs.Empty);
+				this.TellUpdated(updated);
 			}
 		}
 
@@ -66,7 +69,16 @@ namespace CI.DataModel
 			var removed = items.Where(this.items.Remove).ToList();
 			if (removed.Count > 0)
 			{
-				this.DataModelDeleted?.Invoke(removed, EventArgs.Empty);
+				removed.ForEach(i => this.addedNotTold.Remove(i));
+				if (this.DataModelDeleted != null)
+				{
+					this.DataModelDeleted.Invoke(removed, EventArgs.Empty);
+				}
+				else
+				{
+					// No one listens: the removal waits in RemovedItems.
+					removed.ForEach(this.RemovedItems.Add);
+				}
 			}
 		}
 
@@ -74,12 +86,84 @@ namespace CI.DataModel
 		public List<object> DeletedDataList { get; } = new List<object>();
 
 		/// <inheritdoc/>
+		public IList<IModelItem> RemovedItems { get; } = new List<IModelItem>();
+
+		/// <inheritdoc/>
+		public IList<IModelItem> UpdatedItems { get; } = new List<IModelItem>();
+
+		/// <inheritdoc/>
+		public void AddModelItem(IModelItem item)
+		{
+			if (item == null || this.items.Contains(item))
+			{
+				return;
+			}
+
+			this.items.Add(item);
+			this.addedNotTold.Add(item);
+		}
+
+		/// <inheritdoc/>
+		public IEnumerable<IModelItem> GetAllUpdateStructureItems()
+		{
+			return this.addedNotTold.ToList();
+		}
+
+		/// <inheritdoc/>
+		public void Clear()
+		{
+			this.items.Clear();
+			this.addedNotTold.Clear();
+			this.DeletedDataList.Clear();
+			this.ForgetChanges();
+		}
+
+		/// <inheritdoc/>
 		public void Notify()
 		{
+			var removedNotTold = this.RemovedItems.Distinct().ToList();
+			var addedNotTold = this.addedNotTold.ToList();
+			var updatedNotTold = this.UpdatedItems.Where(i => !this.items.Contains(i)).Distinct().ToList();
+			this.addedNotTold.Clear();
+			if (removedNotTold.Count > 0)
+			{
+				this.DataModelDeleted?.Invoke(removedNotTold, EventArgs.Empty);
+			}
+
+			if (addedNotTold.Count > 0)
+			{
+				this.DataModelCreated?.Invoke(addedNotTold, EventArgs.Empty);
+			}
+
+			if (updatedNotTold.Count > 0)
+			{
+				this.DataModelUpdated?.Invoke(updatedNotTold, EventArgs.Empty);
+			}
+
 			var deleted = this.DeletedDataList.OfType<IModelItem>().ToList();
 			this.DeletedDataList.Clear();
 			this.RemoveDataElements(deleted);
+			this.ForgetChanges();
 			this.DataModelUpdated?.Invoke(this.items.ToList(), EventArgs.Empty);
+		}
+
+		private void TellUpdated(List<IModelItem> updated)
+		{
+			if (this.DataModelUpdated != null)
+			{
+				this.DataModelUpdated.Invoke(updated, EventArgs.Empty);
+			}
+			else
+			{
+				// No one listens: the change waits in UpdatedItems.
+				updated.ForEach(this.UpdatedItems.Add);
+			}
+		}
+
+		private void ForgetChanges()
+		{
+			this.RemovedItems.Clear();
+			this.UpdatedItems.Clear();
 		}
 
 		/// <summary>Shows or hides the items.</summary>
