@@ -11,5 +11,11 @@ namespace GALVENO.StructModel.Libraries.Material
 		public double Diameter { get; set; }
 
 		public double Area { get; set; }
+
+		public int NumberOfWires { get; set; } = 1;
+
+		/// <summary>An interface, so the XML form of a material leaves it out.</summary>
+		[System.Xml.Serialization.XmlIgnore]
+		public IRelaxationTable RelaxationTable { get; set; }
 	}
 }

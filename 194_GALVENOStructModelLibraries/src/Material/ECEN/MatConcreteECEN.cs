@@ -7,7 +7,7 @@ namespace GALVENO.StructModel.Libraries.Material.ECEN
 	/// out from fck (Pa; the table's formulas take MPa).
 	/// </summary>
 	[Serializable]
-	public class MatConcreteECEN : MaterialConcrete, IMatConcreteECEN
+	public class MatConcreteECEN : MaterialConcrete, IMatConcreteECEN, IMatConcreteEN2004
 	{
 		private const double MPa = 1e6;
 
@@ -34,6 +34,49 @@ namespace GALVENO.StructModel.Libraries.Material.ECEN
 		public double eu => Fck;
 
 		public ConcDiagramType DiagramType { get; set; }
+
+		/// <summary>fctk,0.05 = 0.7 fctm.</summary>
+		public double Fctk_0_05 => 0.7 * Fctm;
+
+		/// <summary>fctk,0.95 = 1.3 fctm.</summary>
+		public double Fctk_0_95 => 1.3 * Fctm;
+
+		public double Epsc2 => (HighStrength ? 2.0 + 0.085 * Math.Pow(Fck / MPa - 50.0, 0.53) : 2.0) * 1e-3;
+
+		public double Epscu2 => EpsCu2;
+
+		public double Epsc3 => (HighStrength ? 1.75 + 0.55 * (Fck / MPa - 50.0) / 40.0 : 1.75) * 1e-3;
+
+		/// <summary>εcu3, which Table 3.1 gives equal to εcu2.</summary>
+		public double Epscu3 => EpsCu2;
+
+		public double NFactor => GetN();
+
+		public double StoneDiameter { get; set; }
+
+		public ConcCementClass CementClass { get; set; }
+
+		/// <summary>
+		/// s of EN 1992-1-1 3.1.2(6): 0.38 for class S, 0.25 for N, 0.20 for R; a high-strength
+		/// concrete takes 0.20 whatever its cement.
+		/// </summary>
+		public double GetCementClassCoeff(bool highStrength)
+		{
+			if (highStrength)
+			{
+				return 0.20;
+			}
+
+			switch (CementClass)
+			{
+				case ConcCementClass.S:
+					return 0.38;
+				case ConcCementClass.N:
+					return 0.25;
+				default:
+					return 0.20;
+			}
+		}
 
 		private bool HighStrength => Fck > 50.0 * MPa;
 

@@ -17,5 +17,36 @@ namespace GALVENO.StructModel.Libraries.Material.ECEN
 		public PrestressSteelType Type { get; set; }
 
 		public ReinfDiagramType DiagramType { get; set; }
+
+		public SurfaceCharacteristicType SurfaceCharacteristic { get; set; }
+
+		public ProductionType Production { get; set; }
+
+		/// <summary>Wires are of the wire class, bars of the bar class, strands of low relaxation.</summary>
+		public RelaxationClassType RelaxationClass
+		{
+			get
+			{
+				switch (Production)
+				{
+					case ProductionType.WireAS:
+					case ProductionType.WireDS:
+						return RelaxationClassType.Wire;
+					case ProductionType.BarHR:
+					case ProductionType.BarCD:
+						return RelaxationClassType.Bar;
+					default:
+						return RelaxationClassType.StrandLowRelaxation;
+				}
+			}
+		}
+
+		public double Fm => Fpk * Area;
+
+		public double Fp01 => Fp01k * Area;
+
+		public double Agt => Epsuk;
+
+		public double Fr { get; set; }
 	}
 }

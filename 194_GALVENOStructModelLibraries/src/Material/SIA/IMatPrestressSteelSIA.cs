@@ -15,10 +15,10 @@ namespace GALVENO.StructModel.Libraries.Material.SIA
 		double Epsuk { get; set; }
 
 		/// <summary>Gets or sets the relaxation of the steel.</summary>
-		IRelaxationTable RelaxationTable { get; set; }
+		new IRelaxationTable RelaxationTable { get; set; }
 
 		/// <summary>Gets or sets the number of wires of a strand.</summary>
-		int NumberOfWires { get; set; }
+		new int NumberOfWires { get; set; }
 
 		PrestressSteelTypeSIA Type { get; set; }
 

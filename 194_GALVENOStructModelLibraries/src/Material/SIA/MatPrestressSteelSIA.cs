@@ -14,10 +14,6 @@ namespace GALVENO.StructModel.Libraries.Material.SIA
 
 		public double Epsuk { get; set; }
 
-		public IRelaxationTable RelaxationTable { get; set; }
-
-		public int NumberOfWires { get; set; }
-
 		public PrestressSteelTypeSIA Type { get; set; }
 
 		public SurfaceCharacteristicTypeSIA SurfaceCharacteristic { get; set; }

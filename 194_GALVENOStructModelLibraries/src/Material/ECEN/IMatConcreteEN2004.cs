@@ -1,0 +1,43 @@
+namespace GALVENO.StructModel.Libraries.Material.ECEN
+{
+	/// <summary>
+	/// Concrete of EN 1992-1-1:2004 with the rest of its Table 3.1: the mean compressive strength,
+	/// the 5% and 95% fractiles of the tensile strength, the strains of the parabola-rectangle and
+	/// bilinear diagrams, the parabola's exponent, the aggregate size and the cement class.
+	/// </summary>
+	public interface IMatConcreteEN2004 : IMatConcreteECEN
+	{
+		/// <summary>Mean compressive strength fcm.</summary>
+		double Fcm { get; }
+
+		/// <summary>Characteristic tensile strength, 5% fractile, fctk,0.05.</summary>
+		double Fctk_0_05 { get; }
+
+		/// <summary>Characteristic tensile strength, 95% fractile, fctk,0.95.</summary>
+		double Fctk_0_95 { get; }
+
+		/// <summary>Strain at the peak of the parabola-rectangle diagram, εc2.</summary>
+		double Epsc2 { get; }
+
+		/// <summary>Ultimate strain of the parabola-rectangle diagram, εcu2.</summary>
+		double Epscu2 { get; }
+
+		/// <summary>Strain at the peak of the bilinear diagram, εc3.</summary>
+		double Epsc3 { get; }
+
+		/// <summary>Ultimate strain of the bilinear diagram, εcu3.</summary>
+		double Epscu3 { get; }
+
+		/// <summary>The exponent n of the parabola.</summary>
+		double NFactor { get; }
+
+		/// <summary>The largest aggregate size.</summary>
+		double StoneDiameter { get; set; }
+
+		/// <summary>The cement class (EN 1992-1-1 3.1.2(6)).</summary>
+		ConcCementClass CementClass { get; set; }
+
+		/// <summary>The coefficient s of the cement class, which a high-strength concrete takes as 0.20.</summary>
+		double GetCementClassCoeff(bool highStrength);
+	}
+}
