@@ -37,7 +37,7 @@ namespace GALVENO.StructModel.Libraries.Material.ECEN
 		/// <summary>The cement class (EN 1992-1-1 3.1.2(6)).</summary>
 		ConcCementClass CementClass { get; set; }
 
-		/// <summary>The coefficient s of the cement class, which a high-strength concrete takes as 0.20.</summary>
+		/// <summary>The coefficient s of the cement class; the flag is an annex's NCI rule for high-strength concrete.</summary>
 		double GetCementClassCoeff(bool highStrength);
 	}
 }

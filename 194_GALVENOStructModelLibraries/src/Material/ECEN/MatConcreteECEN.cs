@@ -57,12 +57,13 @@ namespace GALVENO.StructModel.Libraries.Material.ECEN
 		public ConcCementClass CementClass { get; set; }
 
 		/// <summary>
-		/// s of EN 1992-1-1 3.1.2(6): 0.38 for class S, 0.25 for N, 0.20 for R; a high-strength
-		/// concrete takes 0.20 whatever its cement.
+		/// s of EN 1992-1-1 3.1.2(6): 0.38 for class S, 0.25 for N, 0.20 for R. With the flag (an
+		/// annex's NCI to 3.1.2(6), as the German one), a high-strength concrete (above C50/60) takes
+		/// 0.20 whatever its cement.
 		/// </summary>
 		public double GetCementClassCoeff(bool highStrength)
 		{
-			if (highStrength)
+			if (highStrength && HighStrength)
 			{
 				return 0.20;
 			}
