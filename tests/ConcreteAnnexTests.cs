@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using CI.ProjectData;
 using GALVENO.Concrete.SingleCheckProject;
+using GALVENO.Services.Concrete.Ec2;
 using GALVENO.Services.Setup;
 using GALVENO.Services.Setup.Concrete.Ec2;
 using Xunit;
@@ -60,6 +61,16 @@ namespace Tests
 			{
 				if (had) shared[1004] = before; else shared.Remove(1004);
 			}
+		}
+
+		// The class the project's concrete filter takes is the one asking the strongest concrete
+		// (EN 1992-1-1 Table E.1N), not the last in the table's order: XD3 (C35/45) over XF1 (C30/37),
+		// XC4 (C30/37) over XF4 (none given).
+		[Fact]
+		public void GravestExposureClassIsTheOneAskingTheStrongestConcrete()
+		{
+			Assert.Equal(ExposureClassEc2.XD3, new ExposureClassesDataEc2(ExposureClassEc2.XD3, ExposureClassEc2.XF1).MaxExposureClass(true, true));
+			Assert.Equal(ExposureClassEc2.XC4, new ExposureClassesDataEc2(ExposureClassEc2.XC4, ExposureClassEc2.XF4).MaxExposureClass(true, true));
 		}
 	}
 }

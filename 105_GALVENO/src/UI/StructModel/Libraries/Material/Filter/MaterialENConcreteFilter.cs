@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Windows.Data;
+using GALVENO.Services.Concrete.Ec2;
 using GALVENO.Services.Setup;
 using GALVENO.Services.Setup.Concrete.Ec2;
 using GALVENO.StructModel.Libraries.Material;
@@ -36,7 +37,7 @@ namespace GALVENO.UI.StructModel.Libraries.Material.Filter
 		/// </summary>
 		public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
 		{
-			double minFck = Math.Max(IndicativeFck(this.ExposureClass), this.EN19922Code ? 30.0 : 0.0) * MPa;
+			double minFck = Math.Max(ExposureClassesDataEc2.IndicativeFck(this.ExposureClass), this.EN19922Code ? 30.0 : 0.0) * MPa;
 			double maxFck = this.EN19922Code ? 70.0 * MPa : double.MaxValue;
 			IEnumerable materials = value as IEnumerable ?? Enumerable.Empty<object>();
 			return materials.OfType<IMatConcreteECEN>()
@@ -48,41 +49,6 @@ namespace GALVENO.UI.StructModel.Libraries.Material.Filter
 		public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
 		{
 			throw new NotSupportedException();
-		}
-
-		/// <summary>
-		/// The characteristic cylinder strength (MPa) of the indicative strength class of an exposure
-		/// class, EN 1992-1-1 Table E.1N (0 where the table gives none).
-		/// </summary>
-		private static double IndicativeFck(ExposureClassEc2 exposureClass)
-		{
-			switch (exposureClass)
-			{
-				case ExposureClassEc2.X0:
-					return 12.0;
-				case ExposureClassEc2.XC1:
-					return 20.0;
-				case ExposureClassEc2.XC2:
-				case ExposureClassEc2.XF2:
-					return 25.0;
-				case ExposureClassEc2.XC3:
-				case ExposureClassEc2.XC4:
-				case ExposureClassEc2.XD1:
-				case ExposureClassEc2.XD2:
-				case ExposureClassEc2.XS1:
-				case ExposureClassEc2.XF1:
-				case ExposureClassEc2.XF3:
-				case ExposureClassEc2.XA1:
-				case ExposureClassEc2.XA2:
-					return 30.0;
-				case ExposureClassEc2.XD3:
-				case ExposureClassEc2.XS2:
-				case ExposureClassEc2.XS3:
-				case ExposureClassEc2.XA3:
-					return 35.0;
-				default:
-					return 0.0;
-			}
 		}
 	}
 }
