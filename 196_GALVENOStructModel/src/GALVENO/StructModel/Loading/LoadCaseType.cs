@@ -17,5 +17,8 @@ namespace GALVENO.StructModel.Loading
 
 		/// <summary>A variable prestressing case.</summary>
 		VariablePrestressing,
+
+		/// <summary>The standard permanent case under the name 112's construction stages read (the alias goes last; nothing prints the kind).</summary>
+		PermanentDirect = PermanentStandard,
 	}
 }
