@@ -12,7 +12,8 @@ namespace GALVENO.UI
 	/// pages. It keeps one expander and one button in it active (the button checked, the others
 	/// not), opens the active expander (closing the others when <see cref="AutoColapsExpanders"/>
 	/// is set) and steps through the buttons, raising a button's click where a page is to be shown.
-	/// Expanders and buttons are counted in the order the panel holds them.
+	/// Expanders and buttons (expander buttons, or toggle buttons as in 030's navigator) are counted in
+	/// the order the panel holds them.
 	/// </summary>
 	public class AutoExpandController
 	{
@@ -28,6 +29,101 @@ namespace GALVENO.UI
 		{
 			expanders = children.OfType<Expander>().ToList();
 			AutoSelectTheFirstButton = true;
+		}
+
+		/// <summary>
+		/// Takes the navigator panel itself (030's material library navigator): its children as above.
+		/// </summary>
+		public AutoExpandController(Panel panel)
+			: this(panel.Children)
+		{
+		}
+
+		/// <summary>
+		/// The index of the active expander (030's navigator's name for <see cref="ActiveExpanderIndex"/>).
+		/// </summary>
+		public int ExpanderIdx => activeExpanderIndex;
+
+		/// <summary>
+		/// Opens the expander at the index and makes it the active one.
+		/// </summary>
+		public void Expand(int index)
+		{
+			ActiveExpanderIndex = index;
+		}
+
+		/// <summary>
+		/// The expander was opened by the user: it becomes the active one (others close when
+		/// <see cref="AutoColapsExpanders"/> is set). An element that is none of the panel's expanders changes nothing.
+		/// </summary>
+		public void Expand(FrameworkElement expander)
+		{
+			if (updating)
+			{
+				return;
+			}
+
+			int index = expanders.FindIndex(e => ReferenceEquals(e, expander));
+			if (index >= 0)
+			{
+				ActiveExpanderIndex = index;
+			}
+		}
+
+		/// <summary>
+		/// Makes the button at the index of the active expander active (checked, the others not).
+		/// </summary>
+		public void SetActive(int index)
+		{
+			ActiveButtonIndex = index;
+		}
+
+		/// <summary>
+		/// Makes the button and its expander the active ones; a button that is in none of the expanders changes nothing.
+		/// </summary>
+		public void SetActive(ButtonBase button)
+		{
+			for (int i = 0; i < expanders.Count; i++)
+			{
+				int index = GetButtons(i).IndexOf(button);
+				if (index >= 0)
+				{
+					ActiveExpanderIndex = i;
+					ActiveButtonIndex = index;
+					return;
+				}
+			}
+		}
+
+		/// <summary>
+		/// Gives the expander at the index the keyboard focus (the navigator's highlighted group).
+		/// </summary>
+		public void SetHot(int index)
+		{
+			if (index >= 0 && index < expanders.Count)
+			{
+				expanders[index].Focus();
+			}
+		}
+
+		/// <summary>
+		/// Lays the panel out again for the expander at the index, once the navigator is shown: that
+		/// expander open and, when <see cref="AutoColapsExpanders"/> is set, the others closed.
+		/// </summary>
+		public void Adjust(int index)
+		{
+			ActiveExpanderIndex = index;
+		}
+
+		/// <summary>
+		/// Disables the button, so that its page can't be chosen.
+		/// </summary>
+		public void Disable(ButtonBase button)
+		{
+			if (button != null)
+			{
+				button.IsEnabled = false;
+			}
 		}
 
 		/// <summary>
@@ -93,6 +189,10 @@ namespace GALVENO.UI
 					if (button is IExpanderButton expanderButton)
 					{
 						expanderButton.IsChecked = ReferenceEquals(button, active);
+					}
+					else if (button is ToggleButton toggle)
+					{
+						toggle.IsChecked = ReferenceEquals(button, active);
 					}
 				}
 			}
@@ -226,7 +326,7 @@ namespace GALVENO.UI
 				return;
 			}
 
-			if (item is ButtonBase button && item is IExpanderButton)
+			if (item is ButtonBase button && (item is IExpanderButton || item is ToggleButton))
 			{
 				buttons.Add(button);
 				return;
