@@ -34,6 +34,7 @@ namespace Tests
 			scene.DataModelDeleted += (s, e) => deleted.AddRange((List<IModelItem>)s);
 			var inner = new SceneModelBuilder<List<IModelItem>, object>(new ConnectionPresentModel());
 			inner.RegisterTask(1, new DrawItems());
+			inner.RegisterTask(2, new DrawItems());
 			var decorator = new GroupBuilderDecorator<List<IModelItem>, object>(scene, inner, 7);
 
 			var first = new List<IModelItem> { new ElementBase { Id = 1 }, new ElementBase { Id = 2 } };
@@ -52,6 +53,16 @@ namespace Tests
 
 			Assert.Equal(first, deleted);
 			Assert.Equal(second, Assert.IsType<GroupElement>(Assert.Single(created)).Items);
+
+			// Another flag drawn beside flag 1: its group holds its own items only, and nothing is taken away again.
+			created.Clear();
+			deleted.Clear();
+			var third = new List<IModelItem> { new ElementBase { Id = 4 } };
+			decorator.BuildScene(third, new[] { 2 }, new int[0], new int[0], null);
+			scene.Notify();
+
+			Assert.Equal(third, Assert.IsType<GroupElement>(Assert.Single(created)).Items);
+			Assert.Empty(deleted);
 		}
 	}
 }

@@ -21,6 +21,9 @@ namespace SyneLin.Presentation.Scene3D
 
 		public void BuildScene(M source, IList<int> add, IList<int> update, IList<int> remove, S setup, bool disableNotify = false)
 		{
+			// What the target still holds untold is told first (a target no one listens to, as a decorator's
+			// private draw model, so forgets it): after the build its untold lists hold this build's changes only.
+			sceneModel.Notify();
 			foreach (int flag in remove.Distinct())
 			{
 				if (cacheCollection.TryGetValue(flag, out List<IModelItem> cache) && cache.Count > 0)
