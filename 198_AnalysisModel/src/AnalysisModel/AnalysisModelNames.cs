@@ -132,6 +132,14 @@ namespace AnalysisModel
 
 			public int NodeDId => element.NodeIds[3];
 
+			public int Node1 => element.NodeIds[0];
+
+			public int Node2 => element.NodeIds[1];
+
+			public int Node3 => element.NodeIds[2];
+
+			public int Node4 => element.NodeIds[3];
+
 			public int N1 => element.NodeIds[0];
 
 			public int N2 => element.NodeIds[1];

@@ -9,15 +9,6 @@ namespace AnalysisModel
 	{
 		IList<int> NodeIds { get; }
 
-		/// <summary>The element's corner nodes in order round it (the first four of NodeIds; Node4 only on a quadrilateral).</summary>
-		int Node1 { get; }
-
-		int Node2 { get; }
-
-		int Node3 { get; }
-
-		int Node4 { get; }
-
 		/// <summary>Whether the element is a quadrilateral (four corner nodes), not a triangle.</summary>
 		bool IsQuad();
 
