@@ -137,7 +137,15 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
         Fundamental,
         Accidental,
         Fatigue,
-        FatigueCyclic
+        FatigueCyclic,
+        All,
+        Actual,
+        MostLoaded,
+        SLS,
+        OnlySelectedUlsCombination,
+        OnlySelectedStrainCombination,
+        OnlySelectedStressCombination,
+        ULSDiagramMaxUsage
     }
     
     public enum FatigueCombi

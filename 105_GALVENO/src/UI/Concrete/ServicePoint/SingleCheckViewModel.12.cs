@@ -14,7 +14,7 @@ using Prism.Commands;
 using System.ComponentModel;
 using GALVENO.Concrete.SingleCheckProject;
 using System.IO;
-using static GALVENO.UI.Concrete.ServicePoint.SingleCheckViewModelOperations;
+using static GALVENO.UI.Concrete.ServicePoint.ViewModel.SingleCheckViewModelOperations;
 using System.Reflection;
 using Microsoft.Win32;
 using System.Windows;

@@ -643,6 +643,49 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.GFRP
             Results.Checks.IResultInSectionProvider results)
         { }
 
+        // GFRP calculates no redistribution, design reinforcement, initial state, fire
+        // resistance or section capacity diagram (their Get... above give null): nothing to draw.
+        public override void UpdateViewResultRedistribution(GALVENO.Services.Concrete.ServicePoint.ISingleCheckSection section,
+            Results.Checks.IResultInSectionProvider results)
+        { }
+
+        public override void UpdateViewResultDesignReinforcement(GALVENO.Services.Concrete.ServicePoint.ISingleCheckSection section,
+            Results.Checks.IResultInSectionProvider results)
+        { }
+
+        public override void UpdateViewResultInitialStateOfCrossSection(GALVENO.Services.Concrete.ServicePoint.ISingleCheckSection section,
+            Results.Checks.IResultInSectionProvider results)
+        { }
+
+        public override void UpdateViewResultFireResistance(GALVENO.Services.Concrete.ServicePoint.ISingleCheckSection section,
+            Results.Checks.IResultInSectionProvider results)
+        { }
+
+        public override void UpdateViewSectionsResultsDiagram(GALVENO.Services.Concrete.ServicePoint.ISingleCheckSection section,
+            Results.Checks.IResultInSectionCaseProvider results)
+        { }
+
+        public override bool IsActiveViewConcreteResult(object tag, out object result)
+        {
+            ConcServicePresentStateEnum state = ViewModel.ResultsControlerState;
+            // An empty string is the result when no tag matches the active state. As in
+            // PresentSingleResultPreview, only the response and capacity-diagram results are shown.
+            result = string.Empty;
+            if (tag is GALVENO.Services.Concrete.ServicePoint.Results.ResULSCheckResponseOneCombi && state == ConcServicePresentStateEnum.UlsCheckResponse)
+            {
+                ActSelectedResULSCheckResponse = tag as Results.Checks.IResultCheckBase;
+                result = "UlsCheckResponse";
+                return true;
+            }
+            if (tag is GALVENO.Services.Concrete.ServicePoint.Results.GFRP.ResULSDiagramCapacityOneCombiGFRP && state == ConcServicePresentStateEnum.UlsCheckDiagram)
+            {
+                ActSelectedResULSCheckResponse = tag as Results.Checks.IResultCheckBase;
+                result = "UlsCheckDiagram";
+                return true;
+            }
+            return false;
+        }
+
         public override bool IsImportTendonAvailable()
 		{
             return false;

@@ -1128,6 +1128,109 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.SIA
             UpdateViewResultInMode(section, charRes, reinfSection, GetResListChecks(results), true, true);
         }
 
+        public override GALVENO.Results.Checks.IResultCheckBase GetConcreteCover(ISingleCheckSection section, IResultInSectionProvider results)
+        {
+            if (results != null)
+                return results.OfType<ResConcreteCover>().FirstOrDefault();
+
+            return null;
+        }
+
+        public override GALVENO.Results.Checks.IResultCheckBase GetStateOfCrossSectionResults(ISingleCheckSection section, IResultInSectionProvider results)
+        {
+            if (results != null)
+                return results.OfType<ResStateOfCrossSection>().FirstOrDefault();
+
+            return null;
+        }
+
+        // Fatigue and the M-N-kappa diagram are not checked for SIA (IsCheckFatigueAvailable and
+        // IsCheckMNKappadiagramAvailable say no), so no result of theirs is calculated.
+        public override GALVENO.Results.Checks.IResultCheckBase GetFatigueResults(ISingleCheckSection section, IResultInSectionProvider results, ActualResultCombi actualResultCombi)
+        {
+            return null;
+        }
+
+        public override GALVENO.Results.Checks.IResultCheckBase GetMNKappaDiagramResultForDrawing(ISingleCheckSection section, IResultInSectionProvider results, CalculationType calcType, GALVENO.Services.Concrete.ServicePoint.Results.CalculatedDirection direction)
+        {
+            return null;
+        }
+
+        public override GALVENO.Results.Checks.IResultCheckBase GetMNKappaDiagramResultForDocument(ISingleCheckSection section, IResultInSectionProvider results)
+        {
+            return null;
+        }
+
+        public override void UpdateViewResultConcreteCover(ISingleCheckSection section, IResultInSectionProvider results)
+        {
+            UpdateViewResultOneCombi(section, GetConcreteCover(section, results), results);
+        }
+
+        public override void UpdateViewResultStateOfCrossSection(ISingleCheckSection section, IResultInSectionProvider results)
+        {
+            UpdateViewResultOneCombi(section, GetStateOfCrossSectionResults(section, results), results);
+        }
+
+        public override void UpdateViewResultInitialStateOfCrossSection(ISingleCheckSection section, IResultInSectionProvider results)
+        {
+            UpdateViewResultOneCombi(section, GetInitialStateOfCrossSectionResults(section, results), results);
+        }
+
+        public override void UpdateViewResultLongTermLosses(ISingleCheckSection section, IResultInSectionProvider results)
+        {
+            IResOneCombiBase losses = results?.OfType<IResLongthermLosses>().FirstOrDefault() as IResOneCombiBase;
+            IReinforcedSection reinfSection = GetReinfSectionToPresentResult(section);
+            if (losses == null || reinfSection == null)
+            {
+                UpdateViewNullResults(section, false);
+                return;
+            }
+
+            UpdateViewResultStrainBase(section, losses, reinfSection, GetResListChecks(results));
+        }
+
+        public override void UpdateViewResultRedistribution(ISingleCheckSection section, IResultInSectionProvider results)
+        {
+            UpdateViewResultOneCombi(section, GetRedistribution(section, results), results);
+        }
+
+        public override void UpdateViewResultDesignReinforcement(ISingleCheckSection section, IResultInSectionProvider results)
+        {
+            UpdateViewResultOneCombi(section, GetDesignReinforcementResults(section, results), results);
+        }
+
+        public override void UpdateViewResultFireResistance(ISingleCheckSection section, IResultInSectionProvider results)
+        {
+            UpdateViewResultOneCombi(section, GetFireResistanceResults(section, results), results);
+        }
+
+        public override void UpdateViewResultFatigue(ISingleCheckSection section, IResultInSectionProvider results)
+        {
+            UpdateViewResultOneCombi(section, GetFatigueResults(section, results, Project.ResultPresentationSetting.ActualResultCombi), results);
+        }
+
+        public override void UpdateViewResultMNKappaDiagram(ISingleCheckSection section, IResultInSectionProvider results)
+        {
+            UpdateViewResultOneCombi(section, GetMNKappaDiagramResultForDocument(section, results), results);
+        }
+
+        /// <summary>
+        /// Draws the combination of a result that is shown as a whole; a result that is not there
+        /// (not calculated, or not checked for SIA) clears the view.
+        /// </summary>
+        private void UpdateViewResultOneCombi(ISingleCheckSection section, GALVENO.Results.Checks.IResultCheckBase result, IResultInSectionProvider results)
+        {
+            IReinforcedSection reinfSection = GetReinfSectionToPresentResult(section);
+            if (result == null || reinfSection == null || results == null)
+            {
+                UpdateViewNullResults(section, false);
+                return;
+            }
+
+            IResOneCombiBase resultOneCombi = GetResOneCombiBaseForScene(result, section);
+            UpdateViewResultInMode(section, resultOneCombi, reinfSection, GetResListChecks(results), true, true);
+        }
+
         public override bool IsCheckMNKappadiagramAvailable(ISingleCheckSection section)
         {
             return false;
