@@ -1540,3 +1540,11 @@ namespace GALVENO.UI.Common.Controls.ElementPresenters
 namespace GALVENO.PrestressCalculations.Loads
 {
 }
+
+namespace GALVENO.Concrete.SingleCheckProject.ResultServices.Proxy
+{
+}
+
+namespace GALVENO.ReinforcedSection.Reinforcement
+{
+}
