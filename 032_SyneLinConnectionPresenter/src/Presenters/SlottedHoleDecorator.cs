@@ -60,11 +60,11 @@ namespace SyneLin.ConnectionPresenter.Presenters
             var regionGeometry2D = GeometryTools.ConvertTo2D(plate.Geometry, plate.LCS);
             clip.Add(regionGeometry2D, ClipperLib.PolyType.ptSubject);
             var anySlotted = false;
-            // Every grid is cast to IConnectionPart; a grid that is not one would throw.
+            // A grid's plates are the plates of its connected parts.
             foreach (var fastene in myFasteners)
             {
                 // prints slotted holes of connection parts only
-                if ((fastene as IConnectionPart).Plate.UniqueId == plate.UniqueId)
+                if (fastene.ConnectedParts.Any(part => part.Plate?.UniqueId == plate.UniqueId))
                 {
                     foreach (var bolt in fastene.Fasteners)
                     {

@@ -25,6 +25,11 @@ namespace SyneLin.Connections.Model
 
 		double SizeFactor { get; }
 
+		/// <summary>
+		/// The direction of a slotted hole's length in the grid's plane (radians); read with SizeFactor above 1.
+		/// </summary>
+		double SlottedHoleAngle { get; }
+
 		double ConnectorTensileArea { get; }
 
 		double ConnectorGrossArea { get; }

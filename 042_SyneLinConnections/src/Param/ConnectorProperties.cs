@@ -26,6 +26,8 @@ namespace SyneLin.Connections.Param
 
     public double SizeFactor { get; set; }
 
+    public double SlottedHoleAngle { get; set; }
+
     public double ConnectorTensileArea { get; set; }
 
     public double ConnectorGrossArea { get; set; }
