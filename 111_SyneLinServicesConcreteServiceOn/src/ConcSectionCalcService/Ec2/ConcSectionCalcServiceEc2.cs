@@ -310,6 +310,8 @@ namespace CI.CalcServices.Servises.ConcSectionCalcService.Ec2
 					return result;
 				}
 
+				result.Extremes = this.PointsUnder(plane, MaterialLaw.Linear(ecm, false), elasticBars);
+
 				// Depths along the direction of the strain's growth (from the compressed edge to the tensioned one).
 				double gradient = System.Math.Sqrt(plane.EpsY * plane.EpsY + plane.EpsZ * plane.EpsZ);
 				bool bending = gradient > 1e-12;
@@ -382,6 +384,22 @@ namespace CI.CalcServices.Servises.ConcSectionCalcService.Ec2
 				result.ResultValue = wk;
 				result.CheckValue = wk / wmax;
 				result.Result = wk <= wmax ? CheckResult.OK : CheckResult.NotOk;
+				return result;
+			}
+
+			/// <summary>The strains and stresses under a plane of strain in the concrete's vertices (its one polygon's fibres) and in the bars.</summary>
+			private ExtremeResultsOnCSS PointsUnder(PlaneDeformation plane, MaterialLaw concreteLaw, IList<MaterialLaw> barLaws)
+			{
+				var result = new ExtremeResultsOnCSS { PlaneDeformation = plane };
+				var fibres = this.model.Vertices.Select((v, i) => (IResultCheckPoint)new ResultCheckPoint { PointIndex = i + 1, Point2D = v, Strain = StrainPlaneSolver.Strain(plane, v.X, v.Y), Stress = concreteLaw.Stress(StrainPlaneSolver.Strain(plane, v.X, v.Y)) }).ToList();
+				result.ComponentResults.Add(new ResultPolygonComponent { CompModelAttribute = CssCompModelAttribute.Concrete, Eps = fibres });
+				for (int i = 0; i < this.model.Bars.Count; i++)
+				{
+					SectionFibre bar = this.model.Bars[i];
+					double strain = StrainPlaneSolver.Strain(plane, bar.Y, bar.Z);
+					result.ComponentResults.Add(new ResultReinforcementComponent { PointIndex = i + 1, Id = 20000 + this.model.BarIds[i], Point2D = new System.Windows.Point(bar.Y, bar.Z), Strain = strain, Stress = barLaws[i].Stress(strain), Diameter = bar.Diameter, Area = bar.Area, CompModelAttribute = CssCompModelAttribute.Reinforcement });
+				}
+
 				return result;
 			}
 

@@ -13,5 +13,8 @@ namespace GALVENO.Concrete.Results
 
 		/// <summary>Gets the id of the component the result belongs to (bars are numbered from 20000, tendons from 10000).</summary>
 		int Id { get; }
+
+		/// <summary>Gets the checked points of the component (the fibres of a concrete polygon), or null.</summary>
+		System.Collections.Generic.IList<GALVENO.Services.Concrete.ServicePoint.Results.IResultCheckPoint> Eps { get; }
 	}
 }

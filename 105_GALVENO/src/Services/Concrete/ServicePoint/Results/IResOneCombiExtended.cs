@@ -7,5 +7,8 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
 	{
 		/// <summary>Gets whether the section is cracked under the combination.</summary>
 		bool CrackedCrossSection { get; }
+
+		/// <summary>Gets the results in the section's points under the combination (null when not worked out).</summary>
+		IExtremeResultsOnCSS Extremes { get; }
 	}
 }

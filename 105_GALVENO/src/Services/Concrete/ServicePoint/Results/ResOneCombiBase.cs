@@ -21,6 +21,9 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
 		public double? CheckAngle { get; set; }
 
 		/// <inheritdoc/>
+		public string ExtremeName { get; set; }
+
+		/// <inheritdoc/>
 		public CheckResult Result { get; set; }
 
 		/// <inheritdoc/>

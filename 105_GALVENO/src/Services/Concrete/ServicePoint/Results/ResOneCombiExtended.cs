@@ -7,5 +7,8 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
 	{
 		/// <inheritdoc/>
 		public bool CrackedCrossSection { get; set; }
+
+		/// <inheritdoc/>
+		public IExtremeResultsOnCSS Extremes { get; set; }
 	}
 }

@@ -1,0 +1,29 @@
+using System.Collections.Generic;
+using System.Linq;
+using CI.Common;
+using GALVENO.Concrete.Results;
+
+namespace GALVENO.Services.Concrete.ServicePoint.Results
+{
+	/// <summary>
+	/// The strains and stresses in the points of a section under one plane of strain: the concrete
+	/// polygons with their fibres (<see cref="IResultComponentBase.Eps"/>) and the bars, and the
+	/// extreme ones among them.
+	/// </summary>
+	public class ExtremeResultsOnCSS : IExtremeResultsOnCSS
+	{
+		public PlaneDeformation PlaneDeformation { get; set; }
+
+		public IList<IResultComponentBase> ComponentResults { get; } = new List<IResultComponentBase>();
+
+		public IResultCheckPoint Epscc => this.ConcreteFibres.OrderBy(p => p.Strain).FirstOrDefault();
+
+		public IResultCheckPoint Epsct => this.ConcreteFibres.OrderByDescending(p => p.Strain).FirstOrDefault();
+
+		public IResultCheckPoint Epstt => this.ComponentResults.OfType<IResultReinforcementComponent>().OrderByDescending(c => c.Strain).FirstOrDefault();
+
+		public IResultCheckPoint Epsr => this.ComponentResults.OfType<IResultReinforcementComponent>().OrderByDescending(c => c.LimStrain == 0 ? 0 : System.Math.Abs(c.Strain / c.LimStrain)).FirstOrDefault();
+
+		private IEnumerable<IResultCheckPoint> ConcreteFibres => this.ComponentResults.OfType<IResultPolygonComponent>().SelectMany(c => c.Eps ?? Enumerable.Empty<IResultCheckPoint>());
+	}
+}
