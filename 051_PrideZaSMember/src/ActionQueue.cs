@@ -7,6 +7,7 @@ namespace PrideZa.SMember
     using CI.GraphicModel.Strategy.RegionStrategy;
     using GALVENO.Results;
     using GALVENO.StructModel.Structure;
+    using IRebarSingle = GALVENO.StructModel.Structure.IRebarSingle;
     using SyneLin.Connections;
     using SyneLin.Connections.Model;
     using SyneLin.Connections.Structure;

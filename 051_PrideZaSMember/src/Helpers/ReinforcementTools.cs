@@ -26,7 +26,7 @@ namespace PrideZa.SMember.Helpers
   using PrideZa.SMemberStore.States;
   using PrideZa.Structure.Services;
   using RcsModule;
-  using StructuralModelTools.Reinforcement3DOperations;
+  using static global::StructuralModelTools.Reinforcement3DOperations;
   using System;
   using System.Collections.Generic;
   using System.Collections.ObjectModel;

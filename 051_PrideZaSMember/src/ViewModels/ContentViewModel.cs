@@ -17,6 +17,7 @@ using PrideZa.SMemberStore;
 using PrideZa.SMemberStore.Actions.Display;
 using PrideZa.SMemberStore.Selectors;
 using PrideZa.SMemberStore.States;
+using RenderingMode = PrideZa.SMemberStore.States.RenderingMode;
 using PrideZa.Structure;
 using PrideZa.Structure.Presentation;
 using Redux;

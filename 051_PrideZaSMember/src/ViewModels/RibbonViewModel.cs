@@ -27,6 +27,7 @@ using PrideZa.SMember.Views;
 using PrideZa.SMemberStore.Actions;
 using PrideZa.SMemberStore.Services;
 using PrideZa.SMemberStore.States;
+using RenderingMode = PrideZa.SMemberStore.States.RenderingMode;
 using PrideZa.SMemberStore.Views;
 using PrideZa.Structure;
 using PrideZa.Structure.Presentation;

@@ -25,7 +25,7 @@ namespace PrideZa.SMember.Service.RCS
 	using PrideZa.SMember.Logging;
 	using PrideZa.Structure.Results;
 	using PrideZa.Structure.Services.RCS;
-	using StructuralModelTools.Reinforcement3DOperations;
+	using static global::StructuralModelTools.Reinforcement3DOperations;
 	using System;
 	using System.Collections.Generic;
 	using System.IO;

@@ -42,6 +42,7 @@ using PrideZa.SMember.Wizard.Settings;
 using PrideZa.SMember.Wizard.WizardModel;
 using PrideZa.SMemberStore.Models;
 using PrideZa.SMemberStore.States;
+using RenderingMode = PrideZa.SMemberStore.States.RenderingMode;
 using PrideZa.SMemberStore.Services;
 using PrideZa.SettingsStore;
 using PrideZa.SettingsStore.BasicTypes;

@@ -15,7 +15,7 @@ using GALVENO.Services.Common.ServiceOne;
 using GALVENO.StructModel.Loading;
 using System;
 using CI.Common.UnitConverters;
-using StructuralModelTools.Reinforcement3DOperations;
+using static global::StructuralModelTools.Reinforcement3DOperations;
 using SyneLin.MprlManager;
 using ResultsReader;
 using CI.Common.CheckMember;

@@ -14,7 +14,6 @@ using CI.Math;
 using GALVENO.Results.Extensions;
 using GALVENO.Services.CheckResults;
 using ConModeler.ConnectionPlugIn.Service.Tools;
-using Diagnostics.Reporting;
 using PrideZa.Diagnostics;
 using K2Carrier;
 using K2Solver;

@@ -32,7 +32,7 @@ using GALVENO.StructModel.Loading.Types;
 using GALVENO.StructModel.Structure;
 using GALVENO.StructModel.Structure.Member;
 using SyneLin.Connections.Structure.Member;
-using StructuralModelTools.Reinforcement3DOperations;
+using static global::StructuralModelTools.Reinforcement3DOperations;
 using GALVENO.Results.Nlstress;
 using GALVENO.Results.ResultsProvider;
 using SyneLin.IdeaProject;

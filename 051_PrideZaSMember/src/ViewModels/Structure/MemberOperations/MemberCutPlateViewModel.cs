@@ -15,6 +15,7 @@ using System.Collections.Generic;
 using SyneLin.Controls.PropertyGrid;
 using SyneLin.OpenModel.Connection;
 using CutMethod = SyneLin.Connections.Data.CutMethod;
+using WeldData = SyneLin.Connections.Data.WeldData;
 using Unity;
 
 namespace PrideZa.SMember.ViewModels.Structure.MemberOperations

@@ -39,7 +39,9 @@ namespace SyneLin.ConnectionBuilder.Substructure
     using OpenModel.Concrete;
     using OpenModel;
     using CI.DataModel;
-    using static StructuralModelTools.Reinforcement3DOperations;
+    using static global::StructuralModelTools.Reinforcement3DOperations;
+    using StructuralModelTools = global::StructuralModelTools;
+    using IRebarSingle = GALVENO.StructModel.Structure.IRebarSingle;
     using SyneLin.WsLib.PlugIn;
     using GALVENO;
     using System.ComponentModel;

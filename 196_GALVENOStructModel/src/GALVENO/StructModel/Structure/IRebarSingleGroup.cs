@@ -1,0 +1,18 @@
+using System.Collections.Generic;
+using CI.DataModel;
+
+namespace GALVENO.StructModel.Structure
+{
+	/// <summary>
+	/// A group of longitudinal bars of a reinforced design member, laid directly or taken from
+	/// one of its reinforced sections.
+	/// </summary>
+	public interface IRebarSingleGroup : IModelItem
+	{
+		/// <summary>Gets the bars of the group.</summary>
+		IList<IRebarSingle> Rebars { get; }
+
+		/// <summary>Gets or sets the reinforced section the bars come from; null for bars laid directly.</summary>
+		IDesignMemberReinforcedSection ReinforcedSection { get; set; }
+	}
+}
