@@ -26,5 +26,8 @@ namespace SyneLin.WsLibCssClient.Mprl
         void GetMaterialPrestressTables(string filter, Action<List<MprlTableInfo>> callback);
         void GetFastenerTables(string filter, Action<List<MprlTableInfo>> callback);
         void GetMprlElementData(Guid tableID, string elementName, Action<byte[]> callback);
+        void GetTableInfoListAsync(string filter, Action<List<MprlTableInfo>> callback);
+        void GetTableFileAsync(Guid tableId, string elementName, Action<byte[]> callback);
+        void GetTableResultAsync(string elementName, Action<double> callback);
     }
 }

@@ -29,5 +29,30 @@ namespace SyneLin.WsLibCssClient.Mprl
 
         /// <summary>Makes the view model of one listed table.</summary>
         public abstract TableVM CreateTableVM(IDalMprl service, MprlTableInfo table, T filter);
+
+        private TableVM selectedTable;
+
+        /// <summary>The table shown in the navigator.</summary>
+        public TableVM SelectedTable
+        {
+            get => selectedTable;
+            set
+            {
+                selectedTable = value;
+                NotifyPropertyChanged();
+            }
+        }
+
+        /// <summary>
+        /// Selects the table of the id with the element of that name picked in it; the first
+        /// table, with nothing picked, when no listed table has the id.
+        /// </summary>
+        public void SelectTable(System.Guid tableId, string element)
+        {
+            TableVM table = Tables.FirstOrDefault(t => t.MprlId == tableId);
+            if (table != null)
+                table.TableVersion = element;
+            SelectedTable = table ?? Tables.FirstOrDefault();
+        }
     }
 }

@@ -20,5 +20,30 @@ namespace SyneLin.WsLibCssClient.Mprl
 
         /// <summary>The table: its id, design code, extra data and the element picked in it.</summary>
         public MprlTableInfo Table { get; }
+
+        /// <summary>The table's id, as the MPRL navigator names it.</summary>
+        public System.Guid MprlId => Table.Id;
+
+        /// <summary>The element picked in the table (null while none is), as the MPRL navigator names it.</summary>
+        public string TableVersion
+        {
+            get => Table.ActualElement;
+            set
+            {
+                Table.ActualElement = value;
+                NotifyPropertyChanged();
+            }
+        }
+
+        /// <summary>The table's extra data: the kind the tables were listed by.</summary>
+        public string Filter => Table.AddData;
+
+        /// <summary>The table's design code under the name the MPRL data keep it by.</summary>
+        public CodeType CountryCode => Table.CountryCode.GetCodeType();
+
+        /// <summary>The names of the table's elements, read from the service.</summary>
+        public System.Collections.Generic.List<string> Elements => elements ?? (elements = Service.GetElementsSync(Table.Id));
+
+        private System.Collections.Generic.List<string> elements;
     }
 }

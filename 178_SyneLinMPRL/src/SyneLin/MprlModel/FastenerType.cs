@@ -7,5 +7,8 @@ namespace SyneLin.MprlModel
 	{
 		Bolt,
 		BoltAssembly,
+		COLD_ROLLED,
+		RAISED_COLD_WORKED,
+		DRY_UTILITY_LINES,
 	}
 }

@@ -15,5 +15,14 @@ namespace SyneLin.WsLibCssService
 		public FastenerType Type { get; set; }
 
 		public CodeType CountryCode { get; set; }
+
+		/// <summary>The fastener's table, as the MPRL navigator names it.</summary>
+		public Guid GUID { get => TableId; set => TableId = value; }
+
+		/// <summary>The fastener's kind, as the MPRL navigator names it.</summary>
+		public FastenerType FastToolType { get => Type; set => Type = value; }
+
+		/// <summary>The fastener's element in its table, as the MPRL navigator names it.</summary>
+		public string Version { get => Name; set => Name = value; }
 	}
 }

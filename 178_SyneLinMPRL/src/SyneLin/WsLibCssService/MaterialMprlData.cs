@@ -28,6 +28,15 @@ namespace SyneLin.WsLibCssService
 		/// <summary>The material's name in the MPRL library.</summary>
 		public string MprlName { get => Name; set => Name = value; }
 
+		/// <summary>The material's table, as the MPRL navigator names it.</summary>
+		public Guid GUID { get => TableId; set => TableId = value; }
+
+		/// <summary>The material's element in its table, as the MPRL navigator names it.</summary>
+		public string Version { get => Name; set => Name = value; }
+
+		/// <summary>The picked element's library record, serialized.</summary>
+		public byte[] MprlData { get; set; }
+
 		public static MaterialMprlData Copy(MaterialMprlData from)
 		{
 			return (MaterialMprlData)from?.MemberwiseClone();

@@ -11,6 +11,9 @@ namespace SyneLin.WsLibCssService
 	{
 		public Guid Id { get; set; }
 
+		/// <summary>The table's name, as the navigator shows it.</summary>
+		public string Name { get; set; }
+
 		public CountryCode CountryCode { get; set; }
 
 		public string AddData { get; set; }

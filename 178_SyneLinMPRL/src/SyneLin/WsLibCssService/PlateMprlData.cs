@@ -16,5 +16,11 @@ namespace SyneLin.WsLibCssService
 
 		/// <summary>Gets or sets the thickness [m].</summary>
 		public double Thickness { get; set; }
+
+		/// <summary>The MPRL table the thickness was picked in.</summary>
+		public System.Guid GUID { get; set; }
+
+		/// <summary>The picked element's name in that table.</summary>
+		public string Version { get; set; }
 	}
 }
