@@ -11,6 +11,12 @@ namespace GALVENO.StructModel.Libraries.Prestress
 		/// <summary>Gets or sets how long the tendons relax before they are released [s].</summary>
 		double DurationOfShortTermRelaxation { get; set; }
 
+		/// <summary>How the relaxation losses are found.</summary>
+		TypeOfRelaxationCalculation RelaxationCalculation { get; set; }
+
+		/// <summary>The relaxation the user gives [%], read when the losses are found by percentage.</summary>
+		double PercentageOfRelaxation { get; set; }
+
 		/// <summary>Gets or sets the stressing procedure.</summary>
 		IStressingProcedureType StressingProcedure { get; set; }
 

@@ -9,6 +9,10 @@ namespace GALVENO.StructModel.Libraries.Prestress
 
 		public double DurationOfShortTermRelaxation { get; set; }
 
+		public TypeOfRelaxationCalculation RelaxationCalculation { get; set; }
+
+		public double PercentageOfRelaxation { get; set; }
+
 		public IStressingProcedureType StressingProcedure { get; set; }
 
 		public bool DeformationCalculation { get; set; }
@@ -38,6 +42,8 @@ namespace GALVENO.StructModel.Libraries.Prestress
 		{
 			target.DurationOfKeepingStress = this.DurationOfKeepingStress;
 			target.DurationOfShortTermRelaxation = this.DurationOfShortTermRelaxation;
+			target.RelaxationCalculation = this.RelaxationCalculation;
+			target.PercentageOfRelaxation = this.PercentageOfRelaxation;
 			target.StressingProcedure = this.StressingProcedure;
 			if (target is IStressingBedEc2 eu)
 			{

@@ -4,13 +4,16 @@ namespace GALVENO.StructModel.Libraries.Prestress
 	public enum TypeOfDefiningNumberOfUnits
 	{
 		None,
+		/// <summary>Given by the user; UserDefinition, UserDefined, DefiningByInput and ByUser are the versions' names of it.</summary>
 		Custom,
-		UserDefinition,
+		UserDefinition = Custom,
 		/// <summary>The number of units follows the strand groups (083's stressing bed chapters' converter).</summary>
 		ByGroup,
 		/// <summary>One unit a strand.</summary>
 		ByStrand,
 		/// <summary>Given by the user (the chapters' converter's name for it).</summary>
-		UserDefined
+		UserDefined = Custom,
+		DefiningByInput = Custom,
+		ByUser = Custom,
 	}
 }
