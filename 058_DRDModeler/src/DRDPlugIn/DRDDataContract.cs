@@ -56,5 +56,9 @@ namespace DRDModeler.DRDPlugIn
 
 		[DataMember]
 		public Dictionary<int, SectionResultSettings> ResultSections { get; set; } = new Dictionary<int, SectionResultSettings>();
+
+		/// <summary>Gets or sets the project's header, kept under id 1 (the library commands read the code from it).</summary>
+		[DataMember]
+		public Dictionary<int, DRDModeler.Data.ProjectData> ProjectData { get; set; } = new Dictionary<int, DRDModeler.Data.ProjectData>();
 	}
 }
