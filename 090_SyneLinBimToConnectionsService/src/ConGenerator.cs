@@ -22,6 +22,8 @@ using System.Windows.Media;
 
 namespace SyneLin.BimToConnections.Service
 {
+	using IdeaProject = SyneLin.IdeaProject.IdeaProject;
+
 	public static class ConGenerator
     {
         private const string LoggerName = "BIMWizardVM";
