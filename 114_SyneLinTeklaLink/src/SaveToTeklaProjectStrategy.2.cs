@@ -21,14 +21,4 @@ namespace SyneLin.TeklaLink
 		Middle = 1,
 		End = 2
 	}
-
-	public interface IProjectStorage
-	{
-		/// <summary>
-		/// Write the project of the selected objects
-		/// </summary>
-		/// <param name="window">The window the operation belongs to</param>
-		/// <param name="teklaSelection">Objects in Tekla</param>
-		string WriteProject(System.Windows.Window window, Tekla.Structures.Model.Model myModel, SelectedItemsInTS teklaSelection);
-	}
 }
