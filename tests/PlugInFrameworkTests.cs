@@ -63,6 +63,55 @@ namespace Tests
 			}
 		}
 
+		public class BoxesData
+		{
+			public Dictionary<int, ConModeler.ConnectionPlugIn.ClippingBoxData> Boxes { get; } = new Dictionary<int, ConModeler.ConnectionPlugIn.ClippingBoxData>();
+		}
+
+		public class BoxesWr : WrDataRecorder<BoxesData>
+		{
+			public BoxesWr(IUrService ur, IDalWsDataRecorder dr) : base(ur, dr)
+			{
+				Boxes = new DiWrapperDictionary<ConModeler.ConnectionPlugIn.ClippingBoxData, ConModeler.ConnectionPlugIn.ClippingBoxWr>(Container, null, "cnClippingBox", true);
+				AddCollection(Boxes);
+				Container.RegisterInstance<IWrDataRecorder>(this);
+			}
+
+			public DiWrapperDictionary<ConModeler.ConnectionPlugIn.ClippingBoxData, ConModeler.ConnectionPlugIn.ClippingBoxWr> Boxes { get; }
+
+			public override void InitializeData(BoxesData dataInput)
+			{
+				base.InitializeData(dataInput);
+				Boxes.Initialize(dataInput.Boxes);
+			}
+		}
+
+		// The connection editor's clipping box: its edits are written when the box is committed, as
+		// one recorded edit under a transaction that the service takes for the design task (it
+		// rebuilds the connection); a commit with no edit since writes nothing.
+		[Fact]
+		public void ClippingBoxCommitWritesItsEditUnderTheDesignTask()
+		{
+			var service = new ServiceRecorder();
+			var wrapper = new BoxesWr(new UrService(), service);
+			var data = new BoxesData();
+			data.Boxes[3] = new ConModeler.ConnectionPlugIn.ClippingBoxData { Id = 3 };
+			wrapper.InitializeData(data);
+			var box = wrapper.Boxes.GetData(3);
+
+			box.Left = 0.25;
+			Assert.Empty(service.Written);
+			box.Commit();
+
+			var written = Assert.Single(service.Written);
+			Assert.True(ConModeler.ConnectionPlugIn.TaskTable.TryDecodeTransaction(written.Item1, out Tuple<ConModeler.ConnectionPlugIn.TaskIdent, string> task));
+			Assert.Equal(ConModeler.ConnectionPlugIn.TaskIdent.connDesign, task.Item1);
+			WsDataRecord record = Assert.Single(written.Item2);
+			Assert.Equal(0.25, ((ConModeler.ConnectionPlugIn.ClippingBoxData)record.Value).Left);
+			box.Commit();
+			Assert.Single(service.Written);
+		}
+
 		// A transaction keeps each item once: an item added and deleted again never reaches the
 		// service, a deleted one goes as a deletion, and a refused validation writes nothing.
 		[Fact]

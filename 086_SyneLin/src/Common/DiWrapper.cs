@@ -110,8 +110,16 @@ namespace SyneLin.Common
         {
         }
 
+        /// <summary>
+        /// Set by each change (after the change is handed on), cleared by the next
+        /// <see cref="CanUpdate"/>: a wrapper's Commit hands such a change on again inside a recorded
+        /// transaction.
+        /// </summary>
+        public bool IsChanged { get; private set; }
+
         public void CanUpdate()
         {
+            IsChanged = false;
             if (Parent != null)
                 Parent.UpdateItem(Id);
         }
@@ -132,6 +140,7 @@ namespace SyneLin.Common
         {
             ClearTempData();
             CanUpdate();
+            IsChanged = true;
             RaisePropertyChanged(propertyName);
         }
 

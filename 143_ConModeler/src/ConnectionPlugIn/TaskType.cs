@@ -25,7 +25,34 @@ namespace ConModeler.ConnectionPlugIn
 
         connMaterials = 9,
 
-        connDissipativeItems = 10
+        connDissipativeItems = 10,
+
+        // The editor's and the service's names of the same tasks (aliases: stored numbers keep their meaning).
+        Geometry = connGeometry,
+        Geommetry = connGeometry,
+        Beams = connGeometry,
+        Model = connGeometry,
+        Loads = connLoads,
+        Load = connLoads,
+        LOADS = connLoads,
+        Definition = connLoads,
+        EditLoad = connLoads,
+        EDIT = connLoads,
+        Header = connLoads,
+        Design = connDesign,
+        Connection = connDesign,
+        Operations = connDesign,
+        OpCommand = connDesign,
+        WrAccess = connDesign,
+        CONNECTION_INPUT = connDesign,
+        Check = connCheck,
+        Result = connCheck,
+        Results = connCheck,
+        Report = connReport,
+        BOM = connBOM,
+        Parameters = connParameters,
+        Parameter = connParameters,
+        DissipativeItems = connDissipativeItems
     }
 
     /// <summary>
