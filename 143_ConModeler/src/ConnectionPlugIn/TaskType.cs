@@ -35,6 +35,7 @@ namespace ConModeler.ConnectionPlugIn
         Loads = connLoads,
         Load = connLoads,
         LOADS = connLoads,
+        LoadEffects = connLoads,
         Definition = connLoads,
         EditLoad = connLoads,
         EDIT = connLoads,
@@ -48,11 +49,31 @@ namespace ConModeler.ConnectionPlugIn
         Check = connCheck,
         Result = connCheck,
         Results = connCheck,
+        ResCheck = connCheck,
+        Connect = connCheck,
         Report = connReport,
         BOM = connBOM,
         Parameters = connParameters,
         Parameter = connParameters,
-        DissipativeItems = connDissipativeItems
+        DissipativeItems = connDissipativeItems,
+        DissipativeZone = connDissipativeItems,
+        CStress = connDissipativeItems,
+
+        // Tasks and views that have no value of their own yet.
+        Boltline = 11,
+        CheckPlateDeformation = 12,
+        EditOperation = 13,
+        OperationsPanel = 14,
+        BeamByPoints = 15,
+        DesignConnection = 16,
+        Workshop = 17,
+        TagCheckConnection = 18,
+        Stiffness = 19,
+        DetailEditor = 20,
+        IDDConnectionEditor = 21,
+        IDDConnectionCheckResult = 22,
+        IDDMAModelEditor = 23,
+        TASK_ADDCONNECTION = 24
     }
 
     /// <summary>
