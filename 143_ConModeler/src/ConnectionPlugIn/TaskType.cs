@@ -25,7 +25,55 @@ namespace ConModeler.ConnectionPlugIn
 
         connMaterials = 9,
 
-        connDissipativeItems = 10
+        connDissipativeItems = 10,
+
+        // The editor's and the service's names of the same tasks (aliases: stored numbers keep their meaning).
+        Geometry = connGeometry,
+        Geommetry = connGeometry,
+        Beams = connGeometry,
+        Model = connGeometry,
+        Loads = connLoads,
+        Load = connLoads,
+        LOADS = connLoads,
+        LoadEffects = connLoads,
+        Definition = connLoads,
+        EditLoad = connLoads,
+        EDIT = connLoads,
+        Header = connLoads,
+        Design = connDesign,
+        Connection = connDesign,
+        Operations = connDesign,
+        OpCommand = connDesign,
+        WrAccess = connDesign,
+        CONNECTION_INPUT = connDesign,
+        Check = connCheck,
+        Result = connCheck,
+        Results = connCheck,
+        ResCheck = connCheck,
+        Connect = connCheck,
+        Report = connReport,
+        BOM = connBOM,
+        Parameters = connParameters,
+        Parameter = connParameters,
+        DissipativeItems = connDissipativeItems,
+        DissipativeZone = connDissipativeItems,
+        CStress = connDissipativeItems,
+
+        // Tasks and views that have no value of their own yet.
+        Boltline = 11,
+        CheckPlateDeformation = 12,
+        EditOperation = 13,
+        OperationsPanel = 14,
+        BeamByPoints = 15,
+        DesignConnection = 16,
+        Workshop = 17,
+        TagCheckConnection = 18,
+        Stiffness = 19,
+        DetailEditor = 20,
+        IDDConnectionEditor = 21,
+        IDDConnectionCheckResult = 22,
+        IDDMAModelEditor = 23,
+        TASK_ADDCONNECTION = 24
     }
 
     /// <summary>
