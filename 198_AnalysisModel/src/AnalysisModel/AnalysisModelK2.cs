@@ -58,6 +58,8 @@ namespace AnalysisModel
 
 		public IList<IRbe3> Rbe3Elements { get; private set; } = new List<IRbe3>();
 
+		public List<ISpring> Springs { get; private set; } = new List<ISpring>();
+
 		public IDictionary<int, IList<IFemElement1D>> ConnectorElements { get; private set; } = new Dictionary<int, IList<IFemElement1D>>();
 
 		public IDictionary<int, IList<IFemElement1D>> ConnectorsBarElements => ConnectorElements;
@@ -137,6 +139,11 @@ namespace AnalysisModel
 			return LoadCases;
 		}
 
+		public IList<ISpring> GetSprings()
+		{
+			return Springs;
+		}
+
 		/// <summary>
 		/// Lets go of everything the model holds.
 		/// </summary>
@@ -161,6 +168,7 @@ namespace AnalysisModel
 			ThickSteelMaterialIds = new Dictionary<IMaterial, int>();
 			PBush20s = new List<IPBush20>();
 			Rbe3Elements = new List<IRbe3>();
+			Springs = new List<ISpring>();
 			ConnectorElements = new Dictionary<int, IList<IFemElement1D>>();
 			MapStructuralElem2D = new Dictionary<int, IList<IFemElement2D>>();
 			ConnectorElementIds = new Dictionary<int, IList<int>>();

@@ -66,6 +66,9 @@ namespace AnalysisModel
 		/// <summary>The interpolation elements.</summary>
 		IList<IRbe3> Rbe3Elements { get; }
 
+		/// <summary>The spring elements between two nodes.</summary>
+		List<ISpring> Springs { get; }
+
 		/// <summary>The elements of each connector (bolt, anchor), by the connector's id;
 		/// ConnectorsBarElements is its other name.</summary>
 		IDictionary<int, IList<IFemElement1D>> ConnectorElements { get; }
@@ -88,6 +91,9 @@ namespace AnalysisModel
 		IList<IPoint3D> GetNodes();
 
 		IList<ISolverLoadCase> GetSolverLoadCases();
+
+		/// <summary>The spring elements, as <see cref="Springs"/>.</summary>
+		IList<ISpring> GetSprings();
 
 		/// <summary>Stores the model's changes in its folder.</summary>
 		void Commit();
