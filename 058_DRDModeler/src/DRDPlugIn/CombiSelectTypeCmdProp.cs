@@ -23,5 +23,8 @@ namespace DRDModeler.DRDPlugIn
 		/// <summary>Whether the combination is a ULS one (the editor's name for <see cref="IsUls"/>).</summary>
 		[IgnoreDataMember]
 		public bool IsLoadSetULS { get => IsUls; set => IsUls = value; }
+
+		/// <summary>Whether the combination's load cases are not combined within their group (the calculation case list reads it).</summary>
+		public bool NotCombineInGroup { get; set; }
 	}
 }

@@ -1,22 +1,25 @@
 namespace DRDModeler.DRDPlugIn
 {
-	/// <summary>
-	/// One check type that a load combination may take, as the combination editors offer it:
-	/// its text, its type id and whether it is an ultimate limit state type.
-	/// </summary>
-	public class CombiTypeSourceClass
-	{
-		public CombiTypeSourceClass(string name, int id, bool isULS)
-		{
-			this.Name = name;
-			this.Id = id;
-			this.IsULS = isULS;
-		}
+    /// <summary>
+    /// One selectable combination type: display name, type id and ULS flag.
+    /// </summary>
+    public class CombiTypeSourceClass
+    {
+        public CombiTypeSourceClass(string name,int id, bool isULS)
+        {
+            this.Name = name;
+            this.Id = id;
+            this.IsULS = isULS;
+        }
 
-		public string Name { get; }
+        public override string ToString()
+        {
+            // The combo shows the name text.
+            return this.Name;
+        }
 
-		public int Id { get; }
-
-		public bool IsULS { get; }
-	}
+        public string Name { get; set; }
+        public int Id { get; set; }
+        public bool IsULS { get; set; }
+    }    
 }

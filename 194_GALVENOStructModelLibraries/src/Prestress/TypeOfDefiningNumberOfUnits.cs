@@ -8,9 +8,9 @@ namespace GALVENO.StructModel.Libraries.Prestress
 		Custom,
 		UserDefinition = Custom,
 		/// <summary>The number of units follows the strand groups (083's stressing bed chapters' converter).</summary>
-		ByGroup,
+		ByGroup = 3,
 		/// <summary>One unit a strand.</summary>
-		ByStrand,
+		ByStrand = 4,
 		/// <summary>Given by the user (the chapters' converter's name for it).</summary>
 		UserDefined = Custom,
 		DefiningByInput = Custom,

@@ -42,7 +42,7 @@ namespace SyneLin.WsLibCssClient.Mprl
 
     public void GetCssTables(string filter, Action<List<MprlTableInfo>> callback)
     {
-      GetTableInfoListAsync(filter, callback);
+      ListTables(filter, TableContainerType.CrossSection, callback);
     }
 
     public void GetMaterialTables(string filter, Action<List<MprlTableInfo>> callback)
@@ -52,7 +52,7 @@ namespace SyneLin.WsLibCssClient.Mprl
 
     public void GetPlateThicknessTables(string filter, Action<List<MprlTableInfo>> callback)
     {
-      GetTableInfoListAsync(filter, callback);
+      ListTables(filter, TableContainerType.Plate, callback);
     }
 
     public void GetMaterialPrestressTables(string filter, Action<List<MprlTableInfo>> callback)
@@ -106,7 +106,13 @@ namespace SyneLin.WsLibCssClient.Mprl
     /// </summary>
     public void GetTableInfoListAsync(string filter, Action<List<MprlTableInfo>> callback)
     {
-      var mprlFilter = new MprlFilter();
+      ListTables(filter, TableContainerType.Unknown, callback);
+    }
+
+    /// <summary>The tables of that kind (Unknown: of any kind) that the filter's terms let through.</summary>
+    private void ListTables(string filter, TableContainerType containerType, Action<List<MprlTableInfo>> callback)
+    {
+      var mprlFilter = new MprlFilter { ContainerType = containerType };
       string kind = null;
       foreach (string term in (filter ?? string.Empty).Split('|').Where(t => t.Length > 0 && !char.IsDigit(t[0])))
       {

@@ -20,9 +20,9 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
 
 		public IResultCheckPoint Epsct => this.ConcreteFibres.OrderByDescending(p => p.Strain).FirstOrDefault();
 
-		public IResultCheckPoint Epstt => this.ComponentResults.OfType<IResultReinforcementComponent>().OrderByDescending(c => c.Strain).FirstOrDefault();
+		public IResultCheckPoint Epstt => this.ComponentResults.OfType<IResultTendonComponent>().OrderByDescending(c => c.Strain).FirstOrDefault();
 
-		public IResultCheckPoint Epsr => this.ComponentResults.OfType<IResultReinforcementComponent>().OrderByDescending(c => c.LimStrain == 0 ? 0 : System.Math.Abs(c.Strain / c.LimStrain)).FirstOrDefault();
+		public IResultCheckPoint Epsr => this.ComponentResults.OfType<IResultReinforcementComponent>().Where(c => !(c is IResultTendonComponent)).OrderByDescending(c => c.LimStrain == 0 ? System.Math.Abs(c.Strain) : System.Math.Abs(c.Strain / c.LimStrain)).FirstOrDefault();
 
 		private IEnumerable<IResultCheckPoint> ConcreteFibres => this.ComponentResults.OfType<IResultPolygonComponent>().SelectMany(c => c.Eps ?? Enumerable.Empty<IResultCheckPoint>());
 	}
