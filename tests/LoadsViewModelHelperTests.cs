@@ -10,18 +10,11 @@ namespace Tests
 {
 	public class LoadsViewModelHelperTests
 	{
-		private sealed class MemberInSubStructure : ElementBase, IDesignMemberInSubStructure
-		{
-			public IDesignMember DesignMember { get; set; }
-
-			public IPolyLine3D EvaluationModel { get; set; }
-		}
-
-		private static MemberInSubStructure Member(int id, IPolyLine3D axis, IPolyLine3D evaluation)
+		private static DesignMemberInSubStructure Member(int id, IPolyLine3D axis, IPolyLine3D evaluation)
 		{
 			var designMember = new DesignMember { Id = id };
 			designMember.Members.Add(new Member1D { Geometry = axis });
-			return new MemberInSubStructure { DesignMember = designMember, EvaluationModel = evaluation };
+			return new DesignMemberInSubStructure { DesignMember = designMember, EvaluationModel = evaluation };
 		}
 
 		[Fact]

@@ -11,21 +11,13 @@ namespace Tests
 {
 	public class MemberNlaTablesTests
 	{
-		// A design member of the substructure, as the member app's state lists them.
-		private sealed class MemberInSubStructure : ElementBase, IDesignMemberInSubStructure
-		{
-			public IDesignMember DesignMember { get; set; }
-
-			public CI.Geometry3D.IPolyLine3D EvaluationModel => null;
-		}
-
 		private static IList<IDesignMemberInSubStructure> Members(string name, int elementId)
 		{
 			var member1D = new Member1D();
 			member1D.Elements1D.Add(new Element1D { Id = elementId });
 			var designMember = new DesignMember { Name = name };
 			designMember.Members.Add(member1D);
-			return new List<IDesignMemberInSubStructure> { new MemberInSubStructure { DesignMember = designMember } };
+			return new List<IDesignMemberInSubStructure> { new DesignMemberInSubStructure { DesignMember = designMember } };
 		}
 
 		private static CssResult Section(int id, double position, float checkStress)

@@ -20,6 +20,9 @@ namespace CI.DataModel
 
 		Update = ReadWrite,
 
+		/// <summary>Writes the items of a model being opened (imported) into the storage.</summary>
+		Opening = ReadWrite,
+
 		Backup,
 	}
 }

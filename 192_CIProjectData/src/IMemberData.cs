@@ -7,5 +7,7 @@ namespace CI.ProjectData
 	/// </summary>
 	public interface IMemberData : IModelItem
 	{
+		/// <summary>Gets the kind of members the data is for (beams or columns).</summary>
+		GALVENO.StructModel.Structure.MemberType MemberType { get; }
 	}
 }

@@ -8,7 +8,7 @@ namespace GALVENO.Imports
 	{
 		ImportStatus Status { get; set; }
 
-		string Error { get; set; }
+		ImportError Error { get; set; }
 
 		string ErrorMessage { get; set; }
 

@@ -7,7 +7,7 @@ namespace GALVENO.Imports
 	{
 		public ImportStatus Status { get; set; }
 
-		public string Error { get; set; }
+		public ImportError Error { get; set; }
 
 		public string ErrorMessage { get; set; }
 

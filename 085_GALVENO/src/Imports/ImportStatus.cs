@@ -8,5 +8,6 @@ namespace GALVENO.Imports
 		Ok,
 		Success,
 		Failed,
+		Cancelled,
 	}
 }

@@ -20,5 +20,8 @@ namespace PrideZa.Plugin
 		NODE = Node,
 		MEMBER = Member,
 		JOINT = BIMItemsGroup,
+
+		/// <summary>A member, under the name that 070's structural model generator gives it.</summary>
+		Member1D = Member,
 	}
 }

@@ -59,11 +59,20 @@ namespace GALVENO.StructModel
 		/// <summary>Gets the design code of the model.</summary>
 		GALVENO.CountryCode DesignCode { get; }
 
+		/// <summary>Sets the design code of the model and the library manager it reads the code's items from.</summary>
+		void SetDesignCode(GALVENO.CountryCode code, SyneLin.MPRL.IMprlManager mprl);
+
 		/// <summary>Gets the factory that makes the structure's items in the model's storage.</summary>
 		GALVENO.StructModel.Structure.IStructureItemFactory StructureItemFactory { get; }
 
 		/// <summary>Gets the factory of the model's bars and stirrups, as <see cref="StructureItemFactory"/>.</summary>
 		GALVENO.StructModel.Structure.IStructureItemFactory RebarFactory { get; }
+
+		/// <summary>Gets the factory that makes the design data of the model's members and keeps it in the model.</summary>
+		CI.ProjectData.IMemberDataFactory MemberDataFactory { get; }
+
+		/// <summary>Gets the factory that makes the project data of the model under its design code.</summary>
+		CI.ProjectData.ProjectDataClassFactory ProjectDataClassFactory { get; }
 
 		/// <summary>Gets the descriptors of the model's analysis models.</summary>
 		IAnalysisModelManager AnalysisModelManagerData { get; }

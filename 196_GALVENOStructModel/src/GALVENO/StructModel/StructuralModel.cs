@@ -85,6 +85,12 @@ namespace GALVENO.StructModel
 		public GALVENO.StructModel.Structure.IStructureItemFactory RebarFactory => this.StructureItemFactory;
 
 		/// <inheritdoc/>
+		public CI.ProjectData.IMemberDataFactory MemberDataFactory => new CI.ProjectData.MemberDataFactory(this.ContainerStorage);
+
+		/// <inheritdoc/>
+		public CI.ProjectData.ProjectDataClassFactory ProjectDataClassFactory => new CI.ProjectData.ProjectDataClassFactory(this.ContainerStorage, this.DesignCode);
+
+		/// <inheritdoc/>
 		public IAnalysisModelManager AnalysisModelManagerData => new AnalysisModelManager(this.ContainerStorage);
 
 		/// <inheritdoc/>
@@ -138,7 +144,13 @@ namespace GALVENO.StructModel
 		/// </summary>
 		public void SetDesignCode(SyneLin.OpenModel.CountryCode code, IMprlManager mprl)
 		{
-			this.DesignCode = (GALVENO.CountryCode)(int)code;
+			this.SetDesignCode((GALVENO.CountryCode)(int)code, mprl);
+		}
+
+		/// <inheritdoc/>
+		public void SetDesignCode(GALVENO.CountryCode code, IMprlManager mprl)
+		{
+			this.DesignCode = code;
 			this.Mprl = mprl;
 		}
 

@@ -49,6 +49,9 @@ namespace GALVENO.StructModel
 		public GALVENO.CountryCode DesignCode => this.structModel.DesignCode;
 
 		/// <inheritdoc/>
+		public void SetDesignCode(GALVENO.CountryCode code, SyneLin.MPRL.IMprlManager mprl) => this.structModel.SetDesignCode(code, mprl);
+
+		/// <inheritdoc/>
 		public IContainerStorage Storage => this.ContainerStorage;
 
 		/// <inheritdoc/>
@@ -62,6 +65,12 @@ namespace GALVENO.StructModel
 
 		/// <inheritdoc/>
 		public GALVENO.StructModel.Structure.IStructureItemFactory RebarFactory => this.StructureItemFactory;
+
+		/// <inheritdoc/>
+		public CI.ProjectData.IMemberDataFactory MemberDataFactory => new CI.ProjectData.MemberDataFactory(this.ContainerStorage);
+
+		/// <inheritdoc/>
+		public CI.ProjectData.ProjectDataClassFactory ProjectDataClassFactory => new CI.ProjectData.ProjectDataClassFactory(this.ContainerStorage, this.DesignCode);
 
 		/// <inheritdoc/>
 		public IAnalysisModelManager AnalysisModelManagerData => new AnalysisModelManager(this.ContainerStorage);

@@ -21,5 +21,8 @@ namespace GALVENO.StructModel.Structure
 
 		/// <summary>The member's id in the model it was imported from.</summary>
 		string OriginalModelId { get; set; }
+
+		/// <summary>Gets or sets whether the member is designed in the substructure (real) or only taken in (theoretical).</summary>
+		ConnectedMemberType MemberType { get; set; }
 	}
 }

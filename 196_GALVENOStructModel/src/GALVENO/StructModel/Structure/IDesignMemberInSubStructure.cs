@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using CI.Common.CheckMember;
 using CI.DataModel;
 using CI.Geometry3D;
@@ -14,5 +15,17 @@ namespace GALVENO.StructModel.Structure
 
 		/// <summary>Gets the polyline of the member in the evaluation model, or null when it has none (its line is then its theoretical members' axis).</summary>
 		IPolyLine3D EvaluationModel { get; }
+
+		/// <summary>Gets or sets whether the substructure designs the member (real) or only takes it in (theoretical).</summary>
+		ConnectedMemberType Type { get; set; }
+
+		/// <summary>Gets or sets the design data of the member, or null when it has none.</summary>
+		CI.ProjectData.IMemberData MemberData { get; set; }
+
+		/// <summary>Gets the connection points on the member, in their order along it.</summary>
+		IList<IConnectionPoint> SortedConnections { get; }
+
+		/// <summary>Adds a connection point on the member at its place along it.</summary>
+		void AddPoint(IConnectionPoint connectionPoint);
 	}
 }

@@ -15,6 +15,9 @@ namespace GALVENO.StructModel.Structure
 		/// <summary>Gets the axis of the member, as <see cref="Geometry"/>.</summary>
 		IPolyLine3D GeometryLine { get; }
 
+		/// <summary>Gets or sets the kind of the member (beam, column, ...).</summary>
+		Member1DType Type { get; set; }
+
 		/// <summary>Gets the elements of the member, in order along it.</summary>
 		IList<IElement1D> Elements1D { get; }
 

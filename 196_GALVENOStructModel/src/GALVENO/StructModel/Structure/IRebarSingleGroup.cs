@@ -14,5 +14,8 @@ namespace GALVENO.StructModel.Structure
 
 		/// <summary>Gets or sets the reinforced section the bars come from; null for bars laid directly.</summary>
 		IDesignMemberReinforcedSection ReinforcedSection { get; set; }
+
+		/// <summary>Adds a single bar to the group.</summary>
+		void AddRebarSingle(IRebarSingle rebar);
 	}
 }

@@ -10,5 +10,17 @@ namespace GALVENO.StructModel.Structure
 	public interface IReinforcedDesignMember : IModelItem
 	{
 		IDesignMember DesignMember { get; set; }
+
+		/// <summary>Gets the groups of single bars, each under its id.</summary>
+		System.Collections.Generic.IDictionary<int, IRebarSingleGroup> RebarSingleGroups { get; }
+
+		/// <summary>Gets the groups of stirrups, each under its id.</summary>
+		System.Collections.Generic.IDictionary<int, IRebarStirrupGroup> RebarStirrupGroups { get; }
+
+		/// <summary>Adds a group of single bars under the id.</summary>
+		void AddRebarSingleGroup(int id, IRebarSingleGroup group);
+
+		/// <summary>Adds a group of stirrups under the id.</summary>
+		void AddRebarStirrupGroup(int id, IRebarStirrupGroup group);
 	}
 }

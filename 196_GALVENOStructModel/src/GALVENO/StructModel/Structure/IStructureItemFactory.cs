@@ -38,5 +38,14 @@ namespace GALVENO.StructModel.Structure
 
 		/// <summary>Creates stirrups and keeps them in the storage.</summary>
 		IRebarStirrups CreateRebarStirrups();
+
+		/// <summary>Creates a substructure under the id and keeps it in the storage.</summary>
+		ISubStructure CreateSubstructure(int id);
+
+		/// <summary>Creates a reinforced design member under the id and keeps it in the storage.</summary>
+		IReinforcedDesignMember CreateReinforcedDesignMember(int id);
+
+		/// <summary>Creates a design member of a substructure under the id; the substructure's geometry holds it.</summary>
+		IDesignMemberInSubStructure CreateDesMemInSubStructure(int id);
 	}
 }

@@ -15,5 +15,8 @@ namespace GALVENO.StructModel.Structure
 
 		/// <summary>The substructure's number, by which an unnamed one is shown ("ST_" and the number).</summary>
 		int SubStructureNo { get; }
+
+		/// <summary>Gets or sets whether the substructure's design has been set up.</summary>
+		bool IsConfigured { get; set; }
 	}
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using CI.DataModel;
 
 namespace GALVENO.StructModel.Structure
 {
@@ -10,7 +11,19 @@ namespace GALVENO.StructModel.Structure
 		/// <summary>Gets the design members of the substructure.</summary>
 		IEnumerable<IDesignMemberInSubStructure> DesignMembers { get; }
 
-		IEnumerable<IConnectionPoint> ConnectionPoints { get; }
+		IList<IConnectionPoint> ConnectionPoints { get; }
+
+		/// <summary>Gets the design members that the substructure designs.</summary>
+		IList<IDesignMemberInSubStructure> RealMembers { get; }
+
+		/// <summary>Gets the design members that meet the real ones at the connection points but are not designed.</summary>
+		IList<IDesignMemberInSubStructure> TheoreticalMembers { get; }
+
+		/// <summary>Gets the supports of the substructure.</summary>
+		IList<IModelItem> Supports { get; }
+
+		/// <summary>Adds a connection point to the substructure.</summary>
+		void AddConnectionPoint(IConnectionPoint connectionPoint);
 
 		/// <summary>A copy of the geometry that shares its members and points with this one.</summary>
 		ISubStructureGeometry ShallowCopy();

@@ -34,6 +34,9 @@ namespace GALVENO.StructModel.Structure
 		public IPolyLine3D GeometryLine => this.Geometry;
 
 		/// <inheritdoc/>
+		public Member1DType Type { get; set; }
+
+		/// <inheritdoc/>
 		public IList<IElement1D> Elements1D { get; } = new List<IElement1D>();
 
 		/// <inheritdoc/>

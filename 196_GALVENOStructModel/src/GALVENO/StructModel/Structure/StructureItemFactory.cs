@@ -35,6 +35,15 @@ namespace GALVENO.StructModel.Structure
 		public IRebarStirrups CreateRebarStirrups() => this.Store<IRebarStirrups>(new RebarStirrups(), null);
 
 		/// <inheritdoc/>
+		public ISubStructure CreateSubstructure(int id) => this.Store<ISubStructure>(new SubStructure { SubStructureNo = id }, id);
+
+		/// <inheritdoc/>
+		public IReinforcedDesignMember CreateReinforcedDesignMember(int id) => this.Store<IReinforcedDesignMember>(new ReinforcedDesignMember(), id);
+
+		/// <inheritdoc/>
+		public IDesignMemberInSubStructure CreateDesMemInSubStructure(int id) => new DesignMemberInSubStructure { Id = id };
+
+		/// <inheritdoc/>
 		public IConnectionPoint CreateConnectionPoint() => this.Store<IConnectionPoint>(new ConnectionPoint(), null);
 
 		/// <inheritdoc/>

@@ -1,0 +1,34 @@
+using System;
+using System.Collections.Generic;
+using CI.DataModel;
+
+namespace GALVENO.StructModel.Structure
+{
+	/// <summary>
+	/// A group of single bars of a reinforced section.
+	/// </summary>
+	[Serializable]
+	public class RebarSingleGroup : ElementBase, IRebarSingleGroup
+	{
+		/// <summary>
+		/// Initializes a new instance of the <see cref="RebarSingleGroup"/> class.
+		/// </summary>
+		/// <param name="reinforcedSection">The reinforced section the bars are in.</param>
+		public RebarSingleGroup(IDesignMemberReinforcedSection reinforcedSection)
+		{
+			this.ReinforcedSection = reinforcedSection;
+		}
+
+		/// <inheritdoc/>
+		public IList<IRebarSingle> Rebars { get; } = new List<IRebarSingle>();
+
+		/// <inheritdoc/>
+		public IDesignMemberReinforcedSection ReinforcedSection { get; set; }
+
+		/// <inheritdoc/>
+		public void AddRebarSingle(IRebarSingle rebar)
+		{
+			this.Rebars.Add(rebar);
+		}
+	}
+}

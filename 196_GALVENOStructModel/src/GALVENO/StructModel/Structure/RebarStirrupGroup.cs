@@ -1,0 +1,39 @@
+using System;
+using System.Collections.Generic;
+using CI.DataModel;
+
+namespace GALVENO.StructModel.Structure
+{
+	/// <summary>
+	/// A group of stirrups of a reinforced section.
+	/// </summary>
+	[Serializable]
+	public class RebarStirrupGroup : ElementBase, IRebarStirrupGroup
+	{
+		/// <summary>
+		/// Initializes a new instance of the <see cref="RebarStirrupGroup"/> class.
+		/// </summary>
+		/// <param name="stirrups">The stirrups of the group.</param>
+		/// <param name="reinforcedSection">The reinforced section the stirrups are in.</param>
+		public RebarStirrupGroup(IRebarStirrups stirrups, IDesignMemberReinforcedSection reinforcedSection)
+		{
+			this.Stirrups = stirrups;
+			this.ReinforcedSection = reinforcedSection;
+		}
+
+		/// <inheritdoc/>
+		public IRebarStirrups Stirrups { get; set; }
+
+		/// <inheritdoc/>
+		public IRebarStirrups RebarStirrups => this.Stirrups;
+
+		/// <inheritdoc/>
+		public IList<IRebarPatternBase> Rebars { get; } = new List<IRebarPatternBase>();
+
+		/// <inheritdoc/>
+		public IList<IRebarPatternBase> RebarPatternBases => this.Rebars;
+
+		/// <summary>Gets or sets the reinforced section the stirrups are in.</summary>
+		public IDesignMemberReinforcedSection ReinforcedSection { get; set; }
+	}
+}

@@ -1,0 +1,38 @@
+using System;
+using System.Collections.Generic;
+using CI.Common.CheckMember;
+using CI.DataModel;
+
+namespace GALVENO.StructModel.Structure
+{
+	/// <summary>
+	/// A design member with its reinforcement: its groups of single bars and of stirrups, each
+	/// under its id.
+	/// </summary>
+	[Serializable]
+	public class ReinforcedDesignMember : ElementBase, IReinforcedDesignMember
+	{
+		/// <inheritdoc/>
+		public IDesignMember DesignMember { get; set; }
+
+		/// <inheritdoc/>
+		public IDictionary<int, IRebarSingleGroup> RebarSingleGroups { get; } = new Dictionary<int, IRebarSingleGroup>();
+
+		/// <inheritdoc/>
+		public IDictionary<int, IRebarStirrupGroup> RebarStirrupGroups { get; } = new Dictionary<int, IRebarStirrupGroup>();
+
+		/// <inheritdoc/>
+		public void AddRebarSingleGroup(int id, IRebarSingleGroup group)
+		{
+			this.RebarSingleGroups[id] = group;
+			this.Modify();
+		}
+
+		/// <inheritdoc/>
+		public void AddRebarStirrupGroup(int id, IRebarStirrupGroup group)
+		{
+			this.RebarStirrupGroups[id] = group;
+			this.Modify();
+		}
+	}
+}
