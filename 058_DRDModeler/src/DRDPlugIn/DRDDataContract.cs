@@ -19,6 +19,33 @@ namespace DRDModeler.DRDPlugIn
 		/// </summary>
 		public static DRDDataContract Default => new DRDDataContract();
 
+		/// <summary>
+		/// The kinds of records that the DRD editor's data recorder takes, each under its
+		/// <see cref="TypeIdent"/> name with the type of its value, as the contract keeps them.
+		/// </summary>
+		public class TypeTable : SyneLin.Common.WsDataRecorderTypeTable
+		{
+			static TypeTable()
+			{
+				RegistreType(TypeIdent.drdCodeSetup.ToString(), typeof(WsLibData));
+				RegistreType(TypeIdent.Material.ToString(), typeof(MaterialData));
+				RegistreType(TypeIdent.drdCss.ToString(), typeof(CrossSectionData));
+				RegistreType(TypeIdent.drdGeom.ToString(), typeof(GeomData));
+				RegistreType(TypeIdent.drdLoads.ToString(), typeof(CalcCaseData));
+				RegistreType(TypeIdent.drdIForces.ToString(), typeof(InternalForcesData));
+				RegistreType(TypeIdent.drdLoadImpulses.ToString(), typeof(LoadImpulseData));
+				RegistreType(TypeIdent.drdReinforcement.ToString(), typeof(ReinforData));
+				RegistreType(TypeIdent.drdReportSetup.ToString(), typeof(ReportSetupData));
+				RegistreType(TypeIdent.drdHeader.ToString(), typeof(DRDHeaderData));
+				RegistreType(TypeIdent.drdMemberData.ToString(), typeof(MemberDataData));
+				RegistreType(TypeIdent.drdMaterialData.ToString(), typeof(DRDMaterialData));
+				RegistreType(TypeIdent.drdResultSection.ToString(), typeof(SectionResultSettings));
+				RegistreType(TypeIdent.drdProjectData.ToString(), typeof(DRDModeler.Data.ProjectData));
+				RegistreType(TypeIdent.drdParameters.ToString(), typeof(SyneLin.Common.Parameters.ParameterData));
+				RegistreType(TypeIdent.drdParamModelLinks.ToString(), typeof(SyneLin.Common.Parameters.ParameterModelLink));
+			}
+		}
+
 		[DataMember]
 		public Dictionary<int, GeomData> Geometry { get; set; } = new Dictionary<int, GeomData>();
 

@@ -227,8 +227,6 @@ namespace DRDModeler.DRDPlugIn
             }
             }
 
-        public bool CanRefresh { get; set; }
-
         public bool CanZommAll
         {
             get

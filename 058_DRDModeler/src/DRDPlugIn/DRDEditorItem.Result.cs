@@ -30,7 +30,7 @@ using AnalysisModel.Hatch.Settings;
 using CI.DataModel;
 using SyneLin.DRDesign.DataModel.RCCrssSect;
 using drdModeler.DataProviderService;
-using SyneLin.DRDesignCalculator.Result.ResultNodeReader;
+using static SyneLin.DRDesignCalculator.Result.ResultNodeReader;
 
 namespace DRDModeler.DRDPlugIn
 {

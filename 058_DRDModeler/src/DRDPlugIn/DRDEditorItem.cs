@@ -86,7 +86,6 @@ namespace DRDModeler.DRDPlugIn
         #endregion
 
         public bool CanRefresh { get; set; }
-        public IDRDFemSolverService SolverService { get; set; }
 
 		public DRDEditorItem(IDRDEditorItemOwner context, IWsCallback wsCallBack, IDRDFemSolverService solverService)
 		{
@@ -325,5 +324,31 @@ namespace DRDModeler.DRDPlugIn
         /// </summary>
         public void ResetScriptingContext() { myCssDictionary?.Clear(); myMaterialDictionary?.Clear(); }
         #endregion
+
+        #region IScriptExecutionContext
+
+        /// <summary>
+        /// A script works on the item's DR model.
+        /// </summary>
+        public IDRModel2D DRModel2D => DRDesignModel2D;
+
+        // The item gives a script no console, result control or classes loader of its own.
+        IScriptConsole IScriptExecutionContext.Console => null;
+
+        IScriptResultControl IScriptExecutionContext.ResultControl => null;
+
+        IScriptClassesLoader IScriptExecutionContext.ClassesLoader => null;
+
+        #endregion
+
+        /// <summary>
+        /// The detailed scene holds its caption only, as the main editor's main scene does.
+        /// </summary>
+        public Scene2D DetailedScene(DRDDrawingSetup drawingSetup)
+        {
+            Scene2D scene = new Scene2D();
+            scene.AddText("DRDEditorItem.DetailedScene", 10);
+            return scene;
+        }
     }
 }

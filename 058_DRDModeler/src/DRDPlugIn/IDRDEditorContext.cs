@@ -8,5 +8,8 @@ namespace DRDModeler.DRDPlugIn
 	{
 		/// <summary>Gets the editor's data: geometry, reinforcement, loads, materials...</summary>
 		DRDDataContract DataWs { get; }
+
+		/// <summary>Gets the item's DR model.</summary>
+		SyneLin.DRDesign.IDRModel2D DRDesignModel2D { get; }
 	}
 }
