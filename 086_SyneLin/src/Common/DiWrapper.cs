@@ -85,6 +85,29 @@ namespace SyneLin.Common
             }
         }
 
+        /// <summary>Sets the wrapper on the item with the id, in the collection (null: outside any).</summary>
+        public void Initialize(T data, int id, IDiWrapperCollection parent)
+        {
+            SetDataAndParents(data, id, parent, true);
+        }
+
+        /// <summary>A copy of the item, that the wrapper and its callers don't share.</summary>
+        public T CloneValue()
+        {
+            T copy = (T)System.Activator.CreateInstance(typeof(T));
+            Copy(myValue, copy);
+            return copy;
+        }
+
+        /// <summary>A copy of the item (the same as <see cref="CloneValue"/>).</summary>
+        public T CloneSource() => CloneValue();
+
+        /// <summary>Hands the item to the collection that holds it, to be stored.</summary>
+        public void WriteToSource()
+        {
+            CanUpdate();
+        }
+
         /// <summary>Copies the other wrapper's item into this one's, keeping this id.</summary>
         public virtual void CopyFull(IDiWrapper from)
         {

@@ -27,6 +27,11 @@ namespace SyneLin.Common
             Initialize(data);
         }
 
+        /// <summary>A collection that is registered in the container under its id.</summary>
+        public DiWrapperDictionary(IUnityContainer container, IDictionary<int, T> data, string id) : this(container, data, id, true)
+        {
+        }
+
         public IUnityContainer Container { get; private set; }
 
         public string ID { get; private set; }
@@ -224,6 +229,50 @@ namespace SyneLin.Common
             myWrappers[id] = CreateWrapper((T)value, id, this);
             Raise(exists ? DiCollectionChangedArgs.eAction.Modify : DiCollectionChangedArgs.eAction.New, id);
         }
+
+        /// <summary>The id that the next item added gets.</summary>
+        public int FutureItemId => NewId();
+
+        /// <summary>The wrapper of the item with the id (null when there is none).</summary>
+        public W GetAt(int id) => GetData(id);
+
+        /// <summary>A copy of the item with the id, standing outside the collection.</summary>
+        public IDiWrapper CloneAt(int id)
+        {
+            W wrapper = GetData(id);
+            return wrapper == null ? null : CreateCopy(wrapper.GetReal());
+        }
+
+        /// <summary>Adds the wrapper's item (a new, default item for null) and gives back its id.</summary>
+        public int AddItem(W wrapper)
+        {
+            if (wrapper == null)
+                wrapper = CreateWrapper((T)Activator.CreateInstance(typeof(T)), 0, null);
+            return Add(wrapper, null);
+        }
+
+        /// <summary>Adds a copy of the wrapper's item and gives back the copy's id.</summary>
+        public int CopyItem(W wrapper) => AddCopy(wrapper);
+
+        public void DeleteItem(W wrapper) => RemoveData(wrapper);
+
+        IEnumerable<IDiWrapper> IDiWrapperCollection.Values => List;
+
+        int IDiWrapperCollection.AddItem(IDiWrapper wrapper) => AddItem((W)wrapper);
+
+        /// <summary>Removes this collection's item with the wrapper's id (the wrapper may be another collection's).</summary>
+        void IDiWrapperCollection.DeleteItem(IDiWrapper wrapper)
+        {
+            W own = wrapper == null ? null : GetData(wrapper.Id);
+            if (own != null)
+                RemoveData(own);
+        }
+
+        /// <summary>Whether an item has the id.</summary>
+        public bool IsId(int id) => myWrappers.ContainsKey(id);
+
+        /// <summary>The item with the id changed: the change is raised.</summary>
+        public void CanUpdate(int id) => UpdateItem(id);
 
         private int NewId() => myWrappers.Count == 0 ? 1 : myWrappers.Keys.Max() + 1;
 

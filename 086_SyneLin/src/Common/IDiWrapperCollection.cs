@@ -55,5 +55,21 @@ namespace SyneLin.Common
 
         /// <summary>Takes a change that the service made: the item removed, or its value set under the id.</summary>
         void ApplyRecord(bool delete, int id, object value);
+
+        /// <summary>The wrappers (the same as <see cref="Items"/>).</summary>
+        IEnumerable<IDiWrapper> Values { get; }
+
+        /// <summary>Adds the wrapper's item (a new, default item for null) and gives back its id.</summary>
+        int AddItem(IDiWrapper wrapper);
+
+        /// <summary>Removes the item with the wrapper's id.</summary>
+        void DeleteItem(IDiWrapper wrapper);
+
+        bool IsId(int id);
+
+        IDiWrapper CloneAt(int id);
+
+        /// <summary>The item with the id changed: the change is raised.</summary>
+        void CanUpdate(int id);
     }
 }

@@ -31,6 +31,17 @@ namespace SyneLin.WsBase
 
         public IDiWrapperCollection Collection => myCollection;
 
+        /// <summary>The wrappers' collection (the same as <see cref="Collection"/>).</summary>
+        public IDiWrapperCollection Data => myCollection;
+
+        /// <summary>The view models (the same as <see cref="Items"/>).</summary>
+        public ObservableCollection<VM> List => Items;
+
+        /// <summary>Raised with the collection, the old and the new actual id when the actual item changes.</summary>
+        public event Action<IDiWrapperCollection, int, int> OnChangedActualId;
+
+        public IEnumerator<VM> GetEnumerator() => Items.GetEnumerator();
+
         public bool IsInitialized => myCollection != null;
 
         /// <summary>Decides whether an item that the collection gains joins the list.</summary>
@@ -47,8 +58,10 @@ namespace SyneLin.WsBase
                 if (myActualId == value)
                     return;
                 VM old = ActualItem;
+                int oldId = myActualId;
                 myActualId = value;
                 OnChangedActualItem?.Invoke(old, ActualItem);
+                OnChangedActualId?.Invoke(myCollection, oldId, value);
             }
         }
 
@@ -85,6 +98,12 @@ namespace SyneLin.WsBase
         {
             Items.Clear();
         }
+
+        /// <summary>Empties the list (the same as <see cref="Clear"/>).</summary>
+        public void Clean() => Clear();
+
+        /// <summary>Shows the view models of the ids again (of all the collection's items for null).</summary>
+        public void Refresh(IEnumerable<int> ids) => Update(ids);
 
         public VM ActualItem
         {

@@ -1,4 +1,5 @@
 using SyneLin.Common.PlugIn;
+using SyneLin.Common;
 using SyneLin.WsBase;
 using System.Collections.Generic;
 

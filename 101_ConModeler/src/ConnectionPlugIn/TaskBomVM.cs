@@ -11,6 +11,8 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows.Controls;
 using Unity;
+using MainReportControl = DRDModeler.DRDPlugIn.MainReportControl;
+using ReportStatusData = DRDModeler.DRDPlugIn.ReportStatusData;
 
 namespace ConModeler.ConnectionPlugIn
 {

@@ -1,0 +1,23 @@
+using SyneLin.Common;
+using Unity;
+
+namespace SyneLin.WsLib.PlugIn
+{
+    /// <summary>
+    /// The wrapper of a library item's data (the code setup of an editor's data, …). The data has no
+    /// id of its own: the wrapper keeps the key that the data's dictionary gives it.
+    /// </summary>
+    public class WsLibDataWr<T> : DiWrapper<T> where T : WsLibData
+    {
+        private int myId;
+
+        [InjectionConstructor]
+        public WsLibDataWr(IUnityContainer unity) : base(unity) { }
+
+        public override int GetID(T from) => myId;
+
+        public override void SetID(T to, int id) => myId = id;
+
+        public override void Copy(T from, T to) => WsLibData.Copy(from, to);
+    }
+}

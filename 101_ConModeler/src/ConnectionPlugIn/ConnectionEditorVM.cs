@@ -1,0 +1,186 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using ConModeler.ConnectionPlugIn.DataContract;
+using SyneLin.Common;
+using SyneLin.Common.PlugIn;
+using SyneLin.WsBase;
+using Unity;
+using LayoutSettings = DRDModeler.DRDPlugIn.LayoutSettings;
+
+namespace ConModeler.ConnectionPlugIn
+{
+    /// <summary>
+    /// The connection editor's view model (the view model of <see cref="ConnectionPlugIn"/>): it keeps
+    /// the connection's data wrapper (<see cref="ConnectionEditorWr"/>, recorded through the editor's
+    /// DAL), the drawing setup, the lists of the members and the load effects, and one child view
+    /// model for each task. The lists follow the wrapper's collections by themselves.
+    /// </summary>
+    public class ConnectionEditorVM : VMControllerMulti<ConnectionDataContract, ConnectionDrawingSetupWr, TaskIdent>, IConnectionEditorVM
+    {
+        private IConnectionEditorDAL myService;
+        private DiViewModelList<BeamVM> myBeams;
+        private DiViewModelList<LoadEffectDataVM> myLoads;
+        private DiViewModelBase mySelectedDiViewModel;
+        private string myFloatingToolTip;
+
+        public ConnectionEditorVM(IUnityContainer container, IPlugIn owner) : base(container, owner)
+        {
+            container.RegisterInstance<IConnectionEditorVM>(this);
+            myBeams = new DiViewModelList<BeamVM>(container, null, null);
+            myLoads = new DiViewModelList<LoadEffectDataVM>(container, null, null);
+        }
+
+        /// <summary>The connection's data wrapper.</summary>
+        public new ConnectionEditorWr Wrapper => (ConnectionEditorWr)base.Wrapper;
+
+        IWrController<ConnectionDataContract> IConnectionEditorVM.Wrapper => base.Wrapper;
+
+        /// <summary>The recorder of the data's changes (the data wrapper).</summary>
+        public IWrDataRecorder Recorder => DataRecorder;
+
+        /// <summary>The connection's data.</summary>
+        public ConnectionDataContract Data => Wrapper.Data;
+
+        public IConnectionEditorDAL Service => myService;
+
+        public DiViewModelList<BeamVM> Beams => myBeams;
+
+        public DiViewModelList<LoadEffectDataVM> Loads => myLoads;
+
+        /// <summary>The item that the property views show.</summary>
+        public DiViewModelBase SelectedDiViewModel
+        {
+            get { return mySelectedDiViewModel; }
+            set
+            {
+                if (mySelectedDiViewModel == value)
+                    return;
+                mySelectedDiViewModel = value;
+                RaisePropertyChanged(nameof(SelectedDiViewModel));
+            }
+        }
+
+        /// <summary>The hint shown beside the cursor while a pick is waited for ("": none).</summary>
+        public string FloatingToolTip
+        {
+            get { return myFloatingToolTip; }
+            set
+            {
+                myFloatingToolTip = value;
+                RaisePropertyChanged(nameof(FloatingToolTip));
+            }
+        }
+
+        /// <summary>The heights of the tasks' pictures (the editor's layout, the same as the DRD editor's).</summary>
+        public LayoutSettings Layout { get; } = new LayoutSettings();
+
+        public eConnectionTransparency Transparency
+        {
+            get { return SetupWrapper.Transparency; }
+            set
+            {
+                if (SetupWrapper.Transparency == value)
+                    return;
+                SetupWrapper.Transparency = value;
+                RaisePropertyChanged(nameof(Transparency));
+            }
+        }
+
+        /// <summary>Raised when the check results of the connection change.</summary>
+        public event PropertyChangedEventHandler CheckResultsChanged;
+
+        public IVMControllerChild GeometryVM => GetChild(TaskIdent.Geometry.ToString());
+
+        public IVMControllerChild LoadsVM => GetChild(TaskIdent.Loads.ToString());
+
+        protected override IWrController<ConnectionDataContract> CreateDataWrapper(IUnityContainer container, IUrService ur)
+        {
+            myService = container.Resolve<IConnectionEditorDAL>();
+            ConnectionEditorWr wrapper = new ConnectionEditorWr(ur, myService);
+            // The task view models find the DAL through the data recorder of this container.
+            container.RegisterInstance<IWrDataRecorder>(wrapper);
+            container.RegisterInstance<IConnectionEditorWr>(wrapper);
+            return wrapper;
+        }
+
+        protected override ConnectionDrawingSetupWr CreateSetupWrapper(IUnityContainer container, IUrService ur)
+        {
+            ConnectionDrawingSetupWr setup = new ConnectionDrawingSetupWr();
+            ur.RegisterRetainedWrapper(setup);
+            return setup;
+        }
+
+        protected override void CreateChilds(Dictionary<TaskIdent, IVMControllerChild> childVM)
+        {
+            childVM[TaskIdent.Geometry] = new TaskGeometryVM(this);
+            childVM[TaskIdent.Loads] = new TaskLoadsVM(this);
+            childVM[TaskIdent.Design] = new TaskDesignVM(this);
+            childVM[TaskIdent.Check] = new TaskCheckVM(this);
+            childVM[TaskIdent.BOM] = new TaskBomVM(this);
+        }
+
+        /// <summary>Reads the connection through the DAL, then sets the lists and the tasks up on it.</summary>
+        public override void OpenData(Action<bool> callback)
+        {
+            myService.ReadData(ok =>
+            {
+                if (!ok)
+                {
+                    callback?.Invoke(false);
+                    return;
+                }
+                base.OpenData(callback);
+            });
+        }
+
+        protected override void InitializeDataContract(bool bStart)
+        {
+            myBeams.Initialize(Wrapper.Beams, null);
+            myLoads.Initialize(Wrapper.Loads, null);
+            if (myLoads.ActualItem == null && myLoads.Items.Count > 0)
+                myLoads.ActualItem = myLoads.Items.First();
+            base.InitializeDataContract(bStart);
+        }
+
+        protected override void CleanDataContract()
+        {
+            base.CleanDataContract();
+            SelectedDiViewModel = null;
+            myBeams.Clear();
+            myLoads.Clear();
+        }
+
+        /// <summary>The connection's data changed: the check results are no longer valid.</summary>
+        public void ItemDataChanged()
+        {
+            SetupWrapper.AnalysisResultsReady = false;
+            OnCheckResultsChanged();
+        }
+
+        /// <summary>The results of the connection changed: the result tasks read them again.</summary>
+        public void OnRefreshResults()
+        {
+            OnCheckResultsChanged();
+        }
+
+        /// <summary>The connection of the id is gone from the project: the DAL drops its data.</summary>
+        public void RaiseConnectionDeleted(Guid connId, Action callback)
+        {
+            myService.RaiseConnectionDeleted(connId, callback);
+        }
+
+        protected override void OnDispose()
+        {
+            base.OnDispose();
+            myBeams.Dispose();
+            myLoads.Dispose();
+        }
+
+        private void OnCheckResultsChanged()
+        {
+            CheckResultsChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(CheckResultsChanged)));
+        }
+    }
+}
