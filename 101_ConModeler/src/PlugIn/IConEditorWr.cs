@@ -5,6 +5,7 @@ using SyneLin.WsLibCssService;
 using SyneLin.WsLibCssClient;
 using SyneLin.WsLib.PlugIn;
 using ConModeler.Data;
+using ConModeler.ConnectionPlugIn;
 
 namespace ConModeler.PlugIn
 {
