@@ -2156,3 +2156,23 @@ namespace GALVENO.Operations
 namespace GALVENO.ReinfSectData
 {
 }
+
+namespace GALVENO.Translation
+{
+}
+
+namespace GALVENO.UI.Application.MainModule
+{
+}
+
+namespace GALVENO.UI.Concrete.Services.Presenters.CrossSection.Reinforcement.Rectan
+{
+}
+
+namespace GALVENO.UI.Concrete.Services.Presenters.CrossSection.Reinforcement.ShapeI
+{
+}
+
+namespace GALVENO.UI.CrossSection
+{
+}
