@@ -1548,3 +1548,359 @@ namespace GALVENO.Concrete.SingleCheckProject.ResultServices.Proxy
 namespace GALVENO.ReinforcedSection.Reinforcement
 {
 }
+
+namespace CB
+{
+}
+
+namespace CI.Common.Services
+{
+}
+
+namespace CI.Details.Code
+{
+}
+
+namespace CI.Diagnostics
+{
+}
+
+namespace CI.Geometry
+{
+}
+
+namespace CI.Geometry.D3
+{
+}
+
+namespace CI.Loading
+{
+}
+
+namespace CI.Material.Concrete
+{
+}
+
+namespace CI.ReinfSect
+{
+}
+
+namespace CI.ReinforcedSection
+{
+}
+
+namespace CI.ServiceTypes
+{
+}
+
+namespace CI.ServicesPresentTypes
+{
+}
+
+namespace CI.StructuralElements
+{
+}
+
+namespace GALVENO.ConcCalculations
+{
+}
+
+namespace GALVENO.Concrete.Ec2
+{
+}
+
+namespace GALVENO.Concrete.FEM
+{
+}
+
+namespace GALVENO.Concrete.ReinforcedSection
+{
+}
+
+namespace GALVENO.Concrete.SingleCheckProjectUI.Viewer
+{
+}
+
+namespace GALVENO.ConcreteResults.CombiData
+{
+}
+
+namespace GALVENO.Coordinates
+{
+}
+
+namespace GALVENO.DocumentModel
+{
+}
+
+namespace GALVENO.Geometry2DBasicTypes
+{
+}
+
+namespace GALVENO.Graph2DBasicTypes
+{
+}
+
+namespace GALVENO.Graph2DBasicTypes.Canvas
+{
+}
+
+namespace GALVENO.Infrastructure.Renderer.UI.Viewer
+{
+}
+
+namespace GALVENO.LibrariesPresentation
+{
+}
+
+namespace GALVENO.Loading.DesignParameters
+{
+}
+
+namespace GALVENO.Loading.Wind
+{
+}
+
+namespace GALVENO.Presentation
+{
+}
+
+namespace GALVENO.PresenterSetup
+{
+}
+
+namespace GALVENO.Prestress
+{
+}
+
+namespace GALVENO.Prestress.CrackWidthCalculation
+{
+}
+
+namespace GALVENO.Prestress.TendonDesignerProject.Concrete
+{
+}
+
+namespace GALVENO.PrestressCalculations
+{
+}
+
+namespace GALVENO.RcsModule
+{
+}
+
+namespace GALVENO.RcsModule.Views.Tasks.Models
+{
+}
+
+namespace GALVENO.ReinfSectPresenter
+{
+}
+
+namespace GALVENO.Reinforce.Models
+{
+}
+
+namespace GALVENO.Reinforce.PresenterHelpers
+{
+}
+
+namespace GALVENO.ReinforcedSection
+{
+}
+
+namespace GALVENO.ReinforcedSection.Base
+{
+}
+
+namespace GALVENO.ReinforcedSection.PdfComposer
+{
+}
+
+namespace GALVENO.ReinforcedSection.WpfCanvas
+{
+}
+
+namespace GALVENO.Reporting
+{
+}
+
+namespace GALVENO.ServiceTypes.Concrete
+{
+}
+
+namespace GALVENO.Services.Concrete.MaterialsServices
+{
+}
+
+namespace GALVENO.Services.Concrete.NonConformity
+{
+}
+
+namespace GALVENO.Services.Concrete.Rcs.MemberResultGetters
+{
+}
+
+namespace GALVENO.Services.Concrete.ServiceOne.Results.Controls
+{
+}
+
+namespace GALVENO.Services.Nodes
+{
+}
+
+namespace GALVENO.Services.PresenterSetup.PlanDrawing
+{
+}
+
+namespace GALVENO.Services.Prestress.CalculatorEc2
+{
+}
+
+namespace GALVENO.ServicesCommon
+{
+}
+
+namespace GALVENO.Setup
+{
+}
+
+namespace GALVENO.Shell.Odyssey
+{
+}
+
+namespace GALVENO.StructModel.Concrete
+{
+}
+
+namespace GALVENO.StructModel.Geometry
+{
+}
+
+namespace GALVENO.StructModel.Inputs.LoadCombination
+{
+}
+
+namespace GALVENO.StructModel.Libraries.Materials
+{
+}
+
+namespace GALVENO.StructModel.Resources.Core
+{
+}
+
+namespace GALVENO.StructModel.Services
+{
+}
+
+namespace GALVENO.StructModel.Structure.Prestress
+{
+}
+
+namespace GALVENO.StructModel.StructureElements
+{
+}
+
+namespace GALVENO.StructModel.Tools.TraceHelpers
+{
+}
+
+namespace GALVENO.UI.Common.ViewModels
+{
+}
+
+namespace GALVENO.UI.Concrete.Presenters.CheckLimitStatePresentation
+{
+}
+
+namespace GALVENO.UI.Concrete.SectionModel
+{
+}
+
+namespace GALVENO.UI.Models
+{
+}
+
+namespace GALVENO.UI.Services.Concrete
+{
+}
+
+namespace GALVENO.UI.Services.Prestress.Document.ResultLoss
+{
+}
+
+namespace GALVENO.UI.Services.Prestress.View.Design
+{
+}
+
+namespace GALVENO.Utils.Geometry2D.Structures
+{
+}
+
+namespace LibrariesPresentation
+{
+}
+
+namespace PrideZa.ReportHandling.GraphReport
+{
+}
+
+namespace PrideZa.ReportHandling.ReportFilters
+{
+}
+
+namespace PrideZa.WebBrowser
+{
+}
+
+namespace RcsModule
+{
+}
+
+namespace RcsModule.ConcCalculations
+{
+}
+
+namespace SyneLin.ConcreteBuilder.Builder.ChangeTypesForTendonBars
+{
+}
+
+namespace SyneLin.ImportUI
+{
+}
+
+namespace SyneLin.StructModel
+{
+}
+
+namespace SyneLin.StructModel.Libraries
+{
+}
+
+namespace SyneLin.StructModel.Loading
+{
+}
+
+namespace SyneLin.StructuralModelPresenter2D
+{
+}
+
+namespace SyneLin.TemplateFileManager
+{
+}
+
+namespace SyneLin.TemplateFileManager.Service
+{
+}
+
+namespace SyneLin.WsBasicTypes
+{
+}
+
+namespace UI.Common
+{
+}
+
+namespace UI.Common.HtmlProtocol
+{
+}
