@@ -9,6 +9,21 @@ namespace CI.Geometry2D
 	public static class GeomTools2D
 	{
 		/// <summary>
+		/// How finely a polyline is divided into straight tiles (what PolyLine2DDiscretizator is set to).
+		/// </summary>
+		public class DiscretizationParam
+		{
+			public int NumberOfTiles { get; set; } = 1;
+
+			public double LengthOfTile { get; set; } = double.MaxValue;
+
+			/// <summary>
+			/// The largest angle (degrees) that one tile of an arc may turn.
+			/// </summary>
+			public double Angle { get; set; } = 5.0;
+		}
+
+		/// <summary>
 		/// Gets the angle between two vectors in radians, from 0 (same direction) to pi (opposite).
 		/// </summary>
 		public static double AngleBetweenVectors(Vector first, Vector second)

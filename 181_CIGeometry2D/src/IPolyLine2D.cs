@@ -8,6 +8,11 @@ namespace CI.Geometry2D
 	/// </summary>
 	public interface IPolyLine2D
 	{
+		/// <summary>
+		/// The polyline's number, which an opening keeps when it is edited and put back.
+		/// </summary>
+		int Id { get; set; }
+
 		Point StartPoint { get; set; }
 
 		IList<ISegment2D> Segments { get; }

@@ -37,6 +37,14 @@ namespace CI.Geometry2D
 			outlines.Add(polygon);
 		}
 
+		/// <summary>
+		/// The region inside one closed outline, without openings.
+		/// </summary>
+		public PointInsideRegion2D(IPolyLine2D outline)
+		{
+			outlines.Add(ToPoints(outline));
+		}
+
 		public enum MethodType
 		{
 			/// <summary>

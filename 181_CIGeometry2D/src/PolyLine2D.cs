@@ -46,6 +46,8 @@ namespace CI.Geometry2D
 			}
 		}
 
+		public int Id { get; set; }
+
 		public Point StartPoint { get; set; }
 
 		/// <summary>The start point's coordinates one by one (the CAD links set them so).</summary>

@@ -25,7 +25,7 @@ namespace CI.Geometry2D
 		/// a closed polyline's end, which repeats its start, is left out. The index of the segment
 		/// that each added tile end lies on goes to the indices, where given.
 		/// </summary>
-		public void Discretize(IPolyLine2D polyline, ref IPolygon2D polygon, IList<int> indices)
+		public void Discretize(IPolyLine2D polyline, ref IPolygon2D polygon, IList<int> indices = null)
 		{
 			if (polygon == null)
 			{

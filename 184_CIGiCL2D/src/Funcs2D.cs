@@ -17,7 +17,7 @@ namespace CI.GiCL2D
 		/// <summary>
 		/// The unit vector from the first point towards the second; a zero vector where they coincide.
 		/// </summary>
-		public static Vector UnitVector(Point from, Point to)
+		public static Vector UnitVector(this Point from, Point to)
 		{
 			Vector v = to - from;
 			double length = v.Length;

@@ -107,7 +107,7 @@ namespace CI.GiCL2D
 			return GetEnumerator();
 		}
 
-		private static Polyline FromPolyLine(IPolyLine2D source, bool closed)
+		internal static Polyline FromPolyLine(IPolyLine2D source, bool closed)
 		{
 			var polyline = new Polyline(source.StartPoint);
 			foreach (ISegment2D segment in source.Segments)
@@ -173,6 +173,23 @@ namespace CI.GiCL2D
 				{
 					AddSegment(null);
 				}
+			}
+
+			/// <summary>
+			/// A copy that runs the other way: it begins at this one's last end point, and each
+			/// segment, an arc through the same middle point, ends where this one's began.
+			/// </summary>
+			public Polyline CloneRevert()
+			{
+				var starts = new List<Point> { Begin };
+				starts.AddRange(Segments.Select(s => s.End));
+				var reverted = new Polyline(starts[starts.Count - 1]) { Tag = Tag };
+				for (int i = Segments.Count - 1; i >= 0; i--)
+				{
+					reverted.Segments.Add(Segments[i] is ArcSegment arc ? new ArcSegment(arc.Middle, starts[i]) : (Segment)new LineSegment(starts[i]));
+				}
+
+				return reverted;
 			}
 
 			/// <summary>

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using CI.Geometry2D;
@@ -10,16 +11,33 @@ namespace CI.GiCL2D
 	public class PointInsideInPolygon
 	{
 		private readonly PointInsideRegion2D inside;
+		private readonly IList<Point> points;
 
 		public PointInsideInPolygon(IPolygonReader polygon)
 		{
-			this.inside = new PointInsideRegion2D(new Polygon2D(Enumerable.Range(0, polygon.Count).Select(polygon.GetPointByIndex)));
+			this.points = Enumerable.Range(0, polygon.Count).Select(polygon.GetPointByIndex).ToList();
+			this.inside = new PointInsideRegion2D(new Polygon2D(this.points));
 		}
 
 		public bool PointIsInside(double x, double y)
 		{
 			var point = new Point(x, y);
 			return this.inside.IsInside(ref point);
+		}
+
+		/// <summary>
+		/// Where the vertices of the other polygon lie to this one: all inside (or on the border),
+		/// all outside, or some of each.
+		/// </summary>
+		public PositionPointToPolygon TestInside(PointInsideInPolygon other)
+		{
+			int insideCount = other.points.Count(p => PointIsInside(p.X, p.Y));
+			if (insideCount == other.points.Count)
+			{
+				return PositionPointToPolygon.PointIsInside;
+			}
+
+			return insideCount == 0 ? PositionPointToPolygon.PointIsOutside : PositionPointToPolygon.PointIsPartlyInside;
 		}
 	}
 }
