@@ -26,5 +26,10 @@ namespace CI.Geometry2D
 		void AddVertexChecked(Point point);
 
 		Point GetPoint(int index);
+
+		/// <summary>
+		/// Repeats the first vertex at the end, unless the last one is that vertex already.
+		/// </summary>
+		void Close();
 	}
 }

@@ -56,6 +56,17 @@ namespace CI.Geometry2D
 			}
 		}
 
+		/// <summary>
+		/// Repeats the first vertex at the end, unless the last one is that vertex already.
+		/// </summary>
+		public void Close()
+		{
+			if (Count > 0 && (this[Count - 1] - this[0]).Length > 1e-12)
+			{
+				Add(this[0]);
+			}
+		}
+
 		public Point GetPoint(int index)
 		{
 			return this[index];

@@ -29,7 +29,7 @@ namespace CI.GiCL2D
 		/// Where the vertices of the other polygon lie to this one: all inside (or on the border),
 		/// all outside, or some of each.
 		/// </summary>
-		public PositionPointToPolygon TestInside(PointInsideInPolygon other)
+		public int TestInside(PointInsideInPolygon other)
 		{
 			int insideCount = other.points.Count(p => PointIsInside(p.X, p.Y));
 			if (insideCount == other.points.Count)

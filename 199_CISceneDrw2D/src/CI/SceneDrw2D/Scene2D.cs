@@ -73,6 +73,9 @@ namespace CI.SceneDrw2D
 
     public void ClearItems() => items.Clear();
 
+    /// <summary>Takes the item (one that an Add method gave back) out of the scene.</summary>
+    public void RemoveItem(ISceneItem item) => items.Remove(item);
+
     private T Put<T>(T item, object tag) where T : SceneItem
     {
       item.Tag = tag;
