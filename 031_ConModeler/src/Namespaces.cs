@@ -615,3 +615,7 @@ namespace KappaControl.Connection.ConnectionData
 namespace KappaControl.ConnectionConHelper
 {
 }
+
+namespace SyneLin.IdeaProject.Connections
+{
+}

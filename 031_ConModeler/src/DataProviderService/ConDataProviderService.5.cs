@@ -14,6 +14,7 @@ namespace ConModeler.DataProviderService
     using ConModeler.Data;
     using Unity;
     using BeamData = ConModeler.ConnectionPlugIn.BeamData;
+    using ResultOnMeshType = ConModeler.ConnectionPlugIn.eSelectedPresentation;
 
 
     /// <summary>

@@ -29,7 +29,7 @@ using GALVENO.StructModel.Loading;
 using SyneLin.ConnectionPresenter.Drawing3D;
 using CI.ServicesCommon.Plane.Drawing;
 using SyneLin.ViewPortJs;
-using ConConstants = SMT.Common.ConnectionConstants;
+using ConConstants = SyneLin.Connections.Model.ConnectionConstants;
 using SyneLin.Connections.Tools.Services;
 using CI.SceneDrw2D.Drawing3D;
 using SyneLin.Connections.Commands;

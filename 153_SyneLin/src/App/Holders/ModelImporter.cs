@@ -4,6 +4,7 @@ using System;
 using System.IO;
 using System.Collections.Generic;
 using SyneLin.OpenModel;
+using IdeaProjectClass = SyneLin.IdeaProject.IdeaProject;
 
 namespace App.Holders
 {
@@ -50,7 +51,7 @@ namespace App.Holders
                 // This is a second project from the same manager, separate from context.Project.
                 // It is disposed in the inner finally before the viewer starts. context.Project
                 // stays alive until the outer finally, after the viewer has closed.
-                SyneLin.IdeaProject project = Relay04.Invoke(mprlManager);
+                IdeaProjectClass project = Relay04.Invoke(mprlManager);
                 try
                 {
                     context.OpenModel = null;
@@ -249,7 +250,7 @@ namespace App.Holders
         {
             string outputPath = null;
             SyneLin.MPRL.IMprlManager mprlManager = Unity.UnityContainerExtensions.Resolve<SyneLin.MPRL.IMprlManager>(Holder016.Invoke(), Array.Empty<Unity.Resolution.ResolverOverride>());
-            SyneLin.IdeaProject project = Relay04.Invoke(mprlManager);
+            IdeaProjectClass project = Relay04.Invoke(mprlManager);
             try
             {
                 SyneLin.OpenModel.OpenModel openModel = null;
@@ -542,7 +543,7 @@ namespace App.Holders
         private static void OnWaitTick()
         {
         }
-        internal static GALVENO.Services.Common.IServiceInputParam CreateServiceParam(SyneLin.MPRL.IMprlManager mprlManager, SyneLin.IdeaProject project, SyneLin.OpenModel.OpenModel openModel, SyneLin.OpenModel.Result.OpenModelResult modelResult, SyneLin.OpenModel.Connection.IdeaConImportSettings importSettings)
+        internal static GALVENO.Services.Common.IServiceInputParam CreateServiceParam(SyneLin.MPRL.IMprlManager mprlManager, IdeaProjectClass project, SyneLin.OpenModel.OpenModel openModel, SyneLin.OpenModel.Result.OpenModelResult modelResult, SyneLin.OpenModel.Connection.IdeaConImportSettings importSettings)
         {
             string projectPath = SingletonHolder098.Call(project, null);
             SyneLin.StucturalModelFromOpenModel.IDEAOpenFormatModelGenerator generator = Holder114.Invoke(SentinelFourteen.Invoke());
@@ -812,7 +813,7 @@ namespace App.Holders
             public SyneLin.OpenModel.Connection.IdeaConImportSettings ImportSettings;
             public bool IsServiceQueued;
             public string OutputPath;
-            public SyneLin.IdeaProject Project;
+            public IdeaProjectClass Project;
             public GALVENO.Services.Common.IServiceInputParam ServiceParam;
             public byte[] ModelBytes;
             public SyneLin.OpenModel.OpenModel OpenModel;
