@@ -374,7 +374,7 @@ namespace SyneLin.StucturalModelFromOpenModel
                     // Is concrete memeber
                     if (member.Elements1D[0].CrossSectionBegin.Components.Items[0].Material is GALVENO.StructModel.Libraries.Material.IMatConcrete)
                     {
-                        switch (member.Type)
+                        switch (member.Member1DType)
                         {
                             case Member1DType.Beam:
                                 // All concrete beams share one beam data object; one is created

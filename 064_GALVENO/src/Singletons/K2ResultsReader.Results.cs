@@ -93,22 +93,6 @@ namespace Singletons
         }
 
         /// <summary>
-        /// The K2 files that this reader opens hold no weld values: the maps stay as they are, as when the
-        /// solver gave no results.
-        /// </summary>
-        public void GetWeldValueGCS(IAnalysisModel analysisModel, IDictionary<int, IDictionary<int, float[]>> weldForces)
-        {
-        }
-
-        public void GetWeldValueStressElements(IAnalysisModel analysisModel, IDictionary<int, IDictionary<int, float[]>> weldStresses)
-        {
-        }
-
-        public void GetWeldValueCriteriaElements(IAnalysisModel analysisModel, IDictionary<int, IDictionary<int, float[]>> weldStresses)
-        {
-        }
-
-        /// <summary>
         /// The displacements of the nodes for the combination: each load case's deformations times its
         /// coefficient in the combination's rule; null when the model has no results file.
         /// </summary>

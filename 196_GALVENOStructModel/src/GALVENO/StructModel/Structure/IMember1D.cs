@@ -18,6 +18,9 @@ namespace GALVENO.StructModel.Structure
 		/// <summary>Gets or sets the kind of the member (beam, column, ...).</summary>
 		Member1DType Type { get; set; }
 
+		/// <summary>Gets the kind of the member, as <see cref="Type"/>.</summary>
+		Member1DType Member1DType { get; }
+
 		/// <summary>Gets the elements of the member, in order along it.</summary>
 		IList<IElement1D> Elements1D { get; }
 

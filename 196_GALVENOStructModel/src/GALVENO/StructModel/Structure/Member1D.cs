@@ -37,6 +37,9 @@ namespace GALVENO.StructModel.Structure
 		public Member1DType Type { get; set; }
 
 		/// <inheritdoc/>
+		public Member1DType Member1DType => this.Type;
+
+		/// <inheritdoc/>
 		public IList<IElement1D> Elements1D { get; } = new List<IElement1D>();
 
 		/// <inheritdoc/>

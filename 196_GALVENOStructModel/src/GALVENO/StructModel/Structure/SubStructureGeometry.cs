@@ -24,8 +24,8 @@ namespace GALVENO.StructModel.Structure
 		/// <inheritdoc/>
 		public IList<IModelItem> Supports { get; private set; } = new List<IModelItem>();
 
-		/// <summary>Gets the real design members, then the theoretical ones.</summary>
-		public IEnumerable<IDesignMemberInSubStructure> DesignMembers => this.RealMembers.Concat(this.TheoreticalMembers);
+		/// <summary>Gets the design members: the real ones (the theoretical ones are only linked to them).</summary>
+		public IEnumerable<IDesignMemberInSubStructure> DesignMembers => this.RealMembers;
 
 		/// <inheritdoc/>
 		public void AddConnectionPoint(IConnectionPoint connectionPoint)
