@@ -182,6 +182,11 @@ namespace Tests
 			public void Focus() { }
 			public List<IDrawEntity> GetAllDrawEntity(int[] entityIndexes) => new List<IDrawEntity>();
 			public void ScreenToWorld(int screenX, int screenY, out IPoint3D worldPoint, Plane plane) => worldPoint = new Point3D(screenX, screenY, 0);
+			public bool AutoHideLabes { get; set; }
+			public void HideCoordinateSymbol() { }
+			public void HideOriginSymbol() { }
+			public void HiddenLinesEntityColor() { }
+			public void SetViewToHome() { }
 		}
 	}
 }

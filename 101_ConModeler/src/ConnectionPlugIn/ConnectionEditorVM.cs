@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
+using CI.GraphicModel;
 using ConModeler.ConnectionPlugIn.DataContract;
+using ConModeler.Eyeshot;
 using SyneLin.Common;
 using SyneLin.Common.PlugIn;
 using SyneLin.WsBase;
@@ -24,6 +26,7 @@ namespace ConModeler.ConnectionPlugIn
         private DiViewModelList<LoadEffectDataVM> myLoads;
         private DiViewModelBase mySelectedDiViewModel;
         private string myFloatingToolTip;
+        private Scene3DView myEyeshot;
 
         public ConnectionEditorVM(IUnityContainer container, IPlugIn owner) : base(container, owner)
         {
@@ -72,6 +75,12 @@ namespace ConModeler.ConnectionPlugIn
                 RaisePropertyChanged(nameof(FloatingToolTip));
             }
         }
+
+        /// <summary>The 3D view of the connection, which every task shows (made when first asked for).</summary>
+        public Scene3DView Eyeshot => myEyeshot ?? (myEyeshot = new Scene3DView());
+
+        /// <summary>The viewport of the 3D view.</summary>
+        public IViewport GetViewport() => Eyeshot.Viewport;
 
         /// <summary>The heights of the tasks' pictures (the editor's layout, the same as the DRD editor's).</summary>
         public LayoutSettings Layout { get; } = new LayoutSettings();

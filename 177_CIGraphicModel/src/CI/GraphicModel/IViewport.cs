@@ -59,5 +59,15 @@ namespace CI.GraphicModel
     double CameraDistance { get; set; }
     /// <summary>The model point under the screen point, projected onto the given plane.</summary>
     void ScreenToWorld(int screenX, int screenY, out CI.Geometry3D.IPoint3D worldPoint, CI.Geometry3D.Plane plane);
+    /// <summary>Hides the coordinate system symbol in the view's corner.</summary>
+    void HideCoordinateSymbol();
+    /// <summary>Hides the symbol at the model's origin.</summary>
+    void HideOriginSymbol();
+    /// <summary>Whether labels that overlap others are hidden.</summary>
+    bool AutoHideLabes { get; set; }
+    /// <summary>Draws the entities in the one colour of the hidden-lines mode.</summary>
+    void HiddenLinesEntityColor();
+    /// <summary>Turns the camera back to the view's home position.</summary>
+    void SetViewToHome();
   }
 }
