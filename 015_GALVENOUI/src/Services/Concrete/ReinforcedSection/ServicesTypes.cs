@@ -145,7 +145,8 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
         OnlySelectedUlsCombination,
         OnlySelectedStrainCombination,
         OnlySelectedStressCombination,
-        ULSDiagramMaxUsage
+        ULSDiagramMaxUsage,
+        Fundametal = Fundamental
     }
     
     public enum FatigueCombi

@@ -1650,7 +1650,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel
                         case ActualResultCombi.All:
                             return resPointAngle.CombiResults;
 
-                        case ActualResultCombi.Fundamental:
+                        case ActualResultCombi.Fundametal:
                             // A new list is returned, so callers can hold it without it tracking
                             // CombiResults.
                             return new List<IResOneCombiBase>(resPointAngle.CombiResults.Where(r => r.CombiType == Analysis.CombinationType.C1UltimateStrength));
@@ -1815,7 +1815,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel
                     GALVENO.Services.Concrete.ServicePoint.Results.ResListChecks res = resultBase as GALVENO.Services.Concrete.ServicePoint.Results.ResListChecks;
                     if (res != null)
                     {
-                        if (actualResultCombi == ActualResultCombi.Fundamental && res.CombiResults != null)
+                        if (actualResultCombi == ActualResultCombi.Fundametal && res.CombiResults != null)
                         {
                             GALVENO.Services.Concrete.ServicePoint.Results.IResOneCombiBase result = res.CombiResults.Find(r => r.CombiType == Analysis.CombinationType.C1UltimateStrength);
                             if (result != null)
