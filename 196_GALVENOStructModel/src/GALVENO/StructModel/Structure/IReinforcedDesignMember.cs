@@ -22,5 +22,17 @@ namespace GALVENO.StructModel.Structure
 
 		/// <summary>Adds a group of stirrups under the id.</summary>
 		void AddRebarStirrupGroup(int id, IRebarStirrupGroup group);
+
+		/// <summary>Adds a group of single bars under the id; a group already there is replaced only when <paramref name="replace"/> is set.</summary>
+		void AddRebarSingleGroup(int id, IRebarSingleGroup group, bool replace);
+
+		/// <summary>Adds a group of stirrups under the id; a group already there is replaced only when <paramref name="replace"/> is set.</summary>
+		void AddRebarStirrupGroup(int id, IRebarStirrupGroup group, bool replace);
+
+		/// <summary>Gets the groups of single bars, each under its id (<see cref="RebarSingleGroups"/>).</summary>
+		System.Collections.Generic.IDictionary<int, IRebarSingleGroup> GetRebarSingleGroups();
+
+		/// <summary>Gets the groups of stirrups, each under its id (<see cref="RebarStirrupGroups"/>).</summary>
+		System.Collections.Generic.IDictionary<int, IRebarStirrupGroup> GetStirrupGroups();
 	}
 }

@@ -34,5 +34,29 @@ namespace GALVENO.StructModel.Structure
 			this.RebarStirrupGroups[id] = group;
 			this.Modify();
 		}
+
+		/// <inheritdoc/>
+		public void AddRebarSingleGroup(int id, IRebarSingleGroup group, bool replace)
+		{
+			if (replace || !this.RebarSingleGroups.ContainsKey(id))
+			{
+				this.AddRebarSingleGroup(id, group);
+			}
+		}
+
+		/// <inheritdoc/>
+		public void AddRebarStirrupGroup(int id, IRebarStirrupGroup group, bool replace)
+		{
+			if (replace || !this.RebarStirrupGroups.ContainsKey(id))
+			{
+				this.AddRebarStirrupGroup(id, group);
+			}
+		}
+
+		/// <inheritdoc/>
+		public IDictionary<int, IRebarSingleGroup> GetRebarSingleGroups() => this.RebarSingleGroups;
+
+		/// <inheritdoc/>
+		public IDictionary<int, IRebarStirrupGroup> GetStirrupGroups() => this.RebarStirrupGroups;
 	}
 }

@@ -31,6 +31,20 @@ namespace GALVENO.StructModel.Structure
 		/// <inheritdoc/>
 		public object GeneratorData { get; set; }
 
+		/// <summary>Gets or sets the generator's data, as <see cref="GeneratorData"/> (111's overall check reads it under this name).</summary>
+		public object Data
+		{
+			get => this.GeneratorData;
+			set => this.GeneratorData = value;
+		}
+
+		/// <summary>Gets or sets the generator's data, as <see cref="GeneratorData"/> (129's tendon editor reads the structure explorer's data under this name).</summary>
+		public object WSStructureExplorerModelType
+		{
+			get => this.GeneratorData;
+			set => this.GeneratorData = value;
+		}
+
 		/// <inheritdoc/>
 		public string Version { get; set; }
 	}

@@ -44,6 +44,35 @@ namespace GALVENO.StructModel.Structure.Prestress.Tools
 		}
 
 		/// <summary>
+		/// Puts <paramref name="members"/> in their order along one continuous beam: it begins with the member whose begin
+		/// no other member ends at, and each next member begins where the one before ends.
+		/// </summary>
+		/// <param name="beams">The members in their order along the beam; those that could be chained where there is no single beam.</param>
+		/// <returns>False when there is no member, a member has no geometry, or the members do not form one chain.</returns>
+		public static bool SortBeam(IList<IMember1D> members, out IList<IMember1D> beams)
+		{
+			beams = new List<IMember1D>();
+			var rest = members?.Where(m => m != null).ToList() ?? new List<IMember1D>();
+			if (rest.Count == 0 || rest.Any(m => m.Geometry == null || m.Geometry.Count == 0))
+			{
+				return false;
+			}
+
+			IPoint3D Begin(IMember1D m) => m.Geometry[0].StartPoint;
+			IPoint3D End(IMember1D m) => m.Geometry[m.Geometry.Count - 1].EndPoint;
+			IMember1D current = rest.FirstOrDefault(m => !rest.Any(o => o != m && End(o).Distance(Begin(m)) < Tolerance)) ?? rest[0];
+			while (current != null)
+			{
+				beams.Add(current);
+				rest.Remove(current);
+				IPoint3D end = End(current);
+				current = rest.FirstOrDefault(m => Begin(m).Distance(end) < Tolerance);
+			}
+
+			return rest.Count == 0;
+		}
+
+		/// <summary>
 		/// Splits the beam made of <paramref name="members"/> (in their order) into its spans between the point supports of
 		/// <paramref name="model"/> that lie on it and hold it in the projection's vertical direction (Z; Y for XY).
 		/// </summary>
