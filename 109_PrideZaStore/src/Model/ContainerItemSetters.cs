@@ -8,18 +8,27 @@ namespace PrideZa.Store.Model
 	/// </summary>
 	public static class ContainerItemSetters
 	{
-		public static void Set<T>(this IContainer<T> container, T item, int id)
+		/// <returns>True when the container took the item.</returns>
+		public static bool Set<T>(this IContainer<T> container, T item, int id)
 		{
 			if (container.TryGetValue(id, out T _))
 			{
 				container.Remove(id);
 			}
 
-			container.AddWithId(item, id);
+			return container.AddWithId(item, id);
 		}
 
 		public static void SetItem<T>(this IContainer<T> container, T item, int id) => container.Set(item, id);
 
 		public static void AddOrUpdate<T>(this IContainer<T> container, T item, int id) => container.Set(item, id);
+
+		/// <summary>
+		/// The ids that the container keeps its items under.
+		/// </summary>
+		extension<T>(IContainer<T> container)
+		{
+			public System.Collections.Generic.IEnumerable<int> Keys => container.GetElements().Keys;
+		}
 	}
 }

@@ -13,6 +13,9 @@ namespace PrideZa.SMemberStore.Actions
 			get { return _modifiedPoints; }
 		}
 
+		/// <summary>Gets the changed points under their ids, as <see cref="ConnectionPoints"/>.</summary>
+		public IDictionary<int, IConnectionPoint> Items => ConnectionPoints;
+
 		public UpdateMasterOfConnectionPointsAction(IDictionary<int, IConnectionPoint> modifiedPoints)
 		{
 			_modifiedPoints = modifiedPoints;

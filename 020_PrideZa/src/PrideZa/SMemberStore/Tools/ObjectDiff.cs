@@ -53,6 +53,21 @@ namespace PrideZa.SMemberStore.Tools
         /// <param name="id">The id of the object containing difference.</param>
         /// <param name="type">The type containing difference.</param>
         /// <param name="propertyName">The name of the property containing difference.</param>
+        /// <summary>
+        /// Returns a new instance of the <see cref="ObjectDiff"/> class for the named object, changed
+        /// under the property name (or change tag) given.
+        /// </summary>
+        public ObjectDiff(int id, string name, string propertyName)
+            : this(id, (Type)null, propertyName)
+        {
+            Name = name;
+        }
+
+        /// <summary>
+        /// The name of the object containing the difference, where it was given.
+        /// </summary>
+        public string Name { get; set; }
+
         public ObjectDiff(int id, Type type, string propertyName)
         {
             ID = id;

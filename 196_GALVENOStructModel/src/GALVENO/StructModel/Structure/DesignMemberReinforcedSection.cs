@@ -24,5 +24,8 @@ namespace GALVENO.StructModel.Structure
 
 		/// <inheritdoc/>
 		public IReinforcedSection ReinforcedSection { get; set; }
+
+		/// <summary>Gets or sets the element of the member that the section is laid at; null where none was given.</summary>
+		public IElement1D Element { get; set; }
 	}
 }

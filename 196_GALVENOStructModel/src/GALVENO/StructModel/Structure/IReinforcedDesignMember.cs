@@ -29,6 +29,21 @@ namespace GALVENO.StructModel.Structure
 		/// <summary>Adds a group of stirrups under the id; a group already there is replaced only when <paramref name="replace"/> is set.</summary>
 		void AddRebarStirrupGroup(int id, IRebarStirrupGroup group, bool replace);
 
+		/// <summary>Gets the reinforced sections laid in the member, one an element at most.</summary>
+		System.Collections.Generic.IList<IDesignMemberReinforcedSection> ReinforcedSections { get; }
+
+		/// <summary>Gets the reinforced sections laid in the member (<see cref="ReinforcedSections"/>).</summary>
+		System.Collections.Generic.IList<IDesignMemberReinforcedSection> GetReinforcedSections();
+
+		/// <summary>Gets the reinforced section laid at the element, or null.</summary>
+		IDesignMemberReinforcedSection GetDMeRS(int elementId);
+
+		/// <summary>Lays the section in the member at the element (which may be null) and returns it.</summary>
+		IDesignMemberReinforcedSection AddSection(IElement1D element, GALVENO.Services.Concrete.ReinforcedSection.IReinforcedSection section);
+
+		/// <summary>A copy of the member with its own lists of groups and sections (the groups and sections themselves are shared).</summary>
+		object Clone();
+
 		/// <summary>Gets the groups of single bars, each under its id (<see cref="RebarSingleGroups"/>).</summary>
 		System.Collections.Generic.IDictionary<int, IRebarSingleGroup> GetRebarSingleGroups();
 

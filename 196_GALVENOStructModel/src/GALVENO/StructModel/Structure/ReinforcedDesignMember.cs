@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using CI.Common.CheckMember;
 using CI.DataModel;
+using GALVENO.Services.Concrete.ReinforcedSection;
 
 namespace GALVENO.StructModel.Structure
 {
@@ -16,10 +17,49 @@ namespace GALVENO.StructModel.Structure
 		public IDesignMember DesignMember { get; set; }
 
 		/// <inheritdoc/>
-		public IDictionary<int, IRebarSingleGroup> RebarSingleGroups { get; } = new Dictionary<int, IRebarSingleGroup>();
+		public IDictionary<int, IRebarSingleGroup> RebarSingleGroups { get; private set; } = new Dictionary<int, IRebarSingleGroup>();
 
 		/// <inheritdoc/>
-		public IDictionary<int, IRebarStirrupGroup> RebarStirrupGroups { get; } = new Dictionary<int, IRebarStirrupGroup>();
+		public IDictionary<int, IRebarStirrupGroup> RebarStirrupGroups { get; private set; } = new Dictionary<int, IRebarStirrupGroup>();
+
+		/// <inheritdoc/>
+		public IList<IDesignMemberReinforcedSection> ReinforcedSections { get; private set; } = new List<IDesignMemberReinforcedSection>();
+
+		/// <inheritdoc/>
+		public IList<IDesignMemberReinforcedSection> GetReinforcedSections() => this.ReinforcedSections;
+
+		/// <inheritdoc/>
+		public IDesignMemberReinforcedSection GetDMeRS(int elementId)
+		{
+			foreach (IDesignMemberReinforcedSection section in this.ReinforcedSections)
+			{
+				if ((section as DesignMemberReinforcedSection)?.Element?.Id == elementId)
+				{
+					return section;
+				}
+			}
+
+			return null;
+		}
+
+		/// <inheritdoc/>
+		public IDesignMemberReinforcedSection AddSection(IElement1D element, IReinforcedSection section)
+		{
+			var memberSection = new DesignMemberReinforcedSection(this) { Element = element, ReinforcedSection = section };
+			this.ReinforcedSections.Add(memberSection);
+			this.Modify();
+			return memberSection;
+		}
+
+		/// <inheritdoc/>
+		public object Clone()
+		{
+			var copy = (ReinforcedDesignMember)this.GetShallowCopy();
+			copy.RebarSingleGroups = new Dictionary<int, IRebarSingleGroup>(this.RebarSingleGroups);
+			copy.RebarStirrupGroups = new Dictionary<int, IRebarStirrupGroup>(this.RebarStirrupGroups);
+			copy.ReinforcedSections = new List<IDesignMemberReinforcedSection>(this.ReinforcedSections);
+			return copy;
+		}
 
 		/// <inheritdoc/>
 		public void AddRebarSingleGroup(int id, IRebarSingleGroup group)
