@@ -91,6 +91,12 @@ namespace SyneLin.Common
             SetDataAndParents(data, id, parent, true);
         }
 
+        /// <summary>The same, where the caller says whether the item takes the id.</summary>
+        public void Initialize(T data, int id, IDiWrapperCollection parent, bool setId)
+        {
+            SetDataAndParents(data, id, parent, setId);
+        }
+
         /// <summary>A copy of the item, that the wrapper and its callers don't share.</summary>
         public T CloneValue()
         {

@@ -41,6 +41,12 @@ namespace ConModeler.ConnectionPlugIn
 			get { return Data.ReadEnum<BeamSegmentModelType>(ModelTypeId); }
 		}
 
+		/// <summary>Where the member is inserted (its start, centre or end), as its segment data says.</summary>
+		public SegInsertPointType InsertPoint
+		{
+			get { return Position(Data, InsertPointId); }
+		}
+
 		/// <summary>
 		/// Copies every field; Data is cloned, not shared.
 		/// </summary>

@@ -5,7 +5,7 @@ namespace CI.EyeshotStarter
   /// <summary>
   /// Creates the 3D viewports of the program's views.
   /// </summary>
-  public static class ViewPortCreator
+  public class ViewPortCreator
   {
     /// <summary>A viewport for a view that the user works in.</summary>
     public static IViewport CreateViewPort() => new EyeshotViewport();

@@ -1,0 +1,48 @@
+using System.Collections.Generic;
+using System.Linq;
+using ConModeler.ConnectionPlugIn;
+using SyneLin.Common;
+using SyneLin.WsLib;
+using Unity;
+using Xunit;
+
+namespace Tests
+{
+	// The connection editor's load effects (101's LoadEffectDataWr over its collections, as the
+	// editor's wrapper registers them by name in its container).
+	public class ConnLoadEffectTests
+	{
+		// A new load effect gets one internal forces item (and its percentage twin) for each end
+		// of a member where the member meets the connection: both ends of a member that runs
+		// through it (inserted at its centre), one of a member that ends there.
+		[Fact]
+		public void NewLoadEffectGetsForcesForEachConnectedMemberEnd()
+		{
+			var container = new UnityContainer();
+			var beams = new DiWrapperDictionary<BeamData, BeamWr>(container, new Dictionary<int, BeamData>(), "cnBeam", true);
+			var forces = new DiWrapperDictionary<InternalForcesData, InternalForcesDataWr>(container, new Dictionary<int, InternalForcesData>(), "cnIForces", true);
+			var percentages = new DiWrapperDictionary<InternalForcesData, InternalForcesDataWr>(container, new Dictionary<int, InternalForcesData>(), "cnIForcesPercentage", true);
+			var loads = new DiWrapperDictionary<LoadEffectData, LoadEffectDataWr>(container, new Dictionary<int, LoadEffectData>(), "cnLoads", true);
+			var through = new LibItemData { Data = new Dictionary<int, DataRec> { [7] = new DataRec { Id = 7, TypeValue = TypeValue.Enum } } };
+			through.WriteEnum(7, SegInsertPointType.Center);
+			var first = new BeamWr(container);
+			first.Initialize(new BeamData { Name = "M1", Data = through }, 0, null, false);
+			int continuous = beams.AddItem(first);
+			var second = new BeamWr(container);
+			second.Initialize(new BeamData { Name = "M2" }, 0, null, false);
+			int ending = beams.AddItem(second);
+
+			var load = new LoadEffectDataWr(container);
+			load.Initialize(new LoadEffectData { InternalForces = new List<int>() }, 0, null, false);
+			int id = loads.AddItem(load);
+
+			LoadEffectDataWr added = loads.GetData(id);
+			Assert.Equal("LE" + id, added.Name);
+			Assert.Equal(3, added.InternalForcesIds.Count);
+			List<InternalForcesDataWr> items = added.InternalForcesIds.Select(forces.GetData).ToList();
+			Assert.All(items, item => Assert.Equal(id, item.LoadEffectId));
+			Assert.Equal(new[] { continuous, continuous, ending }, items.Select(item => item.BeamId).OrderBy(b => b));
+			Assert.Equal(3, percentages.Count);
+		}
+	}
+}
