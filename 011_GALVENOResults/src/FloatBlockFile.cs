@@ -92,6 +92,24 @@ namespace GALVENO.Results {
 			CloseFile();
 		}
 
+		public FloatBlockFile() {
+		}
+
+		/// <summary>
+		/// Opens the file at once (the DRD 1D element reader creates its results file this way).
+		/// </summary>
+		public FloatBlockFile(string fileName, bool write) {
+			OpenFile(fileName, write);
+		}
+
+		/// <summary>
+		/// Reads as <see cref="Read"/> does: dim values from the byte offset (the name the DRD
+		/// element readers call it by).
+		/// </summary>
+		public Int32 GetData(float[] buffer, Int32 offset, Int32 dim) {
+			return Read(buffer, offset, dim);
+		}
+
 		public Int32 ReadRecordTo(float[] buffer, Int32 offset, Int32 bufferSize) {
 			return Read(buffer, offset, bufferSize);
 		}

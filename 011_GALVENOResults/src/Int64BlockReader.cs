@@ -36,6 +36,25 @@ namespace GALVENO.Results {
         /// <summary>
         /// Reads as <see cref="Read"/> does (the name the DRD point reader calls it by).
         /// </summary>
+        public Int64BlockReader() {
+        }
+
+        /// <summary>
+        /// Opens the file at once (the DRD 1D element reader creates its index reader this way).
+        /// </summary>
+        public Int64BlockReader(string fileName) {
+            OpenFile(fileName);
+        }
+
+        /// <summary>
+        /// Reads as <see cref="Read"/> does: dim values from the byte offset (the name the DRD
+        /// element readers call it by).
+        /// </summary>
+        public int GetData(Int64[] buffer, int offset, int dim)
+        {
+            return Read(buffer, offset, dim);
+        }
+
         public int ReadToBuffer(Int64[] buffer, int offset, int bufferSize)
         {
             return Read(buffer, offset, bufferSize);

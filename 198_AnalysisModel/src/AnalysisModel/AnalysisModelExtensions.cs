@@ -24,5 +24,14 @@ namespace AnalysisModel
 			elements = analysisModel.Elements1D.Where(e => e != null && e.Mark == item.Id).ToList();
 			return elements.Count > 0;
 		}
+
+		extension(IAnalysisModel analysisModel)
+		{
+			/// <summary>
+			/// The folder of the solver's result files, as the DRD result readers name
+			/// <see cref="IAnalysisModel.ResultsPath"/>.
+			/// </summary>
+			public string ResultsDirectory => analysisModel.ResultsPath;
+		}
 	}
 }

@@ -39,6 +39,14 @@ namespace SyneLin.DRDesignCalculator.Result
 
 		public IList<ResultElement1DPosition> ResultPosition => _resultElement1DPositions;
 
+		// The names the element readers and the DRD result give the same data: the positions
+		// along the element and the step (load case) the result belongs to.
+		public IList<ResultElement1DPosition> Positions => ResultPosition;
+
+		public int ResultCase => Index;
+
+		public int LoadCase => Index;
+
 		/// <summary>
 		/// Positions are sorted along the element on each read, while the stored list keeps
 		/// insertion order.

@@ -69,6 +69,12 @@ namespace SyneLin.DRDesignCalculator.Result
 		/// Builds a new array from GetValue for indexes 0 to ValuesCount-1, so the result always
 		/// has the length SetValues requires.
 		/// </summary>
+		/// <summary>
+		/// The node's values, as the min/max collectors and the strain averaging read them
+		/// (a copy, see <see cref="GetValues"/>).
+		/// </summary>
+		public float[] Values => GetValues();
+
 		public float[] GetValues()
 		{
 			var valuesCount = ValuesCount();

@@ -39,6 +39,26 @@ namespace SyneLin.DRDesignCalculator.Result
         }
         public int Index { get => _index; protected set => _index = value; }
 
+        // The names the DRD result's bar and support readers and the node check give the same
+        // data: the step (result case) the values belong to, the node's id and a copy of its values.
+        public int ResultCase => Index;
+
+        public int NodeNo => NodeId;
+
+        public float[] Values
+        {
+            get
+            {
+                var values = new float[ValuesCount()];
+                for (int i = 0; i < values.Length; i++)
+                {
+                    values[i] = GetValue(i);
+                }
+
+                return values;
+            }
+        }
+
         /// <summary>
         /// Each subclass fixes how many values one node carries; both checks below measure against
         /// it.

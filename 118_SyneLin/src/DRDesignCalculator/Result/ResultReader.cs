@@ -51,6 +51,15 @@ namespace SyneLin.DRDesignCalculator.Result
 		/// <summary>
 		/// The folder of the analysis model's result files.
 		/// </summary>
+		/// <summary>
+		/// The load cases (increments) stored for each item, as the 1D element reader names
+		/// <see cref="NumberIncrement"/>.
+		/// </summary>
+		protected int NumberOfLoads
+		{
+			get { return NumberIncrement; }
+		}
+
 		protected static string CalcDataStorageFile(IAnalysisModel analysisModel)
 		{
 			return analysisModel.ResultsPath ?? string.Empty;
@@ -87,6 +96,33 @@ namespace SyneLin.DRDesignCalculator.Result
 		/// The values file of a result kind (the count the solver names the file by) in the folder
 		/// of the model's element results.
 		/// </summary>
+		// The names the 1D element reader and the whole-element reader give the same paths: the
+		// index of a storage type and its block of values in the model's results folder.
+		protected static string GetPositionsFilePath(IAnalysisModel analysisModel, int storageType)
+		{
+			return ConstructTypeLinkedFilePath(CalcDataStorageFile(analysisModel), storageType);
+		}
+
+		protected static string GetResultsFilePath(IAnalysisModel analysisModel, int storageType)
+		{
+			return ConstructBlockFilePath(CalcDataStorageFile(analysisModel), storageType);
+		}
+
+		protected static string GetFileIndex(IAnalysisModel analysisModel)
+		{
+			return CalcDataStorageFile(analysisModel);
+		}
+
+		protected static string GetIndexFile(ResultReader reader, string resultsPath, int storageType)
+		{
+			return ConstructTypeLinkedFilePath(resultsPath, storageType);
+		}
+
+		protected static string GetResultsFile(ResultReader reader, string resultsPath, int storageType)
+		{
+			return ConstructBlockFilePath(resultsPath, storageType);
+		}
+
 		protected static string GetFileName(string elementCatalog, int valuesCount)
 		{
 			return CreateDataStorerFileName(elementCatalog, valuesCount);

@@ -42,6 +42,27 @@ namespace SyneLin.DRDesignCalculator.Result
 			return Path.Combine(filePath, fileName);
 		}
 
+		// The names the group and 2D data readers give the same files and calls.
+		protected string GetDataFileName(string filePath, string extension)
+		{
+			return GetValueFileName(filePath, extension);
+		}
+
+		protected string GetFileName(string filePath, string extension)
+		{
+			return GetValueFileName(filePath, extension);
+		}
+
+		protected static bool Open(GALVENO.Results.Int64BlockReader reader, string fileName)
+		{
+			return reader.Open(fileName);
+		}
+
+		protected static bool Open(GALVENO.Results.FloatBlockFile file, string fileName, bool write)
+		{
+			return file.Open(fileName, write);
+		}
+
 		protected abstract void Closing();
 
 		/// <summary>
