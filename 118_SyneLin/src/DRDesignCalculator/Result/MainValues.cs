@@ -27,6 +27,11 @@ namespace SyneLin.DRDesignCalculator.Result
 			get { return _value2; }
 		}
 
+		// The names the strain averaging's element data reads the two principal values by.
+		public float MainValue1 => Val1;
+
+		public float MainValue2 => Val2;
+
 		public double Angle
 		{
 			get

@@ -32,6 +32,14 @@ namespace SyneLin.DRDesignCalculator.Result
 		public abstract void SetValues(float[] values);
 
 		/// <summary>
+		/// Sets the values as <see cref="SetValues"/> does (the name the 1D element reader calls it by).
+		/// </summary>
+		public void SetFromArray(float[] values)
+		{
+			SetValues(values);
+		}
+
+		/// <summary>
 		/// Gets the value.
 		/// </summary>
 		/// <param name="inx">The index</param>

@@ -122,7 +122,7 @@ namespace SyneLin.DRDesignCalculator.Result
             switch (type)
             {
                 case ResultType.InternalForces: return new ResultElement1DInternalForcesPosition(xRatio, actualPositionNumber);
-                case ResultType.Deformation: return new ResultElement1DDeformationPosition(xRatio, actualPositionNumber);
+                case ResultType.Deformation: return new ResultDeformationElement1DPosition(xRatio, actualPositionNumber);
                 case ResultType.Strains: return new ResultElement1DStrainPosition(xRatio, actualPositionNumber);
                 case ResultType.Stresses: return new ResultElement1DStressPosition(xRatio, actualPositionNumber);
                 default: throw new ArgumentOutOfRangeException(nameof(type), (int)type, "The result type is not supported.");
@@ -290,6 +290,20 @@ namespace SyneLin.DRDesignCalculator.Result
                 }
             }
             return results;
+        }
+
+        /// <summary>
+        /// The result of one load case of a bar or bush element, which the read fills with its
+        /// positions.
+        /// </summary>
+        private static ResultElement1D CreateResultElement(IFemElement1D element, int loadCase)
+        {
+            return new ResultElement1D(element, loadCase);
+        }
+
+        private static ResultBushElement1D CreateResultElement(IConcreteReinforcementBushElement element, int loadCase)
+        {
+            return new ResultBushElement1D(element, loadCase);
         }
 
         protected override void Disposing()

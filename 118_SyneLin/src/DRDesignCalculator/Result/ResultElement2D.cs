@@ -17,6 +17,6 @@ namespace SyneLin.DRDesignCalculator.Result
 
         public AnalysisModel.IAnalysisElemBase Element2D => _element2D;
 
-        public override int ElementId => Int32.Parse(_element2D.Id);
+        public override int ElementId => _element2D.Id;
     }
 }

@@ -121,7 +121,7 @@ namespace SyneLin.DRDesignCalculator.Result
 					switch (_resultType)
 					{
 						case ResultType.ReinforcementVolume:
-							elementResult = new ResultReinforcementVolume2D(element2D, i, _valuesCount);
+							elementResult = new ResultReinforcementVolumeElement2D(element2D, i, _valuesCount);
 							break;
 						default:
 							throw new ArgumentException(ResultMessages.ResultTypeIsUnknown);
