@@ -2176,3 +2176,11 @@ namespace GALVENO.UI.Concrete.Services.Presenters.CrossSection.Reinforcement.Sha
 namespace GALVENO.UI.CrossSection
 {
 }
+
+namespace GALVENO.ConcServicePresentation.DesignMembers
+{
+}
+
+namespace Models.TimeAxis
+{
+}

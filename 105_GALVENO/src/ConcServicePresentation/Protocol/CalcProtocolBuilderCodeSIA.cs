@@ -25,7 +25,7 @@ using GALVENO.UI.Services.Concrete.ReinforcedSection;
 using GALVENO.UI.Services.Concrete.ReinforcedSection.Presenters;
 using GALVENO.UI.Services.Protocol;
 using GALVENO.UI.Services.Protocol.Concrete;
-using GALVENO.UI.SingleCheckProject.Protocol;
+using GALVENO.Concrete.SingleCheckProject.Protocol;
 using GALVENO.UI.StructModel.Libraries.Material.Html;
 using GALVENO.Concrete.Calculations;
 using GALVENO.Analysis;

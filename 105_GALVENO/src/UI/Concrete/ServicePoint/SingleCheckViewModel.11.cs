@@ -36,7 +36,6 @@ using GALVENO.Services.Concrete.DataModel;
 using GALVENO.Services.Concrete.DataServices;
 using GALVENO.Concrete.Main;
 using GALVENO.Services.Concrete.ServicePoint;
-using Placement = GALVENO.Services.Concrete.CombSet.ADimValLocPointIds;
 using GALVENO.Services.Concrete.SectionModel;
 using GALVENO.Services.RcsEurocodes.ReinforcedSection;
 using GALVENO.UI.Services.Protocol;
@@ -48,7 +47,6 @@ using CI.ProjectData;
 using GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement.Editation;
 using GALVENO.Services.RcsEurocodes.ServicePoint;
 using GALVENO.Services.Concrete.TemplateLoadSetup;
-using ViewModelOperations = GALVENO.Concrete.Presents.ViewModelOperations;
 using SyneLin.OpenModel;
 using DataContracts.ConcreteAccordance;
 using System.Drawing.Imaging;
@@ -70,8 +68,6 @@ using GALVENO.UI.Services;
 using GALVENO.UI.Services.Protocol.Design;
 using Prism.Events;
 using Prism.Regions;
-using TemplateDescriptor = GALVENO.Services.RcsEurocodes.TemplateLoadSetup.TemplateDescriptor;
-using DisplayProjectSectionVMData = GALVENO.UI.Concrete.ServicePoint.Presenters.Section.DisplaySectionsVMData;
 using Prism.Logging;
 
 namespace GALVENO.UI.Concrete.ServicePoint

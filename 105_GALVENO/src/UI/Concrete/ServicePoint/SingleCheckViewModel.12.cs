@@ -233,7 +233,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
     /// Shows the new-project dialog without a Cancel button, so it can only be confirmed. Nothing
     /// happens when no defaults are given.
     /// </summary>
-    private void DefaultDataNewProject(IConcreteProjectDefaults projectDefaults, object project, IContainerStorage contStorage)
+    private void DefaultDataNewProject(GALVENO.Services.Concrete.IConcreteProjectDefaults projectDefaults, object project, IContainerStorage contStorage)
     {
       if (projectDefaults != null)
       {

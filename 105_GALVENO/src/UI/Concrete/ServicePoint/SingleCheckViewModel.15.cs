@@ -24,7 +24,7 @@ using PrideZa.Diagnostics;
 using CI.Geometry2D;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using CI.Common.Extension;
-using GALVENO.Services.ProjectData;
+using CI.ProjectData;
 using CI.ProjectData;
 using GALVENO.UI.Concrete.ServicePoint.ViewModel.Protocol;
 using Models.TimeAxis;

@@ -643,7 +643,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 			OnPropertyChanged("CodeNoResistanceOfConcreteInTension1D");
 			OnPropertyChanged("CodeNoResistanceOfConcreteInTension2D");
 		}
-        internal IMaterial CopyMaterialFromMprlToProject(Window parentWnd, IMaterial selectedMaterial, SyneLin.MprlModel.MaterialType materialType)
+        internal IMaterial CopyMaterialFromMprlToProject(Window parentWnd, IMaterial selectedMaterial, SyneLin.WsLibCssService.MaterialType materialType)
         {
             SyneLin.MprlModel.MprlFilter filter = new SyneLin.MprlModel.MprlFilter() { ContainerType = SyneLin.MprlModel.TableContainerType.Material, MaterialFilter = materialType };
             string selMaterialName = selectedMaterial != null ? selectedMaterial.Name : string.Empty;

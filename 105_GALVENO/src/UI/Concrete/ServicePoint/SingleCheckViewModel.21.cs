@@ -16,7 +16,7 @@ using System.Collections.Concurrent;
 using GALVENO.Service.ServicesEnums;
 using SyneLin.OpenModel.Model;
 using GALVENO.Services.Common.PersistenceModel;
-using PrideZa.ProjectData;
+using CI.ProjectData;
 using SyneLin.RsDocument;
 using PrideZa.Settings;
 using PrideZa.Plugin.Utilities;

@@ -67,10 +67,8 @@ using Prism.Regions;
 using Unity;
 using GALVENO.ServiceTypes.CalculationControl;
 using CI.SingleCheckProject;
-using ParametrsLoadEC2 = GALVENO.Concrete.Calculations.ParametrsLoadEC2;
 using CrackWidthPresenter = GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter.CrackWidthPresenter;
 using GALVENO.UI.Concrete.ServicePoint.Properties;
-using MNKappaPresenter = GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter.MNKappaPresenter;
 
 namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.Ec2
 {

@@ -662,7 +662,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.GFRP
         { }
 
         public override void UpdateViewSectionsResultsDiagram(GALVENO.Services.Concrete.ServicePoint.ISingleCheckSection section,
-            Results.Checks.IResultInSectionCaseProvider results)
+            GALVENO.Services.Concrete.ServicePoint.IResultInSectionCaseProvider results)
         { }
 
         public override bool IsActiveViewConcreteResult(object tag, out object result)

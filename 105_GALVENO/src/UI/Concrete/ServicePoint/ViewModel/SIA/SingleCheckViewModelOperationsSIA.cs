@@ -72,7 +72,6 @@ using IReinforcedSectModel = GALVENO.Services.Concrete.SectionModel.IReinforcedS
 using IReinforcedSectModelFactory = GALVENO.Services.Concrete.SectionModel.IReinforcedSectModelFactory;
 using GALVENO.Services.NonConformity;
 using System.Linq.Expressions;
-using SectionModelCreator = GALVENO.Services.Concrete.SectionModel.ModelCreator;
 using GALVENO.UI.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.SIA;
 using GALVENO.Services.MemberData.Concrete.SIA;
