@@ -2161,10 +2161,6 @@ namespace GALVENO.Translation
 {
 }
 
-namespace GALVENO.UI.Application.MainModule
-{
-}
-
 namespace GALVENO.UI.Concrete.Services.Presenters.CrossSection.Reinforcement.Rectan
 {
 }

@@ -4,7 +4,6 @@ using CI.BasicTypes;
 using CI.Geometry2D;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.UI.Common;
-using GALVENO.UI.Application.MainModule;
 using PrideZa.ServicesPresenter.Input;
 
 namespace GALVENO.UI.Concrete.ServicePoint

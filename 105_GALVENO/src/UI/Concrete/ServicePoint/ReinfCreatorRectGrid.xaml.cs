@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using GALVENO.Services.Concrete.ReinforcedSection;
-using GALVENO.UI.Application.MainModule;
 
 namespace GALVENO.UI.Concrete.ServicePoint
 {

@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using CI.BasicTypes;
 using CI.Geometry2D;
 using GALVENO.Services.Concrete.ReinforcedSection;
-using GALVENO.UI.Application.MainModule;
 using GALVENO.UI.Common;
 
 namespace GALVENO.UI.Concrete.ServicePoint

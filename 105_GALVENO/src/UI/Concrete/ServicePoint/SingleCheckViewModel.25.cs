@@ -21,7 +21,6 @@ using CI.Presentation2D.Grids;
 using GALVENO.UI.Services.Concrete.ReinforcedSection;
 using GALVENO.UI.Services.Concrete.ServicesPresentation;
 using CI.DataModel;
-using GALVENO.UI.Application;
 using SyneLin.TemplateFileManager;
 using PrideZa.Translation;
 using GALVENO.Member;
