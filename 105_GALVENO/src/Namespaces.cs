@@ -2161,10 +2161,6 @@ namespace GALVENO.Translation
 {
 }
 
-namespace GALVENO.UI.Application.MainModule
-{
-}
-
 namespace GALVENO.UI.Concrete.Services.Presenters.CrossSection.Reinforcement.Rectan
 {
 }
@@ -2174,5 +2170,13 @@ namespace GALVENO.UI.Concrete.Services.Presenters.CrossSection.Reinforcement.Sha
 }
 
 namespace GALVENO.UI.CrossSection
+{
+}
+
+namespace GALVENO.ConcServicePresentation.DesignMembers
+{
+}
+
+namespace Models.TimeAxis
 {
 }
