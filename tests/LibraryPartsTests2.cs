@@ -6,6 +6,7 @@ using System.Text;
 using PrideZa.Common.HttpClientDelegatingHandler;
 using CI.DataModel;
 using GALVENO.Services.Setup.Steel.ECEN;
+using GALVENO.Services.Setup.Steel.SIA;
 using GALVENO.Services.SteelSetup.SetupEC;
 using Xunit;
 
@@ -62,6 +63,24 @@ namespace Tests
 
 			limits.Items[1].Limit = 500;
 			Assert.True(told);
+		}
+
+		// The SIA 263 steel setup keeps plain values (no national annex): its defaults (gamma M1
+		// 1.05, span/500 for beams), a value set and read back, and a copy that keeps its own.
+		[Fact]
+		public void SiaSteelSetupKeepsItsValuesAndCopiesThem()
+		{
+			var setup = new SteelSetupSIA();
+			Assert.Equal(1.05, setup.GammaM1);
+			Assert.Equal(new[] { 500, 350, 350, 350, 300, 350 }, setup.LimitsForDeflectionCheck.Items.Select(i => i.Limit));
+
+			var copy = (SteelSetupSIA)setup.Clone();
+			copy.GammaM1 = 1.1;
+			copy.SwayYY = true;
+			Assert.Equal(1.1, copy.GammaM1);
+			Assert.True(copy.SwayYY);
+			Assert.Equal(1.05, setup.GammaM1);
+			Assert.False(setup.SwayYY);
 		}
 	}
 }

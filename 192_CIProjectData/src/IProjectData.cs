@@ -12,6 +12,9 @@ namespace CI.ProjectData
 		/// <summary>Gets or sets the name of the project.</summary>
 		string ProjectName { get; set; }
 
+		/// <summary>Gets or sets the part of the project that this one is.</summary>
+		string PartOfProject { get; set; }
+
 		/// <summary>Gets or sets the number of the project.</summary>
 		string ProjectNo { get; set; }
 

@@ -10,6 +10,7 @@ namespace CI.ProjectData
 	public class ProjectData : ElementBase, IProjectData
 	{
 		private string projectName;
+		private string partOfProject;
 		private string projectNo;
 		private string author;
 		private DateTime dateOfCreate = DateTime.Now;
@@ -28,6 +29,13 @@ namespace CI.ProjectData
 		{
 			get => this.projectName;
 			set => this.Set(ref this.projectName, value, nameof(this.ProjectName));
+		}
+
+		/// <inheritdoc/>
+		public string PartOfProject
+		{
+			get => this.partOfProject;
+			set => this.Set(ref this.partOfProject, value, nameof(this.PartOfProject));
 		}
 
 		/// <inheritdoc/>

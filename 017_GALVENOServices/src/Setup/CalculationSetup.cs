@@ -50,32 +50,41 @@ namespace GALVENO.Services.Setup
 			return copy;
 		}
 
-		protected abstract void GetValue(int inx, out bool value);
+		// The setups of codes with national annexes (SetupValueEc) override these; a setup of plain
+		// values (SetupValue) reads and writes them here, and a change notifies the setup.
+		protected virtual void GetValue(int inx, out bool value) => this.GetValue<bool>(inx, out value);
 
-		protected abstract void SetValue(int inx, bool value);
+		protected virtual void SetValue(int inx, bool value) => this.SetValue<bool>(inx, value);
 
-		protected abstract void GetValue(int inx, out short value);
+		protected virtual void GetValue(int inx, out short value) => this.GetValue<short>(inx, out value);
 
-		protected abstract void SetValue(int inx, short value);
+		protected virtual void SetValue(int inx, short value) => this.SetValue<short>(inx, value);
 
-		protected abstract void GetValue(int inx, out int value);
+		protected virtual void GetValue(int inx, out int value) => this.GetValue<int>(inx, out value);
 
-		protected abstract void SetValue(int inx, int value);
+		protected virtual void SetValue(int inx, int value) => this.SetValue<int>(inx, value);
 
-		protected abstract void GetValue(int inx, out long value);
+		protected virtual void GetValue(int inx, out long value) => this.GetValue<long>(inx, out value);
 
-		protected abstract void SetValue(int inx, long value);
+		protected virtual void SetValue(int inx, long value) => this.SetValue<long>(inx, value);
 
-		protected abstract void GetValue(int inx, out float value);
+		protected virtual void GetValue(int inx, out float value) => this.GetValue<float>(inx, out value);
 
-		protected abstract void SetValue(int inx, float value);
+		protected virtual void SetValue(int inx, float value) => this.SetValue<float>(inx, value);
 
-		protected abstract void GetValue(int inx, out double value);
+		protected virtual void GetValue(int inx, out double value) => this.GetValue<double>(inx, out value);
 
-		protected abstract void SetValue(int inx, double value);
+		protected virtual void SetValue(int inx, double value) => this.SetValue<double>(inx, value);
 
-		protected abstract void GetValue<T>(int inx, out T value);
+		protected virtual void GetValue<T>(int inx, out T value)
+		{
+			value = ((SetupValue<T>)this.values[inx]).Value;
+		}
 
-		protected abstract void SetValue<T>(int inx, T value);
+		protected virtual void SetValue<T>(int inx, T value)
+		{
+			((SetupValue<T>)this.values[inx]).Value = value;
+			this.NotifyAllChanges();
+		}
 	}
 }

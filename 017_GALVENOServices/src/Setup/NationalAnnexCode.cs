@@ -65,6 +65,7 @@ namespace GALVENO.Services.Setup
 		PN = Poland,
 		UNITEDKINGDOM = UnitedKingdom,
 		British = UnitedKingdom,
+		BritishStandard = UnitedKingdom,
 		EC2_UK = UnitedKingdom,
 		eur1993_1_1_2005_AC2011 = UnitedKingdom,
 	}

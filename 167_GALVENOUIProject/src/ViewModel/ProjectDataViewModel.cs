@@ -4,6 +4,8 @@ using CI.Common;
 
 namespace GALVENO.UI.Project.ViewModel
 {
+	using Services = GALVENO.Services;
+
 	/// <summary>
 	/// Wraps an IProjectData; every property reads or writes straight through to it and keeps no
 	/// value of its own.
@@ -110,7 +112,7 @@ namespace GALVENO.UI.Project.ViewModel
 		public bool IsAnnex
 		{
 			// True only when the code is ECEN.
-			get { return projdata.Code == PrideZa.BasicTypes.CountryCode.ECEN; }
+			get { return projdata.Code == GALVENO.CountryCode.ECEN; }
 		}
 
 		public string Annex

@@ -8,7 +8,7 @@ namespace GALVENO.Services.SteelSetup.SetupEC
     /// and a second value that the setup gives as zero. A changed value is told to
     /// <see cref="DeflectionLimits"/>, which passes it on.
     /// </summary>
-    public class DeflectionLimitItem : INotifyPropertyChanged
+    public class DeflectionLimitItem : IDeflectionLimitItem, INotifyPropertyChanged
     {
         private int limit;
 
@@ -19,6 +19,12 @@ namespace GALVENO.Services.SteelSetup.SetupEC
             this.MemberType = memberType;
             this.limit = limit;
             this.additionalLimit = additionalLimit;
+        }
+
+        /// <summary>The SIA setup's form: the member type by its index, with no second value.</summary>
+        public DeflectionLimitItem(int memberType, int limit)
+            : this((MemberTypeForDeflectionCheck)memberType, limit, 0)
+        {
         }
 
         public DeflectionLimitItem(DeflectionLimitItem item)

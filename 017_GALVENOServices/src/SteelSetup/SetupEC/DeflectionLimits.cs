@@ -23,6 +23,12 @@ namespace GALVENO.Services.SteelSetup.SetupEC
                 item.PropertyChanged += this.ItemPropertyChanged;
             }
         }
+
+        /// <summary>The SIA setup's form: its items listed by their interface.</summary>
+        public DeflectionLimits(IList<IDeflectionLimitItem> items)
+            : this(items.Cast<DeflectionLimitItem>().ToList())
+        {
+        }
         #endregion
 
         #region Properties
