@@ -9,5 +9,10 @@ namespace SyneLin.OpenModel.Connection
 		public string ConnectionID { get; set; }
 		public OpenMessages Messages { get; set; }
 		public List<CheckResSummary> CheckResSummary { get; set; } = new List<CheckResSummary>();
+		public List<CheckResPlate> CheckResPlate { get; set; } = new List<CheckResPlate>();
+		public List<CheckResWeld> CheckResWeld { get; set; } = new List<CheckResWeld>();
+		public List<CheckResBolt> CheckResBolt { get; set; } = new List<CheckResBolt>();
+		public List<CheckResAnchor> CheckResAnchor { get; set; } = new List<CheckResAnchor>();
+		public List<CheckResConcreteBlock> CheckResConcreteBlock { get; set; } = new List<CheckResConcreteBlock>();
 	}
 }
