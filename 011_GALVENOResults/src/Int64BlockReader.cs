@@ -33,9 +33,6 @@ namespace GALVENO.Results {
             return m_Fs.Name;
         }
 
-        /// <summary>
-        /// Reads as <see cref="Read"/> does (the name the DRD point reader calls it by).
-        /// </summary>
         public Int64BlockReader() {
         }
 
@@ -55,6 +52,9 @@ namespace GALVENO.Results {
             return Read(buffer, offset, dim);
         }
 
+        /// <summary>
+        /// Reads as <see cref="Read"/> does (the name the DRD point reader calls it by).
+        /// </summary>
         public int ReadToBuffer(Int64[] buffer, int offset, int bufferSize)
         {
             return Read(buffer, offset, bufferSize);

@@ -66,15 +66,15 @@ namespace SyneLin.DRDesignCalculator.Result
 		}
 
 		/// <summary>
-		/// Builds a new array from GetValue for indexes 0 to ValuesCount-1, so the result always
-		/// has the length SetValues requires.
-		/// </summary>
-		/// <summary>
 		/// The node's values, as the min/max collectors and the strain averaging read them
 		/// (a copy, see <see cref="GetValues"/>).
 		/// </summary>
 		public float[] Values => GetValues();
 
+		/// <summary>
+		/// Builds a new array from GetValue for indexes 0 to ValuesCount-1, so the result always
+		/// has the length SetValues requires.
+		/// </summary>
 		public float[] GetValues()
 		{
 			var valuesCount = ValuesCount();

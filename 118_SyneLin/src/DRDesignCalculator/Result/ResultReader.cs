@@ -49,9 +49,6 @@ namespace SyneLin.DRDesignCalculator.Result
 		}
 
 		/// <summary>
-		/// The folder of the analysis model's result files.
-		/// </summary>
-		/// <summary>
 		/// The load cases (increments) stored for each item, as the 1D element reader names
 		/// <see cref="NumberIncrement"/>.
 		/// </summary>
@@ -60,6 +57,9 @@ namespace SyneLin.DRDesignCalculator.Result
 			get { return NumberIncrement; }
 		}
 
+		/// <summary>
+		/// The folder of the analysis model's result files.
+		/// </summary>
 		protected static string CalcDataStorageFile(IAnalysisModel analysisModel)
 		{
 			return analysisModel.ResultsPath ?? string.Empty;
@@ -92,10 +92,6 @@ namespace SyneLin.DRDesignCalculator.Result
 			return Path.Combine(resultsPath ?? string.Empty, "index." + storageType.ToString(CultureInfo.InvariantCulture));
 		}
 
-		/// <summary>
-		/// The values file of a result kind (the count the solver names the file by) in the folder
-		/// of the model's element results.
-		/// </summary>
 		// The names the 1D element reader and the whole-element reader give the same paths: the
 		// index of a storage type and its block of values in the model's results folder.
 		protected static string GetPositionsFilePath(IAnalysisModel analysisModel, int storageType)
@@ -123,6 +119,10 @@ namespace SyneLin.DRDesignCalculator.Result
 			return ConstructBlockFilePath(resultsPath, storageType);
 		}
 
+		/// <summary>
+		/// The values file of a result kind (the count the solver names the file by) in the folder
+		/// of the model's element results.
+		/// </summary>
 		protected static string GetFileName(string elementCatalog, int valuesCount)
 		{
 			return CreateDataStorerFileName(elementCatalog, valuesCount);

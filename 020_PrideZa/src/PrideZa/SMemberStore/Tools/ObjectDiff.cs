@@ -48,12 +48,6 @@ namespace PrideZa.SMemberStore.Tools
         }
 
         /// <summary>
-        /// Returns a new instance of the <see cref="ObjectDiff"/> class with specific setting values.
-        /// </summary>
-        /// <param name="id">The id of the object containing difference.</param>
-        /// <param name="type">The type containing difference.</param>
-        /// <param name="propertyName">The name of the property containing difference.</param>
-        /// <summary>
         /// Returns a new instance of the <see cref="ObjectDiff"/> class for the named object, changed
         /// under the property name (or change tag) given.
         /// </summary>
@@ -68,6 +62,12 @@ namespace PrideZa.SMemberStore.Tools
         /// </summary>
         public string Name { get; set; }
 
+        /// <summary>
+        /// Returns a new instance of the <see cref="ObjectDiff"/> class with specific setting values.
+        /// </summary>
+        /// <param name="id">The id of the object containing difference.</param>
+        /// <param name="type">The type containing difference.</param>
+        /// <param name="propertyName">The name of the property containing difference.</param>
         public ObjectDiff(int id, Type type, string propertyName)
         {
             ID = id;
