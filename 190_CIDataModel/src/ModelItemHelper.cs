@@ -11,6 +11,12 @@ namespace CI.DataModel
 			return item.Id;
 		}
 
+		/// <summary>Returns the id the item is kept under in its container.</summary>
+		public static int GetId(this IModelItem item)
+		{
+			return item.Id;
+		}
+
 		/// <summary>Returns a copy of the item that shares its values, as the item's own <see cref="ICopyable"/> makes it.</summary>
 		public static T CreateShallowCopy<T>(this T item)
 			where T : class

@@ -64,6 +64,11 @@ namespace PrideZa.SMemberStore.Tools
         }
 
         /// <summary>
+        /// Returns a difference of the named object, changed under the change tag given.
+        /// </summary>
+        public static ObjectDiff Create(int id, string name, string changeTag) => new ObjectDiff(id, name, changeTag);
+
+        /// <summary>
         /// The name of the object containing the difference, where it was given.
         /// </summary>
         public string Name { get; set; }

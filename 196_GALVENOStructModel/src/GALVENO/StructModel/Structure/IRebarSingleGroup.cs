@@ -17,5 +17,17 @@ namespace GALVENO.StructModel.Structure
 
 		/// <summary>Adds a single bar to the group.</summary>
 		void AddRebarSingle(IRebarSingle rebar);
+
+		/// <summary>Gets or sets the parts of the member where the group's bars lie.</summary>
+		IList<IRebarSingleGroupPattern> ExistingPartsPattern { get; set; }
+
+		/// <summary>Adds a part where the group's bars lie.</summary>
+		void AddPattern(IRebarSingleGroupPattern pattern);
+
+		/// <summary>Puts the part in place of the group's part with its id.</summary>
+		void UpdatePattern(IRebarSingleGroupPattern pattern);
+
+		/// <summary>Takes the group's part with the id of the given one out.</summary>
+		void RemovePattern(IRebarSingleGroupPattern pattern);
 	}
 }

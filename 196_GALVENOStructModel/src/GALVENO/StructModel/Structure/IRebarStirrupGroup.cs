@@ -18,5 +18,8 @@ namespace GALVENO.StructModel.Structure
 
 		/// <summary>Gets the parts of the member where the group's rebars lie.</summary>
 		IList<IRebarPatternBase> RebarPatternBases { get; }
+
+		/// <summary>Takes the name, the stirrups and the parts of another group.</summary>
+		void CopyFrom(IRebarStirrupGroup source);
 	}
 }

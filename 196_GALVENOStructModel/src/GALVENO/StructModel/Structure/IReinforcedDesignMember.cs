@@ -29,6 +29,12 @@ namespace GALVENO.StructModel.Structure
 		/// <summary>Adds a group of stirrups under the id; a group already there is replaced only when <paramref name="replace"/> is set.</summary>
 		void AddRebarStirrupGroup(int id, IRebarStirrupGroup group, bool replace);
 
+		/// <summary>Takes the group of single bars with the id out of the member.</summary>
+		void RemoveRebarSingleGroup(int id);
+
+		/// <summary>Takes the group of stirrups with the id out of the member.</summary>
+		void RemoveRebarStirrupGroup(int id);
+
 		/// <summary>Gets the reinforced sections laid in the member, one an element at most.</summary>
 		System.Collections.Generic.IList<IDesignMemberReinforcedSection> ReinforcedSections { get; }
 

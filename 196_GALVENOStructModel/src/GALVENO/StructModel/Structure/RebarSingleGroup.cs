@@ -30,5 +30,46 @@ namespace GALVENO.StructModel.Structure
 		{
 			this.Rebars.Add(rebar);
 		}
+
+		public IList<IRebarSingleGroupPattern> ExistingPartsPattern { get; set; } = new List<IRebarSingleGroupPattern>();
+
+		public void AddPattern(IRebarSingleGroupPattern pattern)
+		{
+			this.ExistingPartsPattern.Add(pattern);
+			this.Modify();
+		}
+
+		public void UpdatePattern(IRebarSingleGroupPattern pattern)
+		{
+			int index = this.IndexOfPattern(pattern);
+			if (index >= 0)
+			{
+				this.ExistingPartsPattern[index] = pattern;
+				this.Modify();
+			}
+		}
+
+		public void RemovePattern(IRebarSingleGroupPattern pattern)
+		{
+			int index = this.IndexOfPattern(pattern);
+			if (index >= 0)
+			{
+				this.ExistingPartsPattern.RemoveAt(index);
+				this.Modify();
+			}
+		}
+
+		private int IndexOfPattern(IRebarSingleGroupPattern pattern)
+		{
+			for (int i = 0; i < this.ExistingPartsPattern.Count; i++)
+			{
+				if (this.ExistingPartsPattern[i].Id == pattern.Id)
+				{
+					return i;
+				}
+			}
+
+			return -1;
+		}
 	}
 }

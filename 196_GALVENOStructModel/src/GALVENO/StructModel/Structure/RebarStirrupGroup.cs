@@ -35,5 +35,24 @@ namespace GALVENO.StructModel.Structure
 
 		/// <summary>Gets or sets the reinforced section the stirrups are in.</summary>
 		public IDesignMemberReinforcedSection ReinforcedSection { get; set; }
+
+		public void CopyFrom(IRebarStirrupGroup source)
+		{
+			this.Name = source.Name;
+			this.Stirrups = source.Stirrups;
+			var rebars = new List<IRebarPatternBase>(source.Rebars);
+			this.Rebars.Clear();
+			foreach (IRebarPatternBase rebar in rebars)
+			{
+				this.Rebars.Add(rebar);
+			}
+
+			if (source is RebarStirrupGroup group)
+			{
+				this.ReinforcedSection = group.ReinforcedSection;
+			}
+
+			this.Modify();
+		}
 	}
 }

@@ -94,6 +94,24 @@ namespace GALVENO.StructModel.Structure
 		}
 
 		/// <inheritdoc/>
+		public void RemoveRebarSingleGroup(int id)
+		{
+			if (this.RebarSingleGroups.Remove(id))
+			{
+				this.Modify();
+			}
+		}
+
+		/// <inheritdoc/>
+		public void RemoveRebarStirrupGroup(int id)
+		{
+			if (this.RebarStirrupGroups.Remove(id))
+			{
+				this.Modify();
+			}
+		}
+
+		/// <inheritdoc/>
 		public IDictionary<int, IRebarSingleGroup> GetRebarSingleGroups() => this.RebarSingleGroups;
 
 		/// <inheritdoc/>

@@ -1,0 +1,35 @@
+using App.Actions;
+using GALVENO.StructModel.Structure;
+using PrideZa.SMemberStore.Actions;
+using PrideZa.SMemberStore.States;
+using PrideZa.Store.Model;
+using Xunit;
+
+namespace Tests
+{
+	public class ReinforcedMemberStoreTests
+	{
+		// An edited group of bars, dispatched for a reinforced design member, is reduced into a copy
+		// of the member that the storage copy holds; the change is logged for the member, and the
+		// storage before the action (the state that undo goes back to) keeps the member as it was.
+		[Fact]
+		public void UpdatedBarGroupIsStoredInACopyOfTheMember()
+		{
+			var storage = new ContainerStorageImmutable();
+			var member = new ReinforcedDesignMember { Name = "B1" };
+			var oldGroup = new RebarSingleGroup(null) { Id = 5, Name = "bottom" };
+			member.AddRebarSingleGroup(5, oldGroup);
+			int memberId = storage.GetContainer<IReinforcedDesignMember>().Add(member);
+
+			var newGroup = new RebarSingleGroup(null) { Id = 5, Name = "bottom 2" };
+			var copy = storage.ShallowCopy();
+			var log = new ChangeLogger();
+			ReinforcedDesignMemberReducer.Instance.Apply(new UpdateRebarSingleGroupAction(newGroup, memberId), copy, log);
+
+			IReinforcedDesignMember stored = copy.GetContainer<IReinforcedDesignMember>().GetValue(memberId);
+			Assert.Same(newGroup, stored.RebarSingleGroups[5]);
+			Assert.Equal("B1", Assert.Single(log).Name);
+			Assert.Same(oldGroup, storage.GetContainer<IReinforcedDesignMember>().GetValue(memberId).RebarSingleGroups[5]);
+		}
+	}
+}
