@@ -77,16 +77,16 @@ namespace App.Actions
                         clone = ModelItemHelper.CreateShallowCopy(reinfMbr);
                         clone.RemoveRebarSingleGroup(delSg.DeletedEntity.GetId());
                         var sect = clone.ReinforcedSections.First().ReinforcedSection as IReinforcedSection;
-                        var layers = sect.LongReinf;
+                        var layers = sect.LongitudinalReinforcementLayers;
                         int groupId = CssIdHelper.GetCssId(delSg.DeletedEntity.GetId(), ref idOffset);
 
                         // Breaking straight after Remove avoids continuing to enumerate a list
                         // changed during the loop; only the first match is removed.
-                        foreach (var gr in layers.Groups)
+                        foreach (var gr in layers.TimesLayerGroups)
                         {
-                            if (gr.Id == groupId)
+                            if (gr.GetId() == groupId)
                             {
-                                layers.Groups.Remove(gr);
+                                layers.TimesLayerGroups.Remove(gr);
                                 break;
                             }
                         }
@@ -96,7 +96,7 @@ namespace App.Actions
                     break;
                 case UpdateRebarSingleGroupAction updateSgAction:
                     clone = reinfMbr.Clone() as IReinforcedDesignMember;
-                    clone.AddRebarSingleGroup(updateSgAction.UpdatedEntity.GetId(), updateSgAction.UpdatedEntity, true);
+                    clone.UpdateRebarSingleGroup(updateSgAction.UpdatedEntity.GetId(), updateSgAction.UpdatedEntity, true);
                     memberStorage.AddOrUpdate(clone, clone.GetId());
                     break;
 
@@ -106,12 +106,12 @@ namespace App.Actions
                     {
                         clone = ModelItemHelper.CreateShallowCopy(reinfMbr);
                         clone.RemoveRebarStirrupGroup(deleteStGrAction.DeletedEntity.GetId());
-                        var stirrups = (clone.ReinforcedSections.First().ReinforcedSection as IReinforcedSection).ShearReinf.Stirrups;
+                        var stirrups = (clone.ReinforcedSections.First().ReinforcedSection as IReinforcedSection).Stirrups.OneStirrups;
                         int stirrupId = CssIdHelper.GetCssId(deleteStGrAction.DeletedEntity.GetId(), ref idOffset);
 
                         foreach (var remSt in stirrups)
                         {
-                            if (remSt.Id == stirrupId)
+                            if (remSt.GetId() == stirrupId)
                             {
                                 stirrups.Remove(remSt);
                                 break;
@@ -125,7 +125,7 @@ namespace App.Actions
                 case UpdateRebarStirrupGroupAction updateActStGroup:
                     {
                         clone = reinfMbr.Clone() as IReinforcedDesignMember;
-                        clone.AddRebarStirrupGroup(updateActStGroup.UpdatedEntity.GetId(), updateActStGroup.UpdatedEntity, true);
+                        clone.UpdateRebarStirrupGroup(updateActStGroup.UpdatedEntity.GetId(), updateActStGroup.UpdatedEntity, true);
                         memberStorage.AddOrUpdate(clone, clone.GetId());
                     }
                     break;
@@ -135,7 +135,7 @@ namespace App.Actions
                 case AddRebarPatternBaseAction addRbpbAction:
                     {
                         clone = reinfMbr.Clone() as IReinforcedDesignMember;
-                        clone.RebarSingleGroups.Values.FirstOrDefault(g => g.GetId() == addRbpbAction.GroupId)?.AddPattern(addRbpbAction.AddedGroup as IRebarSingleGroupPattern);
+                        clone.Reinforcement.RebarsSingleGroups.FirstOrDefault(g => g.GetId() == addRbpbAction.GroupId)?.AddPattern(addRbpbAction.AddedGroup as IRebarSingleGroupPattern);
                         memberStorage.AddOrUpdate(clone, clone.GetId());
                     }
                     break;
@@ -143,7 +143,7 @@ namespace App.Actions
                 case UpdateRebarPatternBaseAction updateRbpbAction:
                     {
                         clone = reinfMbr.Clone() as IReinforcedDesignMember;
-                        clone.RebarSingleGroups.Values.FirstOrDefault(g => g.GetId() == updateRbpbAction.GroupId)?.UpdatePattern(updateRbpbAction.Pattern as IRebarSingleGroupPattern);
+                        clone.Reinforcement.RebarsSingleGroups.FirstOrDefault(g => g.GetId() == updateRbpbAction.GroupId)?.UpdatePattern(updateRbpbAction.Pattern as IRebarSingleGroupPattern);
                         memberStorage.AddOrUpdate(clone, clone.GetId());
                     }
                     break;
@@ -151,7 +151,7 @@ namespace App.Actions
                 case DeleteRebarPatternBaseAction deleteRbpbAction:
                     {
                         clone = reinfMbr.Clone() as IReinforcedDesignMember;
-                        clone.RebarSingleGroups.Values.FirstOrDefault(g => g.GetId() == deleteRbpbAction.GroupId)?.RemovePattern(deleteRbpbAction.ChangeChildId as IRebarSingleGroupPattern);
+                        clone.Reinforcement.RebarsSingleGroups.FirstOrDefault(g => g.GetId() == deleteRbpbAction.GroupId)?.RemovePattern(deleteRbpbAction.ChangeChildId as IRebarSingleGroupPattern);
                         memberStorage.AddOrUpdate(clone, clone.GetId());
                     }
                     break;
@@ -167,8 +167,8 @@ namespace App.Actions
                             grOUp.CopyFrom(stgroupad.UpdatedEntity);
                             // Clearing before AddRange replaces the patterns instead of appending
                             // to the ones CopyFrom left.
-                            grOUp.RebarStirrups.Patterns.Clear();
-                            grOUp.RebarStirrups.Patterns.AddRange(stgroupad.Patterns);
+                            grOUp.RebarStirrupGroupPattern.Patterns.Clear();
+                            grOUp.RebarStirrupGroupPattern.Patterns.AddRange(stgroupad.Patterns);
                         }
                     }
                     memberStorage.AddOrUpdate(clone, clone.GetId());

@@ -8,5 +8,7 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 	public class CssLongReinfLayers : ICssLongReinfLayers
 	{
 		public IList<IReinfBarsGroupBase> Groups { get; } = new List<IReinfBarsGroupBase>();
+
+		public IList<IReinfBarsGroupBase> TimesLayerGroups => this.Groups;
 	}
 }

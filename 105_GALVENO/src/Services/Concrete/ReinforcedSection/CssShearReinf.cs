@@ -11,6 +11,8 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 	{
 		public IList<IOneStirrup> Stirrups { get; } = new List<IOneStirrup>();
 
+		public IList<IOneStirrup> OneStirrups => this.Stirrups;
+
 		public IList<IShearLoopedBars> LoopedBars { get; } = new List<IShearLoopedBars>();
 
 		public ICssCovers Covers { get; } = new CssCovers();

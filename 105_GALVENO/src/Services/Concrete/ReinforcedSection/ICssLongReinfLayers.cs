@@ -8,5 +8,8 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 	public interface ICssLongReinfLayers
 	{
 		IList<IReinfBarsGroupBase> Groups { get; }
+
+		/// <summary>The layers' groups (<see cref="Groups"/>), as 020's reducer names them.</summary>
+		IList<IReinfBarsGroupBase> TimesLayerGroups { get; }
 	}
 }

@@ -11,6 +11,9 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 	{
 		IList<IOneStirrup> Stirrups { get; }
 
+		/// <summary>The stirrups (<see cref="Stirrups"/>), as 020's reducer names them.</summary>
+		IList<IOneStirrup> OneStirrups { get; }
+
 		IList<IShearLoopedBars> LoopedBars { get; }
 
 		ICssCovers Covers { get; }

@@ -16,6 +16,12 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 
 		ICssShearReinf ShearReinf { get; }
 
+		/// <summary>The longitudinal bars' layers (<see cref="LongReinf"/>), as 020's reducer names them.</summary>
+		ICssLongReinfLayers LongitudinalReinforcementLayers { get; }
+
+		/// <summary>The shear reinforcement (<see cref="ShearReinf"/>), as 020's reducer names it.</summary>
+		ICssShearReinf Stirrups { get; }
+
 		IList<IReinfBarsGroupBase> TendonLayers { get; }
 
 		IList<IReinfBarsGroupBase> TendonDuctLayers { get; }

@@ -32,6 +32,12 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 
 		public ICssShearReinf ShearReinf { get; private set; } = new CssShearReinf();
 
+		/// <inheritdoc/>
+		public ICssLongReinfLayers LongitudinalReinforcementLayers => this.LongReinf;
+
+		/// <inheritdoc/>
+		public ICssShearReinf Stirrups => this.ShearReinf;
+
 		public IList<IReinfBarsGroupBase> TendonLayers { get; private set; } = new List<IReinfBarsGroupBase>();
 
 		public IList<IReinfBarsGroupBase> TendonDuctLayers { get; private set; } = new List<IReinfBarsGroupBase>();

@@ -13,6 +13,9 @@ namespace GALVENO.StructModel.Structure
 		/// <summary>Gets the stirrups.</summary>
 		IRebarStirrups RebarStirrups { get; }
 
+		/// <summary>Gets the stirrups, as 020's reducer names them.</summary>
+		IRebarStirrups RebarStirrupGroupPattern { get; }
+
 		/// <summary>Gets the parts of the member where the group's rebars lie.</summary>
 		IList<IRebarPatternBase> Rebars { get; }
 

@@ -29,6 +29,18 @@ namespace GALVENO.StructModel.Structure
 		/// <summary>Adds a group of stirrups under the id; a group already there is replaced only when <paramref name="replace"/> is set.</summary>
 		void AddRebarStirrupGroup(int id, IRebarStirrupGroup group, bool replace);
 
+		/// <summary>Puts the group of single bars under the id, as <see cref="AddRebarSingleGroup(int, IRebarSingleGroup, bool)"/> does.</summary>
+		void UpdateRebarSingleGroup(int id, IRebarSingleGroup group, bool replace);
+
+		/// <summary>Puts the group of stirrups under the id, as <see cref="AddRebarStirrupGroup(int, IRebarStirrupGroup, bool)"/> does.</summary>
+		void UpdateRebarStirrupGroup(int id, IRebarStirrupGroup group, bool replace);
+
+		/// <summary>The member's reinforcement: the member itself, as 020's reducer reads its groups through it.</summary>
+		IReinforcedDesignMember Reinforcement { get; }
+
+		/// <summary>The groups of single bars (<see cref="RebarSingleGroups"/>'s values).</summary>
+		System.Collections.Generic.IEnumerable<IRebarSingleGroup> RebarsSingleGroups { get; }
+
 		/// <summary>Takes the group of single bars with the id out of the member.</summary>
 		void RemoveRebarSingleGroup(int id);
 

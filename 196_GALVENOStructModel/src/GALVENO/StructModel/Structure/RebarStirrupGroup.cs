@@ -28,6 +28,9 @@ namespace GALVENO.StructModel.Structure
 		public IRebarStirrups RebarStirrups => this.Stirrups;
 
 		/// <inheritdoc/>
+		public IRebarStirrups RebarStirrupGroupPattern => this.Stirrups;
+
+		/// <inheritdoc/>
 		public IList<IRebarPatternBase> Rebars { get; } = new List<IRebarPatternBase>();
 
 		/// <inheritdoc/>

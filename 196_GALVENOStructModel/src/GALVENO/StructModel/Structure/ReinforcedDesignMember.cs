@@ -52,12 +52,17 @@ namespace GALVENO.StructModel.Structure
 		}
 
 		/// <inheritdoc/>
-		public object Clone()
+		public override object Clone()
 		{
 			var copy = (ReinforcedDesignMember)this.GetShallowCopy();
 			copy.RebarSingleGroups = new Dictionary<int, IRebarSingleGroup>(this.RebarSingleGroups);
 			copy.RebarStirrupGroups = new Dictionary<int, IRebarStirrupGroup>(this.RebarStirrupGroups);
-			copy.ReinforcedSections = new List<IDesignMemberReinforcedSection>(this.ReinforcedSections);
+			copy.ReinforcedSections = new List<IDesignMemberReinforcedSection>();
+			foreach (IDesignMemberReinforcedSection section in this.ReinforcedSections)
+			{
+				copy.ReinforcedSections.Add(new DesignMemberReinforcedSection(copy) { Id = section.Id, Element = (section as DesignMemberReinforcedSection)?.Element, ReinforcedSection = section.ReinforcedSection });
+			}
+
 			return copy;
 		}
 
@@ -116,5 +121,17 @@ namespace GALVENO.StructModel.Structure
 
 		/// <inheritdoc/>
 		public IDictionary<int, IRebarStirrupGroup> GetStirrupGroups() => this.RebarStirrupGroups;
+
+		/// <inheritdoc/>
+		public void UpdateRebarSingleGroup(int id, IRebarSingleGroup group, bool replace) => this.AddRebarSingleGroup(id, group, replace);
+
+		/// <inheritdoc/>
+		public void UpdateRebarStirrupGroup(int id, IRebarStirrupGroup group, bool replace) => this.AddRebarStirrupGroup(id, group, replace);
+
+		/// <inheritdoc/>
+		public IReinforcedDesignMember Reinforcement => this;
+
+		/// <inheritdoc/>
+		public IEnumerable<IRebarSingleGroup> RebarsSingleGroups => this.RebarSingleGroups.Values;
 	}
 }
