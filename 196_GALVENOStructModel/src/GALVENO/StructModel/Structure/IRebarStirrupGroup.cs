@@ -13,10 +13,16 @@ namespace GALVENO.StructModel.Structure
 		/// <summary>Gets the stirrups.</summary>
 		IRebarStirrups RebarStirrups { get; }
 
+		/// <summary>Gets the stirrups, as 020's reducer names them.</summary>
+		IRebarStirrups RebarStirrupGroupPattern { get; }
+
 		/// <summary>Gets the parts of the member where the group's rebars lie.</summary>
 		IList<IRebarPatternBase> Rebars { get; }
 
 		/// <summary>Gets the parts of the member where the group's rebars lie.</summary>
 		IList<IRebarPatternBase> RebarPatternBases { get; }
+
+		/// <summary>Takes the name, the stirrups and the parts of another group.</summary>
+		void CopyFrom(IRebarStirrupGroup source);
 	}
 }

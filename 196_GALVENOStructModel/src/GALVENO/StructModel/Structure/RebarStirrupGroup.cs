@@ -28,6 +28,9 @@ namespace GALVENO.StructModel.Structure
 		public IRebarStirrups RebarStirrups => this.Stirrups;
 
 		/// <inheritdoc/>
+		public IRebarStirrups RebarStirrupGroupPattern => this.Stirrups;
+
+		/// <inheritdoc/>
 		public IList<IRebarPatternBase> Rebars { get; } = new List<IRebarPatternBase>();
 
 		/// <inheritdoc/>
@@ -35,5 +38,24 @@ namespace GALVENO.StructModel.Structure
 
 		/// <summary>Gets or sets the reinforced section the stirrups are in.</summary>
 		public IDesignMemberReinforcedSection ReinforcedSection { get; set; }
+
+		public void CopyFrom(IRebarStirrupGroup source)
+		{
+			this.Name = source.Name;
+			this.Stirrups = source.Stirrups;
+			var rebars = new List<IRebarPatternBase>(source.Rebars);
+			this.Rebars.Clear();
+			foreach (IRebarPatternBase rebar in rebars)
+			{
+				this.Rebars.Add(rebar);
+			}
+
+			if (source is RebarStirrupGroup group)
+			{
+				this.ReinforcedSection = group.ReinforcedSection;
+			}
+
+			this.Modify();
+		}
 	}
 }
