@@ -16,6 +16,23 @@ namespace GALVENO.UI.Services.ServiceOne.Properties
 			}
 		}
 
+		/// <summary>
+		/// True until the settings of an earlier installed version have been carried over.
+		/// </summary>
+		[global::System.Configuration.UserScopedSettingAttribute()]
+		[global::System.Configuration.DefaultSettingValueAttribute("True")]
+		public bool CallUpgrade
+		{
+			get
+			{
+				return ((bool)(this["CallUpgrade"]));
+			}
+			set
+			{
+				this["CallUpgrade"] = value;
+			}
+		}
+
 		[global::System.Configuration.UserScopedSettingAttribute()]
 		[global::System.Configuration.DefaultSettingValueAttribute("")]
 		public string AppLayout
