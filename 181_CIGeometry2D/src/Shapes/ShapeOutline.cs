@@ -40,6 +40,9 @@ namespace CI.Geometry2D
 		/// <summary>The corners mirrored about x = 0, in the same turning sense.</summary>
 		public static IEnumerable<Point> MirrorX(IEnumerable<Point> corners) => corners.Select(p => new Point(-p.X, p.Y)).Reverse();
 
+		/// <summary>The corners of a shape symmetric about x = 0, from those of its right side listed from the bottom up.</summary>
+		public static IEnumerable<Point> Symmetric(params Point[] rightSide) => rightSide.Concat(MirrorX(rightSide));
+
 		/// <summary>A circle of the radius round the centre, counter-clockwise from its bottom.</summary>
 		public static IPolyLine2D Circle(Point centre, double radius)
 		{

@@ -20,6 +20,9 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 
 		IList<IReinfBarsGroupBase> TendonDuctLayers { get; }
 
+		/// <summary>The template shape the section was made from.</summary>
+		ShapeType ShapeType { get; set; }
+
 		/// <summary>True where the section's reinforcement is laid out by a general shape (not by one of the template shapes).</summary>
 		bool GeneralReinfShapeType { get; }
 

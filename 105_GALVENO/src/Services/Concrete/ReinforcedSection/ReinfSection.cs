@@ -36,6 +36,8 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 
 		public IList<IReinfBarsGroupBase> TendonDuctLayers { get; private set; } = new List<IReinfBarsGroupBase>();
 
+		public ShapeType ShapeType { get; set; }
+
 		/// <summary>Gets whether the concrete is not one of the template shapes (a rectangle).</summary>
 		public bool GeneralReinfShapeType => !(this.CrossSection?.Components.FirstOrDefault()?.Geometry is Rectangle2D);
 
@@ -75,6 +77,7 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 			ReinfSection copy = this.CreateEmptyCopy();
 			copy.Id = this.Id;
 			copy.Name = this.Name;
+			copy.ShapeType = this.ShapeType;
 			if (copy.CrossSection != null && !matrix.IsIdentity)
 			{
 				foreach (ICssComponent component in copy.CrossSection.Components)

@@ -46,8 +46,11 @@ namespace GALVENO.StructModel.Structure
 		/// <summary>A steel beam-column.</summary>
 		SteelBeamColumn = 2048,
 
+		/// <summary>A composite beam (a beam with a slab cast on it).</summary>
+		CompositeBeam = 4096,
+
 		/// <summary>Every kind.</summary>
-		ALL = Beam | Column | BeamSlab | BeamColumn | Slab | TwoWaySlab | OneWaySlab | Shell | Plate | Wall | PadFoundation | SteelBeamColumn,
+		ALL = Beam | Column | BeamSlab | BeamColumn | Slab | TwoWaySlab | OneWaySlab | Shell | Plate | Wall | PadFoundation | SteelBeamColumn | CompositeBeam,
 
 		/// <summary>The name 105's member data helper uses for TwoWaySlab.</summary>
 		Slab2W = TwoWaySlab,

@@ -1,0 +1,68 @@
+using System.Windows;
+using GALVENO.StructModel.Libraries.Material;
+
+namespace CI.Geometry2D
+{
+	/// <summary>
+	/// The composite beam of CompositeBeamShapeChamf whose top flange reaches Btfl left and Btfr right of the axis.
+	/// </summary>
+	public class CompositeBeamShapeChamfAssym : CompositeBeamBase
+	{
+		public CompositeBeamShapeChamfAssym()
+		{
+			SetDimensions(0.6, 0.15, 0.1, 0.2, 0.15, 1.2, 0.1, 0.15, 0.5, 0.3, 1.0, 1.0, 0.2);
+		}
+
+		/// <summary>The two parts as a section's components hold them, with their materials.</summary>
+		public CompositeBeamShapeChamfAssym(IRegion2D beam, IRegion2D slab, IMaterial beamMaterial, IMaterial slabMaterial)
+			: base(beam, slab, beamMaterial, slabMaterial)
+		{
+		}
+
+		public double Bbf { get; private set; }
+
+		public double Hbf { get; private set; }
+
+		public double Hbfh { get; private set; }
+
+		public double Bw { get; private set; }
+
+		public double Bwh { get; private set; }
+
+		public double H2 { get; private set; }
+
+		public double Htfh { get; private set; }
+
+		public double Htf { get; private set; }
+
+		public double Btfl { get; private set; }
+
+		public double Btfr { get; private set; }
+
+		public double L { get; private set; }
+
+		public double R { get; private set; }
+
+		public double Hc { get; private set; }
+
+		/// <summary>Sets the dimensions and rebuilds the outline.</summary>
+		public void SetDimensions(double bbf, double hbf, double hbfh, double bw, double bwh, double h2, double htfh, double htf, double btfl, double btfr, double l, double r, double hc)
+		{
+			Bbf = bbf;
+			Hbf = hbf;
+			Hbfh = hbfh;
+			Bw = bw;
+			Bwh = bwh;
+			H2 = h2;
+			Htfh = htfh;
+			Htf = htf;
+			Btfl = btfl;
+			Btfr = btfr;
+			L = l;
+			R = r;
+			Hc = hc;
+			double top = H2 + Hc;
+			SetParts(new[] { new Point(-Bbf / 2, 0), new Point(Bbf / 2, 0), new Point(Bbf / 2, Hbf), new Point(Bw / 2, Hbf + Hbfh), new Point(Bw / 2, H2 - Htf - Htfh), new Point((Bw / 2) + Bwh, H2 - Htf), new Point(Btfr, H2 - Htf), new Point(Btfr, H2), new Point(-Btfl, H2), new Point(-Btfl, H2 - Htf), new Point((-Bw / 2) - Bwh, H2 - Htf), new Point(-Bw / 2, H2 - Htf - Htfh), new Point(-Bw / 2, Hbf + Hbfh), new Point(-Bbf / 2, Hbf) }, Slab(H2, L, R, Hc), top);
+		}
+	}
+}
