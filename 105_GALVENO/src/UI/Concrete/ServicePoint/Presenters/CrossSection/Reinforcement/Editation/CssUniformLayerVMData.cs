@@ -198,6 +198,36 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
 			}
 		}
 
+		/// <summary>
+		/// Moves the row's start, where it is bound to no vertex of the section, straight to the
+		/// point: the row then runs from there to its end as it lies now.
+		/// </summary>
+		protected override void SetBarPosition(double x, double y)
+		{
+			MoveRowEnds(new Point(x, y), null);
+		}
+
+		protected override void SetEndBarPosition(double x, double y)
+		{
+			MoveRowEnds(null, new Point(x, y));
+		}
+
+		private void MoveRowEnds(Point? begin, Point? end)
+		{
+			var layer = (ReinfBarsGroupBase)ReinfBarLayer;
+			if (layer.TypeInputPosition is BarTypePosLayerBetween2Points between)
+			{
+				between.SetBeginPoint(begin ?? between.BegPoint);
+				between.SetEndPoint(end ?? between.EndPoint);
+			}
+			else if (layer.TypeInputPosition is BarTypePosLayerInLine inLine)
+			{
+				layer.TypeInputPosition = new BarTypePosLayerBetween2Points(begin ?? inLine.BegPoint.OutPoint, end ?? inLine.EndPoint.OutPoint);
+			}
+
+			layer.AddChangeInpPosDataEvent();
+		}
+
 		protected override int SetNumberOfBarsInLayer(int newNumber)
 		{
 			ReinfBarLayer.NumberOfBars = newNumber;
