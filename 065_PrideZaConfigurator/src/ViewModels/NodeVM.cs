@@ -2,6 +2,7 @@ using CI.Geometry3D;
 using System.Collections.Generic;
 
 using GALVENO.StructModel.Structure;
+using SyneLin.Wizard;
 
 namespace PrideZa.Configurator.ViewModels
 {
