@@ -14,5 +14,8 @@ namespace GALVENO.StructModel.Loading
 
 		/// <summary>Gets or sets the point loads on lines.</summary>
 		IList<IPointLoadOnLine> PointLoadsOnLine { get; set; }
+
+		/// <summary>Gets or sets the check the load case is meant for.</summary>
+		Types.LoadCaseCheckType CheckType { get; set; }
 	}
 }

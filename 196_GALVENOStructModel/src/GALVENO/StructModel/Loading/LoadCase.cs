@@ -74,6 +74,9 @@ namespace GALVENO.StructModel.Loading
 			}
 		}
 
+		/// <summary>Gets or sets the check the load case is meant for.</summary>
+		public Types.LoadCaseCheckType CheckType { get; set; }
+
 		/// <inheritdoc/>
 		public System.Collections.Generic.IList<ILoadOnLine> LoadsOnLine { get; set; } = new System.Collections.Generic.List<ILoadOnLine>();
 

@@ -26,6 +26,9 @@ namespace GALVENO.StructModel.Structure
 		public ConnectedMemberType Type { get; set; }
 
 		/// <inheritdoc/>
+		public BeamModelRestriction ModelType { get; set; }
+
+		/// <inheritdoc/>
 		public CI.ProjectData.IMemberData MemberData { get; set; }
 
 		/// <inheritdoc/>

@@ -19,6 +19,9 @@ namespace GALVENO.StructModel.Structure
 		/// <summary>Gets or sets whether the substructure designs the member (real) or only takes it in (theoretical).</summary>
 		ConnectedMemberType Type { get; set; }
 
+		/// <summary>Gets or sets how the member's beam is modelled.</summary>
+		BeamModelRestriction ModelType { get; set; }
+
 		/// <summary>Gets or sets the design data of the member, or null when it has none.</summary>
 		CI.ProjectData.IMemberData MemberData { get; set; }
 
