@@ -5,6 +5,7 @@ using PrideZa.Store.Model;
 using PrideZa.SMemberStore.Actions;
 using PrideZa.SMemberStore.Reducers.Structure.ActionHandler;
 using PrideZa.SMemberStore.States;
+using ReloadLibItemsAction = PrideZa.Store.Actions.ReloadLibItemsAction;
 
 namespace App.Actions
 {
