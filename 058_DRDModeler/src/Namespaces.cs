@@ -1507,3 +1507,35 @@ namespace SyneLinReportParameters.ReportParameters
 namespace drdModeler.DataProviderService
 {
 }
+
+namespace CI.CommonUI.Geometry
+{
+}
+
+namespace CI.Controls.Common.Controller
+{
+}
+
+namespace DRDModeler.DRDPlugIn.Print
+{
+}
+
+namespace DRDModeler.DataProviderService.Data
+{
+}
+
+namespace DRDModeler.Services.Common
+{
+}
+
+namespace PrideZa.DRDesignCalculator.Result
+{
+}
+
+namespace SyneLin.DRDesign.Export
+{
+}
+
+namespace SyneLin.DRDesignBuilder.Result.Geometry
+{
+}

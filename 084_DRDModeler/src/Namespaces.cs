@@ -527,3 +527,31 @@ namespace SyneLin.WsLibDesign
 namespace SyneLin.WsLibMat
 {
 }
+
+namespace CI.GraphicModel.Geometry
+{
+}
+
+namespace CI.UserRegistry.Check
+{
+}
+
+namespace DRDModeler.Controller
+{
+}
+
+namespace DRDModeler.DRDPlugIn._04_Check.Model
+{
+}
+
+namespace SyneLin.Common.DRDesign.Model
+{
+}
+
+namespace SyneLin.IdeaProject.Plugin.MprlEditor.Model
+{
+}
+
+namespace SyneLin.MprlManager.Export
+{
+}

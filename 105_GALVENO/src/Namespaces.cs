@@ -2180,3 +2180,7 @@ namespace GALVENO.ConcServicePresentation.DesignMembers
 namespace Models.TimeAxis
 {
 }
+
+namespace GALVENO.Analysis.Distributions
+{
+}

@@ -1904,3 +1904,107 @@ namespace UI.Common
 namespace UI.Common.HtmlProtocol
 {
 }
+
+namespace CI.ConcreteResults.HtmlProtocol.Options
+{
+}
+
+namespace CI.Converter.Tendon
+{
+}
+
+namespace CI.ErrorHandler
+{
+}
+
+namespace GALVENO.Concrete.ReinforcedSection.Section
+{
+}
+
+namespace GALVENO.LibrariesPresentation.Settings
+{
+}
+
+namespace GALVENO.Loading.Service.Results
+{
+}
+
+namespace GALVENO.Loading.Service.Results.Group
+{
+}
+
+namespace GALVENO.Models.SYNELIN.Tendon
+{
+}
+
+namespace GALVENO.Models.Structural.Tendon
+{
+}
+
+namespace GALVENO.PresterssUI.Common.Configuration
+{
+}
+
+namespace GALVENO.PresterssUI.Service.Results.Document.DistributedLoad
+{
+}
+
+namespace GALVENO.Prestress.Calculations.Prestress
+{
+}
+
+namespace GALVENO.Prestress.LoadAction
+{
+}
+
+namespace GALVENO.Services.Concrete.MaterialsServices.Tendon
+{
+}
+
+namespace GALVENO.Services.Tendons
+{
+}
+
+namespace GALVENO.StructModel.Loading.Parameters.Materials
+{
+}
+
+namespace GALVENO.StructModel.Structure.Properties
+{
+}
+
+namespace GALVENO.UI.Common.Results.Checks
+{
+}
+
+namespace GALVENO.UI.Common.Units
+{
+}
+
+namespace GALVENO.UI.Presentation.Services.Prestress
+{
+}
+
+namespace GALVENO.UI.Services.Prestress.Detailing
+{
+}
+
+namespace GALVENO.UI.Services.Prestress.Document.ResultTable.Stress
+{
+}
+
+namespace GALVENO.UI.Services.Prestress.ToolBar.Toolbar
+{
+}
+
+namespace GALVENO.WpfTools.Extensions
+{
+}
+
+namespace PrideZa.TendonDesignerProject.GeometryEditorVM.CrossSectionConfigurator
+{
+}
+
+namespace SyneLin.ConcCalculationsDm.Results
+{
+}
