@@ -16,7 +16,7 @@ namespace SyneLin.ConnectionCalculator
         public double BoltDiameter => Diameter;
 
         /// <summary>The bolt's grade (its material), whose strength and name the code bridges read.</summary>
-        public IMaterialBoltGrade BoltGrade { get; set; }
+        public IMatBoltGrade BoltGrade { get; set; }
 
         /// <summary>Diameter the resistance formulas use.</summary>
         public double DiameterDesign { get; set; }

@@ -4,7 +4,7 @@ namespace GALVENO.StructModel.Libraries.Material
 {
 	/// <summary>A bolt grade of the material library.</summary>
 	[Serializable]
-	public class MaterialBoltGrade : Material, IMaterialBoltGrade
+	public class MaterialBoltGrade : Material, IMatBoltGrade
 	{
 		public string GradeName { get; set; }
 

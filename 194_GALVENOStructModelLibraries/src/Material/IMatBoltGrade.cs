@@ -4,7 +4,7 @@ namespace GALVENO.StructModel.Libraries.Material
 	/// The grade of a bolt (its material): the grade's name ("8.8", "10.9", ...) and its ultimate strength,
 	/// which the code bridges' bolt resistances read.
 	/// </summary>
-	public interface IMaterialBoltGrade : IMaterial
+	public interface IMatBoltGrade : IMaterial
 	{
 		string GradeName { get; set; }
 

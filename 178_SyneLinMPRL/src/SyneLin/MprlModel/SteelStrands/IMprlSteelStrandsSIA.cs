@@ -1,0 +1,9 @@
+namespace SyneLin.MprlModel.SteelStrands
+{
+	/// <summary>
+	/// A prestressing steel strand of the MPRL library's SIA tables (the library client shows it as it is).
+	/// </summary>
+	public interface IMprlSteelStrandsSIA : IMprlElement
+	{
+	}
+}
