@@ -1,8 +1,8 @@
 namespace SyneLin.WsBase.Properties {
     /// <summary>
     /// The user's settings that the suite's programs share (WsApp's store): the language of the
-    /// texts, the projects folder, the default unit system, the favourite cross-sections and the
-    /// connection editor's palette. They are kept in the user's settings file; CallUpgrade asks a new
+    /// texts, the projects folder, the default unit system, the favourite cross-sections, the
+    /// connection editor's palette and the 3D scene's settings. They are kept in the user's settings file; CallUpgrade asks a new
     /// version to take over the previous version's values once.
     /// </summary>
     public sealed class SharedAppSettings : global::System.Configuration.ApplicationSettingsBase {
@@ -51,6 +51,13 @@ namespace SyneLin.WsBase.Properties {
         public string SteelPaletteSettings {
             get => ((string)(this[nameof(SteelPaletteSettings)]));
             set => this[nameof(SteelPaletteSettings)] = value;
+        }
+
+        /// <summary>The 3D scene's settings (GALVENO.Services.Common.Setup.Scene3DSetup) as XML; empty until the user saves them.</summary>
+        [global::System.Configuration.UserScopedSetting(), global::System.Configuration.DefaultSettingValue("")]
+        public string Scene3DSetup {
+            get => ((string)(this[nameof(Scene3DSetup)]));
+            set => this[nameof(Scene3DSetup)] = value;
         }
 
         /// <summary>The connection editor's default palette as XML: the palette's own defaults.</summary>

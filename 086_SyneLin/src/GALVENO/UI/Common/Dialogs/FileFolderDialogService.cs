@@ -55,6 +55,12 @@ namespace GALVENO.UI.Common.Dialogs
 		}
 
 		/// <inheritdoc/>
+		public void ShowSelectFolderFialog(string selectedPath, string description, Action<string> onResult)
+		{
+			ShowFolderDialog(selectedPath, description, onResult);
+		}
+
+		/// <inheritdoc/>
 		public void ShowPickFolderDialog(string selectedPath, string defaultPath, Action<string> onResult)
 		{
 			string start = !string.IsNullOrEmpty(selectedPath) && Directory.Exists(selectedPath) ? selectedPath : defaultPath;

@@ -44,6 +44,11 @@ namespace GALVENO.UI.Common.Dialogs
 		void SelectFolder(string selectedPath, string description, Action<string> onResult);
 
 		/// <summary>
+		/// Asks for a folder; the same as <see cref="ShowFolderDialog"/>.
+		/// </summary>
+		void ShowSelectFolderFialog(string selectedPath, string description, Action<string> onResult);
+
+		/// <summary>
 		/// Asks for a folder, starting from <paramref name="selectedPath"/>, or from
 		/// <paramref name="defaultPath"/> when that folder does not exist.
 		/// </summary>
