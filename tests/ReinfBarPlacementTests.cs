@@ -36,5 +36,30 @@ namespace Tests
 			Assert.Equal(v0.X + 0.1, layer.Bars[0].CentrePoint.X, 9);
 			Assert.Equal(v0.Y + 0.06, layer.Bars[0].CentrePoint.Y, 9);
 		}
+
+		// A uniform row of tendon ducts laid along a section edge at its edge, left and right covers
+		// (to the ducts' surface); a new number of ducts lays the row out again.
+		[Fact]
+		public void TendonDuctRowOnEdgeKeepsItsCoversWhenItsCountChanges()
+		{
+			var project = (SingleCheckProject)new SingleCheckModelFactory(null).CreateNewModel(null);
+			var reinf = (ReinfSection)project.Sections.Single().ReinfSection;
+			var component = reinf.CrossSection.Components.Single();
+			Point v0 = component.Geometry.Outline.StartPoint, v1 = component.Geometry.Outline.Segments[0].EndPoint;
+			var pos = new BarTypePosLayerOnCssEdgeInclCover(component.Id, 0, 0.04, 0.05, 0.06, false, false);
+			var layer = new TendonDuctLayerUniform(pos, 0.02, MaterialDuct.Steel, reinf);
+			reinf.LongReinf.Groups.Add(layer);
+			layer.Bars.Add(new ReinfBarInGroup(0.02, null, reinf));
+			layer.NumberOfBars = 3;
+
+			Assert.Equal(3, layer.Bars.Count);
+			Assert.Equal(v0.X + 0.06, layer.Bars[0].CentrePoint.X, 9);
+			Assert.Equal(v0.Y + 0.05, layer.Bars[0].CentrePoint.Y, 9);
+			Assert.Equal(v1.X - 0.07, layer.Bars[2].CentrePoint.X, 9);
+			Assert.Equal((v0.X + 0.06 + v1.X - 0.07) / 2, layer.Bars[1].CentrePoint.X, 9);
+
+			layer.NumberOfBars = 2;
+			Assert.Equal(v1.X - 0.07, layer.Bars[1].CentrePoint.X, 9);
+		}
 	}
 }

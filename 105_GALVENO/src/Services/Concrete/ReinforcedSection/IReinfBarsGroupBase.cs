@@ -12,7 +12,7 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 
 		IList<IReinfBarBase> Bars { get; }
 
-		int NumberOfBars { get; }
+		int NumberOfBars { get; set; }
 
 		IMaterial Material { get; set; }
 

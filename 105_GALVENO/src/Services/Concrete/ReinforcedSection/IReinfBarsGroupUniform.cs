@@ -13,7 +13,7 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 		/// <summary>The diameter of all the group's bars.</summary>
 		double BarsDiameter { get; set; }
 
-		/// <summary>The reinforcement material of all the group's bars.</summary>
-		IMatReinforcement BarsMaterial { get; set; }
+		/// <summary>The material of all the group's bars (reinforcement; prestressing steel for tendons).</summary>
+		IMaterial BarsMaterial { get; set; }
 	}
 }

@@ -32,7 +32,27 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 
 		public IList<IReinfBarBase> Bars => this.bars;
 
-		public int NumberOfBars => this.bars.Count;
+		/// <summary>
+		/// Gets or sets the number of bars; more bars are added like the first one (its diameter and
+		/// material), fewer are taken from the end, and the row is laid out again.
+		/// </summary>
+		public int NumberOfBars
+		{
+			get => this.bars.Count;
+			set
+			{
+				var first = this.bars.FirstOrDefault();
+				while (first != null && this.bars.Count < value)
+				{
+					this.bars.Add(new ReinfBarInGroup(first.Diameter, first.Material, this.Observer));
+				}
+
+				while (this.bars.Count > System.Math.Max(value, 0))
+				{
+					this.bars.RemoveAt(this.bars.Count - 1);
+				}
+			}
+		}
 
 		public IMaterial Material
 		{
@@ -76,6 +96,24 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 			{
 				onEdge.Section = this.Observer as IReinforcedSection;
 				onEdge.BarDiameter = this.bars.Select(b => b.Diameter).FirstOrDefault();
+			}
+
+			if (this.TypeInputPosition is BarTypePosLayerOnCssEdgeInclCover onEdgeInclCover)
+			{
+				onEdgeInclCover.Section = this.Observer as IReinforcedSection;
+				onEdgeInclCover.BarDiameter = this.bars.Select(b => b.Diameter).FirstOrDefault();
+			}
+
+			if (this.TypeInputPosition is BarTypePosLayerOnPureCssEdgeInclCover onPureEdge)
+			{
+				onPureEdge.Section = this.Observer as IReinforcedSection;
+				onPureEdge.BarDiameter = this.bars.Select(b => b.Diameter).FirstOrDefault();
+			}
+
+			if (this.TypeInputPosition is BarTypePosLayerOnCssArcEdge onArcEdge)
+			{
+				onArcEdge.Section = this.Observer as IReinforcedSection;
+				onArcEdge.BarDiameter = this.bars.Select(b => b.Diameter).FirstOrDefault();
 			}
 
 			if (this.TypeInputPosition is BarTypePosLayerInLine inLine)

@@ -38,9 +38,10 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 			}
 		}
 
-		public IMatReinforcement BarsMaterial
+		/// <summary>Gets or sets the material of the layer's bars (reinforcement, or prestressing steel for tendons).</summary>
+		public IMaterial BarsMaterial
 		{
-			get => this.Material as IMatReinforcement;
+			get => this.Material;
 			set => this.Material = value;
 		}
 	}
