@@ -112,6 +112,8 @@ namespace SyneLin.WsLibCssService
 		SteelDenmark,
 		SteelEurope,
 		NBCanada,
-		ISO
+		ISO,
+		// G0: the code that 084's CheckViewFactory gives the analysis check view, as EC.
+		G0
 	}
 }
