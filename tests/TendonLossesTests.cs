@@ -24,6 +24,7 @@ namespace Tests
 			public ILoadCase LoadCase { get; set; }
 			public ITendonGeometry Geometry { get; set; }
 			public int Locked { get; set; }
+			public int TendonUniqueId { get; set; }
 			public TendonIndication Indication { get; set; } = TendonIndication.Begin;
 			public IStressingProcedureType StressingProcedure { get; set; }
 			public double FrictionCoefficient { get; set; } = 0.2;

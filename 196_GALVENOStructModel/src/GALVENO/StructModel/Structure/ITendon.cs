@@ -27,5 +27,8 @@ namespace GALVENO.StructModel.Structure
 
 		/// <summary>Gets or sets whether the tendon is locked against editing (1) or not (0).</summary>
 		int Locked { get; set; }
+
+		/// <summary>Gets the number that the calculation's results know the tendon by.</summary>
+		int TendonUniqueId { get; }
 	}
 }
