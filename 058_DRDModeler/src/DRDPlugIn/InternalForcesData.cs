@@ -13,6 +13,9 @@ namespace DRDModeler.DRDPlugIn
 		[DataMember]
 		public int Id { get; set; }
 
+		/// <summary>The same as <see cref="Id"/>.</summary>
+		public int ID { get { return Id; } set { Id = value; } }
+
 		/// <summary>Gets or sets the command that creates the forces in the model.</summary>
 		[DataMember]
 		public Guid CommandId { get; set; }

@@ -134,6 +134,12 @@ namespace SyneLin.Common
         {
         }
 
+        /// <summary>
+        /// Data that a wrapper derives from its item and keeps until a change of the item drops it
+        /// (its setters set it to null).
+        /// </summary>
+        public object TemporaryData { get; set; }
+
         /// <summary>Drops data derived from the item; called on each change.</summary>
         protected virtual void ClearTempData()
         {

@@ -80,6 +80,18 @@ namespace SyneLin.Common
             return getUnit(value, unit);
         }
 
+        /// <summary>The same as <see cref="getUnit"/>.</summary>
+        protected double ConvertFromSIUnits(double value, int unit)
+        {
+            return getUnit(value, unit);
+        }
+
+        /// <summary>The same as <see cref="setUnit"/>.</summary>
+        protected double ConvertToSIUnits(double value, int unit)
+        {
+            return setUnit(value, unit);
+        }
+
         /// <summary>A length of a member in metres, as shown in the member length's unit.</summary>
         protected double FromInternalLength(double value)
         {
