@@ -73,6 +73,8 @@ namespace SyneLin.WsLibCssService.Service
 					return MaterialType.Reinforcement;
 				case MaterialPrestressSteel _:
 					return MaterialType.Prestress;
+				case MaterialBoltGrade _:
+					return MaterialType.BoltGrade;
 				default:
 					return MaterialType.Steel;
 			}

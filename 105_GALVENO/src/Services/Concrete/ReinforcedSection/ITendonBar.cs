@@ -30,8 +30,6 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 		/// <summary>The tendon's inclination in the plane XY.</summary>
 		double BarInclXY { get; set; }
 
-		double BarInclXZ { get; set; }
-
 		/// <summary>The order in which the tendon is prestressed.</summary>
 		int PrestressingOrder { get; set; }
 

@@ -51,12 +51,20 @@ namespace GALVENO.StructModel.Structure
 			return memberSection;
 		}
 
+		/// <summary>A copy that keeps its own group dictionaries and section list, so a change to the copy (an action's new state) leaves the stored member as it was.</summary>
+		public override object GetShallowCopy()
+		{
+			var copy = (ReinforcedDesignMember)base.GetShallowCopy();
+			copy.RebarSingleGroups = new Dictionary<int, IRebarSingleGroup>(this.RebarSingleGroups);
+			copy.RebarStirrupGroups = new Dictionary<int, IRebarStirrupGroup>(this.RebarStirrupGroups);
+			copy.ReinforcedSections = new List<IDesignMemberReinforcedSection>(this.ReinforcedSections);
+			return copy;
+		}
+
 		/// <inheritdoc/>
 		public override object Clone()
 		{
 			var copy = (ReinforcedDesignMember)this.GetShallowCopy();
-			copy.RebarSingleGroups = new Dictionary<int, IRebarSingleGroup>(this.RebarSingleGroups);
-			copy.RebarStirrupGroups = new Dictionary<int, IRebarStirrupGroup>(this.RebarStirrupGroups);
 			copy.ReinforcedSections = new List<IDesignMemberReinforcedSection>();
 			foreach (IDesignMemberReinforcedSection section in this.ReinforcedSections)
 			{
