@@ -49,7 +49,6 @@ namespace Tests
 			var pos = new BarTypePosLayerOnCssEdgeInclCover(component.Id, 0, 0.04, 0.05, 0.06, false, false);
 			var layer = new TendonDuctLayerUniform(pos, 0.02, MaterialDuct.Steel, reinf);
 			reinf.LongReinf.Groups.Add(layer);
-			layer.Bars.Add(new ReinfBarInGroup(0.02, null, reinf));
 			layer.NumberOfBars = 3;
 
 			Assert.Equal(3, layer.Bars.Count);

@@ -41,10 +41,10 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 			get => this.bars.Count;
 			set
 			{
-				var first = this.bars.FirstOrDefault();
-				while (first != null && this.bars.Count < value)
+				IReinfBarBase bar;
+				while (this.bars.Count < value && (bar = this.CreateBarLikeFirst()) != null)
 				{
-					this.bars.Add(new ReinfBarInGroup(first.Diameter, first.Material, this.Observer));
+					this.bars.Add(bar);
 				}
 
 				while (this.bars.Count > System.Math.Max(value, 0))
@@ -52,6 +52,13 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 					this.bars.RemoveAt(this.bars.Count - 1);
 				}
 			}
+		}
+
+		/// <summary>A new bar like the group's first (its diameter and material); null where the group has none.</summary>
+		protected virtual IReinfBarBase CreateBarLikeFirst()
+		{
+			var first = this.bars.FirstOrDefault();
+			return first == null ? null : new ReinfBarInGroup(first.Diameter, first.Material, this.Observer);
 		}
 
 		public IMaterial Material

@@ -38,6 +38,12 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 			}
 		}
 
+		/// <summary>A new bar like the first, or of the layer's diameter and material where the layer has no bar yet.</summary>
+		protected override IReinfBarBase CreateBarLikeFirst()
+		{
+			return base.CreateBarLikeFirst() ?? new ReinfBarInGroup(this.diameter, this.Material, this.Observer);
+		}
+
 		/// <summary>Gets or sets the material of the layer's bars (reinforcement, or prestressing steel for tendons).</summary>
 		public IMaterial BarsMaterial
 		{
