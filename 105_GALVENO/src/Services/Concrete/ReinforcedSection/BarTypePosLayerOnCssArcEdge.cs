@@ -32,7 +32,7 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 		/// <inheritdoc/>
 		public IList<Point> GetBarPositions(int count)
 		{
-			return BarTypePosLayerOnCssEdgeInclCover.LayOnEdge(this.Section, this.IdComponent, this.IndexEdge, this.EdgeCover + this.BarDiameter / 2.0, 0, 0, count);
+			return BarTypePosLayerOnCssEdgeInclCoverBase.LayOnEdge(this.Section, this.IdComponent, this.IndexEdge, this.EdgeCover + this.BarDiameter / 2.0, 0, 0, count);
 		}
 	}
 }

@@ -105,16 +105,10 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 				onEdge.BarDiameter = this.bars.Select(b => b.Diameter).FirstOrDefault();
 			}
 
-			if (this.TypeInputPosition is BarTypePosLayerOnCssEdgeInclCover onEdgeInclCover)
+			if (this.TypeInputPosition is BarTypePosLayerOnCssEdgeInclCoverBase onEdgeInclCover)
 			{
 				onEdgeInclCover.Section = this.Observer as IReinforcedSection;
 				onEdgeInclCover.BarDiameter = this.bars.Select(b => b.Diameter).FirstOrDefault();
-			}
-
-			if (this.TypeInputPosition is BarTypePosLayerOnPureCssEdgeInclCover onPureEdge)
-			{
-				onPureEdge.Section = this.Observer as IReinforcedSection;
-				onPureEdge.BarDiameter = this.bars.Select(b => b.Diameter).FirstOrDefault();
 			}
 
 			if (this.TypeInputPosition is BarTypePosLayerOnCssArcEdge onArcEdge)
