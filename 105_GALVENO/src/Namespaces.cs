@@ -2157,10 +2157,6 @@ namespace GALVENO.ReinfSectData
 {
 }
 
-namespace GALVENO.Translation
-{
-}
-
 namespace GALVENO.UI.Concrete.Services.Presenters.CrossSection.Reinforcement.Rectan
 {
 }

@@ -64,17 +64,17 @@ namespace GALVENO.UI.Services.ProjectData
     private void BuildProperties()
     {
 
-      AddCategory("pp", Resources.ProjectParameters);
+      AddCategory("pp", PrideZa.Translation.Resources.ProjectParameters);
       // DesignCode has only a private setter, so the row is marked read-only.
-      AddString("pp", nameof(ProjectDataViewModel.DesignCode), Resources.ProjectData_CodeSettingControl_code, readOnly: true);
+      AddString("pp", nameof(ProjectDataViewModel.DesignCode), PrideZa.Translation.Resources.ProjectData_CodeSettingControl_code, readOnly: true);
 
 
-      AddCategory( DefaultCategory, Resources.Identification);
-      AddString(DefaultCategory, nameof(ProjectDataViewModel.Name),  Resources.AddDataDictionary_name);
-      AddString(DefaultCategory, nameof(ProjectDataViewModel.Number), Resources.ReinfSectionDictionary_number);
-      AddString(DefaultCategory, nameof(ProjectDataViewModel.Author), Resources.WizardDialog_author);
-      AddString(DefaultCategory, nameof(ProjectDataViewModel.Description), Resources.CodeValuesDictionary_description);
-      AddString(DefaultCategory, nameof(ProjectDataViewModel.Date), Resources.ConnInProject_date);
+      AddCategory( DefaultCategory, PrideZa.Translation.Resources.Identification);
+      AddString(DefaultCategory, nameof(ProjectDataViewModel.Name),  PrideZa.Translation.Resources.AddDataDictionary_name);
+      AddString(DefaultCategory, nameof(ProjectDataViewModel.Number), PrideZa.Translation.Resources.ReinfSectionDictionary_number);
+      AddString(DefaultCategory, nameof(ProjectDataViewModel.Author), PrideZa.Translation.Resources.WizardDialog_author);
+      AddString(DefaultCategory, nameof(ProjectDataViewModel.Description), PrideZa.Translation.Resources.CodeValuesDictionary_description);
+      AddString(DefaultCategory, nameof(ProjectDataViewModel.Date), PrideZa.Translation.Resources.ConnInProject_date);
 
 
       propertyGrid.ItemsSource = Items;
