@@ -1375,5 +1375,35 @@ namespace ConModeler.ConnectionPlugIn
 
     [DataMember]
     public double BoltShearResistanceTension { get; set; }
+
+    [DataMember]
+    public string BoltShearForceString { get; set; }
+
+    [DataMember]
+    public double InteractionTensionShearSteelAUS { get; set; }
+
+    [DataMember]
+    public double InteractionTensionShearConcreteAUS { get; set; }
+
+    [DataMember]
+    public double InteractionTensionShearSteelConcrete { get; set; }
+
+    [DataMember]
+    public double InteractionAxialLoadBending { get; set; }
+
+    [DataMember]
+    public double ConcreteEdgefailureResistance { get; set; }
+
+    [DataMember]
+    public double BoltShearResistanceAnchorLeverArm { get; set; }
+
+    [DataMember]
+    public double ConcreteShearBreakOutResistance { get; set; }
+
+    [DataMember]
+    public double LinearInteraction { get; set; }
+
+    [DataMember]
+    public double LinearInteractionConcrete { get; set; }
   }
 }

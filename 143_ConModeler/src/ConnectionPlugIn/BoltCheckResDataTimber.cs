@@ -47,5 +47,8 @@ namespace ConModeler.ConnectionPlugIn
 
     [DataMember]
     public double BoltTensionResistance { get; set; }
+
+    [DataMember]
+    public string BoltShearForceString { get; set; }
   }
 }

@@ -117,5 +117,8 @@ namespace ConModeler.ConnectionPlugIn
 
     [DataMember]
     public double GammaC { get; set; }
+
+    [DataMember]
+    public double AddBearingWidth { get; set; }
   }
 }

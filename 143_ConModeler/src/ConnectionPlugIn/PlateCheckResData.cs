@@ -52,5 +52,8 @@ namespace ConModeler.ConnectionPlugIn
 
     [DataMember]
     public double MaxStress { get; set; }
+
+    [DataMember]
+    public double ContactStress { get; set; }
   }
 }

@@ -345,5 +345,11 @@ namespace ConModeler.ConnectionPlugIn
       // copied only if that method picks them up.
       to.CopyPropertiesFrom(from);
     }
+
+    [DataMember]
+    public double WeldTransverseResistance { get; set; }
+
+    [DataMember]
+    public bool PlasticRedistribution { get; set; }
   }
 }
