@@ -44,5 +44,19 @@ namespace DRDModeler.DRDPlugIn
 
 		/// <summary>The id under the spelling the editor's wrapper uses.</summary>
 		public int ID { get { return Id; } set { Id = value; } }
+
+		/// <summary>Copies <paramref name="from"/> into <paramref name="to"/>; its data and id lists are copied, not shared.</summary>
+		public static void Copy(CalcCaseData from, CalcCaseData to)
+		{
+			to.Id = from.Id;
+			to.CommandId = from.CommandId;
+			to.Name = from.Name;
+			to.Description = from.Description;
+			to.IsActive = from.IsActive;
+			to.LoadInputType = from.LoadInputType;
+			to.Data = from.Data?.Clone();
+			to.InternalForces = from.InternalForces != null ? new List<int>(from.InternalForces) : null;
+			to.LoadImpulses = from.LoadImpulses != null ? new List<int>(from.LoadImpulses) : null;
+		}
 	}
 }

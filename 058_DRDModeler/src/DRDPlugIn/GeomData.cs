@@ -25,5 +25,17 @@ namespace DRDModeler.DRDPlugIn
 		/// <summary>Gets or sets the command's parameters.</summary>
 		[DataMember]
 		public LibItemData Data { get; set; }
+
+		/// <summary>Takes the values of <paramref name="from"/> into this item; its data is copied, not shared.</summary>
+		public void Copy(GeomData from)
+		{
+			Id = from.Id;
+			CommandId = from.CommandId;
+			Name = from.Name;
+			Data = from.Data?.Clone();
+		}
+
+		/// <summary>Copies <paramref name="from"/> into <paramref name="to"/>.</summary>
+		public static void Copy(GeomData from, GeomData to) => to.Copy(from);
 	}
 }

@@ -60,5 +60,24 @@ namespace DRDModeler.DRDPlugIn
 		/// <summary>Gets or sets whether the forces no longer fit the model (their member or end is gone).</summary>
 		[DataMember]
 		public bool IsInvalid { get; set; }
+
+		/// <summary>Copies <paramref name="from"/> into <paramref name="to"/>.</summary>
+		public static void Copy(InternalForcesData from, InternalForcesData to)
+		{
+			to.Id = from.Id;
+			to.CommandId = from.CommandId;
+			to.BeamId = from.BeamId;
+			to.MasterComponentId = from.MasterComponentId;
+			to.N = from.N;
+			to.Vy = from.Vy;
+			to.Vz = from.Vz;
+			to.Mx = from.Mx;
+			to.My = from.My;
+			to.Mz = from.Mz;
+			to.IsBegin = from.IsBegin;
+			to.AbsPosition = from.AbsPosition;
+			to.PositionType = from.PositionType;
+			to.IsInvalid = from.IsInvalid;
+		}
 	}
 }

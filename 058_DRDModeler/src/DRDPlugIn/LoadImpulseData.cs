@@ -44,5 +44,20 @@ namespace DRDModeler.DRDPlugIn
 
 		/// <summary>The id under the spelling the editor's wrapper uses.</summary>
 		public int ID { get { return Id; } set { Id = value; } }
+
+		/// <summary>Copies <paramref name="from"/> into <paramref name="to"/>; its data is copied, not shared.</summary>
+		public static void Copy(LoadImpulseData from, LoadImpulseData to)
+		{
+			to.Id = from.Id;
+			to.CommandId = from.CommandId;
+			to.Name = from.Name;
+			to.Data = from.Data?.Clone();
+			to.BegResultantForce = from.BegResultantForce;
+			to.EndResultantForce = from.EndResultantForce;
+			to.BegPositionX = from.BegPositionX;
+			to.EndPositionX = from.EndPositionX;
+			to.BegPositionZ = from.BegPositionZ;
+			to.EndPositionZ = from.EndPositionZ;
+		}
 	}
 }

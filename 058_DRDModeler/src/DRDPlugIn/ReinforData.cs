@@ -40,5 +40,16 @@ namespace DRDModeler.DRDPlugIn
 		/// <summary>Gets or sets the command's parameters.</summary>
 		[DataMember]
 		public LibItemData Data { get; set; }
+
+		/// <summary>Copies <paramref name="from"/> into <paramref name="to"/>; its data is copied, not shared.</summary>
+		public static void Copy(ReinforData from, ReinforData to)
+		{
+			to.Id = from.Id;
+			to.CommandId = from.CommandId;
+			to.Name = from.Name;
+			to.Active = from.Active;
+			to.IsOptimized = from.IsOptimized;
+			to.Data = from.Data?.Clone();
+		}
 	}
 }

@@ -124,7 +124,7 @@ namespace DRDModeler.PlugIn
                 foreach (KeyValuePair<int, GeomData> kvp in myValue.Beams)
                 {
                     GeomData genGD = new GeomData();
-                    kvp.Value.Copy(genGD);
+                    genGD.Copy(kvp.Value);
                     id.Add(kvp.Key, genGD);
                 }
                 return id;
