@@ -30,18 +30,6 @@ namespace DRDModeler.DRDPlugIn
 {
     public partial class TaskCheckVM : VMControllerChild<DRDEditorVM, CheckSetupDataWr, IDRDEditorDAL>
     {
-        #region Variables
-
-        private DiViewModelList<ReactionResDataVM> myReaction;
-        private DiViewModelList<ReactionResDataVM> myCalcForces;
-        private DiViewModelList<ReactionResDataVM> myReactionCalcLoadEqv;
-        private DiViewModelList<StressCheckResDataVM> myStress;
-        private DiViewModelList<CrackWidthCheckResDataVM> myCrackWidth;
-        private DiViewModelList<DeflectionCheckResDataVM> myCheckDeflection;
-        private DiViewModelList<CalculationPresumptionResDataVM> myPresumptions;
-        private CheckResultsDataWr myResultsWr;
-
-        #endregion
 
         #region Properties
 
