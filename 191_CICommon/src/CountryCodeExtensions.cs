@@ -60,7 +60,7 @@ namespace CI.Common
 		/// code (its callers add the standard), AISC with LRFD or ASD after its subcode (empty for
 		/// another subcode), AS - 4100, SP16, CHN; any other code is EN.
 		/// </summary>
-		public static string GetCodeName(CodeType designCode, AmericanSubcode designSubcode)
+		public static string GetCodeName(CodeType designCode, AmericanSubcode designSubcode = default)
 		{
 			switch (designCode)
 			{

@@ -114,6 +114,8 @@ namespace SyneLin.WsLibCssService
 		NBCanada,
 		ISO,
 		// G0: the code that 084's CheckViewFactory gives the analysis check view, as EC.
-		G0
+		G0,
+		// America: the American code that 031's DesignCodeDescriptor gives the 360 edition suffix.
+		America
 	}
 }
