@@ -45,7 +45,7 @@ namespace ConModeler.Report.HtmlReport
         public ReportTableManager(CultureInfo cultureInfo)
         {
             this.cultureInfo = cultureInfo;
-            this.Res = Resources.ResourceManager;
+            this.Res = Properties.Resources.ResourceManager;
             this.columns = new Dictionary<IColumnHeader, IColumnValue>();
             this.visibleProperties = new List<string>();
         }
