@@ -284,3 +284,7 @@ namespace CI.GraphicModel.Base
 namespace IdeaStaCiCore.Modules.CommandManager
 {
 }
+
+namespace WSDataEditorControls
+{
+}
