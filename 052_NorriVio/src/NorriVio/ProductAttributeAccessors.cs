@@ -11,7 +11,7 @@ namespace NorriVio
 		/// <summary>The version of the assembly that declares the object's type.</summary>
 		public static string GetAssemblyVersion(object instance)
 		{
-			return instance.GetType().Assembly.GetName().Version.ToString();
+			return SyneLin.Common.SettingsStorage.GetAssemblyVersion(instance.GetType());
 		}
 
 		/// <summary>The product name of the assembly that declares the object's type; null where it names none.</summary>
