@@ -74,5 +74,25 @@ namespace DRDModeler.DRDPlugIn
 			ToDRD(data, libData, context ?? myContextProvider?.ActualContext);
 			return data;
 		}
+
+		/// <summary>Writes the command's data into the given property data.</summary>
+		public void UpdateLibItemData(LibItemData libItemData, IDRDesignCmdData commandData, IDRDEditorContext context = null)
+		{
+			FromDRD(libItemData, (T)commandData, context ?? myContextProvider?.ActualContext);
+		}
+
+		/// <summary>The command's data of the default properties.</summary>
+		public IDRDesignCmdData GetDefaultDRDesignData()
+		{
+			return ToDRD(GetDefaultLibData());
+		}
+
+		/// <summary>
+		/// Brings property data saved by an older version up to date (a negative
+		/// <paramref name="updateToVersion"/>: every step); an item with no such step keeps its data.
+		/// </summary>
+		public virtual void VersionUpdate(LibItemData libData, int globalVersion, int updateToVersion)
+		{
+		}
 	}
 }

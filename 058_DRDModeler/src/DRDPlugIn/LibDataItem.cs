@@ -83,6 +83,27 @@ namespace DRDModeler.DRDPlugIn
 			return data;
 		}
 
+		/// <summary>Writes the command's data, with its operation id, into the given property data.</summary>
+		public void UpdateLibItemData(LibItemData libItemData, IDRDesignCmdData commandData, IDRDEditorContext context = null)
+		{
+			SetOperationID(commandData.OperationId, libItemData);
+			FromDRD(libItemData, (T)commandData, context ?? myContextProvider?.ActualContext);
+		}
+
+		/// <summary>The command's data of the default properties.</summary>
+		public IDRDesignCmdData GetDefaultDRDesignData()
+		{
+			return ToDRD(GetDefaultLibData());
+		}
+
+		/// <summary>
+		/// Brings property data saved by an older version up to date (a negative
+		/// <paramref name="updateToVersion"/>: every step); a command with no such step keeps its data.
+		/// </summary>
+		public virtual void VersionUpdate(LibItemData libData, int globalVersion, int updateToVersion)
+		{
+		}
+
 		/// <summary>The operation id kept in the property data's additional data (0 when it has none).</summary>
 		public int GetOperationID(LibItemData libData)
 		{
