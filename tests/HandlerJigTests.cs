@@ -183,6 +183,12 @@ namespace Tests
 			public List<IDrawEntity> GetAllDrawEntity(int[] entityIndexes) => new List<IDrawEntity>();
 			public void ScreenToWorld(int screenX, int screenY, out IPoint3D worldPoint, Plane plane) => worldPoint = new Point3D(screenX, screenY, 0);
 			public bool AutoHideLabes { get; set; }
+			public Tuple<double, double, double, double> CameraRotation { get; set; }
+			public IPoint3D CameraLocation { get; set; }
+			public IPoint3D CameraTarget { get; set; }
+			public double ZoomFactor { get; set; }
+			public string WatermarkText { get; set; }
+			public bool ShadowVisible { get; set; }
 			public void HideCoordinateSymbol() { }
 			public void HideOriginSymbol() { }
 			public void HiddenLinesEntityColor() { }

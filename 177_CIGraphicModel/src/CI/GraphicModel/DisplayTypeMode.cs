@@ -7,5 +7,7 @@ namespace CI.GraphicModel
     HiddenLinesRemoved,
     GhostAndLines,
     ModelIcon,
+    /// <summary>The surfaces in their own colours (the gallery's picture mode where none was stored).</summary>
+    ColorRendering,
   }
 }

@@ -69,5 +69,17 @@ namespace CI.GraphicModel
     void HiddenLinesEntityColor();
     /// <summary>Turns the camera back to the view's home position.</summary>
     void SetViewToHome();
+    /// <summary>The camera's rotation (the four components of its quaternion: X, Y, Z, W).</summary>
+    Tuple<double, double, double, double> CameraRotation { get; set; }
+    /// <summary>The camera's position, in model coordinates.</summary>
+    CI.Geometry3D.IPoint3D CameraLocation { get; set; }
+    /// <summary>The point the camera looks at, in model coordinates.</summary>
+    CI.Geometry3D.IPoint3D CameraTarget { get; set; }
+    /// <summary>The view's zoom.</summary>
+    double ZoomFactor { get; set; }
+    /// <summary>The text laid over the view (none: null).</summary>
+    string WatermarkText { get; set; }
+    /// <summary>Whether shadows are drawn.</summary>
+    bool ShadowVisible { get; set; }
   }
 }

@@ -48,6 +48,12 @@ namespace CI.EyeshotStarter
     public CameraProjection CameraProjectionType { get; set; }
     public double CameraDistance { get; set; }
     public bool AutoHideLabes { get; set; }
+    public Tuple<double, double, double, double> CameraRotation { get; set; }
+    public IPoint3D CameraLocation { get; set; }
+    public IPoint3D CameraTarget { get; set; }
+    public double ZoomFactor { get; set; }
+    public string WatermarkText { get; set; }
+    public bool ShadowVisible { get; set; }
 
     /// <summary>Whether the coordinate system symbol is shown.</summary>
     public bool ShowCoordinateSymbol { get; set; } = true;
