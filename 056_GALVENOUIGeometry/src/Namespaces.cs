@@ -1,6 +1,0 @@
-// Namespaces that this part's files import (using lines) but from which they use no type.
-// Declaring them lets those files compile as they are written.
-namespace GALVENO.UI.Geometry.Shapes
-{
-}
-
