@@ -11,6 +11,7 @@ using GALVENO.Services.Setup.Steel.IND;
 using GALVENO.Services.Setup.Steel.RUS;
 using ConnectionCalculator;
 using ConModeler.ConnectionPlugIn.DataContract;
+using ISteelSetup = CI.DataModel.IModelItem;
 
 namespace ConModeler.ConnectionPlugIn
 {
