@@ -22,13 +22,13 @@ namespace ConModeler.Report.HtmlReport
             {
                 // Any other transfer method leaves Method null.
                 case SyneLin.Connections.Data.ShearForceTransferMethods.Anchors:
-                    Method = Resources.Anchors;
+                    Method = SyneLin.Connections.Properties.Resources.Anchors;
                     break;
                 case SyneLin.Connections.Data.ShearForceTransferMethods.Friction:
-                    Method = Resources.Friction;
+                    Method = SyneLin.Connections.Properties.Resources.Friction;
                     break;
                 case SyneLin.Connections.Data.ShearForceTransferMethods.ShearIron:
-                    Method = Resources.ShearIron;
+                    Method = SyneLin.Connections.Properties.Resources.ShearIron;
                     break;
             }
 
