@@ -1,5 +1,8 @@
 using System;
 using System.Runtime.InteropServices;
+using StatusCode = Singletons.StatusCode;
+using WinTrustData = App.Holders.WinTrustData;
+using WinTrustFileInfo = App.Holders.WinTrustFileInfo;
 namespace Core
 {
     internal sealed class SignatureVerifier
