@@ -58,6 +58,11 @@ namespace GALVENO.Analysis
 		/// <summary>The two long-term fatigue load levels of a section's input loads.</summary>
 		LoadFatLongT1,
 		LoadFatLongT2,
+		/// <summary>The frequent combinations with temperature and with reduced actions, and the
+		/// quasi-permanent group, as 105's crack width summary names them.</summary>
+		SLS_Frequent_Temperature,
+		SLS_Frequent_Reduced,
+		SLS_Quasi,
 		/// <summary>The name 105's load inputs and protocol chapters use for FireResistance.</summary>
 		Fire = FireResistance,
 	}

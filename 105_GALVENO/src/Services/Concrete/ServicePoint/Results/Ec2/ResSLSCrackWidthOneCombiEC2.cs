@@ -97,5 +97,20 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results.Ec2
 
 		/// <summary>Gets or sets the limit of the range of strain, if checked.</summary>
 		public double? RangeOfStrain_lim { get; set; }
+
+		/// <summary>Gets or sets the generation of EN 1992-1-1 the section is checked by.</summary>
+		public GALVENO.Services.Setup.Concrete.Ec2.EC2CodeType CodeType { get; set; }
+
+		/// <summary>Gets or sets the member's tightness class; none where the member retains no liquid.</summary>
+		public GALVENO.StructModel.Structure.TightnessClass? ClassificationOfTightness { get; set; }
+
+		/// <summary>Gets or sets the depth of the compression zone that the tightness check compares.</summary>
+		public double X { get; set; }
+
+		/// <summary>Gets or sets the least depth of the compression zone, if the tightness class asks for one.</summary>
+		public double? X_min { get; set; }
+
+		/// <summary>Gets or sets whether the crack width is checked against w_k1 instead of w_lim.</summary>
+		public bool CalculationWk1 { get; set; }
 	}
 }
