@@ -1,3 +1,6 @@
+using System.Linq;
+using GALVENO.Services.Concrete.ServicePoint.Results;
+
 namespace GALVENO.Concrete.Results
 {
 	/// <summary>
@@ -5,5 +8,10 @@ namespace GALVENO.Concrete.Results
 	/// </summary>
 	public class ResultPolygonComponent : ResultComponentBase, IResultPolygonComponent
 	{
+		/// <inheritdoc/>
+		public IResultCheckPoint GetMinStrain()
+		{
+			return this.Eps?.OrderBy(p => p.Strain).FirstOrDefault();
+		}
 	}
 }
