@@ -54,6 +54,8 @@ namespace GALVENO.Analysis
 		/// <summary>The loads that a moment redistribution and a basic reduction of the forces give.</summary>
 		ResultMomentRedistribution,
 		ResultBasicReduction,
+		/// <summary>The stress a tendon keeps at an age after its long-term losses (105's prestressing table).</summary>
+		LongTermLoss,
 		/// <summary>The names 105's reduced loads read the permanent and prestressing loads under.</summary>
 		LoadPermanent = PermanentLoad,
 		LoadStressing = PrestressLoad,
