@@ -27,5 +27,17 @@ namespace Tests
 			Assert.Equal(CheckLimitation.No, loads.CheckLimitationAccidental);
 			Assert.True(new CheckLimitationStageVM(loads, CombinationType.Fundamental).CheckLimitation);
 		}
+
+		// A standard extreme's limitation rows edit the crack limitation its check reads.
+		[Fact]
+		public void StressLimitationChosenForAnExtremeIsKeptInItsSetup()
+		{
+			var extreme = new StandardSectionExtreme(null);
+			new CheckLimitationVM(extreme.LoadingInSection, CombinationType.Fundamental).CheckLimitation = true;
+			new CheckLimitationVM(extreme.LoadingInSection, CombinationType.Accidental).CheckLimitation = false;
+
+			Assert.Equal(CheckLimitation.Yes, extreme.Setup.CrackLimitationLocationULS);
+			Assert.Equal(CheckLimitation.No, extreme.Setup.CrackLimitationLocationULSAcc);
+		}
 	}
 }

@@ -85,6 +85,49 @@ namespace GALVENO.Concrete.SingleCheckProject
 			set => this.Use(CombinationType.FIRE_RESISTANCE, value);
 		}
 
+		/// <summary>
+		/// Gets or sets whether the fundamental combination checks the limitation: over an extreme's
+		/// setup, its crack limitation of the ULS combination.
+		/// </summary>
+		public CheckLimitation CheckLimitationFundamental
+		{
+			get => this.setup?.CrackLimitationLocationULS ?? this.checkLimitationFundamental;
+			set
+			{
+				if (this.setup != null)
+				{
+					this.setup.CrackLimitationLocationULS = value;
+				}
+				else
+				{
+					this.checkLimitationFundamental = value;
+				}
+			}
+		}
+
+		/// <summary>
+		/// Gets or sets whether the accidental combination checks the limitation: over an extreme's
+		/// setup, its crack limitation of the accidental ULS combination.
+		/// </summary>
+		public CheckLimitation CheckLimitationAccidental
+		{
+			get => this.setup?.CrackLimitationLocationULSAcc ?? this.checkLimitationAccidental;
+			set
+			{
+				if (this.setup != null)
+				{
+					this.setup.CrackLimitationLocationULSAcc = value;
+				}
+				else
+				{
+					this.checkLimitationAccidental = value;
+				}
+			}
+		}
+
+		private CheckLimitation checkLimitationFundamental;
+		private CheckLimitation checkLimitationAccidental;
+
 		public InputLoad FundamentalBegin => this.GetLoad(CombinationType.Fundamental, LoadType.Begin);
 		public InputLoad FundamentalEnd => this.GetLoad(CombinationType.Fundamental, LoadType.End);
 		public InputLoad AccidentalBegin => this.GetLoad(CombinationType.Accidental, LoadType.Begin);

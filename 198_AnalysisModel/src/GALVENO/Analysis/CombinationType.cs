@@ -63,6 +63,10 @@ namespace GALVENO.Analysis
 		SLS_Frequent_Temperature,
 		SLS_Frequent_Reduced,
 		SLS_Quasi,
+		/// <summary>The names 105's limitation rows (CheckLimitationVM) compare the fundamental and accidental
+		/// combinations they are made with under.</summary>
+		FundamentalCombination = Fundamental,
+		AccidentalCombination = Accidental,
 		/// <summary>The name 105's load inputs and protocol chapters use for FireResistance.</summary>
 		Fire = FireResistance,
 	}
