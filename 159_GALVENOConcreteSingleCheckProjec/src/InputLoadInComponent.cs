@@ -9,5 +9,8 @@ namespace GALVENO.Concrete.SingleCheckProject
 	{
 		/// <summary>Gets the ids of the components (tendons, bars) the load acts on.</summary>
 		public List<int> ComponentId { get; } = new List<int>();
+
+		/// <summary>Gets the ids of the components as text, runs of following ids as ranges ("1-3, 5").</summary>
+		public string ComponentsId => CI.Common.ParseHelper.UnParseID(this.ComponentId);
 	}
 }
