@@ -146,7 +146,9 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
         OnlySelectedStrainCombination,
         OnlySelectedStressCombination,
         ULSDiagramMaxUsage,
-        Fundametal = Fundamental
+        Fundametal = Fundamental,
+        FundamentalCombination = Fundamental,
+        AccidentalCombination = Accidental
     }
     
     public enum FatigueCombi
