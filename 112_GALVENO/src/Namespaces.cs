@@ -921,10 +921,6 @@ namespace GALVENO.StructModel.Structure.Point
 {
 }
 
-namespace GALVENO.StructModel.Structure.TendonGeometryOperation
-{
-}
-
 namespace GALVENO.StructModel.Structure.VolumeElements
 {
 }
