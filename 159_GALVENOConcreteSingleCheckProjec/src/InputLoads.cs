@@ -85,6 +85,20 @@ namespace GALVENO.Concrete.SingleCheckProject
 			set => this.Use(CombinationType.FIRE_RESISTANCE, value);
 		}
 
+		/// <summary>Gets or sets whether the ultimate permanent combination is checked.</summary>
+		public bool UsePermanentULS
+		{
+			get => this.IsUsed(CombinationType.PermanentCombinationULS);
+			set => this.Use(CombinationType.PermanentCombinationULS, value);
+		}
+
+		/// <summary>Gets or sets whether the serviceability permanent combination is checked.</summary>
+		public bool UsePermanentSLS
+		{
+			get => this.IsUsed(CombinationType.PermanentCombinationSLS);
+			set => this.Use(CombinationType.PermanentCombinationSLS, value);
+		}
+
 		/// <summary>
 		/// Gets or sets whether the fundamental combination checks the limitation: over an extreme's
 		/// setup, its crack limitation of the ULS combination.
@@ -138,6 +152,22 @@ namespace GALVENO.Concrete.SingleCheckProject
 		public InputLoad FatigueCyclicEnd => this.GetLoad(CombinationType.FatigueCyclic, LoadType.End);
 		public InputLoad FireResistanceBegin => this.GetLoad(CombinationType.FireResistance, LoadType.Begin);
 		public InputLoad FireResistanceEnd => this.GetLoad(CombinationType.FireResistance, LoadType.End);
+
+		/// <summary>The one load of each combination (a combination row of the section's loads).</summary>
+		public InputLoad ULSLoad => this.GetLoad(CombinationType.Fundamental, LoadType.None);
+		public InputLoad AccidentalLoad => this.GetLoad(CombinationType.Accidental, LoadType.None);
+		public InputLoad FatigueLoad => this.GetLoad(CombinationType.Fatigue, LoadType.None);
+		public InputLoad FatigueCyclicLoad => this.GetLoad(CombinationType.FatigueCyclic, LoadType.None);
+		public InputLoad CharacteristicLoad => this.GetLoad(CombinationType.Characteristic, LoadType.None);
+		public InputLoad FrequentLoad => this.GetLoad(CombinationType.Frequent, LoadType.None);
+		public InputLoad QuasiPermanentLoad => this.GetLoad(CombinationType.QuasiPermanent, LoadType.None);
+		public InputLoad FireResistanceLoad => this.GetLoad(CombinationType.FireResistance, LoadType.None);
+
+		/// <summary>The permanent load of the ultimate permanent combination.</summary>
+		public InputLoad PermanentULS => this.GetLoad(CombinationType.PermanentCombinationULS, LoadType.Permanent);
+
+		/// <summary>The permanent load (support displacements) of the serviceability permanent combination.</summary>
+		public InputLoad Permanent_Gkj => this.GetLoad(CombinationType.PermanentCombinationSLS, LoadType.PermanentSupportDisplacement);
 
 		public InputLoad FundamentalImperfections => this.GetLoad(CombinationType.Fundamental, LoadType.Imperfection);
 		public InputLoad FundamentalSecondOrderEffects => this.GetLoad(CombinationType.Fundamental, LoadType.SecondOrderEffect);

@@ -138,6 +138,9 @@ namespace GALVENO
 		Ind = India,
 		DesignCodeIndiaIS = India,
 		Sia = SIA,
+		/// <summary>The names 105's single check reads the SIA and GFRP codes under (its section load templates, its member-type licence checks).</summary>
+		Slovakia = SIA,
+		Croatia = GFRP,
 		CODE_SIA = SIA,
 		SIA262 = SIA,
 		SIA262_2013 = SIA,

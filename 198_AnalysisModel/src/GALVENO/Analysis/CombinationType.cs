@@ -63,11 +63,21 @@ namespace GALVENO.Analysis
 		SLS_Frequent_Temperature,
 		SLS_Frequent_Reduced,
 		SLS_Quasi,
+		/// <summary>The permanent combinations of a section's input loads, ultimate and serviceability (105's InputLoadVM rows).</summary>
+		PermanentCombinationULS,
+		PermanentCombinationSLS,
 		/// <summary>The names 105's limitation rows (CheckLimitationVM) compare the fundamental and accidental
 		/// combinations they are made with under.</summary>
 		FundamentalCombination = Fundamental,
 		AccidentalCombination = Accidental,
 		/// <summary>The name 105's load inputs and protocol chapters use for FireResistance.</summary>
 		Fire = FireResistance,
+		/// <summary>The names 105's load rows (InputLoadVM, InputLoadSlabVM) key the combinations' loads by.</summary>
+		FatigueLoadCombination = Fatigue,
+		FatigueCyclicLoadCombination = FatigueCyclic,
+		CharacteristicCombination = Characteristic,
+		FrequentCombination = Frequent,
+		QuasiPermanentCombination = QuasiPermanent,
+		FireCombination = FireResistance,
 	}
 }

@@ -56,8 +56,14 @@ namespace GALVENO.Analysis
 		ResultBasicReduction,
 		/// <summary>The stress a tendon keeps at an age after its long-term losses (105's prestressing table).</summary>
 		LongTermLoss,
+		/// <summary>No particular kind: the one load of a combination of a section's input loads (105's InputLoadVM rows).</summary>
+		None,
+		/// <summary>The permanent load of support displacements, the serviceability permanent combination's load (105's InputLoadVM rows).</summary>
+		PermanentSupportDisplacement,
 		/// <summary>The names 105's reduced loads read the permanent and prestressing loads under.</summary>
 		LoadPermanent = PermanentLoad,
 		LoadStressing = PrestressLoad,
+		/// <summary>The name 105's load rows (InputLoadVM) read the permanent load under.</summary>
+		Permanent = PermanentLoad,
 	}
 }
