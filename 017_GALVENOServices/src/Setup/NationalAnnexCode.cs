@@ -68,5 +68,13 @@ namespace GALVENO.Services.Setup
 		BritishStandard = UnitedKingdom,
 		EC2_UK = UnitedKingdom,
 		eur1993_1_1_2005_AC2011 = UnitedKingdom,
+		/// <summary>The names 105's project data summary (ProjectDataInfoViewModel) reads the annexes under: UK is the
+		/// recommended annex it shows as plain EN, UKwithExceptions the British one.</summary>
+		UK = EN,
+		UKwithExceptions = UnitedKingdom,
+		CZchosenProcedures = Czech,
+		SK = Slovak,
+		SG = Singapore,
+		PL = Poland,
 	}
 }
