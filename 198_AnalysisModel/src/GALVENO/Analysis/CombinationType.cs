@@ -69,5 +69,13 @@ namespace GALVENO.Analysis
 		AccidentalCombination = Accidental,
 		/// <summary>The name 105's load inputs and protocol chapters use for FireResistance.</summary>
 		Fire = FireResistance,
+		/// <summary>The short names of the characteristic and frequent combinations (each with its upper and lower
+		/// value of prestressing) that 105's SIA crack width converter names them by.</summary>
+		CAR = Characteristic,
+		CAR_sup = Characteristic_sup,
+		CAR_inf = Characteristic_inf,
+		FRE = Frequent,
+		FRE_sup = Frequent_sup,
+		FRE_inf = Frequent_inf,
 	}
 }
