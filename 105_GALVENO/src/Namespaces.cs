@@ -2180,3 +2180,7 @@ namespace Models.TimeAxis
 namespace GALVENO.Analysis.Distributions
 {
 }
+
+namespace GALVENO.UI.Concrete.ServicePoint.ConcServicePresAppRes
+{
+}
