@@ -1,0 +1,12 @@
+namespace GALVENO.Services.Concrete.SIA
+{
+	/// <summary>
+	/// The concrete data of a project checked by SIA 262 (the SIA counterpart of the EN one, which the
+	/// report settings and the project data views pick by code).
+	/// </summary>
+	public interface IProjectDataConcreteSIA : IProjectDataConcrete
+	{
+		/// <summary>Gets or sets the design working life of the structure in years.</summary>
+		int DesignWorkingLife { get; set; }
+	}
+}
