@@ -54,5 +54,8 @@ namespace GALVENO.StructModel.Structure
 
 		/// <summary>The name 105's member data helper uses for TwoWaySlab.</summary>
 		Slab2W = TwoWaySlab,
+
+		/// <summary>The name 105's SIA report settings use for PadFoundation.</summary>
+		Pad_Footing = PadFoundation,
 	}
 }
