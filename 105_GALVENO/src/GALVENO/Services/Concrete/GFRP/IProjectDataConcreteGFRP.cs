@@ -1,0 +1,12 @@
+namespace GALVENO.Services.Concrete.GFRP
+{
+	/// <summary>
+	/// The concrete data of a project whose members are reinforced with GFRP bars (the GFRP
+	/// counterpart of the EN one, which the report settings and the project data views pick by code).
+	/// </summary>
+	public interface IProjectDataConcreteGFRP : IProjectDataConcrete
+	{
+		/// <summary>Gets or sets the design working life of the structure in years.</summary>
+		int DesignWorkingLife { get; set; }
+	}
+}
