@@ -5,5 +5,7 @@ namespace GALVENO.Services.MemberData.Concrete.GFRP
 	/// </summary>
 	public interface IConcreteMemberDataGFRP : IConcreteMemberData
 	{
+		/// <summary>Gets the member's calculation setup (the one <see cref="IConcreteMemberData.GetCalculationSetup"/> gives).</summary>
+		MemberDataCalculationSetup CalculationSetup { get; }
 	}
 }
