@@ -1,7 +1,8 @@
 namespace GALVENO.Services.Concrete.SIA
 {
 	/// <summary>
-	/// The concrete data of a project checked by SIA 262.
+	/// The concrete data of a project checked by SIA 262 (the SIA counterpart of the EN one, which the
+	/// report settings and the project data views pick by code).
 	/// </summary>
 	public interface IProjectDataConcreteSIA : IProjectDataConcrete
 	{
