@@ -80,6 +80,9 @@ namespace PrideZa.Store.Model
 			}
 		}
 
+		/// <summary>The project's data (<see cref="ProjectData"/>), under the name 051's information tab reads it by.</summary>
+		public CI.ProjectData.IProjectData ToProjectData() => ProjectData;
+
 		/// <summary>The storage itself where it is immutable already, else a snapshot of it.</summary>
 		public static ContainerStorageImmutable Create(IContainerStorage storage)
 		{

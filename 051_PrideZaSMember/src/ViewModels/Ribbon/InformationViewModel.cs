@@ -8,6 +8,7 @@ using PrideZa.SMemberStore.Utils;
 using Redux;
 using System;
 using System.Reactive.Linq;
+using ChangeGeneralInformationAction = PrideZa.SMemberStore.Actions.EditProjectDataAction;
 
 namespace PrideZa.SMember.ViewModels.Ribbon
 {

@@ -162,6 +162,10 @@ namespace PrideZa.SMemberStore.States
 
 		public ContainerStorageImmutable GetContainerStorage() => Storage;
 
+		/// <summary>The storage, under the name 051's ribbon hands it to the storage actions by (the project data
+		/// edit, a new load case, a new connection point).</summary>
+		public ContainerStorageImmutable GetTemplateDictionary() => Storage;
+
 		/// <summary>The report setup under the name 051's report tab watches it by.</summary>
 		public ReportSettings Report => ReportSetup;
 	}

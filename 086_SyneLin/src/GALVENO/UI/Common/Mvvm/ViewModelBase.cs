@@ -45,5 +45,19 @@ namespace GALVENO.UI.Common.Mvvm
 		{
 			this.OnPropertyChanged(new PropertyChangedEventArgs(string.Empty));
 		}
+
+		/// <summary>Tells the views that a property changed (the name 051's view models call it by).</summary>
+		/// <param name="propertyName">The name of the property.</param>
+		protected void ViewPropertyChanged(string propertyName)
+		{
+			this.OnPropertyChanged(propertyName);
+		}
+
+		/// <summary>Tells the views that every property changed (the name 051's view models call it by,
+		/// after a change of the state that their properties read).</summary>
+		protected void WhenPropertyChanged()
+		{
+			this.RaiseAllPropertiesChanged();
+		}
 	}
 }
