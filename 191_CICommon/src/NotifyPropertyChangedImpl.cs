@@ -25,6 +25,18 @@ namespace CI.Common
 			this.OnPropertyChanged(propertyName);
 		}
 
+		/// <summary>
+		/// Hands on a change of an object that this one holds: tells the listeners that the property
+		/// holding it changed.
+		/// </summary>
+		/// <param name="propertyName">The name of the property that holds the sender.</param>
+		/// <param name="sender">The held object that changed.</param>
+		/// <param name="e">Its change.</param>
+		protected void ForwardPropertyChanged(string propertyName, object sender, PropertyChangedEventArgs e)
+		{
+			this.OnPropertyChanged(propertyName);
+		}
+
 		/// <summary>Tells the listeners that a property changed (null or empty: all of them).</summary>
 		/// <param name="propertyName">The name of the property.</param>
 		protected virtual void OnPropertyChanged([CallerMemberName] string propertyName = null)

@@ -27,6 +27,19 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 
 		public int Phase { get; set; }
 
+		public MaterialAttribute Attribute
+		{
+			get
+			{
+				if (Material is IMatConcrete)
+				{
+					return MaterialAttribute.Concrete;
+				}
+
+				return Material is IMatSteel ? MaterialAttribute.Steel : MaterialAttribute.Other;
+			}
+		}
+
 		public void SetGeometry(IRegion2D geometry)
 		{
 			Geometry = geometry;

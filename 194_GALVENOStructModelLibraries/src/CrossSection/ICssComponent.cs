@@ -17,6 +17,9 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 		/// <summary>The construction phase in which the component is added.</summary>
 		int Phase { get; set; }
 
+		/// <summary>The kind of the component's material: concrete, steel or other.</summary>
+		MaterialAttribute Attribute { get; }
+
 		void SetGeometry(IRegion2D geometry);
 	}
 }

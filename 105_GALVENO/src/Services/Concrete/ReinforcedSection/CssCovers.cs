@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 
 namespace GALVENO.Services.Concrete.ReinforcedSection
 {
@@ -8,5 +9,16 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 	public class CssCovers : ICssCovers
 	{
 		public IList<ICssEdgeCover> Covers { get; } = new List<ICssEdgeCover>();
+
+		public double GetCssEdgeCover(int idCss = -1, int indexEdge = -1)
+		{
+			ICssEdgeCover cover = Find(idCss, indexEdge) ?? Find(-1, -1);
+			return cover != null ? cover.Cover : 0.0;
+		}
+
+		private ICssEdgeCover Find(int idCss, int indexEdge)
+		{
+			return Covers.FirstOrDefault(c => c != null && c.IdCss == idCss && c.IndexEdge == indexEdge && c.IdOpening < 1);
+		}
 	}
 }

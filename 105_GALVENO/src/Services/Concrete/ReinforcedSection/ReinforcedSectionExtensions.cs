@@ -1,4 +1,7 @@
 using System.Collections.Generic;
+using System.Windows;
+using CI.Geometry2D;
+using CI.Math;
 using GALVENO.StructModel.Libraries.Material;
 
 namespace GALVENO.Services.Concrete.ReinforcedSection
@@ -81,5 +84,47 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 
 			return used;
 		}
+
+		/// <summary>
+		/// True where the centre of gravity of the section's concrete cross-section lies at the
+		/// origin of its coordinates (where the loads are given); a section without a cross-section
+		/// (a two-way slab's) has none to lie elsewhere.
+		/// </summary>
+		public static bool IsOriginInCenterOfGravity(this IReinforcedSection section)
+		{
+			if (section?.CrossSection == null)
+			{
+				return true;
+			}
+
+			var characteristics = section.CrossSection.CssCharact;
+			return characteristics.Cgx.IsZero(OriginTolerance) && characteristics.Cgy.IsZero(OriginTolerance);
+		}
+
+		/// <summary>
+		/// The id of the cross-section component whose region (less its openings) holds the bar's
+		/// centre; null where no component holds it.
+		/// </summary>
+		public static int? BarInsideCrossSection(this IReinforcedSection section, IReinfBarBase bar)
+		{
+			if (section?.CrossSection?.Components?.Items == null || bar == null)
+			{
+				return null;
+			}
+
+			Point centre = bar.CentrePoint;
+			foreach (var component in section.CrossSection.Components.Items)
+			{
+				if (component?.Geometry != null && PointInsideRegion2D.IsInside(component.Geometry, ref centre))
+				{
+					return component.Id;
+				}
+			}
+
+			return null;
+		}
+
+		/// <summary>The distance (m) within which the centre of gravity counts as the origin.</summary>
+		private const double OriginTolerance = 1e-6;
 	}
 }
