@@ -1,6 +1,7 @@
 namespace SyneLin.DRDesign
 {
 	using CI.GiCL2D;
+	using CI.Math;
 	using CI.MeshEngine2D;
 	using System;
 	using System.Collections.Generic;

@@ -59,6 +59,24 @@ namespace CI.Math
 		}
 
 		/// <summary>
+		/// The values of an ordered sequence with those nearer than the tolerance to the last one
+		/// kept merged into it (0, 0.0005, 1 with 0.001 gives 0, 1).
+		/// </summary>
+		public static System.Collections.Generic.IList<double> NearEqualValues(this System.Collections.Generic.IEnumerable<double> orderedValues, double tolerance)
+		{
+			var values = new System.Collections.Generic.List<double>();
+			foreach (double value in orderedValues)
+			{
+				if (values.Count == 0 || !IsEqual(value, values[values.Count - 1], tolerance))
+				{
+					values.Add(value);
+				}
+			}
+
+			return values;
+		}
+
+		/// <summary>
 		/// True where the values differ by the absolute tolerance or less, or by the relative
 		/// tolerance of the larger one; the absolute tolerance is the relative one where not given.
 		/// </summary>

@@ -24,5 +24,8 @@ namespace CI.GiCL2D
 		public double Y { get; }
 
 		public Vector ToVector() => new Vector(X, Y);
+
+		/// <summary>The vector of the given length in this direction.</summary>
+		public static Vector operator *(Direction direction, double length) => new Vector(direction.X * length, direction.Y * length);
 	}
 }
