@@ -3,7 +3,8 @@ using System.Windows;
 namespace CI.Geometry2D
 {
 	/// <summary>
-	/// A point of the plane that converts to and from the WPF point.
+	/// A point of the plane that converts to and from the WPF point; equal to another at the same
+	/// coordinates.
 	/// </summary>
 	public class IdaComPoint2D
 	{
@@ -29,6 +30,19 @@ namespace CI.Geometry2D
 		public Point ToWindowsPoint() => new Point(X, Y);
 
 		public Point ToPoint() => ToWindowsPoint();
+
+		/// <summary>The WPF point (<see cref="ToWindowsPoint"/>) under the calculator's name.</summary>
+		public Point ToCI() => ToWindowsPoint();
+
+		/// <summary>
+		/// Two points are equal where their coordinates are: the calculator finds a point among
+		/// others by its place (a polyline's vertices, a path's ends).
+		/// </summary>
+		public bool Equals(IdaComPoint2D other) => other != null && X == other.X && Y == other.Y;
+
+		public override bool Equals(object obj) => obj is Point point ? Equals((IdaComPoint2D)point) : Equals(obj as IdaComPoint2D);
+
+		public override int GetHashCode() => X.GetHashCode() ^ (Y.GetHashCode() * 397);
 
 		public static implicit operator Point(IdaComPoint2D point) => point.ToWindowsPoint();
 

@@ -7,7 +7,8 @@ using System.Windows.Data;
 namespace CI.Geometry2D
 {
 	/// <summary>
-	/// Reads points typed or pasted as text (a file's coordinates, the editors' tables).
+	/// Reads points typed or pasted as text (a file's coordinates, the editors' tables), and gives
+	/// a WPF point as the geometry's point (<see cref="ToCI"/>).
 	/// </summary>
 	public static class PointHelper
 	{
@@ -46,6 +47,12 @@ namespace CI.Geometry2D
 
 			return points.ToArray();
 		}
+
+		/// <summary>
+		/// The point itself: the calculator turns its points into the geometry's WPF points this way,
+		/// and a WPF point already is one.
+		/// </summary>
+		public static Point ToCI(this Point point) => point;
 
 		private static bool TryRead(string cell, IValueConverter converter, out double value)
 		{

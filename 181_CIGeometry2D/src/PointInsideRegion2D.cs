@@ -68,6 +68,9 @@ namespace CI.Geometry2D
 				&& !openings.Any(o => IsInPolygon(o, p, tolerance, false, useWinding));
 		}
 
+		/// <summary>The point's test (<see cref="IsInside(ref Point, double)"/>) under the calculator's name.</summary>
+		public bool IsPointInside(ref Point point, double tolerance = 1e-9) => IsInside(ref point, tolerance);
+
 		public static bool IsInside(IRegion2D region, ref Point point, bool includeBorder = true)
 		{
 			Point p = point;
