@@ -14,5 +14,9 @@ namespace GALVENO.StructModel.Libraries.Prestress
 		ByStandardAutomaticly = ByTime,
 		DefiningScriptPercentageOfRelaxation = Percentage,
 		ByInputUser = Percentage,
+		UserDefinition = ByTime,
+		USA = ByTime,
+		EC = Percentage,
+		Custom = Percentage,
 	}
 }

@@ -23,7 +23,7 @@ public partial class MatConcreteSIABlock : System.Windows.Documents.Section
 	/// Inherits lets child elements of the section read the same storage without setting it
 	/// themselves.
 	/// </summary>
-	public static readonly DependencyProperty ContainerStorageProperty = WpfModelItemHelper.ContainerStorageProperty.AddOwner(typeof(MatConcreteSIABlock), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.Inherits));
+	public static readonly DependencyProperty ContainerStorageProperty = WpfModelItemHelper.ContainerStorageProperty.AddOwner(typeof(MatConcreteSIABasePresenter), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.Inherits));
 	public MatConcreteSIABlock()
 	{
 		// Set before InitializeComponent, so explanations are off unless a caller sets

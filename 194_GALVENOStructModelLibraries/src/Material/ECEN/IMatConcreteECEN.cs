@@ -21,6 +21,9 @@ namespace GALVENO.StructModel.Libraries.Material.ECEN
 		/// <summary>The stress of the diagram's plateau: fck.</summary>
 		double eu { get; }
 
+		/// <summary>Whether the values that follow from fck (fctm, Ecm, ...) are calculated from it.</summary>
+		bool CalculateDependentValues { get; }
+
 		/// <summary>The diagram used for the section's design.</summary>
 		ConcDiagramType DiagramType { get; set; }
 

@@ -15,6 +15,9 @@ namespace GALVENO.StructModel.Libraries.Material.ECEN
 
 		public override double Fc => Fck;
 
+		/// <summary>The values that follow from fck are always calculated from it here.</summary>
+		public bool CalculateDependentValues => true;
+
 		/// <summary>Mean compressive strength: fck + 8 MPa.</summary>
 		public double Fcm => Fck + 8.0 * MPa;
 
