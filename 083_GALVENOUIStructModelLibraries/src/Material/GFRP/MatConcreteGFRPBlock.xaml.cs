@@ -14,7 +14,7 @@ namespace GALVENO.UI.StructModel.Libraries.Material.GFRP
         public bool AddExplations { get; set; }
 
         public static readonly DependencyProperty ContainerStorageProperty =
-          WpfModelItemHelper.ContainerStorageProperty.AddOwner(typeof(MatConcreteGFRPBlock),
+          WpfModelItemHelper.ContainerStorageProperty.AddOwner(typeof(MatConcreteGFRPBasePresenter),
                                                                new FrameworkPropertyMetadata(null,
                                                                FrameworkPropertyMetadataOptions.AffectsRender));
 
