@@ -1,5 +1,3 @@
-using CI.SectionLibrary;
-using CI.SectionLibrary.GFRP;
 using GALVENO.StructModel.Libraries.Material.ECEN;
 using GALVENO.StructModel.Libraries.Material.EN;
 using GALVENO.StructModel.Libraries.Material.GFRP;
