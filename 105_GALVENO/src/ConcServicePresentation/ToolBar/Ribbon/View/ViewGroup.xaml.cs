@@ -1,6 +1,5 @@
 using GALVENO.ConcServicePresentation.Presenters;
 using GALVENO.LibConLib;
-using GALVENO.SingleCheckProject.Serialization;
 using GALVENO.UI.Common;
 using GALVENO.UI.Concrete.ServicePoint;
 using GALVENO.UI.Services.Concrete.ReinforcedSection;
