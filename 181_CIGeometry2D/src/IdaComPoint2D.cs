@@ -40,7 +40,7 @@ namespace CI.Geometry2D
 		/// </summary>
 		public bool Equals(IdaComPoint2D other) => other != null && X == other.X && Y == other.Y;
 
-		public override bool Equals(object obj) => obj is Point point ? Equals((IdaComPoint2D)point) : Equals(obj as IdaComPoint2D);
+		public override bool Equals(object obj) => Equals(obj as IdaComPoint2D);
 
 		public override int GetHashCode() => X.GetHashCode() ^ (Y.GetHashCode() * 397);
 
