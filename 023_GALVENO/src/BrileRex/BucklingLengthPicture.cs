@@ -11,6 +11,7 @@ using System.Windows;
 using System.Windows.Data;
 using Properties = GALVENO.UI.StructModel.Libraries.Properties;
 using SceneDrw2D = CI.SceneDrw2D;
+using IPart1D = GALVENO.StructModel.Structure.ISystemLengthPart;
 
 namespace GALVENO.BrileRex
 {
