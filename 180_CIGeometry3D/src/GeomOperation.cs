@@ -141,6 +141,21 @@ namespace CI.Geometry3D
 		}
 
 		/// <summary>
+		/// Moves the point by a WPF vector, as by the suite's own vector.
+		/// </summary>
+		public static void Move(this IPoint3D point, ref Media3D.Vector3D vector)
+		{
+			Vector3D move = new Vector3D(vector.X, vector.Y, vector.Z);
+			Move(point, ref move);
+		}
+
+		extension(IPoint3D)
+		{
+			/// <summary>The vector from the second point to the first (end - start).</summary>
+			public static Vector3D operator -(IPoint3D end, IPoint3D start) => Subtract(end, start);
+		}
+
+		/// <summary>
 		/// Moves every point of the polyline by the vector; a point shared by two segments moves once.
 		/// </summary>
 		public static void Move(IPolyLine3D polyline, Vector3D vector)

@@ -181,6 +181,12 @@ namespace CI.Geometry3D
 			return new Vector3D(a.DirectionX / divisor, a.DirectionY / divisor, a.DirectionZ / divisor);
 		}
 
+		/// <summary>The vector as a WPF vector.</summary>
+		public static explicit operator System.Windows.Media.Media3D.Vector3D(Vector3D vector)
+		{
+			return new System.Windows.Media.Media3D.Vector3D(vector.DirectionX, vector.DirectionY, vector.DirectionZ);
+		}
+
 		public override string ToString()
 		{
 			return string.Format(System.Globalization.CultureInfo.InvariantCulture, "[{0}; {1}; {2}]", DirectionX, DirectionY, DirectionZ);

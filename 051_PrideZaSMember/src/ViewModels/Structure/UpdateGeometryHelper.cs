@@ -1,4 +1,5 @@
 using CI.Geometry3D;
+using CI.Math;
 using GALVENO.StructModel.Structure;
 using System.Collections.Generic;
 using System.Linq;

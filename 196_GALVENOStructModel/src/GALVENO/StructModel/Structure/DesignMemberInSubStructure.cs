@@ -20,6 +20,9 @@ namespace GALVENO.StructModel.Structure
 		public IDesignMember DesignMember { get; set; }
 
 		/// <inheritdoc/>
+		public IList<IModelItem> Member1Ds => this.DesignMember?.Members ?? new List<IModelItem>();
+
+		/// <inheritdoc/>
 		public IPolyLine3D EvaluationModel { get; set; }
 
 		/// <inheritdoc/>

@@ -13,6 +13,9 @@ namespace GALVENO.StructModel.Structure
 		/// <summary>Gets or sets the design member.</summary>
 		IDesignMember DesignMember { get; set; }
 
+		/// <summary>Gets the 1D members its design member is made of (none when it has no design member).</summary>
+		IList<IModelItem> Member1Ds { get; }
+
 		/// <summary>Gets the polyline of the member in the evaluation model, or null when it has none (its line is then its theoretical members' axis).</summary>
 		IPolyLine3D EvaluationModel { get; }
 
