@@ -97,7 +97,7 @@ namespace PrideZa.SMember.ViewModels.Structure
                 {
                     var vector = point - start;
                     var l = vector.Length;
-                    var pointMove = (dependentAxis * (l / length)) + vector;
+                    var pointMove = (dependentAxis * (l / length)) - vector;
                     // Points whose computed move is below 1e-9 are skipped, so members touching
                     // them are not moved for nothing.
                     if (!pointMove.Magnitude.IsZero(1e-9))
