@@ -1,4 +1,5 @@
 using CI.Geometry3D;
+using CI.Math;
 using GALVENO.StructModel.Structure;
 using System.Collections.Generic;
 using System.Linq;
@@ -96,7 +97,7 @@ namespace PrideZa.SMember.ViewModels.Structure
                 {
                     var vector = point - start;
                     var l = vector.Length;
-                    var pointMove = (dependentAxis * (l / length)) + vector;
+                    var pointMove = (dependentAxis * (l / length)) - vector;
                     // Points whose computed move is below 1e-9 are skipped, so members touching
                     // them are not moved for nothing.
                     if (!pointMove.Magnitude.IsZero(1e-9))
