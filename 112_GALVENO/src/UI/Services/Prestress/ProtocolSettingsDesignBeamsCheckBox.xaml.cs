@@ -2,6 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 
 using GALVENO.Services.Prestress;
+using GALVENO.Prestress.TendonDesignerProject;
 using GALVENO.UI.Common;
 
 namespace GALVENO.UI.Services.Prestress
