@@ -18,6 +18,9 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 		/// <summary>Gives the bar the diameter.</summary>
 		void SetBarDiameter(double diameter);
 
+		/// <summary>The diameter the bar is drawn and placed with (a tendon's: that of a bar of its area).</summary>
+		double GetBarDiameter();
+
 		/// <summary>The area of the bar's cross-section.</summary>
 		double As { get; }
 

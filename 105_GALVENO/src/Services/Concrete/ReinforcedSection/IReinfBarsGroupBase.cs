@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using GALVENO.Services.NonConformity;
+using GALVENO.Services.Setup;
 using GALVENO.StructModel.Libraries.Material;
 
 namespace GALVENO.Services.Concrete.ReinforcedSection
@@ -21,5 +23,11 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 
 		/// <summary>The area of all the group's bars.</summary>
 		double GetAllBarsLayerArea();
+
+		/// <summary>
+		/// Lays the bars out by the input position in the given section; false where the group has
+		/// no position or no bar to place.
+		/// </summary>
+		bool UpdateBarsPositions(IReinforcedSection reinfSection, bool option, ICalculationSetup setup, INonConformityInSection nonConformity);
 	}
 }

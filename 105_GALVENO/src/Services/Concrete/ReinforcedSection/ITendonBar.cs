@@ -18,9 +18,6 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 
 		double Area { get; }
 
-		/// <summary>The diameter of a bar of the tendon's area.</summary>
-		double GetBarDiameter();
-
 		/// <summary>True for a post-tensioned tendon, false for a pre-tensioned one.</summary>
 		bool IsPostTensioned { get; set; }
 

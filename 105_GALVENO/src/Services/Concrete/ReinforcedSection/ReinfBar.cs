@@ -42,6 +42,11 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 			this.Diameter = diameter;
 		}
 
+		public double GetBarDiameter()
+		{
+			return this.Diameter;
+		}
+
 		public double As => System.Math.PI * this.diameter * this.diameter / 4.0;
 
 		public double AreaCoeff { get; set; } = 1.0;

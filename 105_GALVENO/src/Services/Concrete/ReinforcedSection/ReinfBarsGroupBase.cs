@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
+using GALVENO.Services.NonConformity;
+using GALVENO.Services.Setup;
 using GALVENO.StructModel.Libraries.Material;
 
 namespace GALVENO.Services.Concrete.ReinforcedSection
@@ -94,32 +96,53 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 		/// <summary>Places the bars' centres by the input position.</summary>
 		public void UpdateBarsPosition()
 		{
+			this.PlaceBars(this.Observer as IReinforcedSection);
+		}
+
+		/// <summary>
+		/// Places the bars' centres by the input position in the given section (the section a creator
+		/// or an editor works on, which may be a copy of the one the group tells its changes to).
+		/// Every caller passes false as the option, whose meaning no caller shows; no detailing rule
+		/// is checked here, so the setup is not read and no non-conformity is added.
+		/// </summary>
+		public bool UpdateBarsPositions(IReinforcedSection reinfSection, bool option, ICalculationSetup setup, INonConformityInSection nonConformity)
+		{
+			return this.PlaceBars(reinfSection) && this.bars.Count > 0;
+		}
+
+		private bool PlaceBars(IReinforcedSection section)
+		{
 			if (this.TypeInputPosition == null)
 			{
-				return;
+				return false;
 			}
 
 			if (this.TypeInputPosition is BarTypePosLayerOnCssEdge onEdge)
 			{
-				onEdge.Section = this.Observer as IReinforcedSection;
+				onEdge.Section = section;
 				onEdge.BarDiameter = this.bars.Select(b => b.Diameter).FirstOrDefault();
 			}
 
 			if (this.TypeInputPosition is BarTypePosLayerOnCssEdgeInclCoverBase onEdgeInclCover)
 			{
-				onEdgeInclCover.Section = this.Observer as IReinforcedSection;
+				onEdgeInclCover.Section = section;
 				onEdgeInclCover.BarDiameter = this.bars.Select(b => b.Diameter).FirstOrDefault();
 			}
 
 			if (this.TypeInputPosition is BarTypePosLayerOnCssArcEdge onArcEdge)
 			{
-				onArcEdge.Section = this.Observer as IReinforcedSection;
+				onArcEdge.Section = section;
 				onArcEdge.BarDiameter = this.bars.Select(b => b.Diameter).FirstOrDefault();
 			}
 
 			if (this.TypeInputPosition is BarTypePosLayerInLine inLine)
 			{
-				inLine.Section = this.Observer as IReinforcedSection;
+				inLine.Section = section;
+			}
+
+			if (this.TypeInputPosition is BarTypePosSingleFromCssVert fromVertex)
+			{
+				fromVertex.Section = section;
 			}
 
 			var points = this.TypeInputPosition.GetBarPositions(this.bars.Count);
@@ -130,6 +153,7 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 			}
 
 			this.Observer?.Modify();
+			return true;
 		}
 	}
 }
