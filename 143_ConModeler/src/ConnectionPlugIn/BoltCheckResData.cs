@@ -1272,6 +1272,9 @@ namespace ConModeler.ConnectionPlugIn
     public double Omega { get; set; }
 
     [DataMember]
+    public double PhiLRFD { get; set; }
+
+    [DataMember]
     public double PlasticSectionModulus { get; set; }
 
     [DataMember]

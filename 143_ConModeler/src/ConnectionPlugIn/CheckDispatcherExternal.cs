@@ -63,7 +63,7 @@ namespace ConModeler.ConnectionPlugIn
 	/// shared analysis model's Directory at a load case's result folder. Calls must therefore run
 	/// one after another, and no caller may rely on Directory keeping its value across them.
 	/// </summary>
-	public class CheckDispatcherExternal
+	public partial class CheckDispatcherExternal
 	{
 		private IDictionary<int, string> nasPaths;
 
@@ -87,12 +87,6 @@ namespace ConModeler.ConnectionPlugIn
 		private IConItemChecks conItemChecks; 
 		private IConItemModel conItemModel; 
 		private IConnItemPersitence connItemPersitence;
-
-    /// <summary>
-    /// Static, so it is shared by every instance. Each constructor overwrites it with its own
-    /// header's subcode, and the last instance built wins.
-    /// </summary>
-    public static AmericanSubcode AiscSubcode { get; set; }
 
     public IAnalysisModel AnalysisModelStiffness { get; set; }
 

@@ -42,6 +42,22 @@ namespace PrideZa.ConnectionBasicTypes.Check.Formulas
 		}
 
 		/// <summary>
+		/// A block that holds only a note in place of formulas: its header (none when empty), with
+		/// the code reference if one is given, and the note's text.
+		/// </summary>
+		protected string GetFormulasInfoMessage(string header, string message, string codeReference = null)
+		{
+			FormulasBlock block = new FormulasBlock();
+			if (!string.IsNullOrEmpty(header))
+			{
+				block.NewHeader(header, codeReference);
+			}
+			block.NewPlainHtml(message, true);
+			block.NewBlankLine(1);
+			return block.GetFormulasBlock();
+		}
+
+		/// <summary>
 		/// Gets whether the user works in metric units.
 		/// </summary>
 		public static bool AreUnitsMetric()

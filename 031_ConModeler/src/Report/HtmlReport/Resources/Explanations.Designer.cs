@@ -49,6 +49,12 @@ namespace ConModeler.Report.HtmlReport.Resources {
             }
         }
 
+        internal static string A2Bearing {
+            get {
+                return ResourceManager.GetString("A2Bearing", resourceCulture);
+            }
+        }
+
         internal static string AbGross {
             get {
                 return ResourceManager.GetString("AbGross", resourceCulture);
