@@ -3,6 +3,7 @@ using ConModeler.Properties;
 using PrideZa.Diagnostics;
 using SyneLin.Controls;
 using SyneLin.WsBase;
+using Wizard = ConModeler.Properties.Wizard;
 using System;
 using System.IO;
 using System.Linq;
