@@ -1,13 +1,5 @@
 // Namespaces of the material libraries' screens that the parts import (using lines) but from which
 // they use no type. Declaring them lets those files compile as they are written.
-namespace GALVENO.UI.StructModel.Libraries.Material.Html.EN
-{
-}
-
-namespace GALVENO.UI.StructModel.Libraries.Material.Html.SIA
-{
-}
-
 namespace GALVENO.UI.StructModel.Libraries.Material.GFRP
 {
 }
