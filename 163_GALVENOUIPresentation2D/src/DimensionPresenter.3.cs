@@ -20,8 +20,8 @@ using System.Linq;
 
 namespace GALVENO.UI.Presentation2D
 {
-    using StructModel.Libraries.CrossSection;
-    using static StructModel.Utils.Presentation.DimensionPresenterHelpers;
+    using GALVENO.StructModel.Libraries.CrossSection;
+    using static GALVENO.UI.Presentation2D.DimensionPresenterHelpers;
 
     public partial class DimensionPresenter
     {

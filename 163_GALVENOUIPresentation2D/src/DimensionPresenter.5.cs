@@ -1,5 +1,4 @@
 using CI.Geometry2D;
-using SceneDrw2D = CI.SceneDrw2D;
 using System.Windows;
 using PointGeo = System.Windows;
 using System;
@@ -8,6 +7,7 @@ using System.Linq;
 
 namespace GALVENO.UI.Presentation2D
 {
+	using SceneDrw2D = CI.SceneDrw2D;
 	public partial class DimensionPresenter
 	{
 		#region toBeRemoved

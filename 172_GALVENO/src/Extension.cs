@@ -38,6 +38,12 @@ namespace GALVENO
 		/// </summary>
 		public static bool IsEqualWithTolerance(this System.Windows.Point point, System.Windows.Point other, double tolerance) => Distance(point, other) <= tolerance;
 
+		/// <summary>
+		/// The value rounded to the nearest whole multiple of step (a coordinate cleaned of noise
+		/// below the step, a slider's value as a whole number of its steps).
+		/// </summary>
+		public static double Correct(this double value, double step) => System.Math.Round(value / step) * step;
+
 		/// <summary>The date and time in the current culture's short form (short date, short time).</summary>
 		public static string ToShortString(this DateTime value) => value.ToString("g");
 

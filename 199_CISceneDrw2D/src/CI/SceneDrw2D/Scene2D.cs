@@ -322,7 +322,7 @@ namespace CI.SceneDrw2D
     /// A chain of horizontal dimensions between neighbouring points (sorted by X), drawn the
     /// offset above (plus) or below (minus) the highest or lowest point.
     /// </summary>
-    public ISceneItem AddDimHorizontal(IList<Point> points, double offset, double textHeight, DimCollectionType type, DimPattern pattern, bool reversed = false)
+    public ISceneItem AddDimHorizontal(IList<Point> points, double offset, double textHeight, DimCollectionType type, DimPattern pattern, bool reversed = false, object tag = null)
     {
       var sorted = points.OrderBy(p => p.X).ToList();
       if (sorted.Count < 2)
@@ -339,14 +339,59 @@ namespace CI.SceneDrw2D
       {
         dims.Dimensions.Add(new DimLinear(sorted[0], sorted[sorted.Count - 1], new Point(sorted[0].X, y + offset), new Point(sorted[sorted.Count - 1].X, y + offset), textHeight, pattern));
       }
-      return Put(dims, null);
+      return Put(dims, tag);
+    }
+
+    /// <summary>
+    /// A chain of vertical dimensions between neighbouring points (sorted by Y), drawn the offset
+    /// right (plus) or left (minus) of the rightmost or leftmost point.
+    /// </summary>
+    public ISceneItem AddDimVertical(IList<Point> points, double offset, double textHeight, DimCollectionType type, DimPattern pattern, bool reversed = false, object tag = null)
+    {
+      var sorted = points.OrderBy(p => p.Y).ToList();
+      if (sorted.Count < 2)
+      {
+        return null;
+      }
+      double x = offset >= 0 ? sorted.Max(p => p.X) + offset : sorted.Min(p => p.X) + offset;
+      var dims = new DimCollection(type, pattern);
+      for (int i = 1; i < sorted.Count; i++)
+      {
+        dims.Dimensions.Add(new DimLinear(sorted[i - 1], sorted[i], new Point(x, sorted[i - 1].Y), new Point(x, sorted[i].Y), textHeight, pattern));
+      }
+      if (type == DimCollectionType.JoinedLast && sorted.Count > 2)
+      {
+        dims.Dimensions.Add(new DimLinear(sorted[0], sorted[sorted.Count - 1], new Point(x + offset, sorted[0].Y), new Point(x + offset, sorted[sorted.Count - 1].Y), textHeight, pattern));
+      }
+      return Put(dims, tag);
+    }
+
+    /// <summary>
+    /// The dimension of the horizontal distance between two points, its line the offset above
+    /// (plus) or below (minus) them. Every caller passes true for the last flag and none shows
+    /// what it switches, so the dimension is drawn the same either way.
+    /// </summary>
+    public ISceneItem AddDimHorizontal(Point begin, Point end, double offset, double textHeight, DimAlign align, DimPattern pattern, object tag, bool flag)
+    {
+      double y = offset >= 0 ? System.Math.Max(begin.Y, end.Y) + offset : System.Math.Min(begin.Y, end.Y) + offset;
+      return Put(new DimLinear(begin, end, new Point(begin.X, y), new Point(end.X, y), textHeight, pattern), tag);
+    }
+
+    /// <summary>
+    /// The dimension of the vertical distance between two points, as the other two-point vertical
+    /// dimension, with the alignment and last flag of the horizontal one above.
+    /// </summary>
+    public ISceneItem AddDimVertical(Point begin, Point end, double offset, double textHeight, DimAlign align, DimPattern pattern, object tag, bool flag)
+    {
+      double x = offset >= 0 ? System.Math.Max(begin.X, end.X) + offset : System.Math.Min(begin.X, end.X) + offset;
+      return Put(new DimLinear(begin, end, new Point(x, begin.Y), new Point(x, end.Y), textHeight, pattern), tag);
     }
 
     /// <summary>
     /// Stationing: each point is dimensioned by its distance from origin along the direction given
     /// by angle (degrees), the offset to the left of that direction.
     /// </summary>
-    public ISceneItem AddDimStationing(Point origin, double angle, IList<Point> points, double offset, double textHeight, DimAlign align, DimPattern pattern)
+    public ISceneItem AddDimStationing(Point origin, double angle, IList<Point> points, double offset, double textHeight, DimAlign align, DimPattern pattern, object tag = null)
     {
       var dims = new DimCollection(DimCollectionType.Line, pattern);
       var dir = new Vector(System.Math.Cos(angle * System.Math.PI / 180), System.Math.Sin(angle * System.Math.PI / 180));
@@ -356,7 +401,7 @@ namespace CI.SceneDrw2D
         double station = Vector.Multiply(p - origin, dir);
         dims.Dimensions.Add(new DimLinear(origin, p, origin + normal, origin + dir * station + normal, textHeight, pattern));
       }
-      return Put(dims, null);
+      return Put(dims, tag);
     }
 
     /// <summary>The dimension of the distance between two points, its line the offset to the left of begin-to-end.</summary>
@@ -385,6 +430,13 @@ namespace CI.SceneDrw2D
       return Put(new DimLinear(center, pointOnArc, center, pointOnArc, textHeight, pattern) { Prefix = "R" }, tag);
     }
 
+    /// <summary>The radius of a circle: from its centre to the point of it in the direction of angle (degrees).</summary>
+    public ISceneItem AddDimRadius(Circle2D circle, double angle, double textHeight, DimAlign align, DimPattern pattern, object tag = null)
+    {
+      var dir = new Vector(System.Math.Cos(angle * System.Math.PI / 180), System.Math.Sin(angle * System.Math.PI / 180)) * circle.Radius;
+      return AddDimRadius(circle.Center, circle.Center + dir, textHeight, align, pattern, tag);
+    }
+
     /// <summary>
     /// Chains of dimensions on several levels along the direction given by angle (degrees) from
     /// origin: each level's points are sorted along that direction and dimensioned one to the next,
@@ -402,6 +454,52 @@ namespace CI.SceneDrw2D
         for (int i = 1; i < stations.Count; i++)
         {
           dims.Dimensions.Add(new DimLinear(stations[i - 1].Point, stations[i].Point, origin + (dir * stations[i - 1].Station) + shift, origin + (dir * stations[i].Station) + shift, textHeight, pattern));
+        }
+      }
+      return Put(dims, tag);
+    }
+
+    /// <summary>
+    /// Chains of dimensions on several levels, as the overload above, with texts of their own:
+    /// where presentValues is false, a segment of level j whose texts[j][i] is given shows that text
+    /// in place of its length (i counts the level's segments in the order of its points), and each
+    /// point of innerPoints[j] gets an extension line to the level's dimension line, with no text
+    /// (the points a text such as "3x1" stands for). Where presentValues is true, every segment shows
+    /// its length.
+    /// </summary>
+    public ISceneItem AddDimMultiLevel(Point[][] levels, Point origin, double levelOffset, double angle, double textHeight, DimPattern pattern, object tag, string[][] texts, Point[][] innerPoints, bool presentValues)
+    {
+      var dims = new DimCollection(DimCollectionType.Line, pattern);
+      var dir = new Vector(System.Math.Cos(angle * System.Math.PI / 180), System.Math.Sin(angle * System.Math.PI / 180));
+      var normal = new Vector(-dir.Y, dir.X);
+      for (int level = 0; level < levels.Length; level++)
+      {
+        if (levels[level] == null)
+        {
+          continue;
+        }
+        Vector shift = normal * (level * levelOffset);
+        string[] levelTexts = !presentValues && texts != null && level < texts.Length ? texts[level] : null;
+        for (int i = 1; i < levels[level].Length; i++)
+        {
+          Point a = levels[level][i - 1];
+          Point b = levels[level][i];
+          var dim = new DimLinear(a, b, origin + (dir * Vector.Multiply(a - origin, dir)) + shift, origin + (dir * Vector.Multiply(b - origin, dir)) + shift, textHeight, pattern);
+          string text = levelTexts != null && i - 1 < levelTexts.Length ? levelTexts[i - 1] : null;
+          if (text != null)
+          {
+            dim.PresentValue = false;
+            dim.Prefix = text;
+          }
+          dims.Dimensions.Add(dim);
+        }
+        if (!presentValues && innerPoints != null && level < innerPoints.Length && innerPoints[level] != null)
+        {
+          foreach (Point p in innerPoints[level])
+          {
+            Point onLine = origin + (dir * Vector.Multiply(p - origin, dir)) + shift;
+            dims.Dimensions.Add(new DimLinear(p, p, onLine, onLine, textHeight, pattern) { PresentValue = false });
+          }
         }
       }
       return Put(dims, tag);
@@ -595,6 +693,9 @@ namespace CI.SceneDrw2D
       public double UnitScale { get; set; } = 1;
       public string UnitSuffix { get; set; } = string.Empty;
       public IValueConverter ValueConverter { get; set; }
+
+      /// <summary>The leader a multi-level dimension's texts are drawn with; none set is the plain one.</summary>
+      public DimTypeLeader? TypeLeader { get; set; }
 
       /// <summary>
       /// The text a dimension of the given length shows: through the converter where there is one,
@@ -1032,6 +1133,12 @@ namespace CI.SceneDrw2D
       Vertical,
       LineAligned,
       Radial,
+    }
+
+    /// <summary>The leader of a dimension's text: a circle out at the text, linked to the dimension's end.</summary>
+    public enum DimTypeLeader
+    {
+      OutCircleAndLinkToEnd,
     }
 
     public enum DimCollectionType
