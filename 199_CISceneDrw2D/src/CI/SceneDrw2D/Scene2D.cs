@@ -382,10 +382,7 @@ namespace CI.SceneDrw2D
     /// dimension, with the alignment and last flag of the horizontal one above.
     /// </summary>
     public ISceneItem AddDimVertical(Point begin, Point end, double offset, double textHeight, DimAlign align, DimPattern pattern, object tag, bool flag)
-    {
-      double x = offset >= 0 ? System.Math.Max(begin.X, end.X) + offset : System.Math.Min(begin.X, end.X) + offset;
-      return Put(new DimLinear(begin, end, new Point(x, begin.Y), new Point(x, end.Y), textHeight, pattern), tag);
-    }
+      => AddDimVertical(begin, end, offset, textHeight, TextAlign.Default, pattern, tag);
 
     /// <summary>
     /// Stationing: each point is dimensioned by its distance from origin along the direction given
@@ -464,11 +461,15 @@ namespace CI.SceneDrw2D
     /// where presentValues is false, a segment of level j whose texts[j][i] is given shows that text
     /// in place of its length (i counts the level's segments in the order of its points), and each
     /// point of innerPoints[j] gets an extension line to the level's dimension line, with no text
-    /// (the points a text such as "3x1" stands for). Where presentValues is true, every segment shows
-    /// its length.
+    /// (the points a text such as "3x1" stands for). Where presentValues is true, it is the overload
+    /// above: every segment shows its length.
     /// </summary>
     public ISceneItem AddDimMultiLevel(Point[][] levels, Point origin, double levelOffset, double angle, double textHeight, DimPattern pattern, object tag, string[][] texts, Point[][] innerPoints, bool presentValues)
     {
+      if (presentValues)
+      {
+        return AddDimMultiLevel(levels, origin, levelOffset, angle, textHeight, pattern, tag);
+      }
       var dims = new DimCollection(DimCollectionType.Line, pattern);
       var dir = new Vector(System.Math.Cos(angle * System.Math.PI / 180), System.Math.Sin(angle * System.Math.PI / 180));
       var normal = new Vector(-dir.Y, dir.X);
@@ -479,7 +480,7 @@ namespace CI.SceneDrw2D
           continue;
         }
         Vector shift = normal * (level * levelOffset);
-        string[] levelTexts = !presentValues && texts != null && level < texts.Length ? texts[level] : null;
+        string[] levelTexts = texts != null && level < texts.Length ? texts[level] : null;
         for (int i = 1; i < levels[level].Length; i++)
         {
           Point a = levels[level][i - 1];
@@ -493,7 +494,7 @@ namespace CI.SceneDrw2D
           }
           dims.Dimensions.Add(dim);
         }
-        if (!presentValues && innerPoints != null && level < innerPoints.Length && innerPoints[level] != null)
+        if (innerPoints != null && level < innerPoints.Length && innerPoints[level] != null)
         {
           foreach (Point p in innerPoints[level])
           {
