@@ -18,6 +18,15 @@ namespace GALVENO.StructModel.Structure
 		/// <summary>Gets or sets whether the positions are relative to the member's length.</summary>
 		bool UseRelativePosition { get; set; }
 
+		/// <summary>Gets or sets where the part begins, as <see cref="StartPosition"/>.</summary>
+		double AbsoluteBeginPosition { get; set; }
+
+		/// <summary>Gets or sets where the part ends, as <see cref="EndPosition"/>.</summary>
+		double AbsoluteEndPosition { get; set; }
+
+		/// <summary>Gets or sets whether the positions are relative to the member's length, as <see cref="UseRelativePosition"/>.</summary>
+		bool Relative { get; set; }
+
 		/// <summary>Gets or sets whether the unit coordinates are absolute.</summary>
 		bool IsAbsoluteCoordinates { get; set; }
 

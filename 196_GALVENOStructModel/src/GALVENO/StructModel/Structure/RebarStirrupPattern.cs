@@ -45,6 +45,12 @@ namespace GALVENO.StructModel.Structure
 		public double EndPosition { get => this.End; set => this.End = value; }
 
 		/// <inheritdoc/>
+		public double AbsoluteBeginPosition { get => this.Begin; set => this.Begin = value; }
+
+		/// <inheritdoc/>
+		public double AbsoluteEndPosition { get => this.End; set => this.End = value; }
+
+		/// <inheritdoc/>
 		public bool Relative { get => this.IsRelative; set => this.IsRelative = value; }
 
 		/// <inheritdoc/>
