@@ -1,6 +1,7 @@
 using GALVENO.StructModel.Structure;
+using PrideZa.SMemberStore.Actions;
 
-namespace PrideZa.SMemberStore.Actions
+namespace Store.Actions
 {
 	/// <summary>
 	/// Makes the actions that change a reinforced design member's parts where its groups of single

@@ -6,6 +6,7 @@ using PrideZa.SMemberStore.Actions;
 using PrideZa.SMemberStore.States;
 using Prism.Services.Dialogs;
 using Redux;
+using Store.Actions;
 using Prism.Mvvm;
 using Prism.Commands;
 using GALVENO.UI.Common.Mvvm;
