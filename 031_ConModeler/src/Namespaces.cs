@@ -240,6 +240,10 @@ namespace ConModeler.Print
 {
 }
 
+namespace ConModeler.Report.HtmlReport.Common.ReportHelpers
+{
+}
+
 namespace ConModeler.Report.HtmlReport.Common.ReportModelComponentCalculations
 {
 }

@@ -3,6 +3,7 @@ using SyneLin.Connections.Data;
 using ConModeler.Report.HtmlReport.Common;
 using ConModeler.Report.HtmlReport.Common.FormulaHelpers;
 using ConModeler.Report.HtmlReport.Resources;
+using CodeReferences = ConModeler.Report.HtmlReport.Resources.CodeReferences;
 using PrideZa.ConnectionBasicTypes.Check.Formulas;
 using PrideZa.ConnectionBasicTypes;
 using PrideZa.ReportTools;
