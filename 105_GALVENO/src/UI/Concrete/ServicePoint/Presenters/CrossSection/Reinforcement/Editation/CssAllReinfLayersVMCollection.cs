@@ -11,7 +11,6 @@ using GALVENO.GeomItemPresentation.Presenters.Result;
 using GALVENO.UI.Concrete.ServicePoint.Presenters.ResultsPresentations.Converters;
 using GALVENO.GView.Core.GUI.Enums;
 using GALVENO.UI.Geometry;
-using GALVENO.UI.Resources;
 using CI.Geometry2D.Factory;
 using CI.SceneDrw2D;
 using GALVENO.UI.Common;
