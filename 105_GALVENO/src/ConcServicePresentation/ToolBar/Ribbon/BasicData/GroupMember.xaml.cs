@@ -4,7 +4,6 @@ namespace GALVENO.ConcServicePresentation.ToolBar.Ribbon.BasicData
 	using System.Windows.Controls.Primitives;
 	using Fluent;
 	using GALVENO.UI.DataProvider;
-	using GALVENO.UI.Concrete.SingleCheckProject;
 
 	public partial class GroupMember : RibbonGroupBox
 	{

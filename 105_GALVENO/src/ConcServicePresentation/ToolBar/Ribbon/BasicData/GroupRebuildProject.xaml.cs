@@ -1,7 +1,6 @@
 namespace GALVENO.ConcServicePresentation.ToolBar.Ribbon.BasicData
 {
 	using Fluent;
-	using GALVENO.UI.Concrete.SingleCheckProject.Section;
 	using GALVENO.UI.DataProvider;
 	using GALVENO.Localize;
 

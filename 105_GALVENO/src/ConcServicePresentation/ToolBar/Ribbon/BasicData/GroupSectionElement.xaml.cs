@@ -5,7 +5,6 @@ namespace GALVENO.ConcServicePresentation.ToolBar.Ribbon.BasicData
 	using Fluent;
 	using PrideZa.Translation;
 	using GALVENO.UI.DataProvider;
-	using GALVENO.UI.Concrete.SingleCheckProject;
 
 
 	public partial class GroupSectionElement : RibbonGroupBox
