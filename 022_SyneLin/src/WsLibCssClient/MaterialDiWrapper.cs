@@ -31,6 +31,7 @@ namespace SyneLin.WsLibCssClient
         {
             to.Id = from.Id;
             to.IdMprl = MaterialMprlData.Copy(from.IdMprl);
+            to.Data = from.Data;
             WsLibData.Copy(from, to);
         }
 

@@ -12,5 +12,8 @@ namespace PrideZa
 
 		/// <summary>Writes the library's items to the file.</summary>
 		void ExportToFile(string fileName);
+
+		/// <summary>Pairs the ids of the library's materials with the structural model's materials.</summary>
+		GALVENO.StructModel.Sync.IMaterialContainerConversionTable ConversionTable { get; }
 	}
 }

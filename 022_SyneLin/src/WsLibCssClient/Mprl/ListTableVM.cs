@@ -54,5 +54,8 @@ namespace SyneLin.WsLibCssClient.Mprl
                 table.TableVersion = element;
             SelectedTable = table ?? Tables.FirstOrDefault();
         }
+
+        /// <summary>Selects the table of the id with the element picked in it, as <see cref="SelectTable"/>.</summary>
+        public void Initialize(System.Guid tableId, string element) => SelectTable(tableId, element);
     }
 }

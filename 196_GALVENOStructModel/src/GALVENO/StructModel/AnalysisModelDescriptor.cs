@@ -10,6 +10,8 @@ namespace GALVENO.StructModel
 	{
 		public SolverType AnalysisSolverType { get; set; }
 
+		public AnalysisType AnalysisType { get; set; }
+
 		public string RelativePath { get; set; }
 
 		public bool AnalysisDone { get; set; }
@@ -17,6 +19,7 @@ namespace GALVENO.StructModel
 		public void CopyProperties(IAnalysisModelDescriptor source)
 		{
 			AnalysisSolverType = source.AnalysisSolverType;
+			AnalysisType = source.AnalysisType;
 			RelativePath = source.RelativePath;
 			AnalysisDone = source.AnalysisDone;
 		}

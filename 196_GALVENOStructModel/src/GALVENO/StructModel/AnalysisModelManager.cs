@@ -32,5 +32,10 @@ namespace GALVENO.StructModel
 				? container.GetElements().OrderBy(pair => pair.Key).Select(pair => pair.Value).ToList()
 				: Enumerable.Empty<IAnalysisModelDescriptor>();
 		}
+
+		public IEnumerable<IAnalysisModelDescriptor> GetDescriptors(AnalysisType group)
+		{
+			return GetDescriptors().Where(descriptor => (descriptor.AnalysisType & group) != AnalysisType.None).ToList();
+		}
 	}
 }

@@ -10,11 +10,14 @@ namespace GALVENO.StructModel
 	{
 		SolverType AnalysisSolverType { get; set; }
 
+		/// <summary>The kind of analysis the model is made for.</summary>
+		AnalysisType AnalysisType { get; set; }
+
 		string RelativePath { get; set; }
 
 		bool AnalysisDone { get; set; }
 
-		/// <summary>Takes the solver, folder and state of another descriptor.</summary>
+		/// <summary>Takes the solver, kind, folder and state of another descriptor.</summary>
 		void CopyProperties(IAnalysisModelDescriptor source);
 	}
 }

@@ -16,5 +16,8 @@ namespace GALVENO.StructModel
 		void AddDescriptor(IAnalysisModelDescriptor descriptor);
 
 		IEnumerable<IAnalysisModelDescriptor> GetDescriptors();
+
+		/// <summary>The descriptors whose kind of analysis is in the group (one kind or several).</summary>
+		IEnumerable<IAnalysisModelDescriptor> GetDescriptors(AnalysisType group);
 	}
 }

@@ -35,6 +35,9 @@ namespace GALVENO.StructModel
 		/// <summary>Gets or sets the factory of the model's loading items.</summary>
 		GALVENO.StructModel.Loading.ILoadingItemFactory LoadingFactory { get; set; }
 
+		/// <summary>Gets a factory of loading items that the model does not keep.</summary>
+		GALVENO.StructModel.Loading.ILoadingItemFactory FakeLoadingFactory { get; }
+
 		/// <summary>Gets or sets the factory of the model's prestress items (stressing beds).</summary>
 		GALVENO.StructModel.Libraries.Prestress.IPrestressItemFactory PrestressFactory { get; set; }
 

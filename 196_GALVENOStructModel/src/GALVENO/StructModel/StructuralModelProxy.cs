@@ -34,6 +34,9 @@ namespace GALVENO.StructModel
 		public GALVENO.StructModel.Loading.ILoadingItemFactory LoadingFactory { get; set; }
 
 		/// <inheritdoc/>
+		public GALVENO.StructModel.Loading.ILoadingItemFactory FakeLoadingFactory => new GALVENO.StructModel.Loading.LoadingItemFactoryEC();
+
+		/// <inheritdoc/>
 		public GALVENO.StructModel.Libraries.Prestress.IPrestressItemFactory PrestressFactory { get; set; }
 
 		/// <inheritdoc/>
