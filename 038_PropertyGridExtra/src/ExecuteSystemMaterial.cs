@@ -9,6 +9,7 @@ using SyneLin.MprlModel.Material;
 using PrideZa.Diagnostics;
 using SyneLin.WsLibCssClient.Mprl;
 using SyneLin.WsLibCssService.Service;
+using SyneLin.WsLibCssService.Gcss.Service;
 using GALVENO.StructModel.Sync;
 using SyneLin.Common;
 using Unity;

@@ -12,5 +12,8 @@ namespace PrideZa
 
 		/// <summary>Writes the library's items to the file.</summary>
 		void ExportToFile(string fileName);
+
+		/// <summary>The structural model's materials of the library, by the library's material ids.</summary>
+		GALVENO.StructModel.Sync.IMaterialContainerConversionTable ConversionTable { get; }
 	}
 }

@@ -54,5 +54,8 @@ namespace SyneLin.WsLibCssClient.Mprl
                 table.TableVersion = element;
             SelectedTable = table ?? Tables.FirstOrDefault();
         }
+
+        /// <summary>Preselects the table and element the picker opens on, as <see cref="SelectTable"/>.</summary>
+        public void Initialize(System.Guid tableId, string element) => SelectTable(tableId, element);
     }
 }

@@ -38,6 +38,19 @@ namespace SyneLin.WsLibCssClient.Mprl
         /// <summary>The table's extra data: the kind the tables were listed by.</summary>
         public string Filter => Table.AddData;
 
+        /// <summary>The table's id, as the material picker names it.</summary>
+        public System.Guid Id => Table.Id;
+
+        /// <summary>The element picked in the table, as the material picker names it.</summary>
+        public string ActualElement
+        {
+            get => TableVersion;
+            set => TableVersion = value;
+        }
+
+        /// <summary>The table's extra data, as the material picker names it.</summary>
+        public string AddData => Table.AddData;
+
         /// <summary>The table's design code under the name the MPRL data keep it by.</summary>
         public CodeType CountryCode => Table.CountryCode.GetCodeType();
 

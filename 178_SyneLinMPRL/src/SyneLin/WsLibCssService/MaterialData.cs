@@ -16,6 +16,10 @@ namespace SyneLin.WsLibCssService
 		[DataMember]
 		public MaterialMprlData IdMprl { get; set; }
 
+		/// <summary>The MPRL element's library record (serialized) the material was made from.</summary>
+		[DataMember]
+		public byte[] Data { get; set; }
+
 		public bool HasValue()
 		{
 			return IdMprl != null || LibData != null;
@@ -46,7 +50,7 @@ namespace SyneLin.WsLibCssService
 
 		public new MaterialData Clone()
 		{
-			MaterialData copy = new MaterialData { Id = Id, IdMprl = MaterialMprlData.Copy(IdMprl) };
+			MaterialData copy = new MaterialData { Id = Id, IdMprl = MaterialMprlData.Copy(IdMprl), Data = Data };
 			Copy(this, copy);
 			return copy;
 		}

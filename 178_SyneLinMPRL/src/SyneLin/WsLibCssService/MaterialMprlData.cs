@@ -37,6 +37,9 @@ namespace SyneLin.WsLibCssService
 		/// <summary>The picked element's library record, serialized.</summary>
 		public byte[] MprlData { get; set; }
 
+		/// <summary>The picked element's library record, as the material picker names it.</summary>
+		public byte[] MprlElement { get => MprlData; set => MprlData = value; }
+
 		public static MaterialMprlData Copy(MaterialMprlData from)
 		{
 			return (MaterialMprlData)from?.MemberwiseClone();
