@@ -14,7 +14,6 @@ namespace ConModeler.ConnectionPlugIn.Service.Tools
     using GALVENO.UI.PViews.Common.LibraryAccess;
     using ConModeler.ConnectionPlugIn.DataContract;
     using ConModeler.ConnectionPlugIn.ViewModel;
-    using ConnectionBasic.Types;
     using CI.Types.Basic;
 
 
@@ -26,20 +25,13 @@ namespace ConModeler.ConnectionPlugIn.Service.Tools
     using ConModeler.ConnectionPlugIn.PreviewPoints;
     using GALVENO.UI.Common.Common3DPreview;
 
-    using PreviewHighlight = GALVENO.UI.Common.Present.PreviewHighlight;
-    using AppIcons = GALVENO.UI.Common.Images.AppIcons;
     using GALVENO.UI.Common.TemporaryObjects;
     using GALVENO.UI.Common.Present;
-    using CIColor = CI.Drawing.Color;
-    using Polyline = GALVENO.StructModel.Design3D.Polyline;
     using Point = System.Windows.Point;
-    using GALVENO.StructModel.Member;
     using CI.Geometry3D;
     using GALVENO.StructModel.Setting;
-    using GALVENO.StructModel.Part;
     using GALVENO.StructModel.PartOpening;
     using GALVENO.StructModel.CrossSection;
-    using CanvasSchematic = CI.SkyObjects.SchematicDrawing.CanvasSchematic;
     using CI.SkyObjects.SchematicDrawing;
 
 
