@@ -20,48 +20,37 @@ namespace PrideZa.ConnectionCheck.CodeSpecificCalculations
 	/// </summary>
 	public static class CodeSpecificFactory
 	{
-		private enum Family
-		{
-			EN,
-			AISC,
-			CAN,
-			AUS,
-			CHN,
-			HK,
-			IND,
-		}
-
 		public static T CreateCodeSpecificObject<T>(CodeType codeType)
 		{
-			Family family = GetFamily(codeType);
+			CodeFamily family = codeType.GetFamily();
 			object result = null;
 			if (typeof(T) == typeof(IDetailingConstraints))
 			{
 				switch (family)
 				{
-					case Family.AISC: result = new DetailingConstraintsAISC(); break;
-					case Family.CAN: result = new DetailingConstraintsCISC(); break;
-					case Family.AUS: result = new DetailingConstraintsAUS(); break;
-					case Family.CHN: result = new DetailingConstraintsCHN(); break;
-					case Family.HK: result = new DetailingConstraintsHK(); break;
-					case Family.IND: result = new DetailingConstraintsIS(); break;
+					case CodeFamily.AISC: result = new DetailingConstraintsAISC(); break;
+					case CodeFamily.CAN: result = new DetailingConstraintsCISC(); break;
+					case CodeFamily.AUS: result = new DetailingConstraintsAUS(); break;
+					case CodeFamily.CHN: result = new DetailingConstraintsCHN(); break;
+					case CodeFamily.HK: result = new DetailingConstraintsHK(); break;
+					case CodeFamily.IND: result = new DetailingConstraintsIS(); break;
 					default: result = new DetailingConstraintsEN(); break;
 				}
 			}
 			else if (typeof(T) == typeof(IBoltBearingDistancesCalculator))
 			{
-				if (family == Family.AISC || family == Family.CAN)
+				if (family == CodeFamily.AISC || family == CodeFamily.CAN)
 				{
 					result = new BoltBearingCalculatorAISC();
 				}
-				else if (family == Family.AUS)
+				else if (family == CodeFamily.AUS)
 				{
 					result = new BoltBearingCalculatorAUS();
 				}
 			}
 			else if (typeof(T) == typeof(IConeBreakoutSpecificCheck))
 			{
-				result = family == Family.AISC || family == Family.CAN ? (object)new ConeBreakoutChecksAISC() : new ConeBreakoutChecksAUS();
+				result = family == CodeFamily.AISC || family == CodeFamily.CAN ? (object)new ConeBreakoutChecksAISC() : new ConeBreakoutChecksAUS();
 			}
 
 			if (result == null)
@@ -70,50 +59,6 @@ namespace PrideZa.ConnectionCheck.CodeSpecificCalculations
 			}
 
 			return (T)result;
-		}
-
-		private static Family GetFamily(CodeType codeType)
-		{
-			switch (codeType)
-			{
-				case CodeType.AISC:
-				case CodeType.American:
-				case CodeType.AmericanAisc:
-				case CodeType.ANSIAISC360_16:
-				case CodeType.eAmerican:
-				case CodeType.cadAISC_2010_US:
-				case CodeType.AISC360:
-				case CodeType.USA:
-				case CodeType.ACI:
-				case CodeType.ACI318:
-				case CodeType.ACI318_05:
-					return Family.AISC;
-				case CodeType.CAN:
-				case CodeType.CISC:
-				case CodeType.CSA_CAN:
-				case CodeType.CSA:
-					return Family.CAN;
-				case CodeType.AUS:
-				case CodeType.AS:
-				case CodeType.AS4100:
-					return Family.AUS;
-				case CodeType.CHN:
-				case CodeType.GB_ChiNA:
-				case CodeType.GB:
-				case CodeType.CN:
-				case CodeType.GB50017_2003:
-					return Family.CHN;
-				case CodeType.HKG:
-				case CodeType.HongKong:
-					return Family.HK;
-				case CodeType.IND:
-				case CodeType.IS:
-				case CodeType.INDIA:
-				case CodeType.INS3451_2018:
-					return Family.IND;
-				default:
-					return Family.EN;
-			}
 		}
 	}
 }

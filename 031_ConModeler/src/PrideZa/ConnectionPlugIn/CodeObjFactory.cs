@@ -22,15 +22,6 @@ namespace PrideZa.ConnectionPlugIn
     /// </summary>
     public class CodeObjFactory
     {
-        private enum Family
-        {
-            EN,
-            AISC,
-            CAN,
-            CHN,
-            SNIP,
-        }
-
         private readonly CodeType codeType;
 
         public CodeObjFactory(CodeType codeType)
@@ -45,9 +36,9 @@ namespace PrideZa.ConnectionPlugIn
         public FormulasGenerator GetFormulasGenerator(ConnOutputType connType)
         {
             FormulasGenerator generator = null;
-            switch (GetFamily(codeType))
+            switch (codeType.GetFamily())
             {
-                case Family.AISC:
+                case CodeFamily.AISC:
                     if (IsWeld(connType))
                     {
                         generator = new WeldFormulasAISC();
@@ -65,13 +56,13 @@ namespace PrideZa.ConnectionPlugIn
                         generator = new BasePlateShearFormulasAISC();
                     }
                     break;
-                case Family.SNIP:
+                case CodeFamily.SNIP:
                     if (IsWeld(connType))
                     {
                         generator = new WeldFormulasSNIP();
                     }
                     break;
-                case Family.CHN:
+                case CodeFamily.CHN:
                     if (IsConcreteBlock(connType))
                     {
                         generator = new ConcreteBlockFormulasCHN();
@@ -112,9 +103,9 @@ namespace PrideZa.ConnectionPlugIn
         /// </summary>
         public ResourceManager GetResourceManager()
         {
-            switch (GetFamily(codeType))
+            switch (codeType.GetFamily())
             {
-                case Family.AISC:
+                case CodeFamily.AISC:
                     switch (CheckDispatcherExternal.AiscSubcode)
                     {
                         case AmericanSubcode.AISC_10:
@@ -126,11 +117,11 @@ namespace PrideZa.ConnectionPlugIn
                         default:
                             return null;
                     }
-                case Family.CAN:
+                case CodeFamily.CAN:
                     return CISC.ResourceManager;
-                case Family.CHN:
+                case CodeFamily.CHN:
                     return CHN.ResourceManager;
-                case Family.SNIP:
+                case CodeFamily.SNIP:
                     return SNIP.ResourceManager;
                 default:
                     return null;
@@ -158,43 +149,6 @@ namespace PrideZa.ConnectionPlugIn
         {
             return connType == ConnOutputType.BasePlate || connType == ConnOutputType.BasePlateShear
                 || connType == ConnOutputType.BaseplateCheck;
-        }
-
-        private static Family GetFamily(CodeType codeType)
-        {
-            switch (codeType)
-            {
-                case CodeType.AISC:
-                case CodeType.American:
-                case CodeType.AmericanAisc:
-                case CodeType.ANSIAISC360_16:
-                case CodeType.eAmerican:
-                case CodeType.cadAISC_2010_US:
-                case CodeType.AISC360:
-                case CodeType.USA:
-                case CodeType.America:
-                    return Family.AISC;
-                case CodeType.CAN:
-                case CodeType.CISC:
-                case CodeType.CSA_CAN:
-                case CodeType.CSA:
-                    return Family.CAN;
-                case CodeType.CHN:
-                case CodeType.GB_ChiNA:
-                case CodeType.GB:
-                case CodeType.CN:
-                case CodeType.GB50017_2003:
-                    return Family.CHN;
-                case CodeType.SNIP:
-                case CodeType.RUS:
-                case CodeType.RU_SNIP:
-                case CodeType.eSnip:
-                case CodeType.SNiPCode:
-                case CodeType.RUSSIA:
-                    return Family.SNIP;
-                default:
-                    return Family.EN;
-            }
         }
     }
 }
