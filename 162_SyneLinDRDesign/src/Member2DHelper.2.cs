@@ -21,7 +21,6 @@ using GALVENO.StructModel.Culture;
 
 using SyneLin.DRDesignDRModel2DClearSript;
 using GALVENO.StructModel.Libraries.Profile.Snappers;
-using GALVENO.StructModel.Entities.Model;
 using StructModel;
 using StructModel.Entities.Combination;
 

@@ -4,8 +4,6 @@ using System.Linq;
 using CI.BasicTypes;
 using CI.Common;
 using CI.ConcreteSetup.Shared.FacadeClasses;
-using CI.ConcreteSetup.Slab.Shared.Data;
-using CI.ConcreteSetup.WallLoads.Shared.Data;
 using CI.ConcreteSetup.WallLoads.Shared.Datas;
 using CI.ConcreteSetup.WallLoads.ValueObject_Fs;
 using CI.Geometry2D;

@@ -7,7 +7,6 @@ using GALVENO.StructModel.Loading;
 using IdeaMesher;
 using SyneLin.DRDesign;
 using SyneLin.DRDesign.Nonconformity;
-using NonConformity;
 using System;
 using System.Collections.Generic;
 using System.Linq;

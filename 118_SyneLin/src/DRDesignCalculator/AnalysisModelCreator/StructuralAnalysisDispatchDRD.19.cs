@@ -5,7 +5,6 @@ using System.Windows;
 using GALVENO.StructModel.Loading;
 using SyneLin.DRDesign;
 using SyneLin.DRDesign.Nonconformity;
-using SyneLin.DRDesignCalculator.Utilities;
 using AnalysisModel;
 using AnalysisModel.IO.All;
 using SyneLin.DRDesignCalculator.ErrorLogging;

@@ -3,8 +3,6 @@ using CI.Geometry2D;
 using CI.Geometry3D;
 using GALVENO.StructModel.Loading;
 using GALVENO.StructModel.Structure;
-using IdeaAnalysisModelCreator;
-using IdeaMeshRC;
 using IdeaMesher;
 using SyneLin.DRDesign;
 using SyneLin.DRDesign.Nonconformity;

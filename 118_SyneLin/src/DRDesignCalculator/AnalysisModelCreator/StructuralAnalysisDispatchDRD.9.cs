@@ -6,7 +6,6 @@ using AnalysisModelCreator;
 using AnalysisModelMesher;
 using CI.Geometry3D;
 using GALVENO.StructModel.Loading;
-using CrossSection;
 using SyneLin.DRDesign;
 using CI.Geometry2D;
 using XMaterial = AnalysisModel.XMaterial;

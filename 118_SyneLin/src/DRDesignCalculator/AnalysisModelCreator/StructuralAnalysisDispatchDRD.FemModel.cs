@@ -3,7 +3,6 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
     using AnalysisModel;
     using GALVENO;
     using CI.Geometry3D;
-    using CM;
     using SyneLin.DRDesign;
     using SyneLin.DRDesign.Nonconformity.Issues;
     using Singletons;

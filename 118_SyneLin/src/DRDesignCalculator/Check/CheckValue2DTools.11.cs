@@ -1,5 +1,4 @@
 using AnalysisModel;
-using Basics.Tools.Structure;
 using CI.Geometry2D;
 using SyneLin.DRDesign;
 using System;

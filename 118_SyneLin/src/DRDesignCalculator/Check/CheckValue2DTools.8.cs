@@ -1,5 +1,4 @@
 using AnalysisModel;
-using SyneLin.DRDesignCalculator.Math;
 using SyneLin.DRDesignCalculator.Result;
 using System;
 using System.Collections.Generic;

@@ -3,7 +3,6 @@ using CI.Geometry2DInterop;
 using SyneLin.DRDesign;
 using SyneLin.DRDesignCalculator.Formula;
 using SyneLin.DRDesignCalculator.Result;
-using Metafor.Math;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,4 @@
 using CI.Geometry3D;
-using SyneLin.DRDesign.Geometry;
 using SyneLin.DRDesignCalculator.DesignSoftware;
 using Singletons;
 using System;

@@ -3,10 +3,8 @@ namespace SyneLin.DRDesignCalculator.Result
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Analysis.Stress.Results;
 using GALVENO;
 using CI.Reader;
-using CrossSection.Shapes;
 using DRD = SyneLin.DRDesign;
 
 public abstract partial class DRDResult : IDisposable

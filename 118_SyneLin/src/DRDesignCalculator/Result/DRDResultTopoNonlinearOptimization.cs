@@ -2,7 +2,6 @@ using AnalysisModel;
 using CI.Common;
 using CI.Geometry3D;
 using GALVENO.Results;
-using GALVENO.Results.Reinforcement;
 using SyneLin.DRDesign;
 using SyneLin.DRDesign.Nonconformity;
 using SyneLin.DRDesignCalculator.Managers;

@@ -7,7 +7,6 @@ namespace SyneLin.DRDesignCalculator.Result
 	using GALVENO;
 	using SyneLin.DRDesign;
 	using SyneLin.DRDesign.Result;
-	using PrideZa.Analysis.Extensions;
 	using AnalysisModel;
 	using CI.BasicTypes;
 	using CI.Geometry3D;
@@ -15,7 +14,6 @@ namespace SyneLin.DRDesignCalculator.Result
 	using System.Windows.Media;
 	using SyneLin.DRDesignCalculator.Geometry;
 	using PrideZa.Plugin.Utilities;
-	using SyneLin.DRDesignCalculator.Concrete;
 
 	/// <summary>
 	/// Tools for aggregation results.

@@ -3,7 +3,6 @@ namespace SyneLin.DRDesignCalculator.Result
     using AnalysisModel;
     using SyneLin.DRDesign;
     using SyneLin.DRDesignCalculator.Check;
-    using SyneLin.DRDesignCalculator.Check.CheckValue2DTools;
     using Singletons;
     using System;
     using System.Collections.Generic;

@@ -6,7 +6,6 @@ using AnalysisModel;
 using CI.Geometry2D;
 using SyneLin.DRDesign;
 using SyneLin.DRDesignCalculator.Check;
-using SyneLin.DRDesignCalculator.Check.CheckValue2DTools;
 using Singletons;
 
 namespace SyneLin.DRDesignCalculator.Result
