@@ -1,4 +1,3 @@
-using ConModeler.ConnectionPlugIn.View.AISC.CustomGridEditors;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -9,7 +8,6 @@ using System.Windows.Documents;
 using Telerik.Windows.Controls;
 using SyneLin.Controls;
 using SyneLin.WsBase;
-using ConModeler.ConnectionPlugIn._04_Check.Commands;
 using SyneLin.OpenModel.Results;
 using PrideZa.ConnectionBasicTypes;
 

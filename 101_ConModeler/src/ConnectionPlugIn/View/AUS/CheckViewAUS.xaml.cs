@@ -6,7 +6,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Shapes;
-using ConDesigner.DataProviderServiceLibrary;
 using ConModeler.ConnectionPlugIn._04_Check.View;
 
 using SyneLin.Controls;
