@@ -1,10 +1,7 @@
 using System.Windows;
-using DRDesign;
 using CI.BasicTypes;
 
-using MaterialModel = SyneLin.DRDesignPresenter.Materials.MaterialModel;
 using Telerik.Windows.Controls;
-using PrideZa.WindowUtilities;
 using SyneLin.WsCommon;
 using SyneLin.OpenModel.DataInfo;
 
