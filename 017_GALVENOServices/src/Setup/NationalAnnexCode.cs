@@ -76,5 +76,6 @@ namespace GALVENO.Services.Setup
 		SK = Slovak,
 		SG = Singapore,
 		PL = Poland,
+		EstonianNationalAnnexToEN_2004 = EE,
 	}
 }

@@ -13,5 +13,23 @@ namespace GALVENO.Services.MemberData.Concrete.Ec2
 
 		/// <summary>Gets the column data of the member's spans, one a span.</summary>
 		IList<IColumnDataEc2> ColumnDataList { get; }
+
+		/// <summary>Gets the factor kx of the limit crack width (7.3.1(5) of the Estonian annex; 1 unless set).</summary>
+		double CoeffKxForWmax { get; }
+
+		/// <summary>Gets the factor λc of a railway bridge's concrete fatigue check (EN 1992-2 annex NN; 1 unless set).</summary>
+		double LambdaCannexNN { get; }
+
+		/// <summary>Gets the factor λs of a railway bridge's reinforcement fatigue check (EN 1992-2 annex NN; 1 unless set).</summary>
+		double LambdaSannexNN { get; }
+
+		/// <summary>Gets the dynamic factor Φ of a railway bridge (EN 1992-2 annex NN; 1 unless set).</summary>
+		double DynamicFactor { get; }
+
+		/// <summary>Gets the factor λs of a road bridge's reinforcement fatigue check (EN 1992-2 annex NN; 1 unless set).</summary>
+		double RoadwayLambdaS { get; }
+
+		/// <summary>Gets the damage equivalent impact factor Φfat of a road bridge (EN 1992-2 annex NN; 1 unless set).</summary>
+		double FiFatFactor { get; }
 	}
 }
