@@ -24,6 +24,21 @@ namespace GALVENO.Services.MemberData.Concrete.SIA
 			get { return beamDataList; }
 		}
 
+		/// <summary>Gets or sets the exposure classes of the member (XC1 unless set).</summary>
+		public IExposureClassesDataSIA ExposureClassesData { get; set; } = new ExposureClassesDataSIA(Setup.Concrete.SIA.ExposureClassSIA.XC1);
+
+		/// <summary>Gets or sets whether the member is a primary (major) or a secondary (minor) one.</summary>
+		public MemberImportance MemberImportance { get; set; }
+
+		/// <summary>Gets or sets whether the final creep coefficient is worked out by the code or given (<see cref="CreepCoeffInfinity"/>).</summary>
+		public InputValue CreepCoeffInfinityValue { get; set; } = InputValue.Calculated;
+
+		/// <summary>Gets or sets the final creep coefficient given by the user.</summary>
+		public double CreepCoeffInfinity { get; set; }
+
+		/// <summary>Gets or sets the requirements on the crack widths.</summary>
+		public CrackRequirements CrackRequirements { get; set; }
+
 		protected override System.Collections.IList BeamItems
 		{
 			get { return beamDataList; }
