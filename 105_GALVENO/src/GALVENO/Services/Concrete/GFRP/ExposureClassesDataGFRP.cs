@@ -1,0 +1,52 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using GALVENO.Services.Setup.Concrete.Ec2;
+
+namespace GALVENO.Services.Concrete.GFRP
+{
+	/// <summary>
+	/// The exposure classes (EN 206) a concrete reinforced with GFRP bars is exposed to.
+	/// </summary>
+	public class ExposureClassesDataGFRP : IExposureClassesDataGFRP
+	{
+		private readonly List<ExposureClassEc2> classes = new List<ExposureClassEc2>();
+
+		public ExposureClassesDataGFRP(params ExposureClassEc2[] classes)
+		{
+			this.classes.AddRange(classes);
+		}
+
+		public event PropertyChangedEventHandler PropertyChanged;
+
+		/// <summary>Chooses a class (once).</summary>
+		public void Add(ExposureClassEc2 exposureClass)
+		{
+			if (!this.classes.Contains(exposureClass))
+			{
+				this.classes.Add(exposureClass);
+				this.PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(this.ExposureClasses)));
+			}
+		}
+
+		public IList<ExposureClassEc2> ExposureClasses()
+		{
+			return this.classes.Where(c => c != ExposureClassEc2.None).OrderBy(c => c).ToList();
+		}
+
+		public ExposureClassEc2 MaxExposureClass()
+		{
+			return this.classes.Where(c => c >= ExposureClassEc2.X0 && c <= ExposureClassEc2.XS3).DefaultIfEmpty(ExposureClassEc2.X0).Max();
+		}
+
+		public object Clone()
+		{
+			return new ExposureClassesDataGFRP(this.classes.ToArray());
+		}
+
+		public override string ToString()
+		{
+			return string.Join(", ", this.ExposureClasses());
+		}
+	}
+}
