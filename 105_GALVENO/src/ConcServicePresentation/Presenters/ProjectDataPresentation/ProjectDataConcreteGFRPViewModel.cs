@@ -6,7 +6,6 @@ using GALVENO.ConcServicePresentation.Presenters.Common;
 using GALVENO.ConcServicePresentation.Presenters.Mprl;
 using GALVENO.Services.Concrete;
 using GALVENO.UI.StructModel.Libraries.Material.Filter;
-using static GALVENO.StructModel.Libraries.MprlItemToProject.MprlItemToSection;
 using GALVENO.Services.Concrete.GFRP;
 using GALVENO.StructModel.Libraries.Material;
 using GALVENO.UI.ProjectDataEC;

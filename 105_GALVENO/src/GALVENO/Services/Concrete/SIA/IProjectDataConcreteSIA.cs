@@ -8,5 +8,8 @@ namespace GALVENO.Services.Concrete.SIA
 	{
 		/// <summary>Gets or sets the design working life of the structure in years.</summary>
 		int DesignWorkingLife { get; set; }
+
+		/// <summary>Gets or sets the exposure classes of the project's concrete.</summary>
+		IExposureClassesDataSIA ExposureClassesData { get; set; }
 	}
 }
