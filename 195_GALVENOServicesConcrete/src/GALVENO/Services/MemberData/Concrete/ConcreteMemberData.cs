@@ -9,7 +9,7 @@ namespace GALVENO.Services.MemberData.Concrete
 	/// The concrete data of a checked member.
 	/// </summary>
 	[Serializable]
-	public class ConcreteMemberData : IConcreteMemberData
+	public class ConcreteMemberData : CI.DataModel.PersistentBase, IConcreteMemberData
 	{
 		public MemberType MemberType { get; set; }
 

@@ -7,5 +7,8 @@ namespace GALVENO.Services.MemberData.Concrete.GFRP
 	{
 		/// <summary>Gets the member's calculation setup (the one <see cref="IConcreteMemberData.GetCalculationSetup"/> gives).</summary>
 		MemberDataCalculationSetup CalculationSetup { get; }
+
+		/// <summary>Gets whether the final creep coefficient is worked out by the code or given.</summary>
+		InputValue CreepCoeffInfinityValue { get; }
 	}
 }

@@ -27,6 +27,9 @@ namespace GALVENO.Services.MemberData.Concrete.SIA
 		/// <summary>Gets or sets the exposure classes of the member (XC1 unless set).</summary>
 		public IExposureClassesDataSIA ExposureClassesData { get; set; } = new ExposureClassesDataSIA(Setup.Concrete.SIA.ExposureClassSIA.XC1);
 
+		/// <summary>Gets the exposure classes of the member (the name its editor binds to).</summary>
+		public IExposureClassesDataSIA ExposureClasses => this.ExposureClassesData;
+
 		/// <summary>Gets or sets whether the member is a primary (major) or a secondary (minor) one.</summary>
 		public MemberImportance MemberImportance { get; set; }
 

@@ -13,5 +13,11 @@ namespace GALVENO.Services.MemberData.Concrete.SIA
 
 		/// <summary>Gets the column data of the member's spans, one a span.</summary>
 		IList<IColumnDataSIA> ColumnDataList { get; }
+
+		/// <summary>Gets the member's calculation setup (the one <see cref="IConcreteMemberData.GetCalculationSetup"/> gives).</summary>
+		MemberDataCalculationSetup CalculationSetup { get; }
+
+		/// <summary>Gets whether the final creep coefficient is worked out by the code or given.</summary>
+		InputValue CreepCoeffInfinityValue { get; }
 	}
 }
