@@ -19,16 +19,6 @@ namespace GALVENO.Services.Concrete.GFRP
 
 		public event PropertyChangedEventHandler PropertyChanged;
 
-		/// <summary>Chooses a class (once).</summary>
-		public void Add(ExposureClassEc2 exposureClass)
-		{
-			if (!this.classes.Contains(exposureClass))
-			{
-				this.classes.Add(exposureClass);
-				this.PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(this.ExposureClasses)));
-			}
-		}
-
 		public IList<ExposureClassEc2> ExposureClasses()
 		{
 			return this.classes.Where(c => c != ExposureClassEc2.None).OrderBy(c => c).ToList();
@@ -37,11 +27,6 @@ namespace GALVENO.Services.Concrete.GFRP
 		public ExposureClassEc2 MaxExposureClass()
 		{
 			return this.classes.Where(c => c >= ExposureClassEc2.X0 && c <= ExposureClassEc2.XS3).DefaultIfEmpty(ExposureClassEc2.X0).Max();
-		}
-
-		public object Clone()
-		{
-			return new ExposureClassesDataGFRP(this.classes.ToArray());
 		}
 
 		public override string ToString()

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using GALVENO.Services.Setup.Concrete.Ec2;
@@ -10,7 +9,7 @@ namespace GALVENO.Services.Concrete.GFRP
 	/// EN classes; the editor offers the same groups of carbonation, chlorides, sea water, freeze/thaw
 	/// and chemical attack).
 	/// </summary>
-	public interface IExposureClassesDataGFRP : INotifyPropertyChanged, ICloneable
+	public interface IExposureClassesDataGFRP : INotifyPropertyChanged
 	{
 		/// <summary>The classes chosen, in the order of the code's table.</summary>
 		IList<ExposureClassEc2> ExposureClasses();

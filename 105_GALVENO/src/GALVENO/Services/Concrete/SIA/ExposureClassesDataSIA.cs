@@ -19,16 +19,6 @@ namespace GALVENO.Services.Concrete.SIA
 
 		public event PropertyChangedEventHandler PropertyChanged;
 
-		/// <summary>Chooses a class (once).</summary>
-		public void Add(ExposureClassSIA exposureClass)
-		{
-			if (!this.classes.Contains(exposureClass))
-			{
-				this.classes.Add(exposureClass);
-				this.PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(this.ExposureClasses)));
-			}
-		}
-
 		public IList<ExposureClassSIA> ExposureClasses()
 		{
 			return this.classes.OrderBy(c => c).ToList();
@@ -37,11 +27,6 @@ namespace GALVENO.Services.Concrete.SIA
 		public ExposureClassSIA MaxExposureClass()
 		{
 			return this.classes.Where(c => c <= ExposureClassSIA.XS3).DefaultIfEmpty(ExposureClassSIA.X0).Max();
-		}
-
-		public IExposureClassesDataSIA Clone()
-		{
-			return new ExposureClassesDataSIA(this.classes.ToArray());
 		}
 
 		public override string ToString()

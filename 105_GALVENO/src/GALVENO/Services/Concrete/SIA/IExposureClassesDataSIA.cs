@@ -15,7 +15,5 @@ namespace GALVENO.Services.Concrete.SIA
 
 		/// <summary>The gravest of the classes of corrosion (X0 where none is chosen).</summary>
 		ExposureClassSIA MaxExposureClass();
-
-		IExposureClassesDataSIA Clone();
 	}
 }
