@@ -35,6 +35,9 @@ namespace GALVENO.Services.Setup
 		cz_ia,
 		cz_ia_PT1,
 
+		// The annex under which EN 1992-2's concrete member data asks for the tendons' protection level.
+		ApNa,
+
 		// The other names under which the callers read the same annexes.
 		Undefined = None,
 		UNDEFINED = None,

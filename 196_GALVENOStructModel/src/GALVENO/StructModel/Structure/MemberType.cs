@@ -55,6 +55,12 @@ namespace GALVENO.StructModel.Structure
 		/// <summary>The name 105's member data helper uses for TwoWaySlab.</summary>
 		Slab2W = TwoWaySlab,
 
+		/// <summary>The members of one axis whose kind the member data's member type chooses (beam, column, beam-slab, beam-column).</summary>
+		AllBeamTypes = Beam | Column | BeamSlab | BeamColumn,
+
+		/// <summary>The two-dimensional members whose kind the member data's two-way slab type chooses.</summary>
+		AllTwoWaySlabTypes = TwoWaySlab | Shell | Plate | Wall,
+
 		/// <summary>The name 105's SIA report settings use for PadFoundation.</summary>
 		Pad_Footing = PadFoundation,
 	}

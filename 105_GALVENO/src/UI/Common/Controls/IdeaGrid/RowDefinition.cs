@@ -14,5 +14,12 @@ namespace GALVENO.UI.Common.Controls.IdeaGrid
 			get => this.Visibility == Visibility.Visible;
 			set => this.Visibility = value ? Visibility.Visible : Visibility.Collapsed;
 		}
+
+		/// <summary>Gets or sets the row's height: a fixed height (0 keeps the row shut whether it is visible or not), or Auto.</summary>
+		public new GridLength Height
+		{
+			get => double.IsNaN(base.Height) ? GridLength.Auto : new GridLength(base.Height);
+			set => base.Height = value.IsAbsolute ? value.Value : double.NaN;
+		}
 	}
 }

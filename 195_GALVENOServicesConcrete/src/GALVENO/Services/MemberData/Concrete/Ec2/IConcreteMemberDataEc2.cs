@@ -14,6 +14,15 @@ namespace GALVENO.Services.MemberData.Concrete.Ec2
 		/// <summary>Gets the column data of the member's spans, one a span.</summary>
 		IList<IColumnDataEc2> ColumnDataList { get; }
 
+		/// <summary>Gets the member's calculation setup (the one <see cref="IConcreteMemberData.GetCalculationSetup"/> gives).</summary>
+		MemberDataCalculationSetup CalculationSetup { get; }
+
+		/// <summary>Gets whether the final creep coefficient is worked out by the code or given.</summary>
+		InputValue CreepCoeffInfinityValue { get; }
+
+		/// <summary>Gets the kind of bridge (road or railway) whose fatigue rules of EN 1992-2 apply.</summary>
+		TypeOfBridgeEc2 TypeOfBridge { get; }
+
 		/// <summary>Gets the factor kx of the limit crack width (7.3.1(5) of the Estonian annex; 1 unless set).</summary>
 		double CoeffKxForWmax { get; }
 
