@@ -6,6 +6,9 @@ using GALVENO.UI.Common;
 
 namespace GALVENO.UI.Concrete.ServicePoint.AddData
 {
+    using Services = GALVENO.Services;
+    using StructModel = GALVENO.StructModel;
+
     /// <summary>
     /// Interaction logic for CheckMemberControl.xaml.
     /// </summary>

@@ -36,5 +36,8 @@ namespace GALVENO.Services.MemberData.Concrete
 
 		/// <summary>Gets the calculation setup of the member: which checks run on it.</summary>
 		IMemberDataCalculationSetup GetCalculationSetup();
+
+		/// <summary>Gives a copy of the member data (the copy a check member's copy takes).</summary>
+		object Clone();
 	}
 }
