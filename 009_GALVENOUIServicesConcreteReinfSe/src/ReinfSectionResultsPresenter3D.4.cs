@@ -1,3 +1,4 @@
+using System;
 using CI.Geometry3D;
 using CI.SceneDrw2D;
 using System.Windows;
@@ -132,5 +133,55 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
 
       return drw;
     }
+
+        /// <summary>
+        /// 2D points are placed in the plane x = 0, with X taken as y and Y taken as z.
+        /// </summary>
+        private static void DrawLine(Point a, Point b, Scene2D scene, Scene2D.Pen pen = null)
+        {
+            var line3D1 = scene.AddLine(ProjectIsometric(0, a.X, a.Y),
+              ProjectIsometric(0, b.X, b.Y), pen, null);
+        }
+
+        private static void DrawLine(Point3D a, Point3D b, Scene2D scene, Scene2D.Pen pen = null)
+        {
+            var line3D1 = scene.AddLine(ProjectIsometric(a.X, a.Y, a.Z),
+              ProjectIsometric(b.X, b.Y, b.Z), pen, null);
+        }
+
+        /// <summary>
+        /// x and y are both foreshortened by the same angle, and z is added straight onto the
+        /// screen Y. With equal angles, (1,1,0) maps to screen X = 0, and (1,0,0) maps to (-cos a,
+        /// sin a).
+        /// </summary>
+        private static Point ProjectIsometric(double x, double y, double z)
+        {
+            return new Point(- x * Math.Cos(IsometricAngleX()) + y * Math.Cos(IsometricAngleY()),
+                x * Math.Sin(IsometricAngleX()) + y * Math.Sin(IsometricAngleY()) + z);
+        }
+
+        /// <summary>
+        /// This must stay equal to IsometricAngleY for the x and y axes to appear symmetric, as in
+        /// the (1,1,0) case above.
+        /// </summary>
+        private static double IsometricAngleX()
+        {
+            return 0.3490658503988659;
+        }
+
+        private static double IsometricAngleY()
+        {
+            return 0.3490658503988659;
+        }
+
+        /// <summary>
+        /// The second component is negated compared with a plain rotation, so the result is also
+        /// mirrored in Y. For example, degree 0 maps (x, y) to (x, -y).
+        /// </summary>
+        private static Point RotatePoint(double x, double y, double degree)
+        {
+            return new Point(x * Math.Cos(Math.PI / 180.0 * degree) + y * Math.Sin(Math.PI / 180.0 * degree),
+                x * Math.Sin(Math.PI / 180.0 * degree) - y * Math.Cos(Math.PI / 180.0 * degree));
+        }
   }
 }
