@@ -9,7 +9,7 @@ namespace GALVENO.UI.Common.Controls
 	/// The table of the input forms: a data grid that tells when a value was edited, and when an edit
 	/// of several cells at once (a paste) begins and ends, so that its view redraws once after it.
 	/// </summary>
-	public class SimpleGrid : DataGrid
+	public class SimpleGrid : ClipboardDataGrid
 	{
 		private bool multiEditing;
 
@@ -17,7 +17,8 @@ namespace GALVENO.UI.Common.Controls
 		{
 			CellEditEnding += OnCellEditEnding;
 			CommandManager.AddPreviewExecutedHandler(this, OnPreviewExecuted);
-			CommandManager.AddExecutedHandler(this, OnExecuted);
+			// The paste is handled (by the grid or by a cell's editor) before this handler is called.
+			AddHandler(CommandManager.ExecutedEvent, new ExecutedRoutedEventHandler(OnExecuted), true);
 		}
 
 		/// <summary>A value of a cell was edited.</summary>
