@@ -61,20 +61,11 @@ namespace GALVENO.UI.Common
                 for (int c = 0; c < rows[r].Length && firstColumn + c < this.Columns.Count; c++)
                 {
                     DataGridColumn column = this.ColumnFromDisplayIndex(firstColumn + c);
-                    if (this.CanPasteInto(firstRow + r, column))
+                    if (!column.IsReadOnly)
                         column.OnPastingCellClipboardContent(item, rows[r][c]);
                 }
                 editable?.EndEdit();
             }
-        }
-
-        /// <summary>
-        /// Tells whether a pasted value is written into the cell of the row at <paramref name="rowIndex"/>
-        /// in <paramref name="column"/>: not into a read-only column.
-        /// </summary>
-        protected virtual bool CanPasteInto(int rowIndex, DataGridColumn column)
-        {
-            return !column.IsReadOnly;
         }
     }
 }

@@ -9,7 +9,7 @@ namespace GALVENO.UI.Common.Controls
 	/// The table of the input forms: a data grid that tells when a value was edited, and when an edit
 	/// of several cells at once (a paste) begins and ends, so that its view redraws once after it.
 	/// </summary>
-	public class SimpleGrid : ClipboardDataGrid
+	public class SimpleGrid : DataGrid
 	{
 		private bool multiEditing;
 
@@ -17,7 +17,7 @@ namespace GALVENO.UI.Common.Controls
 		{
 			CellEditEnding += OnCellEditEnding;
 			CommandManager.AddPreviewExecutedHandler(this, OnPreviewExecuted);
-			// The paste is handled (by the grid or by a cell's editor) before this handler is called.
+			// A paste is handled by the cell's editor before it gets here: its end is heard all the same.
 			AddHandler(CommandManager.ExecutedEvent, new ExecutedRoutedEventHandler(OnExecuted), true);
 		}
 

@@ -16,8 +16,8 @@ namespace GALVENO.UI.Common.Controls
 		public LineTypeSelector()
 		{
 			var grid = new Grid { Margin = new Thickness(8) };
-			grid.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition { Width = GridLength.Auto });
-			grid.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition { Width = new GridLength(1, GridUnitType.Star), MinWidth = 120 });
+			grid.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Auto });
+			grid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(1, GridUnitType.Star), MinWidth = 120 });
 
 			this.AddRow(grid, nameof(PenPresentation.Visible), new CheckBox(), CheckBox.IsCheckedProperty);
 			this.AddRow(grid, nameof(PenPresentation.LineType), new ComboBox { ItemsSource = Enum.GetValues(typeof(LineType)) }, ComboBox.SelectedItemProperty);
