@@ -17,7 +17,8 @@ namespace GALVENO.UI.Common.Controls
 		{
 			CellEditEnding += OnCellEditEnding;
 			CommandManager.AddPreviewExecutedHandler(this, OnPreviewExecuted);
-			CommandManager.AddExecutedHandler(this, OnExecuted);
+			// A paste is handled by the cell's editor before it gets here: its end is heard all the same.
+			AddHandler(CommandManager.ExecutedEvent, new ExecutedRoutedEventHandler(OnExecuted), true);
 		}
 
 		/// <summary>A value of a cell was edited.</summary>
