@@ -15,6 +15,16 @@ namespace CI.Common
 		/// <summary>Gets the one instance.</summary>
 		public static DE Instance { get; } = new DE();
 
+		/// <summary>The numbers of shared values that the application names.</summary>
+		public static class DEGlobals
+		{
+			/// <summary>
+			/// The version of the program's earlier release whose values a session keeps (an int).
+			/// Nothing in the tree stores it; its number is set apart from the numbers the tree uses.
+			/// </summary>
+			public const int PREVERSION = 2001;
+		}
+
 		/// <summary>Gets the shared values by number.</summary>
 		public Dictionary<int, object> Data { get; } = new Dictionary<int, object>();
 	}

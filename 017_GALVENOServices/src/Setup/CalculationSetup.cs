@@ -1,4 +1,8 @@
 using System;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using System.Xml.Serialization;
 using CI.DataModel;
 using GALVENO.Services.NonConformity;
 
@@ -16,6 +20,12 @@ namespace GALVENO.Services.Setup
 
 		/// <summary>The setup's values, each at its id.</summary>
 		public SetupValueBase[] ValuesArray
+		{
+			get { return this.values; }
+		}
+
+		/// <summary>The setup's values, each at its id (the values a presenter lists).</summary>
+		public SetupValueBase[] Values
 		{
 			get { return this.values; }
 		}
@@ -85,6 +95,102 @@ namespace GALVENO.Services.Setup
 		{
 			((SetupValue<T>)this.values[inx]).Value = value;
 			this.NotifyAllChanges();
+		}
+	
+		/// <summary>
+		/// The setup as an XML element named after its type: each value's own (code) value under its
+		/// id, written by a serializer of the value's type (a given serializer is not needed).
+		/// </summary>
+		public virtual XElement WriteXElement(XmlSerializer ser)
+		{
+			XElement element = new XElement(this.GetType().Name);
+			if (this.values != null)
+			{
+				foreach (SetupValueBase value in this.values.Where(v => v != null))
+				{
+					object own = value is SetupValueBaseEc ec ? ec.GeneralValueObject : value.ValueObject;
+					if (own != null)
+					{
+						element.Add(new XElement("Value", new XAttribute("Id", value.Id), WriteObject(own)));
+					}
+				}
+			}
+
+			return element;
+		}
+
+		/// <summary>
+		/// Reads the values that <see cref="WriteXElement"/> wrote, from the element of this setup's
+		/// type in the given one (or the given one itself); a value keeps its type, ids the setup has
+		/// not are passed over.
+		/// </summary>
+		public virtual void ReadXElement(XElement source, XmlSerializer ser)
+		{
+			XElement element = FindElement(source, this.GetType().Name);
+			if (element == null || this.values == null)
+			{
+				return;
+			}
+
+			foreach (XElement item in element.Elements("Value"))
+			{
+				int id = (int)item.Attribute("Id");
+				if (id < 0 || id >= this.values.Length || this.values[id] == null)
+				{
+					continue;
+				}
+
+				SetupValueBaseEc ec = this.values[id] as SetupValueBaseEc;
+				object own = ec != null ? ec.GeneralValueObject : this.values[id].ValueObject;
+				if (own == null || !item.Elements().Any())
+				{
+					continue;
+				}
+
+				object read = ReadObject(item.Elements().First(), own.GetType());
+				if (ec != null)
+				{
+					ec.GeneralValueObject = read;
+				}
+				else
+				{
+					this.values[id].ValueObject = read;
+				}
+			}
+
+			this.NotifyAllChanges();
+		}
+
+		/// <summary>The element of the given name: the source itself or the first of its descendants.</summary>
+		internal static XElement FindElement(XElement source, string name)
+		{
+			if (source == null)
+			{
+				return null;
+			}
+
+			return source.Name.LocalName == name ? source : source.Descendants(name).FirstOrDefault();
+		}
+
+		/// <summary>A value as XML, by a serializer of its type.</summary>
+		internal static XElement WriteObject(object value)
+		{
+			XDocument document = new XDocument();
+			using (var writer = document.CreateWriter())
+			{
+				new XmlSerializer(value.GetType()).Serialize(writer, value);
+			}
+
+			return document.Root;
+		}
+
+		/// <summary>A value of the given type from the XML that <see cref="WriteObject"/> wrote.</summary>
+		internal static object ReadObject(XElement element, Type type)
+		{
+			using (var reader = element.CreateReader())
+			{
+				return new XmlSerializer(type).Deserialize(reader);
+			}
 		}
 	}
 }

@@ -18,5 +18,7 @@ namespace GALVENO.Services.Setup
 			get { return this.Value; }
 			set { this.Value = (T)value; }
 		}
+
+		public override Type ValueType => typeof(T);
 	}
 }

@@ -22,5 +22,8 @@ namespace GALVENO.Services.Setup
 		public bool IsActive { get; set; }
 
 		public abstract object ValueObject { get; set; }
+
+		/// <summary>The type the annex value is held as.</summary>
+		public abstract Type ValueType { get; }
 	}
 }

@@ -26,6 +26,12 @@ namespace GALVENO.Services.Setup
 			set { this.GeneralValueObject = value; }
 		}
 
+		/// <summary>Whether an annex value is attached and active, so that it is the value in force.</summary>
+		public bool IsNad
+		{
+			get { return this.NadValue != null && this.NadValue.IsActive; }
+		}
+
 		/// <summary>Attaches the annex value (null: detaches it).</summary>
 		public void SetNadValue(NadValueBase nadValue)
 		{

@@ -1,4 +1,6 @@
 using System;
+using System.Xml.Linq;
+using System.Xml.Serialization;
 using GALVENO.Services.Setup;
 
 namespace GALVENO.Services.Setup.Concrete.Ec2
@@ -183,6 +185,9 @@ namespace GALVENO.Services.Setup.Concrete.Ec2
 		/// <summary>Gets the national annex whose values the setup holds: its annex strategy's, else the one chosen.</summary>
 		public NationalAnnexCode AnnexCode => this.Nad != null ? this.Nad.AnnexCode : this.annexCode;
 
+		/// <summary>Whether the project checks fire resistance (its project data's, as <see cref="UpdateConcreteSetup"/> takes it): the setup's fire values are used only then.</summary>
+		public bool FireResistanceCheck { get; set; }
+
 		/// <summary>Only the German annex gives the NCI to 3.1.2 (6) for high strength concrete.</summary>
 		public bool? NA_3_1_2_6_NCI_HighStrengthConcrete() => AnnexCode == NationalAnnexCode.Germany;
 
@@ -265,12 +270,29 @@ namespace GALVENO.Services.Setup.Concrete.Ec2
 		/// </summary>
 		public override void UpdateConcreteSetup(object projectData, object projectDataService)
 		{
+			if (projectData is CI.ProjectData.IProjectData data)
+			{
+				this.FireResistanceCheck = data.FireResistanceCheck;
+			}
+
 			if ((projectData as CI.ProjectData.IProjectData)?.CodeDependentData is CI.ProjectData.IProjectDataEc dataEc && dataEc.AnnexCode != this.AnnexCode)
 			{
 				this.SetNationalAnnexCode(dataEc.AnnexCode);
 			}
 
 			this.TestAnnexLicences();
+		}
+
+		/// <summary>The setup's values and, where it has them, its annex values.</summary>
+		public override XElement WriteXElement(XmlSerializer ser)
+		{
+			XElement element = base.WriteXElement(ser);
+			if (this.nad != null)
+			{
+				element.Add(this.nad.WriteXElement(ser));
+			}
+
+			return element;
 		}
 
 		/// <summary>

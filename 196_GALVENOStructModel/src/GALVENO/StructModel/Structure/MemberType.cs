@@ -52,6 +52,9 @@ namespace GALVENO.StructModel.Structure
 		/// <summary>Every kind.</summary>
 		ALL = Beam | Column | BeamSlab | BeamColumn | Slab | TwoWaySlab | OneWaySlab | Shell | Plate | Wall | PadFoundation | SteelBeamColumn | CompositeBeam,
 
+		/// <summary>The name 105's code values' member filter uses for ALL.</summary>
+		All = ALL,
+
 		/// <summary>The name 105's member data helper uses for TwoWaySlab.</summary>
 		Slab2W = TwoWaySlab,
 

@@ -20,6 +20,7 @@ using GALVENO.Services.Setup.Concrete.Ec2;
 using GALVENO.Concrete.SingleCheckProject;
 using GALVENO.Services.Setup;
 using GALVENO.UI.Concrete.ServicePoint.Properties;
+using GALVENO.StructModel.Structure;
 
 namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CodeValuesPresenter
 {
