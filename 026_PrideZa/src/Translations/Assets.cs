@@ -6,5 +6,7 @@ namespace PrideZa.Translations
 	public static class Assets
 	{
 		public static string SelectItemDescription => "SelectItemDescription";
+
+		public static string SelectNodeDescription => "SelectNodeDescription";
 	}
 }
