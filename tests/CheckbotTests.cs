@@ -283,5 +283,23 @@ namespace Tests
 				storage.StorageData.Tables.RemoveAll(t => tables.Contains(t));
 			}
 		}
+
+		// Placing a new connection point: a structure node already holding a connection is not
+		// picked, a free node is, and a second pick gives it back.
+		[Fact]
+		public void NodePickTakesOnlyNodesWithoutAConnection()
+		{
+			var taken = new CI.Geometry3D.Point3D(0, 0, 0);
+			var free = new CI.Geometry3D.Point3D(1, 0, 0);
+			var selector = new PrideZa.Services.Scene3D.NodeItemSelector(new[] { new GALVENO.StructModel.Structure.ConnectionPoint { Node = taken } });
+			var atConnection = new SyneLin.ConnectionPresenter.StructureNodeVM { Id = 1, Position = taken };
+			var freeNode = new SyneLin.ConnectionPresenter.StructureNodeVM { Id = 2, Position = free };
+
+			Assert.False(selector.AddSelectedItem(atConnection));
+			Assert.True(selector.AddSelectedItem(freeNode));
+			Assert.Equal(new CI.DataModel.IModelItem[] { freeNode }, selector.SelectedItems);
+			Assert.True(selector.AddSelectedItem(freeNode));
+			Assert.Empty(selector.SelectedItems);
+		}
 	}
 }
