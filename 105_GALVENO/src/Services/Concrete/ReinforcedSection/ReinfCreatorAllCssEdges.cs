@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows;
 using CI.Geometry2D;
 using GALVENO.Services.NonConformity;
+using GALVENO.Services.Setup;
 using GALVENO.StructModel.Libraries.CrossSection;
 
 namespace GALVENO.Services.Concrete.ReinforcedSection
@@ -62,7 +63,7 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 			return new Dictionary<int, IList<IPolyLine2D>> { { this.ComponentIndex, lines } };
 		}
 
-		public override INonConformityInSection CreateReinforcement(object concSetup, bool clear)
+		public override INonConformityInSection CreateReinforcement(ICalculationSetup concSetup, bool clear)
 		{
 			this.ConcSetup = concSetup ?? this.ConcSetup;
 			var found = new NonConformityInSection();

@@ -4,6 +4,7 @@ using GALVENO.StructModel.Libraries;
 using GALVENO.StructModel.Libraries.Material;
 using GALVENO.StructModel.Structure;
 using GALVENO.Services.NonConformity;
+using GALVENO.Services.Setup;
 
 namespace GALVENO.Services.Concrete.ReinforcedSection
 {
@@ -34,13 +35,15 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 		public bool StandaloneRcs { get; private set; }
 
 		/// <summary>Gets or sets the setup of the design code.</summary>
-		public object ConcSetup { get; set; }
+		public ICalculationSetup ConcSetup { get; set; }
 
 		public IMaterial LongReinfMaterial { get; set; }
 
 		public IMaterial StirrupMaterial { get; set; }
 
 		public IMaterial TendonMaterial { get; set; }
+
+		private Func<IReinforcedSection, ReinfCreatorSectBase, bool> designReinforcement;
 
 		protected Func<double, double?> MinMandrelDiameter { get; private set; }
 
@@ -75,7 +78,80 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 		/// Makes the reinforcement in the section, in place of what it had where clear is set, and
 		/// gives what it found against the code's rules (the caller shows them as a warning).
 		/// </summary>
-		public abstract INonConformityInSection CreateReinforcement(object concSetup, bool clear);
+		public abstract INonConformityInSection CreateReinforcement(ICalculationSetup concSetup, bool clear);
+
+		/// <summary>Gets what the last design found against the code's rules (null before a design).</summary>
+		public INonConformityInSection NonConformity { get; protected set; }
+
+		/// <summary>Gets whether a design can run: the design of the section's reinforcement is switched on and allowed.</summary>
+		public bool IsDesignAvailable
+		{
+			get { return this.designReinforcement != null; }
+		}
+
+		/// <summary>Gets or sets whether the reinforcement as the creator now holds it was designed (an input changed since clears it).</summary>
+		public bool IsDesignCalculated { get; set; }
+
+		/// <summary>
+		/// Takes the design of the section's reinforcement: whether the reinforcement this creator lays
+		/// in the given section carries the loads of the chosen sections.
+		/// </summary>
+		public void SetDesignReinforcementFunc(Func<IReinforcedSection, ReinfCreatorSectBase, bool> designReinforcement)
+		{
+			this.designReinforcement = designReinforcement;
+		}
+
+		/// <summary>
+		/// Designs the reinforcement: lays it in a copy of the section and, while the copy does not
+		/// carry the loads, takes the creator's next, stronger reinforcement (<see cref="IncreaseReinforcement"/>);
+		/// true where a reinforcement that carries them was found. The section itself is not changed.
+		/// </summary>
+		public virtual bool StartDesign()
+		{
+			this.IsDesignCalculated = false;
+			this.NonConformity = null;
+			IReinforcedSection original = this.ReinfSection;
+			if (this.designReinforcement == null || original?.CrossSection == null)
+			{
+				return false;
+			}
+
+			try
+			{
+				do
+				{
+					IReinforcedSection copy = original.Clone();
+					this.ChangeReinforcedSection(copy);
+					this.NonConformity = this.CreateReinforcement(this.ConcSetup, true);
+					if (this.designReinforcement(copy, this))
+					{
+						this.IsDesignCalculated = true;
+						this.OnDesigned();
+						break;
+					}
+
+					this.ChangeReinforcedSection(original);
+				}
+				while (this.IncreaseReinforcement());
+			}
+			finally
+			{
+				this.ChangeReinforcedSection(original);
+			}
+
+			return this.IsDesignCalculated;
+		}
+
+		/// <summary>Makes the reinforcement one step stronger for the design; false where it can grow no more (the default: a creator that doesn't grow its reinforcement).</summary>
+		protected virtual bool IncreaseReinforcement()
+		{
+			return false;
+		}
+
+		/// <summary>Takes what the design found (called once a reinforcement carries the loads).</summary>
+		protected virtual void OnDesigned()
+		{
+		}
 
 		/// <summary>Points the creator at another section (a copy to preview the reinforcement in).</summary>
 		public void ChangeReinforcedSection(IReinforcedSection reinfSection)

@@ -3,6 +3,7 @@ using System.Windows;
 using CI.Geometry2D;
 using GALVENO.StructModel.Libraries.CrossSection;
 using GALVENO.Services.NonConformity;
+using GALVENO.Services.Setup;
 
 namespace GALVENO.Services.Concrete.ReinforcedSection
 {
@@ -33,7 +34,7 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 		/// <summary>Gets or sets the cover of the stirrups (to their outer face).</summary>
 		public double StirrupsCover { get; set; } = 0.03;
 
-		public override INonConformityInSection CreateReinforcement(object concSetup, bool clear)
+		public override INonConformityInSection CreateReinforcement(ICalculationSetup concSetup, bool clear)
 		{
 			this.ConcSetup = concSetup;
 			var rectangle = (Rectangle2D)this.ReinfSection.CrossSection.Components.ElementAt(this.ComponentIndex).Geometry;

@@ -12,7 +12,6 @@ using GALVENO.Services.Concrete.ReinforcedSection.CrossSection.Reinforcement.Sha
 using GALVENO.Beta.ConcSetup.CrossSection.Reinforcement.ShapeI;
 using GALVENO.Services.Concrete.ReinforcedSection.CrossSection.Reinforcement.Rectan;
 using Microsoft.Win32;
-using ServiceBase = GALVENO.Beta.ConcSetup.ServiceBase;
 
 namespace GALVENO.UI.Concrete.ServicePoint
 {
