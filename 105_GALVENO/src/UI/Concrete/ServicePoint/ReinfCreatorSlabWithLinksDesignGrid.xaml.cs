@@ -2,7 +2,6 @@ using GALVENO;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.ConnectionToUser;
 using GALVENO.Services.NonConformity;
-using GALVENO.Translation;
 using GALVENO.UI.Presentation2D.CrossSection;
 using GALVENO.UI.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Setup;
