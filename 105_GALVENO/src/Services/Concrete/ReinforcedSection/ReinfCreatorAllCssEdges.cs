@@ -141,7 +141,7 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 			}
 		}
 
-		private static List<Point> Vertices(IPolyLine2D line)
+		internal static List<Point> Vertices(IPolyLine2D line)
 		{
 			var points = new List<Point> { line.StartPoint };
 			points.AddRange(line.Segments.Select(s => s.EndPoint));
@@ -157,7 +157,7 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 		/// Each edge moved by the distance to the concrete's side, the new corners where neighbouring
 		/// moved edges meet; null where the polygon has no area or an edge turns over (the cover doesn't fit).
 		/// </summary>
-		private static List<Point> Offset(List<Point> points, double distance, bool inwards)
+		internal static List<Point> Offset(List<Point> points, double distance, bool inwards)
 		{
 			double area = SignedArea(points);
 			if (points.Count < 3 || System.Math.Abs(area) < 1e-12)

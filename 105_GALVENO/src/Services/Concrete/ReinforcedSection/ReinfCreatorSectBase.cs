@@ -159,6 +159,41 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 			this.ReinfSection = reinfSection;
 		}
 
+		/// <summary>Hands this creator's section, component, turning, controller, code limits and member on to a creator of one of its layers.</summary>
+		protected bool HandOn(ReinfCreatorSectBase layer)
+		{
+			layer.ConcSetup = this.ConcSetup;
+			return layer.SetReinfSectionAndComponent(this.ReinfSection, this.ComponentIndex, this.LcsRotation, this.MprlControler, this.MinMandrelDiameter, this.MaxShearReinfDistance, this.MinLongReinfDistance, this.CheckMember, this.StandaloneRcs);
+		}
+
+		/// <summary>The component's outline edge whose middle lies lowest (<paramref name="lowest"/>) or highest; -1 without one.</summary>
+		protected int FindEdge(bool lowest)
+		{
+			var outline = this.ReinfSection?.CrossSection?.Components.ElementAtOrDefault(this.ComponentIndex)?.Geometry?.Outline;
+			if (outline == null)
+			{
+				return -1;
+			}
+
+			int found = -1;
+			double best = 0;
+			System.Windows.Point begin = outline.StartPoint;
+			for (int i = 0; i < outline.Segments.Count; i++)
+			{
+				System.Windows.Point end = outline.Segments[i].EndPoint;
+				double middle = (begin.Y + end.Y) / 2 * (lowest ? 1 : -1);
+				if (found < 0 || middle < best - 1e-9)
+				{
+					found = i;
+					best = middle;
+				}
+
+				begin = end;
+			}
+
+			return found;
+		}
+
 		/// <summary>Whether the creator can reinforce the component.</summary>
 		protected abstract bool SuitsComponent(GALVENO.StructModel.Libraries.CrossSection.ICssComponent component);
 	}
