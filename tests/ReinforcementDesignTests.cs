@@ -1,0 +1,87 @@
+using System.Linq;
+using CI.Common;
+using GALVENO.Analysis;
+using GALVENO.Concrete.SingleCheckProject;
+using GALVENO.Services.Concrete.ReinforcedSection;
+using GALVENO.Services.Concrete.ServicePoint;
+using GALVENO.Services.Concrete.ServicePoint.Calculations;
+using GALVENO.StructModel.Loading;
+using GALVENO.UI.Concrete.ServicePoint.ViewModel;
+using Xunit;
+
+namespace Tests
+{
+	public class ReinforcementDesignTests
+	{
+		// The design of a 0.3 x 0.5 m C30/37 beam's non-uniform layers under 150 kNm, as the single
+		// check hands the EC2 design to a creator: two 16 mm bars don't carry it, so the design adds
+		// bars to the first layers until the section does, keeps the areas it found, and leaves the
+		// section's own reinforcement as it was.
+		[Fact]
+		public void DesignAddsBarsUntilTheSectionCarriesTheLoads()
+		{
+			var creator = new ReinfCreatorNonUniformRect2Cut { LowerLayer1 = "2x16", UpperLayer1 = string.Empty };
+			ISingleCheckSection section = Section(150e3, creator, out ConcreteCalcManagerEC2 manager);
+			creator.SetDesignReinforcementFunc(manager.DesignReinforcement);
+
+			var given = section.ReinfSection.LongReinf.Groups.ToList();
+			Assert.True(creator.IsDesignAvailable);
+			Assert.True(creator.StartDesign());
+
+			Assert.True(creator.IsDesignCalculated);
+			Assert.True(ReinfCreatorNonUniformBase.ParseLayer(creator.LowerLayer1).Count > 3);
+			Assert.Equal(creator.GetLowerArea(), creator.LowerDesignArea, 12);
+			Assert.Equal(given, section.ReinfSection.LongReinf.Groups);
+			creator.CreateReinforcement(null, true);
+			Assert.True(manager.DesignReinforcement(section.ReinfSection, creator));
+		}
+
+		// Where no reinforcement that fits carries the loads, the design fails and the layers stay as given.
+		[Fact]
+		public void FailedDesignKeepsTheGivenLayers()
+		{
+			var creator = new ReinfCreatorNonUniformRect2Cut { LowerLayer1 = "2x16", UpperLayer1 = "2x12" };
+			Section(2000e3, creator, out ConcreteCalcManagerEC2 manager);
+			creator.SetDesignReinforcementFunc(manager.DesignReinforcement);
+
+			Assert.False(creator.StartDesign());
+			Assert.Equal("2x16", creator.LowerLayer1);
+			Assert.Equal("2x12", creator.UpperLayer1);
+		}
+
+		// The single check's two-way slab creator (as ReinforcementCreators gives it): the main layer
+		// at the cover from the upper face, the secondary one laid on it, their bars at their distance.
+		[Fact]
+		public void TwoWaySlabLayersLieOnEachOther()
+		{
+			var creator = (TwoWaySlabLayerCreatorCollection)new ReinforcementCreators().TwoWaySlabLayerCreator;
+			ISingleCheckSection section = Section(0, creator, out _);
+			creator.CreateDefaultLayer();
+			foreach (TwoWaySlabLayerCreator layer in creator.Layers)
+			{
+				layer.Distance = 0.1;
+			}
+
+			creator.CreateReinforcement(null, true);
+
+			var layers = section.ReinfSection.LongReinf.Groups.OfType<ReinfBarsGroupUniformTwoWaySlab>().ToList();
+			Assert.Equal(2, layers.Count);
+			double top = layers[0].Bars.Max(b => b.CentrePoint.Y);
+			Assert.Equal(0.012, top - layers[1].Bars.Max(b => b.CentrePoint.Y), 9);
+			Assert.Equal(3, layers[0].Bars.Count);
+			Assert.Equal(0.1, System.Math.Abs(layers[0].Bars[1].CentrePoint.X - layers[0].Bars[0].CentrePoint.X), 9);
+			Assert.Equal(System.Math.PI * 0.012 * 0.012 / 4 / 0.1, layers[1].AsLayer, 12);
+		}
+
+		private static ISingleCheckSection Section(double my, ReinfCreatorSectBase creator, out ConcreteCalcManagerEC2 manager)
+		{
+			var project = (SingleCheckProject)new SingleCheckModelFactory(null).CreateNewModel(null);
+			ISingleCheckSection section = project.Sections.Single();
+			creator.LongReinfMaterial = creator.StirrupMaterial = project.ProjectDataConcrete.DefaultReinforcementMaterial;
+			Assert.True(creator.SetReinfSectionAndComponent(section.ReinfSection, 0, 0.0, null, null, null, null, section.CheckMember, true));
+			((ISectionBase)section).Extremes.OfType<StandardSectionExtreme>().Single().Setup.InputLoads.Single(l => l.CombiType == CombinationType.ULS).SetInternalForce(new InternalForce(0, 0, 0, 0, my, 0));
+			manager = new ConcreteCalcManagerEC2(project.ConcreteSetup, null, null, new SectionSelection(project.Sections, null), project.ProjectResults, project.ProjectData, project.ProjectDataConcrete, null, true, false, false, false);
+			return section;
+		}
+	}
+}
