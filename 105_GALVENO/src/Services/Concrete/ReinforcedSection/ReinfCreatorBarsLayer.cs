@@ -1,4 +1,3 @@
-using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
 using GALVENO.Services.NonConformity;
@@ -26,18 +25,10 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 
 		public double EndPointY { get; set; }
 
-		/// <summary>Gets the names of the points the begin point may be given from (filled by the layer's editor).</summary>
-		public ObservableCollection<string> TypeInputBegin { get; } = new ObservableCollection<string>();
-
-		public ObservableCollection<string> TypeInputEnd { get; } = new ObservableCollection<string>();
-
 		/// <summary>Gets or sets the index of the point the begin point is given from.</summary>
 		public int TypeInputBeginInx { get; set; }
 
 		public int TypeInputEndInx { get; set; }
-
-		/// <summary>Gets or sets the index of the layer a new layer copies (-1: the one before it).</summary>
-		public int IndexLayerToCopy { get; set; } = -1;
 
 		/// <summary>Gets the begin point in the section.</summary>
 		public Point BeginPointCoord => this.Vertex(this.TypeInputBeginInx) + new Vector(this.BeginPointX, this.BeginPointY);

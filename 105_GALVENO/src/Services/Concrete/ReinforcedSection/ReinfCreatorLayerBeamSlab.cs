@@ -29,20 +29,6 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 		/// <summary>Gets or sets the given distance of the first bar's centre from the face's end.</summary>
 		public double FirstBarEdgeDist { get; set; } = 0.05;
 
-		/// <summary>Gets or sets the index of the layer a new layer copies (-1: the one before it).</summary>
-		public int IndexLayerToCopy { get; set; } = -1;
-
-		/// <summary>Takes the other layer's diameter, distance, cover, face and first bar's distance.</summary>
-		public void CopyData(ReinfCreatorLayerBeamSlab other)
-		{
-			this.LongReinfDiameter = other.LongReinfDiameter;
-			this.Distance = other.Distance;
-			this.Cover = other.Cover;
-			this.TypeLayer = other.TypeLayer;
-			this.TypeFirstBarEdgeDist = other.TypeFirstBarEdgeDist;
-			this.FirstBarEdgeDist = other.FirstBarEdgeDist;
-		}
-
 		/// <summary>The number of bars at the distance that lie along the face, at least one.</summary>
 		public int GetNumBar(double distance)
 		{

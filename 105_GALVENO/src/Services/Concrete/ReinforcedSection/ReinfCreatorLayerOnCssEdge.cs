@@ -33,9 +33,6 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 
 		public double RightEdgeCover { get; set; } = 0.03;
 
-		/// <summary>Gets or sets the index of the layer a new layer copies (-1: the one before it).</summary>
-		public int IndexLayerToCopy { get; set; } = -1;
-
 		public override INonConformityInSection CreateReinforcement(ICalculationSetup concSetup, bool clear)
 		{
 			this.ConcSetup = concSetup ?? this.ConcSetup;

@@ -1,4 +1,3 @@
-using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
 using GALVENO.Services.Concrete.SectionModel;
@@ -37,21 +36,12 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 		/// <summary>Gets or sets the given distance of the first bar's centre from the section's end.</summary>
 		public double FirstBarEdgeDist { get; set; } = 0.05;
 
-		/// <summary>Gets the names of the ways the cover is taken (filled by the layer's editor).</summary>
-		public ObservableCollection<string> TypeLayerCover { get; } = new ObservableCollection<string>();
-
 		public int TypeLayerCoverInx { get; set; }
 
 		/// <summary>Gets or sets the cover of the previous layer of the same kind (to its bars' face).</summary>
 		public double PreviousLayerCover { get; set; }
 
 		public double PreviousLayerDiameter { get; set; }
-
-		/// <summary>Gets or sets the index of the layer a new layer copies (-1: the one before it).</summary>
-		public int IndexLayerToCopy { get; set; } = -1;
-
-		/// <summary>Gets the distance of the bars' face from the slab's face.</summary>
-		public double LayerZPosition => this.CalcEdgeCover();
 
 		/// <summary>The distance of the bars' face from the slab's face, by the way the cover is taken.</summary>
 		public double CalcEdgeCover()
@@ -73,20 +63,6 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 				default:
 					return this.Cover;
 			}
-		}
-
-		/// <summary>Takes the other layer's diameter, distance, cover, angle, kind and first bar's distance.</summary>
-		public void CopyData(TwoWaySlabLayerCreator other)
-		{
-			this.MainReinfDiameter = other.MainReinfDiameter;
-			this.Distance = other.Distance;
-			this.Cover = other.Cover;
-			this.LayerAngle = other.LayerAngle;
-			this.TypeLayer = other.TypeLayer;
-			this.ReinfLayerAttribute = other.ReinfLayerAttribute;
-			this.TypeFirstBarEdgeDist = other.TypeFirstBarEdgeDist;
-			this.FirstBarEdgeDist = other.FirstBarEdgeDist;
-			this.TypeLayerCoverInx = other.TypeLayerCoverInx;
 		}
 
 		public override INonConformityInSection CreateReinforcement(ICalculationSetup concSetup, bool clear)
