@@ -139,7 +139,7 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 				bool upper = this.designStep++ % 2 == 1;
 				IList<double> layer = ParseLayer(upper ? this.UpperLayer1 : this.LowerLayer1) ?? new List<double>();
 				var grown = new List<double>(layer) { layer.Count > 0 ? layer.Max() : 0.016 };
-				if (grown.Count >= 2 && this.BarsFit(grown, this.LayerWidth(upper)))
+				if (this.BarsFit(grown, this.LayerWidth(upper)))
 				{
 					grown.Sort();
 					grown.Reverse();
