@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows;
 using CI.Geometry2D;
 using GALVENO.Services.NonConformity;
+using GALVENO.Services.Setup;
 using GALVENO.StructModel.Libraries.CrossSection;
 
 namespace GALVENO.Services.Concrete.ReinforcedSection
@@ -62,7 +63,7 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 			return new Dictionary<int, IList<IPolyLine2D>> { { this.ComponentIndex, lines } };
 		}
 
-		public override INonConformityInSection CreateReinforcement(object concSetup, bool clear)
+		public override INonConformityInSection CreateReinforcement(ICalculationSetup concSetup, bool clear)
 		{
 			this.ConcSetup = concSetup ?? this.ConcSetup;
 			var found = new NonConformityInSection();
@@ -140,7 +141,7 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 			}
 		}
 
-		private static List<Point> Vertices(IPolyLine2D line)
+		internal static List<Point> Vertices(IPolyLine2D line)
 		{
 			var points = new List<Point> { line.StartPoint };
 			points.AddRange(line.Segments.Select(s => s.EndPoint));
@@ -156,7 +157,7 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 		/// Each edge moved by the distance to the concrete's side, the new corners where neighbouring
 		/// moved edges meet; null where the polygon has no area or an edge turns over (the cover doesn't fit).
 		/// </summary>
-		private static List<Point> Offset(List<Point> points, double distance, bool inwards)
+		internal static List<Point> Offset(List<Point> points, double distance, bool inwards)
 		{
 			double area = SignedArea(points);
 			if (points.Count < 3 || System.Math.Abs(area) < 1e-12)
