@@ -531,17 +531,4 @@ namespace GALVENO.UI.Services.Prestress
 			return null;
 		}
 	}
-
-	public class OnePointData
-	{
-		public OnePointData()
-		{
-		}
-
-		public int Index { get; set; }
-
-		public Point RealPoint { get; set; }
-
-		public TendonSpanPointData Point { get; set; }
-	}
 }
