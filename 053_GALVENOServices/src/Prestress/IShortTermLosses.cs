@@ -47,8 +47,8 @@ namespace GALVENO.Services.Prestress
 		/// <summary>Gets the relaxation still to pass.</summary>
 		double SigmaRelaxationToBePassed { get; }
 
-		/// <summary>Gets the stress after transfer, when it is known.</summary>
-		double? SigmaAfterTransfer { get; }
+		/// <summary>Gets or sets the stress after transfer, when it is known.</summary>
+		double? SigmaAfterTransfer { get; set; }
 
 		/// <summary>Gets the id of the element the point lies on.</summary>
 		int ElementId { get; }

@@ -241,14 +241,23 @@ namespace GALVENO.UI.Common.HtmlProtocol.Helpers
         /// </summary>
         public static IHtmlContent WriteNonconformityTable(this GALVENO.Services.NonConformity.INonConformityInSection nonConformities, GALVENO.Services.NonConformity.INonConformitySetup setup, bool withSeverity = false, bool useAlternatingRowBackground = false)
         {
-            if (nonConformities == null || nonConformities.Items.Count == 0)
+            return WriteNonconformityTable(nonConformities?.Items, setup, withSeverity, useAlternatingRowBackground);
+        }
+
+        /// <summary>
+        /// The non-conformities of a list (a tendon's stage result holds them so) as a table, as
+        /// a section's are written.
+        /// </summary>
+        public static IHtmlContent WriteNonconformityTable(IList<GALVENO.Services.NonConformity.INonConformity> nonConformities, GALVENO.Services.NonConformity.INonConformitySetup setup, bool withSeverity = false, bool useAlternatingRowBackground = false)
+        {
+            if (nonConformities == null || nonConformities.Count == 0)
             {
                 return Microsoft.AspNetCore.Html.HtmlString.Empty;
             }
 
             var sb = new StringBuilder("<table class=\"nonconformity\">\r\n");
             int row = 0;
-            foreach (GALVENO.Services.NonConformity.INonConformity item in nonConformities.Items)
+            foreach (GALVENO.Services.NonConformity.INonConformity item in nonConformities)
             {
                 string text = setup?.GetNonConformityIssue(item.Purpose)?.Description ?? item.Purpose.ToString();
                 sb.Append(useAlternatingRowBackground && row++ % 2 == 1 ? "<tr class=\"alternate\">" : "<tr>");

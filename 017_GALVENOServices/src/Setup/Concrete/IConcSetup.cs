@@ -13,5 +13,8 @@ namespace GALVENO.Services.Setup.Concrete
 
 		/// <summary>Gets or sets the longest zone of constant stiffness on a design member, in metres.</summary>
 		double InteractionDiagramSeekerGap { get; set; }
+
+		/// <summary>Gets the setup of the nonconformities: which are reported and how severe each is.</summary>
+		GALVENO.Services.NonConformity.INonConformitySetup NonConformity { get; }
 	}
 }

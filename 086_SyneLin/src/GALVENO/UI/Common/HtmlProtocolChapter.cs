@@ -79,6 +79,15 @@ namespace GALVENO.UI.Common
         }
 
         /// <summary>
+        /// The text written as a header of level inH (the name the tendon designer's chapters
+        /// give heading).
+        /// </summary>
+        public void AddText(string text, int inH)
+        {
+            this.AddText(text, heading: inH);
+        }
+
+        /// <summary>
         /// A table under an optional title; its explanation list follows it when addExplanations
         /// is set. A transposed table writes each column as a row.
         /// </summary>
