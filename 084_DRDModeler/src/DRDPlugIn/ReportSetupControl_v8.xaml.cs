@@ -1,15 +1,10 @@
 using System.Windows;
 using System.Windows.Controls;
-using DRDesign;
 using SyneLin.OpenModel.Drawing;
-using MaterialModel = SyneLin.DRDesignPresenter.Materials.MaterialModel;
 using SyneLin.Controls;
-using SyneLin.WsBase.DataInfo;
 using SyneLin.WsBase.Controls;
-using DRDesignPresenter;
 using Telerik.Windows.Controls;
 using SyneLin.DRDesignPresenter;
-using CrossSectionDesignPreview = SyneLin.DRDesignPresenter.CrossSections.CrossSectionDesignPreview;
 
 namespace DRDModeler.DRDPlugIn
 {

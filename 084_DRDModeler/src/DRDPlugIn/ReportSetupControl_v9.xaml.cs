@@ -1,21 +1,14 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using DRDesign;
 using SyneLin.OpenModel.Drawing;
-using MaterialModel = SyneLin.DRDesignPresenter.Materials.MaterialModel;
 using SyneLin.Controls;
-using SyneLin.WsBase.DataInfo;
 using SyneLin.WsBase.Controls;
-using DRDesignPresenter;
 using SyneLin.Controls.Report;
-using SyneLin.Controls.Model;
 using SyneLin.Controls.Html;
 using SyneLin.DRDesignPresenter;
 using Telerik.Windows.Controls;
-using DRDesignPresenter.ManualSLS;
 using SyneLin.WsLibCssService;
-using CrossSectionDesignPreview = SyneLin.DRDesignPresenter.CrossSections.CrossSectionDesignPreview;
 
 namespace DRDModeler.DRDPlugIn
 {

@@ -116,6 +116,8 @@ namespace SyneLin.WsLibCssService
 		// G0: the code that 084's CheckViewFactory gives the analysis check view, as EC.
 		G0,
 		// America: the American code that 031's DesignCodeDescriptor gives the 360 edition suffix.
-		America
+		America,
+		// ENG: the UK code, whose report 084's ReportSetupControl_v9 lays out without the SLS stress check picture.
+		ENG
 	}
 }
