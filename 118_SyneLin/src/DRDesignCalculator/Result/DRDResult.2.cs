@@ -3,6 +3,7 @@ namespace SyneLin.DRDesignCalculator.Result
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Analysis.Stress.Results;
 using GALVENO;
 using CI.Reader;
 using DRD = SyneLin.DRDesign;
