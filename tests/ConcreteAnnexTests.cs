@@ -65,12 +65,14 @@ namespace Tests
 
 		// The class the project's concrete filter takes is the one asking the strongest concrete
 		// (EN 1992-1-1 Table E.1N), not the last in the table's order: XD3 (C35/45) over XF1 (C30/37),
-		// XC4 (C30/37) over XF4 (none given).
+		// XC4 (C30/37) over XF4 (none given); for GFRP and SIA concrete XD3 (C35/45) over XS1 (C30/37).
 		[Fact]
 		public void GravestExposureClassIsTheOneAskingTheStrongestConcrete()
 		{
 			Assert.Equal(ExposureClassEc2.XD3, new ExposureClassesDataEc2(ExposureClassEc2.XD3, ExposureClassEc2.XF1).MaxExposureClass(true, true));
 			Assert.Equal(ExposureClassEc2.XC4, new ExposureClassesDataEc2(ExposureClassEc2.XC4, ExposureClassEc2.XF4).MaxExposureClass(true, true));
+			Assert.Equal(ExposureClassEc2.XD3, new GALVENO.Services.Concrete.GFRP.ExposureClassesDataGFRP(ExposureClassEc2.XD3, ExposureClassEc2.XS1).MaxExposureClass());
+			Assert.Equal(GALVENO.Services.Setup.Concrete.SIA.ExposureClassSIA.XD3, new GALVENO.Services.Concrete.SIA.ExposureClassesDataSIA(GALVENO.Services.Setup.Concrete.SIA.ExposureClassSIA.XD3, GALVENO.Services.Setup.Concrete.SIA.ExposureClassSIA.XS1).MaxExposureClass());
 		}
 	}
 }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
+using GALVENO.Services.Concrete.Ec2;
 using GALVENO.Services.Setup.Concrete.Ec2;
 
 namespace GALVENO.Services.Concrete.GFRP
@@ -26,7 +27,9 @@ namespace GALVENO.Services.Concrete.GFRP
 
 		public ExposureClassEc2 MaxExposureClass()
 		{
-			return this.classes.Where(c => c >= ExposureClassEc2.X0 && c <= ExposureClassEc2.XS3).DefaultIfEmpty(ExposureClassEc2.X0).Max();
+			// The gravest class is the one asking the strongest concrete (Table E.1N), the later one on a tie.
+			return this.classes.Where(c => c >= ExposureClassEc2.X0 && c <= ExposureClassEc2.XS3).DefaultIfEmpty(ExposureClassEc2.X0)
+				.OrderBy(ExposureClassesDataEc2.IndicativeFck).ThenBy(c => c).Last();
 		}
 
 		public override string ToString()

@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
+using GALVENO.Services.Concrete.Ec2;
+using GALVENO.Services.Setup.Concrete.Ec2;
 using GALVENO.Services.Setup.Concrete.SIA;
 
 namespace GALVENO.Services.Concrete.SIA
@@ -26,7 +28,22 @@ namespace GALVENO.Services.Concrete.SIA
 
 		public ExposureClassSIA MaxExposureClass()
 		{
-			return this.classes.Where(c => c <= ExposureClassSIA.XS3).DefaultIfEmpty(ExposureClassSIA.X0).Max();
+			// The gravest class is the one asking the strongest concrete (EN 1992-1-1 Table E.1N), the later one on a tie.
+			return this.classes.Where(c => c <= ExposureClassSIA.XS3).DefaultIfEmpty(ExposureClassSIA.X0)
+				.OrderBy(c => ExposureClassesDataEc2.IndicativeFck(ToEn(c))).ThenBy(c => c).Last();
+		}
+
+		/// <summary>The EN class of the same name (XD2a and XD2b are EN's XD2).</summary>
+		public static ExposureClassEc2 ToEn(ExposureClassSIA exposureClass)
+		{
+			switch (exposureClass)
+			{
+				case ExposureClassSIA.XD2a:
+				case ExposureClassSIA.XD2b:
+					return ExposureClassEc2.XD2;
+				default:
+					return (ExposureClassEc2)System.Enum.Parse(typeof(ExposureClassEc2), exposureClass.ToString());
+			}
 		}
 
 		public override string ToString()

@@ -4,7 +4,7 @@ using System.Globalization;
 using System.Linq;
 using System.Windows.Data;
 using GALVENO.Services.Concrete.Ec2;
-using GALVENO.Services.Setup.Concrete.Ec2;
+using GALVENO.Services.Concrete.SIA;
 using GALVENO.Services.Setup.Concrete.SIA;
 using GALVENO.StructModel.Libraries.Material;
 using GALVENO.StructModel.Libraries.Material.SIA;
@@ -29,7 +29,7 @@ namespace GALVENO.UI.StructModel.Libraries.Material.Filter
 		/// </summary>
 		public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
 		{
-			double minFck = ExposureClassesDataEc2.IndicativeFck(ToEn(this.ExposureClass)) * MPa;
+			double minFck = ExposureClassesDataEc2.IndicativeFck(ExposureClassesDataSIA.ToEn(this.ExposureClass)) * MPa;
 			IEnumerable materials = value as IEnumerable ?? Enumerable.Empty<object>();
 			return materials.OfType<IMatConcreteSIA>()
 				.Where(m => m.Fck >= minFck - 1.0)
@@ -40,18 +40,6 @@ namespace GALVENO.UI.StructModel.Libraries.Material.Filter
 		public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
 		{
 			throw new NotSupportedException();
-		}
-
-		private static ExposureClassEc2 ToEn(ExposureClassSIA exposureClass)
-		{
-			switch (exposureClass)
-			{
-				case ExposureClassSIA.XD2a:
-				case ExposureClassSIA.XD2b:
-					return ExposureClassEc2.XD2;
-				default:
-					return (ExposureClassEc2)Enum.Parse(typeof(ExposureClassEc2), exposureClass.ToString());
-			}
 		}
 	}
 }
