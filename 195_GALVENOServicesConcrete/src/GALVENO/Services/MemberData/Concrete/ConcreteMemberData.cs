@@ -21,11 +21,19 @@ namespace GALVENO.Services.MemberData.Concrete
 		public IList<ITimeAxis> TimeAxisList { get; } = new List<ITimeAxis>();
 
 		/// <summary>Gets the calculation setup of the member (the one setup it keeps).</summary>
-		public MemberDataCalculationSetup CalculationSetup { get; } = new MemberDataCalculationSetup();
+		public MemberDataCalculationSetup CalculationSetup { get; private set; } = new MemberDataCalculationSetup();
 
 		public IMemberDataCalculationSetup GetCalculationSetup()
 		{
 			return CalculationSetup;
+		}
+
+		/// <summary>A copy of the member data with a calculation setup of its own, so that an editor's changes to the copy leave this one as it is.</summary>
+		public override object Clone()
+		{
+			var copy = (ConcreteMemberData)base.Clone();
+			copy.CalculationSetup = (MemberDataCalculationSetup)this.CalculationSetup.Clone();
+			return copy;
 		}
 
 		public ITimeAxis GetTimeAxis(int index)
