@@ -9,6 +9,12 @@ namespace GALVENO.Concrete.Results
 	public class ResultPolygonComponent : ResultComponentBase, IResultPolygonComponent
 	{
 		/// <inheritdoc/>
+		public int Index { get; set; }
+
+		/// <inheritdoc/>
+		public int IndexOfExtremeFiberWithMinStrain => (this.GetMinStrain()?.PointIndex ?? this.PointIndex) - 1;
+
+		/// <inheritdoc/>
 		public IResultCheckPoint GetMinStrain()
 		{
 			return this.Eps?.OrderBy(p => p.Strain).FirstOrDefault();

@@ -24,6 +24,10 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
 
 		public IResultCheckPoint Epsr => this.ComponentResults.OfType<IResultReinforcementComponent>().Where(c => !(c is IResultTendonComponent)).OrderByDescending(c => c.LimStrain == 0 ? System.Math.Abs(c.Strain) : System.Math.Abs(c.Strain / c.LimStrain)).FirstOrDefault();
 
+		public IResultPolygonComponent ResultComponentWithEpscc => this.ComponentResults.OfType<IResultPolygonComponent>().OrderBy(c => c.GetMinStrain()?.Strain ?? c.Strain).FirstOrDefault();
+
+		public bool DoesTheCrossSectionContainMoreThanOneConcreteComponent => this.ComponentResults.OfType<IResultPolygonComponent>().Select(c => c.Index).Distinct().Count() > 1;
+
 		private IEnumerable<IResultCheckPoint> ConcreteFibres => this.ComponentResults.OfType<IResultPolygonComponent>().SelectMany(c => c.Eps ?? Enumerable.Empty<IResultCheckPoint>());
 	}
 }

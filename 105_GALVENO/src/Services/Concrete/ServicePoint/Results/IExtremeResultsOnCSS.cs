@@ -28,5 +28,11 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
 
 		/// <summary>Gets the bar with the greatest strain against its limit.</summary>
 		IResultCheckPoint Epsr { get; }
+
+		/// <summary>Gets the concrete component that holds the most compressed point (null where the section has no concrete result).</summary>
+		IResultPolygonComponent ResultComponentWithEpscc { get; }
+
+		/// <summary>Gets whether the results lie in more than one concrete component (polygon) of the section.</summary>
+		bool DoesTheCrossSectionContainMoreThanOneConcreteComponent { get; }
 	}
 }

@@ -23,5 +23,12 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
 		public IResultCheckPoint Epstt => this.ComponentResults.OfType<IResultReinforcementComponent>().OrderByDescending(c => c.Strain).FirstOrDefault();
 
 		public IResultCheckPoint Epsr => this.ComponentResults.OfType<IResultReinforcementComponent>().OrderByDescending(c => c.LimStrain == 0 ? 0 : System.Math.Abs(c.Strain / c.LimStrain)).FirstOrDefault();
+
+		public IResultPolygonComponent ResultComponentWithEpscc => this.ComponentResults.OfType<IResultPolygonComponent>().OrderBy(c => c.GetMinStrain()?.Strain ?? c.Strain).FirstOrDefault();
+
+		public bool DoesTheCrossSectionContainMoreThanOneConcreteComponent => this.ComponentResults.OfType<IResultPolygonComponent>().Select(c => c.Index).Distinct().Count() > 1;
+
+		/// <summary>Gets the results in the section's points under the combination: the response holds them itself.</summary>
+		public IExtremeResultsOnCSS Extremes => this;
 	}
 }
