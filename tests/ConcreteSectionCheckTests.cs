@@ -82,6 +82,9 @@ namespace Tests
 			Assert.All(bars, b => Assert.InRange(b.Stress, 0.0, 500e6 / 1.15));
 			Assert.InRange(response.Epscc.Strain, -3.5e-3, 0.0);
 			Assert.Equal(0.25, response.Epscc.Point2D.Y, 12);
+			Assert.Same(response.Epscc, response.Extremes.ResultComponentWithEpscc);
+			Assert.Equal(response.Epscc.PointIndex - 1, response.ResultComponentWithEpscc.IndexOfExtremeFiberWithMinStrain);
+			Assert.False(response.DoesTheCrossSectionContainMoreThanOneConcreteComponent);
 			Assert.Equal(CheckResult.OK, response.Result);
 
 			var capacity = (ResultDiagramCapacityOneCombi)results.OfType<ResULSDiagramCapacityEC2>().Single().ExtremeCombi;
