@@ -22,6 +22,8 @@ namespace GALVENO.Concrete.SingleCheckProject
 
 		public SectionReportSetting ReportSetting { get; } = new SectionReportSetting();
 
+		public int DesignMemberTimeAxisIndex { get; set; }
+
 		/// <summary>Gets the blocks of each report chapter of the section.</summary>
 		public CheckResultChapterSetting PresentationSetting { get; } = new CheckResultChapterSetting();
 

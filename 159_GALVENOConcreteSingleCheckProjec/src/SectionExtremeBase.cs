@@ -35,7 +35,13 @@ namespace GALVENO.Concrete.SingleCheckProject
 
 		public SectionReportSetting ReportSetting => this.Section.ReportSetting;
 
-		/// <summary>Gets or sets the time of the check, in days (a staged section's extremes set it).</summary>
+		public int DesignMemberTimeAxisIndex
+		{
+			get => this.Section.DesignMemberTimeAxisIndex;
+			set => this.Section.DesignMemberTimeAxisIndex = value;
+		}
+
+		/// <summary>Gets or sets the time of the check on the time axis, in seconds as its time points (a staged section's extremes set it).</summary>
 		public double Time { get; set; }
 
 		/// <summary>Tells the extreme's new data to those who follow it (its loads changed).</summary>

@@ -3,6 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using GALVENO.Results.Checks;
+using GALVENO.Services.Concrete.ServicePoint;
+using GALVENO.Services.Concrete.ServicePoint.Results;
 
 namespace GALVENO.Concrete.SingleCheckProject.Results
 {
@@ -23,6 +25,18 @@ namespace GALVENO.Concrete.SingleCheckProject.Results
 		{
 			this.results.RemoveAll(r => r.GetType() == result.GetType());
 			this.results.Add(result);
+		}
+
+		public IResultCheckBase GetOverallResult(ResultProviderSettings settings, bool bySetup)
+		{
+			if (this.results.Count == 0)
+			{
+				return null;
+			}
+
+			var overall = new ResOverallCheck();
+			overall.AddResults(bySetup && settings != null ? this.results.Where(settings.IsChecked) : this.results);
+			return overall;
 		}
 
 		public IEnumerator<IResultCheckBase> GetEnumerator() => this.results.GetEnumerator();

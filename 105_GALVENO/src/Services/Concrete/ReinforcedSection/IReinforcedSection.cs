@@ -38,6 +38,9 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 		/// <summary>True where a tendon layer of the section holds a tendon.</summary>
 		bool ExistTendon();
 
+		/// <summary>The earliest age of the section's concrete (seconds) that its strength allows a check at.</summary>
+		double MinTimeFromConcreteStrength { get; }
+
 		IReinforcedSection Clone();
 
 		/// <summary>A copy of the section cut in the given direction (radians) of a two-way slab.</summary>

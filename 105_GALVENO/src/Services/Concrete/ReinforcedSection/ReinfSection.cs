@@ -5,7 +5,10 @@ using System.Windows;
 using System.Windows.Media;
 using CI.DataModel;
 using CI.Geometry2D;
+using CI.Mathematics;
 using GALVENO.StructModel.Libraries.CrossSection;
+using GALVENO.StructModel.Libraries.Material;
+using GALVENO.StructModel.Libraries.Material.ECEN;
 
 namespace GALVENO.Services.Concrete.ReinforcedSection
 {
@@ -64,6 +67,31 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 		{
 			return this.TendonLayers.Any(layer => layer.NumberOfBars > 0);
 		}
+
+		/// <summary>
+		/// The earliest age at which the concrete has a strength by EN 1992-1-1 3.1.2: fck(t) =
+		/// fcm(t) - 8 MPa (5), fcm(t) = βcc(t)·fcm with βcc(t) = exp{s[1 - (28/t)^½]} (6), is above 0
+		/// where fcm(t) passes 8 MPa, at t = 28 / (1 - ln(8 MPa / fcm) / s)² days (s of the cement
+		/// class, as recommended). A concrete with no such law here gives the 3 days below which
+		/// 3.1.2(5) asks for tests.
+		/// </summary>
+		public double MinTimeFromConcreteStrength
+		{
+			get
+			{
+				var concrete = this.SectionConcrete as IMatConcreteEN2004;
+				if (concrete == null)
+				{
+					return Conversions.DaysToSystem(3.0);
+				}
+
+				double root = 1.0 - System.Math.Log(8.0e6 / concrete.Fcm) / concrete.GetCementClassCoeff(false);
+				return Conversions.DaysToSystem(28.0 / (root * root));
+			}
+		}
+
+		/// <summary>The concrete of the section: its cross-section's first component's.</summary>
+		protected virtual IMaterial SectionConcrete => this.CrossSection?.Components.FirstOrDefault()?.Material;
 
 		public IReinforcedSection Clone()
 		{

@@ -16,6 +16,9 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 
 		public IMaterial Material { get; set; }
 
+		/// <summary>The slab's concrete.</summary>
+		protected override IMaterial SectionConcrete => this.Material;
+
 		/// <summary>The slab's thickness (m); 0 until one is entered, when the slab has no shape yet
 		/// (105's single check asks for a thickness above 0).</summary>
 		public double SlabThickness { get; set; }

@@ -22,5 +22,8 @@ namespace GALVENO.Services.Concrete.ServicePoint
 
 		/// <summary>Gets how the section is written in the report.</summary>
 		SectionReportSetting ReportSetting { get; }
+
+		/// <summary>Gets or sets which of the member's time axes (its concrete member data's) the section is checked on.</summary>
+		int DesignMemberTimeAxisIndex { get; set; }
 	}
 }

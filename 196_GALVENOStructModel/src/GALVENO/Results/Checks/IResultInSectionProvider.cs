@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using GALVENO.Services.Concrete.ServicePoint;
 
 namespace GALVENO.Results.Checks
 {
@@ -14,5 +15,12 @@ namespace GALVENO.Results.Checks
 
 		/// <summary>Sets the result of its type, replacing the one held before.</summary>
 		void SetResult(IResultCheckBase result);
+
+		/// <summary>
+		/// The overall result of the section (105's ResOverallCheck) of the results held, only those
+		/// of the checks the settings' calculation setup runs where bySetup is true; null where none is
+		/// held.
+		/// </summary>
+		IResultCheckBase GetOverallResult(ResultProviderSettings settings, bool bySetup);
 	}
 }
