@@ -238,6 +238,31 @@ namespace Tests
 			Assert.Equal(CalculationType.ConcreteCSS, new PrideZa.Structure.Results.ConcreteZoneCheckResult(0.0, 2.0, null, 1, null).Check);
 		}
 
+		// An extreme's row of the section list shows its overall check: the checks the member's
+		// calculation setup runs (a capacity switched off after the calculation no longer counts).
+		[Fact]
+		public void ExtremeRowShowsTheChecksItsMemberRuns()
+		{
+			SingleCheckProject project = SinglyReinforcedBeam(out StandardSectionExtreme extreme);
+			Ulsload(project).SetInternalForce(new InternalForce(0, 0, 0, 0, 80e3, 0));
+			extreme.Setup.InputLoads.Single(l => l.CombiType == CombinationType.SLS_QUASI_PERMANENT).SetInternalForce(new InternalForce(0, 0, 0, 0, 50e3, 0));
+			Calculate(project);
+			var setup = (GALVENO.Services.MemberData.Concrete.MemberDataCalculationSetup)extreme.CheckMember.GetAttribute<GALVENO.Services.MemberData.Concrete.IConcreteMemberData>().GetCalculationSetup();
+			setup.ULSresponse = setup.ULSdiagram = setup.SLScrack = true;
+			Func<GALVENO.UI.Concrete.ServicePoint.Presenters.SingleCheckProject.SectionExtremeViewModel> row = () => new GALVENO.UI.Concrete.ServicePoint.Presenters.SingleCheckProject.SectionExtremeViewModel(
+				extreme, project.ProjectData, project.ProjectDataConcrete, project.ProjectResults.GetResultsInSection(extreme, false), true, project.ConcreteSetup);
+
+			var all = row();
+			Assert.Equal(3, all.CheckResults.Cast<IResultCheckBase>().Count());
+			Assert.Contains(all.CheckResults.Cast<IResultCheckBase>(), r => r is ResULSDiagramCapacityEC2);
+
+			setup.ULSdiagram = false;
+			var withoutCapacity = row();
+			Assert.Equal(2, withoutCapacity.CheckResults.Cast<IResultCheckBase>().Count());
+			Assert.DoesNotContain(withoutCapacity.CheckResults.Cast<IResultCheckBase>(), r => r is ResULSDiagramCapacityEC2);
+			Assert.True(withoutCapacity.IsCalculated);
+		}
+
 		private static CheckCombiInternalForces1D Combination(string name, double my)
 		{
 			var description = new CombiDescription { Name = name, CombinationInput = new CombiDescription { Name = name }, CalculationGroup = "G " + name };
