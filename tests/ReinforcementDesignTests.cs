@@ -73,6 +73,38 @@ namespace Tests
 			Assert.Equal(System.Math.PI * 0.012 * 0.012 / 4 / 0.1, layers[1].AsLayer, 12);
 		}
 
+		// A layer on an edge at the section's covers (TypeCoverInx 0) lies at the section's cover of
+		// that edge, not on the concrete's face.
+		[Fact]
+		public void EdgeLayerLiesAtTheSectionsCover()
+		{
+			var creator = new ReinforcementCreators().ReinfLayerOnEdgeCreator;
+			ISingleCheckSection section = Section(0, creator, out _);
+			section.ReinfSection.ShearReinf.Covers.Covers.Clear();
+			section.ReinfSection.ShearReinf.Covers.Covers.Add(new CssEdgeCover(null, section.ReinfSection.CrossSection.Components.First().Id, 0, 0.04, EdgeCoverType.All));
+			creator.CreateDefaultLayer();
+
+			creator.CreateReinforcement(null, true);
+
+			var bars = section.ReinfSection.LongReinf.Groups.Single().Bars;
+			Assert.All(bars, b => Assert.Equal(-0.25 + 0.04 + 0.006, b.CentrePoint.Y, 9));
+		}
+
+		// The non-uniform creator's end bars of a first layer lie in the stirrup's bends: inside the
+		// bend's inner face, not cutting into it.
+		[Fact]
+		public void EndBarsLieInsideTheStirrupsBends()
+		{
+			var creator = new ReinfCreatorNonUniformRect2Cut { LowerLayer1 = "3x16", UpperLayer1 = string.Empty, InnerDiameterOfMandrel = 0.032 };
+			ISingleCheckSection section = Section(0, creator, out _);
+
+			creator.CreateReinforcement(null, true);
+
+			var corner = new System.Windows.Point(-0.15 + 0.038 + 0.016, -0.25 + 0.038 + 0.016);
+			var end = section.ReinfSection.LongReinf.Groups.Single().Bars.OrderBy(b => b.CentrePoint.X).First();
+			Assert.InRange((end.CentrePoint - corner).Length, 0, 0.016 - 0.008 + 1e-9);
+		}
+
 		private static ISingleCheckSection Section(double my, ReinfCreatorSectBase creator, out ConcreteCalcManagerEC2 manager)
 		{
 			var project = (SingleCheckProject)new SingleCheckModelFactory(null).CreateNewModel(null);

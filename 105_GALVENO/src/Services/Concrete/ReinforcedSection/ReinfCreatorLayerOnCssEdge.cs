@@ -6,9 +6,9 @@ using GALVENO.StructModel.Libraries.CrossSection;
 namespace GALVENO.Services.Concrete.ReinforcedSection
 {
 	/// <summary>
-	/// One layer of bars spread along an edge of a component's outline: at the section's covers
-	/// of that edge and its neighbours (<see cref="TypeCoverInx"/> 0), or at the given edge, left
-	/// and right covers (1).
+	/// One layer of bars spread along an edge of a component's outline: at the section's cover
+	/// of that edge, its end bars as far from the neighbouring edges (<see cref="TypeCoverInx"/> 0),
+	/// or at the given edge, left and right covers (1).
 	/// </summary>
 	public class ReinfCreatorLayerOnCssEdge : ReinfCreatorSectBase
 	{
@@ -50,7 +50,7 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 
 			var observer = this.ReinfSection as IReinforcedSectionObserver;
 			IBarTypePos position = this.TypeCoverInx == 0
-				? (IBarTypePos)new BarTypePosLayerOnCssEdge(component.Id, this.IndexEdgeActComp, true, true)
+				? (IBarTypePos)new BarTypePosLayerOnCssEdge(component.Id, this.IndexEdgeActComp, true, true) { LayerEdgeCover = { InpValue = this.ReinfSection.ShearReinf.Covers.GetCssEdgeCover(component.Id, this.IndexEdgeActComp) } }
 				: new BarTypePosLayerOnCssEdgeInclCover(component.Id, this.IndexEdgeActComp, this.EdgeCover, this.LeftEdgeCover, this.RightEdgeCover, false, false);
 			var layer = new ReinfBarsGroupUniform(position, this.LongReinfDiameter, this.LongReinfMaterial, observer, this.ReinfSection.LongReinf.Groups.Count + 1);
 			for (int i = 0; i < this.NumberReinfBars; i++)

@@ -94,7 +94,9 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 				double greatest = diameters.Max();
 				if (previous == null)
 				{
-					centre = face + direction * (inner + greatest / 2);
+					// The end bars lying in the bends sit as far from the lower (upper) leg as from the side legs.
+					double bend = diameters.Count > 1 ? System.Math.Max(this.BendPosition(diameters.First()), this.BendPosition(diameters.Last())) : 0;
+					centre = face + direction * (inner + System.Math.Max(greatest / 2, bend));
 				}
 				else
 				{
