@@ -66,8 +66,7 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 
 		protected override double EffectiveHeight()
 		{
-			double diameter = (ParseLayer(this.LowerLayer1) ?? new List<double>()).DefaultIfEmpty(0).Max();
-			return this.Rectangle() is Rectangle2D rectangle ? rectangle.Height - this.StirrupCover - this.StirrupDiameter - diameter / 2 : 0;
+			return this.Rectangle() is Rectangle2D rectangle ? rectangle.Height - this.StirrupCover - this.StirrupDiameter - this.FirstLayerDistance(ParseLayer(this.LowerLayer1) ?? new List<double>()) : 0;
 		}
 
 		private IRegion2D Rectangle()
@@ -94,9 +93,7 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 				double greatest = diameters.Max();
 				if (previous == null)
 				{
-					// The end bars lying in the bends sit as far from the lower (upper) leg as from the side legs.
-					double bend = diameters.Count > 1 ? System.Math.Max(this.BendPosition(diameters.First()), this.BendPosition(diameters.Last())) : 0;
-					centre = face + direction * (inner + System.Math.Max(greatest / 2, bend));
+					centre = face + direction * (inner + this.FirstLayerDistance(diameters));
 				}
 				else
 				{
@@ -110,6 +107,16 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 				this.AddLayer(observer, diameters, new Point(first, centre), new Point(last, centre));
 				previous = diameters;
 			}
+		}
+
+		/// <summary>
+		/// The distance of a first layer's centre from the stirrup's inner face: its end bars lying in
+		/// the bends sit as far from it as from the side legs, its greatest bar rests on it.
+		/// </summary>
+		private double FirstLayerDistance(IList<double> diameters)
+		{
+			double bend = diameters.Count > 1 ? System.Math.Max(this.BendPosition(diameters.First()), this.BendPosition(diameters.Last())) : 0;
+			return System.Math.Max(diameters.DefaultIfEmpty(0).Max() / 2, bend);
 		}
 
 		/// <summary>The distance of a bar's centre lying in the stirrup's bend from the stirrup's inner faces.</summary>
