@@ -110,8 +110,8 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 		}
 
 		/// <summary>
-		/// The distance of a first layer's centre from the stirrup's inner face: its end bars lying in
-		/// the bends sit as far from it as from the side legs, its greatest bar rests on it.
+		/// The distance of a first layer's centre from the stirrup's inner face: as far as its end bars
+		/// lying in the bends sit from the side legs, and no bar cutting into the leg.
 		/// </summary>
 		private double FirstLayerDistance(IList<double> diameters)
 		{
