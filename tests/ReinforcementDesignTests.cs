@@ -105,6 +105,47 @@ namespace Tests
 			Assert.InRange((end.CentrePoint - corner).Length, 0, 0.016 - 0.008 + 1e-9);
 		}
 
+		// Bar ids are unique in the section, and a copy keeps them: the bars chosen by id in the
+		// upper layer of a copy are bent up, and none of the lower layer with it.
+		[Fact]
+		public void BarsChosenByIdAreFoundInTheirLayer()
+		{
+			var creator = new ReinfCreatorNonUniformRect2Cut { LowerLayer1 = "3x16", UpperLayer1 = "2x12" };
+			ISingleCheckSection section = Section(0, creator, out _);
+			creator.CreateReinforcement(null, true);
+			IReinforcedSection copy = section.ReinfSection.Clone();
+			var bentUp = new LongReinfToBentUpVM(null);
+			Assert.True(bentUp.SetReinfSectionAndComponent(copy, 0, 0.0, null, null, null, null, section.CheckMember, true));
+			foreach (IReinfBarBase bar in section.ReinfSection.LongReinf.Groups.SelectMany(g => g.Bars).Where(b => b.CentrePoint.Y > 0))
+			{
+				bentUp.BarIds.Add(bar.Id);
+			}
+
+			bentUp.CreateBentUpBars();
+
+			var bars = copy.LongReinf.Groups.SelectMany(g => g.Bars).ToList();
+			Assert.Equal(5, bars.Select(b => b.Id).Distinct().Count());
+			Assert.All(bars, b => Assert.Equal(b.CentrePoint.Y > 0, b.BentUpBar));
+		}
+
+		// The design grows a first layer only while its bars, laid with the end ones in the stirrup's
+		// bends (here of a 48 mm mandrel), keep the least clear distance: six 20 mm bars would fit
+		// the 224 mm between the legs side by side, but not pushed inwards by the bends, so under
+		// 276 kNm the upper layer grows instead.
+		[Fact]
+		public void DesignedLayerKeepsTheLeastClearDistance()
+		{
+			var creator = new ReinfCreatorNonUniformRect2Cut { LowerLayer1 = "2x20", UpperLayer1 = string.Empty, InnerDiameterOfMandrel = 0.048 };
+			ISingleCheckSection section = Section(276e3, creator, out ConcreteCalcManagerEC2 manager);
+			creator.SetDesignReinforcementFunc(manager.DesignReinforcement);
+
+			Assert.True(creator.StartDesign());
+			creator.CreateReinforcement(null, true);
+
+			var lower = section.ReinfSection.LongReinf.Groups.SelectMany(g => g.Bars).Where(b => b.CentrePoint.Y < 0).OrderBy(b => b.CentrePoint.X).ToList();
+			Assert.All(lower.Skip(1).Zip(lower, (b, a) => b.CentrePoint.X - a.CentrePoint.X - (a.Diameter + b.Diameter) / 2), gap => Assert.True(gap >= 0.02 - 1e-9, gap.ToString()));
+		}
+
 		private static ISingleCheckSection Section(double my, ReinfCreatorSectBase creator, out ConcreteCalcManagerEC2 manager)
 		{
 			var project = (SingleCheckProject)new SingleCheckModelFactory(null).CreateNewModel(null);

@@ -112,6 +112,16 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 
 		private bool PlaceBars(IReinforcedSection section)
 		{
+			// A bar keeps its id; a new one takes the next id free among the bars of the section's
+			// layers of its kind (the longitudinal ones, unless the group is a tendon or duct layer),
+			// so that the ids are unique there, as LongReinf.FindBarByID looks bars up.
+			IEnumerable<IReinfBarsGroupBase> groups = section == null ? new IReinfBarsGroupBase[0] : new[] { section.TendonLayers, section.TendonDuctLayers }.FirstOrDefault(l => l.Contains(this)) ?? section.LongReinf.Groups;
+			int lastId = groups.SelectMany(g => g.Bars).Concat(this.bars).Select(b => b.Id).DefaultIfEmpty(0).Max();
+			foreach (IReinfBarBase bar in this.bars.Where(b => b.Id <= 0))
+			{
+				bar.Id = ++lastId;
+			}
+
 			if (this.TypeInputPosition == null)
 			{
 				return false;
@@ -148,7 +158,6 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 			var points = this.TypeInputPosition.GetBarPositions(this.bars.Count);
 			for (int i = 0; i < this.bars.Count; i++)
 			{
-				this.bars[i].Id = i + 1;
 				this.bars[i].CentrePoint = points[i];
 			}
 

@@ -215,9 +215,29 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 		/// <summary>The distance of the lower first layer's centre from the upper face.</summary>
 		protected abstract double EffectiveHeight();
 
+		/// <summary>The distance of a bar's centre lying in the stirrup's bend from the stirrup's inner faces.</summary>
+		protected double BendPosition(double diameter)
+		{
+			double radius = this.MandrelDiameter() / 2;
+			return radius <= diameter / 2 ? diameter / 2 : radius - (radius - diameter / 2) / System.Math.Sqrt(2);
+		}
+
+		/// <summary>
+		/// Whether a first layer of the diameters fits the width between the stirrup's inner faces as
+		/// the creator lays it (greatest first): its end bars in the stirrup's bends, the others evenly
+		/// between them, and each neighbours' clear distance at least the least one.
+		/// </summary>
 		private bool BarsFit(IList<double> diameters, double width)
 		{
-			return diameters.Sum() + (diameters.Count - 1) * this.MinBarDistance(diameters, 1) <= width + 1e-9;
+			var laid = diameters.OrderByDescending(d => d).ToList();
+			if (laid.Count < 2)
+			{
+				return laid.Sum() <= width + 1e-9;
+			}
+
+			double step = (width - this.BendPosition(laid.First()) - this.BendPosition(laid.Last())) / (laid.Count - 1);
+			double distance = this.MinBarDistance(laid, 1);
+			return Enumerable.Range(1, laid.Count - 1).All(i => step - (laid[i - 1] + laid[i]) / 2 >= distance - 1e-9);
 		}
 
 		private int designStep;

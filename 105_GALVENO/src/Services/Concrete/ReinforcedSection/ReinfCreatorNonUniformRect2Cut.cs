@@ -119,13 +119,6 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 			return System.Math.Max(diameters.DefaultIfEmpty(0).Max() / 2, bend);
 		}
 
-		/// <summary>The distance of a bar's centre lying in the stirrup's bend from the stirrup's inner faces.</summary>
-		private double BendPosition(double diameter)
-		{
-			double radius = this.MandrelDiameter() / 2;
-			return radius <= diameter / 2 ? diameter / 2 : radius - (radius - diameter / 2) / System.Math.Sqrt(2);
-		}
-
 		private void AddLayer(IReinforcedSectionObserver observer, IList<double> diameters, Point begin, Point end)
 		{
 			if (diameters.Count == 1)
