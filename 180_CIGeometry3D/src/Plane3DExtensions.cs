@@ -5,12 +5,19 @@ namespace CI.Geometry3D
 	public static class Plane3DExtensions
 	{
 		/// <summary>
-		/// The point where the line through the point in the direction meets the plane.
+		/// The point where the line through the point in the direction meets the plane; a point of
+		/// NaN coordinates where the line runs parallel to the plane.
 		/// </summary>
 		public static Media3D.Point3D GetIntersection(this Plane3D plane, Media3D.Point3D point, Media3D.Vector3D direction)
 		{
-			Point3D intersection = plane.GetIntersection(GeomOperation.ToIndoPoint3D(point), GeomOperation.ToIndoVector3D(direction));
-			return intersection.ToMediaPoint();
+			double denominator = Media3D.Vector3D.DotProduct(plane.NormalVector, direction);
+			if (System.Math.Abs(denominator) < 1e-12 * plane.NormalVector.Length * direction.Length)
+			{
+				return new Media3D.Point3D(double.NaN, double.NaN, double.NaN);
+			}
+
+			double t = Media3D.Vector3D.DotProduct(plane.NormalVector, plane.PointOnPlane - point) / denominator;
+			return point + (direction * t);
 		}
 	}
 }

@@ -65,10 +65,10 @@ namespace SyneLin.Connections.Commands
 		}
 
 		/// <summary>The member's plates whose normal is parallel to the given one, in the member's order; false when it has none.</summary>
-		public static bool GetParallelPlates(IConnectedBeam beam, Vector3D normal, out List<IPlate> parallelPlates, double precision)
+		public static bool GetParallelPlates(IConnectedBeam beam, Media3D.Vector3D normal, out List<IPlate> parallelPlates, double precision)
 		{
 			parallelPlates = (beam.Plates?.Values ?? Enumerable.Empty<IPlate>())
-				.Where(p => p.CenterPlane?.NormalVector != null && GeomOperation.IsCollinear(p.CenterPlane.NormalVector, normal, precision))
+				.Where(p => p.CenterPlane != null && GeomOperation.IsCollinear(p.CenterPlane.NormalVector.ToIndoVector3D(), normal.ToIndoVector3D(), precision))
 				.ToList();
 			return parallelPlates.Count > 0;
 		}

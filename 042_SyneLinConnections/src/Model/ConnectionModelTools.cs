@@ -59,8 +59,8 @@ namespace SyneLin.Connections.Model
 			}
 			foreach (IPlate plate in plates)
 			{
-				Vector3D n = plate?.CenterPlane?.NormalVector;
-				double[] normal = n == null ? null : Unit(n.X, n.Y, n.Z);
+				Media3D.Vector3D? n = plate?.CenterPlane?.NormalVector;
+				double[] normal = n == null ? null : Unit(n.Value.X, n.Value.Y, n.Value.Z);
 				if (normal != null && test(normal, direction))
 				{
 					result.Add(plate);

@@ -130,7 +130,7 @@ namespace SyneLin.Connections.Model
 			}
 
 			Vector3D normal = LCS.AxisZ.GetNormalized();
-			return new PlateSurface { PointOnPlane = GeomOperation.Add(LCS.Origin, normal * offset), NormalVector = normal };
+			return new PlateSurface { PointOnPlane = GeomOperation.Add(LCS.Origin, normal * offset).ToMediaPoint(), NormalVector = normal.ToMediaVector() };
 		}
 	}
 }
