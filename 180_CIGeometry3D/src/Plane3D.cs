@@ -17,6 +17,11 @@ namespace CI.Geometry3D
 			NormalVector = normalVector;
 		}
 
+		public Plane3D(IPoint3D pointOnPlane, Vector3D normalVector)
+			: this(pointOnPlane.ToMediaPoint(), normalVector.ToMediaVector())
+		{
+		}
+
 		public Media3D.Point3D PointOnPlane { get; set; }
 
 		public Media3D.Vector3D NormalVector { get; set; }
