@@ -34,6 +34,15 @@ namespace DRDModeler.DRDPlugIn
 
 		public abstract void ToDRD(T materialData, LibItemData libData, IDRDEditorContext context);
 
+		/// <summary>
+		/// Brings the material's stored data from the format of <paramref name="globalVersion"/> up
+		/// to <paramref name="updateToVersion"/> (a negative one: the latest). An item whose data kept
+		/// its form has nothing to update.
+		/// </summary>
+		public virtual void VersionUpdate(LibItemData libData, int globalVersion, int updateToVersion)
+		{
+		}
+
 		/// <summary>The definition is built once and kept.</summary>
 		public override LibItemDefine CreateDefine()
 		{

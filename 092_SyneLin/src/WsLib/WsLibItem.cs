@@ -27,15 +27,6 @@ namespace SyneLin.WsLib.PlugIn
         /// <summary>The help picture (none: the item has no help picture).</summary>
         public virtual BitmapImage GetHelpPicture() => null;
 
-        /// <summary>
-        /// Brings the item's stored data from the format of <paramref name="globalVersion"/> up to
-        /// <paramref name="updateToVersion"/> (a negative one: the latest). An item whose data kept
-        /// its form has nothing to update.
-        /// </summary>
-        public virtual void VersionUpdate(LibItemData libData, int globalVersion, int updateToVersion)
-        {
-        }
-
         public virtual void Dispose()
         {
         }
