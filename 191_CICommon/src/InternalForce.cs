@@ -77,5 +77,13 @@ namespace CI.Common
 		{
 			return new InternalForce(N, Qy, Qz, Mx + Qz * dy - Qy * dz, My + N * dz, Mz - N * dy);
 		}
+
+		/// <summary>
+		/// Returns the sum of these forces and <paramref name="force"/>, both acting at the same point.
+		/// </summary>
+		public InternalForce Add(InternalForce force)
+		{
+			return new InternalForce(N + force.N, Qy + force.Qy, Qz + force.Qz, Mx + force.Mx, My + force.My, Mz + force.Mz);
+		}
 	}
 }
