@@ -119,7 +119,7 @@ namespace GALVENO.ConcServicePresentation.Presenters
 							// zero while Forces is still summed.
 							if (referencePoints != null && referencePoints.TryGetValue(keyHCI.Time, out point))
 							{
-								vm.MovedForces = vm.MovedForces.Add(ForceHelper.Move(componentInitial.CheckInternalForce, point));
+								vm.MovedForces = vm.MovedForces.Add(ForceHelper.Move(componentInitial.CheckInternalForce, point) ?? componentInitial.CheckInternalForce);
 							}
 
 							vm.Forces = vm.Forces.Add(componentInitial.CheckInternalForce);
