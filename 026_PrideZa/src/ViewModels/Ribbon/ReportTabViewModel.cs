@@ -5,6 +5,7 @@ using Prism.Commands;
 using Prism.Events;
 using Prism.Services.Dialogs;
 using System;
+using System.Reactive.Linq;
 using System.Windows.Input;
 using Redux;
 using Prism.Regions;
