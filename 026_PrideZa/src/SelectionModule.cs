@@ -2,6 +2,7 @@ using PrideZa.AppAutomation;
 using PrideZa.Diagnostics;
 using Prism.Ioc;
 using Prism.Modularity;
+using SyneLin.WsBase;
 
 namespace PrideZa
 {
@@ -14,7 +15,13 @@ namespace PrideZa
 	{
 		public void RegisterTypes(IContainerRegistry containerRegistry)
 		{
-			containerRegistry.RegisterSingleton<IApplicationConfig, ApplicationConfig>();
+			// The links start the checkbot with -automation:{id} -grpcPort:{port} -project:"{folder}".
+			ProgramArguments args = CommandLineArgs.TryParse(CommandLineArgs.CurrentArgs);
+			var config = new ApplicationConfig { Mode = args.GetValueOrDefault(ProgramArguments.ApplicationMode, ApplicationMode.User) };
+			config.AutomationClientId = args.TryGetValue("-automation", out string clientId) ? clientId : null;
+			config.GrpcPort = args.TryGetValue("-grpcPort", out string port) ? port : null;
+			config.StartupProject = args.TryGetValue(ProgramArguments.Project, out string project) ? project : null;
+			containerRegistry.RegisterInstance<IApplicationConfig>(config);
 		}
 
 		public void OnInitialized(IContainerProvider containerProvider)
