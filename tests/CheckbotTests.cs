@@ -82,9 +82,6 @@ namespace Tests
 			Assert.Null(checkbot.Service);
 		}
 
-		// The settings dialog of a concrete setup: its page comes from the project's concrete
-		// settings; an edit of γc goes to the concrete store, and Save writes it to the
-		// project's settings file and closes the dialog.
 		// The materials tab's edit through the checkbot's store, made as its module makes it: each
 		// edited material lands in the new state's storage, the state before keeps its own, and
 		// undo goes back one edit.
@@ -113,6 +110,9 @@ namespace Tests
 			Assert.Same(first, history.Undo());
 		}
 
+		// The settings dialog of a concrete setup: its page comes from the project's concrete
+		// settings; an edit of γc goes to the concrete store, and Save writes it to the
+		// project's settings file and closes the dialog.
 		[Fact]
 		public void SettingsDialogEditsAndSavesASetting()
 		{
