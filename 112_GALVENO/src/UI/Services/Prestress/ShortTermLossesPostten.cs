@@ -165,7 +165,7 @@ namespace GALVENO.UI.Services.Prestress
         /// <returns></returns>
         public double GetSigmaAfterTransfer()
             {
-            return stl.GetSigmaAfterTransfer();
+            return SigmaAfterTransfer ?? SigmaTransfer;
             }
         }
     }
