@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Windows;
+using CI.Common;
 using ConModeler.ConnectionPlugIn;
 using SyneLin.Common.Parameters;
 using PrideZa.ConnectionBasicTypes;
@@ -69,6 +70,34 @@ namespace Tests
 			Assert.NotSame(data.Parameters[3], copy.Parameters[3]);
 			Assert.Equal("12;Thickness", copy.ParamModelLinks[5].PropertyId);
 			Assert.Equal(3, data.ParamModelLinks[5].ParameterId);
+		}
+
+		// The checks keep a bolt's governing load case by copying its result into the stored one
+		// (BoltCheckResData, whose WPF axes Mono can't load, is copied the same way): the bolt's
+		// own forces go along with the load case, not the load case alone.
+		[Fact]
+		public void BoltResultCopyTakesTheBoltsOwnValues()
+		{
+			var governing = new BoltCheckResDataTimber { LoadCase = "LE2", BoltShearForce = 52000, BoltTensionForce = 3000 };
+			var stored = new BoltCheckResDataTimber { LoadCase = "LE1", BoltShearForce = 10000, BoltTensionForce = 0 };
+
+			BoltCheckResDataTimber.Copy(governing, stored);
+
+			Assert.Equal("LE2", stored.LoadCase);
+			Assert.Equal(52000, stored.BoltShearForce);
+			Assert.Equal(3000, stored.BoltTensionForce);
+		}
+
+		// A plate bears what it hands to the bolt: the difference of the bolt's shear on its two
+		// sides. In double shear the middle plate bears both planes' 10 kN, the outer ones 10 kN each.
+		[Fact]
+		public void MiddlePlateOfADoubleShearBoltBearsBothPlanes()
+		{
+			var planes = new BoltInternalForcesShearPlanes { new InternalForce(0, 6000, 8000, 0, 0, 0), new InternalForce(0, -6000, -8000, 0, 0, 0) };
+
+			IList<double> bearing = PrideZa.ConnectionCheck.CalculatorUtil.CalculateBearForces(planes);
+
+			Assert.Equal(new[] { 10000.0, 20000.0, 10000.0 }, bearing);
 		}
 
 		private class Bolt : IConnector

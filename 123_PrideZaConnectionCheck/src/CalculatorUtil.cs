@@ -120,18 +120,18 @@ namespace PrideZa.ConnectionCheck
 		}
 
 		/// <summary>
-		/// The bearing force on each plate the bolt goes through, in their order: the outer plates
-		/// bear the shear of their one plane, an inner plate the larger shear of its two planes.
+		/// The bearing force on each plate the bolt goes through, in their order: what the plate
+		/// hands to the bolt, the difference of the shear forces in the bolt on its two sides (an
+		/// outer plate has one plane, so it bears that plane's shear).
 		/// </summary>
 		public static IList<double> CalculateBearForces(BoltInternalForcesShearPlanes shearPlanes)
 		{
-			IList<double> shears = CalculateShearForces(shearPlanes);
 			var result = new List<double>();
-			for (int plate = 0; plate <= shears.Count; plate++)
+			for (int plate = 0; plate <= shearPlanes.Count; plate++)
 			{
-				double before = plate > 0 ? shears[plate - 1] : 0.0;
-				double after = plate < shears.Count ? shears[plate] : 0.0;
-				result.Add(Math.Max(before, after));
+				double qy = (plate < shearPlanes.Count ? shearPlanes[plate].Qy : 0.0) - (plate > 0 ? shearPlanes[plate - 1].Qy : 0.0);
+				double qz = (plate < shearPlanes.Count ? shearPlanes[plate].Qz : 0.0) - (plate > 0 ? shearPlanes[plate - 1].Qz : 0.0);
+				result.Add(Math.Sqrt(qy * qy + qz * qz));
 			}
 
 			return result;

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Runtime.Serialization;
+using ConModeler.DataProviderService;
 using PrideZa.ConnectionBasicTypes;
 using PrideZa.ConnectionBasicTypes.Data;
 using SyneLin.Connections.Data;
@@ -13,6 +14,13 @@ namespace ConModeler.ConnectionPlugIn
   [DataContract]
   public class BoltCheckResData : BaseCheckResData, IBoltCheckResData, IPreloadedBoltCheckResData, IAnchorCheckResData, IBoltFormulasContext, IPreBoltFormulasContext, IAnchorFormulasContext
   {
+    /// <summary>
+    /// Data copy from BoltCheckResData object (from) to BoltCheckResData object (to).
+    /// </summary>
+    public static void Copy(BoltCheckResData from, BoltCheckResData to)
+    {
+      to.CopyPropertiesFrom(from);
+    }
 
     [DataMember]
     public double BoltTensionResistance { get; set; }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Runtime.Serialization;
+using ConModeler.DataProviderService;
 
 namespace ConModeler.ConnectionPlugIn
 {
@@ -9,6 +10,14 @@ namespace ConModeler.ConnectionPlugIn
   [DataContract]
   public class BoltCheckResDataTimber : BaseCheckResData
   {
+    /// <summary>
+    /// Data copy from BoltCheckResDataTimber object (from) to BoltCheckResDataTimber object (to).
+    /// </summary>
+    public static void Copy(BoltCheckResDataTimber from, BoltCheckResDataTimber to)
+    {
+      to.CopyPropertiesFrom(from);
+    }
+
     public BoltCheckResDataTimber()
     {
       ForcesAllLoadCases = new Dictionary<int, float[]>();

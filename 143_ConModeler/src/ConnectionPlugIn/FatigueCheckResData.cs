@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Runtime.Serialization;
+using ConModeler.DataProviderService;
 using System.Windows.Media.Media3D;
 using SyneLin.Connections.Data;
 
@@ -11,6 +12,14 @@ namespace ConModeler.ConnectionPlugIn
   [DataContract]
   public class FatigueCheckResData : BaseCheckResData
   {
+    /// <summary>
+    /// Data copy from FatigueCheckResData object (from) to FatigueCheckResData object (to).
+    /// </summary>
+    public static void Copy(FatigueCheckResData from, FatigueCheckResData to)
+    {
+      to.CopyPropertiesFrom(from);
+    }
+
     public FatigueCheckResData()
     {
       PlateUID = new List<int>();

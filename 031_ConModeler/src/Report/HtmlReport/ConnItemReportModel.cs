@@ -163,6 +163,10 @@ namespace ConModeler.Report.HtmlReport
 				case ConnOutputType.Compression:
 				case ConnOutputType.AnchorChekResult_C:
 					return Results.BoltsAnchorCompression;
+				case ConnOutputType.BoltTimber:
+				case ConnOutputType.TimberBolt:
+					// Timber bolts' results are BoltCheckResDataTimber records, none of them a BoltCheckResData.
+					return new Dictionary<int, BoltCheckResData>();
 				default:
 					return Results.BoltsAnchor;
 			}
