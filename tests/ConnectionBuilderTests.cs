@@ -62,6 +62,31 @@ namespace Tests
 			Assert.Null(wrapper.GetAnchorGeometryData(model.Anchors[1], 1).ListOfAncAnchorIDs);
 		}
 
+		// Two grids on one base plate are taken as one, each anchor at its own point: an anchor of
+		// a grid 0.2 m further along lies at x = 0.8 m, so the joint cone spans x 0.1 to the block's
+		// edge at 1 m (0.9 x 0.45 m).
+		[Fact]
+		public void GridsOnOneBasePlateKeepTheirAnchorsPoints()
+		{
+			var model = AnchorModel(0.2, 10000, 10000);
+			var whole = (SimpleAnchorGrid)model.Grids[0];
+			SimpleAnchorGrid Grid(int id, Point3D origin, IConnector anchor) => new SimpleAnchorGrid
+			{
+				UniqueId = id,
+				LCS = new Matrix44(origin, new Vector3D(1, 0, 0), new Vector3D(0, 1, 0), new Vector3D(0, 0, 1)),
+				BasePlate = whole.BasePlate,
+				ConcreteBlock = whole.ConcreteBlock,
+				ConnectedParts = whole.ConnectedParts,
+				Fasteners = new List<IConnector> { anchor },
+			};
+			var grids = new List<IOpenAnchorGrid> { Grid(1, new Point3D(0.5, 0.15, 0), model.Anchors[0]), Grid(2, new Point3D(0.7, 0.15, 0), model.Anchors[1]) };
+
+			var wrapper = new ConeBreakoutAreasCalculatorWrapper(grids, model.Loads, CalculatorUtil.AnchorsGridsLCS(grids), CodeType.EN_1993_1_8);
+			wrapper.ExecuteCalculations();
+
+			Assert.Equal(0.405, wrapper.GetAnchorGeometryData(model.Anchors[1], 1).Anc, 6);
+		}
+
 		// A project's materials come through the conversion table as the model's materials of
 		// their MPRL kind and code (the DRD concrete reads its diagram only off an EN concrete),
 		// under their keys, and are found back by their own id.

@@ -138,8 +138,8 @@ namespace PrideZa.ConnectionCheck
 		}
 
 		/// <summary>
-		/// Grids on one base plate as one grid. They lie in the base plate's plane, so the anchors
-		/// keep their positions in the first grid's coordinate system.
+		/// Grids on one base plate as one grid, in the first grid's coordinate system: the anchors of
+		/// the other grids are placed there at their own points.
 		/// </summary>
 		public static IList<IOpenAnchorGrid> MergeGridsWithCommonBasePlate(IList<IOpenAnchorGrid> grids)
 		{
@@ -167,12 +167,47 @@ namespace PrideZa.ConnectionCheck
 					AnchorTypeDataSize = first.AnchorTypeDataSize,
 					BasePlateContact = first.BasePlateContact,
 					ConnectedParts = first.ConnectedParts,
-					Fasteners = group.SelectMany(g => g.Fasteners).ToList(),
+					Fasteners = group.SelectMany(g => g.Fasteners.Select(f => InGrid(f, g.LCS, first.LCS))).ToList(),
 				};
 				result.Add(merged);
 			}
 
 			return result;
+		}
+
+		/// <summary>
+		/// The fastener with its position taken from its grid's coordinate system into another's.
+		/// </summary>
+		private static IConnector InGrid(IConnector fastener, IMatrix44 from, IMatrix44 to)
+		{
+			if (from == null || to == null || ReferenceEquals(from, to))
+			{
+				return fastener;
+			}
+
+			IPoint3D p = to.TransformToLCS(from.TransformToGCS(new Point3D(fastener.PositionInGrid.X, fastener.PositionInGrid.Y, 0.0)));
+			return new MovedConnector(fastener, new System.Windows.Point(p.X, p.Y));
+		}
+
+		private sealed class MovedConnector : IConnector
+		{
+			private readonly IConnector fastener;
+
+			public MovedConnector(IConnector fastener, System.Windows.Point position)
+			{
+				this.fastener = fastener;
+				PositionInGrid = position;
+			}
+
+			public int UniqueId => fastener.UniqueId;
+
+			public string Name => fastener.Name;
+
+			public double Length => fastener.Length;
+
+			public System.Windows.Point PositionInGrid { get; }
+
+			public IConnectorProperties Properties => fastener.Properties;
 		}
 
 		private static IDictionary<int, TValue> ByConnector<TGrid, TValue>(IEnumerable<TGrid> grids, Func<TGrid, TValue> value)
