@@ -88,10 +88,10 @@ namespace PrideZa.ConnectionCheck
 		}
 
 		/// <summary>
-		/// The anchors of every grid that shares a plate with a grid of the given anchor, the anchor
-		/// itself among them.
+		/// The fasteners (bolts or anchors) of every grid that shares a plate with a grid of the given
+		/// fastener, the fastener itself among them.
 		/// </summary>
-		public static IList<IConnector> GetConnectorsWithCommonConnectedPlates(IConnector connector, IEnumerable<IOpenAnchorGrid> grids)
+		public static IList<IConnector> GetConnectorsWithCommonConnectedPlates(IConnector connector, IEnumerable<IOpenGrid> grids)
 		{
 			var gridList = grids.ToList();
 			var plates = new HashSet<int>(gridList.Where(g => g.Fasteners.Any(f => f.UniqueId == connector.UniqueId))
