@@ -88,10 +88,10 @@ namespace PrideZa.ConnectionCheck
 		}
 
 		/// <summary>
-		/// The anchors of every grid that shares a plate with a grid of the given anchor, the anchor
-		/// itself among them.
+		/// The fasteners (bolts or anchors) of every grid that shares a plate with a grid of the given
+		/// fastener, the fastener itself among them.
 		/// </summary>
-		public static IList<IConnector> GetConnectorsWithCommonConnectedPlates(IConnector connector, IEnumerable<IOpenAnchorGrid> grids)
+		public static IList<IConnector> GetConnectorsWithCommonConnectedPlates(IConnector connector, IEnumerable<IOpenGrid> grids)
 		{
 			var gridList = grids.ToList();
 			var plates = new HashSet<int>(gridList.Where(g => g.Fasteners.Any(f => f.UniqueId == connector.UniqueId))
@@ -120,26 +120,26 @@ namespace PrideZa.ConnectionCheck
 		}
 
 		/// <summary>
-		/// The bearing force on each plate the bolt goes through, in their order: the outer plates
-		/// bear the shear of their one plane, an inner plate the larger shear of its two planes.
+		/// The bearing force on each plate the bolt goes through, in their order: what the plate
+		/// hands to the bolt, the difference of the shear forces in the bolt on its two sides (an
+		/// outer plate has one plane, so it bears that plane's shear).
 		/// </summary>
 		public static IList<double> CalculateBearForces(BoltInternalForcesShearPlanes shearPlanes)
 		{
-			IList<double> shears = CalculateShearForces(shearPlanes);
 			var result = new List<double>();
-			for (int plate = 0; plate <= shears.Count; plate++)
+			for (int plate = 0; plate <= shearPlanes.Count; plate++)
 			{
-				double before = plate > 0 ? shears[plate - 1] : 0.0;
-				double after = plate < shears.Count ? shears[plate] : 0.0;
-				result.Add(Math.Max(before, after));
+				double qy = (plate < shearPlanes.Count ? shearPlanes[plate].Qy : 0.0) - (plate > 0 ? shearPlanes[plate - 1].Qy : 0.0);
+				double qz = (plate < shearPlanes.Count ? shearPlanes[plate].Qz : 0.0) - (plate > 0 ? shearPlanes[plate - 1].Qz : 0.0);
+				result.Add(Math.Sqrt(qy * qy + qz * qz));
 			}
 
 			return result;
 		}
 
 		/// <summary>
-		/// Grids on one base plate as one grid. They lie in the base plate's plane, so the anchors
-		/// keep their positions in the first grid's coordinate system.
+		/// Grids on one base plate as one grid, in the first grid's coordinate system: the anchors of
+		/// the other grids are placed there at their own points.
 		/// </summary>
 		public static IList<IOpenAnchorGrid> MergeGridsWithCommonBasePlate(IList<IOpenAnchorGrid> grids)
 		{
@@ -167,12 +167,47 @@ namespace PrideZa.ConnectionCheck
 					AnchorTypeDataSize = first.AnchorTypeDataSize,
 					BasePlateContact = first.BasePlateContact,
 					ConnectedParts = first.ConnectedParts,
-					Fasteners = group.SelectMany(g => g.Fasteners).ToList(),
+					Fasteners = group.SelectMany(g => g.Fasteners.Select(f => InGrid(f, g.LCS, first.LCS))).ToList(),
 				};
 				result.Add(merged);
 			}
 
 			return result;
+		}
+
+		/// <summary>
+		/// The fastener with its position taken from its grid's coordinate system into another's.
+		/// </summary>
+		private static IConnector InGrid(IConnector fastener, IMatrix44 from, IMatrix44 to)
+		{
+			if (from == null || to == null || ReferenceEquals(from, to))
+			{
+				return fastener;
+			}
+
+			IPoint3D p = to.TransformToLCS(from.TransformToGCS(new Point3D(fastener.PositionInGrid.X, fastener.PositionInGrid.Y, 0.0)));
+			return new MovedConnector(fastener, new System.Windows.Point(p.X, p.Y));
+		}
+
+		private sealed class MovedConnector : IConnector
+		{
+			private readonly IConnector fastener;
+
+			public MovedConnector(IConnector fastener, System.Windows.Point position)
+			{
+				this.fastener = fastener;
+				PositionInGrid = position;
+			}
+
+			public int UniqueId => fastener.UniqueId;
+
+			public string Name => fastener.Name;
+
+			public double Length => fastener.Length;
+
+			public System.Windows.Point PositionInGrid { get; }
+
+			public IConnectorProperties Properties => fastener.Properties;
 		}
 
 		private static IDictionary<int, TValue> ByConnector<TGrid, TValue>(IEnumerable<TGrid> grids, Func<TGrid, TValue> value)
