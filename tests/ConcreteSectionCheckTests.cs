@@ -29,13 +29,15 @@ namespace Tests
 	{
 		// A new single-check project (the stand-alone program's model factory) with its section's
 		// loads set is saved to its file and opened again: the same section, concrete, bars and
-		// loads come back, and the file becomes the project's.
+		// loads come back, and the file becomes the project's. The quasi-permanent combination
+		// left unchecked stays so, and the calculation checks no crack width for it.
 		[Fact]
 		public void SingleCheckProjectIsMadeSavedAndOpenedAgain()
 		{
 			var factory = new SingleCheckModelFactory(null);
 			var project = (SingleCheckProject)factory.CreateNewModel(null);
 			Ulsload(project).SetInternalForce(new InternalForce(-200e3, 0, 0, 0, 120e3, 0));
+			((ISectionBase)project.Sections.Single()).Extremes.OfType<StandardSectionExtreme>().Single().Setup.SetCombinationSLSQuasiPermament(false);
 			string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".norrivio");
 			try
 			{
@@ -51,6 +53,12 @@ namespace Tests
 				var force = (InternalForce)Ulsload(opened).LoadImpulse;
 				Assert.Equal(-200e3, force.N);
 				Assert.Equal(120e3, force.My);
+				var extreme = ((ISectionBase)section).Extremes.OfType<StandardSectionExtreme>().Single();
+				Assert.True(extreme.Setup.IsChecked(CombinationType.ULS));
+				Assert.False(extreme.Setup.IsChecked(CombinationType.SLS_QUASI_PERMANENT));
+				Calculate(opened);
+				Assert.Single(opened.ProjectResults.GetResultsInSection(extreme).OfType<IResULSResponseEC2>());
+				Assert.Empty(opened.ProjectResults.GetResultsInSection(extreme).OfType<ResSLSCrackWidthEC2>());
 			}
 			finally
 			{

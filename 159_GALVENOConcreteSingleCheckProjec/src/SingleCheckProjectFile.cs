@@ -33,6 +33,9 @@ namespace GALVENO.Concrete.SingleCheckProject
 	{
 		private static readonly CultureInfo Invariant = CultureInfo.InvariantCulture;
 
+		/// <summary>The limit states an extreme's setup may check (<see cref="SectionExtremeSetup.IsChecked"/>).</summary>
+		private static readonly CombinationType[] LimitStates = { CombinationType.ULS, CombinationType.ULS_ACC, CombinationType.ULS_FATIGUE, CombinationType.ULS_FATIGUE_SERVICEABILITY, CombinationType.SLS_CHARACTERISTICS, CombinationType.SLS_FREQUENT, CombinationType.SLS_QUASI_PERMANENT, CombinationType.FIRE_RESISTANCE, CombinationType.PermanentCombinationULS, CombinationType.PermanentCombinationSLS };
+
 		public static void Write(SingleCheckProject project, string fileName)
 		{
 			var materials = new List<IMaterial>();
@@ -168,7 +171,7 @@ namespace GALVENO.Concrete.SingleCheckProject
 			element.Add(new XElement("Covers", reinforced.ShearReinf.Covers.Covers.Select(c => new XElement("Cover", new XAttribute("Component", c.IdCss), new XAttribute("Opening", c.IdOpening), new XAttribute("Edge", c.IndexEdge), new XAttribute("Value", D(c.Cover)), new XAttribute("Type", c.Type)))));
 			foreach (StandardSectionExtreme extreme in (section as ISectionBase)?.Extremes.OfType<StandardSectionExtreme>() ?? Enumerable.Empty<StandardSectionExtreme>())
 			{
-				element.Add(new XElement("Extreme", new XAttribute("Description", extreme.Description ?? string.Empty), extreme.Setup.InputLoads.Where(l => l.LoadImpulse is InternalForce).Select(l =>
+				element.Add(new XElement("Extreme", new XAttribute("Description", extreme.Description ?? string.Empty), new XAttribute("Checked", string.Join(",", LimitStates.Where(extreme.Setup.IsChecked))), extreme.Setup.InputLoads.Where(l => l.LoadImpulse is InternalForce).Select(l =>
 				{
 					var f = (InternalForce)l.LoadImpulse;
 					return new XElement("Load", new XAttribute("Combination", l.CombiType), new XAttribute("Type", l.LoadType), new XAttribute("Time", D(l.Time)), new XAttribute("N", D(f.N)), new XAttribute("Qy", D(f.Qy)), new XAttribute("Qz", D(f.Qz)), new XAttribute("Mx", D(f.Mx)), new XAttribute("My", D(f.My)), new XAttribute("Mz", D(f.Mz)));
@@ -243,8 +246,19 @@ namespace GALVENO.Concrete.SingleCheckProject
 					extreme.Setup.InputLoads.Add(input);
 				}
 
-				extreme.Setup.SetCombinationULS(extreme.Setup.InputLoads.Any(l => l.CombiType == CombinationType.ULS || l.CombiType == CombinationType.Fundamental));
-				extreme.Setup.SetCombinationSLSQuasiPermament(extreme.Setup.InputLoads.Any(l => l.CombiType == CombinationType.SLS_QUASI_PERMANENT || l.CombiType == CombinationType.QuasiPermanent));
+				// The limit states checked as written; a file without them checks those its loads are of.
+				if (extremeElement.Attribute("Checked") != null)
+				{
+					foreach (string state in ((string)extremeElement.Attribute("Checked")).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+					{
+						extreme.Setup.SetCombination((CombinationType)Enum.Parse(typeof(CombinationType), state), true);
+					}
+				}
+				else
+				{
+					extreme.Setup.SetCombinationULS(extreme.Setup.InputLoads.Any(l => l.CombiType == CombinationType.ULS || l.CombiType == CombinationType.Fundamental));
+					extreme.Setup.SetCombinationSLSQuasiPermament(extreme.Setup.InputLoads.Any(l => l.CombiType == CombinationType.SLS_QUASI_PERMANENT || l.CombiType == CombinationType.QuasiPermanent));
+				}
 			}
 
 			project.SingleCheckFactory.AddSingleCheckSection(section);

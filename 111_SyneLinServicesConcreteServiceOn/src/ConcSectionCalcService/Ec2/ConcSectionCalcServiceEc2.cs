@@ -39,9 +39,6 @@ namespace CI.CalcServices.Servises.ConcSectionCalcService.Ec2
 	/// </summary>
 	public class ConcSectionCalcServiceEc2 : IConcSectionCalcService
 	{
-		/// <summary>The recommended αcc (3.1.6 (1)).</summary>
-		private const double AlphaCc = 1.0;
-
 		/// <summary>k1 of (7.11) for bars of high bond.</summary>
 		private const double K1 = 0.8;
 
@@ -78,10 +75,9 @@ namespace CI.CalcServices.Servises.ConcSectionCalcService.Ec2
 		public static IList<double> UltimateCheckValues(GALVENO.Services.Concrete.ReinforcedSection.IReinforcedSection reinfSection, ISectionExtremeBase extreme, GALVENO.Services.Setup.ICalculationSetup concreteSetup)
 		{
 			var setup = concreteSetup as ConcSetupEc2 ?? new ConcSetupEc2();
-			var loads = (extreme as StandardSectionExtreme)?.Setup.InputLoads ?? new List<InputLoad>();
 			var model = new SectionFibreModel(reinfSection);
 			var section = new SectionMaterials(model, (IMatConcreteECEN)model.Concrete, setup);
-			return Loads(loads, new[] { CombinationType.ULS, CombinationType.Fundamental }, LoadType.Reinforcement).Select(l => section.Capacity(l.Item2, l.Item1).CheckValue).ToList();
+			return Loads((extreme as StandardSectionExtreme)?.Setup, CombinationType.ULS, new[] { CombinationType.ULS, CombinationType.Fundamental }, LoadType.Reinforcement).Select(l => section.Capacity(l.Item2, l.Item1).CheckValue).ToList();
 		}
 
 		/// <summary>
@@ -106,12 +102,12 @@ namespace CI.CalcServices.Servises.ConcSectionCalcService.Ec2
 
 		private static IEnumerable<IResultCheckBase> CheckExtreme(ISectionExtremeBase extreme, ConcSetupEc2 setup, double wmax)
 		{
-			var loads = (extreme as StandardSectionExtreme)?.Setup.InputLoads ?? new List<InputLoad>();
+			var extremeSetup = (extreme as StandardSectionExtreme)?.Setup;
 			var model = new SectionFibreModel(extreme.ReinfSection);
 			var concrete = (IMatConcreteECEN)model.Concrete;
 			var section = new SectionMaterials(model, concrete, setup);
 
-			var ulsLoads = Loads(loads, new[] { CombinationType.ULS, CombinationType.Fundamental }, LoadType.Reinforcement).ToList();
+			var ulsLoads = Loads(extremeSetup, CombinationType.ULS, new[] { CombinationType.ULS, CombinationType.Fundamental }, LoadType.Reinforcement).ToList();
 			if (ulsLoads.Count > 0)
 			{
 				var response = new ResULSResponseEC2 { CalculatorId = CalculatorGuid };
@@ -130,7 +126,7 @@ namespace CI.CalcServices.Servises.ConcSectionCalcService.Ec2
 				yield return capacity;
 			}
 
-			var slsLoads = Loads(loads, new[] { CombinationType.SLS_QUASI_PERMANENT, CombinationType.QuasiPermanent }, LoadType.SteelStress).ToList();
+			var slsLoads = Loads(extremeSetup, CombinationType.SLS_QUASI_PERMANENT, new[] { CombinationType.SLS_QUASI_PERMANENT, CombinationType.QuasiPermanent }, LoadType.SteelStress).ToList();
 			if (slsLoads.Count > 0)
 			{
 				var crackWidth = new ResSLSCrackWidthEC2 { CalculatorId = CalculatorGuid, Check = TypeSLSCrackWidthCheck.CW_w_k, LongCrackWidth = new ResListChecks { CalculatorId = CalculatorGuid } };
@@ -147,12 +143,17 @@ namespace CI.CalcServices.Servises.ConcSectionCalcService.Ec2
 		}
 
 		/// <summary>
-		/// The forces of the loads of the combinations: of the given kind where the extreme has it,
-		/// else the general internal forces.
+		/// The forces of the loads of the combinations where the extreme's setup checks their limit
+		/// state: of the given kind where the extreme has it, else the general internal forces.
 		/// </summary>
-		private static IEnumerable<(CombinationType, InternalForce)> Loads(IList<InputLoad> loads, CombinationType[] combiTypes, LoadType preferred)
+		private static IEnumerable<(CombinationType, InternalForce)> Loads(SectionExtremeSetup extremeSetup, CombinationType limitState, CombinationType[] combiTypes, LoadType preferred)
 		{
-			foreach (var group in loads.Where(l => combiTypes.Contains(l.CombiType) && l.LoadImpulse is InternalForce).GroupBy(l => l.CombiType))
+			if (extremeSetup == null || !extremeSetup.IsChecked(limitState))
+			{
+				yield break;
+			}
+
+			foreach (var group in extremeSetup.InputLoads.Where(l => combiTypes.Contains(l.CombiType) && l.LoadImpulse is InternalForce).GroupBy(l => l.CombiType))
 			{
 				InputLoad load = group.FirstOrDefault(l => l.LoadType == preferred) ?? group.FirstOrDefault(l => l.LoadType == LoadType.InternalForce) ?? group.First();
 				yield return (group.Key, (InternalForce)load.LoadImpulse);

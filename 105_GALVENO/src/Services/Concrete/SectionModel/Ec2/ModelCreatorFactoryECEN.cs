@@ -18,9 +18,6 @@ namespace GALVENO.Services.Concrete.SectionModel.Ec2
 	/// </summary>
 	public class ModelCreatorFactoryECEN : IModelCreatorFactory
 	{
-		/// <summary>αcc, the recommended value of EN 1992-1-1 3.1.6 (1).</summary>
-		private const double AlphaCc = 1.0;
-
 		private readonly ConcSetupEc2 setup;
 
 		public ModelCreatorFactoryECEN(ICalculationSetup concreteSetup)
@@ -41,7 +38,7 @@ namespace GALVENO.Services.Concrete.SectionModel.Ec2
 			foreach (ICssComponent component in reinfSection.CrossSection.Components)
 			{
 				var concrete = (IMatConcreteECEN)component.Material;
-				double strength = design ? AlphaCc * concrete.Fck / this.setup.GammaC : concrete.Fck;
+				double strength = design ? this.setup.AlphaCc * concrete.Fck / this.setup.GammaC : concrete.Fck;
 				model.SectCompModels.Add(new ModelPolygonComponent(Discretize(component.Geometry.Outline), component.Geometry.Openings.Select(Discretize).ToList(), concrete, strength, concrete.GetEcu()));
 			}
 
