@@ -139,6 +139,20 @@ namespace Tests
 			Assert.Equal(CheckResult.NotOk, results.OfType<IResULSResponseEC2>().Single().Result);
 		}
 
+		// An extreme added after one was removed takes the next free id, not one another extreme
+		// holds (the section's views key the extremes by their ids).
+		[Fact]
+		public void AnExtremeAddedAfterARemovalTakesAFreeId()
+		{
+			var section = (StandardSection)((SingleCheckProject)new SingleCheckModelFactory(null).CreateNewModel(null)).Sections.Single();
+			section.CreateSectionExtreme();
+			section.CreateSectionExtreme();
+			section.SectionExtremes.RemoveAt(1);
+			section.CreateSectionExtreme();
+
+			Assert.Equal(3, section.SectionExtremes.Select(e => e.Id).Distinct().Count());
+		}
+
 		// A member's section takes one extreme for each n-th combination of its limit states: two ULS
 		// combinations and one quasi-permanent one make two extremes, the first with both limit
 		// states' forces and its description from the combinations, the second with the second ULS

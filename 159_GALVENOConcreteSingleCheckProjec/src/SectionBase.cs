@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
 using CI.DataModel;
 using GALVENO.Concrete.SingleCheckProject.Protocol;
 using GALVENO.Services.Concrete.ReinforcedSection;
@@ -45,7 +46,8 @@ namespace GALVENO.Concrete.SingleCheckProject
 
 		public ISectionExtremeBase CreateExtremeEmpty1D()
 		{
-			var extreme = new StandardSectionExtreme(this) { Id = this.SectionExtremes.Count + 1 };
+			// The next free id: the views key the extremes by it, and a removed one leaves a gap.
+			var extreme = new StandardSectionExtreme(this) { Id = this.SectionExtremes.Select(e => e.Id).DefaultIfEmpty(0).Max() + 1 };
 			this.SectionExtremes.Add(extreme);
 			return extreme;
 		}
