@@ -46,5 +46,10 @@ namespace PrideZa.Diagnostics
         /// <see cref="Default"/>.
         /// </summary>
         AutoFlush = Default,
+
+        /// <summary>
+        /// No logger: one that writes nothing (068's concrete service settings), as <see cref="Disabled"/>.
+        /// </summary>
+        NoLogger = Disabled,
     }
 }

@@ -8,7 +8,7 @@ using PrideZa.Diagnostics;
 
 namespace PlugIn.ConcreteService {
 	static partial class GroupSettings {
-		static IIdeaLogger logger=DomainStream.SearchDevice(DialogAttribute.SearchDevice(4), LoggerCreationOptions.Default);
+		static IIdeaLogger logger=DomainStream.SearchDevice(DialogAttribute.SearchDevice(4), LoggerCreationOptions.NoLogger);
 		[DebuggerStepThrough, DebuggerNonUserCode]
 		internal static void SearchDevice() {
 			CheckContext context=new CheckContext();
