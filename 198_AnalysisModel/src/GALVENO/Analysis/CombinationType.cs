@@ -79,13 +79,18 @@ namespace GALVENO.Analysis
 		FrequentCombination = Frequent,
 		QuasiPermanentCombination = QuasiPermanent,
 		FireCombination = FireResistance,
-		/// <summary>The short names of the characteristic and frequent combinations (each with its upper and lower
+		/// <summary>The short names of the characteristic, frequent and quasi-permanent combinations (each with its upper and lower
 		/// value of prestressing) that 105's SIA crack width converter names them by.</summary>
+		QP = QuasiPermanent,
+		QP_sup = QuasiPermanent_sup,
+		QP_inf = QuasiPermanent_inf,
 		CAR = Characteristic,
 		CAR_sup = Characteristic_sup,
 		CAR_inf = Characteristic_inf,
 		FRE = Frequent,
 		FRE_sup = Frequent_sup,
 		FRE_inf = Frequent_inf,
+		/// <summary>The characteristic combination under the name 105's deflection summary compares it by.</summary>
+		characSLS = Characteristic,
 	}
 }

@@ -26,7 +26,7 @@ namespace GALVENO.ConcServicePresentation.Presenters.Ec2
         {
             // Only the characteristic SLS combination selects the characteristic captions. Every
             // other combination type gets the quasi-permanent texts.
-            bool  checkCharacterSlsNForce = actResult.CombiType == GALVENO.Analysis.CombinationType.Characteristic;
+            bool  checkCharacterSlsNForce = actResult.CombiType == GALVENO.Analysis.CombinationType.characSLS;
 
 
             // The force columns read members of Fd on the result, so these paths must match that

@@ -85,11 +85,11 @@ namespace GALVENO.UI.Services.Concrete.ServicePoint.Results.Converters
 			// resource string.
 			switch (comboType)
 			{
-				case GALVENO.Analysis.CombinationType.QuasiPermanent:
+				case GALVENO.Analysis.CombinationType.QP:
 					return GALVENO.UI.Concrete.ServicePoint.Properties.Resources.Convertor_Quasi;
-                case GALVENO.Analysis.CombinationType.QuasiPermanent_sup:
+                case GALVENO.Analysis.CombinationType.QP_sup:
 					return GALVENO.UI.Concrete.ServicePoint.Properties.Resources.Convertor_Quasi_sup;
-                case GALVENO.Analysis.CombinationType.QuasiPermanent_inf:
+                case GALVENO.Analysis.CombinationType.QP_inf:
 					return GALVENO.UI.Concrete.ServicePoint.Properties.Resources.Convertor_Quasi_inf;
                 case GALVENO.Analysis.CombinationType.CAR:
 					return GALVENO.UI.Concrete.ServicePoint.Properties.Resources.Convertor_Char;

@@ -68,7 +68,7 @@ namespace GALVENO.UI.Services.Concrete.ServicePoint.Results.Ec2
                 var r = resultULS.TorsionExtremeCombi;
                 if (result.ActualResultCombi == ActualResultCombi.FundamentalCombination && resultULS.CombiResults != null)
                 {
-                    var combi = resultULS.CombiResults.FirstOrDefault(c => c.CombiType == GALVENO.Analysis.CombinationType.Fundamental);
+                    var combi = resultULS.CombiResults.FirstOrDefault(c => c.CombiType == GALVENO.Analysis.CombinationType.FundamentalCombination);
                     if (combi != null && combi is IResULSTorsionOneCombiEC2)
                     {
                         r = combi as IResULSTorsionOneCombiEC2;
