@@ -139,6 +139,21 @@ namespace Tests
 			Assert.Equal(CheckResult.NotOk, results.OfType<IResULSResponseEC2>().Single().Result);
 		}
 
+		// The loads view's fundamental row is checked, not a zero imperfection part that a column's
+		// view made beside it first.
+		[Fact]
+		public void TheCombinationRowIsCheckedNotAPartBesideIt()
+		{
+			SingleCheckProject project = SinglyReinforcedBeam(out StandardSectionExtreme extreme);
+			extreme.Setup.InputLoads.Clear();
+			Assert.NotNull(extreme.LoadingInSection.FundamentalImperfections);
+			extreme.LoadingInSection.ULSLoad.SetInternalForce(new InternalForce(0, 0, 0, 0, 80e3, 0));
+			Calculate(project);
+
+			var capacity = (ResultDiagramCapacityOneCombi)project.ProjectResults.GetResultsInSection(extreme).OfType<ResULSDiagramCapacityEC2>().Single().ExtremeCombi;
+			Assert.Equal(80e3, capacity.Fd.My);
+		}
+
 		// An extreme added after one was removed takes the next free id, not one another extreme
 		// holds (the section's views key the extremes by their ids).
 		[Fact]

@@ -144,7 +144,9 @@ namespace CI.CalcServices.Servises.ConcSectionCalcService.Ec2
 
 		/// <summary>
 		/// The forces of the loads of the combinations where the extreme's setup checks their limit
-		/// state: of the given kind where the extreme has it, else the general internal forces.
+		/// state: of the given kind where the extreme has it, else the general internal forces, else
+		/// the combination's own row (InputLoads' load of no kind), not an imperfection or another
+		/// part that a view made beside it.
 		/// </summary>
 		private static IEnumerable<(CombinationType, InternalForce)> Loads(SectionExtremeSetup extremeSetup, CombinationType limitState, CombinationType[] combiTypes, LoadType preferred)
 		{
@@ -155,7 +157,7 @@ namespace CI.CalcServices.Servises.ConcSectionCalcService.Ec2
 
 			foreach (var group in extremeSetup.InputLoads.Where(l => combiTypes.Contains(l.CombiType) && l.LoadImpulse is InternalForce).GroupBy(l => l.CombiType))
 			{
-				InputLoad load = group.FirstOrDefault(l => l.LoadType == preferred) ?? group.FirstOrDefault(l => l.LoadType == LoadType.InternalForce) ?? group.First();
+				InputLoad load = group.FirstOrDefault(l => l.LoadType == preferred) ?? group.FirstOrDefault(l => l.LoadType == LoadType.InternalForce) ?? group.FirstOrDefault(l => l.LoadType == LoadType.None) ?? group.First();
 				yield return (group.Key, (InternalForce)load.LoadImpulse);
 			}
 		}
