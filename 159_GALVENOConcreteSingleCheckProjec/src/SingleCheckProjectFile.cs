@@ -77,7 +77,7 @@ namespace GALVENO.Concrete.SingleCheckProject
 			root.Add(concreteData);
 			if (project.ConcreteSetup is ConcSetupEc2 setup)
 			{
-				root.Add(new XElement("Setup", new XAttribute("Annex", setup.AnnexCode), setup.ValuesArray.Select(v => new XElement("Value", new XAttribute("Id", ((ConcSetupEc2.SetupValue)v.Id).ToString()), new XAttribute("Value", Convert.ToString(v.ValueObject, Invariant))))));
+				root.Add(new XElement("Setup", new XAttribute("Annex", setup.AnnexCode), setup.ValuesArray.Select(v => new XElement("Value", new XAttribute("Id", ((ConcSetupEc2.SetupValue)v.Id).ToString()), new XAttribute("Value", D(Convert.ToDouble(v.ValueObject, Invariant)))))));
 			}
 
 			root.Add(new XElement("Materials", materials.Select((m, i) => WriteMaterial(m, i + 1))));
