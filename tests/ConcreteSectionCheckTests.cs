@@ -29,13 +29,15 @@ namespace Tests
 	{
 		// A new single-check project (the stand-alone program's model factory) with its section's
 		// loads set is saved to its file and opened again: the same section, concrete, bars and
-		// loads come back, and the file becomes the project's.
+		// loads come back, and the file becomes the project's. The quasi-permanent combination
+		// left unchecked stays so, and the calculation checks no crack width for it.
 		[Fact]
 		public void SingleCheckProjectIsMadeSavedAndOpenedAgain()
 		{
 			var factory = new SingleCheckModelFactory(null);
 			var project = (SingleCheckProject)factory.CreateNewModel(null);
 			Ulsload(project).SetInternalForce(new InternalForce(-200e3, 0, 0, 0, 120e3, 0));
+			((ISectionBase)project.Sections.Single()).Extremes.OfType<StandardSectionExtreme>().Single().Setup.SetCombinationSLSQuasiPermament(false);
 			string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".norrivio");
 			try
 			{
@@ -51,6 +53,12 @@ namespace Tests
 				var force = (InternalForce)Ulsload(opened).LoadImpulse;
 				Assert.Equal(-200e3, force.N);
 				Assert.Equal(120e3, force.My);
+				var extreme = ((ISectionBase)section).Extremes.OfType<StandardSectionExtreme>().Single();
+				Assert.True(extreme.Setup.IsChecked(CombinationType.ULS));
+				Assert.False(extreme.Setup.IsChecked(CombinationType.SLS_QUASI_PERMANENT));
+				Calculate(opened);
+				Assert.Single(opened.ProjectResults.GetResultsInSection(extreme).OfType<IResULSResponseEC2>());
+				Assert.Empty(opened.ProjectResults.GetResultsInSection(extreme).OfType<ResSLSCrackWidthEC2>());
 			}
 			finally
 			{
@@ -129,6 +137,35 @@ namespace Tests
 			Assert.Equal(CheckResult.NotOk, capacity.Result);
 			Assert.Equal(150e3 / 113.1e3, capacity.CheckValue, 0.02);
 			Assert.Equal(CheckResult.NotOk, results.OfType<IResULSResponseEC2>().Single().Result);
+		}
+
+		// The loads view's fundamental row is checked, not a zero imperfection part that a column's
+		// view made beside it first.
+		[Fact]
+		public void TheCombinationRowIsCheckedNotAPartBesideIt()
+		{
+			SingleCheckProject project = SinglyReinforcedBeam(out StandardSectionExtreme extreme);
+			extreme.Setup.InputLoads.Clear();
+			Assert.NotNull(extreme.LoadingInSection.FundamentalImperfections);
+			extreme.LoadingInSection.ULSLoad.SetInternalForce(new InternalForce(0, 0, 0, 0, 80e3, 0));
+			Calculate(project);
+
+			var capacity = (ResultDiagramCapacityOneCombi)project.ProjectResults.GetResultsInSection(extreme).OfType<ResULSDiagramCapacityEC2>().Single().ExtremeCombi;
+			Assert.Equal(80e3, capacity.Fd.My);
+		}
+
+		// An extreme added after one was removed takes the next free id, not one another extreme
+		// holds (the section's views key the extremes by their ids).
+		[Fact]
+		public void AnExtremeAddedAfterARemovalTakesAFreeId()
+		{
+			var section = (StandardSection)((SingleCheckProject)new SingleCheckModelFactory(null).CreateNewModel(null)).Sections.Single();
+			section.CreateSectionExtreme();
+			section.CreateSectionExtreme();
+			section.SectionExtremes.RemoveAt(1);
+			section.CreateSectionExtreme();
+
+			Assert.Equal(3, section.SectionExtremes.Select(e => e.Id).Distinct().Count());
 		}
 
 		// A member's section takes one extreme for each n-th combination of its limit states: two ULS
