@@ -158,7 +158,7 @@ namespace Tests
 			public DisplayTypeMode DisplayType { get; set; }
 			public CameraProjection CameraProjectionType { get; set; }
 			public System.Windows.Forms.ContextMenuStrip ContextMenuStrip { get; set; }
-			public IList<object> Entities { get; } = new List<object>();
+			public CI.GraphicModel.GraphicEntities.EntityList Entities { get; } = new CI.GraphicModel.GraphicEntities.EntityList();
 			public double CameraDistance { get; set; }
 			public void Add(IScene3D scene) { }
 			public void Clear() => Entities.Clear();
@@ -174,7 +174,7 @@ namespace Tests
 			public void ZoomExtents() { }
 			public System.Drawing.Image RenderToBitmap(int width, int height) => null;
 			public void ZoomFit() { }
-			public void ZoomFit(IList<object> entities, bool includeHidden) { }
+			public void ZoomFit(IList<CI.GraphicModel.GraphicEntities.IEntity> entities, bool includeHidden) { }
 			public int[] GetAllCrossingEntities(System.Windows.Point mouseLocation, bool firstOnly, bool visibleOnly) => new int[0];
 			public int[] GetAllCrossingEntities(System.Windows.Point mouseLocation, int pickWidth, int pickHeight) => new int[0];
 			public int[] GetAllEntitiesUnderMouseCursor(System.Windows.Point mouseLocation) => new int[0];
@@ -193,6 +193,23 @@ namespace Tests
 			public void HideOriginSymbol() { }
 			public void HiddenLinesEntityColor() { }
 			public void SetViewToHome() { }
+			public void Init() { }
+			public void Unlock() { }
+			public event System.Windows.Forms.MouseEventHandler MouseMove { add { } remove { } }
+			public event System.Windows.Forms.MouseEventHandler MouseDown { add { } remove { } }
+			public event System.Windows.Forms.MouseEventHandler MouseUp { add { } remove { } }
+			public void callMethodByName(string methodName) { }
+			public ViewportLayout.FocusManCloudLabelEnum FocusManCloudLabel { get; set; }
+			public bool FocusManCloudEnabled { get; set; }
+			public bool BackfaceMaterial { get; set; }
+			public bool EyeshotRenderer { get; set; }
+			public float PerspectiveZoomFactor { get; set; }
+			public int AntialiasingGrade { get; set; }
+			public double MouseWheelZoomSpeed { get; set; }
+			public string FloatingTooltip { get; set; }
+			public int GetEntityUnderMouseCursor(System.Windows.Point mouseLocation) => -1;
+			public CI.GraphicModel.GraphicEntities.IEntity GetEntity(int index) => null;
+			public int EntitiesCount => Entities.Count;
 		}
 	}
 }

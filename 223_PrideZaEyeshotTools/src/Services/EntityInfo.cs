@@ -17,5 +17,20 @@ namespace PrideZa.EyeshotTools.Services
 		/// The item of the model the entity stands for, or null.
 		/// </summary>
 		public IModelItem ModelEntity { get; set; }
+
+		/// <summary>
+		/// The entity the information is on (its item of the model), as the 3D scene selects it.
+		/// </summary>
+		public object Entity => ModelEntity;
+
+		/// <summary>
+		/// The id of the item of the model; null when there is none.
+		/// </summary>
+		public object Element_Id => ModelEntity?.Id;
+
+		/// <summary>
+		/// The entity's id across the whole project, as the program gives it; null when it gives none.
+		/// </summary>
+		public string Idea_GlobalId { get; set; }
 	}
 }

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Windows.Media;
 using CI.DataModel;
 using CI.GraphicModel;
+using CI.GraphicModel.GraphicEntities;
 
 namespace GALVENO.PresentationStrategy
 {
@@ -12,7 +13,7 @@ namespace GALVENO.PresentationStrategy
   /// The entity drawn for one presenter's data: it keeps the data, the model item it stands for,
   /// its own colour and the selection state the presenters set.
   /// </summary>
-  public class DrawEntity : IDrawEntity
+  public class DrawEntity : IDrawEntity, IEntity
   {
     public DrawEntity(object source, IModelItem dataElement, Color color)
     {
@@ -28,7 +29,14 @@ namespace GALVENO.PresentationStrategy
 
     public object Element_Id => (DataElement as IModelItem)?.Id;
 
-    public IList<object> Entities { get; } = new List<object>();
+    public IList<IEntity> Entities { get; } = new List<IEntity>();
+
+    /// <summary>The stand-in renderer shows the draw entity as one entity: itself.</summary>
+    public object EntityData => this;
+
+    public bool Selectable => EntitySelectable;
+
+    public bool Selected { get => EntitySelected; set => EntitySelected = value; }
 
     public bool Visible { get; set; } = true;
 

@@ -14,5 +14,8 @@ namespace SyneLin.Controls
 
         /// <summary>The name of the view action.</summary>
         public string Action { get; }
+
+        /// <summary>The name of the view action (<see cref="Action"/>).</summary>
+        public string ActionName => Action;
     }
 }

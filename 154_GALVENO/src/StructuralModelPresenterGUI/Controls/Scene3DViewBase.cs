@@ -12,6 +12,7 @@ namespace GALVENO.StructuralModelPresenterGUI.Controls
     using System.Windows.Forms.Integration;
     using System.Windows.Input;
     using GALVENO.Services.Common.Setup;
+    using GALVENO.UI.Common.Mvvm;
     using GraphicModel.Entities;
     using PrideZa.EyeshotTools.Services;
     using PrideZa.StructuralModelTools.Graphical;
@@ -198,6 +199,11 @@ namespace GALVENO.StructuralModelPresenterGUI.Controls
             // parameter.
             this.InvokeViewportMethodCommand     = new RelayCommand<string>(m => { this.Viewport.callMethodByName(m); });
         }
+
+        /// <summary>
+        /// Initialize the control (<see cref="Initialize"/>).
+        /// </summary>
+        protected void InitializeHost(WindowsFormsHost eyeshotHost) => Initialize(eyeshotHost);
 
         private void OnViewportMouseDown(object sender, MouseEventArgs e)
         {

@@ -2,6 +2,7 @@
 // these types keep what the parts give them so the parts' code runs; nothing is drawn to a screen.
 using System.Collections.Generic;
 using System.Windows.Media;
+using CI.GraphicModel.GraphicEntities;
 
 namespace CI.GraphicModel
 {
@@ -13,7 +14,8 @@ namespace CI.GraphicModel
     object DataElement { get; set; }
     object Source { get; }
     object Element_Id { get; }
-    IList<object> Entities { get; }
+    /// <summary>The renderer's entities the draw entity is shown by.</summary>
+    IList<IEntity> Entities { get; }
     bool Visible { get; set; }
     bool EntitySelected { get; set; }
     bool EntitySelectable { get; set; }

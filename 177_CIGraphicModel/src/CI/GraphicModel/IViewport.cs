@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Forms;
+using CI.GraphicModel.GraphicEntities;
 
 namespace CI.GraphicModel
 {
@@ -27,7 +28,7 @@ namespace CI.GraphicModel
     DisplayTypeMode DisplayType { get; set; }
     CameraProjection CameraProjectionType { get; set; }
     ContextMenuStrip ContextMenuStrip { get; set; }
-    IList<object> Entities { get; }
+    EntityList Entities { get; }
     void Add(IScene3D scene);
     void Clear();
     void ShowScene(IScene3D scene);
@@ -42,7 +43,7 @@ namespace CI.GraphicModel
     void ZoomExtents();
     System.Drawing.Image RenderToBitmap(int width, int height);
     void ZoomFit();
-    void ZoomFit(IList<object> entities, bool includeHidden);
+    void ZoomFit(IList<IEntity> entities, bool includeHidden);
     int[] GetAllCrossingEntities(Point mouseLocation, bool firstOnly, bool visibleOnly);
     /// <summary>The indexes of the entities within the pick area (width x height, device units) around the point.</summary>
     int[] GetAllCrossingEntities(Point mouseLocation, int pickWidth, int pickHeight);
@@ -81,5 +82,37 @@ namespace CI.GraphicModel
     string WatermarkText { get; set; }
     /// <summary>Whether shadows are drawn.</summary>
     bool ShadowVisible { get; set; }
+    /// <summary>Readies the view's drawing (called again when the view is loaded).</summary>
+    void Init();
+    /// <summary>Unlocks the viewer's drawing.</summary>
+    void Unlock();
+    /// <summary>The view control's own mouse events.</summary>
+    event MouseEventHandler MouseMove;
+    event MouseEventHandler MouseDown;
+    event MouseEventHandler MouseUp;
+    /// <summary>Calls the view's public method without parameters of that name.</summary>
+    void callMethodByName(string methodName);
+    /// <summary>What the labels of the focus cloud show.</summary>
+    ViewportLayout.FocusManCloudLabelEnum FocusManCloudLabel { get; set; }
+    /// <summary>Whether the focus cloud is shown.</summary>
+    bool FocusManCloudEnabled { get; set; }
+    /// <summary>Whether the back faces of the entities get a material of their own.</summary>
+    bool BackfaceMaterial { get; set; }
+    /// <summary>Whether the viewer's own renderer draws the view.</summary>
+    bool EyeshotRenderer { get; set; }
+    /// <summary>The zoom step of the perspective view.</summary>
+    float PerspectiveZoomFactor { get; set; }
+    /// <summary>The antialiasing grade (0: none).</summary>
+    int AntialiasingGrade { get; set; }
+    /// <summary>The zoom step of a turn of the mouse wheel.</summary>
+    double MouseWheelZoomSpeed { get; set; }
+    /// <summary>The tooltip that follows the mouse over the view (none: empty).</summary>
+    string FloatingTooltip { get; set; }
+    /// <summary>The index of the entity under the mouse cursor; -1 where there is none.</summary>
+    int GetEntityUnderMouseCursor(Point mouseLocation);
+    /// <summary>The entity at the index; null where there is none.</summary>
+    IEntity GetEntity(int index);
+    /// <summary>How many entities the view holds.</summary>
+    int EntitiesCount { get; }
   }
 }

@@ -8,6 +8,7 @@ using System.Linq;
 using System.Windows.Forms;
 using CI.Geometry3D;
 using CI.GraphicModel;
+using CI.GraphicModel.GraphicEntities;
 using Point = System.Windows.Point;
 
 namespace CI.EyeshotStarter
@@ -65,7 +66,25 @@ namespace CI.EyeshotStarter
     public bool HiddenLinesColor { get; private set; }
 
     /// <summary>The entities of the shown scenes (their draw entities), in the order they were added.</summary>
-    public IList<object> Entities { get; } = new List<object>();
+    public EntityList Entities { get; } = new EntityList();
+
+    public int EntitiesCount => Entities.Count;
+
+    /// <summary>The view's drawing settings: kept, as nothing is drawn.</summary>
+    public ViewportLayout.FocusManCloudLabelEnum FocusManCloudLabel { get; set; }
+    public bool FocusManCloudEnabled { get; set; }
+    public bool BackfaceMaterial { get; set; }
+    public bool EyeshotRenderer { get; set; }
+    public float PerspectiveZoomFactor { get; set; }
+    public int AntialiasingGrade { get; set; }
+    public double MouseWheelZoomSpeed { get; set; }
+    public string FloatingTooltip { get; set; } = string.Empty;
+
+    // Nothing to ready or unlock: the stand-in draws nothing.
+    public void Init() { }
+    public void Unlock() { }
+
+    public void callMethodByName(string methodName) => ViewportHelper.InvokeMethod(this, methodName);
 
     public void Add(IScene3D scene)
     {
@@ -109,7 +128,7 @@ namespace CI.EyeshotStarter
     public void ScaleToFit() { }
     public void ZoomExtents() { }
     public void ZoomFit() { }
-    public void ZoomFit(IList<object> entities, bool includeHidden) { }
+    public void ZoomFit(IList<IEntity> entities, bool includeHidden) { }
     public void SetViewToHome() => TypeOfView = ViewType.Isometric;
 
     public void HideCoordinateSymbol() => ShowCoordinateSymbol = false;
@@ -130,6 +149,16 @@ namespace CI.EyeshotStarter
     public int[] GetAllCrossingEntities(Point mouseLocation, bool firstOnly, bool visibleOnly) => new int[0];
     public int[] GetAllCrossingEntities(Point mouseLocation, int pickWidth, int pickHeight) => new int[0];
     public int[] GetAllEntitiesUnderMouseCursor(Point mouseLocation) => new int[0];
+
+    public int GetEntityUnderMouseCursor(Point mouseLocation)
+    {
+      int[] indexes = GetAllEntitiesUnderMouseCursor(mouseLocation);
+      return indexes.Length > 0 ? indexes[0] : -1;
+    }
+
+    /// <summary>The entity at the index (a draw entity is its own renderer entity); null where there is none.</summary>
+    public IEntity GetEntity(int index)
+      => index >= 0 && index < Entities.Count ? Entities[index] as IEntity : null;
 
     public IDrawEntity GetDrawEntity(int index)
       => index >= 0 && index < Entities.Count ? Entities[index] as IDrawEntity : null;

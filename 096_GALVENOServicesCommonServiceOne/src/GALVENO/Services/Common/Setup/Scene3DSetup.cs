@@ -27,6 +27,16 @@ namespace GALVENO.Services.Common.Setup
 
         public bool AskForHardwareAcceleration { get; set; } = true;
 
+        public double PerspectiveZoomSpeed { get; set; } = 1.0;
+
+        public int AntialisingGrade { get; set; }
+
+        public bool BackfaceMaterial { get; set; } = true;
+
+        public bool FocusManCloudEnabled { get; set; }
+
+        public double MouseWheelZoomSpeed { get; set; } = 1.0;
+
         /// <summary>Whether members are drawn with one-dimensional textures.</summary>
         public bool Use1DTextures { get; set; }
 
@@ -52,7 +62,12 @@ namespace GALVENO.Services.Common.Setup
                 new XAttribute(nameof(AskForHardwareAcceleration), AskForHardwareAcceleration),
                 new XAttribute(nameof(Use1DTextures), Use1DTextures),
                 new XAttribute(nameof(IncompatibleAdapter), IncompatibleAdapter),
-                new XAttribute(nameof(ForceScale), ForceScale.ToString("R", CultureInfo.InvariantCulture)));
+                new XAttribute(nameof(ForceScale), ForceScale.ToString("R", CultureInfo.InvariantCulture)),
+                new XAttribute(nameof(PerspectiveZoomSpeed), PerspectiveZoomSpeed.ToString("R", CultureInfo.InvariantCulture)),
+                new XAttribute(nameof(AntialisingGrade), AntialisingGrade.ToString(CultureInfo.InvariantCulture)),
+                new XAttribute(nameof(BackfaceMaterial), BackfaceMaterial),
+                new XAttribute(nameof(FocusManCloudEnabled), FocusManCloudEnabled),
+                new XAttribute(nameof(MouseWheelZoomSpeed), MouseWheelZoomSpeed.ToString("R", CultureInfo.InvariantCulture)));
             SharedAppSettings.Default.Scene3DSetup = xml.ToString(SaveOptions.DisableFormatting);
             SharedAppSettings.Default.Save();
         }
@@ -88,6 +103,19 @@ namespace GALVENO.Services.Common.Setup
             {
                 ForceScale = forceScale;
             }
+            PerspectiveZoomSpeed = ReadDouble(xml, nameof(PerspectiveZoomSpeed), PerspectiveZoomSpeed);
+            if (int.TryParse((string)xml.Attribute(nameof(AntialisingGrade)), NumberStyles.Integer, CultureInfo.InvariantCulture, out int grade))
+            {
+                AntialisingGrade = grade;
+            }
+            BackfaceMaterial = ReadBool(xml, nameof(BackfaceMaterial), BackfaceMaterial);
+            FocusManCloudEnabled = ReadBool(xml, nameof(FocusManCloudEnabled), FocusManCloudEnabled);
+            MouseWheelZoomSpeed = ReadDouble(xml, nameof(MouseWheelZoomSpeed), MouseWheelZoomSpeed);
+        }
+
+        private static double ReadDouble(XElement xml, string name, double fallback)
+        {
+            return double.TryParse((string)xml.Attribute(name), NumberStyles.Float, CultureInfo.InvariantCulture, out double value) ? value : fallback;
         }
 
         private static bool ReadBool(XElement xml, string name, bool fallback)
