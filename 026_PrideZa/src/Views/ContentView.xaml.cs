@@ -3,6 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using GALVENO.UI.Common.Events;
 using GALVENO.UI.Common.Selection;
+using PrideZa.SMember.Views;
 using Prism.Events;
 
 

@@ -5,14 +5,7 @@ using PrideZa.ViewModels;
 using CI.BasicTypes.Graphics;
 using CI.StructuralElements;
 using GALVENO.UI.Common.Helpers;
-using SyneLin.PlugIn.StructuralModelPresenterGUI.Controls;
-using GALVENO.StructuralModelPresenterGUI.Helpers;
-using GALVENO.StructuralModelPresenterGUI.Controls.Primitives;
 using CI.DataModel;
-using GALVENO.StructuralModelPresenterGUI.Interfaces;
-using GALVENO.StructuralModelPresenterGUI._3D.Scene.Renderers;
-using GALVENO.StructuralModelPresenterGUI._3D.Scene;
-using GALVENO.StructuralModelPresenterGUI._3D;
 using SyneLin.OpenModel.BuildingCodeSettings;
 
 

@@ -1,6 +1,8 @@
 using System;
+using System.Linq;
 using System.Windows.Input;
 using CI.DataModel;
+using CI.GraphicModel;
 using GALVENO.UI.Common.Selection;
 using Prism.Commands;
 
@@ -16,6 +18,7 @@ namespace GALVENO.Commands.Selection
 		private readonly DelegateCommand okCommand;
 		private readonly DelegateCommand cancelCommand;
 		private ISelectionRule rule;
+		private IViewport highlightViewport;
 
 		/// <summary>
 		/// A controller with no selection running.
@@ -83,10 +86,35 @@ namespace GALVENO.Commands.Selection
 				: (this.rule == null || this.rule.CanSelect(item)) && Selector.AddSelectedItem(item);
 			if (changed)
 			{
+				Highlight();
 				SelectionChanged?.Invoke(this, EventArgs.Empty);
 			}
 
 			return changed;
+		}
+
+		/// <summary>
+		/// Highlights, in <paramref name="viewport"/>, the entities of the items of the running
+		/// selection whenever it changes or ends (none after it ends).
+		/// </summary>
+		public void SetAutoHighlight(IViewport viewport)
+		{
+			this.highlightViewport = viewport;
+		}
+
+		private void Highlight()
+		{
+			if (this.highlightViewport == null)
+			{
+				return;
+			}
+
+			foreach (IDrawEntity entity in this.highlightViewport.Entities.OfType<IDrawEntity>())
+			{
+				entity.EntityHighlighted = IsSelecting && entity.DataElement is IModelItem item && Selector.Contains(item);
+			}
+
+			this.highlightViewport.Invalidate();
 		}
 
 		/// <inheritdoc/>
@@ -112,6 +140,7 @@ namespace GALVENO.Commands.Selection
 			this.rule = null;
 			IsAccepted = accepted;
 			RaiseCanExecuteChanged();
+			Highlight();
 			SelectionCompleted?.Invoke(this, EventArgs.Empty);
 		}
 

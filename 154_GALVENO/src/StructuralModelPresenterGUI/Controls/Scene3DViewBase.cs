@@ -205,6 +205,11 @@ namespace GALVENO.StructuralModelPresenterGUI.Controls
         /// </summary>
         protected void InitializeHost(WindowsFormsHost eyeshotHost) => Initialize(eyeshotHost);
 
+        /// <summary>
+        /// Initialize the control (<see cref="Initialize"/>).
+        /// </summary>
+        protected void SetEyeshotHost(WindowsFormsHost eyeshotHost) => Initialize(eyeshotHost);
+
         private void OnViewportMouseDown(object sender, MouseEventArgs e)
         {
             if (e.Button == MouseButtons.Left)
