@@ -369,8 +369,9 @@ namespace WelleNex
 
         /// <summary>
         /// The model's material of the name (an empty name is "STEEL"), made once from the
-        /// program's properties: concrete when it has a strength fcu, else steel of grade S275's
-        /// strength; a name the program doesn't know gives S275.
+        /// program's properties: concrete when it has a strength fcu, else steel. The program
+        /// gives no yield or ultimate strength of steel, so they stay unset; a name the program
+        /// doesn't know gives a steel of that name without properties.
         /// </summary>
         private Material GetMaterial(OpenModel openStructModel, string matName)
         {
@@ -391,15 +392,7 @@ namespace WelleNex
             }
             else
             {
-                var steel = new MatSteelEc2() { fy = 275e6, fu = 430e6, fy40 = 255e6, fu40 = 410e6, SpecificHeat = 0.49, ThermalConductivity = 50.2 };
-                if (e <= 0)
-                {
-                    matName = "S275";
-                    e = 210e9 / stress;
-                    poisson = 0.3;
-                    density = 7870 / UC(eUC.hustota);
-                    expansion = 1.2e-5;
-                }
+                var steel = new MatSteelEc2();
                 mat = steel;
                 openStructModel.MatSteel.Add(steel);
             }
