@@ -1,7 +1,7 @@
 // Stand-in for Prism's Region (Prism is not served here): keeps its views with their names and
 // which of them are active; navigating to a name activates that view, creating it from the type
-// registered under that name when the region does not hold it yet. Its views tell when one is
-// added or removed.
+// registered under that name (through the application's container) when the region does not
+// hold it yet. Its views tell when one is added or removed.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -98,7 +98,7 @@ namespace Prism.Regions
                 {
                     return;
                 }
-                view = Activator.CreateInstance(viewType);
+                view = Prism.Regions.RegionManager.CreateView(viewType);
                 Add(view, named == null ? source : null);
             }
             foreach (object active in ActiveViews.Where(v => v != view))

@@ -1,9 +1,11 @@
 // Stand-in for Prism's RegionManager (Prism is not served here): keeps named regions; a view
-// registered with a region is added to it now, or when a region of that name is added. A region
-// added gets the application's default region behaviours.
+// registered with a region is added to it now, or when a region of that name is added; a view
+// registered by type is built by the application's container. A region added gets the
+// application's default region behaviours.
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Prism.Ioc;
 
 namespace Prism.Regions
 {
@@ -24,7 +26,13 @@ namespace Prism.Regions
         /// <summary>The view is created when it is added, and is named after its type.</summary>
         public IRegionManager RegisterViewWithRegion(string regionName, Type viewType)
         {
-            return Register(new Registration(regionName, viewType.Name, viewType, () => Activator.CreateInstance(viewType)));
+            return Register(new Registration(regionName, viewType.Name, viewType, () => CreateView(viewType)));
+        }
+
+        /// <summary>A view of that type, built by the application's container with what its constructor asks for.</summary>
+        internal static object CreateView(Type viewType)
+        {
+            return ContainerLocator.Container != null ? ContainerLocator.Container.Resolve(viewType, null) : Activator.CreateInstance(viewType);
         }
 
         public IRegionManager RegisterViewWithRegion(string regionName, Func<object> getContentDelegate)
