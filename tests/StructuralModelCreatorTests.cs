@@ -116,5 +116,17 @@ namespace Tests
 			Assert.Same(element, message.OpenObject1);
 			Assert.Equal("CrossSectionBegin", message.Description);
 		}
+
+		[Fact]
+		public void GetPerpendigularToPolyline3D_MeasuresToTheFootOfAPointOffTheAxis()
+		{
+			var a = new Point3D(0, 0, 0);
+			var b = new Point3D(2, 0, 0);
+			var c = new Point3D(5, 0, 0);
+			var axis = new PolyLine3D(new ISegment3D[] { new LineSegment3D(a, b), new LineSegment3D(b, c) });
+
+			Assert.True(StructuralModelCreator.GetPerpendigularToPolyline3D(axis, new Point3D(3.5, 0.03, -0.02), out double position));
+			Assert.Equal(3.5, position, 9);
+		}
 	}
 }

@@ -1338,11 +1338,11 @@ namespace CI.Geometry3D
 			public IPoint3D GetEndPoint() => segment.EndPoint;
 
 			/// <summary>
-			/// The relative position of the point's foot on the segment, and whether the point
-			/// lies on it: nearer than the distance tolerance, within the relative tolerance past
-			/// its ends (arcs take the distance tolerance only).
+			/// The relative position of the point's foot on the segment, and whether the foot lies
+			/// on it (within the relative tolerance past its ends); where a distance tolerance is
+			/// given, the point itself must lie nearer than it (arcs take the distance tolerance only).
 			/// </summary>
-			public bool ClosestPointTo(IPoint3D point, out double relativePosition, double distanceTolerance = Tolerance, double relativeTolerance = Tolerance)
+			public bool ClosestPointTo(IPoint3D point, out double relativePosition, double distanceTolerance = double.PositiveInfinity, double relativeTolerance = Tolerance)
 			{
 				relativePosition = 0.0;
 				if (segment is IArcSegment3D)
