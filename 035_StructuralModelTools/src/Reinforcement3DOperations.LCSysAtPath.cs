@@ -27,8 +27,9 @@ namespace StructuralModelTools
         }
 
         /// <summary>
-        /// Moves a bar's shape from a local system into the global one: each point of its axis is
-        /// transformed in place.
+        /// Moves a bar's shape from the global system into a local one (StructuralModelCreator moves
+        /// merged stirrups into their parent's system at their first pattern): each point of its
+        /// axis is transformed in place.
         /// </summary>
         public static void TransformShape(RebarShape shape, IMatrix44 lcs)
         {
@@ -39,10 +40,10 @@ namespace StructuralModelTools
 
             foreach (IRebarPoint3D point in shape.RebarPointsPrimary)
             {
-                IPoint3D global = lcs.TransformToGCS(point);
-                point.X = global.X;
-                point.Y = global.Y;
-                point.Z = global.Z;
+                IPoint3D local = lcs.TransformToLCS(point);
+                point.X = local.X;
+                point.Y = local.Y;
+                point.Z = local.Z;
             }
         }
     }

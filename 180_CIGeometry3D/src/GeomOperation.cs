@@ -471,10 +471,6 @@ namespace CI.Geometry3D
 		}
 
 		/// <summary>
-		/// True where the point lies on the segment within the tolerance; param gets its relative
-		/// position on the segment's length.
-		/// </summary>
-		/// <summary>
 		/// The foot of the perpendicular from the point to the line of a straight segment, as its
 		/// position along the segment (0 at the start, 1 at the end); false for a segment of no length.
 		/// </summary>
@@ -499,6 +495,10 @@ namespace CI.Geometry3D
 			return region.Outline.Segments.Concat(region.Openings.SelectMany(o => o.Segments));
 		}
 
+		/// <summary>
+		/// True where the point lies on the segment within the tolerance; param gets its relative
+		/// position on the segment's length.
+		/// </summary>
 		public static bool IsPointOnSegment(ISegment3D segment, IPoint3D point, ref double param, double tolerance = Tolerance)
 		{
 			if (segment is IArcSegment3D arc && Arc.TryCreate(arc, out Arc a))

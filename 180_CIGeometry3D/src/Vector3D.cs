@@ -46,9 +46,6 @@ namespace CI.Geometry3D
 		/// <summary>
 		/// Makes this vector a unit vector and returns it; a zero vector stays as it is.
 		/// </summary>
-		/// <summary>
-		/// Makes this vector a unit vector and gives it back.
-		/// </summary>
 		public Vector3D Normalize
 		{
 			get
@@ -66,7 +63,7 @@ namespace CI.Geometry3D
 		}
 
 		/// <summary>
-		/// The unit vector of this direction, this vector unchanged.
+		/// True where the two vectors lie on one line (the same or the opposite direction).
 		/// </summary>
 		public bool IsCollinear(Vector3D other, double epsilon)
 		{
@@ -88,6 +85,9 @@ namespace CI.Geometry3D
 		/// </summary>
 		public bool IsEqual(Vector3D other, double tolerance) => MathCloseTo(other, tolerance);
 
+		/// <summary>
+		/// The unit vector of this direction, this vector unchanged.
+		/// </summary>
 		public Vector3D GetNormalized()
 		{
 			return new Vector3D(this).Normalize;
