@@ -8,14 +8,11 @@ using SyneLin.MprlModel.StorageManager;
 namespace SyneLin.MprlManager
 {
 	/// <summary>
-	/// The library manager: keeps the MPRL elements of each table and finds them by name, table
-	/// and header. An empty table id searches every table.
+	/// The library manager: finds the MPRL elements of its opened storage by name, table and
+	/// header. An empty table id searches every table; with no storage opened, nothing is found.
 	/// </summary>
 	public class MprlManager : IMprlManager
 	{
-		private readonly Dictionary<Guid, List<KeyValuePair<IMprlElementHeader, IMprlElement>>> tables =
-			new Dictionary<Guid, List<KeyValuePair<IMprlElementHeader, IMprlElement>>>();
-
 		public MprlManager()
 			: this(StorageType.PERST)
 		{
@@ -50,48 +47,32 @@ namespace SyneLin.MprlManager
 
 		public IMprlElementHeader GetMprlElementHeader(string name, Guid tableId, IMprlFilter filter)
 		{
-			return Find(name, tableId)?.Key;
+			if (Storage == null)
+			{
+				return null;
+			}
+
+			if (tableId == Guid.Empty)
+			{
+				return Storage.SearchElement(filter ?? new MprlFilter(), name);
+			}
+
+			return Storage.GetTable(tableId).FirstOrDefault(h => string.Equals(h.Name, name, StringComparison.Ordinal));
 		}
 
 		public IMprlElement GetMprlElement(IMprlElementHeader header)
 		{
-			if (header == null)
-			{
-				return null;
-			}
-			return Search(header.DatabaseTableUniqueId)
-				.FirstOrDefault(e => e.Key.UniqueElementId == header.UniqueElementId && e.Key.Name == header.Name).Value;
+			return header == null ? null : Storage?.GetElement(header);
 		}
 
 		public IMprlElement GetMprlElement(string name, Guid tableId, IMprlFilter filter)
 		{
-			return Find(name, tableId)?.Value;
+			return GetMprlElement(GetMprlElementHeader(name, tableId, filter));
 		}
 
 		public IList<IMprlElementHeader> GetMprlElementsFromTable(Guid tableId)
 		{
-			return tables.TryGetValue(tableId, out var table) ? table.Select(e => e.Key).ToList() : new List<IMprlElementHeader>();
-		}
-
-		private KeyValuePair<IMprlElementHeader, IMprlElement>? Find(string name, Guid tableId)
-		{
-			foreach (var e in Search(tableId))
-			{
-				if (string.Equals(e.Key.Name, name, StringComparison.Ordinal))
-				{
-					return e;
-				}
-			}
-			return null;
-		}
-
-		private IEnumerable<KeyValuePair<IMprlElementHeader, IMprlElement>> Search(Guid tableId)
-		{
-			if (tableId == Guid.Empty)
-			{
-				return tables.Values.SelectMany(t => t);
-			}
-			return tables.TryGetValue(tableId, out var table) ? table : Enumerable.Empty<KeyValuePair<IMprlElementHeader, IMprlElement>>();
+			return Storage?.GetTable(tableId) ?? new List<IMprlElementHeader>();
 		}
 	}
 }
