@@ -127,7 +127,7 @@ namespace PrideZa.Diagnostics
         private void Write(string level, string message, object[] args)
         {
             Exception ex = args?.OfType<Exception>().FirstOrDefault();
-            object[] values = args?.Where(a => a != null && !(a is Exception)).ToArray() ?? new object[0];
+            object[] values = args?.Where(a => !(a is Exception)).ToArray() ?? new object[0];
             if (values.Length > 0 && message != null)
             {
                 int next = 0;
