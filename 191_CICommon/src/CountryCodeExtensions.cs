@@ -10,54 +10,60 @@ namespace CI.Common
 	public static class CountryCodeExtensions
 	{
 		/// <summary>
-		/// A country code that names a code type is that type; the American, Canadian, Australian,
-		/// Russian, Indian and Chinese codes go to their families; the rest (Eurocode and its
-		/// national annexes) to ECEN.
+		/// The American, Canadian, Australian, Russian, Indian, Chinese and Hong Kong codes go to
+		/// their families; another country code that names a code type is that type; the rest
+		/// (Eurocode and its national annexes) to ECEN. The codes are told by their values, as a
+		/// code with other names may be written under any of them.
 		/// </summary>
 		public static CodeType GetCodeType(this CountryCode countryCode)
 		{
-			if (Enum.TryParse(countryCode.ToString(), out CodeType codeType))
+			switch (countryCode)
 			{
-				return codeType;
+				case CountryCode.American:
+				case CountryCode.AISC:
+				case CountryCode.AISC360_10_LRFD:
+				case CountryCode.AISC_LRFDStandard:
+				case CountryCode.US:
+				case CountryCode.USA:
+				case CountryCode.AMERICA:
+					return CodeType.AISC;
+				case CountryCode.Canada:
+				case CountryCode.CISC:
+				case CountryCode.CSA_CAN:
+				case CountryCode.CSA_USA:
+				case CountryCode.CSA_S16_01:
+				case CountryCode.CSA_S16_09:
+				case CountryCode.CSA_S16_14:
+				case CountryCode.CSA_S16_19:
+				case CountryCode.CAN:
+				case CountryCode.DesignCodeCanadaCSA78:
+					return CodeType.CISC;
+				case CountryCode.Australia:
+				case CountryCode.AUS:
+				case CountryCode.AS4100_1998:
+				case CountryCode.AUSTRALIA:
+					return CodeType.AUS;
+				case CountryCode.RUS:
+				case CountryCode.RUSNIP:
+				case CountryCode.RUSSIA:
+					return CodeType.RUS;
+				case CountryCode.India:
+				case CountryCode.IND:
+					return CodeType.IND;
+				case CountryCode.CHN:
+				case CountryCode.CN_GB50017_2003:
+				case CountryCode.GB50300_13_S:
+					return CodeType.CHN;
+				case CountryCode.HKG:
+					return CodeType.HKG;
 			}
 
-			string name = countryCode.ToString().ToUpperInvariant();
-			if (name.Contains("AISC") || name.StartsWith("US") || name.StartsWith("AMERICA"))
-			{
-				return CodeType.AISC;
-			}
-
-			if (name.Contains("CSA") || name.StartsWith("CAN") || name.Contains("CISC"))
-			{
-				return CodeType.CISC;
-			}
-
-			if (name.StartsWith("AUS") || name.StartsWith("AS4100"))
-			{
-				return CodeType.AUS;
-			}
-
-			if (name.StartsWith("RUS"))
-			{
-				return CodeType.RUS;
-			}
-
-			if (name.StartsWith("INDIA"))
-			{
-				return CodeType.IND;
-			}
-
-			if (name.StartsWith("CN_") || name.StartsWith("GB"))
-			{
-				return CodeType.CHN;
-			}
-
-			return CodeType.ECEN;
+			return Enum.TryParse(countryCode.ToString(), out CodeType codeType) ? codeType : CodeType.ECEN;
 		}
 
 		/// <summary>
 		/// The design code's short name as the connection project shows it: CSA for the Canadian
-		/// code (its callers add the standard), AISC with LRFD or ASD after its subcode (empty for
+		/// code (CAN, or CISC as <see cref="GetCodeType(CountryCode)"/> gives it; its callers add the standard), AISC with LRFD or ASD after its subcode (empty for
 		/// another subcode), AS - 4100, SP16, CHN; any other code is EN.
 		/// </summary>
 		public static string GetCodeName(CodeType designCode, AmericanSubcode designSubcode = default)
@@ -65,6 +71,7 @@ namespace CI.Common
 			switch (designCode)
 			{
 				case CodeType.CAN:
+				case CodeType.CISC:
 					return "CSA";
 				case CodeType.AISC:
 					string subcode = designSubcode.ToString().ToUpperInvariant();
