@@ -22,6 +22,7 @@ namespace Tests
 			ISeatStatusProvider seatStatusProvider = new ServiceCollection().AddLicenseServices(new TestUser()).BuildServiceProvider().GetRequiredService<ISeatStatusProvider>();
 
 			Assert.Equal("Seat was not reserved.", seatStatusProvider.GetSeatReservationErrorMessage());
+			Assert.Equal("Seat was not reserved.", seatStatusProvider.GetStatus().Message);
 			Assert.Null(seatStatusProvider.GetSeatStatus(EmbeddedOperationMode.EmbeddedMode));
 		}
 

@@ -138,7 +138,7 @@ namespace EvlaNex
 
                         // Beams, load cases, combinations and results are all added to the model
                         // created here, so this call must come first.
-                        Importer.CreateIDEAOpenModel(settings, ref openModel, ref openMessages);
+                        Importer.CreateIDEAOpenModel(settings, out openModel, out openMessages);
 
                         Importer.AddBeams(openModel, openMessages);
                         
@@ -152,7 +152,7 @@ namespace EvlaNex
                         
                         worker?.ReportProgress(80, EvlaNex.Properties.Resources.InternalForces);
 
-                        Importer.CreateIDEAOpenModelResults(openModel, ref openModelResult);
+                        Importer.CreateIDEAOpenModelResults(openModel, out openModelResult);
 
                         // workingPath is concatenated rather than combined, so it must already end
                         // with a directory separator. The result of SaveToFiles is not checked.

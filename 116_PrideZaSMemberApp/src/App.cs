@@ -49,8 +49,8 @@ namespace PrideZa.SMemberApp
     {
       // Telemetry is created in the constructor, before OnStartup, so failures during startup can
       // be reported. OnExit disposes it.
-      _rollbar = IdeaDiagnostics.Init(Constants.MainApp, false, Update.CurrentVersion_MainApplicationVersion, true, Update.Channel, Constants.ProductName, false, SyneLin.WsBase.ApplicationBase.ideaWindowsInformationGetter, null, null, null);
-      _ideaLogger = IdeaDiagnostics.GetLogger(typeof(App).Assembly.GetName().Name);
+      _rollbar = TelemetryService.CreateTelemetry(Constants.MainApp, false, Update.CurrentVersion_MainApplicationVersion, true, Update.Channel, Constants.ProductName, false, SyneLin.WsBase.ApplicationBase.ideaWindowsInformationGetter, null, null, null);
+      _ideaLogger = CrossSectionTelemetryLoggerCreator.CreateTelemetryLogger(typeof(App).Assembly.GetName().Name);
       _ideaLogger.LogEvent(new ApplicationStartedEvent());
       AppErrorHandler.ProjectId = Constants.SteelMemberProjectId;
       AppErrorHandler.ProductId = 29;
@@ -151,7 +151,7 @@ namespace PrideZa.SMemberApp
 
       // Logs the end event before the telemetry handle is disposed, so the event can still be
       // recorded.
-      _ideaLogger.LogEventInformation(new ApplicationExitedEvent(e.ApplicationExitCode));
+      _ideaLogger.LogEvent(new ApplicationEndedEvent(e.ApplicationExitCode));
 
       _rollbar.Dispose();
       _rollbar = null;

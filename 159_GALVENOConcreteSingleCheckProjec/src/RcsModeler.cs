@@ -11,6 +11,20 @@ namespace GALVENO.Concrete.SingleCheckProject
 		/// <summary>Gets or sets the functions that the modeler offers.</summary>
 		public IList<RcsFuncion> Functionality { get; set; }
 
+		/// <summary>Gets or sets the functions that the modeler offers (<see cref="Functionality"/>).</summary>
+		public IList<RcsFuncion> Functions
+		{
+			get => this.Functionality;
+			set => this.Functionality = value;
+		}
+
+		/// <summary>Gets or sets the functions that the modeler offers (<see cref="Functionality"/>).</summary>
+		public IList<RcsFuncion> RcsFunctions
+		{
+			get => this.Functionality;
+			set => this.Functionality = value;
+		}
+
 		/// <inheritdoc/>
 		public IList<RcsFuncion> GetFunctionality()
 		{

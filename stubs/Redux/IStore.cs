@@ -10,5 +10,11 @@ namespace Redux
 
         /// <summary>The current state.</summary>
         TState GetState();
+
+        /// <summary>The current state, as <see cref="GetState"/> gives it.</summary>
+        TState State { get; }
+
+        /// <summary>The current state, as <see cref="GetState"/> gives it.</summary>
+        TState CurrentState { get; }
     }
 }

@@ -1,4 +1,5 @@
-// Stand-in for Redux.NET's store extensions: dispatching an asynchronous action creator.
+// Stand-in for Redux.NET's store extensions: dispatching an asynchronous action creator; the other
+// names the parts call the store's state and dispatch by.
 using System.Threading.Tasks;
 
 namespace Redux
@@ -10,5 +11,14 @@ namespace Redux
         {
             return actionsCreator(store.Dispatch, store.GetState);
         }
+
+        /// <summary>The store's current state, as <see cref="IStore{TState}.GetState"/> gives it.</summary>
+        public static TState Current<TState>(this IStore<TState> store) => store.GetState();
+
+        /// <summary>Dispatches the action, as <see cref="IStore{TState}.Dispatch"/> does.</summary>
+        public static IAction PassAction<TState>(this IStore<TState> store, IAction action) => store.Dispatch(action);
+
+        /// <summary>Dispatches the action, as <see cref="IStore{TState}.Dispatch"/> does.</summary>
+        public static IAction ActionDispatch<TState>(this IStore<TState> store, IAction action) => store.Dispatch(action);
     }
 }

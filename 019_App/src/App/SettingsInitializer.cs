@@ -74,7 +74,7 @@ namespace App
 		private static string GetSeatStatusMsg()
 		{
 			ISeatStatusProvider instance = LicenseObjectFactory.CreateInstance<ISeatStatusProvider>();
-			return instance.GetSeatReservationErrorMessage();
+			return instance.GetStatus().Message;
 		}
 	}
 }

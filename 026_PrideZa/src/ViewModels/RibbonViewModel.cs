@@ -194,11 +194,11 @@ namespace PrideZa.ViewModels
 					    ProjectCleanup.Run();
 					    // When no modelling application is attached, sourceApp and sourceAppName
 					    // keep the values from any earlier creation.
-					    IApplicationBIM applicationBim = automationHosting?.Service;
+					    IApplicationBIM applicationBim = automationHosting?.ApplicationBIM;
 					    if (applicationBim != null)
 					    {
-						    sourceApp = automationHosting.Service.IsCAD() ? SourceAppType.CAD : SourceAppType.FEA;
-						    sourceAppName = automationHosting.Service.GetApplicationName();
+						    sourceApp = automationHosting.ApplicationBIM.IsCAD() ? SourceAppType.CAD : SourceAppType.FEA;
+						    sourceAppName = automationHosting.ApplicationBIM.GetApplicationName();
 					    }
 
 					    if (state.Project != null)

@@ -109,9 +109,9 @@ namespace PrideZa.ViewModels
 				IBIMPluginClient<IApplicationBIM> obj = pluginHosting;
 				// The BIM application name is cleared whenever there is no plugin host or no
 				// connected application.
-				if (((obj != null) ? obj.Service : null) != null)
+				if (((obj != null) ? obj.Application : null) != null)
 				{
-					BimApplicationName = pluginHosting.Service.GetApplicationName();
+					BimApplicationName = pluginHosting.Application.Name;
 				}
 				else
 				{

@@ -513,9 +513,9 @@ namespace PrideZa.SMember.Helpers
 
     private static void OnProgress(object sender, CalculationStatus status, ICalculationStatus calculationStatus, object state)
     {
-      if (calculationStatus.Total > 0)
+      if (calculationStatus.TotalWork > 0)
       {
-        var proportionCompleted = (double)calculationStatus.Process / (double)calculationStatus.Total;
+        var proportionCompleted = (double)calculationStatus.CompletedWork / (double)calculationStatus.TotalWork;
       }
     }
 

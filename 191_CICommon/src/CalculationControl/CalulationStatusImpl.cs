@@ -51,6 +51,10 @@ namespace CI.Common.CalculationControl
 
 		public int Process { get; set; }
 
+		public int TotalWork => this.Total;
+
+		public int CompletedWork => this.Process;
+
 		/// <summary>Gets or sets the design options that the calculation works with.</summary>
 		public object OptionsStorage { get; set; }
 

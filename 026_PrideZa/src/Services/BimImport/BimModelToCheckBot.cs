@@ -233,7 +233,7 @@ namespace PrideZa.Services.BimImport
 			{
 				// This name is written into the log and passed to the connection file exporter;
 				// "Cad" is used when the plugin or its agent gives no additional info.
-				string cadApplication = _plugin?.Service?.GetApplicationName() ?? "Cad";
+				string cadApplication = _plugin?.Agent?.AdditionalInfo ?? "Cad";
 
 				_ideaLogger.LogDebug("OpenModelConverter::convertConnectionHelper(): Import connections from " + cadApplication);
 				_ideaLogger.LogDebug("OpenModelConverter::convertConnectionHelper(): Export parameters");

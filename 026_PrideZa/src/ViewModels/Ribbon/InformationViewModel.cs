@@ -75,7 +75,7 @@ namespace PrideZa.ViewModels.Ribbon
 		/// </summary>
 		private void OnChanged()
 		{
-			State state = this.store.GetState();
+			State state = this.store.State;
 			store.Dispatch(this.structuralModelService.LoadData(state.Storage.ContainerStorage, this.projectData));
 		}
 	}

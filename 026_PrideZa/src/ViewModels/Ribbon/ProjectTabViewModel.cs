@@ -141,7 +141,7 @@ namespace PrideZa.ViewModels.Ribbon
                             // Import options are applied before the import, so the import runs
                             // with the current settings.
                             FileImportOptions.Apply();
-                            State state = this.store.GetState();
+                            State state = this.store.State;
                             // The exporter action is dispatched first, so it works on the project
                             // as it was before this import.
                             if (this._projectService.StoreService())
@@ -204,7 +204,7 @@ namespace PrideZa.ViewModels.Ribbon
                         }
                     }
 
-                    bool isConnected = this.store.GetState().IsPluginConnected();
+                    bool isConnected = this.store.State.IsPluginConnected();
                     this.ideaLogger.LogTrace("IsConnected=" + (isConnected ? "True" : "False"));
                     return isConnected;
                 });
@@ -214,7 +214,7 @@ namespace PrideZa.ViewModels.Ribbon
                 this.ideaLogger.LogInformation(type.ToString() + " - executed");
                 try
                 {
-                    State state = this.store.GetState();
+                    State state = this.store.State;
 
                     if (this._projectService.StoreService())
                     {
@@ -254,7 +254,7 @@ namespace PrideZa.ViewModels.Ribbon
                     this.ideaLogger.LogInformation(nameof(ConfiguratorDialog) + " - executed");
                     try
                     {
-                        State state = this.store.GetState();
+                        State state = this.store.State;
                         if (this.dialogService != null)
                         {
                             string dialogName = $"{nameof(ConfiguratorDialog)}";
@@ -276,7 +276,7 @@ namespace PrideZa.ViewModels.Ribbon
                                         List<int> selectedResults = (result.Parameters.GetValue<List<int>>(Strings.MaterialSelectedResults));
                                         IEnumerable<ICombiInput> designMembers = (result.Parameters.GetValue<IEnumerable<ICombiInput>>(Strings.ProjectChanged));
 
-                                        SetResultClassesAction sr = new SetResultClassesAction(loadCombins, designCodes, selectedResults, this.store.GetState().Input(), structuralModelService);
+                                        SetResultClassesAction sr = new SetResultClassesAction(loadCombins, designCodes, selectedResults, this.store.State.Input(), structuralModelService);
                                         // The member update is built on the output container of
                                         // the result-class action, so it needs that action to be
                                         // created first and dispatched in the same chain.
@@ -299,7 +299,7 @@ namespace PrideZa.ViewModels.Ribbon
                 this.ideaLogger.LogInformation("ConversionTableCommand - executed");
                 try
                 {
-                    State state = this.store.GetState();
+                    State state = this.store.State;
                     // Throws if no project is active; the catch below turns that into an error
                     // dialog.
                     conversionService.SetConversionTable(state.ActiveProject().ProjectInfo.ConversionTable);
@@ -348,10 +348,10 @@ namespace PrideZa.ViewModels.Ribbon
         /// </summary>
         public bool DisplayNodeLabel
         {
-            get => this.store.GetState()?.AppStateNotPersistent()?.DrawingSetup()?.ShowConnectionPointLabel == true;
+            get => this.store.State?.AppStateNotPersistent()?.DrawingSetup()?.ShowConnectionPointLabel == true;
             set
             {
-                DrawingSetup drawingSetup = this.store.GetState().OutlineContext().UISettingWorkingPersistent().DrawingSetup();
+                DrawingSetup drawingSetup = this.store.State.OutlineContext().UISettingWorkingPersistent().DrawingSetup();
                 drawingSetup.ShowConnectionPointLabel = !drawingSetup.ShowConnectionPointLabel;
                 this.store.Dispatch(PresentationActions.CreateDrawingSetupAction(drawingSetup));
             }
@@ -359,10 +359,10 @@ namespace PrideZa.ViewModels.Ribbon
 
         public bool DisplayMemberLabel
         {
-            get => this.store.GetState()?.AppStateNotPersistent()?.DrawingSetup()?.ShowCheckMemberLabel == true;
+            get => this.store.State?.AppStateNotPersistent()?.DrawingSetup()?.ShowCheckMemberLabel == true;
             set
             {
-                DrawingSetup drawingSetup = this.store.GetState().OutlineContext().UISettingWorkingPersistent().DrawingSetup();
+                DrawingSetup drawingSetup = this.store.State.OutlineContext().UISettingWorkingPersistent().DrawingSetup();
                 drawingSetup.ShowCheckMemberLabel = !drawingSetup.ShowCheckMemberLabel;
                 this.store.Dispatch(PresentationActions.CreateDrawingSetupAction(drawingSetup));
             }
@@ -370,10 +370,10 @@ namespace PrideZa.ViewModels.Ribbon
 
         public bool DisplayConnectionLabel
         {
-            get => this.store.GetState()?.AppStateNotPersistent()?.DrawingSetup()?.ShowCBComponentLabel == true;
+            get => this.store.State?.AppStateNotPersistent()?.DrawingSetup()?.ShowCBComponentLabel == true;
             set
             {
-                DrawingSetup drawingSetup = this.store.GetState().OutlineContext().UISettingWorkingPersistent().DrawingSetup();
+                DrawingSetup drawingSetup = this.store.State.OutlineContext().UISettingWorkingPersistent().DrawingSetup();
                 drawingSetup.ShowCBComponentLabel = !drawingSetup.ShowCBComponentLabel;
                 this.store.Dispatch(PresentationActions.CreateDrawingSetupAction(drawingSetup));
             }
@@ -381,10 +381,10 @@ namespace PrideZa.ViewModels.Ribbon
 
         public bool DisplayLCSLabel
         {
-            get => this.store.GetState()?.AppStateNotPersistent()?.DrawingSetup()?.ShowCheckMemberLCS == true;
+            get => this.store.State?.AppStateNotPersistent()?.DrawingSetup()?.ShowCheckMemberLCS == true;
             set
             {
-                DrawingSetup drawingSetup = this.store.GetState().OutlineContext().UISettingWorkingPersistent().DrawingSetup();
+                DrawingSetup drawingSetup = this.store.State.OutlineContext().UISettingWorkingPersistent().DrawingSetup();
                 drawingSetup.ShowCheckMemberLCS = !drawingSetup.ShowCheckMemberLCS;
                 this.store.Dispatch(PresentationActions.CreateDrawingSetupAction(drawingSetup));
             }
@@ -402,7 +402,7 @@ namespace PrideZa.ViewModels.Ribbon
                 value,
                 () =>
                 {
-                    ResultsDrawingSetup resultsDrawingSetup = this.store.GetState().OutlineContext().ResultsSettings().ResultsDrawingSetup();
+                    ResultsDrawingSetup resultsDrawingSetup = this.store.State.OutlineContext().ResultsSettings().ResultsDrawingSetup();
                     resultsDrawingSetup.InternalForcesSettings = value;
                     this.store.Dispatch(PresentationActions.CreateResultsDrawingSetupAction(resultsDrawingSetup));
                 });
@@ -498,7 +498,7 @@ namespace PrideZa.ViewModels.Ribbon
 
         private void AddConnectionPoint()
         {
-            var state = this.store.GetState();
+            var state = this.store.State;
 
             try
             {
@@ -512,7 +512,7 @@ namespace PrideZa.ViewModels.Ribbon
 
                 // The state is read again after the redraw so the node list and the handler below
                 // work on the store's latest snapshot, not the one taken before the visual update.
-                state = this.store.GetState();
+                state = this.store.State;
                 // Only existing connection points are offered to the selector; the picked node
                 // becomes the location of the new connection point.
                 var selector = new NodeItemSelector(state.Input().ConnectionPoints.Values.ToArray());
@@ -556,7 +556,7 @@ namespace PrideZa.ViewModels.Ribbon
                                     // The create action and the exporter action are linked and
                                     // sent in one dispatch, so the exporter runs after the new
                                     // connection point is in the store.
-                                    this.store.Dispatch(action.LinkAction().LinkAction(this._projectService.TryGetExporter(this.store.GetState().ActiveProject())));
+                                    this.store.Dispatch(action.LinkAction().LinkAction(this._projectService.TryGetExporter(this.store.State.ActiveProject())));
                                 }
                             }
                             else
@@ -580,7 +580,7 @@ namespace PrideZa.ViewModels.Ribbon
                     {
                         // The state is read again in finally so the redraw shows the result of the
                         // dispatch above, or the unchanged model after a failure or cancel.
-                        state = this.store.GetState();
+                        state = this.store.State;
                         this._presentationService.UpdateVisual(state, false);
                     }
                 };
@@ -602,7 +602,7 @@ namespace PrideZa.ViewModels.Ribbon
 
         private void AddMember()
         {
-            var state = this.store.GetState();
+            var state = this.store.State;
 
             try
             {
@@ -613,7 +613,7 @@ namespace PrideZa.ViewModels.Ribbon
                 this._presentationService.UpdateVisual(state, false);
                 state.OutlineContext().UISettingWorkingPersistent().RenderingMode = cpMode;
 
-                state = this.store.GetState();
+                state = this.store.State;
                 var selector = new MembersSelector(null);
                 var command = new SelectionCommandContext();
                 command.SceneViewControl = _selectionController;
@@ -696,7 +696,7 @@ namespace PrideZa.ViewModels.Ribbon
                                     .LinkAction(dispacthUpdateLoadCase)
                                     .LinkAction(dispacthAddSMember)
                                     .LinkAction(dispacthUpdateSubstructureLoad)
-                                    .LinkAction(this._projectService.TryGetExporter(this.store.GetState().ActiveProject())));
+                                    .LinkAction(this._projectService.TryGetExporter(this.store.State.ActiveProject())));
                             }
                             else
                             {
@@ -713,7 +713,7 @@ namespace PrideZa.ViewModels.Ribbon
                     }
                     finally
                     {
-                        state = this.store.GetState();
+                        state = this.store.State;
                         this._presentationService.UpdateVisual(state, false);
                     }
                 };
@@ -794,7 +794,7 @@ namespace PrideZa.ViewModels.Ribbon
         /// </summary>
         private ICollectionView GetLoadList()
         {
-            State state = this.store.GetState();
+            State state = this.store.State;
 
             List<IModelItem> items = new List<IModelItem>();
 
@@ -848,7 +848,7 @@ namespace PrideZa.ViewModels.Ribbon
             {
                 this.store.Dispatch(importAction.LinkAction()
                     .LinkActionIf(() => importAction.ImportedProject != null, () => ImportedProjectAction.Create(importAction.ImportedProject, this._bimService, importAction.ImportOptions))
-                    .LinkAction(this._projectService.TryGetExporter(this.store.GetState().ActiveProject())));
+                    .LinkAction(this._projectService.TryGetExporter(this.store.State.ActiveProject())));
 
                 this._presentationService.UpdateProjectVisual();
                 return;

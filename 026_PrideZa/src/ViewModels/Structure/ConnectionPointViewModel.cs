@@ -162,7 +162,7 @@ internal sealed class ConnectionPointViewModel : ReduxPropertyGridViewModelBase
 
     private void AddResultClasses()
     {
-        var state = store.GetState();
+        var state = store.CurrentState;
         if (state.DomainContext.ProjectUsage != ProjectUsage.Checkbot)
         {
             return;
@@ -200,7 +200,7 @@ internal sealed class ConnectionPointViewModel : ReduxPropertyGridViewModelBase
             {
                 selectedResultClassId = cp.ItemContext.First<IResultClass>().Id;
             }
-            else if (store.GetState().ContainerStorage.TryGetContainer<IResultClass>(out var resultclasses) &&
+            else if (store.CurrentState.ContainerStorage.TryGetContainer<IResultClass>(out var resultclasses) &&
                      resultclasses.Any())
             {
                 selectedResultClassId = resultclasses.First().Id;
@@ -242,7 +242,7 @@ internal sealed class ConnectionPointViewModel : ReduxPropertyGridViewModelBase
 
     private void OnResultClassChanged()
     {
-        var state = store.GetState();
+        var state = store.CurrentState;
         // Single throws unless exactly one stored connection point has the first selected item's
         // id; the selector is only built when that first item is a connection point.
         IConnectionPoint toUpdate = state.ContainerStorage.GetContainer<IConnectionPoint>().Single(cp =>

@@ -208,10 +208,10 @@ namespace PrideZa.SMember.Service.RCS
 		{
 			RcsModeler rcsModeler = new RcsModeler
 			{
-				Functionality = new List<RcsFuncion> { RcsFuncion.costImportanceIndicator },
+				RcsFunctions = new List<RcsFuncion> { RcsFuncion.costImportanceIndicator },
 			};
 			// The list ends with the cost importance indicator first and the section check second.
-			rcsModeler.Functionality.Add(RcsFuncion.checkSection);
+			rcsModeler.RcsFunctions.Add(RcsFuncion.checkSection);
 
 			SingleCheckProject project = ExecutionService.CreateEmptyProject(
 				serviceInputParam.ProjectData.Model,

@@ -131,8 +131,8 @@ namespace PrideZa.SMember.Service.RCS
 			this.dbFileName = Invariants.DatabaseManifest.GetFilePath(rcrFile);
 
 			var project = new RcsModeler();
-			project.Functionality = new List<RcsFuncion>();
-			project.Functionality.Add(RcsFuncion.Check);
+			project.Functions = new List<RcsFuncion>();
+			project.Functions.Add(RcsFuncion.Check);
 
 			string updateMessage = null;
 			// When the container storage cannot be deserialized, containers are built fresh on the

@@ -209,7 +209,7 @@ namespace PrideZa.SMember.ViewModels.Materials
     {
       get
       {
-        var appState = this.store.GetState().AppStateNotPersistent;
+        var appState = this.store.State.AppStateNotPersistent;
         return appState.ApplicationMode == ApplicationMode.VIEW || appState.ApplicationMode == ApplicationMode.WebVIEW;
       }
     }
@@ -232,13 +232,13 @@ namespace PrideZa.SMember.ViewModels.Materials
           {
             action = StoreActions.SMemberChangeCss(
               addMatAr.Material,
-              this.store.GetState().InputModel.Libraries);
+              this.store.State.InputModel.Libraries);
           }
           if (DataModel is IBoltAssembly)
           {
             action = StoreActions.SMemberChangeCss(
               addMatAr.Material,
-              this.store.GetState().InputModel.Libraries);
+              this.store.State.InputModel.Libraries);
           }
         }
         else if (IsEditedArgs is AddCrossSectionEventArgs addCssAr) // přidání nového průřezu
@@ -247,7 +247,7 @@ namespace PrideZa.SMember.ViewModels.Materials
           {
             action = StoreActions.SMemberChangeCss(
               addCssAr.CrossSection,
-              this.store.GetState().InputModel.Libraries);
+              this.store.State.InputModel.Libraries);
           }
         }
         else if (IsEditedArgs is MaterialEventArgs matAr) // prvni vytvoreni modifikovaneho materialu 
@@ -274,7 +274,7 @@ namespace PrideZa.SMember.ViewModels.Materials
           }
           action = StoreActions.SMemberChangeCss(
             modifiedModel,
-            this.store.GetState().InputModel.Libraries);
+            this.store.State.InputModel.Libraries);
         }
         else if (IsEditedArgs is ChangedMaterialEventArgs changedAr) // modifikace materialu
         {
@@ -291,13 +291,13 @@ namespace PrideZa.SMember.ViewModels.Materials
 
             action = StoreActions.SMemberChangeCss(
               newCrossSection,
-              this.store.GetState().InputModel.Libraries);
+              this.store.State.InputModel.Libraries);
           }
         } else if (IsEditedArgs is ChangedCrossSectionEventArgs ar)// prvni vytvoreni modifikovaneho prurezu 
         {
           action = StoreActions.SMemberChangeCss(
             ModelItemHelper.CreateShallowCopy2((IModelItem)ar.CrossSection),
-            this.store.GetState().InputModel.Libraries);
+            this.store.State.InputModel.Libraries);
         }
         else
         {
@@ -305,7 +305,7 @@ namespace PrideZa.SMember.ViewModels.Materials
           modifiedItem.Name = (DataModel as IModelItem).Name;
           action = StoreActions.SMemberChangeCss(
             modifiedItem,
-            this.store.GetState().InputModel.Libraries);
+            this.store.State.InputModel.Libraries);
         }
 
         if (action != null)
@@ -397,7 +397,7 @@ namespace PrideZa.SMember.ViewModels.Materials
       // This is computed after DataModel has been replaced, because the catalogue flag of the new
       // item decides the result.
       this.IsReadOnly = this.IsPropertyGridReadOnly(obj);
-      Description = ((IModelItem)DataModel).CreateDescription(this.store.GetState());
+      Description = ((IModelItem)DataModel).CreateDescription(this.store.State);
       // The preview is drawn into the new control, and a change notification is raised explicitly.
       // Replacing Scene already notified, but the redraw happens afterwards.
       Scene.Redraw(draw => draw(scene), FlagAlignment.None);

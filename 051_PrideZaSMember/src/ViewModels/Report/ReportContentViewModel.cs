@@ -89,7 +89,7 @@ namespace PrideZa.SMember.ViewModels.Report
 
 			if (this.reportService != null && this.store != null)
 			{
-				var state = this.store.GetState();
+				var state = this.store.State;
 				string reportFolder = ReportUrlUtil.GetReportFolder(state.ModelConCreationData.ModelId, state.InputModel.ProjectName);
 
 				// The non-short-circuit OR evaluates both operands; a report is generated when no

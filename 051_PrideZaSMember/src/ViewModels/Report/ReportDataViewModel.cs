@@ -28,7 +28,7 @@ namespace PrideZa.SMember.ViewModels.Report
 		{
 			// The model can be null when there is no input model; getters then return defaults,
 			// but setters dereference it.
-			this.model = store.GetState().InputModel?.ReportSetup;
+			this.model = store.State.InputModel?.ReportSetup;
 			this.eventAggregator = ea;
 		}
 
@@ -38,7 +38,7 @@ namespace PrideZa.SMember.ViewModels.Report
 		/// <value>
 		///   <c>true</c> if [steel report]; otherwise, <c>false</c>.
 		/// </value>
-		public bool SteelReport => this.store.GetState().ProjectProperties.Material == SyneLin.WsLibCssService.MaterialType.Steel;
+		public bool SteelReport => this.store.State.ProjectProperties.Material == SyneLin.WsLibCssService.MaterialType.Steel;
 
 		/// <summary>
 		/// Gets or sets the Paragraphs order.
@@ -373,14 +373,14 @@ namespace PrideZa.SMember.ViewModels.Report
 			// The model is cloned before dispatching so the store receives a new reference; the
 			// shallow copy still shares nested objects such as the paragraph list.
 			this.model = this.model.ShallowClone();
-			this.store.Dispatch(new ModifyReportSetupAction()
+			this.store.PassAction(new ModifyReportSetupAction()
 			{
 				NextReportSetup = this.model
 			});
 
 			// Passes the updated settings together with the current model id after the store has
 			// been updated.
-			PrideZa.SMember.Services.ProjectService.ExitAddin(model, store.GetState().ModelConCreationData.ModelId, null);
+			PrideZa.SMember.Services.ProjectService.ExitAddin(model, store.State.ModelConCreationData.ModelId, null);
 
 			// Notify subscribers that something is changed (e.g. ReportMainViewModel)
 			this.eventAggregator.GetEvent<ReportRefreshNeedEvent>().Publish();

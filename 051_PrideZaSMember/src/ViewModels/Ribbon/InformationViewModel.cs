@@ -65,7 +65,7 @@ namespace PrideZa.SMember.ViewModels.Ribbon
         private void OnChanged()
         {
             SMemberState state = this.store.GetState();
-            this.store.Dispatch(new ChangeGeneralInformationAction(state.InputModel.GetTemplateDictionary(), this.projectData));
+            this.store.ActionDispatch(new ChangeGeneralInformationAction(state.InputModel.GetTemplateDictionary(), this.projectData));
         }
     }
 }

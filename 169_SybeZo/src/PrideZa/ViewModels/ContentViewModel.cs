@@ -97,7 +97,7 @@ namespace PrideZa.ViewModels
 				try
 				{
 					ideaLogger.LogDebug("OpenCommand");
-					State state = store.GetState();
+					State state = store.Current();
 					ProjectItem selItem = SelectedItem as ProjectItem;
 					if (selItem == null)
 					{
@@ -173,7 +173,7 @@ namespace PrideZa.ViewModels
 				try
 				{
 					ideaLogger.LogDebug("ResetCommand");
-					State state = store.GetState();
+					State state = store.Current();
                     // Results are reset for the selected item only, and the project is then
                     // synchronized in the same action sequence.
                     store.Dispatch(ActionFactory.CreateActionSequence(new ResetResultsAction(structuralModelService, state.Storage, SelectedItemFake.ModelObject, false, state.Project.LocationInfo))
@@ -305,7 +305,7 @@ namespace PrideZa.ViewModels
 						return;
 					}
 
-					State state = store.GetState();
+					State state = store.Current();
                     Store.States.SelectedItem selItemInfo = state.SelectedItem;
 
 					if (p != null && p.Equals(ProjectItemCommands.All, StringComparison.OrdinalIgnoreCase))
@@ -362,7 +362,7 @@ namespace PrideZa.ViewModels
 
 				if (IsCadProject)
 				{
-					return store.GetState().CanSynchronize;
+					return store.Current().CanSynchronize;
 				}
 
 				return false;
@@ -372,7 +372,7 @@ namespace PrideZa.ViewModels
 				try
 				{
 					ideaLogger.LogDebug("ProjectSettingsCommand");
-					State state = store.GetState();
+					State state = store.Current();
 					IAppSettingsService appSettings = settingsProvider.GetAppSettingsService(state.Project.LocationInfo.ProjectPath);
 					ShowSettingsDialog(appSettings, CodeTypeConverter.Convert(state.Project.ProjectInfo.DesignCode));
 				}
@@ -536,7 +536,7 @@ namespace PrideZa.ViewModels
 				return;
 			}
 
-			var state = store.GetState();
+			var state = store.Current();
 			if (item is IConnectionPoint selectedConnection)
 			{
 				if (!selectedConnection.IsConfigured())
@@ -662,7 +662,7 @@ namespace PrideZa.ViewModels
 
         private void DeleteConnectionPoint(IConnectionPoint connectionPoint)
 		{
-			var state = store.GetState();
+			var state = store.Current();
             var storage = state.Storage;
 			// A connection point used by any substructure's topology cannot be deleted; the user
 			// gets a warning and no question is asked.
@@ -702,7 +702,7 @@ namespace PrideZa.ViewModels
 			{
 				if (r.Result == ButtonResult.Yes)
 				{
-					var state = store.GetState();
+					var state = store.Current();
                     var storage = state.Storage;
 					var innerSubStructures = storage.GetContainer<ISubStructure>();
 					Store.States.SelectedItem nextSelectedItem = Store.States.SelectedItem.None;
@@ -731,7 +731,7 @@ namespace PrideZa.ViewModels
 
 		private void OnChanged()
 		{
-			var state = store.GetState();
+			var state = store.Current();
 
 			// Selecting a project item dispatches the selection to the store. Selecting a group
 			// leaves the store unchanged and only runs the local handler.
@@ -973,7 +973,7 @@ namespace PrideZa.ViewModels
 				return;
 			}
 
-			var state = store.GetState();
+			var state = store.Current();
 			var storage = state.Storage;
 			var deleteSubstructures = new DeleteAllSubstructuresAction(structuralModelService, storage);
 			// Built on the storage that the substructure deletion produces, so connections are

@@ -50,6 +50,12 @@ namespace PrideZa.Plugin
 
 		public TClient Service { get; private set; }
 
+		public TClient ApplicationBIM => Service;
+
+		public BIMPluginApplication Application => BIMPluginApplication.Of(Service);
+
+		public BIMPluginApplication Agent => Application;
+
 		public TService HostedService { get; }
 
 		public string Description { get; }

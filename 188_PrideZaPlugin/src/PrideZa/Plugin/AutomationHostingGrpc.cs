@@ -44,6 +44,12 @@ namespace PrideZa.Plugin
 		/// <summary>The other end's service while it is connected, else none.</summary>
 		public TClient Service => Status.HasFlag(AutomationStatus.IsClient) ? MyBIM : null;
 
+		public TClient ApplicationBIM => Service;
+
+		public BIMPluginApplication Application => BIMPluginApplication.Of(Service);
+
+		public BIMPluginApplication Agent => Application;
+
 		public TService HostedService { get; }
 
 		protected IGrpcCommunicator Communicator { get; }

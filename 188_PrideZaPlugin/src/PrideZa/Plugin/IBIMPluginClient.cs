@@ -15,6 +15,15 @@ namespace PrideZa.Plugin
 
 		T Service { get; }
 
+		/// <summary>The other end's service (<see cref="Service"/>).</summary>
+		T ApplicationBIM { get; }
+
+		/// <summary>The program at the other end, as its connected service names it; none while none is.</summary>
+		BIMPluginApplication Application { get; }
+
+		/// <summary>The program at the other end (<see cref="Application"/>).</summary>
+		BIMPluginApplication Agent { get; }
+
 		Task RunAsync(string id);
 	}
 }

@@ -44,7 +44,7 @@ namespace PrideZa.SMemberStore.Actions
 
             // The state is read once, so all parameters, telemetry and drawing setups come from
             // this snapshot even if the store changes during the awaits.
-            SMemberState state = store.GetState();
+            SMemberState state = store.State;
 
             // call progress initialization
             if (progress != null)

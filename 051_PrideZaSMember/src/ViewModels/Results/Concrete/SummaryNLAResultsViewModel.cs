@@ -184,7 +184,7 @@ namespace PrideZa.SMember.ViewModels.Results.Concrete
 		protected override void OnSelectedItemChanged(SummaryNLAResultTableData oldItem, SummaryNLAResultTableData newItem)
 		{
 			// Get custom context from the store
-			var justPersonalOptions = this.store.GetState().UIOptions.PersonalOptions.ConcreteDrawingSettings;
+			var justPersonalOptions = this.store.State.UIOptions.PersonalOptions.ConcreteDrawingSettings;
 
 			// Only dispatch when the drawn section actually changes; DisplayMode holds the
 			// selected row id, so reselecting the shown row sends no action.
@@ -201,7 +201,7 @@ namespace PrideZa.SMember.ViewModels.Results.Concrete
 				newResultsOptions.DisplayPrefabs = justPersonalOptions.DisplayPrefabs;
 				newResultsOptions.ColorSchema = justPersonalOptions.ColorSchema;
 
-				store.Dispatch(new SetConcreteDrawingSettingsAction(newResultsOptions));
+				store.PassAction(new SetConcreteDrawingSettingsAction(newResultsOptions));
 			}
 		}
 	}

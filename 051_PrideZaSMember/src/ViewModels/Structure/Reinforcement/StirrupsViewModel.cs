@@ -136,7 +136,7 @@ namespace PrideZa.SMember.ViewModels.Structure.Reinforcement
 
 		private void OnDelete()
 		{
-			SMemberState state = store.GetState();
+			SMemberState state = store.State;
 			int designMemberId = state.AppState.SelectedID.ID;
 			IReinforcedDesignMember rdm = state.GetReinforcedDesignMember(designMemberId);
 			// The next selection is computed before dispatch, while the group being removed is
@@ -203,14 +203,14 @@ namespace PrideZa.SMember.ViewModels.Structure.Reinforcement
 			IList<IRebarStirrupPattern> list = ParserXml.StringToPatterns(Distances, MemberLength);
 			if (list != null)
 			{
-				int designMemberId = store.GetState().AppState.SelectedID.ID;
+				int designMemberId = store.State.AppState.SelectedID.ID;
 				store.Dispatch(new ChangeStirrupsDistanceAction(list, Distances, model.ID, designMemberId));
 			}
 		}
 
 		private void OnPropertiesChanged()
 		{
-			int designMemberId = store.GetState().AppState.SelectedID.ID;
+			int designMemberId = store.State.AppState.SelectedID.ID;
 			// The change is made on a clone and sent through the store, so the model held by the
 			// state is not mutated in place.
 			IRebarStirrupGroup rebarStirrupGroup = model.Clone() as IRebarStirrupGroup;

@@ -26,6 +26,12 @@ namespace GALVENO.ServiceTypes.CalculationControl
 		/// <summary>Gets or sets the number of steps done.</summary>
 		int Process { get; set; }
 
+		/// <summary>Gets the number of steps of the whole work (<see cref="Total"/>).</summary>
+		int TotalWork { get; }
+
+		/// <summary>Gets the number of steps done (<see cref="Process"/>).</summary>
+		int CompletedWork { get; }
+
 		CancellationTokenSource Cancellation { get; }
 
 		/// <summary>Starts the count of steps done at the given step.</summary>

@@ -21,6 +21,23 @@ namespace PrideZa.License.Seat
 			task.Wait();
 		}
 
+		/// <summary>
+		/// The status of the seat held, as the embedded connection service reads it: no seat is
+		/// reserved for it; the message tells why none is held.
+		/// </summary>
+		public static SeatProviderStatus GetStatus(this ISeatStatusProvider seatStatusProvider)
+		{
+			try
+			{
+				ISeatStatus seatStatus = GetSeatStatus(seatStatusProvider, EmbeddedOperationMode.EmbeddedMode);
+				return new SeatProviderStatus(seatStatus, seatStatus == null ? "Seat was not reserved." : null);
+			}
+			catch (Exception ex)
+			{
+				return new SeatProviderStatus(null, ex.GetInnermostException().Message);
+			}
+		}
+
 		public static string GetSeatReservationErrorMessage(this ISeatStatusProvider seatStatusProvider)
 		{
 			try
