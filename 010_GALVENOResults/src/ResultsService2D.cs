@@ -254,8 +254,8 @@ namespace GALVENO.Results
                         for (int k = 0; k < lccc.Count; k++)
                         {
                             GALVENO.StructModel.Loading.CombiDescription ld = lccc[k];
-                            float[] result = null;
-                            reader.GetResultsVal(resultsServiceSettings.ResultsSettings.TypeResults, item, femIdent, dx, ref ld, ref result);
+                            float[] result;
+                            reader.GetResultsVal(resultsServiceSettings.ResultsSettings.TypeResults, item, femIdent, dx, ref ld, out result);
                             // In section mode there is one item per combination. InxProperty -1
                             // stands for the whole result array. Otherwise there is one item per
                             // component: for 6 components and 3 combinations, that gives 18 items

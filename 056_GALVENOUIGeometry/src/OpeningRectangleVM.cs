@@ -145,7 +145,7 @@ namespace GALVENO.UI.Geometry
             IPolygon2D polygon2D = new Polygon2D();
             // The curve is turned into polygon points, and these are used for the preview and the
             // centroid check.
-            discretizator.Discretize(polyLine, ref polygon2D, null);
+            discretizator.Discretize(polyLine, out polygon2D, null);
             SetPoints(polygon2D );           
         }
     }

@@ -42,7 +42,7 @@ namespace SyneLin.Services.Concrete.ServiceOne
 			{
 				return null;
 			}
-			IStructuralModel model = converterServiceInputParam.StructuralModel;
+			IStructuralModel model = converterServiceInputParam.Model;
 			IContainerStorage storage = model.Storage;
 			IContainer<IMember1D> container = storage.GetContainer<IMember1D>();
 			Dictionary<ITendon, ITendonResult> dictionary = new Dictionary<ITendon, ITendonResult>(enumerable.Count());
@@ -78,7 +78,7 @@ namespace SyneLin.Services.Concrete.ServiceOne
 		{
 			ISolverStatus status = null;
 			bool result = false;
-			IStructuralModel model = serviceInputParam.StructuralModel;
+			IStructuralModel model = serviceInputParam.Model;
 			analysisDispatch.CreateAnalysisModel(analysisModel, stiffnesses);
 			analysisDispatch.CreateLoads(analysisModel, model, loadCases, simpleLoads);
 			string workingDirectory = CalculationDispatchExtension.GetWorkingDirectory(analysisModel);
@@ -127,7 +127,7 @@ namespace SyneLin.Services.Concrete.ServiceOne
 						// files as written by the solver are kept.
 						CssTda.CopyFile(xmlDataDirectory + CalculationDispatchExtension.ResultsFileNameXml, xmlDataDirectory + CalculationDispatchExtension.TdResultsFileNameBackup, overwrite: true);
 						CssTda.CopyFile(xmlDataDirectory + CalculationDispatchExtension.AllResultsFileNameXml, xmlDataDirectory + CalculationDispatchExtension.AllResultsFileNameBackup, overwrite: true);
-						CalculationDispatchExtension.StoreTdxResults(xmlDataDirectory + CalculationDispatchExtension.ResultsFileNameXml, xmlDataDirectory + CalculationDispatchExtension.AllResultsFileNameXml, serviceInputParam.StructuralModel, analysisModel);
+						CalculationDispatchExtension.StoreTdxResults(xmlDataDirectory + CalculationDispatchExtension.ResultsFileNameXml, xmlDataDirectory + CalculationDispatchExtension.AllResultsFileNameXml, serviceInputParam.Model, analysisModel);
 					}
 					analysisModel.ClearResultsTemperatures();
 					if (activeElementsInStage != null)
@@ -135,9 +135,9 @@ namespace SyneLin.Services.Concrete.ServiceOne
 						IEnumerable<ILineSupportSegment> lineSupportSegment = activeElementsInStage.OfType<ILineSupportSegment>();
 						// Side bars are omitted with a flag that is true when any load case acts
 						// as geometry or has direction "G".
-						analysisModel.OmitSideBars(serviceInputParam.StructuralModel, lineSupportSegment, loadCases.Any((ILoadCase lc) => lc.ActsAsGeom() || lc.Direction == "G"));
+						analysisModel.OmitSideBars(serviceInputParam.Model, lineSupportSegment, loadCases.Any((ILoadCase lc) => lc.ActsAsGeom() || lc.Direction == "G"));
 						IEnumerable<IMember1D> source = activeElementsInStage.OfType<IMember1D>();
-						IContainer<IMember1D> container = serviceInputParam.StructuralModel.Storage.GetContainer<IMember1D>();
+						IContainer<IMember1D> container = serviceInputParam.Model.Storage.GetContainer<IMember1D>();
 						// When only supports are staged, every member counts as active, so the
 						// Except below yields no members and no tendons are excluded.
 						if (onlySupportStaged)
@@ -151,7 +151,7 @@ namespace SyneLin.Services.Concrete.ServiceOne
 					// CalculateAndSetResults.
 					CssTda.CopyFile(xmlDataDirectory + StructuralAnalysisDispatch.PrnResultsFileName, xmlDataDirectory + StructuralAnalysisDispatch.PrnResultsFileNameBackup, overwrite: true);
 					CssTda.CopyFile(xmlDataDirectory + StructuralAnalysisDispatch.PrnDisplacementsFileName, xmlDataDirectory + StructuralAnalysisDispatch.PrnDisplacementsFileNameBackup, overwrite: true);
-					CalculationDispatchExtension.StorePrnResults(xmlDataDirectory + StructuralAnalysisDispatch.PrnResultsFileNameBackup, xmlDataDirectory + StructuralAnalysisDispatch.PrnDisplacementsFileNameBackup, serviceInputParam.StructuralModel, analysisModel);
+					CalculationDispatchExtension.StorePrnResults(xmlDataDirectory + StructuralAnalysisDispatch.PrnResultsFileNameBackup, xmlDataDirectory + StructuralAnalysisDispatch.PrnDisplacementsFileNameBackup, serviceInputParam.Model, analysisModel);
 					result = true;
 				}
 				else

@@ -54,7 +54,7 @@ namespace SyneLin.Services.Concrete.ServiceOne
             // Set by combis
             helper.ResultProvider.SetForEachCombination();
 
-            var extremCombiStorage = serviceInputParam.StructuralModel.CombinationSnapshots.ExtremeCombiStorage;
+            var extremCombiStorage = serviceInputParam.Model.CombinationSnapshots.ExtremeCombiStorage;
             var criticalCombinations = new Dictionary<TypeResultsClass, DesignMemberCombinations>();
             // Each requested type is added once. A duplicate type in the input list would make Add
             // throw.
@@ -66,8 +66,8 @@ namespace SyneLin.Services.Concrete.ServiceOne
                 {
                     DesignMemberCombinations desingMemberCombinations = new DesignMemberCombinations();
                     // For all combinations
-                    foreach (var item in serviceInputParam.StructuralModel.CombinationSnapshots.GetAllResultsForProvider(
-                            serviceInputParam.StructuralModel,
+                    foreach (var item in serviceInputParam.Model.CombinationSnapshots.GetAllResultsForProvider(
+                            serviceInputParam.Model,
                             helper.ConcreteProvider,
                             helper.ReinfProvider,
                             designMemberItems,
@@ -153,19 +153,19 @@ namespace SyneLin.Services.Concrete.ServiceOne
         {
             // Only dynamic-analysis loadings are filtered; any other loading type returns the
             // input list unchanged.
-            if (serviceInputParam.StructuralModel.IsDynamicAnalysis(combiDescription.LoadingType))
+            if (serviceInputParam.Model.IsDynamicAnalysis(combiDescription.LoadingType))
             {
                 // Starts empty, so if no application stage exists the result is an empty list, not
                 // the unfiltered supports.
                 var supportsTemp = new List<Tuple<double, Support>>();
                 // The first application-type construction stage is used; any further ones are
                 // ignored.
-                var stage = serviceInputParam.StructuralModel.Project.GetContainer<IConstructionStage>().ToList()
+                var stage = serviceInputParam.Model.Project.GetContainer<IConstructionStage>().ToList()
                     .Find(cs => cs.Type == Rc2i.ConstructionStages.ContainerType.Application);
                 if (stage != null)
                 {
 
-                    var pointSupportNodes = serviceInputParam.StructuralModel.GetModelData(stage)
+                    var pointSupportNodes = serviceInputParam.Model.GetModelData(stage)
                         .OfType<IPointSupportNode>()
                         .ToList();
 

@@ -372,7 +372,7 @@ namespace GALVENO.Results.Presenter
         {
           CombiDescription fceID = listCombi[index];
           float[] results = null;
-          resultsProvider.GetResultsVal(resultsProvider.ResultsSettings.TypeResults, itemStruct, infoFEM, Eplus, ref fceID, ref results);
+          resultsProvider.GetResultsVal(resultsProvider.ResultsSettings.TypeResults, itemStruct, infoFEM, Eplus, ref fceID, out results);
           if (results != null)
           {
             // The first non-null result of a section seeds the extreme; later combinations only
@@ -525,7 +525,7 @@ namespace GALVENO.Results.Presenter
           CombiDescription fceID = new CombiDescription(1);
           fceID.DescriptionType = CombiDescriptionType.Default;
           float[] results = null;
-          resultsProvider.GetResultsVal(resultsProvider.ResultsSettings.TypeResults, itemStruct, infoFEM, Eplus, ref fceID, ref results);
+          resultsProvider.GetResultsVal(resultsProvider.ResultsSettings.TypeResults, itemStruct, infoFEM, Eplus, ref fceID, out results);
           if (results != null)
           {
             if (!nullable3.HasValue)

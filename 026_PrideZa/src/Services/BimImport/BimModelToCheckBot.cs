@@ -71,7 +71,7 @@ namespace PrideZa.Services.BimImport
 				_ideaLogger.LogDebug("Converting to structural model");
 
 				IServiceInputParam serviceInputParam = project.ServiceInputParam;
-				serviceInputParam.StructuralModel.DataStore.BeginTransaction(TransactionType.BatchProcessing);
+				serviceInputParam.Model.DataStore.BeginTransaction(TransactionType.BatchProcessing);
 				try
 				{
 					ConvertToStructuralModel(requestedItemsType, project, model);
@@ -81,12 +81,12 @@ namespace PrideZa.Services.BimImport
 					ConvertToStructuralModelUpdate(requestedItemsType, project, model);
 					// Stored results are invalidated before Update so no result computed for the
 					// previous geometry survives the import.
-					serviceInputParam.StructuralModel.Results.Invalidate();
-					serviceInputParam.StructuralModel.Update();
+					serviceInputParam.Model.Results.Invalidate();
+					serviceInputParam.Model.Update();
 				}
 				finally
 				{
-					serviceInputParam.StructuralModel.DataStore.Disconnect();
+					serviceInputParam.Model.DataStore.Disconnect();
 				}
 				ContainerStorageImmutable container = FinalizeImport(project);
 				BimImportResult result = new BimImportResult();
@@ -118,7 +118,7 @@ namespace PrideZa.Services.BimImport
 					openMessages.AddOpenMessage(openMessage);
 				}
 
-				serviceInputParam.StructuralModel.DataStore.BeginTransaction(TransactionType.BatchProcessing);
+				serviceInputParam.Model.DataStore.BeginTransaction(TransactionType.BatchProcessing);
 				try
 				{
 					// Conversion to StructuralModel
@@ -150,12 +150,12 @@ namespace PrideZa.Services.BimImport
 						}
 					}
 
-					project.ServiceInputParam.StructuralModel.Results.Invalidate();
-					project.ServiceInputParam.StructuralModel.Update();
+					project.ServiceInputParam.Model.Results.Invalidate();
+					project.ServiceInputParam.Model.Update();
 				}
 				finally
 				{
-					project.ServiceInputParam.StructuralModel.DataStore.Disconnect();
+					project.ServiceInputParam.Model.DataStore.Disconnect();
 				}
 
 				ContainerStorageImmutable container = FinalizeImport(project);
@@ -183,21 +183,21 @@ namespace PrideZa.Services.BimImport
 				// read, so the returned snapshot includes them.
 				project.PresentConnections();
 
-				project.ServiceInputParam.StructuralModel.AddOrUpdateMprl(_mprl);
+				project.ServiceInputParam.Model.AddOrUpdateMprl(_mprl);
 
 				ProjectLocationInfo locationInfo = project.ProjectLocationInfo;
 				// The code check files are ensured before the snapshot is taken and persisted.
 				EnsureCIFilesExist(locationInfo.CodeCheckDir, locationInfo.CodeCheckFile, true);
 
-				project.ServiceInputParam.StructuralModel.DataStore.BeginTransaction(default(TransactionType));
+				project.ServiceInputParam.Model.DataStore.BeginTransaction(default(TransactionType));
 				ContainerStorageImmutable container;
 				try
 				{
-					container = project.ServiceInputParam.StructuralModel.DataStore.GetContainerStorage();
+					container = project.ServiceInputParam.Model.DataStore.GetContainerStorage();
 				}
 				finally
 				{
-					project.ServiceInputParam.StructuralModel.DataStore.Disconnect();
+					project.ServiceInputParam.Model.DataStore.Disconnect();
 				}
 
 				_ideaLogger.LogDebug("Persist");
@@ -223,7 +223,7 @@ namespace PrideZa.Services.BimImport
 
 				// Attaches the change tracker to the store so the edits made by the converter are
 				// tracked inside the open transaction.
-				project.ServiceInputParam.StructuralModel.DataStore.ChangeTracker.Attach(project.ServiceInputParam.StructuralModel.DataStore);
+				project.ServiceInputParam.Model.DataStore.ChangeTracker.Attach(project.ServiceInputParam.Model.DataStore);
 
 				var serviceInputParam = project.ServiceInputParam;
 				_ideaOpenModelConverter.ModelFromBIM(model.Model, model.Results, ref serviceInputParam);
@@ -268,7 +268,7 @@ namespace PrideZa.Services.BimImport
 					// switches the connection defaults to concrete; otherwise steel defaults
 					// apply, including when no element container exists.
 					string materialType = "Steel";
-					ideaProject.ServiceInputParam.StructuralModel.DataStore.TryGetContainer(out IContainer<IElement1D> elements);
+					ideaProject.ServiceInputParam.Model.DataStore.TryGetContainer(out IContainer<IElement1D> elements);
 					if (elements != null)
 					{
 						foreach (var element in elements)
@@ -401,7 +401,7 @@ namespace PrideZa.Services.BimImport
 				}
 
 				// View settings are applied after the analysis model has been disposed.
-				ideaProject.ServiceInputParam.StructuralModel.ApplyViewSettings();
+				ideaProject.ServiceInputParam.Model.ApplyViewSettings();
 
 				_ideaLogger.LogDebug("ConvertDomain: ProjItems file " + ideaProject.FileName);
 
@@ -438,7 +438,7 @@ namespace PrideZa.Services.BimImport
 				{
 					_ideaLogger.LogDebug("ProcessCheckBotCommand(): analysisModel is null");
 
-					IAnalysisModelDescriptor bimSolverType = serviceInputParam.StructuralModel.AnalysisModels.GetDescriptors(AnalysisType.BIM).FirstOrDefault();
+					IAnalysisModelDescriptor bimSolverType = serviceInputParam.Model.AnalysisModels.GetDescriptors(AnalysisType.BIM).FirstOrDefault();
 
 					string analysisModelDir = serviceInputParam.ProjectLocation.GetNewFilePath(DefaultFileNames.AnalysisModelDirectory, bimSolverType.Name);
 					ISolverResultManager solverResultManager = serviceInputParam.ActivityInvoker.Get<ISolverResultManager>(bimSolverType);
@@ -508,7 +508,7 @@ namespace PrideZa.Services.BimImport
 
 			private void ClearConnections(IIdeaProject projectCCM, ModelBIM modelFromBIM)
 			{
-				if (projectCCM.ServiceInputParam.StructuralModel.DataStore.TryGetContainer(out IContainer<IConnectionPoint> connectionPointContainer))
+				if (projectCCM.ServiceInputParam.Model.DataStore.TryGetContainer(out IContainer<IConnectionPoint> connectionPointContainer))
 				{
 					// The module is looked up by name and cast with as; if none is registered,
 					// RemoveConnection would throw on null.
@@ -527,7 +527,7 @@ namespace PrideZa.Services.BimImport
 			}
 			private void ClearSubstructure(IIdeaProject projectCCM, ModelBIM modelFromBIM)
 			{
-				if (projectCCM.ServiceInputParam.StructuralModel.DataStore.TryGetContainer(out IContainer<ISubStructure> subStructureContainer))
+				if (projectCCM.ServiceInputParam.Model.DataStore.TryGetContainer(out IContainer<ISubStructure> subStructureContainer))
 				{
 					var memberExchange = _moduleService.GetModule("Member") as IMemberModule;
 

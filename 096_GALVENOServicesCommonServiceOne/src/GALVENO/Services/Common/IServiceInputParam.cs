@@ -14,6 +14,9 @@ namespace GALVENO.Services.Common
 	{
 		IStructuralModel StructuralModel { get; set; }
 
+		/// <summary>The structural model (<see cref="StructuralModel"/>).</summary>
+		IStructuralModel Model { get; }
+
 		IAnalysisModel AnalysisModel { get; set; }
 
 		IProjectData ProjectData { get; set; }

@@ -26,6 +26,8 @@ namespace GALVENO.Services.Common
 
 		public IStructuralModel StructuralModel { get; set; }
 
+		public IStructuralModel Model => StructuralModel;
+
 		public IAnalysisModel AnalysisModel { get; set; }
 
 		public IProjectData ProjectData { get; set; }

@@ -304,11 +304,11 @@ namespace GALVENO.Services.Common.ServiceOne
             this.GetInitData(dm, sysL as SystemLength1D, direction, position, beam, ref InLIBIndex, ref position_1, ref begin, ref position_2, ref end, ref turnBeam, ref distance, ref LeftLength, ref TypeOfInput, ref d9999, ref d9999_2, ref d88881, ref d88882, ref consoleDefinition);
             this.CalculateSystemLengthProperties(sysL, InLIBIndex, beam, position, direction, begin, position_1, end, position_2, ref TypeOfInput, ref d9999, ref d9999_2, ref d88881, ref d88882, ref isSystemLengthUsed, ref KindOfInPut_2);
 
-            systemLengthResult.Start = position_1;
-            systemLengthResult.StartMember = begin;
-            systemLengthResult.End = position_2;
+            systemLengthResult.Position = position_1;
+            systemLengthResult.BeginMember = begin;
+            systemLengthResult.Position2 = position_2;
             systemLengthResult.EndMember = end;
-            systemLengthResult.TurnedMembers = turnBeam;
+            systemLengthResult.TurnBeams = turnBeam;
             systemLengthResult.BeginDistanceOnSystemLength = distance;
             systemLengthResult.EndDistanceOnSystemLength = LeftLength;
             systemLengthResult.TypeOfInputBuckling = TypeOfInput;

@@ -19,7 +19,7 @@ namespace GALVENO.Services.Common.ServiceOne
 		{
 			// The model's system-length collection is captured once here, not re-read from
 			// serviceInputParam later.
-			this.systemLengthsInModel = serviceInputParam.StructuralModel.SystemLengths;
+			this.systemLengthsInModel = serviceInputParam.Model.SystemLengths;
 			this.serviceInputParam = serviceInputParam;
 			this.systemLengthProviderData = systemLengthProviderData;
 		}
@@ -151,7 +151,7 @@ namespace GALVENO.Services.Common.ServiceOne
 		{
 			IList<IMember1D> list = new List<IMember1D> { structMemb };
 
-            IDesignMember designMember = serviceInputParam.StructuralModel.GetDesignMember(structMemb);
+            IDesignMember designMember = serviceInputParam.Model.GetDesignMember(structMemb);
             if (designMember != null)
 			{
 				int num = designMember.Members.Count();
@@ -354,7 +354,7 @@ namespace GALVENO.Services.Common.ServiceOne
 		/// </summary>
 		private int GetIDNode(CI.Geometry3D.IPoint3D point3D )
 		{
-            var supportNode = this.serviceInputParam.StructuralModel.StructuralModel.GetContainer<IPointSupportNode>().FirstOrDefault(supportObj => supportObj.Node == point3D);
+            var supportNode = this.serviceInputParam.Model.StructuralModel.GetContainer<IPointSupportNode>().FirstOrDefault(supportObj => supportObj.Node == point3D);
             if (supportNode != null)
             {
                 return ((IModelItem)supportNode.Node).Id;

@@ -20,6 +20,34 @@ namespace GALVENO.Services.Common.ServiceOne
 
 		IEnumerable<CTurnedMember1D> ISystemLengthResult.TurnedMembers => this.TurnedMembers;
 
+		/// <summary>Gets or sets the system's start (<see cref="Start"/>).</summary>
+		public double Position
+		{
+			get => this.Start;
+			set => this.Start = value;
+		}
+
+		/// <summary>Gets or sets the system's end (<see cref="End"/>).</summary>
+		public double Position2
+		{
+			get => this.End;
+			set => this.End = value;
+		}
+
+		/// <summary>Gets or sets the member the system starts on (<see cref="StartMember"/>).</summary>
+		public IMember1D BeginMember
+		{
+			get => this.StartMember;
+			set => this.StartMember = value;
+		}
+
+		/// <summary>Gets or sets the members of the system (<see cref="TurnedMembers"/>).</summary>
+		public List<CTurnedMember1D> TurnBeams
+		{
+			get => this.TurnedMembers;
+			set => this.TurnedMembers = value;
+		}
+
 		/// <summary>Gets or sets the distance of the position from the system's start.</summary>
 		public double BeginDistanceOnSystemLength { get; set; }
 
