@@ -81,7 +81,7 @@ namespace GALVENO.UI.Services {
             // returns true.
             lineTypeSelector.DataContext = penPresentation.Clone();
             SimpleWindow window = new SimpleWindow();
-            window.Content = lineTypeSelector;
+            window.MyContent = lineTypeSelector;
             window.Title = Properties.Resources.LineProperties;
             // The settings window is found by its type name so it can own the dialog. If none is
             // open, the dialog has no owner.

@@ -109,7 +109,7 @@ namespace SyneLin.Services.Concrete.ServiceOne
 
         protected CssTda(ICalculationStatus calculationStatus)
         {
-            cancellationToken = calculationStatus.Cancellation.Token;
+            cancellationToken = calculationStatus.CancellationTokenSource.Token;
         }
 
         /// <summary>

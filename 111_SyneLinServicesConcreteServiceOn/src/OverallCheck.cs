@@ -304,7 +304,7 @@ namespace SyneLin.Services.Concrete.ServiceOne
             // The progress callback and cancellation token are attached only for the duration of
             // the build and cleared afterwards.
             sectionBuildParam.ProgressAction = progr;
-            sectionBuildParam.CancellationTokenSource = calculationStatus.Cancellation;            
+            sectionBuildParam.CancellationTokenSource = calculationStatus.CancellationTokenSource;            
 
             SingleCheckProject rcsProject = serviceInputParam.SectionBuilder(sectionBuildParam, checkPosCache) as SingleCheckProject;
 
@@ -331,7 +331,7 @@ namespace SyneLin.Services.Concrete.ServiceOne
             SectionSelection checkSection = new SectionSelection(rcsProject.Model.GetContainer<ISingleCheckSection>().ElementsStorage.First(), null);
             calculationStatus.Initialize(0);
             calculationStatus.SetNumStep(checkSection.GetNumCheckSection());
-            (calculationStatus as CalulationStatusImpl).CalculationChanged += CalculationChanged;
+            (calculationStatus as CalulationStatusImpl).Changed += CalculationChanged;
 
             try
             {
@@ -341,8 +341,8 @@ namespace SyneLin.Services.Concrete.ServiceOne
             }
             finally
             {
-                (calculationStatus as CalulationStatusImpl).CalculationChanged -= CalculationChanged;
-                CancellationToken token = calculationStatus.Cancellation.Token;
+                (calculationStatus as CalulationStatusImpl).Changed -= CalculationChanged;
+                CancellationToken token = calculationStatus.CancellationTokenSource.Token;
                 // Cancellation is raised only after the handler has been detached. When the user
                 // cancelled, the exception skips result processing and restoring the check items.
                 token.ThrowIfCancellationRequested();
@@ -514,9 +514,9 @@ namespace SyneLin.Services.Concrete.ServiceOne
                 double complete = 1.0;
                 // Calculation progress fills the band from 0.2 to 1. For example, step 5 of 10
                 // gives 0.2 + 0.8 * 0.5 = 0.6. With no steps, 1 is reported.
-                if (status.Total > 0)
+                if (status.NumStep > 0)
                 {
-                    complete = 0.2 + 0.8 * ((double)status.Process / (double)status.Total);
+                    complete = 0.2 + 0.8 * ((double)status.Step / (double)status.NumStep);
                 }
                 ProgressAction(complete, Resource.serviceNameCalculation);
             }

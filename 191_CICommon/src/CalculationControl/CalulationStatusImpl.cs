@@ -33,6 +33,13 @@ namespace CI.Common.CalculationControl
 		/// <summary>Raised when the state changes or a step is done.</summary>
 		public event CalculationChangedHandler CalculationChanged;
 
+		/// <summary>The status changed (<see cref="CalculationChanged"/>).</summary>
+		public event CalculationChangedHandler Changed
+		{
+			add => this.CalculationChanged += value;
+			remove => this.CalculationChanged -= value;
+		}
+
 		public CalculationStatus Status
 		{
 			get { return this.status; }
@@ -55,10 +62,23 @@ namespace CI.Common.CalculationControl
 
 		public int CompletedWork => this.Process;
 
+		public int NumStep => this.Total;
+
+		public int Step => this.Process;
+
+		/// <summary>Gets or sets the status's text (<see cref="StatusText"/>).</summary>
+		public string StatusDescription
+		{
+			get => this.StatusText;
+			set => this.StatusText = value;
+		}
+
 		/// <summary>Gets or sets the design options that the calculation works with.</summary>
 		public object OptionsStorage { get; set; }
 
 		public CancellationTokenSource Cancellation { get; private set; }
+
+		public CancellationTokenSource CancellationTokenSource => this.Cancellation;
 
 		/// <summary>
 		/// Clears the state, the counts, the tag and the text for a new run; a cancelled source

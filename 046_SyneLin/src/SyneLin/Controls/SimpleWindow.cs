@@ -36,6 +36,16 @@ namespace SyneLin.Controls
         }
 
         /// <summary>
+        /// Gets or sets what the window shows above its footer (its <see cref="ContentControl.Content"/>
+        /// until it is shown).
+        /// </summary>
+        public object MyContent
+        {
+            get => this.Content;
+            set => this.Content = value;
+        }
+
+        /// <summary>
         /// Gets or sets whether the user may resize the window.
         /// </summary>
         public bool IsResizable

@@ -16,6 +16,9 @@ namespace GALVENO.StructModel
 		/// <summary>Gets the storage of the model's containers, as <see cref="ContainerStorage"/>.</summary>
 		IContainerStorage Storage { get; }
 
+		/// <summary>Gets the storage of the model's containers, as <see cref="ContainerStorage"/>.</summary>
+		IContainerStorage StorageContainer { get; }
+
 		/// <summary>Gets the factory that makes the model's design members and check members.</summary>
 		GALVENO.Services.Common.CheckMemberFactory CheckStructMemberFactory { get; }
 

@@ -72,6 +72,8 @@ namespace GALVENO.StructModel
 		/// <inheritdoc/>
 		public IContainerStorage Storage => this.ContainerStorage;
 
+		public IContainerStorage StorageContainer => this.ContainerStorage;
+
 		/// <inheritdoc/>
 		public GALVENO.Services.Common.CheckMemberFactory CheckStructMemberFactory => new GALVENO.Services.Common.CheckMemberFactory(this.ContainerStorage);
 

@@ -41,7 +41,7 @@ namespace PrideZa.SMemberStore.States
 				}
 				else
 				{
-					iContainerStorage = structuralModel.ContainerStorage;
+					iContainerStorage = structuralModel.StorageContainer;
 				}
 				return (ContainerStorageImmutable)iContainerStorage;
 			}
@@ -76,16 +76,16 @@ namespace PrideZa.SMemberStore.States
 				}
 				else
 				{
-					iContainerStorage = structuralModel.ContainerStorage;
+					iContainerStorage = structuralModel.StorageContainer;
 				}
 				if (iContainerStorage == null)
 				{
 					return null;
 				}
 				IContainer<ISubStructure> structure = null;
-				// TryGetContainer fills the container through out; a false result means this
+				// TryGetContainer fills the container through ref; a false result means this
 				// storage has no substructure container.
-				if (!StructuralModel.ContainerStorage.TryGetContainer<ISubStructure>(out structure))
+				if (!StructuralModel.StorageContainer.TryGetContainer<ISubStructure>(ref structure))
 				{
 					return null;
 				}
@@ -99,7 +99,7 @@ namespace PrideZa.SMemberStore.States
 				}
 				// The try result is ignored, so an unknown id yields whatever the out value holds
 				// on failure, which for a reference type is null.
-				structure.TryGetValue(CurrentSubStructureId, out var iMember);
+				structure.TryGetItem(CurrentSubStructureId, out var iMember);
 				return iMember;
 			}
 		}

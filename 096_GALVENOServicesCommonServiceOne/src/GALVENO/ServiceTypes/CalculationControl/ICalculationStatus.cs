@@ -32,7 +32,16 @@ namespace GALVENO.ServiceTypes.CalculationControl
 		/// <summary>Gets the number of steps done (<see cref="Process"/>).</summary>
 		int CompletedWork { get; }
 
+		/// <summary>Gets the number of steps of the whole work (<see cref="Total"/>).</summary>
+		int NumStep { get; }
+
+		/// <summary>Gets the number of steps done (<see cref="Process"/>).</summary>
+		int Step { get; }
+
 		CancellationTokenSource Cancellation { get; }
+
+		/// <summary>Gets the source that cancels the calculation (<see cref="Cancellation"/>).</summary>
+		CancellationTokenSource CancellationTokenSource { get; }
 
 		/// <summary>Starts the count of steps done at the given step.</summary>
 		void Initialize(int process);

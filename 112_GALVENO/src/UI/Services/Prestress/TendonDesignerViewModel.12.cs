@@ -436,7 +436,7 @@ namespace GALVENO.UI.Services.Prestress
                                 calcDeflectionStatus.Process = ((int)(1000000 * progress));
                                 if (calcDeflectionStatus.Process >= 1000000 || progress >= 1)
                                 { calcDeflectionStatus.Process = ((int)(1000000 * progress)); }
-                                calcDeflectionStatus.StatusText = CalculationStatusImpl.GetStatusDescription(message, culture);
+                                calcDeflectionStatus.StatusDescription = CalculationStatusImpl.GetStatusDescription(message, culture);
                             });
                             calcDeflectionStatus.Status = CalculationStatus.Completed;
                         }
@@ -496,7 +496,7 @@ namespace GALVENO.UI.Services.Prestress
                     cs.Process = ((int)(1000000 * progress));
                     if (cs.Process >= 1000000 || progress >= 1)
                     { cs.Process = ((int)(1000000 * progress)); }
-                    cs.StatusText = CalculationStatusImpl.GetStatusDescription(message, Thread.CurrentThread.CurrentUICulture);
+                    cs.StatusDescription = CalculationStatusImpl.GetStatusDescription(message, Thread.CurrentThread.CurrentUICulture);
                 });
                 cs.Status = CalculationStatus.Completed;
             }
