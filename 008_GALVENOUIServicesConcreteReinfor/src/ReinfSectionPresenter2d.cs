@@ -220,7 +220,7 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
 					// Only components with at least three outline points, or ShapeO shapes
 					// whatever their point count, are tested; fewer points cannot bound an area.
 					if (component.Shape.Outline.Points.Count >= 3 || (component.Shape is ShapeO))
-						if (new PointInsideInPolygon(component.GetPolygon()).PointIsInside(bar.Position.X, bar.Position.Y))
+						if (new PointInsideInPolygon(component.GetPolygon()).PointsInside(bar.Position.X, bar.Position.Y))
 							return true;
 				}
 			}

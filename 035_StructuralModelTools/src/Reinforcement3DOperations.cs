@@ -86,7 +86,7 @@ namespace StructuralModelTools
 					IPoint3D corner = line.Start;
 					if (corner is IRebarPoint3D)
 					{
-						radiusBend = (corner as IRebarPoint3D).BendRadius;
+						radiusBend = (corner as IRebarPoint3D).BendingRadius;
 					}
 				}
 

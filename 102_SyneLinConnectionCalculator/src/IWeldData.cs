@@ -14,6 +14,12 @@ namespace SyneLin.ConnectionCalculator
 
         double Length { get; set; }
 
+        /// <summary>The weld's length (<see cref="Length"/>).</summary>
+        double L { get; }
+
         double Fuw { get; set; }
+
+        /// <summary>The weld's ultimate strength (<see cref="Fuw"/>).</summary>
+        double SigmaUt { get; }
     }
 }

@@ -157,6 +157,11 @@ namespace SyneLin.ConnectionCalculator
             }
         }
 
+        /// <summary>
+        /// Gets lenght (<see cref="Length"/>)
+        /// </summary>
+        public double L => this.Length;
+
 		/// <summary>
 		/// Gets or sets the fu
 		/// </summary>
@@ -174,6 +179,11 @@ namespace SyneLin.ConnectionCalculator
 				this.fuw = value;
 			}
 		}
+
+		/// <summary>
+		/// Gets the weld's ultimate strength (<see cref="Fuw"/>)
+		/// </summary>
+		public double SigmaUt => this.Fuw;
 
 		/// <summary>
 		/// Gets or sets the material name

@@ -473,7 +473,7 @@ namespace SyneLin.DRDesign
                 if (this.tendons == null || this.tendons.Count() == 0)
                 {
                     valid = false;
-                    nonconformities.Add(typeof(IssueCalcCaseNoImpulses), this);
+                    nonconformities.AddNonconformityDetail(this, typeof(IssueCalcCaseNoImpulses));
                 }
 			}
 
@@ -481,7 +481,7 @@ namespace SyneLin.DRDesign
 			if (this.physParams == null || this.physParams.Count == 0)
 			{
 				valid = false;
-				nonconformities.Add(typeof(IssueCalcCaseNoPhysicalParameters), this);
+				nonconformities.AddNonconformityDetail(this, typeof(IssueCalcCaseNoPhysicalParameters));
 			}
 
 			return valid;

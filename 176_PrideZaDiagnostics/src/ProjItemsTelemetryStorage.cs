@@ -29,6 +29,14 @@ namespace PrideZa.Diagnostics
             return new ProjItemsTelemetryStorage(new TelemetryFileStreamProvider(file.FullName));
         }
 
+        /// <summary>
+        /// The storage of the given telemetry file (<see cref="Open"/>).
+        /// </summary>
+        public static ProjItemsTelemetryStorage Load(FileInfo file)
+        {
+            return Open(file);
+        }
+
         public void Add(string itemId, string eventName, string details)
         {
             string line = string.Join("\t", DateTime.UtcNow.ToString("o", CultureInfo.InvariantCulture), itemId, eventName, details ?? string.Empty);

@@ -25,6 +25,12 @@ namespace CI.GiCL2D
 			return this.inside.IsInside(ref point);
 		}
 
+		/// <summary>Whether the point lies inside (<see cref="PointIsInside"/>).</summary>
+		public bool PointsInside(double x, double y)
+		{
+			return this.PointIsInside(x, y);
+		}
+
 		/// <summary>
 		/// Where the vertices of the other polygon lie to this one: all inside (or on the border),
 		/// all outside, or some of each.

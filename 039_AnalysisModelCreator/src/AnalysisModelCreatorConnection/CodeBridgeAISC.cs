@@ -364,7 +364,7 @@ namespace AnalysisModelCreatorConnection
         {
             // The weld limit is 0.6 of the weld ultimate stress times the mesh setup's weld
             // resistance factor.
-            return 0.6 * weldData.Fuw * this.msetup.FilletWelds;
+            return 0.6 * weldData.SigmaUt * this.msetup.PhiWeld;
         }
 
         /// <summary>
@@ -411,7 +411,7 @@ namespace AnalysisModelCreatorConnection
 
             // Wy is the elastic section modulus of a square of side d; for example, d = 0.02 m
             // gives 1.333e-6 m3.
-            return this.msetup.MaterialFyFactor * fy * Wy;
+            return this.msetup.FactorFy * fy * Wy;
         }
 
         /// <summary>

@@ -254,7 +254,7 @@ namespace AnalysisModelCreatorConnection
         /// <returns>Maximal stress.</returns>
         public double WeldSigmaLimit(IWeldData weldData)
         {
-            return 0.6 * weldData.Fuw * this.msetup.FilletWelds;
+            return 0.6 * weldData.SigmaUt * this.msetup.PhiWeld;
         }
 
         /// <summary>
@@ -321,7 +321,7 @@ namespace AnalysisModelCreatorConnection
             // moment capacity around y axis
             double Wy = Math.Pow(d, 3) / 6;
 
-            return this.msetup.MaterialFyFactor * fy * Wy;
+            return this.msetup.FactorFy * fy * Wy;
         }
 
         /// <summary>

@@ -143,7 +143,7 @@ namespace AnalysisModelCreatorConnection
 
         public double WeldSigmaLimit(IWeldData weldData)
         {
-            return 0.67 * weldData.Weld.Material.Fu * meshSetup.FilletWelds;
+            return 0.67 * weldData.Weld.Material.Fu * meshSetup.WeldConnFactor;
         }
 
         public double HardeningCoefficient(double defValue)

@@ -143,7 +143,7 @@ namespace AnalysisModelCreatorConnection
             double h = 0;
             // h comes back as an out value and is used to find the effective length.
             IWeldDataTypeCondition.GetForcesForPuttyWeld(weldData.Weld, out h);
-            double b = IWeldDataTypeCondition.GetEffectiveLength(weldData.Length, h);
+            double b = IWeldDataTypeCondition.GetEffectiveLength(weldData.L, h);
 
 
             // Returns 1 over the effective length squared, e.g. length 50 gives 0.0004; a zero

@@ -24,7 +24,7 @@ namespace AnalysisModelCreatorConnection
             // Without a mesh setup yM2 stays 1.25, but the weld limit and injection-bolt tension
             // still read the setup and need it.
             if (meshSetup != null)
-                yM2 = meshSetup.SafeFactor;
+                yM2 = meshSetup.BoltSafFactor;
         }
 
         public double ConcreteFc(IMatConcrete matConcrete)
@@ -145,7 +145,7 @@ namespace AnalysisModelCreatorConnection
         {
             double fu = weldData.Weld.Material.Fu;
             double betaW = ECCS.WeldBetaW(fu);
-            return (fu / betaW * meshSetup.FilletWelds);
+            return (fu / betaW * meshSetup.WeldConnFactor);
         }
 
         public double HardeningCoefficient(double defValue)

@@ -67,7 +67,7 @@ namespace PrideZa.SMember.Services
 
             // The storage file is read from inside that per-substructure folder, which the lines
             // above create if it is absent.
-            var itemTelemetry = ProjItemsTelemetryStorage.Open(new FileInfo(Path.Combine(networkId, ProjItemsTelemetryStorage.TelemetryFileName)));
+            var itemTelemetry = ProjItemsTelemetryStorage.Load(new FileInfo(Path.Combine(networkId, ProjItemsTelemetryStorage.TelemetryFileName)));
 
             var reporter = new ProjectTelemetryLogger(null);
 

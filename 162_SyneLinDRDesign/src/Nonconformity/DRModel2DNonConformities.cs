@@ -111,6 +111,16 @@ namespace SyneLin.DRDesign.Nonconformity
             this.Add(new DRModel2DNonConformity(issue, dataObject, severity));
         }
         /// <summary>
+        /// Add the Issue of the type for the data object (<see cref="Add(Type, Model2DBase)"/>).
+        /// </summary>
+        /// <param name="dataObject">The data object.</param>
+        /// <param name="issueType"> The type of nonconformance issue; i.e. typeof(SlabHoleInNode).</param>
+        public void AddNonconformityDetail(Model2DBase dataObject, Type issueType)
+        {
+            this.Add(issueType, dataObject);
+        }
+
+        /// <summary>
         /// Add the Issue and Data object returned based on the selected scope.
         /// </summary>
         /// <param name="issueType"> The type of nonconformance issue; i.e. typeof(SlabHoleInNode).</param>

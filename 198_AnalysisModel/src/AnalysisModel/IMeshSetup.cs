@@ -122,6 +122,18 @@ namespace AnalysisModel
 		double FilletWelds { get; set; }
 
 		/// <summary>
+		/// Resistance factor of fillet welds (<see cref="FilletWelds"/>), under the name the AISC and
+		/// AUS code bridges read it by.
+		/// </summary>
+		double PhiWeld { get; }
+
+		/// <summary>
+		/// Resistance factor of fillet welds (<see cref="FilletWelds"/>), under the name the EN and CAN
+		/// code bridges read it by.
+		/// </summary>
+		double WeldConnFactor { get; }
+
+		/// <summary>
 		/// Friction limit of the contacts in shear.
 		/// </summary>
 		double Fls { get; set; }
@@ -190,6 +202,11 @@ namespace AnalysisModel
 		/// Factor of the yield strength of the materials for the code.
 		/// </summary>
 		double MaterialFyFactor { get; set; }
+
+		/// <summary>
+		/// Factor of the yield strength of the materials (<see cref="MaterialFyFactor"/>).
+		/// </summary>
+		double FactorFy { get; }
 
 		/// <summary>
 		/// Largest load step of the nonlinear analysis.
@@ -320,6 +337,11 @@ namespace AnalysisModel
 		/// Safety factor of the code (gamma M2).
 		/// </summary>
 		double SafeFactor { get; set; }
+
+		/// <summary>
+		/// Safety factor of the code (<see cref="SafeFactor"/>), under the name the EN code bridge reads it by.
+		/// </summary>
+		double BoltSafFactor { get; }
 
 		/// <summary>
 		/// Service factor of the code.

@@ -51,6 +51,10 @@ namespace AnalysisModel
 
 		public double FilletWelds { get; set; }
 
+		public double PhiWeld => this.FilletWelds;
+
+		public double WeldConnFactor => this.FilletWelds;
+
 		public double Fls { get; set; }
 
 		public double Flt { get; set; }
@@ -78,6 +82,8 @@ namespace AnalysisModel
 		public double LimitStrainFactor { get; set; }
 
 		public double MaterialFyFactor { get; set; }
+
+		public double FactorFy => this.MaterialFyFactor;
 
 		public double MaxLoadStep { get; set; }
 
@@ -130,6 +136,8 @@ namespace AnalysisModel
 		public bool RigidBP { get; set; }
 
 		public double SafeFactor { get; set; }
+
+		public double BoltSafFactor => this.SafeFactor;
 
 		public double ServiceFactor { get; set; }
 

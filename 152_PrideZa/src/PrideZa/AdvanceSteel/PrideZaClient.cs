@@ -53,7 +53,7 @@ namespace PrideZa.AdvanceSteel
 
                 GrpcBimHostingFactory grpcBimHostingFactory = new GrpcBimHostingFactory(_dispatcher, pluginLogger);
                 _bimPluginHosting = grpcBimHostingFactory.CreateBimPluginHosting();
-                _bimPluginHosting.AppStatusChanged += ApplicationStatusChanged;
+                _bimPluginHosting.AppStatusChange += ApplicationStatusChanged;
 
                 int processId = Process.GetCurrentProcess().Id;
                 // The host process id is passed as the launch tag; the task is discarded, so
@@ -80,7 +80,7 @@ namespace PrideZa.AdvanceSteel
                 // handler is async void, so an exception here is not caught by StartPrideZa.
                 await _bimPluginHosting.Service.WaitApplicationEndAsync(null);
 
-                _bimPluginHosting.AppStatusChanged -= ApplicationStatusChanged;
+                _bimPluginHosting.AppStatusChange -= ApplicationStatusChanged;
                 _bimPluginHosting = null;
 
                 _instance = null;

@@ -75,15 +75,15 @@ namespace PrideZa.CADCommon
     {
       SelectionDescriptorSerializable sd = new SelectionDescriptorSerializable();
 
-      sd.X = this.ConnectionPoint.x;
-      sd.Y = this.ConnectionPoint.y;
-      sd.Z = this.ConnectionPoint.z;
-      sd.ConectedObjects = new List<Selectionidentificator>();
+      sd.ConnectionPointX = this.ConnectionPoint.x;
+      sd.ConnectionPointY = this.ConnectionPoint.y;
+      sd.ConnectionPointZ = this.ConnectionPoint.z;
+      sd.SelectedObjects = new List<Selectionidentificator>();
 
       // SelectedBeams and Beams must both be set before saving; a null list throws here or below.
       foreach (var beam in SelectedBeams)
       {
-        List<Selectionidentificator> selectedIdentificators = sd.ConectedObjects;
+        List<Selectionidentificator> selectedIdentificators = sd.SelectedObjects;
 
         Selectionidentificator selIdentificator = new Selectionidentificator();
         selIdentificator.SetCADgID(beam.GetUniqueId());
@@ -146,7 +146,7 @@ namespace PrideZa.CADCommon
     /// </summary>
     public virtual void SetAfterDeSerialize(SelectionDescriptorSerializable selectionSerialize)
     {
-      this.ConnectionPoint = new Point3d(selectionSerialize.X, selectionSerialize.Y, selectionSerialize.Z);
+      this.ConnectionPoint = new Point3d(selectionSerialize.ConnectionPointX, selectionSerialize.ConnectionPointY, selectionSerialize.ConnectionPointZ);
 
       this.ConectedObjects = new List<ObjectId>();
       this.Beams = new List<ObjectId>();
@@ -158,7 +158,7 @@ namespace PrideZa.CADCommon
       {
         // A stored item is only considered when some model object has the same handle; the unique
         // id is compared after opening, so both must match.
-        Selectionidentificator connectedObject = selectionSerialize.ConectedObjects.Find(x => x.GetEntityHandle() == objectId.Handle);
+        Selectionidentificator connectedObject = selectionSerialize.SelectedObjects.Find(x => x.GetEntityHandle() == objectId.Handle);
         Selectionidentificator selectedObjects = selectionSerialize.Beams.Find(x => x.GetEntityHandle() == objectId.Handle);
 
         if (connectedObject != null || selectedObjects != null)
@@ -229,7 +229,7 @@ namespace PrideZa.CADCommon
     /// <param name="selectionSerialize"></param>
     public virtual void SetOutcast(SelectionDescriptorSerializable selectionSerialize)
     {
-      this.ConnectionPoint = new Point3d(selectionSerialize.X, selectionSerialize.Y, selectionSerialize.Z);
+      this.ConnectionPoint = new Point3d(selectionSerialize.ConnectionPointX, selectionSerialize.ConnectionPointY, selectionSerialize.ConnectionPointZ);
 
       this.ConectedObjects = new List<ObjectId>();
       this.Beams = new List<ObjectId>();
@@ -248,7 +248,7 @@ namespace PrideZa.CADCommon
           {
             if (fObject != null)
             {
-              if (selectionSerialize.ConectedObjects.Exists(x => x.GetCADgID() == fObject.GetUniqueId()))
+              if (selectionSerialize.SelectedObjects.Exists(x => x.GetCADgID() == fObject.GetUniqueId()))
               {
                 this.ConectedObjects.Add(objectId);
               }

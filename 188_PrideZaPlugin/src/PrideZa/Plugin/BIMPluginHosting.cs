@@ -37,6 +37,12 @@ namespace PrideZa.Plugin
 
 		public event ISEventHandler AppStatusChanged;
 
+		public event ISEventHandler AppStatusChange
+		{
+			add => AppStatusChanged += value;
+			remove => AppStatusChanged -= value;
+		}
+
 		public IApplicationBIM Service { get; }
 
 		public async Task RunAsync(string id, string workingDirectory)

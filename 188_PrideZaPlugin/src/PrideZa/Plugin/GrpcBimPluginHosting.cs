@@ -18,6 +18,12 @@ namespace PrideZa.Plugin
 
 		private readonly IBIMPluginFactory factory;
 
+		public event ISEventHandler AppStatusChange
+		{
+			add => AppStatusChanged += value;
+			remove => AppStatusChanged -= value;
+		}
+
 		public GrpcBimPluginHosting(IBIMPluginFactory factory, IPluginLogger logger)
 			: base(factory.Create(), new GrpcServer(logger), logger, null)
 		{

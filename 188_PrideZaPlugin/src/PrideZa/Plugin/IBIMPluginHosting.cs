@@ -10,6 +10,9 @@ namespace PrideZa.Plugin
 	{
 		event ISEventHandler AppStatusChanged;
 
+		/// <summary>The application's status changed (<see cref="AppStatusChanged"/>).</summary>
+		event ISEventHandler AppStatusChange;
+
 		IApplicationBIM Service { get; }
 
 		Task RunAsync(string id, string workingDirectory);

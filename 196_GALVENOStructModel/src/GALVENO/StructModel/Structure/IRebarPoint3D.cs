@@ -10,6 +10,9 @@ namespace GALVENO.StructModel.Structure
 		/// <summary>Gets or sets the radius the bar is bent to at the point; zero keeps the corner sharp.</summary>
 		double BendRadius { get; set; }
 
+		/// <summary>Gets the radius the bar is bent to at the point (<see cref="BendRadius"/>).</summary>
+		double BendingRadius { get; }
+
 		/// <summary>Gets or sets the mandrel diameter as a multiple of the bar's diameter.</summary>
 		double BendDiameterFactor { get; set; }
 

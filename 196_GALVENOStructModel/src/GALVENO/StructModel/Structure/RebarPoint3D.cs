@@ -38,6 +38,8 @@ namespace GALVENO.StructModel.Structure
 
 		public double BendRadius { get; set; }
 
+		public double BendingRadius => BendRadius;
+
 		public double BendDiameterFactor { get; set; }
 
 		public int PointType { get; set; }
