@@ -38,6 +38,11 @@ namespace PrideZa.SMember.ViewModels
         public static HierarchicalItem Empty { get; } = new HierarchicalItem();
         public EntityType Group { get; }
 
+        /// <summary>
+        /// The kind of the item (<see cref="Group"/>), as the context menu converter reads it.
+        /// </summary>
+        public EntityType Type => Group;
+
         public int GroupId
         {
             get;

@@ -40,7 +40,7 @@ public class ContextMenuConverter : IValueConverter
     public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
     {
         if (value is not PrideZa.SMember.ViewModels.HierarchicalItem hi) return null;
-        switch (hi.Group)
+        switch (hi.Type)
         {
             case PrideZa.SMember.ViewModels.HierarchicalItem.EntityType.Loads: return this.LoadsMenu;
             case PrideZa.SMember.ViewModels.HierarchicalItem.EntityType.Operations: return this.OperationsMenu;

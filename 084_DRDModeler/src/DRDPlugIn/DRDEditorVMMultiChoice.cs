@@ -156,7 +156,7 @@ namespace DRDModeler.DRDPlugIn
         public IList<int> GetAvailableCssForHaunch(int actualCssId)
         {
             var listCss = new List<int>();
-            myService.AvailableCssForHaunch(actualCssId, (List<IntParam> list) =>
+            myService.GetAvailableCssForHaunches(actualCssId, (List<IntParam> list) =>
             {
                 listCss = list.ConvertAll(item => item.Value);
             });

@@ -21,7 +21,7 @@ namespace DRDModeler.DRDPlugIn
 
       DataContextChanged += new DependencyPropertyChangedEventHandler(PolylineControl_DataContextChanged);
       gridView.RowLoaded += new EventHandler<RowLoadedEventArgs>(gridView_RowLoaded);
-      gridView.InitGridEditor();
+      gridView.InitializeEditor();
     }
 
     /// <summary>

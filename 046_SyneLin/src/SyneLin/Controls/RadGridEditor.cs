@@ -26,6 +26,14 @@ namespace SyneLin.Controls
         }
 
         /// <summary>
+        /// Sets the grid up for editing its rows cell by cell (<see cref="InitGridEditor"/>).
+        /// </summary>
+        public void InitializeEditor()
+        {
+            this.InitGridEditor();
+        }
+
+        /// <summary>
         /// Gives the grid a context menu that shows or hides each column; the menu lists the columns
         /// as they stand when it opens.
         /// </summary>

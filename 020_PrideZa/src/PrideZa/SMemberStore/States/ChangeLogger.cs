@@ -24,7 +24,7 @@ namespace PrideZa.SMemberStore.States
 			var diff = eval();
 
 			// An empty diff is dropped, so the list only ever holds diffs with differences.
-			if (diff.Differencies.Any())
+			if (diff.Differences.Any())
 			{
 				this.Add(diff);
 			}

@@ -40,6 +40,11 @@ namespace PrideZa.SMemberStore.Tools
         public List<Difference> Differencies { get; set; }
 
         /// <summary>
+        /// Gets differencies of the specific properties between objects (<see cref="Differencies"/>).
+        /// </summary>
+        public List<Difference> Differences => Differencies;
+
+        /// <summary>
         /// Returns a new instance of the <see cref="ObjectDiff"/> class.
         /// </summary>
         public ObjectDiff()
