@@ -35,6 +35,13 @@ namespace GALVENO.Results
       }
       return false;
     }
+    /// <summary>
+    /// Reads the doubles into the buffer (<see cref="Read"/>), under the name 064's RFEM result files use.
+    /// </summary>
+    public int functionDoubleReadBlock(double[] buffer, int offset, int bufferSize)
+    {
+      return Read(buffer, offset, bufferSize);
+    }
     public int Read(double[] buffer, int offset, int bufferSize)
     {
       // The count is given in doubles and turned into bytes here, e.g. 10 doubles become 80 bytes.

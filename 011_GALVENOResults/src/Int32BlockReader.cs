@@ -28,6 +28,13 @@ namespace GALVENO.Results
     {
       m_Fs = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
     }
+    /// <summary>
+    /// Reads the integers into the buffer (<see cref="Read"/>), under the name 064's RFEM result files use.
+    /// </summary>
+    public int functionInt32ReadBlock(int[] buffer, int offset, int bufferSize)
+    {
+      return Read(buffer, offset, bufferSize);
+    }
     public int Read(int[] buffer, int offset, int bufferSize)
     {
       // The count is given in ints and turned into bytes here, e.g. 25 ints become 100 bytes.

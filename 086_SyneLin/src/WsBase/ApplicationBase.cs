@@ -396,7 +396,7 @@ namespace SyneLin.WsBase
             // on duplicate keys.
             if (brand == Brand.Deerlijk)
             {
-                appSettings.ResourceDictionaries = new[]
+                appSettings.MergedStyles = new[]
                 {
                     "/CI.MainAppResources;component/Converters/Converters.xaml",
                     "/SyneLin.WsBase;component/Controls/Ws/Colors.xaml",
@@ -408,7 +408,7 @@ namespace SyneLin.WsBase
             }
             else
             {
-                appSettings.ResourceDictionaries = new[]
+                appSettings.MergedStyles = new[]
                 {
                     "/CI.MainAppResources;component/Converters/Converters.xaml",
                     "/SyneLin.WsBase;component/Controls/Ws/Colors.xaml",
@@ -419,7 +419,7 @@ namespace SyneLin.WsBase
                 };
             }
 
-            foreach (var styleUri in appSettings.ResourceDictionaries)
+            foreach (var styleUri in appSettings.MergedStyles)
             {
                 Application.Current.Resources.MergedDictionaries.Add(new ResourceDictionary() { Source = new Uri(styleUri, UriKind.Relative) });
             }

@@ -323,15 +323,15 @@ namespace IdeaConnectionApp
                     string unitSystemName = unitsArgument.Substring(10);
                     if (unitSystemName == "metric")
                     {
-                        unitsSetting.UnitsSystem = EUnitSystem.Metric;
+                        unitsSetting.UnitSystem = EUnitSystem.Metric;
                     }
                     else if (unitSystemName == "imperial")
                     {
-                        unitsSetting.UnitsSystem = EUnitSystem.Imperial;
+                        unitsSetting.UnitSystem = EUnitSystem.Imperial;
                     }
                     else
                     {
-                        unitsSetting.UnitsSystem = EUnitSystem.Metric;
+                        unitsSetting.UnitSystem = EUnitSystem.Metric;
                     }
 
                     unitsSetting.Save();

@@ -47,6 +47,13 @@ namespace CI.Common.UnitConverters
 			set => this.Default(value == EUnitSystem.Imperial ? 1 : 0);
 		}
 
+		/// <summary>The unit system (<see cref="UnitsSystem"/>), under the name 095's start sets it by.</summary>
+		public EUnitSystem UnitSystem
+		{
+			get => this.UnitsSystem;
+			set => this.UnitsSystem = value;
+		}
+
 		/// <inheritdoc/>
 		public bool IsMetricUnitSystem()
 		{

@@ -137,13 +137,13 @@ namespace GALVENO.Results
         private void ReadNX1(ref double[] header1)
         {
             header1 = new double[20];
-            int here1 = FileDx_1.Read(header1, 0, 20);
+            int here1 = FileDx_1.functionDoubleReadBlock(header1, 0, 20);
         }
 
         private int ReadNumberAvailableLC()
         {
             int[] Header1 = new int[1];
-            int here3 = FileNl_1.Read(Header1, 0, 1);
+            int here3 = FileNl_1.functionInt32ReadBlock(Header1, 0, 1);
             numLC = Header1[0];
             return numLC;
         }
@@ -163,7 +163,7 @@ namespace GALVENO.Results
                 case TypeResults.X:
                 case TypeResults.Rx:
                     n1 = 8 * itemSel.InxInSolver * numComponent;
-                    FileNx_1.Read(x, n1, 2);
+                    FileNx_1.functionDoubleReadBlock(x, n1, 2);
                     numberSectionsTotal = (int)x[1];
                     break;
                 case TypeResults.F:
@@ -226,35 +226,35 @@ namespace GALVENO.Results
           {
               case TypeResults.X:
                   {
-                      int n1 = FileDx_1.Read(Table4, offSection, numValue);
+                      int n1 = FileDx_1.functionDoubleReadBlock(Table4, offSection, numValue);
                   } 
                   break;
               case TypeResults.Rx:
                   {
-                      int n1 = FileDx_1.Read(Table4, offSection, numValue);
+                      int n1 = FileDx_1.functionDoubleReadBlock(Table4, offSection, numValue);
                   };
                   break;
               case TypeResults.F:
               case TypeResults.M:
                   {
-                      int n1 = FileDx_1.Read(Table4, offSection, numValue);
+                      int n1 = FileDx_1.functionDoubleReadBlock(Table4, offSection, numValue);
                   }
                   break;
               case TypeResults.Us:
                   {
-                      int p4 = FileDx_1.Read(Table4, offSection, numValue);
+                      int p4 = FileDx_1.functionDoubleReadBlock(Table4, offSection, numValue);
                   }
                   break;
               case TypeResults.UZ:
                   break;
               case TypeResults.R:
                   {
-                      FileDx_1.Read(Table4, offSection, numValue);
+                      FileDx_1.functionDoubleReadBlock(Table4, offSection, numValue);
                   }
                   break;
               case TypeResults.Stress:
                   {
-                      int p8 = FileDx_1.Read(Table4, offSection, numValue);
+                      int p8 = FileDx_1.functionDoubleReadBlock(Table4, offSection, numValue);
                   }
                   break;
               default:
@@ -281,12 +281,12 @@ namespace GALVENO.Results
             {
                 case TypeResults.X:
                     offset = 8 * index * 2;
-                    FileNx_1.Read(x, offset, 2);
+                    FileNx_1.functionDoubleReadBlock(x, offset, 2);
                     return (int)(x[0] + header1[1] + _section + _section * (int)numLC * 6);
                 case TypeResults.Rx:
                     // For Rx the item entry lies header1[0] bytes into NX1, not at byte 0.
                     header1[0] = header1[0] + 8 * index * 2;
-                    FileNx_1.Read(x, (int)header1[0], 2);
+                    FileNx_1.functionDoubleReadBlock(x, (int)header1[0], 2);
                     return (int)(x[0] + header1[3] + _section + _section * (int)numLC * 6);
                 case TypeResults.F:
                 case TypeResults.M:
@@ -300,7 +300,7 @@ namespace GALVENO.Results
                         do
                         {
                             double[] xx = new double[1];
-                            FileDx_1.Read(xx, (int)(8d * header1[7]), 1);
+                            FileDx_1.functionDoubleReadBlock(xx, (int)(8d * header1[7]), 1);
 
                             idSection = (int)xx[0];
                             yes = (idSection == index);

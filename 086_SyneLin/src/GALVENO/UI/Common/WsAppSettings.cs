@@ -16,6 +16,13 @@ namespace GALVENO.UI.Common
 		/// <summary>The URIs of the resource dictionaries the program merges, in order (later ones win).</summary>
 		public string[] ResourceDictionaries { get; set; }
 
+		/// <summary>The style dictionaries (<see cref="ResourceDictionaries"/>), under the name the application base gives them.</summary>
+		public string[] MergedStyles
+		{
+			get => this.ResourceDictionaries;
+			set => this.ResourceDictionaries = value;
+		}
+
 		public string ProductName { get; set; }
 
 		public ImageSource Icon { get; set; }
