@@ -26,5 +26,17 @@ namespace PrideZa.ViewModels
 		public static string RfemNotActiveMessage => resourceManager.GetString(nameof(RfemNotActiveMessage));
 
 		public static string CommandNotAvailableTitle => resourceManager.GetString(nameof(CommandNotAvailableTitle));
+
+		/// <summary>The open-file dialog filter of the modules (<see cref="ProcessHelper.CreateFileFilters"/>).</summary>
+		public static string GetMyFileDialogFilter(IEnumerable<Module> modules, bool all)
+		{
+			return ProcessHelper.CreateFileFilters(modules, all);
+		}
+
+		/// <summary>The module whose project the file is (<see cref="ProcessHelper.GetModuleFromFileName"/>).</summary>
+		public static Module? GetModuleFromFileName(string fileName)
+		{
+			return ProcessHelper.GetModuleFromFileName(fileName);
+		}
 	}
 }

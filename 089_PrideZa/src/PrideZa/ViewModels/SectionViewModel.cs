@@ -159,7 +159,7 @@ namespace PrideZa.ViewModels
         {
             // The parameter must have a value; a null module throws here. No process is started
             // when no start info is returned.
-            ProcessStartInfo psInfo = ProcessHelper.CreateProcessInfo(parameter.Value, null);
+            ProcessStartInfo psInfo = InitializationDataViewModel.GetProcessInfo(parameter.Value, null);
             if (psInfo != null)
             {
                 ideaLogger.Info(string.Concat(new string[] { "PrideZa.Plugin.ViewModels Proces started: ", psInfo.FileName, " ", psInfo.Arguments, " exeName null" }));
@@ -228,13 +228,13 @@ namespace PrideZa.ViewModels
             }
 
             // Files whose name matches no module are ignored without a message.
-            Module? module = ProcessHelper.GetModuleFromFileName(projectFile);
+            Module? module = MessageBoxResources.GetModuleFromFileName(projectFile);
             if (module.HasValue)
             {
                 ideaLogger.Trace(string.Format("PrideZa.Plugin.ViewModels File type match with module {0} {1} exeName null", projectFile, module.Value));
                 // The path is wrapped in quotes so that spaces in it stay one argument.
                 string arguments = "\"" + projectFile + "\"";
-                ProcessStartInfo psInfo = ProcessHelper.CreateProcessInfo(module.Value, arguments);
+                ProcessStartInfo psInfo = InitializationDataViewModel.GetProcessInfo(module.Value, arguments);
                 if (psInfo != null)
                 {
                     Process.Start(psInfo);
@@ -365,7 +365,7 @@ namespace PrideZa.ViewModels
                     }
                 }
 
-                string filters = ProcessHelper.CreateFileFilters(localMods, false);
+                string filters = MessageBoxResources.GetMyFileDialogFilter(localMods, false);
                 Microsoft.Win32.OpenFileDialog dialog = new Microsoft.Win32.OpenFileDialog();
                 dialog.Multiselect = false;
                 dialog.Filter = filters;
@@ -393,13 +393,13 @@ namespace PrideZa.ViewModels
                     {
                         // The module that opens the file comes from the file name, not from the
                         // import parameter, so the selected file decides which application starts.
-                        Module? module = ProcessHelper.GetModuleFromFileName(projectFile);
+                        Module? module = MessageBoxResources.GetModuleFromFileName(projectFile);
                         if (module.HasValue)
                         {
                             // The path is wrapped in quotes so that spaces in it stay one
                             // argument.
                             string arguments = "\"" + projectFile + "\"";
-                            ProcessStartInfo psInfo = ProcessHelper.CreateProcessInfo(module.Value, arguments);
+                            ProcessStartInfo psInfo = InitializationDataViewModel.GetProcessInfo(module.Value, arguments);
                             if (psInfo != null)
                             {
                                 Process.Start(psInfo);
@@ -456,7 +456,7 @@ namespace PrideZa.ViewModels
 
                 // The second argument is true only for the Home product and is passed on to the
                 // filter builder.
-                string filters = ProcessHelper.CreateFileFilters(localMods, this.Product == Product.Home);
+                string filters = MessageBoxResources.GetMyFileDialogFilter(localMods, this.Product == Product.Home);
                 Microsoft.Win32.OpenFileDialog dialog = new Microsoft.Win32.OpenFileDialog();
                 dialog.Multiselect = false;
                 dialog.Filter = filters;
@@ -504,8 +504,8 @@ namespace PrideZa.ViewModels
         {
             // The module must have a value; a null module throws before the process starter is
             // called.
-            ProcessStartInfo psInfo = ProcessHelper.CreateProcessInfo(module.Value, null);
-            ProcessHelper.RunProcessAsAdmin(psInfo.FileName, psInfo.Arguments);
+            ProcessStartInfo psInfo = InitializationDataViewModel.GetProcessInfo(module.Value);
+            ProcessStarter.RunAsAdminDotNet(psInfo);
         }
     }
 }
