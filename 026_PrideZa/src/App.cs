@@ -33,9 +33,9 @@ namespace PrideZa
 			ApplicationInfoSettings.SetAppName("ValroTra");
 			DeviceIndependentImageCollector.DebugNamingRules = DebugNamingRules.TypeAndFileName;
 			ApplicationInfoSettings.SetLoggerName("ValroTra.log");
-			lh = IdeaDiagnostics.Init("Checkbot", false, "Logs", true, "Checkbot", "Checkbot", false, ideaWindowsInformationGetter, null, null, null);
+			lh = LogUtils.InitializeLogging("Checkbot", false, "Logs", true, "Checkbot", "Checkbot", false, ideaWindowsInformationGetter, null, null, null);
 			activeContainer = IdeaDiagnostics.GetLogger("ValroTra", default(LoggerCreationOptions));
-			activeContainer.LogEventInformation(new ApplicationStartedEvent(), null, null);
+			LogUtils.InitializeAppLog(activeContainer, new ApplicationStartedEvent(), null, null);
 		}
 
 		protected override IModuleCatalog CreateModuleCatalog()
@@ -87,7 +87,7 @@ namespace PrideZa
 		protected override void OnExit(ExitEventArgs e)
 		{
 			base.OnExit(e);
-			lh.Dispose();
+			LogUtils.FlushAndDispose(lh);
 			lh = null;
 		}
 
