@@ -160,7 +160,7 @@ namespace DRDModeler.DRDPlugIn
                         {
                             // Only a true result applies the edit; cancel or close leaves the
                             // stored data untouched.
-                            if(e.DialogResult.HasValue && e.DialogResult.Value)
+                            if(e.Result.HasValue && e.Result.Value)
                             { 
                                 // try to recalculate polyline and yield points
                                 vmGraph.ResultDataGraph(p=>

@@ -16,5 +16,10 @@ namespace SyneLin.Controls
         /// Gets true for OK or Yes, false for Cancel or No.
         /// </summary>
         public bool? DialogResult { get; }
+
+        /// <summary>
+        /// Gets true for OK or Yes, false for Cancel or No (<see cref="DialogResult"/>).
+        /// </summary>
+        public bool? Result => this.DialogResult;
     }
 }
