@@ -34,7 +34,7 @@ namespace PrideZa
 			DeviceIndependentImageCollector.DebugNamingRules = DebugNamingRules.TypeAndFileName;
 			ApplicationInfoSettings.SetLoggerName("ValroTra.log");
 			lh = LogUtils.InitializeLogging("Checkbot", false, "Logs", true, "Checkbot", "Checkbot", false, ideaWindowsInformationGetter, null, null, null);
-			activeContainer = IdeaDiagnostics.GetLogger("ValroTra", default(LoggerCreationOptions));
+			activeContainer = ConfigurationManager.Configure("ValroTra", default(LoggerCreationOptions));
 			LogUtils.InitializeAppLog(activeContainer, new ApplicationStartedEvent(), null, null);
 		}
 

@@ -19,7 +19,7 @@ namespace StructuralModelTools
 	/// </summary>
 	public class ConnectionPointUpdateIdea
 	{
-		private readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("UpdateModel-SIM", LoggerCreationOptions.Default);
+		private readonly IIdeaLogger ideaLogger = LoggerFactory.GetIdeaLogger("UpdateModel-SIM", LoggerCreationOptions.Ignore);
 
 		public ConnectionPointUpdateIdea()
 		{

@@ -37,7 +37,8 @@ namespace StructuralModelTools
 {
   public partial class StructuralModelFromMCT
   {
-    private static IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger(typeof(StructuralModelFromMCT).FullName, LoggerCreationOptions.Default);
+    private static IIdeaLogger ideaLogger = GALVENO.App.Core.Diagnostics.IdeaLogger.Factory.Create(
+        typeof(StructuralModelFromMCT), LoggerCreationOptions.System);
 
     public StructuralModelFromMCT(IList<INonConformityIssue> nonConf)
     {

@@ -70,7 +70,7 @@ namespace StructuralModelTools
             importOperations = null;
         }
 
-        private static readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("AssemblyName");
+        private static readonly IIdeaLogger ideaLogger = LoggerManager.CreateLogger(IdeaEnvironment.AssemblyName);
 
         private IDictionary<int, IPoint3D> mapNodes;
         private IDictionary<int, IElement2D> mapElement2D;

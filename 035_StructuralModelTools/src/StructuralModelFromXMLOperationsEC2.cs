@@ -28,7 +28,7 @@ namespace StructuralModelTools
 		/// <summary>
 		/// The logger.
 		/// </summary>
-		private static IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("StructuralModelFromXMLOperationsEC2");
+		private static IIdeaLogger ideaLogger = LoggingManager.CreateLogger("StructuralModelFromXMLOperationsEC2");
 
 		/// <summary>
 		/// Builds one analysis material per "type" child of xmater and registers each in

@@ -23,7 +23,7 @@ namespace PrideZa.SMember
 {
     public static class ConnectionDataService
     {
-        private static readonly IIdeaLogger rootCategory = IdeaDiagnostics.GetLogger("ConnectionDataService");
+        private static readonly IIdeaLogger rootCategory = SyneLin.Commons.Diagnostics.IdeaLoggerFactory.GetLogger("ConnectionDataService");
 
         /// <summary>
         /// Collects into the status connection every connection point touched by the pending

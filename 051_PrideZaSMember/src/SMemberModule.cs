@@ -57,7 +57,7 @@ namespace PrideZa.SMember
 			_regionManager = regionManager;
 		}
 
-		private static readonly IIdeaLogger logger = IdeaDiagnostics.GetLogger(typeof(SMemberModule).FullName);
+		private static readonly IIdeaLogger logger = IdeaLogManager.GetLogger(typeof(SMemberModule), IdeaMessageGroup.PluginModule);
 
 		/// <summary>
 		/// Automated run: this performs the analysis named by the "analysisType" argument,

@@ -60,7 +60,7 @@ namespace GALVENO.UI.Geometry
         /// <remarks>Tries to initilialize DataGrid with data based on <paramref name="opening"/> parameter.</remarks>
         public OpeningGeneralShapeVM(ICrossSection crossSection, double cover, IPolyLine2D opening = null)
         {
-            ideaLogger = IdeaDiagnostics.GetLogger("ci.geomitempresentation.openinggeneralshapevm", LoggerCreationOptions.Default);
+            ideaLogger = IdeaDiagnostics.GetLogger("ci.geomitempresentation.openinggeneralshapevm", LoggerCreationOptions.NoDefaultExceptionIfMissing);
             CrossSectionOrig = crossSection;
             CretateCssClone(crossSection, opening);
             this.opening = opening ?? new PolyLine2D();

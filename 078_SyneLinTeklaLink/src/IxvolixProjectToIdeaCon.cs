@@ -20,7 +20,7 @@ namespace SyneLin.TeklaLink
 		/// <summary>
 		/// The logger category is VersionConverter, not this class.
 		/// </summary>
-		private static IIdeaLogger logger = IdeaDiagnostics.GetLogger(typeof(VersionConverter).FullName, LoggerCreationOptions.Default);
+		private static IIdeaLogger logger = LogFactory.NLog().CreateLogger(typeof(VersionConverter), LoggerCreationOptions.Default);
 
 		public IxvolixProjectToIdeaCon(string projectFileName)
 		{

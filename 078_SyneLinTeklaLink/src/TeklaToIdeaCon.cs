@@ -27,7 +27,7 @@ namespace SyneLin.TeklaLink
 
 		private string mProjectPath;
 
-		private static IIdeaLogger mLogger = IdeaDiagnostics.GetLogger(typeof(TeklaToIdeaCon).FullName);
+		private static IIdeaLogger mLogger = PrideZa.Diagnostics.LoggerFactory.CreateLogger(typeof(TeklaToIdeaCon));
 		
 		/// <summary>
 		/// ProjectPath

@@ -19,7 +19,7 @@ namespace SyneLin.TeklaLink
 	public class TeklaToIxvolixProject : ExportStrategy {
 		private int mDesignCode;
 
-		private static IIdeaLogger mLogger = IdeaDiagnostics.GetLogger(typeof(TeklaToIxvolixProject).FullName);
+		private static IIdeaLogger mLogger = PrideZa.Diagnostics.LoggerFactory.CreateLogger(typeof(TeklaToIxvolixProject));
 
 		/// <summary>
 		/// Construct TeklaToIxvolixProject

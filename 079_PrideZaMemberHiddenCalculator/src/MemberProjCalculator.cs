@@ -24,7 +24,7 @@ public class MemberProjCalculator : IMemberHiddenCheck, IDisposable
     private readonly IProjectFactory projectFactory;
     private readonly IApplicationConfig appConfig;
     private readonly ICalculationService calculationService;
-    private IIdeaLogger logger = IdeaDiagnostics.GetLogger(typeof(MemberProjCalculator).FullName);
+    private IIdeaLogger logger = LogManager.CreateLoggerForClasses();
     private CalculationCancellation? calculationCancellation;
     private IIdeaProject? project;
 

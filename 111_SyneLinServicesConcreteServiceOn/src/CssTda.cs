@@ -105,7 +105,7 @@ namespace SyneLin.Services.Concrete.ServiceOne
         /// </summary>
         private float[] val = new float[6];
 
-        static readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger(typeof(CssOne).FullName);
+        static readonly IIdeaLogger ideaLogger = IdeaLogger.Create(typeof(CssOne));
 
         protected CssTda(ICalculationStatus calculationStatus)
         {

@@ -23,7 +23,7 @@ namespace SyneLin.TeklaCBFEM
 {
 	public partial class IdeaConnectionExport
 	{
-		private static IIdeaLogger _logger = IdeaDiagnostics.GetLogger("ConnectionApp_LogFile", LoggerCreationOptions.None);
+		private static IIdeaLogger _logger = PrideZa.Diagnostics.LoggerProvider.CreateLogger(Constants.ConnectionApp_LogFile, LoggerCreationOptions.None);
 
 		public IdeaConnectionExport()
 		{

@@ -21,7 +21,7 @@ namespace SyneLin.TeklaCBFEM
     public class IdeaConnectionExport
     {
         #region Logger
-        private static IIdeaLogger _logger = IdeaDiagnostics.GetLogger(typeof(IdeaConnectionExport).FullName, default(LoggerCreationOptions));
+        private static IIdeaLogger _logger = LoggerFactory.CreateLogger(typeof(IdeaConnectionExport).FullName, default(LoggerCreationOptions));
         #endregion
 
         public static bool ResourcesInitialized = false;

@@ -117,7 +117,7 @@ namespace App.Licensing
     /// </summary>
     private bool isAuthorized;
 
-    private IIdeaLogger logger = IdeaDiagnostics.GetLogger(typeof(LicenseViewModel).FullName, LoggerCreationOptions.Default);
+    private IIdeaLogger logger = IdeaLoggerFactory.CreateLogger(typeof(LicenseViewModel), LoggerCreationOptions.ToFile);
 
     /// <summary>
     /// LicenseViewModel constructor

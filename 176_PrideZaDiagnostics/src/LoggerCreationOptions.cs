@@ -51,5 +51,21 @@ namespace PrideZa.Diagnostics
         /// No logger: one that writes nothing (068's concrete service settings), as <see cref="Disabled"/>.
         /// </summary>
         NoLogger = Disabled,
+
+        /// <summary>
+        /// Names that the programs' own lines give the default logger: every logger here writes its
+        /// lines at once to the one log of the process, whatever the way it was asked for (global,
+        /// per application domain, merged, asynchronous, in memory, custom), and a logger never
+        /// throws when it is missing or warned: each is the same as <see cref="Default"/>.
+        /// </summary>
+        Global = Default,
+        CurrentApplicationDomain = Default,
+        MergeOnFirstEntry = Default,
+        CreateAsync = Default,
+        NormalLogger = Default,
+        NLogMemoryLogger = Default,
+        ForcedCustom = Default,
+        NoDefaultExceptionIfMissing = Default,
+        CaptureLoggingCallersWarningsAsExceptionDisabled = Default,
     }
 }

@@ -131,7 +131,7 @@ namespace App
 		public ConnectionPlugin()
 		{
 			// The logger is created once per plugin instance; every method logs through it.
-			ideaLogger = IdeaDiagnostics.GetLogger(c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(4467), default(LoggerCreationOptions));
+			ideaLogger = LoggerProvider.GetLogger(c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(4467), default(LoggerCreationOptions));
 
 			// Resolved from the shared Unity container, so the container must be configured before
 			// a plugin is constructed, or resolution throws here.

@@ -25,10 +25,10 @@ namespace App
 		private static void StartService(string[] args)
 		{
 			Console.WriteLine("Starting PrideZa.ConnHiddenCalculator.exe");
-			IDisposable disposable = IdeaDiagnostics.Init("ConnHiddenCalc");
+			IDisposable disposable = Logger.LogIdeaEvent("ConnHiddenCalc", "PrideZa.ConnHiddenCalculator.Start", loggingEnabled: true, logProcess: true, includeDuration: true, logMachineInfo: true, includePrefix: false, null, null, null, null);
 			try
 			{
-				_logger = IdeaDiagnostics.GetLogger("PrideZa.ConnHiddenCalculator.exe", LoggerCreationOptions.None);
+				_logger = LoggerFactory.GetFileLogger("PrideZa.ConnHiddenCalculator.exe", LoggerCreationOptions.None);
 				_logger.LogDebug("ConnHiddenCalculator started.", null, null);
 				CultureInfo cultureInfo = CultureInfo.InvariantCulture;
 				CultureInfo.DefaultThreadCurrentCulture = cultureInfo;

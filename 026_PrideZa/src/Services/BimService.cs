@@ -29,7 +29,7 @@ namespace PrideZa.Services
 
 		private readonly IConversionService conversionService;
 
-		private readonly IIdeaLogger logger = IdeaDiagnostics.GetLogger(StringTable.Get(26999), LoggerCreationOptions.Default);
+		private readonly IIdeaLogger logger = LoggingService.CreateLogger(StringTable.Get(26999), LoggerCreationOptions.Default);
 
 		private readonly IBimModelToCheckBot bimModelToCheckBot;
 

@@ -16,7 +16,7 @@ namespace PrideZa.Services
         private ConnHiddenClientFactory clientFactory;
         private readonly ProgressChangeEvent progressEvent;
         private readonly CancelEvent cancelEvent;
-        private readonly IIdeaLogger logger = IdeaDiagnostics.GetLogger(typeof(ConnHiddenCalcService).FullName);
+        private readonly IIdeaLogger logger = LoggerFactory.CreateLogger<ConnHiddenCalcService>();
         private bool disposed;
 
         public ConnHiddenCalcService(IEventAggregator aggregator)

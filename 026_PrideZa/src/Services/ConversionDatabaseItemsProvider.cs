@@ -15,7 +15,7 @@ namespace PrideZa.Services
 	public class ConversionDatabaseItemsProvider : IConversionDatabaseItemsProvider
 	{
 		private readonly IPrideZaApp prideZaApp;
-		private static readonly IIdeaLogger logger = IdeaDiagnostics.GetLogger(typeof(ConversionDatabaseItemsProvider).FullName);
+		private static readonly IIdeaLogger logger = LoggerFactory.CreateLogger<ConversionDatabaseItemsProvider>();
 
 		public ConversionDatabaseItemsProvider(IPrideZaApp prideZaApp)
 		{

@@ -40,7 +40,8 @@ namespace PrideZa.Services
 
 		private PesistentContainer pesistentContainer { get; set; }
 
-		private static readonly PrideZa.Diagnostics.IIdeaLogger logger = PrideZa.Diagnostics.IdeaDiagnostics.GetLogger("TalvoRix", default(PrideZa.Diagnostics.LoggerCreationOptions));
+		private static readonly PrideZa.Diagnostics.IIdeaLogger logger = PrideZa.Diagnostics.LoggerProvider.GetLogger(
+			"TalvoRix", default(PrideZa.Diagnostics.LoggerCreationOptions));
 		
 		protected readonly IConversionDatabaseItemsProvider itemsProvider;
 		protected readonly IDialogService dialogService;

@@ -65,7 +65,7 @@ namespace PrideZa.Services
 
 	public class PrideZaAutomationService : IPrideZaApp, System.IDisposable, IClientBIM<IApplicationBIM>
 	{
-		private readonly IIdeaLogger logger = IdeaDiagnostics.GetLogger("Automation", default(LoggerCreationOptions));
+		private readonly IIdeaLogger logger = LoggerFactory.CreateLogger("Automation", default(LoggerCreationOptions));
 
 		private readonly IStore<State> store;
 

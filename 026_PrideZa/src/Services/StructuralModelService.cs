@@ -55,7 +55,7 @@ namespace PrideZa.Services
 		/// <summary>
 		/// Value used for logging scoping.
 		/// </summary>
-		private static readonly IIdeaLogger Logger = IdeaDiagnostics.GetLogger(nameof(StructuralModelService), default(LoggerCreationOptions));
+		private static readonly IIdeaLogger Logger = CiLoggerFactory.Create(nameof(StructuralModelService), default(LoggerCreationOptions));
 
 		/// <summary>
 		/// Add a load for a loading <paramref name="connectionPoint"/> with a <paramref name="resultClass"/> to the <paramref name="currentStorage"/>.

@@ -29,7 +29,7 @@ namespace PrideZa.Validators
     /// </summary>
     internal sealed class BimGeometrySyncValidator : IBimGeometrySyncValidator
     {
-        private static readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger(typeof(BimGeometrySyncValidator).FullName);
+        private static readonly IIdeaLogger ideaLogger = LoggerFactory.CreateDefaultIdeaLogger();
         private IStructuralModel currentStructuralModel;
         private IList<SelectedItem> items2sync;
 

@@ -36,7 +36,7 @@ namespace PrideZa.Validators
 		/// <summary>
 		/// Shared by all instances, so log lines from every validator instance go under this type.
 		/// </summary>
-		private static readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger(typeof(BimImportValidator).FullName);
+		private static readonly IIdeaLogger ideaLogger = IdeaLoggerFactory.Create<BimImportValidator>();
 
 		/// <summary>
 		/// Validates whether the selected items can be synchronized with the imported BIM models

@@ -18,7 +18,7 @@ namespace PrideZa.Validators
 	/// </summary>
 	internal sealed class BimLoadSyncValidator : IBimLoadSyncValidator
 	{
-		private static readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger(typeof(BimLoadSyncValidator).FullName);
+		private static readonly IIdeaLogger ideaLogger = IdeaLoggerFactory.Create<BimLoadSyncValidator>();
 		/// <summary>
 		/// Validates whether load cases and combinations of the current model match the imported BIM model
 		/// </summary>

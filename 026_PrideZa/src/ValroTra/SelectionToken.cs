@@ -61,7 +61,7 @@ namespace ValroTra
 
 			this.regionManager = regionManager;
 
-			logger = IdeaDiagnostics.GetLogger("checkbot", default(LoggerCreationOptions));
+			logger = PrideZa.Diagnostics.IdeaLogManager.CreateLogger("checkbot", default(LoggerCreationOptions));
 
 		} // SelectionToken
 

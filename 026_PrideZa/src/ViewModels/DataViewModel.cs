@@ -32,7 +32,7 @@ namespace PrideZa.ViewModels
     /// </summary>
     public class DataViewModel : ReduxViewModelBase<State>
     {
-        private static readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("DataViewModel");
+        private static readonly IIdeaLogger ideaLogger = IdeaLoggerFactory.GetLogger("DataViewModel");
 
         private ObservableCollection<ProjectItem> selectedItems;
         private bool isCadProject;

@@ -30,7 +30,7 @@ namespace PrideZa.ViewModels
 
         private readonly IDialogService dialogService;
 
-        private readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger(typeof(LoadConfiguratorViewModel).FullName);
+        private readonly IIdeaLogger ideaLogger = CICoreApp.Instance.LoggerFactory.CreateLogger();
 
         private List<int> deletedClases = new List<int>();
 

@@ -53,12 +53,12 @@ namespace PrideZa.ViewModels
 		/// <summary>
 		/// The check bot configurator logger
 		/// </summary>
-		private static readonly IIdeaLogger checkBotConfiguratorLogger = IdeaDiagnostics.GetLogger($"CheckbotConfigurator");
+		private static readonly IIdeaLogger checkBotConfiguratorLogger = LoggerFactory.CreateLogger($"CheckbotConfigurator");
 
 		/// <summary>
 		/// The idea logger
 		/// </summary>
-		private static readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger($"Checkbot");
+		private static readonly IIdeaLogger ideaLogger = LoggerFactory.CreateLogger($"Checkbot");
 
 		private readonly IConnHiddenCalcService _connHiddenCalcService;
 		private readonly IModuleService _moduleService;

@@ -41,7 +41,7 @@ namespace PrideZa.ViewModels
 		private IEnumerable resultsData;
 
 		protected readonly IStore<State> store;
-		private static readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger(typeof(ProjectItem).FullName, default(LoggerCreationOptions));
+		private static readonly IIdeaLogger ideaLogger = Logger.CreateLogger<ProjectItem>(default(LoggerCreationOptions));
 		private bool _hasOperation;
 		private bool _hasLoad;
 

@@ -364,7 +364,7 @@ namespace PrideZa.ViewModels
 			    IsAnyModuleActive = false;
 		    }, ThreadOption.UIThread);
 	    }
-		private static readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("Checkbot.RibbonViewModel", LoggerCreationOptions.Default);
+		private static readonly IIdeaLogger ideaLogger = LoggerProvider.GetLogger("Checkbot.RibbonViewModel", LoggerCreationOptions.Default);
         private readonly ObservableCollection<ProjectRecord> projects;
         private readonly ICollectionView projectsView;
         private bool busy;

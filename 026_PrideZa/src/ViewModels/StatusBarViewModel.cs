@@ -18,7 +18,7 @@ namespace PrideZa.ViewModels
 {
 	internal sealed class StatusBarViewModel : StatusBarViewModelBase
 	{
-		private static readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("StatusBarViewModel", LoggerCreationOptions.Default);
+		private static readonly IIdeaLogger ideaLogger = IdeaLoggerManager.CreateLogger("StatusBarViewModel", LoggerCreationOptions.CaptureLoggingCallersWarningsAsExceptionDisabled);
 
 		private bool connected;
 

@@ -63,7 +63,7 @@ namespace PrideZa.Views
             this.backstage.OpenPage(page);
         }
 
-        private static readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("PrideZa.Views.RibbonView", LoggerCreationOptions.Default);
+        private static readonly IIdeaLogger ideaLogger = PrideZa.Plugin.PluginLogger.CreateLogger("PrideZa.Views.RibbonView", LoggerCreationOptions.Default);
 
         private void OnApplicationMenuOpenStateChanged(object sender, RadRoutedEventArgs e)
         {

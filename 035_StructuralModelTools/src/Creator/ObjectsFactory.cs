@@ -15,7 +15,7 @@ namespace StructuralModelTools.Creator
 		/// <summary>
 		/// Shared by all factory instances.
 		/// </summary>
-		private static IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("3000");
+		private static IIdeaLogger ideaLogger = null;
 		private IDictionary<Type, UserCreatorFunc> userCreators = null;
 		private IDictionary<Type, UserConversionFunc> userConversions = null;
 		private IDictionary<Type, CheckDataFunc> checkData = null;

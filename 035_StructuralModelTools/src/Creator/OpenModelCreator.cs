@@ -41,7 +41,7 @@ namespace StructuralModelTools.Creator
 		/// </summary>
 		internal Dictionary<IModelItem, OpenElementId> refMap;
 
-		private readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("StructuralModelTools.OpenModelCreator");
+		private readonly IIdeaLogger ideaLogger = PrideZa.Diagnostics.LogProducerFactory.IdeaLogger("StructuralModelTools.OpenModelCreator");
 
 		/// <summary>
 		/// Converted elements are registered into this model.

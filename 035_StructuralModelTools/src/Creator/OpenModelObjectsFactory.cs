@@ -38,7 +38,7 @@ namespace StructuralModelTools.Creator
         /// </summary>
         internal OpenModelObjectsFactory()
         {
-            this.ideaLogger = IdeaDiagnostics.GetLogger("OpenModelObjectsFactory");
+            this.ideaLogger = IdeaLogger.CreateLogger("OpenModelObjectsFactory");
             this.userCreators = new Dictionary<Type, UserCreatorFunc>();
             // CrossSection is the only type with a creator. Any other smObj type makes UserCreator
             // return null.

@@ -25,7 +25,7 @@ namespace StructuralModelTools.Creator
 {
     public class ResultsToSMCreator
     {
-        private static IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("ToolsLogger", default(LoggerCreationOptions));
+        private static IIdeaLogger ideaLogger = IdeaLogger.CreateLogger(Constants.ToolsLogger, default(LoggerCreationOptions));
         private IStructuralModel structuralModel;
         private string workingDirectory = string.Empty;
 

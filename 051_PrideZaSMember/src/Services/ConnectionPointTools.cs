@@ -20,7 +20,7 @@ namespace PrideZa.SMember.Services
 {
 	public static class ConnectionPointTools
 	{
-		private static readonly IIdeaLogger rootCategory = IdeaDiagnostics.GetLogger("SMember.ConnectionPointTools", LoggerCreationOptions.Default);
+		private static readonly IIdeaLogger rootCategory = IdeaLogging.CreateLogger("SMember.ConnectionPointTools", LoggerCreationOptions.DelayInit);
 		
 		public static void FindUpdatedDesignMember(InputModel data, IDesignMemberInSubStructure dm, Connection connection)
 		{

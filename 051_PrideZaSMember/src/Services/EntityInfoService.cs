@@ -33,7 +33,7 @@ namespace PrideZa.SMember.Services
 
 		private static ThicknessUnitConverter readOnlyThicknessUnitConverter = new ThicknessUnitConverter();
 		private static CheckValueConverter readOnlyCheckValueConverter = new CheckValueConverter();
-		private static readonly IIdeaLogger Logger = IdeaDiagnostics.GetLogger(typeof(EntityInfoService).FullName);
+		private static readonly IIdeaLogger Logger = LogFactory.GetLogger(typeof(EntityInfoService));
 
 		/// <summary>
 		/// Resolves a picked object to its model entity and a readable description. Accepts a

@@ -16,7 +16,7 @@ namespace PrideZa.SMember.Services
 	/// </summary>
 	public class MemberAutomationService : AutomationService<IAutomation>
 	{
-		private static readonly IIdeaLogger LOG = IdeaDiagnostics.GetLogger("MemberAutomationService");
+		private static readonly IIdeaLogger LOG = LogManager.GetLogger("MemberAutomationService");
 
 		private readonly IEventAggregator eventAggregator;
 		private readonly ICheckService checkService;

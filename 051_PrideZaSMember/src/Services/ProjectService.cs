@@ -94,7 +94,7 @@ namespace PrideZa.SMember.Services
 		/// </summary>
 		public ProjectService(IStateHistory<SMemberState> stateHistory, IMprlManager mprl, IProjectFactory ideaProjectFactory, ILibEntityReposFactory entityRepositoryFactory, IEventAggregator ea, IApplicationConfig appConfig)
 		{
-			this.logger = IdeaDiagnostics.GetLogger(typeof(ProjectService).FullName, LoggerCreationOptions.None);
+			this.logger = LoggerCreator.Create<ProjectService>(LoggerCreationOptions.None);
 			this.appConfig = appConfig;
 			this.mprlManager = mprl;
 			this.stateHistory = stateHistory;

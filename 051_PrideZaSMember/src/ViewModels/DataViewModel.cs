@@ -17,7 +17,7 @@ namespace PrideZa.SMember.ViewModels
     internal sealed class DataViewModel : ReduxViewModelBase
     {
         private object modelItem;
-        private static readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("PerformanceLogKey");
+        private static readonly IIdeaLogger ideaLogger = LogManager.ForContext(Themes.PerformanceLogKey);
 
         public DataViewModel(IStore<SMemberState> store)
         {

@@ -89,7 +89,7 @@ namespace PrideZa.SMember.ViewModels
 			}
 		}
 
-		private static readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger(typeof(ModelEntitiesViewModel).FullName);
+		private static readonly IIdeaLogger ideaLogger = LogManager.GetCurrentClassLogger();
 
 		private IEnumerable<IConnectionPoint> currentConnectionPoints;
 

@@ -36,7 +36,7 @@ namespace NorriVio
         private static ISeatReservation ReservedSeat;
 
         private bool _contentLoaded;
-        private IIdeaLogger Logger = IdeaDiagnostics.GetLogger("NorriVio");
+        private IIdeaLogger Logger = IdeaLoggerFactory.CreateLogger(LoggedApps.NorriVio);
 
         private IdeaWindowsInformationGetter _ideaWindowsInformationGetter = new IdeaWindowsInformationGetter();
 
@@ -44,7 +44,7 @@ namespace NorriVio
         {
             this.ShutdownMode = ShutdownMode.OnMainWindowClose;
 
-            appSettingsHolder = IdeaDiagnostics.Init("NorriVio",
+            appSettingsHolder = AppSettings.GetInstance("NorriVio",
                                          false,
                                          "NorriVio",
                                          true,

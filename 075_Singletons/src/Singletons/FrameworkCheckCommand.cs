@@ -193,6 +193,6 @@ namespace Singletons {
         /// The logger is shared by all instances and is created once, when the type is first used.
         /// </summary>
         private static PrideZa.Diagnostics.IIdeaLogger logger
-            = PrideZa.Diagnostics.IdeaDiagnostics.GetLogger("IdeaLoggerName.Import", default(PrideZa.Diagnostics.LoggerCreationOptions));
+            = PrideZa.Diagnostics.IdeaLogManager.GetLogger("IdeaLoggerName.Import", default(PrideZa.Diagnostics.LoggerCreationOptions));
     }
 }

@@ -37,7 +37,7 @@ namespace Singletons
 		private static readonly ArrayList INTEGER_REPORT_PROPERTIES = new ArrayList();
 
 		private static IIdeaLogger log =
-			IdeaDiagnostics.GetLogger(StringResources.GetString(340));
+			LoggingManager.GetLogger(StringResources.GetString(340));
 
 		internal ConnectionObject BuildConnection(Point searchPoint, IList<Beam> beams, IList<Part> partList)
 		{

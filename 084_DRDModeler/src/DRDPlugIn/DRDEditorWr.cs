@@ -39,7 +39,7 @@ namespace DRDModeler.DRDPlugIn
   /// </summary>
   public class DRDEditorWr : WrDataRecorder<DRDDataContract>, IDRDEditorWr
   {
-    static readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger(OutlineTree.QuotePlugin(35431));
+    static readonly IIdeaLogger ideaLogger = SyneLinLoggerFactory.GetLogger(OutlineTree.QuotePlugin(35431));
 
     #region Fields
     // Wr of DRDMaterial is stored in collection 'Materials'

@@ -31,7 +31,7 @@ namespace DRDModeler.DRDPlugIn
 		private double minValue;
 		private double maxValue;
 
-		private static IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("", LoggerCreationOptions.Default);
+		private static IIdeaLogger ideaLogger = DefaultIdeaLoggerFactory.GetIdeaLogger("", LoggerCreationOptions.No);
 
 		private void SceneProvider(Action<Scene2D> callback)
 		{

@@ -35,7 +35,7 @@ namespace DRDModeler.DRDPlugIn
             this.InitializeViewModels();
 		}
 
-        private static PrideZa.Diagnostics.IIdeaLogger ideaLogger = PrideZa.Diagnostics.IdeaDiagnostics.GetLogger(nameof(UserDiagramReinforcementGraphVM));
+        private static PrideZa.Diagnostics.IIdeaLogger ideaLogger = SyneLin.Common.Ex.LoggingEx.Factory.CreateNewIIdeaLogger(nameof(UserDiagramReinforcementGraphVM));
 
         void SceneProvider(Action<Scene2D> callback)
         {

@@ -29,7 +29,7 @@ namespace SyneLin.WsBase
 
 
     #region logger
-    private static IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("ws.base.gui.main", LoggerCreationOptions.Default);
+    private static IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("ws.base.gui.main", LoggerCreationOptions.CreateAsync);
 
     #endregion logger
 

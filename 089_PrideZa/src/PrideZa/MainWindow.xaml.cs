@@ -64,7 +64,7 @@ namespace PrideZa
             // to serviceCollection after this point are not seen by it.
             ServiceProvider serviceProvider = serviceCollection.BuildServiceProvider();
 
-            ideaLogger = IdeaDiagnostics.GetLogger(Translator.TranslateWithCode(TextResources.CommonKeys.PrideZa), LoggerCreationOptions.Default);
+            ideaLogger = serviceCollection.GetIdeaLogger(Translator.TranslateWithCode(TextResources.CommonKeys.PrideZa), LoggerCreationOptions.NormalLogger);
             ProxyHttpClientHandler proxy = serviceProvider.GetRequiredService<ProxyHttpClientHandler>();
             viewModel = new ViewModel(proxy);
 

@@ -28,7 +28,7 @@ namespace App
 {
 	internal static partial class BimImportService
 	{
-		private static readonly IIdeaLogger s_logger = IdeaDiagnostics.GetLogger("BIMLinkOut", default(LoggerCreationOptions));
+		private static readonly IIdeaLogger s_logger = IdeaLoggerFactory.CreateLogger("BIMLinkOut", default(LoggerCreationOptions));
 
 		/// <summary>
 		/// Starts the interactive wizard on a model produced by the generator created from the

@@ -14,7 +14,7 @@ namespace PrideZa.ConDesignProposer
         /// <summary>
         /// Logger.
         /// </summary>
-        private static readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("condesignproposer", LoggerCreationOptions.Default);
+        private static readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("condesignproposer", LoggerCreationOptions.Global);
 
         /// <summary>
         /// Name of the Connection design set folder.

@@ -16,7 +16,7 @@ namespace PrideZa.SolutionProposer
         /// <summary>
         /// Logger.
         /// </summary>
-        private static readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("con.publisher", LoggerCreationOptions.Default);
+        private static readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("con.publisher", LoggerCreationOptions.Global);
 
         /// <summary>
         /// The Connection browser client.

@@ -45,7 +45,7 @@ namespace ConModelerApp
             // being in place for the process.
             IDisposable initialStartup = StartupBase.CreateAppStartupObject("", false, "", true, "", "", false, null, WsApp.ideaWindowsInformationGetter);
 
-            _logger = IdeaDiagnostics.GetLogger("Domain");
+            _logger = LoggerFactory.CreateLogger(ConnectionPlugInSDK.InvariantConstants.CConnectionPlugIn.Domain);
             _logger.LogInformation(StartupBase.GetStartupInfo(), null);
 
             LoggerFactory.ApplyConfigurationFile("");

@@ -36,7 +36,7 @@ namespace IdeaConnectionApp
 {
     public partial class App : WsApp
     {
-        private static readonly IIdeaLogger logger = IdeaDiagnostics.GetLogger("IdeaConnectionApp.App", LoggerCreationOptions.Default);
+        private static readonly IIdeaLogger logger = IdeaLoggerFactory.Create("IdeaConnectionApp.App", LoggerCreationOptions.Default);
         private static IDisposable subscription;
         private static readonly IServiceCollection collection;
 

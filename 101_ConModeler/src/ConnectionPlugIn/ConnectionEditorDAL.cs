@@ -31,7 +31,7 @@ namespace ConModeler.ConnectionPlugIn
       /// Shared by every instance; the category string and legacy option decide where this class's
       /// log lines are routed.
       /// </summary>
-      private static readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("con.browser.editor", LoggerCreationOptions.Default);
+      private static readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("con.browser.editor", LoggerCreationOptions.UseLegacyCategories);
       /// <summary>
       /// Filled only by a successful ReadData and sent back unchanged by SaveData; it stays null
       /// until the first successful read.

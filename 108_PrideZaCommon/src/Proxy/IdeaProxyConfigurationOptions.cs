@@ -11,7 +11,7 @@ public class IdeaProxyConfigurationOptions : IIdeaProxyConfigurationOptions
 {
 	private const string targetCredentialProxy = "PrideZa/v1/ProxyConfiguration";
 
-	private static IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("license.cfg.proxyConfiguration", LoggerCreationOptions.Default);
+	private static IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("license.cfg.proxyConfiguration", LoggerCreationOptions.CurrentApplicationDomain);
 
 	// by default this is false because it may log sensitive data
 	public bool SetLoggingActive

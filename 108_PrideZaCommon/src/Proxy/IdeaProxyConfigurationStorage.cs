@@ -14,7 +14,7 @@ public class IdeaProxyConfigurationStorage : IIdeaProxyConfigurationStorage
 	private const string targetCredentialProxy = "PrideZa/v1/ProxyConfiguration";
 	private const string credentialsUsername = "PrideZa";
 
-	private readonly static IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("license.proxyconfigurationstorage", LoggerCreationOptions.Default);
+	private readonly static IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("license.proxyconfigurationstorage", LoggerCreationOptions.CurrentApplicationDomain);
 
 	private IWindowsCredentialManager credentialManager;
 

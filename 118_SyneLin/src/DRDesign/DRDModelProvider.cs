@@ -24,7 +24,7 @@ namespace SyneLin.DRDesign
   /// </summary>
   public sealed class DRDModelProvider : IDisposable
   {
-    private readonly IIdeaLogger _logger = IdeaDiagnostics.GetLogger("DRD", LoggerCreationOptions.Default);
+    private readonly IIdeaLogger _logger = PrideZa.Diagnostics.Logger.CreateLazyLogger("DRD", LoggerCreationOptions.Default);
 
     #region Fields
 

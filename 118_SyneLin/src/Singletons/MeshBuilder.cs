@@ -20,7 +20,7 @@ namespace Singletons
 {
     static partial class MeshBuilder
     {
-        static readonly IIdeaLogger Logger = IdeaDiagnostics.GetLogger(ResourceStrings.GetText(11319), default(LoggerCreationOptions));
+        static readonly IIdeaLogger Logger = LoggerProvider.GetLogger(ResourceStrings.GetText(11319), default(LoggerCreationOptions));
 
         /// <summary>
         /// Create mesh of 2d regions

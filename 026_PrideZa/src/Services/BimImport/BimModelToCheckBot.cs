@@ -37,7 +37,7 @@ namespace PrideZa.Services.BimImport
 			private readonly IBIMPluginClient<IApplicationBIM> _plugin;
 			private readonly IIdeaOpenModelConverter _ideaOpenModelConverter;
 
-			private static readonly IIdeaLogger _ideaLogger = IdeaDiagnostics.GetLogger("BimModelToCheckBot", default(LoggerCreationOptions));
+			private static readonly IIdeaLogger _ideaLogger = IdeaLoggerFactory.Create("BimModelToCheckBot", default(LoggerCreationOptions));
 
 			#endregion
 

@@ -111,7 +111,7 @@ namespace PrideZa.ViewModels.Ribbon
 			}
 		}
 
-		private readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger(typeof(MaterialsTabViewModel).FullName, LoggerCreationOptions.Default);
+		private readonly IIdeaLogger ideaLogger = PrideZa.Plugin.Logger.IdeaLogger.CreateLogger<MaterialsTabViewModel>(LoggerCreationOptions.SyneLinLogger);
 
 		public MaterialsTabViewModel(
 			IStore<State> store,

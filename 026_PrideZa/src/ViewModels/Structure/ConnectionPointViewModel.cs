@@ -38,7 +38,7 @@ namespace PrideZa.ViewModels.Structure;
 internal sealed class ConnectionPointViewModel : ReduxPropertyGridViewModelBase
 {
     private static readonly IIdeaLogger ideaLogger =
-        IdeaDiagnostics.GetLogger(typeof(ConnectionPointViewModel).FullName);
+        LoggerFactory.Instance.CreateLogger<ConnectionPointViewModel>();
 
     private IEnumerable<IConnectionPoint> connections;
     private string name;

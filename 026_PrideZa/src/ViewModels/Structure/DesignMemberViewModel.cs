@@ -59,7 +59,7 @@ namespace PrideZa.ViewModels.Structure
 	{
 		private const string SubstructuresCategory = "ss";
 
-		private static readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger(typeof(MenuViewModel).FullName, LoggerCreationOptions.None);
+		private static readonly IIdeaLogger ideaLogger = PrideZa.Diagnostics.LoggerProvider.CreateLogger(typeof(MenuViewModel).FullName, LoggerCreationOptions.None);
 
 		private readonly IModuleService moduleService;
 

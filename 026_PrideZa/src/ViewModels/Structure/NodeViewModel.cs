@@ -47,7 +47,7 @@ namespace PrideZa.ViewModels.Structure
 {
     public class NodeViewModel : ReduxPropertyGridViewModelBase
     {
-        private static readonly PrideZa.Diagnostics.IIdeaLogger ideaLogger = PrideZa.Diagnostics.IdeaDiagnostics.GetLogger("NodeViewModel", default(PrideZa.Diagnostics.LoggerCreationOptions));
+        private static readonly PrideZa.Diagnostics.IIdeaLogger ideaLogger = PrideZa.Diagnostics.LoggerFactory.Create("NodeViewModel", default(PrideZa.Diagnostics.LoggerCreationOptions));
         private string name;
         private double x;
         private double y;

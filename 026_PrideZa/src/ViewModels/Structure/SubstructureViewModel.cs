@@ -24,7 +24,7 @@ namespace PrideZa.ViewModels.Structure
 {
 	public class SubstructureViewModel : ReduxPropertyGridViewModelBase
 	{
-		private static readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger(typeof(SubstructureViewModel).FullName, LoggerCreationOptions.Default);
+		private static readonly IIdeaLogger ideaLogger = LoggerInstance.CreateLogger(typeof(SubstructureViewModel), LoggerCreationOptions.Default);
 
 		private readonly IStructuralModelService _structuralModelService;
 		

@@ -61,7 +61,7 @@ namespace PrideZa.TeklaStructure
             // ActivateInBIM and ImportSelection can resolve ids from previous sessions.
             selectionDescriptorDictionary = SelectedItemsInTS.LoadFromFile(GetProjetPath());
             SetSelectionData();
-            logger = IdeaDiagnostics.GetLogger("bim.tekla", default(LoggerCreationOptions));
+            logger = LoggerProvider.GetLogger("bim.tekla", default(LoggerCreationOptions));
 
             // Invariant culture on this thread keeps number formatting and parsing independent of
             // the user's regional settings.

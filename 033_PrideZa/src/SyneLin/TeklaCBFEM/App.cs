@@ -15,13 +15,13 @@ namespace SyneLin.TeklaCBFEM
     /// </summary>
     public partial class App : Application
     {
-        private readonly PrideZa.Diagnostics.IIdeaLogger _logger = IdeaDiagnostics.GetLogger("App", default(LoggerCreationOptions));
+        private readonly PrideZa.Diagnostics.IIdeaLogger _logger = IdeaLogManager.GetLogger("App", default(LoggerCreationOptions));
         private IDisposable idisposable;
 
         public App()
         {
             //it is necessary to initialize logger there to load the logger configuration before the first use
-            idisposable = IdeaDiagnostics.Init("SyneLinCbfemToolGUI.log", exposedLogEnabled: System.Diagnostics.Debugger.IsAttached);
+            idisposable = IdeaLogManager.Initialise("SyneLinCbfemToolGUI.log", fullLoggingIfDebugger: true);
 
             String l = "";
 

@@ -20,7 +20,7 @@ namespace SyneLin.TeklaLink
     public class IxvolixProjectToIOM : ExportStrategy
     {
         private readonly string projectFile;
-        private IIdeaLogger log = IdeaDiagnostics.GetLogger("ConnectionLauncher");
+        private IIdeaLogger log = PrideZa.Diagnostics.LoggerFactory.CreateLogger(PrideZa.Diagnostics.LoggerId.ConnectionLauncher);
 
         public IxvolixProjectToIOM(string projectFileName)
         {

@@ -36,7 +36,7 @@ namespace SyneLin.TeklaLink
             this.projectDir = projectDir;
         }
 
-        private static IIdeaLogger log = IdeaDiagnostics.GetLogger("ConnectionLauncher");
+        private static IIdeaLogger log = PrideZa.Diagnostics.LoggerFactory.CreateLogger(PrideZa.Diagnostics.LoggerId.ConnectionLauncher);
         private string ProjectDir { get { return this.projectDir; } }
 
         /// <summary>

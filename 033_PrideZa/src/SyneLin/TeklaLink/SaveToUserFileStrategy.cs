@@ -28,7 +28,7 @@ namespace SyneLin.TeklaLink
 	/// </summary>
 	public class SaveToUserFileStrategy : IProjectStorage
 	{
-		private readonly IIdeaLogger _logger = IdeaDiagnostics.GetLogger("TeklaLink.SaveToUserFileStrategy", LoggerCreationOptions.None);
+		private readonly IIdeaLogger _logger = LoggerHolder.CreateLogger("TeklaLink.SaveToUserFileStrategy", LoggerCreationOptions.None);
 
 		/// <summary>
 		///     Writes the idea project for the given selection to a file chosen by the user

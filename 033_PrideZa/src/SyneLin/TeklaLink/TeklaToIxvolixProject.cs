@@ -28,7 +28,7 @@ namespace SyneLin.TeklaLink
 	{
 		private readonly int _designCode;
 
-		private readonly IIdeaLogger _logger = IdeaDiagnostics.GetLogger("TeklaLink.TeklaToIxvolixProject", LoggerCreationOptions.None);
+		private readonly IIdeaLogger _logger = LoggerHolder.CreateLogger("TeklaLink.TeklaToIxvolixProject", LoggerCreationOptions.None);
 
 		public TeklaToIxvolixProject(int designCode)
 		{

@@ -26,7 +26,7 @@ namespace FrameModeler.DataProviderService {
         IList<int> exist_idmatS = new List<int>();
         IList<int> exist_idmatC = new List<int>();
 
-        private static IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger(nameof(WsProxy), LoggerCreationOptions.None);
+        private static IIdeaLogger ideaLogger = Logger.Instance.GetIdeaLogger(nameof(WsProxy), LoggerCreationOptions.None);
         public void Update(IServiceInputParam iFrom, IServiceInputParam iTo)
         {
             var Solids_From = iFrom.Project.GetStructuralModel().GetContainer<ICrossSection>();

@@ -34,7 +34,7 @@ namespace PrideZa.SMember.Service.RCS
 
 	public static partial class RCSLink
 	{
-		private static readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("SMemberString");
+		private static readonly IIdeaLogger ideaLogger = LoggerFactory.GetLogger(Items.SMemberString);
 
 		/// <summary>
 		/// If all design member codes are the same, we can do one check for all.

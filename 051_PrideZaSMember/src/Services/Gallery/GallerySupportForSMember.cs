@@ -33,7 +33,7 @@ namespace PrideZa.SMember.Services.Gallery
 	{
 		private const double ViewportSize = 400d;
 
-		private static readonly IIdeaLogger Logger = IdeaDiagnostics.GetLogger(typeof(GallerySupportForSMember).FullName);
+		private static readonly IIdeaLogger Logger = LogProvider.CreateLogger(typeof(GallerySupportForSMember).FullName);
 
 		private Window solidWindow;
 		private WindowsFormsHost viewportHost;

@@ -118,7 +118,7 @@ namespace PrideZa.SMember.ViewModels.Materials
 			}
 		}
 
-		static IIdeaLogger translationLogger = PrideZa.Diagnostics.IdeaDiagnostics.GetLogger("FileName", default(LoggerCreationOptions));
+		static IIdeaLogger translationLogger = LoggerFactoryInitiator.GetLogger(TranslationController_BO.Options.FileName, default(LoggerCreationOptions));
 
 		/// <summary>
 		/// Builds the tree groups in this order: cross-sections, materials, bolt assemblies,

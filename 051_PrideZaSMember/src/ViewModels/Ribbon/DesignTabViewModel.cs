@@ -39,7 +39,7 @@ namespace PrideZa.SMember.ViewModels.Ribbon
     /// </summary>
     public class DesignTabViewModel : DesignAndCheckTabsViewModel
     {
-        private static readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger(typeof(DesignTabViewModel).FullName);
+        private static readonly IIdeaLogger ideaLogger = ApplicationLogger.ForCategory<DesignTabViewModel>();
 
         private int subStructureId;
         private IEnumerable<int> subStructureIds;

@@ -42,7 +42,7 @@ public class MaterialsTabViewModel : ReduxViewModelBase
 
 	private bool copyIsEnabled;
 
-	private readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger(typeof(MaterialsTabViewModel).FullName);
+	private readonly IIdeaLogger ideaLogger = IdeaLogger.Current;
 
 	/// <summary>
 	/// Gets or sets the action command.

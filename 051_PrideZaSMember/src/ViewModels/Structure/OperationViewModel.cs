@@ -46,7 +46,7 @@ public class OperationViewModel : ReduxViewModelBase
         this.SubscribeStoreChanges();
     }
 
-    private static readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger(nameof(OperationViewModel), LoggerCreationOptions.Default);
+    private static readonly IIdeaLogger ideaLogger = LogFactory.Create(nameof(OperationViewModel), LoggerCreationOptions.PerThreadLogger);
 
     /// <summary>
     /// Gets copy command.

@@ -188,7 +188,7 @@ namespace PrideZa.SMember.Wizard.ViewModels
 			this.myEventAggregator = eventAggregator;
 			this.mainPresentationService = presentationService;
 			this.myMainProjectService = projectService;
-			this.ideaLogger = IdeaDiagnostics.GetLogger(typeof(WizardViewModel).FullName);
+			this.ideaLogger = IdeaLoggerFactory.CreateLogger();
 			this.workspace = CalcContext.Workspace;
 			this.conControlService = conControlService;
 

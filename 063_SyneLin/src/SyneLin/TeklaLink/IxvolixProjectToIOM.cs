@@ -25,7 +25,7 @@ namespace SyneLin.TeklaLink
 	{
 		string projectFileName;
 
-		IIdeaLogger logger = IdeaDiagnostics.GetLogger("TeklaLink.IxvolixProjectToIOM", LoggerCreationOptions.None);
+		IIdeaLogger logger = IdeaLoggerFactory.CreateLogger("TeklaLink.IxvolixProjectToIOM", LoggerCreationOptions.None);
 
 		public IxvolixProjectToIOM(string projectFileName)
 		{

@@ -30,7 +30,7 @@ namespace SyneLin.TeklaLink
 	/// </summary>
 	public class IxvolixProjectToIdeaCon : ExportStrategy
 	{
-		private static IIdeaLogger logger = IdeaDiagnostics.GetLogger(typeof(IxvolixProjectToIdeaCon).FullName);
+		private static IIdeaLogger logger = IdeaLoggerContext.CreateLogger<IxvolixProjectToIdeaCon>();
 		private readonly string projectFileName;
 
 		public IxvolixProjectToIdeaCon(string projectFileName)

@@ -28,7 +28,7 @@ namespace SyneLin.TeklaLink
 	{
 		private readonly string projectDir;
 
-		private static IIdeaLogger logger = IdeaDiagnostics.GetLogger("TeklaLink.SaveToTeklaProjectStrategy", LoggerCreationOptions.None);
+		private static IIdeaLogger logger = IdeaLoggerFactory.CreateLogger("TeklaLink.SaveToTeklaProjectStrategy", LoggerCreationOptions.None);
 
 		private string ProjectDir => projectDir;
 

@@ -32,7 +32,7 @@ namespace SyneLin.TeklaLink
         /// <summary>
         /// The idea logger
         /// </summary>
-        private IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger(typeof(SaveToUserFileStrategy).ToString());
+        private IIdeaLogger ideaLogger = IdeaLogger.CreateIdeaLogger(typeof(SaveToUserFileStrategy).ToString());
 
         /// <summary>
         /// Writes the project.

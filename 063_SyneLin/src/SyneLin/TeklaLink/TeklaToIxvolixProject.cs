@@ -34,7 +34,7 @@ namespace SyneLin.TeklaLink
         /// <summary>
         /// The idea logger
         /// </summary>
-        private IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger(typeof(TeklaToIxvolixProject).ToString());
+        private IIdeaLogger ideaLogger = IdeaLogger.CreateIdeaLogger(typeof(TeklaToIxvolixProject).ToString());
 
         /// <summary>
         /// Initializes a new instance of the <see cref="TeklaToIxvolixProject" /> class.

@@ -52,7 +52,7 @@ namespace SyneLin.Prestressing
         private IIdeaServiceCallback myCallback = null;
         private IUnityContainer appContainer;
 
-        static readonly IIdeaLogger ideaLogger = PrideZa.Diagnostics.IdeaDiagnostics.GetLogger("services.prestress.service", LoggerCreationOptions.Default);
+        static readonly IIdeaLogger ideaLogger = PrideZa.Diagnostics.IdeaDiagnostics.GetLogger("services.prestress.service", LoggerCreationOptions.MergeOnFirstEntry);
 
         // Open prestressing solver for selected project and provides all result values
         public IAsyncResult BeginOpenProject(string projectId, AsyncCallback callback, object asyncState)

@@ -13,7 +13,7 @@ namespace SyneLin.WsBase
     /// </summary>
     internal static class CheckModules
     {
-        static readonly IIdeaLogger ideaLogger = PrideZa.Diagnostics.IdeaDiagnostics.GetLogger("mods", LoggerCreationOptions.Default);
+        static readonly IIdeaLogger ideaLogger = PrideZa.Diagnostics.IdeaDiagnostics.GetLogger("mods", LoggerCreationOptions.MergeOnFirstEntry);
 
         internal static bool CheckLastRelease()
         {

@@ -29,7 +29,7 @@ namespace GALVENO.StartupApp
 
 		public App()
 		{
-			ideaDiagnostics = IdeaDiagnostics.Init(ResourceStringTable.GetString(1122), false, ResourceStringTable.GetString(1145), true, ResourceStringTable.GetString(1293), ResourceStringTable.GetString(1310), false, windowsInformationGetter, null, null, null);
+			ideaDiagnostics = StaticLogger.CreateIdeaDiagnostics(ResourceStringTable.GetString(1122), false, ResourceStringTable.GetString(1145), true, ResourceStringTable.GetString(1293), ResourceStringTable.GetString(1310), false, windowsInformationGetter, null, null, null);
 			ideaLogger.LogEvent(new ApplicationStartedEvent());
 
 			LocalizationManager.AllowMergingSatelliteAssemblies = false;

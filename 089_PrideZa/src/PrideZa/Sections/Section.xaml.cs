@@ -20,7 +20,7 @@ namespace PrideZa.Sections
 
     public Section()
     {
-      ideaLogger = IdeaDiagnostics.GetLogger("Section.Section", LoggerCreationOptions.Default);
+      ideaLogger = Application.Current.Dispatcher.DispatchService().LoggerFactory.Create("Section.Section", LoggerCreationOptions.NoOutput);
       InitializeComponent();
       this.Loaded += Section_Loaded;
     }

@@ -19,7 +19,7 @@ namespace PrideZa.ViewModels
         /// <summary>
         /// Logger
         /// </summary>
-        private static IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("PrideZa.Plugin.ViewModels.SectionViewModel", LoggerCreationOptions.Default);
+        private static IIdeaLogger ideaLogger = PrideZa.Common.IdeaLoggerFactory.CreateNLogger("PrideZa.Plugin.ViewModels.SectionViewModel", LoggerCreationOptions.NLogMemoryLogger);
 
         /// <summary>
         /// Value of file name filter

@@ -15,7 +15,7 @@ namespace SyneLin.LTools
     /// </summary>
     internal static class Corrupted
     {
-        private static IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("tools", LoggerCreationOptions.Default);
+        private static IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("tools", LoggerCreationOptions.ForcedCustom);
 
         /// <summary>
         /// Failures are logged and not rethrown, so the caller continues either way.

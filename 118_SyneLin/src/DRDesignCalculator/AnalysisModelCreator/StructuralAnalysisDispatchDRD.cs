@@ -172,7 +172,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 
         private System.Collections.Generic.IDictionary<int, AnalysisModel.INetReinforcement> netReinforcementById;
 
-        private readonly PrideZa.Diagnostics.IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("StructuralAnalysisDispatchDRD");
+        private readonly PrideZa.Diagnostics.IIdeaLogger ideaLogger = PrideZa.Common.Diagnostics.LoggerFactory.GetLogger(LoggerCategories.StructuralAnalysisDispatchDRD);
 
         /// Initializes a new instance of the StructuralAnalysisDispatchDRD class.
         public StructuralAnalysisDispatchDRD(string workingDir, IDRModel2D modelDR2D, DRDAnalysisModelSetup analysisModelSetup, DRModel2DNonConformities nonconformities, CancellationTokenSource cancelToken, bool ethParam)

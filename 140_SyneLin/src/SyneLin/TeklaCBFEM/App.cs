@@ -19,7 +19,7 @@ namespace SyneLin.TeklaCBFEM
     public partial class App : Application
     {
         private IDisposable app;
-        IIdeaLogger pluginLogger = IdeaDiagnostics.GetLogger("", default(LoggerCreationOptions));
+        IIdeaLogger pluginLogger = PluginLogger.CreateLogger("", default(LoggerCreationOptions));
 
         public App()
         {

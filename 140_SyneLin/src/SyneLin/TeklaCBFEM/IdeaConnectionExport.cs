@@ -16,7 +16,7 @@ namespace SyneLin.TeklaCBFEM
 	{
 		public static bool ResourcesInitialized;
 		private ISeatReservation _seatReservation;
-		private IIdeaLogger _ideaLogger = IdeaDiagnostics.GetLogger("TeklaCBFEM2019");
+		private IIdeaLogger _ideaLogger = LogManager.GetInstance("TeklaCBFEM2019");
 
 		public IdeaConnectionExport()
 		{

@@ -110,7 +110,7 @@ namespace PrideZa.AdvanceSteel
 			}
 			ASIntegration.RegisterCADIntegration(this);
 
-			this.logger = IdeaDiagnostics.GetLogger("AS", LoggerCreationOptions.Default);
+			this.logger = StaticLoggerFactory.CreateLogger("AS", LoggerCreationOptions.Default);
 
 			// Only the culture of the thread running the constructor is set, after registration
 			// and logger creation, to the installed UI culture.

@@ -22,7 +22,7 @@ namespace PrideZa.AdvanceSteel
 	public class IdeaConCheckCmdBase
 	{
 		static public bool ResourcesInitialized = false;
-		IIdeaLogger logger = IdeaDiagnostics.GetLogger("PrideZa.AdvanceSteel.IdeaConCheckCmdBase");
+		IIdeaLogger logger = IdeaLoggerFactory.CreateLogger("PrideZa.AdvanceSteel.IdeaConCheckCmdBase");
 		CodeType designCode;
 		
 		internal IdeaConCheckCmdBase(CodeType code)

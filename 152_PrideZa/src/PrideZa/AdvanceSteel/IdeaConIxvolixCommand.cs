@@ -18,7 +18,7 @@ namespace PrideZa.AdvanceSteel
   /// </summary>
   public class IdeaConIxvolixCommand : IdeaConCheckCmdBase
   {
-    private Diagnostics.IIdeaLogger logger = PrideZa.Diagnostics.IdeaDiagnostics.GetLogger(GetLogPath(2880));
+    private Diagnostics.IIdeaLogger logger = Diagnostics.IdeaLoggerFactory.Create(GetLogPath(2880));
 
     public IdeaConIxvolixCommand() : base(SyneLin.WsLibCssService.CodeType.EC)
     {

@@ -10,7 +10,7 @@ namespace PrideZa.AdvanceSteel
 {
 	public class IdeaConProjCommand
 	{
-		IIdeaLogger logger = IdeaDiagnostics.GetLogger("PrideZa.AdvanceSteel.IdeaConProjCommand");
+		IIdeaLogger logger = IdeaLoggerFactory.CreateLogger("PrideZa.AdvanceSteel.IdeaConProjCommand");
 
 		[CommandMethod("TEST_GROUP", "ConProject", "ConProject", CommandFlags.Modal | CommandFlags.UsePickSet | CommandFlags.Redraw)]
 		public void Create()

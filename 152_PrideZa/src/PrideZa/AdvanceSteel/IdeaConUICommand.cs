@@ -10,7 +10,7 @@ namespace PrideZa.AdvanceSteel
 {
 	public class IdeaConUICommand : IdeaConCheckCmdBase
 	{
-		IIdeaLogger logger = IdeaDiagnostics.GetLogger("PrideZa.AdvanceSteel.IdeaConUICommand");
+		IIdeaLogger logger = IdeaLoggerFactory.CreateLogger("PrideZa.AdvanceSteel.IdeaConUICommand");
 
 
 		public IdeaConUICommand() : base(CodeType.EUROCODE)

@@ -15,7 +15,7 @@ namespace PrideZa.AdvanceSteel
 {
 	public class IdeaIxvolixProjectCommand : IdeaConCheckCmdBase
 	{
-		private PrideZa.Diagnostics.IIdeaLogger logger = PrideZa.Diagnostics.IdeaDiagnostics.GetLogger("IxvolixCommand", PrideZa.Diagnostics.LoggerCreationOptions.None);
+		private PrideZa.Diagnostics.IIdeaLogger logger = PrideZa.Diagnostics.LoggerFactory.CreateLogger("IxvolixCommand", PrideZa.Diagnostics.LoggerCreationOptions.None);
 
 		public IdeaIxvolixProjectCommand()
 		: base(SyneLin.WsLibCssService.CodeType.EC3_EN)

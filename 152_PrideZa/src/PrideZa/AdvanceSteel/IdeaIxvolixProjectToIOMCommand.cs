@@ -21,7 +21,7 @@ namespace PrideZa.AdvanceSteel
   /// </summary>
   public class IdeaIxvolixProjectToIOMCommand : IdeaConCheckCmdBase
   {
-    private Diagnostics.IIdeaLogger logger = PrideZa.Diagnostics.IdeaDiagnostics.GetLogger(GetLogPath(2614));
+    private Diagnostics.IIdeaLogger logger = Diagnostics.IdeaLoggerFactory.Create(GetLogPath(2614));
 
     public IdeaIxvolixProjectToIOMCommand() : base(SyneLin.WsLibCssService.CodeType.EC)
     {

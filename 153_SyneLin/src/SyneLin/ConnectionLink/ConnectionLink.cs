@@ -24,7 +24,7 @@ namespace SyneLin.ConnectionLink
 	{
 		#region Logger 
 
-		private static IIdeaLogger s_logger = IdeaDiagnostics.GetLogger("Connection_1_2_SpreadCounter", LoggerCreationOptions.Default);
+		private static IIdeaLogger s_logger = PrideZa.Diagnostics.IdeaLoggerFactory.Create("Connection_1_2_SpreadCounter", LoggerCreationOptions.BothInProccessAndAS0);
 		
 		#endregion
 

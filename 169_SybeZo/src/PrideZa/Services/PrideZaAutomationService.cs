@@ -27,7 +27,7 @@ namespace PrideZa.Services
    /// </summary>
    public class PrideZaAutomationService : IPrideZaApp
    {
-      private readonly IIdeaLogger _logger = IdeaDiagnostics.GetLogger("PrideZa");
+      private readonly IIdeaLogger _logger = Log.Tracer(Abc.LoggerNames.PrideZa);
       private readonly Redux.IStore<State> _store;
       private IMprlManager Mprl { get; set; }
       private IConnHiddenCalcService ConnectionCalcService { get; set; }
@@ -36,7 +36,7 @@ namespace PrideZa.Services
 
       public PrideZaAutomationService(Redux.IStore<State> param, IMprlManager mprl, IConnHiddenCalcService connCalcService)
       {
-         _logger = IdeaDiagnostics.GetLogger("PrideZa");
+         _logger = Log.Tracer(Abc.LoggerNames.PrideZa);
          Mprl = mprl;
          _store = param;
          ConnectionCalcService = connCalcService;

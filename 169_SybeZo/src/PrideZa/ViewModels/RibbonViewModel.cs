@@ -73,7 +73,7 @@ internal sealed class RibbonViewModel : ReduxViewModelBase<State>
         IBIMPluginClient<IApplicationBIM> automationHosting)
         : base(store, dialogService)
     {
-        ideaLogger = IdeaDiagnostics.GetLogger(typeof(RibbonViewModel).FullName);
+        ideaLogger = LogManager.Register(typeof(RibbonViewModel));
         this.InitializeSettings();
 
         // Compares paths as exact strings, so the same folder written with different casing or

@@ -22,7 +22,7 @@ namespace PrideZa.Views
 		private readonly IEventAggregator eventAggregator;
 		private readonly IRegionManager regionManager;
 
-		private IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger(typeof(RibbonView).FullName);
+		private IIdeaLogger ideaLogger = NLogLogger.GetLogger<RibbonView>();
 
 		public RibbonView(IEventAggregator ea, IRegionManager rm, IFileFolderDialogService dialogService)
 		{

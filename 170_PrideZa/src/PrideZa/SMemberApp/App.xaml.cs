@@ -37,7 +37,7 @@ namespace PrideZa.SMemberApp
         {
             // Logging starts before any Prism or container setup, so even an early failure gets a
             // start event.
-            ideaLogger = IdeaDiagnostics.GetLogger("");
+            ideaLogger = IdeaLoggerFactory.CreateLogger("");
             ideaLogger.LogInformation(new ApplicationStartedEvent(), null);
         }
 

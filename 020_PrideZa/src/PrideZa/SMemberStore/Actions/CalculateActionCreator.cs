@@ -28,7 +28,7 @@ namespace PrideZa.SMemberStore.Actions
         /// <summary>
         /// logger
         /// </summary>
-        private static readonly IIdeaLogger logger = PrideZa.Diagnostics.IdeaDiagnostics.GetLogger("Store", LoggerCreationOptions.Default);
+        private static readonly IIdeaLogger logger = LoggerCreator.GetLogger(LogCategories.Store, LoggerCreationOptions.InitLogger);
 
         /// <summary>
         /// calculate asynchronously 

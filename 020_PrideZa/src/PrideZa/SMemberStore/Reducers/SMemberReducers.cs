@@ -23,7 +23,7 @@ namespace PrideZa.SMemberStore.Reducers
   {
     #region Logger
 
-    private static readonly IIdeaLogger _logger = IdeaDiagnostics.GetLogger("SMemberReducers", LoggerCreationOptions.Default);
+    private static readonly IIdeaLogger _logger = LoggerFactory.GetLogger("SMemberReducers", LoggerCreationOptions.Default);
 
     #endregion
 

@@ -30,7 +30,7 @@ namespace PrideZa.SMember.ViewModels.Structure.MemberOperations
 	/// </summary>
 	internal class MemberCutBeamViewModel : MemberOperationViewModelBase
 	{
-		IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger(typeof(SMemberDiagramViewModel).FullName);
+		IIdeaLogger ideaLogger = PrideZa.Diagnostics.Logger.GetLogger(typeof(SMemberDiagramViewModel));
 
 		/// <summary>
 		/// Bit that marks a connected beam id as a member segment; GetSmCollection keeps only ids

@@ -22,7 +22,7 @@ namespace PrideZa.SMember.ViewModels.Structure.MemberOperations
 {
     internal class MemberCutPlateViewModel : MemberOperationViewModelBase
     {
-        static readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger(typeof(MemberCutPlateViewModel).FullName);
+        static readonly IIdeaLogger ideaLogger = PrideZa.Diagnostics.Logger.CreateLogger(typeof(MemberCutPlateViewModel));
 
         private readonly int designMemberId;
 

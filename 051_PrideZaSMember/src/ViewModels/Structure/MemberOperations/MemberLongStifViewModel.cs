@@ -29,7 +29,7 @@ internal class MemberLongStifViewModel : MemberOperationViewModelBase
 
 	private readonly MemberLongitudinalStiffenerData mod;
 
-	private IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger(typeof(MemberLongStifViewModel).FullName);
+	private IIdeaLogger ideaLogger = PrideZa.Diagnostics.Logger.CreateFromCurrentAssembly();
 
 	public static readonly ListItemData[] WeldTypes = new ListItemData[5]
 	{

@@ -372,7 +372,7 @@ namespace PrideZa.SMember.ViewModels.Structure.MemberOperations
 		private double rotation;
 		private PlateShapeCode shape;
 		private WeldData openingStiffenerWeld;
-		private PrideZa.Diagnostics.IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("MemberOpeningViewModel", LoggerCreationOptions.Default);
+		private PrideZa.Diagnostics.IIdeaLogger ideaLogger = PrideZa.Diagnostics.LoggerFactory.GetLogger("MemberOpeningViewModel", PrideZa.Diagnostics.LoggerCreationOptions.CreateIfNotExists);
 	}
 
 	public abstract class MemberOperationViewModelBase : ReduxPropertyGridViewModelBase

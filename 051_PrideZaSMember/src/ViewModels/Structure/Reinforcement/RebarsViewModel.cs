@@ -40,7 +40,7 @@ namespace PrideZa.SMember.ViewModels.Structure.Reinforcement
 
     public class RebarsViewModel : ReduxPropertyGridViewModelBase
     {
-        private static readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger(typeof(RebarsViewModel).FullName);
+        private static readonly IIdeaLogger ideaLogger = Logger.CreateLogger<RebarsViewModel>();
 
         private readonly IUnitsProvider units;
 

@@ -2,6 +2,7 @@ using Microsoft.Extensions.DependencyInjection;
 using PrideZa.AppErrorHandler.Interfaces;
 using PrideZa.AppErrorHandler.Services;
 using PrideZa.Controls.Common;
+using PrideZa.Diagnostics;
 
 namespace PrideZa.Controls.Extensions
 {
@@ -24,6 +25,14 @@ namespace PrideZa.Controls.Extensions
 		public static IServiceCollection AddAppErrorHandler(this IServiceCollection services)
 		{
 			return services.AddSingleton<IErrorHandler>(ErrorHandlerFactory.GetErrorHandlerInstance());
+		}
+
+		/// <summary>
+		/// The launcher's named logger, as <see cref="IdeaDiagnostics.GetLogger"/> gives it.
+		/// </summary>
+		public static IIdeaLogger GetIdeaLogger(this IServiceCollection services, string name, LoggerCreationOptions options)
+		{
+			return IdeaDiagnostics.GetLogger(name, options);
 		}
 	}
 }

@@ -58,7 +58,7 @@ namespace SyneLin.ConnectionService.Service
         /// <summary>
         /// static logger object
         /// </summary>
-        private static IIdeaLogger m_logger = IdeaDiagnostics.GetLogger(typeof(ConnectionSrv).FullName);
+        private static IIdeaLogger m_logger = IdeaLoggerFactory.Create<ConnectionSrv>();
 
         /// <summary>
         /// Default number of seconds for asynchronous process to end
