@@ -19,12 +19,16 @@ namespace BracketModelerApp
 		/// Created in a static initializer, so diagnostics begin before any App instance exists and
 		/// end in OnExit.
 		/// </summary>
-		private static IDisposable ideaDiagnostics = IdeaDiagnostics.Init("BM", ideaWindowsInformationGetter: WsApp.ideaWindowsInformationGetter);
+		private static IDisposable ideaDiagnostics = IdeaClientDiagnostics.Factory.Create(
+			clientName: "BM",
+			isOpenTelemetryEnabled: false,
+			isDistributedTraceDumpEnabled: true,
+			ideaWindowsInformationGetter: WsApp.ideaWindowsInformationGetter);
 
 		static App()
 		{
 			// initialize the logger
-			ideaLogger = IdeaDiagnostics.GetLogger("ZalvoLix");
+			ideaLogger = IdeaLoggerFactory.CreateLogger("ZalvoLix");
 			// Log some text to a log file
 			ideaLogger.LogInformation( "Example application v. 1.0");
 

@@ -12,8 +12,8 @@ public string TempFileFullName{get; set;}
 public string TempConCheckResultsString{get; set;}
 static BIMLinkIDEA()
 {
-s_logger=PrideZa.Diagnostics.IdeaDiagnostics.GetLogger("BIMLinkIDEA");
-using (System.IDisposable scope=s_logger.StartMethod(string.Empty))
+s_logger=PrideZa.Diagnostics.IdeaLogger.GetIdeaLogger("BIMLinkIDEA");
+using (System.IDisposable scope=PrideZa.Diagnostics.IdeaLogger.NewTraceScope(string.Empty))
 {
     try
     {
