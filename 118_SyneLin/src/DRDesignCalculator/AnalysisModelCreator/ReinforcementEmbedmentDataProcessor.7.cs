@@ -1,5 +1,0 @@
-namespace SyneLin.DRDesignCalculator.AnalysisModelCreator;
-
-public partial class ReinforcementEmbedmentDataProcessor
-{
-}
