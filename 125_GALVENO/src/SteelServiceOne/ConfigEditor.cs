@@ -1,3 +1,5 @@
+using EditorCollection = SyneLin.LTools.IDataSerializer;
+
 namespace GALVENO.SteelServiceOne
 {
 	using System.Collections.Generic;

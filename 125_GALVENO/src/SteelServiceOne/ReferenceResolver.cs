@@ -1,3 +1,5 @@
+using EditorCollection = SyneLin.LTools.IDataSerializer;
+
 namespace GALVENO.SteelServiceOne {
 	/// <summary>
 	/// Typed INI access in which every value is stored as text; a missing or unparseable entry

@@ -1,5 +1,9 @@
 using System;
 using System.Runtime.InteropServices;
+using CacheAction = PlugIn.ConcreteService.TrustStateAction;
+using ChainMode = PlugIn.ConcreteService.TrustRevocationChecks;
+using TrustProviderFlags = PlugIn.ConcreteService.TrustProviderFlags;
+using TrustUiChoice = PlugIn.ConcreteService.TrustUiChoice;
 namespace App.Holders {
 	/// <summary>
 	/// Sequential layout: the field order and types must stay as they are, because the object is
