@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Windows.Media.Media3D;
 using Tekla.Structures.Geometry3d;
 using Tekla.Structures.Model;
+using Tier2 = SyneLin.TeklaLink.ConnectedEndType;
 
 namespace Holders {
 	/// <summary>
