@@ -9,6 +9,9 @@ using System.Linq;
 
 namespace AnalysisModelCreator
 {
+	/// <summary>
+	/// Dispatch of the connection analysis model.
+	/// </summary>
 	public partial class ConnectionAnalysisDispatch : StructuralAnalysisDispatch
 	{
 		/// <summary>

@@ -23,6 +23,9 @@ using Vector3D = SyneLin.OpenModel.Geometry3D.Vector3D;
 
 namespace PrideZa.AdvanceSteel
 {
+	/// <summary>
+	/// Main converter from AS to IDEA model.
+	/// </summary>
     public partial class AdvanceSteelToIOM
     {
         public PrideZa.LinkTools.ConversionIdTable ConversionPointIdTable;
