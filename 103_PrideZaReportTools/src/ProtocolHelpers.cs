@@ -66,6 +66,18 @@ namespace PrideZa.ReportTools
             return canScrollTop ? html + string.Format("<a class=\"scroll-top\" href=\"#{0}\">&uarr;</a>\r\n", TopAnchor) : html;
         }
 
+        /// <summary>A header of the first level: <see cref="WriteChapterHeader"/> of level 1.</summary>
+        public static string WriteChapterHeader1(string header, string id, bool canCollapse = true, bool canScrollTop = false, CultureInfo culture = null)
+        {
+            return WriteChapterHeader(1, header, id, canCollapse, canScrollTop, culture);
+        }
+
+        /// <summary>The text with the characters that HTML gives a meaning to written as entities (ProtocolHelpersCs.EncodeSpecialCharacters).</summary>
+        public static string EncodeSpecialCharacters(string text)
+        {
+            return ProtocolHelpersCs.EncodeSpecialCharacters(text);
+        }
+
         /// <summary>An empty anchor that a report paragraph is reached by.</summary>
         public static string ParagraphAnchor(string paragraphID)
         {

@@ -503,7 +503,7 @@ namespace GALVENO.Concrete.SingleCheckProject.Builder
             {
                 // A missing pair is created on demand and appended to the setup's input loads,
                 // which the list passed in must allow.
-                inputLoad = InputLoad.CreateInputLoad(loadType, combinationType, 2419200.0);
+                inputLoad = InputLoadBuilder.CreateInputLoad(loadType, combinationType, 2419200.0);
                 inputLoad.SetInternalForce(newInternalForce);
 
                 inputLoads.Add(inputLoad);

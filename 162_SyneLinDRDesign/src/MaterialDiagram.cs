@@ -61,5 +61,11 @@ namespace SyneLin.DRDesign
         {
             CombinationType = combinationType;
         }
+
+        /// <summary>Sets the design situation of the diagram: <see cref="SetCombinationType"/>.</summary>
+        public void SetActiveCombination(CombinationType combinationType)
+        {
+            SetCombinationType(combinationType);
+        }
     }
 }

@@ -21,7 +21,7 @@ namespace SyneLin.DRDesign
         protected MaterialDiagramConcreteSLS(ICalculationSetup concreteSetup)
             : base(concreteSetup)
         {
-            SetCombinationType(CombinationType.SLS);
+            SetActiveCombination(CombinationType.SLS);
             // This constructor sets the SLS combination explicitly, while the other passes it to
             // the base constructor. Both start with creep 2.5.
             creepCoefficient = 2.5;

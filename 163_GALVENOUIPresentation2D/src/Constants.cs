@@ -18,7 +18,12 @@ namespace GALVENO.UI.Presentation2D
 		/// <summary>
 		/// Result graph.
 		/// </summary>
-		Graph
+		Graph,
+
+		/// <summary>
+		/// All items: another name of <see cref="AllItems"/>.
+		/// </summary>
+		All = AllItems
 	}
 
 	/// <summary>

@@ -132,7 +132,7 @@ namespace GALVENO.UI.Presentation2D
 
         private void OnPropertyChanged(PropertyChangedEventArgs e)
         {
-            base.OnPropertyChanged(e);
+            this.OnPropertyChangedWithCustomArgs(e);
         }
 
         #endregion

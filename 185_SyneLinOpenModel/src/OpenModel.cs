@@ -55,6 +55,14 @@ namespace SyneLin.OpenModel
 
 		public List<MatPrestressSteel> MatPrestressSteel { get; set; } = new List<MatPrestressSteel>();
 
+		/// <summary>The reinforcement materials: <see cref="MatReinforcement"/>.</summary>
+		[XmlIgnore]
+		public List<MatReinforcement> MatRebar => MatReinforcement;
+
+		/// <summary>The prestressing steel materials: <see cref="MatPrestressSteel"/>.</summary>
+		[XmlIgnore]
+		public List<MatPrestressSteel> MatPrestress => MatPrestressSteel;
+
 		public List<global::SyneLin.OpenModel.CrossSection.CrossSection> CrossSection { get; set; } = new List<global::SyneLin.OpenModel.CrossSection.CrossSection>();
 
 		[XmlIgnore]
@@ -141,6 +149,10 @@ namespace SyneLin.OpenModel
 		public List<ConnectionPoint> ConnectionPoint { get; set; } = new List<ConnectionPoint>();
 
 		public List<ConnectionData> Connections { get; set; } = new List<ConnectionData>();
+
+		/// <summary>The connections' data: <see cref="Connections"/>.</summary>
+		[XmlIgnore]
+		public List<ConnectionData> ConnectionData => Connections;
 
 		/// <summary>
 		/// Adds the object to the list of its kind: the list whose item type is the nearest base of

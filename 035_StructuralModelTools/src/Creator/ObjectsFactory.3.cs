@@ -7,6 +7,7 @@ using static System.Collections.Specialized.BitVector32;
 using SyneLin.OpenModel.Geometry3D;
 using SyneLin.OpenModel.Connection;
 using PrideZa.Diagnostics;
+using PrideZa.Common;
 
 namespace StructuralModelTools.Creator
 {
@@ -15,6 +16,10 @@ namespace StructuralModelTools.Creator
     /// </summary>
     public partial class ObjectsFactory
     {
+        /// <summary>
+        /// logger
+        /// </summary>
+        static IIdeaLogger ideaLogger = IdeaLoggerFactory.CreateLogger("3000");
 
 
         /// <summary>

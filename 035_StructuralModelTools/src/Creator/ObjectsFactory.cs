@@ -12,10 +12,6 @@ namespace StructuralModelTools.Creator
 {
 	public partial class ObjectsFactory
 	{
-		/// <summary>
-		/// Shared by all factory instances.
-		/// </summary>
-		private static IIdeaLogger ideaLogger = null;
 		private IDictionary<Type, UserCreatorFunc> userCreators = null;
 		private IDictionary<Type, UserConversionFunc> userConversions = null;
 		private IDictionary<Type, CheckDataFunc> checkData = null;

@@ -144,9 +144,9 @@ namespace StructuralModelTools.Creator
             data.Add(typeof(SyneLin.OpenModel.Geometry3D.Region3D).Name, openModel.Region3D);
 
             data.Add(typeof(SyneLin.OpenModel.Material.MatConcrete).Name, openModel.MatConcrete);
-            data.Add(typeof(SyneLin.OpenModel.Material.MatReinforcement).Name, openModel.MatReinforcement);
+            data.Add(typeof(SyneLin.OpenModel.Material.MatReinforcement).Name, openModel.MatRebar);
             data.Add(typeof(SyneLin.OpenModel.Material.MatSteel).Name, openModel.MatSteel);
-            data.Add(typeof(SyneLin.OpenModel.Material.MatPrestressSteel).Name, openModel.MatPrestressSteel);
+            data.Add(typeof(SyneLin.OpenModel.Material.MatPrestressSteel).Name, openModel.MatPrestress);
 
             data.Add(typeof(SyneLin.OpenModel.CrossSection.CrossSection).Name, openModel.CrossSection);
             data.Add(typeof(SyneLin.OpenModel.CrossSection.ReinforcedCrossSection).Name, openModel.ReinforcedCrossSection);
@@ -186,7 +186,7 @@ namespace StructuralModelTools.Creator
             data.Add(typeof(SyneLin.OpenModel.OpenAttribute).Name, openModel.OpenAttribute);
 
             data.Add(typeof(SyneLin.OpenModel.Connection.ConnectionPoint).Name, openModel.ConnectionPoint);
-            data.Add(typeof(SyneLin.OpenModel.Connection.ConnectionData).Name, openModel.Connections);
+            data.Add(typeof(SyneLin.OpenModel.Connection.ConnectionData).Name, openModel.ConnectionData);
 
             data.Add(typeof(SyneLin.OpenModel.Model.InitialImperfectionOfPoint).Name, openModel.InitialImperfectionOfPoint);
 

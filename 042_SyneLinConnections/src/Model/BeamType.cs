@@ -53,6 +53,10 @@ namespace SyneLin.Connections.Model
     /// <summary>
     /// Connection solid for E2O models 
     /// </summary>
-    Solid = 0x20
+    Solid = 0x20,
+    /// <summary>
+    /// Another name of <see cref="Solid"/>: the cost estimators' name of the solid beam
+    /// </summary>
+    SolidBeam = Solid
   }
 }

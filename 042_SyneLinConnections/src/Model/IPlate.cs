@@ -13,6 +13,10 @@ namespace SyneLin.Connections.Model
   public interface IPlate : IConnectionPart, IWeldable
   {
     ICompoundConnectionPart Assembly { get; } 
+    /// <summary>
+    /// The compound part that the plate belongs to: its <see cref="Assembly"/>.
+    /// </summary>
+    ICompoundConnectionPart CompoundPart { get; }
     IRegion3D Geometry { get; }
     IRegion3D OriginalGeometry{ get; }
     IMatrix44 LCS { get; set; }

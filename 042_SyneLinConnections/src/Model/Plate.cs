@@ -45,6 +45,8 @@ namespace SyneLin.Connections.Model
 
 		public ICompoundConnectionPart Assembly { get; set; }
 
+		public ICompoundConnectionPart CompoundPart => Assembly;
+
 		public double Thickness { get; set; }
 
 		/// <summary>

@@ -117,7 +117,7 @@ namespace SyneLin.Connections.Model
 				// The position is cast to int, so the text shows its numeric value rather than its
 				// enum name.
 				int num = (int)this.SupportedPlate.Position;
-				var compoundConnectionPart = this.SupportedPlate.Assembly;
+				var compoundConnectionPart = this.SupportedPlate.CompoundPart;
 				string str;
 				// A plate outside any compound part leaves compoundPart null, which string.Format
 				// writes as an empty string.

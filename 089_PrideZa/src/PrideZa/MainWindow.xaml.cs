@@ -392,7 +392,7 @@ namespace PrideZa
                     Owner = this,
                     ResizeMode = System.Windows.ResizeMode.NoResize,
                     Style = this.TryFindResource("Default") as Style,
-                    Content = optionsControl,
+                    ViewData = optionsControl,
                     FooterVisibility = Visibility.Visible
                 };
 

@@ -143,15 +143,13 @@ namespace SyneLin.WsBase
         /// <param name="pictHeight">stream height</param>
         /// <param name="scene">display list</param>
         /// <param name="legend">work point</param>
-        /// <param name="coordShape">how the scene shows its coordinates</param>
         /// <returns>memory stream</returns>
-        public static MemoryStream SceneToMemoryStream(double pictWidth, double pictHeight, Scene2D scene, Scene2D legend = null,
-            CI.ControlLibraryWpf.WpfPresenterScene2D.StatusCoordShape coordShape = CI.ControlLibraryWpf.WpfPresenterScene2D.StatusCoordShape.Zero)
+        public static MemoryStream SceneToMemoryStream(double pictWidth, double pictHeight, Scene2D scene, Scene2D legend = null)
         {
             try
             {
                 MemoryStream stream = new MemoryStream();
-                PngFromScene2D.Go(scene, legend, coordShape, pictWidth, pictHeight, stream);
+                PngFromScene2D.Go(scene, legend, WpfPresenterScene2D.StatusCoordShape.Zero, pictWidth, pictHeight, stream);
                 // Rewinds so readers start at the beginning of the PNG data.
                 stream.Position = 0;
                 return stream;
@@ -178,7 +176,7 @@ namespace SyneLin.WsBase
             try
             {
                 MemoryStream stream = new MemoryStream();
-                PngFromScene2D.Go(scene, null, CI.ControlLibraryWpf.WpfPresenterScene2D.StatusCoordShape.Zero, leftOff, leftOn, pictWidth, pictHeight, stream);
+                PngFromScene2D.Go(scene, null, WpfPresenterScene2D.StatusCoordShape.Zero, leftOff, leftOn, pictWidth, pictHeight, stream);
                 stream.Position = 0;
                 return stream;
             }

@@ -1,4 +1,5 @@
 using PrideZa.ConDesignProposer.Common;
+using ManufacturingType = PrideZa.ConDesignProposer.Common.ManufacturingTypes;
 using PrideZa.Diagnostics;
 using System;
 using System.Collections.Generic;
@@ -206,22 +207,22 @@ namespace PrideZa.ConDesignProposer
                     bool welded = false;
                     bool cleat = false;
                     bool anchoring = false;
-                    if((item.DesignData.Manufacture.ManufacturingType & ManufacturingTypes.Bolted) != 0)
+                    if((item.DesignData.Manufacture.ManufacturingType & ManufacturingType.Bolted) != 0)
                     {
                         bolted = true;
                     }
 
-                    if ((item.DesignData.Manufacture.ManufacturingType & ManufacturingTypes.Welded) != 0)
+                    if ((item.DesignData.Manufacture.ManufacturingType & ManufacturingType.Welded) != 0)
                     {
                         welded = true;
                     }
 
-                    if ((item.DesignData.Manufacture.ManufacturingType & ManufacturingTypes.Cleat) != 0)
+                    if ((item.DesignData.Manufacture.ManufacturingType & ManufacturingType.Cleat) != 0)
                     {
                         cleat = true;
                     }
 
-                    if ((item.DesignData.Manufacture.ManufacturingType & ManufacturingTypes.Anchoring) != 0)
+                    if ((item.DesignData.Manufacture.ManufacturingType & ManufacturingType.Anchoring) != 0)
                     {
                         anchoring = true;
                     }

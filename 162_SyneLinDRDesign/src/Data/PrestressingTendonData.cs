@@ -62,6 +62,12 @@ namespace SyneLin.DRDesign.Data
         [DRDesignItem(typeof(IEnumerable<IMaterial>))]
         public string MaterialPath { get; set; }
 
+        /// <summary>The script of the tendon's geometry points: <see cref="GeometryPointsPath"/>.</summary>
+        public string GeometryPoints => GeometryPointsPath;
+
+        /// <summary>The script of the tendon's materials: <see cref="MaterialPath"/>.</summary>
+        public string Material => MaterialPath;
+
         [DataMember]
         public int Number { get; set; }
 

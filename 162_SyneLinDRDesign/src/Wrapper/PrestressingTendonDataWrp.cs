@@ -45,10 +45,10 @@ namespace SyneLin.DRDesign.Wrapper
         /// Evaluated on first read and cached; a null result (empty script or a value that is not
         /// an IPolygon2D) is not cached, so the script is evaluated again on the next read.
         /// </summary>
-        public IPolygon2D GeometryPoints { get => mGeometryPoints ?? (mGeometryPoints = EvaluateValue<IPolygon2D>(Data.GeometryPointsPath)); }
+        public IPolygon2D GeometryPoints { get => mGeometryPoints ?? (mGeometryPoints = EvaluateValue<IPolygon2D>(Data.GeometryPoints)); }
         public IEnumerable<IMaterial> Material
         {
-            get => mMaterial ?? (mMaterial = EvaluateList<IMaterial>(Data.MaterialPath));
+            get => mMaterial ?? (mMaterial = EvaluateList<IMaterial>(Data.Material));
         }
         public int Number { get => Data.Number; set => Data.Number = value; }
         public int NumberOfStrandsInLayer { get => Data.NumberOfStrandsInLayer; set => Data.NumberOfStrandsInLayer = value; }

@@ -2,6 +2,7 @@ using CI.GraphicModel;
 using CI.DataModel;
 using System.Windows.Forms;
 using Unity;
+using IIdeaContainer = Unity.IUnityContainer;
 
 namespace GALVENO.CommonController
 {
@@ -11,7 +12,7 @@ namespace GALVENO.CommonController
     /// </summary>
     public abstract class ViewportControllerBase
     {
-        public ViewportControllerBase(IUnityContainer container, IViewport viewport, IContainerStorage containerStorage, IModelPresenter presenter)
+        public ViewportControllerBase(IIdeaContainer container, IViewport viewport, IContainerStorage containerStorage, IModelPresenter presenter)
         {
             Container = container;
             Viewport = viewport;
@@ -23,7 +24,7 @@ namespace GALVENO.CommonController
             this.SubscribeViewPortEvent();
         }
 
-        protected IUnityContainer Container { get; private set; }
+        protected IIdeaContainer Container { get; private set; }
 
         protected IViewport Viewport { get; private set; }
 

@@ -8,6 +8,7 @@ using CI.GraphicModel;
 using System.Windows.Controls;
 using PrideZa.Settings;
 using Unity;
+using IIdeaContainer = Unity.IUnityContainer;
 
 namespace GALVENO.CommonServices
 {
@@ -22,11 +23,11 @@ namespace GALVENO.CommonServices
         /// Builds the command without a service. ExecuteService then only activates and refreshes
         /// the views.
         /// </summary>
-        public ServiceCommandBase(IUnityContainer container, IServiceViewModel serviceViewModel) : this(container, serviceViewModel, null)
+        public ServiceCommandBase(IIdeaContainer container, IServiceViewModel serviceViewModel) : this(container, serviceViewModel, null)
         {
         }
 
-        public ServiceCommandBase(IUnityContainer container, IServiceViewModel serviceViewModel, IServiceBase service)
+        public ServiceCommandBase(IIdeaContainer container, IServiceViewModel serviceViewModel, IServiceBase service)
         {
             Container = container;
             ServiceViewModel = serviceViewModel;
@@ -35,7 +36,7 @@ namespace GALVENO.CommonServices
 
         #endregion Ctor
 
-        protected IUnityContainer Container { get; private set; }
+        protected IIdeaContainer Container { get; private set; }
 
         protected IServiceViewModel ServiceViewModel { get; private set; }
 

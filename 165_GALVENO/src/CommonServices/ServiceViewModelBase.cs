@@ -8,6 +8,7 @@ using CI.GraphicModel;
 using System.Windows.Controls;
 using PrideZa.Settings;
 using Unity;
+using IIdeaContainer = Unity.IUnityContainer;
 
 namespace GALVENO.CommonServices
 {
@@ -34,10 +35,10 @@ namespace GALVENO.CommonServices
         /// Initializes a new instance of the <see cref="ServiceViewModelBase"/> class.
         /// </summary>
         /// <param name="container">The container.</param>
-        public ServiceViewModelBase(IUnityContainer container)
+        public ServiceViewModelBase(IIdeaContainer container)
             : this(container, null) { }
 
-        public ServiceViewModelBase(IUnityContainer container, IContainerStorage containerStorage)        
+        public ServiceViewModelBase(IIdeaContainer container, IContainerStorage containerStorage)        
         {
             Container = container;
             // The region manager must be registered in the container, because the constructor
@@ -48,7 +49,7 @@ namespace GALVENO.CommonServices
 
         #endregion Ctor.
 
-        protected IUnityContainer Container { get; private set; }
+        protected IIdeaContainer Container { get; private set; }
         /// <summary>
         /// Derived classes can replace this after construction.
         /// </summary>

@@ -6,6 +6,8 @@ using GALVENO.HandlerBase;
 
 using Unity;
 
+using IIdeaContainer = Unity.IUnityContainer;
+
 namespace GALVENO.CommonViewModel
 {
     /// <summary>
@@ -13,7 +15,7 @@ namespace GALVENO.CommonViewModel
     /// </summary>
     public abstract class ElementBaseViewModel : NotifyPropertyChangedImpl, IElementBaseViewModel, ICloneable
     {
-        public ElementBaseViewModel(ElementBase model, IUnityContainer unityContainer, IContainerStorage containerStorage)
+        public ElementBaseViewModel(ElementBase model, IIdeaContainer unityContainer, IContainerStorage containerStorage)
         {
             Model = model;
             Container = unityContainer;
@@ -35,7 +37,7 @@ namespace GALVENO.CommonViewModel
 
         public bool ShowGeometryName { get { return false; } }
 
-        protected IUnityContainer Container { get; private set; }
+        protected IIdeaContainer Container { get; private set; }
 
         protected IContainerStorage ContainerStorage { get; private set; }
 

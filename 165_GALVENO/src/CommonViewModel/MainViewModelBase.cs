@@ -14,6 +14,7 @@ using GALVENO.MainApplicationProject;
 using GALVENO.HandlerBase;
 using PrideZa.Settings;
 using Unity;
+using IIdeaContainer = Unity.IUnityContainer;
 using GALVENO.CommonServices;
 
 namespace GALVENO.CommonViewModel
@@ -41,7 +42,7 @@ namespace GALVENO.CommonViewModel
 
         public event EventHandler FinishServiceCommand;
 
-        public MainViewModelBase(IUnityContainer container, IContainerStorage containerStorage)
+        public MainViewModelBase(IIdeaContainer container, IContainerStorage containerStorage)
         {
             Container = container;
             ContainerStorage = containerStorage;
@@ -56,7 +57,7 @@ namespace GALVENO.CommonViewModel
 
         protected IViewport ViewPort { get; private set; }
 
-        protected IUnityContainer Container { get; private set; }
+        protected IIdeaContainer Container { get; private set; }
 
         public IContainerStorage ContainerStorage { get; protected set; }
 

@@ -12,6 +12,7 @@ using System.Collections.ObjectModel;
 using System.IO;
 using PrideZa.Settings;
 using Unity;
+using IIdeaContainer = Unity.IUnityContainer;
 
 namespace GALVENO.CommonViewModel
 {
@@ -25,7 +26,7 @@ namespace GALVENO.CommonViewModel
         private DelegateCommand<object> openProjectCommand;
         private DelegateCommand<object> newProjectCommand;
 
-        public ProjectViewModel(IUnityContainer container)
+        public ProjectViewModel(IIdeaContainer container)
         {
             Container = container;
             RecentFileListItems = new ObservableCollection<ProjectFilesInfo>();
@@ -47,7 +48,7 @@ namespace GALVENO.CommonViewModel
             }
         }
 
-        public IUnityContainer Container { get; private set; }
+        public IIdeaContainer Container { get; private set; }
 
         /// <summary>
         /// List for open or saved project files

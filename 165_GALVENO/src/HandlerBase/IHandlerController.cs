@@ -5,6 +5,7 @@ using CI.GraphicModel;
 using GALVENO.UI.Common;
 using GALVENO.UI.Common.Selection;
 using Unity;
+using IIdeaContainer = Unity.IUnityContainer;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -38,7 +39,7 @@ namespace GALVENO.HandlerBase
 
         ISelectionController SelController { get; }
 
-        IUnityContainer Container { get; }
+        IIdeaContainer Container { get; }
 
         /// <summary>
         /// Gets the selected1 d member.

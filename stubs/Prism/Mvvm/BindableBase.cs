@@ -43,5 +43,11 @@ namespace Prism.Mvvm
         {
             PropertyChanged?.Invoke(this, args);
         }
+
+        /// <summary>Raises PropertyChanged with the arguments that the caller made.</summary>
+        protected void OnPropertyChangedWithCustomArgs(PropertyChangedEventArgs args)
+        {
+            OnPropertyChanged(args);
+        }
     }
 }

@@ -123,7 +123,7 @@ namespace GALVENO.UI.StructModel
 								// area.
 								surface = element1D.CrossSectionBegin.Components.Items[0].Material.UnitMass * element1D.CrossSectionBegin.CssCharact.A;
 							}
-							this.length += element1D.Segment.GetLength();
+							this.length += element1D.LineSegment.GetLength();
 
 							if (mass == null)
 							{

@@ -1,5 +1,6 @@
 using GALVENO.UI.StructModel.SteelStructureView;
 using Unity;
+using IIdeaContainer = Unity.IUnityContainer;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -11,23 +12,23 @@ namespace GALVENO.UI.StructModel
 	/// </summary>
 	public class StructModule : GALVENO.UI.Common.Modules.IIdeaModule
 	{
-		private readonly IUnityContainer container;
+		private readonly IIdeaContainer container;
 
-		public StructModule(IUnityContainer container)
+		public StructModule(IIdeaContainer container)
 		{
 			this.container = container;
 		}
 
-		public void OnInitialized(IUnityContainer container)
+		public void OnInitialized(IIdeaContainer container)
 		{
 		}
 
-		public void RegisterTypes(IUnityContainer container)
+		public void RegisterTypes(IIdeaContainer container)
 		{
 			RegisterViewsAndServices(container);
 		}
 
-		protected static void RegisterViewsAndServices(IUnityContainer container)
+		protected static void RegisterViewsAndServices(IIdeaContainer container)
 		{
 			container.RegisterType<Control, LTBRestraintPointV>("GALVENO.StructModel.Structure.LTBRestraintPoint");
 			// Point and line restraints share the same editor.

@@ -45,6 +45,15 @@ namespace SyneLin.Controls
         }
 
         /// <summary>
+        /// Gets or sets the view that the window shows above its footer (its content).
+        /// </summary>
+        public object ViewData
+        {
+            get => this.Content;
+            set => this.Content = value;
+        }
+
+        /// <summary>
         /// Gets or sets whether the user may resize the window.
         /// </summary>
         public bool IsResizable

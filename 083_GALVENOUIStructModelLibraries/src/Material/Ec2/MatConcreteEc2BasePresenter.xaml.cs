@@ -10,6 +10,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using Unity;
+using IIdeaContainer = Unity.IUnityContainer;
 
 namespace GALVENO.UI.StructModel.Libraries.Material.Ec2
 {
@@ -37,7 +38,7 @@ namespace GALVENO.UI.StructModel.Libraries.Material.Ec2
         /// Applies per-field edit rules registered for this control type; with no registered
         /// dictionary or no entry for this type, only the base presenter's rules apply.
         /// </summary>
-        public void SetEditability(IUnityContainer unityContainer)
+        public void SetEditability(IIdeaContainer unityContainer)
        {
            MaterialBasePresenter.SetEditability(unityContainer);
 

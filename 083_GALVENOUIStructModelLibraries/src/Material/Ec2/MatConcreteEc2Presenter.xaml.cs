@@ -1,4 +1,5 @@
 using Unity;
+using IIdeaContainer = Unity.IUnityContainer;
 using System.Windows.Controls;
 
 namespace GALVENO.UI.StructModel.Libraries.Material.Ec2;
@@ -8,7 +9,7 @@ namespace GALVENO.UI.StructModel.Libraries.Material.Ec2;
 /// </summary>
 public partial class MatConcreteEc2Presenter : UI.Common.ObjectPresentationControl
 {
-	public MatConcreteEc2Presenter(IUnityContainer unityContainer)
+	public MatConcreteEc2Presenter(IIdeaContainer unityContainer)
 	{
 		InitializeComponent();
 		// InitializeComponent must run first; it creates the named base presenter this call

@@ -2,12 +2,13 @@ using System.Windows;
 using System.Windows.Controls;
 using GALVENO.UI.Common;
 using Unity;
+using IIdeaContainer = Unity.IUnityContainer;
 
 namespace GALVENO.UI.StructModel.Libraries.Material.GFRP
 {
     public partial class MatConcreteGFRPPresenter : ObjectPresentationControl
     {
-        public MatConcreteGFRPPresenter(IUnityContainer unityContainer)
+        public MatConcreteGFRPPresenter(IIdeaContainer unityContainer)
         {
             InitializeComponent();
 

@@ -6,6 +6,7 @@ using System.Windows.Controls;
 using System.Linq;
 using System.Collections.Generic;
 using Unity;
+using IIdeaContainer = Unity.IUnityContainer;
 
 namespace GALVENO.UI.StructModel.Libraries.Material.SIA;
 
@@ -24,7 +25,7 @@ public partial class MatConcreteSIABasePresenter : ObjectPresentationControl
 	/// Applies the base material rules first, then the rules registered for this presenter type;
 	/// with no dictionary registered or no entry for this type, only the base rules apply.
 	/// </summary>
-	public void SetEditability(IUnityContainer unityContainer)
+	public void SetEditability(IIdeaContainer unityContainer)
 	{
 		this.MaterialBasePresenter.SetEditability(unityContainer);
 

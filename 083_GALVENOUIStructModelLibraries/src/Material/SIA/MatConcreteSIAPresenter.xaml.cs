@@ -3,6 +3,7 @@ using System.Windows.Controls;
 using GALVENO.StructModel.Libraries.Material.SIA;
 using GALVENO.UI.Common;
 using Unity;
+using IIdeaContainer = Unity.IUnityContainer;
 
 namespace GALVENO.UI.StructModel.Libraries.Material.SIA;
 
@@ -15,7 +16,7 @@ public partial class MatConcreteSIAPresenter : ObjectPresentationControl
 	/// The container is needed at construction because editability is applied once, right after the
 	/// XAML elements exist.
 	/// </summary>
-	public MatConcreteSIAPresenter(IUnityContainer unityContainer) : base()
+	public MatConcreteSIAPresenter(IIdeaContainer unityContainer) : base()
 	{
 		InitializeComponent();
 

@@ -3,6 +3,7 @@ using System.Windows;
 using GALVENO.StructModel.Libraries.Prestress;
 using GALVENO.UI.Common;
 using Unity;
+using IIdeaContainer = Unity.IUnityContainer;
 using System.Windows.Controls;
 
 namespace GALVENO.UI.StructModel.Libraries.Prestress.SIA
@@ -62,7 +63,7 @@ namespace GALVENO.UI.StructModel.Libraries.Prestress.SIA
         /// Sets the editability according to the defined presenter constraints.
         /// </summary>
         /// <param name="unityContainer">Unity container.</param>
-        internal void SetEditability(IUnityContainer unityContainer)
+        internal void SetEditability(IIdeaContainer unityContainer)
         {
             // Without a registered editability dictionary, or without an entry for this presenter
             // type, the enabled state is left unchanged.

@@ -72,7 +72,7 @@ namespace PrideZa.ViewModels
 					var backgroundWorker = new BackgroundWorker();
 					// The field is set on the worker thread; the arguments 10, 55 and 130 are
 					// handed to ReadItems unchanged.
-					backgroundWorker.DoWork += (sender, e) => { news = NewsControl.CreateNews(this.webProxy, url, 10, 55, 130); };
+					backgroundWorker.DoWork += (sender, e) => { news = ReadItems(this.webProxy, url, 10, 55, 130); };
 					// The completion event raises the property change so bindings read News again
 					// and pick up the loaded items.
 					backgroundWorker.RunWorkerCompleted += (sender, e) => this.OnPropertyChanged("News");
@@ -130,7 +130,7 @@ namespace PrideZa.ViewModels
 
                 ideaLogger.Info($"HomeSectionViewModel.OpenFile - show question dialog [{message}]");
 
-                if (PrideZa.Controls.MessageBox.Show(message, MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
+                if (ShowMessageBoxYesNo(message, MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
 				{
                     ideaLogger.Info($"HomeSectionViewModel.OpenFile Yes");
 
@@ -154,6 +154,22 @@ namespace PrideZa.ViewModels
 			Application.Current.Dispatcher.
 				BeginInvoke(DispatcherPriority.Normal,
 							new Action(() => this.OnPropertyChanged("RecentFiles")));
+		}
+		/// <summary>
+		/// The news of the feed at the url: at most maxNumberOfNews items, titles and summaries cut to
+		/// the lengths given (<see cref="NewsControl.CreateNews"/>).
+		/// </summary>
+		private static IEnumerable<NewsViewModel> ReadItems(IWebProxy webProxy, string url, int maxNumberOfNews, int maxTitleLength, int maxSummaryLength)
+		{
+			return NewsControl.CreateNews(webProxy, url, maxNumberOfNews, maxTitleLength, maxSummaryLength);
+		}
+
+		/// <summary>
+		/// Asks the user the question in the program's message box and gives back the answer.
+		/// </summary>
+		private static MessageBoxResult ShowMessageBoxYesNo(string message, MessageBoxButton button, MessageBoxImage image)
+		{
+			return PrideZa.Controls.MessageBox.Show(message, button, image);
 		}
 	}
 }

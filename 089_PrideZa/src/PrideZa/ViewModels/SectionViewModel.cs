@@ -10,6 +10,7 @@ namespace PrideZa.ViewModels
     using Prism.Commands;
     using PrideZa.Diagnostics;
     using PrideZa.Common;
+    using ProMo = PrideZa.ViewModels.ProductModule;
 
     /// <summary>
     /// Base class for main items.
@@ -184,7 +185,7 @@ namespace PrideZa.ViewModels
         /// </summary>
         /// <param name="proMo">product and module</param>
         /// <returns>True if use is enabled.</returns>
-        protected bool CanModuleBase(ProductModule proMo)
+        protected bool CanModuleBase(ProMo proMo)
         {
             bool module = false;
             bool isLicencedNew = false;
@@ -263,7 +264,7 @@ namespace PrideZa.ViewModels
                 {
                     // Import availability is always checked against the Bim product, not this
                     // section's product.
-                    if (this.CanModuleBase(new ProductModule(PrideZa.ViewModels.Product.Bim, m)))
+                    if (this.CanModuleBase(new ProMo(PrideZa.ViewModels.Product.Bim, m)))
                     {
                         return true;
                     }
@@ -273,7 +274,7 @@ namespace PrideZa.ViewModels
             }
             else
             {
-                return this.CanModuleBase(new ProductModule(PrideZa.ViewModels.Product.Bim, parameter.Value));
+                return this.CanModuleBase(new ProMo(PrideZa.ViewModels.Product.Bim, parameter.Value));
             }
         }
 
@@ -285,7 +286,7 @@ namespace PrideZa.ViewModels
         private bool CanModuleCommand(Module? parameter)
         {
             // A null module disables the command.
-            return parameter != null ? this.CanModuleBase(new ProductModule(this.Product, parameter.Value)) : false;
+            return parameter != null ? this.CanModuleBase(new ProMo(this.Product, parameter.Value)) : false;
         }
 
         /// <summary>

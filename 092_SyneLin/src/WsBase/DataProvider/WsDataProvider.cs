@@ -340,8 +340,8 @@ namespace SyneLin.WsBase.DataProvider
                                 scene = this.GetScene2D(data, status);
                                 if (scene != null)
                                 {
-                                    CI.ControlLibraryWpf.WpfPresenterScene2D.StatusCoordShape coordShape = PictureCoordShape(status);
-                                    ms = WsServicePicture.SceneToMemoryStream(pictWidth, pictHeight, scene[0], scene[1], coordShape);
+                                    WpfPresenterScene2D.StatusCoordShape coordShape = PictureCoordShape(status);
+                                    ms = SceneTools.SceneToMemoryStream(pictWidth, pictHeight, scene[0], scene[1], coordShape);
                                 }
                             }
                             catch (Exception err)

@@ -20,7 +20,7 @@ namespace GALVENO.UI.Services.Prestress.Presenters
 			var material = (IMaterial)value;
 			if (material != null)
 			{
-				return GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs.EncodeSpecialCharacters(material.Name);
+				return PrideZa.ReportTools.ProtocolHelpers.EncodeSpecialCharacters(material.Name);
 			}
 			else
 			{

@@ -104,7 +104,7 @@ namespace ConModeler.ConnectionPlugIn.Service.CostEstimation.CostCalculators.Pla
 			{
 				IConnectedBeam plateOwner = plate.Assembly as IConnectedBeam;
 				if (plateOwner != null)
-					return plateOwner.BeamType == BeamType.Solid;
+					return plateOwner.BeamType == BeamType.SolidBeam;
 			}
 
 			return false;
@@ -113,7 +113,7 @@ namespace ConModeler.ConnectionPlugIn.Service.CostEstimation.CostCalculators.Pla
 		private IList<IPlate> GetOtherNonStructuralPlates()
 		{
 			List<IPlate> plates = new List<IPlate>();
-			var otherBeamTypes = this.connectionModel.Beams.Values.Where(b => b.BeamType != (BeamType)1 && b.BeamType != BeamType.Solid);
+			var otherBeamTypes = this.connectionModel.Beams.Values.Where(b => b.BeamType != (BeamType)1 && b.BeamType != BeamType.SolidBeam);
 
 			foreach (var beam in otherBeamTypes)
 			{
