@@ -287,7 +287,7 @@ namespace Autodesk.Revit.DB.ResultsBuilder
                     continue;
                 }
                 documentInformation.AskedProviders.Add(provider.GUID);
-                ResultsProvidersEventsManager.RaiseResultsProviderEvent(new ResultsProviderEventArgs(ResultsProviderEventType.BeginGet, ControlType.Sync, new List<IResultsProvider>() { provider }));
+                ResultsProvidersEventsManager.RaiseResultsProviderEvent(new ResultsProviderEventArgs(ResultsProviderEventType.BeginGetDocumentDescriptors, ControlType.Sync, new List<IResultsProvider>() { provider }));
                 try
                 {
                     // Sync descriptors are added to the document information immediately, and the
@@ -303,11 +303,11 @@ namespace Autodesk.Revit.DB.ResultsBuilder
                 }
                 finally
                 {
-                    ResultsProvidersEventsManager.RaiseResultsProviderEvent(new ResultsProviderEventArgs(ResultsProviderEventType.EndGet, ControlType.Sync, new List<IResultsProvider>() { provider }));
+                    ResultsProvidersEventsManager.RaiseResultsProviderEvent(new ResultsProviderEventArgs(ResultsProviderEventType.EndGetDocumentDescriptors, ControlType.Sync, new List<IResultsProvider>() { provider }));
                 }
                 
                 // Async get is done only after the first sync
-                ResultsProvidersEventsManager.RaiseResultsProviderEvent(new ResultsProviderEventArgs(ResultsProviderEventType.BeginGet, ControlType.Async, new List<IResultsProvider>() { provider }));
+                ResultsProvidersEventsManager.RaiseResultsProviderEvent(new ResultsProviderEventArgs(ResultsProviderEventType.BeginGetDocumentDescriptors, ControlType.Async, new List<IResultsProvider>() { provider }));
                 try
                 {
                     provider.Get(RemoteResults.GetType.All, document, ControlType.Async);
@@ -937,7 +937,7 @@ namespace Autodesk.Revit.DB.ResultsBuilder
             if (descriptor.Type == ResultsPackageProviderType.Static && descriptor.State != ResultsPackageState.Loaded)
             {
                 Exception raised = null;
-                ResultsProvidersEventsManager.RaiseResultsProviderEvent(new ResultsProviderEventArgs(ResultsProviderEventType.BeginLoad, ControlType.Sync, new List<IResultsProvider>() { descriptor.Provider }));
+                ResultsProvidersEventsManager.RaiseResultsProviderEvent(new ResultsProviderEventArgs(ResultsProviderEventType.BeginLoadPackage, ControlType.Sync, new List<IResultsProvider>() { descriptor.Provider }));
                 // Loading marks the descriptor for the duration of the provider call.
                 descriptor.State = ResultsPackageState.Loading;
                 try
@@ -953,7 +953,7 @@ namespace Autodesk.Revit.DB.ResultsBuilder
                 // Loaded is set, and EndLoadPackage is raised, even when the load fails, so the
                 // Begin and End events stay paired.
                 descriptor.State = ResultsPackageState.Loaded;
-                ResultsProvidersEventsManager.RaiseResultsProviderEvent(new ResultsProviderEventArgs(ResultsProviderEventType.EndLoad, ControlType.Sync, new List<IResultsProvider>() { descriptor.Provider }));
+                ResultsProvidersEventsManager.RaiseResultsProviderEvent(new ResultsProviderEventArgs(ResultsProviderEventType.EndLoadPackage, ControlType.Sync, new List<IResultsProvider>() { descriptor.Provider }));
                 if (raised != null)
                 {
                     // On failure the state is reset to New, so a later call tries the load again.

@@ -79,7 +79,7 @@ namespace Autodesk.Revit.DB.ResultsBuilder
             if (resultsTreeStorageBase != null)
                 resultsTreeStorage = resultsTreeStorageBase;
 
-            RemoteResults.ResultsProvidersEventsManager.RaiseResultsProviderEvent(new ResultsProviderEventArgs(RemoteResults.ResultsProviderEventType.BeginQuery, ControlType.Sync, new List<IResultsProvider>() { ProviderDescriptor.Provider }));
+            RemoteResults.ResultsProvidersEventsManager.RaiseResultsProviderEvent(new ResultsProviderEventArgs(RemoteResults.ResultsProviderEventType.QueryStarted, ControlType.Sync, new List<IResultsProvider>() { ProviderDescriptor.Provider }));
             try
             {
                 action();
@@ -90,7 +90,7 @@ namespace Autodesk.Revit.DB.ResultsBuilder
             }
             // Raised whether or not the action threw, so every QueryStarted event is paired with a
             // QueryFinished. The exception is kept and rethrown only after the finish event.
-            RemoteResults.ResultsProvidersEventsManager.RaiseResultsProviderEvent(new ResultsProviderEventArgs(RemoteResults.ResultsProviderEventType.EndQuery, ControlType.Sync, new List<IResultsProvider>() { ProviderDescriptor.Provider }));
+            RemoteResults.ResultsProvidersEventsManager.RaiseResultsProviderEvent(new ResultsProviderEventArgs(RemoteResults.ResultsProviderEventType.QueryFinished, ControlType.Sync, new List<IResultsProvider>() { ProviderDescriptor.Provider }));
             if (ex != null)
                 throw ex;
             // A package in the Provided state that ends the query with no results tree means the

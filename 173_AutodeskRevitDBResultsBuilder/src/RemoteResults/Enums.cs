@@ -264,6 +264,47 @@ namespace Autodesk.Revit.DB.ResultsBuilder.RemoteResults
 
     Progress,  
     
-    Message
+    Message,
+
+    // The names that the results access and the remote results give the same events.
+
+    /// <summary>Results descriptors are asked of a document's providers: <see cref="BeginGet"/>.</summary>
+    BeginGetDocumentDescriptors = BeginGet,
+
+    /// <summary>The document's results descriptors came back: <see cref="EndGet"/>.</summary>
+    EndGetDocumentDescriptors = EndGet,
+
+    /// <summary>An asynchronous request for descriptors is done: <see cref="EndGet"/>.</summary>
+    UpdateRequestFinished = EndGet,
+
+    /// <summary>An asynchronous update is done: <see cref="EndUpdate"/>.</summary>
+    UpdateFinished = EndUpdate,
+
+    /// <summary>A package's results start loading: <see cref="BeginLoad"/>.</summary>
+    LoadStarted = BeginLoad,
+
+    /// <summary>A package's results start loading: <see cref="BeginLoad"/>.</summary>
+    BeginLoadPackage = BeginLoad,
+
+    /// <summary>A package's results are loaded: <see cref="EndLoad"/>.</summary>
+    LoadFinished = EndLoad,
+
+    /// <summary>A package's results are loaded: <see cref="EndLoad"/>.</summary>
+    EndLoadPackage = EndLoad,
+
+    /// <summary>A query of results starts: <see cref="BeginQuery"/>.</summary>
+    QueryStarted = BeginQuery,
+
+    /// <summary>A query of results is done: <see cref="EndQuery"/>.</summary>
+    QueryFinished = EndQuery,
+
+    /// <summary>An asynchronous query of results is done: <see cref="EndQuery"/>.</summary>
+    ActionRequestFinished = EndQuery,
+
+    /// <summary>A provider's action starts: <see cref="BeginAction"/>.</summary>
+    PertormActionStarted = BeginAction,
+
+    /// <summary>A provider's action is done: <see cref="EndAction"/>.</summary>
+    PertormActionFinished = EndAction
   }
 }

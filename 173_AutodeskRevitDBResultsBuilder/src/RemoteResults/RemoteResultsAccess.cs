@@ -346,7 +346,7 @@ namespace Autodesk.Revit.DB.ResultsBuilder.RemoteResults
                         if (descriptor.Type == ResultsPackageProviderType.Queryable && descriptor.State != ResultsPackageState.Loaded)
                         {
                             loadStarted = true;
-                            ResultsProvidersEventsManager.RaiseResultsProviderEvent(new ResultsProviderEventArgs(ResultsProviderEventType.BeginLoad, ControlType.Sync, new List<IResultsProvider> { descriptor.Provider }));
+                            ResultsProvidersEventsManager.RaiseResultsProviderEvent(new ResultsProviderEventArgs(ResultsProviderEventType.LoadStarted, ControlType.Sync, new List<IResultsProvider> { descriptor.Provider }));
 
                             // Loading is set before Load and stays in place if Load throws. The
                             // failure branch resets it to New.
@@ -391,7 +391,7 @@ namespace Autodesk.Revit.DB.ResultsBuilder.RemoteResults
                                     
                                     if (loadStarted)
                                     {
-                                        ResultsProvidersEventsManager.RaiseResultsProviderEvent(new ResultsProviderEventArgs(ResultsProviderEventType.EndLoad, ControlType.Sync, new List<IResultsProvider> { descriptor.Provider }));
+                                        ResultsProvidersEventsManager.RaiseResultsProviderEvent(new ResultsProviderEventArgs(ResultsProviderEventType.LoadFinished, ControlType.Sync, new List<IResultsProvider> { descriptor.Provider }));
                                     }
                                 }
                                 catch (Exception) { }
@@ -402,8 +402,8 @@ namespace Autodesk.Revit.DB.ResultsBuilder.RemoteResults
                             // After a failed load, LoadFinished is raised before the exception is
                             // thrown again, so listeners that got LoadStarted are told the load
                             // ended.
-                            if (loadStarted) ResultsProvidersEventsManager.RaiseResultsProviderEvent(new ResultsProviderEventArgs(ResultsProviderEventType.EndLoad, ControlType.Sync, new List<IResultsProvider> { descriptor.Provider }));
-                            ResultsProvidersEventsManager.RaiseResultsProviderEvent(new ResultsProviderEventArgs(ResultsProviderEventType.EndLoad, ControlType.Sync, new List<IResultsProvider> { descriptor.Provider }));
+                            if (loadStarted) ResultsProvidersEventsManager.RaiseResultsProviderEvent(new ResultsProviderEventArgs(ResultsProviderEventType.LoadFinished, ControlType.Sync, new List<IResultsProvider> { descriptor.Provider }));
+                            ResultsProvidersEventsManager.RaiseResultsProviderEvent(new ResultsProviderEventArgs(ResultsProviderEventType.LoadFinished, ControlType.Sync, new List<IResultsProvider> { descriptor.Provider }));
                             descriptor.State = ResultsPackageState.New;
 
                             //rethrow exception after were send the finished event
@@ -484,7 +484,7 @@ namespace Autodesk.Revit.DB.ResultsBuilder.RemoteResults
             {
                 Exception actionException = null;
 
-                ResultsProvidersEventsManager.RaiseResultsProviderEvent(new ResultsProviderEventArgs(ResultsProviderEventType.BeginAction, action, new List<IResultsProvider> { provider }));
+                ResultsProvidersEventsManager.RaiseResultsProviderEvent(new ResultsProviderEventArgs(ResultsProviderEventType.PertormActionStarted, action, new List<IResultsProvider> { provider }));
 
                 try
                 {
@@ -497,7 +497,7 @@ namespace Autodesk.Revit.DB.ResultsBuilder.RemoteResults
                     actionException = ex;
                 }
 
-                ResultsProvidersEventsManager.RaiseResultsProviderEvent(new ResultsProviderEventArgs(ResultsProviderEventType.EndAction, action, new List<IResultsProvider> { provider }));
+                ResultsProvidersEventsManager.RaiseResultsProviderEvent(new ResultsProviderEventArgs(ResultsProviderEventType.PertormActionFinished, action, new List<IResultsProvider> { provider }));
                 if (actionException != null) throw actionException;
 
             }
@@ -515,7 +515,7 @@ namespace Autodesk.Revit.DB.ResultsBuilder.RemoteResults
             Object resultObjects = null;
             Exception actionException = null;
 
-            ResultsProvidersEventsManager.RaiseResultsProviderEvent(new ResultsProviderEventArgs(ResultsProviderEventType.BeginAction, action, new List<IResultsProvider> { provider }));
+            ResultsProvidersEventsManager.RaiseResultsProviderEvent(new ResultsProviderEventArgs(ResultsProviderEventType.PertormActionStarted, action, new List<IResultsProvider> { provider }));
 
             try
             {
@@ -528,7 +528,7 @@ namespace Autodesk.Revit.DB.ResultsBuilder.RemoteResults
 
             // Finished is raised whether or not the action threw, and then the exception is thrown
             // again.
-            ResultsProvidersEventsManager.RaiseResultsProviderEvent(new ResultsProviderEventArgs(ResultsProviderEventType.EndAction, action, new List<IResultsProvider> { provider }));
+            ResultsProvidersEventsManager.RaiseResultsProviderEvent(new ResultsProviderEventArgs(ResultsProviderEventType.PertormActionFinished, action, new List<IResultsProvider> { provider }));
             if (actionException != null) throw actionException;
 
             return resultObjects;
@@ -651,7 +651,7 @@ namespace Autodesk.Revit.DB.ResultsBuilder.RemoteResults
                 {
                     DescriptorsChanged(arguments.Document, arguments.Descriptors);
                     // A missing provider is passed on as a null list, not as an empty one.
-                    ResultsProvidersEventsManager.RaiseResultsProviderEvent(new ResultsProviderEventArgs(ResultsProviderEventType.EndUpdate, ControlType.Async, arguments.Provider == null ? null : new List<IResultsProvider> { arguments.Provider }));
+                    ResultsProvidersEventsManager.RaiseResultsProviderEvent(new ResultsProviderEventArgs(ResultsProviderEventType.UpdateFinished, ControlType.Async, arguments.Provider == null ? null : new List<IResultsProvider> { arguments.Provider }));
                 }
                 if (arguments.Action == ChangedAction.AsyncGetDone)
                 {
@@ -665,16 +665,16 @@ namespace Autodesk.Revit.DB.ResultsBuilder.RemoteResults
                         }
                     }
                     catch (Exception) { }
-                    // EndGet is raised even when adding the descriptors failed.
-                    ResultsProvidersEventsManager.RaiseResultsProviderEvent(new ResultsProviderEventArgs(ResultsProviderEventType.EndGet, ControlType.Async, arguments.Provider == null ? null : new List<IResultsProvider> { arguments.Provider }));
+                    // UpdateRequestFinished is raised even when adding the descriptors failed.
+                    ResultsProvidersEventsManager.RaiseResultsProviderEvent(new ResultsProviderEventArgs(ResultsProviderEventType.UpdateRequestFinished, ControlType.Async, arguments.Provider == null ? null : new List<IResultsProvider> { arguments.Provider }));
                 }
                 if (arguments.Action == ChangedAction.AsyncLoadDone)
                 {
-                    ResultsProvidersEventsManager.RaiseResultsProviderEvent(new ResultsProviderEventArgs(ResultsProviderEventType.EndLoad, ControlType.Async, arguments.Provider == null ? null : new List<IResultsProvider> { arguments.Provider }));
+                    ResultsProvidersEventsManager.RaiseResultsProviderEvent(new ResultsProviderEventArgs(ResultsProviderEventType.LoadFinished, ControlType.Async, arguments.Provider == null ? null : new List<IResultsProvider> { arguments.Provider }));
                 }
                 if (arguments.Action == ChangedAction.AsyncQueryDone)
                 {
-                    ResultsProvidersEventsManager.RaiseResultsProviderEvent(new ResultsProviderEventArgs(ResultsProviderEventType.EndQuery, ControlType.Async, arguments.Provider == null ? null : new List<IResultsProvider> { arguments.Provider }));
+                    ResultsProvidersEventsManager.RaiseResultsProviderEvent(new ResultsProviderEventArgs(ResultsProviderEventType.ActionRequestFinished, ControlType.Async, arguments.Provider == null ? null : new List<IResultsProvider> { arguments.Provider }));
                 }
             }
             catch (Exception) { }
