@@ -155,6 +155,7 @@ namespace PrideZa.ViewModels
 				BeginInvoke(DispatcherPriority.Normal,
 							new Action(() => this.OnPropertyChanged("RecentFiles")));
 		}
+
 		/// <summary>
 		/// The news of the feed at the url: at most maxNumberOfNews items, titles and summaries cut to
 		/// the lengths given (<see cref="NewsControl.CreateNews"/>).
