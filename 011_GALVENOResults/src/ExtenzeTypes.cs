@@ -157,6 +157,21 @@ namespace GALVENO.Results
       Dx = dx;
       myElemId = 0;
     }
+    /// <summary>
+    /// A new position at 0 (064's RFEM result files make theirs this way).
+    /// </summary>
+    public static DxBeam New()
+    {
+      return new DxBeam();
+    }
+    /// <summary>
+    /// The position: <see cref="GetDx"/> and <see cref="SetDx(double)"/>.
+    /// </summary>
+    public double dX
+    {
+      get { return Dx; }
+      set { Dx = value; }
+    }
     public void SetDx(double dx)
     {
       Dx = dx;

@@ -24,6 +24,13 @@ namespace GALVENO.Results
     protected int m_Block1Pos;
     protected int m_Block1Size;
     protected FileStream m_Fs;
+    /// <summary>
+    /// A new reader with no file open yet (064's RFEM result files make theirs this way).
+    /// </summary>
+    public static Int32BlockReader New()
+    {
+      return new Int32BlockReader();
+    }
     public void OpenFile(string fileName)
     {
       m_Fs = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);

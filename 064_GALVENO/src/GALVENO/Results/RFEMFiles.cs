@@ -112,7 +112,7 @@ namespace GALVENO.Results
 
             FileDx_1 = new DoubleBlockReader();
             bool o_k_2 = FileIO.c_open_file(FileDx_1, ext_DX1);
-            FileNl_1 = new Int32BlockReader();
+            FileNl_1 = Int32BlockReader.New();
             bool o_k_3 = FileIO.c_open_file(FileNl_1, ext_NL1);
 
             // The load case count is the first Int32 of NL1, and every table length below is sized
@@ -205,8 +205,8 @@ namespace GALVENO.Results
                 {
                     GetAllDataSetOneSection(typeRes, codeNumber, (i), lenTable4, ref temp4);
                 }
-                dxBeam = new DxBeam();
-                dxBeam.SetDx(temp4[0]);
+                dxBeam = DxBeam.New();
+                dxBeam.dX = temp4[0];
                 dx.Add(dxBeam);
                 for (int j = 1; j < lenTable4; j++)
                 {
