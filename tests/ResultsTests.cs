@@ -51,7 +51,7 @@ namespace Tests
 		{
 			var uniform = new BOMRecord { Name = "B1", Quantity = 4, UniformMember = true, WeightSteel = 12.5, Weight = 12.5, PriceSteel = 10, WeightCoeffSteel = 0.1, UnitPriceSteel = 2, CurrencySign = "EUR" };
 			var tapered = new BOMRecord { Name = "B2", Quantity = 1, UniformMember = false, WeightSteel = 30, Weight = 30, PriceSteel = 5, WeightCoeffSteel = 0.1, UnitPriceSteel = 2, CurrencySign = "EUR" };
-			var concrete = new BOMRecord { VolumeConcrete = 2, WeightReinforcement = 150, Quantity = 2, ReinfBarsList = new List<ReinfBarsLength> { new ReinfBarsLength { Diameter = 0.012, MaterialId = 1, ReinfBar = true, Length = 10, Weight = 8.9 } } };
+			var concrete = new BOMRecord { VolumeConcrete = 2, VolumeCoeffConcrete = 0.25, WeightReinforcement = 150, Quantity = 2, ReinfBarsList = new List<ReinfBarsLength> { new ReinfBarsLength { Diameter = 0.012, MaterialId = 1, ReinfBar = true, Length = 10, Weight = 8.9 } } };
 
 			var vm = new BillOfMaterialVM(new List<BOMRecord> { uniform, tapered }, new List<BOMRecord>(), new List<BOMRecord> { concrete + concrete }, new List<BOMRecord>());
 
@@ -61,7 +61,7 @@ namespace Tests
 			Assert.Equal(88, vm.SummationSteel.RecalculatedWeightSteel, 6);
 			Assert.Equal(45, vm.SummationSteel.PriceSteel, 6);
 			Assert.Equal(8, vm.SummationConcrete.VolumeConcrete, 6);
-			Assert.Equal(75, vm.SummationConcrete.RecalculatedWeightReinforcementToConcrete, 6);
+			Assert.Equal(60, vm.SummationConcrete.RecalculatedWeightReinforcementToConcrete, 6);
 			Assert.Equal(40, Assert.Single(vm.SummationConcrete.ReinfBarsList).Length, 6);
 			Assert.True(vm.ShowSteelTables);
 			Assert.False(vm.ShowConcreteTables);

@@ -92,6 +92,11 @@ namespace Tests
 			double expected = 1.2e9 * (1 - Math.Exp(-0.2 * (Math.PI / 2 + 0.01 * length)));
 			Assert.InRange(end.Friction, expected - 1e5, expected + 1e5);
 			Assert.Equal(0, result.ListShortTermLosses.First().Friction, 6);
+
+			// A cached result calculated again (the tendon designer's) keeps the lengths of one tendon.
+			new LossesCalculatorProvider().CalculateShorttermLosses(tendon, null, new LossesCalculationSetup(), ref result);
+			Assert.Equal(10, result.StraightLength, 6);
+			Assert.Equal(5 * Math.PI, result.CurveLength, 6);
 		}
 
 		// Anchorage set job: a set of 4 mm on a straight 40 m tendon draws in over about

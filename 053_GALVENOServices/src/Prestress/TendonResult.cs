@@ -216,6 +216,10 @@ namespace GALVENO.Services.Prestress
 		public void Clear()
 		{
 			this.ListShortTermLosses.Clear();
+			this.StraightLength = 0.0;
+			this.CurveLength = 0.0;
+			this.LengthAffectedByAnchorageSetBegin = 0.0;
+			this.LengthAffectedByAnchorageSetEnd = 0.0;
 			this.CharacteristicPointPositions.Clear();
 			this.characteristicPoints.Clear();
 			this.IsShortTermLossesCalculated = false;

@@ -111,7 +111,8 @@ namespace GALVENO.Services.Common
 
 		/// <summary>
 		/// The sum of two rows: one piece holding all the amounts and prices of both, each row
-		/// counted Quantity times. Names, currency, unit prices and increases are not carried over.
+		/// counted Quantity times. Names and currency are not carried over; the unit prices and
+		/// increases are the row's own (the last row's), as the rows summed are of one material.
 		/// </summary>
 		public static BOMRecord operator +(BOMRecord a, BOMRecord b)
 		{
@@ -137,6 +138,13 @@ namespace GALVENO.Services.Common
 				sum.PriceReinforcement += rec.PriceReinforcement * q;
 				sum.PaintingSurfacePrice += rec.PaintingSurfacePrice * q;
 				sum.UniformMember = rec.UniformMember;
+				sum.WeightCoeffSteel = rec.WeightCoeffSteel;
+				sum.VolumeCoeffConcrete = rec.VolumeCoeffConcrete;
+				sum.WeightCoeffReinforcement = rec.WeightCoeffReinforcement;
+				sum.UnitPriceSteel = rec.UnitPriceSteel;
+				sum.UnitPriceConcrete = rec.UnitPriceConcrete;
+				sum.UnitPriceReinforcement = rec.UnitPriceReinforcement;
+				sum.UnitPaintingSurfacePrice = rec.UnitPaintingSurfacePrice;
 				if (rec.ReinfBarsList != null)
 				{
 					if (sum.ReinfBarsList == null)
