@@ -30,6 +30,16 @@ namespace Tests
 			Assert.Equal(6.0, memberData.BeamDataList[1].Ln);
 		}
 
+		// The calculation setup's view shows the checks of the slab type chosen in the member data.
+		[Fact]
+		public void CalculationSetupFollowsTheSlabTypeOfTheMember()
+		{
+			var memberData = new ConcreteMemberDataEc2();
+			memberData.TwoWaySlabType = GALVENO.StructModel.Structure.TwoWaySlabType.Flat;
+
+			Assert.Equal(GALVENO.StructModel.Structure.TwoWaySlabType.Flat, memberData.GetCalculationSetup().ActualTwoWaySlabType);
+		}
+
 		// A section on a span the member data has no data for gets none (the editors are not shown).
 		[Fact]
 		public void SpanBeyondTheMemberHasNoData()

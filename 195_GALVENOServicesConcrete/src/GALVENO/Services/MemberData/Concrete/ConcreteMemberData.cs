@@ -16,7 +16,18 @@ namespace GALVENO.Services.MemberData.Concrete
 		/// <summary>Gets or sets the relative humidity of the surroundings (in percent; 50 indoors).</summary>
 		public double RelativeHumidity { get; set; } = 50.0;
 
-		public TwoWaySlabType TwoWaySlabType { get; set; }
+		private TwoWaySlabType twoWaySlabType;
+
+		/// <summary>Gets or sets how a slab carries its load; the calculation setup's view reads it as the setup's <see cref="MemberDataCalculationSetup.ActualTwoWaySlabType"/>.</summary>
+		public TwoWaySlabType TwoWaySlabType
+		{
+			get { return twoWaySlabType; }
+			set
+			{
+				twoWaySlabType = value;
+				CalculationSetup.ActualTwoWaySlabType = value;
+			}
+		}
 
 		public IList<ITimeAxis> TimeAxisList { get; } = new List<ITimeAxis>();
 
