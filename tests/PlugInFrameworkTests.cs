@@ -151,6 +151,19 @@ namespace Tests
 			Assert.Single(heard);
 		}
 
+		// The records go to the service serialized, as the pipe sends a call's arguments: a record's
+		// value (of a class marked as a record value) comes back whole.
+		[Fact]
+		public void RecordsTravelWithTheirValues()
+		{
+			var id = Guid.NewGuid();
+			var records = new List<WsDataRecord> { new WsDataRecord { Action = WsDataRecordAction.Update, Type = "cnCodeSetup", Id = 4, Value = new WsLibData { TypeId = id } } };
+
+			var read = (List<WsDataRecord>)DataSerializer.ReadBIN(DataSerializer.WriteBIN(records, records.GetType()), typeof(List<WsDataRecord>));
+
+			Assert.Equal(id, Assert.IsType<WsLibData>(Assert.Single(read).Value).TypeId);
+		}
+
 		// What the service changes itself comes back as records: they are taken into the
 		// collections (added, replaced, removed) without being written back, and heard as one change.
 		[Fact]

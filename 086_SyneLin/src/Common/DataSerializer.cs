@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Runtime.Serialization;
 using System.Xml;
 
@@ -7,10 +9,38 @@ namespace SyneLin.Common
 {
     /// <summary>
     /// Writes an object of a given type into bytes and reads it back (a data contract in binary
-    /// XML), the form in which parameters and service arguments travel.
+    /// XML), the form in which parameters and service arguments travel; the values of
+    /// <see cref="WsDataRecord"/>s travel with them.
     /// </summary>
     public static class DataSerializer
     {
+        // The classes marked [WsDataRecord]: they travel as the object values of WsDataRecords.
+        private static readonly Lazy<Type[]> recordTypes = new Lazy<Type[]>(FindRecordTypes);
+
+        /// <summary>
+        /// A serializer of the type that also knows the kinds of record values (the marked classes and
+        /// those registered in <see cref="WsDataRecorderTypeTable"/>).
+        /// </summary>
+        private static DataContractSerializer Serializer(Type type)
+        {
+            return new DataContractSerializer(type, recordTypes.Value.Concat(WsDataRecorderTypeTable.RegisteredTypes).Distinct());
+        }
+
+        private static Type[] FindRecordTypes()
+        {
+            Type[] types;
+            try
+            {
+                types = typeof(WsDataRecordAttribute).Assembly.GetTypes();
+            }
+            catch (ReflectionTypeLoadException ex)
+            {
+                types = ex.Types.Where(t => t != null).ToArray();
+            }
+
+            return types.Where(t => !t.IsGenericTypeDefinition && t.IsDefined(typeof(WsDataRecordAttribute), false)).ToArray();
+        }
+
         /// <summary>The bytes of the object, or null for null.</summary>
         public static byte[] WriteBIN(object value, Type type)
         {
@@ -19,7 +49,7 @@ namespace SyneLin.Common
             using (var stream = new MemoryStream())
             {
                 using (XmlDictionaryWriter writer = XmlDictionaryWriter.CreateBinaryWriter(stream))
-                    new DataContractSerializer(type).WriteObject(writer, value);
+                    Serializer(type).WriteObject(writer, value);
                 return stream.ToArray();
             }
         }
@@ -30,21 +60,21 @@ namespace SyneLin.Common
             if (data == null || data.Length == 0)
                 return null;
             using (XmlDictionaryReader reader = XmlDictionaryReader.CreateBinaryReader(data, XmlDictionaryReaderQuotas.Max))
-                return new DataContractSerializer(type).ReadObject(reader);
+                return Serializer(type).ReadObject(reader);
         }
 
         /// <summary>Writes the object as XML into the stream.</summary>
         public static void WriteXML(Stream stream, object value, Type type)
         {
             using (XmlWriter writer = XmlWriter.Create(stream, new XmlWriterSettings { Indent = true, CloseOutput = false }))
-                new DataContractSerializer(type).WriteObject(writer, value);
+                Serializer(type).WriteObject(writer, value);
         }
 
         /// <summary>The object the stream's XML holds.</summary>
         public static object ReadXML(Stream stream, Type type)
         {
             using (XmlReader reader = XmlReader.Create(stream, new XmlReaderSettings { CloseInput = false }))
-                return new DataContractSerializer(type).ReadObject(reader);
+                return Serializer(type).ReadObject(reader);
         }
     }
 

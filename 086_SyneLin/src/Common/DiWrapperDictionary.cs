@@ -225,9 +225,17 @@ namespace SyneLin.Common
                 Raise(DiCollectionChangedArgs.eAction.Delete, id);
                 return;
             }
+            if (exists)
+            {
+                // The held item takes the values, so that its wrapper and whoever holds it stay in step.
+                W wrapper = myWrappers[id];
+                wrapper.Copy((T)value, wrapper.GetReal());
+                Raise(DiCollectionChangedArgs.eAction.Modify, id);
+                return;
+            }
             Data[id] = (T)value;
             myWrappers[id] = CreateWrapper((T)value, id, this);
-            Raise(exists ? DiCollectionChangedArgs.eAction.Modify : DiCollectionChangedArgs.eAction.New, id);
+            Raise(DiCollectionChangedArgs.eAction.New, id);
         }
 
         /// <summary>The id that the next item added gets.</summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace SyneLin.Common
 {
@@ -25,6 +26,18 @@ namespace SyneLin.Common
         public static void RegisterType(string ident, Type type)
         {
             RegistreType(ident, type);
+        }
+
+        /// <summary>The types registered so far.</summary>
+        public static Type[] RegisteredTypes
+        {
+            get
+            {
+                lock (types)
+                {
+                    return types.Values.ToArray();
+                }
+            }
         }
 
         /// <summary>The type registered for the kind <paramref name="ident"/>, or null when none is.</summary>

@@ -18,6 +18,7 @@ namespace SyneLin.Common
         private static readonly Regex Body = new Regex(@"<body[^>]*>(.*)</body>", RegexOptions.Singleline | RegexOptions.IgnoreCase);
         private static readonly Regex Heading = new Regex(@"<h([1-6])([^>]*)>(.*?)</h\1>", RegexOptions.Singleline | RegexOptions.IgnoreCase);
         private static readonly Regex Tag = new Regex(@"<[^>]+>");
+        private const string EmptyTocCell = "<td class=\"toc\"></td>";
 
         /// <summary>Gets or sets the folder the service writes its reports into, one subfolder a report.</summary>
         [Dependency("TempDirReport")]
@@ -67,11 +68,12 @@ namespace SyneLin.Common
         /// <summary>
         /// The body of the HTML document in <paramref name="document"/> with each heading from level
         /// <paramref name="minLevel"/> to <paramref name="maxLevel"/> given an anchor and, where
-        /// <paramref name="withTable"/>, a table of contents linking them put before it.
+        /// <paramref name="withTable"/>, a table of contents linking them: in the document's empty
+        /// table of contents when it has one, else put before the body.
         /// </summary>
         public static string CreateTableOfContent(StringBuilder document, int maxLevel = 3, int minLevel = 1, bool withTable = true)
         {
-            var table = new StringBuilder("<div class=\"toc\">");
+            var table = new StringBuilder();
             int number = 0;
             string body = Heading.Replace(GetBody(document.ToString()), m =>
             {
@@ -85,8 +87,17 @@ namespace SyneLin.Common
                 table.Append($"<p style=\"margin-left:{(level - minLevel) * 20}px\"><a href=\"#{id}\">{Tag.Replace(m.Groups[3].Value, string.Empty)}</a></p>");
                 return $"<h{level} id=\"{id}\"{m.Groups[2].Value}>{m.Groups[3].Value}</h{level}>";
             });
-            table.Append("</div>");
-            return withTable && number > 0 ? table + body : body;
+            if (!withTable || number == 0)
+            {
+                return body;
+            }
+
+            // The empty cell of a table of contents that the document holds already (its builder's
+            // placeholder) takes the links; else they go before the body.
+            int cell = body.IndexOf(EmptyTocCell, StringComparison.Ordinal);
+            return cell < 0
+                ? "<div class=\"toc\">" + table + "</div>" + body
+                : body.Substring(0, cell) + "<td class=\"toc\">" + table + "</td>" + body.Substring(cell + EmptyTocCell.Length);
         }
 
         private static string GetBody(string html)

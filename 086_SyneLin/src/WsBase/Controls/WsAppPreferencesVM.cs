@@ -160,9 +160,9 @@ namespace SyneLin.WsBase.Controls
 		}
 
 		/// <summary>
-		/// Writes the unit system chosen into the unit settings (None leaves them as they are), stores the
-		/// language chosen in the shared settings (the next start shows it) and makes it the one of the
-		/// threads that start from now on.
+		/// Writes the unit system chosen into the unit settings (None leaves them as they are) and announces
+		/// the change, stores the language chosen in the shared settings (the next start shows it) and makes
+		/// it the one of the threads that start from now on.
 		/// </summary>
 		public void Save()
 		{
@@ -172,6 +172,7 @@ namespace SyneLin.WsBase.Controls
 				UnitDataControler.Instance.Setting.Default((int)UnitSystem - 1);
 				UnitDataControler.Instance.RewriteSetting(UnitDataControler.Instance.Setting);
 				UnitDataControler.Instance.Setting.Save();
+				EventAggregator?.GetEvent<UnitsSettingsChangedEvent>().Publish(true);
 			}
 
 			if (SelectedLanguage != null)

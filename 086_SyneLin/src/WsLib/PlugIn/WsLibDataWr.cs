@@ -19,5 +19,12 @@ namespace SyneLin.WsLib.PlugIn
         public override void SetID(T to, int id) => myId = id;
 
         public override void Copy(T from, T to) => WsLibData.Copy(from, to);
+
+        /// <summary>The wrapper takes the key whether or not the data would take it: the data has no id.</summary>
+        public override void SetDataAndParents(T data, int id, IDiWrapperCollection parent, bool setId)
+        {
+            myId = id;
+            base.SetDataAndParents(data, id, parent, setId);
+        }
     }
 }
