@@ -165,7 +165,8 @@ namespace Tests
 		}
 
 		// What the service changes itself comes back as records: they are taken into the
-		// collections (added, replaced, removed) without being written back, and heard as one change.
+		// collections (added, updated in the wrapper held, removed) without being written back, and
+		// heard as one change.
 		[Fact]
 		public void SelfModificationTakesTheServicesChangesWithoutRecordingThem()
 		{
@@ -185,13 +186,15 @@ namespace Tests
 				new WsDataRecord { Action = WsDataRecordAction.Add, Type = "Unknown", Id = 1 },
 			};
 			bool? done = null;
+			BoltGridWr held = wrapper.Grids.GetData(2);
 
 			wrapper.SelfModification("Explode", new IntParam { Value = 5 }, ok => done = ok);
 
 			Assert.True(done);
 			Assert.Equal(5, ((IntParam)DataSerializer.ReadBIN(service.Modification, typeof(IntParam))).Value);
 			Assert.Equal(new[] { 2, 5 }, data.Grids.Keys.OrderBy(k => k));
-			Assert.Equal("moved", wrapper.Grids.GetData(2).GetReal().Name);
+			Assert.Same(held, wrapper.Grids.GetData(2));
+			Assert.Equal("moved", held.GetReal().Name);
 			Assert.Null(wrapper.Grids.GetData(1));
 			DataChangedEventArg.Rec rec = Assert.Single(heard).Changes["BoltGrids"];
 			Assert.Equal(new[] { 5 }, rec.AddedReferences);

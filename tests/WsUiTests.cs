@@ -90,6 +90,20 @@ namespace Tests
 			Assert.Same(grids, grids.Container.Resolve<IDiWrapperCollection>("BoltGrids"));
 		}
 
+		// An editor's code setup (a library item's data, which has no id of its own) is changed
+		// through its wrapper in the collection: the change is reported under the item's key.
+		[Fact]
+		public void CodeSetupWrapperReportsItsChangeUnderItsKey()
+		{
+			var setups = new DiWrapperDictionary<WsLibData, SyneLin.WsLib.PlugIn.WsLibDataWr<WsLibData>>(new UnityContainer(), new Dictionary<int, WsLibData> { [1] = new WsLibData() }, "CodeSetup", true);
+			var changes = new List<string>();
+			setups.OnChanged += (s, e) => changes.Add(e.Action + ":" + e.IdItem);
+
+			setups.GetAt(1).CanUpdate();
+
+			Assert.Equal(new[] { "Modify:1" }, changes);
+		}
+
 		public class ListSelector : ISelector
 		{
 			public string CursorScreenTip => "pick";
