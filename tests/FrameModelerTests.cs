@@ -57,6 +57,21 @@ namespace Tests
 			Assert.Equal(Groups.Nothing, toolbar.FlagGroupe);
 		}
 
+		// The program's idle pass runs the controller's deferred work.
+		[Fact]
+		public void IdlePassRunsTheControllersDeferredWork()
+		{
+			var container = new UnityContainer();
+			container.RegisterInstance<IEventAggregator>(new EventAggregator());
+			var idle = new IdleEventGenerator();
+			container.RegisterInstance<IIdleEvent>(idle);
+			var modeler = new Modeler(container, new ProjectService());
+
+			idle.RaiseIdle();
+
+			Assert.Equal(1, modeler.IdlePasses);
+		}
+
 		// The modeler's "NewIOM" hands an open model's XML through Convertor_IOM_FrameDataDAL to the
 		// data service (the DAL reads SharedAppData, a WPF type, so the service is called here as the
 		// pipe calls it), which makes the frame data: nodes, the supported one, straight members with
@@ -193,6 +208,10 @@ namespace Tests
 			}
 
 			public bool Cancel { get; set; }
+
+			public int IdlePasses { get; private set; }
+
+			protected override void OnIdle() => IdlePasses++;
 
 			public override void OnWizard(string type, Action<object> callback)
 			{

@@ -40,6 +40,9 @@ namespace SyneLin.WsBase
             ActionProjectCommand = new DelegateCommand<string>(ProjectAction, CanProjectAction);
             container.RegisterInstance<object>("MainRegionController", this);
             container.RegisterInstance(WsBaseNames.SolverOptions, new SolverOptions());
+            // The program's idle passes run the deferred work (OnIdle).
+            if (container.IsRegistered<IIdleEvent>())
+                container.Resolve<IIdleEvent>().Idle += (s, e) => OnIdle();
         }
 
         /// <summary>Raised when the buttons' states may have changed.</summary>
@@ -236,7 +239,7 @@ namespace SyneLin.WsBase
             callback?.Invoke();
         }
 
-        /// <summary>The program is idle; nothing deferred here.</summary>
+        /// <summary>The program is idle (its idle event, when one is registered); nothing deferred here.</summary>
         protected virtual void OnIdle()
         {
         }

@@ -15,8 +15,8 @@ namespace SyneLin.Common.PlugIn
     /// A plug-in with one view model V, made in the plug-in's own container (a child of the
     /// program's) when a task is first entered. The plug-in lists its tasks
     /// (<see cref="InitializeHeaderTasks"/>), keeps an undo/redo service and an event aggregator of
-    /// its own, shows the actual task's views, and hands data changes on as
-    /// <see cref="OnChangedData"/>.
+    /// its own, shows the actual task's views, hands data changes on as
+    /// <see cref="OnChangedData"/> and the program's idle passes on to the view model.
     /// </summary>
     public abstract class PlugInControllerSingle<V> : IPlugIn where V : class, IVMController
     {
@@ -32,6 +32,7 @@ namespace SyneLin.Common.PlugIn
         protected bool myOnIdleIfUnactive;
         private readonly IUrService myUndoRedo = new UrService();
         private readonly Guid myId = Guid.NewGuid();
+        private readonly IIdleEvent myIdleEvent;
 
         protected PlugInControllerSingle(IUnityContainer parent)
         {
@@ -43,6 +44,9 @@ namespace SyneLin.Common.PlugIn
             if (myParentEventAggregator != null)
                 TranslateEvent(myParentEventAggregator, events);
             SetActualTaskCommand = new DelegateCommand<object>(SetActualTask);
+            myIdleEvent = myUnityContainer.IsRegistered<IIdleEvent>() ? myUnityContainer.Resolve<IIdleEvent>() : null;
+            if (myIdleEvent != null)
+                myIdleEvent.Idle += OnIdleEvent;
             InitializeHeaderTasks();
         }
 
@@ -246,9 +250,18 @@ namespace SyneLin.Common.PlugIn
 
         public void Dispose()
         {
+            if (myIdleEvent != null)
+                myIdleEvent.Idle -= OnIdleEvent;
             OnDispose();
             DropVMController();
             myUnityContainer.Dispose();
+        }
+
+        /// <summary>The program's idle pass reaches the view model while a task is actual (or always, with myOnIdleIfUnactive).</summary>
+        private void OnIdleEvent(object sender, EventArgs e)
+        {
+            if (myVMController != null && (myIsActive || myOnIdleIfUnactive))
+                myVMController.OnIdle();
         }
 
         private void SetActualTask(object task)
