@@ -8,7 +8,8 @@ namespace SyneLin.WsBase.PlugIn.Framework
 {
 	/// <summary>
 	/// Shows a long job's progress through the <see cref="ProgressChangeEvent"/>: created, it shows
-	/// the progress under its title; each report shows the new message; disposed, it ends the showing.
+	/// the progress under its title; each report shows the new message; the user's cancel (the
+	/// <see cref="CancelEvent"/>) raises <see cref="Cancelled"/>; disposed, it ends the showing.
 	/// </summary>
 	public class CalculationProgress : ICalculationProgress
 	{
@@ -16,12 +17,17 @@ namespace SyneLin.WsBase.PlugIn.Framework
 
 		private readonly string title;
 
+		private readonly CancelEvent cancelEvent;
+
 		public CalculationProgress(IEventAggregator eventAggregator, string title, TaskbarItemProgressState progressState)
 		{
 			this.progressEvent = eventAggregator.GetEvent<ProgressChangeEvent>();
 			this.title = title;
 			this.ProgressState = progressState;
 			this.progressEvent.Publish(new ProgressChangeArgs(true, title, string.Empty));
+			// The user's cancel of the progress shown (the program's CancelEvent) cancels the job.
+			this.cancelEvent = eventAggregator.GetEvent<CancelEvent>();
+			this.cancelEvent.Subscribe(this.OnCancel, true);
 		}
 
 		public event EventHandler Cancelled;
@@ -41,7 +47,13 @@ namespace SyneLin.WsBase.PlugIn.Framework
 
 		public void Dispose()
 		{
+			this.cancelEvent.Unsubscribe(this.OnCancel);
 			this.progressEvent.Publish(new ProgressChangeArgs(false, this.title, string.Empty));
+		}
+
+		private void OnCancel()
+		{
+			this.Cancelled?.Invoke(this, EventArgs.Empty);
 		}
 
 		protected void OnExceptionMessage(string function, string message)
