@@ -14,6 +14,12 @@ namespace SyneLin.Common
         protected IWsPipe myService;
         private readonly string myInstance;
 
+        /// <summary>The table's registrations are made first: the client reads the records' values of those kinds.</summary>
+        static DalWsDataRecorder()
+        {
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TT).TypeHandle);
+        }
+
         /// <summary>The instance is the name of the service's registration of I (null: the default one).</summary>
         public DalWsDataRecorder(IWsPipe service, string instance = null)
         {
