@@ -301,13 +301,18 @@ namespace CI.Geometry3D
 				return a.TangentAt(relativePosition);
 			}
 
-			return GetDirection(segment).Normalize;
+			return Chord(segment).Normalize;
 		}
 
 		/// <summary>
-		/// The chord vector of the segment, from its start to its end point.
+		/// The chord vector of the segment, from its start to its end point, as a WPF vector (as its callers take it).
 		/// </summary>
-		public static Vector3D GetDirection(this ISegment3D segment)
+		public static Media3D.Vector3D GetDirection(this ISegment3D segment)
+		{
+			return Chord(segment).ToMediaVector();
+		}
+
+		private static Vector3D Chord(ISegment3D segment)
 		{
 			return Subtract(segment.EndPoint, segment.StartPoint);
 		}
@@ -404,7 +409,7 @@ namespace CI.Geometry3D
 		/// </summary>
 		public static Vector3D GetVectorX(ISegment3D segment)
 		{
-			if (GetDirection(segment).Magnitude < 1e-10)
+			if (Chord(segment).Magnitude < 1e-10)
 			{
 				return new Vector3D(0.0, 0.0, 0.0);
 			}
@@ -418,7 +423,7 @@ namespace CI.Geometry3D
 		/// </summary>
 		public static Vector3D GetVectorY(ISegment3D segment)
 		{
-			if (GetDirection(segment).Magnitude < 1e-10)
+			if (Chord(segment).Magnitude < 1e-10)
 			{
 				return new Vector3D(0.0, 0.0, 0.0);
 			}
@@ -476,7 +481,7 @@ namespace CI.Geometry3D
 		/// </summary>
 		public static bool GetPerpendicuralPoint(ISegment3D segment, IPoint3D point, ref double param)
 		{
-			Vector3D d = GetDirection(segment);
+			Vector3D d = Chord(segment);
 			double lengthSquared = Vector3D.DotProduct(d, d);
 			if (lengthSquared == 0.0)
 			{
@@ -506,7 +511,7 @@ namespace CI.Geometry3D
 				return a.TryGetPosition(point, tolerance, out param);
 			}
 
-			Vector3D d = GetDirection(segment);
+			Vector3D d = Chord(segment);
 			double lengthSquared = Vector3D.DotProduct(d, d);
 			if (lengthSquared == 0.0)
 			{
@@ -532,7 +537,7 @@ namespace CI.Geometry3D
 		/// </summary>
 		public static bool GetIntersectionOfLines(ISegment3D segment1, ISegment3D segment2, ref double t1, ref double t2, ref bool isParallel, double epsilon = Tolerance)
 		{
-			Vector3D d1 = GetDirection(segment1), d2 = GetDirection(segment2), r = Subtract(segment1.StartPoint, segment2.StartPoint);
+			Vector3D d1 = Chord(segment1), d2 = Chord(segment2), r = Subtract(segment1.StartPoint, segment2.StartPoint);
 			double a = Vector3D.DotProduct(d1, d1), b = Vector3D.DotProduct(d1, d2), c = Vector3D.DotProduct(d2, d2);
 			double d = Vector3D.DotProduct(d1, r), e = Vector3D.DotProduct(d2, r);
 			double denominator = a * c - b * b;
@@ -1132,7 +1137,7 @@ namespace CI.Geometry3D
 				}
 				else
 				{
-					Vector3D d = GetDirection(segment);
+					Vector3D d = Chord(segment);
 					double lengthSquared = Vector3D.DotProduct(d, d);
 					param = lengthSquared > 0.0 ? System.Math.Max(0.0, System.Math.Min(1.0, Vector3D.DotProduct(Subtract(point, segment.StartPoint), d) / lengthSquared)) : 0.0;
 					foot = GetLinearPoint(segment.StartPoint, segment.EndPoint, param);
@@ -1350,7 +1355,7 @@ namespace CI.Geometry3D
 					return IsPointOnSegment(segment, point, ref relativePosition, distanceTolerance);
 				}
 
-				Vector3D d = GetDirection(segment);
+				Vector3D d = Chord(segment);
 				double lengthSquared = Vector3D.DotProduct(d, d);
 				if (lengthSquared > 0.0)
 				{

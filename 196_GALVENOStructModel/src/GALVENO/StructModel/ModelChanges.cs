@@ -10,7 +10,7 @@ namespace GALVENO.StructModel
 	/// last taken over (<see cref="Clear"/>), so that a project built on the model knows what to
 	/// synchronize.
 	/// </summary>
-	public class ModelChanges
+	public class ModelChanges : IModelChanges
 	{
 		private readonly List<IModelItem> items = new List<IModelItem>();
 

@@ -18,7 +18,7 @@ namespace GALVENO.StructModel.Structure.Prestress.Tools
 		/// where the one before ends, or a link of <paramref name="links"/> joins the two ends.
 		/// </summary>
 		/// <param name="members">The members in the order along the beam.</param>
-		/// <param name="decomposition">For each member, its place along the beam, or -1 where it does not join the member before.</param>
+		/// <param name="decomposition">For each member, its direction along the beam: 1 where it joins the member before (the first one too), -1 where it does not.</param>
 		/// <param name="links">Members (rigid links) that may bridge a gap between two members, or null.</param>
 		/// <returns>False when there is no member or a member has no geometry.</returns>
 		public static bool IsValidBeam(IEnumerable<IMember1D> members, out IList<int> decomposition, IEnumerable<IMember1D> links = null)
@@ -36,7 +36,7 @@ namespace GALVENO.StructModel.Structure.Prestress.Tools
 				IPolyLine3D geometry = list[i].Geometry;
 				IPoint3D begin = geometry[0].StartPoint;
 				bool joined = previousEnd == null || begin.Distance(previousEnd) < Tolerance || IsLinked(previousEnd, begin, links);
-				decomposition.Add(joined ? i : -1);
+				decomposition.Add(joined ? 1 : -1);
 				previousEnd = geometry[geometry.Count - 1].EndPoint;
 			}
 
