@@ -689,11 +689,26 @@ namespace CI.Geometry3D
 		/// </summary>
 		public static IPolyLine3D GetDividedArcSegments(IPolyLine3D polyline, int divisions)
 		{
+			return DivideArcs(polyline, a => divisions);
+		}
+
+		/// <summary>
+		/// The polyline with each arc replaced by straight chords of 10 degrees at most (the default
+		/// its callers draw by).
+		/// </summary>
+		public static IPolyLine3D GetDiscretizedPolyline(IPolyLine3D polyline)
+		{
+			return DivideArcs(polyline, a => System.Math.Max(1, (int)System.Math.Ceiling((a.Sweep / (System.Math.PI / 18.0)) - 1e-9)));
+		}
+
+		private static IPolyLine3D DivideArcs(IPolyLine3D polyline, Func<Arc, int> getDivisions)
+		{
 			var result = new PolyLine3D();
 			foreach (ISegment3D segment in polyline.Segments)
 			{
 				if (segment is IArcSegment3D arc && Arc.TryCreate(arc, out Arc a))
 				{
+					int divisions = getDivisions(a);
 					IPoint3D previous = segment.StartPoint;
 					for (int i = 1; i <= divisions; i++)
 					{
@@ -709,11 +724,6 @@ namespace CI.Geometry3D
 			}
 
 			return result;
-		}
-
-		public static IPolyLine3D GetDiscretizedPolyline(IPolyLine3D polyline)
-		{
-			return GetDividedArcSegments(polyline, 16);
 		}
 
 		/// <summary>
