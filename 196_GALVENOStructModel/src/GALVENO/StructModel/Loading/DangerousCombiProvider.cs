@@ -27,7 +27,7 @@ namespace GALVENO.StructModel.Loading
 		/// <summary>
 		/// The linear combinations of the item: one for a load case (its coefficient 1) or for a
 		/// combination (its load cases, nested combinations scaled by their coefficient), those of
-		/// every item of a result class; the coefficients' index is the load case's place in the
+		/// every item of a result class, scaled by the item's factor; the coefficients' index is the load case's place in the
 		/// model's load cases. Null for no item.
 		/// </summary>
 		public List<CombiDescription> GetLinearCombinations(IContainerStorage storage, IModelItem input)
@@ -41,7 +41,7 @@ namespace GALVENO.StructModel.Loading
 			{
 				var loadCases = storage != null && storage.TryGetContainer(out IContainer<ILoadCase> container) ? container.ToList() : new List<ILoadCase>();
 				combinations = new List<CombiDescription>();
-				AddLinearCombinations(input, loadCases, combinations);
+				AddLinearCombinations(input, 1.0, loadCases, combinations);
 				linearCombinations.Add(input, combinations);
 			}
 
@@ -54,13 +54,13 @@ namespace GALVENO.StructModel.Loading
 			linearCombinations.Clear();
 		}
 
-		private static void AddLinearCombinations(IModelItem input, IList<ILoadCase> loadCases, List<CombiDescription> combinations)
+		private static void AddLinearCombinations(IModelItem input, double factor, IList<ILoadCase> loadCases, List<CombiDescription> combinations)
 		{
 			if (input is IResultClass resultClass)
 			{
 				foreach (ISelectionItemForResults item in resultClass.Items)
 				{
-					AddLinearCombinations(item.LoadItem, loadCases, combinations);
+					AddLinearCombinations(item.LoadItem, factor * item.Coeff, loadCases, combinations);
 				}
 
 				return;
@@ -70,13 +70,13 @@ namespace GALVENO.StructModel.Loading
 			if (input is ILoadCase loadCase)
 			{
 				combination.Description = loadCase.Description;
-				AddCoefficient(combination, loadCase, 1.0, loadCases);
+				AddCoefficient(combination, loadCase, factor, loadCases);
 			}
 			else if (input is ICombiInput combiInput)
 			{
 				combination.Description = combiInput.Description;
 				combination.Type = 1;
-				AddRule(combination, combiInput, 1.0, loadCases);
+				AddRule(combination, combiInput, factor, loadCases);
 			}
 			else
 			{
