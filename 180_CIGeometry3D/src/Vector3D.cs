@@ -44,21 +44,16 @@ namespace CI.Geometry3D
 		public double Magnitude => System.Math.Sqrt(DotProduct(this, this));
 
 		/// <summary>
-		/// Makes this vector a unit vector and returns it; a zero vector stays as it is.
+		/// The unit vector of this direction, a new vector: this one keeps its length, as the callers
+		/// read it again after normalizing (a load's half-lengths, a tendon loss's vector); a zero
+		/// vector gives a zero vector.
 		/// </summary>
 		public Vector3D Normalize
 		{
 			get
 			{
 				double length = Magnitude;
-				if (length > 0.0)
-				{
-					DirectionX /= length;
-					DirectionY /= length;
-					DirectionZ /= length;
-				}
-
-				return this;
+				return length > 0.0 ? new Vector3D(DirectionX / length, DirectionY / length, DirectionZ / length) : new Vector3D(this);
 			}
 		}
 
@@ -90,7 +85,7 @@ namespace CI.Geometry3D
 		/// </summary>
 		public Vector3D GetNormalized()
 		{
-			return new Vector3D(this).Normalize;
+			return Normalize;
 		}
 
 		public void Set(double x, double y, double z)
