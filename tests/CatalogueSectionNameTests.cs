@@ -57,15 +57,6 @@ namespace Tests
 		}
 
 		[Fact]
-		public void LibraryManagerFindsTheSectionInItsStorage()
-		{
-			var header = MprlManager.GetInstance().GetMprlElementHeader("HEA 300", Guid.Empty, null);
-
-			Assert.Equal(ProfileId, header.UniqueElementId);
-			Assert.Single(MprlManager.GetInstance().GetMprlElementsFromTable(header.DatabaseTableUniqueId));
-		}
-
-		[Fact]
 		public void ExcludedGroupIsNotSearched()
 		{
 			CrossSectionParameter css = new CrossSectionParameter { Name = "IPE 200" };

@@ -14,19 +14,15 @@ namespace Tests
 	{
 		// The design of a 0.3 x 0.5 m C30/37 beam's reinforcement (three 16 mm bars, MRd 113 kNm by
 		// EN 1992-1-1) as the single check's EC2 operations ask for it: the bars laid by the creator
-		// carry 80 kNm, and the section is reported designed.
+		// carry 80 kNm, and the section is reported designed; under 150 kNm they do not suffice, and
+		// the design is not met.
 		[Fact]
-		public void DesignedReinforcementCarriesTheSectionsLoads()
+		public void DesignedReinforcementMustCarryTheSectionsLoads()
 		{
 			ConcreteCalcManagerEC2 manager = Manager(80e3, true, out IReinforcedSection reinfSection, out ReinfCreatorSectBase creator);
 			Assert.True(manager.DesignReinforcement(reinfSection, creator));
-		}
 
-		// Under 150 kNm the three bars do not suffice: the design is not met.
-		[Fact]
-		public void ReinforcementThatFailsTheCapacityIsNotADesign()
-		{
-			ConcreteCalcManagerEC2 manager = Manager(150e3, true, out IReinforcedSection reinfSection, out ReinfCreatorSectBase creator);
+			manager = Manager(150e3, true, out reinfSection, out creator);
 			Assert.False(manager.DesignReinforcement(reinfSection, creator));
 		}
 

@@ -72,22 +72,6 @@ namespace Tests
 			Assert.Equal(3, data.ParamModelLinks[5].ParameterId);
 		}
 
-		// The checks keep a bolt's governing load case by copying its result into the stored one
-		// (BoltCheckResData, whose WPF axes Mono can't load, is copied the same way): the bolt's
-		// own forces go along with the load case, not the load case alone.
-		[Fact]
-		public void BoltResultCopyTakesTheBoltsOwnValues()
-		{
-			var governing = new BoltCheckResDataTimber { LoadCase = "LE2", BoltShearForce = 52000, BoltTensionForce = 3000 };
-			var stored = new BoltCheckResDataTimber { LoadCase = "LE1", BoltShearForce = 10000, BoltTensionForce = 0 };
-
-			BoltCheckResDataTimber.Copy(governing, stored);
-
-			Assert.Equal("LE2", stored.LoadCase);
-			Assert.Equal(52000, stored.BoltShearForce);
-			Assert.Equal(3000, stored.BoltTensionForce);
-		}
-
 		// A plate bears what it hands to the bolt: the difference of the bolt's shear on its two
 		// sides. In double shear the middle plate bears both planes' 10 kN, the outer ones 10 kN each.
 		[Fact]

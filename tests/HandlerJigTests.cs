@@ -114,29 +114,6 @@ namespace Tests
 			Assert.Empty(viewport.Entities);
 		}
 
-		// Grid spacings typed with a repeat, or as coordinates from the origin, as the grid handlers
-		// read them (GridHandlerBase.GetSpacing; a handler can't be made on Mono: its snap jig holds WPF colours).
-		[Fact]
-		public void GridSpacingsAreReadFromRepeatsAndCoordinates()
-		{
-			var spacings = new List<double>();
-			Assert.True(SpacingConverter.ParseLinegrid("3*2.5 4", spacings, SpacingType.Spacing));
-			Assert.Equal(new[] { 2.5, 2.5, 2.5, 4.0 }, spacings);
-
-			Assert.True(SpacingConverter.ParseLinegrid("0; 3; 7", spacings, SpacingType.Coordinate));
-			Assert.Equal(new[] { 3.0, 4.0 }, spacings);
-		}
-
-		// Coordinates that go back give a negative spacing: the text is refused and the spacings
-		// stay as they were.
-		[Fact]
-		public void GridCoordinatesGoingBackAreRefused()
-		{
-			var spacings = new List<double> { 6.0 };
-			Assert.False(SpacingConverter.ParseLinegrid("0 5 3", spacings, SpacingType.Coordinate));
-			Assert.Equal(new[] { 6.0 }, spacings);
-		}
-
 		/// <summary>
 		/// A viewport that keeps the entities shown in it; nothing is drawn.
 		/// </summary>

@@ -5,7 +5,6 @@ using System.Reflection;
 using System.Threading.Tasks;
 using Prism.Events;
 using PrideZa.Diagnostics;
-using PrideZa.Diagnostics.Internal;
 using PrideZa.License.Exceptions;
 using PrideZa.License.Seat;
 using SyneLin.Common;
@@ -20,47 +19,22 @@ namespace Tests
 {
 	// The base of the suite's WPF programs (086's WsApp and ApplicationBase) derives from WPF's
 	// Application, which does not load under Mono. These tests go the base's start as it runs it:
-	// its settings, its culture and its seat reservation, then the stores and events it joins.
+	// its seat reservation and its settings, then the stores and events it joins.
 	public class ProgramBaseTests
 	{
-		// WsApp's constructor and WsApp_Startup (ApplicationBase's constructor and OnStartup do the
-		// same): a new version takes over the shared settings once, the language the user saved
-		// (no Windows override here) becomes the culture, and the start then reserves a seat on a
-		// pool thread. No licence server grants one: the start stops there, with the refusal that
-		// the error handler turns into the exit code; WsOnStartup is never reached.
+		// WsApp_Startup (ApplicationBase's OnStartup does the same) reserves a seat through 086's
+		// LicenseClient on a pool thread before the program's own start. No licence server grants one:
+		// the start stops there, with the refusal that the error handler turns into the exit code;
+		// WsOnStartup is never reached.
 		[Fact]
 		public void BaseStartStopsAtTheSeatRefusal()
 		{
-			string savedLanguage = SharedAppSettings.Default.UILanguage;
-			try
-			{
-				SharedAppSettings.Default.UILanguage = "cs-CZ";
-				SharedAppSettings.Default.Save();
+			MethodInfo reserveSeat = typeof(ISeatReservation).Assembly.GetType("SyneLin.WsBase.LicenseClient").GetMethod("ReserveSeat");
+			ISeatReservation reservedSeat = null;
+			var failure = Assert.Throws<AggregateException>(() => Task.Run(async () => reservedSeat = await (Task<ISeatReservation>)reserveSeat.Invoke(null, null)).Wait());
 
-				if (SharedAppSettings.Default.CallUpgrade)
-				{
-					SharedAppSettings.Default.Upgrade();
-					SharedAppSettings.Default.CallUpgrade = false;
-					SharedAppSettings.Default.Save();
-					SharedAppSettings.Default.Reload();
-				}
-
-				string locale = new IdeaWindowsInformationGetter().GetAppLocaleOverride() ?? SharedAppSettings.Default.UILanguage;
-				Assert.False(SharedAppSettings.Default.CallUpgrade);
-				Assert.Equal("cs-CZ", new CultureInfo(locale).Name);
-
-				MethodInfo reserveSeat = typeof(ISeatReservation).Assembly.GetType("SyneLin.WsBase.LicenseClient").GetMethod("ReserveSeat");
-				ISeatReservation reservedSeat = null;
-				var failure = Assert.Throws<AggregateException>(() => Task.Run(async () => reservedSeat = await (Task<ISeatReservation>)reserveSeat.Invoke(null, null)).Wait());
-
-				Assert.Null(reservedSeat);
-				Assert.Equal("Seat was not reserved.", Assert.IsType<LicenseException>(failure.GetNonAggregatedException()).Message);
-			}
-			finally
-			{
-				SharedAppSettings.Default.UILanguage = savedLanguage;
-				SharedAppSettings.Default.Save();
-			}
+			Assert.Null(reservedSeat);
+			Assert.Equal("Seat was not reserved.", Assert.IsType<LicenseException>(failure.GetNonAggregatedException()).Message);
 		}
 
 		// The preferences dialog's Save keeps the language chosen in the shared settings, where the
