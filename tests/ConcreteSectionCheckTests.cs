@@ -221,6 +221,8 @@ namespace Tests
 		// The interaction diagram's points that the single check exports (SingleCheckViewModel's
 		// ExportId): each point of the N-My plane lies on the section's capacity, its forces giving
 		// a check value of 1 on their ray; the accidental design values (γc 1.2, γs 1.0) resist more.
+		// The setup's export step (SetPropertiesForIDExport stores it in N) sets the normal forces of
+		// the points.
 		[Fact]
 		public void InteractionDiagramPointsLieOnTheCapacity()
 		{
@@ -239,19 +241,10 @@ namespace Tests
 			Assert.Equal(nearZero.Fu.My, nearZero.Fu1.My);
 			ResultDiagramCapacityUltimaLimitMoments accidental = points.AccidentalForces.OrderBy(p => Math.Abs(p.Fu.N)).First();
 			Assert.True(accidental.Fu.My > nearZero.Fu.My);
-		}
 
-		// The setup's export step (SetPropertiesForIDExport stores it in N) sets the normal forces of
-		// the points.
-		[Fact]
-		public void InteractionDiagramPointsFollowTheSetupStep()
-		{
-			SingleCheckProject project = SinglyReinforcedBeam(out _);
 			var setup = (IConcSetupECEN)project.ConcreteSetup;
 			setup.InteractionDiagramDivision = 250e3;
-			var param = new CalculationInputParam(project.Sections.Single().ReinfSection, null, null, 0, 0, 0);
-
-			var points = (ResDiagramPoints)new CalculateDiagramPointsEC2(setup, null, null, null).Calculate(param);
+			points = (ResDiagramPoints)new CalculateDiagramPointsEC2(setup, null, null, null).Calculate(new CalculationInputParam(section.ReinfSection, null, null, 0, 0, 0));
 
 			var n = points.PermanentForces.Select(p => p.Fu.N).ToList();
 			Assert.True(n.Count > 1);
