@@ -38,6 +38,9 @@ namespace Tests
 			var project = (SingleCheckProject)factory.CreateNewModel(null);
 			Ulsload(project).SetInternalForce(new InternalForce(-200e3, 0, 0, 0, 120e3, 0));
 			((ISectionBase)project.Sections.Single()).Extremes.OfType<StandardSectionExtreme>().Single().Setup.SetCombinationSLSQuasiPermament(false);
+			var concrete = (MatConcreteECEN)project.ProjectDataConcrete.DefaultConcreteMaterial;
+			concrete.StoneDiameter = 0.016;
+			concrete.CementClass = GALVENO.StructModel.Libraries.Material.ConcCementClass.R;
 			string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".norrivio");
 			try
 			{
@@ -49,7 +52,10 @@ namespace Tests
 				Assert.Equal("S 1", section.Description);
 				Assert.Equal(5, section.ReinfSection.LongReinf.Groups.Sum(g => g.NumberOfBars));
 				Assert.Equal(project.Sections.Single().ReinfSection.LongReinf.Groups.SelectMany(g => g.Bars).Sum(b => b.As), section.ReinfSection.LongReinf.Groups.SelectMany(g => g.Bars).Sum(b => b.As), 12);
-				Assert.Equal(30e6, ((MatConcreteECEN)section.ReinfSection.CrossSection.Components.Single().Material).Fck);
+				var openedConcrete = (MatConcreteECEN)section.ReinfSection.CrossSection.Components.Single().Material;
+				Assert.Equal(30e6, openedConcrete.Fck);
+				Assert.Equal(0.016, openedConcrete.StoneDiameter);
+				Assert.Equal(concrete.CementClass, openedConcrete.CementClass);
 				var force = (InternalForce)Ulsload(opened).LoadImpulse;
 				Assert.Equal(-200e3, force.N);
 				Assert.Equal(120e3, force.My);

@@ -270,7 +270,7 @@ namespace GALVENO.Concrete.SingleCheckProject
 			switch (material)
 			{
 				case IMatConcreteECEN concrete:
-					element.Add(new XAttribute("Kind", "Concrete"), new XAttribute("Fck", D(concrete.Fck)), new XAttribute("Diagram", concrete.DiagramType));
+					element.Add(new XAttribute("Kind", "Concrete"), new XAttribute("Fck", D(concrete.Fck)), new XAttribute("Diagram", concrete.DiagramType), concrete is IMatConcreteEN2004 en ? new[] { new XAttribute("StoneDiameter", D(en.StoneDiameter)), new XAttribute("CementClass", en.CementClass) } : null);
 					break;
 				case IMatReinforcementECEN steel:
 					element.Add(new XAttribute("Kind", "Reinforcement"), new XAttribute("Fyk", D(steel.Fyk)), new XAttribute("Epsuk", D(steel.Epsuk)), new XAttribute("FtkByFyk", D(steel.CoeffFtkByFyk)));
@@ -285,7 +285,7 @@ namespace GALVENO.Concrete.SingleCheckProject
 			switch ((string)element.Attribute("Kind"))
 			{
 				case "Concrete":
-					return new MatConcreteECEN { Name = (string)element.Attribute("Name"), E = P(element.Attribute("E")), Fck = P(element.Attribute("Fck")), DiagramType = (ConcDiagramType)Enum.Parse(typeof(ConcDiagramType), (string)element.Attribute("Diagram")) };
+					return new MatConcreteECEN { Name = (string)element.Attribute("Name"), E = P(element.Attribute("E")), Fck = P(element.Attribute("Fck")), DiagramType = (ConcDiagramType)Enum.Parse(typeof(ConcDiagramType), (string)element.Attribute("Diagram")), StoneDiameter = element.Attribute("StoneDiameter") == null ? 0.0 : P(element.Attribute("StoneDiameter")), CementClass = element.Attribute("CementClass") == null ? default(ConcCementClass) : (ConcCementClass)Enum.Parse(typeof(ConcCementClass), (string)element.Attribute("CementClass")) };
 				case "Reinforcement":
 					return new MatReinforcementECEN { Name = (string)element.Attribute("Name"), E = P(element.Attribute("E")), Fyk = P(element.Attribute("Fyk")), Epsuk = P(element.Attribute("Epsuk")), CoeffFtkByFyk = P(element.Attribute("FtkByFyk")) };
 				default:

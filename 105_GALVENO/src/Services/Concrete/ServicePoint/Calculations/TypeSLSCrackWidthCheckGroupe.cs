@@ -1,7 +1,9 @@
 namespace GALVENO.Services.Concrete.ServicePoint.Calculations
 {
 	/// <summary>
-	/// The kinds its callers name.
+	/// The groups of crack-width (SLS) checks whose tables the protocol writes. The crack width
+	/// table (HtmlTableCrackWidthResult) names the groups that the chapter (ChapterCrackWidthEC2)
+	/// hands it under names of its own; they are the same groups.
 	/// </summary>
 	public enum TypeSLSCrackWidthCheckGroupe
 	{
@@ -11,10 +13,10 @@ namespace GALVENO.Services.Concrete.ServicePoint.Calculations
 		TensileReinforcementSigma,
 		TensileStress,
 		TensileStrain,
-		WkCalc,
-		Dl,
-		DeltaSigmaP,
-		SigmaCFiber,
-		EpsilonC,
+		WkCalc = SummaryOfSection,
+		Dl = Decompression,
+		DeltaSigmaP = Sigma,
+		SigmaCFiber = TensileStress,
+		EpsilonC = TensileStrain,
 	}
 }

@@ -4,7 +4,7 @@ using GALVENO.Results.Checks;
 namespace GALVENO.Services.Concrete.ServicePoint.Results
 {
 	/// <summary>
-	/// The check of a prestressed section against brittle failure (EN 1992-1-1 6.1(109) and
+	/// The check of a prestressed section against brittle failure (EN 1992-2 6.1(109) and
 	/// (110)): the section with its prestress reduced must still resist the cracking moment, or
 	/// carry the minimum reinforcement area. The protocol's brittle failure tables read these by
 	/// name.
@@ -47,7 +47,7 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
 		/// <summary>Gets the characteristic yield strength of the reinforcement.</summary>
 		double Fyk { get; }
 
-		/// <summary>Gets the reinforcement area given, required and the minimum area (EN 1992-1-1 (6.101a)).</summary>
+		/// <summary>Gets the reinforcement area given, required and the minimum area (EN 1992-2 (6.101a)).</summary>
 		double Asinp { get; }
 
 		double Asreq { get; }

@@ -1,7 +1,7 @@
 namespace GALVENO.Services.Concrete.ServicePoint.Results
 {
 	/// <summary>
-	/// The outcome of the brittle failure check with the prestress reduced (EN 1992-1-1 6.1(109)):
+	/// The outcome of the brittle failure check with the prestress reduced (EN 1992-2 6.1(109)):
 	/// whether the prestress was reduced, so that the minimum reinforcement area of 6.1(110) is
 	/// worked out.
 	/// </summary>

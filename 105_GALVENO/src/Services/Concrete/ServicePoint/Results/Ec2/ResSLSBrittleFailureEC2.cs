@@ -8,7 +8,7 @@ using GALVENO.Services.NonConformity;
 namespace GALVENO.Services.Concrete.ServicePoint.Results.Ec2
 {
 	/// <summary>
-	/// The brittle failure check of a prestressed section by EN 1992-1-1 6.1(109) and (110), as its
+	/// The brittle failure check of a prestressed section by EN 1992-2 6.1(109) and (110), as its
 	/// calculation fills it.
 	/// </summary>
 	public class ResSLSBrittleFailureEC2 : IResSLSBrittleFailure
