@@ -9,7 +9,8 @@ namespace Tests
 	{
 		// The result chapters show a combination's forces recalculated to the section's reference
 		// point: N, Qy and Qz stay, and the moments take in their eccentricity about the point; the
-		// reverse move gives the forces back, and no reference point gives nothing to show.
+		// reverse move gives the forces back, and no reference point gives nothing to show. The
+		// overall check table's row shows its check's forces at the point alike.
 		[Fact]
 		public void ForcesAreRecalculatedToTheReferencePoint()
 		{
@@ -23,6 +24,9 @@ namespace Tests
 			Assert.Equal(1e3, moved.Mx, 6);
 			Assert.Equal(50e3, moved.Move(0.1, 0.2).My, 6);
 			Assert.Null(ForceHelper.Move(fd, new Point(0, 0)));
+			var row = new GALVENO.ConcServicePresentation.Presenters.OneOverallLine(new GALVENO.Services.Concrete.ServicePoint.Results.ResOneCombiBase { Fd = fd }, new Point(0.1, 0.2));
+			Assert.Equal(70e3, row.Myed.Value, 6);
+			Assert.Equal(-5e3, row.Mzed.Value, 6);
 		}
 	}
 }

@@ -1,6 +1,7 @@
 using CI.Common;
 using GALVENO.Results.Checks;
 using GALVENO.Services.Concrete.ServicePoint.Results;
+using GALVENO.UI.Services.Concrete.ServicePoint.Results.Converters;
 using System.Windows;
 
 namespace GALVENO.ConcServicePresentation.Presenters
@@ -19,11 +20,12 @@ namespace GALVENO.ConcServicePresentation.Presenters
 			this.Result = overall.Result;
 
 			// A list of checks gives the forces of its extreme combination, a check of one
-			// combination its own; a check without forces leaves the force cells empty.
+			// combination its own; a check without forces leaves the force cells empty. They are
+			// moved to the reference point as the result chapters move them (ForceHelper).
 			InternalForce fd = overall is IResListChecks list ? list.ExtremeCombi?.Fd : (overall as IResOneCombiBase)?.Fd;
 			if (fd != null)
 			{
-				InternalForce moved = fd.Move(referencePoint.X, referencePoint.Y);
+				InternalForce moved = ForceHelper.Move(fd, referencePoint) ?? fd;
 				this.Ned = moved.N;
 				this.Myed = moved.My;
 				this.Mzed = moved.Mz;

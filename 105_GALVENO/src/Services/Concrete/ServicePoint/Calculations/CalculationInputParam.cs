@@ -33,7 +33,7 @@ namespace GALVENO.Services.Concrete.ServicePoint.Calculations
 
 		public int DesignMemberTimeAxisIndex { get; }
 
-		/// <summary>Gets the time (days).</summary>
+		/// <summary>Gets the time of the check (seconds, as the extreme's time on the time axis).</summary>
 		public double Time { get; }
 
 		public TypeOfSLSCalculation TypeOfSLSCalculation { get; }
