@@ -21,7 +21,7 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
 		/// </summary>
 		public Dictionary<CombinationType, bool> NotInputCombinations { get; } = new Dictionary<CombinationType, bool>();
 
-		public IResOneCombiBase ExtremeCombi => this.CombiResults.OrderByDescending(c => c.Result == CheckResult.NotOk ? 1 : 0).ThenByDescending(c => c.CheckValue).FirstOrDefault();
+		public IResOneCombiBase ExtremeCombi => this.CombiResults.OrderByDescending(c => CheckResultHelper.IsFailed(c.Result) ? 1 : 0).ThenByDescending(c => c.CheckValue).FirstOrDefault();
 
 		public double CheckValue => this.ExtremeCombi?.CheckValue ?? 0.0;
 
