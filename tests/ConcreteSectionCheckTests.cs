@@ -28,9 +28,10 @@ namespace Tests
 	public class ConcreteSectionCheckTests
 	{
 		// A new single-check project (the stand-alone program's model factory) with its section's
-		// loads set is saved to its file and opened again: the same section, concrete, bars and
-		// loads come back, and the file becomes the project's. The quasi-permanent combination
-		// left unchecked stays so, and the calculation checks no crack width for it.
+		// loads set is saved to its file and opened again: the same section, concrete, bars (and
+		// the stirrups' given spacing) and loads come back, and the file becomes the project's. The
+		// quasi-permanent combination left unchecked stays so, and the calculation checks no crack
+		// width for it.
 		[Fact]
 		public void SingleCheckProjectIsMadeSavedAndOpenedAgain()
 		{
@@ -56,6 +57,7 @@ namespace Tests
 				Assert.Equal(30e6, openedConcrete.Fck);
 				Assert.Equal(0.016, openedConcrete.StoneDiameter);
 				Assert.Equal(concrete.CementClass, openedConcrete.CementClass);
+				Assert.Equal(0.2, section.ReinfSection.ShearReinf.Stirrups.Single().BaseDistance);
 				var force = (InternalForce)Ulsload(opened).LoadImpulse;
 				Assert.Equal(-200e3, force.N);
 				Assert.Equal(120e3, force.My);

@@ -167,7 +167,7 @@ namespace GALVENO.Concrete.SingleCheckProject
 
 			element.Add(css);
 			element.Add(new XElement("Bars", reinforced.LongReinf.Groups.Select(g => new XElement("Group", new XAttribute("Id", g.Id), g.Bars.Select(b => new XElement("Bar", new XAttribute("Y", D(b.CentrePoint.X)), new XAttribute("Z", D(b.CentrePoint.Y)), new XAttribute("Diameter", D(b.Diameter)), new XAttribute("Material", materialId(b.Material))))))));
-			element.Add(new XElement("Stirrups", reinforced.ShearReinf.Stirrups.Select(s => new XElement("Stirrup", new XAttribute("Diameter", D(s.Diameter)), new XAttribute("Distance", D(s.Distance)), new XAttribute("Material", materialId(s.Material)), WritePolyLine("CentreLine", (s as OneStirrup)?.Geometry)))));
+			element.Add(new XElement("Stirrups", reinforced.ShearReinf.Stirrups.Select(s => new XElement("Stirrup", new XAttribute("Diameter", D(s.Diameter)), new XAttribute("Distance", D(s.Distance)), new XAttribute("BaseDistance", D(s.BaseDistance)), new XAttribute("Material", materialId(s.Material)), WritePolyLine("CentreLine", (s as OneStirrup)?.Geometry)))));
 			element.Add(new XElement("Covers", reinforced.ShearReinf.Covers.Covers.Select(c => new XElement("Cover", new XAttribute("Component", c.IdCss), new XAttribute("Opening", c.IdOpening), new XAttribute("Edge", c.IndexEdge), new XAttribute("Value", D(c.Cover)), new XAttribute("Type", c.Type)))));
 			foreach (StandardSectionExtreme extreme in (section as ISectionBase)?.Extremes.OfType<StandardSectionExtreme>() ?? Enumerable.Empty<StandardSectionExtreme>())
 			{
@@ -218,7 +218,7 @@ namespace GALVENO.Concrete.SingleCheckProject
 
 			foreach (XElement stirrup in element.Element("Stirrups").Elements("Stirrup"))
 			{
-				reinforced.ShearReinf.Stirrups.Add(new OneStirrup { Id = reinforced.ShearReinf.Stirrups.Count + 1, Diameter = P(stirrup.Attribute("Diameter")), Distance = P(stirrup.Attribute("Distance")), Material = material(stirrup.Attribute("Material")), Geometry = ReadPolyLine(stirrup.Element("CentreLine")) });
+				reinforced.ShearReinf.Stirrups.Add(new OneStirrup { Id = reinforced.ShearReinf.Stirrups.Count + 1, Diameter = P(stirrup.Attribute("Diameter")), Distance = P(stirrup.Attribute("Distance")), BaseDistance = stirrup.Attribute("BaseDistance") == null ? 0.0 : P(stirrup.Attribute("BaseDistance")), Material = material(stirrup.Attribute("Material")), Geometry = ReadPolyLine(stirrup.Element("CentreLine")) });
 			}
 
 			foreach (XElement cover in element.Element("Covers").Elements("Cover"))
