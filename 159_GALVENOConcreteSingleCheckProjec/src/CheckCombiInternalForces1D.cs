@@ -35,7 +35,7 @@ namespace GALVENO.Concrete.SingleCheckProject.Builder
 		/// <summary>Gets the forces to check.</summary>
 		public InternalForce InternalForce { get; }
 
-		/// <summary>Gets or sets the forces for the reinforcement (null: none of their own).</summary>
+		/// <summary>Gets or sets the first position of the forces (-1 where they have none).</summary>
 		public double CodeValueOne { get; set; } = -1;
 
 		public double CodeValueTwo { get; set; } = -1;
@@ -56,6 +56,7 @@ namespace GALVENO.Concrete.SingleCheckProject.Builder
 
 		public double MuBottomRightRebar { get; set; }
 
+		/// <summary>Gets or sets the forces for the reinforcement (null: none of their own).</summary>
 		public InternalForce InternalForceReinforcement { get; set; }
 
 		/// <summary>Gets or sets the forces added to those for the reinforcement.</summary>
