@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Windows;
+using CI.Geometry2D;
 using GALVENO.Concrete.SingleCheckProject;
 using GALVENO.Concrete.SingleCheckProject.Builder;
 using GALVENO.Services.Concrete.ReinforcedSection;
@@ -10,7 +11,8 @@ namespace Tests
 	public class ReinfBarPlacementTests
 	{
 		// The long-reinforcement editor's in-line layer: its bars run between two points given from
-		// vertices of the section's outline, and moving the begin point lays them out again.
+		// vertices of the section's outline, and moving the begin point lays them out again. A point
+		// given from an opening's vertex names the opening by its number from 1, as the editor shows it.
 		[Fact]
 		public void LayerInLineFromOutlineVerticesFollowsItsBeginPoint()
 		{
@@ -35,6 +37,11 @@ namespace Tests
 			layer.AddChangeInpPosDataEvent();
 			Assert.Equal(v0.X + 0.1, layer.Bars[0].CentrePoint.X, 9);
 			Assert.Equal(v0.Y + 0.06, layer.Bars[0].CentrePoint.Y, 9);
+
+			var hole = new PolyLine2D(new Polygon2D(new[] { new Point(-0.05, -0.05), new Point(0.05, -0.05), new Point(0.05, 0.05), new Point(-0.05, -0.05) }));
+			component.SetGeometry(new Region2D(component.Geometry.Outline, new[] { hole }));
+			Assert.Equal(-0.04, new ReinfSectPointCssVert(component.Id, 1, 0, new Point(0.01, 0)) { Section = reinf }.OutPoint.X, 9);
+			Assert.Equal(v0.X + 0.01, new ReinfSectPointCssVert(component.Id, 0, 0, new Point(0.01, 0)) { Section = reinf }.OutPoint.X, 9);
 		}
 
 		// A uniform row of tendon ducts laid along a section edge at its edge, left and right covers

@@ -4,8 +4,8 @@ using System.Windows;
 namespace GALVENO.Services.Concrete.ReinforcedSection
 {
 	/// <summary>
-	/// One bar given from a vertex of a component's outline (IdOpening below 0) or of one of its
-	/// openings: Y and Z are the bar's offset from that vertex.
+	/// One bar given from a vertex of a component's outline (IdOpening below 1) or of one of its
+	/// openings (its number, from 1): Y and Z are the bar's offset from that vertex.
 	/// </summary>
 	public class BarTypePosSingleFromCssVert : IBarTypePos
 	{

@@ -5,8 +5,9 @@ using CI.Geometry2D;
 namespace GALVENO.Services.Concrete.ReinforcedSection
 {
 	/// <summary>
-	/// A point given from a vertex of a component's outline (IdOpening below 0) or of one of its
-	/// openings (IdOpening is the opening's index): the entered point is the offset from that vertex.
+	/// A point given from a vertex of a component's outline (IdOpening below 1) or of one of its
+	/// openings (IdOpening is the opening's number, from 1, as the editors show it and the covers
+	/// take it): the entered point is the offset from that vertex.
 	/// </summary>
 	public class ReinfSectPointCssVert : ReinfSectPointBase
 	{
@@ -33,8 +34,8 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 			get
 			{
 				var region = this.Section?.CrossSection?.Components.FirstOrDefault(c => c.Id == this.IdComponent)?.Geometry;
-				IPolyLine2D line = this.IdOpening < 0 ? region?.Outline
-					: region?.Openings != null && this.IdOpening < region.Openings.Count ? region.Openings[this.IdOpening] : null;
+				IPolyLine2D line = this.IdOpening < 1 ? region?.Outline
+					: region?.Openings != null && this.IdOpening <= region.Openings.Count ? region.Openings[this.IdOpening - 1] : null;
 				if (line == null || this.IndexVertex < 0 || this.IndexVertex > line.Segments.Count)
 				{
 					return this.InpPoint;
