@@ -29,9 +29,9 @@ namespace Tests
 	{
 		// A new single-check project (the stand-alone program's model factory) with its section's
 		// loads set is saved to its file and opened again: the same section, concrete, bars (and
-		// the stirrups' given spacing) and loads come back, and the file becomes the project's. The
-		// quasi-permanent combination left unchecked stays so, and the calculation checks no crack
-		// width for it.
+		// the stirrups' given spacing), the parts of EN 1992 applied and loads come back, and the file
+		// becomes the project's. The quasi-permanent combination left unchecked stays so, and the
+		// calculation checks no crack width for it.
 		[Fact]
 		public void SingleCheckProjectIsMadeSavedAndOpenedAgain()
 		{
@@ -42,6 +42,7 @@ namespace Tests
 			var concrete = (MatConcreteECEN)project.ProjectDataConcrete.DefaultConcreteMaterial;
 			concrete.StoneDiameter = 0.016;
 			concrete.CementClass = GALVENO.StructModel.Libraries.Material.ConcCementClass.R;
+			((IProjectDataConcreteEc2)project.ProjectDataConcrete).CodeEN1992_2 = true;
 			string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".norrivio");
 			try
 			{
@@ -58,6 +59,7 @@ namespace Tests
 				Assert.Equal(0.016, openedConcrete.StoneDiameter);
 				Assert.Equal(concrete.CementClass, openedConcrete.CementClass);
 				Assert.Equal(0.2, section.ReinfSection.ShearReinf.Stirrups.Single().BaseDistance);
+				Assert.True(((IProjectDataConcreteEc2)opened.ProjectDataConcrete).CodeEN1992_2);
 				var force = (InternalForce)Ulsload(opened).LoadImpulse;
 				Assert.Equal(-200e3, force.N);
 				Assert.Equal(120e3, force.My);

@@ -25,7 +25,8 @@ namespace GALVENO.Concrete.SingleCheckProject
 {
 	/// <summary>
 	/// The file of a single-check project, in XML: the project data, the concrete data with the
-	/// exposure classes, the materials, and each section with its member, its concrete (a rectangle
+	/// exposure classes, the parts of EN 1992 applied and the design working life, the materials,
+	/// and each section with its member, its concrete (a rectangle
 	/// by its dimensions, else the outlines of its components), its bars, stirrups and covers, and
 	/// its extremes with their loads. Lengths in metres, forces in newtons, stresses in pascals.
 	/// </summary>
@@ -70,7 +71,7 @@ namespace GALVENO.Concrete.SingleCheckProject
 			var concreteData = new XElement("ConcreteData");
 			if (project.ProjectDataConcrete is IProjectDataConcreteEc2 ec2)
 			{
-				concreteData.Add(new XAttribute("ExposureClasses", string.Join(",", ec2.ExposureClassesData.ExposureClasses(true, true))));
+				concreteData.Add(new XAttribute("ExposureClasses", string.Join(",", ec2.ExposureClassesData.ExposureClasses(true, true))), new XAttribute("EN1992_2", ec2.CodeEN1992_2), new XAttribute("EN1992_3", ec2.CodeEN1992_3), new XAttribute("DesignWorkingLife", ec2.DesignWorkingLife));
 			}
 
 			concreteData.Add(new XAttribute("Concrete", materialId(project.ProjectDataConcrete?.DefaultConcreteMaterial)), new XAttribute("Reinforcement", materialId(project.ProjectDataConcrete?.DefaultReinforcementMaterial)));
@@ -109,6 +110,9 @@ namespace GALVENO.Concrete.SingleCheckProject
 				DefaultConcreteMaterial = material(concreteData.Attribute("Concrete")) as IMatConcrete,
 				DefaultReinforcementMaterial = material(concreteData.Attribute("Reinforcement")) as IMatReinforcement,
 				ExposureClassesData = new ExposureClassesDataEc2(((string)concreteData.Attribute("ExposureClasses") ?? string.Empty).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(c => (ExposureClassEc2)Enum.Parse(typeof(ExposureClassEc2), c.Trim())).ToArray()),
+				CodeEN1992_2 = (bool?)concreteData.Attribute("EN1992_2") ?? false,
+				CodeEN1992_3 = (bool?)concreteData.Attribute("EN1992_3") ?? false,
+				DesignWorkingLife = (int?)concreteData.Attribute("DesignWorkingLife") ?? 50,
 			};
 			storage.GetContainer<IProjectDataConcrete>().Add(projectDataConcrete);
 
