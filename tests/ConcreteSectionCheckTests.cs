@@ -28,9 +28,10 @@ namespace Tests
 	public class ConcreteSectionCheckTests
 	{
 		// A new single-check project (the stand-alone program's model factory) with its section's
-		// loads set is saved to its file and opened again: the same section, concrete, bars and
-		// loads come back, and the file becomes the project's. The quasi-permanent combination
-		// left unchecked stays so, and the calculation checks no crack width for it.
+		// loads set is saved to its file and opened again: the same section, concrete, bars (and
+		// the stirrups' given spacing), the parts of EN 1992 applied and loads come back, and the file
+		// becomes the project's. The quasi-permanent combination left unchecked stays so, and the
+		// calculation checks no crack width for it.
 		[Fact]
 		public void SingleCheckProjectIsMadeSavedAndOpenedAgain()
 		{
@@ -38,6 +39,10 @@ namespace Tests
 			var project = (SingleCheckProject)factory.CreateNewModel(null);
 			Ulsload(project).SetInternalForce(new InternalForce(-200e3, 0, 0, 0, 120e3, 0));
 			((ISectionBase)project.Sections.Single()).Extremes.OfType<StandardSectionExtreme>().Single().Setup.SetCombinationSLSQuasiPermament(false);
+			var concrete = (MatConcreteECEN)project.ProjectDataConcrete.DefaultConcreteMaterial;
+			concrete.StoneDiameter = 0.016;
+			concrete.CementClass = GALVENO.StructModel.Libraries.Material.ConcCementClass.R;
+			((IProjectDataConcreteEc2)project.ProjectDataConcrete).CodeEN1992_2 = true;
 			string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".norrivio");
 			try
 			{
@@ -49,7 +54,12 @@ namespace Tests
 				Assert.Equal("S 1", section.Description);
 				Assert.Equal(5, section.ReinfSection.LongReinf.Groups.Sum(g => g.NumberOfBars));
 				Assert.Equal(project.Sections.Single().ReinfSection.LongReinf.Groups.SelectMany(g => g.Bars).Sum(b => b.As), section.ReinfSection.LongReinf.Groups.SelectMany(g => g.Bars).Sum(b => b.As), 12);
-				Assert.Equal(30e6, ((MatConcreteECEN)section.ReinfSection.CrossSection.Components.Single().Material).Fck);
+				var openedConcrete = (MatConcreteECEN)section.ReinfSection.CrossSection.Components.Single().Material;
+				Assert.Equal(30e6, openedConcrete.Fck);
+				Assert.Equal(0.016, openedConcrete.StoneDiameter);
+				Assert.Equal(concrete.CementClass, openedConcrete.CementClass);
+				Assert.Equal(0.2, section.ReinfSection.ShearReinf.Stirrups.Single().BaseDistance);
+				Assert.True(((IProjectDataConcreteEc2)opened.ProjectDataConcrete).CodeEN1992_2);
 				var force = (InternalForce)Ulsload(opened).LoadImpulse;
 				Assert.Equal(-200e3, force.N);
 				Assert.Equal(120e3, force.My);

@@ -25,7 +25,8 @@ namespace GALVENO.Concrete.SingleCheckProject
 {
 	/// <summary>
 	/// The file of a single-check project, in XML: the project data, the concrete data with the
-	/// exposure classes, the materials, and each section with its member, its concrete (a rectangle
+	/// exposure classes, the parts of EN 1992 applied and the design working life, the materials,
+	/// and each section with its member, its concrete (a rectangle
 	/// by its dimensions, else the outlines of its components), its bars, stirrups and covers, and
 	/// its extremes with their loads. Lengths in metres, forces in newtons, stresses in pascals.
 	/// </summary>
@@ -70,7 +71,7 @@ namespace GALVENO.Concrete.SingleCheckProject
 			var concreteData = new XElement("ConcreteData");
 			if (project.ProjectDataConcrete is IProjectDataConcreteEc2 ec2)
 			{
-				concreteData.Add(new XAttribute("ExposureClasses", string.Join(",", ec2.ExposureClassesData.ExposureClasses(true, true))));
+				concreteData.Add(new XAttribute("ExposureClasses", string.Join(",", ec2.ExposureClassesData.ExposureClasses(true, true))), new XAttribute("EN1992_2", ec2.CodeEN1992_2), new XAttribute("EN1992_3", ec2.CodeEN1992_3), new XAttribute("DesignWorkingLife", ec2.DesignWorkingLife));
 			}
 
 			concreteData.Add(new XAttribute("Concrete", materialId(project.ProjectDataConcrete?.DefaultConcreteMaterial)), new XAttribute("Reinforcement", materialId(project.ProjectDataConcrete?.DefaultReinforcementMaterial)));
@@ -109,6 +110,9 @@ namespace GALVENO.Concrete.SingleCheckProject
 				DefaultConcreteMaterial = material(concreteData.Attribute("Concrete")) as IMatConcrete,
 				DefaultReinforcementMaterial = material(concreteData.Attribute("Reinforcement")) as IMatReinforcement,
 				ExposureClassesData = new ExposureClassesDataEc2(((string)concreteData.Attribute("ExposureClasses") ?? string.Empty).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(c => (ExposureClassEc2)Enum.Parse(typeof(ExposureClassEc2), c.Trim())).ToArray()),
+				CodeEN1992_2 = (bool?)concreteData.Attribute("EN1992_2") ?? false,
+				CodeEN1992_3 = (bool?)concreteData.Attribute("EN1992_3") ?? false,
+				DesignWorkingLife = (int?)concreteData.Attribute("DesignWorkingLife") ?? 50,
 			};
 			storage.GetContainer<IProjectDataConcrete>().Add(projectDataConcrete);
 
@@ -167,7 +171,7 @@ namespace GALVENO.Concrete.SingleCheckProject
 
 			element.Add(css);
 			element.Add(new XElement("Bars", reinforced.LongReinf.Groups.Select(g => new XElement("Group", new XAttribute("Id", g.Id), g.Bars.Select(b => new XElement("Bar", new XAttribute("Y", D(b.CentrePoint.X)), new XAttribute("Z", D(b.CentrePoint.Y)), new XAttribute("Diameter", D(b.Diameter)), new XAttribute("Material", materialId(b.Material))))))));
-			element.Add(new XElement("Stirrups", reinforced.ShearReinf.Stirrups.Select(s => new XElement("Stirrup", new XAttribute("Diameter", D(s.Diameter)), new XAttribute("Distance", D(s.Distance)), new XAttribute("Material", materialId(s.Material)), WritePolyLine("CentreLine", (s as OneStirrup)?.Geometry)))));
+			element.Add(new XElement("Stirrups", reinforced.ShearReinf.Stirrups.Select(s => new XElement("Stirrup", new XAttribute("Diameter", D(s.Diameter)), new XAttribute("Distance", D(s.Distance)), new XAttribute("BaseDistance", D(s.BaseDistance)), new XAttribute("Material", materialId(s.Material)), WritePolyLine("CentreLine", (s as OneStirrup)?.Geometry)))));
 			element.Add(new XElement("Covers", reinforced.ShearReinf.Covers.Covers.Select(c => new XElement("Cover", new XAttribute("Component", c.IdCss), new XAttribute("Opening", c.IdOpening), new XAttribute("Edge", c.IndexEdge), new XAttribute("Value", D(c.Cover)), new XAttribute("Type", c.Type)))));
 			foreach (StandardSectionExtreme extreme in (section as ISectionBase)?.Extremes.OfType<StandardSectionExtreme>() ?? Enumerable.Empty<StandardSectionExtreme>())
 			{
@@ -218,7 +222,7 @@ namespace GALVENO.Concrete.SingleCheckProject
 
 			foreach (XElement stirrup in element.Element("Stirrups").Elements("Stirrup"))
 			{
-				reinforced.ShearReinf.Stirrups.Add(new OneStirrup { Id = reinforced.ShearReinf.Stirrups.Count + 1, Diameter = P(stirrup.Attribute("Diameter")), Distance = P(stirrup.Attribute("Distance")), Material = material(stirrup.Attribute("Material")), Geometry = ReadPolyLine(stirrup.Element("CentreLine")) });
+				reinforced.ShearReinf.Stirrups.Add(new OneStirrup { Id = reinforced.ShearReinf.Stirrups.Count + 1, Diameter = P(stirrup.Attribute("Diameter")), Distance = P(stirrup.Attribute("Distance")), BaseDistance = stirrup.Attribute("BaseDistance") == null ? 0.0 : P(stirrup.Attribute("BaseDistance")), Material = material(stirrup.Attribute("Material")), Geometry = ReadPolyLine(stirrup.Element("CentreLine")) });
 			}
 
 			foreach (XElement cover in element.Element("Covers").Elements("Cover"))
@@ -270,7 +274,7 @@ namespace GALVENO.Concrete.SingleCheckProject
 			switch (material)
 			{
 				case IMatConcreteECEN concrete:
-					element.Add(new XAttribute("Kind", "Concrete"), new XAttribute("Fck", D(concrete.Fck)), new XAttribute("Diagram", concrete.DiagramType));
+					element.Add(new XAttribute("Kind", "Concrete"), new XAttribute("Fck", D(concrete.Fck)), new XAttribute("Diagram", concrete.DiagramType), concrete is IMatConcreteEN2004 en ? new[] { new XAttribute("StoneDiameter", D(en.StoneDiameter)), new XAttribute("CementClass", en.CementClass) } : null);
 					break;
 				case IMatReinforcementECEN steel:
 					element.Add(new XAttribute("Kind", "Reinforcement"), new XAttribute("Fyk", D(steel.Fyk)), new XAttribute("Epsuk", D(steel.Epsuk)), new XAttribute("FtkByFyk", D(steel.CoeffFtkByFyk)));
@@ -285,7 +289,7 @@ namespace GALVENO.Concrete.SingleCheckProject
 			switch ((string)element.Attribute("Kind"))
 			{
 				case "Concrete":
-					return new MatConcreteECEN { Name = (string)element.Attribute("Name"), E = P(element.Attribute("E")), Fck = P(element.Attribute("Fck")), DiagramType = (ConcDiagramType)Enum.Parse(typeof(ConcDiagramType), (string)element.Attribute("Diagram")) };
+					return new MatConcreteECEN { Name = (string)element.Attribute("Name"), E = P(element.Attribute("E")), Fck = P(element.Attribute("Fck")), DiagramType = (ConcDiagramType)Enum.Parse(typeof(ConcDiagramType), (string)element.Attribute("Diagram")), StoneDiameter = element.Attribute("StoneDiameter") == null ? 0.0 : P(element.Attribute("StoneDiameter")), CementClass = element.Attribute("CementClass") == null ? default(ConcCementClass) : (ConcCementClass)Enum.Parse(typeof(ConcCementClass), (string)element.Attribute("CementClass")) };
 				case "Reinforcement":
 					return new MatReinforcementECEN { Name = (string)element.Attribute("Name"), E = P(element.Attribute("E")), Fyk = P(element.Attribute("Fyk")), Epsuk = P(element.Attribute("Epsuk")), CoeffFtkByFyk = P(element.Attribute("FtkByFyk")) };
 				default:
