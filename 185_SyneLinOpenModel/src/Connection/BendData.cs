@@ -9,7 +9,9 @@ namespace SyneLin.OpenModel.Connection
 		public int SecondPlateLocalId { get; set; }
 
 		/// <summary>The bent plates' ids as the CAD links (Tekla, Advance Steel, Revit) set them: the first and the second plate.</summary>
+		[System.Xml.Serialization.XmlIgnore]
 		public int Plate1Id { get => FirstPlateLocalId; set => FirstPlateLocalId = value; }
+		[System.Xml.Serialization.XmlIgnore]
 		public int Plate2Id { get => SecondPlateLocalId; set => SecondPlateLocalId = value; }
 		public Point3D Point1OfSideBoundary1 { get; set; }
 		public Point3D Point2OfSideBoundary1 { get; set; }

@@ -19,7 +19,20 @@ namespace SyneLin.OpenModel.Connection
 		public bool ExportAllLinearCombination { get; set; }
 		public bool StartPrideZaApp { get; set; }
 		public static IdeaConImportSettings DefaultNewFromXmlMasterFeaturesAllMembers() { return new IdeaConImportSettings(); }
-		public IdeaSMemberImportSettings ToOMIdeaSMemberImportSetting() { return new IdeaSMemberImportSettings { WaitForExit = WaitForExit }; }
+
+		/// <summary>The member import's settings: a copy of these settings.</summary>
+		public IdeaSMemberImportSettings ToOMIdeaSMemberImportSetting()
+		{
+			var settings = new IdeaSMemberImportSettings();
+			foreach (var property in typeof(IdeaConImportSettings).GetProperties().Where(p => p.CanRead && p.CanWrite))
+			{
+				property.SetValue(settings, property.GetValue(this));
+			}
+
+			settings.CreatedLines = new List<int>(CreatedLines);
+			return settings;
+		}
+
 		public bool MomentInteractionCheck { get; set; }
 		public bool StifferConnections { get; set; }
 		public bool OnePageWizard { get; set; }

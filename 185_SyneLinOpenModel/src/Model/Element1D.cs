@@ -22,6 +22,7 @@ namespace SyneLin.OpenModel.Model
 		/// begin (<see cref="CrossSectionBegin"/>).
 		/// </summary>
 		[System.ComponentModel.Browsable(false)]
+		[System.Xml.Serialization.XmlIgnore]
 		public ReferenceElement CrossSection { get => CrossSectionBegin; set => CrossSectionBegin = value; }
 
 		/// <summary>The section the element's stiffness is taken from where it differs from its cross-section; null where none.</summary>
