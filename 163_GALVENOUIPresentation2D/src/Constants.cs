@@ -11,6 +11,11 @@ namespace GALVENO.UI.Presentation2D
 		AllItems,
 
 		/// <summary>
+		/// All items, as the graph presenter names them.
+		/// </summary>
+		All = AllItems,
+
+		/// <summary>
 		/// Grid lines.
 		/// </summary>
 		Grid,

@@ -187,7 +187,7 @@ namespace GALVENO.UI.Presentation2D
             pointsGraph.Add(line.End);
          }
 
-         if (graphSetting.GraphItems == GraphPresentationItems.AllItems || graphSetting.GraphItems == GraphPresentationItems.Grid)
+         if (graphSetting.GraphItems == GraphPresentationItems.All || graphSetting.GraphItems == GraphPresentationItems.Grid)
          {
             PresentGraphGrid(graphSetting, setup, pointsGraph, graphScene, textH);
             if (graphSetting.PresentAxis)
@@ -196,7 +196,7 @@ namespace GALVENO.UI.Presentation2D
             }
          }
 
-         if (graphSetting.GraphItems == GraphPresentationItems.AllItems || graphSetting.GraphItems == GraphPresentationItems.Graph)
+         if (graphSetting.GraphItems == GraphPresentationItems.All || graphSetting.GraphItems == GraphPresentationItems.Graph)
          {
             PresentDiagram(graphSetting, linesGraph, pen, ref graphScene);
             LabelDiagramPoints(graphSetting, setup, graphScene, labelPoints, pen, textH);
@@ -245,7 +245,7 @@ namespace GALVENO.UI.Presentation2D
             textH * ReducedTextHeight,
             ref graphScene);
 
-         if (graphSetting.GraphItems == GraphPresentationItems.AllItems || graphSetting.GraphItems == GraphPresentationItems.Graph)
+         if (graphSetting.GraphItems == GraphPresentationItems.All || graphSetting.GraphItems == GraphPresentationItems.Graph)
          {
             graphSetting.GraphName = graphName;
             PresentStressStrainDiagram(graphSetting, pointsGraph, pen, textH, ref graphScene);
@@ -273,7 +273,7 @@ namespace GALVENO.UI.Presentation2D
          double textH,
          ref Scene2D graphScene)
       {
-         if (graphSetting.GraphItems != GraphPresentationItems.AllItems && graphSetting.GraphItems != GraphPresentationItems.Grid)
+         if (graphSetting.GraphItems != GraphPresentationItems.All && graphSetting.GraphItems != GraphPresentationItems.Grid)
          {
             return;
          }

@@ -4,6 +4,7 @@ using GALVENO.UI.Common.HtmlProtocol.Helpers;
 using GALVENO.UI.StructModel.Libraries.Material.Html;
 using GALVENO.UI.StructModel.Libraries.Properties;
 using PrideZa.ReportTools.Helpers;
+using ProtocolHelpers = GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs;
 using System.Windows;
 
 namespace GALVENO.UI.StructModel.Libraries.Material.Html
@@ -29,7 +30,7 @@ namespace GALVENO.UI.StructModel.Libraries.Material.Html
 				writer.Write(res.GetString("MatGeneralTableTitle", model.RequiredCulture));
 				writer.Write("</h3>\r\n");
 				// The heading is written first so the table follows it in the output.
-				writer.Write(ProtocolHelpersCs.WriteSimpleTable(new SimpleTable(materialList, tableDef), model.RequiredCulture));
+				writer.Write(ProtocolHelpers.WriteSimpleTable(new SimpleTable(materialList, tableDef), model.RequiredCulture));
 			});
 		}
 
@@ -49,7 +50,7 @@ namespace GALVENO.UI.StructModel.Libraries.Material.Html
 				writer.Write("\t<h3>");
 				writer.Write(res.GetString("MatTimberTableTitle", model.RequiredCulture));
 				writer.Write("</h3>\r\n");
-				writer.Write(ProtocolHelpersCs.WriteSimpleTable(new SimpleTable(materialList, tableDef), model.RequiredCulture));
+				writer.Write(ProtocolHelpers.WriteSimpleTable(new SimpleTable(materialList, tableDef), model.RequiredCulture));
 			});
 		}
 

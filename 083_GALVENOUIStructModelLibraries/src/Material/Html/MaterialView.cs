@@ -12,6 +12,7 @@ using System.ComponentModel;
 using System.Windows.Controls;
 using PrideZa.ReportTools;
 using PrideZa.ReportTools.Helpers;
+using ProtocolHelpers = GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs;
 
 namespace GALVENO.UI.StructModel.Libraries.Material.Html
 {
@@ -29,7 +30,7 @@ namespace GALVENO.UI.StructModel.Libraries.Material.Html
 				writer.Write("\t<div class=\"chapter\">\r\n\t");
 				// The header and body div share the id passed in, with "1" appended to the body,
 				// matching the pattern in MaterialTable.
-				writer.Write(GALVENO.UI.Common.HtmlProtocol.Helpers.ProtocolHelpersCs.WriteChapterHeader1(resourceManager.GetString("Materials", culture), id, true, true, culture));
+				writer.Write(ProtocolHelpers.WriteChapterHeader1(resourceManager.GetString("Materials", culture), id, true, true, culture));
 				writer.Write("\r\n\t<div class=\"expanded\" id=\"");
 				writer.Write(id);
 				writer.Write("1\">\r\n\t");
