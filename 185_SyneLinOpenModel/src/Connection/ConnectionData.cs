@@ -5,7 +5,11 @@ namespace SyneLin.OpenModel.Connection
 	public class ConnectionData : OpenElementId
 	{
 		public int ConenctionPointId { get; set; }
-		public int ConnectionPointId { get; set; }
+
+		/// <summary>Another name of <see cref="ConenctionPointId"/>, as the Tekla link sets it.</summary>
+		[System.Xml.Serialization.XmlIgnore]
+		[Newtonsoft.Json.JsonIgnore]
+		public int ConnectionPointId { get => ConenctionPointId; set => ConenctionPointId = value; }
 		public List<BeamData> Beams { get; set; } = new List<BeamData>();
 		public List<PlateData> Plates { get; set; } = new List<PlateData>();
 		public List<FoldedPlateData> FoldedPlates { get; set; } = new List<FoldedPlateData>();

@@ -8,8 +8,12 @@ namespace SyneLin.OpenModel.Model
 		public ReferenceElement CrossSectionBegin { get; set; }
 		public ReferenceElement CrossSectionEnd { get; set; }
 		public double RotationRx { get; set; }
-		public ReferenceElement CrossSection1 { get; set; }
-		public ReferenceElement CrossSection2 { get; set; }
+
+		/// <summary>Other names of <see cref="CrossSectionBegin"/> and <see cref="CrossSectionEnd"/>, as the open model's creator sets them.</summary>
+		[System.Xml.Serialization.XmlIgnore]
+		public ReferenceElement CrossSection1 { get => CrossSectionBegin; set => CrossSectionBegin = value; }
+		[System.Xml.Serialization.XmlIgnore]
+		public ReferenceElement CrossSection2 { get => CrossSectionEnd; set => CrossSectionEnd = value; }
 		public double EccentricityBeginX { get; set; }
 		public double EccentricityBeginY { get; set; }
 		public double EccentricityBeginZ { get; set; }
