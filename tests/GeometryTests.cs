@@ -32,6 +32,31 @@ namespace Tests
 			Assert.Equal(4.0 * Math.Sqrt(5.0), GeomOperation.GetLength(ellipse), 9);
 		}
 
+		// A 4 x 4 square with a 2 x 2 opening in its middle: counting the turn of the border (the
+		// mesh builder's way) and casting a ray tell the same points inside, the wall but not the
+		// opening nor a point beside the square.
+		[Fact]
+		public void WindingAndRayCastingAgreeAboutARegionWithAnOpening()
+		{
+			var region = new Region2D(Square(0, 4));
+			region.AddOpening(Square(1, 3));
+			foreach (PointInsideRegion2D.MethodType method in new[] { PointInsideRegion2D.MethodType.RayCasting, PointInsideRegion2D.MethodType.IncreasingVectorCount })
+			{
+				var inside = new PointInsideRegion2D(region) { Method = method };
+				Point wall = new Point(0.5, 0.5), opening = new Point(2, 2), beside = new Point(5, 1);
+				Assert.True(inside.IsInside(ref wall), method.ToString());
+				Assert.False(inside.IsInside(ref opening), method.ToString());
+				Assert.False(inside.IsInside(ref beside), method.ToString());
+			}
+		}
+
+		private static PolyLine2D Square(double from, double to)
+		{
+			var square = new PolyLine2D(new Polygon2D(new[] { new Point(from, from), new Point(to, from), new Point(to, to), new Point(from, to) }));
+			square.Close();
+			return square;
+		}
+
 		private static void AssertPoint(double x, double y, double z, IPoint3D point)
 		{
 			Assert.True(Math.Abs(point.X - x) < Eps && Math.Abs(point.Y - y) < Eps && Math.Abs(point.Z - z) < Eps, $"expected ({x}; {y}; {z}), got {point}");

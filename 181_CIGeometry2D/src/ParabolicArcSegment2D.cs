@@ -32,7 +32,8 @@ namespace CI.Geometry2D
 		public double GetAngle(ref Point startPoint)
 		{
 			Point control = GetControlPoint(ref startPoint);
-			return Vector.AngleBetween(control - startPoint, EndPoint - control);
+			Vector first = control - startPoint, last = EndPoint - control;
+			return System.Math.Atan2(Vector.CrossProduct(first, last), first * last) * 180.0 / System.Math.PI;
 		}
 
 		/// <summary>

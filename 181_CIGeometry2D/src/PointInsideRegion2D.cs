@@ -100,7 +100,7 @@ namespace CI.Geometry2D
 				for (int i = 0; i < n; i++)
 				{
 					Vector a = polygon[i] - point, b = polygon[(i + 1) % n] - point;
-					turn += Vector.AngleBetween(a, b);
+					turn += System.Math.Atan2(Vector.CrossProduct(a, b), a * b) * 180.0 / System.Math.PI;
 				}
 
 				return System.Math.Abs(turn) > 180.0;
