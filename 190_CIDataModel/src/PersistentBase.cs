@@ -21,7 +21,8 @@ namespace CI.DataModel
 			remove { this.propertyChanged -= value; }
 		}
 
-		/// <summary>Gets whether the object changed since it was last stored or loaded.</summary>
+		/// <summary>Gets whether the object changed since it was last stored or loaded; the object's XML leaves it out.</summary>
+		[System.Xml.Serialization.XmlIgnore]
 		public bool IsModified { get; private set; }
 
 		/// <summary>Marks the object changed.</summary>
