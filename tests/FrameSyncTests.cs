@@ -38,6 +38,21 @@ namespace Tests
 
 		// The frame goes into the project (its nodes as connection points, its beams as members),
 		// the project's model is changed there and comes back into the frame.
+		// The model's storage keeps each kind of item in a container with an id of its own (the
+		// type's GUID, or one made from its name where the runtime gives none), so that the
+		// containers listed by id (refresh, the project's save of the changed containers) are all
+		// there: members and elements give two.
+		[Fact]
+		public void EachKindOfItemHasAContainerOfItsOwnId()
+		{
+			var model = new StructuralModel();
+			model.ContainerStorage.GetContainer<IMember1D>().Add(new Member1D { Name = "B1" });
+			model.ContainerStorage.GetContainer<IElement1D>().Add(new Element1D { Name = "E1" });
+
+			Assert.Equal(2, model.GetAllData().Count);
+			Assert.Same(model.ContainerStorage.GetContainer<IElement1D>(), model.ContainerStorage.GetContainer(model.ContainerStorage.GetContainer<IElement1D>().ContainerId));
+		}
+
 		[Fact]
 		public void FrameGoesIntoTheProjectAndComesBack()
 		{

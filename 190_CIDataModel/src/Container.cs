@@ -21,7 +21,7 @@ namespace CI.DataModel
 		public event NotifyCollectionChangedEventHandler CollectionChanged;
 
 		/// <inheritdoc/>
-		public Guid ContainerId => typeof(T).GUID;
+		public Guid ContainerId => ContainerStorage.GetContainerId(typeof(T));
 
 		/// <inheritdoc/>
 		public int Count => this.items.Count;

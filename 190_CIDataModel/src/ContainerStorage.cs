@@ -25,6 +25,24 @@ namespace CI.DataModel
 		/// <inheritdoc/>
 		public IDictionary<string, object> NamedInstanceMap { get; } = new Dictionary<string, object>();
 
+		/// <summary>
+		/// The id of the container of the type's items: the type's GUID, or, where the runtime gives
+		/// it none (Mono's is empty for a type without a GuidAttribute), one made from its full name,
+		/// so that each type's container keeps an id of its own.
+		/// </summary>
+		public static Guid GetContainerId(Type type)
+		{
+			if (type.GUID != Guid.Empty)
+			{
+				return type.GUID;
+			}
+
+			using (var md5 = System.Security.Cryptography.MD5.Create())
+			{
+				return new Guid(md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(type.FullName ?? type.Name)));
+			}
+		}
+
 		/// <inheritdoc/>
 		public IContainer<T> GetContainer<T>()
 			where T : class

@@ -48,13 +48,13 @@ namespace CI.DataModel
 		/// <inheritdoc/>
 		public IContainer GetContainer(Type type)
 		{
-			if (this.containers.GetContainer(type.GUID) is IContainer container)
+			if (this.containers.GetContainer(ContainerStorage.GetContainerId(type)) is IContainer container)
 			{
 				return container;
 			}
 
 			container = this.containers.GetContainer(type);
-			IContainer sourceContainer = this.source?.GetContainer(type.GUID);
+			IContainer sourceContainer = this.source?.GetContainer(ContainerStorage.GetContainerId(type));
 			if (sourceContainer != null)
 			{
 				foreach (IModelItem item in sourceContainer.OfType<IModelItem>().ToList())
@@ -79,7 +79,7 @@ namespace CI.DataModel
 		public bool IsContainer<T>()
 			where T : class
 		{
-			return this.containers.IsContainer<T>() || this.source?.GetContainer(typeof(T).GUID) != null;
+			return this.containers.IsContainer<T>() || this.source?.GetContainer(ContainerStorage.GetContainerId(typeof(T))) != null;
 		}
 
 		/// <inheritdoc/>
