@@ -16,6 +16,13 @@ namespace GALVENO.Results
     protected int m_Block1Size;
     protected FileStream m_Fs;
     /// <summary>
+    /// A new reader of doubles with no file open yet (064's RFEM result files make theirs this way).
+    /// </summary>
+    public static DoubleBlockReader New()
+    {
+      return new DoubleBlockReader();
+    }
+    /// <summary>
     /// The file is opened with FileShare.ReadWrite so it can be read while another stream still has
     /// it open for writing.
     /// </summary>

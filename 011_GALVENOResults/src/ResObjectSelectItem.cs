@@ -26,6 +26,15 @@ namespace GALVENO.Results
         /// </summary>
         public int InxRes { get; set; }
 
+        /// <summary>
+        /// The count of the solver's items before this one (its index in the solver), by which the
+        /// result files' entries of the item are reached.
+        /// </summary>
+        public int Count()
+        {
+            return this.InxInSolver;
+        }
+
         #endregion public Methods
 
       #region CanChangeOpenedModel - to remove

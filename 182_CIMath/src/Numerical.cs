@@ -20,11 +20,11 @@ namespace CI.Math
 		public static bool Equals(this double value, double other, double tolerance) => IsEqual(value, other, tolerance);
 
 		/// <summary>
-		/// True where the values differ by the tolerance or less; two infinities or two NaNs are equal.
+		/// True where the values differ by the tolerance or less; two infinities of one sign or two NaNs are equal.
 		/// </summary>
 		public static bool IsEqual(this double value, double other, double tolerance = DefaultTolerance)
 		{
-			if ((double.IsInfinity(value) && double.IsInfinity(other)) || (double.IsNaN(value) && double.IsNaN(other)))
+			if ((double.IsInfinity(value) && value == other) || (double.IsNaN(value) && double.IsNaN(other)))
 			{
 				return true;
 			}

@@ -106,11 +106,11 @@ namespace GALVENO.Results
 
             ShellExecuteERR.MessageError(this, true);
 
-            FileNx_1 = new DoubleBlockReader();
+            FileNx_1 = BlockReader.New();
             bool o_k_1 = FileIO.c_open_file(FileNx_1, ext_NX1);
 
 
-            FileDx_1 = new DoubleBlockReader();
+            FileDx_1 = BlockReader.New();
             bool o_k_2 = FileIO.c_open_file(FileDx_1, ext_DX1);
             FileNl_1 = Int32BlockReader.New();
             bool o_k_3 = FileIO.c_open_file(FileNl_1, ext_NL1);
@@ -151,7 +151,7 @@ namespace GALVENO.Results
         /// <summary>
         /// Sets numberSectionsTotal, which sizes the arrays in ReadAllResults, so this must run
         /// first for the same item. For X and Rx the count is the second double of the NX1 entry
-        /// after itemSel.InxInSolver items. For example, 3 items read at byte 8 * 3 * 2 = 48.
+        /// after itemSel.Count() items. For example, 3 items read at byte 8 * 3 * 2 = 48.
         /// </summary>
         public int ReadNumberOfSection(TypeResults typeRes, ResObjectSelectItem itemSel)
         {
@@ -162,7 +162,7 @@ namespace GALVENO.Results
             {
                 case TypeResults.X:
                 case TypeResults.Rx:
-                    n1 = 8 * itemSel.InxInSolver * numComponent;
+                    n1 = 8 * itemSel.Count() * numComponent;
                     FileNx_1.functionDoubleReadBlock(x, n1, 2);
                     numberSectionsTotal = (int)x[1];
                     break;
