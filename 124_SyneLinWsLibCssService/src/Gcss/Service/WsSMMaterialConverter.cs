@@ -32,6 +32,9 @@ namespace SyneLin.WsLibCssService.Gcss.Service
 				case MaterialType.Prestress:
 					material = en ? new MatPrestressSteelECEN() : new MaterialPrestressSteel();
 					break;
+				case MaterialType.BoltGrade:
+					material = new MaterialBoltGrade();
+					break;
 				default:
 					material = en ? new MatSteelECEN() : new MaterialSteel();
 					break;
