@@ -14,7 +14,7 @@ namespace PrideZa.SMember.Views
 	/// <summary>
 	/// Maps each floating window to its wanted visibility; a window appears at most once.
 	/// </summary>
-	internal class SetFloatingWindowVisibility : Dictionary<FloatingWindow, bool>
+	internal class SetFloatingWindowVisibility : Dictionary<int, bool>
 	{
 
 	}

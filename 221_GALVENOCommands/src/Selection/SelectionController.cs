@@ -102,6 +102,11 @@ namespace GALVENO.Commands.Selection
 			this.highlightViewport = viewport;
 		}
 
+		/// <summary>
+		/// The 3D scene the controller works in: its items are highlighted there (<see cref="SetAutoHighlight"/>).
+		/// </summary>
+		public void SetScene(IViewport scene) => SetAutoHighlight(scene);
+
 		private void Highlight()
 		{
 			if (this.highlightViewport == null)

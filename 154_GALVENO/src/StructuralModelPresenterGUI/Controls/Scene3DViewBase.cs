@@ -77,6 +77,11 @@ namespace GALVENO.StructuralModelPresenterGUI.Controls
         public IViewport Viewport { get; private set; }
 
         /// <summary>
+        /// The view's viewport (<see cref="Viewport"/>) as the scene that the presentation draws into.
+        /// </summary>
+        public ViewportLayout Scene => (ViewportLayout)this.Viewport;
+
+        /// <summary>
         /// Called when view action was unchecked.
         /// </summary>
         protected void OnViewActionUnchecked(object sender, ViewActionEventArgs e)

@@ -86,6 +86,16 @@ namespace CI.EyeshotStarter
 
     public void callMethodByName(string methodName) => ViewportHelper.InvokeMethod(this, methodName);
 
+    /// <summary>
+    /// Readies the viewport for picking: nothing is selected and the view is in the normal mode,
+    /// the one in which a click picks an entity.
+    /// </summary>
+    public void InitializeSelection()
+    {
+      Entities.ClearSelection();
+      ViewActionMode = ViewActionMode.Normal;
+    }
+
     public void Add(IScene3D scene)
     {
       if (!myScenes.Contains(scene))
