@@ -1,12 +1,13 @@
 namespace GALVENO.Imports
 {
 	/// <summary>
-	/// How an import ended.
+	/// How an import ended. Ok and Success are one state: the importer reports Success, 085's
+	/// ImportTools tests for Ok.
 	/// </summary>
 	public enum ImportStatus
 	{
 		Ok,
-		Success,
+		Success = Ok,
 		Failed,
 		Cancelled,
 	}
