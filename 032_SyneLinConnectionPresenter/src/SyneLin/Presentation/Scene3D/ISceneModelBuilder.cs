@@ -10,7 +10,8 @@ namespace SyneLin.Presentation.Scene3D
 	{
 		/// <summary>
 		/// Takes away the items of the flags in remove, runs the tasks of the flags in add and tells
-		/// the scene that the items of the flags in update changed (unless disableNotify is set).
+		/// the scene that the items of the flags in update changed (with disableNotify, only lists them in
+		/// the scene's UpdatedItems).
 		/// </summary>
 		void BuildScene(M source, IList<int> add, IList<int> update, IList<int> remove, S setup, bool disableNotify = false);
 

@@ -38,18 +38,21 @@ namespace SyneLin.Presentation.Scene3D
 				task.Value.ExecuteTask(source, setup, sceneModel, GetCache(task.Key));
 			}
 
-			if (disableNotify)
-			{
-				return;
-			}
-
 			foreach (int flag in update.Distinct().Where(f => !add.Contains(f)))
 			{
 				if (cacheCollection.TryGetValue(flag, out List<IModelItem> cache))
 				{
 					foreach (IModelItem item in cache)
 					{
-						sceneModel.UpdateDataElement(item);
+						// Without notifying, the change waits in the target's list for whoever copies it on.
+						if (disableNotify)
+						{
+							sceneModel.UpdatedItems.Add(item);
+						}
+						else
+						{
+							sceneModel.UpdateDataElement(item);
+						}
 					}
 				}
 			}
