@@ -231,13 +231,15 @@ namespace PrideZa.ConnectionCheckEN.Calculators.Anchors
 		}
 
 		/// <summary>
-		/// The bearing area of a headed anchor or of its washer plate: A_h = π/4 (d_h² - d²).
+		/// The bearing area of a headed anchor or of its washer plate: A_h = π/4 (d_h² - d²), for a
+		/// square washer plate of side a: A_h = a² - π/4 d².
 		/// </summary>
 		public void WasherAreaCalculation()
 		{
 			double head = (ctx.AnchorType == AnchorType.WasherPlateCircular || ctx.AnchorType == AnchorType.WasherPlateRectangular) && ctx.AnchorTypeSize > 0.0 ? ctx.AnchorTypeSize : anchor.Properties.WasherDiameter > 0.0 ? anchor.Properties.WasherDiameter : ctx.ConnectorHeadDiameter;
 			ctx.dh = head;
-			ctx.Ah = Math.Max(Math.PI / 4.0 * (head * head - ctx.ConnectorDiameter * ctx.ConnectorDiameter), 0.0);
+			double hole = Math.PI / 4.0 * ctx.ConnectorDiameter * ctx.ConnectorDiameter;
+			ctx.Ah = Math.Max((ctx.AnchorType == AnchorType.WasherPlateRectangular && ctx.AnchorTypeSize > 0.0 ? head * head : Math.PI / 4.0 * head * head) - hole, 0.0);
 		}
 
 		/// <summary>
