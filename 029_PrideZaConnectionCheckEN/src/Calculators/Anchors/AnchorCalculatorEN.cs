@@ -11,6 +11,7 @@ using PrideZa.ConnectionBasicTypes;
 using PrideZa.ConnectionBasicTypes.Check.Anchors;
 using PrideZa.ConnectionBasicTypes.Data;
 using PrideZa.ConnectionCheck;
+using PrideZa.ConnectionCheck.Common;
 using PrideZa.ConnectionCheck.CodeSpecificCalculations.EN.BearingGeometryCalculation;
 using SyneLin.Connections.Data;
 using SyneLin.Connections.Model;
@@ -162,7 +163,8 @@ namespace PrideZa.ConnectionCheckEN.Calculators.Anchors
 
 		/// <summary>
 		/// Runs the checks of the result's anchorage type and sums them up: the largest utilisation
-		/// and whether all are at most 1.
+		/// and the verdict (UnityCheckManager's: all at most 1, no cone check failed, the base
+		/// plates' anchors of one type).
 		/// </summary>
 		public void ExecuteChecks()
 		{
@@ -171,7 +173,7 @@ namespace PrideZa.ConnectionCheckEN.Calculators.Anchors
 			ctx.UnityCheckTensionMax = Math.Max(ratioSteelTension, ratiosConcreteTension.DefaultIfEmpty(0.0).Max());
 			ctx.UnityCheckShearMax = Math.Max(ratioSteelShear, ratiosConcreteShear.DefaultIfEmpty(0.0).Max());
 			ctx.MaxUnityCheck = new[] { ctx.UnityCheckTensionMax, ctx.UnityCheckShearMax, ctx.InteractionTensionShear, ctx.UnityCheckBearing }.Max();
-			ctx.CheckStatus = ctx.MaxUnityCheck <= 1.0;
+			UnityCheckManager.SetCheckStatus(ctx);
 		}
 
 		private bool Cracked => setup.CrackedConcrete;
