@@ -705,7 +705,7 @@ namespace ConModeler.ConnectionPlugIn
 
                                         dia.Content = new TemplateSettingControl { DataContext = vM };
 
-                                        dia.ShowDialog(MessageBoxButton.OKCancel);
+                                        dia.ShowDialog(SimpleWindowButton.Ok_Cancel);
                                         // Closing or cancelling the settings dialog applies
                                         // nothing.
                                         if (dia.DialogResult.HasValue && dia.DialogResult.Value)
@@ -1516,7 +1516,7 @@ namespace ConModeler.ConnectionPlugIn
 
                         dia.Content = new TemplateSettingControl { DataContext = vM };
                         dia.Owner = MessageDialog.DefaultOwner;
-                        dia.ShowDialog(MessageBoxButton.OKCancel);
+                        dia.ShowDialog(SimpleWindowButton.Ok_Cancel);
                    
                         if (dia.DialogResult.GetValueOrDefault())
                         {

@@ -80,6 +80,14 @@ namespace SyneLin.Controls
         }
 
         /// <summary>
+        /// Shows the window modally with OK and Cancel (the only set <see cref="SimpleWindowButton"/> holds).
+        /// </summary>
+        public bool? ShowDialog(SimpleWindowButton resultButtons)
+        {
+            return this.ShowDialog(MessageBoxButton.OKCancel);
+        }
+
+        /// <summary>
         /// Shows the window modally with the given result buttons.
         /// </summary>
         public bool? ShowDialog(MessageBoxButton resultButtons)

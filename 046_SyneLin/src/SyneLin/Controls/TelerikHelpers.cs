@@ -21,6 +21,15 @@ namespace SyneLin.Controls
         }
 
         /// <summary>
+        /// Shows a view as the page of a backstage item when it is asked for (the connection
+        /// application's name of <see cref="ShowActivity"/>).
+        /// </summary>
+        public static void ShowBackstageItemContentOnDemand(RadRibbonBackstageItem item, object view, string header, bool select)
+        {
+            item.ShowActivity(view, header, select);
+        }
+
+        /// <summary>
         /// Shows a view as the page of a backstage item, under the given header: the item stays open
         /// when clicked, and is selected when select is true.
         /// </summary>

@@ -169,7 +169,7 @@ public class ConnectTo
 					DataContext = templateSettingVM
 				};
 				simpleWindow.Content = content;
-				simpleWindow.ShowDialog(System.Windows.MessageBoxButton.OKCancel);
+				simpleWindow.ShowDialog(SimpleWindowButton.OkCancel);
 				// Cancelling leaves the model unchanged and logs nothing.
 				if (simpleWindow.DialogResult.HasValue && simpleWindow.DialogResult.Value)
 				{

@@ -160,7 +160,7 @@ public static class ModifyMember
 					DataContext = templateSettingVM
 				};
 				simpleWindow.Content = content;
-				simpleWindow.ShowDialog(System.Windows.MessageBoxButton.OKCancel);
+				simpleWindow.ShowDialog(SimpleWindowButton.OkCancel);
 				// Cancelling leaves the model unchanged and logs nothing.
 				if (simpleWindow.DialogResult.HasValue && simpleWindow.DialogResult.Value)
 				{

@@ -346,7 +346,7 @@ namespace ConModeler.Main.Framework
                     this.SetWaitingCursor();
                     var view = this.Resources["PreferencesView"] as PreferencesView;
                     view.DataContext = PreferencesVM.BuildPreferencesViewModel((this.DataContext as MainController).EventAgregator, PaletteSettingVM.PaletteProfile.Connection);
-                    bi.ShowActivity(view, AppStrings.ApplicationPreferences, true);
+                    TelerikHelpers.ShowBackstageItemContentOnDemand(bi, view, AppStrings.ApplicationPreferences, true);
 
                     e.Handled = true;
 
@@ -385,7 +385,7 @@ namespace ConModeler.Main.Framework
             // Each call rebuilds the view model on the same shared view instance, with units
             // filtered for steel.
             view.BuildViewModel((this.DataContext as MainController).EventAgregator, CI.Common.UnitConverters.UnitsEnumFilterFactory.CreateFilterForSteel());
-            bi.ShowActivity(view, AppStrings.Units, true);
+            TelerikHelpers.ShowBackstageItemContentOnDemand(bi, view, AppStrings.Units, true);
             this.RestoreCursor();
         }
 		#endregion
