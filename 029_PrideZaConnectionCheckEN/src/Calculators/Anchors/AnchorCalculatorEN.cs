@@ -172,7 +172,7 @@ namespace PrideZa.ConnectionCheckEN.Calculators.Anchors
 
 			ctx.UnityCheckTensionMax = Math.Max(ratioSteelTension, ratiosConcreteTension.DefaultIfEmpty(0.0).Max());
 			ctx.UnityCheckShearMax = Math.Max(ratioSteelShear, ratiosConcreteShear.DefaultIfEmpty(0.0).Max());
-			ctx.MaxUnityCheck = new[] { ctx.UnityCheckTensionMax, ctx.UnityCheckShearMax, ctx.InteractionTensionShear, ctx.UnityCheckBearing }.Max();
+			ctx.MaxUnityCheck = new[] { ctx.UnityCheckTensionMax, ctx.UnityCheckShearMax, ctx.InteractionTensionShear, ctx.UnityCheckBearing, ctx.UnityCheckCompression, ctx.UnityCheckBending }.Max();
 			UnityCheckManager.SetCheckStatus(ctx);
 		}
 
@@ -539,8 +539,7 @@ namespace PrideZa.ConnectionCheckEN.Calculators.Anchors
 			ctx.CompressionResistance = ctx.StandOffKappa * area * ctx.ConnectorFy / (steelSetup?.GammaM1 ?? 1.0);
 			if (!resistanceOnly)
 			{
-				ratioSteelTension = Ratio(Math.Max(-ctx.BoltTensionForce, 0.0), ctx.CompressionResistance);
-				ctx.UnityCheckTension = ratioSteelTension;
+				ctx.UnityCheckCompression = Ratio(Math.Max(-ctx.BoltTensionForce, 0.0), ctx.CompressionResistance);
 			}
 		}
 
@@ -565,6 +564,7 @@ namespace PrideZa.ConnectionCheckEN.Calculators.Anchors
 		public void StandOffBendingCapacityCheck()
 		{
 			StandOffBendingResistance();
+			ctx.UnityCheckBending = Ratio(ctx.BoltMomentForce, ctx.MomentResistance);
 		}
 
 		/// <summary>
