@@ -492,6 +492,7 @@ namespace PrideZa.ConnectionCheckEN.Calculators.Anchors
 		public void InteractionTensionShearSteelCheck()
 		{
 			double steel = ratioSteelTension * ratioSteelTension + ratioSteelShear * ratioSteelShear;
+			ctx.InteractionTensionShearSteel = steel;
 			ctx.InteractionTensionShear = Math.Max(ctx.InteractionTensionShear, steel);
 		}
 
@@ -501,6 +502,7 @@ namespace PrideZa.ConnectionCheckEN.Calculators.Anchors
 			double betaN = ratiosConcreteTension.DefaultIfEmpty(0.0).Max();
 			double betaV = ratiosConcreteShear.DefaultIfEmpty(0.0).Max();
 			double concrete = Math.Pow(betaN, 1.5) + Math.Pow(betaV, 1.5);
+			ctx.InteractionTensionShearConcrete = concrete;
 			ctx.InteractionTensionShear = Math.Max(ctx.InteractionTensionShear, concrete);
 		}
 
