@@ -350,7 +350,8 @@ namespace PrideZa.ConnectionCheckEN.Calculators.Anchors
 		/// <summary>
 		/// EN 1992-4 (7.2.2.5): V_Rk,c = V0_Rk,c A_c,V / A0_c,V ψ_s,V ψ_h,V ψ_ec,V ψ_α,V ψ_re,V with
 		/// V0_Rk,c = k9 d^α l_f^β √f_ck c1^1.5 (k9 = 1.7 cracked, 2.4 uncracked,
-		/// α = 0.1 (l_f / c1)^0.5, β = 0.1 (d / c1)^0.2, l_f = min(h_ef, 12 d)), A0_c,V = 4.5 c1²,
+		/// α = 0.1 (l_f / c1)^0.5, β = 0.1 (d / c1)^0.2, l_f = min(h_ef, 12 d), for d above 24 mm
+		/// min(h_ef, max(8 d, 300 mm))), A0_c,V = 4.5 c1²,
 		/// ψ_s,V = 0.7 + 0.3 c2 / (1.5 c1), ψ_h,V = (1.5 c1 / h)^0.5 at least 1 and
 		/// ψ_α,V = (1 / (cos² α + (0.5 sin α)²))^0.5. It is taken at the edge toward which the grid's
 		/// shear goes, for the anchors of that edge's breakout area that holds this anchor.
@@ -377,7 +378,7 @@ namespace PrideZa.ConnectionCheckEN.Calculators.Anchors
 				}
 
 				double d = ctx.ConnectorDiameter;
-				double lf = Math.Min(anchor.Length, 12.0 * d);
+				double lf = Math.Min(anchor.Length, d <= 0.024 ? 12.0 * d : Math.Max(8.0 * d, 0.300));
 				double alpha = 0.1 * Math.Sqrt(lf / c1);
 				double beta = 0.1 * Math.Pow(d / c1, 0.2);
 				double k9 = Cracked ? 1.7 : 2.4;
