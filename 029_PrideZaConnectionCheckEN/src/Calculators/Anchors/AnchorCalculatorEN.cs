@@ -11,6 +11,7 @@ using PrideZa.ConnectionBasicTypes;
 using PrideZa.ConnectionBasicTypes.Check.Anchors;
 using PrideZa.ConnectionBasicTypes.Data;
 using PrideZa.ConnectionCheck;
+using PrideZa.ConnectionCheck.Common;
 using PrideZa.ConnectionCheck.CodeSpecificCalculations.EN.BearingGeometryCalculation;
 using SyneLin.Connections.Data;
 using SyneLin.Connections.Model;
@@ -162,7 +163,8 @@ namespace PrideZa.ConnectionCheckEN.Calculators.Anchors
 
 		/// <summary>
 		/// Runs the checks of the result's anchorage type and sums them up: the largest utilisation
-		/// and whether all are at most 1.
+		/// and the verdict (UnityCheckManager's: all at most 1, no cone check failed, the base
+		/// plates' anchors of one type).
 		/// </summary>
 		public void ExecuteChecks()
 		{
@@ -170,8 +172,8 @@ namespace PrideZa.ConnectionCheckEN.Calculators.Anchors
 
 			ctx.UnityCheckTensionMax = Math.Max(ratioSteelTension, ratiosConcreteTension.DefaultIfEmpty(0.0).Max());
 			ctx.UnityCheckShearMax = Math.Max(ratioSteelShear, ratiosConcreteShear.DefaultIfEmpty(0.0).Max());
-			ctx.MaxUnityCheck = new[] { ctx.UnityCheckTensionMax, ctx.UnityCheckShearMax, ctx.InteractionTensionShear, ctx.UnityCheckBearing }.Max();
-			ctx.CheckStatus = ctx.MaxUnityCheck <= 1.0;
+			ctx.MaxUnityCheck = new[] { ctx.UnityCheckTensionMax, ctx.UnityCheckShearMax, ctx.InteractionTensionShear, ctx.UnityCheckBearing, ctx.UnityCheckCompression, ctx.UnityCheckBending }.Max();
+			UnityCheckManager.SetCheckStatus(ctx);
 		}
 
 		private bool Cracked => setup.CrackedConcrete;
@@ -231,13 +233,15 @@ namespace PrideZa.ConnectionCheckEN.Calculators.Anchors
 		}
 
 		/// <summary>
-		/// The bearing area of a headed anchor or of its washer plate: A_h = π/4 (d_h² - d²).
+		/// The bearing area of a headed anchor or of its washer plate: A_h = π/4 (d_h² - d²), for a
+		/// square washer plate of side a: A_h = a² - π/4 d².
 		/// </summary>
 		public void WasherAreaCalculation()
 		{
 			double head = (ctx.AnchorType == AnchorType.WasherPlateCircular || ctx.AnchorType == AnchorType.WasherPlateRectangular) && ctx.AnchorTypeSize > 0.0 ? ctx.AnchorTypeSize : anchor.Properties.WasherDiameter > 0.0 ? anchor.Properties.WasherDiameter : ctx.ConnectorHeadDiameter;
 			ctx.dh = head;
-			ctx.Ah = Math.Max(Math.PI / 4.0 * (head * head - ctx.ConnectorDiameter * ctx.ConnectorDiameter), 0.0);
+			double hole = Math.PI / 4.0 * ctx.ConnectorDiameter * ctx.ConnectorDiameter;
+			ctx.Ah = Math.Max((ctx.AnchorType == AnchorType.WasherPlateRectangular && ctx.AnchorTypeSize > 0.0 ? head * head : Math.PI / 4.0 * head * head) - hole, 0.0);
 		}
 
 		/// <summary>
@@ -346,7 +350,8 @@ namespace PrideZa.ConnectionCheckEN.Calculators.Anchors
 		/// <summary>
 		/// EN 1992-4 (7.2.2.5): V_Rk,c = V0_Rk,c A_c,V / A0_c,V ψ_s,V ψ_h,V ψ_ec,V ψ_α,V ψ_re,V with
 		/// V0_Rk,c = k9 d^α l_f^β √f_ck c1^1.5 (k9 = 1.7 cracked, 2.4 uncracked,
-		/// α = 0.1 (l_f / c1)^0.5, β = 0.1 (d / c1)^0.2, l_f = min(h_ef, 12 d)), A0_c,V = 4.5 c1²,
+		/// α = 0.1 (l_f / c1)^0.5, β = 0.1 (d / c1)^0.2, l_f = min(h_ef, 12 d), for d above 24 mm
+		/// min(h_ef, max(8 d, 300 mm))), A0_c,V = 4.5 c1²,
 		/// ψ_s,V = 0.7 + 0.3 c2 / (1.5 c1), ψ_h,V = (1.5 c1 / h)^0.5 at least 1 and
 		/// ψ_α,V = (1 / (cos² α + (0.5 sin α)²))^0.5. It is taken at the edge toward which the grid's
 		/// shear goes, for the anchors of that edge's breakout area that holds this anchor.
@@ -373,7 +378,7 @@ namespace PrideZa.ConnectionCheckEN.Calculators.Anchors
 				}
 
 				double d = ctx.ConnectorDiameter;
-				double lf = Math.Min(anchor.Length, 12.0 * d);
+				double lf = Math.Min(anchor.Length, d <= 0.024 ? 12.0 * d : Math.Max(8.0 * d, 0.300));
 				double alpha = 0.1 * Math.Sqrt(lf / c1);
 				double beta = 0.1 * Math.Pow(d / c1, 0.2);
 				double k9 = Cracked ? 1.7 : 2.4;
@@ -488,6 +493,7 @@ namespace PrideZa.ConnectionCheckEN.Calculators.Anchors
 		public void InteractionTensionShearSteelCheck()
 		{
 			double steel = ratioSteelTension * ratioSteelTension + ratioSteelShear * ratioSteelShear;
+			ctx.InteractionTensionShearSteel = steel;
 			ctx.InteractionTensionShear = Math.Max(ctx.InteractionTensionShear, steel);
 		}
 
@@ -497,6 +503,7 @@ namespace PrideZa.ConnectionCheckEN.Calculators.Anchors
 			double betaN = ratiosConcreteTension.DefaultIfEmpty(0.0).Max();
 			double betaV = ratiosConcreteShear.DefaultIfEmpty(0.0).Max();
 			double concrete = Math.Pow(betaN, 1.5) + Math.Pow(betaV, 1.5);
+			ctx.InteractionTensionShearConcrete = concrete;
 			ctx.InteractionTensionShear = Math.Max(ctx.InteractionTensionShear, concrete);
 		}
 
@@ -535,8 +542,7 @@ namespace PrideZa.ConnectionCheckEN.Calculators.Anchors
 			ctx.CompressionResistance = ctx.StandOffKappa * area * ctx.ConnectorFy / (steelSetup?.GammaM1 ?? 1.0);
 			if (!resistanceOnly)
 			{
-				ratioSteelTension = Ratio(Math.Max(-ctx.BoltTensionForce, 0.0), ctx.CompressionResistance);
-				ctx.UnityCheckTension = ratioSteelTension;
+				ctx.UnityCheckCompression = Ratio(Math.Max(-ctx.BoltTensionForce, 0.0), ctx.CompressionResistance);
 			}
 		}
 
@@ -561,6 +567,7 @@ namespace PrideZa.ConnectionCheckEN.Calculators.Anchors
 		public void StandOffBendingCapacityCheck()
 		{
 			StandOffBendingResistance();
+			ctx.UnityCheckBending = Ratio(ctx.BoltMomentForce, ctx.MomentResistance);
 		}
 
 		/// <summary>
