@@ -113,6 +113,18 @@ namespace Tests
 			Assert.False(new TendonDesignerProjectClassFactory(storage).CreateBesignBeam().IsValid);
 		}
 
+		// Opened model: a new factory over a storage that holds a design beam gives the next beam the
+		// next id, so the stored beam stays.
+		[Fact]
+		public void NewDesignBeamOfAnOpenedModelKeepsTheStoredOne()
+		{
+			var storage = new ContainerStorage();
+			IDesignBeam stored = new TendonDesignerProjectClassFactory(storage).CreateBesignBeam();
+			IDesignBeam added = new TendonDesignerProjectClassFactory(storage).CreateBesignBeam();
+			Assert.Equal(2, added.Id);
+			Assert.Equal(new[] { stored, added }, storage.GetContainer<IDesignBeam>().GetElements().Values);
+		}
+
 		// The ids typed to select members or tendons: a project parameter reads ranges as ranges,
 		// for tendons and for a member alike.
 		[Fact]

@@ -1,8 +1,11 @@
+using System.Linq;
+
 namespace CI.DataModel
 {
 	/// <summary>
 	/// Base of the factories that create a model's items and keep them in the container storage:
-	/// each kind of item is numbered by a counter of the factory, the new item taking the next id.
+	/// each kind of item is numbered by a counter of the factory, the new item taking the next id
+	/// after those of the counter and of the items the container holds already (a model opened or copied).
 	/// </summary>
 	public class ModelItemFactoryBase
 	{
@@ -23,13 +26,14 @@ namespace CI.DataModel
 		}
 
 		/// <summary>
-		/// Keeps the item in the container of TInterface under the counter's next id.
+		/// Keeps the item in the container of TInterface under the next id, after the counter's and the stored items' ids.
 		/// </summary>
 		protected void AddPersistentObj<TInterface>(object item, ref int lastId)
 			where TInterface : class
 		{
-			lastId++;
-			this.containerStorage.GetContainer<TInterface>().AddWithId((TInterface)item, lastId);
+			var container = this.containerStorage.GetContainer<TInterface>();
+			lastId = System.Math.Max(lastId, container.GetElements().Keys.DefaultIfEmpty(0).Max()) + 1;
+			container.AddWithId((TInterface)item, lastId);
 		}
 	}
 }
