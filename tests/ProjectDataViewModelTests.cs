@@ -10,7 +10,7 @@ namespace Tests
 		// The project data page (014) shows a project's data and its design code's name; an edit
 		// goes into a copy of the data that replaces the old one, so a two-way binding sees it.
 		// By hand: a Eurocode project's code reads "EN"; renaming the author leaves the loaded
-		// data as it was and hands back a new item with the new author and the same id.
+		// data as it was (its listeners hear nothing) and hands back a new item with the new author and the same id.
 		[Fact]
 		public void ProjectDataPageShowsTheCodeAndEditsACopy()
 		{
@@ -22,6 +22,7 @@ namespace Tests
 
 			int changes = 0;
 			page.ModelChanged += (s, e) => changes++;
+			data.PropertyChanged += (s, e) => changes++;
 			page.Author = "Bob";
 
 			Assert.Equal(1, changes);

@@ -68,11 +68,13 @@ namespace CI.DataModel
 			return obj is IModelItem other ? this.Id.CompareTo(other.Id) : 1;
 		}
 
-		/// <summary>Returns a copy that shares the values of this item.</summary>
+		/// <summary>Returns a copy that shares the values of this item, without its listeners.</summary>
 		/// <returns>The copy.</returns>
 		public virtual object GetShallowCopy()
 		{
-			return this.MemberwiseClone();
+			var copy = (ElementBase)this.MemberwiseClone();
+			copy.UnRegisterEvents();
+			return copy;
 		}
 	}
 }

@@ -57,10 +57,12 @@ namespace CI.DataModel
 			this.propertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
 		}
 
-		/// <summary>Returns a shallow copy; a derived item replaces what it must not share.</summary>
+		/// <summary>Returns a shallow copy without the original's listeners; a derived item replaces what it must not share.</summary>
 		public virtual object Clone()
 		{
-			return this.MemberwiseClone();
+			var copy = (PersistentBase)this.MemberwiseClone();
+			copy.propertyChanged = null;
+			return copy;
 		}
 
 		/// <summary>Tells the listeners that all properties changed.</summary>
