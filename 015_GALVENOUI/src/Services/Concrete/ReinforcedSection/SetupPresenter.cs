@@ -1858,8 +1858,12 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
     public double ScAxsLength { get; set; } = 0.05;
     /// <summary>Text height of the axes' and members' labels.</summary>
     public double ScTxtSize { get; set; } = 0.01;
-    /// <summary>The section's extent is drawn as a dimension line.</summary>
-    public bool ScShowDimLine { get; set; } = true;
+    /// <summary>The section's extent is drawn as a dimension line (PresentCrossSectionDimLine).</summary>
+    public bool ScShowDimLine
+    {
+      get { return this.PresentCrossSectionDimLine; }
+      set { this.PresentCrossSectionDimLine = value; }
+    }
     /// <summary>The strain plane's points (of the forces below) are drawn.</summary>
     public bool ScDsnrStrain { get; set; } = true;
     /// <summary>The point of the concrete's tension force is drawn.</summary>
@@ -1879,8 +1883,12 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
     public bool BoldLabels { get; set; }
     /// <summary>The local axes are drawn with the vertical axis upwards.</summary>
     public bool LCSVerticalUp { get; set; }
-    /// <summary>The stress and strain cuts get their dimension lines.</summary>
-    public bool ActivateStressStrainDimLines { get; set; } = true;
+    /// <summary>The stress and strain cuts get their dimension lines (PresentStressStrainCutDimLine).</summary>
+    public bool ActivateStressStrainDimLines
+    {
+      get { return this.PresentStressStrainCutDimLine; }
+      set { this.PresentStressStrainCutDimLine = value; }
+    }
     /// <summary>The stress scale bar takes its range from the results.</summary>
     public bool IsUsingAutomaticScaleBar { get; set; } = true;
     /// <summary>The shear forces' resultants are drawn.</summary>
