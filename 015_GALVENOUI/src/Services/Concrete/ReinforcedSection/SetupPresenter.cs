@@ -1866,14 +1866,30 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
     }
     /// <summary>The strain plane's points (of the forces below) are drawn.</summary>
     public bool ScDsnrStrain { get; set; } = true;
-    /// <summary>The point of the concrete's tension force is drawn.</summary>
-    public bool ScCssTension { get; set; } = true;
-    /// <summary>The point of the reinforcement's tension force is drawn.</summary>
-    public bool ScRebTension { get; set; } = true;
-    /// <summary>The point of the reinforcement's compression force is drawn.</summary>
-    public bool ScRebCompresion { get; set; } = true;
-    /// <summary>The point of the concrete's compression force is drawn.</summary>
-    public bool ScCssCompresion { get; set; } = true;
+    /// <summary>The point of the force fc is drawn (ShowPointFc).</summary>
+    public bool ScCssTension
+    {
+      get { return this.ShowPointFc; }
+      set { this.ShowPointFc = value; }
+    }
+    /// <summary>The point of the reinforcement's tension force (frt) is drawn (ShowPointFrt).</summary>
+    public bool ScRebTension
+    {
+      get { return this.ShowPointFrt; }
+      set { this.ShowPointFrt = value; }
+    }
+    /// <summary>The point of the reinforcement's compression force (frc) is drawn (ShowPointFrc).</summary>
+    public bool ScRebCompresion
+    {
+      get { return this.ShowPointFrc; }
+      set { this.ShowPointFrc = value; }
+    }
+    /// <summary>The point of the force ftt is drawn (ShowPointFtt).</summary>
+    public bool ScCssCompresion
+    {
+      get { return this.ShowPointFtt; }
+      set { this.ShowPointFtt = value; }
+    }
 
     /// <summary>Angle of the labels' text, in radians.</summary>
     public double TextRotation { get; set; }
