@@ -119,13 +119,14 @@ namespace PrideZa.Plugin.ConversionTables
 
 			foreach (SyneLin.OpenModel.CrossSection.CrossSection css in openModel.CrossSection)
 			{
-				string converted = FindConversion(css.Name, true, libraryCrossSections);
+				// A parametric section is known by its catalogue name, the "W" parameter.
+				ParameterString nameParameter = (css as CrossSectionParameter)?.Parameters.Find(p => p.Name == ParametricNameParameter) as ParameterString;
+				string converted = FindConversion(nameParameter != null ? nameParameter.Value : css.Name, true, libraryCrossSections);
 				if (converted == null)
 				{
 					continue;
 				}
-				ParameterString nameParameter = (css as CrossSectionParameter)?.Parameters.Find(p => p.Name == ParametricNameParameter) as ParameterString;
-				if (nameParameter != null && nameParameter.Value == css.Name)
+				if (nameParameter != null)
 				{
 					nameParameter.Value = converted;
 				}
