@@ -1858,18 +1858,38 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
     public double ScAxsLength { get; set; } = 0.05;
     /// <summary>Text height of the axes' and members' labels.</summary>
     public double ScTxtSize { get; set; } = 0.01;
-    /// <summary>The section's extent is drawn as a dimension line.</summary>
-    public bool ScShowDimLine { get; set; } = true;
+    /// <summary>The section's extent is drawn as a dimension line (PresentCrossSectionDimLine).</summary>
+    public bool ScShowDimLine
+    {
+      get { return this.PresentCrossSectionDimLine; }
+      set { this.PresentCrossSectionDimLine = value; }
+    }
     /// <summary>The strain plane's points (of the forces below) are drawn.</summary>
     public bool ScDsnrStrain { get; set; } = true;
-    /// <summary>The point of the concrete's tension force is drawn.</summary>
-    public bool ScCssTension { get; set; } = true;
-    /// <summary>The point of the reinforcement's tension force is drawn.</summary>
-    public bool ScRebTension { get; set; } = true;
-    /// <summary>The point of the reinforcement's compression force is drawn.</summary>
-    public bool ScRebCompresion { get; set; } = true;
-    /// <summary>The point of the concrete's compression force is drawn.</summary>
-    public bool ScCssCompresion { get; set; } = true;
+    /// <summary>The point of the force fc is drawn (ShowPointFc).</summary>
+    public bool ScCssTension
+    {
+      get { return this.ShowPointFc; }
+      set { this.ShowPointFc = value; }
+    }
+    /// <summary>The point of the reinforcement's tension force (frt) is drawn (ShowPointFrt).</summary>
+    public bool ScRebTension
+    {
+      get { return this.ShowPointFrt; }
+      set { this.ShowPointFrt = value; }
+    }
+    /// <summary>The point of the reinforcement's compression force (frc) is drawn (ShowPointFrc).</summary>
+    public bool ScRebCompresion
+    {
+      get { return this.ShowPointFrc; }
+      set { this.ShowPointFrc = value; }
+    }
+    /// <summary>The point of the force ftt is drawn (ShowPointFtt).</summary>
+    public bool ScCssCompresion
+    {
+      get { return this.ShowPointFtt; }
+      set { this.ShowPointFtt = value; }
+    }
 
     /// <summary>Angle of the labels' text, in radians.</summary>
     public double TextRotation { get; set; }
@@ -1879,8 +1899,12 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
     public bool BoldLabels { get; set; }
     /// <summary>The local axes are drawn with the vertical axis upwards.</summary>
     public bool LCSVerticalUp { get; set; }
-    /// <summary>The stress and strain cuts get their dimension lines.</summary>
-    public bool ActivateStressStrainDimLines { get; set; } = true;
+    /// <summary>The stress and strain cuts get their dimension lines (PresentStressStrainCutDimLine).</summary>
+    public bool ActivateStressStrainDimLines
+    {
+      get { return this.PresentStressStrainCutDimLine; }
+      set { this.PresentStressStrainCutDimLine = value; }
+    }
     /// <summary>The stress scale bar takes its range from the results.</summary>
     public bool IsUsingAutomaticScaleBar { get; set; } = true;
     /// <summary>The shear forces' resultants are drawn.</summary>
