@@ -8,7 +8,7 @@ namespace ValroTra
 	{
 		public static IContainer ToggleVector(IContainerStorage storage, Type itemType, bool create)
 		{
-			return create ? storage.GetContainer(itemType) : storage.GetContainer(itemType.GUID);
+			return create ? storage.GetContainer(itemType) : storage.GetContainer(ContainerStorage.GetContainerId(itemType));
 		}
 	}
 }

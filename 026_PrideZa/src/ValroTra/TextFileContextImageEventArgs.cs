@@ -7,7 +7,7 @@ namespace ValroTra
 	{
 		public static Guid ToggleVector(Type type)
 		{
-			return type.GUID;
+			return CI.DataModel.ContainerStorage.GetContainerId(type);
 		}
 	}
 }

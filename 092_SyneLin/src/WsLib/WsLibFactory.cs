@@ -5,7 +5,7 @@ using Unity;
 namespace SyneLin.WsLib.PlugIn
 {
     /// <summary>
-    /// Makes the library items of kind T by the id of their type (the type's GUID): a derived
+    /// Makes the library items of kind T by the id of their type (ContainerStorage.GetContainerId: its GUID, or one made from its name): a derived
     /// factory registers the types it supports in <see cref="Initialize"/>; each item is made in the
     /// factory's container, so its constructor gets what the container holds.
     /// </summary>
@@ -25,13 +25,13 @@ namespace SyneLin.WsLib.PlugIn
 
         protected void RegisterType(Type type)
         {
-            myTypes[type.GUID] = type;
+            myTypes[CI.DataModel.ContainerStorage.GetContainerId(type)] = type;
         }
 
         protected void RegistrationByType(Type type) => RegisterType(type);
 
         /// <summary>The id of a registered type; Guid.Empty for a type that is not registered.</summary>
-        protected Guid GetTypeID(Type type) => myTypes.ContainsKey(type.GUID) ? type.GUID : Guid.Empty;
+        protected Guid GetTypeID(Type type) => myTypes.ContainsKey(CI.DataModel.ContainerStorage.GetContainerId(type)) ? CI.DataModel.ContainerStorage.GetContainerId(type) : Guid.Empty;
 
         /// <summary>Prepares a new item before it is handed out.</summary>
         protected virtual void InitializeTypeItem(T newItem)

@@ -21,7 +21,7 @@ namespace PrideZa.Store.Model
 	/// </summary>
 	public class ContainerStorageImmutable : IContainerStorage, IEnumerable<IContainer>
 	{
-		/// <summary>Each type's dictionary (ImmutableDictionary&lt;int, T&gt;), keyed by the type's GUID.</summary>
+		/// <summary>Each type's dictionary (ImmutableDictionary&lt;int, T&gt;), keyed by the type's container id (ContainerStorage.GetContainerId).</summary>
 		private ImmutableDictionary<Guid, IDictionary> dictionaries;
 
 		/// <summary>The named objects; a snapshot takes a copy of its source's.</summary>
@@ -157,7 +157,7 @@ namespace PrideZa.Store.Model
 
 		public ImmutableDictionary<int, T> GetImmutableDict<T>()
 		{
-			return GetImmutableDict<T>(typeof(T).GUID);
+			return GetImmutableDict<T>(CI.DataModel.ContainerStorage.GetContainerId(typeof(T)));
 		}
 
 		public ImmutableDictionary<int, T> GetImmutableDict<T>(Guid containerId)
@@ -174,7 +174,7 @@ namespace PrideZa.Store.Model
 		/// <summary>Puts the type's new dictionary in place of the one that this storage held.</summary>
 		public void SetDictionary<T>(ImmutableDictionary<int, T> dictionary)
 		{
-			dictionaries = dictionaries.SetItem(typeof(T).GUID, dictionary);
+			dictionaries = dictionaries.SetItem(CI.DataModel.ContainerStorage.GetContainerId(typeof(T)), dictionary);
 		}
 
 		public IContainer<T> GetContainer<T>()
@@ -199,7 +199,7 @@ namespace PrideZa.Store.Model
 		public bool IsContainer<T>()
 			where T : class
 		{
-			return dictionaries.ContainsKey(typeof(T).GUID);
+			return dictionaries.ContainsKey(CI.DataModel.ContainerStorage.GetContainerId(typeof(T)));
 		}
 
 		// Every change makes a new dictionary, so there is nothing to lock, roll back or store.

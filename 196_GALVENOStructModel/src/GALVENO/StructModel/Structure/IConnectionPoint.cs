@@ -7,6 +7,7 @@ namespace GALVENO.StructModel.Structure
 	/// <summary>
 	/// A point of the structure where members meet and a connection is designed.
 	/// </summary>
+	[System.Runtime.InteropServices.Guid("326daafa-76f5-72ce-212f-aad220c05529")]
 	public interface IConnectionPoint : IModelItem
 	{
 		/// <summary>Gets or sets the node of the connection.</summary>

@@ -1,0 +1,91 @@
+using System;
+using System.Collections.Generic;
+using GALVENO.StructModel;
+using GALVENO.StructModel.Libraries.Material.ECEN;
+using GALVENO.StructModel.Structure;
+using PrideZa.AppAutomation;
+using PrideZa.Store.Actions;
+using PrideZa.Store.Model;
+using PrideZa.Store.Reducers;
+using PrideZa.Store.Services;
+using PrideZa.Store.States;
+using SyneLin;
+using Xunit;
+
+namespace Tests
+{
+	public class StoreConnectionTests
+	{
+		// The checkbot store keeps a connection point and a material when a bolt assembly is added (each item
+		// type its own container id, on Mono too), and the connection reducer marks the point edited
+		// when a new storage holds another object under its id, writing it to temp through the
+		// Connections module, as the store's reducer runs it.
+		[Fact]
+		public void EditedConnectionPointBesideOtherItemsIsMarkedEdited()
+		{
+			var storage = new ContainerStorageImmutable();
+			storage.GetContainer<IConnectionPoint>().AddWithId(new ConnectionPoint(), 1);
+			storage = new SetModifiedMaterialItemAction(new MatSteelECEN { Id = 7, Name = "S 355", fy40 = 355e6 }, storage).Storage;
+			storage = new SetModifiedMaterialItemAction(new GALVENO.StructModel.Libraries.Material.BoltAssembly { Id = 3 }, storage).Storage;
+			Assert.Equal(new[] { 1 }, storage.ConnectionPoints.Keys);
+			Assert.True(storage.Materials.ContainsKey(7));
+			Assert.True(storage.BoltAssemblies.ContainsKey(3));
+
+			State previous = ValroTra.ApplicationStateProvider.InitializeState();
+			previous.StructuralModel = new StructuralModelInMemory(storage);
+			ContainerStorageImmutable edited = storage.ShallowCopy();
+			edited.GetContainer<IConnectionPoint>().AddWithId(new ConnectionPoint(), 1);
+			State current = ValroTra.ApplicationStateProvider.InitializeState();
+			current.StructuralModel = new StructuralModelInMemory(edited);
+			current.Connection.States.Add(1, new RState());
+
+			var connections = new ConnectionsModule();
+			var modules = new ModuleService();
+			modules.AddModule(connections);
+			ReducerState result = new ConnectionReducer(connections, modules).Invoke(new StorageSet(edited), current, previous);
+
+			Assert.True(result.States[1].IsEdited);
+			Assert.Equal(new[] { 1 }, connections.Written);
+		}
+
+		private sealed class StorageSet : SetStorageAction
+		{
+			public StorageSet(ContainerStorageImmutable storage)
+			{
+				Storage = storage;
+			}
+		}
+
+		// The Connections module as the store reaches it: it records the points written to temp.
+		private sealed class ConnectionsModule : IModule, IConnControlService
+		{
+			public List<int> Written { get; } = new List<int>();
+
+			public string Name => "Connections";
+
+			public ModuleStatus Status => default(ModuleStatus);
+
+			public event EventHandler CurrentItemChanged { add { } remove { } }
+
+			public IConnectionPoint CurrentItem => null;
+
+			public void WriteEditedConToTemp(State state, IConnectionPoint cp) => Written.Add(cp.Id);
+
+			public dynamic InitItem(IIdeaProject project, IConnectionPoint param, bool forceRefresh) => null;
+
+			public void Init(IIdeaProject project) { }
+
+			public int Close() => 0;
+
+			public void OpenItem(IModuleStartParam<IConnectionPoint> requiredItem) { }
+
+			public void CloseCurrentItem() { }
+
+			public void RefreshCurrentItem() { }
+
+			public string GetCurrentItem() => null;
+
+			public void DeleteItem(IConnectionPoint item) { }
+		}
+	}
+}
