@@ -48,6 +48,54 @@ namespace Tests
 			Assert.Equal(new[] { 1 }, connections.Written);
 		}
 
+		// An edited member element marks the connection points of the design members it belongs to.
+		[Fact]
+		public void EditedMemberElementMarksItsConnectionPoint()
+		{
+			var storage = new ContainerStorageImmutable();
+			var element = new Element1D();
+			storage.GetContainer<IElement1D>().AddWithId(element, 1);
+			var member = new Member1D();
+			member.Elements1D.Add(element);
+			storage.GetContainer<IMember1D>().AddWithId(member, 1);
+			var designMember = new CI.Common.CheckMember.DesignMember();
+			designMember.Members.Add(member);
+			storage.GetContainer<CI.Common.CheckMember.IDesignMember>().AddWithId(designMember, 1);
+			var point = new ConnectionPoint();
+			point.ConnectedMembers.Add(new Joined { Member = member, DesignMember = designMember });
+			storage.GetContainer<IConnectionPoint>().AddWithId(point, 1);
+
+			State previous = ValroTra.ApplicationStateProvider.InitializeState();
+			previous.StructuralModel = new StructuralModelInMemory(storage);
+			ContainerStorageImmutable edited = storage.ShallowCopy();
+			edited.GetContainer<IElement1D>().AddWithId(new Element1D(), 1);
+			State current = ValroTra.ApplicationStateProvider.InitializeState();
+			current.StructuralModel = new StructuralModelInMemory(edited);
+			current.Connection.States.Add(1, new RState());
+
+			var connections = new ConnectionsModule();
+			var modules = new ModuleService();
+			modules.AddModule(connections);
+			ReducerState result = new ConnectionReducer(connections, modules).Invoke(new StorageSet(edited), current, previous);
+
+			Assert.True(result.States[1].IsEdited);
+		}
+
+		private sealed class Joined : CI.DataModel.ElementBase, IConnectedMember
+		{
+			public CI.DataModel.IModelItem Member { get; set; }
+
+			public CI.Common.CheckMember.IDesignMember DesignMember { get; set; }
+
+			public bool IsContinuous { get; set; }
+
+			public bool BearingMember { get; set; }
+
+			public string OriginalModelId { get; set; }
+
+			public ConnectedMemberType MemberType { get; set; }
+		}
+
 		private sealed class StorageSet : SetStorageAction
 		{
 			public StorageSet(ContainerStorageImmutable storage)

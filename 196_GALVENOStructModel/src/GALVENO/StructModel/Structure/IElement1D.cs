@@ -6,6 +6,7 @@ namespace GALVENO.StructModel.Structure
 	/// <summary>
 	/// A 1D element of a member, on one segment of the member's axis.
 	/// </summary>
+	[System.Runtime.InteropServices.Guid("ddb020af-e4b7-d3a1-f106-45f356facf2b")]
 	public interface IElement1D : IModelItem
 	{
 		/// <summary>Gets or sets the segment the element lies on.</summary>
