@@ -1,5 +1,10 @@
 using System;
+using System.IdentityModel.Tokens.Jwt;
+using System.Security.Claims;
+using System.Security.Cryptography;
+using System.Threading.Tasks;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.IdentityModel.Tokens;
 using PrideZa.Common.Tools;
 using PrideZa.Diagnostics.Internal;
 using PrideZa.License.Tools;
@@ -24,6 +29,51 @@ namespace Tests
 			Assert.Equal("Seat was not reserved.", seatStatusProvider.GetSeatReservationErrorMessage());
 			Assert.Equal("Seat was not reserved.", seatStatusProvider.GetStatus().Message);
 			Assert.Null(seatStatusProvider.GetSeatStatus(EmbeddedOperationMode.EmbeddedMode));
+		}
+
+		// A start that finds a seat token kept from an earlier run (the seat storage's v2 entry)
+		// checks its signature before it uses it. The server's key is not in the tree, so a token
+		// signed with another key, and an unsigned one, are refused and dropped from the store,
+		// although the signed-in user, the machine and the times all match. Neither gives a seat
+		// status or a licence flag (the trial's 874). The program reads the machine's id through
+		// WMI, which Mono lacks, so the test's machine gives the id in place of that lookup.
+		[Fact]
+		public void StoredSeatTokenNotSignedByTheServerIsRefused()
+		{
+			ServiceProvider services = new ServiceCollection().AddLicenseServices(new TestUser())
+				.AddSingleton<IHardwareIdGetter, TestMachine>().BuildServiceProvider();
+			IAuthenticationStorage authenticationStorage = services.GetRequiredService<IAuthenticationStorage>();
+			ISeatStorage seatStorage = services.GetRequiredService<ISeatStorage>();
+			string hardwareId = services.GetRequiredService<IHardwareIdGetter>().GetHardwareIdAsync().Result;
+
+			var handler = new JwtSecurityTokenHandler();
+			var claims = new ClaimsIdentity(new[] { new Claim("sub", "account-1"), new Claim("jti", "seat-1"), new Claim("nonce", "1"), new Claim("hardwareId", hardwareId), new Claim("res", "Trial") });
+			DateTime now = DateTime.UtcNow;
+			var ownKey = new SigningCredentials(new RsaSecurityKey(new RSACryptoServiceProvider(2048)), SecurityAlgorithms.RsaSha256);
+			string signedWithOwnKey = handler.CreateEncodedJwt(null, null, claims, now, now.AddHours(1), now, ownKey);
+			string unsigned = handler.CreateEncodedJwt(null, null, claims, now, now.AddHours(1), now, null);
+
+			authenticationStorage.SaveAuthenticatedUserStatus(new AuthenticatedUserStatus
+			{
+				UserInformation = new AuthenticatedUserInformation { Username = "engineer", UserAccountId = "account-1" },
+				AccessToken = new AccessToken(unsigned),
+			});
+			try
+			{
+				foreach (string token in new[] { signedWithOwnKey, unsigned })
+				{
+					seatStorage.SaveSeatTokenV2(new SeatToken(token));
+
+					Assert.Null(services.GetRequiredService<ISeatStatusProvider>().GetSeatStatus(EmbeddedOperationMode.StandaloneMode));
+					Assert.Null(seatStorage.LoadSeatTokenV2());
+				}
+			}
+			finally
+			{
+				seatStorage.SaveSeatTokenV2(null);
+				authenticationStorage.SaveAuthenticatedUserStatus(null);
+			}
+			Assert.False(CI.Common.DE.Instance.Data.ContainsKey(874));
 		}
 
 		// The licence path keeps a user's sign-in in the credential store through the storage that
@@ -54,6 +104,11 @@ namespace Tests
 		private class TestUser : IIdeaCurrentUserInformationGetter
 		{
 			public UserInformation GetCurrentUserInformation() => new UserInformation(Environment.UserName, Environment.MachineName, null);
+		}
+
+		private class TestMachine : IHardwareIdGetter
+		{
+			public Task<string> GetHardwareIdAsync() => Task.FromResult("machine-1");
 		}
 	}
 }
