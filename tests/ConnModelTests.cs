@@ -16,6 +16,20 @@ namespace Tests
 {
 	public class ConnModelTests
 	{
+		// The anchorage checks run the tension cone breakout for Tension and Both and the shear one
+		// for Shear and Both; None runs neither.
+		[Fact]
+		public void ConeBreakoutChoiceSwitchesItsOwnChecksOnly()
+		{
+			Assert.True(AnchorageTypeFactory.ApplyTensionConeBreakoutCheck(PrideZa.ConnectionBasicTypes.Data.ConeBreakoutCheckType.Both));
+			Assert.True(AnchorageTypeFactory.ApplyTensionConeBreakoutCheck(PrideZa.ConnectionBasicTypes.Data.ConeBreakoutCheckType.Tension));
+			Assert.False(AnchorageTypeFactory.ApplyTensionConeBreakoutCheck(PrideZa.ConnectionBasicTypes.Data.ConeBreakoutCheckType.Shear));
+			Assert.False(AnchorageTypeFactory.ApplyTensionConeBreakoutCheck(PrideZa.ConnectionBasicTypes.Data.ConeBreakoutCheckType.None));
+			Assert.True(AnchorageTypeFactory.ApplyShearConeBreakoutCheck(PrideZa.ConnectionBasicTypes.Data.ConeBreakoutCheckType.Shear));
+			Assert.False(AnchorageTypeFactory.ApplyShearConeBreakoutCheck(PrideZa.ConnectionBasicTypes.Data.ConeBreakoutCheckType.Tension));
+			Assert.False(AnchorageTypeFactory.ApplyShearConeBreakoutCheck(PrideZa.ConnectionBasicTypes.Data.ConeBreakoutCheckType.None));
+		}
+
 		// The Australian code takes each edge distance of a bolt less half the hole plus half the
 		// bolt, and limits it by the distance to the nearest other bolt less the hole plus half the
 		// bolt: a 20 mm bolt in a 22 mm hole with edges of 40 and 61 mm and bolts 66 and 70 mm away
