@@ -33,7 +33,7 @@ namespace Tests
 			var rect = new ReinfCreatorSectRect2Cut { NumberOfUpperBars = 0, NumberOfLowerBars = 3, LowerBarsDiameter = 0.016, StirrupsDiameter = 0.008, StirrupsCover = 0.03, LongReinfMaterial = project.ProjectDataConcrete.DefaultReinforcementMaterial };
 			Assert.True(rect.SetReinfSectionAndComponent(section.ReinfSection, 0, 0.0, null, null, null, null, section.CheckMember, true));
 			rect.CreateReinforcement(project.ConcreteSetup, true);
-			((ISectionBase)section).Extremes.OfType<StandardSectionExtreme>().Single().Setup.InputLoads.Single(l => l.CombiType == CombinationType.ULS).SetInternalForce(new InternalForce(0, 0, 0, 0, my, 0));
+			((ISectionBase)section).Extremes.OfType<StandardSectionExtreme>().Single().LoadingInSection.ULSLoad.SetInternalForce(new InternalForce(0, 0, 0, 0, my, 0));
 			reinfSection = section.ReinfSection;
 			creator = rect;
 			return new ConcreteCalcManagerEC2(project.ConcreteSetup, null, null, new SectionSelection(project.Sections, null), project.ProjectResults, project.ProjectData, project.ProjectDataConcrete, null, designAvailable, false, false, false);

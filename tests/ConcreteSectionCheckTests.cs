@@ -88,6 +88,8 @@ namespace Tests
 			Calculate(project);
 
 			IResultInSectionProvider results = project.ProjectResults.GetResultsInSection(extreme);
+			// The new project's load is the row the load views edit: no second, empty ULS combination.
+			Assert.Single(results.OfType<IResULSResponseEC2>().Single().CombiResults);
 			var response = (ResULSCheckResponseOneCombi)results.OfType<IResULSResponseEC2>().Single().GetCombiResultAccAngle(null);
 			var bars = response.ComponentResults.OfType<IResultReinforcementComponent>().ToList();
 			Assert.Equal(3, bars.Count);
@@ -118,7 +120,7 @@ namespace Tests
 		public void CrackWidthOfTheSectionUnderServiceLoad()
 		{
 			SingleCheckProject project = SinglyReinforcedBeam(out StandardSectionExtreme extreme);
-			extreme.Setup.InputLoads.Single(l => l.CombiType == CombinationType.SLS_QUASI_PERMANENT).SetInternalForce(new InternalForce(0, 0, 0, 0, 50e3, 0));
+			extreme.LoadingInSection.QuasiPermanentLoad.SetInternalForce(new InternalForce(0, 0, 0, 0, 50e3, 0));
 			Calculate(project);
 
 			var crackWidth = project.ProjectResults.GetResultsInSection(extreme).OfType<ResSLSCrackWidthEC2>().Single();
@@ -288,7 +290,7 @@ namespace Tests
 		{
 			SingleCheckProject project = SinglyReinforcedBeam(out StandardSectionExtreme extreme);
 			Ulsload(project).SetInternalForce(new InternalForce(0, 0, 0, 0, 80e3, 0));
-			extreme.Setup.InputLoads.Single(l => l.CombiType == CombinationType.SLS_QUASI_PERMANENT).SetInternalForce(new InternalForce(0, 0, 0, 0, 50e3, 0));
+			extreme.LoadingInSection.QuasiPermanentLoad.SetInternalForce(new InternalForce(0, 0, 0, 0, 50e3, 0));
 			Calculate(project);
 			var setup = (GALVENO.Services.MemberData.Concrete.MemberDataCalculationSetup)extreme.CheckMember.GetAttribute<GALVENO.Services.MemberData.Concrete.IConcreteMemberData>().GetCalculationSetup();
 			setup.ULSresponse = setup.ULSdiagram = setup.SLScrack = true;
@@ -314,7 +316,7 @@ namespace Tests
 
 		private static InputLoad Ulsload(SingleCheckProject project)
 		{
-			return ((ISectionBase)project.Sections.Single()).Extremes.OfType<StandardSectionExtreme>().Single().Setup.InputLoads.Single(l => l.CombiType == CombinationType.ULS);
+			return ((ISectionBase)project.Sections.Single()).Extremes.OfType<StandardSectionExtreme>().Single().LoadingInSection.ULSLoad;
 		}
 
 		private static SingleCheckProject SinglyReinforcedBeam(out StandardSectionExtreme extreme)

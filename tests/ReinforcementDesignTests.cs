@@ -152,7 +152,7 @@ namespace Tests
 			ISingleCheckSection section = project.Sections.Single();
 			creator.LongReinfMaterial = creator.StirrupMaterial = project.ProjectDataConcrete.DefaultReinforcementMaterial;
 			Assert.True(creator.SetReinfSectionAndComponent(section.ReinfSection, 0, 0.0, null, null, null, null, section.CheckMember, true));
-			((ISectionBase)section).Extremes.OfType<StandardSectionExtreme>().Single().Setup.InputLoads.Single(l => l.CombiType == CombinationType.ULS).SetInternalForce(new InternalForce(0, 0, 0, 0, my, 0));
+			((ISectionBase)section).Extremes.OfType<StandardSectionExtreme>().Single().LoadingInSection.ULSLoad.SetInternalForce(new InternalForce(0, 0, 0, 0, my, 0));
 			manager = new ConcreteCalcManagerEC2(project.ConcreteSetup, null, null, new SectionSelection(project.Sections, null), project.ProjectResults, project.ProjectData, project.ProjectDataConcrete, null, true, false, false, false);
 			return section;
 		}

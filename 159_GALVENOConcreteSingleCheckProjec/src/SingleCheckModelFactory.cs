@@ -21,7 +21,8 @@ namespace GALVENO.Concrete.SingleCheckProject
 	/// <summary>
 	/// Makes the projects of the stand-alone section check: a new one by EN 1992-1-1 (C30/37 and
 	/// B 500B, exposure XC1, the code's recommended setup) whose data the given callback may change,
-	/// with one beam section (a reinforced 0.3 x 0.5 m rectangle) and an extreme with no loads yet;
+	/// with one beam section (a reinforced 0.3 x 0.5 m rectangle) and an extreme whose fundamental and
+	/// quasi-permanent loads (the rows its load views edit) have no forces yet;
 	/// or one read from its file.
 	/// </summary>
 	public class SingleCheckModelFactory : IModelFactory
@@ -69,8 +70,8 @@ namespace GALVENO.Concrete.SingleCheckProject
 			section.ReportSetting.SectionDocumentSettings.SectDocSettingDescription = section.Description;
 			section.CreateSectionExtreme();
 			var extreme = (StandardSectionExtreme)section.Extremes[0];
-			extreme.Setup.InputLoads.Add(InputLoad.CreateInputLoad(LoadType.InternalForce, CombinationType.ULS, 2419200.0));
-			extreme.Setup.InputLoads.Add(InputLoad.CreateInputLoad(LoadType.InternalForce, CombinationType.SLS_QUASI_PERMANENT, 2419200.0));
+			extreme.Setup.InputLoads.Add(InputLoad.CreateInputLoad(LoadType.None, CombinationType.Fundamental, 2419200.0));
+			extreme.Setup.InputLoads.Add(InputLoad.CreateInputLoad(LoadType.None, CombinationType.QuasiPermanent, 2419200.0));
 			project.SingleCheckFactory.AddSingleCheckSection(section);
 			return project;
 		}
