@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace SyneLin.Common
 {
@@ -180,7 +179,7 @@ namespace SyneLin.Common
 
         private static bool IsDelete(WsDataRecordAction action)
         {
-            return new[] { WsDataRecordAction.Delete, WsDataRecordAction.DELETE, WsDataRecordAction.Remove, WsDataRecordAction.WD }.Contains(action);
+            return action == WsDataRecordAction.Delete;
         }
     }
 }

@@ -1,14 +1,18 @@
 namespace SyneLin.Common
 {
     /// <summary>
-    /// What a <see cref="WsDataRecord"/> asks of its receiver.
+    /// What a <see cref="WsDataRecord"/> asks of its receiver: add, update or delete the item,
+    /// as the receivers (ConnectionDataContract.DataRecorderUpdate) read it. The other names
+    /// are those the senders write the same three actions under.
     /// </summary>
     public enum WsDataRecordAction
     {
         Unknown,
-        Add, ADD, Insert, Create, CREATE,
-        Update, UPDATE, Edit, Change, Set,
-        Delete, DELETE, Remove,
-        WA, WC, WD
+        Add,
+        Update,
+        Delete,
+        ADD = Add, Insert = Add, Create = Add, CREATE = Add, WA = Add,
+        UPDATE = Update, Edit = Update, Change = Update, Set = Update, WC = Update,
+        DELETE = Delete, Remove = Delete, WD = Delete,
     }
 }
