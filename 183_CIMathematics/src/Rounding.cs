@@ -7,10 +7,11 @@ namespace CI.Mathematics
 	{
 		/// <summary>
 		/// The value rounded to a multiple of the precision: "up" rounds up, "down" rounds down,
-		/// any other mode to the nearest multiple. A value that is a multiple within a millionth of
-		/// the precision stays that multiple; a precision of zero or less leaves the value as it is.
+		/// any other mode (none given: "") to the nearest multiple. A value that is a multiple within
+		/// a millionth of the precision stays that multiple; a precision of zero or less leaves the
+		/// value as it is. Callers call it on the value too, and name the mode <c>thickness</c>.
 		/// </summary>
-		public static double Mround2(double value, double precision, string mode)
+		public static double Mround2(this double value, double precision, string thickness = "")
 		{
 			if (precision <= 0.0)
 			{
@@ -24,7 +25,7 @@ namespace CI.Mathematics
 				return nearest * precision;
 			}
 
-			switch (mode)
+			switch (thickness)
 			{
 				case "up":
 					return System.Math.Ceiling(steps) * precision;
