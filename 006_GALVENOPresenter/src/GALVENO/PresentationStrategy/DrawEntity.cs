@@ -27,7 +27,8 @@ namespace GALVENO.PresentationStrategy
 
     public object Source { get; }
 
-    public object Element_Id => (DataElement as IModelItem)?.Id;
+    /// <summary>The model item the entity stands for: the 3D view hands it to the entity information service, which describes a model item.</summary>
+    public object Element_Id => DataElement as IModelItem;
 
     public IList<IEntity> Entities { get; } = new List<IEntity>();
 
