@@ -354,7 +354,8 @@ namespace PrideZa.ConnectionCheckEN.Calculators.Anchors
 		/// min(h_ef, max(8 d, 300 mm))), A0_c,V = 4.5 c1²,
 		/// ψ_s,V = 0.7 + 0.3 c2 / (1.5 c1), ψ_h,V = (1.5 c1 / h)^0.5 at least 1 and
 		/// ψ_α,V = (1 / (cos² α + (0.5 sin α)²))^0.5. It is taken at the edge toward which the grid's
-		/// shear goes, for the anchors of that edge's breakout area that holds this anchor.
+		/// shear goes, for the anchors of that edge's breakout area that holds this anchor, against
+		/// the grid's whole shear V_Ed (not its part across the edge, which ψ_α,V already allows for).
 		/// </summary>
 		public void ShearBreakOutCheck()
 		{
@@ -375,6 +376,12 @@ namespace PrideZa.ConnectionCheckEN.Calculators.Anchors
 				if (group == null || force <= 0.0 || !geometry.CaNorm.TryGetValue(segment, out double c1) || c1 <= 0.0)
 				{
 					continue;
+				}
+
+				// V_Ed is the grid's whole shear; its angle to the edge's normal is taken by ψ_α,V.
+				if (group.GridGeometry?.gridIntegralForces != null && group.GridGeometry.gridIntegralForces.TryGetValue(ctx.LoadCaseId, out var gridShear))
+				{
+					force = Math.Sqrt(gridShear.Qy * gridShear.Qy + gridShear.Qz * gridShear.Qz);
 				}
 
 				double d = ctx.ConnectorDiameter;
