@@ -340,6 +340,7 @@ namespace PrideZa.ConnectionCheckEN.Calculators.Anchors
 					ctx.SblowOut = blowOut.BlowOutSpacing;
 					ctx.NblowOut = blowOut.BlowOutForce;
 					ctx.Nrkcb = nrkcb;
+					ctx.ListOfBlowOutAnchorIDs = blowOut.ListOfBlowOutAnchorIDs;
 				}
 			}
 
@@ -420,6 +421,7 @@ namespace PrideZa.ConnectionCheckEN.Calculators.Anchors
 					ctx.PsiRev = 1.0;
 					ctx.ShearBreakOutForce = force;
 					ctx.Vrkc = vrkc;
+					ctx.ListOfAvcAnchorIDs = group.Items.Select(i => i.AnchorGeometry.Anchor.UniqueId).ToList();
 				}
 			}
 
