@@ -50,6 +50,19 @@ namespace Tests
 			}
 		}
 
+		// A hollow section drawn with its outline and opening both counter-clockwise (as the shapes
+		// draw them): its union, as the base plate's supporting areas are united, keeps the opening.
+		[Fact]
+		public void ClippingKeepsAnOpeningOfTheOutlinesWinding()
+		{
+			var clipper = new ClipperController();
+			clipper.Add(new Rectangle2DHollow(1.0, 1.0, 0.1, 0.1, 0.1, 0.1), ClipperLib.PolyType.ptSubject);
+			var union = System.Linq.Enumerable.Single(clipper.Union());
+
+			Assert.Single(union.Openings);
+			Assert.Equal(1.0 - 0.64, new Region2DCharacteristics().Calculate(union).A, 6);
+		}
+
 		private static PolyLine2D Square(double from, double to)
 		{
 			var square = new PolyLine2D(new Polygon2D(new[] { new Point(from, from), new Point(to, from), new Point(to, to), new Point(from, to) }));

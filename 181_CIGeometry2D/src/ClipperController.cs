@@ -143,13 +143,27 @@ namespace CI.Geometry2D
 			}
 		}
 
+		/// <summary>
+		/// The outline counter-clockwise and the openings clockwise, whatever way they were drawn:
+		/// under the non-zero rule an opening of the outline's winding would be filled.
+		/// </summary>
 		internal static IEnumerable<PathD> ToPaths(IRegion2D region, double arcTileAngle)
 		{
-			yield return ToPath(region.Outline, arcTileAngle);
+			yield return Oriented(ToPath(region.Outline, arcTileAngle), true);
 			foreach (IPolyLine2D opening in region.Openings)
 			{
-				yield return ToPath(opening, arcTileAngle);
+				yield return Oriented(ToPath(opening, arcTileAngle), false);
 			}
+		}
+
+		private static PathD Oriented(PathD path, bool counterClockwise)
+		{
+			if (Clipper.IsPositive(path) != counterClockwise)
+			{
+				path.Reverse();
+			}
+
+			return path;
 		}
 
 		internal static PathD ToPath(IPolyLine2D polyline, double arcTileAngle)
