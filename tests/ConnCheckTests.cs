@@ -10,6 +10,19 @@ namespace Tests
 {
 	public class ConnCheckTests
 	{
+		// A connection's default design code (AISC 360-10) and the other American, Canadian, Chinese
+		// and Indian code names get their own family's detailing limits, not the Eurocode's.
+		[Fact]
+		public void CodeNamesOfOneFamilyGetThatFamilysDetailing()
+		{
+			Assert.IsType<PrideZa.ConnectionCheck.CodeSpecificCalculations.AISC.DetailingConstraintsAISC>(PrideZa.ConnectionCheck.CodeSpecificCalculations.CodeSpecificFactory.CreateCodeSpecificObject<PrideZa.ConnectionCheck.CodeSpecificCalculations.IDetailingConstraints>(ConModeler.ConnectionPlugIn.ConnectionHeaderData.Default.DesignCode));
+			Assert.Equal(CodeFamily.AISC, CodeType.AISC360_16.GetFamily());
+			Assert.Equal(CodeFamily.CAN, CodeType.eCanadian.GetFamily());
+			Assert.Equal(CodeFamily.CHN, CodeType.China.GetFamily());
+			Assert.Equal(CodeFamily.IND, CodeType.IS800.GetFamily());
+			Assert.Equal(CodeFamily.EN, CodeType.EN1993_1_8.GetFamily());
+		}
+
 		// An anchor's unity checks only ratchet upward: tension and shear keep their own maxima,
 		// compression feeds only the overall one. The verdict passes while the largest check is at
 		// most 1 and no concrete cone check failed.
