@@ -27,14 +27,15 @@ namespace CI.Common
 
 		/// <summary>
 		/// Hands on a change of an object that this one holds: tells the listeners that the property
-		/// holding it changed.
+		/// holding it changed, with the held object and its own arguments
+		/// (<see cref="ForwardedPropertyChangedEventArgs"/>), which the listeners read.
 		/// </summary>
 		/// <param name="propertyName">The name of the property that holds the sender.</param>
 		/// <param name="sender">The held object that changed.</param>
 		/// <param name="e">Its change.</param>
 		protected void ForwardPropertyChanged(string propertyName, object sender, PropertyChangedEventArgs e)
 		{
-			this.OnPropertyChanged(propertyName);
+			this.PropertyChanged?.Invoke(this, new ForwardedPropertyChangedEventArgs(propertyName, sender, e));
 		}
 
 		/// <summary>Tells the listeners that a property changed (null or empty: all of them).</summary>
