@@ -5,7 +5,7 @@ namespace CI.Geometry2D
 {
 	/// <summary>
 	/// Divides a 2D polyline into straight tiles: each segment into NumberOfTiles at least, into
-	/// tiles of LengthOfTile at most, and each arc into steps of Angle degrees at most.
+	/// tiles of LengthOfTile at most, and each arc (circular or parabolic) into steps of Angle degrees at most.
 	/// </summary>
 	public class PolyLine2DDiscretizator
 	{
@@ -23,7 +23,8 @@ namespace CI.Geometry2D
 		/// <summary>
 		/// Adds the polyline's vertices, tile by tile, to the polygon (a new one where it is null);
 		/// a closed polyline's end, which repeats its start, is left out. The index of the segment
-		/// that each added tile end lies on goes to the indices, where given.
+		/// that each added point lies on goes to the indices, where given, one for each point (the
+		/// start point's is 0), so that indices[j] is the segment of the polygon's point j.
 		/// </summary>
 		public void Discretize(IPolyLine2D polyline, ref IPolygon2D polygon, IList<int> indices = null)
 		{
@@ -33,6 +34,7 @@ namespace CI.Geometry2D
 			}
 
 			polygon.Add(polyline.StartPoint);
+			indices?.Add(0);
 			Point start = polyline.StartPoint;
 			for (int i = 0; i < polyline.Segments.Count; i++)
 			{
@@ -66,6 +68,10 @@ namespace CI.Geometry2D
 			if (segment is CircularArcSegment2D arc && Angle > 0.0)
 			{
 				tiles = System.Math.Max(tiles, (int)System.Math.Ceiling(System.Math.Abs(arc.GetAngle(ref start)) / Angle));
+			}
+			else if (segment is ParabolicArcSegment2D parabola && Angle > 0.0)
+			{
+				tiles = System.Math.Max(tiles, (int)System.Math.Ceiling(System.Math.Abs(parabola.GetAngle(ref start)) / Angle));
 			}
 
 			return System.Math.Max(1, tiles);
