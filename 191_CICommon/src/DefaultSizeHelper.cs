@@ -94,7 +94,7 @@ namespace CI.Common
 		{
 			if (rounding == PreferredRounding.Default || rounding == PreferredRounding.NoValue)
 			{
-				return code == CodeType.AISC || code == CodeType.American || code == CodeType.AmericanAisc || code == CodeType.ANSIAISC360_16;
+				return code.GetFamily() == CodeFamily.AISC;
 			}
 			return IsImperial(rounding);
 		}
