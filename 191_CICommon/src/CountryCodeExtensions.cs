@@ -62,18 +62,18 @@ namespace CI.Common
 		}
 
 		/// <summary>
-		/// The design code's short name as the connection project shows it: CSA for the Canadian
-		/// code (CAN, or CISC as <see cref="GetCodeType(CountryCode)"/> gives it; its callers add the standard), AISC with LRFD or ASD after its subcode (empty for
-		/// another subcode), AS - 4100, SP16, CHN; any other code is EN.
+		/// The design code's short name as the connection project shows it, by the code's family
+		/// (<see cref="CodeFamilyExtensions.GetFamily"/>, so any of a code's names gives it): CSA for
+		/// the Canadian codes (its callers add the standard), AISC with LRFD or ASD after its subcode
+		/// (empty for another subcode), AS - 4100, SP16 for the Russian, CHN; any other code is EN.
 		/// </summary>
 		public static string GetCodeName(CodeType designCode, AmericanSubcode designSubcode = default)
 		{
-			switch (designCode)
+			switch (designCode.GetFamily())
 			{
-				case CodeType.CAN:
-				case CodeType.CISC:
+				case CodeFamily.CAN:
 					return "CSA";
-				case CodeType.AISC:
+				case CodeFamily.AISC:
 					string subcode = designSubcode.ToString().ToUpperInvariant();
 					if (subcode.Contains("LRFD") || subcode.Contains("LFRD"))
 					{
@@ -81,11 +81,11 @@ namespace CI.Common
 					}
 
 					return subcode.Contains("ASD") ? "AISC - ASD" : string.Empty;
-				case CodeType.AUS:
+				case CodeFamily.AUS:
 					return "AS - 4100";
-				case CodeType.RUS:
+				case CodeFamily.SNIP:
 					return "SP16";
-				case CodeType.CHN:
+				case CodeFamily.CHN:
 					return "CHN";
 				default:
 					return "EN";
