@@ -89,6 +89,10 @@ namespace CI.Geometry2D
 							bounds.Union(extreme);
 						}
 					}
+					else if (segment is ParabolicArcSegment2D)
+					{
+						bounds.Union(segment.GetBounds(ref start));
+					}
 
 					bounds.Union(segment.EndPoint);
 					start = segment.EndPoint;
