@@ -54,6 +54,8 @@ namespace Tests
 			second.Nonconformity.Add(5, new NonconformityResData { Id = 5, Description = "new" });
 
 			results.UpdateSource(second);
+			Assert.Same(kept, results.Nonconformities[4]);
+			Assert.Equal("second", kept.Description);
 			results.UpdateSource(Results(5, "only", "W3"));
 
 			Assert.Null(results.Nonconformities[4]);
