@@ -246,8 +246,12 @@ namespace SyneLin.DRDesign {
       return DiagramType == ConcDiagramType.Bilinear ? Epsc3 : Epsc2;
     }
 
+    /// <summary>
+    /// The ultimate strain of the diagram: epsilon cu3 for the bilinear diagram, epsilon cu2 for
+    /// the others (as <see cref="GetEc"/> picks its strain).
+    /// </summary>
     public double GetEcu() {
-      return Epscu2;
+      return DiagramType == ConcDiagramType.Bilinear ? Epscu3 : Epscu2;
     }
 
     public double GetEcu1() {
