@@ -269,8 +269,8 @@ namespace SyneLin.DRDesign {
     //IMatConcreteCheck
 
     /// <summary>
-    /// The strength reduction factor of concrete cracked in shear, nu = 1 - fck / 250 MPa (EN
-    /// 1992-1-1 (6.6N)).
+    /// The strength reduction factor of cracked concrete, nu' = 1 - fck / 250 MPa (EN 1992-1-1
+    /// (6.57N)).
     /// </summary>
     public double FcxkkFactor => 1.0 - Fck / 250e6;
 

@@ -6,7 +6,7 @@ namespace SyneLin.DRDesign
     /// </summary>
     public interface IMatConcreteCheck
     {
-        /// <summary>Gets the strength reduction factor of concrete cracked in shear.</summary>
+        /// <summary>Gets the strength reduction factor of cracked concrete.</summary>
         double FcxkkFactor { get; }
 
         /// <summary>Gets the mean axial tensile strength.</summary>
