@@ -246,8 +246,12 @@ namespace SyneLin.DRDesign {
       return DiagramType == ConcDiagramType.Bilinear ? Epsc3 : Epsc2;
     }
 
+    /// <summary>
+    /// The ultimate strain of the diagram: epsilon cu3 for the bilinear diagram, epsilon cu2 for
+    /// the others (as <see cref="GetEc"/> picks its strain).
+    /// </summary>
     public double GetEcu() {
-      return Epscu2;
+      return DiagramType == ConcDiagramType.Bilinear ? Epscu3 : Epscu2;
     }
 
     public double GetEcu1() {
@@ -265,8 +269,8 @@ namespace SyneLin.DRDesign {
     //IMatConcreteCheck
 
     /// <summary>
-    /// The strength reduction factor of concrete cracked in shear, nu = 1 - fck / 250 MPa (EN
-    /// 1992-1-1 (6.6N)).
+    /// The strength reduction factor of cracked concrete, nu' = 1 - fck / 250 MPa (EN 1992-1-1
+    /// (6.57N)).
     /// </summary>
     public double FcxkkFactor => 1.0 - Fck / 250e6;
 
