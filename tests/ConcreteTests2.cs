@@ -28,5 +28,21 @@ namespace Tests
 			Assert.Equal(70e3, row.Myed.Value, 6);
 			Assert.Equal(-5e3, row.Mzed.Value, 6);
 		}
+
+		// The response summary's row names the most strained bar and the most tensioned tendon apart:
+		// a bar strained more than the tendon doesn't hide it, and a tendon near its limit isn't taken
+		// for the bar.
+		[Fact]
+		public void ResponseRowNamesItsExtremeBarAndTendonApart()
+		{
+			var response = new GALVENO.Services.Concrete.ServicePoint.Results.ResULSCheckResponseOneCombi();
+			response.ComponentResults.Add(new GALVENO.Concrete.Results.ResultReinforcementComponent { Id = 20001, Strain = 0.01, LimStrain = 0.02 });
+			response.ComponentResults.Add(new GALVENO.Concrete.Results.ResultTendonComponent { Id = 10001, Strain = 0.009, LimStrain = 0.01 });
+
+			var row = new GALVENO.ConcServicePresentation.Presenters.ResULSCheckResponseOneCombiVM(response);
+
+			Assert.Equal(20001, row.ResultComponentWithEpsrId);
+			Assert.Equal(10001, row.ResultComponentWithEpsttId);
+		}
 	}
 }

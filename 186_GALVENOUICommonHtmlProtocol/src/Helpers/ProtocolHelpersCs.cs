@@ -500,7 +500,7 @@ namespace GALVENO.UI.Common.HtmlProtocol.Helpers
             return value is IFormattable formattable ? formattable.ToString(null, culture) : value?.ToString();
         }
 
-        /// <summary>The value at a dotted path of properties or fields; an empty path is the row itself.</summary>
+        /// <summary>The value at a dotted path of properties or fields (the report rows' internal ones too); an empty path is the row itself.</summary>
         private static object GetValue(object row, string path)
         {
             object value = row;
@@ -517,14 +517,14 @@ namespace GALVENO.UI.Common.HtmlProtocol.Helpers
                 }
 
                 Type type = value.GetType();
-                PropertyInfo property = type.GetProperty(name, BindingFlags.Public | BindingFlags.Instance);
+                PropertyInfo property = type.GetProperty(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
                 if (property != null)
                 {
                     value = property.GetValue(value, null);
                     continue;
                 }
 
-                FieldInfo field = type.GetField(name, BindingFlags.Public | BindingFlags.Instance);
+                FieldInfo field = type.GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
                 if (field != null)
                 {
                     value = field.GetValue(value);

@@ -7,7 +7,7 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
 	/// <summary>
 	/// The results in the points of a section under one combination: the plane of strain, the
 	/// result in each component, and the extreme ones (the most compressed and the most tensioned
-	/// concrete, the most tensioned and the most strained reinforcement).
+	/// concrete, the most tensioned tendon and the most strained bar).
 	/// </summary>
 	public interface IExtremeResultsOnCSS
 	{
@@ -23,10 +23,10 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
 		/// <summary>Gets the concrete point with the greatest tension.</summary>
 		IResultCheckPoint Epsct { get; }
 
-		/// <summary>Gets the bar with the greatest tension.</summary>
+		/// <summary>Gets the tendon with the greatest tension.</summary>
 		IResultCheckPoint Epstt { get; }
 
-		/// <summary>Gets the bar with the greatest strain against its limit.</summary>
+		/// <summary>Gets the bar (not a tendon) with the greatest strain against its limit.</summary>
 		IResultCheckPoint Epsr { get; }
 
 		/// <summary>Gets the concrete component that holds the most compressed point (null where the section has no concrete result).</summary>

@@ -20,9 +20,9 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
 
 		public IResultCheckPoint Epsct => this.ComponentResults.OfType<IResultPolygonComponent>().OrderByDescending(c => c.Strain).FirstOrDefault();
 
-		public IResultCheckPoint Epstt => this.ComponentResults.OfType<IResultReinforcementComponent>().OrderByDescending(c => c.Strain).FirstOrDefault();
+		public IResultCheckPoint Epstt => this.ComponentResults.OfType<IResultTendonComponent>().OrderByDescending(c => c.Strain).FirstOrDefault();
 
-		public IResultCheckPoint Epsr => this.ComponentResults.OfType<IResultReinforcementComponent>().OrderByDescending(c => c.LimStrain == 0 ? 0 : System.Math.Abs(c.Strain / c.LimStrain)).FirstOrDefault();
+		public IResultCheckPoint Epsr => this.ComponentResults.OfType<IResultReinforcementComponent>().Where(c => !(c is IResultTendonComponent)).OrderByDescending(c => c.LimStrain == 0 ? 0 : System.Math.Abs(c.Strain / c.LimStrain)).FirstOrDefault();
 
 		public IResultPolygonComponent ResultComponentWithEpscc => this.ComponentResults.OfType<IResultPolygonComponent>().OrderBy(c => c.GetMinStrain()?.Strain ?? c.Strain).FirstOrDefault();
 
