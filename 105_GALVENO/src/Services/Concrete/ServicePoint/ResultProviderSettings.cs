@@ -66,6 +66,11 @@ namespace GALVENO.Services.Concrete.ServicePoint
 				return twoWay ? setup.ULSdiagramTwoWaySlab : setup.ULSdiagram;
 			}
 
+			if (result is IResULSTorsionEC2 || result is IResULSTorsionSIA)
+			{
+				return setup.ULSTorsion;
+			}
+
 			if (result is IResSLSCrackWidthEC2 || result is ResSLSCrackWidthSIA)
 			{
 				return twoWay ? setup.SLScrackTwoWaySlab : setup.SLScrack;
