@@ -90,6 +90,20 @@ namespace Tests
 			Assert.All(bars, b => Assert.Equal(-0.25 + 0.04 + 0.006, b.CentrePoint.Y, 9));
 		}
 
+		// The rectangle's creator gives its edges the stirrup's cover under its component's id, as
+		// the edge layers and the cross-section table look the covers up.
+		[Fact]
+		public void RectangleCoversAreKeyedByItsComponentsId()
+		{
+			var creator = new ReinfCreatorSectRect2Cut { StirrupsCover = 0.04 };
+			ISingleCheckSection section = Section(0, creator, out _);
+			((GALVENO.StructModel.Libraries.CrossSection.CssComponent)section.ReinfSection.CrossSection.Components.First()).Id = 3;
+
+			creator.CreateReinforcement(null, true);
+
+			Assert.Equal(0.04, section.ReinfSection.ShearReinf.Covers.GetCssEdgeCover(3, 2));
+		}
+
 		// The non-uniform creator's end bars of a first layer lie in the stirrup's bends: inside the
 		// bend's inner face, not cutting into it.
 		[Fact]

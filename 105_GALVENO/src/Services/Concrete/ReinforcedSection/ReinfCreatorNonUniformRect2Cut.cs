@@ -43,7 +43,7 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 			this.ReinfSection.ShearReinf.Stirrups.Add(new OneStirrup { Id = this.ReinfSection.ShearReinf.Stirrups.Count + 1, Diameter = this.StirrupDiameter, Distance = this.StirrupDistance(), BaseDistance = this.BaseStirrupDistance, Material = this.StirrupMaterial, Geometry = centreLine });
 			for (int edge = 0; edge < 4; edge++)
 			{
-				this.ReinfSection.ShearReinf.Covers.Covers.Add(new CssEdgeCover(observer, this.ComponentIndex, edge, this.StirrupCover, EdgeCoverType.All));
+				this.ReinfSection.ShearReinf.Covers.Covers.Add(new CssEdgeCover(observer, this.ReinfSection.CrossSection.Components.ElementAt(this.ComponentIndex).Id, edge, this.StirrupCover, EdgeCoverType.All));
 			}
 
 			return found;

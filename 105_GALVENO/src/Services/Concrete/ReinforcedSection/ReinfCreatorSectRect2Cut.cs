@@ -66,7 +66,7 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 			this.ReinfSection.ShearReinf.Stirrups.Add(new OneStirrup { Id = this.ReinfSection.ShearReinf.Stirrups.Count + 1, Diameter = this.StirrupsDiameter, Distance = this.StirrupsDistance, BaseDistance = this.StirrupsDistance, Material = this.StirrupMaterial, Geometry = centreLine });
 			for (int edge = 0; edge < 4; edge++)
 			{
-				this.ReinfSection.ShearReinf.Covers.Covers.Add(new CssEdgeCover(observer, this.ComponentIndex, edge, this.StirrupsCover, EdgeCoverType.All));
+				this.ReinfSection.ShearReinf.Covers.Covers.Add(new CssEdgeCover(observer, this.ReinfSection.CrossSection.Components.ElementAt(this.ComponentIndex).Id, edge, this.StirrupsCover, EdgeCoverType.All));
 			}
 
 			// The rectangle's layout is checked against no rule here: nothing found.
