@@ -79,7 +79,8 @@ namespace Tests
 		// A 0.3 x 0.5 m beam of C30/37 with three 16 mm bars of B 500B at 454 mm (no upper bars)
 		// under a sagging 80 kNm: the strains lie in one plane, the bars' stress is their strain's
 		// under Hooke's law below fyd, the top face is the most compressed, and the capacity is the hand
-		// value of EN 1992-1-1 (parabola-rectangle, εcu2 = 3.5‰: x = 54 mm, MRd = 113.1 kNm).
+		// value of EN 1992-1-1 (parabola-rectangle, εcu2 = 3.5‰: x = 54 mm, MRd = 113.1 kNm); the EC2
+		// capacity's first resisting forces (Fu1, which the section capacity tables read) are those on the ray.
 		[Fact]
 		public void RectangularSectionUnderOneLoadIsCalculated()
 		{
@@ -105,15 +106,17 @@ namespace Tests
 			Assert.False(response.DoesTheCrossSectionContainMoreThanOneConcreteComponent);
 			Assert.Equal(CheckResult.OK, response.Result);
 
-			var capacity = (ResultDiagramCapacityOneCombi)results.OfType<ResULSDiagramCapacityEC2>().Single().ExtremeCombi;
+			var capacity = Assert.IsType<ResULSDiagramCapacityOneCombiEC2>(results.OfType<ResULSDiagramCapacityEC2>().Single().ExtremeCombi);
 			Assert.Equal(113.1e3, capacity.Fu.My, 113.1e3 * 0.015);
+			Assert.Equal(capacity.Fu.My, capacity.Fu1.My);
 			Assert.Equal(80e3 / 113.1e3, capacity.CheckValue, 0.015);
 			Assert.Equal(CheckResult.OK, capacity.Result);
 		}
 
 		// The same beam under a quasi-permanent 50 kNm cracks (σct 4 MPa > fctm 2.9 MPa); EN 1992-1-1
 		// 7.3.4 by hand: x = 93.9 mm, σs = 196 MPa, hc,eff = 115 mm, ρp,eff = 1.75 %,
-		// εsm − εcm = 0.614 ‰, sr,max = 285 mm, wk = 0.175 mm against 0.4 mm for XC1.
+		// εsm − εcm = 0.614 ‰, sr,max = 285 mm, wk = 0.175 mm against 0.4 mm for XC1. The long-term
+		// part is a crack width check of its own, as the crack width chapter reads it.
 		[Fact]
 		public void CrackWidthOfTheSectionUnderServiceLoad()
 		{
@@ -123,6 +126,7 @@ namespace Tests
 
 			var crackWidth = project.ProjectResults.GetResultsInSection(extreme).OfType<ResSLSCrackWidthEC2>().Single();
 			var one = (ResSLSCrackWidthOneCombiEC2)crackWidth.GetCombiResultAccAngle(null, CalculationType.CrackWidthQuasiPer);
+			Assert.Same(one, Assert.IsType<ResSLSCrackWidthEC2>(crackWidth.LongCrackWidth).ExtremeCombi);
 			Assert.True(one.CrackedCrossSection);
 			Assert.Equal(0.0939, one.Xu, 0.002);
 			Assert.Equal(196.1e6, one.Sigmas_max, 3e6);

@@ -129,7 +129,7 @@ namespace CI.CalcServices.Servises.ConcSectionCalcService.Ec2
 			var slsLoads = Loads(extremeSetup, CombinationType.SLS_QUASI_PERMANENT, new[] { CombinationType.SLS_QUASI_PERMANENT, CombinationType.QuasiPermanent }, LoadType.SteelStress).ToList();
 			if (slsLoads.Count > 0)
 			{
-				var crackWidth = new ResSLSCrackWidthEC2 { CalculatorId = CalculatorGuid, Check = TypeSLSCrackWidthCheck.CW_w_k, LongCrackWidth = new ResListChecks { CalculatorId = CalculatorGuid } };
+				var crackWidth = new ResSLSCrackWidthEC2 { CalculatorId = CalculatorGuid, Check = TypeSLSCrackWidthCheck.CW_w_k, LongCrackWidth = new ResSLSCrackWidthEC2 { CalculatorId = CalculatorGuid, Check = TypeSLSCrackWidthCheck.CW_w_k } };
 				foreach (var (combiType, force) in slsLoads)
 				{
 					ResSLSCrackWidthOneCombiEC2 one = section.CrackWidth(force, combiType, wmax, setup);
@@ -211,10 +211,10 @@ namespace CI.CalcServices.Servises.ConcSectionCalcService.Ec2
 			/// <summary>The capacity on the ray of the design forces: the factor λ to the failing forces, 1/λ as the check value.</summary>
 			public ResultDiagramCapacityOneCombi Capacity(InternalForce force, CombinationType combiType)
 			{
-				var result = new ResultDiagramCapacityOneCombi { CombiType = combiType, Fd = force, LimitCheckValue = 1.0, Check = GALVENO.Results.Checks.CalculationType.Capacity };
+				var result = new ResULSDiagramCapacityOneCombiEC2 { CombiType = combiType, Fd = force, LimitCheckValue = 1.0, Check = GALVENO.Results.Checks.CalculationType.Capacity };
 				if (System.Math.Abs(force.N) + (System.Math.Abs(force.My) + System.Math.Abs(force.Mz)) / this.lengthScale < 1e-12 * this.forceScale)
 				{
-					result.Fu = force;
+					result.Fu = result.Fu1 = force;
 					result.CheckValue = 0.0;
 					result.Result = CheckResult.OK;
 					return result;
@@ -246,7 +246,7 @@ namespace CI.CalcServices.Servises.ConcSectionCalcService.Ec2
 					}
 				}
 
-				result.Fu = Scale(force, lo);
+				result.Fu = result.Fu1 = Scale(force, lo);
 				result.CheckValue = lo > 0 ? 1.0 / lo : double.PositiveInfinity;
 				result.Result = result.CheckValue <= 1.0 ? CheckResult.OK : CheckResult.NotOk;
 				return result;
