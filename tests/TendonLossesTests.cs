@@ -100,8 +100,8 @@ namespace Tests
 		}
 
 		// Anchorage set job: a set of 4 mm on a straight 40 m tendon draws in over about
-		// sqrt(E * set / p) = 18 m (p = sigma0 * mu * k) and loses 2 * p * l at the anchorage; the
-		// equivalent load of the stresses left is in equilibrium.
+		// sqrt(E * set / p) = 18 m (p = sigma0 * mu * k), the results' Lset, and loses 2 * p * l at the
+		// anchorage; the equivalent load of the stresses left is in equilibrium.
 		[Fact]
 		public void AnchorageSetDrawsInAndTheEquivalentLoadIsInEquilibrium()
 		{
@@ -111,6 +111,7 @@ namespace Tests
 			Assert.InRange(result.LengthAffectedByAnchorageSetBegin, 17.0, 19.0);
 			Assert.InRange(result.ListShortTermLosses.First().AnchorageSet, 80e6, 90e6);
 			Assert.Equal(0, result.ListShortTermLosses.Last().AnchorageSet, 6);
+			Assert.Equal(result.LengthAffectedByAnchorageSetBegin, new GALVENO.UI.Services.Prestress.TendonLossesViewModel(result, null, null, null).Lset, 9);
 
 			new EquivalentLoadCalculator(new LoadingItemFactoryEC(null), new GeomItemFactory3D(null)).Calculate(result, 1.0, false);
 			Assert.True(result.IsEquivalentLoadCalculated);

@@ -128,6 +128,14 @@ namespace GALVENO.Services.Prestress
 			res.LengthFrictionRangeBegin = frictionRangeBegin;
 			res.SetCharacteristicPoint(CharacteristicPoint.Begin, 0.0);
 			res.SetCharacteristicPoint(CharacteristicPoint.End, length);
+			if (!pretensioned)
+			{
+				// Where the anchorage set's draw-in ends from each end: the tendon's active force
+				// (its slip) is zero there, measured from the begin.
+				res.SetCharacteristicPoint(CharacteristicPoint.ActiveForceOfTendonWhichEqualsZeroDuringTransfer, res.LengthAffectedByAnchorageSetBegin);
+				res.SetCharacteristicPoint(CharacteristicPoint.ActiveForceOfTendonWhichEqualsZeroDuringRelease, length - res.LengthAffectedByAnchorageSetEnd);
+			}
+
 			double initial = Math.Max(begin ? tendonData.InitialStressBegin : 0.0, end ? tendonData.InitialStressEnd : 0.0);
 			res.ResultSTL = tendonData.MaxAnchorageStress > 0.0 && initial > tendonData.MaxAnchorageStress ? CheckResult.NotOk : CheckResult.Ok;
 			if (pretensioned && n > 0)
