@@ -140,7 +140,9 @@ namespace Tests
 		}
 
 		// Transmission job: a pretensioned strand of 15.7 mm at 1200 MPa in C40 concrete of the
-		// beam's project data: fbpt = 3.2 * 0.7 * fctm / 1.5 and lpt = 0.19 * 15.7 mm * 1200 / fbpt.
+		// beam's project data, released in the beam's stage at 3 days (stage times in seconds):
+		// fbpt = 3.2 * 0.7 * fctm(3) / 1.5, fctm(3) = e^(0.25 * (1 - sqrt(28 / 3))) * fctm, and
+		// lpt = 0.19 * 15.7 mm * 1200 / fbpt.
 		[Fact]
 		public void PretensionedTendonGetsItsTransmissionLengthAtBothEnds()
 		{
@@ -152,6 +154,10 @@ namespace Tests
 			CI.Common.OSHelper.DisableWeakEventListening = true; // WPF's weak events do not run on Mono
 			var beam = new GALVENO.Prestress.TendonDesignerProject.TendonDesignerProjectClassFactory(new ContainerStorage()).CreateBesignBeam();
 			CI.Common.OSHelper.DisableWeakEventListening = weakEvents;
+			var stage = new SyneLin.StructModel.Libraries.ConstructionStage.ConstructionStage { Time = CI.Mathematics.Conversions.DaysToSystem(3) };
+			tendon.LoadCase = new LoadCase { Name = "PT" };
+			stage.LoadCases.Add(tendon.LoadCase);
+			beam.ConstructionStages.Add(new GALVENO.Prestress.TendonDesignerProject.BeamConstructionStage(stage));
 			var concrete = new GALVENO.Services.Concrete.Ec2.ProjectDataConcreteEc2 { DefaultConcreteMaterial = new GALVENO.StructModel.Libraries.Material.ECEN.MatConcreteECEN { Fck = 40e6 } };
 			var data = beam.GetPretensionedCalculationData(tendon, new GALVENO.Services.Setup.Concrete.Ec2.ConcSetupEc2(), concrete);
 			ILossesCalculationProvider provider = new LossesCalculatorProvider();
@@ -159,7 +165,7 @@ namespace Tests
 			provider.CalculateShorttermLosses(tendon, data, new LossesCalculationSetup(), ref result);
 
 			var begin = (TransmissionLengthEc2)result.TransmissionLengthBegin;
-			double fbpt = 3.2 * 0.7 * 0.3 * Math.Pow(40, 2.0 / 3.0) / 1.5;
+			double fbpt = 3.2 * 0.7 * Math.Exp(0.25 * (1 - Math.Sqrt(28.0 / 3))) * 0.3 * Math.Pow(40, 2.0 / 3.0) / 1.5;
 			Assert.Equal(fbpt, begin.Fbpt / 1e6, 3);
 			Assert.Equal(0.19 * 0.0157 * 1200 / fbpt, begin.Lpt, 3);
 			Assert.Equal(1.2 * begin.Lpt, begin.Lpt2, 9);

@@ -181,7 +181,8 @@ namespace GALVENO.Services.Prestress
 			// releases gradually (alpha1 = 1.0) in good bond conditions (eta1 = 1.0); a strand has
 			// etap1 = 3.2, etap2 = 1.2, alpha2 = 0.19, a wire 2.7, 1.4 and 0.25 (8.10.2.2, 8.10.2.3).
 			double gammaC = (pretensionedData?.ConcreteSetup as ConcSetupEc2)?.GammaC ?? 1.5;
-			double age = pretensionedData?.AgeOfMember ?? 0.0;
+			// The member's age comes in the system's unit of time (seconds, as the stages' times); t is in days.
+			double age = CI.Mathematics.Conversions.SystemToDays(pretensionedData?.AgeOfMember ?? 0.0);
 			double betacc = age > 0.0 ? Math.Exp(0.25 * (1.0 - Math.Sqrt(28.0 / age))) : 1.0;
 			double fctmt = Math.Pow(betacc, age < 28.0 ? 1.0 : 2.0 / 3.0) * concrete.Fctm;
 			bool strand = (tendon?.Material as IMatPrestressSteelECEN)?.Type == PrestressSteelType.MultiWire;

@@ -16,7 +16,7 @@ namespace SyneLin.StructModel.Libraries.ConstructionStage
 		/// <summary>Gets or sets the kind of the stage.</summary>
 		StageType Type { get; set; }
 
-		/// <summary>Gets or sets the time of the stage, in days.</summary>
+		/// <summary>Gets or sets the time of the stage, in the system's unit of time (seconds).</summary>
 		double Time { get; set; }
 
 		/// <summary>Gets or sets the age of the structure in the stage, in days.</summary>
