@@ -280,15 +280,17 @@ namespace StructuralModelTools
 
         /// <summary>
         /// Logs what a header read gave (value) for its text and the input it came from, with the
-        /// message: each line once, as a warning where nothing was read.
+        /// message: each line once, as a warning where nothing was read. A value that is itself a
+        /// format (a reference's missing part) is the warning, filled with the text, input and message.
         /// </summary>
         private static void LogOnce(string value, string text, string input, string message)
         {
+            bool format = value != null && value.Contains("{0}");
             string read = text.Contains("{0}") ? string.Format(text, input) : string.Join(" ", text, input);
-            string line = string.Join(" ", new[] { value, read, message }.Where(s => !string.IsNullOrEmpty(s)));
+            string line = format ? string.Format(value, text, input, message) : string.Join(" ", new[] { value, read, message }.Where(s => !string.IsNullOrEmpty(s)));
             if (loggedTexts.Add(line))
             {
-                if (string.IsNullOrEmpty(value))
+                if (format || string.IsNullOrEmpty(value))
                 {
                     importLogger.LogWarning(line);
                 }
