@@ -46,7 +46,7 @@ namespace CI.DataModel
 					return value > this.Min;
 				case ValueLimiting.StrictlyLowerThan:
 				case ValueLimiting.Less:
-					return value < this.Min;
+					return value >= this.Min;
 				default:
 					return value >= this.Min && value <= this.Max;
 			}

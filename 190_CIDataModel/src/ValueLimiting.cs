@@ -26,10 +26,10 @@ namespace CI.DataModel
 		/// <summary>Values above the minimum.</summary>
 		PositiveValue,
 
-		/// <summary>Values below the limit.</summary>
+		/// <summary>Values strictly lower than the limit are refused (an opening's width, limit 0).</summary>
 		StrictlyLowerThan,
 
-		/// <summary>Values below the limit.</summary>
+		/// <summary>Values less than the limit are refused (a position on a member, limit 0).</summary>
 		Less,
 	}
 }
