@@ -11,6 +11,8 @@ namespace CI.DataModel
 		/// <summary>Only reads.</summary>
 		ReadOnly,
 
+		Backup,
+
 		/// <summary>The names other callers give the two.</summary>
 		Read = ReadOnly,
 
@@ -22,7 +24,5 @@ namespace CI.DataModel
 
 		/// <summary>Writes the items of a model being opened (imported) into the storage.</summary>
 		Opening = ReadWrite,
-
-		Backup,
 	}
 }

@@ -26,8 +26,6 @@ namespace GALVENO.StructModel.Structure
 		TwoWay,
 		Punching,
 		Composite,
-		WALL = Wall,
-		SLAB = Slab,
 		DiscontinuousRibbedSlab,
 		ContinuousRibbedSlab,
 		SolidSlab,
@@ -47,10 +45,8 @@ namespace GALVENO.StructModel.Structure
 		eSlabWallDeep,
 		eSlabDeep,
 		eSlab,
-		TWO_WAY_SLAB = TwoWaySlab,
 		EACH_WAY_SLAB,
 		BEAM_OR_STRIP,
-		NONE = None,
 		NoTwoWay,
 		PlainWall,
 		VerticalSlab,
@@ -68,5 +64,11 @@ namespace GALVENO.StructModel.Structure
 		XSupported,
 		XYSupported,
 		NotSupported,
+
+		// The upper-case names go last, so that the kinds after them keep values of their own.
+		WALL = Wall,
+		SLAB = Slab,
+		TWO_WAY_SLAB = TwoWaySlab,
+		NONE = None,
 	}
 }
