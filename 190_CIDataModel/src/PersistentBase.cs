@@ -78,11 +78,13 @@ namespace CI.DataModel
 			this.propertyChanged = null;
 		}
 
-		/// <summary>Receives an event from a weak event manager.</summary>
+		/// <summary>Receives an event from a weak event manager: a property change the object listens to
+		/// (its own, as the owner's load groups register) is handled; WPF fails on a listener that
+		/// handles none of its manager's events.</summary>
 		/// <returns>True where the event was handled.</returns>
 		protected virtual bool ReceiveWeakEventTo(Type managerType, object sender, EventArgs e)
 		{
-			return false;
+			return managerType == typeof(PropertyChangedEventManager);
 		}
 
 		bool IWeakEventListener.ReceiveWeakEvent(Type managerType, object sender, EventArgs e)
