@@ -64,13 +64,15 @@ namespace Tests
 			Assert.Equal(third, Assert.IsType<GroupElement>(Assert.Single(created)).Items);
 			Assert.Empty(deleted);
 
-			// A flag only updated: its items' change reaches the scene through the decorator's copy.
+			// A flag only updated: its items' change reaches the scene through the decorator's copy; the
+			// groups that did not change are not told again.
 			var updated = new List<IModelItem>();
 			scene.DataModelUpdated += (s, e) => updated.AddRange((List<IModelItem>)s);
 			decorator.BuildScene(third, new int[0], new[] { 2 }, new int[0], null);
 			scene.Notify();
 
 			Assert.Contains(third[0], updated);
+			Assert.DoesNotContain(updated, i => i is GroupElement);
 		}
 	}
 }

@@ -123,7 +123,7 @@ namespace CI.DataModel
 		{
 			var removedNotTold = this.RemovedItems.Distinct().ToList();
 			var addedNotTold = this.addedNotTold.ToList();
-			var updatedNotTold = this.UpdatedItems.Where(i => !this.items.Contains(i)).Distinct().ToList();
+			var updatedNotTold = this.UpdatedItems.Distinct().ToList();
 			this.addedNotTold.Clear();
 			if (removedNotTold.Count > 0)
 			{
@@ -144,7 +144,6 @@ namespace CI.DataModel
 			this.DeletedDataList.Clear();
 			this.RemoveDataElements(deleted);
 			this.ForgetChanges();
-			this.DataModelUpdated?.Invoke(this.items.ToList(), EventArgs.Empty);
 		}
 
 		private void TellUpdated(List<IModelItem> updated)

@@ -58,8 +58,8 @@ namespace CI.DataModel
 		void Clear();
 
 		/// <summary>
-		/// Tells the changes not yet told (the removed, the added and the changed items), takes away
-		/// the items of DeletedDataList, then tells that all the items changed.
+		/// Tells the changes not yet told (the removed, the added and the changed items) and takes away
+		/// the items of DeletedDataList; a caller that wants every item redrawn updates DataCollection first.
 		/// </summary>
 		void Notify();
 	}
