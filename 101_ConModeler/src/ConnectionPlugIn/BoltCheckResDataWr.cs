@@ -55,7 +55,7 @@ namespace ConModeler.ConnectionPlugIn
 
 		public bool ConcreteEdgefailure { get { return myValue.ConcreteEdgefailure; } }
 
-		public double ConcreteEdgefailureResistance { get { return myValue.ConcreteEdgefailureResistance; } }
+		public double ConcreteEdgefailureResistance { get { return myValue.ConcreteEdgeFailureResistance; } }
 
 		public bool ConcretePryOutfailure { get { return myValue.ConcretePryOutfailure; } }
 

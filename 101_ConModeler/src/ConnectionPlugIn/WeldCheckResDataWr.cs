@@ -63,7 +63,7 @@ namespace ConModeler.ConnectionPlugIn
 
 		public double WeldLongitudinalResistance { get { return myValue.WeldLongitudinalResistance; } }
 
-		public double WeldTransverseResistance { get { return myValue.WeldTransverseResistance; } }
+		public double WeldTransverseResistance { get { return myValue.WeldTransversalResistance; } }
 
 		public double Fuw { get { return myValue.Fuw; } }
 

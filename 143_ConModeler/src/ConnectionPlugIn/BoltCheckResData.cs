@@ -1403,9 +1403,6 @@ namespace ConModeler.ConnectionPlugIn
     public double InteractionAxialLoadBending { get; set; }
 
     [DataMember]
-    public double ConcreteEdgefailureResistance { get; set; }
-
-    [DataMember]
     public double BoltShearResistanceAnchorLeverArm { get; set; }
 
     [DataMember]

@@ -347,9 +347,6 @@ namespace ConModeler.ConnectionPlugIn
     }
 
     [DataMember]
-    public double WeldTransverseResistance { get; set; }
-
-    [DataMember]
     public bool PlasticRedistribution { get; set; }
   }
 }

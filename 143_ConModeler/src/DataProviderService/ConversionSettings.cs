@@ -10,7 +10,7 @@ namespace ConModeler.DataProviderService
 	/// </summary>
 	public class ConversionSettings
 	{
-		/// <summary>The target design code by name ("Canada", "AUS", "RUS", "CHN", "IND", "HKG"; any other converts to US).</summary>
+		/// <summary>The target design code by name ("Canada", "AUS", "RUS", "CHN", "India", "HKG"; any other converts to US).</summary>
 		public string TargetDesignCode { get; set; }
 
 		/// <summary>Steel material names, EN name to target name.</summary>
