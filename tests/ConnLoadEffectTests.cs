@@ -44,5 +44,39 @@ namespace Tests
 			Assert.Equal(new[] { continuous, continuous, ending }, items.Select(item => item.BeamId).OrderBy(b => b));
 			Assert.Equal(3, percentages.Count);
 		}
+
+		// A member given by its axes and inserted at an end keeps that end in ConnectedBy (its
+		// insert point reads Start): it meets the connection with its end point, and the force
+		// item of a new load effect is marked so. A member inserted at its centre runs through;
+		// a ConnectedBy left on it does not make it end there.
+		[Fact]
+		public void MemberConnectedByItsEndIsMarkedSo()
+		{
+			LibItemData Segment(SegInsertPointType insertPoint)
+			{
+				var data = new LibItemData { Data = new Dictionary<int, DataRec> { [7] = new DataRec { Id = 7, TypeValue = TypeValue.Enum }, [26] = new DataRec { Id = 26, TypeValue = TypeValue.Enum } } };
+				data.WriteEnum(7, insertPoint);
+				data.WriteEnum(26, SegInsertPointType.End);
+				return data;
+			}
+
+			Assert.True(BeamData.IsConnectedByEndPoint(new BeamData { Data = Segment(SegInsertPointType.Start) }));
+			Assert.False(BeamData.IsConnectedByEndPoint(new BeamData { Data = Segment(SegInsertPointType.Center) }));
+
+			var container = new UnityContainer();
+			var beams = new DiWrapperDictionary<BeamData, BeamWr>(container, new Dictionary<int, BeamData>(), "cnBeam", true);
+			var forces = new DiWrapperDictionary<InternalForcesData, InternalForcesDataWr>(container, new Dictionary<int, InternalForcesData>(), "cnIForces", true);
+			new DiWrapperDictionary<InternalForcesData, InternalForcesDataWr>(container, new Dictionary<int, InternalForcesData>(), "cnIForcesPercentage", true);
+			var loads = new DiWrapperDictionary<LoadEffectData, LoadEffectDataWr>(container, new Dictionary<int, LoadEffectData>(), "cnLoads", true);
+			var beam = new BeamWr(container);
+			beam.Initialize(new BeamData { Name = "M1", Data = Segment(SegInsertPointType.Start) }, 0, null, false);
+			beams.AddItem(beam);
+			var load = new LoadEffectDataWr(container);
+			load.Initialize(new LoadEffectData { InternalForces = new List<int>() }, 0, null, false);
+
+			LoadEffectDataWr added = loads.GetData(loads.AddItem(load));
+
+			Assert.True(forces.GetData(Assert.Single(added.InternalForcesIds)).IsBegin);
+		}
 	}
 }

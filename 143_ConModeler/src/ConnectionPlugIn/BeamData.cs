@@ -69,17 +69,19 @@ namespace ConModeler.ConnectionPlugIn
 		}
 
 		/// <summary>
-		/// True when the member meets the connection with its end point: inserted at its end, or,
-		/// for a continuous member, connected by its end.
+		/// True when the member meets the connection with its end point: a member not inserted at
+		/// its centre whose segment data says End, either as its insert point or, as SegmentLibCmd
+		/// keeps an end given by the member's axes, in ConnectedBy (hidden and not read for a
+		/// member inserted at its centre, which runs through the connection).
 		/// </summary>
 		public static bool IsConnectedByEndPoint(BeamData beam)
 		{
 			SegInsertPointType insertPoint = Position(beam.Data, InsertPointId);
 			if (insertPoint == SegInsertPointType.Center)
 			{
-				return Position(beam.Data, ConnectedById) == SegInsertPointType.End;
+				return false;
 			}
-			return insertPoint == SegInsertPointType.End;
+			return insertPoint == SegInsertPointType.End || Position(beam.Data, ConnectedById) == SegInsertPointType.End;
 		}
 
 		private static SegInsertPointType Position(LibItemData data, int id)

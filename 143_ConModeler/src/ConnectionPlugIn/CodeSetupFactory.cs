@@ -20,15 +20,14 @@ namespace ConModeler.ConnectionPlugIn
 			base.RegistrationByType(typeof(CodeSetupItemAISC));
 		}
 
-		/// <summary>The id of the setup item of the project's design code; Guid.Empty for a code with none.</summary>
+		/// <summary>The id of the setup item of the project's design code family (a code under any of its names); Guid.Empty for a family with none.</summary>
 		public Guid GetTypeID(CodeType code)
 		{
-			switch (code)
+			switch (code.GetFamily())
 			{
-			case CodeType.EN:
-			case CodeType.ECEN:
+			case CodeFamily.EN:
 				return base.GetTypeID(typeof(CodeSetupItemEN));
-			case CodeType.AISC:
+			case CodeFamily.AISC:
 				return base.GetTypeID(typeof(CodeSetupItemAISC));
 			}
 			return Guid.Empty;
