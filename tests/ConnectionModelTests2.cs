@@ -34,15 +34,17 @@ namespace Tests
 			return new CalculatorEN(setup.SteelSetup as ISteelSetupECEN, setup);
 		}
 
-		// M20 8.8: the steel setup's gammaM2 and the connection setup's 85 % of Ft,Rd reach the
-		// calculator; a weld's equivalent stress is checked against fu / (beta_w gammaM2).
+		// M20 8.8: the steel setup's gammaM2 reaches the calculator, and the connection setup's
+		// 85 % of Ft,Rd an anchor's (the report prints c for anchors only); a weld's equivalent
+		// stress is checked against fu / (beta_w gammaM2).
 		[Fact]
 		public void CalculatorENChecksBoltAndWeldWithTheCodeSetupsFactors()
 		{
 			ICalculator calculator = CalculatorFromCodeSetup();
 			var bolt = new BoltData { StressUltimate = 8.0E8, EffectiveArea = 2.45E-4, BetaFactor = 1.0 };
 
-			Assert.Equal(0.9 * 8.0E8 * 2.45E-4 / 1.25 * 0.85, calculator.BoltTensionResistance(bolt), 3);
+			Assert.Equal(0.9 * 8.0E8 * 2.45E-4 / 1.25, calculator.BoltTensionResistance(bolt), 3);
+			Assert.Equal(0.9 * 8.0E8 * 2.45E-4 / 1.25 * 0.85, calculator.BoltTensionResistance(new BoltData { StressUltimate = 8.0E8, EffectiveArea = 2.45E-4, ShearLength = true }), 3);
 			Assert.Equal(0.5 * 8.0E8 * 2.45E-4 / 1.25, calculator.BotlShearResistance(bolt), 3);
 
 			double stress = calculator.EquivalentStress(1.0E8, 0.0, 1.0E8);

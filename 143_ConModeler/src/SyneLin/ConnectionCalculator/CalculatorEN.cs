@@ -27,11 +27,14 @@ namespace SyneLin.ConnectionCalculator
 
         public double GammaC() => connectionSetup.GammaC;
 
-        /// <summary>Table 3.4: Ft,Rd = k2 fub As / gammaM2, k2 = 0.9, lowered by the setup's factor.</summary>
+        /// <summary>
+        /// Table 3.4: Ft,Rd = k2 fub As / gammaM2, k2 = 0.9; an anchor's (a base plate's, whose shear acts
+        /// over its length) lowered by the setup's factor c, as the report's anchor formula prints it.
+        /// </summary>
         public double BoltTensionResistance(BoltData boltData)
         {
             double ret = 0.9 * boltData.StressUltimate * boltData.EffectiveArea / GammaM2;
-            if (connectionSetup.DecreasingFtrd > 1e-3)
+            if (boltData.ShearLength && connectionSetup.DecreasingFtrd > 1e-3)
             {
                 ret *= connectionSetup.DecreasingFtrd;
             }
