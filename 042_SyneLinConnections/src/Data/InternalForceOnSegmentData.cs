@@ -3,8 +3,7 @@ using System.Runtime.Serialization;
 namespace SyneLin.Connections.Data
 {
   /// <summary>
-  /// Internal forces acting on one beam segment of a connection; Position 0 is the segment's
-  /// begin, 1 its end.
+  /// Internal forces acting on one beam segment of a connection, at the segment's begin or end.
   /// </summary>
   [DataContract]
   public class InternalForceOnSegmentData
@@ -13,7 +12,7 @@ namespace SyneLin.Connections.Data
     public int BeamSegmentId { get; set; }
 
     [DataMember]
-    public int Position { get; set; }
+    public InternalForcesPosition Position { get; set; }
 
     [DataMember]
     public double N { get; set; }

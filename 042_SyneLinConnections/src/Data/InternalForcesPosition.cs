@@ -1,8 +1,7 @@
 namespace SyneLin.Connections.Data
 {
 	/// <summary>
-	/// The end of a beam segment that internal forces act on, as the number
-	/// InternalForceOnSegmentData.Position holds: 0 the begin, 1 the end.
+	/// The end of a beam segment that internal forces act on (InternalForceOnSegmentData.Position).
 	/// </summary>
 	public enum InternalForcesPosition
 	{

@@ -189,7 +189,7 @@ namespace ConModeler.ConnectionPlugIn
 				Mx = this.Mx,
 				My = this.My,
 				Mz = this.Mz,
-				Position = (int)(this.IsBegin ? SyneLin.Connections.Data.InternalForcesPosition.Begin : SyneLin.Connections.Data.InternalForcesPosition.End)
+				Position = this.IsBegin ? SyneLin.Connections.Data.InternalForcesPosition.Begin : SyneLin.Connections.Data.InternalForcesPosition.End
 			};
 
 			return result;
