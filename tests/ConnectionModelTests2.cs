@@ -35,17 +35,20 @@ namespace Tests
 		}
 
 		// M20 8.8: the steel setup's gammaM2 reaches the calculator, and the connection setup's
-		// 85 % of Ft,Rd an anchor's (the report prints c for anchors only); a weld's equivalent
-		// stress is checked against fu / (beta_w gammaM2).
+		// 85 % of Ft,Rd an anchor's (the report prints c for anchors only); shear through the
+		// thread takes alpha_v 0.6 for 8.8, 0.5 for 10.9 and 5.8; a weld's equivalent stress is
+		// checked against fu / (beta_w gammaM2).
 		[Fact]
 		public void CalculatorENChecksBoltAndWeldWithTheCodeSetupsFactors()
 		{
 			ICalculator calculator = CalculatorFromCodeSetup();
-			var bolt = new BoltData { StressUltimate = 8.0E8, EffectiveArea = 2.45E-4, BetaFactor = 1.0 };
+			var bolt = new BoltData { StressUltimate = 8.0E8, Yield = 6.4E8, EffectiveArea = 2.45E-4, BetaFactor = 1.0 };
 
 			Assert.Equal(0.9 * 8.0E8 * 2.45E-4 / 1.25, calculator.BoltTensionResistance(bolt), 3);
 			Assert.Equal(0.9 * 8.0E8 * 2.45E-4 / 1.25 * 0.85, calculator.BoltTensionResistance(new BoltData { StressUltimate = 8.0E8, EffectiveArea = 2.45E-4, ShearLength = true }), 3);
-			Assert.Equal(0.5 * 8.0E8 * 2.45E-4 / 1.25, calculator.BotlShearResistance(bolt), 3);
+			Assert.Equal(0.6 * 8.0E8 * 2.45E-4 / 1.25, calculator.BotlShearResistance(bolt), 3);
+			Assert.Equal(0.5 * 1.0E9 * 2.45E-4 / 1.25, calculator.BotlShearResistance(new BoltData { StressUltimate = 1.0E9, Yield = 9.0E8, EffectiveArea = 2.45E-4, BetaFactor = 1.0 }), 3);
+			Assert.Equal(0.5 * 5.0E8 * 2.45E-4 / 1.25, calculator.BotlShearResistance(new BoltData { StressUltimate = 5.0E8, Yield = 4.0E8, EffectiveArea = 2.45E-4, BetaFactor = 1.0 }), 3);
 
 			double stress = calculator.EquivalentStress(1.0E8, 0.0, 1.0E8);
 			double resistance = calculator.WeldEquivalentStressResistance(3.6E8);

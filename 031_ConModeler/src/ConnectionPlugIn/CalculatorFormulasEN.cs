@@ -28,7 +28,7 @@ namespace ConModeler.ConnectionPlugIn
             boltCheckResData.A_fvrd = boltData.EffectiveArea;
             boltCheckResData.Ab = boltData.GrossArea;
             boltCheckResData.K2 = 0.9;
-            boltCheckResData.Alfa_v = 0.5;
+            boltCheckResData.Alfa_v = CalculatorEN.AlphaV(boltData);
             boltCheckResData.Betap = boltData.BetaFactor;
             boltCheckResData.DecreaseFtrd = boltData.DecreaseFtrd > 1e-3 ? boltData.DecreaseFtrd : 1.0;
             boltCheckResData.GammaM2 = GammaM2;

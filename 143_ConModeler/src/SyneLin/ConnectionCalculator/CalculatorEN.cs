@@ -45,7 +45,18 @@ namespace SyneLin.ConnectionCalculator
         /// <summary>Table 3.4: Fv,Rd = beta_p alpha_v fub As / gammaM2, the shear plane through the thread.</summary>
         public double BotlShearResistance(BoltData boltData)
         {
-            return boltData.BetaFactor * 0.5 * boltData.StressUltimate * boltData.EffectiveArea / GammaM2;
+            return boltData.BetaFactor * AlphaV(boltData) * boltData.StressUltimate * boltData.EffectiveArea / GammaM2;
+        }
+
+        /// <summary>
+        /// Table 3.4, shear plane through the thread: alpha_v = 0.6 for the classes 4.6, 5.6 and 8.8,
+        /// 0.5 for 4.8, 5.8, 6.8 and 10.9 (told by fyb / fub: 0.6, or 0.8 at fub 800 MPa, against 0.8
+        /// below it and 0.9).
+        /// </summary>
+        internal static double AlphaV(BoltData boltData)
+        {
+            double ratio = boltData.StressUltimate > 0.0 ? boltData.Yield / boltData.StressUltimate : 0.0;
+            return ratio > 0.85 || (ratio > 0.7 && boltData.StressUltimate < 7.0E8) ? 0.5 : 0.6;
         }
 
         /// <summary>6.2.2(7): F2,vb,Rd = alpha_bc fub As / gammaM2, alpha_bc = 0.44 - 0.0003 fyb [MPa].</summary>
