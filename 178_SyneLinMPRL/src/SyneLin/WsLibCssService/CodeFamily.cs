@@ -33,6 +33,10 @@ namespace SyneLin.WsLibCssService
 				case CodeType.eAmerican:
 				case CodeType.cadAISC_2010_US:
 				case CodeType.AISC360:
+				case CodeType.AISC_360_10:
+				case CodeType.AISC360_2010:
+				case CodeType.AISC360_05:
+				case CodeType.AISC360_16:
 				case CodeType.USA:
 				case CodeType.America:
 				case CodeType.ACI:
