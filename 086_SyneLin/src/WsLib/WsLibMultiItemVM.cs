@@ -182,9 +182,9 @@ namespace SyneLin.WsLib
 				IPropertyGridItem row;
 				if (kind == TypeValue.Unknown)
 				{
-					object filter = null;
-					result?.Filtering.TryGetValue(def.Id, out filter);
-					row = CreateUnknownObject(def, data, category, filter as DataRec, myUnits, OnChangedData);
+					DataRec filter = null;
+					result?.Filtering?.TryGetValue(def.Id, out filter);
+					row = CreateUnknownObject(def, data, category, filter, myUnits, OnChangedData);
 				}
 				else
 				{

@@ -36,8 +36,9 @@ namespace SyneLin.WsLib
         [DataMember]
         public Dictionary<int, bool?> Results { get; set; } = new Dictionary<int, bool?>();
 
-        /// <summary>Parameter number: the filter of its choices.</summary>
-        public Dictionary<int, object> Filtering { get; } = new Dictionary<int, object>();
+        /// <summary>Parameter number: the filter of its choices, as a record of its value (the grid's rows read it through DataWrapper).</summary>
+        [DataMember]
+        public Dictionary<int, DataRec> Filtering { get; set; } = new Dictionary<int, DataRec>();
 
         /// <summary>Hides (or shows) a parameter.</summary>
         public void SetUnVisibility(int id, bool unVisible = true)
@@ -48,7 +49,7 @@ namespace SyneLin.WsLib
         /// <summary>Sets the filter of a parameter's choices.</summary>
         public void SetFiltering<T>(int id, T filter)
         {
-            Filtering[id] = filter;
+            Filtering[id] = new DataRec { Id = id, DefineId = id, Type = typeof(T).Name, TypeName = typeof(T).FullName, TypeValue = TypeValue.XSPECIAL, Data = SyneLin.Common.DataSerializer.WriteBIN(filter, typeof(T)) };
         }
 
         /// <summary>Fails the validation with the message.</summary>
