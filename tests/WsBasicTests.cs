@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using ConModeler.ConnectionPlugIn;
+using SyneLin.Common;
 using SyneLin.WsLib;
 using Xunit;
 
@@ -31,6 +33,22 @@ namespace Tests
 			Assert.Equal(0.25, copy.ReadDouble(1));
 			Assert.Equal(TypeValue.Combo, copy.ReadEnum<TypeValue>(2));
 			Assert.Equal("HEA200", copy.ReadString(3));
+		}
+
+		// A library command's validation offers a parameter the choices it may take (the plates of
+		// earlier operations): the filter comes back from the service with the result, as the record
+		// that the parameter's row reads (WsLibMultiItemVM hands it to CreateUnknownObject).
+		[Fact]
+		public void AValidationsFilterTravelsAsTheRecordItsRowReads()
+		{
+			var result = new ValidateResult();
+			var filter = new FilterSelectOpCmdProp { List = new List<FilterSelectOpCmdProp.Rec> { new FilterSelectOpCmdProp.Rec { Id = 12, Name = "P1" } } };
+			result.SetFiltering(5, filter);
+
+			ValidateResult read = DataSerializer<ValidateResult>.ReadBIN(DataSerializer<ValidateResult>.WriteBIN(result));
+
+			FilterSelectOpCmdProp.Rec offered = Assert.Single(new DataWrapper<FilterSelectOpCmdProp>(read.Filtering[5]).Value.List);
+			Assert.Equal(12, offered.Id);
 		}
 	}
 }
