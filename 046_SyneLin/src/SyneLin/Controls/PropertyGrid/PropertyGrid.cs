@@ -5,6 +5,7 @@ namespace SyneLin.Controls.PropertyGrid
     using System.Linq;
     using System.Windows;
     using System.Windows.Controls;
+    using System.Windows.Controls.Primitives;
     using System.Windows.Data;
     using System.Windows.Media;
 
@@ -12,8 +13,8 @@ namespace SyneLin.Controls.PropertyGrid
     /// Grid of named values grouped by category, one expander a category, headed by the
     /// DisplayName of the PGCategory of that id where the items hold one. An item is an
     /// IPropertyGridItem, or any other object, whose public properties each become a row. An item
-    /// that is an IPropertyGridEditorService builds its own editor; other rows get a check box for a
-    /// bool and a text box otherwise.
+    /// that is an IPropertyGridEditorService builds its own editor; other rows get a list to pick from
+    /// for a PGCombo (with its buttons), a check box for a bool and a text box otherwise.
     /// </summary>
     public class PropertyGrid : ContentControl
     {
@@ -149,7 +150,24 @@ namespace SyneLin.Controls.PropertyGrid
 
             var mode = row.CanWrite ? BindingMode.TwoWay : BindingMode.OneWay;
             FrameworkElement editor;
-            if (row.PropertyType == typeof(bool))
+            if (row is PGCombo combo)
+            {
+                // A list row: its items to pick from, shown by DisplayMemberPath, the value written
+                // by SelectedValuePath (the item itself without one), and the buttons of a row that has them.
+                var box = new ComboBox { ItemsSource = combo.Items, DisplayMemberPath = combo.DisplayMemberPath, SelectedValuePath = combo.SelectedValuePath, IsEnabled = row.CanWrite };
+                box.SetBinding(string.IsNullOrEmpty(combo.SelectedValuePath) ? Selector.SelectedItemProperty : Selector.SelectedValueProperty, new Binding(nameof(row.Value)) { Source = row, Mode = mode });
+                var panel = new DockPanel();
+                foreach (var button in (combo as PGComboButtons)?.Buttons ?? new PGComboButtons.ComboButton[0])
+                {
+                    var element = new Button { Content = button.Caption, Command = button.Command, CommandParameter = button.CommandParameter };
+                    DockPanel.SetDock(element, Dock.Right);
+                    panel.Children.Add(element);
+                }
+
+                panel.Children.Add(box);
+                editor = panel;
+            }
+            else if (row.PropertyType == typeof(bool))
             {
                 editor = new CheckBox { IsEnabled = row.CanWrite, VerticalAlignment = VerticalAlignment.Center };
                 editor.SetBinding(CheckBox.IsCheckedProperty, new Binding(nameof(row.Value)) { Source = row, Mode = mode });
