@@ -39,5 +39,16 @@ namespace Tests
 			Assert.Equal(0.02, back.Thickness, 6);
 			Assert.Null(back.PlateMaterialName);
 		}
+
+		// The connection's tools (AddConnection) find an operation's material among its records by
+		// their kind: the plate block's material is an object record of its type.
+		[Fact]
+		public void PlateBlockMaterialIsAnObjectRecordAsTheConnectionToolsFindIt()
+		{
+			LibItemDefine define = LibItemDefine.Empty;
+			new PlateDataSubLib(0.01).AddMyDefine(define, new Context(), null);
+
+			Assert.Contains(define.InitData.Data.Values, r => r.TypeValue == TypeValue.XmlObject && r.Type == nameof(MatOpCmdProp));
+		}
 	}
 }

@@ -70,21 +70,26 @@ namespace SyneLin.WsLib
 		{
 			var rec = this.AddRec(id, TypeValue.Combo.ToString(), header, description, TypeUnit.None);
 			rec.EnumDef = choices.Select(c => new EnumRec<string>(Convert.ToString(c.Value), c.Name)).ToList();
+			// The grid shows a list of choices (Combo); the item's record holds an enum value, of the
+			// kind the connection's data keep enums by (Type "Enum", TypeValue.Enum).
+			this.InitData.Data[id].Type = TypeValue.Enum.ToString();
+			this.InitData.Data[id].TypeValue = TypeValue.Enum;
 			this.InitData.WriteEnum(id, value);
 		}
 
 		/// <summary>
 		/// Adds an object that an editor of its own shows (the property grid hands it to the item's
-		/// ParseUnknownParam); <paramref name="binary"/> marks its record as binary data (else as an XML object).
+		/// ParseUnknownParam); <paramref name="xmlObject"/> marks its record as an object (XmlObject, the kind the
+		/// connection tools read operations' members, cross-sections, bolts, materials and welds by), else as special data.
 		/// </summary>
-		public void AddObject<T>(int id, string header, string description, T value, bool binary = true, TypeUnit unit = TypeUnit.None, byte[] setup = null)
+		public void AddObject<T>(int id, string header, string description, T value, bool xmlObject = true, TypeUnit unit = TypeUnit.None, byte[] setup = null)
 			where T : class, new()
 		{
 			var rec = this.AddRec(id, typeof(T).Name, header, description, unit);
 			rec.TypeOf = typeof(T);
 			rec.Setup = setup;
 			this.InitData.Data[id].TypeName = typeof(T).FullName;
-			this.InitData.Data[id].TypeValue = binary ? TypeValue.XSPECIAL : TypeValue.XmlObject;
+			this.InitData.Data[id].TypeValue = xmlObject ? TypeValue.XmlObject : TypeValue.XSPECIAL;
 			this.InitData.WriteObject(id, value);
 		}
 
