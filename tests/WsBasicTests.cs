@@ -35,6 +35,23 @@ namespace Tests
 			Assert.Equal("HEA200", copy.ReadString(3));
 		}
 
+		// A library service opens an item for its client (OpenLibItem) and hands its definition over
+		// serialized, as the pipe sends a call's result: the item's id, its rows and the defaults that a
+		// new item starts with come over whole.
+		[Fact]
+		public void ALibraryItemsDefinitionComesToTheClientWithItsDefaults()
+		{
+			var define = LibItemDefine.Empty;
+			define.ItemId = System.Guid.NewGuid();
+			define.AddDouble(4, "Width", "Width of the opening", 0.25, TypeUnit.UnitLength);
+
+			LibItemDefine read = DataSerializer<LibItemDefine>.ReadBIN(DataSerializer<LibItemDefine>.WriteBIN(define));
+
+			Assert.Equal(define.ItemId, read.ItemId);
+			Assert.Equal("Width", Assert.Single(read.Define).Header);
+			Assert.Equal(0.25, read.InitData.Clone().ReadDouble(4));
+		}
+
 		// A library command's validation offers a parameter the choices it may take (the plates of
 		// earlier operations): the filter comes back from the service with the result, as the record
 		// that the parameter's row reads (WsLibMultiItemVM hands it to CreateUnknownObject).

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.Serialization;
 using SyneLin.Common;
 
 namespace SyneLin.WsLib
@@ -9,7 +10,9 @@ namespace SyneLin.WsLib
 	/// The definition of the parameters of a library item (a connection operation, a code setup, a material):
 	/// the rows that its property grid shows (<see cref="Define"/>) and the data that a new item starts with
 	/// (<see cref="InitData"/>). The items write it in their CreateMyDefine, one Add call a parameter.
+	/// A library service hands it to its clients whole (OpenLibItem).
 	/// </summary>
+	[DataContract]
 	public class LibItemDefine
 	{
 		/// <summary>Initializes a new instance of the <see cref="LibItemDefine"/> class with no parameters.</summary>
@@ -23,13 +26,16 @@ namespace SyneLin.WsLib
 		public static LibItemDefine Empty => new LibItemDefine();
 
 		/// <summary>Gets or sets the id of the library item that the definition was opened for (Guid.Empty for none).</summary>
+		[DataMember]
 		public Guid ItemId { get; set; }
 
 		/// <summary>Gets the parameters, in the order that the property grid shows them.</summary>
-		public List<DefineRec> Define { get; }
+		[DataMember]
+		public List<DefineRec> Define { get; private set; }
 
 		/// <summary>Gets the data of a new item: the default value of each parameter.</summary>
-		public LibItemData InitData { get; }
+		[DataMember]
+		public LibItemData InitData { get; private set; }
 
 		/// <summary>Adds a group header.</summary>
 		public void AddGroupe(int id, string header, string description = null)
