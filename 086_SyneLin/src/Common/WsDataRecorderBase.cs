@@ -93,7 +93,7 @@ namespace SyneLin.Common
             return null;
         }
 
-        /// <summary>Written data replace what was recorded under the contract; a difference or a user's change is added to it.</summary>
+        /// <summary>Written data replace what was recorded under the contract; a difference is added to it.</summary>
         private void Record(string idContract, WsDataRecorder_WriteType type, List<WsDataRecord> data)
         {
             if (data == null)
