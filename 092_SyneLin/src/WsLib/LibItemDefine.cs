@@ -85,8 +85,9 @@ namespace SyneLin.WsLib
 
 		/// <summary>
 		/// Adds an object that an editor of its own shows (the property grid hands it to the item's
-		/// ParseUnknownParam); <paramref name="xmlObject"/> marks its record as an object (XmlObject, the kind the
-		/// connection tools read operations' members, cross-sections, bolts, materials and welds by), else as special data.
+		/// ParseUnknownParam); its record is of the object kind (XmlObject), which the connection tools read
+		/// operations' members, cross-sections, bolts, materials and welds by; the callers' <paramref name="xmlObject"/>
+		/// flag names it XmlObject or, false, XSPECIAL: one kind.
 		/// </summary>
 		public void AddObject<T>(int id, string header, string description, T value, bool xmlObject = true, TypeUnit unit = TypeUnit.None, byte[] setup = null)
 			where T : class, new()
