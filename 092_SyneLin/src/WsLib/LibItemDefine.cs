@@ -40,45 +40,45 @@ namespace SyneLin.WsLib
 		/// <summary>Adds a group header.</summary>
 		public void AddGroupe(int id, string header, string description = null)
 		{
-			this.AddRec(id, TypeValue.Header.ToString(), header, description, TypeUnit.None);
+			this.AddRec(id, nameof(TypeValue.Header), header, description, TypeUnit.None);
 		}
 
 		/// <summary>Adds a number, kept in the base unit of its kind and shown in the unit chosen for it.</summary>
 		public void AddDouble(int id, string header, string description, double value, TypeUnit unit = TypeUnit.None, string valueConverter = null, string converterParameter = null)
 		{
-			this.AddRec(id, TypeValue.Double.ToString(), header, description, unit, valueConverter, converterParameter);
+			this.AddRec(id, nameof(TypeValue.Double), header, description, unit, valueConverter, converterParameter);
 			this.InitData.WriteDouble(id, value);
 		}
 
 		/// <summary>Adds a whole number.</summary>
 		public void AddInt(int id, string header, string description, int value = 0)
 		{
-			this.AddRec(id, TypeValue.Int.ToString(), header, description, TypeUnit.None);
+			this.AddRec(id, nameof(TypeValue.Int), header, description, TypeUnit.None);
 			this.InitData.WriteInt(id, value);
 		}
 
 		/// <summary>Adds a yes or no.</summary>
 		public void AddBool(int id, string header, string description, bool value)
 		{
-			this.AddRec(id, TypeValue.Bool.ToString(), header, description, TypeUnit.None);
+			this.AddRec(id, nameof(TypeValue.Bool), header, description, TypeUnit.None);
 			this.InitData.WriteBool(id, value);
 		}
 
 		/// <summary>Adds a text; a converter (its type as "assembly type") shows and reads it.</summary>
 		public void AddString(int id, string header, string description, string value, TypeUnit unit = TypeUnit.None, string valueConverter = null, string converterParameter = null)
 		{
-			this.AddRec(id, TypeValue.String.ToString(), header, description, unit, valueConverter, converterParameter);
+			this.AddRec(id, nameof(TypeValue.String), header, description, unit, valueConverter, converterParameter);
 			this.InitData.WriteString(id, value);
 		}
 
 		/// <summary>Adds a choice of the values of an enumeration, with the names shown for them.</summary>
 		public void AddEnum<T>(int id, string header, string description, T value, IEnumerable<EnumRec<T>> choices)
 		{
-			var rec = this.AddRec(id, TypeValue.Combo.ToString(), header, description, TypeUnit.None);
+			var rec = this.AddRec(id, nameof(TypeValue.Combo), header, description, TypeUnit.None);
 			rec.EnumDef = choices.Select(c => new EnumRec<string>(Convert.ToString(c.Value), c.Name)).ToList();
 			// The grid shows a list of choices (Combo); the item's record holds an enum value, of the
 			// kind the connection's data keep enums by (Type "Enum", TypeValue.Enum).
-			this.InitData.Data[id].Type = TypeValue.Enum.ToString();
+			this.InitData.Data[id].Type = nameof(TypeValue.Enum);
 			this.InitData.Data[id].TypeValue = TypeValue.Enum;
 			this.InitData.WriteEnum(id, value);
 		}
@@ -136,7 +136,7 @@ namespace SyneLin.WsLib
 				ConverterParameter = converterParameter,
 			};
 			this.Define.Add(rec);
-			if (type != TypeValue.Header.ToString())
+			if (type != nameof(TypeValue.Header))
 			{
 				this.InitData.Data[id] = new DataRec { Id = id, DefineId = id, Name = header, Type = type, TypeValue = Enum.TryParse(type, out TypeValue kind) ? kind : TypeValue.Unknown };
 			}
