@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.Serialization;
 using SyneLin.Common;
 
 namespace SyneLin.WsLib
@@ -9,7 +10,9 @@ namespace SyneLin.WsLib
 	/// The definition of the parameters of a library item (a connection operation, a code setup, a material):
 	/// the rows that its property grid shows (<see cref="Define"/>) and the data that a new item starts with
 	/// (<see cref="InitData"/>). The items write it in their CreateMyDefine, one Add call a parameter.
+	/// A library service hands it to its clients whole (OpenLibItem).
 	/// </summary>
+	[DataContract]
 	public class LibItemDefine
 	{
 		/// <summary>Initializes a new instance of the <see cref="LibItemDefine"/> class with no parameters.</summary>
@@ -23,68 +26,77 @@ namespace SyneLin.WsLib
 		public static LibItemDefine Empty => new LibItemDefine();
 
 		/// <summary>Gets or sets the id of the library item that the definition was opened for (Guid.Empty for none).</summary>
+		[DataMember]
 		public Guid ItemId { get; set; }
 
 		/// <summary>Gets the parameters, in the order that the property grid shows them.</summary>
-		public List<DefineRec> Define { get; }
+		[DataMember]
+		public List<DefineRec> Define { get; private set; }
 
 		/// <summary>Gets the data of a new item: the default value of each parameter.</summary>
-		public LibItemData InitData { get; }
+		[DataMember]
+		public LibItemData InitData { get; private set; }
 
 		/// <summary>Adds a group header.</summary>
 		public void AddGroupe(int id, string header, string description = null)
 		{
-			this.AddRec(id, TypeValue.Header.ToString(), header, description, TypeUnit.None);
+			this.AddRec(id, nameof(TypeValue.Header), header, description, TypeUnit.None);
 		}
 
 		/// <summary>Adds a number, kept in the base unit of its kind and shown in the unit chosen for it.</summary>
 		public void AddDouble(int id, string header, string description, double value, TypeUnit unit = TypeUnit.None, string valueConverter = null, string converterParameter = null)
 		{
-			this.AddRec(id, TypeValue.Double.ToString(), header, description, unit, valueConverter, converterParameter);
+			this.AddRec(id, nameof(TypeValue.Double), header, description, unit, valueConverter, converterParameter);
 			this.InitData.WriteDouble(id, value);
 		}
 
 		/// <summary>Adds a whole number.</summary>
 		public void AddInt(int id, string header, string description, int value = 0)
 		{
-			this.AddRec(id, TypeValue.Int.ToString(), header, description, TypeUnit.None);
+			this.AddRec(id, nameof(TypeValue.Int), header, description, TypeUnit.None);
 			this.InitData.WriteInt(id, value);
 		}
 
 		/// <summary>Adds a yes or no.</summary>
 		public void AddBool(int id, string header, string description, bool value)
 		{
-			this.AddRec(id, TypeValue.Bool.ToString(), header, description, TypeUnit.None);
+			this.AddRec(id, nameof(TypeValue.Bool), header, description, TypeUnit.None);
 			this.InitData.WriteBool(id, value);
 		}
 
 		/// <summary>Adds a text; a converter (its type as "assembly type") shows and reads it.</summary>
 		public void AddString(int id, string header, string description, string value, TypeUnit unit = TypeUnit.None, string valueConverter = null, string converterParameter = null)
 		{
-			this.AddRec(id, TypeValue.String.ToString(), header, description, unit, valueConverter, converterParameter);
+			this.AddRec(id, nameof(TypeValue.String), header, description, unit, valueConverter, converterParameter);
 			this.InitData.WriteString(id, value);
 		}
 
 		/// <summary>Adds a choice of the values of an enumeration, with the names shown for them.</summary>
 		public void AddEnum<T>(int id, string header, string description, T value, IEnumerable<EnumRec<T>> choices)
 		{
-			var rec = this.AddRec(id, TypeValue.Combo.ToString(), header, description, TypeUnit.None);
+			var rec = this.AddRec(id, nameof(TypeValue.Combo), header, description, TypeUnit.None);
 			rec.EnumDef = choices.Select(c => new EnumRec<string>(Convert.ToString(c.Value), c.Name)).ToList();
+			// The grid shows a list of choices (Combo); the item's record holds an enum value, of the
+			// kind the connection's data keep enums by (Type "Enum", TypeValue.Enum).
+			this.InitData.Data[id].Type = nameof(TypeValue.Enum);
+			this.InitData.Data[id].TypeValue = TypeValue.Enum;
 			this.InitData.WriteEnum(id, value);
 		}
 
 		/// <summary>
 		/// Adds an object that an editor of its own shows (the property grid hands it to the item's
-		/// ParseUnknownParam); <paramref name="binary"/> marks its record as binary data (else as an XML object).
+		/// ParseUnknownParam); its record is of the object kind (XmlObject), which the connection tools read
+		/// operations' members, cross-sections, bolts, materials and welds by; the callers' <paramref name="xmlObject"/>
+		/// flag names it XmlObject or, false, XSPECIAL: one kind.
 		/// </summary>
-		public void AddObject<T>(int id, string header, string description, T value, bool binary = true, TypeUnit unit = TypeUnit.None, byte[] setup = null)
+		public void AddObject<T>(int id, string header, string description, T value, bool xmlObject = true, TypeUnit unit = TypeUnit.None, byte[] setup = null)
 			where T : class, new()
 		{
 			var rec = this.AddRec(id, typeof(T).Name, header, description, unit);
 			rec.TypeOf = typeof(T);
 			rec.Setup = setup;
 			this.InitData.Data[id].TypeName = typeof(T).FullName;
-			this.InitData.Data[id].TypeValue = binary ? TypeValue.XSPECIAL : TypeValue.XmlObject;
+			this.InitData.Data[id].TypeValue = xmlObject ? TypeValue.XmlObject : TypeValue.XSPECIAL;
 			this.InitData.WriteObject(id, value);
 		}
 
@@ -124,7 +136,7 @@ namespace SyneLin.WsLib
 				ConverterParameter = converterParameter,
 			};
 			this.Define.Add(rec);
-			if (type != TypeValue.Header.ToString())
+			if (type != nameof(TypeValue.Header))
 			{
 				this.InitData.Data[id] = new DataRec { Id = id, DefineId = id, Name = header, Type = type, TypeValue = Enum.TryParse(type, out TypeValue kind) ? kind : TypeValue.Unknown };
 			}
