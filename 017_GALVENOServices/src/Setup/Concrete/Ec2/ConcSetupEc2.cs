@@ -409,8 +409,10 @@ namespace GALVENO.Services.Setup.Concrete.Ec2
 			this.values[(int)SetupValue.Coeff5_10_9_r_inf_post] = new SetupValueEc<double>((int)SetupValue.Coeff5_10_9_r_inf_post, 0.9);
 			this.values[(int)SetupValue.Coeff5_8_6_3_GammaCe] = new SetupValueEc<double>((int)SetupValue.Coeff5_8_6_3_GammaCe, 1.2);
 			this.values[(int)SetupValue.Coeff5_2_5_theta0] = new SetupValueEc<double>((int)SetupValue.Coeff5_2_5_theta0, 0.005);
-			this.values[(int)SetupValue.ThetaMin] = new SetupValueEc<double>((int)SetupValue.ThetaMin, 21.8);
-			this.values[(int)SetupValue.ThetaMax] = new SetupValueEc<double>((int)SetupValue.ThetaMax, 45.0);
+			// Strut angles in radians, as their callers take their tangent: 1 <= cot θ <= 2.5 (6.7N), θ 45° unless set.
+			this.values[(int)SetupValue.Theta] = new SetupValueEc<double>((int)SetupValue.Theta, Math.PI / 4);
+			this.values[(int)SetupValue.ThetaMin] = new SetupValueEc<double>((int)SetupValue.ThetaMin, Math.Atan(1.0 / 2.5));
+			this.values[(int)SetupValue.ThetaMax] = new SetupValueEc<double>((int)SetupValue.ThetaMax, Math.PI / 4);
 			this.values[(int)SetupValue.LimitCheckValue] = new SetupValueEc<double>((int)SetupValue.LimitCheckValue, 1.0);
 			this.values[(int)SetupValue.MaxDisplayCheckValue] = new SetupValueEc<double>((int)SetupValue.MaxDisplayCheckValue, 1.0);
 			this.values[(int)SetupValue.IterationSteps] = new SetupValueEc<double>((int)SetupValue.IterationSteps, 100);

@@ -90,13 +90,13 @@ namespace GALVENO.Services.Common.ServiceOne
 
 		public double KyDeflCoefficient { get; set; } = 1.0;
 
-		public double KyDeflLengthOfElement { get; set; }
+		public double KyDeflLengthOfElement { get => DefYY; set => DefYY = value; }
 
 		public double KyDeflSecondLengthOfElement { get; set; }
 
 		public double KzDeflCoefficient { get; set; } = 1.0;
 
-		public double KzDeflLengthOfElement { get; set; }
+		public double KzDeflLengthOfElement { get => DefZZ; set => DefZZ = value; }
 
 		public double KzDeflSecondLengthOfElement { get; set; }
 
