@@ -8,7 +8,8 @@ namespace Tests
 	public class ConcreteMemberDataTests
 	{
 		// The beam and column editors of the EN single check edit the data of the section's own span
-		// of the member: what they change is the member's, and a copy asked for stays apart.
+		// of the member: what they change is the member's, and a copy asked for (of a span or of the member's data, as
+		// the member's editor takes) stays apart.
 		[Fact]
 		public void EditorsEditTheSpanOfTheSection()
 		{
@@ -27,6 +28,9 @@ namespace Tests
 			Assert.Equal(3.2, columnEditor.ColumnData.FEML0Y);
 			var copy = (BeamDataEc2)memberData.GetBeamData(1, true);
 			copy.Ln = 7.0;
+			Assert.Equal(6.0, memberData.BeamDataList[1].Ln);
+			var edited = (ConcreteMemberDataEc2)memberData.Clone();
+			new BeamDataEc2Advanced(null, edited, 1, null, null).BeamData.Ln = 8.0;
 			Assert.Equal(6.0, memberData.BeamDataList[1].Ln);
 		}
 

@@ -24,10 +24,10 @@ namespace GALVENO.Services.Setup
 		/// <summary>The value the setup uses.</summary>
 		public abstract object ValueObject { get; set; }
 
-		/// <summary>A copy of the value, for a copy of its setup.</summary>
+		/// <summary>A copy of the value, for a copy of its setup (the original's listeners stay the original's).</summary>
 		public SetupValueBase Copy()
 		{
-			return (SetupValueBase)this.MemberwiseClone();
+			return (SetupValueBase)this.Clone();
 		}
 
 		/// <summary>True where the other value stands at the same Id and holds an equal value.</summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using GALVENO.Services.Concrete.Ec2;
 
 namespace GALVENO.Services.MemberData.Concrete.Ec2
@@ -10,9 +11,9 @@ namespace GALVENO.Services.MemberData.Concrete.Ec2
 	[Serializable]
 	public class ConcreteMemberDataEc2 : ConcreteMemberData, IConcreteMemberDataEc2
 	{
-		private readonly List<IBeamDataEc2> beamDataList = new List<IBeamDataEc2>();
+		private List<IBeamDataEc2> beamDataList = new List<IBeamDataEc2>();
 
-		private readonly List<IColumnDataEc2> columnDataList = new List<IColumnDataEc2>();
+		private List<IColumnDataEc2> columnDataList = new List<IColumnDataEc2>();
 
 		public IList<IColumnDataEc2> ColumnDataList
 		{
@@ -62,6 +63,15 @@ namespace GALVENO.Services.MemberData.Concrete.Ec2
 
 		/// <inheritdoc/>
 		public double FiFatFactor { get; set; } = 1.0;
+
+		/// <summary>A copy whose spans' beam and column data are copies too, so that an editor's changes to the copy's spans leave this one's as they are.</summary>
+		public override object Clone()
+		{
+			var copy = (ConcreteMemberDataEc2)base.Clone();
+			copy.beamDataList = this.beamDataList.Select(b => b is ICloneable c ? (IBeamDataEc2)c.Clone() : b).ToList();
+			copy.columnDataList = this.columnDataList.Select(d => d is ICloneable c ? (IColumnDataEc2)c.Clone() : d).ToList();
+			return copy;
+		}
 
 		protected override System.Collections.IList BeamItems
 		{

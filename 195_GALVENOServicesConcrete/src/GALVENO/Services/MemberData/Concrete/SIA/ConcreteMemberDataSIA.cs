@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using GALVENO.Services.Concrete.SIA;
 
 namespace GALVENO.Services.MemberData.Concrete.SIA
@@ -10,9 +11,9 @@ namespace GALVENO.Services.MemberData.Concrete.SIA
 	[Serializable]
 	public class ConcreteMemberDataSIA : ConcreteMemberData, IConcreteMemberDataSIA
 	{
-		private readonly List<IBeamDataSIA> beamDataList = new List<IBeamDataSIA>();
+		private List<IBeamDataSIA> beamDataList = new List<IBeamDataSIA>();
 
-		private readonly List<IColumnDataSIA> columnDataList = new List<IColumnDataSIA>();
+		private List<IColumnDataSIA> columnDataList = new List<IColumnDataSIA>();
 
 		public IList<IColumnDataSIA> ColumnDataList
 		{
@@ -41,6 +42,15 @@ namespace GALVENO.Services.MemberData.Concrete.SIA
 
 		/// <summary>Gets or sets the requirements on the crack widths.</summary>
 		public CrackRequirements CrackRequirements { get; set; }
+
+		/// <summary>A copy whose spans' beam and column data are copies too, so that an editor's changes to the copy's spans leave this one's as they are.</summary>
+		public override object Clone()
+		{
+			var copy = (ConcreteMemberDataSIA)base.Clone();
+			copy.beamDataList = this.beamDataList.Select(b => b is ICloneable c ? (IBeamDataSIA)c.Clone() : b).ToList();
+			copy.columnDataList = this.columnDataList.Select(d => d is ICloneable c ? (IColumnDataSIA)c.Clone() : d).ToList();
+			return copy;
+		}
 
 		protected override System.Collections.IList BeamItems
 		{
