@@ -13,13 +13,14 @@ namespace Tests
 		// The member store's applier of a changed cross-section works on a shallow copy of the
 		// storage, as ReducerRegistry hands it one: the copy holds the changed section and logs the
 		// change, and the storage before the action (the state that undo goes back to) keeps the old
-		// one. (One item type only: under Mono every type's GUID, the storage's key, is empty.)
+		// one. An element that held the old section holds the changed one in the copy only.
 		[Fact]
 		public void UpdatedCrossSectionIsStoredAndUndoKeepsTheOld()
 		{
 			var storage = new ContainerStorageImmutable();
 			ICrossSection old = new CrossSection { Name = "IPE200" };
 			int cssId = storage.GetContainer<ICrossSection>().Add(old);
+			int elementId = storage.GetContainer<GALVENO.StructModel.Structure.IElement1D>().Add(new GALVENO.StructModel.Structure.Element1D { CrossSectionBegin = old, CrossSectionEnd = old });
 			ICrossSection changed = old.CreateShallowCopy2();
 			changed.Name = "IPE240";
 
@@ -30,6 +31,9 @@ namespace Tests
 			Assert.Equal("IPE240", copy.CrossSections[cssId].Name);
 			Assert.NotEmpty(log);
 			Assert.Equal("IPE200", storage.CrossSections[cssId].Name);
+			Assert.Same(changed, copy.Elements1D[elementId].CrossSectionBegin);
+			Assert.Same(changed, copy.Elements1D[elementId].CrossSectionEnd);
+			Assert.Same(old, storage.Elements1D[elementId].CrossSectionBegin);
 		}
 	}
 }
