@@ -35,5 +35,20 @@ namespace Tests
 			Assert.Same(changed, copy.Elements1D[elementId].CrossSectionEnd);
 			Assert.Same(old, storage.Elements1D[elementId].CrossSectionBegin);
 		}
+
+		// The member store writes the check library again when an edit changes the library items: the
+		// first material of a storage that held none is such a change, an element's edit is not.
+		[Fact]
+		public void FirstMaterialOfTheStorageIsALibraryChange()
+		{
+			var before = new ContainerStorageImmutable();
+			var withElement = before.ShallowCopy();
+			withElement.GetContainer<GALVENO.StructModel.Structure.IElement1D>().Add(new GALVENO.StructModel.Structure.Element1D());
+			var withMaterial = before.ShallowCopy();
+			withMaterial.GetContainer<GALVENO.StructModel.Libraries.Material.IMaterial>().Add(new GALVENO.StructModel.Libraries.Material.ECEN.MatSteelECEN { Name = "S 355" });
+
+			Assert.False(LibraryChangeDetector.HasLibraryChanges(before, withElement));
+			Assert.True(LibraryChangeDetector.HasLibraryChanges(before, withMaterial));
+		}
 	}
 }

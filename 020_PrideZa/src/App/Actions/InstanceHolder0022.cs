@@ -12,7 +12,8 @@ namespace App.Actions
     {
         internal static List<Guid> Invoke(ContainerStorageImmutable storage, ContainerStorageImmutable other)
         {
-            return storage.GetChangedContainers(other).ToList();
+            // Both ways: a container that only the other storage holds (a first material added) differs too.
+            return storage.GetChangedContainers(other).Union(other.GetChangedContainers(storage)).ToList();
         }
     }
 }
