@@ -167,7 +167,6 @@ namespace Tests
 			return File.ReadAllText(path);
 		}
 
-		// A link as an analysis program's plug-in writes it: its model of the host's selection.
 		// A new project's info is written into its folder and read back when the folder is opened
 		// again, as the project service's create and open do; the open project works in the temp
 		// folder under its own folder.
@@ -217,6 +216,7 @@ namespace Tests
 			Assert.Equal(355e6, steel.fy40);
 		}
 
+		// A link as an analysis program's plug-in writes it: its model of the host's selection.
 		private class TestLink : ApplicationBIM
 		{
 			public RequestedItemsType? Requested { get; private set; }
