@@ -85,14 +85,17 @@ namespace Autodesk.AdvanceSteel.Geometry
         public Vector3d Normal { get; set; } = new Vector3d(0, 0, 1);
         public double Bulge { get; set; }
 
-        /// <summary>The vector from the chord's middle to the arc's middle between two vertices (zero for a straight edge).</summary>
+        /// <summary>
+        /// The vector from the chord's middle to the arc's middle between two vertices (zero for a straight edge).
+        /// A positive bulge turns counter-clockwise about the normal, so the arc's middle lies right of the chord.
+        /// </summary>
         public Vector3d GetBulgeVector(Point3d from, Point3d to)
         {
             var mid = new Point3d((from.x + to.x) / 2, (from.y + to.y) / 2, (from.z + to.z) / 2);
             if (Type == VertexInfoType.kBulge || Type == VertexInfoType.kArc)
             {
                 var half = (to - from).GetLength() / 2;
-                var normal = Normal.CrossProduct(to - from).Normalize();
+                var normal = (to - from).CrossProduct(Normal).Normalize();
                 return normal * (Bulge * half);
             }
             return mid - mid;
