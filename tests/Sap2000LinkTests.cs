@@ -13,8 +13,8 @@ namespace Tests
 {
 	public class Sap2000LinkTests
 	{
-		// A portal corner saved as <temp>/Frame.sdb: column C1 (N1-N2, a 300x200 rectangle),
-		// beam B1 (N2-N3, IPE300 by name), steel S355, two patterns and a combination of them.
+		// A portal corner saved as <temp>/Frame.sdb: column C1 (N1-N2, a 300x200 rectangle turned
+		// 90 degrees about its axis), beam B1 (N2-N3, IPE300 by name), steel S355, two patterns and a combination of them.
 		static StandInModel Corner(string dir)
 		{
 			var model = new StandInModel(Path.Combine(dir, "Frame.sdb"));
@@ -24,7 +24,7 @@ namespace Tests
 			model.AddSteel("S355", 210e9, 0.3, 1.2e-5, 355e6, 490e6);
 			model.AddSection("R300x200", "S355", 0.3, 0.2);
 			model.AddSection("IPE300", "S355");
-			model.AddFrame("C1", "N1", "N2", "R300x200");
+			model.AddFrame("C1", "N1", "N2", "R300x200", 90);
 			model.AddFrame("B1", "N2", "N3", "IPE300");
 			model.AddLoadPattern("DEAD", eLoadPatternType.Dead);
 			model.AddLoadPattern("LIVE", eLoadPatternType.Live);
@@ -61,6 +61,7 @@ namespace Tests
 			Assert.Equal(2, connection.ConnectedMembers.Count);
 			Assert.Equal(new[] { "B1", "C1" }, bim.Model.Member1D.Select(m => m.Name).OrderBy(n => n));
 			Assert.Equal(3, bim.Model.Point3D.Single(p => p.Name == "N3").Z);
+			Assert.Equal(System.Math.PI / 2, bim.Model.Element1D.Single(e => e.Name == "EC1").RotationRx, 9);
 			var rectangle = (CrossSectionParameter)bim.Model.CrossSection.Single(c => c.Name == "R300x200");
 			Assert.Equal(CrossSectionType.Rect, rectangle.CrossSectionType);
 			Assert.Equal(new[] { 0.2, 0.3 }, rectangle.Parameters.OfType<ParameterDouble>().Select(p => p.Value));

@@ -33,7 +33,8 @@ namespace SAP2000v1
         public int RefreshCount { get; private set; }
 
         public void AddPoint(string name, double x, double y, double z) => points[name] = new Point { X = x, Y = y, Z = z };
-        public void AddFrame(string name, string point1, string point2, string section) => frames[name] = new Frame { Point1 = point1, Point2 = point2, Section = section };
+        /// <summary>A frame between two points; angle turns its local axes about its own axis, in degrees.</summary>
+        public void AddFrame(string name, string point1, string point2, string section, double angle = 0) => frames[name] = new Frame { Point1 = point1, Point2 = point2, Section = section, Angle = angle };
         /// <summary>A frame section; depth and width are given for a rectangular one, else 0.</summary>
         public void AddSection(string name, string material, double depth = 0, double width = 0) => sections[name] = new Section { Material = material, Depth = depth, Width = width };
         public void AddSteel(string name, double e, double u, double a, double fy, double fu) => materials[name] = new Mat { E = e, U = u, A = a, Fy = fy, Fu = fu };
