@@ -36,6 +36,10 @@ namespace Tests
 			Assert.Equal("S235", model.MatSteel.Single().Name);
 			Assert.Equal("Self weight", model.LoadCase.Single().Name);
 			Assert.Equal(0.0, RafterStart(model).X);
+			// The column is drawn along its Revit line, so it keeps its steel axes: x runs up it.
+			var column = model.LineSegment3D.Single(s => model.Point3D.Single(p => p.Id == s.StartPoint.Id).Z == 0.0);
+			var axes = (SyneLin.OpenModel.Geometry3D.CoordSystemByVector)column.LocalCoordinateSystem;
+			Assert.Equal((0.0, 0.0, 1.0), (axes.VecX.X, axes.VecX.Y, axes.VecX.Z));
 		}
 
 		/// <summary>

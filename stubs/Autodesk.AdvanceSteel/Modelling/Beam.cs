@@ -12,6 +12,19 @@ namespace Autodesk.AdvanceSteel.Modelling
     {
         protected Beam(string profName, Point3d start, Point3d end) { ProfName = profName; StartPoint = start; EndPoint = end; }
 
+        /// <summary>
+        /// The beam's coordinate system (CS) at its start, as the host sets it from the beam's points and orientation:
+        /// x along the beam, z toward the orientation (square to x), y = z × x. A beam with no length or orientation keeps its CS.
+        /// </summary>
+        protected void SetAxes(Vector3d orientation)
+        {
+            var x = (EndPoint - StartPoint).Normalize();
+            var z = orientation - x * orientation.DotProduct(x);
+            if (x.GetLength() == 0 || z.GetLength() < 1e-9) return;
+            z.Normalize();
+            CS = new Matrix3d().SetCoordSystem(StartPoint, x, z.CrossProduct(x), z);
+        }
+
         public string ProfName { get; set; }
         public Point3d StartPoint { get; set; }
         public Point3d EndPoint { get; set; }
@@ -58,7 +71,7 @@ namespace Autodesk.AdvanceSteel.Modelling
 
     public class StraightBeam : Beam
     {
-        public StraightBeam(string profName, Point3d start, Point3d end, Vector3d vOrientation) : base(profName, start, end) { }
+        public StraightBeam(string profName, Point3d start, Point3d end, Vector3d vOrientation) : base(profName, start, end) { SetAxes(vOrientation); }
         public override FilerObject.eObjectType Type() => FilerObject.eObjectType.kStraightBeam;
     }
 
@@ -80,7 +93,7 @@ namespace Autodesk.AdvanceSteel.Modelling
 
     public class CompoundStraightBeam : CompoundBeam
     {
-        public CompoundStraightBeam(string profName, Point3d start, Point3d end, Vector3d vOrientation) : base(profName, start, end) { }
+        public CompoundStraightBeam(string profName, Point3d start, Point3d end, Vector3d vOrientation) : base(profName, start, end) { SetAxes(vOrientation); }
         public override FilerObject.eObjectType Type() => FilerObject.eObjectType.kCompoundStraightBeam;
         public override bool IsKindOf(FilerObject.eObjectType type) => type == FilerObject.eObjectType.kCompoundBeam || base.IsKindOf(type);
     }
