@@ -35,6 +35,53 @@ namespace Tests
 			}
 		}
 
+		private sealed class VersionServer : HttpMessageHandler
+		{
+			public string Status;
+			public HttpStatusCode Code = HttpStatusCode.OK;
+			public string Path;
+			public string TraceId;
+
+			protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+			{
+				Path = request.RequestUri.AbsolutePath;
+				TraceId = string.Join(",", request.Headers.GetValues("X-Amzn-Trace-Id"));
+				var response = new HttpResponseMessage(Code) { Content = new StringContent("{\"status\":\"" + Status + "\"}") };
+				response.Headers.Add("X-Amzn-Trace-Id", "Root=1-server");
+				return Task.FromResult(response);
+			}
+		}
+
+		// The update button's version check, its client built as the button builds it: the request
+		// asks about this build under a trace id of its own; only "updateAvailable" is an update, and
+		// a refused request throws with the server's trace id and status attached.
+		[Fact]
+		public void VersionCheckAsksAboutThisBuildAndReadsTheServersAnswer()
+		{
+			var server = new VersionServer { Status = "updateAvailable" };
+			IServiceCollection services = new ServiceCollection();
+			services.AddHttpClient<SyneLin.WsBase.VersionIndicatorService>(c => c.BaseAddress = new Uri("http://version.test/"))
+				.AddCorrelationIdEnricher()
+				.ConfigurePrimaryHttpMessageHandler(() => server);
+			services.AddCommonServices();
+
+			using (ServiceProvider provider = services.BuildServiceProvider())
+			{
+				var check = provider.GetRequiredService<SyneLin.WsBase.VersionIndicatorService>();
+				Assert.True(check.IsNewVersionAvailableAsync().Result);
+				Assert.StartsWith("/api/1.0/version/pridezaexe/", server.Path);
+				Assert.StartsWith("Root=1-", server.TraceId);
+				server.Status = "upToDate";
+				Assert.False(check.IsNewVersionAvailableAsync().Result);
+
+				server.Code = HttpStatusCode.ServiceUnavailable;
+				Exception failure = Assert.Throws<AggregateException>(() => check.IsNewVersionAvailableAsync().Result).InnerException;
+				Assert.IsType<HttpRequestException>(failure);
+				Assert.Equal("Root=1-server", failure.Data["CorrelationId"]);
+				Assert.Equal("503", failure.Data["HttpResponseStatusCode"]);
+			}
+		}
+
 		// An HTTP client built as the version check builds it logs each request and its response,
 		// with the request's values in the message, and logs a failed request before it rethrows.
 		[Fact]
@@ -59,7 +106,7 @@ namespace Tests
 
 			string log = ReadLog(path);
 			Assert.Contains("DEBUG wsbase.version.httprequest#", log);
-			Assert.Contains(": Sending HTTP request GET 'http://version.test/api/latest' with id '", log);
+			Assert.Contains(": Sending HTTP request GET 'http://version.test/api/latest' with id 'Root=1-", log);
 			Assert.Contains(": Received HTTP response 200 (OK) for HTTP request GET 'http://version.test/api/latest' with id '", log);
 			Assert.Contains(": Processing of the HTTP request GET 'http://version.test/api/down' with id '", log);
 			Assert.Contains("failed with error 'no route to host' (HttpRequestException)", log);
