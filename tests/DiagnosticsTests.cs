@@ -82,6 +82,30 @@ namespace Tests
 			}
 		}
 
+		// The proxy saved in the program's settings (kept in the credential store) is the one the
+		// program's HTTP handler sends through, with its user; switched off, a new handler goes direct.
+		[Fact]
+		public void SavedProxyIsTheOneTheProgramsRequestsGoThrough()
+		{
+			ServiceProvider provider = PrideZa.Common.Proxy.ProxyServiceCollectionExtensions.AddProxy(new ServiceCollection()).BuildServiceProvider();
+			var settings = provider.GetRequiredService<PrideZa.Common.Proxy.IIdeaProxyConfigurationStorage>();
+			var target = new Uri("https://version.vendor.example/api");
+			try
+			{
+				settings.SaveProxyConfiguration(o => { o.UseProxy = true; o.ProxyUrl = "http://proxy.test"; o.ProxyPort = 3128; o.ProxyUsername = "engineer"; o.ProxyPassword = "s3cret"; });
+				IWebProxy proxy = provider.GetRequiredService<PrideZa.Common.Proxy.ProxyHttpClientHandler>().Proxy;
+				Assert.Equal(new Uri("http://proxy.test:3128/"), proxy.GetProxy(target));
+				Assert.False(proxy.IsBypassed(target));
+				Assert.Equal("engineer", proxy.Credentials.GetCredential(target, "Basic").UserName);
+			}
+			finally
+			{
+				settings.SaveProxyConfiguration(o => o.UseProxy = false);
+			}
+
+			Assert.True(provider.GetRequiredService<PrideZa.Common.Proxy.ProxyHttpClientHandler>().Proxy.IsBypassed(target));
+		}
+
 		// An HTTP client built as the version check builds it logs each request and its response,
 		// with the request's values in the message, and logs a failed request before it rethrows.
 		[Fact]
