@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using CI.Units;
 using GALVENO;
 using SyneLin.WsBase.Settings;
 using SyneLin.WsCommon;
+using SyneLin.WsLibCssService;
 using Xunit;
 
 namespace Tests
@@ -44,6 +46,26 @@ namespace Tests
 				{
 					Directory.Delete(productDirectory, true);
 				}
+			}
+		}
+
+		// The first-run setups save the chosen country code as the library code of the name it prints
+		// (116's App, 095's SaveWizardSettings: Enum.Parse of its ToString), and a code prints any of
+		// its names: every name of every offered code is a library code of that code's family, and the
+		// connection app offers the Eurocode first.
+		[Fact]
+		public void OfferedCodesAreLibraryCodesOfTheirFamilyUnderEachName()
+		{
+			CodeFamily Family(string name) => ((CodeType)Enum.Parse(typeof(CodeType), name)).GetFamily();
+			IList<CountryCode> supported = CountryCodeHelper.GetSupportedCountries();
+			IList<CountryCode> available = CountryCodeHelper.GetAvailableCountries();
+			Assert.Equal(new[] { CodeFamily.EN, CodeFamily.AISC, CodeFamily.CAN, CodeFamily.AUS, CodeFamily.CHN, CodeFamily.HK, CodeFamily.IND, CodeFamily.SNIP },
+				supported.Select(code => Family(code.ToString())).ToArray());
+			Assert.Equal(CountryCode.EN, available[0]);
+			foreach (CountryCode code in supported.Concat(available))
+			{
+				IEnumerable<string> names = Enum.GetNames(typeof(CountryCode)).Where(name => Enum.Parse(typeof(CountryCode), name).Equals(code));
+				Assert.Equal(Family(code.ToString()), Assert.Single(names.Select(Family).Distinct()));
 			}
 		}
 	}

@@ -55,13 +55,16 @@ namespace SyneLin.WsBase.Settings
 
         /// <summary>
         /// The codes the connection app offers at its first run: the country codes that are also
-        /// library codes (the wizard's choice is saved as the library code of the same name).
+        /// library codes (the wizard's choice is saved as the library code of the same name), under
+        /// each of their names, as a code prints any of them.
         /// </summary>
         public static IList<CountryCode> GetAvailableCountries()
         {
+            string[] names = Enum.GetNames(typeof(CountryCode));
             return Enum.GetValues(typeof(CountryCode)).Cast<CountryCode>()
-                .Where(code => Enum.IsDefined(typeof(CodeType), code.ToString()))
                 .Distinct()
+                .Where(code => names.Where(name => (CountryCode)Enum.Parse(typeof(CountryCode), name) == code)
+                    .All(name => Enum.IsDefined(typeof(CodeType), name)))
                 .ToList();
         }
     }

@@ -46,6 +46,13 @@ namespace SyneLin.WsLibCssService
 				case CodeType.ACI3182014:
 				case CodeType.aisc:
 				case CodeType.US:
+				case CodeType.ID_AISC:
+				case CodeType.ccUS:
+				case CodeType.UnitedStates:
+				case CodeType.United_States_of_America:
+				case CodeType.ANSI:
+				case CodeType.DesignCodeUnitedStatesAISC:
+				case CodeType.Aci318_v2019_and_Aci349_13_Ton_And_Aci209_12:
 					return CodeFamily.AISC;
 				case CodeType.CAN:
 				case CodeType.CISC:
@@ -54,11 +61,21 @@ namespace SyneLin.WsLibCssService
 				case CodeType.eCanadian:
 				case CodeType.CANADA:
 				case CodeType.NBCanada:
+				case CodeType.ID_CISC:
+				case CodeType.ccCAN:
+				case CodeType.Can:
+				case CodeType.CA:
+				case CodeType.Canada:
+				case CodeType.DesignCodeCanadaCSA:
 					return CodeFamily.CAN;
 				case CodeType.AUS:
 				case CodeType.AS:
 				case CodeType.AS4100:
 				case CodeType.eAustralian:
+				case CodeType.ID_AS:
+				case CodeType.ccAUS:
+				case CodeType.Australia:
+				case CodeType.Aus_As360023_2001_Amd2_2012_As361002018_As36102009_Amd1_2009:
 					return CodeFamily.AUS;
 				case CodeType.CHN:
 				case CodeType.GB_ChiNA:
@@ -67,11 +84,18 @@ namespace SyneLin.WsLibCssService
 				case CodeType.GB50017_2003:
 				case CodeType.China:
 				case CodeType.eChinese:
+				case CodeType.ID_CHN:
+				case CodeType.Chn:
+				case CodeType.T836_CHINA:
+				case CodeType.DesignCodeChinaGB:
 					return CodeFamily.CHN;
 				case CodeType.HKG:
 				case CodeType.HongKong:
 				case CodeType.HK:
 				case CodeType.eHongKong:
+				case CodeType.ID_HKG:
+				case CodeType.Hkg:
+				case CodeType.DesignCodeHongKongBS:
 					return CodeFamily.HK;
 				case CodeType.IND:
 				case CodeType.IS:
@@ -79,6 +103,10 @@ namespace SyneLin.WsLibCssService
 				case CodeType.INS3451_2018:
 				case CodeType.IS800:
 				case CodeType.eIndian:
+				case CodeType.ID_IND:
+				case CodeType.Ind:
+				case CodeType.India:
+				case CodeType.DesignCodeIndiaIS:
 					return CodeFamily.IND;
 				case CodeType.SNIP:
 				case CodeType.RUS:
@@ -87,6 +115,10 @@ namespace SyneLin.WsLibCssService
 				case CodeType.SNiPCode:
 				case CodeType.RUSSIA:
 				case CodeType.SP:
+				case CodeType.ID_SP:
+				case CodeType.Rus:
+				case CodeType.Russia:
+				case CodeType.DesignCodeRussianFederation:
 					return CodeFamily.SNIP;
 				default:
 					return CodeFamily.EN;

@@ -118,6 +118,44 @@ namespace SyneLin.WsLibCssService
 		// America: the American code that 031's DesignCodeDescriptor gives the 360 edition suffix.
 		America,
 		// ENG: the UK code, whose report 084's ReportSetupControl_v9 lays out without the SLS stress check picture.
-		ENG
+		ENG,
+		// The other names of the country codes (GALVENO.CountryCode) that the first-run setups offer: the choice is
+		// saved as the library code of the name the country code prints, and a country code prints any of its names.
+		CZ,
+		Czech_Republic,
+		DesignCodeCzechRepublic,
+		EN_Country,
+		ID_AISC,
+		ccUS,
+		UnitedStates,
+		United_States_of_America,
+		ANSI,
+		DesignCodeUnitedStatesAISC,
+		Aci318_v2019_and_Aci349_13_Ton_And_Aci209_12,
+		ID_CISC,
+		ccCAN,
+		Can,
+		CA,
+		Canada,
+		DesignCodeCanadaCSA,
+		ID_AS,
+		ccAUS,
+		Australia,
+		Aus_As360023_2001_Amd2_2012_As361002018_As36102009_Amd1_2009,
+		ID_CHN,
+		Chn,
+		T836_CHINA,
+		DesignCodeChinaGB,
+		ID_HKG,
+		Hkg,
+		DesignCodeHongKongBS,
+		ID_IND,
+		Ind,
+		India,
+		DesignCodeIndiaIS,
+		ID_SP,
+		Rus,
+		Russia,
+		DesignCodeRussianFederation
 	}
 }
