@@ -21,7 +21,7 @@ namespace Tests
 
 			Assert.Equal(0.005 * 0.005 * 0.2 * 7850.0, service.CalculateFilletWeldWeight(weld), 9);
 
-			weld.WeldType = WeldTypeCode.FilletDouble;
+			weld.WeldType = WeldTypeCode.DoubleFillet;
 			Assert.Equal(2 * 0.005 * 0.005 * 0.2 * 7850.0, service.CalculateFilletWeldWeight(weld), 9);
 		}
 

@@ -7,7 +7,9 @@ namespace SyneLin.Connections.Data
 	/// kind): each kind that a caller tests is a bit of its own; the basic kinds have the values
 	/// of the weld type of the operation parameters (WeldDataCmdProp.WeldTypeCode), which the
 	/// library commands convert by number; the kinds that no caller tests by bit lie above all
-	/// the tested bits, so they hold none of them.
+	/// the tested bits, so they hold none of them. FilletDouble, which the cost estimation doubles
+	/// a weld's weight for, is the double fillet that the library commands and the open-model
+	/// link call DoubleFillet.
 	/// </summary>
 	[Flags]
 	public enum WeldTypeCode : long
@@ -87,7 +89,7 @@ namespace SyneLin.Connections.Data
 		WeldType_PlateEndWelded = 1L << 22,
 		WeldType_Backing = 1L << 23,
 		Filet = 40L << 48,
-		FilletDouble = 41L << 48,
+		FilletDouble = DoubleFillet,
 		SlotWeld = 42L << 48,
 		Weld_TransverseOut = 43L << 48,
 		ConstructionWeldLongitudinal = 44L << 48,
