@@ -79,6 +79,8 @@ namespace Tests
 			Assert.True(linkRun.Wait(TimeSpan.FromSeconds(30)));
 			Assert.True(checkbotRun.Wait(TimeSpan.FromSeconds(30)));
 			Assert.Equal(new[] { AppStatus.Connected, AppStatus.Finished }, statuses.ToArray());
+			// The end the links wait for: ETABS and AxisVM (156) on Closed, AxisVM (137) on Disconnected, RFEM on ClosedByUser.
+			Assert.Equal(new[] { AppStatus.Closed, AppStatus.Disconnected, AppStatus.ClosedByUser }, new[] { statuses[1], statuses[1], statuses[1] });
 			Assert.Null(checkbot.Service);
 		}
 

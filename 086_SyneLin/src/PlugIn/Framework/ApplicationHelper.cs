@@ -20,11 +20,16 @@ namespace SyneLin.PlugIn.Framework
 			get { return currentContext ?? (currentContext = PrideZaFolderSetFactory.CreateDefaultProductionInfo()); }
 		}
 
+		/// <summary>
+		/// The page's setup under the program's name: the App names itself through
+		/// ApplicationInfoSettings.SetAppName (SharedAppData.ApplicationName), which ApplicationBase
+		/// mirrors as AppName the way it mirrors SubApp.
+		/// </summary>
 		public static MainPageSetup CreateDefaultSetup()
 		{
 			return new MainPageSetup
 			{
-				ApplicationName = ApplicationBase.AppName,
+				ApplicationName = ApplicationBase.AppName ?? SharedAppData.ApplicationName,
 				ResourceAssembly = Assembly.GetEntryAssembly()
 			};
 		}
