@@ -9,13 +9,15 @@ namespace SyneLin.Connections.Data
 	/// library commands convert by number; the kinds that no caller tests by bit lie above all
 	/// the tested bits, so they hold none of them. FilletDouble, which the cost estimation doubles
 	/// a weld's weight for, is the double fillet that the library commands and the open-model
-	/// link call DoubleFillet.
+	/// link call DoubleFillet; it stands before DoubleFillet, so that the name a double fillet
+	/// is written under (the exporter's ToString into the open model's WeldType) stays DoubleFillet.
 	/// </summary>
 	[Flags]
 	public enum WeldTypeCode : long
 	{
 		None = 0,
 		Fillet = 1,
+		FilletDouble = DoubleFillet,
 		DoubleFillet = 2,
 		Bevel = 4,
 		Square = 8,
@@ -89,7 +91,6 @@ namespace SyneLin.Connections.Data
 		WeldType_PlateEndWelded = 1L << 22,
 		WeldType_Backing = 1L << 23,
 		Filet = 40L << 48,
-		FilletDouble = DoubleFillet,
 		SlotWeld = 42L << 48,
 		Weld_TransverseOut = 43L << 48,
 		ConstructionWeldLongitudinal = 44L << 48,

@@ -21,9 +21,9 @@ namespace SyneLin.PlugIn.Framework
 		}
 
 		/// <summary>
-		/// The page's setup under the program's name: the App names itself through
-		/// ApplicationInfoSettings.SetAppName (SharedAppData.ApplicationName), which ApplicationBase
-		/// mirrors as AppName the way it mirrors SubApp.
+		/// The page's setup under the program's name: ApplicationBase.AppName where a program sets
+		/// it, else the name the App gives itself through ApplicationInfoSettings.SetAppName
+		/// (SharedAppData.ApplicationName; the checkbot's App gives "ValroTra").
 		/// </summary>
 		public static MainPageSetup CreateDefaultSetup()
 		{
