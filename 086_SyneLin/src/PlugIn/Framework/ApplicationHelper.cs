@@ -20,11 +20,16 @@ namespace SyneLin.PlugIn.Framework
 			get { return currentContext ?? (currentContext = PrideZaFolderSetFactory.CreateDefaultProductionInfo()); }
 		}
 
+		/// <summary>
+		/// The page's setup under the program's name: ApplicationBase.AppName where a program sets
+		/// it, else the name the App gives itself through ApplicationInfoSettings.SetAppName
+		/// (SharedAppData.ApplicationName; the checkbot's App gives "ValroTra").
+		/// </summary>
 		public static MainPageSetup CreateDefaultSetup()
 		{
 			return new MainPageSetup
 			{
-				ApplicationName = ApplicationBase.AppName,
+				ApplicationName = ApplicationBase.AppName ?? SharedAppData.ApplicationName,
 				ResourceAssembly = Assembly.GetEntryAssembly()
 			};
 		}
