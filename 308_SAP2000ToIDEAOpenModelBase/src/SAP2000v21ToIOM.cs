@@ -273,7 +273,10 @@ namespace SAP2000ToIDEAOpenModelBase
                             AbsoluteRelative = AbsoluteRelative.Relative,
                             Position = length > 0 ? objSta[i] / length : 0,
                         };
-                        section.Results.Add(new ResultOfInternalForces() { Loading = loading, N = p[i], Qy = v2[i], Qz = v3[i], Mx = t[i], My = m2[i], Mz = m3[i] });
+                        // SAP2000's local 2 axis (the section's depth, T3) is the member's z and its 3 axis
+                        // the member's -y; V2 and M3 are the forces on the positive face, as the STAAD.Pro
+                        // importer's end forces are turned to the member's Qz and My.
+                        section.Results.Add(new ResultOfInternalForces() { Loading = loading, N = p[i], Qy = v3[i], Qz = -v2[i], Mx = t[i], My = m3[i], Mz = m2[i] });
                         onMember.Results.Add(section);
                     }
                     onMembers.Members.Add(onMember);
