@@ -15,9 +15,10 @@ namespace Tests
 	{
 		// A portal corner saved as <temp>/Frame.sdb: column C1 (N1-N2, a 300x200 rectangle turned
 		// 90 degrees about its axis), beam B1 (N2-N3, IPE300 by name), steel S355, two patterns and a combination of them.
-		static StandInModel Corner(string dir)
+		static StandInModel Corner(string dir) => Corner(new StandInModel(Path.Combine(dir, "Frame.sdb")));
+
+		static T Corner<T>(T model) where T : StandInModel
 		{
-			var model = new StandInModel(Path.Combine(dir, "Frame.sdb"));
 			model.AddPoint("N1", 0, 0, 0);
 			model.AddPoint("N2", 0, 0, 3);
 			model.AddPoint("N3", 4, 0, 3);
@@ -77,6 +78,50 @@ namespace Tests
 			Assert.True(File.Exists(Path.Combine(exportDir, "Frame.xml")));
 			Assert.Equal("/members:C1,B1 /nodes:N2", File.ReadAllText(Path.Combine(exportDir, "Frame.xmlIdea")));
 			Assert.True(File.Exists(Path.Combine(exportDir, "SAP2000_ConversionTable.xml")));
+		}
+
+		// A model run in SAP2000: beam B1 has forces at its far end (4 m) under DEAD only.
+		class RunModel : StandInModel, cAnalysisResults, cAnalysisResultsSetup
+		{
+			string selectedCase;
+
+			public RunModel(string fileName) : base(fileName) { }
+
+			public new int SetCaseSelectedForOutput(string Name, bool Selected = true)
+			{
+				selectedCase = Name;
+				return 0;
+			}
+
+			public new int FrameForce(string Name, eItemTypeElm ItemTypeElm, ref int NumberResults, ref string[] Obj, ref double[] ObjSta, ref string[] Elm, ref double[] ElmSta, ref string[] LoadCase, ref string[] StepType, ref double[] StepNum, ref double[] P, ref double[] V2, ref double[] V3, ref double[] T, ref double[] M2, ref double[] M3)
+			{
+				NumberResults = Name == "B1" && selectedCase == "DEAD" ? 1 : 0;
+				ObjSta = new[] { 4.0 }; P = new[] { -10.0 }; V2 = new[] { 20.0 }; V3 = new[] { 1.0 }; T = new[] { 0.5 }; M2 = new[] { 2.0 }; M3 = new[] { -30.0 };
+				return 0;
+			}
+		}
+
+		// SAP2000's frame forces are turned to the member's axes, as its section is: local 2 (the
+		// depth) is the member's z, so V2 and M3 act on the major axis (V2 on the positive face is -Qz).
+		[Fact]
+		public void FrameForcesOfACaseGoToTheMembersMajorAxis()
+		{
+			cSapModel sap = Corner(new RunModel(Path.Combine(TempDir(), "Frame.sdb")));
+			var importer = new SAP2000ToIDEAOpenModelBase.SAP2000v21ToIOM();
+			var open = new SyneLin.OpenModel.OpenModel();
+			var results = new SyneLin.OpenModel.Result.OpenModelResult();
+			cPluginCallback callback = null;
+			importer.CreateIDEAOpenModel(new SyneLin.OpenModel.Message.IOMSettings { FileName = sap.GetModelFilename() }, ref sap, ref open);
+			importer.AddSMemberToOpenModel(ref sap, ref callback, open, null, new List<string> { "B1" });
+			importer.GetLoadCases(ref sap, open);
+			importer.CreateIDEAOpenModelResults(ref sap, open, ref results);
+
+			var onMembers = results.ResultOnMembers.Single();
+			Assert.Equal(open.LoadCase.Single(l => l.Name == "DEAD").Id, onMembers.Loading.Id);
+			var section = (SyneLin.OpenModel.Result.ResultOnSection)onMembers.Members.Single().Results.Single();
+			Assert.Equal(1.0, section.Position);
+			var forces = (SyneLin.OpenModel.Result.ResultOfInternalForces)section.Results.Single();
+			Assert.Equal((-10.0, 1.0, -20.0, 0.5, -30.0, 2.0), (forces.N, forces.Qy, forces.Qz, forces.Mx, forces.My, forces.Mz));
 		}
 
 		// A combination holds load cases and other combinations with their factors; one that holds
