@@ -44,10 +44,6 @@ namespace SyneLin.WsLibCssService
 				case CodeType.ACI318_05:
 				case CodeType.ACI_318:
 				case CodeType.ACI3182014:
-				case CodeType.AISC_360_10:
-				case CodeType.AISC360_16:
-				case CodeType.AISC360_2010:
-				case CodeType.AISC360_05:
 				case CodeType.aisc:
 				case CodeType.US:
 					return CodeFamily.AISC;
