@@ -1,6 +1,5 @@
 using System;
 using System.Runtime;
-using System.Threading;
 using System.Threading.Tasks;
 using PrideZa.License.Exceptions;
 using PrideZa.License.Seat;
@@ -31,7 +30,7 @@ namespace PrideZa
             {
                 try
                 {
-                    reservedSeat = await seatReservationService.ReserveSeatAsync(null, new CancellationTokenSource(TimeSpan.FromMinutes(5)).Token);
+                    reservedSeat = await seatReservationService.ReserveSeat(TimeSpan.FromMinutes(5));
                 }
                 catch (LicenseException ex)
                 {
@@ -54,7 +53,7 @@ namespace PrideZa
         {
             if (reservedSeat != null)
             {
-                reservedSeat.Dispose();
+                seatReservationService.ReleaseSeat(reservedSeat);
                 // Clearing the field lets a later ReserveSeatIfInvalid reserve a new seat.
                 reservedSeat = null;
             }
