@@ -548,7 +548,7 @@ namespace PrideZa.Services.BimImport
 			/// Whether the received model is from cad or RFEM
 			/// </summary>
 			/// <returns></returns>
-			private bool IsCad() => _plugin?.Service?.IsCAD() != false;
+			private bool IsCad() => _plugin?.Agent?.IsCAD() != false;
 
 
 			/// <summary>
