@@ -56,7 +56,7 @@ namespace PrideZa
             serviceCollection = new ServiceCollection();
             serviceCollection
                 .AddTranslationStaticLocalizer()
-                .AddLicenseServices()
+                .AddLicensing()
                 .AddAppErrorHandler()
                 .AddProxy();
 

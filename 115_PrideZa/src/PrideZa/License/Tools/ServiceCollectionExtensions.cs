@@ -24,6 +24,14 @@ namespace PrideZa.License.Tools
 		private readonly static IIdeaLogger _logger = IdeaDiagnostics.GetLogger("ServiceCollectionExtensions", LoggerCreationOptions.Default);
 
 		/// <summary>
+		/// The licence services under the name the launcher's window registers them by (<see cref="AddLicenseServices"/>).
+		/// </summary>
+		public static IServiceCollection AddLicensing(this IServiceCollection serviceCollection)
+		{
+			return serviceCollection.AddLicenseServices();
+		}
+
+		/// <summary>
 		/// A caller-supplied user information getter takes priority; without one, the user
 		/// information is read through IdeaCurrentUserInformationGetter.
 		/// </summary>
