@@ -96,7 +96,7 @@ namespace PrideZa
             // RegisterWindowMessage gives every process the same id for the same string. That lets
             // the hook below recognise broadcasts from other launchers without a fixed constant. A
             // return of 0 means registration failed.
-            licenseMessageId = RegisterWindowMessage(crossProcessCommunication.LicenseChangeBroadcastMessageName);
+            licenseMessageId = RegisterWindowMessage(crossProcessCommunication.Message);
 
             // The HwndSource only exists once base.OnSourceInitialized has run, so the hook has to
             // be added after it.
@@ -193,7 +193,7 @@ namespace PrideZa
         internal void RefreshLicenceStatus(bool reserveLicenseSeatIfNeeded)
         {
             TextResources localization = new TextResources();
-            AuthenticatedUserInformation authenticatedUserInformation = this.authenticationInformationProvider.GetAuthenticatedUserInformation();
+            AuthenticatedUserInformation authenticatedUserInformation = this.authenticationInformationProvider.AuthenticatedUserInformation;
             ISeatStatus seatStatus = this.seatStatusProvider.GetSeatStatus(EmbeddedOperationMode.Inactive);
 
             // Either source is enough. Only when both are null is the process unregistered and the

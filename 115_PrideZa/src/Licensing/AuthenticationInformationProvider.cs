@@ -30,6 +30,8 @@ namespace Licensing
         private static readonly IIdeaLogger _logger =
             IdeaLogFactory.CreateIdeaLogger(typeof(AuthenticationInformationProvider).FullName, LoggerCreationOptions.None);
 
+        public AuthenticatedUserInformation? AuthenticatedUserInformation => GetAuthenticatedUserInformation();
+
         public AuthenticatedUserInformation? GetAuthenticatedUserInformation()
         {
             _logger.Trace("Getting authenticated user information...");

@@ -9,5 +9,10 @@ namespace PrideZa.License.Auth
 		/// Get complete information about authenticated user
 		/// </summary>
 		AuthenticatedUserInformation GetAuthenticatedUserInformation();
+
+		/// <summary>
+		/// The authenticated user, as the launcher reads it (<see cref="GetAuthenticatedUserInformation"/>).
+		/// </summary>
+		AuthenticatedUserInformation AuthenticatedUserInformation { get; }
 	}
 }

@@ -33,6 +33,8 @@ namespace PrideZa.License.Tools
         /// </summary>
         public string LicenseChangeBroadcastMessageName => "PrideZa.WindowsLicense";
 
+        public string Message => LicenseChangeBroadcastMessageName;
+
         #endregion
 
         public async Task CommunicateAsync(Func<ICrossProcessCommunicationData, Task> communicationAsyncAction, bool useLock = true)

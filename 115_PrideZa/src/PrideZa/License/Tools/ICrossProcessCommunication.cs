@@ -16,6 +16,11 @@ namespace PrideZa.License.Tools
 		string LicenseChangeBroadcastMessageName { get; }
 
 		/// <summary>
+		/// The licence change broadcast's message name, as the launcher registers it (<see cref="LicenseChangeBroadcastMessageName"/>).
+		/// </summary>
+		string Message { get; }
+
+		/// <summary>
 		/// Sends the license changed broadcast to all registered applications and all top processes.
 		/// </summary>
 		void SendLicenseChangedBroadCast();
