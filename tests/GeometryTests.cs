@@ -12,6 +12,20 @@ namespace Tests
 	{
 		private const double Eps = 1e-9;
 
+		// 056's opening editors accept an opening only where TestInside finds it inside the section's
+		// inset outline: a U-shaped outline does not hold an opening whose corners lie in both arms but
+		// whose edges cross the gap between them; one inside an arm is held, one far away is outside.
+		[Fact]
+		public void OpeningAcrossTheGapOfAUShapedOutlineIsNotInside()
+		{
+			var outline = new CI.GiCL2D.PointInsideInPolygon(new CI.GiCL2D.BoxArrayPoint(new[] { new Point(0, 0), new Point(3, 0), new Point(3, 3), new Point(2, 3), new Point(2, 1), new Point(1, 1), new Point(1, 3), new Point(0, 3) }));
+			CI.GiCL2D.PointInsideInPolygon Rect(double x0, double y0, double x1, double y1) => new CI.GiCL2D.PointInsideInPolygon(new CI.GiCL2D.BoxArrayPoint(new[] { new Point(x0, y0), new Point(x1, y0), new Point(x1, y1), new Point(x0, y1) }));
+
+			Assert.Equal(CI.GiCL2D.PositionPointToPolygon.PointIsPartlyInside, outline.TestInside(Rect(0.5, 2, 2.5, 2.5)));
+			Assert.Equal(CI.GiCL2D.PositionPointToPolygon.PointIsInside, outline.TestInside(Rect(0.2, 1.5, 0.8, 2.5)));
+			Assert.Equal(CI.GiCL2D.PositionPointToPolygon.PointIsOutside, outline.TestInside(Rect(5, 5, 6, 6)));
+		}
+
 		// A local system at (10, 0, 5) whose x runs along the global y, y along the global z and z
 		// along the global x.
 		private static Matrix44 TiltedLcs() => new Matrix44(new CI.Geometry3D.Point3D(10, 0, 5), new Vector3D(0, 1, 0), new Vector3D(0, 0, 1), new Vector3D(1, 0, 0));

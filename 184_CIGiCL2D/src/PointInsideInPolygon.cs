@@ -29,18 +29,50 @@ namespace CI.GiCL2D
 		public bool PointsInside(double x, double y) => this.PointIsInside(x, y);
 
 		/// <summary>
-		/// Where the vertices of the other polygon lie to this one: all inside (or on the border),
-		/// all outside, or some of each.
+		/// Where the other polygon lies to this one: inside (its vertices inside or on the border and
+		/// no edges crossing), outside (no vertex of either inside the other and no edges crossing),
+		/// or partly inside (the callers' crossing).
 		/// </summary>
 		public int TestInside(PointInsideInPolygon other)
 		{
 			int insideCount = other.points.Count(p => PointIsInside(p.X, p.Y));
-			if (insideCount == other.points.Count)
+			bool crossing = EdgesCross(this.points, other.points);
+			if (insideCount == other.points.Count && !crossing)
 			{
 				return PositionPointToPolygon.PointIsInside;
 			}
 
-			return insideCount == 0 ? PositionPointToPolygon.PointIsOutside : PositionPointToPolygon.PointIsPartlyInside;
+			return insideCount == 0 && !crossing && !this.points.Any(p => other.PointIsInside(p.X, p.Y)) ? PositionPointToPolygon.PointIsOutside : PositionPointToPolygon.PointIsPartlyInside;
+		}
+
+		/// <summary>
+		/// True where an edge of one closed polygon crosses an edge of the other (touching or running
+		/// along it is no crossing).
+		/// </summary>
+		private static bool EdgesCross(IList<Point> a, IList<Point> b)
+		{
+			for (int i = 0; i < a.Count; i++)
+			{
+				Point p1 = a[i], p2 = a[(i + 1) % a.Count];
+				for (int j = 0; j < b.Count; j++)
+				{
+					Point q1 = b[j], q2 = b[(j + 1) % b.Count];
+					if (Side(q1, q2, p1) * Side(q1, q2, p2) < 0.0 && Side(p1, p2, q1) * Side(p1, p2, q2) < 0.0)
+					{
+						return true;
+					}
+				}
+			}
+
+			return false;
+		}
+
+		/// <summary>The signed distance of the point from the line through a and b; zero within 1e-9.</summary>
+		private static double Side(Point a, Point b, Point point)
+		{
+			double length = (b - a).Length;
+			double distance = length > 0.0 ? Vector.CrossProduct(b - a, point - a) / length : 0.0;
+			return System.Math.Abs(distance) <= 1e-9 ? 0.0 : distance;
 		}
 	}
 }
