@@ -171,6 +171,8 @@ namespace CI.CalcServices.Servises.ConcSectionCalcService.Ec2
 			private readonly IMatConcreteECEN concrete;
 			private readonly double fcd;
 			private readonly double epsCu2;
+			private readonly double epsC;
+			private readonly MaterialLaw concreteLaw;
 			private readonly double[] fyd;
 			private readonly double[] epsUd;
 			private readonly double[] es;
@@ -205,7 +207,11 @@ namespace CI.CalcServices.Servises.ConcSectionCalcService.Ec2
 
 				this.lengthScale = System.Math.Max(model.Vertices.Max(p => p.Y) - model.Vertices.Min(p => p.Y), model.Vertices.Max(p => p.X) - model.Vertices.Min(p => p.X));
 				this.forceScale = this.fcd * model.ConcreteArea + model.Bars.Select((b, i) => b.Area * this.fyd[i]).Sum();
-				this.uls = new StrainPlaneSolver(model.ConcreteFibres, MaterialLaw.ParabolaRectangle(this.fcd, concrete.GetEc(), concrete.GetN()), model.Bars, barLaws, this.forceScale, this.lengthScale);
+				this.epsC = concrete.GetEc();
+
+				// The bilinear diagram (3.1.7 (2), Figure 3.4) is the parabola's form with n = 1: linear to εc3, then fcd.
+				this.concreteLaw = MaterialLaw.ParabolaRectangle(this.fcd, this.epsC, concrete.GetConcDiagramType() == ConcDiagramType.Bilinear ? 1.0 : concrete.GetN());
+				this.uls = new StrainPlaneSolver(model.ConcreteFibres, this.concreteLaw, model.Bars, barLaws, this.forceScale, this.lengthScale);
 			}
 
 			/// <summary>The capacity on the ray of the design forces: the factor λ to the failing forces, 1/λ as the check value.</summary>
@@ -266,7 +272,7 @@ namespace CI.CalcServices.Servises.ConcSectionCalcService.Ec2
 				}
 
 				result.PlaneDeformation = plane;
-				var concreteLaw = MaterialLaw.ParabolaRectangle(this.fcd, this.concrete.GetEc(), this.concrete.GetN());
+				var concreteLaw = this.concreteLaw;
 				int index = 1;
 				foreach (var vertex in this.model.Vertices)
 				{
@@ -469,7 +475,15 @@ namespace CI.CalcServices.Servises.ConcSectionCalcService.Ec2
 					return null;
 				}
 
-				if (this.model.Vertices.Any(v => StrainPlaneSolver.Strain(plane, v.X, v.Y) < -this.epsCu2 * (1 + 1e-9)))
+				double minStrain = this.model.Vertices.Min(v => StrainPlaneSolver.Strain(plane, v.X, v.Y));
+				double maxStrain = this.model.Vertices.Max(v => StrainPlaneSolver.Strain(plane, v.X, v.Y));
+				if (minStrain < -this.epsCu2 * (1 + 1e-9))
+				{
+					return null;
+				}
+
+				// 6.1 (6), Figure 6.1: the strain at (1 - εc2/εcu2)·h from the most compressed edge stays within εc2 (εc3 for the bilinear diagram).
+				if (minStrain + (1.0 - this.epsC / this.epsCu2) * (maxStrain - minStrain) < -this.epsC * (1 + 1e-9))
 				{
 					return null;
 				}
