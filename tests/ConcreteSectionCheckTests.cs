@@ -157,7 +157,8 @@ namespace Tests
 
 		// Under a concentric force on a symmetric section the strain is held to εc2 (EN 1992-1-1 6.1 (6),
 		// Figure 6.1), so the bars reach 0.002 · 200 GPa = 400 MPa, not fyd:
-		// NRd = 20 MPa · 0.15 m² + 6 · 201 mm² · 400 MPa = 3483 kN (3524 kN with fyd).
+		// NRd = 20 MPa · 0.15 m² + 6 · 201 mm² · 400 MPa = 3483 kN (3524 kN with fyd). 3500 kN strains
+		// the section by 2.07 ‰, within εcu2 but beyond εc2.
 		[Fact]
 		public void ConcentricCompressionIsHeldToEpsC2()
 		{
@@ -166,12 +167,13 @@ namespace Tests
 			var creator = new ReinfCreatorSectRect2Cut { NumberOfUpperBars = 3, UpperBarsDiameter = 0.016, NumberOfLowerBars = 3, LowerBarsDiameter = 0.016, StirrupsDiameter = 0.008, StirrupsCover = 0.03, LongReinfMaterial = project.ProjectDataConcrete.DefaultReinforcementMaterial };
 			Assert.True(creator.SetReinfSectionAndComponent(section.ReinfSection, 0, 0.0, null, null, null, null, section.CheckMember, true));
 			creator.CreateReinforcement(project.ConcreteSetup, true);
-			Ulsload(project).SetInternalForce(new InternalForce(-2000e3, 0, 0, 0, 0, 0));
+			Ulsload(project).SetInternalForce(new InternalForce(-3500e3, 0, 0, 0, 0, 0));
 			Calculate(project);
 
 			var extreme = ((ISectionBase)section).Extremes.OfType<StandardSectionExtreme>().Single();
 			var capacity = (ResultDiagramCapacityOneCombi)project.ProjectResults.GetResultsInSection(extreme).OfType<ResULSDiagramCapacityEC2>().Single().ExtremeCombi;
 			Assert.Equal(-(3000e3 + 6 * Math.PI * 0.008 * 0.008 * 400e6), capacity.Fu.N, 5e3);
+			Assert.Equal(CheckResult.NotOk, project.ProjectResults.GetResultsInSection(extreme).OfType<IResULSResponseEC2>().Single().Result);
 		}
 
 		// The loads view's fundamental row is checked, not a zero imperfection part that a column's

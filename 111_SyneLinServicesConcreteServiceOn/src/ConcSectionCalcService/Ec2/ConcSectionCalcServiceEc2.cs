@@ -289,6 +289,11 @@ namespace CI.CalcServices.Servises.ConcSectionCalcService.Ec2
 				}
 
 				result.CheckValue = result.ComponentResults.Max(c => c.Strain / c.LimStrain);
+
+				// 6.1 (6), Figure 6.1: the strain at (1 - εc2/εcu2)·h from the most compressed edge against εc2 (εc3).
+				double minStrain = this.model.Vertices.Min(v => StrainPlaneSolver.Strain(plane, v.X, v.Y));
+				double maxStrain = this.model.Vertices.Max(v => StrainPlaneSolver.Strain(plane, v.X, v.Y));
+				result.CheckValue = System.Math.Max(result.CheckValue, -(minStrain + (1.0 - this.epsC / this.epsCu2) * (maxStrain - minStrain)) / this.epsC);
 				result.Result = result.CheckValue <= 1.0 ? CheckResult.OK : CheckResult.NotOk;
 				return result;
 			}
