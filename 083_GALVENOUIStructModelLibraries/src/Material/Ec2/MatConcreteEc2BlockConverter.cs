@@ -41,6 +41,7 @@ public class MatConcreteEc2BlockConverter : IValueConverter
 						return Resources.Bilinear;
 					case ConcDiagramType.Parabolic:
 					case ConcDiagramType.ConcDiagramTypeParabolic:
+					case ConcDiagramType.ParabolicRectangular:
 						return Resources.Parabolic;
 				}
 			}
