@@ -28,7 +28,7 @@ namespace CI.CalcServices.Servises.ConcSectionCalcService.Ec2
 	/// <list type="bullet">
 	/// <item>the response to each ULS combination (6.1): the plane of strain under the design forces
 	/// with the parabola-rectangle concrete (3.1.7 (3.17), fcd = αcc·fck/γc, no tension) and bars
-	/// with a horizontal top branch (3.2.7, fyd = fyk/γs), checked against εcu2 and εud;</item>
+	/// with a horizontal top branch (3.2.7, fyd = fyk/γs), checked against εcu2, εc2 at Figure 6.1's pivot C, and εud;</item>
 	/// <item>the capacity for each ULS combination: the factor by which the design forces may grow
 	/// before a limit strain is reached, the design forces' share of the resisting ones being the
 	/// check value;</item>
