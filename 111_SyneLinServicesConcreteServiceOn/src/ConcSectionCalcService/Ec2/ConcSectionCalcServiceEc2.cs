@@ -28,7 +28,7 @@ namespace CI.CalcServices.Servises.ConcSectionCalcService.Ec2
 	/// <list type="bullet">
 	/// <item>the response to each ULS combination (6.1): the plane of strain under the design forces
 	/// with the parabola-rectangle concrete (3.1.7 (3.17), fcd = αcc·fck/γc, no tension) and bars
-	/// with a horizontal top branch (3.2.7, fyd = fyk/γs), checked against εcu2 and εud;</item>
+	/// with a horizontal top branch (3.2.7, fyd = fyk/γs), checked against εcu2, εc2 at Figure 6.1's pivot C, and εud;</item>
 	/// <item>the capacity for each ULS combination: the factor by which the design forces may grow
 	/// before a limit strain is reached, the design forces' share of the resisting ones being the
 	/// check value;</item>
@@ -171,6 +171,8 @@ namespace CI.CalcServices.Servises.ConcSectionCalcService.Ec2
 			private readonly IMatConcreteECEN concrete;
 			private readonly double fcd;
 			private readonly double epsCu2;
+			private readonly double epsC;
+			private readonly MaterialLaw concreteLaw;
 			private readonly double[] fyd;
 			private readonly double[] epsUd;
 			private readonly double[] es;
@@ -205,7 +207,11 @@ namespace CI.CalcServices.Servises.ConcSectionCalcService.Ec2
 
 				this.lengthScale = System.Math.Max(model.Vertices.Max(p => p.Y) - model.Vertices.Min(p => p.Y), model.Vertices.Max(p => p.X) - model.Vertices.Min(p => p.X));
 				this.forceScale = this.fcd * model.ConcreteArea + model.Bars.Select((b, i) => b.Area * this.fyd[i]).Sum();
-				this.uls = new StrainPlaneSolver(model.ConcreteFibres, MaterialLaw.ParabolaRectangle(this.fcd, concrete.GetEc(), concrete.GetN()), model.Bars, barLaws, this.forceScale, this.lengthScale);
+				this.epsC = concrete.GetEc();
+
+				// The bilinear diagram (3.1.7 (2), Figure 3.4) is the parabola's form with n = 1: linear to εc3, then fcd.
+				this.concreteLaw = MaterialLaw.ParabolaRectangle(this.fcd, this.epsC, concrete.GetConcDiagramType() == ConcDiagramType.Bilinear ? 1.0 : concrete.GetN());
+				this.uls = new StrainPlaneSolver(model.ConcreteFibres, this.concreteLaw, model.Bars, barLaws, this.forceScale, this.lengthScale);
 			}
 
 			/// <summary>The capacity on the ray of the design forces: the factor λ to the failing forces, 1/λ as the check value.</summary>
@@ -266,7 +272,7 @@ namespace CI.CalcServices.Servises.ConcSectionCalcService.Ec2
 				}
 
 				result.PlaneDeformation = plane;
-				var concreteLaw = MaterialLaw.ParabolaRectangle(this.fcd, this.concrete.GetEc(), this.concrete.GetN());
+				var concreteLaw = this.concreteLaw;
 				int index = 1;
 				foreach (var vertex in this.model.Vertices)
 				{
@@ -283,6 +289,11 @@ namespace CI.CalcServices.Servises.ConcSectionCalcService.Ec2
 				}
 
 				result.CheckValue = result.ComponentResults.Max(c => c.Strain / c.LimStrain);
+
+				// 6.1 (6), Figure 6.1: the strain at (1 - εc2/εcu2)·h from the most compressed edge against εc2 (εc3).
+				double minStrain = this.model.Vertices.Min(v => StrainPlaneSolver.Strain(plane, v.X, v.Y));
+				double maxStrain = this.model.Vertices.Max(v => StrainPlaneSolver.Strain(plane, v.X, v.Y));
+				result.CheckValue = System.Math.Max(result.CheckValue, -(minStrain + (1.0 - this.epsC / this.epsCu2) * (maxStrain - minStrain)) / this.epsC);
 				result.Result = result.CheckValue <= 1.0 ? CheckResult.OK : CheckResult.NotOk;
 				return result;
 			}
@@ -469,7 +480,15 @@ namespace CI.CalcServices.Servises.ConcSectionCalcService.Ec2
 					return null;
 				}
 
-				if (this.model.Vertices.Any(v => StrainPlaneSolver.Strain(plane, v.X, v.Y) < -this.epsCu2 * (1 + 1e-9)))
+				double minStrain = this.model.Vertices.Min(v => StrainPlaneSolver.Strain(plane, v.X, v.Y));
+				double maxStrain = this.model.Vertices.Max(v => StrainPlaneSolver.Strain(plane, v.X, v.Y));
+				if (minStrain < -this.epsCu2 * (1 + 1e-9))
+				{
+					return null;
+				}
+
+				// 6.1 (6), Figure 6.1: the strain at (1 - εc2/εcu2)·h from the most compressed edge stays within εc2 (εc3 for the bilinear diagram).
+				if (minStrain + (1.0 - this.epsC / this.epsCu2) * (maxStrain - minStrain) < -this.epsC * (1 + 1e-9))
 				{
 					return null;
 				}
