@@ -25,7 +25,7 @@ namespace CI.EyeshotStarter
       MouseDown += (s, e) => OnViewportMouseDown?.Invoke(this, e);
       MouseMove += (s, e) => OnViewportMouseMove?.Invoke(this, e);
       MouseUp += (s, e) => OnViewportMouseUp?.Invoke(this, e);
-      MouseHover += (s, e) => OnMouseIdle?.Invoke(this, new MouseEventArgs(MouseButtons.None, 0, MousePosition.X, MousePosition.Y, 0));
+      MouseHover += (s, e) => { var at = PointToClient(MousePosition); OnMouseIdle?.Invoke(this, new MouseEventArgs(MouseButtons.None, 0, at.X, at.Y, 0)); };
       KeyDown += (s, e) => OnViewportKeyDown?.Invoke(this, e);
       KeyUp += (s, e) => OnViewportKeyUp?.Invoke(this, e);
       HandleCreated += (s, e) => WhenLoadedInThread?.Invoke(this, EventArgs.Empty);
