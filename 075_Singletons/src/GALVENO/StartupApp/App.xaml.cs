@@ -83,7 +83,7 @@ namespace GALVENO.StartupApp
 			catch (Exception exception)
 			{
 				// The sub error code taken from the exception becomes the process exit code.
-				int errorCode = ErrorMessageHelper.HandleApplicationStartupException(exception, this.ideaLogger);
+				int errorCode = PrideZaExceptionExtension.GetSubErrorCode(exception, this.ideaLogger);
 				App.Current.Shutdown(errorCode);
 				return;
 			}
@@ -99,7 +99,7 @@ namespace GALVENO.StartupApp
 
 			// The language from the Windows information getter wins; the saved setting is only the
 			// fallback when it returns null.
-			string languageCulture = windowsInformationGetter.GetAppLocaleOverride() ?? GALVENO.StartupApp.Properties.Settings.Default.LanguageCulture;
+			string languageCulture = windowsInformationGetter.GetLanguage() ?? GALVENO.StartupApp.Properties.Settings.Default.LanguageCulture;
 			if (!string.IsNullOrEmpty(languageCulture))
 			{
 				// Keeps only the neutral part before the first dash, e.g. "de-AT" becomes "de"; a
@@ -162,7 +162,7 @@ namespace GALVENO.StartupApp
 			base.OnExit(e);
 			// Logged before the diagnostics are disposed below, since the logger writes through
 			// them.
-			ideaLogger.LogEventInformation(new ApplicationExitedEvent(e.ApplicationExitCode));
+			ideaLogger.LogEvent(new ApplicationExitEvent(e.ApplicationExitCode));
 
 			ideaDiagnostics.Dispose();
 			ideaDiagnostics = null;

@@ -5,7 +5,7 @@ namespace PrideZa.DocGen.Interop
 {
 	/// <summary>
 	/// Writes a workbook model as an .xlsx file through ClosedXML: cells and rich text, the named
-	/// styles of the styled ranges, wrapping, merges, names, number formats, row heights, sheet
+	/// styles of the styled ranges, wrapping, names, number formats, row heights, sheet
 	/// visibility and the active sheet. ClosedXML writes no charts, so a sheet's Chart is not
 	/// written.
 	/// </summary>
@@ -32,12 +32,7 @@ namespace PrideZa.DocGen.Interop
 					}
 
 					sheet.WrapTextRanges.ForEach(r => Range(worksheet, r).Style.Alignment.WrapText = true);
-					sheet.MergedRanges.ForEach(r => Range(worksheet, r).Merge());
 					sheet.Ranges.ForEach(r => Range(worksheet, r.Range).AddToNamed(r.Name));
-					foreach (var name in sheet.DefinedNames)
-					{
-						Range(worksheet, name.Value).AddToNamed(name.Key);
-					}
 
 					sheet.NumberFormats.ForEach(f => Range(worksheet, f.Range).Style.NumberFormat.Format = f.Format);
 					foreach (var height in sheet.RowHeights)

@@ -4,7 +4,7 @@ namespace PrideZa.Spreadsheets.Abstractions
 {
 	/// <summary>
 	/// One sheet of a <see cref="WorkbookModel"/>: its cells by 1-based row and column, and what
-	/// is laid over them (styles, wrapping, merges, names, number formats, row heights, a chart).
+	/// is laid over them (styles, wrapping, names, number formats, row heights, a chart).
 	/// </summary>
 	public class SheetModel
 	{
@@ -28,11 +28,7 @@ namespace PrideZa.Spreadsheets.Abstractions
 
 		public List<CellRange> WrapTextRanges { get; } = new List<CellRange>();
 
-		public List<CellRange> MergedRanges { get; } = new List<CellRange>();
-
 		public List<NamedRange> Ranges { get; } = new List<NamedRange>();
-
-		public Dictionary<string, CellRange> DefinedNames { get; } = new Dictionary<string, CellRange>();
 
 		public List<RangeNumberFormat> NumberFormats { get; } = new List<RangeNumberFormat>();
 
