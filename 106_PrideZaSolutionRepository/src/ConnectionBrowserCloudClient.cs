@@ -43,7 +43,7 @@ namespace PrideZa.SolutionRepository
 		private Task<T> Unavailable<T>()
 		{
 			var failed = new TaskCompletionSource<T>();
-			failed.SetException(new HttpRequestException($"The design-set service at '{this.httpClient.BaseAddress}' is not available."));
+			failed.SetException(new HttpRequestException($"The design-set service at '{this.httpClient?.BaseAddress}' is not available."));
 			return failed.Task;
 		}
 	}
