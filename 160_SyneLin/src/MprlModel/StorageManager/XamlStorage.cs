@@ -78,9 +78,9 @@ namespace SyneLin.MprlModel.StorageManager
 		/// <inheritdoc/>
 		public IMprlElementHeader SearchElement(IMprlFilter filter, string name, string[] groups = null)
 		{
-			TableContainerType type = (filter as MprlFilter)?.ContainerType ?? TableContainerType.Unknown;
+			HashSet<Guid> tables = new HashSet<Guid>(this.GetDatabaseTree(filter).Select(t => t.TableUniqueID));
 			return this.StorageData.Tables
-				.Where(t => (type == TableContainerType.Unknown || t.ContainerType == type) && (groups == null || groups.Contains(t.GroupName)))
+				.Where(t => tables.Contains(t.UniqueId) && (groups == null || groups.Contains(t.GroupName)))
 				.SelectMany(t => t.Headers)
 				.FirstOrDefault(h => string.Equals(h.Name, name, StringComparison.OrdinalIgnoreCase));
 		}
