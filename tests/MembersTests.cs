@@ -10,6 +10,7 @@ using GALVENO.StructModel.Structure;
 using SyneLin.MprlModel;
 using SyneLin.MprlModel.DataContract;
 using SyneLin.MprlModel.StorageManager;
+using SyneLin.MprlModel.Tables;
 using SyneLin.MprlModel.Tables.Access.Xml;
 using SyneLin.MprlService.Commands;
 using SyneLin.MprlService.ConversionTable;
@@ -149,6 +150,24 @@ namespace Tests
 					Directory.Delete(folder, true);
 				}
 			}
+		}
+
+		// A bolt grade is looked up by name in the tables of the project's code: a table of another
+		// code that holds the same name is passed over, and one of no code is searched too.
+		[Fact]
+		public void SearchByNameKeepsToTheFilteredCodesTables()
+		{
+			var storage = new XamlStorage();
+			foreach (var code in new[] { GALVENO.CountryCode.ECEN, GALVENO.CountryCode.American, GALVENO.CountryCode.None })
+			{
+				var table = new MprlTable { UniqueId = Guid.NewGuid(), ContainerType = TableContainerType.Fastener, CountryCode = code };
+				table.Headers.Add(new MprlElementHeader { Name = code == GALVENO.CountryCode.None ? "4.6" : "8.8", DatabaseTableUniqueId = table.UniqueId });
+				storage.StorageData.Tables.Add(table);
+			}
+			var filter = new MprlFilter { ContainerType = TableContainerType.Fastener, CountryCodeFilter = GALVENO.CountryCode.American };
+
+			Assert.Equal(GALVENO.CountryCode.American, storage.StorageData.Tables.Single(t => t.UniqueId == storage.SearchElement(filter, "8.8").DatabaseTableUniqueId).CountryCode);
+			Assert.NotNull(storage.SearchElement(filter, "4.6"));
 		}
 
 		private static MprlElementData Material(string name, string materialType, string countryCode, double modulus)
