@@ -3,6 +3,7 @@ namespace PrideZa.SMember.Views;
 using System;
 using System.Collections.Generic;
 using System.Windows;
+using CI.Commands.Selection;
 using GALVENO.Commands.Selection;
 using GALVENO.UI.Common.Controls;
 using GALVENO.UI.Common.Events;
