@@ -328,6 +328,7 @@ namespace SyneLin.WsBase
         {
             containerRegistry.RegisterSingleton<IApplicationCommands, ApplicationCommands>();
             containerRegistry.RegisterSingleton<GALVENO.UI.Common.Dialogs.IFileFolderDialogService, GALVENO.UI.Common.Dialogs.FileFolderDialogService>();
+            containerRegistry.RegisterSingleton<GALVENO.UI.Common.Selection.ISelectionController, GALVENO.Commands.Selection.SelectionController>();
         }
 
         protected void UpdateColors()
