@@ -19,11 +19,8 @@ namespace Tests
 	{
 		private static readonly Guid ProfileId = Guid.NewGuid();
 
-		private readonly IStorage previous;
-
 		public CatalogueSectionNameTests()
 		{
-			previous = MprlManager.GetInstance().Storage;
 			XamlStorage storage = new XamlStorage();
 			storage.StorageData.Tables.Add(Table(MprlCssHeader.CII_Standard_EN1993Types, "IPE 200", Guid.NewGuid()));
 			storage.StorageData.Tables.Add(Table("Catalogue", "HEA 300", ProfileId));
@@ -32,7 +29,7 @@ namespace Tests
 
 		public void Dispose()
 		{
-			MprlManager.GetInstance().Storage = previous;
+			MprlManager.GetInstance().Storage = null;
 		}
 
 		private static MprlTable Table(string group, string section, Guid sectionId)

@@ -9,12 +9,13 @@ namespace SyneLin.MprlManager
 {
 	/// <summary>
 	/// The library manager: finds the MPRL elements of its opened storage by name, table and
-	/// header. An empty table id searches every table; with no storage opened, nothing is found.
+	/// header. An empty table id searches every table. Its storage is the storage manager's one of its
+	/// type (the program's default type where none is given), unless one is set.
 	/// </summary>
 	public class MprlManager : IMprlManager
 	{
 		public MprlManager()
-			: this(StorageType.PERST)
+			: this(StorageManager.DefaultStorageType)
 		{
 		}
 
@@ -42,8 +43,17 @@ namespace SyneLin.MprlManager
 
 		public StorageType TypeOfMprlStorage { get; set; }
 
-		/// <summary>The library's opened storage; null until one is opened.</summary>
-		public IStorage Storage { get; set; }
+		private IStorage storage;
+
+		/// <summary>
+		/// The library's storage: the one set, else the storage of the library's type that the
+		/// storage manager opens (and keeps) on first use.
+		/// </summary>
+		public IStorage Storage
+		{
+			get { return this.storage ?? (this.storage = StorageManager.Instance.GetStorageByType(TypeOfMprlStorage)); }
+			set { this.storage = value; }
+		}
 
 		public IMprlElementHeader GetMprlElementHeader(string name, Guid tableId, IMprlFilter filter)
 		{
