@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using StructuralModelTools.Creator;
 using SyneLin.MprlManager;
 using SyneLin.MprlModel;
@@ -60,6 +61,25 @@ namespace Tests
 
 			Assert.Equal("IPE 200", ObjectsFactory.ConvertToIdeaCSSName(Model(CrossSectionConversionTable.None), css, "IPE 200"));
 			Assert.Null(ObjectsFactory.ConvertToIdeaCSSName(Model(CrossSectionConversionTable.StandardOnly), css, "IPE 200"));
+		}
+
+		[Fact]
+		public void ManagerWithoutStorageReadsTheStorageOfTheProgramsType()
+		{
+			// A manager made with no storage, as the links make it, reads the storage that the storage
+			// manager opens for the program's default type.
+			StorageManager.DefaultStorageType = StorageType.XAML;
+			var storage = (XamlStorage)StorageManager.Instance.GetStorage();
+			MprlTable table = Table("Catalogue", "HEB 300", Guid.NewGuid());
+			storage.StorageData.Tables.Add(table);
+			try
+			{
+				Assert.Equal("HEB 300", new MprlManager().GetMprlElementsFromTable(table.UniqueId).Single().Name);
+			}
+			finally
+			{
+				storage.StorageData.Tables.Remove(table);
+			}
 		}
 	}
 }
