@@ -79,7 +79,7 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 		/// <summary>A copy with copies of the components.</summary>
 		public override object Clone()
 		{
-			var copy = (CrossSection)MemberwiseClone();
+			var copy = (CrossSection)base.Clone();
 			copy.Components = new CssComponentList();
 			foreach (ICssComponent component in Components)
 			{
