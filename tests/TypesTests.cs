@@ -35,5 +35,17 @@ namespace Tests
 			Assert.Equal(0.0365 / 0.14, weakened.Cgy, 12);
 			Assert.Equal(0.0124, weakened.Ix, 12);
 		}
+
+		// The store's cross-section update edits a clone: the original's listeners hear nothing of it.
+		[Fact]
+		public void ClonedSectionKeepsNoneOfTheOriginalsListeners()
+		{
+			var section = new CrossSection();
+			int told = 0;
+			section.PropertyChanged += (s, e) => told++;
+			var copy = (CrossSection)section.Clone();
+			copy.Name = "copy";
+			Assert.Equal(0, told);
+		}
 	}
 }
