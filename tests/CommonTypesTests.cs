@@ -12,7 +12,8 @@ namespace Tests
 		// A design code's default settings: the pre-design rounds in metres for no unit system and
 		// SI, in US steps for US, and has none for other systems; the costs are priced by the code.
 		// A project's country code gives the code family whose settings and name it takes: an
-		// American project the AISC settings, a Canadian one the CISC settings under the name CSA;
+		// American project the AISC settings, a Canadian one the CISC settings under the name CSA, a
+		// Spanish one the Eurocode's (SP names the Russian code);
 		// the factory names the templates' code, and a code without a factory of its own falls back
 		// to the Eurocode one.
 		[Fact]
@@ -23,6 +24,7 @@ namespace Tests
 			Assert.Equal("EN", new SettingsFactoryCreator(SyneLin.WsLibCssService.CodeType.EC).CreateSettingsFactory().GetDesignCodeName());
 			Assert.Equal(SyneLin.WsLibCssService.CodeType.CISC, CI.Common.CountryCodeExtensions.GetCodeType(GALVENO.CountryCode.Canada));
 			Assert.Equal("CSA", CI.Common.CountryCodeExtensions.GetCodeName(GALVENO.CountryCode.Canada));
+			Assert.Equal("EN", CI.Common.CountryCodeExtensions.GetCodeName(GALVENO.CountryCode.ESP));
 		}
 
 		[Fact]
