@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using System.Reflection;
 using GALVENO;
 using SyneLin.WsLibCssService;
 
@@ -58,7 +60,9 @@ namespace CI.Common
 					return CodeType.HKG;
 			}
 
-			return Enum.TryParse(countryCode.ToString(), out CodeType codeType) ? codeType : CodeType.ECEN;
+			// By the name the code is declared under: ToString gives any of a code's names, as the runtime picks it.
+			string name = typeof(CountryCode).GetFields(BindingFlags.Public | BindingFlags.Static).FirstOrDefault(f => (CountryCode)f.GetValue(null) == countryCode)?.Name ?? countryCode.ToString();
+			return Enum.TryParse(name, out CodeType codeType) ? codeType : CodeType.ECEN;
 		}
 
 		/// <summary>
