@@ -71,5 +71,31 @@ namespace Tests
 				storage.StorageData.Tables.Remove(concretes);
 			}
 		}
+
+		// The navigator names the project's code by its library name: a pick for the Russian code
+		// (SP) lists the Russian code's tables, not another country's.
+		[Fact]
+		public void ARussianCodesPickListsTheRussianTables()
+		{
+			var russian = Table("SP steels", MaterialType.Steel, "C255");
+			russian.CountryCode = GALVENO.CountryCode.RUS;
+			var spanish = Table("Spanish steels", MaterialType.Steel, "S 275");
+			spanish.CountryCode = GALVENO.CountryCode.ESP;
+			StorageManager.DefaultStorageType = StorageType.XAML;
+			var storage = (XamlStorage)StorageManager.Instance.GetStorage();
+			storage.StorageData.Tables.AddRange(new[] { russian, spanish });
+			try
+			{
+				var data = new MaterialMprlData { CountryCode = CodeType.SP, MaterialType = MaterialType.Steel };
+				List<MprlTableInfo> listed = null;
+				MprlService.DalMprl().GetTableInfoListAsync(DalMprlFilterName.StringOpt(data.CountryCode.ToString(), "CodeType", data.MaterialType.ToString()), tbl => listed = tbl);
+				Assert.Equal(russian.UniqueId, Assert.Single(listed).Id);
+			}
+			finally
+			{
+				storage.StorageData.Tables.Remove(russian);
+				storage.StorageData.Tables.Remove(spanish);
+			}
+		}
 	}
 }
