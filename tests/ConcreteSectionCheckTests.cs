@@ -29,7 +29,8 @@ namespace Tests
 	{
 		// A new single-check project (the stand-alone program's model factory) with its section's
 		// loads set is saved to its file and opened again: the same section, concrete, bars (and
-		// the stirrups' given spacing), the parts of EN 1992 applied and loads come back, and the file
+		// the stirrups' given spacing), covers of its component (by its id), the parts of EN 1992
+		// applied, the fire and fatigue checks the project data asks, and loads come back, and the file
 		// becomes the project's. The quasi-permanent combination left unchecked stays so, and the
 		// calculation checks no crack width for it.
 		[Fact]
@@ -43,6 +44,14 @@ namespace Tests
 			concrete.StoneDiameter = 0.016;
 			concrete.CementClass = GALVENO.StructModel.Libraries.Material.ConcCementClass.R;
 			((IProjectDataConcreteEc2)project.ProjectDataConcrete).CodeEN1992_2 = true;
+			project.ProjectData.FireResistanceCheck = true;
+			((CI.ProjectData.IProjectDataEc)project.ProjectData.CodeDependentData).FatigueCheck = true;
+			((GALVENO.StructModel.Libraries.CrossSection.CssComponent)project.Sections.Single().ReinfSection.CrossSection.Components.Single()).Id = 3;
+			foreach (ICssEdgeCover cover in project.Sections.Single().ReinfSection.ShearReinf.Covers.Covers)
+			{
+				cover.IdCss = 3;
+			}
+
 			string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".norrivio");
 			try
 			{
@@ -60,6 +69,11 @@ namespace Tests
 				Assert.Equal(concrete.CementClass, openedConcrete.CementClass);
 				Assert.Equal(0.2, section.ReinfSection.ShearReinf.Stirrups.Single().BaseDistance);
 				Assert.True(((IProjectDataConcreteEc2)opened.ProjectDataConcrete).CodeEN1992_2);
+				Assert.True(opened.ProjectData.FireResistanceCheck);
+				Assert.True(((CI.ProjectData.IProjectDataEc)opened.ProjectData.CodeDependentData).FatigueCheck);
+				Assert.True(((GALVENO.Services.Setup.Concrete.Ec2.ConcSetupEc2)opened.ConcreteSetup).FireResistanceCheck);
+				Assert.NotEmpty(section.ReinfSection.ShearReinf.Covers.Covers);
+				Assert.All(section.ReinfSection.ShearReinf.Covers.Covers, c => Assert.Equal(section.ReinfSection.CrossSection.Components.Single().Id, c.IdCss));
 				var force = (InternalForce)Ulsload(opened).LoadImpulse;
 				Assert.Equal(-200e3, force.N);
 				Assert.Equal(120e3, force.My);

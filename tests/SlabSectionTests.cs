@@ -41,12 +41,13 @@ namespace Tests
 
 		// A copy of a slab's section (as a section is copied, or turned to a check direction) is
 		// still a slab of the same thickness and concrete, not a member's section without a
-		// cross-section.
+		// cross-section; its layers stay slab layers with their bars' distance and angle.
 		[Fact]
 		public void CopyOfASlabSectionIsASlab()
 		{
 			var project = (SingleCheckProject)new SingleCheckModelFactory(null).CreateNewModel(null);
 			var slab = new ReinfSection2D(project.ProjectDataConcrete.DefaultConcreteMaterial) { SlabThickness = 0.3, Name = "R 2" };
+			slab.LongReinf.Groups.Add(new ReinfBarsGroupUniformTwoWaySlab(null, 0.012, null, slab, 1, 0.15, Math.PI / 2, GALVENO.Services.Concrete.SectionModel.ReinforcementAttribute.ReinforcementSecondVert, TypeFirstBarEdgeDist.FromBarsDistance, 0.05));
 
 			var copy = Assert.IsType<ReinfSection2D>(slab.CloneReinfSectionInAngle(Math.PI / 4, true));
 
@@ -54,6 +55,9 @@ namespace Tests
 			Assert.Equal(0.3, copy.SlabThickness, 12);
 			Assert.Same(slab.Material, copy.Material);
 			Assert.Equal("R 2", copy.Name);
+			var layer = Assert.IsType<ReinfBarsGroupUniformTwoWaySlab>(Assert.Single(slab.Clone().LongReinf.Groups));
+			Assert.Equal(0.15, layer.BarsDistance);
+			Assert.Equal(Math.PI / 2, layer.LayerAngle);
 		}
 	}
 }

@@ -59,7 +59,7 @@ namespace GALVENO.Concrete.SingleCheckProject
 			IProjectData data = project.ProjectData;
 			if (data != null)
 			{
-				root.Add(new XElement("ProjectData", new XAttribute("Name", data.ProjectName ?? string.Empty), new XAttribute("Number", data.ProjectNo ?? string.Empty), new XAttribute("Author", data.Author ?? string.Empty), new XAttribute("Description", data.Description ?? string.Empty), new XAttribute("Code", data.Code), data.CodeDependentData is IProjectDataEc dataEc ? new XAttribute("Annex", dataEc.AnnexCode) : null));
+				root.Add(new XElement("ProjectData", new XAttribute("Name", data.ProjectName ?? string.Empty), new XAttribute("Number", data.ProjectNo ?? string.Empty), new XAttribute("Author", data.Author ?? string.Empty), new XAttribute("Description", data.Description ?? string.Empty), new XAttribute("Code", data.Code), new XAttribute("FireResistanceCheck", data.FireResistanceCheck), data.CodeDependentData is IProjectDataEc dataEc ? new[] { new XAttribute("Annex", dataEc.AnnexCode), new XAttribute("FatigueCheck", dataEc.FatigueCheck), new XAttribute("FatigueAnnexNN", dataEc.FatigueAnnexNN) } : null));
 			}
 
 			var sections = new XElement("Sections");
@@ -96,10 +96,10 @@ namespace GALVENO.Concrete.SingleCheckProject
 			Func<XAttribute, IMaterial> material = a => a != null && materials.TryGetValue((int)a, out IMaterial m) ? m : null;
 
 			XElement data = root.Element("ProjectData");
-			var projectData = new ProjectData { ProjectName = (string)data?.Attribute("Name"), ProjectNo = (string)data?.Attribute("Number"), Author = (string)data?.Attribute("Author"), Description = (string)data?.Attribute("Description"), Code = data == null ? code : (GALVENO.CountryCode)Enum.Parse(typeof(GALVENO.CountryCode), (string)data.Attribute("Code")) };
+			var projectData = new ProjectData { ProjectName = (string)data?.Attribute("Name"), ProjectNo = (string)data?.Attribute("Number"), Author = (string)data?.Attribute("Author"), Description = (string)data?.Attribute("Description"), Code = data == null ? code : (GALVENO.CountryCode)Enum.Parse(typeof(GALVENO.CountryCode), (string)data.Attribute("Code")), FireResistanceCheck = (bool?)data?.Attribute("FireResistanceCheck") ?? false };
 			if (data?.Attribute("Annex") != null)
 			{
-				projectData.CodeDependentData = new ProjectDataEc { AnnexCode = (NationalAnnexCode)Enum.Parse(typeof(NationalAnnexCode), (string)data.Attribute("Annex")) };
+				projectData.CodeDependentData = new ProjectDataEc { AnnexCode = (NationalAnnexCode)Enum.Parse(typeof(NationalAnnexCode), (string)data.Attribute("Annex")), FatigueCheck = (bool?)data.Attribute("FatigueCheck") ?? false, FatigueAnnexNN = (bool?)data.Attribute("FatigueAnnexNN") ?? false };
 			}
 
 			storage.GetContainer<IProjectData>().Add(projectData);
@@ -116,7 +116,7 @@ namespace GALVENO.Concrete.SingleCheckProject
 			};
 			storage.GetContainer<IProjectDataConcrete>().Add(projectDataConcrete);
 
-			var setup = new ConcSetupEc2();
+			var setup = new ConcSetupEc2 { FireResistanceCheck = projectData.FireResistanceCheck };
 			foreach (XElement value in root.Element("Setup")?.Elements("Value") ?? Enumerable.Empty<XElement>())
 			{
 				((SetupValueEc<double>)setup.ValuesArray[(int)Enum.Parse(typeof(ConcSetupEc2.SetupValue), (string)value.Attribute("Id"))]).Value = double.Parse((string)value.Attribute("Value"), Invariant);
@@ -155,7 +155,7 @@ namespace GALVENO.Concrete.SingleCheckProject
 			var css = new XElement("CrossSection", new XAttribute("Name", reinforced.CrossSection?.Name ?? string.Empty));
 			foreach (ICssComponent component in reinforced.CrossSection?.Components ?? Enumerable.Empty<ICssComponent>())
 			{
-				var comp = new XElement("Component", new XAttribute("Material", materialId(component.Material)));
+				var comp = new XElement("Component", new XAttribute("Id", component.Id), new XAttribute("Material", materialId(component.Material)));
 				if (component.Geometry is Rectangle2D rectangle)
 				{
 					comp.Add(new XElement("Rectangle", new XAttribute("Width", D(rectangle.Width)), new XAttribute("Height", D(rectangle.Height))));
@@ -202,7 +202,7 @@ namespace GALVENO.Concrete.SingleCheckProject
 				IRegion2D geometry = rect != null
 					? new Rectangle2D(P(rect.Attribute("Width")), P(rect.Attribute("Height")), true)
 					: new Region2D(ReadPolyLine(comp.Element("Outline")), comp.Elements("Opening").Select(ReadPolyLine));
-				crossSection.Components.Add(new CssComponent(geometry, material(comp.Attribute("Material"))));
+				crossSection.Components.Add(new CssComponent(geometry, material(comp.Attribute("Material"))) { Id = (int?)comp.Attribute("Id") ?? 0 });
 			}
 
 			XElement slabElement = element.Element("Slab");

@@ -127,9 +127,14 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 
 			foreach (IReinfBarsGroupBase group in this.LongReinf.Groups)
 			{
-				// A layer keeps its placing only where the copy is not turned; the bars keep their centres.
-				ReinfBarsGroupBase newGroup = group is ReinfBarsGroupUniform uniform
-					? new ReinfBarsGroupUniform(matrix.IsIdentity ? uniform.TypeInputPosition : null, uniform.Diameter, uniform.Material, copy, uniform.Id)
+				// A layer keeps its kind (a slab's layer its bars' distance and angle) and its placing only where the copy is not turned; the bars keep their centres.
+				IBarTypePos position = matrix.IsIdentity ? group.TypeInputPosition : null;
+				ReinfBarsGroupBase newGroup = group is ReinfBarsGroupUniformTwoWaySlab twoWay
+					? new ReinfBarsGroupUniformTwoWaySlab(position, twoWay.Diameter, twoWay.Material, copy, twoWay.Id, twoWay.BarsDistance, twoWay.LayerAngle, twoWay.ReinfLayerAttribute, twoWay.TypeFirstBarEdgeDist, twoWay.FirstBarEdgeDist)
+					: group is ReinfBarsGroupUniformSlab slab
+					? new ReinfBarsGroupUniformSlab(position, slab.Diameter, slab.Material, copy, slab.Id, slab.BarsDistance, slab.TypeFirstBarEdgeDist, slab.FirstBarEdgeDist)
+					: group is ReinfBarsGroupUniform uniform
+					? new ReinfBarsGroupUniform(position, uniform.Diameter, uniform.Material, copy, uniform.Id)
 					: (ReinfBarsGroupBase)new ReinfBarsGroupSingle(null, copy) { Id = group.Id, Material = group.Material };
 				foreach (IReinfBarBase bar in group.Bars)
 				{
