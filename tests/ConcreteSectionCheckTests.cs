@@ -29,8 +29,9 @@ namespace Tests
 	{
 		// A new single-check project (the stand-alone program's model factory) with its section's
 		// loads set is saved to its file and opened again: the same section, concrete, bars (and
-		// the stirrups' given spacing), covers of its component (by its id), the parts of EN 1992
-		// applied, the fire and fatigue checks the project data asks, and loads come back, and the file
+		// the stirrups' given spacing), covers of its component (by its id), the checks its member's
+		// setup runs, the parts of EN 1992 applied, the fire and fatigue checks the project data asks,
+		// and loads come back, and the file
 		// becomes the project's. The quasi-permanent combination left unchecked stays so, and the
 		// calculation checks no crack width for it.
 		[Fact]
@@ -45,6 +46,7 @@ namespace Tests
 			concrete.CementClass = GALVENO.StructModel.Libraries.Material.ConcCementClass.R;
 			((IProjectDataConcreteEc2)project.ProjectDataConcrete).CodeEN1992_2 = true;
 			project.ProjectData.FireResistanceCheck = true;
+			((GALVENO.Services.MemberData.Concrete.MemberDataCalculationSetup)project.Sections.Single().CheckMember.GetAttribute<GALVENO.Services.MemberData.Concrete.IConcreteMemberData>().GetCalculationSetup()).ULSdiagram = true;
 			((CI.ProjectData.IProjectDataEc)project.ProjectData.CodeDependentData).FatigueCheck = true;
 			((GALVENO.StructModel.Libraries.CrossSection.CssComponent)project.Sections.Single().ReinfSection.CrossSection.Components.Single()).Id = 3;
 			foreach (ICssEdgeCover cover in project.Sections.Single().ReinfSection.ShearReinf.Covers.Covers)
@@ -70,6 +72,9 @@ namespace Tests
 				Assert.Equal(0.2, section.ReinfSection.ShearReinf.Stirrups.Single().BaseDistance);
 				Assert.True(((IProjectDataConcreteEc2)opened.ProjectDataConcrete).CodeEN1992_2);
 				Assert.True(opened.ProjectData.FireResistanceCheck);
+				var checks = section.CheckMember.GetAttribute<GALVENO.Services.MemberData.Concrete.IConcreteMemberData>().GetCalculationSetup();
+				Assert.True(checks.ULSdiagram);
+				Assert.False(checks.SLScrack);
 				Assert.True(((CI.ProjectData.IProjectDataEc)opened.ProjectData.CodeDependentData).FatigueCheck);
 				Assert.True(((GALVENO.Services.Setup.Concrete.Ec2.ConcSetupEc2)opened.ConcreteSetup).FireResistanceCheck);
 				Assert.NotEmpty(section.ReinfSection.ShearReinf.Covers.Covers);

@@ -26,7 +26,7 @@ namespace GALVENO.Concrete.SingleCheckProject
 	/// <summary>
 	/// The file of a single-check project, in XML: the project data, the concrete data with the
 	/// exposure classes, the parts of EN 1992 applied and the design working life, the materials,
-	/// and each section with its member, its concrete (a rectangle
+	/// and each section with its member (its type, humidity, slab type and the checks its calculation setup runs), its concrete (a rectangle
 	/// by its dimensions, else the outlines of its components), its bars, stirrups and covers, and
 	/// its extremes with their loads. Lengths in metres, forces in newtons, stresses in pascals.
 	/// </summary>
@@ -36,6 +36,9 @@ namespace GALVENO.Concrete.SingleCheckProject
 
 		/// <summary>The limit states an extreme's setup may check (<see cref="SectionExtremeSetup.IsChecked"/>).</summary>
 		private static readonly CombinationType[] LimitStates = { CombinationType.ULS, CombinationType.ULS_ACC, CombinationType.ULS_FATIGUE, CombinationType.ULS_FATIGUE_SERVICEABILITY, CombinationType.SLS_CHARACTERISTICS, CombinationType.SLS_FREQUENT, CombinationType.SLS_QUASI_PERMANENT, CombinationType.FIRE_RESISTANCE, CombinationType.PermanentCombinationULS, CombinationType.PermanentCombinationSLS };
+
+		/// <summary>The checks a member's calculation setup runs (its switches: ULSresponse, ULSdiagram, SLScrack ...).</summary>
+		private static readonly System.Reflection.PropertyInfo[] MemberChecks = typeof(MemberDataCalculationSetup).GetProperties(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly).Where(p => p.PropertyType == typeof(bool) && p.CanWrite).ToArray();
 
 		public static void Write(SingleCheckProject project, string fileName)
 		{
@@ -144,7 +147,8 @@ namespace GALVENO.Concrete.SingleCheckProject
 			IReinforcedSection reinforced = section.ReinfSection;
 			var element = new XElement("Section", new XAttribute("Type", section.GetType().Name), new XAttribute("Description", section.Description ?? string.Empty));
 			IConcreteMemberData memberData = section.CheckMember?.GetAttribute<IConcreteMemberData>();
-			element.Add(new XElement("Member", new XAttribute("Name", section.CheckMember?.Name ?? string.Empty), new XAttribute("Type", memberData?.MemberType ?? default(MemberType)), new XAttribute("RelativeHumidity", D(memberData?.RelativeHumidity ?? 50.0))));
+			var checks = memberData?.GetCalculationSetup() as MemberDataCalculationSetup;
+			element.Add(new XElement("Member", new XAttribute("Name", section.CheckMember?.Name ?? string.Empty), new XAttribute("Type", memberData?.MemberType ?? default(MemberType)), new XAttribute("RelativeHumidity", D(memberData?.RelativeHumidity ?? 50.0)), new XAttribute("TwoWaySlabType", memberData?.TwoWaySlabType ?? default(TwoWaySlabType)), new XAttribute("Checks", string.Join(",", checks == null ? Enumerable.Empty<string>() : MemberChecks.Where(c => (bool)c.GetValue(checks)).Select(c => c.Name)))));
 
 			// A slab reinforced in two directions has no cross-section: its thickness and concrete stand instead.
 			if (reinforced is IReinforcedSection2D slab)
@@ -193,6 +197,12 @@ namespace GALVENO.Concrete.SingleCheckProject
 			var memberData = (ConcreteMemberData)member.GetAttribute<IConcreteMemberData>();
 			memberData.MemberType = (MemberType)Enum.Parse(typeof(MemberType), (string)memberElement.Attribute("Type"));
 			memberData.RelativeHumidity = P(memberElement.Attribute("RelativeHumidity"));
+			memberData.TwoWaySlabType = memberElement.Attribute("TwoWaySlabType") == null ? default(TwoWaySlabType) : (TwoWaySlabType)Enum.Parse(typeof(TwoWaySlabType), (string)memberElement.Attribute("TwoWaySlabType"));
+			foreach (string check in ((string)memberElement.Attribute("Checks") ?? string.Empty).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+			{
+				MemberChecks.FirstOrDefault(c => c.Name == check)?.SetValue(memberData.CalculationSetup, true);
+			}
+
 			project.SingleCheckFactory.AddCheckMember(member);
 
 			var crossSection = new GALVENO.StructModel.Libraries.CrossSection.CrossSection { Name = (string)element.Element("CrossSection").Attribute("Name") };
