@@ -13,14 +13,17 @@ namespace Tests
 	{
 		// A single-check project whose section is a slab reinforced in two directions (the section
 		// the program makes with the project's default concrete) is saved and opened again: the
-		// section comes back as a slab, with its thickness and concrete.
+		// section comes back as a slab, with its thickness and concrete, and its layer with its
+		// bars' area on a metre and their angle.
 		[Fact]
 		public void SlabSectionIsSavedAndOpenedAgain()
 		{
 			var factory = new SingleCheckModelFactory(null);
 			var project = (SingleCheckProject)factory.CreateNewModel(null);
 			var section = (SectionBase)project.Sections.Single();
-			section.ReinfSection = new ReinfSection2D(project.ProjectDataConcrete.DefaultConcreteMaterial) { SlabThickness = 0.25 };
+			var reinforced = new ReinfSection2D(project.ProjectDataConcrete.DefaultConcreteMaterial) { SlabThickness = 0.25 };
+			reinforced.LongReinf.Groups.Add(new ReinfBarsGroupUniformTwoWaySlab(null, 0.012, null, reinforced, 1, 0.15, Math.PI / 2, GALVENO.Services.Concrete.SectionModel.ReinforcementAttribute.ReinforcementSecondVert, TypeFirstBarEdgeDist.FromBarsDistance, 0.05));
+			section.ReinfSection = reinforced;
 			string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".norrivio");
 			try
 			{
@@ -32,6 +35,9 @@ namespace Tests
 				Assert.Null(slab.CrossSection);
 				Assert.Equal(0.25, slab.SlabThickness, 12);
 				Assert.Equal(30e6, ((MatConcreteECEN)slab.Material).Fck);
+				var layer = Assert.IsType<ReinfBarsGroupUniformTwoWaySlab>(Assert.Single(slab.LongReinf.Groups));
+				Assert.Equal(Math.PI * 0.012 * 0.012 / 4 / 0.15, layer.AsLayer, 12);
+				Assert.Equal(Math.PI / 2, layer.LayerAngle, 12);
 			}
 			finally
 			{

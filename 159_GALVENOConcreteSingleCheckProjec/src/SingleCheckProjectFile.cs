@@ -27,7 +27,7 @@ namespace GALVENO.Concrete.SingleCheckProject
 	/// The file of a single-check project, in XML: the project data, the concrete data with the
 	/// exposure classes, the parts of EN 1992 applied and the design working life, the materials,
 	/// and each section with its member (its type, humidity, slab type and the checks its calculation setup runs), its concrete (a rectangle
-	/// by its dimensions, else the outlines of its components), its bars, stirrups and covers, and
+	/// by its dimensions, else the outlines of its components), its bars (a slab's layers with their bars' distance), stirrups and covers, and
 	/// its extremes with their loads. Lengths in metres, forces in newtons, stresses in pascals.
 	/// </summary>
 	internal static class SingleCheckProjectFile
@@ -174,7 +174,8 @@ namespace GALVENO.Concrete.SingleCheckProject
 			}
 
 			element.Add(css);
-			element.Add(new XElement("Bars", reinforced.LongReinf.Groups.Select(g => new XElement("Group", new XAttribute("Id", g.Id), g.Bars.Select(b => new XElement("Bar", new XAttribute("Y", D(b.CentrePoint.X)), new XAttribute("Z", D(b.CentrePoint.Y)), new XAttribute("Diameter", D(b.Diameter)), new XAttribute("Material", materialId(b.Material))))))));
+			// A slab's layer keeps its bars' diameter and distance (its area on a metre of the slab), a two-way slab's also their angle.
+			element.Add(new XElement("Bars", reinforced.LongReinf.Groups.Select(g => new XElement("Group", new XAttribute("Id", g.Id), g is ReinfBarsGroupUniformSlab slabLayer ? new[] { new XAttribute("Diameter", D(slabLayer.Diameter)), new XAttribute("BarsDistance", D(slabLayer.BarsDistance)), new XAttribute("TypeFirstBarEdgeDist", slabLayer.TypeFirstBarEdgeDist), new XAttribute("FirstBarEdgeDist", D(slabLayer.FirstBarEdgeDist)) } : null, g is ReinfBarsGroupUniformTwoWaySlab twoWay ? new[] { new XAttribute("LayerAngle", D(twoWay.LayerAngle)), new XAttribute("ReinfLayerAttribute", twoWay.ReinfLayerAttribute) } : null, g.Bars.Select(b => new XElement("Bar", new XAttribute("Y", D(b.CentrePoint.X)), new XAttribute("Z", D(b.CentrePoint.Y)), new XAttribute("Diameter", D(b.Diameter)), new XAttribute("Material", materialId(b.Material))))))));
 			element.Add(new XElement("Stirrups", reinforced.ShearReinf.Stirrups.Select(s => new XElement("Stirrup", new XAttribute("Diameter", D(s.Diameter)), new XAttribute("Distance", D(s.Distance)), new XAttribute("BaseDistance", D(s.BaseDistance)), new XAttribute("Material", materialId(s.Material)), WritePolyLine("CentreLine", (s as OneStirrup)?.Geometry)))));
 			element.Add(new XElement("Covers", reinforced.ShearReinf.Covers.Covers.Select(c => new XElement("Cover", new XAttribute("Component", c.IdCss), new XAttribute("Opening", c.IdOpening), new XAttribute("Edge", c.IndexEdge), new XAttribute("Value", D(c.Cover)), new XAttribute("Type", c.Type)))));
 			foreach (StandardSectionExtreme extreme in (section as ISectionBase)?.Extremes.OfType<StandardSectionExtreme>() ?? Enumerable.Empty<StandardSectionExtreme>())
@@ -221,7 +222,12 @@ namespace GALVENO.Concrete.SingleCheckProject
 				: new ReinfSection2D(material(slabElement.Attribute("Material")) as IMatConcrete) { SlabThickness = P(slabElement.Attribute("Thickness")) };
 			foreach (XElement group in element.Element("Bars").Elements("Group"))
 			{
-				var layer = new ReinfBarsGroupSingle(null, reinforced) { Id = (int)group.Attribute("Id") };
+				int id = (int)group.Attribute("Id");
+				ReinfBarsGroupBase layer = group.Attribute("BarsDistance") == null
+					? new ReinfBarsGroupSingle(null, reinforced) { Id = id }
+					: group.Attribute("LayerAngle") == null
+					? new ReinfBarsGroupUniformSlab(null, P(group.Attribute("Diameter")), null, reinforced, id, P(group.Attribute("BarsDistance")), (TypeFirstBarEdgeDist)Enum.Parse(typeof(TypeFirstBarEdgeDist), (string)group.Attribute("TypeFirstBarEdgeDist")), P(group.Attribute("FirstBarEdgeDist")))
+					: new ReinfBarsGroupUniformTwoWaySlab(null, P(group.Attribute("Diameter")), null, reinforced, id, P(group.Attribute("BarsDistance")), P(group.Attribute("LayerAngle")), (GALVENO.Services.Concrete.SectionModel.ReinforcementAttribute)Enum.Parse(typeof(GALVENO.Services.Concrete.SectionModel.ReinforcementAttribute), (string)group.Attribute("ReinfLayerAttribute")), (TypeFirstBarEdgeDist)Enum.Parse(typeof(TypeFirstBarEdgeDist), (string)group.Attribute("TypeFirstBarEdgeDist")), P(group.Attribute("FirstBarEdgeDist")));
 				foreach (XElement bar in group.Elements("Bar"))
 				{
 					layer.Bars.Add(new ReinfBar(P(bar.Attribute("Diameter")), material(bar.Attribute("Material")), reinforced) { CentrePoint = new Point(P(bar.Attribute("Y")), P(bar.Attribute("Z"))) });
