@@ -248,7 +248,8 @@ namespace GALVENO.Concrete.SingleCheckProject
 
 			project.SingleCheckFactory.AddReinforcedSection(reinforced);
 
-			SectionBase section = (string)element.Attribute("Type") == nameof(StandardSlab) ? new StandardSlab() : (SectionBase)new StandardSection();
+			string type = (string)element.Attribute("Type");
+			SectionBase section = type == nameof(StandardSlab) ? new StandardSlab() : type == nameof(StagedSection) ? new StagedSection() : (SectionBase)new StandardSection();
 			section.Description = (string)element.Attribute("Description");
 			section.CheckMember = member;
 			section.ReinfSection = reinforced;
