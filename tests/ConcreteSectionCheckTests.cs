@@ -63,6 +63,7 @@ namespace Tests
 				Assert.Equal(file, project.ProjectPathName);
 				ISingleCheckSection section = opened.Sections.Single();
 				Assert.Equal("S 1", section.Description);
+				Assert.Equal("R 1", section.ReinfSection.Name);
 				Assert.Equal(5, section.ReinfSection.LongReinf.Groups.Sum(g => g.NumberOfBars));
 				Assert.Equal(project.Sections.Single().ReinfSection.LongReinf.Groups.SelectMany(g => g.Bars).Sum(b => b.As), section.ReinfSection.LongReinf.Groups.SelectMany(g => g.Bars).Sum(b => b.As), 12);
 				var openedConcrete = (MatConcreteECEN)section.ReinfSection.CrossSection.Components.Single().Material;

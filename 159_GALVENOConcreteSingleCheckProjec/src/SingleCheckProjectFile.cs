@@ -145,7 +145,7 @@ namespace GALVENO.Concrete.SingleCheckProject
 		private static XElement WriteSection(ISingleCheckSection section, Func<IMaterial, int> materialId)
 		{
 			IReinforcedSection reinforced = section.ReinfSection;
-			var element = new XElement("Section", new XAttribute("Type", section.GetType().Name), new XAttribute("Description", section.Description ?? string.Empty));
+			var element = new XElement("Section", new XAttribute("Type", section.GetType().Name), new XAttribute("Description", section.Description ?? string.Empty), new XAttribute("ReinforcedSection", reinforced.Name ?? string.Empty));
 			IConcreteMemberData memberData = section.CheckMember?.GetAttribute<IConcreteMemberData>();
 			var checks = memberData?.GetCalculationSetup() as MemberDataCalculationSetup;
 			element.Add(new XElement("Member", new XAttribute("Name", section.CheckMember?.Name ?? string.Empty), new XAttribute("Type", memberData?.MemberType ?? default(MemberType)), new XAttribute("RelativeHumidity", D(memberData?.RelativeHumidity ?? 50.0)), new XAttribute("TwoWaySlabType", memberData?.TwoWaySlabType ?? default(TwoWaySlabType)), new XAttribute("Checks", string.Join(",", checks == null ? Enumerable.Empty<string>() : MemberChecks.Where(c => (bool)c.GetValue(checks)).Select(c => c.Name)))));
@@ -246,6 +246,7 @@ namespace GALVENO.Concrete.SingleCheckProject
 				reinforced.ShearReinf.Covers.Covers.Add(new CssEdgeCover(reinforced, (int)cover.Attribute("Component"), (int)cover.Attribute("Opening"), (int)cover.Attribute("Edge"), P(cover.Attribute("Value")), (EdgeCoverType)Enum.Parse(typeof(EdgeCoverType), (string)cover.Attribute("Type"))));
 			}
 
+			reinforced.Name = (string)element.Attribute("ReinforcedSection");
 			project.SingleCheckFactory.AddReinforcedSection(reinforced);
 
 			string type = (string)element.Attribute("Type");
