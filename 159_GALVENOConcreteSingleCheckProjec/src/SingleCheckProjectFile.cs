@@ -26,8 +26,8 @@ namespace GALVENO.Concrete.SingleCheckProject
 	/// <summary>
 	/// The file of a single-check project, in XML: the project data, the concrete data with the
 	/// exposure classes, the parts of EN 1992 applied and the design working life, the materials,
-	/// and each section with its member, its concrete (a rectangle
-	/// by its dimensions, else the outlines of its components), its bars, stirrups and covers, and
+	/// and each section with its member (its type, humidity, slab type and the checks its calculation setup runs), its concrete (a rectangle
+	/// by its dimensions, else the outlines of its components), its bars (a slab's layers with their bars' distance), stirrups and covers, and
 	/// its extremes with their loads. Lengths in metres, forces in newtons, stresses in pascals.
 	/// </summary>
 	internal static class SingleCheckProjectFile
@@ -36,6 +36,9 @@ namespace GALVENO.Concrete.SingleCheckProject
 
 		/// <summary>The limit states an extreme's setup may check (<see cref="SectionExtremeSetup.IsChecked"/>).</summary>
 		private static readonly CombinationType[] LimitStates = { CombinationType.ULS, CombinationType.ULS_ACC, CombinationType.ULS_FATIGUE, CombinationType.ULS_FATIGUE_SERVICEABILITY, CombinationType.SLS_CHARACTERISTICS, CombinationType.SLS_FREQUENT, CombinationType.SLS_QUASI_PERMANENT, CombinationType.FIRE_RESISTANCE, CombinationType.PermanentCombinationULS, CombinationType.PermanentCombinationSLS };
+
+		/// <summary>The checks a member's calculation setup runs (its switches: ULSresponse, ULSdiagram, SLScrack ...).</summary>
+		private static readonly System.Reflection.PropertyInfo[] MemberChecks = typeof(MemberDataCalculationSetup).GetProperties(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly).Where(p => p.PropertyType == typeof(bool) && p.CanWrite).ToArray();
 
 		public static void Write(SingleCheckProject project, string fileName)
 		{
@@ -59,7 +62,7 @@ namespace GALVENO.Concrete.SingleCheckProject
 			IProjectData data = project.ProjectData;
 			if (data != null)
 			{
-				root.Add(new XElement("ProjectData", new XAttribute("Name", data.ProjectName ?? string.Empty), new XAttribute("Number", data.ProjectNo ?? string.Empty), new XAttribute("Author", data.Author ?? string.Empty), new XAttribute("Description", data.Description ?? string.Empty), new XAttribute("Code", data.Code), data.CodeDependentData is IProjectDataEc dataEc ? new XAttribute("Annex", dataEc.AnnexCode) : null));
+				root.Add(new XElement("ProjectData", new XAttribute("Name", data.ProjectName ?? string.Empty), new XAttribute("Number", data.ProjectNo ?? string.Empty), new XAttribute("Author", data.Author ?? string.Empty), new XAttribute("Description", data.Description ?? string.Empty), new XAttribute("Code", data.Code), new XAttribute("FireResistanceCheck", data.FireResistanceCheck), data.CodeDependentData is IProjectDataEc dataEc ? new[] { new XAttribute("Annex", dataEc.AnnexCode), new XAttribute("FatigueCheck", dataEc.FatigueCheck), new XAttribute("FatigueAnnexNN", dataEc.FatigueAnnexNN) } : null));
 			}
 
 			var sections = new XElement("Sections");
@@ -96,10 +99,10 @@ namespace GALVENO.Concrete.SingleCheckProject
 			Func<XAttribute, IMaterial> material = a => a != null && materials.TryGetValue((int)a, out IMaterial m) ? m : null;
 
 			XElement data = root.Element("ProjectData");
-			var projectData = new ProjectData { ProjectName = (string)data?.Attribute("Name"), ProjectNo = (string)data?.Attribute("Number"), Author = (string)data?.Attribute("Author"), Description = (string)data?.Attribute("Description"), Code = data == null ? code : (GALVENO.CountryCode)Enum.Parse(typeof(GALVENO.CountryCode), (string)data.Attribute("Code")) };
+			var projectData = new ProjectData { ProjectName = (string)data?.Attribute("Name"), ProjectNo = (string)data?.Attribute("Number"), Author = (string)data?.Attribute("Author"), Description = (string)data?.Attribute("Description"), Code = data == null ? code : (GALVENO.CountryCode)Enum.Parse(typeof(GALVENO.CountryCode), (string)data.Attribute("Code")), FireResistanceCheck = (bool?)data?.Attribute("FireResistanceCheck") ?? false };
 			if (data?.Attribute("Annex") != null)
 			{
-				projectData.CodeDependentData = new ProjectDataEc { AnnexCode = (NationalAnnexCode)Enum.Parse(typeof(NationalAnnexCode), (string)data.Attribute("Annex")) };
+				projectData.CodeDependentData = new ProjectDataEc { AnnexCode = (NationalAnnexCode)Enum.Parse(typeof(NationalAnnexCode), (string)data.Attribute("Annex")), FatigueCheck = (bool?)data.Attribute("FatigueCheck") ?? false, FatigueAnnexNN = (bool?)data.Attribute("FatigueAnnexNN") ?? false };
 			}
 
 			storage.GetContainer<IProjectData>().Add(projectData);
@@ -116,7 +119,7 @@ namespace GALVENO.Concrete.SingleCheckProject
 			};
 			storage.GetContainer<IProjectDataConcrete>().Add(projectDataConcrete);
 
-			var setup = new ConcSetupEc2();
+			var setup = new ConcSetupEc2 { FireResistanceCheck = projectData.FireResistanceCheck };
 			foreach (XElement value in root.Element("Setup")?.Elements("Value") ?? Enumerable.Empty<XElement>())
 			{
 				((SetupValueEc<double>)setup.ValuesArray[(int)Enum.Parse(typeof(ConcSetupEc2.SetupValue), (string)value.Attribute("Id"))]).Value = double.Parse((string)value.Attribute("Value"), Invariant);
@@ -142,9 +145,10 @@ namespace GALVENO.Concrete.SingleCheckProject
 		private static XElement WriteSection(ISingleCheckSection section, Func<IMaterial, int> materialId)
 		{
 			IReinforcedSection reinforced = section.ReinfSection;
-			var element = new XElement("Section", new XAttribute("Type", section.GetType().Name), new XAttribute("Description", section.Description ?? string.Empty));
+			var element = new XElement("Section", new XAttribute("Type", section.GetType().Name), new XAttribute("Description", section.Description ?? string.Empty), new XAttribute("ReinforcedSection", reinforced.Name ?? string.Empty));
 			IConcreteMemberData memberData = section.CheckMember?.GetAttribute<IConcreteMemberData>();
-			element.Add(new XElement("Member", new XAttribute("Name", section.CheckMember?.Name ?? string.Empty), new XAttribute("Type", memberData?.MemberType ?? default(MemberType)), new XAttribute("RelativeHumidity", D(memberData?.RelativeHumidity ?? 50.0))));
+			var checks = memberData?.GetCalculationSetup() as MemberDataCalculationSetup;
+			element.Add(new XElement("Member", new XAttribute("Name", section.CheckMember?.Name ?? string.Empty), new XAttribute("Type", memberData?.MemberType ?? default(MemberType)), new XAttribute("RelativeHumidity", D(memberData?.RelativeHumidity ?? 50.0)), new XAttribute("TwoWaySlabType", memberData?.TwoWaySlabType ?? default(TwoWaySlabType)), new XAttribute("Checks", string.Join(",", checks == null ? Enumerable.Empty<string>() : MemberChecks.Where(c => (bool)c.GetValue(checks)).Select(c => c.Name)))));
 
 			// A slab reinforced in two directions has no cross-section: its thickness and concrete stand instead.
 			if (reinforced is IReinforcedSection2D slab)
@@ -155,7 +159,7 @@ namespace GALVENO.Concrete.SingleCheckProject
 			var css = new XElement("CrossSection", new XAttribute("Name", reinforced.CrossSection?.Name ?? string.Empty));
 			foreach (ICssComponent component in reinforced.CrossSection?.Components ?? Enumerable.Empty<ICssComponent>())
 			{
-				var comp = new XElement("Component", new XAttribute("Material", materialId(component.Material)));
+				var comp = new XElement("Component", new XAttribute("Id", component.Id), new XAttribute("Material", materialId(component.Material)));
 				if (component.Geometry is Rectangle2D rectangle)
 				{
 					comp.Add(new XElement("Rectangle", new XAttribute("Width", D(rectangle.Width)), new XAttribute("Height", D(rectangle.Height))));
@@ -170,7 +174,8 @@ namespace GALVENO.Concrete.SingleCheckProject
 			}
 
 			element.Add(css);
-			element.Add(new XElement("Bars", reinforced.LongReinf.Groups.Select(g => new XElement("Group", new XAttribute("Id", g.Id), g.Bars.Select(b => new XElement("Bar", new XAttribute("Y", D(b.CentrePoint.X)), new XAttribute("Z", D(b.CentrePoint.Y)), new XAttribute("Diameter", D(b.Diameter)), new XAttribute("Material", materialId(b.Material))))))));
+			// A slab's layer keeps its bars' diameter and distance (its area on a metre of the slab), a two-way slab's also their angle.
+			element.Add(new XElement("Bars", reinforced.LongReinf.Groups.Select(g => new XElement("Group", new XAttribute("Id", g.Id), g is ReinfBarsGroupUniformSlab slabLayer ? new[] { new XAttribute("Diameter", D(slabLayer.Diameter)), new XAttribute("BarsDistance", D(slabLayer.BarsDistance)), new XAttribute("TypeFirstBarEdgeDist", slabLayer.TypeFirstBarEdgeDist), new XAttribute("FirstBarEdgeDist", D(slabLayer.FirstBarEdgeDist)) } : null, g is ReinfBarsGroupUniformTwoWaySlab twoWay ? new[] { new XAttribute("LayerAngle", D(twoWay.LayerAngle)), new XAttribute("ReinfLayerAttribute", twoWay.ReinfLayerAttribute) } : null, g.Bars.Select(b => new XElement("Bar", new XAttribute("Y", D(b.CentrePoint.X)), new XAttribute("Z", D(b.CentrePoint.Y)), new XAttribute("Diameter", D(b.Diameter)), new XAttribute("Material", materialId(b.Material))))))));
 			element.Add(new XElement("Stirrups", reinforced.ShearReinf.Stirrups.Select(s => new XElement("Stirrup", new XAttribute("Diameter", D(s.Diameter)), new XAttribute("Distance", D(s.Distance)), new XAttribute("BaseDistance", D(s.BaseDistance)), new XAttribute("Material", materialId(s.Material)), WritePolyLine("CentreLine", (s as OneStirrup)?.Geometry)))));
 			element.Add(new XElement("Covers", reinforced.ShearReinf.Covers.Covers.Select(c => new XElement("Cover", new XAttribute("Component", c.IdCss), new XAttribute("Opening", c.IdOpening), new XAttribute("Edge", c.IndexEdge), new XAttribute("Value", D(c.Cover)), new XAttribute("Type", c.Type)))));
 			foreach (StandardSectionExtreme extreme in (section as ISectionBase)?.Extremes.OfType<StandardSectionExtreme>() ?? Enumerable.Empty<StandardSectionExtreme>())
@@ -193,6 +198,12 @@ namespace GALVENO.Concrete.SingleCheckProject
 			var memberData = (ConcreteMemberData)member.GetAttribute<IConcreteMemberData>();
 			memberData.MemberType = (MemberType)Enum.Parse(typeof(MemberType), (string)memberElement.Attribute("Type"));
 			memberData.RelativeHumidity = P(memberElement.Attribute("RelativeHumidity"));
+			memberData.TwoWaySlabType = memberElement.Attribute("TwoWaySlabType") == null ? default(TwoWaySlabType) : (TwoWaySlabType)Enum.Parse(typeof(TwoWaySlabType), (string)memberElement.Attribute("TwoWaySlabType"));
+			foreach (string check in ((string)memberElement.Attribute("Checks") ?? string.Empty).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+			{
+				MemberChecks.FirstOrDefault(c => c.Name == check)?.SetValue(memberData.CalculationSetup, true);
+			}
+
 			project.SingleCheckFactory.AddCheckMember(member);
 
 			var crossSection = new GALVENO.StructModel.Libraries.CrossSection.CrossSection { Name = (string)element.Element("CrossSection").Attribute("Name") };
@@ -202,7 +213,7 @@ namespace GALVENO.Concrete.SingleCheckProject
 				IRegion2D geometry = rect != null
 					? new Rectangle2D(P(rect.Attribute("Width")), P(rect.Attribute("Height")), true)
 					: new Region2D(ReadPolyLine(comp.Element("Outline")), comp.Elements("Opening").Select(ReadPolyLine));
-				crossSection.Components.Add(new CssComponent(geometry, material(comp.Attribute("Material"))));
+				crossSection.Components.Add(new CssComponent(geometry, material(comp.Attribute("Material"))) { Id = (int?)comp.Attribute("Id") ?? 0 });
 			}
 
 			XElement slabElement = element.Element("Slab");
@@ -211,7 +222,12 @@ namespace GALVENO.Concrete.SingleCheckProject
 				: new ReinfSection2D(material(slabElement.Attribute("Material")) as IMatConcrete) { SlabThickness = P(slabElement.Attribute("Thickness")) };
 			foreach (XElement group in element.Element("Bars").Elements("Group"))
 			{
-				var layer = new ReinfBarsGroupSingle(null, reinforced) { Id = (int)group.Attribute("Id") };
+				int id = (int)group.Attribute("Id");
+				ReinfBarsGroupBase layer = group.Attribute("BarsDistance") == null
+					? new ReinfBarsGroupSingle(null, reinforced) { Id = id }
+					: group.Attribute("LayerAngle") == null
+					? new ReinfBarsGroupUniformSlab(null, P(group.Attribute("Diameter")), null, reinforced, id, P(group.Attribute("BarsDistance")), (TypeFirstBarEdgeDist)Enum.Parse(typeof(TypeFirstBarEdgeDist), (string)group.Attribute("TypeFirstBarEdgeDist")), P(group.Attribute("FirstBarEdgeDist")))
+					: new ReinfBarsGroupUniformTwoWaySlab(null, P(group.Attribute("Diameter")), null, reinforced, id, P(group.Attribute("BarsDistance")), P(group.Attribute("LayerAngle")), (GALVENO.Services.Concrete.SectionModel.ReinforcementAttribute)Enum.Parse(typeof(GALVENO.Services.Concrete.SectionModel.ReinforcementAttribute), (string)group.Attribute("ReinfLayerAttribute")), (TypeFirstBarEdgeDist)Enum.Parse(typeof(TypeFirstBarEdgeDist), (string)group.Attribute("TypeFirstBarEdgeDist")), P(group.Attribute("FirstBarEdgeDist")));
 				foreach (XElement bar in group.Elements("Bar"))
 				{
 					layer.Bars.Add(new ReinfBar(P(bar.Attribute("Diameter")), material(bar.Attribute("Material")), reinforced) { CentrePoint = new Point(P(bar.Attribute("Y")), P(bar.Attribute("Z"))) });
@@ -230,9 +246,11 @@ namespace GALVENO.Concrete.SingleCheckProject
 				reinforced.ShearReinf.Covers.Covers.Add(new CssEdgeCover(reinforced, (int)cover.Attribute("Component"), (int)cover.Attribute("Opening"), (int)cover.Attribute("Edge"), P(cover.Attribute("Value")), (EdgeCoverType)Enum.Parse(typeof(EdgeCoverType), (string)cover.Attribute("Type"))));
 			}
 
+			reinforced.Name = (string)element.Attribute("ReinforcedSection");
 			project.SingleCheckFactory.AddReinforcedSection(reinforced);
 
-			SectionBase section = (string)element.Attribute("Type") == nameof(StandardSlab) ? new StandardSlab() : (SectionBase)new StandardSection();
+			string type = (string)element.Attribute("Type");
+			SectionBase section = type == nameof(StandardSlab) ? new StandardSlab() : type == nameof(StagedSection) ? new StagedSection() : (SectionBase)new StandardSection();
 			section.Description = (string)element.Attribute("Description");
 			section.CheckMember = member;
 			section.ReinfSection = reinforced;
