@@ -97,6 +97,15 @@ namespace Tests
 			new LossesCalculatorProvider().CalculateShorttermLosses(tendon, null, new LossesCalculationSetup(), ref result);
 			Assert.Equal(10, result.StraightLength, 6);
 			Assert.Equal(5 * Math.PI, result.CurveLength, 6);
+
+			// Calculated again without geometry, the result's figures (which the report shows
+			// whatever its outcome) go with its losses.
+			tendon.ReferenceCurve = new PolyLine3D();
+			new LossesCalculatorProvider().CalculateShorttermLosses(tendon, null, new LossesCalculationSetup(), ref result);
+			Assert.Equal(GALVENO.Results.Checks.CheckResult.Error, result.ResultSTL);
+			Assert.Equal(0, result.TotalLength);
+			Assert.Equal(0, result.AngleTurn);
+			Assert.Equal(0, result.MinRadius);
 		}
 
 		// Anchorage set job: a set of 4 mm on a straight 40 m tendon draws in over about
@@ -119,6 +128,27 @@ namespace Tests
 			Assert.True(result.EquivalentLoad.LoadsInPoint.First().Fx > 0);
 		}
 	
+		// SIA's indications: a tendon stressed at its end (EndAnchorageBegin) draws in from its end, as
+		// the SIA losses table shows Lset at the end; stressed at both ends (an *AnchoragePrestressed
+		// one) its friction ranges meet in the middle, the range the table shows.
+		[Fact]
+		public void SiaIndicationsStressTheEndsTheirTableShows()
+		{
+			var tendon = new Tendon(new LineSegment3D(new Point3D(0, 0, 0), new Point3D(40, 0, 0)))
+			{
+				Indication = TendonIndication.EndAnchorageBegin, InitialStressBegin = 0, InitialStressEnd = 1.2e9, AnchorageSetEnd = 0.004,
+			};
+			ITendonResult result = Calculate(tendon);
+			Assert.InRange(result.LengthAffectedByAnchorageSetEnd, 17.0, 19.0);
+			Assert.Equal(0, result.LengthAffectedByAnchorageSetBegin);
+			Assert.Equal(0, result.ListShortTermLosses.Last().Friction, 6);
+
+			tendon.Indication = TendonIndication.BeginAnchoragePrestressed;
+			tendon.InitialStressBegin = 1.2e9;
+			tendon.AnchorageSetEnd = 0;
+			Assert.InRange(Calculate(tendon).LengthFrictionRangeBegin, 19.5, 20.5);
+		}
+
 		// Group job: the tendon designer's results of a pretensioned group sum the equivalent loads
 		// of its tendons, merging the loads that act in the same point.
 		[Fact]

@@ -347,7 +347,9 @@ namespace GALVENO.Services.Prestress
 				case TendonIndication.Begin:
 				case TendonIndication.Beginning:
 				case TendonIndication.BeginningOfTendon:
+				case TendonIndication.BeginAnchorageEnd:
 				case TendonIndication.BeginAnchoragePrestressed:
+				case TendonIndication.EndAnchoragePrestressed:
 				case TendonIndication.Both:
 				case TendonIndication.BothBegin:
 				case TendonIndication.BothEnd:
@@ -363,6 +365,8 @@ namespace GALVENO.Services.Prestress
 			{
 				case TendonIndication.End:
 				case TendonIndication.EndOfTendon:
+				case TendonIndication.EndAnchorageBegin:
+				case TendonIndication.BeginAnchoragePrestressed:
 				case TendonIndication.EndAnchoragePrestressed:
 				case TendonIndication.Both:
 				case TendonIndication.BothBegin:

@@ -216,8 +216,14 @@ namespace GALVENO.Services.Prestress
 		public void Clear()
 		{
 			this.ListShortTermLosses.Clear();
+			this.TotalLength = 0.0;
+			this.MinRadius = 0.0;
+			this.AngleTurn = 0.0;
 			this.StraightLength = 0.0;
 			this.CurveLength = 0.0;
+			this.TendonElongationBeforeTransfer = 0.0;
+			this.TendonElongation = 0.0;
+			this.LengthFrictionRangeBegin = 0.0;
 			this.LengthAffectedByAnchorageSetBegin = 0.0;
 			this.LengthAffectedByAnchorageSetEnd = 0.0;
 			this.CharacteristicPointPositions.Clear();
