@@ -200,6 +200,15 @@ namespace Tests
 			Assert.Equal(0.19 * 0.0157 * 1200 / fbpt, begin.Lpt, 3);
 			Assert.Equal(1.2 * begin.Lpt, begin.Lpt2, 9);
 			Assert.NotNull(result.TransmissionLengthEnd);
+
+			// A bed that releases suddenly (alpha1 = 1.25) after heat curing from 20 to 50 °C loses
+			// 0.5 * Ep * 10e-6 * 30 K before transfer (EN 1992-1-1 10.5.2), from 1200 MPa.
+			beam.StressingBed = new StressingBedEc2 { TendonReleasing = TendonReleasing.Sudden, TemperatureCalculation = true, TemperatureCoeff = 0.5, TemperatureT0 = 293.15, TemperatureTmax = 323.15 };
+			provider.CalculateShorttermLosses(tendon, beam.GetPretensionedCalculationData(tendon, new GALVENO.Services.Setup.Concrete.Ec2.ConcSetupEc2(), concrete), new LossesCalculationSetup(), ref result);
+			double heat = 0.5 * 195e9 * 1e-5 * 30;
+			Assert.Equal(heat, result.ListShortTermLosses.First().ChangeTemperature, 3);
+			Assert.Equal(1.2e9 - heat, result.ListShortTermLosses.First().SigmaTransfer, 3);
+			Assert.Equal(1.25 * 0.19 * 0.0157 * (1200 - heat / 1e6) / fbpt, result.TransmissionLengthBegin.Length, 3);
 		}
 
 		// Section job: the plane of a check section at x = 5.1 m crosses the tendon between two

@@ -15,7 +15,8 @@ namespace GALVENO.Services.Prestress
 	/// Calculates the short-term losses along a tendon's reference curve: the friction from each
 	/// stressed end (sigma0 * e^(-mu * (theta + k * x))), the anchorage set (the draw-in length
 	/// where the lost area of stress equals E * set) and the relaxation at transfer. A pretensioned
-	/// tendon has no friction; its anchorage set is spread over its length.
+	/// tendon has no friction; its anchorage set is spread over its length, and its stressing bed's
+	/// heat curing loses coeff * Ep * alphac * (Tmax - T0) (EN 1992-1-1, 10.5.2 (10.3)).
 	/// </summary>
 	public class LossesCalculatorProvider : ILossesCalculationProvider
 	{
@@ -98,11 +99,12 @@ namespace GALVENO.Services.Prestress
 			}
 
 			double elongationBefore = 0.0, elongation = 0.0;
+			double temperature = pretensioned ? HeatCuring(pretensionedData, modulus) : 0.0;
 			for (int i = 0; i < n; i++)
 			{
 				double afterSet = Math.Max(0.0, sigma[i] - setLoss[i]);
 				double relaxation = setup.RelaxationValue * afterSet;
-				double transfer = afterSet - relaxation;
+				double transfer = afterSet - relaxation - temperature;
 				var point = new TendonPoint3D { X = points[i].X, Y = points[i].Y, Z = points[i].Z, Position = xs[i], Vector = tangents[i] };
 				res.ListShortTermLosses.Add(new ShortTermLosses(point)
 				{
@@ -110,7 +112,8 @@ namespace GALVENO.Services.Prestress
 					Friction = friction[i],
 					AnchorageSet = setLoss[i],
 					Relaxation = relaxation,
-					SigmaAfterRelaxation = transfer,
+					ChangeTemperature = temperature,
+					SigmaAfterRelaxation = afterSet - relaxation,
 					SigmaTransfer = transfer,
 					EpsilonTransfer = transfer / modulus,
 					SigmaRelaxationPassed = relaxation,
@@ -177,9 +180,10 @@ namespace GALVENO.Services.Prestress
 
 			// fctd = alphact * fctk,0.05 / gammac with fctk,0.05 = 0.7 fctm and alphact = 1.0 (3.1.6);
 			// at release fctm(t) = betacc(t)^alpha * fctm (3.1.2(9)), betacc(t) = e^(s * (1 - sqrt(28 / t)))
-			// with s = 0.25 of cement class N, which the material does not name. A stressing bed
-			// releases gradually (alpha1 = 1.0) in good bond conditions (eta1 = 1.0); a strand has
-			// etap1 = 3.2, etap2 = 1.2, alpha2 = 0.19, a wire 2.7, 1.4 and 0.25 (8.10.2.2, 8.10.2.3).
+			// with s = 0.25 of cement class N, which the material does not name. The bed's tendons are
+			// released gradually (alpha1 = 1.0) unless it releases them suddenly (1.25), in good bond
+			// conditions (eta1 = 1.0); a strand has etap1 = 3.2, etap2 = 1.2, alpha2 = 0.19, a wire
+			// 2.7, 1.4 and 0.25 (8.10.2.2, 8.10.2.3).
 			double gammaC = (pretensionedData?.ConcreteSetup as ConcSetupEc2)?.GammaC ?? 1.5;
 			// The member's age comes in the system's unit of time (seconds, as the stages' times); t is in days.
 			double age = CI.Mathematics.Conversions.SystemToDays(pretensionedData?.AgeOfMember ?? 0.0);
@@ -192,12 +196,28 @@ namespace GALVENO.Services.Prestress
 				Fctdt = 0.7 * fctmt / gammaC,
 				Etap1 = strand ? 3.2 : 2.7,
 				Eta1 = eta1,
-				Alpha1 = 1.0,
+				Alpha1 = (pretensionedData?.StressingBed as IStressingBedEc2)?.TendonReleasing == TendonReleasing.Sudden ? 1.25 : 1.0,
 				Alpha2 = strand ? 0.19 : 0.25,
 				Diameter = tendon?.Material?.Diameter ?? 0.0,
 				Sigmapm0 = sigmapm0,
 				Fbpd = (strand ? 1.2 : 1.4) * eta1 * 0.7 * concrete.Fctm / gammaC,
 			};
+		}
+
+		/// <summary>
+		/// The loss of a pretensioned tendon to heat curing on an EN stressing bed that calculates it:
+		/// coeff * Ep * alphac * (Tmax - T0), alphac the concrete's thermal expansion (10e-6 / K
+		/// where it gives none, 3.1.3 (5)).
+		/// </summary>
+		private static double HeatCuring(IPretensionedCalculationData pretensionedData, double modulus)
+		{
+			if (!(pretensionedData?.StressingBed is IStressingBedEc2 bed) || !bed.TemperatureCalculation)
+			{
+				return 0.0;
+			}
+
+			double alphac = pretensionedData.ProjectDataConcrete?.DefaultConcreteMaterial?.ThermalExpansion ?? 0.0;
+			return bed.TemperatureCoeff * modulus * (alphac > 0.0 ? alphac : 1e-5) * Math.Max(0.0, bed.TemperatureTmax - bed.TemperatureT0);
 		}
 
 		/// <summary>The stress left by friction at a distance and a total angle of turn from a stressed end.</summary>
