@@ -106,6 +106,14 @@ namespace Tests
 			Assert.Equal(0, result.TotalLength);
 			Assert.Equal(0, result.AngleTurn);
 			Assert.Equal(0, result.MinRadius);
+
+			// A tendon whose steel gives no modulus is an input error (the owner's catalogue's
+			// words), not calculated with a modulus of its own.
+			var noModulus = new Tendon(new LineSegment3D(new Point3D(0, 0, 0), new Point3D(10, 0, 0))) { Material = new MaterialPrestressSteel { Diameter = 0.0157 } };
+			ITendonResult failed = Calculate(noModulus);
+			Assert.Equal(GALVENO.Results.Checks.CheckResult.Error, failed.ResultSTL);
+			Assert.Contains("modulus of elasticity", failed.ErrorInfoSTL);
+			Assert.Empty(failed.ListShortTermLosses);
 		}
 
 		// Anchorage set job: a set of 4 mm on a straight 40 m tendon draws in over about

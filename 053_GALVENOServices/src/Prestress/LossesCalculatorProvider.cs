@@ -44,6 +44,14 @@ namespace GALVENO.Services.Prestress
 				return;
 			}
 
+			string inputError = InputError(tendon, tendonData);
+			if (inputError != null)
+			{
+				res.ResultSTL = CheckResult.Error;
+				res.ErrorInfoSTL = inputError;
+				return;
+			}
+
 			var xs = new List<double>();
 			var points = new List<IPoint3D>();
 			var thetas = new List<double>();
@@ -51,7 +59,7 @@ namespace GALVENO.Services.Prestress
 			Divide(curve, setup, res, xs, points, thetas, tangents);
 			int n = xs.Count;
 			double length = res.TotalLength;
-			double modulus = tendon.Material != null && tendon.Material.E > 0.0 ? tendon.Material.E : 195e9;
+			double modulus = tendon.Material.E;
 			double diameter = tendon.Material != null ? tendon.Material.Diameter : 0.0;
 			bool pretensioned = pretensionedData != null || tendonData.StressingProcedure?.ProcedureType == ProcedureType.PreTension;
 			bool begin = IsStressedAtBegin(tendonData.Indication);
@@ -219,6 +227,37 @@ namespace GALVENO.Services.Prestress
 			double alphac = pretensionedData.ProjectDataConcrete?.DefaultConcreteMaterial?.ThermalExpansion ?? 0.0;
 			return bed.TemperatureCoeff * modulus * (alphac > 0.0 ? alphac : 1e-5) * Math.Max(0.0, bed.TemperatureTmax - bed.TemperatureT0);
 		}
+
+		/// <summary>
+		/// The first error of the losses' input, in the words of the owner's catalogue of them
+		/// (NonConformitySetupPrestress); null where the input can be calculated.
+		/// </summary>
+#pragma warning disable CS0612, CS0618 // the catalogue's issues are marked obsolete; their texts are the ones to report
+		private static string InputError(ITendon tendon, ITendonCalculationData data)
+		{
+			if (data.InitialStressBegin < 0.0 || data.InitialStressEnd < 0.0)
+			{
+				return new NonConformity.Prestress.PrestressLossInputErr2().Description;
+			}
+
+			if (data.FrictionCoefficient < 0.0)
+			{
+				return new NonConformity.Prestress.PrestressLossInputErr5().Description;
+			}
+
+			if (tendon.Material == null || tendon.Material.E <= 0.0)
+			{
+				return new NonConformity.Prestress.PrestressLossInputErr6().Description;
+			}
+
+			if (data.AnchorageSetBegin < 0.0)
+			{
+				return new NonConformity.Prestress.PrestressLossInputErr7().Description;
+			}
+
+			return data.AnchorageSetEnd < 0.0 ? new NonConformity.Prestress.PrestressLossInputErr4().Description : null;
+		}
+#pragma warning restore CS0612, CS0618
 
 		/// <summary>The stress left by friction at a distance and a total angle of turn from a stressed end.</summary>
 		private static double Friction(double initialStress, ITendonCalculationData data, double theta, double distance, bool pretensioned)
