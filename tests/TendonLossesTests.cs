@@ -177,9 +177,9 @@ namespace Tests
 			Assert.True(GALVENO.StructModel.Loading.LoadExtension.Any(sum));
 		}
 
-		// Transmission job: a pretensioned strand of 15.7 mm at 1200 MPa in C40 concrete of the
-		// beam's project data, released in the beam's stage at 3 days (stage times in seconds):
-		// fbpt = 3.2 * 0.7 * fctm(3) / 1.5, fctm(3) = e^(0.25 * (1 - sqrt(28 / 3))) * fctm, and
+		// Transmission job: a pretensioned strand of 15.7 mm at 1200 MPa in C40 concrete (cement R) of
+		// the beam's project data, released in the beam's stage at 3 days (stage times in seconds):
+		// fbpt = 3.2 * 0.7 * fctm(3) / 1.5, fctm(3) = e^(0.20 * (1 - sqrt(28 / 3))) * fctm, and
 		// lpt = 0.19 * 15.7 mm * 1200 / fbpt.
 		[Fact]
 		public void PretensionedTendonGetsItsTransmissionLengthAtBothEnds()
@@ -196,14 +196,14 @@ namespace Tests
 			tendon.LoadCase = new LoadCase { Name = "PT" };
 			stage.LoadCases.Add(tendon.LoadCase);
 			beam.ConstructionStages.Add(new GALVENO.Prestress.TendonDesignerProject.BeamConstructionStage(stage));
-			var concrete = new GALVENO.Services.Concrete.Ec2.ProjectDataConcreteEc2 { DefaultConcreteMaterial = new GALVENO.StructModel.Libraries.Material.ECEN.MatConcreteECEN { Fck = 40e6 } };
+			var concrete = new GALVENO.Services.Concrete.Ec2.ProjectDataConcreteEc2 { DefaultConcreteMaterial = new GALVENO.StructModel.Libraries.Material.ECEN.MatConcreteECEN { Fck = 40e6, CementClass = ConcCementClass.R } };
 			var data = beam.GetPretensionedCalculationData(tendon, new GALVENO.Services.Setup.Concrete.Ec2.ConcSetupEc2(), concrete);
 			ILossesCalculationProvider provider = new LossesCalculatorProvider();
 			ITendonResult result = provider.CreateTendonResultObject(tendon);
 			provider.CalculateShorttermLosses(tendon, data, new LossesCalculationSetup(), ref result);
 
 			var begin = (TransmissionLengthEc2)result.TransmissionLengthBegin;
-			double fbpt = 3.2 * 0.7 * Math.Exp(0.25 * (1 - Math.Sqrt(28.0 / 3))) * 0.3 * Math.Pow(40, 2.0 / 3.0) / 1.5;
+			double fbpt = 3.2 * 0.7 * Math.Exp(0.20 * (1 - Math.Sqrt(28.0 / 3))) * 0.3 * Math.Pow(40, 2.0 / 3.0) / 1.5;
 			Assert.Equal(fbpt, begin.Fbpt / 1e6, 3);
 			Assert.Equal(0.19 * 0.0157 * 1200 / fbpt, begin.Lpt, 3);
 			Assert.Equal(1.2 * begin.Lpt, begin.Lpt2, 9);
