@@ -208,6 +208,11 @@ namespace Tests
 			Assert.Equal(0.19 * 0.0157 * 1200 / fbpt, begin.Lpt, 3);
 			Assert.Equal(1.2 * begin.Lpt, begin.Lpt2, 9);
 			Assert.NotNull(result.TransmissionLengthEnd);
+			// The zones' ends along the tendon, from which their check positions are generated.
+			Assert.True(result.GetCharacteristicPointValue(CharacteristicPoint.MAX_TRANSMISSION_LENGTH, out double zoneBegin));
+			Assert.True(result.GetCharacteristicPointValue(CharacteristicPoint.MIN_TRANSMISSION_LENGTH, out double zoneEnd));
+			Assert.Equal(begin.Lpt, zoneBegin, 9);
+			Assert.Equal(10 - result.TransmissionLengthEnd.Length, zoneEnd, 9);
 
 			// A bed that releases suddenly (alpha1 = 1.25) after heat curing from 20 to 50 °C loses
 			// 0.5 * Ep * 10e-6 * 30 K before transfer (EN 1992-1-1 10.5.2), from 1200 MPa.

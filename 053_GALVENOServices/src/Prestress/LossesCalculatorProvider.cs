@@ -153,6 +153,18 @@ namespace GALVENO.Services.Prestress
 			{
 				res.TransmissionLengthBegin = TransmissionLengthAt(tendon, pretensionedData, res.ListShortTermLosses[0].SigmaTransfer);
 				res.TransmissionLengthEnd = TransmissionLengthAt(tendon, pretensionedData, res.ListShortTermLosses[n - 1].SigmaTransfer);
+
+				// Where the transmission lengths end along the tendon, as the check positions of the
+				// transmission zones are generated from them (MAX at the begin, MIN at the end).
+				if (res.TransmissionLengthBegin != null)
+				{
+					res.SetCharacteristicPoint(CharacteristicPoint.MAX_TRANSMISSION_LENGTH, Math.Min(length, res.TransmissionLengthBegin.Length));
+				}
+
+				if (res.TransmissionLengthEnd != null)
+				{
+					res.SetCharacteristicPoint(CharacteristicPoint.MIN_TRANSMISSION_LENGTH, Math.Max(0.0, length - res.TransmissionLengthEnd.Length));
+				}
 			}
 
 			res.IsShortTermLossesCalculated = true;
