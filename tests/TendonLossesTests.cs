@@ -222,6 +222,13 @@ namespace Tests
 			Assert.Equal(heat, result.ListShortTermLosses.First().ChangeTemperature, 3);
 			Assert.Equal(1.2e9 - heat, result.ListShortTermLosses.First().SigmaTransfer, 3);
 			Assert.Equal(1.25 * 0.19 * 0.0157 * (1200 - heat / 1e6) / fbpt, result.TransmissionLengthBegin.Length, 3);
+
+			// A set of 2 mm at the bed's anchorage shortens the whole strand: Ep * set / l lost along
+			// all of it, the length the report gives as affected.
+			tendon.AnchorageSetBegin = 0.002;
+			provider.CalculateShorttermLosses(tendon, beam.GetPretensionedCalculationData(tendon, new GALVENO.Services.Setup.Concrete.Ec2.ConcSetupEc2(), concrete), new LossesCalculationSetup(), ref result);
+			Assert.Equal(195e9 * 0.002 / 10, result.ListShortTermLosses.Last().AnchorageSet, 3);
+			Assert.Equal(10, result.LengthAffectedByAnchorageSetBegin, 9);
 		}
 
 		// Section job: the plane of a check section at x = 5.1 m crosses the tendon between two

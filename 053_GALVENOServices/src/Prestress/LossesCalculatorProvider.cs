@@ -92,6 +92,10 @@ namespace GALVENO.Services.Prestress
 				{
 					setLoss[i] = Math.Min(loss, sigma[i]);
 				}
+
+				// The set's loss is spread over the whole tendon, the length it affects.
+				res.LengthAffectedByAnchorageSetBegin = begin && tendonData.AnchorageSetBegin > 0.0 ? length : 0.0;
+				res.LengthAffectedByAnchorageSetEnd = end && tendonData.AnchorageSetEnd > 0.0 ? length : 0.0;
 			}
 			else
 			{
