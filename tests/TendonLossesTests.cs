@@ -97,6 +97,23 @@ namespace Tests
 			new LossesCalculatorProvider().CalculateShorttermLosses(tendon, null, new LossesCalculationSetup(), ref result);
 			Assert.Equal(10, result.StraightLength, 6);
 			Assert.Equal(5 * Math.PI, result.CurveLength, 6);
+
+			// Calculated again without geometry, the result's figures (which the report shows
+			// whatever its outcome) go with its losses.
+			tendon.ReferenceCurve = new PolyLine3D();
+			new LossesCalculatorProvider().CalculateShorttermLosses(tendon, null, new LossesCalculationSetup(), ref result);
+			Assert.Equal(GALVENO.Results.Checks.CheckResult.Error, result.ResultSTL);
+			Assert.Equal(0, result.TotalLength);
+			Assert.Equal(0, result.AngleTurn);
+			Assert.Equal(0, result.MinRadius);
+
+			// A tendon whose steel gives no modulus is an input error (the owner's catalogue's
+			// words), not calculated with a modulus of its own.
+			var noModulus = new Tendon(new LineSegment3D(new Point3D(0, 0, 0), new Point3D(10, 0, 0))) { Material = new MaterialPrestressSteel { Diameter = 0.0157 } };
+			ITendonResult failed = Calculate(noModulus);
+			Assert.Equal(GALVENO.Results.Checks.CheckResult.Error, failed.ResultSTL);
+			Assert.Contains("modulus of elasticity", failed.ErrorInfoSTL);
+			Assert.Empty(failed.ListShortTermLosses);
 		}
 
 		// Anchorage set job: a set of 4 mm on a straight 40 m tendon draws in over about
@@ -119,6 +136,27 @@ namespace Tests
 			Assert.True(result.EquivalentLoad.LoadsInPoint.First().Fx > 0);
 		}
 	
+		// SIA's indications: a tendon stressed at its end (EndAnchorageBegin) draws in from its end, as
+		// the SIA losses table shows Lset at the end; stressed at both ends (an *AnchoragePrestressed
+		// one) its friction ranges meet in the middle, the range the table shows.
+		[Fact]
+		public void SiaIndicationsStressTheEndsTheirTableShows()
+		{
+			var tendon = new Tendon(new LineSegment3D(new Point3D(0, 0, 0), new Point3D(40, 0, 0)))
+			{
+				Indication = TendonIndication.EndAnchorageBegin, InitialStressBegin = 0, InitialStressEnd = 1.2e9, AnchorageSetEnd = 0.004,
+			};
+			ITendonResult result = Calculate(tendon);
+			Assert.InRange(result.LengthAffectedByAnchorageSetEnd, 17.0, 19.0);
+			Assert.Equal(0, result.LengthAffectedByAnchorageSetBegin);
+			Assert.Equal(0, result.ListShortTermLosses.Last().Friction, 6);
+
+			tendon.Indication = TendonIndication.BeginAnchoragePrestressed;
+			tendon.InitialStressBegin = 1.2e9;
+			tendon.AnchorageSetEnd = 0;
+			Assert.InRange(Calculate(tendon).LengthFrictionRangeBegin, 19.5, 20.5);
+		}
+
 		// Group job: the tendon designer's results of a pretensioned group sum the equivalent loads
 		// of its tendons, merging the loads that act in the same point.
 		[Fact]
@@ -139,9 +177,9 @@ namespace Tests
 			Assert.True(GALVENO.StructModel.Loading.LoadExtension.Any(sum));
 		}
 
-		// Transmission job: a pretensioned strand of 15.7 mm at 1200 MPa in C40 concrete of the
-		// beam's project data, released in the beam's stage at 3 days (stage times in seconds):
-		// fbpt = 3.2 * 0.7 * fctm(3) / 1.5, fctm(3) = e^(0.25 * (1 - sqrt(28 / 3))) * fctm, and
+		// Transmission job: a pretensioned strand of 15.7 mm at 1200 MPa in C40 concrete (cement R) of
+		// the beam's project data, released in the beam's stage at 3 days (stage times in seconds):
+		// fbpt = 3.2 * 0.7 * fctm(3) / 1.5, fctm(3) = e^(0.20 * (1 - sqrt(28 / 3))) * fctm, and
 		// lpt = 0.19 * 15.7 mm * 1200 / fbpt.
 		[Fact]
 		public void PretensionedTendonGetsItsTransmissionLengthAtBothEnds()
@@ -158,18 +196,39 @@ namespace Tests
 			tendon.LoadCase = new LoadCase { Name = "PT" };
 			stage.LoadCases.Add(tendon.LoadCase);
 			beam.ConstructionStages.Add(new GALVENO.Prestress.TendonDesignerProject.BeamConstructionStage(stage));
-			var concrete = new GALVENO.Services.Concrete.Ec2.ProjectDataConcreteEc2 { DefaultConcreteMaterial = new GALVENO.StructModel.Libraries.Material.ECEN.MatConcreteECEN { Fck = 40e6 } };
+			var concrete = new GALVENO.Services.Concrete.Ec2.ProjectDataConcreteEc2 { DefaultConcreteMaterial = new GALVENO.StructModel.Libraries.Material.ECEN.MatConcreteECEN { Fck = 40e6, CementClass = ConcCementClass.R } };
 			var data = beam.GetPretensionedCalculationData(tendon, new GALVENO.Services.Setup.Concrete.Ec2.ConcSetupEc2(), concrete);
 			ILossesCalculationProvider provider = new LossesCalculatorProvider();
 			ITendonResult result = provider.CreateTendonResultObject(tendon);
 			provider.CalculateShorttermLosses(tendon, data, new LossesCalculationSetup(), ref result);
 
 			var begin = (TransmissionLengthEc2)result.TransmissionLengthBegin;
-			double fbpt = 3.2 * 0.7 * Math.Exp(0.25 * (1 - Math.Sqrt(28.0 / 3))) * 0.3 * Math.Pow(40, 2.0 / 3.0) / 1.5;
+			double fbpt = 3.2 * 0.7 * Math.Exp(0.20 * (1 - Math.Sqrt(28.0 / 3))) * 0.3 * Math.Pow(40, 2.0 / 3.0) / 1.5;
 			Assert.Equal(fbpt, begin.Fbpt / 1e6, 3);
 			Assert.Equal(0.19 * 0.0157 * 1200 / fbpt, begin.Lpt, 3);
 			Assert.Equal(1.2 * begin.Lpt, begin.Lpt2, 9);
 			Assert.NotNull(result.TransmissionLengthEnd);
+			// The zones' ends along the tendon, from which their check positions are generated.
+			Assert.True(result.GetCharacteristicPointValue(CharacteristicPoint.MAX_TRANSMISSION_LENGTH, out double zoneBegin));
+			Assert.True(result.GetCharacteristicPointValue(CharacteristicPoint.MIN_TRANSMISSION_LENGTH, out double zoneEnd));
+			Assert.Equal(begin.Lpt, zoneBegin, 9);
+			Assert.Equal(10 - result.TransmissionLengthEnd.Length, zoneEnd, 9);
+
+			// A bed that releases suddenly (alpha1 = 1.25) after heat curing from 20 to 50 °C loses
+			// 0.5 * Ep * 10e-6 * 30 K before transfer (EN 1992-1-1 10.5.2), from 1200 MPa.
+			beam.StressingBed = new StressingBedEc2 { TendonReleasing = TendonReleasing.Sudden, TemperatureCalculation = true, TemperatureCoeff = 0.5, TemperatureT0 = 293.15, TemperatureTmax = 323.15 };
+			provider.CalculateShorttermLosses(tendon, beam.GetPretensionedCalculationData(tendon, new GALVENO.Services.Setup.Concrete.Ec2.ConcSetupEc2(), concrete), new LossesCalculationSetup(), ref result);
+			double heat = 0.5 * 195e9 * 1e-5 * 30;
+			Assert.Equal(heat, result.ListShortTermLosses.First().ChangeTemperature, 3);
+			Assert.Equal(1.2e9 - heat, result.ListShortTermLosses.First().SigmaTransfer, 3);
+			Assert.Equal(1.25 * 0.19 * 0.0157 * (1200 - heat / 1e6) / fbpt, result.TransmissionLengthBegin.Length, 3);
+
+			// A set of 2 mm at the bed's anchorage shortens the whole strand: Ep * set / l lost along
+			// all of it, the length the report gives as affected.
+			tendon.AnchorageSetBegin = 0.002;
+			provider.CalculateShorttermLosses(tendon, beam.GetPretensionedCalculationData(tendon, new GALVENO.Services.Setup.Concrete.Ec2.ConcSetupEc2(), concrete), new LossesCalculationSetup(), ref result);
+			Assert.Equal(195e9 * 0.002 / 10, result.ListShortTermLosses.Last().AnchorageSet, 3);
+			Assert.Equal(10, result.LengthAffectedByAnchorageSetBegin, 9);
 		}
 
 		// Section job: the plane of a check section at x = 5.1 m crosses the tendon between two

@@ -15,7 +15,8 @@ namespace GALVENO.Services.Prestress
 	/// Calculates the short-term losses along a tendon's reference curve: the friction from each
 	/// stressed end (sigma0 * e^(-mu * (theta + k * x))), the anchorage set (the draw-in length
 	/// where the lost area of stress equals E * set) and the relaxation at transfer. A pretensioned
-	/// tendon has no friction; its anchorage set is spread over its length.
+	/// tendon has no friction; its anchorage set is spread over its length, and its stressing bed's
+	/// heat curing loses coeff * Ep * alphac * (Tmax - T0) (EN 1992-1-1, 10.5.2 (10.3)).
 	/// </summary>
 	public class LossesCalculatorProvider : ILossesCalculationProvider
 	{
@@ -43,6 +44,14 @@ namespace GALVENO.Services.Prestress
 				return;
 			}
 
+			string inputError = InputError(tendon, tendonData);
+			if (inputError != null)
+			{
+				res.ResultSTL = CheckResult.Error;
+				res.ErrorInfoSTL = inputError;
+				return;
+			}
+
 			var xs = new List<double>();
 			var points = new List<IPoint3D>();
 			var thetas = new List<double>();
@@ -50,7 +59,7 @@ namespace GALVENO.Services.Prestress
 			Divide(curve, setup, res, xs, points, thetas, tangents);
 			int n = xs.Count;
 			double length = res.TotalLength;
-			double modulus = tendon.Material != null && tendon.Material.E > 0.0 ? tendon.Material.E : 195e9;
+			double modulus = tendon.Material.E;
 			double diameter = tendon.Material != null ? tendon.Material.Diameter : 0.0;
 			bool pretensioned = pretensionedData != null || tendonData.StressingProcedure?.ProcedureType == ProcedureType.PreTension;
 			bool begin = IsStressedAtBegin(tendonData.Indication);
@@ -83,6 +92,10 @@ namespace GALVENO.Services.Prestress
 				{
 					setLoss[i] = Math.Min(loss, sigma[i]);
 				}
+
+				// The set's loss is spread over the whole tendon, the length it affects.
+				res.LengthAffectedByAnchorageSetBegin = begin && tendonData.AnchorageSetBegin > 0.0 ? length : 0.0;
+				res.LengthAffectedByAnchorageSetEnd = end && tendonData.AnchorageSetEnd > 0.0 ? length : 0.0;
 			}
 			else
 			{
@@ -98,11 +111,12 @@ namespace GALVENO.Services.Prestress
 			}
 
 			double elongationBefore = 0.0, elongation = 0.0;
+			double temperature = pretensioned ? HeatCuring(pretensionedData, modulus) : 0.0;
 			for (int i = 0; i < n; i++)
 			{
 				double afterSet = Math.Max(0.0, sigma[i] - setLoss[i]);
 				double relaxation = setup.RelaxationValue * afterSet;
-				double transfer = afterSet - relaxation;
+				double transfer = afterSet - relaxation - temperature;
 				var point = new TendonPoint3D { X = points[i].X, Y = points[i].Y, Z = points[i].Z, Position = xs[i], Vector = tangents[i] };
 				res.ListShortTermLosses.Add(new ShortTermLosses(point)
 				{
@@ -110,7 +124,8 @@ namespace GALVENO.Services.Prestress
 					Friction = friction[i],
 					AnchorageSet = setLoss[i],
 					Relaxation = relaxation,
-					SigmaAfterRelaxation = transfer,
+					ChangeTemperature = temperature,
+					SigmaAfterRelaxation = afterSet - relaxation,
 					SigmaTransfer = transfer,
 					EpsilonTransfer = transfer / modulus,
 					SigmaRelaxationPassed = relaxation,
@@ -142,6 +157,18 @@ namespace GALVENO.Services.Prestress
 			{
 				res.TransmissionLengthBegin = TransmissionLengthAt(tendon, pretensionedData, res.ListShortTermLosses[0].SigmaTransfer);
 				res.TransmissionLengthEnd = TransmissionLengthAt(tendon, pretensionedData, res.ListShortTermLosses[n - 1].SigmaTransfer);
+
+				// Where the transmission lengths end along the tendon, as the check positions of the
+				// transmission zones are generated from them (MAX at the begin, MIN at the end).
+				if (res.TransmissionLengthBegin != null)
+				{
+					res.SetCharacteristicPoint(CharacteristicPoint.MAX_TRANSMISSION_LENGTH, Math.Min(length, res.TransmissionLengthBegin.Length));
+				}
+
+				if (res.TransmissionLengthEnd != null)
+				{
+					res.SetCharacteristicPoint(CharacteristicPoint.MIN_TRANSMISSION_LENGTH, Math.Max(0.0, length - res.TransmissionLengthEnd.Length));
+				}
 			}
 
 			res.IsShortTermLossesCalculated = true;
@@ -177,13 +204,16 @@ namespace GALVENO.Services.Prestress
 
 			// fctd = alphact * fctk,0.05 / gammac with fctk,0.05 = 0.7 fctm and alphact = 1.0 (3.1.6);
 			// at release fctm(t) = betacc(t)^alpha * fctm (3.1.2(9)), betacc(t) = e^(s * (1 - sqrt(28 / t)))
-			// with s = 0.25 of cement class N, which the material does not name. A stressing bed
-			// releases gradually (alpha1 = 1.0) in good bond conditions (eta1 = 1.0); a strand has
-			// etap1 = 3.2, etap2 = 1.2, alpha2 = 0.19, a wire 2.7, 1.4 and 0.25 (8.10.2.2, 8.10.2.3).
+			// with s of the concrete's cement class (3.1.2(6); 0.25 of class N where the material gives
+			// none). The bed's tendons are
+			// released gradually (alpha1 = 1.0) unless it releases them suddenly (1.25), in good bond
+			// conditions (eta1 = 1.0); a strand has etap1 = 3.2, etap2 = 1.2, alpha2 = 0.19, a wire
+			// 2.7, 1.4 and 0.25 (8.10.2.2, 8.10.2.3).
 			double gammaC = (pretensionedData?.ConcreteSetup as ConcSetupEc2)?.GammaC ?? 1.5;
 			// The member's age comes in the system's unit of time (seconds, as the stages' times); t is in days.
 			double age = CI.Mathematics.Conversions.SystemToDays(pretensionedData?.AgeOfMember ?? 0.0);
-			double betacc = age > 0.0 ? Math.Exp(0.25 * (1.0 - Math.Sqrt(28.0 / age))) : 1.0;
+			double cement = (concrete as IMatConcreteEN2004)?.GetCementClassCoeff(false) ?? 0.25;
+			double betacc = age > 0.0 ? Math.Exp(cement * (1.0 - Math.Sqrt(28.0 / age))) : 1.0;
 			double fctmt = Math.Pow(betacc, age < 28.0 ? 1.0 : 2.0 / 3.0) * concrete.Fctm;
 			bool strand = (tendon?.Material as IMatPrestressSteelECEN)?.Type == PrestressSteelType.MultiWire;
 			double eta1 = 1.0;
@@ -192,13 +222,60 @@ namespace GALVENO.Services.Prestress
 				Fctdt = 0.7 * fctmt / gammaC,
 				Etap1 = strand ? 3.2 : 2.7,
 				Eta1 = eta1,
-				Alpha1 = 1.0,
+				Alpha1 = (pretensionedData?.StressingBed as IStressingBedEc2)?.TendonReleasing == TendonReleasing.Sudden ? 1.25 : 1.0,
 				Alpha2 = strand ? 0.19 : 0.25,
 				Diameter = tendon?.Material?.Diameter ?? 0.0,
 				Sigmapm0 = sigmapm0,
 				Fbpd = (strand ? 1.2 : 1.4) * eta1 * 0.7 * concrete.Fctm / gammaC,
 			};
 		}
+
+		/// <summary>
+		/// The loss of a pretensioned tendon to heat curing on an EN stressing bed that calculates it:
+		/// coeff * Ep * alphac * (Tmax - T0), alphac the concrete's thermal expansion (10e-6 / K
+		/// where it gives none, 3.1.3 (5)).
+		/// </summary>
+		private static double HeatCuring(IPretensionedCalculationData pretensionedData, double modulus)
+		{
+			if (!(pretensionedData?.StressingBed is IStressingBedEc2 bed) || !bed.TemperatureCalculation)
+			{
+				return 0.0;
+			}
+
+			double alphac = pretensionedData.ProjectDataConcrete?.DefaultConcreteMaterial?.ThermalExpansion ?? 0.0;
+			return bed.TemperatureCoeff * modulus * (alphac > 0.0 ? alphac : 1e-5) * Math.Max(0.0, bed.TemperatureTmax - bed.TemperatureT0);
+		}
+
+		/// <summary>
+		/// The first error of the losses' input, in the words of the owner's catalogue of them
+		/// (NonConformitySetupPrestress); null where the input can be calculated.
+		/// </summary>
+#pragma warning disable CS0612, CS0618 // the catalogue's issues are marked obsolete; their texts are the ones to report
+		private static string InputError(ITendon tendon, ITendonCalculationData data)
+		{
+			if (data.InitialStressBegin < 0.0 || data.InitialStressEnd < 0.0)
+			{
+				return new NonConformity.Prestress.PrestressLossInputErr2().Description;
+			}
+
+			if (data.FrictionCoefficient < 0.0)
+			{
+				return new NonConformity.Prestress.PrestressLossInputErr5().Description;
+			}
+
+			if (tendon.Material == null || tendon.Material.E <= 0.0)
+			{
+				return new NonConformity.Prestress.PrestressLossInputErr6().Description;
+			}
+
+			if (data.AnchorageSetBegin < 0.0)
+			{
+				return new NonConformity.Prestress.PrestressLossInputErr7().Description;
+			}
+
+			return data.AnchorageSetEnd < 0.0 ? new NonConformity.Prestress.PrestressLossInputErr4().Description : null;
+		}
+#pragma warning restore CS0612, CS0618
 
 		/// <summary>The stress left by friction at a distance and a total angle of turn from a stressed end.</summary>
 		private static double Friction(double initialStress, ITendonCalculationData data, double theta, double distance, bool pretensioned)
@@ -347,7 +424,9 @@ namespace GALVENO.Services.Prestress
 				case TendonIndication.Begin:
 				case TendonIndication.Beginning:
 				case TendonIndication.BeginningOfTendon:
+				case TendonIndication.BeginAnchorageEnd:
 				case TendonIndication.BeginAnchoragePrestressed:
+				case TendonIndication.EndAnchoragePrestressed:
 				case TendonIndication.Both:
 				case TendonIndication.BothBegin:
 				case TendonIndication.BothEnd:
@@ -363,6 +442,8 @@ namespace GALVENO.Services.Prestress
 			{
 				case TendonIndication.End:
 				case TendonIndication.EndOfTendon:
+				case TendonIndication.EndAnchorageBegin:
+				case TendonIndication.BeginAnchoragePrestressed:
 				case TendonIndication.EndAnchoragePrestressed:
 				case TendonIndication.Both:
 				case TendonIndication.BothBegin:
