@@ -87,6 +87,30 @@ namespace Tests
 			Assert.Equal(0.405, wrapper.GetAnchorGeometryData(model.Anchors[1], 1).Anc, 6);
 		}
 
+		// Anchors of two grids on one base plate within h_ef / 2 of the block's edge are checked
+		// for blow-out together, named by their own ids.
+		[Fact]
+		public void AnchorsOfGridsOnOneBasePlateNearTheEdgeShareTheBlowOut()
+		{
+			var model = AnchorModel(0.4, 10000, 10000);
+			var whole = (SimpleAnchorGrid)model.Grids[0];
+			SimpleAnchorGrid Grid(int id, Point3D origin, IConnector anchor) => new SimpleAnchorGrid
+			{
+				UniqueId = id,
+				LCS = new Matrix44(origin, new Vector3D(1, 0, 0), new Vector3D(0, 1, 0), new Vector3D(0, 0, 1)),
+				BasePlate = whole.BasePlate,
+				ConcreteBlock = whole.ConcreteBlock,
+				ConnectedParts = whole.ConnectedParts,
+				Fasteners = new List<IConnector> { anchor },
+			};
+			var grids = new List<IOpenAnchorGrid> { Grid(1, new Point3D(0.5, 0.15, 0), model.Anchors[0]), Grid(2, new Point3D(0.7, 0.15, 0), model.Anchors[1]) };
+
+			var wrapper = new ConeBreakoutAreasCalculatorWrapper(grids, model.Loads, CalculatorUtil.AnchorsGridsLCS(grids), CodeType.EN_1993_1_8);
+			wrapper.ExecuteCalculations();
+
+			Assert.Equal(new[] { model.Anchors[0].UniqueId, model.Anchors[1].UniqueId }, wrapper.GetAnchorGeometryData(model.Anchors[0], 1).ListOfBlowOutAnchorIDs.OrderBy(i => i));
+		}
+
 		// A project's materials come through the conversion table as the model's materials of
 		// their MPRL kind and code (the DRD concrete reads its diagram only off an EN concrete),
 		// under their keys, and are found back by their own id.

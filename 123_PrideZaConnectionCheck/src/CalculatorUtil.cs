@@ -189,7 +189,11 @@ namespace PrideZa.ConnectionCheck
 			return new MovedConnector(fastener, new System.Windows.Point(p.X, p.Y));
 		}
 
-		private sealed class MovedConnector : IConnector
+		/// <summary>
+		/// The fastener at its point in another grid; as a part of the model it is the fastener itself
+		/// (the blow-out areas name their anchors as model parts).
+		/// </summary>
+		private sealed class MovedConnector : IConnector, IConnectionPart
 		{
 			private readonly IConnector fastener;
 
@@ -199,9 +203,23 @@ namespace PrideZa.ConnectionCheck
 				PositionInGrid = position;
 			}
 
+			private IConnectionPart Part => (IConnectionPart)fastener;
+
 			public int UniqueId => fastener.UniqueId;
 
-			public string Name => fastener.Name;
+			public string Name { get => fastener.Name; set => Part.Name = value; }
+
+			public int Id { get => Part.Id; set => Part.Id = value; }
+
+			public int OCSId { get => Part.OCSId; set => Part.OCSId = value; }
+
+			public int OperationId { get => Part.OperationId; set => Part.OperationId = value; }
+
+			public IMatrix44 LCS => Part.LCS;
+
+			public GALVENO.StructModel.Libraries.Material.IMaterial Material { get => Part.Material; set => Part.Material = value; }
+
+			public bool IsValidForAnalysis { get => Part.IsValidForAnalysis; set => Part.IsValidForAnalysis = value; }
 
 			public double Length => fastener.Length;
 
