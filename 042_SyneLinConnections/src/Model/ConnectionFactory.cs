@@ -121,8 +121,9 @@ namespace SyneLin.Connections.Model
 		}
 
 		/// <summary>
-		/// Applies the plate editor's changes to a grid: its fasteners as made are kept aside; the
-		/// editor either drops them or puts the user's fasteners at their points.
+		/// Applies the plate editor's changes to a grid: its fasteners as made are kept aside; they
+		/// stay unless the editor exploded the grid or took it over (IgnoreBolts), and the user's
+		/// fasteners are added at their points, as the plate editor reads its data back.
 		/// </summary>
 		public void AdaptConnectorGrid(IFastenerGrid connectorGrid, BoltGridEditorData editorData, IConnectorGridParam param = null)
 		{
@@ -141,18 +142,18 @@ namespace SyneLin.Connections.Model
 				return;
 			}
 
-			if (editorData.MyFlags.HasFlag(BoltGridEditorData.Flags.IgnoreBolts))
+			var fasteners = (editorData.MyFlags & (BoltGridEditorData.Flags.ExplodeBoloGrid | BoltGridEditorData.Flags.IgnoreBolts)) != 0
+				? new List<IConnector>()
+				: new List<IConnector>(grid.OriginalFasteners);
+			foreach (var b in editorData.UserBolts ?? Enumerable.Empty<BoltData>())
 			{
-				grid.Fasteners = new List<IConnector>();
+				int id = fasteners.Count + 1;
+				fasteners.Add(grid is IAnchorGrid
+					? (IConnector)Repository.CreateAnchor(id, grid.FastenerProperties, b.Node.X, b.Node.Y)
+					: Repository.CreateBolt(id, grid.FastenerProperties, b.Node.X, b.Node.Y));
 			}
-			else if (editorData.UserBolts != null && editorData.UserBolts.Count > 0)
-			{
-				grid.Fasteners = editorData.UserBolts
-					.Select(b => grid is IAnchorGrid
-						? (IConnector)Repository.CreateAnchor(b.BoltGridIndex, grid.FastenerProperties, b.Node.X, b.Node.Y)
-						: Repository.CreateBolt(b.BoltGridIndex, grid.FastenerProperties, b.Node.X, b.Node.Y))
-					.ToList();
-			}
+
+			grid.Fasteners = fasteners;
 		}
 
 		public IWorkPlane CreateWorkPlane(IScriptExecutionContext context)
