@@ -178,8 +178,11 @@ namespace DRDModeler.DRDPlugIn
         [DataMember]
         public ConcreteUlsResultType ConcreteUlsResultType { get; set; }
 
-        /// <summary>Selects the value of the concrete results shown along a cut.</summary>
-        [DataMember]
+        /// <summary>
+        /// Selects the value of the concrete results shown along a cut. Not a data member:
+        /// TypeValueCut names no kind, and a data contract can't write an unnamed value (the setup
+        /// failed to serialize); the default the editor sets is what a read-back setup holds.
+        /// </summary>
         public TypeValueCut ConcreteUlsResultCutType { get; set; }
 
         /// <summary>Selects the result from the list of values for reinforcement stresses.</summary>
