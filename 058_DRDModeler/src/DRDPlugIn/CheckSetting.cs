@@ -8,7 +8,7 @@ namespace DRDModeler.DRDPlugIn
 	/// long-term, total and incremental deflection) and its limit, kept under the setting's id; the
 	/// client edits it through CheckSettingWr.
 	/// </summary>
-	[DataContract, Serializable]
+	[DataContract, Serializable, SyneLin.Common.WsDataRecord]
 	public class CheckSetting
 	{
 		[DataMember]

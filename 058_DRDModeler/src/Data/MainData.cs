@@ -11,7 +11,7 @@ namespace DRDModeler.Data
 	/// internal forces, reinforcement, result sections, check settings and parameters, each kept
 	/// under its id.
 	/// </summary>
-	[DataContract, System.Serializable]
+	[DataContract, System.Serializable, SyneLin.Common.WsDataRecord]
 	public class MainData
 	{
 		[DataMember]
