@@ -474,7 +474,7 @@ namespace DRDModeler.DRDPlugIn
         /// </summary>
         public Tuple<DRDModelProvider, IList<Tuple<DRCalcCase, IEnumerable<object>>>> GetDRDAnalysisItemTask()
         {
-            if (ISeatStatusProviderExtension.GetSeatStatus(LicenseObjectFactory.CreateInstance<ISeatStatusProvider>(), EmbeddedOperationMode.EmbeddedMode) == null)
+            if (ISeatStatusProviderExtension.GetSeatStatus(LicenseObjectFactory.CreateInstance<ISeatStatusProvider>(), EmbeddedOperationMode.Embedded) == null)
             {
                 return null;
             }

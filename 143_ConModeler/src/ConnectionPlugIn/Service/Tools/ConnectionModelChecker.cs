@@ -92,7 +92,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Tools
 			// Earlier analysis nonconformities are removed first, so every run reports only its
 			// own findings.
 			CleanNonconformities(nonConformityIssues);
-			var verify = LicenseObjectFactory.CreateInstance<ISeatStatusProvider>().GetSeatStatus(EmbeddedOperationMode.EmbeddedMode);
+			var verify = LicenseObjectFactory.CreateInstance<ISeatStatusProvider>().GetSeatStatus(EmbeddedOperationMode.ConnectionPlugIn);
 			// Without a seat status, the check stops without adding any nonconformity.
 			if (verify == null)
 			{
