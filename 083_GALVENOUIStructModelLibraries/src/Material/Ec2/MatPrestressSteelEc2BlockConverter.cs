@@ -87,9 +87,14 @@ public class MatPrestressSteelEc2BlockConverter : IValueConverter
 				{
 					case ReinfDiagramType.BilinearWithInclinedBranch:
 					case ReinfDiagramType.BilinearWithInclinedBranchECEN:
+					case ReinfDiagramType.BilinearInclined:
+					case ReinfDiagramType.InclinedBranch:
+					case ReinfDiagramType.InclinedTopBranch:
 						return Resources.BilinerWithAnInclinedTopBranch;
 					case ReinfDiagramType.BilinearWithoutInclinedBranch:
 					case ReinfDiagramType.BilinearWithoutInclinedBranchECEN:
+					case ReinfDiagramType.BilinearHorizontal:
+					case ReinfDiagramType.HorizontalTopBranch:
 						return Resources.BilinerWithOutAnInclinedTopBranch;
 				}
 			}

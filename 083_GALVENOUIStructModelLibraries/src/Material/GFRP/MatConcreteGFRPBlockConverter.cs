@@ -34,6 +34,8 @@ namespace GALVENO.UI.StructModel.Libraries.Material.GFRP
 							return Properties.Resources.Bilinear;
 						case ConcDiagramType.Parabolic:
 						case ConcDiagramType.ConcDiagramTypeParabolic:
+						case ConcDiagramType.ParabolicRectangular:
+						case ConcDiagramType.CDT_PARABOLA_RECTANGLE:
 							return Properties.Resources.Parabolic;
 						default:
 							return string.Empty;
