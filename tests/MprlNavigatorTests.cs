@@ -37,9 +37,11 @@ namespace Tests
 		{
 			var steels = Table("Steels", MaterialType.Steel, "S 235", "S 355");
 			var concretes = Table("Concretes", MaterialType.Concrete, "C 30/37");
+			// A table of the code that holds no material (sections) is no steel table.
+			var sections = new MprlTable { UniqueId = Guid.NewGuid(), Name = "Sections", ContainerType = TableContainerType.CrossSection, CountryCode = GALVENO.CountryCode.ECEN };
 			StorageManager.DefaultStorageType = StorageType.XAML;
 			var storage = (XamlStorage)StorageManager.Instance.GetStorage();
-			storage.StorageData.Tables.AddRange(new[] { concretes, steels });
+			storage.StorageData.Tables.AddRange(new[] { concretes, sections, steels });
 			try
 			{
 				// As MprlNavigator.MaterialTypeDialog lists and preselects the tables.
@@ -68,6 +70,7 @@ namespace Tests
 			finally
 			{
 				storage.StorageData.Tables.Remove(steels);
+				storage.StorageData.Tables.Remove(sections);
 				storage.StorageData.Tables.Remove(concretes);
 			}
 		}

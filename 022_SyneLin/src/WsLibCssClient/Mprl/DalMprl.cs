@@ -70,10 +70,10 @@ namespace SyneLin.WsLibCssClient.Mprl
       callback(GetPlateThicknessSync(plateName));
     }
 
-    /// <summary>The thickness of the plate element of that name; 0 when the library has none.</summary>
+    /// <summary>The thickness of the plate element of that name in the plate tables; 0 when the library has none.</summary>
     public double GetPlateThicknessSync(string plateName)
     {
-      IMprlElementHeader header = plateName == null ? null : storage.SearchElement(new MprlFilter(), plateName);
+      IMprlElementHeader header = plateName == null ? null : storage.SearchElement(new MprlFilter { ContainerType = TableContainerType.Plate }, plateName);
       IMprlElement element = header == null ? null : storage.GetElement(header);
       if (element is ISteelPlateThickness plate)
         return plate.Thickness;

@@ -93,8 +93,8 @@ namespace SyneLin.MprlModel.StorageManager
 				.Where(t => mprlFilter.ContainerType == TableContainerType.Unknown || t.ContainerType == mprlFilter.ContainerType)
 				.Where(t => mprlFilter.CountryCodeFilter == GALVENO.CountryCode.None || t.CountryCode == GALVENO.CountryCode.None || t.CountryCode == mprlFilter.CountryCodeFilter)
 				.Where(t => mprlFilter.CrossSectionTypeFilter == CssType.All || t.CrossSectionType == CssType.All || t.CrossSectionType == mprlFilter.CrossSectionTypeFilter)
-				.Where(t => mprlFilter.MaterialFilter == null || t.MaterialType == null || t.MaterialType == mprlFilter.MaterialFilter)
-				.Where(t => mprlFilter.FastenerTypeFilter == null || t.FastenerType == null || t.FastenerType == mprlFilter.FastenerTypeFilter)
+				.Where(t => mprlFilter.MaterialFilter == null || t.MaterialType == mprlFilter.MaterialFilter)
+				.Where(t => mprlFilter.FastenerTypeFilter == null || t.FastenerType == mprlFilter.FastenerTypeFilter)
 				.Where(t => mprlFilter.UnitSystemFilter == CI.Units.EUnitSystem.None || t.UnitSystem == CI.Units.EUnitSystem.None || t.UnitSystem == mprlFilter.UnitSystemFilter)
 				.Select(t => new DatabaseTableDescription { TableUniqueID = t.UniqueId, TableName = t.Name, GroupName = t.GroupName })
 				.ToList();
