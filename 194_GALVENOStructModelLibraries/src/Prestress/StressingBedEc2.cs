@@ -3,7 +3,7 @@ using CI.DataModel;
 namespace GALVENO.StructModel.Libraries.Prestress
 {
 	/// <summary>A stressing bed of EN 1992-1-1 pretensioned members.</summary>
-	public class StressingBedEc2 : ElementBase, IStressingBedEc2
+	public class StressingBedEc2 : ElementBase, IStressingBedEc2, System.ICloneable
 	{
 		public double DurationOfKeepingStress { get; set; }
 
@@ -36,6 +36,9 @@ namespace GALVENO.StructModel.Libraries.Prestress
 		public double TemperatureT0 { get; set; }
 
 		public TendonReleasing TendonReleasing { get; set; }
+
+		/// <summary>A copy of the bed's values, without its listeners (083's bed panel edits it and writes it back on Commit).</summary>
+		public object Clone() => this.GetShallowCopy();
 
 		/// <summary>Copies the values (not the name and id) onto <paramref name="target"/>; the EN values only onto an EN bed.</summary>
 		public void CopyTo(IStressingBed target)
