@@ -14,7 +14,8 @@ namespace Tests
 
 		// 056's opening editors accept an opening only where TestInside finds it inside the section's
 		// inset outline: a U-shaped outline does not hold an opening whose corners lie in both arms but
-		// whose edges cross the gap between them; one inside an arm is held, one far away is outside.
+		// whose edges cross the gap between them; one inside an arm is held, one far away is outside, and
+		// one that encloses the whole outline is not.
 		[Fact]
 		public void OpeningAcrossTheGapOfAUShapedOutlineIsNotInside()
 		{
@@ -24,6 +25,7 @@ namespace Tests
 			Assert.Equal(CI.GiCL2D.PositionPointToPolygon.PointIsPartlyInside, outline.TestInside(Rect(0.5, 2, 2.5, 2.5)));
 			Assert.Equal(CI.GiCL2D.PositionPointToPolygon.PointIsInside, outline.TestInside(Rect(0.2, 1.5, 0.8, 2.5)));
 			Assert.Equal(CI.GiCL2D.PositionPointToPolygon.PointIsOutside, outline.TestInside(Rect(5, 5, 6, 6)));
+			Assert.Equal(CI.GiCL2D.PositionPointToPolygon.PointIsPartlyInside, outline.TestInside(Rect(-1, -1, 4, 4)));
 		}
 
 		// A local system at (10, 0, 5) whose x runs along the global y, y along the global z and z

@@ -100,8 +100,8 @@ namespace Tests
 		}
 
 		// Anchorage set job: a set of 4 mm on a straight 40 m tendon draws in over about
-		// sqrt(E * set / p) = 18 m (p = sigma0 * mu * k), the results' Lset, and loses 2 * p * l at the
-		// anchorage; the equivalent load of the stresses left is in equilibrium.
+		// sqrt(E * set / p) = 18 m (p = sigma0 * mu * k), the results' Lset (from either end it is
+		// stressed from), and loses 2 * p * l at the anchorage; the equivalent load of the stresses left is in equilibrium.
 		[Fact]
 		public void AnchorageSetDrawsInAndTheEquivalentLoadIsInEquilibrium()
 		{
@@ -112,6 +112,9 @@ namespace Tests
 			Assert.InRange(result.ListShortTermLosses.First().AnchorageSet, 80e6, 90e6);
 			Assert.Equal(0, result.ListShortTermLosses.Last().AnchorageSet, 6);
 			Assert.Equal(result.LengthAffectedByAnchorageSetBegin, new GALVENO.UI.Services.Prestress.TendonLossesViewModel(result, null, null, null).Lset, 9);
+			ITendonResult fromEnd = Calculate(new Tendon(new LineSegment3D(new Point3D(0, 0, 0), new Point3D(40, 0, 0))) { AnchorageSetEnd = 0.004, InitialStressEnd = 1.2e9, Indication = TendonIndication.End });
+			Assert.Equal(result.LengthAffectedByAnchorageSetBegin, fromEnd.LengthAffectedByAnchorageSetEnd, 6);
+			Assert.Equal(fromEnd.LengthAffectedByAnchorageSetEnd, new GALVENO.UI.Services.Prestress.TendonLossesViewModel(fromEnd, null, null, null).Lset, 9);
 
 			new EquivalentLoadCalculator(new LoadingItemFactoryEC(null), new GeomItemFactory3D(null)).Calculate(result, 1.0, false);
 			Assert.True(result.IsEquivalentLoadCalculated);
