@@ -41,16 +41,16 @@ namespace Tests
 		// The model's storage keeps each kind of item in a container with an id of its own (the
 		// type's GUID, or one made from its name where the runtime gives none), so that the
 		// containers listed by id (refresh, the project's save of the changed containers) are all
-		// there: members and elements give two.
+		// there: members and check members (no GUID of their own on Mono) give two.
 		[Fact]
 		public void EachKindOfItemHasAContainerOfItsOwnId()
 		{
 			var model = new StructuralModel();
 			model.ContainerStorage.GetContainer<IMember1D>().Add(new Member1D { Name = "B1" });
-			model.ContainerStorage.GetContainer<IElement1D>().Add(new Element1D { Name = "E1" });
+			model.ContainerStorage.GetContainer<ICheckMember>().Add(new CheckMember { Name = "C1" });
 
 			Assert.Equal(2, model.GetAllData().Count);
-			Assert.Same(model.ContainerStorage.GetContainer<IElement1D>(), model.ContainerStorage.GetContainer(model.ContainerStorage.GetContainer<IElement1D>().ContainerId));
+			Assert.Same(model.ContainerStorage.GetContainer<ICheckMember>(), model.ContainerStorage.GetContainer(model.ContainerStorage.GetContainer<ICheckMember>().ContainerId));
 		}
 
 		[Fact]
