@@ -42,8 +42,8 @@ namespace Tests
 			var concrete = (MatConcreteECEN)project.ProjectDataConcrete.DefaultConcreteMaterial;
 			concrete.StoneDiameter = 0.016;
 			concrete.CementClass = GALVENO.StructModel.Libraries.Material.ConcCementClass.R;
-			((IProjectDataConcreteEc2)project.ProjectDataConcrete).CodeEN1992_2 = true;
 			((IProjectDataConcreteEc2)project.ProjectDataConcrete).DesignWorkingLife = 100;
+			((IProjectDataConcreteEc2)project.ProjectDataConcrete).CodeEN1992_2 = true;
 			string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".norrivio");
 			try
 			{
@@ -60,8 +60,8 @@ namespace Tests
 				Assert.Equal(0.016, openedConcrete.StoneDiameter);
 				Assert.Equal(concrete.CementClass, openedConcrete.CementClass);
 				Assert.Equal(0.2, section.ReinfSection.ShearReinf.Stirrups.Single().BaseDistance);
-				Assert.True(((IProjectDataConcreteEc2)opened.ProjectDataConcrete).CodeEN1992_2);
 				Assert.Equal(100, ((IProjectDataConcreteEc2)opened.ProjectDataConcrete).DesignWorkingLife);
+				Assert.True(((IProjectDataConcreteEc2)opened.ProjectDataConcrete).CodeEN1992_2);
 				var force = (InternalForce)Ulsload(opened).LoadImpulse;
 				Assert.Equal(-200e3, force.N);
 				Assert.Equal(120e3, force.My);
