@@ -44,6 +44,7 @@ namespace Tests
 			var concrete = (MatConcreteECEN)project.ProjectDataConcrete.DefaultConcreteMaterial;
 			concrete.StoneDiameter = 0.016;
 			concrete.CementClass = GALVENO.StructModel.Libraries.Material.ConcCementClass.R;
+			((IProjectDataConcreteEc2)project.ProjectDataConcrete).DesignWorkingLife = 100;
 			((IProjectDataConcreteEc2)project.ProjectDataConcrete).CodeEN1992_2 = true;
 			project.ProjectData.FireResistanceCheck = true;
 			((GALVENO.Services.MemberData.Concrete.MemberDataCalculationSetup)project.Sections.Single().CheckMember.GetAttribute<GALVENO.Services.MemberData.Concrete.IConcreteMemberData>().GetCalculationSetup()).ULSdiagram = true;
@@ -71,6 +72,7 @@ namespace Tests
 				Assert.Equal(0.016, openedConcrete.StoneDiameter);
 				Assert.Equal(concrete.CementClass, openedConcrete.CementClass);
 				Assert.Equal(0.2, section.ReinfSection.ShearReinf.Stirrups.Single().BaseDistance);
+				Assert.Equal(100, ((IProjectDataConcreteEc2)opened.ProjectDataConcrete).DesignWorkingLife);
 				Assert.True(((IProjectDataConcreteEc2)opened.ProjectDataConcrete).CodeEN1992_2);
 				Assert.True(opened.ProjectData.FireResistanceCheck);
 				var checks = section.CheckMember.GetAttribute<GALVENO.Services.MemberData.Concrete.IConcreteMemberData>().GetCalculationSetup();
