@@ -5,6 +5,7 @@ using PrideZa.SettingsStore;
 using PrideZa.SettingsStore.Actions;
 using PrideZa.SettingsStore.BasicTypes;
 using PrideZa.SettingsStore.States;
+using PrideZa.SettingsUI.Services;
 using PrideZa.SettingsUI.Services.Actions;
 using PrideZa.SettingsUI.Views.HierarchicalItems;
 using PrideZa.SettingsUI.Views.HierarchicalThree;
@@ -14,13 +15,14 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows.Input;
+using SyneLin.WsLibCssService;
 
 namespace PrideZa.SettingsUI.ViewModels
 {
     /// <summary>
     /// The application settings dialog: one page for each settings store, each page the trees its
-    /// factory builds from the store's settings (the solver's and the concrete settings'; the
-    /// pre-design and cost trees need the material library's filter, not written yet). An edit in a tree goes to the page's store; Save
+    /// factory builds from the store's settings (the solver's, concrete, cost and pre-design
+    /// settings'; the cost and pre-design trees read the library of the store's design code). An edit in a tree goes to the page's store; Save
     /// has each store save its settings, and the dialog closes.
     /// </summary>
     public class SettingsViewModel
@@ -72,7 +74,7 @@ namespace PrideZa.SettingsUI.ViewModels
             ISettingsState state = store.GetState();
             var page = new HierarchicalItem(state.GetDisplayName()) { SubItems = new ObservableCollection<IHierarchicalItem>() };
             var dispatcher = new ActionDispatcher(store);
-            foreach (IHierarchicalItem root in CreateTrees(state).SelectMany(tree => tree))
+            foreach (IHierarchicalItem root in CreateTrees(state, store.CodeType).SelectMany(tree => tree))
             {
                 if (root is HierarchicalItem item)
                 {
@@ -85,10 +87,14 @@ namespace PrideZa.SettingsUI.ViewModels
             return page;
         }
 
-        private static IEnumerable<ObservableCollection<IHierarchicalItem>> CreateTrees(ISettingsState state)
+        private static IEnumerable<ObservableCollection<IHierarchicalItem>> CreateTrees(ISettingsState state, CodeType codeType)
         {
             switch (state)
             {
+                case CostSettingsState cost:
+                    return CostTrees(cost, codeType);
+                case PDSettingsState preDesign:
+                    return PreDesignTrees(preDesign, codeType);
                 case SolverSettingsState solver:
                     return SolverTrees(solver);
                 case ConcreteSettingsState concrete:
@@ -101,6 +107,18 @@ namespace PrideZa.SettingsUI.ViewModels
         private static IEnumerable<ObservableCollection<IHierarchicalItem>> SolverTrees(SolverSettingsState solver)
         {
             return new[] { new SolverHierarchicalTreeFactory(solver.SolverSettings).GetGmnaHierarchicalTree() };
+        }
+
+        private static IEnumerable<ObservableCollection<IHierarchicalItem>> CostTrees(CostSettingsState cost, CodeType codeType)
+        {
+            var factory = new CostHierarchicalTreeFactory(codeType, cost.CostSettings, new CostDataProviderService(codeType));
+            return new[] { factory.GetCostUserPreferencesHierarchicalTree(), factory.GetSteelPartsHierarchicalTree(), factory.GetFilletWeldsHierarchicalTree(), factory.GetButtWeldsHierarchicalTree(), factory.GetBoltAssemblyHierarchicalTree(), factory.GetHoleDrillingHierarchicalTree() };
+        }
+
+        private static IEnumerable<ObservableCollection<IHierarchicalItem>> PreDesignTrees(PDSettingsState preDesign, CodeType codeType)
+        {
+            var factory = new PDHierarchicalTreeFactory(preDesign.PDSettings, new PDDataProviderService(codeType));
+            return new[] { factory.GetGeneralHierarchicalTree(), factory.GetBoltAssembliesOptimizationHierarchicalTree(), factory.GetOperationsHierarchicalTree() };
         }
 
         private static IEnumerable<ObservableCollection<IHierarchicalItem>> ConcreteTrees(ConcreteSettingsState concrete)
