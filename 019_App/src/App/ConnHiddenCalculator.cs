@@ -559,7 +559,7 @@ namespace App
 			// an empty list, never null.
 			return materials.Select(item => new ProjectItem
 			{
-				Identifier = item.Key,
+				Id = item.Key,
 				Name = item.Value.Name
 			}).ToList();
 		}
@@ -572,7 +572,7 @@ namespace App
 			var csData = conDataProvider.GetConModel().GetConData().CrossSections;
 			return csData.Select(item => new ProjectItem
 			{
-				Identifier = item.Key,
+				Id = item.Key,
 				Name = item.Value.Name
 			}).ToList();
 		}
@@ -585,7 +585,7 @@ namespace App
 			var names = conDataProvider.GetConModel().GetConData().BoltAssemblies;
 			return names.Select(item => new ProjectItem
 			{
-				Identifier = item.Key,
+				Id = item.Key,
 				Name = item.Value.Name
 			}).ToList();
 		}

@@ -154,7 +154,7 @@ namespace PrideZa.Services
 				IContainerStorage dataModel = GetDataModel(this.store.GetState());
 				IContainer<ICrossSection> css = dataModel.GetContainer<ICrossSection>();
 				// A null state gives a null data model, so this throws and the catch returns null.
-				return css.Select(c => new ProjectItem() { Identifier = c.Id, Name = c.Name }).ToList();
+				return css.Select(c => new ProjectItem() { Id = c.Id, Name = c.Name }).ToList();
 			}
 			catch (Exception ex)
 			{
@@ -177,7 +177,7 @@ namespace PrideZa.Services
 				IContainer<ICrossSection> css = dataModel.GetContainer<ICrossSection>();
 				// Takes the material from the first component only; a section with no components
 				// throws, and the whole call returns null.
-				return css.Select(c => new CrossSectionProjectItem() { Identifier = c.Id, Name = c.Name, MaterialIdentifier = c.CrossSectionComponents.Components[0].Material.Id, MaterialName = c.CrossSectionComponents.Components[0].Material.Name }).ToList();
+				return css.Select(c => new CrossSectionProjectItem() { Id = c.Id, Name = c.Name, MaterialId = c.CrossSectionComponents.Components[0].Material.Id, MaterialName = c.CrossSectionComponents.Components[0].Material.Name }).ToList();
 			}
 			catch (Exception ex)
 			{
@@ -197,7 +197,7 @@ namespace PrideZa.Services
 			{
 				IContainerStorage dataModel = GetDataModel(this.store.GetState());
 				IContainer<IMaterial> mats = dataModel.GetContainer<IMaterial>();
-				return mats.Select(c => new ProjectItem() { Identifier = c.Id, Name = c.Name }).ToList();
+				return mats.Select(c => new ProjectItem() { Id = c.Id, Name = c.Name }).ToList();
 			}
 			catch (Exception ex)
 			{
