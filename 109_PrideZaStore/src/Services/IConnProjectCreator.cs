@@ -12,6 +12,6 @@ namespace PrideZa.Store.Services
 	/// </summary>
 	public interface IConnProjectCreator
     {
-        void CreateIdeaConInConnectionPoint(IIdeaProject project, ContainerStorageImmutable storage, IConnectionPoint connectionPoint, bool update = false);
+        void CreateIdeaConInConnectionPoint(IIdeaProject project, ContainerStorageImmutable storage, IConnectionPoint connectionPoint, bool update);
     }
 }

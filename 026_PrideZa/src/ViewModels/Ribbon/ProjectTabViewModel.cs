@@ -121,7 +121,7 @@ namespace PrideZa.ViewModels.Ribbon
                         {
                             // Checked on each run because the plugin can disconnect after the
                             // button was enabled.
-                            if (pluginHosting.Service == null)
+                            if (pluginHosting.Plugin == null)
                             {
                                 dialogService.ShowInfoDialog(Strings.BimPluginNotConnected);
                                 this.ideaLogger.LogDebug("BimCommand - executed - PluginHosting.Plugin == null");
