@@ -7,6 +7,7 @@ using GALVENO.StructModel.Structure;
 using CI.DataModel;
 using GALVENO.StructModel.Loading;
 using GALVENO.StructModel;
+using GALVENO.StructModel.Material;
 using PrideZa.Store.Model;
 using PrideZa.Store.Utilities;
 using PrideZa.Store.SyneLinApiModel.Connection;

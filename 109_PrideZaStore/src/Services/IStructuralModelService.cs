@@ -7,6 +7,8 @@ using System.Collections.Immutable;
 using GALVENO.StructModel.Loading;
 using CI.DataModel;
 using SyneLin.OpenModel;
+using GALVENO.StructModel.Material;
+using GALVENO.StructModel.CrossSection;
 using SyneLin.OpenModel.CrossSection;
 using SyneLin.OpenModel.Loading;
 using SyneLin.OpenModel.Geometry3D;

@@ -23,8 +23,11 @@ using CI.ProjectData;
 using PrideZa.Store.Utilities;
 using SyneLin.OpenModel.Extensions;
 using GALVENO.StructModel;
+using CrossSection = GALVENO.StructModel.CrossSection;
 using CI.CrossSection;
 using SyneLin.BimToConnectionsService;
+using GALVENO.StructModel.Material;
+using GALVENO.StructModel.CrossSection;
 
 namespace PrideZa.Store.States
 {
