@@ -31,5 +31,28 @@ namespace Tests
 			Assert.Equal("B1", Assert.Single(log).Name);
 			Assert.Same(oldGroup, storage.GetContainer<IReinforcedDesignMember>().GetValue(memberId).RebarSingleGroups[5]);
 		}
+
+		// A stirrup group's edited patterns are put into the copy's own group: the member that undo
+		// goes back to keeps its group as it was.
+		[Fact]
+		public void StirrupPatternsAreEditedInTheCopysOwnGroup()
+		{
+			var storage = new ContainerStorageImmutable();
+			var member = new ReinforcedDesignMember { Name = "B1" };
+			var oldGroup = new RebarStirrupGroup(new RebarStirrups(), null) { Id = 3, Name = "links" };
+			member.AddRebarStirrupGroup(3, oldGroup);
+			int memberId = storage.GetContainer<IReinforcedDesignMember>().Add(member);
+
+			var pattern = new RebarStirrupPattern();
+			var edit = new RebarStirrupGroup(new RebarStirrups(), null) { Id = 3, Name = "links 2" };
+			var copy = storage.ShallowCopy();
+			ReinforcedDesignMemberReducer.Instance.Apply(new UpdateRebarStirrupPatternsAction(edit, new[] { pattern }, 3, memberId), copy, new ChangeLogger());
+
+			IRebarStirrupGroup stored = copy.GetContainer<IReinforcedDesignMember>().GetValue(memberId).RebarStirrupGroups[3];
+			Assert.Equal("links 2", stored.Name);
+			Assert.Equal(new[] { pattern }, stored.RebarStirrupGroupPattern.Patterns);
+			Assert.Same(oldGroup, storage.GetContainer<IReinforcedDesignMember>().GetValue(memberId).RebarStirrupGroups[3]);
+			Assert.Equal("links", oldGroup.Name);
+		}
 	}
 }

@@ -20,7 +20,7 @@ namespace GALVENO.StructModel.Structure
 		}
 
 		/// <inheritdoc/>
-		public IList<IRebarSingle> Rebars { get; } = new List<IRebarSingle>();
+		public IList<IRebarSingle> Rebars { get; private set; } = new List<IRebarSingle>();
 
 		/// <inheritdoc/>
 		public IDesignMemberReinforcedSection ReinforcedSection { get; set; }
@@ -32,6 +32,15 @@ namespace GALVENO.StructModel.Structure
 		}
 
 		public IList<IRebarSingleGroupPattern> ExistingPartsPattern { get; set; } = new List<IRebarSingleGroupPattern>();
+
+		/// <summary>A copy that keeps its own lists of bars and of parts, so an edit of the copy leaves this group as it was.</summary>
+		public override object GetShallowCopy()
+		{
+			var copy = (RebarSingleGroup)base.GetShallowCopy();
+			copy.Rebars = new List<IRebarSingle>(this.Rebars);
+			copy.ExistingPartsPattern = new List<IRebarSingleGroupPattern>(this.ExistingPartsPattern);
+			return copy;
+		}
 
 		public void AddPattern(IRebarSingleGroupPattern pattern)
 		{

@@ -31,13 +31,21 @@ namespace GALVENO.StructModel.Structure
 		public IRebarStirrups RebarStirrupGroupPattern => this.Stirrups;
 
 		/// <inheritdoc/>
-		public IList<IRebarPatternBase> Rebars { get; } = new List<IRebarPatternBase>();
+		public IList<IRebarPatternBase> Rebars { get; private set; } = new List<IRebarPatternBase>();
 
 		/// <inheritdoc/>
 		public IList<IRebarPatternBase> RebarPatternBases => this.Rebars;
 
 		/// <summary>Gets or sets the reinforced section the stirrups are in.</summary>
 		public IDesignMemberReinforcedSection ReinforcedSection { get; set; }
+
+		/// <summary>A copy that keeps its own list of parts, so an edit of the copy (CopyFrom) leaves this group as it was.</summary>
+		public override object GetShallowCopy()
+		{
+			var copy = (RebarStirrupGroup)base.GetShallowCopy();
+			copy.Rebars = new List<IRebarPatternBase>(this.Rebars);
+			return copy;
+		}
 
 		public void CopyFrom(IRebarStirrupGroup source)
 		{

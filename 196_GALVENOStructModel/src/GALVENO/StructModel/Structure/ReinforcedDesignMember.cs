@@ -71,6 +71,18 @@ namespace GALVENO.StructModel.Structure
 				copy.ReinforcedSections.Add(new DesignMemberReinforcedSection(copy) { Id = section.Id, Element = (section as DesignMemberReinforcedSection)?.Element, ReinforcedSection = section.ReinforcedSection });
 			}
 
+			// The groups are copied too: the reducers edit the clone's groups (their parts, a stirrup
+			// group's CopyFrom), which must leave the stored member's groups as they were.
+			foreach (KeyValuePair<int, IRebarSingleGroup> pair in this.RebarSingleGroups)
+			{
+				copy.RebarSingleGroups[pair.Key] = pair.Value is ICopyable group ? (IRebarSingleGroup)group.GetShallowCopy() : pair.Value;
+			}
+
+			foreach (KeyValuePair<int, IRebarStirrupGroup> pair in this.RebarStirrupGroups)
+			{
+				copy.RebarStirrupGroups[pair.Key] = pair.Value is ICopyable group ? (IRebarStirrupGroup)group.GetShallowCopy() : pair.Value;
+			}
+
 			return copy;
 		}
 
