@@ -97,7 +97,7 @@ namespace PrideZa.Diagnostics
 
         public void UnhandledException(string message, params object[] args) => LogCritical(message, args);
 
-        public void Error(Exception exception, string message, params object[] args) => LogError(message, new object[] { exception }.Concat(args ?? new object[0]).ToArray());
+        public void Error(Exception exception, string message, params object[] args) => LogError(message, exception == null ? args : new object[] { exception }.Concat(args ?? new object[0]).ToArray());
 
         public void Info(IdeaEvent ideaEvent) => LogEventInformation(ideaEvent);
 

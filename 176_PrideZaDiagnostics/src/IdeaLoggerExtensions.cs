@@ -19,7 +19,7 @@ namespace PrideZa.Diagnostics
         /// </summary>
         public static void LogError(this IIdeaLogger logger, string message, Exception exception, Action<IAttachmentsAppender> appendAttachments)
         {
-            logger.LogError(message, exception);
+            logger.LogError(message, exception == null ? new object[0] : new object[] { exception });
             if (appendAttachments == null)
             {
                 return;

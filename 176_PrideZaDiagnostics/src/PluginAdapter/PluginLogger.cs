@@ -14,14 +14,18 @@ namespace PrideZa.Diagnostics.PluginAdapter
             this.ideaLogger = ideaLogger;
         }
 
-        public void LogDebug(string message, Exception ex = null) => ideaLogger.LogDebug(message, ex);
+        public void LogDebug(string message, Exception ex = null) => ideaLogger.LogDebug(message, Args(ex));
 
-        public void LogInformation(string message, Exception ex = null) => ideaLogger.LogInformation(message, ex);
+        public void LogInformation(string message, Exception ex = null) => ideaLogger.LogInformation(message, Args(ex));
 
-        public void LogWarning(string message, Exception ex = null) => ideaLogger.LogWarning(message, ex);
+        public void LogWarning(string message, Exception ex = null) => ideaLogger.LogWarning(message, Args(ex));
 
-        public void LogError(string message, Exception ex = null) => ideaLogger.LogError(message, ex);
+        public void LogError(string message, Exception ex = null) => ideaLogger.LogError(message, Args(ex));
 
-        public void LogTrace(string message, Exception ex = null) => ideaLogger.LogTrace(message, ex);
+        public void LogTrace(string message, Exception ex = null) => ideaLogger.LogTrace(message, Args(ex));
+
+        // A line without an exception hands on no value: a null value would fill the first {...}
+        // of the plug-in's own text (an id, a GUID in braces) with nothing.
+        private static object[] Args(Exception ex) => ex == null ? new object[0] : new object[] { ex };
     }
 }
