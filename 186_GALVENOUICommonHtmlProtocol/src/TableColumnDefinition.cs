@@ -74,7 +74,7 @@ namespace GALVENO.UI.Common.HtmlProtocol
 
         public IValueConverter Converter { get; set; }
 
-        /// <summary>Gives the header's unit (converted from no value); null: the header is the name alone.</summary>
+        /// <summary>Gives the header's unit (its "htmlSign"); null: the unit of the value's converter where that is a unit converter.</summary>
         public IValueConverter HeaderConverter { get; set; }
 
         public object ConverterParameter { get; set; }

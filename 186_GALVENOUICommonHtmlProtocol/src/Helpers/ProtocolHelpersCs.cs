@@ -8,6 +8,7 @@ using System.Reflection;
 using System.Text;
 using System.Web;
 using System.Windows;
+using System.Windows.Data;
 using Microsoft.AspNetCore.Html;
 
 namespace GALVENO.UI.Common.HtmlProtocol.Helpers
@@ -453,8 +454,9 @@ namespace GALVENO.UI.Common.HtmlProtocol.Helpers
             }
 
             string header = column.ColumnHeader1Name;
-            string unit = column.HeaderConverter?.Convert(null, typeof(string), column.ConverterParameter, culture) as string;
-            if (!string.IsNullOrEmpty(unit))
+            IValueConverter unitConverter = column.HeaderConverter ?? column.Converter as CI.Common.UnitConverters.IUnitConverter;
+            string unit = unitConverter?.Convert(1d, typeof(string), "htmlSign", culture) as string;
+            if (!string.IsNullOrEmpty(unit) && unit != "-")
             {
                 header += " [" + unit + "]";
             }
