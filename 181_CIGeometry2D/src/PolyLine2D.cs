@@ -24,11 +24,12 @@ namespace CI.Geometry2D
 		}
 
 		/// <summary>
-		/// A copy of the polyline with copies of its segments.
+		/// A copy of the polyline (its number kept) with copies of its segments.
 		/// </summary>
 		public PolyLine2D(IPolyLine2D source)
 			: this(source.Segments.Count)
 		{
+			Id = source.Id;
 			StartPoint = source.StartPoint;
 			segments.AddRange(source.Segments.Select(s => s.CloneSegment()));
 		}

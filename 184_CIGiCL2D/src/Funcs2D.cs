@@ -25,12 +25,13 @@ namespace CI.GiCL2D
 		}
 
 		/// <summary>
-		/// The distance of the point from the line through the line point in the direction.
+		/// The position of the point's foot on the line through the line point along the direction,
+		/// as a ratio of the direction's length: 0 at the line point, 1 at its end.
 		/// </summary>
 		public static double PointToLine(Point linePoint, Vector direction, Point point)
 		{
-			double length = direction.Length;
-			return length > 0.0 ? System.Math.Abs(Vector.CrossProduct(direction, point - linePoint)) / length : Distance(linePoint, point);
+			double lengthSquared = direction.LengthSquared;
+			return lengthSquared > 0.0 ? Vector.Multiply(point - linePoint, direction) / lengthSquared : 0.0;
 		}
 
 		/// <summary>
