@@ -759,27 +759,8 @@ namespace CI.SceneDrw2D
       public Pen Pen { get; }
       public Brush Brush { get; }
 
-      /// <summary>The box of every vertex, arc middles included.</summary>
-      public override Rect Bounds
-      {
-        get
-        {
-          Rect r = Rect.Empty;
-          foreach (Path2D.Polyline polyline in Path?.Polylines ?? new List<Path2D.Polyline>())
-          {
-            r.Union(polyline.Begin);
-            foreach (Path2D.Segment segment in polyline.Segments)
-            {
-              r.Union(segment.End);
-              if (segment is Path2D.ArcSegment arc)
-              {
-                r.Union(arc.Middle);
-              }
-            }
-          }
-          return r;
-        }
-      }
+      /// <summary>The box of the path: its vertices and the farthest points of its arcs.</summary>
+      public override Rect Bounds => Path == null ? Rect.Empty : (Rect)Path.MakeBoundary();
     }
 
     public class Circle : SceneItem
