@@ -28,6 +28,18 @@ namespace Tests
 			Assert.Equal(CI.GiCL2D.PositionPointToPolygon.PointIsPartlyInside, outline.TestInside(Rect(-1, -1, 4, 4)));
 		}
 
+		// 056's opening editor refuses an opening whose edges cross: a square typed with its closing
+		// point repeated does not cross itself, a bow tie does.
+		[Fact]
+		public void OpeningWithItsClosingPointRepeatedDoesNotCrossItself()
+		{
+			var square = new[] { new Point(0, 0), new Point(1, 0), new Point(1, 1), new Point(0, 1), new Point(0, 0) };
+			var bowTie = new[] { new Point(0, 0), new Point(1, 1), new Point(1, 0), new Point(0, 1) };
+
+			Assert.False(new CI.GiCL2D.PolygonSelfCrossing(new CI.GiCL2D.BoxArrayPoint(square), true).IsCrossing);
+			Assert.True(new CI.GiCL2D.PolygonSelfCrossing(new CI.GiCL2D.BoxArrayPoint(bowTie), true).IsCrossing);
+		}
+
 		// A local system at (10, 0, 5) whose x runs along the global y, y along the global z and z
 		// along the global x.
 		private static Matrix44 TiltedLcs() => new Matrix44(new CI.Geometry3D.Point3D(10, 0, 5), new Vector3D(0, 1, 0), new Vector3D(0, 0, 1), new Vector3D(1, 0, 0));

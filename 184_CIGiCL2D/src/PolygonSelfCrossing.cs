@@ -16,7 +16,21 @@ namespace CI.GiCL2D
 		/// <param name="closed">True where the last vertex joins back to the first.</param>
 		public PolygonSelfCrossing(IPolygonReader polygon, bool closed)
 		{
-			List<Point> points = Enumerable.Range(0, polygon.Count).Select(polygon.GetPointByIndex).ToList();
+			// A vertex that repeats the one before (or, closed, a last one that repeats the first) adds no edge.
+			var points = new List<Point>();
+			foreach (Point point in Enumerable.Range(0, polygon.Count).Select(polygon.GetPointByIndex))
+			{
+				if (points.Count == 0 || (point - points[points.Count - 1]).Length > Tolerance)
+				{
+					points.Add(point);
+				}
+			}
+
+			if (closed && points.Count > 1 && (points[points.Count - 1] - points[0]).Length <= Tolerance)
+			{
+				points.RemoveAt(points.Count - 1);
+			}
+
 			int edges = closed ? points.Count : points.Count - 1;
 			for (int i = 0; i < edges && !IsCrossing; i++)
 			{
