@@ -11,14 +11,14 @@ namespace Tests
 {
 	public class GroupBuilderDecoratorTests
 	{
-		// A task that draws each source item into the target, as the scene tasks do.
+		// A task that draws each source item into the target as the scene tasks do (AddDataElement).
 		private sealed class DrawItems : ISceneBuilderTask<List<IModelItem>, object>
 		{
 			public void ExecuteTask(List<IModelItem> source, object setup, IDataModel target, List<IModelItem> cache)
 			{
 				foreach (IModelItem item in source)
 				{
-					target.AddModelItem(item);
+					target.AddDataElement(item);
 					cache.Add(item);
 				}
 			}

@@ -38,7 +38,15 @@ namespace CI.DataModel
 			}
 
 			this.items.Add(item);
-			this.DataModelCreated?.Invoke(new List<IModelItem> { item }, EventArgs.Empty);
+			if (this.DataModelCreated != null)
+			{
+				this.DataModelCreated.Invoke(new List<IModelItem> { item }, EventArgs.Empty);
+			}
+			else
+			{
+				// No one listens: the addition waits, as AddModelItem's, for the next Notify.
+				this.addedNotTold.Add(item);
+			}
 		}
 
 		/// <inheritdoc/>

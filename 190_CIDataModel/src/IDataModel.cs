@@ -24,7 +24,7 @@ namespace CI.DataModel
 		/// <summary>Gets the items of the scene.</summary>
 		IEnumerable<object> DataCollection { get; }
 
-		/// <summary>Adds an item.</summary>
+		/// <summary>Adds an item (told at once, or at the next Notify while no one listens).</summary>
 		void AddDataElement(IModelItem item);
 
 		/// <summary>Tells that an item changed.</summary>
@@ -51,7 +51,7 @@ namespace CI.DataModel
 		/// <summary>Adds an item without telling: it is told as added at the next Notify.</summary>
 		void AddModelItem(IModelItem item);
 
-		/// <summary>The items added by AddModelItem since the last Notify and still in the model.</summary>
+		/// <summary>The items added since the last Notify and not yet told (by AddModelItem, or while no one listened), still in the model.</summary>
 		IEnumerable<IModelItem> GetAllUpdateStructureItems();
 
 		/// <summary>Forgets every item and every change not yet told, telling nobody.</summary>
