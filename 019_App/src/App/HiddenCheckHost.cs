@@ -82,7 +82,7 @@ namespace App
 							process.EnableRaisingEvents = true;
 							process.Exited += new EventHandler(Process_Exited);
 							_logger.LogTrace(string.Format("{0} start monitoring PID={1}", process.ProcessName, (object)process.Id), null);
-							_logger.LogInformation(text);
+							Logger.LogInfoMessage(text);
 						}
 						catch (Exception exception)
 						{
