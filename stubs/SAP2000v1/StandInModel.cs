@@ -49,7 +49,8 @@ namespace SAP2000v1
         }
 
         public string GetModelFilename(bool IncludePath = true) => IncludePath ? fileName : System.IO.Path.GetFileName(fileName);
-        public string GetModelFilepath() => System.IO.Path.GetDirectoryName(fileName);
+        /// <summary>The model's folder; empty for a model not saved yet.</summary>
+        public string GetModelFilepath() => fileName.Length == 0 ? string.Empty : System.IO.Path.GetDirectoryName(fileName);
         public int SetPresentUnits(eUnits Units) => 0;
         public cPointObj PointObj => this;
         public cFrameObj FrameObj => this;
