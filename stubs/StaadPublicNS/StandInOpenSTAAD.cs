@@ -29,6 +29,7 @@ namespace StaadPublicNS
 		}
 
 		public int BaseUnit { get; }
+		public StandInView View { get; } = new StandInView();
 		public StandInGeometry Geometry { get; }
 		public StandInProperty Property { get; }
 		public StandInLoad Load { get; }
@@ -106,6 +107,20 @@ namespace StaadPublicNS
 
 		public void SelectBeam(int beam) { if (model.Members.ContainsKey(beam)) selectedBeams.Add(beam); }
 
+		/// <summary>Selects these beams in place of the beams selected before (the project manager shows a connection's members so).</summary>
+		public void SelectMultipleBeams(int[] beams)
+		{
+			selectedBeams.Clear();
+			foreach (int beam in beams) SelectBeam(beam);
+		}
+
+		/// <summary>Selects these nodes in place of the nodes selected before.</summary>
+		public void SelectMultipleNodes(int[] nodes)
+		{
+			selectedNodes.Clear();
+			foreach (int node in nodes) SelectNode(node);
+		}
+
 		public int GetNoOfSelectedNodes() => selectedNodes.Count;
 
 		public int GetNoOfSelectedBeams() => selectedBeams.Count;
@@ -113,6 +128,16 @@ namespace StaadPublicNS
 		public void GetSelectedNodes(ref int[] nodes, int sorted) => selectedNodes.ToArray().CopyTo(nodes, 0);
 
 		public void GetSelectedBeams(ref int[] beams, int sorted) => selectedBeams.ToArray().CopyTo(beams, 0);
+	}
+
+	/// <summary>The program's drawing of the model: the stand-in draws nothing, so showing, hiding and refreshing change nothing.</summary>
+	public class StandInView
+	{
+		public void HideAllMembers() { }
+
+		public void ShowAllMembers() { }
+
+		public void RefreshView() { }
 	}
 
 	/// <summary>The members' sections, materials and beta angles.</summary>
