@@ -78,7 +78,7 @@ namespace Autodesk.AdvanceSteel.Modelling
     public class PolyBeam : Beam
     {
         public PolyBeam(string profName, Polyline3d polyline, Vector3d vOrientation)
-            : base(profName, polyline.Vertices[0], polyline.Vertices[polyline.Vertices.Length - 1]) { Polyline = polyline; }
+            : base(profName, polyline.Vertices[0], polyline.Vertices[polyline.Vertices.Length - 1]) { Polyline = polyline; SetAxes(vOrientation); }
         public Polyline3d Polyline { get; }
         public override FilerObject.eObjectType Type() => FilerObject.eObjectType.kPolyBeam;
     }
