@@ -124,6 +124,21 @@ namespace Tests
 			Assert.Equal((-10.0, -1.0, 20.0, 0.5, 30.0, 2.0), (forces.N, forces.Qy, forces.Qz, forces.Mx, forces.My, forces.Mz));
 		}
 
+		// An American project's model holds its steel as the American code's material (the checker
+		// reads a project's materials by its code), with SAP2000's strengths.
+		[Fact]
+		public void SteelOfAnAmericanProjectIsTheAmericanCodesSteel()
+		{
+			cSapModel sap = Corner(TempDir());
+			var importer = new SAP2000ToIDEAOpenModelBase.SAP2000v21ToIOM();
+			var open = new SyneLin.OpenModel.OpenModel();
+			cPluginCallback callback = null;
+			importer.CreateIDEAOpenModel(new SyneLin.OpenModel.Message.IOMSettings { FileName = sap.GetModelFilename(), CountryCode = SyneLin.OpenModel.CountryCode.American }, ref sap, ref open);
+			importer.AddSMemberToOpenModel(ref sap, ref callback, open, null, new List<string> { "B1" });
+
+			Assert.Equal(355e6, Assert.IsType<SyneLin.OpenModel.Material.MatSteelAISC>(open.MatSteel.Single()).fy);
+		}
+
 		// A combination holds load cases and other combinations with their factors; one that holds
 		// itself is not followed round again.
 		[Fact]
@@ -202,7 +217,7 @@ namespace Tests
 		// The checkbot asks the STAAD.Pro link (062, 117) for the selected corner of a Z-up model
 		// as a connection: the nodes keep their coordinates, the solid rectangle is read from the
 		// program's dimensions, the rolled section (not a solid rectangle) goes by its name, and the
-		// program's steel comes in Pa.
+		// program's steel comes in Pa, as the steel of the project's (American) code.
 		[Fact]
 		public void StaadProActiveSelectionExportsTheSelectedCornerAsAConnection()
 		{
@@ -224,7 +239,7 @@ namespace Tests
 			var link = (EvlaNex.StaadPro_PrideZa)new EvlaNex.PluginFactory(staad).Create();
 			link.IxvolixRun = true;
 
-			ModelBIM bim = BimConvert.ConvertBimModel19(link.GetActiveSelectionModelXML(SyneLin.OpenModel.CountryCode.ECEN, RequestedItemsType.Connections)).Single();
+			ModelBIM bim = BimConvert.ConvertBimModel19(link.GetActiveSelectionModelXML(SyneLin.OpenModel.CountryCode.American, RequestedItemsType.Connections)).Single();
 
 			Assert.Equal(new[] { 1, 2 }, bim.Model.ConnectionPoint.Single().ConnectedMembers.Select(m => m.Id).OrderBy(i => i));
 			var corner = bim.Model.Point3D.Single(p => p.Id == 3);
@@ -232,7 +247,7 @@ namespace Tests
 			var sections = bim.Model.CrossSection.Cast<CrossSectionParameter>().ToDictionary(c => c.Name);
 			Assert.NotEqual(CrossSectionType.FromUniqueName, sections["R300X200"].CrossSectionType);
 			Assert.Equal(CrossSectionType.FromUniqueName, sections["IPE300"].CrossSectionType);
-			Assert.Equal(2.05e11, bim.Model.MatSteel.Single().E, 3);
+			Assert.Equal(2.05e11, Assert.IsType<SyneLin.OpenModel.Material.MatSteelAISC>(bim.Model.MatSteel.Single()).E, 3);
 		}
 	}
 }

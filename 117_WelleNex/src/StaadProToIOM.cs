@@ -385,14 +385,41 @@ namespace WelleNex
             this.staadPro.Property.GetMaterialProperty(matName, ref e, ref density, ref poisson, ref expansion, ref fcu);
             // input force per length squared to Pa, input weight density to kg/m3
             double stress = UC(eUC.force) / (UC(eUC.length) * UC(eUC.length));
+            // The material of the model's design code, as the checker reads a project's materials.
+            CountryCode code = structuralSettings?.CountryCode ?? CountryCode.ECEN;
+            var family = SyneLin.WsLibCssService.CodeFamilyExtensions.GetFamily(CI.Common.CountryCodeExtensions.GetCodeType(code));
             if (e > 0 && fcu > 0)
             {
-                mat = new MatConcreteEc2() { Fck = fcu * stress };
-                openStructModel.MatConcrete.Add((MatConcrete)mat);
+                double strength = fcu * stress;
+                MatConcrete concrete;
+                switch (family)
+                {
+                    case SyneLin.WsLibCssService.CodeFamily.AISC: concrete = new MatConcreteACI() { Fcc = strength }; break;
+                    case SyneLin.WsLibCssService.CodeFamily.CAN: concrete = new MatConcreteCAN() { Fcc = strength }; break;
+                    case SyneLin.WsLibCssService.CodeFamily.AUS: concrete = new MatConcreteAUS() { Fcc = strength }; break;
+                    case SyneLin.WsLibCssService.CodeFamily.SNIP: concrete = new MatConcreteRUS() { Fck = strength }; break;
+                    case SyneLin.WsLibCssService.CodeFamily.CHN: concrete = new MatConcreteCHN() { Fck = strength }; break;
+                    case SyneLin.WsLibCssService.CodeFamily.IND: concrete = new MatConcreteIND() { Fck = strength }; break;
+                    case SyneLin.WsLibCssService.CodeFamily.HK: concrete = new MatConcreteHKG() { Fcu = strength }; break;
+                    default: concrete = code == CountryCode.SIA ? new MatConcreteSIA() { Fck = strength } : (MatConcrete)new MatConcreteEc2() { Fck = strength }; break;
+                }
+                mat = concrete;
+                openStructModel.MatConcrete.Add(concrete);
             }
             else
             {
-                var steel = new MatSteelEc2();
+                MatSteel steel;
+                switch (family)
+                {
+                    case SyneLin.WsLibCssService.CodeFamily.AISC: steel = new MatSteelAISC(); break;
+                    case SyneLin.WsLibCssService.CodeFamily.CAN: steel = new MatSteelCISC(); break;
+                    case SyneLin.WsLibCssService.CodeFamily.AUS: steel = new MatSteelAUS(); break;
+                    case SyneLin.WsLibCssService.CodeFamily.SNIP: steel = new MatSteelRUS(); break;
+                    case SyneLin.WsLibCssService.CodeFamily.CHN: steel = new MatSteelCHN(); break;
+                    case SyneLin.WsLibCssService.CodeFamily.IND: steel = new MatSteelIND(); break;
+                    case SyneLin.WsLibCssService.CodeFamily.HK: steel = new MatSteelHKG(); break;
+                    default: steel = new MatSteelEc2(); break;
+                }
                 mat = steel;
                 openStructModel.MatSteel.Add(steel);
             }

@@ -390,19 +390,28 @@ namespace SAP2000ToIDEAOpenModelBase
             double e = 0, u = 0, a = 0, fy = 0, fu = 0;
             sapModel.PropMaterial.GetMPIsotropic(name, ref e, ref u, ref a);
             sapModel.PropMaterial.GetOSteel(name, ref fy, ref fu);
-            material = new MatSteelEc2()
+            // The steel of the model's design code, as the checker reads a project's materials.
+            switch (SyneLin.WsLibCssService.CodeFamilyExtensions.GetFamily((openStructModel.OriginSettings?.CountryCode ?? CountryCode.ECEN).GetCodeType()))
             {
-                Id = id,
-                Name = name,
-                E = e,
-                Poisson = u,
-                G = e / (2 * (1 + u)),
-                ThermalExpansion = a,
-                fy = fy,
-                fu = fu,
-                fy40 = fy,
-                fu40 = fu,
-            };
+                case SyneLin.WsLibCssService.CodeFamily.AISC: material = new MatSteelAISC(); break;
+                case SyneLin.WsLibCssService.CodeFamily.CAN: material = new MatSteelCISC(); break;
+                case SyneLin.WsLibCssService.CodeFamily.AUS: material = new MatSteelAUS(); break;
+                case SyneLin.WsLibCssService.CodeFamily.SNIP: material = new MatSteelRUS(); break;
+                case SyneLin.WsLibCssService.CodeFamily.CHN: material = new MatSteelCHN(); break;
+                case SyneLin.WsLibCssService.CodeFamily.IND: material = new MatSteelIND(); break;
+                case SyneLin.WsLibCssService.CodeFamily.HK: material = new MatSteelHKG(); break;
+                default: material = new MatSteelEc2(); break;
+            }
+            material.Id = id;
+            material.Name = name;
+            material.E = e;
+            material.Poisson = u;
+            material.G = e / (2 * (1 + u));
+            material.ThermalExpansion = a;
+            material.fy = fy;
+            material.fu = fu;
+            material.fy40 = fy;
+            material.fu40 = fu;
             openStructModel.AddObject(material);
             return material;
         }
