@@ -62,7 +62,10 @@ namespace Tests
 			Assert.Equal(2, connection.ConnectedMembers.Count);
 			Assert.Equal(new[] { "B1", "C1" }, bim.Model.Member1D.Select(m => m.Name).OrderBy(n => n));
 			Assert.Equal(3, bim.Model.Point3D.Single(p => p.Name == "N3").Z);
-			Assert.Equal(System.Math.PI / 2, bim.Model.Element1D.Single(e => e.Name == "EC1").RotationRx, 9);
+			// The column runs up: its local 2 axis is global +X in SAP2000, the member's -z, so it
+			// turns half round more than its 90 degrees.
+			Assert.Equal(System.Math.PI / 2 + System.Math.PI, bim.Model.Element1D.Single(e => e.Name == "EC1").RotationRx, 9);
+			Assert.Equal(0, bim.Model.Element1D.Single(e => e.Name == "EB1").RotationRx);
 			var rectangle = (CrossSectionParameter)bim.Model.CrossSection.Single(c => c.Name == "R300x200");
 			Assert.Equal(CrossSectionType.Rect, rectangle.CrossSectionType);
 			Assert.Equal(new[] { 0.2, 0.3 }, rectangle.Parameters.OfType<ParameterDouble>().Select(p => p.Value));

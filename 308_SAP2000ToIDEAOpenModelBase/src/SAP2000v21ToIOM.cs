@@ -330,6 +330,12 @@ namespace SAP2000ToIDEAOpenModelBase
             sapModel.FrameObj.GetLocalAxes(name, ref angle, ref advanced);
             CrossSection css = AddCrossSection(sapModel, openStructModel, section);
 
+            // SAP2000 turns a vertical frame's local 2 axis to global +X (its sine to Z under 1e-3),
+            // where a member of the open model that runs up has its z axis along -X (its y along
+            // global Y): such a frame's section is turned half round more, so local 2 stays its z.
+            double dx = end.X - start.X, dy = end.Y - start.Y, dz = end.Z - start.Z;
+            bool upright = dz > 0 && Math.Sqrt(dx * dx + dy * dy) < 1e-3 * Math.Sqrt(dx * dx + dy * dy + dz * dz);
+
             LineSegment3D line = new LineSegment3D() { Id = id, StartPoint = new ReferenceElement(start), EndPoint = new ReferenceElement(end) };
             PolyLine3D polyLine = new PolyLine3D() { Id = id };
             polyLine.Segments.Add(new ReferenceElement(line));
@@ -343,7 +349,7 @@ namespace SAP2000ToIDEAOpenModelBase
                 Segment = new ReferenceElement(line),
                 CrossSectionBegin = new ReferenceElement(css),
                 CrossSectionEnd = new ReferenceElement(css),
-                RotationRx = angle * Math.PI / 180,
+                RotationRx = angle * Math.PI / 180 + (upright ? Math.PI : 0),
             };
             openStructModel.AddObject(element);
 
