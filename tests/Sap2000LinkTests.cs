@@ -62,7 +62,10 @@ namespace Tests
 			Assert.Equal(2, connection.ConnectedMembers.Count);
 			Assert.Equal(new[] { "B1", "C1" }, bim.Model.Member1D.Select(m => m.Name).OrderBy(n => n));
 			Assert.Equal(3, bim.Model.Point3D.Single(p => p.Name == "N3").Z);
-			Assert.Equal(System.Math.PI / 2, bim.Model.Element1D.Single(e => e.Name == "EC1").RotationRx, 9);
+			// The column runs up: its local 2 axis is global +X in SAP2000, the member's -z, so it
+			// turns half round more than its 90 degrees.
+			Assert.Equal(System.Math.PI / 2 + System.Math.PI, bim.Model.Element1D.Single(e => e.Name == "EC1").RotationRx, 9);
+			Assert.Equal(0, bim.Model.Element1D.Single(e => e.Name == "EB1").RotationRx);
 			var rectangle = (CrossSectionParameter)bim.Model.CrossSection.Single(c => c.Name == "R300x200");
 			Assert.Equal(CrossSectionType.Rect, rectangle.CrossSectionType);
 			Assert.Equal(new[] { 0.2, 0.3 }, rectangle.Parameters.OfType<ParameterDouble>().Select(p => p.Value));
@@ -122,6 +125,21 @@ namespace Tests
 			Assert.Equal(1.0, section.Position);
 			var forces = (SyneLin.OpenModel.Result.ResultOfInternalForces)section.Results.Single();
 			Assert.Equal((-10.0, -1.0, 20.0, 0.5, 30.0, 2.0), (forces.N, forces.Qy, forces.Qz, forces.Mx, forces.My, forces.Mz));
+		}
+
+		// An American project's model holds its steel as the American code's material (the checker
+		// reads a project's materials by its code), with SAP2000's strengths.
+		[Fact]
+		public void SteelOfAnAmericanProjectIsTheAmericanCodesSteel()
+		{
+			cSapModel sap = Corner(TempDir());
+			var importer = new SAP2000ToIDEAOpenModelBase.SAP2000v21ToIOM();
+			var open = new SyneLin.OpenModel.OpenModel();
+			cPluginCallback callback = null;
+			importer.CreateIDEAOpenModel(new SyneLin.OpenModel.Message.IOMSettings { FileName = sap.GetModelFilename(), CountryCode = SyneLin.OpenModel.CountryCode.American }, ref sap, ref open);
+			importer.AddSMemberToOpenModel(ref sap, ref callback, open, null, new List<string> { "B1" });
+
+			Assert.Equal(355e6, Assert.IsType<SyneLin.OpenModel.Material.MatSteelAISC>(open.MatSteel.Single()).fy);
 		}
 
 		// A combination holds load cases and other combinations with their factors; one that holds
@@ -202,7 +220,7 @@ namespace Tests
 		// The checkbot asks the STAAD.Pro link (062, 117) for the selected corner of a Z-up model
 		// as a connection: the nodes keep their coordinates, the solid rectangle is read from the
 		// program's dimensions, the rolled section (not a solid rectangle) goes by its name, and the
-		// program's steel comes in Pa.
+		// program's steel comes in Pa, as the steel of the project's (American) code.
 		[Fact]
 		public void StaadProActiveSelectionExportsTheSelectedCornerAsAConnection()
 		{
@@ -224,7 +242,7 @@ namespace Tests
 			var link = (EvlaNex.StaadPro_PrideZa)new EvlaNex.PluginFactory(staad).Create();
 			link.IxvolixRun = true;
 
-			ModelBIM bim = BimConvert.ConvertBimModel19(link.GetActiveSelectionModelXML(SyneLin.OpenModel.CountryCode.ECEN, RequestedItemsType.Connections)).Single();
+			ModelBIM bim = BimConvert.ConvertBimModel19(link.GetActiveSelectionModelXML(SyneLin.OpenModel.CountryCode.American, RequestedItemsType.Connections)).Single();
 
 			Assert.Equal(new[] { 1, 2 }, bim.Model.ConnectionPoint.Single().ConnectedMembers.Select(m => m.Id).OrderBy(i => i));
 			var corner = bim.Model.Point3D.Single(p => p.Id == 3);
@@ -232,7 +250,7 @@ namespace Tests
 			var sections = bim.Model.CrossSection.Cast<CrossSectionParameter>().ToDictionary(c => c.Name);
 			Assert.NotEqual(CrossSectionType.FromUniqueName, sections["R300X200"].CrossSectionType);
 			Assert.Equal(CrossSectionType.FromUniqueName, sections["IPE300"].CrossSectionType);
-			Assert.Equal(2.05e11, bim.Model.MatSteel.Single().E, 3);
+			Assert.Equal(2.05e11, Assert.IsType<SyneLin.OpenModel.Material.MatSteelAISC>(bim.Model.MatSteel.Single()).E, 3);
 		}
 	}
 }

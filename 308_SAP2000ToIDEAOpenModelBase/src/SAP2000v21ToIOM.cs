@@ -330,6 +330,12 @@ namespace SAP2000ToIDEAOpenModelBase
             sapModel.FrameObj.GetLocalAxes(name, ref angle, ref advanced);
             CrossSection css = AddCrossSection(sapModel, openStructModel, section);
 
+            // SAP2000 turns a vertical frame's local 2 axis to global +X (its sine to Z under 1e-3),
+            // where a member of the open model that runs up has its z axis along -X (its y along
+            // global Y): such a frame's section is turned half round more, so local 2 stays its z.
+            double dx = end.X - start.X, dy = end.Y - start.Y, dz = end.Z - start.Z;
+            bool upright = dz > 0 && Math.Sqrt(dx * dx + dy * dy) < 1e-3 * Math.Sqrt(dx * dx + dy * dy + dz * dz);
+
             LineSegment3D line = new LineSegment3D() { Id = id, StartPoint = new ReferenceElement(start), EndPoint = new ReferenceElement(end) };
             PolyLine3D polyLine = new PolyLine3D() { Id = id };
             polyLine.Segments.Add(new ReferenceElement(line));
@@ -343,7 +349,7 @@ namespace SAP2000ToIDEAOpenModelBase
                 Segment = new ReferenceElement(line),
                 CrossSectionBegin = new ReferenceElement(css),
                 CrossSectionEnd = new ReferenceElement(css),
-                RotationRx = angle * Math.PI / 180,
+                RotationRx = angle * Math.PI / 180 + (upright ? Math.PI : 0),
             };
             openStructModel.AddObject(element);
 
@@ -390,19 +396,28 @@ namespace SAP2000ToIDEAOpenModelBase
             double e = 0, u = 0, a = 0, fy = 0, fu = 0;
             sapModel.PropMaterial.GetMPIsotropic(name, ref e, ref u, ref a);
             sapModel.PropMaterial.GetOSteel(name, ref fy, ref fu);
-            material = new MatSteelEc2()
+            // The steel of the model's design code, as the checker reads a project's materials.
+            switch (SyneLin.WsLibCssService.CodeFamilyExtensions.GetFamily((openStructModel.OriginSettings?.CountryCode ?? CountryCode.ECEN).GetCodeType()))
             {
-                Id = id,
-                Name = name,
-                E = e,
-                Poisson = u,
-                G = e / (2 * (1 + u)),
-                ThermalExpansion = a,
-                fy = fy,
-                fu = fu,
-                fy40 = fy,
-                fu40 = fu,
-            };
+                case SyneLin.WsLibCssService.CodeFamily.AISC: material = new MatSteelAISC(); break;
+                case SyneLin.WsLibCssService.CodeFamily.CAN: material = new MatSteelCISC(); break;
+                case SyneLin.WsLibCssService.CodeFamily.AUS: material = new MatSteelAUS(); break;
+                case SyneLin.WsLibCssService.CodeFamily.SNIP: material = new MatSteelRUS(); break;
+                case SyneLin.WsLibCssService.CodeFamily.CHN: material = new MatSteelCHN(); break;
+                case SyneLin.WsLibCssService.CodeFamily.IND: material = new MatSteelIND(); break;
+                case SyneLin.WsLibCssService.CodeFamily.HK: material = new MatSteelHKG(); break;
+                default: material = new MatSteelEc2(); break;
+            }
+            material.Id = id;
+            material.Name = name;
+            material.E = e;
+            material.Poisson = u;
+            material.G = e / (2 * (1 + u));
+            material.ThermalExpansion = a;
+            material.fy = fy;
+            material.fu = fu;
+            material.fy40 = fy;
+            material.fu40 = fu;
             openStructModel.AddObject(material);
             return material;
         }
