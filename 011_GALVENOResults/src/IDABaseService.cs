@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Linq;
 using GALVENO.StructModel;
 
 namespace GALVENO.Results
@@ -55,7 +56,9 @@ namespace GALVENO.Results
 		}
 
 		/// <summary>
-		/// Compares the two results at each item's property index.
+		/// Compares the two results at each item's property index; an item of the whole array
+		/// (InxProperty -1, the section modes) by its value of the biggest magnitude, as
+		/// ExtremeSelectionList reads it.
 		/// </summary>
 		public virtual bool IsBigger(IExtremeItem item1, object obj1, IExtremeItem item2, object obj2)
 		{
@@ -70,6 +73,8 @@ namespace GALVENO.Results
 		protected static double ValueAt(IExtremeItem item, object obj)
 		{
 			IList values = obj as IList;
+			if (values != null && item.InxProperty < 0)
+				return values.Cast<object>().Select(v => Convert.ToDouble(v)).OrderByDescending(v => Math.Abs(v)).FirstOrDefault();
 			if (values != null)
 				return Convert.ToDouble(values[item.InxProperty]);
 			return Convert.ToDouble(obj);
