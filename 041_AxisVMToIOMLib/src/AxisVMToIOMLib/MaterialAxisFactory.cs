@@ -27,15 +27,15 @@ namespace AxisVMToIOMLib
 		public Material CreateMaterialSteel(int ideaID)
 		{
 			MatSteel material;
-			switch (m_countryCode)
+			switch (SyneLin.WsLibCssService.CodeFamilyExtensions.GetFamily(CI.Common.CountryCodeExtensions.GetCodeType(m_countryCode)))
 			{
-				case CountryCode.American: { var m = new MatSteelAISC(); SetSteelAISC(m); material = m; break; }
-				case CountryCode.Canada: { var m = new MatSteelCISC(); SetSteelCISC(m); material = m; break; }
-				case CountryCode.Australia: { var m = new MatSteelAUS(); SetSteelAUS(m); material = m; break; }
-				case CountryCode.RUS: { var m = new MatSteelRUS(); SetSteelRUS(m); material = m; break; }
-				case CountryCode.CHN: { var m = new MatSteelCHN(); SetSteelCHN(m); material = m; break; }
-				case CountryCode.India: { var m = new MatSteelIND(); SetSteelIND(m); material = m; break; }
-				case CountryCode.HKG: { var m = new MatSteelHKG(); SetSteelHKG(m); material = m; break; }
+				case SyneLin.WsLibCssService.CodeFamily.AISC: { var m = new MatSteelAISC(); SetSteelAISC(m); material = m; break; }
+				case SyneLin.WsLibCssService.CodeFamily.CAN: { var m = new MatSteelCISC(); SetSteelCISC(m); material = m; break; }
+				case SyneLin.WsLibCssService.CodeFamily.AUS: { var m = new MatSteelAUS(); SetSteelAUS(m); material = m; break; }
+				case SyneLin.WsLibCssService.CodeFamily.SNIP: { var m = new MatSteelRUS(); SetSteelRUS(m); material = m; break; }
+				case SyneLin.WsLibCssService.CodeFamily.CHN: { var m = new MatSteelCHN(); SetSteelCHN(m); material = m; break; }
+				case SyneLin.WsLibCssService.CodeFamily.IND: { var m = new MatSteelIND(); SetSteelIND(m); material = m; break; }
+				case SyneLin.WsLibCssService.CodeFamily.HK: { var m = new MatSteelHKG(); SetSteelHKG(m); material = m; break; }
 				default: { var m = new MatSteelEc2(); SetSteelEc2(m); material = m; break; }
 			}
 			return Add(material, ideaID);
@@ -44,17 +44,19 @@ namespace AxisVMToIOMLib
 		public Material CreateMaterialConcrete(int ideaID)
 		{
 			MatConcrete material;
-			switch (m_countryCode)
+			switch (SyneLin.WsLibCssService.CodeFamilyExtensions.GetFamily(CI.Common.CountryCodeExtensions.GetCodeType(m_countryCode)))
 			{
-				case CountryCode.American: { var m = new MatConcreteACI(); SetConcreteACI(m); material = m; break; }
-				case CountryCode.Canada: { var m = new MatConcreteCAN(); SetConcreteCAN(m); material = m; break; }
-				case CountryCode.Australia: { var m = new MatConcreteAUS(); SetConcreteAUS(m); material = m; break; }
-				case CountryCode.RUS: { var m = new MatConcreteRUS(); SetConcreteRUS(m); material = m; break; }
-				case CountryCode.CHN: { var m = new MatConcreteCHN(); SetConcreteCHN(m); material = m; break; }
-				case CountryCode.India: { var m = new MatConcreteIND(); SetConcreteIND(m); material = m; break; }
-				case CountryCode.HKG: { var m = new MatConcreteHKG(); SetConcreteHKG(m); material = m; break; }
-				case CountryCode.SIA: { var m = new MatConcreteSIA(); SetConcreteSIA(m); material = m; break; }
-				default: { var m = new MatConcreteEc2(); SetConcreteEc2(m); material = m; break; }
+				case SyneLin.WsLibCssService.CodeFamily.AISC: { var m = new MatConcreteACI(); SetConcreteACI(m); material = m; break; }
+				case SyneLin.WsLibCssService.CodeFamily.CAN: { var m = new MatConcreteCAN(); SetConcreteCAN(m); material = m; break; }
+				case SyneLin.WsLibCssService.CodeFamily.AUS: { var m = new MatConcreteAUS(); SetConcreteAUS(m); material = m; break; }
+				case SyneLin.WsLibCssService.CodeFamily.SNIP: { var m = new MatConcreteRUS(); SetConcreteRUS(m); material = m; break; }
+				case SyneLin.WsLibCssService.CodeFamily.CHN: { var m = new MatConcreteCHN(); SetConcreteCHN(m); material = m; break; }
+				case SyneLin.WsLibCssService.CodeFamily.IND: { var m = new MatConcreteIND(); SetConcreteIND(m); material = m; break; }
+				case SyneLin.WsLibCssService.CodeFamily.HK: { var m = new MatConcreteHKG(); SetConcreteHKG(m); material = m; break; }
+				default:
+					if (m_countryCode == CountryCode.SIA) { var s = new MatConcreteSIA(); SetConcreteSIA(s); material = s; }
+					else { var m = new MatConcreteEc2(); SetConcreteEc2(m); material = m; }
+					break;
 			}
 			return Add(material, ideaID);
 		}
