@@ -45,6 +45,11 @@ namespace PrideZa.Diagnostics
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static IIdeaLogger GetLogger() => IdeaDiagnostics.GetLogger(new System.Diagnostics.StackFrame(1, false).GetMethod()?.DeclaringType?.FullName);
 
+        /// <summary>
+        /// The logger of the category, named as the category is (115's request runner).
+        /// </summary>
+        public static IIdeaLogger GetLogger(IdeaCategory category, LoggerCreationOptions options) => IdeaDiagnostics.GetLogger(category.Name, options);
+
         public string Name { get; }
 
         public bool IsDebugEnabled => enabled;

@@ -67,5 +67,31 @@ namespace PrideZa.Diagnostics
         ForcedCustom = Default,
         NoDefaultExceptionIfMissing = Default,
         CaptureLoggingCallersWarningsAsExceptionDisabled = Default,
+
+        /// <summary>
+        /// Further names that 115's licence classes give the default logger (file only, lazily or
+        /// per thread created, with its own layout or the settings applied, sensitive data kept out,
+        /// ...): every logger writes its lines to the one log of the process, so each is the same
+        /// as <see cref="Default"/>.
+        /// </summary>
+        ForceFileOnly = Default,
+        FileOnly = Default,
+        ToFileTemp = Default,
+        SearchedDirectoryCreateFile = Default,
+        CreateSelfLogger = Default,
+        CreateNew = Default,
+        Layout = Default,
+        ApplySettings = Default,
+        PerThread = Default,
+        Standard = Default,
+        SuppressSensitiveData = Default,
+        Static = Default,
+        AutoRegister = Default,
+        Lazy = Default,
+
+        /// <summary>
+        /// One logger under one name, as <see cref="Shared"/> (115's requested features storage).
+        /// </summary>
+        Singleton = Shared,
     }
 }

@@ -27,7 +27,7 @@ namespace Licensing
 			_address = httpClient.BaseAddress!.ToString();
 		}
 
-		private static readonly IIdeaLogger Logger = IdeaDiagnostics.GetLogger("Authentication");
+		private static readonly IIdeaLogger Logger = LoggerFactory.Create(ApplicationLogCategories.Authentication);
 
 		/// <summary>
 		/// Make a HTTP get request to the API to get the discovery document

@@ -15,7 +15,8 @@ namespace Licensing
     {
         readonly IFeatureHolder _licenseCache;
         readonly IAccountApiWebServiceClient _webservice;
-        private static readonly IIdeaLogger _logger = IdeaDiagnostics.GetLogger(typeof(AvailableFeaturesCache).FullName);
+        private static readonly IIdeaLogger _logger = LoggerFactory.GetLogger(LoggerCategoryNames.License, 
+            typeof(AvailableFeaturesCache).FullName);
 
         /// <summary>
         /// Both dependencies are stored as given, without any null check. A null argument only

@@ -19,7 +19,7 @@ namespace Licensing
         /// <summary>
         /// The <see cref="IIdeaLogger"/> implementation used for diagnostic logging of license handling.
         /// </summary>
-        private static readonly IIdeaLogger logger = IdeaDiagnostics.GetLogger(typeof(ErrorResponses).FullName);
+        private static readonly IIdeaLogger logger = Factory.SyneLinLoggerFactory.CreateSilent();
 
         #region Error responses
 

@@ -14,7 +14,7 @@ namespace Licensing
     /// </summary>
     internal partial class FeatureLicenseStore : IFeatureHolder
     {
-        private static readonly IIdeaLogger Logger = IdeaDiagnostics.GetLogger("CommonInterfaces", LoggerCreationOptions.Default);
+        private static readonly IIdeaLogger Logger = LoggerManager.CreateLogger(LoggerDomains.CommonInterfaces, LoggerCreationOptions.ForceFileOnly);
 
         /// <summary>
         /// The folder of the seat's files under the user's application data, and the file of the

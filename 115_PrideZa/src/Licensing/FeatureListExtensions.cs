@@ -9,7 +9,7 @@ namespace Licensing
 {
     internal static class FeatureListExtensions
     {
-        static readonly IIdeaLogger Logger = IdeaDiagnostics.GetLogger("CommonLib", LoggerCreationOptions.Default);
+        static readonly IIdeaLogger Logger = LoggerManager.CreateLogger(LoggerDomains.CommonLib, LoggerCreationOptions.ForceFileOnly);
 
         /// <summary>
         /// Ids without a definition are logged and left out, so the result can be shorter than the

@@ -30,7 +30,7 @@ namespace Licensing
             logger.LogTrace("HardwareIdGetter created");
         }
 
-        private static IIdeaLogger logger = IdeaDiagnostics.GetLogger("Licensing", LoggerCreationOptions.Default);
+        private static IIdeaLogger logger = IdeaDiagnostics.GetLogger("Licensing", LoggerCreationOptions.SearchedDirectoryCreateFile);
 
         private static readonly string UuidProperty = "UUID";
 

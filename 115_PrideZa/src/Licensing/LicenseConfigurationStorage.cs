@@ -21,7 +21,7 @@ namespace Licensing
             _requestedFeaturesConfigurationJsonStorage = requestedFeaturesConfigurationJsonStorage;
         }
 
-        private static IIdeaLogger _logger = IdeaDiagnostics.GetLogger("LicenseProtocol");
+        private static IIdeaLogger _logger = LoggerFactory.Create(LoggerName.LicenseProtocol);
 
         public IConfigurationOptionsV2 LoadConfigurationOptions()
         {

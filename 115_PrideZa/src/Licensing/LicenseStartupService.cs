@@ -14,7 +14,7 @@ namespace Licensing
         /// <summary>
         /// One static logger is shared by every instance of this service.
         /// </summary>
-        private static readonly IIdeaLogger _log = IdeaDiagnostics.GetLogger("License.Startup", LoggerCreationOptions.Default);
+        private static readonly IIdeaLogger _log = LoggerFactory.GetDefault("License.Startup", LoggerCreationOptions.CreateSelfLogger);
 
         private bool _isDisposed;
         private PeriodicTaskRunner? _periodicTaskRunner;

@@ -12,7 +12,7 @@ namespace Licensing
     /// </summary>
     internal class PeriodicTaskRunner : IDisposable
     {
-        private static readonly IIdeaLogger _logger = IdeaDiagnostics.GetLogger(typeof(PeriodicTaskRunner).FullName, LoggerCreationOptions.Default);
+        private static readonly IIdeaLogger _logger = LogManager.GetLogger(typeof(PeriodicTaskRunner), LoggerCreationOptions.CreateNew);
         private bool disposed = false;
         private readonly TimeSpan interval;
         private readonly Func<CancellationToken, Task> action;

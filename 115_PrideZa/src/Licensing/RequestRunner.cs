@@ -13,7 +13,7 @@ namespace Licensing
 
     internal class RequestRunner
     {
-        private static IIdeaLogger logger = IdeaDiagnostics.GetLogger("Network", LoggerCreationOptions.Default);
+        private static IIdeaLogger logger = IdeaLogger.GetLogger(new IdeaCategory(IdeaCategory.Network), LoggerCreationOptions.Default);
         public async static Task RunWithRetryAsync(Func<Task> taskFactory)
         {
             try

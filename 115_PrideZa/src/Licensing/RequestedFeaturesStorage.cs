@@ -12,7 +12,7 @@ namespace Licensing
     /// </summary>
     internal class RequestedFeaturesStorage : IRequestedFeaturesConfigurationJsonStorage
     {
-        private static readonly IIdeaLogger _logger = IdeaDiagnostics.GetLogger(typeof(RequestedFeaturesStorage).FullName, LoggerCreationOptions.Default);
+        private static readonly IIdeaLogger _logger = LogManager.GetLogger(typeof(RequestedFeaturesStorage), LoggerCreationOptions.Singleton);
 
         public RequestedFeaturesStorage()
         {

@@ -24,7 +24,7 @@ internal class SeatApiClient : IAccountApiWebServiceClient
     /// <summary>
     /// Defines the _logger.
     /// </summary>
-    private static readonly IIdeaLogger _logger = IdeaDiagnostics.GetLogger(typeof(SeatApiClient).FullName, LoggerCreationOptions.Default);
+    private static readonly IIdeaLogger _logger = LoggerManager.GetLogger<SeatApiClient>(LoggerCreationOptions.ToFileTemp);
 
     /// <summary>
     /// Defines the _httpClient.

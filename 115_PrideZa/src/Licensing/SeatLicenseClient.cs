@@ -12,7 +12,7 @@ namespace Licensing;
 
 internal class SeatLicenseClient : TokenLoggingBase
 {
-	private static readonly IIdeaLogger logger = IdeaDiagnostics.GetLogger("PrideZa.License", LoggerCreationOptions.Default);
+	private static readonly IIdeaLogger logger = LogManager.CreateLogger("PrideZa.License", LoggerCreationOptions.Layout);
 
 	private static readonly TimeSpan AssumeLoggedOutAfterElapseTime = TimeSpan.FromMinutes(5.0);
 

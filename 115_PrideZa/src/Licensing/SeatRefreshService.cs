@@ -28,7 +28,7 @@ namespace Licensing
 		/// <summary>
 		/// The logger
 		/// </summary>
-		private static readonly IIdeaLogger logger = IdeaDiagnostics.GetLogger(nameof(SeatRefreshService), LoggerCreationOptions.Default);
+		private static readonly IIdeaLogger logger = LoggerClient.Instance.Create(nameof(SeatRefreshService), LoggerCreationOptions.ApplySettings);
 
 		/// <summary>
 		/// The disposed value

@@ -56,7 +56,7 @@ namespace Licensing
 			this.productVersionGetter = productVersionGetter;
 		}
 
-		private static readonly IIdeaLogger Logger = IdeaDiagnostics.GetLogger(typeof(SeatReservationService).FullName, LoggerCreationOptions.Default);
+		private static readonly IIdeaLogger Logger = LoggerFactory.Create(typeof(SeatReservationService), LoggerCreationOptions.PerThread);
 
 		/// <summary>
 		/// Reserve seat
@@ -267,7 +267,7 @@ namespace Licensing
 			private SeatStatus seatStatus;
 			private readonly SeatReservationService owner;
 			private readonly EmbeddedOperationMode embeddedOperationMode;
-			private IIdeaLogger logger = IdeaDiagnostics.GetLogger(typeof(SeatReservation).FullName, LoggerCreationOptions.Default);
+			private IIdeaLogger logger = LoggerFactory.Create(typeof(SeatReservation), LoggerCreationOptions.PerThread);
 
 			public SeatReservation(SeatStatus seatStatus, SeatReservationService owner, EmbeddedOperationMode embeddedOperationMode)
 			{

@@ -16,7 +16,7 @@ namespace Licensing
     {
 		private readonly ICrossProcessCommunication crossProcessCommunication;
 
-        private static readonly IIdeaLogger Log = IdeaDiagnostics.GetLogger(nameof(SeatStatusProvider).IfStarts("PrideZa.").IfStarts("I"), LoggerCreationOptions.Default);
+        private static readonly IIdeaLogger Log = LoggerSingleton.GetLogger(nameof(SeatStatusProvider).IfStarts("PrideZa.").IfStarts("I"), LoggerCreationOptions.Standard);
 
 		public SeatStatusProvider(IAccountApiWebServiceClient seatWebClient, ISeatStorage seatStorage, IHardwareIdGetter hardwareIdGetter,
 			ICrossProcessCommunication crossProcessCommunication, IJwtSignatureChecker jwtSignatureChecker, IAuthenticationInformationProvider authInfoProvider,

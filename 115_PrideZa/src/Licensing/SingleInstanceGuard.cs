@@ -25,7 +25,7 @@ namespace Licensing
 
 		private const string RestartInstancesEventId = "IdeaLicenceChanged_v23.0.0";
 
-		private static readonly IIdeaLogger _logger = IdeaDiagnostics.GetLogger(nameof(SingleInstanceGuard), LoggerCreationOptions.Default);
+		private static readonly IIdeaLogger _logger = Logger.CreateLogger(nameof(SingleInstanceGuard), LoggerCreationOptions.SuppressSensitiveData);
 
 		/// <summary>
 		/// Output default size of shared memory buffer.

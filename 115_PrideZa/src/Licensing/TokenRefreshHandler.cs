@@ -18,7 +18,7 @@ namespace Licensing
     {
 		private readonly IAccessTokenProvider _accessTokenProvider;
 		private readonly AsyncRetryPolicy<HttpResponseMessage> _retryPolicy;
-		private static readonly IIdeaLogger _logger = IdeaDiagnostics.GetLogger("LicensingClient", LoggerCreationOptions.Default);
+		private static readonly IIdeaLogger _logger = IdeaLoggerFactory.CreateAggregate(LoggerTypes.LicensingClient, LoggerCreationOptions.FileOnly);
 
 		public TokenRefreshHandler(IAccessTokenProvider accessTokenProvider)
 		{

@@ -18,7 +18,7 @@ namespace Licensing
             this.credentialManager = credentialManager;
         }
 
-        private static readonly IIdeaLogger logger = IdeaDiagnostics.GetLogger(typeof(WindowsCredentialAuthenticationStorage).FullName, LoggerCreationOptions.Default);
+        private static readonly IIdeaLogger logger = IdeaLoggerFactory.CreateLogger(typeof(WindowsCredentialAuthenticationStorage), LoggerCreationOptions.Static);
         private static readonly string credentialName = "PrideZaUserLoginCredentialsVault";
         private static readonly string nalp_credential_name = "PrideZaUserLoginCredentialsName";
         private static readonly string credentialName_obsolete_21_1_1 = "PRIDEZA_AUTH";

@@ -17,7 +17,7 @@ namespace Licensing
 			this.credentialManagement = credentialManagement;
 		}
 
-		internal static readonly IIdeaLogger Logger = IdeaDiagnostics.GetLogger("Start", LoggerCreationOptions.Default);
+		internal static readonly IIdeaLogger Logger = IdeaLogManager.GetLogger("Start", LoggerCreationOptions.AutoRegister);
 
 		const string TOKEN_STORAGE_TARGET = "IdeaRuntime:Tokens";
 		const string SEATTOKEN_STORAGE_TARGET_V1 = TOKEN_STORAGE_TARGET + ":seatToken";

@@ -11,7 +11,7 @@ namespace PrideZa.License
 	/// </summary>
 	public class SecureStorage : IIdeaLicenseStatusStorage
 	{
-		internal static readonly IIdeaLogger logger = IdeaDiagnostics.GetLogger("PrideZa.License.SecureStorage", LoggerCreationOptions.Default);
+		internal static readonly IIdeaLogger logger = LoggerFactory.CreateLogger("PrideZa.License.SecureStorage", LoggerCreationOptions.Lazy);
 		private readonly string RefreshTokenTarget;
 		private readonly string SeatReservationTokenTarget;
 

@@ -16,7 +16,8 @@ namespace PrideZa.License.Seat
         /// This logger is shared by every caller of the static class. Nothing in this file writes
         /// to it yet.
         /// </summary>
-        private static readonly IIdeaLogger _logger = IdeaDiagnostics.GetLogger(typeof(AllowedFeaturesChecker).FullName);
+        private static readonly IIdeaLogger _logger = LoggerFactory.GetLogger(LoggerCategoryNames.License,
+            typeof(AllowedFeaturesChecker).FullName);
 
         /// <summary>
         /// Check wiether the feature set provided contains at least one allowed feature function
