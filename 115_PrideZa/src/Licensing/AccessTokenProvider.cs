@@ -63,7 +63,7 @@ namespace Licensing
 			if (this.currentAccessToken == null)
 			{
 				log.LogEvent(Events.TracingEvent, "A.B.C() : Getting refresh token from authTokenStorage");
-				AuthenticatedUserStatus? authenticatedUserStatus = this.authTokenStorage.LoadAuthenticatedUserStatus();
+				AuthenticatedUserStatus? authenticatedUserStatus = this.authTokenStorage.GetAuthenticatedUserStatus();
 
 				// A stored status with no access token is treated like no status at all and leads
 				// to regenerating tokens.

@@ -72,7 +72,7 @@ namespace Licensing
 			TokenResponse tokenResponse = await _httpClient.RequestPasswordTokenAsync(request, cancellationToken);
 			await ThrowIfHasErrors("SignInAsync", request, tokenResponse);
 
-			var refreshToken = new RefreshToken(tokenResponse.RefreshToken);
+			var refreshToken = RefreshToken.Create(tokenResponse.RefreshToken);
 			var accessToken = new AccessToken(tokenResponse.AccessToken);
 
 			Logger.LogDebug("SignInAsync: expTime refresh={0}, access={1}, endpoint={2}", refreshToken.ExpirationTime, accessToken.ExpirationTime, request.Address);
@@ -105,7 +105,7 @@ namespace Licensing
 			request.ClientSecret = "secret";
 			// Renewal asks for offline_access in addition to the sign in scope.
 			request.Scope = "clientApi offline_access";
-			request.RefreshToken = refreshToken.PlainTextValue;
+			request.RefreshToken = refreshToken.Value;
 
 			Logger.LogDebug($"RenewTokensAsync: refreshing token valid till '{refreshToken.ExpirationTime}'", request.Address);
 
@@ -114,7 +114,7 @@ namespace Licensing
 
 			// The server's new refresh token replaces the one passed in; callers should keep the
 			// returned pair.
-			var newRefreshToken = new RefreshToken(tokenResponse.RefreshToken);
+			var newRefreshToken = RefreshToken.Create(tokenResponse.RefreshToken);
 			var newAccessToken = new AccessToken(tokenResponse.AccessToken);
 
 			Logger.LogDebug($"RenewTokensAsync: token valid till '{refreshToken.ExpirationTime}' was updated", newRefreshToken.ExpirationTime, newAccessToken.ExpirationTime, request.Address);
@@ -129,7 +129,7 @@ namespace Licensing
 			{
 				if (response.IsError)
 				{
-					await ErrorResponses.ExecuteWithRetryAsync(() =>
+					await HttpResponseValidator.ValidateAsync(() =>
 					{
 						// The request is null when checking the discovery document, so the method
 						// and body fall back to empty strings and the address falls back to the
@@ -189,7 +189,7 @@ namespace Licensing
 
 				// Reached only when IsError is false, as the validation callback above always
 				// throws.
-				await ErrorResponses.EnsureSuccessAsync(response.HttpResponse);
+				await HttpResponseValidator.EnsureSuccessAsync(response.HttpResponse);
 			});
 		}
 

@@ -36,36 +36,36 @@ namespace Licensing
         {
             _logger.Trace("Getting authenticated user information...");
 
-            AuthenticatedUserStatus? authenticatedUserStatus = _storage.LoadAuthenticatedUserStatus();
+            AuthenticatedUserStatus? authenticatedUserStatus = _storage.GetAuthenticatedUserStatus();
             // With no stored status the diagnostics scope is cleared, so it never keeps a previous
             // user after sign-out.
             if (authenticatedUserStatus != null)
             {
                 // The scope is updated before the token check, so it reflects stored user
                 // information even when the token is null and null is returned.
-                _diagnosticsScopeSetter.SetGlobalIdeaDiagnosticsScopeTags(authenticatedUserStatus.UserInformation);
+                _diagnosticsScopeSetter.UpdateCurrentDiagnosticScope(authenticatedUserStatus.Information);
 
                 LogTokenDetails(
-                    authenticatedUserStatus.UserInformation != null ? authenticatedUserStatus.UserInformation.Username : null,
-                    authenticatedUserStatus.AccessToken);
+                    authenticatedUserStatus.Information != null ? authenticatedUserStatus.Information.Login : null,
+                    authenticatedUserStatus.SingleACloudLogin);
 
                 // A stored user without a token counts as not signed in: callers get null, though
                 // the scope keeps that user's information.
-                if (authenticatedUserStatus.AccessToken != null)
+                if (authenticatedUserStatus.Jwt != null)
                 {
                     _logger.Trace(
-                        "Authenticated user exists. Login = " + authenticatedUserStatus.UserInformation.Username +
-                        ", Company = " + authenticatedUserStatus.UserInformation.CompanyId +
+                        "Authenticated user exists. Login = " + authenticatedUserStatus.Information.Login +
+                        ", Company = " + authenticatedUserStatus.Information.CompanyId +
                         ". Returning authenticated user information.");
 
-                    return authenticatedUserStatus.UserInformation;
+                    return authenticatedUserStatus.Information;
                 }
 
                 // This message and the one above read Information without a null check, unlike the
                 // call at line 42.
                 _logger.Trace(
-                    "Authenticated user exists. Login = " + authenticatedUserStatus.UserInformation.Username +
-                    ", Company = " + authenticatedUserStatus.UserInformation.CompanyId +
+                    "Authenticated user exists. Login = " + authenticatedUserStatus.Information.Login +
+                    ", Company = " + authenticatedUserStatus.Information.CompanyId +
                     ". Token is null. Returning null user information.");
 
                 return null;
@@ -73,7 +73,7 @@ namespace Licensing
             else
             {
                 _logger.Trace("No authenticated user. Returning null user information.");
-                _diagnosticsScopeSetter.SetGlobalIdeaDiagnosticsScopeTags(null);
+                _diagnosticsScopeSetter.UpdateCurrentDiagnosticScope(null);
 
                 return null;
             }

@@ -60,24 +60,24 @@ namespace Licensing
 		{
 			_logger.LogDebug(string.Format("Accepting temporal AuthorizationCode = {0}, UseWindowsAuthentication = {1}, StoreCredentials = {2}.", userName, rememberUser, saveCredentials));
 
-			(RefreshToken refreshToken, AccessToken accessToken) = await _authWsClient.SignInAsync(userName, password, cancellationToken);
+			(RefreshToken refreshToken, AccessToken accessToken) = await _authWsClient.GetTokensAsync(userName, password, cancellationToken);
 
 			AuthenticatedUserStatus data = new AuthenticatedUserStatus();
 			AuthenticatedUserInformation userInformation = new AuthenticatedUserInformation();
-			userInformation.Username = userName;
-			userInformation.Email = accessToken.Email;
+			userInformation.Login = userName;
+			userInformation.EMail = accessToken.Email;
 			userInformation.Name = accessToken.UserName;
-			data.UserInformation = userInformation;
+			data.AuthenticationInformation = userInformation;
 			data.RefreshToken = refreshToken;
 			data.AccessToken = accessToken;
 
-			_diagnosticsScopeSetter.SetGlobalIdeaDiagnosticsScopeTags(data.UserInformation);
+			_diagnosticsScopeSetter.SetUser(data.AuthenticationInformation);
 			LogTokenDetails(userName, accessToken);
 			_logger.LogInformation("Successfully authenticated, " + userName + ".");
 
 			// The status is stored before the credentials, so a failure while storing credentials
 			// still leaves the user signed in.
-			this._authenticationData.SaveAuthenticatedUserStatus(data);
+			this._authenticationData.AuthenticatedUserStatus = data;
 
 			if (rememberUser)
 			{
@@ -98,10 +98,10 @@ namespace Licensing
 			}
 			else
 			{
-				windowsCredential.Username = userName;
+				windowsCredential.UserName = userName;
 				windowsCredential.Password = saveCredentials ? password : null;
 			}
-			_authenticationData.SaveStoredUserCredentials(windowsCredential);
+			_authenticationData.UserCredentials = windowsCredential;
 		}
 
 		/// <summary>
@@ -112,30 +112,30 @@ namespace Licensing
 		{
 			_logger.LogTrace("Refreshing tokens...");
 
-			AuthenticatedUserStatus userStatus = _authenticationData.LoadAuthenticatedUserStatus();
+			AuthenticatedUserStatus userStatus = _authenticationData.AuthenticatedUserStatus;
 			if (userStatus != null)
 			{
 				if (userStatus.RefreshToken != null)
 				{
-					_logger.LogDebug("Current refresh token of user " + userStatus.UserInformation.Username + " is being revoked.");
+					_logger.LogDebug("Current refresh token of user " + userStatus.AuthenticationInformation.Login + " is being revoked.");
 					// If revocation throws, the status stays stored and none of the later steps
 					// run.
-					await _authWsClient.SignOutAsync(userStatus.RefreshToken, cancellationToken);
+					await _authWsClient.RevokeTokenAsync(userStatus.RefreshToken, cancellationToken);
 				}
 				else
 				{
-					_logger.LogDebug("Current refresh token of user " + userStatus.UserInformation.Username + " was not available.");
+					_logger.LogDebug("Current refresh token of user " + userStatus.AuthenticationInformation.Login + " was not available.");
 				}
 
-				_logger.LogInformation("User " + userStatus.UserInformation.Username + " has been signed out.");
-				_authenticationData.SaveAuthenticatedUserStatus(null);
+				_logger.LogInformation("User " + userStatus.AuthenticationInformation.Login + " has been signed out.");
+				_authenticationData.AuthenticatedUserStatus = null;
 			}
 
-			_diagnosticsScopeSetter.SetGlobalIdeaDiagnosticsScopeTags(null);
+			_diagnosticsScopeSetter.SetUser(null);
 			if (_accessTokenProvider != null)
 			{
 				// Called only after the status has been cleared.
-				await _accessTokenProvider.ClearCachedAccessTokenAsync(CancellationToken.None);
+				await _accessTokenProvider.RefreshAccessToken(CancellationToken.None);
 			}
 			_featureHolder.SetFeatures(null);
 		}
@@ -155,7 +155,7 @@ namespace Licensing
 			// The whole refresh runs inside a cross-process exclusive section, so only one process
 			// at a time refreshes or rewrites the shared tokens. The status is read inside it, so
 			// each pass sees what is stored at that moment.
-			await _crossProcessCommunication.WithAuthMutexAsync(async () =>
+			await _crossProcessCommunication.RunExclusivelyAsync(async () =>
 			{
 				// The loop ends only after a successful refresh or a browser login, or when it
 				// throws. A sign-in by stored credentials leaves repeat true, so the next pass
@@ -164,32 +164,32 @@ namespace Licensing
 				while (repeat)
 				{
 					bool loginRequired = false;
-					AuthenticatedUserStatus userStatus = _authenticationData.LoadAuthenticatedUserStatus();
+					AuthenticatedUserStatus userStatus = _authenticationData.AuthenticatedUserStatus;
 					if (userStatus != null && userStatus.RefreshToken != null)
 					{
 						try
 						{
-							(refreshToken, accessToken) = await _authWsClient.RenewTokensAsync(userStatus.RefreshToken, cancellationToken);
+							(refreshToken, accessToken) = await _authWsClient.RefreshAccessTokenAsync(userStatus.RefreshToken, cancellationToken);
 
-							if (userStatus.UserInformation.Email != accessToken.Email)
+							if (userStatus.AuthenticationInformation.EMail != accessToken.Email)
 							{
-								_logger.LogDebug("Authentication: e-mail in the access token is " + accessToken.Email + ", stored e-mail is " + userStatus.UserInformation.Email + ".");
+								_logger.LogDebug("Authentication: e-mail in the access token is " + accessToken.Email + ", stored e-mail is " + userStatus.AuthenticationInformation.EMail + ".");
 							}
-							if (userStatus.UserInformation.Name != accessToken.UserName)
+							if (userStatus.AuthenticationInformation.Name != accessToken.UserName)
 							{
-								_logger.LogDebug("Authentication: user name in the access token is " + accessToken.UserName + ", stored user name is " + userStatus.UserInformation.Name + ".");
+								_logger.LogDebug("Authentication: user name in the access token is " + accessToken.UserName + ", stored user name is " + userStatus.AuthenticationInformation.Name + ".");
 							}
 							_logger.LogDebug("Refreshing token complete.");
 
 							// A new status object is stored rather than the old one changed,
 							// keeping the previous user information with the new token pair.
 							AuthenticatedUserStatus data = new AuthenticatedUserStatus();
-							data.UserInformation = userStatus.UserInformation;
+							data.AuthenticationInformation = userStatus.AuthenticationInformation;
 							data.RefreshToken = refreshToken;
 							data.AccessToken = accessToken;
-							_authenticationData.SaveAuthenticatedUserStatus(data);
+							_authenticationData.AuthenticatedUserStatus = data;
 
-							LogTokenDetails(userStatus.UserInformation != null ? userStatus.UserInformation.Username : null, accessToken);
+							LogTokenDetails(userStatus.AuthenticationInformation != null ? userStatus.AuthenticationInformation.Login : null, accessToken);
 							repeat = false;
 						}
 						catch (UnauthorizedTokenException)
@@ -198,10 +198,10 @@ namespace Licensing
 							// Tokens are cleared but the user information is kept, because its
 							// Login is needed below to match the stored credentials.
 							AuthenticatedUserStatus data = new AuthenticatedUserStatus();
-							data.UserInformation = userStatus.UserInformation;
+							data.AuthenticationInformation = userStatus.AuthenticationInformation;
 							data.RefreshToken = null;
 							data.AccessToken = null;
-							_authenticationData.SaveAuthenticatedUserStatus(data);
+							_authenticationData.AuthenticatedUserStatus = data;
 							loginRequired = true;
 						}
 					}
@@ -218,25 +218,25 @@ namespace Licensing
 						continue;
 					}
 
-					WindowsCredentialManagerUserCredentials credentials = _authenticationData.LoadStoredUserCredentials();
+					WindowsCredentialManagerUserCredentials credentials = _authenticationData.UserCredentials;
 					// Stored credentials are used only if a password was saved and the user name
 					// equals the stored login by ordinal comparison. Otherwise the browser login
 					// is used.
-					if (userStatus != null && userStatus.UserInformation != null && credentials != null && !string.IsNullOrWhiteSpace(credentials.Username) &&
-						!string.IsNullOrWhiteSpace(credentials.Password) && StringComparer.Ordinal.Equals(userStatus.UserInformation.Username, credentials.Username))
+					if (userStatus != null && userStatus.AuthenticationInformation != null && credentials != null && !string.IsNullOrWhiteSpace(credentials.UserName) &&
+						!string.IsNullOrWhiteSpace(credentials.Password) && StringComparer.Ordinal.Equals(userStatus.AuthenticationInformation.Login, credentials.UserName))
 					{
 						_logger.LogDebug("Refresh tokens restarting login by stored credentials.");
 						// This re-stores the same user name and password. CancellationToken.None
 						// keeps the caller's cancellation from stopping the re-login halfway.
-						await SignInAsync2(credentials.Username, credentials.Password, true, true, CancellationToken.None);
+						await SignInAsync2(credentials.UserName, credentials.Password, true, true, CancellationToken.None);
 					}
 					else
 					{
 						_logger.LogDebug("Refresh tokens restarting login by OpenId.");
-						_licenseAppRunner.RunLicenseProcess(LicenseRunMode.AuthenticateUser);
+						_licenseAppRunner.SetLicenseMode(LicenseRunMode.AuthenticateUser);
 						// Re-read because the mode switch may have stored new tokens. If either
 						// token is still missing, the refresh fails with a not-authorized error.
-						userStatus = _authenticationData.LoadAuthenticatedUserStatus();
+						userStatus = _authenticationData.AuthenticatedUserStatus;
 						if (userStatus == null || userStatus.RefreshToken == null || userStatus.AccessToken == null)
 						{
 							_logger.LogDebug("Refreshing tokens failed. The tokens are not available.");
@@ -249,7 +249,7 @@ namespace Licensing
 
 					_logger.LogDebug("Token has been refreshed successfully.");
 				}
-			}, useLock: true);
+			}, lockingMutex: true);
 
 			return (refreshToken, accessToken);
 		}

@@ -69,7 +69,7 @@ namespace Licensing
             // across processes and the lock is kept for the whole operation.
             if (signInMode == EmbeddedOperationMode.StandaloneMode)
             {
-                await _crossProcessCommunication.WithAuthMutexAsync(ExecuteSignInAsync, useLock: true);
+                await _crossProcessCommunication.InvokeCrossProcessOperationAsync(ExecuteSignInAsync, keepLockForOperation: true);
             }
             else if (signInMode == EmbeddedOperationMode.EmbeddedMode)
             {

@@ -53,13 +53,13 @@ internal class SeatLicenseClient : TokenLoggingBase
 		try
 		{
 			logger.Debug("Looking for the stored seat token.");
-			token = this.seatStorage.LoadSeatTokenV2();
+			token = this.seatStorage.SeatToken;
 			if (token == null)
 			{
 				// With no current token, a token persisted by an earlier run is released. The
 				// method still returns null, so the caller must acquire a new seat.
 				logger.Debug("No seat token is stored, looking for a token left behind.");
-				token = this.seatStorage.LoadSeatTokenV1();
+				token = this.seatStorage.PersistedSeatToken;
 				if (token != null)
 				{
 					logger.Debug("Token left behind found, releasing it.");
@@ -68,7 +68,7 @@ internal class SeatLicenseClient : TokenLoggingBase
 						await this.ReleaseSeatTokenAsync(token, cancellationToken);
 						// The persisted copy is removed only after the release succeeds. If the
 						// release fails, the copy is kept and tried again on the next call.
-						this.seatStorage.ClearSeatTokenV1();
+						this.seatStorage.RemovePersistedSeatToken();
 					}
 					catch (Exception ex)
 					{
@@ -91,20 +91,20 @@ internal class SeatLicenseClient : TokenLoggingBase
 			{
 				await this.ReleaseSeatTokenAsync(token, cancellationToken);
 			}
-			this.seatStorage.SaveSeatTokenV2(null);
+			this.seatStorage.SeatToken = null;
 			return null;
 		}
 		catch (Exception ex3)
 		{
 			logger.Debug("Exception during token checking: '" + ex3.GetExceptionWithAllInnerMessages() + "'");
-			this.seatStorage.SaveSeatTokenV2(null);
+			this.seatStorage.SeatToken = null;
 			return null;
 		}
 	}
 
 	protected async Task VerifySeatTokenAsync(SeatToken seatToken, CancellationToken cancellationToken)
 	{
-		this.jwtSignatureChecker.EnsureSeatTokenIsTrusted(seatToken);
+		this.jwtSignatureChecker.Check(seatToken);
 		AuthenticatedUserInformation userInformation = this.authenticationInformationProvider.GetAuthenticatedUserInformation();
 		if (userInformation == null)
 		{
@@ -113,31 +113,31 @@ internal class SeatLicenseClient : TokenLoggingBase
 			// revoked rather than accepted.
 			throw new InvalidTokenException("Unable to check revocation, token assumed revoked.", InvalidTokenRecoveryType.DisposeToken, seatToken);
 		}
-		if (seatToken.UserAccountId != userInformation.UserAccountId)
+		if (seatToken.Subject != userInformation.Subject)
 		{
-			logger.LogDebug("Token subject '" + seatToken.UserAccountId + "', token: '" + seatToken.Id + "' does not match the authenticated user '" + userInformation.UserAccountId + "'");
+			logger.Debug("Token subject '" + seatToken.Subject + "', token: '" + seatToken.Id + "' does not match the authenticated user '" + userInformation.Subject + "'");
 			throw new InvalidTokenException("Checked token subject does not match with the authenticated user.", InvalidTokenRecoveryType.DisposeToken, seatToken);
 		}
-		string requestedHardwareHash = await this.hardwareIdGetter.GetHardwareIdAsync();
-		if (seatToken.HardwareId != requestedHardwareHash)
+		string requestedHardwareHash = await this.hardwareIdGetter.GetHardwareId();
+		if (seatToken.HardwareFingerprint != requestedHardwareHash)
 		{
-			logger.LogDebug("Hardware fingerprint '" + seatToken.HardwareId + "', token: '" + seatToken.Id + "' does not match the requested hardware hash '" + requestedHardwareHash + "'");
+			logger.Debug("Hardware fingerprint '" + seatToken.HardwareFingerprint + "', token: '" + seatToken.Id + "' does not match the requested hardware hash '" + requestedHardwareHash + "'");
 			throw new InvalidTokenException("Hardware fingerprint is not valid.", InvalidTokenRecoveryType.DisposeToken, seatToken);
 		}
 		DateTime now = this.timeProvider.UtcNow;
 		// A token is still accepted up to five minutes after SeatTokenValidTo. For example, a
 		// token valid to 12:00:00 passes at 12:04:59 and fails at 12:05:01. Expiry uses
 		// ReleaseToken, so the server seat is freed as well.
-		if (now > seatToken.ValidTo.Add(AssumeLoggedOutAfterElapseTime))
+		if (now > seatToken.SeatTokenValidTo.Add(AssumeLoggedOutAfterElapseTime))
 		{
-			logger.LogDebug(string.Format("Token {0} is expired, now: {1}, valid to: {2}", seatToken.Id, now, seatToken.ValidTo));
+			logger.Debug(string.Format("Token {0} is expired, now: {1}, valid to: {2}", seatToken.Id, now, seatToken.SeatTokenValidTo));
 			throw new InvalidTokenException("Token is expired.", InvalidTokenRecoveryType.ReleaseToken, seatToken);
 		}
 		// An issue time up to five minutes ahead of the local clock is tolerated. A token issued
 		// at 12:05 passes at 12:00 and fails at 11:59.
-		if (seatToken.IssuedAt.Subtract(AssumeLoggedInAgainAfterElapseTime) > now)
+		if (seatToken.GetTokenIssuedAt().Subtract(AssumeLoggedInAgainAfterElapseTime) > now)
 		{
-			logger.LogDebug(string.Format("Token {0} is not valid yet, now: {1}, issued at: {2}", seatToken.Id, now, seatToken.IssuedAt));
+			logger.Debug(string.Format("Token {0} is not valid yet, now: {1}, issued at: {2}", seatToken.Id, now, seatToken.GetTokenIssuedAt()));
 			throw new InvalidTokenException("Token is obsolete.", InvalidTokenRecoveryType.ReleaseToken, seatToken);
 		}
 		await Task.CompletedTask;
@@ -149,15 +149,15 @@ internal class SeatLicenseClient : TokenLoggingBase
 		// it always throws.
 		if (!features.Where((IFeature f) =>
 		{
-			bool found = requiredFeatures.Contains(f.Id);
+			bool found = requiredFeatures.Contains(f.FeatureId);
 			if (found)
 			{
-				logger.LogDebug(string.Format("Required feature '{0}' found", f.Id));
+				logger.Debug(string.Format("Required feature '{0}' found", f.FeatureId));
 			}
 			return found;
 		}).Any())
 		{
-			logger.LogDebug("License does not contain any required feature, requiredFeatures: ('" + string.Join(", ", requiredFeatures) + "'), userFeatures: '" + string.Join(", ", features.Select((IFeature f) => f.Id)) + "'");
+			logger.Debug("License does not contain any required feature, requiredFeatures: ('" + string.Join(", ", requiredFeatures) + "'), userFeatures: '" + string.Join(", ", features.Select((IFeature f) => f.FeatureId)) + "'");
 			throw new Exception("No required feature found in the license.");
 		}
 	}
@@ -165,16 +165,16 @@ internal class SeatLicenseClient : TokenLoggingBase
 	protected void UpdateFeatureCounters(SeatToken seatToken)
 	{
 		bool isTrial = false;
-		foreach (FeatureId item in seatToken.ReservedFeatures)
+		foreach (FeatureId item in seatToken.Features!)
 		{
 			try
 			{
-				foreach (int item2 in new Feature(item).Modules)
+				foreach (int item2 in item.GetFeatureDefinition().AppLauncherLicenceValues)
 				{
 					// Each feature value is offset by 1000, so value 5 sets key 1005 to 1. A
 					// feature whose definition fails is logged and skipped, and the remaining
 					// features are still written.
-					this.dataCarrier.Data[InvokeCodeProvider(() => 1000) + item2] = 1u;
+					this.dataCarrier.RegistryValues[InvokeCodeProvider(() => 1000) + item2] = 1u;
 				}
 			}
 			catch (Exception ex)
@@ -183,17 +183,17 @@ internal class SeatLicenseClient : TokenLoggingBase
 			}
 			if (item == FeatureId.Edu)
 			{
-				this.dataCarrier.Data[InvokeCodeProvider(() => 875)] = true;
+				this.dataCarrier.RegistryValues[InvokeCodeProvider(() => 875)] = true;
 			}
 			else if (item == FeatureId.Trial)
 			{
-				this.dataCarrier.Data[InvokeCodeProvider(() => 874)] = true;
+				this.dataCarrier.RegistryValues[InvokeCodeProvider(() => 874)] = true;
 				isTrial = true;
 			}
 		}
 		// This is written once after the loop: 2 if any feature was Trial, otherwise 1. It is
 		// written even when the token has no features.
-		this.dataCarrier.Data[InvokeCodeProvider(() => 860)] = (isTrial ? 2 : 1);
+		this.dataCarrier.RegistryValues[InvokeCodeProvider(() => 860)] = (isTrial ? 2 : 1);
 	}
 
 	protected void ReportFeatureUsage()
@@ -202,7 +202,7 @@ internal class SeatLicenseClient : TokenLoggingBase
 		// the value written by UpdateFeatureCounters are left in place.
 		for (int i = InvokeCodeProvider(() => 1001); i <= InvokeCodeProvider(() => 1060); i++)
 		{
-			this.dataCarrier.Data.Remove(i);
+			this.dataCarrier.RegistryValues.Remove(i);
 		}
 	}
 
@@ -212,7 +212,7 @@ internal class SeatLicenseClient : TokenLoggingBase
 		// stored.
 		await this.VerifySeatTokenAsync(seatToken, cancellationToken);
 		logger.WriteLine("Token {0} stored", new object[1] { seatToken.Id });
-		this.seatStorage.SaveSeatTokenV2(seatToken);
+		this.seatStorage.SeatToken = seatToken;
 	}
 
 	protected async Task ReleaseSeatTokenAsync(SeatToken seatToken, CancellationToken cancellationToken)
@@ -225,7 +225,7 @@ internal class SeatLicenseClient : TokenLoggingBase
 		try
 		{
 			logger.WriteLine("Releasing token of {0}", new object[1] { seatToken.Email });
-			await this.accountApiWebServiceClient.ReleaseSeatAsync(seatToken, cancellationToken);
+			await this.accountApiWebServiceClient.ReleaseSeatToken(seatToken, cancellationToken);
 			logger.WriteLine("Token {0} released", new object[1] { seatToken.Id });
 		}
 		catch (InvalidTokenException ex)
@@ -239,9 +239,9 @@ internal class SeatLicenseClient : TokenLoggingBase
 		}
 		// This order is required: clear storage, remove the feature keys, then signal other
 		// processes that the user is logged out.
-		this.seatStorage.SaveSeatTokenV2(null);
+		this.seatStorage.SeatToken = null;
 		this.ReportFeatureUsage();
-		this.crossProcessCommunication.SendLicenseChangedBroadCast();
+		this.crossProcessCommunication.SetLoggedOut();
 	}
 
 	protected async Task RunEmbeddedModeAsync(CancellationToken cancellationToken, EmbeddedOperationMode embeddedOperationMode)
@@ -249,7 +249,7 @@ internal class SeatLicenseClient : TokenLoggingBase
 		// Acquire and release run as one step under a cross-process lock. Any verified token is
 		// released immediately after it is acquired. The second argument is true only in
 		// StandaloneMode.
-		await this.crossProcessCommunication.WithSeatMutexAsync(async () =>
+		await this.crossProcessCommunication.ExecuteExclusively(async () =>
 		{
 			SeatToken seatToken = await this.AcquireSeatTokenAsync(cancellationToken);
 			await this.ReleaseSeatTokenAsync(seatToken, cancellationToken);

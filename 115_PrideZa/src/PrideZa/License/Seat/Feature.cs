@@ -66,6 +66,11 @@ namespace PrideZa.License.Seat
         public int[] Modules => _def.Modules;
 
         /// <summary>
+        /// The licence values the launcher sets for the feature: its modules (<see cref="Modules"/>).
+        /// </summary>
+        public int[] AppLauncherLicenceValues => Modules;
+
+        /// <summary>
         /// Flag if the feature can be reserved as a seat.
         /// If flag is false, the feature is e.g. a module, which is available based on license subscription and the seat does not need to be reserved for the client.
         /// </summary>

@@ -26,6 +26,31 @@ namespace PrideZa.License.Seat
 			}
 		}
 
+		/// <summary>
+		/// The subject of the token: the user account it was reserved for (<see cref="JwtTokenBase.UserAccountId"/>).
+		/// </summary>
+		public string Subject => UserAccountId;
+
+		/// <summary>
+		/// The hash of the hardware the seat was reserved on (<see cref="HardwareId"/>).
+		/// </summary>
+		public string HardwareFingerprint => HardwareId;
+
+		/// <summary>
+		/// When the seat token expires (<see cref="JwtTokenBase.ValidTo"/>).
+		/// </summary>
+		public DateTime SeatTokenValidTo => ValidTo;
+
+		/// <summary>
+		/// When the seat token was issued (<see cref="JwtTokenBase.IssuedAt"/>).
+		/// </summary>
+		public DateTime GetTokenIssuedAt() => IssuedAt;
+
+		/// <summary>
+		/// The features the seat reserves (<see cref="ReservedFeatures"/>).
+		/// </summary>
+		public List<FeatureId> Features => ReservedFeatures;
+
 		public string Nonce => GetRequestedJwtPayloadValue("nonce");
 
 		public string HardwareId => GetRequestedJwtPayloadValue("hardwareId");

@@ -1,0 +1,44 @@
+using System;
+using System.Threading.Tasks;
+
+namespace PrideZa.License.Tools
+{
+	/// <summary>
+	/// The cross-process communication under the names that 115's licence classes call it by.
+	/// </summary>
+	public static class ICrossProcessCommunicationExtension
+	{
+		/// <summary>
+		/// Tells the other programs that the licence changed: the seat was released and the user
+		/// counts as logged out (<see cref="ICrossProcessCommunication.SendLicenseChangedBroadCast"/>).
+		/// </summary>
+		public static void SetLoggedOut(this ICrossProcessCommunication crossProcessCommunication)
+		{
+			crossProcessCommunication.SendLicenseChangedBroadCast();
+		}
+
+		/// <summary>
+		/// Runs the action under the seat mutex (<see cref="ICrossProcessCommunication.WithSeatMutexAsync"/>).
+		/// </summary>
+		public static Task ExecuteExclusively(this ICrossProcessCommunication crossProcessCommunication, Func<Task> action, bool useLock = true)
+		{
+			return crossProcessCommunication.WithSeatMutexAsync(action, useLock);
+		}
+
+		/// <summary>
+		/// Runs the action under the authentication mutex (<see cref="ICrossProcessCommunication.WithAuthMutexAsync"/>).
+		/// </summary>
+		public static Task RunExclusivelyAsync(this ICrossProcessCommunication crossProcessCommunication, Func<Task> action, bool lockingMutex = true)
+		{
+			return crossProcessCommunication.WithAuthMutexAsync(action, lockingMutex);
+		}
+
+		/// <summary>
+		/// As <see cref="RunExclusivelyAsync"/> (115's authentication service).
+		/// </summary>
+		public static Task InvokeCrossProcessOperationAsync(this ICrossProcessCommunication crossProcessCommunication, Func<Task> action, bool keepLockForOperation = true)
+		{
+			return crossProcessCommunication.WithAuthMutexAsync(action, keepLockForOperation);
+		}
+	}
+}
