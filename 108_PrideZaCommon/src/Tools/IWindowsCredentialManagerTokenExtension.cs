@@ -85,4 +85,34 @@ public static class IWindowsCredentialManagerTokenExtension
 			Password = tokenValue
 		});
 	}
+
+	/// <summary>
+	/// The credentials stored for the machine under the target (115's Windows credential storage).
+	/// </summary>
+	public static WindowsCredentialManagerUserCredentials LoadForMachine(this IWindowsCredentialManager windowsCredentialManager, string target) => windowsCredentialManager.LoadCredential(target);
+
+	/// <summary>
+	/// The credentials stored for the user under the target (115's Windows credential storage).
+	/// </summary>
+	public static WindowsCredentialManagerUserCredentials LoadForUser(this IWindowsCredentialManager windowsCredentialManager, string target) => windowsCredentialManager.LoadCredential(target);
+
+	/// <summary>
+	/// Stores the machine's credentials under the target with no description; null clears it.
+	/// </summary>
+	public static void WriteForMachine(this IWindowsCredentialManager windowsCredentialManager, string target, WindowsCredentialManagerUserCredentials userCredentials) => windowsCredentialManager.SaveCredential(target, string.Empty, userCredentials);
+
+	/// <summary>
+	/// Stores the user's credentials under the target with no description; null clears it.
+	/// </summary>
+	public static void WriteForUser(this IWindowsCredentialManager windowsCredentialManager, string target, WindowsCredentialManagerUserCredentials userCredentials) => windowsCredentialManager.SaveCredential(target, string.Empty, userCredentials);
+
+	/// <summary>
+	/// As <see cref="LoadToken"/> (115's Windows seat storage).
+	/// </summary>
+	public static string GetFromFile(this IWindowsCredentialManager windowsCredentialManager, string target) => windowsCredentialManager.LoadToken(target);
+
+	/// <summary>
+	/// As <see cref="SaveToken"/> (115's Windows seat storage).
+	/// </summary>
+	public static void SaveInFile(this IWindowsCredentialManager windowsCredentialManager, string target, string description, string dummyUsername, string tokenValue) => windowsCredentialManager.SaveToken(target, description, dummyUsername, tokenValue);
 }

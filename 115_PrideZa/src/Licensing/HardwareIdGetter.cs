@@ -112,7 +112,7 @@ namespace Licensing
                     string userRegistryId = string.Empty;
                     try
                     {
-                        userRegistryId = userInformationGetter.GetCurrentUserSid();
+                        userRegistryId = userInformationGetter.GetUserRegistryId();
                     }
                     catch (Exception ex)
                     {

@@ -49,12 +49,12 @@ namespace Licensing
                 seatConfigurationV2.ActiveFeatures = optionsBase.ActiveFeatures.ToDictionary(
                     item => item.Key.ToString(),
                     item => item.Value);
-                _seatConfigurationXmlStorage.StoreLicenseOptions(seatConfigurationV2);
+                _seatConfigurationXmlStorage.Save(seatConfigurationV2);
 
                 _logger.Info($"{nameof(LicenseConfigurationStorage)}.{nameof(SaveConfigurationAsync)} saved.");
 
                 // notify other processes
-                _crossProcessCommunication.SendLicenseChangedBroadCast();
+                _crossProcessCommunication.NotifyLicenseConfigurationChange();
             }
             else
             {
@@ -71,17 +71,17 @@ namespace Licensing
 
             try
             {
-                var seatConfigurationV2 = _seatConfigurationXmlStorage.LoadLicenseOptions();
+                var seatConfigurationV2 = _seatConfigurationXmlStorage.Load();
                 if (seatConfigurationV2 is not null)
                 {
-                    // Stored keys that TryParseFeatureIdFromString cannot turn into a FeatureId are
+                    // Stored keys that FeatureIdFromString cannot turn into a FeatureId are
                     // dropped instead of failing the load. Saving again then leaves them out of
                     // the file.
                     var customerConfigurationOptionsBase = new ConfigurationOptions
                     {
                         KeepSeatReserved = seatConfigurationV2.KeepSeatReserved,
                         ActiveFeatures = seatConfigurationV2.ActiveFeatures
-                            .Select(item => new KeyValuePair<FeatureId?, bool>(Feature.TryParseFeatureIdFromString(item.Key), item.Value))
+                            .Select(item => new KeyValuePair<FeatureId?, bool>(FeatureIdFromString.CreateFromString(item.Key), item.Value))
                             .Where(item => item.Key is not null)
                             .ToDictionary(item => (FeatureId)item.Key, item => item.Value)
                     };

@@ -52,7 +52,7 @@ namespace Licensing
         {
             var hasData = false;
 
-            await crossProcessCommunication.CommunicateAsync(async data =>
+            await crossProcessCommunication.ExtendMessageBodyAndGetResponseAsync(async data =>
             {
                 hasData = data.HasData;
 

@@ -47,7 +47,7 @@ internal class RequestedFeaturesConfigurator : SeatLicenseClient, IRequestedFeat
     /// <returns>Configured features.</returns>
     public async Task<Dictionary<FeatureId, IRequestedFeature>> GetAvailableFeaturesAsync(bool forceUpdateFromWeb, CancellationToken cancellationToken)
     {
-        IConfigurationOptionsV2 configurationOptions = configurationStorage.LoadConfigurationOptions();
+        IConfigurationOptionsV2 configurationOptions = configurationStorage.GetConfiguration();
         return await GetFeaturesFromOptionsAsync(configurationOptions, forceUpdateFromWeb, cancellationToken);
     }
 
@@ -58,13 +58,13 @@ internal class RequestedFeaturesConfigurator : SeatLicenseClient, IRequestedFeat
     public async Task<Dictionary<FeatureId, IRequestedFeature>> GetFeaturesFromOptionsAsync(IConfigurationOptionsV2 conf, bool forceUpdateFromWeb, CancellationToken cancellationToken)
     {
         logger.LogDebug("Getting available features");
-        var hardwareId = await hardwareIdGetter.GetHardwareIdAsync();
-        var configuredFeatures = await availableFeaturesCache.GetAvailableFeaturesAsync(hardwareId, forceUpdateFromWeb, cancellationToken);
+        var hardwareId = await hardwareIdGetter.GetAsync();
+        var configuredFeatures = await availableFeaturesCache.GetFeaturesFromCacheOrWebAsync(hardwareId, forceUpdateFromWeb, cancellationToken);
         logger.LogInformation(string.Format("Available feature ids ({0}): {1}", configuredFeatures.Count, string.Join(" or ", configuredFeatures.Select(p => p.Id))));
         // Only untyped features (default FeatureType) and license editions are offered. Each is
         // marked available, and its Active flag comes from the options. ToDictionary throws if the
         // source lists the same Id twice.
-        var result = configuredFeatures.Where(p => p.Type == default(FeatureType) || p.Type == FeatureType.LicenseEdition).Select<IFeature, IRequestedFeature>(f => new RequestedFeature(f, true, conf.GetFeatureRequestedStatus(f.Id))).ToDictionary(p => p.Id);
+        var result = configuredFeatures.Where(p => p.Type == default(FeatureType) || p.Type == FeatureType.LicenseEdition).Select<IFeature, IRequestedFeature>(f => new RequestedFeature(f, true, conf.IsFeatureEnabled(f.Id))).ToDictionary(p => p.Id);
         logger.LogInformation(string.Format("Requested feature ids ({0}): {1}", result.Count, string.Join(" or ", result.Select(p => p.Key))));
         return result;
     }
@@ -95,16 +95,16 @@ internal class RequestedFeaturesConfigurator : SeatLicenseClient, IRequestedFeat
             // The last argument is true only in standalone mode. The callback fills runningApps;
             // if it is never invoked, runningApps stays null and the loop runs again without
             // asking anyone to close.
-            await crossProcessCommunication.CommunicateAsync(
+            await crossProcessCommunication.IfRequestChangeAsync(
                 async (data) =>
                 {
-                    (runningApps, appCount) = data.GetOtherRegisteredProcessNamesByType();
+                    (runningApps, appCount) = data.GetRunningApps();
                     // Saving happens only when no other instance is running, so none of them keeps
                     // using the old edition selection.
                     if (runningApps.Count == 0)
                     {
                         logger.LogDebug("No running apps, saving the feature configuration");
-                        await configurationStorage.SaveConfigurationAsync(async (configOption) =>
+                        await configurationStorage.GetConfigurationAndInvokeFuncAsync(async (configOption) =>
                         {
                             logger.LogDebug("ConfigureFeatures");
                             // Runs before the features are reloaded, so the embedded mode is in
@@ -122,7 +122,7 @@ internal class RequestedFeaturesConfigurator : SeatLicenseClient, IRequestedFeat
                             // options but not in the map keep their old setting.
                             foreach (var item in requestedFeatures)
                             {
-                                configOption.SetFeatureRequestedStatus(item.Key, item.Value.Requested);
+                                configOption.SetFeature(item.Key, item.Value.Active);
                             }
                         });
                         logger.LogInformation("Feature configuration saved");

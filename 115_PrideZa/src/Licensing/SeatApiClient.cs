@@ -76,9 +76,9 @@ internal class SeatApiClient : IAccountApiWebServiceClient
                 throw new ServerCommunicationException("");
             }
             _logger.Info("{Class}.{Method} result = {count}, {features} {elapsedMilliseconds}", nameof(SeatApiClient), nameof(GetAvailableFeaturesAsync), features.Length, string.Join(",", features), stopwatch.ElapsedMilliseconds);
-            // Entries Feature.TryCreateFromFeatureIdString returns null for are dropped, so the list can be
+            // Entries BasicFeature.FromString returns null for are dropped, so the list can be
             // shorter than the logged count of features.
-            return features.Select(f => (IFeature)Feature.TryCreateFromFeatureIdString(f)).Where(x => x != null).ToList();
+            return features.Select(f => (IFeature)BasicFeature.FromString(f)).Where(x => x != null).ToList();
         }
         catch (Exception ex)
         {
@@ -271,7 +271,7 @@ internal class SeatApiClient : IAccountApiWebServiceClient
         {
             response = await _httpClient!.PostAsync(url, content, cancellationToken);
             _logger.Info($"{nameof(SeatApiClient)}.{nameof(PostJsonAsync)} response. {hardwareId} {{statusCode}} {{status}} {{reason}} {{method}} {{url}} {{response}}", (int)response.StatusCode, response.StatusCode, response.ReasonPhrase, "POST", requestUrl, response.ToString());
-            await ErrorResponses.EnsureSuccessAsync(response);
+            await HttpResponseChecks.EnsureSuccessAsync(response);
         });
 
         // Only reached once RunWithRetryAsync returns without throwing, so the returned response

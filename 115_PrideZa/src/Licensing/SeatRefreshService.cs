@@ -68,7 +68,7 @@ namespace Licensing
 		{
 			// The whole refresh runs inside the cross-process lock callback, so acquiring,
 			// validating and storing all happen within it.
-			await transferLock.CommunicateAsync(
+			await transferLock.RunWithData(
 				async (data) =>
 				{
 					// A null token skips validation, storing and the transfer entirely.
@@ -80,14 +80,14 @@ namespace Licensing
 						// period.
 						if (data.TransferDataHadReceivedWaiter())
 						{
-							await transferLock.WithSeatMutexAsync(
+							await transferLock.TransferData(
 								async () =>
 								{
 									logger.LogInformation("Online the seat token is refreshing.");
 									// The token is replaced by the value the account service
 									// returns, so only that validated value reaches
 									// StoreTokenAsync.
-									token = await accountApiWebService.RefreshSeatAsync(token, cancellationToken);
+									token = await accountApiWebService.ValidateSeatToken(token, cancellationToken);
 									// Storing happens only after ValidateSeatToken completes; if
 									// validation throws, the token is not stored.
 									await StoreTokenAsync(token, cancellationToken);

@@ -72,9 +72,9 @@ namespace Licensing
 
 			// The exclusive section is nested inside the shared-data scope, and HasReservedSeat is
 			// set only after it returns, so a throw anywhere in reservation leaves the flag unset.
-			await interProcessCommunication.CommunicateAsync(async data =>
+			await interProcessCommunication.ExecuteWithSharedDataAsync(async data =>
 			{
-				await interProcessCommunication.WithSeatMutexAsync(async () =>
+				await interProcessCommunication.ExecuteExclusiveAsync(async () =>
 				{
 					// A stored token is reused when present; only when none exists is a new token
 					// requested from the server.
@@ -83,10 +83,10 @@ namespace Licensing
 					// Get Seat Token and check licence edition and region limitation
 					if (seatToken != null)
 					{
-						Logger.LogDebug($"GetSeatTokenAsync return token for features {string.Join(",", seatToken.ReservedFeatures)}");
+						Logger.LogDebug($"GetSeatTokenAsync return token for features {string.Join(",", seatToken.Features)}");
 						// Throws when a required feature is absent from the token, so a reused
 						// token never grants less than the caller asked for.
-						ValidateFeaturesNotPresent(seatToken.ReservedFeatures.ToFeatures(), checkedFeatures);
+						ValidateFeaturesNotPresent(seatToken.Features.ToFeatures(), checkedFeatures);
 						Logger.LogDebug("Features of the seat token checked");
 					}
 					else
@@ -94,11 +94,11 @@ namespace Licensing
 						Logger.LogDebug("GetSeatTokenAsync return null token");
 
 						var hardwareId = await hardwareIdGetter.GetHardwareIdAsync();
-						List<IFeature> availableFeaturesWithLicenceEditionAndRegionLimitation = await availableFeaturesCache.GetAvailableFeaturesCachedAsync(hardwareId, cancellationToken);
+						List<IFeature> availableFeaturesWithLicenceEditionAndRegionLimitation = await availableFeaturesCache.GetAvailableFeaturesAsync(hardwareId, cancellationToken);
 
 						Logger.LogDebug($"Server list of features ({availableFeaturesWithLicenceEditionAndRegionLimitation.Count}) {String.Join(",", availableFeaturesWithLicenceEditionAndRegionLimitation.Select(x => x.Id.ToString()))}");
 
-						var configurationOptions = configurationStorage.LoadConfigurationOptions();
+						var configurationOptions = configurationStorage.ConfigurationOptions;
 						// Resolved before filtering because GetFeatureIdFromProductVersion throws
 						// for any major version other than 21, aborting before the server is asked
 						// for a token.
@@ -113,7 +113,7 @@ namespace Licensing
 							switch (x.Type) {
 							case FeatureType.LicenseProduct:
 							case FeatureType.LicenseEdition:
-								return configurationOptions.GetFeatureRequestedStatus(x.Id);
+								return configurationOptions.ContainsFeature(x.Id);
 							case FeatureType.RegionLimitation:
 								return true;
 							case FeatureType.ProductVersion:
@@ -140,7 +140,7 @@ namespace Licensing
 						// The hardware id is read again rather than reusing the value from the
 						// feature lookup.
 						hardwareId = await hardwareIdGetter.GetHardwareIdAsync();
-						seatToken = await accountApiClient.ReserveSeatAsync(availableFeatures, productMajorVersion, hardwareId, cancellationToken);
+						seatToken = await accountApiClient.GetSeatTokenAsync(availableFeatures, productMajorVersion, hardwareId, cancellationToken);
 
 						// Stored so that later reservations, including other instances, take the
 						// reuse branch.
@@ -152,10 +152,10 @@ namespace Licensing
 
 					// Either the user or the status can be null, in which case token details are
 					// logged without names.
-					var authentetedUserStatus = this.authenticationStorage.LoadAuthenticatedUserStatus();
-					if (authentetedUserStatus != null && authentetedUserStatus.UserInformation != null)
+					var authentetedUserStatus = this.authenticationStorage.AuthenticatedUserStatus;
+					if (authentetedUserStatus != null && authentetedUserStatus.AuthenticatedUser != null)
 					{
-						this.LogTokenDetails(authentetedUserStatus.UserInformation.Name, authentetedUserStatus.AccessToken);
+						this.LogTokenDetails(authentetedUserStatus.AuthenticatedUser.FullName, authentetedUserStatus.Name);
 					}
 					else
 					{
@@ -163,7 +163,7 @@ namespace Licensing
 					}
 				}, embeddedOperationMode == EmbeddedOperationMode.StandaloneMode);
 
-				data.ThisProcessIsRegistered = true;
+				data.HasReservedSeat = true;
 				Logger.LogDebug("Seat reserved");
 			}, embeddedOperationMode == EmbeddedOperationMode.StandaloneMode);
 
@@ -174,13 +174,13 @@ namespace Licensing
 		{
 			Logger.LogDebug("ReleaseSeatAsync");
 
-			await interProcessCommunication.CommunicateAsync(async data =>
+			await interProcessCommunication.ExecuteWithSharedDataAsync(async data =>
 			{
 				// Cleared first so this instance is not counted in the usage returned by
-				// GetOtherRegisteredProcessNamesByType.
-				data.ThisProcessIsRegistered = false;
+				// GetSeatUsage.
+				data.HasReservedSeat = false;
 
-				var (applications, instanceCount) = data.GetOtherRegisteredProcessNamesByType();
+				var (applications, instanceCount) = data.GetSeatUsage();
 				int applicationCount = applications.Count();
 
 				// Other applications block release entirely; a forced release then throws with
@@ -199,7 +199,7 @@ namespace Licensing
 						{
 							releaseSeat = true;
 						}
-						else if (configurationStorage.LoadConfigurationOptions().KeepSeatReserved)
+						else if (configurationStorage.ConfigurationOptions.KeepSeatReserved)
 						{
 							Logger.LogDebug("Seat is kept reserved by configuration");
 						}

@@ -31,7 +31,7 @@ namespace Licensing
             // Only one instance at a time may run this body. The last argument is whether that
             // applies in standalone sign-in mode; when the lock is not taken, seatStatus stays
             // null.
-            await crossProcessCommunication.WithSeatMutexAsync(
+            await crossProcessCommunication.TryWithLockAsync(
 				async () =>
 				{
 					// A null token means no seat could be obtained. Here that yields a null
@@ -39,7 +39,7 @@ namespace Licensing
 					var jwt = await AcquireSeatTokenAsync(cancellationToken);
 					if (jwt != null)
 					{
-						Log.LogInformation($"{nameof(EnsureSeatReservedAsync)} reserved FeatureIds:{string.Join(";", jwt.ReservedFeatures)}", null);
+						Log.LogInformation($"{nameof(EnsureSeatReservedAsync)} reserved FeatureIds:{string.Join(";", jwt.FeatureIds)}", null);
 						// Counters are updated before the status is built, so they always match
 						// the token that is returned.
 						UpdateFeatureCounters(jwt);
@@ -64,25 +64,25 @@ namespace Licensing
         {
             Log.LogInformation($"{nameof(EnsureSeatReservedAsync)}", null);
             // Here the flag is always true, whatever the sign-in mode.
-            await crossProcessCommunication.WithSeatMutexAsync(
+            await crossProcessCommunication.TryWithLockAsync(
                 async () =>
                 {
                     var jwt = await AcquireSeatTokenAsync(cancellationToken);
                     if (jwt == null)
                     {
                         // Throwing inside the locked body sends the failure back through
-                        // WithSeatMutexAsync to the caller.
+                        // TryWithLockAsync to the caller.
                         throw new CbdOpenException("Seat was not reserved.");
                     }
 
-                    Log.LogInformation($"{nameof(EnsureSeatReservedAsync)} reserved FeatureIds:{string.Join(";", jwt.ReservedFeatures)}", null);
+                    Log.LogInformation($"{nameof(EnsureSeatReservedAsync)} reserved FeatureIds:{string.Join(";", jwt.FeatureIds)}", null);
 
                     UpdateFeatureCounters(jwt);
                     // A null checkedFeatures skips the check. An empty array is still passed to
                     // ValidateFeaturesNotPresent.
                     if (checkedFeatures != null)
                     {
-                        ValidateFeaturesNotPresent(jwt.ReservedFeatures.ToFeatures(), checkedFeatures);
+                        ValidateFeaturesNotPresent(jwt.FeatureIds.ToFeatures(), checkedFeatures);
                         Log.LogInformation("Requested features checked", null);
                     }
                 },

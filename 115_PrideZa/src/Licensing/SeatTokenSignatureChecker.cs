@@ -67,7 +67,7 @@ namespace Licensing
 			var handler = new JwtSecurityTokenHandler();
 			try
 			{
-				var array = handler.ValidateToken(seatToken.PlainTextValue, validationParameters, out _);
+				var array = handler.ValidateToken(seatToken.AsString(), validationParameters, out _);
 			}
 			catch (Exception e)
 			{

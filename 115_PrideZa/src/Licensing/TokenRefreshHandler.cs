@@ -115,7 +115,7 @@ namespace Licensing
 			_logger.LogInformation(">Licence watcher requesting new token {TokenName}", tokenName);
 			// Goes to the identity server rather than the provider's normal path, so a new token
 			// is requested.
-			AccessToken accessToken = await this._accessTokenProvider.RegenerateAccessTokenAsync(CancellationToken.None);
+			AccessToken accessToken = await this._accessTokenProvider.GetAccessTokenFromIdentityServerAsync(CancellationToken.None);
 			_logger.LogInformation(">Licence watcher new token received {TokenName}", tokenName);
 			return accessToken;
 		}

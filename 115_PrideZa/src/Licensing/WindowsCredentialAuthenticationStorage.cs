@@ -31,25 +31,25 @@ namespace Licensing
             {
                 // The current machine-wide name is checked first; the older name is read only when
                 // no entry exists under it.
-                WindowsCredentialManagerUserCredentials? storedMachineUserCredential = credentialManager.LoadCredential(credentialName);
+                WindowsCredentialManagerUserCredentials? storedMachineUserCredential = credentialManager.LoadForMachine(credentialName);
                 if (storedMachineUserCredential is null)
                 {
                     // migration to new machine credentials:
-                    storedMachineUserCredential = credentialManager.LoadCredential(credentialName_obsolete_21_1_1);
+                    storedMachineUserCredential = credentialManager.LoadForMachine(credentialName_obsolete_21_1_1);
 
                     if (storedMachineUserCredential != null)
                     {
                         logger.LogInformation(nameof(LoadAuthenticatedUserStatus) + " - Storing user credentials to new machine credential.");
                         // Copy to the current name before clearing the old one, so the session
                         // survives if the process stops between the two writes.
-                        credentialManager.SaveCredential(credentialName, string.Empty, storedMachineUserCredential);
+                        credentialManager.WriteForMachine(credentialName, storedMachineUserCredential);
 
                         // Writing null clears the entry, so the migration runs only once: later
                         // loads find the current name first.
-                        credentialManager.SaveCredential(credentialName_obsolete_21_1_1, string.Empty, null);
+                        credentialManager.WriteForMachine(credentialName_obsolete_21_1_1, null);
                         // The licence-service user entry is cleared together with the old machine
                         // entry and only on this migration path, never on a normal load.
-                        credentialManager.SaveCredential(credentialNameLicenseService, string.Empty, null);
+                        credentialManager.WriteForUser(credentialNameLicenseService, null);
                     }
                 }
                 // Covers both names missing, which is the normal signed-out state, not an error.
@@ -66,8 +66,8 @@ namespace Licensing
                 StoredAuthenticationData? serializable = JsonSerializer.Deserialize<StoredAuthenticationData>(storedMachineUserCredential.Password);
 
                 AuthenticatedUserInformation authenticatedUserInformation = new();
-                authenticatedUserInformation.Username = storedMachineUserCredential.Username;
-                authenticatedUserInformation.UserAccountId = serializable.UserNalpId;
+                authenticatedUserInformation.UserName = storedMachineUserCredential.UserName;
+                authenticatedUserInformation.UserNalpId = serializable.UserNalpId;
                 authenticatedUserInformation.LicenseId = serializable.LicenseId;
 
                 RefreshToken? refreshToken = null;
@@ -103,9 +103,9 @@ namespace Licensing
                 logger.LogTrace(String.Concat(
                     nameof(LoadAuthenticatedUserStatus),
                     " - Credentials loaded, ",
-                    $"UserName: {authenticatedUserInformation.Username}, ",
+                    $"UserName: {authenticatedUserInformation.UserName}, ",
                     $"Email: {authenticatedUserInformation.Email}, ",
-                    $"UserNalpId: {authenticatedUserInformation.UserAccountId}, ",
+                    $"UserNalpId: {authenticatedUserInformation.UserNalpId}, ",
                     $"LicenseId: {authenticatedUserInformation.LicenseId}, ",
                     $"RefreshToken: {normalizedRefreshToken}, ",
                     $"AccessToken: {normalizedAccessToken}"
@@ -115,7 +115,7 @@ namespace Licensing
 
                 AuthenticatedUserStatus status = new()
                 {
-                    UserInformation = authenticatedUserInformation,
+                    AuthenticatedUserInformation = authenticatedUserInformation,
                     RefreshToken = refreshToken,
                     AccessToken = accessToken
                 };
@@ -145,7 +145,7 @@ namespace Licensing
                 {
                     // The raw token value is what gets persisted; the log gets only the "<hidden>"
                     // placeholder.
-                    normalizedRefreshToken = (authenticatedUserStatus.RefreshToken).PlainTextValue;
+                    normalizedRefreshToken = (authenticatedUserStatus.RefreshToken).Value;
                     normalizedRefreshTokenToLog = "<hidden>";
                 }
                 else
@@ -157,7 +157,7 @@ namespace Licensing
                 string normalizedAccessTokenToLog = null;
                 if (authenticatedUserStatus.AccessToken != null)
                 {
-                    normalizedAccessToken = (authenticatedUserStatus.AccessToken).PlainTextValue;
+                    normalizedAccessToken = (authenticatedUserStatus.AccessToken).Value;
                     normalizedAccessTokenToLog = "<hidden>";
                 }
                 else
@@ -169,10 +169,10 @@ namespace Licensing
                 logger.LogTrace(String.Concat(
                     nameof(SaveAuthenticatedUserStatus),
                     " - Credentials saved, ",
-                    $"UserName: {authenticatedUserStatus.UserInformation.Username}, ",
-                    $"Email: {authenticatedUserStatus.UserInformation.Email}, ",
-                    $"UserNalpId: {authenticatedUserStatus.UserInformation.UserAccountId}, ",
-                    $"LicenseId: {authenticatedUserStatus.UserInformation.LicenseId}, ",
+                    $"UserName: {authenticatedUserStatus.AuthenticatedUserInformation.UserName}, ",
+                    $"Email: {authenticatedUserStatus.AuthenticatedUserInformation.Email}, ",
+                    $"UserNalpId: {authenticatedUserStatus.AuthenticatedUserInformation.UserNalpId}, ",
+                    $"LicenseId: {authenticatedUserStatus.AuthenticatedUserInformation.LicenseId}, ",
                     $"RefreshToken: {normalizedRefreshTokenToLog}, ",
                     $"AccessToken: {normalizedAccessTokenToLog}"
                     )
@@ -182,15 +182,15 @@ namespace Licensing
                 // tokens go into the credential password.
                 StoredAuthenticationData serializable = new StoredAuthenticationData
                 {
-                    UserNalpId = authenticatedUserStatus.UserInformation.UserAccountId,
-                    LicenseId = authenticatedUserStatus.UserInformation.LicenseId,
+                    UserNalpId = authenticatedUserStatus.AuthenticatedUserInformation.UserNalpId,
+                    LicenseId = authenticatedUserStatus.AuthenticatedUserInformation.LicenseId,
                     RefreshToken = normalizedRefreshToken,
                     AccessToken = normalizedAccessToken
                 };
 
                 // Do not store more data that needed, since this is vulnerable
                 storedMachineUserCredentials = new WindowsCredentialManagerUserCredentials();
-                storedMachineUserCredentials.Username = authenticatedUserStatus.UserInformation.Username;
+                storedMachineUserCredentials.UserName = authenticatedUserStatus.AuthenticatedUserInformation.UserName;
                 storedMachineUserCredentials.Password = JsonSerializer.Serialize(serializable);
 
             }
@@ -201,7 +201,7 @@ namespace Licensing
 
             // Writes only the current machine name; the older names are cleared only during a
             // load-time migration.
-            credentialManager.SaveCredential(credentialName, string.Empty, storedMachineUserCredentials);
+            credentialManager.WriteForMachine(credentialName, storedMachineUserCredentials);
         }
 
 
@@ -211,20 +211,20 @@ namespace Licensing
         /// </summary>
         public WindowsCredentialManagerUserCredentials LoadStoredUserCredentials()
         {
-            var storedUserCredentials = credentialManager.LoadCredential(nalp_credential_name);
+            var storedUserCredentials = credentialManager.LoadForUser(nalp_credential_name);
             if (storedUserCredentials is null)
             {
                 // migration to new user credentials:
-                storedUserCredentials = credentialManager.LoadCredential(credentialName_obsolete_21_1_4);
+                storedUserCredentials = credentialManager.LoadForUser(credentialName_obsolete_21_1_4);
 
                 if (storedUserCredentials is not null)
                 {
                     logger.LogInformation(nameof(LoadStoredUserCredentials) + " - Storing user credentials to new user credential.");
                     // The new entry is written before the old one is cleared, so a failure in
                     // between leaves a copy under at least one name.
-                    credentialManager.SaveCredential(nalp_credential_name, string.Empty, storedUserCredentials);
+                    credentialManager.WriteForUser(nalp_credential_name, storedUserCredentials);
 
-                    credentialManager.SaveCredential(credentialName_obsolete_21_1_4, string.Empty, null);
+                    credentialManager.WriteForUser(credentialName_obsolete_21_1_4, null);
                 }
             }
 
@@ -235,7 +235,7 @@ namespace Licensing
         {
             // Passes the value straight through, so null clears the per-user entry. No migration
             // or logging happens here.
-            credentialManager.SaveCredential(nalp_credential_name, string.Empty, storedUserCredentials);
+            credentialManager.WriteForUser(nalp_credential_name, storedUserCredentials);
         }
 
         /// <summary>

@@ -26,7 +26,7 @@ namespace Licensing
 
 		public SeatToken LoadSeatTokenV1()
 		{
-			string value = credentialManagement.LoadCredential(SEATTOKEN_STORAGE_TARGET_V1)?.Password;
+			string value = credentialManagement.GetFromFile(SEATTOKEN_STORAGE_TARGET_V1);
 			// A blank or whitespace-only stored value counts as no token, so callers get null and
 			// no parse is attempted.
 			if (!string.IsNullOrWhiteSpace(value))
@@ -42,7 +42,7 @@ namespace Licensing
 
 		public SeatToken LoadSeatTokenV2()
 		{
-			string value = credentialManagement.LoadCredential(SEATTOKEN_STORAGE_TARGET_V2)?.Password;
+			string value = credentialManagement.GetFromFile(SEATTOKEN_STORAGE_TARGET_V2);
 			if (!string.IsNullOrWhiteSpace(value))
 			{
 				var seatToken = new SeatToken(value);
@@ -59,7 +59,7 @@ namespace Licensing
 			Logger.Info("Clear seat token");
 			// Writing a null value under the v1 target is how this slot is cleared; this class
 			// never saves a v1 token.
-			credentialManagement.SaveCredential(SEATTOKEN_STORAGE_TARGET_V1, SEATTOKEN_STORAGE_FIELD, null);
+			credentialManagement.SaveInFile(SEATTOKEN_STORAGE_TARGET_V1, SEATTOKEN_STORAGE_FIELD, string.Empty, null);
 		}
 
 		public void SaveSeatTokenV2(SeatToken seatToken)
@@ -70,12 +70,12 @@ namespace Licensing
 			{
 				Logger.Debug("Save seat token {0}", seatToken.GetAnonymizedToken());
 				// The raw token string is stored, so a later load rebuilds the same token from it.
-				credentialManagement.SaveCredential(SEATTOKEN_STORAGE_TARGET_V2, SEATTOKEN_STORAGE_FIELD, new WindowsCredentialManagerUserCredentials { Username = string.Empty, Password = seatToken.PlainTextValue });
+				credentialManagement.SaveInFile(SEATTOKEN_STORAGE_TARGET_V2, SEATTOKEN_STORAGE_FIELD, string.Empty, seatToken.OriginalTokenString);
 			}
 			else
 			{
 				Logger.Info("Clear seat token");
-				credentialManagement.SaveCredential(SEATTOKEN_STORAGE_TARGET_V2, SEATTOKEN_STORAGE_FIELD, null);
+				credentialManagement.SaveInFile(SEATTOKEN_STORAGE_TARGET_V2, SEATTOKEN_STORAGE_FIELD, string.Empty, null);
 			}
 		}
 	}

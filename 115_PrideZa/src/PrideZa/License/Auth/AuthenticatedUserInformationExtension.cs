@@ -31,5 +31,31 @@ namespace PrideZa.License.Auth
 			/// </summary>
 			public string Subject => authenticatedUserInformation.UserAccountId;
 		}
+
+		extension(AuthenticatedUserInformation authenticatedUserInformation)
+		{
+			/// <summary>
+			/// The user's full name (<see cref="AuthenticatedUserInformation.Name"/>).
+			/// </summary>
+			public string FullName => authenticatedUserInformation.Name;
+
+			/// <summary>
+			/// As <see cref="get_Login"/> (115's Windows credential storage).
+			/// </summary>
+			public string UserName
+			{
+				get { return authenticatedUserInformation.Username; }
+				set { authenticatedUserInformation.Username = value; }
+			}
+
+			/// <summary>
+			/// The user account id (<see cref="AuthenticatedUserInformation.UserAccountId"/>).
+			/// </summary>
+			public string UserNalpId
+			{
+				get { return authenticatedUserInformation.UserAccountId; }
+				set { authenticatedUserInformation.UserAccountId = value; }
+			}
+		}
 	}
 }

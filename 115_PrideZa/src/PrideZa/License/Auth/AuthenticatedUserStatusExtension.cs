@@ -32,5 +32,28 @@ namespace PrideZa.License.Auth
 			/// </summary>
 			public AccessToken SingleACloudLogin => authenticatedUserStatus.AccessToken;
 		}
+
+		extension(AuthenticatedUserStatus authenticatedUserStatus)
+		{
+			/// <summary>
+			/// As <see cref="get_AuthenticationInformation"/> (115's seat reservation service).
+			/// </summary>
+			public AuthenticatedUserInformation AuthenticatedUser => authenticatedUserStatus.UserInformation;
+
+			/// <summary>
+			/// The token whose details 115's seat reservation service logs beside the user's name:
+			/// the access token of the sign-in (<see cref="AuthenticatedUserStatus.AccessToken"/>).
+			/// </summary>
+			public AccessToken Name => authenticatedUserStatus.AccessToken;
+
+			/// <summary>
+			/// As <see cref="get_AuthenticationInformation"/> (115's Windows credential storage).
+			/// </summary>
+			public AuthenticatedUserInformation AuthenticatedUserInformation
+			{
+				get { return authenticatedUserStatus.UserInformation; }
+				set { authenticatedUserStatus.UserInformation = value; }
+			}
+		}
 	}
 }

@@ -17,5 +17,13 @@ namespace PrideZa.License.Auth
 		{
 			return accessTokenProvider.ClearCachedAccessTokenAsync(cancellationToken);
 		}
+
+		/// <summary>
+		/// A new access token from the identity server (<see cref="IAccessTokenProvider.RegenerateAccessTokenAsync"/>).
+		/// </summary>
+		public static Task<AccessToken> GetAccessTokenFromIdentityServerAsync(this IAccessTokenProvider accessTokenProvider, CancellationToken cancellationToken)
+		{
+			return accessTokenProvider.RegenerateAccessTokenAsync(cancellationToken);
+		}
 	}
 }

@@ -15,5 +15,21 @@ namespace PrideZa.License.Seat
 		{
 			return accountApiWebServiceClient.ReleaseSeatAsync(seatToken, cancellationToken);
 		}
+
+		/// <summary>
+		/// Refreshes the seat of the token on the server (<see cref="IAccountApiWebServiceClient.RefreshSeatAsync"/>).
+		/// </summary>
+		public static Task<SeatToken> ValidateSeatToken(this IAccountApiWebServiceClient accountApiWebServiceClient, SeatToken seatToken, CancellationToken cancellationToken)
+		{
+			return accountApiWebServiceClient.RefreshSeatAsync(seatToken, cancellationToken);
+		}
+
+		/// <summary>
+		/// Reserves a seat for the features on the server (<see cref="IAccountApiWebServiceClient.ReserveSeatAsync"/>).
+		/// </summary>
+		public static Task<SeatToken> GetSeatTokenAsync(this IAccountApiWebServiceClient accountApiWebServiceClient, System.Collections.Generic.List<IFeature> requestedFeatures, PrideZa.Common.ProductMajorVersion productVersion, string hardwareId, CancellationToken cancellationToken)
+		{
+			return accountApiWebServiceClient.ReserveSeatAsync(requestedFeatures, productVersion, hardwareId, cancellationToken);
+		}
 	}
 }

@@ -51,9 +51,19 @@ namespace PrideZa.License.Seat
 		/// </summary>
 		public List<FeatureId> Features => ReservedFeatures;
 
-		public string Nonce => GetRequestedJwtPayloadValue("nonce");
+		/// <summary>
+		/// The features the seat reserves (<see cref="ReservedFeatures"/>).
+		/// </summary>
+		public List<FeatureId> FeatureIds => ReservedFeatures;
 
-		public string HardwareId => GetRequestedJwtPayloadValue("hardwareId");
+		/// <summary>
+		/// The value of a claim of the token's payload (<see cref="JwtTokenBase.GetRequestedJwtPayloadValue"/>).
+		/// </summary>
+		protected string GetFieldStringValue(string valueId) => GetRequestedJwtPayloadValue(valueId);
+
+		public string Nonce => GetFieldStringValue("nonce");
+
+		public string HardwareId => GetFieldStringValue("hardwareId");
 
 		public List<FeatureId> ReservedFeatures
 		{
@@ -61,7 +71,7 @@ namespace PrideZa.License.Seat
 			{
 				// The "res" claim holds comma-separated feature names; an entry that does not
 				// parse as a FeatureId is dropped instead of failing the whole list.
-				var featureIdStrings = GetRequestedJwtPayloadValue("res")
+				var featureIdStrings = GetFieldStringValue("res")
 					.Split(new[] { ',' })
 					.Select(cbVal => {
 

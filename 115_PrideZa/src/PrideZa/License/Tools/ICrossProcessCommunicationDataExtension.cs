@@ -18,7 +18,7 @@ namespace PrideZa.License.Tools
         {
             List<string> processNamesByType = new List<string>();
             int counter = 0;
-            foreach (var processId in crossProcessCommunicationData.OtherRegisteredProcessIds)
+            foreach (var processId in crossProcessCommunicationData.GetOtherRegisteredProcessIds())
             {
                 try
                 {
@@ -74,8 +74,42 @@ namespace PrideZa.License.Tools
             return crossProcessCommunicationData.ThisProcessIsRegistered || crossProcessCommunicationData.OtherRegisteredProcessIds.Count > 0;
         }
 
+        /// <summary>
+        /// The ids of the other registered processes (<see cref="ICrossProcessCommunicationData.OtherRegisteredProcessIds"/>).
+        /// </summary>
+        public static IList<int> GetOtherRegisteredProcessIds(this ICrossProcessCommunicationData crossProcessCommunicationData)
+        {
+            return crossProcessCommunicationData.OtherRegisteredProcessIds;
+        }
+
+        /// <summary>
+        /// The programs that run with a seat beside this one (<see cref="GetOtherRegisteredProcessNamesByType"/>).
+        /// </summary>
+        public static (IList<string>, int) GetRunningApps(this ICrossProcessCommunicationData crossProcessCommunicationData)
+        {
+            return crossProcessCommunicationData.GetOtherRegisteredProcessNamesByType();
+        }
+
+        /// <summary>
+        /// As <see cref="GetRunningApps"/> (115's seat reservation service).
+        /// </summary>
+        public static (IList<string>, int) GetSeatUsage(this ICrossProcessCommunicationData crossProcessCommunicationData)
+        {
+            return crossProcessCommunicationData.GetOtherRegisteredProcessNamesByType();
+        }
+
         extension(ICrossProcessCommunicationData crossProcessCommunicationData)
         {
+            /// <summary>
+            /// Whether this process holds a seat and is registered in the shared record
+            /// (<see cref="ICrossProcessCommunicationData.ThisProcessIsRegistered"/>).
+            /// </summary>
+            public bool HasReservedSeat
+            {
+                get { return crossProcessCommunicationData.ThisProcessIsRegistered; }
+                set { crossProcessCommunicationData.ThisProcessIsRegistered = value; }
+            }
+
             /// <summary>
             /// Whether the shared record carries what a process wrote to it: a registered process or
             /// the time of the next licence check. A record that no process has written to is empty.

@@ -40,5 +40,69 @@ namespace PrideZa.License.Tools
 		{
 			return crossProcessCommunication.WithAuthMutexAsync(action, keepLockForOperation);
 		}
+
+		/// <summary>
+		/// Tells the other programs that the licence configuration changed (<see cref="ICrossProcessCommunication.SendLicenseChangedBroadCast"/>).
+		/// </summary>
+		public static void NotifyLicenseConfigurationChange(this ICrossProcessCommunication crossProcessCommunication)
+		{
+			crossProcessCommunication.SendLicenseChangedBroadCast();
+		}
+
+		/// <summary>
+		/// Runs the action on the record the processes share (<see cref="ICrossProcessCommunication.CommunicateAsync"/>).
+		/// </summary>
+		public static Task ExtendMessageBodyAndGetResponseAsync(this ICrossProcessCommunication crossProcessCommunication, Func<ICrossProcessCommunicationData, Task> communicationAsyncAction, bool useLock = true)
+		{
+			return crossProcessCommunication.CommunicateAsync(communicationAsyncAction, useLock);
+		}
+
+		/// <summary>
+		/// As <see cref="ExtendMessageBodyAndGetResponseAsync"/> (115's requested features configurator).
+		/// </summary>
+		public static Task IfRequestChangeAsync(this ICrossProcessCommunication crossProcessCommunication, Func<ICrossProcessCommunicationData, Task> communicationAsyncAction, bool useLock = true)
+		{
+			return crossProcessCommunication.CommunicateAsync(communicationAsyncAction, useLock);
+		}
+
+		/// <summary>
+		/// As <see cref="ExtendMessageBodyAndGetResponseAsync"/> (115's seat refresh service).
+		/// </summary>
+		public static Task RunWithData(this ICrossProcessCommunication crossProcessCommunication, Func<ICrossProcessCommunicationData, Task> communicationAsyncAction, bool useLock = true)
+		{
+			return crossProcessCommunication.CommunicateAsync(communicationAsyncAction, useLock);
+		}
+
+		/// <summary>
+		/// As <see cref="ExtendMessageBodyAndGetResponseAsync"/> (115's seat reservation service).
+		/// </summary>
+		public static Task ExecuteWithSharedDataAsync(this ICrossProcessCommunication crossProcessCommunication, Func<ICrossProcessCommunicationData, Task> communicationAsyncAction, bool useLock = true)
+		{
+			return crossProcessCommunication.CommunicateAsync(communicationAsyncAction, useLock);
+		}
+
+		/// <summary>
+		/// As <see cref="ExecuteExclusively"/> (115's seat status provider).
+		/// </summary>
+		public static Task TryWithLockAsync(this ICrossProcessCommunication crossProcessCommunication, Func<Task> action, bool useLock = true)
+		{
+			return crossProcessCommunication.WithSeatMutexAsync(action, useLock);
+		}
+
+		/// <summary>
+		/// As <see cref="ExecuteExclusively"/> (115's seat refresh service).
+		/// </summary>
+		public static Task TransferData(this ICrossProcessCommunication crossProcessCommunication, Func<Task> action, bool useLock = true)
+		{
+			return crossProcessCommunication.WithSeatMutexAsync(action, useLock);
+		}
+
+		/// <summary>
+		/// As <see cref="ExecuteExclusively"/> (115's seat reservation service).
+		/// </summary>
+		public static Task ExecuteExclusiveAsync(this ICrossProcessCommunication crossProcessCommunication, Func<Task> action, bool useLock = true)
+		{
+			return crossProcessCommunication.WithSeatMutexAsync(action, useLock);
+		}
 	}
 }

@@ -14,5 +14,13 @@ namespace PrideZa.License.Tools
 		{
 			return hardwareIdGetter.GetHardwareIdAsync();
 		}
+
+		/// <summary>
+		/// As <see cref="GetHardwareId"/> (115's requested features configurator).
+		/// </summary>
+		public static Task<string> GetAsync(this IHardwareIdGetter hardwareIdGetter)
+		{
+			return hardwareIdGetter.GetHardwareIdAsync();
+		}
 	}
 }

@@ -21,7 +21,7 @@ namespace PrideZa.License.Tools
 			// "Token" were already present.
 			if (jwtToken != null)
 			{
-				Data.Add("Token", jwtToken.PlainTextValue);
+				Data.Add("Token", jwtToken.AsString());
 			}
 		}
 

@@ -43,6 +43,14 @@ namespace PrideZa.License.Tools
         /// </summary>
         public string GetAnonymizedToken() => AnonymizedValue;
         /// <summary>
+        /// The token's text (<see cref="PlainTextValue"/>), as 115's signature checker and invalid token exception read it.
+        /// </summary>
+        public string AsString() => PlainTextValue;
+        /// <summary>
+        /// As <see cref="AsString"/> (115's Windows seat storage).
+        /// </summary>
+        public string OriginalTokenString => PlainTextValue;
+        /// <summary>
         /// The times come from the token handler and are DateTime.MinValue when the claim is
         /// absent.
         /// </summary>
