@@ -76,4 +76,19 @@ public static class ServiceCollectionExtensions
 		builder.ConfigurePrimaryHttpMessageHandler<ProxyHttpClientHandler>();
 		return builder;
 	}
+
+	/// <summary>
+	/// Adds the diagnostics scope of the request: its correlation id (<see cref="AddCorrelationIdEnricher"/>), as 115's licence services call it.
+	/// </summary>
+	public static IHttpClientBuilder AddDiagnosticsScopeHandler(this IHttpClientBuilder httpClientBuilder) => httpClientBuilder.AddCorrelationIdEnricher();
+
+	/// <summary>
+	/// Logs the requests under the logger's name (<see cref="AddRequestLogger(IHttpClientBuilder, string, LoggerCreationOptions)"/>), as 115's licence services call it.
+	/// </summary>
+	public static IHttpClientBuilder AddHttpLogging(this IHttpClientBuilder httpClientBuilder, string loggerName, LoggerCreationOptions options) => httpClientBuilder.AddRequestLogger(loggerName, options);
+
+	/// <summary>
+	/// Makes the default primary handler the innermost one (<see cref="ConfigurePrimaryHttpMessageHandlerWithProxy"/>), as 115's licence services call it.
+	/// </summary>
+	public static IHttpClientBuilder AddDefaultPolicyHandler(this IHttpClientBuilder httpClientBuilder) => httpClientBuilder.ConfigurePrimaryHttpMessageHandlerWithProxy();
 }

@@ -88,6 +88,7 @@ namespace PrideZa.Diagnostics
         Static = Default,
         AutoRegister = Default,
         Lazy = Default,
+        Http = Default,
 
         /// <summary>
         /// One logger under one name, as <see cref="Shared"/> (115's requested features storage).

@@ -297,9 +297,9 @@ namespace Licensing
                         {
                             // tokenType only leaves Undefined when error was parsed, so error is
                             // non-null inside this branch.
-                            logger.LogDebug("Throwing InvalidTokenException with {TokenType}.", error.ErrorType);
+                            logger.LogDebug("Throwing InvalidTokenRecoveryException with {TokenType}.", error.ErrorType);
                             // this exception triggeres recovery
-                            throw new InvalidTokenException(error.ErrorMessage ?? "error was null", InvalidTokenRecoveryType.NoAction, ex);
+                            throw new InvalidTokenRecoveryException(error.ErrorMessage ?? "error was null", InvalidTokenRecoveryType.NoAction, ex);
                         }
 
                         if (error is not null)
@@ -314,7 +314,7 @@ namespace Licensing
                             }
                         }
 
-                        logger.LogInformation("Re-throwing original exception as InvalidTokenException could not be thrown.");
+                        logger.LogInformation("Re-throwing original exception as InvalidTokenRecoveryException could not be thrown.");
                         // Rethrows the status-code exception with any ErrorType and ErrorMessage
                         // already in its Data.
                         throw;

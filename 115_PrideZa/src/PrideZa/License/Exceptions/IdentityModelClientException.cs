@@ -13,7 +13,7 @@ namespace PrideZa.License.Exceptions
 		{
 			Data.Add("ContextMessage", contextMessage);
 			// A missing method is recorded as GET.
-			Data.Add("HttpMethod", string.IsNullOrEmpty(requestMethod) ? System.Net.Http.HttpMethod.Get.Method : requestMethod);
+			Data.Add("HttpMethod", string.IsNullOrEmpty(requestMethod) ? HttpMethods.Get : requestMethod);
 			Data.Add("Address", string.IsNullOrEmpty(requestAddress) ? "<null>" : requestAddress);
 			Data.Add("RequestCorrelationId", string.IsNullOrEmpty(requestCorrelationId) ? "<null>" : requestCorrelationId);
 			Data.Add("ResponseError", responseError);

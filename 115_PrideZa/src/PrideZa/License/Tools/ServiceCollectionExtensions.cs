@@ -33,11 +33,11 @@ namespace PrideZa.License.Tools
 
 		/// <summary>
 		/// A caller-supplied user information getter takes priority; without one, the user
-		/// information is read through IdeaCurrentUserInformationGetter.
+		/// information is read through ExtendedUserInformationGetter.
 		/// </summary>
 		public static IServiceCollection AddLicenseServices(this IServiceCollection serviceCollection, IIdeaCurrentUserInformationGetter ideaUserInformationGetter = null)
 		{
-			var isLocalRequest = Utils.IsUserLocal(ideaUserInformationGetter != null ? ideaUserInformationGetter.GetCurrentUserInformation() : Utils.GetUserInformation(new IdeaCurrentUserInformationGetter()));
+			var isLocalRequest = Utils.IsUserLocal(ideaUserInformationGetter != null ? ideaUserInformationGetter.GetCurrentUserInformation() : Utils.GetUserInformation(new ExtendedUserInformationGetter()));
 
 			var accountUiUrl = Environment.GetEnvironmentVariable(ACCOUNT_API_URL_ENVIRONMENTAL_VARIABLE);
             var authServiceUrl = Environment.GetEnvironmentVariable(AUTH_URL_ENVIRONMENTAL_VARIABLE);
@@ -65,25 +65,25 @@ namespace PrideZa.License.Tools
 
 
             // Handlers run in the order added, so the retry policy is outermost. Each retry passes
-            // again through the correlation id and logging handlers. Transient errors are network
+            // again through the scope, logging and default handlers. Transient errors are network
             // failures, 5xx and 408. They get up to 3 retries with decorrelated jitter around a 1
             // second median delay.
             serviceCollection.AddHttpClient<IAuthenticationWebServiceClient, AuthenticationClient>(
                                     httpClient => httpClient.BaseAddress = new Uri(authUrl))
 							.AddTransientHttpErrorPolicy(policyBuilder => policyBuilder.WaitAndRetryAsync(Backoff.DecorrelatedJitterBackoffV2(TimeSpan.FromSeconds(1), 3)))
-							.AddCorrelationIdEnricher()
-							.AddRequestLogger("AuthenticationWebServiceClient", LoggerCreationOptions.Default)
-							.ConfigurePrimaryHttpMessageHandlerWithProxy();
+							.AddDiagnosticsScopeHandler()
+							.AddHttpLogging("AuthenticationWebServiceClient", LoggerCreationOptions.Http)
+							.AddDefaultPolicyHandler();
 
             // The token refresh handler sits inside the retry policy, so each retried request goes
             // through it again before logging.
             serviceCollection.AddHttpClient<IAccountApiWebServiceClient, SeatApiClient>(
 							httpClient => httpClient.BaseAddress = new Uri(accountApiUrl))
 							.AddTransientHttpErrorPolicy(policyBuilder => policyBuilder.WaitAndRetryAsync(Backoff.DecorrelatedJitterBackoffV2(TimeSpan.FromSeconds(1), 3)))
-							.AddCorrelationIdEnricher()
+							.AddDiagnosticsScopeHandler()
                             .AddAuthenticationHttpMessageHandler()
-							.AddRequestLogger("AccountApiWebServiceClient", LoggerCreationOptions.Default)
-							.ConfigurePrimaryHttpMessageHandlerWithProxy();
+							.AddHttpLogging("AccountApiWebServiceClient", LoggerCreationOptions.Http)
+							.AddDefaultPolicyHandler();
 
             //DI for xml storage with Seat configs
             serviceCollection.AddTransient<ISeatConfigurationXmlStorage, SeatConfigurationXmlStorage>();
