@@ -17,15 +17,15 @@ namespace Licensing
         /// </summary>
         protected void LogTokenDetails(string tenant, JwtTokenBase token)
         {
-            _ide.Data[877] = "License";
+            _ide.LogContext.SetValue(877, "License");
 
-            _ide.Data[878] = "Token";
+            _ide.LogContext.SetValue(878, "Token");
 
             if (!String.IsNullOrEmpty(tenant))
-                _ide.Data[864] = tenant;
+                _ide.LogContext.SetValue(864, tenant);
 
             if (token != null)
-                _ide.Data[879] = token.Type;
+                _ide.LogContext.SetValue(879, token.Type);
         }
     }
 }

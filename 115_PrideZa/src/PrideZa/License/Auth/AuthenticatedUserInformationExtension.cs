@@ -40,7 +40,7 @@ namespace PrideZa.License.Auth
 			public string FullName => authenticatedUserInformation.Name;
 
 			/// <summary>
-			/// As <see cref="get_Login"/> (115's Windows credential storage).
+			/// As <c>Login</c> (115's Windows credential storage).
 			/// </summary>
 			public string UserName
 			{

@@ -36,7 +36,7 @@ namespace PrideZa.License.Auth
 		extension(AuthenticatedUserStatus authenticatedUserStatus)
 		{
 			/// <summary>
-			/// As <see cref="get_AuthenticationInformation"/> (115's seat reservation service).
+			/// As <c>AuthenticationInformation</c> (115's seat reservation service).
 			/// </summary>
 			public AuthenticatedUserInformation AuthenticatedUser => authenticatedUserStatus.UserInformation;
 
@@ -47,7 +47,7 @@ namespace PrideZa.License.Auth
 			public AccessToken Name => authenticatedUserStatus.AccessToken;
 
 			/// <summary>
-			/// As <see cref="get_AuthenticationInformation"/> (115's Windows credential storage).
+			/// As <c>AuthenticationInformation</c> (115's Windows credential storage).
 			/// </summary>
 			public AuthenticatedUserInformation AuthenticatedUserInformation
 			{
