@@ -14,7 +14,7 @@ namespace Licensing
         /// <summary>
         /// One static logger is shared by every instance of this service.
         /// </summary>
-        private static readonly IIdeaLogger _log = IdeaDiagnostics.GetLogger("License.Startup", LoggerCreationOptions.Default);
+        private static readonly IIdeaLogger _log = LoggerFactory.GetDefault("License.Startup", LoggerCreationOptions.CreateSelfLogger);
 
         private bool _isDisposed;
         private PeriodicTaskRunner? _periodicTaskRunner;
@@ -52,7 +52,7 @@ namespace Licensing
         {
             var hasData = false;
 
-            await crossProcessCommunication.CommunicateAsync(async data =>
+            await crossProcessCommunication.ExtendMessageBodyAndGetResponseAsync(async data =>
             {
                 hasData = data.HasData;
 

@@ -26,9 +26,44 @@ namespace PrideZa.License.Seat
 			}
 		}
 
-		public string Nonce => GetRequestedJwtPayloadValue("nonce");
+		/// <summary>
+		/// The subject of the token: the user account it was reserved for (<see cref="JwtTokenBase.UserAccountId"/>).
+		/// </summary>
+		public string Subject => UserAccountId;
 
-		public string HardwareId => GetRequestedJwtPayloadValue("hardwareId");
+		/// <summary>
+		/// The hash of the hardware the seat was reserved on (<see cref="HardwareId"/>).
+		/// </summary>
+		public string HardwareFingerprint => HardwareId;
+
+		/// <summary>
+		/// When the seat token expires (<see cref="JwtTokenBase.ValidTo"/>).
+		/// </summary>
+		public DateTime SeatTokenValidTo => ValidTo;
+
+		/// <summary>
+		/// When the seat token was issued (<see cref="JwtTokenBase.IssuedAt"/>).
+		/// </summary>
+		public DateTime GetTokenIssuedAt() => IssuedAt;
+
+		/// <summary>
+		/// The features the seat reserves (<see cref="ReservedFeatures"/>).
+		/// </summary>
+		public List<FeatureId> Features => ReservedFeatures;
+
+		/// <summary>
+		/// The features the seat reserves (<see cref="ReservedFeatures"/>).
+		/// </summary>
+		public List<FeatureId> FeatureIds => ReservedFeatures;
+
+		/// <summary>
+		/// The value of a claim of the token's payload (<see cref="JwtTokenBase.GetRequestedJwtPayloadValue"/>).
+		/// </summary>
+		protected string GetFieldStringValue(string valueId) => GetRequestedJwtPayloadValue(valueId);
+
+		public string Nonce => GetFieldStringValue("nonce");
+
+		public string HardwareId => GetFieldStringValue("hardwareId");
 
 		public List<FeatureId> ReservedFeatures
 		{
@@ -36,7 +71,7 @@ namespace PrideZa.License.Seat
 			{
 				// The "res" claim holds comma-separated feature names; an entry that does not
 				// parse as a FeatureId is dropped instead of failing the whole list.
-				var featureIdStrings = GetRequestedJwtPayloadValue("res")
+				var featureIdStrings = GetFieldStringValue("res")
 					.Split(new[] { ',' })
 					.Select(cbVal => {
 
