@@ -122,6 +122,7 @@ namespace Tests
 				[1] = new MaterialData { Id = 1, IdMprl = new MaterialMprlData { Name = "C30/37", Type = MaterialType.Concrete, CountryCode = CodeType.ECEN } },
 				[2] = new MaterialData { Id = 2, IdMprl = new MaterialMprlData { Name = "A36", Type = MaterialType.Steel, CountryCode = CodeType.AISC } },
 				[3] = new MaterialData { Id = 3, IdMprl = new MaterialMprlData { Name = "8.8", Type = MaterialType.BoltGrade, CountryCode = CodeType.ECEN } },
+				[4] = new MaterialData { Id = 4, IdMprl = new MaterialMprlData { Name = "C25/30", Type = MaterialType.Concrete, CountryCode = CodeType.EN } },
 			});
 
 			Assert.True(table.TryGetSMMaterial(1, out var concrete));
@@ -133,7 +134,9 @@ namespace Tests
 			Assert.Equal(2, id);
 			Assert.True(table.TryGetSMMaterial(3, out var grade));
 			Assert.IsType<GALVENO.StructModel.Libraries.Material.MaterialBoltGrade>(grade);
-			Assert.False(table.TryGetSMMaterial(4, out _));
+			Assert.True(table.TryGetSMMaterial(4, out var enConcrete));
+			Assert.IsType<GALVENO.StructModel.Libraries.Material.ECEN.MatConcreteECEN>(enConcrete);
+			Assert.False(table.TryGetSMMaterial(5, out _));
 		}
 
 		// The editor gives a weld's size as its leg (thickness * 2 / sqrt 2) under the Czech and

@@ -50,6 +50,10 @@ namespace SyneLin.WsLibCssService.Gcss.Service
 			switch (code)
 			{
 				case CodeType.EC:
+				case CodeType.EN:
+				case CodeType.EN_Country:
+				case CodeType.EUROCODE:
+				case CodeType.Eurocode:
 				case CodeType.EC2:
 				case CodeType.EC3:
 				case CodeType.EC4:
