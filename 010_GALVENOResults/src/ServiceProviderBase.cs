@@ -54,6 +54,9 @@ namespace GALVENO.Results
             {
                 nameService = name;
                 InitServiceImpl(name);
+                // The presentation service's own settings hold the result properties and type its
+                // InitService registered (N, Vy, ... of the internal forces), which the checks read.
+                resultsSettings = servicePresentationObject?.ResultsSettings as ResultsSettings;
             }
 
             resultsServiceSettings = settings;
