@@ -45,7 +45,7 @@ namespace CI.EyeshotStarter
     public ViewActionMode ViewActionMode { get; set; }
     public ViewType TypeOfView { get; set; }
     public DisplayTypeMode DisplayTypeMode { get; set; }
-    public DisplayTypeMode DisplayType { get; set; }
+    public DisplayTypeMode DisplayType { get => DisplayTypeMode; set => DisplayTypeMode = value; }
     public CameraProjection CameraProjectionType { get; set; }
     public double CameraDistance { get; set; }
     public bool AutoHideLabes { get; set; }
