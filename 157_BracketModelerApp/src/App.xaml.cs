@@ -30,7 +30,7 @@ namespace BracketModelerApp
 			// initialize the logger
 			ideaLogger = IdeaLoggerFactory.CreateLogger("ZalvoLix");
 			// Log some text to a log file
-			ideaLogger.LogInformation( "Example application v. 1.0");
+			ideaLogger.Log(IdeaSeverity.Info, "Example application v. 1.0");
 
 			SyneLin.Controls.Implementations.ControlSettings.RegisterSettings(new FrameworkSettings());
 			SyneLin.Controls.FilePhysicalPaths.RegisterDefaultPath(new PrideZa.UserPreferencesPathProvider());
@@ -88,7 +88,7 @@ namespace BracketModelerApp
 
 			AppHelper.SaveAppExitState(e, ideaLogger);
 
-			ideaLogger.LogInformation(
+			ideaLogger.Log(IdeaSeverity.Info,
 				"OnExit, e.ApplicationExitCode= " + e.ApplicationExitCode.ToString());
 
 			ideaDiagnostics.Dispose();
