@@ -52,7 +52,8 @@ namespace SyneLin.Common
             string path = FilePath(typeof(T), file);
             if (data == null)
             {
-                File.Delete(path);
+                if (File.Exists(path))
+                    File.Delete(path);
                 return;
             }
 
