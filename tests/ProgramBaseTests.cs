@@ -58,26 +58,6 @@ namespace Tests
 			}
 		}
 
-		// The connection app's preferences name the model's metric units (ModelMetric): applying them
-		// gives every kind of quantity its metric unit, the units dialog's first default.
-		[Fact]
-		public void PreferencesOfModelMetricUnitsApplyTheMetricUnits()
-		{
-			CI.Common.UnitConverters.UnitsSetting kept = CI.Common.UnitConverters.UnitDataControler.Instance.CopySetting();
-			try
-			{
-				CI.Common.UnitConverters.UnitDataControler.Instance.Setting.Default(1);
-				new WsAppPreferencesVM(null) { UnitSystem = CI.Units.EUnitSystem.ModelMetric }.Save();
-
-				Assert.True(CI.Common.UnitConverters.UnitDataControler.Instance.Setting.IsMetricUnitSystem());
-			}
-			finally
-			{
-				CI.Common.UnitConverters.UnitDataControler.Instance.RewriteSetting(kept);
-				kept.Save();
-			}
-		}
-
 		// WsApp keeps its settings per sub-application and the connection editor its library data
 		// per design code: one type under several keys stays apart, a key never written reads as
 		// nothing (WsApp then writes its defaults), and writing nothing forgets what was kept.

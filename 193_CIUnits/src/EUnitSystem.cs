@@ -29,10 +29,10 @@ namespace CI.Units
 		/// <summary>International units.</summary>
 		International,
 
-		/// <summary>Metric units in the model: the metric ones.</summary>
-		ModelMetric = Metric,
+		/// <summary>Metric units in the model.</summary>
+		ModelMetric,
 
 		/// <summary>For any system of units.</summary>
-		Universal = International + 1,
+		Universal,
 	}
 }
