@@ -86,6 +86,19 @@ namespace Tests
 			Assert.Equal(3, data.ParamModelLinks[5].ParameterId);
 		}
 
+		// The service upgrades a project and hands it to the editor over the pipe: the editor still
+		// sees the version it was stored with and the version switches of the upgrade.
+		[Fact]
+		public void UpgradedProjectReachesTheEditorWithItsVersionInfo()
+		{
+			var data = new ConModeler.Data.ConDataContract { Version = 28, UpdatedFromVersion = 20, VersionFlags = ConModeler.Data.VersionFlags.SwitchVersion3 | ConModeler.Data.VersionFlags.SwitchVersion9 };
+
+			var read = SyneLin.Common.DataSerializer<ConModeler.Data.ConDataContract>.ReadBIN(SyneLin.Common.DataSerializer<ConModeler.Data.ConDataContract>.WriteBIN(data));
+
+			Assert.Equal(20, read.UpdatedFromVersion);
+			Assert.Equal(data.VersionFlags, read.VersionFlags);
+		}
+
 		// A plate bears what it hands to the bolt: the difference of the bolt's shear on its two
 		// sides. In double shear the middle plate bears both planes' 10 kN, the outer ones 10 kN each.
 		[Fact]

@@ -24,8 +24,12 @@ namespace ConModeler.Data
 		[DataMember]
 		public string AssemblyVersion { get; set; }
 
+		/// <summary>The version switches of the service's upgrade (NewVersionUpdate), which the editor reads.</summary>
+		[DataMember]
 		public VersionFlags VersionFlags { get; set; }
 
+		/// <summary>The version the project was stored with, before the service's upgrade.</summary>
+		[DataMember]
 		public int UpdatedFromVersion { get; set; }
 
 		[DataMember]
