@@ -7,6 +7,17 @@ namespace Tests
 {
 	public class UnitsTests
 	{
+		// Times are kept in seconds (CI.Mathematics.Conversions) and the concrete report's time columns
+		// show them in days, stressing durations in hours: day 28 reads 28 d, 16 h of relaxation 16 h.
+		[Fact]
+		public void TimesAreShownInDaysAndHours()
+		{
+			UnitDataControler controler = UnitDataControler.Instance;
+			Assert.Equal("d", controler.UnitDataObject(UnitsEnum.Time).SelectedUnit.Sign);
+			Assert.Equal(28.0, controler.Convert(UnitsEnum.Time, CI.Mathematics.Conversions.DaysToSystem(28)), 9);
+			Assert.Equal(16.0, controler.Convert(UnitsEnum.ShortTime, 57600), 9);
+		}
+
 		// A parameter of a library item is kept in metres and shown in the unit that the user chose
 		// for its kind; a value written in that unit is read back in metres into the item's data.
 		[Fact]
