@@ -13,8 +13,8 @@ namespace GALVENO.Services.MemberData.Concrete
 	{
 		public MemberType MemberType { get; set; }
 
-		/// <summary>Gets or sets the relative humidity of the surroundings (in percent; 50 indoors).</summary>
-		public double RelativeHumidity { get; set; } = 50.0;
+		/// <summary>Gets or sets the relative humidity of the surroundings, as a fraction (0.5 indoors; the reports show it in percent).</summary>
+		public double RelativeHumidity { get; set; } = 0.5;
 
 		private TwoWaySlabType twoWaySlabType;
 
