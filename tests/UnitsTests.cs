@@ -9,13 +9,16 @@ namespace Tests
 	{
 		// Times are kept in seconds (CI.Mathematics.Conversions) and the concrete report's time columns
 		// show them in days, stressing durations in hours: day 28 reads 28 d, 16 h of relaxation 16 h.
+		// A unit mass (kg/m³: a material's 7870, reinforcement per concrete volume) reads as it is kept.
 		[Fact]
-		public void TimesAreShownInDaysAndHours()
+		public void ReportTimesAndUnitMassesAreShownInTheirUnits()
 		{
 			UnitDataControler controler = UnitDataControler.Instance;
 			Assert.Equal("d", controler.UnitDataObject(UnitsEnum.Time).SelectedUnit.Sign);
 			Assert.Equal(28.0, controler.Convert(UnitsEnum.Time, CI.Mathematics.Conversions.DaysToSystem(28)), 9);
 			Assert.Equal(16.0, controler.Convert(UnitsEnum.ShortTime, 57600), 9);
+			Assert.Equal("kg/m³", controler.UnitDataObject(UnitsEnum.UnitWeight).SelectedUnit.Sign);
+			Assert.Equal(7870.0, controler.Convert(UnitsEnum.UnitWeight, 7870), 9);
 		}
 
 		// A parameter of a library item is kept in metres and shown in the unit that the user chose

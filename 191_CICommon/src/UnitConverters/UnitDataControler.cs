@@ -71,7 +71,7 @@ namespace CI.Common.UnitConverters
 			Add(UnitsEnum.RelativeHumidity, 0, Percent());
 			Add(UnitsEnum.Time, 0, new Unit("d", 1 / 86400.0));
 			Add(UnitsEnum.ShortTime, 1, new Unit("h", 1 / 3600.0));
-			Add(UnitsEnum.UnitWeight, 1, new Unit("kN/m³", 1e-3), new Unit("lbf/ft³", 1 / 4.4482216152605 / System.Math.Pow(Foot, 3)));
+			Add(UnitsEnum.UnitWeight, 1, new Unit("kg/m³", 1), new Unit("lb/ft³", 1 / 0.45359237 / System.Math.Pow(Foot, 3)));
 			Add(UnitsEnum.MassToVolume, 0, new Unit("kg/m³", 1), new Unit("lb/ft³", 1 / 0.45359237 / System.Math.Pow(Foot, 3)));
 			Add(UnitsEnum.BendingStiffness, 1, new Unit("kNm²", 1e-3), new Unit("kip·ft²", Kip * Foot * Foot));
 			Add(UnitsEnum.AxialStiffness, 1, KN(), KipU());

@@ -128,7 +128,7 @@ namespace CI.Common.UnitConverters
 		/// <summary>A short time, in hours.</summary>
 		ShortTime,
 
-		/// <summary>A weight per volume.</summary>
+		/// <summary>A mass per volume as the reports show it: a material's unit mass, reinforcement per concrete volume.</summary>
 		UnitWeight,
 
 		/// <summary>A mass per volume.</summary>
