@@ -877,7 +877,11 @@ namespace ConModeler.ConnectionPlugIn
     [DataMember]
     public double IntegralShearForce { get; set; }
 
-    [DataMember]
+    /// <summary>
+    /// Not a data member: ThreadType names no kind, and a data contract can't write an unnamed
+    /// value (a result with a bolt or anchor failed to travel); nothing sets it, so a read-back
+    /// result holds the same default.
+    /// </summary>
     public ThreadType ThreadType { get; set; }
 
     [DataMember]

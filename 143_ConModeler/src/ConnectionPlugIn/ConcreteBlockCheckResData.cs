@@ -85,7 +85,11 @@ namespace ConModeler.ConnectionPlugIn
     [DataMember]
     public double OmegaFactor { get; set; }
 
-    [DataMember]
+    /// <summary>
+    /// Not a data member: CrtCompCheckIS names no variant, and a data contract can't write an
+    /// unnamed value (a result with a concrete block failed to travel); nothing sets it, so a
+    /// read-back result holds the same default.
+    /// </summary>
     public CrtCompCheckIS CrtCompCheckIS { get; set; }
 
     [DataMember]
