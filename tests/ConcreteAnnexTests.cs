@@ -74,5 +74,20 @@ namespace Tests
 			Assert.Equal(ExposureClassEc2.XD3, new GALVENO.Services.Concrete.GFRP.ExposureClassesDataGFRP(ExposureClassEc2.XD3, ExposureClassEc2.XS1).MaxExposureClass());
 			Assert.Equal(GALVENO.Services.Setup.Concrete.SIA.ExposureClassSIA.XD3, new GALVENO.Services.Concrete.SIA.ExposureClassesDataSIA(GALVENO.Services.Setup.Concrete.SIA.ExposureClassSIA.XD3, GALVENO.Services.Setup.Concrete.SIA.ExposureClassSIA.XS1).MaxExposureClass());
 		}
+
+		// The project data page (105's view model, a WPF view model that doesn't run here) edits a
+		// copy: its copy constructor clones the project data. An annex chosen in the copy leaves the
+		// source's project data on the recommended values until the copy is taken.
+		[Fact]
+		public void AnnexChosenInACopyOfTheProjectDataLeavesTheSourceAlone()
+		{
+			var project = (SingleCheckProject)new SingleCheckModelFactory(null).CreateNewModel(null);
+			var copy = (IProjectData)project.ProjectData.Clone();
+
+			((IProjectDataEc)copy.CodeDependentData).AnnexCode = NationalAnnexCode.Germany;
+
+			Assert.Equal(NationalAnnexCode.Germany, ((IProjectDataEc)copy.CodeDependentData).AnnexCode);
+			Assert.Equal(NationalAnnexCode.EN, ((IProjectDataEc)project.ProjectData.CodeDependentData).AnnexCode);
+		}
 	}
 }

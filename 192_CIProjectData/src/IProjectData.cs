@@ -36,7 +36,7 @@ namespace CI.ProjectData
 		/// <summary>Gets or sets the design code of the project.</summary>
 		GALVENO.CountryCode Code { get; set; }
 
-		/// <summary>Makes a copy of the project data (its values; the code dependent data is shared).</summary>
+		/// <summary>Makes a copy of the project data (its values and a copy of the code dependent data).</summary>
 		object Clone();
 	}
 }

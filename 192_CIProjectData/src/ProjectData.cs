@@ -125,6 +125,20 @@ namespace CI.ProjectData
 			set => this.CodeDependentData = value;
 		}
 
+		/// <summary>Returns a copy of the values without the listeners; the code-dependent data is copied
+		/// too, so that edits to the copy (the annex, the fatigue check) leave the source's alone.</summary>
+		/// <returns>The copy.</returns>
+		public override object Clone()
+		{
+			var copy = (ProjectData)base.Clone();
+			if (this.codeDependentData is ICloneable data)
+			{
+				copy.codeDependentData = data.Clone();
+			}
+
+			return copy;
+		}
+
 		private void Set<T>(ref T field, T value, string propertyName)
 		{
 			if (!Equals(field, value))

@@ -6,7 +6,7 @@ namespace CI.ProjectData
 	/// The project data that the Eurocodes add, held as the code-dependent data of a project.
 	/// </summary>
 	[Serializable]
-	public class ProjectDataEc : IProjectDataEc
+	public class ProjectDataEc : IProjectDataEc, ICloneable
 	{
 		/// <inheritdoc/>
 		public bool FatigueCheck { get; set; }
@@ -35,5 +35,9 @@ namespace CI.ProjectData
 		/// Whether the envelope combinations are made automatically.
 		/// </summary>
 		public bool AutomaticEnvelopeSetting { get; set; }
+
+		/// <summary>Returns a copy of the values.</summary>
+		/// <returns>The copy.</returns>
+		public object Clone() => this.MemberwiseClone();
 	}
 }
