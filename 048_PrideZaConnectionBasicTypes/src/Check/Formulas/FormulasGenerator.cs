@@ -109,6 +109,7 @@ namespace PrideZa.ConnectionBasicTypes.Check.Formulas
 					return ResultsConverter(UnitConverterWrapper.StressConverter, value);
 				case ConverterType.Length:
 				case ConverterType.ToLength:
+				case ConverterType.DiscreteInput:
 					return ResultsConverter(UnitConverterWrapper.LengthConverter, value);
 				case ConverterType.Area:
 				case ConverterType.ResultArea:
