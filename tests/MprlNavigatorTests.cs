@@ -100,5 +100,31 @@ namespace Tests
 				storage.StorageData.Tables.Remove(spanish);
 			}
 		}
+
+		// A bolt pick (MprlNavigator.FastenerTypeDialog) lists the bolt tables, not the bolt grades:
+		// Bolt also names the bolt grades' material kind.
+		[Fact]
+		public void ABoltPickListsTheBoltTables()
+		{
+			var bolts = Table("Bolts", MaterialType.Undefined, "M16", "M20");
+			bolts.MaterialType = null;
+			bolts.FastenerType = FastenerType.Bolt;
+			var grades = Table("Bolt grades", MaterialType.BoltGrade, "8.8");
+			StorageManager.DefaultStorageType = StorageType.XAML;
+			var storage = (XamlStorage)StorageManager.Instance.GetStorage();
+			storage.StorageData.Tables.AddRange(new[] { grades, bolts });
+			try
+			{
+				var data = new FastenerMprlData { CountryCode = CodeType.ECEN, FastToolType = FastenerType.Bolt };
+				List<MprlTableInfo> listed = null;
+				MprlService.DalMprl().GetTableInfoListAsync(DalMprlFilterName.StringOpt(data.CountryCode.ToString(), "CodeType", data.FastToolType.ToString()), tbl => listed = tbl);
+				Assert.Equal(bolts.UniqueId, Assert.Single(listed).Id);
+			}
+			finally
+			{
+				storage.StorageData.Tables.Remove(bolts);
+				storage.StorageData.Tables.Remove(grades);
+			}
+		}
 	}
 }

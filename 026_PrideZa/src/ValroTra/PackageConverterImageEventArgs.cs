@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using System.Reflection;
 using PrideZa;
 using GALVENO.Services.Setup;
 
@@ -9,7 +11,10 @@ namespace ValroTra
 	{
 		public static void ToggleVector(ProjectSettings settings, NationalAnnexCode nationalAnnex)
 		{
-			settings.NationalAnnex = (SyneLin.OpenModel.Concrete.NationalAnnexCode)Enum.Parse(typeof(SyneLin.OpenModel.Concrete.NationalAnnexCode), nationalAnnex.ToString());
+			// By the first of the annex's names that the open model has (EN is its GENERAL, Czech its CZ): ToString gives any of them, as the runtime picks it.
+			string name = typeof(NationalAnnexCode).GetFields(BindingFlags.Public | BindingFlags.Static).Where(f => (NationalAnnexCode)f.GetValue(null) == nationalAnnex)
+				.Select(f => f.Name).FirstOrDefault(n => Enum.IsDefined(typeof(SyneLin.OpenModel.Concrete.NationalAnnexCode), n)) ?? nationalAnnex.ToString();
+			settings.NationalAnnex = (SyneLin.OpenModel.Concrete.NationalAnnexCode)Enum.Parse(typeof(SyneLin.OpenModel.Concrete.NationalAnnexCode), name);
 		}
 	}
 }

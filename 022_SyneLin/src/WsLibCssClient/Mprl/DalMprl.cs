@@ -118,10 +118,11 @@ namespace SyneLin.WsLibCssClient.Mprl
       {
         if (Enum.TryParse(term, out GALVENO.CountryCode code))
           mprlFilter.CountryCodeFilter = code;
-        else if (Enum.TryParse(term, out MaterialType material))
-          (mprlFilter.MaterialFilter, kind) = (material, term);
+        // Fastener kinds before materials: Bolt is also a name of the bolt grades (MaterialType), which print under another.
         else if (Enum.TryParse(term, out FastenerType fastener))
           (mprlFilter.FastenerTypeFilter, kind) = (fastener, term);
+        else if (Enum.TryParse(term, out MaterialType material))
+          (mprlFilter.MaterialFilter, kind) = (material, term);
         else if (Enum.TryParse(term, out CssType css))
           (mprlFilter.CrossSectionTypeFilter, kind) = (css, term);
         else if (Enum.TryParse(term, out CI.Units.EUnitSystem units))
