@@ -5,8 +5,9 @@ namespace SyneLin.Connections
 {
     /// <summary>
     /// Reads the paths by which a template's operations name the parts they work on:
-    /// "BeamByOperationId(n)", "PartByOperationId(n)", "BeamByOperationId(n).GetPlate(p)",
-    /// "WorkPlaneByOperationId(n)" and "ConcreteBlockByOperationId(n)". A part's, plane's or
+    /// "BeamByOperationId(n)", "PartByOperationId(n)", "BeamByOperationId(n).GetPlate(p)" (or
+    /// ".GetIndexPlate(i)", a plate by its place among the member's plates, as 143's
+    /// GetPlateOfBeamByInxPath writes it), "WorkPlaneByOperationId(n)" and "ConcreteBlockByOperationId(n)". A part's, plane's or
     /// block's n is its identifier: the operation id in the low 16 bits and the id of the part
     /// within the operation above them.
     /// </summary>
@@ -19,7 +20,7 @@ namespace SyneLin.Connections
         private const string WorkPlaneByOperation = "WorkPlaneByOperationId";
         private const string ConcreteBlockByOperation = "ConcreteBlockByOperationId";
 
-        private static readonly Regex plateOfBeam = new Regex(@"^\s*BeamByOperationId\(\s*(-?\d+)\s*\)\.GetPlate\(\s*(-?\d+)\s*\)\s*$");
+        private static readonly Regex plateOfBeam = new Regex(@"^\s*BeamByOperationId\(\s*(-?\d+)\s*\)\.Get(?:Index)?Plate\(\s*(-?\d+)\s*\)\s*$");
 
         /// <summary>
         /// Gives the template's operations their new ids, as <see cref="ConDesignItemTools.ReplaceOperationsId"/> does.
@@ -47,7 +48,7 @@ namespace SyneLin.Connections
             return Split(path, PartByOperation, out operationId, out partId);
         }
 
-        /// <summary>The member's operation id and the plate's id from a path to a plate of a member; false (and -1) when the path is none.</summary>
+        /// <summary>The member's operation id and the plate's id (its index for a ".GetIndexPlate(i)" path) from a path to a plate of a member; false (and -1) when the path is none.</summary>
         public static bool ParsePlateOfBeam(string path, out int beamOperationId, out int plateId)
         {
             Match match = path == null ? Match.Empty : plateOfBeam.Match(path);

@@ -148,7 +148,7 @@ namespace GALVENO.Concrete.SingleCheckProject
 			var element = new XElement("Section", new XAttribute("Type", section.GetType().Name), new XAttribute("Description", section.Description ?? string.Empty), new XAttribute("ReinforcedSection", reinforced.Name ?? string.Empty));
 			IConcreteMemberData memberData = section.CheckMember?.GetAttribute<IConcreteMemberData>();
 			var checks = memberData?.GetCalculationSetup() as MemberDataCalculationSetup;
-			element.Add(new XElement("Member", new XAttribute("Name", section.CheckMember?.Name ?? string.Empty), new XAttribute("Type", memberData?.MemberType ?? default(MemberType)), new XAttribute("RelativeHumidity", D(memberData?.RelativeHumidity ?? 50.0)), new XAttribute("TwoWaySlabType", memberData?.TwoWaySlabType ?? default(TwoWaySlabType)), new XAttribute("Checks", string.Join(",", checks == null ? Enumerable.Empty<string>() : MemberChecks.Where(c => (bool)c.GetValue(checks)).Select(c => c.Name)))));
+			element.Add(new XElement("Member", new XAttribute("Name", section.CheckMember?.Name ?? string.Empty), new XAttribute("Type", memberData?.MemberType ?? default(MemberType)), new XAttribute("RelativeHumidity", D(memberData?.RelativeHumidity ?? 0.5)), new XAttribute("TwoWaySlabType", memberData?.TwoWaySlabType ?? default(TwoWaySlabType)), new XAttribute("Checks", string.Join(",", checks == null ? Enumerable.Empty<string>() : MemberChecks.Where(c => (bool)c.GetValue(checks)).Select(c => c.Name)))));
 
 			// A slab reinforced in two directions has no cross-section: its thickness and concrete stand instead.
 			if (reinforced is IReinforcedSection2D slab)

@@ -8,8 +8,9 @@ namespace CI.Common.UnitConverters
 	/// Turns a value in the SI base unit into the unit chosen for the kind of quantity given by
 	/// <see cref="Key"/> (a plain number unless a derived converter sets it), and back. Convert
 	/// gives the sign of the unit for the parameter "signOnly" (HTML for "htmlSign"), and else the
-	/// number in that unit as text with the decimals chosen, whatever the target type; ConvertBack
-	/// gives the number in the base unit.
+	/// number in that unit as text with the decimals chosen, whatever the target type (unrounded
+	/// for a parameter ending in "NoFormat": "NoFormat", "defaultNoFormat"); ConvertBack gives the
+	/// number in the base unit.
 	/// </summary>
 	public class StraightConverter : IUnitConverter
 	{
@@ -47,7 +48,8 @@ namespace CI.Common.UnitConverters
 				return value;
 			}
 
-			return data.SelectedUnit.Convert(number).ToString("F" + data.Decimals, culture ?? CultureInfo.CurrentCulture);
+			bool noFormat = parameter is string text && text.EndsWith("NoFormat", StringComparison.Ordinal);
+			return data.SelectedUnit.Convert(number).ToString(noFormat ? "G" : "F" + data.Decimals, culture ?? CultureInfo.CurrentCulture);
 		}
 
 		/// <inheritdoc/>
