@@ -9,8 +9,8 @@ namespace CI.Common.UnitConverters
 	/// <see cref="Key"/> (a plain number unless a derived converter sets it), and back. Convert
 	/// gives the sign of the unit for the parameter "signOnly" (HTML for "htmlSign"), and else the
 	/// number in that unit as text with the decimals chosen, whatever the target type (unrounded
-	/// for a parameter ending in "NoFormat": "NoFormat", "defaultNoFormat"); ConvertBack gives the
-	/// number in the base unit.
+	/// for a parameter ending in "NoFormat": "NoFormat", "defaultNoFormat"; the number itself for
+	/// the parameter "double"); ConvertBack gives the number in the base unit.
 	/// </summary>
 	public class StraightConverter : IUnitConverter
 	{
@@ -48,8 +48,14 @@ namespace CI.Common.UnitConverters
 				return value;
 			}
 
+			double converted = data.SelectedUnit.Convert(number);
+			if (parameter as string == "double")
+			{
+				return converted;
+			}
+
 			bool noFormat = parameter is string text && text.EndsWith("NoFormat", StringComparison.Ordinal);
-			return data.SelectedUnit.Convert(number).ToString(noFormat ? "G" : "F" + data.Decimals, culture ?? CultureInfo.CurrentCulture);
+			return converted.ToString(noFormat ? "G" : "F" + data.Decimals, culture ?? CultureInfo.CurrentCulture);
 		}
 
 		/// <inheritdoc/>
