@@ -60,6 +60,26 @@ namespace Tests
 			Assert.Equal(4.0 * Math.Sqrt(5.0), GeomOperation.GetLength(ellipse), 9);
 		}
 
+		// 143's bolt detailing cuts a plate outline's arcs into chords before it measures edge
+		// distances; the callers give the deviation (the degrees one chord turns) as 15, 15.0 or 15d,
+		// and each form cuts a quarter arc of radius 1 into the same six chords of 15 degrees.
+		[Fact]
+		public void ArcIsCutAlikeWhetherTheDeviationIsWrittenWholeOrDecimal()
+		{
+			double s = Math.Sqrt(0.5);
+			var arc = new PolyLine3D(new ISegment3D[] { new ArcSegment3D(new CI.Geometry3D.Point3D(1, 0, 0), new CI.Geometry3D.Point3D(s, s, 0), new CI.Geometry3D.Point3D(0, 1, 0)) });
+			var whole = new System.Collections.Generic.List<IPoint3D>();
+			var written = new System.Collections.Generic.List<IPoint3D>();
+
+			GeomOperation.ConvertPolylineToPointList(arc, whole, false, 15);
+			GeomOperation.ConvertPolylineToPointList(arc, written, false, 15.0);
+
+			Assert.Equal(6, whole.Count);
+			Assert.Equal(6, written.Count);
+			AssertPoint(Math.Cos(Math.PI / 12), Math.Sin(Math.PI / 12), 0, whole[1]);
+			AssertPoint(Math.Cos(Math.PI / 12), Math.Sin(Math.PI / 12), 0, written[1]);
+		}
+
 		// A 4 x 4 square with a 2 x 2 opening in its middle: counting the turn of the border (the
 		// mesh builder's way) and casting a ray tell the same points inside, the wall but not the
 		// opening nor a point beside the square.

@@ -50,7 +50,7 @@ namespace CI.Geometry3D
 		public void Inflate(ISegment3D segment)
 		{
 			var points = new System.Collections.Generic.List<IPoint3D>();
-			GeomOperation.ConvertPolylineToPointList(new PolyLine3D(new[] { segment }), points, true, 16);
+			GeomOperation.ConvertPolylineToPointList(new PolyLine3D(new[] { segment }), points, true, 5.0);
 			foreach (IPoint3D point in points)
 			{
 				Inflate(point);

@@ -577,42 +577,19 @@ namespace CI.Geometry3D
 		}
 
 		/// <summary>
-		/// The points of the polyline in order: each segment's start, an arc's inner points at
-		/// arcDivisions equal steps, and the last end point where includeLast is set.
-		/// </summary>
-		public static void ConvertPolylineToPointList(IPolyLine3D polyline, IList<IPoint3D> points, bool includeLast, int arcDivisions)
-		{
-			foreach (ISegment3D segment in polyline.Segments)
-			{
-				points.Add(segment.StartPoint);
-				if (segment is IArcSegment3D arc && Arc.TryCreate(arc, out Arc a))
-				{
-					for (int i = 1; i < arcDivisions; i++)
-					{
-						points.Add(a.PointAt((double)i / arcDivisions));
-					}
-				}
-			}
-
-			if (includeLast && polyline.Count > 0)
-			{
-				points.Add(polyline[polyline.Count - 1].EndPoint);
-			}
-		}
-
-		/// <summary>
-		/// The polyline's points with each arc divided so that no chord lies further from the arc than
-		/// the deviation.
+		/// The points of the polyline in order: each segment's start, an arc's inner points at equal
+		/// steps that turn by the deviation (degrees) at most, and the last end point where
+		/// includeLast is set. The callers give the same deviation as 15, 15.0 or 15d.
 		/// </summary>
 		public static void ConvertPolylineToPointList(IPolyLine3D polyline, IList<IPoint3D> points, bool includeLast, double deviation)
 		{
+			double step = deviation > 0.0 ? deviation * System.Math.PI / 180.0 : System.Math.PI / 8.0;
 			foreach (ISegment3D segment in polyline.Segments)
 			{
 				points.Add(segment.StartPoint);
 				if (segment is IArcSegment3D arc && Arc.TryCreate(arc, out Arc a))
 				{
-					double step = deviation > 0.0 && deviation < a.Radius ? 2.0 * System.Math.Acos(1.0 - deviation / a.Radius) : System.Math.PI / 8.0;
-					int divisions = System.Math.Max(1, (int)System.Math.Ceiling(System.Math.Abs(a.Sweep) / step));
+					int divisions = System.Math.Max(1, (int)System.Math.Ceiling((System.Math.Abs(a.Sweep) / step) - 1e-9));
 					for (int i = 1; i < divisions; i++)
 					{
 						points.Add(a.PointAt((double)i / divisions));
@@ -1203,7 +1180,7 @@ namespace CI.Geometry3D
 		private static bool IsInside(IMatrix44 plane, IPolyLine3D polyline, IPoint3D local)
 		{
 			var points = new List<IPoint3D>();
-			ConvertPolylineToPointList(polyline, points, false, 16);
+			ConvertPolylineToPointList(polyline, points, false, 5.0);
 			List<IPoint3D> locals = points.Select(p => plane.TransformToLCS(p)).ToList();
 			bool inside = false;
 			for (int i = 0, j = locals.Count - 1; i < locals.Count; j = i++)
