@@ -7,7 +7,7 @@ namespace CI.Common.UnitConverters
 	/// <summary>
 	/// Turns a value in the SI base unit into the unit chosen for the kind of quantity given by
 	/// <see cref="Key"/> (a plain number unless a derived converter sets it), and back. Convert
-	/// gives the sign of the unit for the parameter "signOnly" (HTML for "htmlSign"), and else the
+	/// gives the sign of the unit for the parameter "signOnly" or "unit" (HTML for "htmlSign"), and else the
 	/// number in that unit as text with the decimals chosen, whatever the target type (unrounded
 	/// for a parameter ending in "NoFormat": "NoFormat", "defaultNoFormat"; the number itself for
 	/// the parameter "double"); ConvertBack gives the number in the base unit.
@@ -38,6 +38,7 @@ namespace CI.Common.UnitConverters
 			switch (parameter as string)
 			{
 				case "signOnly":
+				case "unit":
 					return data.SelectedUnit.Sign;
 				case "htmlSign":
 					return ToHtml(data.SelectedUnit.Sign);
@@ -55,7 +56,7 @@ namespace CI.Common.UnitConverters
 			}
 
 			bool noFormat = parameter is string text && text.EndsWith("NoFormat", StringComparison.Ordinal);
-			return converted.ToString(noFormat ? "G" : "F" + data.Decimals, culture ?? CultureInfo.CurrentCulture);
+			return converted.ToString(noFormat ? "R" : "F" + data.Decimals, culture ?? CultureInfo.CurrentCulture);
 		}
 
 		/// <inheritdoc/>
