@@ -7,9 +7,10 @@ namespace CI.Common.UnitConverters
 	/// <summary>
 	/// Turns a value in the SI base unit into the unit chosen for the kind of quantity given by
 	/// <see cref="Key"/> (a plain number unless a derived converter sets it), and back. Convert
-	/// gives the sign of the unit for the parameter "signOnly" (HTML for "htmlSign"), and else the
-	/// number in that unit as text with the decimals chosen, whatever the target type; ConvertBack
-	/// gives the number in the base unit.
+	/// gives the sign of the unit for the parameter "signOnly" or "unit" (HTML for "htmlSign"), the
+	/// number in that unit unrounded for "defaultNoFormat", and else the number in that unit as
+	/// text with the decimals chosen, whatever the target type; ConvertBack gives the number in the
+	/// base unit.
 	/// </summary>
 	public class StraightConverter : IUnitConverter
 	{
@@ -37,6 +38,7 @@ namespace CI.Common.UnitConverters
 			switch (parameter as string)
 			{
 				case "signOnly":
+				case "unit":
 					return data.SelectedUnit.Sign;
 				case "htmlSign":
 					return ToHtml(data.SelectedUnit.Sign);
@@ -45,6 +47,11 @@ namespace CI.Common.UnitConverters
 			if (!TryGetDouble(value, culture, out double number))
 			{
 				return value;
+			}
+
+			if (parameter as string == "defaultNoFormat")
+			{
+				return data.SelectedUnit.Convert(number);
 			}
 
 			return data.SelectedUnit.Convert(number).ToString("F" + data.Decimals, culture ?? CultureInfo.CurrentCulture);
