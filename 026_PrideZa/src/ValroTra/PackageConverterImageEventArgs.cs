@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using PrideZa;
 using GALVENO.Services.Setup;
 
@@ -9,7 +10,9 @@ namespace ValroTra
 	{
 		public static void ToggleVector(ProjectSettings settings, NationalAnnexCode nationalAnnex)
 		{
-			settings.NationalAnnex = (SyneLin.OpenModel.Concrete.NationalAnnexCode)Enum.Parse(typeof(SyneLin.OpenModel.Concrete.NationalAnnexCode), nationalAnnex.ToString());
+			// An annex prints any of its names (EN as EU_recommended); the open model's annex is the first of its names, as they are declared, that the open model has.
+			string name = typeof(NationalAnnexCode).GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static).Select(f => f.Name).FirstOrDefault(n => Enum.IsDefined(typeof(SyneLin.OpenModel.Concrete.NationalAnnexCode), n) && (NationalAnnexCode)Enum.Parse(typeof(NationalAnnexCode), n) == nationalAnnex) ?? nationalAnnex.ToString();
+			settings.NationalAnnex = (SyneLin.OpenModel.Concrete.NationalAnnexCode)Enum.Parse(typeof(SyneLin.OpenModel.Concrete.NationalAnnexCode), name);
 		}
 	}
 }
