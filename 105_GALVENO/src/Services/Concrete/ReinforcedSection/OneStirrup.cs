@@ -20,5 +20,8 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 
 		/// <summary>Gets or sets the centre line of the stirrup in the section's plane.</summary>
 		public IPolyLine2D Geometry { get; set; }
+
+		/// <summary>Gets whether the stirrup is closed: its centre line ends where it starts (the report's stirrup table reads it by this name).</summary>
+		public bool IsClosed => this.Geometry != null && this.Geometry.IsClosed;
 	}
 }
