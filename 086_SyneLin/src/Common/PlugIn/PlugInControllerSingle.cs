@@ -33,6 +33,7 @@ namespace SyneLin.Common.PlugIn
         private readonly IUrService myUndoRedo = new UrService();
         private readonly Guid myId = Guid.NewGuid();
         private readonly IIdleEvent myIdleEvent;
+        private SubscriptionToken myUnitsTranslation;
 
         protected PlugInControllerSingle(IUnityContainer parent)
         {
@@ -180,7 +181,8 @@ namespace SyneLin.Common.PlugIn
         protected virtual void TranslateEvent(IEventAggregator parent, IEventAggregator my)
         {
             my.GetEvent<DataChangedEvent>().Subscribe(arg => parent.GetEvent<DataChangedEvent>().Publish(arg));
-            parent.GetEvent<SyneLin.WsBase.UnitsSettingsChangedEvent>().Subscribe(units => my.GetEvent<SyneLin.WsBase.UnitsSettingsChangedEvent>().Publish(units), true);
+            // Kept alive on the program's aggregator until Dispose takes it off.
+            myUnitsTranslation = parent.GetEvent<SyneLin.WsBase.UnitsSettingsChangedEvent>().Subscribe(units => my.GetEvent<SyneLin.WsBase.UnitsSettingsChangedEvent>().Publish(units), true);
         }
 
         public void Refresh(Action callback)
@@ -252,6 +254,8 @@ namespace SyneLin.Common.PlugIn
         {
             if (myIdleEvent != null)
                 myIdleEvent.Idle -= OnIdleEvent;
+            if (myUnitsTranslation != null)
+                myParentEventAggregator.GetEvent<SyneLin.WsBase.UnitsSettingsChangedEvent>().Unsubscribe(myUnitsTranslation);
             OnDispose();
             DropVMController();
             myUnityContainer.Dispose();
