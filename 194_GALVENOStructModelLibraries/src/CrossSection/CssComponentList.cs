@@ -1,14 +1,16 @@
 using System.Collections;
+using System.Collections.CI.Common;
 using System.Collections.Generic;
 
 namespace GALVENO.StructModel.Libraries.CrossSection
 {
 	/// <summary>
-	/// The components of a cross-section.
+	/// The components of a cross-section; they are kept in an observable list, so that an editor
+	/// showing them hears when one is added or removed.
 	/// </summary>
 	public class CssComponentList : IEnumerable<ICssComponent>
 	{
-		public IList<ICssComponent> Items { get; } = new List<ICssComponent>();
+		public IList<ICssComponent> Items { get; } = new ObservableList<ICssComponent>();
 
 		public int Count => Items.Count;
 

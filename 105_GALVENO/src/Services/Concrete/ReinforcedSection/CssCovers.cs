@@ -1,14 +1,15 @@
+using System.Collections.CI.Common;
 using System.Collections.Generic;
 using System.Linq;
 
 namespace GALVENO.Services.Concrete.ReinforcedSection
 {
 	/// <summary>
-	/// The covers of a section's edges.
+	/// The covers of a section's edges, in an observable list that their editor listens to.
 	/// </summary>
 	public class CssCovers : ICssCovers
 	{
-		public IList<ICssEdgeCover> Covers { get; } = new List<ICssEdgeCover>();
+		public IList<ICssEdgeCover> Covers { get; } = new ObservableList<ICssEdgeCover>();
 
 		public double GetCssEdgeCover(int idCss = -1, int indexEdge = -1)
 		{

@@ -1,3 +1,4 @@
+using System.Collections.CI.Common;
 using System.Collections.Generic;
 using System.Linq;
 using CI.Geometry2D;
@@ -5,7 +6,8 @@ using CI.Geometry2D;
 namespace GALVENO.Services.Concrete.ReinforcedSection
 {
 	/// <summary>
-	/// The shear reinforcement of a section: its stirrups, looped bars and the covers of its edges.
+	/// The shear reinforcement of a section: its stirrups, looped bars (an observable list that their
+	/// editor listens to) and the covers of its edges.
 	/// </summary>
 	public class CssShearReinf : ICssShearReinf
 	{
@@ -13,7 +15,7 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 
 		public IList<IOneStirrup> OneStirrups => this.Stirrups;
 
-		public IList<IShearLoopedBars> LoopedBars { get; } = new List<IShearLoopedBars>();
+		public IList<IShearLoopedBars> LoopedBars { get; } = new ObservableList<IShearLoopedBars>();
 
 		public ICssCovers Covers { get; } = new CssCovers();
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.CI.Common;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
@@ -41,9 +42,11 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 		/// <inheritdoc/>
 		public ICssShearReinf Stirrups => this.ShearReinf;
 
-		public IList<IReinfBarsGroupBase> TendonLayers { get; private set; } = new List<IReinfBarsGroupBase>();
+		/// <summary>Gets the tendon layers, an observable list that the tendon editor listens to.</summary>
+		public IList<IReinfBarsGroupBase> TendonLayers { get; private set; } = new ObservableList<IReinfBarsGroupBase>();
 
-		public IList<IReinfBarsGroupBase> TendonDuctLayers { get; private set; } = new List<IReinfBarsGroupBase>();
+		/// <summary>Gets the duct layers, an observable list that the tendon editor listens to.</summary>
+		public IList<IReinfBarsGroupBase> TendonDuctLayers { get; private set; } = new ObservableList<IReinfBarsGroupBase>();
 
 		public ShapeType ShapeType { get; set; }
 
