@@ -6,12 +6,12 @@ using CI.Geometry2D;
 namespace GALVENO.Services.Concrete.ReinforcedSection
 {
 	/// <summary>
-	/// The shear reinforcement of a section: its stirrups, looped bars (an observable list that their
-	/// editor listens to) and the covers of its edges.
+	/// The shear reinforcement of a section: its stirrups and looped bars (observable lists that their
+	/// editors listen to) and the covers of its edges.
 	/// </summary>
 	public class CssShearReinf : ICssShearReinf
 	{
-		public IList<IOneStirrup> Stirrups { get; } = new List<IOneStirrup>();
+		public IList<IOneStirrup> Stirrups { get; } = new ObservableList<IOneStirrup>();
 
 		public IList<IOneStirrup> OneStirrups => this.Stirrups;
 
