@@ -1,3 +1,4 @@
+using System.Collections.CI.Common;
 using System.Collections.Generic;
 using System.Linq;
 using CI.Geometry2D;
@@ -5,15 +6,16 @@ using CI.Geometry2D;
 namespace GALVENO.Services.Concrete.ReinforcedSection
 {
 	/// <summary>
-	/// The shear reinforcement of a section: its stirrups, looped bars and the covers of its edges.
+	/// The shear reinforcement of a section: its stirrups and looped bars (observable lists that their
+	/// editors listen to) and the covers of its edges.
 	/// </summary>
 	public class CssShearReinf : ICssShearReinf
 	{
-		public IList<IOneStirrup> Stirrups { get; } = new List<IOneStirrup>();
+		public IList<IOneStirrup> Stirrups { get; } = new ObservableList<IOneStirrup>();
 
 		public IList<IOneStirrup> OneStirrups => this.Stirrups;
 
-		public IList<IShearLoopedBars> LoopedBars { get; } = new List<IShearLoopedBars>();
+		public IList<IShearLoopedBars> LoopedBars { get; } = new ObservableList<IShearLoopedBars>();
 
 		public ICssCovers Covers { get; } = new CssCovers();
 
