@@ -87,6 +87,9 @@ namespace Tests
 			FrameData frame = result.Result;
 			Assert.Equal(TypeSubApp.Frame, frame.SubApp);
 			Assert.Equal(LoadPlaneType.YZ, frame.LoadPlaneType);
+			Assert.Equal(SyneLin.WsLibCssService.CodeType.ECEN, frame.ProjectData.CountryCode);
+			model.OriginSettings = new OriginSettings { CountryCode = CountryCode.AISC };
+			Assert.Equal(SyneLin.WsLibCssService.CodeType.AISC, Import(model, "frame").Result.ProjectData.CountryCode);
 			Assert.Equal(3, frame.Node.Count);
 			Assert.True(frame.Node[1].Support);
 			Assert.False(frame.Node[2].Support);

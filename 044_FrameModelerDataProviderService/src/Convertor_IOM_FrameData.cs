@@ -42,6 +42,7 @@ namespace FrameModeler.DataProviderService {
 
       var frame = new FrameData { SubApp = app };
       frame.ProjectData.Name = model.ProjectData?.Name;
+      frame.ProjectData.CountryCode = CI.Common.CountryCodeExtensions.GetCodeType(model.OriginSettings?.CountryCode ?? CountryCode.ECEN);
       frame.ProjectData.MaterialType = model.MatConcrete.Any() ? MaterialType.Concrete : MaterialType.Steel;
       frame.ProjectData.LoadPlaneType = app == TypeSubApp.Frame3D ? LoadPlaneType.LoadPlane3D : LoadPlaneType.YZ;
 
