@@ -66,6 +66,23 @@ namespace Tests
 			Assert.Single(bottomLines);
 		}
 
+		// A lateral-torsional restraint where two members of a buckling length meet lies inside the
+		// length (the buckling length dialog locks its cells); one at the length's own end does not.
+		[Fact]
+		public void LtbRestraintAtAJointOfTheLengthLiesInsideIt()
+		{
+			var first = new Member1D { Id = 1, Geometry = new PolyLine3D(new ISegment3D[] { new LineSegment3D(new Point3D(0, 0, 0), new Point3D(4, 0, 0)) }) { Id = 1 } };
+			var second = new Member1D { Id = 2, Geometry = new PolyLine3D(new ISegment3D[] { new LineSegment3D(new Point3D(4, 0, 0), new Point3D(7, 0, 0)) }) { Id = 2 } };
+			var members = new List<IMember1D> { first, second };
+			var storage = new ContainerStorage();
+			IContainer<ILTBRestraintPoint> points = storage.GetContainer<ILTBRestraintPoint>();
+			points.Add(new LTBRestraintPoint { Point = new PointOnLine(first.Geometry, 0.0), RestraintOrientation = LTBRestraintOrientation.Both });
+			Assert.False(SystemLengthHelper.CheckLTBRestrainsInsideBucklingLength(storage, BucklingDirection.LtbBottomSide, members, 0.0, 1.0, 7.0));
+
+			points.Add(new LTBRestraintPoint { Point = new PointOnLine(first.Geometry, 1.0), RestraintOrientation = LTBRestraintOrientation.Both });
+			Assert.True(SystemLengthHelper.CheckLTBRestrainsInsideBucklingLength(storage, BucklingDirection.LtbBottomSide, members, 0.0, 1.0, 7.0));
+		}
+
 		// The library finds an element under the other names it goes by through the conversion
 		// tables its index file lists (a key and a table file a line): a regular-expression row
 		// gives every name of its mask, an exact row its one name, and a name no row matches none.

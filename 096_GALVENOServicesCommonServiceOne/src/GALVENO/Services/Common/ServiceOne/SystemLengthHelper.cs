@@ -37,13 +37,16 @@ namespace GALVENO.Services.Common.ServiceOne
 				double to = i == members.Count - 1 ? endPos : 1.0;
 				double lo = Math.Min(from, to);
 				double hi = Math.Max(from, to);
+				// Only the length's own ends leave a restraint out; one where two of its members meet lies inside it.
+				double loGap = i == 0 ? Tolerance : -Tolerance;
+				double hiGap = i == members.Count - 1 ? Tolerance : -Tolerance;
 
 				foreach (ILTBRestraintPoint point in storage.GetContainer<ILTBRestraintPoint>().GetElements().Values)
 				{
 					if (HoldsSide(point, dir) && point.Point?.PolyLine != null && point.Point.PolyLine.Id == member.Geometry.Id)
 					{
 						double pos = point.Point.RelativePositionFromStart;
-						if (pos > lo + Tolerance && pos < hi - Tolerance)
+						if (pos > lo + loGap && pos < hi - hiGap)
 						{
 							return true;
 						}
@@ -56,7 +59,7 @@ namespace GALVENO.Services.Common.ServiceOne
 					{
 						double a = Math.Min(line.BeginPoint.RelativePositionFromStart, line.EndPoint.RelativePositionFromStart);
 						double b = Math.Max(line.BeginPoint.RelativePositionFromStart, line.EndPoint.RelativePositionFromStart);
-						if (a < hi - Tolerance && b > lo + Tolerance)
+						if (a < hi - hiGap && b > lo + loGap)
 						{
 							return true;
 						}
