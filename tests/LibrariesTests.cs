@@ -31,6 +31,19 @@ namespace Tests
 			Assert.Equal(new Rect(-0.15, -0.25, 0.3, 0.5), section.Bounds);
 		}
 
+		// A 200 x 200 x 10 square tube has the same second moment about every axis: its principal
+		// angle is 0 (the steel checks turn the forces by it), not the round-off's 45 degrees, and
+		// Wel1 = I1 / 0.1 = ((0.2^4 - 0.18^4) / 12) / 0.1.
+		[Fact]
+		public void SquareTubeKeepsItsAxes()
+		{
+			var section = new CrossSection();
+			section.Components.Add(new CssComponent(new Rectangle2DHollow(0.2, 0.2, 0.01, 0.01, 0.01, 0.01), new MaterialConcrete()));
+
+			Assert.Equal(0.0, section.CssCharact.Alpha, 12);
+			Assert.Equal((0.0016 - 0.00104976) / 12 / 0.1, section.CssCharact.Wel1, 12);
+		}
+
 		private static Region2D Rectangle(double width, double height)
 		{
 			return new Region2D(Closed(new Point(-width / 2, -height / 2), new Point(width / 2, -height / 2), new Point(width / 2, height / 2), new Point(-width / 2, height / 2)));

@@ -50,9 +50,18 @@ namespace CI.Geometry2D.Characteristics
 
 		/// <summary>
 		/// The angle (radians, from the x axis) of the principal axis of the larger second moment
-		/// about the centroid.
+		/// about the centroid; 0 where the second moment is the same about every axis (a circle, a
+		/// square), whose round-off would otherwise give any angle.
 		/// </summary>
-		public double Alpha => 0.5 * System.Math.Atan2(-2.0 * (Ixy - (A * Cgx * Cgy)), (Ix - (A * Cgy * Cgy)) - (Iy - (A * Cgx * Cgx)));
+		public double Alpha
+		{
+			get
+			{
+				double ix = Ix - (A * Cgy * Cgy), iy = Iy - (A * Cgx * Cgx), ixy = Ixy - (A * Cgx * Cgy);
+				double radius = System.Math.Sqrt((0.25 * (ix - iy) * (ix - iy)) + (ixy * ixy));
+				return radius <= 1e-9 * System.Math.Abs(0.5 * (ix + iy)) ? 0.0 : 0.5 * System.Math.Atan2(-2.0 * ixy, ix - iy);
+			}
+		}
 
 		public void Add(Characteristics other)
 		{
