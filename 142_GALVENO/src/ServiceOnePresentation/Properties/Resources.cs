@@ -19,7 +19,7 @@ namespace GALVENO.ServiceOnePresentation.Properties
             get {
                 // Created lazily on first use and then reused for every lookup.
                 if ((resourceMan == null)) {
-                    System.Resources.ResourceManager temp = new System.Resources.ResourceManager("GALVENO.ServiceOnePresentation.Properties.Resources", typeof(Resources).Assembly);
+                    System.Resources.ResourceManager temp = new global::PrideZa.Translation.KeyResourceManager("GALVENO.ServiceOnePresentation.Properties.Resources", typeof(Resources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;

@@ -18,7 +18,7 @@ namespace DRDModelerApp.Properties
             {
                 if (resourceMan == null)
                 {
-                    resourceMan = new System.Resources.ResourceManager("DRDModelerApp.Properties.Resources", typeof(Resources).Assembly);
+                    resourceMan = new global::PrideZa.Translation.KeyResourceManager("DRDModelerApp.Properties.Resources", typeof(Resources).Assembly);
                 }
                 return resourceMan;
             }
