@@ -21,6 +21,18 @@ namespace Tests
 			Assert.Equal(7870.0, controler.Convert(UnitsEnum.UnitWeight, 7870), 9);
 		}
 
+		// Temperatures are kept in kelvin (a stressing bed's 50 °C and 20 °C, as its defaults set them);
+		// the bed's report chapter writes them in °C (its temperature converter's kind of quantity),
+		// and a typed °C value is read back in kelvin.
+		[Fact]
+		public void TemperaturesKeptInKelvinAreShownInCentigrade()
+		{
+			UnitDataControler controler = UnitDataControler.Instance;
+			Assert.Equal("°C", controler.UnitDataObject(UnitsEnum.Temperature).SelectedUnit.Sign);
+			Assert.Equal(50.0, controler.Convert(UnitsEnum.Temperature, CI.Mathematics.Conversions.CentigradeToSystem(50)), 9);
+			Assert.Equal(293.15, controler.ConvertBack(UnitsEnum.Temperature, 20.0), 9);
+		}
+
 		// A parameter of a library item is kept in metres and shown in the unit that the user chose
 		// for its kind; a value written in that unit is read back in metres into the item's data.
 		[Fact]

@@ -6,7 +6,7 @@ namespace CI.Common.UnitConverters
 {
 	/// <summary>
 	/// Holds the unit chosen for each kind of quantity, and turns values from the SI base units
-	/// (m, kg, N, Pa, rad, s) into those units and back.
+	/// (m, kg, N, Pa, rad, s, K) into those units and back.
 	/// </summary>
 	public sealed class UnitDataControler
 	{
@@ -77,7 +77,7 @@ namespace CI.Common.UnitConverters
 			Add(UnitsEnum.AxialStiffness, 1, KN(), KipU());
 			Add(UnitsEnum.STIF_F_G, 1, new Unit("kN/m", 1e-3), new Unit("kip/ft", Kip / Foot));
 			Add(UnitsEnum.STIF_FG_Angle, 1, new Unit("kNm/rad", 1e-3), new Unit("kip·ft/rad", Kip * Foot));
-			Add(UnitsEnum.Temperature, 1, new Unit("°C", 1));
+			Add(UnitsEnum.Temperature, 1, new Unit("°C", 1, UnitFormat.Decimal, -273.15));
 			Add(UnitsEnum.UnitPrice, 2, new Unit("/kg", 1));
 			Add(UnitsEnum.ReinforcementSlip, 3, Mm(), In());
 			Add(UnitsEnum.CheckValue, 1, Percent());
