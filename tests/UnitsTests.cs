@@ -35,6 +35,7 @@ namespace Tests
 
 		// A parameter of a library item is kept in metres and shown in the unit that the user chose
 		// for its kind; a value written in that unit is read back in metres into the item's data.
+		// Imperial units keep angles in degrees.
 		[Fact]
 		public void ALibraryLengthIsShownInTheChosenUnitAndReadBack()
 		{
@@ -53,6 +54,7 @@ namespace Tests
 			try
 			{
 				Assert.Equal("in", controler.UnitDataObject(unit).SelectedUnit.Sign);
+				Assert.Equal(45.0, controler.Convert(UnitsEnum.PhyAngle, System.Math.PI / 4), 9);
 				Assert.Equal(0.25 / 0.0254, controler.Convert(unit, data.ReadDouble(4)), 9);
 				data.WriteDouble(4, controler.ConvertBack(unit, 12));
 				Assert.Equal(0.3048, data.ReadDouble(4), 9);
