@@ -199,7 +199,7 @@ namespace Tests
 		}
 
 		// The loads view's fundamental row is checked, not a zero imperfection part that a column's
-		// view made beside it first.
+		// view made beside it first; a row the view makes acts at 28 days, as a section's new loads do.
 		[Fact]
 		public void TheCombinationRowIsCheckedNotAPartBesideIt()
 		{
@@ -207,6 +207,7 @@ namespace Tests
 			extreme.Setup.InputLoads.Clear();
 			Assert.NotNull(extreme.LoadingInSection.FundamentalImperfections);
 			extreme.LoadingInSection.ULSLoad.SetInternalForce(new InternalForce(0, 0, 0, 0, 80e3, 0));
+			Assert.Equal(CI.Mathematics.Conversions.DaysToSystem(28), extreme.LoadingInSection.ULSLoad.Time, 6);
 			Calculate(project);
 
 			var capacity = (ResultDiagramCapacityOneCombi)project.ProjectResults.GetResultsInSection(extreme).OfType<ResULSDiagramCapacityEC2>().Single().ExtremeCombi;

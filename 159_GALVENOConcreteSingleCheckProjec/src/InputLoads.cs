@@ -203,15 +203,15 @@ namespace GALVENO.Concrete.SingleCheckProject
 
 		/// <summary>
 		/// Gets the load of the given combination and kind. A section holds one such load, so the
-		/// first one asked for is made with zero forces and kept in <see cref="Loads"/>; the views
-		/// edit it in place.
+		/// first one asked for is made with zero forces at 28 days (2419200 s, the time the new
+		/// loads of a section are made at) and kept in <see cref="Loads"/>; the views edit it in place.
 		/// </summary>
 		public InputLoad GetLoad(CombinationType combiType, LoadType loadType)
 		{
 			InputLoad load = this.Loads.FirstOrDefault(l => l.CombiType == combiType && l.LoadType == loadType);
 			if (load == null)
 			{
-				load = InputLoad.CreateInputLoad(loadType, combiType, 0.0);
+				load = InputLoad.CreateInputLoad(loadType, combiType, 2419200.0);
 				this.Loads.Add(load);
 			}
 
