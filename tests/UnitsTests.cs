@@ -21,8 +21,21 @@ namespace Tests
 			Assert.Equal(7870.0, controler.Convert(UnitsEnum.UnitWeight, 7870), 9);
 		}
 
+		// Temperatures are kept in kelvin (a stressing bed's 50 °C and 20 °C, as its defaults set them);
+		// the bed's report chapter writes them in °C (its temperature converter's kind of quantity),
+		// and a typed °C value is read back in kelvin.
+		[Fact]
+		public void TemperaturesKeptInKelvinAreShownInCentigrade()
+		{
+			UnitDataControler controler = UnitDataControler.Instance;
+			Assert.Equal("°C", controler.UnitDataObject(UnitsEnum.Temperature).SelectedUnit.Sign);
+			Assert.Equal(50.0, controler.Convert(UnitsEnum.Temperature, CI.Mathematics.Conversions.CentigradeToSystem(50)), 9);
+			Assert.Equal(293.15, controler.ConvertBack(UnitsEnum.Temperature, 20.0), 9);
+		}
+
 		// A parameter of a library item is kept in metres and shown in the unit that the user chose
 		// for its kind; a value written in that unit is read back in metres into the item's data.
+		// Imperial units keep angles in degrees.
 		[Fact]
 		public void ALibraryLengthIsShownInTheChosenUnitAndReadBack()
 		{
@@ -41,6 +54,7 @@ namespace Tests
 			try
 			{
 				Assert.Equal("in", controler.UnitDataObject(unit).SelectedUnit.Sign);
+				Assert.Equal(45.0, controler.Convert(UnitsEnum.PhyAngle, System.Math.PI / 4), 9);
 				Assert.Equal(0.25 / 0.0254, controler.Convert(unit, data.ReadDouble(4)), 9);
 				data.WriteDouble(4, controler.ConvertBack(unit, 12));
 				Assert.Equal(0.3048, data.ReadDouble(4), 9);
