@@ -431,10 +431,14 @@ namespace CI.Geometry3D
 			return GetTransformation(segment, 0.0).AxisY;
 		}
 
+		/// <summary>
+		/// The local coordinate system at the relative position of the polyline's length; null where
+		/// the polyline has no segment (a member without geometry: its callers then keep the global axes).
+		/// </summary>
 		public static Matrix44 GetLCSMatrix(IPolyLine3D polyline, double relativePosition)
 		{
 			ISegment3D segment = GetSegmentAtPosition(polyline, relativePosition, out double position, out int _);
-			return (Matrix44)GetTransformation(segment, position);
+			return segment == null ? null : (Matrix44)GetTransformation(segment, position);
 		}
 
 		private static Matrix44 BuildLcs(IPoint3D origin, Vector3D axisX)

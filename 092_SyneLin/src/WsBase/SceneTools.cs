@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using CI.ControlLibraryWpf;
 using CI.SceneDrw2D;
@@ -18,20 +17,14 @@ namespace SyneLin.WsBase
         /// <param name="scene">display list</param>
         /// <param name="legend">work point</param>
         /// <param name="coordShape">how the scene shows its coordinates</param>
-        /// <returns>the PNG data from its start, or null where the picture could not be made</returns>
+        /// <returns>the PNG data from its start; a picture that can't be made throws (the service's
+        /// picture call reports the error and answers with an empty picture)</returns>
         public static MemoryStream SceneToMemoryStream(double pictWidth, double pictHeight, Scene2D scene, Scene2D legend, WpfPresenterScene2D.StatusCoordShape coordShape)
         {
-            try
-            {
-                MemoryStream stream = new MemoryStream();
-                PngFromScene2D.Go(scene, legend, coordShape, pictWidth, pictHeight, stream);
-                stream.Position = 0;
-                return stream;
-            }
-            catch (Exception)
-            {
-                return null;
-            }
+            MemoryStream stream = new MemoryStream();
+            PngFromScene2D.Go(scene, legend, coordShape, pictWidth, pictHeight, stream);
+            stream.Position = 0;
+            return stream;
         }
     }
 }
