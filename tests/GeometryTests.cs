@@ -12,6 +12,17 @@ namespace Tests
 	{
 		private const double Eps = 1e-9;
 
+		// 006's restraint symbols (and 032's connection cube) take their axes from the member's local
+		// system at a position, and keep the global axes where GetLcsOnPosition gives null: a member
+		// that has no geometry has no local system, and the call gives null rather than failing.
+		[Fact]
+		public void MemberWithoutGeometryHasNoLocalSystem()
+		{
+			GALVENO.StructModel.Structure.IMember1D member = new GALVENO.StructModel.Structure.Member1D();
+
+			Assert.Null(member.GetLcsOnPosition(0.0));
+		}
+
 		// 056's opening editors accept an opening only where TestInside finds it inside the section's
 		// inset outline: a U-shaped outline does not hold an opening whose corners lie in both arms but
 		// whose edges cross the gap between them; one inside an arm is held, one far away is outside, and
