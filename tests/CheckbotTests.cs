@@ -160,12 +160,12 @@ namespace Tests
 
 		private static string WaitForFile(string path)
 		{
-			for (int i = 0; i < 300 && !File.Exists(path); i++)
+			// The script's line is whole once it ends: under load the file can be seen before then.
+			for (int i = 0; i < 300 && !(File.Exists(path) && File.ReadAllText(path).EndsWith("\n")); i++)
 			{
 				Thread.Sleep(100);
 			}
 
-			Thread.Sleep(100);
 			return File.ReadAllText(path);
 		}
 
