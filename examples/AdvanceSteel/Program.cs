@@ -45,6 +45,7 @@ namespace Examples.AdvanceSteel
 
 			Profile("HEA200", 200, 190, 6.5, 10, 18);
 			Profile("IPE300", 150, 300, 7.1, 10.7, 15);
+			Steel("S235", 235, 360);
 			var column = new AsModelling.StraightBeam("HEA200", new AsGeometry.Point3d(0, 0, 0), new AsGeometry.Point3d(0, 0, 3000), new AsGeometry.Vector3d(1, 0, 0)) { Material = "S235" };
 			var beam = new AsModelling.StraightBeam("IPE300", new AsGeometry.Point3d(0, 0, 3000), new AsGeometry.Point3d(5000, 0, 3000), new AsGeometry.Vector3d(0, 0, 1)) { Material = "S235" };
 			column.WriteToDb();
@@ -105,6 +106,12 @@ namespace Examples.AdvanceSteel
 			profile.Values[ProfileType.eCommonData.kThick1] = web;
 			profile.Values[ProfileType.eCommonData.kThick2] = flange;
 			profile.Values[ProfileType.eCommonData.kRad1] = radius;
+		}
+
+		/// <summary>A steel grade of the drawing's material table, as the host ships it (E, fy and fu in N/mm², weight in kg/mm³).</summary>
+		static void Steel(string name, double fy, double fu)
+		{
+			ASRepository.RepositoryFactory.GetRepository<ASDataObjects.AstorBase.Material>().Add(new ASDataObjects.AstorBase.Material() { Key = name, Name = name, RunName = name, E = 210000, Fy = fy, Fu = fu, weight = 7.85e-6 });
 		}
 	}
 }

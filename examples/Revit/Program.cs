@@ -56,8 +56,9 @@ namespace Examples.Revit
 			var doc = new Document(new Autodesk.Revit.ApplicationServices.Application("Revit 2021"), false,
 				new Dictionary<BuiltInCategory, Category> { [BuiltInCategory.OST_LoadCases] = new Category(new ElementId(-2000), "Load Cases", new[] { deadLoads }) });
 			new LoadCase(doc, "Self weight", deadLoads.Id);
-			Profile("HEA200", 200, 190);
-			Profile("IPE300", 150, 300);
+			Profile("HEA200", 200, 190, 6.5, 10, 18);
+			Profile("IPE300", 150, 300, 7.1, 10.7, 15);
+			Steel("S235", 235, 360);
 			var column = new Autodesk.AdvanceSteel.Modelling.StraightBeam("HEA200", new Autodesk.AdvanceSteel.Geometry.Point3d(0, 0, 0), new Autodesk.AdvanceSteel.Geometry.Point3d(0, 0, 3000), new Autodesk.AdvanceSteel.Geometry.Vector3d(1, 0, 0)) { Material = "S235" };
 			var rafter = new Autodesk.AdvanceSteel.Modelling.StraightBeam("IPE300", new Autodesk.AdvanceSteel.Geometry.Point3d(0, 0, 3000), new Autodesk.AdvanceSteel.Geometry.Point3d(5000, 0, 3000), new Autodesk.AdvanceSteel.Geometry.Vector3d(0, 0, 1)) { Material = "S235" };
 			column.WriteToDb();
@@ -106,13 +107,23 @@ namespace Examples.Revit
 			return element;
 		}
 
-		private static void Profile(string name, double width, double height)
+		/// <summary>A rolled I profile of the steel model's profile library (sizes in mm), as the host's library holds it.</summary>
+		private static void Profile(string name, double width, double height, double web, double flange, double radius)
 		{
 			var profile = ProfilesManager.GetProfileType(new ProfileName(name));
 			profile.SectionClass = "I";
 			profile.IsSymmetric = true;
 			profile.Values[ProfileType.eCommonData.kWidth] = width;
 			profile.Values[ProfileType.eCommonData.kHeight] = height;
+			profile.Values[ProfileType.eCommonData.kWebThickness] = web;
+			profile.Values[ProfileType.eCommonData.kFlangeThickness] = flange;
+			profile.Values[ProfileType.eCommonData.kFilletRadius] = radius;
+		}
+
+		/// <summary>A steel grade of the steel model's material table, as the host ships it (E, fy and fu in N/mm², weight in kg/mm³).</summary>
+		private static void Steel(string name, double fy, double fu)
+		{
+			ASRepository.RepositoryFactory.GetRepository<ASDataObjects.AstorBase.Material>().Add(new ASDataObjects.AstorBase.Material() { Key = name, Name = name, RunName = name, E = 210000, Fy = fy, Fu = fu, weight = 7.85e-6 });
 		}
 	}
 }
