@@ -162,6 +162,8 @@ namespace Tests
 			Assert.Same(uls1, nested.Combination.Element);
 			Assert.Equal(LoadGroupType.Permanent, ((LoadGroup)open.LoadCase[0].LoadGroup.Element).GroupType);
 			Assert.Equal(LoadGroupType.Variable, ((LoadGroup)open.LoadCase[1].LoadGroup.Element).GroupType);
+			var live = (LoadGroupEC)open.LoadCase[1].LoadGroup.Element;
+			Assert.Equal(new[] { 0.7, 0.5, 0.3 }, new[] { live.Psi0, live.Psi1, live.Psi2 });
 		}
 
 		// The checkbot hands back the ids it was given: the link selects those frames in SAP2000

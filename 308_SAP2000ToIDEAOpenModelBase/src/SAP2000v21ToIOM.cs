@@ -151,7 +151,7 @@ namespace SAP2000ToIDEAOpenModelBase
             }
         }
 
-        /// <summary>Each load pattern becomes a load case, in a load group of its pattern type.</summary>
+        /// <summary>Each load pattern becomes a load case, in a load group of its pattern type (with the Eurocode factors the other importers give their groups).</summary>
         public void GetLoadCases(ref cSapModel sapModel, OpenModel openStructModel)
         {
             int count = 0;
@@ -174,6 +174,9 @@ namespace SAP2000ToIDEAOpenModelBase
                         GammaGInf = 1.0,
                         GammaGSup = 1.35,
                         GammaQ = 1.5,
+                        Psi0 = 0.7,
+                        Psi1 = 0.5,
+                        Psi2 = 0.3,
                         Dzeta = 0.85,
                     };
                     openStructModel.AddObject(group);
