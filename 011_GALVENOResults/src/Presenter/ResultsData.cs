@@ -371,7 +371,7 @@ namespace GALVENO.Results.Presenter
         for (int index = 0; index < listCombi.Count; ++index)
         {
           CombiDescription fceID = listCombi[index];
-          float[] results = null;
+          float[] results;
           resultsProvider.GetResultsVal(resultsProvider.ResultsSettings.TypeResults, itemStruct, infoFEM, Eplus, ref fceID, out results);
           if (results != null)
           {
@@ -524,7 +524,7 @@ namespace GALVENO.Results.Presenter
           float? nullable3 = new float?();
           CombiDescription fceID = new CombiDescription(1);
           fceID.DescriptionType = CombiDescriptionType.Default;
-          float[] results = null;
+          float[] results;
           resultsProvider.GetResultsVal(resultsProvider.ResultsSettings.TypeResults, itemStruct, infoFEM, Eplus, ref fceID, out results);
           if (results != null)
           {

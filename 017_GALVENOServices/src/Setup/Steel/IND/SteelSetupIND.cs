@@ -179,7 +179,7 @@ namespace GALVENO.Services.Setup.Steel.IND
 		}
 		#endregion
 
-		#region CI.DataModel.PersistentData
+		#region GALVENO.DataModel.PersistentData
 		/// <summary>
 		/// Each accessor casts the slot to SetupValueEc of the requested type. A mismatch between
 		/// the property type and the type created in InitValues throws InvalidCastException.

@@ -119,7 +119,7 @@ namespace GALVENO.Services.Setup.Steel.RUS
 		}
 		#endregion
 
-		#region CI.DataModel.PersistentData
+		#region GALVENO.DataModel.PersistentData
 		/// <summary>
 		/// These overrides cast to SetupValueEc, so every slot must have been created by
 		/// InitValues. A slot of a different type or value type throws InvalidCastException.
