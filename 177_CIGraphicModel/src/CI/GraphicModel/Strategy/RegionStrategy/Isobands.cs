@@ -460,10 +460,12 @@ namespace CI.GraphicModel.Strategy.RegionStrategy
         var polygon = new List<Vertex>();
         for (int i = 0; i < face.NodeIds.Count; i++)
         {
+          // A shell element's corners are mesh nodes (as 118's result tools read them); the
+          // points stand for the nodes where no nodes are given (051's section mesh).
           IPoint3D p = null;
-          if ((points == null || !points.TryGetValue(face.NodeIds[i], out p)) && nodes != null)
+          if ((nodes == null || !nodes.TryGetValue(face.NodeIds[i], out p)) && points != null)
           {
-            nodes.TryGetValue(face.NodeIds[i], out p);
+            points.TryGetValue(face.NodeIds[i], out p);
           }
 
           if (p == null)
