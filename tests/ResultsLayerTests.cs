@@ -49,6 +49,47 @@ namespace Tests
 			}
 		}
 
+		// A design member's change that affects the check members owning it (the single check's
+		// setup edit) removes, on commit, the results of the check member whose group holds it and
+		// keeps those of another.
+		[Fact]
+		public void ChangedDesignMemberRemovesTheResultsOfItsCheckMember()
+		{
+			var model = new StructuralModel();
+			var member = new Member1D { Name = "B1" };
+			model.ContainerStorage.GetContainer<IMember1D>().Add(member);
+			var designMember = new CI.Common.CheckMember.DesignMember();
+			designMember.AddMember(member, null);
+			model.ContainerStorage.GetContainer<CI.Common.CheckMember.IDesignMember>().Add(designMember);
+			var owner = new CompoundCheckMember1D(null);
+			owner.AddDesignMember(designMember, null);
+			var other = new CompoundCheckMember1D(null);
+			model.ContainerStorage.GetContainer<ICheckMember>().Add(owner);
+			model.ContainerStorage.GetContainer<ICheckMember>().Add(other);
+			var loadCase = new LoadCase { Name = "LC1" };
+			model.ContainerStorage.GetContainer<ILoadCase>().Add(loadCase);
+			string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".db");
+			try
+			{
+				using (ICheckResultStorage storage = CheckResultStorageFactory.GetCheckResultStorage(path))
+				{
+					storage.Add(CheckResultStorageFactory.CreateResult1D(owner, loadCase, typeof(Member1D)));
+					storage.Add(CheckResultStorageFactory.CreateResult1D(other, loadCase, typeof(Member1D)));
+					IResultValidationService validation = new ResultValidationService(model, null, storage);
+
+					validation.InvalidateResDesignMember(designMember, ResultType.EC2, true);
+					validation.CommitChanges();
+
+					Assert.Empty(storage.QueryWithElement(owner).Cast<object>());
+					Assert.Single(storage.QueryWithElement(other).Cast<object>());
+				}
+			}
+			finally
+			{
+				File.Delete(path);
+			}
+		}
+
 		// A project's result manager opens the analysis model that the model's first descriptor
 		// names, from its folder, with its solver's result manager, and lets them go on closing.
 		[Fact]

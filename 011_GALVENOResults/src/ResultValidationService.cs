@@ -72,7 +72,7 @@ namespace GALVENO.Results
 
 		/// <summary>
 		/// Marks the design member; with <paramref name="affectOwningCheckMember"/> the check members
-		/// that hold one of its members are marked too when the changes are committed.
+		/// whose group holds it (or one of its members) are marked too when the changes are committed.
 		/// </summary>
 		public void InvalidateResDesignMember(IDesignMember designMember, ResultType resultType, bool affectOwningCheckMember)
 		{
@@ -110,8 +110,9 @@ namespace GALVENO.Results
 
 				if (structuralModel?.ContainerStorage != null && affectingDesignMembers.Count > 0 && structuralModel.ContainerStorage.TryGetContainer(out IContainer<ICheckMember> checkMembers))
 				{
-					var members = new HashSet<IModelItem>(affectingDesignMembers.SelectMany(dm => dm.Members));
-					foreach (ICheckMember checkMember in checkMembers.Where(cm => cm is IDesignMember dm && dm.Members.Any(members.Contains)).ToList())
+					// A check member is a design group of design members (or of members).
+					var members = new HashSet<IModelItem>(affectingDesignMembers.SelectMany(dm => dm.Members).Concat(affectingDesignMembers));
+					foreach (ICheckMember checkMember in checkMembers.Where(cm => (cm as IDesignGroup)?.GroupMembers.Any(members.Contains) ?? (cm is IDesignMember dm && dm.Members.Any(members.Contains))).ToList())
 					{
 						items.Add(checkMember);
 					}
@@ -134,12 +135,13 @@ namespace GALVENO.Results
 		}
 
 		/// <summary>
-		/// A check member is steel when the begin cross-section of its first member's first element
-		/// is steel.
+		/// A check member is steel when the begin cross-section of its leading design member's first
+		/// member's first element is steel (as the tendon designer's service judges its groups).
 		/// </summary>
 		private static bool IsSteel(ICheckMember checkMember)
 		{
-			var member = (checkMember as IDesignMember)?.Members.FirstOrDefault() as IMember1D;
+			var designMember = (checkMember as IDesignGroup)?.Validator?.LeadingMember as IDesignMember ?? checkMember as IDesignMember;
+			var member = designMember?.Members.FirstOrDefault() as IMember1D;
 			var element = member?.Elements1D.FirstOrDefault();
 			var components = element?.CrossSectionBegin?.Components?.Items;
 			return components != null && components.Count > 0 && components[0].Material is GALVENO.StructModel.Libraries.Material.IMatSteel;
