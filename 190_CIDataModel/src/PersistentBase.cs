@@ -9,7 +9,7 @@ namespace CI.DataModel
 	/// and gets the hooks that run after loading and before storing.
 	/// </summary>
 	[Serializable]
-	public class PersistentBase : IPersistentObj, IWeakEventListener, ICloneable
+	public class PersistentBase : Perst.Persistent, IPersistentObj, IWeakEventListener, ICloneable
 	{
 		[NonSerialized]
 		private PropertyChangedEventHandler propertyChanged;
@@ -26,13 +26,13 @@ namespace CI.DataModel
 		public bool IsModified { get; private set; }
 
 		/// <summary>Marks the object changed.</summary>
-		public virtual void Modify()
+		public override void Modify()
 		{
 			this.IsModified = true;
 		}
 
 		/// <summary>Called after the object is loaded; the object counts as unchanged then.</summary>
-		public virtual void OnLoad()
+		public override void OnLoad()
 		{
 			this.IsModified = false;
 		}
