@@ -94,7 +94,8 @@ namespace SyneLin.DRDesign
 
     /// <summary>
     /// Builds the solver tasks of the given providers' calculation cases and runs them through the
-    /// solver service; false when no task could be made or a task failed.
+    /// solver service, then works out the extremes of each case's check values in its result;
+    /// false when no task could be made or a task failed.
     /// </summary>
     public bool Calculate(IList<Tuple<DRDModelProvider, IList<Tuple<DRCalcCase, IEnumerable<object>>>>> items, IDRDFemSolverService solverService, IWsCallback callback)
     {
@@ -120,7 +121,24 @@ namespace SyneLin.DRDesign
         return false;
 
       solverService.RunAnalysis(tasks, false, 0).Wait();
-      return !tasks.Any(t => t.SolverTaskStatus.CurrentStatus.HasFlag(SolverTaskStatus.Error));
+      bool success = !tasks.Any(t => t.SolverTaskStatus.CurrentStatus.HasFlag(SolverTaskStatus.Error));
+
+      // Each case that has a result now gets its extremes of the check values the editor handed
+      // with it (GetCheckValuesData: the SLS checks of a user combination).
+      foreach (var item in items)
+      {
+        if (item?.Item1 == null || item.Item2 == null)
+          continue;
+
+        foreach (var calcCase in item.Item2.Where(c => c?.Item1 != null))
+        {
+          DRDesignCalculator.Result.IDRDResultNonLinear result = item.Item1.ResultProvider.GetResult(calcCase.Item1);
+          if (result != null && result.HasResult)
+            result.CalculateAllExtremes(calcCase.Item2, new System.Threading.CancellationTokenSource());
+        }
+      }
+
+      return success;
     }
 
     /// <summary>
