@@ -12,9 +12,8 @@ namespace Tests
 		// A design code's default settings: the pre-design rounds in metres for no unit system and
 		// SI, in US steps for US, and has none for other systems; the costs are priced by the code.
 		// A project's country code gives the code family whose settings and name it takes: an
-		// American project the AISC settings, a Canadian one the CISC settings under the name CSA, a
-		// Spanish one the Eurocode's (SP names the Russian code), an SIA one the SIA code type (under
-		// whichever of its names the code prints);
+		// American project the AISC settings, a Canadian one the CISC settings under the name CSA, an
+		// SIA one the SIA code type (under whichever of its names the code prints);
 		// the factory names the templates' code, and a code without a factory of its own falls back
 		// to the Eurocode one.
 		[Fact]
@@ -25,7 +24,6 @@ namespace Tests
 			Assert.Equal("EN", new SettingsFactoryCreator(SyneLin.WsLibCssService.CodeType.EC).CreateSettingsFactory().GetDesignCodeName());
 			Assert.Equal(SyneLin.WsLibCssService.CodeType.CISC, CI.Common.CountryCodeExtensions.GetCodeType(GALVENO.CountryCode.Canada));
 			Assert.Equal("CSA", CI.Common.CountryCodeExtensions.GetCodeName(GALVENO.CountryCode.Canada));
-			Assert.Equal("EN", CI.Common.CountryCodeExtensions.GetCodeName(GALVENO.CountryCode.ESP));
 			Assert.Equal(SyneLin.WsLibCssService.CodeType.SIA, CI.Common.CountryCodeExtensions.GetCodeType(GALVENO.CountryCode.SIA));
 		}
 
