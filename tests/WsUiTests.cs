@@ -52,11 +52,14 @@ namespace Tests
 		public void ServiceContainerCallsAModulesMethodByInterfaceGuidAndName()
 		{
 			var container = new WsServiceContainer();
+			// A service holds several interfaces: each is found by its own id (Mono gives no GUID).
+			container.RegisterInstance<ICounterBase>(new Counter());
 			Assert.True(container.RegistreModule(typeof(CounterModule)));
 			Assert.False(container.RegistreModule(typeof(CounterModule)));
 			Assert.Throws<TypeAccessException>(() => container.RegistreModule(typeof(Counter)));
 
-			Type type = container.FindInterface(typeof(ICounter).GUID);
+			Type type = container.FindInterface(WsServiceContainer.InterfaceId(typeof(ICounter)));
+			Assert.Equal(typeof(ICounter), type);
 			MethodInfo method = WsServiceExtend.FindMethod(type, "Add");
 			Assert.Equal(typeof(ICounterBase), method.DeclaringType);
 

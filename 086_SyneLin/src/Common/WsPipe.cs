@@ -135,7 +135,7 @@ namespace SyneLin.Common
             {
                 try
                 {
-                    BeginAction(service, typeof(I).GUID, instance, method, Serialize(parameters), result =>
+                    BeginAction(service, WsServiceContainer.InterfaceId(typeof(I)), instance, method, Serialize(parameters), result =>
                     {
                         bool done = EndAction(service, result);
                         if (done && callback != null)
@@ -155,7 +155,7 @@ namespace SyneLin.Common
             {
                 try
                 {
-                    BeginFunction(service, typeof(I).GUID, instance, method, Serialize(parameters), result =>
+                    BeginFunction(service, WsServiceContainer.InterfaceId(typeof(I)), instance, method, Serialize(parameters), result =>
                     {
                         byte[] data = EndFunction(service, result);
                         R ret = typeof(R) == typeof(byte[]) ? (R)(object)data : DataSerializer<R>.ReadBIN(data);

@@ -20,12 +20,21 @@ namespace SyneLin.Common
 
 		public IUnityContainer Container { get; private set; }
 
+		/// <summary>
+		/// The id a client calls an interface by: its GUID, or where the runtime gives none (Mono
+		/// without a GuidAttribute) one made from its full name, as the containers' ids are made.
+		/// </summary>
+		public static Guid InterfaceId(Type _interface)
+		{
+			return CI.DataModel.ContainerStorage.GetContainerId(_interface);
+		}
+
 		#region "Registrace SINGLETON"
 		private void RegistreInterface(System.Type _interface, Object instance, string name = null)
 		{
 			
-			if (!myInterfaces.ContainsKey(_interface.GUID))
-				myInterfaces.Add(_interface.GUID, _interface);
+			if (!myInterfaces.ContainsKey(InterfaceId(_interface)))
+				myInterfaces.Add(InterfaceId(_interface), _interface);
 			Container.RegisterInstance(_interface, name, instance);
 		}
 
@@ -42,16 +51,16 @@ namespace SyneLin.Common
 		public void RegisterWsServiceInstance<I>(I instance, string name = null)
 		{
 			Type _interface = typeof(I);
-			if (!myInterfaces.ContainsKey(_interface.GUID))
-				myInterfaces.Add(_interface.GUID, _interface);
+			if (!myInterfaces.ContainsKey(InterfaceId(_interface)))
+				myInterfaces.Add(InterfaceId(_interface), _interface);
 
 			Container.RegisterInstance(_interface, name, instance, new Unity.Lifetime.ExternallyControlledLifetimeManager());
 		}
 
 		private void RegistreInterface(Type _interface, Type _object, string name = null)
 		{
-			if (!myInterfaces.ContainsKey(_interface.GUID))
-				myInterfaces.Add(_interface.GUID, _interface);
+			if (!myInterfaces.ContainsKey(InterfaceId(_interface)))
+				myInterfaces.Add(InterfaceId(_interface), _interface);
 			Container.RegisterType(_interface, _object, name, new Unity.Lifetime.ContainerControlledLifetimeManager());
 
 		}
