@@ -52,5 +52,27 @@ namespace Tests
 
 			Assert.Equal(304.8, controler.Convert(unit, data.ReadDouble(4)), 9);
 		}
+
+		// The imperial system keeps angles in degrees, as the metric one does (a dimension's angle,
+		// the Ws units' angle): its default units are the second of each kind that has two.
+		[Fact]
+		public void ImperialAnglesStayInDegrees()
+		{
+			UnitDataControler controler = UnitDataControler.Instance;
+			UnitsSetting kept = controler.CopySetting();
+			UnitsSetting imperial = controler.CopySetting();
+			imperial.Default(1);
+			controler.RewriteSetting(imperial);
+			try
+			{
+				Assert.Equal("°", controler.UnitDataObject(UnitsEnum.PhyAngle).SelectedUnit.Sign);
+				Assert.True(imperial.IsImperialUnitSystem());
+				Assert.Equal(90.0, controler.Convert(UnitsEnum.PhyAngle, System.Math.PI / 2), 9);
+			}
+			finally
+			{
+				controler.RewriteSetting(kept);
+			}
+		}
 	}
 }

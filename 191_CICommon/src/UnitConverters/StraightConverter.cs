@@ -10,7 +10,8 @@ namespace CI.Common.UnitConverters
 	/// gives the sign of the unit for the parameter "signOnly" or "unit" (HTML for "htmlSign"), and else the
 	/// number in that unit as text with the decimals chosen, whatever the target type (unrounded
 	/// for a parameter ending in "NoFormat": "NoFormat", "defaultNoFormat"; the number itself for
-	/// the parameter "double"); ConvertBack gives the number in the base unit.
+	/// the parameter "double"); ConvertBack gives the number in the base unit
+	/// (<see cref="System.Windows.DependencyProperty.UnsetValue"/> for a text that is no number, as the editors read it).
 	/// </summary>
 	public class StraightConverter : IUnitConverter
 	{
@@ -64,7 +65,7 @@ namespace CI.Common.UnitConverters
 		{
 			if (!TryGetDouble(value, culture, out double number))
 			{
-				return value;
+				return value is string ? System.Windows.DependencyProperty.UnsetValue : value;
 			}
 
 			return this.Data.SelectedUnit.ConvertBack(number);

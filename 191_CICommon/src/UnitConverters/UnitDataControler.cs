@@ -44,7 +44,7 @@ namespace CI.Common.UnitConverters
 			Add(UnitsEnum.Meter, 3, M());
 			Add(UnitsEnum.Milimeter, 1, Mm());
 			Add(UnitsEnum.Point, 1, new Unit("pt", 72 * Inch));
-			Add(UnitsEnum.PhyAngle, 1, new Unit("°", 180 / System.Math.PI), new Unit("rad", 1));
+			Add(UnitsEnum.PhyAngle, 1, new Unit("°", 180 / System.Math.PI));
 			Add(UnitsEnum.NoUnits, 2, None());
 			Add(UnitsEnum.Number, 0, None());
 			Add(UnitsEnum.DimensionlessExtraPrecise, 6, None());
