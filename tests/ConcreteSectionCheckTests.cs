@@ -161,6 +161,27 @@ namespace Tests
 			Assert.Equal(CheckResult.OK, crackWidth.Result);
 		}
 
+		// A tie (three 16 mm bars at each face) under a quasi-permanent 500 kN cracks; each face
+		// has its own effective area (EN 1992-1-1 Figure 7.1 c): hc,eff = 2.5 (h - d) = 115 mm from
+		// its bars, not h/2 from the centroid of all bars. By hand: σs = 415 MPa, ρp,eff = 1.75 %,
+		// εsm − εcm = 1.71 ‰, sr,max = 440 mm, wk = 0.75 mm (1.06 mm with h/2).
+		[Fact]
+		public void CrackWidthOfATie()
+		{
+			var project = (SingleCheckProject)new SingleCheckModelFactory(null).CreateNewModel(null);
+			ISingleCheckSection section = project.Sections.Single();
+			var creator = new ReinfCreatorSectRect2Cut { NumberOfUpperBars = 3, UpperBarsDiameter = 0.016, NumberOfLowerBars = 3, LowerBarsDiameter = 0.016, StirrupsDiameter = 0.008, StirrupsCover = 0.03, LongReinfMaterial = project.ProjectDataConcrete.DefaultReinforcementMaterial };
+			Assert.True(creator.SetReinfSectionAndComponent(section.ReinfSection, 0, 0.0, null, null, null, null, section.CheckMember, true));
+			creator.CreateReinforcement(project.ConcreteSetup, true);
+			var extreme = ((ISectionBase)section).Extremes.OfType<StandardSectionExtreme>().Single();
+			extreme.LoadingInSection.QuasiPermanentLoad.SetInternalForce(new InternalForce(500e3, 0, 0, 0, 0, 0));
+			Calculate(project);
+
+			var one = project.ProjectResults.GetResultsInSection(extreme).OfType<ResSLSCrackWidthEC2>().Single().CombiResults.OfType<ResSLSCrackWidthOneCombiEC2>().Single();
+			Assert.Equal(0.115, one.Hceff, 0.001);
+			Assert.Equal(0.75e-3, one.ResultValue, 0.02e-3);
+		}
+
 		// Under 150 kNm the beam (MRd 113 kNm) fails: the capacity check is not met by its
 		// utilisation, and the response finds the section's limit strains exceeded.
 		[Fact]

@@ -344,7 +344,15 @@ namespace CI.CalcServices.Servises.ConcSectionCalcService.Ec2
 				double eps2 = System.Math.Max(0.0, StrainPlaneSolver.Strain(plane, 0, 0) + gradient * sMin);
 				double x = bending ? System.Math.Min(System.Math.Max(-StrainPlaneSolver.Strain(plane, 0, 0) / gradient - sMin, 0.0), h) : 0.0;
 				double asTension = tension.Sum(i => this.model.Bars[i].Area);
-				double d = tension.Sum(i => this.model.Bars[i].Area * depth(this.model.Bars[i].Y, this.model.Bars[i].Z)) / asTension - sMin;
+
+				// d of Figure 7.1: the depth of the bars at the tensioned face (a tie's other face has its own), not of every bar in tension.
+				var faceBars = tension.Where(i => depth(this.model.Bars[i].Y, this.model.Bars[i].Z) >= (sMin + sMax) / 2.0 - 1e-9 * h).ToList();
+				if (faceBars.Count == 0)
+				{
+					faceBars = tension;
+				}
+
+				double d = faceBars.Sum(i => this.model.Bars[i].Area * depth(this.model.Bars[i].Y, this.model.Bars[i].Z)) / faceBars.Sum(i => this.model.Bars[i].Area) - sMin;
 				double hcEff = System.Math.Min(2.5 * (h - d), System.Math.Min((h - x) / 3.0, h / 2.0));
 				if (!bending)
 				{
