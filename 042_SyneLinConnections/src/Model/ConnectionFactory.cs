@@ -11,7 +11,8 @@ namespace SyneLin.Connections.Model
 	/// <summary>
 	/// Makes the parts of a connection model, each with the part id the running operation gives
 	/// and a model id from the model's repository. A fastener grid gets a fastener at each crossing
-	/// of its parameters' columns (x) and rows (y), in its coordinate system; a contact gets none.
+	/// of its parameters' columns (x) and rows (y), in its coordinate system, of the assembly its
+	/// fastening names (the script context's connector of that name); a contact gets none.
 	/// </summary>
 	public class ConnectionFactory : IConnectionFactory
 	{
@@ -191,6 +192,11 @@ namespace SyneLin.Connections.Model
 			if (fastening == null || type == Fastener.Contact)
 			{
 				return grid;
+			}
+
+			if (fastening.FastenerName != null)
+			{
+				grid.FastenerProperties = context.GetConnectorByName(fastening.FastenerName);
 			}
 
 			grid.ShearPlaneThread = fastening.ShearPlaneThread;
