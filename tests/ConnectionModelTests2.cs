@@ -125,6 +125,16 @@ namespace Tests
 			Assert.False(bolt.Asd);
 		}
 	
+		// J3.10: the tear-out 1.2 lc t Fu takes lc from the clear distance that CheckDispatcher hands
+		// beside the EN alpha_b (20 mm to the edge: 72 kN, not the 2.4 d t Fu of 144 kN).
+		[Fact]
+		public void AiscBearingTearsOutOverTheClearDistance()
+		{
+			ICalculator lrfd = new CalculatorLRFD(new SteelSetupUS { BoltBearing_Phi = 0.75 });
+
+			Assert.Equal(0.75 * 1.2 * 0.02 * 0.01 * 4.0E8, lrfd.BoltBearingResistance(0.02, 4.0E8, 0.01, 0.8, 0.02, 2.5, false), 3);
+		}
+
 		// J3.8's slip-critical bolt: ASD counts the service tension 1.5 times in ksc (J3-5b), LRFD once.
 		[Fact]
 		public void AsdSlipResistanceCountsTensionOneAndAHalfTimes()

@@ -107,10 +107,13 @@ namespace SyneLin.ConnectionCalculator
             return factor * SlipCalculator().NominalSlipResistance(frictionCoefficient, resistanceFactor, preloadForce, tensionForce);
         }
 
-        /// <summary>J3.10: Rn = 1.2 lc t Fu &lt;= 2.4 d t Fu (1.0 and 2.0 in slotted holes), lc in alfab.</summary>
+        /// <summary>
+        /// J3.10: Rn = 1.2 lc t Fu &lt;= 2.4 d t Fu (1.0 and 2.0 in slotted holes), lc in alfab1: the
+        /// clear distance to the next hole or the edge that CheckDispatcher hands beside the EN alpha_b.
+        /// </summary>
         public double BoltBearingResistance(double d, double plateFu, double t, double alfab, double alfab1, double k1, bool slottedHole)
         {
-            double lcTerm = (slottedHole ? 1.0 : 1.2) * alfab * t * plateFu;
+            double lcTerm = (slottedHole ? 1.0 : 1.2) * alfab1 * t * plateFu;
             double dTerm = (slottedHole ? 2.0 : 2.4) * d * t * plateFu;
             return BearingFactor * Math.Min(lcTerm, dTerm);
         }
