@@ -135,6 +135,16 @@ namespace Tests
 			Assert.Equal(0.75 * 1.2 * 0.02 * 0.01 * 4.0E8, lrfd.BoltBearingResistance(0.02, 4.0E8, 0.01, 0.8, 0.02, 2.5, false), 3);
 		}
 
+		// F11-1 of a round bar: Fy Z is capped at 1.6 Fy Sx, which governs a circle (Z / Sx = 1.70).
+		[Fact]
+		public void AiscRoundBarBendingIsCappedAtOnePointSixSx()
+		{
+			ICalculator lrfd = new CalculatorLRFD(new SteelSetupUS { MaterialFy_Phi = 0.9 });
+			double d = 0.02;
+
+			Assert.Equal(0.9 * 2.5E8 * 1.6 * Math.PI * d * d * d / 32.0, lrfd.MomentResistance(new BoltData { Yield = 2.5E8, EffectiveArea = Math.PI * d * d / 4.0 }), 3);
+		}
+
 		// J3.8's slip-critical bolt: ASD counts the service tension 1.5 times in ksc (J3-5b), LRFD once.
 		[Fact]
 		public void AsdSlipResistanceCountsTensionOneAndAHalfTimes()

@@ -63,11 +63,11 @@ namespace SyneLin.ConnectionCalculator
         /// <summary>Yielding of the anchor rod's tensile stress area.</summary>
         public double CompressionResistance(BoltData boltData) => SafetyFactorFy() * boltData.Yield * boltData.EffectiveArea;
 
-        /// <summary>F.11 of a round bar: Mn = Fy Z, Z = d^3 / 6.</summary>
+        /// <summary>F11.1 of a round bar: Mn = Fy Z &lt;= 1.6 Fy Sx, Z = d^3 / 6, Sx = pi d^3 / 32 (the report prints both).</summary>
         public double MomentResistance(BoltData boltData)
         {
             double d = Math.Sqrt(4.0 * boltData.EffectiveArea / Math.PI);
-            return SafetyFactorFy() * boltData.Yield * d * d * d / 6.0;
+            return SafetyFactorFy() * boltData.Yield * Math.Min(d * d * d / 6.0, 1.6 * Math.PI * d * d * d / 32.0);
         }
 
         /// <summary>J4.2 shear rupture round the head: Rn = 0.6 Fu pi dm t.</summary>
