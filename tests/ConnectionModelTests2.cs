@@ -135,14 +135,18 @@ namespace Tests
 			Assert.Equal(0.75 * 1.2 * 0.02 * 0.01 * 4.0E8, lrfd.BoltBearingResistance(0.02, 4.0E8, 0.01, 0.8, 0.02, 2.5, false), 3);
 		}
 
-		// F11-1 of a round bar: Fy Z is capped at 1.6 Fy Sx, which governs a circle (Z / Sx = 1.70).
+		// A stand-off anchor rod as the AISC report prints it: F11-1's Fy Z is capped at 1.6 Fy Sx,
+		// which governs a circle (Z / Sx = 1.70); E3 buckles it over Lc = 2 l (d 20 mm, l 100 mm:
+		// Lc / r = 40, Fcr = 0.658^0.2026 Fy).
 		[Fact]
-		public void AiscRoundBarBendingIsCappedAtOnePointSixSx()
+		public void AiscStandOffAnchorBendsAndBucklesAsTheReportPrints()
 		{
 			ICalculator lrfd = new CalculatorLRFD(new SteelSetupUS { MaterialFy_Phi = 0.9 });
 			double d = 0.02;
+			var anchor = new BoltData { Yield = 2.5E8, EffectiveArea = Math.PI * d * d / 4.0, AnchorsLength = 0.1 };
 
-			Assert.Equal(0.9 * 2.5E8 * 1.6 * Math.PI * d * d * d / 32.0, lrfd.MomentResistance(new BoltData { Yield = 2.5E8, EffectiveArea = Math.PI * d * d / 4.0 }), 3);
+			Assert.Equal(0.9 * 2.5E8 * 1.6 * Math.PI * d * d * d / 32.0, lrfd.MomentResistance(anchor), 3);
+			Assert.Equal(64938.0, lrfd.CompressionResistance(anchor), 0);
 		}
 
 		// J3.8's slip-critical bolt: ASD counts the service tension 1.5 times in ksc (J3-5b), LRFD once.

@@ -60,8 +60,23 @@ namespace SyneLin.ConnectionCalculator
 
         public double CompBotlShearResistance(BoltData boltData) => BotlShearResistance(boltData);
 
-        /// <summary>Yielding of the anchor rod's tensile stress area.</summary>
-        public double CompressionResistance(BoltData boltData) => SafetyFactorFy() * boltData.Yield * boltData.EffectiveArea;
+        /// <summary>
+        /// E3 on the anchor rod's tensile stress area: Pn = Fcr As, Fcr = 0.658^(Fy / Fe) Fy (0.877 Fe
+        /// beyond Fy / Fe = 2.25), Fe = pi^2 E / (Lc / r)^2 with Lc = 2 l for a stand-off anchor (as
+        /// the report prints it); Fcr = Fy without a free length.
+        /// </summary>
+        public double CompressionResistance(BoltData boltData)
+        {
+            double fcr = boltData.Yield;
+            if (boltData.AnchorsLength > 0.0)
+            {
+                double r = Math.Sqrt(4.0 * boltData.EffectiveArea / Math.PI) / 4.0;
+                double fe = Math.PI * Math.PI * 2.0E11 / Math.Pow(2.0 * boltData.AnchorsLength / r, 2.0);
+                fcr = boltData.Yield / fe <= 2.25 ? Math.Pow(0.658, boltData.Yield / fe) * boltData.Yield : 0.877 * fe;
+            }
+
+            return SafetyFactorFy() * fcr * boltData.EffectiveArea;
+        }
 
         /// <summary>F11.1 of a round bar: Mn = Fy Z &lt;= 1.6 Fy Sx, Z = d^3 / 6, Sx = pi d^3 / 32 (the report prints both).</summary>
         public double MomentResistance(BoltData boltData)
