@@ -60,14 +60,29 @@ namespace SyneLin.ConnectionCalculator
 
         public double CompBotlShearResistance(BoltData boltData) => BotlShearResistance(boltData);
 
-        /// <summary>Yielding of the anchor rod's tensile stress area.</summary>
-        public double CompressionResistance(BoltData boltData) => SafetyFactorFy() * boltData.Yield * boltData.EffectiveArea;
+        /// <summary>
+        /// E3 on the anchor rod's tensile stress area: Pn = Fcr As, Fcr = 0.658^(Fy / Fe) Fy (0.877 Fe
+        /// beyond Fy / Fe = 2.25), Fe = pi^2 E / (Lc / r)^2 with Lc = 2 l for a stand-off anchor (as
+        /// the report prints it); Fcr = Fy without a free length.
+        /// </summary>
+        public double CompressionResistance(BoltData boltData)
+        {
+            double fcr = boltData.Yield;
+            if (boltData.AnchorsLength > 0.0)
+            {
+                double r = Math.Sqrt(4.0 * boltData.EffectiveArea / Math.PI) / 4.0;
+                double fe = Math.PI * Math.PI * 2.0E11 / Math.Pow(2.0 * boltData.AnchorsLength / r, 2.0);
+                fcr = boltData.Yield / fe <= 2.25 ? Math.Pow(0.658, boltData.Yield / fe) * boltData.Yield : 0.877 * fe;
+            }
 
-        /// <summary>F.11 of a round bar: Mn = Fy Z, Z = d^3 / 6.</summary>
+            return SafetyFactorFy() * fcr * boltData.EffectiveArea;
+        }
+
+        /// <summary>F11.1 of a round bar: Mn = Fy Z &lt;= 1.6 Fy Sx, Z = d^3 / 6, Sx = pi d^3 / 32 (the report prints both).</summary>
         public double MomentResistance(BoltData boltData)
         {
             double d = Math.Sqrt(4.0 * boltData.EffectiveArea / Math.PI);
-            return SafetyFactorFy() * boltData.Yield * d * d * d / 6.0;
+            return SafetyFactorFy() * boltData.Yield * Math.Min(d * d * d / 6.0, 1.6 * Math.PI * d * d * d / 32.0);
         }
 
         /// <summary>J4.2 shear rupture round the head: Rn = 0.6 Fu pi dm t.</summary>
@@ -107,10 +122,13 @@ namespace SyneLin.ConnectionCalculator
             return factor * SlipCalculator().NominalSlipResistance(frictionCoefficient, resistanceFactor, preloadForce, tensionForce);
         }
 
-        /// <summary>J3.10: Rn = 1.2 lc t Fu &lt;= 2.4 d t Fu (1.0 and 2.0 in slotted holes), lc in alfab.</summary>
+        /// <summary>
+        /// J3.10: Rn = 1.2 lc t Fu &lt;= 2.4 d t Fu (1.0 and 2.0 in slotted holes), lc in alfab1: the
+        /// clear distance to the next hole or the edge that CheckDispatcher hands beside the EN alpha_b.
+        /// </summary>
         public double BoltBearingResistance(double d, double plateFu, double t, double alfab, double alfab1, double k1, bool slottedHole)
         {
-            double lcTerm = (slottedHole ? 1.0 : 1.2) * alfab * t * plateFu;
+            double lcTerm = (slottedHole ? 1.0 : 1.2) * alfab1 * t * plateFu;
             double dTerm = (slottedHole ? 2.0 : 2.4) * d * t * plateFu;
             return BearingFactor * Math.Min(lcTerm, dTerm);
         }
