@@ -54,5 +54,32 @@ namespace Tests
 			Assert.Same(oldGroup, storage.GetContainer<IReinforcedDesignMember>().GetValue(memberId).RebarStirrupGroups[3]);
 			Assert.Equal("links", oldGroup.Name);
 		}
+
+		// The rebars view's part of a group (a RebarPatternBase, dispatched through DesignMemberAction)
+		// is added to, put in place in, and taken out of the copy's group; the stored group keeps its parts.
+		[Fact]
+		public void GroupPartIsAddedUpdatedAndDeleted()
+		{
+			var storage = new ContainerStorageImmutable();
+			var member = new ReinforcedDesignMember { Name = "B1" };
+			var group = new RebarSingleGroup(null) { Id = 5 };
+			member.AddRebarSingleGroup(5, group);
+			int memberId = storage.GetContainer<IReinforcedDesignMember>().Add(member);
+			var part = new RebarPatternBase { Id = 1, StartPosition = 0.2 };
+			var moved = new RebarPatternBase { Id = 1, StartPosition = 0.4 };
+
+			var added = storage.ShallowCopy();
+			ReinforcedDesignMemberReducer.Instance.Apply(Store.Actions.DesignMemberAction.AddRebarPattern(part, 5, memberId), added, new ChangeLogger());
+			var updated = added.ShallowCopy();
+			ReinforcedDesignMemberReducer.Instance.Apply(Store.Actions.DesignMemberAction.UpdateRebarPattern(moved, 5, memberId), updated, new ChangeLogger());
+			var deleted = updated.ShallowCopy();
+			ReinforcedDesignMemberReducer.Instance.Apply(Store.Actions.DesignMemberAction.DeleteRebarPattern(moved, 5, memberId), deleted, new ChangeLogger());
+
+			IRebarSingleGroup Group(ContainerStorageImmutable s) => s.GetContainer<IReinforcedDesignMember>().GetValue(memberId).RebarSingleGroups[5];
+			Assert.Same(part, Assert.Single(Group(added).ExistingPartsPattern));
+			Assert.Same(moved, Assert.Single(Group(updated).ExistingPartsPattern));
+			Assert.Empty(Group(deleted).ExistingPartsPattern);
+			Assert.Empty(group.ExistingPartsPattern);
+		}
 	}
 }

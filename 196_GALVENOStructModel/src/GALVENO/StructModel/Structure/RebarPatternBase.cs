@@ -8,7 +8,7 @@ namespace GALVENO.StructModel.Structure
 	/// relative to the member's length; a model item with an id, by which its group finds it.
 	/// </summary>
 	[Serializable]
-	public class RebarPatternBase : ElementBase, IRebarPatternBase
+	public class RebarPatternBase : ElementBase, IRebarSingleGroupPattern
 	{
 		/// <summary>Gets or sets where the part begins.</summary>
 		public double StartPosition { get; set; }
