@@ -194,7 +194,7 @@ namespace PrideZa.SMemberApp
                     KeyValuePair<CountryCode, string> applyCode = editor.SelectedCode;
                     SMemberCommands.SetActiveCountryCode(applyCode.Key);
 
-                    string language = ApplicationBase.ideaWindowsInformationGetter.GetAppLocaleOverride() ?? System.Globalization.CultureInfo.CurrentUICulture.Name;
+                    string language = ApplicationBase.ideaWindowsInformationGetter.Language ?? System.Globalization.CultureInfo.CurrentUICulture.Name;
                     if (!string.IsNullOrEmpty(language))
                     {
                         try
