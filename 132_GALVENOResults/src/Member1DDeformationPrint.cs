@@ -31,7 +31,7 @@ namespace GALVENO.Results
 			{
 				TableRow row = new TableRow();
 				row.Cells.Add(new TableCell(new Paragraph(new Run(item.ModelItem?.Name))));
-				row.Cells.Add(new TableCell(new Paragraph(new Run(item.CombiDescription?.Name))));
+				row.Cells.Add(new TableCell(new Paragraph(new Run(item.CombiDescription?.CombinationInput?.Name))));
 				string x = item.dx != null ? item.dx.GetDx().ToString("0.###", CultureInfo.CurrentCulture) : string.Empty;
 				row.Cells.Add(new TableCell(new Paragraph(new Run(x))));
 				float[] values = item.obj as float[];
