@@ -16,12 +16,12 @@ namespace PrideZa.SettingsUI.Views.HierarchicalItems
         {
         }
 
-        /// <summary>Runs the tree factory's action on this item.</summary>
+        /// <summary>Runs the tree factory's action on this item's group (its parent): the group the new or picked item goes into, told by its title.</summary>
         public ICommand Command { get; private set; }
 
         public void SetCommand(Action<IHierarchicalItem> action)
         {
-            Command = new DelegateCommand(() => action(this));
+            Command = new DelegateCommand(() => action(Parent));
         }
     }
 }
