@@ -61,6 +61,13 @@ namespace Autodesk.Revit.DB.ResultsBuilder
     VectorSurface = 7,
 
     LineSurface = 8,
+
+    /// <summary>
+    /// The package's names of the surface results and of the results on a surface's lines.
+    /// </summary>
+    SurfaceResult = Surface,
+
+    ControlLineResult = LineSurface,
   }
 
   /// <summary>
@@ -78,7 +85,14 @@ namespace Autodesk.Revit.DB.ResultsBuilder
     /// <summary>
     /// Results are available remotely only.
     /// </summary>
-    AvailableRemotely
+    AvailableRemotely,
+
+    /// <summary>
+    /// The names the package's writer (Final) and the Revit link (Finished) give to written results.
+    /// </summary>
+    Final = Available,
+
+    Finished = Available
   }
 
   /// <summary>
@@ -90,7 +104,12 @@ namespace Autodesk.Revit.DB.ResultsBuilder
 
     Imperial,
     
-    Metric
+    Metric,
+
+    /// <summary>
+    /// The Revit link's name of the metric system.
+    /// </summary>
+    SI = Metric
   }
 
   /// <summary>
@@ -124,7 +143,22 @@ namespace Autodesk.Revit.DB.ResultsBuilder
 
     YR = 10010,
 
-    ZR = 10011
+    ZR = 10011,
+
+    /// <summary>
+    /// The package's names of the line loads (L) and the line reactions (R) along x, y and z.
+    /// </summary>
+    LoadX = XL,
+
+    LoadY = YL,
+
+    LoadZ = ZL,
+
+    LineReactionX = XR,
+
+    LineReactionY = YR,
+
+    LineReactionZ = ZR
   }
 
   public enum SurfaceGraphDirectionType : int
@@ -332,7 +366,18 @@ namespace Autodesk.Revit.DB.ResultsBuilder
     
     LineReactionZ = 1043,
 
-    TransverseDensity = 1044
+    TransverseDensity = 1044,
+
+    /// <summary>
+    /// The Revit link's names of the axial force and the bending moments (no new codes).
+    /// </summary>
+    Axial = Fx,
+
+    MomentX = Mx,
+
+    MomentY = My,
+
+    MomentZ = Mz
   }
 
   /// <summary>

@@ -291,7 +291,7 @@ namespace Autodesk.Revit.DB.ResultsBuilder
 
                         if (AllZeros(pair3.Value) && (measurements[pair3.Key].ResultType != MeasurementResultType.Domain))
                         {
-                            subEntity.Set(modeField, (int)ValuesMode.Zero);
+                            subEntity.Set(modeField, (int)StructuralAnalysisResultsMode.allZeros);
                         }
                         else
                         {
@@ -299,7 +299,7 @@ namespace Autodesk.Revit.DB.ResultsBuilder
 
                             subEntity.Set<IList<double>>(arrayField, pair3.Value, measurements[pair3.Key].DisplayUnitType);
 
-                            subEntity.Set(modeField, (int)ValuesMode.Fences);
+                            subEntity.Set(modeField, (int)StructuralAnalysisResultsMode.hasElements);
                         }
                         lcEnt.Set(MeasurementDescriptionFieldName(pair3.Key), subEntity);
                     }
@@ -395,7 +395,7 @@ namespace Autodesk.Revit.DB.ResultsBuilder
                         pkgEntity.Set(fieldNameResultsPackageType, (int)resultsPackageTypes);
                         if (!resultsStatus.HasValue)
                         {
-                            pkgEntity.Set(fieldNameResultsStatus, (int)ResultsStatus.Available);
+                            pkgEntity.Set(fieldNameResultsStatus, (int)ResultsStatus.Final);
                         }
                         break;
                     }

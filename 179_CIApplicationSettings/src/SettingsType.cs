@@ -24,6 +24,11 @@ namespace CI.ApplicationSettings
 
 		SystemSettings,
 
-		CodeSettings,
+		/// <summary>The names the settings templates on disk give the code, cost and pre-design kinds.</summary>
+		CodeSettings = Code,
+
+		CostSettings = Cost,
+
+		PreDesignSettings = PreDesign,
 	}
 }

@@ -249,7 +249,7 @@ namespace Licensing
 
 		private FeatureId GetFeatureIdFromProductVersion()
 		{
-			if (this.productVersionGetter.ProductMajorVersion == ProductMajorVersion.V21)
+			if (this.productVersionGetter.ProductMajorVersion == ProductMajorVersion.ProductMajorVersion21)
 			{
 				return FeatureId.V21;
 			}

@@ -84,11 +84,11 @@ namespace PrideZa.SettingsStore.Services
 			//Factory settings permanent templates
 			switch (settingsType)
 			{
-                case SettingsType.Cost:
+                case SettingsType.CostSettings:
                     templatesInfo.Add(new SettingsTemplateInfo("Factory settings template " + designCodeName,
 	                    !isFileManaged || !settingsTemplateInfo.Any(t => t.IsDefault), true));
 					break;
-				case SettingsType.PreDesign:
+				case SettingsType.PreDesignSettings:
                     string metricTemplateName = "Factory settings template " + designCodeName + " - Metric";
                     var isDefaultMetric = isFileManaged
 					   ? settingsTemplateInfo.Find(t => t.Name.Equals(metricTemplateName))?.IsDefault
@@ -102,15 +102,15 @@ namespace PrideZa.SettingsStore.Services
 					  : false;
 					templatesInfo.Add(new SettingsTemplateInfo(imperialTemplateName, (bool)isDefaultImperial, true, CI.Units.EUnitSystem.Imperial));
 
-                    configHandler.UpdateDefaultTemplatesConfigFile(SettingsType.PreDesign, codeType,
+                    configHandler.UpdateDefaultTemplatesConfigFile(SettingsType.PreDesignSettings, codeType,
 						new SettingsTemplateConfigItem { Name = metricTemplateName, IsDefault = (bool)isDefaultMetric },
 						(items, newAddedItem) => configHandler.AddSettingsTemplateInfo(items, newAddedItem));
 
-					configHandler.UpdateDefaultTemplatesConfigFile(SettingsType.PreDesign, codeType,
+					configHandler.UpdateDefaultTemplatesConfigFile(SettingsType.PreDesignSettings, codeType,
 						new SettingsTemplateConfigItem { Name = imperialTemplateName, IsDefault = (bool)isDefaultImperial },
 						(items, newAddedItem) => configHandler.AddSettingsTemplateInfo(items, newAddedItem));
 					break;
-				case SettingsType.Code:
+				case SettingsType.CodeSettings:
 					break;
 			}
 
@@ -242,11 +242,11 @@ namespace PrideZa.SettingsStore.Services
         {
             switch (settingsType)
             {
-                case SettingsType.Code:
+                case SettingsType.CodeSettings:
                     return typeof(CI.ApplicationSettings.Code.CodeSettings);
-                case SettingsType.Cost:
+                case SettingsType.CostSettings:
                     return typeof(CI.ApplicationSettings.Cost.CostSettings);
-                case SettingsType.PreDesign:
+                case SettingsType.PreDesignSettings:
                     return typeof(CI.ApplicationSettings.PreDesign.PDSettings);
                 default:
                     return null;

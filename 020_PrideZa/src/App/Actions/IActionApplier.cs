@@ -1,6 +1,6 @@
 namespace App.Actions
 {
-    public interface IActionApplier
+    internal interface IActionApplier
     {
         /// <summary>
         /// Applies a dispatched action to the change log, passing the caller-supplied context along

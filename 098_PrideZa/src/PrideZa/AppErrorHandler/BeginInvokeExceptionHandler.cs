@@ -13,7 +13,7 @@ namespace PrideZa.AppErrorHandler
         /// rethrown, so it never reaches the dispatcher's unhandled-exception handling and the
         /// returned operation still completes.
         /// </summary>
-        public static DispatcherOperation BeginInvokeWithExceptionLogging(this Dispatcher dispatcher, string exceptionContext, Action method, DispatcherPriority dispatcherPriority = DispatcherPriority.Normal)
+        public static DispatcherOperation BeginInvokeWithExceptionLogging(Dispatcher dispatcher, string exceptionContext, Action method, DispatcherPriority dispatcherPriority = DispatcherPriority.Normal)
         {
             return dispatcher.BeginInvoke(
                 dispatcherPriority,

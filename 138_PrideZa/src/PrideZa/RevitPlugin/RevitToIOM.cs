@@ -1945,16 +1945,16 @@ namespace PrideZa.RevitPlugin
 			// against each slice 
 			IList<LinearResultType> linearResultTypes = new List<LinearResultType>
 			{
-				LinearResultType.Fx,
+				LinearResultType.Axial,
 				LinearResultType.ShearY,
 				LinearResultType.ShearZ,
-				LinearResultType.Mx,
-				LinearResultType.My,
-				LinearResultType.Mz
+				LinearResultType.MomentX,
+				LinearResultType.MomentY,
+				LinearResultType.MomentZ
 			};
 
 			var elementIds = new List<Autodesk.Revit.DB.ElementId> { elementId.Item1 };
-			var graphs = resultsPackage.GetLineGraphs(elementIds, loadCaseIds, linearResultTypes, new LineGraphParameters(UnitsSystem.Metric));
+			var graphs = resultsPackage.GetLineGraphs(elementIds, loadCaseIds, linearResultTypes, new LineGraphParameters(UnitsSystem.SI));
 			FormatLinearResultsOutput(resIF, elementId, graphs, selection);
 		}
 
@@ -2088,7 +2088,7 @@ namespace PrideZa.RevitPlugin
 						}
 						switch (rg.ResultType)
 						{
-							case LinearResultType.Fx:
+							case LinearResultType.Axial:
 								((memberResult.Results[cntStations2] as ResultOnSection).Results[posCnt] as ResultOfInternalForces).N = -d;
 								break;
 							case LinearResultType.ShearY:
@@ -2097,13 +2097,13 @@ namespace PrideZa.RevitPlugin
 							case LinearResultType.ShearZ:
 								((memberResult.Results[cntStations2] as ResultOnSection).Results[posCnt] as ResultOfInternalForces).Qz = d;
 								break;
-							case LinearResultType.Mx:
+							case LinearResultType.MomentX:
 								((memberResult.Results[cntStations2] as ResultOnSection).Results[posCnt] as ResultOfInternalForces).Mx = -d;
 								break;
-							case LinearResultType.My:
+							case LinearResultType.MomentY:
 								((memberResult.Results[cntStations2] as ResultOnSection).Results[posCnt] as ResultOfInternalForces).My = d;
 								break;
-							case LinearResultType.Mz:
+							case LinearResultType.MomentZ:
 								((memberResult.Results[cntStations2] as ResultOnSection).Results[posCnt] as ResultOfInternalForces).Mz = -d;
 								break;
 							default:
@@ -2125,7 +2125,7 @@ namespace PrideZa.RevitPlugin
 			foreach (var resultsPackage in resultsAccess.ResultsPackages)
 			{
 				// Only the first results package whose status is Finished is used.
-				if (resultsPackage.GetResultsStatus() == ResultsStatus.Available)
+				if (resultsPackage.GetResultsStatus() == ResultsStatus.Finished)
 					return resultsPackage;
 			}
 

@@ -17,7 +17,7 @@ namespace GALVENO.Prestress.TendonDesignerProject
     /// <summary>
     /// Sum of member geometry lengths, e.g. members of 3 and 5 give 8; a null beam gives 0.
     /// </summary>
-    public static double GetLength(this IDesignBeam designBeam)
+    public static double GetLength(IDesignBeam designBeam)
     {
       if (designBeam != null)
       {
@@ -33,7 +33,7 @@ namespace GALVENO.Prestress.TendonDesignerProject
     /// <param name="member"></param>
     /// <returns></returns>
 
-    public static double GetBeginPositionOnMember(this IDesignBeam designBeam, IMember1D member)
+    public static double GetBeginPositionOnMember(IDesignBeam designBeam, IMember1D member)
     {
       double length = 0;
       if (designBeam != null && member != null)
@@ -58,7 +58,7 @@ namespace GALVENO.Prestress.TendonDesignerProject
     /// <param name="member">Member at position <paramref name="designBeamPosition"/></param>
     /// <param name="relPosition">relative position on <paramref name="member"/></param>
     /// <returns></returns>
-    public static bool GetMemberOnDesignBeam(this IDesignBeam designBeam, double designBeamPosition, out IMember1D member, out double relPosition)
+    public static bool GetMemberOnDesignBeam(IDesignBeam designBeam, double designBeamPosition, out IMember1D member, out double relPosition)
     {
       member = null;
       relPosition = 0;

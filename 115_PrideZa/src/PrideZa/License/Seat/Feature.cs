@@ -74,7 +74,7 @@ namespace PrideZa.License.Seat
         /// Flag if the feature can be reserved as a seat.
         /// If flag is false, the feature is e.g. a module, which is available based on license subscription and the seat does not need to be reserved for the client.
         /// </summary>
-        public bool CanBeReserved => Type == FeatureType.LicenseProduct || Type == FeatureType.LicenseEdition;
+        public bool CanBeReserved => Type == FeatureType.Application || Type == FeatureType.LicenseEdition;
 
         /// <summary>
         /// A feature that can be reserved is asked for unless the user turns it off.
@@ -84,7 +84,7 @@ namespace PrideZa.License.Seat
         public string GetLocalizedFeatureName()
         {
             // Mirrors CanBeReserved: only reservable features have a translated name.
-            if (Type != FeatureType.LicenseProduct && Type != FeatureType.LicenseEdition)
+            if (Type != FeatureType.Application && Type != FeatureType.LicenseEdition)
             {
                 throw new InvalidOperationException($"There is no localized module name for ({Id.ToString()}). The FeatureType is {Type}");
             }

@@ -23,6 +23,11 @@ namespace PrideZa.License.Seat
         /// <summary>
         /// User itself can limit the usage for version, e.g limit to 20
         /// </summary>
-        ProductVersion = 3      
+        ProductVersion = 3,
+
+        /// <summary>
+        /// The seat's name of <see cref="LicenseProduct"/>: the application the licence is for
+        /// </summary>
+        Application = LicenseProduct
     }
 }

@@ -15,10 +15,18 @@ namespace PrideZa.License.Seat
 			return Task.Run<ISeatStatus>(async () => await seatStatusProvider.GetSeatStatusAsync(signInMode, CancellationToken.None)).Result;
 		}
 
-		public static void EnsureSeatReserved(this ISeatStatusProvider seatStatusProvider, FeatureId[] checkedFeatures = null)
+		public static void EnsureSeatReserved(this ISeatStatusProvider seatStatusProvider, FeatureId[] checkedFeatures)
 		{
 			Task task = Task.Run(async () => await seatStatusProvider.EnsureSeatReservedAsync(checkedFeatures, CancellationToken.None));
 			task.Wait();
+		}
+
+		/// <summary>
+		/// Reserves the seat with no specific features, as <c>EnsureSeatReserved(null)</c> does.
+		/// </summary>
+		public static void EnsureSeatReserved(this ISeatStatusProvider seatStatusProvider)
+		{
+			EnsureSeatReserved(seatStatusProvider, null);
 		}
 
 		/// <summary>
