@@ -143,22 +143,7 @@ namespace Autodesk.Revit.DB.ResultsBuilder
 
     YR = 10010,
 
-    ZR = 10011,
-
-    /// <summary>
-    /// The package's names of the line loads (L) and the line reactions (R) along x, y and z.
-    /// </summary>
-    LoadX = XL,
-
-    LoadY = YL,
-
-    LoadZ = ZL,
-
-    LineReactionX = XR,
-
-    LineReactionY = YR,
-
-    LineReactionZ = ZR
+    ZR = 10011
   }
 
   public enum SurfaceGraphDirectionType : int
@@ -366,18 +351,7 @@ namespace Autodesk.Revit.DB.ResultsBuilder
     
     LineReactionZ = 1043,
 
-    TransverseDensity = 1044,
-
-    /// <summary>
-    /// The Revit link's names of the axial force and the bending moments (no new codes).
-    /// </summary>
-    Axial = Fx,
-
-    MomentX = Mx,
-
-    MomentY = My,
-
-    MomentZ = Mz
+    TransverseDensity = 1044
   }
 
   /// <summary>

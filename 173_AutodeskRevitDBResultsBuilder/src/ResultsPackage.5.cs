@@ -415,9 +415,9 @@ namespace Autodesk.Revit.DB.ResultsBuilder
                     {
                         SurfaceResultType type = types.FirstOrDefault();
                         bool isReac = type == SurfaceResultType.LineReactionX || type == SurfaceResultType.LineReactionY || type == SurfaceResultType.LineReactionZ;
-                        DTXType = isReac ? DomainResultType.LineReactionX : DomainResultType.LoadX;
-                        DTYType = isReac ? DomainResultType.LineReactionY : DomainResultType.LoadY;
-                        DTZType = isReac ? DomainResultType.LineReactionZ : DomainResultType.LoadZ;
+                        DTXType = isReac ? DomainResultType.XR : DomainResultType.XL;
+                        DTYType = isReac ? DomainResultType.YR : DomainResultType.YL;
+                        DTZType = isReac ? DomainResultType.ZR : DomainResultType.ZL;
                     }
                     /// This is a core part of this function. It loops though all load cases or catalog combinations (<paramref name="lcIds"/> local variable of dictionary type)
                     /// and extracts node results at particular nodes based on values stored in extensible storage for load cases or catalogued combinations

@@ -125,7 +125,7 @@ namespace ConModeler.ConnectionPlugIn
     public static string GetUnityCheckMessageStrain(double maxUnityCheck, double limit)
     {
       string message;
-      StrainConverter strainSteelConverter = new StrainConverter();
+      StrainSteelConverter strainSteelConverter = new StrainSteelConverter();
       string strMaxUnityCheck = UnitConvert(maxUnityCheck, strainSteelConverter);
       string strLimit = UnitConvert(limit, strainSteelConverter);
       string signSymbol = Sign(strainSteelConverter);

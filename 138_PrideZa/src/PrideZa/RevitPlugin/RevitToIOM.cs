@@ -1945,12 +1945,12 @@ namespace PrideZa.RevitPlugin
 			// against each slice 
 			IList<LinearResultType> linearResultTypes = new List<LinearResultType>
 			{
-				LinearResultType.Axial,
+				LinearResultType.Fx,
 				LinearResultType.ShearY,
 				LinearResultType.ShearZ,
-				LinearResultType.MomentX,
-				LinearResultType.MomentY,
-				LinearResultType.MomentZ
+				LinearResultType.Mx,
+				LinearResultType.My,
+				LinearResultType.Mz
 			};
 
 			var elementIds = new List<Autodesk.Revit.DB.ElementId> { elementId.Item1 };
@@ -2088,7 +2088,7 @@ namespace PrideZa.RevitPlugin
 						}
 						switch (rg.ResultType)
 						{
-							case LinearResultType.Axial:
+							case LinearResultType.Fx:
 								((memberResult.Results[cntStations2] as ResultOnSection).Results[posCnt] as ResultOfInternalForces).N = -d;
 								break;
 							case LinearResultType.ShearY:
@@ -2097,13 +2097,13 @@ namespace PrideZa.RevitPlugin
 							case LinearResultType.ShearZ:
 								((memberResult.Results[cntStations2] as ResultOnSection).Results[posCnt] as ResultOfInternalForces).Qz = d;
 								break;
-							case LinearResultType.MomentX:
+							case LinearResultType.Mx:
 								((memberResult.Results[cntStations2] as ResultOnSection).Results[posCnt] as ResultOfInternalForces).Mx = -d;
 								break;
-							case LinearResultType.MomentY:
+							case LinearResultType.My:
 								((memberResult.Results[cntStations2] as ResultOnSection).Results[posCnt] as ResultOfInternalForces).My = d;
 								break;
-							case LinearResultType.MomentZ:
+							case LinearResultType.Mz:
 								((memberResult.Results[cntStations2] as ResultOnSection).Results[posCnt] as ResultOfInternalForces).Mz = -d;
 								break;
 							default:
