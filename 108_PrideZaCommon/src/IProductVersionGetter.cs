@@ -10,8 +10,8 @@ public interface IProductVersionGetter
 
 public enum ProductMajorVersion
 {
-	V21 = 21,
-
 	/// <summary>The seat reservation's name of version 21.</summary>
-	ProductMajorVersion21 = V21
+	ProductMajorVersion21 = V21,
+
+	V21 = 21
 }

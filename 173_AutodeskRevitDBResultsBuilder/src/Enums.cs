@@ -76,6 +76,13 @@ namespace Autodesk.Revit.DB.ResultsBuilder
   /// </summary>
   public enum ResultsStatus : int
   {
+    /// <summary>
+    /// The names the package's writer (Final) and the Revit link (Finished) give to written results.
+    /// </summary>
+    Final = Available,
+
+    Finished = Available,
+
     Unknown = 0,
     
     Available,
@@ -85,14 +92,7 @@ namespace Autodesk.Revit.DB.ResultsBuilder
     /// <summary>
     /// Results are available remotely only.
     /// </summary>
-    AvailableRemotely,
-
-    /// <summary>
-    /// The names the package's writer (Final) and the Revit link (Finished) give to written results.
-    /// </summary>
-    Final = Available,
-
-    Finished = Available
+    AvailableRemotely
   }
 
   /// <summary>
@@ -100,16 +100,16 @@ namespace Autodesk.Revit.DB.ResultsBuilder
   /// </summary>
   public enum UnitsSystem : int
   {
+    /// <summary>
+    /// The Revit link's name of the metric system.
+    /// </summary>
+    SI = Metric,
+
     Unknown = 0,
 
     Imperial,
     
-    Metric,
-
-    /// <summary>
-    /// The Revit link's name of the metric system.
-    /// </summary>
-    SI = Metric
+    Metric
   }
 
   /// <summary>

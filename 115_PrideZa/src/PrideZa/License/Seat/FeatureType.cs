@@ -11,6 +11,11 @@ namespace PrideZa.License.Seat
         LicenseProduct = 0,   
 
         /// <summary>
+        /// The seat's name of <see cref="LicenseProduct"/>: the application the licence is for
+        /// </summary>
+        Application = LicenseProduct,
+
+        /// <summary>
         /// License edition, e.g. premium
         /// </summary>
         LicenseEdition = 1,
@@ -23,11 +28,6 @@ namespace PrideZa.License.Seat
         /// <summary>
         /// User itself can limit the usage for version, e.g limit to 20
         /// </summary>
-        ProductVersion = 3,
-
-        /// <summary>
-        /// The seat's name of <see cref="LicenseProduct"/>: the application the licence is for
-        /// </summary>
-        Application = LicenseProduct
+        ProductVersion = 3      
     }
 }
