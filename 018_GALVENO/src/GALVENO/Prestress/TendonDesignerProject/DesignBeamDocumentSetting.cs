@@ -12,7 +12,7 @@ namespace GALVENO.Prestress.TendonDesignerProject
 	/// Trieda predstavujuca nastavenia pre kazdy prvok
 	/// </summary>
 	[Obsolete]
-	class DesignBeamDocumentSetting : ElementBase, IDesignBeamDocumentSetting, IDesignMemberDocumentSetting
+	partial class DesignBeamDocumentSetting : ElementBase, IDesignBeamDocumentSetting
 	{
 		#region Fields
 
