@@ -61,6 +61,13 @@ namespace Autodesk.Revit.DB.ResultsBuilder
     VectorSurface = 7,
 
     LineSurface = 8,
+
+    /// <summary>
+    /// The package's names of the surface results and of the results on a surface's lines.
+    /// </summary>
+    SurfaceResult = Surface,
+
+    ControlLineResult = LineSurface,
   }
 
   /// <summary>
@@ -69,6 +76,13 @@ namespace Autodesk.Revit.DB.ResultsBuilder
   /// </summary>
   public enum ResultsStatus : int
   {
+    /// <summary>
+    /// The names the package's writer (Final) and the Revit link (Finished) give to written results.
+    /// </summary>
+    Final = Available,
+
+    Finished = Available,
+
     Unknown = 0,
     
     Available,
@@ -86,6 +100,11 @@ namespace Autodesk.Revit.DB.ResultsBuilder
   /// </summary>
   public enum UnitsSystem : int
   {
+    /// <summary>
+    /// The Revit link's name of the metric system.
+    /// </summary>
+    SI = Metric,
+
     Unknown = 0,
 
     Imperial,

@@ -577,11 +577,11 @@ namespace Autodesk.Revit.DB.ResultsBuilder
                             {
                                 // Line results and surface results are looked up under different
                                 // measurement kinds, even when they share a type name.
-                                i = this.FindMeasurementIndex(rType.ToString(), MeasurementResultType.LineSurface);
+                                i = this.FindMeasurementIndex(rType.ToString(), MeasurementResultType.ControlLineResult);
                             }
                             else
                             {
-                                i = this.FindMeasurementIndex(rType.ToString(), MeasurementResultType.Surface);
+                                i = this.FindMeasurementIndex(rType.ToString(), MeasurementResultType.SurfaceResult);
                             }
 
                             if (i < 0 || i >= this.measurements.Count)

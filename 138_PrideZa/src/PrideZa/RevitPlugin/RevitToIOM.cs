@@ -1954,7 +1954,7 @@ namespace PrideZa.RevitPlugin
 			};
 
 			var elementIds = new List<Autodesk.Revit.DB.ElementId> { elementId.Item1 };
-			var graphs = resultsPackage.GetLineGraphs(elementIds, loadCaseIds, linearResultTypes, new LineGraphParameters(UnitsSystem.Metric));
+			var graphs = resultsPackage.GetLineGraphs(elementIds, loadCaseIds, linearResultTypes, new LineGraphParameters(UnitsSystem.SI));
 			FormatLinearResultsOutput(resIF, elementId, graphs, selection);
 		}
 
@@ -2125,7 +2125,7 @@ namespace PrideZa.RevitPlugin
 			foreach (var resultsPackage in resultsAccess.ResultsPackages)
 			{
 				// Only the first results package whose status is Finished is used.
-				if (resultsPackage.GetResultsStatus() == ResultsStatus.Available)
+				if (resultsPackage.GetResultsStatus() == ResultsStatus.Finished)
 					return resultsPackage;
 			}
 

@@ -11,6 +11,11 @@ namespace PrideZa.License.Seat
         LicenseProduct = 0,   
 
         /// <summary>
+        /// The seat's name of <see cref="LicenseProduct"/>: the application the licence is for
+        /// </summary>
+        Application = LicenseProduct,
+
+        /// <summary>
         /// License edition, e.g. premium
         /// </summary>
         LicenseEdition = 1,
