@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using CI.Common.UnitConverters;
 using PlugIn.TendonClient;
 using PlugIn.TendonClient.Design.Wrapper;
@@ -98,6 +99,23 @@ namespace Tests
 			var written = Assert.Single(service.Written);
 			Assert.Equal("ChangeMaterial", written.Item1);
 			Assert.Equal(2, Assert.Single(written.Item2).Id);
+		}
+
+		// The first line restraint on a member is a new one standing on the member's length, so a
+		// position along the member is taken.
+		[Fact]
+		public void EditorFirstLineRestraintStandsOnTheMembersLength()
+		{
+			var editor = new TendonEditorWr(new UrService(), new PlugInFrameworkTests.ServiceRecorder());
+			MainDataContract data = MainDataContract.Default;
+			data.EditDataContract.CblData[7] = new Member1DData { ID = 7, Length = 4.0 };
+			editor.InitializeData(data);
+
+			editor.NewLTBLine(7);
+
+			LTBRestraintWrapper made = editor.LTBLineRestraints.Wrappers.Single();
+			Assert.Null(made.TrySetBeginPointAbsPosition("1"));
+			Assert.Equal((7, 4.0, 0.25), (made.MemberID, data.EditDataContract.LTBLineRestraints.Values.Single().MemberLength, data.EditDataContract.LTBLineRestraints.Values.Single().BeginPointRelPosition));
 		}
 	}
 }

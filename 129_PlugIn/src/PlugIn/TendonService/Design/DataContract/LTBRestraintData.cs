@@ -24,11 +24,10 @@ namespace PlugIn.TendonService.Design.DataContract
 		public double MemberLength { get; set; }
 
 		/// <summary>
-		/// The buckling length the restraint gives; a new restraint starts with the member's
-		/// length.
+		/// The length of the member the restraint stands on, as the editor gives it to a new
+		/// restraint (its copies take it through Initialize as MemberLength): the same value.
 		/// </summary>
-		[DataMember]
-		public double LTBL { get; set; }
+		public double LTBL { get => MemberLength; set => MemberLength = value; }
 
 		[DataMember]
 		public double BeginPointRelPosition { get; set; }
