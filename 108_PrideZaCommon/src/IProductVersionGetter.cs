@@ -10,8 +10,9 @@ public interface IProductVersionGetter
 
 public enum ProductMajorVersion
 {
-	/// <summary>The seat reservation's name of version 21.</summary>
-	ProductMajorVersion21 = V21,
-
 	V21 = 21
+
+	/// <summary>The seat reservation's name of version 21. It stands after V21 so that Mono prints
+	/// the value as V21, the product version the seat request sends.</summary>
+	, ProductMajorVersion21 = V21
 }

@@ -5,8 +5,13 @@ namespace CI.ApplicationSettings
 	/// </summary>
 	public enum SettingsType
 	{
+		/// <summary>The names the settings templates on disk give the code, cost and pre-design kinds.
+		/// CodeSettings stands first so that Mono prints each of these values under its first name
+		/// (Code, Cost, PreDesign), the name PersistentSettings and the template folders are named by.</summary>
+		CodeSettings = Code,
+
 		/// <summary>The design code's check options.</summary>
-		Code,
+		Code = 0,
 
 		/// <summary>The unit costs of the cost estimate.</summary>
 		Cost,
@@ -23,9 +28,6 @@ namespace CI.ApplicationSettings
 		Materials,
 
 		SystemSettings,
-
-		/// <summary>The names the settings templates on disk give the code, cost and pre-design kinds.</summary>
-		CodeSettings = Code,
 
 		CostSettings = Cost,
 
