@@ -101,6 +101,29 @@ namespace Tests
 			Assert.Throws<System.IO.FileNotFoundException>(() => App.Licensing.AssemblyInvoker.InvokeNoArgs());
 		}
 
+		// The seat request names the product's major version as ProductVersionGetter gives it: V21
+		// (the enum's other name, ProductMajorVersion21, is not what the request sends). The server
+		// here refuses, as a licence server's stand-in does.
+		[Fact]
+		public async Task SeatRequestSendsTheProductVersionV21()
+		{
+			var server = new RefusingServer();
+			var client = new Licensing.SeatApiClient(new System.Net.Http.HttpClient(server) { BaseAddress = new Uri("http://localhost/") });
+			await Assert.ThrowsAnyAsync<Exception>(() => client.ReserveSeatAsync(new System.Collections.Generic.List<IFeature>(), new PrideZa.Common.ProductVersionGetter().ProductMajorVersion, "machine-1", System.Threading.CancellationToken.None));
+			Assert.Contains("\"productVersion\":\"V21\"", server.Body);
+		}
+
+		private class RefusingServer : System.Net.Http.HttpMessageHandler
+		{
+			public string Body { get; private set; }
+
+			protected override async Task<System.Net.Http.HttpResponseMessage> SendAsync(System.Net.Http.HttpRequestMessage request, System.Threading.CancellationToken cancellationToken)
+			{
+				Body = await request.Content.ReadAsStringAsync();
+				return new System.Net.Http.HttpResponseMessage(System.Net.HttpStatusCode.Forbidden);
+			}
+		}
+
 		private class TestUser : IIdeaCurrentUserInformationGetter
 		{
 			public UserInformation GetCurrentUserInformation() => new UserInformation(Environment.UserName, Environment.MachineName, null);
