@@ -15,7 +15,7 @@ namespace FrameModeler.DataProviderService {
     public string Name { get; set; }
 
     [DataMember]
-    public List<ResultClassItem> ListItem { get; set; }
+    public List<ResultClassItem> ListItem { get; set; } = new List<ResultClassItem>();
 
     [DataMember]
     public TypeResultsClass TypeResultClass { get; set; }
