@@ -36,6 +36,7 @@ namespace GALVENO.PresentationStrategy
         : data is IDimensionDrawStrategyData dimension ? dimension.Color
         : data is ISegmentDrawStrategyData segment ? segment.Color
         : data is ICompleteDrawStrategyData region ? region.Color
+        : data is CI.GraphicModel.IDrawStrategyData general ? general.Color
         : Colors.Gray;
       return new DrawEntity(data, item, color);
     }
