@@ -146,7 +146,7 @@ namespace ConModeler.ConnectionPlugIn
     public double ConnectorFu { get; set; }
 
     [DataMember]
-    public double PhiBoltTensionShear { get; set; }
+    public double PhiBoltTensionShear { get => BoltTensileShear_Phi; set => BoltTensileShear_Phi = value; }
 
     [DataMember]
     public IList<double> BoltBearForces { get; set; }
@@ -206,7 +206,7 @@ namespace ConModeler.ConnectionPlugIn
     public double TearOutDistance { get; set; }
 
     [DataMember]
-    public double PhiBearing { get; set; }
+    public double PhiBearing { get => BoltBearing_Phi; set => BoltBearing_Phi = value; }
 
     [DataMember]
     public bool ShearPlaneThread { get; set; }
@@ -305,7 +305,7 @@ namespace ConModeler.ConnectionPlugIn
     public bool IsFnvTableValue { get; set; }
 
     [DataMember]
-    public double PhiTensileShearCombined { get; set; }
+    public double PhiTensileShearCombined { get => BoltTensileShearCombined_Phi; set => BoltTensileShearCombined_Phi = value; }
 
     [DataMember]
     public double TensileStressInInteraction { get; set; }
@@ -323,13 +323,13 @@ namespace ConModeler.ConnectionPlugIn
     public double Frv { get; set; }
 
     [DataMember]
-    public double OmegaTensileShear { get; set; }
+    public double OmegaTensileShear { get => BoltTensileShear_Omega; set => BoltTensileShear_Omega = value; }
 
     [DataMember]
-    public double OmegaTensileShearCombined { get; set; }
+    public double OmegaTensileShearCombined { get => BoltTensileShearCombined_Omega; set => BoltTensileShearCombined_Omega = value; }
 
     [DataMember]
-    public double OmegaBearing { get; set; }
+    public double OmegaBearing { get => BoltBearing_Omega; set => BoltBearing_Omega = value; }
 
     [DataMember]
     public double fbt_CHN { get; set; }
@@ -455,7 +455,7 @@ namespace ConModeler.ConnectionPlugIn
     public double CoeffKsc { get; set; }
 
     [DataMember]
-    public double OmegaSlipRes { get; set; }
+    public double OmegaSlipRes { get => BoltSlipRes_Omega; set => BoltSlipRes_Omega = value; }
 
     [DataMember]
     public double PreBoltHoleFactor { get; set; }
