@@ -296,7 +296,7 @@ namespace ConModeler.ConnectionPlugIn
     public double BearingCoeff { get; set; }
 
     [DataMember]
-    public double ResidualTensileResistance { get; set; }
+    public double ResidualTensileResistance { get => BotlTensionResistanceCombined; set => BotlTensionResistanceCombined = value; }
 
     [DataMember]
     public bool IsFntTableValue { get; set; }
@@ -308,7 +308,7 @@ namespace ConModeler.ConnectionPlugIn
     public double PhiTensileShearCombined { get => BoltTensileShearCombined_Phi; set => BoltTensileShearCombined_Phi = value; }
 
     [DataMember]
-    public double TensileStressInInteraction { get; set; }
+    public double TensileStressInInteraction { get => Fntt; set => Fntt = value; }
 
     [DataMember]
     public CheckOutcome InteractionCheckOutcome { get; set; }
