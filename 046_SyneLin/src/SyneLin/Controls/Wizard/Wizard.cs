@@ -31,7 +31,7 @@ namespace SyneLin.Controls
             var back = new Button { Content = "< Back", Margin = new Thickness(4), MinWidth = 80 };
             var next = new Button { Content = "Next >", Margin = new Thickness(4), MinWidth = 80 };
             var finish = new Button { Content = "Finish", Margin = new Thickness(4), MinWidth = 80 };
-            var cancel = new Button { Content = "Cancel", Margin = new Thickness(4), MinWidth = 80, IsCancel = true };
+            var cancel = new Button { Content = "Cancel", Margin = new Thickness(4), MinWidth = 80 };
             back.Click += (s, e) => this.controller.BackPage(this.ActualId, p => this.ShowPage(p));
             next.Click += (s, e) => this.controller.NextPage(this.ActualId, p =>
             {
