@@ -18,8 +18,12 @@ namespace PropertyGrid.Models.PropertyItemModels
 			this.SelectValue = selectValue;
 		}
 
-		/// <summary>The value chosen with this item.</summary>
-		public object SelectValue { get; set; }
+		/// <summary>The value chosen with this item (its InternalValue, which the combo row takes on when it is chosen).</summary>
+		public object SelectValue
+		{
+			get => this._value;
+			set => this._value = value;
+		}
 
 		public override ObservableCollection<PropertyItem> ItemSource { get; set; }
 	}
