@@ -275,7 +275,7 @@ namespace PrideZa.BIM.Common
 
 		private static bool IsValidGeometry(Member member)
 		{
-			CI.Geometry3D.Vector3D orientationalVector = default(CI.Geometry3D.Vector3D);
+			CI.Geometry3D.Vector3D orientationalVector = new CI.Geometry3D.Vector3D();
 			if (MemberGeometry.IsVertical(member, 1e-9))
 			{
 				orientationalVector = member.CoordinateSystem.AxisY;
