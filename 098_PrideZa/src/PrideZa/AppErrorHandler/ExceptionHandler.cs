@@ -6,7 +6,8 @@ namespace PrideZa.AppErrorHandler
 {
 	/// <summary>
 	/// Hands the exceptions that reach a program's dispatcher unhandled to a handler the program
-	/// registers (the connection app's handler of a failed load of the MPRL user tables). An
+	/// registers (the connection app's handler of a failed load of the MPRL user tables): those whose
+	/// chain carries the "filename" entry that the MPRL storage attaches to a failed load. An
 	/// exception another handler has already handled is left alone; one the handler answered with a
 	/// message box counts as handled.
 	/// </summary>
@@ -18,11 +19,24 @@ namespace PrideZa.AppErrorHandler
 		{
 			application.DispatcherUnhandledException += (sender, e) =>
 			{
-				if (!e.Handled && handler(e.Exception, e.Exception.Source) == HandlingResult.ShowMessageBox)
+				if (!e.Handled && CarriesFileName(e.Exception) && handler(e.Exception, e.Exception.Source) == HandlingResult.ShowMessageBox)
 				{
 					e.Handled = true;
 				}
 			};
+		}
+
+		private static bool CarriesFileName(Exception exception)
+		{
+			for (; exception != null; exception = exception.InnerException)
+			{
+				if (exception.Data.Contains("filename"))
+				{
+					return true;
+				}
+			}
+
+			return false;
 		}
 	}
 }
