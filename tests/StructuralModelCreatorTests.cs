@@ -99,6 +99,20 @@ namespace Tests
 		}
 
 		[Fact]
+		public void Create_KeepsAColumnsMemberType()
+		{
+			OpenModel openModel = new OpenModel();
+			openModel.AddObject(new SyneLin.OpenModel.Model.Member1D { Id = 1, Name = "C1", Type = SyneLin.OpenModel.Model.Member1DType.Column });
+
+			StructuralModel model = new StructuralModel();
+			OpenMessages messages = new OpenMessages();
+			new StructuralModelCreator(model).Create(openModel, ref messages);
+
+			IMember1D smMember = Assert.Single(model.Storage.GetContainer<IMember1D>().GetElements().Values);
+			Assert.Equal(Member1DType.Column, smMember.Member1DType);
+		}
+
+		[Fact]
 		public void Create_ReportsAnElementsSectionThatIsNotInTheModel()
 		{
 			OpenModel openModel = new OpenModel();

@@ -7,6 +7,7 @@ namespace SyneLin.OpenModel.Model
 	public class Member1D : OpenElementId
 	{
 		public string Name { get; set; }
+		[OpenModelProperty("OpenModelType")]
 		public Member1DType Type { get; set; }
 		public List<ReferenceElement> Elements1D { get; set; } = new List<ReferenceElement>();
 		[XmlIgnore] public List<ReferenceElement> ReferenceElements => Elements1D;

@@ -39,6 +39,9 @@ namespace GALVENO.StructModel.Structure
 		/// <inheritdoc/>
 		public Member1DType Member1DType => this.Type;
 
+		/// <summary>The kind as the open model's member type, which stands at the same value; the open model's conversion copies it by this name.</summary>
+		public SyneLin.OpenModel.Model.Member1DType OpenModelType { get => (SyneLin.OpenModel.Model.Member1DType)this.Type; set => this.Type = (Member1DType)value; }
+
 		/// <inheritdoc/>
 		public IList<IElement1D> Elements1D { get; } = new List<IElement1D>();
 
