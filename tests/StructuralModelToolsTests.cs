@@ -52,7 +52,8 @@ namespace Tests
 		}
 
 		// Two open-model members that cross mid-span get their connection point's node at the
-		// crossing: the point is added to the model and each member's element is split there.
+		// crossing: the point is added to the model and each member's element is split there, also in
+		// the model's file.
 		[Fact]
 		public void ConnectionPointGetsNodeWhereMembersCross()
 		{
@@ -91,6 +92,10 @@ namespace Tests
 				Assert.Same(node, first.EndPoint.Element);
 				Assert.Same(node, second.StartPoint.Element);
 			}
+
+			// Written and read back, each element still finds its segment (the split halves' ids are given after they are referred to).
+			var read = (SyneLin.OpenModel.OpenModel)new System.Xml.Serialization.XmlSerializer(typeof(SyneLin.OpenModel.OpenModel)).Deserialize(new System.IO.StringReader(model.ToXmlString()));
+			Assert.All(read.Element1D, e => Assert.NotNull(read.GetItem(e.Segment)));
 		}
 
 		// A section drawn as a free outline (a T, flange 0.6 x 0.1, web 0.2, 0.5 high) takes the

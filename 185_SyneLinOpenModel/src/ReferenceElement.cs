@@ -10,6 +10,8 @@ namespace SyneLin.OpenModel
 	{
 		private OpenElementId element;
 
+		private int id;
+
 		public ReferenceElement()
 		{
 		}
@@ -21,7 +23,8 @@ namespace SyneLin.OpenModel
 
 		public string TypeName { get; set; }
 
-		public int Id { get; set; }
+		/// <summary>The id of the object referred to, as it stands now (an id given after the reference was made counts); the saved id where the reference holds no object.</summary>
+		public int Id { get => element != null ? element.Id : id; set => id = value; }
 
 		[XmlIgnore]
 		public string ElementType => TypeName;
