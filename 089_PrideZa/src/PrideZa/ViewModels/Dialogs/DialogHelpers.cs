@@ -1,3 +1,4 @@
+using System;
 using System.Windows;
 using PrideZa.License.Exceptions;
 
@@ -10,11 +11,12 @@ namespace PrideZa.ViewModels.Dialogs
 	{
 		/// <summary>
 		/// Tells the user why the licence refused the program (the refusal's message), on the
-		/// application's thread, as the seat is reserved on another.
+		/// application's thread. The seat is reserved on another thread while the application's thread
+		/// waits for it, so the dialog is queued there rather than waited for.
 		/// </summary>
 		public static void LicenseErrorDialog(LicenseException exception)
 		{
-			Application.Current?.Dispatcher.Invoke(() => MessageBox.Show(exception.Message, Application.Current.MainWindow?.Title ?? string.Empty, MessageBoxButton.OK, MessageBoxImage.Error));
+			Application.Current?.Dispatcher.BeginInvoke(new Action(() => MessageBox.Show(exception.Message, Application.Current.MainWindow?.Title ?? string.Empty, MessageBoxButton.OK, MessageBoxImage.Error)));
 		}
 	}
 }
