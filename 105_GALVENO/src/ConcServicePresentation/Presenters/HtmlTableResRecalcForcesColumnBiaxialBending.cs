@@ -16,8 +16,7 @@ namespace GALVENO.ConcServicePresentation.Presenters
 	public class HtmlTableResRecalcForcesColumnBiaxialBending : HtmlTable
 	{
 		/// <summary>
-		/// Always reads BiaxialBending; the principal-axis set is never read here, and mainAxes
-		/// only changes the header labels.
+		/// Reads BiaxialBending12 (principal axes) where mainAxes is set, else BiaxialBending.
 		/// </summary>
 		private IResSecondOrderEffectEc2 results;
 		private bool mainAxes;
@@ -35,7 +34,7 @@ namespace GALVENO.ConcServicePresentation.Presenters
 		/// </summary>
 		public override SimpleTable Table()
 		{
-			// Axis labels for the headers only; the row data does not depend on them.
+			// Axis labels for the headers; mainAxes also picks the row below.
 			string axesy = "y";
 			string axesz = "z";
 			if (this.mainAxes)
@@ -55,7 +54,7 @@ namespace GALVENO.ConcServicePresentation.Presenters
 			};
 
 			// A one-row table built from the single biaxial result.
-			return new SimpleTable(new List<IResBiaxialBendingEc2>() { this.results.BiaxialBending }, columns);
+			return new SimpleTable(new List<IResBiaxialBendingEc2>() { this.mainAxes ? this.results.BiaxialBending12 : this.results.BiaxialBending }, columns);
 		}
 
 		/// <summary>
