@@ -78,5 +78,32 @@ namespace Tests
 
 			Assert.True(forces.GetData(Assert.Single(added.InternalForcesIds)).IsBegin);
 		}
-	}
+	
+
+		// A member that ended at the connection and is made to run through it (inserted at its
+		// centre) gets forces at its other end too in each load effect: BeamWr.AfterModify
+		// compares the member as its collection held it (CloneSource) with the changed one.
+		[Fact]
+		public void MemberMadeContinuousGetsForcesAtItsOtherEnd()
+		{
+			var container = new UnityContainer();
+			var beams = new DiWrapperDictionary<BeamData, BeamWr>(container, new Dictionary<int, BeamData>(), "cnBeam", true);
+			var forces = new DiWrapperDictionary<InternalForcesData, InternalForcesDataWr>(container, new Dictionary<int, InternalForcesData>(), "cnIForces", true);
+			new DiWrapperDictionary<InternalForcesData, InternalForcesDataWr>(container, new Dictionary<int, InternalForcesData>(), "cnIForcesPercentage", true);
+			var loads = new DiWrapperDictionary<LoadEffectData, LoadEffectDataWr>(container, new Dictionary<int, LoadEffectData>(), "cnLoads", true);
+			var beam = new BeamWr(container);
+			beam.Initialize(new BeamData { Name = "M1" }, 0, null, false);
+			beams.AddItem(beam);
+			var load = new LoadEffectDataWr(container);
+			load.Initialize(new LoadEffectData { InternalForces = new List<int>() }, 0, null, false);
+			LoadEffectDataWr added = loads.GetData(loads.AddItem(load));
+			Assert.Single(added.InternalForcesIds);
+
+			var through = new LibItemData { Data = new Dictionary<int, DataRec> { [7] = new DataRec { Id = 7, TypeValue = TypeValue.Enum } } };
+			through.WriteEnum(7, SegInsertPointType.Center);
+			beam.Data = through;
+
+			Assert.Equal(new[] { false, true }, added.InternalForcesIds.Select(id => forces.GetData(id).IsBegin).OrderBy(b => b));
+		}
+}
 }

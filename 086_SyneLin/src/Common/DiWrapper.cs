@@ -21,6 +21,9 @@ namespace SyneLin.Common
 
         protected T myValue;
 
+        /// <summary>A copy of the item as its collection last took it (<see cref="CloneSource"/>).</summary>
+        private T mySource;
+
         public DiWrapper(IUnityContainer unity)
         {
             Container = unity;
@@ -73,6 +76,7 @@ namespace SyneLin.Common
             Parent = parent;
             if (setId)
                 SetID(myValue, id);
+            KeepSource();
         }
 
         /// <summary>Copies every field of the item, so the target holds the same values.</summary>
@@ -105,8 +109,24 @@ namespace SyneLin.Common
             return copy;
         }
 
-        /// <summary>A copy of the item (the same as <see cref="CloneValue"/>).</summary>
-        public T CloneSource() => CloneValue();
+        /// <summary>
+        /// A copy of the item as its collection last took it: a change's AfterModify (which
+        /// <see cref="CanUpdate"/> runs) compares it with the changed item.
+        /// </summary>
+        public T CloneSource()
+        {
+            if (mySource == null)
+                return CloneValue();
+            T copy = (T)System.Activator.CreateInstance(typeof(T));
+            Copy(mySource, copy);
+            return copy;
+        }
+
+        /// <summary>Takes the item as it now stands as the one its collection holds.</summary>
+        public void KeepSource()
+        {
+            mySource = myValue == null ? null : CloneValue();
+        }
 
         /// <summary>Hands the item to the collection that holds it, to be stored.</summary>
         public void WriteToSource()
@@ -157,6 +177,7 @@ namespace SyneLin.Common
             IsChanged = false;
             if (Parent != null)
                 Parent.UpdateItem(Id);
+            KeepSource();
         }
 
         /// <summary>Tells bound views that every property may have changed.</summary>

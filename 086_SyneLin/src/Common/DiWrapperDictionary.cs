@@ -103,6 +103,7 @@ namespace SyneLin.Common
                 if (wrapper != null)
                 {
                     wrapper.Copy(item.Value, wrapper.GetReal());
+                    wrapper.KeepSource();
                     Raise(DiCollectionChangedArgs.eAction.Modify, item.Key);
                 }
                 else
@@ -230,6 +231,7 @@ namespace SyneLin.Common
                 // The held item takes the values, so that its wrapper and whoever holds it stay in step.
                 W wrapper = myWrappers[id];
                 wrapper.Copy((T)value, wrapper.GetReal());
+                wrapper.KeepSource();
                 Raise(DiCollectionChangedArgs.eAction.Modify, id);
                 return;
             }
