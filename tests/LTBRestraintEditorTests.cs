@@ -28,5 +28,21 @@ namespace Tests
 			editor.FromBegAbs = copy.FromBegAbs;
 			Assert.Equal(0.25, editor.Model.Point.RelativePositionFromStart, 9);
 		}
-	}
+	
+
+		// The steel member data editor works on a copy of the data (its handler's, its own shallow
+		// copy): moving the copy's check range leaves the member's data as it is.
+		[Fact]
+		public void SteelMemberDataIsEditedOnACopy()
+		{
+			var member = new Member1D { Geometry = new PolyLine3D(new ISegment3D[] { new LineSegment3D(new Point3D(0, 0, 0), new Point3D(6, 0, 0)) }) };
+			var editor = new GALVENO.UI.StructModel.SteelMemberDataNewEditVM(new StructureItemFactory(null).CreateSteelMemberData(member), member);
+
+			var copy = (GALVENO.UI.StructModel.SteelMemberDataNewEditVM)editor.GetShallowCopy();
+			copy.X2EndRel = 0.25;
+
+			Assert.Equal(4.5, copy.X2AbsFromBeg, 9);
+			Assert.Equal(6.0, editor.X2AbsFromBeg, 9);
+		}
+}
 }

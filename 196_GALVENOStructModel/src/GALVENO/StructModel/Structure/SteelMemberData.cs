@@ -25,5 +25,17 @@ namespace GALVENO.StructModel.Structure
 
 		/// <inheritdoc/>
 		public IPointOnLine CheckFieldEnd { get; set; }
+
+		/// <summary>
+		/// A copy with check-field points of its own: the member data editor moves the copy's
+		/// points, which must leave this data's range as it is until the edit is taken.
+		/// </summary>
+		public override object GetShallowCopy()
+		{
+			var copy = (SteelMemberData)base.GetShallowCopy();
+			copy.CheckFieldBegin = (this.CheckFieldBegin as ICopyable)?.GetShallowCopy() as IPointOnLine ?? this.CheckFieldBegin;
+			copy.CheckFieldEnd = (this.CheckFieldEnd as ICopyable)?.GetShallowCopy() as IPointOnLine ?? this.CheckFieldEnd;
+			return copy;
+		}
 	}
 }
