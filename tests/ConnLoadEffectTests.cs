@@ -78,7 +78,6 @@ namespace Tests
 
 			Assert.True(forces.GetData(Assert.Single(added.InternalForcesIds)).IsBegin);
 		}
-	
 
 		// A member that ended at the connection and is made to run through it (inserted at its
 		// centre) gets forces at its other end too in each load effect: BeamWr.AfterModify
@@ -105,5 +104,5 @@ namespace Tests
 
 			Assert.Equal(new[] { false, true }, added.InternalForcesIds.Select(id => forces.GetData(id).IsBegin).OrderBy(b => b));
 		}
-}
+	}
 }

@@ -28,7 +28,6 @@ namespace Tests
 			editor.FromBegAbs = copy.FromBegAbs;
 			Assert.Equal(0.25, editor.Model.Point.RelativePositionFromStart, 9);
 		}
-	
 
 		// The steel member data editor works on a copy of the data (its handler's, its own shallow
 		// copy): moving the copy's check range leaves the member's data as it is.
@@ -44,5 +43,5 @@ namespace Tests
 			Assert.Equal(4.5, copy.X2AbsFromBeg, 9);
 			Assert.Equal(6.0, editor.X2AbsFromBeg, 9);
 		}
-}
+	}
 }
