@@ -470,12 +470,14 @@ namespace SyneLin.WsBase
             }
 
         /// <summary>
-        /// Marks the running program as the checkbot (SubApp "cbt").
+        /// Marks the running program as the checkbot (SubApp "cbt") and shows its shell, as Prism's
+        /// OnInitialized does, which the checkbot's App overrides with this call.
         /// </summary>
         protected static void StartCheckbotService(ApplicationBase app)
             {
             SubApp = CheckbotName;
             SharedAppData.SubApp = CheckbotName;
+            app.MainWindow?.Show();
             }
 
         protected static void LogInfo(IIdeaLogger logger, string message, params object[] args)
