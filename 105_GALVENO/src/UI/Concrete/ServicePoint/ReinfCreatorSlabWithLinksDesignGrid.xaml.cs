@@ -144,9 +144,9 @@ namespace GALVENO.UI.Concrete.ServicePoint
             img1.Visibility = Visibility.Visible;
 
             List<string> list = new List<string>();
-            // Both sides of this condition test Warning, so the heading line is added only for
-            // that severity.
-            if (ncsec.ExtremeSeverity == NonConformitySeverity.Warning || ncsec.ExtremeSeverity == NonConformitySeverity.Warning)
+            // The design nonconformity heading goes first for a warning or an error, as in the
+            // slab and beam grids.
+            if (ncsec.ExtremeSeverity == NonConformitySeverity.Warning || ncsec.ExtremeSeverity == NonConformitySeverity.Error)
             {
                 list.Add(Properties.Resources.DesignNonconformity);
             }
