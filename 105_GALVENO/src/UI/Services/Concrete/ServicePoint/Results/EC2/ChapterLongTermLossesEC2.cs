@@ -101,8 +101,7 @@ namespace GALVENO.UI.Services.Concrete.ServicePoint.Results.Ec2
                     htmlProtocolChapter.AddTable(table5_46Shrinkage, TranslationResources.DictionaryConcreteResultsString_TableNameDetailedResultsEquation5_46Shrinkage);                   
                 }
 
-                // The relaxation heading is placed over the same shrinkage table builder.
-                var table5_46Relaxation = new HtmlDenominatorValues_EN1992_1_1_5_46Shrinkage(resLongthermLosses, resources).Table();
+                var table5_46Relaxation = new HtmlDenominatorValues_EN1992_1_1_5_46Relaxation(resLongthermLosses, resources).Table();
                 if (table5_46Relaxation != null)
                 {
                     htmlProtocolChapter.AddTable(table5_46Relaxation, TranslationResources.DictionaryConcreteResultsString_TableNameDetailedResultsEquation5_46Relaxation);                   
