@@ -61,7 +61,7 @@ namespace GALVENO.Services.Prestress
 			double length = res.TotalLength;
 			double modulus = tendon.Material.E;
 			double diameter = tendon.Material != null ? tendon.Material.Diameter : 0.0;
-			bool pretensioned = pretensionedData != null || tendonData.StressingProcedure?.ProcedureType == ProcedureType.PreTension;
+			bool pretensioned = pretensionedData != null || tendon is IPretensionedTendon;
 			bool begin = IsStressedAtBegin(tendonData.Indication);
 			bool end = IsStressedAtEnd(tendonData.Indication);
 			if (!begin && !end)
