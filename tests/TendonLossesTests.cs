@@ -114,6 +114,11 @@ namespace Tests
 			Assert.Equal(GALVENO.Results.Checks.CheckResult.Error, failed.ResultSTL);
 			Assert.Contains("modulus of elasticity", failed.ErrorInfoSTL);
 			Assert.Empty(failed.ListShortTermLosses);
+
+			// A bonded tendon on the pre-tension stressing procedure (the designer's default for a
+			// new one) is post-tensioned still: it loses to friction.
+			var procedure = new Tendon(new LineSegment3D(new Point3D(0, 0, 0), new Point3D(10, 0, 0))) { StressingProcedure = new PrestressItemFactoryEC(null).CreateStressingProcedureType(ProcedureType.PreTension) };
+			Assert.True(Calculate(procedure).ListShortTermLosses.Last().Friction > 1e6);
 		}
 
 		// Anchorage set job: a set of 4 mm on a straight 40 m tendon draws in over about
@@ -178,6 +183,10 @@ namespace Tests
 			Assert.Equal(single.LoadsInPoint.Count, sum.LoadsInPoint.Count);
 			Assert.Equal(1.5 * single.LoadsInPoint.First().Fx, sum.LoadsInPoint.First().Fx, 0);
 			Assert.True(GALVENO.StructModel.Loading.LoadExtension.Any(sum));
+
+			// Calculated on its own, the tendon's losses take the angle step of the project's
+			// prestress setup, which a model that holds none gets by default.
+			Assert.True(results.GetResult(one, null).IsShortTermLossesCalculated);
 		}
 
 		// Transmission job: a pretensioned strand of 15.7 mm at 1200 MPa in C40 concrete (cement R) of

@@ -43,8 +43,8 @@ namespace GALVENO.Prestress.TendonDesignerProject
 		/// <summary>Gets the concrete data of the project (code and its setup), held in the model's storage.</summary>
 		public IProjectDataConcrete ProjectConcreteCalcData => this.ContainerStorage.GetContainer<IProjectDataConcrete>().FirstOrDefault();
 
-		/// <summary>Gets the prestress setup of the project (how finely its tendons are divided), held in the model's storage.</summary>
-		public GALVENO.Services.Setup.Prestress.IPrestressSetup PrestressSetup => this.ContainerStorage.GetContainer<GALVENO.Services.Setup.Prestress.IPrestressSetup>().FirstOrDefault();
+		/// <summary>Gets the prestress setup of the project (how finely its tendons are divided), held in the model's storage; a model that holds none gets the default one there.</summary>
+		public GALVENO.Services.Setup.Prestress.IPrestressSetup PrestressSetup => this.ContainerStorage.GetContainer<GALVENO.Services.Setup.Prestress.IPrestressSetup>().FirstOrDefault() ?? new GALVENO.Services.Setup.Prestress.PrestressSetupClassFactory(this.ContainerStorage).CreatePrestressSetup();
 
 		/// <summary>Gets the modeler that calculates the model.</summary>
 		public IModeler Modeler { get; }
