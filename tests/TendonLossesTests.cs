@@ -163,6 +163,15 @@ namespace Tests
 			tendon.InitialStressBegin = 1.2e9;
 			tendon.AnchorageSetEnd = 0;
 			Assert.InRange(Calculate(tendon).LengthFrictionRangeBegin, 19.5, 20.5);
+
+			// A set of 6 mm at each end draws in up to the middle, where the friction ranges meet,
+			// and lowers it by 2 * (sigma(20) - mean sigma(0..20) + E * set / 40) = 11.8 MPa, the
+			// anchorages by 105.9 MPa.
+			tendon.AnchorageSetBegin = tendon.AnchorageSetEnd = 0.006;
+			ITendonResult both = Calculate(tendon);
+			Assert.InRange(both.LengthAffectedByAnchorageSetBegin, 19.5, 20.5);
+			Assert.InRange(both.ListShortTermLosses.First(l => l.Point.Position >= 20 - 1e-6).AnchorageSet, 11e6, 12.6e6);
+			Assert.InRange(both.ListShortTermLosses.Last().AnchorageSet, 104e6, 108e6);
 		}
 
 		// Group job: the tendon designer's results of a pretensioned group sum the equivalent loads

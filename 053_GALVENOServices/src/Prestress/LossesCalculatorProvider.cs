@@ -99,14 +99,16 @@ namespace GALVENO.Services.Prestress
 			}
 			else
 			{
+				// Stressed at both ends, each end's set draws in over the stretch its friction governs.
+				bool split = begin && end && frictionRangeBegin < length;
 				if (begin)
 				{
-					res.LengthAffectedByAnchorageSetBegin = AnchorageSet(xs, sigma, modulus * tendonData.AnchorageSetBegin, setLoss, false);
+					res.LengthAffectedByAnchorageSetBegin = AnchorageSet(xs, sigma, modulus * tendonData.AnchorageSetBegin, setLoss, false, split ? xs.FindAll(x => x < frictionRangeBegin).Count : n);
 				}
 
 				if (end)
 				{
-					res.LengthAffectedByAnchorageSetEnd = AnchorageSet(xs, sigma, modulus * tendonData.AnchorageSetEnd, setLoss, true);
+					res.LengthAffectedByAnchorageSetEnd = AnchorageSet(xs, sigma, modulus * tendonData.AnchorageSetEnd, setLoss, true, split ? xs.FindAll(x => x >= frictionRangeBegin).Count : n);
 				}
 			}
 
@@ -284,23 +286,23 @@ namespace GALVENO.Services.Prestress
 		}
 
 		/// <summary>
-		/// Adds the anchorage set's losses from one end (the begin, or the end when fromEnd) and
-		/// returns the draw-in length: the set's loss 2 * (sigma(x) - sigma(l)) holds where
-		/// the integral of that loss over l equals E * set.
+		/// Adds the anchorage set's losses from one end (the begin, or the end when fromEnd) over
+		/// its first count points and returns the draw-in length: the set's loss
+		/// 2 * (sigma(x) - sigma(l)) holds where the integral of that loss over l equals E * set.
 		/// </summary>
-		private static double AnchorageSet(IList<double> xs, IList<double> sigma, double work, double[] losses, bool fromEnd)
+		private static double AnchorageSet(IList<double> xs, IList<double> sigma, double work, double[] losses, bool fromEnd, int count)
 		{
 			int n = xs.Count;
-			if (work <= 0.0 || n < 2)
+			if (work <= 0.0 || count < 2)
 			{
 				return 0.0;
 			}
 
-			double total = xs[n - 1];
 			Func<int, int> at = k => fromEnd ? n - 1 - k : k;
-			Func<int, double> x = k => fromEnd ? total - xs[at(k)] : xs[at(k)];
+			Func<int, double> x = k => fromEnd ? xs[n - 1] - xs[at(k)] : xs[at(k)];
+			double total = x(count - 1);
 			double integral = 0.0, previousArea = 0.0, reference = double.NaN, drawIn = total;
-			for (int k = 1; k < n && double.IsNaN(reference); k++)
+			for (int k = 1; k < count && double.IsNaN(reference); k++)
 			{
 				double previousIntegral = integral;
 				integral += 0.5 * (sigma[at(k)] + sigma[at(k - 1)]) * (x(k) - x(k - 1));
@@ -320,7 +322,7 @@ namespace GALVENO.Services.Prestress
 				reference = integral / total - work / (2.0 * total);
 			}
 
-			for (int k = 0; k < n; k++)
+			for (int k = 0; k < count; k++)
 			{
 				if (x(k) <= drawIn)
 				{
