@@ -172,6 +172,11 @@ namespace Tests
 			Assert.InRange(both.LengthAffectedByAnchorageSetBegin, 19.5, 20.5);
 			Assert.InRange(both.ListShortTermLosses.First(l => l.Point.Position >= 20 - 1e-6).AnchorageSet, 11e6, 12.6e6);
 			Assert.InRange(both.ListShortTermLosses.Last().AnchorageSet, 104e6, 108e6);
+
+			// Any indication that names neither end alone (a new tendon's Out, the Ec2 table's
+			// Middle) stresses both ends, as the tendon editors enable both ends' stress and set.
+			tendon.Indication = TendonIndication.Middle;
+			Assert.InRange(Calculate(tendon).LengthFrictionRangeBegin, 19.5, 20.5);
 		}
 
 		// Group job: the tendon designer's results of a pretensioned group sum the equivalent loads

@@ -419,22 +419,18 @@ namespace GALVENO.Services.Prestress
 			res.MinRadius = double.IsInfinity(minRadius) ? 0.0 : minRadius;
 		}
 
+		// As the tendon editors enable an end's stress and set: a tendon is stressed at its begin
+		// unless its indication names the end alone, and at its end unless it names the begin alone.
 		private static bool IsStressedAtBegin(TendonIndication indication)
 		{
 			switch (indication)
 			{
-				case TendonIndication.Begin:
-				case TendonIndication.Beginning:
-				case TendonIndication.BeginningOfTendon:
-				case TendonIndication.BeginAnchorageEnd:
-				case TendonIndication.BeginAnchoragePrestressed:
-				case TendonIndication.EndAnchoragePrestressed:
-				case TendonIndication.Both:
-				case TendonIndication.BothBegin:
-				case TendonIndication.BothEnd:
-					return true;
-				default:
+				case TendonIndication.End:
+				case TendonIndication.EndOfTendon:
+				case TendonIndication.EndAnchorageBegin:
 					return false;
+				default:
+					return true;
 			}
 		}
 
@@ -442,17 +438,13 @@ namespace GALVENO.Services.Prestress
 		{
 			switch (indication)
 			{
-				case TendonIndication.End:
-				case TendonIndication.EndOfTendon:
-				case TendonIndication.EndAnchorageBegin:
-				case TendonIndication.BeginAnchoragePrestressed:
-				case TendonIndication.EndAnchoragePrestressed:
-				case TendonIndication.Both:
-				case TendonIndication.BothBegin:
-				case TendonIndication.BothEnd:
-					return true;
-				default:
+				case TendonIndication.Begin:
+				case TendonIndication.Beginning:
+				case TendonIndication.BeginningOfTendon:
+				case TendonIndication.BeginAnchorageEnd:
 					return false;
+				default:
+					return true;
 			}
 		}
 	}
