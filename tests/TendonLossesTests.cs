@@ -114,6 +114,11 @@ namespace Tests
 			Assert.Equal(GALVENO.Results.Checks.CheckResult.Error, failed.ResultSTL);
 			Assert.Contains("modulus of elasticity", failed.ErrorInfoSTL);
 			Assert.Empty(failed.ListShortTermLosses);
+
+			// A bonded tendon on the pre-tension stressing procedure (the designer's default for a
+			// new one) is post-tensioned still: it loses to friction.
+			var procedure = new Tendon(new LineSegment3D(new Point3D(0, 0, 0), new Point3D(10, 0, 0))) { StressingProcedure = new PrestressItemFactoryEC(null).CreateStressingProcedureType(ProcedureType.PreTension) };
+			Assert.True(Calculate(procedure).ListShortTermLosses.Last().Friction > 1e6);
 		}
 
 		// Anchorage set job: a set of 4 mm on a straight 40 m tendon draws in over about
@@ -158,6 +163,20 @@ namespace Tests
 			tendon.InitialStressBegin = 1.2e9;
 			tendon.AnchorageSetEnd = 0;
 			Assert.InRange(Calculate(tendon).LengthFrictionRangeBegin, 19.5, 20.5);
+
+			// A set of 6 mm at each end draws in up to the middle, where the friction ranges meet,
+			// and lowers it by 2 * (sigma(20) - mean sigma(0..20) + E * set / 40) = 11.8 MPa, the
+			// anchorages by 105.9 MPa.
+			tendon.AnchorageSetBegin = tendon.AnchorageSetEnd = 0.006;
+			ITendonResult both = Calculate(tendon);
+			Assert.InRange(both.LengthAffectedByAnchorageSetBegin, 19.5, 20.5);
+			Assert.InRange(both.ListShortTermLosses.First(l => l.Point.Position >= 20 - 1e-6).AnchorageSet, 11e6, 12.6e6);
+			Assert.InRange(both.ListShortTermLosses.Last().AnchorageSet, 104e6, 108e6);
+
+			// Any indication that names neither end alone (a new tendon's Out, the Ec2 table's
+			// Middle) stresses both ends, as the tendon editors enable both ends' stress and set.
+			tendon.Indication = TendonIndication.Middle;
+			Assert.InRange(Calculate(tendon).LengthFrictionRangeBegin, 19.5, 20.5);
 		}
 
 		// Group job: the tendon designer's results of a pretensioned group sum the equivalent loads
@@ -178,6 +197,10 @@ namespace Tests
 			Assert.Equal(single.LoadsInPoint.Count, sum.LoadsInPoint.Count);
 			Assert.Equal(1.5 * single.LoadsInPoint.First().Fx, sum.LoadsInPoint.First().Fx, 0);
 			Assert.True(GALVENO.StructModel.Loading.LoadExtension.Any(sum));
+
+			// Calculated on its own, the tendon's losses take the angle step of the project's
+			// prestress setup, which a model that holds none gets by default.
+			Assert.True(results.GetResult(one, null).IsShortTermLossesCalculated);
 		}
 
 		// Transmission job: a pretensioned strand of 15.7 mm at 1200 MPa in C40 concrete (cement R) of

@@ -61,7 +61,7 @@ namespace GALVENO.Services.Prestress
 			double length = res.TotalLength;
 			double modulus = tendon.Material.E;
 			double diameter = tendon.Material != null ? tendon.Material.Diameter : 0.0;
-			bool pretensioned = pretensionedData != null || tendonData.StressingProcedure?.ProcedureType == ProcedureType.PreTension;
+			bool pretensioned = pretensionedData != null || tendon is IPretensionedTendon;
 			bool begin = IsStressedAtBegin(tendonData.Indication);
 			bool end = IsStressedAtEnd(tendonData.Indication);
 			if (!begin && !end)
@@ -99,14 +99,16 @@ namespace GALVENO.Services.Prestress
 			}
 			else
 			{
+				// Stressed at both ends, each end's set draws in over the stretch its friction governs.
+				bool split = begin && end && frictionRangeBegin < length;
 				if (begin)
 				{
-					res.LengthAffectedByAnchorageSetBegin = AnchorageSet(xs, sigma, modulus * tendonData.AnchorageSetBegin, setLoss, false);
+					res.LengthAffectedByAnchorageSetBegin = AnchorageSet(xs, sigma, modulus * tendonData.AnchorageSetBegin, setLoss, false, split ? xs.FindAll(x => x < frictionRangeBegin).Count : n);
 				}
 
 				if (end)
 				{
-					res.LengthAffectedByAnchorageSetEnd = AnchorageSet(xs, sigma, modulus * tendonData.AnchorageSetEnd, setLoss, true);
+					res.LengthAffectedByAnchorageSetEnd = AnchorageSet(xs, sigma, modulus * tendonData.AnchorageSetEnd, setLoss, true, split ? xs.FindAll(x => x >= frictionRangeBegin).Count : n);
 				}
 			}
 
@@ -284,23 +286,23 @@ namespace GALVENO.Services.Prestress
 		}
 
 		/// <summary>
-		/// Adds the anchorage set's losses from one end (the begin, or the end when fromEnd) and
-		/// returns the draw-in length: the set's loss 2 * (sigma(x) - sigma(l)) holds where
-		/// the integral of that loss over l equals E * set.
+		/// Adds the anchorage set's losses from one end (the begin, or the end when fromEnd) over
+		/// its first count points and returns the draw-in length: the set's loss
+		/// 2 * (sigma(x) - sigma(l)) holds where the integral of that loss over l equals E * set.
 		/// </summary>
-		private static double AnchorageSet(IList<double> xs, IList<double> sigma, double work, double[] losses, bool fromEnd)
+		private static double AnchorageSet(IList<double> xs, IList<double> sigma, double work, double[] losses, bool fromEnd, int count)
 		{
 			int n = xs.Count;
-			if (work <= 0.0 || n < 2)
+			if (work <= 0.0 || count < 2)
 			{
 				return 0.0;
 			}
 
-			double total = xs[n - 1];
 			Func<int, int> at = k => fromEnd ? n - 1 - k : k;
-			Func<int, double> x = k => fromEnd ? total - xs[at(k)] : xs[at(k)];
+			Func<int, double> x = k => fromEnd ? xs[n - 1] - xs[at(k)] : xs[at(k)];
+			double total = x(count - 1);
 			double integral = 0.0, previousArea = 0.0, reference = double.NaN, drawIn = total;
-			for (int k = 1; k < n && double.IsNaN(reference); k++)
+			for (int k = 1; k < count && double.IsNaN(reference); k++)
 			{
 				double previousIntegral = integral;
 				integral += 0.5 * (sigma[at(k)] + sigma[at(k - 1)]) * (x(k) - x(k - 1));
@@ -320,7 +322,7 @@ namespace GALVENO.Services.Prestress
 				reference = integral / total - work / (2.0 * total);
 			}
 
-			for (int k = 0; k < n; k++)
+			for (int k = 0; k < count; k++)
 			{
 				if (x(k) <= drawIn)
 				{
@@ -417,22 +419,18 @@ namespace GALVENO.Services.Prestress
 			res.MinRadius = double.IsInfinity(minRadius) ? 0.0 : minRadius;
 		}
 
+		// As the tendon editors enable an end's stress and set: a tendon is stressed at its begin
+		// unless its indication names the end alone, and at its end unless it names the begin alone.
 		private static bool IsStressedAtBegin(TendonIndication indication)
 		{
 			switch (indication)
 			{
-				case TendonIndication.Begin:
-				case TendonIndication.Beginning:
-				case TendonIndication.BeginningOfTendon:
-				case TendonIndication.BeginAnchorageEnd:
-				case TendonIndication.BeginAnchoragePrestressed:
-				case TendonIndication.EndAnchoragePrestressed:
-				case TendonIndication.Both:
-				case TendonIndication.BothBegin:
-				case TendonIndication.BothEnd:
-					return true;
-				default:
+				case TendonIndication.End:
+				case TendonIndication.EndOfTendon:
+				case TendonIndication.EndAnchorageBegin:
 					return false;
+				default:
+					return true;
 			}
 		}
 
@@ -440,17 +438,13 @@ namespace GALVENO.Services.Prestress
 		{
 			switch (indication)
 			{
-				case TendonIndication.End:
-				case TendonIndication.EndOfTendon:
-				case TendonIndication.EndAnchorageBegin:
-				case TendonIndication.BeginAnchoragePrestressed:
-				case TendonIndication.EndAnchoragePrestressed:
-				case TendonIndication.Both:
-				case TendonIndication.BothBegin:
-				case TendonIndication.BothEnd:
-					return true;
-				default:
+				case TendonIndication.Begin:
+				case TendonIndication.Beginning:
+				case TendonIndication.BeginningOfTendon:
+				case TendonIndication.BeginAnchorageEnd:
 					return false;
+				default:
+					return true;
 			}
 		}
 	}
