@@ -111,6 +111,40 @@ namespace Tests
 			Assert.Equal(new[] { model.Anchors[0].UniqueId, model.Anchors[1].UniqueId }, wrapper.GetAnchorGeometryData(model.Anchors[0], 1).ListOfBlowOutAnchorIDs.OrderBy(i => i));
 		}
 
+		// Two one-anchor base plates 0.4 m apart, each 0.2 m from the edge their shear pushes to:
+		// their breakout areas (1.5 c each way) overlap, so that edge's c is reduced by
+		// (1.5 (0.2 + 0.2) - 0.4) / 3, on a 2 m block as on any other (their gap measured along the
+		// edge, not times its length).
+		[Fact]
+		public void NeighbourPlatesBeforeOneEdgeReduceItsDistanceWhateverTheEdgeLength()
+		{
+			var repository = new ModeltemsRepository();
+			var block = repository.ConcreteBlock(1, 1);
+			block.Geometry = new Region3D(GeomOperation.GetPolylineFromPointList(new List<IPoint3D> { new Point3D(0, 0, 0), new Point3D(2, 0, 0), new Point3D(2, 2, 0), new Point3D(0, 2, 0) }, true));
+			block.Depth = 0.6;
+			((ConcreteBlock)block).LCS = new Matrix44();
+			var grids = new List<IOpenAnchorGrid>();
+			var forces = new BoltInternalForces();
+			for (int i = 1; i <= 2; i++)
+			{
+				var plate = (Plate)repository.CreatePlate(i);
+				plate.LCS = new Matrix44();
+				var anchor = repository.CreateAnchor(i, new ConnectorProperties { Diameter = 0.016, BoreHole = 0.018 }, 0, 0);
+				((Connector)anchor).Length = 0.2;
+				var grid = new SimpleAnchorGrid { UniqueId = i, LCS = new Matrix44(new Point3D(0.4 + (0.4 * i), 0.2, 0), new Vector3D(1, 0, 0), new Vector3D(0, 1, 0), new Vector3D(0, 0, 1)), BasePlate = plate.ToSimplePlate(), ConcreteBlock = block, Fasteners = new List<IConnector> { anchor } };
+				grid.ConnectedParts.Add(new SimpleConnectorGridPart(plate.ToSimplePlate(), new System.Windows.Point()));
+				grids.Add(grid);
+				forces.BoltsForces.Add(i, new BoltInternalForcesShearPlanes { new InternalForce(0, -10000, 0, 0, 0, 0) });
+			}
+
+			var loads = new ConnectorLoadData { LoadCases = new Dictionary<int, string> { { 1, "LE1" } }, BoltInternalForcesLoadCases = new Dictionary<int, BoltInternalForces> { { 1, forces } } };
+			var wrapper = new ConeBreakoutAreasCalculatorWrapper(grids, loads, CalculatorUtil.AnchorsGridsLCS(grids), CodeType.EN_1993_1_8);
+			wrapper.ExecuteCalculations();
+
+			var reductions = wrapper.GetAnchorGeometryData(grids[0].Fasteners[0], 1).CaReductionsPerLoadCase[1];
+			Assert.Equal(0.2 / 3, reductions[block.Geometry.Outline.Segments[0]], 9);
+		}
+
 		// A project's materials come through the conversion table as the model's materials of
 		// their MPRL kind and code (the DRD concrete reads its diagram only off an EN concrete),
 		// under their keys, and are found back by their own id.

@@ -315,7 +315,7 @@ namespace PrideZa.ConnectionCheck.GeometryCalculations
 			}
 			if (segment != null)
 			{
-				var normalVector = AnalyticGeometryCalculator.GetVectorFromSegment(segment);
+				var normalVector = AnalyticGeometryCalculator.GetVectorFromSegment(segment).Normalize;
 				// The vector of the closest pair is projected onto the segment's direction vector
 				// through the dot-product operator. The closest pair is chosen by full distance,
 				// not by the projected value.
