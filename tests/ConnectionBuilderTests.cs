@@ -145,6 +145,40 @@ namespace Tests
 			Assert.Equal(0.2 / 3, reductions[block.Geometry.Outline.Segments[0]], 9);
 		}
 
+		// An anchor (h_ef 0.1 m) between two cones of other anchors (0.1 and 0.3 m long, on each side
+		// a pair), 0.45 m from the one and 0.5 m from the other: its h_ef loses the larger of the
+		// overlaps, (1.5 (0.1 + 0.3) - 0.45) / 3 = 0.05, whichever cone comes last.
+		[Fact]
+		public void AnchorConeLosesTheLargestOverlapOfItsNeighbours()
+		{
+			var repository = new ModeltemsRepository();
+			var block = repository.ConcreteBlock(1, 1);
+			block.Geometry = new Region3D(GeomOperation.GetPolylineFromPointList(new List<IPoint3D> { new Point3D(0, 0, 0), new Point3D(4, 0, 0), new Point3D(4, 4, 0), new Point3D(0, 4, 0) }, true));
+			block.Depth = 1.0;
+			((ConcreteBlock)block).LCS = new Matrix44();
+			var plate = (Plate)repository.CreatePlate(1);
+			plate.LCS = new Matrix44();
+			double[] xs = { 0, -0.45, -0.7, 0.5, 0.75 }, lengths = { 0.1, 0.1, 0.3, 0.1, 0.3 };
+			var anchors = new List<IConnector>();
+			var forces = new BoltInternalForces();
+			for (int i = 0; i < xs.Length; i++)
+			{
+				var anchor = repository.CreateAnchor(i + 1, new ConnectorProperties { Diameter = i == 0 ? 0.016 : 0.02 }, xs[i], 0);
+				((Connector)anchor).Length = lengths[i];
+				anchors.Add(anchor);
+				forces.BoltsForces.Add(i + 1, new BoltInternalForcesShearPlanes { new InternalForce(10000, 0, 0, 0, 0, 0) });
+			}
+
+			var grid = new SimpleAnchorGrid { UniqueId = 1, LCS = new Matrix44(new Point3D(2, 2, 0), new Vector3D(1, 0, 0), new Vector3D(0, 1, 0), new Vector3D(0, 0, 1)), BasePlate = plate.ToSimplePlate(), ConcreteBlock = block, Fasteners = anchors };
+			grid.ConnectedParts.Add(new SimpleConnectorGridPart(plate.ToSimplePlate(), new System.Windows.Point()));
+			var grids = new List<IOpenAnchorGrid> { grid };
+			var loads = new ConnectorLoadData { LoadCases = new Dictionary<int, string> { { 1, "LE1" } }, BoltInternalForcesLoadCases = new Dictionary<int, BoltInternalForces> { { 1, forces } } };
+			var wrapper = new ConeBreakoutAreasCalculatorWrapper(grids, loads, CalculatorUtil.AnchorsGridsLCS(grids), CodeType.EN_1993_1_8);
+			wrapper.ExecuteCalculations();
+
+			Assert.Equal(0.05, wrapper.GetAnchorGeometryData(anchors[0], 1).Heff, 9);
+		}
+
 		// A project's materials come through the conversion table as the model's materials of
 		// their MPRL kind and code (the DRD concrete reads its diagram only off an EN concrete),
 		// under their keys, and are found back by their own id.

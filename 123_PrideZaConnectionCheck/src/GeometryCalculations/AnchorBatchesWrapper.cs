@@ -53,8 +53,8 @@ namespace PrideZa.ConnectionCheck.GeometryCalculations
 			double distance = 0.0;
 			double Heff = 0.0;
 			// Batches are compared by anchor properties, not identity, so batches of the same
-			// anchor type are skipped entirely. Heff takes the value from the last overlapping
-			// batch, not the largest. Example: Ca1 = Ca2 = 100 and distance 240 give (300 - 240) /
+			// anchor type are skipped entirely. Heff takes the largest reduction of the overlapping
+			// batches. Example: Ca1 = Ca2 = 100 and distance 240 give (300 - 240) /
 			// 3 = 20.
 			foreach (var anchroBatch in anchorBatches)
 			{
@@ -65,7 +65,7 @@ namespace PrideZa.ConnectionCheck.GeometryCalculations
 					var Ca2 = anchroBatch.GetDefaultAnchorBatchLength();
 					if (distance < 1.5 * (Ca1 + Ca2))
 					{
-						Heff = (1.5 * (Ca1 + Ca2) - distance) / 3.0;
+						Heff = Math.Max(Heff, (1.5 * (Ca1 + Ca2) - distance) / 3.0);
 					}
 				}
 			}
