@@ -179,6 +179,26 @@ namespace Tests
 			Assert.Equal(0.05, wrapper.GetAnchorGeometryData(anchors[0], 1).Heff, 9);
 		}
 
+		// Three anchors 0.1 m apart in a row along x are no ring of anchors: the edges along the row
+		// see their 0.1 m spacing, the edges across it none.
+		[Fact]
+		public void AnchorsInARowAreSpacedAlongTheRowOnly()
+		{
+			var model = AnchorModel(0.2, 10000, 10000);
+			var grid = (SimpleAnchorGrid)model.Grids[0];
+			var third = new ModeltemsRepository().CreateAnchor(3, grid.Fasteners[0].Properties, 0, 0);
+			((Connector)third).Length = 0.2;
+			grid.Fasteners = new List<IConnector> { grid.Fasteners[0], third, grid.Fasteners[1] };
+			model.Loads.BoltInternalForcesLoadCases[1].BoltsForces.Add(3, new BoltInternalForcesShearPlanes { new InternalForce(10000, 0, 0, 0, 0, 0) });
+			var wrapper = new ConeBreakoutAreasCalculatorWrapper(model.Grids.ToList(), model.Loads, CalculatorUtil.AnchorsGridsLCS(model.Grids), CodeType.EN_1993_1_8);
+			wrapper.ExecuteCalculations();
+
+			var spacings = wrapper.GetAnchorGeometryData(third, 1).Spacings;
+			var edges = grid.ConcreteBlock.Geometry.Outline.Segments;
+			Assert.Equal(0.1, spacings[edges[0]], 9);
+			Assert.Equal(0.0, spacings[edges[1]], 9);
+		}
+
 		// A project's materials come through the conversion table as the model's materials of
 		// their MPRL kind and code (the DRD concrete reads its diagram only off an EN concrete),
 		// under their keys, and are found back by their own id.

@@ -276,13 +276,13 @@ namespace PrideZa.ConnectionCheck.GeometryCalculations
 			{
 				return false;
 			}
-			// Only consecutive list neighbours are compared against the first spacing, within
-			// 0.01. For example, spacings of 100, 100.005 and 100 pass. The result depends on list
-			// order, and the closing pair (last to first) is not checked.
+			// Consecutive list neighbours, the closing pair (last to first) too, are compared
+			// against the first spacing, within 0.01. For example, spacings of 100, 100.005 and 100
+			// pass. The result depends on list order; anchors in a row are no ring.
 			var lengthBase = GetDistanceBetweenAnchors(anchorGeoms[0], anchorGeoms[1]);
-			for (int i = 1; i < anchorGeoms.Count - 1; i++)
+			for (int i = 1; i < anchorGeoms.Count; i++)
 			{
-				var currentLength = GetDistanceBetweenAnchors(anchorGeoms[i], anchorGeoms[i + 1]);
+				var currentLength = GetDistanceBetweenAnchors(anchorGeoms[i], anchorGeoms[(i + 1) % anchorGeoms.Count]);
 				if (Math.Abs(lengthBase - currentLength) > 0.01)
 				{
 					return false;
