@@ -111,6 +111,94 @@ namespace Tests
 			Assert.Equal(new[] { model.Anchors[0].UniqueId, model.Anchors[1].UniqueId }, wrapper.GetAnchorGeometryData(model.Anchors[0], 1).ListOfBlowOutAnchorIDs.OrderBy(i => i));
 		}
 
+		// Two one-anchor base plates 0.4 m apart, each 0.2 m from the edge their shear pushes to:
+		// their breakout areas (1.5 c each way) overlap, so that edge's c is reduced by
+		// (1.5 (0.2 + 0.2) - 0.4) / 3, on a 2 m block as on any other (their gap measured along the
+		// edge, not times its length).
+		[Fact]
+		public void NeighbourPlatesBeforeOneEdgeReduceItsDistanceWhateverTheEdgeLength()
+		{
+			var repository = new ModeltemsRepository();
+			var block = repository.ConcreteBlock(1, 1);
+			block.Geometry = new Region3D(GeomOperation.GetPolylineFromPointList(new List<IPoint3D> { new Point3D(0, 0, 0), new Point3D(2, 0, 0), new Point3D(2, 2, 0), new Point3D(0, 2, 0) }, true));
+			block.Depth = 0.6;
+			((ConcreteBlock)block).LCS = new Matrix44();
+			var grids = new List<IOpenAnchorGrid>();
+			var forces = new BoltInternalForces();
+			for (int i = 1; i <= 2; i++)
+			{
+				var plate = (Plate)repository.CreatePlate(i);
+				plate.LCS = new Matrix44();
+				var anchor = repository.CreateAnchor(i, new ConnectorProperties { Diameter = 0.016, BoreHole = 0.018 }, 0, 0);
+				((Connector)anchor).Length = 0.2;
+				var grid = new SimpleAnchorGrid { UniqueId = i, LCS = new Matrix44(new Point3D(0.4 + (0.4 * i), 0.2, 0), new Vector3D(1, 0, 0), new Vector3D(0, 1, 0), new Vector3D(0, 0, 1)), BasePlate = plate.ToSimplePlate(), ConcreteBlock = block, Fasteners = new List<IConnector> { anchor } };
+				grid.ConnectedParts.Add(new SimpleConnectorGridPart(plate.ToSimplePlate(), new System.Windows.Point()));
+				grids.Add(grid);
+				forces.BoltsForces.Add(i, new BoltInternalForcesShearPlanes { new InternalForce(0, -10000, 0, 0, 0, 0) });
+			}
+
+			var loads = new ConnectorLoadData { LoadCases = new Dictionary<int, string> { { 1, "LE1" } }, BoltInternalForcesLoadCases = new Dictionary<int, BoltInternalForces> { { 1, forces } } };
+			var wrapper = new ConeBreakoutAreasCalculatorWrapper(grids, loads, CalculatorUtil.AnchorsGridsLCS(grids), CodeType.EN_1993_1_8);
+			wrapper.ExecuteCalculations();
+
+			var reductions = wrapper.GetAnchorGeometryData(grids[0].Fasteners[0], 1).CaReductionsPerLoadCase[1];
+			Assert.Equal(0.2 / 3, reductions[block.Geometry.Outline.Segments[0]], 9);
+		}
+
+		// An anchor (h_ef 0.1 m) between two cones of other anchors (0.1 and 0.3 m long, on each side
+		// a pair), 0.45 m from the one and 0.5 m from the other: its h_ef loses the larger of the
+		// overlaps, (1.5 (0.1 + 0.3) - 0.45) / 3 = 0.05, whichever cone comes last.
+		[Fact]
+		public void AnchorConeLosesTheLargestOverlapOfItsNeighbours()
+		{
+			var repository = new ModeltemsRepository();
+			var block = repository.ConcreteBlock(1, 1);
+			block.Geometry = new Region3D(GeomOperation.GetPolylineFromPointList(new List<IPoint3D> { new Point3D(0, 0, 0), new Point3D(4, 0, 0), new Point3D(4, 4, 0), new Point3D(0, 4, 0) }, true));
+			block.Depth = 1.0;
+			((ConcreteBlock)block).LCS = new Matrix44();
+			var plate = (Plate)repository.CreatePlate(1);
+			plate.LCS = new Matrix44();
+			double[] xs = { 0, -0.45, -0.7, 0.5, 0.75 }, lengths = { 0.1, 0.1, 0.3, 0.1, 0.3 };
+			var anchors = new List<IConnector>();
+			var forces = new BoltInternalForces();
+			for (int i = 0; i < xs.Length; i++)
+			{
+				var anchor = repository.CreateAnchor(i + 1, new ConnectorProperties { Diameter = i == 0 ? 0.016 : 0.02 }, xs[i], 0);
+				((Connector)anchor).Length = lengths[i];
+				anchors.Add(anchor);
+				forces.BoltsForces.Add(i + 1, new BoltInternalForcesShearPlanes { new InternalForce(10000, 0, 0, 0, 0, 0) });
+			}
+
+			var grid = new SimpleAnchorGrid { UniqueId = 1, LCS = new Matrix44(new Point3D(2, 2, 0), new Vector3D(1, 0, 0), new Vector3D(0, 1, 0), new Vector3D(0, 0, 1)), BasePlate = plate.ToSimplePlate(), ConcreteBlock = block, Fasteners = anchors };
+			grid.ConnectedParts.Add(new SimpleConnectorGridPart(plate.ToSimplePlate(), new System.Windows.Point()));
+			var grids = new List<IOpenAnchorGrid> { grid };
+			var loads = new ConnectorLoadData { LoadCases = new Dictionary<int, string> { { 1, "LE1" } }, BoltInternalForcesLoadCases = new Dictionary<int, BoltInternalForces> { { 1, forces } } };
+			var wrapper = new ConeBreakoutAreasCalculatorWrapper(grids, loads, CalculatorUtil.AnchorsGridsLCS(grids), CodeType.EN_1993_1_8);
+			wrapper.ExecuteCalculations();
+
+			Assert.Equal(0.05, wrapper.GetAnchorGeometryData(anchors[0], 1).Heff, 9);
+		}
+
+		// Three anchors 0.1 m apart in a row along x are no ring of anchors: the edges along the row
+		// see their 0.1 m spacing, the edges across it none.
+		[Fact]
+		public void AnchorsInARowAreSpacedAlongTheRowOnly()
+		{
+			var model = AnchorModel(0.2, 10000, 10000);
+			var grid = (SimpleAnchorGrid)model.Grids[0];
+			var third = new ModeltemsRepository().CreateAnchor(3, grid.Fasteners[0].Properties, 0, 0);
+			((Connector)third).Length = 0.2;
+			grid.Fasteners = new List<IConnector> { grid.Fasteners[0], third, grid.Fasteners[1] };
+			model.Loads.BoltInternalForcesLoadCases[1].BoltsForces.Add(3, new BoltInternalForcesShearPlanes { new InternalForce(10000, 0, 0, 0, 0, 0) });
+			var wrapper = new ConeBreakoutAreasCalculatorWrapper(model.Grids.ToList(), model.Loads, CalculatorUtil.AnchorsGridsLCS(model.Grids), CodeType.EN_1993_1_8);
+			wrapper.ExecuteCalculations();
+
+			var spacings = wrapper.GetAnchorGeometryData(third, 1).Spacings;
+			var edges = grid.ConcreteBlock.Geometry.Outline.Segments;
+			Assert.Equal(0.1, spacings[edges[0]], 9);
+			Assert.Equal(0.0, spacings[edges[1]], 9);
+		}
+
 		// A project's materials come through the conversion table as the model's materials of
 		// their MPRL kind and code (the DRD concrete reads its diagram only off an EN concrete),
 		// under their keys, and are found back by their own id.
