@@ -172,11 +172,9 @@ namespace GALVENO.UI.Services.Converters
 				var uc = (string) new ReinfRatioConverter().Convert( 1d, typeof( double ), "signOnly", null );
 				return Resources.MinTransLongReinfPercentageSlab + " [" + uc + "]";
 			}
-			// This key name reads as a distance, but its unit comes from the ratio converter, like
-			// the percentage keys around it.
 			if( parameter.Equals( "MaxTransLongReinfDistanceSlab" ) )
 			{
-				var uc = (string) new ReinfRatioConverter().Convert( 1d, typeof( double ), "signOnly", null );
+				var uc = (string) new PLConverter().Convert( 1d, typeof( double ), "signOnly", null );
 				return Resources.MaxTransLongReinfDistanceSlab + " [" + uc + "]";
 			}
 			if( parameter.Equals( "MinShearReinfPercentageSlab" ) )
