@@ -176,7 +176,7 @@ namespace SyneLin.WsBase
             try
             {
                 MemoryStream stream = new MemoryStream();
-                PngFromScene2D.Go(scene, null, WpfPresenterScene2D.StatusCoordShape.Zero, leftOff, leftOn, pictWidth, pictHeight, stream);
+                PngFromScene2D.Go(scene, legend, WpfPresenterScene2D.StatusCoordShape.Zero, leftOff, leftOn, pictWidth, pictHeight, stream);
                 stream.Position = 0;
                 return stream;
             }
