@@ -114,9 +114,8 @@ namespace PrideZa.ConnectionCheck.GeometryCalculations
 				for (int j = ListOfAnchorBatches.Count - 1; j > i; j--)
 				{
 					var lastListBatch = ListOfAnchorBatches[j];
-					// This list accumulates across j, so a match can come from an earlier, already
-					// merged batch. That only triggers an extra, redundant merge.
-					anchorGeomsFirstBatch.AddRange(lastListBatch.ListOfAnchorGeoms);
+					// The first batch as it stands now, with this batch: a shared anchor merges them.
+					anchorGeomsFirstBatch = firstListBatch.ListOfAnchorGeoms.Concat(lastListBatch.ListOfAnchorGeoms).ToList();
 					var distinctIds = anchorGeomsFirstBatch.Select(anchorGeom => anchorGeom.Anchor.UniqueId).Distinct();
 					if (anchorGeomsFirstBatch.Count != distinctIds.Count())
 					{
