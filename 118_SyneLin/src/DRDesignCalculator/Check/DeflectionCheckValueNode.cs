@@ -183,9 +183,9 @@ namespace SyneLin.DRDesignCalculator.Check
             //ratio for st+lt
             if (checkData != null)
             {                
-                // This block runs after the long-term block and overwrites ratio and deform. When
-                // both limits are enabled, the returned ratio is therefore the short+long-term
-                // one.
+                // When both limits are enabled, the larger ratio governs and its limit is
+                // reported with it, as in the crack check; a tie goes to the short+long-term one.
+                double ltRatio = ratio, ltDeform = deform;
                 if (checkData.CalcSTLTDef)
                 {
                     //ratio
@@ -199,11 +199,12 @@ namespace SyneLin.DRDesignCalculator.Check
                     values[Language.ResourceProvider.GetString("M00_402")] = 1;
                     values[Language.ResourceProvider.GetString("M00_414")] = deform;
                 }
+                if (ltRatio > ratio) { ratio = ltRatio; deform = ltDeform; }
             }
 
             //ratio for total            
             values[Language.ResourceProvider.GetString("M00_405")] = totalValue;
-            // Whichever limit was applied last is reported here. It is 1 when no limit is enabled.
+            // The governing limit is reported here. It is 1 when no limit is enabled.
             values[Language.ResourceProvider.GetString("M00_001")] = deform;
             values[Language.ResourceProvider.GetString("M00_003")] = ratio;
 
@@ -284,6 +285,7 @@ namespace SyneLin.DRDesignCalculator.Check
             //ratio for st+lt
             if (checkData != null)
             {
+                double ltRatio = ratio, ltDeform = deform;
                 if (checkData.CalcSTLTDef)
                 {
                     //ratio
@@ -294,6 +296,7 @@ namespace SyneLin.DRDesignCalculator.Check
                     values[Language.ResourceProvider.GetString("M00_402")] = 1;
                     values[Language.ResourceProvider.GetString("M00_414")] = deform;
                 }
+                if (ltRatio > ratio) { ratio = ltRatio; deform = ltDeform; }
             }
 
             //ratio for total            
