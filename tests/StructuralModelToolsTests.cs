@@ -98,6 +98,32 @@ namespace Tests
 			Assert.All(read.Element1D, e => Assert.NotNull(read.GetItem(e.Segment)));
 		}
 
+		// Members that cross in pairs but not in one point give the connection no node.
+		[Fact]
+		public void ConnectionPointOfMembersNotMeetingInOnePointGetsNoNode()
+		{
+			var model = new SyneLin.OpenModel.OpenModel();
+			var connection = new SyneLin.OpenModel.Connection.ConnectionPoint { Id = 1 };
+			double[][] ends = { new double[] { 0, 0, 2, 0 }, new double[] { 1, -1, 1, 2 }, new double[] { 0, 1, 2, 1 } };
+			for (int i = 0; i < 3; i++)
+			{
+				var start = new SyneLin.OpenModel.Geometry3D.Point3D { Id = 2 * i + 1, X = ends[i][0], Y = ends[i][1] };
+				var end = new SyneLin.OpenModel.Geometry3D.Point3D { Id = 2 * i + 2, X = ends[i][2], Y = ends[i][3] };
+				var segment = new SyneLin.OpenModel.Geometry3D.LineSegment3D { Id = i + 1, StartPoint = new SyneLin.OpenModel.ReferenceElement(start), EndPoint = new SyneLin.OpenModel.ReferenceElement(end) };
+				var element = new SyneLin.OpenModel.Model.Element1D { Id = i + 1, Segment = new SyneLin.OpenModel.ReferenceElement(segment) };
+				var member = new SyneLin.OpenModel.Model.Member1D { Id = i + 1 };
+				member.Elements1D.Add(new SyneLin.OpenModel.ReferenceElement(element));
+				foreach (SyneLin.OpenModel.OpenElementId item in new SyneLin.OpenModel.OpenElementId[] { start, end, segment, element, member })
+					model.AddObject(item);
+				connection.ConnectedMembers.Add(new SyneLin.OpenModel.Connection.ConnectedMember { Id = i + 1, MemberId = new SyneLin.OpenModel.ReferenceElement(member) });
+			}
+
+			StructuralModelTools.Creator.OpenModelGeomOperation.GetConnectionPoint(connection, model);
+
+			Assert.Null(connection.Node);
+			Assert.Equal(6, model.Point3D.Count);
+		}
+
 		// A section drawn as a free outline (a T, flange 0.6 x 0.1, web 0.2, 0.5 high) takes the
 		// kind of a parametric T master: it becomes a ShapeT of the measured dimensions, whose
 		// outline gives the hand area b * tf + tw * (h - tf).

@@ -72,12 +72,12 @@ namespace StructuralModelTools.Creator
 				{
 					continue;
 				}
-				intersectPoint = intersection;
-				if (!IsEqual(intersection, intersectPoint, 0.001))
+				if (intersectPoint != null && !IsEqual(intersection, intersectPoint, 0.001))
 				{
 					ideaLogger.LogInformation(Resources.Localization.SMTLog020, null);
 					return;
 				}
+				intersectPoint = intersection;
 			}
 			// An existing end point within 0.0001 per axis is preferred over the computed point,
 			// so the node refers to a point already in the model.
