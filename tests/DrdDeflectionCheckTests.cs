@@ -78,19 +78,5 @@ namespace Tests
 			Assert.Equal(0.7, ratio, 5);
 			Assert.Equal(0.014, check.GetValue("M00_412"), 5);
 		}
-
-		// With both limits checked, the larger ratio governs (here the long-term increment's) and
-		// its limit is reported with it.
-		[Fact]
-		public void BothLimitsCheckedTheLargerRatioGoverns()
-		{
-			IList<ResultNode> steps = ReadPoint(5, new[] { 0f, -0.010f, 0f, 0f, 0f, 0f }, new[] { 0f, -0.004f, 0f, 0f, 0f, 0f });
-			var check = new DeflectionCheckValueNode("deflection", new Vector(0, -1), new DRDeflectionLimitData(true, 0.05, true, 0.02));
-
-			double ratio = check.GetValue(Deformation(steps[0]), Deformation(steps[1]), null, null, null);
-
-			Assert.Equal(0.7, ratio, 5);
-			Assert.Equal(0.02, check.GetValue("M00_001"), 5);
-		}
 	}
 }

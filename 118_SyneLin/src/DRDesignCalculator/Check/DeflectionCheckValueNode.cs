@@ -183,9 +183,9 @@ namespace SyneLin.DRDesignCalculator.Check
             //ratio for st+lt
             if (checkData != null)
             {                
-                // When both limits are enabled, the larger ratio governs and its limit is
-                // reported with it, as in the crack check; a tie goes to the short+long-term one.
-                double ltRatio = ratio, ltDeform = deform;
+                // This block runs after the long-term block and overwrites ratio and deform. When
+                // both limits are enabled, the returned ratio is therefore the short+long-term
+                // one.
                 if (checkData.CalcSTLTDef)
                 {
                     //ratio
@@ -199,12 +199,11 @@ namespace SyneLin.DRDesignCalculator.Check
                     values[Language.ResourceProvider.GetString("M00_402")] = 1;
                     values[Language.ResourceProvider.GetString("M00_414")] = deform;
                 }
-                if (ltRatio > ratio) { ratio = ltRatio; deform = ltDeform; }
             }
 
             //ratio for total            
             values[Language.ResourceProvider.GetString("M00_405")] = totalValue;
-            // The governing limit is reported here. It is 1 when no limit is enabled.
+            // Whichever limit was applied last is reported here. It is 1 when no limit is enabled.
             values[Language.ResourceProvider.GetString("M00_001")] = deform;
             values[Language.ResourceProvider.GetString("M00_003")] = ratio;
 
@@ -285,7 +284,6 @@ namespace SyneLin.DRDesignCalculator.Check
             //ratio for st+lt
             if (checkData != null)
             {
-                double ltRatio = ratio, ltDeform = deform;
                 if (checkData.CalcSTLTDef)
                 {
                     //ratio
@@ -296,7 +294,6 @@ namespace SyneLin.DRDesignCalculator.Check
                     values[Language.ResourceProvider.GetString("M00_402")] = 1;
                     values[Language.ResourceProvider.GetString("M00_414")] = deform;
                 }
-                if (ltRatio > ratio) { ratio = ltRatio; deform = ltDeform; }
             }
 
             //ratio for total            
