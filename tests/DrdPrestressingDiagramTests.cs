@@ -33,6 +33,18 @@ namespace Tests
 			Assert.Equal(0.005, diagram.GetStrainValue(1000), 9);
 		}
 
+		// The compression branch's own 0.2 % point, added to the diagram below the origin, leaves the
+		// tension yield point where the tension branch alone puts it.
+		[Fact]
+		public void CompressionBranchLeavesTheTensionYieldPoint()
+		{
+			var symmetric = new Polygon2D(new[] { new Point(-0.035, -1700), new Point(-0.0075, -1500), new Point(0, 0), new Point(0.0075, 1500), new Point(0.035, 1700) });
+
+			Point yield = PrestressingDiagram.CreatePrestressingDiagram(symmetric, new Point(0, 1400)).YieldPointTension;
+
+			Assert.Equal(PrestressingDiagram.CreatePrestressingDiagram(Diagram(), new Point(0, 1400)).YieldPointTension, yield);
+		}
+
 		// A diagram whose first branch has no strain (a vertical line) has no elastic slope to offset.
 		[Fact]
 		public void VerticalElasticBranchIsRefused()

@@ -295,8 +295,9 @@ namespace SyneLin.DRDesign
                             break;
                         }
                         // Insertion at i + 1 places the point between point2 (i) and point1;
-                        // indices below i are unaffected.
+                        // indices below i are unaffected, the tension yield index above it moves up.
                         _diagram.Insert(i + 1, pointIntersect);
+                        if (inx >= 0) inx++;
                         inx1 = i + 1;
                         break;
                     }
