@@ -6,7 +6,7 @@ namespace Tests
 {
 	public class DrdMaterialTests
 	{
-		// An EN steel plate over 40 mm takes its strengths from the strength table's next row, and
+		// An EN steel plate over 40 mm (a 40 mm plate not yet, EN 1993-1-1 Table 3.1) takes its strengths from the strength table's next row, and
 		// setting its yield strength there leaves the thin-plate value alone; a tendon that is no
 		// 3- or 7-wire strand has the equivalent diameter 1.6 * sqrt(A).
 		[Fact]
@@ -18,7 +18,8 @@ namespace Tests
 			steel.MaterialStrength.List.Add(new MaterialStrength { Fy = 335e6, Fu = 470e6, MaxThickness = 0.08 });
 
 			Assert.Equal(355e6, steel.GetFy(0.02));
-			Assert.Equal(335e6, steel.GetFy(0.04));
+			Assert.Equal(355e6, steel.GetFy(0.04));
+			Assert.Equal(510e6, steel.GetFu(0.04));
 			Assert.Equal(470e6, steel.GetFu(0.06));
 			steel.SetFy(320e6, 0.06);
 			Assert.Equal(320e6, steel.GetFy(0.06));

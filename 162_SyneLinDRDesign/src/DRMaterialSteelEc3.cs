@@ -29,18 +29,18 @@ namespace SyneLin.DRDesign {
     /// always read NaN and cannot supply them.
     /// </summary>
     public override double GetFy(double thickness) {
-      return (thickness >= 0.04) ? GetFy40() : fy;
+      return (thickness > 0.04) ? GetFy40() : fy;
     }
 
     public override double GetFu(double thickness) {
-      return (thickness >= 0.04) ? GetFu40() : fu;
+      return (thickness > 0.04) ? GetFu40() : fu;
     }
 
     /// <summary>
     /// For thick parts only the 40 value is written, leaving fy unchanged.
     /// </summary>
     public override void SetFy(double fy, double thickness) {
-      if (thickness >= 0.04) {
+      if (thickness > 0.04) {
         SetFy40(fy);
       } else {
         this.fy = fy;
