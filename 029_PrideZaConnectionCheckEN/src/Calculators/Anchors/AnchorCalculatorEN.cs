@@ -180,7 +180,8 @@ namespace PrideZa.ConnectionCheckEN.Calculators.Anchors
 
 		private double TensionForce => Math.Max(ctx.BoltTensionForce, 0.0);
 
-		private double StandOffLength => contactThickness + plateThickness / 2.0;
+		// A stand-off anchor's free length: the gap, half the plate and a3 = d / 2 (as 039 models it).
+		private double StandOffLength => contactThickness + plateThickness / 2.0 + ctx.ConnectorDiameter / 2.0;
 
 		private double StressedDiameter => Math.Sqrt(4.0 * ctx.ConnectorTensileArea / Math.PI);
 
