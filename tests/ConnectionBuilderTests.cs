@@ -180,15 +180,25 @@ namespace Tests
 		}
 
 		// A lone anchor 0.45 m off a row of three (h_ef 0.1 m, 0.2 m apart, chained into one cone by
-		// the merge of the row's two overlapping batches) keeps a cone of its own, whatever its place.
+		// the merge of the row's two overlapping batches) keeps a cone of its own, whatever its place;
+		// a row of five so chained makes one cone of all five.
 		[Fact]
 		public void LoneAnchorStaysOutOfTheConeOfARowMergedAfterIt()
+		{
+			var grid = AnchorRow(out var wrapper, -0.45, 0.0, 0.2, 0.4);
+			Assert.Single(wrapper.GetAnchorGeometryData(grid.Fasteners[0], 1).ListOfAncAnchorIDs);
+			Assert.Equal(3, wrapper.GetAnchorGeometryData(grid.Fasteners[1], 1).ListOfAncAnchorIDs.Count);
+			grid = AnchorRow(out wrapper, -0.4, -0.2, 0.0, 0.2, 0.4);
+			Assert.Equal(5, wrapper.GetAnchorGeometryData(grid.Fasteners[0], 1).ListOfAncAnchorIDs.Count);
+		}
+
+		private static SimpleAnchorGrid AnchorRow(out ConeBreakoutAreasCalculatorWrapper wrapper, params double[] xs)
 		{
 			var model = AnchorModel(0.1, 10000, 10000);
 			var grid = (SimpleAnchorGrid)model.Grids[0];
 			var repository = new ModeltemsRepository();
 			grid.Fasteners = new List<IConnector>();
-			foreach (var x in new[] { -0.45, 0.0, 0.2, 0.4 })
+			foreach (var x in xs)
 			{
 				var anchor = repository.CreateAnchor(grid.Fasteners.Count + 1, model.Anchors[0].Properties, x, 0);
 				((Connector)anchor).Length = 0.1;
@@ -196,11 +206,9 @@ namespace Tests
 				model.Loads.BoltInternalForcesLoadCases[1].BoltsForces[anchor.UniqueId] = new BoltInternalForcesShearPlanes { new InternalForce(10000, 0, 0, 0, 0, 0) };
 			}
 
-			var wrapper = new ConeBreakoutAreasCalculatorWrapper(model.Grids.ToList(), model.Loads, CalculatorUtil.AnchorsGridsLCS(model.Grids), CodeType.EN_1993_1_8);
+			wrapper = new ConeBreakoutAreasCalculatorWrapper(model.Grids.ToList(), model.Loads, CalculatorUtil.AnchorsGridsLCS(model.Grids), CodeType.EN_1993_1_8);
 			wrapper.ExecuteCalculations();
-
-			Assert.Single(wrapper.GetAnchorGeometryData(grid.Fasteners[0], 1).ListOfAncAnchorIDs);
-			Assert.Equal(3, wrapper.GetAnchorGeometryData(grid.Fasteners[1], 1).ListOfAncAnchorIDs.Count);
+			return grid;
 		}
 
 		// Three anchors 0.1 m apart in a row along x are no ring of anchors: the edges along the row

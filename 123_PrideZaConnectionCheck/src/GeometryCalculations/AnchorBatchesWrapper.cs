@@ -122,6 +122,8 @@ namespace PrideZa.ConnectionCheck.GeometryCalculations
 						(firstListBatch.ListOfAnchorGeoms as List<AnchorGeometry>).AddRange(lastListBatch.ListOfAnchorGeoms);
 						firstListBatch.ListOfAnchorGeoms = firstListBatch.ListOfAnchorGeoms.Distinct().ToList();
 						ListOfAnchorBatches.RemoveAt(j);
+						// The grown batch may now share an anchor with a later batch already passed.
+						j = ListOfAnchorBatches.Count;
 					}
 				}
 			}
