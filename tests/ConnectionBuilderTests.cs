@@ -231,6 +231,30 @@ namespace Tests
 			Assert.Equal(0.0, spacings[edges[1]], 9);
 		}
 
+		// An anchor 0.15 m from the edge with one behind it (0.25 m) and one beside that: whatever
+		// their order, the front one's breakout width 1.5 c = 0.225 m each way counts at its place,
+		// with the side one's 0.375 m: 0.75 m of the edge, 0.225 m deep.
+		[Fact]
+		public void ShearBreakoutAlongAnEdgeTakesTheFrontAnchorOfAPlace()
+		{
+			var model = AnchorModel(0.2, 0, 0);
+			var grid = (SimpleAnchorGrid)model.Grids[0];
+			var repository = new ModeltemsRepository();
+			grid.Fasteners = new List<IConnector>();
+			foreach (var p in new[] { new Point3D(0, 0.1, 0), new Point3D(0, 0, 0), new Point3D(0.1, 0.1, 0) })
+			{
+				var anchor = repository.CreateAnchor(grid.Fasteners.Count + 1, model.Anchors[0].Properties, p.X, p.Y);
+				((Connector)anchor).Length = 0.2;
+				grid.Fasteners.Add(anchor);
+				model.Loads.BoltInternalForcesLoadCases[1].BoltsForces[anchor.UniqueId] = new BoltInternalForcesShearPlanes { new InternalForce(10000, 0, 0, 0, 0, 0) };
+			}
+
+			var wrapper = new ConeBreakoutAreasCalculatorWrapper(model.Grids.ToList(), model.Loads, CalculatorUtil.AnchorsGridsLCS(model.Grids), CodeType.EN_1993_1_8);
+			wrapper.ExecuteCalculations();
+			var groups = wrapper.GetAnchorGeometryData(grid.Fasteners[1], 1).AvcAreas[1][grid.ConcreteBlock.Geometry.Outline.Segments[0]];
+			Assert.Equal(0.75 * 0.225, groups.Single().AvcArea, 9);
+		}
+
 		// A project's materials come through the conversion table as the model's materials of
 		// their MPRL kind and code (the DRD concrete reads its diagram only off an EN concrete),
 		// under their keys, and are found back by their own id.

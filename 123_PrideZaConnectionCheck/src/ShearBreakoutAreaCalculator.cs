@@ -58,7 +58,8 @@ public class ShearBreakoutAreaCalculator
             relativeV2Positions = new SortedDictionary<double, ShearBreakoutAreaSegmentAnchorGroupItem>();
             var lineVector = AnalyticGeometryCalculator.GetVectorFromSegment(outlineLine);
             
-            foreach (var anchorGeom in anchorGridGeom.ListOfAnchorGeoms)
+            // Nearest first: at a place along the edge the front anchor's distance counts.
+            foreach (var anchorGeom in anchorGridGeom.ListOfAnchorGeoms.OrderBy(a => a.EdgeDistances[outlineLine]))
             {
                 if (anchorGeom.IsSegmentCritical(outlineLine))
                 {
