@@ -111,6 +111,24 @@ namespace Tests
 			Assert.Equal(new[] { 10000.0, 20000.0, 10000.0 }, bearing);
 		}
 
+		// The edge a bolt bears towards is the first one its shear meets, and that edge's segment
+		// is what the EN bearing ellipse measures from: with a notch 40 mm ahead of the bolt it is
+		// the notch's side, not the plate's far edge 150 mm away.
+		[Fact]
+		public void EdgeAheadOfABoltIsTheNearestSegmentItsShearMeets()
+		{
+			var corners = new[] { -50, -50, 40, -50, 40, 10, 60, 10, 60, -50, 150, -50, 150, 50, -50, 50 };
+			var points = new List<CI.Geometry3D.IPoint3D>();
+			for (int i = 0; i < corners.Length; i += 2)
+				points.Add(new CI.Geometry3D.Point3D(corners[i], corners[i + 1], 0));
+			var boltLcs = new CI.Geometry3D.Matrix44(new CI.Geometry3D.Point3D(), new CI.Geometry3D.Vector3D(0, 0, 1), new CI.Geometry3D.Vector3D(1, 0, 0));
+			var shearLcs = CheckBoltHelper.BoltShearSystem(new double[] { 0, 5000, 0 }, boltLcs);
+
+			Assert.True(CheckBoltHelper.GetEdgeInBearingDirectionX(CI.Geometry3D.GeomOperation.GetPolylineFromPointList(points, true), shearLcs, out double e1, out var edge, out _));
+			Assert.Equal(40, e1, 6);
+			Assert.Equal(40, edge.StartPoint.X, 6);
+		}
+
 		private class Bolt : IConnector
 		{
 			public Bolt(int uniqueId, IConnectorProperties properties)

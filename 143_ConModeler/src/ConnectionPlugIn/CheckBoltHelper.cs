@@ -379,9 +379,9 @@ namespace ConModeler.ConnectionPlugIn
                 else
                     e1 = Math.Min(e1, x.X);
 
-                // This holds the last segment that was crossed, which need not be the one that
-                // gave the minimum.
-                actualSegment = segment;
+                // This holds the segment of the nearest crossing, the edge e1 is measured to.
+                if (e1 == x.X)
+                    actualSegment = segment;
             }
 
             return e1 >= 0;
