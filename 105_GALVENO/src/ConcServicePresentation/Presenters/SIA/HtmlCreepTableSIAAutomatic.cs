@@ -28,10 +28,8 @@ namespace GALVENO.ConcServicePresentation.Presenters.SIA
 			TableColumnDefinition column2 = new TableColumnDefinition("PhiRH", ProtocolHelpersCs.WriteSubscriptValue("φ", "RH"), new CoeffConverter(), PrideZa.Translation.Resources.DictionaryConcreteResultsSiaString_CreepCoefficientPhiRHExplanation, true);
 			TableColumnDefinition column3 = new TableColumnDefinition("Betat0", ProtocolHelpersCs.WriteSubscriptValue("β(t", "0") + ")", new CoeffConverter(), PrideZa.Translation.Resources.DictionaryConcreteResultsSiaString_CreepCoefficientBetat0Explanation, true);
 			TableColumnDefinition column4 = new TableColumnDefinition("Betatt0", ProtocolHelpersCs.WriteSubscriptValue("β(t-t", "0") + ")", new CoeffConverter(), PrideZa.Translation.Resources.DictionaryConcreteResultsSiaString_CreepCoefficientBetatt0Explanation, true);
-			TableColumnDefinition column5 = new TableColumnDefinition("Betafc", ProtocolHelpersCs.WriteSubscriptValue("β", "fc"), new PLConverter(), PrideZa.Translation.Resources.DictionaryConcreteResultsSiaString_CreepCoefficientBetafcExplanation, true);
-			// h0 uses the PLL converter here, but the shrinkage table formats h0 with the PL
-			// converter, so the two tables may show different units.
-			TableColumnDefinition column6 = new TableColumnDefinition("H0", ProtocolHelpersCs.WriteSubscriptValue("h", "0"), new PLLConverter(), PrideZa.Translation.Resources.DictionaryConcreteResultsString_CreepAndShrinkageH0, true);
+			TableColumnDefinition column5 = new TableColumnDefinition("Betafc", ProtocolHelpersCs.WriteSubscriptValue("β", "fc"), new CoeffConverter(), PrideZa.Translation.Resources.DictionaryConcreteResultsSiaString_CreepCoefficientBetafcExplanation, true);
+			TableColumnDefinition column6 = new TableColumnDefinition("H0", ProtocolHelpersCs.WriteSubscriptValue("h", "0"), new PLConverter(), PrideZa.Translation.Resources.DictionaryConcreteResultsString_CreepAndShrinkageH0, true);
 			TableColumnDefinition column7 = new TableColumnDefinition("CreepCoefficient", ProtocolHelpersCs.WriteSubscriptValue("φ(t,t", "0") + ")", new CoeffConverter(), PrideZa.Translation.Resources.DictionaryConcreteResultsString_CreepCoefficientValueExplanation, true);
 			List<TableColumnDefinition> columnDefinitions = new List<TableColumnDefinition>
 			{
