@@ -161,6 +161,21 @@ namespace Tests
 			Assert.Equal(CheckResult.OK, crackWidth.Result);
 		}
 
+		// The results view asks for CrackWidthTotal when it shows long-term values and for
+		// CrackWidthQuasiPer when it shows short-term ones (as the EN protocol pairs them with the long
+		// and short crack widths); the EC2 result hands back the matching part.
+		[Fact]
+		public void CrackWidthLongAndShortViewsReadTheirOwnParts()
+		{
+			var shortTerm = new ResSLSCrackWidthOneCombiEC2 { CheckValue = 0.3 };
+			var longTerm = new ResSLSCrackWidthOneCombiEC2 { CheckValue = 0.6 };
+			var crackWidth = new ResSLSCrackWidthEC2 { ShortCrackWidth = new ResSLSCrackWidthEC2(), LongCrackWidth = new ResSLSCrackWidthEC2() };
+			crackWidth.ShortCrackWidth.CombiResults.Add(shortTerm);
+			crackWidth.LongCrackWidth.CombiResults.Add(longTerm);
+			Assert.Same(longTerm, crackWidth.GetCombiResultAccAngle(null, CalculationType.CrackWidthTotal));
+			Assert.Same(shortTerm, crackWidth.GetCombiResultAccAngle(null, CalculationType.CrackWidthQuasiPer));
+		}
+
 		// A tie (three 16 mm bars at each face) under a quasi-permanent 500 kN cracks; each face
 		// has its own effective area (EN 1992-1-1 Figure 7.1 c): hc,eff = 2.5 (h - d) = 115 mm from
 		// its bars, not h/2 from the centroid of all bars. By hand: σs = 415 MPa, ρp,eff = 1.75 %,

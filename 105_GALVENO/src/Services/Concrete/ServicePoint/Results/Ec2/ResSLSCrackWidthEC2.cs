@@ -25,11 +25,11 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results.Ec2
 		/// <summary>Gets the check of a staged section (null for a section of one stage).</summary>
 		public ResListChecks StageCrackWidth { get; set; }
 
-		/// <summary>The long-term result; short-term where asked for CW_Short or CrackWidthTotal.</summary>
+		/// <summary>The long-term result; short-term where asked for CW_Short or CrackWidthQuasiPer (the short view; CrackWidthTotal is the long one).</summary>
 		public IResOneCombiBase GetCombiResultAccAngle(double? checkAngle, CalculationType type)
 		{
 			ResListChecks source = type == CalculationType.CrackWidthStagedSection ? this.StageCrackWidth
-				: (type == CalculationType.CW_Short || type == CalculationType.CrackWidthTotal) && this.ShortCrackWidth != null ? this.ShortCrackWidth
+				: (type == CalculationType.CW_Short || type == CalculationType.CrackWidthQuasiPer) && this.ShortCrackWidth != null ? this.ShortCrackWidth
 				: this.LongCrackWidth ?? this;
 			return source?.GetCombiResultAccAngle(checkAngle);
 		}
