@@ -219,6 +219,27 @@ namespace Tests
 			Assert.Equal(CheckResult.NotOk, project.ProjectResults.GetResultsInSection(extreme).OfType<IResULSResponseEC2>().Single().Result);
 		}
 
+		// Tension with bending (N = 150 kN, My = 40 kNm) on the beam with three 16 mm bars at each
+		// face is carried. By hand on its ray the section fails with εcu2 at the top, x = 34 mm: lower
+		// bars at fyd 262 kN, upper ones in tension 140 kN, concrete 168 kN, NRd = 240 kN (MRd = 64 kNm),
+		// a check value of 0.63; the response passes (the plane's search from an unstrained section
+		// found no plane: both failed, the capacity's check value 2·10⁶).
+		[Fact]
+		public void TensionWithBendingIsCarried()
+		{
+			var project = (SingleCheckProject)new SingleCheckModelFactory(null).CreateNewModel(null);
+			ISingleCheckSection section = project.Sections.Single();
+			var creator = new ReinfCreatorSectRect2Cut { NumberOfUpperBars = 3, UpperBarsDiameter = 0.016, NumberOfLowerBars = 3, LowerBarsDiameter = 0.016, StirrupsDiameter = 0.008, StirrupsCover = 0.03, LongReinfMaterial = project.ProjectDataConcrete.DefaultReinforcementMaterial };
+			Assert.True(creator.SetReinfSectionAndComponent(section.ReinfSection, 0, 0.0, null, null, null, null, section.CheckMember, true));
+			creator.CreateReinforcement(project.ConcreteSetup, true);
+			Ulsload(project).SetInternalForce(new InternalForce(150e3, 0, 0, 0, 40e3, 0));
+			Calculate(project);
+
+			IResultInSectionProvider results = project.ProjectResults.GetResultsInSection(((ISectionBase)section).Extremes.Single());
+			Assert.Equal(0.63, results.OfType<ResULSDiagramCapacityEC2>().Single().CheckValue, 0.01);
+			Assert.Equal(CheckResult.OK, results.OfType<IResULSResponseEC2>().Single().Result);
+		}
+
 		// The loads view's fundamental row is checked, not a zero imperfection part that a column's
 		// view made beside it first; a row the view makes acts at 28 days, as a section's new loads do.
 		[Fact]

@@ -57,9 +57,16 @@ namespace CI.CalcServices.Servises.ConcSectionCalcService
 
 		/// <summary>
 		/// The plane under which the section carries the forces, started from the given plane;
-		/// null where no plane is found (the section cannot carry them).
+		/// null where no plane is found (the section cannot carry them). From an unstrained plane the
+		/// step takes the concrete's compressive stiffness over the whole section, which under tension
+		/// with bending lessens no misfit; a start at 1 ‰ tension (the bars' stiffness) is tried then.
 		/// </summary>
 		public PlaneDeformation Solve(InternalForce target, PlaneDeformation start)
+		{
+			return this.Newton(target, start) ?? this.Newton(target, new PlaneDeformation(1e-3, 0, 0));
+		}
+
+		private PlaneDeformation Newton(InternalForce target, PlaneDeformation start)
 		{
 			var plane = new PlaneDeformation(start ?? new PlaneDeformation());
 			double misfit = this.Misfit(plane, target);
