@@ -162,7 +162,7 @@ namespace PrideZa.BIM.Common
                 {
                     Point3D transformedPoint = points[iNode] + offsetInSecondaryMemberLCS;
                     transformedPoint = node.Master.CoordinateSystem.TransformToGlobal(transformedPoint);
-                    Point3D memberNodeLocation = Point3D.Add(memberNodeMasterLocation, (Vector3D)Master.CoordinateSystem.TransformToLocal(transformedPoint));
+                    Point3D memberNodeLocation = Master.CoordinateSystem.TransformToLocal(transformedPoint) - (Vector3D)memberNodeMasterLocation;
                     Surroundings.Add(ref memberNodeLocation);
                 }
             }
@@ -176,9 +176,9 @@ namespace PrideZa.BIM.Common
                 Point3D memberNodeMasterLocation = LocationInLCS.ToPoint3D();
                 for (int i = points.Count - 1; i >= 0; i--)
                 {
-                    // Plate corners are given in global coordinates, so only the transform into
-                    // the master's local system is needed, then the node's local offset is added.
-                    Point3D memberNodeLocation = (Vector3D)Master.CoordinateSystem.TransformToLocal(points[i]) + memberNodeMasterLocation;
+                    // Plate corners are given in global coordinates: into the master's local
+                    // system, then taken from the node's local position, as IsAtLocation reads them.
+                    Point3D memberNodeLocation = Master.CoordinateSystem.TransformToLocal(points[i]) - (Vector3D)memberNodeMasterLocation;
                     Surroundings.Add(ref memberNodeLocation);
                 }
             }
