@@ -36,6 +36,23 @@ namespace Tests
 			Assert.Equal("CF-L100x3", section.Name);
 		}
 
+		/// <summary>
+		/// A round bar (class D) 20 mm wide is a circle of radius 10 mm, in the Advance Steel and the
+		/// Revit link alike: its width is its diameter, as a tube's is (it was taken as the radius).
+		/// </summary>
+		[Fact]
+		public void RoundBarIsACircleOfHalfItsWidth()
+		{
+			var profile = ProfilesManager.GetProfileType(new ProfileName("RD20"));
+			profile.SectionClass = "D";
+			profile.Values[ProfileType.eCommonData.kWidth] = 20;
+			profile.Values[ProfileType.eCommonData.kHeight] = 20;
+			var beam = new AsModelling.StraightBeam("RD20", new AsGeometry.Point3d(0, 0, 0), new AsGeometry.Point3d(2000, 0, 0), new AsGeometry.Vector3d(0, 0, 1)) { Material = "S235" };
+
+			foreach (var section in new[] { new AdvanceSteelToIOM().GetCrossSection(new OpenModel(), beam), new PrideZa.RevitPlugin.RevitToIOM(CountryCode.ECEN).GetCrossSection(new OpenModel(), beam) })
+				Assert.Equal(0.01, ((SyneLin.OpenModel.CrossSection.CrossSectionParameter)section).Parameters.OfType<SyneLin.OpenModel.CrossSection.ParameterDouble>().Single(p => p.Name == "R").Value, 9);
+		}
+
 		/// <summary>An outline with no two edges as long as the wall (a solid square) is no open section: no section is made.</summary>
 		[Fact]
 		public void SolidOutlineOfAnUnknownClassGivesNoSection()

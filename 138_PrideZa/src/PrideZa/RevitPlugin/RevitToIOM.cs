@@ -893,7 +893,8 @@ namespace PrideZa.RevitPlugin
 			}
 			else if (laws.Equals("D"))
 			{
-				double r = profileType.GetGeometricalData(ProfileType.eCommonData.kWidth) * 0.001;
+				// kWidth is the round bar's diameter, as a tube's above: halved to give the radius.
+				double r = profileType.GetGeometricalData(ProfileType.eCommonData.kWidth) / 2 * 0.001;
 				IOM.CrossSection.CrossSectionFactory.FillCircle(parameter, r);
 				parameter.Name = profileName.Replace("#@§@#", " ");
 

@@ -1924,7 +1924,7 @@ namespace PrideZa.AdvanceSteel
                     else if (rclass.Equals("D"))
                     {
                         double diameter = profileType.GetGeometricalData(ProfileType.eCommonData.kWidth) * 0.001;
-                        CrossSectionFactory.FillCircle(cssP, diameter);
+                        CrossSectionFactory.FillCircle(cssP, diameter / 2);
                         cssP.Name = cssName.Replace("#@§@#", " ");
                     }
                     else if (rclass.Equals("F"))
