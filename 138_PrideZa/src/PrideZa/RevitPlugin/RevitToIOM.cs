@@ -2663,13 +2663,13 @@ namespace PrideZa.RevitPlugin
 						 first.Y.ToString(CultureInfo.InvariantCulture));
 			for (int v = 1; v <= plate_vrtx.Length; v++) 
 			{
-				if (v == plate_vrtx.Length)
+				if (v == plate_vrtx.Length && edgeOfBox.VertexInformation.ElementAtOrDefault(v - 1)?.Type != Autodesk.AdvanceSteel.Geometry.VertexInfo.VertexInfoType.kBulge)
 				{
 					sb.Append(" Z");
 				}
 				else
 				{
-					var vertice = plate_vrtx[v];
+					var vertice = plate_vrtx[v % plate_vrtx.Length];
 					var vertice_p = new System.Windows.Point(vertice.x * CssUnitScale, vertice.y * CssUnitScale);
 					var len = first - vertice_p;
 					// A vertex within 2 mm of the previous one is skipped, since 0.001² × 4 is the
