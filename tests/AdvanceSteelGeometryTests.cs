@@ -68,5 +68,21 @@ namespace Tests
 
 			Assert.Null(new AdvanceSteelToIOM().GetCrossSection(new OpenModel(), beam));
 		}
+
+		/// <summary>
+		/// A steel the host's database lacks (here "S999") is made with the links' defaults: E =
+		/// 210 000 MPa (2.1e11 Pa, the value both take for an E of zero) beside fy = 275 MPa; it was
+		/// 210 MPa, a thousandth of steel's modulus.
+		/// </summary>
+		[Fact]
+		public void SteelMissingFromTheDatabaseHasSteelsModulus()
+		{
+			var beam = new AsModelling.StraightBeam("RD20", new AsGeometry.Point3d(0, 0, 0), new AsGeometry.Point3d(2000, 0, 0), new AsGeometry.Vector3d(0, 0, 1)) { Material = "S999" };
+			OpenModel asModel = new OpenModel(), revitModel = new OpenModel();
+			new AdvanceSteelToIOM().GetCrossSection(asModel, beam);
+			new PrideZa.RevitPlugin.RevitToIOM(CountryCode.ECEN).GetCrossSection(revitModel, beam);
+
+			Assert.Equal(new[] { 2.1e11, 2.1e11 }, new[] { asModel.MatSteel.Single().E, revitModel.MatSteel.Single().E });
+		}
 	}
 }

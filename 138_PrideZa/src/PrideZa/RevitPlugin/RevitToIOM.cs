@@ -1315,7 +1315,7 @@ namespace PrideZa.RevitPlugin
 			IOM.Material.MatSteel matOM = new IOM.Material.MatSteelEc2();
 			double E = 0, fu = 0, fy = 0, unitMass = 0;
 
-			E = 210 * 1e6;
+			E = 210000 * 1e6;
 			fu = 430 * 1e6;
 			fy = 275 * 1e6; // MPa to Pa
 

@@ -2280,9 +2280,9 @@ namespace PrideZa.AdvanceSteel
         private MatSteel AddSteelMaterialToIOM(OpenModel openStructModel, string materialName)
         {
             MatSteel matOM = new MatSteelEc2();
-            // Defaults for a material missing from the host database: E = 210 000 000, fu = 430
-            // 000 000, fy = 275 000 000, unit mass 7850, ν = 0.3.
-            return FillMatSteel(openStructModel, materialName, matOM, 210000000, 430000000, 275000000, 7850, 0.3);
+            // Defaults for a material missing from the host database: E = 210 000 000 000, fu = 430
+            // 000 000, fy = 275 000 000 (Pa), unit mass 7850, ν = 0.3.
+            return FillMatSteel(openStructModel, materialName, matOM, 210000000000, 430000000, 275000000, 7850, 0.3);
         }
 
         /// <summary>
