@@ -42,6 +42,7 @@ namespace DRDModeler.Data
 		{
 			switch (code)
 			{
+				case CodeType.EC2: // the Eurocode as the DRD items name it (CombinationLibCmd's fallback)
 				case CodeType.EN:
 					Combinations = DefaultSettingsEN;
 					break;
