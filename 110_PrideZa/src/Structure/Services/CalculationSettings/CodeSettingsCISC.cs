@@ -19,7 +19,7 @@ namespace PrideZa.Structure.Services.CalculationSettings
 		#region CodeSettingsBase
 
 		/// <summary>
-		/// FrictionCoefficientPbolt is not set here, so it stays 0 in the CISC default.
+		/// A new object on each read; the slip coefficient Ks of a Class A surface, 0.30.
 		/// </summary>
 		internal static CodeSettingsCISC Default
 		{
@@ -27,6 +27,7 @@ namespace PrideZa.Structure.Services.CalculationSettings
 			{
 				return new CodeSettingsCISC()
 				{
+					FrictionCoefficientPbolt = 0.30,
 					Weld_Fiw = 0.67
 				};
 			}
