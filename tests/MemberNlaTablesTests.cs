@@ -85,5 +85,19 @@ namespace Tests
 			Assert.All(rows, r => Assert.False(r.Status));
 			Assert.All(rows, r => Assert.Null(r.Group));
 		}
+
+		// The analysis table of a load case whose check leaves no load resultant (every GMNIA case,
+		// a singular MNA case) shows its applied load, the governing row the smallest one.
+		[Fact]
+		public void AnalysisRowsOfCasesWithoutResultantShowTheAppliedLoad()
+		{
+			var results = new[] { new AnalysisResult(1) { AppliedLoadPercentage = 1.0 }, new AnalysisResult(2) { AppliedLoadPercentage = 0.62 } };
+
+			var rows = AnalysisResultsMapper.MapToAnalysisItemData(results, new Dictionary<int, string> { [1] = "LC1", [2] = "LC2" }).ToList();
+
+			Assert.Equal(new bool?[] { true, false }, rows.Select(r => r.Status));
+			Assert.Equal("LC2", rows.Extreme().LoadCaseName);
+			Assert.Equal(0.0, rows[1].SumZ);
+		}
 	}
 }

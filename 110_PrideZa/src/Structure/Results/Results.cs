@@ -75,7 +75,10 @@ namespace PrideZa.Structure.Results
 
         public string Message { get; set; }
 
-        public CI.Geometry3D.Vector3D Sum { get; set; }
+        /// <summary>
+        /// Reactions plus applied loads; zero where the check sums none (GMNIA, a singular case).
+        /// </summary>
+        public CI.Geometry3D.Vector3D Sum { get; set; } = new CI.Geometry3D.Vector3D();
     }
 
     public class PlateResult
