@@ -100,7 +100,7 @@ namespace GALVENO.Services.SteelSetup.NonConformityECSteel
         /// <returns>most derived type guid</returns>
         protected override System.Guid GetMyGuid()
         {
-            return typeof(NonConformityIssueSteelExample).GUID;
+            return typeof(NonConformityIssueSteelShearBuckling).GUID;
         }
     }
     /// <summary>
@@ -132,7 +132,7 @@ namespace GALVENO.Services.SteelSetup.NonConformityECSteel
         /// <returns>most derived type guid</returns>
         protected override System.Guid GetMyGuid()
         {
-            return typeof(NonConformityIssueSteelExample).GUID;
+            return typeof(NonConformityLTB).GUID;
         }
     }
 
@@ -164,7 +164,7 @@ namespace GALVENO.Services.SteelSetup.NonConformityECSteel
         /// <returns>most derived type guid</returns>
         protected override System.Guid GetMyGuid()
         {
-            return typeof(NonConformityIssueSteelExample).GUID;
+            return typeof(NonConformityMcrSetByUser).GUID;
         }
     }
 
@@ -195,7 +195,7 @@ namespace GALVENO.Services.SteelSetup.NonConformityECSteel
         /// <returns>most derived type guid</returns>
         protected override System.Guid GetMyGuid()
         {
-            return typeof(NonConformityIssueSteelExample).GUID;
+            return typeof(NonConformityMVN).GUID;
         }
     }
 
@@ -227,7 +227,7 @@ namespace GALVENO.Services.SteelSetup.NonConformityECSteel
         /// <returns>most derived type guid</returns>
         protected override System.Guid GetMyGuid()
         {
-            return typeof(NonConformityIssueSteelExample).GUID;
+            return typeof(NonConformityMx).GUID;
         }
     }
 
@@ -257,7 +257,7 @@ namespace GALVENO.Services.SteelSetup.NonConformityECSteel
         /// <returns>most derived type guid</returns>
         protected override System.Guid GetMyGuid()
         {
-            return typeof(NonConformityIssueSteelExample).GUID;
+            return typeof(NonConformityMy).GUID;
         }
     }
 
@@ -287,7 +287,7 @@ namespace GALVENO.Services.SteelSetup.NonConformityECSteel
         /// <returns>most derived type guid</returns>
         protected override System.Guid GetMyGuid()
         {
-            return typeof(NonConformityIssueSteelExample).GUID;
+            return typeof(NonConformityMz).GUID;
         }
     }
 
@@ -317,7 +317,7 @@ namespace GALVENO.Services.SteelSetup.NonConformityECSteel
         /// <returns>most derived type guid</returns>
         protected override System.Guid GetMyGuid()
         {
-            return typeof(NonConformityIssueSteelExample).GUID;
+            return typeof(NonConformityTension).GUID;
         }
     }
 
@@ -347,7 +347,7 @@ namespace GALVENO.Services.SteelSetup.NonConformityECSteel
         /// <returns>most derived type guid</returns>
         protected override System.Guid GetMyGuid()
         {
-            return typeof(NonConformityIssueSteelExample).GUID;
+            return typeof(NonConformityVz).GUID;
         }
     }
 
@@ -377,7 +377,7 @@ namespace GALVENO.Services.SteelSetup.NonConformityECSteel
         /// <returns>most derived type guid</returns>
         protected override System.Guid GetMyGuid()
         {
-            return typeof(NonConformityIssueSteelExample).GUID;
+            return typeof(NonConformityVy).GUID;
         }
     }
 

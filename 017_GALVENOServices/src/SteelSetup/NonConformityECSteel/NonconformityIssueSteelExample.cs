@@ -28,7 +28,7 @@ namespace GALVENO.Services.SteelSetup.NonConformityECSteel
 
       protected override Guid GetMyGuid()
       {
-         return typeof(NonConformityIssueSteelExample).GUID;
+         return typeof(NCCriticalTemperatureIssue).GUID;
       }
    }
 
@@ -56,7 +56,7 @@ namespace GALVENO.Services.SteelSetup.NonConformityECSteel
 
       protected override Guid GetMyGuid()
       {
-         return typeof(NonConformityIssueSteelExample).GUID;
+         return typeof(NCInteractCoeffKltIssue).GUID;
       }
    }
 
@@ -82,7 +82,7 @@ namespace GALVENO.Services.SteelSetup.NonConformityECSteel
 
       protected override Guid GetMyGuid()
       {
-         return typeof(NonConformityIssueSteelExample).GUID;
+         return typeof(NCInteractCoeffKyIssue).GUID;
       }
    }
 
@@ -108,7 +108,7 @@ namespace GALVENO.Services.SteelSetup.NonConformityECSteel
 
       protected override Guid GetMyGuid()
       {
-         return typeof(NonConformityIssueSteelExample).GUID;
+         return typeof(NCInteractCoeffKzIssue).GUID;
       }
    }
    /// <summary>
@@ -132,7 +132,7 @@ namespace GALVENO.Services.SteelSetup.NonConformityECSteel
 
       protected override Guid GetMyGuid()
       {
-         return typeof(NonConformityIssueSteelExample).GUID;
+         return typeof(NonConformityCompress).GUID;
       }
    }
 
@@ -157,7 +157,7 @@ namespace GALVENO.Services.SteelSetup.NonConformityECSteel
 
       protected override Guid GetMyGuid()
       {
-         return typeof(NonConformityIssueSteelExample).GUID;
+         return typeof(NonConformityFlex).GUID;
       }
    }
 
@@ -182,7 +182,7 @@ namespace GALVENO.Services.SteelSetup.NonConformityECSteel
 
       protected override Guid GetMyGuid()
       {
-         return typeof(NonConformityIssueSteelExample).GUID;
+         return typeof(NonConformityInteractionStability).GUID;
       }
    }
 
@@ -208,7 +208,7 @@ namespace GALVENO.Services.SteelSetup.NonConformityECSteel
 
       protected override Guid GetMyGuid()
       {
-         return typeof(NonConformityIssueSteelExample).GUID;
+         return typeof(NonConformityIssue62914Y).GUID;
       }
    }
 
@@ -233,7 +233,7 @@ namespace GALVENO.Services.SteelSetup.NonConformityECSteel
 
       protected override Guid GetMyGuid()
       {
-         return typeof(NonConformityIssueSteelExample).GUID;
+         return typeof(NonConformityIssue62914Z).GUID;
       }
    }
 
@@ -259,7 +259,7 @@ namespace GALVENO.Services.SteelSetup.NonConformityECSteel
 
       protected override Guid GetMyGuid()
       {
-         return typeof(NonConformityIssueSteelExample).GUID;
+         return typeof(NonConformityIssue633B3BigDiffLT).GUID;
       }
    }
 
@@ -285,7 +285,7 @@ namespace GALVENO.Services.SteelSetup.NonConformityECSteel
 
       protected override Guid GetMyGuid()
       {
-         return typeof(NonConformityIssueSteelExample).GUID;
+         return typeof(NonConformityIssue633B3BigDiffY).GUID;
       }
    }
 
@@ -311,7 +311,7 @@ namespace GALVENO.Services.SteelSetup.NonConformityECSteel
 
       protected override Guid GetMyGuid()
       {
-         return typeof(NonConformityIssueSteelExample).GUID;
+         return typeof(NonConformityIssue633B3BigDiffZ).GUID;
       }
    }
 
@@ -337,7 +337,7 @@ namespace GALVENO.Services.SteelSetup.NonConformityECSteel
 
       protected override Guid GetMyGuid()
       {
-         return typeof(NonConformityIssueSteelExample).GUID;
+         return typeof(NonConformityIssue633UnsymmetricalCss).GUID;
       }
    }
 
@@ -390,7 +390,7 @@ namespace GALVENO.Services.SteelSetup.NonConformityECSteel
 
       protected override Guid GetMyGuid()
       {
-         return typeof(NonConformityIssueSteelExample).GUID;
+         return typeof(NonConformityIssue634Failed).GUID;
       }
    }
 
@@ -415,7 +415,7 @@ namespace GALVENO.Services.SteelSetup.NonConformityECSteel
 
       protected override Guid GetMyGuid()
       {
-         return typeof(NonConformityIssueSteelExample).GUID;
+         return typeof(NonConformityIssue634MzIgnored).GUID;
       }
    }
 
@@ -440,7 +440,7 @@ namespace GALVENO.Services.SteelSetup.NonConformityECSteel
 
       protected override Guid GetMyGuid()
       {
-         return typeof(NonConformityIssueSteelExample).GUID;
+         return typeof(NonConformityIssueBigShearY).GUID;
       }
    }
 
@@ -465,7 +465,7 @@ namespace GALVENO.Services.SteelSetup.NonConformityECSteel
 
       protected override Guid GetMyGuid()
       {
-         return typeof(NonConformityIssueSteelExample).GUID;
+         return typeof(NonConformityIssueBigShearZ).GUID;
       }
    }
 
@@ -490,7 +490,7 @@ namespace GALVENO.Services.SteelSetup.NonConformityECSteel
 
       protected override Guid GetMyGuid()
       {
-         return typeof(NonConformityIssueSteelExample).GUID;
+         return typeof(NonConformityIssueCantileverMcrFailed).GUID;
       }
    }
 
@@ -541,7 +541,7 @@ namespace GALVENO.Services.SteelSetup.NonConformityECSteel
 
       protected override Guid GetMyGuid()
       {
-         return typeof(NonConformityIssueSteelExample).GUID;
+         return typeof(NonConformityIssueMcrIncorectInputParam).GUID;
       }
    }
 
@@ -593,7 +593,7 @@ namespace GALVENO.Services.SteelSetup.NonConformityECSteel
 
       protected override Guid GetMyGuid()
       {
-         return typeof(NonConformityIssueSteelExample).GUID;
+         return typeof(NonConformityIssueNoFlexBckY).GUID;
       }
    }
 
@@ -618,7 +618,7 @@ namespace GALVENO.Services.SteelSetup.NonConformityECSteel
 
       protected override Guid GetMyGuid()
       {
-         return typeof(NonConformityIssueSteelExample).GUID;
+         return typeof(NonConformityIssueNoFlexBckZ).GUID;
       }
    }
 
@@ -644,7 +644,7 @@ namespace GALVENO.Services.SteelSetup.NonConformityECSteel
 
       protected override Guid GetMyGuid()
       {
-         return typeof(NonConformityIssueSteelExample).GUID;
+         return typeof(NonConformityIssueNoLTB).GUID;
       }
    }
 
@@ -670,7 +670,7 @@ namespace GALVENO.Services.SteelSetup.NonConformityECSteel
 
       protected override Guid GetMyGuid()
       {
-         return typeof(NonConformityIssueSteelExample).GUID;
+         return typeof(NonConformityIssueNoTFBck).GUID;
       }
    }
 
@@ -696,7 +696,7 @@ namespace GALVENO.Services.SteelSetup.NonConformityECSteel
 
       protected override Guid GetMyGuid()
       {
-         return typeof(NonConformityIssueSteelExample).GUID;
+         return typeof(NonConformityIssueNoWarping).GUID;
       }
    }
 
@@ -721,7 +721,7 @@ namespace GALVENO.Services.SteelSetup.NonConformityECSteel
 
       protected override Guid GetMyGuid()
       {
-         return typeof(NonConformityIssueSteelExample).GUID;
+         return typeof(NonConformityIssueSmallShearY).GUID;
       }
    }
 
@@ -746,7 +746,7 @@ namespace GALVENO.Services.SteelSetup.NonConformityECSteel
 
       protected override Guid GetMyGuid()
       {
-         return typeof(NonConformityIssueSteelExample).GUID;
+         return typeof(NonConformityIssueSmallShearZ).GUID;
       }
    }
 }
