@@ -7,7 +7,6 @@ using PrideZa.Common.HttpClientDelegatingHandler;
 using CI.DataModel;
 using GALVENO.Services.Setup.Steel.ECEN;
 using GALVENO.Services.Setup.Steel.SIA;
-using GALVENO.Services.SteelSetup.NonConformityECSteel;
 using GALVENO.Services.SteelSetup.SetupEC;
 using Xunit;
 
@@ -64,17 +63,6 @@ namespace Tests
 
 			limits.Items[1].Limit = 500;
 			Assert.True(told);
-		}
-
-		// The Eurocode steel setup's catalogue knows each issue kind by its own Guid, so a check's
-		// non-conformity is described by its own kind (36 kinds took the example kind's Guid: they
-		// were one entry, the last added, and each was described as "kLT greater than 1.5").
-		[Fact]
-		public void EcSteelSetupTellsItsIssueKindsApart()
-		{
-			var catalogue = new SteelSetupECEN().NonConformity;
-			Assert.IsType<NonConformityLTB>(catalogue.GetNonConformityIssue(new NonConformityLTB().GetNonConformity().Purpose));
-			Assert.IsType<NonConformityIssueBigShearZ>(catalogue.GetNonConformityIssue(new NonConformityIssueBigShearZ().GetNonConformity().Purpose));
 		}
 
 		// The SIA 263 steel setup keeps plain values (no national annex): its defaults (gamma M1

@@ -1,5 +1,7 @@
 using GALVENO.Services.NonConformity;
+using GALVENO.Services.Setup.Steel.ECEN;
 using GALVENO.Services.Steel.Setup.SIA.Nonconformity;
+using GALVENO.Services.SteelSetup.NonConformityECSteel;
 using GALVENO.UI.Common.HtmlProtocol.Helpers;
 using Xunit;
 
@@ -59,6 +61,18 @@ namespace Tests
 			Assert.Equal(2, html.Split(new[] { "<tr>" }, System.StringSplitOptions.None).Length - 1);
 			Assert.Contains("<td>" + mzIn634 + "</td><td>Warning</td>", html);
 			Assert.Contains("<td>Error</td>", html);
+		}
+
+		// The Eurocode steel check's catalogue tells its kinds apart by their own Guid, so the
+		// protocol row of a lateral-torsional buckling finding gives that kind's text (36 kinds took
+		// the example kind's Guid and were all described as the last one added, kLT over 1.5).
+		[Fact]
+		public void EcSteelProtocolGivesEachKindItsOwnText()
+		{
+			var section = new NonConformityInSection();
+			section.AddNonConformity(new NonConformityLTB().GetNonConformity());
+			string html = section.WriteNonconformityTable(new SteelSetupECEN().NonConformity).ToString();
+			Assert.Contains(ProtocolHelpersCs.EncodeSpecialCharacters(new NonConformityLTB().Description), html);
 		}
 	}
 }
