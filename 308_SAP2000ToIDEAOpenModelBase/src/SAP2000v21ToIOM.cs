@@ -277,8 +277,10 @@ namespace SAP2000ToIDEAOpenModelBase
                             Position = length > 0 ? objSta[i] / length : 0,
                         };
                         // SAP2000's local 2 axis (the section's depth, T3) is the member's z, so its 3 axis
-                        // is the member's -y (y = z x x): V2 and M3 act on the member's major axis.
-                        section.Results.Add(new ResultOfInternalForces() { Loading = loading, N = p[i], Qy = -v3[i], Qz = v2[i], Mx = t[i], My = -m3[i], Mz = m2[i] });
+                        // is the member's -y (y = z x x): V2 and M3 act on the member's major axis. SAP2000
+                        // gives the forces on the positive face; the open model's Qy, Qz and My are of the
+                        // other sign (My sagging positive), as the STAAD.Pro and Revit importers turn theirs.
+                        section.Results.Add(new ResultOfInternalForces() { Loading = loading, N = p[i], Qy = v3[i], Qz = -v2[i], Mx = t[i], My = m3[i], Mz = m2[i] });
                         onMember.Results.Add(section);
                     }
                     onMembers.Members.Add(onMember);
