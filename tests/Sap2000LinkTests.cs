@@ -105,7 +105,8 @@ namespace Tests
 		}
 
 		// SAP2000's frame forces are turned to the member's axes, as its section is: local 2 (the
-		// depth) is the member's z and its 3 axis the member's -y, so V2 and M3 act on the major axis.
+		// depth) is the member's z and its 3 axis the member's -y, so V2 and M3 act on the major axis;
+		// SAP2000's positive face forces take the open model's signs (hogging M3 -30 stays My -30).
 		[Fact]
 		public void FrameForcesOfACaseGoToTheMembersMajorAxis()
 		{
@@ -124,7 +125,7 @@ namespace Tests
 			var section = (SyneLin.OpenModel.Result.ResultOnSection)onMembers.Members.Single().Results.Single();
 			Assert.Equal(1.0, section.Position);
 			var forces = (SyneLin.OpenModel.Result.ResultOfInternalForces)section.Results.Single();
-			Assert.Equal((-10.0, -1.0, 20.0, 0.5, 30.0, 2.0), (forces.N, forces.Qy, forces.Qz, forces.Mx, forces.My, forces.Mz));
+			Assert.Equal((-10.0, 1.0, -20.0, 0.5, -30.0, 2.0), (forces.N, forces.Qy, forces.Qz, forces.Mx, forces.My, forces.Mz));
 		}
 
 		// An American project's model holds its steel as the American code's material (the checker
@@ -253,6 +254,46 @@ namespace Tests
 			Assert.NotEqual(CrossSectionType.FromUniqueName, sections["R300X200"].CrossSectionType);
 			Assert.Equal(CrossSectionType.FromUniqueName, sections["IPE300"].CrossSectionType);
 			Assert.Equal(2.05e11, Assert.IsType<SyneLin.OpenModel.Material.MatSteelAISC>(bim.Model.MatSteel.Single()).E, 3);
+		}
+
+		// A STAAD.Pro model that has been run: every member's start carries a torque of 2 kNm.
+		public class RunStaad : StaadPublicNS.StandInOpenSTAAD
+		{
+			public RunStaad(string file) : base(file) { }
+			public RunStaad Output => this;
+			public void GetMemberEndForces(int member, int end, int loadCase, ref double[] results) => results[3] = end == 0 ? 2 : -2;
+		}
+
+		// A member's torque (about its own x) is turned alike whether the model has Y or Z up.
+		[Fact]
+		public void StaadProTorqueHasOneSignWithYOrZUp()
+		{
+			Assert.Equal((-2000.0, -2000.0), (StaadStartTorque(false), StaadStartTorque(true)));
+		}
+
+		static double StaadStartTorque(bool zUp)
+		{
+			SyneLin.MprlModel.StorageManager.StorageManager.DefaultStorageType = SyneLin.MprlModel.StorageManager.StorageType.XAML;
+			string file = Path.Combine(TempDir(), "Beam.std");
+			File.WriteAllLines(file, zUp ? new[] { "SET Z UP" } : new string[0]);
+			File.WriteAllText(Path.ChangeExtension(file, "scn"), string.Empty);
+			var staad = new RunStaad(file);
+			staad.AddNode(1, 0, 0, 0);
+			staad.AddNode(2, 4, 0, 0);
+			staad.AddMaterial("STEEL", 2.05e8, 76.8195, 0.3, 1.2e-5);
+			staad.AddSection("R300X200", 0.2, 0.3, 0.06);
+			staad.AddMember(1, 1, 2, "R300X200", "STEEL");
+			staad.AddLoadCase(1, "DEAD", 0);
+			var importer = new WelleNex.StaadProToIOM(staad) { myConversionTable = WelleNex.StaadProToIOM.GetConversionTable(TempDir()) };
+			var model = new SyneLin.OpenModel.OpenModel();
+			var messages = new SyneLin.OpenModel.Message.OpenMessages();
+			var results = new SyneLin.OpenModel.Result.OpenModelResult();
+			importer.CreateIDEAOpenModel(new SyneLin.OpenModel.Message.IOMSettings { CountryCode = SyneLin.OpenModel.CountryCode.ECEN }, ref model, ref messages);
+			importer.AddBeamsToOpenModel(model, messages, new List<int> { 1 });
+			importer.GetLoadCases(model);
+			importer.CreateIDEAOpenModelResults(model, ref results);
+			var start = (SyneLin.OpenModel.Result.ResultOnSection)results.ResultOnMembers.Single().Members.Single().Results[0];
+			return ((SyneLin.OpenModel.Result.ResultOfInternalForces)start.Results.Single()).Mx;
 		}
 	}
 }

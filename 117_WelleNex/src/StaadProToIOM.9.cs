@@ -210,13 +210,14 @@ namespace WelleNex
                         };
 
                         // The mapping of local axes and moment signs depends on SET_Z_UP; the else
-                        // branch swaps the y and z components and flips their signs.
+                        // branch swaps the y and z components and flips their signs. The member's x
+                        // (N, Mx) is the same either way.
                         if (SET_Z_UP)
                         {
                             forces.Qy = results[1] * UC(eUC.force);
                             forces.Qz = results[2] * UC(eUC.force);
 
-                            forces.Mx = results[3] * UC(eUC.moment);
+                            forces.Mx = -results[3] * UC(eUC.moment);
                             forces.My = results[4] * UC(eUC.moment);
                             forces.Mz = -results[5] * UC(eUC.moment);
                         }
