@@ -63,7 +63,37 @@ namespace Tests
 			Assert.Equal(model.Member1D[1].Id, Assert.Single(model.ConnectionPoint[1].ConnectedMembers).Id);
 			Assert.Equal(2, model.Member1D.Count);
 		}
-	
+
+		public class RobotForces : IRobotBarForceData
+		{
+			public double FX { get; set; }
+			public double FY { get; set; }
+			public double FZ { get; set; }
+			public double MX { get; set; }
+			public double MY { get; set; }
+			public double MZ { get; set; }
+		}
+
+		// Robot's bar forces act on the section's negative face (a compressed bar has FX > 0), so the
+		// member takes them with N, Mx and Mz turned, as the Revit importer takes the same results.
+		[Fact]
+		public void RobotBarForcesTakeTheOpenModelsSigns()
+		{
+			var project = RobotCorner();
+			project.Structure.Cases.Create(1, "DEAD");
+			project.Structure.Results.Store(1, 1, 0.0, new RobotForces() { FX = 100, FY = 2, FZ = 3, MX = 4, MY = 5, MZ = 6 });
+			var link = new RobotToIOM(project);
+			OpenModel model = null;
+			OpenMessages messages = null;
+			link.CreateIDEAOpenModel(new IOMSettings() { CountryCode = CountryCode.ECEN }, ref model, ref messages);
+			var results = new SyneLin.OpenModel.Result.OpenModelResult();
+			link.ResultsForLoadCaseContainer(project, model, results);
+
+			var section = (SyneLin.OpenModel.Result.ResultOnSection)results.ResultOnMembers.Single().Members.Single().Results.Single();
+			var forces = (SyneLin.OpenModel.Result.ResultOfInternalForces)section.Results.Single();
+			Assert.Equal((-100.0, 2.0, 3.0, -4.0, 5.0, -6.0), (forces.N, forces.Qy, forces.Qz, forces.Mx, forces.My, forces.Mz));
+		}
+
 		[Fact]
 		public void AxisVMConnectionImportsSelectedMembersAtTheNode()
 		{

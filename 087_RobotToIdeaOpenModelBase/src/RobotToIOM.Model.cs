@@ -225,7 +225,9 @@ namespace RobotToIdeaOpenModelBase
 						if (forces == null)
 							continue;
 						ResultOnSection section = new ResultOnSection() { Position = position, AbsoluteRelative = AbsoluteRelative.Relative };
-						section.Results.Add(new ResultOfInternalForces() { Loading = loading, N = forces.FX, Qy = forces.FY, Qz = forces.FZ, Mx = forces.MX, My = forces.MY, Mz = forces.MZ });
+						// Robot's forces act on the section's negative face (FX is positive in compression):
+						// N, Mx and Mz change sign, as the Revit importer turns the same program's results.
+						section.Results.Add(new ResultOfInternalForces() { Loading = loading, N = -forces.FX, Qy = forces.FY, Qz = forces.FZ, Mx = -forces.MX, My = forces.MY, Mz = -forces.MZ });
 						onMember.Results.Add(section);
 					}
 					if (onMember.Results.Count > 0)

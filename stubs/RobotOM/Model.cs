@@ -1,6 +1,6 @@
 // Plain stand-in for the RobotOM COM interop of the Robot analysis program: a project whose
 // structure keeps the nodes, bars, labels and cases that it is given, by number, and the numbers
-// of the objects selected in it. It runs no analysis, so it holds no results.
+// of the objects selected in it. It runs no analysis: it holds only the bar forces it is given.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -238,9 +238,18 @@ namespace RobotOM
 		public void Create(int number, string name) { Cases.Add(new RobotCase() { Number = number, Name = name }); }
 	}
 
-	/// <summary>The structure's results: the stand-in runs no analysis, so no bar has forces.</summary>
+	/// <summary>The structure's results: the stand-in runs no analysis, so a bar has only the forces it is given.</summary>
 	public class RobotResultServer
 	{
-		public IRobotBarForceData BarForces(int bar, int loadCase, double relativePosition) { return null; }
+		private readonly Dictionary<(int, int, double), IRobotBarForceData> forces = new Dictionary<(int, int, double), IRobotBarForceData>();
+
+		/// <summary>Keeps the forces that a run of Robot gave the bar in the case at the position.</summary>
+		public void Store(int bar, int loadCase, double relativePosition, IRobotBarForceData data) { forces[(bar, loadCase, relativePosition)] = data; }
+
+		public IRobotBarForceData BarForces(int bar, int loadCase, double relativePosition)
+		{
+			IRobotBarForceData data;
+			return forces.TryGetValue((bar, loadCase, relativePosition), out data) ? data : null;
+		}
 	}
 }
