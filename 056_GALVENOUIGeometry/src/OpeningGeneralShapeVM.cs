@@ -723,11 +723,17 @@ namespace GALVENO.UI.Geometry
                     }
                     foreach (IPolyLine2D pOpening in cssComponent.Geometry.Openings)
                     {
+                        Point sp = pOpening.StartPoint;
                         pOpening.StartPoint = (IdaComPoint2D)matrix.Transform(pOpening.StartPoint);
                         foreach (ISegment2D segment in pOpening.Segments)
                         {
                             segment.EndPoint = (IdaComPoint2D)matrix.Transform(segment.EndPoint);
                         }
+                        // A rectangle's or circle's offsets move with its points, as GeneralShapeVM
+                        // keeps them; their editors rebuild the opening from the offsets.
+                        Vector d = pOpening.StartPoint - sp;
+                        if (pOpening is RectanglePoly rect) { rect.OffsetY += d.X; rect.OffsetZ += d.Y; }
+                        else if (pOpening is ShapeOPoly circle) { circle.OffsetY += d.X; circle.OffsetZ += d.Y; }
                     }
                 }
             }
