@@ -66,6 +66,31 @@ namespace Tests
 			Assert.Single(bottomLines);
 		}
 
+		// The uncoiled view dimensions a repeated restraint at each repeat, as the LTB field takes it:
+		// 0.5 m from the start, three repeats 1 m apart on a 7 m member give 0.5, 1.5 and 2.5.
+		[Fact]
+		public void UncoiledViewDimensionsEachRepeatOfARestraint()
+		{
+			var member = new Member1D { Id = 1, Geometry = Axis(0, 7) };
+			member.AddAttribute(new LTBRestraintPoint
+			{
+				Point = new PointOnLine(member.Geometry, 0.5) { IsRelative = false },
+				RestraintOrientation = LTBRestraintOrientation.Top,
+				RestraintType = LTBRestraintType.Continuous,
+				RepeatN = 3,
+				Distance = 1.0,
+			});
+			// DrawDimensions draws through WPF's pens, which Mono lacks: the positions it dimensions
+			// are read from the step that collects them.
+			var collect = typeof(GALVENO.UI.Services.ServiceOne.UncoiledView2D.Dimensioning.Member1DDimensionLines)
+				.GetMethod("ProcessLTBPoints", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+			IList<double> upper = new List<double>(), lower = new List<double>();
+			collect.Invoke(null, new object[] { member.GetAttributesOfType<ILTBRestraintPoint>(), upper, lower });
+
+			Assert.Equal(new[] { 0.5, 1.5, 2.5 }, Rounded(upper));
+			Assert.Empty(lower);
+		}
+
 		// A lateral-torsional restraint where two members of a buckling length meet lies inside the
 		// length (the buckling length dialog locks its cells); one at the length's own end does not.
 		[Fact]

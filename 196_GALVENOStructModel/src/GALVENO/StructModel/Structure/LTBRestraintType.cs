@@ -10,11 +10,11 @@ namespace GALVENO.StructModel.Structure
 		Continuous,
 		ShortcutLTB,
 
-		/// <summary>An elastic (spring) restraint.</summary>
-		SPRING_RESTRAINT,
-
-		// The names the checks and views use for the kinds above.
+		// The names the checks and views use for the kinds above: the repeated point restraint
+		// (RepeatN, Distance) is Continous in the LTB fields, Multiple in the buckling picture and
+		// SPRING_RESTRAINT in the uncoiled view's dimensions.
 		Continous = Continuous,
 		Multiple = Continuous,
+		SPRING_RESTRAINT = Continuous,
 	}
 }

@@ -64,7 +64,7 @@ namespace GALVENO.UI.Services.ServiceOne.UncoiledView2D.Dimensioning
       {
         if (point.RestraintOrientation == LTBRestraintOrientation.UPPER || point.RestraintOrientation == LTBRestraintOrientation.BOTH)
         {
-          // Only a spring restraint with more than one repeat and a spacing above 1e-5 is expanded
+          // Only a repeated restraint with more than one repeat and a spacing above 1e-5 is expanded
           // into a series; a zero spacing would never advance the loop.
           if (point.RestraintType == LTBRestraintType.SPRING_RESTRAINT && point.RepeatN > 1 && point.Distance > 1e-5)
           {
