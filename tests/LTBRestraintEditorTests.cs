@@ -43,5 +43,20 @@ namespace Tests
 			Assert.Equal(4.5, copy.X2AbsFromBeg, 9);
 			Assert.Equal(6.0, editor.X2AbsFromBeg, 9);
 		}
+
+		// A new member data checks the whole member: its editor shows the end 0 back from the member's
+		// end, and a beginning moved 1.5 m along a 6 m member is taken (the range 1.5 to 6 m).
+		[Fact]
+		public void NewSteelMemberDataTakesAMovedBeginning()
+		{
+			var member = new Member1D { Geometry = new PolyLine3D(new ISegment3D[] { new LineSegment3D(new Point3D(0, 0, 0), new Point3D(6, 0, 0)) }) };
+			var editor = new GALVENO.UI.StructModel.SteelMemberDataNewEditVM(new StructureItemFactory(null).CreateSteelMemberData(member), member);
+			Assert.Equal(0.0, editor.X2EndRel, 9);
+
+			editor.X1BegAbs = 1.5;
+
+			Assert.Equal(1.5, editor.Model.CheckFieldBegin.AbsolutePositionFromStart, 9);
+			Assert.Equal(6.0, editor.X2AbsFromBeg, 9);
+		}
 	}
 }

@@ -17,7 +17,8 @@ namespace GALVENO.StructModel.Structure
 		public SteelMemberData(IMember1D member)
 		{
 			this.CheckFieldBegin = new PointOnLine(member.Geometry, 0.0);
-			this.CheckFieldEnd = new PointOnLine(member.Geometry, 1.0);
+			// The end is kept back from the member's end, as the member data editor reads and sets it.
+			this.CheckFieldEnd = new PointOnLine(member.Geometry, 0.0, true, false);
 		}
 
 		/// <inheritdoc/>
