@@ -9,9 +9,8 @@ using System.Windows;
 namespace GALVENO.UI.StructModel.Libraries.Material.Html
 {
 	/// <summary>
-	/// Column layouts for the SIA material report tables: the columns of the values each SIA row view
-	/// model holds, the rest in its other parameters. The first argument of each TableColumnDefinition
-	/// is the property read from the row.
+	/// Column layouts for the SIA material report tables, laid out as the Eurocode ones. The first
+	/// argument of each TableColumnDefinition is the property read from the SIA row view model.
 	/// </summary>
 	public static class MaterialSIATableColDef
 	{
@@ -22,11 +21,16 @@ namespace GALVENO.UI.StructModel.Libraries.Material.Html
 		{
 			ResourceManager manager = GALVENO.UI.StructModel.Libraries.Properties.Resources.ResourceManager;
 			StressConverter stress = new StressConverter();
+			CoeffConverter rat = new CoeffConverter();
+			UnitWeightConverter unitWeight = new UnitWeightConverter();
 			return new TableColumnDefinition[]
 			{
 				new TableColumnDefinition("Name", manager.GetString("Name", requiredCulture), null){HorizontalAlignment = HorizontalAlignment.Left, RowSpanCount = 2},
 				new TableColumnDefinition("Fy", ProtocolHelpersCs.WriteSubscriptValue("f", "y"), stress){HorizontalAlignment = HorizontalAlignment.Right},
 				new TableColumnDefinition("Fu", ProtocolHelpersCs.WriteSubscriptValue("f", "u"), stress){HorizontalAlignment = HorizontalAlignment.Right},
+				new TableColumnDefinition("E", "E", stress){HorizontalAlignment = HorizontalAlignment.Right},
+				new TableColumnDefinition("Poisson", "ν", rat){HorizontalAlignment = HorizontalAlignment.Right},
+				new TableColumnDefinition("UnitMass", manager.GetString("UnitMass", requiredCulture), unitWeight){HorizontalAlignment = HorizontalAlignment.Right},
 				new TableColumnDefinition("OtherParameters", manager.GetString("Other", requiredCulture), null){ColumnAsRow = true, ColumnAsRowBegin = 2}
 			};
 		}
@@ -38,6 +42,8 @@ namespace GALVENO.UI.StructModel.Libraries.Material.Html
 		{
 			ResourceManager manager = GALVENO.UI.StructModel.Libraries.Properties.Resources.ResourceManager;
 			StressConverter stress = new StressConverter();
+			CoeffConverter rat = new CoeffConverter();
+			UnitWeightConverter unitWeight = new UnitWeightConverter();
 			return new TableColumnDefinition[]
 			{
 				new TableColumnDefinition("Name", manager.GetString("Name", requiredCulture), null){HorizontalAlignment = HorizontalAlignment.Left, RowSpanCount = 2},
@@ -47,6 +53,8 @@ namespace GALVENO.UI.StructModel.Libraries.Material.Html
 				new TableColumnDefinition("Fctk005", ProtocolHelpersCs.WriteSubscriptValue("f", "ctk,0.05"), stress){HorizontalAlignment = HorizontalAlignment.Right},
 				new TableColumnDefinition("Fctk095", ProtocolHelpersCs.WriteSubscriptValue("f", "ctk,0.95"), stress){HorizontalAlignment = HorizontalAlignment.Right},
 				new TableColumnDefinition("Ecm", ProtocolHelpersCs.WriteSubscriptValue("E", "cm"), stress){HorizontalAlignment = HorizontalAlignment.Right},
+				new TableColumnDefinition("Poisson", "ν", rat){HorizontalAlignment = HorizontalAlignment.Right},
+				new TableColumnDefinition("UnitMass", manager.GetString("UnitMass", requiredCulture), unitWeight){HorizontalAlignment = HorizontalAlignment.Right},
 				new TableColumnDefinition("OtherParameters", manager.GetString("Other", requiredCulture), null){ColumnAsRow = true, ColumnAsRowBegin = 2}
 			};
 		}
@@ -58,11 +66,16 @@ namespace GALVENO.UI.StructModel.Libraries.Material.Html
 		{
 			ResourceManager manager = GALVENO.UI.StructModel.Libraries.Properties.Resources.ResourceManager;
 			StressConverter stress = new StressConverter();
+			CoeffConverter rat = new CoeffConverter();
+			UnitWeightConverter unitWeight = new UnitWeightConverter();
 			return new TableColumnDefinition[]
 			{
 				new TableColumnDefinition("Name", manager.GetString("Name", requiredCulture), null){HorizontalAlignment = HorizontalAlignment.Left, RowSpanCount = 2},
 				new TableColumnDefinition("Fsk", ProtocolHelpersCs.WriteSubscriptValue("f", "sk"), stress){HorizontalAlignment = HorizontalAlignment.Right},
 				new TableColumnDefinition("Ftk", ProtocolHelpersCs.WriteSubscriptValue("f", "tk"), stress){HorizontalAlignment = HorizontalAlignment.Right},
+				new TableColumnDefinition("E", "E", stress){HorizontalAlignment = HorizontalAlignment.Right},
+				new TableColumnDefinition("Poisson", "ν", rat){HorizontalAlignment = HorizontalAlignment.Right},
+				new TableColumnDefinition("UnitMass", manager.GetString("UnitMass", requiredCulture), unitWeight){HorizontalAlignment = HorizontalAlignment.Right},
 				new TableColumnDefinition("OtherParameters", manager.GetString("Other", requiredCulture), null){ColumnAsRow = true, ColumnAsRowBegin = 2}
 			};
 		}
@@ -74,11 +87,14 @@ namespace GALVENO.UI.StructModel.Libraries.Material.Html
 		{
 			ResourceManager manager = GALVENO.UI.StructModel.Libraries.Properties.Resources.ResourceManager;
 			StressConverter stress = new StressConverter();
+			UnitWeightConverter unitWeight = new UnitWeightConverter();
 			return new TableColumnDefinition[]
 			{
 				new TableColumnDefinition("Name", manager.GetString("Name", requiredCulture), null){HorizontalAlignment = HorizontalAlignment.Left, RowSpanCount = 2},
 				new TableColumnDefinition("Fpk", ProtocolHelpersCs.WriteSubscriptValue("f", "pk"), stress){HorizontalAlignment = HorizontalAlignment.Center},
 				new TableColumnDefinition("Fp01k", ProtocolHelpersCs.WriteSubscriptValue("f", "p01k"), stress){HorizontalAlignment = HorizontalAlignment.Center},
+				new TableColumnDefinition("E", "E", stress){HorizontalAlignment = HorizontalAlignment.Center},
+				new TableColumnDefinition("UnitMass", manager.GetString("UnitMass", requiredCulture), unitWeight){HorizontalAlignment = HorizontalAlignment.Center},
 				new TableColumnDefinition("OtherParameters", manager.GetString("Other", requiredCulture), null){ColumnAsRow = true, ColumnAsRowBegin = 2}
 			};
 		}
