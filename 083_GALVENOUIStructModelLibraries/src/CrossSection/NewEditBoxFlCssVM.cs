@@ -469,9 +469,8 @@ namespace GALVENO.UI.StructModel.Libraries.CrossSection
       real.UpperFlangeWidth = this.UpperFlangeWidth;
       real.BottomFlangeWidth = this.BottomFlangeWidth;
 
-      // Uses the thickness fields loaded from the section, not the newly resolved plate
-      // thicknesses, so the web height keeps the flange sizes as they were when editing began.
-      real.WebHeight = this.Height - this.upperFlangeThickness - this.bottomFlangeThickness;
+      // The web height keeps the entered overall height with the flange plates just resolved.
+      real.WebHeight = this.Height - real.UpperFlangeThickness - real.BottomFlangeThickness;
       real.WebDistance = WebDistance;
 
       real.UpperFlangeMPRLTable = this.UpperFlangeTable;
