@@ -28,6 +28,20 @@ namespace Tests
 			return storage;
 		}
 
+		// The store as the checkbot starts it holds the drawing setups that the scene's setup
+		// action replaces.
+		[Fact]
+		public void StoreStartsWithDrawingSetupsAndTakesANewOne()
+		{
+			var store = Store(new ContainerStorageImmutable());
+			var setup = new PrideZa.Store.Presentation.DrawingSetup();
+
+			store.Dispatch(new SetDrawingSetupAction(setup));
+
+			Assert.Same(setup, store.GetState().AppStateNotPersistent.DrawingSetup);
+			Assert.NotNull(store.GetState().AppStateNotPersistent.ResultsDrawingSetup);
+		}
+
 		// The ribbon's information tab shows the project data of the store's storage, and follows
 		// it when the storage changes.
 		[Fact]

@@ -81,6 +81,67 @@ namespace Tests
 			Assert.True(result.States[1].IsEdited);
 		}
 
+		// A substructure's calculation and then an edit of its connection point, through the
+		// store's reducer: each makes a new state and leaves the one before it (the undo
+		// history's) as it was.
+		[Fact]
+		public void CalculationAndEditLeaveThePreviousStatesAsTheyWere()
+		{
+			var storage = new ContainerStorageImmutable();
+			var point = new ConnectionPoint();
+			storage.GetContainer<IConnectionPoint>().AddWithId(point, 1);
+			var sub = new SubStructure();
+			sub.Geometry.ConnectionPoints.Add(point);
+			storage.GetContainer<ISubStructure>().AddWithId(sub, 5);
+			State start = ValroTra.ApplicationStateProvider.InitializeState();
+			start.StructuralModel = new StructuralModelInMemory(storage);
+			start.Connection.States.Add(1, new RState());
+			start.Substructures.States.Add(5, new SubStructureReducerState());
+			var history = new CI.Common.Store.History.StateHistory<State>();
+			history.Add(start);
+			var connections = new ConnectionsModule();
+			var modules = new ModuleService();
+			modules.AddModule(connections);
+			var store = new Redux.Store<State>(new Redux.Reducer<State>(new Reducer(history, modules, null, connections).Invoke), start);
+
+			store.Dispatch(new SetCalculationSubStructureAction(5, SubStructureResult.CalculationFinished));
+			State calculated = store.GetState();
+			ContainerStorageImmutable edited = storage.ShallowCopy();
+			edited.GetContainer<IConnectionPoint>().AddWithId(new ConnectionPoint(), 1);
+			store.Dispatch(new StorageSet(edited));
+			State after = store.GetState();
+
+			Assert.False(start.Substructures.States[5].IsCalculated);
+			Assert.True(calculated.Substructures.States[5].IsCalculated);
+			Assert.Equal(SubStructureResult.CalculationFinished, calculated.Substructures.States[5].Result);
+			Assert.False(calculated.Connection.States[1].IsEdited);
+			Assert.True(after.Connection.States[1].IsEdited);
+			Assert.False(after.Substructures.States[5].IsCalculated);
+		}
+
+		// A storage change that edits a connection point and adds a material in the same step marks
+		// the point edited, whichever changed container the storage lists first.
+		[Fact]
+		public void PointEditedBesideAnotherChangedContainerIsMarkedEdited()
+		{
+			var storage = new ContainerStorageImmutable();
+			storage.GetContainer<IConnectionPoint>().AddWithId(new ConnectionPoint(), 1);
+			State previous = ValroTra.ApplicationStateProvider.InitializeState();
+			previous.StructuralModel = new StructuralModelInMemory(storage);
+			ContainerStorageImmutable edited = new SetModifiedMaterialItemAction(new MatSteelECEN { Id = 7, Name = "S 355", fy40 = 355e6 }, storage).Storage;
+			edited.GetContainer<IConnectionPoint>().AddWithId(new ConnectionPoint(), 1);
+			State current = ValroTra.ApplicationStateProvider.InitializeState();
+			current.StructuralModel = new StructuralModelInMemory(edited);
+			current.Connection.States.Add(1, new RState());
+
+			var connections = new ConnectionsModule();
+			var modules = new ModuleService();
+			modules.AddModule(connections);
+			ReducerState result = new ConnectionReducer(connections, modules).Invoke(new StorageSet(edited), current, previous);
+
+			Assert.True(result.States[1].IsEdited);
+		}
+
 		private sealed class Joined : CI.DataModel.ElementBase, IConnectedMember
 		{
 			public CI.DataModel.IModelItem Member { get; set; }

@@ -7,10 +7,10 @@ namespace ValroTra
 	/// </summary>
 	internal static class ApplicationStateProvider
 	{
-		/// <summary>An empty state: no project, nothing selected, no history.</summary>
+		/// <summary>The default startup state (<see cref="StateHelper.CreateInitialState"/>): no project, nothing selected, the drawing setups at their defaults.</summary>
 		public static State InitializeState()
 		{
-			return new State();
+			return StateHelper.CreateInitialState();
 		}
 	}
 }

@@ -182,10 +182,9 @@ namespace PrideZa.Store.Reducers
 			}
             else if (containsNew.Contains(typeof(IConnectionPoint).GUID))
             {
-				// Assumes the connection-point container is the first changed one in both
-				// directions.
-				var editedContainer = storage.GetContainer(containsNew.First());
-				var oldContainer = previousState.Storage.GetContainer(containsOld.First());
+				// The connection-point container, whichever changed container is listed first.
+				var editedContainer = storage.GetContainer(typeof(IConnectionPoint).GUID);
+				var oldContainer = previousState.Storage.GetContainer(typeof(IConnectionPoint).GUID);
 
 				foreach (var containerObject in editedContainer)
 				{
@@ -197,8 +196,9 @@ namespace PrideZa.Store.Reducers
                     {
 						if(!oldConnectionPoint.Equals(editedConnectionPoint))
                         {
-							// Mutates the entry of the cloned map directly, unlike the
-							// copy-and-replace used elsewhere.
+							// The clone shares unedited entries with the state before, so the
+							// entry is replaced by a copy before it is marked.
+							newState.States[editedConnectionPoint.Id] = new RState(newState.States[editedConnectionPoint.Id]);
 							newState.States[editedConnectionPoint.Id].SetEdited(true);
                         }
                     }

@@ -67,6 +67,9 @@ namespace PrideZa.Store.Reducers
                             // throws.
                             if (state.Connection.States[cp.Id].IsEdited)
                             {
+                                // The clone shares unchanged entries with the state before: the
+                                // entry is copied before it is marked.
+                                newState.States[sub.Id] = new SubStructureReducerState(newState.States[sub.Id]);
                                 newState.States[sub.Id].SetEdited(true);
                                 if (newState.States[sub.Id].IsCalculated)
                                 {
@@ -88,6 +91,7 @@ namespace PrideZa.Store.Reducers
                     // entry.
                     if (newState2.States.ContainsKey(action2.SubstructureId))
                     {
+                        newState2.States[action2.SubstructureId] = new SubStructureReducerState(newState2.States[action2.SubstructureId]);
                         newState2.States[action2.SubstructureId].IsCalculated = true;
                         newState2.States[action2.SubstructureId].Result = action2.Result;
                     }
