@@ -124,6 +124,40 @@ namespace Tests
 			Assert.Equal(6, model.Point3D.Count);
 		}
 
+		// A member of two elements, its segments numbered apart from its elements (5 and 6 for
+		// elements 1 and 2), crossed by another at (1,0): its two elements' shared end is not the
+		// node (they are one member's), the crossing is, and the first element is split there.
+		[Fact]
+		public void ConnectionPointSkipsPairsOfOneMemberWhateverTheirSegmentsIds()
+		{
+			var model = new SyneLin.OpenModel.OpenModel();
+			var connection = new SyneLin.OpenModel.Connection.ConnectionPoint { Id = 1 };
+			var css = new SyneLin.OpenModel.CrossSection.CrossSectionParameter { Id = 1 };
+			var members = new[] { new SyneLin.OpenModel.Model.Member1D { Id = 1 }, new SyneLin.OpenModel.Model.Member1D { Id = 2 } };
+			double[][] ends = { new double[] { 0, 0, 2, 0 }, new double[] { 2, 0, 4, 0 }, new double[] { 1, -1, 1, 1 } };
+			SyneLin.OpenModel.Geometry3D.Point3D last = null;
+			for (int i = 0; i < 3; i++)
+			{
+				var start = i == 1 ? last : new SyneLin.OpenModel.Geometry3D.Point3D { Id = 2 * i + 1, X = ends[i][0], Y = ends[i][1] };
+				last = new SyneLin.OpenModel.Geometry3D.Point3D { Id = 2 * i + 2, X = ends[i][2], Y = ends[i][3] };
+				var segment = new SyneLin.OpenModel.Geometry3D.LineSegment3D { Id = i + 5, StartPoint = new SyneLin.OpenModel.ReferenceElement(start), EndPoint = new SyneLin.OpenModel.ReferenceElement(last) };
+				var element = new SyneLin.OpenModel.Model.Element1D { Id = i + 1, Segment = new SyneLin.OpenModel.ReferenceElement(segment),
+					CrossSectionBegin = new SyneLin.OpenModel.ReferenceElement(css), CrossSectionEnd = new SyneLin.OpenModel.ReferenceElement(css) };
+				members[i / 2].Elements1D.Add(new SyneLin.OpenModel.ReferenceElement(element));
+				foreach (SyneLin.OpenModel.OpenElementId item in new SyneLin.OpenModel.OpenElementId[] { i == 1 ? null : start, last, segment, element })
+					if (item != null) model.AddObject(item);
+			}
+			foreach (var member in members)
+				connection.ConnectedMembers.Add(new SyneLin.OpenModel.Connection.ConnectedMember { Id = member.Id, MemberId = new SyneLin.OpenModel.ReferenceElement(member) });
+
+			StructuralModelTools.Creator.OpenModelGeomOperation.GetConnectionPoint(connection, model);
+
+			var node = Assert.IsType<SyneLin.OpenModel.Geometry3D.Point3D>(connection.Node?.Element);
+			Assert.Equal(1, node.X, 9);
+			Assert.Equal(0, node.Y, 9);
+			Assert.Equal(3, members[0].Elements1D.Count);
+		}
+
 		// A section drawn as a free outline (a T, flange 0.6 x 0.1, web 0.2, 0.5 high) takes the
 		// kind of a parametric T master: it becomes a ShapeT of the measured dimensions, whose
 		// outline gives the hand area b * tf + tw * (h - tf).

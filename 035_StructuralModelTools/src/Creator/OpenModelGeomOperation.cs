@@ -150,14 +150,14 @@ namespace StructuralModelTools.Creator
 		}
 
 		/// <summary>
-		/// True when one connected member references elements whose Ids match both segment Ids.
+		/// True when one connected member has elements on both segments.
 		/// </summary>
 		private static bool IsSameMember(List<ConnectedMember> members, LineSegment3D lineSegment1, LineSegment3D lineSegment2)
 		{
 			foreach (ConnectedMember member in members)
 			{
 				List<ReferenceElement> referenceElements = (member.MemberId.Element as Member1D).Elements1D;
-				if (referenceElements.FirstOrDefault((ReferenceElement e) => e.Element.Id == lineSegment1.Id) != null && referenceElements.FirstOrDefault((ReferenceElement e) => e.Element.Id == lineSegment2.Id) != null)
+				if (referenceElements.FirstOrDefault((ReferenceElement e) => (e.Element as Element1D).Segment.Element == lineSegment1) != null && referenceElements.FirstOrDefault((ReferenceElement e) => (e.Element as Element1D).Segment.Element == lineSegment2) != null)
 				{
 					return true;
 				}
