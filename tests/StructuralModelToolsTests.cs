@@ -182,6 +182,26 @@ namespace Tests
 			Assert.Equal(0.6 * 0.1 + 0.2 * 0.4, slave.CssCharact.A, 9);
 		}
 
+		// A free trapezoid 0.5 high, 0.2 wide at its top and 0.4 at its bottom, made parametric
+		// after a trapezoid master: its edges are found by their level to the centimetre, as in
+		// the other shapes, so it keeps both widths and the hand area (0.2 + 0.4) / 2 * 0.5.
+		[Fact]
+		public void GeneralCssBecomesParametricTrapezoid()
+		{
+			var master = new CrossSection();
+			master.Components.Add(new CssComponent(new CI.Geometry2D.Trapezoid1(0.6, 0.3, 0.5), null));
+			var outline = new CI.Geometry2D.Polygon2D(new[] { new System.Windows.Point(-0.2, 0), new System.Windows.Point(0.2, 0), new System.Windows.Point(0.1, 0.5), new System.Windows.Point(-0.1, 0.5) });
+			var slave = new CrossSection();
+			slave.Components.Add(new CssComponent(new CI.Geometry2D.Region2D(new CI.Geometry2D.PolyLine2D(outline)), null));
+
+			StructuralModelOperations.ConvertGeneralCss(master, slave);
+
+			var trapezoid = Assert.IsType<CI.Geometry2D.Trapezoid1>(slave.Components.Items[0].Geometry);
+			Assert.Equal(0.2, trapezoid.B1, 9);
+			Assert.Equal(0.4, trapezoid.B2, 9);
+			Assert.Equal(0.15, slave.CssCharact.A, 9);
+		}
+
 		// The XML import reads its definition file: a property's name and its enumeration's
 		// display names by the property's id; a property that is not defined gives the default.
 		[Fact]

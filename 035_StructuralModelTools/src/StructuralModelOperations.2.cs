@@ -520,12 +520,10 @@ namespace StructuralModelTools
 				}
 				else if (geomMaster is Trapezoid1)
 				{
-					// Y is rounded to whole units here, so levels less than about 0.5 apart can
-					// merge into one edge.
-					double topRight = poly.Where(p => Math.Round(p.Y) == Math.Round(maxY)).MaxBy(p => p.X).X;
-					double b1 = Math.Abs(topRight - poly.Where(p => Math.Round(p.Y) == Math.Round(maxY)).MinBy(p => p.X).X);
-					double bottomRight = poly.Where(p => Math.Round(p.Y) == Math.Round(minY)).MaxBy(p => p.X).X;
-					double b2 = Math.Abs(bottomRight - poly.Where(p => Math.Round(p.Y) == Math.Round(minY)).MinBy(p => p.X).X);
+					double topRight = poly.Where(p => Math.Round(p.Y, 2) == Math.Round(maxY, 2)).MaxBy(p => p.X).X;
+					double b1 = Math.Abs(topRight - poly.Where(p => Math.Round(p.Y, 2) == Math.Round(maxY, 2)).MinBy(p => p.X).X);
+					double bottomRight = poly.Where(p => Math.Round(p.Y, 2) == Math.Round(minY, 2)).MaxBy(p => p.X).X;
+					double b2 = Math.Abs(bottomRight - poly.Where(p => Math.Round(p.Y, 2) == Math.Round(minY, 2)).MinBy(p => p.X).X);
 					comp = slave.CreateCssComponents()[0];
 					var zzzz = new Trapezoid1(Math.Abs(maxY - minY), b1, b2);
 					comp.SetGeometry(zzzz);
