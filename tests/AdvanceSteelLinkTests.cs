@@ -53,6 +53,39 @@ namespace Tests
 		}
 
 		/// <summary>
+		/// A rectangular bolt set joining the beam at the joint (two M20 bolts, as the selection tool
+		/// gathers it among the connected objects) becomes a bolt grid of the connection, in metres,
+		/// with the beam as its part; the converter's switch did not know the kind, so bolts were dropped.
+		/// </summary>
+		[Fact]
+		public void BoltSetAtTheJointBecomesABoltGrid()
+		{
+			string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+			System.IO.Directory.CreateDirectory(folder);
+			AcApp.DocumentManager.MdiActiveDocument.Database.Filename = System.IO.Path.Combine(folder, "Frame.dwg");
+			RolledI("IPE300", 150, 300, 7.1, 10.7, 15);
+			var beam = new AsModelling.StraightBeam("IPE300", new AsGeometry.Point3d(0, 0, 3000), new AsGeometry.Point3d(5000, 0, 3000), new AsGeometry.Vector3d(0, 0, 1)) { Material = "S235" };
+			var bolts = new AsModelling.FinitRectScrewBoltPattern { ScrewDiameter = 20, HoleTolerance = 2, ScrewBoltType = "HV", Midpoints = new[] { new AsGeometry.Point3d(0, 0, 3050), new AsGeometry.Point3d(0, 0, 2950) } };
+			bolts.Connected.Add((beam, bolts.AssemblyLocation));
+			Autodesk.AdvanceSteel.DotNetRoots.DatabaseAccess.AstorJointsCalculation.Instance.TensileStressAreas[("HV", 20)] = 245;
+			beam.WriteToDb();
+			bolts.WriteToDb();
+
+			var link = (AdvanceSteelPrideZa)new PellaVelFactory(Dispatcher.CurrentDispatcher).Create();
+			OpenModel model = link.GetOpenModel(CountryCode.ECEN, new SelectionDescriptor
+			{
+				ConnectionPoint = new AsGeometry.Point3d(0, 0, 3000),
+				Beams = new List<Autodesk.AdvanceSteel.CADLink.Database.ObjectId> { beam.ObjectId },
+				SelectedBeams = new List<AsModelling.Beam> { beam },
+				ConectedObjects = new List<Autodesk.AdvanceSteel.CADLink.Database.ObjectId> { bolts.ObjectId },
+			});
+
+			var grid = model.Connections.Single().BoltGrids.Single();
+			Assert.Equal((0.02, 0.022, 2), (grid.Diameter, grid.BoreHole, grid.Positions.Count));
+			Assert.Equal(new[] { beam.ASId.ToString() }, grid.ConnectedPartIds);
+		}
+
+		/// <summary>
 		/// The link that reads the library itself (AdvanceSteelPrideZaDirect, the one of the
 		/// parameter file commands) offers the sections of the code's cross-section tables, each
 		/// with its table as its group and its id; a table of another code stays out.

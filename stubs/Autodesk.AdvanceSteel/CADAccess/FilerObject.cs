@@ -39,12 +39,16 @@ namespace Autodesk.AdvanceSteel.CADAccess
             kUnknown, kBeam, kBeamObject, kBeamType, kStraightBeam, kStraightBeamType, kPolyBeam, kPolyBeamObject,
             kCompound, kCompoundBeam, kCompoundStraightBeam, kCompoundStraightBeamType, kCompundBeamObject,
             kPlate, kPlateType, kFoldedPlate, kBeamShortening, kBeamMultiContourNotch, kMultiContourNotch,
-            kWeldPoint, kAnchor, kAnchorPattern, kBoltPattern, kScrewBoltPattern, kCircleScrewBoltPattern,
+            kWeldPoint, kAnchorPattern, kBoltPattern, kScrewBoltPattern, kCircleScrewBoltPattern,
             kCircleScrewBoltPatternRound, kCircularScrewBoltPattern, kFinitRectScrewBoltPattern, kInfinitMidScrewBoltPattern,
             kInfinitRectScrewBoltPattern, kLinearRectReinforcedScrewBoltPattern, kMidScrewBoltPattern, kRectScrewBoltPattern,
-            kSingleScrewBoltPattern, kWasherScrewBoltPattern, kCircleStdBolts, kFinitRectStdBolts, kIndivStdBolts,
-            kInfinitMidStdBolts, kInfinitRectStdBolts, kStdBolt, kFootingIsolated, kIsolatedFooting,
+            kSingleScrewBoltPattern, kWasherScrewBoltPattern, kFootingIsolated, kIsolatedFooting,
             kUserAutoConstructionObject, kUserAutoConstructionObjectType,
+            // The bolt and anchor kinds under the names the Advance Steel converter switches on: the same
+            // kinds its selection tool and the other links name as *ScrewBoltPattern and kAnchorPattern.
+            kStdBolt = kScrewBoltPattern, kFinitRectStdBolts = kFinitRectScrewBoltPattern, kInfinitRectStdBolts = kInfinitRectScrewBoltPattern,
+            kInfinitMidStdBolts = kInfinitMidScrewBoltPattern, kCircleStdBolts = kCircleScrewBoltPattern, kIndivStdBolts = kSingleScrewBoltPattern,
+            kAnchor = kAnchorPattern,
         }
     }
 }
