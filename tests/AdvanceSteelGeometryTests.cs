@@ -84,5 +84,21 @@ namespace Tests
 
 			Assert.Equal(new[] { 2.1e11, 2.1e11 }, new[] { asModel.MatSteel.Single().E, revitModel.MatSteel.Single().E });
 		}
+
+		/// <summary>
+		/// A steel of the host's database that gives no E (here "S275N", fy and fu given) takes steel's
+		/// 210 000 N/mm² (2.1e11 Pa) in both links, as one missing from the database does; it was 210 N/mm².
+		/// </summary>
+		[Fact]
+		public void SteelWithoutModulusInTheDatabaseHasSteelsModulus()
+		{
+			ASRepository.RepositoryFactory.GetRepository<ASDataObjects.AstorBase.Material>().Add(new ASDataObjects.AstorBase.Material() { Key = "S275N", Name = "S275N", RunName = "S275N", Fy = 275, Fu = 430, weight = 7.85e-6 });
+			var beam = new AsModelling.StraightBeam("RD20", new AsGeometry.Point3d(0, 0, 0), new AsGeometry.Point3d(2000, 0, 0), new AsGeometry.Vector3d(0, 0, 1)) { Material = "S275N" };
+			OpenModel asModel = new OpenModel(), revitModel = new OpenModel();
+			new AdvanceSteelToIOM().GetCrossSection(asModel, beam);
+			new PrideZa.RevitPlugin.RevitToIOM(CountryCode.ECEN).GetCrossSection(revitModel, beam);
+
+			Assert.Equal(new[] { 2.1e11, 2.1e11 }, new[] { asModel.MatSteel.Single().E, revitModel.MatSteel.Single().E });
+		}
 	}
 }

@@ -1328,7 +1328,7 @@ namespace PrideZa.RevitPlugin
 			IOM.Material.MatSteel matOM = new IOM.Material.MatSteelEc2();
 			double E = 0, fu = 0, fy = 0, unitMass = 0;
 
-			E = (materialRevit.E ?? 210) * 1e6;
+			E = (materialRevit.E ?? 210000) * 1e6;
 			fu = (materialRevit.Fu ?? 430) * 1e6;
 			fy = (materialRevit.Fy ?? 275) * 1e6; // MPa to Pa
 

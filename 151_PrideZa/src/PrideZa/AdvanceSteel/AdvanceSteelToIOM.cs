@@ -2295,9 +2295,9 @@ namespace PrideZa.AdvanceSteel
         {
             MatSteel matOM = new MatSteelEc2();
 
-            // Missing E, Fu and Fy default to 210, 430 and 275 before scaling by 1 000 000. The
-            // weight conversion is the same as for concrete.
-            double youngsMod = (materialRevit.E ?? 210) * 1_000_000;
+            // Missing E, Fu and Fy default to 210 000, 430 and 275 (N/mm²) before scaling by
+            // 1 000 000 to Pa. The weight conversion is the same as for concrete.
+            double youngsMod = (materialRevit.E ?? 210000) * 1_000_000;
             double fu = (materialRevit.Fu ?? 430) * 1_000_000;
             double fy = (materialRevit.Fy ?? 275) * 1_000_000;
             double unitMass = materialRevit.weight != null && materialRevit.weight > 0 ? materialRevit.weight.Value * 1_000_000_000 : 7850;
