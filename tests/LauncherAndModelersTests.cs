@@ -43,6 +43,21 @@ namespace Tests
 			Assert.False(tile.Command.CanExecute(tile.CommandParameter));
 		}
 
+		// When the licence is read again (another instance's licence broadcast), each section's
+		// buttons ask again whether they may run; the import button with the others.
+		[Fact]
+		public void ReadingTheLicenceAgainRequeriesTheImportButton()
+		{
+			ViewModel launcher = NewLauncherViewModel();
+			SectionViewModel bim = launcher.Products.Single(p => p.Product == Product.Bim).ViewModel;
+			int requeried = 0;
+			bim.ImportCommand.CanExecuteChanged += (s, e) => requeried++;
+
+			launcher.TryReserveSeat();
+
+			Assert.Equal(1, requeried);
+		}
+
 		// The launcher's frame tile starts the frame modeler by the name that 040's project builds,
 		// Frame.exe, which stands beside the launcher's assembly in the build's folder.
 		[Fact]

@@ -173,11 +173,10 @@ namespace PrideZa.ViewModels
         /// </summary>
         internal void RefreshCommands()
         {
-            // The import command is not refreshed here, so its state is re-read only when Prism
-            // queries it.
             this.ModuleCommand.RaiseCanExecuteChanged();
             this.OpenCommand.RaiseCanExecuteChanged();
             this.ExecuteByShellCommand.RaiseCanExecuteChanged();
+            this.ImportCommand.RaiseCanExecuteChanged();
         }
 
         /// <summary>
