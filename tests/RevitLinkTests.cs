@@ -54,6 +54,27 @@ namespace Tests
 			Assert.Equal((5.0, 0.0, 3.0), (RafterStart(model).X, RafterStart(model).Y, RafterStart(model).Z));
 		}
 
+		/// <summary>
+		/// A beam among the joint's other objects (an added member) takes its section's reference-axis
+		/// offset beside its own offset from the system line, as the joint's members and the Advance
+		/// Steel link's added beams do: 50 mm up with the reference axis 150 mm above the centroid is
+		/// an eccentricity of 100 mm down (the reference offset took the place of the beam's own).
+		/// </summary>
+		[Fact]
+		public void AddedBeamKeepsItsOffsetBesideItsReferenceAxis()
+		{
+			RolledI("HEA100", 100, 96, true);
+			ProfilesManager.GetProfileType(new ProfileName("HEA100")).ReferenceAxisOffsets[default(AsModelling.Beam.eRefAxis)] = new AsGeometry.Vector3d(0, 150, 0);
+			var added = new AsModelling.StraightBeam("HEA100", new AsGeometry.Point3d(0, 0, 2000), new AsGeometry.Point3d(1000, 0, 2000), new AsGeometry.Vector3d(0, 0, 1))
+				{ Material = "S235", Offsets = new AsGeometry.Vector2d(0, 50) };
+
+			OpenModel model = ImportJoint(rafterAgainstRevitLine: false, unsymmetricRafter: false, added);
+
+			int addedId = model.Connections.Last().Beams.Single(b => b.IsAdded).Id;
+			var element = model.Element1D.Single(e => e.Id == addedId);
+			Assert.Equal((-0.1, -0.1), (Math.Round(element.EccentricityBeginZ, 9), Math.Round(element.EccentricityEndZ, 9)));
+		}
+
 		private static SyneLin.OpenModel.Geometry3D.Point3D RafterStart(OpenModel model)
 		{
 			var rafter = model.LineSegment3D.Single(s => s.StartPoint.Id != s.EndPoint.Id
@@ -61,7 +82,7 @@ namespace Tests
 			return model.Point3D.Single(p => p.Id == rafter.StartPoint.Id);
 		}
 
-		private static OpenModel ImportJoint(bool rafterAgainstRevitLine, bool unsymmetricRafter)
+		private static OpenModel ImportJoint(bool rafterAgainstRevitLine, bool unsymmetricRafter, AsModelling.Beam added = null)
 		{
 			var deadLoads = new Category(new ElementId(-3000), "Dead Loads");
 			var doc = new Document(new Autodesk.Revit.ApplicationServices.Application("Revit 2021"), false,
@@ -74,6 +95,7 @@ namespace Tests
 			var beam = new AsModelling.StraightBeam(rafterSection, new AsGeometry.Point3d(0, 0, 3000), new AsGeometry.Point3d(5000, 0, 3000), new AsGeometry.Vector3d(0, 0, 1)) { Material = "S235" };
 			column.WriteToDb();
 			beam.WriteToDb();
+			added?.WriteToDb();
 			XYZ top = new XYZ(0, 0, 3000 / 304.8), far = new XYZ(5000 / 304.8, 0, 3000 / 304.8);
 			Element revitColumn = RevitElement(doc, column, new XYZ(0, 0, 0), top);
 			Element revitBeam = rafterAgainstRevitLine ? RevitElement(doc, beam, far, top) : RevitElement(doc, beam, top, far);
@@ -84,7 +106,7 @@ namespace Tests
 				ConnectionPoint = new AsGeometry.Point3d(0, 0, 3000),
 				Beams = new List<Autodesk.AdvanceSteel.CADLink.Database.ObjectId> { column.ObjectId, beam.ObjectId },
 				SelectedBeams = new List<AsModelling.Beam> { column, beam },
-				ConectedObjects = new List<Autodesk.AdvanceSteel.CADLink.Database.ObjectId>(),
+				ConectedObjects = added == null ? new List<Autodesk.AdvanceSteel.CADLink.Database.ObjectId>() : new List<Autodesk.AdvanceSteel.CADLink.Database.ObjectId> { added.ObjectId },
 				SelectedRevitBeams = new List<Tuple<ElementId, long, Element>>
 				{
 					Tuple.Create(revitColumn.Id, column.ASId, revitColumn),

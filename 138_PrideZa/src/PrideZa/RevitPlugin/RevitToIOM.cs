@@ -540,17 +540,17 @@ namespace PrideZa.RevitPlugin
 
 			Vector3d offsets;
 			profileType.GetRefOffset(beam.RefAxis, out offsets);
-			// When a reference offset exists it replaces the eccentricities taken from
-			// beam.Offsets instead of adding to them. It is always negated, with no mirror
-			// handling.
+			// A reference offset is added to the eccentricities taken from beam.Offsets, as
+			// AddBeam and the Advance Steel link's AddAddedBeam add it. It is always negated,
+			// with no mirror handling.
 			if (!offsets.GetLength().IsZero())
 			{
 				double offset_y = 0.001 * offsets.x * -1;
 				double offset_z = 0.001 * offsets.y * -1;
-				element1D_beam.EccentricityBeginY = offset_y;
-				element1D_beam.EccentricityEndY = offset_y;
-				element1D_beam.EccentricityBeginZ = offset_z;
-				element1D_beam.EccentricityEndZ = offset_z;
+				element1D_beam.EccentricityBeginY += offset_y;
+				element1D_beam.EccentricityEndY += offset_y;
+				element1D_beam.EccentricityBeginZ += offset_z;
+				element1D_beam.EccentricityEndZ += offset_z;
 			}
 			offsets.Dispose();
 
