@@ -68,5 +68,30 @@ namespace Tests
 				Assert.Equal(Family(code.ToString()), Assert.Single(names.Select(Family).Distinct()));
 			}
 		}
+
+		// A first start in India proposes the Indian code with metric units: the user's culture is
+		// English or Hindi (India) there ("in-IN" names no culture).
+		[Fact]
+		public void FirstRunProposesTheIndianCodeInIndia()
+		{
+			System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+			try
+			{
+				ConfigurationService.Load(Path.Combine(Path.GetTempPath(), "MemberAppTests-" + Guid.NewGuid().ToString("N")));
+				CountryCode country = default;
+				EUnitSystem units = EUnitSystem.Imperial;
+				foreach (string name in new[] { "en-IN", "hi-IN" })
+				{
+					System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo(name);
+					CountryCodeHelper.GetDefaults(CountryCodeHelper.GetSupportedCountries(), ref country, ref units);
+					Assert.Equal(CountryCode.DesignCodeIndiaIS, country);
+					Assert.Equal(EUnitSystem.Metric, units);
+				}
+			}
+			finally
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+			}
+		}
 	}
 }

@@ -82,6 +82,8 @@ namespace SyneLin.WsBase.Settings
                     code = CountryCode.DesignCodeRussianFederation;
                     unit = EUnitSystem.Metric;
                     return;
+                case "en-IN":
+                case "hi-IN":
                 case "in-IN":
                     code = CountryCode.DesignCodeIndiaIS;
                     unit = EUnitSystem.Metric;
