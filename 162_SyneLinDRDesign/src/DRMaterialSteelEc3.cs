@@ -5,8 +5,8 @@ namespace SyneLin.DRDesign {
   using SyneLin.MprlModel.Material;
 
   /// <summary>
-  /// Strengths switch at a thickness of 0.04, and that threshold value itself already uses the 40
-  /// values.
+  /// Strengths switch above a thickness of 0.04; that threshold value itself still uses the base
+  /// values (EN 1993-1-1 Table 3.1, t &lt;= 40 mm).
   /// </summary>
   public class DRMaterialSteelEc3 : DRMaterialSteel, IMatSteelECEN {
     private MaterialStrengthProperty materialStrengthProp_;
