@@ -223,7 +223,8 @@ namespace Tests
 		// The checkbot asks the STAAD.Pro link (062, 117) for the selected corner of a Z-up model
 		// as a connection: the nodes keep their coordinates, the solid rectangle is read from the
 		// program's dimensions, the rolled section (not a solid rectangle) goes by its name, and the
-		// program's steel comes in Pa, as the steel of the project's (American) code.
+		// program's steel comes in Pa, as the steel of the project's (American) code, which the model
+		// carries as the other links' models do.
 		[Fact]
 		public void StaadProActiveSelectionExportsTheSelectedCornerAsAConnection()
 		{
@@ -254,6 +255,7 @@ namespace Tests
 			Assert.NotEqual(CrossSectionType.FromUniqueName, sections["R300X200"].CrossSectionType);
 			Assert.Equal(CrossSectionType.FromUniqueName, sections["IPE300"].CrossSectionType);
 			Assert.Equal(2.05e11, Assert.IsType<SyneLin.OpenModel.Material.MatSteelAISC>(bim.Model.MatSteel.Single()).E, 3);
+			Assert.Equal(SyneLin.OpenModel.CountryCode.American, bim.Model.OriginSettings.CountryCode);
 		}
 
 		// A STAAD.Pro model that has been run: every member's start carries a torque of 2 kNm.

@@ -162,6 +162,7 @@ namespace WelleNex
             // origin settings
             openStructModel.OriginSettings = new OriginSettings()
             {
+                CountryCode = structuralSettings.CountryCode,
                 CrossSectionConversionTable = CrossSectionConversionTable.IDEATechnical
             };
 
