@@ -297,5 +297,28 @@ namespace Tests
 			var start = (SyneLin.OpenModel.Result.ResultOnSection)results.ResultOnMembers.Single().Members.Single().Results[0];
 			return ((SyneLin.OpenModel.Result.ResultOfInternalForces)start.Results.Single()).Mx;
 		}
+
+		// An English (kip, inch) model's steel: E of 29000 ksi and a weight density of 0.000283
+		// kip/in3 come in Pa and kg/m3 (about 2.0e11 Pa and 7833 kg/m3), as a metric model's do.
+		[Fact]
+		public void StaadProEnglishSteelComesInPaAndKgPerCubicMetre()
+		{
+			SyneLin.MprlModel.StorageManager.StorageManager.DefaultStorageType = SyneLin.MprlModel.StorageManager.StorageType.XAML;
+			var staad = new StaadPublicNS.StandInOpenSTAAD(Path.Combine(TempDir(), "Beam.std"), 1);
+			staad.AddNode(1, 0, 0, 0);
+			staad.AddNode(2, 120, 0, 0);
+			staad.AddMaterial("STEEL", 29000, 0.000283, 0.3, 6.5e-6);
+			staad.AddSection("R12X8", 8, 12, 96);
+			staad.AddMember(1, 1, 2, "R12X8", "STEEL");
+			var importer = new WelleNex.StaadProToIOM(staad) { myConversionTable = WelleNex.StaadProToIOM.GetConversionTable(TempDir()) };
+			var model = new SyneLin.OpenModel.OpenModel();
+			var messages = new SyneLin.OpenModel.Message.OpenMessages();
+			importer.CreateIDEAOpenModel(new SyneLin.OpenModel.Message.IOMSettings { CountryCode = SyneLin.OpenModel.CountryCode.ECEN }, ref model, ref messages);
+			importer.AddBeamsToOpenModel(model, messages, new List<int> { 1 });
+
+			var steel = model.MatSteel.Single();
+			Assert.InRange(steel.E, 1.99e11, 2.01e11);
+			Assert.Equal(7833, steel.UnitMass, 0);
+		}
 	}
 }

@@ -429,7 +429,8 @@ namespace WelleNex
             mat.E = e * stress;
             mat.Poisson = poisson;
             mat.G = mat.E / (2 * (1 + poisson));
-            mat.UnitMass = density * UC(eUC.hustota);
+            // The weight density comes in force per length cubed, as E in force per length squared.
+            mat.UnitMass = density * UC(eUC.force) / Math.Pow(UC(eUC.length), 3) / 9.80665;
             mat.ThermalExpansion = expansion;
             dictMaterial[matName] = mat;
             return mat;
