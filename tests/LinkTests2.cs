@@ -55,6 +55,10 @@ namespace Tests
 			var beam = model.Element1D.Single(e => e.Id == model.Member1D[1].Id);
 			Assert.Equal("IPE300", ((SyneLin.OpenModel.CrossSection.CrossSection)beam.CrossSectionBegin.Element).Name);
 			Assert.Same(steel, ((SyneLin.OpenModel.CrossSection.CrossSectionParameter)beam.CrossSectionBegin.Element).Material.Element);
+			// An Australian project's steel takes Robot's missing Poisson ratio as 0.3 too, as every other code's does.
+			OpenModel aus = null;
+			new RobotToIOM(RobotCorner()).CreateIDEAOpenModel(new IOMSettings() { CountryCode = CountryCode.Australia }, ref aus, ref messages);
+			Assert.Equal(210e9 / 2.6, Assert.IsType<MatSteelAUS>(Assert.Single(aus.MatSteel)).G, 3);
 
 			// Node 2 ends both bars; node 4 lies on the beam only, so the column is only a helper there.
 			link.AddConnectionToOpenModel(project, model, messages, new List<int> { 2, 4 }, new List<int> { 1, 2 }, null);

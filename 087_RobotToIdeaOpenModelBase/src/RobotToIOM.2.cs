@@ -245,6 +245,8 @@ namespace RobotToIdeaOpenModelBase
                                 ThermalConductivity = 50.2,
                                 ThermalExpansion = 1.2e-5
                             };
+                            if (steelAUS.Poisson < 1e-5) steelAUS.Poisson = 0.3;
+                            steelAUS.G = materialData.E / (2 * (1 + steelAUS.Poisson));
                             openStructModel.MatSteel.Add(steelAUS);
 
                             break;
