@@ -223,7 +223,8 @@ namespace Tests
 		// The checkbot asks the STAAD.Pro link (062, 117) for the selected corner of a Z-up model
 		// as a connection: the nodes keep their coordinates, the solid rectangle is read from the
 		// program's dimensions, the rolled section (not a solid rectangle) goes by its name, and the
-		// program's steel comes in Pa, as the steel of the project's (American) code.
+		// program's steel comes in Pa, as the steel of the project's (American) code, which the model
+		// carries as the other links' models do.
 		[Fact]
 		public void StaadProActiveSelectionExportsTheSelectedCornerAsAConnection()
 		{
@@ -254,6 +255,7 @@ namespace Tests
 			Assert.NotEqual(CrossSectionType.FromUniqueName, sections["R300X200"].CrossSectionType);
 			Assert.Equal(CrossSectionType.FromUniqueName, sections["IPE300"].CrossSectionType);
 			Assert.Equal(2.05e11, Assert.IsType<SyneLin.OpenModel.Material.MatSteelAISC>(bim.Model.MatSteel.Single()).E, 3);
+			Assert.Equal(SyneLin.OpenModel.CountryCode.American, bim.Model.OriginSettings.CountryCode);
 		}
 
 		// A STAAD.Pro model that has been run: every member's start carries a torque of 2 kNm.
@@ -294,6 +296,29 @@ namespace Tests
 			importer.CreateIDEAOpenModelResults(model, ref results);
 			var start = (SyneLin.OpenModel.Result.ResultOnSection)results.ResultOnMembers.Single().Members.Single().Results[0];
 			return ((SyneLin.OpenModel.Result.ResultOfInternalForces)start.Results.Single()).Mx;
+		}
+
+		// An English (kip, inch) model's steel: E of 29000 ksi and a weight density of 0.000283
+		// kip/in3 come in Pa and kg/m3 (about 2.0e11 Pa and 7833 kg/m3), as a metric model's do.
+		[Fact]
+		public void StaadProEnglishSteelComesInPaAndKgPerCubicMetre()
+		{
+			SyneLin.MprlModel.StorageManager.StorageManager.DefaultStorageType = SyneLin.MprlModel.StorageManager.StorageType.XAML;
+			var staad = new StaadPublicNS.StandInOpenSTAAD(Path.Combine(TempDir(), "Beam.std"), 1);
+			staad.AddNode(1, 0, 0, 0);
+			staad.AddNode(2, 120, 0, 0);
+			staad.AddMaterial("STEEL", 29000, 0.000283, 0.3, 6.5e-6);
+			staad.AddSection("R12X8", 8, 12, 96);
+			staad.AddMember(1, 1, 2, "R12X8", "STEEL");
+			var importer = new WelleNex.StaadProToIOM(staad) { myConversionTable = WelleNex.StaadProToIOM.GetConversionTable(TempDir()) };
+			var model = new SyneLin.OpenModel.OpenModel();
+			var messages = new SyneLin.OpenModel.Message.OpenMessages();
+			importer.CreateIDEAOpenModel(new SyneLin.OpenModel.Message.IOMSettings { CountryCode = SyneLin.OpenModel.CountryCode.ECEN }, ref model, ref messages);
+			importer.AddBeamsToOpenModel(model, messages, new List<int> { 1 });
+
+			var steel = model.MatSteel.Single();
+			Assert.InRange(steel.E, 1.99e11, 2.01e11);
+			Assert.Equal(7833, steel.UnitMass, 0);
 		}
 	}
 }
