@@ -88,5 +88,37 @@ namespace Tests
 				}
 			}
 		}
+
+		// The cost page's hole drilling share (shown in %, kept as a fraction) set to 0 in the
+		// dialog is saved as 0, as any other number is.
+		[Fact]
+		public void CostSettingSetToZeroIsSaved()
+		{
+			string projectDir = Path.Combine(Path.GetTempPath(), "StoreTests-" + Guid.NewGuid().ToString("N"));
+			try
+			{
+				IAppSettings appSettings = new ProjectSharedSettingsFactory().CreateApplicationSettings(CodeType.ECEN, EUnitSystem.SI, false, projectDir);
+				ISettingsStore<ISettingsState> store = new AppSettingsStoreFactory().CreateSettingStores(appSettings)[0];
+				var dispatcher = new PrideZa.SettingsUI.Services.Actions.ActionDispatcher(store);
+				var group = new PrideZa.SettingsUI.Views.HierarchicalItems.HierarchicalItem("Estimated cost");
+				var holes = new PrideZa.SettingsUI.Views.HierarchicalItems.TextInputItem();
+				holes.SetParent(group);
+				holes.SetTitle("% of bolt assembly price", 0.01);
+				holes.SetPropertyInfo(typeof(CI.ApplicationSettings.Cost.ICostSettings).GetProperty("HoleDrillCostEstimationPercentage"));
+				holes.SetContent("0");
+				dispatcher.Dispatch(holes, ActionType.Update);
+				store.Dispatch(new SaveSettingsAction(SettingsType.Cost));
+
+				var saved = new PersistentSettings<CI.ApplicationSettings.Cost.CostSettings>(projectDir).GetSettings(useCache: false);
+				Assert.Equal(0.0, saved.HoleDrillCostEstimationPercentage);
+			}
+			finally
+			{
+				if (Directory.Exists(projectDir))
+				{
+					Directory.Delete(projectDir, true);
+				}
+			}
+		}
 	}
 }

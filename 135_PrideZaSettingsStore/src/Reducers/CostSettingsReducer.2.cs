@@ -135,11 +135,12 @@ namespace PrideZa.SettingsStore.Reducers
             {
                 var changedValue = Convert.ChangeType(value.ToString().Replace(',', '.'), Type.GetTypeCode(propInfo.PropertyType), CultureInfo.InvariantCulture);
                 var convertedValue = ConvertToDouble(value, unitConvFactor);
-                // Both zero and unparseable content fall through to storing Content unchanged.
+                // Zero and non-numeric content are stored as converted to the property's type
+                // (the currency's text as typed).
                 if (convertedValue != 0)
                     propInfo.SetValue(costSettingsState.CostSettings, convertedValue);
                 else
-                    propInfo.SetValue(costSettingsState.CostSettings, value);
+                    propInfo.SetValue(costSettingsState.CostSettings, propInfo.PropertyType == typeof(string) ? value : changedValue);
 
             }
 
