@@ -20,7 +20,7 @@ namespace PrideZa.SettingsUI.Views
             // through this dialog.
             var viewModel = new ThicknessDialogViewModel(title, codeType, PreferredRounding.PreferredRounding1);
             DataContext = viewModel;
-            PART_TbEditText.SetBinding(TextBox.TextProperty, nameof(ThicknessDialogViewModel.Size));
+            PART_TbEditText.SetBinding(TextBox.TextProperty, new System.Windows.Data.Binding(nameof(ThicknessDialogViewModel.Size)) { Converter = new CI.Common.UnitConverters.ThicknessUnitConverter() });
         }
 
         private void OK_Click(object sender, RoutedEventArgs e)
