@@ -39,7 +39,8 @@ namespace Tests
 			string argsFile = Path.Combine(dir, "args.txt");
 			// The checkbot itself is a WPF program: in its place a script notes how it was started.
 			string app = Path.Combine(dir, "ValroTra.sh");
-			File.WriteAllText(app, "#!/bin/sh\necho \"$@\" > '" + argsFile + "'\n");
+			// It runs until the test takes its note away (at most 30 s).
+			File.WriteAllText(app, "#!/bin/sh\necho \"$@\" > '" + argsFile + "'\nfor i in $(seq 300); do [ -f '" + argsFile + "' ] || exit 0; sleep 0.1; done\n");
 			Process.Start("chmod", "+x " + app).WaitForExit();
 
 			var link = new TestLink();
@@ -82,6 +83,19 @@ namespace Tests
 			// The end the links wait for: ETABS and AxisVM (156) on Closed, AxisVM (137) on Disconnected, RFEM on ClosedByUser.
 			Assert.Equal(new[] { AppStatus.Closed, AppStatus.Disconnected, AppStatus.ClosedByUser }, new[] { statuses[1], statuses[1], statuses[1] });
 			Assert.Null(checkbot.Service);
+			File.Delete(argsFile);
+		}
+
+		// A checkbot that leaves before it connects (its start refused) ends the link's hosting
+		// with Finished, the status on which the links let the user start it again.
+		[Fact]
+		public void LinkHostingEndsWhenTheCheckbotLeavesBeforeConnecting()
+		{
+			IBIMPluginHosting hosting = new GrpcBimHostingFactory(new TestLinkFactory(new TestLink(), "/bin/false"), null).Create();
+			var statuses = new List<AppStatus>();
+			hosting.AppStatusChanged += (sender, e) => statuses.Add(e.Status);
+			Assert.True(hosting.RunAsync("4712", Path.GetTempPath()).Wait(TimeSpan.FromSeconds(30)));
+			Assert.Equal(new[] { AppStatus.Finished }, statuses.ToArray());
 		}
 
 		// The materials tab's edit through the checkbot's store, made as its module makes it: each

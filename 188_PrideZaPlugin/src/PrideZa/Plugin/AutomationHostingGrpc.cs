@@ -62,7 +62,14 @@ namespace PrideZa.Plugin
 		/// </summary>
 		public async Task RunAsync(string id)
 		{
-			await Communicator.ConnectionTask.ConfigureAwait(false);
+			// The session may end before the other end ever connects (its program left first).
+			await Task.WhenAny(Communicator.ConnectionTask, Communicator.WaitingTask).ConfigureAwait(false);
+			if (!Communicator.ConnectionTask.IsCompleted)
+			{
+				AppStatusChanged?.Invoke(this, new ISEventArgs(AppStatus.Finished));
+				return;
+			}
+
 			if (HostedService is IClientBIM<TClient> client)
 			{
 				client.BIM = MyBIM;

@@ -43,7 +43,19 @@ namespace PrideZa.Plugin
 			Task serverTask = Communicator.StartAsync();
 			var startInfo = new ProcessStartInfo(factory.PrideZaAppPath, $"-automation:{id} -grpcPort:{port} -project:\"{workingDirectory}\"") { UseShellExecute = false };
 			Logger?.LogInformation($"Starting '{startInfo.FileName}' {startInfo.Arguments}");
-			Process.Start(startInfo)?.Dispose();
+			Process process = Process.Start(startInfo);
+			// An application that leaves before it connects (a refused start) ends the session unopened.
+			_ = Task.Run(() =>
+			{
+				using (process)
+				{
+					process?.WaitForExit();
+					if (!Communicator.ConnectionTask.IsCompleted)
+					{
+						((GrpcCommunicator)Communicator).EndSession();
+					}
+				}
+			});
 			await RunAsync(id).ConfigureAwait(false);
 			await serverTask.ConfigureAwait(false);
 		}

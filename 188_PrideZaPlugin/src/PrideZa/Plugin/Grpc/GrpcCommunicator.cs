@@ -55,6 +55,9 @@ namespace PrideZa.Plugin.Grpc
 
 		public abstract void Dispose();
 
+		/// <summary>Ends the session, also one that never started.</summary>
+		public void EndSession() => finished.TrySetResult(true);
+
 		public void RegisterHandler(string messageName, IGrpcMessageHandler handler)
 		{
 			handlers[messageName] = handler;
