@@ -45,5 +45,27 @@ namespace Tests
 				Assert.Equal(backUp, integrator.ActualProjectBackUpFolder);
 			}
 		}
+
+		/// <summary>
+		/// A configuration file that names only the two folders: Init hands back the configuration
+		/// it uses, with the SDK's defaults for the rest (no communicator process, -1; the Temp
+		/// folder), as its private constructor gives them.
+		/// </summary>
+		[Fact]
+		public void InitFillsWhatTheConfigurationFileLeavesOutWithTheDefaults()
+		{
+			string root = Path.Combine(Path.GetTempPath(), "drane-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(root);
+			string configPath = Path.Combine(root, "config.json");
+			File.WriteAllText(configPath, "{\"read-folder\":" + Newtonsoft.Json.JsonConvert.ToString(Path.Combine(root, "read"))
+				+ ",\"write-folder\":" + Newtonsoft.Json.JsonConvert.ToString(Path.Combine(root, "write")) + "}");
+			using (var integrator = ApiFactory.CreateSdkIntegrator())
+			{
+				ApiConfiguration used = integrator.Init(configPath, null, null);
+				Assert.Equal(Path.Combine(root, "write"), used.WriteFolder);
+				Assert.Equal(-1, used.CommunicatorProcessId);
+				Assert.Equal(Path.Combine(Environment.CurrentDirectory, "Temp"), used.TempFolder);
+			}
+		}
 	}
 }

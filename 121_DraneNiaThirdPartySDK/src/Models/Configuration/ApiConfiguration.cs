@@ -19,6 +19,7 @@ namespace DraneNia.ThirdParty.SDK.Models.Configuration {
         }
 
         //Default constructor required by json serializer
+        [JsonConstructor]
         private ApiConfiguration() : this(
             Path.Combine(Environment.CurrentDirectory, "ReadFolder"),
             Path.Combine(Environment.CurrentDirectory, "WriteFolder"),
