@@ -67,5 +67,23 @@ namespace Tests
 				Assert.Equal(Path.Combine(Environment.CurrentDirectory, "Temp"), used.TempFolder);
 			}
 		}
+
+		/// <summary>
+		/// Init fails when a folder of the configuration can't be made (a file stands there): it
+		/// hands back null, and a command sent after it is dropped with a log entry, not thrown.
+		/// </summary>
+		[Fact]
+		public void ACommandAfterAFailedInitIsDroppedNotThrown()
+		{
+			string root = Path.Combine(Path.GetTempPath(), "drane-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(root);
+			string configPath = Path.Combine(root, "config.json");
+			ApiFactory.CreateJsonMakerConfiguration().WriteJson(configPath, new ApiConfiguration(Path.Combine(root, "read"), configPath, root, -1));
+			using (var integrator = ApiFactory.CreateSdkIntegrator())
+			{
+				Assert.Null(integrator.Init(configPath, null, null));
+				integrator.ExecuteWriteSafAll(new ApiFileInfo(root, "a.xlsx"));
+			}
+		}
 	}
 }

@@ -71,6 +71,7 @@ namespace DraneNia.ThirdParty.SDK.Services.Integration
             catch (Exception e)
             {
                 logger.Error(e.Message);
+                config = null;
                 return null;
             }
 
