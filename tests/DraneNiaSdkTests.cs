@@ -45,5 +45,45 @@ namespace Tests
 				Assert.Equal(backUp, integrator.ActualProjectBackUpFolder);
 			}
 		}
+
+		/// <summary>
+		/// A configuration file that names only the two folders: Init hands back the configuration
+		/// it uses, with the SDK's defaults for the rest (no communicator process, -1; the Temp
+		/// folder), as its private constructor gives them.
+		/// </summary>
+		[Fact]
+		public void InitFillsWhatTheConfigurationFileLeavesOutWithTheDefaults()
+		{
+			string root = Path.Combine(Path.GetTempPath(), "drane-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(root);
+			string configPath = Path.Combine(root, "config.json");
+			File.WriteAllText(configPath, "{\"read-folder\":" + Newtonsoft.Json.JsonConvert.ToString(Path.Combine(root, "read"))
+				+ ",\"write-folder\":" + Newtonsoft.Json.JsonConvert.ToString(Path.Combine(root, "write")) + "}");
+			using (var integrator = ApiFactory.CreateSdkIntegrator())
+			{
+				ApiConfiguration used = integrator.Init(configPath, null, null);
+				Assert.Equal(Path.Combine(root, "write"), used.WriteFolder);
+				Assert.Equal(-1, used.CommunicatorProcessId);
+				Assert.Equal(Path.Combine(Environment.CurrentDirectory, "Temp"), used.TempFolder);
+			}
+		}
+
+		/// <summary>
+		/// Init fails when a folder of the configuration can't be made (a file stands there): it
+		/// hands back null, and a command sent after it is dropped with a log entry, not thrown.
+		/// </summary>
+		[Fact]
+		public void ACommandAfterAFailedInitIsDroppedNotThrown()
+		{
+			string root = Path.Combine(Path.GetTempPath(), "drane-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(root);
+			string configPath = Path.Combine(root, "config.json");
+			ApiFactory.CreateJsonMakerConfiguration().WriteJson(configPath, new ApiConfiguration(Path.Combine(root, "read"), configPath, root, -1));
+			using (var integrator = ApiFactory.CreateSdkIntegrator())
+			{
+				Assert.Null(integrator.Init(configPath, null, null));
+				integrator.ExecuteWriteSafAll(new ApiFileInfo(root, "a.xlsx"));
+			}
+		}
 	}
 }
