@@ -34,6 +34,7 @@ namespace Tests
 			Assert.Equal(2, model.Member1D.Count);
 			Assert.Equal(new[] { "HEA200", "IPE300" }, model.CrossSection.Select(c => c.Name).OrderBy(n => n));
 			Assert.Equal("S235", model.MatSteel.Single().Name);
+			Assert.Equal((275e6, 430e6), (model.MatSteel.Single().fy, model.MatSteel.Single().fu));
 			Assert.Equal("Self weight", model.LoadCase.Single().Name);
 			Assert.Equal(0.0, RafterStart(model).X);
 			// The column is drawn along its Revit line, so it keeps its steel axes: x runs up it.
@@ -54,6 +55,70 @@ namespace Tests
 			Assert.Equal((5.0, 0.0, 3.0), (RafterStart(model).X, RafterStart(model).Y, RafterStart(model).Z));
 		}
 
+		/// <summary>
+		/// A joint's bolt sets of every grid shape become the connection's bolt grids, and its anchor
+		/// an anchor grid on the concrete of the footing that drives it; under an American project's
+		/// code (as the application hands it over) the steel and concrete are of that code.
+		/// </summary>
+		[Fact]
+		public void JointBoltSetsAnchorFootingAndCodeMaterialsAreImported()
+		{
+			var footing = new AsModelling.FootingIsolated { Material = "C25/30", Thickness = 600, Length = 1000, Width = 1000 };
+			footing.WriteToDb();
+			ASRepository.RepositoryFactory.GetRepository<ASDataObjects.AstorBase.Material>().Add(new ASDataObjects.AstorBase.Material() { Key = "C25/30", Name = "C25/30", RunName = "C25/30", E = 31000, weight = 2.5e-6 });
+			var anchor = new AsModelling.AnchorPattern { DrivingPassiveConstructionObject = new Autodesk.AdvanceSteel.ConstructionTypes.UserAutoConstructionObject { Drivers = { footing.ObjectId } } };
+			var sets = new AsModelling.ScrewBoltPattern[] { new AsModelling.ScrewBoltPattern(), new AsModelling.FinitRectScrewBoltPattern(),
+				new AsModelling.InfinitRectScrewBoltPattern(), new AsModelling.InfinitMidScrewBoltPattern(), new AsModelling.CircleScrewBoltPattern(), anchor };
+			Autodesk.AdvanceSteel.DotNetRoots.DatabaseAccess.AstorJointsCalculation.Instance.TensileStressAreas[("", 20)] = 245;
+			foreach (var set in sets)
+			{
+				set.ScrewDiameter = 20;
+				set.WriteToDb();
+			}
+
+			OpenModel model = ImportJoint(false, false, false, CountryCode.American, sets);
+
+			Assert.Equal(5, model.Connections.Single().BoltGrids.Count);
+			Assert.Equal("C25/30", model.Connections.Single().AnchorGrids.Single().ConcreteBlock.Material);
+			Assert.IsType<SyneLin.OpenModel.Material.MatSteelAISC>(model.MatSteel.Single());
+			Assert.IsType<SyneLin.OpenModel.Material.MatConcreteACI>(model.MatConcrete.Single());
+		}
+
+		/// <summary>
+		/// A compound beam of the joint gets the section of its element beam's outline, in place of
+		/// its own profile, which the profile library does not hold.
+		/// </summary>
+		[Fact]
+		public void CompoundBeamGetsItsElementsOutline()
+		{
+			OpenModel model = ImportJoint(false, false, compoundRafter: true);
+
+			Assert.IsType<SyneLin.OpenModel.CrossSection.CrossSectionComponent>(model.CrossSection.Single(c => c.Name == "2IPE300"));
+		}
+
+		/// <summary>
+		/// A connection picked in Revit gives the link the steel beams it joins (the selection event
+		/// that RevitPrideZa raises for a single connection, as Revit runs it).
+		/// </summary>
+		[Fact]
+		public void PickedConnectionSelectsTheBeamsItJoins()
+		{
+			var doc = new Document(new Autodesk.Revit.ApplicationServices.Application("Revit 2021"));
+			var column = new AsModelling.StraightBeam("HEA200", new AsGeometry.Point3d(0, 0, 0), new AsGeometry.Point3d(0, 0, 3000), new AsGeometry.Vector3d(1, 0, 0));
+			var beam = new AsModelling.StraightBeam("IPE300", new AsGeometry.Point3d(0, 0, 3000), new AsGeometry.Point3d(5000, 0, 3000), new AsGeometry.Vector3d(0, 0, 1));
+			column.WriteToDb();
+			beam.WriteToDb();
+			var handler = new Autodesk.Revit.DB.Structure.StructuralConnectionHandler(doc) { Origin = new XYZ(0, 0, 3000 / 304.8) };
+			handler.ConnectedElementIds.Add(RevitElement(doc, column, XYZ.Zero, handler.Origin).Id);
+			handler.ConnectedElementIds.Add(RevitElement(doc, beam, handler.Origin, new XYZ(5000 / 304.8, 0, 3000 / 304.8)).Id);
+			var picks = new IList<Reference>[] { new[] { new Reference(handler) }, new Reference[0] };
+			var app = new UIApplication(doc.Application, new UIDocument(doc, new Autodesk.Revit.UI.Selection.Selection(picks)), IntPtr.Zero);
+
+			var selection = new GetSelectionEvent().Execute(app, RequestedItemsType.SINGLESELECTION).Single();
+
+			Assert.Equal(new[] { column.ASId, beam.ASId }, selection.SelectedBeams.Select(b => b.ASId));
+		}
+
 		private static SyneLin.OpenModel.Geometry3D.Point3D RafterStart(OpenModel model)
 		{
 			var rafter = model.LineSegment3D.Single(s => s.StartPoint.Id != s.EndPoint.Id
@@ -61,7 +126,7 @@ namespace Tests
 			return model.Point3D.Single(p => p.Id == rafter.StartPoint.Id);
 		}
 
-		private static OpenModel ImportJoint(bool rafterAgainstRevitLine, bool unsymmetricRafter)
+		private static OpenModel ImportJoint(bool rafterAgainstRevitLine, bool unsymmetricRafter, bool compoundRafter = false, CountryCode code = CountryCode.ECEN, params Autodesk.AdvanceSteel.CADAccess.FilerObject[] connected)
 		{
 			var deadLoads = new Category(new ElementId(-3000), "Dead Loads");
 			var doc = new Document(new Autodesk.Revit.ApplicationServices.Application("Revit 2021"), false,
@@ -71,7 +136,13 @@ namespace Tests
 			RolledI("HEA200", 200, 190, true);
 			RolledI(rafterSection, 150, 300, !unsymmetricRafter);
 			var column = new AsModelling.StraightBeam("HEA200", new AsGeometry.Point3d(0, 0, 0), new AsGeometry.Point3d(0, 0, 3000), new AsGeometry.Vector3d(1, 0, 0)) { Material = "S235" };
-			var beam = new AsModelling.StraightBeam(rafterSection, new AsGeometry.Point3d(0, 0, 3000), new AsGeometry.Point3d(5000, 0, 3000), new AsGeometry.Vector3d(0, 0, 1)) { Material = "S235" };
+			AsModelling.Beam beam = new AsModelling.StraightBeam(rafterSection, new AsGeometry.Point3d(0, 0, 3000), new AsGeometry.Point3d(5000, 0, 3000), new AsGeometry.Vector3d(0, 0, 1)) { Material = "S235" };
+			if (compoundRafter)
+			{
+				var compound = new AsModelling.CompoundStraightBeam("2" + rafterSection, beam.StartPoint, beam.EndPoint, new AsGeometry.Vector3d(0, 0, 1)) { Material = "S235" };
+				compound.Elements.Add((AsModelling.StraightBeam)beam);
+				beam = compound;
+			}
 			column.WriteToDb();
 			beam.WriteToDb();
 			XYZ top = new XYZ(0, 0, 3000 / 304.8), far = new XYZ(5000 / 304.8, 0, 3000 / 304.8);
@@ -84,7 +155,7 @@ namespace Tests
 				ConnectionPoint = new AsGeometry.Point3d(0, 0, 3000),
 				Beams = new List<Autodesk.AdvanceSteel.CADLink.Database.ObjectId> { column.ObjectId, beam.ObjectId },
 				SelectedBeams = new List<AsModelling.Beam> { column, beam },
-				ConectedObjects = new List<Autodesk.AdvanceSteel.CADLink.Database.ObjectId>(),
+				ConectedObjects = connected.Select(o => o.ObjectId).ToList(),
 				SelectedRevitBeams = new List<Tuple<ElementId, long, Element>>
 				{
 					Tuple.Create(revitColumn.Id, column.ASId, revitColumn),
@@ -92,7 +163,7 @@ namespace Tests
 				},
 			};
 
-			var result = new GetOpenModelEvent().Execute(app, Tuple.Create(CountryCode.ECEN, new ConversionIdTable(),
+			var result = new GetOpenModelEvent().Execute(app, Tuple.Create(code, new ConversionIdTable(),
 				Tuple.Create(new ConversionIdTable(), new ConversionIdTable()), selection,
 				Tuple.Create(new List<ProjectItem>(), new List<ProjectItem>(), (ConversionDictionaryString)null, (ConversionDictionaryString)null),
 				new List<PrideZa.Services.PersistentConversion>(), (OpenModelContainer)null));

@@ -36,19 +36,26 @@ namespace Autodesk.AdvanceSteel.CADAccess
 
         public enum eObjectType
         {
-            kUnknown, kBeam, kBeamObject, kBeamType, kStraightBeam, kStraightBeamType, kPolyBeam, kPolyBeamObject,
-            kCompound, kCompoundBeam, kCompoundStraightBeam, kCompoundStraightBeamType, kCompundBeamObject,
-            kPlate, kPlateType, kFoldedPlate, kBeamShortening, kBeamMultiContourNotch, kMultiContourNotch,
+            kUnknown, kBeam, kBeamObject, kStraightBeam, kPolyBeam, kPolyBeamObject,
+            kCompound, kCompoundStraightBeam, kCompundBeamObject,
+            kPlate, kFoldedPlate, kBeamShortening, kBeamMultiContourNotch, kMultiContourNotch,
             kWeldPoint, kAnchorPattern, kBoltPattern, kScrewBoltPattern, kCircleScrewBoltPattern,
-            kCircleScrewBoltPatternRound, kCircularScrewBoltPattern, kFinitRectScrewBoltPattern, kInfinitMidScrewBoltPattern,
-            kInfinitRectScrewBoltPattern, kLinearRectReinforcedScrewBoltPattern, kMidScrewBoltPattern, kRectScrewBoltPattern,
-            kSingleScrewBoltPattern, kWasherScrewBoltPattern, kFootingIsolated, kIsolatedFooting,
-            kUserAutoConstructionObject, kUserAutoConstructionObjectType,
+            kCircleScrewBoltPatternRound, kFinitRectScrewBoltPattern, kInfinitMidScrewBoltPattern,
+            kInfinitRectScrewBoltPattern,
+            kSingleScrewBoltPattern, kWasherScrewBoltPattern, kFootingIsolated,
+            kUserAutoConstructionObject,
             // The bolt and anchor kinds under the names the Advance Steel converter switches on: the same
             // kinds its selection tool and the other links name as *ScrewBoltPattern and kAnchorPattern.
             kStdBolt = kScrewBoltPattern, kFinitRectStdBolts = kFinitRectScrewBoltPattern, kInfinitRectStdBolts = kInfinitRectScrewBoltPattern,
             kInfinitMidStdBolts = kInfinitMidScrewBoltPattern, kCircleStdBolts = kCircleScrewBoltPattern, kIndivStdBolts = kSingleScrewBoltPattern,
             kAnchor = kAnchorPattern,
+            // The same kinds under the names the Revit link (138) switches on: its bolt sets by their
+            // grid shape, the beams, plates and user constructions its selection reads with a "Type"
+            // suffix, the compound beam and the isolated footing.
+            kLinearRectReinforcedScrewBoltPattern = kFinitRectScrewBoltPattern, kRectScrewBoltPattern = kInfinitRectScrewBoltPattern,
+            kMidScrewBoltPattern = kInfinitMidScrewBoltPattern, kCircularScrewBoltPattern = kCircleScrewBoltPattern,
+            kBeamType = kBeam, kStraightBeamType = kStraightBeam, kCompoundBeam = kCompoundStraightBeam, kCompoundStraightBeamType = kCompoundStraightBeam,
+            kPlateType = kPlate, kUserAutoConstructionObjectType = kUserAutoConstructionObject, kIsolatedFooting = kFootingIsolated,
         }
     }
 }

@@ -1239,36 +1239,43 @@ namespace PrideZa.RevitPlugin
 			unitMass = (materialAS.weight != null && materialAS.weight > 0) ? (double)materialAS.weight * 1e9 : 7850; // kN/m_3 to kg/m_3
 			switch (countryCode)
 			{
+				case CountryCode.ECEN:
 				case CountryCode.EC_EN:
 					matOM = new IOM.Material.MatConcreteEc2()
 					{
 					};
 					break;
+				case CountryCode.American:
 				case CountryCode.AISC:
 					matOM = new IOM.Material.MatConcreteACI()
 					{
 					};
 					break;
+				case CountryCode.Canada:
 				case CountryCode.CISC:
 					matOM = new IOM.Material.MatConcreteCAN()
 					{
 					};
 					break;
+				case CountryCode.Australia:
 				case CountryCode.AUS:
 					matOM = new IOM.Material.MatConcreteAUS()
 					{
 					};
 					break;
+				case CountryCode.RUS:
 				case CountryCode.RUSNIP:
 					matOM = new IOM.Material.MatConcreteRUS()
 					{
 					};
 					break;
+				case CountryCode.HKG:
 				case CountryCode.GB50300_13_S:
 					matOM = new IOM.Material.MatConcreteHKG()
 					{
 					};
 					break;
+				case CountryCode.India:
 				case CountryCode.IND:
 					matOM = new IOM.Material.MatConcreteIND()
 					{
@@ -1341,6 +1348,7 @@ namespace PrideZa.RevitPlugin
 		{
 			switch (countryCode)
 			{
+				case CountryCode.ECEN:
 				case CountryCode.EC_EN:
 					matOM = new IOM.Material.MatSteelEc2()
 					{
@@ -1351,6 +1359,7 @@ namespace PrideZa.RevitPlugin
 
 					};
 					break;
+				case CountryCode.American:
 				case CountryCode.AISC:
 					matOM = new IOM.Material.MatSteelAISC()
 					{
@@ -1358,6 +1367,7 @@ namespace PrideZa.RevitPlugin
 						fy = fy
 					};
 					break;
+				case CountryCode.Canada:
 				case CountryCode.CISC:
 					matOM = new IOM.Material.MatSteelCISC()
 					{
@@ -1365,6 +1375,7 @@ namespace PrideZa.RevitPlugin
 						fy = fy
 					};
 					break;
+				case CountryCode.Australia:
 				case CountryCode.AUS:
 					matOM = new IOM.Material.MatSteelAUS()
 					{
@@ -1372,6 +1383,7 @@ namespace PrideZa.RevitPlugin
 						fy = fy
 					};
 					break;
+				case CountryCode.RUS:
 				case CountryCode.RUSNIP:
 					matOM = new IOM.Material.MatSteelRUS()
 					{
@@ -1380,6 +1392,7 @@ namespace PrideZa.RevitPlugin
 						GammaM = 1.03
 					};
 					break;
+				case CountryCode.CHN:
 				case CountryCode.CN_GB50017_2003:
 					matOM = new IOM.Material.MatSteelCHN()
 					{
@@ -1387,6 +1400,7 @@ namespace PrideZa.RevitPlugin
 						fy = fy
 					};
 					break;
+				case CountryCode.HKG:
 				case CountryCode.GB50300_13_S:
 					matOM = new IOM.Material.MatSteelHKG()
 					{
@@ -1394,6 +1408,7 @@ namespace PrideZa.RevitPlugin
 						fy = fy
 					};
 					break;
+				case CountryCode.India:
 				case CountryCode.IND:
 					matOM = new IOM.Material.MatSteelIND()
 					{
