@@ -13,6 +13,13 @@ namespace Tests
 {
 	public class HostsBTests
 	{
+		/// <summary>Revit starts the results builder once a session, as an add-in manifest names it.</summary>
+		static HostsBTests()
+		{
+			var application = (IExternalDBApplication)typeof(ResultsAccess).Assembly.CreateInstance("Autodesk.Revit.DB.ResultsBuilder.ResultsBuilderApplication");
+			application.OnStartup(new Autodesk.Revit.ApplicationServices.ControlledApplication(new AddInId(Guid.NewGuid())));
+		}
+
 		/// <summary>
 		/// Revit starts the results builder as an add-in manifest names it (by its full class name,
 		/// through its public constructor and IExternalDBApplication); the builder then writes a
@@ -22,8 +29,6 @@ namespace Tests
 		[Fact]
 		public void ResultsBuilderKeepsBarResultsInTheDocument()
 		{
-			var application = (IExternalDBApplication)typeof(ResultsAccess).Assembly.CreateInstance("Autodesk.Revit.DB.ResultsBuilder.ResultsBuilderApplication");
-			application.OnStartup(new Autodesk.Revit.ApplicationServices.ControlledApplication(new AddInId(Guid.NewGuid())));
 			var doc = new Document(new Autodesk.Revit.ApplicationServices.Application("Revit 2021"));
 			var beam = new FamilyInstance(doc);
 			var loadCase = new LoadCase(doc, "LC1", ElementId.InvalidElementId);
@@ -42,6 +47,41 @@ namespace Tests
 
 			Assert.Equal("Static", package.Name);
 			Assert.Equal(new[] { (0.0, 10.0), (0.5, 20.0), (1.0, 30.0) }, graph.Points.Select(p => (p.U, p.V)));
+		}
+
+		/// <summary>
+		/// The Revit link reads a bar's six internal forces from a package written with the builder:
+		/// the shear forces are the package's Fy and Fz (as the axial force is Fx), so a member
+		/// with shear comes out with its Qy and Qz, not with zero shear.
+		/// </summary>
+		[Fact]
+		public void RevitLinkReadsTheShearForcesOfABar()
+		{
+			var doc = new Document(new Autodesk.Revit.ApplicationServices.Application("Revit 2021"));
+			var column = new FamilyInstance(doc);
+			var loadCase = new LoadCase(doc, "LC1", ElementId.InvalidElementId);
+			var guid = Guid.NewGuid();
+			ResultsPackageBuilder builder = ResultsAccess.CreateResultsAccess(doc).CreateResultsPackage(guid, "Static", UnitsSystem.Metric, ResultsPackageTypes.Static);
+			builder.AddMeasurement(nameof(DomainResultType.X), MeasurementResultType.Domain, UnitType.UT_Custom, DisplayUnitType.DUT_CUSTOM, MeasurementDependencyType.LoadCaseDependent);
+			builder.SetBarResult(column.Id, loadCase.Id, DomainResultType.X, new[] { 0.0, 2.0 });
+			foreach (var type in new[] { LinearResultType.Fx, LinearResultType.Fy, LinearResultType.Fz, LinearResultType.Mx, LinearResultType.My, LinearResultType.Mz })
+			{
+				builder.AddMeasurement(type.ToString(), MeasurementResultType.Bar, UnitType.UT_Custom, DisplayUnitType.DUT_CUSTOM, MeasurementDependencyType.LoadCaseDependent);
+				builder.SetBarResult(column.Id, loadCase.Id, type, new[] { (double)type, (double)type });
+			}
+			builder.Finish();
+
+			var beam = new AsModelling.StraightBeam("RD20", new AsGeometry.Point3d(0, 0, 0), new AsGeometry.Point3d(2000, 0, 0), new AsGeometry.Vector3d(0, 0, 1));
+			var link = new PrideZa.RevitPlugin.RevitToIOM { ConversionMemberIdTable = new PrideZa.LinkTools.ConversionIdTable() };
+			var selection = new PrideZa.Revit.SelectionDescriptorRevit { SelectedBeams = new System.Collections.Generic.List<AsModelling.Beam> { beam } };
+			var forces = new SyneLin.OpenModel.Result.ResultOnMembers();
+			typeof(PrideZa.RevitPlugin.RevitToIOM).GetMethod("ReadLinearResults", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(link, new object[]
+			{
+				ResultsAccess.CreateResultsAccess(doc).GetResultsPackage(guid), forces, Tuple.Create(column.Id, beam.ASId, (Element)column), new[] { loadCase.Id }, selection
+			});
+
+			var end = (SyneLin.OpenModel.Result.ResultOfInternalForces)((SyneLin.OpenModel.Result.ResultOnSection)forces.Members.Single().Results[1]).Results.Single();
+			Assert.Equal((-1004.0, 1005.0, 1006.0, -1001.0, 1002.0, -1003.0), (end.N, end.Qy, end.Qz, end.Mx, end.My, end.Mz));
 		}
 
 		/// <summary>

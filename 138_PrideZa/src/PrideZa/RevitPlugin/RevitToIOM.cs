@@ -1947,8 +1947,8 @@ namespace PrideZa.RevitPlugin
 			IList<LinearResultType> linearResultTypes = new List<LinearResultType>
 			{
 				LinearResultType.Fx,
-				LinearResultType.ShearY,
-				LinearResultType.ShearZ,
+				LinearResultType.Fy,
+				LinearResultType.Fz,
 				LinearResultType.Mx,
 				LinearResultType.My,
 				LinearResultType.Mz
@@ -2092,10 +2092,10 @@ namespace PrideZa.RevitPlugin
 							case LinearResultType.Fx:
 								((memberResult.Results[cntStations2] as ResultOnSection).Results[posCnt] as ResultOfInternalForces).N = -d;
 								break;
-							case LinearResultType.ShearY:
+							case LinearResultType.Fy:
 								((memberResult.Results[cntStations2] as ResultOnSection).Results[posCnt] as ResultOfInternalForces).Qy = d;
 								break;
-							case LinearResultType.ShearZ:
+							case LinearResultType.Fz:
 								((memberResult.Results[cntStations2] as ResultOnSection).Results[posCnt] as ResultOfInternalForces).Qz = d;
 								break;
 							case LinearResultType.Mx:
