@@ -52,7 +52,8 @@ namespace Tests
 		/// <summary>
 		/// The Revit link reads a bar's six internal forces from a package written with the builder:
 		/// the shear forces are the package's Fy and Fz (as the axial force is Fx), so a member
-		/// with shear comes out with its Qy and Qz, not with zero shear.
+		/// with shear comes out with its Qy and Qz, not with zero shear. A Revit bar drawn against
+		/// its unsymmetric member runs from the other end: its station 0.5 m of 2 m stands at 1.5 m.
 		/// </summary>
 		[Fact]
 		public void RevitLinkReadsTheShearForcesOfABar()
@@ -63,15 +64,17 @@ namespace Tests
 			var guid = Guid.NewGuid();
 			ResultsPackageBuilder builder = ResultsAccess.CreateResultsAccess(doc).CreateResultsPackage(guid, "Static", UnitsSystem.Metric, ResultsPackageTypes.Static);
 			builder.AddMeasurement(nameof(DomainResultType.X), MeasurementResultType.Domain, UnitType.UT_Custom, DisplayUnitType.DUT_CUSTOM, MeasurementDependencyType.LoadCaseDependent);
-			builder.SetBarResult(column.Id, loadCase.Id, DomainResultType.X, new[] { 0.0, 2.0 });
+			builder.SetBarResult(column.Id, loadCase.Id, DomainResultType.X, new[] { 0.0, 0.5, 2.0 });
 			foreach (var type in new[] { LinearResultType.Fx, LinearResultType.Fy, LinearResultType.Fz, LinearResultType.Mx, LinearResultType.My, LinearResultType.Mz })
 			{
 				builder.AddMeasurement(type.ToString(), MeasurementResultType.Bar, UnitType.UT_Custom, DisplayUnitType.DUT_CUSTOM, MeasurementDependencyType.LoadCaseDependent);
-				builder.SetBarResult(column.Id, loadCase.Id, type, new[] { (double)type, (double)type });
+				builder.SetBarResult(column.Id, loadCase.Id, type, new[] { 0.0, (double)type, 0.0 });
 			}
 			builder.Finish();
 
-			var beam = new AsModelling.StraightBeam("RD20", new AsGeometry.Point3d(0, 0, 0), new AsGeometry.Point3d(2000, 0, 0), new AsGeometry.Vector3d(0, 0, 1));
+			column.Location = new LocationCurve(new Line(new XYZ(2, 0, 0), new XYZ(0, 0, 0)));
+			Autodesk.AdvanceSteel.Profiles.ProfilesManager.GetProfileType(new Autodesk.AdvanceSteel.Profiles.ProfileName("CF-L50x5")).IsSymmetric = false;
+			var beam = new AsModelling.StraightBeam("CF-L50x5", new AsGeometry.Point3d(0, 0, 0), new AsGeometry.Point3d(2000, 0, 0), new AsGeometry.Vector3d(0, 0, 1));
 			var link = new PrideZa.RevitPlugin.RevitToIOM { ConversionMemberIdTable = new PrideZa.LinkTools.ConversionIdTable() };
 			var selection = new PrideZa.Revit.SelectionDescriptorRevit { SelectedBeams = new System.Collections.Generic.List<AsModelling.Beam> { beam } };
 			var forces = new SyneLin.OpenModel.Result.ResultOnMembers();
@@ -80,7 +83,9 @@ namespace Tests
 				ResultsAccess.CreateResultsAccess(doc).GetResultsPackage(guid), forces, Tuple.Create(column.Id, beam.ASId, (Element)column), new[] { loadCase.Id }, selection
 			});
 
-			var end = (SyneLin.OpenModel.Result.ResultOfInternalForces)((SyneLin.OpenModel.Result.ResultOnSection)forces.Members.Single().Results[1]).Results.Single();
+			var station = (SyneLin.OpenModel.Result.ResultOnSection)forces.Members.Single().Results[1];
+			var end = (SyneLin.OpenModel.Result.ResultOfInternalForces)station.Results.Single();
+			Assert.Equal(1.5, station.Position);
 			Assert.Equal((-1004.0, 1005.0, 1006.0, -1001.0, 1002.0, -1003.0), (end.N, end.Qy, end.Qz, end.Mx, end.My, end.Mz));
 		}
 

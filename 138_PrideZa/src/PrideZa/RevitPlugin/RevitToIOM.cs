@@ -2049,6 +2049,10 @@ namespace PrideZa.RevitPlugin
 				}
 			}
 
+			// A reversed member measures its stations from the other end: 0.5 of 0..2 stands at 1.5.
+			if (revertOrder)
+				positions = positions.Select(p => positions[0] + positions[positions.Count - 1] - p).Reverse().ToList();
+
 			// Graphs are grouped by load. The group index is the index of that load's entry within
 			// every station.
 			var g1 = graphs.GroupBy(s => s.LoadId);
