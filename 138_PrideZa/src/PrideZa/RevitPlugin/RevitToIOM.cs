@@ -1962,8 +1962,8 @@ namespace PrideZa.RevitPlugin
 			IList<LinearResultType> linearResultTypes = new List<LinearResultType>
 			{
 				LinearResultType.Fx,
-				LinearResultType.ShearY,
-				LinearResultType.ShearZ,
+				LinearResultType.Fy,
+				LinearResultType.Fz,
 				LinearResultType.Mx,
 				LinearResultType.My,
 				LinearResultType.Mz
@@ -2064,6 +2064,10 @@ namespace PrideZa.RevitPlugin
 				}
 			}
 
+			// A reversed member measures its stations from the other end: 0.5 of 0..2 stands at 1.5.
+			if (revertOrder)
+				positions = positions.Select(p => positions[0] + positions[positions.Count - 1] - p).Reverse().ToList();
+
 			// Graphs are grouped by load. The group index is the index of that load's entry within
 			// every station.
 			var g1 = graphs.GroupBy(s => s.LoadId);
@@ -2107,10 +2111,10 @@ namespace PrideZa.RevitPlugin
 							case LinearResultType.Fx:
 								((memberResult.Results[cntStations2] as ResultOnSection).Results[posCnt] as ResultOfInternalForces).N = -d;
 								break;
-							case LinearResultType.ShearY:
+							case LinearResultType.Fy:
 								((memberResult.Results[cntStations2] as ResultOnSection).Results[posCnt] as ResultOfInternalForces).Qy = d;
 								break;
-							case LinearResultType.ShearZ:
+							case LinearResultType.Fz:
 								((memberResult.Results[cntStations2] as ResultOnSection).Results[posCnt] as ResultOfInternalForces).Qz = d;
 								break;
 							case LinearResultType.Mx:
