@@ -2,6 +2,11 @@ using GALVENO.StructModel.Libraries.CrossSection;
 using GALVENO.StructModel.Libraries.Material.ECEN;
 using GALVENO.UI.StructModel.Libraries.CrossSection;
 using SyneLin.MPRL;
+using SyneLin.MprlModel;
+using SyneLin.MprlModel.DataContract;
+using SyneLin.MprlModel.StorageManager;
+using SyneLin.MprlModel.Tables;
+using SyneLin.MprlModel.Tables.Access.Xml;
 using Xunit;
 
 namespace Tests
@@ -33,6 +38,26 @@ namespace Tests
 			Assert.Equal(0.2, editor.FlangeWidth, 9);
 			Assert.Equal("P12", editor.FlangeMprlName);
 			Assert.Same(section.Material, editor.Material);
+		}
+
+		// The flanged box editor reads a web plate picked from the library's plate tables at the
+		// thickness the table keeps (3/8" = 9.525 mm), not at a number read from its name (3 mm):
+		// both flanges widen to the two webs.
+		[Fact]
+		public void BoxEditorReadsTheLibraryPlatesThickness()
+		{
+			var plates = new MprlTable { UniqueId = System.Guid.NewGuid(), ContainerType = TableContainerType.Plate, Name = "Plates" };
+			var plate = new MprlElementData { Name = "PL 3/8", UniqueElementId = System.Guid.NewGuid(), DatabaseTableUniqueId = plates.UniqueId };
+			plate.Data.Add(new PropertyDescriptor { Name = "Thickness", Value = 0.009525 });
+			plates.Elements.Add(plate);
+			plates.Headers.Add(new MprlElementHeader { Name = plate.Name, UniqueElementId = plate.UniqueElementId, DatabaseTableUniqueId = plates.UniqueId });
+			var storage = new XamlStorage();
+			storage.StorageData.Tables.Add(plates);
+
+			var editor = new NewEditBoxFlCssVM(new SyneLin.MprlManager.MprlManager { Storage = storage }) { WebMprlName = "PL 3/8" };
+
+			Assert.Equal(2 * 0.009525, editor.BottomFlangeWidth, 9);
+			Assert.Equal(2 * 0.009525, editor.UpperFlangeWidth, 9);
 		}
 	}
 }

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using SyneLin.MPRL;
 using SyneLin.MprlModel;
+using SyneLin.MprlModel.DataContract;
+using SyneLin.MprlModel.PlateThickness;
 using SyneLin.MprlModel.StorageManager;
 
 namespace SyneLin.MprlManager
@@ -70,9 +72,20 @@ namespace SyneLin.MprlManager
 			return Storage.GetTable(tableId).FirstOrDefault(h => string.Equals(h.Name, name, StringComparison.Ordinal));
 		}
 
+		/// <summary>
+		/// The element of the header; a plate of the plate tables is given as a steel plate of the
+		/// thickness [m] its data keep, as the MPRL client (022's DalMprl) reads it.
+		/// </summary>
 		public IMprlElement GetMprlElement(IMprlElementHeader header)
 		{
-			return header == null ? null : Storage?.GetElement(header);
+			IMprlElement element = header == null ? null : Storage?.GetElement(header);
+			object thickness = (element as MprlElementData)?.Data.FirstOrDefault(p => p.Name == "Thickness")?.Value;
+			if (thickness == null || !Storage.GetDatabaseTree(new MprlFilter { ContainerType = TableContainerType.Plate }).Any(t => t.TableUniqueID == header.DatabaseTableUniqueId))
+			{
+				return element;
+			}
+
+			return new SteelPlateThickness(element.Name, Convert.ToDouble(thickness, System.Globalization.CultureInfo.InvariantCulture));
 		}
 
 		public IMprlElement GetMprlElement(string name, Guid tableId, IMprlFilter filter)

@@ -1,7 +1,7 @@
 namespace SyneLin.MprlModel.PlateThickness
 {
 	/// <summary>
-	/// A steel plate that is not read from a table: its name and thickness [m] as given.
+	/// A steel plate: its name and thickness [m] as given (read from its name, or from its plate table).
 	/// </summary>
 	public class SteelPlateThickness : ISteelPlateThickness
 	{
