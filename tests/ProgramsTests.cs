@@ -71,6 +71,56 @@ namespace Tests
 			Console.SetOut(new StreamWriter(Path.Combine(dir, "out.txt")) { AutoFlush = true });
 		}
 
+		// Removing the Advance Steel 2017 link deletes the add-on file that its registration wrote
+		// (the product key was opened with its "{0}" unfilled, so nothing was found), and the 2016
+		// check without the link reports LS 0 (it reported a second APS key instead).
+		[Fact]
+		public void PluginRegRemovesThe2017AddOnAndReportsA2016LinkMissingAsLS()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "PluginReg-" + Guid.NewGuid().ToString("N"));
+			string bin = AppDomain.CurrentDomain.BaseDirectory, exe = Path.Combine(bin, "SyneLin.PluginReg.exe");
+			string link = Path.Combine(bin, "PrideZa.AdvanceSteel2017.dll"), addOn = Path.Combine(dir, "Addons", "PrideZaAddons.xml");
+			string registry = Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH");
+			Directory.CreateDirectory(Path.Combine(dir, "Addons"));
+			Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(dir, "registry"));
+			AppDomain domain = AppDomain.CreateDomain("PluginReg", null, new AppDomainSetup { ApplicationBase = bin });
+			try
+			{
+				File.WriteAllText(link, "");
+				File.WriteAllText(addOn, "");
+				domain.SetData("dir", dir);
+				domain.DoCallBack(InstallAdvanceSteel2016And2017);
+
+				domain.ExecuteAssembly(exe, new[] { "-AS_RM", "-VER:2017" });
+				Assert.False(File.Exists(addOn));
+
+				domain.ExecuteAssembly(exe, new[] { "-AS", "-VER:2016", "LS" });
+				Assert.Contains("[{\"Key\": \"APS\", \"Value\": 1},{\"Key\": \"LS\", \"Value\": 0}]", File.ReadAllText(Path.Combine(dir, "out.txt")));
+			}
+			finally
+			{
+				AppDomain.Unload(domain);
+				Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", registry);
+				File.Delete(link);
+				Directory.Delete(dir, true);
+			}
+		}
+
+		static void InstallAdvanceSteel2016And2017()
+		{
+			string dir = (string)AppDomain.CurrentDomain.GetData("dir");
+			foreach (string version in new[] { "2016", "2017" })
+				using (RegistryKey product = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\AdvanceSteel" + version))
+				{
+					product.SetValue("DisplayName", "Autodesk Advance Steel " + version);
+					product.SetValue("InstallLocation", dir);
+				}
+			using (RegistryKey product = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Autodesk\AdvanceSteel\2017"))
+				product.SetValue("BinPath", dir);
+			Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Autodesk\AdvanceSteel\2016\NETAddins").Close();
+			Console.SetOut(new StreamWriter(Path.Combine(dir, "out.txt")) { AutoFlush = true });
+		}
+
 		// The template installer's window lists the versions found in the registry, highest first,
 		// and copies the chosen version's templates into its user folder; the unpacking tool is
 		// not there, which the log says.

@@ -230,13 +230,11 @@ namespace SyneLin.PluginReg
 
             if (version.Equals("2016"))
             {
-                // 2016 and 2017 both resolve the unformatted AdvanceSteel key pattern, which still
-                // contains the "{0}" placeholder because it is passed without string.Format.
-                return UnRegisterASPlugin(version, integration, netAddonKeyNameFormat);
+                return UnRegisterASPlugin(version, integration, string.Format(netAddonKeyNameFormat, version));
             }
             else if (version.Equals("2017"))
             {
-                return UnRegisterASPlugin(version, integration, netAddonKeyNameFormat);
+                return UnRegisterASPlugin(version, integration, string.Format(netAddonKeyNameFormat, version));
             }
             else if (version.Equals("2018"))
             {
@@ -647,7 +645,7 @@ namespace SyneLin.PluginReg
                 if (!File.Exists(assemblyPath))
                 {
                     // return default values = not installed
-                    integration.ReturnLS = "{\"Key\": \"APS\", \"Value\": 0}";
+                    integration.ReturnLS = "{\"Key\": \"LS\", \"Value\": 0}";
                     string msg = "SyneLin.AdvanceSteel.dll doesn't exist";
                     Console.Error.WriteLine(msg);
                     integration.Errors.Add(msg);
