@@ -122,8 +122,9 @@ namespace Tests
 		}
 
 		// The template installer's window lists the versions found in the registry, highest first,
-		// and copies the chosen version's templates into its user folder; the unpacking tool is
-		// not there, which the log says.
+		// and copies the chosen version's templates into its user folder (a version without its
+		// user folder key, here 10.0, no longer hides the older ones); the unpacking tool is not
+		// there, which the log says.
 		[DisplayFact]
 		public void InstalatorTemplatListsTheVersionsAndCopiesTheChosenOnesTemplates()
 		{
@@ -135,6 +136,7 @@ namespace Tests
 			foreach (string version in new[] { "8.0", "9.1" })
 				using (RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\TORTETRA\Esa\" + version + @"\Admin\Dir"))
 					key.SetValue("User", Path.Combine(dir, version));
+			Registry.CurrentUser.CreateSubKey(@"Software\TORTETRA\Esa\10.0").Close();
 			InstalatorTemplat.Program.IDEAINstallationDirectory = templates;
 			try
 			{
@@ -142,9 +144,9 @@ namespace Tests
 				{
 					form.Show();
 					var versions = (CheckedListBox)form.Controls["ESAVersions"];
-					Assert.Equal(new[] { "9.1", "8.0" }, versions.Items.Cast<string>());
+					Assert.Equal(new[] { "10.0", "9.1", "8.0" }, versions.Items.Cast<string>());
 
-					versions.SetItemChecked(0, true);
+					versions.SetItemChecked(1, true);
 					((Button)form.Controls["CopyButton"]).PerformClick();
 
 					string copied = Path.Combine(dir, "9.1", "DocumentTemplates", "XML");

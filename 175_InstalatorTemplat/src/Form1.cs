@@ -55,10 +55,8 @@ namespace InstalatorTemplat
                 {
                     userRegKey = string.Format("Software\\TORTETRA\\Esa\\{0}\\Admin\\Dir", esaVersion);
                     regKEY = Registry.CurrentUser.OpenSubKey(userRegKey);
-                    // A version without an Admin\Dir key ends the scan. Versions after it in
-                    // sorted order get no dictionary entry.
                     if (regKEY == null)
-                        return;
+                        continue;
                     // A missing "User" value gives an empty string, and CopyButton_Click skips
                     // empty directories.
                     string esaRegKEY = regKEY.GetValue("User", "").ToString();
