@@ -23,14 +23,15 @@ namespace Tests
 	{
 		// The registrar, started as the installer starts it for Advance Steel 2021, finds the
 		// product in the uninstall registry, writes the add-on file that points at the link's
-		// assembly into the host's Addons folder and returns 1. Mono keeps the registry in files:
+		// assembly into the host's Addons folder and returns 1; so does the plug-in's registration
+		// over every listed version (a last run with no version made it 0). Mono keeps the registry in files:
 		// the run gets a registry of its own in a domain of its own.
 		[Fact]
 		public void PluginRegWritesTheAdvanceSteelAddOnAndReturnsOne()
 		{
 			string dir = Path.Combine(Path.GetTempPath(), "PluginReg-" + Guid.NewGuid().ToString("N"));
 			string bin = AppDomain.CurrentDomain.BaseDirectory;
-			string[] links = { Path.Combine(bin, "SyneLin.AdvanceSteel2018.dll"), Path.Combine(bin, "SyneLin.AdvanceSteel2021.dll") };
+			string[] links = { Path.Combine(bin, "SyneLin.AdvanceSteel2018.dll"), Path.Combine(bin, "SyneLin.AdvanceSteel2021.dll"), Path.Combine(bin, "PrideZa.AdvanceSteelPlugin2021.dll") };
 			string registry = Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH");
 			Directory.CreateDirectory(dir);
 			Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(dir, "registry"));
@@ -47,6 +48,8 @@ namespace Tests
 				Assert.Equal(1, result);
 				Assert.Contains("<Path>" + links[1] + "</Path>", File.ReadAllText(Path.Combine(dir, "Addons", "PrideZaAddons.xml")));
 				Assert.Contains("Idea plugin for Advance Steel 2021 was registered.", File.ReadAllText(Path.Combine(dir, "out.txt")));
+				Assert.Equal(1, domain.ExecuteAssembly(Path.Combine(bin, "SyneLin.PluginReg.exe"), new[] { "-ASPLUGIN" }));
+				Assert.Contains("<Path>" + links[2] + "</Path>", File.ReadAllText(Path.Combine(dir, "Addons", "PellaVelAddons.xml")));
 			}
 			finally
 			{

@@ -159,13 +159,13 @@ namespace SyneLin.PluginReg
                 {
                     if (string.IsNullOrEmpty(version))
                     {
-                        // After this loop, the call below also runs with the empty version.
                         foreach (var itemVersion in GeteRevitVerionList())
                         {
                             result = RegRevitPlugIn.RegisterRevitDPlugIn(itemVersion, linkInfo);
                         }
                     }
-                    result = RegRevitPlugIn.RegisterRevitDPlugIn(version, linkInfo);
+                    else
+                        result = RegRevitPlugIn.RegisterRevitDPlugIn(version, linkInfo);
                 }
                 else if (mode.Equals(RevitPlugInRemoveParName))
                 {
@@ -176,19 +176,20 @@ namespace SyneLin.PluginReg
                             result = RegRevitPlugIn.UnRegisterRevitDPlugIn(itemVersion, linkInfo);
                         }
                     }
-                    result = RegRevitPlugIn.UnRegisterRevitDPlugIn(version, linkInfo);
+                    else
+                        result = RegRevitPlugIn.UnRegisterRevitDPlugIn(version, linkInfo);
                 }
                 else if (mode.Equals(ASPlugInParName))
                 {
                     if (string.IsNullOrEmpty(version))
                     {
-                        // After this loop, the call below also runs with the empty version.
                         foreach (var itemVersion in GetASPluginVersionList())
                         {
                             result = RegAutodeskAS.RegisterAS(itemVersion, linkInfo);
                         }
                     }
-                    result = RegAutodeskAS.RegisterAS(version, linkInfo);
+                    else
+                        result = RegAutodeskAS.RegisterAS(version, linkInfo);
                     
                 }
                 else if (mode.Equals(ASPlugInRemoveParName))
@@ -200,7 +201,8 @@ namespace SyneLin.PluginReg
                             result = RegAutodeskAS.UnRegisterAS(itemVersion, linkInfo);
                         }
                     }
-                    result = RegAutodeskAS.UnRegisterAS(version, linkInfo);
+                    else
+                        result = RegAutodeskAS.UnRegisterAS(version, linkInfo);
                 }
                 else if (mode.Equals(TeklaPlugInParName))
                 {
