@@ -23,14 +23,15 @@ namespace Tests
 	{
 		// The registrar, started as the installer starts it for Advance Steel 2021, finds the
 		// product in the uninstall registry, writes the add-on file that points at the link's
-		// assembly into the host's Addons folder and returns 1. Mono keeps the registry in files:
+		// assembly into the host's Addons folder and returns 1; so does the plug-in's registration
+		// over every listed version (a last run with no version made it 0). Mono keeps the registry in files:
 		// the run gets a registry of its own in a domain of its own.
 		[Fact]
 		public void PluginRegWritesTheAdvanceSteelAddOnAndReturnsOne()
 		{
 			string dir = Path.Combine(Path.GetTempPath(), "PluginReg-" + Guid.NewGuid().ToString("N"));
 			string bin = AppDomain.CurrentDomain.BaseDirectory;
-			string[] links = { Path.Combine(bin, "SyneLin.AdvanceSteel2018.dll"), Path.Combine(bin, "SyneLin.AdvanceSteel2021.dll") };
+			string[] links = { Path.Combine(bin, "SyneLin.AdvanceSteel2018.dll"), Path.Combine(bin, "SyneLin.AdvanceSteel2021.dll"), Path.Combine(bin, "PrideZa.AdvanceSteelPlugin2021.dll") };
 			string registry = Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH");
 			Directory.CreateDirectory(dir);
 			Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(dir, "registry"));
@@ -47,6 +48,8 @@ namespace Tests
 				Assert.Equal(1, result);
 				Assert.Contains("<Path>" + links[1] + "</Path>", File.ReadAllText(Path.Combine(dir, "Addons", "PrideZaAddons.xml")));
 				Assert.Contains("Idea plugin for Advance Steel 2021 was registered.", File.ReadAllText(Path.Combine(dir, "out.txt")));
+				Assert.Equal(1, domain.ExecuteAssembly(Path.Combine(bin, "SyneLin.PluginReg.exe"), new[] { "-ASPLUGIN" }));
+				Assert.Contains("<Path>" + links[2] + "</Path>", File.ReadAllText(Path.Combine(dir, "Addons", "PellaVelAddons.xml")));
 			}
 			finally
 			{
@@ -71,9 +74,60 @@ namespace Tests
 			Console.SetOut(new StreamWriter(Path.Combine(dir, "out.txt")) { AutoFlush = true });
 		}
 
+		// Removing the Advance Steel 2017 link deletes the add-on file that its registration wrote
+		// (the product key was opened with its "{0}" unfilled, so nothing was found), and the 2016
+		// check without the link reports LS 0 (it reported a second APS key instead).
+		[Fact]
+		public void PluginRegRemovesThe2017AddOnAndReportsA2016LinkMissingAsLS()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "PluginReg-" + Guid.NewGuid().ToString("N"));
+			string bin = AppDomain.CurrentDomain.BaseDirectory, exe = Path.Combine(bin, "SyneLin.PluginReg.exe");
+			string link = Path.Combine(bin, "PrideZa.AdvanceSteel2017.dll"), addOn = Path.Combine(dir, "Addons", "PrideZaAddons.xml");
+			string registry = Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH");
+			Directory.CreateDirectory(Path.Combine(dir, "Addons"));
+			Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(dir, "registry"));
+			AppDomain domain = AppDomain.CreateDomain("PluginReg", null, new AppDomainSetup { ApplicationBase = bin });
+			try
+			{
+				File.WriteAllText(link, "");
+				File.WriteAllText(addOn, "");
+				domain.SetData("dir", dir);
+				domain.DoCallBack(InstallAdvanceSteel2016And2017);
+
+				domain.ExecuteAssembly(exe, new[] { "-AS_RM", "-VER:2017" });
+				Assert.False(File.Exists(addOn));
+
+				domain.ExecuteAssembly(exe, new[] { "-AS", "-VER:2016", "LS" });
+				Assert.Contains("[{\"Key\": \"APS\", \"Value\": 1},{\"Key\": \"LS\", \"Value\": 0}]", File.ReadAllText(Path.Combine(dir, "out.txt")));
+			}
+			finally
+			{
+				AppDomain.Unload(domain);
+				Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", registry);
+				File.Delete(link);
+				Directory.Delete(dir, true);
+			}
+		}
+
+		static void InstallAdvanceSteel2016And2017()
+		{
+			string dir = (string)AppDomain.CurrentDomain.GetData("dir");
+			foreach (string version in new[] { "2016", "2017" })
+				using (RegistryKey product = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\AdvanceSteel" + version))
+				{
+					product.SetValue("DisplayName", "Autodesk Advance Steel " + version);
+					product.SetValue("InstallLocation", dir);
+				}
+			using (RegistryKey product = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Autodesk\AdvanceSteel\2017"))
+				product.SetValue("BinPath", dir);
+			Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Autodesk\AdvanceSteel\2016\NETAddins").Close();
+			Console.SetOut(new StreamWriter(Path.Combine(dir, "out.txt")) { AutoFlush = true });
+		}
+
 		// The template installer's window lists the versions found in the registry, highest first,
-		// and copies the chosen version's templates into its user folder; the unpacking tool is
-		// not there, which the log says.
+		// and copies the chosen version's templates into its user folder (a version without its
+		// user folder key, here 10.0, no longer hides the older ones); the unpacking tool is not
+		// there, which the log says.
 		[DisplayFact]
 		public void InstalatorTemplatListsTheVersionsAndCopiesTheChosenOnesTemplates()
 		{
@@ -85,6 +139,7 @@ namespace Tests
 			foreach (string version in new[] { "8.0", "9.1" })
 				using (RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\TORTETRA\Esa\" + version + @"\Admin\Dir"))
 					key.SetValue("User", Path.Combine(dir, version));
+			Registry.CurrentUser.CreateSubKey(@"Software\TORTETRA\Esa\10.0").Close();
 			InstalatorTemplat.Program.IDEAINstallationDirectory = templates;
 			try
 			{
@@ -92,9 +147,9 @@ namespace Tests
 				{
 					form.Show();
 					var versions = (CheckedListBox)form.Controls["ESAVersions"];
-					Assert.Equal(new[] { "9.1", "8.0" }, versions.Items.Cast<string>());
+					Assert.Equal(new[] { "10.0", "9.1", "8.0" }, versions.Items.Cast<string>());
 
-					versions.SetItemChecked(0, true);
+					versions.SetItemChecked(1, true);
 					((Button)form.Controls["CopyButton"]).PerformClick();
 
 					string copied = Path.Combine(dir, "9.1", "DocumentTemplates", "XML");
