@@ -131,5 +131,39 @@ namespace Tests
 			Assert.Equal(new[] { 1, 2 }, connection.ConnectedMembers.Select(m => m.Id));
 			Assert.Equal(2, Assert.Single(bim.Items).Id);
 		}
+
+		// The checkbot's project holds the section 400x300 as its section 40: the link merges it
+		// into the conversion table that the export maps with, so the export hands the section on
+		// under that id (the merge went to a second copy of the table and was lost: a new id 1).
+		[Fact]
+		public void AxisVMExportTakesTheProjectsSectionIds()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "AxisVMLinkTest" + System.Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(Path.Combine(dir, CI.Common.DefaultFileNames.PrideZaDir + "Frame"));
+			var application = new AxisVMApplication();
+			application.Model.AddNode(0, 0, 0);
+			application.Model.AddNode(4, 0, 0);
+			application.Model.AddMaterial(new AxisVMMaterialData() { Name = "S355", Type = AxisVMMaterialType.Steel, E = 2.1e8, Nu = 0.3, Fy = 355000, Fu = 490000 });
+			application.Model.AddCrossSection(new AxisVMCrossSectionData() { Name = "400x300", Shape = AxisVMCrossSectionShape.Rectangular, Size1 = 0.4, Size2 = 0.3 });
+			application.Model.AddMember("B1", 1, 2, 1, 1);
+			application.Model.SelectedMembers.Add(1);
+			var link = (AxisVMPrideZaIOM)new PrideZaClientIOM.PluginFactory(application.Pointer(), Path.Combine(dir, "Frame.axs")).Create();
+			link.PrideZaApp = new ProjectApp();
+
+			ModelBIM bim = BimConvert.ConvertBimModel19(link.GetActiveSelectionModelXML(CountryCode.ECEN, RequestedItemsType.Substructure)).Single();
+
+			Assert.Equal(40, Assert.Single(bim.Model.CrossSection).Id);
+		}
+
+		class ProjectApp : IPrideZaApp
+		{
+			public List<LibraryItem> GetCssInMPRL(CountryCode countryCode) => new List<LibraryItem>();
+			public List<LibraryItem> GetMaterialsInMPRL(CountryCode countryCode) => new List<LibraryItem>();
+			public List<ProjectItem> GetCssInProject() => new List<ProjectItem>();
+			public List<CrossSectionProjectItem> GetCssInProjectV2() => new List<CrossSectionProjectItem> { new CrossSectionProjectItem { Identifier = 40, Name = "400x300" } };
+			public List<ProjectItem> GetMaterialsInProject() => new List<ProjectItem>();
+			public SyneLin.OpenModel.Connection.ConnectionData GetConnectionModel(int connectionId) => null;
+			public string GetAllConnectionData(int connectionId) => null;
+		}
 	}
 }

@@ -213,7 +213,7 @@ namespace AxisVM_IDEA_IOM
 			}
 		}
 
-		private void UpdateMaterialsCssFromPrideZa()
+		private void UpdateMaterialsCssFromPrideZa(AxisVMToIOMLib.ConversionTable table)
 		{
 			ideaLogger.LogDebug("UpdateMaterialsCssFromPrideZa");
 
@@ -223,9 +223,6 @@ namespace AxisVM_IDEA_IOM
 			var materialsInMprl = PrideZaApp.GetMaterialsInMPRL(CountryCode.ECEN);
 			var cssInMprl = PrideZaApp.GetCssInMPRL(CountryCode.ECEN);
 			ideaLogger.LogTrace($"Got {materials.Count} materials in project, {css.Count} cross-sections in project, {materialsInMprl.Count} materials in MPRL, {cssInMprl.Count} cross-sections in MPRL.");
-
-			ideaLogger.LogTrace("Loading conversion table.");
-			var table = GetConversionTable();
 
 			ideaLogger.LogTrace("Merging data.");
 			// Materials and cross-sections currently in the project are merged into the saved
@@ -250,7 +247,8 @@ namespace AxisVM_IDEA_IOM
 			if (!IxvolixRun)
 			{
 				ideaLogger.LogTrace("Updating materials and cross-sections from PrideZa.");
-				UpdateMaterialsCssFromPrideZa();
+				// The project's items are merged into the table that the export maps with.
+				UpdateMaterialsCssFromPrideZa(ideaExport.ConversionTableData);
 			}
 
 			progress?.Report(new IDEAProgressReport() { CurrentProgressAmount = 10 });
