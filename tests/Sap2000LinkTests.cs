@@ -211,13 +211,19 @@ namespace Tests
 			var link = (PrileNor.ETABS_PrideZa)new PrileNor.PrideZaClient.PluginFactory(model, null).Create();
 			link.IxvolixRun = true;
 
-			ModelBIM bim = BimConvert.ConvertBimModel19(link.GetActiveSelectionModelXML(SyneLin.OpenModel.CountryCode.ECEN, RequestedItemsType.BIMItems)).Single();
+			ModelBIM bim = BimConvert.ConvertBimModel19(link.GetActiveSelectionModelXML(SyneLin.OpenModel.CountryCode.ECEN, RequestedItemsType.Connections)).Single();
 
 			Assert.Equal(2, bim.Model.ConnectionPoint.Single().ConnectedMembers.Count);
 			Assert.Equal("W14X90", bim.Model.CrossSection.Single().Name);
 			Assert.Equal("Dead", bim.Model.LoadCase.Single().Name);
 			var table = PrileNor.ETABSv18ToIOM.GetConversiontTables(Path.Combine(dir, "PrideZa_Tower"));
 			Assert.Equal("C1", table.TableMembers.GetSaveKey(bim.Model.Member1D.Single(m => m.Name == "C1").Id));
+			// The link reports the selected joint as a node, as the other links and the checkbot
+			// name it, and selects the connection's node again when the checkbot hands it back.
+			Assert.Contains(link.GetActiveSelection(), i => i.Type == BIMItemType.Node);
+			ModelBIM again = BimConvert.ConvertBimModel19(link.GetModelForSelectionXML(SyneLin.OpenModel.CountryCode.ECEN,
+				new List<BIMItemsGroup> { new BIMItemsGroup { Type = RequestedItemsType.Connections, Items = bim.Items } })).Single();
+			Assert.Equal("Con 2", again.Model.ConnectionPoint.Single().Name);
 		}
 
 		// The checkbot asks the STAAD.Pro link (062, 117) for the selected corner of a Z-up model

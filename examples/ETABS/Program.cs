@@ -59,7 +59,7 @@ namespace Examples.ETABS
 			var link = (PrileNor.ETABS_PrideZa)new PrileNor.PrideZaClient.PluginFactory(model, callback).Create();
 			// The Ixvolix run: the link does not ask the checkbot for its project's materials.
 			link.IxvolixRun = true;
-			ModelBIM bim = BimConvert.ConvertBimModel19(link.GetActiveSelectionModelXML(SyneLin.OpenModel.CountryCode.ECEN, RequestedItemsType.BIMItems)).Single();
+			ModelBIM bim = BimConvert.ConvertBimModel19(link.GetActiveSelectionModelXML(SyneLin.OpenModel.CountryCode.ECEN, RequestedItemsType.Connections)).Single();
 			Console.WriteLine($"{link.GetApplicationName()} model {bim.Project}:");
 			foreach (var point in bim.Model.Point3D)
 				Console.WriteLine($"  node {point.Id} {point.Name} ({point.X}; {point.Y}; {point.Z})");
