@@ -262,9 +262,7 @@ namespace ConModeler.Report.HtmlReport
 			{
 				BoltCheckResData bolt = data as BoltCheckResData;
 				var fConv = new ForceConverter();
-				// A strict ">" is used here, so equal resistance and force shows "<". The shear
-				// and bearing blocks use ">=".
-				var cResultsignFT = (bolt.BoltTensionResistance > bolt.BoltTensionForce) ? FormulasBlock.GetHTMLRel(">=") : FormulasBlock.GetHTMLRel("<");
+				var cResultsignFT = (bolt.BoltTensionResistance >= bolt.BoltTensionForce) ? FormulasBlock.GetHTMLRel(">=") : FormulasBlock.GetHTMLRel("<");
 
 				formulas.NewHeader(CheckResultDetails.TensionCheck, "EN 1993-1-8 " + Properties.Resources.Table + " 3.4");
 				formulas.NewEquation("F_{t,Rd} = \\frac{ k_2 \\space f_{ub}\\space A_s}{ \\gamma_{M2}} = ",
