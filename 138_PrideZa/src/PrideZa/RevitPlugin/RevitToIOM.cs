@@ -2190,6 +2190,7 @@ namespace PrideZa.RevitPlugin
 				Polyline3d polyline = notch.GetPolygon();
 
 				long platId = 0;
+				string platHandle = null;
 				foreach (Plate plate in connectionDescriptor.Plates)
 				{
 					Polyline3d plate_geom = new Polyline3d();
@@ -2200,11 +2201,13 @@ namespace PrideZa.RevitPlugin
 					if (polyline.IsEqualTo(plate_geom, new Tol()))
 					{
 						platId = plate.ASId;
+						platHandle = plate.Handle;
 						break;
 					}
 					if (plate_geom.IsInside(polyline))
 					{
 						platId = plate.ASId;
+						platHandle = plate.Handle;
 					}
 				}
 				bool cutBeamByBeamCreated = false;
@@ -2212,7 +2215,8 @@ namespace PrideZa.RevitPlugin
 				{
 					foreach (var plate in openModel.Connections[openModel.Connections.Count - 1].Plates)
 					{
-						if (plate.OriginalModelId == platId.ToString())
+						// Plates are known by ASId followed by Handle, as AddPlate writes them.
+						if (plate.OriginalModelId == platId + platHandle)
 						{
 							openModel.Connections[openModel.Connections.Count - 1].CutBeamByBeams.Add(new CutBeamByBeamData()
 							{
