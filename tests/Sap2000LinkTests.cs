@@ -298,6 +298,25 @@ namespace Tests
 			return ((SyneLin.OpenModel.Result.ResultOfInternalForces)start.Results.Single()).Mx;
 		}
 
+		// A STAAD.Pro combination (3) that refers to a later one (4) builds 4 as its item; the
+		// model then holds each combination once, as when 4 refers to 3.
+		[Fact]
+		public void StaadProCombinationOfALaterCombinationStandsOnce()
+		{
+			var staad = new StaadPublicNS.StandInOpenSTAAD(Path.Combine(TempDir(), "Beam.std"));
+			staad.AddLoadCase(1, "DEAD", 0);
+			staad.AddLoadCase(2, "LIVE", 1);
+			staad.AddCombination(3, "ALL", (4, 1.0), (2, 1.5));
+			staad.AddCombination(4, "ULS", (1, 1.35), (2, 1.5));
+			var importer = new WelleNex.StaadProToIOM(staad);
+			var model = new SyneLin.OpenModel.OpenModel();
+			importer.GetLoadCases(model);
+			importer.GetCombination(model);
+
+			Assert.Equal(new[] { 3, 4 }, model.CombiInput.Select(c => c.Id).OrderBy(i => i));
+			Assert.Same(model.CombiInput.Single(c => c.Id == 4), model.CombiInput.Single(c => c.Id == 3).Items[0].Combination.Element);
+		}
+
 		// An English (kip, inch) model's steel: E of 29000 ksi and a weight density of 0.000283
 		// kip/in3 come in Pa and kg/m3 (about 2.0e11 Pa and 7833 kg/m3), as a metric model's do.
 		[Fact]

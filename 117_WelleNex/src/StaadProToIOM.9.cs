@@ -26,6 +26,9 @@ namespace WelleNex
             var i = 1;
             for (int j = 0; j < LoadCombinationCases; j++)
             {
+                // A combination that an earlier one refers to is built already, as its nested item.
+                if (openStructModel.CombiInput.Any(ci => ci.Id == varLoadNos[j]))
+                    continue;
                 string cName = varLoadNos[j] + " : " + staadPro.Load.GetLoadCaseTitle(varLoadNos[j]);
                 AddOneCombination(cName, openStructModel, varLoadNos[j], ref i, LoadCombinationCases, primaryLoadCases);
             }
