@@ -131,5 +131,23 @@ namespace Tests
 			Assert.Equal(new[] { 1, 2 }, connection.ConnectedMembers.Select(m => m.Id));
 			Assert.Equal(2, Assert.Single(bim.Items).Id);
 		}
+
+		[Fact]
+		public void AxisVMCircleSizeIsItsDiameter()
+		{
+			var application = new AxisVMApplication();
+			var model = application.Model;
+			model.AddNode(0, 0, 0);
+			model.AddNode(0, 0, 3);
+			model.AddMaterial(new AxisVMMaterialData() { Name = "S235", Type = AxisVMMaterialType.Steel, E = 2.1e8, Nu = 0.3, Fy = 235000, Fu = 360000 });
+			model.AddCrossSection(new AxisVMCrossSectionData() { Name = "D200", Shape = AxisVMCrossSectionShape.Circular, Size1 = 0.2 });
+			model.AddMember("C1", 1, 2, 1, 1);
+			model.SelectedMembers.Add(1);
+			var res = new ModelBIM() { Model = new OpenModel(), Results = new SyneLin.OpenModel.Result.OpenModelResult(), Messages = new OpenMessages(), Items = new List<BIMItemId>() };
+			using (var export = new AxisVMToIOM.AxisVMExport(application.Pointer()))
+				export.FillOpenModel(res, RequestedItemsType.Substructure, CountryCode.ECEN);
+			var circle = (SyneLin.OpenModel.CrossSection.CrossSectionParameter)Assert.Single(res.Model.CrossSection);
+			Assert.Equal(0.1, circle.Parameters.OfType<SyneLin.OpenModel.CrossSection.ParameterDouble>().Single().Value);
+		}
 	}
 }

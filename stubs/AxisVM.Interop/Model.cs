@@ -97,7 +97,7 @@ namespace AxisVM
 
 	public enum AxisVMCrossSectionShape { Rectangular, Circular, Other }
 
-	/// <summary>A cross-section: its shape and sizes in metres (Size1 the height, or the radius of a circle; Size2 the width).</summary>
+	/// <summary>A cross-section: its shape and sizes in metres (Size1 the height, or the diameter of a circle; Size2 the width).</summary>
 	public class AxisVMCrossSectionData
 	{
 		public string Name { get; set; }

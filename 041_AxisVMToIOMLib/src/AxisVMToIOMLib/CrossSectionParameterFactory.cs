@@ -10,8 +10,8 @@ namespace AxisVMToIOMLib
         public virtual unsafe CrossSectionParameter ConvertCircularCss(IAxisVMCrossSection *avmCss)
         {
             CrossSectionParameter parameter = new CrossSectionParameter();
-            // Size1 is passed straight to the factory as the radius.
-            double radius = avmCss->GetSize1();
+            // Size1 is the diameter, an overall size as for the other shapes; the factory takes the radius.
+            double radius = avmCss->GetSize1() / 2;
             CrossSectionFactory.FillCircle(parameter, radius);
 
             return parameter;
