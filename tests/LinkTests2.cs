@@ -61,8 +61,11 @@ namespace Tests
 			Assert.Equal(210e9 / 2.6, Assert.IsType<MatSteelAUS>(Assert.Single(aus.MatSteel)).G, 3);
 
 			// Node 2 ends both bars; node 4 lies on the beam only, so the column is only a helper there.
-			link.AddConnectionToOpenModel(project, model, messages, new List<int> { 2, 4 }, new List<int> { 1, 2 }, null);
+			var items = new List<BIMItemId>();
+			link.AddConnectionToOpenModel(project, model, messages, new List<int> { 2, 4 }, new List<int> { 1, 2 }, items);
 			Assert.Equal(new[] { "CON-2", "CON-4" }, model.ConnectionPoint.Select(c => c.Name));
+			// The selected nodes go back to the host as nodes, as the other links hand them.
+			Assert.All(items, i => Assert.Equal(BIMItemType.Node, i.Type));
 			Assert.Equal(2, model.ConnectionPoint[0].ConnectedMembers.Count);
 			Assert.Equal(model.Member1D[1].Id, Assert.Single(model.ConnectionPoint[1].ConnectedMembers).Id);
 			Assert.Equal(2, model.Member1D.Count);

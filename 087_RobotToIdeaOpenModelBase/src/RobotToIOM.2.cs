@@ -517,7 +517,7 @@ namespace RobotToIdeaOpenModelBase
 
                 // The BIM item id comes from the point returned for the node, not from the
                 // connection point.
-                selitems?.Add(new PrideZa.Plugin.BIMItemId() { Id = pt.Id, Type = PrideZa.Plugin.BIMItemType.Member });
+                selitems?.Add(new PrideZa.Plugin.BIMItemId() { Id = pt.Id, Type = PrideZa.Plugin.BIMItemType.Node });
 
                 IRobotNode robotNode = (IRobotNode)RobotProject.Structure.Nodes.Get(node);
                 connPt.Node = new ReferenceElement(myPoint3D[robotNode.Number]);
