@@ -86,6 +86,36 @@ namespace Tests
 		}
 
 		/// <summary>
+		/// An anchor set at the joint whose head the model leaves unset (no head or top diameter)
+		/// gets a head 1.25 times its shaft, as 138's anchors do; it came in with a zero head.
+		/// </summary>
+		[Fact]
+		public void AnchorWithoutHeadGetsAHeadWiderThanItsShaft()
+		{
+			string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+			System.IO.Directory.CreateDirectory(folder);
+			AcApp.DocumentManager.MdiActiveDocument.Database.Filename = System.IO.Path.Combine(folder, "Frame.dwg");
+			RolledI("IPE300", 150, 300, 7.1, 10.7, 15);
+			var beam = new AsModelling.StraightBeam("IPE300", new AsGeometry.Point3d(0, 0, 3000), new AsGeometry.Point3d(5000, 0, 3000), new AsGeometry.Vector3d(0, 0, 1)) { Material = "S235" };
+			var anchors = new AsModelling.AnchorPattern { ScrewDiameter = 20, ScrewBoltType = "HV", Midpoints = new[] { new AsGeometry.Point3d(0, 0, 3000) } };
+			Autodesk.AdvanceSteel.DotNetRoots.DatabaseAccess.AstorJointsCalculation.Instance.TensileStressAreas[("HV", 20)] = 245;
+			beam.WriteToDb();
+			anchors.WriteToDb();
+
+			var link = (AdvanceSteelPrideZa)new PellaVelFactory(Dispatcher.CurrentDispatcher).Create();
+			OpenModel model = link.GetOpenModel(CountryCode.ECEN, new SelectionDescriptor
+			{
+				ConnectionPoint = new AsGeometry.Point3d(0, 0, 3000),
+				Beams = new List<Autodesk.AdvanceSteel.CADLink.Database.ObjectId> { beam.ObjectId },
+				SelectedBeams = new List<AsModelling.Beam> { beam },
+				ConectedObjects = new List<Autodesk.AdvanceSteel.CADLink.Database.ObjectId> { anchors.ObjectId },
+			});
+
+			var grid = model.Connections.Single().AnchorGrids.Single();
+			Assert.Equal(0.025, grid.HeadDiameter, 9);
+		}
+
+		/// <summary>
 		/// The link that reads the library itself (AdvanceSteelPrideZaDirect, the one of the
 		/// parameter file commands) offers the sections of the code's cross-section tables, each
 		/// with its table as its group and its id; a table of another code stays out.

@@ -1213,6 +1213,11 @@ namespace PrideZa.AdvanceSteel
             };
 
             // A head no wider than the shaft is widened by 25%: a 0.020 m head becomes 0.025 m.
+            // A narrower (or missing) head becomes 1.25 × the shaft, as 138's anchors do.
+            if (DoubleExtension.IsGreater(anchorGrid.Diameter, anchorGrid.HeadDiameter, 0.0000000001))
+            {
+                anchorGrid.HeadDiameter = anchorGrid.Diameter * 1.25;
+            }
             if (DoubleExtension.IsEqual(anchorGrid.HeadDiameter, anchorGrid.Diameter, 0.0000000001))
             {
                 anchorGrid.HeadDiameter = anchorGrid.HeadDiameter * 1.25;
