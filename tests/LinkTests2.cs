@@ -186,5 +186,34 @@ namespace Tests
 			var circle = (SyneLin.OpenModel.CrossSection.CrossSectionParameter)Assert.Single(res.Model.CrossSection);
 			Assert.Equal(0.1, circle.Parameters.OfType<SyneLin.OpenModel.CrossSection.ParameterDouble>().Single().Value);
 		}
+	
+
+		[Fact]
+		public void AxisVMSectionIdStandsForOneMaterialInEveryExport()
+		{
+			var application = new AxisVMApplication();
+			var model = application.Model;
+			model.AddNode(0, 0, 0);
+			model.AddNode(0, 0, 3);
+			model.AddNode(4, 0, 3);
+			model.AddMaterial(new AxisVMMaterialData() { Name = "S355", Type = AxisVMMaterialType.Steel, E = 2.1e8, Nu = 0.3, Fy = 355000, Fu = 490000 });
+			model.AddMaterial(new AxisVMMaterialData() { Name = "S235", Type = AxisVMMaterialType.Steel, E = 2.1e8, Nu = 0.3, Fy = 235000, Fu = 360000 });
+			model.AddCrossSection(new AxisVMCrossSectionData() { Name = "400x300", Shape = AxisVMCrossSectionShape.Rectangular, Size1 = 0.4, Size2 = 0.3 });
+			model.AddMember("C1", 1, 2, 1, 1);
+			model.AddMember("B1", 2, 3, 2, 1);
+			using (var export = new AxisVMToIOM.AxisVMExport(application.Pointer()))
+			{
+				// Two groups on one export and table, as ImportSelection runs them: both bars, then the S235 beam alone.
+				var ids = new List<int>();
+				foreach (var beams in new[] { new[] { 1, 2 }, new[] { 2 } })
+				{
+					export.SetActSelection(beams, new int[0]);
+					var res = new ModelBIM() { Model = new OpenModel(), Results = new SyneLin.OpenModel.Result.OpenModelResult(), Messages = new OpenMessages(), Items = new List<BIMItemId>() };
+					export.FillOpenModel(res, RequestedItemsType.Substructure, CountryCode.ECEN);
+					ids.Add(res.Model.Element1D.Single(e => e.Id == 2).CrossSectionBegin.Id);
+				}
+				Assert.Equal(ids[0], ids[1]);
+			}
+		}
 	}
 }

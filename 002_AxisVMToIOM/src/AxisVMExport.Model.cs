@@ -159,7 +159,9 @@ namespace AxisVMToIOM
 				parameter = new CrossSectionParameter() { CrossSectionType = CrossSectionType.UniqueName };
 				parameter.Parameters.Add(new ParameterString() { Name = "UniqueName", Value = data.Name });
 			}
-			string name = byMaterial.Count == 0 ? data.Name : data.Name + " " + material.Name;
+			// The material of the model's first member with this section keeps the plain name, so a
+			// name (and its id in the conversion table) stands for one material in every export.
+			string name = Model.Materials[Model.Members.First(m => m.CrossSection == index).Material - 1].Name == material.Name ? data.Name : data.Name + " " + material.Name;
 			parameter.Id = myConversionTable.TableCrossSection.MapId(name);
 			parameter.Name = name;
 			parameter.Material = new ReferenceElement(material);
