@@ -290,9 +290,9 @@ namespace PrileNor
 
             progress?.Report(new SyneLin.OpenModel.Message.IDEAProgressReport { CurrentProgressAmount = 30 });
             
-            // Only Connections adds connections and only MembersFromItems adds members. Any other
+            // Only BIMItems adds connections and only MembersFromItems adds members. Any other
             // requested type exports just the model, load cases, combinations and results.
-            if (requestedType == RequestedItemsType.Connections)
+            if (requestedType == RequestedItemsType.BIMItems)
             {
                 try
                 {
@@ -587,13 +587,13 @@ namespace PrileNor
                 conversionTables.TablePoints3D.TryGetValue(point, out id);
                 if (id > 0)
                 {
-                    Items.Add(new BIMItemId() { Type = BIMItemType.Node, Id = id });
+                    Items.Add(new BIMItemId() { Type = BIMItemType.ConnectionPoint, Id = id });
                 }
                 else
                 {
                     // Unmapped points get an id the same way as members.
                     id = conversionTables.TablePoints3D.MapId(point);
-                    Items.Add(new BIMItemId() { Type = BIMItemType.Node, Id = id });
+                    Items.Add(new BIMItemId() { Type = BIMItemType.ConnectionPoint, Id = id });
                 }
             }
 
@@ -616,7 +616,7 @@ namespace PrileNor
             {
                 foreach (BIMItemId it in items)
                 {
-                    // Item types other than Member and Node are ignored.
+                    // Item types other than Member and ConnectionPoint are ignored.
                     switch (it.Type)
                     {
                         case BIMItemType.Member:
@@ -624,7 +624,7 @@ namespace PrileNor
                             string key = conversionTables.TableMembers.GetSaveKey(it.Id);
                             sapModel.FrameObj.SetSelected(key, true, eItemType.Objects);
                             break;
-                        case BIMItemType.Node:
+                        case BIMItemType.ConnectionPoint:
                             // key save format
                             string keyPoint = conversionTables.TablePoints3D.GetSaveKey(it.Id);
                             sapModel.PointObj.SetSelected(keyPoint, true, eItemType.Objects);

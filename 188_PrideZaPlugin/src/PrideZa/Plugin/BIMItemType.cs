@@ -9,7 +9,6 @@ namespace PrideZa.Plugin
 		Member,
 		BIMItemsGroup,
 		Connection,
-		ConnectionPoint,
 		Substructure,
 
 		/// <summary>A member, under the name that 117's STAAD.Pro importer gives it.</summary>
@@ -23,5 +22,9 @@ namespace PrideZa.Plugin
 
 		/// <summary>A member, under the name that 070's structural model generator gives it.</summary>
 		Member1D = Member,
+
+		/// <summary>A selected joint's node, under the name that the ETABS plug-in (045) and 070's
+		/// structural model generator give it.</summary>
+		ConnectionPoint = Node,
 	}
 }

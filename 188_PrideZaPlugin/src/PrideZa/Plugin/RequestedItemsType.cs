@@ -22,7 +22,6 @@ namespace PrideZa.Plugin
 		BulkLoadConnection,
 		LoadConnection,
 		LoadSubstructure,
-		BIMItems,
 		AllElementsDefinedByBIMItems,
 		Materials,
 		Stored,
@@ -33,5 +32,8 @@ namespace PrideZa.Plugin
 		SINGLESELECTION = SingleConnection,
 		BESTPICK = BulkSelection,
 		SUBSTRUCTURE = Substructure,
+
+		/// <summary>The joints of the selection, under the name that the ETABS plug-in (045) asks for.</summary>
+		BIMItems = Connections,
 	}
 }
