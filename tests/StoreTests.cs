@@ -6,6 +6,7 @@ using CI.ApplicationSettings;
 using CI.ApplicationSettings.PreDesign;
 using CI.DataModel;
 using CI.ProjectData;
+using CI.Common.UnitConverters;
 using CI.Units;
 using GALVENO.StructModel.Structure;
 using PrideZa.SettingsStore;
@@ -111,6 +112,38 @@ namespace Tests
 
 				var saved = new PersistentSettings<CI.ApplicationSettings.Cost.CostSettings>(projectDir).GetSettings(useCache: false);
 				Assert.Equal(0.0, saved.HoleDrillCostEstimationPercentage);
+			}
+			finally
+			{
+				if (Directory.Exists(projectDir))
+				{
+					Directory.Delete(projectDir, true);
+				}
+			}
+		}
+
+		// The solver page shows its mesh size (kept in metres, 0.1 by default) as the section lengths
+		// are shown (its PLConverter) and reads a typed value back with the factor of the unit that
+		// its title names (LengthSpecial): the shown 100 typed again is saved as 0.1 m. The page's
+		// converters are WPF's, which Mono lacks, so the item is made as the page makes it.
+		[Fact]
+		public void SolverMeshSizeTypedAsShownIsSavedInMetres()
+		{
+			string projectDir = Path.Combine(Path.GetTempPath(), "StoreTests-" + Guid.NewGuid().ToString("N"));
+			try
+			{
+				IAppSettings appSettings = new ProjectSharedSettingsFactory().CreateApplicationSettings(CodeType.ECEN, EUnitSystem.SI, true, projectDir);
+				ISettingsStore<ISettingsState> store = new AppSettingsStoreFactory().CreateSettingStores(appSettings)[0];
+				UnitDataControler units = UnitDataControler.Instance;
+				Unit titleUnit = units.UnitDataObject(UnitsEnum.LengthSpecial).SelectedUnit;
+				var size = new PrideZa.SettingsUI.Views.HierarchicalItems.TextInputItem();
+				size.SetParent(new PrideZa.SettingsUI.Views.HierarchicalItems.HierarchicalItem("Sectional mesh"));
+				size.SetTitle("Max element size [" + titleUnit.Sign + "]", 1.0 / titleUnit.Convert(1.0));
+				size.SetPropertyInfo(typeof(CI.ApplicationSettings.Solver.ISolverSettings).GetProperty("CrtSectMeshMaxElemSize"));
+				size.SetContent(units.Convert(UnitsEnum.PL, 0.1).ToString(System.Globalization.CultureInfo.InvariantCulture));
+				new PrideZa.SettingsUI.Services.Actions.ActionDispatcher(store).Dispatch(size, ActionType.Update);
+
+				Assert.Equal(0.1, ((SolverSettingsState)store.GetState()).SolverSettings.CrtSectMeshMaxElemSize, 9);
 			}
 			finally
 			{

@@ -36,7 +36,7 @@ namespace CI.Common.UnitConverters
 			Add(UnitsEnum.GL, 3, M(), Ft());
 			Add(UnitsEnum.Length, 3, M(), Ft());
 			Add(UnitsEnum.Lenght, 3, M(), Ft());
-			Add(UnitsEnum.LengthSpecial, 4, M(), Ft());
+			Add(UnitsEnum.LengthSpecial, 4, Mm(), In());
 			Add(UnitsEnum.GPosition, 3, M(), Ft());
 			Add(UnitsEnum.PhyLengthSection, 1, Mm(), In());
 			Add(UnitsEnum.PhyLengthStruct, 3, M(), Ft());

@@ -23,7 +23,7 @@ namespace CI.Common.UnitConverters
 		/// <summary>A length of a drawing (the older spelling).</summary>
 		Lenght,
 
-		/// <summary>A length that gets more decimals.</summary>
+		/// <summary>A small length that gets more decimals: the solver's mesh sizes, shown as the section lengths are.</summary>
 		LengthSpecial,
 
 		/// <summary>A position along the structure.</summary>
