@@ -115,6 +115,32 @@ namespace Tests
 			Assert.Throws<AggregateException>(() => vm.NewConnectionAsync().Wait());
 		}
 
+		// STAAD angles outside the American table (or not in it) are sections by name: each keeps its
+		// own id, so in the model handed on a member of the second angle doesn't take the first's.
+		[Fact]
+		public void StaadAnglesByNameKeepTheirOwnSections()
+		{
+			SyneLin.MprlModel.StorageManager.StorageManager.DefaultStorageType = SyneLin.MprlModel.StorageManager.StorageType.XAML;
+			string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(dir);
+			string file = Path.Combine(dir, "Angles.std");
+			File.WriteAllLines(file, new[] { "STAAD SPACE", "SET Z UP", "FINISH" });
+			var staad = new StaadPublicNS.StandInOpenSTAAD(file);
+			staad.AddNode(1, 0, 0, 0);
+			staad.AddNode(2, 0, 0, 3);
+			staad.AddNode(3, 4, 0, 3);
+			staad.AddMaterial("STEEL", 2.05e8, 76.8195, 0.3, 1.2e-5);
+			staad.AddMember(1, 1, 2, "L50505", "STEEL");
+			staad.AddMember(2, 2, 3, "L70707", "STEEL", 0, 1);
+			staad.Geometry.SelectNode(2);
+			staad.Geometry.SelectBeam(1);
+			staad.Geometry.SelectBeam(2);
+			var link = (EvlaNex.StaadPro_PrideZa)new EvlaNex.PluginFactory(staad).Create();
+			link.IxvolixRun = true;
+			var model = BimConvert.ConvertBimModel19(link.GetActiveSelectionModelXML(SyneLin.OpenModel.CountryCode.ECEN, RequestedItemsType.Connections)).Single().Model;
+			Assert.Equal(new[] { "L50505", "L70707" }, model.Element1D.Select(e => ((SyneLin.OpenModel.CrossSection.CrossSection)model.GetObject(e.CrossSectionBegin)).Name));
+		}
+
 		private static void WriteConnection(string dir, string name, int designCode, int[] members, int node)
 		{
 			File.WriteAllText(Path.Combine(dir, name + ".ideacon"), "");

@@ -267,12 +267,14 @@ namespace WelleNex
 
         /// <summary>
         /// Only country table 1 translates an L name through L_American; any other table, or a
-        /// failed translation, returns the original name without Id, Name or rotation.
+        /// failed translation, returns the original name without Name or rotation.
         /// </summary>
         private CrossSectionParameter getLCrossSection(ref OpenModel openStructModel, long beam, string nameSec,
             int countryTable, ref bool error)
         {
             CrossSectionParameter cssO = new CrossSectionParameter();
+            // Every path keeps the name's own id, as the TUB sections do: two angles with the id 0 were one section.
+            cssO.Id = myConversionTable.TableCrossSection.MapId(nameSec);
             string nameSecStruSulLib = string.Empty;
 
             if (countryTable == 1)
