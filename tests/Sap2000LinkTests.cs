@@ -218,6 +218,9 @@ namespace Tests
 			Assert.Equal("Dead", bim.Model.LoadCase.Single().Name);
 			var table = PrileNor.ETABSv18ToIOM.GetConversiontTables(Path.Combine(dir, "PrideZa_Tower"));
 			Assert.Equal("C1", table.TableMembers.GetSaveKey(bim.Model.Member1D.Single(m => m.Name == "C1").Id));
+			// The checkbot's request for members gets the selected frames as members.
+			ModelBIM members = BimConvert.ConvertBimModel19(link.GetActiveSelectionModelXML(SyneLin.OpenModel.CountryCode.ECEN, RequestedItemsType.Members)).Single();
+			Assert.Equal(new[] { "B1", "C1" }, members.Model.Member1D.Select(m => m.Name).OrderBy(n => n));
 			// The link reports the selected joint as a node, as the other links and the checkbot
 			// name it, and selects the connection's node again when the checkbot hands it back.
 			Assert.Contains(link.GetActiveSelection(), i => i.Type == BIMItemType.Node);

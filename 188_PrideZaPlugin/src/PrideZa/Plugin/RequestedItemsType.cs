@@ -15,7 +15,6 @@ namespace PrideZa.Plugin
 		Member,
 		Members,
 		MemberWithConnections,
-		MembersFromItems,
 		ConnectionOnly,
 		ByConnection,
 		BulkSelection,
@@ -35,5 +34,8 @@ namespace PrideZa.Plugin
 
 		/// <summary>The joints of the selection, under the name that the ETABS plug-in (045) asks for.</summary>
 		BIMItems = Connections,
+
+		/// <summary>The selected frames as members, under the name that the ETABS plug-in (045) asks for.</summary>
+		MembersFromItems = Members,
 	}
 }
