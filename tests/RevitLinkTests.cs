@@ -70,7 +70,7 @@ namespace Tests
 				{ Material = "S235", Offsets = new AsGeometry.Vector2d(0, 50) };
 
 			added.WriteToDb();
-			OpenModel model = ImportJoint(false, false, false, CountryCode.ECEN, added);
+			OpenModel model = ImportJoint(false, false, false, CountryCode.ECEN, false, added);
 
 			int addedId = model.Connections.Last().Beams.Single(b => b.IsAdded).Id;
 			var element = model.Element1D.Single(e => e.Id == addedId);
@@ -98,7 +98,7 @@ namespace Tests
 				set.WriteToDb();
 			}
 
-			OpenModel model = ImportJoint(false, false, false, CountryCode.American, sets);
+			OpenModel model = ImportJoint(false, false, false, CountryCode.American, false, sets);
 
 			Assert.Equal(5, model.Connections.Single().BoltGrids.Count);
 			Assert.Equal("C25/30", model.Connections.Single().AnchorGrids.Single().ConcreteBlock.Material);
@@ -141,6 +141,20 @@ namespace Tests
 			Assert.Equal(new[] { column.ASId, beam.ASId }, selection.SelectedBeams.Select(b => b.ASId));
 		}
 
+		/// <summary>
+		/// A load combination that holds another combination (ULS+ = 1.0 ULS + 0.2 self weight) keeps
+		/// that item as a combination item; it was dropped, leaving ULS+ as 0.2 self weight alone.
+		/// </summary>
+		[Fact]
+		public void CombinationOfCombinationsKeepsItsInnerCombination()
+		{
+			OpenModel model = ImportJoint(false, false, nestedCombination: true);
+
+			var inner = model.CombiInput.Single(c => c.Name == "ULS");
+			var item = model.CombiInput.Single(c => c.Name == "ULS+").Items.Single(i => i.Combination != null);
+			Assert.Equal((inner.Id, 1.0), (item.Combination.Id, item.Coeff));
+		}
+
 		private static SyneLin.OpenModel.Geometry3D.Point3D RafterStart(OpenModel model)
 		{
 			var rafter = model.LineSegment3D.Single(s => s.StartPoint.Id != s.EndPoint.Id
@@ -148,12 +162,17 @@ namespace Tests
 			return model.Point3D.Single(p => p.Id == rafter.StartPoint.Id);
 		}
 
-		private static OpenModel ImportJoint(bool rafterAgainstRevitLine, bool unsymmetricRafter, bool compoundRafter = false, CountryCode code = CountryCode.ECEN, params Autodesk.AdvanceSteel.CADAccess.FilerObject[] connected)
+		private static OpenModel ImportJoint(bool rafterAgainstRevitLine, bool unsymmetricRafter, bool compoundRafter = false, CountryCode code = CountryCode.ECEN, bool nestedCombination = false, params Autodesk.AdvanceSteel.CADAccess.FilerObject[] connected)
 		{
 			var deadLoads = new Category(new ElementId(-3000), "Dead Loads");
 			var doc = new Document(new Autodesk.Revit.ApplicationServices.Application("Revit 2021"), false,
 				new Dictionary<BuiltInCategory, Category> { [BuiltInCategory.OST_LoadCases] = new Category(new ElementId(-2000), "Load Cases", new[] { deadLoads }) });
-			new Autodesk.Revit.DB.Structure.LoadCase(doc, "Self weight", deadLoads.Id);
+			var selfWeight = new Autodesk.Revit.DB.Structure.LoadCase(doc, "Self weight", deadLoads.Id);
+			if (nestedCombination)
+			{
+				var uls = new Autodesk.Revit.DB.Structure.LoadCombination(doc, "ULS", default, new[] { new Autodesk.Revit.DB.Structure.LoadComponent(selfWeight.Id, 1.35) });
+				new Autodesk.Revit.DB.Structure.LoadCombination(doc, "ULS+", default, new[] { new Autodesk.Revit.DB.Structure.LoadComponent(uls.Id, 1.0), new Autodesk.Revit.DB.Structure.LoadComponent(selfWeight.Id, 0.2) });
+			}
 			string rafterSection = unsymmetricRafter ? "UPE300" : "IPE300";
 			RolledI("HEA200", 200, 190, true);
 			RolledI(rafterSection, 150, 300, !unsymmetricRafter);

@@ -1833,6 +1833,9 @@ namespace PrideZa.RevitPlugin
 		{
 			IList<Element> combinations = new FilteredElementCollector(Revit.ActiveUIDocument.Document).OfClass(typeof(LoadCombination)).ToElements();
 			int cntComponents = 1;
+			// A component that is itself a combination is joined once all combinations stand,
+			// whatever their order in the document.
+			var nested = new List<Tuple<IOM.Loading.CombiInputEC, string, double>>();
 			foreach (var e in combinations)
 			{
 				LoadCombination combination = e as LoadCombination;
@@ -1856,8 +1859,8 @@ namespace PrideZa.RevitPlugin
 						var comps = combination.GetComponents();
 						foreach (var component in comps)
 						{
-							// A component is matched to an exported load case by Revit element id.
-							// Nested combinations and skipped cases are dropped without notice.
+							// A component is matched to an exported load case by Revit element id;
+							// one that is a combination is kept for the pass below.
 							var loadCase = openStructModel.LoadCase.Find(c => c.Id == component.LoadCaseOrCombinationId.IntegerValue);
 							if (loadCase != null)
 							{
@@ -1871,10 +1874,18 @@ namespace PrideZa.RevitPlugin
 								};
 								openCombination.Items.Add(combiItem);
 							}
+							else if (Revit.ActiveUIDocument.Document.GetElement(component.LoadCaseOrCombinationId) is LoadCombination inner)
+								nested.Add(Tuple.Create(openCombination, inner.Name, component.Factor));
 						}
 						openStructModel.AddObject(openCombination);
 					}
 				}
+			}
+			foreach (var item in nested)
+			{
+				var inner = openStructModel.CombiInput.Find(x => x.Name == item.Item2);
+				if (inner != null)
+					item.Item1.Items.Add(new CombiItem() { Id = cntComponents++, Combination = new ReferenceElement(inner), Coeff = item.Item3 });
 			}
 		}
 
