@@ -147,6 +147,24 @@ namespace Tests
 			}
 		}
 
+		/// <summary>
+		/// A compound beam of a joint (a stored selection's beams, as the link resolves them when it
+		/// starts) is one of the joint's beams, as straight and poly beams are; its kind was not the
+		/// one a compound straight beam reports, so it was dropped from the joint.
+		/// </summary>
+		[Fact]
+		public void CompoundBeamOfAJointIsOneOfItsBeams()
+		{
+			RolledI("IPE300", 150, 300, 7.1, 10.7, 15);
+			var compound = new AsModelling.CompoundStraightBeam("2IPE300", new AsGeometry.Point3d(0, 0, 3000), new AsGeometry.Point3d(5000, 0, 3000), new AsGeometry.Vector3d(0, 0, 1)) { Material = "S235" };
+			compound.WriteToDb();
+			var selection = new SelectionDescriptor { Beams = new List<Autodesk.AdvanceSteel.CADLink.Database.ObjectId> { compound.ObjectId } };
+
+			PrideZa.AdvanceSteelPlugin.AdvanceSteelToIdeaTool.GetSelectedBeams(selection);
+
+			Assert.Same(compound, selection.SelectedBeams.Single());
+		}
+
 		/// <summary>A rolled I profile of the drawing's profile library (sizes in mm).</summary>
 		private static void RolledI(string name, double width, double height, double web, double flange, double radius)
 		{

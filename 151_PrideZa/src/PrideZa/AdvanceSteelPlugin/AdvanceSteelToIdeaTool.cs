@@ -157,7 +157,7 @@ namespace PrideZa.AdvanceSteelPlugin
 						selection.SelectedBeams.Add(objBeam);
 						break;
 
-					case FilerObject.eObjectType.kCompound:
+					case FilerObject.eObjectType.kCompoundStraightBeam:
 						var objComBeam = obj as CompoundStraightBeam;
 						selection.SelectedBeams.Add(objComBeam);
 						break;
