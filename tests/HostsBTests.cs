@@ -53,7 +53,8 @@ namespace Tests
 		/// The Revit link reads a bar's six internal forces from a package written with the builder:
 		/// the shear forces are the package's Fy and Fz (as the axial force is Fx), so a member
 		/// with shear comes out with its Qy and Qz, not with zero shear. A Revit bar drawn against
-		/// its unsymmetric member runs from the other end: its station 0.5 m of 2 m stands at 1.5 m.
+		/// its unsymmetric member runs from the other end: its station 0.5 m of 2 m stands at 1.5 m,
+		/// and as the member's x and y axes are the bar's turned round, its Qz and Mz change sign.
 		/// </summary>
 		[Fact]
 		public void RevitLinkReadsTheShearForcesOfABar()
@@ -86,7 +87,7 @@ namespace Tests
 			var station = (SyneLin.OpenModel.Result.ResultOnSection)forces.Members.Single().Results[1];
 			var end = (SyneLin.OpenModel.Result.ResultOfInternalForces)station.Results.Single();
 			Assert.Equal(1.5, station.Position);
-			Assert.Equal((-1004.0, 1005.0, 1006.0, -1001.0, 1002.0, -1003.0), (end.N, end.Qy, end.Qz, end.Mx, end.My, end.Mz));
+			Assert.Equal((-1004.0, 1005.0, -1006.0, -1001.0, 1002.0, 1003.0), (end.N, end.Qy, end.Qz, end.Mx, end.My, end.Mz));
 		}
 
 		/// <summary>

@@ -2146,6 +2146,16 @@ namespace PrideZa.RevitPlugin
 				posCnt++;
 			}
 
+			// A reversed member's axes are the bar's turned half round about z (x and y the other
+			// way), as its positive face is: its Qz and Mz change sign, N, Qy, Mx and My do not.
+			if (revertOrder)
+				foreach (ResultOnSection section in memberResult.Results)
+					foreach (ResultOfInternalForces forces in section.Results)
+					{
+						forces.Qz = -forces.Qz;
+						forces.Mz = -forces.Mz;
+					}
+
 			resIF.Members.Add(memberResult);
 		}
 
