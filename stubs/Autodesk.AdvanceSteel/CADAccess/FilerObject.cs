@@ -37,7 +37,7 @@ namespace Autodesk.AdvanceSteel.CADAccess
         public enum eObjectType
         {
             kUnknown, kBeam, kBeamObject, kStraightBeam, kPolyBeam, kPolyBeamObject,
-            kCompound, kCompoundStraightBeam, kCompundBeamObject,
+            kCompoundStraightBeam, kCompundBeamObject,
             kPlate, kFoldedPlate, kBeamShortening, kBeamMultiContourNotch, kMultiContourNotch,
             kWeldPoint, kAnchorPattern, kBoltPattern, kScrewBoltPattern, kCircleScrewBoltPattern,
             kCircleScrewBoltPatternRound, kFinitRectScrewBoltPattern, kInfinitMidScrewBoltPattern,
@@ -55,6 +55,8 @@ namespace Autodesk.AdvanceSteel.CADAccess
             kLinearRectReinforcedScrewBoltPattern = kFinitRectScrewBoltPattern, kRectScrewBoltPattern = kInfinitRectScrewBoltPattern,
             kMidScrewBoltPattern = kInfinitMidScrewBoltPattern, kCircularScrewBoltPattern = kCircleScrewBoltPattern,
             kBeamType = kBeam, kStraightBeamType = kStraightBeam, kCompoundBeam = kCompoundStraightBeam, kCompoundStraightBeamType = kCompoundStraightBeam,
+            // The compound beam also under the name the Advance Steel selection tool (151) switches on.
+            kCompound = kCompoundStraightBeam,
             kPlateType = kPlate, kUserAutoConstructionObjectType = kUserAutoConstructionObject, kIsolatedFooting = kFootingIsolated,
         }
     }
