@@ -34,7 +34,7 @@ namespace CI.Common.UnitConverters
 			Add(UnitsEnum.NoUnit, 2, None());
 			Add(UnitsEnum.PL, 1, Mm(), In());
 			Add(UnitsEnum.GL, 3, M(), Ft());
-			Add(UnitsEnum.Length, 3, M(), Ft());
+			Add(UnitsEnum.Length, 1, Mm(), In());
 			Add(UnitsEnum.Lenght, 3, M(), Ft());
 			Add(UnitsEnum.LengthSpecial, 4, Mm(), In());
 			Add(UnitsEnum.GPosition, 3, M(), Ft());

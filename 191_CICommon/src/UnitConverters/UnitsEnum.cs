@@ -17,7 +17,7 @@ namespace CI.Common.UnitConverters
 		/// <summary>Global length: the lengths and positions of the structure.</summary>
 		GL,
 
-		/// <summary>A length of a drawing.</summary>
+		/// <summary>A length shown as the section lengths are (mm, in): the pre-design page titles its plate rounding with it over a thickness-converted value.</summary>
 		Length,
 
 		/// <summary>A length of a drawing (the older spelling).</summary>
