@@ -127,6 +127,32 @@ namespace Tests
 		// its title names (LengthSpecial): the shown 100 typed again is saved as 0.1 m. The page's
 		// converters are WPF's, which Mono lacks, so the item is made as the page makes it.
 		[Fact]
+		public void PreDesignPercentageTypedAsShownIsSavedAsAFraction()
+		{
+			string projectDir = Path.Combine(Path.GetTempPath(), "StoreTests-" + Guid.NewGuid().ToString("N"));
+			try
+			{
+				IAppSettings appSettings = new ProjectSharedSettingsFactory().CreateApplicationSettings(CodeType.ECEN, EUnitSystem.SI, false, projectDir);
+				ISettingsStore<ISettingsState> store = new AppSettingsStoreFactory().CreateSettingStores(appSettings).First(s => s.GetState() is PDSettingsState);
+				var percentage = new PrideZa.SettingsUI.Views.HierarchicalItems.TextInputItem();
+				percentage.SetParent(new PrideZa.SettingsUI.Views.HierarchicalItems.HierarchicalItem("Load level"));
+				percentage.SetTitle("Beam resistance [%]", 0.01);
+				percentage.SetPropertyInfo(typeof(IPDSettings).GetProperty(nameof(IPDSettings.ResistancePercentage)));
+				percentage.SetContent("40");
+				new PrideZa.SettingsUI.Services.Actions.ActionDispatcher(store).Dispatch(percentage, ActionType.Update);
+
+				Assert.Equal(0.4, ((PDSettingsState)store.GetState()).PDSettings.ResistancePercentage, 9);
+			}
+			finally
+			{
+				if (Directory.Exists(projectDir))
+				{
+					Directory.Delete(projectDir, true);
+				}
+			}
+		}
+
+		[Fact]
 		public void SolverMeshSizeTypedAsShownIsSavedInMetres()
 		{
 			string projectDir = Path.Combine(Path.GetTempPath(), "StoreTests-" + Guid.NewGuid().ToString("N"));

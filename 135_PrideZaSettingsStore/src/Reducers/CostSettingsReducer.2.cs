@@ -161,7 +161,6 @@ namespace PrideZa.SettingsStore.Reducers
                 return;
             }
             object changedValue = value;
-            StraightConverter straightConv = new ThicknessUnitConverter();
             // A name matches only on exact, case-sensitive text. Its position is used as the
             // value, which fits enums numbered 0, 1, 2… in declaration order. With no match,
             // changedValue stays the raw Content.
@@ -180,7 +179,7 @@ namespace PrideZa.SettingsStore.Reducers
             }
             else if (propInfo.PropertyType == typeof(double))
             {
-                changedValue = straightConv.ConvertBack(value, typeof(double), null, CultureInfo.InvariantCulture);
+                changedValue = ConvertToDouble(value, item.TitleConversionFactor);
             }
             else
             {
@@ -203,9 +202,9 @@ namespace PrideZa.SettingsStore.Reducers
                 return;
             }
 
-            // The cast needs ConvertBack to return a boxed double. A non-zero result replaces
-            // changedValue.
-            convertedValue = (double)straightConv.ConvertBack(value, typeof(double), null, CultureInfo.InvariantCulture);
+            // The typed number is scaled back by the factor its title gives, as the page shows it
+            // (a percentage by 0.01, a thickness from mm to m). A non-zero result replaces changedValue.
+            convertedValue = ConvertToDouble(value, item.TitleConversionFactor);
 
             if (convertedValue != 0)
                 propInfo.SetValue(pDSettingsState.PDSettings, convertedValue);
