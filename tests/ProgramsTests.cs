@@ -124,6 +124,44 @@ namespace Tests
 			Console.SetOut(new StreamWriter(Path.Combine(dir, "out.txt")) { AutoFlush = true });
 		}
 
+		// The Revit check on a machine with AutoCAD 2021 and no Revit 2021 reports the Revit
+		// missing (an AutoCAD of the year counted as Revit: APS 1, and an install wrote nothing).
+		[Fact]
+		public void PluginRegReportsRevitMissingWhereOnlyAutoCadOfTheYearIs()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "PluginReg-" + Guid.NewGuid().ToString("N"));
+			string registry = Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH");
+			Directory.CreateDirectory(dir);
+			Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(dir, "registry"));
+			AppDomain domain = AppDomain.CreateDomain("PluginReg", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory });
+			try
+			{
+				domain.SetData("dir", dir);
+				domain.DoCallBack(InstallAutoCad2021);
+
+				domain.ExecuteAssembly(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SyneLin.PluginReg.exe"), new[] { "-REVIT", "-VER:2021", "LS", "APS" });
+
+				Assert.Contains("[{\"Key\": \"APS\", \"Value\": 0},{\"Key\": \"LS\", \"Value\": 0}]", File.ReadAllText(Path.Combine(dir, "out.txt")));
+			}
+			finally
+			{
+				AppDomain.Unload(domain);
+				Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", registry);
+				Directory.Delete(dir, true);
+			}
+		}
+
+		static void InstallAutoCad2021()
+		{
+			string dir = (string)AppDomain.CurrentDomain.GetData("dir");
+			using (RegistryKey product = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\AutoCAD2021"))
+			{
+				product.SetValue("DisplayName", "Autodesk AutoCAD 2021");
+				product.SetValue("InstallLocation", dir);
+			}
+			Console.SetOut(new StreamWriter(Path.Combine(dir, "out.txt")) { AutoFlush = true });
+		}
+
 		// The template installer's window lists the versions found in the registry, highest first,
 		// and copies the chosen version's templates into its user folder (a version without its
 		// user folder key, here 10.0, no longer hides the older ones); the unpacking tool is not

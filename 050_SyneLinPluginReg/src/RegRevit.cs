@@ -101,16 +101,13 @@ namespace SyneLin.PluginReg
 
             //FIND ACAD INSTALLATION
             string acadInsatallLoc = string.Empty;
-            // An AutoCAD entry of the same year counts as well as Revit. AutoCAD is tried first
-            // and Revit only when no AutoCAD match has an install location.
+            // Only a Revit entry of the same year counts: an AutoCAD of that year is no Revit.
             using (RegistryKey unistallKey = Registry.LocalMachine.OpenSubKey(MsUnistallKeyName, false))
             {
                 string[] subKeyNames = unistallKey.GetSubKeyNames();
 
                 // The pattern is anchored only at the start, so "2019" also matches display names
                 // that continue after the year.
-                Regex acadRgx = new Regex("^Autodesk AutoCAD " + version, RegexOptions.IgnoreCase);
-                acadInsatallLoc = FindAppInRegistry(acadInsatallLoc, unistallKey, acadRgx, subKeyNames);
                 if (string.IsNullOrEmpty(acadInsatallLoc))
                 {
                     Regex revitRgx = new Regex("^Autodesk Revit " + version, RegexOptions.IgnoreCase);
@@ -185,8 +182,6 @@ namespace SyneLin.PluginReg
             {
                 string[] subKeyNames = unistallKey.GetSubKeyNames();
 
-                Regex acadRgx = new Regex("^Autodesk AutoCAD " + version, RegexOptions.IgnoreCase);
-                acadInsatallLoc = FindAppInRegistry(acadInsatallLoc, unistallKey, acadRgx, subKeyNames);
                 if (string.IsNullOrEmpty(acadInsatallLoc))
                 {
                     Regex revitRgx = new Regex("^Autodesk Revit " + version, RegexOptions.IgnoreCase);
