@@ -109,6 +109,38 @@ namespace Tests
 			}
 		}
 
+		// Removing the Advance Steel 2016 link takes out the NETAddins key that its registration
+		// wrote (it looked only for an add-on file, which 2016 has not, so the link stayed).
+		[Fact]
+		public void PluginRegRemovesThe2016LinkFromItsAddInKey()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "PluginReg-" + Guid.NewGuid().ToString("N"));
+			string bin = AppDomain.CurrentDomain.BaseDirectory, exe = Path.Combine(bin, "SyneLin.PluginReg.exe");
+			string link = Path.Combine(bin, "SyneLin.AdvanceSteel.dll");
+			string registry = Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH");
+			Directory.CreateDirectory(dir);
+			Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(dir, "registry"));
+			AppDomain domain = AppDomain.CreateDomain("PluginReg", null, new AppDomainSetup { ApplicationBase = bin });
+			try
+			{
+				File.WriteAllText(link, "");
+				domain.SetData("dir", dir);
+				domain.DoCallBack(InstallAdvanceSteel2016And2017);
+
+				Assert.Equal(1, domain.ExecuteAssembly(exe, new[] { "-AS", "-VER:2016" }));
+				domain.ExecuteAssembly(exe, new[] { "-AS_RM", "-VER:2016" });
+				domain.ExecuteAssembly(exe, new[] { "-AS", "-VER:2016", "LS" });
+				Assert.Contains("[{\"Key\": \"APS\", \"Value\": 1},{\"Key\": \"LS\", \"Value\": 0}]", File.ReadAllText(Path.Combine(dir, "out.txt")));
+			}
+			finally
+			{
+				AppDomain.Unload(domain);
+				Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", registry);
+				File.Delete(link);
+				Directory.Delete(dir, true);
+			}
+		}
+
 		static void InstallAdvanceSteel2016And2017()
 		{
 			string dir = (string)AppDomain.CurrentDomain.GetData("dir");

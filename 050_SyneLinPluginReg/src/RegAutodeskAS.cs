@@ -230,6 +230,9 @@ namespace SyneLin.PluginReg
 
             if (version.Equals("2016"))
             {
+                // 2016's link is the IdeaPlugin key that RegisterAS2016 writes under NETAddins.
+                using (RegistryKey asNetAddIn = Registry.LocalMachine.OpenSubKey(string.Format(netAddinKeyNameFormat, version), true))
+                    asNetAddIn?.DeleteSubKeyTree(ideaPluginKeyName, false);
                 return UnRegisterASPlugin(version, integration, string.Format(netAddonKeyNameFormat, version));
             }
             else if (version.Equals("2017"))
