@@ -156,6 +156,52 @@ namespace Tests
 			Console.SetOut(new StreamWriter(Path.Combine(dir, "out.txt")) { AutoFlush = true });
 		}
 
+		// Advance Steel 2022's link is removed as it was registered: its add-on file goes (the
+		// removal knew no 2022, said it was not installed and left the file).
+		[Fact]
+		public void PluginRegRemovesThe2022AddOnItWrote()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "PluginReg-" + Guid.NewGuid().ToString("N"));
+			string bin = AppDomain.CurrentDomain.BaseDirectory, exe = Path.Combine(bin, "SyneLin.PluginReg.exe");
+			string[] links = { Path.Combine(bin, "SyneLin.AdvanceSteel2018.dll"), Path.Combine(bin, "PrideZa.AdvanceSteel2022.dll") };
+			string registry = Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH");
+			Directory.CreateDirectory(dir);
+			Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(dir, "registry"));
+			AppDomain domain = AppDomain.CreateDomain("PluginReg", null, new AppDomainSetup { ApplicationBase = bin });
+			try
+			{
+				foreach (string link in links)
+					File.WriteAllText(link, "");
+				domain.SetData("dir", dir);
+				domain.DoCallBack(InstallAdvanceSteel2022);
+
+				Assert.Equal(1, domain.ExecuteAssembly(exe, new[] { "-AS", "-VER:2022" }));
+				Assert.True(File.Exists(Path.Combine(dir, "Addons", "PrideZaAddons.xml")));
+				domain.ExecuteAssembly(exe, new[] { "-AS_RM", "-VER:2022" });
+				Assert.False(File.Exists(Path.Combine(dir, "Addons", "PrideZaAddons.xml")));
+			}
+			finally
+			{
+				AppDomain.Unload(domain);
+				Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", registry);
+				foreach (string link in links)
+					File.Delete(link);
+				Directory.Delete(dir, true);
+			}
+		}
+
+		static void InstallAdvanceSteel2022()
+		{
+			string dir = (string)AppDomain.CurrentDomain.GetData("dir");
+			using (RegistryKey product = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\AdvanceSteel2022"))
+			{
+				product.SetValue("DisplayName", "Autodesk Advance Steel 2022");
+				product.SetValue("InstallLocation", dir);
+			}
+			using (RegistryKey addons = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Autodesk\AutoCAD\R24.1\ACAD-5126"))
+				addons.SetValue("BinPath", dir);
+		}
+
 		// The Revit check on a machine with AutoCAD 2021 and no Revit 2021 reports the Revit
 		// missing (an AutoCAD of the year counted as Revit: APS 1, and an install wrote nothing).
 		[Fact]

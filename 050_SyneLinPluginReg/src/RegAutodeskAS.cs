@@ -255,6 +255,10 @@ namespace SyneLin.PluginReg
             {
                 return UnRegisterASPlugin(version, integration, netAddonKeyNameFormat2021);
             }
+            else if (version.Equals("2022"))
+            {
+                return UnRegisterASPlugin(version, integration, netAddonKeyNameFormat2022);
+            }
             else if (version.Equals("Plugin2019"))
             {
                 // The plugin variants use a separate xml file name, so removing one variant leaves
@@ -268,6 +272,10 @@ namespace SyneLin.PluginReg
             else if (version.Equals("Plugin2021"))
             {
                 return UnRegisterASPlugin(version, integration, netAddonKeyNameFormatPlugin2021, addonPluginName);
+            }
+            else if (version.Equals("Plugin2022"))
+            {
+                return UnRegisterASPlugin(version, integration, netAddonKeyNameFormatPlugin2022, addonPluginName);
             }
 
             Console.Error.WriteLine(string.Format("AdvanceSteel {0} is not installed on this PC", version));
