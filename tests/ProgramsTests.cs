@@ -23,8 +23,9 @@ namespace Tests
 	{
 		// The registrar, started as the installer starts it for Advance Steel 2021, finds the
 		// product in the uninstall registry, writes the add-on file that points at the link's
-		// assembly into the host's Addons folder and returns 1; so does the plug-in's registration
-		// over every listed version (a last run with no version made it 0). Mono keeps the registry in files:
+		// assembly into the host's Addons folder and returns 1, and its removal takes the file out
+		// again (it asked for a PrideZa-named link beside it, and left the file); so does the
+		// plug-in's registration over every listed version (a last run with no version made it 0). Mono keeps the registry in files:
 		// the run gets a registry of its own in a domain of its own.
 		[Fact]
 		public void PluginRegWritesTheAdvanceSteelAddOnAndReturnsOne()
@@ -48,6 +49,8 @@ namespace Tests
 				Assert.Equal(1, result);
 				Assert.Contains("<Path>" + links[1] + "</Path>", File.ReadAllText(Path.Combine(dir, "Addons", "PrideZaAddons.xml")));
 				Assert.Contains("Idea plugin for Advance Steel 2021 was registered.", File.ReadAllText(Path.Combine(dir, "out.txt")));
+				domain.ExecuteAssembly(Path.Combine(bin, "SyneLin.PluginReg.exe"), new[] { "-AS_RM", "-VER:2021" });
+				Assert.False(File.Exists(Path.Combine(dir, "Addons", "PrideZaAddons.xml")));
 				Assert.Equal(1, domain.ExecuteAssembly(Path.Combine(bin, "SyneLin.PluginReg.exe"), new[] { "-ASPLUGIN" }));
 				Assert.Contains("<Path>" + links[2] + "</Path>", File.ReadAllText(Path.Combine(dir, "Addons", "PellaVelAddons.xml")));
 			}

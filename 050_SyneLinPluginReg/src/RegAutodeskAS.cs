@@ -333,9 +333,6 @@ namespace SyneLin.PluginReg
             Assembly asemly = Assembly.GetExecutingAssembly();
             //test if dll exist
             string asDllPath = Path.Combine(Path.GetDirectoryName(asemly.Location), string.Format("PrideZa.AdvanceSteel{0}.dll", version));
-            if (!File.Exists(asDllPath))
-                return 0;
-            else
             {
                 // The SyneLin-named dll is preferred when both names exist, and the PrideZa name
                 // is used only as the fallback.
