@@ -159,14 +159,15 @@ namespace Tests
 			Console.SetOut(new StreamWriter(Path.Combine(dir, "out.txt")) { AutoFlush = true });
 		}
 
-		// Advance Steel 2022's link is removed as it was registered: its add-on file goes (the
-		// removal knew no 2022, said it was not installed and left the file).
+		// Advance Steel 2022's link, the only one beside the registrar, is registered (it asked
+		// for the 2018 link first and wrote nothing), and is removed as it was registered: its
+		// add-on file goes (the removal knew no 2022, said it was not installed and left the file).
 		[Fact]
 		public void PluginRegRemovesThe2022AddOnItWrote()
 		{
 			string dir = Path.Combine(Path.GetTempPath(), "PluginReg-" + Guid.NewGuid().ToString("N"));
 			string bin = AppDomain.CurrentDomain.BaseDirectory, exe = Path.Combine(bin, "SyneLin.PluginReg.exe");
-			string[] links = { Path.Combine(bin, "SyneLin.AdvanceSteel2018.dll"), Path.Combine(bin, "PrideZa.AdvanceSteel2022.dll") };
+			string[] links = { Path.Combine(bin, "PrideZa.AdvanceSteel2022.dll") };
 			string registry = Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH");
 			Directory.CreateDirectory(dir);
 			Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(dir, "registry"));

@@ -757,9 +757,6 @@ namespace SyneLin.PluginReg
             Assembly asemly = Assembly.GetExecutingAssembly();
             //test if dll exist
             string asDllPath = Path.Combine(Path.GetDirectoryName(asemly.Location), string.Format("SyneLin.AdvanceSteel2018.dll", version));
-            if (!File.Exists(asDllPath))
-                return 0;
-            else
             {
                 // The versioned SyneLin dll is preferred, and the PrideZa name is used only when
                 // it is absent. For example, version "2021" looks for
