@@ -230,6 +230,9 @@ namespace SyneLin.PluginReg
 
             if (version.Equals("2016"))
             {
+                // 2016's link is the IdeaPlugin key that RegisterAS2016 writes under NETAddins.
+                using (RegistryKey asNetAddIn = Registry.LocalMachine.OpenSubKey(string.Format(netAddinKeyNameFormat, version), true))
+                    asNetAddIn?.DeleteSubKeyTree(ideaPluginKeyName, false);
                 return UnRegisterASPlugin(version, integration, string.Format(netAddonKeyNameFormat, version));
             }
             else if (version.Equals("2017"))
@@ -252,6 +255,10 @@ namespace SyneLin.PluginReg
             {
                 return UnRegisterASPlugin(version, integration, netAddonKeyNameFormat2021);
             }
+            else if (version.Equals("2022"))
+            {
+                return UnRegisterASPlugin(version, integration, netAddonKeyNameFormat2022);
+            }
             else if (version.Equals("Plugin2019"))
             {
                 // The plugin variants use a separate xml file name, so removing one variant leaves
@@ -265,6 +272,10 @@ namespace SyneLin.PluginReg
             else if (version.Equals("Plugin2021"))
             {
                 return UnRegisterASPlugin(version, integration, netAddonKeyNameFormatPlugin2021, addonPluginName);
+            }
+            else if (version.Equals("Plugin2022"))
+            {
+                return UnRegisterASPlugin(version, integration, netAddonKeyNameFormatPlugin2022, addonPluginName);
             }
 
             Console.Error.WriteLine(string.Format("AdvanceSteel {0} is not installed on this PC", version));
@@ -322,9 +333,6 @@ namespace SyneLin.PluginReg
             Assembly asemly = Assembly.GetExecutingAssembly();
             //test if dll exist
             string asDllPath = Path.Combine(Path.GetDirectoryName(asemly.Location), string.Format("PrideZa.AdvanceSteel{0}.dll", version));
-            if (!File.Exists(asDllPath))
-                return 0;
-            else
             {
                 // The SyneLin-named dll is preferred when both names exist, and the PrideZa name
                 // is used only as the fallback.
@@ -749,9 +757,6 @@ namespace SyneLin.PluginReg
             Assembly asemly = Assembly.GetExecutingAssembly();
             //test if dll exist
             string asDllPath = Path.Combine(Path.GetDirectoryName(asemly.Location), string.Format("SyneLin.AdvanceSteel2018.dll", version));
-            if (!File.Exists(asDllPath))
-                return 0;
-            else
             {
                 // The versioned SyneLin dll is preferred, and the PrideZa name is used only when
                 // it is absent. For example, version "2021" looks for
