@@ -265,6 +265,9 @@ namespace Tests
 			Assert.Equal(CrossSectionType.FromUniqueName, sections["IPE300"].CrossSectionType);
 			Assert.Equal(2.05e11, Assert.IsType<SyneLin.OpenModel.Material.MatSteelAISC>(bim.Model.MatSteel.Single()).E, 3);
 			Assert.Equal(SyneLin.OpenModel.CountryCode.American, bim.Model.OriginSettings.CountryCode);
+			// The checkbot's request for members gets the selected beams as members, as from SAP2000 and ETABS.
+			ModelBIM members = BimConvert.ConvertBimModel19(link.GetActiveSelectionModelXML(SyneLin.OpenModel.CountryCode.American, RequestedItemsType.Members)).Single();
+			Assert.Equal(new[] { 1, 2 }, members.Model.Member1D.Select(m => m.Id).OrderBy(i => i));
 		}
 
 		// A STAAD.Pro model that has been run: every member's start carries a torque of 2 kNm.

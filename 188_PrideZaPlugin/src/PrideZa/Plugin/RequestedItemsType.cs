@@ -11,7 +11,6 @@ namespace PrideZa.Plugin
 		Substructures,
 		SingleConnection,
 		SingleConPoint,
-		SingleMember,
 		Member,
 		Members,
 		MemberWithConnections,
@@ -37,5 +36,8 @@ namespace PrideZa.Plugin
 
 		/// <summary>The selected frames as members, under the name that the ETABS plug-in (045) asks for.</summary>
 		MembersFromItems = Members,
+
+		/// <summary>The selected beams as members, under the name that the STAAD.Pro plug-in (062) asks for.</summary>
+		SingleMember = Members,
 	}
 }
