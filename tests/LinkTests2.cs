@@ -158,6 +158,38 @@ namespace Tests
 			Assert.Equal(40, Assert.Single(bim.Model.CrossSection).Id);
 		}
 
+		// The checkbot's synchronization of a member whose steel is new to the table, then an import of
+		// a member of another new steel: the second steel gets its own id (the synchronization's id
+		// was not saved, so both steels came with the id 2).
+		[Fact]
+		public void AxisVMSynchronizationKeepsTheIdsItGave()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "AxisVMLinkTest" + System.Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(Path.Combine(dir, CI.Common.DefaultFileNames.PrideZaDir + "Frame"));
+			var application = new AxisVMApplication();
+			AxisVMModel model = application.Model;
+			for (int i = 0; i < 4; i++)
+				model.AddNode(4 * i, 0, 0);
+			foreach (var steel in new[] { "S355", "S235", "S275" })
+				model.AddMaterial(new AxisVMMaterialData() { Name = steel, Type = AxisVMMaterialType.Steel, E = 2.1e8, Nu = 0.3, Fy = 235000, Fu = 360000 });
+			model.AddCrossSection(new AxisVMCrossSectionData() { Name = "400x300", Shape = AxisVMCrossSectionShape.Rectangular, Size1 = 0.4, Size2 = 0.3 });
+			for (int i = 1; i <= 3; i++)
+				model.AddMember("B" + i, i, i + 1, i, 1);
+			model.SelectedMembers.Add(1);
+			var link = (AxisVMPrideZaIOM)new PrideZaClientIOM.PluginFactory(application.Pointer(), Path.Combine(dir, "Frame.axs")).Create();
+			link.PrideZaApp = new ProjectApp();
+			link.GetActiveSelectionModelXML(CountryCode.ECEN, RequestedItemsType.Substructure);
+
+			var group = new BIMItemsGroup { Type = RequestedItemsType.Substructure, Items = new List<BIMItemId> { new BIMItemId { Id = 2, Type = BIMItemType.Member } } };
+			MatSteel synchronized = BimConvert.ConvertBimModel19(link.GetModelForSelectionXML(CountryCode.ECEN, new List<BIMItemsGroup> { group })).Single().Model.MatSteel.Single();
+			model.SelectedMembers.Clear();
+			model.SelectedMembers.Add(3);
+			MatSteel imported = BimConvert.ConvertBimModel19(link.GetActiveSelectionModelXML(CountryCode.ECEN, RequestedItemsType.Substructure)).Single().Model.MatSteel.Single();
+
+			Assert.Equal(("S235", "S275"), (synchronized.Name, imported.Name));
+			Assert.NotEqual(synchronized.Id, imported.Id);
+		}
+
 		class ProjectApp : IPrideZaApp
 		{
 			public List<LibraryItem> GetCssInMPRL(CountryCode countryCode) => new List<LibraryItem>();

@@ -85,8 +85,6 @@ namespace AxisVM_IDEA_IOM
 			{
 				ideaExport.ConversionTableData = GetConversionTable();
 
-				// Conversion table changes made during these exports are not saved here, unlike
-				// ImportActive.
 				foreach (var group in items)
 				{
 					ModelBIM res = new ModelBIM();
@@ -105,6 +103,10 @@ namespace AxisVM_IDEA_IOM
 					res.RequestedItems = group.Type;
 					result.Add(res);
 				}
+
+				// The ids these exports gave new materials and cross-sections are saved, as ImportActive
+				// saves them, so that a later export gives no other item the same id.
+				SaveConversionTables(GetPrideZaDir(), ideaExport.ConversionTableData);
 			}
 			ideaLogger.LogDebug($"Importing selection finished. Returning {result.Count} models.");
 			return result;
