@@ -122,10 +122,8 @@ namespace Tests
 			}
 		}
 
-		// The solver page shows its mesh size (kept in metres, 0.1 by default) as the section lengths
-		// are shown (its PLConverter) and reads a typed value back with the factor of the unit that
-		// its title names (LengthSpecial): the shown 100 typed again is saved as 0.1 m. The page's
-		// converters are WPF's, which Mono lacks, so the item is made as the page makes it.
+		// The pre-design page shows the beam resistance share (kept as a fraction) in %, its title
+		// giving the factor 0.01: the shown 40 typed again is saved as 0.4.
 		[Fact]
 		public void PreDesignPercentageTypedAsShownIsSavedAsAFraction()
 		{
@@ -152,6 +150,10 @@ namespace Tests
 			}
 		}
 
+		// The solver page shows its mesh size (kept in metres, 0.1 by default) as the section lengths
+		// are shown (its PLConverter) and reads a typed value back with the factor of the unit that
+		// its title names (LengthSpecial): the shown 100 typed again is saved as 0.1 m. The page's
+		// converters are WPF's, which Mono lacks, so the item is made as the page makes it.
 		[Fact]
 		public void SolverMeshSizeTypedAsShownIsSavedInMetres()
 		{
