@@ -326,8 +326,9 @@ namespace Tests
 			Assert.Same(model.CombiInput.Single(c => c.Id == 4), model.CombiInput.Single(c => c.Id == 3).Items[0].Combination.Element);
 		}
 
-		// An English (kip, inch) model's steel: E of 29000 ksi and a weight density of 0.000283
-		// kip/in3 come in Pa and kg/m3 (about 2.0e11 Pa and 7833 kg/m3), as a metric model's do.
+		// An English (kip, inch) model's steel: E of 29000 ksi, a weight density of 0.000283
+		// kip/in3 and an expansion of 6.5e-6 per °F come in Pa, kg/m3 and per K (about 2.0e11 Pa,
+		// 7833 kg/m3 and 1.17e-5 /K), as a metric model's do.
 		[Fact]
 		public void StaadProEnglishSteelComesInPaAndKgPerCubicMetre()
 		{
@@ -347,6 +348,7 @@ namespace Tests
 			var steel = model.MatSteel.Single();
 			Assert.InRange(steel.E, 1.99e11, 2.01e11);
 			Assert.Equal(7833, steel.UnitMass, 0);
+			Assert.Equal(1.17e-5, steel.ThermalExpansion, 10);
 		}
 	}
 }

@@ -433,7 +433,8 @@ namespace WelleNex
             mat.G = mat.E / (2 * (1 + poisson));
             // The weight density comes in force per length cubed, as E in force per length squared.
             mat.UnitMass = density * UC(eUC.force) / Math.Pow(UC(eUC.length), 3) / 9.80665;
-            mat.ThermalExpansion = expansion;
+            // An English model's temperatures are in °F, so its expansion is per °F: per K it is 1.8 times that.
+            mat.ThermalExpansion = baseUnits == 1 ? expansion * 1.8 : expansion;
             dictMaterial[matName] = mat;
             return mat;
         }
