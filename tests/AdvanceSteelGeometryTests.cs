@@ -100,5 +100,27 @@ namespace Tests
 
 			Assert.Equal(new[] { 2.1e11, 2.1e11 }, new[] { asModel.MatSteel.Single().E, revitModel.MatSteel.Single().E });
 		}
+
+		/// <summary>
+		/// The concrete of an anchor's footing that the host's database gives no E takes the
+		/// 210 000 N/mm² (2.1e11 Pa) that both links give a steel without E and a concrete of E = 0;
+		/// it was 210 N/mm² (2.1e8 Pa).
+		/// </summary>
+		[Fact]
+		public void FootingConcreteWithoutModulusInTheDatabaseHasTheLinksDefaultModulus()
+		{
+			ASRepository.RepositoryFactory.GetRepository<ASDataObjects.AstorBase.Material>().Add(new ASDataObjects.AstorBase.Material() { Key = "C16/20", Name = "C16/20", RunName = "C16/20", weight = 2.5e-6 });
+			var footing = new AsModelling.FootingIsolated { Material = "C16/20", Thickness = 600, Length = 1000, Width = 1000 };
+			footing.WriteToDb();
+			var anchor = new AsModelling.AnchorPattern { ScrewDiameter = 20, ScrewBoltType = "HV", DrivingPassiveConstructionObject = new Autodesk.AdvanceSteel.ConstructionTypes.UserAutoConstructionObject { Drivers = { footing.ObjectId } } };
+			Autodesk.AdvanceSteel.DotNetRoots.DatabaseAccess.AstorJointsCalculation.Instance.TensileStressAreas[("HV", 20)] = 245;
+			OpenModel asModel = new OpenModel(), revitModel = new OpenModel();
+			asModel.Connections.Add(new SyneLin.OpenModel.Connection.ConnectionData());
+			revitModel.Connections.Add(new SyneLin.OpenModel.Connection.ConnectionData());
+			new AdvanceSteelToIOM().AddAnchor(asModel, anchor);
+			new PrideZa.RevitPlugin.RevitToIOM(CountryCode.ECEN).AddAnchor(revitModel, anchor);
+
+			Assert.Equal(new[] { 2.1e11, 2.1e11 }, new[] { asModel.MatConcrete.Single().E, revitModel.MatConcrete.Single().E });
+		}
 	}
 }

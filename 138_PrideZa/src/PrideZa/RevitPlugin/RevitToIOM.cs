@@ -1234,7 +1234,7 @@ namespace PrideZa.RevitPlugin
 			IOM.Material.MatConcrete matOM = new IOM.Material.MatConcreteEc2();
 			double E = 0, unitMass = 0;
 
-			E = (materialAS.E ?? 210) * 1e6;
+			E = (materialAS.E ?? 210000) * 1e6;
 
 			unitMass = (materialAS.weight != null && materialAS.weight > 0) ? (double)materialAS.weight * 1e9 : 7850; // kN/m_3 to kg/m_3
 			switch (countryCode)

@@ -2204,9 +2204,9 @@ namespace PrideZa.AdvanceSteel
         {
             MatConcrete matOM = new MatConcreteEc2();
 
-            // A missing modulus defaults to 210 before scaling by 1 000 000. Weight per mm³ × 1e9
-            // gives kg/m³, and a missing or non-positive weight becomes 7850.
-            double youngsMod = (materialAS.E ?? 210) * 1_000_000;
+            // A missing modulus defaults to 210 000 (N/mm²) before scaling by 1 000 000 to Pa, as
+            // for steel. Weight per mm³ × 1e9 gives kg/m³, and a missing or non-positive weight becomes 7850.
+            double youngsMod = (materialAS.E ?? 210000) * 1_000_000;
             double unitMass = materialAS.weight != null && materialAS.weight > 0 ? materialAS.weight.Value * 1_000_000_000 : 7850;
 
             // Codes not listed keep the EC2 class created above.
