@@ -86,6 +86,41 @@ namespace Tests
 		}
 
 		/// <summary>
+		/// A joint the link stores (its .selection file) and reads back on the next start, as the link
+		/// does, keeps its connected objects: the bolt set comes back and becomes the bolt grid again.
+		/// The stored file held the joint's beams in their place, so the reread joint had no bolts.
+		/// </summary>
+		[Fact]
+		public void StoredJointReadBackKeepsItsBoltSet()
+		{
+			string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+			System.IO.Directory.CreateDirectory(folder);
+			AcApp.DocumentManager.MdiActiveDocument.Database.Filename = System.IO.Path.Combine(folder, "Frame.dwg");
+			RolledI("IPE300", 150, 300, 7.1, 10.7, 15);
+			var beam = new AsModelling.StraightBeam("IPE300", new AsGeometry.Point3d(0, 0, 3000), new AsGeometry.Point3d(5000, 0, 3000), new AsGeometry.Vector3d(0, 0, 1)) { Material = "S235" };
+			var bolts = new AsModelling.FinitRectScrewBoltPattern { ScrewDiameter = 20, ScrewBoltType = "HV", Midpoints = new[] { new AsGeometry.Point3d(0, 0, 3050) } };
+			bolts.Connected.Add((beam, bolts.AssemblyLocation));
+			Autodesk.AdvanceSteel.DotNetRoots.DatabaseAccess.AstorJointsCalculation.Instance.TensileStressAreas[("HV", 20)] = 245;
+			beam.WriteToDb();
+			bolts.WriteToDb();
+			var link = (AdvanceSteelPrideZa)new PellaVelFactory(Dispatcher.CurrentDispatcher).Create();
+			link.StoreSelection(new SelectionDescriptor
+			{
+				ConnectionPoint = new AsGeometry.Point3d(0, 0, 3000),
+				Beams = new List<Autodesk.AdvanceSteel.CADLink.Database.ObjectId> { beam.ObjectId },
+				SelectedBeams = new List<AsModelling.Beam> { beam },
+				ConectedObjects = new List<Autodesk.AdvanceSteel.CADLink.Database.ObjectId> { bolts.ObjectId },
+			});
+
+			SelectionDescriptor stored = SelectionDescriptor.ReadSelectionFiles(link.GetProjetSelectionPath()).Values.Single();
+			PrideZa.AdvanceSteelPlugin.AdvanceSteelToIdeaTool.GetSelectedBeams(stored);
+			OpenModel model = link.GetOpenModel(CountryCode.ECEN, stored);
+
+			Assert.Equal(new[] { bolts.ObjectId }, stored.ConectedObjects);
+			Assert.Equal(new[] { beam.ASId.ToString() }, model.Connections.Single().BoltGrids.Single().ConnectedPartIds);
+		}
+
+		/// <summary>
 		/// An anchor set at the joint whose head the model leaves unset (no head or top diameter)
 		/// gets a head 1.25 times its shaft, as 138's anchors do; it came in with a zero head.
 		/// </summary>

@@ -113,12 +113,14 @@ namespace Tests
 				ConnectionPoint = new AsGeometry.Point3d(0, 0, 3000),
 				Beams = new System.Collections.Generic.List<Autodesk.AdvanceSteel.CADLink.Database.ObjectId> { column.ObjectId, beam.ObjectId },
 				SelectedBeams = new System.Collections.Generic.List<AsModelling.Beam> { beam },
+				ConectedObjects = new System.Collections.Generic.List<Autodesk.AdvanceSteel.CADLink.Database.ObjectId> { beam.ObjectId },
 			}.Save(folder);
 			var second = new SelectionDescriptor
 			{
 				ConnectionPoint = new AsGeometry.Point3d(5000, 0, 0),
 				Beams = new System.Collections.Generic.List<Autodesk.AdvanceSteel.CADLink.Database.ObjectId> { other.ObjectId },
 				SelectedBeams = new System.Collections.Generic.List<AsModelling.Beam> { other },
+				ConectedObjects = new System.Collections.Generic.List<Autodesk.AdvanceSteel.CADLink.Database.ObjectId>(),
 			};
 			second.Save(folder);
 

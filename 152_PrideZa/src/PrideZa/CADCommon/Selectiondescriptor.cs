@@ -80,8 +80,9 @@ namespace PrideZa.CADCommon
       sd.ConnectionPointZ = this.ConnectionPoint.z;
       sd.SelectedObjects = new List<Selectionidentificator>();
 
-      // SelectedBeams and Beams must both be set before saving; a null list throws here or below.
-      foreach (var beam in SelectedBeams)
+      // The connected objects go into SelectedObjects, which reading puts back into ConectedObjects;
+      // ConectedObjects and Beams must both be set before saving, a null list throws here or below.
+      foreach (var beam in ConectedObjects.Select(id => DatabaseManager.Open(id)).Where(o => o != null))
       {
         List<Selectionidentificator> selectedIdentificators = sd.SelectedObjects;
 
