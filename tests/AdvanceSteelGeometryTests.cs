@@ -122,5 +122,23 @@ namespace Tests
 
 			Assert.Equal(new[] { 2.1e11, 2.1e11 }, new[] { asModel.MatConcrete.Single().E, revitModel.MatConcrete.Single().E });
 		}
+
+		/// <summary>
+		/// Two joint nodes of a frame, at (1000; 0; 10 000) and (10 000; 1000; 0) mm, get two ids in
+		/// both links' models (as a bulk pick adds every joint's node to one model): their keys in the
+		/// conversion table ran the coordinates together, both "1000010000", so they got one id.
+		/// </summary>
+		[Fact]
+		public void NodesAtOtherPlacesWithTheSameDigitsGetOtherIds()
+		{
+			var asLink = new AdvanceSteelToIOM { ConversionPointIdTable = new PrideZa.LinkTools.ConversionIdTable() };
+			var revitLink = new PrideZa.RevitPlugin.RevitToIOM(CountryCode.ECEN) { ConversionPointIdTable = new PrideZa.LinkTools.ConversionIdTable() };
+			OpenModel asModel = new OpenModel(), revitModel = new OpenModel();
+			var a = new AsGeometry.Point3d(1000, 0, 10000);
+			var b = new AsGeometry.Point3d(10000, 1000, 0);
+
+			Assert.NotEqual(asLink.AddNodeToOpenModel(a, asModel).Id, asLink.AddNodeToOpenModel(b, asModel).Id);
+			Assert.NotEqual(revitLink.AddNodeToOpenModel2(a, revitModel).Id, revitLink.AddNodeToOpenModel2(b, revitModel).Id);
+		}
 	}
 }

@@ -1652,11 +1652,11 @@ namespace PrideZa.RevitPlugin
 		public Point3D AddNodeToOpenModel2(Point3d point1, OpenModel openStructModel, int pointId = -1)
 		{
 			// The point id is keyed on the raw millimetre coordinates printed with numberFormat in
-			// the invariant culture, so the same position always maps to the same id across runs,
-			// whatever the machine's locale is.
+			// the invariant culture and joined by ";", so the same position always maps to the same
+			// id across runs, whatever the machine's locale is, and another position to another id.
 			pointId = ConversionPointIdTable.GetPointId(point1.x.ToString(numberFormat, System.Globalization.CultureInfo.InvariantCulture)
-					+ point1.y.ToString(numberFormat, System.Globalization.CultureInfo.InvariantCulture)
-					+ point1.z.ToString(numberFormat, System.Globalization.CultureInfo.InvariantCulture));
+					+ ";" + point1.y.ToString(numberFormat, System.Globalization.CultureInfo.InvariantCulture)
+					+ ";" + point1.z.ToString(numberFormat, System.Globalization.CultureInfo.InvariantCulture));
 			// An existing node within 1 mm on every axis is reused. Beam ends that meet at the
 			// joint therefore share one Point3D instead of producing near-duplicates. Coordinates
 			// are stored in metres, so the tolerance of 0.001 is 1 mm.

@@ -327,10 +327,10 @@ namespace PrideZa.AdvanceSteel
         /// <returns>new Point3D</returns>
         public Point3D AddNodeToOpenModel(Autodesk.AdvanceSteel.Geometry.Point3d point1, OpenModel openStructModel)
         {
-            // The id is taken from the coordinates in mm printed invariantly and concatenated.
-            // With x=1000, y=0, z=250 the key is "10000250". The conversion table turns that key
-            // into a stable id.
-            var id = ConversionPointIdTable.GetPointId(point1.x.ToString(numberFormat, CultureInfo.InvariantCulture) + point1.y.ToString(numberFormat, CultureInfo.InvariantCulture) + point1.z.ToString(numberFormat, CultureInfo.InvariantCulture));
+            // The id is taken from the coordinates in mm printed invariantly and joined by ";".
+            // With x=1000, y=0, z=250 the key is "1000;0;250" (run together, (1000; 0; 10000) and
+            // (10000; 1000; 0) had one key). The conversion table turns that key into a stable id.
+            var id = ConversionPointIdTable.GetPointId(point1.x.ToString(numberFormat, CultureInfo.InvariantCulture) + ";" + point1.y.ToString(numberFormat, CultureInfo.InvariantCulture) + ";" + point1.z.ToString(numberFormat, CultureInfo.InvariantCulture));
             // An existing node within 0.001 m (1 mm) on each axis is reused, so beam ends that
             // meet at the same point share one node. When a node is reused, the id computed above
             // is discarded.
