@@ -100,5 +100,45 @@ namespace Tests
 
 			Assert.Equal(new[] { 2.1e11, 2.1e11 }, new[] { asModel.MatSteel.Single().E, revitModel.MatSteel.Single().E });
 		}
+
+		/// <summary>
+		/// The concrete of an anchor's footing that the host's database gives no E takes the
+		/// 210 000 N/mm² (2.1e11 Pa) that both links give a steel without E and a concrete of E = 0;
+		/// it was 210 N/mm² (2.1e8 Pa).
+		/// </summary>
+		[Fact]
+		public void FootingConcreteWithoutModulusInTheDatabaseHasTheLinksDefaultModulus()
+		{
+			ASRepository.RepositoryFactory.GetRepository<ASDataObjects.AstorBase.Material>().Add(new ASDataObjects.AstorBase.Material() { Key = "C16/20", Name = "C16/20", RunName = "C16/20", weight = 2.5e-6 });
+			var footing = new AsModelling.FootingIsolated { Material = "C16/20", Thickness = 600, Length = 1000, Width = 1000 };
+			footing.WriteToDb();
+			var anchor = new AsModelling.AnchorPattern { ScrewDiameter = 20, ScrewBoltType = "HV", DrivingPassiveConstructionObject = new Autodesk.AdvanceSteel.ConstructionTypes.UserAutoConstructionObject { Drivers = { footing.ObjectId } } };
+			Autodesk.AdvanceSteel.DotNetRoots.DatabaseAccess.AstorJointsCalculation.Instance.TensileStressAreas[("HV", 20)] = 245;
+			OpenModel asModel = new OpenModel(), revitModel = new OpenModel();
+			asModel.Connections.Add(new SyneLin.OpenModel.Connection.ConnectionData());
+			revitModel.Connections.Add(new SyneLin.OpenModel.Connection.ConnectionData());
+			new AdvanceSteelToIOM().AddAnchor(asModel, anchor);
+			new PrideZa.RevitPlugin.RevitToIOM(CountryCode.ECEN).AddAnchor(revitModel, anchor);
+
+			Assert.Equal(new[] { 2.1e11, 2.1e11 }, new[] { asModel.MatConcrete.Single().E, revitModel.MatConcrete.Single().E });
+		}
+
+		/// <summary>
+		/// Two joint nodes of a frame, at (1000; 0; 10 000) and (10 000; 1000; 0) mm, get two ids in
+		/// both links' models (as a bulk pick adds every joint's node to one model): their keys in the
+		/// conversion table ran the coordinates together, both "1000010000", so they got one id.
+		/// </summary>
+		[Fact]
+		public void NodesAtOtherPlacesWithTheSameDigitsGetOtherIds()
+		{
+			var asLink = new AdvanceSteelToIOM { ConversionPointIdTable = new PrideZa.LinkTools.ConversionIdTable() };
+			var revitLink = new PrideZa.RevitPlugin.RevitToIOM(CountryCode.ECEN) { ConversionPointIdTable = new PrideZa.LinkTools.ConversionIdTable() };
+			OpenModel asModel = new OpenModel(), revitModel = new OpenModel();
+			var a = new AsGeometry.Point3d(1000, 0, 10000);
+			var b = new AsGeometry.Point3d(10000, 1000, 0);
+
+			Assert.NotEqual(asLink.AddNodeToOpenModel(a, asModel).Id, asLink.AddNodeToOpenModel(b, asModel).Id);
+			Assert.NotEqual(revitLink.AddNodeToOpenModel2(a, revitModel).Id, revitLink.AddNodeToOpenModel2(b, revitModel).Id);
+		}
 	}
 }

@@ -1234,7 +1234,7 @@ namespace PrideZa.RevitPlugin
 			IOM.Material.MatConcrete matOM = new IOM.Material.MatConcreteEc2();
 			double E = 0, unitMass = 0;
 
-			E = (materialAS.E ?? 210) * 1e6;
+			E = (materialAS.E ?? 210000) * 1e6;
 
 			unitMass = (materialAS.weight != null && materialAS.weight > 0) ? (double)materialAS.weight * 1e9 : 7850; // kN/m_3 to kg/m_3
 			switch (countryCode)
@@ -1652,11 +1652,11 @@ namespace PrideZa.RevitPlugin
 		public Point3D AddNodeToOpenModel2(Point3d point1, OpenModel openStructModel, int pointId = -1)
 		{
 			// The point id is keyed on the raw millimetre coordinates printed with numberFormat in
-			// the invariant culture, so the same position always maps to the same id across runs,
-			// whatever the machine's locale is.
+			// the invariant culture and joined by ";", so the same position always maps to the same
+			// id across runs, whatever the machine's locale is, and another position to another id.
 			pointId = ConversionPointIdTable.GetPointId(point1.x.ToString(numberFormat, System.Globalization.CultureInfo.InvariantCulture)
-					+ point1.y.ToString(numberFormat, System.Globalization.CultureInfo.InvariantCulture)
-					+ point1.z.ToString(numberFormat, System.Globalization.CultureInfo.InvariantCulture));
+					+ ";" + point1.y.ToString(numberFormat, System.Globalization.CultureInfo.InvariantCulture)
+					+ ";" + point1.z.ToString(numberFormat, System.Globalization.CultureInfo.InvariantCulture));
 			// An existing node within 1 mm on every axis is reused. Beam ends that meet at the
 			// joint therefore share one Point3D instead of producing near-duplicates. Coordinates
 			// are stored in metres, so the tolerance of 0.001 is 1 mm.

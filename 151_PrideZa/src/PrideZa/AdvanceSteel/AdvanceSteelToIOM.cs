@@ -327,10 +327,10 @@ namespace PrideZa.AdvanceSteel
         /// <returns>new Point3D</returns>
         public Point3D AddNodeToOpenModel(Autodesk.AdvanceSteel.Geometry.Point3d point1, OpenModel openStructModel)
         {
-            // The id is taken from the coordinates in mm printed invariantly and concatenated.
-            // With x=1000, y=0, z=250 the key is "10000250". The conversion table turns that key
-            // into a stable id.
-            var id = ConversionPointIdTable.GetPointId(point1.x.ToString(numberFormat, CultureInfo.InvariantCulture) + point1.y.ToString(numberFormat, CultureInfo.InvariantCulture) + point1.z.ToString(numberFormat, CultureInfo.InvariantCulture));
+            // The id is taken from the coordinates in mm printed invariantly and joined by ";".
+            // With x=1000, y=0, z=250 the key is "1000;0;250" (run together, (1000; 0; 10000) and
+            // (10000; 1000; 0) had one key). The conversion table turns that key into a stable id.
+            var id = ConversionPointIdTable.GetPointId(point1.x.ToString(numberFormat, CultureInfo.InvariantCulture) + ";" + point1.y.ToString(numberFormat, CultureInfo.InvariantCulture) + ";" + point1.z.ToString(numberFormat, CultureInfo.InvariantCulture));
             // An existing node within 0.001 m (1 mm) on each axis is reused, so beam ends that
             // meet at the same point share one node. When a node is reused, the id computed above
             // is discarded.
@@ -2204,9 +2204,9 @@ namespace PrideZa.AdvanceSteel
         {
             MatConcrete matOM = new MatConcreteEc2();
 
-            // A missing modulus defaults to 210 before scaling by 1 000 000. Weight per mm³ × 1e9
-            // gives kg/m³, and a missing or non-positive weight becomes 7850.
-            double youngsMod = (materialAS.E ?? 210) * 1_000_000;
+            // A missing modulus defaults to 210 000 (N/mm²) before scaling by 1 000 000 to Pa, as
+            // for steel. Weight per mm³ × 1e9 gives kg/m³, and a missing or non-positive weight becomes 7850.
+            double youngsMod = (materialAS.E ?? 210000) * 1_000_000;
             double unitMass = materialAS.weight != null && materialAS.weight > 0 ? materialAS.weight.Value * 1_000_000_000 : 7850;
 
             // Codes not listed keep the EC2 class created above.
