@@ -142,6 +142,52 @@ namespace Tests
 		}
 
 		/// <summary>
+		/// The checkbot's catch-all group (Substructure, id -1: the members no joint holds, by the ids
+		/// the link handed out) is re-imported as those members without connection points, as the
+		/// Advance Steel link answers it; the Revit link gave no model for it.
+		/// </summary>
+		[Fact]
+		public void CatchAllGroupIsReimportedAsItsMembers()
+		{
+			var doc = new Document(new Autodesk.Revit.ApplicationServices.Application("Revit 2021"), false,
+				new Dictionary<BuiltInCategory, Category> { [BuiltInCategory.OST_LoadCases] = new Category(new ElementId(-2000), "Load Cases", new Category[0]) });
+			RolledI("HEA200", 200, 190, true);
+			var column = new AsModelling.StraightBeam("HEA200", new AsGeometry.Point3d(0, 0, 0), new AsGeometry.Point3d(0, 0, 3000), new AsGeometry.Vector3d(1, 0, 0)) { Material = "S235" };
+			column.WriteToDb();
+			RevitElement(doc, column, XYZ.Zero, new XYZ(0, 0, 3000 / 304.8));
+			string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "RevitCatchAll" + Guid.NewGuid());
+			System.IO.Directory.CreateDirectory(dir);
+			doc.PathName = System.IO.Path.Combine(dir, "Frame.rvt");
+			var app = new UIApplication(doc.Application, new UIDocument(doc, new Autodesk.Revit.UI.Selection.Selection(new IList<Reference>[0])), IntPtr.Zero);
+			var load = new FullyLoadSelectionEvent();
+			var openModel = new GetOpenModelEvent();
+			var link = new RevitPrideZa(new ExternalCommandData(app), load, new GetSelectionEvent(), openModel, new HighLightConnectionEvent(), new GetSerializableSelectionEvent());
+			var group = new BIMItemsGroup { Id = -1, Type = RequestedItemsType.Substructure, Items = new List<BIMItemId> { new BIMItemId { Id = (int)column.ASId, Type = BIMItemType.Member } } };
+
+			var import = System.Threading.Tasks.Task.Run(() => link.GetModelForSelectionXML(CountryCode.ECEN, new List<BIMItemsGroup> { group }));
+			RunWhenRaised(import, app, load);
+			RunWhenRaised(import, app, openModel);
+
+			OpenModel model = BimConvert.ConvertBimModel19(import.Result).Single()?.Model;
+			Assert.NotNull(model);
+			Assert.Equal((1, 0), (model.Member1D.Count, model.ConnectionPoint.Count));
+		}
+
+		/// <summary>Runs a raised event on "Revit's thread" (this one), as Revit runs it once it is raised.</summary>
+		private static void RunWhenRaised<T, R>(System.Threading.Tasks.Task import, UIApplication app, RevitEventWrapper<T, R> revitEvent)
+		{
+			for (; !import.IsCompleted; System.Threading.Thread.Sleep(10))
+			{
+				if (!revitEvent.resutSemapfore.WaitOne(0))
+				{
+					((IExternalEventHandler)revitEvent).Execute(app);
+					return;
+				}
+				revitEvent.resutSemapfore.Release();
+			}
+		}
+
+		/// <summary>
 		/// A load combination that holds another combination (ULS+ = 1.0 ULS + 0.2 self weight) keeps
 		/// that item as a combination item; it was dropped, leaving ULS+ as 0.2 self weight alone.
 		/// </summary>

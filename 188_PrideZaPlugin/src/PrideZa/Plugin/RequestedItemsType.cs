@@ -23,13 +23,16 @@ namespace PrideZa.Plugin
 		AllElementsDefinedByBIMItems,
 		Materials,
 		Stored,
-		All,
 
 		/// <summary>One picked joint, the joints found in a picked set and a substructure, under
 		/// the names that the Advance Steel link (151) gives them.</summary>
 		SINGLESELECTION = SingleConnection,
 		BESTPICK = BulkSelection,
 		SUBSTRUCTURE = Substructure,
+
+		/// <summary>The members that no joint holds (the checkbot's catch-all group, id -1), under the
+		/// name that the Revit link (138) gives it.</summary>
+		All = Substructure,
 
 		/// <summary>The joints of the selection, under the name that the ETABS plug-in (045) asks for.</summary>
 		BIMItems = Connections,
