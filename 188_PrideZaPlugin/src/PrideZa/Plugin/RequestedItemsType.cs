@@ -25,9 +25,10 @@ namespace PrideZa.Plugin
 		Stored,
 
 		/// <summary>One picked joint, the joints found in a picked set and a substructure, under
-		/// the names that the Advance Steel link (151) gives them.</summary>
+		/// the names that the Advance Steel link (151) gives them; the checkbot asks for the joints
+		/// of a picked set as Connections (as 152's copy of the link answers it).</summary>
 		SINGLESELECTION = SingleConnection,
-		BESTPICK = BulkSelection,
+		BESTPICK = Connections,
 		SUBSTRUCTURE = Substructure,
 
 		/// <summary>The members that no joint holds (the checkbot's catch-all group, id -1), under the
