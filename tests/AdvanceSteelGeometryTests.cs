@@ -53,6 +53,29 @@ namespace Tests
 				Assert.Equal(0.01, ((SyneLin.OpenModel.CrossSection.CrossSectionParameter)section).Parameters.OfType<SyneLin.OpenModel.CrossSection.ParameterDouble>().Single(p => p.Name == "R").Value, 9);
 		}
 
+		/// <summary>
+		/// A compound beam's section is its first element's box (an IPE 150 x 300 on the compound's
+		/// own line) in the compound's axes: the element's system takes the box to the world and the
+		/// compound's inverse back. Taking the inverse gives a new matrix and leaves the element's system
+		/// as it is, as the Revit link's copy of the routine reads it; turned in place, the box sat 6 m off.
+		/// </summary>
+		[Fact]
+		public void CompoundBeamSectionIsItsElementsBoxInItsAxes()
+		{
+			var profile = ProfilesManager.GetProfileType(new ProfileName("IPE300"));
+			profile.Values[ProfileType.eCommonData.kWidth] = 150;
+			profile.Values[ProfileType.eCommonData.kHeight] = 300;
+			AsGeometry.Point3d start = new AsGeometry.Point3d(0, 0, 3000), end = new AsGeometry.Point3d(5000, 0, 3000);
+			var compound = new AsModelling.CompoundStraightBeam("IPE300", start, end, new AsGeometry.Vector3d(0, 0, 1)) { Material = "S235" };
+			compound.Elements.Add(new AsModelling.StraightBeam("IPE300", start, end, new AsGeometry.Vector3d(0, 0, 1)));
+
+			var section = (SyneLin.OpenModel.CrossSection.CrossSectionComponent)new AdvanceSteelToIOM().GetCrossSection(new OpenModel(), compound);
+
+			var outline = ((SyneLin.OpenModel.CrossSection.CssComponent)section.Components.Single()).Geometry.Outline;
+			var points = new[] { outline.StartPoint }.Concat(outline.Segments.Select(s => s.EndPoint)).Select(p => (System.Math.Round(p.X, 6), System.Math.Round(p.Y, 6))).ToArray();
+			Assert.Equal(new[] { (-0.075, 0.15), (-0.075, -0.15), (0.075, -0.15), (0.075, 0.15), (-0.075, 0.15) }, points);
+		}
+
 		/// <summary>An outline with no two edges as long as the wall (a solid square) is no open section: no section is made.</summary>
 		[Fact]
 		public void SolidOutlineOfAnUnknownClassGivesNoSection()

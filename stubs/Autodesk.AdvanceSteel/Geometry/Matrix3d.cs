@@ -29,7 +29,7 @@ namespace Autodesk.AdvanceSteel.Geometry
             origin = o; xAxis = x; yAxis = y; zAxis = z;
         }
 
-        /// <summary>Turns this transform into its inverse (in place) and returns it.</summary>
+        /// <summary>The inverse of this transform, as a new matrix: this one stays as it is.</summary>
         public Matrix3d GetInverse()
         {
             double a = m[0, 0], b = m[0, 1], c = m[0, 2], d = m[1, 0], e = m[1, 1], f = m[1, 2], g = m[2, 0], h = m[2, 1], i = m[2, 2];
@@ -42,12 +42,13 @@ namespace Autodesk.AdvanceSteel.Geometry
                 { (d * h - e * g) / det, (b * g - a * h) / det, (a * e - b * d) / det },
             };
             double tx = m[0, 3], ty = m[1, 3], tz = m[2, 3];
+            var inverse = new Matrix3d();
             for (int row = 0; row < 3; row++)
             {
-                for (int col = 0; col < 3; col++) m[row, col] = r[row, col];
-                m[row, 3] = -(r[row, 0] * tx + r[row, 1] * ty + r[row, 2] * tz);
+                for (int col = 0; col < 3; col++) inverse.m[row, col] = r[row, col];
+                inverse.m[row, 3] = -(r[row, 0] * tx + r[row, 1] * ty + r[row, 2] * tz);
             }
-            return this;
+            return inverse;
         }
 
         public double[,] Values => (double[,])m.Clone();
