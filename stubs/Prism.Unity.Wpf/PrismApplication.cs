@@ -25,7 +25,6 @@ namespace Prism.Unity
         protected virtual void Initialize()
         {
             containerExtension = PrismServices.Register(new UnityContainer());
-            ContainerLocator.SetContainerExtension(containerExtension);
             RegisterTypes(containerExtension);
             IModuleCatalog moduleCatalog = CreateModuleCatalog();
             containerExtension.RegisterInstance(moduleCatalog);

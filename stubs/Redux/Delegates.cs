@@ -1,6 +1,5 @@
-// Stand-in for Redux.NET's delegates: the reducer, the dispatcher, middleware and async action creators.
+// Stand-in for Redux.NET's delegates: the reducer, the dispatcher, and middleware.
 using System;
-using System.Threading.Tasks;
 
 namespace Redux
 {
@@ -12,7 +11,4 @@ namespace Redux
 
     /// <summary>Wraps the store's dispatcher: it is given the next dispatcher and returns the one to call.</summary>
     public delegate Func<Dispatcher, Dispatcher> Middleware<TState>(IStore<TState> store);
-
-    /// <summary>An asynchronous piece of work that may dispatch actions and read the current state.</summary>
-    public delegate Task AsyncActionsCreator<TState>(Dispatcher dispatcher, Func<TState> getState);
 }

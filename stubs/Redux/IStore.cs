@@ -13,8 +13,5 @@ namespace Redux
 
         /// <summary>The current state, as <see cref="GetState"/> gives it.</summary>
         TState State { get; }
-
-        /// <summary>The current state, as <see cref="GetState"/> gives it.</summary>
-        TState CurrentState { get; }
     }
 }

@@ -40,8 +40,6 @@ namespace Redux
 
         public TState State => this.GetState();
 
-        public TState CurrentState => this.GetState();
-
         public IDisposable Subscribe(IObserver<TState> observer)
         {
             if (observer == null)

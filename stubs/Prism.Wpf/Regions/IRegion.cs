@@ -27,7 +27,5 @@ namespace Prism.Regions
         void Deactivate(object view);
 
         object GetView(string viewName);
-
-        void RequestNavigate(string source);
     }
 }

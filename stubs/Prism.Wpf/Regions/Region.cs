@@ -1,13 +1,10 @@
 // Stand-in for Prism's Region (Prism is not served here): keeps its views with their names and
-// which of them are active; navigating to a name activates that view, creating it from the type
-// registered under that name (through the application's container) when the region does not
-// hold it yet. Its views tell when one is added or removed.
+// which of them are active. Its views tell when one is added or removed.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Linq;
-using System.Windows;
 
 namespace Prism.Regions
 {
@@ -77,52 +74,6 @@ namespace Prism.Regions
         public virtual object GetView(string viewName)
         {
             return views.FirstOrDefault(v => v.Key == viewName).Value;
-        }
-
-        /// <summary>
-        /// Activates the view of that name (a held view with that name or type name that accepts
-        /// the navigation, else a new one of the type registered under that name) and tells the
-        /// views that were active that the region navigated away from them. A request that names
-        /// no view the region can show leaves the region as it is.
-        /// </summary>
-        public void RequestNavigate(string source)
-        {
-            var context = new NavigationContext(this, source);
-            object named = GetView(source);
-            object view = Views.FirstOrDefault(v => (v == named || v.GetType().Name == source)
-                && (NavigationAware(v)?.IsNavigationTarget(context) ?? true));
-            if (view == null)
-            {
-                Type viewType = (RegionManager as RegionManager)?.GetRegisteredViewType(Name, source);
-                if (viewType == null)
-                {
-                    return;
-                }
-                view = Prism.Regions.RegionManager.CreateView(viewType);
-                Add(view, named == null ? source : null);
-            }
-            foreach (object active in ActiveViews.Where(v => v != view))
-            {
-                NavigationAware(active)?.OnNavigatedFrom(context);
-                Deactivate(active);
-                // a view (or its data context) that is not kept alive leaves the region
-                if (MemberLifetime(active)?.KeepAlive == false)
-                {
-                    Remove(active);
-                }
-            }
-            Activate(view);
-            NavigationAware(view)?.OnNavigatedTo(context);
-        }
-
-        private static IRegionMemberLifetime MemberLifetime(object view)
-        {
-            return view as IRegionMemberLifetime ?? (view as FrameworkElement)?.DataContext as IRegionMemberLifetime;
-        }
-
-        private static INavigationAware NavigationAware(object view)
-        {
-            return view as INavigationAware ?? (view as FrameworkElement)?.DataContext as INavigationAware;
         }
 
         private sealed class ViewsCollection : IViewsCollection

@@ -24,16 +24,6 @@ namespace Prism.Commands
             }
         }
 
-        public virtual void RegisterCommand(ICommand command)
-        {
-            lock (registeredCommands)
-            {
-                registeredCommands.Add(command);
-            }
-            command.CanExecuteChanged += OnRegisteredCommandCanExecuteChanged;
-            OnCanExecuteChanged();
-        }
-
         public virtual bool CanExecute(object parameter)
         {
             ICommand[] commands = RegisteredCommands.ToArray();
@@ -51,11 +41,6 @@ namespace Prism.Commands
         protected virtual void OnCanExecuteChanged()
         {
             CanExecuteChanged?.Invoke(this, EventArgs.Empty);
-        }
-
-        private void OnRegisteredCommandCanExecuteChanged(object sender, EventArgs e)
-        {
-            OnCanExecuteChanged();
         }
     }
 }

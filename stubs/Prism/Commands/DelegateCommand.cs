@@ -1,7 +1,6 @@
 // Stand-in for Prism's DelegateCommand (Prism is not served here): runs its action and asks its
 // CanExecute delegate (true when none is given).
 using System;
-using System.Linq.Expressions;
 
 namespace Prism.Commands
 {
@@ -39,12 +38,6 @@ namespace Prism.Commands
         protected override bool CanExecute(object parameter)
         {
             return CanExecute();
-        }
-
-        public DelegateCommand ObservesProperty<T>(Expression<Func<T>> propertyExpression)
-        {
-            ObservesPropertyInternal(propertyExpression);
-            return this;
         }
     }
 }

@@ -1,7 +1,6 @@
 // Stand-in for Prism's DelegateCommand<T> (Prism is not served here): runs its action with the
 // command parameter and asks its CanExecute delegate (true when none is given).
 using System;
-using System.Linq.Expressions;
 
 namespace Prism.Commands
 {
@@ -39,12 +38,6 @@ namespace Prism.Commands
         protected override bool CanExecute(object parameter)
         {
             return CanExecute(Convert(parameter));
-        }
-
-        public DelegateCommand<T> ObservesProperty<TType>(Expression<Func<TType>> propertyExpression)
-        {
-            ObservesPropertyInternal(propertyExpression);
-            return this;
         }
 
         // A null parameter (no CommandParameter bound) becomes T's default value.
