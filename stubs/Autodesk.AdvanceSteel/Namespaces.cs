@@ -1,20 +1,5 @@
 // Stand-in for Advance Steel's namespaces that the links import but take nothing from: each holds one internal
 // type so that the using lines resolve.
-namespace Autodesk.AdvanceSteel.Arrangement { internal class NamespaceHolder { } }
-namespace Autodesk.AdvanceSteel.CADLink { internal class NamespaceHolder { } }
-namespace Autodesk.AdvanceSteel.CADLink.GraphicsSystem { internal class NamespaceHolder { } }
 namespace Autodesk.AdvanceSteel.CADLink.UI { internal class NamespaceHolder { } }
-namespace Autodesk.AdvanceSteel.CADLink.Utility { internal class NamespaceHolder { } }
 namespace Autodesk.AdvanceSteel.Connection { internal class NamespaceHolder { } }
-namespace Autodesk.AdvanceSteel.Connection.Macros { internal class NamespaceHolder { } }
-namespace Autodesk.AdvanceSteel.Connection.Types { internal class NamespaceHolder { } }
-namespace Autodesk.AdvanceSteel.Connections { internal class NamespaceHolder { } }
-namespace Autodesk.AdvanceSteel.ConstructionTypes.Settings { internal class NamespaceHolder { } }
-namespace Autodesk.AdvanceSteel.CrossSections { internal class NamespaceHolder { } }
-namespace Autodesk.AdvanceSteel.Database { internal class NamespaceHolder { } }
-namespace Autodesk.AdvanceSteel.DatabaseServices { internal class NamespaceHolder { } }
-namespace Autodesk.AdvanceSteel.DotNetRoots.NamingConvention { internal class NamespaceHolder { } }
 namespace Autodesk.AdvanceSteel.DotNetRoots.RevisionsWrapper { internal class NamespaceHolder { } }
-namespace Autodesk.AdvanceSteel.Generic { internal class NamespaceHolder { } }
-namespace Autodesk.AdvanceSteel.ModelAdministration { internal class NamespaceHolder { } }
-namespace Autodesk.AdvanceSteel.ModelServices { internal class NamespaceHolder { } }

@@ -128,8 +128,6 @@ namespace Autodesk.AutoCAD.Customization
         public string Name { get; set; }
         public string Command { get; set; }
         public string CLICommand { get; set; }
-        public string SmallImage { get; set; }
-        public string LargeImage { get; set; }
     }
 
     public enum MacroType { Any }

@@ -1,4 +1,4 @@
-// Stand-in for the Fluent ribbon library's Ribbon: keeps its tabs, the selected tab, its backstage menu, quick access items and tool bar items.
+// Stand-in for the Fluent ribbon library's Ribbon: keeps its tabs, the selected tab, its backstage menu and tool bar items.
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls;
@@ -16,8 +16,6 @@ namespace Fluent
             DependencyProperty.Register(nameof(Menu), typeof(object), typeof(Ribbon), new FrameworkPropertyMetadata(null));
 
         public ObservableCollection<RibbonTabItem> Tabs { get; } = new ObservableCollection<RibbonTabItem>();
-
-        public ObservableCollection<QuickAccessMenuItem> QuickAccessItems { get; } = new ObservableCollection<QuickAccessMenuItem>();
 
         public ObservableCollection<UIElement> ToolBarItems { get; } = new ObservableCollection<UIElement>();
 

@@ -1,5 +1,5 @@
 // Stand-in for System.Web.WebPages.HelperResult (ASP.NET Web Pages, not served here): a piece of
-// HTML that its action writes when it is written into a page or turned into text.
+// HTML that its action writes when it is turned into text.
 using System;
 using System.IO;
 
@@ -12,11 +12,6 @@ namespace System.Web.WebPages
         public HelperResult(Action<TextWriter> action)
         {
             this.action = action ?? throw new ArgumentNullException(nameof(action));
-        }
-
-        public void WriteTo(TextWriter writer)
-        {
-            action(writer);
         }
 
         public string ToHtmlString()

@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using Autodesk.AutoCAD.DatabaseServices;
-using Autodesk.AutoCAD.EditorInput;
 
 namespace Autodesk.AutoCAD.ApplicationServices.Core
 {
@@ -32,9 +31,8 @@ namespace Autodesk.AutoCAD.ApplicationServices
 
     public class Document
     {
-        public Document(Database database) { Database = database; Editor = new Editor(); }
+        public Document(Database database) { Database = database; }
         public Database Database { get; }
-        public Editor Editor { get; }
         public string Name => Database.Filename;
         public DatabaseServices.TransactionManager TransactionManager => Database.TransactionManager;
         public DocumentWindow Window { get; } = new DocumentWindow();

@@ -4,6 +4,5 @@ namespace Tekla.Structures.Model
     public class ModelInfo
     {
         public string ModelPath { get; set; } = "";
-        public string ModelName { get; set; } = "";
     }
 }

@@ -5,14 +5,11 @@ using System.Linq;
 
 namespace Tekla.Structures.Model
 {
-    public class ModelObjectEnumerator : IEnumerator, IEnumerable
+    public class ModelObjectEnumerator : IEnumerator
     {
-        public static bool AutoFetch { get; set; }
-
         private readonly List<ModelObject> items;
         private int index = -1;
 
-        public ModelObjectEnumerator() : this(Enumerable.Empty<ModelObject>()) { }
         internal ModelObjectEnumerator(IEnumerable<ModelObject> items) { this.items = items.ToList(); }
 
         public ModelObject Current => index >= 0 && index < items.Count ? items[index] : null;
@@ -20,6 +17,5 @@ namespace Tekla.Structures.Model
         public bool MoveNext() => ++index < items.Count;
         public void Reset() => index = -1;
         public int GetSize() => items.Count;
-        public IEnumerator GetEnumerator() => this;
     }
 }

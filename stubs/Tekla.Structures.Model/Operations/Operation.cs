@@ -8,6 +8,5 @@ namespace Tekla.Structures.Model.Operations
     {
         public static List<string> Prompts { get; } = new List<string>();
         public static bool DisplayPrompt(string message) { Prompts.Add(message); return true; }
-        public static WorkPlaneHandler GetActiveWorkPlaneHandler() => Model.Objects.WorkPlane;
     }
 }
