@@ -110,7 +110,7 @@ namespace Autodesk.AutoCAD.Customization
 
         public MenuMacro CreateMenuMacro(string name, string command, string tag, string helpString, MacroType type, string smallImage, string largeImage, string labelId)
         {
-            var macro = new MenuMacro(new Macro { Name = name, Command = command, SmallImage = smallImage, LargeImage = largeImage }, tag);
+            var macro = new MenuMacro(new Macro { Name = name, Command = command }, tag);
             MenuMacros.Add(macro);
             return macro;
         }

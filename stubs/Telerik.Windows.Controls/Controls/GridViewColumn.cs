@@ -1,6 +1,5 @@
-// Stand-in for Telerik UI for WPF: a column of a grid view; it keeps its header, template, width and
-// visibility, and raises SortingStateChanged when its sort order changes.
-using System;
+// Stand-in for Telerik UI for WPF: a column of a grid view; it keeps its header, template, width,
+// visibility and sort order.
 using System.Windows;
 
 namespace Telerik.Windows.Controls
@@ -14,9 +13,7 @@ namespace Telerik.Windows.Controls
             nameof(IsVisible), typeof(bool), typeof(GridViewColumn), new PropertyMetadata(true));
 
         public static readonly DependencyProperty SortingStateProperty = DependencyProperty.Register(
-            nameof(SortingState), typeof(SortingState), typeof(GridViewColumn), new PropertyMetadata(SortingState.None, OnSortingStateChanged));
-
-        public event EventHandler<RadRoutedPropertyChangedEventArgs<SortingState>> SortingStateChanged;
+            nameof(SortingState), typeof(SortingState), typeof(GridViewColumn), new PropertyMetadata(SortingState.None));
 
         public object Header
         {
@@ -41,11 +38,5 @@ namespace Telerik.Windows.Controls
         public DataTemplate CellTemplate { get; set; }
 
         public GridViewLength Width { get; set; }
-
-        private static void OnSortingStateChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
-        {
-            var column = (GridViewColumn)d;
-            column.SortingStateChanged?.Invoke(column, new RadRoutedPropertyChangedEventArgs<SortingState>((SortingState)e.OldValue, (SortingState)e.NewValue));
-        }
     }
 }

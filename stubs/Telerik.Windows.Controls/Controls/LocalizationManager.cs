@@ -14,8 +14,6 @@ namespace Telerik.Windows.Controls
             set => manager = value ?? new LocalizationManager();
         }
 
-        public static bool AllowMergingSatelliteAssemblies { get; set; } = true;
-
         public CultureInfo Culture { get; set; }
 
         public ResourceManager ResourceManager { get; set; }

@@ -1,6 +1,5 @@
-// Stand-in for Telerik UI for WPF: a ribbon button that keeps its text, size and images.
+// Stand-in for Telerik UI for WPF: a ribbon button that keeps its text and size.
 using System.Windows;
-using System.Windows.Media;
 using Telerik.Windows.Controls.RibbonView;
 
 namespace Telerik.Windows.Controls
@@ -13,12 +12,6 @@ namespace Telerik.Windows.Controls
         public static readonly DependencyProperty SizeProperty = DependencyProperty.Register(
             nameof(Size), typeof(ButtonSize), typeof(RadRibbonButton), new PropertyMetadata(ButtonSize.Small));
 
-        public static readonly DependencyProperty SmallImageProperty = DependencyProperty.Register(
-            nameof(SmallImage), typeof(ImageSource), typeof(RadRibbonButton), new PropertyMetadata(null));
-
-        public static readonly DependencyProperty LargeImageProperty = DependencyProperty.Register(
-            nameof(LargeImage), typeof(ImageSource), typeof(RadRibbonButton), new PropertyMetadata(null));
-
         public string Text
         {
             get => (string)GetValue(TextProperty);
@@ -29,18 +22,6 @@ namespace Telerik.Windows.Controls
         {
             get => (ButtonSize)GetValue(SizeProperty);
             set => SetValue(SizeProperty, value);
-        }
-
-        public ImageSource SmallImage
-        {
-            get => (ImageSource)GetValue(SmallImageProperty);
-            set => SetValue(SmallImageProperty, value);
-        }
-
-        public ImageSource LargeImage
-        {
-            get => (ImageSource)GetValue(LargeImageProperty);
-            set => SetValue(LargeImageProperty, value);
         }
     }
 }

@@ -10,11 +10,8 @@ namespace Telerik.Windows.Controls
         public static new readonly RoutedEvent SelectionChangedEvent = EventManager.RegisterRoutedEvent(
             "SelectionChanged", RoutingStrategy.Bubble, typeof(RadSelectionChangedEventHandler), typeof(RadRibbonView));
 
-        public static readonly RoutedEvent ApplicationMenuOpenStateChangedEvent = EventManager.RegisterRoutedEvent(
-            nameof(ApplicationMenuOpenStateChanged), RoutingStrategy.Bubble, typeof(RadRoutedEventHandler), typeof(RadRibbonView));
-
         public static readonly DependencyProperty IsApplicationMenuOpenProperty = DependencyProperty.RegisterAttached(
-            nameof(IsApplicationMenuOpen), typeof(bool), typeof(RadRibbonView), new PropertyMetadata(false, OnIsApplicationMenuOpenChanged));
+            nameof(IsApplicationMenuOpen), typeof(bool), typeof(RadRibbonView), new PropertyMetadata(false));
 
         public static readonly DependencyProperty BackstageProperty = DependencyProperty.Register(
             nameof(Backstage), typeof(RadRibbonBackstage), typeof(RadRibbonView), new PropertyMetadata(null, OnBackstageChanged));
@@ -23,12 +20,6 @@ namespace Telerik.Windows.Controls
         {
             add => AddHandler(SelectionChangedEvent, value);
             remove => RemoveHandler(SelectionChangedEvent, value);
-        }
-
-        public event RadRoutedEventHandler ApplicationMenuOpenStateChanged
-        {
-            add => AddHandler(ApplicationMenuOpenStateChangedEvent, value);
-            remove => RemoveHandler(ApplicationMenuOpenStateChangedEvent, value);
         }
 
         public RadRibbonBackstage Backstage
@@ -58,14 +49,6 @@ namespace Telerik.Windows.Controls
         {
             get => (UIElement)GetValue(BackstageClippingElementProperty);
             set => SetValue(BackstageClippingElementProperty, value);
-        }
-
-        public static bool GetIsApplicationMenuOpen(DependencyObject element) => (bool)element.GetValue(IsApplicationMenuOpenProperty);
-
-        private static void OnIsApplicationMenuOpenChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
-        {
-            if (d is RadRibbonView ribbon)
-                ribbon.RaiseEvent(new RadRoutedEventArgs(ApplicationMenuOpenStateChangedEvent, ribbon));
         }
 
         private static void OnBackstageChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)

@@ -47,33 +47,7 @@ namespace Telerik.Windows.Controls
             remove => RemoveHandler(SelectionChangedEvent, value);
         }
 
-        public event RadTreeViewItemEditedEventHandler EditStarted
-        {
-            add => AddHandler(RadTreeViewItem.EditStartedEvent, value);
-            remove => RemoveHandler(RadTreeViewItem.EditStartedEvent, value);
-        }
-
         public ObservableCollection<object> SelectedItems { get; } = new ObservableCollection<object>();
-
-        /// <summary>Expands the items along the path of item texts (separated by '/') and selects the last one.</summary>
-        public void SelectItemByPath(string path)
-        {
-            ItemsControl parent = this;
-            TreeViewItem found = null;
-            foreach (string text in path.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
-            {
-                parent.UpdateLayout();
-                found = parent.Items.Cast<object>()
-                    .Select(item => parent.ItemContainerGenerator.ContainerFromItem(item) as TreeViewItem ?? item as TreeViewItem)
-                    .FirstOrDefault(container => container != null && TextOf(container) == text);
-                if (found == null)
-                    return;
-                found.IsExpanded = true;
-                parent = found;
-            }
-            if (found != null)
-                found.IsSelected = true;
-        }
 
         public bool IsDragDropEnabled
         {
@@ -136,12 +110,6 @@ namespace Telerik.Windows.Controls
             var added = SelectedItems.Except(selected).ToList();
             selected = SelectedItems.ToList();
             RaiseEvent(new SelectionChangedEventArgs(SelectionChangedEvent, removed, added));
-        }
-
-        private static string TextOf(TreeViewItem container)
-        {
-            object item = (container as RadTreeViewItem)?.Item;
-            return (item == null || item == container ? container.Header : item)?.ToString();
         }
 
         protected override void OnPreviewMouseLeftButtonDown(MouseButtonEventArgs e)

@@ -1,4 +1,4 @@
-// Stand-in for Telerik UI for WPF: an item of RadTreeView; it knows its data item and parent item,
+// Stand-in for Telerik UI for WPF: an item of RadTreeView; it knows its data item,
 // and raises EditStarted when it goes into edit mode and Edited when an edit ends without CancelEdit.
 using System.Windows;
 using System.Windows.Controls;
@@ -32,8 +32,6 @@ namespace Telerik.Windows.Controls
             && item != DependencyProperty.UnsetValue ? item : this;
 
         public bool IsEditing => IsInEditMode;
-
-        public RadTreeViewItem ParentItem => ItemsControl.ItemsControlFromItemContainer(this) as RadTreeViewItem;
 
         public bool CancelEdit()
         {

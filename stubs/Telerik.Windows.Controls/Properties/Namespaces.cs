@@ -14,18 +14,3 @@ namespace Telerik.Windows.Controls.Ribbon
 {
     public static class RibbonNamespace { }
 }
-
-namespace Telerik.Windows.Controls.TabControl
-{
-    public static class TabControlNamespace { }
-}
-
-namespace Telerik.Windows.Controls.TreeListView
-{
-    public static class TreeListViewNamespace { }
-}
-
-namespace Telerik.Windows.Controls.Data.PropertyGrid
-{
-    public static class PropertyGridNamespace { }
-}

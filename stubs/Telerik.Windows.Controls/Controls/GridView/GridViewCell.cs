@@ -7,9 +7,6 @@ namespace Telerik.Windows.Controls.GridView
     {
         public GridViewColumn Column { get; set; }
 
-        /// <summary>The cell's column, under the name some callers give it.</summary>
-        public GridViewColumn ColumnInfo => Column;
-
         public GridViewRow ParentRow { get; set; }
 
         public bool IsSelected { get; set; }

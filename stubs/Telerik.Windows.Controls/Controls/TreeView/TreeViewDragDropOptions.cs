@@ -17,8 +17,5 @@ namespace Telerik.Windows.Controls.TreeView
         public DropPosition DropPosition { get; set; }
 
         public DropAction DropAction { get; set; } = DropAction.Move;
-
-        /// <summary>Asks for the drag visual to be drawn again; this stand-in draws no drag visual.</summary>
-        public void UpdateDragVisual() { }
     }
 }
