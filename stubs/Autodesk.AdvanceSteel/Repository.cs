@@ -15,8 +15,6 @@ namespace ASDataObjects.AstorBase
         public double? Fu { get; set; }
         public double? Fy { get; set; }
         public double? Elastic { get; set; }
-        public double? FCd { get; set; }
-        public double? FCt { get; set; }
         public double? M0 { get; set; }
         public double? weight { get; set; }
     }

@@ -32,8 +32,6 @@ namespace Autodesk.AdvanceSteel.CADAccess
 
         public enum eOpenMode { kForWrite }
 
-        public enum eTypeCode { FootingIsolated }
-
         public enum eObjectType
         {
             kUnknown, kBeam, kBeamObject, kStraightBeam, kPolyBeam, kPolyBeamObject,

@@ -38,7 +38,6 @@ namespace Autodesk.AdvanceSteel.ConstructionTypes
         public void GetConnectedObjects(out IEnumerable<ObjectId> ids) => ids = Connected.Select(c => c.Item.ObjectId).ToList();
 
         public bool IsConnected => Connected.Count > 0;
-        public UserAutoConstructionObject GetConnectionObject() => DrivingPassiveConstructionObject;
     }
 
     public class MainAlias : ConstructionElement
@@ -51,7 +50,6 @@ namespace Autodesk.AdvanceSteel.ConstructionTypes
         public List<ObjectId> Drivers { get; } = new List<ObjectId>();
         public List<FilerObject> CreatedObjects { get; } = new List<FilerObject>();
         public Autodesk.AdvanceSteel.Geometry.Point3d CenterPoint { get; set; } = new Autodesk.AdvanceSteel.Geometry.Point3d();
-        public IEnumerable<ObjectId> InputObjectIds => Drivers.ToList();
         public override eObjectType Type() => eObjectType.kUserAutoConstructionObject;
     }
 }

@@ -23,12 +23,6 @@ namespace Autodesk.AdvanceSteel.Geometry
             zAxis = new Vector3d(m[0, 2], m[1, 2], m[2, 2]);
         }
 
-        public void GetFrame(ref Point3d origin, ref Vector3d xAxis, ref Vector3d yAxis, ref Vector3d zAxis)
-        {
-            GetCoordSystem(out var o, out var x, out var y, out var z);
-            origin = o; xAxis = x; yAxis = y; zAxis = z;
-        }
-
         /// <summary>Turns this transform into its inverse (in place) and returns it.</summary>
         public Matrix3d GetInverse()
         {

@@ -5,7 +5,6 @@ namespace Autodesk.AdvanceSteel.Geometry
 {
     public class Point3d
     {
-        public static Point3d kOrigin => new Point3d();
         public Point3d() { }
         public Point3d(double x, double y, double z) { this.x = x; this.y = y; this.z = z; }
         public Point3d(Point3d p) : this(p.x, p.y, p.z) { }
@@ -43,7 +42,6 @@ namespace Autodesk.AdvanceSteel.Geometry
         public Vector3d CrossProduct(Vector3d v) => new Vector3d(y * v.z - z * v.y, z * v.x - x * v.z, x * v.y - y * v.x);
         public double DotProduct(Vector3d v) => x * v.x + y * v.y + z * v.z;
         public Vector3d Negate() { x = -x; y = -y; z = -z; return this; }
-        public bool IsParallelTo(Vector3d v) => CrossProduct(v).GetLength() < 1e-9 * GetLength() * v.GetLength();
         public Vector3d TransformBy(Matrix3d m) => m.Transform(this);
         public bool IsEqualTo(Vector3d v) => (this - v).GetLength() < 1e-6;
         public void Dispose() { }

@@ -17,9 +17,7 @@ namespace Autodesk.AdvanceSteel.Geometry
         public Point3d[] Vertices { get; set; } = new Point3d[0];
         public VertexInfo[] VertexInfo { get; set; } = new VertexInfo[0];
         public bool IsClosed { get; set; }
-        public int VertexCount => Vertices.Length;
         public VertexInfo[] VertexInformation => VertexInfo;
-        public Point3d[] GetVertices() => Vertices;
 
         /// <summary>Adds a vertex at the end (a straight edge to it).</summary>
         public void Append(Point3d point)

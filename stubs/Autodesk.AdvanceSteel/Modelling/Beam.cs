@@ -33,11 +33,9 @@ namespace Autodesk.AdvanceSteel.Modelling
         public double Angle { get; set; }
         public double Rotation => Angle;
         public bool Mirror { get; set; }
-        public bool IsToward { get; set; }
         public Vector2d Offsets { get; set; } = new Vector2d();
         public string ProfileName => ProfName;
         public Point3d CenterPoint => new Point3d((StartPoint.x + EndPoint.x) / 2, (StartPoint.y + EndPoint.y) / 2, (StartPoint.z + EndPoint.z) / 2);
-        public long GetLongId() => GetAccessId();
 
         /// <summary>The member's system at its start: x along the member, z as the coordinate system's z.</summary>
         public Matrix3d PhysCSStart

@@ -90,8 +90,6 @@ namespace Autodesk.AdvanceSteel.Modelling
     {
         public double WeldSize { get; set; }
         public double Thickness { get; set; }
-        public double GetWeldSize() => WeldSize;
-        public void GetWeldingParts(ref IEnumerable<ObjectId> ids, AtomicElement.eAssemblyLocation location) { GetConnectedObjects(out var found, location); ids = found; }
         public override FilerObject.eObjectType Type() => FilerObject.eObjectType.kWeldPoint;
     }
 }

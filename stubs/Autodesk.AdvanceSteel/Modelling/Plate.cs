@@ -35,19 +35,15 @@ namespace Autodesk.AdvanceSteel.Modelling
 
         /// <summary>The outline as a closed polyline in world coordinates (the stand-in keeps it so).</summary>
         public Polyline3d GetOuterContour(Matrix3d coordinateSystem, bool outputInWorld, bool closed) => new Polyline3d(Outline, null, closed, true);
-        public Polyline3d Polyline(Matrix3d coordinateSystem, bool outputInWorld, bool closed, Modeler.BodyContext.eBodyContext context) => new Polyline3d(Outline, null, closed, true);
     }
 
     public class FoldedPlate : AtomicElement
     {
-        public List<Plate> Folds { get; } = new List<Plate>();
         public List<PlateFold> PlateFolds { get; } = new List<PlateFold>();
         public List<PlateFoldRelation> Relations { get; } = new List<PlateFoldRelation>();
         public double Thickness { get; set; }
         public PlateFold[] GetAllFolds() => PlateFolds.ToArray();
         public PlateFoldRelation[] GetAllFoldRelations() => Relations.ToArray();
-        public PlateFold[] GetPlateFold() => PlateFolds.ToArray();
-        public PlateFoldRelation[] GetPlateFoldRelation() => Relations.ToArray();
         public override FilerObject.eObjectType Type() => FilerObject.eObjectType.kFoldedPlate;
     }
 
@@ -56,21 +52,15 @@ namespace Autodesk.AdvanceSteel.Modelling
     {
         public PlateFold() : base(new Plane(), new Point3d[0]) { }
         public double Offset { get; set; }
-        public bool VectorPut { get; set; } = true;
         public Matrix3d CoordinateSystem { get => CS; set => CS = value; }
         public string Id => Handle;
 
         public Vector3d Normal { get { CoordinateSystem.GetCoordSystem(out _, out _, out _, out var z); return z; } }
-        public Modeler.BodyContext.eBodyContext GetBaseBodyContext() => Modeler.BodyContext.eBodyContext.kNormal;
-        public Polyline3d GetProfileCrossSectionLines(Matrix3d cs, bool world, bool closed, Modeler.BodyContext.eBodyContext context) => new Polyline3d(Outline, null, closed, true);
-        public Polyline3d GetWorldPolylines(Modeler.BodyContext.eBodyContext context, bool world, bool closed, Modeler.BodyContext.eBodyContext body) => new Polyline3d(Outline, null, closed, true);
         public override eObjectType Type() => eObjectType.kUnknown;
     }
 
     public class PlateFoldRelation : FilerObject
     {
-        public PlateFold PlateFold0 { get; set; }
-        public PlateFold PlateFold1 { get; set; }
         public double BendRadius { get; set; }
         public double BendAngle { get; set; }
         public Line3d AxisEdge { get; set; } = new Line3d();
@@ -86,7 +76,6 @@ namespace Autodesk.AdvanceSteel.Modelling
         public Extents GeomExtents => new Extents(
             new Point3d(System.Math.Min(AxisEdge.StartPoint.x, AxisEdge.EndPoint.x), System.Math.Min(AxisEdge.StartPoint.y, AxisEdge.EndPoint.y), System.Math.Min(AxisEdge.StartPoint.z, AxisEdge.EndPoint.z)),
             new Point3d(System.Math.Max(AxisEdge.StartPoint.x, AxisEdge.EndPoint.x), System.Math.Max(AxisEdge.StartPoint.y, AxisEdge.EndPoint.y), System.Math.Max(AxisEdge.StartPoint.z, AxisEdge.EndPoint.z)));
-        public double AxisBendL2G() => BendAngle;
         public override eObjectType Type() => eObjectType.kUnknown;
     }
 }

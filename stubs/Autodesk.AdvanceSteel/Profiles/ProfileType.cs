@@ -37,7 +37,6 @@ namespace Autodesk.AdvanceSteel.Profiles
         /// <summary>The shift of each reference axis from the section's centre, as the model sets it; none set is no shift.</summary>
         public Dictionary<Modelling.Beam.eRefAxis, Geometry.Vector3d> ReferenceAxisOffsets { get; }
 
-        public double GetOutsideDimension(eCommonData key) => GetDoubleValue(key);
         public double GetGeometricalData(eCommonData key) => GetDoubleValue(key);
 
         /// <summary>The box of the section around its centre: half the width and half the height each way.</summary>
@@ -70,8 +69,6 @@ namespace Autodesk.AdvanceSteel.Profiles
             GetGeomExtents(out var min, out var max);
             polygon = new Geometry.Polyline3d(new[] { min, new Geometry.Point3d(max.x, min.y, 0), max, new Geometry.Point3d(min.x, max.y, 0) }, null, true, true);
         }
-
-        public void GetDeviationByRefAxis(Modelling.Beam.eRefAxis axis, ref Geometry.Vector3d deviation) => GetReferenceAxisOffset(axis, out deviation);
 
         private double GetDoubleValue(eCommonData key) => Values.TryGetValue(key, out var v) ? v : 0;
 
