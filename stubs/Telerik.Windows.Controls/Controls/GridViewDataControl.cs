@@ -68,9 +68,6 @@ namespace Telerik.Windows.Controls
 
         public Visibility RowIndicatorVisibility { get; set; }
 
-        /// <summary>Ends an edit; a grid that edits nothing in place has nothing to commit.</summary>
-        public bool CommitEdit() => true;
-
         public void ScrollIntoView(object item)
         {
             if (ItemContainerGenerator.ContainerFromItem(item) is FrameworkElement container)
