@@ -14,8 +14,6 @@ namespace ASDataObjects.AstorBase
         public double? E { get; set; }
         public double? Fu { get; set; }
         public double? Fy { get; set; }
-        public double? Elastic { get; set; }
-        public double? M0 { get; set; }
         public double? weight { get; set; }
     }
 }

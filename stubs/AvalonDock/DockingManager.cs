@@ -10,12 +10,6 @@ namespace AvalonDock
 {
     public class DockingManager : System.Windows.Controls.ContentControl
     {
-        /// <summary>Writes the layout to the file.</summary>
-        public void SaveLayout(string fileName)
-        {
-            this.Layout().Save(fileName);
-        }
-
         /// <summary>Writes the layout to the writer.</summary>
         public void SaveLayout(System.IO.TextWriter writer)
         {
@@ -34,12 +28,6 @@ namespace AvalonDock
         private static XElement Entry(ManagedContent content)
         {
             return new XElement(content is DocumentContent ? "DocumentContent" : "DockableContent", new XAttribute("Name", content.Name));
-        }
-
-        /// <summary>Shows or hides each named content as the file saved it.</summary>
-        public void RestoreLayout(string fileName)
-        {
-            this.RestoreLayout(XElement.Load(fileName));
         }
 
         /// <summary>Shows or hides each named content as the reader's layout saved it.</summary>

@@ -75,8 +75,6 @@ namespace CefSharp.Wpf
 
         public Task<JavascriptResponse> EvaluateScriptAsync(string script, TimeSpan? timeout = null) => this.core.EvaluateScriptAsync(script);
 
-        public Task<string> GetSourceAsync() => this.core.GetSourceAsync();
-
         public void Dispose()
         {
             this.IsDisposed = true;

@@ -20,7 +20,6 @@ namespace Autodesk.Revit.DB
         public Document Document { get; }
         public virtual string Name { get; set; } = "";
         public Location Location { get; set; }
-        public bool IsValidObject => Document.GetElement(Id) == this;
 
         /// <summary>A copy of the entity of that schema; an invalid entity when there is none.</summary>
         public Entity GetEntity(Schema schema) =>

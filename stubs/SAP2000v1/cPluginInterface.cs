@@ -24,17 +24,4 @@ namespace SAP2000v1
     {
     }
 
-    public interface cOAPI
-    {
-        cSapModel SapModel { get; }
-        int ApplicationStart(eUnits Units, bool Visible, string FileName);
-        int ApplicationExit(bool FileSave);
-    }
-
-    /// <summary>Starts the SAP2000 program at the path given; SAP2000 is not rebuilt, so this stand-in has none to start.</summary>
-    public class Helper
-    {
-        public cOAPI CreateObject(string fullPath) =>
-            throw new System.IO.FileNotFoundException("SAP2000 is not installed on this machine.", fullPath);
-    }
 }

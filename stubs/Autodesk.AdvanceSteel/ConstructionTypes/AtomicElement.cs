@@ -9,7 +9,6 @@ namespace Autodesk.AdvanceSteel.ConstructionTypes
 {
     public abstract class ConstructionElement : FilerObject
     {
-        public string Role { get; set; } = "";
         public Autodesk.AdvanceSteel.Geometry.Matrix3d CS { get; set; } = new Autodesk.AdvanceSteel.Geometry.Matrix3d();
         public bool HasDrivingPassiveConstructionObject => DrivingPassiveConstructionObject != null;
         public UserAutoConstructionObject DrivingPassiveConstructionObject { get; set; }
@@ -37,7 +36,6 @@ namespace Autodesk.AdvanceSteel.ConstructionTypes
         /// <summary>Every connected object, wherever it is assembled.</summary>
         public void GetConnectedObjects(out IEnumerable<ObjectId> ids) => ids = Connected.Select(c => c.Item.ObjectId).ToList();
 
-        public bool IsConnected => Connected.Count > 0;
     }
 
     public class MainAlias : ConstructionElement

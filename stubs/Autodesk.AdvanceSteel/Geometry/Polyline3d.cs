@@ -135,6 +135,5 @@ namespace Autodesk.AdvanceSteel.Geometry
         public Line3d(Point3d start, Point3d end) { StartPoint = start; EndPoint = end; }
         public Point3d StartPoint { get; set; } = new Point3d();
         public Point3d EndPoint { get; set; } = new Point3d();
-        public Point3d MiddlePoint => new Point3d((StartPoint.x + EndPoint.x) / 2, (StartPoint.y + EndPoint.y) / 2, (StartPoint.z + EndPoint.z) / 2);
     }
 }

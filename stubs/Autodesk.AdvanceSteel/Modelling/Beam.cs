@@ -29,7 +29,6 @@ namespace Autodesk.AdvanceSteel.Modelling
         public Point3d StartPoint { get; set; }
         public Point3d EndPoint { get; set; }
         public eRefAxis RefAxis { get; set; }
-        public eRefAxis ReferenceAxis => RefAxis;
         public double Angle { get; set; }
         public double Rotation => Angle;
         public bool Mirror { get; set; }
@@ -49,7 +48,6 @@ namespace Autodesk.AdvanceSteel.Modelling
             }
         }
 
-        public Matrix3d Matrix => PhysCSStart;
 
         /// <summary>The system line's coordinate system at the start (the stand-in's system and physical axes coincide).</summary>
         public Matrix3d SysCSStart => PhysCSStart;

@@ -13,7 +13,6 @@ namespace Autodesk.AdvanceSteel.Modelling
     {
         public double ScrewDiameter { get; set; }
         public string Standard { get; set; } = "";
-        public string Grade { get; set; } = "";
         public Point3d[] Midpoints { get; set; } = new Point3d[0];
         public Point3d CenterPoint => Midpoints.Length == 0 ? new Point3d() : new Point3d(Midpoints.Average(p => p.x), Midpoints.Average(p => p.y), Midpoints.Average(p => p.z));
         public void GetMidpoints(out Point3d[] points) => points = Midpoints.ToArray();
@@ -88,7 +87,6 @@ namespace Autodesk.AdvanceSteel.Modelling
 
     public class WeldPoint : WeldPattern
     {
-        public double WeldSize { get; set; }
         public double Thickness { get; set; }
         public override FilerObject.eObjectType Type() => FilerObject.eObjectType.kWeldPoint;
     }

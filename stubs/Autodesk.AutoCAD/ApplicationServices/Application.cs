@@ -11,7 +11,6 @@ namespace Autodesk.AutoCAD.ApplicationServices.Core
         public static DocumentCollection DocumentManager { get; } = new DocumentCollection();
         public static Version Version { get; set; } = new Version(24, 0);
         private static readonly Dictionary<string, object> SystemVariables = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
-        public static IntPtr MainWindowHandle => IntPtr.Zero;
 
         public static object GetSystemVariable(string name) => SystemVariables.TryGetValue(name, out var v) ? v : null;
         public static void SetSystemVariable(string name, object value) => SystemVariables[name] = value;

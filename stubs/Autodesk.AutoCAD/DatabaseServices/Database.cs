@@ -23,7 +23,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public ObjectId(IntPtr oldId) { id = oldId; }
         public bool IsNull => id == IntPtr.Zero;
         public long OldIdPtr => id.ToInt64();
-        public static ObjectId Null => new ObjectId(IntPtr.Zero);
         public override string ToString() => $"({id})";
     }
 
@@ -59,7 +58,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
             database.Objects.TryGetValue(id.OldIdPtr, out var o) ? o : throw new InvalidOperationException("eInvalidObjectId");
 
         public void Commit() => Committed = true;
-        public void Abort() => Committed = false;
         public void Dispose() { }
     }
 }

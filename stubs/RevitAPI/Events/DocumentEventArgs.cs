@@ -36,9 +36,8 @@ namespace Autodesk.Revit.DB.Events
 
     public class DocumentSavingAsEventArgs : EventArgs
     {
-        public DocumentSavingAsEventArgs(Document document, string pathName) { Document = document; PathName = pathName; }
+        public DocumentSavingAsEventArgs(Document document, string pathName) { Document = document; }
         public Document Document { get; }
-        public string PathName { get; }
     }
 
     public class DocumentChangedEventArgs : EventArgs
