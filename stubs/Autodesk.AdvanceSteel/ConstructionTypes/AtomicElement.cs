@@ -9,7 +9,6 @@ namespace Autodesk.AdvanceSteel.ConstructionTypes
 {
     public abstract class ConstructionElement : FilerObject
     {
-        public string Role { get; set; } = "";
         public Autodesk.AdvanceSteel.Geometry.Matrix3d CS { get; set; } = new Autodesk.AdvanceSteel.Geometry.Matrix3d();
         public bool HasDrivingPassiveConstructionObject => DrivingPassiveConstructionObject != null;
         public UserAutoConstructionObject DrivingPassiveConstructionObject { get; set; }
@@ -37,8 +36,6 @@ namespace Autodesk.AdvanceSteel.ConstructionTypes
         /// <summary>Every connected object, wherever it is assembled.</summary>
         public void GetConnectedObjects(out IEnumerable<ObjectId> ids) => ids = Connected.Select(c => c.Item.ObjectId).ToList();
 
-        public bool IsConnected => Connected.Count > 0;
-        public UserAutoConstructionObject GetConnectionObject() => DrivingPassiveConstructionObject;
     }
 
     public class MainAlias : ConstructionElement
@@ -51,7 +48,6 @@ namespace Autodesk.AdvanceSteel.ConstructionTypes
         public List<ObjectId> Drivers { get; } = new List<ObjectId>();
         public List<FilerObject> CreatedObjects { get; } = new List<FilerObject>();
         public Autodesk.AdvanceSteel.Geometry.Point3d CenterPoint { get; set; } = new Autodesk.AdvanceSteel.Geometry.Point3d();
-        public IEnumerable<ObjectId> InputObjectIds => Drivers.ToList();
         public override eObjectType Type() => eObjectType.kUserAutoConstructionObject;
     }
 }

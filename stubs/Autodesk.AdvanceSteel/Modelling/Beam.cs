@@ -29,15 +29,12 @@ namespace Autodesk.AdvanceSteel.Modelling
         public Point3d StartPoint { get; set; }
         public Point3d EndPoint { get; set; }
         public eRefAxis RefAxis { get; set; }
-        public eRefAxis ReferenceAxis => RefAxis;
         public double Angle { get; set; }
         public double Rotation => Angle;
         public bool Mirror { get; set; }
-        public bool IsToward { get; set; }
         public Vector2d Offsets { get; set; } = new Vector2d();
         public string ProfileName => ProfName;
         public Point3d CenterPoint => new Point3d((StartPoint.x + EndPoint.x) / 2, (StartPoint.y + EndPoint.y) / 2, (StartPoint.z + EndPoint.z) / 2);
-        public long GetLongId() => GetAccessId();
 
         /// <summary>The member's system at its start: x along the member, z as the coordinate system's z.</summary>
         public Matrix3d PhysCSStart
@@ -51,7 +48,6 @@ namespace Autodesk.AdvanceSteel.Modelling
             }
         }
 
-        public Matrix3d Matrix => PhysCSStart;
 
         /// <summary>The system line's coordinate system at the start (the stand-in's system and physical axes coincide).</summary>
         public Matrix3d SysCSStart => PhysCSStart;

@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using Autodesk.AutoCAD.DatabaseServices;
-using Autodesk.AutoCAD.EditorInput;
 
 namespace Autodesk.AutoCAD.ApplicationServices.Core
 {
@@ -12,7 +11,6 @@ namespace Autodesk.AutoCAD.ApplicationServices.Core
         public static DocumentCollection DocumentManager { get; } = new DocumentCollection();
         public static Version Version { get; set; } = new Version(24, 0);
         private static readonly Dictionary<string, object> SystemVariables = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
-        public static IntPtr MainWindowHandle => IntPtr.Zero;
 
         public static object GetSystemVariable(string name) => SystemVariables.TryGetValue(name, out var v) ? v : null;
         public static void SetSystemVariable(string name, object value) => SystemVariables[name] = value;
@@ -32,9 +30,8 @@ namespace Autodesk.AutoCAD.ApplicationServices
 
     public class Document
     {
-        public Document(Database database) { Database = database; Editor = new Editor(); }
+        public Document(Database database) { Database = database; }
         public Database Database { get; }
-        public Editor Editor { get; }
         public string Name => Database.Filename;
         public DatabaseServices.TransactionManager TransactionManager => Database.TransactionManager;
         public DocumentWindow Window { get; } = new DocumentWindow();
