@@ -53,6 +53,41 @@ namespace Tests
 		}
 
 		/// <summary>
+		/// A member re-imported by the id the link handed out (the checkbot's catch-all group) is the
+		/// same member, whatever the drawing order: the link reads the id back as the host id (ASId);
+		/// the ids were numbered 1, 2 in the joint's order, so the beam's id found another object or none.
+		/// </summary>
+		[Fact]
+		public void MemberReimportedByItsIdIsTheSameMember()
+		{
+			string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+			System.IO.Directory.CreateDirectory(folder);
+			AcApp.DocumentManager.MdiActiveDocument.Database.Filename = System.IO.Path.Combine(folder, "Frame.dwg");
+			RolledI("HEA200", 200, 190, 6.5, 10, 18);
+			RolledI("IPE300", 150, 300, 7.1, 10.7, 15);
+			var column = new AsModelling.StraightBeam("HEA200", new AsGeometry.Point3d(0, 0, 0), new AsGeometry.Point3d(0, 0, 3000), new AsGeometry.Vector3d(1, 0, 0)) { Material = "S235" };
+			var beam = new AsModelling.StraightBeam("IPE300", new AsGeometry.Point3d(0, 0, 3000), new AsGeometry.Point3d(5000, 0, 3000), new AsGeometry.Vector3d(0, 0, 1)) { Material = "S235" };
+			column.WriteToDb();
+			beam.WriteToDb();
+			var link = (AdvanceSteelPrideZa)new PellaVelFactory(Dispatcher.CurrentDispatcher).Create();
+			OpenModel model = link.GetOpenModel(CountryCode.ECEN, new SelectionDescriptor
+			{
+				ConnectionPoint = new AsGeometry.Point3d(0, 0, 3000),
+				Beams = new List<Autodesk.AdvanceSteel.CADLink.Database.ObjectId> { beam.ObjectId, column.ObjectId },
+				SelectedBeams = new List<AsModelling.Beam> { beam, column },
+				ConectedObjects = new List<Autodesk.AdvanceSteel.CADLink.Database.ObjectId>(),
+			});
+			int beamId = model.Element1D.Single(e => e.CrossSectionBegin.Id == model.CrossSection.Single(c => c.Name == "IPE300").Id).Id;
+			// As the link's ImportSelection rebuilds the checkbot's catch-all group (its dispatcher
+			// needs WPF): a member item's id becomes the host id of a beam of the new selection.
+			var again = new SelectionDescriptor();
+			again.SetOutcast(new SelectionDescriptorSerializable { Beams = new List<Selectionidentificator> { new Selectionidentificator { ASId = beamId } } });
+			PrideZa.AdvanceSteelPlugin.AdvanceSteelToIdeaTool.GetSelectedBeams(again);
+
+			Assert.Same(beam, again.SelectedBeams.Single());
+		}
+
+		/// <summary>
 		/// A rectangular bolt set joining the beam at the joint (two M20 bolts, as the selection tool
 		/// gathers it among the connected objects) becomes a bolt grid of the connection, in metres,
 		/// with the beam as its part; the converter's switch did not know the kind, so bolts were dropped.

@@ -10,8 +10,15 @@ namespace PrideZa.LinkTools
 	public class ConversionIdTable : ConversionDictionaryString
 	{
 		/// <summary>
-		/// The open model id of the object; an object met for the first time gets the next id.
+		/// The open model id of the object; an object met for the first time gets the next id, or
+		/// its host id (a member's ASId) where that is a whole number no other key holds: the links
+		/// read the member ids of the checkbot's items back as host ids.
 		/// </summary>
-		public int GetPointId(string externalId) => MapId(externalId);
+		public int GetPointId(string externalId)
+		{
+			if (!ContainsKey(externalId) && int.TryParse(externalId, System.Globalization.NumberStyles.None, System.Globalization.CultureInfo.InvariantCulture, out int hostId) && hostId > 0 && GetSaveKey(hostId) == null)
+				InitMerge(new System.Collections.Generic.List<ProjectItem> { new ProjectItem { Identifier = hostId, Name = externalId } });
+			return MapId(externalId);
+		}
 	}
 }
