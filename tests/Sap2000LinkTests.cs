@@ -106,7 +106,8 @@ namespace Tests
 
 		// SAP2000's frame forces are turned to the member's axes, as its section is: local 2 (the
 		// depth) is the member's z and its 3 axis the member's -y, so V2 and M3 act on the major axis;
-		// SAP2000's positive face forces take the open model's signs (hogging M3 -30 stays My -30).
+		// SAP2000's positive face forces take the open model's signs (hogging M3 -30 stays My -30);
+		// M2 presses the positive 3 face (-y), so M2 2 is Mz -2.
 		[Fact]
 		public void FrameForcesOfACaseGoToTheMembersMajorAxis()
 		{
@@ -125,7 +126,7 @@ namespace Tests
 			var section = (SyneLin.OpenModel.Result.ResultOnSection)onMembers.Members.Single().Results.Single();
 			Assert.Equal(1.0, section.Position);
 			var forces = (SyneLin.OpenModel.Result.ResultOfInternalForces)section.Results.Single();
-			Assert.Equal((-10.0, 1.0, -20.0, 0.5, -30.0, 2.0), (forces.N, forces.Qy, forces.Qz, forces.Mx, forces.My, forces.Mz));
+			Assert.Equal((-10.0, 1.0, -20.0, 0.5, -30.0, -2.0), (forces.N, forces.Qy, forces.Qz, forces.Mx, forces.My, forces.Mz));
 		}
 
 		// An American project's model holds its steel as the American code's material (the checker

@@ -280,7 +280,9 @@ namespace SAP2000ToIDEAOpenModelBase
                         // is the member's -y (y = z x x): V2 and M3 act on the member's major axis. SAP2000
                         // gives the forces on the positive face; the open model's Qy, Qz and My are of the
                         // other sign (My sagging positive), as the STAAD.Pro and Revit importers turn theirs.
-                        section.Results.Add(new ResultOfInternalForces() { Loading = loading, N = p[i], Qy = v3[i], Qz = -v2[i], Mx = t[i], My = m3[i], Mz = m2[i] });
+                        // SAP2000's M2 and M3 press the positive 2 and 3 faces: M3 turns about +3 (-y), but
+                        // M2 about -2 (-z), so Mz is -M2.
+                        section.Results.Add(new ResultOfInternalForces() { Loading = loading, N = p[i], Qy = v3[i], Qz = -v2[i], Mx = t[i], My = m3[i], Mz = -m2[i] });
                         onMember.Results.Add(section);
                     }
                     onMembers.Members.Add(onMember);
