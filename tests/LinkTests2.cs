@@ -138,6 +138,8 @@ namespace Tests
 		// The checkbot's project holds the section 400x300 as its section 40: the link merges it
 		// into the conversion table that the export maps with, so the export hands the section on
 		// under that id (the merge went to a second copy of the table and was lost: a new id 1).
+		// Its plate steel S275 is its material 1: the model's S355, new to the table, gets another
+		// id (the table of AxisVM's material numbers took nothing of the merge, and gave S355 the 1).
 		[Fact]
 		public void AxisVMExportTakesTheProjectsSectionIds()
 		{
@@ -156,6 +158,7 @@ namespace Tests
 			ModelBIM bim = BimConvert.ConvertBimModel19(link.GetActiveSelectionModelXML(CountryCode.ECEN, RequestedItemsType.Substructure)).Single();
 
 			Assert.Equal(40, Assert.Single(bim.Model.CrossSection).Id);
+			Assert.NotEqual(1, Assert.Single(bim.Model.MatSteel).Id);
 		}
 
 		// The checkbot's synchronization of a member whose steel is new to the table, then an import of
@@ -196,7 +199,7 @@ namespace Tests
 			public List<LibraryItem> GetMaterialsInMPRL(CountryCode countryCode) => new List<LibraryItem>();
 			public List<ProjectItem> GetCssInProject() => new List<ProjectItem>();
 			public List<CrossSectionProjectItem> GetCssInProjectV2() => new List<CrossSectionProjectItem> { new CrossSectionProjectItem { Identifier = 40, Name = "400x300" } };
-			public List<ProjectItem> GetMaterialsInProject() => new List<ProjectItem>();
+			public List<ProjectItem> GetMaterialsInProject() => new List<ProjectItem> { new ProjectItem { Identifier = 1, Name = "S275" } };
 			public SyneLin.OpenModel.Connection.ConnectionData GetConnectionModel(int connectionId) => null;
 			public string GetAllConnectionData(int connectionId) => null;
 		}

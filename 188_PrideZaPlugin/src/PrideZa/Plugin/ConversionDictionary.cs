@@ -15,6 +15,7 @@ namespace PrideZa.Plugin
 		private readonly Dictionary<int, TKey> keys = new Dictionary<int, TKey>();
 		private List<ConversionItem<TKey>> indexed;
 		private int maxId;
+		private int reserved;
 
 		/// <summary>
 		/// The pairs as they are saved; the XML reader fills this list.
@@ -28,13 +29,14 @@ namespace PrideZa.Plugin
 		public bool TryGetValue(TKey key, out int id) => Index().TryGetValue(key, out id);
 
 		/// <summary>
-		/// The id of the key; a key met for the first time gets the next id above all ids in use.
+		/// The id of the key; a key met for the first time gets the next id above all ids in use
+		/// and all ids of the project items merged.
 		/// </summary>
 		public int MapId(TKey key)
 		{
 			if (!Index().TryGetValue(key, out int id))
 			{
-				id = maxId + 1;
+				id = System.Math.Max(maxId, reserved) + 1;
 				Set(key, id);
 			}
 
@@ -68,11 +70,13 @@ namespace PrideZa.Plugin
 
 		/// <summary>
 		/// Adds the project items whose key and id are both new; the mappings already made stay.
+		/// No new key takes the id of a project item, whether it is added or not.
 		/// </summary>
 		public void Merge(List<ProjectItem> items)
 		{
 			foreach (ProjectItem item in items ?? new List<ProjectItem>())
 			{
+				reserved = System.Math.Max(reserved, item.Identifier);
 				if (TryGetKey(item, out TKey key) && !Index().ContainsKey(key) && !keys.ContainsKey(item.Identifier))
 				{
 					Set(key, item.Identifier);
