@@ -201,6 +201,47 @@ namespace Tests
 			Assert.Equal((inner.Id, 1.0), (item.Combination.Id, item.Coeff));
 		}
 
+		/// <summary>
+		/// A bulk pick of two joints into one model: the rafter is an added beam of the far joint
+		/// (taken first) and a member of the corner joint. It stays one member, the corner joint's own
+		/// (drawn from the corner), where the far joint's copy (drawn end to start) had the same id and
+		/// a reader of the model took whichever came first.
+		/// </summary>
+		[Fact]
+		public void BeamOfTwoJointsOfABulkPickIsOneMember()
+		{
+			var doc = new Document(new Autodesk.Revit.ApplicationServices.Application("Revit 2021"), false,
+				new Dictionary<BuiltInCategory, Category> { [BuiltInCategory.OST_LoadCases] = new Category(new ElementId(-2000), "Load Cases", new Category[0]) });
+			RolledI("HEA200", 200, 190, true);
+			RolledI("IPE300", 150, 300, true);
+			var column = new AsModelling.StraightBeam("HEA200", new AsGeometry.Point3d(0, 0, 0), new AsGeometry.Point3d(0, 0, 3000), new AsGeometry.Vector3d(1, 0, 0)) { Material = "S235" };
+			var farColumn = new AsModelling.StraightBeam("HEA200", new AsGeometry.Point3d(5000, 0, 0), new AsGeometry.Point3d(5000, 0, 3000), new AsGeometry.Vector3d(1, 0, 0)) { Material = "S235" };
+			var rafter = new AsModelling.StraightBeam("IPE300", new AsGeometry.Point3d(0, 0, 3000), new AsGeometry.Point3d(5000, 0, 3000), new AsGeometry.Vector3d(0, 0, 1)) { Material = "S235" };
+			new[] { column, farColumn, rafter }.ToList().ForEach(b => b.WriteToDb());
+			var app = new UIApplication(doc.Application, new UIDocument(doc, new Autodesk.Revit.UI.Selection.Selection(new IList<Reference>[0])), IntPtr.Zero);
+			var tables = Tuple.Create(new ConversionIdTable(), Tuple.Create(new ConversionIdTable(), new ConversionIdTable()));
+			OpenModelContainer container = null;
+			foreach (var joint in new[] { (farColumn, (AsModelling.Beam)null, 5000.0), (column, (AsModelling.Beam)rafter, 0.0) })
+			{
+				var members = new[] { joint.Item1, joint.Item2 }.Where(b => b != null).ToList();
+				var selection = new SelectionDescriptorRevit
+				{
+					ConnectionPoint = new AsGeometry.Point3d(joint.Item3, 0, 3000),
+					Beams = members.Select(b => b.ObjectId).ToList(),
+					SelectedBeams = members,
+					ConectedObjects = joint.Item2 == null ? new List<Autodesk.AdvanceSteel.CADLink.Database.ObjectId> { rafter.ObjectId } : new List<Autodesk.AdvanceSteel.CADLink.Database.ObjectId>(),
+					SelectedRevitBeams = members.Select(b => Tuple.Create(new ElementId((int)b.ASId), b.ASId, (Element)null)).ToList(),
+				};
+				container = new GetOpenModelEvent().Execute(app, Tuple.Create(CountryCode.ECEN, tables.Item1, tables.Item2, selection,
+					Tuple.Create(new List<ProjectItem>(), new List<ProjectItem>(), (ConversionDictionaryString)null, (ConversionDictionaryString)null),
+					new List<PrideZa.Services.PersistentConversion>(), container)).Item1;
+			}
+			OpenModel model = BimConvert.ConvertBimModel19(BimConvert.ToXml(new List<ModelBIM> { new ModelBIM { Model = container.OpenModel } })).Single().Model;
+
+			Assert.Equal(3, model.Member1D.Count);
+			Assert.Equal(0.0, RafterStart(model).X);
+		}
+
 		private static SyneLin.OpenModel.Geometry3D.Point3D RafterStart(OpenModel model)
 		{
 			var rafter = model.LineSegment3D.Single(s => s.StartPoint.Id != s.EndPoint.Id

@@ -232,6 +232,13 @@ namespace PrideZa.RevitPlugin
 				p_xyz_b = point3d_beg;
 			}
 
+			// One id stands for one member: a copy of this beam that an earlier joint of the same
+			// pick made as its added member (drawn end to start, without results) gives way to the
+			// joint's own member.
+			openModel.Member1D.RemoveAll(m => m.Id == item_openBeam.Id);
+			openModel.Element1D.RemoveAll(e => e.Id == item_openBeam.Id);
+			openModel.LineSegment3D.RemoveAll(l => l.Id == item_openBeam.Id);
+			openModel.PolyLine3D.RemoveAll(l => l.Id == item_openBeam.Id);
 			openModel.PolyLine3D.Add(item_polyBeam);
 			openModel.LineSegment3D.Add(item_lineSegment3d);
 
@@ -507,6 +514,8 @@ namespace PrideZa.RevitPlugin
 			PolyLine3D item_polyBeam = new PolyLine3D() { Id = item_openBeam.Id };
 			LineSegment3D item_lineSegment3d = new LineSegment3D() { Id = item_openBeam.Id };
 
+			// A beam that an earlier joint of the same pick joins is already a member of the model.
+			Member1D existing = openModel.Member1D.Find(m => m.Id == item_openBeam.Id);
 			openModel.PolyLine3D.Add(item_polyBeam);
 			openModel.LineSegment3D.Add(item_lineSegment3d);
 
@@ -592,6 +601,15 @@ namespace PrideZa.RevitPlugin
 			openModel.Element1D.Add(element1D_beam);
 			item_openBeam.Elements1D.Add(new ReferenceElement(element1D_beam));
 			openModel.Member1D.Add(item_openBeam);
+			// That member stands (one id, one member) and the added beam refers to it.
+			if (existing != null)
+			{
+				openModel.PolyLine3D.Remove(item_polyBeam);
+				openModel.LineSegment3D.Remove(item_lineSegment3d);
+				openModel.Element1D.Remove(element1D_beam);
+				openModel.Member1D.Remove(item_openBeam);
+				item_openBeam = existing;
+			}
 
 			BeamData cBeam = new BeamData()
 			{
