@@ -123,7 +123,9 @@ namespace Tests
 		}
 
 		// The pre-design page shows the beam resistance share (kept as a fraction) in %, its title
-		// giving the factor 0.01: the shown 40 typed again is saved as 0.4.
+		// giving the factor 0.01: the shown 40 typed again is saved as 0.4. Its plate rounding is shown
+		// through the thickness converter under the Length unit's title: the shown value typed again is
+		// saved as it was kept (0.01 m, not 10 m).
 		[Fact]
 		public void PreDesignPercentageTypedAsShownIsSavedAsAFraction()
 		{
@@ -138,8 +140,16 @@ namespace Tests
 				percentage.SetPropertyInfo(typeof(IPDSettings).GetProperty(nameof(IPDSettings.ResistancePercentage)));
 				percentage.SetContent("40");
 				new PrideZa.SettingsUI.Services.Actions.ActionDispatcher(store).Dispatch(percentage, ActionType.Update);
+				Unit lengthUnit = UnitDataControler.Instance.UnitDataObject(UnitsEnum.Length).SelectedUnit;
+				var plates = new PrideZa.SettingsUI.Views.HierarchicalItems.TextInputItem();
+				plates.SetParent(new PrideZa.SettingsUI.Views.HierarchicalItems.HierarchicalItem("Rounding"));
+				plates.SetTitle("Plate dimensions [" + lengthUnit.Sign + "]", 1 / lengthUnit.Convert(1d));
+				plates.SetPropertyInfo(typeof(IPDSettings).GetProperty(nameof(IPDSettings.PrecisionRoundingPlate)));
+				plates.SetContent(UnitDataControler.Instance.Convert(UnitsEnum.Thickness, 0.01).ToString(System.Globalization.CultureInfo.InvariantCulture));
+				new PrideZa.SettingsUI.Services.Actions.ActionDispatcher(store).Dispatch(plates, ActionType.Update);
 
 				Assert.Equal(0.4, ((PDSettingsState)store.GetState()).PDSettings.ResistancePercentage, 9);
+				Assert.Equal(0.01, ((PDSettingsState)store.GetState()).PDSettings.PrecisionRoundingPlate, 9);
 			}
 			finally
 			{

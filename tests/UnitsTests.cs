@@ -66,19 +66,5 @@ namespace Tests
 
 			Assert.Equal(304.8, controler.Convert(unit, data.ReadDouble(4)), 9);
 		}
-
-		// The pre-design page titles its plate rounding with the sign and factor of the Length unit
-		// and shows the kept value (metres, the EN code's 0.005) through its thickness converter: the
-		// number shown, read in the title's unit, is the value kept (5 [mm], not 5 [m]).
-		[Fact]
-		public void PreDesignPlateRoundingIsShownInTheUnitItsTitleNames()
-		{
-			var pd = (CI.ApplicationSettings.PreDesign.IPDSettings)new PrideZa.SettingsStore.SettingsFactory.SettingsFactoryECEN().CreateDefaultPDSettings(CI.Units.EUnitSystem.SI);
-			UnitDataControler controler = UnitDataControler.Instance;
-			Unit title = controler.UnitDataObject(UnitsEnum.Length).SelectedUnit;
-			double shown = controler.Convert(UnitsEnum.Thickness, pd.PrecisionRoundingPlate);
-			Assert.Equal(controler.UnitDataObject(UnitsEnum.Thickness).SelectedUnit.Sign, title.Sign);
-			Assert.Equal(pd.PrecisionRoundingPlate, shown * (1 / title.Convert(1d)), 9);
-		}
 	}
 }
