@@ -173,6 +173,29 @@ namespace Tests
 			Assert.Equal((1, 0), (model.Member1D.Count, model.ConnectionPoint.Count));
 		}
 
+		/// <summary>
+		/// A pick that the user cancels throws on Revit's thread, where Revit takes the exception; the
+		/// link's import comes back with no model (the selection's error case) and the next request can
+		/// raise the event again. The waiting import hung: the event's slot was never released.
+		/// </summary>
+		[Fact]
+		public void CancelledPickEndsTheImportWithoutAModel()
+		{
+			var doc = new Document(new Autodesk.Revit.ApplicationServices.Application("Revit 2021"));
+			string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "RevitCancel" + Guid.NewGuid());
+			System.IO.Directory.CreateDirectory(dir);
+			doc.PathName = System.IO.Path.Combine(dir, "Frame.rvt");
+			var app = new UIApplication(doc.Application, new UIDocument(doc, new Autodesk.Revit.UI.Selection.Selection(new IList<Reference>[0])), IntPtr.Zero);
+			var pick = new GetSelectionEvent();
+			var link = new RevitPrideZa(new ExternalCommandData(app), new FullyLoadSelectionEvent(), pick, new GetOpenModelEvent(), new HighLightConnectionEvent(), new GetSerializableSelectionEvent());
+
+			var import = System.Threading.Tasks.Task.Run(() => link.GetActiveSelectionModelXML(CountryCode.ECEN, RequestedItemsType.SINGLESELECTION));
+			Assert.Throws<Autodesk.Revit.Exceptions.OperationCanceledException>(() => RunWhenRaised(import, app, pick));
+
+			Assert.True(import.Wait(5000));
+			Assert.Null(BimConvert.ConvertBimModel19(import.Result).Single()?.Model);
+		}
+
 		/// <summary>Runs a raised event on "Revit's thread" (this one), as Revit runs it once it is raised.</summary>
 		private static void RunWhenRaised<T, R>(System.Threading.Tasks.Task import, UIApplication app, RevitEventWrapper<T, R> revitEvent)
 		{

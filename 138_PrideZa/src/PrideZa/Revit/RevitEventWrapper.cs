@@ -45,20 +45,26 @@ namespace PrideZa.Revit
         public void Execute(UIApplication app)
         {
             T args;
-            R result;
+            R result = default;
             lock (@lock)
             {
                 args = savedArgs;
             }
             // Runs on Revit's thread outside the lock, so a long operation does not block access
             // to the saved fields.
-            result = Execute(app, args);
-            lock (@lock)
+            try
             {
-                savedResult = result;
-                // Releasing here lets a waiting GetResuls continue; if Execute throws, the slot is
-                // never released and later callers block.
-                resutSemapfore.Release();
+                result = Execute(app, args);
+            }
+            finally
+            {
+                lock (@lock)
+                {
+                    savedResult = result;
+                    // Releasing here lets a waiting GetResuls continue; if Execute throws, it gets
+                    // no result (the callers' error case) and the exception goes on to Revit.
+                    resutSemapfore.Release();
+                }
             }
         }
 
