@@ -3,6 +3,7 @@ using System.Windows;
 using CI.Geometry2D;
 using GALVENO.StructModel.Libraries.CrossSection;
 using GALVENO.UI.Geometry;
+using GALVENO.UI.StructModel.Libraries.CrossSection;
 using Xunit;
 
 namespace Tests
@@ -34,6 +35,25 @@ namespace Tests
 			Assert.Equal(rect.StartPoint.X - 0.05, rect.OffsetY - 0.1, 9);
 			Assert.Equal(rect.StartPoint.Y - 0.05, rect.OffsetZ - 0.1, 9);
 			Assert.Equal(circle.StartPoint.X - new ShapeOPoly(0.05, -0.1, -0.15).StartPoint.X, circle.OffsetY + 0.1, 9);
+		}
+
+		// A section's opening row (as the components list makes one for each opening) edits a copy of the
+		// section without that opening: the section keeps its opening and area, 0.4 x 0.6 - 0.1 x 0.1, and
+		// the copy its rectangle (the copy shared the section's regions, so the row took the opening out of
+		// the section itself and its area grew to 0.24).
+		[Fact]
+		public void OpeningRowLeavesTheSectionItsOpening()
+		{
+			var region = new Rectangle2D(0.4, 0.6);
+			region.Openings.Add(new RectanglePoly(0.1, 0.1, 0.1, 0.1));
+			var section = new CrossSection { Id = 1 };
+			section.Components.Add(new CssComponent(region, null));
+
+			var row = new CssOpeningViewModel(section, region.Openings[0], 1, 0.02);
+
+			section.RecalcCharacteristic = true;
+			Assert.Equal(0.23, section.CssCharact.A, 9);
+			Assert.IsType<Rectangle2D>(row.Opening.CrossSectionClone.Components.Items[0].Geometry);
 		}
 	}
 }

@@ -1,5 +1,6 @@
 using System.Collections.CI.Common;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace CI.Geometry2D
 {
@@ -33,15 +34,16 @@ namespace CI.Geometry2D
 			Openings.Add(opening);
 		}
 
+		/// <summary>
+		/// A copy of the region of its own kind and dimensions (a shape's editor works on it), with
+		/// copies of the outline and the openings.
+		/// </summary>
 		public IRegion2D Clone()
 		{
-			var openings = new List<IPolyLine2D>();
-			foreach (IPolyLine2D opening in Openings)
-			{
-				openings.Add(opening.Clone());
-			}
-
-			return new Region2D(Outline?.Clone(), openings);
+			var copy = (Region2D)MemberwiseClone();
+			copy.Outline = Outline?.Clone();
+			copy.Openings = new ObservableList<IPolyLine2D>(Openings.Select(o => o.Clone()));
+			return copy;
 		}
 	}
 }

@@ -44,5 +44,13 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 		{
 			Geometry = geometry;
 		}
+
+		/// <summary>A copy with a copy of the region: a section's copy (an editor's) leaves the section's regions as they are.</summary>
+		public override object Clone()
+		{
+			var copy = (CssComponent)base.Clone();
+			copy.Geometry = Geometry?.Clone();
+			return copy;
+		}
 	}
 }
