@@ -230,6 +230,25 @@ namespace Tests
 			Assert.Equal("Con 2", again.Model.ConnectionPoint.Single().Name);
 		}
 
+		// ETABS waits for its plug-in's Finish: a checkbot that can't be started (here the .exe beside
+		// the plug-in is no program this machine runs) still ends the plug-in's run (the link's Closed case).
+		[Fact]
+		public void EtabsPlugInFinishesWhenTheCheckbotCannotStart()
+		{
+			ETABSv1.cSapModel model = new ETABSv1.StandInModel(Path.Combine(TempDir(), "Tower.edb"));
+			var host = new EtabsCallback();
+			ETABSv1.cPluginCallback callback = host;
+			new PrileNor.cPlugin().Main(ref model, ref callback);
+			Assert.True(host.Finished.Wait(10000));
+		}
+
+		private class EtabsCallback : ETABSv1.cPluginCallback
+		{
+			public readonly System.Threading.ManualResetEventSlim Finished = new System.Threading.ManualResetEventSlim();
+
+			public void Finish(int iVal) => Finished.Set();
+		}
+
 		// The checkbot asks the STAAD.Pro link (062, 117) for the selected corner of a Z-up model
 		// as a connection: the nodes keep their coordinates, the solid rectangle is read from the
 		// program's dimensions, the rolled section (not a solid rectangle) goes by its name, and the

@@ -43,7 +43,19 @@ namespace PrideZa.Plugin
 			Task serverTask = Communicator.StartAsync();
 			var startInfo = new ProcessStartInfo(factory.PrideZaAppPath, $"-automation:{id} -grpcPort:{port} -project:\"{workingDirectory}\"") { UseShellExecute = false };
 			Logger?.LogInformation($"Starting '{startInfo.FileName}' {startInfo.Arguments}");
-			Process process = Process.Start(startInfo);
+			Process process;
+			try
+			{
+				process = Process.Start(startInfo);
+			}
+			catch
+			{
+				// An application that can't be started ends the session unopened too (Finished).
+				((GrpcCommunicator)Communicator).EndSession();
+				await RunAsync(id).ConfigureAwait(false);
+				throw;
+			}
+
 			// An application that leaves before it connects (a refused start) ends the session unopened.
 			_ = Task.Run(() =>
 			{
