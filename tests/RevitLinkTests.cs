@@ -242,6 +242,23 @@ namespace Tests
 			Assert.Equal(0.0, RafterStart(model).X);
 		}
 
+		/// <summary>
+		/// A rolled section whose run name carries the library's space token keeps the id the
+		/// checkbot project gives its handed-on name ("HEA 240"), as the Advance Steel link keys it;
+		/// the raw run name was keyed, so a section of the project came back under a new id.
+		/// </summary>
+		[Fact]
+		public void RolledSectionKeepsTheProjectIdOfItsName()
+		{
+			RolledI("HEA#@§@#240", 240, 230, true);
+			var link = new PrideZa.RevitPlugin.RevitToIOM(CountryCode.ECEN);
+			link.TableCrossSection.InitMerge(new List<ProjectItem> { new ProjectItem { Identifier = 7, Name = "HEA 240" } });
+
+			var css = link.GetCrossSection(new OpenModel(), new AsModelling.StraightBeam("HEA#@§@#240", new AsGeometry.Point3d(0, 0, 0), new AsGeometry.Point3d(1000, 0, 0), new AsGeometry.Vector3d(0, 0, 1)) { Material = "S235" });
+
+			Assert.Equal(("HEA 240", 7), (css.Name, css.Id));
+		}
+
 		private static SyneLin.OpenModel.Geometry3D.Point3D RafterStart(OpenModel model)
 		{
 			var rafter = model.LineSegment3D.Single(s => s.StartPoint.Id != s.EndPoint.Id

@@ -1075,7 +1075,7 @@ namespace PrideZa.RevitPlugin
 			// stable across exports.
 			if (TableCrossSection != null)
 			{
-				parameter.Id = TableCrossSection.MapId(profileName);
+				parameter.Id = TableCrossSection.MapId(parameter.Name);
 			}
 			return parameter;
 		}
