@@ -202,6 +202,20 @@ namespace Tests
 		}
 
 		/// <summary>
+		/// A Revit envelope (ULS+) is handed on as an envelope of its items, a plain combination (ULS) as
+		/// before; every combination went as the same kind, so an envelope came in as the sum of its items.
+		/// </summary>
+		[Fact]
+		public void EnvelopeCombinationIsHandedOnAsAnEnvelope()
+		{
+			OpenModel model = ImportJoint(false, false, nestedCombination: true);
+
+			var kinds = model.CombiInput.Cast<SyneLin.OpenModel.Loading.CombiInputEC>().ToDictionary(c => c.Name, c => c.TypeCalculationCombi);
+			Assert.Equal(SyneLin.OpenModel.Loading.TypeCalculationCombiEC.Envelope, kinds["ULS+"]);
+			Assert.NotEqual(SyneLin.OpenModel.Loading.TypeCalculationCombiEC.Envelope, kinds["ULS"]);
+		}
+
+		/// <summary>
 		/// A bulk pick of two joints into one model: the rafter is an added beam of the far joint
 		/// (taken first) and a member of the corner joint. It stays one member, the corner joint's own
 		/// (drawn from the corner), where the far joint's copy (drawn end to start) had the same id and
@@ -258,7 +272,7 @@ namespace Tests
 			if (nestedCombination)
 			{
 				var uls = new Autodesk.Revit.DB.Structure.LoadCombination(doc, "ULS", default, new[] { new Autodesk.Revit.DB.Structure.LoadComponent(selfWeight.Id, 1.35) });
-				new Autodesk.Revit.DB.Structure.LoadCombination(doc, "ULS+", default, new[] { new Autodesk.Revit.DB.Structure.LoadComponent(uls.Id, 1.0), new Autodesk.Revit.DB.Structure.LoadComponent(selfWeight.Id, 0.2) });
+				new Autodesk.Revit.DB.Structure.LoadCombination(doc, "ULS+", Autodesk.Revit.DB.Structure.LoadCombinationType.Envelope, new[] { new Autodesk.Revit.DB.Structure.LoadComponent(uls.Id, 1.0), new Autodesk.Revit.DB.Structure.LoadComponent(selfWeight.Id, 0.2) });
 			}
 			string rafterSection = unsymmetricRafter ? "UPE300" : "IPE300";
 			RolledI("HEA200", 200, 190, true);

@@ -145,11 +145,12 @@ namespace Tests
 		}
 
 		// A combination holds load cases and other combinations with their factors; one that holds
-		// itself is not followed round again.
+		// itself is not followed round again. An envelope (SAP2000's kind 1) stays an envelope.
 		[Fact]
 		public void CombinationsKeepTheirFactorsAndNestedCombinations()
 		{
 			var model = Corner(TempDir());
+			model.SetTypeOAPI("ULS2", 1);
 			cSapModel sap = model;
 			var importer = new SAP2000ToIDEAOpenModelBase.SAP2000v21ToIOM();
 			var open = new SyneLin.OpenModel.OpenModel();
@@ -162,6 +163,7 @@ namespace Tests
 			Assert.Equal("LIVE", ((LoadCase)uls1.Items[1].LoadCase.Element).Name);
 			CombiItem nested = open.CombiInput.Single(c => c.Name == "ULS2").Items.Single();
 			Assert.Same(uls1, nested.Combination.Element);
+			Assert.Equal(new[] { TypeCalculationCombiEC.Linear, TypeCalculationCombiEC.Envelope }, open.CombiInput.Cast<CombiInputEC>().OrderBy(c => c.Name).Select(c => c.TypeCalculationCombi).ToArray());
 			Assert.Equal(LoadGroupType.Permanent, ((LoadGroup)open.LoadCase[0].LoadGroup.Element).GroupType);
 			Assert.Equal(LoadGroupType.Variable, ((LoadGroup)open.LoadCase[1].LoadGroup.Element).GroupType);
 			var live = (LoadGroupEC)open.LoadCase[1].LoadGroup.Element;

@@ -193,7 +193,7 @@ namespace SAP2000ToIDEAOpenModelBase
             }
         }
 
-        /// <summary>Each combination becomes an ULS combination of its load cases and combinations with their factors.</summary>
+        /// <summary>Each combination becomes an ULS combination (an envelope where SAP2000's is one) of its load cases and combinations with their factors.</summary>
         public void GetCombination(ref cSapModel sapModel, OpenModel openStructModel)
         {
             int count = 0;
@@ -217,6 +217,10 @@ namespace SAP2000ToIDEAOpenModelBase
             sapModel.RespCombo.GetCaseList(name, ref count, ref types, ref caseNames, ref factors);
 
             CombiInputEC combi = new CombiInputEC() { Name = name, TypeCombiEC = TypeOfCombiEC.ULS };
+            // An envelope (SAP2000's kind 1) takes the extremes of its items, not their sum.
+            int comboType = 0;
+            if (sapModel.RespCombo.GetTypeOAPI(name, ref comboType) == 0 && comboType == 1)
+                combi.TypeCalculationCombi = TypeCalculationCombiEC.Envelope;
             for (int i = 0; i < count; i++)
             {
                 CombiItem item = new CombiItem() { Id = i + 1, Coeff = factors[i] };

@@ -95,6 +95,8 @@ namespace SAP2000v1
     {
         int GetNameList(ref int NumberNames, ref string[] MyName);
         int GetCaseList(string Name, ref int NumberItems, ref eCNameType[] CNameType, ref string[] CName, ref double[] SF);
+        /// <summary>The combination's kind: 0 linear additive, 1 envelope, 2 absolute additive, 3 SRSS, 4 range additive.</summary>
+        int GetTypeOAPI(string name, ref int ComboType);
     }
 
     /// <summary>Analysis results of the cases and combinations selected for output.</summary>

@@ -1873,6 +1873,9 @@ namespace PrideZa.RevitPlugin
 							TypeCalculationCombi = IOM.Loading.TypeCalculationCombiEC.True,
 							Items = new List<IOM.Loading.CombiItem>()
 						};
+						// An envelope takes the extremes of its components (as the results package reads it), not their sum.
+						if (combination.Type == LoadCombinationType.Envelope)
+							openCombination.TypeCalculationCombi = IOM.Loading.TypeCalculationCombiEC.Envelope;
 
 						var comps = combination.GetComponents();
 						foreach (var component in comps)
