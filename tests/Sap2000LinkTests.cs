@@ -22,7 +22,7 @@ namespace Tests
 			model.AddPoint("N1", 0, 0, 0);
 			model.AddPoint("N2", 0, 0, 3);
 			model.AddPoint("N3", 4, 0, 3);
-			model.AddSteel("S355", 210e9, 0.3, 1.2e-5, 355e6, 490e6);
+			model.AddSteel("S355", 210e9, 0.3, 1.2e-5, 355e6, 490e6, 7850);
 			model.AddSection("R300x200", "S355", 0.3, 0.2);
 			model.AddSection("IPE300", "S355");
 			model.AddFrame("C1", "N1", "N2", "R300x200", 90);
@@ -130,7 +130,7 @@ namespace Tests
 		}
 
 		// An American project's model holds its steel as the American code's material (the checker
-		// reads a project's materials by its code), with SAP2000's strengths.
+		// reads a project's materials by its code), with SAP2000's strengths and mass (it had none).
 		[Fact]
 		public void SteelOfAnAmericanProjectIsTheAmericanCodesSteel()
 		{
@@ -141,7 +141,8 @@ namespace Tests
 			importer.CreateIDEAOpenModel(new SyneLin.OpenModel.Message.IOMSettings { FileName = sap.GetModelFilename(), CountryCode = SyneLin.OpenModel.CountryCode.American }, ref sap, ref open);
 			importer.AddSMemberToOpenModel(ref sap, ref callback, open, null, new List<string> { "B1" });
 
-			Assert.Equal(355e6, Assert.IsType<SyneLin.OpenModel.Material.MatSteelAISC>(open.MatSteel.Single()).fy);
+			var steel = Assert.IsType<SyneLin.OpenModel.Material.MatSteelAISC>(open.MatSteel.Single());
+			Assert.Equal((355e6, 7850.0), (steel.fy, steel.UnitMass));
 		}
 
 		// A combination holds load cases and other combinations with their factors; one that holds

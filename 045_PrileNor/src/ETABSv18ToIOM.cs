@@ -138,6 +138,7 @@ namespace PrileNor
                 m.PropFrame.GetRectangle(Name, ref FileName, ref MatProp, ref T3, ref T2, ref Color, ref Notes, ref GUID);
             public int GetMPIsotropic(string Name, ref double E, ref double U, ref double A, double Temp = 0) => m.PropMaterial.GetMPIsotropic(Name, ref E, ref U, ref A, Temp);
             public int GetOSteel(string Name, ref double Fy, ref double Fu) => m.PropMaterial.GetOSteel(Name, ref Fy, ref Fu);
+            public int GetWeightAndMass(string Name, ref double W, ref double M, double Temp = 0) => m.PropMaterial.GetWeightAndMass(Name, ref W, ref M, Temp);
             int SAP2000v1.cLoadPatterns.GetNameList(ref int NumberNames, ref string[] MyName) => m.LoadPatterns.GetNameList(ref NumberNames, ref MyName);
             public int GetLoadType(string Name, ref SAP2000v1.eLoadPatternType MyType)
             {

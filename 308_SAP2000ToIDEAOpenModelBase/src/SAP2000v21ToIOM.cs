@@ -407,6 +407,8 @@ namespace SAP2000ToIDEAOpenModelBase
             double e = 0, u = 0, a = 0, fy = 0, fu = 0;
             sapModel.PropMaterial.GetMPIsotropic(name, ref e, ref u, ref a);
             sapModel.PropMaterial.GetOSteel(name, ref fy, ref fu);
+            double weight = 0, mass = 0;
+            sapModel.PropMaterial.GetWeightAndMass(name, ref weight, ref mass);
             // The steel of the model's design code, as the checker reads a project's materials.
             switch (SyneLin.WsLibCssService.CodeFamilyExtensions.GetFamily((openStructModel.OriginSettings?.CountryCode ?? CountryCode.ECEN).GetCodeType()))
             {
@@ -425,6 +427,7 @@ namespace SAP2000ToIDEAOpenModelBase
             material.Poisson = u;
             material.G = e / (2 * (1 + u));
             material.ThermalExpansion = a;
+            material.UnitMass = mass;
             material.fy = fy;
             material.fu = fu;
             material.fy40 = fy;

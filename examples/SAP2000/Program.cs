@@ -29,7 +29,7 @@ namespace Examples.SAP2000
 			model.AddPoint("N1", 0, 0, 0);
 			model.AddPoint("N2", 0, 0, 3);
 			model.AddPoint("N3", 4, 0, 3);
-			model.AddSteel("S355", 210e9, 0.3, 1.2e-5, 355e6, 490e6);
+			model.AddSteel("S355", 210e9, 0.3, 1.2e-5, 355e6, 490e6, 7850);
 			model.AddSection("R300x200", "S355", 0.3, 0.2);
 			model.AddSection("IPE300", "S355");
 			model.AddFrame("C1", "N1", "N2", "R300x200");

@@ -17,7 +17,7 @@ namespace SAP2000v1
         class Point { public double X, Y, Z; public bool Selected; }
         class Frame { public string Point1, Point2, Section; public double Angle; public bool Selected; }
         class Section { public string Material; public double Depth, Width; }
-        class Mat { public double E, U, A, Fy, Fu; }
+        class Mat { public double E, U, A, Fy, Fu, M; }
 
         readonly Dictionary<string, Point> points = new Dictionary<string, Point>();
         readonly Dictionary<string, Frame> frames = new Dictionary<string, Frame>();
@@ -38,7 +38,8 @@ namespace SAP2000v1
         public void AddFrame(string name, string point1, string point2, string section, double angle = 0) => frames[name] = new Frame { Point1 = point1, Point2 = point2, Section = section, Angle = angle };
         /// <summary>A frame section; depth and width are given for a rectangular one, else 0.</summary>
         public void AddSection(string name, string material, double depth = 0, double width = 0) => sections[name] = new Section { Material = material, Depth = depth, Width = width };
-        public void AddSteel(string name, double e, double u, double a, double fy, double fu) => materials[name] = new Mat { E = e, U = u, A = a, Fy = fy, Fu = fu };
+        /// <summary>A steel (N, m; mass in kg/m3).</summary>
+        public void AddSteel(string name, double e, double u, double a, double fy, double fu, double mass = 0) => materials[name] = new Mat { E = e, U = u, A = a, Fy = fy, Fu = fu, M = mass };
         public void AddLoadPattern(string name, eLoadPatternType type) => patterns[name] = type;
         public void AddCombo(string name, params (eCNameType, string, double)[] items) => combos[name] = items.ToList();
         /// <summary>Sets a combination's kind (as GetTypeOAPI gives it; a new one is linear additive, 0).</summary>
@@ -161,6 +162,14 @@ namespace SAP2000v1
         {
             if (!materials.TryGetValue(Name, out Mat m)) return 1;
             Fy = m.Fy; Fu = m.Fu;
+            return 0;
+        }
+
+        public int GetWeightAndMass(string Name, ref double W, ref double M, double Temp = 0)
+        {
+            if (!materials.TryGetValue(Name, out Mat m)) return 1;
+            M = m.M;
+            W = m.M * 9.80665;
             return 0;
         }
 

@@ -82,6 +82,8 @@ namespace SAP2000v1
     {
         int GetMPIsotropic(string Name, ref double E, ref double U, ref double A, double Temp = 0);
         int GetOSteel(string Name, ref double Fy, ref double Fu);
+        /// <summary>The weight and the mass of a unit volume, in the present units.</summary>
+        int GetWeightAndMass(string Name, ref double W, ref double M, double Temp = 0);
     }
 
     public interface cLoadPatterns
