@@ -138,6 +138,7 @@ namespace PrileNor
                 m.PropFrame.GetRectangle(Name, ref FileName, ref MatProp, ref T3, ref T2, ref Color, ref Notes, ref GUID);
             public int GetMPIsotropic(string Name, ref double E, ref double U, ref double A, double Temp = 0) => m.PropMaterial.GetMPIsotropic(Name, ref E, ref U, ref A, Temp);
             public int GetOSteel(string Name, ref double Fy, ref double Fu) => m.PropMaterial.GetOSteel(Name, ref Fy, ref Fu);
+            public int GetWeightAndMass(string Name, ref double W, ref double M, double Temp = 0) => m.PropMaterial.GetWeightAndMass(Name, ref W, ref M, Temp);
             int SAP2000v1.cLoadPatterns.GetNameList(ref int NumberNames, ref string[] MyName) => m.LoadPatterns.GetNameList(ref NumberNames, ref MyName);
             public int GetLoadType(string Name, ref SAP2000v1.eLoadPatternType MyType)
             {
@@ -154,6 +155,7 @@ namespace PrileNor
                 CNameType = System.Array.ConvertAll(types ?? new eCNameType[0], t => (SAP2000v1.eCNameType)t);
                 return ret;
             }
+            public int GetTypeOAPI(string name, ref int ComboType) => m.RespCombo.GetTypeOAPI(name, ref ComboType);
             public int FrameForce(string Name, SAP2000v1.eItemTypeElm ItemTypeElm, ref int NumberResults, ref string[] Obj, ref double[] ObjSta, ref string[] Elm, ref double[] ElmSta,
                 ref string[] LoadCase, ref string[] StepType, ref double[] StepNum, ref double[] P, ref double[] V2, ref double[] V3, ref double[] T, ref double[] M2, ref double[] M3) =>
                 m.Results.FrameForce(Name, eItemTypeElm.ObjectElm, ref NumberResults, ref Obj, ref ObjSta, ref Elm, ref ElmSta, ref LoadCase, ref StepType, ref StepNum, ref P, ref V2, ref V3, ref T, ref M2, ref M3);

@@ -193,7 +193,7 @@ namespace SAP2000ToIDEAOpenModelBase
             }
         }
 
-        /// <summary>Each combination becomes an ULS combination of its load cases and combinations with their factors.</summary>
+        /// <summary>Each combination becomes an ULS combination (an envelope where SAP2000's is one) of its load cases and combinations with their factors.</summary>
         public void GetCombination(ref cSapModel sapModel, OpenModel openStructModel)
         {
             int count = 0;
@@ -217,6 +217,10 @@ namespace SAP2000ToIDEAOpenModelBase
             sapModel.RespCombo.GetCaseList(name, ref count, ref types, ref caseNames, ref factors);
 
             CombiInputEC combi = new CombiInputEC() { Name = name, TypeCombiEC = TypeOfCombiEC.ULS };
+            // An envelope (SAP2000's kind 1) takes the extremes of its items, not their sum.
+            int comboType = 0;
+            if (sapModel.RespCombo.GetTypeOAPI(name, ref comboType) == 0 && comboType == 1)
+                combi.TypeCalculationCombi = TypeCalculationCombiEC.Envelope;
             for (int i = 0; i < count; i++)
             {
                 CombiItem item = new CombiItem() { Id = i + 1, Coeff = factors[i] };
@@ -403,6 +407,8 @@ namespace SAP2000ToIDEAOpenModelBase
             double e = 0, u = 0, a = 0, fy = 0, fu = 0;
             sapModel.PropMaterial.GetMPIsotropic(name, ref e, ref u, ref a);
             sapModel.PropMaterial.GetOSteel(name, ref fy, ref fu);
+            double weight = 0, mass = 0;
+            sapModel.PropMaterial.GetWeightAndMass(name, ref weight, ref mass);
             // The steel of the model's design code, as the checker reads a project's materials.
             switch (SyneLin.WsLibCssService.CodeFamilyExtensions.GetFamily((openStructModel.OriginSettings?.CountryCode ?? CountryCode.ECEN).GetCodeType()))
             {
@@ -421,6 +427,7 @@ namespace SAP2000ToIDEAOpenModelBase
             material.Poisson = u;
             material.G = e / (2 * (1 + u));
             material.ThermalExpansion = a;
+            material.UnitMass = mass;
             material.fy = fy;
             material.fu = fu;
             material.fy40 = fy;

@@ -17,7 +17,7 @@ namespace SAP2000v1
         class Point { public double X, Y, Z; public bool Selected; }
         class Frame { public string Point1, Point2, Section; public double Angle; public bool Selected; }
         class Section { public string Material; public double Depth, Width; }
-        class Mat { public double E, U, A, Fy, Fu; }
+        class Mat { public double E, U, A, Fy, Fu, M; }
 
         readonly Dictionary<string, Point> points = new Dictionary<string, Point>();
         readonly Dictionary<string, Frame> frames = new Dictionary<string, Frame>();
@@ -25,6 +25,7 @@ namespace SAP2000v1
         readonly Dictionary<string, Mat> materials = new Dictionary<string, Mat>();
         readonly Dictionary<string, eLoadPatternType> patterns = new Dictionary<string, eLoadPatternType>();
         readonly Dictionary<string, List<(eCNameType Type, string Name, double Factor)>> combos = new Dictionary<string, List<(eCNameType, string, double)>>();
+        readonly Dictionary<string, int> comboTypes = new Dictionary<string, int>();
         readonly string fileName;
 
         /// <summary>A model saved as fileName (empty for a model not saved yet).</summary>
@@ -37,9 +38,17 @@ namespace SAP2000v1
         public void AddFrame(string name, string point1, string point2, string section, double angle = 0) => frames[name] = new Frame { Point1 = point1, Point2 = point2, Section = section, Angle = angle };
         /// <summary>A frame section; depth and width are given for a rectangular one, else 0.</summary>
         public void AddSection(string name, string material, double depth = 0, double width = 0) => sections[name] = new Section { Material = material, Depth = depth, Width = width };
-        public void AddSteel(string name, double e, double u, double a, double fy, double fu) => materials[name] = new Mat { E = e, U = u, A = a, Fy = fy, Fu = fu };
+        /// <summary>A steel (N, m; mass in kg/m3).</summary>
+        public void AddSteel(string name, double e, double u, double a, double fy, double fu, double mass = 0) => materials[name] = new Mat { E = e, U = u, A = a, Fy = fy, Fu = fu, M = mass };
         public void AddLoadPattern(string name, eLoadPatternType type) => patterns[name] = type;
         public void AddCombo(string name, params (eCNameType, string, double)[] items) => combos[name] = items.ToList();
+        /// <summary>Sets a combination's kind (as GetTypeOAPI gives it; a new one is linear additive, 0).</summary>
+        public int SetTypeOAPI(string Name, int ComboType)
+        {
+            if (!combos.ContainsKey(Name)) return 1;
+            comboTypes[Name] = ComboType;
+            return 0;
+        }
 
         static int Names<T>(Dictionary<string, T> items, ref int number, ref string[] names)
         {
@@ -156,6 +165,14 @@ namespace SAP2000v1
             return 0;
         }
 
+        public int GetWeightAndMass(string Name, ref double W, ref double M, double Temp = 0)
+        {
+            if (!materials.TryGetValue(Name, out Mat m)) return 1;
+            M = m.M;
+            W = m.M * 9.80665;
+            return 0;
+        }
+
         int cLoadPatterns.GetNameList(ref int NumberNames, ref string[] MyName) => Names(patterns, ref NumberNames, ref MyName);
         public int GetLoadType(string Name, ref eLoadPatternType MyType)
         {
@@ -172,6 +189,13 @@ namespace SAP2000v1
             CNameType = items.Select(i => i.Type).ToArray();
             CName = items.Select(i => i.Name).ToArray();
             SF = items.Select(i => i.Factor).ToArray();
+            return 0;
+        }
+
+        public int GetTypeOAPI(string name, ref int ComboType)
+        {
+            if (!combos.ContainsKey(name)) return 1;
+            ComboType = comboTypes.TryGetValue(name, out int t) ? t : 0;
             return 0;
         }
 

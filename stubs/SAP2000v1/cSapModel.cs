@@ -82,6 +82,8 @@ namespace SAP2000v1
     {
         int GetMPIsotropic(string Name, ref double E, ref double U, ref double A, double Temp = 0);
         int GetOSteel(string Name, ref double Fy, ref double Fu);
+        /// <summary>The weight and the mass of a unit volume, in the present units.</summary>
+        int GetWeightAndMass(string Name, ref double W, ref double M, double Temp = 0);
     }
 
     public interface cLoadPatterns
@@ -95,6 +97,8 @@ namespace SAP2000v1
     {
         int GetNameList(ref int NumberNames, ref string[] MyName);
         int GetCaseList(string Name, ref int NumberItems, ref eCNameType[] CNameType, ref string[] CName, ref double[] SF);
+        /// <summary>The combination's kind: 0 linear additive, 1 envelope, 2 absolute additive, 3 SRSS, 4 range additive.</summary>
+        int GetTypeOAPI(string name, ref int ComboType);
     }
 
     /// <summary>Analysis results of the cases and combinations selected for output.</summary>
