@@ -286,7 +286,21 @@ namespace Tests
 			Assert.Equal((-2000.0, -2000.0), (StaadStartTorque(false), StaadStartTorque(true)));
 		}
 
+		// The STAAD.Pro link's forces are a 1D member's results, as SAP2000's and Robot's are: the results'
+		// reader takes only those as the member's (they came as no type, and were left out).
+		[Fact]
+		public void StaadProForcesAreAMembersResults()
+		{
+			Assert.Equal(SyneLin.OpenModel.Result.MemberType.Member1D, StaadResult(false).Member.MemberType);
+		}
+
 		static double StaadStartTorque(bool zUp)
+		{
+			var start = (SyneLin.OpenModel.Result.ResultOnSection)StaadResult(zUp).Results[0];
+			return ((SyneLin.OpenModel.Result.ResultOfInternalForces)start.Results.Single()).Mx;
+		}
+
+		static SyneLin.OpenModel.Result.ResultOnMember StaadResult(bool zUp)
 		{
 			SyneLin.MprlModel.StorageManager.StorageManager.DefaultStorageType = SyneLin.MprlModel.StorageManager.StorageType.XAML;
 			string file = Path.Combine(TempDir(), "Beam.std");
@@ -307,8 +321,7 @@ namespace Tests
 			importer.AddBeamsToOpenModel(model, messages, new List<int> { 1 });
 			importer.GetLoadCases(model);
 			importer.CreateIDEAOpenModelResults(model, ref results);
-			var start = (SyneLin.OpenModel.Result.ResultOnSection)results.ResultOnMembers.Single().Members.Single().Results[0];
-			return ((SyneLin.OpenModel.Result.ResultOfInternalForces)start.Results.Single()).Mx;
+			return results.ResultOnMembers.Single().Members.Single();
 		}
 
 		// A STAAD.Pro combination (3) that refers to a later one (4) builds 4 as its item; the
