@@ -88,6 +88,8 @@ namespace Tests
 			var end = (SyneLin.OpenModel.Result.ResultOfInternalForces)station.Results.Single();
 			Assert.Equal(1.5, station.Position);
 			Assert.Equal((-1004.0, 1005.0, -1006.0, -1001.0, 1002.0, 1003.0), (end.N, end.Qy, end.Qz, end.Mx, end.My, end.Mz));
+			// They are a 1D member's internal forces, as the results' reader takes them (it passed them over as another kind).
+			Assert.Equal((SyneLin.OpenModel.Result.ResultType.InternalForces, SyneLin.OpenModel.Result.MemberType.Member1D), (forces.Members.Single().ResultType, forces.Members.Single().Member.MemberType));
 		}
 
 		/// <summary>

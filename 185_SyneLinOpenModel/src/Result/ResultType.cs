@@ -5,7 +5,10 @@ namespace SyneLin.OpenModel.Result
 		InternalForces,
 		Displacements,
 		BasicResult,
-		Internal,
-		Member
+		Member,
+
+		/// <summary>The internal forces, under the name that the Revit link (138) gives them; the results' reader
+		/// (035's ResultsToSMCreator) takes only <see cref="InternalForces"/> as members' forces.</summary>
+		Internal = InternalForces
 	}
 }
