@@ -82,13 +82,16 @@ namespace Tests
 		}
 
 		// Robot's bar forces act on the section's negative face (a compressed bar has FX > 0), so the
-		// member takes them with N, Mx and Mz turned, as the Revit importer takes the same results.
+		// member takes them with N, Mx and Mz turned, as the Revit importer takes the same results. The
+		// station holds each case's forces in one set of results, as the other links' stations do.
 		[Fact]
 		public void RobotBarForcesTakeTheOpenModelsSigns()
 		{
 			var project = RobotCorner();
 			project.Structure.Cases.Create(1, "DEAD");
+			project.Structure.Cases.Create(2, "LIVE");
 			project.Structure.Results.Store(1, 1, 0.0, new RobotForces() { FX = 100, FY = 2, FZ = 3, MX = 4, MY = 5, MZ = 6 });
+			project.Structure.Results.Store(1, 2, 0.0, new RobotForces() { FX = 50 });
 			var link = new RobotToIOM(project);
 			OpenModel model = null;
 			OpenMessages messages = null;
@@ -97,7 +100,9 @@ namespace Tests
 			link.ResultsForLoadCaseContainer(project, model, results);
 
 			var section = (SyneLin.OpenModel.Result.ResultOnSection)results.ResultOnMembers.Single().Members.Single().Results.Single();
-			var forces = (SyneLin.OpenModel.Result.ResultOfInternalForces)section.Results.Single();
+			var all = section.Results.Cast<SyneLin.OpenModel.Result.ResultOfInternalForces>().ToList();
+			Assert.Equal(new[] { (1, -100.0), (2, -50.0) }, all.Select(f => (f.Loading.Id, f.N)));
+			var forces = all[0];
 			Assert.Equal((-100.0, 2.0, 3.0, -4.0, 5.0, -6.0), (forces.N, forces.Qy, forces.Qz, forces.Mx, forces.My, forces.Mz));
 		}
 

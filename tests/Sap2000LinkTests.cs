@@ -83,7 +83,7 @@ namespace Tests
 			Assert.True(File.Exists(Path.Combine(exportDir, "SAP2000_ConversionTable.xml")));
 		}
 
-		// A model run in SAP2000: beam B1 has forces at its far end (4 m) under DEAD only.
+		// A model run in SAP2000: beam B1 has forces at its far end (4 m), twice DEAD's under LIVE.
 		class RunModel : StandInModel, cAnalysisResults, cAnalysisResultsSetup
 		{
 			string selectedCase;
@@ -98,8 +98,9 @@ namespace Tests
 
 			public new int FrameForce(string Name, eItemTypeElm ItemTypeElm, ref int NumberResults, ref string[] Obj, ref double[] ObjSta, ref string[] Elm, ref double[] ElmSta, ref string[] LoadCase, ref string[] StepType, ref double[] StepNum, ref double[] P, ref double[] V2, ref double[] V3, ref double[] T, ref double[] M2, ref double[] M3)
 			{
-				NumberResults = Name == "B1" && selectedCase == "DEAD" ? 1 : 0;
-				ObjSta = new[] { 4.0 }; P = new[] { -10.0 }; V2 = new[] { 20.0 }; V3 = new[] { 1.0 }; T = new[] { 0.5 }; M2 = new[] { 2.0 }; M3 = new[] { -30.0 };
+				NumberResults = Name == "B1" ? 1 : 0;
+				double f = selectedCase == "DEAD" ? 1 : 2;
+				ObjSta = new[] { 4.0 }; P = new[] { -10.0 * f }; V2 = new[] { 20.0 }; V3 = new[] { 1.0 }; T = new[] { 0.5 }; M2 = new[] { 2.0 }; M3 = new[] { -30.0 };
 				return 0;
 			}
 		}
@@ -107,7 +108,8 @@ namespace Tests
 		// SAP2000's frame forces are turned to the member's axes, as its section is: local 2 (the
 		// depth) is the member's z and its 3 axis the member's -y, so V2 and M3 act on the major axis;
 		// SAP2000's positive face forces take the open model's signs (hogging M3 -30 stays My -30);
-		// M2 presses the positive 3 face (-y), so M2 2 is Mz -2.
+		// M2 presses the positive 3 face (-y), so M2 2 is Mz -2. The station holds each case's forces, with
+		// its case, in one set of results, as the other links' stations do (each case's came as a set of its own).
 		[Fact]
 		public void FrameForcesOfACaseGoToTheMembersMajorAxis()
 		{
@@ -121,11 +123,11 @@ namespace Tests
 			importer.GetLoadCases(ref sap, open);
 			importer.CreateIDEAOpenModelResults(ref sap, open, ref results);
 
-			var onMembers = results.ResultOnMembers.Single();
-			Assert.Equal(open.LoadCase.Single(l => l.Name == "DEAD").Id, onMembers.Loading.Id);
-			var section = (SyneLin.OpenModel.Result.ResultOnSection)onMembers.Members.Single().Results.Single();
+			var section = (SyneLin.OpenModel.Result.ResultOnSection)results.ResultOnMembers.Single().Members.Single().Results.Single();
 			Assert.Equal(1.0, section.Position);
-			var forces = (SyneLin.OpenModel.Result.ResultOfInternalForces)section.Results.Single();
+			var all = section.Results.Cast<SyneLin.OpenModel.Result.ResultOfInternalForces>().ToList();
+			Assert.Equal(new[] { ("DEAD", -10.0), ("LIVE", -20.0) }, all.Select(f => (open.LoadCase.Single(l => l.Id == f.Loading.Id).Name, f.N)));
+			var forces = all[0];
 			Assert.Equal((-10.0, 1.0, -20.0, 0.5, -30.0, -2.0), (forces.N, forces.Qy, forces.Qz, forces.Mx, forces.My, forces.Mz));
 		}
 

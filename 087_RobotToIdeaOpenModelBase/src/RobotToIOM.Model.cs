@@ -206,36 +206,38 @@ namespace RobotToIdeaOpenModelBase
 		}
 
 		/// <summary>
-		/// The forces of each member's bar in each Robot load case, at the start, middle and end,
-		/// where Robot has results; a load case without any gives no entry.
+		/// The forces of each member's bar in the Robot load cases, at the start, middle and end,
+		/// where Robot has results: one set of results, where a member's station holds the forces of
+		/// each case, as the other links hand them on and the results' reader takes them.
 		/// </summary>
 		void FillInternalForces(RobotProject robotProject, OpenModel openStructModel, OpenModelResult openStructModelR)
 		{
-			foreach (RobotCase loadCase in robotProject.Structure.Cases.Cases)
+			ResultOnMembers onMembers = new ResultOnMembers();
+			foreach (MemberHelp help in myDictMemberHelp.Values)
 			{
-				ResultOfLoading loading = new ResultOfLoading() { Id = loadCase.Number, LoadingType = LoadingType.LoadCase };
-				loading.Items.Add(new ResultOfLoadingItem() { Coefficient = 1.0 });
-				ResultOnMembers onMembers = new ResultOnMembers() { Loading = loading };
-				foreach (MemberHelp help in myDictMemberHelp.Values)
+				ResultOnMember onMember = new ResultOnMember(new Member() { Id = help.IDEA_Id, MemberType = MemberType.Member1D }, ResultType.InternalForces);
+				foreach (double position in ResultPositions)
 				{
-					ResultOnMember onMember = new ResultOnMember(new Member() { Id = help.IDEA_Id, MemberType = MemberType.Member1D }, ResultType.InternalForces);
-					foreach (double position in ResultPositions)
+					ResultOnSection section = new ResultOnSection() { Position = position, AbsoluteRelative = AbsoluteRelative.Relative };
+					foreach (RobotCase loadCase in robotProject.Structure.Cases.Cases)
 					{
 						IRobotBarForceData forces = robotProject.Structure.Results.BarForces(help.Number, loadCase.Number, position);
 						if (forces == null)
 							continue;
-						ResultOnSection section = new ResultOnSection() { Position = position, AbsoluteRelative = AbsoluteRelative.Relative };
+						ResultOfLoading loading = new ResultOfLoading() { Id = loadCase.Number, LoadingType = LoadingType.LoadCase };
+						loading.Items.Add(new ResultOfLoadingItem() { Coefficient = 1.0 });
 						// Robot's forces act on the section's negative face (FX is positive in compression):
 						// N, Mx and Mz change sign, as the Revit importer turns the same program's results.
 						section.Results.Add(new ResultOfInternalForces() { Loading = loading, N = -forces.FX, Qy = forces.FY, Qz = forces.FZ, Mx = -forces.MX, My = forces.MY, Mz = -forces.MZ });
-						onMember.Results.Add(section);
 					}
-					if (onMember.Results.Count > 0)
-						onMembers.Members.Add(onMember);
+					if (section.Results.Count > 0)
+						onMember.Results.Add(section);
 				}
-				if (onMembers.Members.Count > 0)
-					openStructModelR.ResultOnMembers.Add(onMembers);
+				if (onMember.Results.Count > 0)
+					onMembers.Members.Add(onMember);
 			}
+			if (onMembers.Members.Count > 0)
+				openStructModelR.ResultOnMembers.Add(onMembers);
 		}
 	}
 }

@@ -242,21 +242,23 @@ namespace SAP2000ToIDEAOpenModelBase
         }
 
         /// <summary>
-        /// The frame forces of each load case on the members of the open model, at the stations
-        /// SAP2000 gives (as a fraction of the member's length). A case without results adds nothing.
+        /// The frame forces of the load cases on the members of the open model, at the stations
+        /// SAP2000 gives (as a fraction of the member's length): one set of results, where a member's
+        /// station holds the forces of each case, as the other links hand them on and the results'
+        /// reader takes them. A case without results adds nothing.
         /// </summary>
         public void CreateIDEAOpenModelResults(ref cSapModel sapModel, OpenModel openStructModel, ref OpenModelResult openStructModelResult)
         {
             if (openStructModelResult == null)
                 openStructModelResult = new OpenModelResult();
 
+            ResultOnMembers onMembers = new ResultOnMembers();
             foreach (LoadCase loadCase in openStructModel.LoadCase)
             {
                 sapModel.Results.Setup.DeselectAllCasesAndCombosForOutput();
                 sapModel.Results.Setup.SetCaseSelectedForOutput(loadCase.Name);
                 ResultOfLoading loading = new ResultOfLoading() { Id = loadCase.Id, LoadingType = LoadingType.LoadCase };
                 loading.Items.Add(new ResultOfLoadingItem() { Coefficient = 1.0 });
-                ResultOnMembers onMembers = new ResultOnMembers() { Loading = loading };
 
                 foreach (Member1D member in openStructModel.Member1D)
                 {
@@ -268,14 +270,21 @@ namespace SAP2000ToIDEAOpenModelBase
                         continue;
 
                     double length = MemberLength(member);
-                    ResultOnMember onMember = new ResultOnMember(new SyneLin.OpenModel.Result.Member() { Id = member.Id, MemberType = MemberType.Member1D }, ResultType.InternalForces);
+                    ResultOnMember onMember = onMembers.Members.FirstOrDefault(m => m.Member.Id == member.Id);
+                    if (onMember == null)
+                    {
+                        onMember = new ResultOnMember(new SyneLin.OpenModel.Result.Member() { Id = member.Id, MemberType = MemberType.Member1D }, ResultType.InternalForces);
+                        onMembers.Members.Add(onMember);
+                    }
                     for (int i = 0; i < n; i++)
                     {
-                        ResultOnSection section = new ResultOnSection()
+                        // An earlier case's station i is the same station: the case's forces join it.
+                        ResultOnSection section = i < onMember.Results.Count ? (ResultOnSection)onMember.Results[i] : null;
+                        if (section == null)
                         {
-                            AbsoluteRelative = AbsoluteRelative.Relative,
-                            Position = length > 0 ? objSta[i] / length : 0,
-                        };
+                            section = new ResultOnSection() { AbsoluteRelative = AbsoluteRelative.Relative, Position = length > 0 ? objSta[i] / length : 0 };
+                            onMember.Results.Add(section);
+                        }
                         // SAP2000's local 2 axis (the section's depth, T3) is the member's z, so its 3 axis
                         // is the member's -y (y = z x x): V2 and M3 act on the member's major axis. SAP2000
                         // gives the forces on the positive face; the open model's Qy, Qz and My are of the
@@ -283,14 +292,12 @@ namespace SAP2000ToIDEAOpenModelBase
                         // SAP2000's M2 and M3 press the positive 2 and 3 faces: M3 turns about +3 (-y), but
                         // M2 about -2 (-z), so Mz is -M2.
                         section.Results.Add(new ResultOfInternalForces() { Loading = loading, N = p[i], Qy = v3[i], Qz = -v2[i], Mx = t[i], My = m3[i], Mz = -m2[i] });
-                        onMember.Results.Add(section);
                     }
-                    onMembers.Members.Add(onMember);
                 }
-
-                if (onMembers.Members.Count > 0)
-                    openStructModelResult.ResultOnMembers.Add(onMembers);
             }
+
+            if (onMembers.Members.Count > 0)
+                openStructModelResult.ResultOnMembers.Add(onMembers);
         }
 
         static double MemberLength(Member1D member)
