@@ -58,7 +58,7 @@ namespace Examples.Robot
 				Console.WriteLine($"  member {member.Id} {member.Name}");
 			foreach (var connection in model.ConnectionPoint)
 				Console.WriteLine($"  connection {connection.Id} {connection.Name}: members " + string.Join(", ", connection.ConnectedMembers.Select(m => m.Id)));
-			Console.WriteLine($"  load cases with forces: {results.ResultOnMembers.Count} (the stand-in runs no analysis)");
+			Console.WriteLine($"  members with forces: {results.ResultOnMembers.Sum(r => r.Members.Count)} (the stand-in runs no analysis)");
 			return 0;
 		}
 	}
