@@ -147,12 +147,11 @@ namespace Tests
 		}
 
 		// A combination holds load cases and other combinations with their factors; one that holds
-		// itself is not followed round again. An envelope stays an envelope (it came as a sum).
+		// itself is not followed round again.
 		[Fact]
 		public void CombinationsKeepTheirFactorsAndNestedCombinations()
 		{
 			var model = Corner(TempDir());
-			model.AddCombo("ENV", 1, (eCNameType.LoadCase, "DEAD", 1.0), (eCNameType.LoadCase, "LIVE", 1.0));
 			cSapModel sap = model;
 			var importer = new SAP2000ToIDEAOpenModelBase.SAP2000v21ToIOM();
 			var open = new SyneLin.OpenModel.OpenModel();
@@ -165,7 +164,6 @@ namespace Tests
 			Assert.Equal("LIVE", ((LoadCase)uls1.Items[1].LoadCase.Element).Name);
 			CombiItem nested = open.CombiInput.Single(c => c.Name == "ULS2").Items.Single();
 			Assert.Same(uls1, nested.Combination.Element);
-			Assert.Equal(new[] { TypeCalculationCombiEC.Linear, TypeCalculationCombiEC.Envelope }, new[] { "ULS1", "ENV" }.Select(n => ((CombiInputEC)open.CombiInput.Single(c => c.Name == n)).TypeCalculationCombi).ToArray());
 			Assert.Equal(LoadGroupType.Permanent, ((LoadGroup)open.LoadCase[0].LoadGroup.Element).GroupType);
 			Assert.Equal(LoadGroupType.Variable, ((LoadGroup)open.LoadCase[1].LoadGroup.Element).GroupType);
 			var live = (LoadGroupEC)open.LoadCase[1].LoadGroup.Element;

@@ -157,7 +157,6 @@ namespace PrileNor
             public int FrameForce(string Name, SAP2000v1.eItemTypeElm ItemTypeElm, ref int NumberResults, ref string[] Obj, ref double[] ObjSta, ref string[] Elm, ref double[] ElmSta,
                 ref string[] LoadCase, ref string[] StepType, ref double[] StepNum, ref double[] P, ref double[] V2, ref double[] V3, ref double[] T, ref double[] M2, ref double[] M3) =>
                 m.Results.FrameForce(Name, eItemTypeElm.ObjectElm, ref NumberResults, ref Obj, ref ObjSta, ref Elm, ref ElmSta, ref LoadCase, ref StepType, ref StepNum, ref P, ref V2, ref V3, ref T, ref M2, ref M3);
-            public int GetTypeOAPI(string name, ref int ComboType) => m.RespCombo.GetTypeOAPI(name, ref ComboType);
             public int DeselectAllCasesAndCombosForOutput() => m.Results.Setup.DeselectAllCasesAndCombosForOutput();
             public int SetCaseSelectedForOutput(string Name, bool Selected = true) => m.Results.Setup.SetCaseSelectedForOutput(Name, Selected);
         }

@@ -193,7 +193,7 @@ namespace SAP2000ToIDEAOpenModelBase
             }
         }
 
-        /// <summary>Each combination becomes an ULS combination of its load cases and combinations with their factors (an envelope where SAP2000's is one).</summary>
+        /// <summary>Each combination becomes an ULS combination of its load cases and combinations with their factors.</summary>
         public void GetCombination(ref cSapModel sapModel, OpenModel openStructModel)
         {
             int count = 0;
@@ -216,10 +216,7 @@ namespace SAP2000ToIDEAOpenModelBase
             double[] factors = null;
             sapModel.RespCombo.GetCaseList(name, ref count, ref types, ref caseNames, ref factors);
 
-            // SAP2000's combination type 1 is the envelope of its items; the others add them up.
-            int comboType = 0;
-            sapModel.RespCombo.GetTypeOAPI(name, ref comboType);
-            CombiInputEC combi = new CombiInputEC() { Name = name, TypeCombiEC = TypeOfCombiEC.ULS, TypeCalculationCombi = comboType == 1 ? TypeCalculationCombiEC.Envelope : TypeCalculationCombiEC.Linear };
+            CombiInputEC combi = new CombiInputEC() { Name = name, TypeCombiEC = TypeOfCombiEC.ULS };
             for (int i = 0; i < count; i++)
             {
                 CombiItem item = new CombiItem() { Id = i + 1, Coeff = factors[i] };

@@ -25,7 +25,6 @@ namespace SAP2000v1
         readonly Dictionary<string, Mat> materials = new Dictionary<string, Mat>();
         readonly Dictionary<string, eLoadPatternType> patterns = new Dictionary<string, eLoadPatternType>();
         readonly Dictionary<string, List<(eCNameType Type, string Name, double Factor)>> combos = new Dictionary<string, List<(eCNameType, string, double)>>();
-        readonly Dictionary<string, int> comboTypes = new Dictionary<string, int>();
         readonly string fileName;
 
         /// <summary>A model saved as fileName (empty for a model not saved yet).</summary>
@@ -41,8 +40,6 @@ namespace SAP2000v1
         public void AddSteel(string name, double e, double u, double a, double fy, double fu) => materials[name] = new Mat { E = e, U = u, A = a, Fy = fy, Fu = fu };
         public void AddLoadPattern(string name, eLoadPatternType type) => patterns[name] = type;
         public void AddCombo(string name, params (eCNameType, string, double)[] items) => combos[name] = items.ToList();
-        /// <summary>A combination of a SAP2000 combination type (0 linear, 1 envelope, ...).</summary>
-        public void AddCombo(string name, int type, params (eCNameType, string, double)[] items) { combos[name] = items.ToList(); comboTypes[name] = type; }
 
         static int Names<T>(Dictionary<string, T> items, ref int number, ref string[] names)
         {
@@ -175,13 +172,6 @@ namespace SAP2000v1
             CNameType = items.Select(i => i.Type).ToArray();
             CName = items.Select(i => i.Name).ToArray();
             SF = items.Select(i => i.Factor).ToArray();
-            return 0;
-        }
-
-        public int GetTypeOAPI(string name, ref int ComboType)
-        {
-            if (!combos.ContainsKey(name)) return 1;
-            ComboType = comboTypes.TryGetValue(name, out int type) ? type : 0;
             return 0;
         }
 

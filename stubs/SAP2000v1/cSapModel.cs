@@ -90,13 +90,11 @@ namespace SAP2000v1
         int GetLoadType(string Name, ref eLoadPatternType MyType);
     }
 
-    /// <summary>Load combinations: what each one adds, load cases or other combinations, with their factors, and how.</summary>
+    /// <summary>Load combinations: what each one adds, load cases or other combinations, with their factors.</summary>
     public interface cCombo
     {
         int GetNameList(ref int NumberNames, ref string[] MyName);
         int GetCaseList(string Name, ref int NumberItems, ref eCNameType[] CNameType, ref string[] CName, ref double[] SF);
-        /// <summary>The combination's type: 0 adds its items up (linear), 1 is their envelope, 2-4 other sums.</summary>
-        int GetTypeOAPI(string name, ref int ComboType);
     }
 
     /// <summary>Analysis results of the cases and combinations selected for output.</summary>
