@@ -101,6 +101,28 @@ namespace Tests
 			Assert.Equal((-100.0, 2.0, 3.0, -4.0, 5.0, -6.0), (forces.N, forces.Qy, forces.Qz, forces.Mx, forces.My, forces.Mz));
 		}
 
+		// The bar forces refer to a Robot case by its number: the model holds that case, in a group of its nature.
+		[Fact]
+		public void RobotLoadCasesStandInTheModelTheirForcesReferTo()
+		{
+			var project = RobotCorner();
+			project.Structure.Cases.Create(1, "DEAD");
+			project.Structure.Cases.Create(2, "LIVE", IRobotCaseNature.I_CN_EXPLOATATION);
+			project.Structure.Results.Store(1, 2, 0.0, new RobotForces() { FX = 100 });
+			var link = new RobotToIOM(project);
+			OpenModel model = null;
+			OpenMessages messages = null;
+			link.CreateIDEAOpenModel(new IOMSettings() { CountryCode = CountryCode.ECEN }, ref model, ref messages);
+			var results = new SyneLin.OpenModel.Result.OpenModelResult();
+			link.ResultsForLoadCaseContainer(project, model, results);
+
+			int loading = ((SyneLin.OpenModel.Result.ResultOfInternalForces)((SyneLin.OpenModel.Result.ResultOnSection)results.ResultOnMembers.Single().Members.Single().Results.Single()).Results.Single()).Loading.Id;
+			var live = model.LoadCase.Single(c => c.Id == loading);
+			Assert.Equal("LIVE", live.Name);
+			Assert.Equal(SyneLin.OpenModel.Loading.LoadGroupType.Variable, ((SyneLin.OpenModel.Loading.LoadGroupEC)model.GetObject(live.LoadGroup)).GroupType);
+			Assert.Equal(SyneLin.OpenModel.Loading.LoadGroupType.Permanent, ((SyneLin.OpenModel.Loading.LoadGroupEC)model.GetObject(model.LoadCase.Single(c => c.Id == 1).LoadGroup)).GroupType);
+		}
+
 		[Fact]
 		public void AxisVMConnectionImportsSelectedMembersAtTheNode()
 		{

@@ -7,4 +7,6 @@ namespace RobotOM
 	public enum IRobotMaterialType { I_MT_STEEL, I_MT_CONCRETE }
 
 	public enum IRobotObjectType { I_OT_BAR }
+
+	public enum IRobotCaseNature { I_CN_PERMANENT, I_CN_EXPLOATATION }
 }
