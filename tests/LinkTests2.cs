@@ -162,6 +162,52 @@ namespace Tests
 			Assert.Equal(2, Assert.Single(bim.Items).Id);
 		}
 
+		// AxisVM's load cases, combinations and member forces are handed on (the model held none):
+		// cases in groups of their nature, a combination of a combination, and the forces in N, Nm at
+		// stations in order along the member, each holding every case's forces.
+		[Fact]
+		public void AxisVMExportHandsOnLoadCasesCombinationsAndForces()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "AxisVMLinkTest" + System.Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(Path.Combine(dir, CI.Common.DefaultFileNames.PrideZaDir + "Frame"));
+			var application = new AxisVMApplication();
+			AxisVMModel model = application.Model;
+			model.AddNode(0, 0, 0);
+			model.AddNode(4, 0, 0);
+			model.AddMaterial(new AxisVMMaterialData() { Name = "S355", Type = AxisVMMaterialType.Steel, E = 2.1e8, Nu = 0.3, Fy = 355000, Fu = 490000 });
+			model.AddCrossSection(new AxisVMCrossSectionData() { Name = "400x300", Shape = AxisVMCrossSectionShape.Rectangular, Size1 = 0.4, Size2 = 0.3 });
+			model.AddMember("B1", 1, 2, 1, 1);
+			model.SelectedMembers.Add(1);
+			model.LoadCases.Add(new AxisVMLoadCase() { Name = "Dead", Permanent = true });
+			model.LoadCases.Add(new AxisVMLoadCase() { Name = "Live" });
+			var uls = new AxisVMCombination() { Name = "ULS" };
+			uls.Items.Add(new AxisVMCombinationItem() { LoadCase = 1, Factor = 1.35 });
+			uls.Items.Add(new AxisVMCombinationItem() { LoadCase = 2, Factor = 1.5 });
+			var envelope = new AxisVMCombination() { Name = "Env", Envelope = true };
+			envelope.Items.Add(new AxisVMCombinationItem() { Combination = 2, Factor = 1 });
+			model.Combinations.AddRange(new[] { envelope, uls });
+			model.MemberForces.Add(new AxisVMMemberForce() { Member = 1, LoadCase = 2, Position = 1, Nx = -3 });
+			model.MemberForces.Add(new AxisVMMemberForce() { Member = 1, LoadCase = 1, Position = 0, Nx = 2, My = 5 });
+			model.MemberForces.Add(new AxisVMMemberForce() { Member = 1, LoadCase = 2, Position = 0, Nx = 1 });
+			var link = (AxisVMPrideZaIOM)new PrideZaClientIOM.PluginFactory(application.Pointer(), Path.Combine(dir, "Frame.axs")).Create();
+			link.IxvolixRun = true;
+
+			ModelBIM bim = BimConvert.ConvertBimModel19(link.GetActiveSelectionModelXML(CountryCode.ECEN, RequestedItemsType.Substructure)).Single();
+
+			var live = bim.Model.LoadCase.Single(c => c.Name == "Live");
+			Assert.Equal(SyneLin.OpenModel.Loading.LoadGroupType.Variable, ((SyneLin.OpenModel.Loading.LoadGroupEC)bim.Model.GetObject(live.LoadGroup)).GroupType);
+			var env = (SyneLin.OpenModel.Loading.CombiInputEC)bim.Model.CombiInput.Single(c => c.Name == "Env");
+			Assert.Equal(SyneLin.OpenModel.Loading.TypeCalculationCombiEC.Envelope, env.TypeCalculationCombi);
+			var inner = (SyneLin.OpenModel.Loading.CombiInputEC)bim.Model.GetObject(env.Items.Single().Combination);
+			Assert.Equal(new[] { 1.35, 1.5 }, inner.Items.Select(i => i.Coeff));
+			var sections = bim.Results.ResultOnMembers.Single().Members.Single().Results.Cast<SyneLin.OpenModel.Result.ResultOnSection>().ToList();
+			Assert.Equal(new[] { 0.0, 1.0 }, sections.Select(s => s.Position));
+			var start = sections[0].Results.Cast<SyneLin.OpenModel.Result.ResultOfInternalForces>().ToList();
+			Assert.Equal(new[] { 2000.0, 1000.0 }, start.Select(f => f.N));
+			Assert.Equal(5000.0, start[0].My);
+			Assert.Equal(live.Id, start[1].Loading.Id);
+		}
+
 		// The checkbot's project holds the section 400x300 as its section 40: the link merges it
 		// into the conversion table that the export maps with, so the export hands the section on
 		// under that id (the merge went to a second copy of the table and was lost: a new id 1).

@@ -9,15 +9,18 @@ namespace AxisVMToIOM
 	using SyneLin.OpenModel;
 	using SyneLin.OpenModel.CrossSection;
 	using SyneLin.OpenModel.Geometry3D;
+	using SyneLin.OpenModel.Loading;
 	using SyneLin.OpenModel.Material;
 	using SyneLin.OpenModel.Model;
 	using SyneLin.OpenModel.Parameters;
+	using SyneLin.OpenModel.Result;
 
 	/// <summary>
 	/// The part of the AxisVM export that the link calls: it takes the application that AxisVM hands
 	/// on, reads and sets its selection, and fills the open model with the selected members (their
-	/// nodes, cross-sections and materials) and the connection points of the selected nodes.
-	/// Nodes and members keep their AxisVM indices as ids.
+	/// nodes, cross-sections and materials), the connection points of the selected nodes, the load
+	/// cases (their ids from the conversion table's load cases), the combinations and the members'
+	/// forces. Nodes and members keep their AxisVM indices as ids.
 	/// </summary>
 	public partial class AxisVMExport
 	{
@@ -90,6 +93,89 @@ namespace AxisVMToIOM
 
 			using (ConnectionPointAxisFactory factory = new ConnectionPointAxisFactory(m_selectionItem))
 				factory.CreateConnectionPoints(res, Model);
+
+			AddLoadCases(res);
+			foreach (AxisVMCombination combination in Model.Combinations)
+				AddCombination(res, combination, new HashSet<AxisVMCombination>());
+			AddMemberForces(res);
+		}
+
+		/// <summary>
+		/// Each load case under its id in the conversion table, in a load group of its nature (with the
+		/// Eurocode factors the other links give their groups).
+		/// </summary>
+		private void AddLoadCases(ModelBIM res)
+		{
+			foreach (AxisVMLoadCase axisCase in Model.LoadCases)
+			{
+				string groupName = axisCase.Permanent ? "Permanent" : "Variable";
+				LoadGroupEC group = res.Model.LoadGroup.OfType<LoadGroupEC>().FirstOrDefault(g => g.Name == groupName);
+				if (group == null)
+				{
+					group = new LoadGroupEC() { Id = res.Model.LoadGroup.Count + 1, Name = groupName, GroupType = axisCase.Permanent ? LoadGroupType.Permanent : LoadGroupType.Variable,
+						GammaGInf = 1.0, GammaGSup = 1.35, GammaQ = 1.5, Psi0 = 0.7, Psi1 = 0.5, Psi2 = 0.3, Dzeta = 0.85 };
+					res.Model.AddObject(group);
+				}
+				res.Model.AddObject(new LoadCase() { Id = myConversionTable.TableLoadCases.MapId(axisCase.Name), Name = axisCase.Name, LoadType = LoadCaseType.Static,
+					Type = axisCase.Permanent ? LoadCaseSubType.Permanent : LoadCaseSubType.Imposed, LoadGroup = new ReferenceElement(group) });
+			}
+		}
+
+		/// <summary>A combination as an ULS combination (an envelope where AxisVM's is one) of its load cases and combinations with their factors.</summary>
+		private CombiInput AddCombination(ModelBIM res, AxisVMCombination combination, HashSet<AxisVMCombination> open)
+		{
+			CombiInput existing = res.Model.CombiInput.FirstOrDefault(c => c.Name == combination.Name);
+			// A combination that holds itself, directly or through others, is left out.
+			if (existing != null || !open.Add(combination))
+				return existing;
+			CombiInputEC combi = new CombiInputEC() { Name = combination.Name, TypeCombiEC = TypeOfCombiEC.ULS };
+			if (combination.Envelope)
+				combi.TypeCalculationCombi = TypeCalculationCombiEC.Envelope;
+			foreach (AxisVMCombinationItem axisItem in combination.Items)
+			{
+				CombiItem item = new CombiItem() { Id = combi.Items.Count + 1, Coeff = axisItem.Factor };
+				if (axisItem.LoadCase > 0)
+					item.LoadCase = new ReferenceElement(res.Model.LoadCase.First(lc => lc.Name == Model.LoadCases[axisItem.LoadCase - 1].Name));
+				else
+				{
+					CombiInput inner = AddCombination(res, Model.Combinations[axisItem.Combination - 1], open);
+					if (inner == null)
+						continue;
+					item.Combination = new ReferenceElement(inner);
+				}
+				combi.Items.Add(item);
+			}
+			combi.Id = res.Model.CombiInput.Count + 1;
+			res.Model.AddObject(combi);
+			return combi;
+		}
+
+		/// <summary>
+		/// The forces of the selected members in the load cases (kN, kNm to N, Nm), at the positions
+		/// AxisVM gives, in order along the member: one set of results, where a member's station holds
+		/// the forces of each load case, as the other links hand them on.
+		/// </summary>
+		private void AddMemberForces(ModelBIM res)
+		{
+			ResultOnMembers onMembers = new ResultOnMembers();
+			foreach (var byMember in Model.MemberForces.Where(f => m_selectionItem.MemberIndex.Contains(f.Member)).GroupBy(f => f.Member).OrderBy(g => g.Key))
+			{
+				ResultOnMember onMember = new ResultOnMember(new SyneLin.OpenModel.Result.Member() { Id = byMember.Key, MemberType = MemberType.Member1D }, ResultType.InternalForces);
+				foreach (var byPosition in byMember.GroupBy(f => f.Position).OrderBy(g => g.Key))
+				{
+					ResultOnSection section = new ResultOnSection() { Position = byPosition.Key, AbsoluteRelative = AbsoluteRelative.Relative };
+					foreach (AxisVMMemberForce force in byPosition.OrderBy(f => f.LoadCase))
+					{
+						ResultOfLoading loading = new ResultOfLoading() { Id = myConversionTable.TableLoadCases.MapId(Model.LoadCases[force.LoadCase - 1].Name), LoadingType = LoadingType.LoadCase };
+						loading.Items.Add(new ResultOfLoadingItem() { Coefficient = 1.0 });
+						section.Results.Add(new ResultOfInternalForces() { Loading = loading, N = force.Nx * 1000, Qy = force.Vy * 1000, Qz = force.Vz * 1000, Mx = force.Tx * 1000, My = force.My * 1000, Mz = force.Mz * 1000 });
+					}
+					onMember.Results.Add(section);
+				}
+				onMembers.Members.Add(onMember);
+			}
+			if (onMembers.Members.Count > 0)
+				res.Results.ResultOnMembers.Add(onMembers);
 		}
 
 		private void AddMember(ModelBIM res, int index)

@@ -1,6 +1,7 @@
 // Plain stand-in for the AxisVM analysis program's COM model: an application and its model, which
 // keeps the nodes, members, materials and cross-sections it is given, by index from 1, and the
-// selected nodes and members. It runs no analysis.
+// selected nodes and members, the load cases, the combinations and the members' forces it is given.
+// It runs no analysis.
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
@@ -32,6 +33,9 @@ namespace AxisVM
 		public List<AxisVMCrossSectionData> CrossSections { get; } = new List<AxisVMCrossSectionData>();
 		public HashSet<int> SelectedNodes { get; } = new HashSet<int>();
 		public HashSet<int> SelectedMembers { get; } = new HashSet<int>();
+		public List<AxisVMLoadCase> LoadCases { get; } = new List<AxisVMLoadCase>();
+		public List<AxisVMCombination> Combinations { get; } = new List<AxisVMCombination>();
+		public List<AxisVMMemberForce> MemberForces { get; } = new List<AxisVMMemberForce>();
 
 		/// <summary>Adds the node and gives back its index.</summary>
 		public int AddNode(double x, double y, double z)
@@ -105,5 +109,45 @@ namespace AxisVM
 		public double Size1 { get; set; }
 		public double Size2 { get; set; }
 		public double Rotation { get; set; }
+	}
+
+	/// <summary>A load case: its name and whether its load is permanent.</summary>
+	public class AxisVMLoadCase
+	{
+		public string Name { get; set; }
+		public bool Permanent { get; set; }
+	}
+
+	/// <summary>A combination of load cases and other combinations (indices from 1), with factors; an envelope takes their extremes.</summary>
+	public class AxisVMCombination
+	{
+		public string Name { get; set; }
+		public bool Envelope { get; set; }
+		public List<AxisVMCombinationItem> Items { get; } = new List<AxisVMCombinationItem>();
+	}
+
+	/// <summary>An item of a combination: a load case, or (where LoadCase is 0) a combination, with its factor.</summary>
+	public class AxisVMCombinationItem
+	{
+		public int LoadCase { get; set; }
+		public int Combination { get; set; }
+		public double Factor { get; set; }
+	}
+
+	/// <summary>
+	/// A member's forces in a load case at a position (a fraction of its length from Node1), in kN and
+	/// kNm, in the member's local system (x from Node1 to Node2): Nx positive in tension.
+	/// </summary>
+	public class AxisVMMemberForce
+	{
+		public int Member { get; set; }
+		public int LoadCase { get; set; }
+		public double Position { get; set; }
+		public double Nx { get; set; }
+		public double Vy { get; set; }
+		public double Vz { get; set; }
+		public double Tx { get; set; }
+		public double My { get; set; }
+		public double Mz { get; set; }
 	}
 }
