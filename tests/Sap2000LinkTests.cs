@@ -147,6 +147,27 @@ namespace Tests
 			Assert.Equal((355e6, 7850.0), (steel.fy, steel.UnitMass));
 		}
 
+		// A concrete frame's material is a concrete of the project's code with SAP2000's fc, as the
+		// other links hand theirs on (it came as a steel with fy 0).
+		[Fact]
+		public void ConcreteFrameComesWithTheCodesConcrete()
+		{
+			var model = Corner(TempDir());
+			model.AddConcrete("C30/37", 33e9, 0.2, 1e-5, 30e6, 2500);
+			model.AddSection("R400", "C30/37", 0.4, 0.4);
+			model.AddFrame("C2", "N3", "N1", "R400");
+			cSapModel sap = model;
+			var importer = new SAP2000ToIDEAOpenModelBase.SAP2000v21ToIOM();
+			var open = new SyneLin.OpenModel.OpenModel();
+			cPluginCallback callback = null;
+			importer.CreateIDEAOpenModel(new SyneLin.OpenModel.Message.IOMSettings { FileName = sap.GetModelFilename() }, ref sap, ref open);
+			importer.AddSMemberToOpenModel(ref sap, ref callback, open, null, new List<string> { "C2" });
+
+			var concrete = Assert.IsType<SyneLin.OpenModel.Material.MatConcreteEc2>(open.MatConcrete.Single());
+			Assert.Equal((30e6, 33e9, 2500.0), (concrete.Fck, concrete.E, concrete.UnitMass));
+			Assert.Empty(open.MatSteel);
+		}
+
 		// A combination holds load cases and other combinations with their factors; one that holds
 		// itself is not followed round again. An envelope (SAP2000's kind 1) stays an envelope.
 		[Fact]

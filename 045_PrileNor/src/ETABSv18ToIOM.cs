@@ -138,6 +138,15 @@ namespace PrileNor
                 m.PropFrame.GetRectangle(Name, ref FileName, ref MatProp, ref T3, ref T2, ref Color, ref Notes, ref GUID);
             public int GetMPIsotropic(string Name, ref double E, ref double U, ref double A, double Temp = 0) => m.PropMaterial.GetMPIsotropic(Name, ref E, ref U, ref A, Temp);
             public int GetOSteel(string Name, ref double Fy, ref double Fu) => m.PropMaterial.GetOSteel(Name, ref Fy, ref Fu);
+            public int GetMaterial(string Name, ref SAP2000v1.eMatType MatType, ref int Color, ref string Notes, ref string GUID)
+            {
+                eMatType type = (eMatType)MatType;
+                int ret = m.PropMaterial.GetMaterial(Name, ref type, ref Color, ref Notes, ref GUID);
+                MatType = (SAP2000v1.eMatType)type;
+                return ret;
+            }
+            public int GetOConcrete(string Name, ref double Fc, ref bool IsLightweight, ref double FcsFactor, ref int SSType, ref int SSHysType, ref double StrainAtFc, ref double StrainUltimate, ref double FrictionAngle, ref double DilatationalAngle, double Temp = 0) =>
+                m.PropMaterial.GetOConcrete(Name, ref Fc, ref IsLightweight, ref FcsFactor, ref SSType, ref SSHysType, ref StrainAtFc, ref StrainUltimate, ref FrictionAngle, ref DilatationalAngle, Temp);
             public int GetWeightAndMass(string Name, ref double W, ref double M, double Temp = 0) => m.PropMaterial.GetWeightAndMass(Name, ref W, ref M, Temp);
             int SAP2000v1.cLoadPatterns.GetNameList(ref int NumberNames, ref string[] MyName) => m.LoadPatterns.GetNameList(ref NumberNames, ref MyName);
             public int GetLoadType(string Name, ref SAP2000v1.eLoadPatternType MyType)

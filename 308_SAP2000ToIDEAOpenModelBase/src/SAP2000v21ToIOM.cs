@@ -404,29 +404,63 @@ namespace SAP2000ToIDEAOpenModelBase
             return parameter;
         }
 
-        MatSteel AddMaterial(cSapModel sapModel, OpenModel openStructModel, string name)
+        /// <summary>A material of the model's design code: a concrete as a concrete with its strength fc, any other as a steel.</summary>
+        Material AddMaterial(cSapModel sapModel, OpenModel openStructModel, string name)
         {
             int id = myConversionTable.TableMaterials.MapId(name ?? string.Empty);
-            MatSteel material = openStructModel.MatSteel.FirstOrDefault(m => m.Id == id);
+            Material material = openStructModel.MatSteel.FirstOrDefault(m => m.Id == id) ?? (Material)openStructModel.MatConcrete.FirstOrDefault(m => m.Id == id);
             if (material != null)
                 return material;
 
             double e = 0, u = 0, a = 0, fy = 0, fu = 0;
             sapModel.PropMaterial.GetMPIsotropic(name, ref e, ref u, ref a);
-            sapModel.PropMaterial.GetOSteel(name, ref fy, ref fu);
             double weight = 0, mass = 0;
             sapModel.PropMaterial.GetWeightAndMass(name, ref weight, ref mass);
-            // The steel of the model's design code, as the checker reads a project's materials.
-            switch (SyneLin.WsLibCssService.CodeFamilyExtensions.GetFamily((openStructModel.OriginSettings?.CountryCode ?? CountryCode.ECEN).GetCodeType()))
+            eMatType type = eMatType.Steel;
+            int color = 0;
+            string notes = null, guid = null;
+            sapModel.PropMaterial.GetMaterial(name, ref type, ref color, ref notes, ref guid);
+            // The material of the model's design code, as the checker reads a project's materials.
+            CountryCode code = openStructModel.OriginSettings?.CountryCode ?? CountryCode.ECEN;
+            var family = SyneLin.WsLibCssService.CodeFamilyExtensions.GetFamily(code.GetCodeType());
+            if (type == eMatType.Concrete)
             {
-                case SyneLin.WsLibCssService.CodeFamily.AISC: material = new MatSteelAISC(); break;
-                case SyneLin.WsLibCssService.CodeFamily.CAN: material = new MatSteelCISC(); break;
-                case SyneLin.WsLibCssService.CodeFamily.AUS: material = new MatSteelAUS(); break;
-                case SyneLin.WsLibCssService.CodeFamily.SNIP: material = new MatSteelRUS(); break;
-                case SyneLin.WsLibCssService.CodeFamily.CHN: material = new MatSteelCHN(); break;
-                case SyneLin.WsLibCssService.CodeFamily.IND: material = new MatSteelIND(); break;
-                case SyneLin.WsLibCssService.CodeFamily.HK: material = new MatSteelHKG(); break;
-                default: material = new MatSteelEc2(); break;
+                double fc = 0, fcsFactor = 0, strainAtFc = 0, strainUltimate = 0, frictionAngle = 0, dilatationalAngle = 0;
+                bool lightweight = false;
+                int ssType = 0, ssHysType = 0;
+                sapModel.PropMaterial.GetOConcrete(name, ref fc, ref lightweight, ref fcsFactor, ref ssType, ref ssHysType, ref strainAtFc, ref strainUltimate, ref frictionAngle, ref dilatationalAngle);
+                switch (family)
+                {
+                    case SyneLin.WsLibCssService.CodeFamily.AISC: material = new MatConcreteACI() { Fcc = fc }; break;
+                    case SyneLin.WsLibCssService.CodeFamily.CAN: material = new MatConcreteCAN() { Fcc = fc }; break;
+                    case SyneLin.WsLibCssService.CodeFamily.AUS: material = new MatConcreteAUS() { Fcc = fc }; break;
+                    case SyneLin.WsLibCssService.CodeFamily.SNIP: material = new MatConcreteRUS() { Fck = fc }; break;
+                    case SyneLin.WsLibCssService.CodeFamily.CHN: material = new MatConcreteCHN() { Fck = fc }; break;
+                    case SyneLin.WsLibCssService.CodeFamily.IND: material = new MatConcreteIND() { Fck = fc }; break;
+                    case SyneLin.WsLibCssService.CodeFamily.HK: material = new MatConcreteHKG() { Fcu = fc }; break;
+                    default: material = code == CountryCode.SIA ? new MatConcreteSIA() { Fck = fc, CalculateDependentValues = true } : (Material)new MatConcreteEc2() { Fck = fc, CalculateDependentValues = true }; break;
+                }
+            }
+            else
+            {
+                sapModel.PropMaterial.GetOSteel(name, ref fy, ref fu);
+                MatSteel steel;
+                switch (family)
+                {
+                    case SyneLin.WsLibCssService.CodeFamily.AISC: steel = new MatSteelAISC(); break;
+                    case SyneLin.WsLibCssService.CodeFamily.CAN: steel = new MatSteelCISC(); break;
+                    case SyneLin.WsLibCssService.CodeFamily.AUS: steel = new MatSteelAUS(); break;
+                    case SyneLin.WsLibCssService.CodeFamily.SNIP: steel = new MatSteelRUS(); break;
+                    case SyneLin.WsLibCssService.CodeFamily.CHN: steel = new MatSteelCHN(); break;
+                    case SyneLin.WsLibCssService.CodeFamily.IND: steel = new MatSteelIND(); break;
+                    case SyneLin.WsLibCssService.CodeFamily.HK: steel = new MatSteelHKG(); break;
+                    default: steel = new MatSteelEc2(); break;
+                }
+                steel.fy = fy;
+                steel.fu = fu;
+                steel.fy40 = fy;
+                steel.fu40 = fu;
+                material = steel;
             }
             material.Id = id;
             material.Name = name;
@@ -435,10 +469,6 @@ namespace SAP2000ToIDEAOpenModelBase
             material.G = e / (2 * (1 + u));
             material.ThermalExpansion = a;
             material.UnitMass = mass;
-            material.fy = fy;
-            material.fu = fu;
-            material.fy40 = fy;
-            material.fu40 = fu;
             openStructModel.AddObject(material);
             return material;
         }

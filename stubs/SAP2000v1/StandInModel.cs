@@ -17,7 +17,7 @@ namespace SAP2000v1
         class Point { public double X, Y, Z; public bool Selected; }
         class Frame { public string Point1, Point2, Section; public double Angle; public bool Selected; }
         class Section { public string Material; public double Depth, Width; }
-        class Mat { public double E, U, A, Fy, Fu, M; }
+        class Mat { public double E, U, A, Fy, Fu, M, Fc; public eMatType Type = eMatType.Steel; }
 
         readonly Dictionary<string, Point> points = new Dictionary<string, Point>();
         readonly Dictionary<string, Frame> frames = new Dictionary<string, Frame>();
@@ -40,6 +40,8 @@ namespace SAP2000v1
         public void AddSection(string name, string material, double depth = 0, double width = 0) => sections[name] = new Section { Material = material, Depth = depth, Width = width };
         /// <summary>A steel (N, m; mass in kg/m3).</summary>
         public void AddSteel(string name, double e, double u, double a, double fy, double fu, double mass = 0) => materials[name] = new Mat { E = e, U = u, A = a, Fy = fy, Fu = fu, M = mass };
+        /// <summary>A concrete (N, m; fc its compressive strength; mass in kg/m3).</summary>
+        public void AddConcrete(string name, double e, double u, double a, double fc, double mass = 0) => materials[name] = new Mat { E = e, U = u, A = a, Fc = fc, M = mass, Type = eMatType.Concrete };
         public void AddLoadPattern(string name, eLoadPatternType type) => patterns[name] = type;
         public void AddCombo(string name, params (eCNameType, string, double)[] items) => combos[name] = items.ToList();
         /// <summary>Sets a combination's kind (as GetTypeOAPI gives it; a new one is linear additive, 0).</summary>
@@ -155,6 +157,20 @@ namespace SAP2000v1
         {
             if (!materials.TryGetValue(Name, out Mat m)) return 1;
             E = m.E; U = m.U; A = m.A;
+            return 0;
+        }
+
+        public int GetMaterial(string Name, ref eMatType MatType, ref int Color, ref string Notes, ref string GUID)
+        {
+            if (!materials.TryGetValue(Name, out Mat m)) return 1;
+            MatType = m.Type;
+            return 0;
+        }
+
+        public int GetOConcrete(string Name, ref double Fc, ref bool IsLightweight, ref double FcsFactor, ref int SSType, ref int SSHysType, ref double StrainAtFc, ref double StrainUltimate, ref double FrictionAngle, ref double DilatationalAngle, double Temp = 0)
+        {
+            if (!materials.TryGetValue(Name, out Mat m) || m.Type != eMatType.Concrete) return 1;
+            Fc = m.Fc;
             return 0;
         }
 

@@ -30,6 +30,13 @@ namespace SAP2000v1
         Other = 8,
     }
 
+    /// <summary>A material's kind (as 025's first-commit API file numbers it).</summary>
+    public enum eMatType
+    {
+        Steel = 1,
+        Concrete = 2,
+    }
+
     public enum eCNameType
     {
         LoadCase = 0,
@@ -77,9 +84,12 @@ namespace SAP2000v1
         int GetRectangle(string Name, ref string FileName, ref string MatProp, ref double T3, ref double T2, ref int Color, ref string Notes, ref string GUID);
     }
 
-    /// <summary>Materials: the isotropic elastic constants and a steel's strengths.</summary>
+    /// <summary>Materials: the kind, the isotropic elastic constants, a steel's strengths and a concrete's.</summary>
     public interface cPropMaterial
     {
+        int GetMaterial(string Name, ref eMatType MatType, ref int Color, ref string Notes, ref string GUID);
+        /// <summary>A concrete's specified compressive strength Fc (the other values are its stress-strain curve's).</summary>
+        int GetOConcrete(string Name, ref double Fc, ref bool IsLightweight, ref double FcsFactor, ref int SSType, ref int SSHysType, ref double StrainAtFc, ref double StrainUltimate, ref double FrictionAngle, ref double DilatationalAngle, double Temp = 0);
         int GetMPIsotropic(string Name, ref double E, ref double U, ref double A, double Temp = 0);
         int GetOSteel(string Name, ref double Fy, ref double Fu);
         /// <summary>The weight and the mass of a unit volume, in the present units.</summary>
