@@ -80,6 +80,10 @@ namespace Tests
 		public void OpenModelBecomesFrameData()
 		{
 			var model = PortalFrame();
+			// A combination of a combination: its load cases come with the product of the factors.
+			var outer = new CombiInput { Id = 2, Name = "ULS2" };
+			outer.Items.Add(new CombiItem { Id = 2, Coeff = 0.5, Combination = new ReferenceElement(model.CombiInput[0]) });
+			model.CombiInput.Add(outer);
 
 			var result = Import(model, "frame");
 
@@ -100,6 +104,7 @@ namespace Tests
 			Assert.True(frame.LoadGroup[1].Permanent);
 			Assert.Equal(1, frame.LoadCase[1].LoadGroup);
 			Assert.Equal(1.35, frame.Combination[1].Items[1]);
+			Assert.Equal(0.675, frame.Combination[2].Items[1], 9);
 		}
 
 		// A plane frame must lie in one YZ plane; the 3D frame takes the same model; a model with

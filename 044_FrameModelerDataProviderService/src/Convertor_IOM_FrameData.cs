@@ -82,11 +82,26 @@ namespace FrameModeler.DataProviderService {
         frame.LoadCase[loadCase.Id] = new LoadCaseData { Id = loadCase.Id, Name = loadCase.Name, LoadGroup = loadCase.LoadGroup?.Id ?? 0 };
       foreach (var combi in model.CombiInput) {
         var combination = new CombinationData { Id = combi.Id, Name = combi.Name };
-        foreach (var item in combi.Items.Where(i => i.LoadCase != null))
-          combination.Items[item.LoadCase.Id] = item.Coeff;
+        AddCombinationItems(model, combi, 1.0, combination);
         frame.Combination[combi.Id] = combination;
       }
       return new IOMtoFrameDataResult { Result = frame };
+    }
+
+    /// <summary>
+    /// The combination's load cases with their factors (times the given factor); a combination
+    /// that it holds gives its own load cases, its factors times the item's.
+    /// </summary>
+    private static void AddCombinationItems(OpenModel model, SyneLin.OpenModel.Loading.CombiInput combi, double factor, CombinationData combination) {
+      foreach (var item in combi.Items) {
+        double sum;
+        if (item.LoadCase != null) {
+          combination.Items.TryGetValue(item.LoadCase.Id, out sum);
+          combination.Items[item.LoadCase.Id] = sum + factor * item.Coeff;
+        }
+        else if (model.GetItem(item.Combination) is SyneLin.OpenModel.Loading.CombiInput inner)
+          AddCombinationItems(model, inner, factor * item.Coeff, combination);
+      }
     }
 
     private static OpenModel Read(byte[] data) {
