@@ -89,7 +89,7 @@ namespace Tests
 		{
 			var project = RobotCorner();
 			project.Structure.Cases.Create(1, "DEAD");
-			project.Structure.Cases.Create(2, "LIVE", IRobotCaseNature.I_CN_EXPLOATATION);
+			project.Structure.Cases.Create(2, "LIVE");
 			project.Structure.Results.Store(1, 1, 0.0, new RobotForces() { FX = 100, FY = 2, FZ = 3, MX = 4, MY = 5, MZ = 6 });
 			project.Structure.Results.Store(1, 2, 0.0, new RobotForces() { FX = 50 });
 			var link = new RobotToIOM(project);
@@ -104,8 +104,6 @@ namespace Tests
 			Assert.Equal(new[] { (1, -100.0), (2, -50.0) }, all.Select(f => (f.Loading.Id, f.N)));
 			var forces = all[0];
 			Assert.Equal((-100.0, 2.0, 3.0, -4.0, 5.0, -6.0), (forces.N, forces.Qy, forces.Qz, forces.Mx, forces.My, forces.Mz));
-			// The cases that the forces name stand in the model, as the results' reader matches them.
-			Assert.Equal(new[] { (1, "DEAD", true), (2, "LIVE", false) }, model.LoadCase.Select(c => (c.Id, c.Name, ((SyneLin.OpenModel.Loading.LoadGroup)c.LoadGroup.Element).GroupType == SyneLin.OpenModel.Loading.LoadGroupType.Permanent)));
 		}
 
 		[Fact]

@@ -6,7 +6,6 @@ using RobotOM;
 using SyneLin.OpenModel;
 using SyneLin.OpenModel.CrossSection;
 using SyneLin.OpenModel.Geometry3D;
-using SyneLin.OpenModel.Loading;
 using SyneLin.OpenModel.Material;
 using SyneLin.OpenModel.Message;
 using SyneLin.OpenModel.Model;
@@ -47,7 +46,7 @@ namespace RobotToIdeaOpenModelBase
 		public IDictionary<string, IList<Guid>> NonConformity { get; set; }
 
 		/// <summary>
-		/// Reads Robot's materials, the selected bars with their sections, and the load cases into the open model.
+		/// Reads Robot's materials, and the selected bars with their sections, into the open model.
 		/// </summary>
 		public void CreateIDEAOpenModel(IIOMSettings structuralSettings, ref OpenModel openStructModel, ref OpenMessages openMessages)
 		{
@@ -72,28 +71,6 @@ namespace RobotToIdeaOpenModelBase
 			for (int i = 1; i <= bars.Count; i++)
 				AddCrossSection(openStructModel, openMessages, (IRobotBar)bars.Get(i));
 			AddMembersToOpenModel(RobotProject, openStructModel);
-			AddLoadCasesToOpenModel(RobotProject, openStructModel);
-		}
-
-		/// <summary>
-		/// Each Robot case as a load case (its id is the case's number, as its forces name it), in a
-		/// load group of its nature with the Eurocode factors the other importers give their groups.
-		/// </summary>
-		void AddLoadCasesToOpenModel(RobotProject robotProject, OpenModel openStructModel)
-		{
-			foreach (RobotCase robotCase in robotProject.Structure.Cases.Cases)
-			{
-				bool permanent = robotCase.Nature == IRobotCaseNature.I_CN_PERMANENT;
-				LoadGroupEC group = openStructModel.LoadGroup.OfType<LoadGroupEC>().FirstOrDefault(g => g.Name == robotCase.Nature.ToString());
-				if (group == null)
-				{
-					group = new LoadGroupEC() { Id = openStructModel.LoadGroup.Count + 1, Name = robotCase.Nature.ToString(), GroupType = permanent ? LoadGroupType.Permanent : LoadGroupType.Variable,
-						GammaGInf = 1.0, GammaGSup = 1.35, GammaQ = 1.5, Psi0 = 0.7, Psi1 = 0.5, Psi2 = 0.3, Dzeta = 0.85 };
-					openStructModel.AddObject(group);
-				}
-				openStructModel.AddObject(new LoadCase() { Id = robotCase.Number, Name = robotCase.Name, LoadType = LoadCaseType.Static,
-					Type = permanent ? LoadCaseSubType.Permanent : LoadCaseSubType.Imposed, LoadGroup = new ReferenceElement(group) });
-			}
 		}
 
 		/// <summary>The bars selected in Robot, read from 1 to Count.</summary>

@@ -228,7 +228,6 @@ namespace RobotOM
 	{
 		public int Number { get; set; }
 		public string Name { get; set; }
-		public IRobotCaseNature Nature { get; set; }
 	}
 
 	/// <summary>The structure's load cases, by number.</summary>
@@ -236,7 +235,7 @@ namespace RobotOM
 	{
 		public List<RobotCase> Cases { get; } = new List<RobotCase>();
 
-		public void Create(int number, string name, IRobotCaseNature nature = IRobotCaseNature.I_CN_PERMANENT) { Cases.Add(new RobotCase() { Number = number, Name = name, Nature = nature }); }
+		public void Create(int number, string name) { Cases.Add(new RobotCase() { Number = number, Name = name }); }
 	}
 
 	/// <summary>The structure's results: the stand-in runs no analysis, so a bar has only the forces it is given.</summary>
