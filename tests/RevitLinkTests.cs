@@ -12,6 +12,7 @@ using SyneLin.OpenModel;
 using Xunit;
 using AsGeometry = Autodesk.AdvanceSteel.Geometry;
 using AsModelling = Autodesk.AdvanceSteel.Modelling;
+using RB = Autodesk.Revit.DB.ResultsBuilder;
 
 namespace Tests
 {
@@ -277,6 +278,59 @@ namespace Tests
 
 			Assert.Equal(3, model.Member1D.Count);
 			Assert.Equal(0.0, RafterStart(model).X);
+		}
+
+		/// <summary>
+		/// A bulk pick whose first joint holds the rafter as a member (with its Revit forces) and whose
+		/// second holds it as an added beam: the added copy puts no zero forces after the member's own,
+		/// which the results' reader (the last entry of a member wins) took as the rafter's forces.
+		/// </summary>
+		[Fact]
+		public void BulkPickKeepsTheForcesOfAMemberThatALaterJointAdds()
+		{
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(HostsBTests).TypeHandle);
+			var deadLoads = new Category(new ElementId(-3000), "Dead Loads");
+			var doc = new Document(new Autodesk.Revit.ApplicationServices.Application("Revit 2021"), false,
+				new Dictionary<BuiltInCategory, Category> { [BuiltInCategory.OST_LoadCases] = new Category(new ElementId(-2000), "Load Cases", new[] { deadLoads }) });
+			var selfWeight = new Autodesk.Revit.DB.Structure.LoadCase(doc, "Self weight", deadLoads.Id);
+			RolledI("HEA200", 200, 190, true);
+			RolledI("IPE300", 150, 300, true);
+			var column = new AsModelling.StraightBeam("HEA200", new AsGeometry.Point3d(0, 0, 0), new AsGeometry.Point3d(0, 0, 3000), new AsGeometry.Vector3d(1, 0, 0)) { Material = "S235" };
+			var farColumn = new AsModelling.StraightBeam("HEA200", new AsGeometry.Point3d(5000, 0, 0), new AsGeometry.Point3d(5000, 0, 3000), new AsGeometry.Vector3d(1, 0, 0)) { Material = "S235" };
+			var rafter = new AsModelling.StraightBeam("IPE300", new AsGeometry.Point3d(0, 0, 3000), new AsGeometry.Point3d(5000, 0, 3000), new AsGeometry.Vector3d(0, 0, 1)) { Material = "S235" };
+			new[] { column, farColumn, rafter }.ToList().ForEach(b => b.WriteToDb());
+			var onRevit = new[] { column, farColumn, rafter }.ToDictionary(b => b.ASId, b => RevitElement(doc, b, new XYZ(b.StartPoint.x / 304.8, 0, b.StartPoint.z / 304.8), new XYZ(b.EndPoint.x / 304.8, 0, b.EndPoint.z / 304.8)));
+			var builder = RB.ResultsAccess.CreateResultsAccess(doc).CreateResultsPackage(Guid.NewGuid(), "Static", RB.UnitsSystem.Metric, RB.ResultsPackageTypes.Static);
+			builder.AddMeasurement(nameof(RB.DomainResultType.X), RB.MeasurementResultType.Domain, UnitType.UT_Custom, DisplayUnitType.DUT_CUSTOM, RB.MeasurementDependencyType.LoadCaseDependent);
+			builder.AddMeasurement(nameof(RB.LinearResultType.Fx), RB.MeasurementResultType.Bar, UnitType.UT_Custom, DisplayUnitType.DUT_CUSTOM, RB.MeasurementDependencyType.LoadCaseDependent);
+			foreach (var b in new[] { column, farColumn, rafter })
+			{
+				builder.SetBarResult(onRevit[b.ASId].Id, selfWeight.Id, RB.DomainResultType.X, new[] { 0.0, 5.0 });
+				builder.SetBarResult(onRevit[b.ASId].Id, selfWeight.Id, RB.LinearResultType.Fx, new[] { 7.0, 7.0 });
+			}
+			builder.Finish();
+			var app = new UIApplication(doc.Application, new UIDocument(doc, new Autodesk.Revit.UI.Selection.Selection(new IList<Reference>[0])), IntPtr.Zero);
+			var tables = Tuple.Create(new ConversionIdTable(), Tuple.Create(new ConversionIdTable(), new ConversionIdTable()));
+			OpenModelContainer container = null;
+			foreach (var joint in new[] { (column, (AsModelling.Beam)rafter, 0.0), (farColumn, (AsModelling.Beam)null, 5000.0) })
+			{
+				var members = new[] { joint.Item1, joint.Item2 }.Where(b => b != null).ToList();
+				var selection = new SelectionDescriptorRevit
+				{
+					ConnectionPoint = new AsGeometry.Point3d(joint.Item3, 0, 3000),
+					Beams = members.Select(b => b.ObjectId).ToList(),
+					SelectedBeams = members,
+					ConectedObjects = joint.Item2 == null ? new List<Autodesk.AdvanceSteel.CADLink.Database.ObjectId> { rafter.ObjectId } : new List<Autodesk.AdvanceSteel.CADLink.Database.ObjectId>(),
+					SelectedRevitBeams = members.Select(b => Tuple.Create(onRevit[b.ASId].Id, b.ASId, onRevit[b.ASId])).ToList(),
+				};
+				container = new GetOpenModelEvent().Execute(app, Tuple.Create(CountryCode.ECEN, tables.Item1, tables.Item2, selection,
+					Tuple.Create(new List<ProjectItem>(), new List<ProjectItem>(), (ConversionDictionaryString)null, (ConversionDictionaryString)null),
+					new List<PrideZa.Services.PersistentConversion>(), container)).Item1;
+			}
+			int rafterId = container.OpenModel.Connections[0].Beams.Single(b => b.OriginalModelId == rafter.ASId.ToString()).Id;
+			var forces = container.OpenModelResult.ResultOnMembers.SelectMany(r => r.Members).Last(m => m.Member.Id == rafterId);
+
+			Assert.Equal(-7.0, ((SyneLin.OpenModel.Result.ResultOfInternalForces)((SyneLin.OpenModel.Result.ResultOnSection)forces.Results[0]).Results[0]).N);
 		}
 
 		/// <summary>

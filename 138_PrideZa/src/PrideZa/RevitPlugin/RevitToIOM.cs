@@ -1973,6 +1973,10 @@ namespace PrideZa.RevitPlugin
 				}
 				foreach (var member in openStructModel.Connections[openStructModel.Connections.Count - 1].Beams)
 				{
+					// A member whose forces an earlier joint of the same pick read keeps them: the
+					// results' reader takes a member's last entry, and zeros would stand in their place.
+					if (openStructModelR.ResultOnMembers.Any(r => r.Members.Any(m => m.Member.Id == member.Id)))
+						continue;
 					// Added members have no Revit results, so they get zero forces at both ends
 					// for every load case.
 					if (member.IsAdded)
