@@ -5,6 +5,7 @@ using System.Windows.Threading;
 using Autodesk.AdvanceSteel.Profiles;
 using PrideZa.AdvanceSteel;
 using PrideZa.CADCommon;
+using PrideZa.Plugin;
 using SyneLin.OpenModel;
 using Xunit;
 using AcApp = Autodesk.AutoCAD.ApplicationServices.Core.Application;
@@ -85,6 +86,40 @@ namespace Tests
 			PrideZa.AdvanceSteelPlugin.AdvanceSteelToIdeaTool.GetSelectedBeams(again);
 
 			Assert.Same(beam, again.SelectedBeams.Single());
+		}
+
+		/// <summary>
+		/// A bulk pick of two joints into one model (as ImportSelection runs it): the rafter is an
+		/// added beam of the far joint (taken first) and a member of the corner joint. It stays one
+		/// member, the corner joint's own, as the Revit link keeps it; both copies stood under one
+		/// id, and a reader took whichever joint came first.
+		/// </summary>
+		[Fact]
+		public void BeamOfTwoJointsOfABulkPickIsOneMember()
+		{
+			AcApp.DocumentManager.MdiActiveDocument.Database.Filename = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".dwg");
+			RolledI("HEA200", 200, 190, 6.5, 10, 18);
+			RolledI("IPE300", 150, 300, 7.1, 10.7, 15);
+			var column = new AsModelling.StraightBeam("HEA200", new AsGeometry.Point3d(0, 0, 0), new AsGeometry.Point3d(0, 0, 3000), new AsGeometry.Vector3d(1, 0, 0)) { Material = "S235" };
+			var farColumn = new AsModelling.StraightBeam("HEA200", new AsGeometry.Point3d(5000, 0, 0), new AsGeometry.Point3d(5000, 0, 3000), new AsGeometry.Vector3d(1, 0, 0)) { Material = "S235" };
+			var rafter = new AsModelling.StraightBeam("IPE300", new AsGeometry.Point3d(0, 0, 3000), new AsGeometry.Point3d(5000, 0, 3000), new AsGeometry.Vector3d(0, 0, 1)) { Material = "S235" };
+			new[] { column, farColumn, rafter }.ToList().ForEach(b => b.WriteToDb());
+			var link = (AdvanceSteelPrideZa)new PellaVelFactory(Dispatcher.CurrentDispatcher).Create();
+			OpenModel model = null;
+			foreach (var joint in new[] { (farColumn, (AsModelling.Beam)null, 5000.0), (column, (AsModelling.Beam)rafter, 0.0) })
+			{
+				var members = new[] { joint.Item1, joint.Item2 }.Where(b => b != null).ToList();
+				model = link.GetOpenModel(CountryCode.ECEN, new SelectionDescriptor
+				{
+					ConnectionPoint = new AsGeometry.Point3d(joint.Item3, 0, 3000),
+					Beams = members.Select(b => b.ObjectId).ToList(),
+					SelectedBeams = members,
+					ConectedObjects = joint.Item2 == null ? new List<Autodesk.AdvanceSteel.CADLink.Database.ObjectId> { rafter.ObjectId } : new List<Autodesk.AdvanceSteel.CADLink.Database.ObjectId>(),
+				}, model);
+			}
+			model = BimConvert.ConvertBimModel19(BimConvert.ToXml(new List<ModelBIM> { new ModelBIM { Model = model } })).Single().Model;
+
+			Assert.Equal((3, 3, 3), (model.Member1D.Count, model.Element1D.Count, model.LineSegment3D.Count));
 		}
 
 		/// <summary>

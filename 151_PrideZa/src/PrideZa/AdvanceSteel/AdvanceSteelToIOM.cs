@@ -1325,6 +1325,12 @@ namespace PrideZa.AdvanceSteel
             LineSegment3D lineSegment = new LineSegment3D();
             lineSegment.Id = member75.Id;
 
+            // One id stands for one member (as 138's AddBeam keeps it): a copy of this beam that an
+            // earlier joint of the same pick made gives way to the joint's own member.
+            openModel.Member1D.RemoveAll(m => m.Id == member75.Id);
+            openModel.Element1D.RemoveAll(e => e.Id == member75.Id);
+            openModel.LineSegment3D.RemoveAll(l => l.Id == member75.Id);
+            openModel.PolyLine3D.RemoveAll(l => l.Id == member75.Id);
             openModel.PolyLine3D.Add(polyLine3D);
             openModel.LineSegment3D.Add(lineSegment);
             Point3d point76 = beam.GetPointAtStart();
@@ -1519,6 +1525,8 @@ namespace PrideZa.AdvanceSteel
             LineSegment3D lineSegment = new LineSegment3D();
             lineSegment.Id = member75.Id;
 
+            // A beam that an earlier joint of the same pick joins is already a member of the model.
+            Member1D existing = openModel.Member1D.Find(m => m.Id == member75.Id);
             openModel.PolyLine3D.Add(polyLine3D);
             openModel.LineSegment3D.Add(lineSegment);
 
@@ -1578,6 +1586,15 @@ namespace PrideZa.AdvanceSteel
             openModel.Element1D.Add(element1DBeam);
             member75.Elements1D.Add(new ReferenceElement(element1DBeam));
             openModel.Member1D.Add(member75);
+            // That member stands (one id, one member) and the added beam refers to it.
+            if (existing != null)
+            {
+                openModel.PolyLine3D.Remove(polyLine3D);
+                openModel.LineSegment3D.Remove(lineSegment);
+                openModel.Element1D.Remove(element1DBeam);
+                openModel.Member1D.Remove(member75);
+                member75 = existing;
+            }
 
             BeamData beamData = new BeamData();
             beamData.Id = member75.Id;
