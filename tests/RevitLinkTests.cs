@@ -278,6 +278,8 @@ namespace Tests
 
 			Assert.Equal(3, model.Member1D.Count);
 			Assert.Equal(0.0, RafterStart(model).X);
+			// Each joint's section (HEA200 of both columns, IPE300 of the rafter) stands once under its id.
+			Assert.Equal(2, model.CrossSection.Count);
 		}
 
 		/// <summary>

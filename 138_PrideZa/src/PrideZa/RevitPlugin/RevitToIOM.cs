@@ -753,6 +753,12 @@ namespace PrideZa.RevitPlugin
 				Beam = beam
 			};
 			crossSectionParameter1.CrossSectionParameter = GetCrossSection(openStructModel, beam);
+			// A section that an earlier joint of the same pick put in the model under this id
+			// stands once: the joint's members refer to it.
+			var known = openStructModel.CrossSection.Find(c => c != null && c.Id == crossSectionParameter1.CrossSectionParameter?.Id);
+			if (known != null)
+				crossSectionParameter1.CrossSectionParameter = known;
+			else
 			// GetCrossSection may return null for an unrecognised or compound profile, and that
 			// null is still cached and added to the model.
 			openStructModel.CrossSection.Add(crossSectionParameter1.CrossSectionParameter);
