@@ -120,6 +120,8 @@ namespace Tests
 			model = BimConvert.ConvertBimModel19(BimConvert.ToXml(new List<ModelBIM> { new ModelBIM { Model = model } })).Single().Model;
 
 			Assert.Equal((3, 3, 3), (model.Member1D.Count, model.Element1D.Count, model.LineSegment3D.Count));
+			// Each joint's section (HEA200 of both columns, IPE300 of the rafter) stands once under its id.
+			Assert.Equal(2, model.CrossSection.Count);
 		}
 
 		/// <summary>

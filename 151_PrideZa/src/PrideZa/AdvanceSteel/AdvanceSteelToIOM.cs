@@ -1736,6 +1736,12 @@ namespace PrideZa.AdvanceSteel
 
             CSStParameter sp1 = new CSStParameter() { Beam = beam };
             sp1.CrossSectionParameter = this.GetCrossSection(openStructModel, beam);
+            // A section that an earlier joint of the same pick put in the model under this id
+            // stands once: the joint's members refer to it (as 138's RevitToIOM_CSS2 keeps it).
+            var known = openStructModel.CrossSection.Find(c => c != null && c.Id == sp1.CrossSectionParameter?.Id);
+            if (known != null)
+                sp1.CrossSectionParameter = known;
+            else
             openStructModel.CrossSection.Add(sp1.CrossSectionParameter);
 
             dictCrossSectionParameter.Add(cssName, sp1);
