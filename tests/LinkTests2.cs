@@ -83,13 +83,14 @@ namespace Tests
 
 		// Robot's bar forces act on the section's negative face (a compressed bar has FX > 0), so the
 		// member takes them with N, Mx and Mz turned, as the Revit importer takes the same results. The
-		// station holds each case's forces in one set of results, as the other links' stations do.
+		// station holds each case's forces in one set of results, as the other links' stations do. The
+		// forces refer to a Robot case by its number: the model holds that case, in a group of its nature.
 		[Fact]
 		public void RobotBarForcesTakeTheOpenModelsSigns()
 		{
 			var project = RobotCorner();
 			project.Structure.Cases.Create(1, "DEAD");
-			project.Structure.Cases.Create(2, "LIVE");
+			project.Structure.Cases.Create(2, "LIVE", IRobotCaseNature.I_CN_EXPLOATATION);
 			project.Structure.Results.Store(1, 1, 0.0, new RobotForces() { FX = 100, FY = 2, FZ = 3, MX = 4, MY = 5, MZ = 6 });
 			project.Structure.Results.Store(1, 2, 0.0, new RobotForces() { FX = 50 });
 			var link = new RobotToIOM(project);
@@ -104,25 +105,7 @@ namespace Tests
 			Assert.Equal(new[] { (1, -100.0), (2, -50.0) }, all.Select(f => (f.Loading.Id, f.N)));
 			var forces = all[0];
 			Assert.Equal((-100.0, 2.0, 3.0, -4.0, 5.0, -6.0), (forces.N, forces.Qy, forces.Qz, forces.Mx, forces.My, forces.Mz));
-		}
-
-		// The bar forces refer to a Robot case by its number: the model holds that case, in a group of its nature.
-		[Fact]
-		public void RobotLoadCasesStandInTheModelTheirForcesReferTo()
-		{
-			var project = RobotCorner();
-			project.Structure.Cases.Create(1, "DEAD");
-			project.Structure.Cases.Create(2, "LIVE", IRobotCaseNature.I_CN_EXPLOATATION);
-			project.Structure.Results.Store(1, 2, 0.0, new RobotForces() { FX = 100 });
-			var link = new RobotToIOM(project);
-			OpenModel model = null;
-			OpenMessages messages = null;
-			link.CreateIDEAOpenModel(new IOMSettings() { CountryCode = CountryCode.ECEN }, ref model, ref messages);
-			var results = new SyneLin.OpenModel.Result.OpenModelResult();
-			link.ResultsForLoadCaseContainer(project, model, results);
-
-			int loading = ((SyneLin.OpenModel.Result.ResultOfInternalForces)((SyneLin.OpenModel.Result.ResultOnSection)results.ResultOnMembers.Single().Members.Single().Results.Single()).Results.Single()).Loading.Id;
-			var live = model.LoadCase.Single(c => c.Id == loading);
+			var live = model.LoadCase.Single(c => c.Id == all[1].Loading.Id);
 			Assert.Equal("LIVE", live.Name);
 			Assert.Equal(SyneLin.OpenModel.Loading.LoadGroupType.Variable, ((SyneLin.OpenModel.Loading.LoadGroupEC)model.GetObject(live.LoadGroup)).GroupType);
 			Assert.Equal(SyneLin.OpenModel.Loading.LoadGroupType.Permanent, ((SyneLin.OpenModel.Loading.LoadGroupEC)model.GetObject(model.LoadCase.Single(c => c.Id == 1).LoadGroup)).GroupType);

@@ -213,27 +213,18 @@ namespace Tests
 
 		/// <summary>
 		/// A load combination that holds another combination (ULS+ = 1.0 ULS + 0.2 self weight) keeps
-		/// that item as a combination item; it was dropped, leaving ULS+ as 0.2 self weight alone.
+		/// that item as a combination item; it was dropped, leaving ULS+ as 0.2 self weight alone. A Revit
+		/// envelope (ULS+) is handed on as an envelope of its items, a plain combination (ULS) as before;
+		/// every combination went as the same kind, so an envelope came in as the sum of its items.
 		/// </summary>
 		[Fact]
-		public void CombinationOfCombinationsKeepsItsInnerCombination()
+		public void CombinationOfCombinationsKeepsItsInnerCombinationAndItsKind()
 		{
 			OpenModel model = ImportJoint(false, false, nestedCombination: true);
 
 			var inner = model.CombiInput.Single(c => c.Name == "ULS");
 			var item = model.CombiInput.Single(c => c.Name == "ULS+").Items.Single(i => i.Combination != null);
 			Assert.Equal((inner.Id, 1.0), (item.Combination.Id, item.Coeff));
-		}
-
-		/// <summary>
-		/// A Revit envelope (ULS+) is handed on as an envelope of its items, a plain combination (ULS) as
-		/// before; every combination went as the same kind, so an envelope came in as the sum of its items.
-		/// </summary>
-		[Fact]
-		public void EnvelopeCombinationIsHandedOnAsAnEnvelope()
-		{
-			OpenModel model = ImportJoint(false, false, nestedCombination: true);
-
 			var kinds = model.CombiInput.Cast<SyneLin.OpenModel.Loading.CombiInputEC>().ToDictionary(c => c.Name, c => c.TypeCalculationCombi);
 			Assert.Equal(SyneLin.OpenModel.Loading.TypeCalculationCombiEC.Envelope, kinds["ULS+"]);
 			Assert.NotEqual(SyneLin.OpenModel.Loading.TypeCalculationCombiEC.Envelope, kinds["ULS"]);

@@ -324,18 +324,13 @@ namespace Tests
 			public void GetMemberEndForces(int member, int end, int loadCase, ref double[] results) => results[3] = end == 0 ? 2 : -2;
 		}
 
-		// A member's torque (about its own x) is turned alike whether the model has Y or Z up.
+		// A member's torque (about its own x) is turned alike whether the model has Y or Z up; the forces
+		// are a 1D member's results, as SAP2000's and Robot's are: the results' reader takes only those as
+		// the member's (they came as no type, and were left out).
 		[Fact]
-		public void StaadProTorqueHasOneSignWithYOrZUp()
+		public void StaadProTorqueHasOneSignWithYOrZUpOnA1DMember()
 		{
 			Assert.Equal((-2000.0, -2000.0), (StaadStartTorque(false), StaadStartTorque(true)));
-		}
-
-		// The STAAD.Pro link's forces are a 1D member's results, as SAP2000's and Robot's are: the results'
-		// reader takes only those as the member's (they came as no type, and were left out).
-		[Fact]
-		public void StaadProForcesAreAMembersResults()
-		{
 			Assert.Equal(SyneLin.OpenModel.Result.MemberType.Member1D, StaadResult(false).Member.MemberType);
 		}
 
