@@ -66,12 +66,15 @@ namespace Tests
 
 			Assert.Equal("Test host", checkbot.Service.GetApplicationName());
 			Assert.False(checkbot.Service.IsCAD());
+			// A link that can't read its host's selection gives none, and the checkbot then asks it for
+			// the model of the active selection (an empty selection the checkbot refuses).
+			Assert.Null(checkbot.Service.GetActiveSelection());
 			List<ModelBIM> models = BimConvert.ConvertBimModel19(checkbot.Service.GetActiveSelectionModelXML(CountryCode.ECEN, RequestedItemsType.Connections));
 			Assert.Equal(RequestedItemsType.Connections, link.Requested);
 			Assert.Equal("Frame", models.Single().Project);
 			Assert.Equal(new[] { 3, 8 }, models.Single().Items.Select(i => i.Id));
-			// The link keeps what it handed over as its selection, and selects on the checkbot's call.
-			Assert.Equal(2, checkbot.Service.GetActiveSelection().Count);
+			// Nor is the model it handed over its selection later; it selects on the checkbot's call.
+			Assert.Null(checkbot.Service.GetActiveSelection());
 			checkbot.Service.SelectModelItemsAsync(new List<BIMItemId> { new BIMItemId { Id = 8, Type = BIMItemType.Member } }).Wait();
 			Assert.Equal(8, link.Activated.Single().Id);
 			Assert.NotNull(link.PrideZaApp);

@@ -7,13 +7,11 @@ namespace PrideZa.Plugin
 
 	/// <summary>
 	/// Base of a link to an analysis program: the link reads the host's model, and this class hands
-	/// it to the application as XML. Where a link can't read the host's selection, its selection is
-	/// the items of the model it handed over last.
+	/// it to the application as XML. Where a link can't read the host's selection, it gives none
+	/// (null), and the application asks it for the model of its active selection.
 	/// </summary>
 	public abstract class ApplicationBIM : IApplicationBIM
 	{
-		private List<BIMItemId> lastItems = new List<BIMItemId>();
-
 		/// <summary>
 		/// The application that the link is connected to; the hosting sets it.
 		/// </summary>
@@ -21,7 +19,7 @@ namespace PrideZa.Plugin
 
 		protected abstract string ApplicationName { get; }
 
-		public virtual List<BIMItemId> GetActiveSelection() => lastItems.ToList();
+		public virtual List<BIMItemId> GetActiveSelection() => null;
 
 		public abstract void ActivateInBIM(List<BIMItemId> items);
 
@@ -48,9 +46,7 @@ namespace PrideZa.Plugin
 
 		public string GetActiveSelectionModelXML(CountryCode countryCode, RequestedItemsType requestedType)
 		{
-			ModelBIM model = ImportActive(countryCode, requestedType);
-			lastItems = model?.Items?.ToList() ?? new List<BIMItemId>();
-			return BimConvert.ToXml(new List<ModelBIM> { model });
+			return BimConvert.ToXml(new List<ModelBIM> { ImportActive(countryCode, requestedType) });
 		}
 
 		public string GetModelForSelectionXML(CountryCode countryCode, List<BIMItemsGroup> items)
