@@ -29,7 +29,7 @@ namespace Tests
 	{
 		// A link hosted over gRPC starts the checkbot with a port of the hosting's range; the
 		// checkbot's end connects there as its start does, and its import of the host's active
-		// selection reaches the link's ImportActive, whose model comes back to it. When the checkbot
+		// selection reaches the link's ImportActive, whose model (of some megabytes) comes back to it. When the checkbot
 		// leaves, the link's hosting reports that the application finished.
 		[Fact]
 		public void LinkHostingServesItsImportToTheCheckbotOverGrpc()
@@ -72,6 +72,7 @@ namespace Tests
 			List<ModelBIM> models = BimConvert.ConvertBimModel19(checkbot.Service.GetActiveSelectionModelXML(CountryCode.ECEN, RequestedItemsType.Connections));
 			Assert.Equal(RequestedItemsType.Connections, link.Requested);
 			Assert.Equal("Frame", models.Single().Project);
+			Assert.Equal(40000, models.Single().Model.Point3D.Count);
 			Assert.Equal(new[] { 3, 8 }, models.Single().Items.Select(i => i.Id));
 			// Nor is the model it handed over its selection later; it selects on the checkbot's call.
 			Assert.Null(checkbot.Service.GetActiveSelection());
@@ -249,10 +250,14 @@ namespace Tests
 			protected override ModelBIM ImportActive(CountryCode countryCode, RequestedItemsType requestedType)
 			{
 				Requested = requestedType;
+				// A large frame: its model is some megabytes of XML.
+				var model = new OpenModel();
+				for (int i = 1; i <= 40000; i++)
+					model.Point3D.Add(new SyneLin.OpenModel.Geometry3D.Point3D { Id = i, Name = "N" + i, X = i, Y = 0.5 * i, Z = 3 });
 				return new ModelBIM
 				{
 					Project = "Frame",
-					Model = new OpenModel(),
+					Model = model,
 					RequestedItems = requestedType,
 					Items = new List<BIMItemId> { new BIMItemId { Id = 3, Type = BIMItemType.Node }, new BIMItemId { Id = 8, Type = BIMItemType.Member } },
 				};

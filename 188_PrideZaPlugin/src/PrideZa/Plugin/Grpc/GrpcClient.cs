@@ -20,7 +20,7 @@ namespace PrideZa.Plugin.Grpc
 
 		public override async Task StartAsync()
 		{
-			channel = new Channel(Host, Port, ChannelCredentials.Insecure);
+			channel = new Channel(Host, Port, ChannelCredentials.Insecure, MessageOptions);
 			call = new GrpcService.GrpcServiceClient(channel).ConnectAsync(new CallOptions().WithWaitForReady());
 			Logger?.LogDebug($"gRPC client of '{ClientId}' connects to {Host}:{Port}");
 			await call.ResponseHeadersAsync.ConfigureAwait(false);

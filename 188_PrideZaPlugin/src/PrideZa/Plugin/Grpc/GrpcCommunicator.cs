@@ -30,6 +30,9 @@ namespace PrideZa.Plugin.Grpc
 			Logger = logger;
 		}
 
+		/// <summary>Both ends take a message of any size, as the pipe binding does (gRPC takes 4 MB at most unless told).</summary>
+		protected static readonly ChannelOption[] MessageOptions = { new ChannelOption(ChannelOptions.MaxReceiveMessageLength, int.MaxValue) };
+
 		/// <summary>The machine the channel runs on; both ends run on this one.</summary>
 		public static string Host { get; set; } = "localhost";
 

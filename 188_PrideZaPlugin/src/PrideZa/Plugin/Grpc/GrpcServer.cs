@@ -18,7 +18,7 @@ namespace PrideZa.Plugin.Grpc
 
 		public override async Task StartAsync()
 		{
-			server = new Server
+			server = new Server(MessageOptions)
 			{
 				Services = { GrpcService.BindService(new SessionService(this)) },
 				Ports = { new ServerPort(Host, Port, ServerCredentials.Insecure) },
