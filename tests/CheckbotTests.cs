@@ -29,8 +29,8 @@ namespace Tests
 	{
 		// A link hosted over gRPC starts the checkbot with a port of the hosting's range; the
 		// checkbot's end connects there as its start does, and its import of the host's active
-		// selection reaches the link's ImportActive, whose model (of some megabytes) comes back to it. When the checkbot
-		// leaves, the link's hosting reports that the application finished.
+		// selection reaches the link's ImportActive, whose model (of some megabytes) comes back to
+		// it. When the checkbot leaves, the link's hosting reports that the application finished.
 		[Fact]
 		public void LinkHostingServesItsImportToTheCheckbotOverGrpc()
 		{
