@@ -29,8 +29,8 @@ namespace Tests
 	{
 		// A link hosted over gRPC starts the checkbot with a port of the hosting's range; the
 		// checkbot's end connects there as its start does, and its import of the host's active
-		// selection reaches the link's ImportActive, whose model comes back to it. When the checkbot
-		// leaves, the link's hosting reports that the application finished.
+		// selection reaches the link's ImportActive, whose model (of some megabytes) comes back to
+		// it. When the checkbot leaves, the link's hosting reports that the application finished.
 		[Fact]
 		public void LinkHostingServesItsImportToTheCheckbotOverGrpc()
 		{
@@ -66,12 +66,16 @@ namespace Tests
 
 			Assert.Equal("Test host", checkbot.Service.GetApplicationName());
 			Assert.False(checkbot.Service.IsCAD());
+			// A link that can't read its host's selection gives none, and the checkbot then asks it for
+			// the model of the active selection (an empty selection the checkbot refuses).
+			Assert.Null(checkbot.Service.GetActiveSelection());
 			List<ModelBIM> models = BimConvert.ConvertBimModel19(checkbot.Service.GetActiveSelectionModelXML(CountryCode.ECEN, RequestedItemsType.Connections));
 			Assert.Equal(RequestedItemsType.Connections, link.Requested);
 			Assert.Equal("Frame", models.Single().Project);
+			Assert.Equal(40000, models.Single().Model.Point3D.Count);
 			Assert.Equal(new[] { 3, 8 }, models.Single().Items.Select(i => i.Id));
-			// The link keeps what it handed over as its selection, and selects on the checkbot's call.
-			Assert.Equal(2, checkbot.Service.GetActiveSelection().Count);
+			// Nor is the model it handed over its selection later; it selects on the checkbot's call.
+			Assert.Null(checkbot.Service.GetActiveSelection());
 			checkbot.Service.SelectModelItemsAsync(new List<BIMItemId> { new BIMItemId { Id = 8, Type = BIMItemType.Member } }).Wait();
 			Assert.Equal(8, link.Activated.Single().Id);
 			Assert.NotNull(link.PrideZaApp);
@@ -246,10 +250,14 @@ namespace Tests
 			protected override ModelBIM ImportActive(CountryCode countryCode, RequestedItemsType requestedType)
 			{
 				Requested = requestedType;
+				// A large frame: its model is some megabytes of XML.
+				var model = new OpenModel();
+				for (int i = 1; i <= 40000; i++)
+					model.Point3D.Add(new SyneLin.OpenModel.Geometry3D.Point3D { Id = i, Name = "N" + i, X = i, Y = 0.5 * i, Z = 3 });
 				return new ModelBIM
 				{
 					Project = "Frame",
-					Model = new OpenModel(),
+					Model = model,
 					RequestedItems = requestedType,
 					Items = new List<BIMItemId> { new BIMItemId { Id = 3, Type = BIMItemType.Node }, new BIMItemId { Id = 8, Type = BIMItemType.Member } },
 				};
