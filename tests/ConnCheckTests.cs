@@ -52,6 +52,32 @@ namespace Tests
 			Assert.False(anchor.CheckStatus);
 		}
 
+		// The detailing of an anchor 0.04 m from another (4 d = 0.064 m needed) and 0.01 m from the
+		// base plate's edge (1.25 d = 0.02 m) gives the errors the report writes by their kind (a
+		// connector too close to a connector, to a plate edge), not as unknown errors.
+		[Fact]
+		public void AnchorDetailingErrorsAreOfTheKindsTheReportWrites()
+		{
+			var repository = new SyneLin.Connections.Model.ModeltemsRepository();
+			var plate = (SyneLin.Connections.Model.Plate)repository.CreatePlate(1);
+			plate.Name = "BP1";
+			plate.LCS = new CI.Geometry3D.Matrix44();
+			plate.ResetGeometry(new CI.Geometry3D.Region3D(CI.Geometry3D.GeomOperation.GetPolylineFromPointList(new List<CI.Geometry3D.IPoint3D> { new CI.Geometry3D.Point3D(0, 0, 0), new CI.Geometry3D.Point3D(0.2, 0, 0), new CI.Geometry3D.Point3D(0.2, 0.2, 0), new CI.Geometry3D.Point3D(0, 0.2, 0) }, true)));
+			var properties = new SyneLin.Connections.Param.ConnectorProperties { Diameter = 0.016 };
+			var anchors = new List<SyneLin.Connections.Model.IConnector> { repository.CreateAnchor(1, properties, -0.09, 0), repository.CreateAnchor(2, properties, -0.05, 0) };
+			var lcs = new CI.Geometry3D.Matrix44(new CI.Geometry3D.Point3D(0.1, 0.1, 0), new CI.Geometry3D.Vector3D(1, 0, 0), new CI.Geometry3D.Vector3D(0, 1, 0), new CI.Geometry3D.Vector3D(0, 0, 1));
+			var parts = new List<SyneLin.Connections.Model.IOpenConnectorGridPart> { new SyneLin.Connections.Model.SimpleConnectorGridPart(SyneLin.Connections.Model.OpenModelExtensions.ToSimplePlate(plate), new System.Windows.Point()) };
+			var calculator = new PrideZa.ConnectionCheck.Detailing.BoltDetailingCalculator(anchors[0], anchors, parts, new Dictionary<int, CI.Geometry3D.IMatrix44> { [anchors[0].UniqueId] = lcs, [anchors[1].UniqueId] = lcs }, CodeType.EN_1993_1_8, null, 4.0, PrideZa.ConnectionCheck.Detailing.BoltDetailingCalculator.ConnectorType.Anchor);
+
+			calculator.ExecuteChecks();
+
+			var errors = calculator.GetDetailingErrorsInfo().DetailingErrors;
+			Assert.Equal(DetailingError.ConnectorTooCloseToConnector, errors[1].DetailingError);
+			Assert.Equal(anchors[1].UniqueId, errors[1].TargetElementId);
+			Assert.Equal(DetailingError.ConnectorTooCloseToPlateEdge, errors[2].DetailingError);
+			Assert.Equal(0.02, errors[2].ConstraintValue.Value, 9);
+		}
+
 		// The anchor's result as a checker fills it (BoltCheckResData stays pending for now).
 		private sealed class AnchorResult : IAnchorCheckResData
 		{

@@ -1,5 +1,10 @@
 namespace PrideZa.ConnectionBasicTypes.Data
 {
+	/// <summary>
+	/// A detailing rule a connector or weld breaks. The detailing calculators name the rules by
+	/// their own names, which are the report's rules under another name (the report writes each
+	/// error by the names it switches on).
+	/// </summary>
 	public enum DetailingError
 	{
 		ConnectorTooCloseToConnector,
@@ -10,13 +15,13 @@ namespace PrideZa.ConnectionBasicTypes.Data
 		IncorrectWeldGap3,
 		GripTooBig,
 		CannotBeExecuted,
-		Bolt2Bolt,
-		Bolt2Plate,
-		WeldingSizeConflict,
-		WeldHeightMinimum,
-		WeldHeightMaximum,
-		WeldLengthMinimum,
-		BoltMaximalGripLength,
-		EdgeDistance
+		Bolt2Bolt = ConnectorTooCloseToConnector,
+		Bolt2Plate = ConnectorTooCloseToPlateEdge,
+		WeldingSizeConflict = CannotBeExecuted,
+		WeldHeightMinimum = IncorrectWeldGap,
+		WeldHeightMaximum = IncorrectWeldGap2,
+		WeldLengthMinimum = IncorrectWeldGap3,
+		BoltMaximalGripLength = GripTooBig,
+		EdgeDistance = ConnectorTooCloseToPlateEdge
 	}
 }
