@@ -47,6 +47,7 @@ namespace Tests
 			var point = model.ConnectionPoint.Single();
 			var node = model.Point3D.Single(p => p.Id == point.Node.Id);
 			Assert.Equal((0.0, 0.0, 3.0), (node.X, node.Y, node.Z));
+			Assert.Contains(model.Point3D, p => (p.X, p.Y, p.Z) == (5.0, 0.0, 3.0));
 			Assert.Equal(2, model.Member1D.Count);
 			Assert.Equal(new[] { "HEA200", "IPE300" }, model.CrossSection.Select(c => c.Name).OrderBy(n => n));
 			Assert.Equal("S235", model.MatSteel.Single().Name);
@@ -153,7 +154,8 @@ namespace Tests
 			});
 
 			var grid = model.Connections.Single().BoltGrids.Single();
-			Assert.Equal((0.02, 0.022, 2), (grid.Diameter, grid.BoreHole, grid.Positions.Count));
+			Assert.Equal((0.02, 0.022), (grid.Diameter, grid.BoreHole));
+			Assert.Equal(new[] { 3.05, 2.95 }, grid.Positions.Select(p => Math.Round(p.Z, 9)));
 			Assert.Equal(new[] { beam.ASId.ToString() }, grid.ConnectedPartIds);
 		}
 
@@ -188,6 +190,8 @@ namespace Tests
 			PrideZa.AdvanceSteelPlugin.AdvanceSteelToIdeaTool.GetSelectedBeams(stored);
 			OpenModel model = link.GetOpenModel(CountryCode.ECEN, stored);
 
+			// The first joint of the drawing's folder is joint 1, the node id the link hands on.
+			Assert.Equal(1, stored.Id);
 			Assert.Equal(new[] { bolts.ObjectId }, stored.ConectedObjects);
 			Assert.Equal(new[] { beam.ASId.ToString() }, model.Connections.Single().BoltGrids.Single().ConnectedPartIds);
 		}

@@ -33,7 +33,7 @@ namespace Tests
 			RibbonTabSource tab = root.RibbonTabSources.Single();
 			Assert.Equal("Checkbot", button.Text);
 			Assert.Equal(macro.ElementID, button.MacroID);
-			Assert.Equal("CONUI", macro.macro.CLICommand);
+			Assert.Equal(("CONUI", "^C^C_CONUI"), (macro.macro.CLICommand, macro.macro.Command));
 			Assert.Equal(panel.ElementID, tab.Items.Single().PanelId);
 			WSRibbonRoot workspace = cs.Workspaces[cs.Workspaces.IndexOfWorkspaceName("Steel")].WorkspaceRibbonRoot;
 			Assert.Equal(tab.Id, workspace.WorkspaceTabs.Single().TabId);

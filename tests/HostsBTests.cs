@@ -93,10 +93,11 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// The Advance Steel link keeps a joint's selection as a ".selection" file in a folder: the
-		/// first gets id 1, the next one past the highest id there, and reading the folder finds
-		/// the members and connected objects of the drawing again by handle and unique id; a file
-		/// of the folder that holds no selection is passed over.
+		/// The Advance Steel link keeps a joint's selection as a ".selection" file in a folder: one
+		/// saved with id 3 (the joints before it deleted) keeps it, the next gets one past the
+		/// highest id there (not one past their count), and reading the folder finds the members
+		/// and connected objects of the drawing again by handle and unique id; a file of the folder
+		/// that holds no selection is passed over.
 		/// </summary>
 		[Fact]
 		public void AdvanceSteelSelectionIsSavedAndFoundInTheDrawingAgain()
@@ -113,6 +114,7 @@ namespace Tests
 
 			new SelectionDescriptor
 			{
+				Id = 3,
 				ConnectionPoint = new AsGeometry.Point3d(0, 0, 3000),
 				Beams = new System.Collections.Generic.List<Autodesk.AdvanceSteel.CADLink.Database.ObjectId> { column.ObjectId, beam.ObjectId },
 				SelectedBeams = new System.Collections.Generic.List<AsModelling.Beam> { beam },
@@ -128,12 +130,12 @@ namespace Tests
 			second.Save(folder);
 
 			var read = SelectionDescriptor.ReadSelectionFiles(folder);
-			Assert.Equal(2, second.Id);
-			Assert.Equal(new[] { 1, 2 }, read.Keys.OrderBy(k => k));
-			Assert.Equal(new[] { column.ObjectId, beam.ObjectId }, read[1].Beams);
-			Assert.Equal(new[] { beam.ObjectId }, read[1].ConectedObjects);
-			Assert.Equal(3000, read[1].ConnectionPoint.z);
-			Assert.Equal(new[] { other.ObjectId }, read[2].Beams);
+			Assert.Equal(4, second.Id);
+			Assert.Equal(new[] { 3, 4 }, read.Keys.OrderBy(k => k));
+			Assert.Equal(new[] { column.ObjectId, beam.ObjectId }, read[3].Beams);
+			Assert.Equal(new[] { beam.ObjectId }, read[3].ConectedObjects);
+			Assert.Equal(3000, read[3].ConnectionPoint.z);
+			Assert.Equal(new[] { other.ObjectId }, read[4].Beams);
 		}
 	}
 }

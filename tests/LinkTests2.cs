@@ -93,6 +93,7 @@ namespace Tests
 			project.Structure.Cases.Create(2, "LIVE", IRobotCaseNature.I_CN_EXPLOATATION);
 			project.Structure.Results.Store(1, 1, 0.0, new RobotForces() { FX = 100, FY = 2, FZ = 3, MX = 4, MY = 5, MZ = 6 });
 			project.Structure.Results.Store(1, 2, 0.0, new RobotForces() { FX = 50 });
+			project.Structure.Results.Store(1, 1, 1.0, new RobotForces() { FX = 80 });
 			var link = new RobotToIOM(project);
 			OpenModel model = null;
 			OpenMessages messages = null;
@@ -100,8 +101,10 @@ namespace Tests
 			var results = new SyneLin.OpenModel.Result.OpenModelResult();
 			link.ResultsForLoadCaseContainer(project, model, results);
 
-			var section = (SyneLin.OpenModel.Result.ResultOnSection)results.ResultOnMembers.Single().Members.Single().Results.Single();
-			var all = section.Results.Cast<SyneLin.OpenModel.Result.ResultOfInternalForces>().ToList();
+			var sections = results.ResultOnMembers.Single().Members.Single().Results.Cast<SyneLin.OpenModel.Result.ResultOnSection>().ToList();
+			// Robot's stations are relative: the bar's start and end.
+			Assert.Equal(new[] { (0.0, SyneLin.OpenModel.Result.AbsoluteRelative.Relative), (1.0, SyneLin.OpenModel.Result.AbsoluteRelative.Relative) }, sections.Select(s => (s.Position, s.AbsoluteRelative)));
+			var all = sections[0].Results.Cast<SyneLin.OpenModel.Result.ResultOfInternalForces>().ToList();
 			Assert.Equal(new[] { (1, -100.0), (2, -50.0) }, all.Select(f => (f.Loading.Id, f.N)));
 			var forces = all[0];
 			Assert.Equal((-100.0, 2.0, 3.0, -4.0, 5.0, -6.0), (forces.N, forces.Qy, forces.Qz, forces.Mx, forces.My, forces.Mz));
@@ -170,7 +173,7 @@ namespace Tests
 			envelope.Items.Add(new AxisVMCombinationItem() { Combination = 2, Factor = 1 });
 			model.Combinations.AddRange(new[] { envelope, uls });
 			model.MemberForces.Add(new AxisVMMemberForce() { Member = 1, LoadCase = 2, Position = 1, Nx = -3 });
-			model.MemberForces.Add(new AxisVMMemberForce() { Member = 1, LoadCase = 1, Position = 0, Nx = 2, My = 5 });
+			model.MemberForces.Add(new AxisVMMemberForce() { Member = 1, LoadCase = 1, Position = 0, Nx = 2, Vy = 3, Vz = 4, Tx = 6, My = 5, Mz = 7 });
 			model.MemberForces.Add(new AxisVMMemberForce() { Member = 1, LoadCase = 2, Position = 0, Nx = 1 });
 			var link = (AxisVMPrideZaIOM)new PrideZaClientIOM.PluginFactory(application.Pointer(), Path.Combine(dir, "Frame.axs")).Create();
 			link.IxvolixRun = true;
@@ -187,7 +190,7 @@ namespace Tests
 			Assert.Equal(new[] { 0.0, 1.0 }, sections.Select(s => s.Position));
 			var start = sections[0].Results.Cast<SyneLin.OpenModel.Result.ResultOfInternalForces>().ToList();
 			Assert.Equal(new[] { 2000.0, 1000.0 }, start.Select(f => f.N));
-			Assert.Equal(5000.0, start[0].My);
+			Assert.Equal((3000.0, 4000.0, 6000.0, 5000.0, 7000.0), (start[0].Qy, start[0].Qz, start[0].Mx, start[0].My, start[0].Mz));
 			Assert.Equal(live.Id, start[1].Loading.Id);
 		}
 

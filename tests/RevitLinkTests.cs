@@ -101,8 +101,9 @@ namespace Tests
 
 			OpenModel model = ImportJoint(false, false, false, CountryCode.American, false, sets);
 
-			Assert.Equal(5, model.Connections.Single().BoltGrids.Count);
-			Assert.Equal("C25/30", model.Connections.Single().AnchorGrids.Single().ConcreteBlock.Material);
+			Assert.Equal(Enumerable.Repeat(0.02, 5), model.Connections.Single().BoltGrids.Select(grid => grid.Diameter));
+			var anchorGrid = model.Connections.Single().AnchorGrids.Single();
+			Assert.Equal(("C25/30", 0.02), (anchorGrid.ConcreteBlock.Material, anchorGrid.Diameter));
 			Assert.IsType<SyneLin.OpenModel.Material.MatSteelAISC>(model.MatSteel.Single());
 			Assert.IsType<SyneLin.OpenModel.Material.MatConcreteACI>(model.MatConcrete.Single());
 		}

@@ -70,7 +70,7 @@ namespace Tests
 			Assert.Equal(CrossSectionType.Rect, rectangle.CrossSectionType);
 			Assert.Equal(new[] { 0.2, 0.3 }, rectangle.Parameters.OfType<ParameterDouble>().Select(p => p.Value));
 			Assert.Equal(CrossSectionType.UniqueName, ((CrossSectionParameter)bim.Model.CrossSection.Single(c => c.Name == "IPE300")).CrossSectionType);
-			Assert.Equal(355e6, bim.Model.MatSteel.Single().fy);
+			Assert.Equal((355e6, 490e6), (bim.Model.MatSteel.Single().fy, bim.Model.MatSteel.Single().fu));
 			Assert.Equal(new[] { "DEAD", "LIVE" }, bim.Model.LoadCase.Select(l => l.Name));
 			Assert.Equal(BIMItemType.Node, bim.Items.Single().Type);
 			Assert.Equal(connection.Id, bim.Items.Single().Id);
@@ -145,6 +145,7 @@ namespace Tests
 
 			var steel = Assert.IsType<SyneLin.OpenModel.Material.MatSteelAISC>(open.MatSteel.Single());
 			Assert.Equal((355e6, 7850.0), (steel.fy, steel.UnitMass));
+			Assert.Equal(210e9 / 2.6, steel.G, 3);
 		}
 
 		// A concrete frame's material is a concrete of the project's code with SAP2000's fc, as the
