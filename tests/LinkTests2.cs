@@ -139,6 +139,7 @@ namespace Tests
 			var steel = Assert.IsType<MatSteelEc2>(Assert.Single(bim.Model.MatSteel));
 			Assert.Equal(355e6, steel.fy);
 			Assert.Equal(2.1e11, steel.E);
+			Assert.Equal(2.1e11 / 2.6, steel.G, 3);
 			// AxisVM's Size1 is the height and Size2 the width.
 			var rectangle = (SyneLin.OpenModel.CrossSection.CrossSectionParameter)Assert.Single(bim.Model.CrossSection);
 			Assert.Equal(new[] { 0.3, 0.4 }, rectangle.Parameters.OfType<SyneLin.OpenModel.CrossSection.ParameterDouble>().Select(p => p.Value));
@@ -182,6 +183,7 @@ namespace Tests
 
 			var live = bim.Model.LoadCase.Single(c => c.Name == "Live");
 			Assert.Equal(SyneLin.OpenModel.Loading.LoadGroupType.Variable, ((SyneLin.OpenModel.Loading.LoadGroupEC)bim.Model.GetObject(live.LoadGroup)).GroupType);
+			Assert.Equal(SyneLin.OpenModel.Loading.LoadGroupType.Permanent, ((SyneLin.OpenModel.Loading.LoadGroupEC)bim.Model.GetObject(bim.Model.LoadCase.Single(c => c.Name == "Dead").LoadGroup)).GroupType);
 			var env = (SyneLin.OpenModel.Loading.CombiInputEC)bim.Model.CombiInput.Single(c => c.Name == "Env");
 			Assert.Equal(SyneLin.OpenModel.Loading.TypeCalculationCombiEC.Envelope, env.TypeCalculationCombi);
 			var inner = (SyneLin.OpenModel.Loading.CombiInputEC)bim.Model.GetObject(env.Items.Single().Combination);
