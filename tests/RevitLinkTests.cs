@@ -117,7 +117,11 @@ namespace Tests
 		{
 			OpenModel model = ImportJoint(false, false, compoundRafter: true);
 
-			Assert.IsType<SyneLin.OpenModel.CrossSection.CrossSectionComponent>(model.CrossSection.Single(c => c.Name == "2IPE300"));
+			var compound = Assert.IsType<SyneLin.OpenModel.CrossSection.CrossSectionComponent>(model.CrossSection.Single(c => c.Name == "2IPE300"));
+			// The outline is the IPE300's, 150 mm wide and 300 mm deep, in metres.
+			SyneLin.OpenModel.Geometry2D.PolyLine2D outline = Assert.Single(compound.Components).Geometry.Outline;
+			var corners = outline.Segments.Select(s => s.EndPoint).Append(outline.StartPoint).ToList();
+			Assert.Equal((0.15, 0.3), (Math.Round(corners.Max(p => p.X) - corners.Min(p => p.X), 9), Math.Round(corners.Max(p => p.Y) - corners.Min(p => p.Y), 9)));
 		}
 
 		/// <summary>
