@@ -308,7 +308,8 @@ namespace Tests
 			var corner = bim.Model.Point3D.Single(p => p.Id == 3);
 			Assert.Equal((4.0, 0.0, 3.0), (corner.X, corner.Y, corner.Z));
 			var sections = bim.Model.CrossSection.Cast<CrossSectionParameter>().ToDictionary(c => c.Name);
-			Assert.NotEqual(CrossSectionType.FromUniqueName, sections["R300X200"].CrossSectionType);
+			Assert.Equal(CrossSectionType.Rect, sections["R300X200"].CrossSectionType);
+			Assert.Equal(new[] { 0.2, 0.3 }, sections["R300X200"].Parameters.OfType<ParameterDouble>().Select(p => p.Value));
 			Assert.Equal(CrossSectionType.FromUniqueName, sections["IPE300"].CrossSectionType);
 			Assert.Equal(2.05e11, Assert.IsType<SyneLin.OpenModel.Material.MatSteelAISC>(bim.Model.MatSteel.Single()).E, 3);
 			Assert.Equal(SyneLin.OpenModel.CountryCode.American, bim.Model.OriginSettings.CountryCode);
