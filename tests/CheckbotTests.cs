@@ -71,7 +71,7 @@ namespace Tests
 			Assert.Equal("Frame", models.Single().Project);
 			Assert.Equal(new[] { 3, 8 }, models.Single().Items.Select(i => i.Id));
 			// The link keeps what it handed over as its selection, and selects on the checkbot's call.
-			Assert.Equal(2, checkbot.Service.GetActiveSelection().Count);
+			Assert.Equal(new[] { (3, BIMItemType.Node), (8, BIMItemType.Member) }, checkbot.Service.GetActiveSelection().Select(i => (i.Id, i.Type)));
 			checkbot.Service.SelectModelItemsAsync(new List<BIMItemId> { new BIMItemId { Id = 8, Type = BIMItemType.Member } }).Wait();
 			Assert.Equal(8, link.Activated.Single().Id);
 			Assert.NotNull(link.PrideZaApp);

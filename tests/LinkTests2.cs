@@ -49,7 +49,7 @@ namespace Tests
 			link.CreateIDEAOpenModel(new IOMSettings() { CountryCode = CountryCode.ECEN }, ref model, ref messages);
 
 			Assert.Equal(new[] { "B1", "B2" }, model.Member1D.Select(m => m.Name));
-			Assert.Equal(3, model.Point3D.Count);
+			Assert.Equal(new[] { (0.0, 0.0, 0.0), (0.0, 0.0, 3.0), (4.0, 0.0, 3.0) }, model.Point3D.Select(p => (p.X, p.Y, p.Z)));
 			var steel = Assert.IsType<MatSteelEc2>(Assert.Single(model.MatSteel));
 			Assert.Equal(210e9 / 2.6, steel.G, 3);
 			var beam = model.Element1D.Single(e => e.Id == model.Member1D[1].Id);
