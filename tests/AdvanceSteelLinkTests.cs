@@ -50,7 +50,8 @@ namespace Tests
 			Assert.Contains(model.Point3D, p => (p.X, p.Y, p.Z) == (5.0, 0.0, 3.0));
 			Assert.Equal(2, model.Member1D.Count);
 			Assert.Equal(new[] { "HEA200", "IPE300" }, model.CrossSection.Select(c => c.Name).OrderBy(n => n));
-			Assert.Equal("S235", model.MatSteel.Single().Name);
+			// A steel the drawing's library doesn't describe gets the link's defaults, as in the Revit link.
+			Assert.Equal(("S235", 275e6, 430e6), (model.MatSteel.Single().Name, model.MatSteel.Single().fy, model.MatSteel.Single().fu));
 			Assert.Equal("Frame", model.OriginSettings.ProjectName);
 		}
 
