@@ -73,7 +73,7 @@ namespace Tests
 			Assert.Equal(RequestedItemsType.Connections, link.Requested);
 			Assert.Equal("Frame", models.Single().Project);
 			Assert.Equal(40000, models.Single().Model.Point3D.Count);
-			Assert.Equal(new[] { 3, 8 }, models.Single().Items.Select(i => i.Id));
+			Assert.Equal(new[] { (3, BIMItemType.Node), (8, BIMItemType.Member) }, models.Single().Items.Select(i => (i.Id, i.Type)));
 			// Nor is the model it handed over its selection later; it selects on the checkbot's call.
 			Assert.Null(checkbot.Service.GetActiveSelection());
 			checkbot.Service.SelectModelItemsAsync(new List<BIMItemId> { new BIMItemId { Id = 8, Type = BIMItemType.Member } }).Wait();
