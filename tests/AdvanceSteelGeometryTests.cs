@@ -1,6 +1,10 @@
+using System;
 using System.Linq;
+using System.Windows;
+using CI.Geometry2D;
 using Autodesk.AdvanceSteel.Profiles;
 using PrideZa.AdvanceSteel;
+using SyneLin.GeometricItems;
 using SyneLin.OpenModel;
 using Xunit;
 using AsGeometry = Autodesk.AdvanceSteel.Geometry;
@@ -162,6 +166,32 @@ namespace Tests
 
 			Assert.NotEqual(asLink.AddNodeToOpenModel(a, asModel).Id, asLink.AddNodeToOpenModel(b, asModel).Id);
 			Assert.NotEqual(revitLink.AddNodeToOpenModel2(a, revitModel).Id, revitLink.AddNodeToOpenModel2(b, revitModel).Id);
+		}
+
+		/// <summary>
+		/// A fold's outline text as the link writes it ("A r r 0 large sweep x y", sweep 1 clockwise) is
+		/// read into the region the folded plate's cut clips, and the cut region is written back
+		/// (022 PolylineHelper and Geometry2DConvertor, as AddFoldedPlates joins them). A full circle of
+		/// radius 1: a 270 degree clockwise arc from (1, 0) to (0, 1), whose middle is (-0.707, -0.707),
+		/// and a 90 degree one back, whose middle is (0.707, 0.707); each keeps its side of its chord
+		/// and its flags.
+		/// </summary>
+		[Fact]
+		public void FoldOutlineArcsKeepTheirSideOfTheChord()
+		{
+			IRegion2D region = Geometry2DConvertor.Convert(PolylineHelper.RegionFromString("M 1 0 A 1 1 0 1 1 0 1 A 1 1 0 0 1 1 0"));
+			Point start = region.Outline.StartPoint;
+			Point end = region.Outline.Segments[0].EndPoint;
+			Point large = region.Outline.Segments[0].GetPointOnSegment(ref start, 0.5);
+			Point small = region.Outline.Segments[1].GetPointOnSegment(ref end, 0.5);
+			string[] text = PolylineHelper.RegionToString(Geometry2DConvertor.Convert(region)).Split(' ');
+
+			Assert.Equal(-Math.Sqrt(0.5), large.X, 9);
+			Assert.Equal(-Math.Sqrt(0.5), large.Y, 9);
+			Assert.Equal(Math.Sqrt(0.5), small.X, 9);
+			Assert.Equal(Math.Sqrt(0.5), small.Y, 9);
+			Assert.Equal(new[] { "1", "1" }, text.Skip(7).Take(2));
+			Assert.Equal(new[] { "0", "1" }, text.Skip(15).Take(2));
 		}
 	}
 }

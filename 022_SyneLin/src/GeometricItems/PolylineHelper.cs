@@ -172,9 +172,8 @@ namespace SyneLin.GeometricItems
 			double toCentre = Math.Sqrt(Math.Max(0.0, (r * r) - (half * half)));
 			double rise = large ? r + toCentre : r - toCentre;
 
-			// The centre lies left of the chord when the arc turns counterclockwise; a short arc bulges away from it.
-			bool bulgesLeft = counterclockwise == large;
-			return bulgesLeft ? rise : -rise;
+			// An arc turning counterclockwise lies right of its chord, a clockwise one left, short or large.
+			return counterclockwise ? -rise : rise;
 		}
 
 		/// <summary>The unit normal to the left of the direction from one point to the other.</summary>
@@ -203,7 +202,7 @@ namespace SyneLin.GeometricItems
 
 			double radius = ((half * half) + (h * h)) / (2 * h);
 			bool large = h > half;
-			bool counterclockwise = (rise > 0) == large;
+			bool counterclockwise = rise < 0;
 			sb.Append("A ").Append(Text(radius)).Append(' ').Append(Text(radius)).Append(" 0 ")
 				.Append(large ? '1' : '0').Append(' ').Append(counterclockwise ? '0' : '1').Append(' ')
 				.Append(Text(x1)).Append(' ').Append(Text(y1));
