@@ -26,7 +26,7 @@ namespace Tests
 		{
 			var shared = CI.Common.DE.Instance.Data;
 			bool had = shared.TryGetValue(1030, out object before);
-			shared[1030] = value;
+			if (value == 0) shared.Remove(1030); else shared[1030] = value;
 			try { body(); }
 			finally
 			{
