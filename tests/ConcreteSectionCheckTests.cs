@@ -99,7 +99,8 @@ namespace Tests
 		}
 
 		// A 0.3 x 0.5 m beam of C30/37 with three 16 mm bars of B 500B at 454 mm (no upper bars)
-		// under a sagging 80 kNm: the strains lie in one plane, the bars' stress is their strain's
+		// under a sagging 80 kNm: the bars' results carry their bars' ids (20000 + id, as the response
+		// table names its extreme bar), the strains lie in one plane, the bars' stress is their strain's
 		// under Hooke's law below fyd, the top face is the most compressed, and the capacity is the hand
 		// value of EN 1992-1-1 (parabola-rectangle, εcu2 = 3.5‰: x = 54 mm, MRd = 113.1 kNm); the EC2
 		// capacity's first resisting forces (Fu1, which the section capacity tables read) are those on the ray.
@@ -116,6 +117,7 @@ namespace Tests
 			var response = (ResULSCheckResponseOneCombi)results.OfType<IResULSResponseEC2>().Single().GetCombiResultAccAngle(null);
 			var bars = response.ComponentResults.OfType<IResultReinforcementComponent>().ToList();
 			Assert.Equal(3, bars.Count);
+			Assert.Equal(project.Sections.Single().ReinfSection.LongReinf.Groups.SelectMany(g => g.Bars).Select(b => 20000 + b.Id).OrderBy(i => i), bars.Select(b => b.Id).OrderBy(i => i));
 			foreach (var bar in bars)
 			{
 				Assert.Equal(response.PlaneDeformation.EpsX + response.PlaneDeformation.EpsZ * bar.Point2D.Y, bar.Strain, 12);

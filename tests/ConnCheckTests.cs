@@ -47,6 +47,11 @@ namespace Tests
 			Assert.False(anchor.CheckStatus);
 
 			anchor.ConcreteConeCheckInShearFailed = false;
+			anchor.ConcreteConeCheckInTensionFailed = true;
+			UnityCheckManager.SetCheckStatus(anchor);
+			Assert.False(anchor.CheckStatus);
+
+			anchor.ConcreteConeCheckInTensionFailed = false;
 			UnityCheckManager.Update(anchor, 1.2, UnityCheckType.Shear);
 			UnityCheckManager.SetCheckStatus(anchor);
 			Assert.False(anchor.CheckStatus);

@@ -12,8 +12,8 @@ namespace Tests
 		public void BarShapeEditorMovesAPointByItsOffset()
 		{
 			var shape = new ReinfBarShapeData();
-			shape.Points.Add(new BarPoint3D(0, 0, 0));
-			shape.Points.Add(new BarPoint3D(1, 0, 1));
+			shape.Points.Add(new BarPoint3D(1, 0, 0));
+			shape.Points.Add(new BarPoint3D(2, 0, 1));
 
 			var editor = new BarPolyline3DVM(shape, null);
 
@@ -24,7 +24,7 @@ namespace Tests
 			editor[1].RelX = 3;
 
 			Assert.Equal(2, shape.Points.Count);
-			Assert.Equal(3, shape.Points[1].X);
+			Assert.Equal(4, shape.Points[1].X);
 			Assert.Equal(1, shape.Points[1].Z);
 		}
 	}

@@ -80,9 +80,11 @@ namespace Tests
 		public void OpenModelBecomesFrameData()
 		{
 			var model = PortalFrame();
-			// A combination of a combination: its load cases come with the product of the factors.
+			// A combination of a combination: its load cases come with the product of the factors,
+			// added to the factor of the same load case given directly.
 			var outer = new CombiInput { Id = 2, Name = "ULS2" };
 			outer.Items.Add(new CombiItem { Id = 2, Coeff = 0.5, Combination = new ReferenceElement(model.CombiInput[0]) });
+			outer.Items.Add(new CombiItem { Id = 3, Coeff = 1.0, LoadCase = new ReferenceElement(model.LoadCase[0]) });
 			model.CombiInput.Add(outer);
 
 			var result = Import(model, "frame");
@@ -97,6 +99,7 @@ namespace Tests
 			Assert.Equal(3, frame.Node.Count);
 			Assert.True(frame.Node[1].Support);
 			Assert.False(frame.Node[2].Support);
+			Assert.Equal(new[] { 6.0, 3.0 }, new[] { frame.Node[3].Y, frame.Node[3].Z });
 			Assert.Equal(2, frame.Beam.Count);
 			Assert.Equal(2, frame.Beam[2].BeginNode);
 			Assert.Equal(3, frame.Beam[2].EndNode);
@@ -104,7 +107,7 @@ namespace Tests
 			Assert.True(frame.LoadGroup[1].Permanent);
 			Assert.Equal(1, frame.LoadCase[1].LoadGroup);
 			Assert.Equal(1.35, frame.Combination[1].Items[1]);
-			Assert.Equal(0.675, frame.Combination[2].Items[1], 9);
+			Assert.Equal(1.675, frame.Combination[2].Items[1], 9);
 		}
 
 		// A plane frame must lie in one YZ plane; the 3D frame takes the same model; a model with

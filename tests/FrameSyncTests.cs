@@ -68,12 +68,15 @@ namespace Tests
 			Assert.True(sync.CheckIdeaProject(model, project, out message, out bool askContinue));
 			Assert.False(askContinue);
 
-			// The beam's end is moved in the project: the frame's node 3 follows and keeps its id.
+			// The beam's end is moved and the beam renamed in the project: the frame's node 3 follows
+			// and keeps its id, and the beam takes the name.
 			structure.GetContainer<IConnectionPoint>().GetValue(3).Node.Y = 8;
 			beam.Elements1D.Single().LineSegment.EndPoint.Y = 8;
+			beam.Name = "rafter";
 			Assert.True(sync.UpdateWsModelData(project.ServiceInputParam, model));
 			Assert.Equal(8.0, model.Data.Node[3].Y, 6);
 			Assert.Equal(3, model.Data.Beam[11].EndNode);
+			Assert.Equal("rafter", model.Data.Beam[11].Name);
 			Assert.Equal(5, model.Data.Beam[11].CrossSection);
 		}
 
