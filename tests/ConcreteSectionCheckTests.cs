@@ -312,7 +312,7 @@ namespace Tests
 			Assert.False(second.Setup.IsChecked(CombinationType.SLS_QUASI_PERMANENT));
 
 			Calculate(project);
-			Assert.NotNull(project.ProjectResults.GetResultsInSection(second).OfType<IResULSResponseEC2>().Single().ExtremeCombi);
+			Assert.Equal(60e3, ((ResOneCombiBase)project.ProjectResults.GetResultsInSection(second).OfType<IResULSResponseEC2>().Single().ExtremeCombi).Fd.My);
 			Assert.Empty(project.ProjectResults.GetResultsInSection(second).OfType<ResSLSCrackWidthEC2>());
 		}
 

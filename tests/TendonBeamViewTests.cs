@@ -13,7 +13,8 @@ namespace Tests
 	public class TendonBeamViewTests
 	{
 		// Beam view job: the tendon designer decomposes a member into its elements along it and the
-		// edges of its section seen in the chosen projection. A round section of radius 0.25 made of
+		// edges of its section seen in the chosen projection (the second element starting where the
+		// first ends, each with its eccentricities). A round section of radius 0.25 made of
 		// two half-circle arcs shows its top and bottom (the arcs' bulge). Only the arcs' edges are
 		// checked: the section's vertices go through WPF's `new Matrix()`, the identity on .NET but a
 		// zero matrix in Mono's WindowsBase, on which the tests run.
@@ -26,14 +27,18 @@ namespace Tests
 			var section = new CrossSection();
 			section.Components.Add(new CssComponent(new Region2D(outline), new MaterialConcrete()));
 
-			var member = new Member1D { Name = "B1", Geometry = new PolyLine3D(new[] { new LineSegment3D(new Point3D(0, 0, 0), new Point3D(4, 0, 0)) }) };
-			member.Elements1D.Add(new Element1D { CrossSectionBegin = section, CrossSectionEnd = section, EccentricityBeginZ = 0.1 });
+			var member = new Member1D { Name = "B1", Geometry = new PolyLine3D(new[] { new LineSegment3D(new Point3D(0, 0, 0), new Point3D(4, 0, 0)), new LineSegment3D(new Point3D(4, 0, 0), new Point3D(6, 0, 0)) }) };
+			member.Elements1D.Add(new Element1D { CrossSectionBegin = section, CrossSectionEnd = section, EccentricityBeginZ = 0.1, EccentricityEndZ = 0.05 });
+			member.Elements1D.Add(new Element1D { CrossSectionBegin = section, CrossSectionEnd = section });
 
-			var data = MemberDecomposer.GetElements(member, Projection2D.ZY, null, true, 0.0).ElementData.Single();
+			var elements = MemberDecomposer.GetElements(member, Projection2D.ZY, null, true, 0.0).ElementData;
+			var data = elements[0];
 
 			Assert.Equal(0.0, data.StartPoint, 9);
 			Assert.Equal(4.0, data.Length, 9);
 			Assert.Equal(0.1, data.ExcentricityStart, 9);
+			Assert.Equal(0.05, data.ExcentricityEnd, 9);
+			Assert.Equal(4.0, elements[1].StartPoint, 9);
 			var edges = data.Edges.Select(e => System.Math.Round(e, 9)).ToList();
 			Assert.Contains(-0.25, edges);
 			Assert.Contains(0.25, edges);

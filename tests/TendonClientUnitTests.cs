@@ -101,10 +101,10 @@ namespace Tests
 			Assert.Equal(2, Assert.Single(written.Item2).Id);
 		}
 
-		// The first line restraint on a member is a new one standing on the member's length, so a
-		// position along the member is taken.
+		// The first line (and point) restraint on a member is a new one standing on the member's
+		// length, so a position along the member is taken.
 		[Fact]
-		public void EditorFirstLineRestraintStandsOnTheMembersLength()
+		public void EditorFirstRestraintsStandOnTheMembersLength()
 		{
 			var editor = new TendonEditorWr(new UrService(), new PlugInFrameworkTests.ServiceRecorder());
 			MainDataContract data = MainDataContract.Default;
@@ -116,6 +116,10 @@ namespace Tests
 			LTBRestraintWrapper made = editor.LTBLineRestraints.Wrappers.Single();
 			Assert.Null(made.TrySetBeginPointAbsPosition("1"));
 			Assert.Equal((7, 4.0, 0.25), (made.MemberID, data.EditDataContract.LTBLineRestraints.Values.Single().MemberLength, data.EditDataContract.LTBLineRestraints.Values.Single().BeginPointRelPosition));
+
+			editor.NewLTBPoint(7);
+			LTBRestraintData point = data.EditDataContract.LTBPointRestraints.Values.Single();
+			Assert.Equal((7, 4.0), (point.MemberID, point.MemberLength));
 		}
 	}
 }

@@ -233,7 +233,7 @@ namespace Tests
 			Assert.Equal(fbpt, begin.Fbpt / 1e6, 3);
 			Assert.Equal(0.19 * 0.0157 * 1200 / fbpt, begin.Lpt, 3);
 			Assert.Equal(1.2 * begin.Lpt, begin.Lpt2, 9);
-			Assert.NotNull(result.TransmissionLengthEnd);
+			Assert.Equal(begin.Lpt, result.TransmissionLengthEnd.Length, 9);
 			// The zones' ends along the tendon, from which their check positions are generated.
 			Assert.True(result.GetCharacteristicPointValue(CharacteristicPoint.MAX_TRANSMISSION_LENGTH, out double zoneBegin));
 			Assert.True(result.GetCharacteristicPointValue(CharacteristicPoint.MIN_TRANSMISSION_LENGTH, out double zoneEnd));
