@@ -111,6 +111,7 @@ namespace Tests
 		/// <summary>
 		/// A steel of the host's database that gives no E (here "S275N", fy and fu given) takes steel's
 		/// 210 000 N/mm² (2.1e11 Pa) in both links, as one missing from the database does; it was 210 N/mm².
+		/// Its fy and fu, given in N/mm², reach the Revit link's model in Pa.
 		/// </summary>
 		[Fact]
 		public void SteelWithoutModulusInTheDatabaseHasSteelsModulus()
@@ -122,6 +123,7 @@ namespace Tests
 			new PrideZa.RevitPlugin.RevitToIOM(CountryCode.ECEN).GetCrossSection(revitModel, beam);
 
 			Assert.Equal(new[] { 2.1e11, 2.1e11 }, new[] { asModel.MatSteel.Single().E, revitModel.MatSteel.Single().E });
+			Assert.Equal(new[] { 275e6, 430e6 }, new[] { revitModel.MatSteel.Single().fy, revitModel.MatSteel.Single().fu });
 		}
 
 		/// <summary>

@@ -59,7 +59,8 @@ namespace Tests
 		}
 
 		// The launcher's frame tile starts the frame modeler by the name that 040's project builds,
-		// Frame.exe, which stands beside the launcher's assembly in the build's folder.
+		// Frame.exe, which stands beside the launcher's assembly in the build's folder; a frame file opened
+		// from the launcher is handed to it as the start's argument.
 		[Fact]
 		public void FrameTileStartsTheFrameModelerBuiltBesideIt()
 		{
@@ -67,6 +68,7 @@ namespace Tests
 
 			Assert.Equal("Frame.exe", Path.GetFileName(start.FileName));
 			Assert.True(File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Frame.exe")));
+			Assert.Equal("\"hall.ideaFrm\"", ProcessHelper.CreateProcessInfo(Module.Frame, "\"hall.ideaFrm\"").Arguments);
 		}
 
 		// The RFEM importer reads the uninstall registry: with no RFEM there, no version is found, the

@@ -32,15 +32,15 @@ namespace Tests
 		}
 
 		// The connection module offers each design code once, under the program's own code: the
-		// AISC code is the American one, and the old Canadian code stands beside the current one.
+		// AISC code is the American one, the Eurocode is offered under the Czech code, and the old
+		// Canadian code stands beside the current one.
 		[Fact]
 		public void ConnectionFilterOffersEachDesignCodeOnce()
 		{
 			var codes = DesignCodeFilterFactory.CreateFilterForConnection();
 
 			Assert.Equal(8, codes.Distinct().Count());
-			Assert.Equal(GALVENO.CountryCode.American, codes[0]);
-			Assert.Contains(GALVENO.CountryCode.Canada, codes);
+			Assert.Equal(new[] { GALVENO.CountryCode.DesignCodeUnitedStatesAISC, GALVENO.CountryCode.DesignCodeCzechRepublic, GALVENO.CountryCode.DesignCodeCanadaCSA, GALVENO.CountryCode.DesignCodeCanadaCSA78, GALVENO.CountryCode.DesignCodeRussianFederation, GALVENO.CountryCode.DesignCodeChinaGB, GALVENO.CountryCode.DesignCodeIndiaIS, GALVENO.CountryCode.DesignCodeHongKongBS }, codes);
 		}
 	}
 }

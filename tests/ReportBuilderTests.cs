@@ -11,7 +11,7 @@ namespace Tests
 	public class ReportBuilderTests
 	{
 		// The HTML report builder writes its content in call order into one file in the output
-		// folder: a chapter header, a cell table with a spanning cell and a paragraph's anchor,
+		// folder: a chapter header, a cell table with a cell spanning rows and columns and a paragraph's anchor,
 		// framed by the page; the error page overwrites the same file.
 		[Fact]
 		public void ReportIsWrittenToTheOutputFolder()
@@ -26,7 +26,7 @@ namespace Tests
 			var table = new Table();
 			table.Cols.Add(new TableColumn { Header = "Case" });
 			table.Cols.Add(new TableColumn());
-			table.Rows.Add(new TableRow(new[] { new TableCell(0) { Content = "LC1 & LC2", ColumnSpan = 2 } }));
+			table.Rows.Add(new TableRow(new[] { new TableCell(0) { Content = "LC1 & LC2", ColumnSpan = 2, RowSpan = 2 } }));
 			builder.AddTable(table);
 			builder.AddParagraphAnchor("results");
 
@@ -34,7 +34,7 @@ namespace Tests
 			string html = File.ReadAllText(path);
 			Assert.Equal(Path.Combine(dir, "member.html"), path);
 			Assert.True(html.IndexOf("id=\"loads\"") < html.IndexOf("<th>Case</th><th></th>"));
-			Assert.Contains("<td colspan=\"2\" >LC1 &amp; LC2</td>", html);
+			Assert.Contains("<td rowspan=\"2\" colspan=\"2\" >LC1 &amp; LC2</td>", html);
 			Assert.True(html.IndexOf("</table>") < html.IndexOf("<a id=\"results\"></a>"));
 			Assert.EndsWith("</html>\r\n", html);
 

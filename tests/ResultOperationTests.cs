@@ -31,12 +31,12 @@ namespace Tests
 		}
 
 		// The index: element count and load-case count, then id, sections and byte offset each.
-		private static string Index(string folder, long id)
+		private static string Index(string folder, long id, long loadCases = 1)
 		{
 			string path = Path.Combine(folder, "forces.idx");
 			using (var writer = new BinaryWriter(File.Create(path)))
 			{
-				foreach (long value in new long[] { 1, 1, id, 1, 0 })
+				foreach (long value in new long[] { 1, loadCases, id, 1, 0 })
 				{
 					writer.Write(value);
 				}
@@ -69,18 +69,20 @@ namespace Tests
 
 		// By hand: Vy1 = 10, Vz1 = 0 at 30° give Vy = 10 cos 30° = 8.660, Vz = 10 sin 30° = 5;
 		// My1 = 0, Mz1 = 4 give (-My, Mz) turned: -My = -4 sin 30° = -2, so My = 2, Mz = 4 cos 30° = 3.464.
+		// The second load case's six values follow the first's in the section: Vy1 = 0, Vz1 = 10 give
+		// Vy = -10 sin 30° = -5, Vz = 8.660; My1 = 4, Mz1 = 0 give -My = -4 cos 30°, so My = 3.464, Mz = -2.
 		[Fact]
 		public void PrincipalForcesOfTheSolverAreTurnedIntoTheElementsLocalAxes()
 		{
 			string folder = Path.Combine(Path.GetTempPath(), "resop-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(folder);
 			var (model, analysis) = Beam();
-			string data = Data(folder, 0.5f, 100, 10, 0, 1, 0, 4);
+			string data = Data(folder, 0.5f, 100, 10, 0, 1, 0, 4, 200, 0, 10, 2, 4, 0);
 
-			ResultOperation.UpdateToLocalForces(Index(folder, 7), data, model, analysis);
+			ResultOperation.UpdateToLocalForces(Index(folder, 7, 2), data, model, analysis);
 
 			float[] values = Read(data);
-			Assert.Equal(new[] { 0.5f, 100f, 8.660f, 5f, 1f, 2f, 3.464f }, values, new TolerantComparer());
+			Assert.Equal(new[] { 0.5f, 100f, 8.660f, 5f, 1f, 2f, 3.464f, 200f, -5f, 8.660f, 2f, 3.464f, -2f }, values, new TolerantComparer());
 		}
 
 		// An index that names no FE element of the structure's elements changes nothing.

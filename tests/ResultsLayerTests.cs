@@ -15,7 +15,8 @@ namespace Tests
 	public class ResultsLayerTests
 	{
 		// A change to a member marks its results out of date; on committing the changes the
-		// project's validation removes that member's check results and keeps the others.
+		// project's validation removes that member's check results and those of the design member
+		// holding it, and keeps the others.
 		[Fact]
 		public void InvalidatedCheckResultsAreRemovedOnCommit()
 		{
@@ -24,6 +25,9 @@ namespace Tests
 			var column = new Member1D { Name = "C1" };
 			model.ContainerStorage.GetContainer<IMember1D>().Add(beam);
 			model.ContainerStorage.GetContainer<IMember1D>().Add(column);
+			var designMember = new CI.Common.CheckMember.DesignMember();
+			designMember.AddMember(beam, null);
+			model.ContainerStorage.GetContainer<CI.Common.CheckMember.IDesignMember>().Add(designMember);
 			var loadCase = new LoadCase { Name = "LC1" };
 			model.ContainerStorage.GetContainer<ILoadCase>().Add(loadCase);
 			string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".db");
@@ -33,6 +37,7 @@ namespace Tests
 				{
 					storage.Add(CheckResultStorageFactory.CreateResult1D(beam, loadCase, typeof(Member1D)));
 					storage.Add(CheckResultStorageFactory.CreateResult1D(column, loadCase, typeof(Member1D)));
+					storage.Add(CheckResultStorageFactory.CreateResult1D(designMember, loadCase, typeof(Member1D)));
 					IResultValidationService validation = new ResultValidationService(model, null, storage);
 
 					validation.InvalidateResMember1D(beam, ResultType.Check);
@@ -40,6 +45,7 @@ namespace Tests
 					validation.CommitChanges();
 
 					Assert.Empty(storage.QueryWithElement(beam).Cast<object>());
+					Assert.Empty(storage.QueryWithElement(designMember).Cast<object>());
 					Assert.Single(storage.QueryWithElement(column).Cast<object>());
 				}
 			}

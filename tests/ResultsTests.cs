@@ -58,6 +58,7 @@ namespace Tests
 			Assert.Equal(50, vm.SummationUniformMembersSteel.WeightSteel, 6);
 			Assert.Equal(30, vm.SummationNonUniformMembersSteel.WeightSteel, 6);
 			Assert.Equal(80, vm.SummationSteel.WeightSteel, 6);
+			Assert.Equal(80, vm.SummationSteel.Weight, 6);
 			Assert.Equal(88, vm.SummationSteel.RecalculatedWeightSteel, 6);
 			Assert.Equal(45, vm.SummationSteel.PriceSteel, 6);
 			Assert.Equal(8, vm.SummationConcrete.VolumeConcrete, 6);

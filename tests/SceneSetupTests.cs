@@ -27,6 +27,7 @@ namespace Tests
 
 				Assert.True(page.Commit());
 				Assert.Equal(shade, setup.Shade);
+				Assert.Equal(2.5, setup.GetForceScale());
 				page.Save();
 
 				var readBack = new Scene3DSetup();

@@ -13,7 +13,8 @@ namespace Tests
 		// Ix about the x axis = 0.3 * 0.5^3 / 3 = 0.0125, I1 about the centroid = 0.3 * 0.5^3 / 12
 		// = 0.003125, principal axis along x. The weakened section takes away a duct of 0.01 at
 		// (0.15, 0.1), given as a point area the way the components view adds bars:
-		// A = 0.14, Cgy = (0.0375 - 0.001) / 0.14, Ix = 0.0125 - 0.1^2 * 0.01 = 0.0124.
+		// A = 0.14, Cgy = (0.0375 - 0.001) / 0.14, Ix = 0.0125 - 0.1^2 * 0.01 = 0.0124,
+		// Ixy = 0.15 * 0.15 * 0.25 - 0.15 * 0.1 * 0.01 = 0.005475.
 		[Fact]
 		public void SectionCharacteristicsAreAboutTheOriginAndTakeBarsAsPointAreas()
 		{
@@ -34,6 +35,7 @@ namespace Tests
 			Assert.Equal(0.15, weakened.Cgx, 12);
 			Assert.Equal(0.0365 / 0.14, weakened.Cgy, 12);
 			Assert.Equal(0.0124, weakened.Ix, 12);
+			Assert.Equal(0.005475, weakened.Ixy, 12);
 		}
 
 		// The store's cross-section update edits a clone: the original's listeners hear nothing of it.

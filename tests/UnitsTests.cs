@@ -9,7 +9,8 @@ namespace Tests
 	{
 		// Times are kept in seconds (CI.Mathematics.Conversions) and the concrete report's time columns
 		// show them in days, stressing durations in hours: day 28 reads 28 d, 16 h of relaxation 16 h.
-		// A unit mass (kg/m³: a material's 7870, reinforcement per concrete volume) reads as it is kept.
+		// A unit mass (kg/m³: a material's 7870, reinforcement per concrete volume) reads as it is kept,
+		// a stress kept in Pa in MPa (a steel's fy of 355e6 Pa reads 355 MPa).
 		[Fact]
 		public void ReportTimesAndUnitMassesAreShownInTheirUnits()
 		{
@@ -19,6 +20,7 @@ namespace Tests
 			Assert.Equal(16.0, controler.Convert(UnitsEnum.ShortTime, 57600), 9);
 			Assert.Equal("kg/m³", controler.UnitDataObject(UnitsEnum.UnitWeight).SelectedUnit.Sign);
 			Assert.Equal(7870.0, controler.Convert(UnitsEnum.UnitWeight, 7870), 9);
+			Assert.Equal(355.0, controler.Convert(UnitsEnum.Stress, 355e6), 9);
 		}
 
 		// Temperatures are kept in kelvin (a stressing bed's 50 °C and 20 °C, as its defaults set them);
