@@ -50,6 +50,8 @@ namespace Tests
 			Assert.Contains(model.Point3D, p => (p.X, p.Y, p.Z) == (5.0, 0.0, 3.0));
 			Assert.Equal(2, model.Member1D.Count);
 			Assert.Equal(new[] { "HEA200", "IPE300" }, model.CrossSection.Select(c => c.Name).OrderBy(n => n));
+			var ipe = (SyneLin.OpenModel.CrossSection.CrossSectionParameter)model.CrossSection.Single(c => c.Name == "IPE300");
+			Assert.Equal(new[] { 0.15, 0.3, 0.0071, 0.0107 }, new[] { "B", "H", "Tw", "Tf" }.Select(n => Math.Round(ipe.Parameters.OfType<SyneLin.OpenModel.CrossSection.ParameterDouble>().Single(p => p.Name == n).Value, 9)));
 			// A steel the drawing's library doesn't describe gets the link's defaults, as in the Revit link.
 			Assert.Equal(("S235", 275e6, 430e6), (model.MatSteel.Single().Name, model.MatSteel.Single().fy, model.MatSteel.Single().fu));
 			Assert.Equal("Frame", model.OriginSettings.ProjectName);

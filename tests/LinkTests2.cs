@@ -52,9 +52,12 @@ namespace Tests
 			Assert.Equal(new[] { (0.0, 0.0, 0.0), (0.0, 0.0, 3.0), (4.0, 0.0, 3.0) }, model.Point3D.Select(p => (p.X, p.Y, p.Z)));
 			var steel = Assert.IsType<MatSteelEc2>(Assert.Single(model.MatSteel));
 			Assert.Equal(210e9 / 2.6, steel.G, 3);
+			Assert.Equal((210e9, 355e6, 490e6, 77008.5 / 9.81), (steel.E, steel.fy, steel.fu, steel.UnitMass));
 			var beam = model.Element1D.Single(e => e.Id == model.Member1D[1].Id);
 			Assert.Equal("IPE300", ((SyneLin.OpenModel.CrossSection.CrossSection)beam.CrossSectionBegin.Element).Name);
 			Assert.Same(steel, ((SyneLin.OpenModel.CrossSection.CrossSectionParameter)beam.CrossSectionBegin.Element).Material.Element);
+			var beamLine = (SyneLin.OpenModel.Geometry3D.LineSegment3D)beam.Segment.Element;
+			Assert.Equal((2, 3), (beamLine.StartPoint.Id, beamLine.EndPoint.Id));
 			// An Australian project's steel takes Robot's missing Poisson ratio as 0.3 too, as every other code's does.
 			OpenModel aus = null;
 			new RobotToIOM(RobotCorner()).CreateIDEAOpenModel(new IOMSettings() { CountryCode = CountryCode.Australia }, ref aus, ref messages);
@@ -188,6 +191,8 @@ namespace Tests
 			Assert.Equal(SyneLin.OpenModel.Loading.TypeCalculationCombiEC.Envelope, env.TypeCalculationCombi);
 			var inner = (SyneLin.OpenModel.Loading.CombiInputEC)bim.Model.GetObject(env.Items.Single().Combination);
 			Assert.Equal(new[] { 1.35, 1.5 }, inner.Items.Select(i => i.Coeff));
+			var line = (SyneLin.OpenModel.Geometry3D.LineSegment3D)bim.Model.GetObject(bim.Model.Element1D.Single().Segment);
+			Assert.Equal((1, 2), (line.StartPoint.Id, line.EndPoint.Id));
 			var sections = bim.Results.ResultOnMembers.Single().Members.Single().Results.Cast<SyneLin.OpenModel.Result.ResultOnSection>().ToList();
 			Assert.Equal(new[] { 0.0, 1.0 }, sections.Select(s => s.Position));
 			var start = sections[0].Results.Cast<SyneLin.OpenModel.Result.ResultOfInternalForces>().ToList();

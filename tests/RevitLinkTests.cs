@@ -105,7 +105,8 @@ namespace Tests
 			var anchorGrid = model.Connections.Single().AnchorGrids.Single();
 			Assert.Equal(("C25/30", 0.02), (anchorGrid.ConcreteBlock.Material, anchorGrid.Diameter));
 			Assert.IsType<SyneLin.OpenModel.Material.MatSteelAISC>(model.MatSteel.Single());
-			Assert.IsType<SyneLin.OpenModel.Material.MatConcreteACI>(model.MatConcrete.Single());
+			var concrete = Assert.IsType<SyneLin.OpenModel.Material.MatConcreteACI>(model.MatConcrete.Single());
+			Assert.Equal((3.1e10, 2500.0), (concrete.E, concrete.UnitMass));
 		}
 
 		/// <summary>
@@ -230,6 +231,7 @@ namespace Tests
 			var inner = model.CombiInput.Single(c => c.Name == "ULS");
 			var item = model.CombiInput.Single(c => c.Name == "ULS+").Items.Single(i => i.Combination != null);
 			Assert.Equal((inner.Id, 1.0), (item.Combination.Id, item.Coeff));
+			Assert.Equal((1.35, 0.2), (inner.Items.Single().Coeff, model.CombiInput.Single(c => c.Name == "ULS+").Items.Single(i => i.LoadCase != null).Coeff));
 			var kinds = model.CombiInput.Cast<SyneLin.OpenModel.Loading.CombiInputEC>().ToDictionary(c => c.Name, c => c.TypeCalculationCombi);
 			Assert.Equal(SyneLin.OpenModel.Loading.TypeCalculationCombiEC.Envelope, kinds["ULS+"]);
 			Assert.NotEqual(SyneLin.OpenModel.Loading.TypeCalculationCombiEC.Envelope, kinds["ULS"]);

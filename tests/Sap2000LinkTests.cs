@@ -66,6 +66,8 @@ namespace Tests
 			// turns half round more than its 90 degrees.
 			Assert.Equal(System.Math.PI / 2 + System.Math.PI, bim.Model.Element1D.Single(e => e.Name == "EC1").RotationRx, 9);
 			Assert.Equal(0, bim.Model.Element1D.Single(e => e.Name == "EB1").RotationRx);
+			var beamLine = (SyneLin.OpenModel.Geometry3D.LineSegment3D)bim.Model.GetObject(bim.Model.Element1D.Single(e => e.Name == "EB1").Segment);
+			Assert.Equal(("N2", "N3"), (((SyneLin.OpenModel.Geometry3D.Point3D)bim.Model.GetObject(beamLine.StartPoint)).Name, ((SyneLin.OpenModel.Geometry3D.Point3D)bim.Model.GetObject(beamLine.EndPoint)).Name));
 			var rectangle = (CrossSectionParameter)bim.Model.CrossSection.Single(c => c.Name == "R300x200");
 			Assert.Equal(CrossSectionType.Rect, rectangle.CrossSectionType);
 			Assert.Equal(new[] { 0.2, 0.3 }, rectangle.Parameters.OfType<ParameterDouble>().Select(p => p.Value));
@@ -144,7 +146,7 @@ namespace Tests
 			importer.AddSMemberToOpenModel(ref sap, ref callback, open, null, new List<string> { "B1" });
 
 			var steel = Assert.IsType<SyneLin.OpenModel.Material.MatSteelAISC>(open.MatSteel.Single());
-			Assert.Equal((355e6, 7850.0), (steel.fy, steel.UnitMass));
+			Assert.Equal((355e6, 7850.0, 0.3), (steel.fy, steel.UnitMass, steel.Poisson));
 			Assert.Equal(210e9 / 2.6, steel.G, 3);
 		}
 
@@ -243,6 +245,9 @@ namespace Tests
 
 			Assert.Equal(2, bim.Model.ConnectionPoint.Single().ConnectedMembers.Count);
 			Assert.Equal("W14X90", bim.Model.CrossSection.Single().Name);
+			Assert.Equal((345e6, 448e6), (bim.Model.MatSteel.Single().fy, bim.Model.MatSteel.Single().fu));
+			var far = bim.Model.Point3D.Single(p => p.Name == "3");
+			Assert.Equal((6.0, 0.0, 3.5), (far.X, far.Y, far.Z));
 			Assert.Equal("Dead", bim.Model.LoadCase.Single().Name);
 			var table = PrileNor.ETABSv18ToIOM.GetConversiontTables(Path.Combine(dir, "PrideZa_Tower"));
 			Assert.Equal("C1", table.TableMembers.GetSaveKey(bim.Model.Member1D.Single(m => m.Name == "C1").Id));
@@ -307,6 +312,8 @@ namespace Tests
 			Assert.Equal(new[] { 1, 2 }, bim.Model.ConnectionPoint.Single().ConnectedMembers.Select(m => m.Id).OrderBy(i => i));
 			var corner = bim.Model.Point3D.Single(p => p.Id == 3);
 			Assert.Equal((4.0, 0.0, 3.0), (corner.X, corner.Y, corner.Z));
+			var beamLine = (SyneLin.OpenModel.Geometry3D.LineSegment3D)bim.Model.GetObject(bim.Model.Element1D.Single(e => e.Id == 2).Segment);
+			Assert.Equal((2, 3), (beamLine.StartPoint.Id, beamLine.EndPoint.Id));
 			var sections = bim.Model.CrossSection.Cast<CrossSectionParameter>().ToDictionary(c => c.Name);
 			Assert.Equal(CrossSectionType.Rect, sections["R300X200"].CrossSectionType);
 			Assert.Equal(new[] { 0.2, 0.3 }, sections["R300X200"].Parameters.OfType<ParameterDouble>().Select(p => p.Value));
@@ -318,21 +325,25 @@ namespace Tests
 			Assert.Equal(new[] { 1, 2 }, members.Model.Member1D.Select(m => m.Id).OrderBy(i => i));
 		}
 
-		// A STAAD.Pro model that has been run: every member's start carries a torque of 2 kNm.
+		// A STAAD.Pro model that has been run: every member carries a torque of 2 kNm and a
+		// compression of 5 kN (STAAD.Pro's end forces act on the member: +2 and +5 at its start,
+		// -2 and -5 at its end).
 		public class RunStaad : StaadPublicNS.StandInOpenSTAAD
 		{
 			public RunStaad(string file) : base(file) { }
 			public RunStaad Output => this;
-			public void GetMemberEndForces(int member, int end, int loadCase, ref double[] results) => results[3] = end == 0 ? 2 : -2;
+			public void GetMemberEndForces(int member, int end, int loadCase, ref double[] results) { results[0] = end == 0 ? 5 : -5; results[3] = end == 0 ? 2 : -2; }
 		}
 
 		// A member's torque (about its own x) is turned alike whether the model has Y or Z up; the forces
 		// are a 1D member's results, as SAP2000's and Robot's are: the results' reader takes only those as
-		// the member's (they came as no type, and were left out).
+		// the member's (they came as no type, and were left out). Both ends take the start's signs.
 		[Fact]
 		public void StaadProTorqueHasOneSignWithYOrZUpOnA1DMember()
 		{
 			Assert.Equal((-2000.0, -2000.0), (StaadStartTorque(false), StaadStartTorque(true)));
+			var ends = StaadResult(false).Results.Cast<SyneLin.OpenModel.Result.ResultOnSection>().Select(s => (SyneLin.OpenModel.Result.ResultOfInternalForces)s.Results.Single());
+			Assert.Equal(new[] { (-5000.0, -2000.0), (-5000.0, -2000.0) }, ends.Select(f => (f.N, f.Mx)));
 			Assert.Equal(SyneLin.OpenModel.Result.MemberType.Member1D, StaadResult(false).Member.MemberType);
 		}
 
@@ -383,6 +394,7 @@ namespace Tests
 
 			Assert.Equal(new[] { 3, 4 }, model.CombiInput.Select(c => c.Id).OrderBy(i => i));
 			Assert.Same(model.CombiInput.Single(c => c.Id == 4), model.CombiInput.Single(c => c.Id == 3).Items[0].Combination.Element);
+			Assert.Equal(new[] { 1.35, 1.5 }, model.CombiInput.Single(c => c.Id == 4).Items.Select(i => i.Coeff));
 		}
 
 		// An English (kip, inch) model's steel: E of 29000 ksi, a weight density of 0.000283
