@@ -58,6 +58,8 @@ namespace Tests
 			Assert.Same(steel, ((SyneLin.OpenModel.CrossSection.CrossSectionParameter)beam.CrossSectionBegin.Element).Material.Element);
 			var beamLine = (SyneLin.OpenModel.Geometry3D.LineSegment3D)beam.Segment.Element;
 			Assert.Equal((2, 3), (beamLine.StartPoint.Id, beamLine.EndPoint.Id));
+			var axes = (SyneLin.OpenModel.Geometry3D.CoordSystemByVector)beamLine.LocalCoordinateSystem;
+			Assert.Equal((1.0, 1.0), (axes.VecY.Y, axes.VecZ.Z));
 			// An Australian project's steel takes Robot's missing Poisson ratio as 0.3 too, as every other code's does.
 			OpenModel aus = null;
 			new RobotToIOM(RobotCorner()).CreateIDEAOpenModel(new IOMSettings() { CountryCode = CountryCode.Australia }, ref aus, ref messages);

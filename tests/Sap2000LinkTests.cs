@@ -395,6 +395,7 @@ namespace Tests
 			Assert.Equal(new[] { 3, 4 }, model.CombiInput.Select(c => c.Id).OrderBy(i => i));
 			Assert.Same(model.CombiInput.Single(c => c.Id == 4), model.CombiInput.Single(c => c.Id == 3).Items[0].Combination.Element);
 			Assert.Equal(new[] { 1.35, 1.5 }, model.CombiInput.Single(c => c.Id == 4).Items.Select(i => i.Coeff));
+			Assert.Equal(new[] { "Permanent", "Variable" }, model.LoadCase.OrderBy(c => c.Id).Select(c => ((LoadGroup)model.GetObject(c.LoadGroup)).GroupType.ToString()));
 		}
 
 		// An English (kip, inch) model's steel: E of 29000 ksi, a weight density of 0.000283
