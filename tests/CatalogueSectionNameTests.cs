@@ -61,6 +61,7 @@ namespace Tests
 
 			Assert.Equal("IPE 200", ObjectsFactory.ConvertToIdeaCSSName(Model(CrossSectionConversionTable.None), css, "IPE 200"));
 			Assert.Null(ObjectsFactory.ConvertToIdeaCSSName(Model(CrossSectionConversionTable.StandardOnly), css, "IPE 200"));
+			Assert.Null(ObjectsFactory.ConvertToIdeaCSSName(Model(CrossSectionConversionTable.StandardAndDirect), css, "IPE 200"));
 		}
 
 		[Fact]

@@ -35,11 +35,16 @@ namespace Tests
 		{
 			var store = Store(new ContainerStorageImmutable());
 			var setup = new PrideZa.Store.Presentation.DrawingSetup();
+			var before = store.GetState().AppStateNotPersistent;
+			var beforeSetup = before.DrawingSetup;
+			Assert.NotNull(before.ResultsDrawingSetup);
 
 			store.Dispatch(new SetDrawingSetupAction(setup));
 
+			// The new state holds the new setup; the state before it (the history's) keeps its own.
 			Assert.Same(setup, store.GetState().AppStateNotPersistent.DrawingSetup);
-			Assert.NotNull(store.GetState().AppStateNotPersistent.ResultsDrawingSetup);
+			Assert.Same(before.ResultsDrawingSetup, store.GetState().AppStateNotPersistent.ResultsDrawingSetup);
+			Assert.Same(beforeSetup, before.DrawingSetup);
 		}
 
 		// The ribbon's information tab shows the project data of the store's storage, and follows

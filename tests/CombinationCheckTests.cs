@@ -15,7 +15,7 @@ namespace Tests
 			var vm = new CombinationCheckVM(new[]
 			{
 				new CombiInconsistenceLcInfo { CombiName = "CO1", StageName = "Stage 2", MissingLcs = { "LC1", "LC3" } },
-				new CombiInconsistenceLcInfo { CombiName = "CO2", StageName = "Stage 1", MoreoverLcs = { "LC4" } },
+				new CombiInconsistenceLcInfo { CombiName = "CO2", StageName = "Stage 1", MoreoverLcs = { "LC4", "LC5" } },
 			});
 
 			CombiCheckLine first = vm.Lines.First(), second = vm.Lines.Last();
@@ -23,7 +23,7 @@ namespace Tests
 			Assert.Equal("CO1 [Stage 2]", first.Name);
 			Assert.Equal("LC1, LC3", first.Missing);
 			Assert.Equal(string.Empty, first.Moreover);
-			Assert.Equal("LC4", second.Moreover);
+			Assert.Equal("LC4, LC5", second.Moreover);
 		}
 	}
 }

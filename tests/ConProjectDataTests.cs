@@ -42,6 +42,9 @@ namespace Tests
 			Assert.Equal(ConnectionFunctionality.Seismicity, read.Functionality);
 			Assert.Equal(MaterialType.Concrete, read.Material);
 
+			data.CountOriginalCss = 1;
+			Assert.True(wrapper.IsExternalData);
+			data.CountOriginalCss = 0;
 			data.CountOriginalMatrix = 2;
 			Assert.True(wrapper.IsExternalData);
 		}

@@ -34,7 +34,8 @@ namespace Tests
 		}
 
 		// By hand: 2 m + 3 m, the setup's 10 parts and 1 m at most give zones of 0.5 m; the joint
-		// at 0.4 stays, 0-0.4 is cut into 4 and 0.4-1 into 6: every tenth of the member.
+		// at 0.4 stays, 0-0.4 is cut into 4 and 0.4-1 into 6: every tenth of the member. Over 8 m +
+		// 12 m the 10 parts would be 2 m long: the setup's 1 m cuts it into 20, every twentieth.
 		[Fact]
 		public void DesignMemberIsCutIntoZonesOfConstantStiffness()
 		{
@@ -42,6 +43,7 @@ namespace Tests
 			var positions = CalculationsDmHelper.GetZonesPositions(setup, Member(2.0, 3.0));
 
 			Assert.Equal(Enumerable.Range(0, 11).Select(i => i / 10.0), positions, new Tolerance());
+			Assert.Equal(Enumerable.Range(0, 21).Select(i => i / 20.0), CalculationsDmHelper.GetZonesPositions(setup, Member(8.0, 12.0)), new Tolerance());
 		}
 
 		// A member of no length can't be cut: the service says so instead of dividing by zero.

@@ -7,7 +7,8 @@ namespace Tests
 	{
 		// Ranking a member's combination forces for its least My within a range of positions: the
 		// more negative moment ranks first, a force with no position (-1) counts anywhere, and a
-		// force outside the range is never ranked against another.
+		// force outside the range is never ranked against another. The range is read on the position
+		// of My (code value one), not on that of Mz (code value two, here outside the range).
 		[Fact]
 		public void ForcesAreRankedForTheExtremeWithinItsRange()
 		{
@@ -23,7 +24,7 @@ namespace Tests
 
 		private static CheckCombiInternalForces1D Force(double my, double position)
 		{
-			return new CheckCombiInternalForces1D(null, null, 0, 0, 0, 0, my, 0, null) { CodeValueOne = position, CodeValueTwo = position };
+			return new CheckCombiInternalForces1D(null, null, 0, 0, 0, 0, my, 0, null) { CodeValueOne = position, CodeValueTwo = position == -1 ? -1 : 9.0 };
 		}
 	}
 }
