@@ -10,19 +10,21 @@ namespace Tests
 {
 	public class CheckbotSettingsFileTests
 	{
-		// The checkbot keeps the last project settings in its settings file: saved, they load back the same.
+		// The checkbot keeps the last project settings in its settings file: saved, they load back the same
+		// (a name of this run's own, so that a file an earlier run left can't pass for the saved one).
 		[Fact]
 		public void SavedProjectSettingsLoadBack()
 		{
 			ProjectSettingsCBT settings = ProjectSettingsCBT.Default(CountryCode.ECEN, MaterialType.Steel);
-			settings.Name = "Hall A";
+			string name = "Hall " + Guid.NewGuid().ToString("N");
+			settings.Name = name;
 			settings.EnableFatigue = true;
 			settings.DesignWorkingTime = 100;
 
 			SettingsManager.SaveSettngs(settings);
 			ProjectSettingsCBT loaded = SettingsManager.LoadSettings();
 
-			Assert.Equal("Hall A", loaded.Name);
+			Assert.Equal(name, loaded.Name);
 			Assert.Equal(CountryCode.ECEN, loaded.CountryCode);
 			Assert.Equal(MaterialType.Steel, loaded.ProjectType);
 			Assert.True(loaded.EnableFatigue);
