@@ -26,6 +26,7 @@ namespace Tests
 			{
 				Member(1, axis, evaluated), // its axis matches, but it has an evaluation line, so only that counts
 				Member(2, axis, null),
+				Member(3, axis, null),
 			};
 
 			Assert.Equal(2, LoadsViewModelHelper.GetMember(axis, members).Id);

@@ -12,7 +12,7 @@ namespace Tests
 		// The SIA steel check's catalogue gives its issues by their Guid; a section collects what
 		// the check found: Mz ignored in 6.3.4 (a warning) and Mz under the national limit (an
 		// error), the warning twice. The section keeps one item a kind, reports the error as its
-		// gravest severity, and keeps only the warning when the rest is filtered out.
+		// gravest severity, and keeps only the warning (or only the error) when the rest is filtered out.
 		[Fact]
 		public void SectionCollectsTheCheckIssuesWithTheirSeverity()
 		{
@@ -36,6 +36,9 @@ namespace Tests
 			warnings.RemoveAllExcept(NonConformitySeverity.Warning);
 			Assert.Equal(NonConformitySeverity.Warning, warnings.ExtremeSeverity);
 			Assert.Equal(typeof(NCIssueMzIn634).GUID, Assert.Single(warnings.Items).Purpose);
+			INonConformityInSection errors = section.Clone();
+			errors.RemoveAllExcept(NonConformitySeverity.Error);
+			Assert.Equal(typeof(NCIssueMzLimitNotExceeded).GUID, Assert.Single(errors.Items).Purpose);
 			Assert.Equal(2, section.Items.Count);
 
 			// A new issue of a kind is its own object: its severity can change for one finding.

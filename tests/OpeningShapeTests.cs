@@ -35,6 +35,7 @@ namespace Tests
 			Assert.Equal(rect.StartPoint.X - 0.05, rect.OffsetY - 0.1, 9);
 			Assert.Equal(rect.StartPoint.Y - 0.05, rect.OffsetZ - 0.1, 9);
 			Assert.Equal(circle.StartPoint.X - new ShapeOPoly(0.05, -0.1, -0.15).StartPoint.X, circle.OffsetY + 0.1, 9);
+			Assert.Equal(circle.StartPoint.Y - new ShapeOPoly(0.05, -0.1, -0.15).StartPoint.Y, circle.OffsetZ + 0.15, 9);
 		}
 
 		// A section's opening row (as the components list makes one for each opening) edits a copy of the

@@ -27,6 +27,8 @@ namespace Tests
 
 			Assert.Same(strategy.Result, result);
 			Assert.Same(settings, selector.SettingsAsked);
+			Assert.Equal("operation 7", selector.DataAsked);
+			Assert.Equal(PreDesignType.Predesign, strategy.Type);
 			Assert.Same(model, strategy.Input.ConnectionModel);
 			Assert.Equal(CodeType.ECEN, strategy.Input.CodeType);
 			Assert.Equal(Category.EndPlateRigid, strategy.Input.PDCustomParams.Category);
@@ -53,9 +55,11 @@ namespace Tests
 		{
 			public IPDStrategy Strategy;
 			public IPDSettings SettingsAsked;
+			public object DataAsked;
 			public IPDStrategy GetStrategy(IPDSettings pDSettings, object dataForPreDesign)
 			{
 				SettingsAsked = pDSettings;
+				DataAsked = dataForPreDesign;
 				return Strategy;
 			}
 			public object GetInstanceForPreDesign(IConnectionModel connectionModel, int operationId) => "operation " + operationId;
@@ -64,10 +68,12 @@ namespace Tests
 		class RecordingStrategy : PDStrategyBase
 		{
 			public IPDInput Input;
+			public PreDesignType Type;
 			public readonly IPDDesignData Result = new PDDesignData();
 			public override IPDDesignData Design(IPDInput pDInput, PreDesignType preDesignType)
 			{
 				Input = pDInput;
+				Type = preDesignType;
 				return Result;
 			}
 		}

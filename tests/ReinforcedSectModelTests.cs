@@ -37,7 +37,7 @@ namespace Tests
 			Assert.NotSame(model, factory.GetModel(ReinfSectModelType.ULS, reinfSection, null, true));
 		}
 
-		// A serviceability model takes the characteristic strength, and the ULS model kept from
+		// A serviceability model takes the characteristic strengths of concrete and bars, and the ULS model kept from
 		// before is not handed out for it.
 		[Fact]
 		public void ServiceabilityModelTakesCharacteristicValues()
@@ -50,6 +50,7 @@ namespace Tests
 
 			Assert.NotSame(uls, sls);
 			Assert.Equal(30e6, sls.SectCompModels.OfType<ModelPolygonComponent>().Single().Strength, 0);
+			Assert.All(sls.SectCompModels.OfType<ModelBarComponent>(), b => Assert.Equal(((IMatReinforcementECEN)b.Material).Fyk, b.Strength, 0));
 		}
 
 		private static SingleCheckProject Project(out IReinforcedSection reinfSection)

@@ -9,14 +9,15 @@ namespace Tests
 	public class ReinforcedSectionMaterialsTests
 	{
 		// The materials a single check's reinforced section uses, as the material report and the
-		// project's material cleaning read them: the section's concrete and the bars' steel, which the
-		// longitudinal bars and the stirrups share, each listed once.
+		// project's material cleaning read them: the section's concrete, the longitudinal bars' own
+		// steel, which the upper and lower bars share, and the stirrups' steel, each listed once.
 		[Fact]
 		public void UsedMaterialsListTheConcreteAndTheBarsSteelOnce()
 		{
 			var project = (SingleCheckProject)new SingleCheckModelFactory(null).CreateNewModel(null);
 			ISingleCheckSection section = project.Sections.Single();
-			var rect = new ReinfCreatorSectRect2Cut { NumberOfUpperBars = 2, NumberOfLowerBars = 3, LowerBarsDiameter = 0.016, StirrupsDiameter = 0.008, StirrupsCover = 0.03, LongReinfMaterial = project.ProjectDataConcrete.DefaultReinforcementMaterial };
+			var barSteel = new GALVENO.StructModel.Libraries.Material.ECEN.MatReinforcementECEN { Id = 1000, Name = "B500A" };
+			var rect = new ReinfCreatorSectRect2Cut { NumberOfUpperBars = 2, NumberOfLowerBars = 3, LowerBarsDiameter = 0.016, StirrupsDiameter = 0.008, StirrupsCover = 0.03, LongReinfMaterial = barSteel, StirrupMaterial = project.ProjectDataConcrete.DefaultReinforcementMaterial };
 			Assert.True(rect.SetReinfSectionAndComponent(section.ReinfSection, 0, 0.0, null, null, null, null, section.CheckMember, true));
 			rect.CreateReinforcement(project.ConcreteSetup, true);
 
@@ -24,6 +25,7 @@ namespace Tests
 
 			Assert.Contains(section.ReinfSection.CrossSection.Components.Items[0].Material, used);
 			Assert.Contains(project.ProjectDataConcrete.DefaultReinforcementMaterial, used);
+			Assert.Equal(new[] { "C30/37", "B500A", "B 500B" }, used.Select(m => m.Name));
 			Assert.Equal(used.Count, used.Distinct().Count());
 		}
 

@@ -9,14 +9,14 @@ namespace Tests
 	{
 		// The single check's load table: the operations empty it and fill it from the section's
 		// extremes; a combination left empty gets a row to type into. Its rows are taken less the
-		// zero rows at the end, and a combination the project doesn't check (fatigue here) gives none.
+		// zero rows at the end (a row of a bending moment alone is no zero row), and a combination the project doesn't check (fatigue here) gives none.
 		[Fact]
 		public void TablesGiveTheirRowsLessTrailingZeros()
 		{
 			var vm = new StandardSectionExtremesFromTableVM(true, true, false, true, false, false, "S1");
 			vm.ClearCombiList();
 			vm.UlsLoads.Loads.Add(new InternalForceExtremeVM(new InternalForce(-100e3, 0, 20e3, 0, 50e3, 0)));
-			vm.UlsLoads.Loads.Add(new InternalForceExtremeVM(new InternalForce(-80e3, 0, 10e3, 0, 40e3, 0)));
+			vm.UlsLoads.Loads.Add(new InternalForceExtremeVM(new InternalForce(0, 0, 0, 0, 40e3, 0)));
 			vm.UlsLoads.Loads.Add(new InternalForceExtremeVM());
 			vm.FatigueLoads.Loads.Add(new InternalForceExtremeVM(new InternalForce(-10e3, 0, 0, 0, 5e3, 0)));
 			vm.ExtremeNames.Names.Add(new ExtremeCombinationExtremeNameVM { Name = "E1" });

@@ -91,7 +91,7 @@ namespace Tests
 		}
 
 		// The cost page's hole drilling share (shown in %, kept as a fraction) set to 0 in the
-		// dialog is saved as 0, as any other number is.
+		// dialog is saved as 0, as any other number is (5 as 0.05).
 		[Fact]
 		public void CostSettingSetToZeroIsSaved()
 		{
@@ -106,6 +106,10 @@ namespace Tests
 				holes.SetParent(group);
 				holes.SetTitle("% of bolt assembly price", 0.01);
 				holes.SetPropertyInfo(typeof(CI.ApplicationSettings.Cost.ICostSettings).GetProperty("HoleDrillCostEstimationPercentage"));
+				holes.SetContent("5");
+				dispatcher.Dispatch(holes, ActionType.Update);
+				store.Dispatch(new SaveSettingsAction(SettingsType.Cost));
+				Assert.Equal(0.05, new PersistentSettings<CI.ApplicationSettings.Cost.CostSettings>(projectDir).GetSettings(useCache: false).HoleDrillCostEstimationPercentage, 9);
 				holes.SetContent("0");
 				dispatcher.Dispatch(holes, ActionType.Update);
 				store.Dispatch(new SaveSettingsAction(SettingsType.Cost));

@@ -26,16 +26,18 @@ namespace Tests
 			members.Add(beam);
 			members.Add(column);
 			var loadCase = new LoadCase { Name = "LC1" };
+			var otherCase = new LoadCase { Name = "LC2" };
 			model.ContainerStorage.GetContainer<ILoadCase>().Add(loadCase);
+			model.ContainerStorage.GetContainer<ILoadCase>().Add(otherCase);
 			Guid check = Guid.NewGuid();
 			string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".db");
 			try
 			{
 				using (ICheckResultStorage storage = CheckResultStorageFactory.GetCheckResultStorage(path))
 				{
-					foreach (var (member, value) in new[] { (beam, 0.8), (column, 0.3) })
+					foreach (var (member, value, lc) in new[] { (beam, 0.8, loadCase), (column, 0.3, loadCase), (beam, 0.5, otherCase) })
 					{
-						ICheckResult1D result = CheckResultStorageFactory.CreateResult1D(member, loadCase, check);
+						ICheckResult1D result = CheckResultStorageFactory.CreateResult1D(member, lc, check);
 						result.Add(new Utilization { CheckValue = value });
 						storage.Add(result);
 					}
