@@ -32,8 +32,8 @@ namespace Tests
 			Assert.Same(oldGroup, storage.GetContainer<IReinforcedDesignMember>().GetValue(memberId).RebarSingleGroups[5]);
 		}
 
-		// A stirrup group's edited patterns are put into the copy's own group: the member that undo
-		// goes back to keeps its group as it was.
+		// A stirrup group's edited patterns replace those its edited group came with, in the copy's
+		// own group: the member that undo goes back to keeps its group as it was.
 		[Fact]
 		public void StirrupPatternsAreEditedInTheCopysOwnGroup()
 		{
@@ -45,6 +45,7 @@ namespace Tests
 
 			var pattern = new RebarStirrupPattern();
 			var edit = new RebarStirrupGroup(new RebarStirrups(), null) { Id = 3, Name = "links 2" };
+			edit.RebarStirrupGroupPattern.Patterns.Add(new RebarStirrupPattern());
 			var copy = storage.ShallowCopy();
 			ReinforcedDesignMemberReducer.Instance.Apply(new UpdateRebarStirrupPatternsAction(edit, new[] { pattern }, 3, memberId), copy, new ChangeLogger());
 

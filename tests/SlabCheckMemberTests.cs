@@ -19,6 +19,7 @@ namespace Tests
 		{
 			var model = new StructuralModel();
 			var member = new Member1D();
+			model.ContainerStorage.GetContainer<IMember1D>().Add(new Member1D());
 			model.ContainerStorage.GetContainer<IMember1D>().Add(member);
 			var view = new Member2DViewModel(new ServiceInputData { StructuralModel = model }, new SelectedBeamCheck { Beam = member });
 			Guid steel = Guid.NewGuid();
