@@ -183,15 +183,14 @@ namespace Tests
 		/// <summary>
 		/// A pick that the user cancels throws on Revit's thread, where Revit takes the exception; the
 		/// link's import comes back with no model (the selection's error case) and the next request can
-		/// raise the event again. The waiting import hung: the event's slot was never released.
+		/// raise the event again. The waiting import hung: the event's slot was never released. The
+		/// document is not saved yet (Revit's path name is empty): the link starts on the back-up
+		/// folder; it threw ArgumentException from Path.GetDirectoryName("") while being created.
 		/// </summary>
 		[Fact]
 		public void CancelledPickEndsTheImportWithoutAModel()
 		{
 			var doc = new Document(new Autodesk.Revit.ApplicationServices.Application("Revit 2021"));
-			string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "RevitCancel" + Guid.NewGuid());
-			System.IO.Directory.CreateDirectory(dir);
-			doc.PathName = System.IO.Path.Combine(dir, "Frame.rvt");
 			var app = new UIApplication(doc.Application, new UIDocument(doc, new Autodesk.Revit.UI.Selection.Selection(new IList<Reference>[0])), IntPtr.Zero);
 			var pick = new GetSelectionEvent();
 			var link = new RevitPrideZa(new ExternalCommandData(app), new FullyLoadSelectionEvent(), pick, new GetOpenModelEvent(), new HighLightConnectionEvent(), new GetSerializableSelectionEvent());

@@ -122,7 +122,7 @@ namespace PrideZa.Plugin
 		/// </summary>
 		protected static bool HasWritePermissionOnDir(string filePath)
 		{
-			string dir = Path.GetDirectoryName(filePath);
+			string dir = string.IsNullOrEmpty(filePath) ? null : Path.GetDirectoryName(filePath);
 			if (string.IsNullOrEmpty(dir) || !Directory.Exists(dir))
 			{
 				return false;
