@@ -13,8 +13,9 @@ namespace Tests
 	public class ConnectionAppTests
 	{
 		// The connection app's design-set repository (ModuleInit creates it through the factory)
-		// reads the cloud's sets from its cache folder when the cloud is out of reach, and the
-		// proposer offers only the cached items of the asked design code.
+		// reads the cloud's sets from its cache folder when the cloud is out of reach (waiting for a
+		// cache file that another holder keeps longer than half a minute, as a download under way
+		// does), and the proposer offers only the cached items of the asked design code.
 		[Fact]
 		public void CachedDesignSetsAreProposedByDesignCode()
 		{
@@ -22,10 +23,8 @@ namespace Tests
 			string cache = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
 			var set = new ConDesignSet { Id = Guid.NewGuid(), Name = "Company set", Type = ConDesignSetType.Company };
 			var storage = new CloudCacheStorage(cache);
-			using (var file = storage.OpenFileStorageAsync("data-sets.json", CancellationToken.None).Result)
-			{
-				file.StoreDataAsync(Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(new[] { set }))).Wait();
-			}
+			var held = storage.OpenFileStorageAsync("data-sets.json", CancellationToken.None).Result;
+			held.StoreDataAsync(Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(new[] { set }))).Wait();
 
 			var items = new[] { "ECEN", "AISC" }.Select(code => new ConDesignItem
 			{
@@ -41,7 +40,11 @@ namespace Tests
 			}
 
 			IConDesignRepository repository = ConDesignRepositoryFactory.CreateLocalRepository(shipped, cache, new ConnectionBrowserCloudClient(null));
-			((IDesignSetSynchronizer)repository).LoadAllDataFromCacheAsync(CancellationToken.None).Wait();
+			var load = ((IDesignSetSynchronizer)repository).LoadAllDataFromCacheAsync(CancellationToken.None);
+			Thread.Sleep(TimeSpan.FromSeconds(32));
+			Assert.False(load.IsCompleted);
+			held.Dispose();
+			load.Wait();
 			var proposer = new PrideZa.ConDesignProposer.ConDesignProposer(repository);
 
 			var proposed = proposer.ProposeItems(new ProposalPreferences { Code = "ECEN", Bolted = true }).ToList();

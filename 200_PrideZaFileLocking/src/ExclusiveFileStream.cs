@@ -1,24 +1,19 @@
 namespace PrideZa.FileLocking
 {
     using System;
-    using System.Diagnostics;
     using System.IO;
     using System.Threading;
 
     /// <summary>
     /// A file opened for reading and writing that no other stream may open at the same time. A file
-    /// that another stream holds is waited for until it is released (at most the wait time); then
-    /// the sharing error is thrown.
+    /// that another stream holds is waited for until it is released.
     /// </summary>
     public class ExclusiveFileStream : Stream
     {
-        private static readonly TimeSpan WaitTime = TimeSpan.FromSeconds(30);
-
         private readonly FileStream stream;
 
         public ExclusiveFileStream(string path, FileMode mode)
         {
-            Stopwatch waiting = Stopwatch.StartNew();
             while (true)
             {
                 try
@@ -26,7 +21,7 @@ namespace PrideZa.FileLocking
                     this.stream = new FileStream(path, mode, FileAccess.ReadWrite, FileShare.None);
                     return;
                 }
-                catch (IOException) when (File.Exists(path) && waiting.Elapsed < WaitTime)
+                catch (IOException) when (File.Exists(path))
                 {
                     Thread.Sleep(50);
                 }
