@@ -37,17 +37,22 @@ namespace Tests
 
 		// A parameter of a library item is kept in metres and shown in the unit that the user chose
 		// for its kind; a value written in that unit is read back in metres into the item's data.
-		// Imperial units keep angles in degrees.
+		// Imperial units keep angles in degrees. The EN connection code setup's check values are
+		// ratios (its limit plastic strain 0.05), shown in % as its validation reads them.
 		[Fact]
 		public void ALibraryLengthIsShownInTheChosenUnitAndReadBack()
 		{
 			var define = LibItemDefine.Empty;
 			define.AddDouble(4, "Width", "Width of the opening", 0.25, TypeUnit.UnitLength);
+			define.AddDouble(105, "Limit plastic strain", "Limit plastic strain", 0.05, TypeUnit.Force_Kg);
 			LibItemData data = define.InitData.Clone();
 			UnitDataControler controler = UnitDataControler.Instance;
 			UnitsEnum unit = UnitsProvider.KeyOf((TypeUnit)define.Define[0].Unit);
 			Assert.Equal("mm", controler.UnitDataObject(unit).SelectedUnit.Sign);
 			Assert.Equal(250.0, controler.Convert(unit, data.ReadDouble(4)), 9);
+			UnitsEnum strain = UnitsProvider.KeyOf((TypeUnit)define.Define[1].Unit);
+			Assert.Equal("%", controler.UnitDataObject(strain).SelectedUnit.Sign);
+			Assert.Equal(5.0, controler.Convert(strain, data.ReadDouble(105)), 9);
 
 			UnitsSetting kept = controler.CopySetting();
 			UnitsSetting imperial = controler.CopySetting();

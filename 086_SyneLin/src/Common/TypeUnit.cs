@@ -83,8 +83,8 @@ namespace SyneLin.Common
 		WeldGapLength = Length, Offset = Length, MilliMeter = Length, WeldDimension = Length, Cm = Length, PlateThickness = Thickness,
 		Dist = Distance, DISTANCE = Distance, Length_GL = Geometry3D,
 		TypeAngle = Angle, TypeUnit_Angle = Angle, eAngle = Angle, BeamAngle = Angle, UnitPlaneAngle = Angle, Quantity_ANGLE = Angle,
-		Force_Kg = Force, BendingMoment = Moment, Pressure = Stress, eStress = Stress, ePlasticStrain = Strain,
-		Percent = Percentage, ePercent = Percentage, Relative = Ratio, eStiffness = Stiffness, Count = Number,
+		BendingMoment = Moment, Pressure = Stress, eStress = Stress, ePlasticStrain = Strain,
+		Percent = Percentage, ePercent = Percentage, Force_Kg = Percentage, Relative = Ratio, eStiffness = Stiffness, Count = Number,
 		TypeSlendernessLengthFactor = SectKoef,
 #pragma warning restore CS1591
 	}
