@@ -53,6 +53,32 @@ namespace Tests
 			Assert.Equal("Company set", proposer.GetDesignSet(proposed[0].ConDesignSetId).Name);
 		}
 
+		// The design browser's publisher lists the design sets to publish into in a combo box that
+		// shows each item's DisplayValue (and writes its Value back), each set named by its kind.
+		// The sets are handed in as its repository's reading (a pool thread's work that ends in the
+		// WPF dispatcher, which Mono lacks) leaves them.
+		[Fact]
+		public void PublisherOffersDesignSetsByName()
+		{
+			var vm = new ConDesignBrowserUI.ViewModel.PublisherDlgVM(new ConDesignItem(), null, new NoSetsRepository(), null);
+			typeof(ConDesignBrowserUI.ViewModel.PublisherDlgVM).GetField("myCDSList", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(vm, new[] { ConDesignSetType.DefaultPrivateSet, ConDesignSetType.DefaultCompanySet }.Select(type => new ConDesignSet { Type = type }).ToList());
+
+			var shown = vm.CDSList.Select(item => System.ComponentModel.TypeDescriptor.GetProperties(item)["DisplayValue"]?.GetValue(item)).ToList();
+
+			Assert.Equal(new object[] { ConDesignBrowserUI.Properties.Resources.Publish_PrivateSet, ConDesignBrowserUI.Properties.Resources.Publish_CompanySet }, shown);
+		}
+
+		private sealed class NoSetsRepository : IConDesignRepository
+		{
+			public IQueryable<ConDesignItem> ConDesignItems => Enumerable.Empty<ConDesignItem>().AsQueryable();
+
+			public IQueryable<ConDesignSet> ConDesignSets => Enumerable.Empty<ConDesignSet>().AsQueryable();
+
+			public IQueryable<ConDesignItemUserAttributes> UserAttributes => Enumerable.Empty<ConDesignItemUserAttributes>().AsQueryable();
+
+			public System.Threading.Tasks.Task<byte[]> GetPictureAsync(Guid pictureId) => System.Threading.Tasks.Task.FromResult<byte[]>(null);
+		}
+
 		// The cost estimation prices a fillet weld by the largest size threshold its size reaches;
 		// the Nordic codes size a weld by its leg, √2 times the throat, so they reach a higher one.
 		[Fact]

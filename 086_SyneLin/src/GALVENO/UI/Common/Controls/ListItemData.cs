@@ -35,6 +35,9 @@ namespace GALVENO.UI.Common.Controls
 		/// <summary>Gets the text the item shows, as the combo boxes bind it.</summary>
 		public string Text => this.Caption;
 
+		/// <summary>Gets the text the item shows, as the design-set publisher's combo box binds it.</summary>
+		public string DisplayValue => this.Caption;
+
 		/// <inheritdoc/>
 		public override string ToString()
 		{
