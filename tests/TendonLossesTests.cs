@@ -123,7 +123,9 @@ namespace Tests
 
 		// Anchorage set job: a set of 4 mm on a straight 40 m tendon draws in over about
 		// sqrt(E * set / p) = 18 m (p = sigma0 * mu * k), the results' Lset (from either end it is
-		// stressed from), and loses 2 * p * l at the anchorage; the equivalent load of the stresses left is in equilibrium.
+		// stressed from), and loses 2 * p * l at the anchorage: a negative change, which the stress at
+		// transfer holds (the losses' graph draws SigmaTransfer - AnchorageSet as the stress before
+		// anchoring); the equivalent load of the stresses left is in equilibrium.
 		[Fact]
 		public void AnchorageSetDrawsInAndTheEquivalentLoadIsInEquilibrium()
 		{
@@ -131,7 +133,8 @@ namespace Tests
 			ITendonResult result = Calculate(tendon);
 
 			Assert.InRange(result.LengthAffectedByAnchorageSetBegin, 17.0, 19.0);
-			Assert.InRange(result.ListShortTermLosses.First().AnchorageSet, 80e6, 90e6);
+			Assert.InRange(result.ListShortTermLosses.First().AnchorageSet, -90e6, -80e6);
+			Assert.Equal(1.2e9, result.ListShortTermLosses.First().SigmaTransfer - result.ListShortTermLosses.First().AnchorageSet, 3);
 			Assert.Equal(0, result.ListShortTermLosses.Last().AnchorageSet, 6);
 			Assert.Equal(result.LengthAffectedByAnchorageSetBegin, new GALVENO.UI.Services.Prestress.TendonLossesViewModel(result, null, null, null).Lset, 9);
 			ITendonResult fromEnd = Calculate(new Tendon(new LineSegment3D(new Point3D(0, 0, 0), new Point3D(40, 0, 0))) { AnchorageSetEnd = 0.004, InitialStressEnd = 1.2e9, Indication = TendonIndication.End });
@@ -170,8 +173,8 @@ namespace Tests
 			tendon.AnchorageSetBegin = tendon.AnchorageSetEnd = 0.006;
 			ITendonResult both = Calculate(tendon);
 			Assert.InRange(both.LengthAffectedByAnchorageSetBegin, 19.5, 20.5);
-			Assert.InRange(both.ListShortTermLosses.First(l => l.Point.Position >= 20 - 1e-6).AnchorageSet, 11e6, 12.6e6);
-			Assert.InRange(both.ListShortTermLosses.Last().AnchorageSet, 104e6, 108e6);
+			Assert.InRange(both.ListShortTermLosses.First(l => l.Point.Position >= 20 - 1e-6).AnchorageSet, -12.6e6, -11e6);
+			Assert.InRange(both.ListShortTermLosses.Last().AnchorageSet, -108e6, -104e6);
 
 			// Any indication that names neither end alone (a new tendon's Out, the Ec2 table's
 			// Middle) stresses both ends, as the tendon editors enable both ends' stress and set.
@@ -253,7 +256,7 @@ namespace Tests
 			// all of it, the length the report gives as affected.
 			tendon.AnchorageSetBegin = 0.002;
 			provider.CalculateShorttermLosses(tendon, beam.GetPretensionedCalculationData(tendon, new GALVENO.Services.Setup.Concrete.Ec2.ConcSetupEc2(), concrete), new LossesCalculationSetup(), ref result);
-			Assert.Equal(195e9 * 0.002 / 10, result.ListShortTermLosses.Last().AnchorageSet, 3);
+			Assert.Equal(-195e9 * 0.002 / 10, result.ListShortTermLosses.Last().AnchorageSet, 3);
 			Assert.Equal(10, result.LengthAffectedByAnchorageSetBegin, 9);
 		}
 

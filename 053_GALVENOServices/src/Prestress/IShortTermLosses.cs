@@ -14,7 +14,7 @@ namespace GALVENO.Services.Prestress
 		/// <summary>Gets the loss by friction.</summary>
 		double Friction { get; }
 
-		/// <summary>Gets the loss by the anchorage set.</summary>
+		/// <summary>Gets the change of stress by the anchorage set (negative where the set draws in), which the stress at transfer already holds.</summary>
 		double AnchorageSet { get; }
 
 		/// <summary>Gets the loss by relaxation.</summary>

@@ -124,7 +124,7 @@ namespace GALVENO.Services.Prestress
 				{
 					TotalAngleChange = AngleChange(xs, thetas, i, 1.5 * diameter) * 180.0 / Math.PI,
 					Friction = friction[i],
-					AnchorageSet = setLoss[i],
+					AnchorageSet = -setLoss[i],
 					Relaxation = relaxation,
 					ChangeTemperature = temperature,
 					SigmaAfterRelaxation = afterSet - relaxation,
