@@ -513,7 +513,7 @@ namespace GALVENO.BrileRex
                     sysL = bucklingCoefficients.DefYY;
                     break;
                 case BucklingDirection.DefZZ:
-                    sysL = bucklingCoefficients.DefYY;
+                    sysL = bucklingCoefficients.DefZZ;
                     break;
             }
         }
