@@ -587,7 +587,8 @@ namespace PrideZa.ConnectionCheckEN.Calculators.Anchors
 		{
 			double axial = ctx.BoltTensionForce >= 0.0 ? Ratio(ctx.BoltTensionForce, ctx.BoltTensionResistance) : Ratio(-ctx.BoltTensionForce, ctx.CompressionResistance);
 			double bending = Ratio(ctx.BoltMomentForce, ctx.MomentResistance);
-			ctx.InteractionTensionShear = Math.Max(ctx.InteractionTensionShear, axial + bending);
+			ctx.InteractionTensionShearSteel = axial + bending;
+			ctx.InteractionTensionShear = Math.Max(ctx.InteractionTensionShear, ctx.InteractionTensionShearSteel);
 		}
 
 		public void StandOffConcreteInteractionCheck()
