@@ -103,7 +103,8 @@ namespace Tests
 		// table names its extreme bar), the strains lie in one plane, the bars' stress is their strain's
 		// under Hooke's law below fyd, the top face is the most compressed, and the capacity is the hand
 		// value of EN 1992-1-1 (parabola-rectangle, εcu2 = 3.5‰: x = 54 mm, MRd = 113.1 kNm); the EC2
-		// capacity's first resisting forces (Fu1, which the section capacity tables read) are those on the ray.
+		// capacity's first resisting forces (Fu1, which the section capacity tables read) are those on the ray,
+		// and the capacity summary's row names that path (N, My, Mz grow together).
 		[Fact]
 		public void RectangularSectionUnderOneLoadIsCalculated()
 		{
@@ -135,6 +136,7 @@ namespace Tests
 			var capacity = Assert.IsType<ResULSDiagramCapacityOneCombiEC2>(results.OfType<ResULSDiagramCapacityEC2>().Single().ExtremeCombi);
 			Assert.Equal(113.1e3, capacity.Fu.My, 113.1e3 * 0.015);
 			Assert.Equal(capacity.Fu.My, capacity.Fu1.My);
+			Assert.Equal(GALVENO.Services.Concrete.IntDiagram.IntDiagCheckMethodFlags.NuMxMy, new GALVENO.ConcServicePresentation.Presenters.SummaryCapacityVM(capacity).CheckMethod);
 			Assert.Equal(80e3 / 113.1e3, capacity.CheckValue, 0.015);
 			Assert.Equal(CheckResult.OK, capacity.Result);
 		}

@@ -217,7 +217,7 @@ namespace CI.CalcServices.Servises.ConcSectionCalcService.Ec2
 			/// <summary>The capacity on the ray of the design forces: the factor λ to the failing forces, 1/λ as the check value.</summary>
 			public ResultDiagramCapacityOneCombi Capacity(InternalForce force, CombinationType combiType)
 			{
-				var result = new ResULSDiagramCapacityOneCombiEC2 { CombiType = combiType, Fd = force, LimitCheckValue = 1.0, Check = GALVENO.Results.Checks.CalculationType.Capacity };
+				var result = new ResULSDiagramCapacityOneCombiEC2 { CombiType = combiType, Fd = force, LimitCheckValue = 1.0, Check = GALVENO.Results.Checks.CalculationType.Capacity, CheckMethod = GALVENO.Services.Concrete.IntDiagram.IntDiagCheckMethodFlags.NuMxMy };
 				if (System.Math.Abs(force.N) + (System.Math.Abs(force.My) + System.Math.Abs(force.Mz)) / this.lengthScale < 1e-12 * this.forceScale)
 				{
 					result.Fu = result.Fu1 = force;
