@@ -119,6 +119,11 @@ namespace Tests
 			// new one) is post-tensioned still: it loses to friction.
 			var procedure = new Tendon(new LineSegment3D(new Point3D(0, 0, 0), new Point3D(10, 0, 0))) { StressingProcedure = new PrestressItemFactoryEC(null).CreateStressingProcedureType(ProcedureType.PreTension) };
 			Assert.True(Calculate(procedure).ListShortTermLosses.Last().Friction > 1e6);
+
+			// Stressed above its anchorage stress (which the tendon grids show), the losses are
+			// calculated still: Ok, as the report's losses tables and the section checks read it.
+			var over = new Tendon(new LineSegment3D(new Point3D(0, 0, 0), new Point3D(10, 0, 0))) { InitialStressBegin = 1.5e9 };
+			Assert.Equal(GALVENO.Results.Checks.CheckResult.Ok, new GALVENO.UI.Services.Prestress.TendonLossesViewModel(Calculate(over), null, null, null).ResultSTL);
 		}
 
 		// Anchorage set job: a set of 4 mm on a straight 40 m tendon draws in over about

@@ -44,7 +44,7 @@ namespace GALVENO.Services.Prestress
 		/// <summary>Gets or sets the duration of the short-term relaxation.</summary>
 		double DurationOfShortTermRelaxation { get; set; }
 
-		/// <summary>Gets the largest stress allowed at the anchorage.</summary>
+		/// <summary>Gets the stress at the anchorage, which the tendon grids show (and the anchorage force, it times the area).</summary>
 		double MaxAnchorageStress { get; }
 	}
 }

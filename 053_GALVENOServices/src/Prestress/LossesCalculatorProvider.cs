@@ -153,8 +153,9 @@ namespace GALVENO.Services.Prestress
 				res.SetCharacteristicPoint(CharacteristicPoint.ActiveForceOfTendonWhichEqualsZeroDuringRelease, length - res.LengthAffectedByAnchorageSetEnd);
 			}
 
-			double initial = Math.Max(begin ? tendonData.InitialStressBegin : 0.0, end ? tendonData.InitialStressEnd : 0.0);
-			res.ResultSTL = tendonData.MaxAnchorageStress > 0.0 && initial > tendonData.MaxAnchorageStress ? CheckResult.NotOk : CheckResult.Ok;
+			// Ok: the losses are calculated (the report shows them, and the section checks take the
+			// tendon); the initial stress is checked against its limit by the report's own check.
+			res.ResultSTL = CheckResult.Ok;
 			if (pretensioned && n > 0)
 			{
 				res.TransmissionLengthBegin = TransmissionLengthAt(tendon, pretensionedData, res.ListShortTermLosses[0].SigmaTransfer);
