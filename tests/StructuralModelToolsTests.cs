@@ -182,6 +182,32 @@ namespace Tests
 			Assert.Equal(0.6 * 0.1 + 0.2 * 0.4, slave.CssCharact.A, 9);
 		}
 
+		// A free hollow rectangle typed as one outline, 0.4 x 0.6, its outer loop back to its first corner
+		// and its inner loop back to its first corner (ten points), made parametric after a hollow master:
+		// its discretized outline ends on its start point, the eleven points the conversion reads a hollow
+		// rectangle by, and it keeps each wall (bottom 0.05, top 0.04, left 0.02, right 0.03) and the hand
+		// area 0.4 * 0.6 - 0.35 * 0.51 (the outline gave ten points and stayed a general section).
+		[Fact]
+		public void GeneralCssBecomesParametricHollowRectangle()
+		{
+			var master = new CrossSection();
+			master.Components.Add(new CssComponent(new CI.Geometry2D.Rectangle2DHollow(0.3, 0.5, 0.02, 0.02, 0.02, 0.02), null));
+			var outline = new CI.Geometry2D.PolyLine2D(new CI.Geometry2D.Polygon2D(new[] { new System.Windows.Point(-0.2, -0.3), new System.Windows.Point(0.2, -0.3), new System.Windows.Point(0.2, 0.3), new System.Windows.Point(-0.2, 0.3), new System.Windows.Point(-0.2, -0.3),
+				new System.Windows.Point(-0.18, -0.25), new System.Windows.Point(-0.18, 0.26), new System.Windows.Point(0.17, 0.26), new System.Windows.Point(0.17, -0.25), new System.Windows.Point(-0.18, -0.25) }));
+			outline.Close();
+			var slave = new CrossSection();
+			slave.Components.Add(new CssComponent(new CI.Geometry2D.Region2D(outline), null));
+
+			StructuralModelOperations.ConvertGeneralCss(master, slave);
+
+			var hollow = Assert.IsType<CI.Geometry2D.Rectangle2DHollow>(slave.Components.Items[0].Geometry);
+			Assert.Equal(0.05, hollow.Tb, 9);
+			Assert.Equal(0.04, hollow.Tt, 9);
+			Assert.Equal(0.02, hollow.Tl, 9);
+			Assert.Equal(0.03, hollow.Tr, 9);
+			Assert.Equal(0.4 * 0.6 - 0.35 * 0.51, slave.CssCharact.A, 9);
+		}
+
 		// A free trapezoid 0.5 high, 0.2 wide at its top and 0.4 at its bottom, made parametric
 		// after a trapezoid master: its edges are found by their level to the centimetre, as in
 		// the other shapes, so it keeps both widths and the hand area (0.2 + 0.4) / 2 * 0.5.

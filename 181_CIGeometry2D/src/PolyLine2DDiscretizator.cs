@@ -22,7 +22,7 @@ namespace CI.Geometry2D
 
 		/// <summary>
 		/// Adds the polyline's vertices, tile by tile, to the polygon (a new one where it is null);
-		/// a closed polyline's end, which repeats its start, is left out. The index of the segment
+		/// a closed polyline's polygon ends on its start point, as 056's editors read it. The index of the segment
 		/// that each added point lies on goes to the indices, where given, one for each point (the
 		/// start point's is 0), so that indices[j] is the segment of the polygon's point j.
 		/// </summary>
@@ -40,14 +40,8 @@ namespace CI.Geometry2D
 			{
 				ISegment2D segment = polyline.Segments[i];
 				int tiles = GetTiles(segment, start);
-				bool last = i == polyline.Segments.Count - 1;
 				for (int t = 1; t <= tiles; t++)
 				{
-					if (last && t == tiles && polyline.IsClosed)
-					{
-						break;
-					}
-
 					polygon.Add(t == tiles ? segment.EndPoint : segment.GetPointOnSegment(ref start, (double)t / tiles));
 					indices?.Add(i);
 				}

@@ -8,8 +8,8 @@ namespace CI.Geometry2D
 		extension(IRegion2D region)
 		{
 			/// <summary>
-			/// The outline's vertices in their order (arcs in steps of 5 degrees at most), the
-			/// closing vertex left out; null where the region has no outline.
+			/// The outline's vertices in their order (arcs in steps of 5 degrees at most), ending
+			/// on the first; null where the region has no outline.
 			/// </summary>
 			public IPolygon2D RegionOuterContour
 			{
