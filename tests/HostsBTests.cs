@@ -47,6 +47,23 @@ namespace Tests
 
 			Assert.Equal("Static", package.Name);
 			Assert.Equal(new[] { (0.0, 10.0), (0.5, 20.0), (1.0, 30.0) }, graph.Points.Select(p => (p.U, p.V)));
+
+			// A surface's line results keep where one line ends and the next begins (the latest
+			// layout stores the lines' lengths), so a new access reads two lines back as two graphs.
+			var slab = new FamilyInstance(doc);
+			guid = Guid.NewGuid();
+			builder = ResultsAccess.CreateResultsAccess(doc).CreateResultsPackage(guid, "Lines", UnitsSystem.Metric, ResultsPackageTypes.Static);
+			foreach (var domain in new[] { DomainResultType.XL, DomainResultType.YL, DomainResultType.ZL, DomainResultType.XR, DomainResultType.YR, DomainResultType.ZR })
+				builder.AddMeasurement(domain.ToString(), MeasurementResultType.Domain, UnitType.UT_Custom, DisplayUnitType.DUT_CUSTOM, MeasurementDependencyType.LoadCaseDependent);
+			builder.AddMeasurement(nameof(SurfaceResultType.LineLoadZ), MeasurementResultType.LineSurface, UnitType.UT_Custom, DisplayUnitType.DUT_CUSTOM, MeasurementDependencyType.LoadCaseDependent);
+			builder.SetSurfaceResults(slab.Id, loadCase.Id, new[]
+			{
+				new SurfaceLineResults(new[] { new SurfaceLineNodeResults(0, 0, 0) { LoadZ = 1 }, new SurfaceLineNodeResults(1, 0, 0) { LoadZ = 2 } }),
+				new SurfaceLineResults(new[] { new SurfaceLineNodeResults(0, 1, 0) { LoadZ = 3 }, new SurfaceLineNodeResults(1, 1, 0) { LoadZ = 4 } }),
+			});
+			builder.Finish();
+			var lines = ResultsAccess.CreateResultsAccess(doc).GetResultsPackage(guid).GetSurfaceLineGraphs(new[] { slab.Id }, new[] { loadCase.Id }, new[] { SurfaceResultType.LineLoadZ });
+			Assert.Equal(new[] { new[] { 1.0, 2.0 }, new[] { 3.0, 4.0 } }, lines.Select(l => l.Values.ToArray()));
 		}
 
 		/// <summary>

@@ -384,15 +384,15 @@ namespace Autodesk.Revit.DB.ResultsBuilder
             NoVersion, // no "Version: " on documentation
             LatestVersion,
             Version15,
-            // Layouts of the per-load-case map: neither carries the line and reaction lengths
-            // that only the latest layout holds.
-            StructuralResultsSchema,
-            StaticResultsSchema,
+            // Layouts of the per-load-case map, for other and static packages: the latest one,
+            // which holds the line and reaction lengths that the line graphs are read with.
+            StructuralResultsSchema = LatestVersion,
+            StaticResultsSchema = LatestVersion,
             // Stored version 5, the first that keeps a package's results status.
             Version5 = 5,
-            // The layouts written before the latest one, for static and other packages.
-            PreVersion2,
-            PreVersion3,
+            // The layouts that the per-load-case map is written in, for other and static packages.
+            PreVersion2 = LatestVersion,
+            PreVersion3 = LatestVersion,
         }
       
 
