@@ -5,6 +5,8 @@ using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.ServicePoint;
 using GALVENO.Services.Concrete.SectionModel;
 using GALVENO.Services.Concrete.SectionModel.Ec2;
+using GALVENO.Services.Setup;
+using GALVENO.Services.Setup.Concrete.Ec2;
 using GALVENO.StructModel.Libraries.Material.ECEN;
 using Xunit;
 
@@ -35,6 +37,10 @@ namespace Tests
 
 			cache.RemoveMaster(reinfSection);
 			Assert.NotSame(model, factory.GetModel(ReinfSectModelType.ULS, reinfSection, null, true));
+
+			// αcc as the code values' page writes it back, to the value its names call NA_Alphacc_92_1_1 (Coeff_7_1): fcd = 0.85·30/1.5 MPa.
+			((SetupValueBaseEc)((ConcSetupEc2)project.ConcreteSetup).ValuesArray[(int)ConcSetupEc2.SetupValue.Coeff_7_1]).GeneralValueObject = 0.85;
+			Assert.Equal(17e6, new ModelCreatorFactoryECEN(project.ConcreteSetup).CreateModel(ReinfSectModelType.ULS, reinfSection, null).SectCompModels.OfType<ModelPolygonComponent>().Single().Strength, 0);
 		}
 
 		// A serviceability model takes the characteristic strengths of concrete and bars, and the ULS model kept from

@@ -126,7 +126,6 @@ namespace GALVENO.Services.Setup.Concrete.Ec2
 			WeakenedByBars,
 			WeakenedByDucts,
 			WeakenedByTendons,
-			AlphaCc,
 			GammaC_Accidental,
 			GammaS_Accidental,
 			InteractionDiagramDivision,
@@ -191,7 +190,7 @@ namespace GALVENO.Services.Setup.Concrete.Ec2
 		/// <summary>Only the German annex gives the NCI to 3.1.2 (6) for high strength concrete.</summary>
 		public bool? NA_3_1_2_6_NCI_HighStrengthConcrete() => AnnexCode == NationalAnnexCode.Germany;
 
-		public double AlphaCc => this.Get(SetupValue.AlphaCc);
+		public double AlphaCc => this.Get(SetupValue.Coeff_7_1);
 
 		public double Theta { get => this.Get(SetupValue.Theta); set => this.SetValue((int)SetupValue.Theta, value); }
 
@@ -235,7 +234,7 @@ namespace GALVENO.Services.Setup.Concrete.Ec2
 			this.SetValue((int)SetupValue.GammaS_Accidental, gammaS);
 		}
 
-		public void SetAlphaCc(double alphaCc) => this.SetValue((int)SetupValue.AlphaCc, alphaCc);
+		public void SetAlphaCc(double alphaCc) => this.SetValue((int)SetupValue.Coeff_7_1, alphaCc);
 
 		public override void RestoreValues()
 		{
@@ -387,7 +386,7 @@ namespace GALVENO.Services.Setup.Concrete.Ec2
 			this.values[(int)SetupValue.GammaS] = new SetupValueEc<double>((int)SetupValue.GammaS, GammaSPersistentCode);
 			this.values[(int)SetupValue.GammaC_Accidental] = new SetupValueEc<double>((int)SetupValue.GammaC_Accidental, GammaCAccidentalCode);
 			this.values[(int)SetupValue.GammaS_Accidental] = new SetupValueEc<double>((int)SetupValue.GammaS_Accidental, GammaSAccidentalCode);
-			this.values[(int)SetupValue.AlphaCc] = new SetupValueEc<double>((int)SetupValue.AlphaCc, 1.0);
+			this.values[(int)SetupValue.Coeff_7_1] = new SetupValueEc<double>((int)SetupValue.Coeff_7_1, 1.0);
 			this.values[(int)SetupValue.GammaSp] = new SetupValueEc<double>((int)SetupValue.GammaSp, 1.15);
 			this.values[(int)SetupValue.CoeffEpsudByEpsuk] = new SetupValueEc<double>((int)SetupValue.CoeffEpsudByEpsuk, 0.9);
 			this.values[(int)SetupValue.CoeffEpsudByEpsuk_p] = new SetupValueEc<double>((int)SetupValue.CoeffEpsudByEpsuk_p, 0.9);
