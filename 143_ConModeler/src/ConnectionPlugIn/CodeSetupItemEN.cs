@@ -38,8 +38,8 @@ namespace ConModeler.ConnectionPlugIn
 			def.AddDouble(167, "αcc", Resources.AlphaCCTT, 1, TypeUnit.Unknow);
 			def.AddBool(168, Resources.CrackedConcrete, Resources.CrackedConcreteTT, true);
 			def.AddGroupe(130, Resources.CheckGroup);
-			// These check values are strain and check-level ratios, shown in % (TypeUnit.Force_Kg
-			// is a percentage). Their ranges are validated through CheckValueConverter in
+			// These check values are given TypeUnit.Force_Kg even though they are strain and
+			// check-level ratios. Their ranges are validated through CheckValueConverter in
 			// MyValidate.
 			def.AddDouble(105, Resources.PlasticStrain, Resources.PlasticStrainTT, 0.05, TypeUnit.Force_Kg);
 			def.AddDouble(173, Resources.LimitDeformation, Resources.LimitDeformationTT, 0.03, TypeUnit.Force_Kg);
