@@ -10,9 +10,10 @@ namespace Tests
 {
 	public class ReinfCreatorAllCssEdgesTests
 	{
-		// The single check's "bars on all edges" creator on the new project's rectangle: a bar in
-		// each corner at the cover plus half a bar from both faces, and bars along every edge no
-		// farther apart than the greatest distance.
+		// The single check's "bars on all edges" creator on the new project's 0.3 x 0.5 rectangle: a bar
+		// in each corner at the cover plus half a bar from both faces, and bars along every edge no
+		// farther apart than the greatest distance: the 0.22 m edges take one bar between their
+		// corners, the 0.42 m edges two, ten bars in all.
 		[Fact]
 		public void BarsAreLaidAlongEveryEdge()
 		{
@@ -22,8 +23,8 @@ namespace Tests
 
 			var centres = section.ReinfSection.LongReinf.Groups.SelectMany(g => g.Bars).Select(b => b.CentrePoint).ToList();
 			double x = rect.Width / 2 - 0.04, y = rect.Height / 2 - 0.04;
-			int expected = 2 * (int)Math.Ceiling(2 * x / 0.2 - 1e-9) + 2 * (int)Math.Ceiling(2 * y / 0.2 - 1e-9);
-			Assert.Equal(expected, centres.Count);
+			Assert.Equal((0.11, 0.21), (Math.Round(x, 9), Math.Round(y, 9)));
+			Assert.Equal(10, centres.Count);
 			Assert.All(centres, c => Assert.True(Math.Abs(Math.Abs(c.X) - x) < 1e-9 || Math.Abs(Math.Abs(c.Y) - y) < 1e-9));
 			foreach (var corner in new[] { (-x, -y), (x, -y), (x, y), (-x, y) })
 			{

@@ -15,8 +15,9 @@ namespace Tests
 	{
 		// The design of a 0.3 x 0.5 m C30/37 beam's non-uniform layers under 150 kNm, as the single
 		// check hands the EC2 design to a creator: two 16 mm bars don't carry it, so the design adds
-		// bars to the first layers until the section does, keeps the areas it found, and leaves the
-		// section's own reinforcement as it was.
+		// bars to the first layers, lower and upper in turn, until the section does, keeps the areas it
+		// found, and leaves the section's own reinforcement as it was. By hand (d = 0.5 - 0.038 - 0.008,
+		// fcd 20 MPa, fyd 500/1.15 MPa): four lower bars with two upper ones carry 148.8 kNm, five 183.
 		[Fact]
 		public void DesignAddsBarsUntilTheSectionCarriesTheLoads()
 		{
@@ -29,7 +30,7 @@ namespace Tests
 			Assert.True(creator.StartDesign());
 
 			Assert.True(creator.IsDesignCalculated);
-			Assert.True(ReinfCreatorNonUniformBase.ParseLayer(creator.LowerLayer1).Count > 3);
+			Assert.Equal(("5x16", "2x16"), (creator.LowerLayer1, creator.UpperLayer1));
 			Assert.Equal(creator.GetLowerArea(), creator.LowerDesignArea, 12);
 			Assert.Equal(given, section.ReinfSection.LongReinf.Groups);
 			creator.CreateReinforcement(null, true);
@@ -104,8 +105,8 @@ namespace Tests
 			Assert.Equal(0.04, section.ReinfSection.ShearReinf.Covers.GetCssEdgeCover(3, 2));
 		}
 
-		// The non-uniform creator's end bars of a first layer lie in the stirrup's bends: inside the
-		// bend's inner face, not cutting into it.
+		// The non-uniform creator's end bars of a first layer lie in the stirrup's bends: on the
+		// bend's inner face (16 mm from the bend's centre less the bar's 8 mm radius), not cutting into it.
 		[Fact]
 		public void EndBarsLieInsideTheStirrupsBends()
 		{
@@ -116,7 +117,7 @@ namespace Tests
 
 			var corner = new System.Windows.Point(-0.15 + 0.038 + 0.016, -0.25 + 0.038 + 0.016);
 			var end = section.ReinfSection.LongReinf.Groups.Single().Bars.OrderBy(b => b.CentrePoint.X).First();
-			Assert.InRange((end.CentrePoint - corner).Length, 0, 0.016 - 0.008 + 1e-9);
+			Assert.Equal(0.016 - 0.008, (end.CentrePoint - corner).Length, 9);
 		}
 
 		// Bar ids are unique in the section, and a copy keeps them: the bars chosen by id in the

@@ -399,8 +399,8 @@ namespace Tests
 		}
 
 		// An English (kip, inch) model's steel: E of 29000 ksi, a weight density of 0.000283
-		// kip/in3 and an expansion of 6.5e-6 per °F come in Pa, kg/m3 and per K (about 2.0e11 Pa,
-		// 7833 kg/m3 and 1.17e-5 /K), as a metric model's do.
+		// kip/in3 and an expansion of 6.5e-6 per °F come in Pa, kg/m3 and per K (29000 * 6.8948e6 =
+		// 1.9995e11 Pa, 7833 kg/m3 and 1.17e-5 /K), as a metric model's do.
 		[Fact]
 		public void StaadProEnglishSteelComesInPaAndKgPerCubicMetre()
 		{
@@ -418,7 +418,7 @@ namespace Tests
 			importer.AddBeamsToOpenModel(model, messages, new List<int> { 1 });
 
 			var steel = model.MatSteel.Single();
-			Assert.InRange(steel.E, 1.99e11, 2.01e11);
+			Assert.Equal(1.9995, steel.E / 1e11, 4);
 			Assert.Equal(7833, steel.UnitMass, 0);
 			Assert.Equal(1.17e-5, steel.ThermalExpansion, 10);
 		}
