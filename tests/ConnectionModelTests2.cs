@@ -58,7 +58,8 @@ namespace Tests
 		}
 
 		// The EN formula record of a weld holds what CalculatorEN checked it with: the report's
-		// fu / (beta_w gammaM2), with fu and beta_w set as CheckDispatcher sets them, gives the resistance.
+		// fu / (beta_w gammaM2), with fu and beta_w set as CheckDispatcher sets them, gives the resistance
+		// (beta_w 0.9 for fu 490 MPa, Table 4.1).
 		[Fact]
 		public void CalculatorFormulasENRecordsTheWeldsResistance()
 		{
@@ -69,7 +70,7 @@ namespace Tests
 
 			formulas.SetFormulasWelds(weld);
 
-			Assert.Equal(calculator.WeldEquivalentStressResistance(4.9E8), weld.MaterialFu / (weld.BetaW * weld.GammaM2), 3);
+			Assert.Equal(4.9E8 / (0.9 * 1.25), weld.MaterialFu / (weld.BetaW * weld.GammaM2), 3);
 		}
 
 		// Table 3.4's interaction of shear and tension decides pass or fail; compression does not count.
