@@ -55,6 +55,10 @@ namespace Tests
 			Assert.Equal(2.0E8, stress, 3);
 			Assert.Equal(3.6E8 / (0.8 * 1.25), resistance, 3);
 			Assert.Equal(0.5556, stress / resistance, 4);
+
+			// 3.9.2 with the k_s the report prints for a slotted hole, 0.63 (Table 3.6); mu 0.3,
+			// Fp,C = 0.7 * 800 MPa * 245 mm2 = 137.2 kN, Ft,Ed 40 kN, gammaM3 1.25.
+			Assert.Equal(0.63 * 0.3 * (137200.0 - 0.8 * 40000.0) / 1.25, calculator.PreloadBoltShearResistance(true, 1.0, 0.3, 137200.0, 40000.0, 1.25), 3);
 		}
 
 		// The EN formula record of a weld holds what CalculatorEN checked it with: the report's
@@ -158,6 +162,9 @@ namespace Tests
 
 			Assert.Equal(rn(1.0), new CalculatorLRFD(steel).PreloadBoltShearResistance(false, 1.0, 0.3, 1.0E5, 4.0E4, 1.0), 6);
 			Assert.Equal(rn(1.5) / 1.5, new CalculatorASD(steel).PreloadBoltShearResistance(false, 1.0, 0.3, 1.0E5, 4.0E4, 1.0), 6);
+			// A slotted hole takes the phi 0.70 and omega 2.14 the formula record prints for it.
+			Assert.Equal(0.7 * rn(1.0), new CalculatorLRFD(steel).PreloadBoltShearResistance(true, 1.0, 0.3, 1.0E5, 4.0E4, 1.0), 6);
+			Assert.Equal(rn(1.5) / 2.14, new CalculatorASD(steel).PreloadBoltShearResistance(true, 1.0, 0.3, 1.0E5, 4.0E4, 1.0), 6);
 		}
 
 		// The undo recorder's transactions are named by their task and read back; a name holding

@@ -103,10 +103,10 @@ namespace SyneLin.ConnectionCalculator
             return factorPreloadBolt * boltData.StressUltimate * boltData.EffectiveArea * factor;
         }
 
-        /// <summary>3.9.2: Fs,Rd = ks n mu (Fp,C - 0.8 Ft,Ed) / gammaM3; ks 0.85 for oversized holes.</summary>
+        /// <summary>3.9.2: Fs,Rd = ks n mu (Fp,C - 0.8 Ft,Ed) / gammaM3; ks 0.63 in the holes the caller flags (slotted, as the report prints ks).</summary>
         public double PreloadBoltShearResistance(bool oversizedHoles, double resistanceFactor, double frictionCoefficient, double preloadForce, double tensionForce, double gammaM3)
         {
-            double ks = oversizedHoles ? 0.85 : 1.0;
+            double ks = oversizedHoles ? 0.63 : 1.0;
             return Math.Max(0.0, ks * resistanceFactor * frictionCoefficient * (preloadForce - 0.8 * Math.Max(tensionForce, 0.0)) / gammaM3);
         }
 

@@ -115,10 +115,10 @@ namespace SyneLin.ConnectionCalculator
         /// <summary>The slip-critical bolt's J3.8 (ksc counts the tension once in LRFD, 1.5 times in ASD).</summary>
         protected virtual ConModeler.ConnectionPlugIn.SlipResistantBoltLRFDCalculator SlipCalculator() => new ConModeler.ConnectionPlugIn.SlipResistantBoltLRFDCalculator();
 
-        /// <summary>J3.8: Rn = mu Du hf Tb ns ksc, Du = 1.13, ksc = 1 - Tu / (Du Tb).</summary>
+        /// <summary>J3.8: Rn = mu Du hf Tb ns ksc, Du = 1.13, ksc = 1 - Tu / (Du Tb); in the holes the caller flags (slotted) phi 0.70, omega 2.14, as the formula record prints them.</summary>
         public double PreloadBoltShearResistance(bool oversizedHoles, double resistanceFactor, double frictionCoefficient, double preloadForce, double tensionForce, double gammaM3)
         {
-            double factor = oversizedHoles ? Factor(0.85, 1.76) : Factor(steelSetup.BoltSlipRes_Phi, steelSetup.BoltSlipRes_Omega);
+            double factor = oversizedHoles ? Factor(0.7, 2.14) : Factor(steelSetup.BoltSlipRes_Phi, steelSetup.BoltSlipRes_Omega);
             return factor * SlipCalculator().NominalSlipResistance(frictionCoefficient, resistanceFactor, preloadForce, tensionForce);
         }
 
