@@ -127,6 +127,10 @@ namespace Tests
 			Assert.Equal(fntt, bolt.Fntt, 3);
 			Assert.Equal(1.0E5 / (0.75 * fntt * ab), uc, 6);
 			Assert.False(bolt.Asd);
+
+			// F'nt takes J3.7's phi, the combined one the report lists under it (here 0.6), not J3.6's.
+			new CalculatorLRFD(new SteelSetupUS { BoltTensileShearCombined_Phi = 0.6 }).InteractionTensionShear(frv * ab, 0.0, 1.0E5, 0.0, bolt);
+			Assert.Equal(1.3 * 6.0E8 - 6.0E8 / (0.6 * 3.6E8) * frv, bolt.Fntt, 3);
 		}
 	
 		// J3.10: the tear-out 1.2 lc t Fu takes lc from the clear distance that CheckDispatcher hands

@@ -93,15 +93,16 @@ namespace SyneLin.ConnectionCalculator
 
         /// <summary>
         /// J3.7: the tension over Rn = F'nt Ab, F'nt = 1.3 Fnt - Fnt / (phi Fnv) frv &lt;= Fnt
-        /// (Omega Fnt / Fnv in ASD), frv the shear stress.
+        /// (Omega Fnt / Fnv in ASD), frv the shear stress, phi and Omega J3.7's own (the combined
+        /// ones the formula report lists under F'nt).
         /// </summary>
         public double InteractionTensionShear(double shearForce, double shearResistance, double tensionForce, double tensionResistance, BoltData boltData)
         {
             BoltTensionResistance(boltData);
             BotlShearResistance(boltData);
             double frv = Math.Abs(shearForce) / boltData.GrossArea;
-            boltData.Fntt = Math.Max(0.0, Math.Min(boltData.Fnt, 1.3 * boltData.Fnt - boltData.Fnt / (BoltFactor * boltData.Fnv) * frv));
             double combinedFactor = Factor(steelSetup.BoltTensileShearCombined_Phi, steelSetup.BoltTensileShearCombined_Omega);
+            boltData.Fntt = Math.Max(0.0, Math.Min(boltData.Fnt, 1.3 * boltData.Fnt - boltData.Fnt / (combinedFactor * boltData.Fnv) * frv));
             boltData.BotlTensionResistanceCombined = combinedFactor * boltData.Fntt * boltData.GrossArea;
             return Math.Max(tensionForce, 0.0) / boltData.BotlTensionResistanceCombined;
         }
