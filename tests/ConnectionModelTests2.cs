@@ -124,6 +124,10 @@ namespace Tests
 			Assert.Equal(fntt, bolt.Fntt, 3);
 			Assert.Equal(1.0E5 / (0.75 * fntt * ab), uc, 6);
 			Assert.False(bolt.Asd);
+
+			// F'nt takes J3.7's phi, the combined one the report lists under it (here 0.6), not J3.6's.
+			new CalculatorLRFD(new SteelSetupUS { BoltTensileShearCombined_Phi = 0.6 }).InteractionTensionShear(frv * ab, 0.0, 1.0E5, 0.0, bolt);
+			Assert.Equal(1.3 * 6.0E8 - 6.0E8 / (0.6 * 3.6E8) * frv, bolt.Fntt, 3);
 		}
 	
 		// J3.10: the tear-out 1.2 lc t Fu takes lc from the clear distance that CheckDispatcher hands
@@ -159,6 +163,9 @@ namespace Tests
 
 			Assert.Equal(rn(1.0), new CalculatorLRFD(steel).PreloadBoltShearResistance(false, 1.0, 0.3, 1.0E5, 4.0E4, 1.0), 6);
 			Assert.Equal(rn(1.5) / 1.5, new CalculatorASD(steel).PreloadBoltShearResistance(false, 1.0, 0.3, 1.0E5, 4.0E4, 1.0), 6);
+			// A slotted hole takes the phi 0.70 and omega 2.14 the formula record prints for it.
+			Assert.Equal(0.7 * rn(1.0), new CalculatorLRFD(steel).PreloadBoltShearResistance(true, 1.0, 0.3, 1.0E5, 4.0E4, 1.0), 6);
+			Assert.Equal(rn(1.5) / 2.14, new CalculatorASD(steel).PreloadBoltShearResistance(true, 1.0, 0.3, 1.0E5, 4.0E4, 1.0), 6);
 		}
 
 		// The undo recorder's transactions are named by their task and read back; a name holding

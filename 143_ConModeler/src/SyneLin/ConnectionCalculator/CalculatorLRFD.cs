@@ -93,15 +93,16 @@ namespace SyneLin.ConnectionCalculator
 
         /// <summary>
         /// J3.7: the tension over Rn = F'nt Ab, F'nt = 1.3 Fnt - Fnt / (phi Fnv) frv &lt;= Fnt
-        /// (Omega Fnt / Fnv in ASD), frv the shear stress.
+        /// (Omega Fnt / Fnv in ASD), frv the shear stress, phi and Omega J3.7's own (the combined
+        /// ones the formula report lists under F'nt).
         /// </summary>
         public double InteractionTensionShear(double shearForce, double shearResistance, double tensionForce, double tensionResistance, BoltData boltData)
         {
             BoltTensionResistance(boltData);
             BotlShearResistance(boltData);
             double frv = Math.Abs(shearForce) / boltData.GrossArea;
-            boltData.Fntt = Math.Max(0.0, Math.Min(boltData.Fnt, 1.3 * boltData.Fnt - boltData.Fnt / (BoltFactor * boltData.Fnv) * frv));
             double combinedFactor = Factor(steelSetup.BoltTensileShearCombined_Phi, steelSetup.BoltTensileShearCombined_Omega);
+            boltData.Fntt = Math.Max(0.0, Math.Min(boltData.Fnt, 1.3 * boltData.Fnt - boltData.Fnt / (combinedFactor * boltData.Fnv) * frv));
             boltData.BotlTensionResistanceCombined = combinedFactor * boltData.Fntt * boltData.GrossArea;
             return Math.Max(tensionForce, 0.0) / boltData.BotlTensionResistanceCombined;
         }
@@ -115,10 +116,10 @@ namespace SyneLin.ConnectionCalculator
         /// <summary>The slip-critical bolt's J3.8 (ksc counts the tension once in LRFD, 1.5 times in ASD).</summary>
         protected virtual ConModeler.ConnectionPlugIn.SlipResistantBoltLRFDCalculator SlipCalculator() => new ConModeler.ConnectionPlugIn.SlipResistantBoltLRFDCalculator();
 
-        /// <summary>J3.8: Rn = mu Du hf Tb ns ksc, Du = 1.13, ksc = 1 - Tu / (Du Tb).</summary>
+        /// <summary>J3.8: Rn = mu Du hf Tb ns ksc, Du = 1.13, ksc = 1 - Tu / (Du Tb); in the holes the caller flags (slotted) phi 0.70, omega 2.14, as the formula record prints them.</summary>
         public double PreloadBoltShearResistance(bool oversizedHoles, double resistanceFactor, double frictionCoefficient, double preloadForce, double tensionForce, double gammaM3)
         {
-            double factor = oversizedHoles ? Factor(0.85, 1.76) : Factor(steelSetup.BoltSlipRes_Phi, steelSetup.BoltSlipRes_Omega);
+            double factor = oversizedHoles ? Factor(0.7, 2.14) : Factor(steelSetup.BoltSlipRes_Phi, steelSetup.BoltSlipRes_Omega);
             return factor * SlipCalculator().NominalSlipResistance(frictionCoefficient, resistanceFactor, preloadForce, tensionForce);
         }
 
