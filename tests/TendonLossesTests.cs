@@ -263,6 +263,18 @@ namespace Tests
 			provider.CalculateShorttermLosses(tendon, beam.GetPretensionedCalculationData(tendon, new GALVENO.Services.Setup.Concrete.Ec2.ConcSetupEc2(), concrete), new LossesCalculationSetup(), ref result);
 			Assert.Equal(-195e9 * 0.002 / 10, result.ListShortTermLosses.Last().AnchorageSet, 3);
 			Assert.Equal(10, result.LengthAffectedByAnchorageSetBegin, 9);
+
+			// Under the German annex a C60/75 (cement N) takes s = 0.20 by its NCI to 3.1.2 (6), the s
+			// the material report prints with the setup's flag: fctm = 2.12 ln(1 + 68 / 10) MPa,
+			// fbpt = 3.2 * 0.7 * e^(0.20 * (1 - sqrt(28 / 3))) * fctm / 1.5 (0.25 of class N gave more).
+			tendon.AnchorageSetBegin = 0.0;
+			beam.StressingBed = new StressingBedEc2();
+			var german = new GALVENO.Services.Setup.Concrete.Ec2.ConcSetupEc2();
+			german.SetNationalAnnexCode(GALVENO.Services.Setup.NationalAnnexCode.Germany);
+			var c60 = new GALVENO.Services.Concrete.Ec2.ProjectDataConcreteEc2 { DefaultConcreteMaterial = new GALVENO.StructModel.Libraries.Material.ECEN.MatConcreteECEN { Fck = 60e6, CementClass = ConcCementClass.N } };
+			provider.CalculateShorttermLosses(tendon, beam.GetPretensionedCalculationData(tendon, german, c60), new LossesCalculationSetup(), ref result);
+			double fbptC60 = 3.2 * 0.7 * Math.Exp(0.20 * (1 - Math.Sqrt(28.0 / 3))) * 2.12 * Math.Log(1 + 68.0 / 10) / 1.5;
+			Assert.Equal(fbptC60, ((TransmissionLengthEc2)result.TransmissionLengthBegin).Fbpt / 1e6, 3);
 		}
 
 		// Section job: the plane of a check section at x = 5.1 m crosses the tendon between two

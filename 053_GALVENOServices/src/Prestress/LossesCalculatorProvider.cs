@@ -207,15 +207,16 @@ namespace GALVENO.Services.Prestress
 
 			// fctd = alphact * fctk,0.05 / gammac with fctk,0.05 = 0.7 fctm and alphact = 1.0 (3.1.6);
 			// at release fctm(t) = betacc(t)^alpha * fctm (3.1.2(9)), betacc(t) = e^(s * (1 - sqrt(28 / t)))
-			// with s of the concrete's cement class (3.1.2(6); 0.25 of class N where the material gives
-			// none). The bed's tendons are
+			// with s of the concrete's cement class (3.1.2(6), 0.20 for a high strength concrete where the
+			// setup's annex gives its NCI, as the material report takes it; 0.25 of class N where the
+			// material gives none). The bed's tendons are
 			// released gradually (alpha1 = 1.0) unless it releases them suddenly (1.25), in good bond
 			// conditions (eta1 = 1.0); a strand has etap1 = 3.2, etap2 = 1.2, alpha2 = 0.19, a wire
 			// 2.7, 1.4 and 0.25 (8.10.2.2, 8.10.2.3).
 			double gammaC = (pretensionedData?.ConcreteSetup as ConcSetupEc2)?.GammaC ?? 1.5;
 			// The member's age comes in the system's unit of time (seconds, as the stages' times); t is in days.
 			double age = CI.Mathematics.Conversions.SystemToDays(pretensionedData?.AgeOfMember ?? 0.0);
-			double cement = (concrete as IMatConcreteEN2004)?.GetCementClassCoeff(false) ?? 0.25;
+			double cement = (concrete as IMatConcreteEN2004)?.GetCementClassCoeff((pretensionedData?.ConcreteSetup as IConcSetupECEN)?.NA_3_1_2_6_NCI_HighStrengthConcrete() == true) ?? 0.25;
 			double betacc = age > 0.0 ? Math.Exp(cement * (1.0 - Math.Sqrt(28.0 / age))) : 1.0;
 			double fctmt = Math.Pow(betacc, age < 28.0 ? 1.0 : 2.0 / 3.0) * concrete.Fctm;
 			bool strand = (tendon?.Material as IMatPrestressSteelECEN)?.Type == PrestressSteelType.MultiWire;
