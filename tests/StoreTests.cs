@@ -127,7 +127,8 @@ namespace Tests
 		}
 
 		// The pre-design page shows the beam resistance share (kept as a fraction) in %, its title
-		// giving the factor 0.01: the shown 40 typed again is saved as 0.4. Its plate rounding is shown
+		// giving the factor 0.01: the shown 40 typed again is saved as 0.4, and 150 typed is capped at
+		// the row's upper limit of 100 % (it was saved as 1.5). Its plate rounding is shown
 		// through the thickness converter under the Length unit's title: the shown value typed again is
 		// saved as it was kept (0.01 m, not 10 m).
 		[Fact]
@@ -138,10 +139,13 @@ namespace Tests
 			{
 				IAppSettings appSettings = new ProjectSharedSettingsFactory().CreateApplicationSettings(CodeType.ECEN, EUnitSystem.SI, false, projectDir);
 				ISettingsStore<ISettingsState> store = new AppSettingsStoreFactory().CreateSettingStores(appSettings).First(s => s.GetState() is PDSettingsState);
+				var loadLevel = new PrideZa.SettingsUI.Views.HierarchicalItems.HierarchicalItem("Load level");
+				loadLevel.ItemChanged += (item, action) => new PrideZa.SettingsUI.Services.Actions.ActionDispatcher(store).Dispatch(item, action);
 				var percentage = new PrideZa.SettingsUI.Views.HierarchicalItems.TextInputItem();
-				percentage.SetParent(new PrideZa.SettingsUI.Views.HierarchicalItems.HierarchicalItem("Load level"));
+				percentage.SetParent(loadLevel);
 				percentage.SetTitle("Beam resistance [%]", 0.01);
 				percentage.SetPropertyInfo(typeof(IPDSettings).GetProperty(nameof(IPDSettings.ResistancePercentage)));
+				percentage.UpperLimit = 100d;
 				percentage.SetContent("40");
 				new PrideZa.SettingsUI.Services.Actions.ActionDispatcher(store).Dispatch(percentage, ActionType.Update);
 				Unit lengthUnit = UnitDataControler.Instance.UnitDataObject(UnitsEnum.Length).SelectedUnit;
@@ -154,6 +158,8 @@ namespace Tests
 
 				Assert.Equal(0.4, ((PDSettingsState)store.GetState()).PDSettings.ResistancePercentage, 9);
 				Assert.Equal(0.01, ((PDSettingsState)store.GetState()).PDSettings.PrecisionRoundingPlate, 9);
+				percentage.Content = "150";
+				Assert.Equal(1.0, ((PDSettingsState)store.GetState()).PDSettings.ResistancePercentage, 9);
 			}
 			finally
 			{

@@ -4,6 +4,7 @@ using PrideZa.SettingsStore.BasicTypes;
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
+using System.Globalization;
 using System.Reflection;
 
 namespace PrideZa.SettingsUI.Views.HierarchicalItems
@@ -55,12 +56,20 @@ namespace PrideZa.SettingsUI.Views.HierarchicalItems
 
         public double SuperTitleConversionFactor { get; set; } = 1;
 
-        /// <summary>The edited value; a change is handed on as an update of the item's property.</summary>
+        /// <summary>
+        /// The edited value; a change is handed on as an update of the item's property. A number
+        /// above the item's <see cref="UpperLimit"/> (where one is set) is capped at it.
+        /// </summary>
         public object Content
         {
             get => content;
             set
             {
+                if (UpperLimit > 0 && double.TryParse(value?.ToString().Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture, out double number) && number > UpperLimit)
+                {
+                    value = UpperLimit;
+                }
+
                 if (Equals(content, value))
                 {
                     return;
