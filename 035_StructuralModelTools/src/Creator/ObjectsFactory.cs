@@ -12,6 +12,10 @@ namespace StructuralModelTools.Creator
 {
 	public partial class ObjectsFactory
 	{
+		/// <summary>
+		/// The three lookups below are keyed by the exact runtime type of the open-model
+		/// object. A handler registered for a base type does not match a derived type.
+		/// </summary>
 		private IDictionary<Type, UserCreatorFunc> userCreators = null;
 		private IDictionary<Type, UserConversionFunc> userConversions = null;
 		private IDictionary<Type, CheckDataFunc> checkData = null;
