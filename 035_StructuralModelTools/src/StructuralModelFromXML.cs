@@ -83,6 +83,10 @@ namespace StructuralModelTools
         private IList<GeneratedCssOnArbitraryBeam> generatedCssOnArbitraryBeamList = new List<GeneratedCssOnArbitraryBeam>();
         private IDictionary<int, ICrossSection> mapCrossSections;
         private IDictionary<int, IPolyLine3D> mapPolyLine;
+        /// <summary>
+        /// A region present here has its segment order reversed relative to the XML numbering; see
+        /// AdaptIndexSegment.
+        /// </summary>
         private IDictionary<IRegion3D, bool> mapReveresed;
         private XElement defFile;
         private bool loadImpulses;
