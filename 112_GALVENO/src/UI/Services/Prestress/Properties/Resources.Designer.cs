@@ -473,6 +473,9 @@ namespace GALVENO.UI.Services.Prestress.Properties {
             }
         }
         
+        /// <summary>
+        ///   Looks up a localized string similar to Defines distance in {0}..
+        /// </summary>
         public static string DistanceInToolTip {
             get {
                 return ResourceManager.GetString("DistanceInToolTip", resourceCulture);
@@ -1937,6 +1940,9 @@ namespace GALVENO.UI.Services.Prestress.Properties {
             }
         }
         
+        /// <summary>
+        ///   Looks up a localized string similar to Defines vertical distance {0}..
+        /// </summary>
         public static string VerticalDistanceToolTip {
             get {
                 return ResourceManager.GetString("VerticalDistanceToolTip", resourceCulture);
