@@ -105,10 +105,19 @@ namespace Autodesk.Revit.DB.ResultsBuilder
     /// </summary>
     SI = Metric,
 
+    /// <summary>
+    /// Unitless, default value if the results are not defined for the results 
+    /// </summary>
     Unknown = 0,
 
+    /// <summary>
+    /// Unit system in feet and inches
+    /// </summary>
     Imperial,
     
+    /// <summary>
+    /// Unit system in meters
+    /// </summary>
     Metric
   }
 
