@@ -170,6 +170,46 @@ namespace Tests
 			}
 		}
 
+		// The cost page shows a steel grade's price (kept per kg) per the chosen mass unit, as its
+		// title's factor reads a typed price back: in lb the shown price typed again is saved as it
+		// was kept (it was shown per kg and saved 2.2 times dearer). The page's thickness converter
+		// is WPF's, which Mono lacks, so the row is made as the page makes it.
+		[Fact]
+		public void CostPriceTypedAsShownInPoundsIsSavedPerKilogram()
+		{
+			string projectDir = Path.Combine(Path.GetTempPath(), "StoreTests-" + Guid.NewGuid().ToString("N"));
+			IUnitsDataItem mass = UnitDataControler.Instance.UnitDataObject(UnitsEnum.Mass);
+			Unit chosen = mass.SelectedUnit;
+			try
+			{
+				mass.SelectedUnit = mass.Units[1];
+				IAppSettings appSettings = new ProjectSharedSettingsFactory().CreateApplicationSettings(CodeType.ECEN, EUnitSystem.SI, false, projectDir);
+				ISettingsStore<ISettingsState> store = new AppSettingsStoreFactory().CreateSettingStores(appSettings)[0];
+				double kept = ((CI.ApplicationSettings.Cost.CostSettings)appSettings.GetSettings(SettingsType.Cost)).SteelPartsCost.Single(c => c.Title == "DefaultValueHeader").Value;
+				var header = new PrideZa.SettingsUI.Views.HierarchicalItems.HeaderWithUnit("Steel grade", "[€/" + mass.SelectedUnit.Sign + "]", showRemoveButton: false);
+				header.ItemChanged += (item, action) => new PrideZa.SettingsUI.Services.Actions.ActionDispatcher(store).Dispatch(item, action);
+				var price = new PrideZa.SettingsUI.Views.HierarchicalItems.TextInputSelectorItem();
+				price.SetParent(header);
+				price.SetTitle("DefaultValueHeader", mass.SelectedUnit.Convert(1));
+				price.SetContent(kept, UnitsEnum.Mass, "F1");
+				price.SetPropertyInfo(typeof(CI.ApplicationSettings.Cost.ICostSettings).GetProperty("SteelPartsCost"));
+
+				price.Content = Convert.ToDouble(price.Content).ToString("R", System.Globalization.CultureInfo.InvariantCulture);
+				store.Dispatch(new SaveSettingsAction(SettingsType.Cost));
+
+				var saved = new PersistentSettings<CI.ApplicationSettings.Cost.CostSettings>(projectDir).GetSettings(useCache: false);
+				Assert.Equal(kept, saved.SteelPartsCost.Single(c => c.Title == "DefaultValueHeader").Value, 6);
+			}
+			finally
+			{
+				mass.SelectedUnit = chosen;
+				if (Directory.Exists(projectDir))
+				{
+					Directory.Delete(projectDir, true);
+				}
+			}
+		}
+
 		// The solver page shows its mesh size (kept in metres, 0.1 by default) as the section lengths
 		// are shown (its PLConverter) and reads a typed value back with the factor of the unit that
 		// its title names (LengthSpecial): the shown 100 typed again is saved as 0.1 m. The page's

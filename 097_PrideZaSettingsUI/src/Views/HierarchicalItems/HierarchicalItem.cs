@@ -116,10 +116,13 @@ namespace PrideZa.SettingsUI.Views.HierarchicalItems
             SuperTitleConversionFactor = conversionFactor;
         }
 
-        /// <summary>Sets the value the item starts with; it is not an edit.</summary>
+        /// <summary>
+        /// Sets the value the item starts with; it is not an edit. A price per mass (unit Mass, kept
+        /// per kg) is shown per the chosen mass unit, as the title's factor reads a typed one back.
+        /// </summary>
         public void SetContent(object content, UnitsEnum unitsEnum = UnitsEnum.Number, string format = "")
         {
-            this.content = content;
+            this.content = unitsEnum == UnitsEnum.Mass && content is double price ? price / UnitDataControler.Instance.UnitDataObject(UnitsEnum.Mass).SelectedUnit.Convert(1d) : content;
             Units = unitsEnum;
             Format = format;
         }
