@@ -275,6 +275,15 @@ namespace Tests
 			provider.CalculateShorttermLosses(tendon, beam.GetPretensionedCalculationData(tendon, german, c60), new LossesCalculationSetup(), ref result);
 			double fbptC60 = 3.2 * 0.7 * Math.Exp(0.20 * (1 - Math.Sqrt(28.0 / 3))) * 2.12 * Math.Log(1 + 68.0 / 10) / 1.5;
 			Assert.Equal(fbptC60, ((TransmissionLengthEc2)result.TransmissionLengthBegin).Fbpt / 1e6, 3);
+
+			// fctd(t) takes αct of the setup (3.1.6 (2)) where its values hold it (Coeff_7_2, which 105's
+			// converter names NA_Alphact): with 0.85, fbpt = 3.2 * 0.85 * 0.7 * fctm(3) / 1.5 and
+			// fbpd = 1.2 * 0.85 * 0.7 * fctm / 1.5 of the C40.
+			var alphaCt = new GALVENO.Services.Setup.Concrete.Ec2.ConcSetupEc2();
+			((GALVENO.Services.Setup.SetupValueBaseEc)alphaCt.ValuesArray[(int)GALVENO.Services.Setup.Concrete.Ec2.ConcSetupEc2.SetupValue.Coeff_7_2]).GeneralValueObject = 0.85;
+			provider.CalculateShorttermLosses(tendon, beam.GetPretensionedCalculationData(tendon, alphaCt, concrete), new LossesCalculationSetup(), ref result);
+			Assert.Equal(0.85 * fbpt, ((TransmissionLengthEc2)result.TransmissionLengthBegin).Fbpt / 1e6, 3);
+			Assert.Equal(1.2 * 0.85 * 0.7 * 0.3 * Math.Pow(40, 2.0 / 3.0) / 1.5, ((TransmissionLengthEc2)result.TransmissionLengthBegin).Fbpd / 1e6, 3);
 		}
 
 		// Section job: the plane of a check section at x = 5.1 m crosses the tendon between two

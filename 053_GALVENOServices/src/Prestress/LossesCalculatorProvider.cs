@@ -205,7 +205,7 @@ namespace GALVENO.Services.Prestress
 				return null;
 			}
 
-			// fctd = alphact * fctk,0.05 / gammac with fctk,0.05 = 0.7 fctm and alphact = 1.0 (3.1.6);
+			// fctd = alphact * fctk,0.05 / gammac with fctk,0.05 = 0.7 fctm and alphact of the setup (3.1.6 (2));
 			// at release fctm(t) = betacc(t)^alpha * fctm (3.1.2(9)), betacc(t) = e^(s * (1 - sqrt(28 / t)))
 			// with s of the concrete's cement class (3.1.2(6), 0.20 for a high strength concrete where the
 			// setup's annex gives its NCI, as the material report takes it; 0.25 of class N where the
@@ -214,6 +214,7 @@ namespace GALVENO.Services.Prestress
 			// conditions (eta1 = 1.0); a strand has etap1 = 3.2, etap2 = 1.2, alpha2 = 0.19, a wire
 			// 2.7, 1.4 and 0.25 (8.10.2.2, 8.10.2.3).
 			double gammaC = (pretensionedData?.ConcreteSetup as ConcSetupEc2)?.GammaC ?? 1.5;
+			double alphaCt = (pretensionedData?.ConcreteSetup as ConcSetupEc2)?.AlphaCt ?? 1.0;
 			// The member's age comes in the system's unit of time (seconds, as the stages' times); t is in days.
 			double age = CI.Mathematics.Conversions.SystemToDays(pretensionedData?.AgeOfMember ?? 0.0);
 			double cement = (concrete as IMatConcreteEN2004)?.GetCementClassCoeff((pretensionedData?.ConcreteSetup as IConcSetupECEN)?.NA_3_1_2_6_NCI_HighStrengthConcrete() == true) ?? 0.25;
@@ -223,14 +224,14 @@ namespace GALVENO.Services.Prestress
 			double eta1 = 1.0;
 			return new TransmissionLengthEc2
 			{
-				Fctdt = 0.7 * fctmt / gammaC,
+				Fctdt = alphaCt * 0.7 * fctmt / gammaC,
 				Etap1 = strand ? 3.2 : 2.7,
 				Eta1 = eta1,
 				Alpha1 = (pretensionedData?.StressingBed as IStressingBedEc2)?.TendonReleasing == TendonReleasing.Sudden ? 1.25 : 1.0,
 				Alpha2 = strand ? 0.19 : 0.25,
 				Diameter = tendon?.Material?.Diameter ?? 0.0,
 				Sigmapm0 = sigmapm0,
-				Fbpd = (strand ? 1.2 : 1.4) * eta1 * 0.7 * concrete.Fctm / gammaC,
+				Fbpd = (strand ? 1.2 : 1.4) * eta1 * alphaCt * 0.7 * concrete.Fctm / gammaC,
 			};
 		}
 

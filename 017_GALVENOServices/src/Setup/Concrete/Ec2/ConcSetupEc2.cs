@@ -192,6 +192,9 @@ namespace GALVENO.Services.Setup.Concrete.Ec2
 
 		public double AlphaCc => this.Get(SetupValue.Coeff_7_1);
 
+		/// <summary>Gets αct of the design tensile strength fctd = αct·fctk,0.05/γc (3.1.6 (2)), at Coeff_7_2 where 105's converter names it (NA_Alphact_92_1_1).</summary>
+		public double AlphaCt => this.Get(SetupValue.Coeff_7_2);
+
 		public double Theta { get => this.Get(SetupValue.Theta); set => this.SetValue((int)SetupValue.Theta, value); }
 
 		public double ThetaMax => this.Get(SetupValue.ThetaMax);
@@ -387,6 +390,7 @@ namespace GALVENO.Services.Setup.Concrete.Ec2
 			this.values[(int)SetupValue.GammaC_Accidental] = new SetupValueEc<double>((int)SetupValue.GammaC_Accidental, GammaCAccidentalCode);
 			this.values[(int)SetupValue.GammaS_Accidental] = new SetupValueEc<double>((int)SetupValue.GammaS_Accidental, GammaSAccidentalCode);
 			this.values[(int)SetupValue.Coeff_7_1] = new SetupValueEc<double>((int)SetupValue.Coeff_7_1, 1.0);
+			this.values[(int)SetupValue.Coeff_7_2] = new SetupValueEc<double>((int)SetupValue.Coeff_7_2, 1.0);
 			this.values[(int)SetupValue.GammaSp] = new SetupValueEc<double>((int)SetupValue.GammaSp, 1.15);
 			this.values[(int)SetupValue.CoeffEpsudByEpsuk] = new SetupValueEc<double>((int)SetupValue.CoeffEpsudByEpsuk, 0.9);
 			this.values[(int)SetupValue.CoeffEpsudByEpsuk_p] = new SetupValueEc<double>((int)SetupValue.CoeffEpsudByEpsuk_p, 0.9);
