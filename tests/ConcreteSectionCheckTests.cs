@@ -242,7 +242,9 @@ namespace Tests
 		// face is carried. By hand on its ray the section fails with εcu2 at the top, x = 34 mm: lower
 		// bars at fyd 262 kN, upper ones in tension 140 kN, concrete 168 kN, NRd = 240 kN (MRd = 64 kNm),
 		// a check value of 0.63; the response passes (the plane's search from an unstrained section
-		// found no plane: both failed, the capacity's check value 2·10⁶).
+		// found no plane: both failed, the capacity's check value 2·10⁶). With the setup's method that
+		// keeps N (NMuMu) the moment alone grows: by hand x = 38.9 mm, upper bars in tension 77 kN,
+		// concrete 189 kN, MRd = 44.2 − 15.7 + 53.5 = 82.0 kNm at N = 150 kN, a check value of 0.488.
 		[Fact]
 		public void TensionWithBendingIsCarried()
 		{
@@ -257,6 +259,13 @@ namespace Tests
 			IResultInSectionProvider results = project.ProjectResults.GetResultsInSection(((ISectionBase)section).Extremes.Single());
 			Assert.Equal(0.63, results.OfType<ResULSDiagramCapacityEC2>().Single().CheckValue, 0.01);
 			Assert.Equal(CheckResult.OK, results.OfType<IResULSResponseEC2>().Single().Result);
+
+			((ConcSetupEc2)project.ConcreteSetup).InteractionDiagramCheckType = GALVENO.Services.Concrete.IntDiagram.IntDiagCheckMethod.NMuMu;
+			Calculate(project);
+			var capacity = (ResULSDiagramCapacityOneCombiEC2)project.ProjectResults.GetResultsInSection(((ISectionBase)section).Extremes.Single()).OfType<ResULSDiagramCapacityEC2>().Single().ExtremeCombi;
+			Assert.Equal(40e3 / 82.0e3, capacity.CheckValue, 0.01);
+			Assert.Equal(150e3, capacity.Fu1.N);
+			Assert.Equal(GALVENO.Services.Concrete.IntDiagram.IntDiagCheckMethodFlags.NMuMuConst, capacity.CheckMethod);
 		}
 
 		// The loads view's fundamental row is checked, not a zero imperfection part that a column's

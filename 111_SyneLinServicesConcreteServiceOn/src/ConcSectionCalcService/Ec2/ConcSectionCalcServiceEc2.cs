@@ -29,9 +29,9 @@ namespace CI.CalcServices.Servises.ConcSectionCalcService.Ec2
 	/// <item>the response to each ULS combination (6.1): the plane of strain under the design forces
 	/// with the parabola-rectangle concrete (3.1.7 (3.17), fcd = αcc·fck/γc, no tension) and bars
 	/// with a horizontal top branch (3.2.7, fyd = fyk/γs), checked against εcu2, εc2 at Figure 6.1's pivot C, and εud;</item>
-	/// <item>the capacity for each ULS combination: the factor by which the design forces may grow
-	/// before a limit strain is reached, the design forces' share of the resisting ones being the
-	/// check value;</item>
+	/// <item>the capacity for each ULS combination: the factor by which the design forces (the moments
+	/// alone where the setup's interaction diagram method keeps N) may grow before a limit strain is
+	/// reached, the design forces' share of the resisting ones being the check value;</item>
 	/// <item>the crack width under each quasi-permanent combination (7.3.4): the cracked section with
 	/// linear concrete in compression (Ecm) where fctm is exceeded, wk = sr,max·(εsm − εcm) against
 	/// wmax of Table 7.1N.</item>
@@ -179,6 +179,7 @@ namespace CI.CalcServices.Servises.ConcSectionCalcService.Ec2
 			private readonly StrainPlaneSolver uls;
 			private readonly double forceScale;
 			private readonly double lengthScale;
+			private readonly bool constantN;
 
 			public SectionMaterials(SectionFibreModel model, IMatConcreteECEN concrete, ConcSetupEc2 setup)
 				: this(model, concrete, setup, setup.AlphaCc, setup.GammaC, setup.GammaS)
@@ -189,6 +190,7 @@ namespace CI.CalcServices.Servises.ConcSectionCalcService.Ec2
 			{
 				this.model = model;
 				this.concrete = concrete;
+				this.constantN = setup.InteractionDiagramCheckType == GALVENO.Services.Concrete.IntDiagram.IntDiagCheckMethod.NMuMu;
 				this.fcd = alphaCc * concrete.Fck / gammaC;
 				this.epsCu2 = concrete.GetEcu();
 				int count = model.Bars.Count;
@@ -214,10 +216,13 @@ namespace CI.CalcServices.Servises.ConcSectionCalcService.Ec2
 				this.uls = new StrainPlaneSolver(model.ConcreteFibres, this.concreteLaw, model.Bars, barLaws, this.forceScale, this.lengthScale);
 			}
 
-			/// <summary>The capacity on the ray of the design forces: the factor λ to the failing forces, 1/λ as the check value.</summary>
+			/// <summary>
+			/// The capacity on the ray of the design forces (the moments alone where the setup's method
+			/// keeps N): the factor λ to the failing forces, 1/λ as the check value.
+			/// </summary>
 			public ResultDiagramCapacityOneCombi Capacity(InternalForce force, CombinationType combiType)
 			{
-				var result = new ResULSDiagramCapacityOneCombiEC2 { CombiType = combiType, Fd = force, LimitCheckValue = 1.0, Check = GALVENO.Results.Checks.CalculationType.Capacity, CheckMethod = GALVENO.Services.Concrete.IntDiagram.IntDiagCheckMethodFlags.NuMxMy };
+				var result = new ResULSDiagramCapacityOneCombiEC2 { CombiType = combiType, Fd = force, LimitCheckValue = 1.0, Check = GALVENO.Results.Checks.CalculationType.Capacity, CheckMethod = this.constantN ? GALVENO.Services.Concrete.IntDiagram.IntDiagCheckMethodFlags.NMuMuConst : GALVENO.Services.Concrete.IntDiagram.IntDiagCheckMethodFlags.NuMxMy };
 				if (System.Math.Abs(force.N) + (System.Math.Abs(force.My) + System.Math.Abs(force.Mz)) / this.lengthScale < 1e-12 * this.forceScale)
 				{
 					result.Fu = result.Fu1 = force;
@@ -252,7 +257,7 @@ namespace CI.CalcServices.Servises.ConcSectionCalcService.Ec2
 					}
 				}
 
-				result.Fu = result.Fu1 = Scale(force, lo);
+				result.Fu = result.Fu1 = this.Grow(force, lo);
 				result.CheckValue = lo > 0 ? 1.0 / lo : double.PositiveInfinity;
 				result.Result = result.CheckValue <= 1.0 ? CheckResult.OK : CheckResult.NotOk;
 				return result;
@@ -482,7 +487,7 @@ namespace CI.CalcServices.Servises.ConcSectionCalcService.Ec2
 			/// <summary>The plane under λ times the forces where it keeps every strain within its limit; else null.</summary>
 			private PlaneDeformation Resist(InternalForce force, double factor, PlaneDeformation start)
 			{
-				PlaneDeformation plane = this.uls.Solve(Scale(force, factor), start);
+				PlaneDeformation plane = this.uls.Solve(this.Grow(force, factor), start);
 				if (plane == null)
 				{
 					return null;
@@ -510,6 +515,12 @@ namespace CI.CalcServices.Servises.ConcSectionCalcService.Ec2
 				}
 
 				return plane;
+			}
+
+			/// <summary>The forces grown by the factor: all of them, or the moments alone where N is kept.</summary>
+			private InternalForce Grow(InternalForce force, double factor)
+			{
+				return this.constantN ? new InternalForce(force.N, force.Qy * factor, force.Qz * factor, force.Mx * factor, force.My * factor, force.Mz * factor) : Scale(force, factor);
 			}
 
 			private static InternalForce Scale(InternalForce force, double factor)
