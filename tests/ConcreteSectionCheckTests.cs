@@ -104,7 +104,8 @@ namespace Tests
 		// under Hooke's law below fyd, the top face is the most compressed, and the capacity is the hand
 		// value of EN 1992-1-1 (parabola-rectangle, εcu2 = 3.5‰: x = 54 mm, MRd = 113.1 kNm); the EC2
 		// capacity's first resisting forces (Fu1, which the section capacity tables read) are those on the ray,
-		// and the capacity summary's row names that path (N, My, Mz grow together).
+		// and the capacity summary's row names that path (N, My, Mz grow together). The check is met up to
+		// the setup's limit check value.
 		[Fact]
 		public void RectangularSectionUnderOneLoadIsCalculated()
 		{
@@ -139,6 +140,13 @@ namespace Tests
 			Assert.Equal(GALVENO.Services.Concrete.IntDiagram.IntDiagCheckMethodFlags.NuMxMy, new GALVENO.ConcServicePresentation.Presenters.SummaryCapacityVM(capacity).CheckMethod);
 			Assert.Equal(80e3 / 113.1e3, capacity.CheckValue, 0.015);
 			Assert.Equal(CheckResult.OK, capacity.Result);
+
+			// A limit check value of 0.7 set on the values page: the utilisation 0.707 exceeds it.
+			((GALVENO.Services.Setup.SetupValueBaseEc)((ConcSetupEc2)project.ConcreteSetup).ValuesArray[(int)ConcSetupEc2.SetupValue.LimitCheckValue]).GeneralValueObject = 0.7;
+			Calculate(project);
+			capacity = (ResULSDiagramCapacityOneCombiEC2)project.ProjectResults.GetResultsInSection(extreme).OfType<ResULSDiagramCapacityEC2>().Single().ExtremeCombi;
+			Assert.Equal(0.7, capacity.LimitCheckValue);
+			Assert.Equal(CheckResult.NotOk, capacity.Result);
 		}
 
 		// The same beam under a quasi-permanent 50 kNm cracks (σct 4 MPa > fctm 2.9 MPa); EN 1992-1-1

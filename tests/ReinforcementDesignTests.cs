@@ -18,6 +18,7 @@ namespace Tests
 		// bars to the first layers, lower and upper in turn, until the section does, keeps the areas it
 		// found, and leaves the section's own reinforcement as it was. By hand (d = 0.5 - 0.038 - 0.008,
 		// fcd 20 MPa, fyd 500/1.15 MPa): four lower bars with two upper ones carry 148.8 kNm, five 183.
+		// The section carries its loads up to the setup's limit check value.
 		[Fact]
 		public void DesignAddsBarsUntilTheSectionCarriesTheLoads()
 		{
@@ -35,6 +36,14 @@ namespace Tests
 			Assert.Equal(given, section.ReinfSection.LongReinf.Groups);
 			creator.CreateReinforcement(null, true);
 			Assert.True(manager.DesignReinforcement(section.ReinfSection, creator));
+
+			// Under 140 kNm with the setup's limit check value 0.9 the section must carry 155.6 kNm: five lower bars.
+			creator = new ReinfCreatorNonUniformRect2Cut { LowerLayer1 = "2x16", UpperLayer1 = string.Empty };
+			Section(140e3, creator, out manager);
+			((GALVENO.Services.Setup.SetupValueBaseEc)((GALVENO.Services.Setup.Concrete.Ec2.ConcSetupEc2)manager.ConcreteSetup).ValuesArray[(int)GALVENO.Services.Setup.Concrete.Ec2.ConcSetupEc2.SetupValue.LimitCheckValue]).GeneralValueObject = 0.9;
+			creator.SetDesignReinforcementFunc(manager.DesignReinforcement);
+			Assert.True(creator.StartDesign());
+			Assert.Equal("5x16", creator.LowerLayer1);
 		}
 
 		// Where no reinforcement that fits carries the loads, the design fails and the layers stay as given.

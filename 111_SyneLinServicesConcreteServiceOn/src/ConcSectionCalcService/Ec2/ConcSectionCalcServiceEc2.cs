@@ -180,6 +180,7 @@ namespace CI.CalcServices.Servises.ConcSectionCalcService.Ec2
 			private readonly double forceScale;
 			private readonly double lengthScale;
 			private readonly bool constantN;
+			private readonly double limitCheckValue;
 
 			public SectionMaterials(SectionFibreModel model, IMatConcreteECEN concrete, ConcSetupEc2 setup)
 				: this(model, concrete, setup, setup.AlphaCc, setup.GammaC, setup.GammaS)
@@ -191,6 +192,7 @@ namespace CI.CalcServices.Servises.ConcSectionCalcService.Ec2
 				this.model = model;
 				this.concrete = concrete;
 				this.constantN = setup.InteractionDiagramCheckType == GALVENO.Services.Concrete.IntDiagram.IntDiagCheckMethod.NMuMu;
+				this.limitCheckValue = setup.LimitCheckValue;
 				this.fcd = alphaCc * concrete.Fck / gammaC;
 				this.epsCu2 = concrete.GetEcu();
 				int count = model.Bars.Count;
@@ -222,7 +224,7 @@ namespace CI.CalcServices.Servises.ConcSectionCalcService.Ec2
 			/// </summary>
 			public ResultDiagramCapacityOneCombi Capacity(InternalForce force, CombinationType combiType)
 			{
-				var result = new ResULSDiagramCapacityOneCombiEC2 { CombiType = combiType, Fd = force, LimitCheckValue = 1.0, Check = GALVENO.Results.Checks.CalculationType.Capacity, CheckMethod = this.constantN ? GALVENO.Services.Concrete.IntDiagram.IntDiagCheckMethodFlags.NMuMuConst : GALVENO.Services.Concrete.IntDiagram.IntDiagCheckMethodFlags.NuMxMy };
+				var result = new ResULSDiagramCapacityOneCombiEC2 { CombiType = combiType, Fd = force, LimitCheckValue = this.limitCheckValue, Check = GALVENO.Results.Checks.CalculationType.Capacity, CheckMethod = this.constantN ? GALVENO.Services.Concrete.IntDiagram.IntDiagCheckMethodFlags.NMuMuConst : GALVENO.Services.Concrete.IntDiagram.IntDiagCheckMethodFlags.NuMxMy };
 				if (System.Math.Abs(force.N) + (System.Math.Abs(force.My) + System.Math.Abs(force.Mz)) / this.lengthScale < 1e-12 * this.forceScale)
 				{
 					result.Fu = result.Fu1 = force;
@@ -259,14 +261,14 @@ namespace CI.CalcServices.Servises.ConcSectionCalcService.Ec2
 
 				result.Fu = result.Fu1 = this.Grow(force, lo);
 				result.CheckValue = lo > 0 ? 1.0 / lo : double.PositiveInfinity;
-				result.Result = result.CheckValue <= 1.0 ? CheckResult.OK : CheckResult.NotOk;
+				result.Result = result.CheckValue <= this.limitCheckValue ? CheckResult.OK : CheckResult.NotOk;
 				return result;
 			}
 
 			/// <summary>The plane of strain under the design forces and the strains and stresses it gives, against their limits.</summary>
 			public ResULSCheckResponseOneCombi Response(InternalForce force, CombinationType combiType, double capacityCheckValue)
 			{
-				var result = new ResULSCheckResponseOneCombi { CombiType = combiType, Fd = force, LimitCheckValue = 1.0, Check = GALVENO.Results.Checks.CalculationType.Response };
+				var result = new ResULSCheckResponseOneCombi { CombiType = combiType, Fd = force, LimitCheckValue = this.limitCheckValue, Check = GALVENO.Results.Checks.CalculationType.Response };
 				PlaneDeformation plane = this.uls.Solve(force, new PlaneDeformation());
 				if (plane == null)
 				{
@@ -299,14 +301,14 @@ namespace CI.CalcServices.Servises.ConcSectionCalcService.Ec2
 				double minStrain = this.model.Vertices.Min(v => StrainPlaneSolver.Strain(plane, v.X, v.Y));
 				double maxStrain = this.model.Vertices.Max(v => StrainPlaneSolver.Strain(plane, v.X, v.Y));
 				result.CheckValue = System.Math.Max(result.CheckValue, -(minStrain + (1.0 - this.epsC / this.epsCu2) * (maxStrain - minStrain)) / this.epsC);
-				result.Result = result.CheckValue <= 1.0 ? CheckResult.OK : CheckResult.NotOk;
+				result.Result = result.CheckValue <= this.limitCheckValue ? CheckResult.OK : CheckResult.NotOk;
 				return result;
 			}
 
 			/// <summary>The crack width under the forces (EN 1992-1-1 7.3.4).</summary>
 			public ResSLSCrackWidthOneCombiEC2 CrackWidth(InternalForce force, CombinationType combiType, double wmax, ConcSetupEc2 setup)
 			{
-				var result = new ResSLSCrackWidthOneCombiEC2 { CombiType = combiType, Fd = force, Check = GALVENO.Results.Checks.CalculationType.CrackWidth, TypeCheck = TypeSLSCrackWidthCheck.CW_w_k, LimResultValue = wmax, LimitCheckValue = 1.0, K1 = K1, K3 = setup.Coeff_7_3_4_K3, K4 = setup.Coeff_7_3_4_K4, Kt = KtLongTerm };
+				var result = new ResSLSCrackWidthOneCombiEC2 { CombiType = combiType, Fd = force, Check = GALVENO.Results.Checks.CalculationType.CrackWidth, TypeCheck = TypeSLSCrackWidthCheck.CW_w_k, LimResultValue = wmax, LimitCheckValue = this.limitCheckValue, K1 = K1, K3 = setup.Coeff_7_3_4_K3, K4 = setup.Coeff_7_3_4_K4, Kt = KtLongTerm };
 				double ecm = this.concrete.Ecm, fctm = this.concrete.Fctm;
 				var elasticBars = this.es.Select(e => MaterialLaw.Linear(e, true)).ToList();
 
@@ -410,7 +412,7 @@ namespace CI.CalcServices.Servises.ConcSectionCalcService.Ec2
 				result.Sr_max = srMax;
 				result.ResultValue = wk;
 				result.CheckValue = wk / wmax;
-				result.Result = wk <= wmax ? CheckResult.OK : CheckResult.NotOk;
+				result.Result = result.CheckValue <= this.limitCheckValue ? CheckResult.OK : CheckResult.NotOk;
 				return result;
 			}
 

@@ -195,6 +195,9 @@ namespace GALVENO.Services.Setup.Concrete.Ec2
 		/// <summary>Gets αct of the design tensile strength fctd = αct·fctk,0.05/γc (3.1.6 (2)), at Coeff_7_2 where 105's converter names it (NA_Alphact_92_1_1).</summary>
 		public double AlphaCt => this.Get(SetupValue.Coeff_7_2);
 
+		/// <summary>Gets the limit of the checks' check values (105's converter's "Limit check value"): a check passes up to it.</summary>
+		public double LimitCheckValue => this.Get(SetupValue.LimitCheckValue);
+
 		public double Theta { get => this.Get(SetupValue.Theta); set => this.SetValue((int)SetupValue.Theta, value); }
 
 		public double ThetaMax => this.Get(SetupValue.ThetaMax);

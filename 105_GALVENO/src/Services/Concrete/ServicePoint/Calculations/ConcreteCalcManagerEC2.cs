@@ -11,7 +11,7 @@ namespace GALVENO.Services.Concrete.ServicePoint.Calculations
 {
 	/// <summary>
 	/// The calculations of the chosen sections by EN 1992-1-1: a section carries an extreme where
-	/// its capacity under each ULS combination of the extreme is not exceeded (6.1).
+	/// its capacity check value under each ULS combination of the extreme is within the setup's limit check value (6.1).
 	/// </summary>
 	public class ConcreteCalcManagerEC2 : ConcreteCalcManager
 	{
@@ -22,7 +22,7 @@ namespace GALVENO.Services.Concrete.ServicePoint.Calculations
 
 		protected override bool SectionCarries(IReinforcedSection reinfSection, ISectionExtremeBase extreme)
 		{
-			return ConcSectionCalcServiceEc2.UltimateCheckValues(reinfSection, extreme, this.ConcreteSetup).All(v => v <= 1.0);
+			return ConcSectionCalcServiceEc2.UltimateCheckValues(reinfSection, extreme, this.ConcreteSetup).All(v => v <= ((this.ConcreteSetup as GALVENO.Services.Setup.Concrete.Ec2.ConcSetupEc2)?.LimitCheckValue ?? 1.0));
 		}
 	}
 }
