@@ -154,7 +154,7 @@ namespace GALVENO.Services.Prestress
 			}
 
 			// Ok: the losses are calculated (the report shows them, and the section checks take the
-			// tendon); the initial stress is checked against its limit by the report's own check.
+			// tendon). The initial stress's limit (LimitInitTendonStress) is not worked out here.
 			res.ResultSTL = CheckResult.Ok;
 			if (pretensioned && n > 0)
 			{
