@@ -13,7 +13,7 @@ namespace GALVENO.Services.MemberData.Concrete
 		/// <summary>Gets or sets the kind of the member.</summary>
 		MemberType MemberType { get; set; }
 
-		/// <summary>Gets the relative humidity of the surroundings (in percent).</summary>
+		/// <summary>Gets the relative humidity of the surroundings, as a fraction (0.5 is 50 %; the reports show it in percent).</summary>
 		double RelativeHumidity { get; }
 
 		/// <summary>Gets or sets how a slab carries its load.</summary>
