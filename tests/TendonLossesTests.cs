@@ -150,6 +150,12 @@ namespace Tests
 			Assert.True(result.IsEquivalentLoadCalculated);
 			Assert.Equal(0, result.EquivalentLoad.LoadsInPoint.Sum(l => l.Fx), 3);
 			Assert.True(result.EquivalentLoad.LoadsInPoint.First().Fx > 0);
+
+			// Loads at most 1 m apart (the results' EqLoadMaxDistance): of the 134 steps of 40/134 m
+			// one every 3 steps (0.896 m; 4 steps are 1.194 m), 45 loads and the one at the end.
+			List<double> xs = result.EquivalentLoad.LoadsInPoint.Select(l => l.Geometry.X).ToList();
+			Assert.Equal(46, xs.Count);
+			Assert.All(xs.Skip(1).Zip(xs, (b, a) => b - a), gap => Assert.InRange(gap, 0.0, 1.0));
 		}
 	
 		// SIA's indications: a tendon stressed at its end (EndAnchorageBegin) draws in from its end, as

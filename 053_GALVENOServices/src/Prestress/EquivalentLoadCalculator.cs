@@ -33,12 +33,14 @@ namespace GALVENO.Services.Prestress
 				return;
 			}
 
-			var stations = new List<IShortTermLosses>();
-			foreach (IShortTermLosses losses in result.ListShortTermLosses)
+			// A station is the last calculated point still within maxDistance of the one before.
+			IList<IShortTermLosses> all = result.ListShortTermLosses;
+			var stations = new List<IShortTermLosses> { all[0] };
+			for (int i = 1; i < all.Count; i++)
 			{
-				if (stations.Count == 0 || losses.Point.Position - stations[stations.Count - 1].Point.Position >= maxDistance - 1e-9)
+				if (all[i].Point.Position - stations[stations.Count - 1].Point.Position > maxDistance + 1e-9 && all[i - 1] != stations[stations.Count - 1])
 				{
-					stations.Add(losses);
+					stations.Add(all[i - 1]);
 				}
 			}
 
