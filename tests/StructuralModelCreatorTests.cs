@@ -43,12 +43,14 @@ namespace Tests
 		[Fact]
 		public void Create_TurnsAGeneralSingleBarIntoASingleBar()
 		{
-			StructuralModel model = CreateWith(new GeneralBar { Type = RebarGeneralType.isdRebarSingle, Diameter = 0.016, Name = "B1" });
+			var shape = new RebarShape();
+			StructuralModel model = CreateWith(new GeneralBar { Type = RebarGeneralType.isdRebarSingle, Diameter = 0.016, Name = "B1", Shape = shape });
 
 			Assert.Empty(model.Storage.GetContainer<IRebarGeneral>().GetElements());
 			IRebarSingle single = Assert.Single(model.Storage.GetContainer<IRebarSingle>().GetElements().Values);
 			Assert.Equal(0.016, single.Diameter);
 			Assert.Equal("B1", single.Name);
+			Assert.Same(shape, ((RebarSingle)single).Shape);
 		}
 
 		[Fact]

@@ -28,7 +28,7 @@ namespace GALVENO.StructModel.Structure
 		/// <summary>Gets or sets the member the bar is placed on.</summary>
 		IMember1D RebarAllocationElement { get; set; }
 
-		/// <summary>Takes the name, diameter, material and member of a general bar.</summary>
+		/// <summary>Takes the name, diameter, material, shape and member of a general bar.</summary>
 		void CopyFrom(IRebarGeneral source);
 	}
 }

@@ -44,8 +44,8 @@ namespace GALVENO.StructModel.Structure
 		public IModelItem ConstructionStageOfRemoving { get; set; }
 
 		/// <summary>
-		/// Takes the name, diameter and material of a general bar, and the member that owns the
-		/// element it is laid along.
+		/// Takes the name, diameter, material and shape of a general bar, and the member that owns
+		/// the element it is laid along.
 		/// </summary>
 		public void CopyFrom(IRebarGeneral source)
 		{
@@ -57,6 +57,7 @@ namespace GALVENO.StructModel.Structure
 			this.Name = source.Name;
 			this.Diameter = source.Diameter;
 			this.Material = source.Material;
+			this.Shape = source.Shape;
 			if (source.ParentElement?.Owner is IMember1D member)
 			{
 				this.RebarAllocationElement = member;
