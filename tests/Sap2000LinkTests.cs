@@ -148,6 +148,13 @@ namespace Tests
 			var steel = Assert.IsType<SyneLin.OpenModel.Material.MatSteelAISC>(open.MatSteel.Single());
 			Assert.Equal((355e6, 7850.0, 0.3), (steel.fy, steel.UnitMass, steel.Poisson));
 			Assert.Equal(210e9 / 2.6, steel.G, 3);
+
+			// A Russian project's steel has the fixed gamma M 1.03 that the other links give it.
+			sap = Corner(TempDir());
+			open = new SyneLin.OpenModel.OpenModel();
+			importer.CreateIDEAOpenModel(new SyneLin.OpenModel.Message.IOMSettings { FileName = sap.GetModelFilename(), CountryCode = SyneLin.OpenModel.CountryCode.RUS }, ref sap, ref open);
+			importer.AddSMemberToOpenModel(ref sap, ref callback, open, null, new List<string> { "B1" });
+			Assert.Equal(1.03, Assert.IsType<SyneLin.OpenModel.Material.MatSteelRUS>(open.MatSteel.Single()).GammaM);
 		}
 
 		// A concrete frame's material is a concrete of the project's code with SAP2000's fc, as the
