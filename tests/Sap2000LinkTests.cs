@@ -428,6 +428,13 @@ namespace Tests
 			Assert.Equal(1.9995, steel.E / 1e11, 4);
 			Assert.Equal(7833, steel.UnitMass, 0);
 			Assert.Equal(1.17e-5, steel.ThermalExpansion, 10);
+
+			// A Russian project's steel has the fixed gamma M 1.03 that the other links give it.
+			importer = new WelleNex.StaadProToIOM(staad) { myConversionTable = WelleNex.StaadProToIOM.GetConversionTable(TempDir()) };
+			model = new SyneLin.OpenModel.OpenModel();
+			importer.CreateIDEAOpenModel(new SyneLin.OpenModel.Message.IOMSettings { CountryCode = SyneLin.OpenModel.CountryCode.RUS }, ref model, ref messages);
+			importer.AddBeamsToOpenModel(model, messages, new List<int> { 1 });
+			Assert.Equal(1.03, Assert.IsType<SyneLin.OpenModel.Material.MatSteelRUS>(model.MatSteel.Single()).GammaM);
 		}
 	}
 }
