@@ -416,13 +416,13 @@ namespace WelleNex
                     case SyneLin.WsLibCssService.CodeFamily.AISC: steel = new MatSteelAISC(); break;
                     case SyneLin.WsLibCssService.CodeFamily.CAN: steel = new MatSteelCISC(); break;
                     case SyneLin.WsLibCssService.CodeFamily.AUS: steel = new MatSteelAUS(); break;
+                    // RUS, CHN, IND and HK: the fixed partial factors STAAD.Pro's material records (and the Robot, AxisVM and SAP2000 links) give these codes' steels.
                     case SyneLin.WsLibCssService.CodeFamily.SNIP: steel = new MatSteelRUS() { GammaM = 1.03 }; break;
                     case SyneLin.WsLibCssService.CodeFamily.CHN: steel = new MatSteelCHN() { PhiOMFu = 1.1, PhiOMFy = 1.1 }; break;
                     case SyneLin.WsLibCssService.CodeFamily.IND: steel = new MatSteelIND() { GammaOVfu = 1.25, GammaOVfy = 1.25 }; break;
                     case SyneLin.WsLibCssService.CodeFamily.HK: steel = new MatSteelHKG() { GammaOVfu = 1.25, GammaOVfy = 1.25 }; break;
                     default: steel = new MatSteelEc2(); break;
                 }
-                // The fixed partial factors the program's records give these codes' steels (as the Robot, AxisVM and SAP2000 links do).
                 mat = steel;
                 openStructModel.MatSteel.Add(steel);
             }
