@@ -60,7 +60,8 @@ namespace Tests
 
 		// WsApp keeps its settings per sub-application and the connection editor its library data
 		// per design code: one type under several keys stays apart, a key never written reads as
-		// nothing (WsApp then writes its defaults), and writing nothing forgets what was kept.
+		// nothing (WsApp then writes its defaults), and writing nothing forgets what was kept. The
+		// projects' temporary folders stand in its TempWS folder (DataControllerBase.SetTempDirID).
 		[Fact]
 		public void SettingsStorageKeepsEachKeyApartAndForgetsWhatIsWrittenNull()
 		{
@@ -79,7 +80,7 @@ namespace Tests
 
 				Assert.Null(SettingsStorage.ReadData<LibItemData>("EC"));
 				Assert.NotNull(SettingsStorage.ReadData<LibItemData>("AISC"));
-				Assert.StartsWith(dir, SettingsStorage.TempWsDir());
+				Assert.Equal(Path.Combine(dir, "TempWS"), SettingsStorage.TempWsDir());
 			}
 			finally
 			{

@@ -22,10 +22,10 @@ namespace SyneLin.Common
             set => appMainDir = value;
         }
 
-        /// <summary>The folder of the Ws projects' temporary files (created when missing).</summary>
+        /// <summary>The folder of the Ws projects' temporary files, TempWS (created when missing).</summary>
         public static string TempWsDir()
         {
-            string dir = Path.Combine(AppMainDir, "Temp");
+            string dir = Path.Combine(AppMainDir, "TempWS");
             Directory.CreateDirectory(dir);
             return dir;
         }
