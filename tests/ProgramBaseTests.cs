@@ -61,7 +61,8 @@ namespace Tests
 		// WsApp keeps its settings per sub-application and the connection editor its library data
 		// per design code: one type under several keys stays apart, a key never written reads as
 		// nothing (WsApp then writes its defaults), and writing nothing forgets what was kept. The
-		// projects' temporary folders stand in its TempWS folder (DataControllerBase.SetTempDirID).
+		// projects' temporary folders stand in its TempWS folder (DataControllerBase.SetTempDirID), the
+		// one that the automation's programs and IdeaProject's projects use.
 		[Fact]
 		public void SettingsStorageKeepsEachKeyApartAndForgetsWhatIsWrittenNull()
 		{
@@ -81,6 +82,7 @@ namespace Tests
 				Assert.Null(SettingsStorage.ReadData<LibItemData>("EC"));
 				Assert.NotNull(SettingsStorage.ReadData<LibItemData>("AISC"));
 				Assert.Equal(Path.Combine(dir, "TempWS"), SettingsStorage.TempWsDir());
+				Assert.Equal(Path.GetFileName(new PrideZa.AppAutomation.ApplicationConfig().ApplicationTempDir), Path.GetFileName(SettingsStorage.TempWsDir()));
 			}
 			finally
 			{

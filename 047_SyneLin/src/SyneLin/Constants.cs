@@ -13,11 +13,12 @@ namespace SyneLin
 
 		/// <summary>
 		/// The folders under the user's local application data that hold the programs' temporary
-		/// files: the suite's folder and the working projects' folder in it.
+		/// files: the suite's folder and the working projects' folder in it (TempWS, as 077's
+		/// GetAppTempWSDir and 086's SettingsStorage.TempWsDir name it).
 		/// </summary>
 		public const string SyneLinTempDirName = "SyneLin";
 
-		public const string WsTempDirName = "WsTemp";
+		public const string WsTempDirName = "TempWS";
 
 		/// <summary>
 		/// The diagnostics tag that carries the licence edition, and its values.
