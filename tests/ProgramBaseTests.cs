@@ -62,10 +62,15 @@ namespace Tests
 		// per design code: one type under several keys stays apart, a key never written reads as
 		// nothing (WsApp then writes its defaults), and writing nothing forgets what was kept. The
 		// projects' temporary folders stand in its TempWS folder (DataControllerBase.SetTempDirID), the
-		// one that the automation's programs and IdeaProject's projects use.
+		// one that the automation's programs and IdeaProject's projects use; by default it lies in the
+		// suite's folder, where the connection browser keeps its cache.
 		[Fact]
 		public void SettingsStorageKeepsEachKeyApartAndForgetsWhatIsWrittenNull()
 		{
+			string suiteDir = Path.GetDirectoryName(PrideZa.ConDesignProposer.ConDesignProposer.CacheFolderPath);
+			Assert.Equal(suiteDir, SettingsStorage.AppMainDir);
+			Assert.Equal(suiteDir, Path.GetDirectoryName(new PrideZa.AppAutomation.ApplicationConfig().ApplicationTempDir));
+
 			string dir = Path.Combine(Path.GetTempPath(), "ProgramBaseTests", Guid.NewGuid().ToString());
 			SettingsStorage.AppMainDir = dir;
 			try

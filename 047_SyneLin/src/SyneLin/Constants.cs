@@ -13,10 +13,11 @@ namespace SyneLin
 
 		/// <summary>
 		/// The folders under the user's local application data that hold the programs' temporary
-		/// files: the suite's folder and the working projects' folder in it (TempWS, as 077's
-		/// GetAppTempWSDir and 086's SettingsStorage.TempWsDir name it).
+		/// files: the suite's folder (SYNELIN, as 077's GetAppTempDir, 094's cache and 108's token
+		/// name it) and the working projects' folder in it (TempWS, as 077's GetAppTempWSDir and
+		/// 086's SettingsStorage.TempWsDir name it).
 		/// </summary>
-		public const string SyneLinTempDirName = "SyneLin";
+		public const string SyneLinTempDirName = "SYNELIN";
 
 		public const string WsTempDirName = "TempWS";
 

@@ -13,12 +13,12 @@ namespace SyneLin.Common
         private static string appMainDir;
 
         /// <summary>
-        /// The folder of the settings and of the Ws temporary files; by default SyneLin in the
+        /// The folder of the settings and of the Ws temporary files; by default SYNELIN in the
         /// user's local application data. A program's "-TEMPDIR:" argument or a service sets its own.
         /// </summary>
         public static string AppMainDir
         {
-            get => appMainDir ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "SyneLin");
+            get => appMainDir ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "SYNELIN");
             set => appMainDir = value;
         }
 
