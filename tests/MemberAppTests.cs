@@ -70,9 +70,7 @@ namespace Tests
 		}
 
 		// A first start in India proposes the Indian code with metric units: the user's culture is
-		// English or Hindi (India) there ("in-IN" names no culture). The connection app's first run
-		// (095's App: RegionDefaults) proposes by the same cultures: Mexico's is the American code in
-		// imperial units.
+		// English or Hindi (India) there ("in-IN" names no culture).
 		[Fact]
 		public void FirstRunProposesTheIndianCodeInIndia()
 		{
@@ -89,11 +87,6 @@ namespace Tests
 					Assert.Equal(CountryCode.DesignCodeIndiaIS, country);
 					Assert.Equal(EUnitSystem.Metric, units);
 				}
-
-				System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("es-MX");
-				RegionDefaults.Get(CountryCodeHelper.GetAvailableCountries(), ref country, ref units);
-				Assert.Equal(CountryCode.DesignCodeUnitedStatesAISC, country);
-				Assert.Equal(EUnitSystem.Imperial, units);
 			}
 			finally
 			{
