@@ -7,7 +7,8 @@ namespace GALVENO
 	/// <summary>
 	/// The first run's proposal: the design code and the unit system of the user's culture, as
 	/// DesignCodeFilterFactory.ResolveDefaultCodeAndUnit gives them (the member app's first run takes
-	/// the same). A code that is not offered gives way to the first offered code.
+	/// the same). A code that is not offered gives way to the Eurocode (ECEN) where it is offered,
+	/// else to the first offered code.
 	/// </summary>
 	public static class RegionDefaults
 	{
