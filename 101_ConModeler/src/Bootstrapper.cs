@@ -1,5 +1,6 @@
 using CI.Common.MainApp.Global;
 using CI.Public.Connections.Import;
+using ConModeler.ContributionLicense;
 using ConModeler.InformationMessages;
 using EyeshotStarter;
 using SyneLin.Common;

@@ -4,6 +4,10 @@ namespace CI.Public.Connections.Import
 {
 }
 
+namespace ConModeler.ContributionLicense
+{
+}
+
 namespace ConModeler.InformationMessages
 {
 }

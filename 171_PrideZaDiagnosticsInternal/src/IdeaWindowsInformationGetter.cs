@@ -37,5 +37,13 @@ public class IdeaWindowsInformationGetter
     {
         return GetAppLocaleOverride();
     }
+
+    /// <summary>
+    /// As <see cref="GetAppLocaleOverride"/>, under the name the connection app's first run calls it by.
+    /// </summary>
+    public string GetUserLanguage()
+    {
+        return GetAppLocaleOverride();
+    }
 }
 

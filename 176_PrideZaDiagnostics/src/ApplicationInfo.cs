@@ -34,6 +34,22 @@ namespace PrideZa.Diagnostics
 			ProductName = productName;
 		}
 
+		/// <summary>
+		/// The event that the program's log records as it starts.
+		/// </summary>
+		public static IdeaEvent GetStartupInfo()
+		{
+			return new ApplicationStartedEvent();
+		}
+
+		/// <summary>
+		/// The event that the program's log records as it exits with the exit code.
+		/// </summary>
+		public static IdeaEvent GetExitInfo(int exitCode)
+		{
+			return new ApplicationExitedEvent(exitCode);
+		}
+
 		public static void OnExit()
 		{
 			logger.LogInformation($"{ProductName ?? ApplicationName} ({ProcessType}) {Version} exits");

@@ -94,7 +94,7 @@ namespace PrideZa.Diagnostics
         void Info(IdeaEvent ideaEvent);
 
         /// <summary>As <see cref="LogEventInformation"/>.</summary>
-        void LogEvent(IdeaEvent ideaEvent);
+        void LogEvent(IdeaEvent ideaEvent, string screenName = null, string screenClass = null);
 
         /// <summary>As <see cref="LogEventInformation"/>.</summary>
         void LogInformation(IdeaEvent ideaEvent, string screenName = null, string screenClass = null);

@@ -106,7 +106,7 @@ namespace PrideZa.Diagnostics
 
         public void Info(IdeaEvent ideaEvent) => LogEventInformation(ideaEvent);
 
-        public void LogEvent(IdeaEvent ideaEvent) => LogEventInformation(ideaEvent);
+        public void LogEvent(IdeaEvent ideaEvent, string screenName = null, string screenClass = null) => LogEventInformation(ideaEvent, screenName, screenClass);
 
         public void LogInformation(IdeaEvent ideaEvent, string screenName = null, string screenClass = null) => LogEventInformation(ideaEvent, screenName, screenClass);
 

@@ -53,7 +53,7 @@ namespace IdeaConnectionApp
             // proxy setup here and by the bootstrapper at startup.
             collection = new ServiceCollection();
             IServiceCollection apiInfoCollection = collection.AddWebClientApiInfo();
-            IServiceCollection proxyCollection = collection.AddProxy();
+            IServiceCollection proxyCollection = collection.AddProxyHttpClientService();
 
             WebProxyInitializer.InitializeSystemProxy(collection, ideaCurrentUserInformationGetter);
 
@@ -85,11 +85,11 @@ namespace IdeaConnectionApp
                 .AddTransientHttpErrorPolicy(p => p
                     .WaitAndRetryAsync(Backoff.DecorrelatedJitterBackoffV2(TimeSpan.FromSeconds(1), 3)))
                 .AddApiInfoHandler()
-                .ConfigurePrimaryHttpMessageHandlerWithProxy()
+                .AddProxyHandler()
                 .AddErrorHandler()
-                .AddRequestLogger("ConnectionBrowserCloudClient", LoggerCreationOptions.Default);
+                .AddLogging("ConnectionBrowserCloudClient", LoggerCreationOptions.Default);
 
-            logger.LogEventInformation(new ApplicationStartedEvent(), null, null);
+            logger.LogEvent(ApplicationInfo.GetStartupInfo(), null, null);
 
             ApplicationInfo.SetApplicationName("Connection");
             ApplicationInfo.SetProcessType("Wpf");
@@ -211,7 +211,7 @@ namespace IdeaConnectionApp
 
                         // A null language falls back to the current UI culture; an invalid name is
                         // only logged, so the wizard still completes.
-                        string language = ideaWindowsInformationGetter.GetAppLocaleOverride();
+                        string language = ideaWindowsInformationGetter.GetUserLanguage();
                         if (language == null)
                         {
                             language = CultureInfo.CurrentUICulture.Name;
@@ -350,7 +350,7 @@ namespace IdeaConnectionApp
             }
             catch (Exception ex)
             {
-                int exitCode = ErrorMessageHelper.HandleApplicationStartupException(ex, logger);
+                int exitCode = ErrorMessageHelper.ShowAndLog(ex, logger);
                 Shutdown(exitCode);
             }
         }
@@ -361,7 +361,7 @@ namespace IdeaConnectionApp
             // exit has been logged.
             base.OnExit(e);
             ExitCodeLogger.Log(e, logger);
-            logger.LogEventInformation(new ApplicationExitedEvent(e.ApplicationExitCode), null, null);
+            logger.LogEvent(ApplicationInfo.GetExitInfo(e.ApplicationExitCode), null, null);
             subscription.Dispose();
             subscription = null;
         }

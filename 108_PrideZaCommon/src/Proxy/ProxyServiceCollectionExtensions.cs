@@ -13,4 +13,9 @@ public static class ProxyServiceCollectionExtensions
 	{
 		return serviceCollection.AddCommonServices().AddWindowsToolsServices();
 	}
+
+	/// <summary>
+	/// As <see cref="AddProxy"/>, under the name the connection app's start calls it by.
+	/// </summary>
+	public static IServiceCollection AddProxyHttpClientService(this IServiceCollection serviceCollection) => serviceCollection.AddProxy();
 }

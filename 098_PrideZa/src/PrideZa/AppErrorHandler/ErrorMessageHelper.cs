@@ -399,5 +399,9 @@ namespace PrideZa.AppErrorHandler
             return null;
         }
 
+        /// <summary>
+        /// As <see cref="HandleApplicationStartupException"/>, under the name the connection app's start calls it by.
+        /// </summary>
+        public static int ShowAndLog(Exception exception, IIdeaLogger ideaLogger) => HandleApplicationStartupException(exception, ideaLogger);
     }
 }
