@@ -58,5 +58,39 @@ namespace Tests
 				Assert.Contains("splashscreen.png", resources.Cast<DictionaryEntry>().Select(entry => (string)entry.Key));
 			}
 		}
+
+		// 086's ApplicationBase (the checkbot's and the member app's start) merges these dictionaries
+		// by their pack URIs and then reads AccentColor from them (FirstRunSetup reads BlackMainWindow):
+		// each stands compiled in the assembly its URI names, beside the checkbot's exe.
+		[Fact]
+		public void TheStartsStyleDictionariesStandInTheAssembliesTheirUrisName()
+		{
+			string[] uris =
+			{
+				"/CI.MainAppResources;component/Converters/Converters.xaml",
+				"/SyneLin.WsBase;component/Controls/Ws/Colors.xaml",
+				"/SyneLin.WsBase;component/Controls/Ws/Controls.xaml",
+				"/SyneLin.WsBase;component/Controls/Ws/StyleCommon.xaml",
+				"/SyneLin.WsBase;component/Controls/Ws/Telerik.xaml",
+				"/SyneLin.WsBase;component/Controls/Ws/TelerikNoShell.xaml",
+				"/SyneLin.WsBase;component/Controls/Ws/StyleWPF.xaml",
+				"/SyneLin.WsBase;component/Controls/Ws/StyleWPFNoShell.xaml",
+			};
+			var bamls = new System.Collections.Generic.Dictionary<string, byte[]>();
+			foreach (string uri in uris)
+			{
+				string assemblyName = uri.Substring(1, uri.IndexOf(';') - 1);
+				Assembly assembly = Assembly.LoadFrom(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, assemblyName + ".dll"));
+				string baml = uri.Substring(uri.IndexOf("component/") + "component/".Length).Replace(".xaml", ".baml").ToLowerInvariant();
+				using (var resources = new ResourceReader(assembly.GetManifestResourceStream(assemblyName + ".g.resources")))
+				{
+					resources.GetResourceData(baml, out _, out byte[] data);
+					bamls[baml] = data;
+				}
+			}
+
+			Assert.Contains("AccentColor", System.Text.Encoding.UTF8.GetString(bamls["controls/ws/colors.baml"]));
+			Assert.Contains("BlackMainWindow", System.Text.Encoding.UTF8.GetString(bamls["controls/ws/stylecommon.baml"]));
+		}
 	}
 }
