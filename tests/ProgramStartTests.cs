@@ -58,5 +58,22 @@ namespace Tests
 				Assert.Contains("splashscreen.png", resources.Cast<DictionaryEntry>().Select(entry => (string)entry.Key));
 			}
 		}
+
+		// The concrete section check (RCS.exe, the name the launcher's tile starts) begins in its App's
+		// Main with the splash, a WPF call: Mono has no WPF, so the start stops there, at its first
+		// line, before the seat and the licence. The exe carries the picture that call reads.
+		[Fact]
+		public void RcsStartStopsAtItsFirstWpfCall()
+		{
+			string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RCS.exe");
+
+			Exception failure = Record.Exception(() => AppDomain.CurrentDomain.ExecuteAssembly(exe));
+
+			Assert.Contains("Presentation", failure.ToString());
+			using (var resources = new ResourceReader(Assembly.LoadFrom(exe).GetManifestResourceStream("RCS.g.resources")))
+			{
+				Assert.Contains("splash.png", resources.Cast<DictionaryEntry>().Select(entry => (string)entry.Key));
+			}
+		}
 	}
 }

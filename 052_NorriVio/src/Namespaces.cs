@@ -5,10 +5,6 @@ namespace SyneLin.MprlAPI
 {
 }
 
-namespace PrideZa.BasicApplication
-{
-}
-
 namespace PrideZa.BasicApplication.SupportServices
 {
 }

@@ -37,5 +37,8 @@ public class IdeaWindowsInformationGetter
     {
         return GetAppLocaleOverride();
     }
+
+    /// <summary>As <see cref="GetLanguage"/> (052's App reads it so).</summary>
+    public string Language => GetAppLocaleOverride();
 }
 

@@ -141,7 +141,7 @@ namespace NorriVio
                     LanguageSettings.Default.Save();
                 }
 
-                string language = _ideaWindowsInformationGetter.GetAppLocaleOverride() ?? LanguageSettings.Default.Language;
+                string language = _ideaWindowsInformationGetter.Language ?? LanguageSettings.Default.Language;
                 if (!string.IsNullOrEmpty(language))
                 {
                     if (language.IndexOf('-') > 0)
@@ -277,7 +277,7 @@ namespace NorriVio
             }
 
             AppStartupShutdown.ApplicationExit(e, Logger);
-            Logger.LogEventInformation(new ApplicationExitedEvent(e.ApplicationExitCode));
+            Logger.LogEvent(new ApplicationExitEvent(e.ApplicationExitCode));
 
             appSettingsHolder.Dispose();
             appSettingsHolder = null;

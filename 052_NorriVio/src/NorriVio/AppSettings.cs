@@ -1,7 +1,7 @@
 namespace NorriVio
 {
 	/// <summary>
-	/// The program's user settings: the layout of its dock panes.
+	/// The program's user settings: the layout of its dock panes; and the opening of its log.
 	/// </summary>
 	internal sealed class AppSettings : global::System.Configuration.ApplicationSettingsBase
 	{
@@ -13,6 +13,16 @@ namespace NorriVio
 			{
 				return defaultInstance;
 			}
+		}
+
+		/// <summary>
+		/// Opens the program's diagnostics (its log) as the App starts: the arguments are
+		/// <see cref="PrideZa.Diagnostics.IdeaDiagnostics.Init"/>'s, in its order; disposing the result
+		/// closes the log when the program ends.
+		/// </summary>
+		public static global::System.IDisposable GetInstance(string fileName, bool exposedLogEnabled, string sentryDsn, bool sendErrorReports, string applicationName, string settingFilePath, bool sendSessionReports, global::PrideZa.Diagnostics.Internal.IdeaWindowsInformationGetter ideaWindowsInformationGetter, string ideaWcfLogFilePath, params object[] errorReportingOptions)
+		{
+			return global::PrideZa.Diagnostics.IdeaDiagnostics.Init(fileName, exposedLogEnabled, sentryDsn, sendErrorReports, applicationName, settingFilePath, sendSessionReports, ideaWindowsInformationGetter, ideaWcfLogFilePath, errorReportingOptions);
 		}
 
 		[global::System.Configuration.UserScopedSettingAttribute()]

@@ -250,7 +250,8 @@ namespace GALVENO.UI.Services.Prestress.Settings
         NoReport,
         Brief,
         Standard,
-        Detailed
+        Detailed,
+        RcBeamModeling
     }
     public enum DrawDetailingTendonShape
     {

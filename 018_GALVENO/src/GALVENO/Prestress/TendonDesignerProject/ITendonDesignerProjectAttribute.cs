@@ -71,7 +71,11 @@ namespace GALVENO.Prestress.TendonDesignerProject
         /// <summary>
         /// Grid set in YZ
         /// </summary>
-        GridSetInYZ
+        GridSetInYZ,
+
+        SetInX,
+
+        SetInYorZ
     }
 
 
