@@ -9,7 +9,10 @@ namespace GALVENO.PresenterSetup.Presenter3D
         /// WholeStructure is first, so it is the enum's default value.
         /// </summary>
         WholeStructure,
-        SelectedStructure
+        SelectedStructure,
+        // Values that 012's observers of another version name, after the enum's own.
+        Transparent,
+        DisplayHighlightedMember1D,
 
     }
 

@@ -5,6 +5,8 @@ namespace GALVENO.PresenterSetup.Presenter3D
     /// </summary>
     public enum VisibleLayers
     {
-        StructuralModel, AnalysisModel, ResultModel
+        StructuralModel, AnalysisModel, ResultModel,
+        // A value that 012's AnalysisPresenterObserver, of another version, names, after the enum's own.
+        Analysis
     }
 }

@@ -8,5 +8,9 @@ namespace GALVENO.PresenterSetup.Settings
         AllMembers,
         CurrentMember,
         No,
+        // Values that files of another version name (003's Member1DPresenter, 125's steel service
+        // view model), after the enum's own.
+        None,
+        Design,
     }
 }

@@ -23,6 +23,17 @@ namespace GALVENO.PresenterSetup.Settings
         /// <summary>
         /// Unknown flag
         /// </summary>
-        Unknown
+        Unknown,
+
+        // Values that files of other versions of the view settings name (013's PresentationManager,
+        // ServiceOneNodeOnLinePresenter and StationingController, 125's steel service view model and
+        // StationingGenerator), after the enum's own.
+        View3D,
+        ViewUncoiled,
+        StrongFacade,
+        ThreeDimension,
+        Workbench,
+        None,
+        NONE,
     }
 }

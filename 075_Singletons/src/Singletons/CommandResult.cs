@@ -29,6 +29,12 @@ namespace Singletons
             Cancelled = 3,
             Failed = 4,
             Pending = 5,
+            // Values that the commands of another version (EpwImportTask, ImportMembersCommand,
+            // ModelLoadTask, StructModelCommand) read, after the enum's own.
+            Success,
+            None,
+            NoResult,
+            Loaded,
         }
 
         internal ResultStatus OpenningResult

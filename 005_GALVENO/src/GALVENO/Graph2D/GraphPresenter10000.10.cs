@@ -61,6 +61,13 @@ namespace GALVENO.Graph2D
             /// Both equals Minimum | Maximum (1 | 2), so the values can be tested as flags.
             /// </summary>
             Both = 3,
+            // Values that the presenter's pieces of another version name, after the enum's own.
+            Repeated,
+            Primary,
+            Boundary,
+            DiscreteValues,
+            Gradient,
+            ValuesScale,
         }
         #endregion
     }

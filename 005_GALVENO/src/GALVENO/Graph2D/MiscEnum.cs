@@ -8,7 +8,9 @@ namespace GALVENO.Graph2D
     /// <summary>
     /// Absolute keeps the zero line at value zero; Relative places it relative to the plotted data.
     /// </summary>
-    Absolute, Relative
+    Absolute, Relative,
+    // Values that 005's graph classes of another version name, after the enum's own.
+    None, Left
   }
   /// <summary>
   /// Legend types
@@ -28,7 +30,9 @@ namespace GALVENO.Graph2D
     /// <summary>
     /// Order matches increasing coverage: none, extremes only, all.
     /// </summary>
-    NoHatch, ExtremeHatch, AllHatch
+    NoHatch, ExtremeHatch, AllHatch,
+    // Values that 005's graph classes of another version name, after the enum's own.
+    NonHatch, None
   }
   /// <summary>
   /// Stationing - NoStationing, ExtremeStationing, AllStationing, SelectedStationing
@@ -38,7 +42,9 @@ namespace GALVENO.Graph2D
     /// <summary>
     /// SelectedStationing adds a user-chosen set to the extreme and all options.
     /// </summary>
-    NoStationing, ExtremeStationing, AllStationing, SelectedStationing
+    NoStationing, ExtremeStationing, AllStationing, SelectedStationing,
+    // A value that 005's graph classes of another version name, after the enum's own.
+    None
   }
 
 }
