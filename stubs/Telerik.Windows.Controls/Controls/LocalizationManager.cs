@@ -14,6 +14,9 @@ namespace Telerik.Windows.Controls
             set => manager = value ?? new LocalizationManager();
         }
 
+        /// <summary>Whether the satellite assemblies' strings are merged in; 075's App turns it off.</summary>
+        public static bool AllowMergingSatelliteAssemblies { get; set; }
+
         public CultureInfo Culture { get; set; }
 
         public ResourceManager ResourceManager { get; set; }
