@@ -38,7 +38,6 @@ public class IdeaWindowsInformationGetter
         return GetAppLocaleOverride();
     }
 
-<<<<<<< HEAD
     /// <summary>
     /// As <see cref="GetAppLocaleOverride"/>, under the name the connection app's first run calls it by.
     /// </summary>
@@ -46,9 +45,8 @@ public class IdeaWindowsInformationGetter
     {
         return GetAppLocaleOverride();
     }
-=======
+
     /// <summary>As <see cref="GetLanguage"/> (052's App reads it so).</summary>
     public string Language => GetAppLocaleOverride();
->>>>>>> i82-conc
 }
 
