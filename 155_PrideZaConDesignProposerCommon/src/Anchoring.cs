@@ -5,6 +5,10 @@ namespace PrideZa.ConDesignProposer.Common
 		None = 0,
 		BasePlate = 1,
 		AnchorBolt = 2,
+
+		// Values that files of another version name (ConTypologyFactory.6): appended, so stored numbers keep theirs.
+		CONCRETE = 3,
+		JOINT = 4
 	}
 	/// <summary>
 	/// Anchoring count and kind; None is zero.

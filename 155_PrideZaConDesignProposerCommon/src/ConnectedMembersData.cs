@@ -11,6 +11,12 @@ namespace PrideZa.ConDesignProposer.Common
 		PrimaryAxis = 1,
 		SecondaryAxis = 2,
 		ParallelToBearingMemberAxis = 3,
+
+		// Values that files of another version name (ConTypologyFactory.5): appended, so stored numbers keep theirs.
+		N = 4,
+		NONE = 5,
+		S = 6,
+		W = 7
 	}
 
 	/// <summary>

@@ -15,6 +15,22 @@ namespace PrideZa.ConDesignProposer.Common
 		LSymetrical = 5,
 		Asymetrical = 6,
 
+		// Values that files of another version name (ConTypologyFactory, ConTypologyFactory.2, ConTypologyFactory.5): appended, so stored numbers keep theirs.
+		BXCROS = 7,
+		Box = 8,
+		Cross = 9,
+		K = 10,
+		KCROS = 11,
+		KGAP = 12,
+		KOVER = 13,
+		NX = 14,
+		Other = 15,
+		Parabola = 16,
+		Plus = 17,
+		Tube = 18,
+		XGROUP = 19,
+		Y = 20
+
 	}
 
 	/// <summary>
@@ -35,12 +51,30 @@ namespace PrideZa.ConDesignProposer.Common
 		Omega = 10,
 		Compound = 11,
 		General = 12,
+
+		// Values that files of another version name (ClassificationExtensions): appended, so stored numbers keep theirs.
+		Angle = 13,
+		BoxSection = 14,
+		ConnectionBox = 15,
+		ConnectionTrapetzoid = 16,
+		HollowSection = 17,
+		ISection = 18,
+		ISectionDoubleSymmetric = 19,
+		MoreUnderSquare = 20,
+		Pipe = 21,
+		Plate = 22,
+		RectVoute = 23,
+		UVoute = 24
 	}
 
 	public enum Shape
 	{
 		Open = 0,
 		Close = 1,
+
+		// Values that files of another version name (ConTypologyFactory.5): appended, so stored numbers keep theirs.
+		Flat = 2,
+		Haunch = 3
 	}
 
 	/// <summary>
@@ -50,6 +84,10 @@ namespace PrideZa.ConDesignProposer.Common
 	{
 		One = 0,
 		Compound = 1,
+
+		// Values that files of another version name (ConTypologyFactory.5): appended, so stored numbers keep theirs.
+		Fixed = 2,
+		Pinned = 3
 	}
 
 	/// <summary>

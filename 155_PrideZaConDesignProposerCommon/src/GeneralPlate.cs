@@ -12,6 +12,11 @@ namespace PrideZa.ConDesignProposer.Common
 		Rib = 1,
 		Widener = 2,
 		Doubler = 4,
+
+		// Values that files of another version name (ConTypologyFactory.6): appended, so stored numbers keep theirs.
+		BeamStiffener = 0x8,
+		ColumnStiffener = 0x10,
+		Fitting = 0x20
 	}
 
 	public class GeneralPlate

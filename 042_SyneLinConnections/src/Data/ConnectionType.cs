@@ -7,6 +7,11 @@ namespace SyneLin.Connections.Data
 	{
 		Bolted,
 		Welded,
-		NotConnected
+		NotConnected,
+
+		// Values that files of another version name (AddDimLines.5, AddDimLines.6, AddDimLines.7): appended, so stored numbers keep theirs.
+		Anchored = 3,
+		Beam = 4,
+		BetweenBothSides = 5
 	}
 }

@@ -5,6 +5,15 @@ namespace SyneLin.Connections.Data
 	/// </summary>
 	public enum ForcesIn
 	{
-		Position,Node, Bolts
+		Position,Node, Bolts,
+
+		// Values that files of another version name (AddLoadDiagram, ForcesInConverter, Helper): appended, so stored numbers keep theirs.
+		Center = 3,
+		ConnectionPoint = 4,
+		CutSection = 5,
+		HingePosition = 6,
+		InCenterOfCut = 7,
+		NodesOfConnection = 8,
+		SelectedBolts = 9
 	}
 }

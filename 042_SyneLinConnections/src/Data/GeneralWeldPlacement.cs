@@ -7,5 +7,8 @@ namespace SyneLin.Connections.Data
     {
         EdgeToSurface =0,
         EdgeToEdge=1,
+
+        // Values that files of another version name (SceneBuilderTasks): appended, so stored numbers keep theirs.
+        Surface = 2
     }
 }

@@ -5,6 +5,11 @@ namespace SyneLin.Connections.Data
         /// <summary>
         /// Implicitly numbered 0 to 2 in this order; Joint is the default.
         /// </summary>
-        Joint, Member, Plate
+        Joint, Member, Plate,
+
+        // Values that files of another version name (AddDimLines, SceneBuilderTasks): appended, so stored numbers keep theirs.
+        Begin = 3,
+        End = 4,
+        Global = 5
     }
 }

@@ -5,6 +5,12 @@ namespace SyneLin.Connections.Data
 	/// </summary>
 	public enum PlateRelatedTo
 	{
-		Joint,Member,Plate,CoordSys
+		Joint,Member,Plate,CoordSys,
+
+		// Values that files of another version name (AddDimLines.7, ConDataProviderService.4, SceneBuilderTasks): appended, so stored numbers keep theirs.
+		Material = 4,
+		PlateEdge = 5,
+		XandZmax_Member = 6,
+		Xmax_Member = 7
 	}
 }

@@ -14,5 +14,14 @@ namespace SyneLin.Connections.Data
         BothSides = LeftSide | RightSide,
         Center = 0x0000004,
         Custom = 0x00000008,
+
+        // Values that files of another version name (AddDimLines, AddDimLines.2, AddDimLines.7, AddDimLines.8): appended, so stored numbers keep theirs.
+        AxisMinusOffset = 0x10,
+        AxisPositiveOffset = 0x20,
+        Both = 0x40,
+        Outside = 0x80,
+        PositionFringe = 0x100,
+        PositionIntermediate = 0x200,
+        Under = 0x400
     }
 }

@@ -20,7 +20,22 @@ namespace SyneLin.Connections.Model
     DoNotActDirZ = 0x04,
     Supported    = 0x08,
     Rod          = 0x10,
-    NoBending    = 0x20
+    NoBending    = 0x20,
+
+    // Values that files of another version name (AddSupports, ConnectionDataManagerProvider, ConnectionModelChecker, Helper): appended, so stored numbers keep theirs.
+    Continuous = 0x40,
+    FixedEnd = 0x80,
+    Free = 0x100,
+    HingedMx = 0x200,
+    HingedMy = 0x400,
+    HingedMyZ = 0x800,
+    N = 0x1000,
+    None = 0x2000,
+    SupportFixed = 0x4000,
+    TiedMz = 0x8000,
+    Vy = 0x10000,
+    Vz = 0x20000,
+    CS = 0x40000
   }
 
   /// <summary>
@@ -57,6 +72,18 @@ namespace SyneLin.Connections.Model
     /// <summary>
     /// Another name of <see cref="Solid"/>: the cost estimators' name of the solid beam
     /// </summary>
-    SolidBeam = Solid
+    SolidBeam = Solid,
+
+    // Values that files of another version name (AddAddedBeams, AddBeams, AddParts, AddPlateResults, AddPlates, CheckDispatcher.6, ConDataProviderService.4, ConDataProviderService.7, ConnectionExporter, ConnectionModelChecker): appended, so stored numbers keep theirs.
+    Cut = 0x40,
+    Infinite = 0x80,
+    NegativeObject = 0x100,
+    Ring = 0x200,
+    ShearLug = 0x400,
+    Stiffener = 0x800,
+    TimberSection = 0x1000,
+    Weld = 0x2000,
+    Operation = 0x4000,
+    Primary = 0x8000
   }
 }

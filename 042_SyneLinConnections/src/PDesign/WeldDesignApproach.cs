@@ -12,6 +12,9 @@ namespace SyneLin.Connections.PDesign
     /// <summary>
     /// Resistance
     /// </summary>
-    Resistance
+    Resistance,
+
+    // Values that files of another version name (WeldStrategy): appended, so stored numbers keep theirs.
+    Util100 = 2
   }
 }

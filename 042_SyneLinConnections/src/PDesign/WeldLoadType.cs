@@ -5,6 +5,9 @@ namespace SyneLin.Connections.PDesign
   /// </summary>
   public enum WeldLoadType
   {
-    Shear, Normal, Inhereted
+    Shear, Normal, Inhereted,
+
+    // Values that files of another version name (WeldStrategy): appended, so stored numbers keep theirs.
+    Nominal = 3
   }
 }

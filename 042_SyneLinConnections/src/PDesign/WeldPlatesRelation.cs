@@ -13,6 +13,9 @@ namespace SyneLin.Connections.PDesign
         /// <summary>
         /// recalculated plate is welded as a doubler
         /// </summary>
-		Doubler
+		Doubler,
+
+		// Values that files of another version name (WeldStrategy): appended, so stored numbers keep theirs.
+		Butt = 2
 	}
 }

@@ -39,6 +39,12 @@ namespace ConModeler.ConnectionPlugIn
         /// <summary>
         /// Only N and Mx.
         /// </summary>
-        Rod = 16 + 2
+        Rod = 16 + 2,
+
+        // Values that files of another version name (InternalForcesGridEditor): appended, so stored numbers keep theirs.
+        RM_Y = 0x40,
+        RM_YFreeTorsion = 0x80,
+        RM_YZ = 0x100,
+        RM_Z = 0x200
     }
 }

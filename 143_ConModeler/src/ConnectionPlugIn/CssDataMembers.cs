@@ -58,6 +58,10 @@ namespace ConModeler.ConnectionPlugIn
 			Common,
 			MaxCapacityCalculation,
 			MaxCapacityCalculationNegative,
+
+			// Values that files of another version name (ConnectionEditorWr, TaskLoadsVM): appended, so stored numbers keep theirs.
+			ForCapacityDesign = 3,
+			MAXIMUM = 4
 		};
 
 		[DataMember]

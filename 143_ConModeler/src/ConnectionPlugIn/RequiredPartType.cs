@@ -16,6 +16,9 @@ namespace ConModeler.ConnectionPlugIn
         Plate = 2,
         PlateOfBeam = 4,
         WorkPlane = 8,
-        ConcreteBlock = 16
+        ConcreteBlock = 16,
+
+        // Values that files of another version name (ConnectionEditorWr): appended, so stored numbers keep theirs.
+        Command = 0x20
     }
 }

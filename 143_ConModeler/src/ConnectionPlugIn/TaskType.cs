@@ -138,6 +138,38 @@ namespace ConModeler.ConnectionPlugIn
         /// <summary>
         /// Store (only) the cost estimation results
         /// </summary>
-        cnCostEstimationResults = 16
+        cnCostEstimationResults = 16,
+
+        // Values that files of another version name (ApplyParametersCommand, ConnEditorItem, ConnectionDataManagerProvider, ConnectionEditorWr, TaskBomVM): appended, so stored numbers keep theirs.
+        Analysis = 17,
+        Beam = 18,
+        BeamData = 19,
+        Bolt = 20,
+        BoltAssembly = 21,
+        BoltAssemblyData = 22,
+        CodeSetup = 23,
+        ConnectionHeader = 24,
+        Connector = 25,
+        CrossSection = 26,
+        CrossSectionData = 27,
+        Css = 28,
+        ForceMany = 29,
+        Header = 30,
+        InternalForces = 31,
+        InternalForcesPercentage = 32,
+        LoadEffect = 33,
+        MaterialData = 34,
+        ModelInfo = 35,
+        Mprl = 36,
+        OpCmd = 37,
+        OpCommand = 38,
+        OpCommandData = 39,
+        OperationCommand = 40,
+        Parameter = 41,
+        ParameterModelLink = 42,
+        Platemat = 43,
+        ProtocolSetup = 44,
+        StructMember = 45,
+        Update = 46
     }
 }

@@ -45,7 +45,14 @@ namespace ConModeler.ConnectionPlugIn
 			Plug = 16,
 			LengthAtHaunch = 32,
 			FilletRear = 64,
-			Contact = 128
+			Contact = 128,
+
+			// Values that files of another version name (ApplyParametersCommand, WeldDataPropertyVMBase): appended, so stored numbers keep theirs.
+			ButtWefOpt = 0x100,
+			ButtWefPartialOpt = 0x200,
+			ButtWefTotalOpt = 0x400,
+			Discontinued = 0x800,
+			DoubleFilletFix = 0x1000
 		};
 
 	}

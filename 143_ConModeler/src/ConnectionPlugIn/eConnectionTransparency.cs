@@ -6,5 +6,30 @@ namespace ConModeler.ConnectionPlugIn
         AllTransparent = 1,
         AllBeamModel = 2,
         AllResutsModel = 3,
+
+        // Values that files of another version name (AddBolts, AddLoads, AddScene2DIntoGalleryCommand, AddSnapshotIntoGalleryCommand, ConDataProviderService.7, ConnEditorItem, ConnectionEditor, ConnectionPlugIn, EntityContextMenuVM, GallerySupportForConnection, GallerySupportForConnection2D, Scene3DController, SceneBuilderTasks, SetSelectionIn3DForResultsCommand, TaskDesignVM): appended, so stored numbers keep theirs.
+        ConnectionWithCheckResults = 4,
+        DimmedConnection = 5,
+        Drawing = 6,
+        Ghost = 7,
+        Mesh = 8,
+        NoTransparency = 9,
+        None = 10,
+        Normal = 11,
+        Opacity = 12,
+        Opaque = 13,
+        Original = 14,
+        Rendered = 15,
+        Results = 16,
+        Selected = 17,
+        Solid = 18,
+        Transparent = 19,
+        TransparentAll = 20,
+        TransparentConcrete = 21,
+        TransparentPointedLoad = 22,
+        Wireframe = 23,
+        criDgForce = 24,
+        criDgNormal = 25,
+        materialBased = 26
     }
 }

@@ -341,6 +341,10 @@ namespace ConModeler.Report.HtmlReport {
         MaxNormalStress,
         MaxShearStress,
         NormalStressFAT,
-        ShearStressFAT
+        ShearStressFAT,
+
+        // Values that files of another version name (WeldReportBuilderAISC): appended, so stored numbers keep theirs.
+        Weld_RnASD = 235,
+        Weld_RnLRFD = 236
     }
 }

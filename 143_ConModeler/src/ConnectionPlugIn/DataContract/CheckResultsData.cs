@@ -16,7 +16,20 @@ namespace ConModeler.ConnectionPlugIn.DataContract
         WorkPlane = 8,
         FatigueWeld = 9,
         FatigueSections = 10,
-        SupportedArea = 11
+        SupportedArea = 11,
+
+        // Values that files of another version name (ConnEditorItem, ContextMenuFactory, SelectConTypologyIn3D, SelectMemberIn3D): appended, so stored numbers keep theirs.
+        Beam = 12,
+        Bolt = 13,
+        ConBeam = 14,
+        CrossSection = 15,
+        FatigueCheck = 16,
+        HelperPlate = 17,
+        LoadInPoint = 18,
+        eBolt = 19,
+        eClippingPlane = 20,
+        ePlate = 21,
+        eWeld = 22
     }
 
     /// <summary>

@@ -19,6 +19,9 @@ namespace PrideZa.License.Auth
         /// <summary>
         /// The embedded operation is not active: the standalone mode under the name the launcher uses.
         /// </summary>
-        Inactive = StandaloneMode
+        Inactive = StandaloneMode,
+
+        // Values that files of another version name (ConnectionModelChecker): appended, so stored numbers keep theirs.
+        ConnectionPlugIn = 2
     }
 }
