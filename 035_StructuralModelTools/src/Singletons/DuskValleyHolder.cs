@@ -1,4 +1,5 @@
 using GALVENO.StructModel.Libraries.CrossSection;
+using GALVENO.StructModel.Structure;
 
 namespace Singletons
 {
@@ -10,6 +11,12 @@ namespace Singletons
 		internal static string Convert(ICrossSection crossSection)
 		{
 			return crossSection.Name;
+		}
+
+		/// <summary>Reads a member's name, as StructuralModelOperations.20's connected-member filter compares members.</summary>
+		internal static string Convert(IMember1D member)
+		{
+			return member?.Name;
 		}
 	}
 }

@@ -25,5 +25,17 @@ namespace PrideZa.Structure.Presentation
         DeformationY,
 
         DeformationZ,
+        // Named by 051's ResultsColorSpectrumViewModel and ResultsDataViewModel (another version of the results' presentation).
+        Overview,
+        Deformation,
+        InternalForces,
+        Capacity,
+        Interaction,
+        Stiffness,
+        Cracks,
+        CrackWidth,
+        StressLimitation,
+        Deflection,
+        Undefined
     }
 }

@@ -13,6 +13,8 @@ namespace PrideZa.Structure.Presentation
         /// <summary>
         /// Results at Section Level
         /// </summary>
-        Section
+        Section,
+        // Named by 051's ResultsDataViewModel (another version of the results' presentation).
+        None
     }
 }

@@ -73,7 +73,9 @@ namespace PrideZa.Structure.Presentation
         /// This value sits far from the others so that new result kinds can be added below it
         /// without renumbering.
         /// </summary>
-        eOverallCheck = 100
+        eOverallCheck = 100,
+        // Named by 051's ResultsColorSpectrumViewModel (another version of the results' presentation).
+        Fem
     }
 
 }

@@ -13,6 +13,9 @@ namespace PrideZa.Structure.Presentation
         /// <summary>
         /// reinforcement component
         /// </summary>
-        Reinforcement
+        Reinforcement,
+        // Named by 051's ResultsDataViewModel (another version of the results' presentation).
+        Bending,
+        ShearTorsion
     }
 }

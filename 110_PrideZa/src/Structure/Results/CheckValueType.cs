@@ -38,6 +38,16 @@ namespace PrideZa.Structure.Results
         /// <summary>
         /// Checked strain results.
         /// </summary>
-        CheckStrain
+        CheckStrain,
+        // Named by 051's ResultsDataViewModel, ResultsTools and SummaryNLAResultsViewModel (another version of the concrete results).
+        EpsilonL,
+        ReinfSigmaS,
+        ReinfSigmaSk,
+        Uc,
+        CoreSigmaC,
+        CoreWc,
+        ReinfLambda,
+        Anchorage,
+        B
     }
 }

@@ -10,6 +10,8 @@ namespace PrideZa.SMemberStore.States
 		Solid = 0,
 		Transparent = 1,
 		Wireframe = 2,
-		Results = 3
+		Results = 3,
+		// Named by 051's ResultsDataViewModel (another version of the results' drawing).
+		Detail
 	}
 }

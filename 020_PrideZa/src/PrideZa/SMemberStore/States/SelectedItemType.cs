@@ -21,6 +21,10 @@ namespace PrideZa.SMemberStore.States
         Stirrups = 7,
         Rebars = 8,
         ResultSection = 9,
+        // Named by 051's DataViewModel and OperationMemberGroupViewModel (another version of the member
+        // store's selection); OperationMemberGroup is that version's name of MemberOperationGroup.
+        Cbfem = 10,
+        OperationMemberGroup = MemberOperationGroup,
     }
 
     /// <summary>

@@ -1,0 +1,11 @@
+namespace StructuralModelTools
+{
+	/// <summary>A holder of the structural model operations' delegate cache and filters (StructuralModelOperations.20): whether a position is not below a lower bound, within a tolerance.</summary>
+	internal static class SingletonHolder0852
+	{
+		internal static bool c949c1f9717b25ab294829b24496140f0(double value, double lowerBound, double tolerance)
+		{
+			return value > lowerBound - tolerance;
+		}
+	}
+}
