@@ -1,4 +1,5 @@
 using PrideZa.SMember.ViewModels;
+using System;
 using System.Reflection;
 
 namespace PrideZa.SMember
@@ -8,7 +9,7 @@ namespace PrideZa.SMember
 	{
 		internal static void UpdateDirectory(ReduxPropertyGridViewModelBase viewModel)
 		{
-			typeof(ReduxPropertyGridViewModelBase).GetMethod("BuildProperties", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(viewModel, null);
+			typeof(ReduxPropertyGridViewModelBase).GetMethod("BuildProperties", BindingFlags.Instance | BindingFlags.NonPublic, null, Type.EmptyTypes, null).Invoke(viewModel, null);
 		}
 	}
 }

@@ -12,7 +12,7 @@ namespace PrideZa.SMember
 		{
 			internal static void UpdateDirectory(BindableBase viewModel, string propertyName)
 			{
-				typeof(BindableBase).GetMethod("RaisePropertyChanged", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(viewModel, new object[] { propertyName });
+				typeof(BindableBase).GetMethod("RaisePropertyChanged", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(string) }, null).Invoke(viewModel, new object[] { propertyName });
 			}
 		}
 	}

@@ -22,9 +22,9 @@ namespace PrideZa.SMemberStore.States
         Rebars = 8,
         ResultSection = 9,
         // Named by 051's DataViewModel and OperationMemberGroupViewModel (another version of the member
-        // store's selection); OperationMemberGroup is that version's name of MemberOperationGroup.
+        // store's selection).
         Cbfem = 10,
-        OperationMemberGroup = MemberOperationGroup,
+        OperationMemberGroup = 11,
     }
 
     /// <summary>
