@@ -217,6 +217,53 @@ namespace Tests
 			}
 		}
 
+		// The ribbon's open, through the project service as the checkbot's module makes it: the project's
+		// country goes into the session's shared values, then the licence is checked before any file is
+		// loaded. With a CAD link active and no licence feature given for the BIM link, the open is
+		// refused.
+		[Fact]
+		public void ProjectOpenIsRefusedWhileACadLinkIsActiveWithoutTheLicence()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "cbt-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(dir);
+			try
+			{
+				var location = new PrideZa.ProjectLocationInfo();
+				location.FixUpPathNames(dir, null);
+				PrideZa.ProjectInfoTools.Create(location, CountryCode.ECEN, PrideZa.OriginType.Checkbot);
+				var link = new LinkedApplication { Service = new PrideZa.AdvanceSteel.AdvanceSteelPrideZa(System.Windows.Threading.Dispatcher.CurrentDispatcher) };
+				var service = new PrideZa.Services.ProjectService(new StateHistory<State>(), null, null, null, new Prism.Events.EventAggregator(), null, new PrideZa.AppAutomation.ApplicationConfig(), link);
+
+				Exception refusal = Assert.Throws<Exception>(() => service.Open(dir));
+
+				Assert.Equal("#BimLicenseMessageData", refusal.Message);
+				Assert.Equal(GALVENO.CountryCode.ECEN.ToString(), CI.Common.DE.Instance.Data[880]);
+				Assert.False(Directory.Exists(Path.Combine(dir, SyneLin.Constants.ProjectTempDirName)));
+			}
+			finally
+			{
+				Directory.Delete(dir, true);
+			}
+		}
+
+		// The BIM link's end as the checkbot reaches it once a link has connected.
+		private class LinkedApplication : IBIMPluginClient<IApplicationBIM>
+		{
+			public event ISEventHandler AppStatusChanged { add { } remove { } }
+
+			public AutomationStatus Status => AutomationStatus.IsClient;
+
+			public IApplicationBIM Service { get; set; }
+
+			public IApplicationBIM ApplicationBIM => Service;
+
+			public BIMPluginApplication Application => BIMPluginApplication.Of(Service);
+
+			public BIMPluginApplication Agent => Application;
+
+			public Task RunAsync(string id) => Task.CompletedTask;
+		}
+
 		// A check app asks the checkbot for its model over the project data service: the open
 		// project's structural model comes back whole, each item under its type.
 		[Fact]

@@ -47,6 +47,20 @@ namespace Tests
 			Assert.True(written.IndexOf("STAADProToPrideZa - failed") < written.IndexOf("STAADProToPrideZa - end"));
 		}
 
+		// The checkbot started as the links start it (ValroTra.exe, whose Main is PrideZa.App's): its App
+		// derives from WPF's Application (through 086's ApplicationBase), which Mono does not have, so the
+		// start stops at that first WPF type, before Main's splash, the App and the base's seat
+		// reservation (which refuses).
+		[Fact]
+		public void CheckbotStartStopsAtItsFirstWpfCall()
+		{
+			string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ValroTra.exe");
+
+			var stop = Assert.Throws<FileNotFoundException>(() => AppDomain.CurrentDomain.ExecuteAssembly(exe, new string[0]));
+
+			Assert.StartsWith("PresentationFramework,", stop.FileName);
+		}
+
 		// The checkbot's Main shows its splash before anything else: SplashScreen("splashscreen.png")
 		// reads the picture from the exe's WPF resources by that name, so the exe carries it there.
 		[Fact]

@@ -30,5 +30,17 @@ namespace CI.ProjectData
 			this.storage.GetContainer<IProjectData>().Add(projectData);
 			return projectData;
 		}
+
+		/// <summary>
+		/// Creates the concrete data of the project (its default materials, document setting and
+		/// design working life) and adds it to the storage. The suite's one concrete data is that of
+		/// EN 1992 (051's and 026's project factories call this beside CreateProjectData).
+		/// </summary>
+		public GALVENO.Services.Concrete.IProjectDataConcrete CreateProjectDataConcrete()
+		{
+			var projectDataConcrete = new GALVENO.Services.Concrete.Ec2.ProjectDataConcreteEc2();
+			this.storage.GetContainer<GALVENO.Services.Concrete.IProjectDataConcrete>().Add(projectDataConcrete);
+			return projectDataConcrete;
+		}
 	}
 }

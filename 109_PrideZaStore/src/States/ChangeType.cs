@@ -44,5 +44,8 @@ namespace PrideZa.Store.States
 		None = 0,
 		All = 1,
 		Delete = 2,
+		// Values that a file of another version names (026's ProjectService): appended, so stored numbers keep theirs.
+		Modified = 4,
+		Deleted = 8,
 	}
 }

@@ -27,6 +27,23 @@ namespace PrideZa.Store.States
 		/// <summary>
 		/// Local is a separate flag bit that can be combined with any item type bit.
 		/// </summary>
-		Local = 1 << 20
+		Local = 1 << 20,
+		// Values that files of another version name (026's ProjectService, QueueContext, QueueLoader,
+		// ContextMenuConverter, ProjectItem, ReportDataViewModel, ModelEntitiesViewModel): appended in the
+		// flags that the enum leaves free, so stored numbers keep theirs.
+		ReinforcedConcrete = 1 << 8,
+		Connection = 1 << 9,
+		SubStructure = 1 << 13,
+		Substructure = 1 << 14,
+		ConPoint = 1 << 15,
+		CONNECTION = 1 << 16,
+		MEMBER = 1 << 17,
+		CONNECTIONCHECK = 1 << 18,
+		MEMBER1D = 1 << 19,
+		DESIGNMEMBER = 1 << 21,
+		NONE = 1 << 22,
+		InConnection = 1 << 23,
+		NotInConnection = 1 << 24,
+		NotContainered = 1 << 25
 	}
 }

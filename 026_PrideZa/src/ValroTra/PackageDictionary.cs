@@ -1,0 +1,11 @@
+namespace ValroTra
+{
+	/// <summary>A holder of the error reporter's layout: Hands the reporter a title.</summary>
+	internal static class PackageDictionary
+	{
+		// What it stands for is in no file (the reporter is outside code that is not here): nothing is done.
+		public static void ToggleVector(string title, bool value)
+		{
+		}
+	}
+}
