@@ -20,5 +20,8 @@ namespace PrideZa.AppAutomation
 		/// The item is active, module can react on SendItemChanged.
 		/// </summary>
 		ActiveItem = 1 << 1,
+		// Values that files of another version name (026's ModuleHelper and RibbonViewModel): appended, so stored numbers keep theirs.
+		OpenView = 1 << 2,
+		Started = 1 << 3,
 	}
 }

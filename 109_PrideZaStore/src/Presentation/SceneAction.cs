@@ -9,7 +9,9 @@ namespace PrideZa.Store.Presentation
 		Loading,
 		Reinforcement,
 		Support,
-		RenderingMode
+		RenderingMode,
+		// A value that a file of another version names (026's PresentationService): appended, so stored numbers keep theirs.
+		Init
 
 	}
 }

@@ -7,6 +7,9 @@ namespace PrideZa.Store.Services
 	{
 		IOM,
 		SAF,
-		RAM
+		RAM,
+		// Values that a file of another version names (026's BimService): appended, so stored numbers keep theirs.
+		Json,
+		SAF2
 	}
 }

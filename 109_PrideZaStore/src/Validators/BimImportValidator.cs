@@ -29,7 +29,12 @@ namespace PrideZa.Store.Validators
 		/// <summary>
 		/// Try to import all.
 		/// </summary>
-		SyncAll
+		SyncAll,
+		// Values that files of another version name (026's BimImportValidator and BimService): appended, so stored numbers keep theirs.
+		Continue,
+		Cancel,
+		Reimport,
+		Invalid
 	}
 
 	/// <summary>
