@@ -1,8 +1,9 @@
 // The slab modeler's start. 133's own App and MainWindow read every text and most calls through the
 // part's hidden string table and delegate holders (kept out), so this is the shortest App: the Ws
 // start (WsApp: shared settings, culture, the licence seat, then the licence module checks of
-// WsOnStartup), then what 133's WsOnStartup does: the slab modeler's bootstrapper builds the shell,
-// which becomes the content of the main window.
+// WsOnStartup), the slab modeler's application data start (134's ShearAppDataInitializer: the shared
+// data, the material library's storage and manager, the project type), then what 133's WsOnStartup
+// does: the slab modeler's bootstrapper builds the shell, which becomes the content of the main window.
 using System;
 using System.Windows;
 using SyneLin.WsBase;
@@ -25,6 +26,7 @@ namespace SlabModelerApp
 			this.bootstrapper = new SlabModeler.Bootstrapper();
 			var mainWindow = new WsMainWindow();
 			MainWindow = mainWindow;
+			SlabModeler.ShearAppDataInitializer.Run(this);
 			this.bootstrapper.Run();
 			mainWindow.Content = this.bootstrapper.Shell;
 			ShutdownMode = ShutdownMode.OnMainWindowClose;
@@ -34,6 +36,7 @@ namespace SlabModelerApp
 		protected override void OnExit(ExitEventArgs e)
 		{
 			this.bootstrapper?.Dispose();
+			SlabModeler.ShearAppDataInitializer.Close();
 			base.OnExit(e);
 		}
 	}

@@ -26,7 +26,7 @@ namespace SlabModeler
             SingletonHolder114.Container().RegisterInstance(mprlManager);
             // Each resolve of the project interface returns a new project instance, while the
             // manager is registered as one shared instance.
-            SingletonHolder114.Container().RegisterType<SyneLin.IIdeaProject, SyneLin.IdeaProject>();
+            SingletonHolder114.Container().RegisterType<SyneLin.IIdeaProject, SyneLin.IdeaProject.IdeaProject>();
         }
 
         /// <summary>

@@ -4,6 +4,7 @@ using SyneLin;
 using SyneLin.MPRL;
 using SyneLin.MprlModel.StorageManager;
 using Unity;
+using IdeaProject = SyneLin.IdeaProject.IdeaProject;
 
 namespace DetailsModeler
 {

@@ -12,6 +12,11 @@ namespace SyneLin.PlugIn.Framework
         /// </summary>
         void SwitchLayout(TypeLayout layout, string taskIdent, bool customLayout);
 
+        /// <summary>
+        /// Reshapes the panes for a task that has no layout of its own (the page's layout).
+        /// </summary>
+        void SwitchLayout(TypeLayout layout, string taskIdent);
+
         bool NavigatorHidden { get; set; }
         bool DataHidden { get; set; }
         bool DetailHidden { get; set; }
@@ -44,7 +49,17 @@ namespace SyneLin.PlugIn.Framework
         /// <summary>
         /// Navigator, data and detail: the data and detail panes docked below the scene.
         /// </summary>
-        NDD
+        NDD,
+        /// <summary>
+        /// The layouts that other versions' task owners name: 040's MainRegionController (Standard,
+        /// SceneOnly), 101's ConnectionPlugIn (Large, Default), 107's PlugInTendonCheck (Big, Medium).
+        /// </summary>
+        Standard,
+        SceneOnly,
+        Large,
+        Default,
+        Big,
+        Medium
     }
 
 }

@@ -117,6 +117,11 @@ namespace SyneLin.PlugIn.Framework
 			myPageLayout.SwitchLayout(myDockingManager, layout, myPageSetup, taskIdent, customLayout);
 		}
 
+		void IFrameworkLayout.SwitchLayout(TypeLayout layout, string taskIdent)
+		{
+			myPageLayout.SwitchLayout(myDockingManager, layout, myPageSetup, taskIdent, false);
+		}
+
 		bool IFrameworkLayout.NavigatorHidden
 		{
 			get { return myPaneNavigator.IsHidden; }

@@ -110,6 +110,11 @@ namespace SyneLin.PlugIn.Framework
 			this.pageLayout.SwitchLayout(DockingManager, layout, pageSetup, taskIdent, customLayout);
 		}
 
+		public void SwitchLayout(TypeLayout layout, string taskIdent)
+		{
+			SwitchLayout(layout, taskIdent, false);
+		}
+
 		/// <summary>
 		/// The controller is looked up by name at load time; if no registration resolves to
 		/// IMainRegionControler, nothing is reported.
