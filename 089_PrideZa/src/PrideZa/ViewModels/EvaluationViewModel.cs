@@ -14,6 +14,7 @@ using Prism.Regions;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Interop;
+using Bim = PrideZa.ViewModels;
 
 namespace PrideZa.ViewModels
 {
@@ -24,9 +25,9 @@ namespace PrideZa.ViewModels
 	internal struct ProductModule
 	{
 		public Product Product;
-		public Module Module;
+		public Bim.Module Module;
 		
-		public ProductModule(Product product, Module module)
+		public ProductModule(Product product, Bim.Module module)
 		{
 			Product = product;
 			Module = module;
@@ -42,7 +43,7 @@ namespace PrideZa.ViewModels
         {
         }
         public Product Product { get; set; }
-		public SectionViewModel ViewModel { get; set; }
+		public Bim.SectionViewModel ViewModel { get; set; }
 	}
 	internal sealed class ProMoEqualityComparer : IEqualityComparer<ProductModule>
 	{
