@@ -71,6 +71,26 @@ namespace Tests
 			Assert.Equal("\"hall.ideaFrm\"", ProcessHelper.CreateProcessInfo(Module.Frame, "\"hall.ideaFrm\"").Arguments);
 		}
 
+		// The programs' starts: the launcher (PrideZa.exe) and the modelers that its tiles start by the exe
+		// names their projects build beside it. Each Main makes its App, a WPF Application (the launcher's
+		// directly, the modelers' through WsApp): on Mono each start stops there, at its first WPF call,
+		// before the licence, which the launcher's window reads (AddLicensing, which needs the Windows
+		// user) and WsApp reserves a seat of (ProgramBaseTests), and before the modelers' own starts
+		// (040's SharedAppDataInitializer, 134's and 147's ShearAppDataInitializer).
+		[Theory]
+		[InlineData("PrideZa.exe")]
+		[InlineData("Frame.exe")]
+		[InlineData("Slab.exe")]
+		[InlineData("Corbel.exe")]
+		public void ProgramStartStopsAtItsFirstWpfCall(string exe)
+		{
+			string program = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, exe);
+
+			var firstWpfCall = Assert.ThrowsAny<SystemException>(() => AppDomain.CurrentDomain.ExecuteAssembly(program, new string[0]));
+
+			Assert.Contains("Could not load file or assembly 'PresentationFramework,", firstWpfCall.Message);
+		}
+
 		// The RFEM importer reads the uninstall registry: with no RFEM there, no version is found, the
 		// importer counts as not active and the import dialog offers no RFEM files. Mono keeps the
 		// registry in files: the run gets an empty registry of its own in a domain of its own.
