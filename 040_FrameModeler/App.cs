@@ -2,8 +2,9 @@
 // program: the Ws start (WsApp: shared settings, culture, the licence seat, then the licence module
 // checks of WsOnStartup), the shared application data with their defaults (SharedAppDataInitializer,
 // as when the program is started from its file, not from the launcher), then the part's main window.
-// 040's MainRegionController, which the window's region is driven by, is kept out: it is of another
-// version of the docking layout (README).
+// 040's MainRegionController, which the window's region is driven by, is pending: it stands on the
+// licence library's start (ConnectionInfo, kept out) and on the frame modeler's view model, events,
+// scene and report plug-ins, which are in no file (README).
 using System;
 using System.Windows;
 using SyneLin.WsBase;
