@@ -47,6 +47,7 @@ namespace Tests
 			public void Invoke<I>(string instance, string method, object[] parameters, Action callback) => throw new NotSupportedException();
 			public void Invoke<I, R>(string instance, string method, object[] parameters, Action<R> callback) => throw new NotSupportedException();
 			public void ResolveInterface<I>(Action<I> callback, string name = null) where I : class => callback(editor as I);
+			public void ProgressDialog(string title, string message, bool wait, Action<System.Windows.Threading.Dispatcher, Action> work) => throw new NotSupportedException();
 		}
 
 		// The tendon client's data access opens a design group, filters the items, and copies a

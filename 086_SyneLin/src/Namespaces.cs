@@ -36,3 +36,11 @@ namespace CI.GlobalizationNamespace
 namespace GALVENO.UI.Common.Setups
 {
 }
+
+namespace CI.LibraryProxy
+{
+}
+
+namespace CI.SceneDrw2D.Pools
+{
+}

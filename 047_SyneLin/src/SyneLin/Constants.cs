@@ -49,5 +49,22 @@ namespace SyneLin
 		/// open (the library entities, the results being calculated).
 		/// </summary>
 		public const string ProjectTempDirName = "Temp";
+
+		/// <summary>
+		/// The command line's custom command (the main controllers' command mode, "-CMD:" followed
+		/// by the command); the main window matches it against the lower-cased argument.
+		/// </summary>
+		public const string CustomCommandParam = "-cmd:";
+
+		/// <summary>
+		/// The prefixes of the command line's project folder and shared libraries folder (the
+		/// folder follows the prefix), and the argument that is no project to open: their texts are
+		/// in no file, so each is its key.
+		/// </summary>
+		public const string ProjectDirectoryParam = "ProjectDirectoryParam";
+
+		public const string SharedReposParam = "SharedReposParam";
+
+		public const string SecretEthParam = "SecretEthParam";
 	}
 }

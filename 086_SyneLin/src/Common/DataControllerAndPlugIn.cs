@@ -1,8 +1,8 @@
 using GALVENO.UI.Common.Properties;
 using SyneLin.Common.PlugIn;
-using SyneLin.Common.Properties;
 using SyneLin.Controls.Behaviors;
 using SyneLin.PlugIn.Framework;
+using SyneLin.WsBase;
 using SyneLin.WsBase.Properties;
 using SyneLin.WsBasicTypes;
 using PrideZa.Common;
@@ -140,6 +140,24 @@ namespace SyneLin.Common
             {
                 menuFileImage = value;
             }
+        }
+
+        /// <summary>
+        /// The product name that a brand gives the main window: the fixed portion of its title.
+        /// </summary>
+        public string Title
+        {
+            get { return MainTitlePostfix; }
+            set { MainTitlePostfix = value; }
+        }
+
+        /// <summary>
+        /// The logo that a brand gives the main window: the file menu's image.
+        /// </summary>
+        public ImageSource Logo
+        {
+            get { return MenuFileImage; }
+            set { MenuFileImage = value; }
         }
 
         /// <summary>

@@ -7,7 +7,6 @@ using CI.SceneDrw2D.Pools;
 using GALVENO.Services.Common;
 using SyneLin.Common.PlugIn;
 using SyneLin.Controls;
-using SyneLin.Model;
 using SyneLin.OpenModel.Connection;
 using SyneLin.OpenModel.Model;
 using SyneLin.WsBase;
@@ -34,6 +33,9 @@ using Properties = SyneLin.WsBase.Properties;
 
 namespace SyneLin.Common
 {
+	// The one-assembly build also holds SyneLin.Properties (047), which would hide the alias above.
+	using Properties = SyneLin.WsBase.Properties;
+
 	public abstract class DataControllerBase<D> : IMainRegionControler where D : class
 	{
 		protected readonly IIdeaLogger dataProviderLoggerBase = IdeaDiagnostics.GetLogger("synelin.common.datacontrollerbase<" + typeof(D).Name.ToLower() + ">");

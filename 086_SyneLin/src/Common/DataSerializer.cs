@@ -87,6 +87,13 @@ namespace SyneLin.Common
 
         public static T ReadBIN(byte[] data) => (T)DataSerializer.ReadBIN(data, typeof(T));
 
+        public static void WriteBIN(Stream stream, T value)
+        {
+            byte[] bytes = WriteBIN(value);
+            if (bytes != null)
+                stream.Write(bytes, 0, bytes.Length);
+        }
+
         public static T ReadBIN(Stream stream)
         {
             var bytes = new MemoryStream();

@@ -1,4 +1,5 @@
 using System;
+using System.Windows.Threading;
 using Unity;
 
 namespace SyneLin.Common
@@ -23,5 +24,12 @@ namespace SyneLin.Common
 
         /// <summary>Hands the instance registered in the service for the interface to the callback.</summary>
         void ResolveInterface<I>(Action<I> callback, string name = null) where I : class;
+
+        /// <summary>
+        /// Runs the work under a progress report of the title and message: the work gets the UI
+        /// dispatcher and the close of the report, which it calls when it is done. With wait the call
+        /// returns only after that close, the dispatcher running meanwhile (as under a modal dialog).
+        /// </summary>
+        void ProgressDialog(string title, string message, bool wait, Action<Dispatcher, Action> work);
     }
 }

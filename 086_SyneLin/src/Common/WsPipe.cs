@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.Linq;
 using System.Threading;
 using System.Windows;
+using System.Windows.Threading;
 using Unity;
 
 namespace SyneLin.Common
@@ -173,6 +174,24 @@ namespace SyneLin.Common
         public void ResolveInterface<I>(Action<I> callback, string name = null) where I : class
         {
             GetService(service => callback(ResolveInterface<I>(service, name)));
+        }
+
+        public void ProgressDialog(string title, string message, bool wait, Action<Dispatcher, Action> work)
+        {
+            Dispatcher dispatcher = Application.Current?.Dispatcher ?? Dispatcher.CurrentDispatcher;
+            DispatcherFrame frame = wait ? new DispatcherFrame() : null;
+            bool closed = false;
+            ProgressHeader(title);
+            ProgressMessage(0, message);
+            work(dispatcher, () =>
+            {
+                closed = true;
+                ProgressMessage(100, message);
+                if (frame != null)
+                    frame.Continue = false;
+            });
+            if (frame != null && !closed)
+                Dispatcher.PushFrame(frame);
         }
 
         private static byte[][] Serialize(object[] parameters)

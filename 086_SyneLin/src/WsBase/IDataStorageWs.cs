@@ -20,7 +20,11 @@ namespace SyneLin.WsBase
 
         void GetNewProjDescriptionAsync(string applicationCode, string description, Action<StorageActionResult> callback);
 
-        void OpenProjectAsync(string projectId, Action<StorageActionResult> callback);
+        /// <summary>Lets the user pick one of the application's projects in the storage and opens it.</summary>
+        void OpenProjectAsync(string applicationCode, Action<StorageActionResult> callback);
+
+        /// <summary>Opens the storage's project of the id.</summary>
+        void OpenProjectAsync(long projectId, Action<StorageActionResult> callback);
 
         void Close();
     }

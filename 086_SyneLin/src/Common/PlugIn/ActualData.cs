@@ -6,7 +6,7 @@ namespace SyneLin.Common.PlugIn
 
     /// <summary>
     /// Flags, so values can be combined: Save with RefreshUI gives 5. Any is 0 and matches no flag
-    /// bit.
+    /// bit; None, the name another version of the controllers gives it, is the same.
     /// </summary>
     [Flags]
     public enum TypeChanged
@@ -15,6 +15,7 @@ namespace SyneLin.Common.PlugIn
         Save = 1,
         Recalculate = 2,
         RefreshUI = 4,
-        Special = 8
+        Special = 8,
+        None = 0
     }
 }

@@ -117,6 +117,12 @@ namespace SyneLin.WsBase.Properties {
             }
         }
         
+        public static string FileErrMsg {
+            get {
+                return ResourceManager.GetString("FileErrMsg", resourceCulture);
+            }
+        }
+        
         public static string GoReport {
             get {
                 return ResourceManager.GetString("GoReport", resourceCulture);
@@ -135,9 +141,51 @@ namespace SyneLin.WsBase.Properties {
             }
         }
         
+        public static string LoadPrjData {
+            get {
+                return ResourceManager.GetString("LoadPrjData", resourceCulture);
+            }
+        }
+        
+        public static string ModelerFileAll {
+            get {
+                return ResourceManager.GetString("ModelerFileAll", resourceCulture);
+            }
+        }
+        
+        public static string ModelerFileBin {
+            get {
+                return ResourceManager.GetString("ModelerFileBin", resourceCulture);
+            }
+        }
+        
+        public static string MsgTitleCloseData {
+            get {
+                return ResourceManager.GetString("MsgTitleCloseData", resourceCulture);
+            }
+        }
+        
         public static string MsgTitleError {
             get {
                 return ResourceManager.GetString("MsgTitleError", resourceCulture);
+            }
+        }
+        
+        public static string MsgTitleNewData {
+            get {
+                return ResourceManager.GetString("MsgTitleNewData", resourceCulture);
+            }
+        }
+        
+        public static string MsgTitleReadData {
+            get {
+                return ResourceManager.GetString("MsgTitleReadData", resourceCulture);
+            }
+        }
+        
+        public static string MsgTitleWriteData {
+            get {
+                return ResourceManager.GetString("MsgTitleWriteData", resourceCulture);
             }
         }
         
@@ -150,6 +198,12 @@ namespace SyneLin.WsBase.Properties {
         public static string New_tooltip {
             get {
                 return ResourceManager.GetString("New_tooltip", resourceCulture);
+            }
+        }
+        
+        public static string NonameFile {
+            get {
+                return ResourceManager.GetString("NonameFile", resourceCulture);
             }
         }
         
@@ -180,6 +234,12 @@ namespace SyneLin.WsBase.Properties {
         public static string Open_tooltip {
             get {
                 return ResourceManager.GetString("Open_tooltip", resourceCulture);
+            }
+        }
+        
+        public static string OpeningProjectFormatMsg {
+            get {
+                return ResourceManager.GetString("OpeningProjectFormatMsg", resourceCulture);
             }
         }
         
@@ -240,6 +300,24 @@ namespace SyneLin.WsBase.Properties {
         public static string Projects {
             get {
                 return ResourceManager.GetString("Projects", resourceCulture);
+            }
+        }
+        
+        public static string QueryNewData {
+            get {
+                return ResourceManager.GetString("QueryNewData", resourceCulture);
+            }
+        }
+        
+        public static string QuerySaveData {
+            get {
+                return ResourceManager.GetString("QuerySaveData", resourceCulture);
+            }
+        }
+        
+        public static string QuerySaveDlg {
+            get {
+                return ResourceManager.GetString("QuerySaveDlg", resourceCulture);
             }
         }
         
@@ -318,6 +396,18 @@ namespace SyneLin.WsBase.Properties {
         public static string UndoTT {
             get {
                 return ResourceManager.GetString("UndoTT", resourceCulture);
+            }
+        }
+        
+        public static string WarningH {
+            get {
+                return ResourceManager.GetString("WarningH", resourceCulture);
+            }
+        }
+        
+        public static string WSDataSave {
+            get {
+                return ResourceManager.GetString("WSDataSave", resourceCulture);
             }
         }
     }
