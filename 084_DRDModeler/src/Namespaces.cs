@@ -60,10 +60,6 @@ namespace CI.DataTypes
 {
 }
 
-namespace DRDModeler.CssService
-{
-}
-
 namespace DRDModeler.DRDDataHolders
 {
 }
@@ -181,10 +177,6 @@ namespace DRDModeler.LoadsPresentation
 }
 
 namespace DRDModeler.Main.Framework
-{
-}
-
-namespace DRDModeler.Main.Selection
 {
 }
 

@@ -118,7 +118,48 @@ namespace DRDModeler.DRDPlugIn
         mDRDBOM, // 5
         mDRDMemberData, //6
         mDRMaterialData,//7
-        mDRDParameters//8
+        mDRDParameters,//8
+        // The tasks that the editor's files of other versions name (DRDDrawingSetupWr's fallback
+        // Tasks, the view model's pieces and its task view models); their numbers follow.
+        Tasks,
+        Calcul,
+        CbFEM,
+        Check,
+        CheckTask,
+        Checking,
+        Design,
+        GeneralDrd,
+        Geometry,
+        KeepAlive,
+        Loading,
+        Loads,
+        Nothing,
+        OBJ_CHECK,
+        OBJ_GEOMETRY,
+        OBJ_LOADS,
+        OBJ_REINFORCEMENT,
+        PictureGallery,
+        PointDrd,
+        Refresh,
+        Reinforcement,
+        ReinforcementTask,
+        ResCheck,
+        Result,
+        Results,
+        RunAway,
+        SectionDrd,
+        ShearStud,
+        ShearStud3d,
+        StressStrainUlsDesign,
+        StressStrainUlsReinforcement,
+        TASK_ACTION,
+        TASK_ANALYSIS,
+        TASK_GEOMETRY,
+        TASK_GRAPHICS,
+        TASK_RENDER,
+        TASK_SELECTION,
+        TASK_SETTING,
+        tidReport
     }
 
     /// <summary>

@@ -29,13 +29,13 @@ namespace DRDModeler.DRDPlugIn
                 // Code that reads or writes the active task by raw key has to use the same
                 // prefixed string, or it will see a different value.
                 if (this.IsPropertyMissing("UrProcess:ActualTaskID"))
-                { return TaskIdent.mDRDGeometry; }
+                { return TaskIdent.Tasks; }
                 // The key is checked for absence first, so this read only runs when a value has
                 // been stored.
                 return GetProperty<TaskIdent>("UrProcess:ActualTaskID");
             }
             // No missing check is needed on write. Setting the value stores it under the prefixed
-            // key, and later reads then stop falling back to TaskIdent.mDRDGeometry.
+            // key, and later reads then stop falling back to TaskIdent.Tasks.
             set { SetProperty<TaskIdent>("UrProcess:ActualTaskID", value); }
         }
 

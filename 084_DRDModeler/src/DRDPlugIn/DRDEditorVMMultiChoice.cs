@@ -153,7 +153,7 @@ namespace DRDModeler.DRDPlugIn
         /// Returns null, never an empty list, when no cross-sections are available or when the
         /// callback has not run before return.
         /// </summary>
-        public IList<int> GetAvailableCssForHaunch(int actualCssId)
+        public IList<int> AvailableCssForHaunch(int actualCssId)
         {
             var listCss = new List<int>();
             myService.GetAvailableCssForHaunches(actualCssId, (List<IntParam> list) =>
@@ -167,6 +167,12 @@ namespace DRDModeler.DRDPlugIn
             return listCss;
 
         }
+
+        /// <summary>
+        /// The haunch's cross-sections under the name that the item view models call on the editor
+        /// (IDRDEditorVM, as LibDataItemVM reaches it).
+        /// </summary>
+        IList<int> IDRDEditorVM.GetAvailableCssForHaunch(int cssId) => AvailableCssForHaunch(cssId);
 
 
 
