@@ -50,6 +50,8 @@ namespace SyneLin.DRDesign {
       set { iPrestressSteelType = value; }
     }
 
+    PrestressSteelType IMatPrestressSteelECEN.TypePrestressSteel => iPrestressSteelType;
+
     public SurfaceCharacteristicType SurfaceCharacteristic {
       get { return surfaceCharacteristic_; }
       set { surfaceCharacteristic_ = value; }

@@ -47,6 +47,8 @@ namespace SyneLin.DRDesign {
       get { return ReinfType.B500; }
       set { }
     }
+
+    ReinfBarSurface IMatReinforcementECEN.SurfaceType => BarSurface;
     public ReinfFabrication Fabrication {
       get { return ReinfFabrication.WrithenBar; }
       set { }

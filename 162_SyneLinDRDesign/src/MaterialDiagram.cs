@@ -24,6 +24,9 @@ namespace SyneLin.DRDesign
         /// <summary>Gets or sets the material the diagram is built from.</summary>
         public DRMaterial MaterialPhysical { get; set; }
 
+        /// <summary>Gets the material the diagram is built from, under the name the concrete and prestressing diagrams read it by.</summary>
+        public DRMaterial Material => MaterialPhysical;
+
         /// <summary>Gets the project's calculation setup the diagram follows.</summary>
         public ICalculationSetup ConcreteSetup { get; }
 

@@ -218,6 +218,18 @@ namespace SyneLin.DRDesign
         }
 
         /// <summary>
+        /// Gets or sets the creep coefficient that the EC2 diagram's compression branch and initial
+        /// modulus take (the SLS diagram keeps its own); 0 until the diagram's maker sets it.
+        /// </summary>
+        public double CreepCoefficient { get; set; }
+
+        /// <summary>
+        /// Gets or sets the concrete's tension strain limit that the EC2 diagram's bond coefficient
+        /// and tension branch read; 0 until the diagram's maker sets it.
+        /// </summary>
+        public double EpsLimitConcrTension { get; set; }
+
+        /// <summary>
         /// Gets or sets ultimate stress by tension
         /// </summary>
         public virtual double Ft

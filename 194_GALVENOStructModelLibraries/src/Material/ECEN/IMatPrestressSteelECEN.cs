@@ -15,6 +15,9 @@ namespace GALVENO.StructModel.Libraries.Material.ECEN
 		/// <summary>The kind of the steel.</summary>
 		PrestressSteelType Type { get; set; }
 
+		/// <summary>The kind of the steel (<see cref="Type"/>), under the name the EC2 concrete diagram reads.</summary>
+		PrestressSteelType TypePrestressSteel { get; }
+
 		/// <summary>The stress-strain diagram of the steel.</summary>
 		ReinfDiagramType DiagramType { get; set; }
 

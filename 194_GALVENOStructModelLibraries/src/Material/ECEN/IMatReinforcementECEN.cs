@@ -30,5 +30,8 @@ namespace GALVENO.StructModel.Libraries.Material.ECEN
 
 		/// <summary>The stress-strain diagram in fire.</summary>
 		ReinfFireDiagramType FireDiagramType { get; set; }
+
+		/// <summary>The bar's surface (<see cref="IMatReinforcement.BarSurface"/>), under the name the EC2 concrete diagram reads.</summary>
+		ReinfBarSurface SurfaceType { get; }
 	}
 }

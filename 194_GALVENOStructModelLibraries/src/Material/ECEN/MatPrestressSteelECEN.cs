@@ -16,6 +16,8 @@ namespace GALVENO.StructModel.Libraries.Material.ECEN
 
 		public PrestressSteelType Type { get; set; }
 
+		public PrestressSteelType TypePrestressSteel => Type;
+
 		public ReinfDiagramType DiagramType { get; set; }
 
 		public SurfaceCharacteristicType SurfaceCharacteristic { get; set; }

@@ -16,6 +16,8 @@ namespace GALVENO.StructModel.Libraries.Material.ECEN
 
 		public ReinfType Type { get; set; }
 
+		public ReinfBarSurface SurfaceType => BarSurface;
+
 		public ReinfClass Class { get; set; }
 
 		public ReinfFabrication Fabrication { get; set; }
