@@ -71,6 +71,29 @@ namespace Tests
 			Assert.Equal("\"hall.ideaFrm\"", ProcessHelper.CreateProcessInfo(Module.Frame, "\"hall.ideaFrm\"").Arguments);
 		}
 
+		// The DRD modeler's start as the launcher's detail tile makes it: the tile names Detail.exe, the
+		// exe that 158's project builds beside the launcher. Started, its Main makes its App, a WsApp;
+		// that is its first WPF call, and WPF's Application does not load under Mono, so the start
+		// stops there, before the seat reservation and the modeler's bootstrapper.
+		[Fact]
+		public void DetailTileStartsTheDrdModelerWhoseAppStopsAtTheFirstWpfCall()
+		{
+			ProcessStartInfo start = ProcessHelper.CreateProcessInfo(Module.Detail, null);
+			string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Path.GetFileName(start.FileName));
+			Assert.Equal("Detail.exe", Path.GetFileName(start.FileName));
+
+			AppDomain domain = AppDomain.CreateDomain("Detail", null, AppDomain.CurrentDomain.SetupInformation);
+			try
+			{
+				Exception stop = Record.Exception(() => domain.ExecuteAssembly(exe, new string[0]));
+				Assert.Contains("PresentationFramework", stop?.ToString());
+			}
+			finally
+			{
+				AppDomain.Unload(domain);
+			}
+		}
+
 		// The RFEM importer reads the uninstall registry: with no RFEM there, no version is found, the
 		// importer counts as not active and the import dialog offers no RFEM files. Mono keeps the
 		// registry in files: the run gets an empty registry of its own in a domain of its own.
