@@ -76,12 +76,14 @@ namespace Tests
 		// directly, the modelers' through WsApp): on Mono each start stops there, at its first WPF call,
 		// before the licence, which the launcher's window reads (AddLicensing, which needs the Windows
 		// user) and WsApp reserves a seat of (ProgramBaseTests), and before the modelers' own starts
-		// (040's SharedAppDataInitializer, 134's and 147's ShearAppDataInitializer).
+		// (040's SharedAppDataInitializer, 134's and 147's ShearAppDataInitializer, the DRD modeler's
+		// bootstrapper; the launcher's detail tile starts it as Detail.exe).
 		[Theory]
 		[InlineData("PrideZa.exe")]
 		[InlineData("Frame.exe")]
 		[InlineData("Slab.exe")]
 		[InlineData("Corbel.exe")]
+		[InlineData("Detail.exe")]
 		public void ProgramStartStopsAtItsFirstWpfCall(string exe)
 		{
 			string program = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, exe);
