@@ -71,19 +71,22 @@ namespace Tests
 			Assert.Equal("\"hall.ideaFrm\"", ProcessHelper.CreateProcessInfo(Module.Frame, "\"hall.ideaFrm\"").Arguments);
 		}
 
-		// The programs' starts: the launcher (PrideZa.exe) and the modelers that its tiles start by the exe
-		// names their projects build beside it. Each Main makes its App, a WPF Application (the launcher's
-		// directly, the modelers' through WsApp): on Mono each start stops there, at its first WPF call,
-		// before the licence, which the launcher's window reads (AddLicensing, which needs the Windows
-		// user) and WsApp reserves a seat of (ProgramBaseTests), and before the modelers' own starts
-		// (040's SharedAppDataInitializer, 134's and 147's ShearAppDataInitializer, the DRD modeler's
-		// bootstrapper; the launcher's detail tile starts it as Detail.exe).
+		// The programs' starts: the launcher (PrideZa.exe), the modelers and the concrete section check
+		// that its tiles start by the exe names their projects build beside it, and the checkbot as the
+		// links start it. Each Main makes its App (or, the section check's, its splash), a WPF type (the
+		// launcher's directly, the modelers' through WsApp, the checkbot's through ApplicationBase): on
+		// Mono each start stops there, at its first WPF call, before the licence, which the launcher's
+		// window reads (AddLicensing, which needs the Windows user) and the bases reserve a seat of
+		// (ProgramBaseTests), and before the programs' own starts (040's SharedAppDataInitializer, 134's
+		// and 147's ShearAppDataInitializer, the DRD modeler's bootstrapper, the checkbot's shell).
 		[Theory]
 		[InlineData("PrideZa.exe")]
 		[InlineData("Frame.exe")]
 		[InlineData("Slab.exe")]
 		[InlineData("Corbel.exe")]
 		[InlineData("Detail.exe")]
+		[InlineData("RCS.exe")]
+		[InlineData("ValroTra.exe")]
 		public void ProgramStartStopsAtItsFirstWpfCall(string exe)
 		{
 			string program = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, exe);

@@ -47,29 +47,18 @@ namespace Tests
 			Assert.True(written.IndexOf("STAADProToPrideZa - failed") < written.IndexOf("STAADProToPrideZa - end"));
 		}
 
-		// The checkbot started as the links start it (ValroTra.exe, whose Main is PrideZa.App's): its App
-		// derives from WPF's Application (through 086's ApplicationBase), which Mono does not have, so the
-		// start stops at that first WPF type, before Main's splash, the App and the base's seat
-		// reservation (which refuses).
-		[Fact]
-		public void CheckbotStartStopsAtItsFirstWpfCall()
+		// The checkbot's and the concrete section check's Mains show their splash before anything else:
+		// SplashScreen(name) reads the picture from the exe's WPF resources by that name, so each exe
+		// carries it there.
+		[Theory]
+		[InlineData("ValroTra", "splashscreen.png")]
+		[InlineData("RCS", "splash.png")]
+		public void ProgramCarriesTheSplashItsMainShowsFirst(string program, string splash)
 		{
-			string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ValroTra.exe");
-
-			var stop = Assert.Throws<FileNotFoundException>(() => AppDomain.CurrentDomain.ExecuteAssembly(exe, new string[0]));
-
-			Assert.StartsWith("PresentationFramework,", stop.FileName);
-		}
-
-		// The checkbot's Main shows its splash before anything else: SplashScreen("splashscreen.png")
-		// reads the picture from the exe's WPF resources by that name, so the exe carries it there.
-		[Fact]
-		public void CheckbotCarriesTheSplashItsMainShowsFirst()
-		{
-			Assembly exe = Assembly.LoadFrom(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ValroTra.exe"));
-			using (var resources = new ResourceReader(exe.GetManifestResourceStream("ValroTra.g.resources")))
+			Assembly exe = Assembly.LoadFrom(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, program + ".exe"));
+			using (var resources = new ResourceReader(exe.GetManifestResourceStream(program + ".g.resources")))
 			{
-				Assert.Contains("splashscreen.png", resources.Cast<DictionaryEntry>().Select(entry => (string)entry.Key));
+				Assert.Contains(splash, resources.Cast<DictionaryEntry>().Select(entry => (string)entry.Key));
 			}
 		}
 
@@ -105,23 +94,6 @@ namespace Tests
 
 			Assert.Contains("AccentColor", System.Text.Encoding.UTF8.GetString(bamls["controls/ws/colors.baml"]));
 			Assert.Contains("BlackMainWindow", System.Text.Encoding.UTF8.GetString(bamls["controls/ws/stylecommon.baml"]));
-		}
-
-		// The concrete section check (RCS.exe, the name the launcher's tile starts) begins in its App's
-		// Main with the splash, a WPF call: Mono has no WPF, so the start stops there, at its first
-		// line, before the seat and the licence. The exe carries the picture that call reads.
-		[Fact]
-		public void RcsStartStopsAtItsFirstWpfCall()
-		{
-			string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RCS.exe");
-
-			Exception failure = Record.Exception(() => AppDomain.CurrentDomain.ExecuteAssembly(exe));
-
-			Assert.Contains("Presentation", failure.ToString());
-			using (var resources = new ResourceReader(Assembly.LoadFrom(exe).GetManifestResourceStream("RCS.g.resources")))
-			{
-				Assert.Contains("splash.png", resources.Cast<DictionaryEntry>().Select(entry => (string)entry.Key));
-			}
 		}
 	}
 }
