@@ -31,6 +31,43 @@ namespace Tests
 			Assert.Equal("{ [] }", output.ToString());
 		}
 
+		// The SAP2000 link checker, asked by the installer whether SAP2000 22 (which takes the v21 plug-in)
+		// is installed as a 64-bit program, finds it in the uninstall registry and reports 1. Mono keeps
+		// the registry in files: the run gets a registry of its own in a domain of its own.
+		[Fact]
+		public void TestLinkSap2000ReportsThe64BitSap2000OfTheVersionAsked()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "TestLinkSAP2000-" + Guid.NewGuid().ToString("N"));
+			string registry = Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH");
+			Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(dir, "registry"));
+			AppDomain domain = AppDomain.CreateDomain("TestLinkSAP2000", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory });
+			try
+			{
+				domain.SetData("out", Path.Combine(dir, "out.txt"));
+				domain.DoCallBack(InstallSap2000v22);
+
+				domain.ExecuteAssembly(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SyneLin.TestLinkSAP2000.exe"), new[] { "-VER:22", "-x64", "APS" });
+
+				Assert.Equal("{ [{ \"Key\": \"APS\", \"Value\": \"1\" }] }", File.ReadAllText(Path.Combine(dir, "out.txt")));
+			}
+			finally
+			{
+				AppDomain.Unload(domain);
+				Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", registry);
+				Directory.Delete(dir, true);
+			}
+		}
+
+		static void InstallSap2000v22()
+		{
+			using (Microsoft.Win32.RegistryKey product = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\SAP2000v22"))
+			{
+				product.SetValue("DisplayName", "SAP2000 22.0.0 (64-bit)");
+				product.SetValue("InstallLocation", @"C:\Program Files\Computers and Structures\SAP2000 22\");
+			}
+			Console.SetOut(new StreamWriter((string)AppDomain.CurrentDomain.GetData("out")) { AutoFlush = true });
+		}
+
 		// The STAAD.Pro link's exe, started with no STAAD.Pro running, logs that the start failed
 		// and still ends its log normally.
 		[Fact]
