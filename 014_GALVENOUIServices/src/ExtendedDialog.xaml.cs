@@ -41,6 +41,12 @@ namespace GALVENO.UI.Services {
             OkAndContinue,
         }
 
+        /// <summary>The dialog's header, shown as its title (075's settings command sets it).</summary>
+        public object Header {
+            get { return this.Title; }
+            set { this.Title = value == null ? null : value.ToString(); }
+        }
+
         public ExtendedDialog.ResultStatus Result {
             get;
             private set;

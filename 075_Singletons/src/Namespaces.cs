@@ -28,10 +28,6 @@ namespace GALVENO.Services.CommonUI.BillOfMaterials
 {
 }
 
-namespace GALVENO.Services.CommonUI.Setup
-{
-}
-
 namespace GALVENO.Services.CommonUI.Setup.Renderers
 {
 }
@@ -69,10 +65,6 @@ namespace GALVENO.StartupApp.Services.Common
 }
 
 namespace GALVENO.StartupApp.Version
-{
-}
-
-namespace GALVENO.UI.Common.AppInfo
 {
 }
 

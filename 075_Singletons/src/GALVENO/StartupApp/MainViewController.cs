@@ -357,6 +357,223 @@ namespace GALVENO.StartupApp
 			}
 		}
 		#endregion
+
+		#region The controller's state and project handling (its other piece is in no file)
+		/// <summary>The module whose first service a new project of the core kind starts.</summary>
+		internal const string CoreModuleId = "GALVENO.Services.Common";
+
+		/// <summary>The module whose second service a new project of the main application starts.</summary>
+		internal const string MainApplicationId = "GALVENO.StartupApp";
+
+		/// <summary>Stands between the program's title and the project's name in the window title.</summary>
+		private const string ProjectNamePlaceHolder = " - ";
+
+		private readonly IUnityContainer container;
+		private readonly IEventAggregator eventAggregator;
+		private readonly IIdeaLogger logger = IdeaDiagnostics.GetLogger(typeof(MainViewController).FullName);
+		private readonly System.Collections.Generic.List<string> recentFiles = new System.Collections.Generic.List<string>();
+		private string projectName;
+		private string appTitle;
+		private string currentStatus;
+		private bool isBusy;
+		private bool isProjectModified;
+		private GALVENO.Services.Common.IServiceInputParam serviceInputParam;
+		private DependencyObject hostedModelerView;
+		private string workingDir;
+		private GALVENO.Services.Common.IMaterialPriceSetup materialPriceSetup;
+		private GALVENO.Services.Common.Setup.IScene3DSetup scene3DSetup;
+		private GALVENO.Services.Setup.IPaletteSettingItems paletteSettings;
+		private GALVENO.Services.Common.IImportToIDSetup importToIdSetup;
+
+		/// <summary>
+		/// Made by the program's container (the bootstrapper resolves it): new projects go into the
+		/// user's temporary folder until they are saved.
+		/// </summary>
+		public MainViewController(IUnityContainer container, IEventAggregator eventAggregator)
+		{
+			this.container = container;
+			this.eventAggregator = eventAggregator;
+			this.workingDir = Path.Combine(Path.GetTempPath(), typeof(MainViewController).Namespace);
+			this.appTitle = AppInfo.AppTitle;
+		}
+
+		/// <summary>The container the controller was made by; plug-ins are resolved from it.</summary>
+		internal IUnityContainer Container
+		{
+			get { return this.container; }
+		}
+
+		/// <summary>The file the project was last saved to; empty while it has none.</summary>
+		public string ProjectPathName { get; internal set; }
+
+		/// <summary>Whether the open project has changes that no save has written yet.</summary>
+		internal bool IsProjectModified
+		{
+			get { return this.isProjectModified; }
+		}
+
+		/// <summary>The files saved most recently first.</summary>
+		public System.Collections.Generic.IList<string> RecentFiles
+		{
+			get { return this.recentFiles; }
+		}
+
+		public bool CanEditPreferences
+		{
+			get { return !this.isBusy && this.HostedModelerView != null; }
+		}
+
+		internal void SetWorkingDir(string directory)
+		{
+			this.workingDir = directory;
+		}
+
+		private void NotifyOfPropertyChange(string propertyName)
+		{
+			this.NotifyPropertyChanged(propertyName);
+		}
+
+		private void NotifyAllCommandsStatusChanged()
+		{
+			NotifyOfPropertyChange("CanNewProject");
+			NotifyOfPropertyChange("CanOpenProject");
+			NotifyOfPropertyChange("CanSaveProjectProject");
+			NotifyOfPropertyChange("CanSaveProjectAsProject");
+			NotifyOfPropertyChange("CanEditPreferences");
+		}
+
+		/// <summary>
+		/// Starts a service of a module for the given project: the module's assembly is loaded and its
+		/// service created with the project's input.
+		/// </summary>
+		private void ExecuteService(string serviceModuleId, string serviceId, GALVENO.Services.Common.IServiceInputParam serviceParam)
+		{
+			Type serviceType = Assembly.Load(serviceModuleId).GetType(serviceId, true);
+			this.HostedModelerView = Activator.CreateInstance(serviceType, serviceParam) as DependencyObject;
+			this.ProjectName = GetProjectName();
+			NotifyAllCommandsStatusChanged();
+		}
+
+		/// <summary>The window that the preferences dialog is shown over.</summary>
+		private Window GetPreferencesContext()
+		{
+			return Application.Current != null ? Application.Current.MainWindow : null;
+		}
+
+		private void UpdatePreferencesState()
+		{
+			NotifyOfPropertyChange("CanEditPreferences");
+		}
+
+		/// <summary>Releases the project's file: it is written to the new one that follows.</summary>
+		private void UninitProject()
+		{
+			this.ProjectPathName = null;
+		}
+
+		/// <summary>
+		/// The working path set last is the project's file: it becomes the project's path and its
+		/// folder the working directory.
+		/// </summary>
+		private void InitWorkingDir()
+		{
+			this.ProjectPathName = this.workingDir;
+			this.workingDir = Path.GetDirectoryName(this.workingDir);
+			Directory.CreateDirectory(this.workingDir);
+		}
+
+		private void AddRecentFile(string pathName)
+		{
+			if (string.IsNullOrEmpty(pathName))
+				return;
+			this.recentFiles.Remove(pathName);
+			this.recentFiles.Insert(0, pathName);
+		}
+
+		/// <summary>Closes the open project: its input is released and the commands are enabled again.</summary>
+		public void CloseProject()
+		{
+			this.CurrentServiceParam = null;
+			this.HostedModelerView = null;
+			this.ProjectPathName = null;
+			this.isProjectModified = false;
+			this.ProjectName = string.Empty;
+			NotifyAllCommandsStatusChanged();
+		}
+
+		private void OnProjectSaved()
+		{
+			this.isProjectModified = false;
+			this.AddRecentFile(this.ProjectPathName);
+			NotifyAllCommandsStatusChanged();
+		}
+
+		/// <summary>
+		/// Called by the plug-in manager once the plug-ins have saved their temporary data.
+		/// </summary>
+		private void OnPluginManagerPreSave()
+		{
+			this.logger.LogDebug("Plug-ins' data saved before the project");
+		}
+
+		/// <summary>Marks the controller busy with a command and shows what it does.</summary>
+		private void RegisterCommand(ICommandHandler command)
+		{
+			this.isBusy = true;
+			this.CurrentStatus = command.GetCmdDescription();
+			NotifyAllCommandsStatusChanged();
+		}
+
+		private void InitImportCommand(ICommandHandler command)
+		{
+			RegisterCommand(command);
+		}
+
+		private void OnImportCompleted(Task<CommandResult> task)
+		{
+			OnCommandFinished(task);
+		}
+
+		private void OnRefreshFinished(Task<CommandResult> task)
+		{
+			OnCommandFinished(task);
+		}
+
+		/// <summary>
+		/// Takes a command's result: an opened, imported or loaded model becomes the current project
+		/// (an imported one is not saved yet); a failure is logged and its description shown in the
+		/// status.
+		/// </summary>
+		private void OnCommandFinished(Task<CommandResult> task)
+		{
+			this.isBusy = false;
+			CommandResult result = task.IsFaulted || task.IsCanceled ? null : task.Result;
+			if (task.IsFaulted)
+				this.logger.AddError("OnCommandFinished", task.Exception);
+			if (result != null)
+			{
+				switch (result.OpenningResult)
+				{
+					case CommandResult.ResultStatus.Opened:
+					case CommandResult.ResultStatus.Imported:
+					case CommandResult.ResultStatus.Success:
+					case CommandResult.ResultStatus.Loaded:
+						if (result.ServiceInputParam != null)
+						{
+							this.CurrentServiceParam = result.ServiceInputParam;
+							this.isProjectModified = result.OpenningResult != CommandResult.ResultStatus.Opened;
+							this.ProjectName = GetProjectName();
+						}
+						break;
+					case CommandResult.ResultStatus.Failed:
+						this.logger.LogWarning(result.IssueDescription ?? string.Empty);
+						break;
+				}
+			}
+			this.CurrentStatus = result != null ? result.IssueDescription : null;
+			NotifyAllCommandsStatusChanged();
+		}
+		#endregion
 	}
 
 }

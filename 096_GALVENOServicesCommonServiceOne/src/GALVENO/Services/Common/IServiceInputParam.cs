@@ -33,5 +33,17 @@ namespace GALVENO.Services.Common
 
 		/// <summary>Gets or sets the service that removes the results a change makes out of date.</summary>
 		IResultValidationService ResultValidationService { get; set; }
+
+		// What 075's start-up controller reads of a project's input: its name (the project's folder
+		// while it is new) and the data it releases or saves when a new project fails.
+		string Name { get; set; }
+
+		System.IDisposable GetLogProxy();
+
+		System.IDisposable GetInputData();
+
+		System.IDisposable GetOutputData();
+
+		IWorkingDirInputData GetInputDataWD();
 	}
 }

@@ -46,6 +46,20 @@ namespace GALVENO.Services.Common
 		/// Sets every part of the target to the source's, so that holders of the target see the
 		/// source's project.
 		/// </summary>
+		public string Name { get; set; }
+
+		/// <summary>The project's folder: a new project's name is the path it is made in.</summary>
+		public string WorkingDir => Name;
+
+		/// <summary>This input holds no log, input or output data of its own, and none in a working directory.</summary>
+		public System.IDisposable GetLogProxy() => null;
+
+		public System.IDisposable GetInputData() => null;
+
+		public System.IDisposable GetOutputData() => null;
+
+		public IWorkingDirInputData GetInputDataWD() => null;
+
 		public static void Copy(IServiceInputParam source, IServiceInputParam target)
 		{
 			target.StructuralModel = source.StructuralModel;
@@ -56,6 +70,7 @@ namespace GALVENO.Services.Common
 			target.ProjectName = source.ProjectName;
 			target.ProjectResultManager = source.ProjectResultManager;
 			target.ResultValidationService = source.ResultValidationService;
+			target.Name = source.Name;
 		}
 	}
 }

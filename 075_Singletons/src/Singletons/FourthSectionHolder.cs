@@ -1,0 +1,12 @@
+namespace Singletons
+{
+	/// <summary>Holder of 075's start-up program: the fourth section of the project that is flushed before a save.</summary>
+	internal static class FourthSectionHolder
+	{
+		internal static object Invoke(GALVENO.Services.Common.IServiceInputParam projectInput)
+		{
+			// What it stands for is in no file: it gives its type's default.
+			return null;
+		}
+	}
+}

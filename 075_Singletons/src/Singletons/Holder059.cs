@@ -1,0 +1,16 @@
+namespace Singletons
+{
+	/// <summary>Holder of 075's start-up program: queues work on a dispatcher.</summary>
+	internal static class Holder059
+	{
+		internal static System.Windows.Threading.DispatcherOperation Invoke(System.Windows.Threading.Dispatcher dispatcher, System.Windows.Threading.DispatcherPriority priority, System.Threading.ThreadStart work)
+		{
+			return dispatcher.BeginInvoke(priority, work);
+		}
+
+		internal static System.Windows.Threading.DispatcherOperation c4b4a9b57e2cf43911d0d352e2916ab93(System.Windows.Threading.Dispatcher dispatcher, System.Windows.Threading.DispatcherPriority priority, System.Threading.ThreadStart work)
+		{
+			return dispatcher.BeginInvoke(priority, work);
+		}
+	}
+}

@@ -1,0 +1,11 @@
+namespace Singletons
+{
+	/// <summary>Holder of 075's start-up program: an import's result as the command's.</summary>
+	internal static class ImportResultMapper
+	{
+		internal static CommandResult FromImportResult(GALVENO.Imports.IImportResult importResult)
+		{
+			return ImportResultConverter.Convert(importResult);
+		}
+	}
+}

@@ -1,0 +1,21 @@
+namespace Singletons
+{
+	/// <summary>Holder of 075's start-up program: names the imported project.</summary>
+	internal static class InstanceHolder049
+	{
+		internal static void Get(string name, GALVENO.Services.Common.IServiceInputParam inputParam)
+		{
+			inputParam.ProjectName = name;
+		}
+
+		internal static void Create(string name, GALVENO.Services.Common.IServiceInputParam inputParam)
+		{
+			inputParam.ProjectName = name;
+		}
+
+		internal static void c949c1f9717b25ab294829b24496140f0(string name, GALVENO.Services.Common.IServiceInputParam inputParam)
+		{
+			inputParam.ProjectName = name;
+		}
+	}
+}

@@ -1,0 +1,18 @@
+namespace Singletons
+{
+	/// <summary>Holder of 075's start-up program: the imported model's source files.</summary>
+	internal static class InstanceHolder0902
+	{
+		internal static System.Collections.Generic.IList<string> Invoke(object sourceFiles)
+		{
+			// What it stands for is in no file: it gives its type's default.
+			return null;
+		}
+
+		internal static System.Collections.Generic.IList<string> c4b4a9b57e2cf43911d0d352e2916ab93(object sourceFiles)
+		{
+			// What it stands for is in no file: it gives its type's default.
+			return null;
+		}
+	}
+}

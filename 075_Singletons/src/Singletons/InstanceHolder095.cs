@@ -1,0 +1,26 @@
+namespace Singletons
+{
+	/// <summary>Holder of 075's start-up program: the commands' logger.</summary>
+	internal static class InstanceHolder095
+	{
+		internal static PrideZa.Diagnostics.IIdeaLogger Get(string name, PrideZa.Diagnostics.LoggerCreationOptions options)
+		{
+			return PrideZa.Diagnostics.IdeaDiagnostics.GetLogger(name, options);
+		}
+
+		internal static PrideZa.Diagnostics.IIdeaLogger Create(string name, PrideZa.Diagnostics.LoggerCreationOptions options)
+		{
+			return PrideZa.Diagnostics.IdeaDiagnostics.GetLogger(name, options);
+		}
+
+		internal static PrideZa.Diagnostics.IIdeaLogger Call(string name, PrideZa.Diagnostics.LoggerCreationOptions options)
+		{
+			return PrideZa.Diagnostics.IdeaDiagnostics.GetLogger(name, options);
+		}
+
+		internal static PrideZa.Diagnostics.IIdeaLogger c949c1f9717b25ab294829b24496140f0(string name, PrideZa.Diagnostics.LoggerCreationOptions options)
+		{
+			return PrideZa.Diagnostics.IdeaDiagnostics.GetLogger(name, options);
+		}
+	}
+}

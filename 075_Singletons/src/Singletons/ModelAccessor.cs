@@ -1,0 +1,16 @@
+namespace Singletons
+{
+	/// <summary>Holder of 075's start-up program: the project's structural model.</summary>
+	internal static class ModelAccessor
+	{
+		internal static GALVENO.StructModel.IStructuralModel Invoke(GALVENO.Services.Common.IServiceInputParam inputParam)
+		{
+			return inputParam.StructuralModel;
+		}
+
+		internal static GALVENO.StructModel.IStructuralModel Run(GALVENO.Services.Common.IServiceInputParam inputParam)
+		{
+			return inputParam.StructuralModel;
+		}
+	}
+}

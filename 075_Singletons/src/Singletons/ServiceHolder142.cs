@@ -1,0 +1,16 @@
+namespace Singletons
+{
+	/// <summary>Holder of 075's start-up program: whether a file exists.</summary>
+	internal static class ServiceHolder142
+	{
+		internal static bool Call(string path)
+		{
+			return System.IO.File.Exists(path);
+		}
+
+		internal static bool c949c1f9717b25ab294829b24496140f0(string path)
+		{
+			return System.IO.File.Exists(path);
+		}
+	}
+}

@@ -1,0 +1,18 @@
+namespace Singletons
+{
+	/// <summary>Holder of 075's start-up program: the nonconformities an import found.</summary>
+	internal static class StaticHolder142
+	{
+		internal static System.Collections.Generic.IList<GALVENO.Services.NonConformity.INonConformityIssue> Invoke(GALVENO.Imports.IImportResult importResult)
+		{
+			// What it stands for is in no file: an import's result holds none, so it gives its type's default.
+			return null;
+		}
+
+		internal static System.Collections.Generic.IList<GALVENO.Services.NonConformity.INonConformityIssue> c4b4a9b57e2cf43911d0d352e2916ab93(GALVENO.Imports.IImportResult importResult)
+		{
+			// What it stands for is in no file: an import's result holds none, so it gives its type's default.
+			return null;
+		}
+	}
+}

@@ -1,0 +1,16 @@
+namespace Singletons
+{
+	/// <summary>Holder of 075's start-up program: the index of the imported model's last source file.</summary>
+	internal static class ThicketHolder
+	{
+		internal static int Invoke(System.Collections.Generic.IList<string> files)
+		{
+			return files.Count - 1;
+		}
+
+		internal static int c4b4a9b57e2cf43911d0d352e2916ab93(System.Collections.Generic.IList<string> files)
+		{
+			return files.Count - 1;
+		}
+	}
+}

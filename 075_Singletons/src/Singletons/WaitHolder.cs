@@ -1,0 +1,11 @@
+namespace Singletons
+{
+	/// <summary>Holder of 075's start-up program: waits for the end of an import.</summary>
+	internal static class WaitHolder
+	{
+		internal static void Invoke(System.Threading.ManualResetEventSlim signal)
+		{
+			signal.Wait();
+		}
+	}
+}

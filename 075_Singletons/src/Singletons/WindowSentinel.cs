@@ -1,0 +1,16 @@
+namespace Singletons
+{
+	/// <summary>Holder of 075's start-up program: sets the project input's name.</summary>
+	internal static class WindowSentinel
+	{
+		internal static void Invoke(GALVENO.Services.Common.IServiceInputParam inputParam, string name)
+		{
+			inputParam.Name = name;
+		}
+
+		internal static void c4b4a9b57e2cf43911d0d352e2916ab93(GALVENO.Services.Common.IServiceInputParam inputParam, string name)
+		{
+			inputParam.Name = name;
+		}
+	}
+}
