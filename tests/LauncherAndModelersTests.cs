@@ -72,9 +72,10 @@ namespace Tests
 		}
 
 		// The programs' starts: the launcher (PrideZa.exe), the modelers and the concrete section check
-		// that its tiles start by the exe names their projects build beside it, and the checkbot as the
-		// links start it. Each Main makes its App (or, the section check's, its splash), a WPF type (the
-		// launcher's directly, the modelers' through WsApp, the checkbot's through ApplicationBase): on
+		// that its tiles start by the exe names their projects build beside it (the structural model
+		// program, 075's App, as prideza.com-yazilim.exe, the name of its BIM and import tiles), and the
+		// checkbot as the links start it. Each Main makes its App (or, the section check's, its splash), a
+		// WPF type (the launcher's directly, the modelers' through WsApp, the checkbot's through ApplicationBase): on
 		// Mono each start stops there, at its first WPF call, before the licence, which the launcher's
 		// window reads (AddLicensing, which needs the Windows user) and the bases reserve a seat of
 		// (ProgramBaseTests), and before the programs' own starts (040's SharedAppDataInitializer, 134's
@@ -87,6 +88,7 @@ namespace Tests
 		[InlineData("Detail.exe")]
 		[InlineData("RCS.exe")]
 		[InlineData("ValroTra.exe")]
+		[InlineData("prideza.com-yazilim.exe")]
 		public void ProgramStartStopsAtItsFirstWpfCall(string exe)
 		{
 			string program = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, exe);
