@@ -39,6 +39,12 @@ namespace Singletons
             get { return this.controller; }
         }
 
+        /// <summary>The command's description, under the name the open command names its model by.</summary>
+        protected string c2afe6782fe53023370d841c853910be2
+        {
+            get { return GetCmdDescription(); }
+        }
+
         /// <summary>
         /// Starts the command; the task ends with its result. The import commands that leave it to
         /// the base (StructModelCommand, ImportMembersCommand) import a file that the user picks:
