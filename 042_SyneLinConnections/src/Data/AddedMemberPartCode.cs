@@ -6,6 +6,17 @@ namespace SyneLin.Connections.Data
 	public enum AddedMemberPartCode
 	{
 		End,
-		Begin
+		Begin,
+
+		// Values that files of another version name (CutBeamByBeamLibCmd, EndPlateLibCmd, FinPlateLibCmd, FinPlateLibCmd2, LibCmdDefines, StiffenerLibCmd, TimberConnectingPlateLibCmd, TonguePlateLibCmd2): appended, so stored numbers keep theirs.
+		PlusPart = 2,
+		MinusPart = 3,
+		Plus = 4,
+		Minus = 5,
+		Auto = 6,
+		None = 7,
+		OutCut = 8,
+		NoCopy = 9,
+		LeftBase = 10
 	}
 }

@@ -6,6 +6,10 @@ namespace SyneLin.Connections.Data
 	public enum AddedMemberType
 	{
 		StiffeningMember,
-		SolidMember   
+		SolidMember,
+
+		// Values that files of another version name (LibCmdDefines): appended, so stored numbers keep theirs.
+		Stiffener = 2,
+		Fin = 3   
 	}
 }

@@ -7,6 +7,10 @@ namespace SyneLin.Connections.Data
 	{
 		None = 0,
 		ToMemberPlate,
-		ToMemberPlateRotateThenTranslate
+		ToMemberPlateRotateThenTranslate,
+
+		// Values that files of another version name (SegmentLibCmd): appended, so stored numbers keep theirs.
+		NonAligned = 3,
+		AlignedToPlate = 4
 	}
 }

@@ -26,5 +26,10 @@ namespace SyneLin.Connections.Data
 		GROUT = Mortar,
 		GapContact = Gap,
 		Anchoring = Gap,
+
+		// Values that files of another version name (BasePlateLibCmd, ConDataExtend): appended, so stored numbers keep theirs.
+		TransferedVelocityBeam = 4,
+		StiffPlate = 5,
+		DirectContactWithColumn = 6
 	}
 }

@@ -11,6 +11,10 @@ namespace SyneLin.Connections.Data
 		BoltedToConnectedMember,
 		BoltedNotConnected,
 		WeldedNotConnected,
-		NotConnected
+		NotConnected,
+
+		// Values that files of another version name (LibCmdDefines): appended, so stored numbers keep theirs.
+		WeldedToMember = 7,
+		WeldedToConnected = 8
 	}
 }

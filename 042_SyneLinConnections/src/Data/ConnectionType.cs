@@ -12,6 +12,17 @@ namespace SyneLin.Connections.Data
 		// Values that files of another version name (AddDimLines.5, AddDimLines.6, AddDimLines.7): appended, so stored numbers keep theirs.
 		Anchored = 3,
 		Beam = 4,
-		BetweenBothSides = 5
+		BetweenBothSides = 5,
+
+		// Values that files of another version name (EndPlateDataSubLib, EndPlateLibCmd, EndPlateOnFlangesLibCmd, FinPlateLibCmd, FinPlateLibCmd2, SpliceLibCmd, TonguePlateLibCmd2): appended, so stored numbers keep theirs.
+		BoltAndWeld = 6,
+		Weld = 7,
+		Bolt = 8,
+		BeamAndColumnFlange = 9,
+		Beams = 10,
+		BeamAndColumnWeb = 11,
+		FilletWelded = 12,
+		BoltsAndWelds = 13,
+		WeldedAndBolted = 14
 	}
 }

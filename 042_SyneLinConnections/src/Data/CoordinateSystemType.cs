@@ -6,6 +6,12 @@ namespace SyneLin.Connections.Data
 	public enum CoordinateSystemType
 	{
 		ParentCss,
-		GlobalCss
+		GlobalCss,
+
+		// Values that files of another version name (BasePlateLibCmd, LibCmdDefines): appended, so stored numbers keep theirs.
+		ParentPlate = 2,
+		Global = 3,
+		HollowSectionBeamCoordinateSystem = 4,
+		BuiltUpSectionCentroidCoordinateSystem = 5
 	}
 }

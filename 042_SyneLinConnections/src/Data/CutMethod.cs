@@ -5,6 +5,16 @@ namespace SyneLin.Connections.Data
 		/// <summary>
 		/// Ordinals are implicit, so inserting a member shifts the values of later ones.
 		/// </summary>
-		BoundingBox, Surface, Mitre, SurfaceAll
+		BoundingBox, Surface, Mitre, SurfaceAll,
+
+		// Values that files of another version name (CutBeamByBeamLibCmd, CutBeamLibCmd, CutPlateCmd, LibCmdDefines): appended, so stored numbers keep theirs.
+		SurfaceOnce = 4,
+		Copping = 5,
+		Miter = 6,
+		Bevel = 7,
+		BeamBeam = 8,
+		BevelPrepartionFlanges = 9,
+		SurfaceAllowCut = 10,
+		Cut = 11
 	}
 }

@@ -7,5 +7,11 @@ namespace SyneLin.Connections.Data
     {
         Parallel = 1 ,
         Perpendicular = 2,
+
+        // Values that files of another version name (CutBeamByBeamLibCmd, CutBeamLibCmd): appended, so stored numbers keep theirs.
+        Ortogonally = 3,
+        ByBeamSection = 4,
+        Web = 5,
+        Both = 6
     }
 }

@@ -7,5 +7,9 @@ namespace SyneLin.Connections.Data
     {
         Begin = 0,
         End = 1,
+
+        // Values that files of another version name (CutBeamLibCmd): appended, so stored numbers keep theirs.
+        KeepPositive = 2,
+        KeepNegative = 3
     }
 }

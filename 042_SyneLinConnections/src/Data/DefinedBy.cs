@@ -5,6 +5,10 @@ namespace SyneLin.Connections.Data
     /// </summary>
     public enum DefinedBy
     {
-        Plate, CoordSys
+        Plate, CoordSys,
+
+        // Values that files of another version name (LibCmdDefines): appended, so stored numbers keep theirs.
+        FirstPlate = 2,
+        Coordsystem = 3
     }
 }

@@ -5,6 +5,10 @@ namespace SyneLin.Connections.Data
     /// </summary>
     public enum EndPlateStiffener
     {
-        None = 0, Full = 1, Partial = 2
+        None = 0, Full = 1, Partial = 2,
+
+        // Values that files of another version name (EndPlateOnFlangesLibCmd): appended, so stored numbers keep theirs.
+        NoStiff = 3,
+        ColumnSide = 4
     }
 }

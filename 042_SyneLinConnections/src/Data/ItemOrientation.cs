@@ -9,5 +9,8 @@ namespace SyneLin.Connections.Data
         Horizontal = 1,
         Vertical = 2,
         Custom = 3,
+
+        // Values that files of another version name (LibCmdDefines): appended, so stored numbers keep theirs.
+        Perp = 4
     }
 }

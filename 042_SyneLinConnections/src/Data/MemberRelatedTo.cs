@@ -10,6 +10,9 @@ namespace SyneLin.Connections.Data
         // Values that files of another version name (AddDimLines, SceneBuilderTasks): appended, so stored numbers keep theirs.
         Begin = 3,
         End = 4,
-        Global = 5
+        Global = 5,
+
+        // Values that files of another version name (ConDataExtend): appended, so stored numbers keep theirs.
+        MainBeam = 6
     }
 }

@@ -8,6 +8,11 @@ namespace SyneLin.Connections.Data
         None = 0,
         DirectionVector = 1,
         RotationsOfX = 2,
-        Lcs = 3
+        Lcs = 3,
+
+        // Values that files of another version name (SegmentLibCmd): appended, so stored numbers keep theirs.
+        Rotations = 4,
+        Vector = 5,
+        AxisLcs = 6
     }
 }

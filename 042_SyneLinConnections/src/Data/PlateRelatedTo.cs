@@ -11,6 +11,14 @@ namespace SyneLin.Connections.Data
 		Material = 4,
 		PlateEdge = 5,
 		XandZmax_Member = 6,
-		Xmax_Member = 7
+		Xmax_Member = 7,
+
+		// Values that files of another version name (ConDataExtend, GeneralPlateLibCmd): appended, so stored numbers keep theirs.
+		JointConnection = 8,
+		BeamLocation = 9,
+		PlateLocation = 10,
+		Lcs = 11,
+		ColumnWeb = 12,
+		ColumnFlange = 13
 	}
 }

@@ -10,5 +10,14 @@ namespace SyneLin.Connections.Data
         /// </summary>
         BothSides = 3,
         Center = 4,
+
+        // Values that files of another version name (CutPlateCmd, LibCmdDefines, SegmentLibCmd, SpliceLibCmd, StiffenerLibCmd): appended, so stored numbers keep theirs.
+        Lower = 5,
+        Upper = 6,
+        Both = 7,
+        PlusSide = 8,
+        CenterLine = 9,
+        Right = 10,
+        ClankWise = 11
     }
 }

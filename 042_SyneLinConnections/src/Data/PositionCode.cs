@@ -22,6 +22,24 @@ namespace SyneLin.Connections.Data
         Outside = 0x80,
         PositionFringe = 0x100,
         PositionIntermediate = 0x200,
-        Under = 0x400
+        Under = 0x400,
+
+        // Values that files of another version name (ConDataExtend, FinPlateLibCmd, FinPlateLibCmd2, GeneralPlateLibCmd, GussetLibCmd3, LibCmdDefines, OpeningLibCmd, StiffenerLibCmd, TimberConnectingPlateLibCmd, TonguePlateLibCmd2): appended, so stored numbers keep theirs.
+        Left = 0x800,
+        Right = 0x1000,
+        LeftRight = 0x2000,
+        One = 0x4000,
+        Two = 0x8000,
+        Front = 0x10000,
+        Rear = 0x20000,
+        End = 0x40000,
+        FrontEnd = 0x80000,
+        RearEnd = 0x100000,
+        Both_ConnectedToBoth = 0x200000,
+        Centre = 0x400000,
+        BetweenLegs = 0x800000,
+        x = 0x1000000,
+        XY = 0x2000000,
+        AtPanels = 0x4000000
     }
 }

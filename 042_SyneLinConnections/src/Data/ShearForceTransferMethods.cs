@@ -11,6 +11,10 @@ namespace SyneLin.Connections.Data
     ByFriction = Friction,
     ByAnchors = Anchors,
     AnchorBending = Anchors,
-    ByShearLug = ShearIron
+    ByShearLug = ShearIron,
+
+    // Values that files of another version name (BasePlateLibCmd): appended, so stored numbers keep theirs.
+    FrictionBetweenPlates = 3,
+    ShearIronwork = 4
   }
 }

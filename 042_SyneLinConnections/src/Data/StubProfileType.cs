@@ -7,6 +7,13 @@ namespace SyneLin.Connections.Data
         /// </summary>
         Beam = 0,
         Selected = 1,
-        None = 2
+        None = 2,
+
+        // Values that files of another version name (LibCmdDefines, StubLibCmd): appended, so stored numbers keep theirs.
+        ProfileFromBeam = 3,
+        SelectedProfile = 4,
+        Plate = 5,
+        PlateCSS = 6,
+        CSS = 7
     }
 }

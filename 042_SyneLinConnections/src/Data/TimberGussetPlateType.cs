@@ -7,6 +7,9 @@ namespace SyneLin.Connections.Data
     public enum TimberGussetPlateType
     {
         Inserted = 0,
-        Enclosed = 1
+        Enclosed = 1,
+
+        // Values that files of another version name (TimberGussetPlateLibCmd): appended, so stored numbers keep theirs.
+        SinglePlate = 2
     }
 }

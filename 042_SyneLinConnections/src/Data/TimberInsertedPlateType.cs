@@ -6,6 +6,9 @@ namespace SyneLin.Connections.Data
     public enum TimberInsertedPlateType
     {
         Inserted=0,
-        Enclosed=1
+        Enclosed=1,
+
+        // Values that files of another version name (TimberConnectingPlateLibCmd): appended, so stored numbers keep theirs.
+        BoltedInsertedPlate = 2
     }
 }

@@ -8,6 +8,12 @@ namespace SyneLin.Connections.Data
     public enum TimberTonguePlateType
     {
         Single=0,
-        Double=1
+        Double=1,
+
+        // Values that files of another version name (LibCmdDefines, TimberConnectingPlateLibCmd): appended, so stored numbers keep theirs.
+        SingleTonguePlate = 2,
+        DoubleTonguePlate = 3,
+        BoltedLidPlate = 4,
+        WeldedLidPlate = 5
     }
 }

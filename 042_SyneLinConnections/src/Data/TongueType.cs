@@ -9,6 +9,11 @@ namespace SyneLin.Connections.Data
         NotchedPlate=1,
         NotchedMember=2,
         NotchedPlateFull=3,
-        Lid2x=4
+        Lid2x=4,
+
+        // Values that files of another version name (TonguePlateLibCmd2): appended, so stored numbers keep theirs.
+        Standard = 5,
+        BeamSupported = 6,
+        OverHang = 7
     }
 }

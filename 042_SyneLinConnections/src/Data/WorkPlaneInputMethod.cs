@@ -5,6 +5,12 @@ namespace SyneLin.Connections.Data
 	/// </summary>
 	public enum WorkPlaneInputMethod
 	{
-		Rotations, ByNormalVector
+		Rotations, ByNormalVector,
+
+		// Values that files of another version name (LibCmdDefines, WorkPlaneCmd): appended, so stored numbers keep theirs.
+		ByRotation = 2,
+		ByNormal = 3,
+		eRotation = 4,
+		eVector = 5
 	}
 }

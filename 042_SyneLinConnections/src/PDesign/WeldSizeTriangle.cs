@@ -13,6 +13,10 @@ namespace SyneLin.Connections.PDesign
     /// <summary>
     /// leg size is considered
     /// </summary>
-    Leg
+    Leg,
+
+    // Values that files of another version name (InitializeOperationTools): appended, so stored numbers keep theirs.
+    Standard = 2,
+    Diagonal = 3
   }
 }

@@ -71,10 +71,14 @@ namespace SyneLin.WsLib
 			this.InitData.WriteString(id, value);
 		}
 
-		/// <summary>Adds a choice of the values of an enumeration, with the names shown for them.</summary>
-		public void AddEnum<T>(int id, string header, string description, T value, IEnumerable<EnumRec<T>> choices)
+		/// <summary>
+		/// Adds a choice of the values of an enumeration, with the names shown for them; without
+		/// <paramref name="choices"/>, every value of the enumeration under its own name.
+		/// </summary>
+		public void AddEnum<T>(int id, string header, string description, T value, IEnumerable<EnumRec<T>> choices = null)
 		{
 			var rec = this.AddRec(id, nameof(TypeValue.Combo), header, description, TypeUnit.None);
+			choices ??= Enum.GetValues(typeof(T)).Cast<T>().Select(v => new EnumRec<T>(v, v.ToString()));
 			rec.EnumDef = choices.Select(c => new EnumRec<string>(Convert.ToString(c.Value), c.Name)).ToList();
 			// The grid shows a list of choices (Combo); the item's record holds an enum value, of the
 			// kind the connection's data keep enums by (Type "Enum", TypeValue.Enum).

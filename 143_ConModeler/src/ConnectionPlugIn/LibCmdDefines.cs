@@ -675,8 +675,9 @@ namespace ConModeler.ConnectionPlugIn
         // Inserted plate type
         public static readonly EnumRec<TimberInsertedPlateType>[] TimberInsertedPlateType = new EnumRec<TimberInsertedPlateType>[]
         {
-            new EnumRec<TimberInsertedPlateType>(TimberInsertedPlateType.Enclosed, Resources.Enclosed),
-            new EnumRec<TimberInsertedPlateType>(TimberInsertedPlateType.Inserted, Resources.Inserted),
+            // The field is named as its enum, which it hides here: the values are named in full.
+            new EnumRec<TimberInsertedPlateType>(SyneLin.Connections.Data.TimberInsertedPlateType.Enclosed, Resources.Enclosed),
+            new EnumRec<TimberInsertedPlateType>(SyneLin.Connections.Data.TimberInsertedPlateType.Inserted, Resources.Inserted),
         };
 
         /// <summary>

@@ -19,6 +19,9 @@ namespace ConModeler.ConnectionPlugIn
         ConcreteBlock = 16,
 
         // Values that files of another version name (ConnectionEditorWr): appended, so stored numbers keep theirs.
-        Command = 0x20
+        Command = 0x20,
+
+        // Value that 051's SelectEntityPGItemEditor (its filter's default) names: appended, every part kind at once.
+        All = Beam | Plate | PlateOfBeam | WorkPlane | ConcreteBlock | Command
     }
 }

@@ -52,7 +52,12 @@ namespace ConModeler.ConnectionPlugIn
 			ButtWefPartialOpt = 0x200,
 			ButtWefTotalOpt = 0x400,
 			Discontinued = 0x800,
-			DoubleFilletFix = 0x1000
+			DoubleFilletFix = 0x1000,
+
+			// Values that files of another version name (WeldSubLibCmd): appended, so stored numbers keep theirs.
+			NoWeld = 0x2000,
+			NoNe = 0x4000,
+			SkewedGeometry = 0x8000
 		};
 
 	}

@@ -30,6 +30,12 @@ namespace ConModeler.ConnectionPlugIn
         Wireframe = 23,
         criDgForce = 24,
         criDgNormal = 25,
-        materialBased = 26
+        materialBased = 26,
+
+        // Values that 026's Scene3DStructureController (the checkbot's scene) names: appended, so stored numbers keep theirs.
+        Check = 27,
+        Complete = 28,
+        AllCuts = 29,
+        OnlyPlates = 30
     }
 }

@@ -82,6 +82,10 @@ namespace ConModeler.ConnectionPlugIn
         StressUpXYEl = 158,
         StressUpYEl = 159,
         Stresses = 160,
-        inputOnly = 161
+        inputOnly = 161,
+
+        // Values that 026's Scene3DStructureController (the checkbot's scene) names: appended, so stored numbers keep theirs.
+        ConnectionModel = 162,
+        Geometry = 163
     }
 }

@@ -29,5 +29,6 @@ namespace SyneLin.Connections.Data.PlateEditor
 		Anchors_LoadedPlate_Beam_1,
 		Anchors_LoadedPlate_Beam_2,
 		BasePlate,
+		EndPlates,
 	}
 }

@@ -251,7 +251,14 @@ namespace GALVENO.Prestress.TendonDesignerProject
         /// <summary>
         /// Disables to edit Default Combinations in PFM_Code.
         /// </summary>
-        DisableEditingDefaultResultClasses
+        DisableEditingDefaultResultClasses,
+
+        // Values that 073's IdeaPrestressService (the tendon designer's self-hosted service) names: appended, so stored numbers keep theirs.
+        Modeler,
+        Report,
+        Detailing,
+        Cracking,
+        Excentric
     }
 
 
