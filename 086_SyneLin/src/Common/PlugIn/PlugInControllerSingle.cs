@@ -18,7 +18,7 @@ namespace SyneLin.Common.PlugIn
     /// its own, shows the actual task's views, hands data changes on as
     /// <see cref="OnChangedData"/> and the program's idle passes on to the view model.
     /// </summary>
-    public abstract class PlugInControllerSingle<V> : IPlugIn where V : class, IVMController
+    public abstract class PlugInControllerSingle<V> : PlugInControllerBase, IPlugIn where V : class, IVMController
     {
         protected IUnityContainer myUnityContainer;
         protected IEventAggregator myParentEventAggregator;
@@ -52,6 +52,24 @@ namespace SyneLin.Common.PlugIn
         }
 
         protected IUnityContainer myContainer => myUnityContainer;
+
+        public override IUnityContainer PluginContainer => myUnityContainer;
+
+        public override IVMController GetVMControllerInstance() => myVMController;
+
+        public override void RefreshTasks()
+        {
+            IPlugInTask actual = myActualTask;
+            myTasks.Clear();
+            InitializeHeaderTasks();
+            myActualTask = actual == null ? null : myTasks.FirstOrDefault(t => t.ID == actual.ID);
+            OnChangedRibbon?.Invoke(this, actual, myActualTask);
+        }
+
+        public override void RaiseOnChangedReportSetupData()
+        {
+            OnChangedData?.Invoke(this, TypeChanged.Save | TypeChanged.RefreshUI);
+        }
 
         public Guid ID => myId;
 
