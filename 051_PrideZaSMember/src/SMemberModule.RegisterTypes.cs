@@ -3,6 +3,8 @@ using GALVENO.StructModel.Structure;
 using Prism.Ioc;
 using SyneLin;
 using SyneLin.MPRL;
+using SyneLin.MprlManager;
+using PrideZa.AppAutomation;
 using PrideZa.SMember.Service.RCS;
 using PrideZa.SMember.Services;
 using PrideZa.SMemberStore.Services;

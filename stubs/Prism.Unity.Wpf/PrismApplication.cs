@@ -1,7 +1,8 @@
 // Stand-in for Prism's PrismApplication on Unity (Prism is not served here): on startup it
 // creates the Unity container, registers Prism's services and the application's types, builds
 // the module catalog and the shell, initialises the modules, and then OnInitialized shows the
-// shell. The region manager attaches the default region behaviours to the regions added.
+// shell. The region manager attaches the default region behaviours to the regions added and
+// resolves the views registered with them from the container.
 using System.Windows;
 using Prism.Ioc;
 using Prism.Modularity;
@@ -31,7 +32,9 @@ namespace Prism.Unity
             var regionBehaviors = new RegionBehaviorFactory();
             ConfigureDefaultRegionBehaviors(regionBehaviors);
             containerExtension.RegisterInstance<IRegionBehaviorFactory>(regionBehaviors);
-            ((RegionManager)containerExtension.Resolve(typeof(IRegionManager), null)).DefaultBehaviors = regionBehaviors;
+            var regionManager = (RegionManager)containerExtension.Resolve(typeof(IRegionManager), null);
+            regionManager.DefaultBehaviors = regionBehaviors;
+            regionManager.ViewFactory = viewType => containerExtension.Resolve(viewType, null);
             Window shell = CreateShell();
             if (shell != null)
             {

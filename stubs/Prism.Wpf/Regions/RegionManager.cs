@@ -1,5 +1,5 @@
 // Stand-in for Prism's RegionManager (Prism is not served here): keeps named regions. A region
-// added gets the application's default region behaviours.
+// added gets the application's default region behaviours and the views registered for its name.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -17,6 +17,36 @@ namespace Prism.Regions
 
         /// <summary>The application's default region behaviours, attached to each region added.</summary>
         internal RegionBehaviorFactory DefaultBehaviors { get; set; }
+
+        /// <summary>Creates a registered view: the application's container, or the view's own constructor.</summary>
+        internal Func<Type, object> ViewFactory { get; set; }
+
+        private readonly Dictionary<string, List<Func<object>>> registeredViews = new Dictionary<string, List<Func<object>>>();
+
+        /// <summary>
+        /// Shows a view of the type in the named region: now, when the region is there, else once it
+        /// is added.
+        /// </summary>
+        public IRegionManager RegisterViewWithRegion(string regionName, Type viewType)
+        {
+            return RegisterViewWithRegion(regionName, () => ViewFactory != null ? ViewFactory(viewType) : Activator.CreateInstance(viewType));
+        }
+
+        /// <summary>As the view type's overload, the view made by the delegate.</summary>
+        public IRegionManager RegisterViewWithRegion(string regionName, Func<object> getContentDelegate)
+        {
+            if (!registeredViews.TryGetValue(regionName, out List<Func<object>> views))
+            {
+                views = new List<Func<object>>();
+                registeredViews.Add(regionName, views);
+            }
+            views.Add(getContentDelegate);
+            if (Regions.ContainsRegionWithName(regionName))
+            {
+                Regions[regionName].Add(getContentDelegate());
+            }
+            return this;
+        }
 
         private sealed class RegionCollection : IRegionCollection
         {
@@ -56,6 +86,13 @@ namespace Prism.Regions
                 {
                     behavior.Region = region;
                     behavior.Attach();
+                }
+                if (owner.registeredViews.TryGetValue(region.Name, out List<Func<object>> views))
+                {
+                    foreach (Func<object> createView in views)
+                    {
+                        region.Add(createView());
+                    }
                 }
             }
 

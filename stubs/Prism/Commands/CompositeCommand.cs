@@ -1,5 +1,6 @@
 // Stand-in for Prism's CompositeCommand (Prism is not served here): runs every command it holds,
-// and can run when it holds some and all of them can.
+// and can run when it holds some and all of them can; it tells when a command is registered or
+// unregistered, or one of them tells that it can run or not.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -22,6 +23,47 @@ namespace Prism.Commands
                     return registeredCommands.ToList();
                 }
             }
+        }
+
+        public virtual void RegisterCommand(ICommand command)
+        {
+            if (command == null)
+            {
+                throw new ArgumentNullException(nameof(command));
+            }
+            if (command == this)
+            {
+                throw new ArgumentException("A composite command cannot register itself.");
+            }
+            lock (registeredCommands)
+            {
+                if (registeredCommands.Contains(command))
+                {
+                    throw new InvalidOperationException("The command is already registered.");
+                }
+                registeredCommands.Add(command);
+            }
+            command.CanExecuteChanged += OnRegisteredCommandCanExecuteChanged;
+            OnCanExecuteChanged();
+        }
+
+        public virtual void UnregisterCommand(ICommand command)
+        {
+            bool removed;
+            lock (registeredCommands)
+            {
+                removed = registeredCommands.Remove(command);
+            }
+            if (removed)
+            {
+                command.CanExecuteChanged -= OnRegisteredCommandCanExecuteChanged;
+                OnCanExecuteChanged();
+            }
+        }
+
+        private void OnRegisteredCommandCanExecuteChanged(object sender, EventArgs e)
+        {
+            OnCanExecuteChanged();
         }
 
         public virtual bool CanExecute(object parameter)
