@@ -3,6 +3,7 @@ using GALVENO.StructModel.Structure;
 using Prism.Ioc;
 using SyneLin;
 using SyneLin.MPRL;
+using SyneLin.WsBase;
 using SyneLin.MprlManager;
 using PrideZa.AppAutomation;
 using PrideZa.SMember.Service.RCS;
@@ -16,13 +17,22 @@ using Unity;
 namespace PrideZa.SMember
 {
 	/// <summary>
-	/// The module's registrations: the services that RunIxvolix and OnInitialized resolve, and the
-	/// store, made as CreateStore makes it.
+	/// The module's registrations: the start's configuration, the services that RunIxvolix and
+	/// OnInitialized resolve, and the store, made as CreateStore makes it.
 	/// </summary>
 	public partial class SMemberModule
 	{
 		public void RegisterTypes(IContainerRegistry containerRegistry)
 		{
+			// 066's member module starts the app with -automation:{id} -grpcPort:{port} -project:"{folder}"
+			// current-substructure-id:{id} -app-mode:{mode}.
+			ProgramArguments args = CommandLineArgs.TryParse(CommandLineArgs.CurrentArgs);
+			var config = new ApplicationConfig { Mode = args.GetValueOrDefault(ProgramArguments.ApplicationMode, ApplicationMode.User) };
+			config.AutomationClientId = args.TryGetValue("-automation", out string clientId) ? clientId : null;
+			config.GrpcPort = args.TryGetValue("-grpcPort", out string port) ? port : null;
+			config.StartupProject = args.TryGetValue(ProgramArguments.Project, out string project) ? project : null;
+			config.SubStructureId = args.TryGetValue(CurrentSubStructureIdProperty, out string subStructureId) ? subStructureId : null;
+			containerRegistry.RegisterInstance<IApplicationConfig>(config);
 			containerRegistry.RegisterSingleton<IStateHistory<SMemberState>, StateHistory<SMemberState>>();
 			containerRegistry.RegisterSingleton<ITelemetryService, TelemetryService>();
 			containerRegistry.RegisterSingleton<IConnControlServiceMember, ConnectionAutomationClientGRPC>();

@@ -28,6 +28,8 @@ namespace PrideZa.AppAutomation
 
         public string GrpcPort { get; set; }
 
+        public string SubStructureId { get; set; }
+
         string IApplicationConfig.ClientId => AutomationClientId;
 
         string IApplicationConfig.ProjectPath => StartupProject;

@@ -2,7 +2,8 @@ namespace PrideZa.AppAutomation
 {
 	/// <summary>
 	/// How the application was started: its mode, the id of the program that started it and the
-	/// port of the gRPC channel to it (empty when none), and the project folder to open.
+	/// port of the gRPC channel to it (empty when none), and the project folder (and substructure) to
+	/// open.
 	/// </summary>
 	public interface IApplicationConfig
 	{
@@ -13,5 +14,10 @@ namespace PrideZa.AppAutomation
 		string ClientId { get; }
 
 		string ProjectPath { get; }
+
+		/// <summary>
+		/// The id of the substructure to open in the project (the member app's start), or null.
+		/// </summary>
+		string SubStructureId { get; }
 	}
 }

@@ -55,6 +55,12 @@ namespace SyneLin.WsBase
             }
 
         /// <summary>
+        /// The running program's arguments, as its ApplicationBase parsed them at the start (051's
+        /// member module); null before.
+        /// </summary>
+        public static ProgramArguments Current => ApplicationBase.Arguments;
+
+        /// <summary>
         /// Gets the value of integer argument. If argument is not specified then default value is returned.
         /// </summary>
         public int GetValueOrDefault(string argument, int defaultValue)
