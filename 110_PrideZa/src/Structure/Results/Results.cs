@@ -23,6 +23,16 @@ namespace PrideZa.Structure.Results
 		public IRcsCheckResults RcsResults { get; set; }
 
 		/// <summary>
+		/// The reinforced-concrete check's results under the name 051's member module reads and clears
+		/// them by.
+		/// </summary>
+		public IRcsCheckResults RcsCheckResults
+		{
+			get { return RcsResults; }
+			set { RcsResults = value; }
+		}
+
+		/// <summary>
 		/// The copy shares FemResults, CheckResults and RcsResults with this instance, so changing
 		/// an object reached through either copy is seen by both; only reassigning a property
 		/// affects one copy alone.

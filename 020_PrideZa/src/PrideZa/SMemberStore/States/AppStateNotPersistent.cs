@@ -109,6 +109,14 @@ namespace PrideZa.SMemberStore.States
         }
 
         /// <summary>
+        /// The view profile's material (steel or concrete) under the name 051's member module reads it by.
+        /// </summary>
+        public MaterialType Material => AppViewProfile;
+
+        /// <summary>The selected design item under the name 051's member module reads it by.</summary>
+        public SelectedItem SelectedItem => SelectedDesignItem;
+
+        /// <summary>
         /// Returns copy of app state
         /// </summary>
         public AppStateNotPersistent GetShallowCopy()

@@ -280,6 +280,9 @@ namespace PrideZa.SMemberStore.States
 
 		public ImmutableList<INonConformityIssue> NonConformities => Nonconformities;
 
+		/// <summary>The non-conformities under the name 051's member module reads them by.</summary>
+		public ImmutableList<INonConformityIssue> NonConformityIssues => Nonconformities;
+
 		public object Guid => GeneratedModel;
 
 		public void SetCheckResults(Results results)
