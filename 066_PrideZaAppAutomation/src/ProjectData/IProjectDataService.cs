@@ -10,10 +10,12 @@ namespace PrideZa.AppAutomation.ProjectData
 	}
 
 	/// <summary>
-	/// Kinds of project data a client can ask for; for now only the structural model.
+	/// Kinds of project data a client can ask for: the structural model, and the project model that
+	/// 051's member module asks for (the service answers each with the structural model's storage).
 	/// </summary>
 	public enum ProjectData
 	{
-		StructuralModel
+		StructuralModel,
+		ProjectModel
 	}
 }
