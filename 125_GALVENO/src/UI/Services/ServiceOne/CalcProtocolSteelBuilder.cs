@@ -73,7 +73,7 @@ namespace GALVENO.UI.Services.ServiceOne
 
 		private void AddProjectDataChapter(InputParam inputParameters, FlowDocument document)
 		{
-			StructModel.ProjectDataPresenter projPresenter = new StructModel.ProjectDataPresenter();
+			GALVENO.UI.StructModel.ProjectDataPresenter projPresenter = new GALVENO.UI.StructModel.ProjectDataPresenter();
 			projPresenter.DataContext = inputParameters.ProjectData;
 
 			document.Blocks.Add(projPresenter);
@@ -81,7 +81,7 @@ namespace GALVENO.UI.Services.ServiceOne
 
 		private void AddBeamList(InputParam inputParameters, FlowDocument document)
 		{
-			StructModel.SteelStructureView.BeamListDocumentView beamList = new StructModel.SteelStructureView.BeamListDocumentView();
+			GALVENO.UI.StructModel.SteelStructureView.BeamListDocumentView beamList = new GALVENO.UI.StructModel.SteelStructureView.BeamListDocumentView();
 			beamList.DataContext = inputParameters.CheckMember;
 
 			document.Blocks.Add(beamList);
@@ -93,7 +93,7 @@ namespace GALVENO.UI.Services.ServiceOne
 			{
 			}
 
-			public ProjectData.IProjectData ProjectData { get; set; }
+			public CI.ProjectData.IProjectData ProjectData { get; set; }
 
 			public string TypeOfDocument { get; set; }
 
