@@ -372,5 +372,50 @@ namespace Tests
 			Assert.True(selector.AddSelectedItem(freeNode));
 			Assert.Empty(selector.SelectedItems);
 		}
+
+		// The conversion table as the checkbot's editor stores it (a material by its name, the
+		// sections by a pattern) is applied to a link's open model by the links' ConverseFactory: a
+		// name that the library lacks takes its new name, in the connection's plates too, and a
+		// name that the library holds stays.
+		[Fact]
+		public void StoredConversionTableRenamesWhatTheLibraryLacks()
+		{
+			string file = PrideZa.Plugin.ConversionTables.ConverseFactory.GetStoragePath(CountryCode.ECEN);
+			string kept = File.Exists(file) ? File.ReadAllText(file) : null;
+			Directory.CreateDirectory(Path.GetDirectoryName(file));
+			var table = new PrideZa.Services.PesistentContainer { Conversions = new List<PrideZa.Services.PersistentConversion>
+			{
+				new PrideZa.Services.PersistentConversion { Group = "Steel", Original = "Steel 355", New = "S 355" },
+				new PrideZa.Services.PersistentConversion { Group = PrideZa.Plugin.ConversionTables.ConverseFactory.CrossSectionGroup, Regex = @"^HE(\d+)A$", New = "HEA$1" },
+			} };
+			try
+			{
+				using (var writer = File.CreateText(file))
+					new System.Xml.Serialization.XmlSerializer(typeof(PrideZa.Services.PesistentContainer)).Serialize(writer, table);
+				var model = new OpenModel { OriginSettings = new OriginSettings { CountryCode = CountryCode.ECEN } };
+				model.MatSteel.Add(new SyneLin.OpenModel.Material.MatSteelEc2 { Name = "Steel 355" });
+				model.CrossSection.Add(new SyneLin.OpenModel.CrossSection.CrossSectionParameter { Name = "HE200A" });
+				model.CrossSection.Add(new SyneLin.OpenModel.CrossSection.CrossSectionParameter { Name = "HE300A" });
+				var connection = new SyneLin.OpenModel.Connection.ConnectionData();
+				connection.Plates.Add(new SyneLin.OpenModel.Connection.PlateData { Material = "Steel 355" });
+				model.Connections.Add(connection);
+
+				var converse = new PrideZa.Plugin.ConversionTables.ConverseFactory(model,
+					new List<Tuple<string, string, string, string>> { Tuple.Create("HE300A", "", "", "") },
+					new List<Tuple<string, string, string>> { Tuple.Create("S 355", "", "") });
+				OpenModel converted = converse.CheckConversion();
+
+				Assert.Equal("S 355", converted.MatSteel[0].Name);
+				Assert.Equal("S 355", connection.Plates[0].Material);
+				Assert.Equal(new[] { "HEA200", "HE300A" }, converted.CrossSection.Select(c => c.Name));
+			}
+			finally
+			{
+				if (kept != null)
+					File.WriteAllText(file, kept);
+				else
+					File.Delete(file);
+			}
+		}
 	}
 }
