@@ -8,11 +8,11 @@ namespace SyneLin.Connections.Data
 		End,
 		Begin,
 
-		// Values that files of another version name (CutBeamByBeamLibCmd, EndPlateLibCmd, FinPlateLibCmd, FinPlateLibCmd2, LibCmdDefines, StiffenerLibCmd, TimberConnectingPlateLibCmd, TonguePlateLibCmd2): appended, so stored numbers keep theirs.
+		// Values that files of another version name (CutBeamByBeamLibCmd, EndPlateLibCmd, FinPlateLibCmd, FinPlateLibCmd2, LibCmdDefines, StiffenerLibCmd, TimberConnectingPlateLibCmd, TonguePlateLibCmd2): appended, so stored numbers keep theirs; a second name of one of its own values stands for that value.
 		PlusPart = 2,
 		MinusPart = 3,
-		Plus = 4,
-		Minus = 5,
+		Plus = PlusPart,
+		Minus = MinusPart,
 		Auto = 6,
 		None = 7,
 		OutCut = 8,

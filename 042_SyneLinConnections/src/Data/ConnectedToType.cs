@@ -10,11 +10,11 @@ namespace SyneLin.Connections.Data
 		Flange,
 		NewPlate2x,
 
-		// Values that files of another version name (GussetLibCmd3, LibCmdDefines, SpliceLibCmd, TonguePlateLibCmd2): appended, so stored numbers keep theirs.
-		ConnectedToNew = 4,
-		ConnectedToExisting = 5,
-		ConnectedToFlange = 6,
-		ConnectedToNew2x = 7,
+		// Values that files of another version name (GussetLibCmd3, LibCmdDefines, SpliceLibCmd, TonguePlateLibCmd2): appended, so stored numbers keep theirs; a second name of one of its own values stands for that value.
+		ConnectedToNew = NewPlate,
+		ConnectedToExisting = ExistingPlate,
+		ConnectedToFlange = Flange,
+		ConnectedToNew2x = NewPlate2x,
 		PlateOfConnected = 8,
 		None = 9,
 		Free = 10,

@@ -9,15 +9,15 @@ namespace SyneLin.Connections.Data
 		Welded,
 		NotConnected,
 
-		// Values that files of another version name (AddDimLines.5, AddDimLines.6, AddDimLines.7): appended, so stored numbers keep theirs.
+		// Values that files of another version name (AddDimLines.5, AddDimLines.6, AddDimLines.7): appended, so stored numbers keep theirs
 		Anchored = 3,
 		Beam = 4,
 		BetweenBothSides = 5,
 
-		// Values that files of another version name (EndPlateDataSubLib, EndPlateLibCmd, EndPlateOnFlangesLibCmd, FinPlateLibCmd, FinPlateLibCmd2, SpliceLibCmd, TonguePlateLibCmd2): appended, so stored numbers keep theirs.
+		// Values that files of another version name (EndPlateDataSubLib, EndPlateLibCmd, EndPlateOnFlangesLibCmd, FinPlateLibCmd, FinPlateLibCmd2, SpliceLibCmd, TonguePlateLibCmd2): appended, so stored numbers keep theirs; a second name of one of its own values stands for that value.
 		BoltAndWeld = 6,
-		Weld = 7,
-		Bolt = 8,
+		Weld = Welded,
+		Bolt = Bolted,
 		BeamAndColumnFlange = 9,
 		Beams = 10,
 		BeamAndColumnWeb = 11,

@@ -7,10 +7,10 @@ namespace SyneLin.Connections.Data
 		/// </summary>
 		BoundingBox, Surface, Mitre, SurfaceAll,
 
-		// Values that files of another version name (CutBeamByBeamLibCmd, CutBeamLibCmd, CutPlateCmd, LibCmdDefines): appended, so stored numbers keep theirs.
+		// Values that files of another version name (CutBeamByBeamLibCmd, CutBeamLibCmd, CutPlateCmd, LibCmdDefines): appended, so stored numbers keep theirs; a second name of one of its own values stands for that value.
 		SurfaceOnce = 4,
 		Copping = 5,
-		Miter = 6,
+		Miter = Mitre,
 		Bevel = 7,
 		BeamBeam = 8,
 		BevelPrepartionFlanges = 9,

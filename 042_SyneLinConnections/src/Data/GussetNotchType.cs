@@ -5,10 +5,10 @@ namespace SyneLin.Connections.Data
 	/// </summary>
 	public enum GussetNotchType { None, Rectangle, Roundings_A, Roundings_B,
 
-		// Values that files of another version name (ConDataExtend, GussetLibCmd3, LibCmdDefines): appended, so stored numbers keep theirs.
-		RoundingsA = 4,
-		RoundingsB = 5,
-		No = 6,
+		// Values that files of another version name (ConDataExtend, GussetLibCmd3, LibCmdDefines): appended, so stored numbers keep theirs; a second name of one of its own values stands for that value.
+		RoundingsA = Roundings_A,
+		RoundingsB = Roundings_B,
+		No = None,
 		Both = 7,
 		Steel = 8 }
 }

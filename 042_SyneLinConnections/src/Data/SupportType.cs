@@ -5,9 +5,9 @@ namespace SyneLin.Connections.Data
     /// </summary>
     public enum SupportType { Continuous, Discrete,
 
-        // Values that files of another version name (LibCmdDefines, LineSupportLibCmd): appended, so stored numbers keep theirs.
-        LineSupportContinous = 2,
-        LineSupportDiscrete = 3,
+        // Values that files of another version name (LibCmdDefines, LineSupportLibCmd): appended, so stored numbers keep theirs; a second name of one of its own values stands for that value.
+        LineSupportContinous = Continuous,
+        LineSupportDiscrete = Discrete,
         PLATERAL_SUPPORT = 4,
-        DISCRETE = 5 }
+        DISCRETE = Discrete }
 }

@@ -7,10 +7,10 @@ namespace SyneLin.Connections.Data
 	{
 		Rotations, ByNormalVector,
 
-		// Values that files of another version name (LibCmdDefines, WorkPlaneCmd): appended, so stored numbers keep theirs.
-		ByRotation = 2,
-		ByNormal = 3,
-		eRotation = 4,
-		eVector = 5
+		// Values that files of another version name (LibCmdDefines, WorkPlaneCmd): appended, so stored numbers keep theirs; a second name of one of its own values stands for that value.
+		ByRotation = Rotations,
+		ByNormal = ByNormalVector,
+		eRotation = Rotations,
+		eVector = ByNormalVector
 	}
 }
