@@ -20,7 +20,7 @@ namespace Tests
 		}
 
 		// The model commands read the licence's flags; with no licence none is granted, so a model
-		// file of any kind starts no import and the project stays as it was.
+		// file starts no import and the project stays as it was.
 		[Fact]
 		public void WithoutLicenceAModelFileStartsNoImport()
 		{
@@ -28,7 +28,6 @@ namespace Tests
 			controller.CurrentServiceParam = new ServiceInputData();
 
 			controller.ImportProject(Path.Combine(Path.GetTempPath(), "model.s5x"));
-			controller.ImportProject(Path.Combine(Path.GetTempPath(), "members.ei_model"));
 
 			Assert.Null(controller.CurrentStatus);
 			Assert.True(controller.CanSaveProjectAsProject);

@@ -371,7 +371,7 @@ namespace GALVENO.StartupApp
 		private readonly IUnityContainer container;
 		private readonly IEventAggregator eventAggregator;
 		private readonly IIdeaLogger logger = IdeaDiagnostics.GetLogger(typeof(MainViewController).FullName);
-		private readonly System.Collections.Generic.List<string> recentFiles = new System.Collections.Generic.List<string>();
+		private readonly GALVENO.MainApplicationProject.RecentFileList.RecentFilelistProvider recentFiles = new GALVENO.MainApplicationProject.RecentFileList.RecentFilelistProvider();
 		private string projectName;
 		private string appTitle;
 		private string currentStatus;
@@ -395,6 +395,7 @@ namespace GALVENO.StartupApp
 			this.eventAggregator = eventAggregator;
 			this.workingDir = Path.Combine(Path.GetTempPath(), typeof(MainViewController).Namespace);
 			this.appTitle = AppInfo.AppTitle;
+			this.recentFiles.Load();
 		}
 
 		/// <summary>The container the controller was made by; plug-ins are resolved from it.</summary>
@@ -412,10 +413,10 @@ namespace GALVENO.StartupApp
 			get { return this.isProjectModified; }
 		}
 
-		/// <summary>The files saved most recently first.</summary>
+		/// <summary>The files saved most recently first, as the suite's recent file list keeps them.</summary>
 		public System.Collections.Generic.IList<string> RecentFiles
 		{
-			get { return this.recentFiles; }
+			get { return this.recentFiles.RecentProjects.Select(p => p.FileNameUri).ToList(); }
 		}
 
 		public bool CanEditPreferences
@@ -486,8 +487,8 @@ namespace GALVENO.StartupApp
 		{
 			if (string.IsNullOrEmpty(pathName))
 				return;
-			this.recentFiles.Remove(pathName);
-			this.recentFiles.Insert(0, pathName);
+			this.recentFiles.SetRecentFile(pathName);
+			this.recentFiles.Save();
 		}
 
 		/// <summary>Closes the open project: its input is released and the commands are enabled again.</summary>

@@ -12,8 +12,9 @@ namespace GALVENO.StartupApp.ImportFromEpw
 	{
 		public IImportResult Import(string workingPath, string sourceFilePath, IMprlManager mprl, object importSettingParam, ref IServiceInputParam serviceInputParam)
 		{
-			// What it stands for is in no file: it gives its type's default.
-			return null;
+			// How a .prj file is read into the model is in no file: the import ends failed, and the
+			// import task reports it as any failed import.
+			return new ImportResult { Status = ImportStatus.Failed, ErrorMessage = sourceFilePath };
 		}
 	}
 }
