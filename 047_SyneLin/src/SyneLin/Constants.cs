@@ -57,13 +57,13 @@ namespace SyneLin
 		public const string CustomCommandParam = "-cmd:";
 
 		/// <summary>
-		/// The prefixes of the command line's project folder and shared libraries folder (the
-		/// folder follows the prefix), and the argument that is no project to open: their texts are
-		/// in no file, so each is its key.
+		/// The prefix of the command line's project folder (the folder follows the prefix), and the
+		/// argument that is no project to open: their texts are in no file, so each is its key.
 		/// </summary>
 		public const string ProjectDirectoryParam = "ProjectDirectoryParam";
 
-		public const string SharedReposParam = "SharedReposParam";
+		/// <summary>The shared libraries folder's prefix, as 066's modules start the programs with it.</summary>
+		public const string SharedReposParam = "-libReposPath:";
 
 		public const string SecretEthParam = "SecretEthParam";
 	}
