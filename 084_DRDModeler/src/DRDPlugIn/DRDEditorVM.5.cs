@@ -10,6 +10,7 @@ using SyneLin.WsBase;
 using DRDModeler.DRDPlugIn.Service;
 using SyneLin.DRDesignPresenter;
 using DRDModeler.Properties;
+using CI.Math;
 
 
 

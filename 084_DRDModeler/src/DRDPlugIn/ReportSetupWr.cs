@@ -6,6 +6,7 @@ using SyneLin.WsBasicTypes.Report;
 using System.Collections.Generic;
 using System.Linq;
 using Unity;
+using CI.Math;
 
 namespace DRDModeler.DRDPlugIn
 {
