@@ -3,7 +3,7 @@
 // checks of WsOnStartup), the shared application data with their defaults (SharedAppDataInitializer,
 // as when the program is started from its file, not from the launcher), then the part's main window.
 // 040's MainRegionController, which the window's region is driven by, is pending: it stands on the
-// licence library's start (ConnectionInfo, kept out) and on the frame modeler's view model, events,
+// licence library's start (ConnectionInfo, kept out) and on the frame modeler's view model,
 // scene and report plug-ins, which are in no file (README).
 using System;
 using System.Windows;

@@ -20,3 +20,51 @@ namespace FrameModeler.DataModel.Holders
 namespace FrameModeler.BLibrary
 {
 }
+
+// The main region controller's (pending) imports, where no type of them is written yet: the
+// frame modeler's controls and tools, the scene plug-in and its layers, the solver model, the
+// project, stage, results and data-provider parts of the Ws common library, and the scene's
+// layers and selection handler.
+namespace FrameModeler.Controls
+{
+}
+
+namespace FrameModeler.Tools
+{
+}
+
+namespace SyneLin.Scene.PlugIn.Layers
+{
+}
+
+namespace SyneLin.SolverModel
+{
+}
+
+namespace SyneLin.Common.Project
+{
+}
+
+namespace SyneLin.GraphScene.PlugIn.Scene
+{
+}
+
+namespace SyneLin.WsCommon.DataProvider
+{
+}
+
+namespace SyneLin.WsCommon.Stage
+{
+}
+
+namespace SyneLin.WsCommon.Results
+{
+}
+
+namespace GALVENO.UI.Common.SceneDrw.Layers
+{
+}
+
+namespace GALVENO.UI.Common.SelectionHandler
+{
+}
