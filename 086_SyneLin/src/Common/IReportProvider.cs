@@ -1,3 +1,10 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Threading.Tasks;
+using System.Windows.Controls;
+using SyneLin.Common.PlugIn;
+
 namespace SyneLin.Common
 {
     /// <summary>
@@ -7,5 +14,16 @@ namespace SyneLin.Common
     /// </summary>
     public interface IReportProvider
     {
+        /// <summary>Whether the provider gives content to the report (null: it does not say).</summary>
+        bool? IsReport { get; }
+
+        /// <summary>Whether the provider's content goes into the brief one-page report too.</summary>
+        bool AddInBriefOnPageReport();
+
+        /// <summary>Hands the callback the control that sets up the provider's part of a report of the type.</summary>
+        void GetReportSetupControl(TypeReport type, Action<Control> callback);
+
+        /// <summary>Makes the provider's report of the type in the culture, over the items (null: all).</summary>
+        Task<DocumentIdentifierData> CreateReport(CultureInfo culture, TypeReport type, IEnumerable<ModelItemIdentifier> items);
     }
 }

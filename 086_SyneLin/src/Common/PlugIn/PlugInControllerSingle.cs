@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Prism.Commands;
@@ -259,6 +260,23 @@ namespace SyneLin.Common.PlugIn
         }
 
         /// <summary>The callback gets the items the plug-in works with (all of them here).</summary>
+        /// <summary>A plug-in gives no report unless it says so.</summary>
+        public virtual bool? IsReport => false;
+
+        public virtual bool AddInBriefOnPageReport() => false;
+
+        /// <summary>A plug-in without a report setup hands the callback no control.</summary>
+        public virtual void GetReportSetupControl(TypeReport type, Action<Control> callback)
+        {
+            callback?.Invoke(null);
+        }
+
+        /// <summary>A plug-in without a report makes no document.</summary>
+        public virtual Task<DocumentIdentifierData> CreateReport(System.Globalization.CultureInfo culture, TypeReport type, IEnumerable<ModelItemIdentifier> items)
+        {
+            return Task.FromResult<DocumentIdentifierData>(null);
+        }
+
         public virtual void FilterItemsApplicable(IEnumerable<ModelItemIdentifier> items, Action<IEnumerable<ModelItemIdentifier>> callback)
         {
             callback(items);

@@ -20,6 +20,15 @@ namespace SyneLin.WsBase.ReportPlugIn
         /// </summary>
         IList<IReportProvider> ListProviders { get; set; }
 
+        /// <summary>The same as <see cref="ListProviders"/>.</summary>
+        IList<IReportProvider> ReportProviders { get; set; }
+
+        /// <summary>The same as <see cref="IsEnabledExport"/>.</summary>
+        bool IsLicensed { get; set; }
+
+        /// <summary>The same as <see cref="DisabledExportbyStudent"/>.</summary>
+        bool IsDemo { get; set; }
+
         bool CanEnterRegenerate { get; set; }
 
         void RefreshUI();
