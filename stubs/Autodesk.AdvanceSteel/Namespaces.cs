@@ -3,3 +3,7 @@
 namespace Autodesk.AdvanceSteel.CADLink.UI { internal class NamespaceHolder { } }
 namespace Autodesk.AdvanceSteel.Connection { internal class NamespaceHolder { } }
 namespace Autodesk.AdvanceSteel.DotNetRoots.RevisionsWrapper { internal class NamespaceHolder { } }
+namespace Autodesk.AdvanceSteel.DatabaseServices { internal class NamespaceHolder { } }
+namespace Autodesk.AdvanceSteel.CADLink.GraphicsSystem { internal class NamespaceHolder { } }
+namespace Autodesk.AdvanceSteel.Connections { internal class NamespaceHolder { } }
+namespace Autodesk.AdvanceSteel.CrossSections { internal class NamespaceHolder { } }

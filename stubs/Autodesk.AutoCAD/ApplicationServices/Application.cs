@@ -35,6 +35,7 @@ namespace Autodesk.AutoCAD.ApplicationServices
         public string Name => Database.Filename;
         public DatabaseServices.TransactionManager TransactionManager => Database.TransactionManager;
         public DocumentWindow Window { get; } = new DocumentWindow();
+        public EditorInput.Editor Editor { get; } = new EditorInput.Editor();
     }
 
     public class DocumentWindow
