@@ -19,6 +19,13 @@ namespace SyneLin.Common
         [DataMember]
         public string Url { get; set; }
 
+        /// <summary>The same as <see cref="Path"/>: the file the document was written to.</summary>
+        public string FileName
+        {
+            get { return Path; }
+            set { Path = value; }
+        }
+
         [DataMember]
         public bool IsTemporary { get; set; }
     }
