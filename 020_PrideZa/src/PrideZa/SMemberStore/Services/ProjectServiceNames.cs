@@ -16,4 +16,13 @@ public static class ProjectServiceNames
     {
         return service.OpenFromStream(projectDir, structModelStream);
     }
+
+    /// <summary>
+    /// Whether the save command may run (051's SMemberModule): the service saves only a project
+    /// with unsaved changes, so saving is offered while the project differs from its saved state.
+    /// </summary>
+    public static bool CanSave(this IProjectService service)
+    {
+        return service.IsDirty();
+    }
 }
