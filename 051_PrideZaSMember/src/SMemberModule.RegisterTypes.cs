@@ -4,6 +4,7 @@ using Prism.Ioc;
 using SyneLin;
 using SyneLin.MPRL;
 using SyneLin.WsBase;
+using SyneLin.WsBase.PlugIn.Framework;
 using SyneLin.MprlManager;
 using PrideZa.AppAutomation;
 using PrideZa.SMember.Service.RCS;
