@@ -1,6 +1,10 @@
 using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Input;
 using GALVENO.Services.Common;
 using GALVENO.StartupApp;
+using GALVENO.StructModel;
 using Prism.Events;
 using Unity;
 using Xunit;
@@ -31,6 +35,22 @@ namespace Tests
 
 			Assert.Null(controller.CurrentStatus);
 			Assert.True(controller.CanSaveProjectAsProject);
+		}
+
+		// The ribbon's Refresh is the controller's refresh pair: allowed while a project is open, it
+		// refreshes the project's model and keeps the project open under its name.
+		[Fact]
+		public void RibbonRefreshKeepsTheOpenProject()
+		{
+			MainViewController controller = NewController();
+			controller.CurrentServiceParam = new ServiceInputData { Name = "Bridge", StructuralModel = new StructuralModel() };
+			ICommand refresh = controller.GetModelCommands().Single(c => c.Key == "Refresh").Value;
+
+			Assert.True(refresh.CanExecute(null));
+			refresh.Execute(null);
+
+			Assert.True(SpinWait.SpinUntil(() => controller.ProjectName == "Bridge", 5000));
+			Assert.True(refresh.CanExecute(null));
 		}
 	}
 }

@@ -3,16 +3,16 @@ namespace Singletons
 	/// <summary>Holder of 075's start-up program: the material and profile library the imports use.</summary>
 	internal static class CoreSentinel
 	{
+		/// <summary>The program's library: the one its parts share (178's MprlManager).</summary>
 		internal static SyneLin.MPRL.IMprlManager Invoke(GALVENO.StartupApp.MainViewController controller)
 		{
-			// What it stands for is in no file: it gives its type's default.
-			return null;
+			return SyneLin.MprlManager.MprlManager.GetInstance();
 		}
 
+		/// <summary>The library of a model's source: the program's one, as with the controller.</summary>
 		internal static SyneLin.MPRL.IMprlManager Invoke(string sourceId)
 		{
-			// What it stands for is in no file: it gives its type's default.
-			return null;
+			return SyneLin.MprlManager.MprlManager.GetInstance();
 		}
 
 		internal static SyneLin.MPRL.IMprlManager c4b4a9b57e2cf43911d0d352e2916ab93(GALVENO.StartupApp.MainViewController controller)

@@ -360,10 +360,10 @@ namespace GALVENO.StartupApp
 
 		#region The controller's state and project handling (its other piece is in no file)
 		/// <summary>The module whose first service a new project of the core kind starts.</summary>
-		internal const string CoreModuleId = "GALVENO.Services.Common";
+		internal const string CoreModuleId = "Core";
 
-		/// <summary>The module whose second service a new project of the main application starts.</summary>
-		internal const string MainApplicationId = "GALVENO.StartupApp";
+		/// <summary>The module whose second service a new project of the main application starts: the program's own assembly.</summary>
+		internal const string MainApplicationId = "prideza.com-yazilim";
 
 		/// <summary>Stands between the program's title and the project's name in the window title.</summary>
 		private const string ProjectNamePlaceHolder = " - ";
@@ -422,6 +422,30 @@ namespace GALVENO.StartupApp
 		public bool CanEditPreferences
 		{
 			get { return !this.isBusy && this.HostedModelerView != null; }
+		}
+
+		/// <summary>
+		/// The ribbon's model commands by their names: each runs its Run member when its Can member
+		/// allows. The import asks the validation's, the one Can member with no Run of its own.
+		/// </summary>
+		internal System.Collections.Generic.IEnumerable<System.Collections.Generic.KeyValuePair<string, System.Windows.Input.ICommand>> GetModelCommands()
+		{
+			yield return ModelCommand("Refresh", RunRefreshAsync, CanRefreshItems);
+			yield return ModelCommand("Export", RunExportAsync, CanExportItems);
+			yield return ModelCommand("Import", RunImportAsync, CanRunValidation);
+			yield return ModelCommand("Plug-ins", ShowPlugInManager, CanShowPlugInManager);
+			yield return ModelCommand("Modules", ShowModuleManager, CanShowModuleManager);
+			yield return ModelCommand("Settings", ShowSettingsDialog, CanShowSettingsDialog);
+			yield return ModelCommand("Calculate", RunCalculationAsync, CanRunCalculation);
+			yield return ModelCommand("Materials", RunMaterialUpdateAsync, CanRunMaterialUpdate);
+			yield return ModelCommand("Prices", RunPriceUpdateAsync, CanRunPriceUpdate);
+			yield return ModelCommand("Synchronize", RunDataSyncAsync, CanRunDataSync);
+			yield return ModelCommand("Report", RunReportAsync, CanRunReport);
+		}
+
+		private static System.Collections.Generic.KeyValuePair<string, System.Windows.Input.ICommand> ModelCommand(string name, Action<object> run, Func<object, bool> can)
+		{
+			return new System.Collections.Generic.KeyValuePair<string, System.Windows.Input.ICommand>(name, new GALVENO.UI.Common.Mvvm.RelayCommand(run, can));
 		}
 
 		internal void SetWorkingDir(string directory)
