@@ -61,6 +61,8 @@ namespace GALVENO.StartupApp
 			set
 			{
 				this.appTitle = value;
+				// The main window's title is bound to it: without the notice it kept the first title.
+				NotifyOfPropertyChange("AppTitle");
 			}
 		}
 
