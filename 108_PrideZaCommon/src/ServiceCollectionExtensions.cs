@@ -91,14 +91,4 @@ public static class ServiceCollectionExtensions
 	/// Makes the default primary handler the innermost one (<see cref="ConfigurePrimaryHttpMessageHandlerWithProxy"/>), as 115's licence services call it.
 	/// </summary>
 	public static IHttpClientBuilder AddDefaultPolicyHandler(this IHttpClientBuilder httpClientBuilder) => httpClientBuilder.ConfigurePrimaryHttpMessageHandlerWithProxy();
-
-	/// <summary>
-	/// Makes the proxy-aware handler the innermost one (<see cref="ConfigurePrimaryHttpMessageHandlerWithProxy"/>), as the connection app's start calls it.
-	/// </summary>
-	public static IHttpClientBuilder AddProxyHandler(this IHttpClientBuilder httpClientBuilder) => httpClientBuilder.ConfigurePrimaryHttpMessageHandlerWithProxy();
-
-	/// <summary>
-	/// Logs the requests under the logger's name (<see cref="AddRequestLogger(IHttpClientBuilder, string, LoggerCreationOptions)"/>), as the connection app's start calls it.
-	/// </summary>
-	public static IHttpClientBuilder AddLogging(this IHttpClientBuilder httpClientBuilder, string loggerName, LoggerCreationOptions options) => httpClientBuilder.AddRequestLogger(loggerName, options);
 }

@@ -1,7 +1,7 @@
 namespace PrideZa.Diagnostics.Internal;
 
 /// <summary>
-/// The programs whose loggers <see cref="IdeaLoggerFactory"/> makes, each under its own name.
+/// The programs whose loggers PrideZa.Diagnostics.IdeaLoggerFactory makes, each under its own name.
 /// </summary>
 public enum LoggedApps
 {

@@ -8,6 +8,7 @@ using SyneLin.OpenModel.Geometry3D;
 using SyneLin.OpenModel.Connection;
 using PrideZa.Diagnostics;
 using PrideZa.Common;
+using IdeaLoggerFactory = PrideZa.Common.IdeaLoggerFactory;
 
 namespace StructuralModelTools.Creator
 {

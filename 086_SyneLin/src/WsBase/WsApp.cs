@@ -494,6 +494,16 @@ namespace SyneLin.WsBase
             }
         }
 
+        /// <summary>
+        /// Takes this process out of the user's list of running copies (PrideZa.Protection's
+        /// IdeaVerifyRunning), so that a copy started in its place (the connection app's restart
+        /// after its first-run wizard) does not count it as still running.
+        /// </summary>
+        protected void ReleaseSingleInstanceLock()
+        {
+            PrideZa.Protection.IdeaVerifyRunning.RemoveAppFromList();
+        }
+
         private ApplicationTracking Tracking { get; set; }
 
         /// <summary>

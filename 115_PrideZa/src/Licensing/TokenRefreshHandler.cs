@@ -11,6 +11,7 @@ using PrideZa.Diagnostics;
 using Polly.Retry;
 using PrideZa.License.Auth;
 using PrideZa.Common;
+using IdeaLoggerFactory = PrideZa.Common.IdeaLoggerFactory;
 
 namespace Licensing
 {

@@ -1,5 +1,6 @@
 using System;
 using PrideZa.Common;
+using IdeaLoggerFactory = PrideZa.Common.IdeaLoggerFactory;
 using PrideZa.Common.Tools;
 using PrideZa.Diagnostics;
 using PrideZa.License;

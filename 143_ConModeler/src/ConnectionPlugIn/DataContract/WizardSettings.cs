@@ -16,7 +16,8 @@ namespace ConModeler.ConnectionPlugIn.DataContract
 	using ConnectionPlugIn;
 	using SyneLin.MprlModel;
 	using SyneLin.WsLibCssService;
-	using IMaterial = GALVENO.StructModel.Master.IMaterial;
+	// The suite's one IMaterial is the library's (GALVENO.StructModel.Master holds none).
+	using IMaterial = GALVENO.StructModel.Libraries.Material.IMaterial;
 
 	/// <summary>
 	/// Settings for a new connection. The steel and concrete setters rewrite one table id on
@@ -25,6 +26,26 @@ namespace ConModeler.ConnectionPlugIn.DataContract
 	[DataContract]
 	public class WizardSettings
 	{
+		public WizardSettings()
+		{
+		}
+
+		/// <summary>
+		/// The settings of a new connection for the design code that the first-run wizard chose:
+		/// that code's defaults (<see cref="Default"/>).
+		/// </summary>
+		public WizardSettings(CodeType designCode)
+		{
+			WizardSettings defaults = Default(designCode);
+			AnalysisType = defaults.AnalysisType;
+			DesignCode = defaults.DesignCode;
+			DesignSubcode = defaults.DesignSubcode;
+			DefaultSteel = defaults.DefaultSteel;
+			DefaultConcrete = defaults.DefaultConcrete;
+			DefaultWeldingMaterial = defaults.DefaultWeldingMaterial;
+			DefaultBoltAssembly = defaults.DefaultBoltAssembly;
+		}
+
 		/// <summary>
 		/// Design code.
 		/// </summary>
