@@ -1412,5 +1412,64 @@ namespace CI.Geometry3D
 			/// </summary>
 			public IPolyLine2D ConvertTo2D(IMatrix44 lcs) => ConvertTo2D(lcs, polyline);
 		}
+			/// <summary>
+		/// Whether every point of a bar lies inside the closed surface that the triangles make: a ray from the
+		/// point crosses the surface an odd number of times.
+		/// </summary>
+		public static bool IsReinforcementInsideBeamMesh(List<IVertexesTriangleMesh> mesh, IList<IPoint3D> points)
+		{
+			if (mesh == null || mesh.Count == 0 || points == null || points.Count == 0)
+				return false;
+			// a ray slightly off the axes, so that it does not run along the edges of box-like meshes
+			var direction = new Vector3D(1, 0.0001234, 0.0004321);
+			foreach (var point in points)
+			{
+				int crossings = mesh.Count(t => RayHitsTriangle(point, direction, t, out double along) && along > Tolerance);
+				if (crossings % 2 == 0)
+					return false;
+			}
+			return true;
+		}
+
+		/// <summary>
+		/// Whether a segment of the bar (between two following points) passes through one of the triangles.
+		/// </summary>
+		public static bool IsReinforcementCrossingBeamMesh(List<IVertexesTriangleMesh> mesh, IList<IPoint3D> points)
+		{
+			if (mesh == null || points == null)
+				return false;
+			for (int i = 1; i < points.Count; i++)
+			{
+				var segment = Subtract(points[i], points[i - 1]);
+				foreach (var triangle in mesh)
+				{
+					if (RayHitsTriangle(points[i - 1], segment, triangle, out double along) && along >= 0 && along <= 1)
+						return true;
+				}
+			}
+			return false;
+		}
+
+		// Moller-Trumbore: where the ray origin + along * direction meets the triangle's plane inside the triangle
+		private static bool RayHitsTriangle(IPoint3D origin, Vector3D direction, IVertexesTriangleMesh triangle, out double along)
+		{
+			along = 0;
+			var edge1 = Subtract(triangle.Point2, triangle.Point1);
+			var edge2 = Subtract(triangle.Point3, triangle.Point1);
+			var p = Vector3D.CrossProduct(direction, edge2);
+			double det = Vector3D.DotProduct(edge1, p);
+			if (System.Math.Abs(det) < 1e-12)
+				return false;
+			var t = Subtract(origin, triangle.Point1);
+			double u = Vector3D.DotProduct(t, p) / det;
+			if (u < 0 || u > 1)
+				return false;
+			var q = Vector3D.CrossProduct(t, edge1);
+			double v = Vector3D.DotProduct(direction, q) / det;
+			if (v < 0 || u + v > 1)
+				return false;
+			along = Vector3D.DotProduct(edge2, q) / det;
+			return true;
+		}
 	}
 }

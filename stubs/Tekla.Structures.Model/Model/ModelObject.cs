@@ -1,5 +1,7 @@
 // Stand-in for Tekla Structures' ModelObject (host API, not served): an object of the stand-in model, with
-// its id.
+// its id and its coordinate system.
+using Tekla.Structures.Geometry3d;
+
 namespace Tekla.Structures.Model
 {
     public abstract class Object
@@ -9,5 +11,8 @@ namespace Tekla.Structures.Model
 
     public abstract class ModelObject : Object
     {
+        public CoordinateSystem CoordinateSystem { get; set; } = new CoordinateSystem();
+
+        public CoordinateSystem GetCoordinateSystem() => CoordinateSystem;
     }
 }

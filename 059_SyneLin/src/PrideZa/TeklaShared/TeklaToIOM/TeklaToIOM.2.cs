@@ -39,6 +39,11 @@ using Tekla.Structures.Filtering;
 
 namespace PrideZa.TeklaShared.TeklaToIOM
 {
+    // Tekla Structures' own namespace: within PrideZa the namespace PrideZa.Tekla would be found first.
+    using Tekla = global::Tekla;
+    // The open model's members, as the model's lists hold them (CI.Geometry3D has classes of the same names).
+    using PolyLine3D = SyneLin.OpenModel.Geometry3D.PolyLine3D;
+    using LineSegment3D = SyneLin.OpenModel.Geometry3D.LineSegment3D;
     /// <summary>
     /// Converter of Tekla OpenAPI to OpenModel
     /// </summary>

@@ -22,6 +22,8 @@ using SyneLin.OpenModel.Connection;
 
 namespace PrideZa.TeklaShared.TeklaToIOM
 {
+    // Tekla Structures' own namespace: within PrideZa the namespace PrideZa.Tekla would be found first.
+    using Tekla = global::Tekla;
     public partial class TeklaToIOM
     {
         /// <summary>

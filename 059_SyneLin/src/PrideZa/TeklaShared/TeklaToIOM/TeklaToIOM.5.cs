@@ -354,6 +354,7 @@ namespace PrideZa.TeklaShared.Descriptors
 {
     // Tekla Structures' own namespace: within PrideZa the namespace PrideZa.Tekla would be found first.
     using Tekla = global::Tekla;
+    using ConnectedEndType = SyneLin.TeklaLink.ConnectedEndType;
 
     internal class BeamDescriptor
     {
