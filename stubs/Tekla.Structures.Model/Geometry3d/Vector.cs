@@ -22,6 +22,8 @@ namespace Tekla.Structures.Geometry3d
 
         public Vector Cross(Vector v) => new Vector(Y * v.Z - Z * v.Y, Z * v.X - X * v.Z, X * v.Y - Y * v.X);
 
+        public static Vector Cross(Vector a, Vector b) => a.Cross(b);
+
         public static double Dot(Vector a, Vector b) => a.X * b.X + a.Y * b.Y + a.Z * b.Z;
 
         public static Vector operator *(Vector v, double k) => new Vector(v.X * k, v.Y * k, v.Z * k);

@@ -153,6 +153,28 @@ namespace PrideZa.Plugin
 		}
 
 		/// <summary>
+		/// The name of a cross-section's material in the open model ("" when it names none): the links key a
+		/// section by its name and this name, so that one profile in two materials is two sections.
+		/// </summary>
+		public static string GetCssMaterialName(OpenModel model, SyneLin.OpenModel.CrossSection.CrossSection css)
+		{
+			ReferenceElement material = css switch
+			{
+				SyneLin.OpenModel.CrossSection.CrossSectionGeneralColdFormed coldFormed => coldFormed.MaterialLink,
+				SyneLin.OpenModel.CrossSection.CrossSectionParameter parameter => parameter.Material,
+				SyneLin.OpenModel.CrossSection.CrossSectionComponent component => component.Components.FirstOrDefault()?.Material,
+				_ => null
+			};
+			if (material == null)
+				return "";
+			var found = material.Element as SyneLin.OpenModel.Material.Material
+				?? model.MatSteel.Cast<SyneLin.OpenModel.Material.Material>()
+					.Concat(model.MatConcrete).Concat(model.MatReinforcement)
+					.FirstOrDefault(m => m.Id == material.Id);
+			return found?.Name ?? "";
+		}
+
+		/// <summary>
 		/// Brings the host's window to the front, once the application hands the work back to it.
 		/// </summary>
 		public static void ForceForegroundWindow(IntPtr handle)

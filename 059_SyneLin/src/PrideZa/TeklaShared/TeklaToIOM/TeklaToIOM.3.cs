@@ -24,6 +24,7 @@ namespace PrideZa.TeklaShared.TeklaToIOM
 {
     // Tekla Structures' own namespace: within PrideZa the namespace PrideZa.Tekla would be found first.
     using Tekla = global::Tekla;
+    using CADApplicationBIM = PrideZa.Plugin.CADApplicationBIM;
     public partial class TeklaToIOM
     {
         /// <summary>
