@@ -39,7 +39,6 @@ namespace Tekla.Structures.Catalogs
         public string Grade { get; set; } = "";
         public string Size { get; set; } = "";
         public string Usage { get; set; } = "";
-        public double NominalDiameter { get; set; }
     }
 
     public class ProfileItem

@@ -5,7 +5,7 @@ using Tekla.Structures.Geometry3d;
 
 namespace Tekla.Structures.Model
 {
-    public abstract class BoltGroup : ModelObject
+    public class BoltGroup : ModelObject
     {
         public Part PartToBoltTo { get; set; }
         public Part PartToBeBolted { get; set; }
@@ -26,9 +26,7 @@ namespace Tekla.Structures.Model
         }
     }
 
-    public class BoltArray : BoltGroup { }
-
-    public abstract class BaseWeld : ModelObject
+    public class BaseWeld : ModelObject
     {
         public enum WeldTypeEnum { WELD_TYPE_NONE, WELD_TYPE_FILLET, WELD_TYPE_BEVEL_GROOVE_SINGLE_V_BUTT, WELD_TYPE_PARTIAL_PENETRATION_SINGLE_BEVEL_BUTT_PLUS_FILLET, WELD_TYPE_BEVEL_GROOVE_SINGLE_BEVEL_BUTT, WELD_TYPE_STEEP_FLANKED_BEVEL_GROOVE_SINGLE_V_BUTT, WELD_TYPE_STEEP_FLANKED_BEVEL_GROOVE_SINGLE_BEVEL_BUTT, WELD_TYPE_BEVEL_BACKING }
 
@@ -42,8 +40,6 @@ namespace Tekla.Structures.Model
 
         public Solid GetSolid() => Solid;
     }
-
-    public class Weld : BaseWeld { }
 
     public class BentPlate : Part
     {

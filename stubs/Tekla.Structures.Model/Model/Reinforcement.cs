@@ -7,13 +7,11 @@ namespace Tekla.Structures.Model
 {
     public abstract class Reinforcement : ModelObject
     {
-        public string Name { get; set; } = "";
         public string Grade { get; set; } = "";
         public string Size { get; set; } = "";
         public ModelObject Father { get; set; }
         public RebarHookData StartHook { get; set; } = new RebarHookData();
         public RebarHookData EndHook { get; set; } = new RebarHookData();
-        public ArrayList RadiusValues { get; set; } = new ArrayList();
         public ArrayList GeometriesWithHooks { get; set; } = new ArrayList();
         public ArrayList GeometriesWithoutHooks { get; set; } = new ArrayList();
 
