@@ -25,6 +25,14 @@ namespace CI.Common
 			addListener.Invoke(null, new object[] { source, listener });
 		}
 
+		/// <summary>Adds the listener to the events of a source that its caller holds under a wider type
+		/// (013's stationing hands in its dimension lines and sliders as model items); the source is a
+		/// TSource all the same.</summary>
+		public static void AddListener(object source, IWeakEventListener listener)
+		{
+			AddListener((TSource)source, listener);
+		}
+
 		/// <summary>Removes the listener from the source's events.</summary>
 		public static void RemoveListener(TSource source, IWeakEventListener listener)
 		{
