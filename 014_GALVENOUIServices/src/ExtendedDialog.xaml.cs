@@ -32,6 +32,21 @@ namespace GALVENO.UI.Services {
             this.Result = ExtendedDialog.ResultStatus.Cancel;
         }
 
+        /// <summary>
+        /// A dialog over paged setup content (158's preferences): each page a tab headed by its name.
+        /// </summary>
+        public ExtendedDialog(GALVENO.UI.Services.Setup.IPagedSetupContentController pages, bool oKContinueButton = false, bool closeButton = false)
+            : this(CreatePages(pages), oKContinueButton, closeButton) {
+        }
+
+        private static Control CreatePages(GALVENO.UI.Services.Setup.IPagedSetupContentController pages) {
+            TabControl tabs = new TabControl();
+            foreach (KeyValuePair<string, Control> page in pages.GetPages()) {
+                tabs.Items.Add(new TabItem { Header = page.Key, Content = page.Value });
+            }
+            return tabs;
+        }
+
         public enum ResultStatus {
             
             OK,
@@ -39,6 +54,9 @@ namespace GALVENO.UI.Services {
             Cancel,
             
             OkAndContinue,
+
+            /// <summary>OK, under the name 158's preferences dialog reads it by.</summary>
+            Ok = OK,
         }
 
         /// <summary>The dialog's header, shown as its title (075's settings command sets it).</summary>
@@ -126,6 +144,13 @@ namespace GALVENO.UI.Services {
         public ButtonDefinition(string caption, string commandName) {
             Caption = caption;
             CommandPropertyName = commandName;
+        }
+
+        /// <summary>
+        /// No buttons beside the dialog's own OK and Cancel (158's preferences dialog).
+        /// </summary>
+        public static IList<ButtonDefinition> CreateOKCancelDialogButtons() {
+            return new List<ButtonDefinition>();
         }
     }
 }

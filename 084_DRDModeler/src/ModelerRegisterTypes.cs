@@ -1,4 +1,3 @@
-using DRDModeler.DRDPlugIn;
 using SyneLin.Common;
 using SyneLin.WsBase;
 using Unity;
@@ -7,8 +6,10 @@ namespace DRDModeler
 {
 	/// <summary>
 	/// What 158's App registers once, before any window: the program's shared container
-	/// (<see cref="SharedAppData.Container"/>) with the DRD service side that 058's editors resolve:
-	/// the units, the main editor and the DRD editor.
+	/// (<see cref="SharedAppData.Container"/>) with the DRD service side that 084's property view
+	/// models resolve: the units. 058's main editor and DRD editor (MainEditor, DRDEditor), which
+	/// the editors resolve here too, are pending, with the DRD editor's item (DRDEditorItem) and
+	/// controllers; their registrations come with them.
 	/// </summary>
 	public static class ModelerRegisterTypes
 	{
@@ -21,8 +22,6 @@ namespace DRDModeler
 
 			IUnityContainer container = SharedAppData.Container;
 			container.RegisterType<IUnitsProvider, UnitsProvider>();
-			container.RegisterType<IMainEditor, MainEditor>();
-			container.RegisterType<IDRDEditor, DRDEditor>();
 		}
 	}
 }

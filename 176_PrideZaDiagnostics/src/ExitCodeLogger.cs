@@ -9,8 +9,13 @@ namespace PrideZa.Diagnostics
 	{
 		public static void Log(ExitEventArgs e, IIdeaLogger logger)
 		{
-			logger.LogInformation($"Application exits with code {e.ApplicationExitCode}");
-			if (ApplicationExitCode.Value.HasValue && ApplicationExitCode.Value.Value != e.ApplicationExitCode)
+			Log(e.ApplicationExitCode, logger);
+		}
+
+		public static void Log(int exitCode, IIdeaLogger logger)
+		{
+			logger.LogInformation($"Application exits with code {exitCode}");
+			if (ApplicationExitCode.Value.HasValue && ApplicationExitCode.Value.Value != exitCode)
 			{
 				logger.LogWarning($"The exit code set by the application was {ApplicationExitCode.Value.Value}");
 			}

@@ -636,6 +636,12 @@ namespace SyneLin.WsBase
         }
 
         /// <summary>
+        /// The languages the program's texts exist in, that a program's own preferences dialog
+        /// offers (158's App).
+        /// </summary>
+        protected System.Collections.Generic.IEnumerable<LangRec> m_langs => WsAppPreferencesVM.GetLanguages();
+
+        /// <summary>
         /// Contains Preferences dialog
         /// </summary>
         /// <param name="eag">PRISM event aggregator - should be used in Idea units</param>

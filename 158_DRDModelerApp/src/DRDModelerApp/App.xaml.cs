@@ -18,6 +18,7 @@ using Unity;
 using SyneLin.WsBaseShared;
 using PrideZa.Diagnostics;
 using PrideZa.AppErrorHandler;
+using PrideZa.AppAutomation;
 
 namespace DRDModelerApp
 {
@@ -38,7 +39,7 @@ namespace DRDModelerApp
             ideaLogger = LoggerCreator.CreateLogger("DRDModelerApp");
             // The diagnostics handle is kept so that OnExit can dispose it and disconnect from the
             // diagnostics pipe.
-            ideaDiagnostics = PrideZa.Diagnostics.DiagnosticsManager.Init("DRDModelerApp", false, AppInfo.GetDiagnosticsPipeName(), true, ideaWcfLogFilePath: AppInfo.GetDiagnosticsPipeDataPath(), ideaWindowsInformationGetter: SyneLin.WsBase.WsApp.ideaWindowsInformationGetter);
+            ideaDiagnostics = PrideZa.Diagnostics.IdeaDiagnostics.Init("DRDModelerApp", false, AppInfo.GetDiagnosticsPipeName(), true, ideaWcfLogFilePath: AppInfo.GetDiagnosticsPipeDataPath(), ideaWindowsInformationGetter: SyneLin.WsBase.WsApp.ideaWindowsInformationGetter);
 
             GALVENO.Diagnostics.DiagnosticsManager.SetLogger(ideaLogger);
 
@@ -71,7 +72,8 @@ namespace DRDModelerApp
             // block.
             if (!EnsureAppDataDirectories())
             {
-                MessageBox.Show(Properties.Resources.NET45IsRequired, Properties.Resources.AppName, MessageBoxButton.OK,
+                // Qualified: inside an Application, Properties alone is Application.Properties.
+                MessageBox.Show(DRDModelerApp.Properties.Resources.NET45IsRequired, DRDModelerApp.Properties.Resources.AppName, MessageBoxButton.OK,
                     MessageBoxImage.Exclamation);
             }
             try
@@ -79,13 +81,15 @@ namespace DRDModelerApp
                 // App.ini
                 ApplicationConfig config = new ApplicationConfig();
 
-                // The window is created before base.OnStartup runs, because the base startup
+                // The window is created before base.WsOnStartup runs, because the base startup
                 // expects Current.MainWindow to be already set.
                 MainWindow window = new MainWindow();
-                // The main window must be set before OnStartup is called
+                // The main window must be set before WsOnStartup is called
                 Current.MainWindow = window;
 
-                base.OnStartup(e);
+                // The Ws start (the licence module checks); base.OnStartup would run this
+                // WsOnStartup again from WsApp's seat reservation.
+                base.WsOnStartup(e);
 
                 Bootstrapper = new DRDModeler.Bootstrapper();
                 // Run must finish before Shell and Container are read, as both come from the
@@ -115,7 +119,7 @@ namespace DRDModelerApp
             {
                 ideaLogger.Error("Unhandled exception " + ex.ToString(), null);
 
-                MessageBoxResult result = MessageBox.Show(ex.ToString(), Properties.Resources.AppName, MessageBoxButton.OK,
+                MessageBoxResult result = MessageBox.Show(ex.ToString(), DRDModelerApp.Properties.Resources.AppName, MessageBoxButton.OK,
                                                           MessageBoxImage.Hand);
 
                 // The exit code is also written to Environment.ExitCode in case Shutdown does not

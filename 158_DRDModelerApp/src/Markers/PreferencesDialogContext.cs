@@ -7,7 +7,7 @@ using GALVENO.UI.Services.Setup.MainSetup;
 using DRDModeler.Main.View;
 using SyneLin.WsBase;
 using SyneLin.WsBase.Controls;
-using Localized;
+using GALVENO.Localized;
 using Prism.Events;
 using GALVENO.Services.Common.Setup;
 

@@ -403,5 +403,10 @@ namespace PrideZa.AppErrorHandler
         /// As <see cref="HandleApplicationStartupException"/>, under the name the connection app's start calls it by.
         /// </summary>
         public static int ShowAndLog(Exception exception, IIdeaLogger ideaLogger) => HandleApplicationStartupException(exception, ideaLogger);
+
+        /// <summary>
+        /// As <see cref="HandleApplicationStartupException"/>, on the exception, as the DRD modeler's start calls it.
+        /// </summary>
+        public static int ShowErrorDialog(this Exception exception, IIdeaLogger ideaLogger) => HandleApplicationStartupException(exception, ideaLogger);
     }
 }
