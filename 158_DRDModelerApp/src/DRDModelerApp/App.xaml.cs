@@ -39,7 +39,7 @@ namespace DRDModelerApp
             ideaLogger = LoggerCreator.CreateLogger("DRDModelerApp");
             // The diagnostics handle is kept so that OnExit can dispose it and disconnect from the
             // diagnostics pipe.
-            ideaDiagnostics = PrideZa.Diagnostics.IdeaDiagnostics.Init("DRDModelerApp", false, AppInfo.GetDiagnosticsPipeName(), true, ideaWcfLogFilePath: AppInfo.GetDiagnosticsPipeDataPath(), ideaWindowsInformationGetter: SyneLin.WsBase.WsApp.ideaWindowsInformationGetter);
+            ideaDiagnostics = PrideZa.Diagnostics.DiagnosticsManager.Init("DRDModelerApp", false, AppInfo.GetDiagnosticsPipeName(), true, ideaWcfLogFilePath: AppInfo.GetDiagnosticsPipeDataPath(), ideaWindowsInformationGetter: SyneLin.WsBase.WsApp.ideaWindowsInformationGetter);
 
             GALVENO.Diagnostics.DiagnosticsManager.SetLogger(ideaLogger);
 
