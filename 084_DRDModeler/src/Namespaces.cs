@@ -547,3 +547,7 @@ namespace SyneLin.IdeaProject.Plugin.MprlEditor.Model
 namespace SyneLin.MprlManager.Export
 {
 }
+
+namespace SyneLin.CheckInput.Data
+{
+}
