@@ -18,7 +18,12 @@ namespace ConModeler.Data
         conMaterial,
         conCrossSection,
         conConnectionList,
-        conBoltAssembly
+        conBoltAssembly,
+        ProjectData,
+        Materials,
+        CrossSection,
+        Connection,
+        BoltAssembly
     }
 
     /// <summary>
@@ -42,7 +47,13 @@ namespace ConModeler.Data
         cnProject,
         cnConn,
         cnReportSetup,
-        cnBoltAssembly
+        cnBoltAssembly,
+        ProjectData,
+        CodeSetup,
+        CrossSection,
+        Connection,
+        ReportSetup,
+        BoltAssembly
     }
 
     [Flags]

@@ -137,6 +137,22 @@ namespace SyneLin.Common.PlugIn
             }
         }
 
+        /// <summary>
+        /// The task the plug-in opens in, chosen once its data is there (IMainPlugIn.SetDefaultTask):
+        /// setting it makes it the actual task.
+        /// </summary>
+        public IPlugInTask DefaultTask
+        {
+            get { return myDefaultTask; }
+            protected set
+            {
+                myDefaultTask = value;
+                if (value != null)
+                    ActualTask = value;
+            }
+        }
+        IPlugInTask myDefaultTask;
+
         /// <summary>Adds the plug-in's tasks to <see cref="myTasks"/>.</summary>
         protected abstract void InitializeHeaderTasks();
 
