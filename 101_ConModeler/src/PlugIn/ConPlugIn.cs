@@ -18,14 +18,8 @@ namespace ConModeler.PlugIn
     {
         public ConPlugIn(IUnityContainer parent) : base(parent)
         {
-            // The plug-in's service calls go through its own pipe, built from the parent's settings.
-            if (parent.IsRegistered<IWsPipe>())
-            {
-                IWsPipe pipe = parent.Resolve<IWsPipe>();
-                pipe = new SyneLin.WsBase.WsPipe(pipe.Settings, true, true, false, myContainer);
-                myContainer.RegisterInstance<IWsPipe>(pipe);
-            }
-
+            // The plug-in's container is a child of the program's, so its service calls go
+            // through the program's pipe.
             bStartUndo = false;
         }
 
@@ -55,10 +49,7 @@ namespace ConModeler.PlugIn
         {
             foreach (TaskID task in new[] { TaskID.ProjectData, TaskID.Materials, TaskID.CrossSection, TaskID.BoltAssembly, TaskID.Connection })
             {
-                myTasks.Add(
-                    PlugInTaskBase.CreateModelTask(task.ToString())
-                    .AddAttribute(PlugInTaskBase.cOperationalMode, task.ToString())
-                    .AddAttribute(PlugInTaskBase.cPersistenceEvent, task));
+                myTasks.Add(new PlugInTaskBase { ID = task.ToString() });
             }
         }
 
