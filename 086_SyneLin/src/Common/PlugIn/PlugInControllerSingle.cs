@@ -115,23 +115,6 @@ namespace SyneLin.Common.PlugIn
         protected bool StressPlugInOutput { get; set; } = true;
 
         /// <summary>
-        /// The task that the plug-in starts in (IMainPlugIn.SetDefaultTask picks it among the
-        /// plug-in's tasks); setting one enters it as the actual task.
-        /// </summary>
-        protected IPlugInTask DefaultTask
-        {
-            get { return myDefaultTask; }
-            set
-            {
-                myDefaultTask = value;
-                if (value != null)
-                    ActualTask = value;
-            }
-        }
-
-        private IPlugInTask myDefaultTask;
-
-        /// <summary>
         /// Leaving the old task and entering the new one must both succeed; then the task is the
         /// actual one and the views are shown for it.
         /// </summary>
