@@ -23,11 +23,11 @@ namespace SyneLin.Connections
 
     INonConformityIssues NonConformityIssues { get; set; }
 
-    ISet<int> DeactivatedBeams { get; set; }
+    ISet<int> DeactivatedBeams { get; }
 
-    int DivisionCylindricalTubes { get; set; }
+    int DivisionCylindricalTubes { get; }
 
-    int DivisionRectangularTubes { get; set; }
+    int DivisionRectangularTubes { get; }
 
     IMatrix44 ConnectionPointLCS { get; set; }
 
