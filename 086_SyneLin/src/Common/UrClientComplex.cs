@@ -80,6 +80,22 @@ namespace SyneLin.Common
             OnWrapperChanged?.Invoke(this, key, type, oldValue, newValue);
         }
 
+        /// <summary>
+        /// The data contract with the settings as they stand now: each property that is set is
+        /// written into the contract's property of the same name (a wrapper's keys are spelled as
+        /// the properties they back); the others keep what the contract holds.
+        /// </summary>
+        public T GetValue()
+        {
+            foreach (KeyValuePair<string, object> pair in myProperties)
+            {
+                var property = typeof(T).GetProperty(pair.Key);
+                if (property != null && property.CanWrite && (pair.Value == null ? !property.PropertyType.IsValueType : property.PropertyType.IsInstanceOfType(pair.Value)))
+                    property.SetValue(Data, pair.Value, null);
+            }
+            return Data;
+        }
+
         /// <summary>The value of the property that the expression names (its name is the key).</summary>
         public X GetProperty<X>(System.Linq.Expressions.Expression<Func<X>> property) => GetProperty<X>(PropertyKey(property));
 
