@@ -1539,3 +1539,47 @@ namespace SyneLin.DRDesign.Export
 namespace SyneLin.DRDesignBuilder.Result.Geometry
 {
 }
+
+namespace DRDModeler.DRDPlugIn.Analysis.Check
+{
+}
+
+namespace DRDModeler.DRDPlugIn.Export
+{
+}
+
+namespace DRDModeler.DRDPlugIn.Service.Scene3D.Data
+{
+}
+
+namespace GALVENO.StructModel.ServiceTypes.Data
+{
+}
+
+namespace PrideZa.Translation.Common
+{
+}
+
+namespace SyneLin.DRDesign.Check
+{
+}
+
+namespace SyneLin.DRDesign.Setup.Data
+{
+}
+
+namespace SyneLin.DRDesignCalculator.Data
+{
+}
+
+namespace SyneLin.DRDesignDRModel2DClearSript.Common
+{
+}
+
+namespace SyneLin.DRDesignPresenter.Common
+{
+}
+
+namespace SyneLin.Security
+{
+}

@@ -4,6 +4,9 @@ using System.Linq;
 using CI.Common;
 using SyneLin.Common;
 using SyneLin.DRDesign;
+// The concrete diagram data stands in SyneLin.DRDesign.Data, beside the other diagram data, where
+// the base item DRDMaterialItemConcrete names it.
+using SyneLin.DRDesign.Data;
 using SyneLin.WsLib;
 
 namespace DRDModeler.DRDPlugIn
