@@ -31,6 +31,15 @@ namespace SyneLin.Common
 
             public List<int> UpdatedReferences { get; private set; }
 
+            /// <summary>The added ids under the name the connection editor reads (null in an empty record).</summary>
+            public List<int> Add => AddedReferences;
+
+            /// <summary>The removed ids under the name the connection editor reads (null in an empty record).</summary>
+            public List<int> Delete => RemovedReferences;
+
+            /// <summary>The updated ids under the name the connection editor reads (null in an empty record).</summary>
+            public List<int> Modif => UpdatedReferences;
+
             public bool IsEmpty => Id == null;
 
             public bool IsReferenceEmpty => IsEmpty || (AddedReferences.Count == 0 && RemovedReferences.Count == 0 && UpdatedReferences.Count == 0);

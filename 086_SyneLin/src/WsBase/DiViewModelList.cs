@@ -13,13 +13,15 @@ namespace SyneLin.WsBase
     /// model, a deleted one loses it and a modified one is refreshed. Each view model is resolved
     /// from a child container that holds its wrapper as the "DataInput" registration.
     /// </summary>
-    public class DiViewModelList<VM> : IDisposable where VM : class, IDiViewModel
+    public class DiViewModelList<VM> : DiViewModelBase, IDisposable where VM : class, IDiViewModel
     {
         private readonly IUnityContainer myContainer;
         private IDiWrapperCollection myCollection;
         private int myActualId;
+        private string myHeader;
 
         public DiViewModelList(IUnityContainer container, IDiWrapperCollection collection, IEnumerable<int> ids)
+            : base(container)
         {
             myContainer = container;
             Items = new ObservableCollection<VM>();
@@ -28,6 +30,16 @@ namespace SyneLin.WsBase
         }
 
         public ObservableCollection<VM> Items { get; private set; }
+
+        /// <summary>The list's title where an editor shows several lists side by side.</summary>
+        public string Header
+        {
+            get { return myHeader; }
+            set { myHeader = value; OnPropertyChanged(nameof(Header)); }
+        }
+
+        /// <summary>Raised with the view model of an item that the collection added.</summary>
+        public event Action<VM> OnAfterAdd;
 
         public IDiWrapperCollection Collection => myCollection;
 
@@ -162,6 +174,7 @@ namespace SyneLin.WsBase
                         vm = Create(myCollection.GetData(e.IdItem));
                         Items.Add(vm);
                         vm.AfterAdd();
+                        OnAfterAdd?.Invoke(vm);
                     }
                     break;
                 case DiCollectionChangedArgs.eAction.Delete:

@@ -69,7 +69,14 @@ namespace ConModeler.Data
         SwitchVersion10 = 8,    // switch +> -
         SwitchVersion10_1 = 16, // switch +> -
         SwitchVersion20 = 32,   // switch +> -
-        SwitchVersion21 = 64	// switch +> -
+        SwitchVersion21 = 64,	// switch +> -
+        // the values that the project editor (101's ConEditorVM) reads, of another version
+        Version_9_1 = 128,
+        Bool10_1 = 256,
+        Version_10_1 = 512,
+        Operation10_1 = 1024,
+        Version_10_1_3 = 2048,
+        Version_10_1_7 = 4096
     }
 
 	#region see ConModelerM.ConnectionPlugin.Service ConnectionPlugIn.Client\Data\ConnectionInProject.cs

@@ -43,6 +43,12 @@ namespace SyneLin.Common.PlugIn
 
         public IPlugIn PlugIn { get; private set; }
 
+        /// <summary>The plug-in that owns this controller (the same as <see cref="PlugIn"/>).</summary>
+        public IPlugIn Owner => PlugIn;
+
+        /// <summary>The data that the data wrapper holds (none before it is opened).</summary>
+        public D Data => myDataWr?.Data;
+
         public IEventAggregator EventAggregator => _container.Resolve<IEventAggregator>();
 
         public IWrController<D> Wrapper => myDataWr;
