@@ -5,5 +5,12 @@ namespace GALVENO.Concrete.Results
 	/// </summary>
 	public class ResultTendonComponent : ResultReinforcementComponent, IResultTendonComponent
 	{
+		public new IResultTendonComponent Bar => this;
+
+		public double Epsc { get; set; }
+
+		public double Epsci { get; set; }
+
+		public double? DistDecomp { get; set; }
 	}
 }

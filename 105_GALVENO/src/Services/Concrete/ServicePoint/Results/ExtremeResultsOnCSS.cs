@@ -26,6 +26,10 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
 
 		public IResultPolygonComponent ResultComponentWithEpscc => this.ComponentResults.OfType<IResultPolygonComponent>().OrderBy(c => c.GetMinStrain()?.Strain ?? c.Strain).FirstOrDefault();
 
+		public IResultReinforcementComponent ResultComponentWithEpsr => this.Epsr as IResultReinforcementComponent;
+
+		public IResultTendonComponent ResultComponentWithEpstt => this.Epstt as IResultTendonComponent;
+
 		public bool DoesTheCrossSectionContainMoreThanOneConcreteComponent => this.ComponentResults.OfType<IResultPolygonComponent>().Select(c => c.Index).Distinct().Count() > 1;
 
 		private IEnumerable<IResultCheckPoint> ConcreteFibres => this.ComponentResults.OfType<IResultPolygonComponent>().SelectMany(c => c.Eps ?? Enumerable.Empty<IResultCheckPoint>());

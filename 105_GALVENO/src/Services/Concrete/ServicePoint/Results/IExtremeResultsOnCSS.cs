@@ -32,6 +32,12 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
 		/// <summary>Gets the concrete component that holds the most compressed point (null where the section has no concrete result).</summary>
 		IResultPolygonComponent ResultComponentWithEpscc { get; }
 
+		/// <summary>Gets the bar (not a tendon) with the greatest strain against its limit, as its component.</summary>
+		IResultReinforcementComponent ResultComponentWithEpsr { get; }
+
+		/// <summary>Gets the tendon with the greatest tension, as its component.</summary>
+		IResultTendonComponent ResultComponentWithEpstt { get; }
+
 		/// <summary>Gets whether the results lie in more than one concrete component (polygon) of the section.</summary>
 		bool DoesTheCrossSectionContainMoreThanOneConcreteComponent { get; }
 	}

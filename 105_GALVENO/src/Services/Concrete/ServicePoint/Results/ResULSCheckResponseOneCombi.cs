@@ -26,6 +26,10 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
 
 		public IResultPolygonComponent ResultComponentWithEpscc => this.ComponentResults.OfType<IResultPolygonComponent>().OrderBy(c => c.GetMinStrain()?.Strain ?? c.Strain).FirstOrDefault();
 
+		public IResultReinforcementComponent ResultComponentWithEpsr => this.Epsr as IResultReinforcementComponent;
+
+		public IResultTendonComponent ResultComponentWithEpstt => this.Epstt as IResultTendonComponent;
+
 		public bool DoesTheCrossSectionContainMoreThanOneConcreteComponent => this.ComponentResults.OfType<IResultPolygonComponent>().Select(c => c.Index).Distinct().Count() > 1;
 
 		/// <summary>Gets the results in the section's points under the combination: the response holds them itself.</summary>
