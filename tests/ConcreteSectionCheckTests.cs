@@ -149,6 +149,26 @@ namespace Tests
 			Assert.Equal(CheckResult.NotOk, capacity.Result);
 		}
 
+		// The report's bar row (the bars' detailed table lists the extreme bar in its ShowExtremes
+		// mode) is the most strained of the calculated bars, and a code's additional strain, where
+		// the check stores one, is shown before the bar's own.
+		[Fact]
+		public void TheBarsTableRowIsTheMostStrainedBar()
+		{
+			SingleCheckProject project = SinglyReinforcedBeam(out StandardSectionExtreme extreme);
+			Ulsload(project).SetInternalForce(new InternalForce(0, 0, 0, 0, 80e3, 0));
+			Calculate(project);
+
+			var response = (ResULSCheckResponseOneCombi)project.ProjectResults.GetResultsInSection(extreme).OfType<IResULSResponseEC2>().Single().GetCombiResultAccAngle(null);
+			var row = new GALVENO.ConcServicePresentation.Presenters.ReinforcementResultCheckPointVM(response.ResultComponentWithEpsr);
+			Assert.Equal(response.ComponentResults.OfType<IResultReinforcementComponent>().Max(b => b.Strain), row.Strain);
+			Assert.Equal(response.ResultComponentWithEpsr.Point2D.Y, row.Zi);
+			Assert.Null(response.ResultComponentWithEpstt);
+
+			((ResultReinforcementComponent)response.ResultComponentWithEpsr).AdditionalValues = new System.Collections.Generic.Dictionary<string, double> { { "AddStrain", 1e-3 } };
+			Assert.Equal(1e-3, row.AddStrain);
+		}
+
 		// The same beam under a quasi-permanent 50 kNm cracks (σct 4 MPa > fctm 2.9 MPa); EN 1992-1-1
 		// 7.3.4 by hand: x = 93.9 mm, σs = 196 MPa, hc,eff = 115 mm, ρp,eff = 1.75 %,
 		// εsm − εcm = 0.614 ‰, sr,max = 285 mm, wk = 0.175 mm against 0.4 mm for XC1. The long-term

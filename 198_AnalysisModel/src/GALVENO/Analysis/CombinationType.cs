@@ -93,6 +93,10 @@ namespace GALVENO.Analysis
 		UlsSeismic,
 		UlsTopBotBySection,
 		UlsTwistingRcs_ResAtElemCrit,
+		/// <summary>The two combinations a section's results are shown for beside the extreme one, as 105's EC2 capacity,
+		/// shear and response chapters find them by (ActualResultCombi.LCombi and ACombi).</summary>
+		LCombi,
+		ACombi,
 		/// <summary>The names 105's limitation rows (CheckLimitationVM) compare the fundamental and accidental
 		/// combinations they are made with under.</summary>
 		FundamentalCombination = Fundamental,
