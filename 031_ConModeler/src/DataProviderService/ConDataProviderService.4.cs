@@ -7,7 +7,7 @@ using SyneLin.Common.Parameters;
 using SyneLin.Connections;
 using SyneLin.Connections.Comp;
 using SyneLin.Connections.Data;
-using SyneLin.Connections.Math;
+// using SyneLin.Connections.Math: a namespace in no file; declared, it would hide System.Math from the SyneLin.Connections.* files that call Math.
 using SyneLin.Connections.Model;
 using SyneLin.Connections.Topology;
 using SyneLin.WsBase.DataProvider;

@@ -14,7 +14,7 @@ using System.IO;
 using CI.Serialization;
 using SyneLin.WsLib;
 using SyneLin.WsLibCssService;
-using CI.Enum;
+// using CI.Enum: a namespace in no file; declared, it would hide System.Enum from the CI.* files that call Enum.
 using SyneLin.BaseOperations.WS.Manager;
 using SyneLin.BaseOperations.WS.Resistance;
 using System.ServiceModel;

@@ -28,7 +28,15 @@ namespace ConModeler.DataProviderService
         /// <summary>
         /// Plastic strain mode
         /// </summary>
-        PlasticStrain
+        PlasticStrain,
+
+        // Values that a file of another version names (ConDataProviderService.7's GetSceneData):
+        // appended, so stored numbers keep theirs.
+        Model,
+        Checks,
+        CheckEquilibrium,
+        DeformationMesh,
+        Stresses
     }
 
     /// <summary>
@@ -49,6 +57,12 @@ namespace ConModeler.DataProviderService
         /// <summary>
         /// Wireframe view
         /// </summary>
-        Wireframe
+        Wireframe,
+
+        // Values that a file of another version names (ConDataProviderService.7's GetSceneData):
+        // appended, so stored numbers keep theirs.
+        Model,
+        Mesh,
+        Result
     }
 }
