@@ -96,6 +96,7 @@ namespace GALVENO
 		Undefined = None,
 		Unknown = None,
 		EC = ECEN,
+		EU = ECEN,
 		ec = ECEN,
 		e2 = ECEN,
 		EC2 = ECEN,

@@ -32,5 +32,9 @@ namespace CI.ApplicationSettings
 		CostSettings = Cost,
 
 		PreDesignSettings = PreDesign,
+
+		/// <summary>The templates saved as a design code's defaults (020's OpenProjectAction takes the
+		/// unit system of the first one on the disk).</summary>
+		Default = SystemSettings + 1,
 	}
 }

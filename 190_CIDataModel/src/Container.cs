@@ -100,6 +100,9 @@ namespace CI.DataModel
 		public T this[int id] => this.GetValue(id);
 
 		/// <inheritdoc/>
+		public IReadOnlyDictionary<int, T> Items => this.GetElements();
+
+		/// <inheritdoc/>
 		public T GetValue(int id)
 		{
 			return this.items[id];

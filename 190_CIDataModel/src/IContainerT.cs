@@ -17,6 +17,9 @@ namespace CI.DataModel
 		/// <summary>Gets the items under their ids.</summary>
 		IReadOnlyDictionary<int, T> GetElements();
 
+		/// <summary>The items under their ids, as <see cref="GetElements"/> (020's OpenProjectAction reads them so).</summary>
+		IReadOnlyDictionary<int, T> Items { get; }
+
 		/// <summary>Gets the item stored under the id.</summary>
 		T GetValue(int id);
 

@@ -24,5 +24,8 @@ namespace CI.DataModel
 
 		/// <summary>Writes the items of a model being opened (imported) into the storage.</summary>
 		Opening = ReadWrite,
+
+		/// <summary>A write that keeps no undo step (020's ProjectSynchronizer saves the fingerprint so).</summary>
+		NoUndo = ReadWrite,
 	}
 }

@@ -31,6 +31,9 @@ namespace PrideZa
 		/// <summary>The project's country code as the suite's design codes name it (by its value, as the two enums share it; the status bar shows it).</summary>
 		public GALVENO.CountryCode DesignCode => (GALVENO.CountryCode)(int)CountryCode;
 
+		/// <summary>The design code, under the name that 020's OpenProjectAction reads it by.</summary>
+		public GALVENO.CountryCode CountryId => DesignCode;
+
 		/// <summary>The American subcode of the design code (<see cref="DesignSubcode"/>).</summary>
 		public SyneLin.WsLibCssService.AmericanSubcode DesignSubCode => DesignSubcode;
 	}

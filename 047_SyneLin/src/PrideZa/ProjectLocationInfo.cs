@@ -41,6 +41,15 @@ namespace PrideZa
 
 		public string TempResultsDir => Path.Combine(TempDir ?? Root, ResultsDirName);
 
+		/// <summary>The project's name: its folder's name.</summary>
+		public string ProjectName => Path.GetFileName(Root?.TrimEnd('\\', '/'));
+
+		/// <summary>
+		/// The folder in which the project keeps the shared settings of an app view profile (020's
+		/// OpenProjectAction: steel or concrete, whose settings are kept apart), under the project's folder.
+		/// </summary>
+		public string GetAppViewProfileId(SyneLin.WsLibCssService.MaterialType appViewProfile) => Path.Combine(Root, appViewProfile.ToString());
+
 		/// <summary>Sets the project's folder and its temp folder (under the project's folder, unless another is given).</summary>
 		public void FixUpPathNames(string projectDir, string tempDir)
 		{

@@ -25,6 +25,9 @@ namespace SyneLin
 
 		ProjectInfo ProjectInfo { get; set; }
 
+		/// <summary>The project's info, which names its design code (020's OpenProjectAction reads DesignCode.CountryId).</summary>
+		ProjectInfo DesignCode { get; }
+
 		string ProjectPath { get; }
 
 		void Close();

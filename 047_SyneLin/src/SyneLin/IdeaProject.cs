@@ -85,6 +85,8 @@ namespace SyneLin.IdeaProject
 
 		public ProjectInfo ProjectInfo { get; set; }
 
+		public ProjectInfo DesignCode => ProjectInfo;
+
 		public string ProjectPath
 		{
 			get

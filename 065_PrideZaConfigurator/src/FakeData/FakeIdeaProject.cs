@@ -45,6 +45,8 @@ namespace PrideZa.Configurator.FakeData
 
         public ProjectInfo ProjectInfo { get  => this.projectInfo; set => throw new NotImplementedException(); }
 
+        public ProjectInfo DesignCode => this.projectInfo;
+
         public string ProjectPath => throw new NotImplementedException();
 
         public event EventHandler ProjectClosing;

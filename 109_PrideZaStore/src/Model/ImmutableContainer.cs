@@ -148,6 +148,9 @@ namespace PrideZa.Store.Model
             return (IReadOnlyDictionary<int, InterfaceT>)GetImmutableDict();
         }
 
+        /// <summary>The items under their ids, as <see cref="GetElements"/>.</summary>
+        public IReadOnlyDictionary<int, InterfaceT> Items => GetElements();
+
         public IEnumerator<InterfaceT> GetEnumerator()
         {
             IDictionary<int, InterfaceT> dict = GetImmutableDict();

@@ -10,6 +10,9 @@ namespace PrideZa.SettingsStore.BasicTypes
         public bool IsFactoryTemplate { get; set; }
         public EUnitSystem UnitSystem { get; set; }
 
+        /// <summary>Whether the template is a file on the disk: factory templates are predefined and are not.</summary>
+        public bool Exists => !IsFactoryTemplate;
+
         /// <summary>
         /// Unless told otherwise, templates count as factory templates and use the universal unit
         /// system. IsSelected starts false.

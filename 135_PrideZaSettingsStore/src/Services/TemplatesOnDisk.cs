@@ -135,6 +135,15 @@ namespace PrideZa.SettingsStore.Services
 			return templatesInfo;
 		}
 
+		/// <summary>
+		/// The templates of a kind for the design code named as its country code prints it (020's
+		/// OpenProjectAction), whose name is a library code's name as well.
+		/// </summary>
+		public List<SettingsTemplateInfo> GetTemplates(SettingsType settingsType, string codeName)
+		{
+			return GetSettingsTemplates(settingsType, (CodeType)Enum.Parse(typeof(CodeType), codeName));
+		}
+
 		public ISettings GetSettingsFromTemplate(SettingsType settingsType, CodeType codeType, string templateName)
 		{	
 			string settingsTemplateFilePath = GetSettingsTemplateFilePath(settingsType, codeType, templateName);

@@ -20,6 +20,8 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 
 		public CssComponentList Components { get; private set; } = new CssComponentList();
 
+		ICrossSection ICrossSection.CrossSection => this;
+
 		public Rect Bounds
 		{
 			get

@@ -14,6 +14,9 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 
 		public int Count => Items.Count;
 
+		/// <summary>The component at the index, in the order they were added.</summary>
+		public ICssComponent this[int index] => Items[index];
+
 		/// <summary>The components under the name of the builders' pieces.</summary>
 		public IList<ICssComponent> Components => Items;
 

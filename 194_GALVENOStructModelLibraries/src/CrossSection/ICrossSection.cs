@@ -13,6 +13,9 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 	{
 		CrossSectionType CrossSectionType { get; set; }
 
+		/// <summary>The section itself, under the name that 020's OpenProjectAction reaches an element's section by.</summary>
+		ICrossSection CrossSection { get; }
+
 		/// <summary>The components, in the order they were added.</summary>
 		CssComponentList Components { get; }
 

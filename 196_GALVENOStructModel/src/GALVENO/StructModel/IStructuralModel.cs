@@ -68,6 +68,9 @@ namespace GALVENO.StructModel
 		/// <summary>Sets the design code of the model and the library manager it reads the code's items from.</summary>
 		void SetDesignCode(GALVENO.CountryCode code, SyneLin.MPRL.IMprlManager mprl);
 
+		/// <summary>Sets the library manager the model reads its items from (020's SaveProjectAction, before the model's snapshot).</summary>
+		void SetMprlManager(SyneLin.MPRL.IMprlManager mprl);
+
 		/// <summary>Gets the factory that makes the structure's items in the model's storage.</summary>
 		GALVENO.StructModel.Structure.IStructureItemFactory StructureItemFactory { get; }
 

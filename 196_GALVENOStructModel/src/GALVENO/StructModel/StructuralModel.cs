@@ -160,6 +160,12 @@ namespace GALVENO.StructModel
 		}
 
 		/// <inheritdoc/>
+		public void SetMprlManager(IMprlManager mprl)
+		{
+			this.Mprl = mprl;
+		}
+
+		/// <inheritdoc/>
 		public GALVENO.StructModel.Loading.DangerousCombiProvider GetDangerousCombiProvider()
 		{
 			return this.dangerousCombiProvider ?? (this.dangerousCombiProvider = new GALVENO.StructModel.Loading.DangerousCombiProvider());

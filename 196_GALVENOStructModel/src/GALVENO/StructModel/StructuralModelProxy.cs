@@ -55,6 +55,9 @@ namespace GALVENO.StructModel
 		public void SetDesignCode(GALVENO.CountryCode code, SyneLin.MPRL.IMprlManager mprl) => this.structModel.SetDesignCode(code, mprl);
 
 		/// <inheritdoc/>
+		public void SetMprlManager(SyneLin.MPRL.IMprlManager mprl) => this.structModel.SetMprlManager(mprl);
+
+		/// <inheritdoc/>
 		public IContainerStorage Storage => this.ContainerStorage;
 
 		public IContainerStorage StorageContainer => this.ContainerStorage;

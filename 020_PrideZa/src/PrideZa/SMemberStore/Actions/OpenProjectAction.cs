@@ -20,6 +20,8 @@ using PrideZa.Structure.Services.CheckServices;
 using CI.DataModel;
 using GALVENO.StructModel;
 using GALVENO.StructModel.Structure;
+// Both PrideZa.SMemberStore.States and PrideZa.Structure name a StructureModelType: the input model's is meant.
+using StructureModelType = PrideZa.SMemberStore.States.StructureModelType;
 
 namespace PrideZa.SMemberStore.Actions
 {

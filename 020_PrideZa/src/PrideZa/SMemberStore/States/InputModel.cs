@@ -25,6 +25,53 @@ namespace PrideZa.SMemberStore.States
 
 		private int _currentSubStructureId;
 
+		public InputModel()
+		{
+		}
+
+		/// <summary>
+		/// The input of an opened project (020's OpenProjectAction): the structural model over the
+		/// project's storage, its design code, and its calculation and report settings, new ones
+		/// where the project has none.
+		/// </summary>
+		public InputModel(IContainerStorage storage, GALVENO.CountryCode countryCode, CalculationSettings calculationSettings, ReportSettings reportSettings)
+		{
+			_structuralModel = new StructuralModel(storage);
+			CountryCode = countryCode;
+			_calculationSettings = calculationSettings ?? new CalculationSettings();
+			_reportSetup = reportSettings ?? ReportSettings.Default;
+		}
+
+		/// <summary>The design code of the opened project.</summary>
+		public GALVENO.CountryCode CountryCode { get; }
+
+		/// <summary>
+		/// The app's view profile for the model: concrete as soon as the begin section of an element
+		/// has a concrete component, else steel.
+		/// </summary>
+		public SyneLin.WsLibCssService.MaterialType AppViewProfile
+		{
+			get
+			{
+				IContainer<IElement1D> elements = null;
+				if (StructuralModel?.StorageContainer != null && StructuralModel.StorageContainer.TryGetContainer<IElement1D>(out elements))
+				{
+					if (elements.Any(element => element.CrossSectionBegin != null && element.CrossSectionBegin.Components.Items.Any(component => component.Material is GALVENO.StructModel.Libraries.Material.IMatConcrete)))
+					{
+						return SyneLin.WsLibCssService.MaterialType.Concrete;
+					}
+				}
+
+				return SyneLin.WsLibCssService.MaterialType.Steel;
+			}
+		}
+
+		/// <summary>The model type, under the name 020's OpenProjectAction reads it by.</summary>
+		public StructureModelType StructureModelType => ModelType;
+
+		/// <summary>The input model as the structure whose substructure 020's OpenProjectAction reads.</summary>
+		public InputModel Structure => this;
+
 		/// <summary>
 		/// Null when there is no structural model or no storage container. A storage container of
 		/// another IContainerStorage type makes the cast throw InvalidCastException.

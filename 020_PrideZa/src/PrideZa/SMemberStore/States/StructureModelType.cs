@@ -9,6 +9,9 @@ namespace PrideZa.SMemberStore.States
 	{
 		Stub,
 		StubWithProthesis,
-		Frame
+		Frame,
+
+		/// <summary>The cold-formed model that 020's OpenProjectAction asks the shared settings for.</summary>
+		Cold
 	}
 }
