@@ -16,5 +16,8 @@ namespace GALVENO.Concrete.Results
 
 		/// <summary>Gets the checked points of the component (the fibres of a concrete polygon), or null.</summary>
 		System.Collections.Generic.IList<GALVENO.Services.Concrete.ServicePoint.Results.IResultCheckPoint> Eps { get; }
+
+		/// <summary>Gets the construction phase (stage) of the section's component the result belongs to; 1 is the first.</summary>
+		int Phase { get; }
 	}
 }

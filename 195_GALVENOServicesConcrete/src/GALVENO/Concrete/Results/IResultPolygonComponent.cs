@@ -13,5 +13,8 @@ namespace GALVENO.Concrete.Results
 
 		/// <summary>Gets the zero-based number of the component's point with the least strain (of its checked points where it has them, else of its own point).</summary>
 		int IndexOfExtremeFiberWithMinStrain { get; }
+
+		/// <summary>Gets the plane of strain the concrete component carries from before it acts with the section (its initial state); a zero plane where it has none.</summary>
+		CI.Common.PlaneDeformation InitialPlane { get; }
 	}
 }

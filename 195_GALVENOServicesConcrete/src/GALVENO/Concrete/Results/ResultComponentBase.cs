@@ -25,6 +25,8 @@ namespace GALVENO.Concrete.Results
 
 		public int Id { get; set; }
 
+		public int Phase { get; set; } = 1;
+
 		public System.Collections.Generic.IList<GALVENO.Services.Concrete.ServicePoint.Results.IResultCheckPoint> Eps { get; set; }
 
 		public double CheckValue { get; set; }

@@ -11,6 +11,8 @@ namespace GALVENO.Concrete.Results
 		/// <inheritdoc/>
 		public int Index { get; set; }
 
+		public CI.Common.PlaneDeformation InitialPlane { get; set; } = new CI.Common.PlaneDeformation();
+
 		/// <inheritdoc/>
 		public int IndexOfExtremeFiberWithMinStrain => (this.GetMinStrain()?.PointIndex ?? this.PointIndex) - 1;
 

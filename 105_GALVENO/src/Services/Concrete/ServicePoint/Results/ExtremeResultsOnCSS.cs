@@ -32,6 +32,21 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
 
 		public bool DoesTheCrossSectionContainMoreThanOneConcreteComponent => this.ComponentResults.OfType<IResultPolygonComponent>().Select(c => c.Index).Distinct().Count() > 1;
 
+		public IList<int> ListOfPhases => this.ComponentResults.Select(c => c.Phase).Distinct().OrderBy(p => p).ToList();
+
+		public IExtremeResultsOnCSS GetResultAccordingToPhase(int phase)
+		{
+			var result = new ExtremeResultsOnCSS { PlaneDeformation = this.PlaneDeformation };
+			foreach (var component in this.ComponentResults.Where(c => c.Phase == phase))
+			{
+				result.ComponentResults.Add(component);
+			}
+
+			return result;
+		}
+
+		public IEnumerable<T> SelectComponent<T>() where T : IResultComponentBase => this.ComponentResults.OfType<T>();
+
 		private IEnumerable<IResultCheckPoint> ConcreteFibres => this.ComponentResults.OfType<IResultPolygonComponent>().SelectMany(c => c.Eps ?? Enumerable.Empty<IResultCheckPoint>());
 	}
 }

@@ -40,5 +40,14 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
 
 		/// <summary>Gets whether the results lie in more than one concrete component (polygon) of the section.</summary>
 		bool DoesTheCrossSectionContainMoreThanOneConcreteComponent { get; }
+
+		/// <summary>Gets the construction phases (stages) the component results belong to, in ascending order.</summary>
+		IList<int> ListOfPhases { get; }
+
+		/// <summary>Gets the results of the components of one construction phase under the same plane of strain.</summary>
+		IExtremeResultsOnCSS GetResultAccordingToPhase(int phase);
+
+		/// <summary>Gets the component results of the given kind (concrete polygons, bars, tendons).</summary>
+		IEnumerable<T> SelectComponent<T>() where T : IResultComponentBase;
 	}
 }

@@ -33,6 +33,21 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
 		public bool DoesTheCrossSectionContainMoreThanOneConcreteComponent => this.ComponentResults.OfType<IResultPolygonComponent>().Select(c => c.Index).Distinct().Count() > 1;
 
 		/// <summary>Gets the results in the section's points under the combination: the response holds them itself.</summary>
+		public IList<int> ListOfPhases => this.ComponentResults.Select(c => c.Phase).Distinct().OrderBy(p => p).ToList();
+
+		public IExtremeResultsOnCSS GetResultAccordingToPhase(int phase)
+		{
+			var result = new ExtremeResultsOnCSS { PlaneDeformation = this.PlaneDeformation };
+			foreach (var component in this.ComponentResults.Where(c => c.Phase == phase))
+			{
+				result.ComponentResults.Add(component);
+			}
+
+			return result;
+		}
+
+		public IEnumerable<T> SelectComponent<T>() where T : IResultComponentBase => this.ComponentResults.OfType<T>();
+
 		public IExtremeResultsOnCSS Extremes => this;
 	}
 }
