@@ -44,6 +44,12 @@ namespace CI.Geometry2D
 
 		public override int GetHashCode() => X.GetHashCode() ^ (Y.GetHashCode() * 397);
 
+		/// <summary>Gets the point itself, for a caller that takes an optional point (<c>IdaComPoint2D?</c>) and reads its value.</summary>
+		public IdaComPoint2D Value => this;
+
+		/// <summary>Gives the direction turned by a right angle (counter-clockwise): the normal of a direction.</summary>
+		public static IdaComPoint2D operator !(IdaComPoint2D direction) => new IdaComPoint2D(-direction.Y, direction.X);
+
 		public static implicit operator Point(IdaComPoint2D point) => point.ToWindowsPoint();
 
 		public static implicit operator IdaComPoint2D(Point point) => new IdaComPoint2D(point);
