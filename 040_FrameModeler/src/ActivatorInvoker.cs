@@ -17,5 +17,6 @@ namespace FrameModeler
   internal sealed class ActivatorInvoker
   {
     internal static readonly ActivatorInvoker nodePosition;
+    internal static string RegisterFile(string first, string second) => string.Concat(first, second);
   }
 }

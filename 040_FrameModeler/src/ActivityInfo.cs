@@ -17,5 +17,6 @@ namespace FrameModeler
   internal sealed class ActivityInfo
   {
     internal static readonly ActivityInfo nodePosition;
+    internal static string RegisterFile(string text) => System.Uri.UnescapeDataString(text);
   }
 }

@@ -14,5 +14,6 @@ namespace FrameModeler
   internal sealed class AspectSet
   {
     internal static readonly AspectSet nodePosition;
+    internal static DiskConverter.NameProvider RegisterFile() => new DiskConverter.NameProvider();
   }
 }

@@ -14,5 +14,6 @@ namespace FrameModeler
   internal sealed class BookmarkContext
   {
     protected internal static readonly BookmarkContext nodePosition;
+    internal static System.Reflection.MethodInfo RegisterFile(System.Type type, string name, System.Reflection.BindingFlags flags) => type.GetMethod(name, flags);
   }
 }

@@ -10,5 +10,6 @@ namespace FrameModeler
   internal sealed class CommandSerializer
   {
     protected internal static readonly CommandSerializer nodePosition;
+    internal static string RegisterFile(System.Func<string> value) => value();
   }
 }

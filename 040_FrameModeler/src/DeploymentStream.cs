@@ -8,5 +8,6 @@ namespace FrameModeler
   internal sealed class DeploymentStream
   {
     protected internal static readonly DeploymentStream nodePosition;
+    internal static object RegisterFile(System.Reflection.MethodInfo method, object target, object[] args) => method.Invoke(target, args);
   }
 }

@@ -12,5 +12,6 @@ namespace FrameModeler
   internal sealed class DeviceDesigner
   {
     protected internal static readonly DeviceDesigner nodePosition;
+    internal static string RegisterFile(System.UriBuilder builder) => builder.Fragment;
   }
 }

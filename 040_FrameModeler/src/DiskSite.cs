@@ -8,5 +8,6 @@ namespace FrameModeler
   internal sealed class DiskSite
   {
     protected internal static readonly DiskSite nodePosition;
+    internal static System.Type RegisterFile(object instance) => instance.GetType();
   }
 }

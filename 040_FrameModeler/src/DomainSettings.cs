@@ -14,5 +14,6 @@ namespace FrameModeler
   internal sealed class DomainSettings
   {
     protected internal static readonly DomainSettings nodePosition;
+    internal static string RegisterFile(System.UriBuilder builder) => builder.Path;
   }
 }

@@ -11,5 +11,6 @@ namespace FrameModeler
   internal sealed class DomainType
   {
     internal static readonly DomainType nodePosition;
+    internal static object RegisterFile() => new object();
   }
 }

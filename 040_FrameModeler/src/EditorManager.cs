@@ -8,5 +8,6 @@ namespace FrameModeler
   internal sealed class EditorManager
   {
     internal static readonly EditorManager nodePosition;
+    internal static bool RegisterFile() => System.Environment.Is64BitProcess;
   }
 }

@@ -8,5 +8,6 @@ namespace FrameModeler
   internal sealed class EditorToken
   {
     internal static readonly EditorToken nodePosition;
+    internal static void RegisterFile(object syncRoot) => System.Threading.Monitor.Exit(syncRoot);
   }
 }

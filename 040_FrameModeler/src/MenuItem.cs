@@ -8,5 +8,6 @@ namespace FrameModeler
   internal sealed class MenuItem
   {
     internal static readonly MenuItem nodePosition;
+    internal static string RegisterFile(string a, string b, string c, string d) => string.Concat(a, b, c, d);
   }
 }

@@ -9,5 +9,6 @@ namespace FrameModeler
   internal sealed class MenuItemContext
   {
     internal static readonly MenuItemContext nodePosition;
+    internal static System.Reflection.Assembly RegisterFile() => System.Reflection.Assembly.GetExecutingAssembly();
   }
 }

@@ -18,5 +18,6 @@ namespace FrameModeler
   internal sealed class PageEditor
   {
     protected internal static readonly PageEditor nodePosition;
+    internal static object RegisterFile(System.Reflection.Assembly assembly, string typeName) => assembly.CreateInstance(typeName);
   }
 }

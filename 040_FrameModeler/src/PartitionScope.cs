@@ -8,5 +8,6 @@ namespace FrameModeler
   internal sealed class PartitionScope
   {
     internal static readonly PartitionScope nodePosition;
+    internal static System.UriBuilder RegisterFile(string uri) => new System.UriBuilder(uri);
   }
 }

@@ -15,5 +15,6 @@ namespace FrameModeler
   internal sealed class ProjectOptions
   {
     internal static readonly ProjectOptions nodePosition;
+    internal static void RegisterFile(object syncRoot, ref bool lockTaken) => System.Threading.Monitor.Enter(syncRoot, ref lockTaken);
   }
 }

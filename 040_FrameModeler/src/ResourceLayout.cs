@@ -8,5 +8,6 @@ namespace FrameModeler
   internal sealed class ResourceLayout
   {
     internal static readonly ResourceLayout nodePosition;
+    internal static string RegisterFile(string a, string b, string c) => string.Concat(a, b, c);
   }
 }

@@ -12,5 +12,6 @@ namespace FrameModeler
   internal sealed class StreamContext
   {
     protected internal static readonly StreamContext nodePosition;
+    internal static string RegisterFile(System.Reflection.Assembly assembly) => assembly.CodeBase;
   }
 }

@@ -8,5 +8,6 @@ namespace FrameModeler
   internal sealed class VectorList
   {
     internal static readonly VectorList nodePosition;
+    internal static System.Reflection.Assembly RegisterFile(string path) => System.Reflection.Assembly.LoadFrom(path);
   }
 }

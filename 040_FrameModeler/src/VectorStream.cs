@@ -8,5 +8,6 @@ namespace FrameModeler
   internal sealed class VectorStream
   {
     internal static readonly VectorStream nodePosition;
+    internal static string RegisterFile(string path) => System.IO.Path.GetDirectoryName(path);
   }
 }
