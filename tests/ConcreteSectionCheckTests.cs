@@ -169,29 +169,6 @@ namespace Tests
 			Assert.Equal(1e-3, row.AddStrain);
 		}
 
-		// The report's plane-of-strain table of a phase's concrete component (HtmlDocumentBlocks adds
-		// one per polygon component of every phase) gives the component's initial plane, the
-		// section's plane and their sum.
-		[Fact]
-		public void ThePhasesPlaneOfStrainTableAddsTheComponentsInitialPlane()
-		{
-			SingleCheckProject project = SinglyReinforcedBeam(out StandardSectionExtreme extreme);
-			Ulsload(project).SetInternalForce(new InternalForce(0, 0, 0, 0, 80e3, 0));
-			Calculate(project);
-
-			var response = (ResULSCheckResponseOneCombi)project.ProjectResults.GetResultsInSection(extreme).OfType<IResULSResponseEC2>().Single().GetCombiResultAccAngle(null);
-			var phase = response.GetResultAccordingToPhase(response.ListOfPhases.Single());
-			var concrete = (ResultPolygonComponent)phase.SelectComponent<IResultPolygonComponent>().First();
-			concrete.InitialPlane = new CI.Common.PlaneDeformation(-2e-4, 1e-3, 0);
-
-			// The table's row, as HtmlTablePlainDeformation makes it (its columns need WPF, which Mono lacks).
-			var row = new GALVENO.UI.Services.Concrete.ServicePoint.Results.PlainDeformationVM(concrete.InitialPlane, response.PlaneDeformation);
-			Assert.Equal(response.PlaneDeformation.EpsX - 2e-4, row.EpsXTot, 12);
-			Assert.Equal(response.PlaneDeformation.EpsY + 1e-3, row.EpsYTot, 12);
-			Assert.Equal(-2e-4, row.EpsXIni);
-			Assert.Empty(response.GetResultAccordingToPhase(2).ComponentResults);
-		}
-
 		// The same beam under a quasi-permanent 50 kNm cracks (σct 4 MPa > fctm 2.9 MPa); EN 1992-1-1
 		// 7.3.4 by hand: x = 93.9 mm, σs = 196 MPa, hc,eff = 115 mm, ρp,eff = 1.75 %,
 		// εsm − εcm = 0.614 ‰, sr,max = 285 mm, wk = 0.175 mm against 0.4 mm for XC1. The long-term

@@ -16,6 +16,9 @@ namespace SyneLin.WsLibCssService.LibraryEntities
 		{
 			LibraryPath = libraryPath;
 			CountryCode = countryCode;
+			WsMaterials = new Dictionary<int, MaterialData>();
+			WsCrossSections = new Dictionary<int, CrossSectionData>();
+			WsBoltAssemblies = new Dictionary<int, BoltAssemblyData>();
 		}
 
 		/// <summary>The library folder that the repository stands for.</summary>
@@ -26,14 +29,18 @@ namespace SyneLin.WsLibCssService.LibraryEntities
 		/// <summary>Raised when the repository's entities change (the project's lists then point at them again).</summary>
 		public event EventHandler RepositoryChanged;
 
-		// What it stands for (the library folder's store of the project's materials) is in no file.
-		public Dictionary<int, MaterialData> WsMaterials => default(Dictionary<int, MaterialData>);
+		// The shared lists that the projects' data point at, so that an entity one project adds is the
+		// others' too; how the library folder stores them between sessions is in no file, so each
+		// repository starts empty.
 
-		// What it stands for (the library folder's store of the project's cross-sections) is in no file.
-		public Dictionary<int, CrossSectionData> WsCrossSections => default(Dictionary<int, CrossSectionData>);
+		/// <summary>The shared materials.</summary>
+		public Dictionary<int, MaterialData> WsMaterials { get; }
 
-		// What it stands for (the library folder's store of the project's bolt assemblies) is in no file.
-		public Dictionary<int, BoltAssemblyData> WsBoltAssemblies => default(Dictionary<int, BoltAssemblyData>);
+		/// <summary>The shared cross-sections.</summary>
+		public Dictionary<int, CrossSectionData> WsCrossSections { get; }
+
+		/// <summary>The shared bolt assemblies.</summary>
+		public Dictionary<int, BoltAssemblyData> WsBoltAssemblies { get; }
 
 		// What it stands for (the library entities as the structural model's objects) is in no file.
 		public List<T> GetContainer<T>() => default(List<T>);
