@@ -30,6 +30,9 @@ namespace GALVENO.StructModel.Structure
 
 		void AddLTBRestraintLine(ILTBRestraintLine restraint);
 
+		/// <summary>Stores the web opening.</summary>
+		void AddWebOpening(IWebOpening webOpening);
+
 		/// <summary>Makes a descriptor of an analysis model; the model's manager takes it with AddDescriptor.</summary>
 		IAnalysisModelDescriptor CreateAnalysisModelDescriptor();
 

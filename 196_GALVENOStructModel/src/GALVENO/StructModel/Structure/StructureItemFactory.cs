@@ -81,6 +81,14 @@ namespace GALVENO.StructModel.Structure
 		/// </summary>
 		public void AddNotch(INotch notch) => this.Store(notch, null);
 
+		/// <summary>
+		/// A new web opening at the point on the member's line, stored.
+		/// </summary>
+		public IWebOpening CreateWebOpening(IPointOnLine point) => this.Store<IWebOpening>(new WebOpening { XPosition = point }, null);
+
+		/// <inheritdoc/>
+		public void AddWebOpening(IWebOpening webOpening) => this.Store(webOpening, null);
+
 		private T Store<T>(T item, int? id)
 			where T : class, IModelItem
 		{
