@@ -25,6 +25,10 @@ namespace GALVENO.Results.Nlstress
 {
 }
 
+namespace GALVENO.Results.Nlstress.Services
+{
+}
+
 namespace SyneLin.Connections.DesignModel
 {
 }

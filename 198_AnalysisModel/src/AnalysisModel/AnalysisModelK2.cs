@@ -28,7 +28,15 @@ namespace AnalysisModel
 
 		public IMeshSetup MeshSetupData { get; } = new MeshSetup();
 
-		public ISolverStatus SolverStatus { get; set; }
+		/// <summary>
+		/// The solver is outside (its stand-in runs no analysis), so no run's status is held: the
+		/// model answers as one whose run gave no results.
+		/// </summary>
+		public bool SolverStatus(out ISolverStatus status)
+		{
+			status = null;
+			return false;
+		}
 
 		public SolverAnalysisType SolverAnalysisType { get; set; }
 
@@ -150,7 +158,6 @@ namespace AnalysisModel
 		public void Dispose()
 		{
 			Clear();
-			SolverStatus = null;
 		}
 
 		/// <summary>Removes the model's content (nodes, elements, supports, loads, materials, springs and

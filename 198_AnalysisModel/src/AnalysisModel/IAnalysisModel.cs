@@ -32,7 +32,10 @@ namespace AnalysisModel
 		/// </summary>
 		IMeshSetup MeshSetupData { get; }
 
-		ISolverStatus SolverStatus { get; set; }
+		/// <summary>
+		/// Gives the status of the solver's run on the model; true when the run has finished.
+		/// </summary>
+		bool SolverStatus(out ISolverStatus status);
 
 		/// <summary>
 		/// The folder the solver writes the model's results in, ending with a separator; null for a model held in memory only.

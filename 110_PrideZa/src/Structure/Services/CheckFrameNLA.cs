@@ -36,6 +36,7 @@ using static global::StructuralModelTools.Reinforcement3DOperations;
 using GALVENO.Results.Nlstress;
 using GALVENO.Results.ResultsProvider;
 using SyneLin.IdeaProject;
+using ReinforcedSection = GALVENO.Services.Concrete.ReinforcedSection;
 
 namespace PrideZa.Structure.Services
 {
