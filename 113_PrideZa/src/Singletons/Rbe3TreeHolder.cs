@@ -1,0 +1,12 @@
+namespace Singletons
+{
+	/// <summary>Holder of 113's structure analysis operations: the interpolation elements' tree of an analysis model.</summary>
+	internal static class Rbe3TreeHolder
+	{
+		internal static System.Collections.Generic.IDictionary<int, System.Collections.Generic.IList<int>> InvokeStatic(AnalysisModel.IAnalysisModel analysisModel)
+		{
+			// What it stands for is in no file: it gives its type's default.
+			return null;
+		}
+	}
+}

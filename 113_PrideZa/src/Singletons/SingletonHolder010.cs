@@ -1,0 +1,11 @@
+namespace Singletons
+{
+	/// <summary>Holder of 113's structure analysis operations: a segment's end point.</summary>
+	internal static class SingletonHolder010
+	{
+		internal static CI.Geometry3D.IPoint3D Invoke(CI.Geometry3D.ISegment3D segment)
+		{
+			return segment.EndPoint;
+		}
+	}
+}
