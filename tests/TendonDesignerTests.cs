@@ -225,6 +225,87 @@ namespace Tests
 			Assert.Equal(new float[6], values);
 		}
 
+		// Geometry job: a tendon laid along a design beam of two members (1 m deep about its axis)
+		// from one XZ span: from the axis at each end down in parabolas to a level stretch 0.1 m
+		// over the bottom, from 30 % of the span over 40 % of it. The slices along the beam find
+		// its heights on the tendon's path: a quarter of the drop half-way to the stretch, the
+		// stretch's level in the middle, the axis at the end. A copy onto another tendon runs the same.
+		[Fact]
+		public void TendonHeightsAtTheSlicePositionsComeFromItsSourceSpans()
+		{
+			var storage = new ContainerStorage();
+			var factory = new TendonDesignerProjectClassFactory(storage);
+			IDesignBeam beam = factory.CreateBesignBeam();
+			IMember1D first = Member(storage, "B1", 0, 4), second = Member(storage, "B2", 4, 10);
+			beam.Members.Add(first);
+			beam.Members.Add(second);
+
+			var tendon = new BondedTendon { Name = "T1" };
+			storage.GetContainer<IBondedTendon>().Add(tendon);
+			var reference = new TendonReferenceGeometryMember1D();
+			reference.ListMember.Add(second);
+			reference.ListMember.Add(first);
+			tendon.Geometry = null;
+			tendon.Geometry.ReferenceGeometry = reference;
+			var source = new TendonSourceGeometry2DSpans { PrimaryGeometry = CI.Geometry2D.Projection2D.XZ };
+			tendon.Geometry.SourceGeometry = source;
+			var low = new TendonSourceGeometrySpanPointHorizontalLength { VerticalDistance = VerticalDistanceFrom.Bottom, VerticalDistanceValue = 0.1 };
+			low.SetRelative(true, 0);
+			low.SetHorizontalDistance(HorizontalDistanceFrom.StartBeam, 0);
+			low.SetHorizontalDistanceValue(0.3, 0);
+			low.SetLength(0.4, 0);
+			var span = new TendonSourceGeometrySpan(SourceGeometrySpanType.SpanPoint)
+			{
+				Projection = CI.Geometry2D.Projection2D.XZ,
+				StartPoint = new TendonSourceGeometrySpanPoint { VerticalDistance = VerticalDistanceFrom.StartBeam },
+				EndPoint = new TendonSourceGeometrySpanPoint { VerticalDistance = VerticalDistanceFrom.StartBeam },
+				MidPoint = low,
+				TopLine = Line(0.5),
+				BottomLine = Line(-0.5),
+				ReferenceGeometry = reference,
+			};
+			source.SpansXZ.Add(span);
+			source.SpansXY.Add(new TendonSourceGeometrySpan(SourceGeometrySpanType.Span) { StartPoint = new TendonSourceGeometrySpanPoint(), EndPoint = new TendonSourceGeometrySpanPoint(), TopLine = Line(0.2), BottomLine = Line(-0.2) });
+
+			Assert.Equal(new[] { first, second }, reference.SortedMembers);
+			Assert.Equal(beam.GetLength(), reference.ReferenceCurve.GetLength(), 9);
+			Assert.True(tendon.Geometry.IsValid);
+			var heights = new List<double>();
+			foreach (double x in new[] { 1.5, 5, 10 })
+			{
+				ISlicePosition slice = factory.CreateSlicePosition();
+				beam.CheckPositions.Add(slice);
+				slice.Member = first;
+				slice.OnMember = false;
+				slice.Position = x;
+				heights.Add(HeightAt(tendon.Geometry.SourceGeometry.CurveXZ, slice.Position));
+			}
+
+			Assert.Equal(-0.3, heights[0], 3);
+			Assert.Equal(-0.4, heights[1], 9);
+			Assert.Equal(0, heights[2], 9);
+
+			var copy = new TendonSourceGeometry2DSpans();
+			source.CopyTo(copy, reference);
+			Assert.Equal(-0.4, HeightAt(copy.CurveXZ, 5), 9);
+			low.SetLength(0, 10);
+			Assert.Equal(-0.4, HeightAt(source.CurveXZ, 3), 9);
+			Assert.Equal(-0.4, HeightAt(copy.CurveXZ, 6.5), 9);
+		}
+
+		private static CI.Geometry2D.IPolyLine2D Line(double height)
+		{
+			var line = new CI.Geometry2D.PolyLine2D { StartPoint = new System.Windows.Point(0, height) };
+			line.Segments.Add(new CI.Geometry2D.LineSegment2D(new System.Windows.Point(10, height)));
+			return line;
+		}
+
+		private static double HeightAt(CI.Geometry2D.IPolyLine2D curve, double x)
+		{
+			Assert.True(CI.Geometry2D.GeomTools2D.GetIntersectionWithPolyline(new System.Windows.Point(x, -10), new System.Windows.Vector(0, 1), curve, CI.Geometry2D.IntersectionType.StartPoint, false, out System.Windows.Point point, out _, out _));
+			return point.Y;
+		}
+
 		// Tendon client job: the client's setup (shown task, projection) changes through its wrapper,
 		// and the undo service takes a change back.
 		[Fact]
