@@ -1,5 +1,8 @@
 using System;
+using System.Linq;
 using CI.DataModel;
+using GALVENO.Services.Prestress;
+using GALVENO.StructModel.Libraries.Prestress;
 using GALVENO.StructModel.Libraries.Material;
 using GALVENO.StructModel.Loading;
 
@@ -7,10 +10,10 @@ namespace GALVENO.StructModel.Structure
 {
 	/// <summary>
 	/// A post-tensioned tendon of the structure: its strands, the load case it is stressed in, its
-	/// duct and its geometry.
+	/// duct and its geometry, and how it is stressed (the data of its losses' calculation).
 	/// </summary>
 	[Serializable]
-	public class BondedTendon : ElementBase, IBondedTendon
+	public class BondedTendon : ElementBase, IBondedTendon, ITendonCalculationData
 	{
 		private ITendonGeometry geometry;
 
@@ -45,5 +48,48 @@ namespace GALVENO.StructModel.Structure
 
 		/// <inheritdoc/>
 		public ITendonDuct Duct { get; } = new TendonDuct();
+	
+		/// <inheritdoc/>
+		public TendonIndication Indication { get; set; }
+
+		/// <inheritdoc/>
+		public IStressingProcedureType StressingProcedure { get; set; }
+
+		/// <inheritdoc/>
+		public double FrictionCoefficient { get; set; }
+
+		/// <inheritdoc/>
+		public double UnintendedAngularChangePerUnit { get; set; }
+
+		/// <inheritdoc/>
+		public double InitialStressBegin { get; set; }
+
+		/// <inheritdoc/>
+		public double InitialStressEnd { get; set; }
+
+		/// <inheritdoc/>
+		public double StressDuringCorrectingBegin { get; set; }
+
+		/// <inheritdoc/>
+		public double StressDuringCorrectingEnd { get; set; }
+
+		/// <inheritdoc/>
+		public double AnchorageSetBegin { get; set; }
+
+		/// <inheritdoc/>
+		public double AnchorageSetEnd { get; set; }
+
+		/// <inheritdoc/>
+		public double DurationOfKeepingStress { get; set; }
+
+		/// <inheritdoc/>
+		public double DurationOfShortTermRelaxation { get; set; }
+
+		/// <summary>
+		/// Gets the largest stress the anchorages take: the highest of the stresses the tendon is
+		/// stressed and corrected with at its two ends (the tendon grids show the anchorage's force
+		/// as it times the area).
+		/// </summary>
+		public double MaxAnchorageStress => new[] { this.InitialStressBegin, this.InitialStressEnd, this.StressDuringCorrectingBegin, this.StressDuringCorrectingEnd }.Max();
 	}
 }
