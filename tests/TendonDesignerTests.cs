@@ -229,19 +229,21 @@ namespace Tests
 		// from one XZ span: from the axis at each end down in parabolas to a level stretch 0.1 m
 		// over the bottom, from 30 % of the span over 40 % of it. The slices along the beam find
 		// its heights on the tendon's path: a quarter of the drop half-way to the stretch, the
-		// stretch's level in the middle, the axis at the end. A copy onto another tendon runs the same.
+		// stretch's level in the middle, the axis at the end. The model's next tendon, made from the
+		// first, is stressed as it is, and a copy of the source geometry runs it the same way.
 		[Fact]
 		public void TendonHeightsAtTheSlicePositionsComeFromItsSourceSpans()
 		{
-			var storage = new ContainerStorage();
+			var model = new StructuralModel();
+			var storage = (ContainerStorage)model.ContainerStorage;
 			var factory = new TendonDesignerProjectClassFactory(storage);
 			IDesignBeam beam = factory.CreateBesignBeam();
 			IMember1D first = Member(storage, "B1", 0, 4), second = Member(storage, "B2", 4, 10);
 			beam.Members.Add(first);
 			beam.Members.Add(second);
 
-			var tendon = new BondedTendon { Name = "T1" };
-			storage.GetContainer<IBondedTendon>().Add(tendon);
+			IBondedTendon tendon = model.StructureItemFactory.CreateBondedTendon(model.PrestressFactory, null);
+			Assert.Same(tendon, storage.GetContainer<IBondedTendon>().Single());
 			var reference = new TendonReferenceGeometryMember1D();
 			reference.ListMember.Add(second);
 			reference.ListMember.Add(first);
@@ -285,9 +287,16 @@ namespace Tests
 			Assert.Equal(-0.4, heights[1], 9);
 			Assert.Equal(0, heights[2], 9);
 
+			((BondedTendon)tendon).StressingProcedure = model.PrestressFactory.CreateStressingProcedureType(ProcedureType.PostTension);
+			((BondedTendon)tendon).InitialStressBegin = 1.3e9;
+			var next = (BondedTendon)model.StructureItemFactory.CreateBondedTendon(model.PrestressFactory, tendon);
+			Assert.Equal(1.3e9, next.MaxAnchorageStress);
+			Assert.Equal(ProcedureType.PostTension, next.StressingProcedure.ProcedureType);
+			Assert.NotSame(((BondedTendon)tendon).StressingProcedure, next.StressingProcedure);
 			var copy = new TendonSourceGeometry2DSpans();
 			source.CopyTo(copy, reference);
-			Assert.Equal(-0.4, HeightAt(copy.CurveXZ, 5), 9);
+			next.Geometry.SourceGeometry = copy;
+			Assert.Equal(-0.4, HeightAt(next.Geometry.SourceGeometry.CurveXZ, 5), 9);
 			low.SetLength(0, 10);
 			Assert.Equal(-0.4, HeightAt(source.CurveXZ, 3), 9);
 			Assert.Equal(-0.4, HeightAt(copy.CurveXZ, 6.5), 9);

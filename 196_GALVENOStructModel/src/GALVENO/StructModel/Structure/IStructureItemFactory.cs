@@ -47,5 +47,11 @@ namespace GALVENO.StructModel.Structure
 
 		/// <summary>Creates a design member of a substructure under the id; the substructure's geometry holds it.</summary>
 		IDesignMemberInSubStructure CreateDesMemInSubStructure(int id);
+
+		/// <summary>
+		/// Creates a post-tensioned tendon and keeps it in the storage; given a prototype (the last
+		/// tendon, or the one copied), it is stressed and made as the prototype is.
+		/// </summary>
+		IBondedTendon CreateBondedTendon(GALVENO.StructModel.Libraries.Prestress.IPrestressItemFactory prestressFactory, IBondedTendon prototype);
 	}
 }

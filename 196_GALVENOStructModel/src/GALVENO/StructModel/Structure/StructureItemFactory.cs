@@ -81,6 +81,41 @@ namespace GALVENO.StructModel.Structure
 		/// </summary>
 		public void AddNotch(INotch notch) => this.Store(notch, null);
 
+		/// <summary>
+		/// Creates a post-tensioned tendon and keeps it in the storage. Given a prototype, it takes
+		/// the prototype's steel, strands, load case, duct and how it is stressed, with a stressing
+		/// procedure of its own of the prototype's kind made by the prestress factory.
+		/// </summary>
+		public IBondedTendon CreateBondedTendon(GALVENO.StructModel.Libraries.Prestress.IPrestressItemFactory prestressFactory, IBondedTendon prototype)
+		{
+			var tendon = new BondedTendon();
+			if (prototype != null)
+			{
+				tendon.Material = prototype.Material;
+				tendon.NumberOfStrand = prototype.NumberOfStrand;
+				tendon.LoadCase = prototype.LoadCase;
+				tendon.Duct.Diameter = prototype.Duct.Diameter;
+				tendon.Duct.Material = prototype.Duct.Material;
+				if (prototype is GALVENO.Services.Prestress.ITendonCalculationData data)
+				{
+					tendon.Indication = data.Indication;
+					tendon.StressingProcedure = data.StressingProcedure == null || prestressFactory == null ? data.StressingProcedure : prestressFactory.CreateStressingProcedureType(data.StressingProcedure.ProcedureType);
+					tendon.FrictionCoefficient = data.FrictionCoefficient;
+					tendon.UnintendedAngularChangePerUnit = data.UnintendedAngularChangePerUnit;
+					tendon.InitialStressBegin = data.InitialStressBegin;
+					tendon.InitialStressEnd = data.InitialStressEnd;
+					tendon.StressDuringCorrectingBegin = data.StressDuringCorrectingBegin;
+					tendon.StressDuringCorrectingEnd = data.StressDuringCorrectingEnd;
+					tendon.AnchorageSetBegin = data.AnchorageSetBegin;
+					tendon.AnchorageSetEnd = data.AnchorageSetEnd;
+					tendon.DurationOfKeepingStress = data.DurationOfKeepingStress;
+					tendon.DurationOfShortTermRelaxation = data.DurationOfShortTermRelaxation;
+				}
+			}
+
+			return this.Store<IBondedTendon>(tendon, null);
+		}
+
 		private T Store<T>(T item, int? id)
 			where T : class, IModelItem
 		{
