@@ -1,13 +1,17 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using CI.DataModel;
 using CI.Geometry3D;
 
 namespace GALVENO.StructModel.Structure
 {
-	/// <summary>A tendon laid along members: its reference curve is their axes, one after the other.</summary>
+	/// <summary>
+	/// A tendon laid along members: its reference curve is their axes, one after the other. It is
+	/// a model item, as the tendon editor marks it modified when a tendon is copied.
+	/// </summary>
 	[Serializable]
-	public class TendonReferenceGeometryMember1D : ITendonReferenceGeometryMember1D
+	public class TendonReferenceGeometryMember1D : ElementBase, ITendonReferenceGeometryMember1D
 	{
 		/// <inheritdoc/>
 		public IList<IMember1D> ListMember { get; } = new List<IMember1D>();
