@@ -19,6 +19,8 @@ namespace Fluent
 
         public ObservableCollection<UIElement> ToolBarItems { get; } = new ObservableCollection<UIElement>();
 
+        public ObservableCollection<QuickAccessMenuItem> QuickAccessItems { get; } = new ObservableCollection<QuickAccessMenuItem>();
+
         public RibbonTabItem SelectedTabItem { get => (RibbonTabItem)this.GetValue(SelectedTabItemProperty); set => this.SetValue(SelectedTabItemProperty, value); }
 
         public object Menu { get => this.GetValue(MenuProperty); set => this.SetValue(MenuProperty, value); }

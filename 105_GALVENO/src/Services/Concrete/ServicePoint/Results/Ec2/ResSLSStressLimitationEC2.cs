@@ -1,4 +1,9 @@
+using System.Collections.Generic;
+using System.Linq;
 using CI.Common;
+using GALVENO.Analysis;
+using GALVENO.Services.Concrete.SectionModel;
+using GALVENO.Services.Setup;
 
 namespace GALVENO.Services.Concrete.ServicePoint.Results.Ec2
 {
@@ -29,5 +34,70 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results.Ec2
 
 		/// <summary>Gets the angle at which the decisive combination is checked (null where the check is not made at an angle).</summary>
 		public double? CheckAngle => this.ExtremeCombi?.CheckAngle;
+
+		/// <summary>Gets the kind of the decisive combination.</summary>
+		public CombinationType CombiType => this.ExtremeCombi?.CombiType ?? default(CombinationType);
+
+		/// <summary>Gets the section's extreme results in the decisive combination.</summary>
+		public GALVENO.Services.Concrete.ServicePoint.Results.IExtremeResultsOnCSS Extremes => this.StressLimitationExtremeCombi?.Extremes;
+
+		/// <summary>Gets the number of the decisive point (fibre, bar or tendon) of the decisive combination.</summary>
+		public int Index => this.DecisivePoint?.PointIndex ?? 0;
+
+		/// <summary>Gets the number of the concrete component that holds the decisive fibre.</summary>
+		public int ComponentIndex => this.StressLimitationExtremeCombi?.CheckComponentWithExtremePoint?.Index ?? 0;
+
+		/// <summary>Gets the stress in the decisive point.</summary>
+		public double Stress => this.DecisivePoint?.Stress ?? 0.0;
+
+		/// <summary>Gets the limit stress in the decisive point.</summary>
+		public double LimitStress => this.DecisivePoint?.LimStress ?? 0.0;
+
+		/// <summary>Gets the combinations' results whose extreme point of the component kind (the concrete: complete, the reinforcement: Steel, or Tendon) is checked.</summary>
+		public IEnumerable<ResSLSStressLimitationOneCombiEC2> ListOfResultExtremeCombinationPoints(CssCompModelAttribute component, NationalAnnexCode annexCode)
+		{
+			// Each combination was checked under the annex the caller names, so the annex does not narrow the list.
+			return this.CombiResults.OfType<ResSLSStressLimitationOneCombiEC2>().Where(c => ExtremePoint(c, component) != null);
+		}
+
+		/// <summary>Gets the combinations' results that have a decisive concrete fibre.</summary>
+		public IEnumerable<ResSLSStressLimitationOneCombiEC2> DecisiveConcreteFibers => this.CombiResults.OfType<ResSLSStressLimitationOneCombiEC2>().Where(c => c.DecisiveConcreteFiber != null);
+
+		private ResultCheckPoint DecisivePoint
+		{
+			get
+			{
+				ResSLSStressLimitationOneCombiEC2 combi = this.StressLimitationExtremeCombi;
+				if (combi == null)
+				{
+					return null;
+				}
+
+				switch (this.TypeCheck)
+				{
+					case TypeSLSLimitStressCheck.CE_Limit_Tendon:
+						return combi.TendonExtremePoint;
+					case TypeSLSLimitStressCheck.CE_Limit_StressTensionReinfar:
+					case TypeSLSLimitStressCheck.SteelConstLocalStressLayerSLS:
+						return combi.ReinforcementExtremePoint;
+					default:
+						return combi.DecisiveConcreteFiber ?? combi.ConcreteExtremePoint;
+				}
+			}
+		}
+
+		private static ResultCheckPoint ExtremePoint(ResSLSStressLimitationOneCombiEC2 combi, CssCompModelAttribute component)
+		{
+			switch (component)
+			{
+				case CssCompModelAttribute.Tendon:
+					return combi.TendonExtremePoint;
+				case CssCompModelAttribute.Steel:
+				case CssCompModelAttribute.Reinforcement:
+					return combi.ReinforcementExtremePoint;
+				default:
+					return combi.ConcreteExtremePoint;
+			}
+		}
 	}
 }

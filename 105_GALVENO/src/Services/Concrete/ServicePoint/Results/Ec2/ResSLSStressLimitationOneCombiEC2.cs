@@ -19,6 +19,9 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results.Ec2
 		/// <summary>Gets or sets the concrete fibre that decides the check.</summary>
 		public ResultCheckPoint DecisiveConcreteFiber { get; set; }
 
+		/// <summary>Gets or sets the concrete component (polygon) that holds the decisive fibre.</summary>
+		public GALVENO.Concrete.Results.IResultPolygonComponent CheckComponentWithExtremePoint { get; set; }
+
 		/// <summary>Gets or sets the creep of the concrete that the long-term stresses are worked out with.</summary>
 		public IResCreepAndShrinkageOneTimeInterval CreepCoefficient { get; set; }
 	}
