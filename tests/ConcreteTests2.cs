@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Windows;
 using CI.Common;
 using GALVENO.UI.Services.Concrete.ServicePoint.Results.Converters;
@@ -43,6 +44,37 @@ namespace Tests
 
 			Assert.Equal(20001, row.ResultComponentWithEpsrId);
 			Assert.Equal(10001, row.ResultComponentWithEpsttId);
+		}
+
+		// The EC2 stress limitation chapter: its summary row shows the decisive combination's point
+		// of the checked component (here the concrete), and the reinforcement table lists only the
+		// combinations in which a bar was checked.
+		[Fact]
+		public void StressLimitationSummaryShowsTheDecisiveCombinationsPoint()
+		{
+			var annex = GALVENO.Services.Setup.NationalAnnexCode.None;
+			var check = new GALVENO.Services.Concrete.ServicePoint.Results.Ec2.ResSLSStressLimitationEC2 { TypeCheck = GALVENO.Services.Concrete.ServicePoint.Results.Ec2.TypeSLSLimitStressCheck.CE_Limit_StressCompresionConcrete };
+			check.CombiResults.Add(new GALVENO.Services.Concrete.ServicePoint.Results.Ec2.ResSLSStressLimitationOneCombiEC2
+			{
+				CheckValue = 0.4,
+				ConcreteExtremePoint = new GALVENO.Services.Concrete.ServicePoint.Results.ResultCheckPoint { PointIndex = 2, Stress = -8e6, LimStress = -20e6 },
+			});
+			check.CombiResults.Add(new GALVENO.Services.Concrete.ServicePoint.Results.Ec2.ResSLSStressLimitationOneCombiEC2
+			{
+				CheckValue = 0.9,
+				ConcreteExtremePoint = new GALVENO.Services.Concrete.ServicePoint.Results.ResultCheckPoint { PointIndex = 5, Stress = -18e6, LimStress = -20e6 },
+				ReinforcementExtremePoint = new GALVENO.Services.Concrete.ServicePoint.Results.ResultCheckPoint { PointIndex = 1, Stress = 300e6, LimStress = 400e6 },
+			});
+
+			var summary = new GALVENO.ConcServicePresentation.Presenters.SummaryStressLimitationVM(check, annex);
+			Assert.Equal(-18e6, summary.Stress);
+			Assert.Equal(-20e6, summary.LimitStress);
+			Assert.Equal(0.9, summary.CheckValue);
+
+			var bars = check.ListOfResultExtremeCombinationPoints(GALVENO.Services.Concrete.SectionModel.CssCompModelAttribute.Steel, annex).Select(c => new GALVENO.ConcServicePresentation.Presenters.ReinforcementStressLimitationResultVM(c, annex)).ToList();
+			Assert.Single(bars);
+			Assert.Equal(300e6, bars[0].Stress);
+			Assert.Equal(2, check.ListOfResultExtremeCombinationPoints(GALVENO.Services.Concrete.SectionModel.CssCompModelAttribute.complete, annex).Count());
 		}
 	}
 }
