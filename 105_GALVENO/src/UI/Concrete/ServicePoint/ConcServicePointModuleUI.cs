@@ -21,6 +21,8 @@ using Prism.Ioc;
 using Prism.Modularity;
 using Prism.Regions;
 using System.Windows.Controls;
+// 105's obfuscated GALVENO.ConcServicePresentation.Control (imported above) would make the views' base type ambiguous.
+using Control = System.Windows.Controls.Control;
 using Unity;
 using GALVENO.UI.Concrete.ServicePoint.Presenters.CodeValuesPresenter;
 using GALVENO.UI.Concrete.ServicePoint.Presenters;
