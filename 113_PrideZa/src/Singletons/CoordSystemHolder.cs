@@ -5,7 +5,7 @@ namespace Singletons
 	{
 		internal static CI.Geometry3D.IMatrix44 InvokeStatic(SyneLin.Connections.Model.IPlate plate)
 		{
-			// What it stands for is in no file: it gives its type's default.
+			// It stands for 039's AnalysisModelCreatorOperations.GetCoordSystemFE, which is pending with its pieces (another version of the connection model): until it builds, it gives its type's default.
 			return null;
 		}
 	}

@@ -5,7 +5,7 @@ namespace Singletons
 	{
 		internal static int InvokeStatic(int uniqueId, bool opositeSide)
 		{
-			// What it stands for is in no file: it gives its type's default.
+			// It stands for 039's AnalysisModelCreatorOperations.GetProperWeldPlateId, which is pending with its pieces (another version of the connection model): until it builds, it gives its type's default.
 			return 0;
 		}
 	}

@@ -5,7 +5,7 @@ namespace Singletons
 	{
 		internal static System.Collections.Generic.IDictionary<int, System.Collections.Generic.IList<System.Collections.Generic.IList<AnalysisModel.ForceInNode>>> InvokeStatic(AnalysisModel.IAnalysisModel analysisModel, SyneLin.Connections.Model.IConnectedBeam beam, System.Collections.Generic.IEnumerable<double> absPositions)
 		{
-			// What it stands for is in no file: it gives its type's default.
+			// It stands for 039's AnalysisModelCreatorOperations.GetNodeWeightSection, which is pending with its pieces (another version of the connection model): until it builds, it gives its type's default.
 			return null;
 		}
 	}

@@ -5,7 +5,7 @@ namespace Singletons
 	{
 		internal static System.Collections.Generic.IDictionary<int, System.Collections.Generic.IList<int>> InvokeStatic(AnalysisModel.IAnalysisModel analysisModel)
 		{
-			// What it stands for is in no file: it gives its type's default.
+			// It stands for 039's AnalysisModelCreatorOperations.Rbe3Tree, which is pending with its pieces (another version of the connection model): until it builds, it gives its type's default.
 			return null;
 		}
 	}
