@@ -31,6 +31,12 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
         public double DashSize { get; set; }
         public string Description { get; set; }
         public Color Color { get; set; }
+
+        // The names under which 008's PresentGraphs reads a curve's setting.
+        public Int32 CurvatureIndex => Index;
+        public double AddCurveScale => DashSize;
+        public string CurveText => Description;
+        public Color CurveColor => Color;
     }
 
     public class UserValueInGraph
@@ -50,6 +56,12 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
         public System.Windows.Point Yvalue { get; set; }
         public bool LabelXValue { get; set; }
         public bool LabelYValue { get; set; }
+
+        // The names under which 008's PresentGraphs reads and clears a user value.
+        public System.Windows.Point Point => Xvalue;
+        public System.Windows.Point PointEnd => Yvalue;
+        public bool AxisXLabel { get => LabelXValue; set => LabelXValue = value; }
+        public bool AxisYLabel { get => LabelYValue; set => LabelYValue = value; }
     }
 
     public class GraphSetup
@@ -131,5 +143,19 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
 
         public double ScaleAxisX { get; set; }
         public double ScaleAxisY { get; set; }
+
+        // The names under which 008's PresentGraphs reads the setup and sets its scales.
+        public IValueConverter AxisXConverter => ConvertorX;
+        public IValueConverter AxisYConverter => ConvertorY;
+        public bool IsAxisXTime => ConvertXValuesToDay;
+        public bool IsAxisXLbl => LabelXAxisRotated;
+        public bool IsAxisYVert => LabelBeginning;
+        public double? MinDist => MinPercDistToLabelUseValue;
+        public string AxisXUnitLabel => AxisXLabel;
+        public string GraphScaleUnit => AxisYLabel;
+        public string GraphScaleLabel => Header;
+        public IEnumerable<CurveSetting> CurvesSetup => CurvesSetting;
+        public double GraphScaleAxisX { get => ScaleAxisX; set => ScaleAxisX = value; }
+        public double GraphScaleAxisY { get => ScaleAxisY; set => ScaleAxisY = value; }
     }
 }

@@ -5,32 +5,31 @@ using System.Windows;
 namespace CI.Mathematics
 {
 	/// <summary>
-	/// A graph of one or more curves given by their points; its axes cross at the smallest
-	/// values of its points.
+	/// A graph of one or more curves over two axes. An axis point holds its plot coordinate in X
+	/// and the value it marks in Y; a curve's points are in plot coordinates.
 	/// </summary>
 	public class Graph
 	{
-		public IList<IList<Point>> Curves { get; } = new List<IList<Point>>();
+		public GraphAxis AxisX { get; } = new GraphAxis();
+
+		public GraphAxis AxisY { get; } = new GraphAxis();
+
+		public IList<GraphCurvature> AdditionalCurvatures { get; } = new List<GraphCurvature>();
 
 		/// <summary>
-		/// The point of the X axis at the value.
+		/// The point of the X axis at the value: its plot coordinate in X, the value in Y.
 		/// </summary>
 		public Point GetPoint_X_axis(double x)
 		{
-			return new Point(x, AllPoints().Select(p => p.Y).DefaultIfEmpty(0.0).Min());
+			return new Point(AxisX.GetCoordinate(x), x);
 		}
 
 		/// <summary>
-		/// The point of the Y axis at the value.
+		/// The point of the Y axis at the value: its plot coordinate in X, the value in Y.
 		/// </summary>
 		public Point GetPoint_Y_axis(double y)
 		{
-			return new Point(AllPoints().Select(p => p.X).DefaultIfEmpty(0.0).Min(), y);
-		}
-
-		private IEnumerable<Point> AllPoints()
-		{
-			return Curves.SelectMany(c => c);
+			return new Point(AxisY.GetCoordinate(y), y);
 		}
 	}
 }

@@ -115,7 +115,7 @@ namespace CI.SceneDrw2D
     public ISceneItem AddText(string text, double height, Point position = default(Point), double angle = 0, TextAlign align = TextAlign.Default, FontPattern font = null, object tag = null)
       => Put(new Text(text, height, position, angle, align, font), tag);
 
-    public ISceneItem CreateText(string text, double height, Point position, double angle, TextAlign align, FontPattern font, object tag = null)
+    public ISceneItem CreateText(string text, double height, Point position, double angle, TextAlign align, FontPattern font = null, object tag = null)
       => AddText(text, height, position, angle, align, font, tag);
 
     /// <summary>The label of a point.</summary>
@@ -133,6 +133,9 @@ namespace CI.SceneDrw2D
     public ISceneItem AddRegion(Path2D path, Brush brush, object tag = null) => AddRegion(path, null, brush, tag);
 
     public ISceneItem AddPath(Path2D path, Pen pen, Brush brush = null, object tag = null) => AddRegion(path, pen, brush, tag);
+
+    /// <summary>An open polyline through the points.</summary>
+    public ISceneItem CreateCurve(IEnumerable<Point> points, Pen pen, object tag = null) => AddRegion(new Path2D(points, false), pen, null, tag);
 
     public ISceneItem AddItem(Path2D path, Brush brush) => AddRegion(path, null, brush, null);
 
