@@ -51,6 +51,12 @@ namespace FrameModeler.Properties {
             }
         }
         
+        public static string BeamWizardDialogTitle {
+            get {
+                return ResourceManager.GetString("BeamWizardDialogTitle", resourceCulture);
+            }
+        }
+        
         public static string ColumnWizardDialogTitle {
             get {
                 return ResourceManager.GetString("ColumnWizardDialogTitle", resourceCulture);

@@ -67,6 +67,40 @@ namespace FrameModeler.DataProviderService.Data {
     public LoadPlaneType LoadPlaneType => ProjectData.LoadPlaneType;
 
     /// <summary>
+    /// Whether the project is of prestressed members: its material holds prestressing (strict:
+    /// it is of prestressing only).
+    /// </summary>
+    public bool IsPrestressModel(bool strict) {
+      if (ProjectData == null)
+        return false;
+      return strict ? ProjectData.MaterialType == MaterialType.Prestress : (ProjectData.MaterialType & MaterialType.Prestress) != 0;
+    }
+
+    /// <summary>
+    /// Whether the project is calculated by the time-dependent analysis: a prestressed beam or
+    /// bridge, whose prestress losses run over time.
+    /// </summary>
+    public bool IsTDAAnalysis(bool strict) {
+      return (SubApp == TypeSubApp.Beam || SubApp == TypeSubApp.Bridge) && IsPrestressModel(strict);
+    }
+
+    /// <summary>
+    /// Whether the licence holds the time-dependent analysis. The licence's key of that module is
+    /// in no file; the check stays in force and refuses.
+    /// </summary>
+    public bool CheckTDAProtection() {
+      return false;
+    }
+
+    /// <summary>
+    /// Whether the wizard is to go on after an open model's import: the model brought no load
+    /// cases or no combinations, which the wizard then adds.
+    /// </summary>
+    public bool OpenWizardAfterImportIOM() {
+      return LoadCase.Count == 0 || Combination.Count == 0;
+    }
+
+    /// <summary>
     /// Takes every member of from into to; the collections are shared, not copied, so objects
     /// that hold to see the new data.
     /// </summary>

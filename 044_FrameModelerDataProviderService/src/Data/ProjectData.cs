@@ -19,5 +19,13 @@ namespace FrameModeler.DataProviderService.Data {
 
     [DataMember]
     public LoadPlaneType LoadPlaneType { get; set; }
+
+    /// <summary>The national annex of the design code.</summary>
+    [DataMember]
+    public AnnexType AnnexCode { get; set; }
+
+    /// <summary>The kind of check the project is designed for (the check services' own numbering).</summary>
+    [DataMember]
+    public int TypeCheck { get; set; }
   }
 }

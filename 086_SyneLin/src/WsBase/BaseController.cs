@@ -11,7 +11,7 @@ namespace SyneLin.WsBase
     /// <typeparam name="D">model data</typeparam>
     /// <typeparam name="VM">view model</typeparam>
     /// <typeparam name="S">UI status</typeparam>
-    public abstract class BaseController<D, VM, S> : INotifyPropertyChanged
+    public abstract class BaseController<D, VM, S> : ControllerViewHooks, INotifyPropertyChanged
         where D : class
         where S : class, new()
         where VM : class, IDataViewModel<D, S>

@@ -1,5 +1,6 @@
 using System;
 using SyneLin.Common;
+using SyneLin.WsLib;
 
 namespace SyneLin.WsBase
 {
@@ -14,5 +15,20 @@ namespace SyneLin.WsBase
         /// repaired data.
         /// </summary>
         void SyncWithCheckProject(Action<D> callback);
+
+        /// <summary>
+        /// Hands the project's data, as the view model edits it, to the service; the callback gets
+        /// the service's error message (null: taken).
+        /// </summary>
+        void UpdateModelerData(object viewModel, Action<string> callback);
+
+        /// <summary>Checks (and with synchronize, repairs) the project's design project.</summary>
+        void CheckProjectSynchronize(bool synchronize, Action<SynchronizeEventData> callback);
+
+        /// <summary>Has the service calculate the project.</summary>
+        void GoCalculate(Action<CalculationEventData> callback);
+
+        /// <summary>The project written as the stream that id names (null: none).</summary>
+        void GetStream(string id, byte[] data, Action<byte[]> callback);
     }
 }

@@ -1,11 +1,16 @@
 using System;
+using System.Diagnostics;
+using System.IO;
+using CI.Common;
 using CI.ProjectData;
 using Prism.Commands;
 using Prism.Events;
 using Prism.Regions;
 using SyneLin.Common;
 using SyneLin.Common.PlugIn;
+using SyneLin.Controls;
 using SyneLin.PlugIn.Framework;
+using SyneLin.WsBase.ReportPlugIn;
 using SyneLin.WsLib;
 using Unity;
 
@@ -56,6 +61,18 @@ namespace SyneLin.WsBase
 
         /// <summary>What the wizard gave for the next new project (null: the service's default).</summary>
         public object WizardData { get; set; }
+
+        /// <summary>The project's data came from a recovery snapshot (CanBeOpenTemp); the program takes it once.</summary>
+        protected bool IsFromRecovery { get; set; }
+
+        /// <summary>The project is to be synchronized with its design project (set before an import or a sync).</summary>
+        public bool SyncRequired { get; set; }
+
+        /// <summary>Another program hosts the modeler and hands it the project; a standalone start is not hosted.</summary>
+        public bool IsHosted { get; set; }
+
+        /// <summary>The project's data provider in the service.</summary>
+        public IWsDataProviderDAL<D, S> DataProvider => myDalModel.Provider;
 
         private void ProjectAction(string arg)
         {
@@ -158,6 +175,7 @@ namespace SyneLin.WsBase
         {
             myDalModel.Close(() =>
             {
+                DeleteTempData();
                 OnDataChanged(null);
                 SetViewModel(null);
             });
@@ -167,7 +185,13 @@ namespace SyneLin.WsBase
         {
             myViewModel = viewModel;
             if (viewModel != null)
+            {
                 OnNewViewModel();
+                if (myRegionManager != null)
+                    ShowDataControl(myRegionManager);
+                if (myContainer.IsRegistered<IReportPlugIn>())
+                    SetReportPlugIn(myContainer.Resolve<IReportPlugIn>(), CreateReportProvider());
+            }
             myEventAggregator.GetEvent<ProjectChangedEvent<VM>>().Publish(new ProjectChangedEventArg<VM> { ViewModel = viewModel });
             RefreshUI();
         }
@@ -190,6 +214,7 @@ namespace SyneLin.WsBase
         public override void OnUIStatusChanged(NavigatorEventArg<D> newStatus)
         {
             myCurrentStatus = newStatus.Status;
+            RegenerateRibbonGroups();
             RefreshUI();
         }
 
@@ -253,6 +278,161 @@ namespace SyneLin.WsBase
         protected virtual IProjectData GetProjectData()
         {
             return null;
+        }
+
+        /// <summary>
+        /// Has the service take the project's data and calculate it with the analysis that
+        /// GetCalculationType asks for; the callback runs once the solver answered (or the data
+        /// was refused, which is shown).
+        /// </summary>
+        protected void CalculateProject(Action callback)
+        {
+            DataProvider.UpdateModelerData(myViewModel, message =>
+            {
+                if (message != null)
+                {
+                    MessageDialog.MessageTreadSafe(Properties.Resources.MsgTitleWriteData, message, MessageDesign.Error);
+                    callback?.Invoke();
+                    return;
+                }
+                myContainer.Resolve<SolverOptions>(WsBaseNames.SolverOptions).AnalysisType = GetCalculationType();
+                DataProvider.GoCalculate(result =>
+                {
+                    OnCalculationCallBack(result);
+                    callback?.Invoke();
+                });
+            });
+        }
+
+        /// <summary>
+        /// After a calculation (by a check service too) the project's plug-ins are made for the
+        /// project anew and shown as they apply, then the solver's answer is taken.
+        /// </summary>
+        protected void RefreshUIAfterCalculation(IProjectInfo projectInfo, IWsPluginManager pluginManager, CalculationEventData result, Action callback)
+        {
+            pluginManager.CreatePlugins(projectInfo);
+            pluginManager.RefreshVisibilityPlugins();
+            OnCalculationCallBack(result);
+            callback?.Invoke();
+        }
+
+        /// <summary>Releases the project's plug-ins.</summary>
+        protected void ReleasePGAdmin()
+        {
+            if (myContainer.IsRegistered<IWsPluginManager>())
+                myContainer.Resolve<IWsPluginManager>().ReleasePlugins();
+        }
+
+        /// <summary>
+        /// Has the service write the project as the stream that cmd names and saves it in a file
+        /// that the user picks (header: the dialog's title, ext: the file's extension); the
+        /// callback gets the file. Nothing is written when the service gives no stream.
+        /// </summary>
+        protected void LoadAndSaveStream(string cmd, string header, string ext, Action<string> callback)
+        {
+            var dialog = new Microsoft.Win32.SaveFileDialog { Title = header, DefaultExt = ext, AddExtension = true, Filter = string.Format("{0} (*.{1})|*.{1}", header, ext) };
+            if (dialog.ShowDialog() != true)
+                return;
+            string fileName = dialog.FileName;
+            DataProvider.GetStream(cmd, null, stream =>
+            {
+                if (stream == null)
+                    return;
+                File.WriteAllBytes(fileName, stream);
+                callback?.Invoke(fileName);
+            });
+        }
+
+        /// <summary>
+        /// Writes the modeler's data into the project folder, where the check services read it.
+        /// </summary>
+        protected void SaveFileCheckModelerData(D data)
+        {
+            string fileName = Path.Combine(myDalModel.ProjectDir, DefaultFileNames.ModelerDataDirectory, "Data.xml");
+            Directory.CreateDirectory(Path.GetDirectoryName(fileName));
+            DataSerializer<D>.WriteXML(fileName, data);
+        }
+
+        private static string TempDirectory => Path.Combine(Path.GetTempPath(), "WsRecovery", typeof(D).Name);
+
+        private static string TempFileName(int pid) => Path.Combine(TempDirectory, pid + ".xml");
+
+        /// <summary>Writes the open project's recovery snapshot (none without a project).</summary>
+        protected void TempDataSave()
+        {
+            D data = DataProvider?.Data;
+            if (data == null)
+                return;
+            Directory.CreateDirectory(TempDirectory);
+            DataSerializer<D>.WriteXML(TempFileName(Process.GetCurrentProcess().Id), data);
+        }
+
+        private static void DeleteTempData()
+        {
+            string fileName = TempFileName(Process.GetCurrentProcess().Id);
+            if (File.Exists(fileName))
+                File.Delete(fileName);
+        }
+
+        /// <summary>
+        /// A snapshot that a modeler no longer running left is offered: yes opens it as the
+        /// project (IsFromRecovery), no drops it and goes on with lastAction, cancel does neither.
+        /// Without such a snapshot lastAction runs.
+        /// </summary>
+        protected void CanBeOpenTemp(Action lastAction)
+        {
+            string snapshot = FindUnsavedSnapshot();
+            if (snapshot == null)
+            {
+                lastAction();
+                return;
+            }
+            MessageDialog.YesNoCancel(Properties.Resources.MsgTitleNewData, Properties.Resources.QueryNewData, MessageDesign.Information, res =>
+            {
+                if (!res.HasValue)
+                    return;
+                if (!res.Value)
+                {
+                    File.Delete(snapshot);
+                    lastAction();
+                    return;
+                }
+                D data = DataSerializer<D>.ReadXML(snapshot);
+                File.Delete(snapshot);
+                myDalModel.CreateModel("direct", data, opened =>
+                {
+                    if (opened == null)
+                        return;
+                    IsFromRecovery = true;
+                    OnDataChanged(opened);
+                    SetViewModel(myContainer.Resolve<VM>());
+                });
+            });
+        }
+
+        private static string FindUnsavedSnapshot()
+        {
+            if (!Directory.Exists(TempDirectory))
+                return null;
+            foreach (string file in Directory.GetFiles(TempDirectory, "*.xml"))
+            {
+                int pid;
+                if (int.TryParse(Path.GetFileNameWithoutExtension(file), out pid) && !IsRunning(pid))
+                    return file;
+            }
+            return null;
+        }
+
+        private static bool IsRunning(int pid)
+        {
+            try
+            {
+                return !Process.GetProcessById(pid).HasExited;
+            }
+            catch (ArgumentException)
+            {
+                return false;
+            }
         }
 
         /// <summary>What the report shows; a program without a report has none.</summary>
