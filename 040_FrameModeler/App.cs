@@ -1,10 +1,9 @@
 // The frame modeler's start. 040 holds no App or Main of its own, so this is the shortest App of the
 // program: the Ws start (WsApp: shared settings, culture, the licence seat, then the licence module
 // checks of WsOnStartup), the shared application data with their defaults (SharedAppDataInitializer,
-// as when the program is started from its file, not from the launcher), then the part's main window.
-// 040's MainRegionController, which the window's region is driven by, is pending: it stands on the
-// licence library's start (ConnectionInfo, kept out) and on the frame modeler's view model,
-// scene and report plug-ins, which are in no file (README).
+// as when the program is started from its file, not from the launcher) for the frame (Frame.exe is
+// the frame modeler, SharedAppData.SubApp "frame"), then the part's bootstrapper, whose module makes
+// the data model and the MainRegionController, and the part's main window showing its shell.
 using System;
 using System.Windows;
 using SyneLin.WsBase;
@@ -13,6 +12,8 @@ namespace FrameModelerApp
 {
 	public class App : WsApp
 	{
+		private FrameModeler.Bootstrapper bootstrapper;
+
 		[STAThread]
 		public static int Main()
 		{
@@ -23,14 +24,19 @@ namespace FrameModelerApp
 		{
 			base.WsOnStartup(e);
 			FrameModeler.SharedAppDataInitializer.Run(this);
+			SharedAppData.SubApp = "frame";
 			var mainWindow = new FrameModeler.MainWindow();
 			MainWindow = mainWindow;
+			bootstrapper = new FrameModeler.Bootstrapper();
+			bootstrapper.Run();
+			mainWindow.Content = bootstrapper.Shell;
 			ShutdownMode = ShutdownMode.OnMainWindowClose;
 			mainWindow.Show();
 		}
 
 		protected override void OnExit(ExitEventArgs e)
 		{
+			bootstrapper?.Dispose();
 			FrameModeler.SharedAppDataInitializer.Close();
 			base.OnExit(e);
 		}

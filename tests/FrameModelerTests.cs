@@ -3,15 +3,23 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using System.Xml.Serialization;
+using CI.Common;
+using CI.WSTransmitter;
+using FrameModeler;
 using FrameModeler.DataProviderService;
 using FrameModeler.DataProviderService.Data;
+using FrameModeler.Tools;
+using FrameModeler.ViewModels;
+using FrameModeler.Wizard.Column;
 using Prism.Events;
 using SyneLin.Common;
 using SyneLin.OpenModel;
 using SyneLin.OpenModel.Geometry3D;
 using SyneLin.OpenModel.Loading;
 using SyneLin.OpenModel.Model;
+using SyneLin.Controls;
 using SyneLin.WsBase;
+using SyneLin.WsLibCssService;
 using Unity;
 using Xunit;
 
@@ -130,6 +138,100 @@ namespace Tests
 			Assert.NotNull(noModel.Message);
 		}
 
+		// The column wizard of a new project (MainRegionController.OnWizardColumn) goes from its first
+		// page to the geometry page that the first page chose, then the material and the combinations,
+		// and back the same way; each page is kept with what was entered; the beam wizard goes alike.
+		// The finished wizard's data makes the new project a column.
+		[Fact]
+		public void WizardGoesThroughTheGeometryItsFirstPageChose()
+		{
+			var data = new DataWizardColumnVM(new Dictionary<int, IUnitData>());
+			var wizard = new WizardColumnController(data);
+			var pages = new List<string>();
+			Action<IWizardPage> record = page => pages.Add(page?.Id);
+
+			wizard.NextPage("", record);
+			IWizardPage first = wizard.ActPage;
+			data.Settings.TypeGeom = TypeGeom.Multi;
+			wizard.NextPage("First", record);
+			wizard.NextPage("Multi", record);
+			wizard.NextPage("Material", record);
+			wizard.NextPage("Combi", record);
+			wizard.BackPage("Material", record);
+			wizard.BackPage("Single", record);
+
+			Assert.Equal(new[] { "First", "Multi", "Material", "Combi", null, "Multi", "First" }, pages);
+			Assert.Same(first, wizard.ActPage);
+
+			var beam = new FrameModeler.Wizard.Beam.DataWizardVM(new Dictionary<int, IUnitData>());
+			beam.Settings.TypeGeom = FrameModeler.Wizard.Beam.TypeGeom.Cantilevers;
+			var beamPages = new List<string>();
+			var beamWizard = new FrameModeler.Wizard.Beam.WizardController(beam);
+			beamWizard.NextPage("First", page => beamPages.Add(page.Id));
+			beamWizard.BackPage("Material", page => beamPages.Add(page.Id));
+			Assert.Equal(new[] { "Cantilevers", "Cantilevers" }, beamPages);
+
+			var frame = new FrameData();
+			data.UpdateTo(frame);
+			Assert.Equal(TypeSubApp.Column, frame.SubApp);
+		}
+
+		// What a check service gives back replaces the project's data in place (MainRegionController
+		// .SyncWsData): the view model's wrappers show the new cross-sections, the beam history is to
+		// be made anew, and the designs that can start and what the plug-ins are told follow the
+		// project's material.
+		[Fact]
+		public void CheckServiceDataReplacesTheProjectsDataAndTheViewModelFollows()
+		{
+			var project = new FrameData { ProjectData = new FrameModeler.DataProviderService.Data.ProjectData { MaterialType = MaterialType.Steel } };
+			var viewModel = new MainViewModel(new FrameService(project), new UnityContainer());
+			Assert.Empty(viewModel.CrossSections.List);
+			Assert.True(viewModel.DesignEnabled("IS"));
+			Assert.False(viewModel.DesignEnabled("IP"));
+
+			var synced = new FrameData { SubApp = TypeSubApp.Beam, ProjectData = new FrameModeler.DataProviderService.Data.ProjectData { MaterialType = MaterialType.Concrete | MaterialType.Prestress } };
+			synced.CrossSection[4] = new CrossSectionData { Id = 4 };
+			viewModel.SyncData(synced);
+
+			Assert.Same(project, viewModel.Data);
+			Assert.Equal(new[] { 4 }, viewModel.CrossSections.List.ConvertAll(css => css.Id));
+			Assert.True(viewModel.InvalidBeamHistory);
+			Assert.False(viewModel.DesignEnabled("IS"));
+			Assert.True(viewModel.DesignEnabled("IC"));
+			Assert.True(viewModel.DesignEnabled("IP"));
+			Assert.True(project.IsTDAAnalysis(false));
+			Assert.True(viewModel.ProjectInfo.IsConcreteProject);
+			Assert.False(viewModel.ProjectInfo.IsSteelProject);
+			viewModel.RegenerateBeamHistory();
+			Assert.False(viewModel.InvalidBeamHistory);
+		}
+
+		// A project opened under a student licence becomes a student project for good, and the
+		// licence data tells whether the current project is one (MainRegionController.OnDataChanged).
+		[Fact]
+		public void StudentLicenceMarksTheOpenedProject()
+		{
+			var data = new FrameData();
+			try
+			{
+				DE.Instance.Data[(int)WellKnownProperties.IsStudentConnectionCheck] = 1u;
+				ISTools.CheckISInfo(data);
+				Assert.True(data.IsStudent);
+				Assert.Equal(true, DE.Instance.Data[(int)WellKnownProperties.IsUserAuthenticated]);
+
+				DE.Instance.Data.Remove((int)WellKnownProperties.IsStudentConnectionCheck);
+				ISTools.CheckISInfo(data);
+				Assert.True(data.IsStudent);
+				ISTools.CheckISInfo(new FrameData());
+				Assert.Equal(false, DE.Instance.Data[(int)WellKnownProperties.IsUserAuthenticated]);
+			}
+			finally
+			{
+				DE.Instance.Data.Remove((int)WellKnownProperties.IsStudentConnectionCheck);
+				DE.Instance.Data.Remove((int)WellKnownProperties.IsUserAuthenticated);
+			}
+		}
+
 		private static IOMtoFrameDataResult Import(OpenModel model, string subApp)
 		{
 			var file = new MemoryStream();
@@ -159,6 +261,29 @@ namespace Tests
 			combi.Items.Add(new CombiItem { Id = 1, Coeff = 1.35, LoadCase = new ReferenceElement(loadCase) });
 			model.CombiInput.Add(combi);
 			return model;
+		}
+
+		// The frame's data model as the view model reads it: the project's data in its provider.
+		private class FrameService : IDalMainModel, IDataProvider<FrameData>
+		{
+			public FrameService(FrameData data) => Data = data;
+			public FrameData Data { get; }
+			public IFrameDataProvider DataProvider => null;
+			public IWsDataProviderDAL<FrameData, FramePictureStatusData> Provider => null;
+			IDataProvider<FrameData> IDalModel<FrameData>.Provider => this;
+			public IWsPipe Pipe => null;
+			public string ProjectDir { get; set; }
+			public bool SilentMode { get; set; }
+			public void CreateModel(string projectId, FrameData basic, Action<FrameData> callBack) => callBack(Data);
+			public void Close(Action callBack) => callBack();
+			public void GetResultsTable(FramePictureStatusData status, Action<ResultsTableClass> callback) => callback(null);
+			public void GetReinforcementTable(FrameData data, FramePictureStatusData status, Action<ResultsTableClass> callback) => callback(null);
+			public void AnalysisModelInfo(AnalysisModelInfoData data, Action<AnalysisModelInfoData> callback) => callback(data);
+			public void StructuralModelInfo(Action<StructuralModelInfoData> callback) => callback(null);
+			public void Initialize(FrameData data) { }
+			public void CloseProject(Action callback) => callback();
+			public void SaveToStorage(Action<string> callback) => callback(null);
+			public void SaveAsToStorage(string description, Action<string> callback) => callback(null);
 		}
 
 		private enum Groups

@@ -15,11 +15,10 @@ namespace FrameModeler.ViewModels
     {
         public MainDataWrapper(IUnityContainer container, FrameData data)
         {
-            Units = SyneLin.Common.Units.LibraryI;
             CrossSection = new DiWrapperDictionary<CrossSectionData, CssDiWrapper>(container, data.CrossSection, "CrossSection", false);
         }
 
-        public IDictionary<int, IUnitData> Units { get; private set; }
+        public IDictionary<int, IUnitData> Units => SyneLin.Common.Units.LibraryI;
 
         public DiWrapperDictionary<CrossSectionData, CssDiWrapper> CrossSection { get; private set; }
     }
