@@ -68,3 +68,15 @@ namespace GALVENO.UI.Common.SceneDrw.Layers
 namespace GALVENO.UI.Common.SelectionHandler
 {
 }
+
+namespace SyneLin.Common.Command
+{
+}
+
+namespace SyneLin.Controls.Modeler
+{
+}
+
+namespace SyneLin.IdeaProject.Design
+{
+}

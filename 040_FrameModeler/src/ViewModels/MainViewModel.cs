@@ -17,7 +17,7 @@ namespace FrameModeler.ViewModels
 	/// the designs and the plug-ins are told of the project. The cross-section library's dialog, the
 	/// 2D block's geometry, the scene and the beam history's stages are in no file.
 	/// </summary>
-	public class MainViewModel : IDataViewModel<FrameData, FramePictureStatusData>
+	public class MainViewModel : IDataViewModel<FrameData, FramePictureStatusData>, IMainViewModel
 	{
 		private readonly IDalMainModel myModel;
 		private readonly IUnityContainer myContainer;
