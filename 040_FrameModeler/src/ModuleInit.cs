@@ -7,6 +7,7 @@ using FrameModeler.DataProviderService.Data;
 using Prism.Ioc;
 using Prism.Modularity;
 using SyneLin.Common;
+using SyneLin.Common.PlugIn;
 using SyneLin.Services;
 using SyneLin.WsBase.ReportPlugIn;
 using Unity;
@@ -15,7 +16,8 @@ namespace FrameModeler
 {
 	/// <summary>
 	/// The frame modeler's module: its data model over the data provider service (run in the
-	/// program's own process, its project in a folder of its own), the report plug-in, the check
+	/// program's own process, its project in a folder of its own), the report plug-in, the project's
+	/// plug-ins (the frame registers no module of its own), the check
 	/// services' starter, then the main region controller with its results ribbon.
 	/// </summary>
 	public class ModuleInit : IModule
@@ -46,6 +48,7 @@ namespace FrameModeler
 			myContainer.RegisterInstance<IDalMainModel>(dalModel);
 			myContainer.RegisterInstance<IDalModel<FrameData>>(dalModel);
 			myContainer.RegisterInstance<IReportPlugIn>(new ReportPlugIn<ReportEditorVM>(myContainer));
+			myContainer.RegisterInstance<IWsPluginManager>(new WsPluginManager());
 			myContainer.RegisterInstance(new IdeaServiceClientManager(myContainer, () => dalModel.ProjectDir));
 
 			// The controller registers itself as "MainRegionController" for the shell and the ribbon.
