@@ -24,4 +24,38 @@ namespace SAP2000v1
     {
     }
 
+
+    /// <summary>SAP2000 started as a program: it opens a model file and hands its model on.</summary>
+    public interface cOAPI
+    {
+        int ApplicationStart(eUnits Units, bool Visible, string FileName);
+        int ApplicationExit(bool FileSave);
+        cSapModel SapModel { get; }
+    }
+
+    /// <summary>Starts SAP2000 from its program file. No SAP2000 runs here: the started program opens
+    /// the file as an empty StandInModel.</summary>
+    public class Helper
+    {
+        public cOAPI CreateObject(string fullPath) => new Application(fullPath);
+
+        class Application : cOAPI
+        {
+            readonly string programPath;
+            public Application(string programPath) => this.programPath = programPath;
+            public cSapModel SapModel { get; private set; }
+            public int ApplicationStart(eUnits Units, bool Visible, string FileName)
+            {
+                if (!System.IO.File.Exists(programPath))
+                    throw new System.IO.FileNotFoundException("SAP2000 is not installed here", programPath);
+                SapModel = new StandInModel(FileName);
+                return 0;
+            }
+            public int ApplicationExit(bool FileSave)
+            {
+                SapModel = null;
+                return 0;
+            }
+        }
+    }
 }
