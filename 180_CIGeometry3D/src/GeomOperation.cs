@@ -807,6 +807,38 @@ namespace CI.Geometry3D
 			return result;
 		}
 
+		/// <summary>
+		/// The lowest and the highest corner of the box that holds the polyline's points (an arc
+		/// by its points at 15 degree steps). Both stay as given for an empty polyline.
+		/// </summary>
+		public static void GetBoundingPoints(IPolyLine3D polyline, ref IPoint3D minPoint, ref IPoint3D maxPoint)
+		{
+			GetBoundingPoints(new List<IPolyLine3D> { polyline }, ref minPoint, ref maxPoint);
+		}
+
+		/// <summary>
+		/// The lowest and the highest corner of the box that holds the points of all the polylines.
+		/// </summary>
+		public static void GetBoundingPoints(IList<IPolyLine3D> polylines, ref IPoint3D minPoint, ref IPoint3D maxPoint)
+		{
+			var points = new List<IPoint3D>();
+			foreach (IPolyLine3D polyline in polylines ?? new List<IPolyLine3D>())
+			{
+				if (polyline != null)
+				{
+					ConvertPolylineToPointList(polyline, points, true, 15.0);
+				}
+			}
+
+			if (points.Count == 0)
+			{
+				return;
+			}
+
+			minPoint = new Point3D(points.Min(p => p.X), points.Min(p => p.Y), points.Min(p => p.Z));
+			maxPoint = new Point3D(points.Max(p => p.X), points.Max(p => p.Y), points.Max(p => p.Z));
+		}
+
 		public static IRegion3D ConvertTo3D(IRegion2D region)
 		{
 			return new Region3D(ConvertTo3D(region.Outline), region.Openings.Select(o => ConvertTo3D(o)));

@@ -9,6 +9,8 @@ namespace GALVENO.HandlerBase
         FA = 1,
         FB = 2,
         FC = 4,
-        FD = 8
+        FD = 8,
+        // Named by 125's RestraintsHandlerPoint (another version of the handlers).
+        StructureGeometry = 16
     }
 }
