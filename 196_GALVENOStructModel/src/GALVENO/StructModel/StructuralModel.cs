@@ -130,6 +130,9 @@ namespace GALVENO.StructModel
 			return this.ContainerStorage;
 		}
 
+		/// <summary>The model's nodes on lines (the points where items stand on a member's line).</summary>
+		public IContainer<CI.Geometry3D.GeometryModel.INodeOnLine> NodeOnLineContainer => this.GetContainer<CI.Geometry3D.GeometryModel.INodeOnLine>();
+
 		/// <inheritdoc/>
 		public IContainer<T> GetContainer<T>()
 			where T : class
