@@ -113,6 +113,14 @@ public class FunctionGraph2D
             }
         }
 
+        /// <summary>
+        /// The bounding box under the name SingleDataGraph2D10000 calls it by.
+        /// </summary>
+        public void GetBoundary(out Rect rectangle)
+        {
+            GetBoundingBox(out rectangle);
+        }
+
         #endregion
     }
 }

@@ -190,6 +190,36 @@ namespace GALVENO.Graph2D
       set { zeroY = value; }
     }
 
+    /// <summary>
+    /// The zero level of the value axis under the name SingleDataGraph2D10000 reads it by: the
+    /// callers set it as ZeroLevelX.
+    /// </summary>
+    internal ZeroLevel ZeroType {
+      get { return ZeroLevelX; }
+    }
+
+    /// <summary>
+    /// The value that goes with ZeroType (ZeroLevelXValue): the lowest mark with ZeroLevel.None,
+    /// a fraction of the plotted height with ZeroLevel.Relative.
+    /// </summary>
+    internal double MinMarkY {
+      get { return ZeroLevelXValue; }
+    }
+
+    internal double NextMarkY { get; set; }
+
+    internal double NazyPix { get; set; }
+
+    internal double ZhoraPix { get; set; }
+
+    internal double ToNomarkFormatY { get; set; }
+
+    internal double SpaceAxeStepY { get; set; }
+
+    internal double BottomMarkY { get; set; }
+
+    internal bool SetInfinity { get; set; }
+
 
     /// <summary>
     /// Returns AbsUpY with its sign flipped when Multiple is zero or negative, so a negative scale
