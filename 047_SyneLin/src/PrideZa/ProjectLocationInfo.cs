@@ -41,6 +41,11 @@ namespace PrideZa
 
 		public string TempResultsDir => Path.Combine(TempDir ?? Root, ResultsDirName);
 
+		/// <summary>The project's temp folder and its working folder, under the names 020's CloseProjectAction reads (it copies each temp subfolder's telemetry file into the working folder).</summary>
+		public string TempFolderPath => TempDir;
+
+		public string WorkingFolderPath => Root;
+
 		/// <summary>The project's name: its folder's name.</summary>
 		public string ProjectName => Path.GetFileName(Root?.TrimEnd('\\', '/'));
 

@@ -23,6 +23,9 @@ namespace SyneLin
 
 		ProjectLocationInfo ProjectLocation { get; set; }
 
+		/// <summary>The project's location under the name 020's CloseProjectAction reads it by.</summary>
+		ProjectLocationInfo ProjectLocationInfo { get; }
+
 		ProjectInfo ProjectInfo { get; set; }
 
 		/// <summary>The project's info, which names its design code (020's OpenProjectAction reads DesignCode.CountryId).</summary>

@@ -83,6 +83,8 @@ namespace SyneLin.IdeaProject
 
 		public ProjectLocationInfo ProjectLocation { get; set; }
 
+		public ProjectLocationInfo ProjectLocationInfo => ProjectLocation;
+
 		public ProjectInfo ProjectInfo { get; set; }
 
 		public ProjectInfo DesignCode => ProjectInfo;

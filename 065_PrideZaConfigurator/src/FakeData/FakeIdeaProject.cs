@@ -43,6 +43,8 @@ namespace PrideZa.Configurator.FakeData
         /// </summary>
         public ProjectLocationInfo ProjectLocation { get => this.projectLocation; set => throw new NotImplementedException(); }
 
+        public ProjectLocationInfo ProjectLocationInfo => this.projectLocation;
+
         public ProjectInfo ProjectInfo { get  => this.projectInfo; set => throw new NotImplementedException(); }
 
         public ProjectInfo DesignCode => this.projectInfo;

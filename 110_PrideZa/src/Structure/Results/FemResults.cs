@@ -103,5 +103,28 @@ namespace PrideZa.Structure.Results
         /// Imported linear results flag
         /// </summary>
         public bool ImportedLinResults { get; set; }
+
+        // The result providers that 020's CloseProjectAction disposes when a project is closed: what
+        // they provide is in no file, and nothing in this version fills them, so they stay null.
+
+        /// <summary>
+        /// Gets the dynamic results provider
+        /// </summary>
+        public System.IDisposable CBDynProvider { get; internal set; }
+
+        /// <summary>
+        /// Gets the decks results provider
+        /// </summary>
+        public System.IDisposable DecksProvider { get; internal set; }
+
+        /// <summary>
+        /// Gets the local effects results provider
+        /// </summary>
+        public System.IDisposable LocalEffectsProvider { get; internal set; }
+
+        /// <summary>
+        /// Gets the section internal forces provider
+        /// </summary>
+        public System.IDisposable SectionInternalForcesProvider { get; internal set; }
     }
 }

@@ -23,6 +23,16 @@ namespace PrideZa.Structure.Results
 		public IRcsCheckResults RcsResults { get; set; }
 
 		/// <summary>
+		/// The member check's results under the name 020's CloseProjectAction and 051's results views read
+		/// them by.
+		/// </summary>
+		public Structure.Results.SMemberCheckResults SMemberCheckResults
+		{
+			get { return CheckResults; }
+			set { CheckResults = value; }
+		}
+
+		/// <summary>
 		/// The reinforced-concrete check's results under the name 051's member module reads and clears
 		/// them by.
 		/// </summary>

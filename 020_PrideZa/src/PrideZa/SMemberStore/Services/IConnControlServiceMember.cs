@@ -34,4 +34,9 @@ public interface IConnControlServiceMember :
     /// Returns count of closed processes
     /// </summary>
     int Close();
+
+    /// <summary>
+    /// Releases the connection application; 020's CloseProjectAction calls it when an open project is closed.
+    /// </summary>
+    void Dispose();
 }
