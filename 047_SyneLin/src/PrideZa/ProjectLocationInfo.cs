@@ -46,6 +46,9 @@ namespace PrideZa
 
 		public string WorkingFolderPath => Root;
 
+		/// <summary>The project's folder, under the name 020's AssignProjectAction names itself by.</summary>
+		public string ProjectPath => Root;
+
 		/// <summary>The project's name: its folder's name.</summary>
 		public string ProjectName => Path.GetFileName(Root?.TrimEnd('\\', '/'));
 

@@ -15,6 +15,12 @@ namespace SyneLin
 			return project.ServiceInputParam;
 		}
 
+		/// <summary>The project's location (020's AssignProjectAction names itself after its path).</summary>
+		public static PrideZa.ProjectLocationInfo GetProjectLocation(this IIdeaProject project)
+		{
+			return project.ProjectLocation;
+		}
+
 		/// <summary>
 		/// The project data the model's storage holds becomes the project's (as 109's OpenProjectAction
 		/// sets it); null leaves the project without one.

@@ -3,6 +3,8 @@ using CI.ProjectData;
 using PrideZa.SMemberStore.Services;
 using PrideZa.SMemberStore.States;
 using SyneLin;
+// The holders it names as ActionHelpers are App.Actions' (ProjectSynchronizer's).
+using ActionHelpers = App.Actions;
 
 namespace PrideZa.SMemberStore.Actions
 {
