@@ -14,7 +14,7 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 	[Serializable]
 	public class CrossSection : ElementBase, ICrossSection
 	{
-		private CssCharacteristics characteristics;
+		private ICrossSectionCharacteristics characteristics;
 
 		public CrossSectionType CrossSectionType { get; set; }
 
@@ -62,7 +62,17 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 
 				return characteristics;
 			}
+
+			set
+			{
+				characteristics = value;
+				RecalcCharacteristic = false;
+			}
 		}
+
+		public string MPRLName { get; set; }
+
+		public Guid MprlTableID { get; set; }
 
 		public bool RecalcCharacteristic { get; set; }
 

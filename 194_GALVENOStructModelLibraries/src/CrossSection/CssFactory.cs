@@ -1,3 +1,4 @@
+using System;
 using System.Globalization;
 using System.Text.RegularExpressions;
 using SyneLin.MprlModel.PlateThickness;
@@ -8,6 +9,8 @@ using CI.DataModel;
 using CI.Geometry2D;
 using GALVENO.StructModel.Libraries.Material;
 using SyneLin.MPRL;
+using SyneLin.MprlModel;
+using SyneLin.MprlModel.CrossSections;
 
 namespace GALVENO.StructModel.Libraries.CrossSection
 {
@@ -94,6 +97,45 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 		public ICrossSection CreateTrevShapeCSS(double h, double b, double tf, double tw, IMaterial material, string name)
 		{
 			return Create(CrossSectionType.BeamTShape, material, name, Tee(h, b, tf, tw, true));
+		}
+
+		/// <summary>
+		/// The section of the library entry named <paramref name="mprlName"/> in the table
+		/// <paramref name="tableId"/> (any table the filter lets through when empty), read from the
+		/// factory's library; null without a library or where the entry is no section that can be drawn.
+		/// </summary>
+		public ICrossSection CreateCrossSection(string mprlName, IMaterial material, Guid tableId, IMprlFilter filter = null)
+		{
+			ICrossSection css = CreateCrossSection(Mprl?.GetMprlElement(mprlName, tableId, filter), material, true);
+			if (css != null)
+			{
+				css.MprlTableID = tableId;
+			}
+
+			return css;
+		}
+
+		/// <summary>
+		/// The section of a library element, named after it; an angle (legs D upright and B
+		/// along the bottom, thickness t, its corner at x = 0) is drawn from its dimensions. Null for
+		/// any other element, whose shape no dimension of the library gives.
+		/// </summary>
+		public ICrossSection CreateCrossSection(IMprlElement element, IMaterial material, bool addToStorage)
+		{
+			if (!(element is IMprlCrossSection section) || !(section.Dimension is ICssDimensionAngle angle))
+			{
+				return null;
+			}
+
+			var region = Polygon(new Point(0.0, 0.0), new Point(angle.B, 0.0), new Point(angle.B, angle.t), new Point(angle.t, angle.t), new Point(angle.t, angle.D), new Point(0.0, angle.D));
+			var css = new CrossSection { CrossSectionType = CrossSectionType.Angle, Name = section.Name, MPRLName = section.Name };
+			css.Components.Add(new CssComponent(region, material));
+			if (addToStorage)
+			{
+				Storage?.GetContainer<ICrossSection>().Add(css);
+			}
+
+			return css;
 		}
 
 		private static IRegion2D Tee(double h, double b, double tf, double tw, bool flangeAtBottom)

@@ -31,8 +31,14 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 		/// <summary>The cuts through the section, in the order they were made.</summary>
 		CssCuts Cuts { get; }
 
-		/// <summary>The section properties, worked out again from the components when <see cref="RecalcCharacteristic"/> is set.</summary>
-		ICrossSectionCharacteristics CssCharact { get; }
+		/// <summary>The section properties, worked out again from the components when <see cref="RecalcCharacteristic"/> is set; set, they stand until then.</summary>
+		ICrossSectionCharacteristics CssCharact { get; set; }
+
+		/// <summary>The name of the library (MPRL) entry the section was made from; null for a section of its own.</summary>
+		string MPRLName { get; set; }
+
+		/// <summary>The library table that entry stands in; empty for a section of its own.</summary>
+		Guid MprlTableID { get; set; }
 
 		/// <summary>Set it to have the section properties worked out again on the next read.</summary>
 		bool RecalcCharacteristic { get; set; }

@@ -9,5 +9,12 @@ namespace SyneLin.MprlModel
 
 		/// <summary>Every kind: a filter that lets all cross-section tables through.</summary>
 		All,
+
+		/// <summary>A hot-rolled section of the profile tables.</summary>
+		Rolled,
+
+		I,
+
+		Pipe,
 	}
 }
