@@ -410,6 +410,8 @@ namespace CI.CalcServices.Servises.ConcSectionCalcService.Ec2
 				result.Fi = phi;
 				result.Sigmas_max = sigmaS;
 				result.Sr_max = srMax;
+				result.SrMaxAcc_7_11 = spacing <= 5.0 * (cover + phi / 2.0);
+				result.Plane = plane;
 				result.ResultValue = wk;
 				result.CheckValue = wk / wmax;
 				result.Result = result.CheckValue <= this.limitCheckValue ? CheckResult.OK : CheckResult.NotOk;

@@ -97,6 +97,10 @@ namespace GALVENO.Analysis
 		/// shear and response chapters find them by (ActualResultCombi.LCombi and ACombi).</summary>
 		LCombi,
 		ACombi,
+		/// <summary>The combinations 105's EC2 crack width table names its forces' combination by: the crack width
+		/// check's own frequent and quasi-permanent ones (both shown with the frequent forces' wording).</summary>
+		CRACK_WIDTH_FREQUENT_SLS_COMBINATION,
+		CRACK_WIDTH_QUASI_PERMANENT_SLS_COMBINATION,
 		/// <summary>The names 105's limitation rows (CheckLimitationVM) compare the fundamental and accidental
 		/// combinations they are made with under.</summary>
 		FundamentalCombination = Fundamental,
@@ -123,5 +127,7 @@ namespace GALVENO.Analysis
 		FRE_inf = Frequent_inf,
 		/// <summary>The characteristic combination under the name 105's deflection summary compares it by.</summary>
 		characSLS = Characteristic,
+		/// <summary>The frequent combination under the name 105's EC2 crack width table compares it by.</summary>
+		FREQUENT_SLS_COMBINATION = Frequent,
 	}
 }

@@ -42,5 +42,16 @@ namespace GALVENO.Services.Concrete.ServicePoint.Calculations
 					return TypeSLSCrackWidthCheckGroupe.SummaryOfSection;
 			}
 		}
+
+		/// <summary>
+		/// Whether the group's tables show a check of one concrete fibre (its tensile stress or
+		/// strain), whose rows need the checked point.
+		/// </summary>
+		/// <param name="groupe">The group of checks.</param>
+		/// <returns>True for the tensile stress and the tensile strain group.</returns>
+		public static bool IsFiberStressStrainGroupe(this TypeSLSCrackWidthCheckGroupe groupe)
+		{
+			return groupe == TypeSLSCrackWidthCheckGroupe.TensileStress || groupe == TypeSLSCrackWidthCheckGroupe.TensileStrain;
+		}
 	}
 }

@@ -19,6 +19,9 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
 		/// <summary>Gets the angle of the direction the section is checked in, if the check has one.</summary>
 		double? CheckAngle { get; }
 
+		/// <summary>Gets the construction phase of a staged section's result; null for a section of one stage.</summary>
+		int? Phase { get; }
+
 		/// <summary>Gets or sets the description of the extreme the combination is checked in.</summary>
 		string ExtremeName { get; set; }
 	}

@@ -15,6 +15,9 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
 		public CombinationType CombiType { get; set; }
 
 		/// <inheritdoc/>
+		public int? Phase { get; set; }
+
+		/// <inheritdoc/>
 		public InternalForce Fd { get; set; }
 
 		/// <inheritdoc/>

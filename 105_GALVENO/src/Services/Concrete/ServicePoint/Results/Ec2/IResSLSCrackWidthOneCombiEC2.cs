@@ -9,5 +9,8 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results.Ec2
 	{
 		/// <summary>Gets what the check compares (crack width, stress, decompression ...).</summary>
 		TypeSLSCrackWidthCheck TypeCheck { get; }
+
+		/// <summary>Gets the generation of EN 1992-1-1 the section is checked by.</summary>
+		GALVENO.Services.Setup.Concrete.Ec2.EC2CodeType CodeType { get; }
 	}
 }

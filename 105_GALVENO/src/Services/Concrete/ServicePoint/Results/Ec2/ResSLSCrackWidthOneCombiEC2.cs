@@ -110,6 +110,24 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results.Ec2
 		/// <summary>Gets or sets the least depth of the compression zone, if the tightness class asks for one.</summary>
 		public double? X_min { get; set; }
 
+		/// <summary>Gets or sets the concrete fibre whose tensile stress or strain the check compares; null for the other checks.</summary>
+		public IResultCheckPoint CheckPoint { get; set; }
+
+		/// <summary>Gets the kinds of combination the check needs, each true where the section has no forces of that kind.</summary>
+		public System.Collections.Generic.Dictionary<GALVENO.Analysis.CombinationType, bool> NotInputCombinations { get; } = new System.Collections.Generic.Dictionary<GALVENO.Analysis.CombinationType, bool>();
+
+		/// <summary>Gets or sets the strain plane of the cracked section; null for an uncracked one.</summary>
+		public CI.Common.PlaneDeformation Plane { get; set; }
+
+		/// <summary>Gets or sets the creep of the concrete that the long-term crack width is worked out with.</summary>
+		public IResCreepAndShrinkageOneTimeInterval CreepCoefficient { get; set; }
+
+		/// <summary>Gets or sets whether s_r,max is by (7.11) (true) or by (7.14) (false); null where neither is calculated.</summary>
+		public bool? SrMaxAcc_7_11 { get; set; }
+
+		/// <summary>Gets whether the crack depth and the range of strain are shown: the crack width is checked against w_k1 (tightness class).</summary>
+		public bool ShowWk1 => this.CalculationWk1;
+
 		/// <summary>Gets or sets whether the crack width is checked against w_k1 instead of w_lim.</summary>
 		public bool CalculationWk1 { get; set; }
 	}

@@ -123,10 +123,11 @@ namespace GALVENO.UI.Services.Concrete.ServicePoint.Results.Ec2
                 // Exactly one check group normally matches the extreme combination's check type,
                 // so at most one of these summary tables is added. The order of the checks fixes
                 // nothing beyond that.
+                // The summary presenters are named apart from the detail tables' presenters below (summaryResultPresenterN): the same names in the enclosing block did not compile (CS0136).
                 if (TypeSLSCrackWidthCheckHelper.Groupe(resSLSCrackWidth.TypeCheck) == TypeSLSCrackWidthCheckGroupe.SummaryOfSection)
                 {
-                    var resultPresenter5 = new ConcServicePresentation.Presenters.HtmlTableSummaryCrackWidth(Resources, resSLSCrackWidth);
-                    var tableSummary5 = resultPresenter5.Table();
+                    var summaryResultPresenter5 = new ConcServicePresentation.Presenters.HtmlTableSummaryCrackWidth(Resources, resSLSCrackWidth);
+                    var tableSummary5 = summaryResultPresenter5.Table();
                     if (tableSummary5 != null)
                         AddTable(tableSummary5);
                 }
@@ -139,15 +140,15 @@ namespace GALVENO.UI.Services.Concrete.ServicePoint.Results.Ec2
                 }
                 if (TypeSLSCrackWidthCheckHelper.Groupe(resSLSCrackWidth.TypeCheck) == TypeSLSCrackWidthCheckGroupe.Sigma)
                 {
-                    var resultPresenter2 = new ConcServicePresentation.Presenters.HtmlTableSummaryDeltaSigma(Resources, resSLSCrackWidth);
-                    var tableSummary2 = resultPresenter2.Table();
+                    var summaryResultPresenter2 = new ConcServicePresentation.Presenters.HtmlTableSummaryDeltaSigma(Resources, resSLSCrackWidth);
+                    var tableSummary2 = summaryResultPresenter2.Table();
                     if (tableSummary2 != null)
                         AddTable(tableSummary2);
                 }
                 if (TypeSLSCrackWidthCheckHelper.Groupe(resSLSCrackWidth.TypeCheck) == TypeSLSCrackWidthCheckGroupe.TensileReinforcementSigma)
                 {
-                    var resultPresenter3 = new ConcServicePresentation.Presenters.HtmlTableSummaryReinforcementSigma(Resources, resSLSCrackWidth);
-                    var tableSummary3 = resultPresenter3.Table();
+                    var summaryResultPresenter3 = new ConcServicePresentation.Presenters.HtmlTableSummaryReinforcementSigma(Resources, resSLSCrackWidth);
+                    var tableSummary3 = summaryResultPresenter3.Table();
                     if (tableSummary3 != null)
                         AddTable(tableSummary3);
                 }
