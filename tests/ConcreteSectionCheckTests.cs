@@ -193,6 +193,24 @@ namespace Tests
 			Assert.Equal(CheckResult.OK, crackWidth.Result);
 		}
 
+		// The EC2 crack width chapter reads the decisive combination of the calculated check: its
+		// forces, its strain plane, and the formula its sr,max is by (the bars of the beam lie closer
+		// than 5(c + φ/2), so (7.11) and the three 7.11 tables).
+		[Fact]
+		public void CrackWidthChapterReadsTheDecisiveCombination()
+		{
+			SingleCheckProject project = SinglyReinforcedBeam(out StandardSectionExtreme extreme);
+			extreme.LoadingInSection.QuasiPermanentLoad.SetInternalForce(new InternalForce(0, 0, 0, 0, 50e3, 0));
+			Calculate(project);
+
+			var crackWidth = project.ProjectResults.GetResultsInSection(extreme).OfType<ResSLSCrackWidthEC2>().Single();
+			ResSLSCrackWidthOneCombiEC2 one = crackWidth.CrackWidthExtremeCombi;
+			Assert.Same(crackWidth.ExtremeCombi, one);
+			Assert.Equal(50e3, crackWidth.Fd.My);
+			Assert.True(one.SrMaxAcc_7_11);
+			Assert.NotNull(one.Plane);
+		}
+
 		// The results view asks for CrackWidthTotal when it shows long-term values and for
 		// CrackWidthQuasiPer when it shows short-term ones (as the EN protocol pairs them with the long
 		// and short crack widths); the EC2 result hands back the matching part.
