@@ -79,6 +79,8 @@ namespace Tests
 				Assert.Equal(new[] { "Shop" }, listed.Where(t => t.IsDefault).Select(t => t.Name).ToArray());
 				Assert.Equal(2, listed.Count(t => t.IsFactoryTemplate));
 				Assert.Equal(0.6, ((PDSettings)templates.GetSettingsFromTemplate(SettingsType.PreDesign, CodeType.ECEN, "Shop")).ResistancePercentage);
+				// The member store asks by the project's country code as it prints, which may be any name of the code.
+				Assert.Contains(templates.GetTemplates(SettingsType.PreDesign, GALVENO.CountryCode.ECEN.ToString()), t => t.Name == "Shop");
 			}
 			finally
 			{

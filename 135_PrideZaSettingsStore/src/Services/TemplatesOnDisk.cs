@@ -141,7 +141,18 @@ namespace PrideZa.SettingsStore.Services
 		/// </summary>
 		public List<SettingsTemplateInfo> GetTemplates(SettingsType settingsType, string codeName)
 		{
-			return GetSettingsTemplates(settingsType, (CodeType)Enum.Parse(typeof(CodeType), codeName));
+			return GetSettingsTemplates(settingsType, CodeTypeOfName(codeName));
+		}
+
+		/// <summary>
+		/// The design code of a country code's name (any of its names: a code with several names prints
+		/// as any of them), through the country codes' map; a name that is no country code is a code type's.
+		/// </summary>
+		internal static CodeType CodeTypeOfName(string codeName)
+		{
+			return Enum.TryParse(codeName, out GALVENO.CountryCode countryCode)
+				? CI.Common.CountryCodeExtensions.GetCodeType(countryCode)
+				: (CodeType)Enum.Parse(typeof(CodeType), codeName);
 		}
 
 		public ISettings GetSettingsFromTemplate(SettingsType settingsType, CodeType codeType, string templateName)

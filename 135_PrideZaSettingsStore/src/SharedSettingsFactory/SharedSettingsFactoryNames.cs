@@ -12,7 +12,7 @@ namespace PrideZa.SettingsStore.SharedSettingsFactory
 	{
 		public static IAppSettings CreateAppSettings(this ISharedSettingsFactory factory, string designCode, EUnitSystem unitSystem, bool containsRcMaterial, string settingsDirectory)
 		{
-			return factory.CreateApplicationSettings((CodeType)System.Enum.Parse(typeof(CodeType), designCode), unitSystem, containsRcMaterial, settingsDirectory);
+			return factory.CreateApplicationSettings(PrideZa.SettingsStore.Services.TemplatesOnDisk.CodeTypeOfName(designCode), unitSystem, containsRcMaterial, settingsDirectory);
 		}
 	}
 }
