@@ -27,11 +27,11 @@ namespace PrideZa.Structure.Presentation
 				data.ReportSetup = input.ReportSetup;
 				data.CurrentSubStructureId = input.CurrentSubStructureId;
 				data.SubStructure = input.SubStructure;
-				data.AppViewProfile = input.AppViewProfile;
 			}
 
 			if (view != null)
 			{
+				data.AppViewProfile = view.AppViewProfile;
 				data.SelectedView = view.SelectedView;
 				data.ResultsDrawingSetup = view.ResultsDrawingSetup;
 				data.SelectedDesignItem = view.SelectedDesignItem;

@@ -46,20 +46,20 @@ namespace PrideZa.SMemberStore.States
 		public GALVENO.CountryCode CountryCode { get; }
 
 		/// <summary>
-		/// The app's view profile for the model: concrete as soon as the begin section of an element
-		/// has a concrete component, else steel.
+		/// The app's view profile for the model, by the rule of 020's OpenProjectAction.ResolveAppViewProfile:
+		/// concrete as soon as an element of a design member of the substructure starts with a concrete
+		/// material in its first component, else steel.
 		/// </summary>
 		public SyneLin.WsLibCssService.MaterialType AppViewProfile
 		{
 			get
 			{
-				IContainer<IElement1D> elements = null;
-				if (StructuralModel?.StorageContainer != null && StructuralModel.StorageContainer.TryGetContainer<IElement1D>(out elements))
+				var designMembers = SubStructure?.DesignMembers;
+				if (designMembers != null && designMembers.Any(designMember => designMember.DesignMember.Members.Any(
+					item => (item as IMember1D).Elements.Any(
+						element => element.CrossSectionBegin.CrossSection.Components[0].Material is GALVENO.StructModel.Libraries.Material.IMatConcrete))))
 				{
-					if (elements.Any(element => element.CrossSectionBegin != null && element.CrossSectionBegin.Components.Items.Any(component => component.Material is GALVENO.StructModel.Libraries.Material.IMatConcrete)))
-					{
-						return SyneLin.WsLibCssService.MaterialType.Concrete;
-					}
+					return SyneLin.WsLibCssService.MaterialType.Concrete;
 				}
 
 				return SyneLin.WsLibCssService.MaterialType.Steel;
