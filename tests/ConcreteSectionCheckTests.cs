@@ -197,7 +197,7 @@ namespace Tests
 		// forces, its strain plane, and the formula its sr,max is by (the bars of the beam lie closer
 		// than 5(c + φ/2), so (7.11) and the three 7.11 tables).
 		[Fact]
-		public void CrackWidthChapterReadsTheDecisiveCombination()
+		public void CrackWidthCheckKeepsTheDecisiveCombinationsPlaneAndSpacingFormula()
 		{
 			SingleCheckProject project = SinglyReinforcedBeam(out StandardSectionExtreme extreme);
 			extreme.LoadingInSection.QuasiPermanentLoad.SetInternalForce(new InternalForce(0, 0, 0, 0, 50e3, 0));

@@ -57,7 +57,7 @@ namespace Tests
 		public void FrameGoesIntoTheProjectAndComesBack()
 		{
 			IModelSynchronizer<FrameData, FramePictureStatusData> sync = new FrameModelSynchronizer();
-			var model = new FrameModel { Data = Portal() };
+			var model = new FrameModeler.DataProviderService.FrameModel(() => null) { Data = Portal() };
 			var project = Project();
 
 			Assert.True(sync.UpdateIdeaProject(model, project, out string message), message);
@@ -86,7 +86,7 @@ namespace Tests
 		public void CheckFindsAMemberTheFrameNoLongerHas()
 		{
 			IModelSynchronizer<FrameData, FramePictureStatusData> sync = new FrameModelSynchronizer();
-			var model = new FrameModel { Data = Portal() };
+			var model = new FrameModeler.DataProviderService.FrameModel(() => null) { Data = Portal() };
 			var project = Project();
 			sync.UpdateIdeaProject(model, project, out _);
 			model.Data.Beam.Remove(11);
@@ -97,21 +97,6 @@ namespace Tests
 
 			sync.UpdateIdeaProject(model, project, out _);
 			Assert.False(project.ServiceInputParam.StructuralModel.GetContainer<IMember1D>().TryGetValue(11, out _));
-		}
-
-		// The frame service's model, as the data provider holds it (the service is not in the tree).
-		private sealed class FrameModel : IModelProvider<FrameData, FramePictureStatusData>
-		{
-			public FrameData Data { get; set; }
-			public IServiceInputParam ServiceInputParam => null;
-			public bool IsCalculate { get; set; }
-			public bool UpdateModelerData(FrameData data, IWsServiceCallback callback, out string message) { message = null; return false; }
-			public bool GoCalculate(IWsServiceCallback callback, out string message) { message = null; return false; }
-			public MemoryStream CreateStream(string id, byte[] data) => null;
-			public Tuple<Scene2D, Scene2D> Draw(FrameData data, FramePictureStatusData drawingSetup) => null;
-			public void CreateNewProject(string param, FrameData data) => Data = data;
-			public string GetModelTypeName() => nameof(FrameData);
-			public void Dispose() { }
 		}
 	}
 }
