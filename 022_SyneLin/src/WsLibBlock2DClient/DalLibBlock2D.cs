@@ -47,7 +47,23 @@ namespace SyneLin.WsLibBlock2DClient
 
         public void GetHelpPicture(Action<BitmapImage> callBack)
         {
-            Invoke<IDalLibBlock2D, byte[]>(null, nameof(GetHelpPicture), new object[] { }, ret => callBack?.Invoke(null));
+            Invoke<IDalLibBlock2D, byte[]>(null, nameof(GetHelpPicture), new object[] { }, ret => callBack?.Invoke(ToBitmapImage(ret)));
+        }
+
+        private static BitmapImage ToBitmapImage(byte[] picture)
+        {
+            if (picture == null || picture.Length == 0)
+            {
+                return null;
+            }
+
+            var image = new BitmapImage();
+            image.BeginInit();
+            image.CacheOption = BitmapCacheOption.OnLoad;
+            image.StreamSource = new System.IO.MemoryStream(picture);
+            image.EndInit();
+            image.Freeze();
+            return image;
         }
 
         public void CreateInfoReport<T>(T setup, Action<Uri> callback) where T : class
