@@ -227,12 +227,12 @@ namespace Tests
 
 		// Geometry job: a tendon laid along a design beam of two members (1 m deep about its axis)
 		// from one XZ span: from the axis at each end down in parabolas to a level stretch 0.1 m
-		// over the bottom, from 30 % of the span over 40 % of it. The slices along the beam find
-		// its heights on the tendon's path: a quarter of the drop half-way to the stretch, the
-		// stretch's level in the middle, the axis at the end. The model's next tendon, made from the
+		// over the bottom, from 30 % of the span over 40 % of it. Along the beam its path's heights
+		// are a quarter of the drop half-way to the stretch, the stretch's level in the middle, the
+		// axis at the end. The model's next tendon, made from the
 		// first, is stressed as it is, and a copy of the source geometry runs it the same way.
 		[Fact]
-		public void TendonHeightsAtTheSlicePositionsComeFromItsSourceSpans()
+		public void TendonHeightsAlongTheBeamComeFromItsSourceSpans()
 		{
 			var model = new StructuralModel();
 			var storage = (ContainerStorage)model.ContainerStorage;
@@ -272,16 +272,7 @@ namespace Tests
 			Assert.Equal(new[] { first, second }, reference.SortedMembers);
 			Assert.Equal(beam.GetLength(), reference.ReferenceCurve.GetLength(), 9);
 			Assert.True(tendon.Geometry.IsValid);
-			var heights = new List<double>();
-			foreach (double x in new[] { 1.5, 5, 10 })
-			{
-				ISlicePosition slice = factory.CreateSlicePosition();
-				beam.CheckPositions.Add(slice);
-				slice.Member = first;
-				slice.OnMember = false;
-				slice.Position = x;
-				heights.Add(HeightAt(tendon.Geometry.SourceGeometry.CurveXZ, slice.Position));
-			}
+			var heights = new[] { 1.5, 5, 10 }.Select(x => HeightAt(tendon.Geometry.SourceGeometry.CurveXZ, x)).ToList();
 
 			Assert.Equal(-0.3, heights[0], 3);
 			Assert.Equal(-0.4, heights[1], 9);
