@@ -19,7 +19,8 @@ namespace Examples.AdvanceSteel
 	/// Does Advance Steel's part and no more: the plug-in is created by its class name and loaded
 	/// (it puts its Checkbot button, which runs CONUI, on its own ribbon tab); a portal corner (an
 	/// HEA200 column and an IPE300 beam of S235) is drawn in Frame.dwg in a temporary folder, and the
-	/// corner point and both beams are what the user picks. CONUI (151's command) is still pending, so
+	/// corner point and both beams are what the user picks. CONUI (151's command) is kept out (it waits on
+	/// 153's ConnectionSrv, 143's ConProjectTools and 077's OpenModelLink), so
 	/// the checkbot's requests are made of the link that the plug-in hosting creates (PellaVelFactory):
 	/// the pick as a connection (under Mono it stops where the link hands the request to the drawing's
 	/// dispatcher: Mono's WindowsBase has no Dispatcher.Invoke&lt;T&gt;), then what the request makes of
