@@ -1,7 +1,7 @@
 namespace Singletons
 {
 	/// <summary>Holder of 075's start-up program: the name of a model loaded from a folder.</summary>
-	internal static class InstanceHolder0622
+	internal static partial class InstanceHolder0622
 	{
 		internal static string c949c1f9717b25ab294829b24496140f0()
 		{

@@ -1,0 +1,13 @@
+using CI.ApplicationSettings.Concrete;
+
+namespace Singletons
+{
+	/// <summary>Holder of 104's material diagrams (StructuralAnalysisDispatch.11): the factor of the concrete's long-term effects on its compressive strength.</summary>
+	internal static class SingletonHolder0265
+	{
+		internal static double Invoke(IConcreteSettings settings)
+		{
+			return settings.AlphaCc;
+		}
+	}
+}
