@@ -568,10 +568,6 @@ namespace StructuralModelTools.XMLObjects.OpenModel
 {
 }
 
-namespace SyneLin.Analysis.XML
-{
-}
-
 namespace SyneLin.MPRL.MotherPolypointList
 {
 }
