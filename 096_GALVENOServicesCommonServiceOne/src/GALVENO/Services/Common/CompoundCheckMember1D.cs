@@ -47,6 +47,9 @@ namespace GALVENO.Services.Common
 		public IList<ICheckZone> CheckZones => this.checkZones;
 
 		/// <inheritdoc/>
+		public Member1DType MemberType { get; set; }
+
+		/// <inheritdoc/>
 		public bool AddMember(IModelItem member, IContainerStorage storage)
 		{
 			if (this.groupMembers.Contains(member))

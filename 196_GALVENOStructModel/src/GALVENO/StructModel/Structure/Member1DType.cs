@@ -18,5 +18,7 @@ namespace GALVENO.StructModel.Structure
 		Facade,
 		Floor,
 		Undefined,
+		/// <summary>The rib under the name 014's bill of material reads (the enum is never written out by name).</summary>
+		RIB = Rib,
 	}
 }
