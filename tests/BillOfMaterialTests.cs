@@ -1,0 +1,70 @@
+using System.Linq;
+using System.Windows;
+using CI.Common.CheckMember;
+using CI.Geometry2D;
+using CI.Geometry3D;
+using GALVENO.StructModel;
+using GALVENO.StructModel.Libraries.CrossSection;
+using GALVENO.StructModel.Libraries.Material;
+using GALVENO.StructModel.Libraries.Material.ECEN;
+using GALVENO.StructModel.Structure;
+using GALVENO.UI.Services.BillOfMaterial;
+using Xunit;
+
+namespace Tests
+{
+	public class BillOfMaterialTests
+	{
+		// The model's bill of material: a steel design member of two 3 m elements of a 0.2 x 0.1 m
+		// section (7850 kg/m3) gives one row per section and material: 6 m, 0.02 * 6 * 7850 = 942 kg
+		// and a painting surface of 2 * (0.2 + 0.1) * 6 = 3.6 m2; a concrete member of 0.3 x 0.5 m
+		// over 4 m gives 0.6 m3 of concrete and no steel row.
+		[Fact]
+		public void BillHoldsTheMembersAmountsPerSectionAndMaterial()
+		{
+			var model = new StructuralModel();
+			var steel = new MatSteelECEN { Name = "S 355", UnitMass = 7850 };
+			var ipe = Section(1, "RECT 200x100", 0.2, 0.1, steel);
+			model.ContainerStorage.GetContainer<IDesignMember>().Add(Member("B1", 0, ipe, 3, 3));
+			var concrete = new MaterialConcrete { Name = "C30/37", UnitMass = 2500 };
+			model.ContainerStorage.GetContainer<IDesignMember>().Add(Member("C1", 10, Section(2, "RECT 300x500", 0.3, 0.5, concrete), 4));
+
+			var bill = new BillOfMaterial(model);
+
+			var row = Assert.Single(bill.DesignMembersBOMSteelCss);
+			Assert.Equal("S 355", row.MaterialName);
+			Assert.Equal(6, row.Length, 9);
+			Assert.Equal(942, row.WeightSteel, 6);
+			Assert.Equal(3.6, row.PaintingSurface, 6);
+			var concreteRow = Assert.Single(bill.DesignMembersBOMConcrete);
+			Assert.Equal(0.6, concreteRow.VolumeConcrete, 9);
+			Assert.Equal(1500, concreteRow.WeightConcrete, 6);
+		}
+
+		private static DesignMember Member(string name, double y, ICrossSection section, params double[] elementLengths)
+		{
+			var member = new Member1D { Name = name, Geometry = new PolyLine3D() };
+			double x = 0;
+			foreach (double length in elementLengths)
+			{
+				var segment = new LineSegment3D(new Point3D(x, y, 0), new Point3D(x + length, y, 0));
+				member.Geometry.Add(segment);
+				member.Elements1D.Add(new Element1D { Segment = segment, CrossSectionBegin = section, CrossSectionEnd = section });
+				x += length;
+			}
+
+			var designMember = new DesignMember { Name = name };
+			designMember.AddMember(member, null);
+			return designMember;
+		}
+
+		private static CrossSection Section(int id, string name, double width, double height, IMaterial material)
+		{
+			var section = new CrossSection { Id = id, Name = name };
+			var polyline = new PolyLine2D(new Polygon2D(new[] { new Point(-width / 2, -height / 2), new Point(width / 2, -height / 2), new Point(width / 2, height / 2), new Point(-width / 2, height / 2) }));
+			polyline.Close();
+			section.Components.Add(new CssComponent(new Region2D(polyline), material));
+			return section;
+		}
+	}
+}
