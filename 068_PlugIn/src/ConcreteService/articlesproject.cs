@@ -56,6 +56,12 @@ namespace PlugIn.ConcreteService {
     internal sealed class EmulatorService {
         
         internal static readonly EmulatorService parentKeywords;
+
+        /// <summary>A holder of DomainOptions' start: sets the list of the client's modules (CModules) of the new configuration; the constructor's values are all defaults, whichever of its fields of this type it stands for.</summary>
+        internal static void SearchDevice(DomainOptions options, System.Collections.Generic.List<int> value)
+        {
+            options.CModules = value;
+        }
     }
     
     internal sealed class EmulatorTable {
@@ -270,6 +276,12 @@ namespace PlugIn.ConcreteService {
     internal sealed class OptionsTree {
         
         internal static readonly OptionsTree parentKeywords;
+
+        /// <summary>A holder of DomainOptions' start: sets the licence key (Key) of the new configuration; the constructor's values are all defaults, whichever of its fields of this type it stands for.</summary>
+        internal static void SearchDevice(DomainOptions options, string value)
+        {
+            options.Key = value;
+        }
     }
     
     internal sealed class OutlineHelper {
@@ -315,6 +327,12 @@ namespace PlugIn.ConcreteService {
     internal sealed class PathSettings {
         
         internal static readonly PathSettings parentKeywords;
+
+        /// <summary>A holder of DomainOptions' start: sets whether the dialog is shown (ShowDlg) of the new configuration; the constructor's values are all defaults, whichever of its fields of this type it stands for.</summary>
+        internal static void SearchDevice(DomainOptions options, bool value)
+        {
+            options.ShowDlg = value;
+        }
     }
     
     internal sealed class PcitureSerializer {
