@@ -18,6 +18,21 @@ namespace GALVENO.StructModel.Libraries.Material.ECEN
 		/// <summary>Ultimate strain of the parabola-rectangle diagram, εcu2.</summary>
 		double EpsCu2 { get; }
 
+		/// <summary>Characteristic tensile strength, 5% fractile, fctk,0.05.</summary>
+		double Fctk_0_05 { get; }
+
+		/// <summary>Strain at the peak of the parabola-rectangle diagram, εc2.</summary>
+		double Epsc2 { get; }
+
+		/// <summary>Ultimate strain of the parabola-rectangle diagram, εcu2.</summary>
+		double Epscu2 { get; }
+
+		/// <summary>Strain at the peak of the bilinear diagram, εc3.</summary>
+		double Epsc3 { get; }
+
+		/// <summary>Ultimate strain of the bilinear diagram, εcu3.</summary>
+		double Epscu3 { get; }
+
 		/// <summary>The stress of the diagram's plateau: fck.</summary>
 		double eu { get; }
 

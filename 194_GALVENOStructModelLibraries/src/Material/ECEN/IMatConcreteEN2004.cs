@@ -10,23 +10,8 @@ namespace GALVENO.StructModel.Libraries.Material.ECEN
 		/// <summary>Mean compressive strength fcm.</summary>
 		double Fcm { get; }
 
-		/// <summary>Characteristic tensile strength, 5% fractile, fctk,0.05.</summary>
-		double Fctk_0_05 { get; }
-
 		/// <summary>Characteristic tensile strength, 95% fractile, fctk,0.95.</summary>
 		double Fctk_0_95 { get; }
-
-		/// <summary>Strain at the peak of the parabola-rectangle diagram, εc2.</summary>
-		double Epsc2 { get; }
-
-		/// <summary>Ultimate strain of the parabola-rectangle diagram, εcu2.</summary>
-		double Epscu2 { get; }
-
-		/// <summary>Strain at the peak of the bilinear diagram, εc3.</summary>
-		double Epsc3 { get; }
-
-		/// <summary>Ultimate strain of the bilinear diagram, εcu3.</summary>
-		double Epscu3 { get; }
 
 		/// <summary>The exponent n of the parabola.</summary>
 		double NFactor { get; }
