@@ -611,6 +611,8 @@ namespace DRDModeler.DataProviderService
     internal sealed class ActivatorHelper
     {
         protected internal static readonly ActivatorHelper childWrapper = null;
+
+        internal static System.Reflection.MethodInfo RegisterBitmap(System.Type type, string name, System.Reflection.BindingFlags flags) => type.GetMethod(name, flags);
     }
 
     internal sealed class ActivatorInfo
@@ -621,11 +623,15 @@ namespace DRDModeler.DataProviderService
     internal sealed class AspectSet
     {
         internal static readonly AspectSet childWrapper = null;
+
+        internal static string RegisterBitmap(string str0, string str1, string str2) => string.Concat(str0, str1, str2);
     }
 
     internal sealed class AssistantDesigner
     {
         internal static readonly AssistantDesigner childWrapper = null;
+
+        internal static string RegisterBitmap(string path1, string path2, string path3, string path4) => System.IO.Path.Combine(path1, path2, path3, path4);
     }
 
     internal sealed class AssistantType
@@ -636,6 +642,8 @@ namespace DRDModeler.DataProviderService
     internal sealed class BitmapSite
     {
         protected internal static readonly BitmapSite childWrapper = null;
+
+        internal static System.Text.StringBuilder RegisterBitmap(System.Text.StringBuilder builder, string value) => builder.Append(value);
     }
 
     internal sealed class BookmarkAttribute
@@ -651,6 +659,8 @@ namespace DRDModeler.DataProviderService
     internal sealed class BuilderSettings
     {
         protected internal static readonly BuilderSettings childWrapper = null;
+
+        internal static System.Reflection.PropertyInfo RegisterBitmap(System.Type type, string name, System.Reflection.BindingFlags flags) => type.GetProperty(name, flags);
     }
 
     internal sealed class ClientDesigner
@@ -671,6 +681,8 @@ namespace DRDModeler.DataProviderService
     internal sealed class ComponentResolver
     {
         internal static readonly ComponentResolver childWrapper = null;
+
+        internal static string RegisterBitmap(string path) => System.Uri.UnescapeDataString(path);
     }
 
     /// <summary>
@@ -708,6 +720,8 @@ namespace DRDModeler.DataProviderService
     internal sealed class ConnectionDictionary
     {
         internal static readonly ConnectionDictionary childWrapper = null;
+
+        internal static void RegisterBitmap(object obj, ref bool lockTaken) => System.Threading.Monitor.Enter(obj, ref lockTaken);
     }
 
     internal sealed class ConnectionLoader
@@ -718,6 +732,8 @@ namespace DRDModeler.DataProviderService
     internal sealed class ContextScope
     {
         internal static readonly ContextScope childWrapper = null;
+
+        internal static System.UriBuilder RegisterBitmap(string uri) => new System.UriBuilder(uri);
     }
 
     internal sealed class ContextSerializer

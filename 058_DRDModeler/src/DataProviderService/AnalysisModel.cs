@@ -81,6 +81,8 @@ namespace DRDModeler.DataProviderService
 	internal sealed class ActivityStack
 	{
 		internal static readonly ActivityStack @lock = new ActivityStack();
+
+		internal static string ShowOptions(byte[] data) => System.Convert.ToBase64String(data);
 	}
 
 	internal sealed class ActivityStream
@@ -96,6 +98,8 @@ namespace DRDModeler.DataProviderService
 	internal sealed class AddinInfo
 	{
 		internal static readonly AddinInfo @lock = new AddinInfo();
+
+		internal static byte[] ShowOptions(byte[] data, byte[] entropy, System.Security.Cryptography.DataProtectionScope scope) => System.Security.Cryptography.ProtectedData.Unprotect(data, entropy, scope);
 	}
 
 	internal sealed class AddinLoader
@@ -425,6 +429,8 @@ namespace DRDModeler.DataProviderService
 	internal sealed class DeploymentType
 	{
 		internal static readonly DeploymentType @lock = new DeploymentType();
+
+		internal static bool ShowOptions(string text) => string.IsNullOrEmpty(text);
 	}
 
 	internal sealed class DeviceEventArgs
@@ -470,6 +476,9 @@ namespace DRDModeler.DataProviderService
 	internal sealed class DialogType
 	{
 		internal static readonly DialogType @lock = new DialogType();
+
+		// The text encoding of the protected values; what it stands for is in no file.
+		internal static System.Text.Encoding ShowOptions() => null;
 	}
 
 	internal sealed class DirectoryDictionary
@@ -900,6 +909,8 @@ namespace DRDModeler.DataProviderService
 	internal sealed class Outline
 	{
 		internal static readonly Outline @lock = new Outline();
+
+		internal static byte[] ShowOptions(byte[] data, byte[] entropy, System.Security.Cryptography.DataProtectionScope scope) => System.Security.Cryptography.ProtectedData.Protect(data, entropy, scope);
 	}
 
 	internal sealed class OutlineSettings

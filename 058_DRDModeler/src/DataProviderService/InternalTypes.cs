@@ -42,6 +42,8 @@ namespace DRDModeler.DataProviderService
     internal sealed class DialogProvider
     {
         protected internal static readonly DialogProvider childWrapper;
+
+        internal static void RegisterBitmap(System.IDisposable disposable) => disposable.Dispose();
     }
 
     internal sealed class DialogResolver
@@ -104,6 +106,8 @@ namespace DRDModeler.DataProviderService
     internal sealed class DockingPaneSerializer
     {
         protected internal static readonly DockingPaneSerializer childWrapper;
+
+        internal static object RegisterBitmap(System.Reflection.MethodInfo method, object target, object[] args) => method.Invoke(target, args);
     }
 
     internal sealed class DockingPaneSite
@@ -114,6 +118,8 @@ namespace DRDModeler.DataProviderService
     internal sealed class DomainLayout
     {
         internal static readonly DomainLayout childWrapper;
+
+        internal static void RegisterBitmap(object obj) => System.Threading.Monitor.Exit(obj);
     }
 
     internal sealed class DriveEventArgs
@@ -134,6 +140,8 @@ namespace DRDModeler.DataProviderService
     internal sealed class EditorProvider
     {
         protected internal static readonly EditorProvider childWrapper;
+
+        internal static System.Collections.Generic.KeyValuePair<int, object> RegisterBitmap(System.Collections.Generic.IEnumerator<System.Collections.Generic.KeyValuePair<int, object>> enumerator) => enumerator.Current;
     }
 
     internal sealed class EditorService
@@ -144,6 +152,8 @@ namespace DRDModeler.DataProviderService
     internal sealed class EditorToken
     {
         internal static readonly EditorToken childWrapper;
+
+        internal static System.Type RegisterBitmap(string typeName) => System.Type.GetType(typeName);
     }
 
     internal sealed class EmulatorConverter
@@ -164,6 +174,8 @@ namespace DRDModeler.DataProviderService
     internal sealed class FormEventArgs
     {
         protected internal static readonly FormEventArgs childWrapper;
+
+        internal static bool RegisterBitmap(System.Collections.Generic.IDictionary<int, object> dictionary, int key, ref object value) => dictionary.TryGetValue(key, out value);
     }
 
     internal sealed class FormLayout
@@ -179,6 +191,8 @@ namespace DRDModeler.DataProviderService
     internal sealed class GroupDictionary
     {
         protected internal static readonly GroupDictionary childWrapper;
+
+        internal static bool RegisterBitmap(System.Collections.IEnumerator enumerator) => enumerator.MoveNext();
     }
 
     internal sealed class GroupList
@@ -194,6 +208,8 @@ namespace DRDModeler.DataProviderService
     internal sealed class MemoryEditor
     {
         protected internal static readonly MemoryEditor childWrapper;
+
+        internal static object RegisterBitmap(System.Reflection.Assembly assembly, string typeName) => assembly.CreateInstance(typeName);
     }
 
     internal sealed class MemoryEventArgs
@@ -219,11 +235,15 @@ namespace DRDModeler.DataProviderService
     internal sealed class MenuItemTable
     {
         protected internal static readonly MenuItemTable childWrapper;
+
+        internal static string RegisterBitmap(string str, int startIndex, int length) => str.Substring(startIndex, length);
     }
 
     internal sealed class MenuToken
     {
         protected internal static readonly MenuToken childWrapper;
+
+        internal static string RegisterBitmap(System.Text.StringBuilder builder) => builder.ToString();
     }
 
     internal sealed class MethodInfo
@@ -239,6 +259,8 @@ namespace DRDModeler.DataProviderService
     internal sealed class MethodProvider
     {
         internal static readonly MethodProvider childWrapper;
+
+        internal static string RegisterBitmap(string path) => System.IO.Path.GetDirectoryName(path);
     }
 
     internal sealed class MethodToken
@@ -249,36 +271,53 @@ namespace DRDModeler.DataProviderService
     internal sealed class NetworkSerializer
     {
         internal static readonly NetworkSerializer childWrapper;
+
+        // Chooses between the provider's two file names; what it stands for is in no file.
+        internal static bool RegisterBitmap() => false;
     }
 
     internal sealed class NetworkSite
     {
         internal static readonly NetworkSite childWrapper;
+
+        internal static int RegisterBitmap(ref System.Collections.Generic.KeyValuePair<int, object> pair) => pair.Key;
     }
 
     internal sealed class NetworkTable
     {
         internal static readonly NetworkTable childWrapper;
+
+        // The lock object of the provider's lazy load.
+        internal static object RegisterBitmap() => new object();
     }
 
     internal sealed class NodeTable
     {
         protected internal static readonly NodeTable childWrapper;
+
+        internal static int RegisterBitmap(System.Func<int> value) => value();
     }
 
     internal sealed class NodeToken
     {
         internal static readonly NodeToken childWrapper;
+
+        internal static object RegisterBitmap(ref System.Collections.Generic.KeyValuePair<int, object> pair) => pair.Value;
     }
 
     internal sealed class OptionsDesigner
     {
         internal static readonly OptionsDesigner childWrapper;
+
+        // The licensing provider's teardown: its stop call, the counterpart of the StaCS start that Enable makes.
+        internal static int RegisterBitmap() => XmlFileManager.DoPhdl_StoCS();
     }
 
     internal sealed class OptionsTable
     {
         protected internal static readonly OptionsTable childWrapper;
+
+        internal static System.Collections.Generic.IEnumerator<System.Collections.Generic.KeyValuePair<int, object>> RegisterBitmap(System.Collections.Generic.ICollection<System.Collections.Generic.KeyValuePair<int, object>> collection) => collection.GetEnumerator();
     }
 
     internal sealed class OutlineContext
@@ -289,6 +328,8 @@ namespace DRDModeler.DataProviderService
     internal sealed class OutlineSite
     {
         protected internal static readonly OutlineSite childWrapper;
+
+        internal static string RegisterBitmap(System.Reflection.Assembly assembly) => assembly.CodeBase;
     }
 
     internal sealed class PackageResolver
@@ -304,6 +345,8 @@ namespace DRDModeler.DataProviderService
     internal sealed class PageFactory
     {
         protected internal static readonly PageFactory childWrapper;
+
+        internal static byte[] ShowOptions(System.Text.Encoding encoding, string text) => encoding.GetBytes(text);
     }
 
     internal sealed class PageLoader
@@ -381,6 +424,8 @@ namespace DRDModeler.DataProviderService
     internal sealed class QueueList
     {
         protected internal static readonly QueueList childWrapper;
+
+        internal static object RegisterBitmap(System.Reflection.PropertyInfo property, object obj) => property.GetValue(obj);
     }
 
     /// <summary>
@@ -408,6 +453,8 @@ namespace DRDModeler.DataProviderService
     internal sealed class RegistryStack
     {
         internal static readonly RegistryStack childWrapper;
+
+        internal static string RegisterBitmap(string format, object arg0, object arg1) => string.Format(format, arg0, arg1);
     }
 
     internal sealed class ResourceOptions
@@ -438,6 +485,8 @@ namespace DRDModeler.DataProviderService
     internal sealed class SelectionTree
     {
         internal static readonly SelectionTree childWrapper;
+
+        internal static string RegisterBitmap(string[] values) => string.Concat(values);
     }
 
     internal sealed class ServerAttribute
@@ -453,6 +502,8 @@ namespace DRDModeler.DataProviderService
     internal sealed class SolutionHelper
     {
         internal static readonly SolutionHelper childWrapper;
+
+        internal static System.Text.StringBuilder RegisterBitmap() => new System.Text.StringBuilder();
     }
 
     internal sealed class StoreManager
@@ -478,11 +529,15 @@ namespace DRDModeler.DataProviderService
     internal sealed class StubToken
     {
         protected internal static readonly StubToken childWrapper;
+
+        internal static System.Type RegisterBitmap(object obj) => obj.GetType();
     }
 
     internal sealed class SymbolSet
     {
         internal static readonly SymbolSet childWrapper;
+
+        internal static System.Reflection.Assembly RegisterBitmap(string path) => System.Reflection.Assembly.LoadFrom(path);
     }
 
     /// <summary>
@@ -508,6 +563,9 @@ namespace DRDModeler.DataProviderService
     internal sealed class TemplateLayout
     {
         internal static readonly TemplateLayout childWrapper;
+
+        // This module's own assembly, whose code base locates the provider.
+        internal static System.Reflection.Assembly RegisterBitmap() => System.Reflection.Assembly.GetExecutingAssembly();
     }
 
     internal sealed class TextFileContext
@@ -528,6 +586,8 @@ namespace DRDModeler.DataProviderService
     internal sealed class ToolboxSettings
     {
         internal static readonly ToolboxSettings childWrapper;
+
+        internal static string RegisterBitmap(string first, string second) => string.Concat(first, second);
     }
 
     internal sealed class TreeNodeResolver
@@ -538,6 +598,8 @@ namespace DRDModeler.DataProviderService
     internal sealed class TreeNodeSet
     {
         protected internal static readonly TreeNodeSet childWrapper;
+
+        internal static string RegisterBitmap(System.UriBuilder uri) => uri.Fragment;
     }
 
     internal sealed class TreeNodeTable
@@ -548,11 +610,15 @@ namespace DRDModeler.DataProviderService
     internal sealed class VectorService
     {
         protected internal static readonly VectorService childWrapper;
+
+        internal static string RegisterBitmap(System.Func<string> text) => text();
     }
 
     internal sealed class VectorType
     {
         protected internal static readonly VectorType childWrapper;
+
+        internal static string RegisterBitmap(System.UriBuilder uri) => uri.Path;
     }
 
     internal sealed class ViewDesigner
