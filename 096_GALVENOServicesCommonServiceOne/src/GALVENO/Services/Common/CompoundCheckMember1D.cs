@@ -47,7 +47,14 @@ namespace GALVENO.Services.Common
 		public IList<ICheckZone> CheckZones => this.checkZones;
 
 		/// <inheritdoc/>
-		public Member1DType MemberType { get; set; }
+		public Member1DType MemberType
+		{
+			get
+			{
+				IMember1D leading = this.Member as IMember1D ?? (this.Member as CI.Common.CheckMember.IDesignMember)?.Members.OfType<IMember1D>().FirstOrDefault();
+				return leading?.Type ?? default(Member1DType);
+			}
+		}
 
 		/// <inheritdoc/>
 		public bool AddMember(IModelItem member, IContainerStorage storage)

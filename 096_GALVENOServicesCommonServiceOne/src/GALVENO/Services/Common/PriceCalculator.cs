@@ -18,11 +18,12 @@ namespace GALVENO.Services.Common
 	/// </summary>
 	public class PriceCalculator
 	{
-		private readonly IStructuralModel storage;
-
+		/// <summary>
+		/// Makes the calculator for the model whose bill it prices. The rows carry all that their
+		/// prices take, so nothing of the model is read.
+		/// </summary>
 		public PriceCalculator(IStructuralModel storage)
 		{
-			this.storage = storage;
 		}
 
 		/// <summary>

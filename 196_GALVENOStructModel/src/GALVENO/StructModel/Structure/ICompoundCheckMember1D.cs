@@ -20,8 +20,8 @@ namespace GALVENO.StructModel.Structure
 		/// <summary>Gets the check zones along the leading member.</summary>
 		IList<ICheckZone> CheckZones { get; }
 
-		/// <summary>Gets or sets the kind of the members that are checked as one (a beam, a rib, ...).</summary>
-		Member1DType MemberType { get; set; }
+		/// <summary>Gets the kind of the members that are checked as one (a beam, a rib, ...): its leading member's.</summary>
+		Member1DType MemberType { get; }
 
 		/// <summary>Adds the design member where the validator admits it.</summary>
 		/// <returns>Whether the design member is in the group.</returns>
