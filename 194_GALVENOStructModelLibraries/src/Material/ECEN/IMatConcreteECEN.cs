@@ -24,7 +24,7 @@ namespace GALVENO.StructModel.Libraries.Material.ECEN
 		/// <summary>Strain at the peak of the parabola-rectangle diagram, εc2.</summary>
 		double Epsc2 { get; }
 
-		/// <summary>Ultimate strain of the parabola-rectangle diagram, εcu2.</summary>
+		/// <summary>Ultimate strain of the parabola-rectangle diagram, εcu2: <see cref="EpsCu2"/> under the name 058's material view model reads.</summary>
 		double Epscu2 { get; }
 
 		/// <summary>Strain at the peak of the bilinear diagram, εc3.</summary>
