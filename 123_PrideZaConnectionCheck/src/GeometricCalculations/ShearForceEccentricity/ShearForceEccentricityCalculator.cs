@@ -187,9 +187,9 @@ namespace PrideZa.ConnectionCheck.GeometricCalculations.ShearForceEccentricity
 
                         // norm of P
                         double pNorm = AnalyticGeometryCalculator.Point2PointDistanceIn3D(anchorGridGeom.GridCenterPoint, anchorPositionFlatIn3DMain);
-                        // Torsion share per anchor is Mx·r/Σr² along P. Example: Mx=1000, r=0.1,
-                        // Σr²=0.04 gives a factor 2500 on P.
-                        Vector3D rotPer = Mx * pNorm / Convert.ToDouble(totalRSquaredSum) * P; // this is additional shear per given bolt due to Mx
+                        // Torsion share per anchor is Mx·r/Σr² along P, and P is r long, so the factor
+                        // on P is Mx/Σr². Example: Mx=1000, r=0.1, Σr²=0.04 gives 25000 on P, a force of 2500.
+                        Vector3D rotPer = Mx / Convert.ToDouble(totalRSquaredSum) * P; // this is additional shear per given bolt due to Mx
 
                         // resulted force in agreement with equations (4.14), (4.17) and (4.18) of
                         // https://www.rwth-aachen.de/global/show_document.asp?id=aaaaaaaaabiwwwe - PART 2 User and theoretical manual
@@ -206,7 +206,7 @@ namespace PrideZa.ConnectionCheck.GeometricCalculations.ShearForceEccentricity
                         }
 
                         // Same value as rotPer, kept separate for plotting.
-                        Vector3D rotPerPlotScaled = Mx * pNorm / Convert.ToDouble(totalRSquaredSum) * P; // this is additional shear per given bolt due to Mx
+                        Vector3D rotPerPlotScaled = Mx / Convert.ToDouble(totalRSquaredSum) * P; // this is additional shear per given bolt due to Mx
 
 
                         //plot orig ifGrid.Qi vector ray...
