@@ -293,6 +293,26 @@ namespace Tests
 			Assert.Equal(-0.4, HeightAt(copy.CurveXZ, 6.5), 9);
 		}
 
+		// Span edit job: moving a span's start on cuts that piece off it and hands it to the span
+		// before, as the span editor passes Trim's pieces to Extend, so the two stay joined.
+		[Fact]
+		public void SpanStartMovedOnHandsTheCutPieceToTheSpanBefore()
+		{
+			TendonSourceGeometrySpan Span(double from, double to)
+			{
+				var line = new CI.Geometry2D.PolyLine2D { StartPoint = new System.Windows.Point(from, -0.5) };
+				line.Segments.Add(new CI.Geometry2D.LineSegment2D(new System.Windows.Point(to, -0.5)));
+				return new TendonSourceGeometrySpan(SourceGeometrySpanType.Span) { StartPoint = new TendonSourceGeometrySpanPoint(), EndPoint = new TendonSourceGeometrySpanPoint(), BottomLine = line };
+			}
+
+			TendonSourceGeometrySpan before = Span(0, 4), span = Span(4, 10);
+			Assert.True(span.Trim(1.0, true, out CI.Geometry2D.IPolyLine2D cut, out CI.Geometry2D.IPolyLine2D rest));
+			before.Extend(cut, rest, false);
+
+			Assert.Equal(5.0, span.BottomLine.StartPoint.X, 9);
+			Assert.Equal(5.0, before.BottomLine.Segments.Last().EndPoint.X, 9);
+		}
+
 		private static CI.Geometry2D.IPolyLine2D Line(double height)
 		{
 			var line = new CI.Geometry2D.PolyLine2D { StartPoint = new System.Windows.Point(0, height) };

@@ -143,10 +143,10 @@ namespace GALVENO.StructModel.Structure
 			return true;
 		}
 
-		/// <summary>Lengthens the span at its beginning or end by the horizontal length of the curve cut off its neighbour.</summary>
+		/// <summary>Lengthens the span at its beginning or end by the horizontal length of the curve cut off its neighbour (Trim's first piece, as the span editor hands it on).</summary>
 		public void Extend(IPolyLine2D extendCurve, IPolyLine2D trimCurve, bool atBegin)
 		{
-			IPolyLine2D added = trimCurve ?? extendCurve;
+			IPolyLine2D added = extendCurve;
 			if (added != null && added.Segments.Count > 0)
 			{
 				this.Extend(Math.Abs(added.Segments.Last().EndPoint.X - added.StartPoint.X), atBegin);
