@@ -85,6 +85,24 @@ namespace Tests
 			Assert.True(File.Exists(Path.Combine(exportDir, "SAP2000_ConversionTable.xml")));
 		}
 
+		// A column 1 mm off plumb over 3 m (sine 3e-4) is vertical to SAP2000, which turns its local 2
+		// axis to global +X; the open model takes it as leaning, with its z along -Y (the lean's
+		// opposite), so the section turns a quarter round, not half round as a plumb column's.
+		[Fact]
+		public void ColumnALittleOffPlumbTurnsItsLocal2AxisToGlobalX()
+		{
+			cSapModel sap = Corner(new StandInModel(Path.Combine(TempDir(), "Frame.sdb")));
+			((StandInModel)sap).AddPoint("N4", 0, 0.001, 3);
+			((StandInModel)sap).AddFrame("C2", "N1", "N4", "R300x200");
+			var importer = new SAP2000ToIDEAOpenModelBase.SAP2000v21ToIOM();
+			var open = new SyneLin.OpenModel.OpenModel();
+			cPluginCallback callback = null;
+			importer.CreateIDEAOpenModel(new SyneLin.OpenModel.Message.IOMSettings(), ref sap, ref open);
+			importer.AddSMemberToOpenModel(ref sap, ref callback, open, null, new List<string> { "C2" });
+
+			Assert.Equal(System.Math.PI / 2, open.Element1D.Single().RotationRx, 9);
+		}
+
 		// A model run in SAP2000: beam B1 has forces at its far end (4 m), twice DEAD's under LIVE.
 		class RunModel : StandInModel, cAnalysisResults, cAnalysisResultsSetup
 		{

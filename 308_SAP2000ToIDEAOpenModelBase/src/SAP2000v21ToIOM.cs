@@ -349,10 +349,12 @@ namespace SAP2000ToIDEAOpenModelBase
             CrossSection css = AddCrossSection(sapModel, openStructModel, section);
 
             // SAP2000 turns a vertical frame's local 2 axis to global +X (its sine to Z under 1e-3),
-            // where a member of the open model that runs up has its z axis along -X (its y along
-            // global Y): such a frame's section is turned half round more, so local 2 stays its z.
+            // where the open model's member has its y along Z x x, or along global Y only when it is
+            // plumb (under 1e-10), and z = x x y (-X for a plumb one that runs up): such a frame's
+            // section is turned on from that z to +X, so local 2 stays its z.
             double dx = end.X - start.X, dy = end.Y - start.Y, dz = end.Z - start.Z;
-            bool upright = dz > 0 && Math.Sqrt(dx * dx + dy * dy) < 1e-3 * Math.Sqrt(dx * dx + dy * dy + dz * dz);
+            double horizontal = Math.Sqrt(dx * dx + dy * dy), length = Math.Sqrt(dx * dx + dy * dy + dz * dz);
+            double turn = horizontal >= 1e-3 * length ? 0 : horizontal < 1e-10 * length ? (dz > 0 ? Math.PI : 0) : Math.Atan2(dy, -dz * dx / length);
 
             LineSegment3D line = new LineSegment3D() { Id = id, StartPoint = new ReferenceElement(start), EndPoint = new ReferenceElement(end) };
             PolyLine3D polyLine = new PolyLine3D() { Id = id };
@@ -367,7 +369,7 @@ namespace SAP2000ToIDEAOpenModelBase
                 Segment = new ReferenceElement(line),
                 CrossSectionBegin = new ReferenceElement(css),
                 CrossSectionEnd = new ReferenceElement(css),
-                RotationRx = angle * Math.PI / 180 + (upright ? Math.PI : 0),
+                RotationRx = angle * Math.PI / 180 + turn,
             };
             openStructModel.AddObject(element);
 
