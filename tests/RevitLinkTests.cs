@@ -71,7 +71,7 @@ namespace Tests
 				{ Material = "S235", Offsets = new AsGeometry.Vector2d(0, 50) };
 
 			added.WriteToDb();
-			OpenModel model = ImportJoint(false, false, false, CountryCode.ECEN, false, added);
+			OpenModel model = ImportJoint(false, false, false, CountryCode.ECEN, false, false, added);
 
 			int addedId = model.Connections.Last().Beams.Single(b => b.IsAdded).Id;
 			var element = model.Element1D.Single(e => e.Id == addedId);
@@ -99,7 +99,7 @@ namespace Tests
 				set.WriteToDb();
 			}
 
-			OpenModel model = ImportJoint(false, false, false, CountryCode.American, false, sets);
+			OpenModel model = ImportJoint(false, false, false, CountryCode.American, false, false, sets);
 
 			Assert.Equal(Enumerable.Repeat(0.02, 5), model.Connections.Single().BoltGrids.Select(grid => grid.Diameter));
 			var anchorGrid = model.Connections.Single().AnchorGrids.Single();
@@ -349,6 +349,20 @@ namespace Tests
 			Assert.Equal(("HEA 240", 7), (css.Name, css.Id));
 		}
 
+		/// <summary>
+		/// A rafter that the column notches twice at the joint (both flanges) is cut by the column once, a
+		/// welded cut as no weld of its own joins them: the check for a cut already made looked for the
+		/// weld flag the other way round from the one the cut is made with, so it never found it and the
+		/// rafter was cut, and welded, twice.
+		/// </summary>
+		[Fact]
+		public void RafterNotchedTwiceByTheColumnIsCutOnce()
+		{
+			OpenModel model = ImportJoint(false, false, notchedRafter: true);
+
+			Assert.True(model.Connections.Single().CutBeamByBeams.Single().IsWeld);
+		}
+
 		private static SyneLin.OpenModel.Geometry3D.Point3D RafterStart(OpenModel model)
 		{
 			var rafter = model.LineSegment3D.Single(s => s.StartPoint.Id != s.EndPoint.Id
@@ -356,7 +370,7 @@ namespace Tests
 			return model.Point3D.Single(p => p.Id == rafter.StartPoint.Id);
 		}
 
-		private static OpenModel ImportJoint(bool rafterAgainstRevitLine, bool unsymmetricRafter, bool compoundRafter = false, CountryCode code = CountryCode.ECEN, bool nestedCombination = false, params Autodesk.AdvanceSteel.CADAccess.FilerObject[] connected)
+		private static OpenModel ImportJoint(bool rafterAgainstRevitLine, bool unsymmetricRafter, bool compoundRafter = false, CountryCode code = CountryCode.ECEN, bool nestedCombination = false, bool notchedRafter = false, params Autodesk.AdvanceSteel.CADAccess.FilerObject[] connected)
 		{
 			var deadLoads = new Category(new ElementId(-3000), "Dead Loads");
 			var doc = new Document(new Autodesk.Revit.ApplicationServices.Application("Revit 2021"), false,
@@ -380,6 +394,13 @@ namespace Tests
 			}
 			column.WriteToDb();
 			beam.WriteToDb();
+			// The column's joint copes the rafter's two flanges at the corner: two notches, both driven by the column.
+			for (int i = 0; notchedRafter && i < 2; i++)
+			{
+				var notch = new AsModelling.BeamMultiContourNotch { DrivingPassiveConstructionObject = new Autodesk.AdvanceSteel.ConstructionTypes.UserAutoConstructionObject { Drivers = { column.ObjectId } } };
+				notch.WriteToDb();
+				beam.Features.Add(notch.ObjectId);
+			}
 			XYZ top = new XYZ(0, 0, 3000 / 304.8), far = new XYZ(5000 / 304.8, 0, 3000 / 304.8);
 			Element revitColumn = RevitElement(doc, column, new XYZ(0, 0, 0), top);
 			Element revitBeam = rafterAgainstRevitLine ? RevitElement(doc, beam, far, top) : RevitElement(doc, beam, top, far);

@@ -36,7 +36,7 @@ namespace Autodesk.AdvanceSteel.CADAccess
         {
             kUnknown, kBeam, kBeamObject, kStraightBeam, kPolyBeam, kPolyBeamObject,
             kCompoundStraightBeam, kCompundBeamObject,
-            kPlate, kFoldedPlate, kBeamShortening, kBeamMultiContourNotch, kMultiContourNotch,
+            kPlate, kFoldedPlate, kBeamShortening, kBeamMultiContourNotch,
             kWeldPoint, kAnchorPattern, kBoltPattern, kScrewBoltPattern, kCircleScrewBoltPattern,
             kCircleScrewBoltPatternRound, kFinitRectScrewBoltPattern, kInfinitMidScrewBoltPattern,
             kInfinitRectScrewBoltPattern,
@@ -56,6 +56,7 @@ namespace Autodesk.AdvanceSteel.CADAccess
             // The compound beam also under the name the Advance Steel selection tool (151) switches on.
             kCompound = kCompoundStraightBeam,
             kPlateType = kPlate, kUserAutoConstructionObjectType = kUserAutoConstructionObject, kIsolatedFooting = kFootingIsolated,
+            kMultiContourNotch = kBeamMultiContourNotch,
         }
     }
 }

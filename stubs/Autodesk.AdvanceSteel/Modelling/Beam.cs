@@ -57,8 +57,9 @@ namespace Autodesk.AdvanceSteel.Modelling
 
         public Point3d GetPointAtStart() => StartPoint;
         public Point3d GetPointAtEnd() => EndPoint;
-        /// <summary>The stand-in's beams carry no features (shortenings, notches).</summary>
-        public List<ObjectId> GetFeatures(bool includeInherited) => new List<ObjectId>();
+        /// <summary>The features (shortenings, notches) the model puts on the beam.</summary>
+        public List<ObjectId> Features { get; } = new List<ObjectId>();
+        public List<ObjectId> GetFeatures(bool includeInherited) => new List<ObjectId>(Features);
         public override bool IsKindOf(FilerObject.eObjectType type) => type == FilerObject.eObjectType.kBeam || base.IsKindOf(type);
 
         public enum eEnd { kStart, kEnd, kEndA = kStart, kEndB = kEnd }

@@ -2310,7 +2310,9 @@ namespace PrideZa.RevitPlugin
 										{
 											if (beam2.OriginalModelId == cuttingBeam.ASId.ToString())
 											{
-												if (!ExistCutBeamByBeam(beam2, modBeamData, isWelded, openModel))
+												// A cut is made with the flag turned (a weld of its own leaves it unwelded), so one already
+												// made is looked for with that flag; a further notch of the same beam is served by it.
+												if (!ExistCutBeamByBeam(beam2, modBeamData, !isWelded, openModel))
 												{
 													openModel.Connections[openModel.Connections.Count - 1].CutBeamByBeams.Add(new CutBeamByBeamData()
 													{
@@ -2323,8 +2325,8 @@ namespace PrideZa.RevitPlugin
 														WeldThickness = 0,
 														WeldType = WeldType.Fillet
 													});
-													cutBeamByBeamCreated = true;
 												}
+												cutBeamByBeamCreated = true;
 											}
 										}
 									}
