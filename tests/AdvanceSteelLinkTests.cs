@@ -58,6 +58,43 @@ namespace Tests
 		}
 
 		/// <summary>
+		/// A beam that the column's joint notches twice (both flanges coped, both notches driven by the
+		/// column) is cut by the column once, with a weld as no weld of its own joins them: the check
+		/// for a cut already made looked for the weld flag the other way round from the one the cut is
+		/// made with, so the beam was cut, and welded, twice.
+		/// </summary>
+		[Fact]
+		public void BeamNotchedTwiceByTheColumnIsCutOnce()
+		{
+			string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+			System.IO.Directory.CreateDirectory(folder);
+			AcApp.DocumentManager.MdiActiveDocument.Database.Filename = System.IO.Path.Combine(folder, "Frame.dwg");
+			RolledI("HEA200", 200, 190, 6.5, 10, 18);
+			RolledI("IPE300", 150, 300, 7.1, 10.7, 15);
+			var column = new AsModelling.StraightBeam("HEA200", new AsGeometry.Point3d(0, 0, 0), new AsGeometry.Point3d(0, 0, 3000), new AsGeometry.Vector3d(1, 0, 0)) { Material = "S235" };
+			var beam = new AsModelling.StraightBeam("IPE300", new AsGeometry.Point3d(0, 0, 3000), new AsGeometry.Point3d(5000, 0, 3000), new AsGeometry.Vector3d(0, 0, 1)) { Material = "S235" };
+			column.WriteToDb();
+			beam.WriteToDb();
+			for (int i = 0; i < 2; i++)
+			{
+				var notch = new AsModelling.BeamMultiContourNotch { DrivingPassiveConstructionObject = new Autodesk.AdvanceSteel.ConstructionTypes.UserAutoConstructionObject { Drivers = { column.ObjectId } } };
+				notch.WriteToDb();
+				beam.Features.Add(notch.ObjectId);
+			}
+
+			var link = (AdvanceSteelPrideZa)new PellaVelFactory(Dispatcher.CurrentDispatcher).Create();
+			OpenModel model = link.GetOpenModel(CountryCode.ECEN, new SelectionDescriptor
+			{
+				ConnectionPoint = new AsGeometry.Point3d(0, 0, 3000),
+				Beams = new List<Autodesk.AdvanceSteel.CADLink.Database.ObjectId> { column.ObjectId, beam.ObjectId },
+				SelectedBeams = new List<AsModelling.Beam> { column, beam },
+				ConectedObjects = new List<Autodesk.AdvanceSteel.CADLink.Database.ObjectId>(),
+			});
+
+			Assert.True(model.Connections.Single().CutBeamByBeams.Single().IsWeld);
+		}
+
+		/// <summary>
 		/// A member re-imported by the id the link handed out (the checkbot's catch-all group) is the
 		/// same member, whatever the drawing order: the link reads the id back as the host id (ASId);
 		/// the ids were numbered 1, 2 in the joint's order, so the beam's id found another object or none.

@@ -485,9 +485,10 @@ namespace PrideZa.AdvanceSteel
                                     foreach (BeamData itemBeamData in openModel.Connections[openModel.Connections.Count - 1].Beams)
                                     {
                                         // ExistCutBeamByBeam keeps the same cutting/modified pair
-                                        // with the same weld flag from being added twice when
-                                        // several notches share drivers.
-                                        if ((itemBeamData.OriginalModelId == cBeam.ASId.ToString()) && !ExistCutBeamByBeam(itemBeamData, mBeamData, isWeld, openModel))
+                                        // with the same weld flag (the one the cut is made with,
+                                        // !isWeld) from being added twice when several notches
+                                        // share drivers.
+                                        if ((itemBeamData.OriginalModelId == cBeam.ASId.ToString()) && !ExistCutBeamByBeam(itemBeamData, mBeamData, !isWeld, openModel))
                                         {
                                             openModel.Connections[openModel.Connections.Count - 1].CutBeamByBeams.Add(new CutBeamByBeamData()
                                             {
