@@ -208,6 +208,24 @@ namespace Tests
 			Assert.Equal(0.4 * 0.6 - 0.35 * 0.51, slave.CssCharact.A, 9);
 		}
 
+		// A free 0.3 x 0.5 rectangle made parametric after a column's rectangle stays a column's
+		// (compression member's) rectangle of the measured size; it became a slab's strip.
+		[Fact]
+		public void GeneralCssBecomesParametricColumnRectangle()
+		{
+			var master = new CrossSection();
+			master.Components.Add(new CssComponent(new CI.Geometry2D.Rectangle2DCompressionMember(true), null));
+			var outline = new CI.Geometry2D.Polygon2D(new[] { new System.Windows.Point(-0.15, 0), new System.Windows.Point(0.15, 0), new System.Windows.Point(0.15, 0.5), new System.Windows.Point(-0.15, 0.5) });
+			var slave = new CrossSection();
+			slave.Components.Add(new CssComponent(new CI.Geometry2D.Region2D(new CI.Geometry2D.PolyLine2D(outline)), null));
+
+			StructuralModelOperations.ConvertGeneralCss(master, slave);
+
+			var column = Assert.IsType<CI.Geometry2D.Rectangle2DCompressionMember>(slave.Components.Items[0].Geometry);
+			Assert.Equal(0.3, column.Width, 9);
+			Assert.Equal(0.5, column.Height, 9);
+		}
+
 		// A free trapezoid 0.5 high, 0.2 wide at its top and 0.4 at its bottom, made parametric
 		// after a trapezoid master: its edges are found by their level to the centimetre, as in
 		// the other shapes, so it keeps both widths and the hand area (0.2 + 0.4) / 2 * 0.5.

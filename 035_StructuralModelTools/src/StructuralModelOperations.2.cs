@@ -69,7 +69,7 @@ namespace StructuralModelTools
 				{
 					comp = slave.CreateCssComponents()[0];
 					Rect bounds = cssGeometry.Outline.GetBounds();
-					comp.SetGeometry(new Rectangle2DSlab(bounds.Width, bounds.Height, true));
+					comp.SetGeometry(new Rectangle2DCompressionMember(bounds.Width, bounds.Height, true));
 					slave.SetCrossSectionType(CrossSectionType.OneComponentCss);
 				}
 				else if (geomMaster is Rectangle2D)

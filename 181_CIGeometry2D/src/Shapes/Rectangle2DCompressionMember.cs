@@ -9,5 +9,10 @@ namespace CI.Geometry2D
 			: base(build)
 		{
 		}
+
+		public Rectangle2DCompressionMember(double width, double height, bool build)
+			: base(width, height, build)
+		{
+		}
 	}
 }
