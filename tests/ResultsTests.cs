@@ -44,6 +44,25 @@ namespace Tests
 			Assert.Equal(new float[] { 40, 50 }, atOneMetre);
 		}
 
+		// A section's values set through the storage land in that section, where GetResultsVal reads
+		// them, and the other sections keep theirs.
+		[Fact]
+		public void ResultsStorageSetsASectionsValuesInThatSection()
+		{
+			var model = new ContainerStorageImmutable();
+			IContainer<IMember1D> members = model.GetContainer<IMember1D>();
+			IMember1D member = members.GetValue(members.Add(new Member1D { Name = "M1" }));
+			IResultsStorage storage = new ResultsStorage();
+			Store(storage, member, new float[] { 10, 20, 30, 40, 50, 60, 70, 80 });
+
+			((ResultsStorage)storage).SetResultsVal(member, new FEMIdent(true, 1), 1, new float[] { 1, 2 });
+
+			storage.GetResultsVal(member, new FEMIdent(true, 1), 0, 1, out float[] atSection1);
+			storage.GetResultsVal(member, new FEMIdent(true, 0), 0, 1, out float[] atSection0);
+			Assert.Equal(new float[] { 1, 2 }, atSection1);
+			Assert.Equal(new float[] { 30, 40 }, atSection0);
+		}
+
 		// The bill of material's view model sums its rows: each row's amounts count Quantity times,
 		// steel rows go to the uniform or non-uniform total and to the overall one.
 		[Fact]

@@ -239,9 +239,9 @@ namespace GALVENO.Results
 
         public void SetResultsVal(CI.DataModel.IModelItem itemStruct, FEMIdent section, int Lc
             , float[] pVal) {
-            // Starts from index 0. The helper only sets local_section on a branch the earlier
-            // tests never reach, so this call passes Inx 0 with the same UseInx.
-            FEMIdent local_section = new FEMIdent(section.UseInx, 0);
+            // The values go to the section asked for, as GetResultsVal reads it (a new FEMIdent(UseInx, 0)
+            // here wrote every section's values into section 0).
+            var local_section = new FEMIdent(section);
             IIdentSection dummy = null;
             double z = 0;
             var item = GetItemResults(itemStruct, section, ref z, ref local_section, ref dummy);
