@@ -10,5 +10,7 @@ namespace PrideZa.Structure
 		RealStructure,
 		_3D,
 		Cm,
+		// Named by 020's MemberStateReducer: the point-element model, whose analysis starts linear.
+		PointElement,
 	}
 }

@@ -270,5 +270,74 @@ namespace App.Actions
         {
             return new[] { AnalysisModel.SolverAnalysisType.LinearStatic };
         }
+
+        /// <summary>
+        /// The analysis types whose results this writer clears: the member's and the frame's
+        /// nonlinear and buckling analyses.
+        /// </summary>
+        private static AnalysisModel.SolverAnalysisType[] GetAllAnalysisTypes()
+        {
+            return new[]
+            {
+                AnalysisModel.SolverAnalysisType.GeometricNonlinear, AnalysisModel.SolverAnalysisType.Buckling, AnalysisModel.SolverAnalysisType.MaterialNonlinear,
+                AnalysisModel.SolverAnalysisType.GeometricNonlinearWithImperfections, AnalysisModel.SolverAnalysisType.BucklingWithImperfections, AnalysisModel.SolverAnalysisType.MaterialNonlinearWithImperfections,
+            };
+        }
+
+        /// <summary>
+        /// The results of the state after the action. A change of the model or of its reinforcement
+        /// clears them; opening or assigning a project, or another substructure, starts without them
+        /// (the check result storage is released first); a results action stores what it carries.
+        /// Every other action keeps them.
+        /// </summary>
+        internal static PrideZa.Structure.Results.Results Reduce(PrideZa.Structure.Results.Results results, object model, SyneLin.IIdeaProject project, PrideZa.SMemberStore.States.InputModel inputModel, Redux.IAction action, PrideZa.SMemberStore.Services.ITelemetryService telemetryService, CI.ProjectData.IAppSettings appSettings, CI.ProjectData.IAppSettings sharedSettings)
+        {
+            switch (action)
+            {
+                // The cleared results are a copy, so the earlier states keep theirs.
+                case PrideZa.SMemberStore.Actions.IChangeModelAction or ReinforcementActionCore:
+                    return ClearResults(results?.GetShallowCopy());
+
+                case PrideZa.SMemberStore.Actions.OpenProjectAction or PrideZa.SMemberStore.Actions.AssignProjectAction or PrideZa.SMemberStore.Actions.SetCurrentSubStructureId:
+                    ClearCheckResultStorage(results);
+                    return null;
+
+                case PrideZa.SMemberStore.Actions.SetFemResultsAction femAction:
+                    var newResults = results?.GetShallowCopy() ?? new PrideZa.Structure.Results.Results();
+                    SingletonHolder1092.Invoke(newResults, femAction.Result);
+                    return newResults;
+
+                case PrideZa.SMemberStore.Actions.SetMnaResultsAction mnaAction:
+                    return WithCheckResults(results, project, inputModel, checkResults => SingletonHolder63.Invoke(checkResults, mnaAction.Results));
+
+                case PrideZa.SMemberStore.Actions.SetLbaResultsAction lbaAction:
+                    return WithCheckResults(results, project, inputModel, checkResults => SolverType2Writer.Invoke(checkResults, lbaAction.Results));
+
+                case PrideZa.SMemberStore.Actions.SetGmniaResultsAction gmniaAction:
+                    return WithCheckResults(results, project, inputModel, checkResults => InstanceHolder065.Invoke(checkResults, gmniaAction.Results));
+
+                case PrideZa.SMemberStore.Actions.SetFrameNlaResultsAction frameNlaAction:
+                    return WithCheckResults(results, project, inputModel, checkResults => SingletonHolder116.Invoke(checkResults, frameNlaAction.Results));
+
+                case PrideZa.SMemberStore.Actions.SetFrameGmniaResultsAction frameGmniaAction:
+                    return WithCheckResults(results, project, inputModel, checkResults => SingletonHolder832.Invoke(checkResults, frameGmniaAction.Results));
+            }
+
+            return results;
+        }
+
+        /// <summary>
+        /// A copy of the results with a copy of their check results, changed by set. The storage
+        /// that the check wrote the results into is attached: the one held, or the saved file.
+        /// </summary>
+        private static PrideZa.Structure.Results.Results WithCheckResults(PrideZa.Structure.Results.Results results, SyneLin.IIdeaProject project, PrideZa.SMemberStore.States.InputModel inputModel, System.Action<PrideZa.Structure.Results.SMemberCheckResults> set)
+        {
+            var newResults = results?.GetShallowCopy() ?? new PrideZa.Structure.Results.Results();
+            var checkResults = newResults.CheckResults?.GetShallowCopy() ?? new PrideZa.Structure.Results.SMemberCheckResults();
+            set(checkResults);
+            SingletonHolder0832.Invoke(newResults, checkResults);
+            SingletonHolder393.Invoke(checkResults, GetCheckResultStorage(newResults, project, inputModel));
+            return newResults;
+        }
     }
 }

@@ -11,6 +11,11 @@ using PrideZa.Structure;
 using PrideZa.Structure.Presentation;
 using System;
 using System.Linq;
+// GALVENO.UI and PrideZa.SMemberStore.States both name a RenderingMode: the view state's drawing
+// setup's is meant. PrideZa.SMemberStore.States and PrideZa.Structure both name a StructureModelType:
+// the one the results setup's analysis is run on is meant.
+using RenderingMode = PrideZa.SMemberStore.States.RenderingMode;
+using StructureModelType = PrideZa.Structure.StructureModelType;
 
 namespace App.Actions
 {

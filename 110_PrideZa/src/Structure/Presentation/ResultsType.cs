@@ -75,7 +75,9 @@ namespace PrideZa.Structure.Presentation
         /// </summary>
         eOverallCheck = 100,
         // Named by 051's ResultsColorSpectrumViewModel (another version of the results' presentation).
-        Fem
+        Fem,
+        // Named by 020's MemberStateReducer: the summary the results view falls back to after an edit.
+        Summary
     }
 
 }

@@ -215,5 +215,8 @@ namespace PrideZa.SMemberStore.States
 
 		/// <summary>The report setup under the name 051's report tab watches it by.</summary>
 		public ReportSettings Report => ReportSetup;
+
+		/// <summary>The model that the analysis runs on (what SetStructureModelTypeAction sets and a results setup stores).</summary>
+		public PrideZa.Structure.StructureModelType StructureModel { get; internal set; }
 	}
 }

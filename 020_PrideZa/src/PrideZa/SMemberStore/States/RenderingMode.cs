@@ -12,6 +12,11 @@ namespace PrideZa.SMemberStore.States
 		Wireframe = 2,
 		Results = 3,
 		// Named by 051's ResultsDataViewModel (another version of the results' drawing).
-		Detail
+		Detail,
+		// Named by 020's MemberStateReducer: the cached material view, and the concrete and steel
+		// material views an edit switches it to.
+		MaterialVSCache,
+		MaterialConcrete,
+		MaterialStell
 	}
 }

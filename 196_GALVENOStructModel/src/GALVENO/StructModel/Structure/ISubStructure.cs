@@ -18,5 +18,8 @@ namespace GALVENO.StructModel.Structure
 
 		/// <summary>Gets or sets whether the substructure's design has been set up.</summary>
 		bool IsConfigured { get; set; }
+
+		/// <summary>The loading of the substructure: its load cases.</summary>
+		ISubStructureLoading Loading { get; }
 	}
 }

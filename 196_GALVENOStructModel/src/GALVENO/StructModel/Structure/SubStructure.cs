@@ -30,5 +30,8 @@ namespace GALVENO.StructModel.Structure
 
 		/// <inheritdoc/>
 		public bool IsConfigured { get; set; }
+
+		/// <inheritdoc/>
+		public ISubStructureLoading Loading { get; } = new SubStructureLoading();
 	}
 }

@@ -1,0 +1,28 @@
+using App.Actions;
+using PrideZa.SMemberStore.Actions;
+using PrideZa.Structure.Results;
+using Xunit;
+
+namespace Tests
+{
+	public class MemberStoreReducersTests
+	{
+		// A change of the model drops the stored check results of every analysis; an action that
+		// leaves the model as it is keeps them, and the earlier state keeps its own either way.
+		[Fact]
+		public void AChangedModelDropsTheCheckResults()
+		{
+			var mna = new PlasticityAnalysisResults();
+			var results = new Results { CheckResults = new SMemberCheckResults { MNA = mna, LBA = new StabilityAnalysisResults(), FrameNLA = new FrameNLAAnalysisResults() } };
+
+			Results kept = CheckResultsWriter.Reduce(results, null, null, null, new SetBusyStateAction(true), null, null, null);
+			Results cleared = CheckResultsWriter.Reduce(results, null, null, null, new SetStructureModelTypeAction(PrideZa.Structure.StructureModelType.Member), null, null, null);
+
+			Assert.Same(results, kept);
+			Assert.Null(cleared.CheckResults.MNA);
+			Assert.Null(cleared.CheckResults.LBA);
+			Assert.Null(cleared.CheckResults.FrameNLA);
+			Assert.Same(mna, results.CheckResults.MNA);
+		}
+	}
+}
