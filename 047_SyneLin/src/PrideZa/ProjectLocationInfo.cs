@@ -64,5 +64,8 @@ namespace PrideZa
 			Root = projectDir;
 			TempDir = tempDir ?? Path.Combine(projectDir, SyneLin.Constants.ProjectTempDirName);
 		}
+
+		/// <summary>The project's folder, under the name 020's CreateProjectAction names itself by.</summary>
+		public string FilePath => Root;
 	}
 }
