@@ -44,4 +44,9 @@ public interface IProjectService
     /// Return True if there are some unsaved changes in json files
     /// </summary>
     bool IsDirty();
+
+    /// <summary>
+    /// Closes the project that is open, before another one is taken over (020's CreateProjectAction).
+    /// </summary>
+    void CloseProject();
 }
