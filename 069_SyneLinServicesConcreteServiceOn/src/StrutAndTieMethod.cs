@@ -94,7 +94,7 @@ namespace SyneLin.Services.Concrete.ServiceOne.Details.Calculations
             // Solves the two unknown member forces from the node force and the three angles so
             // that the forces at the node sum to zero. A zero denominator, such as parallel
             // members, gives an infinite or NaN result.
-            var force2 = nodalForce * (Math.Sin(angleToCheck1) * Math.Cos(angleToCheck2) - Math.Cos(angleToCheck1)) / (Math.Cos(angleToCheck3) - Math.Sin(angleToCheck3) * Math.Cos(angleToCheck2));
+            var force2 = nodalForce * (Math.Sin(angleToCheck1) * Math.Cos(angleToCheck2) - Math.Cos(angleToCheck1) * Math.Sin(angleToCheck2)) / (Math.Cos(angleToCheck3) * Math.Sin(angleToCheck2) - Math.Sin(angleToCheck3) * Math.Cos(angleToCheck2));
             var force1 = -(nodalForce * Math.Sin(angleToCheck1) + force2 * Math.Sin(angleToCheck3)) / Math.Sin(angleToCheck2);
 
             // Only the forces are replaced; the angles stay in degrees as they were stored.
