@@ -122,6 +122,15 @@ namespace Tests
 			Assert.Equal(1.0 - 0.64, new Region2DCharacteristics().Calculate(union).A, 6);
 		}
 
+		// 118's comparers match two values with ApproxEqual within an absolute tolerance (PBush20Comparer
+		// calls it AreAbsEqual; ConcreteSteelKey matches volumes within 10.0): 100 and 1000 differ.
+		[Fact]
+		public void ApproxEqualComparesWithinAnAbsoluteTolerance()
+		{
+			Assert.False(CI.Math.Numerical.ApproxEqual(100.0, 1000.0, 10.0));
+			Assert.True(CI.Math.Numerical.ApproxEqual(100.0, 105.0, 10.0));
+		}
+
 		private static PolyLine2D Square(double from, double to)
 		{
 			var square = new PolyLine2D(new Polygon2D(new[] { new Point(from, from), new Point(to, from), new Point(to, to), new Point(from, to) }));

@@ -77,14 +77,12 @@ namespace CI.Math
 		}
 
 		/// <summary>
-		/// True where the values differ by the absolute tolerance or less, or by the relative
-		/// tolerance of the larger one; the absolute tolerance is the relative one where not given.
+		/// True where the values differ by the tolerance or less: an absolute one, as 118's comparers
+		/// take it (PBush20Comparer's AreAbsEqual; ConcreteSteelKey's volumes within 10.0).
 		/// </summary>
-		public static bool ApproxEqual(this double value, double other, double relativeTolerance, double absoluteTolerance = -1.0)
+		public static bool ApproxEqual(this double value, double other, double tolerance)
 		{
-			double difference = System.Math.Abs(value - other);
-			double absolute = absoluteTolerance < 0.0 ? relativeTolerance : absoluteTolerance;
-			return difference <= absolute || difference <= relativeTolerance * System.Math.Max(System.Math.Abs(value), System.Math.Abs(other));
+			return System.Math.Abs(value - other) <= tolerance;
 		}
 	}
 }

@@ -12,7 +12,7 @@ namespace DRDModeler.DRDPlugIn
 		/// </summary>
 		public static bool ApproxEqual(double value, double other, double tolerance)
 		{
-			return Numerical.ApproxEqual(value, other, 0.0, tolerance);
+			return Numerical.ApproxEqual(value, other, tolerance);
 		}
 	}
 }
