@@ -1,3 +1,5 @@
+using System;
+using GALVENO.StructModel.Libraries.Material;
 using SyneLin.DRDesign;
 using SyneLin.MprlModel.Material;
 using Xunit;
@@ -27,6 +29,17 @@ namespace Tests
 
 			var tendon = new DRMaterialPrestressSteelEc2 { NumberOfWires = 1, Area = 1e-4, Diameter = 0.0113 };
 			Assert.Equal(1.6 * 0.01, tendon.EquivalentDiameter, 10);
+		}
+
+		// Bond of a smooth bar, 0.36 sqrt(fcd) with fcd in MPa, given in Pa as the ribbed bar's
+		// 2.25 eta1 eta2 fctd is (fcd 20 MPa gives 1.61 MPa, not 1.61 kPa).
+		[Fact]
+		public void SmoothBarBondIsTakenOfTheStrengthInMegapascals()
+		{
+			var diagram = new MaterialDiagramConcreteULSEc2(null) { Fcd = 20e6, Fctd = 1.2e6 };
+
+			Assert.Equal(0.36 * Math.Sqrt(20) * 1e6, diagram.BondStrength(new DRMaterialReinforcementEc2 { BarSurface = ReinfBarSurface.Smooth }, 0.012, 1.0, null), 3);
+			Assert.Equal(2.25 * 1.2e6, diagram.BondStrength(new DRMaterialReinforcementEc2 { BarSurface = ReinfBarSurface.Ribbed }, 0.012, 1.0, null), 3);
 		}
 	}
 }

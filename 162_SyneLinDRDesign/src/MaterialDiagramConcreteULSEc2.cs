@@ -198,8 +198,9 @@ namespace SyneLin.DRDesign
 
         private double BondStrength(bool isSmooth, double diameter, double eta1)
         {
+            // 0.36 sqrt(fcd) of MPa; fcd is in Pa, so its root is taken of MPa and given in Pa
             if (isSmooth)
-                return 0.36 * Math.Sqrt(fcd);
+                return 0.36 * Math.Sqrt(fcd * 1e6);
             else
             {
                 double eta12 = 1.0;
@@ -233,7 +234,7 @@ namespace SyneLin.DRDesign
                     case PrestressSteelType.MuWiPassive:
                     case PrestressSteelType.SeWiPassive:
                         // Passive wire types use the smooth-bar formula and ignore eta1 and fct.
-                        return 0.36 * Math.Sqrt(fcd);
+                        return 0.36 * Math.Sqrt(fcd * 1e6);
                 }
             }
             // Tendons that are not ECEN, and types not listed in the switch, keep the default 1.2.
