@@ -41,5 +41,17 @@ namespace Tests
 			Assert.Equal(0.36 * Math.Sqrt(20) * 1e6, diagram.BondStrength(new DRMaterialReinforcementEc2 { BarSurface = ReinfBarSurface.Smooth }, 0.012, 1.0, null), 3);
 			Assert.Equal(2.25 * 1.2e6, diagram.BondStrength(new DRMaterialReinforcementEc2 { BarSurface = ReinfBarSurface.Ribbed }, 0.012, 1.0, null), 3);
 		}
+
+		// EN 1992-1-1 (8.2): the SLS bond of a ribbed bar keeps eta2 = 1 up to 32 mm and takes
+		// (132 - d) / 100 above it.
+		[Fact]
+		public void SlsBondIsReducedOnlyForBarsOver32Millimetres()
+		{
+			var diagram = new MaterialDiagramConcreteSLSEc2(null) { Ft = 2.9e6 };
+			var bar = new DRMaterialReinforcementEc2 { BarSurface = ReinfBarSurface.Ribbed };
+
+			Assert.Equal(2.25 * 2.9e6, diagram.BondStrength(bar, 0.02, 1.0, null), 3);
+			Assert.Equal(2.25 * 0.92 * 2.9e6, diagram.BondStrength(bar, 0.04, 1.0, null), 3);
+		}
 	}
 }

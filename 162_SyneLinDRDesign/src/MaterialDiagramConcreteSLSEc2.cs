@@ -136,16 +136,15 @@ namespace SyneLin.DRDesign
             }
 
             double functionDiameter = 1;
-            // Diameters up to 0.032 (within 1e-05) are reduced by the factor (0.132 - d) * 10, so
-            // d = 0.02 gives 1.12 and d = 0.032 gives 1.0. Larger diameters keep 1.0, which keeps
-            // the factor continuous at the limit.
-            if (CompareUtils.IsLessOrEqual(diameter, 0.032, 1e-05))
+            // EN 1992-1-1 (8.2): eta2 = 1.0 up to 32 mm, (132 - d) / 100 above it (d = 0.04 gives
+            // 0.92), as the ULS diagram takes it; the reduction stood on the bars up to 32 mm.
+            if (!CompareUtils.IsLessOrEqual(diameter, 0.032, 1e-05))
             {
                 functionDiameter = (0.132 - diameter) * 10;
             }
 
             // Bond strength = 2.25 * eta1 * factor * Ft; with eta1 = 1, d = 0.02 and Ft = 2.9 this
-            // is about 7.31.
+            // is about 6.53.
             return 2.25 * eta1 * functionDiameter * Ft;
         }
 
