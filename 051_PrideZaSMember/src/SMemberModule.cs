@@ -42,6 +42,9 @@ using Unity;
 
 namespace PrideZa.SMember
 {
+	// The joints' model class (SyneLin.Connections.Model) is meant: the namespace PrideZa.ConnectionModel would hide it.
+	using ConnectionModel = SyneLin.Connections.Model.ConnectionModel;
+
 	public partial class SMemberModule : Prism.Modularity.IModule
 	{
 		private const string CurrentSubStructureIdProperty = "current-substructure-id";

@@ -54,5 +54,11 @@ namespace SyneLin
 		void SaveAs(string fileName);
 
 		void UpdateResult(IServiceInputParam sourceProj);
+
+		/// <summary>The project's folder (the root of its location), as the member module names it.</summary>
+		string ProjectFolder { get; }
+
+		/// <summary>The project's settings (its design code), as the member module reads them; null while the project has no info.</summary>
+		PrideZa.Store.IProjectSettingsCBT Settings { get; }
 	}
 }

@@ -215,5 +215,8 @@ namespace PrideZa.SMemberStore.States
 
 		/// <summary>The report setup under the name 051's report tab watches it by.</summary>
 		public ReportSettings Report => ReportSetup;
+
+		/// <summary>The member model (its substructure, whose name names the model's folder), as 051's member module reads it.</summary>
+		public ISubStructure ModelInfo => SubStructure;
 	}
 }

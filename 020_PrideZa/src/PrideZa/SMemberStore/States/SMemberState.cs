@@ -332,5 +332,8 @@ namespace PrideZa.SMemberStore.States
 			AppStateNotPersistent = source.AppStateNotPersistent;
 			SelectedMaterialItem = source.SelectedMaterialItem;
 		}
+
+		/// <summary>The app's shared settings (code, units), under the name 051's member module reads them by.</summary>
+		public IAppSettings Settings => AppStatePersistent?.AppSettings;
 	}
 }
