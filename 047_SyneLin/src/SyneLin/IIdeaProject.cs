@@ -60,5 +60,8 @@ namespace SyneLin
 
 		/// <summary>The project's settings (its design code), as the member module reads them; null while the project has no info.</summary>
 		PrideZa.Store.IProjectSettingsCBT Settings { get; }
+
+		/// <summary>The project's model data (its service input), as 051's ContainerStorageService reads it.</summary>
+		IServiceInputParam ProjectData { get; }
 	}
 }

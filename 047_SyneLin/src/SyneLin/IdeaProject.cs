@@ -622,5 +622,7 @@ namespace SyneLin.IdeaProject
 			DesignSubcode = ProjectInfo.DesignSubcode,
 			ProjectPath = ProjectFolder,
 		};
+
+		public IServiceInputParam ProjectData => ServiceInputParam;
 	}
 }

@@ -131,5 +131,7 @@ namespace PrideZa.Configurator.FakeData
             DesignSubcode = this.projectInfo.DesignSubcode,
             ProjectPath = this.ProjectFolder,
         };
+
+        public GALVENO.Services.Common.IServiceInputParam ProjectData => this.ServiceInputParam;
     }
 }

@@ -234,5 +234,8 @@ namespace PrideZa.Store.Model
 		{
 			return GetEnumerator();
 		}
+
+		/// <summary>A copy to set containers of (051's ContainerStorageService): this storage stays as it is.</summary>
+		public ContainerStorageImmutable ToImmutable() => ShallowCopy();
 	}
 }

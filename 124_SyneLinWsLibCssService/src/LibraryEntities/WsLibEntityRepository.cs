@@ -10,7 +10,7 @@ namespace SyneLin.WsLibCssService.LibraryEntities
 	/// its data's lists at it, saves it with the project and disposes it on close; the links read
 	/// its entities as the structural model's materials and sections.
 	/// </summary>
-	public class WsLibEntityRepository : PrideZa.ILibEntityRepository
+	public class WsLibEntityRepository : PrideZa.ILibEntityRepository, IWsLibEntityRepository
 	{
 		public WsLibEntityRepository(string libraryPath, SyneLin.OpenModel.CountryCode countryCode)
 		{
@@ -61,6 +61,12 @@ namespace SyneLin.WsLibCssService.LibraryEntities
 		public void Dispose()
 		{
 			RepositoryChanged = null;
+		}
+
+		event EventHandler IWsLibEntityRepository.Updated
+		{
+			add { RepositoryChanged += value; }
+			remove { RepositoryChanged -= value; }
 		}
 	}
 }

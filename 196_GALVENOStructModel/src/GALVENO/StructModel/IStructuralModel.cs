@@ -103,5 +103,8 @@ namespace GALVENO.StructModel
 
 		/// <summary>Gets a new storage whose containers hold the model's items, each under its id.</summary>
 		IContainerStorage GetAllDataToStorage();
+
+		/// <summary>The model's storage, as 051's ContainerStorageService reads the data model's main container.</summary>
+		IContainerStorage MainContainer { get; }
 	}
 }

@@ -236,5 +236,7 @@ namespace GALVENO.StructModel
 		{
 			this.ModelChanges.Clear();
 		}
+
+		public IContainerStorage MainContainer => ContainerStorage;
 	}
 }

@@ -149,5 +149,7 @@ namespace GALVENO.StructModel
 		{
 			return StructuralModel.GetAllDataToStorage(this);
 		}
+
+		public IContainerStorage MainContainer => ContainerStorage;
 	}
 }

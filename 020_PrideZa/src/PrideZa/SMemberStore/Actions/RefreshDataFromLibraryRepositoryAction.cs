@@ -9,5 +9,8 @@ namespace PrideZa.SMemberStore.Actions
     public class RefreshDataFromLibraryRepositoryAction : IAction
     {
         public ContainerStorageImmutable Storage { get; set; }
+
+        /// <summary>The storage, under the name 051's ContainerStorageService sets it by (ReducerRegistry reads Storage).</summary>
+        public ContainerStorageImmutable ContainerStorageModel { get => Storage; set => Storage = value; }
     }
 }

@@ -218,5 +218,10 @@ namespace PrideZa.SMemberStore.States
 
 		/// <summary>The member model (its substructure, whose name names the model's folder), as 051's member module reads it.</summary>
 		public ISubStructure ModelInfo => SubStructure;
+
+		/// <summary>The member model's name (its substructure's) and its design members, as 051's member module's save reads them.</summary>
+		public string Name => SubStructure?.Name;
+
+		public System.Collections.Generic.IEnumerable<IDesignMemberInSubStructure> Members => SubStructure?.Geometry?.Members;
 	}
 }

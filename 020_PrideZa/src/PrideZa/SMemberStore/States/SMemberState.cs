@@ -335,5 +335,13 @@ namespace PrideZa.SMemberStore.States
 
 		/// <summary>The app's shared settings (code, units), under the name 051's member module reads them by.</summary>
 		public IAppSettings Settings => AppStatePersistent?.AppSettings;
+
+		/// <summary>
+		/// The project and the input model, under the names 051's ContainerStorageService reads them
+		/// by (the project's library repository and model storage, the input's storage).
+		/// </summary>
+		public IIdeaProject BimApiModel => Project;
+
+		public InputModel ContainerStorage => Data;
 	}
 }

@@ -45,5 +45,8 @@ namespace GALVENO.Services.Common
 		System.IDisposable GetOutputData();
 
 		IWorkingDirInputData GetInputDataWD();
+
+		/// <summary>The structural model, as 051's ContainerStorageService reads the project's data model.</summary>
+		IStructuralModel DataModel { get; }
 	}
 }

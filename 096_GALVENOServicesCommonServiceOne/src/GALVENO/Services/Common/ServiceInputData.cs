@@ -72,5 +72,7 @@ namespace GALVENO.Services.Common
 			target.ResultValidationService = source.ResultValidationService;
 			target.Name = source.Name;
 		}
+
+		public IStructuralModel DataModel => StructuralModel;
 	}
 }
