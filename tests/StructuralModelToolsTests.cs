@@ -246,6 +246,36 @@ namespace Tests
 			Assert.Equal(0.15, slave.CssCharact.A, 9);
 		}
 
+		// A free Z in metres, 0.3 high, web 0.01, top flange 0.1 x 0.03 out to the left, bottom
+		// flange 0.12 x 0.02 out to the right, made parametric after a Z master, and its mirror after
+		// an S master: the flanges' ends are found by their X to the centimetre, as in the other
+		// shapes, so each keeps its web parts (0.28 above the bottom flange, 0.27 below the top one)
+		// and the hand area 0.1 * 0.03 + 0.12 * 0.02 + 0.01 * 0.25 (X was rounded to whole metres,
+		// every point lay on both faces and the parts came back 0).
+		[Fact]
+		public void GeneralCssBecomesParametricZAndS()
+		{
+			var corners = new[] { new System.Windows.Point(-0.005, 0), new System.Windows.Point(-0.005, 0.27), new System.Windows.Point(-0.095, 0.27), new System.Windows.Point(-0.095, 0.3),
+				new System.Windows.Point(0.005, 0.3), new System.Windows.Point(0.005, 0.02), new System.Windows.Point(0.115, 0.02), new System.Windows.Point(0.115, 0) };
+			foreach (bool mirrored in new[] { false, true })
+			{
+				var master = new CrossSection();
+				master.Components.Add(new CssComponent(mirrored ? new CI.Geometry2D.ShapeS(0.2, 0.1, 0.1, 0.01, 0.19, 0.19) : (CI.Geometry2D.Region2D)new CI.Geometry2D.ShapeZ(0.2, 0.1, 0.1, 0.01, 0.19, 0.19), null));
+				var outline = new CI.Geometry2D.Polygon2D(Array.ConvertAll(corners, p => new System.Windows.Point(mirrored ? -p.X : p.X, p.Y)));
+				var slave = new CrossSection();
+				slave.Components.Add(new CssComponent(new CI.Geometry2D.Region2D(new CI.Geometry2D.PolyLine2D(outline)), null));
+
+				StructuralModelOperations.ConvertGeneralCss(master, slave);
+
+				var geometry = slave.Components.Items[0].Geometry;
+				double[] dimensions = mirrored
+					? new[] { Assert.IsType<CI.Geometry2D.ShapeS>(geometry).TopWidth, ((CI.Geometry2D.ShapeS)geometry).BottomWidth, ((CI.Geometry2D.ShapeS)geometry).WebThickness, ((CI.Geometry2D.ShapeS)geometry).UpperPart, ((CI.Geometry2D.ShapeS)geometry).LowerPart }
+					: new[] { Assert.IsType<CI.Geometry2D.ShapeZ>(geometry).TopWidth, ((CI.Geometry2D.ShapeZ)geometry).BottomWidth, ((CI.Geometry2D.ShapeZ)geometry).WebThickness, ((CI.Geometry2D.ShapeZ)geometry).UpperPart, ((CI.Geometry2D.ShapeZ)geometry).LowerPart };
+				Assert.Equal(new[] { 0.1, 0.12, 0.01, 0.28, 0.27 }, Array.ConvertAll(dimensions, d => Math.Round(d, 9)));
+				Assert.Equal(0.0079, slave.CssCharact.A, 9);
+			}
+		}
+
 		// The XML import reads its definition file: a property's name and its enumeration's
 		// display names by the property's id; a property that is not defined gives the default.
 		[Fact]

@@ -484,10 +484,8 @@ namespace StructuralModelTools
 				}
 				else if (geomMaster is ShapeZ)
 				{
-					// Unlike the other branches, X is rounded to whole units here. Points within
-					// about 0.5 of an extreme therefore count as lying on that face.
-					double yUp = poly.Where(p => Math.Round(p.X) == Math.Round(maxX)).Max(p => p.Y);
-					double yLo = poly.Where(p => Math.Round(p.X) == Math.Round(minX)).Min(p => p.Y);
+					double yUp = poly.Where(p => Math.Round(p.X, 2) == Math.Round(maxX, 2)).Max(p => p.Y);
+					double yLo = poly.Where(p => Math.Round(p.X, 2) == Math.Round(minX, 2)).Min(p => p.Y);
 					// The first point at the matching Y level is the one used, so the order of the
 					// contour points decides which corner is measured.
 					var minimalY = poly.Where(p => Math.Round(p.Y, 2) == Math.Round(yUp, 2)).FirstOrDefault();
@@ -506,8 +504,8 @@ namespace StructuralModelTools
 				{
 					// Mirror of the ShapeZ case: the upper reference comes from the left face and
 					// the lower one from the right face.
-					double yUp = poly.Where(p => Math.Round(p.X) == Math.Round(minX)).Max(p => p.Y);
-					double yLo = poly.Where(p => Math.Round(p.X) == Math.Round(maxX)).Min(p => p.Y);
+					double yUp = poly.Where(p => Math.Round(p.X, 2) == Math.Round(minX, 2)).Max(p => p.Y);
+					double yLo = poly.Where(p => Math.Round(p.X, 2) == Math.Round(maxX, 2)).Min(p => p.Y);
 					var minimalShapeYWH = poly.Where(p => Math.Round(p.Y, 2) == Math.Round(yUp, 2)).FirstOrDefault();
 					var maximalShapeYWH = poly.Where(p => Math.Round(p.Y, 2) == Math.Round(yLo, 2)).FirstOrDefault();
 					double maximalShapeHeight = Math.Abs(minimalShapeYWH.X - maximalShapeYWH.X);
