@@ -276,6 +276,33 @@ namespace Tests
 			}
 		}
 
+		// A free double T with widened walls, 0.5 high, its flange 1.0 x 0.1, each wall 0.1 thick at
+		// its foot (0.4 apart there) and 0.02 wider on both faces over its upper 0.15, made parametric
+		// after a TT1 master: the walls' overhang is measured on the right wall, from its foot to its
+		// widest point, so the shape keeps the walls (0.36 apart above) and the hand area
+		// 0.1 + 2 * (0.12 * 0.25 + 0.14 * 0.15) (it was measured from the left wall's foot, 0.62, and
+		// the walls came out a negative distance apart).
+		[Fact]
+		public void GeneralCssBecomesParametricDoubleTeeWithWidenedWalls()
+		{
+			var master = new CrossSection();
+			master.Components.Add(new CssComponent(new CI.Geometry2D.ShapeTT1(0.8, 0.4, 0.1, 0.5, 0.1, 0.01, 0.3), null));
+			var outline = new CI.Geometry2D.Polygon2D(new[] { new System.Windows.Point(-0.3, 0), new System.Windows.Point(-0.2, 0), new System.Windows.Point(-0.18, 0.25), new System.Windows.Point(-0.18, 0.4),
+				new System.Windows.Point(0.18, 0.4), new System.Windows.Point(0.18, 0.25), new System.Windows.Point(0.2, 0), new System.Windows.Point(0.3, 0), new System.Windows.Point(0.32, 0.25), new System.Windows.Point(0.32, 0.4),
+				new System.Windows.Point(0.5, 0.4), new System.Windows.Point(0.5, 0.5), new System.Windows.Point(-0.5, 0.5), new System.Windows.Point(-0.5, 0.4), new System.Windows.Point(-0.32, 0.4), new System.Windows.Point(-0.32, 0.25) });
+			var slave = new CrossSection();
+			slave.Components.Add(new CssComponent(new CI.Geometry2D.Region2D(new CI.Geometry2D.PolyLine2D(outline)), null));
+
+			StructuralModelOperations.ConvertGeneralCss(master, slave);
+
+			var tt = Assert.IsType<CI.Geometry2D.ShapeTT1>(slave.Components.Items[0].Geometry);
+			Assert.Equal(0.02, tt.Overhang, 9);
+			Assert.Equal(0.36, tt.WallSpace, 9);
+			Assert.Equal(0.1, tt.WallWidth, 9);
+			Assert.Equal(0.15, tt.WallHeight, 9);
+			Assert.Equal(0.202, slave.CssCharact.A, 9);
+		}
+
 		// The XML import reads its definition file: a property's name and its enumeration's
 		// display names by the property's id; a property that is not defined gives the default.
 		[Fact]

@@ -417,9 +417,9 @@ namespace StructuralModelTools
 						if (negativeX.Count > 0)
 						{
 							// When there are bottom-edge points, the overhang is measured from the
-							// leftmost bottom point, and the gap between webs is reduced by one
-							// overhang on each side.
-							overhang = Math.Abs(negativeX.MinBy(p => p.X).X - pointBwh.X);
+							// rightmost bottom point (the right web's foot, below pointBwh), and the
+							// gap between webs is reduced by one overhang on each side.
+							overhang = Math.Abs(negativeX.MaxBy(p => p.X).X - pointBwh.X);
 							webDistance -= 2 * overhang;
 						}
 					}
