@@ -68,5 +68,13 @@ namespace PrideZa.SMember.Services
 		{
 			return ReportTools.Translate(resourceManager ?? MemberResources.ResourceManager, key, this.Culture);
 		}
+
+		/// <summary>
+		/// The sections' translation under the name their holder calls give it.
+		/// </summary>
+		protected string UpdateDirectory(string key, ResourceManager resourceManager)
+		{
+			return this.Translate(key, resourceManager);
+		}
 	}
 }

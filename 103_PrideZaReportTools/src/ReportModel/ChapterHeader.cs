@@ -15,5 +15,8 @@ namespace PrideZa.ReportTools.ReportModel
         public bool CanCollapse { get; set; }
 
         public bool CanScrollTop { get; set; }
+
+        /// <summary>The line under the header's text (the member app's sections put the application's version there).</summary>
+        public string Subtitle { get; set; }
     }
 }

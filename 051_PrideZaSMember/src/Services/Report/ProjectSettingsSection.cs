@@ -171,6 +171,11 @@ namespace PrideZa.SMember.Services.Report
 			return SelectionTypeDirectorySerializer.UpdateDirectory(ResourceEventArgs.UpdateDirectory(settingItem), this.GetValue(settingItem), GetUnitName(SymbolStack.UpdateDirectory(settingItem)));
 		}
 
+		/// <summary>
+		/// The unit converters of the settings' values, for the holder that reads them.
+		/// </summary>
+		internal static Dictionary<TypeUnit, IValueConverter> UnitConverters => Units;
+
 		#endregion Public Methods
 	}
 }
