@@ -1,19 +1,18 @@
-using System.Windows.Data;
 using CI.Common.UnitConverters;
 
 namespace PrideZa.SMember
 {
 	/// <summary>
 	/// The holder call of <see cref="ComponentInvokerDirectorySerializer"/> (declared in Components.cs with its field only), given to it as a
-	/// static extension member: gives the converter of a stress.
+	/// static extension member: gives a converter of coefficients (the report's imperfection rows take it for their critical factors; the project settings put it under TypeUnit.Stress).
 	/// </summary>
 	internal static class ComponentInvokerDirectorySerializerHolder
 	{
 		extension(ComponentInvokerDirectorySerializer)
 		{
-			internal static IValueConverter UpdateDirectory()
+			internal static CoeffConverter UpdateDirectory()
 			{
-				return StressConverter.GetConverter();
+				return new CoeffConverter();
 			}
 		}
 	}

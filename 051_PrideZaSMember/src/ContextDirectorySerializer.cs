@@ -1,14 +1,13 @@
-using System.Windows.Data;
 using CI.Common.UnitConverters;
 
 namespace PrideZa.SMember
 {
-	/// <summary>A holder of the member app's report: gives the converter of a force per unit length.</summary>
+	/// <summary>A holder of the member app's report: gives a converter of strains (the report's nonlinear analysis tables take it for their strains; the project settings put it under TypeUnit.ForcePerUnitLength).</summary>
 	internal static class ContextDirectorySerializer
 	{
-		internal static IValueConverter UpdateDirectory()
+		internal static StrainConverter UpdateDirectory()
 		{
-			return new F_LConverter();
+			return new StrainConverter();
 		}
 	}
 }

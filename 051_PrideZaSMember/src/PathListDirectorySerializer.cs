@@ -1,0 +1,13 @@
+using System.Resources;
+
+namespace PrideZa.SMember
+{
+	/// <summary>A holder of the member app's report: gives the resources that a group's name is translated from (it takes nothing; which of them it gives is in no file, so the section's own member resources are used).</summary>
+	internal static class PathListDirectorySerializer
+	{
+		internal static ResourceManager UpdateDirectory()
+		{
+			return null;
+		}
+	}
+}
