@@ -35,14 +35,14 @@ namespace PrideZa.SMember
 			config.SubStructureId = args.TryGetValue(CurrentSubStructureIdProperty, out string subStructureId) ? subStructureId : null;
 			containerRegistry.RegisterInstance<IApplicationConfig>(config);
 			containerRegistry.RegisterSingleton<IStateHistory<SMemberState>, StateHistory<SMemberState>>();
-			// The member app's telemetry (TelemetryService), connection app client (ConnectionAutomationClientGRPC)
-			// and project service (ProjectService) are kept out (LeftOut.props): nothing stands registered for them,
-			// so the store and OnInitialized, which resolve them, stop there.
+			containerRegistry.RegisterSingleton<ITelemetryService, TelemetryService>();
+			containerRegistry.RegisterSingleton<IConnControlServiceMember, ConnectionAutomationClientGRPC>();
 			containerRegistry.RegisterSingleton<ICalculationService, CalculationService>();
 			containerRegistry.RegisterSingleton<ICheckService, CheckService>();
 			containerRegistry.RegisterSingleton<IReportService, ReportService>();
 			containerRegistry.RegisterSingleton<IExternalCheckService, ExternalCheckService>();
 			containerRegistry.RegisterSingleton<IPresentationService, PresentationService>();
+			containerRegistry.RegisterSingleton<IProjectService, ProjectService>();
 			containerRegistry.RegisterSingleton<IAutomationHosting, MemberAutomationHostingGrpc>();
 			containerRegistry.RegisterSingleton<IMprlManager, MprlManager>();
 			containerRegistry.RegisterSingleton<ContainerStorageService>();

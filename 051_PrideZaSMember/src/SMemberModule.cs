@@ -42,13 +42,6 @@ using Unity;
 
 namespace PrideZa.SMember
 {
-	// The joints' model class (SyneLin.Connections.Model) is meant: the namespace PrideZa.ConnectionModel would hide it.
-	using ConnectionModel = SyneLin.Connections.Model.ConnectionModel;
-	// The concrete check's action creator (RcsHelpers) is dispatched as an asynchronous creator, whose task the module continues.
-	using CI.Common.Store.Actions;
-	// The summary of the results is PrideZa.Structure.Presentation.ResultsData's.
-	using ResultsData = PrideZa.Structure.Presentation.ResultsData;
-
 	public partial class SMemberModule : Prism.Modularity.IModule
 	{
 		private const string CurrentSubStructureIdProperty = "current-substructure-id";

@@ -55,12 +55,6 @@ namespace SyneLin
 
 		void UpdateResult(IServiceInputParam sourceProj);
 
-		/// <summary>The project's folder (the root of its location), as the member module names it.</summary>
-		string ProjectFolder { get; }
-
-		/// <summary>The project's settings (its design code), as the member module reads them; null while the project has no info.</summary>
-		PrideZa.Store.IProjectSettingsCBT Settings { get; }
-
 		/// <summary>The project's model data (its service input), as 051's ContainerStorageService reads it.</summary>
 		IServiceInputParam ProjectData { get; }
 	}

@@ -614,15 +614,6 @@ namespace SyneLin.IdeaProject
 			ServiceInputParam.CheckResultStorage = null;
 		}
 
-		public string ProjectFolder => ProjectLocation?.Root;
-
-		public PrideZa.Store.IProjectSettingsCBT Settings => ProjectInfo == null ? null : new PrideZa.Store.ProjectSettingsCBT
-		{
-			CountryCode = ProjectInfo.DesignCode,
-			DesignSubcode = ProjectInfo.DesignSubcode,
-			ProjectPath = ProjectFolder,
-		};
-
 		public IServiceInputParam ProjectData => ServiceInputParam;
 	}
 }

@@ -182,14 +182,5 @@ namespace AnalysisModel
 			ConnectionPartsInfo = new Dictionary<int, IList<int>>();
 			ModelIdNodes = new Dictionary<int, IDictionary<int, Node>>();
 		}
-
-		public void ClearMaps()
-		{
-			MapStructuralElem2D = new Dictionary<int, IList<IFemElement2D>>();
-			ConnectorElements = new Dictionary<int, IList<IFemElement1D>>();
-			ConnectorElementIds = new Dictionary<int, IList<int>>();
-			ConnectionPartsInfo = new Dictionary<int, IList<int>>();
-			ModelIdNodes = new Dictionary<int, IDictionary<int, Node>>();
-		}
 	}
 }

@@ -100,11 +100,5 @@ namespace AnalysisModel
 
 		/// <summary>Stores the model's changes in its folder.</summary>
 		void Commit();
-
-		/// <summary>
-		/// Removes the maps from the structure's items to the model's elements and nodes that an
-		/// earlier run left, keeping the model's content.
-		/// </summary>
-		void ClearMaps();
 	}
 }

@@ -168,23 +168,5 @@ namespace AnalysisModel
 		public int WeldingType { get; set; }
 
 		public double nPlasticHinges { get; set; }
-
-		// The divisions and switches that 110's CalculationService sets for a member's analysis.
-
-		public int BarDiv { get; set; }
-
-		public double Divtoloned { get; set; }
-
-		public double MeshMultiplier { get; set; }
-
-		public int NumFemElem1D { get; set; }
-
-		public int NumFemElem1DVariable { get; set; }
-
-		public int RodDiv { get; set; }
-
-		public bool StageAnalysis { get; set; }
-
-		public bool FireAnalysis { get; set; }
 	}
 }

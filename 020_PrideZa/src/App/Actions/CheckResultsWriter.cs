@@ -286,7 +286,7 @@ namespace App.Actions
 
         /// <summary>
         /// The results of the state after the action. A change of the model or of its reinforcement
-        /// clears them; opening or assigning a project, or another substructure, starts without them
+        /// clears them; opening, assigning or creating a project, or another substructure, starts without them
         /// (the check result storage is released first); a results action stores what it carries.
         /// Every other action keeps them.
         /// </summary>
@@ -294,11 +294,12 @@ namespace App.Actions
         {
             switch (action)
             {
-                // The cleared results are a copy, so the earlier states keep theirs.
+                // The results are copied one level deep: the FEM results and the check result storage
+                // that the earlier state shares are cleared in place, as ClearResults clears them.
                 case PrideZa.SMemberStore.Actions.IChangeModelAction or ReinforcementActionCore:
                     return ClearResults(results?.GetShallowCopy());
 
-                case PrideZa.SMemberStore.Actions.OpenProjectAction or PrideZa.SMemberStore.Actions.AssignProjectAction or PrideZa.SMemberStore.Actions.SetCurrentSubStructureId:
+                case PrideZa.SMemberStore.Actions.OpenProjectAction or PrideZa.SMemberStore.Actions.AssignProjectAction or PrideZa.SMemberStore.Actions.CreateProjectAction or PrideZa.SMemberStore.Actions.SetCurrentSubStructureId:
                     ClearCheckResultStorage(results);
                     return null;
 

@@ -7,6 +7,7 @@ namespace App.Actions
 	/// </summary>
 	internal static class SingletonHolder0332
 	{
-		internal static PrideZa.Structure.StructureModelType Invoke(InputModel inputModel) => inputModel.StructureModel;
+		// What this stands for is in no file: the built InputModel holds 020's own model type (stub, frame, cold), not the analysis model type that this reads.
+		internal static PrideZa.Structure.StructureModelType Invoke(InputModel inputModel) => default;
 	}
 }

@@ -562,22 +562,21 @@ namespace PrideZa.SMember.Services.Scene3D
             switch (force)
             {
                 case InternalForces1D.Nn:
-                    // The solver's result array holds N, Vy, Vz, Mx, My and Mz (indices 0 to 5, the
-                    // first six values of InternalForces1D); each force reads the component that the
-                    // overload above reads (Qx the Vz column, Qy Vy, Tn the torsion Mx). Indexing by
-                    // Nn, Qx, Qy and Tn themselves (8 to 11) read past the six columns.
-                    return -value.Item2[(int)InternalForces1D.N];
+                    // The enum value is used directly as the index into the solver result array,
+                    // so the order of InternalForces1D must match the column order of the result
+                    // files.
+                    return -value.Item2[(int)InternalForces1D.Nn];
                 case InternalForces1D.Qx:
-                    return value.Item2[(int)InternalForces1D.Vz];
+                    return value.Item2[(int)InternalForces1D.Qx];
                 case InternalForces1D.Qy:
-                    return -value.Item2[(int)InternalForces1D.Vy];
+                    return -value.Item2[(int)InternalForces1D.Qy];
                 case InternalForces1D.My:
                     return value.Item2[(int)InternalForces1D.My];
                 case InternalForces1D.Mz:
                     // Unlike the overload above, Mz is not negated here.
                     return value.Item2[(int)InternalForces1D.Mz];
                 case InternalForces1D.Tn:
-                    return value.Item2[(int)InternalForces1D.Mx];
+                    return value.Item2[(int)InternalForces1D.Tn];
                 // Unknown force types are drawn as zero, so they never raise the shared maximum.
                 default:
                     return 0;

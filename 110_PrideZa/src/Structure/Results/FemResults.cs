@@ -126,29 +126,5 @@ namespace PrideZa.Structure.Results
         /// Gets the section internal forces provider
         /// </summary>
         public System.IDisposable SectionInternalForcesProvider { get; internal set; }
-
-        // The analysis models under the names 051's member module hands them back to the next
-        // calculation by, in the order CalculationHelpers.CalculateAsync takes its models (analysis,
-        // frame, frame NLA, imported), so a run goes on with the models that the run before it built.
-
-        /// <summary>
-        /// Gets the analysis model (the MNA model)
-        /// </summary>
-        public IAnalysisModel MnaModel => AnalysisModel;
-
-        /// <summary>
-        /// Gets the frame's analysis model
-        /// </summary>
-        public IAnalysisModel LbaModel => AnalysisModelFrame;
-
-        /// <summary>
-        /// Gets the frame's analysis model with effects of 2nd order analysis
-        /// </summary>
-        public IAnalysisModel GmnaModel => AnalysisModelFrameNLA;
-
-        /// <summary>
-        /// Gets the imported analysis model
-        /// </summary>
-        public IAnalysisModel GmniaModel => AnalysisModelImported;
     }
 }

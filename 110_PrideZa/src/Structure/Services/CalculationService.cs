@@ -58,8 +58,6 @@ using GALVENO.Services.Common;
 
 using GALVENO.Results.Calculation;
 using PrideZa.Structure.Services.CalculationSettings;
-// The solver status the FEM results hold (PrideZa.Structure.Results names a status enum too).
-using SolverStatus = AnalysisModel.SolverStatus;
 
 namespace PrideZa.Structure.Services
 {

@@ -215,16 +215,5 @@ namespace PrideZa.SMemberStore.States
 
 		/// <summary>The report setup under the name 051's report tab watches it by.</summary>
 		public ReportSettings Report => ReportSetup;
-
-		/// <summary>The model that the analysis runs on (what SetStructureModelTypeAction sets and a results setup stores).</summary>
-		public PrideZa.Structure.StructureModelType StructureModel { get; internal set; }
-
-		/// <summary>The member model (its substructure, whose name names the model's folder), as 051's member module reads it.</summary>
-		public ISubStructure ModelInfo => SubStructure;
-
-		/// <summary>The member model's name (its substructure's) and its design members, as 051's member module's save reads them.</summary>
-		public string Name => SubStructure?.Name;
-
-		public System.Collections.Generic.IEnumerable<IDesignMemberInSubStructure> Members => SubStructure?.Geometry?.Members;
 	}
 }

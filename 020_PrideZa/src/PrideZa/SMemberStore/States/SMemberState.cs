@@ -333,9 +333,6 @@ namespace PrideZa.SMemberStore.States
 			SelectedMaterialItem = source.SelectedMaterialItem;
 		}
 
-		/// <summary>The app's shared settings (code, units), under the name 051's member module reads them by.</summary>
-		public IAppSettings Settings => AppStatePersistent?.AppSettings;
-
 		/// <summary>
 		/// The project and the input model, under the names 051's ContainerStorageService reads them
 		/// by (the project's library repository and model storage, the input's storage).

@@ -32,6 +32,8 @@ namespace GALVENO.StructModel.Structure
 		public bool IsConfigured { get; set; }
 
 		/// <inheritdoc/>
+		/// <remarks>The stored loadings are kept in the model storage's ISubStructureLoading container; no built line
+		/// hands a substructure its own, so it starts with an empty loading.</remarks>
 		public ISubStructureLoading Loading { get; } = new SubStructureLoading();
 	}
 }

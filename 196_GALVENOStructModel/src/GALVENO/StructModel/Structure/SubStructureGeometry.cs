@@ -44,7 +44,5 @@ namespace GALVENO.StructModel.Structure
 				Supports = new List<IModelItem>(this.Supports),
 			};
 		}
-
-		public IEnumerable<IDesignMemberInSubStructure> Members => DesignMembers;
 	}
 }
