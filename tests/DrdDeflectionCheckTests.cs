@@ -78,5 +78,31 @@ namespace Tests
 			Assert.Equal(0.7, ratio, 5);
 			Assert.Equal(0.014, check.GetValue("M00_412"), 5);
 		}
+
+		private class Editor : DRDModeler.DRDPlugIn.IDRDEditorWr
+		{
+			private readonly Unity.IUnityContainer container = new Unity.UnityContainer();
+			public SyneLin.Common.DiWrapperDictionary<SyneLin.WsLibCssService.MaterialData, SyneLin.WsLibCssClient.MaterialDiWrapper> Materials => null;
+			public Unity.IUnityContainer GetResourceContext() => container;
+		}
+
+		// The result row's check value is the governing ratio, total or increment, never the
+		// increment's deflection itself.
+		[Fact]
+		public void ResultRowsCheckValueIsTheGoverningRatio()
+		{
+			var editor = new Editor();
+			var results = new DRDModeler.DRDPlugIn.CheckResultsDataWr(editor);
+			var onlyTotal = new DRDModeler.DRDPlugIn.DeflectionCheckResData { Id = 1, CheckValue = 0.6, DeltaU = 0.012, DeltaUCheck = double.NaN };
+			var both = new DRDModeler.DRDPlugIn.DeflectionCheckResData { Id = 2, CheckValue = 0.6, DeltaU = 0.012, DeltaUCheck = 0.4 };
+			results.UpdateSource(new DRDModeler.DRDPlugIn.CheckResultsData { CheckDeflection = new Dictionary<int, DRDModeler.DRDPlugIn.DeflectionCheckResData> { { 1, onlyTotal }, { 2, both } } });
+
+			foreach (int id in new[] { 1, 2 })
+			{
+				var vm = new DRDModeler.DRDPlugIn.DeflectionCheckResDataVM(editor.GetResourceContext());
+				vm.Initialize(results.CheckDeflection[id]);
+				Assert.Equal(0.6, vm.DeflectionCheckValue, 5);
+			}
+		}
 	}
 }

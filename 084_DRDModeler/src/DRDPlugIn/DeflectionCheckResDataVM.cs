@@ -190,13 +190,14 @@ namespace DRDModeler.DRDPlugIn
         {
             get
             {
-                // NaN marks that no separate check deflection exists, and Math.Max would return
-                // NaN if given one, so DeltaU is used alone. Otherwise the larger wins, e.g.
-                // DeltaU 0.012 and DeltaUCheck 0.015 give 0.015.
+                // NaN marks that no increment check ratio exists, and Math.Max would return
+                // NaN if given one, so the total ratio is used alone. Otherwise the larger ratio
+                // governs, as in the editor's extreme (CheckValue 0.6 and DeltaUCheck 0.4 give
+                // 0.6). DeltaU is a deflection, not a ratio, and had stood here by mistake.
                 if (double.IsNaN(this.DeltaUCheck))
-                    return this.DeltaU;
+                    return this.CheckValue;
                 else
-                    return System.Math.Max(this.DeltaU, this.DeltaUCheck);
+                    return System.Math.Max(this.CheckValue, this.DeltaUCheck);
             }
         }
     }
