@@ -45,5 +45,29 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 
 		/// <summary>A copy of the section cut in the given direction (radians) of a two-way slab.</summary>
 		IReinforcedSection CloneReinfSectionInAngle(double angle, bool withReinforcement);
+
+		/// <summary>How the bars' dimension lines are drawn (the window's bar dimension buttons and the protocol's pictures).</summary>
+		IDimLinesSetting BarDimLineSetting { get; }
+
+		/// <summary>How the tendons' dimension lines are drawn.</summary>
+		IDimLinesSetting TendonDimLineSetting { get; }
+
+		/// <summary>How the cross-section's dimension lines are drawn.</summary>
+		IDimLinesSetting CssDimLineSetting { get; }
+
+		/// <summary>Tells the section's listeners that its results no longer hold (its reinforcement was edited).</summary>
+		void DeleteResultsEvent();
+
+		/// <summary>True where the section holds a longitudinal bar, a stirrup or a looped bar layer.</summary>
+		bool ExistReinforcement();
+
+		/// <summary>Takes the tendon layer at the index out of the section.</summary>
+		void DeleteTendonLayer(int index);
+
+		/// <summary>Takes the duct layer at the index out of the section.</summary>
+		void DeleteTendonDuctLayer(int index);
+
+		/// <summary>Takes the looped bar layer out of the section's shear reinforcement.</summary>
+		void DeleteLoopedBarLayer(IShearLoopedBars loopedBarLayer);
 	}
 }

@@ -71,6 +71,38 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 			return this.TendonLayers.Any(layer => layer.NumberOfBars > 0);
 		}
 
+		public IDimLinesSetting BarDimLineSetting { get; } = new DimLinesSetting { Standard = true };
+
+		public IDimLinesSetting TendonDimLineSetting { get; } = new DimLinesSetting { Standard = true };
+
+		public IDimLinesSetting CssDimLineSetting { get; } = new DimLinesSetting { Standard = true };
+
+		/// <summary>Tells the section's listeners (the window's project observer, which drops the results of the sections like it) that the results no longer hold.</summary>
+		public void DeleteResultsEvent()
+		{
+			this.OnPropertyChanged("DeleteResults");
+		}
+
+		public bool ExistReinforcement()
+		{
+			return this.LongReinf.Groups.Any(group => group.NumberOfBars > 0) || this.ShearReinf.Stirrups.Count > 0 || this.ShearReinf.LoopedBars.Count > 0;
+		}
+
+		public void DeleteTendonLayer(int index)
+		{
+			this.TendonLayers.RemoveAt(index);
+		}
+
+		public void DeleteTendonDuctLayer(int index)
+		{
+			this.TendonDuctLayers.RemoveAt(index);
+		}
+
+		public void DeleteLoopedBarLayer(IShearLoopedBars loopedBarLayer)
+		{
+			this.ShearReinf.LoopedBars.Remove(loopedBarLayer);
+		}
+
 		/// <summary>
 		/// The earliest age at which the concrete has a strength by EN 1992-1-1 3.1.2: fck(t) =
 		/// fcm(t) - 8 MPa (5), fcm(t) = βcc(t)·fcm with βcc(t) = exp{s[1 - (28/t)^½]} (6), is above 0
