@@ -30,7 +30,7 @@ namespace Tests
 			var failure = Assert.Throws<AggregateException>(() => Task.Run(async () => reservedSeat = await seatService.ReserveSeatAsync(null, CancellationToken.None)).Wait());
 
 			Assert.Null(reservedSeat);
-			Assert.IsType<System.ComponentModel.Win32Exception>(failure.GetBaseException());
+			Assert.Contains("License.exe", failure.GetBaseException().Message);
 		}
 
 		private class WindowsUser : IIdeaCurrentUserInformationGetter

@@ -6,9 +6,10 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 {
 	/// <summary>
 	/// A reinforced concrete section: its concrete cross-section with the longitudinal bars, the
-	/// shear reinforcement and the tendon and duct layers laid in it.
+	/// shear reinforcement and the tendon and duct layers laid in it. It carries the data of the
+	/// code checks (the EC2 and SIA section data) as attributes.
 	/// </summary>
-	public interface IReinforcedSection : IModelItem
+	public interface IReinforcedSection : IModelItem, IMemberAttributes
 	{
 		ICrossSection CrossSection { get; set; }
 
@@ -34,6 +35,9 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 
 		/// <summary>True where the section is a slab reinforced in two directions.</summary>
 		bool TwoWaySlabSection();
+
+		/// <summary>The thickness (m) of a slab reinforced in two directions; 0 for a section of a member.</summary>
+		double TwoWaySlabThickness();
 
 		/// <summary>True where a tendon layer of the section holds a tendon.</summary>
 		bool ExistTendon();

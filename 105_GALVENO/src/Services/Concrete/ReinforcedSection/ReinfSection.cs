@@ -18,7 +18,7 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 	/// reinforcement and the tendon and duct layers. The bars and covers tell it (Modify) when they
 	/// change.
 	/// </summary>
-	public class ReinfSection : ElementBase, IReinforcedSection, IReinforcedSectionObserver
+	public class ReinfSection : GALVENO.StructModel.StructuralElements.ElementWithAttributes, IReinforcedSection, IReinforcedSectionObserver
 	{
 		public ReinfSection()
 			: this(null)
@@ -57,6 +57,12 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 		public virtual bool TwoWaySlabSection()
 		{
 			return false;
+		}
+
+		/// <summary>A section of a member has no slab thickness.</summary>
+		public virtual double TwoWaySlabThickness()
+		{
+			return 0.0;
 		}
 
 		/// <summary>Tells the section's listeners which item of the kind (Layer, Stirrup, ...) is now selected, by its id.</summary>
@@ -147,6 +153,11 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 			copy.Id = this.Id;
 			copy.Name = this.Name;
 			copy.ShapeType = this.ShapeType;
+			foreach (object attribute in this.GetAttributesOfType<object>())
+			{
+				copy.AddAttribute(attribute);
+			}
+
 			if (copy.CrossSection != null && !matrix.IsIdentity)
 			{
 				foreach (ICssComponent component in copy.CrossSection.Components)
