@@ -25,12 +25,11 @@ namespace DRDModeler.DRDPlugIn
     using Main.Ribbon;
     using System.Windows;
     using UECommands;
-    using DataContractTranslator = DataContract.DataContractTranslator;
 
     /// <summary>
     /// ViewModel takes care about data for GUI from model, which take care about data from the server
     /// </summary>
-    public partial class DRDEditorVM : VMControllerMulti<DataContract.DRDDataContract, DRDDrawingSetupWr, TaskIdent>, IDRDEditorVM
+    public partial class DRDEditorVM : VMControllerMulti<DRDDataContract, DRDDrawingSetupWr, TaskIdent>, IDRDEditorVM
     {
         /// <summary>
         /// Parameters changed, notify the child view model

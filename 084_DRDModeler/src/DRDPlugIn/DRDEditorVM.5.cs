@@ -625,22 +625,19 @@ namespace DRDModeler.DRDPlugIn
 		/// <param name="childVM">list of child &lt;TaskIdent, TaskChild&gt;</param>
 		protected override void CreateChilds(Dictionary<TaskIdent, IVMControllerChild> childVM)
 		{
-			//define childs
-			childVM.Add(TaskIdent.TASK_ACTION, new CalcCasesController(this));
-			childVM.Add(TaskIdent.TASK_GEOMETRY, new GeometryController(this));
-			childVM.Add(TaskIdent.TASK_GRAPHICS, new NavigationController(this));
-			childVM.Add(TaskIdent.TASK_SELECTION, new SelectionController(this));
-			childVM.Add(TaskIdent.TASK_RENDER, new NavigationResultsController(this));
-			childVM.Add(TaskIdent.TASK_ANALYSIS, new NavigationSchematicController(this));
-			SyneLin.Common.Parameters.TaskParametersVM.InitParameters parms = new SyneLin.Common.Parameters.TaskParametersVM.InitParameters();
-			parms.CreateControl = GetEyeShotControl;
-			parms.GetParameters = GetParametersVM;
-			parms.GetModelLinkVMs = GetParamModelLinkVM;
-			parms.Model = this.ModelVM.Model;
-			parms.Tag = TaskIdent.TASK_SETTING;
-			SyneLin.Common.Parameters.TaskParametersVM taskParam = new CmsLogIdeaParameter(this, parms);
-			taskParam.ModelChangedEvent += this.OnParametersChanged;
-			childVM.Add(TaskIdent.TASK_SETTING, taskParam);
+			// The tasks that stand beside the editor, each under its own task and under the other
+			// names by which the editor's pieces read it.
+			AddChild(childVM, new TaskGeometryVM(this), TaskIdent.mDRDGeometry, TaskIdent.Geometry, TaskIdent.TASK_GEOMETRY);
+			AddChild(childVM, new TaskLoadsVM(this), TaskIdent.mDRDLoads, TaskIdent.Loads, TaskIdent.OBJ_LOADS);
+			AddChild(childVM, new TaskCheckVM(this), TaskIdent.mDRDCheck, TaskIdent.Check, TaskIdent.CheckTask, TaskIdent.ResCheck, TaskIdent.Results, TaskIdent.OBJ_CHECK, TaskIdent.GeneralDrd, TaskIdent.Checking);
+			AddChild(childVM, new TaskReportVM(this), TaskIdent.mDRDReport, TaskIdent.tidReport);
+			AddChild(childVM, new TaskBillOfMaterialVM(this), TaskIdent.mDRDBOM);
+		}
+
+		private static void AddChild(Dictionary<TaskIdent, IVMControllerChild> childVM, IVMControllerChild child, params TaskIdent[] tasks)
+		{
+			foreach (TaskIdent task in tasks)
+				childVM[task] = child;
 		}
 	}
 }

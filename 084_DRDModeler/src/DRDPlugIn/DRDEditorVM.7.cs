@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using SyneLin.Common.PlugIn;
 using SyneLin.Resources.TextFileSerializers;
 
@@ -21,7 +23,54 @@ namespace DRDModeler.DRDPlugIn
 			return retOK;
 		}
 
+		/// <summary>
+		/// The cross-sections that a haunch may end in beside the given one, as the service gives
+		/// them; empty until it answers.
+		/// </summary>
+		public IList<int> GetAvailableCssForHaunch(int cssId)
+		{
+			var cssIds = new List<int>();
+			myService.AvailableCssForHaunch(cssId, ids =>
+			{
+				if (ids != null)
+					cssIds.AddRange(ids.Select(id => id.Value));
+			});
+
+			return cssIds;
+		}
+
+		/// <summary>
+		/// The service checks the serviceability limit of the kind again (crack width or
+		/// deflection); once it has, the results are drawn anew.
+		/// </summary>
+		public void CheckServicabilityLimit(DRDModeler.Data.CheckSLSType checkType)
+		{
+			myService.RecalculateCheck(checkType, done =>
+			{
+				if (done)
+					RaiseMainSceneRegenerate();
+			});
+		}
+
+		/// <summary>
+		/// An item was made active or inactive: the service takes the change, which drops the
+		/// design results, and the drawing and the ribbon are brought up to date.
+		/// </summary>
+		public void UpdateBasedOnIsActive()
+		{
+			myService.ActualItemDataChanged(true, changed =>
+			{
+				RaiseMainSceneRegenerate();
+				UpdateRibbon();
+			});
+		}
+
 #endregion
+
+		/// <summary>
+		/// The service of the DR design, resolved when the data wrapper is created.
+		/// </summary>
+		private IDRDEditorDAL myService;
 
 		public override string TaskID
 		{

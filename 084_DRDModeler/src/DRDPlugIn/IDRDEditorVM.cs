@@ -13,6 +13,9 @@ namespace DRDModeler.DRDPlugIn
 	{
 		IWrController<DRDDataContract> Wrapper { get; }
 
+		/// <summary>The editor's drawing setup.</summary>
+		DRDDrawingSetupWr SetupWrapper { get; }
+
 		/// <summary>Deletes the stored file of a deleted DR design; true when that was done.</summary>
 		bool RaiseDRDesignDeleted(Guid drdId);
 
