@@ -41,6 +41,7 @@ namespace Tests
 		private class Angle : IMprlCrossSection, ICssDimensionAngle
 		{
 			public string Name { get; set; }
+			public Guid DatabaseTableUniqueId => Guid.Empty;
 			public CssType CrossSectionType => CssType.Rolled;
 			public object Dimension => this;
 			public double B { get; set; }

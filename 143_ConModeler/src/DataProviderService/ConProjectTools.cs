@@ -444,7 +444,7 @@ namespace ConModeler.DataProviderService
             foreach (var cs in sourceProj.BoltAssembly)
             {
                 var boltAss = cs.Value;
-                var boltName = boltAss.GetName();
+                var boltName = boltAss.ReadName();
                 string replacedName = string.Empty;
                 if (!conversionSettings.Fasteners.TryGetValue(boltName, out replacedName))
                 {
@@ -476,7 +476,7 @@ namespace ConModeler.DataProviderService
             if (destinationProject.CodeSetup.LibData!=null)
             {
                 ConnectionSetup connSetup = new ConnectionSetup();
-                connSetup.SteelSetup = steelSetup;
+                connSetup.SteelSetup = (CI.DataModel.IModelItem)steelSetup;
                 var factory = container.Resolve<CodeSetupFactory>();
                 Guid setupTypeId = factory.GetTypeID(destinationProject.ProjectData.CountryCode);
                 destinationProject.CodeSetup.TypeId = setupTypeId;
@@ -488,7 +488,7 @@ namespace ConModeler.DataProviderService
                 define.Synchronize(destinationProject.CodeSetup.LibData);
 
                 // override
-                connSetup.SteelSetup = steelSetup;
+                connSetup.SteelSetup = (CI.DataModel.IModelItem)steelSetup;
 
                 setup.FromSM(destinationProject.CodeSetup.LibData, connSetup, SyneLin.WsBase.SharedAppData.ApplicationName);
 

@@ -92,11 +92,11 @@ namespace SyneLin.MprlModel.StorageManager
 			return this.StorageData.Tables
 				.Where(t => mprlFilter.ContainerType == TableContainerType.Unknown || t.ContainerType == mprlFilter.ContainerType)
 				.Where(t => mprlFilter.CountryCodeFilter == GALVENO.CountryCode.None || t.CountryCode == GALVENO.CountryCode.None || t.CountryCode == mprlFilter.CountryCodeFilter)
-				.Where(t => mprlFilter.CrossSectionTypeFilter == CssType.All || t.CrossSectionType == CssType.All || t.CrossSectionType == mprlFilter.CrossSectionTypeFilter)
+				.Where(t => mprlFilter.CrossSectionTypeFilter == CssType.All || t.CrossSectionType == CssType.All || t.CrossSectionType == mprlFilter.CrossSectionTypeFilter || (t.CrossSectionType >= CssType.IPE && (mprlFilter.CrossSectionTypeFilter & t.CrossSectionType) == t.CrossSectionType))
 				.Where(t => mprlFilter.MaterialFilter == null || t.MaterialType == mprlFilter.MaterialFilter)
 				.Where(t => mprlFilter.FastenerTypeFilter == null || t.FastenerType == mprlFilter.FastenerTypeFilter)
 				.Where(t => mprlFilter.UnitSystemFilter == CI.Units.EUnitSystem.None || t.UnitSystem == CI.Units.EUnitSystem.None || t.UnitSystem == mprlFilter.UnitSystemFilter)
-				.Select(t => new DatabaseTableDescription { TableUniqueID = t.UniqueId, TableName = t.Name, GroupName = t.GroupName })
+				.Select(t => new DatabaseTableDescription { TableUniqueID = t.UniqueId, TableName = t.Name, GroupName = t.GroupName, CountryCode = t.CountryCode })
 				.ToList();
 		}
 

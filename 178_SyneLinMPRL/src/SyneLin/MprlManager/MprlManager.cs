@@ -85,7 +85,7 @@ namespace SyneLin.MprlManager
 				return element;
 			}
 
-			return new SteelPlateThickness(element.Name, Convert.ToDouble(thickness, System.Globalization.CultureInfo.InvariantCulture));
+			return new SteelPlateThickness(element.Name, Convert.ToDouble(thickness, System.Globalization.CultureInfo.InvariantCulture)) { DatabaseTableUniqueId = header.DatabaseTableUniqueId };
 		}
 
 		public IMprlElement GetMprlElement(string name, Guid tableId, IMprlFilter filter)

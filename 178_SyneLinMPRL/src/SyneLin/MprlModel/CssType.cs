@@ -16,5 +16,14 @@ namespace SyneLin.MprlModel
 		I,
 
 		Pipe,
+
+		// The shapes that 143's ConProjectTools ORs into one filter when it looks for a section of
+		// another code: bits of their own, so that a filter of several takes a table of any of them.
+		IPE = 8,
+		IPN = 16,
+		Tubular_circle = 32,
+		Rectangular = 64,
+		Equal_leg_angle = 128,
+		Channel = 256,
 	}
 }

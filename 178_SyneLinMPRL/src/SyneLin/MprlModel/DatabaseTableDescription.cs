@@ -15,5 +15,8 @@ namespace SyneLin.MprlModel
 
 		/// <summary>The name of the group of tables the table belongs to.</summary>
 		public string GroupName { get; set; }
+
+		/// <summary>The design code the table belongs to; None for a table of every code.</summary>
+		public GALVENO.CountryCode CountryCode { get; set; }
 	}
 }

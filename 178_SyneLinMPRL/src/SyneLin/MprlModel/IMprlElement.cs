@@ -6,5 +6,8 @@ namespace SyneLin.MprlModel
 	public interface IMprlElement
 	{
 		string Name { get; }
+
+		/// <summary>The id of the table the element stands in.</summary>
+		System.Guid DatabaseTableUniqueId { get; }
 	}
 }

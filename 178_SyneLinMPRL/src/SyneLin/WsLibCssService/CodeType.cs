@@ -156,6 +156,8 @@ namespace SyneLin.WsLibCssService
 		ID_SP,
 		Rus,
 		Russia,
-		DesignCodeRussianFederation
+		DesignCodeRussianFederation,
+		// NA: no code, as 143's ConProjectTools tags a bolt assembly read from the open model's parameters.
+		NA
 	}
 }

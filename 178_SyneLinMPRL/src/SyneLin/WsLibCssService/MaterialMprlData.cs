@@ -40,6 +40,15 @@ namespace SyneLin.WsLibCssService
 		/// <summary>The picked element's library record, as <see cref="MprlData"/>.</summary>
 		public byte[] MprlElement { get => MprlData; set => MprlData = value; }
 
+		/// <summary>
+		/// A link to a material of the kind and code, to be named by the caller: no line tells a
+		/// code's default material, so it names none and points at no table.
+		/// </summary>
+		public static MaterialMprlData DefaultMaterial(CodeType codeType, MaterialType materialType)
+		{
+			return new MaterialMprlData { CountryCode = codeType, Type = materialType };
+		}
+
 		public static MaterialMprlData Copy(MaterialMprlData from)
 		{
 			return (MaterialMprlData)from?.MemberwiseClone();

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using SyneLin.MprlModel;
 using SyneLin.MprlModel.StorageManager;
+using CI.Common;
 
 namespace SyneLin.WsLibCssService
 {
@@ -32,6 +33,27 @@ namespace SyneLin.WsLibCssService
 		public static IList<IMprlElementHeader> GetMprlElements(Guid tableId)
 		{
 			return MprlStorage?.GetTable(tableId);
+		}
+
+		/// <summary>
+		/// The tables of the fastener kind named (a <see cref="FastenerType"/>, "BoltAssembly"), each
+		/// with its design code; none before the storage is opened.
+		/// </summary>
+		public static MprlTableList GetFastenerTables(string fastenerType)
+		{
+			MprlTableList list = new MprlTableList();
+			MprlFilter filter = new MprlFilter { FastenerTypeFilter = (FastenerType)Enum.Parse(typeof(FastenerType), fastenerType) };
+			if (MprlStorage == null)
+			{
+				return list;
+			}
+
+			foreach (DatabaseTableDescription table in MprlStorage.GetDatabaseTree(filter))
+			{
+				list.Tables.Add(new MprlCodeTableInfo { Id = table.TableUniqueID, Name = table.TableName, CountryCode = table.CountryCode.GetCodeType() });
+			}
+
+			return list;
 		}
 
 		/// <summary>The element of the table with the unique id, or null when the table has none.</summary>

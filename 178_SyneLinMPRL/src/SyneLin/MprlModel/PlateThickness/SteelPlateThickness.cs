@@ -14,5 +14,8 @@ namespace SyneLin.MprlModel.PlateThickness
 		public string Name { get; }
 
 		public double Thickness { get; }
+
+		/// <summary>The plate table the plate was read from; empty for a plate read from its name.</summary>
+		public System.Guid DatabaseTableUniqueId { get; set; }
 	}
 }

@@ -1,0 +1,34 @@
+using CI.DataModel;
+using SyneLin.MPRL;
+using SyneLin.WsLibCssService;
+
+namespace GALVENO.StructModel.Libraries.Material.IND
+{
+	/// <summary>
+	/// The material factory of the Indian code (IS): it makes the code's materials from its MPRL tables.
+	/// </summary>
+	public class MaterialFactoryIND : MprlMaterialFactory
+	{
+		public MaterialFactoryIND(IContainerStorage storage, IMprlManager mprl)
+			: base(storage, mprl, CountryCode.IND)
+		{
+		}
+
+		public override IMaterial NewMaterial(MaterialType kind)
+		{
+			switch (kind)
+			{
+				case MaterialType.Concrete:
+					return new MaterialConcrete();
+				case MaterialType.BoltGrade:
+					return new MaterialBoltGrade();
+				case MaterialType.Weld:
+					return new MaterialWelding();
+				case MaterialType.Timber:
+					return new MaterialTimber();
+				default:
+					return new MaterialSteel();
+			}
+		}
+	}
+}
