@@ -15,5 +15,12 @@ namespace SyneLin.Connections
     /// manufacturing operation it recorded in connectionData.
     /// </summary>
     ManufacturingOperationData ExecuteStep(IConnectionScriptEngine scriptEngine, Guid commandId, ConnectionCmdData cmdParamData, ConnectionData connectionData, IConnectionModel model);
+
+    /// <summary>
+    /// Builds a model of the connection's members alone (its beam segments, without the
+    /// operations on them) from the connection data, with the context's materials and sections,
+    /// beside the model given (143's ConItemModel.CreateConModelOnlyBeams).
+    /// </summary>
+    IConnectionModel BuildConnectionModelBeams(IScriptExecutionContext scriptContext, ConnectionData connectionData, IConnectionModel model);
   }
 }

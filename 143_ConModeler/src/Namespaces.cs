@@ -767,3 +767,11 @@ namespace AnalysisModelCreatorConnection.Helpers
 namespace ConnectionCalculator
 {
 }
+
+namespace SyneLin.ConnectionBuilder.Tools
+{
+}
+
+namespace SyneLin.ConnectionBuilder.Model
+{
+}
