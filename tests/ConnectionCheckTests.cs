@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using ConModeler.ConnectionPlugIn.Service.Tools;
 using GALVENO.StructModel.Libraries.Material;
 using SyneLin.MprlModel;
@@ -20,44 +19,43 @@ namespace Tests
 		[Fact]
 		public void BoltAssemblyOfTheLibraryGetsItsGradeFromTheCodesMaterialFactory()
 		{
-			string folder = Path.Combine(Path.GetTempPath(), "conn-mprl-" + Guid.NewGuid().ToString("N"));
-			var storage = new XamlStorage { Path = Path.Combine(folder, "MprlData.xml") };
-			var grades = Table(storage, TableContainerType.BoltGrade);
-			var grade = new MprlElementData { Name = "A325", UniqueElementId = Guid.NewGuid(), DatabaseTableUniqueId = grades.UniqueId };
+			var grades = Table(TableContainerType.BoltGrade);
+			var grade = new MprlElementData { Name = "A325" };
 			grade.Data.Add(new PropertyDescriptor { Name = "IMprlMaterial.MaterialType", Value = "BoltGrade", Type = "String" });
 			grade.Data.Add(new PropertyDescriptor { Name = "IMprlMaterial.E", Value = 2.0e11, Type = "Double" });
 			grade.Data.Add(new PropertyDescriptor { Name = "IMprlMatBoltGrade.Fu", Value = 830e6, Type = "Double" });
 			Add(grades, grade);
 			var bolt = new MprlBoltAssembly { Name = "M20 A325", CountryCode = GALVENO.CountryCode.American, BoltGradeTableID = grades.UniqueId, BoltGradeID = grade.UniqueElementId, Diameter = 0.02, BoreHole = 0.022 };
-			Add(Table(storage, TableContainerType.BoltAssembly), bolt);
-			storage.Save();
+			var bolts = Table(TableContainerType.BoltAssembly);
+			Add(bolts, bolt);
+			StorageManager.DefaultStorageType = StorageType.XAML;
+			var storage = (XamlStorage)StorageManager.Instance.GetStorage();
+			storage.StorageData.Tables.AddRange(new[] { grades, bolts });
+			BoltAssembly converted;
 			try
 			{
-				MprlSimpleService.InitializeDataStorage(StorageType.XAML, storage.Path);
-
-				BoltAssembly converted = bolt.ConvertBoltAssembly();
-
-				Assert.Equal(("M20 A325", 0.02, 0.022), (converted.Name, converted.Diameter, converted.BoreHole));
-				var boltGrade = Assert.IsType<MaterialBoltGrade>(converted.BoltGrade);
-				Assert.Equal(("A325", 830e6, 2.0e11), (boltGrade.Name, boltGrade.Fu, boltGrade.E));
+				MprlSimpleService.InitializeDataStorage(StorageType.XAML);
+				converted = bolt.ConvertBoltAssembly();
 			}
 			finally
 			{
-				MprlSimpleService.ReleaseDataStorage();
-				Directory.Delete(folder, true);
+				storage.StorageData.Tables.Remove(grades);
+				storage.StorageData.Tables.Remove(bolts);
 			}
+
+			Assert.Equal(("M20 A325", 0.02, 0.022), (converted.Name, converted.Diameter, converted.BoreHole));
+			var boltGrade = Assert.IsType<MaterialBoltGrade>(converted.BoltGrade);
+			Assert.Equal(("A325", 830e6, 2.0e11), (boltGrade.Name, boltGrade.Fu, boltGrade.E));
 		}
 
-		private static MprlTable Table(XamlStorage storage, TableContainerType kind)
+		private static MprlTable Table(TableContainerType kind)
 		{
-			var table = new MprlTable { UniqueId = Guid.NewGuid(), ContainerType = kind, CountryCode = GALVENO.CountryCode.American };
-			storage.StorageData.Tables.Add(table);
-			return table;
+			return new MprlTable { UniqueId = Guid.NewGuid(), ContainerType = kind, CountryCode = GALVENO.CountryCode.American };
 		}
 
 		private static void Add(MprlTable table, MprlElementData element)
 		{
-			element.UniqueElementId = element.UniqueElementId == Guid.Empty ? Guid.NewGuid() : element.UniqueElementId;
+			element.UniqueElementId = Guid.NewGuid();
 			element.DatabaseTableUniqueId = table.UniqueId;
 			table.Headers.Add(new MprlElementHeader { Name = element.Name, UniqueElementId = element.UniqueElementId, DatabaseTableUniqueId = table.UniqueId });
 			table.Elements.Add(element);
