@@ -34,6 +34,11 @@ namespace PrideZa.Diagnostics
         public static IIdeaLogger GetLogger(string category, string name) => IdeaDiagnostics.GetLogger(name);
 
         /// <summary>
+        /// The named logger, asked for as <paramref name="options"/> says (020's SMemberReducers).
+        /// </summary>
+        public static IIdeaLogger GetLogger(string name, LoggerCreationOptions options) => IdeaDiagnostics.GetLogger(name, options);
+
+        /// <summary>
         /// The named logger of the default log, as <see cref="CreateLogger(string, LoggerCreationOptions)"/>.
         /// </summary>
         public static IIdeaLogger GetDefault(string name, LoggerCreationOptions options) => IdeaDiagnostics.GetLogger(name, options);

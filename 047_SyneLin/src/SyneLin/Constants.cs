@@ -51,6 +51,12 @@ namespace SyneLin
 		public const string ProjectTempDirName = "Temp";
 
 		/// <summary>
+		/// The suite's version, under which the member app's project service registers (051's
+		/// ProjectService).
+		/// </summary>
+		public static readonly string AssemblyVersion = typeof(Constants).Assembly.GetName().Version.ToString();
+
+		/// <summary>
 		/// The command line's custom command (the main controllers' command mode, "-CMD:" followed
 		/// by the command); the main window matches it against the lower-cased argument.
 		/// </summary>

@@ -89,6 +89,9 @@ namespace SyneLin.IdeaProject
 
 		public ProjectInfo DesignCode => ProjectInfo;
 
+		/// <summary>The factories the project makes its model items with (020's ConnectionReducer2).</summary>
+		public FactoriesContainer FactoriesContainer { get; } = new FactoriesContainer();
+
 		public string ProjectPath
 		{
 			get

@@ -112,6 +112,14 @@ namespace PrideZa.SMember.Services
 		}
 
 		/// <summary>
+		/// Closes the project of the present state, before another one is taken over.
+		/// </summary>
+		public void CloseProject()
+		{
+			this.stateHistory.Present?.Project?.Close();
+		}
+
+		/// <summary>
 		/// Does any of the <see cref="PrideZa.SMemberStore.States.ProjectDataState"/>s 
 		/// and the corresponding <see cref="PrideZa.SMemberStore.States.CalculationSettingsState"/>s
 		/// differ?

@@ -12,5 +12,8 @@ namespace PrideZa.Structure
 		Cm,
 		// Named by 020's MemberStateReducer: the point-element model, whose analysis starts linear.
 		PointElement,
+		// Named by 020's ConnectionReducer2: the models of a 2D joint, of steel and of timber and steel.
+		Connection2Steel,
+		Connection2TimberSteel,
 	}
 }

@@ -57,9 +57,9 @@ namespace App.Actions {
                         return state;
                     }
 
-                    // The cast to Project throws InvalidCastException if another IIdeaProject
+                    // The cast to IdeaProject throws InvalidCastException if another IIdeaProject
                     // implementation is passed.
-                    var materialFactory = (IMaterialFactory)((GALVENO.StructModel.Structure.Project)project)
+                    var materialFactory = (IMaterialFactory)((SyneLin.IdeaProject.IdeaProject)project)
                         .FactoriesContainer.GetFactory(typeof(IMaterialFactory), ProjectConstants.DEFAULTTCPMATERIALFACTORY);
                     StructModelContext steelMemberModelBuilderContext = StructModelContext.GetDefaultContext(containerStorage, materialFactory);
                     // Dimensionality and axis orientation come from the calculation settings, so
@@ -68,31 +68,31 @@ namespace App.Actions {
                     steelMemberModelBuilderContext.SetFlipZaxisAndRotationAngleNotToggleLCSY(calculationSettings.FlipZaxisAndRotationAngleNotToggleLCSY);
                     SyneLin.ConnectionBuilder.SteelMemberModelBuilderParam steelMemberModelBuilderParam = SyneLin.ConnectionBuilder.SteelMemberModelBuilderParam.GetDefaultParam();
 
-                    steelMemberModelBuilderParam.SetSubStructure(steelMemberModelBuilderContext);
+                    steelMemberModelBuilderParam.Context = steelMemberModelBuilderContext;
                     // ToDictionary throws ArgumentException if two design members share an Id, or
                     // if one member has two connection commands with the same Id.
-                    steelMemberModelBuilderParam.SetProperties(
+                    steelMemberModelBuilderParam.Operations = (
                         designMembers.ToDictionary(s => s.Id, s =>
                         {
                             ConnectionPropData propData = new ConnectionPropData();
                             // Only ConnectionCmdData commands are passed on; other command types
                             // are dropped.
-                            propData.Commands = s.Commands.OfType<ConnectionCmdData>().ToDictionary(c => c.Id, c => c);
+                            propData.Commands = s.Operations.OfType<ConnectionCmdData>().ToDictionary(c => c.Id, c => c);
                             return propData;
                         }));
                     // Both Connection2 model types build a 2D joint, but only the timber-steel one
                     // restricts the Eurocode pattern set.
-                    steelMemberModelBuilderParam.SetJoint2D(modelType == StructureModelType.Connection2Steel ||
+                    steelMemberModelBuilderParam.Joint2D = (modelType == StructureModelType.Connection2Steel ||
                         modelType == StructureModelType.Connection2TimberSteel);
-                    steelMemberModelBuilderParam.SetJoint2DLimitedEuroCodesPatternSet(modelType ==
+                    steelMemberModelBuilderParam.Joint2DLimitedEuroCodesPatternSet = (modelType ==
                         StructureModelType.Connection2TimberSteel);
 
                     var steelMemberModelBuilderParams = steelMemberModelBuilderParam;
                     state = this.modelBuilderService.GetSteelStructureModel(
                         project,
                         subStructure,
-                        subStructure.Model.Nodes,
-                        subStructure.Model.Members,
+                        subStructure.Geometry,
+                        subStructure.Loading,
                         steelMemberModelBuilderParams);
 
                     return state;
@@ -105,7 +105,7 @@ namespace App.Actions {
                 {
                     // The cast uses as, so a state that is not an ISteelStructureModel causes a
                     // NullReferenceException here.
-                    ILoadCase loadCase = (state as ISteelStructureModel).Project.LoadCases.Find(lc => lc.Id == typedAction.ImperfectionId);
+                    ILoadCase loadCase = (state as ISteelStructureModel).Loading.LoadCases.Find(lc => lc.Id == typedAction.ImperfectionId);
 
                     if (loadCase != null)
                     {

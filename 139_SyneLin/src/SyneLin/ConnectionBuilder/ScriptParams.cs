@@ -30,6 +30,21 @@ namespace SyneLin.ConnectionBuilder {
 
     }
 
+    /// <summary>
+    /// The parameters as a builder starts with them (020's ConnectionReducer2 fills them in).
+    /// </summary>
+    public static SteelMemberModelBuilderParam GetDefaultParam() {
+      return new SteelMemberModelBuilderParam();
+    }
+
+    /// <summary>
+    /// Whether the model is a 2D joint, and whether that joint is limited to the Eurocode's set of
+    /// patterns (020's ConnectionReducer2: the timber and steel joint).
+    /// </summary>
+    public bool Joint2D { get; set; }
+
+    public bool Joint2DLimitedEuroCodesPatternSet { get; set; }
+
     public StructModelContext Context { get; set; }
 
     public Dictionary<int, ConnectionPropData> Operations { get; set; }

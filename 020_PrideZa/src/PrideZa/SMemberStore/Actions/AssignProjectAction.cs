@@ -45,6 +45,9 @@ namespace PrideZa.SMemberStore.Actions
 		get { return _projectData; }
 	}
 
+	/// <summary>The assigned project, as 020's ProjectReducer and AppStateReducer read it.</summary>
+	public ProjectReferenceInfo ProjectReferenceInfo => new ProjectReferenceInfo(ProjectData, CimSessionId);
+
 	internal IAppSettings SharedAppSettings
 	{
 		get { return _sharedAppSettings; }

@@ -46,6 +46,9 @@ namespace PrideZa.SMemberStore.Actions
 
         internal IIdeaProject ProjectData => project;
 
+        /// <summary>The created project, as 020's ProjectReducer and AppStateReducer read it.</summary>
+        public ProjectReferenceInfo ProjectReferenceInfo => new ProjectReferenceInfo(ProjectData, CimSessionId);
+
         internal IAppSettings SharedAppSettings => applicationSettings;
 
         /// <inheritdoc />

@@ -139,6 +139,9 @@ namespace PrideZa.SMemberStore.Actions
 
         public IIdeaProject ProjectData => this.projectData;
 
+        /// <summary>The opened project, as 020's ProjectReducer and AppStateReducer read it.</summary>
+        public ProjectReferenceInfo ProjectReferenceInfo => new ProjectReferenceInfo(ProjectData, CimSessionId);
+
         internal IAppSettings SharedAppSettings => this.sharedAppSettings;
 
         /// <summary>

@@ -11,6 +11,12 @@ namespace PrideZa.SMemberStore.Actions
         {
         }
 
+        /// <summary>
+        /// The session of the common information model that the project came from, if it came from
+        /// one (020's ProjectReducer reports the project's start under it).
+        /// </summary>
+        public string CimSessionId { get; set; }
+
         public override string ToString()
         {
             return string.Empty;

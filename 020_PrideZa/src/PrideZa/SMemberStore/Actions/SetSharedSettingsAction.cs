@@ -27,5 +27,8 @@ namespace PrideZa.SMemberStore.Actions
         /// Gets the value updated by this action
         /// </summary>
         internal IAppSettings SharedAppSettings => sharedAppSettings;
+
+        /// <summary>The settings under the name 020's AppStateReducer reads them by.</summary>
+        internal IAppSettings SharedSettings => sharedAppSettings;
     }
 }

@@ -79,7 +79,7 @@ namespace PrideZa.SMemberStore.Reducers
           state = undoRedoAction.History.Redo();
         }
 
-        Trace.Assert(ProjectIdValidator.IsValid(state.InputModel.ProjectId), state.InputModel.ProjectId);
+        System.Diagnostics.Trace.Assert(ProjectIdValidator.IsValid(state.InputModel.ProjectId), state.InputModel.ProjectId);
         // A failure here is only logged, so the restored state is still returned.
         try{
           ILibEntityRepository repo = libEntityReposFactory.CreateRepository(String.Empty, state.InputModel.ProjectId, state.Project.Library.Id);

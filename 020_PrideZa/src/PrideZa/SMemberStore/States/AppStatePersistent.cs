@@ -27,6 +27,29 @@ namespace PrideZa.SMemberStore.States
 
 
         /// <summary>
+        /// The settings under the name 020's SMemberReducers hands them on by.
+        /// </summary>
+        public IAppSettings Settings => AppSettings;
+
+        /// <summary>
+        /// The project that the last project action brought (020's AppStateReducer).
+        /// </summary>
+        public ProjectReferenceInfo ProjectReferenceInfo { get; private set; }
+
+        /// <summary>A copy for 020's AppStateReducer to change.</summary>
+        public AppStatePersistent Copy() => GetShallowCopy();
+
+        public void EnsureProjectReferenceInfo(ProjectReferenceInfo projectReferenceInfo)
+        {
+            ProjectReferenceInfo = projectReferenceInfo;
+        }
+
+        public void EnsureSharedSettings(IAppSettings sharedSettings)
+        {
+            AppSettings = sharedSettings;
+        }
+
+        /// <summary>
         /// Returns copy of app state
         /// </summary>
         public AppStatePersistent GetShallowCopy()

@@ -215,5 +215,35 @@ namespace PrideZa.SMemberStore.States
 
 		/// <summary>The report setup under the name 051's report tab watches it by.</summary>
 		public ReportSettings Report => ReportSetup;
+
+		/// <summary>
+		/// The id of the project the input belongs to (its info's), the app settings it was opened
+		/// with, and the connection point whose connection the connection app shows (020's
+		/// SMemberReducers); the store sets them when a project action brings the input.
+		/// </summary>
+		public string ProjectId { get; internal set; }
+
+		public CI.ProjectData.IAppSettings AppSettings { get; internal set; }
+
+		public int ConnectionId { get; internal set; }
+
+		/// <summary>
+		/// The model that the member model builder makes of the substructure (020's SMemberReducers
+		/// hands it to ConnectionReducer2): the member alone, unless another is set.
+		/// </summary>
+		public PrideZa.Structure.StructureModelType ModelBuildingType { get; internal set; }
+
+		/// <summary>The member that the member app designs: its current substructure (020's ProjectLocationCleaner cleans its folder).</summary>
+		public int MemberId => SubStructure?.Id ?? CurrentSubStructureId;
+
+		/// <summary>
+		/// A copy of the input over another structural model (020's ActionMapper, after a storage action).
+		/// </summary>
+		public InputModel GetShallowCopy(IStructuralModel structModel)
+		{
+			InputModel copy = (InputModel)MemberwiseClone();
+			copy.StructuralModel = structModel;
+			return copy;
+		}
 	}
 }

@@ -340,5 +340,30 @@ namespace PrideZa.SMemberStore.States
 		public IIdeaProject BimApiModel => Project;
 
 		public InputModel ContainerStorage => Data;
+
+		/// <summary>
+		/// The joints after the action (020's SMemberReducers): those that the connection app holds
+		/// edited, where it holds some, else the state's own.
+		/// </summary>
+		public Connection UpdateJointData(Redux.IAction action, PrideZa.SMemberStore.Services.IConnControlServiceMember connControlService)
+		{
+			return connControlService?.FindUpdatedDesignMember(this) ?? Connection;
+		}
+
+		/// <summary>
+		/// The operations that the storage holds for the substructure's design members (by their ids,
+		/// as 079's hidden calculator gathers them for the model builder).
+		/// </summary>
+		public System.Collections.Generic.IList<GALVENO.StructModel.Structure.IDesignMemberOperations> GetMemberOperations(GALVENO.StructModel.Structure.ISubStructure subStructure)
+		{
+			IContainer<GALVENO.StructModel.Structure.IDesignMemberOperations> operations = null;
+			if (subStructure == null || Storage == null || !Storage.TryGetContainer(out operations))
+			{
+				return new System.Collections.Generic.List<GALVENO.StructModel.Structure.IDesignMemberOperations>();
+			}
+
+			var memberIds = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(subStructure.Geometry.DesignMembers, e => e.Id));
+			return System.Linq.Enumerable.ToList(System.Linq.Enumerable.Where(operations, o => System.Linq.Enumerable.Contains(memberIds, o.Id)));
+		}
 	}
 }

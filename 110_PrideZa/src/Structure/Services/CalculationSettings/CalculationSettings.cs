@@ -26,6 +26,13 @@ namespace PrideZa.Structure.Services.CalculationSettings
 		public IMeshSettings Mesh { get; set; }
         public bool IsFireAnalysis { get; set; } = false;
 
+		/// <summary>
+		/// How the member model's members are modelled, and whether its z axis is flipped and its
+		/// rotation angle kept (020's ConnectionReducer2 hands both to the model builder's context).
+		/// </summary>
+		public MemberDimensionalityType DimensionalityType { get; set; }
+		public bool FlipZaxisAndRotationAngleNotToggleLCSY { get; set; }
+
 		#endregion ICalculationSettings
 
 		#region ICloneable

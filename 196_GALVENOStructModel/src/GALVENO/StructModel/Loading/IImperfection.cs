@@ -7,6 +7,9 @@ namespace GALVENO.StructModel.Loading
 	/// </summary>
 	public interface IImperfection
 	{
+		/// <summary>The imperfection's id within its load case.</summary>
+		int Id { get; }
+
 		IList<IImperfectionValue> GetValues();
 
 		void SetValues(IList<IImperfectionValue> values);

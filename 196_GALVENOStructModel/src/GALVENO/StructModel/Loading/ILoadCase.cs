@@ -27,6 +27,8 @@ namespace GALVENO.StructModel.Loading
 
 		/// <summary>Gets or sets the loads of the case in points.</summary>
 		System.Collections.Generic.IList<ILoadInPoint> LoadsInPoint { get; set; }
+		/// <summary>Gets the imperfections of the case (020's ConnectionReducer2 replaces an edited one by its id).</summary>
+		System.Collections.Generic.IList<IImperfection> ImperfectionCases { get; set; }
 
 		/// <summary>Gets a value indicating whether the case is the self weight.</summary>
 		bool IsSelfWeight { get; }

@@ -4,14 +4,11 @@ using CI.DataModel;
 namespace GALVENO.StructModel.Loading
 {
 	/// <summary>
-	/// A load case of a substructure: the loads along its members' lines and the point loads on
-	/// them.
+	/// A load case of a substructure: a load case of the model (110's StructureLoadingBuilder hands
+	/// it on as one), with the point loads on its members' lines.
 	/// </summary>
-	public interface IStructureLoadCase : IModelItem
+	public interface IStructureLoadCase : ILoadCase
 	{
-		/// <summary>Gets or sets the loads along lines.</summary>
-		IList<ILoadOnLine> LoadsOnLine { get; set; }
-
 		/// <summary>Gets or sets the point loads on lines.</summary>
 		IList<IPointLoadOnLine> PointLoadsOnLine { get; set; }
 

@@ -7,7 +7,7 @@ namespace GALVENO.StructModel.Loading
 	/// A load case of the structural model, in a load group.
 	/// </summary>
 	[Serializable]
-	public class LoadCase : ElementBase, ILoadCase
+	public class LoadCase : ElementBase, ILoadCase, IStructureLoadCase
 	{
 		private string description;
 		private ILoadGroup loadGroup;
@@ -85,6 +85,12 @@ namespace GALVENO.StructModel.Loading
 
 		/// <inheritdoc/>
 		public System.Collections.Generic.IList<ILoadInPoint> LoadsInPoint { get; set; } = new System.Collections.Generic.List<ILoadInPoint>();
+
+		/// <inheritdoc/>
+		public System.Collections.Generic.IList<IPointLoadOnLine> PointLoadsOnLine { get; set; } = new System.Collections.Generic.List<IPointLoadOnLine>();
+
+		/// <inheritdoc/>
+		public System.Collections.Generic.IList<IImperfection> ImperfectionCases { get; set; } = new System.Collections.Generic.List<IImperfection>();
 
 		/// <inheritdoc/>
 		public bool IsSelfWeight => this.loadType == LoadCaseType.SelfWeight;

@@ -6,5 +6,10 @@ namespace GALVENO.StructModel.Structure
 	/// </summary>
 	public interface IModelBuilderService<TSubStructure, TGeometry, TLoading, TParam, TResult>
 	{
+		/// <summary>
+		/// The steel member model of the substructure of the project, built from its geometry and
+		/// loading with the builder's parameters (020's ConnectionReducer2).
+		/// </summary>
+		TResult GetSteelStructureModel(SyneLin.IIdeaProject project, TSubStructure subStructure, TGeometry geometry, TLoading loading, TParam param);
 	}
 }
