@@ -25,6 +25,26 @@ namespace PrideZa.SMember
         [System.Diagnostics.DebuggerNonUserCode]
         [System.Diagnostics.DebuggerStepThrough]
         private static extern int ExtractAssembly(string section, string key, string defaultValue, System.Text.StringBuilder buffer, int size, string filePath);
+        /// <summary>
+        /// Deletes a folder with all it holds, and copies one into another, an existing file
+        /// overwritten when asked (051's ProjectService, for the project's temp and results folders).
+        /// </summary>
+        internal static void DeleteDirectory(string path) => CI.Common.Tools.DiskOperations.DeleteDirectory(path);
+
+        internal static void CopyDirectory(string sourceDir, string destDir, bool overwrite)
+        {
+            System.IO.Directory.CreateDirectory(destDir);
+            foreach (string file in System.IO.Directory.GetFiles(sourceDir))
+            {
+                System.IO.File.Copy(file, System.IO.Path.Combine(destDir, System.IO.Path.GetFileName(file)), overwrite);
+            }
+
+            foreach (string dir in System.IO.Directory.GetDirectories(sourceDir))
+            {
+                CopyDirectory(dir, System.IO.Path.Combine(destDir, System.IO.Path.GetFileName(dir)), overwrite);
+            }
+        }
+
         [System.Diagnostics.DebuggerStepThrough]
         [System.Diagnostics.DebuggerNonUserCode]
         internal FileHelper(string filePath)

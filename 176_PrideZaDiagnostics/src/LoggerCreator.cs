@@ -6,5 +6,8 @@ namespace PrideZa.Diagnostics
     public static class LoggerCreator
     {
         public static IIdeaLogger CreateLogger(string name) => IdeaDiagnostics.GetLogger(name);
+
+        /// <summary>The logger named after <typeparamref name="T"/>'s full name, asked for as <paramref name="options"/> says (051's ProjectService).</summary>
+        public static IIdeaLogger Create<T>(LoggerCreationOptions options) => IdeaDiagnostics.GetLogger(typeof(T).FullName, options);
     }
 }

@@ -27,5 +27,8 @@ namespace CI.DataModel
 
 		/// <summary>A write that keeps no undo step (020's ProjectSynchronizer saves the fingerprint so).</summary>
 		NoUndo = ReadWrite,
+
+		/// <summary>A transaction of no kind of its own (051's ProjectService): it reads and writes.</summary>
+		UNDEFINED = ReadWrite,
 	}
 }

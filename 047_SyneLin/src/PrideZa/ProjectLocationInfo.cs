@@ -67,5 +67,17 @@ namespace PrideZa
 
 		/// <summary>The project's folder, under the name 020's CreateProjectAction names itself by.</summary>
 		public string FilePath => Root;
+
+		/// <summary>
+		/// The project's folder, its reports' folder, and its substructures' calculation and report
+		/// settings files, in the folder or in the temp folder (051's ProjectService).
+		/// </summary>
+		public string ProjectFolder => Root;
+
+		public string ReportsDir => Path.Combine(Root, "Reports");
+
+		public string GetCalculationSettingsFile(bool temp) => ProjectsDirectoryStructureHelper.GetSubStructuresCalcSettingsPath(this, temp);
+
+		public string GetReportSettingsFile(bool temp) => ProjectsDirectoryStructureHelper.GetSubStructuresReportSettingsPath(this, temp);
 	}
 }

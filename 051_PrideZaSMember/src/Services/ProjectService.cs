@@ -276,7 +276,7 @@ namespace PrideZa.SMember.Services
 		/// </summary>
 		public void Save(IIdeaProject project, Results results)
 		{
-			this.logger.LogDebug(string.Format(CultureInfo.InvariantCulture, "Start save project {0}", project?.ProjectLocationInfo?.ProjectDir()));
+			this.logger.LogDebug(string.Format(CultureInfo.InvariantCulture, "Start save project {0}", project?.ProjectLocationInfo?.ProjectDir));
 
 			// A null project or unchanged state returns early, so neither results nor the saved
 			// marker are touched.
@@ -411,7 +411,7 @@ namespace PrideZa.SMember.Services
 				FileHelper.CopyDirectory(folder, targetFolder, true);
 			}
 
-			this.logger.LogDebug(string.Format(CultureInfo.InvariantCulture, "Save project {0} complete.", project?.ProjectLocationInfo?.ProjectDir()));
+			this.logger.LogDebug(string.Format(CultureInfo.InvariantCulture, "Save project {0} complete.", project?.ProjectLocationInfo?.ProjectDir));
 
 			// The working state is marked as saved only after every write above has succeeded; an
 			// exception leaves IsDirty true.
@@ -475,12 +475,12 @@ namespace PrideZa.SMember.Services
 			{
 				SettingsStore.Instance.Settings.SetValue(880, projectInfo.CountryCode.ToString());
 
-				project.ProjectLocationInfo = locInfo;
+				project.ProjectLocation = locInfo;
 				project.ProjectInfo = projectInfo;
 
 				// Project files are copied to temp before the title events are published and the
 				// results are copied.
-				ProjectCopier.Copy(CopyDirection.ToTemp, locInfo);
+				IdeaProjectTools.CopySettings(CopyDirection.ToTemp, locInfo);
 
 				string title;
 				string subTitle;

@@ -149,6 +149,9 @@ namespace PrideZa.Store.Model
 		}
 
 		/// <summary>The container whose dictionary is stored under the id, or null where there is none.</summary>
+		/// <summary>The containers that differ from the other storage's, as a list (051's ProjectService).</summary>
+		public List<Guid> GetChangedKeys(ContainerStorageImmutable other) => GetChangedContainers(other).ToList();
+
 		public IContainer GetContainer(Guid containerId)
 		{
 			IDictionary dictionary = GetDictionary(containerId);

@@ -166,5 +166,11 @@ namespace AnalysisModel
 
 			public int IdNode3 => element.NodeIds[3];
 		}
+
+		/// <summary>051's ProjectService saves the results' analysis model so: it stores the model's changes.</summary>
+		extension(IAnalysisModel analysisModel)
+		{
+			public void Save() => analysisModel.Commit();
+		}
 	}
 }

@@ -10,6 +10,14 @@ namespace PrideZa.Structure.Presentation
   [DataContract]
   public sealed class ReportSettings : IReportSettings
   {
+    /// <summary>
+    /// The default settings (051's ProjectService gives them for a settings file it can't read).
+    /// </summary>
+    public ReportSettings()
+      : this(Default)
+    {
+    }
+
     public ReportSettings(List<ReportParagraph> paragraphs)
     {
       // Keeps the caller's list instance, so later changes to that list show up in these settings.

@@ -24,6 +24,9 @@ namespace PrideZa.SMemberStore.States
 			set;
 		}
 
+		/// <summary>The connections' states, under the name 051's ProjectService reads them by.</summary>
+		public Dictionary<int, ConnectionState> Items => ConectionsStates;
+
 		/// <summary>
 		/// Shallow copy of States
 		/// </summary>

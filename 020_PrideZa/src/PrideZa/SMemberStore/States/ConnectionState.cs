@@ -42,6 +42,9 @@ namespace PrideZa.SMemberStore.States
         /// <summary>
         /// Has parameters that tells if the Connection was Calculated 
         /// </summary>
+        /// <summary>Whether the connection has results to keep: it was calculated (051's ProjectService archives them on save).</summary>
+        public bool HasResults => IsCalculated;
+
         public bool IsCalculated
         {
             get;

@@ -209,6 +209,9 @@ namespace PrideZa.SMemberStore.States
 
 		public ContainerStorageImmutable GetContainerStorage() => Storage;
 
+		/// <summary>The storage under the name 051's ProjectService saves it by.</summary>
+		public ContainerStorageImmutable ContainerStorage => Storage;
+
 		/// <summary>The storage, under the name 051's ribbon hands it to the storage actions by (the project data
 		/// edit, a new load case, a new connection point).</summary>
 		public ContainerStorageImmutable GetTemplateDictionary() => Storage;

@@ -342,6 +342,16 @@ namespace PrideZa.SMemberStore.States
 		public InputModel ContainerStorage => Data;
 
 		/// <summary>
+		/// The project's data, its calculation settings and its connections, under the names 051's
+		/// ProjectService compares a state with the saved one by and saves the connections' results.
+		/// </summary>
+		public InputModel ProjectData => Data;
+
+		public PrideZa.Structure.Services.CalculationSettings.CalculationSettings CalculationSettings => Data?.CalculationSettings;
+
+		public Connection Connections => Connection;
+
+		/// <summary>
 		/// The joints after the action (020's SMemberReducers): those that the connection app holds
 		/// edited, where it holds some, else the state's own.
 		/// </summary>
