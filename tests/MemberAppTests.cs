@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using CI.DataModel;
 using CI.Units;
 using GALVENO;
 using SyneLin.WsBase.Settings;
@@ -91,6 +92,68 @@ namespace Tests
 			finally
 			{
 				System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+			}
+		}
+			// The member app's store, made as its module makes it (020's root reducer over the member
+		// model builder that the module registers): a member project made here, a substructure with a
+		// beam and a load case, is taken over through the store's project action; a load put on the
+		// beam and given its value through the load actions changes the model, and after each change
+		// the store builds the steel member model of the substructure again, with the load as the
+		// storage holds it now.
+		[Fact]
+		public void StoreBuildsTheSteelMemberModelOfTheBeamWithItsLoad()
+		{
+			string projectDir = Path.Combine(Path.GetTempPath(), "MemberAppTests-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(projectDir);
+			try
+			{
+				var storage = new PrideZa.Store.Model.ContainerStorageImmutable();
+				var line = new CI.Geometry3D.PolyLine3D(new CI.Geometry3D.ISegment3D[] { new CI.Geometry3D.LineSegment3D(new CI.Geometry3D.Point3D(0, 0, 0), new CI.Geometry3D.Point3D(6, 0, 0)) });
+				var member = new GALVENO.StructModel.Structure.Member1D { Name = "B1", Geometry = line };
+				storage.GetContainer<GALVENO.StructModel.Structure.IMember1D>().Add(member);
+				var designMember = new CI.Common.CheckMember.DesignMember();
+				designMember.Members.Add(member);
+				var beam = new GALVENO.StructModel.Structure.DesignMemberInSubStructure { DesignMember = designMember, Type = GALVENO.StructModel.Structure.ConnectedMemberType.Single };
+				storage.GetContainer<GALVENO.StructModel.Structure.IDesignMemberInSubStructure>().Add(beam);
+				var subStructure = new GALVENO.StructModel.Structure.SubStructure();
+				subStructure.Geometry.RealMembers.Add(beam);
+				int subStructureId = storage.GetContainer<GALVENO.StructModel.Structure.ISubStructure>().Add(subStructure);
+				var factory = new GALVENO.StructModel.Loading.LoadingItemFactoryEC(null);
+				var loadCase = (GALVENO.StructModel.Loading.IStructureLoadCase)factory.CreateLoadCase();
+				int loadCaseId = storage.GetContainer<GALVENO.StructModel.Loading.IStructureLoadCase>().Add(loadCase);
+				subStructure.Loading.LoadCases.Add(loadCase);
+				storage.GetContainer<GALVENO.StructModel.Structure.ISubStructureLoading>().Add(subStructure.Loading);
+				var location = new PrideZa.ProjectLocationInfo();
+				location.FixUpPathNames(projectDir, null);
+				var project = new SyneLin.IdeaProject.IdeaProject(null)
+				{
+					ProjectLocation = location,
+					ProjectInfo = new PrideZa.ProjectInfo { ProjectId = Guid.NewGuid() },
+					ServiceInputParam = new GALVENO.Services.Common.ServiceInputData { StructuralModel = new GALVENO.StructModel.StructuralModel(storage), ProjectData = new CI.ProjectData.ProjectData { Code = CountryCode.ECEN } },
+				};
+				var history = new CI.Common.Store.History.StateHistory<PrideZa.SMemberStore.States.SMemberState>();
+				var projectService = new PrideZa.SMember.Services.ProjectService(history, null, null, null, null, null);
+				var store = new Redux.Store<PrideZa.SMemberStore.States.SMemberState>(PrideZa.SMemberStore.Reducers.RootReducer.Create(new SyneLin.ConnectionBuilder.MemberModelBuilder(), history, null, null, null).Invoke, new PrideZa.SMemberStore.States.SMemberState());
+
+				store.Dispatch(new PrideZa.SMemberStore.Actions.CreateProjectAction(projectService, project, null));
+				var created = (SyneLin.Connections.Structure.ISteelStructureModel)store.GetState().GeneratedModel;
+				store.Dispatch(new PrideZa.SMemberStore.Actions.AddLoadOnLineAction(loadCaseId, line, factory));
+				var load = store.GetState().InputModel.Storage.GetContainer<GALVENO.StructModel.Loading.IStructureLoadCase>()[loadCaseId].LoadsOnLine.Single().CreateShallowCopy2();
+				load.Bimp = load.Eimp = new GALVENO.StructModel.Loading.LoadImpulse(0, 0, -5000);
+				store.Dispatch(new PrideZa.SMemberStore.Actions.UpdateLoadOnLineAction(load, loadCaseId));
+
+				var model = (SyneLin.Connections.Structure.ISteelStructureModel)store.GetState().GeneratedModel;
+				Assert.Same(project, store.GetState().Project);
+				Assert.Empty(created.Loading.LoadCases.Single().LoadsOnLine);
+				Assert.Equal(subStructureId, model.Substructure.Id);
+				Assert.Same(beam, model.Substructure.Geometry.RealMembers.Single());
+				var builtLoad = model.Loading.LoadCases.Single(lc => lc.Id == loadCaseId).LoadsOnLine.Single();
+				Assert.Same(line, builtLoad.GeometryPolyLine);
+				Assert.Equal(-5000, builtLoad.Eimp.Z);
+			}
+			finally
+			{
+				Directory.Delete(projectDir, true);
 			}
 		}
 	}

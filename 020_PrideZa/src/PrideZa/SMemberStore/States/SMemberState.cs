@@ -203,6 +203,10 @@ namespace PrideZa.SMemberStore.States
 
 		public SMemberState()
 		{
+			// A new state (the store's first, or the one a closed project leaves) starts with empty app
+			// states, which the reducers copy and change.
+			AppStatePersistent = new AppStatePersistent();
+			AppStateNotPersistent = new AppStateNotPersistent { DrawingSetup = new DrawingSetup(), ResultsDrawingSetup = new PrideZa.Structure.Presentation.ResultsDrawingSetup() };
 		}
 
 		/// <summary>
