@@ -46,6 +46,7 @@ namespace PrideZa.SMember
 			containerRegistry.RegisterSingleton<IAutomationHosting, MemberAutomationHostingGrpc>();
 			containerRegistry.RegisterSingleton<IMprlManager, MprlManager>();
 			containerRegistry.RegisterSingleton<ContainerStorageService>();
+			containerRegistry.RegisterSingleton<IModelBuilderService<ISubStructure, ISubStructureGeometry, ISubStructureLoading, object, object>, SyneLin.ConnectionBuilder.MemberModelBuilder>();
 			ApplicationModule.GetInstance().UnityContainer.RegisterFactory<IStore<SMemberState>>(c => CreateStore(
 				c.Resolve<IModelBuilderService<ISubStructure, ISubStructureGeometry, ISubStructureLoading, object, object>>(),
 				c.Resolve<IStateHistory<SMemberState>>(),
