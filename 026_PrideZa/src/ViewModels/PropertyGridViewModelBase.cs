@@ -169,6 +169,23 @@ public abstract class PropertyGridViewModelBase : ViewModelBase
         return item;
     }
 
+    /// <summary>
+    /// A category as 026's result class page makes it: its id is its display name (the page gives no
+    /// text for it), under its pgid when one is given.
+    /// </summary>
+    protected PGCategory CreatePGCategory(string categoryId, System.Type valueType, string? pgid)
+        => AddCategory(categoryId, categoryId, pgid);
+
+    /// <summary>
+    /// A row as 026's result class page makes it: the row's kind follows the type of its property's
+    /// value (a check box for a bool, a text for the rest), its display name is the property's name.
+    /// </summary>
+    protected PGItem CreatePGItem(string categoryId, string propertyName, System.Type valueType, string? tooltip,
+        object? source, bool readOnly, string? pgid)
+        => valueType == typeof(bool)
+            ? AddBool(categoryId, propertyName, propertyName, tooltip, source, readOnly, pgid)
+            : AddString(categoryId, propertyName, propertyName, tooltip, source, readOnly, pgid);
+
     private void AddPGItem(string id, IPropertyGridItem item)
     {
         // Items added outside a build, while the dictionary is null, are discarded without error.

@@ -44,8 +44,8 @@ namespace PrideZa.ViewModels.LoadConfig
                     {
                         foreach (var item in this.model)
                         {
-                            item.ResultClassName = this.name;
-                            item.IsModified = true;
+                            item.Name = this.name;
+                            item.IsEdited = true;
                         }
                     }
                 }, nameof(this.Name));
@@ -70,8 +70,8 @@ namespace PrideZa.ViewModels.LoadConfig
                     // the same value.
                     foreach (var item in this.model)
                     {
-                        item.CriticalEffects = this.criticalEffects;
-                        item.IsModified = true;
+                        item.EvaluateCriticalEffects = this.criticalEffects;
+                        item.IsEdited = true;
                     }
                 }, nameof(this.CriticalEffects));
             }
@@ -109,10 +109,10 @@ namespace PrideZa.ViewModels.LoadConfig
             if (firstItem != null)
             {
                 // Assigned to the field so that no write-back is triggered while loading.
-                this.name = firstItem.ResultClassName;
+                this.name = firstItem.Name;
                 // The model was just cleared, so the setter's write-back loop has no items to mark
                 // as modified here.
-                this.CriticalEffects = firstItem.CriticalEffects;
+                this.CriticalEffects = firstItem.EvaluateCriticalEffects;
             }
 
             foreach (var item in resultClassesItems)
@@ -122,12 +122,12 @@ namespace PrideZa.ViewModels.LoadConfig
                     var resultClassesItem = item;
                     // Once the name is blanked, later items differ from it unless their own name
                     // is empty. Names "A", "A", "B" end up shown as empty.
-                    if (this.Name != resultClassesItem.ResultClassName)
+                    if (this.Name != resultClassesItem.Name)
                     {
                         this.name = string.Empty;
                     }
 
-                    if (this.CriticalEffects != resultClassesItem.CriticalEffects)
+                    if (this.CriticalEffects != resultClassesItem.EvaluateCriticalEffects)
                     {
                         // Mixed flags are shown as false. A later true item cannot restore true,
                         // because it differs from the false value.
