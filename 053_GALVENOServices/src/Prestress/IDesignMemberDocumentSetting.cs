@@ -8,5 +8,7 @@ namespace GALVENO.Services.Prestress
 	/// </summary>
 	public interface IDesignMemberDocumentSetting : IDesignBeamDocumentSetting
 	{
+		/// <summary>The stress chapter's setting, edited beside the other chapters' settings.</summary>
+		IProtocolSettingsItem StressSet { get; set; }
 	}
 }

@@ -7,5 +7,19 @@ namespace GALVENO.Prestress.TendonDesignerProject
 	/// </summary>
 	partial class DesignBeamDocumentSetting : IDesignMemberDocumentSetting
 	{
+		private IProtocolSettingsItem stressSet = new ProtocolSettingsItem(650, 450) { ResultExplanation = true };
+
+		public IProtocolSettingsItem StressSet
+		{
+			get { return stressSet; }
+			set
+			{
+				if (stressSet != value)
+				{
+					stressSet = value;
+					Modify();
+				}
+			}
+		}
 	}
 }

@@ -3,6 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using GALVENO.UI.Common;
 using GALVENO.Services.Prestress;
+using GALVENO.Prestress.TendonDesignerProject;
 using DataModel = CI.DataModel;
 
 namespace GALVENO.UI.Services.Prestress
@@ -46,7 +47,7 @@ namespace GALVENO.UI.Services.Prestress
 
 		public bool NameEditable { get; set; }
 
-		private static void OnDataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
+		private void OnDataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
 		{
 		}
 
@@ -122,7 +123,7 @@ namespace GALVENO.UI.Services.Prestress
             {
                 // The chapter setting is replaced through its setter only when the dialog returns
                 // a new value.
-                GALVENO.Services.Prestress.IProtocolSettingsItem res= ShowDlg(controller.GeometryDesignBeamSet);
+                IProtocolSettingsItem res= ShowDlg(controller.GeometryDesignBeamSet);
 
                 if (res != null)
                     controller.GeometryDesignBeamSet= res;
@@ -135,7 +136,7 @@ namespace GALVENO.UI.Services.Prestress
 
             if (e.OriginalSource is Button btn && Container != null)
             {
-                GALVENO.Services.Prestress.IProtocolSettingsItem res= ShowDlg((DataContext as IDesignMemberDocumentSetting).TendonsSummarySet);
+                IProtocolSettingsItem res= ShowDlg((DataContext as IDesignMemberDocumentSetting).TendonsSummarySet);
 
                 if (res != null)
                     (DataContext as IDesignMemberDocumentSetting).TendonsSummarySet= res;
@@ -148,7 +149,7 @@ namespace GALVENO.UI.Services.Prestress
 
             if (e.OriginalSource is Button btn && Container != null)
             {
-                GALVENO.Services.Prestress.IProtocolSettingsItem res = ShowDlg((DataContext as IDesignMemberDocumentSetting).PositionsSet);
+                IProtocolSettingsItem res = ShowDlg((DataContext as IDesignMemberDocumentSetting).PositionsSet);
 
                 if (res != null)
                     (DataContext as IDesignMemberDocumentSetting).PositionsSet = res;
@@ -161,7 +162,7 @@ namespace GALVENO.UI.Services.Prestress
 
             if (e.OriginalSource is Button btn && Container != null && DataContext is IDesignMemberDocumentSetting controller)
             {
-                GALVENO.Services.Prestress.IProtocolSettingsItem res= ShowDlg(controller.GeometryTendonSet);
+                IProtocolSettingsItem res= ShowDlg(controller.GeometryTendonSet);
 
                 if (res != null)
                     controller.GeometryTendonSet= res;
@@ -174,7 +175,7 @@ namespace GALVENO.UI.Services.Prestress
 
             if (e.OriginalSource is Button btn && Container != null && DataContext is IDesignMemberDocumentSetting controller)
             {
-                GALVENO.Services.Prestress.IProtocolSettingsItem res= ShowDlg(controller.EquivalentLoadSet);
+                IProtocolSettingsItem res= ShowDlg(controller.EquivalentLoadSet);
 
                 if (res != null)
                     controller.EquivalentLoadSet= res;
@@ -187,7 +188,7 @@ namespace GALVENO.UI.Services.Prestress
 
             if (e.OriginalSource is Button btn && Container != null && DataContext is IDesignMemberDocumentSetting controller)
             {
-                GALVENO.Services.Prestress.IProtocolSettingsItem res= ShowDlg(controller.LossesSet);
+                IProtocolSettingsItem res= ShowDlg(controller.LossesSet);
 
                 if (res != null)
                     controller.LossesSet= res;
@@ -200,19 +201,19 @@ namespace GALVENO.UI.Services.Prestress
 
             if (e.OriginalSource is Button btn && Container != null && DataContext is IDesignMemberDocumentSetting controller)
             {
-                GALVENO.Services.Prestress.IProtocolSettingsItem res= ShowDlg(controller.StressSet);
+                IProtocolSettingsItem res= ShowDlg(controller.StressSet);
 
                 if (res != null)
                     controller.StressSet= res;
             }
         }
 
-        private GALVENO.Services.Prestress.IProtocolSettingsItem ShowDlg(GALVENO.Services.Prestress.IProtocolSettingsItem origSetting)
+        private IProtocolSettingsItem ShowDlg(IProtocolSettingsItem origSetting)
         {
             // Edit a clone so that cancelling the dialog leaves the original setting untouched.
             // The clone is returned only when the dialog is confirmed; otherwise the result is
             // null and callers keep their current value.
-            GALVENO.Services.Prestress.IProtocolSettingsItem newSetting= (GALVENO.Services.Prestress.IProtocolSettingsItem) ((ICloneable)origSetting).Clone();
+            IProtocolSettingsItem newSetting= (IProtocolSettingsItem) ((ICloneable)origSetting).Clone();
 
             // ContainerStorage comes from the base control. Container is checked for null by every
             // caller before this point.
