@@ -39,7 +39,7 @@ namespace GALVENO.ServiceOnePresentation
             {
                 // Value must implement ICopyable; the clone is what the control displays, while
                 // the original is kept as the presented item.
-                presentedInstance = ((CI.DataModel.ICopyable)value).Clone();
+                presentedInstance = ((CI.DataModel.ICopyable)value).GetShallowCopy();
                 AddPresentationControlToWindow(presentedInstance);
                 designOptionSteelSWCCData = (SWCCCheckData.IDesignOptionSteelData)value;
             }
@@ -51,6 +51,15 @@ namespace GALVENO.ServiceOnePresentation
         /// False even though edits go to a clone, so callers work with PresentedModelItem.
         /// </summary>
         public bool WorkWithClone => false;
+
+        /// <summary>
+        /// Writes the edited clone's values into the presented item.
+        /// </summary>
+        public bool Commit()
+        {
+            ObjectViewModelControlBase.UpdateModel(presentedInstance, designOptionSteelSWCCData);
+            return true;
+        }
 
         public void Cancel()
         {

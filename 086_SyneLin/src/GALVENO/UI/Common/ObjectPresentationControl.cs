@@ -40,6 +40,15 @@ namespace GALVENO.UI.Common
         public string PresentedObjectTypeName { get; set; }
 
         /// <summary>
+        /// Shows <paramref name="presentedItem"/> in this view: the view is bound to it, as
+        /// <see cref="PropEditDialog"/> binds a view that is no presenter.
+        /// </summary>
+        protected void AddPresentationControlToWindow(object presentedItem)
+        {
+            DataContext = presentedItem;
+        }
+
+        /// <summary>
         /// Called after another storage is set.
         /// </summary>
         protected virtual void OnContainerStorageChange()
