@@ -249,3 +249,11 @@ namespace GALVENO.StructModel.Elements.CrossSection
 namespace GALVENO.UI.Common.Result
 {
 }
+
+namespace GALVENO.UI.StructModel.Base
+{
+}
+
+namespace GALVENO.Plugs.TFD2022.ULS
+{
+}

@@ -19,7 +19,7 @@ using static GALVENO.Results.HardCode;
 using GALVENO.Plugs.TFD2022.ULS;
 using StructuralModelTools;
 using GALVENO.UI.StructModel.Properties;
-using AnalyticalModel;
+//using AnalyticalModel;
 
 
 namespace GALVENO.ServiceOnePresentation
