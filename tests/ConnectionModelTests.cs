@@ -39,6 +39,7 @@ namespace Tests
 			public int UniqueId => OCSId;
 			public string Name { get; set; }
 			public int OperationId { get; set; }
+			public int OperationSubId { get; set; }
 			public IMatrix44 LCS => null;
 			public IMaterial Material { get; set; }
 			public bool IsValidForAnalysis { get; set; } = true;

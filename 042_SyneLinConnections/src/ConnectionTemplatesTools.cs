@@ -37,19 +37,19 @@ namespace SyneLin.Connections
         }
 
         /// <summary>The member's operation id in a member's path; 0 when the path names no member.</summary>
-        public static int ParseBeamOperationId(string path)
+        public static int ParseBeamOperationId(this string path)
         {
             return TryParseId(path, BeamByOperation, out long id) ? (int)id : 0;
         }
 
         /// <summary>The operation id and the part's id within it from a part's path; false (and zeros) when the path names no part.</summary>
-        public static bool ParsePartOperationId(string path, out uint operationId, out uint partId)
+        public static bool ParsePartOperationId(this string path, out uint operationId, out uint partId)
         {
             return Split(path, PartByOperation, out operationId, out partId);
         }
 
         /// <summary>The member's operation id and the plate's id (its index for a ".GetIndexPlate(i)" path) from a path to a plate of a member; false (and -1) when the path is none.</summary>
-        public static bool ParsePlateOfBeam(string path, out int beamOperationId, out int plateId)
+        public static bool ParsePlateOfBeam(this string path, out int beamOperationId, out int plateId)
         {
             Match match = path == null ? Match.Empty : plateOfBeam.Match(path);
             if (!match.Success)

@@ -215,6 +215,8 @@ namespace PrideZa.ConnectionCheck
 
 			public int OperationId { get => Part.OperationId; set => Part.OperationId = value; }
 
+			public int OperationSubId { get => Part.OperationSubId; set => Part.OperationSubId = value; }
+
 			public IMatrix44 LCS => Part.LCS;
 
 			public GALVENO.StructModel.Libraries.Material.IMaterial Material { get => Part.Material; set => Part.Material = value; }

@@ -98,6 +98,54 @@ namespace GALVENO
 			}
 		}
 
+		/// <summary>An angle in radians in degrees.</summary>
+		public static double Degrees(this double radians) => radians * 180.0 / Math.PI;
+
+		/// <summary>
+		/// The items ordered so that each comes after the items it depends on (a topological sort);
+		/// a dependency cycle throws an InvalidOperationException when throwOnCycle is set, and is
+		/// otherwise broken where it is met.
+		/// </summary>
+		public static IEnumerable<T> TSort<T>(this IEnumerable<T> items, Func<T, IEnumerable<T>> dependencies, bool throwOnCycle = false)
+		{
+			var sorted = new List<T>();
+			var visiting = new HashSet<T>();
+			var done = new HashSet<T>();
+			void Visit(T item)
+			{
+				if (done.Contains(item))
+				{
+					return;
+				}
+
+				if (!visiting.Add(item))
+				{
+					if (throwOnCycle)
+					{
+						throw new InvalidOperationException("Cyclic dependency found.");
+					}
+
+					return;
+				}
+
+				foreach (T dependency in dependencies(item))
+				{
+					Visit(dependency);
+				}
+
+				visiting.Remove(item);
+				done.Add(item);
+				sorted.Add(item);
+			}
+
+			foreach (T item in items)
+			{
+				Visit(item);
+			}
+
+			return sorted;
+		}
+
 		public static void ForEach<T>(this IEnumerable<T> items, Action<T> action)
 		{
 			foreach (T item in items)

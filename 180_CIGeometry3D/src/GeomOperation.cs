@@ -26,7 +26,7 @@ namespace CI.Geometry3D
 		/// <summary>
 		/// The vector from the point b to the point a.
 		/// </summary>
-		public static Vector3D Subtract(IPoint3D a, IPoint3D b)
+		public static Vector3D Subtract(this IPoint3D a, IPoint3D b)
 		{
 			return new Vector3D(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
 		}
@@ -242,6 +242,9 @@ namespace CI.Geometry3D
 		public static Media3D.Vector3D ToMediaVector(this Vector3D vector) => new Media3D.Vector3D(vector.DirectionX, vector.DirectionY, vector.DirectionZ);
 
 		public static IPoint3D ToIndoPoint3D(this Media3D.Point3D point) => new Point3D(point.X, point.Y, point.Z);
+
+		/// <summary>The point itself, for callers that hold it as a point of either kind.</summary>
+		public static IPoint3D ToIndoPoint3D(this IPoint3D point) => point;
 
 		public static Vector3D ToIndoVector3D(this Media3D.Vector3D vector) => new Vector3D(vector.X, vector.Y, vector.Z);
 
@@ -753,7 +756,7 @@ namespace CI.Geometry3D
 		/// <summary>
 		/// The area of the plane closed polyline with each arc divided into short chords.
 		/// </summary>
-		public static double GetAreaDiscretized(IPolyLine3D polyline)
+		public static double GetAreaDiscretized(this IPolyLine3D polyline)
 		{
 			return GetArea(GetDividedArcSegments(polyline, 36));
 		}

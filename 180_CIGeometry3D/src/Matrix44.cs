@@ -72,6 +72,15 @@ namespace CI.Geometry3D
 		/// Turns the three axes by the angle (radians, right hand) around the direction of the axis;
 		/// the origin stays.
 		/// </summary>
+		public void Rotate(double angle, Axis axis)
+		{
+			Rotate(angle, axis == Axis.X ? new Vector3D(1.0, 0.0, 0.0) : axis == Axis.Y ? new Vector3D(0.0, 1.0, 0.0) : new Vector3D(0.0, 0.0, 1.0));
+		}
+
+		/// <summary>
+		/// Turns the three axes by the angle (radians, right hand) around the direction of the axis;
+		/// the origin stays.
+		/// </summary>
 		public void Rotate(double angle, Vector3D axis)
 		{
 			AxisX = GeomOperation.Rotate(AxisX, axis, angle);

@@ -5,6 +5,16 @@ namespace CI.Geometry3D
 	public static class Plane3DExtensions
 	{
 		/// <summary>
+		/// The signed distance of the point from the plane, positive on the side the normal points to.
+		/// </summary>
+		public static double GetPointDistance(this Plane3D plane, IPoint3D point)
+		{
+			Media3D.Vector3D normal = plane.NormalVector;
+			normal.Normalize();
+			return Media3D.Vector3D.DotProduct(new Media3D.Point3D(point.X, point.Y, point.Z) - plane.PointOnPlane, normal);
+		}
+
+		/// <summary>
 		/// The point where the line through the point in the direction meets the plane; a point of
 		/// NaN coordinates where the line runs parallel to the plane.
 		/// </summary>

@@ -78,7 +78,7 @@ namespace SyneLin.Connections.Commands
 		/// a member they come split into the welds on its web and the others, unless all are
 		/// asked for together; a plate's welds all come first.
 		/// </summary>
-		public static WeldsOfPart GetWeldsForOperationAndMember(IConnectionModel model, int operationId, IConnectionPart part, bool allTogether = false)
+		public static WeldsOfPart GetWeldsForOperationAndMember(this IConnectionModel model, int operationId, IConnectionPart part, bool allTogether = false)
 		{
 			List<IWeld> first = new List<IWeld>();
 			List<IWeld> second = new List<IWeld>();
@@ -108,6 +108,29 @@ namespace SyneLin.Connections.Commands
 				}
 			}
 			return new WeldsOfPart(first, second);
+		}
+
+		/// <summary>The parameters of the segment operation that made the member.</summary>
+		public static ICreateSegmentParam GetParameters(this IConnectedBeam beam)
+		{
+			return beam?.Parameters as ICreateSegmentParam;
+		}
+
+		/// <summary>Whether the two plates' planes are parallel (their normals lie on one line).</summary>
+		public static bool IsParallelTo(this IPlate plate, IPlate other)
+		{
+			Media3D.Vector3D a = plate.CenterPlane.NormalVector;
+			Media3D.Vector3D b = other.CenterPlane.NormalVector;
+			a.Normalize();
+			b.Normalize();
+			return Media3D.Vector3D.CrossProduct(a, b).Length < 1e-6;
+		}
+
+		/// <summary>Whether the plate is a flange of its member's cross-section.</summary>
+		public static bool IsFlange(this IPlate plate)
+		{
+			return plate != null && (plate.PartType == ConnectionPartType.Flange || plate.PartType == ConnectionPartType.FlangeTop
+				|| plate.PartType == ConnectionPartType.FlangeBottom || plate.PartType == ConnectionPartType.Prof_Flange);
 		}
 
 		/// <summary>The plate's part type and its sequence number ("EndPlate 2"); the type alone when it has no number.</summary>

@@ -6,7 +6,7 @@ namespace SyneLin.Connections.Commands
 	/// <summary>
 	/// The welds that an operation made on a part, as <see cref="ConnectedBeamTools.GetWeldsForOperationAndMember"/>
 	/// gives them: first those on a member's web (or all of them), then the others. The commands read the
-	/// first list as Item1, welds, webWelds or Web, and the second as Item2, flangeWelds or NotWeb.
+	/// first list as Item1, welds, webWelds, Web or WebWelds, and the second as Item2, flangeWelds, NotWeb or FlangeWelds.
 	/// </summary>
 	public struct WeldsOfPart
 	{
@@ -26,9 +26,13 @@ namespace SyneLin.Connections.Commands
 
 		public List<IWeld> Web => this.Item1;
 
+		public List<IWeld> WebWelds => this.Item1;
+
 		public List<IWeld> flangeWelds => this.Item2;
 
 		public List<IWeld> NotWeb => this.Item2;
+
+		public List<IWeld> FlangeWelds => this.Item2;
 
 		public void Deconstruct(out List<IWeld> first, out List<IWeld> second)
 		{

@@ -15,6 +15,15 @@ namespace SyneLin.Connections.Data
 
 		// Values that files of another version name (LibCmdDefines): appended, so stored numbers keep theirs.
 		WeldedToMember = 7,
-		WeldedToConnected = 8
+		WeldedToConnected = 8,
+
+		// Values that files of another version name (CleatLibCmd): appended, so stored numbers keep theirs.
+		ToConnectionPlate = 9,
+		BehindProfileBolted = 10,
+		BehindMemberFlange = 11,
+		Betweenplates = 12,
+		ToConnectionPlateBehindMemberFlange = 13,
+		ToConnectionPlateBolted = 14,
+		ToProfile = 15
 	}
 }

@@ -19,13 +19,13 @@ namespace SyneLin.Connections.Data
     public bool BehindMemberPlate { get; set; }
 
     [DataMember]
-    public AddedMemberPartCode ConnectedMember2Part { get; set; }
+    public string ConnectedMember2Part { get; set; }
 
     [DataMember]
     public string ConnectedMember2Path { get; set; }
 
     [DataMember]
-    public AddedMemberPartCode ConnectedMemberPart { get; set; }
+    public string ConnectedMemberPart { get; set; }
 
     [DataMember]
     public string ConnectedMemberPath { get; set; }
@@ -40,7 +40,7 @@ namespace SyneLin.Connections.Data
     public string ConnectedToPlatePath { get; set; }
 
     [DataMember]
-    public ConnectionType ConnectionType { get; set; }
+    public CleatConnectionType ConnectionType { get; set; }
 
     [DataMember]
     public bool CreateNotch { get; set; }

@@ -25,7 +25,7 @@ namespace SyneLin.Connections.Data
     public PositionCode PositionCode { get; set; }
 
     [DataMember]
-    public AddedMemberPartCode SegmentPartCode { get; set; }
+    public int SegmentPartCode { get; set; }
 
     [DataMember]
     public double ShapeParam1 { get; set; }

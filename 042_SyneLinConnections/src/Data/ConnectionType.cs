@@ -23,6 +23,9 @@ namespace SyneLin.Connections.Data
 		BeamAndColumnWeb = 11,
 		FilletWelded = 12,
 		BoltsAndWelds = 13,
-		WeldedAndBolted = 14
+		WeldedAndBolted = 14,
+
+		// Values that files of another version name (FinPlateLibCmd): appended, so stored numbers keep theirs.
+		WeldsOnly = 15
 	}
 }

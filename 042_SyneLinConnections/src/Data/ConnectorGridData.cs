@@ -25,7 +25,7 @@ namespace SyneLin.Connections.Data
     public string ConnectedPlatesPath { get; set; }
 
     [DataMember]
-    public List<CI.Geometry3D.Point3D> CoordSystem { get; set; }
+    public List<double> CoordSystem { get; set; }
 
     [DataMember]
     public DefinedBy DefinedBy { get; set; }

@@ -22,7 +22,7 @@ namespace SyneLin.Connections.Data
     public bool IsWeld { get; set; }
 
     [DataMember]
-    public CutPart KeptPartCode { get; set; }
+    public int KeptPartCode { get; set; }
 
     [DataMember]
     public CutMethod Method { get; set; }

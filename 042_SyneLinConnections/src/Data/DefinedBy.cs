@@ -9,6 +9,10 @@ namespace SyneLin.Connections.Data
 
         // Values that files of another version name (LibCmdDefines): appended, so stored numbers keep theirs.
         FirstPlate = 2,
-        Coordsystem = 3
+        Coordsystem = 3,
+
+        // Values that files of another version name (ConnectorGridCmd): appended, so stored numbers keep theirs.
+        ByConnectedMember = 4,
+        ByCoordinates = 5
     }
 }

@@ -7,7 +7,7 @@ namespace SyneLin.Connections.Data
   /// End plates on a member's flanges, with their stiffeners.
   /// </summary>
   [DataContract]
-  public class EndPlateOnFlangesData : PlateDataBase
+  public class EndPlateOnFlangesData : EndPlateDataBase
   {
     [DataMember]
     public AnchoringData Anchoring { get; set; }

@@ -10,5 +10,9 @@ namespace SyneLin.Connections.Data
     Anchors = 4,
     SinglePlate = 5,
     NotSpecified = 6,
-    SimpleBolt = 7 };
+    SimpleBolt = 7,
+
+    // Values that files of another version name (ConnectorGridCmd): appended, so stored numbers keep theirs.
+    Anchoring = 8,
+    Welding = 9 };
 }

@@ -34,7 +34,7 @@ namespace SyneLin.Connections.Data
     public string Member1 { get; set; }
 
     [DataMember]
-    public AddedMemberPartCode Member1Part { get; set; }
+    public string Member1Part { get; set; }
 
     [DataMember]
     public WeldData MemberWeld { get; set; }

@@ -10,19 +10,19 @@ namespace SyneLin.Connections.Data
   public class GeneralPlateData : PlateDataBase
   {
     [DataMember]
-    public List<CI.Geometry3D.Point3D> CoordSystem { get; set; }
+    public List<double> CoordSystem { get; set; }
 
     [DataMember]
-    public string CustomGeometry { get; set; }
+    public SyneLin.GeometricItems.Region CustomGeometry { get; set; }
 
     [DataMember]
     public bool LocIsWelded { get; set; }
 
     [DataMember]
-    public CI.Geometry3D.Point3D LocJointPoint { get; set; }
+    public System.Windows.Media.Media3D.Point3D LocJointPoint { get; set; }
 
     [DataMember]
-    public CI.Geometry3D.Point3D LocJointRotation { get; set; }
+    public System.Windows.Media.Media3D.Point3D LocJointRotation { get; set; }
 
     [DataMember]
     public PositionCode LocLocation { get; set; }

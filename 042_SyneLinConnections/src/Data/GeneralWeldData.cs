@@ -19,7 +19,7 @@ namespace SyneLin.Connections.Data
     public GeneralWeldPlacement WeldPlacement { get; set; }
 
     [DataMember]
-    public List<int> WeldedEdgeIndexes { get; set; }
+    public CI.Common.Integers WeldedEdgeIndexes { get; set; }
 
     [DataMember]
     public int WeldedEdgeInx { get; set; }

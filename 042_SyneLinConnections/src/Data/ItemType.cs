@@ -8,5 +8,9 @@ namespace SyneLin.Connections.Data
         No = 0,
         New = 1,
         Existing = 2,
+
+        // Values that files of another version name (ConnectorGridCmd): appended, so stored numbers keep theirs.
+        ConcreteBlockNone = 3,
+        ConcreteBlockNew = 4
     }
 }

@@ -7,7 +7,7 @@ namespace SyneLin.Connections.Data
   /// A plate that joins one member to another, welded or bolted.
   /// </summary>
   [DataContract]
-  public class Plate2PlateData : PlateDataBase
+  public class Plate2PlateData : EndPlateDataBase
   {
     [DataMember]
     public AnchoringData Anchoring { get; set; }

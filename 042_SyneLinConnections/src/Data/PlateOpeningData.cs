@@ -64,6 +64,6 @@ namespace SyneLin.Connections.Data
     public double Rotation { get; set; }
 
     [DataMember]
-    public PlateShapeCode ShapeCode { get; set; }
+    public int ShapeCode { get; set; }
   }
 }

@@ -18,6 +18,9 @@ namespace SyneLin.Connections.Data
         PlusSide = 8,
         CenterLine = 9,
         Right = 10,
-        ClankWise = 11
+        ClankWise = 11,
+
+        // Values that files of another version name (ConnectorGridCmd): appended, so stored numbers keep theirs.
+        Top = 12
     }
 }

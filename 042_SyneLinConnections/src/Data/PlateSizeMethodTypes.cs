@@ -64,6 +64,11 @@ namespace SyneLin.Connections.Data
         InsertedWidth = 0x8C00,
         MethodTypeDefault = 0x9000,
         _NumberAndSpacing = 0x9400,
-        _Size = 0x9800
+        _Size = 0x9800,
+
+        // Values that files of another version name (CleatLibCmd, ConnectorGridCmd): appended, so stored numbers keep theirs.
+        FromConnectedMember = 0x9C00,
+        RowsByNumber_ColsBySpace = 0xA000,
+        RowsBySpace_ColsByNumber = 0xA400
     }
 }

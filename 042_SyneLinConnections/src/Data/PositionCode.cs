@@ -40,6 +40,12 @@ namespace SyneLin.Connections.Data
         BetweenLegs = 0x800000,
         x = 0x1000000,
         XY = 0x2000000,
-        AtPanels = 0x4000000
+        AtPanels = 0x4000000,
+
+        // Values that files of another version name (CleatLibCmd, ConnectorGridCmd): appended, so stored numbers keep theirs.
+        BOTTOM = 0x8000000,
+        Behind = 0x10000000,
+        BehindAll = 0x20000000,
+        CenterC = 0x40000000
     }
 }

@@ -22,7 +22,7 @@ namespace SyneLin.Connections.Data
     public double Height { get; set; }
 
     [DataMember]
-    public bool IncludeFirstCode { get; set; }
+    public int IncludeFirstCode { get; set; }
 
     [DataMember]
     public bool IsLastRib { get; set; }

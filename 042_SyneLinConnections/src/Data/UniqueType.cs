@@ -28,6 +28,10 @@ namespace SyneLin.Connections.Data
         EndPlate = 18,
         NotUnique = 19,
         TransverseLongitudinal = 20,
-        Anchors = 21
+        Anchors = 21,
+
+        // Values that files of another version name (CleatLibCmd, which joins them as flags): appended, so stored numbers keep theirs.
+        Size = 32,
+        ToDistances = 64
     }
 }

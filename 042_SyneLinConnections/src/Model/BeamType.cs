@@ -84,6 +84,12 @@ namespace SyneLin.Connections.Model
     TimberSection = 0x1000,
     Weld = 0x2000,
     Operation = 0x4000,
-    Primary = 0x8000
+    Primary = 0x8000,
+
+    // Values that files of another version name (CutBeamLibCmd, CutPlateCmd, LineSupportLibCmd; CLEAT and SOLID are the member kinds of those names): appended, so stored numbers keep theirs.
+    CLEAT = Cleat,
+    SOLID = Solid,
+    CompressedTimber = 0x10000,
+    OtherPart = 0x20000
   }
 }

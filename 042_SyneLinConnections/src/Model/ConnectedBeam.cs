@@ -75,6 +75,8 @@ namespace SyneLin.Connections.Model
 
 		public int SupportCode { get; set; }
 
+		public object Parameters { get; set; }
+
 		/// <summary>
 		/// The member's axis pointing into the connection: from the far end of its reference line
 		/// to the connection point.
@@ -118,6 +120,47 @@ namespace SyneLin.Connections.Model
 			{
 				LCS = new Matrix44(LCS.Origin, -LCS.AxisX, -LCS.AxisY, LCS.AxisZ);
 			}
+		}
+
+		public bool IsHollowSection()
+		{
+			return IsTube() || IsSectionOf(CrossSectionType.RolledRHS, CrossSectionType.RHSg, CrossSectionType.ColdFormedRHS,
+				CrossSectionType.Steel_Rectangular_Hollow, CrossSectionType.crossSectionTubeSquare);
+		}
+
+		public bool IsTube()
+		{
+			return IsSectionOf(CrossSectionType.CircularHollow, CrossSectionType.RolledCHS, CrossSectionType.CHSg, CrossSectionType.ColdFormedCHS,
+				CrossSectionType.CHSD_FIP, CrossSectionType.Pipe, CrossSectionType.Tube, CrossSectionType.TubeGeneral, CrossSectionType.crossSectionTube,
+				CrossSectionType.crossSectionTubeElliptic);
+		}
+
+		public bool IsRod()
+		{
+			return IsSectionOf(CrossSectionType.Rod, CrossSectionType.Circle);
+		}
+
+		public bool IsTimberSection()
+		{
+			return Material is GALVENO.StructModel.Libraries.Material.IMatTimber || IsSectionOf(CrossSectionType.crossSectionWood);
+		}
+
+		public bool IsWingel()
+		{
+			return IsSectionOf(CrossSectionType.Angle, CrossSectionType.RolledAngle, CrossSectionType.Steel_Angle, CrossSectionType.Lg,
+				CrossSectionType.LgMirrored, CrossSectionType.ColdFormedL, CrossSectionType.ColdFormedLGen, CrossSectionType.CFL,
+				CrossSectionType.FabricatedAngle, CrossSectionType.WeldedL);
+		}
+
+		public bool IsU()
+		{
+			return IsSectionOf(CrossSectionType.RolledU, CrossSectionType.Ug, CrossSectionType.ColdFormedU, CrossSectionType.CFU,
+				CrossSectionType.FabricatedU, CrossSectionType.Steel_Channel, CrossSectionType.crossSectionChannel, CrossSectionType.UCrossSection);
+		}
+
+		private bool IsSectionOf(params CrossSectionType[] types)
+		{
+			return CrossSection != null && types.Contains(CrossSection.CrossSectionType);
 		}
 	}
 }

@@ -20,6 +20,8 @@ namespace SyneLin.Connections.Model
 
 		public int OperationId { get; set; }
 
+		public int OperationSubId { get; set; }
+
 		public IMatrix44 LCS { get; set; }
 
 		public IMaterial Material { get; set; }

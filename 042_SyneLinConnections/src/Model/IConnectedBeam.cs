@@ -105,5 +105,26 @@ namespace SyneLin.Connections.Model
     /// </summary>
     IList<SolidModification> ModificationSequence { get; set; }
     
+    /// <summary>Whether the member's section is a closed tube, round or rectangular.</summary>
+    /// <summary>The parameters of the operation that made the member.</summary>
+    object Parameters { get; set; }
+
+    bool IsHollowSection();
+
+    /// <summary>Whether the member's section is a round tube.</summary>
+    bool IsTube();
+
+    /// <summary>Whether the member is a solid round bar.</summary>
+    bool IsRod();
+
+    /// <summary>Whether the member is of timber.</summary>
+    bool IsTimberSection();
+
+    /// <summary>Whether the member's section is an angle.</summary>
+    bool IsWingel();
+
+    /// <summary>Whether the member's section is a channel.</summary>
+    bool IsU();
+
   }
 }

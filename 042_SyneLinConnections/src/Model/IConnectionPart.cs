@@ -20,6 +20,9 @@ namespace SyneLin.Connections.Model
 
     int OperationId { get; set; }
 
+    /// <summary>Which of the parts that one operation makes this is.</summary>
+    int OperationSubId { get; set; }
+
     IMatrix44 LCS { get; }
 
     IMaterial Material { get; set; }

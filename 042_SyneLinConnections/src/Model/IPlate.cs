@@ -48,5 +48,8 @@ namespace SyneLin.Connections.Model
     string OriginalModelId { get; set; }
 
     PositionCode Position { get; set; }
+
+    /// <summary>The parameters of the operation that made the plate.</summary>
+    object Parameters { get; set; }
   }
 }

@@ -5,6 +5,6 @@ namespace SyneLin.Connections.Model
   /// </summary>
   public interface IWeldable : IConnectionPart
   {
-    double Thickness { get; }
+    double Thickness { get; set; }
   }
 }

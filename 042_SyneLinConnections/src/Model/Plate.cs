@@ -65,6 +65,8 @@ namespace SyneLin.Connections.Model
 
 		public int PartTypeSequenceNum { get; set; }
 
+		public object Parameters { get; set; }
+
 		public string OriginalModelId { get; set; }
 
 		/// <summary>

@@ -214,6 +214,14 @@ namespace SyneLin.WsBase
 		/// </summary>
 		/// <param name="code"></param>
 		/// <returns></returns>
+		public static Boolean IsCustomUIMode()
+		{
+			return IsAppUserMode(AppUserModeType.Custom) || IsAppUserMode(AppUserModeType.CustomEverithing);
+		}
+
+		/// <summary>
+		/// Without CustomEverithing every part counts as enabled; with it, only the parts of code.
+		/// </summary>
 		public static Boolean IsCustomUIMode(int code)
 		{
 			// Without CustomEverithing every part counts as enabled. With it, only parts whose bit

@@ -98,7 +98,7 @@ namespace ConModeler.ConnectionPlugIn
 
             def.AddObject<WeldDataCmdProp>((int)myID.WeldDataMemberFlanges, Properties.Resources.FlangesCaption, Properties.Resources.FlangesWeldTT, new WeldDataCmdProp() { WeldType = WeldDataCmdProp.WeldTypeCode.Fillet, Size = 0.0, Material = settings == null ? null : settings.DefaultWeldingMaterial.IdMprl }, true);
 
-            myWeld.AddMyDefine(def, WeldTypeCode.MemberWeb, Properties.Resources.WebsCaption, Properties.Resources.WebsWeldTT, true, myContextProvider.ActualContext);
+            myWeld.AddMyDefine(def, WeldDataCmdProp.WeldTypeCode.MemberWeb, Properties.Resources.WebsCaption, Properties.Resources.WebsWeldTT, true, myContextProvider.ActualContext);
 
             // Foundation design
             def.AddGroupe((int)myID.grFound, Properties.Resources.Cmd_BasePlate_FoundationBlock, string.Empty);
@@ -186,11 +186,11 @@ namespace ConModeler.ConnectionPlugIn
                         {
                             var modifiedWeld = firstWeb.Clone();
                             WeldTools.SetWeldPosition(modifiedWeld, column);
-                            webWeldType = modifiedWeld.WeldType;
+                            webWeldType = (WeldDataCmdProp.WeldTypeCode)modifiedWeld.WeldType;
                         }
                         else
                         {
-                            webWeldType = firstWeb.WeldType;
+                            webWeldType = (WeldDataCmdProp.WeldTypeCode)firstWeb.WeldType;
                         }
                     }
                     else
@@ -203,7 +203,7 @@ namespace ConModeler.ConnectionPlugIn
                     var firstFlange = flangeWelds?.FirstOrDefault();
                     if (firstFlange != null && Enum.IsDefined(typeof(WeldDataCmdProp.WeldTypeCode), (int)firstFlange.WeldType))
                     {
-                        flangeWeldType = firstFlange.WeldType;
+                        flangeWeldType = (WeldDataCmdProp.WeldTypeCode)firstFlange.WeldType;
                     }
                     else
                     {
@@ -500,7 +500,7 @@ namespace ConModeler.ConnectionPlugIn
 
         public override void VersionUpdate(LibItemData libData, int globalVersion)
         {
-            this.myWeld.VersionUpdate(libData, globalVersion);
+            myWeld.VersionUpdate(libData, globalVersion);
 
             bool needToWriteVersion = false;
 
@@ -591,10 +591,10 @@ namespace ConModeler.ConnectionPlugIn
                 libData.WriteObject((int)myID.ShearIronPosition, (PointClass)cmdData.ShearIronPosition);
                 libData.WriteDouble((int)myID.ShearIronRotation, cmdData.ShearIronRotation);
                 var mat2 = ParseMaterial(cmdData.ShearLugFlangesWeld.WeldMaterialName, context.DataWs);
-                var ShearLugFlangesWeld = new WeldDataCmdProp() { WeldType = cmdData.ShearLugFlangesWeld.WeldType, Size = cmdData.ShearLugFlangesWeld.Size, Material = mat2 };
+                var ShearLugFlangesWeld = new WeldDataCmdProp() { WeldType = (WeldDataCmdProp.WeldTypeCode)cmdData.ShearLugFlangesWeld.WeldType, Size = cmdData.ShearLugFlangesWeld.Size, Material = mat2 };
                 libData.WriteObject((int)myID.ShearLugFlangesWeld, ShearLugFlangesWeld);
                 var mat3 = ParseMaterial(cmdData.ShearLugWebsWeld.WeldMaterialName, context.DataWs);
-                var ShearLugWebsWeld = new WeldDataCmdProp() { WeldType = cmdData.ShearLugWebsWeld.WeldType, Size = cmdData.ShearLugWebsWeld.Size, Material = mat3 };
+                var ShearLugWebsWeld = new WeldDataCmdProp() { WeldType = (WeldDataCmdProp.WeldTypeCode)cmdData.ShearLugWebsWeld.WeldType, Size = cmdData.ShearLugWebsWeld.Size, Material = mat3 };
                 libData.WriteObject((int)myID.ShearLugWebsWeld, ShearLugWebsWeld);
             }
 
@@ -612,12 +612,12 @@ namespace ConModeler.ConnectionPlugIn
             if (cmdData.FlangesWeld == null)
             {
                 var weldMat = ParseMaterial(cmdData.Weld.WeldMaterialName, context.DataWs);
-                weld = new WeldDataCmdProp() { WeldType = cmdData.Weld.WeldType, Size = cmdData.Weld.Size, Material = weldMat };
+                weld = new WeldDataCmdProp() { WeldType = (WeldDataCmdProp.WeldTypeCode)cmdData.Weld.WeldType, Size = cmdData.Weld.Size, Material = weldMat };
             }
             else
             {
                 var weldMat = ParseMaterial(cmdData.FlangesWeld.WeldMaterialName, context.DataWs);
-                weld = new WeldDataCmdProp() { WeldType = cmdData.FlangesWeld.WeldType, Size = cmdData.FlangesWeld.Size, Material = weldMat };
+                weld = new WeldDataCmdProp() { WeldType = (WeldDataCmdProp.WeldTypeCode)cmdData.FlangesWeld.WeldType, Size = cmdData.FlangesWeld.Size, Material = weldMat };
             }
 
             libData.WriteObject((int)myID.WeldDataMemberFlanges, weld);
@@ -695,7 +695,7 @@ namespace ConModeler.ConnectionPlugIn
             myWeld.ToCM(cmdData.Weld, libData, context);
 
             var flangeWeld = libData.ReadObject<WeldDataCmdProp>((int)myID.WeldDataMemberFlanges);
-            cmdData.FlangesWeld.WeldType = flangeWeld.WeldType;
+            cmdData.FlangesWeld.WeldType = (WeldTypeCode)flangeWeld.WeldType;
             cmdData.FlangesWeld.Size = flangeWeld.Size;
             cmdData.FlangesWeld.WeldMaterialName = GetWeldMaterialName(flangeWeld, context.DataWs.HeaderData.DesignCode);
 
@@ -754,7 +754,7 @@ namespace ConModeler.ConnectionPlugIn
         /// </summary>
         private static WeldSubLibCmd myWeld = new WeldSubLibCmd();
 
-        private static PlateDataSubLib basicPlateData = new PlateDataSubLib(minValue: 0.02);
+        private static PlateDataSubLib basicPlateData = new PlateDataSubLib(0.02);
         private static ConnectorsSubLibCmd anchoringData = new ConnectorsSubLibCmd(new UnitsProvider());
         private static ConnectorsSubLibCmd3 anchorsData3 = new ConnectorsSubLibCmd3(PolarInputType.Polar);
         #endregion Fields

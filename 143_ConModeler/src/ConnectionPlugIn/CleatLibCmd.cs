@@ -54,6 +54,9 @@ using SyneLin.MprlModel.CrossSections;
 using SyneLin.MprlModel.StorageManager;
 using SyneLin.OpenModel.Connection.Parameters;
 using SyneLin.OpenModel.Parameters;
+using CI.Math;
+using Lib = SyneLin.WsLibCssService.Lib;
+using BoltShearType = SyneLin.Connections.Data.BoltShearType;
 using ip = ConModeler.ConnectionPlugIn.CleatLibCmd.myID;
 
 namespace ConModeler.ConnectionPlugIn
@@ -250,7 +253,7 @@ namespace ConModeler.ConnectionPlugIn
 
             // Dereferences myContextProvider without the null check used above, so a context
             // provider is required here.
-            weldData.AddMyDefine(def, WeldTypeCode.Fillet, Resources.MemberCaption, Resources.CleatToConnectedMemberWeldTT, true, myContextProvider.ActualContext);
+            weldData.AddMyDefine(def, WeldDataCmdProp.WeldTypeCode.Fillet, Resources.MemberCaption, Resources.CleatToConnectedMemberWeldTT, true, myContextProvider.ActualContext);
 
             def.AddObject((int)ip.WeldData2, Resources.ConnectedTo, Resources.CleatToConnectedToMemberWeldTT, new WeldDataCmdProp() {
                 WeldType = WeldDataCmdProp.WeldTypeCode.Fillet,
@@ -262,7 +265,7 @@ namespace ConModeler.ConnectionPlugIn
             // number-group layout, so both default to one grid.
             boltsData.AddMyDefine(def, Fastener.NotSpecified, rounding, "0", string.Format(cult, "{0:F1}; {1:F1}", def25 * 1000, def50 * 1000), setMetric: false);
             boltsData3a.AddMyDefine(def, Fastener.NotSpecified, rounding, ConnectorsSubLibCmd3.HeaderType.TransverseLongitudinal, NumberGroups.Create(0.0),
-                NumberGroups.CreateGroups(def25, def50), setMetric: false, uniqueType: UniqueType.Size | UniqueType.ToDistances);
+                NumberGroups.CreateGroups(def25, def50), uniqueType: UniqueType.Size | UniqueType.ToDistances);
 
             boltsData3USa.AddMyDefine(def, Fastener.NotSpecified, def_IS4_05, def_IS4_035, rounding, ConnectorsSubLibCmd3.HeaderType.Cleat_US, uniqueType: UniqueType.ToDistances);
 
@@ -518,8 +521,8 @@ namespace ConModeler.ConnectionPlugIn
         {
             // Sets which fields are hidden for the chosen setup and connection type, fills missing
             // selections with defaults, and returns false with a message on invalid input.
-            CleatConnectionType connectionType = (CleatConnectionType)data.ReadEnum((int)ip.ConnectionType);
-            PositionRelatedTo setupType = (PositionRelatedTo)data.ReadEnum((int)ip.PostionRelatedTo);
+            CleatConnectionType connectionType = data.ReadEnum<CleatConnectionType>((int)ip.ConnectionType);
+            PositionRelatedTo setupType = data.ReadEnum<PositionRelatedTo>((int)ip.PostionRelatedTo);
             // Center-line setup uses the metric bolt layouts (3a/3b) and hides top-of-steel offset
             // and US layouts. Top-of-steel setup uses the US layouts (3USa/3USb) and hides the
             // metric ones, plus shift and, for some connection types, length.
@@ -665,7 +668,7 @@ namespace ConModeler.ConnectionPlugIn
             boltsData3USb.HideShearProperties(ret.UnVisibility);
 
             bool isShearThreadProperty = data.ReadBool((int)ip.ShearPlaneThread);
-            BoltShearType shearType = (BoltShearType)data.ReadEnum((int)ip.BoltShearType);
+            BoltShearType shearType = data.ReadEnum<BoltShearType>((int)ip.BoltShearType);
             boltsData3a.SetShearProperties(data, isShearThreadProperty, shearType);
             boltsData3b.SetShearProperties(data, isShearThreadProperty, shearType);
             boltsData3USa.SetShearProperties(data, isShearThreadProperty, shearType);
@@ -715,14 +718,14 @@ namespace ConModeler.ConnectionPlugIn
                         {
                             case PositionRelatedTo.BoltToTheCenterLine:
                                 boltsData3USb.HideAll(ret.UnVisibility);
-                                boltsData3b.MyValidate(initialize, data, context, ret, PlateSizeMethodTypes.RowsBySpace_ColsByNumber, ref changeData, setInside: false);
+                                boltsData3b.MyValidate(initialize, data, context, ret, PlateSizeMethodTypes.RowsBySpace_ColsByNumber, ref changeData);
                                 // The center-line layout on the second leg is always made point
                                 // symmetric, as for the first leg.
                                 data.WriteEnum(ConnectorsSymmetryId + ShiftId_boltData3b, Symmetry.PointSymmetric);
                                 break;
                             case PositionRelatedTo.BoltToTheTopOfSteel:
                                 boltsData3b.HideAll(ret.UnVisibility);
-                                boltsData3USb.MyValidate(initialize, data, context, ret, PlateSizeMethodTypes.RowsBySpace_ColsByNumber, ref changeData, setInside: false);
+                                boltsData3USb.MyValidate(initialize, data, context, ret, PlateSizeMethodTypes.RowsBySpace_ColsByNumber, ref changeData);
                                 break;
                             default:
                                 throw new NotImplementedException();
@@ -787,7 +790,7 @@ namespace ConModeler.ConnectionPlugIn
 
             // Behind-all placement already sits behind every part, so the behind-plate shift is
             // cleared and hidden.
-            if (data.ReadEnum((int)ip.Position) == (int)PositionCode.BehindAll)
+            if (data.ReadEnum<PositionCode>((int)ip.Position) == PositionCode.BehindAll)
             {
                 data.WriteBool((int)ip.BehindMemberPlate, false);
                 LibCmdTools.SetVisibilityFor((int)ip.BehindMemberPlate, true, ret.UnVisibility);
@@ -825,13 +828,13 @@ namespace ConModeler.ConnectionPlugIn
                     var cssOperator = SyneLin.WsLibCssService.CssItemFactory.Create(css.LibraryId);
                     var localCss = cssOperator.GetCrossSection(cssItem, cssOperator.GetLocalCssFactory());
 
-                    if (localCss?.CrossSectionType == CrossSectionType.UProfile || localCss?.CrossSectionType == CrossSectionType.ISection)
+                    if (localCss?.CrossSectionType == GALVENO.StructModel.Libraries.CrossSection.CrossSectionType.UProfile || localCss?.CrossSectionType == GALVENO.StructModel.Libraries.CrossSection.CrossSectionType.ISection)
                     {
                         var oldPosition = data.ReadEnum((int)ip.Position);
                         var cleatPosition = data.ReadEnum((int)ip.PositionOfTcleat);
                         // Copies the T-cleat position into Position so the stored Position always
                         // holds a value the T-cleat list allows.
-                        data.WriteEnum((int)ip.Position, (PositionCode)cleatPosition);
+                        data.WriteEnum((int)ip.Position, cleatPosition);
                         ret.UnVisibility[(int)ip.Position] = true;
                         ret.UnVisibility[(int)ip.PositionOfTcleat] = false;
 
@@ -873,12 +876,12 @@ namespace ConModeler.ConnectionPlugIn
             switch (positionRelatedTo)
             {
                 case PositionRelatedTo.BoltToTheCenterLine:
-                    boltsData3a.MyValidate(initialize, data, context, ret, plateSizeMethod, ref changeData, setInside: false);
+                    boltsData3a.MyValidate(initialize, data, context, ret, plateSizeMethod, ref changeData);
                     // The center-line layout on the first leg is always made point symmetric.
                     data.WriteEnum(ConnectorsSymmetryId, Symmetry.PointSymmetric);
                     break;
                 case PositionRelatedTo.BoltToTheTopOfSteel:
-                    boltsData3USa.MyValidate(initialize, data, context, ret, plateSizeMethod, ref changeData, setInside: false);
+                    boltsData3USa.MyValidate(initialize, data, context, ret, plateSizeMethod, ref changeData);
                     break;
                 default:
                     throw new NotImplementedException();
@@ -941,7 +944,7 @@ namespace ConModeler.ConnectionPlugIn
                 weldType.Size = weldtype1.Size;
                 libData.WriteObject((int)ip.WeldData2, weldType);
 
-                CleatConnectionType cleatConnectionType = (CleatConnectionType)libData.ReadEnum((int)ip.ConnectionType);
+                CleatConnectionType cleatConnectionType = libData.ReadEnum<CleatConnectionType>((int)ip.ConnectionType);
                 // Retired connection types are mapped to current ones and the second weld is
                 // cleared.
                 if (cleatConnectionType == CleatConnectionType.Betweenplates)
@@ -994,7 +997,7 @@ namespace ConModeler.ConnectionPlugIn
             SelectOpCmdProp connectedToMemberId = libData.ReadObject<SelectOpCmdProp>((int)ip.ConnectedToMember);
             SelectOpCmdProp connectedToPlateId = libData.ReadObject<SelectOpCmdProp>((int)ip.ConnectedToPlate);
 
-            var type = libData.ReadEnum((int)ip.ConnectedToItemType);
+            var type = libData.ReadEnum<RequiredPartType>((int)ip.ConnectedToItemType);
             var connectedToItemType = (RequiredPartType)type;
 
             // The legacy part index counts from 1, so 1 is subtracted for the zero-based plate
@@ -1108,7 +1111,7 @@ namespace ConModeler.ConnectionPlugIn
             if (cmdData.Weld2 != null)
             {
                 MaterialMprlData mat = ParseMaterial(cmdData.Weld2.WeldMaterialName, context.DataWs);
-                WeldDataCmdProp weld2 = new WeldDataCmdProp() { WeldType = cmdData.Weld2.WeldType, Size = cmdData.Weld2.Size, Material = mat };
+                WeldDataCmdProp weld2 = new WeldDataCmdProp() { WeldType = (WeldDataCmdProp.WeldTypeCode)cmdData.Weld2.WeldType, Size = cmdData.Weld2.Size, Material = mat };
                 libData.WriteObject((int)ip.WeldData2, weld2);
             }
 
@@ -1236,11 +1239,11 @@ namespace ConModeler.ConnectionPlugIn
                     }
                 }
             }
-            cmdData.RemainingPart = (AddedMemberPartCode)libData.ReadEnum((int)ip.RemainingPart);
+            cmdData.RemainingPart = libData.ReadEnum<AddedMemberPartCode>((int)ip.RemainingPart);
 
             SelectOpCmdProp opConnectedMember2 = libData.ReadObject<SelectOpCmdProp>((int)ip.ConnectedMember2);
             cmdData.ConnectedMember2Path = LibCmdTools.GetBeamPathOrNull(opConnectedMember2.ActualId, context);
-            cmdData.RemainingPart2 = (AddedMemberPartCode)libData.ReadEnum((int)ip.RemainingPart2);
+            cmdData.RemainingPart2 = libData.ReadEnum<AddedMemberPartCode>((int)ip.RemainingPart2);
 
             if (opConnectedMember2.ActualId > 0)
             {
@@ -1343,13 +1346,13 @@ namespace ConModeler.ConnectionPlugIn
             // same field it was written to.
             if (positionOfTcleat)
             {
-                cmdData.Position = (PositionCode)libData.ReadEnum((int)ip.PositionOfTcleat);
+                cmdData.Position = libData.ReadEnum<PositionCode>((int)ip.PositionOfTcleat);
             }
             else
             {
-                cmdData.Position = (PositionCode)libData.ReadEnum((int)ip.Position);
+                cmdData.Position = libData.ReadEnum<PositionCode>((int)ip.Position);
             }
-            cmdData.ConnectionType = (CleatConnectionType)libData.ReadEnum((int)ip.ConnectionType);
+            cmdData.ConnectionType = libData.ReadEnum<CleatConnectionType>((int)ip.ConnectionType);
             cmdData.Offset = libData.ReadDouble((int)ip.Gap);
             cmdData.CreateNotch = libData.ReadBool((int)ip.CreateNotch);
             cmdData.BehindMemberPlate = libData.ReadBool((int)ip.BehindMemberPlate);
@@ -1360,12 +1363,12 @@ namespace ConModeler.ConnectionPlugIn
             weldData.ToCM(cmdData.Weld, libData, context);
             var weld2 = libData.ReadObject<WeldDataCmdProp>((int)ip.WeldData2);
             // Weld2 must already exist on the command data; it is filled, not created.
-            cmdData.Weld2.WeldType = weld2.WeldType;
+            cmdData.Weld2.WeldType = (WeldTypeCode)weld2.WeldType;
             cmdData.Weld2.Size = weld2.Size;
             cmdData.Weld2.WeldMaterialName = GetWeldMaterialName(weld2, context.DataWs.HeaderData.DesignCode);
 
             boltsData.ToCM(cmdData.Anchoring, libData, context);
-            var postionRelatedTo = (PositionRelatedTo)libData.ReadEnum((int)ip.PostionRelatedTo);
+            var postionRelatedTo = libData.ReadEnum<PositionRelatedTo>((int)ip.PostionRelatedTo);
             cmdData.PositionRelatedTo = postionRelatedTo;
             switch (postionRelatedTo)
             {
@@ -1391,7 +1394,7 @@ namespace ConModeler.ConnectionPlugIn
                 cmdData.Anchoring2.Rows = libData.ReadString((int)ip.Conn2Rows);
                 cmdData.Anchoring2.Cols = libData.ReadString((int)ip.Conn2Columns);
                 cmdData.Anchoring2.ReferencePointPosition = PositionCode.CenterC;
-                cmdData.Anchoring2.GridType = (ConnectorGridType)libData.ReadEnum((int)ip.Conn2GridType);
+                cmdData.Anchoring2.GridType = libData.ReadEnum<ConnectorGridType>((int)ip.Conn2GridType);
                 cmdData.Anchoring2.ApplyBoltShearType = cmdData.Anchoring.ApplyBoltShearType;
                 cmdData.Anchoring2.ShearPlaneThread = cmdData.Anchoring.ShearPlaneThread;
                 switch (postionRelatedTo)

@@ -346,7 +346,7 @@ namespace ConModeler.ConnectionPlugIn
             {
                 // For a plate of a member, ActualId is a composite id, which is split into the
                 // member operation id and the plate index.
-                LibCmdTools.SetFilterForBeamAndPlateOfBeam(data, context, currentOperationId, ret, mainConnectedEntity, (int)myID.Item1Entity, isOnlyConnMainBeam: false, readInputSettings: true);
+                LibCmdTools.SetFilterForBeamAndPlateOfBeam(data, context, currentOperationId, ret, mainConnectedEntity, (int)myID.Item1Entity);
                 int mainBeamOpId = -1, mainBeamPlateOpId = -1;
                 LibCmdTools.ExtractBeamAndPlateOfBeamID(mainConnectedEntity.ActualId, out mainBeamOpId, out mainBeamPlateOpId);
                 IConnectedBeam mainBeam = context.ConnectionModel.BeamByOperationId(mainBeamOpId);
@@ -447,7 +447,7 @@ namespace ConModeler.ConnectionPlugIn
                 // setting them to false.
                 boltsData.MyValidate(initialize, data, context, ret, PlateSizeMethodTypes.Custom, ref hideAll);
                 ret.UnVisibility[(int)ConnectorsSubLibCmd2.myID.ExtendedPlate] = false;
-                boltsData3.MyValidate(initialize, data, context, ret, PlateSizeMethodTypes.FromConnectedMember, ref hideAll, shouldValidate: false);
+                boltsData3.MyValidate(initialize, data, context, ret, PlateSizeMethodTypes.FromConnectedMember, ref hideAll);
                 ret.UnVisibility[(int)ConnectorsSubLibCmd3.MyID.FromConnectedMemberExtendedPlate] = false;
 
                 // Hides entity slots after the count. For example, iCount = 3 hides 803..809,

@@ -13,6 +13,8 @@ using GALVENO;
 using CI.Common;
 using CI.ApplicationSettings;
 using CI.ApplicationSettings.PreDesign;
+using BoltShearType = SyneLin.Connections.Data.BoltShearType;
+using AnchorType = SyneLin.Connections.Data.AnchorType;
 
 namespace ConModeler.ConnectionPlugIn
 {

@@ -99,6 +99,15 @@ namespace ConModeler.ConnectionPlugIn
 			LongitudinalEdgeDistance = 434
 		}
 
+		/// <summary>
+		/// The field that ConnectorGridCmd shows beside this block: the extended plate of the older
+		/// layout (ConnectorsSubLibCmd2), which the two blocks share.
+		/// </summary>
+		public enum MyID
+		{
+			FromConnectedMemberExtendedPlate = (int)ConnectorsSubLibCmd2.myID.ExtendedPlate,
+		}
+
 		public ConnectorsSubLibCmd3(PolarInputType polarInputType=PolarInputType.Length, int shiftId = 0)
 		{
 			this.polarInputType = polarInputType;

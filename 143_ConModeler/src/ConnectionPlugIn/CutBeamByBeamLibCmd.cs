@@ -127,7 +127,7 @@ namespace ConModeler.ConnectionPlugIn
       def.AddObject((int)myID.WeldDataMemberFlanges, Properties.Resources.FlangesCaption, Properties.Resources.FlangesWeldTT, new WeldDataCmdProp() { WeldType = WeldDataCmdProp.WeldTypeCode.Fillet, Size = 0, Material = prDflt == null ? null : prDflt.DefaultWeldingMaterial.IdMprl });
       // myWeld is one static instance shared by every command of this class. It adds the web weld
       // under its own property ids (including 105).
-      myWeld.AddMyDefine(def, WeldTypeCode.Fillet, Properties.Resources.WebsCaption, Properties.Resources.WebsWeldTT, true, myContextProvider.ActualContext); //// Webs
+      myWeld.AddMyDefine(def, WeldDataCmdProp.WeldTypeCode.Fillet, Properties.Resources.WebsCaption, Properties.Resources.WebsWeldTT, true, myContextProvider.ActualContext); //// Webs
 
       // The extendBeam and Version items are hidden in MyValidate. extendBeam is used only for
       // work-plane cuts.
@@ -467,7 +467,7 @@ namespace ConModeler.ConnectionPlugIn
 
           MaterialMprlData weldMat = ParseMaterial(cmdData.FlangesWeld.WeldMaterialName, e);
 
-          WeldDataCmdProp p = new WeldDataCmdProp() { WeldType = cmdData.FlangesWeld.WeldType, Size = cmdData.FlangesWeld.Size, Material = weldMat };
+          WeldDataCmdProp p = new WeldDataCmdProp() { WeldType = (WeldDataCmdProp.WeldTypeCode)cmdData.FlangesWeld.WeldType, Size = cmdData.FlangesWeld.Size, Material = weldMat };
           libData.WriteObject<WeldDataCmdProp>((int)myID.WeldDataMemberFlanges, p);
         }
       }
@@ -516,7 +516,7 @@ namespace ConModeler.ConnectionPlugIn
         WeldDataCmdProp flangeWeldData = libData.ReadObject<WeldDataCmdProp>((int)myID.WeldDataMemberFlanges);
         // This assumes cmdData.Weld and cmdData.FlangesWeld already exist on the target, because
         // only their members are filled in.
-        cmdData.FlangesWeld.WeldType = flangeWeldData.WeldType;
+        cmdData.FlangesWeld.WeldType = (WeldTypeCode)flangeWeldData.WeldType;
         cmdData.FlangesWeld.Size = flangeWeldData.Size;
         cmdData.FlangesWeld.WeldMaterialName = GetWeldMaterialName(flangeWeldData, context.DataWs.HeaderData.DesignCode);
       }

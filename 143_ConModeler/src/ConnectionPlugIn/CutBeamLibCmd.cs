@@ -172,7 +172,7 @@ namespace ConModeler.ConnectionPlugIn
 
             def.AddObject<WeldDataCmdProp>((int)myID.WeldDataMemberFlanges, Resources.FlangesCaption, Resources.FlangesWeldTT,
                 new WeldDataCmdProp {WeldType = WeldDataCmdProp.WeldTypeCode.Fillet, Size = 0, Material = flangeWeldMaterial}, true);
-            myWeld.AddMyDefine(def, WeldTypeCode.Fillet, Resources.WebsCaption, Resources.WebsWeldTT, true, myContextProvider.ActualContext);
+            myWeld.AddMyDefine(def, WeldDataCmdProp.WeldTypeCode.Fillet, Resources.WebsCaption, Resources.WebsWeldTT, true, myContextProvider.ActualContext);
             def.AddInt((int)myID.Version, "Version", string.Empty);
         }
 
@@ -218,8 +218,8 @@ namespace ConModeler.ConnectionPlugIn
 
                 var defaultwWeldSize = InitializeOperationTools.CalculateCleanUpWeldSize(context, pDSettings, welds.WebWelds, welds.FlangeWelds);
 
-                webWeldSize = defaultwWeldSize.WebWeldSize;
-                flangeWeldSize = defaultwWeldSize.FlangeWeldSize;
+                webWeldSize = defaultwWeldSize.webWeldSize;
+                flangeWeldSize = defaultwWeldSize.flangeWeldSize;
 
                 if (welds.WebWelds.Any())
                 {
@@ -229,11 +229,11 @@ namespace ConModeler.ConnectionPlugIn
                         var w = welds.WebWelds.First().Clone();
                         WeldTools.SetWeldPosition(w, modifiedBeam);
                         //On RHS cannot set different welds on web and flange 
-                        webWeldType = w.WeldType;
+                        webWeldType = (WeldDataCmdProp.WeldTypeCode)w.WeldType;
                     }
                     else
                     {
-                        webWeldType = welds.WebWelds.First().WeldType;
+                        webWeldType = (WeldDataCmdProp.WeldTypeCode)welds.WebWelds.First().WeldType;
                     }
                 }
                 else
@@ -250,11 +250,11 @@ namespace ConModeler.ConnectionPlugIn
                         var w = welds.FlangeWelds.First().Clone();
                         WeldTools.SetWeldPosition(w, modifiedBeam);
                         //On RHS cannot set different welds on web and flange 
-                        flangeWeldType = w.WeldType;
+                        flangeWeldType = (WeldDataCmdProp.WeldTypeCode)w.WeldType;
                     }
                     else
                     {
-                        flangeWeldType = welds.FlangeWelds.First().WeldType;
+                        flangeWeldType = (WeldDataCmdProp.WeldTypeCode)welds.FlangeWelds.First().WeldType;
                     }
                 }
                 else if (method == CutMethod.BevelPrepartionFlanges && welds.WebWelds.Any())
@@ -706,7 +706,7 @@ namespace ConModeler.ConnectionPlugIn
                     var material = ParseMaterial(cmdData.FlangesWeld.WeldMaterialName, wsData);
                     var weldCode = new WeldDataCmdProp
                     {
-                        WeldType = cmdData.FlangesWeld.WeldType,
+                        WeldType = (WeldDataCmdProp.WeldTypeCode)cmdData.FlangesWeld.WeldType,
                         Size = cmdData.FlangesWeld.Size,
                         Material = material
                     };
@@ -790,7 +790,7 @@ namespace ConModeler.ConnectionPlugIn
                 myWeld.ToCM(cmdData.Weld, libData, context);
 
                 WeldDataCmdProp flangesWeld = libData.ReadObject<WeldDataCmdProp>((int)myID.WeldDataMemberFlanges);
-                cmdData.FlangesWeld.WeldType = flangesWeld.WeldType;
+                cmdData.FlangesWeld.WeldType = (WeldTypeCode)flangesWeld.WeldType;
                 cmdData.FlangesWeld.Size = flangesWeld.Size;
                 cmdData.FlangesWeld.WeldMaterialName = GetWeldMaterialName(flangesWeld, context.DataWs.HeaderData.DesignCode);
             }

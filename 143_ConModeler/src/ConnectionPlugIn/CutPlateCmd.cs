@@ -81,7 +81,7 @@ namespace ConModeler.ConnectionPlugIn
 			def.AddEnum((int)myID.Method, Resources.Cmd_CuttingMethod, Resources.Cmd_CuttingMethodTT, CutMethod.Cut,  LibCmdDefines.CutMethodTypeDefine);
 			def.AddEnum((int)myID.CutMethodSurface, Resources.Cmd_CuttingMethod, Resources.Cmd_CuttingMethodTT_Surface, CutMethod.Surface, LibCmdDefines.CutMethodSurfaceTypeDefine);
 
-			weldData.AddMyDefine(def, WeldTypeCode.CornerFillet, Resources.AllWelds, Resources.AllWeldsTT, false, myContextProvider.ActualContext);
+			weldData.AddMyDefine(def, WeldDataCmdProp.WeldTypeCode.CornerFillet, Resources.AllWelds, Resources.AllWeldsTT, false, myContextProvider.ActualContext);
 			def.AddInt((int)myID.Version, "Version", "", 0);
 		}
 
@@ -179,7 +179,7 @@ namespace ConModeler.ConnectionPlugIn
                 // no weld or an unknown type the weld is cleared to size 0 and NotSpecified.
                 if (welda != null && Enum.IsDefined(typeof(WeldDataCmdProp.WeldTypeCode), (int)welda.WeldType))
                 {
-                    wType = welda.WeldType;
+                    wType = (WeldDataCmdProp.WeldTypeCode)welda.WeldType;
                 }
                 else
                 {
@@ -358,7 +358,7 @@ namespace ConModeler.ConnectionPlugIn
             }
             else
             {
-                LibCmdTools.SetFilterForBeamAndPlateOfBeam(data, context, currentOperationId, ret, modifiedEntity, (int)myID.ModifiedEntity, onlyContinuous: false, onlyEnded: true);
+                LibCmdTools.SetFilterForBeamAndPlateOfBeam(data, context, currentOperationId, ret, modifiedEntity, (int)myID.ModifiedEntity);
             }
 
             var plateAdj = data.ReadEnum<PlateAdjustmentType>((int)myID.PlateAdjustment);

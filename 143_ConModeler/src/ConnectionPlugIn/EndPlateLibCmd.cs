@@ -269,11 +269,11 @@ namespace ConModeler.ConnectionPlugIn
             // change the model weld. Only the resulting weld type is used.
             var wd = foundWebWeld.Clone();
             WeldTools.SetWeldPosition(wd, connectedBeam);
-            webWeldType = wd.WeldType;
+            webWeldType = (WeldDataCmdProp.WeldTypeCode)wd.WeldType;
           }
           else
           {
-            webWeldType = foundWebWeld.WeldType;
+            webWeldType = (WeldDataCmdProp.WeldTypeCode)foundWebWeld.WeldType;
           }
         }
         else
@@ -304,7 +304,7 @@ namespace ConModeler.ConnectionPlugIn
           var wwptc = underPlateWelds != null ? underPlateWelds.FirstOrDefault() : null;
           if (wwptc != null)
           {
-            plateWeldType = wwptc.WeldType;
+            plateWeldType = (WeldDataCmdProp.WeldTypeCode)wwptc.WeldType;
           }
           else
           {
@@ -328,11 +328,11 @@ namespace ConModeler.ConnectionPlugIn
           {
             var wd = foundFlangeWeld.Clone();
             WeldTools.SetWeldPosition(wd, connectedBeam);
-            flangeWeldType = wd.WeldType;
+            flangeWeldType = (WeldDataCmdProp.WeldTypeCode)wd.WeldType;
           }
           else
           {
-            flangeWeldType = foundFlangeWeld.WeldType;
+            flangeWeldType = (WeldDataCmdProp.WeldTypeCode)foundFlangeWeld.WeldType;
           }
         }
         else
@@ -737,12 +737,12 @@ namespace ConModeler.ConnectionPlugIn
       if (cmdData.MemberFlangesWeld == null)
       {
         var material = ParseMaterial(cmdData.MemberWeld.WeldMaterialName, context.DataWs);
-        wd = new WeldDataCmdProp { WeldType = cmdData.MemberWeld.WeldType, Size = cmdData.MemberWeld.Size, Material = material };
+        wd = new WeldDataCmdProp { WeldType = (WeldDataCmdProp.WeldTypeCode)cmdData.MemberWeld.WeldType, Size = cmdData.MemberWeld.Size, Material = material };
       }
       else
       {
         var material = ParseMaterial(cmdData.MemberFlangesWeld.WeldMaterialName, context.DataWs);
-        wd = new WeldDataCmdProp { WeldType = cmdData.MemberFlangesWeld.WeldType, Size = cmdData.MemberFlangesWeld.Size, Material = material };
+        wd = new WeldDataCmdProp { WeldType = (WeldDataCmdProp.WeldTypeCode)cmdData.MemberFlangesWeld.WeldType, Size = cmdData.MemberFlangesWeld.Size, Material = material };
       }
 
       libData.WriteObject((int)myID.WeldDataMemberFlanges, wd);
@@ -798,7 +798,7 @@ namespace ConModeler.ConnectionPlugIn
       var wd = libData.ReadObject<WeldDataCmdProp>((int)myID.WeldDataMemberFlanges);
 
       // MemberFlangesWeld must already exist on cmdData, because it is filled in place.
-      cmdData.MemberFlangesWeld.WeldType = wd.WeldType;
+      cmdData.MemberFlangesWeld.WeldType = (WeldTypeCode)wd.WeldType;
       cmdData.MemberFlangesWeld.Size = wd.Size;
       cmdData.MemberFlangesWeld.WeldMaterialName = GetWeldMaterialName(wd, context.DataWs.HeaderData.DesignCode);
     }

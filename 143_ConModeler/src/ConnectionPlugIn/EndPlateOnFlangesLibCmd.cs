@@ -264,11 +264,11 @@ namespace ConModeler.ConnectionPlugIn
                     {
                         var tmpWeld = firstWeldForPlate.Clone() as IWeld;
                         tmpWeld.SetWeldPosition(member1);
-                        memberWeb = tmpWeld.WeldType;
+                        memberWeb = (WeldDataCmdProp.WeldTypeCode)tmpWeld.WeldType;
                     }
                     else
                     {
-                        memberWeb = firstWeldForPlate.WeldType;
+                        memberWeb = (WeldDataCmdProp.WeldTypeCode)firstWeldForPlate.WeldType;
                     }
                 }
                 else
@@ -291,11 +291,11 @@ namespace ConModeler.ConnectionPlugIn
                     {
                         var tmpWeld = firstWeldForPlate.Clone() as IWeld;
                         tmpWeld.SetWeldPosition(member1);
-                        memberFlangesType = tmpWeld.WeldType;
+                        memberFlangesType = (WeldDataCmdProp.WeldTypeCode)tmpWeld.WeldType;
                     }
                     else
                     {
-                        memberFlangesType = firstWeldForPlate.WeldType;
+                        memberFlangesType = (WeldDataCmdProp.WeldTypeCode)firstWeldForPlate.WeldType;
                     }
                 }
                 else
@@ -324,7 +324,7 @@ namespace ConModeler.ConnectionPlugIn
                 // exists in WeldDataCmdProp.WeldTypeCode. An undefined value resets both the size
                 // and the type.
                 if (firstWeldForPlate != null && Enum.IsDefined(typeof(WeldDataCmdProp.WeldTypeCode), firstWeldForPlate.WeldType))
-                    shiftedEp_weldType = firstWeldForPlate.WeldType;
+                    shiftedEp_weldType = (WeldDataCmdProp.WeldTypeCode)firstWeldForPlate.WeldType;
                 else
                 {
                     shiftedEp_weldSize = 0.0;
@@ -346,7 +346,7 @@ namespace ConModeler.ConnectionPlugIn
 
                 firstWeldForPlate = stiffNotWebWelds?.FirstOrDefault();
                 if (firstWeldForPlate != null && Enum.IsDefined(typeof(WeldDataCmdProp.WeldTypeCode), firstWeldForPlate.WeldType))
-                    stiff_notWebWeldType = firstWeldForPlate.WeldType;
+                    stiff_notWebWeldType = (WeldDataCmdProp.WeldTypeCode)firstWeldForPlate.WeldType;
                 else
                 {
                     stiff_notWebWeldSize = 0.0;
@@ -475,7 +475,7 @@ namespace ConModeler.ConnectionPlugIn
 
             // filter members
             var memberProp = data.ReadObject<SelectOpCmdProp>((int) myID.Member2);
-            LibCmdTools.SetFilterForBeam(data, context, currentOperationId, ret, memberProp, (int) myID.Member2, true, null);
+            LibCmdTools.SetFilterForBeam(data, context, currentOperationId, ret, memberProp, (int) myID.Member2, true, (SelectOpCmdProp)null);
 
             ret.UnVisibility.Add((int) myID.Member2, true);
 
@@ -769,7 +769,7 @@ namespace ConModeler.ConnectionPlugIn
                 WeldDataCmdProp tempProp =
                     new WeldDataCmdProp
                     {
-                        WeldType = cmdData.MemberFlangesWeld.WeldType,
+                        WeldType = (WeldDataCmdProp.WeldTypeCode)cmdData.MemberFlangesWeld.WeldType,
                         Size = cmdData.MemberFlangesWeld.Size,
                         Material = weldMaterial1
                     };
@@ -781,7 +781,7 @@ namespace ConModeler.ConnectionPlugIn
                 var weldMaterial1 = ParseMaterial(cmdData.StiffenerWeld.WeldMaterialName, context.DataWs);
                 WeldDataCmdProp tempProp =
                     new WeldDataCmdProp
-                    { WeldType = cmdData.StiffenerWeld.WeldType, Size = cmdData.StiffenerWeld.Size, Material = weldMaterial1 };
+                    { WeldType = (WeldDataCmdProp.WeldTypeCode)cmdData.StiffenerWeld.WeldType, Size = cmdData.StiffenerWeld.Size, Material = weldMaterial1 };
                 libData.WriteObject((int) myID.StiffenerWeld, tempProp);
             }
         }

@@ -21,6 +21,7 @@ using CI.Geometry2D;
 using CI.MathGeom3D;
 using CI.CirculationSpace.Beams;
 using SyneLin.Connections.Builders;
+using GALVENO;
 using CI.Geometry3D;
 
 namespace ConModeler.ConnectionPlugIn
@@ -173,7 +174,7 @@ namespace ConModeler.ConnectionPlugIn
                 // A weld type is kept only if it is a defined WeldTypeCode. If no weld is found,
                 // the size becomes 0 and the type NotSpecified, so no weld is assumed.
                 if (weldPlateTmp != null && Enum.IsDefined(typeof(WeldDataCmdProp.WeldTypeCode), (int)weldPlateTmp.WeldType))
-                    weldTypePlate = weldPlateTmp.WeldType;
+                    weldTypePlate = (WeldDataCmdProp.WeldTypeCode)weldPlateTmp.WeldType;
                 else
                 {
                     newPlateWeldSize = 0;
@@ -186,7 +187,7 @@ namespace ConModeler.ConnectionPlugIn
                 weldsMemberForRelatedMem?.ForEach(w => w.Size = newMemberWeldSize);
                 var weldMemberTmp = weldsMemberForRelatedMem?.FirstOrDefault();
                 if (weldMemberTmp != null && Enum.IsDefined(typeof(WeldDataCmdProp.WeldTypeCode), (int)weldMemberTmp.WeldType))
-                    weldTypeMember = weldMemberTmp.WeldType;
+                    weldTypeMember = (WeldDataCmdProp.WeldTypeCode)weldMemberTmp.WeldType;
                 else
                 {
                     newMemberWeldSize = 0;

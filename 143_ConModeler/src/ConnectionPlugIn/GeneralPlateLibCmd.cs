@@ -283,7 +283,7 @@ namespace ConModeler.ConnectionPlugIn
                     IWeld existingWeld = existingGpWelds?.FirstOrDefault();
                     if (existingWeld != null && Enum.IsDefined(typeof(WeldDataCmdProp.WeldTypeCode), (int)existingWeld.WeldType))
                     {
-                        defaultWeldType = existingWeld.WeldType;
+                        defaultWeldType = (WeldDataCmdProp.WeldTypeCode)existingWeld.WeldType;
                     }
                 }
                 else
@@ -312,7 +312,7 @@ namespace ConModeler.ConnectionPlugIn
 
                     if (defaultSteelMaterial.HasValue())
                     {
-                        libData.WriteMaterial(defaultSteelMaterial.IdMprl.Id);
+                        libData.WriteMaterial(defaultSteelMaterial.IdMprl.Id, 150);
 
                         string materialName = defaultSteelMaterial.ReadMprlName();
 

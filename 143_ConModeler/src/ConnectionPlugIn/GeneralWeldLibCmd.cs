@@ -109,13 +109,13 @@ namespace ConModeler.ConnectionPlugIn
                     // default rather than being copied.
                     if (Enum.IsDefined(typeof(WeldDataCmdProp.WeldTypeCode), (int)weld.WeldType))
                     {
-                        weldTypeCode = weld.WeldType;
+                        weldTypeCode = (WeldDataCmdProp.WeldTypeCode)weld.WeldType;
                     }
                     // A zero size falls back to the default. Any other size is rounded up to the
                     // weld precision. For example, with a precision of 0.001 a size of 0.0052
                     // becomes 0.006.
                     weldSize = weld.Size == 0 ? (predefinedValuesMetric ? 0.00635 : 0.004) : Rounding.Mround2(weld.Size, pDSettings.PrecisionRoundingWeld, "up");
-                    if (weld.ConnectedParts.Length > 1)
+                    if (weld.ConnectedParts.Count > 1)
                     {
                         // The part order is swapped: connected part 1 is treated as the edge and
                         // part 0 as the surface.

@@ -56,9 +56,9 @@ public class GussetLibCmd3 : LibCommandItem<GussetData>
   {
     // The units provider is a static shared by every LibCommandItem<GussetData>, so only the first
     // instance creates it and later ones reuse it.
-    if (LibCommandItem<GussetData>.myUnitsProvider != null)
+    if (myUnitsProvider != null)
       return;
-    LibCommandItem<GussetData>.myUnitsProvider = new SyneLin.Common.UnitsProvider();
+    myUnitsProvider = new SyneLin.Common.UnitsProvider();
   }
 
   public override void CreateMyDefine(LibItemDefine def)
@@ -94,14 +94,14 @@ public class GussetLibCmd3 : LibCommandItem<GussetData>
     def.AddObject<SelectOpCmdWithFilterSwitchProp>(29, Properties.Resources.Guss_BottomObject, Properties.Resources.Guss_BottomObjectTT, new SelectOpCmdWithFilterSwitchProp()
     {
       PartType = RequiredPartType.Beam
-    }, true, obj: DataSerializer.WriteBIN((object) LibCmdDefines.ConnectionPartBeamPlateLst, typeof (RequiredPartTypeDescritionArray)));
+    }, true, setup: DataSerializer.WriteBIN((object) LibCmdDefines.ConnectionPartBeamPlateLst, typeof (RequiredPartTypeDescritionArray)));
     def.AddObject<SelectOpCmdWithFilterSwitchProp>(30, Properties.Resources.Guss_SideObject, Properties.Resources.Guss_SideObjectTT, new SelectOpCmdWithFilterSwitchProp()
     {
       PartType = RequiredPartType.None
-    }, true, obj: DataSerializer.WriteBIN((object) LibCmdDefines.ConnectionPartNoneBeamPlateLst, typeof (RequiredPartTypeDescritionArray)));
+    }, true, setup: DataSerializer.WriteBIN((object) LibCmdDefines.ConnectionPartNoneBeamPlateLst, typeof (RequiredPartTypeDescritionArray)));
     // The plate sub-library registers its own property ids here, so the ids declared in this
     // method must not collide with PlateDataSubLib.myID values.
-    GussetLibCmd3.basicPlateData.AddMyDefine(def, this.myContextProvider.ActualContext, LibCommandItem<GussetData>.myUnitsProvider);
+    GussetLibCmd3.basicPlateData.AddMyDefine(def, this.myContextProvider.ActualContext, myUnitsProvider);
     def.AddDouble(13, Properties.Resources.Cmd_Width, Properties.Resources.Cmd_WidthTT, DefaultSizeHelper.GetClosestDefaultSize(0.2, preferredRounding), TypeUnit.Length);
     def.AddDouble(14, Properties.Resources.Cmd_Depth, Properties.Resources.Cmd_DepthTT, DefaultSizeHelper.GetClosestDefaultSize(0.15, preferredRounding), TypeUnit.Length);
     def.AddDouble(15, Properties.Resources.Guss_ShiftingCaption, Properties.Resources.Guss_ShiftingTT, 0.0, TypeUnit.Length);
@@ -124,7 +124,7 @@ public class GussetLibCmd3 : LibCommandItem<GussetData>
       Size = 0.0,
       Material = wizardSettings?.DefaultWeldingMaterial.IdMprl
     }, true);
-    GussetLibCmd3.weldData.AddMyDefine(def, WeldTypeCode.DoubleFillet, Properties.Resources.MemberCaption, Properties.Resources.ConnectedMemberToGussetWeldTT, true, this.myContextProvider.ActualContext);
+    GussetLibCmd3.weldData.AddMyDefine(def, WeldDataCmdProp.WeldTypeCode.DoubleFillet, Properties.Resources.MemberCaption, Properties.Resources.ConnectedMemberToGussetWeldTT, true, this.myContextProvider.ActualContext);
     // Version marker, hidden in the form; FromCM sets it to 1.
     def.AddInt(24, string.Empty, string.Empty, 0);
     GussetLibCmd3.boltsData3.AddMyDefine(def, new Fastener?(default(Fastener)), preferredRounding, headerType: ConnectorsSubLibCmd3.HeaderType.RowsPositions);
@@ -145,7 +145,7 @@ public class GussetLibCmd3 : LibCommandItem<GussetData>
     if (connectionDataContract == null)
       return;
     bool imperialRounding = pDSettings.PreferredRounding == PreferredRounding.Imperial;
-    int currentOperationId = LibCommandItem<GussetData>.GetOperationID(libData);
+    int currentOperationId = GetOperationID(libData);
     List<IConnectedBeam> list = ((IEnumerable<IConnectedBeam>) context.ConnectionModel.Beams.Values).Where<IConnectedBeam>((Func<IConnectedBeam, bool>) (b => LibCmdTools.CheckBeamOperationId(currentOperationId, b.OperationId))).ToList<IConnectedBeam>();
     SelectOpCmdProp connectedMember = libData.ReadObject<SelectOpCmdProp>(1);
     IConnectedBeam memberBeam = list.Find((Predicate<IConnectedBeam>) (b => b.OperationId == connectedMember.ActualId));
@@ -181,7 +181,7 @@ public class GussetLibCmd3 : LibCommandItem<GussetData>
       // so the property falls back to NotSpecified with size 0.
       if (firstWeld != null && System.Enum.IsDefined(typeof (WeldDataCmdProp.WeldTypeCode), (object) (int) firstWeld.WeldType))
       {
-        webWeldType = firstWeld.WeldType;
+        webWeldType = (WeldDataCmdProp.WeldTypeCode)firstWeld.WeldType;
       }
       else
       {
@@ -196,7 +196,7 @@ public class GussetLibCmd3 : LibCommandItem<GussetData>
       IWeld firstPlateWeld = plateWelds?.FirstOrDefault<IWeld>();
       if (firstPlateWeld != null && System.Enum.IsDefined(typeof (WeldDataCmdProp.WeldTypeCode), (object) (int) firstPlateWeld.WeldType))
       {
-        plateWeldType = firstPlateWeld.WeldType;
+        plateWeldType = (WeldDataCmdProp.WeldTypeCode)firstPlateWeld.WeldType;
       }
       else
       {
@@ -229,7 +229,7 @@ public class GussetLibCmd3 : LibCommandItem<GussetData>
     IPDSettings pDSettings)
   {
     GussetData gussetData = cmdData as GussetData;
-    int currentOperationId = LibCommandItem<GussetData>.GetOperationID(libData);
+    int currentOperationId = GetOperationID(libData);
     List<IConnectedBeam> list = ((IEnumerable<IConnectedBeam>) context.ConnectionModel.Beams.Values).Where<IConnectedBeam>((Func<IConnectedBeam, bool>) (b => LibCmdTools.CheckBeamOperationId(currentOperationId, b.OperationId))).ToList<IConnectedBeam>();
     IOrderedEnumerable<IConnectedBeam> endedBeams = ((IEnumerable<IConnectedBeam>) list).Where<IConnectedBeam>((Func<IConnectedBeam, bool>) (b => !SyneLin.Connections.Commands.ConnectedBeamTools.IsContinuous(b))).OrderBy<IConnectedBeam, int>((Func<IConnectedBeam, int>) (x => x.OperationId));
     // Among ended beams, a non-tube is preferred, and a tube is used only when nothing else is
@@ -319,7 +319,7 @@ public class GussetLibCmd3 : LibCommandItem<GussetData>
   {
     bool recalcMembers = false;
     SelectOpCmdProp currentSelect = data.ReadObject<SelectOpCmdProp>(1);
-    int currentOperationId = LibCommandItem<GussetData>.GetOperationID(data);
+    int currentOperationId = GetOperationID(data);
     // Bit 0x40000000 in an operation id marks the beams eligible as the connected member.
     IEnumerable<SelectOpCmdProp> list = ((IEnumerable<IConnectedBeam>) context.ConnectionModel.Beams.Values).Where<IConnectedBeam>((Func<IConnectedBeam, bool>) (b => (b.OperationId & 1073741824) > 0)).Select<IConnectedBeam, SelectOpCmdProp>((Func<IConnectedBeam, SelectOpCmdProp>) (b => new SelectOpCmdProp()
     {
@@ -528,7 +528,7 @@ public class GussetLibCmd3 : LibCommandItem<GussetData>
         LibCmdTools.WriteBeamOrPlateSelection(libData, context, cmdData.BottomObjectPath, 29, bottomSelection);
         SelectOpCmdWithFilterSwitchProp sideSelection = new SelectOpCmdWithFilterSwitchProp();
         LibCmdTools.WriteBeamOrPlateSelection(libData, context, cmdData.SideObjectPath, 30, sideSelection);
-        GussetLibCmd3.basicPlateData.FromCM(libData, (ConnectionCmdData) cmdData, context);
+        GussetLibCmd3.basicPlateData.FromCM(libData, cmdData, context);
         libData.WriteDouble(13, cmdData.PlateWidth);
         libData.WriteDouble(14, cmdData.PlateHeight);
         libData.WriteDouble(15, cmdData.PlatePositionX);
@@ -537,10 +537,10 @@ public class GussetLibCmd3 : LibCommandItem<GussetData>
         libData.WriteDouble(18, cmdData.PlateShapeParam2);
         if (cmdData.PlateWeld != null)
         {
-          MaterialMprlData materialMprlData = LibCommandItem<GussetData>.ParseMaterial(cmdData.PlateWeld.WeldMaterialName, context.DataWs);
+          MaterialMprlData materialMprlData = ParseMaterial(cmdData.PlateWeld.WeldMaterialName, context.DataWs);
           WeldDataCmdProp plateWeld = new WeldDataCmdProp()
           {
-            WeldType = cmdData.PlateWeld.WeldType,
+            WeldType = (WeldDataCmdProp.WeldTypeCode)cmdData.PlateWeld.WeldType,
             Size = cmdData.PlateWeld.Size,
             Material = materialMprlData
           };

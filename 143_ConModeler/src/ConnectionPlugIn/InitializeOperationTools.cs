@@ -137,7 +137,7 @@ namespace ConModeler.ConnectionPlugIn
         /// <param name="webWelds"> List of all web weld. </param>
         /// <param name="flangeWelds"> List of all flange weld. </param>
         /// <returns> Return tuple containing safer web weld size and safer flange weld size. </returns>
-        public static (double, double) CalculateCleanUpWeldSize(IConnectionEditorContext context, IPDSettings pDSettings, IEnumerable<IWeld> webWelds, IEnumerable<IWeld> flangeWelds)
+        public static (double webWeldSize, double flangeWeldSize) CalculateCleanUpWeldSize(IConnectionEditorContext context, IPDSettings pDSettings, IEnumerable<IWeld> webWelds, IEnumerable<IWeld> flangeWelds = null)
         {
             bool digitsRoundUpCode = pDSettings.PreferredRounding == PreferredRounding.DigitsRoundup;
             CodeType? designCode = context?.DataWs?.HeaderData?.DesignCode;

@@ -61,6 +61,12 @@ namespace ConModeler.ConnectionPlugIn
         public const int MaxPlateIndex = 254;
 
         /// <summary>
+        /// The beam bits of a composite id (CreateCompositeID_BeamAndPlateOfBeam): an id that has
+        /// any of them selects a plate of a beam.
+        /// </summary>
+        public const int PlateOfBeamMask = BeamIdPositionMask;
+
+        /// <summary>
         /// Sets the filter.
         /// </summary>
         /// <typeparam name="T"></typeparam>
@@ -437,7 +443,7 @@ namespace ConModeler.ConnectionPlugIn
         /// excludeFromFilter must not be null here because Select is called on it. Its selected IDs
         /// are enumerated again for every beam tested.
         /// </summary>
-        public static FilterSelectOpCmdProp SetFilterForBeam<T>(LibItemData data, IConnectionEditorContext context, int operationId,
+        public static FilterSelectOpCmdProp SetFilterForBeam<T>(this LibItemData data, IConnectionEditorContext context, int operationId,
             ValidateResult ret, T obj, int propId,
             bool includeNone, IEnumerable<SelectOpCmdProp> excludeFromFilter) where T : SelectOpCmdProp, new()
         {
@@ -910,7 +916,7 @@ namespace ConModeler.ConnectionPlugIn
         /// <param name="id">Operation id</param>
         /// <param name="context"></param>
         /// <returns></returns>
-        public static string GetBeamPathOrNull(int id, IConnectionEditorContext context)
+        public static string GetBeamPathOrNull(this int id, IConnectionEditorContext context)
         {
             if (id == 0)
             {
@@ -925,7 +931,7 @@ namespace ConModeler.ConnectionPlugIn
         /// <param name="operationId"></param>
         /// <param name="context"></param>
         /// <returns></returns>
-        public static string GetPlatePath(int operationId, IConnectionEditorContext context)
+        public static string GetPlatePath(this int operationId, IConnectionEditorContext context)
         {
             if (operationId == 0)
             {
@@ -1008,7 +1014,7 @@ namespace ConModeler.ConnectionPlugIn
         public static List<IPlate> GetPlatesOfBeam(IConnectedBeam selectedMember)
         {
             // filter plates from crossSection
-            return selectedMember.Plates.Values.Where(p => (p.PartType & PartType.PlateFromCssMask) == 0).ToList();
+            return selectedMember.Plates.Values.Where(p => ((int)p.PartType & (int)PartType.PlateFromCssMask) == 0).ToList();
         }
 
         /// <summary>
@@ -1155,6 +1161,16 @@ namespace ConModeler.ConnectionPlugIn
         }
 
         /// <summary>
+        /// Sets every field of the enum T as SetVisibilityForAll does, but the one given: that one
+        /// keeps no entry, so it stays shown.
+        /// </summary>
+        public static void SetVisibilityForAll<T>(bool? unvisibility, System.Collections.Generic.Dictionary<int, bool?> unVisibility, T except) where T : struct
+        {
+            SetVisibilityForAll<T>(unvisibility, unVisibility);
+            unVisibility.Remove(System.Convert.ToInt32(except));
+        }
+
+        /// <summary>
         /// T must be an enum with an int underlying type, because each value is unboxed to int.
         /// shiftId offsets every key. Existing keys are overwritten.
         /// </summary>
@@ -1189,7 +1205,7 @@ namespace ConModeler.ConnectionPlugIn
 
         public static void WeldToCM(this WeldDataCmdProp weldProp, WeldData weld, CodeType desingCode)
         {
-            weld.WeldType = weldProp.WeldType;
+            weld.WeldType = (WeldTypeCode)weldProp.WeldType;
             weld.Size = weldProp.Size;
             weld.WeldMaterialName = GetWeldMaterialName(weldProp, desingCode);
         }
@@ -1237,6 +1253,28 @@ namespace ConModeler.ConnectionPlugIn
         {
             // Members added by operations are the beams whose operation ID has a flag bit set.
             return context.ConnectionModel.Beams.Values.Where(b => (b.OperationId & 0x70000000) > 0).Select(b => new SelectOpCmdProp { ActualId = b.OperationId });
+        }
+
+        /// <summary>
+        /// Joins an older command's three related-item fields (the item's kind, the member and the
+        /// plate chosen for it) into one entity selection of that kind, as the commands store it
+        /// from version 17 (EndPlateLibCmd.UpdateToV17): a kind other than member or plate selects
+        /// nothing (-1). The entity field is added where the data lacks it.
+        /// </summary>
+        public static void WriteRelatedEntity(LibItemData libData, int typeId, int memberId, int plateId, int entityId)
+        {
+            RequiredPartType type = libData.ReadEnum<RequiredPartType>(typeId);
+            int related = type == RequiredPartType.Beam ? libData.ReadObject<SelectOpCmdProp>(memberId).ActualId
+                : type == RequiredPartType.Plate ? libData.ReadObject<SelectOpCmdProp>(plateId).ActualId : -1;
+            var entity = new SelectOpCmdWithFilterSwitchProp { PartType = type, ActualId = related };
+            if (!libData.ContainsId(entityId))
+            {
+                var define = new LibItemDefine();
+                define.AddObject(entityId, string.Empty, string.Empty, entity);
+                define.SynchronizeOneID(libData, entityId);
+            }
+
+            libData.WriteObject(entityId, entity);
         }
 
         /// <summary>

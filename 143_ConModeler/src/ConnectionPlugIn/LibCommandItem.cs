@@ -205,9 +205,9 @@ namespace ConModeler.ConnectionPlugIn {
     /// to defaultSelectedPlateInx, or to 0 for an empty list, and the property is written back. The
     /// filter list is always set.
     /// </summary>
-    public static IPlate SetPlateOfBeamFiltering(LibItemData data, ValidateResult ret, int conBeamPltPropId, List<IPlate> filteredOrderedPlates, int shiftInx, bool useUserName, int defaultSelectedPlateInx = 0) {
+    public static IPlate SetPlateOfBeamFiltering(LibItemData data, ValidateResult ret, int conBeamPltPropId, List<IPlate> filteredOrderedPlates, int shiftInx = 0, bool useUserName = false, int defaultSelectedPlateInx = 0) {
       IPlate plate = null;
-      var plateFilter = SyneLin.Connections.Commands.FilterSelectOpCmdProp.Default;
+      var plateFilter = FilterSelectOpCmdProp.Default;
       var plateProp = data.ReadObject<SelectOpCmdProp>(conBeamPltPropId);
       var currentPlateId = plateProp.ActualId;
       bool plateFound = false;
@@ -217,7 +217,7 @@ namespace ConModeler.ConnectionPlugIn {
           plateFound = true;
           plate = p;
         }
-        plateFilter.List.Add(new SyneLin.Connections.Commands.FilterSelectOpCmdProp.Rec { Id = i + shiftInx, Name = useUserName ? p.Name : ConnectedBeamTools.GetPartTypeNameWithSequence(p) });
+        plateFilter.List.Add(new FilterSelectOpCmdProp.Rec { Id = i + shiftInx, Name = useUserName ? p.Name : ConnectedBeamTools.GetPartTypeNameWithSequence(p) });
       }
       if (plateFound == false) {
         if (filteredOrderedPlates.Count > 0) {
@@ -237,9 +237,9 @@ namespace ConModeler.ConnectionPlugIn {
     /// <summary>
     /// Same selection rule as above for a plate property that also carries a side.
     /// </summary>
-    public static IPlate SetPlateOfBeamFilteringWithSide(LibItemData data, ValidateResult ret, int conBeamPltPropId, List<IPlate> filteredOrderedPlates, int shiftInx, bool useUserName, int defaultSelectedPlateInx = 0) {
+    public static IPlate SetPlateOfBeamFilteringWithSide(LibItemData data, ValidateResult ret, int conBeamPltPropId, List<IPlate> filteredOrderedPlates, int shiftInx, bool useUserName = false, int defaultSelectedPlateInx = 0) {
       IPlate plate = null;
-      var plateFilter = SyneLin.Connections.Commands.FilterSelectOpCmdProp.Default;
+      var plateFilter = FilterSelectOpCmdProp.Default;
       var plateProp = data.ReadObject<PlateWithSideCmdProp>(conBeamPltPropId);
       var currentPlateId = plateProp.ActualId;
       bool plateFound = false;
@@ -249,7 +249,7 @@ namespace ConModeler.ConnectionPlugIn {
           plateFound = true;
           plate = p;
         }
-        plateFilter.List.Add(new SyneLin.Connections.Commands.FilterSelectOpCmdProp.Rec { Id = i + shiftInx, Name = useUserName ? p.Name : ConnectedBeamTools.GetPartTypeNameWithSequence(p) });
+        plateFilter.List.Add(new FilterSelectOpCmdProp.Rec { Id = i + shiftInx, Name = useUserName ? p.Name : ConnectedBeamTools.GetPartTypeNameWithSequence(p) });
       }
       if (plateFound == false) {
         if (filteredOrderedPlates.Count > 0) {

@@ -90,12 +90,12 @@ namespace ConModeler.ConnectionPlugIn
 			string text4 = DefaultSizeHelper.GetClosestDefaultSize(0.02, preferredRounding).ToString("F2", invariantCulture);
 			string text5 = DefaultSizeHelper.GetClosestDefaultSize(0.04, preferredRounding).ToString("F2", invariantCulture);
 			def.AddGroupe(0, SyneLin.Connections.Properties.Resources.CmdName_OpeningHeader);
-			def.AddObject<SelectOpCmdProp>(1, Resources.Cmd_Member, Resources.Cmd_Opening_MemTT, new SelectOpCmdProp(), b: true, SyneLin.Common.TypeUnit.NotSpecified);
-			def.AddObject<SelectOpCmdProp>(2, Resources.Cmd_CssPart, Resources.Cmd_Opening_CssPartTT, new SelectOpCmdProp(), b: true, SyneLin.Common.TypeUnit.NotSpecified);
+			def.AddObject<SelectOpCmdProp>(1, Resources.Cmd_Member, Resources.Cmd_Opening_MemTT, new SelectOpCmdProp(), true, SyneLin.Common.TypeUnit.NotSpecified);
+			def.AddObject<SelectOpCmdProp>(2, Resources.Cmd_CssPart, Resources.Cmd_Opening_CssPartTT, new SelectOpCmdProp(), true, SyneLin.Common.TypeUnit.NotSpecified);
 			def.AddObject<SelectOpCmdWithFilterSwitchProp>(23, Resources.Cmd_CssPart, Resources.Cmd_Opening_CssPartTT, new SelectOpCmdWithFilterSwitchProp
 			{
 				PartType = RequiredPartType.Beam
-			}, b: true, SyneLin.Common.TypeUnit.NotSpecified, DataSerializer.WriteBIN(LibCmdDefines.BeamPlateLst, typeof(RequiredPartTypeDescritionArray)));
+			}, true, SyneLin.Common.TypeUnit.NotSpecified, DataSerializer.WriteBIN(LibCmdDefines.BeamPlateLst, typeof(RequiredPartTypeDescritionArray)));
 			def.AddEnum<PlateShapeCode>(3, Resources.ShapeCaption, Resources.Cmd_Opening_ShapeTT, PlateShapeCode.Ellipse, LibCmdDefines.ShapeCodePlateOpeningDefine);
 			def.AddEnum<PositionCode>(17, Resources.LocationCaption, string.Empty, PositionCode.Front, LibCmdDefines.FrontRearBothDefine);
 			def.AddDouble(4, Resources.Cmd_Width, Resources.Cmd_Opening_WidthTT, DefaultSizeHelper.GetClosestDefaultSize(0.05, preferredRounding), SyneLin.Common.TypeUnit.UnitLength);
@@ -111,16 +111,16 @@ namespace ConModeler.ConnectionPlugIn
 			def.AddDouble(7, Resources.Cmd_Opening_PosX, Resources.Cmd_OffsetX_DepthTT, DefaultSizeHelper.GetClosestDefaultSize(0.2, preferredRounding), SyneLin.Common.TypeUnit.UnitLength);
 			def.AddDouble(8, Resources.Cmd_Opening_Excentricity, Resources.Cmd_OffsetY_DepthTT, 0.0, SyneLin.Common.TypeUnit.UnitLength);
 			def.AddDouble(16, Resources.Cmd_Opening_Rotation, Resources.Cmd_Opening_RotationTT, 0.0, SyneLin.Common.TypeUnit.UnitRotation);
-			def.AddBool(11, Resources.Cmd_Opening_Stiffener, Resources.Cmd_Opening_StiffenerTT, setDefault: false);
+			def.AddBool(11, Resources.Cmd_Opening_Stiffener, Resources.Cmd_Opening_StiffenerTT, false);
 			def.AddObject<MatOpCmdProp>(14, Resources.MaterialCaption, Resources.Cmd_Plt_MaterialTT, new MatOpCmdProp
 			{
 				Filter = MaterialType.Plate,
 				DefaultValue = true
-			}, b: true, SyneLin.Common.TypeUnit.NotSpecified);
+			}, true, SyneLin.Common.TypeUnit.NotSpecified);
 			def.AddDouble(13, Resources.ThicknessCaption, Resources.Cmd_Opening_StiffenerThicknessTT, 0.0, SyneLin.Common.TypeUnit.UnitLength);
 			def.AddDouble(12, Resources.Cmd_Opening_StiffenerWidth, Resources.Cmd_Opening_StiffenerWidthTT, DefaultSizeHelper.GetClosestDefaultSize(0.05, preferredRounding), SyneLin.Common.TypeUnit.UnitLength);
 			def.AddString(15, "Opening edges", "Indexes of edges of opening, use * for all.", "*", SyneLin.Common.TypeUnit.NotSpecified);
-			openingStiffenerWeldData.AddMyDefine(def, WeldTypeCode.DoubleFillet, Resources.AllWelds, Resources.AllWeldsTT, setDefault: false, ((IConnectionEditorContextProvider)myContextProvider).ActualContext);
+			openingStiffenerWeldData.AddMyDefine(def, WeldDataCmdProp.WeldTypeCode.DoubleFillet, Resources.AllWelds, Resources.AllWeldsTT, false, ((IConnectionEditorContextProvider)myContextProvider).ActualContext);
 		}
 
 		public override void CleanUpDefaultValues(LibItemData libData, IConnectionEditorContext context, IPDSettings pDSettings, bool cleanup = true)
@@ -202,7 +202,7 @@ namespace ConModeler.ConnectionPlugIn
 			ret.UnVisibility[15] = true;
 			int operationID = GetOperationID(data);
 			SelectOpCmdWithFilterSwitchProp memberFilter = data.ReadObject<SelectOpCmdWithFilterSwitchProp>(23);
-			LibCmdTools.SetFilterForBeamAndPlateOfBeam(data, context, operationID, ret, memberFilter, 23, checkEndConnectedBeam: false);
+			LibCmdTools.SetFilterForBeamAndPlateOfBeam(data, context, operationID, ret, memberFilter, 23);
 			// The separate member and plate pickers are superseded by the combined picker in id 23
 			// and stay hidden.
 			ret.UnVisibility[1] = true;

@@ -130,7 +130,7 @@ namespace ConModeler.ConnectionPlugIn
             def.AddGroupe((int)myID.WeldGroup, Resources.WeldsGroup, string.Empty);
             def.AddObject((int)myID.WeldDataMemberFlanges, Resources.FlangesCaption, Resources.FlangesWeldTT,
                 new WeldDataCmdProp() { WeldType = WeldDataCmdProp.WeldTypeCode.Fillet, Size = 0.0, Material = wizSettings == null ? null : wizSettings.DefaultWeldingMaterial.IdMprl}, true, TypeUnit.None, null);
-            weldData.AddMyDefine(def, WeldTypeCode.Fillet, Resources.WebsCaption, Resources.WebsWeldTT, true, myContextProvider.ActualContext);
+            weldData.AddMyDefine(def, WeldDataCmdProp.WeldTypeCode.Fillet, Resources.WebsCaption, Resources.WebsWeldTT, true, myContextProvider.ActualContext);
 
             //Version
             def.AddInt((int)myID.Version, "Version", string.Empty, 0);
@@ -209,11 +209,11 @@ namespace ConModeler.ConnectionPlugIn
                         // step.
                         IWeld clonedWeld = firstWebWeld.Clone();
                         WeldTools.SetWeldPosition(clonedWeld, cBeam1);
-                        webWeld = clonedWeld.WeldType;
+                        webWeld = (WeldDataCmdProp.WeldTypeCode)clonedWeld.WeldType;
                     }
                     else
                     {
-                        webWeld = firstWebWeld.WeldType;
+                        webWeld = (WeldDataCmdProp.WeldTypeCode)firstWebWeld.WeldType;
                     }
                 }
                 else
@@ -240,11 +240,11 @@ namespace ConModeler.ConnectionPlugIn
                     {
                         IWeld clonedWeld = firstFlangeWeld.Clone();
                         WeldTools.SetWeldPosition(clonedWeld, cBeam1);
-                        flangesWeld = clonedWeld.WeldType;
+                        flangesWeld = (WeldDataCmdProp.WeldTypeCode)clonedWeld.WeldType;
                     }
                     else
                     {
-                        flangesWeld = firstFlangeWeld.WeldType;
+                        flangesWeld = (WeldDataCmdProp.WeldTypeCode)firstFlangeWeld.WeldType;
                     }
                 }
                 else
@@ -530,7 +530,7 @@ namespace ConModeler.ConnectionPlugIn
                 MaterialMprlData material = ParseMaterial(cmdData.FlangesWeld.WeldMaterialName, context.DataWs);
                 var weldCmdProp = new WeldDataCmdProp()
                 {
-                    WeldType = cmdData.FlangesWeld.WeldType,
+                    WeldType = (WeldDataCmdProp.WeldTypeCode)cmdData.FlangesWeld.WeldType,
                     Size = cmdData.FlangesWeld.Size,
                     Material = material
                 };

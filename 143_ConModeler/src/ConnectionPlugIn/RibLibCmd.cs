@@ -89,7 +89,7 @@ namespace ConModeler.ConnectionPlugIn
             def.AddObject<SelectOpCmdWithFilterSwitchProp>((int)myID.RelatedToEntity, Res.Cmd_RelatedItem, Res.Cmd_Ribs_RelatedItemTT, new SelectOpCmdWithFilterSwitchProp()
             {
                 PartType = RequiredPartType.Beam,
-            }, multiView: true, listTxtBIN: DataSerializer.WriteBIN(  LibCmdDefines.ConnectionPartBeamPlateLst, typeof(RequiredPartTypeDescritionArray)));
+            }, xmlObject: true, setup: DataSerializer.WriteBIN(  LibCmdDefines.ConnectionPartBeamPlateLst, typeof(RequiredPartTypeDescritionArray)));
 
 			basicPlateData.AddMyDefine(def, myContextProvider.ActualContext, myUnitsProvider);
             // Defaults are snapped to the nearest standard size under the active rounding: 50 mm
@@ -112,7 +112,7 @@ namespace ConModeler.ConnectionPlugIn
             def.AddInt((int)myID.RadialRibCount, Res.Cmd_Ribs_RadialRibDivision, Res.Cmd_Ribs_RadialRibDivisionTT, 1);
             def.AddBool((int)myID.IsLastRib, Res.Cmd_Ribs_IncludeLast, Res.Cmd_Ribs_IncludeLastTT, false);
 
-            myWeld.AddMyDefine(def, WeldTypeCode.DoubleFillet, Res.AllWelds, Res.AllWeldsTT, false,myContextProvider.ActualContext);
+            myWeld.AddMyDefine(def, WeldDataCmdProp.WeldTypeCode.DoubleFillet, Res.AllWelds, Res.AllWeldsTT, false,myContextProvider.ActualContext);
 			// The version field is stored with the data but always hidden by MyValidate.
 			def.AddInt((int)myID.Version, "Ver", string.Empty, 0);
 
@@ -158,7 +158,7 @@ namespace ConModeler.ConnectionPlugIn
                     var weldsSB = ConnectedBeamTools.GetWeldsForOperationAndMember(context.ConnectionModel, currentOperationId, bottomPlate);
 
                     var weldSizes = InitializeOperationTools.CalculateCleanUpWeldSize(context, pDSettings, weldsSB.Item1);
-                    ribWeldSize = weldSizes.rib;
+                    ribWeldSize = weldSizes.Item1;
 
                     weldsSB.Item1?.ForEach(w => w.Size = ribWeldSize);
                     var weld = weldsSB.Item1?.FirstOrDefault();
@@ -166,7 +166,7 @@ namespace ConModeler.ConnectionPlugIn
                     // written as NotSpecified with zero size.
                     if (weld != null && Enum.IsDefined(typeof(WeldDataCmdProp.WeldTypeCode), (int)weld.WeldType))
                     {
-                        weldType = weld.WeldType;
+                        weldType = (WeldDataCmdProp.WeldTypeCode)weld.WeldType;
                     }
                     else
                     {

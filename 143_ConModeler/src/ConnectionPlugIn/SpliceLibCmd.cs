@@ -20,6 +20,7 @@ namespace ConModeler.ConnectionPlugIn
     using System.Windows.Media.Media3D;
     using ConModeler.ConnectionPlugIn.DataContract;
     using ConModeler.ConnectionPlugIn.LibCommand;
+    using CI.Common;
 
     /// <summary>
     /// The GUID identifies this command type and has to stay fixed for every item that was created
@@ -176,7 +177,7 @@ namespace ConModeler.ConnectionPlugIn
             def.AddObject((int)myID.BackingPlateThickness, Properties.Resources.ThicknessCaption, Properties.Resources.Cmd_Plt_ThicknessTT, SimpleCssFactory.Plate_T("0"), true, TypeUnit.Length_mm_m);
             def.AddDouble((int)myID.BackingPlateOffset, Properties.Resources.Cmd_Splice_BackingPlateOffset, Properties.Resources.Cmd_Splice_BackingPlateOffsetTT, 0.0, TypeUnit.Length_mm_m);
 
-            weldData.AddMyDefine(def, WeldTypeCode.Butt, Properties.Resources.Longitudinal, Properties.Resources.LongitudinalWeldTT, false, myContextProvider.ActualContext);
+            weldData.AddMyDefine(def, WeldDataCmdProp.WeldTypeCode.Butt, Properties.Resources.Longitudinal, Properties.Resources.LongitudinalWeldTT, false, myContextProvider.ActualContext);
             def.AddObject((int)myID.TransversalWeld, Properties.Resources.Transversal, Properties.Resources.TransversalWeldTT, new WeldDataCmdProp() { WeldType = WeldDataCmdProp.WeldTypeCode.Fillet, Size = 0, Material = wiz?.DefaultWeldingMaterial.IdMprl }, true);
 
             boltsData.AddMyDefine(def, Fastener.SimpleBolt, round, null, null, false);
@@ -249,7 +250,7 @@ namespace ConModeler.ConnectionPlugIn
                     // to NotSpecified.
                     if (minW != null && Enum.IsDefined(typeof(WeldDataCmdProp.WeldTypeCode), (int)minW.WeldType))
                     {
-                        wType = minW.WeldType;
+                        wType = (WeldDataCmdProp.WeldTypeCode)minW.WeldType;
                     }
                     else
                     {
@@ -824,7 +825,7 @@ namespace ConModeler.ConnectionPlugIn
                 MaterialMprlData transMtrl = ParseMaterial(cmdData.TransversalWeld.WeldMaterialName, context.DataWs);
                 WeldDataCmdProp weld = new WeldDataCmdProp()
                 {
-                    WeldType = cmdData.TransversalWeld.WeldType,
+                    WeldType = (WeldDataCmdProp.WeldTypeCode)cmdData.TransversalWeld.WeldType,
                     Size = cmdData.TransversalWeld.Size,
                     Material = transMtrl,
                 };

@@ -140,7 +140,7 @@ namespace ConModeler.ConnectionPlugIn
       def.AddBool((int)myID.ChamferCorners, Resources.Cmd_Stiff_Tapered, Resources.Cmd_Stiff_TaperedTT, true);
       def.AddDouble((int)myID.ChamferSize, Resources.Cmd_Stiff_TaperSize, Resources.Cmd_Stiff_TaperSizeTT, 0, TypeUnit.Dist);
 
-      myWeld.AddMyDefine(def, WeldTypeCode.DoubleFillet, Resources.AllWelds, Resources.AllWeldsTT, false, myContextProvider.ActualContext);
+      myWeld.AddMyDefine(def, WeldDataCmdProp.WeldTypeCode.DoubleFillet, Resources.AllWelds, Resources.AllWeldsTT, false, myContextProvider.ActualContext);
     }
 
     public override void CleanUpDefaultValues(LibItemData libData, IConnectionEditorContext context, IPDSettings pDSettings, bool cleanup = true)
@@ -184,11 +184,11 @@ namespace ConModeler.ConnectionPlugIn
             {
               IWeld outWeld = firstWeld.Clone();
               WeldTools.SetWeldPosition(outWeld, sm);
-              stifWeldType = outWeld.WeldType;
+              stifWeldType = (WeldDataCmdProp.WeldTypeCode)outWeld.WeldType;
             }
             else
             {
-              stifWeldType = firstWeld.WeldType;
+              stifWeldType = (WeldDataCmdProp.WeldTypeCode)firstWeld.WeldType;
             }
           }
           else

@@ -56,7 +56,7 @@ namespace ConModeler.ConnectionPlugIn
             def.AddDouble((int)myID.InclinationRight, Resources.Cmd_Stub_IncliRight, Resources.Cmd_Stub_IncliRightTT, 0, TypeUnit.Angle);
             def.AddDouble((int)myID.InclinationTop, Resources.Cmd_Stub_IncliTop, Resources.Cmd_Stub_IncliTopTT, 0, TypeUnit.Angle);
             def.AddDouble((int)myID.InclinationLeft, Resources.Cmd_Stub_IncliLeft, Resources.Cmd_Stub_IncliLeftTT, 0, TypeUnit.Angle);
-            def.AddInt((int)myID.Version, "Version");
+            def.AddInt((int)myID.Version, "Version", string.Empty);
         }
 
         public override void CleanUpDefaultValues(LibItemData libData, IConnectionEditorContext context, IPDSettings pDSettings, bool cleanup = true)
@@ -108,11 +108,11 @@ namespace ConModeler.ConnectionPlugIn
                             // leaving the stored weld unchanged.
                             var weld = weldsFillet.First().Clone();
                             weld.SetWeldPosition(supBeam);
-                            weldTypeCodeWeb = weld.WeldType;
+                            weldTypeCodeWeb = (WeldDataCmdProp.WeldTypeCode)weld.WeldType;
                         }
                         else
                         {
-                            weldTypeCodeWeb = weldsFillet.First().WeldType;
+                            weldTypeCodeWeb = (WeldDataCmdProp.WeldTypeCode)weldsFillet.First().WeldType;
                         }
                     }
                     else
@@ -129,11 +129,11 @@ namespace ConModeler.ConnectionPlugIn
                         {
                             var weld = weldsFlange.First().Clone();
                             weld.SetWeldPosition(supBeam);
-                            weldTypeCodeFlange = weld.WeldType;
+                            weldTypeCodeFlange = (WeldDataCmdProp.WeldTypeCode)weld.WeldType;
                         }
                         else
                         {
-                            weldTypeCodeFlange = weldsFlange.First().WeldType;
+                            weldTypeCodeFlange = (WeldDataCmdProp.WeldTypeCode)weldsFlange.First().WeldType;
                         }
                     }
                     else

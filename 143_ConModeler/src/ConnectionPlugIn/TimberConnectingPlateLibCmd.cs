@@ -18,6 +18,7 @@ using SyneLin.OpenModel.Parameters;
 using SyneLin.WsLib;
 using SyneLin.WsLibCssService;
 using PrideZa.ConnectionBasicTypes.Definitions;
+using BoltShearType = SyneLin.Connections.Data.BoltShearType;
 
 namespace ConModeler.ConnectionPlugIn
 {
@@ -130,11 +131,11 @@ namespace ConModeler.ConnectionPlugIn
 
             // Bolts on tongue plate
             def.AddGroupe((int)myID.BoltGroupOnTonguePlate, Resources.CPLT_BoltsOnTonguePlt, Resources.CPLT_BoltsOnTonguePlt);
-            boltsDataOnTonguePlate.AddMyDefine(def, Fastener.Bolt, precisionRoundParams, ConnectorsSubLibCmd3.HeaderType.RowsPositions, rows1, cols1, false, 0, 0, showBolt2PlateEdges: false);
+            boltsDataOnTonguePlate.AddMyDefine(def, Fastener.Bolt, precisionRoundParams, ConnectorsSubLibCmd3.HeaderType.RowsPositions, rows1, cols1, false, 0, 0);
 
             // Bolts on inserted plate
             def.AddGroupe((int)myID.BoltGroupOnInsertedPlate, Resources.CPLT_BoltsOnInsertedPlt, Resources.CPLT_BoltsOnInsertedPlt);
-            boltsDataOnInsertedPlate.AddMyDefine(def, Fastener.Bolt, precisionRoundParams, ConnectorsSubLibCmd3.HeaderType.RowsPositions, rows2, cols2, false, 0, 0, showBolt2PlateEdges: false);
+            boltsDataOnInsertedPlate.AddMyDefine(def, Fastener.Bolt, precisionRoundParams, ConnectorsSubLibCmd3.HeaderType.RowsPositions, rows2, cols2, false, 0, 0);
             def.AddDouble((int)myID.InsertedPlateBoltEndOffset, Resources.CPLT_BEO, Resources.CPLT_BEO, thickness3, TypeUnit.Length);
 
             // shear data on tongue plate
@@ -172,7 +173,7 @@ namespace ConModeler.ConnectionPlugIn
                 Material = wizSetting == null ? null : wizSetting.DefaultWeldingMaterial.IdMprl
             }, true);
 
-            weldData.AddMyDefine(def, WeldTypeCode.Bevel, Resources.Tongue_WeldTongue_Plate, Resources.TongueToPlateWeldTT, true, myContextProvider.ActualContext);
+            weldData.AddMyDefine(def, WeldDataCmdProp.WeldTypeCode.Bevel, Resources.Tongue_WeldTongue_Plate, Resources.TongueToPlateWeldTT, true, myContextProvider.ActualContext);
 
             def.AddObject<PlateEditorData>((int)myID.GussetPlateData, Resources.PlateEditor, string.Empty, new PlateEditorData()
             {
@@ -386,7 +387,7 @@ namespace ConModeler.ConnectionPlugIn
             {
                 // gusset plate cleanup
                 gusset = context.ConnectionModel.AllPlates?.Values?.FirstOrDefault
-                    (p => p.OperationId == currentOperationId && p.PartType == SyneLin.Connections.Data.PlateEditor.PartType.Plate);
+                    (p => p.OperationId == currentOperationId && (int)p.PartType == (int)SyneLin.Connections.Data.PlateEditor.PartType.Plate);
                 // A missing plate or one with zero thickness gets 12 mm, or half an inch in Feet
                 // mode. Otherwise the existing thickness is rounded up to the plate-thickness
                 // precision, so it never shrinks; for example, 11.2 mm with 1 mm precision becomes
@@ -413,7 +414,7 @@ namespace ConModeler.ConnectionPlugIn
                     // 0 and NotSpecified are used instead, even though the welds were already
                     // resized above.
                     if (w2 != null && System.Enum.IsDefined(typeof(WeldDataCmdProp.WeldTypeCode), (int)w2.WeldType))
-                        WeldDataNewGussetPlate_wType = w2.WeldType;
+                        WeldDataNewGussetPlate_wType = (WeldDataCmdProp.WeldTypeCode)w2.WeldType;
                     else
                     {
                         WeldDataNewGussetPlate_wSize = 0;
@@ -423,7 +424,7 @@ namespace ConModeler.ConnectionPlugIn
 
                 // tongue plate cleanup
                 tongue = context.ConnectionModel.AllPlates?.Values?.FirstOrDefault
-                    (p => p.OperationId == currentOperationId && p.PartType == SyneLin.Connections.Data.PlateEditor.PartType.TonguePlate);
+                    (p => p.OperationId == currentOperationId && (int)p.PartType == (int)SyneLin.Connections.Data.PlateEditor.PartType.TonguePlate);
                 tongueThickness = tongue == null || tongue.Thickness == 0
                     ? isFeet ? 0.0127 : 0.012
                     : Rounding.Mround2(tongue.Thickness, pDSettings.PrecisionRoundingPltThickness, "up");
@@ -440,7 +441,7 @@ namespace ConModeler.ConnectionPlugIn
                     });
                     var w2 = welds?.FirstOrDefault();
                     if (w2 != null && System.Enum.IsDefined(typeof(WeldDataCmdProp.WeldTypeCode), (int)w2.WeldType))
-                        WeldDataTonguePlateToCap_wType = w2.WeldType;
+                        WeldDataTonguePlateToCap_wType = (WeldDataCmdProp.WeldTypeCode)w2.WeldType;
                     else
                     {
                         WeldDataTonguePlateToCap_wSize = 0;
@@ -450,7 +451,7 @@ namespace ConModeler.ConnectionPlugIn
 
                 // inserted plate cleanup
                 inserted = context.ConnectionModel.AllPlates?.Values?.FirstOrDefault
-                    (p => p.OperationId == currentOperationId && p.PartType == SyneLin.Connections.Data.PlateEditor.PartType.InsertedPlate);
+                    (p => p.OperationId == currentOperationId && (int)p.PartType == (int)SyneLin.Connections.Data.PlateEditor.PartType.InsertedPlate);
                 insertedThickness = inserted == null || inserted.Thickness == 0
                     ? isFeet ? 0.0127 : 0.012
                     : Rounding.Mround2(inserted.Thickness, pDSettings.PrecisionRoundingPltThickness, "up");
@@ -467,7 +468,7 @@ namespace ConModeler.ConnectionPlugIn
                     });
                     var w2 = welds?.FirstOrDefault();
                     if (w2 != null && System.Enum.IsDefined(typeof(WeldDataCmdProp.WeldTypeCode), (int)w2.WeldType))
-                        WeldDataInsertedPlateToCap_wType = w2.WeldType;
+                        WeldDataInsertedPlateToCap_wType = (WeldDataCmdProp.WeldTypeCode)w2.WeldType;
                     else
                     {
                         WeldDataInsertedPlateToCap_wSize = 0;
@@ -477,7 +478,7 @@ namespace ConModeler.ConnectionPlugIn
 
                 // cap plate cleanup
                 cap = context.ConnectionModel.AllPlates?.Values?.FirstOrDefault
-                    (p => p.OperationId == currentOperationId && p.PartType == SyneLin.Connections.Data.PlateEditor.PartType.LidPlate);
+                    (p => p.OperationId == currentOperationId && (int)p.PartType == (int)SyneLin.Connections.Data.PlateEditor.PartType.LidPlate);
                 capThickness = cap == null || cap.Thickness == 0
                     ? isFeet ? 0.0127 : 0.012
                     : Rounding.Mround2(cap.Thickness, pDSettings.PrecisionRoundingPltThickness, "up");
@@ -1066,7 +1067,7 @@ namespace ConModeler.ConnectionPlugIn
                     var wm = cmdData.NewGussetPlateWeld;
                     if (wd != null && wm != null)
                     {
-                        wd.WeldType = wm.WeldType;
+                        wd.WeldType = (WeldDataCmdProp.WeldTypeCode)wm.WeldType;
                         wd.Size = wm.Size;
 
                         MaterialMprlData wm_mat = null;
@@ -1147,13 +1148,13 @@ namespace ConModeler.ConnectionPlugIn
             if (wmTon != null)
             {
                 var mat_name = createMatName(wmTon.WeldMaterialName);
-                LibItemDataExtensions.WriteWeld(libData, wmTon.WeldType, wmTon.Size, mat_name, dataWs, (int)myID.WeldDataTonguePlateToCap);
+                LibItemDataExtensions.WriteWeld(libData, (WeldDataCmdProp.WeldTypeCode)wmTon.WeldType, wmTon.Size, mat_name, dataWs, (int)myID.WeldDataTonguePlateToCap);
             }
             var wmIns = cmdData.InsertedPlateToLidWeld;
             if (wmIns != null)
             {
                 var mat_name = createMatName(wmIns.WeldMaterialName);
-                LibItemDataExtensions.WriteWeld(libData, wmIns.WeldType, wmIns.Size, mat_name, dataWs, (int)myID.WeldDataInsertedPlateToCap);
+                LibItemDataExtensions.WriteWeld(libData, (WeldDataCmdProp.WeldTypeCode)wmIns.WeldType, wmIns.Size, mat_name, dataWs, (int)myID.WeldDataInsertedPlateToCap);
             }
 
             // the same to bolts            

@@ -16,6 +16,7 @@ using GALVENO.StructModel.Libraries.Material;
 using SyneLin.OpenModel.Parameters;
 using SyneLin.WsLib;
 using SyneLin.WsLibCssService;
+using BoltShearType = SyneLin.Connections.Data.BoltShearType;
 
 namespace ConModeler.ConnectionPlugIn
 {

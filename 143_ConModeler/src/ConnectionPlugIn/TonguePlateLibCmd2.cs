@@ -264,7 +264,7 @@ namespace ConModeler.ConnectionPlugIn
 
             // The shared weld and bolt fields are declared here. Validation shows one set or the
             // other depending on the alignment and the connection type.
-            weldData.AddMyDefine(def, WeldTypeCode.TongueWeld, ConModeler.Properties.Resources.Tongue_WeldTongue_Plate, ConModeler.Properties.Resources.TongueToPlateWeldTT, true, myContextProvider.ActualContext);
+            weldData.AddMyDefine(def, WeldDataCmdProp.WeldTypeCode.TongueWeld, ConModeler.Properties.Resources.Tongue_WeldTongue_Plate, ConModeler.Properties.Resources.TongueToPlateWeldTT, true, myContextProvider.ActualContext);
             boltsData3.AddMyDefine(
               def,
               Fastener.Bolt,
@@ -388,7 +388,7 @@ namespace ConModeler.ConnectionPlugIn
             IPlate cp = null;
             if (cleanup)
             {
-                gp = context.ConnectionModel.AllPlates?.Values?.FirstOrDefault(p => p.OperationId == currentOperationId && p.PartType == SyneLin.Connections.Data.PlateEditor.PartType.GussetPlate);
+                gp = context.ConnectionModel.AllPlates?.Values?.FirstOrDefault(p => p.OperationId == currentOperationId && (int)p.PartType == (int)SyneLin.Connections.Data.PlateEditor.PartType.GussetPlate);
                 // Existing thicknesses are rounded up to the thickness precision and written back
                 // to the plate. A missing or zero thickness uses 12.7 or 12 mm, which differ from
                 // the 10 mm used when cleanup is false.
@@ -406,7 +406,7 @@ namespace ConModeler.ConnectionPlugIn
                     // size is cleared and the type becomes NotSpecified.
                     if (w_gp != null && System.Enum.IsDefined(typeof(WeldDataCmdProp.WeldTypeCode), (int)w_gp.WeldType))
                     {
-                        gussetPlateType = w_gp.WeldType;
+                        gussetPlateType = (WeldDataCmdProp.WeldTypeCode)w_gp.WeldType;
                     }
                     else
                     {
@@ -415,7 +415,7 @@ namespace ConModeler.ConnectionPlugIn
                     }
                 }
 
-                tp = context.ConnectionModel.AllPlates?.Values?.FirstOrDefault(p => p.OperationId == currentOperationId && p.PartType == SyneLin.Connections.Data.PlateEditor.PartType.TonguePlate);
+                tp = context.ConnectionModel.AllPlates?.Values?.FirstOrDefault(p => p.OperationId == currentOperationId && (int)p.PartType == (int)SyneLin.Connections.Data.PlateEditor.PartType.TonguePlate);
                 var tp2thick = tp != null && tp.Thickness != 0 ? Rounding.Mround2(tp.Thickness, pDSettings.PrecisionRoundingPltThickness, "up") : useMm ? 12.7e-3 : 12.0e-3;
                 tongueThickness = tp2thick;
 
@@ -428,8 +428,8 @@ namespace ConModeler.ConnectionPlugIn
                         // Despite the names, tpToGpWelds holds the welds from the tongue plate to
                         // the end plate, and tpToCapWelds holds the welds to the gusset plate.
                         // Their sizes feed the tongue and lid weld fields below, crossed as named.
-                        var tpToGpWelds = tpWelds?.Where(w => w.ConnectedParts.Any(p => p is IPlate && (((IPlate)p).PartType == SyneLin.Connections.Data.PlateEditor.PartType.EndPlate)));
-                        var tpToCapWelds = tpWelds?.Where(w => w.ConnectedParts.Any(p => p is IPlate && (((IPlate)p).PartType == SyneLin.Connections.Data.PlateEditor.PartType.GussetPlate)));
+                        var tpToGpWelds = tpWelds?.Where(w => w.ConnectedParts.Any(p => p is IPlate && ((int)((IPlate)p).PartType == (int)SyneLin.Connections.Data.PlateEditor.PartType.EndPlate)));
+                        var tpToCapWelds = tpWelds?.Where(w => w.ConnectedParts.Any(p => p is IPlate && ((int)((IPlate)p).PartType == (int)SyneLin.Connections.Data.PlateEditor.PartType.GussetPlate)));
                         var tonguePlateToGpWeldsAreMissingOrEmpty = false;
                         // When there is no end plate weld, every tongue weld not welded to the
                         // gusset counts as the end plate group.
@@ -454,11 +454,11 @@ namespace ConModeler.ConnectionPlugIn
                                 var clonedWeld = w_tpCap.Clone();
                                 WeldTools.SetWeldPosition(clonedWeld, b1);
 
-                                tongueType = clonedWeld.WeldType;
+                                tongueType = (WeldDataCmdProp.WeldTypeCode)clonedWeld.WeldType;
                             }
                             else
                             {
-                                tongueType = w_tpCap.WeldType;
+                                tongueType = (WeldDataCmdProp.WeldTypeCode)w_tpCap.WeldType;
                             }
                         }
                         else
@@ -473,7 +473,7 @@ namespace ConModeler.ConnectionPlugIn
                         var w_tpBase = tpToCapWelds?.FirstOrDefault();
                         if (w_tpBase != null && System.Enum.IsDefined(typeof(WeldDataCmdProp.WeldTypeCode), (int)w_tpBase.WeldType))
                         {
-                            lidPlateType = w_tpBase.WeldType;
+                            lidPlateType = (WeldDataCmdProp.WeldTypeCode)w_tpBase.WeldType;
                         }
                         else
                         {
@@ -483,7 +483,7 @@ namespace ConModeler.ConnectionPlugIn
                     }
                 }
 
-                cp = context.ConnectionModel.AllPlates?.Values?.FirstOrDefault(p => p.OperationId == currentOperationId && p.PartType == SyneLin.Connections.Data.PlateEditor.PartType.EndPlate);
+                cp = context.ConnectionModel.AllPlates?.Values?.FirstOrDefault(p => p.OperationId == currentOperationId && (int)p.PartType == (int)SyneLin.Connections.Data.PlateEditor.PartType.EndPlate);
                 lidThickness = cp != null && cp.Thickness != 0 ? Rounding.Mround2(cp.Thickness, pDSettings.PrecisionRoundingPltThickness, "up") : useMm ? 12.7e-3 : 12.0e-3;
 
                 if (cp != null)
@@ -497,7 +497,7 @@ namespace ConModeler.ConnectionPlugIn
                     var w_cp = cpWelds?.FirstOrDefault();
                     if (w_cp != null && System.Enum.IsDefined(typeof(WeldDataCmdProp.WeldTypeCode), (int)w_cp.WeldType))
                     {
-                        capPlateType = w_cp.WeldType;
+                        capPlateType = (WeldDataCmdProp.WeldTypeCode)w_cp.WeldType;
                     }
                     else
                     {
@@ -570,9 +570,9 @@ namespace ConModeler.ConnectionPlugIn
 
                 if (connectedMember != null)
                 {
-                    var vectorA = connectedMember.GetToConnectionDir().Direction;
+                    var vectorA = CI.Geometry3D.GeomOperation.ToMediaVector(connectedMember.GetToConnectionDir().Direction);
                     vectorA.Normalize();
-                    var vectorB = connectedmember2.GetToConnectionDir().Direction;
+                    var vectorB = CI.Geometry3D.GeomOperation.ToMediaVector(connectedmember2.GetToConnectionDir().Direction);
                     vectorB.Normalize();
                     var dotProduct = System.Windows.Media.Media3D.Vector3D.DotProduct(vectorA, vectorB); // dotProduct = cos(Θ)
 
@@ -920,7 +920,7 @@ namespace ConModeler.ConnectionPlugIn
                     if (cmdData.PlateWeld != null)
                     {
                         MaterialMprlData weldMaterial = ParseMaterial(cmdData.PlateWeld.WeldMaterialName, context.DataWs);
-                        WeldDataCmdProp weld = new WeldDataCmdProp { WeldType = cmdData.PlateWeld.WeldType, Size = cmdData.PlateWeld.Size, Material = weldMaterial };
+                        WeldDataCmdProp weld = new WeldDataCmdProp { WeldType = (WeldDataCmdProp.WeldTypeCode)cmdData.PlateWeld.WeldType, Size = cmdData.PlateWeld.Size, Material = weldMaterial };
                         libData.WriteObject((int)myID.WeldDataPlate, weld);
                     }
 
@@ -999,11 +999,11 @@ namespace ConModeler.ConnectionPlugIn
             libData.WriteDouble((int)myID.InsideWeldLength, cmdData.InsideWeldLength);
 
             MaterialMprlData weldMaterial2 = ParseMaterial(cmdData.TonguePlateWeld.WeldMaterialName, context.DataWs);
-            WeldDataCmdProp weldProp = new WeldDataCmdProp { WeldType = cmdData.TonguePlateWeld.WeldType, Size = cmdData.TonguePlateWeld.Size, Material = weldMaterial2 };
+            WeldDataCmdProp weldProp = new WeldDataCmdProp { WeldType = (WeldDataCmdProp.WeldTypeCode)cmdData.TonguePlateWeld.WeldType, Size = cmdData.TonguePlateWeld.Size, Material = weldMaterial2 };
             libData.WriteObject((int)myID.WeldDataTonguePlate, weldProp);
 
             MaterialMprlData weldMaterial3 = ParseMaterial(cmdData.LidWeld.WeldMaterialName, context.DataWs);
-            WeldDataCmdProp weldProp2 = new WeldDataCmdProp { WeldType = cmdData.LidWeld.WeldType, Size = cmdData.LidWeld.Size, Material = weldMaterial3 };
+            WeldDataCmdProp weldProp2 = new WeldDataCmdProp { WeldType = (WeldDataCmdProp.WeldTypeCode)cmdData.LidWeld.WeldType, Size = cmdData.LidWeld.Size, Material = weldMaterial3 };
             libData.WriteObject((int)myID.WeldDataLid, weldProp2);
 
             boltsData3.FromCM(libData, cmdData.Fastening, context);

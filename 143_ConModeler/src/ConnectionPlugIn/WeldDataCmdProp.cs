@@ -57,7 +57,18 @@ namespace ConModeler.ConnectionPlugIn
 			// Values that files of another version name (WeldSubLibCmd): appended, so stored numbers keep theirs.
 			NoWeld = 0x2000,
 			NoNe = 0x4000,
-			SkewedGeometry = 0x8000
+			SkewedGeometry = 0x8000,
+
+			// Values that files of another version name (library commands): appended, so stored numbers keep theirs.
+			Butt = 0x10000,
+			Continuous = 0x20000,
+			FilletTwoSides = 0x40000,
+			Fillet_Butt = 0x80000,
+			YesNoGap = 0x100000,
+			MemberWeb = 0x200000,
+			CornerFillet = 0x400000,
+			TongueWeld = 0x800000,
+			BothSides = 0x1000000
 		};
 
 	}

@@ -31,8 +31,25 @@ namespace ConModeler.ConnectionPlugIn
 			BeginOffset = 107,
 			EndOffset = 108,
 			IntermittentLength = 109,
-			IntermittentGap = 110
+			IntermittentGap = 110,
 
+			// Names that files of another version give these fields (GeneralPlateLibCmd): the weld's data.
+			WeldingData = WeldData,
+			EdgeWeldData = WeldData,
+		}
+
+		/// <summary>
+		/// The fields under the names that GeneralWeldLibCmd gives them; the axis offset group and the
+		/// transition factors are fields that this block does not define.
+		/// </summary>
+		public enum WeldID : int
+		{
+			WeldData = myID.WeldData,
+			BeginOffset = myID.BeginOffset,
+			EndOffset = myID.EndOffset,
+			WeldAxisOffsetGroup = 111,
+			TransFactorLeft = 112,
+			TransFactorRight = 113,
 		}
 
 		public void AddMyDefine(LibItemDefine def, IConnectionEditorContext context, IUnitsProvider unitsProvider = null)
@@ -74,7 +91,7 @@ namespace ConModeler.ConnectionPlugIn
 			}
 
 			var units = new UnitsProvider();
-			def.AddEnum((int)myID.type, Resources.WeldTypeCaption, Resources.WeldTypeTT, defaultWeldType, LibCmdDefines.DefWeldTypeList);
+			def.AddEnum((int)myID.type, Resources.WeldTypeCaption, Resources.WeldTypeTT, (WeldTypeCode)defaultWeldType, LibCmdDefines.DefWeldTypeList);
 			def.AddDouble((int)myID.size, Resources.WeldSizeCaption, Resources.WeldSizeTT, CI.Common.DefaultSizeHelper.GetClosestDefaultSize(0.006, rounding), TypeUnit.WeldDimension);
 			// Size is left at 0 in the combined weld object; the separate size field carries the
 			// rounded 6 mm default.
@@ -221,12 +238,12 @@ namespace ConModeler.ConnectionPlugIn
 				material = ParseMaterial(cmdData.WeldMaterialName, context.DataWs);
 			}
 
-			var wct = new WeldDataCmdProp { WeldType = cmdData.WeldType, Size = cmdData.Size, Material = material };
+			var wct = new WeldDataCmdProp { WeldType = (WeldDataCmdProp.WeldTypeCode)cmdData.WeldType, Size = cmdData.Size, Material = material };
 			libData.WriteObject((int)myID.WeldData, wct);
 
 			// A skewed-geometry weld type is stored as Partial geometry; ToCM sets that flag again
 			// for any non-continuous geometry.
-			if ((cmdData.WeldType & WeldDataCmdProp.WeldTypeCode.SkewedGeometry) != 0)
+			if ((cmdData.WeldType & (WeldTypeCode)WeldDataCmdProp.WeldTypeCode.SkewedGeometry) != 0)
 			{
 				libData.WriteEnum((int)myID.GeometryType, WeldGeometryType.Partial);
 			}
@@ -241,7 +258,7 @@ namespace ConModeler.ConnectionPlugIn
 		{
 			var wct = libData.ReadObject<WeldDataCmdProp>((int)myID.WeldData);
 
-			cmdData.WeldType = wct.WeldType;
+			cmdData.WeldType = (WeldTypeCode)wct.WeldType;
 			cmdData.Size = wct.Size;
 			// No material falls back to the design code default; a material with id below 1 is
 			// referred to by its name instead of "#id".
@@ -256,7 +273,7 @@ namespace ConModeler.ConnectionPlugIn
 			var geometryType = libData.ReadEnum<WeldGeometryType>((int)myID.GeometryType);
 
 			if (geometryType != WeldGeometryType.Continuous)
-				cmdData.WeldType |= WeldData.WeldTypeCode.SkewedGeometry;
+				cmdData.WeldType |= (WeldTypeCode)WeldDataCmdProp.WeldTypeCode.SkewedGeometry;
 
 			cmdData.BeginOffset = libData.ReadDouble((int)myID.BeginOffset);
 			cmdData.EndOffset = libData.ReadDouble((int)myID.EndOffset);

@@ -110,7 +110,7 @@ namespace ConModeler.ConnectionPlugIn
                 DefaultSizeHelper.GetClosestDefaultSize(0.05, rounding), TypeUnit.mmDistance);
 
             // welds
-            myWeld.AddMyDefine(def, WeldTypeCode.BothSides, ResourcesPlugins.AllWelds, ResourcesPlugins.AllWeldsTT, false, 
+            myWeld.AddMyDefine(def, WeldDataCmdProp.WeldTypeCode.BothSides, ResourcesPlugins.AllWelds, ResourcesPlugins.AllWeldsTT, false, 
                 myContextProvider.ActualContext);
 
             // plate editor
@@ -181,7 +181,7 @@ namespace ConModeler.ConnectionPlugIn
                     // Falling back to size 0 and NotSpecified when no weld exists or its type is
                     // outside the enum keeps an unknown type from being written.
                     if (actualWenW != null && Enum.IsDefined(typeof(WeldDataCmdProp.WeldTypeCode), (int)actualWenW.WeldType))
-                        weldType = actualWenW.WeldType;
+                        weldType = (WeldDataCmdProp.WeldTypeCode)actualWenW.WeldType;
                     else
                     {
                         widWeldSize = 0;
@@ -204,10 +204,10 @@ namespace ConModeler.ConnectionPlugIn
 
         public override void InitializeOperation(LibItemData libData, ConnectionCmdData cmdData, IConnectionEditorContext context, IPDSettings pDSettings)
         {
-            int prec = pDSettings.PrecisionRoundingPlate;
-            int precBolt = pDSettings.PrecisionRoundingBoltGrid;
-            int precWeldThickness = pDSettings.PrecisionRoundingPltThickness;
-            int precWeld = pDSettings.PrecisionRoundingWeld;
+            int prec = (int)pDSettings.PrecisionRoundingPlate;
+            int precBolt = (int)pDSettings.PrecisionRoundingBoltGrid;
+            int precWeldThickness = (int)pDSettings.PrecisionRoundingPltThickness;
+            int precWeld = (int)pDSettings.PrecisionRoundingWeld;
 
             int currentOperationId = GetOperationID(libData);
             List<IConnectedBeam> availableBeams = context.ConnectionModel.Beams.Values.Where(b => LibCmdTools.CheckBeamOperationId(currentOperationId, b.OperationId)).ToList();

@@ -23,6 +23,8 @@ using CI.Geometry2D.BuildingBlocks;
 using SyneLin.Connections.Commands.DataProviders;
 using CI.Geometry2D.Providers;
 using CI.CrossSectionService;
+using Vector3D = System.Windows.Media.Media3D.Vector3D;
+using Point3D = System.Windows.Media.Media3D.Point3D;
 using ConModeler.Connection2D.ToolProviders;
 
 namespace ConModeler.ConnectionPlugIn {

@@ -21,6 +21,25 @@ namespace SyneLin.OpenModel.Parameters
 		}
 
 		/// <summary>
+		/// One group of the values written as texts, "v" or "v*n" for the value v repeated n times,
+		/// in the current culture (as the commands format them) or the invariant one.
+		/// </summary>
+		public static NumberGroups Create(params string[] values)
+		{
+			return new NumberGroups { values.Select(text =>
+			{
+				string[] parts = text.Split('*');
+				double value;
+				if (!double.TryParse(parts[0], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.CurrentCulture, out value))
+				{
+					value = double.Parse(parts[0], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture);
+				}
+
+				return new ValueCount { Value = value, Count = parts.Length > 1 ? int.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture) : 1 };
+			}).ToList() };
+		}
+
+		/// <summary>
 		/// One group for each value.
 		/// </summary>
 		public static NumberGroups CreateGroups(params double[] values)

@@ -169,6 +169,10 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 		crossSectionTube,
 		crossSectionTubeElliptic,
 		crossSectionTubeSquare,
-		crossSectionWood
+		crossSectionWood,
+
+		// Values that files of another version name (CleatLibCmd): appended, so stored numbers keep theirs.
+		UProfile,
+		ISection
 	}
 }

@@ -28,5 +28,12 @@ namespace SyneLin.Connections.Data.PlateEditor
 
 		[DataMember]
 		public List<BoltGridEditorData> BoltGridEditors { get; set; }
+
+		/// <summary>The count of the plate's edges and whether they are welded, as the commands start them.</summary>
+		[DataMember]
+		public int CountEdge { get; set; }
+
+		[DataMember]
+		public bool IsWeldEdge { get; set; }
 	}
 }

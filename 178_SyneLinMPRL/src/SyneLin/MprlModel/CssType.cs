@@ -16,5 +16,8 @@ namespace SyneLin.MprlModel
 		I,
 
 		Pipe,
+
+		// Values that files of another version name (CleatLibCmd): appended, so stored numbers keep theirs.
+		AngleEqual
 	}
 }

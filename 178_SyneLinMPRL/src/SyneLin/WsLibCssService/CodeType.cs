@@ -156,6 +156,20 @@ namespace SyneLin.WsLibCssService
 		ID_SP,
 		Rus,
 		Russia,
-		DesignCodeRussianFederation
+		DesignCodeRussianFederation,
+
+		// Values that files of another version name (InitializeOperationTools, LibCommandItem, TimberConnectingPlateLibCmd, ConDataExtend): appended, so stored numbers keep theirs.
+		eAISC358,
+		SIA263,
+		EN_1993_1_8_UK_NA_2005,
+		EN_1993_1_8_NBN_2010,
+		EN_1993_1_8_EN_2005,
+		EN_1993_1_8_DIN_2010,
+		EN_1993_1_8_AC_2009,
+		EC3_FR_NA_2007,
+		CSN_P_73_1401,
+		CSN_EN_2005,
+		ANSI_AISC_360_10_2006,
+		AISC_360_10_LRFD
 	}
 }

@@ -44,5 +44,14 @@ namespace SyneLin.WsLibCssService
 		{
 			return (MaterialMprlData)from?.MemberwiseClone();
 		}
+
+		/// <summary>
+		/// The steel that a new connection of the code starts with: the code's steel. No line names a
+		/// code's default grade or its table, so it carries neither.
+		/// </summary>
+		public static MaterialMprlData DefaultSteel(CodeType code)
+		{
+			return new MaterialMprlData { Type = MaterialType.Steel, CountryCode = code };
+		}
 	}
 }

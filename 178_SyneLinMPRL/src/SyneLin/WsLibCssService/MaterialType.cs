@@ -78,5 +78,10 @@ namespace SyneLin.WsLibCssService
 		Bolt = BoltGrade,
 		Fastener = BoltGrade,
 		Screw = BoltGrade,
+
+		// Values that files of another version name (GeneralPlateLibCmd, OpeningLibCmd, ConDataExtend; the plates' steel and the fasteners' grade): appended, so stored numbers keep theirs.
+		ConnectionPlateMaterial = Steel,
+		Plate = Steel,
+		FastenerMat = BoltGrade
 	}
 }

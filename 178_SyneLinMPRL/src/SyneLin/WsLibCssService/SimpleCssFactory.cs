@@ -21,5 +21,17 @@ namespace SyneLin.WsLibCssService
 
 			return new PlateMprlData { Thickness = mm / 1000.0 };
 		}
+
+		/// <summary>
+		/// The library data of a rolled section: its library entry and its material, the records
+		/// that CssItemFactory builds the section from.
+		/// </summary>
+		public static SyneLin.WsLib.LibItemData CreateSimpleRolledData(CssMprlData css, MaterialMprlData material)
+		{
+			var define = new SyneLin.WsLib.LibItemDefine();
+			define.AddObject(1, nameof(CssMprlData), string.Empty, css);
+			define.AddObject(2, nameof(MaterialMprlData), string.Empty, material ?? new MaterialMprlData());
+			return define.InitData;
+		}
 	}
 }

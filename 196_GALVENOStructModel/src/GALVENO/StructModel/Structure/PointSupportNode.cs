@@ -52,6 +52,11 @@ namespace GALVENO.StructModel.Structure
 		/// <inheritdoc/>
 		public SupportTypeInDirrection SupportTypeRZ { get; set; }
 
+		/// <summary>The stiffness of a flexible support about X and along Y.</summary>
+		public double FlexibleStiffnessRX { get; set; }
+
+		public double FlexibleStiffnessY { get; set; }
+
 		/// <summary>
 		/// A node support holds the node in the global axes; the system sits at its point (at the
 		/// global origin while it has none).
