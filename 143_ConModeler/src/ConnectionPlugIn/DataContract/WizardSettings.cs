@@ -13,7 +13,7 @@ namespace ConModeler.ConnectionPlugIn.DataContract
 	using ConModeler.ConnectionPlugIn.DataContract.UI;
 	using CI.Types.Basic;
 	using SyneLin.Common.Parameters;
-	using ConnectionPlugIn;
+	using ConModeler.ConnectionPlugIn;
 	using SyneLin.MprlModel;
 	using SyneLin.WsLibCssService;
 	// The suite's one IMaterial is the library's (GALVENO.StructModel.Master holds none).
