@@ -25,5 +25,7 @@ namespace SyneLin.MprlModel
 		Rectangular = 64,
 		Equal_leg_angle = 128,
 		Channel = 256,
+		// Values that files of another version name (CleatLibCmd): appended, so stored numbers keep theirs.
+		AngleEqual = 512
 	}
 }
