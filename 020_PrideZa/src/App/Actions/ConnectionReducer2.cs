@@ -68,23 +68,23 @@ namespace App.Actions {
                     steelMemberModelBuilderContext.SetFlipZaxisAndRotationAngleNotToggleLCSY(calculationSettings.FlipZaxisAndRotationAngleNotToggleLCSY);
                     SyneLin.ConnectionBuilder.SteelMemberModelBuilderParam steelMemberModelBuilderParam = SyneLin.ConnectionBuilder.SteelMemberModelBuilderParam.GetDefaultParam();
 
-                    steelMemberModelBuilderParam.Context = steelMemberModelBuilderContext;
+                    steelMemberModelBuilderParam.SetSubStructure(steelMemberModelBuilderContext);
                     // ToDictionary throws ArgumentException if two design members share an Id, or
                     // if one member has two connection commands with the same Id.
-                    steelMemberModelBuilderParam.Operations = (
+                    steelMemberModelBuilderParam.SetProperties(
                         designMembers.ToDictionary(s => s.Id, s =>
                         {
                             ConnectionPropData propData = new ConnectionPropData();
                             // Only ConnectionCmdData commands are passed on; other command types
                             // are dropped.
-                            propData.Commands = s.Operations.OfType<ConnectionCmdData>().ToDictionary(c => c.Id, c => c);
+                            propData.Commands = s.Commands.OfType<ConnectionCmdData>().ToDictionary(c => c.Id, c => c);
                             return propData;
                         }));
                     // Both Connection2 model types build a 2D joint, but only the timber-steel one
                     // restricts the Eurocode pattern set.
-                    steelMemberModelBuilderParam.Joint2D = (modelType == StructureModelType.Connection2Steel ||
+                    steelMemberModelBuilderParam.SetJoint2D(modelType == StructureModelType.Connection2Steel ||
                         modelType == StructureModelType.Connection2TimberSteel);
-                    steelMemberModelBuilderParam.Joint2DLimitedEuroCodesPatternSet = (modelType ==
+                    steelMemberModelBuilderParam.SetJoint2DLimitedEuroCodesPatternSet(modelType ==
                         StructureModelType.Connection2TimberSteel);
 
                     var steelMemberModelBuilderParams = steelMemberModelBuilderParam;

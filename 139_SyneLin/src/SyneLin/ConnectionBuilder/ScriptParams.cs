@@ -45,6 +45,26 @@ namespace SyneLin.ConnectionBuilder {
 
     public bool Joint2DLimitedEuroCodesPatternSet { get; set; }
 
+    /// <summary>
+    /// The setters that 020's ConnectionReducer2 fills the parameters through: the context of the
+    /// substructure's model, the commands of its design members, and the kind of joint.
+    /// </summary>
+    public void SetSubStructure(StructModelContext context) {
+      Context = context;
+    }
+
+    public void SetProperties(Dictionary<int, ConnectionPropData> operations) {
+      Operations = operations;
+    }
+
+    public void SetJoint2D(bool joint2D) {
+      Joint2D = joint2D;
+    }
+
+    public void SetJoint2DLimitedEuroCodesPatternSet(bool limited) {
+      Joint2DLimitedEuroCodesPatternSet = limited;
+    }
+
     public StructModelContext Context { get; set; }
 
     public Dictionary<int, ConnectionPropData> Operations { get; set; }

@@ -18,5 +18,8 @@ namespace GALVENO.StructModel.Structure
 
 		/// <inheritdoc/>
 		public IList<object> Operations { get; } = new List<object>();
+
+		/// <inheritdoc/>
+		public IList<object> Commands => Operations;
 	}
 }

@@ -14,5 +14,8 @@ namespace GALVENO.StructModel.Structure
 		int ConPointId { get; set; }
 
 		IList<object> Operations { get; }
+
+		/// <summary>The operations, under the name 020's ConnectionReducer2 reads them by.</summary>
+		IList<object> Commands { get; }
 	}
 }
