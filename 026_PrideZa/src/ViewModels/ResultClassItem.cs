@@ -53,6 +53,16 @@ public class ResultClassItem : LoadItemBase
         }
     }
 
+    /// <summary>
+    /// The name, the critical effects flag and the edit mark, under the names 026's result class
+    /// page reads and writes them by.
+    /// </summary>
+    public string? ResultClassName { get => Name; set => Name = value; }
+
+    public bool CriticalEffects { get => EvaluateCriticalEffects; set => EvaluateCriticalEffects = value; }
+
+    public bool IsModified { get => IsEdited; set => IsEdited = value; }
+
     public ObservableCollection<LoadItemBase> Items { get; set; }
 
     public IResultClass? ResultClass { get; }

@@ -44,8 +44,8 @@ namespace PrideZa.ViewModels.LoadConfig
                     {
                         foreach (var item in this.model)
                         {
-                            item.Name = this.name;
-                            item.IsEdited = true;
+                            item.ResultClassName = this.name;
+                            item.IsModified = true;
                         }
                     }
                 }, nameof(this.Name));
@@ -70,8 +70,8 @@ namespace PrideZa.ViewModels.LoadConfig
                     // the same value.
                     foreach (var item in this.model)
                     {
-                        item.EvaluateCriticalEffects = this.criticalEffects;
-                        item.IsEdited = true;
+                        item.CriticalEffects = this.criticalEffects;
+                        item.IsModified = true;
                     }
                 }, nameof(this.CriticalEffects));
             }
@@ -89,6 +89,11 @@ namespace PrideZa.ViewModels.LoadConfig
 
             _ = this.CreatePGItem(CategoryName.Common, nameof(this.CriticalEffects), typeof(bool), null, null, false, null);
         }
+
+        /// <summary>
+        /// The page shows the result classes its view hands it (026's ResultClassView), as <see cref="SetModel"/>.
+        /// </summary>
+        internal void BindResults(IList<ResultClassItem> resultClassesItems) => this.SetModel(resultClassesItems);
 
         /// <summary>
         /// Method fills in the resources
@@ -109,10 +114,10 @@ namespace PrideZa.ViewModels.LoadConfig
             if (firstItem != null)
             {
                 // Assigned to the field so that no write-back is triggered while loading.
-                this.name = firstItem.Name;
+                this.name = firstItem.ResultClassName;
                 // The model was just cleared, so the setter's write-back loop has no items to mark
                 // as modified here.
-                this.CriticalEffects = firstItem.EvaluateCriticalEffects;
+                this.CriticalEffects = firstItem.CriticalEffects;
             }
 
             foreach (var item in resultClassesItems)
@@ -122,12 +127,12 @@ namespace PrideZa.ViewModels.LoadConfig
                     var resultClassesItem = item;
                     // Once the name is blanked, later items differ from it unless their own name
                     // is empty. Names "A", "A", "B" end up shown as empty.
-                    if (this.Name != resultClassesItem.Name)
+                    if (this.Name != resultClassesItem.ResultClassName)
                     {
                         this.name = string.Empty;
                     }
 
-                    if (this.CriticalEffects != resultClassesItem.EvaluateCriticalEffects)
+                    if (this.CriticalEffects != resultClassesItem.CriticalEffects)
                     {
                         // Mixed flags are shown as false. A later true item cannot restore true,
                         // because it differs from the false value.

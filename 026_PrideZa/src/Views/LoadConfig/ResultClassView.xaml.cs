@@ -60,7 +60,7 @@ namespace PrideZa.Views.LoadConfig
                     // collection leaves the current results as they are.
                     if (collection.ToList().TrueForAll(x => x is ResultClassItem))
                     {
-                        viewModel.SetModel(collection.Cast<ResultClassItem>().ToList());
+                        viewModel.BindResults(collection.Cast<ResultClassItem>().ToList());
                     }
 
                 }
