@@ -10,11 +10,19 @@ public static class TelemetryServiceNames
 {
     /// <summary>
     /// A project was opened, created or assigned (020's ProjectReducer): the session of the project
-    /// begins, on its first substructure, as the member module opens a project.
+    /// begins, on its first substructure, the one a new input model of the member store takes as its
+    /// current one (the id 1 where the project has none yet).
     /// </summary>
     public static void NewTelemetryEvent(this ITelemetryService service, IIdeaProject project, string cimSessionId)
     {
-        service.OpenSession(project, 1);
+        CI.DataModel.IContainerStorage storage = project?.ServiceInputParam?.StructuralModel?.ContainerStorage;
+        GALVENO.StructModel.Structure.ISubStructure first = null;
+        if (storage != null && storage.TryGetContainer(out CI.DataModel.IContainer<GALVENO.StructModel.Structure.ISubStructure> subStructures))
+        {
+            first = System.Linq.Enumerable.FirstOrDefault(subStructures);
+        }
+
+        service.OpenSession(project, first?.Id ?? 1);
     }
 
     public static IProjItemTelemetryReporter GetTelemetryReporter(this ITelemetryService service)
