@@ -1,28 +1,13 @@
-using System.IO;
-using System.Runtime.Serialization;
-
 namespace SyneLin.Common
 {
 	/// <summary>
-	/// Writes an object to a file and reads it back with the data contract serializer (051's
-	/// ProjectService keeps the calculation and report settings so).
+	/// Writes an object to a file and reads it back as data contract XML (051's ProjectService keeps
+	/// the calculation and report settings so), through <see cref="DataSerializer{T}"/>.
 	/// </summary>
 	public static class DataContractHelper
 	{
-		public static void Serialize<T>(string fileName, T value)
-		{
-			using (FileStream stream = File.Create(fileName))
-			{
-				new DataContractSerializer(typeof(T)).WriteObject(stream, value);
-			}
-		}
+		public static void Serialize<T>(string fileName, T value) => DataSerializer<T>.WriteXML(fileName, value);
 
-		public static T Deserialize<T>(string fileName)
-		{
-			using (FileStream stream = File.OpenRead(fileName))
-			{
-				return (T)new DataContractSerializer(typeof(T)).ReadObject(stream);
-			}
-		}
+		public static T Deserialize<T>(string fileName) => DataSerializer<T>.ReadXML(fileName);
 	}
 }
