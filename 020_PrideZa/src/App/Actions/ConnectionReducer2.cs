@@ -57,9 +57,9 @@ namespace App.Actions {
                         return state;
                     }
 
-                    // The cast to Project throws InvalidCastException if another IIdeaProject
+                    // The cast to IdeaProject throws InvalidCastException if another IIdeaProject
                     // implementation is passed.
-                    var materialFactory = (IMaterialFactory)((GALVENO.StructModel.Structure.Project)project)
+                    var materialFactory = (IMaterialFactory)((SyneLin.IdeaProject.IdeaProject)project)
                         .FactoriesContainer.GetFactory(typeof(IMaterialFactory), ProjectConstants.DEFAULTTCPMATERIALFACTORY);
                     StructModelContext steelMemberModelBuilderContext = StructModelContext.GetDefaultContext(containerStorage, materialFactory);
                     // Dimensionality and axis orientation come from the calculation settings, so
@@ -91,8 +91,8 @@ namespace App.Actions {
                     state = this.modelBuilderService.GetSteelStructureModel(
                         project,
                         subStructure,
-                        subStructure.Model.Nodes,
-                        subStructure.Model.Members,
+                        subStructure.Geometry,
+                        subStructure.Loading,
                         steelMemberModelBuilderParams);
 
                     return state;
@@ -105,7 +105,7 @@ namespace App.Actions {
                 {
                     // The cast uses as, so a state that is not an ISteelStructureModel causes a
                     // NullReferenceException here.
-                    ILoadCase loadCase = (state as ISteelStructureModel).Project.LoadCases.Find(lc => lc.Id == typedAction.ImperfectionId);
+                    ILoadCase loadCase = (state as ISteelStructureModel).Loading.LoadCases.Find(lc => lc.Id == typedAction.ImperfectionId);
 
                     if (loadCase != null)
                     {

@@ -91,6 +91,11 @@ namespace PrideZa.ViewModels.LoadConfig
         }
 
         /// <summary>
+        /// The page shows the result classes its view hands it (026's ResultClassView), as <see cref="SetModel"/>.
+        /// </summary>
+        internal void BindResults(IList<ResultClassItem> resultClassesItems) => this.SetModel(resultClassesItems);
+
+        /// <summary>
         /// Method fills in the resources
         /// </summary>
         /// <param name="resultClassesItems">List of result clasess items</param>

@@ -30,6 +30,41 @@ namespace SyneLin.ConnectionBuilder {
 
     }
 
+    /// <summary>
+    /// The parameters as a builder starts with them (020's ConnectionReducer2 fills them in).
+    /// </summary>
+    public static SteelMemberModelBuilderParam GetDefaultParam() {
+      return new SteelMemberModelBuilderParam();
+    }
+
+    /// <summary>
+    /// Whether the model is a 2D joint, and whether that joint is limited to the Eurocode's set of
+    /// patterns (020's ConnectionReducer2: the timber and steel joint).
+    /// </summary>
+    public bool Joint2D { get; set; }
+
+    public bool Joint2DLimitedEuroCodesPatternSet { get; set; }
+
+    /// <summary>
+    /// The setters that 020's ConnectionReducer2 fills the parameters through: the context of the
+    /// substructure's model, the commands of its design members, and the kind of joint.
+    /// </summary>
+    public void SetSubStructure(StructModelContext context) {
+      Context = context;
+    }
+
+    public void SetProperties(Dictionary<int, ConnectionPropData> operations) {
+      Operations = operations;
+    }
+
+    public void SetJoint2D(bool joint2D) {
+      Joint2D = joint2D;
+    }
+
+    public void SetJoint2DLimitedEuroCodesPatternSet(bool limited) {
+      Joint2DLimitedEuroCodesPatternSet = limited;
+    }
+
     public StructModelContext Context { get; set; }
 
     public Dictionary<int, ConnectionPropData> Operations { get; set; }

@@ -203,6 +203,10 @@ namespace PrideZa.SMemberStore.States
 
 		public SMemberState()
 		{
+			// A new state (the store's first, or the one a closed project leaves) starts with empty app
+			// states, which the reducers copy and change.
+			AppStatePersistent = new AppStatePersistent();
+			AppStateNotPersistent = new AppStateNotPersistent { DrawingSetup = new DrawingSetup(), ResultsDrawingSetup = new PrideZa.Structure.Presentation.ResultsDrawingSetup() };
 		}
 
 		/// <summary>
@@ -340,5 +344,40 @@ namespace PrideZa.SMemberStore.States
 		public IIdeaProject BimApiModel => Project;
 
 		public InputModel ContainerStorage => Data;
+
+		/// <summary>
+		/// The project's data, its calculation settings and its connections, under the names 051's
+		/// ProjectService compares a state with the saved one by and saves the connections' results.
+		/// </summary>
+		public InputModel ProjectData => Data;
+
+		public PrideZa.Structure.Services.CalculationSettings.CalculationSettings CalculationSettings => Data?.CalculationSettings;
+
+		public Connection Connections => Connection;
+
+		/// <summary>
+		/// The joints after the action (020's SMemberReducers): those that the connection app holds
+		/// edited, where it holds some, else the state's own.
+		/// </summary>
+		public Connection UpdateJointData(Redux.IAction action, PrideZa.SMemberStore.Services.IConnControlServiceMember connControlService)
+		{
+			return connControlService?.FindUpdatedDesignMember(this) ?? Connection;
+		}
+
+		/// <summary>
+		/// The operations that the storage holds for the substructure's design members (by their ids,
+		/// as 079's hidden calculator gathers them for the model builder).
+		/// </summary>
+		public System.Collections.Generic.IList<GALVENO.StructModel.Structure.IDesignMemberOperations> GetMemberOperations(GALVENO.StructModel.Structure.ISubStructure subStructure)
+		{
+			IContainer<GALVENO.StructModel.Structure.IDesignMemberOperations> operations = null;
+			if (subStructure == null || Storage == null || !Storage.TryGetContainer(out operations))
+			{
+				return new System.Collections.Generic.List<GALVENO.StructModel.Structure.IDesignMemberOperations>();
+			}
+
+			var memberIds = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(subStructure.Geometry.DesignMembers, e => e.Id));
+			return System.Linq.Enumerable.ToList(System.Linq.Enumerable.Where(operations, o => System.Linq.Enumerable.Contains(memberIds, o.Id)));
+		}
 	}
 }
