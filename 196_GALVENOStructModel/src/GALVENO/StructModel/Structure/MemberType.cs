@@ -66,10 +66,5 @@ namespace GALVENO.StructModel.Structure
 
 		/// <summary>The name 105's SIA report settings use for PadFoundation.</summary>
 		Pad_Footing = PadFoundation,
-
-		/// <summary>The kinds of 105's single-check window that have none here: a member of load finite elements and a 2D diaphragm.</summary>
-		LOAD_FINITE_ELEMENT = 8192,
-
-		DIAPHRAGM_2D = 16384,
 	}
 }
