@@ -36,12 +36,11 @@ namespace PrideZa.SMember
 			containerRegistry.RegisterInstance<IApplicationConfig>(config);
 			containerRegistry.RegisterSingleton<IStateHistory<SMemberState>, StateHistory<SMemberState>>();
 			containerRegistry.RegisterSingleton<ITelemetryService, TelemetryService>();
-			containerRegistry.RegisterSingleton<IConnControlServiceMember, ConnectionAutomationClientGRPC>();
-			containerRegistry.RegisterSingleton<ICalculationService, CalculationService>();
-			containerRegistry.RegisterSingleton<ICheckService, CheckService>();
-			containerRegistry.RegisterSingleton<IReportService, ReportService>();
+			// The connection app's client (ConnectionAutomationClientGRPC), the calculation (110's CalculationService), the checks
+			// (110's CheckService), the report (ReportService) and the 3D presentation (PresentationService) are kept out (LeftOut.props):
+			// nothing stands registered for IConnControlServiceMember, ICalculationService, ICheckService, IReportService and
+			// IPresentationService, so the store, which takes the connection app's client, and OnInitialized stop where they resolve them.
 			containerRegistry.RegisterSingleton<IExternalCheckService, ExternalCheckService>();
-			containerRegistry.RegisterSingleton<IPresentationService, PresentationService>();
 			containerRegistry.RegisterSingleton<IProjectService, ProjectService>();
 			containerRegistry.RegisterSingleton<IAutomationHosting, MemberAutomationHostingGrpc>();
 			containerRegistry.RegisterSingleton<IMprlManager, MprlManager>();

@@ -42,6 +42,13 @@ using Unity;
 
 namespace PrideZa.SMember
 {
+	// The joints' model class (SyneLin.Connections.Model) is meant: the namespace PrideZa.ConnectionModel would hide it.
+	using ConnectionModel = SyneLin.Connections.Model.ConnectionModel;
+	// The concrete check's action creator (ExternalCheckActionCreator.RunCalculation) is dispatched as an asynchronous creator, whose task the module continues.
+	using CI.Common.Store.Actions;
+	// The summary of the results is PrideZa.Structure.Presentation.ResultsData's.
+	using ResultsData = PrideZa.Structure.Presentation.ResultsData;
+
 	public partial class SMemberModule : Prism.Modularity.IModule
 	{
 		private const string CurrentSubStructureIdProperty = "current-substructure-id";
@@ -86,6 +93,7 @@ namespace PrideZa.SMember
 				if (!ProgramArguments.Current.TryGetValue("analysisType", out analysisType))
 					analysisType = AnalysisModel.SolverAnalysisType.MNA;
 
+				// FemResults' models go back in the order the creators take them (analysis, frame, frame NLA, imported), as the module orders its MnaModel, LbaModel, GmnaModel, GmniaModel.
 				switch (analysisType)
 				{
 					case AnalysisModel.SolverAnalysisType.LA:
@@ -99,7 +107,7 @@ namespace PrideZa.SMember
 							// Concrete LA runs the FEM calculation first, so the
 							// reinforced-concrete check below is built on the FEM models this call
 							// stores.
-							await CalculationHelpers.CalculateAsync(store, calculationService, checkService, null, analysisType, femResults?.MnaModel, femResults?.LbaModel, femResults?.GmnaModel, femResults?.GmniaModel, null);
+							await CalculateActionCreator.CalculateAsync(store, calculationService, checkService, null, analysisType, femResults?.AnalysisModel, femResults?.AnalysisModelFrame, femResults?.AnalysisModelFrameNLA, femResults?.AnalysisModelImported, null);
 
 							var externalCheckService = containerProvider.Resolve<IExternalCheckService>();
 							var inputModel = state.InputModel;
@@ -108,7 +116,7 @@ namespace PrideZa.SMember
 							// after the reinforced-concrete check has run, on both the
 							// early-return path and the completion path.
 							var previousServiceLocator = ServiceLocator.Current;
-							var rcsParameters = RcsHelpers.GetRcsParameters(store, designMembers, null);
+							var rcsParameters = ExternalCheckActionCreator.GetRcsParameters(store, designMembers, null);
 
 							var results = state.Results;
 							// Earlier reinforced-concrete results are disposed and cleared before
@@ -137,7 +145,7 @@ namespace PrideZa.SMember
 							app.Dispatcher.Invoke(() =>
 							{
 								var currentResults = store.GetState().Results?.FemResults;
-								var dispatchValue = store.Dispatch(RcsHelpers.GetRcsSetAction(externalCheckService, analysisType, currentResults?.MnaModel, currentResults?.LbaModel, currentResults?.GmniaModel, null, rcsParameters, SynchronizationContext.Current.Send));
+								var dispatchValue = store.Dispatch(ExternalCheckActionCreator.RunCalculation(externalCheckService, analysisType, currentResults?.AnalysisModel, currentResults?.AnalysisModelFrame, currentResults?.AnalysisModelImported, null, rcsParameters, SynchronizationContext.Current.Send));
 								// The report and the exit happen only when the dispatched task
 								// completes, and they run whether that task succeeded or faulted.
 								// The outer await does not wait for this continuation, so the
@@ -154,7 +162,7 @@ namespace PrideZa.SMember
 						else
 						{
 							var femResults = store.GetState().Results?.FemResults;
-							await CalculationHelpers.CalculateAsync(store, calculationService, checkService, null, analysisType, femResults?.MnaModel, femResults?.LbaModel, femResults?.GmnaModel, femResults?.GmniaModel, null);
+							await CalculateActionCreator.CalculateAsync(store, calculationService, checkService, null, analysisType, femResults?.AnalysisModel, femResults?.AnalysisModelFrame, femResults?.AnalysisModelFrameNLA, femResults?.AnalysisModelImported, null);
 							SolveAndExport(outputDir, store, reportService);
 						}
 
@@ -166,10 +174,10 @@ namespace PrideZa.SMember
 						// LBA needs MNA results, so MNA is calculated first and the LBA step reads
 						// the state that MNA produced.
 						var mnaResults = store.GetState().Results?.FemResults;
-						await CalculationHelpers.CalculateAsync(store, calculationService, checkService, null, AnalysisModel.SolverAnalysisType.MNA, mnaResults?.MnaModel, mnaResults?.LbaModel, mnaResults?.GmnaModel, mnaResults?.GmniaModel, null);
+						await CalculateActionCreator.CalculateAsync(store, calculationService, checkService, null, AnalysisModel.SolverAnalysisType.MNA, mnaResults?.AnalysisModel, mnaResults?.AnalysisModelFrame, mnaResults?.AnalysisModelFrameNLA, mnaResults?.AnalysisModelImported, null);
 
 						var femResults = store.GetState().Results?.FemResults;
-						await CalculationHelpers.CalculateAsync(store, calculationService, checkService, null, analysisType, femResults?.MnaModel, femResults?.LbaModel, femResults?.GmnaModel, femResults?.GmniaModel, null);
+						await CalculateActionCreator.CalculateAsync(store, calculationService, checkService, null, analysisType, femResults?.AnalysisModel, femResults?.AnalysisModelFrame, femResults?.AnalysisModelFrameNLA, femResults?.AnalysisModelImported, null);
 						SolveAndExport(outputDir, store, reportService);
 						break;
 					}
@@ -179,13 +187,13 @@ namespace PrideZa.SMember
 						// GMNIA chains MNA, then LBA, then GMNIA. Each step re-reads the store so
 						// it gets the FEM models stored by the step before it.
 						var mnaResults = store.GetState().Results?.FemResults;
-						await CalculationHelpers.CalculateAsync(store, calculationService, checkService, null, AnalysisModel.SolverAnalysisType.MNA, mnaResults?.MnaModel, mnaResults?.LbaModel, mnaResults?.GmnaModel, mnaResults?.GmniaModel, null);
+						await CalculateActionCreator.CalculateAsync(store, calculationService, checkService, null, AnalysisModel.SolverAnalysisType.MNA, mnaResults?.AnalysisModel, mnaResults?.AnalysisModelFrame, mnaResults?.AnalysisModelFrameNLA, mnaResults?.AnalysisModelImported, null);
 
 						var lbaResults = store.GetState().Results?.FemResults;
-						await CalculationHelpers.CalculateAsync(store, calculationService, checkService, null, AnalysisModel.SolverAnalysisType.LBA, lbaResults?.MnaModel, lbaResults?.LbaModel, lbaResults?.GmnaModel, lbaResults?.GmniaModel, null);
+						await CalculateActionCreator.CalculateAsync(store, calculationService, checkService, null, AnalysisModel.SolverAnalysisType.LBA, lbaResults?.AnalysisModel, lbaResults?.AnalysisModelFrame, lbaResults?.AnalysisModelFrameNLA, lbaResults?.AnalysisModelImported, null);
 
 						var femResults = store.GetState().Results?.FemResults;
-						await CalculationHelpers.CalculateAsync(store, calculationService, checkService, null, analysisType, femResults?.MnaModel, femResults?.LbaModel, femResults?.GmnaModel, femResults?.GmniaModel, null);
+						await CalculateActionCreator.CalculateAsync(store, calculationService, checkService, null, analysisType, femResults?.AnalysisModel, femResults?.AnalysisModelFrame, femResults?.AnalysisModelFrameNLA, femResults?.AnalysisModelImported, null);
 						SolveAndExport(outputDir, store, reportService);
 						break;
 					}
@@ -257,7 +265,8 @@ namespace PrideZa.SMember
 
 			RegionManager.RegisterViewWithRegion("ContentRegion", typeof(ContentView));
 			RegionManager.RegisterViewWithRegion("DataRegion", typeof(DataView));
-			RegionManager.RegisterViewWithRegion("RibbonRegion", typeof(RibbonView));
+			// The ribbon (051's Views.Ribbon.RibbonView) is kept out: its backstage view's markup is in no file and the ribbon's view model calls some 60 classes in no file.
+			// RegionManager.RegisterViewWithRegion("RibbonRegion", typeof(RibbonView));
 			RegionManager.RegisterViewWithRegion("StatusBarRegion", typeof(StatusBarView));
 
 			var eventAggregator = containerProvider.Resolve<IEventAggregator>();

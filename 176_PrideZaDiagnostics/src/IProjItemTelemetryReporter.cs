@@ -29,5 +29,10 @@ namespace PrideZa.Diagnostics
         /// The program was started on a project of the given kind.
         /// </summary>
         void NewProgramStartEvent(string sessionId, ProjectType projectType, string projectKind);
+
+        /// <summary>
+        /// A calculation of a model ended as the status tells.
+        /// </summary>
+        void SendCalculationEvent(CalculationTelemetryEvent calculation, GALVENO.ServiceTypes.CalculationControl.CalculationStatus status);
     }
 }

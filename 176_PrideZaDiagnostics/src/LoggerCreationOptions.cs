@@ -94,5 +94,11 @@ namespace PrideZa.Diagnostics
         /// One logger under one name, as <see cref="Shared"/> (115's requested features storage).
         /// </summary>
         Singleton = Shared,
+
+        /// <summary>
+        /// The logger asked for when its class is first used (020's calculation creator): every
+        /// logger is, so the same as <see cref="Default"/>.
+        /// </summary>
+        InitLogger = Default,
     }
 }

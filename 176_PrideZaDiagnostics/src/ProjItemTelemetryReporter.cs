@@ -30,6 +30,9 @@ namespace PrideZa.Diagnostics
         public void NewProgramStartEvent(string sessionId, ProjectType projectType, string projectKind)
             => Record(sessionId, "program_start", $"{projectType} {projectKind}");
 
+        public void SendCalculationEvent(CalculationTelemetryEvent calculation, GALVENO.ServiceTypes.CalculationControl.CalculationStatus status)
+            => Record(calculation.ModelName, "calculation", $"{calculation.DesignCode} {status}");
+
         public void Dispose()
         {
             disposed = true;

@@ -209,5 +209,11 @@ namespace SyneLin.Connections.Model
 		{
 			return plates.Count == 0 ? 1 : plates.Keys.Max() + 1;
 		}
+
+		/// <summary>
+		/// The application the joints are modelled in, for all models alike: 051's member module sets
+		/// 1 when it starts.
+		/// </summary>
+		public static int ApplicationMode { get; set; }
 	}
 }

@@ -55,6 +55,18 @@ namespace SyneLin
 
 		void UpdateResult(IServiceInputParam sourceProj);
 
+		/// <summary>The project's folder (the root of its location), as the member module names it.</summary>
+		string ProjectFolder { get; }
+
+		/// <summary>
+		/// The folder under which the project's telemetry keeps its sessions (051's TelemetryService); taken as the project's temp
+		/// folder, whose subfolders' telemetry files 020's CloseProjectAction copies into the project when it closes.
+		/// </summary>
+		string NetworkId { get; }
+
+		/// <summary>The project's settings (its design code), as the member module reads them; null while the project has no info.</summary>
+		PrideZa.Store.IProjectSettingsCBT Settings { get; }
+
 		/// <summary>The project's model data (its service input), as 051's ContainerStorageService reads it.</summary>
 		IServiceInputParam ProjectData { get; }
 	}

@@ -617,6 +617,17 @@ namespace SyneLin.IdeaProject
 			ServiceInputParam.CheckResultStorage = null;
 		}
 
+		public string ProjectFolder => ProjectLocation?.Root;
+
+		public string NetworkId => ProjectLocation?.TempDir;
+
+		public PrideZa.Store.IProjectSettingsCBT Settings => ProjectInfo == null ? null : new PrideZa.Store.ProjectSettingsCBT
+		{
+			CountryCode = ProjectInfo.DesignCode,
+			DesignSubcode = ProjectInfo.DesignSubcode,
+			ProjectPath = ProjectFolder,
+		};
+
 		public IServiceInputParam ProjectData => ServiceInputParam;
 	}
 }

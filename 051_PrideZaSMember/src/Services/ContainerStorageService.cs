@@ -69,6 +69,15 @@ namespace PrideZa.SMember.Services
             Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new Action(mem.DispatchRefresh));
         }
 
+        /// <summary>
+        /// The state whose project's repository is followed, as 051's member module hands it over on
+        /// each change of the project: its repository's updates are subscribed to.
+        /// </summary>
+        public void Set(SMemberState state)
+        {
+            SubscribeEvents(state);
+        }
+
         public void Dispose()
         {
             // Unsubscribes from the repository in the current state, which must be the one

@@ -123,6 +123,17 @@ namespace PrideZa.Configurator.FakeData
             throw new NotImplementedException();
         }
 
+        public string ProjectFolder => this.projectLocation?.Root;
+
+        public string NetworkId => this.projectLocation?.TempDir;
+
+        public PrideZa.Store.IProjectSettingsCBT Settings => this.projectInfo == null ? null : new PrideZa.Store.ProjectSettingsCBT
+        {
+            CountryCode = this.projectInfo.DesignCode,
+            DesignSubcode = this.projectInfo.DesignSubcode,
+            ProjectPath = this.ProjectFolder,
+        };
+
         public GALVENO.Services.Common.IServiceInputParam ProjectData => this.ServiceInputParam;
     }
 }

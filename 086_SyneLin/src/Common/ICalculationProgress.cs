@@ -13,5 +13,8 @@ namespace SyneLin.Common
 		void Report(double value, string message);
 
 		void SetProgress(double value, string message);
+
+		/// <summary>Shows a message with its details (020's external check shows the exception that ended it).</summary>
+		void Message(string message, string details);
 	}
 }

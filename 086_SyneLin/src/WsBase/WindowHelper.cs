@@ -43,5 +43,17 @@ namespace SyneLin.WsBase
 					bounds.Width.ToString(CultureInfo.InvariantCulture), bounds.Height.ToString(CultureInfo.InvariantCulture), window.WindowState.ToString()));
 			};
 		}
+
+		/// <summary>
+		/// The main window keeps its place between runs (051's member module hands it the app's main
+		/// window when it starts); with no window there is nothing to keep.
+		/// </summary>
+		public static void Initialize(Window window)
+		{
+			if (window != null)
+			{
+				RestorePlacement(window);
+			}
+		}
 	}
 }

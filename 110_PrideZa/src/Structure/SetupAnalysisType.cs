@@ -9,5 +9,11 @@ namespace PrideZa.Structure
 		public AnalysisModel.SolverAnalysisType AnalysisType { get; set; }
 
 		public StructureModelType ModelType { get; set; }
+
+		/// <summary>The analysis (020's calculation creator sets it on a new setup after a run).</summary>
+		public void SetSolverAnalysisType(AnalysisModel.SolverAnalysisType analysisType) => AnalysisType = analysisType;
+
+		/// <summary>The model the analysis was run on.</summary>
+		public void SetRequiredModel(StructureModelType modelType) => ModelType = modelType;
 	}
 }

@@ -36,6 +36,9 @@ namespace PrideZa.Structure.Presentation
         CrackWidth,
         StressLimitation,
         Deflection,
-        Undefined
+        Undefined,
+        // Named by 020's CalculateActionCreator (the concrete frame LBA's and NLA's results).
+        CompressiveStrain,
+        CompressiveStress
     }
 }

@@ -98,5 +98,10 @@ namespace PrideZa.Structure.Presentation
         /// Structural model instance
         /// </summary>
         IContainerStorage StructModel { get; }
+
+        /// <summary>
+        /// The project's structural model, which 051's member module refreshes before it writes the report.
+        /// </summary>
+        GALVENO.StructModel.IStructuralModel ModelData { get; }
     }
 }

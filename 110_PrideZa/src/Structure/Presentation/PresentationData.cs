@@ -54,5 +54,7 @@ namespace PrideZa.Structure.Presentation
         public ISubStructure SubStructure { get; set; }
 
         public CI.DataModel.IContainerStorage StructModel { get; set; }
+
+        public GALVENO.StructModel.IStructuralModel ModelData => Project?.ServiceInputParam?.StructuralModel;
     }
 }

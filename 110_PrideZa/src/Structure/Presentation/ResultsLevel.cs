@@ -15,6 +15,8 @@ namespace PrideZa.Structure.Presentation
         /// </summary>
         Section,
         // Named by 051's ResultsDataViewModel (another version of the results' presentation).
-        None
+        None,
+        // Named by 020's CalculateActionCreator (the concrete frame NLA's results).
+        Concrete
     }
 }

@@ -77,7 +77,11 @@ namespace PrideZa.Structure.Presentation
         // Named by 051's ResultsColorSpectrumViewModel (another version of the results' presentation).
         Fem,
         // Named by 020's MemberStateReducer: the summary the results view falls back to after an edit.
-        Summary
+        Summary,
+        // Named by 020's CalculateActionCreator: what a results drawing shows after a frame MNA, an LBA and a concrete frame NLA.
+        NormalForce,
+        SafetyFactor,
+        PresentationValue
     }
 
 }

@@ -38,6 +38,22 @@ namespace PrideZa.Structure.Services
             
     public IWsCallback Progress { get; set; }
     public IAppSettings AppSettings { get; set; }
+
+    /// <summary>
+    /// The member input's fatigue loads, which 020's calculation creator hands on: no built line
+    /// sets or reads them, and what they hold is in no file.
+    /// </summary>
+    public object FatigueLoads { get; set; }
+
+    /// <summary>
+    /// What 020's external check creator hands the check beside the models: the member app's
+    /// material (steel or concrete), the program's version, the check's reporter and the
+    /// connection the connection app shows. No built line reads them.
+    /// </summary>
+    public SyneLin.WsLibCssService.MaterialType TypeOfSMemberApplication { get; set; }
+    public string Version { get; set; }
+    public object Reporter { get; set; }
+    public int ConnectionId { get; set; }
   }
 
   public class RcsCalculationParameters : CalculationParameters, IRcsCalculationParameters

@@ -1,6 +1,8 @@
 namespace PrideZa.SMemberStore.Actions
 {
     using global::App.Actions;
+    using CI.Common.CheckMember;
+    using CI.Common.Store.Actions;
     using CI.ProjectData;
     using GALVENO.Services.NonConformity;
     using GALVENO.StructModel.Loading;
@@ -38,9 +40,10 @@ namespace PrideZa.SMemberStore.Actions
             // Marks the store as calculating before any await, so the flag is already set while
             // validation and the solver run.
             logger.LogTrace(nameof(CalculateActionCreator) + "." + nameof(CalculateAsync) + "(analysisType: " + analysisType.ToString() + ")");
-            // Every exit path below dispatches SetCalculatingAction(false); a new early return
+            // Every exit path below dispatches SetBusyStateAction(false); a new early return
             // must do the same or the calculating flag stays set.
-            store.Dispatch(new CompositeAction(new SetCalculatingAction(true)).Then(new CalculateAsyncAction()));
+            // The calculating flag of the other version is the app state's busy flag here (SetBusyStateAction).
+            store.Dispatch(new ActionSequence(new SetBusyStateAction(true)).Then(new CalculateAsyncAction()));
 
             // The state is read once, so all parameters, telemetry and drawing setups come from
             // this snapshot even if the store changes during the awaits.
@@ -56,20 +59,21 @@ namespace PrideZa.SMemberStore.Actions
             parameters.AnalysisModelFrameNLA = analysisModelFrameNLA;
             parameters.AnalysisModelImported = analysisModelImported;
             parameters.AnalysisType = analysisType;
-            parameters.FatigueLoads = state.MemberInput.FatigueLoads;
-            parameters.ProjectData = state.ProjectData;
-            parameters.CodeSettings = new CodeSettingsParameters(state.Model.CodeSetup, state.MemberInput.DesignCode);
-            parameters.Progress = progress;
+            parameters.FatigueLoads = state.InputModel.FatigueLoads;
+            parameters.Model = state.GeneratedModel;
+            // Taken as the code settings of the other version: the calculation settings that the built calculation reads.
+            parameters.CalculationSettings = state.InputModel.CalculationSettings;
+            parameters.Progress = (IWsCallback)progress;
             parameters.AppSettings = state.Settings.AppSettings;
 
             logger.LogTrace(nameof(CalculateActionCreator) + "." + nameof(CalculateAsync) + "(" + nameof(parameters) + ")");
             // A non-null result means the inputs failed validation; the solver is then never run
             // and only the issues are stored.
-            INonConformityIssues nonConformityIssues = await calculationService.ValidateCalculationConditionsAsync(parameters);
+            INonConformityIssues nonConformityIssues = await calculationService.ValidateAsync(parameters);
             if (nonConformityIssues != null)
             {
                 // The issues and the cleared calculating flag go out as one composite action.
-                store.Dispatch(new CompositeAction(new SetNonConformityIssuesAction(nonConformityIssues.Issues)).Then(new SetCalculatingAction(false)));
+                store.Dispatch(new ActionSequence(new AddNonConformityAction(nonConformityIssues.NonConformity)).Then(new SetBusyStateAction(false)));
                 return;
             }
             logger.LogTrace($"{nameof(CalculateActionCreator)}.{nameof(CalculateAsync)} (analysisType: {analysisType} Calculation finished");
@@ -80,7 +84,7 @@ namespace PrideZa.SMemberStore.Actions
             Stopwatch sw = new Stopwatch();
 
             // Any exception thrown by the solver call is not caught here, so
-            // SetCalculatingAction(false) is not dispatched on that path.
+            // SetBusyStateAction(false) is not dispatched on that path.
             FemResults femResult = null;
 
             // Only the solver call is timed; validation is outside the measured interval.
@@ -89,17 +93,17 @@ namespace PrideZa.SMemberStore.Actions
             sw.Stop();
 
             // A missing error log counts as a failure as much as an unsuccessful one.
-            if (femResult.ErrorLog == null || !femResult.ErrorLog.Success)
+            if (femResult.SolverStatus == null || !femResult.SolverStatus.Result)
             {
                 logger.LogDebug(nameof(CalculateActionCreator) + "." + nameof(CalculateAsync) + " Calculation finished with error in {0}", sw.Elapsed);
 
                 // Telemetry reports FatalError for every failed run, whatever non-conformity is
                 // chosen below.
-                telemetryService.Telemetry.SendCalculationEvent(new CalculationTelemetryEvent(state.MemberInput.DesignCode, state.Model.Info.Name), CalculationStatus.FatalError);
+                telemetryService.TelemetryReporter.SendCalculationEvent(new CalculationTelemetryEvent(state.InputModel.CountryCode, state.InputModel.Name), GALVENO.ServiceTypes.CalculationControl.CalculationStatus.FatalError);
                 // The issue type is chosen from the analysis type, the project data and the error
                 // log.
                 GALVENO.Services.NonConformity.INonConformityIssue nonConformityIssue = CalculateActionCreator.GetResultNotCorrect(parameters, femResult);
-                store.Dispatch(new CompositeAction(new SetNonConformityIssueAction(nonConformityIssue)).Then(new SetCalculatingAction(false)));
+                store.Dispatch(new ActionSequence(new AddNonConformityAction(nonConformityIssue)).Then(new SetBusyStateAction(false)));
 
                 return;
             }
@@ -109,18 +113,18 @@ namespace PrideZa.SMemberStore.Actions
             }
 
             // refresh results
-            ResultsAction resultsAction = CalculateActionCreator.GetResults(checkService, state.ProjectData, analysisType, femResult, state.Model.Loading.LoadingItems.ItemFactory, state.Settings.AppSettings);
+            ResultsAction resultsAction = CalculateActionCreator.GetResults(checkService, state.GeneratedModel, analysisType, femResult, state.InputModel.StructuralModel.LoadingFactory, state.Settings.AppSettings);
 
             // Both drawing setups are cloned and adjusted here, so the presentation state in the
             // snapshot is not changed in place.
-            DrawingSetup drawingSetup = CalculateActionCreator.GetConnectionDrawingSetup(state.Presentation.DrawingSetup, analysisType);
-            ResultsDrawingSetup resultsDrawingSetup = CalculateActionCreator.GetResultsDrawingSetup(analysisType, state.MemberInput.AnalysisMergedModel, state.Presentation.ResultsDrawingSetup);
+            DrawingSetup drawingSetup = CalculateActionCreator.GetConnectionDrawingSetup(state.AppStateNotPersistent.DrawingSetup, analysisType);
+            ResultsDrawingSetup resultsDrawingSetup = CalculateActionCreator.GetResultsDrawingSetup(analysisType, state.InputModel.ModelBuildingType, state.AppStateNotPersistent.ResultsDrawingSetup);
 
             SetFemResultsAction femResultsAction = new SetFemResultsAction();
-            femResultsAction.FemResults = femResult;
+            femResultsAction.Result = femResult;
             // The FEM results are dispatched before the derived results action, then both drawing
             // setups, and the calculating flag is cleared last in the same composite action.
-            store.Dispatch(new CompositeAction(femResultsAction).Then(resultsAction).Then(new SetDrawingSetupAction(drawingSetup)).Then(new SetResultsDrawingSetupAction(resultsDrawingSetup)).Then(new SetCalculatingAction(false)));
+            store.Dispatch(new ActionSequence(femResultsAction).Then(resultsAction).Then(new SetDrawingSetupAction(drawingSetup)).Then(new SetResultsDrawingSetupAction(resultsDrawingSetup)).Then(new SetBusyStateAction(false)));
         }
 
         /// <summary>
@@ -133,24 +137,24 @@ namespace PrideZa.SMemberStore.Actions
             // default non-conformity before the error log is looked at.
             if (calculationParameters.AnalysisType == SolverAnalysisType.CsFrameNla || calculationParameters.AnalysisType == SolverAnalysisType.CsFrameGmniaNla)
             {
-                if (!IsRsc(calculationParameters.ProjectData))
+                if (!IsRsc(calculationParameters.Model))
                 {
                     return new DefaultNonConformity();
                 }
             }
 
-            if (femResults.ErrorLog != null)
+            if (femResults.SolverStatus != null)
             {
                 // Only these error codes carry the solver's own message through to the user.
-                if (femResults.ErrorLog.ErrorCode == 110 || femResults.ErrorLog.ErrorCode == 102 || femResults.ErrorLog.ErrorCode == 13501)
+                if (femResults.SolverStatus.ErrorCode == 110 || femResults.SolverStatus.ErrorCode == 102 || femResults.SolverStatus.ErrorCode == 13501)
                 {
-                    return new DescribedNonConformity(femResults.ErrorMessage);
+                    return new DescribedNonConformity(femResults.SolverStatus.Output);
                 }
             }
 
             // Reached when no error log exists at all; the run is still reported as failed by the
             // caller.
-            if (femResults.ErrorLog == null)
+            if (femResults.SolverStatus == null)
             {
                 return new SucccessCalculationNonConformity();
             }
@@ -169,15 +173,16 @@ namespace PrideZa.SMemberStore.Actions
             if (projectData is ISteelStructureModel steelModel)
             {
 
-                foreach (var member in steelModel.SubstructureModels.AllMembers)
+                // The other version's representing member is the design member in the substructure here; its cross-section is its members'.
+                foreach (var member in steelModel.Geometry.MembersInSubstructure)
                 {
                     // Representing is dereferenced here before the null check on the next line, so
                     // a null Representing throws instead of setting the result to false.
-                    if (member.Representing.ConnectedMemberType == ConnectedMemberType.Member)
+                    if (member.DesignMember.Type == ConnectedMemberType.Member)
                     {
-                        if (member.Representing != null)
+                        if (member.DesignMember != null)
                         {
-                            if (member.Representing.CrossSection == null)
+                            if (member.DesignMember.DesignMember.Members.GetCrossSection() == null)
                             {
                                 result = false;
                             }
@@ -203,10 +208,10 @@ namespace PrideZa.SMemberStore.Actions
         /// </summary>
         private static DrawingSetup GetConnectionDrawingSetup(DrawingSetup setup, SolverAnalysisType analysisType)
         {
-            DrawingSetup newSetup = setup.Clone();
+            DrawingSetup newSetup = setup.GetShallowCopy();
             if (analysisType != SolverAnalysisType.FrameMNA && analysisType != SolverAnalysisType.CsFrameNla && analysisType != SolverAnalysisType.FrameLBA && analysisType != SolverAnalysisType.CsFrameGmniaNla)
             {
-                newSetup.RenderingMode = GALVENO.UI.RenderingMode.Flat;
+                newSetup.RenderingMode = RenderingMode.Flat;
             }
 
             return newSetup;
@@ -221,12 +226,12 @@ namespace PrideZa.SMemberStore.Actions
         /// <returns><see cref="ResultsDrawingSetup"/></returns>
         private static ResultsDrawingSetup GetResultsDrawingSetup(SolverAnalysisType analysisType, Structure.StructureModelType analysisMergedModel, ResultsDrawingSetup setup)
         {
-            var res = setup.Clone();
+            var res = setup.GetShallowCopy();
             SetupAnalysisType setupAnalysisType = new SetupAnalysisType();
             setupAnalysisType.SetSolverAnalysisType(analysisType);
             setupAnalysisType.SetRequiredModel(analysisMergedModel);
 
-            res.SetupAnalysisType = setupAnalysisType;
+            res.AnalysisType = setupAnalysisType;
 
             switch (analysisType)
             {
@@ -241,15 +246,15 @@ namespace PrideZa.SMemberStore.Actions
                     // ConcreteDrawingSettings is read, changed and assigned back. If it is a
                     // struct, changing it without the reassignment would alter only a copy.
                     ConcreteDrawingSettings strainSettings = res.ConcreteDrawingSettings;
-                    strainSettings.PresentationValue = ConcretePresentationValueType.CompressiveStrain;
+                    strainSettings.ConcreteCheckResultType = ConcretePresentationValueType.CompressiveStrain;
                     res.ConcreteDrawingSettings = strainSettings;
                     break;
                 case SolverAnalysisType.CsFrameNla:
                 case SolverAnalysisType.CsFrameGmniaNla:
                     res.ResultsType = ResultsType.PresentationValue;
                     ConcreteDrawingSettings concreteSettings = res.ConcreteDrawingSettings;
-                    concreteSettings.PresentationValue = ConcretePresentationValueType.CompressiveStress;
-                    concreteSettings.ConcreteResultLevel = ResultsLevel.Concrete;
+                    concreteSettings.ConcreteCheckResultType = ConcretePresentationValueType.CompressiveStress;
+                    concreteSettings.ResultsLevel = ResultsLevel.Concrete;
                     res.ConcreteDrawingSettings = concreteSettings;
                     break;
                 // MNA, GMNIA and any other type show strain by default.
@@ -274,34 +279,34 @@ namespace PrideZa.SMemberStore.Actions
             {
                 case SolverAnalysisType.MNA:
                     SetMnaResultsAction results = new SetMnaResultsAction();
-                    results.Results = (checkService.GetMnaResults(projectData, femResults));
+                    results.Results = (checkService.EvaluateMna(projectData, femResults));
                     return results;
                 case SolverAnalysisType.LBA:
                 case SolverAnalysisType.FrameLBA:
-                    StabilityAnalysisResults stabilityAnalysisResults = checkService.GetLbaResults(projectData, femResults);
+                    StabilityAnalysisResults stabilityAnalysisResults = checkService.EvaluateLba(projectData, femResults);
                     SetLbaResultsAction lbaResults = new SetLbaResultsAction();
-                    lbaResults.LbaResults = stabilityAnalysisResults;
+                    lbaResults.Results = stabilityAnalysisResults;
                     // The loading item factory, not a results object, is what is stored as
                     // StabilityResults for both LBA types.
-                    lbaResults.StabilityResults = loadingParameters;
+                    lbaResults.LoadingFactory = loadingParameters;
                     return lbaResults;
                 case SolverAnalysisType.GMNIA:
                     SetGmniaResultsAction gmniaResults = new SetGmniaResultsAction();
-                    gmniaResults.GmniaResults = (checkService.GetGmniaResults(projectData, femResults));
+                    gmniaResults.Results = (checkService.EvaluateGmnia(projectData, femResults));
                     return gmniaResults;
                 case SolverAnalysisType.FrameMNA:
                     SetFrameLinResultsAction frameLin = new SetFrameLinResultsAction();
                     // Frame MNA takes the raw solver result data directly, without going through
                     // the check service.
-                    frameLin.FrameAnalysisResult = (femResults.ResultData);
+                    frameLin.FrameAnalysisResult = (femResults.ResultsData);
                     return frameLin;
                 case SolverAnalysisType.CsFrameNla:
                     SetFrameNlaResultsAction frameNla = new SetFrameNlaResultsAction();
-                    frameNla.FrameAnalysisResults = checkService.GetMnlaResults(projectData, femResults, appSettings);
+                    frameNla.Results = checkService.EvaluateFrameNla(projectData, femResults, appSettings);
                     return frameNla;
                 case SolverAnalysisType.CsFrameGmniaNla:
                     SetFrameGmniaResultsAction frameGmnia = new SetFrameGmniaResultsAction();
-                    frameGmnia.FrameAnalysisResults = checkService.GetGmnlaResults(projectData, femResults, appSettings);
+                    frameGmnia.Results = checkService.EvaluateFrameGmnia(projectData, femResults, appSettings);
                     return frameGmnia;
                 default:
                     // Thrown after a successful solve, so an unsupported type still leaves the

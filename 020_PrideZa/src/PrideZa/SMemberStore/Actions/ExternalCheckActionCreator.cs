@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 using AnalysisModel;
@@ -6,6 +7,8 @@ using CI.Common.Reporters;
 using CI.Common.Store.Actions;
 using GALVENO.Services.NonConformity;
 using SyneLin.Common;
+using App.Actions;
+using PrideZa.SMemberStore.Nonconformities;
 using PrideZa.SMemberStore.States;
 using PrideZa.Structure.Services;
 using Redux;
@@ -14,6 +17,44 @@ namespace PrideZa.SMemberStore.Actions
 {
 	public static class ExternalCheckActionCreator
 	{
+		/// <summary>
+		/// The check's parameters for the given members of the current substructure (051's member
+		/// module hands them to <see cref="RunCalculation"/>): the project, the generated model, the
+		/// settings, the FEM results and the storage of the state, each member handed to the check
+		/// as the reinforced design member of its design member. 051's ReinforcementTools (kept out)
+		/// makes them of another version of the state.
+		/// </summary>
+		public static IRcsCalculationParameters GetRcsParameters(IStore<SMemberState> store, System.Collections.Generic.IList<GALVENO.StructModel.Structure.IDesignMemberInSubStructure> designMembers, Action<double, string> progress = null)
+		{
+			SMemberState state = store.GetState();
+			InputModel inputModel = state.InputModel;
+
+			RcsCalculationParameters parameters = new RcsCalculationParameters();
+			parameters.IdeaProject = state.Project;
+			parameters.ServiceInputParam = state.Project?.ProjectData;
+			parameters.Model = state.GeneratedModel;
+			parameters.AppSettings = state.Settings?.AppSettings;
+			parameters.CalculationSettings = inputModel?.CalculationSettings;
+			parameters.FemResults = state.Results?.FemResults;
+			parameters.Substructure = inputModel?.SubStructure;
+			parameters.Storage = state.Storage;
+			if (state.Project?.ProjectLocation != null && inputModel != null)
+			{
+				parameters.WorkingDir = ProjectsDirectoryStructureHelper.GetSubstructureWorkingDir(state.Project.ProjectLocation, inputModel.CurrentSubStructureId);
+			}
+
+			parameters.DesignMembers = new System.Collections.Generic.List<GALVENO.StructModel.Structure.IReinforcedDesignMember>();
+			foreach (GALVENO.StructModel.Structure.IDesignMemberInSubStructure dm in designMembers ?? new System.Collections.Generic.List<GALVENO.StructModel.Structure.IDesignMemberInSubStructure>())
+			{
+				GALVENO.StructModel.Structure.ReinforcedDesignMember memberDm = new GALVENO.StructModel.Structure.ReinforcedDesignMember();
+				memberDm.Id = dm.DesignMember.Id;
+				memberDm.DesignMember = dm.DesignMember;
+				parameters.DesignMembers.Add(memberDm);
+			}
+
+			return parameters;
+		}
+
 		public static AsyncActionsCreator<SMemberState> RunCalculation(IExternalCheckService checkService, SolverAnalysisType analysisType, IAnalysisModel analysisModel,
 			IAnalysisModel analysisModelFrame, IAnalysisModel analysisModelImported, ICalculationProgress progress, IRcsCalculationParameters rcsParameters, Action<SendOrPostCallback, object> synchronizationContextSendOrPost)
 		{
@@ -27,39 +68,42 @@ namespace PrideZa.SMemberStore.Actions
 				}
 
 				// start calculation
-				d(new ActionSequence(new SolveLimitStateAction(true)).Then(new ResetRcsResultsAction()));
+				// The other version's limit state flag is the app state's busy flag here (SetBusyStateAction).
+				d(new ActionSequence(new SetBusyStateAction(true)).Then(new ResetRcsResultsAction()));
 
 				SMemberState st = gs();
 				try
 				{
-					progress?.Report(0);
+					progress?.Report(0, string.Empty);
 					// Settings are filled in only for this parameter type; other implementations
 					// are passed to the check unchanged.
 					if (rcsParameters is CalculationParameters nnepsbParameters)
 					{
 						nnepsbParameters.AnalysisModel = analysisModel;
-						nnepsbParameters.AnalysisModelMF = analysisModelFrame;
-						nnepsbParameters.AnalysisModelExpImp = analysisModelImported;
+						nnepsbParameters.AnalysisModelFrame = analysisModelFrame;
+						nnepsbParameters.AnalysisModelImported = analysisModelImported;
 						nnepsbParameters.AnalysisType = analysisType;
-						nnepsbParameters.TypeOfSMemberApplication = st.ui.TypeOfSMemberApplication;
-						nnepsbParameters.Version = st.version;
-						nnepsbParameters.Reporter = new JsonReporter(st.Application.Name, st.ui.ProjectName);
-						nnepsbParameters.Progress = progress;
-						nnepsbParameters.ConnectionId = st.projectData.ConnectionId;
+						// The other version's state held the app (ui, version, Application) and project data: here the app state's material, the program's version and name, the input's model.
+						nnepsbParameters.TypeOfSMemberApplication = st.AppStateNotPersistent.Material;
+						nnepsbParameters.Version = SyneLin.WsCommon.Update.CurrentVersion_MainApplicationVersion;
+						nnepsbParameters.Reporter = new JsonReporter(Assembly.GetEntryAssembly()?.GetName().Name, st.InputModel.Name);
+						nnepsbParameters.Progress = (IWsCallback)progress;
+						nnepsbParameters.ConnectionId = st.InputModel.ConnectionId;
 					}
 					// The continuation runs only when the check completes normally; a fault or
 					// cancellation skips it and surfaces through the await into the catch blocks
 					// below.
-					await checkService.CheckAsync(rcsParameters).
+					await checkService.CalculateCheckAsync(rcsParameters).
 					ContinueWith
 					(t =>
 						{
 							var resultsObj = t.Result;
 							// A null result counts as failure, so results are never created from
 							// it.
-							if (resultsObj == null || resultsObj.AreErrorsFound)
+							// 053's NonConformityIssue is abstract: the failed, interrupted and exception non-conformities of the built store stand for it below.
+							if (resultsObj == null || resultsObj.CalculationStatus != PrideZa.Structure.Results.SolverStatus.Finished)
 							{
-								synchronizationContextSendOrPost(dd => d(new ActionSequence(new SetNonConformityAction(new NonConformityIssue())).Then(new SolveLimitStateAction(false)).Then(new SetRcsResultsAction { ResultsOk = false })), null);
+								synchronizationContextSendOrPost(dd => d(new ActionSequence(new AddNonConformityAction(new FailCalculationNonConformity())).Then(new SetBusyStateAction(false)).Then(new SetRcsResultsAction { OK = false })), null);
 								return;
 							}
 
@@ -67,7 +111,7 @@ namespace PrideZa.SMemberStore.Actions
 							// callback because the continuation may run off the interface thread.
 							synchronizationContextSendOrPost(dd =>
 							{
-								d(new ActionSequence(resultsObj.CreateResultsAction()).Then(new SolveLimitStateAction(false)).Then(new SetRcsResultsAction { ResultsOk = true }));
+								d(new ActionSequence(resultsObj.Actions).Then(new SetBusyStateAction(false)).Then(new SetRcsResultsAction { OK = true }));
 							}, null);
 						},
 						TaskContinuationOptions.OnlyOnRanToCompletion)
@@ -75,7 +119,7 @@ namespace PrideZa.SMemberStore.Actions
 				}
 				catch (TaskCanceledException)
 				{
-					synchronizationContextSendOrPost(dd => d(new ActionSequence(new SetNonConformityAction(new NonConformityIssue())).Then(new SolveLimitStateAction(false))), null);
+					synchronizationContextSendOrPost(dd => d(new ActionSequence(new AddNonConformityAction(new InterruptedCalculationNonConformity())).Then(new SetBusyStateAction(false))), null);
 				}
 				catch (Exception ex)
 				{
@@ -83,7 +127,7 @@ namespace PrideZa.SMemberStore.Actions
 					{
 						progress.Message(ex.Message, ex.ToString());
 					}
-					synchronizationContextSendOrPost(dd => d(new ActionSequence(new SetNonConformityAction(new NonConformityIssue(ex))).Then(new SolveLimitStateAction(false))), null);
+					synchronizationContextSendOrPost(dd => d(new ActionSequence(new AddNonConformityAction(new ExceptionNonConformity(ex))).Then(new SetBusyStateAction(false))), null);
 				}
 				finally
 				{

@@ -192,5 +192,8 @@ namespace PrideZa.SMemberStore.Actions
             }
             return false;
         }
+
+        /// <summary>The opened project, under the name 051's member module hands it on by.</summary>
+        public IIdeaProject Project => this.projectData;
     }
 }

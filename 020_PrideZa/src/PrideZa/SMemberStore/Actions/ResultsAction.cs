@@ -143,6 +143,9 @@ namespace PrideZa.SMemberStore.Actions
         /// Gets or sets the value updated by this action
         /// </summary>
         public bool ImportedLinResults { get; set; }
+
+        /// <summary>The frame's linear results data (020's calculation creator sets it after a frame MNA run).</summary>
+        public GALVENO.Results.Presenter.IResultsData FrameAnalysisResult { get; set; }
     }
 
     /// <summary>

@@ -25,4 +25,30 @@ public static class ProjectServiceNames
     {
         return service.IsDirty();
     }
+
+    /// <summary>
+    /// The save of the project with its results (051's member module's save command): the action
+    /// saves them when it is made and hands the saved storage to the store.
+    /// </summary>
+    public static Actions.SaveProjectAction CreateSaveAction(this IProjectService service, IIdeaProject project, PrideZa.Structure.Results.Results results, SyneLin.MPRL.IMprlManager mprl)
+    {
+        return new Actions.SaveProjectAction(service, project, results, mprl);
+    }
+
+    /// <summary>
+    /// The open of the project of the folder that the app was started with (051's member module).
+    /// </summary>
+    public static Actions.OpenProjectAction CreateOpenJsonProjectAction(this IProjectService service, PrideZa.SettingsStore.SharedSettingsFactory.ISharedSettingsFactory sharedSettingsFactory, string projectDir, PrideZa.AppAutomation.ApplicationMode mode)
+    {
+        return new Actions.OpenProjectAction(service, sharedSettingsFactory, projectDir, mode);
+    }
+
+    /// <summary>
+    /// The same open, with the structural model read from the stream that the program which
+    /// started the app handed over.
+    /// </summary>
+    public static Actions.OpenProjectAction CreateOpenJsonProjectActionFromStream(this IProjectService service, PrideZa.SettingsStore.SharedSettingsFactory.ISharedSettingsFactory sharedSettingsFactory, string projectDir, PrideZa.AppAutomation.ApplicationMode mode, Stream structModelStream)
+    {
+        return new Actions.OpenProjectAction(service, sharedSettingsFactory, projectDir, mode, structModelStream);
+    }
 }

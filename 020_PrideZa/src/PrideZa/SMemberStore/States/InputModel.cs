@@ -248,5 +248,16 @@ namespace PrideZa.SMemberStore.States
 			copy.StructuralModel = structModel;
 			return copy;
 		}
+
+		/// <summary>The member model (its substructure, whose name names the model's folder), as 051's member module reads it.</summary>
+		public ISubStructure ModelInfo => SubStructure;
+
+		/// <summary>The member model's name (its substructure's) and its design members, as 051's member module's save reads them.</summary>
+		public string Name => SubStructure?.Name;
+
+		public System.Collections.Generic.IEnumerable<IDesignMemberInSubStructure> Members => SubStructure?.Geometry?.Members;
+
+		/// <summary>The fatigue loads that 020's calculation creator hands to the calculation: no built line sets them, and what they hold is in no file.</summary>
+		public object FatigueLoads { get; internal set; }
 	}
 }

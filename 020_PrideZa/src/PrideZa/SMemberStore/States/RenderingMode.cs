@@ -17,6 +17,8 @@ namespace PrideZa.SMemberStore.States
 		// material views an edit switches it to.
 		MaterialVSCache,
 		MaterialConcrete,
-		MaterialStell
+		MaterialStell,
+		// Named by 020's CalculateActionCreator: the connection drawing after a calculation other than the frame's.
+		Flat
 	}
 }

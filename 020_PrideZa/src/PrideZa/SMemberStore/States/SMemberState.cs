@@ -337,6 +337,10 @@ namespace PrideZa.SMemberStore.States
 			SelectedMaterialItem = source.SelectedMaterialItem;
 		}
 
+		/// <summary>The app's persistent settings (its shared settings: code, units), under the name 051's member module and 020's
+		/// calculation creator read them by.</summary>
+		public AppStatePersistent Settings => AppStatePersistent;
+
 		/// <summary>
 		/// The project and the input model, under the names 051's ContainerStorageService reads them
 		/// by (the project's library repository and model storage, the input's storage).

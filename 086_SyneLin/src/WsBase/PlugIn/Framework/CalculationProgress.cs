@@ -45,6 +45,11 @@ namespace SyneLin.WsBase.PlugIn.Framework
 			this.Report(value, message);
 		}
 
+		public void Message(string message, string details)
+		{
+			this.OnExceptionMessage(message, details);
+		}
+
 		public void Dispose()
 		{
 			this.cancelEvent.Unsubscribe(this.OnCancel);

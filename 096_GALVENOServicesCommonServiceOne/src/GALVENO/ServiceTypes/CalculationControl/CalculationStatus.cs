@@ -31,6 +31,9 @@ namespace GALVENO.ServiceTypes.CalculationControl
 		/// <summary>A finished run whose limit state is met.</summary>
 		LimitStateOk,
 
+		// Named by 020's CalculateActionCreator: a calculation that ended with an error, as its telemetry reports it.
+		FatalError,
+
 		// The names the views use for the states above.
 		Running = Active,
 		eRunning = Active,

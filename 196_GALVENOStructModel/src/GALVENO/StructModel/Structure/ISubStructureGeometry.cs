@@ -27,5 +27,8 @@ namespace GALVENO.StructModel.Structure
 
 		/// <summary>A copy of the geometry that shares its members and points with this one.</summary>
 		ISubStructureGeometry ShallowCopy();
+
+		/// <summary>The design members, under the name the member store and module read them by.</summary>
+		IEnumerable<IDesignMemberInSubStructure> Members { get; }
 	}
 }

@@ -44,5 +44,7 @@ namespace GALVENO.StructModel.Structure
 				Supports = new List<IModelItem>(this.Supports),
 			};
 		}
+
+		public IEnumerable<IDesignMemberInSubStructure> Members => DesignMembers;
 	}
 }
