@@ -156,5 +156,37 @@ namespace Tests
 				Directory.Delete(projectDir, true);
 			}
 		}
+
+		// The member app's start (IdeaMember.exe, the name 066's member module starts it by): its Main
+		// makes the App, a WPF type (086's ApplicationBase), so on Mono the start stops at that first
+		// WPF call, before the seat reservation of the base's start (ProgramBaseTests).
+		[Fact]
+		public void MemberAppStartStopsAtItsFirstWpfCall()
+		{
+			string program = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "IdeaMember.exe");
+
+			var firstWpfCall = Assert.ThrowsAny<SystemException>(() => AppDomain.CurrentDomain.ExecuteAssembly(program, new string[0]));
+
+			Assert.Contains("Could not load file or assembly 'PresentationFramework,", firstWpfCall.Message);
+		}
+
+		// The member module's registrations (051's SMemberModule.RegisterTypes, which the App's
+		// module catalog runs): the start's configuration, the project service and the member model
+		// builder are registered; the store's factory goes into the running application's container,
+		// the first WPF call (Application.Current), where the module stops on Mono.
+		[Fact]
+		public void MemberModuleRegistersItsServicesUpToTheRunningApplication()
+		{
+			var container = new Prism.Unity.UnityContainerExtension(new Unity.UnityContainer());
+
+			var firstWpfCall = Assert.ThrowsAny<SystemException>(() => new PrideZa.SMember.SMemberModule(null).RegisterTypes(container));
+
+			Assert.Contains("PresentationFramework", firstWpfCall.Message);
+			var config = (PrideZa.AppAutomation.IApplicationConfig)container.Resolve(typeof(PrideZa.AppAutomation.IApplicationConfig), null);
+			Assert.Equal(PrideZa.AppAutomation.ApplicationMode.User, config.Mode);
+			var registered = container.Instance.Registrations.ToDictionary(r => r.RegisteredType, r => r.MappedToType);
+			Assert.Equal(typeof(PrideZa.SMember.Services.ProjectService), registered[typeof(PrideZa.SMemberStore.Services.IProjectService)]);
+			Assert.Equal(typeof(SyneLin.ConnectionBuilder.MemberModelBuilder), registered[typeof(GALVENO.StructModel.Structure.IModelBuilderService<GALVENO.StructModel.Structure.ISubStructure, GALVENO.StructModel.Structure.ISubStructureGeometry, GALVENO.StructModel.Structure.ISubStructureLoading, object, object>)]);
+		}
 	}
 }
