@@ -107,34 +107,7 @@ namespace Tests
 			Directory.CreateDirectory(projectDir);
 			try
 			{
-				var storage = new PrideZa.Store.Model.ContainerStorageImmutable();
-				var line = new CI.Geometry3D.PolyLine3D(new CI.Geometry3D.ISegment3D[] { new CI.Geometry3D.LineSegment3D(new CI.Geometry3D.Point3D(0, 0, 0), new CI.Geometry3D.Point3D(6, 0, 0)) });
-				var member = new GALVENO.StructModel.Structure.Member1D { Name = "B1", Geometry = line };
-				storage.GetContainer<GALVENO.StructModel.Structure.IMember1D>().Add(member);
-				var designMember = new CI.Common.CheckMember.DesignMember();
-				designMember.Members.Add(member);
-				var beam = new GALVENO.StructModel.Structure.DesignMemberInSubStructure { DesignMember = designMember, Type = GALVENO.StructModel.Structure.ConnectedMemberType.Single };
-				storage.GetContainer<GALVENO.StructModel.Structure.IDesignMemberInSubStructure>().Add(beam);
-				var subStructure = new GALVENO.StructModel.Structure.SubStructure();
-				subStructure.Geometry.RealMembers.Add(beam);
-				int subStructureId = storage.GetContainer<GALVENO.StructModel.Structure.ISubStructure>().Add(subStructure);
-				var factory = new GALVENO.StructModel.Loading.LoadingItemFactoryEC(null);
-				var loadCase = (GALVENO.StructModel.Loading.IStructureLoadCase)factory.CreateLoadCase();
-				int loadCaseId = storage.GetContainer<GALVENO.StructModel.Loading.IStructureLoadCase>().Add(loadCase);
-				subStructure.Loading.LoadCases.Add(loadCase);
-				storage.GetContainer<GALVENO.StructModel.Structure.ISubStructureLoading>().Add(subStructure.Loading);
-				var location = new PrideZa.ProjectLocationInfo();
-				location.FixUpPathNames(projectDir, null);
-				var project = new SyneLin.IdeaProject.IdeaProject(null)
-				{
-					ProjectLocation = location,
-					ProjectInfo = new PrideZa.ProjectInfo { ProjectId = Guid.NewGuid() },
-					ServiceInputParam = new GALVENO.Services.Common.ServiceInputData { StructuralModel = new GALVENO.StructModel.StructuralModel(storage), ProjectData = new CI.ProjectData.ProjectData { Code = CountryCode.ECEN } },
-				};
-				var history = new CI.Common.Store.History.StateHistory<PrideZa.SMemberStore.States.SMemberState>();
-				var projectService = new PrideZa.SMember.Services.ProjectService(history, null, null, null, null, null);
-				var store = new Redux.Store<PrideZa.SMemberStore.States.SMemberState>(PrideZa.SMemberStore.Reducers.RootReducer.Create(new SyneLin.ConnectionBuilder.MemberModelBuilder(), history, null, null, null).Invoke, new PrideZa.SMemberStore.States.SMemberState());
-
+				var store = MemberStore(projectDir, out var project, out var projectService, out var beam, out var line, out var factory, out int subStructureId, out int loadCaseId);
 				store.Dispatch(new PrideZa.SMemberStore.Actions.CreateProjectAction(projectService, project, null));
 				var created = (SyneLin.Connections.Structure.ISteelStructureModel)store.GetState().GeneratedModel;
 				store.Dispatch(new PrideZa.SMemberStore.Actions.AddLoadOnLineAction(loadCaseId, line, factory));
@@ -150,6 +123,74 @@ namespace Tests
 				var builtLoad = model.Loading.LoadCases.Single(lc => lc.Id == loadCaseId).LoadsOnLine.Single();
 				Assert.Same(line, builtLoad.GeometryPolyLine);
 				Assert.Equal(-5000, builtLoad.Eimp.Z);
+			}
+			finally
+			{
+				Directory.Delete(projectDir, true);
+			}
+		}
+
+		// A member project as the tests make it (a substructure with a 6 m beam and a load case) and
+		// the store as the member module makes it (020's root reducer over the member model builder).
+		private static Redux.Store<PrideZa.SMemberStore.States.SMemberState> MemberStore(string projectDir, out SyneLin.IdeaProject.IdeaProject project, out PrideZa.SMember.Services.ProjectService projectService, out GALVENO.StructModel.Structure.DesignMemberInSubStructure beam, out CI.Geometry3D.PolyLine3D line, out GALVENO.StructModel.Loading.LoadingItemFactoryEC factory, out int subStructureId, out int loadCaseId)
+		{
+			var storage = new PrideZa.Store.Model.ContainerStorageImmutable();
+			line = new CI.Geometry3D.PolyLine3D(new CI.Geometry3D.ISegment3D[] { new CI.Geometry3D.LineSegment3D(new CI.Geometry3D.Point3D(0, 0, 0), new CI.Geometry3D.Point3D(6, 0, 0)) });
+			var member = new GALVENO.StructModel.Structure.Member1D { Name = "B1", Geometry = line };
+			storage.GetContainer<GALVENO.StructModel.Structure.IMember1D>().Add(member);
+			var designMember = new CI.Common.CheckMember.DesignMember();
+			designMember.Members.Add(member);
+			beam = new GALVENO.StructModel.Structure.DesignMemberInSubStructure { DesignMember = designMember, Type = GALVENO.StructModel.Structure.ConnectedMemberType.Single };
+			storage.GetContainer<GALVENO.StructModel.Structure.IDesignMemberInSubStructure>().Add(beam);
+			var subStructure = new GALVENO.StructModel.Structure.SubStructure();
+			subStructure.Geometry.RealMembers.Add(beam);
+			subStructureId = storage.GetContainer<GALVENO.StructModel.Structure.ISubStructure>().Add(subStructure);
+			factory = new GALVENO.StructModel.Loading.LoadingItemFactoryEC(null);
+			var loadCase = (GALVENO.StructModel.Loading.IStructureLoadCase)factory.CreateLoadCase();
+			loadCaseId = storage.GetContainer<GALVENO.StructModel.Loading.IStructureLoadCase>().Add(loadCase);
+			subStructure.Loading.LoadCases.Add(loadCase);
+			storage.GetContainer<GALVENO.StructModel.Structure.ISubStructureLoading>().Add(subStructure.Loading);
+			var location = new PrideZa.ProjectLocationInfo();
+			location.FixUpPathNames(projectDir, null);
+			project = new SyneLin.IdeaProject.IdeaProject(null)
+			{
+				ProjectLocation = location,
+				ProjectInfo = new PrideZa.ProjectInfo { ProjectId = Guid.NewGuid() },
+				ServiceInputParam = new GALVENO.Services.Common.ServiceInputData { StructuralModel = new GALVENO.StructModel.StructuralModel(storage), ProjectData = new CI.ProjectData.ProjectData { Code = CountryCode.ECEN } },
+			};
+			var history = new CI.Common.Store.History.StateHistory<PrideZa.SMemberStore.States.SMemberState>();
+			projectService = new PrideZa.SMember.Services.ProjectService(history, null, null, null, null, null);
+			return new Redux.Store<PrideZa.SMemberStore.States.SMemberState>(PrideZa.SMemberStore.Reducers.RootReducer.Create(new SyneLin.ConnectionBuilder.MemberModelBuilder(), history, null, null, null).Invoke, new PrideZa.SMemberStore.States.SMemberState());
+		}
+
+		// The member module's concrete check (020's ExternalCheckActionCreator over 051's
+		// ExternalCheckService, as SMemberModule dispatches it): the store turns busy and the check
+		// gets the project's parameters (its members, working folder and model); the check itself is
+		// a holder whose call is in no file and answers nothing, so the run ends there with the
+		// failed-calculation issue and the busy flag cleared.
+		[Fact]
+		public void ConcreteCheckRunEndsWithTheFailureWhenTheCheckAnswersNothing()
+		{
+			string projectDir = Path.Combine(Path.GetTempPath(), "MemberAppTests-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(projectDir);
+			try
+			{
+				var store = MemberStore(projectDir, out var project, out var projectService, out var beam, out _, out _, out _, out _);
+				store.Dispatch(new PrideZa.SMemberStore.Actions.CreateProjectAction(projectService, project, null));
+				var busy = new List<bool>();
+				store.Subscribe(state => busy.Add(state.AppStateNotPersistent.IsBusy));
+
+				var parameters = PrideZa.SMemberStore.Actions.ExternalCheckActionCreator.GetRcsParameters(store, new[] { (GALVENO.StructModel.Structure.IDesignMemberInSubStructure)beam });
+				CI.Common.Store.Actions.AsyncActionsCreatorExtensions.Dispatch(store, PrideZa.SMemberStore.Actions.ExternalCheckActionCreator.RunCalculation(new PrideZa.SMember.Service.RCS.ExternalCheckService(), default, null, null, null, null, parameters, (callback, s) => callback(s))).Wait();
+
+				Assert.Same(beam.DesignMember, parameters.DesignMembers.Single().DesignMember);
+				Assert.Same(store.GetState().GeneratedModel, parameters.Model);
+				Assert.StartsWith(projectDir, parameters.WorkingDir);
+				Assert.Contains(true, busy);
+				Assert.False(store.GetState().AppStateNotPersistent.IsBusy);
+				var issue = store.GetState().NonConformities.Single();
+				Assert.Equal("FailCalculationNonConformity", issue.GetType().Name);
+				Assert.Equal(GALVENO.Services.NonConformity.NonConformitySeverity.Error, issue.Severity);
 			}
 			finally
 			{

@@ -204,9 +204,11 @@ namespace PrideZa.SMemberStore.States
 		public SMemberState()
 		{
 			// A new state (the store's first, or the one a closed project leaves) starts with empty app
-			// states, which the reducers copy and change.
+			// states, which the reducers copy and change, and with no non-conformities (020's
+			// NonConformityReducer adds to and clears the list).
 			AppStatePersistent = new AppStatePersistent();
 			AppStateNotPersistent = new AppStateNotPersistent { DrawingSetup = new DrawingSetup(), ResultsDrawingSetup = new PrideZa.Structure.Presentation.ResultsDrawingSetup() };
+			Nonconformities = ImmutableList<INonConformityIssue>.Empty;
 		}
 
 		/// <summary>
