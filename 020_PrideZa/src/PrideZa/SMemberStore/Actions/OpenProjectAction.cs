@@ -193,7 +193,10 @@ namespace PrideZa.SMemberStore.Actions
             return false;
         }
 
-        /// <summary>The opened project, under the name 051's member module hands it on by.</summary>
-        public IIdeaProject Project => this.projectData;
+        /// <summary>
+        /// The opened project with its input model and settings (this open), as 051's member module
+        /// hands it on to <see cref="OpenProjectFromJsonAction"/>.
+        /// </summary>
+        public OpenProjectAction Project => this;
     }
 }

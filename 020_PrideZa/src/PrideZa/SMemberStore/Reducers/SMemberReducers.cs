@@ -108,6 +108,13 @@ namespace PrideZa.SMemberStore.Reducers
         return state;
       }
 
+      // The module's open of its start project (051's SMemberModule) is the project's open and the
+      // choice of the substructure it names, applied as one sequence.
+      if (action is OpenProjectFromJsonAction openFromJson)
+      {
+        action = new ActionSequence(openFromJson.Project).Then(new SetCurrentSubStructureId(openFromJson.Options.SubStructureId, openFromJson.Options.CheckService));
+      }
+
       // The reducers below change newState in place, so they work on a copy made by With and leave
       // currentState untouched.
       SMemberState newState = currentState.With();
