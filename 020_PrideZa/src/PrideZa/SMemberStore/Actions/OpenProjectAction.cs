@@ -192,5 +192,11 @@ namespace PrideZa.SMemberStore.Actions
             }
             return false;
         }
+
+        /// <summary>
+        /// The opened project with its input model and settings (this open), as 051's member module
+        /// hands it on to <see cref="OpenProjectFromJsonAction"/>.
+        /// </summary>
+        public OpenProjectAction Project => this;
     }
 }

@@ -204,9 +204,11 @@ namespace PrideZa.SMemberStore.States
 		public SMemberState()
 		{
 			// A new state (the store's first, or the one a closed project leaves) starts with empty app
-			// states, which the reducers copy and change.
+			// states, which the reducers copy and change, and with no non-conformities (020's
+			// NonConformityReducer adds to and clears the list).
 			AppStatePersistent = new AppStatePersistent();
 			AppStateNotPersistent = new AppStateNotPersistent { DrawingSetup = new DrawingSetup(), ResultsDrawingSetup = new PrideZa.Structure.Presentation.ResultsDrawingSetup() };
+			Nonconformities = ImmutableList<INonConformityIssue>.Empty;
 		}
 
 		/// <summary>
@@ -336,6 +338,10 @@ namespace PrideZa.SMemberStore.States
 			AppStateNotPersistent = source.AppStateNotPersistent;
 			SelectedMaterialItem = source.SelectedMaterialItem;
 		}
+
+		/// <summary>The app's persistent settings (its shared settings: code, units), under the name 051's member module and 020's
+		/// calculation creator read them by.</summary>
+		public AppStatePersistent Settings => AppStatePersistent;
 
 		/// <summary>
 		/// The project and the input model, under the names 051's ContainerStorageService reads them
