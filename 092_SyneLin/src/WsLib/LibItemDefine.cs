@@ -51,21 +51,21 @@ namespace SyneLin.WsLib
 		}
 
 		/// <summary>Adds a whole number.</summary>
-		public void AddInt(int id, string header, string description, int value = 0)
+		public void AddInt(int id, string header, string description = null, int value = 0)
 		{
 			this.AddRec(id, nameof(TypeValue.Int), header, description, TypeUnit.None);
 			this.InitData.WriteInt(id, value);
 		}
 
 		/// <summary>Adds a yes or no.</summary>
-		public void AddBool(int id, string header, string description, bool value)
+		public void AddBool(int id, string header, string description, bool setDefault)
 		{
 			this.AddRec(id, nameof(TypeValue.Bool), header, description, TypeUnit.None);
-			this.InitData.WriteBool(id, value);
+			this.InitData.WriteBool(id, setDefault);
 		}
 
 		/// <summary>Adds a text; a converter (its type as "assembly type") shows and reads it.</summary>
-		public void AddString(int id, string header, string description, string value, TypeUnit unit = TypeUnit.None, string valueConverter = null, string converterParameter = null)
+		public void AddString(int id, string header, string description, string value = "", TypeUnit unit = TypeUnit.None, string valueConverter = null, string converterParameter = null)
 		{
 			this.AddRec(id, nameof(TypeValue.String), header, description, unit, valueConverter, converterParameter);
 			this.InitData.WriteString(id, value);
@@ -90,17 +90,17 @@ namespace SyneLin.WsLib
 		/// <summary>
 		/// Adds an object that an editor of its own shows (the property grid hands it to the item's
 		/// ParseUnknownParam); its record is of the object kind (XmlObject), which the connection tools read
-		/// operations' members, cross-sections, bolts, materials and welds by; the callers' <paramref name="xmlObject"/>
+		/// operations' members, cross-sections, bolts, materials and welds by; the callers' <paramref name="b"/>
 		/// flag names it XmlObject or, false, XSPECIAL: one kind.
 		/// </summary>
-		public void AddObject<T>(int id, string header, string description, T value, bool xmlObject = true, TypeUnit unit = TypeUnit.None, byte[] setup = null)
+		public void AddObject<T>(int id, string header, string description, T value, bool b = true, TypeUnit unit = TypeUnit.None, byte[] obj = null)
 			where T : class, new()
 		{
 			var rec = this.AddRec(id, typeof(T).Name, header, description, unit);
 			rec.TypeOf = typeof(T);
-			rec.Setup = setup;
+			rec.Setup = obj;
 			this.InitData.Data[id].TypeName = typeof(T).FullName;
-			this.InitData.Data[id].TypeValue = xmlObject ? TypeValue.XmlObject : TypeValue.XSPECIAL;
+			this.InitData.Data[id].TypeValue = b ? TypeValue.XmlObject : TypeValue.XSPECIAL;
 			this.InitData.WriteObject(id, value);
 		}
 

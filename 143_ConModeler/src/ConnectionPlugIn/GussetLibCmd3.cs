@@ -94,11 +94,11 @@ public class GussetLibCmd3 : LibCommandItem<GussetData>
     def.AddObject<SelectOpCmdWithFilterSwitchProp>(29, Properties.Resources.Guss_BottomObject, Properties.Resources.Guss_BottomObjectTT, new SelectOpCmdWithFilterSwitchProp()
     {
       PartType = RequiredPartType.Beam
-    }, true, setup: DataSerializer.WriteBIN((object) LibCmdDefines.ConnectionPartBeamPlateLst, typeof (RequiredPartTypeDescritionArray)));
+    }, true, obj: DataSerializer.WriteBIN((object) LibCmdDefines.ConnectionPartBeamPlateLst, typeof (RequiredPartTypeDescritionArray)));
     def.AddObject<SelectOpCmdWithFilterSwitchProp>(30, Properties.Resources.Guss_SideObject, Properties.Resources.Guss_SideObjectTT, new SelectOpCmdWithFilterSwitchProp()
     {
       PartType = RequiredPartType.None
-    }, true, setup: DataSerializer.WriteBIN((object) LibCmdDefines.ConnectionPartNoneBeamPlateLst, typeof (RequiredPartTypeDescritionArray)));
+    }, true, obj: DataSerializer.WriteBIN((object) LibCmdDefines.ConnectionPartNoneBeamPlateLst, typeof (RequiredPartTypeDescritionArray)));
     // The plate sub-library registers its own property ids here, so the ids declared in this
     // method must not collide with PlateDataSubLib.myID values.
     GussetLibCmd3.basicPlateData.AddMyDefine(def, this.myContextProvider.ActualContext, myUnitsProvider);

@@ -90,12 +90,12 @@ namespace ConModeler.ConnectionPlugIn
 			string text4 = DefaultSizeHelper.GetClosestDefaultSize(0.02, preferredRounding).ToString("F2", invariantCulture);
 			string text5 = DefaultSizeHelper.GetClosestDefaultSize(0.04, preferredRounding).ToString("F2", invariantCulture);
 			def.AddGroupe(0, SyneLin.Connections.Properties.Resources.CmdName_OpeningHeader);
-			def.AddObject<SelectOpCmdProp>(1, Resources.Cmd_Member, Resources.Cmd_Opening_MemTT, new SelectOpCmdProp(), true, SyneLin.Common.TypeUnit.NotSpecified);
-			def.AddObject<SelectOpCmdProp>(2, Resources.Cmd_CssPart, Resources.Cmd_Opening_CssPartTT, new SelectOpCmdProp(), true, SyneLin.Common.TypeUnit.NotSpecified);
+			def.AddObject<SelectOpCmdProp>(1, Resources.Cmd_Member, Resources.Cmd_Opening_MemTT, new SelectOpCmdProp(), b: true, SyneLin.Common.TypeUnit.NotSpecified);
+			def.AddObject<SelectOpCmdProp>(2, Resources.Cmd_CssPart, Resources.Cmd_Opening_CssPartTT, new SelectOpCmdProp(), b: true, SyneLin.Common.TypeUnit.NotSpecified);
 			def.AddObject<SelectOpCmdWithFilterSwitchProp>(23, Resources.Cmd_CssPart, Resources.Cmd_Opening_CssPartTT, new SelectOpCmdWithFilterSwitchProp
 			{
 				PartType = RequiredPartType.Beam
-			}, true, SyneLin.Common.TypeUnit.NotSpecified, DataSerializer.WriteBIN(LibCmdDefines.BeamPlateLst, typeof(RequiredPartTypeDescritionArray)));
+			}, b: true, SyneLin.Common.TypeUnit.NotSpecified, DataSerializer.WriteBIN(LibCmdDefines.BeamPlateLst, typeof(RequiredPartTypeDescritionArray)));
 			def.AddEnum<PlateShapeCode>(3, Resources.ShapeCaption, Resources.Cmd_Opening_ShapeTT, PlateShapeCode.Ellipse, LibCmdDefines.ShapeCodePlateOpeningDefine);
 			def.AddEnum<PositionCode>(17, Resources.LocationCaption, string.Empty, PositionCode.Front, LibCmdDefines.FrontRearBothDefine);
 			def.AddDouble(4, Resources.Cmd_Width, Resources.Cmd_Opening_WidthTT, DefaultSizeHelper.GetClosestDefaultSize(0.05, preferredRounding), SyneLin.Common.TypeUnit.UnitLength);
@@ -111,12 +111,12 @@ namespace ConModeler.ConnectionPlugIn
 			def.AddDouble(7, Resources.Cmd_Opening_PosX, Resources.Cmd_OffsetX_DepthTT, DefaultSizeHelper.GetClosestDefaultSize(0.2, preferredRounding), SyneLin.Common.TypeUnit.UnitLength);
 			def.AddDouble(8, Resources.Cmd_Opening_Excentricity, Resources.Cmd_OffsetY_DepthTT, 0.0, SyneLin.Common.TypeUnit.UnitLength);
 			def.AddDouble(16, Resources.Cmd_Opening_Rotation, Resources.Cmd_Opening_RotationTT, 0.0, SyneLin.Common.TypeUnit.UnitRotation);
-			def.AddBool(11, Resources.Cmd_Opening_Stiffener, Resources.Cmd_Opening_StiffenerTT, false);
+			def.AddBool(11, Resources.Cmd_Opening_Stiffener, Resources.Cmd_Opening_StiffenerTT, setDefault: false);
 			def.AddObject<MatOpCmdProp>(14, Resources.MaterialCaption, Resources.Cmd_Plt_MaterialTT, new MatOpCmdProp
 			{
 				Filter = MaterialType.Plate,
 				DefaultValue = true
-			}, true, SyneLin.Common.TypeUnit.NotSpecified);
+			}, b: true, SyneLin.Common.TypeUnit.NotSpecified);
 			def.AddDouble(13, Resources.ThicknessCaption, Resources.Cmd_Opening_StiffenerThicknessTT, 0.0, SyneLin.Common.TypeUnit.UnitLength);
 			def.AddDouble(12, Resources.Cmd_Opening_StiffenerWidth, Resources.Cmd_Opening_StiffenerWidthTT, DefaultSizeHelper.GetClosestDefaultSize(0.05, preferredRounding), SyneLin.Common.TypeUnit.UnitLength);
 			def.AddString(15, "Opening edges", "Indexes of edges of opening, use * for all.", "*", SyneLin.Common.TypeUnit.NotSpecified);

@@ -89,7 +89,7 @@ namespace ConModeler.ConnectionPlugIn
             def.AddObject<SelectOpCmdWithFilterSwitchProp>((int)myID.RelatedToEntity, Res.Cmd_RelatedItem, Res.Cmd_Ribs_RelatedItemTT, new SelectOpCmdWithFilterSwitchProp()
             {
                 PartType = RequiredPartType.Beam,
-            }, xmlObject: true, setup: DataSerializer.WriteBIN(  LibCmdDefines.ConnectionPartBeamPlateLst, typeof(RequiredPartTypeDescritionArray)));
+            }, b: true, obj: DataSerializer.WriteBIN(  LibCmdDefines.ConnectionPartBeamPlateLst, typeof(RequiredPartTypeDescritionArray)));
 
 			basicPlateData.AddMyDefine(def, myContextProvider.ActualContext, myUnitsProvider);
             // Defaults are snapped to the nearest standard size under the active rounding: 50 mm

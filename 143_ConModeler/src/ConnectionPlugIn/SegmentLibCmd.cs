@@ -155,7 +155,7 @@ namespace ConModeler.ConnectionPlugIn
             def.AddDouble((int)myID.TheoreticalLengthZ, Properties.Resources.TheoreticalLengthZ, Properties.Resources.TheoreticalLengthTT, 6, TypeUnit.TypeTheoLength);
 
 
-            def.AddString((int)myID.OriginalModelId, "OriginalModelId", "OriginalModelId", string.Empty);
+            def.AddString((int)myID.OriginalModelId, "OriginalModelId", "OriginalModelId");
         }
 
         public override void CleanUpDefaultValues(LibItemData libData, IConnectionEditorContext context, IPDSettings pDSettings, bool cleanup = true)

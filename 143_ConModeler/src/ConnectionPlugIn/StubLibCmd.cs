@@ -56,7 +56,7 @@ namespace ConModeler.ConnectionPlugIn
             def.AddDouble((int)myID.InclinationRight, Resources.Cmd_Stub_IncliRight, Resources.Cmd_Stub_IncliRightTT, 0, TypeUnit.Angle);
             def.AddDouble((int)myID.InclinationTop, Resources.Cmd_Stub_IncliTop, Resources.Cmd_Stub_IncliTopTT, 0, TypeUnit.Angle);
             def.AddDouble((int)myID.InclinationLeft, Resources.Cmd_Stub_IncliLeft, Resources.Cmd_Stub_IncliLeftTT, 0, TypeUnit.Angle);
-            def.AddInt((int)myID.Version, "Version", string.Empty);
+            def.AddInt((int)myID.Version, "Version");
         }
 
         public override void CleanUpDefaultValues(LibItemData libData, IConnectionEditorContext context, IPDSettings pDSettings, bool cleanup = true)
