@@ -105,10 +105,10 @@ namespace SyneLin.Connections.Model
     /// </summary>
     IList<SolidModification> ModificationSequence { get; set; }
     
-    /// <summary>Whether the member's section is a closed tube, round or rectangular.</summary>
     /// <summary>The parameters of the operation that made the member.</summary>
     object Parameters { get; set; }
 
+    /// <summary>Whether the member's section is a closed tube, round or rectangular.</summary>
     bool IsHollowSection();
 
     /// <summary>Whether the member's section is a round tube.</summary>

@@ -21,7 +21,7 @@ namespace ConModeler.ConnectionPlugIn
 	/// text of millimetre values, groups split by ';'. Data older than version 14 holds this layout;
 	/// <see cref="ConvertToFasteners"/> moves it into the number groups of <see cref="ConnectorsSubLibCmd3"/>.
 	/// </summary>
-	public class ConnectorsSubLibCmd2 : ILibCmdSubItem<AnchoringData>
+	public class ConnectorsSubLibCmd2
 	{
 		public enum myID
 		{
@@ -50,17 +50,6 @@ namespace ConModeler.ConnectionPlugIn
 		public ConnectorsSubLibCmd2(IUnitsProvider units)
 		{
 			myUnitsProvider = units;
-		}
-
-		public bool AddExternalRefs(LibItemData libData, IConnectionEditorContext context, IList<ExternalRefData> result)
-		{
-			result.Add(new ExternalRefData()
-			{
-				Type = ExternalRefType.BoltAssembly,
-				VariableName = myID.ConnectorName.ToString(),
-				Path = "#" + libData.ReadObject<BoltAssemblyOpCmdProp>((int)myID.ConnectorName).Id.ToString()
-			});
-			return true;
 		}
 
 		/// <summary>
@@ -150,21 +139,6 @@ namespace ConModeler.ConnectionPlugIn
 			}
 
 			return string.Empty;
-		}
-
-		void ILibCmdSubItem<AnchoringData>.AddMyDefine(LibItemDefine def, IConnectionEditorContext context, IUnitsProvider unitsProvider)
-		{
-			AddMyDefine(def, Fastener.Bolt, context.Rounding);
-		}
-
-		string ILibCmdSubItem<AnchoringData>.MyValidate(bool initialize, LibItemData data, IConnectionEditorContext context, ValidateResult ret, ref bool bChangeData)
-		{
-			return MyValidate(initialize, data, context, ret, default(PlateSizeMethodTypes), ref bChangeData);
-		}
-
-		void ILibCmdSubItem<AnchoringData>.SetVisibility(bool? unvisibility, LibItemData data, Dictionary<int, bool?> unVisibility)
-		{
-			LibCmdTools.SetVisibilityForAll<myID>(unvisibility, unVisibility, 0);
 		}
 
 		public void HideAll(Dictionary<int, bool?> unVisibility)
