@@ -312,7 +312,7 @@ namespace ConModeler.ConnectionPlugIn
 
                     if (defaultSteelMaterial.HasValue())
                     {
-                        libData.WriteMaterial(defaultSteelMaterial.IdMprl.Id, 150);
+                        libData.WriteMaterial(defaultSteelMaterial.IdMprl.Id);
 
                         string materialName = defaultSteelMaterial.ReadMprlName();
 

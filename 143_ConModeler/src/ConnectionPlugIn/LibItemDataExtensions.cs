@@ -46,6 +46,12 @@ namespace ConModeler.ConnectionPlugIn
 			data.WriteMaterial(GetWeakerMaterial(material1, material2), id);
 		}
 
+		/// <summary>The material id into the default material slot 150, as WriteMaterial(material) does.</summary>
+		public static void WriteMaterial(this LibItemData data, int matId)
+		{
+			data.WriteMaterial(matId, 150);
+		}
+
 		public static void WriteMaterial(this LibItemData data, int matId, int libId)
 		{
 			// A negative material id is ignored and nothing is written.
