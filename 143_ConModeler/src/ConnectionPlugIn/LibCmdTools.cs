@@ -1256,28 +1256,6 @@ namespace ConModeler.ConnectionPlugIn
         }
 
         /// <summary>
-        /// Joins an older command's three related-item fields (the item's kind, the member and the
-        /// plate chosen for it) into one entity selection of that kind, as the commands store it
-        /// from version 17 (EndPlateLibCmd.UpdateToV17): a kind other than member or plate selects
-        /// nothing (-1). The entity field is added where the data lacks it.
-        /// </summary>
-        public static void WriteRelatedEntity(LibItemData libData, int typeId, int memberId, int plateId, int entityId)
-        {
-            RequiredPartType type = libData.ReadEnum<RequiredPartType>(typeId);
-            int related = type == RequiredPartType.Beam ? libData.ReadObject<SelectOpCmdProp>(memberId).ActualId
-                : type == RequiredPartType.Plate ? libData.ReadObject<SelectOpCmdProp>(plateId).ActualId : -1;
-            var entity = new SelectOpCmdWithFilterSwitchProp { PartType = type, ActualId = related };
-            if (!libData.ContainsId(entityId))
-            {
-                var define = new LibItemDefine();
-                define.AddObject(entityId, string.Empty, string.Empty, entity);
-                define.SynchronizeOneID(libData, entityId);
-            }
-
-            libData.WriteObject(entityId, entity);
-        }
-
-        /// <summary>
         /// Returns null when the offset is valid. Otherwise it returns the message to show: one for
         /// a negative side and one for text that fails to parse.
         /// </summary>

@@ -24,7 +24,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Unity;
-using BoltShearType = SyneLin.Connections.Data.BoltShearType;
 
 namespace ConModeler.Data
 {
