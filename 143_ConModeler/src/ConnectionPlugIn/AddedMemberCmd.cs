@@ -9,8 +9,8 @@ namespace ConModeler.ConnectionPlugIn
 {
 	/// <summary>
 	/// The operation that adds a member to the joint (a stiffening member): its data is a member
-	/// segment with the lengths it reaches from its insert point, stored whole as the links that add
-	/// members write it (077's and 114's factories fill it through FromCM).
+	/// segment, stored whole as the links that add members write it (077's and 114's factories fill
+	/// it through FromCM).
 	/// </summary>
 	[Guid("b068a170-134e-410b-abd3-f352f7a7eaba")]
 	public class AddedMemberCmd : LibCommandItem<AddedMemberData>
