@@ -107,7 +107,7 @@ namespace Tests
 			libData.WritePlateThickness(0.016, 151);
 			libData.WriteWeld(WeldDataCmdProp.WeldTypeCode.DoubleFillet, 0.004, endPlate, beam.Plates[1], project, 105);
 
-			var data = new EndPlateData();
+			var data = new EndPlateData { MemberWeld = new WeldData(), PlateWeld = new WeldData() };
 			plateBlock.ToCM(data, libData, context);
 			weldBlock.ToCM(data.MemberWeld, data.PlateWeld, libData, context);
 			Assert.Equal(0.016, data.Thickness, 6);

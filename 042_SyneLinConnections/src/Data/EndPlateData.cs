@@ -9,18 +9,6 @@ namespace SyneLin.Connections.Data
   [DataContract]
   public class EndPlateData : EndPlateDataBase
   {
-    /// <summary>
-    /// The welds and fasteners are there from the start: the library command fills them in place.
-    /// </summary>
-    public EndPlateData()
-    {
-      Anchoring = new AnchoringData();
-      Fastening = new FasteningData();
-      MemberWeld = new WeldData();
-      PlateWeld = new WeldData();
-      MemberFlangesWeld = new WeldData();
-    }
-
     [DataMember]
     public AnchoringData Anchoring { get; set; }
 
