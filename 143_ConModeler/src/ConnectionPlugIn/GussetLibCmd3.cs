@@ -54,8 +54,7 @@ public class GussetLibCmd3 : LibCommandItem<GussetData>
   public GussetLibCmd3(IConnectionEditorContextProvider contextProvider)
     : base(contextProvider)
   {
-    // The units provider is a static shared by every LibCommandItem<GussetData>, so only the first
-    // instance creates it and later ones reuse it.
+    // The units provider is created only where the base constructor set none.
     if (myUnitsProvider != null)
       return;
     myUnitsProvider = new SyneLin.Common.UnitsProvider();
