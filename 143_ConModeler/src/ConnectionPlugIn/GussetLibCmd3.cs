@@ -54,8 +54,7 @@ public class GussetLibCmd3 : LibCommandItem<GussetData>
   public GussetLibCmd3(IConnectionEditorContextProvider contextProvider)
     : base(contextProvider)
   {
-    // The units provider is a static shared by every LibCommandItem<GussetData>, so only the first
-    // instance creates it and later ones reuse it.
+    // The units provider is created only where the base constructor set none.
     if (myUnitsProvider != null)
       return;
     myUnitsProvider = new SyneLin.Common.UnitsProvider();
@@ -94,11 +93,11 @@ public class GussetLibCmd3 : LibCommandItem<GussetData>
     def.AddObject<SelectOpCmdWithFilterSwitchProp>(29, Properties.Resources.Guss_BottomObject, Properties.Resources.Guss_BottomObjectTT, new SelectOpCmdWithFilterSwitchProp()
     {
       PartType = RequiredPartType.Beam
-    }, true, setup: DataSerializer.WriteBIN((object) LibCmdDefines.ConnectionPartBeamPlateLst, typeof (RequiredPartTypeDescritionArray)));
+    }, true, obj: DataSerializer.WriteBIN((object) LibCmdDefines.ConnectionPartBeamPlateLst, typeof (RequiredPartTypeDescritionArray)));
     def.AddObject<SelectOpCmdWithFilterSwitchProp>(30, Properties.Resources.Guss_SideObject, Properties.Resources.Guss_SideObjectTT, new SelectOpCmdWithFilterSwitchProp()
     {
       PartType = RequiredPartType.None
-    }, true, setup: DataSerializer.WriteBIN((object) LibCmdDefines.ConnectionPartNoneBeamPlateLst, typeof (RequiredPartTypeDescritionArray)));
+    }, true, obj: DataSerializer.WriteBIN((object) LibCmdDefines.ConnectionPartNoneBeamPlateLst, typeof (RequiredPartTypeDescritionArray)));
     // The plate sub-library registers its own property ids here, so the ids declared in this
     // method must not collide with PlateDataSubLib.myID values.
     GussetLibCmd3.basicPlateData.AddMyDefine(def, this.myContextProvider.ActualContext, myUnitsProvider);
