@@ -3,7 +3,7 @@ using CI.Geometry3D;
 using CIM.Geometry;
 using SyneLin.Connections.Common;
 using SyneLin.Connections.Data;
-using SyneLin.Connections.Math;
+// using SyneLin.Connections.Math: a namespace in no file; declared, it would hide System.Math from the SyneLin.Connections.* files that call Math.
 using SyneLin.Connections.Model;
 using SyneLin.Connections.Results;
 using SyneLin.Connections.V2;
