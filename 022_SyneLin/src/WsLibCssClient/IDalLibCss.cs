@@ -25,5 +25,10 @@ namespace SyneLin.WsLibCssClient
     /// </summary>
     /// <returns>ShapeChar</returns>
     CI.Geometry2D.ICssCharacteristics GetCssCharacteristics(IList<MaterialData> materialDb);
+
+    /// <summary>
+    /// The picture of the library item <paramref name="libItem"/> as it is open now.
+    /// </summary>
+    void GetPicture(Guid libItem, Action<Scene2D> callBack);
   }
 }

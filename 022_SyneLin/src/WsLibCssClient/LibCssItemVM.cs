@@ -29,6 +29,17 @@ namespace SyneLin.WsLibCssClient
         /// </summary>
         Guid myLibItem;
 
+        /// <summary>
+        /// The item of the library item <paramref name="libItem"/>: <paramref name="onResult"/> gets the
+        /// data after each edit, <paramref name="onChangeMaterial"/> the material taken in exchange.
+        /// </summary>
+        public LibCssItemVM(Guid libItem, Action<LibItemData> onResult, Action<MaterialData> onChangeMaterial)
+        {
+            myLibItem = libItem;
+            myOnResult = onResult;
+            myOnChangeMaterial = onChangeMaterial;
+        }
+
         public Func<MaterialType,MaterialMprlData> GetActualMaterial { get; set; }
         /// <summary>
         /// Set when a material property changed the data while initialising. Once set, it stays set
@@ -178,10 +189,52 @@ namespace SyneLin.WsLibCssClient
             var ldb = myDalLib as DalLib;
             if (ldb != null)
             {
-                return ldb.ReadCssChar(DbList);
+                return ldb.GetCssCharacteristics(DbList);
                 
             }
             return null;
+        }
+
+        IPropertyGridItem CreatePropert(DefineRec item, DataRec data, string cat, Action<DataRec> action)
+        {
+            return new CssMaterialPropertyItem<CssMaterialConcrete>(item, data, cat, myUnits, action);
+        }
+
+        /// <summary>The reinforcement's behaviour is edited once the item has a material.</summary>
+        IPropertyGridItem CreatePropertReinfBehavior(DefineRec item, DataRec data, string cat, Action<DataRec> action, Func<string> materialType)
+        {
+            return new CssMaterialPropertyItem<CssMaterialSteel>(item, data, cat, myUnits, action) { CanWrite = materialType() != MaterialType.Undefined.ToString() };
+        }
+
+        /// <summary>
+        /// The general section's material: chosen from the project's materials of the section's kind
+        /// (concrete or steel), or else the actual material of its kind.
+        /// </summary>
+        IPropertyGridItem CreatePropertGeneralMaterial(DefineRec item, DataRec data, string cat, Guid libItem, IDictionary<int, SyneLin.Common.IUnitData> units, List<MaterialData> dbList, Func<MaterialType, MaterialMprlData> getActualMaterial, Action<DataRec> action, Action<MaterialData> onChangeMaterial)
+        {
+            MaterialType kind = libItem == CssItem_GUID.GeneralConcrete ? MaterialType.Concrete : MaterialType.Steel;
+            if (dbList != null)
+            {
+                var dbProperty = new DbMaterialProperty(item, data, cat, units, action, onChangeMaterial);
+                if (dbProperty.InitDbFilter(actual => DbFilter(new MaterialMprlData { Id = actual.Id, MaterialType = kind })))
+                    IsInitChanged = true;
+                return dbProperty;
+            }
+            var property = new MaterialProperty(item, data, cat, action);
+            if (property.InitActualMaterial(type => getActualMaterial?.Invoke(kind)))
+                IsInitChanged = true;
+            return property;
+        }
+
+        IPropertyGridItem CreatePropertMaterial<T>(DefineRec item, DataRec data, string cat, IDictionary<int, SyneLin.Common.IUnitData> units, Action<DataRec> action) where T : class, new()
+        {
+            return new CssMaterialPropertyItem<T>(item, data, cat, units, action);
+        }
+
+        /// <summary>A material value that the item shows and does not let edit.</summary>
+        IPropertyGridItem CreatePropertMaterialImmutable<T, U>(DefineRec item, DataRec data, string cat, IDictionary<int, SyneLin.Common.IUnitData> units, Action<DataRec> action) where T : class, new()
+        {
+            return new CssMaterialPropertyItem<T>(item, data, cat, units, action) { CanWrite = false };
         }
 
         internal void MaterialEditOFF()

@@ -54,5 +54,11 @@ namespace SyneLin.WsLib
         /// <summary>The value, serialized (<see cref="SyneLin.Common.DataSerializer"/>).</summary>
         [DataMember]
         public byte[] Data { get; set; }
+
+        /// <summary>The name of the data type the record holds.</summary>
+        public string GetDataTypeName()
+        {
+            return Type;
+        }
     }
 }

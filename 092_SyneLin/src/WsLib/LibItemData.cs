@@ -351,6 +351,12 @@ namespace SyneLin.WsLib
         #region Get methods
 
 
+        /// <summary>The item as a binary stream, as a cross-section library item is stored (<see cref="SyneLin.WsLibCssService.Unknown_Data.FromStreamToCSS"/> reads it back).</summary>
+        public byte[] ToStreamCSS()
+        {
+            return SyneLin.Common.DataSerializer.WriteBIN(this, typeof(LibItemData));
+        }
+
         /// <summary>
         /// Resolved whether data contains id.
         /// </summary>
@@ -450,6 +456,11 @@ namespace SyneLin.WsLib
         /// </summary>
         [DataMember]
         public byte[] Setup { get; set; } = null;
+        /// <summary>
+        /// Name of the parameter's kind where the grid does not know it ("MprlSteelMaterial", ...):
+        /// its type, by which the item dialogs pick the row that edits it.
+        /// </summary>
+        public string DefName => Type;
         /// <summary>
         /// Return parameter value as TypeValue type (can't ignore enum names. no support for mixing enum types)
         /// </summary>

@@ -28,7 +28,7 @@ namespace SyneLin.WsLibCssService
 			BoltAssemblyData copy = new BoltAssemblyData { Id = Id };
 			if (MprlId != null)
 			{
-				copy.MprlId = new FastenerMprlData { Name = MprlId.Name, TableId = MprlId.TableId, Type = MprlId.Type, CountryCode = MprlId.CountryCode };
+				copy.MprlId = new FastenerMprlData { Name = MprlId.Name, TableId = MprlId.TableId, Type = MprlId.Type, CountryCode = MprlId.CountryCode, UserEdit = MprlId.UserEdit };
 			}
 			Copy(this, copy);
 			return copy;

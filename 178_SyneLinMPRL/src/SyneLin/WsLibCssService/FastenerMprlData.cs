@@ -16,6 +16,9 @@ namespace SyneLin.WsLibCssService
 
 		public CodeType CountryCode { get; set; }
 
+		/// <summary>Whether the user has edited the assembly since it was taken from the MPRL.</summary>
+		public bool UserEdit { get; set; }
+
 		/// <summary>The fastener's table, as the MPRL navigator names it.</summary>
 		public Guid GUID { get => TableId; set => TableId = value; }
 

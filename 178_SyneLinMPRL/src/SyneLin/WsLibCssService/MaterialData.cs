@@ -20,6 +20,9 @@ namespace SyneLin.WsLibCssService
 		[DataMember]
 		public byte[] Data { get; set; }
 
+		/// <summary>The material's MPRL identification, which carries its kind (the library items' material filters read it).</summary>
+		public MaterialMprlData MaterialType => IdMprl;
+
 		public bool HasValue()
 		{
 			return IdMprl != null || LibData != null;

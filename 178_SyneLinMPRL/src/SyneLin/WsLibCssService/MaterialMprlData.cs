@@ -44,6 +44,18 @@ namespace SyneLin.WsLibCssService
 		/// A link to a material of the kind and code, to be named by the caller: no line tells a
 		/// code's default material, so it names none and points at no table.
 		/// </summary>
+		/// <summary>The id of the project material that the identification stands for (0: none).</summary>
+		public static explicit operator int(MaterialMprlData data)
+		{
+			return data?.Id ?? 0;
+		}
+
+		/// <summary>The identification that a library item's parameter holds in binary form.</summary>
+		public static explicit operator MaterialMprlData(byte[] data)
+		{
+			return data == null ? null : SyneLin.Common.DataSerializer<MaterialMprlData>.ReadBIN(data);
+		}
+
 		public static MaterialMprlData DefaultMaterial(CodeType codeType, MaterialType materialType)
 		{
 			return new MaterialMprlData { CountryCode = codeType, Type = materialType };
