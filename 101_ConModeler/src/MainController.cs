@@ -250,7 +250,7 @@ namespace ConModeler
 				CI.Common.DE.Instance.Data.TryGetValue(874, out object en_export);
 				ReportPlugIn.IsEnabledExport = (data.IsStudent == false) && (en_export == null || (Convert.ToBoolean(en_export) == false));
 				ReportPlugIn.DisabledExportbyStudent = data.IsStudent;
-				PlugInAdmin.AddPlugIn(ReportPlugIn);
+				PlugInAdmin.AddPlugIn((IPlugIn)ReportPlugIn);
 				// MainPlugIn is the only report provider.
 				ReportPlugIn.ListProviders = new List<SyneLin.Common.IReportProvider>() { this.MainPlugIn };
 				ReportPlugInEnable();
@@ -269,7 +269,7 @@ namespace ConModeler
 				// then is the connection plug-in disposed.
 				if (ReportPlugIn != null)
 				{
-					PlugInAdmin.RemovePlugIn(ReportPlugIn);
+					PlugInAdmin.RemovePlugIn((IPlugIn)ReportPlugIn);
 					(ReportPlugIn as IDisposable)?.Dispose();
 					ReportPlugIn = null;
 					RaisePropertyChanged($"ReportPlugIn");
@@ -452,7 +452,7 @@ namespace ConModeler
 			// the not-set text) and this assembly's version.
 			if (modellerData.Version > 28)
 			{
-				string thisAssemblyVersion = Assembly.GetExecutingAssembly().GetName().Version.ToString();
+				string thisAssemblyVersion = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString();
 				string fileAssemblyVersion = (modellerData.AssemblyVersion == null ? SyneLin.WsBase.Properties.Resources.NotSetVersion : modellerData.AssemblyVersion);
 
 				throw new IdeaException(

@@ -56,6 +56,9 @@ namespace SyneLin.WsBase
 
         public bool IsInitialized => myCollection != null;
 
+        /// <summary>Whether the list holds no view model.</summary>
+        public bool IsEmpty => Items.Count == 0;
+
         /// <summary>Decides whether an item that the collection gains joins the list.</summary>
         public Func<IDiWrapperCollection, int, bool> AddingFilter { get; set; }
 

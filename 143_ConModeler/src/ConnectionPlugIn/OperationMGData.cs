@@ -354,6 +354,8 @@ namespace ConModeler.ConnectionPlugIn
             Current,
             All,
             Selected,
+            /// <summary>The connections whose checks fail (the command line's protocol).</summary>
+            eOver_design,
         }
 
         public enum eFormulas
@@ -361,6 +363,8 @@ namespace ConModeler.ConnectionPlugIn
             Disabled,
             Extreme,
             All,
+            /// <summary>Every formula, as the command line's protocol asks.</summary>
+            eFormulaAll,
         }
 
 

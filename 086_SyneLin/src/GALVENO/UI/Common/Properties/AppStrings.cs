@@ -6,5 +6,7 @@ namespace GALVENO.UI.Common.Properties
 	public static class AppStrings
 	{
 		public static string HelpLinkGeneral => "HelpLinkGeneral";
+
+		public static string RecentProjectCouldNotBeOpened => "RecentProjectCouldNotBeOpened";
 	}
 }
