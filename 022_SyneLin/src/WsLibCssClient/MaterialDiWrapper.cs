@@ -52,6 +52,9 @@ namespace SyneLin.WsLibCssClient
         /// <summary>Gets the kind of the material; one with no MPRL link has none.</summary>
         public MaterialType MaterialType => myValue.IdMprl?.MaterialType ?? MaterialType.Undefined;
 
+        /// <summary>The same as <see cref="MaterialType"/>.</summary>
+        public MaterialType MatType => MaterialType;
+
         /// <summary>Gets the MPRL name, or the library item's name of a material with no MPRL link.</summary>
         public string Name => myValue.ReadName();
 

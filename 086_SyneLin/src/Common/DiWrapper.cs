@@ -57,6 +57,9 @@ namespace SyneLin.Common
             return myValue;
         }
 
+        /// <summary>The wrapped data item (the same as <see cref="GetData"/>).</summary>
+        public object Value => myValue;
+
         public object GetData()
         {
             return myValue;

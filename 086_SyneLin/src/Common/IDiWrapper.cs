@@ -20,6 +20,12 @@ namespace SyneLin.Common
         /// <summary>The wrapped data item itself (<see cref="DiWrapper{T}.GetReal"/>).</summary>
         object GetReal();
 
+        /// <summary>The wrapped data item (the same as <see cref="GetData"/>).</summary>
+        object Value { get; }
+
+        /// <summary>Whether the wrapped item was changed since the wrapper took it.</summary>
+        bool IsChanged { get; }
+
         /// <summary>Reports the wrapper's present values to its collection as a modification.</summary>
         void CanUpdate();
 
