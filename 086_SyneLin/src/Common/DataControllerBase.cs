@@ -90,6 +90,9 @@ namespace SyneLin.Common
 
 		public IDataProvider<D> DataProvider => myDalModel.Provider;
 
+		/// <summary>The folder of the opened project's files (in the program's working folder).</summary>
+		public string ProjectDir => myDalModel.ProjectDir;
+
 		public bool IsExistData => DataProvider.Data != null;
 
 		public virtual bool AnyProjectItem => DataProvider.Data != null;
