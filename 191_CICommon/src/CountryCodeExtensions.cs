@@ -110,5 +110,29 @@ namespace CI.Common
 		{
 			return ((CountryCode)(int)countryCode).GetCodeType();
 		}
+
+		/// <summary>The country code of a design code's family (the inverse of <see cref="GetCodeType(SyneLin.OpenModel.CountryCode)"/>).</summary>
+		public static SyneLin.OpenModel.CountryCode GetCountryCode(this CodeType codeType)
+		{
+			switch (codeType.GetFamily())
+			{
+				case CodeFamily.AISC:
+					return SyneLin.OpenModel.CountryCode.American;
+				case CodeFamily.CAN:
+					return SyneLin.OpenModel.CountryCode.Canada;
+				case CodeFamily.AUS:
+					return SyneLin.OpenModel.CountryCode.Australia;
+				case CodeFamily.CHN:
+					return SyneLin.OpenModel.CountryCode.CHN;
+				case CodeFamily.HK:
+					return SyneLin.OpenModel.CountryCode.HKG;
+				case CodeFamily.IND:
+					return SyneLin.OpenModel.CountryCode.India;
+				case CodeFamily.SNIP:
+					return SyneLin.OpenModel.CountryCode.RUS;
+				default:
+					return SyneLin.OpenModel.CountryCode.ECEN;
+			}
+		}
 	}
 }

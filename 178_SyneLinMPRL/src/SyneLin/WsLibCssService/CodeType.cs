@@ -172,6 +172,8 @@ namespace SyneLin.WsLibCssService
 		CSN_P_73_1401,
 		CSN_EN_2005,
 		ANSI_AISC_360_10_2006,
-		AISC_360_10_LRFD
+		AISC_360_10_LRFD,
+		/// <summary>The Eurocode, as 101's MainController asks a settings file's code (its default unit system).</summary>
+		European
 	}
 }
