@@ -74,7 +74,7 @@ namespace Tests
 		// The programs' starts: the launcher (PrideZa.exe), the modelers and the concrete section check
 		// that its tiles start by the exe names their projects build beside it (the structural model
 		// program, 075's App, as prideza.com-yazilim.exe, the name of its BIM and import tiles), and the
-		// checkbot as the links start it. Each Main makes its App (or, the section check's, its splash), a
+		// checkbot as the links start it, and the member app (IdeaMember.exe, as 066's member module starts it). Each Main makes its App (or, the section check's, its splash), a
 		// WPF type (the launcher's directly, the modelers' through WsApp, the checkbot's through ApplicationBase): on
 		// Mono each start stops there, at its first WPF call, before the licence, which the launcher's
 		// window reads (AddLicensing, which needs the Windows user) and the bases reserve a seat of
@@ -89,6 +89,7 @@ namespace Tests
 		[InlineData("RCS.exe")]
 		[InlineData("ValroTra.exe")]
 		[InlineData("prideza.com-yazilim.exe")]
+		[InlineData("IdeaMember.exe")]
 		public void ProgramStartStopsAtItsFirstWpfCall(string exe)
 		{
 			string program = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, exe);

@@ -198,19 +198,6 @@ namespace Tests
 			}
 		}
 
-		// The member app's start (IdeaMember.exe, the name 066's member module starts it by): its Main
-		// makes the App, a WPF type (086's ApplicationBase), so on Mono the start stops at that first
-		// WPF call, before the seat reservation of the base's start (ProgramBaseTests).
-		[Fact]
-		public void MemberAppStartStopsAtItsFirstWpfCall()
-		{
-			string program = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "IdeaMember.exe");
-
-			var firstWpfCall = Assert.ThrowsAny<SystemException>(() => AppDomain.CurrentDomain.ExecuteAssembly(program, new string[0]));
-
-			Assert.Contains("Could not load file or assembly 'PresentationFramework,", firstWpfCall.Message);
-		}
-
 		// The member module's registrations (051's SMemberModule.RegisterTypes, which the App's
 		// module catalog runs): the start's configuration, the project service and the member model
 		// builder are registered; the store's factory goes into the running application's container,
