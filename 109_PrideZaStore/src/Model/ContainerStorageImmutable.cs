@@ -148,10 +148,10 @@ namespace PrideZa.Store.Model
 			return dictionaries.Where(pair => other?.GetDictionary(pair.Key) != pair.Value).Select(pair => pair.Key).ToList();
 		}
 
-		/// <summary>The container whose dictionary is stored under the id, or null where there is none.</summary>
 		/// <summary>The containers that differ from the other storage's, as a list (051's ProjectService).</summary>
 		public List<Guid> GetChangedKeys(ContainerStorageImmutable other) => GetChangedContainers(other).ToList();
 
+		/// <summary>The container whose dictionary is stored under the id, or null where there is none.</summary>
 		public IContainer GetContainer(Guid containerId)
 		{
 			IDictionary dictionary = GetDictionary(containerId);
