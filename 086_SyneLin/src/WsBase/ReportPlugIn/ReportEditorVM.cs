@@ -159,6 +159,21 @@ namespace SyneLin.WsBase.ReportPlugIn
         /// <summary>The same as <see cref="CreateReport"/>.</summary>
         public Task<DocumentIdentifierData> GenerateReport(CancellationToken token) => CreateReport(token);
 
+        /// <summary>
+        /// Writes the report at <see cref="ReportUrl"/> (the plain one, without its header) as a Word
+        /// document, as the report view's export does.
+        /// </summary>
+        public void GenerateWordFromCmd(string outputPath)
+        {
+            string source = new Uri(ReportUrl).LocalPath;
+            new PrideZa.DocGen.Interop.NativeReportDocumentConverter().ConvertHtmlToWord(new PrideZa.Reporting.Abstractions.ReportConversionRequest
+            {
+                SourceHtml = System.IO.File.ReadAllText(source),
+                OriginalFileAddress = source,
+                OutputPath = outputPath,
+            });
+        }
+
         /// <summary>Makes the report anew and shows it when it is done.</summary>
         public virtual void RefreshReports()
         {
