@@ -1,5 +1,5 @@
 // Stand-in for Telerik UI for WPF: a column of a grid view; it keeps its header, template, width,
-// visibility and sort order.
+// visibility and sort order, and tells when the sort order changes.
 using System.Windows;
 
 namespace Telerik.Windows.Controls
@@ -13,7 +13,11 @@ namespace Telerik.Windows.Controls
             nameof(IsVisible), typeof(bool), typeof(GridViewColumn), new PropertyMetadata(true));
 
         public static readonly DependencyProperty SortingStateProperty = DependencyProperty.Register(
-            nameof(SortingState), typeof(SortingState), typeof(GridViewColumn), new PropertyMetadata(SortingState.None));
+            nameof(SortingState), typeof(SortingState), typeof(GridViewColumn), new PropertyMetadata(SortingState.None,
+            (d, e) => ((GridViewColumn)d).SortingStateChanged?.Invoke(d, new RadRoutedPropertyChangedEventArgs<SortingState>((SortingState)e.OldValue, (SortingState)e.NewValue))));
+
+        /// <summary>Raised when the column's sort order changes.</summary>
+        public event System.EventHandler<RadRoutedPropertyChangedEventArgs<SortingState>> SortingStateChanged;
 
         public object Header
         {

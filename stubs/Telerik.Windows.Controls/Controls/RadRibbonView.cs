@@ -1,5 +1,5 @@
 // Stand-in for Telerik UI for WPF: a ribbon, a tab control of ribbon tabs with a backstage
-// (the application menu) that is open or closed.
+// (the application menu) that is open or closed, and tells when it opens or closes.
 using System.Windows;
 using System.Windows.Controls;
 
@@ -11,7 +11,8 @@ namespace Telerik.Windows.Controls
             "SelectionChanged", RoutingStrategy.Bubble, typeof(RadSelectionChangedEventHandler), typeof(RadRibbonView));
 
         public static readonly DependencyProperty IsApplicationMenuOpenProperty = DependencyProperty.RegisterAttached(
-            nameof(IsApplicationMenuOpen), typeof(bool), typeof(RadRibbonView), new PropertyMetadata(false));
+            nameof(IsApplicationMenuOpen), typeof(bool), typeof(RadRibbonView),
+            new PropertyMetadata(false, (d, e) => (d as RadRibbonView)?.ApplicationMenuOpenStateChanged?.Invoke(d, new RadRoutedEventArgs())));
 
         public static readonly DependencyProperty BackstageProperty = DependencyProperty.Register(
             nameof(Backstage), typeof(RadRibbonBackstage), typeof(RadRibbonView), new PropertyMetadata(null, OnBackstageChanged));
@@ -21,6 +22,9 @@ namespace Telerik.Windows.Controls
             add => AddHandler(SelectionChangedEvent, value);
             remove => RemoveHandler(SelectionChangedEvent, value);
         }
+
+        /// <summary>Raised when the application menu (the backstage) opens or closes.</summary>
+        public event RadRoutedEventHandler ApplicationMenuOpenStateChanged;
 
         public RadRibbonBackstage Backstage
         {
