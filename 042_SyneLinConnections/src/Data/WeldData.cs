@@ -7,7 +7,7 @@ namespace SyneLin.Connections.Data
   /// material.
   /// </summary>
   [DataContract]
-  public class WeldData
+  public class WeldData : IWeldDataParam
   {
     [DataMember]
     public double Size { get; set; }
@@ -34,5 +34,7 @@ namespace SyneLin.Connections.Data
 
     /// <summary>The library commands' name for Material.</summary>
     public string WeldMaterialName { get => Material; set => Material = value; }
+
+    public void SetWeldType(WeldTypeCode weldTypeCode) => WeldType = weldTypeCode;
   }
 }

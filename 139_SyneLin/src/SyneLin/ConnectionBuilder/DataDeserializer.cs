@@ -13,7 +13,7 @@ namespace SyneLin.ConnectionBuilder
 		/// The id of the command that the data belongs to, in the form the commands and their
 		/// parameters are registered under (the Guid's string).
 		/// </summary>
-		/// <param name="data">An operation of the connection (its manufacturing step or its command data).</param>
+		/// <param name="data">An operation of the connection (its manufacturing step, its stored command or the command's data).</param>
 		public static string GetCommandId(object data)
 		{
 			switch (data)
@@ -22,6 +22,8 @@ namespace SyneLin.ConnectionBuilder
 					return operation.CommandId.ToString();
 				case OpCommandData command:
 					return command.CommandId.ToString();
+				case ConnectionCmdData commandData:
+					return SyneLin.Connections.ConnectionRegistration.GetCommandId(commandData).ToString();
 				default:
 					throw new ArgumentException("The data names no connection command.", nameof(data));
 			}
