@@ -1,6 +1,22 @@
 using System;
+using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using CI.Common;
+using CI.Common.CalculationControl;
+using GALVENO.Concrete.Calculations;
+using GALVENO.Concrete.SingleCheckProject;
+using GALVENO.Concrete.SingleCheckProject.Builder;
+using GALVENO.Concrete.SingleCheckProject.Protocol;
+using GALVENO.Services.Concrete.ReinforcedSection;
+using GALVENO.Services.Concrete.ServicePoint;
+using GALVENO.Services.Concrete.ServicePoint.Calculations;
+using GALVENO.Services.Concrete.ServicePoint.Results;
+using GALVENO.Services.Concrete.ServicePoint.Results.Ec2;
+using GALVENO.Services.MemberData.Concrete;
+using GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter;
+using GALVENO.UI.Services.Protocol.Concrete;
+using CI.CalcServices.Servises.ConcSectionCalcService.Ec2;
 using Microsoft.Extensions.DependencyInjection;
 using PrideZa.Diagnostics.Internal;
 using PrideZa.License.Seat;
@@ -31,6 +47,44 @@ namespace Tests
 
 			Assert.Null(reservedSeat);
 			Assert.Contains("License.exe", failure.GetBaseException().Message);
+		}
+
+		// A 0.3 x 0.5 m beam with three 16 mm bars under N = -100 kN and My = 60 kNm, made as the window's
+		// new project makes it, is checked by the window's EN 1992 check (ConcSectionCalcServiceEc2 over the
+		// project's calculator manager), and its report's pictures are asked of the protocol's result
+		// dispatcher as the report's section chapters ask them: the ULS response, found in a plane of
+		// strain, is shown in its three response views; a response with no plane of strain (all zero), and
+		// a result of another check, are not; nor is the capacity's N view in an extreme's chapter (only in the resistance's). (The scene,
+		// a WPF drawing that Mono cannot load, is left out: the drawing itself is the renderer's stand-in.)
+		[Fact]
+		public void UlsCheckOfARectangularSectionRunsAndTheReportShowsItsResponse()
+		{
+			var project = (SingleCheckProject)new SingleCheckModelFactory(null).CreateNewModel(null);
+			ISingleCheckSection section = project.Sections.Single();
+			var creator = new ReinfCreatorSectRect2Cut { NumberOfUpperBars = 0, NumberOfLowerBars = 3, LowerBarsDiameter = 0.016, StirrupsDiameter = 0.008, StirrupsCover = 0.03, LongReinfMaterial = project.ProjectDataConcrete.DefaultReinforcementMaterial };
+			Assert.True(creator.SetReinfSectionAndComponent(section.ReinfSection, 0, 0.0, null, null, null, null, section.CheckMember, true));
+			creator.CreateReinforcement(project.ConcreteSetup, true);
+			var extreme = ((ISectionBase)section).Extremes.OfType<StandardSectionExtreme>().Single();
+			extreme.LoadingInSection.ULSLoad.SetInternalForce(new InternalForce(-100e3, 0, 0, 0, 60e3, 0));
+
+			var manager = new CalculatorManager(project.ConcreteSetup, project.ProjectDataConcrete, project.ProjectData, null);
+			new ConcSectionCalcServiceEc2().Run(new CalulationStatusImpl(), manager, new SectionSelection(project.Sections, null), project.ProjectResults).Wait();
+
+			GALVENO.Results.Checks.IResultInSectionProvider results = project.ProjectResults.GetResultsInSection(extreme);
+			var response = (ResULSCheckResponseOneCombi)results.OfType<IResULSResponseEC2>().Single().GetCombiResultAccAngle(null);
+			Assert.Equal(GALVENO.Results.Checks.CheckResult.OK, response.Result);
+			var capacity = (ResultDiagramCapacityOneCombi)results.OfType<ResULSDiagramCapacityEC2>().Single().ExtremeCombi;
+			Assert.InRange(capacity.CheckValue, 0.01, 1.0);
+
+			PresentationDispatcher dispatcher = new PresentationDispatcherGFRP();
+			bool Present(ReinfSectScene2DPresenters view, IResOneCombiBase result, TypePresentResult type) => dispatcher.PresentResultInScene(view, section.ReinfSection, null, null, 0.0, result, null, project.ResultPresentationSetting,
+				section.CheckMember.GetAttribute<IConcreteMemberData>(), project.ProjectDataConcrete, project.ConcreteSetup, false, false, 0, type);
+			Assert.True(Present(ReinfSectScene2DPresenters.ResponseNM, response, TypePresentResult.Extreme));
+			Assert.True(Present(ReinfSectScene2DPresenters.ResponseNMFull, response, TypePresentResult.Extreme));
+			Assert.True(Present(ReinfSectScene2DPresenters.ResponseNMCheck, response, TypePresentResult.Extreme));
+			Assert.False(Present(ReinfSectScene2DPresenters.ResponseNM, new ResULSCheckResponseOneCombi { PlaneDeformation = new PlaneDeformation() }, TypePresentResult.Extreme));
+			Assert.False(Present(ReinfSectScene2DPresenters.ResponseNM, capacity, TypePresentResult.Extreme));
+			Assert.False(Present(ReinfSectScene2DPresenters.CapacityDiagramN, capacity, TypePresentResult.Extreme));
 		}
 
 		private class WindowsUser : IIdeaCurrentUserInformationGetter

@@ -99,5 +99,14 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
         /// Selection bar type
         /// </summary>
         public SelectionBarType SelectionBarType { get; set; }
+
+        /// <summary>
+        /// Sets the drawing as the stand-alone section check shows its section: turned by the
+        /// section's rotation in its local coordinate system.
+        /// </summary>
+        public void SetStandAloneRcsPerspectiveSettings(double lcsRotation)
+        {
+            LcsRotation = lcsRotation;
+        }
     }
 }

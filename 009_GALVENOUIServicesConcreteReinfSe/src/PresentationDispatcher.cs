@@ -145,7 +145,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
                 case ReinfSectScene2DPresenters.CapacityDiagram3D:
                     if (typePresentResult == TypePresentResult.Resist)
                     {
-                        if (result == null || result.CheckResult == CheckResult.ignored)
+                        if (result == null || result.Result == CheckResult.ignored)
                         {
                             return false;
                         }
@@ -259,7 +259,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
                         // An embedded member that is not a cross-section member uses the
                         // member-based reinforcement drawing. memberData is dereferenced only when
                         // reinfSectModel is not null.
-                        if (reinfSectModel != null && memberData.GetMemberType() != MemberType.MT_CROSS_SECTION)
+                        if (reinfSectModel != null && memberData.MemberType != MemberType.MT_CROSS_SECTION)
                         {
                             Presenter2D.isiConc2dNmcEmbReinfMat(reinfSectModel, reinfSection, memberData, projectDataConcrete, scene, setupPresent, lcsRotation, isStagedSection, rcsStandalone, designMemberSpanIndex);
                             break;
@@ -295,6 +295,14 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
             // This is reached only after a branch has drawn into the scene, so true means the
             // scene holds the requested view.
             return true;
+        }
+
+        /// <summary>
+        /// Draws a GFRP section's M-N-kappa diagram of the given kind into the scene.
+        /// </summary>
+        protected void PresentMNKappa(MNKappaType mnKappaType, GALVENO.Services.Concrete.ServicePoint.Results.GFRP.MNKappaDiagramOneCombiGFRP result, Scene2D scene)
+        {
+            Presenter2D.isiConc2dMNKappa(mnKappaType, result, scene);
         }
 
         private static bool PresentCapacityDiagramResponse(ReinfSectScene2DPresenters requiredPresenter, IReinforcedSection reinfSection, IReinforcedSectModel reinfSectModel, double lcsRotation, IResOneCombiBase result, Scene2D scene, SetupPresenter setupPresent, bool rcsStandalone)
@@ -333,12 +341,12 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
         private static bool IsCapacityDiagramNPresentable(IResultCheckBase result)
         {
             ResultDiagramCapacityOneCombi capacity = result as ResultDiagramCapacityOneCombi;
-            if (capacity != null && result.CheckResult != CheckResult.ignored)
+            if (capacity != null && result.Result != CheckResult.ignored)
             {
                 // N counts as zero within 0.001, so an axial force of, say, 0.0005 gives no N
                 // view. Forces is read without a null check here, unlike the other capacity
                 // checks.
-                if (!capacity.Forces.N.IsZero(0.001))
+                if (!capacity.Fd.N.IsZero(0.001))
                 {
                     return true;
                 }
@@ -349,15 +357,15 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
         private static bool IsCapacityDiagramMyMzPresentable(IResultCheckBase result)
         {
             ResultDiagramCapacityOneCombi capacity = result as ResultDiagramCapacityOneCombi;
-            if (capacity != null && result.CheckResult != CheckResult.ignored)
+            if (capacity != null && result.Result != CheckResult.ignored)
             {
                 // When Forces is null the force tests are skipped and the view is allowed, as long
                 // as the result is a non-ignored capacity result.
-                if (capacity.Forces != null)
+                if (capacity.Fd != null)
                 {
                     // Both moments must be nonzero within 0.001 for the My-Mz view. For example,
                     // My = 12 with Mz = 0.0002 is rejected.
-                    if (capacity.Forces.My.IsZero(0.001) || capacity.Forces.Mz.IsZero(0.001))
+                    if (capacity.Fd.My.IsZero(0.001) || capacity.Fd.Mz.IsZero(0.001))
                     {
                         return false;
                     }
@@ -370,13 +378,13 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
         private static bool IsCapacityDiagramNMyPresentable(IResultCheckBase result)
         {
             ResultDiagramCapacityOneCombi capacity = result as ResultDiagramCapacityOneCombi;
-            if (capacity != null && result.CheckResult != CheckResult.ignored)
+            if (capacity != null && result.Result != CheckResult.ignored)
             {
-                if (capacity.Forces != null)
+                if (capacity.Fd != null)
                 {
                     // This rejects only the case where My is zero and Mz is not, so a load with
                     // both moments zero still shows the N-My view.
-                    if (capacity.Forces.My.IsZero(0.001) && !capacity.Forces.Mz.IsZero(0.001))
+                    if (capacity.Fd.My.IsZero(0.001) && !capacity.Fd.Mz.IsZero(0.001))
                     {
                         return false;
                     }
@@ -389,12 +397,12 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
         private static bool IsCapacityDiagramNMzPresentable(IResultCheckBase result)
         {
             ResultDiagramCapacityOneCombi capacity = result as ResultDiagramCapacityOneCombi;
-            if (capacity != null && result.CheckResult != CheckResult.ignored)
+            if (capacity != null && result.Result != CheckResult.ignored)
             {
-                if (capacity.Forces != null)
+                if (capacity.Fd != null)
                 {
                     // A zero Mz, within 0.001, rejects the N-Mz view whatever My is.
-                    if (capacity.Forces.Mz.IsZero(0.001))
+                    if (capacity.Fd.Mz.IsZero(0.001))
                     {
                         return false;
                     }
@@ -409,7 +417,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
             // Only results that expose an ULS response with a deformation plane can show the N-M
             // response views.
             IResULSCheckResponseOneCombi response = result as IResULSCheckResponseOneCombi;
-            return response != null && IsDeformationAllowed(response.Deformation);
+            return response != null && IsDeformationAllowed(response.PlaneDeformation);
         }
 
         private static bool IsStressCheckPresentable(IResultCheckBase result)
@@ -419,7 +427,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
             IResOneCombiExtended extended = result as IResOneCombiExtended;
             if (extended != null)
             {
-                return IsDeformationAllowed(extended.Deformation);
+                return IsDeformationAllowed(extended.Extremes?.PlaneDeformation);
             }
             return false;
         }
@@ -429,7 +437,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
             IResOneCombiExtended extended = result as IResOneCombiExtended;
             if (extended != null)
             {
-                return IsDeformationAllowed(extended.Deformation);
+                return IsDeformationAllowed(extended.Extremes?.PlaneDeformation);
             }
             return false;
         }

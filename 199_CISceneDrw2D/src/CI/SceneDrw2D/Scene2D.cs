@@ -221,6 +221,9 @@ namespace CI.SceneDrw2D
     public ISceneItem Insert(Scene2D block, double scale = 1, double angle = 0, Point position = default(Point), string name = "", object tag = null, string info = "")
       => AddBlockInsert(block, scale, angle, position, name, tag, info);
 
+    public ISceneItem InsertScene(Scene2D block, double scale = 1, double angle = 0, Point position = default(Point), string name = "", object tag = null, string info = "")
+      => AddBlockInsert(block, scale, angle, position, name, tag, info);
+
     public ISceneItem AddBlock(Scene2D block, double scale = 1, double angle = 0, Point position = default(Point), string name = "", object tag = null, string info = "")
       => AddBlockInsert(block, scale, angle, position, name, tag, info);
 

@@ -157,7 +157,10 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
 		/// </summary>
 		Uls = 0,
 		Short,
-		Long
+		Long,
+		ES,
+		Design,
+		Test
 	}
 
 	#region Interaction enums

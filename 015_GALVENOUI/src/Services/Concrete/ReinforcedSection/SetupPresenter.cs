@@ -1122,6 +1122,12 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
     /// Both load-point flags are plain auto-properties. InitDefault sets both to true.
     /// </summary>
     public bool ShowExternalLoadPoint { get; set; }
+    // Whether the section's results are shown amplified, and which capacity diagrams a capacity scene shows.
+    public bool DisplayAmplified { get; set; }
+    public bool ShowDiagram3D { get; set; }
+    public bool ShowDiagramMyMz { get; set; }
+    public bool ShowDiagramNMy { get; set; }
+    public bool ShowDiagramNMz { get; set; }
     public bool ShowUltimateLoadPoint { get; set; }
 
     /// <summary>

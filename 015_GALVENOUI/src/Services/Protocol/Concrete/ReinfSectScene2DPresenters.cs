@@ -34,6 +34,27 @@ namespace GALVENO.UI.Services.Protocol.Concrete
 		ResultShear,
 		ResultMNKappaULS,
 		ResultMNKappaShort,
-		ResultMNKappaLong
+		ResultMNKappaLong,
+		ResponseNM,
+		ResponseNMFull,
+		ResponseNMCheck,
+		CrackingALS,
+		CrackingSLS,
+		StressCheck,
+		StressCheckFull,
+		StressStrain,
+		StressStrainFull,
+		MaterialDiagrams,
+		CapacityDiagram3D,
+		CapacityDiagramMyMz,
+		CapacityDiagramNMy,
+		CapacityDiagramNMz,
+		CapacityDiagramN,
+		Reinforcement,
+		CrackingALSEmbedded,
+		CrackingSLSEmbedded,
+		DeformationFactor3ESDSingle,
+		MNKappaEd,
+		MNKappaDesign
 	}
 }

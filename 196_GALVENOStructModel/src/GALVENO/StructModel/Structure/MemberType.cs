@@ -66,5 +66,8 @@ namespace GALVENO.StructModel.Structure
 
 		/// <summary>The name 105's SIA report settings use for PadFoundation.</summary>
 		Pad_Footing = PadFoundation,
+
+		/// <summary>A cross-section checked on its own, with no member around it.</summary>
+		MT_CROSS_SECTION = 8192,
 	}
 }

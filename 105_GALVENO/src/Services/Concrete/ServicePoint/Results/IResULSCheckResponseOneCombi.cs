@@ -5,5 +5,7 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
 	/// </summary>
 	public interface IResULSCheckResponseOneCombi : IResOneCombiBase
 	{
+		/// <summary>Gets the plane of strain found for the combination.</summary>
+		CI.Common.PlaneDeformation PlaneDeformation { get; }
 	}
 }

@@ -7,5 +7,7 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
 	/// </summary>
 	public class ResULSDiagramCapacity : ResListChecks
 	{
+		/// <summary>Gets or sets the section's interaction diagram the combinations were checked against (null where the calculation made none).</summary>
+		public ResDiagramPoints Diagram { get; set; }
 	}
 }
