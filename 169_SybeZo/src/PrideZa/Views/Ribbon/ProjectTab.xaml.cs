@@ -18,7 +18,7 @@ namespace PrideZa.Views.Ribbon
 
             // Developer mode appends the DeveGroup after InitializeComponent, so it follows any
             // items the XAML declares.
-            if (UserModeProvider.IsUserMode(AppUserModeType.Developer))
+            if (SyneLin.WsBase.SharedAppData.IsAppUserMode(AppUserModeType.Developer))
             {
                 Items.Add(new DeveGroup());
             }
@@ -51,5 +51,9 @@ namespace PrideZa.Views.Ribbon
         {
             get { return true; }
         }
+
+        public string NavigatorView => null;
+
+        public Type NavigatorViewType => null;
     }
 }
