@@ -427,7 +427,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
             IResOneCombiExtended extended = result as IResOneCombiExtended;
             if (extended != null)
             {
-                return IsDeformationAllowed(extended.Extremes?.PlaneDeformation);
+                return IsDeformationAllowed(extended.Deformation);
             }
             return false;
         }
@@ -437,7 +437,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
             IResOneCombiExtended extended = result as IResOneCombiExtended;
             if (extended != null)
             {
-                return IsDeformationAllowed(extended.Extremes?.PlaneDeformation);
+                return IsDeformationAllowed(extended.Deformation);
             }
             return false;
         }

@@ -10,5 +10,8 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
 
 		/// <summary>Gets the results in the section's points under the combination (null when not worked out).</summary>
 		IExtremeResultsOnCSS Extremes { get; }
+
+		/// <summary>Gets the plane of strain under the combination (that of Extremes; null when not worked out).</summary>
+		CI.Common.PlaneDeformation Deformation { get; }
 	}
 }

@@ -10,5 +10,8 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
 
 		/// <inheritdoc/>
 		public IExtremeResultsOnCSS Extremes { get; set; }
+
+		/// <inheritdoc/>
+		public CI.Common.PlaneDeformation Deformation => Extremes?.PlaneDeformation;
 	}
 }
