@@ -11,6 +11,9 @@ namespace PrideZa.ConDesignProposer.Common
 		None = 0,
 		Shear = 1,
 		Moment = 2,
-		Truss = 4
+		Truss = 4,
+
+		// Values that files of another version name (ConDataProviderService.4): appended, so stored numbers keep theirs.
+		Unspecified = 8,
 	}
 }

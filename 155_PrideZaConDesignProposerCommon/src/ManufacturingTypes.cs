@@ -18,5 +18,11 @@ namespace PrideZa.ConDesignProposer.Common
 
 		/// <summary>The name that 091's browser gives <see cref="Cleat"/>.</summary>
 		CCWBC = Cleat,
+
+		// Names that files of another version give these values (ConDataProviderService.4).
+		Welding = Welded,
+		Bolting = Bolted,
+		NoActivity = NotSet,
+		Cutting = 32,
 	}
 }

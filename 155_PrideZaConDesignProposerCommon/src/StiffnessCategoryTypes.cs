@@ -29,5 +29,8 @@ namespace PrideZa.ConDesignProposer.Common
 		Rigid = 0,
 		SemiRigid = 1,
 		Shear = 2,
+
+		// Values that files of another version name (ConDataProviderService.4): appended, so stored numbers keep theirs.
+		Grouting = 3,
 	}
 }

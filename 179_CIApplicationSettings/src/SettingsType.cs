@@ -36,5 +36,8 @@ namespace CI.ApplicationSettings
 		/// <summary>The templates saved as a design code's defaults (020's OpenProjectAction takes the
 		/// unit system of the first one on the disk).</summary>
 		Default = SystemSettings + 1,
+
+		// Values that files of another version name (ConDataProviderService.3): appended, so stored numbers keep theirs.
+		CustomAppSettings = Default + 1,
 	}
 }

@@ -464,10 +464,10 @@ namespace ConModeler.ConnectionPlugIn
         {
             foreach (IFastenerGrid fg in ConnectionOperations.ConnectionModel.ConnectorGrids.Values)
             {
-                if (fg is AnchorGrid)
+                if (fg is SyneLin.Connections.Model.AnchorGrid)
                 {
-                    AnchorGrid ag = fg as AnchorGrid;
-                    if (fg is AnchorGrid && ag.BasePlateContact?.Type == BasePlateContactType.Stand_off)
+                    SyneLin.Connections.Model.AnchorGrid ag = fg as SyneLin.Connections.Model.AnchorGrid;
+                    if (fg is SyneLin.Connections.Model.AnchorGrid && ag.BasePlateContact?.Type == BasePlateContactType.Stand_off)
                         return true;
                 }
             }
@@ -1259,7 +1259,7 @@ namespace ConModeler.ConnectionPlugIn
 
         public void ApplyTemplateFromStream(System.IO.Stream templateStream, List<WsDataRecord> dataRecord, TemplateSetting setting)
         {
-            ConnectionData conData = null;
+            SyneLin.Connections.Data.ConnectionData conData = null;
 
             // Callers may pass a stream that has already been read, so reading always starts from
             // the beginning.
@@ -1443,7 +1443,7 @@ namespace ConModeler.ConnectionPlugIn
         public void ApplyTemplateFromSimpleStream(System.IO.Stream templateStream, List<WsDataRecord> dataRecord, TemplateSetting setting,
                                                   int mainMember, List<int> AttachedMembers)
         {
-            ConnectionData conData = null;
+            SyneLin.Connections.Data.ConnectionData conData = null;
 
             int number = 0;
 

@@ -289,7 +289,7 @@ namespace ConModeler.DataProviderService
 						InternalForceOnSegmentData forceSegment = new InternalForceOnSegmentData
 						{
 							BeamSegmentId = intForceFEM.BeamId,
-							Position = (intForceFEM.IsBegin ? 0 : 1),
+							Position = (InternalForcesPosition)(intForceFEM.IsBegin ? 0 : 1),
 							N = intForceFEM.N,
 							My = intForceFEM.My,
 							Qz = intForceFEM.Vz,
@@ -304,7 +304,7 @@ namespace ConModeler.DataProviderService
 						InternalForceOnSegmentData forceSegment2 = new InternalForceOnSegmentData
 						{
 							BeamSegmentId = intForcePerFEM.BeamId,
-							Position = (intForcePerFEM.IsBegin ? 0 : 1),
+							Position = (InternalForcesPosition)(intForcePerFEM.IsBegin ? 0 : 1),
 							N = intForcePerFEM.N,
 							My = intForcePerFEM.My,
 							Qz = intForcePerFEM.Vz,
@@ -356,7 +356,7 @@ namespace ConModeler.DataProviderService
 						InternalForceOnSegmentData forceSegment4 = new InternalForceOnSegmentData
 						{
 							BeamSegmentId = lct2.Value.Id,
-							Position = 1
+							Position = (InternalForcesPosition)1
 						};
 						forceSegment4.N = (forceSegment4.My = (forceSegment4.Qz = (forceSegment4.Mz = (forceSegment4.Qy = (forceSegment4.Mx = 0.0)))));
 						loadCase2.ForcesOnSegments.Add(forceSegment4);
@@ -364,7 +364,7 @@ namespace ConModeler.DataProviderService
 					InternalForceOnSegmentData forceSegmentPer = new InternalForceOnSegmentData
 					{
 						BeamSegmentId = lct2.Value.Id,
-						Position = (BeamData.IsContinuous(lct2.Value) ? 0 : 1)
+						Position = (InternalForcesPosition)(BeamData.IsContinuous(lct2.Value) ? 0 : 1)
 					};
 					forceSegmentPer.N = (forceSegmentPer.My = (forceSegmentPer.Qz = (forceSegmentPer.Mz = (forceSegmentPer.Qy = (forceSegmentPer.Mx = 0.0)))));
 					loadCase2.ForcesPercentageOnSegments.Add(forceSegmentPer);

@@ -68,7 +68,7 @@ namespace ConModeler.DataProviderService {
 			connectionPresentSetup.PaletteSetting.Load = Color.FromRgb(9, 255, 0);
 			connectionPresentSetup.DrawLCS = false;
 
-			ConnectionData connectionData = new ConnectionExporter().ExportToIOM(connectionModel);
+			SyneLin.OpenModel.Connection.ConnectionData connectionData = new ConnectionExporter().ExportToIOM(connectionModel);
 			ConnectionPresentModel scene3dModel = new ConnectionPresentModel();
 			ConnectionModelPresenter3D connectionPresenter = new ConnectionModelPresenter3D(scene3dModel, viewportHtml5, connectionPresentSetup);
 			// With check results every part is wrapped in a SimpleResultVM carrying a strain

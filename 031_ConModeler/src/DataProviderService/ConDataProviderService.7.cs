@@ -25,6 +25,7 @@ using SyneLin.ResultsConnectionPresenter;
 using SyneLin.ViewPortJs;
 using SyneLin.WsBase.DataProvider;
 using Unity.Resolution;
+using Unity;
 
 namespace ConModeler.DataProviderService
 {

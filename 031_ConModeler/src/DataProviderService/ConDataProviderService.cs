@@ -505,9 +505,9 @@ namespace ConModeler.DataProviderService
                 var connectionEditor = myContainer.Container.Resolve<IConnectionEditor>() as ConnectionPlugIn.ConnectionEditor;
                 connectionEditor.InputOutputManager.ReadData();
 
-                // This filters on ConnData.Id, not on the key. No match gives an empty list, and
+                // This filters on the connection's id in its header, not on the key. No match gives an empty list, and
                 // the method returns an empty result without error.
-                List<ConnData> sortedConnections = myModel.Data.Connections.Where((v)=>v.Value.Id == connectionId).OrderBy((v) => v.Key).Select((v) => v.Value).ToList();
+                List<ConnData> sortedConnections = myModel.Data.Connections.Where((v)=>v.Value.Header.ConnectionID == connectionId).OrderBy((v) => v.Key).Select((v) => v.Value).ToList();
 
                 return Calculate(res, connectionEditor, sortedConnections, cancellation.GetCancellationToken());
             }

@@ -27,9 +27,12 @@ namespace SyneLin.Connections.Data
 		GapContact = Gap,
 		Anchoring = Gap,
 
-		// Values that files of another version name (BasePlateLibCmd, ConDataExtend): appended, so stored numbers keep theirs.
+		// Names that files of another version give these values (BasePlateLibCmd, ConDataExtend).
 		TransferedVelocityBeam = 4,
 		StiffPlate = 5,
-		DirectContactWithColumn = 6
+		DirectContactWithColumn = 6,
+
+		// Names that files of another version give these values (ConnEditorItem).
+		Stand_off = Gap,
 	}
 }

@@ -37,5 +37,10 @@ namespace SyneLin.Connections.Data
       this.ManufacturingSequence.Operations.Add(operation);
       return operation;
     }
+
+    // The names under which the connection editor reads the sequence and the parameters.
+    public ManufacturingSequenceData Sequence { get => ManufacturingSequence; set => ManufacturingSequence = value; }
+
+    public ConnectionPropData Properties { get => ConnectionProp; set => ConnectionProp = value; }
   }
 }

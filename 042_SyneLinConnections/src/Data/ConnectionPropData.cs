@@ -11,5 +11,8 @@ namespace SyneLin.Connections.Data
   {
     [DataMember]
     public IDictionary<int, ConnectionCmdData> Commands { get; set; } = new Dictionary<int, ConnectionCmdData>();
+
+    // The name under which the connection editor reads the parameters.
+    public IDictionary<int, ConnectionCmdData> Items => Commands;
   }
 }

@@ -15,5 +15,8 @@ namespace SyneLin.Connections.Data
 
     [DataMember]
     public Guid CommandId { get; set; }
+
+    // The name under which the connection editor reads the operation id.
+    public int ParameterId { get => ID; set => ID = value; }
   }
 }

@@ -13,8 +13,11 @@ namespace SyneLin.Connections.Data
     AnchorBending = Anchors,
     ByShearLug = ShearIron,
 
-    // Values that files of another version name (BasePlateLibCmd): appended, so stored numbers keep theirs.
+    // Names that files of another version give these values (BasePlateLibCmd).
     FrictionBetweenPlates = 3,
-    ShearIronwork = 4
+    ShearIronwork = 4,
+
+    // Names that files of another version give these values (ConnEditorItem).
+    ShearLug = ShearIron,
   }
 }

@@ -6,7 +6,7 @@ using GALVENO.StructModel.Structure;
 using CI.Common.Settings;
 using CI.LibraryTypes;
 using CI.MathLib;
-using ConnectionEditorAnalysis;
+using static ConModeler.ConnectionPlugIn.ConnectionEditorAnalysis;
 using GALVENO.Results.Presenter;
 using GALVENO.Results;
 

@@ -61,6 +61,23 @@ public class CheckSetupData
         FatigueBolts,
         FatigueAnchors,
         FatigueWelds,
+
+        // Values that files of another version name (ConnEditorItem, ConDataProviderService.5, ConDataProviderService.7): appended, so stored numbers keep theirs.
+        ResultingPlateStresses,
+        T_PLATE_STRESSES_3D,
+        Welds,
+        Fatigue,
+        Sections,
+        Check,
+        Stress,
+        Detailing,
+        Bolts,
+        BoltGrids,
+        Bolt,
+        AnchorBolts,
+        TimberBolts,
+        CRTblock,
+        Stiffness,
     }
 
     public enum TypeBoltTable

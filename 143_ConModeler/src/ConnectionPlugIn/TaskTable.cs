@@ -34,5 +34,16 @@ namespace ConModeler.ConnectionPlugIn
 			decoded = new Tuple<TaskIdent, string>(task, parts[1]);
 			return true;
 		}
+
+		// The transaction names that the editor item tells apart (ConnEditorItem.SelfModif).
+		public const string PreDesign = "PreDesign";
+		public const string ApplyTemplate = "ApplyTemplate";
+		public const string ApplySimpleTemplate = "ApplySimpleTemplate";
+		public const string SetParamToModel = "SetParamToModel";
+		public const string DeleteAllLoading = "DeleteAllLoading";
+		public const string UpdateLoading = "UpdateLoading";
+		public const string AddConnection = "AddConnection";
+		public const string SetMemberLenght = "SetMemberLenght";
+		public const string ApplyConnectionDesign = "ApplyConnectionDesign";
 	}
 }

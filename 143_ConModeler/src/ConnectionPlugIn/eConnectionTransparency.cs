@@ -36,6 +36,9 @@ namespace ConModeler.ConnectionPlugIn
         Check = 27,
         Complete = 28,
         AllCuts = 29,
-        OnlyPlates = 30
+        OnlyPlates = 30,
+
+        // Values that files of another version name (ConDataProviderService.5): appended, so stored numbers keep theirs.
+        Beams = 31,
     }
 }

@@ -14,6 +14,11 @@ namespace ConModeler.ConnectionPlugIn
         /// <summary>
         /// Show elements if node is selected.
         /// </summary>
-        eElements = 1
+        eElements = 1,
+
+        // Values that files of another version name (ConDataProviderService.5, ConDataProviderService.7, LoadResultsCommand): appended, so stored numbers keep theirs.
+        Nodes = 2,
+        RESULT_PLATES = 3,
+        RESULT_NODES = 4,
     }
 }

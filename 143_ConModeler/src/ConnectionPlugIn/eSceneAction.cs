@@ -23,6 +23,9 @@ namespace ConModeler.ConnectionPlugIn
         ShowWholeCon = 16,
         UpdateBoltsForces = 17,
         UpdateSelEntity = 18,
-        zoomToFit = 19
+        zoomToFit = 19,
+
+        // Values that files of another version name (ConDataProviderService.5): appended, so stored numbers keep theirs.
+        PresentResults = 20,
     }
 }

@@ -11,6 +11,18 @@ namespace ConModeler.ConnectionPlugIn
         zoomAll = 6,
         zoomW = 7,
         axo = 8,
-        trimetric = 9
+        trimetric = 9,
+
+        // Values that files of another version name (ConnEditorItem): appended, so stored numbers keep theirs.
+        Front = 10,
+        Left = 11,
+        top = 12,
+        Back = 13,
+        Right = 14,
+        Bottom = 15,
+        farstyl = 16,
+        tall = 17,
+        zoomination = 18,
+        zoomination_dynamic = 19,
     }
 }

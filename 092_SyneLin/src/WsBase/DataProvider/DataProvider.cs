@@ -438,6 +438,9 @@ namespace SyneLin.WsBase.DataProvider
             }
         }
         #endregion
+
+        // The name under which the connection app's data service reads its model.
+        protected M Model => myModel;
     }
 
     [DataContract]

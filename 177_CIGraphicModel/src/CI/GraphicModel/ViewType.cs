@@ -16,5 +16,9 @@ namespace CI.GraphicModel
     ViewIsometric,
     Axo,
     Axonometric,
+
+    // Values that files of another version name (ConnEditorItem): appended, so stored numbers keep theirs.
+    ISO1AxoLHReverse,
+    ISO2AxoLHReverse,
   }
 }

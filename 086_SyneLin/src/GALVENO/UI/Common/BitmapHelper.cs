@@ -45,7 +45,7 @@ namespace GALVENO.UI.Common
         /// <summary>
         /// The picture drawn smoothly into a new one of the size.
         /// </summary>
-        public static System.Drawing.Bitmap ResizeBitmap(System.Drawing.Bitmap image, System.Drawing.Size size)
+        public static System.Drawing.Bitmap ResizeBitmap(System.Drawing.Image image, System.Drawing.Size size)
         {
             var resized = new System.Drawing.Bitmap(size.Width, size.Height);
             using (var graphics = System.Drawing.Graphics.FromImage(resized))

@@ -474,7 +474,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Tools
         /// with global X. The angle of the in-plane axis, seen in the global YZ plane, is then the
         /// plate's rotation, in degrees.
         /// </summary>
-        public static double CalculatePlateAngle(IPlate plate)
+        public static double CalculatePlateAngle(this IPlate plate)
         {
             Matrix44 plInPlaneCS = new Matrix44(plate.LCS);
             GeomOperation.SetOrigin(plInPlaneCS, new System.Windows.Media.Media3D.Point3D(0, 0, 0));
@@ -557,7 +557,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Tools
         /// <summary>
         /// Get unique if welds, check plastification aplication as well
         /// </summary>
-        public static IDictionary<int, IWeld> GetUniqueIdWelds(IDictionary<int, IWeld> items, bool applyPlasticWeldElements)
+        public static IDictionary<int, IWeld> GetUniqueIdWelds(this IDictionary<int, IWeld> items, bool applyPlasticWeldElements)
         {
             IDictionary<int, IWeld> retval = new Dictionary<int, IWeld>(items.Count);
             if (applyPlasticWeldElements)
