@@ -142,6 +142,7 @@ namespace Tests
 			public double Length => 0;
 			public Point PositionInGrid => new Point();
 			public IConnectorProperties Properties { get; }
+			public int Id => UniqueId;
 		}
 	}
 }

@@ -35,5 +35,14 @@ namespace CI.Common
 
 			return text.Split(new[] { "\r\n", "\n", "\r" }, StringSplitOptions.None).Where(line => !string.IsNullOrWhiteSpace(line)).ToArray();
 		}
+
+		/// <summary>
+		/// The text that a base-64 string carries as UTF-8 (a connection template stored in a design
+		/// item, as the connection app's data service writes it).
+		/// </summary>
+		public static string Base64Decode(string base64)
+		{
+			return Encoding.UTF8.GetString(Convert.FromBase64String(base64));
+		}
 	}
 }

@@ -16,5 +16,11 @@ namespace GALVENO.Results.Presenter
 		double MaxValue { get; set; }
 
 		IDictionary<int, IPoint3D> NodesDxyz { get; set; }
+
+		/// <summary>The plates' values, by element (the connection app's data service reads them).</summary>
+		IDictionary<int, IMember2DResultValue> Member2DResultsValue { get; }
+
+		/// <summary>Forgets the values read, as the connection editor does before a new analysis.</summary>
+		void ClearValues();
 	}
 }

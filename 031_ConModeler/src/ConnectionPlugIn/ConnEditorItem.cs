@@ -150,7 +150,7 @@ namespace ConModeler.ConnectionPlugIn
         {
             ConTypologyFactory conTypology = new ConTypologyFactory();
             conTypology.ClassifyTypology(this.ConItemModel.ConnectionModel, null);
-            if (SharedAppData.IsAppUserMode(AppUserModeType.ConOperator))
+            if (SyneLin.WsBase.SharedAppData.IsAppUserMode(SyneLin.AppUserModeType.ConOperator))
             {
                 string log = conTypology.GetDebugTypologyResults();
                 ideaLoggerClassification.LogInformation(log);

@@ -12,6 +12,7 @@ namespace ConModeler.DataProviderService
     using ConnectionPlugIn;
     using ConModeler.Services;
     using ConModeler.Data;
+    using AnalysisModel;
     using Unity;
     using BeamData = ConModeler.ConnectionPlugIn.BeamData;
     using ResultOnMeshType = ConModeler.ConnectionPlugIn.eSelectedPresentation;

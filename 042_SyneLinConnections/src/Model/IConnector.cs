@@ -19,5 +19,8 @@ namespace SyneLin.Connections.Model
 		Point PositionInGrid { get; }
 
 		IConnectorProperties Properties { get; }
+
+		// The connector's id within its grid, which the connection editor reads (the parts' Id).
+		int Id { get; }
 	}
 }
