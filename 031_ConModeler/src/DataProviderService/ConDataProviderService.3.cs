@@ -333,7 +333,7 @@ namespace ConModeler.DataProviderService
         // first matching mapping is used.
         foreach (KeyValuePair<int, ConnectionPlugIn.InternalForcesData> keyValuePair in forces)
         {
-          ConnectionPlugIn.BeamLoadsImportMappingData beamData = null;
+          SyneLin.OpenModel.Connection.BeamLoadsImportMappingData beamData = null;
           foreach (var mapping in conLoadInfo.BeamMapping)
           {
             if (keyValuePair.Value.BeamId == mapping.BeamID)
