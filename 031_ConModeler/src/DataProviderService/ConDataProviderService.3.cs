@@ -113,7 +113,7 @@ namespace ConModeler.DataProviderService
                 connEditorItemAct.GetIOMCheckRes(checkResultsData, out ConnectionCheckRes chektt);
                 // The connection id is set on each check result so the entries in the combined
                 // list can be told apart.
-                chektt.ConnectionID = con.Header.ConnectionID;
+                chektt.ConnectionID = con.Header.ConnectionID.ToString();
                 XmlResult.ConnectionCheckRes.Add(chektt);
             }
 
@@ -333,7 +333,7 @@ namespace ConModeler.DataProviderService
         // first matching mapping is used.
         foreach (KeyValuePair<int, ConnectionPlugIn.InternalForcesData> keyValuePair in forces)
         {
-          ConnectionPlugIn.BeamLoadsImportMappingData beamData = null;
+          SyneLin.OpenModel.Connection.BeamLoadsImportMappingData beamData = null;
           foreach (var mapping in conLoadInfo.BeamMapping)
           {
             if (keyValuePair.Value.BeamId == mapping.BeamID)
