@@ -44,5 +44,11 @@ namespace SyneLin.Connections
     void BeginOperation(int operationId);
 
     int GetPartId();
+
+    /// <summary>The ratio of a member's default length to its largest section dimension (the analysis setup's).</summary>
+    double MemberLengthRatio { get; }
+
+    /// <summary>Clears the nonconformities and the script state before the model is built again.</summary>
+    void Reset();
   }
 }

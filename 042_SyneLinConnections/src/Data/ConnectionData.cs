@@ -17,6 +17,9 @@ namespace SyneLin.Connections.Data
     [DataMember]
     public ManufacturingSequenceData ManufacturingSequence { get; set; } = new ManufacturingSequenceData();
 
+    /// <summary>The id of the node that the connection stands at (the model's NodeId).</summary>
+    public int NodeId { get; set; }
+
     /// <summary>
     /// Takes the operations' parameters of a template over into a dictionary of this connection's
     /// own, so that clearing or filling it leaves the template's untouched.

@@ -116,5 +116,9 @@ namespace SyneLin.Connections.Data
 
     [DataMember]
     public double TheoreticalLengthZ { get; set; }
+
+    /// <summary>The name of the member's material, with which its section is looked up by name.</summary>
+    [DataMember]
+    public string MaterialName { get; set; }
   }
 }

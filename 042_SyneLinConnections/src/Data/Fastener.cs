@@ -14,5 +14,8 @@ namespace SyneLin.Connections.Data
 
     // Values that files of another version name (ConnectorGridCmd): appended, so stored numbers keep theirs.
     Anchoring = 8,
-    Welding = 9 };
+    Welding = 9,
+
+    // Values that files of another version name (CreateConnectionModelCommand): appended, so stored numbers keep theirs.
+    Connected = 10 };
 }

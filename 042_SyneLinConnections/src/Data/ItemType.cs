@@ -11,6 +11,10 @@ namespace SyneLin.Connections.Data
 
         // Values that files of another version name (ConnectorGridCmd): appended, so stored numbers keep theirs.
         ConcreteBlockNone = 3,
-        ConcreteBlockNew = 4
+        ConcreteBlockNew = 4,
+
+        // Values that files of another version name (CreateConnectionModelCommand): appended, so stored numbers keep theirs.
+        ColumnFlange = 5,
+        ColumnWeb = 6
     }
 }

@@ -15,6 +15,9 @@ namespace SyneLin.Connections.Data
 
     // Values that files of another version name (BasePlateLibCmd): appended, so stored numbers keep theirs.
     FrictionBetweenPlates = 3,
-    ShearIronwork = 4
+    ShearIronwork = 4,
+
+    // ConItemModel's name for an anchor grid's shear taken by its fasteners, the anchors.
+    Fasteners = Anchors
   }
 }

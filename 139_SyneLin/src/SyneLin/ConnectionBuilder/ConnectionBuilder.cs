@@ -51,7 +51,7 @@ namespace SyneLin.ConnectionBuilder
 
             var model = new ConnectionModel(ModelConvert.ConvertConnectionData(connectionData));
 
-            using (var scriptEngine = ScriptEngineFactory.Create(scriptContext, model))
+            using (var scriptEngine = ScriptEngineFactory.CreateScriptEngine(scriptContext, model))
             {
                 ConnectionPropData connectionProp = connectionData.ConnectionProp;
 
@@ -67,11 +67,11 @@ namespace SyneLin.ConnectionBuilder
                         try
                         {
                             var cmdData = connectionProp.Commands[op.ID];
-                            var result = this.CommandFactory.DoAction(scriptEngine, cmdData);
-                            this.CommandFactory.Create(op.CommandId).ApplyScriptToConnectionModel(scriptContext, result, model);
+                            var result = this.CommandFactory.CreateCommandParameter(scriptEngine, cmdData);
+                            this.CommandFactory.CreateCommand(op.CommandId).ExecuteCommand(scriptContext, result, model);
                             // The script result is stored only when the step succeeds; a failed
                             // step leaves no result and goes on with the next.
-                            model.ScriptResults[op.ID] = result;
+                            model.Parameters[op.ID] = result;
                         }
                         catch (Exception ex)
                         {
@@ -94,9 +94,9 @@ namespace SyneLin.ConnectionBuilder
         {
             try
             {
-                scriptEngine.ScriptContext.LastExecutedCommand = cmdParamData.Id;
-                var connectionCommand = CommandFactory.Create(commandId);
-                object result = CommandFactory.DoAction(scriptEngine, cmdParamData);
+                scriptEngine.Context.LastExecutedCommand = cmdParamData.Id;
+                var connectionCommand = CommandFactory.CreateCommand(commandId);
+                object result = CommandFactory.CreateCommandParameter(scriptEngine, cmdParamData);
 
                 ManufacturingOperationData manufacturingOperation = null;
                 // Segment commands handle their own errors, so the script result is stored even
@@ -105,34 +105,34 @@ namespace SyneLin.ConnectionBuilder
                 {
                     try
                     {
-                        connectionCommand.ApplyScriptToConnectionModel(scriptEngine.ScriptContext, result, model);
+                        connectionCommand.ExecuteCommand(scriptEngine.Context, result, model);
 
                         // create manufacturing operation
                         manufacturingOperation = connectionData.CreateManufacturingOperation(cmdParamData.Id, commandId, cmdParamData);
                     }
                     catch (Exception ex)
                     {
-                        HandleSegmentException(scriptEngine.ScriptContext, ex);
+                        HandleSegmentException(scriptEngine.Context, ex);
                     }
 
-                    model.ScriptResults[cmdParamData.Id] = result;
+                    model.Parameters[cmdParamData.Id] = result;
                 }
                 else if (commandId == ConnectionCmdTypes.AddedMemberCommandGuid)
                 {
                     // The returned part is cast to IConnectedBeam, and bit 0x40000000 is cleared
                     // from its Id; the result, not cmdParamData.Id, keys both the new
                     // manufacturing operation and the stored script result.
-                    int addedMemberId = (connectionCommand.ApplyScriptToConnectionModel(scriptEngine.ScriptContext, result, model) as IConnectedBeam).Id & ~0x40000000;
+                    int addedMemberId = (connectionCommand.ExecuteCommand(scriptEngine.Context, result, model) as IConnectedBeam).Id & ~0x40000000;
 
                     // create manufacturing operation
                     manufacturingOperation = connectionData.CreateManufacturingOperation(addedMemberId, commandId, cmdParamData);
-                    model.ScriptResults[addedMemberId] = result;
+                    model.Parameters[addedMemberId] = result;
                 }
                 else
                 {
-                    connectionCommand.ApplyScriptToConnectionModel(scriptEngine.ScriptContext, result, model);
+                    connectionCommand.ExecuteCommand(scriptEngine.Context, result, model);
                     manufacturingOperation = connectionData.CreateManufacturingOperation(cmdParamData.Id, commandId, cmdParamData);
-                    model.ScriptResults[cmdParamData.Id] = result;
+                    model.Parameters[cmdParamData.Id] = result;
                 }
 
                 // Editor data is applied after the model change, because it works on the parts the
@@ -143,7 +143,7 @@ namespace SyneLin.ConnectionBuilder
             }
             catch (Exception ex)
             {
-                HandleException(scriptEngine.ScriptContext, ex);
+                HandleException(scriptEngine.Context, ex);
                 return null;
             }
         }
@@ -156,17 +156,17 @@ namespace SyneLin.ConnectionBuilder
         {
             try
             {
-                scriptEngine.ScriptContext.LastExecutedCommand = cmdParamData.Id;
-                var seismicCommand = CommandFactory.Create(commandId);
-                object result = CommandFactory.DoAction(scriptEngine, cmdParamData);
+                scriptEngine.Context.LastExecutedCommand = cmdParamData.Id;
+                var seismicCommand = CommandFactory.CreateCommand(commandId);
+                object result = CommandFactory.CreateCommandParameter(scriptEngine, cmdParamData);
 
-                seismicCommand.ApplyScriptToConnectionModel(scriptEngine.ScriptContext, result, model);
+                seismicCommand.ExecuteCommand(scriptEngine.Context, result, model);
 
                 return true;
             }
             catch (Exception ex)
             {
-                HandleException(scriptEngine.ScriptContext, ex);
+                HandleException(scriptEngine.Context, ex);
                 return false;
             }
         }
@@ -175,7 +175,7 @@ namespace SyneLin.ConnectionBuilder
         {
             var model = new ConnectionModel();
 
-            using (var scriptEngine = ScriptEngineFactory.Create(scriptContext, model))
+            using (var scriptEngine = ScriptEngineFactory.CreateScriptEngine(scriptContext, model))
             {
                 scriptEngine.Execute(actionScript);
 
@@ -338,7 +338,7 @@ namespace SyneLin.ConnectionBuilder
                 }
             }
 
-            using (var scriptEngine = ScriptEngineFactory.Create(scriptContext, model))
+            using (var scriptEngine = ScriptEngineFactory.CreateScriptEngine(scriptContext, model))
             {
                 ExecuteModifyConnectionStep(scriptEngine, connectionData, (ConnectionModel)model);
             }
@@ -501,7 +501,7 @@ namespace SyneLin.ConnectionBuilder
                 }
             }
 
-            using (var scriptEngine = ScriptEngineFactory.Create(scriptContext, model))
+            using (var scriptEngine = ScriptEngineFactory.CreateScriptEngine(scriptContext, model))
             {
                 ExecuteModifyConnectionStep(scriptEngine, connectionData, (ConnectionModel)model);
             }
@@ -613,7 +613,7 @@ namespace SyneLin.ConnectionBuilder
                 }
             }
 
-            using (var scriptEngine = ScriptEngineFactory.Create(scriptContext, model))
+            using (var scriptEngine = ScriptEngineFactory.CreateScriptEngine(scriptContext, model))
             {
                 logger.LogInformation("Execute operations of the connection");
                 ExecuteModifyConnectionStep(scriptEngine, connectionData, (ConnectionModel)model);
@@ -679,7 +679,7 @@ namespace SyneLin.ConnectionBuilder
             // rebuilt here.
             if (settings != null)
             {
-                using (var scriptEngine = ScriptEngineFactory.Create(scriptContext, model))
+                using (var scriptEngine = ScriptEngineFactory.CreateScriptEngine(scriptContext, model))
                 {
                     // Here editor data is applied after each step, unlike the other callers of
                     // this method.
@@ -795,23 +795,23 @@ namespace SyneLin.ConnectionBuilder
             {
                 foreach (ManufacturingOperationData op in connectionData.ManufacturingSequence.Operations)
                 {
-                    scriptEngine.ScriptContext.LastExecutedCommand = op.ID;
+                    scriptEngine.Context.LastExecutedCommand = op.ID;
 
                     try
                     {
                         SyneLin.Connections.Data.ConnectionCmdData connectionCmd = connectionProp.Commands[op.ID];
-                        object result = this.CommandFactory.DoAction(scriptEngine, connectionCmd);
-                        this.CommandFactory.Create(op.CommandId).ApplyScriptToConnectionModel(scriptEngine.ScriptContext, result, model);
+                        object result = this.CommandFactory.CreateCommandParameter(scriptEngine, connectionCmd);
+                        this.CommandFactory.CreateCommand(op.CommandId).ExecuteCommand(scriptEngine.Context, result, model);
 
                         if (applyEditorData)
                         {
                             ApplyEditorData(scriptEngine, model, op.CommandId, connectionData, connectionCmd);
                         }
-                        model.ScriptResults[op.ID] = result;
+                        model.Parameters[op.ID] = result;
                     }
                     catch (Exception ex)
                     {
-                        HandleException(scriptEngine.ScriptContext, ex);
+                        HandleException(scriptEngine.Context, ex);
                     }
                 }
             }
@@ -880,7 +880,7 @@ namespace SyneLin.ConnectionBuilder
                                             // the ids merged from the editor source feed only the
                                             // polygon calculation, not ApplyPlateEditorData.
                                             usedBeamIds = modelPlate.GetUsedBeamIds(model);
-                                            modelPlate.ApplyPlateEditorData(scriptEngine.ScriptContext, model, polygons.Item1, polygons.Item2, usedBeamIds);
+                                            modelPlate.ApplyPlateEditorData(scriptEngine.Context, model, polygons.Item1, polygons.Item2, usedBeamIds);
                                         }
                                     }
                                 }
@@ -900,7 +900,7 @@ namespace SyneLin.ConnectionBuilder
                     // The grid parameters are found by scanning every script result for an
                     // IConnectorGridParam whose OperationId equals this command's id;
                     // FirstOrDefault yields null when none matches.
-                    IConnectorGridParam gridParam = model.ScriptResults.Values.FirstOrDefault(item => (item as IConnectorGridParam)?.OperationId == cmd.Id) as IConnectorGridParam;
+                    IConnectorGridParam gridParam = model.Parameters.Values.FirstOrDefault(item => (item as IConnectorGridParam)?.OperationId == cmd.Id) as IConnectorGridParam;
                     model.PlateEditorService.ApplyBoltGridEditor(fastenerGrid, boltableData.Fastening.AnchoringEditor.BoltGridEditors.FirstOrDefault(), gridParam);
                 }
                 else
@@ -1004,6 +1004,34 @@ namespace SyneLin.ConnectionBuilder
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// A model of the connection's members alone: the beam segments of the manufacturing
+        /// sequence replayed on a new model of the given model's node, without the operations on them.
+        /// </summary>
+        public IConnectionModel BuildConnectionModelBeams(IScriptExecutionContext scriptContext, ConnectionData connectionData, IConnectionModel model)
+        {
+            var beams = new ConnectionModel(model?.NodeId ?? ModelConvert.ConvertConnectionData(connectionData));
+            using (var scriptEngine = ScriptEngineFactory.CreateScriptEngine(scriptContext, beams))
+            {
+                foreach (var op in connectionData.ManufacturingSequence.Operations.Where(o => o.CommandId == ConnectionCmdTypes.CreateSegmentCommandGuid))
+                {
+                    scriptContext.LastExecutedCommand = op.ID;
+                    try
+                    {
+                        var result = CommandFactory.CreateCommandParameter(scriptEngine, connectionData.ConnectionProp.Commands[op.ID]);
+                        CommandFactory.CreateCommand(op.CommandId).ExecuteCommand(scriptContext, result, beams);
+                        beams.Parameters[op.ID] = result;
+                    }
+                    catch (Exception ex)
+                    {
+                        HandleSegmentException(scriptContext, ex);
+                    }
+                }
+            }
+
+            return beams;
         }
     }
 }

@@ -42,8 +42,8 @@ namespace SyneLin.ConnectionService
     {
       // The model is stored before the update call, so the property holds the created model even
       // if the update fails; the updated model is only returned and never stored.
-      this.ConnectionModel = this.ConnectionBuilder.CreateConModelForBeamsExt(scriptContext, connectionData);
-      return this.ConnectionBuilder.UpdateConModelForBeamsExt(scriptContext, connectionData, this.ConnectionModel);
+      this.ConnectionModel = this.ConnectionBuilder.BuildConnectionModel(scriptContext, connectionData);
+      return this.ConnectionBuilder.BuildConnectionModelBeams(scriptContext, connectionData, this.ConnectionModel);
     }
 
     /// <summary>
@@ -72,7 +72,7 @@ namespace SyneLin.ConnectionService
     {
       // The builder works on the stored data and model, so ConnectionData and ConnectionModel must
       // be set first; the returned object is that same stored instance, not a copy.
-      this.ConnectionBuilder.ExecuteCommand(scriptEngine, commandId, commandData, this.ConnectionData, this.ConnectionModel);
+      this.ConnectionBuilder.ExecuteStep(scriptEngine, commandId, commandData, this.ConnectionData, this.ConnectionModel);
       return this.ConnectionData;
     }
 
@@ -91,7 +91,7 @@ namespace SyneLin.ConnectionService
         this.SeismicModelData = new SeismicModelData();
       }
 
-      this.ConnectionBuilder.ExecuteSeismicModelCommand(scriptEngine, dissipativeZoneCommandGuid, operation, this.SeismicModelData, this.ConnectionModel);
+      this.ConnectionBuilder.ExecuteStep(scriptEngine, dissipativeZoneCommandGuid, operation, this.SeismicModelData, this.ConnectionModel);
     }
 
     /// <summary>
@@ -105,7 +105,7 @@ namespace SyneLin.ConnectionService
     {
       // The template is applied to the stored data, which is then returned; a null ConnectionData
       // or ConnectionModel is passed on to the builder as is.
-      this.ConnectionBuilder.ApplyConTemplateExt(scriptContext, templateStream, this.ConnectionData, this.ConnectionModel, settings);
+      this.ConnectionBuilder.ApplyTemplate(scriptContext, templateStream, this.ConnectionData, this.ConnectionModel, settings);
 
       return this.ConnectionData;
     }
@@ -120,7 +120,7 @@ namespace SyneLin.ConnectionService
     [Obsolete]
     public ConnectionData ApplyTemplateByTopologyCode(IScriptExecutionContext scriptContext, Stream templateStream, IApplyTemplateSettings settings)
     {
-      this.ConnectionBuilder.ApplyConTemplateByTopologyCodeExt(scriptContext, templateStream, this.ConnectionData, this.ConnectionModel, settings);
+      this.ConnectionBuilder.ApplyTemplateByTopologyCode(scriptContext, templateStream, this.ConnectionData, this.ConnectionModel, settings);
 
       return this.ConnectionData;
     }
@@ -136,7 +136,7 @@ namespace SyneLin.ConnectionService
     {   
       // The main member, attached members and operation list are passed straight to the builder;
       // this class does not check them.
-      this.ConnectionBuilder.ApplySimpleConTemplateExt(scriptContext, templateStream, this.ConnectionData, this.ConnectionModel, settings, mainMember, AttachedMembers, actualOperationWs);
+      this.ConnectionBuilder.ApplySimpleTemplate(scriptContext, templateStream, this.ConnectionData, this.ConnectionModel, settings, mainMember, AttachedMembers, actualOperationWs);
 
       return this.ConnectionData;
     }
@@ -155,7 +155,7 @@ namespace SyneLin.ConnectionService
     {
       // maxOperationID is the largest operation Id already in the connection where the design is
       // applied, and is passed to the builder unchanged.
-      this.ConnectionBuilder.ApplyConDesignExt(scriptContext, designItemTemplate, templateTypology, connectionTypology, this.ConnectionData, this.ConnectionModel, settings, maxOperationID);
+      this.ConnectionBuilder.ApplyConnectionDesign(scriptContext, designItemTemplate, templateTypology, connectionTypology, this.ConnectionData, this.ConnectionModel, settings, maxOperationID);
 
       return this.ConnectionData;
     }

@@ -122,7 +122,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Tools
 							{
 								var sop = opCommand.Data.ReadObject<SelectOpCmdWithFilterSwitchProp>(899);
 								ItemType ft = new ItemType();
-								opCommand.Data.TryReadEnum<ItemType>(10002, ref ft);
+								opCommand.Data.TryReadEnum<ItemType>(10002, out ft);
 								if (sop?.PartType == RequiredPartType.ConcreteBlock)
 								{
 									if (ft == ItemType.ColumnFlange || ft == ItemType.ColumnWeb)
@@ -335,7 +335,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Tools
         /// </summary>
         private static IEnumerable<IConnectedBeam> OrderMembersForAlignment(IDictionary<int, IConnectedBeam> members)
         {
-            return members.Values.TSort(m => // create dependency graph
+            return Extension.TSort(members.Values, m => // create dependency graph
             {
                 ICreateSegmentParam prop = m.GetParameters();
                 if (prop.Alignment != AlignmentType.None)
