@@ -16,6 +16,7 @@ namespace SyneLin.Connections.Data
     Anchoring = 8,
     Welding = 9,
 
-    // Values that files of another version name (CreateConnectionModelCommand): appended, so stored numbers keep theirs.
-    Connected = 10 };
+    // Values that files of another version name (CreateConnectionModelCommand, LoadEffectDataVM): appended, so stored numbers keep theirs.
+    Connected = 10,
+    Hidden = 11 };
 }

@@ -122,5 +122,12 @@ namespace SyneLin.Common
             }
         }
 
+        /// <summary>
+        /// Trigger PropertyChanged event for the property that the expression reads (101's DissipativeItemVM calls it so).
+        /// </summary>
+        protected void OnPropertyChanged<T>(System.Linq.Expressions.Expression<System.Func<T>> property)
+        {
+            OnPropertyChanged(((System.Linq.Expressions.MemberExpression)property.Body).Member.Name);
+        }
     }
 }

@@ -243,5 +243,8 @@ namespace SyneLin.Common
         {
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }
+
+        /// <summary>The units the item's library values are shown in (101's BeamVM, OpCommandVM and DissipativeItemVM hand them to the item's library command).</summary>
+        public IDictionary<int, IUnitData> Unit => Units.LibraryI;
     }
 }

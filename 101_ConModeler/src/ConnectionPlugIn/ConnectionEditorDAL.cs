@@ -12,7 +12,7 @@ namespace ConModeler.ConnectionPlugIn
    using SyneLin.Common.Parameters;
    using PrideZa.Diagnostics;
    using Service.Helpers;
-   using static Editor.StandaloneWindow.ChartDAL;
+   // using static Editor.StandaloneWindow.ChartDAL; (a chart window's class in no file, of which the file uses nothing)
    using System.ComponentModel;
    using CI.SceneDrw2D;
    using SyneLin.Connections;

@@ -24,6 +24,8 @@ using SyneLin.Connections.Data;
 using SyneLin.Connections.PDesign;
 using SyneLin.Connections.Data.PlateEditor;
 using SyneLin.Common.PlugIn;
+using SyneLin.Common;
+using ConModeler.PlateEditor.DataContract;
 using SyneLin.Controls;
 using SyneLin.PlugIn.Framework;
 using SyneLin.WsBase;

@@ -58,7 +58,8 @@ namespace SyneLin.Common.PlugIn
 
         public event PropertyChangedEventHandler PropertyChanged;
 
-        protected abstract S CreateSetup(IUnityContainer unityContainer, IUrService urService);
+        // A task without settings of its own (101's EntityContextMenuVM) keeps none.
+        protected virtual S CreateSetup(IUnityContainer unityContainer, IUrService urService) => null;
 
         /// <summary>Sets the task up on the owner's data; bStart marks the first time after opening.</summary>
         public virtual void InitializeVM(bool bStart)

@@ -23,7 +23,7 @@ namespace ConModeler.ConnectionPlugIn.Commands
             {
                 // Renders at 1000×1000 and then scales down, which gives a smoother picture than
                 // rendering at 400 directly.
-                Bitmap colorMap = arg.MainVM.GetViewport().RenderToBitmap(1000, 1000);
+                Bitmap colorMap = (Bitmap)arg.MainVM.GetViewport().RenderToBitmap(1000, 1000);
                 using (FileStream filestr = new FileStream(saveDialog.FileName, FileMode.Create, FileAccess.Write))
                 {
                     using (Bitmap smallBitmap = BitmapHelper.ResizeBitmap(colorMap, new System.Drawing.Size(400, 400)))

@@ -29,7 +29,10 @@ namespace ConModeler.ConnectionPlugIn.DataContract
         eBolt = 19,
         eClippingPlane = 20,
         ePlate = 21,
-        eWeld = 22
+        eWeld = 22,
+
+        // Values that files of another version name (TaskGeometryVM): appended, so stored numbers keep theirs.
+        Operation = 23
     }
 
     /// <summary>
