@@ -19,5 +19,7 @@ namespace SyneLin.Connections.Data
 
     // Names that files of another version give these values (ConnEditorItem).
     ShearLug = ShearIron,
+    // ConItemModel's name for an anchor grid's shear taken by its fasteners, the anchors.
+    Fasteners = Anchors
   }
 }
