@@ -80,5 +80,10 @@ namespace GALVENO.ConcServicePresentation
         DataFireResistance = 61,
         FireResistance = 62,
         AllResults = 63,
+        Result = 64,
+        AllResultsStrain = 65,
+        ResultStrain = 66,
+        Undefined = None,
+        eFixProject = 67,
     }
 }

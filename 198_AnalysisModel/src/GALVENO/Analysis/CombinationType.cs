@@ -129,5 +129,8 @@ namespace GALVENO.Analysis
 		characSLS = Characteristic,
 		/// <summary>The frequent combination under the name 105's EC2 crack width table compares it by.</summary>
 		FREQUENT_SLS_COMBINATION = Frequent,
+		Common = CRACK_WIDTH_QUASI_PERMANENT_SLS_COMBINATION + 1,
+		SeismicTwelfth,
+		HighSeismic,
 	}
 }

@@ -65,5 +65,6 @@ namespace GALVENO.Analysis
 		LoadStressing = PrestressLoad,
 		/// <summary>The name 105's load rows (InputLoadVM) read the permanent load under.</summary>
 		Permanent = PermanentLoad,
+		UltimateBearingCapacity = PermanentSupportDisplacement + 1,
 	}
 }

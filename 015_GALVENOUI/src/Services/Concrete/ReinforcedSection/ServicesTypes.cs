@@ -235,7 +235,10 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
         NoReport,
         Brief,
         Standard,
-        Detailed
+        Detailed,
+        LongReport,
+        ULS,
+        Layout
     }
     #endregion ActualReport enums
 }

@@ -45,5 +45,17 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 
 		/// <summary>A copy of the section cut in the given direction (radians) of a two-way slab.</summary>
 		IReinforcedSection CloneReinfSectionInAngle(double angle, bool withReinforcement);
+
+		/// <summary>How the dimension lines of the section's outline are drawn.</summary>
+		IDimLinesSetting CssDimLineSetting { get; }
+
+		/// <summary>How the dimension lines of the section's bars are drawn.</summary>
+		IDimLinesSetting BarDimLineSetting { get; }
+
+		/// <summary>How the dimension lines of the section's tendons are drawn.</summary>
+		IDimLinesSetting TendonDimLineSetting { get; }
+
+		/// <summary>Tells the section's listeners that its reinforcement changed, so that results of it are no longer valid.</summary>
+		void DeleteResultsEvent();
 	}
 }

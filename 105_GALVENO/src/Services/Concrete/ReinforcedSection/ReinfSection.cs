@@ -213,5 +213,16 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 
 			return copy;
 		}
+
+		public IDimLinesSetting CssDimLineSetting { get; private set; } = new DimLinesSetting();
+
+		public IDimLinesSetting BarDimLineSetting { get; private set; } = new DimLinesSetting();
+
+		public IDimLinesSetting TendonDimLineSetting { get; private set; } = new DimLinesSetting();
+
+		public void DeleteResultsEvent()
+		{
+			this.OnPropertyChanged(nameof(this.DeleteResultsEvent));
+		}
 	}
 }

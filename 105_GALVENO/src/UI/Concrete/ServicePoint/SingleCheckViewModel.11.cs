@@ -69,6 +69,8 @@ using GALVENO.UI.Services.Protocol.Design;
 using Prism.Events;
 using Prism.Regions;
 using Prism.Logging;
+using Window = System.Windows.Window;
+using Control = System.Windows.Controls.Control;
 
 namespace GALVENO.UI.Concrete.ServicePoint
 {

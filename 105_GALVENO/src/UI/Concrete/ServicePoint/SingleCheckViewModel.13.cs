@@ -12,6 +12,8 @@ using System.IO;
 using System.Windows;
 using System.Windows.Controls;
 using Unity;
+using Window = System.Windows.Window;
+using Control = System.Windows.Controls.Control;
 
 namespace GALVENO.UI.Concrete.ServicePoint
 {
@@ -650,9 +652,9 @@ namespace GALVENO.UI.Concrete.ServicePoint
       {
         // After the settings are confirmed, the presentation switches to the document that matches
         // the chosen report type.
-        if (Project.ResultPresentationSetting.ActualReportType == ActualReportType.Short)
+        if (Project.ResultPresentationSetting.ActualReportType == ActualReportType.Brief)
           NavigateCommand.Execute(ConcServicePresentStateEnum.BriefDocumentAll);
-        else if (Project.ResultPresentationSetting.ActualReportType == ActualReportType.ShortDet)
+        else if (Project.ResultPresentationSetting.ActualReportType == ActualReportType.Standard)
           NavigateCommand.Execute(ConcServicePresentStateEnum.SummaryDocumentAll);
         else if (Project.ResultPresentationSetting.ActualReportType == ActualReportType.Detailed)
           NavigateCommand.Execute(ConcServicePresentStateEnum.DetailedDocumentAll);

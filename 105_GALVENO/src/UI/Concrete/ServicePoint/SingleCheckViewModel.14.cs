@@ -359,7 +359,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 					where l.LoadType == LoadType.UltimateBearingCapacity && l.CombiType == CombinationType.Characteristic
 					select l).FirstOrDefault<InputLoad>().LoadImpulse = internalForce;
 				(from l in stagedExtreme.LoadingInSection.Loads
-					where l.LoadType == LoadType.UltimateBearingCapacity && l.CombiType == CombinationType.Quasipermanent
+					where l.LoadType == LoadType.UltimateBearingCapacity && l.CombiType == CombinationType.QuasiPermanent
 					select l).FirstOrDefault<InputLoad>().LoadImpulse = quasipermanentInternalForcesForSection;
 				(from l in stagedExtreme.LoadingInSection.Loads
 					where l.LoadType == LoadType.UltimateBearingCapacity && l.CombiType == CombinationType.Fire
@@ -400,7 +400,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 					where l.LoadType == LoadType.UltimateBearingCapacity && l.CombiType == CombinationType.Characteristic
 					select l).FirstOrDefault<InputLoad>().LoadImpulse = internalForce;
 				(from l in stagedExtreme.LoadingInSection.Loads
-					where l.LoadType == LoadType.UltimateBearingCapacity && l.CombiType == CombinationType.Quasipermanent
+					where l.LoadType == LoadType.UltimateBearingCapacity && l.CombiType == CombinationType.QuasiPermanent
 					select l).FirstOrDefault<InputLoad>().LoadImpulse = quasipermanentInternalForcesForSection;
 				(from l in stagedExtreme.LoadingInSection.Loads
 					where l.LoadType == LoadType.UltimateBearingCapacity && l.CombiType == CombinationType.Fire

@@ -69,7 +69,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
                 // The connection editor is created once, and only when the tool is not hosted by a
                 // plugin or by TD. Later fire resistance and section load navigation only
                 // re-enable this same instance.
-                mySFLibInstance = new GALVENO.ConcServicePresentation.ConnectionEditor("RCS");
+                mySFLibInstance = new FrameModeler.ConnectionInfo("RCS");
 				mySFLibInstance.Enable();
 			}
 
@@ -326,7 +326,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 					// member type the column data view is activated with a null DataContext.
 					var md = ((IMemberAttributes)SelectedSingleCheckSection.CheckMember).GetAttribute<IConcreteMemberData>();
 					columnData.DataContext = null;
-					if (md.MemberType == GALVENO.StructModel.Structure.MemberType.ColumnBeam)
+					if (md.MemberType == GALVENO.StructModel.Structure.MemberType.BeamColumn)
 					{
 						columnData.DataContext = viewModelOperations.GetColumnData();
 					}

@@ -106,11 +106,11 @@ namespace GALVENO.UI.Concrete.ServicePoint
             }
             else if (obj.ToString() == "NewMember")
             {
-                AddCheckMember(MemberType.eLinear);
+                AddCheckMember(MemberType.Beam);
             }
             else if (obj.ToString() == "NewMember2D")
             {
-                AddCheckMember(MemberType.eSlab2D);
+                AddCheckMember(MemberType.TwoWaySlab);
             }
             else if (obj.ToString() == "NewReinforcedSection")
             {
@@ -123,41 +123,41 @@ namespace GALVENO.UI.Concrete.ServicePoint
             else if (obj.ToString() == "NewBeamSection")
             {
                 // Beam indicates memberType
-                AddSingleSectionWithMember(MemberType.eLinear);
+                AddSingleSectionWithMember(MemberType.Beam);
             }
             else if (obj.ToString() == "NewColumnSection")
             {
-                AddSingleSectionWithMember(MemberType.eColumn);
+                AddSingleSectionWithMember(MemberType.Column);
             }
             else if (obj.ToString() == "NewSlabSection")
             {
                 // Slab indicates memberType
-                AddSingleSectionWithMember(MemberType.eSlab);
+                AddSingleSectionWithMember(MemberType.Slab);
             }
             else if (obj.ToString() == "NewTwoWayShellSection")
             {
                 // slab2D indicates memberType and slabType
-                AddSingleSlabWithMember(MemberType.eSlab2D, TwoWaySlabType.eSlabShell);
+                AddSingleSlabWithMember(MemberType.TwoWaySlab, TwoWaySlabType.eSlabShell);
             }
             else if (obj.ToString() == "NewTwoWayShellWallSection")
             {
                 // slab2D indicates memberType and slabType
-                AddSingleSlabWithMember(MemberType.eSlab2D, TwoWaySlabType.eSlabShellDeep);
+                AddSingleSlabWithMember(MemberType.TwoWaySlab, TwoWaySlabType.eSlabShellDeep);
             }
             else if (obj.ToString() == "NewTwoWayWallSection")
             {
                 // slab2D indicates memberType and slabType
-                AddSingleSlabWithMember(MemberType.eSlab2D, TwoWaySlabType.eSlabWallDeep);
+                AddSingleSlabWithMember(MemberType.TwoWaySlab, TwoWaySlabType.eSlabWallDeep);
             }
             else if (obj.ToString() == "NewTwoWayDeepBeamSection")
             {
                 // slab2D indicates memberType and slabType
-                AddSingleSlabWithMember(MemberType.eSlab2D, TwoWaySlabType.eSlabDeep);
+                AddSingleSlabWithMember(MemberType.TwoWaySlab, TwoWaySlabType.eSlabDeep);
             }
             else if (obj.ToString() == "NewTwoWayPlateSection")
             {
                 // slab2D indicates memberType and slabType
-                AddSingleSlabWithMember(MemberType.eSlab2D, TwoWaySlabType.eSlab);
+                AddSingleSlabWithMember(MemberType.TwoWaySlab, TwoWaySlabType.eSlab);
             }
             else if (obj.ToString() == "TestProject")
             {
@@ -303,7 +303,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
                 }                
                 else if (arg.ToString().Equals("ColumnData"))
                 {
-                    if (memberData.MemberType == MemberType.eColumn)
+                    if (memberData.MemberType == MemberType.Column)
                         return true;
                 }
                 else if (arg.ToString().Equals("BeamData"))
@@ -315,7 +315,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
                 {
                     // Column loads are offered only for column members, and only while
                     // canRebuildProject is false.
-                    if (memberData.MemberType == MemberType.eColumn && !canRebuildProject)
+                    if (memberData.MemberType == MemberType.Column && !canRebuildProject)
                         return true;
                 }
                 else if (arg.ToString().Equals("BeamLoads"))
@@ -596,7 +596,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
             if (Project.RcsModeler.GetFunctionality().Any(c => c == RcsFuncion.BoltedConnection) && SelectedSingleCheckSection.CheckMember != null &&
                 SelectedSingleCheckSection.CheckMember is ICompoundCheckMember1D)
             {
-                isDesignResin = (SelectedSingleCheckSection.CheckMember as ICompoundCheckMember1D).MemberType == Member1DType.eColumn;
+                isDesignResin = (SelectedSingleCheckSection.CheckMember as ICompoundCheckMember1D).MemberType == Member1DType.Column;
             }
             if (cssComponentsVM == null)
             {

@@ -140,11 +140,11 @@ namespace GALVENO.UI.Concrete.ServicePoint
 		{
 			switch (type)
 			{
-				case StrainDepictType.NotDetailed:
+				case StrainDepictType.eNoStrainDepict:
 					return DetailedResultInPoint.NotDetailed;
-				case StrainDepictType.ExtremeDetailed:
+				case StrainDepictType.eExtremeDepict:
 					return DetailedResultInPoint.ExtremeDetailed;
-				case StrainDepictType.BarDetailed:
+				case StrainDepictType.eAllDepict:
 					return DetailedResultInPoint.BarDetailed;
 				default:
 					return DetailedResultInPoint.BarDetailed;

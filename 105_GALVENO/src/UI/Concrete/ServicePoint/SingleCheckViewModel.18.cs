@@ -313,7 +313,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 
                 if (bBent)
                 {
-                    if (SelectedSingleCheckSection.CheckMember.GetAttribute<IConcreteMemberData>().MemberType == MemberType.eBeam)
+                    if (SelectedSingleCheckSection.CheckMember.GetAttribute<IConcreteMemberData>().MemberType == MemberType.Beam)
                     {
                         if (Project.RcsModeler != null)
                             return Project.RcsModeler.GetFunctionality().Any(c => c == RcsFuncion.eBeam_ShearLoopedBars);
@@ -594,7 +594,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 		{
 			// Shell sections are presented as a clone at angle 0; other members use their real
 			// section.
-			if (section.CheckMember.GetAttribute<IConcreteMemberData>().MemberType == MemberType.eShell)
+			if (section.CheckMember.GetAttribute<IConcreteMemberData>().MemberType == MemberType.Shell)
 				return section.ReinfSection.CloneReinfSectionInAngle(0, true, false);
 			else
 				return section.GetRealReinfSection(Project.ConcreteSetup);
@@ -922,7 +922,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
                 // concrete member data; columns get their own text.
                 if (container.IsRegistered<IServiceEntryPoint>("RefreshICModelFromPlugin") && SelectedSingleCheckSection != null && SelectedSingleCheckSection.CheckMember.GetAttribute<IConcreteMemberData>(out var md))
                 {
-                    if (md.MemberType != MemberType.eColumn)
+                    if (md.MemberType != MemberType.Column)
                         return Properties.Resources.RebuildProjectDescriptionBeam;
                     else
                         return Properties.Resources.RebuildProjectDescriptionColumn;
@@ -956,7 +956,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 	        {
 		        // Columns always need a rebuild; other members depend on whether redistribution
 		        // reduction is available.
-		        if (md.MemberType == MemberType.eColumn)
+		        if (md.MemberType == MemberType.Column)
 		        {
 			        return true;
 		        }
