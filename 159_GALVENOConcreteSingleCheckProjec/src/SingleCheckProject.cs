@@ -137,5 +137,58 @@ namespace GALVENO.Concrete.SingleCheckProject
 		{
 			this.ProjectResults.Clear();
 		}
+
+		private readonly string outputHtmlDirectory = Path.Combine(Path.GetTempPath(), "Rcs", Guid.NewGuid().ToString("N"));
+
+		/// <summary>The folder of the project's temporary HTML output (its reports), made where it is missing.</summary>
+		public string GetOutputHtmlDirectory()
+		{
+			Directory.CreateDirectory(this.outputHtmlDirectory);
+			return this.outputHtmlDirectory;
+		}
+
+		/// <summary>Deletes the project's temporary HTML output.</summary>
+		public void DeleteOutputHtmlDirectory()
+		{
+			if (Directory.Exists(this.outputHtmlDirectory))
+			{
+				Directory.Delete(this.outputHtmlDirectory, true);
+			}
+		}
+
+		/// <summary>True where the status ends a calculation that succeeded.</summary>
+		public bool IsCalculationOk(GALVENO.ServiceTypes.CalculationControl.CalculationStatus status)
+		{
+			return status == GALVENO.ServiceTypes.CalculationControl.CalculationStatus.Finished || status == GALVENO.ServiceTypes.CalculationControl.CalculationStatus.LimitStateOk;
+		}
+
+		/// <summary>True where the status ends a calculation that failed or was stopped.</summary>
+		public bool IsCalculationFailed(GALVENO.ServiceTypes.CalculationControl.CalculationStatus status)
+		{
+			switch (status)
+			{
+				case GALVENO.ServiceTypes.CalculationControl.CalculationStatus.Canceled:
+				case GALVENO.ServiceTypes.CalculationControl.CalculationStatus.Faulted:
+				case GALVENO.ServiceTypes.CalculationControl.CalculationStatus.Error:
+				case GALVENO.ServiceTypes.CalculationControl.CalculationStatus.Interrupted:
+				case GALVENO.ServiceTypes.CalculationControl.CalculationStatus.Forced:
+				case GALVENO.ServiceTypes.CalculationControl.CalculationStatus.FatalError:
+					return true;
+				default:
+					return false;
+			}
+		}
+
+		/// <summary>The name of an element of the project's XML files.</summary>
+		public string GetXmlName(string name)
+		{
+			return name;
+		}
+
+		/// <summary>Writes a backup of the project to the file, leaving the project's own file as it is.</summary>
+		public void Autosave(string fileName)
+		{
+			this.SaveProject(fileName, true, false);
+		}
 	}
 }

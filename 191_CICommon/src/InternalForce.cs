@@ -85,5 +85,29 @@ namespace CI.Common
 		{
 			return new InternalForce(N + force.N, Qy + force.Qy, Qz + force.Qz, Mx + force.Mx, My + force.My, Mz + force.Mz);
 		}
+
+		/// <summary>Adds <paramref name="force"/>, acting at the same point, to these forces.</summary>
+		public void AddAssign(InternalForce force)
+		{
+			N += force.N; Qy += force.Qy; Qz += force.Qz; Mx += force.Mx; My += force.My; Mz += force.Mz;
+		}
+
+		/// <summary>Takes <paramref name="force"/>, acting at the same point, from these forces.</summary>
+		public void SubtractAssign(InternalForce force)
+		{
+			N -= force.N; Qy -= force.Qy; Qz -= force.Qz; Mx -= force.Mx; My -= force.My; Mz -= force.Mz;
+		}
+
+		/// <summary>Returns these forces times the factor.</summary>
+		public InternalForce Multiply(double factor)
+		{
+			return new InternalForce(N * factor, Qy * factor, Qz * factor, Mx * factor, My * factor, Mz * factor);
+		}
+
+		/// <summary>True where every force and moment is zero.</summary>
+		public bool IsZero()
+		{
+			return N == 0 && Qy == 0 && Qz == 0 && Mx == 0 && My == 0 && Mz == 0;
+		}
 	}
 }

@@ -74,10 +74,14 @@ namespace GALVENO.Concrete.SingleCheckProject.Results
 		public void Clear()
 		{
 			this.results.Clear();
+			this.Exceptions.Clear();
 		}
 
 		private sealed class ResultInSectionCaseProvider : List<KeyValuePair<ISingleCheckSection, IResultInSectionProvider>>, IResultInSectionCaseProvider
 		{
 		}
+
+		/// <summary>The exceptions that stopped the calculation of sections, by section.</summary>
+		public Dictionary<ISingleCheckSection, System.Exception> Exceptions { get; } = new Dictionary<ISingleCheckSection, System.Exception>();
 	}
 }

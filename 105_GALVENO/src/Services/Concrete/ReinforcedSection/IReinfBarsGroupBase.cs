@@ -29,5 +29,14 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 		/// no position or no bar to place.
 		/// </summary>
 		bool UpdateBarsPositions(IReinforcedSection reinfSection, bool option, ICalculationSetup setup, INonConformityInSection nonConformity);
+
+		/// <summary>True where the group is a layer of the section's longitudinal bars.</summary>
+		bool IsReinfBarLayer();
+
+		/// <summary>True where the group is a tendon layer of the section.</summary>
+		bool IsTendonLayer();
+
+		/// <summary>True where the group is a tendon duct layer of the section.</summary>
+		bool IsTendonDuctLayer();
 	}
 }

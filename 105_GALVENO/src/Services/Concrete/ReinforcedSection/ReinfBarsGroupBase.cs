@@ -164,5 +164,20 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 			this.Observer?.Modify();
 			return true;
 		}
+
+		public bool IsReinfBarLayer()
+		{
+			return (this.Observer as IReinforcedSection)?.LongitudinalReinforcementLayers.Groups.Contains(this) == true;
+		}
+
+		public bool IsTendonLayer()
+		{
+			return (this.Observer as IReinforcedSection)?.TendonLayers.Contains(this) == true;
+		}
+
+		public bool IsTendonDuctLayer()
+		{
+			return (this.Observer as IReinforcedSection)?.TendonDuctLayers.Contains(this) == true;
+		}
 	}
 }
