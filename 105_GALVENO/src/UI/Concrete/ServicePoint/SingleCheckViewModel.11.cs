@@ -71,6 +71,7 @@ using Prism.Regions;
 using Prism.Logging;
 using Window = System.Windows.Window;
 using Control = System.Windows.Controls.Control;
+using GALVENO.ServiceTypes;
 
 namespace GALVENO.UI.Concrete.ServicePoint
 {

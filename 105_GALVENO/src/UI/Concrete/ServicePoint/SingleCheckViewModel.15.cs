@@ -490,7 +490,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 								// The ultimate force is the summed force scaled by LoadCoeffULS,
 								// and the service force is the unscaled sum. With LoadCoeffULS =
 								// 1.35, -150 becomes -202.5.
-								FillLoadedInternalForces(GALVENO.ServicePresentation.ParameterNames.LoadInternalForces,
+								FillLoadedInternalForces(GALVENO.ServiceTypes.ParameterNames.LoadInternalForces,
 									extreme as StagedSectionExtreme, force.Multiply(LoadCoeffULS), force);
 							}
 						}
