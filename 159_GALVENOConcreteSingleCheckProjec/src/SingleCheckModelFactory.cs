@@ -38,6 +38,7 @@ namespace GALVENO.Concrete.SingleCheckProject
 		{
 			var storage = new ContainerStorage();
 			var project = new SingleCheckProject(storage, new RcsModeler { Functionality = new List<RcsFuncion> { RcsFuncion.Section } }, GALVENO.CountryCode.EN, true);
+			project.MprlManager = this.mprlManager;
 			var projectData = new ProjectData { Code = GALVENO.CountryCode.EN, CodeDependentData = new ProjectDataEc() };
 			var concrete = new MatConcreteECEN { Name = "C30/37", Fck = 30e6, DiagramType = ConcDiagramType.ParabolicRectangular };
 			concrete.E = concrete.Ecm;

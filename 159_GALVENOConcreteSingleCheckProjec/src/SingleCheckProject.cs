@@ -138,6 +138,9 @@ namespace GALVENO.Concrete.SingleCheckProject
 			this.ProjectResults.Clear();
 		}
 
+		/// <summary>The material and profile library the project takes its materials from.</summary>
+		public SyneLin.MPRL.IMprlManager MprlManager { get; set; }
+
 		private readonly string outputHtmlDirectory = Path.Combine(Path.GetTempPath(), "Rcs", Guid.NewGuid().ToString("N"));
 
 		/// <summary>The folder of the project's temporary HTML output (its reports), made where it is missing.</summary>

@@ -31,7 +31,6 @@ using GALVENO.CrossSectionPresent.Presenter2D;
 using System.Windows.Threading;
 using CI.Geometry;
 using CI.DataModel;
-using GALVENO.ServiceTypes;
 using GALVENO.Services.Concrete.DataModel;
 using GALVENO.Services.Concrete.DataServices;
 using GALVENO.Concrete.Main;
@@ -71,7 +70,7 @@ using Prism.Regions;
 using Prism.Logging;
 using Window = System.Windows.Window;
 using Control = System.Windows.Controls.Control;
-using GALVENO.ServiceTypes;
+using CalculationControl = GALVENO.ServiceTypes.CalculationControl;
 
 namespace GALVENO.UI.Concrete.ServicePoint
 {
