@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using CI.DataModel;
+using GALVENO.Services.NonConformity;
+using GALVENO.Services.Setup;
 using GALVENO.StructModel.Libraries.CrossSection;
 
 namespace GALVENO.Services.Concrete.ReinforcedSection
@@ -57,5 +59,26 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 
 		/// <summary>Tells the section's listeners that its reinforcement changed, so that results of it are no longer valid.</summary>
 		void DeleteResultsEvent();
+
+		/// <summary>The thickness (m) of a slab reinforced in two directions; 0 for other sections.</summary>
+		double TwoWaySlabThickness();
+
+		/// <summary>True where the section holds longitudinal bars, stirrups or looped bars.</summary>
+		bool ExistReinforcement();
+
+		/// <summary>Deletes the longitudinal bars' layers, the stirrups and the looped bars, as chosen.</summary>
+		void DeleteAllReinforcement(bool longReinf, bool stirrups, bool loopedBars);
+
+		/// <summary>Deletes the layer of longitudinal bars at the index; the other layers are laid out anew.</summary>
+		void DeleteReinfLayer(int index, ICalculationSetup setup, INonConformityInSection nonConformity);
+
+		/// <summary>Deletes the layer of looped bars.</summary>
+		void DeleteLoopedBarLayer(IShearLoopedBars loopedBars);
+
+		/// <summary>Deletes the tendon layer at the index.</summary>
+		void DeleteTendonLayer(int index);
+
+		/// <summary>Deletes the tendon duct layer at the index.</summary>
+		void DeleteTendonDuctLayer(int index);
 	}
 }

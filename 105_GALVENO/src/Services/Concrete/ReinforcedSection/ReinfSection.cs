@@ -7,6 +7,8 @@ using System.Windows.Media;
 using CI.DataModel;
 using CI.Geometry2D;
 using CI.Mathematics;
+using GALVENO.Services.NonConformity;
+using GALVENO.Services.Setup;
 using GALVENO.StructModel.Libraries.CrossSection;
 using GALVENO.StructModel.Libraries.Material;
 using GALVENO.StructModel.Libraries.Material.ECEN;
@@ -223,6 +225,66 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 		public void DeleteResultsEvent()
 		{
 			this.OnPropertyChanged(nameof(this.DeleteResultsEvent));
+		}
+
+		/// <summary>0: a section of a member is no slab.</summary>
+		public virtual double TwoWaySlabThickness()
+		{
+			return 0.0;
+		}
+
+		public bool ExistReinforcement()
+		{
+			return this.LongReinf.Groups.Any(group => group.NumberOfBars > 0) || this.ShearReinf.Stirrups.Count > 0 || this.ShearReinf.LoopedBars.Count > 0;
+		}
+
+		public void DeleteAllReinforcement(bool longReinf, bool stirrups, bool loopedBars)
+		{
+			if (longReinf)
+			{
+				this.LongReinf.Groups.Clear();
+			}
+
+			if (stirrups)
+			{
+				this.ShearReinf.Stirrups.Clear();
+			}
+
+			if (loopedBars)
+			{
+				this.ShearReinf.LoopedBars.Clear();
+			}
+
+			this.Modify();
+		}
+
+		public void DeleteReinfLayer(int index, ICalculationSetup setup, INonConformityInSection nonConformity)
+		{
+			this.LongReinf.Groups.RemoveAt(index);
+			foreach (IReinfBarsGroupBase group in this.LongReinf.Groups)
+			{
+				group.UpdateBarsPositions(this, false, setup, nonConformity);
+			}
+
+			this.Modify();
+		}
+
+		public void DeleteLoopedBarLayer(IShearLoopedBars loopedBars)
+		{
+			this.ShearReinf.LoopedBars.Remove(loopedBars);
+			this.Modify();
+		}
+
+		public void DeleteTendonLayer(int index)
+		{
+			this.TendonLayers.RemoveAt(index);
+			this.Modify();
+		}
+
+		public void DeleteTendonDuctLayer(int index)
+		{
+			this.TendonDuctLayers.RemoveAt(index);
+			this.Modify();
 		}
 	}
 }

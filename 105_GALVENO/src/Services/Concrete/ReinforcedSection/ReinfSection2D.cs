@@ -33,5 +33,11 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 		{
 			return new ReinfSection2D(this.Material as IMatConcrete) { Material = this.Material, SlabThickness = this.SlabThickness };
 		}
+
+		/// <summary>The slab's thickness (<see cref="SlabThickness"/>).</summary>
+		public override double TwoWaySlabThickness()
+		{
+			return this.SlabThickness;
+		}
 	}
 }
