@@ -51,5 +51,13 @@ namespace GALVENO.Concrete.SingleCheckProject
 			this.SectionExtremes.Add(extreme);
 			return extreme;
 		}
+
+		public GALVENO.ServiceTypes.CalculationControl.CalculationStatus CalculationStatus { get; set; }
+
+		/// <summary>The section's reinforced section: it is checked as it stands.</summary>
+		public IReinforcedSection GetRealReinfSection(GALVENO.Services.Setup.ICalculationSetup setup)
+		{
+			return this.ReinfSection;
+		}
 	}
 }

@@ -49,5 +49,13 @@ namespace GALVENO.Concrete.SingleCheckProject
 		{
 			this.Modify();
 		}
+
+		public GALVENO.ServiceTypes.CalculationControl.CalculationStatus CalculationStatus { get; set; }
+
+		/// <summary>The section's reinforced section: it is checked as it stands.</summary>
+		public IReinforcedSection GetRealReinfSection(GALVENO.Services.Setup.ICalculationSetup setup)
+		{
+			return this.ReinfSection;
+		}
 	}
 }

@@ -27,5 +27,12 @@ namespace GALVENO.Services.Concrete.SectionModel
 			this.CalcModelCache.Remove(master);
 			this.GeomModelCache.Remove(master);
 		}
+
+		/// <summary>Forgets the models of all sections.</summary>
+		public void Clear()
+		{
+			this.CalcModelCache.Clear();
+			this.GeomModelCache.Clear();
+		}
 	}
 }

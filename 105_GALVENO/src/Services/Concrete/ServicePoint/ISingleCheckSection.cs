@@ -25,5 +25,11 @@ namespace GALVENO.Services.Concrete.ServicePoint
 
 		/// <summary>Gets or sets which of the member's time axes (its concrete member data's) the section is checked on.</summary>
 		int DesignMemberTimeAxisIndex { get; set; }
+
+		/// <summary>Gets or sets the state of the section's last calculation.</summary>
+		GALVENO.ServiceTypes.CalculationControl.CalculationStatus CalculationStatus { get; set; }
+
+		/// <summary>The reinforced section that is checked at the section, with the project's setup.</summary>
+		IReinforcedSection GetRealReinfSection(GALVENO.Services.Setup.ICalculationSetup setup);
 	}
 }
