@@ -305,7 +305,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 			}
 		}
 
-		public static void EndGenerateHtmlDocument(StringBuilder stringBuilder, HtmlControl requiredView, string outputDir, CalcProtocolBuilder.InputParam inputParameters)
+		public static void EndGenerateHtmlDocument(StringBuilder stringBuilder, HtmlControl requiredView, string outputDir, CalcProtocolBuilder.InputParam inputParameters = null)
 		{
 			if (stringBuilder == null)
 				return;
