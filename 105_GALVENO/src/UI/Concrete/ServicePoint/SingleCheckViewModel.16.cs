@@ -773,6 +773,12 @@ namespace GALVENO.UI.Concrete.ServicePoint
             return attribute != null ? attribute.CssRotation : 0.0;
         }
 
+        /// <summary>The section's layer of looped bars that holds the bar; null where none does.</summary>
+        private static IShearLoopedBars GetLoopedByLayer(IReinforcedSection reinfSection, IOneLoopedBar loopedBar)
+        {
+            return reinfSection.ShearReinf.LoopedBars.FirstOrDefault(layer => layer.Bars.Contains(loopedBar));
+        }
+
 
     }
 

@@ -1,0 +1,9 @@
+namespace GALVENO.Services.Concrete.ServicePoint
+{
+	/// <summary>
+	/// A single-check section of a beam or column checked for the loads of its extremes.
+	/// </summary>
+	public interface IStandardSection : ISingleCheckSection
+	{
+	}
+}
