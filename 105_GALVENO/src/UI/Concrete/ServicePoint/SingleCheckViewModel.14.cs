@@ -76,7 +76,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 					SectionSelection param2 = new SectionSelection(new List<ISingleCheckSection>
 					{
 						this.SelectedCheckSection
-					}, section);
+					}, section == null ? null : new[] { section });
 					this.DoSectionCheck(concServicePresentStateEnum, param2);
 					// The property panel is refreshed after the check so it shows data from the
 					// selected extreme's reinforced section.

@@ -695,7 +695,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
             Window wnd = new Window();
 	        ImportNonConformityPresenter vw = new ImportNonConformityPresenter()
 	        {
-		        DataContext = new ImportNonConformityVM(Project.ImportIssues)
+		        DataContext = new ImportNonConformityVM(Project.ImportIssues, null)
 	        };
 	        // The dialog is owned by the main view resolved from the container.
 	        wnd.Owner = container.Resolve<Window>("MainView");
