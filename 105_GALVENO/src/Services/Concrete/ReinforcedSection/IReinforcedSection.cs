@@ -80,5 +80,8 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 
 		/// <summary>Deletes the tendon duct layer at the index.</summary>
 		void DeleteTendonDuctLayer(int index);
+
+		/// <summary>A copy of the section with its reinforcement, to be edited apart from it.</summary>
+		IReinforcedSection CreateCloneReinfSection(ICalculationSetup setup, INonConformityInSection nonConformity = null);
 	}
 }

@@ -286,5 +286,11 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 			this.TendonDuctLayers.RemoveAt(index);
 			this.Modify();
 		}
+
+		/// <summary>A copy with its reinforcement (<see cref="Clone"/>): the bars keep their places, so nothing is laid out anew.</summary>
+		public IReinforcedSection CreateCloneReinfSection(ICalculationSetup setup, INonConformityInSection nonConformity = null)
+		{
+			return this.Clone();
+		}
 	}
 }
