@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using CI.DataModel;
+using CI.Geometry2D;
 using GALVENO.Services.NonConformity;
 using GALVENO.Services.Setup;
 using GALVENO.StructModel.Libraries.CrossSection;
@@ -83,5 +84,8 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 
 		/// <summary>A copy of the section with its reinforcement, to be edited apart from it.</summary>
 		IReinforcedSection CreateCloneReinfSection(ICalculationSetup setup, INonConformityInSection nonConformity = null);
+
+		/// <summary>Deletes the opening from the component of the cross-section that has it; false where none has it.</summary>
+		bool DeleteOpening(IPolyLine2D opening);
 	}
 }

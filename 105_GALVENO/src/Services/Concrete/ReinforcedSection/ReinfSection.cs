@@ -292,5 +292,26 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 		{
 			return this.Clone();
 		}
+
+		public bool DeleteOpening(IPolyLine2D opening)
+		{
+			if (this.CrossSection == null)
+			{
+				return false;
+			}
+
+			foreach (ICssComponent component in this.CrossSection.Components)
+			{
+				IRegion2D region = component.Geometry;
+				if (region != null && region.Openings.Contains(opening))
+				{
+					component.SetGeometry(new Region2D(region.Outline, region.Openings.Where(o => o != opening)));
+					this.Modify();
+					return true;
+				}
+			}
+
+			return false;
+		}
 	}
 }
