@@ -1,5 +1,8 @@
 using System.Collections.Generic;
 using CI.DataModel;
+using CI.Geometry2D;
+using GALVENO.Services.NonConformity;
+using GALVENO.Services.Setup;
 using GALVENO.StructModel.Libraries.CrossSection;
 
 namespace GALVENO.Services.Concrete.ReinforcedSection
@@ -45,5 +48,44 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 
 		/// <summary>A copy of the section cut in the given direction (radians) of a two-way slab.</summary>
 		IReinforcedSection CloneReinfSectionInAngle(double angle, bool withReinforcement);
+
+		/// <summary>How the dimension lines of the section's outline are drawn.</summary>
+		IDimLinesSetting CssDimLineSetting { get; }
+
+		/// <summary>How the dimension lines of the section's bars are drawn.</summary>
+		IDimLinesSetting BarDimLineSetting { get; }
+
+		/// <summary>How the dimension lines of the section's tendons are drawn.</summary>
+		IDimLinesSetting TendonDimLineSetting { get; }
+
+		/// <summary>Tells the section's listeners that its reinforcement changed, so that results of it are no longer valid.</summary>
+		void DeleteResultsEvent();
+
+		/// <summary>The thickness (m) of a slab reinforced in two directions; 0 for other sections.</summary>
+		double TwoWaySlabThickness();
+
+		/// <summary>True where the section holds longitudinal bars, stirrups or looped bars.</summary>
+		bool ExistReinforcement();
+
+		/// <summary>Deletes the longitudinal bars' layers, the stirrups and the looped bars, as chosen.</summary>
+		void DeleteAllReinforcement(bool longReinf, bool stirrups, bool loopedBars);
+
+		/// <summary>Deletes the layer of longitudinal bars at the index; the other layers are laid out anew.</summary>
+		void DeleteReinfLayer(int index, ICalculationSetup setup, INonConformityInSection nonConformity);
+
+		/// <summary>Deletes the layer of looped bars.</summary>
+		void DeleteLoopedBarLayer(IShearLoopedBars loopedBars);
+
+		/// <summary>Deletes the tendon layer at the index.</summary>
+		void DeleteTendonLayer(int index);
+
+		/// <summary>Deletes the tendon duct layer at the index.</summary>
+		void DeleteTendonDuctLayer(int index);
+
+		/// <summary>A copy of the section with its reinforcement, to be edited apart from it.</summary>
+		IReinforcedSection CreateCloneReinfSection(ICalculationSetup setup, INonConformityInSection nonConformity = null);
+
+		/// <summary>Deletes the opening from the component of the cross-section that has it; false where none has it.</summary>
+		bool DeleteOpening(IPolyLine2D opening);
 	}
 }

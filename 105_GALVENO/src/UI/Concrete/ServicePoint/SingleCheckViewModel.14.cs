@@ -76,7 +76,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 					SectionSelection param2 = new SectionSelection(new List<ISingleCheckSection>
 					{
 						this.SelectedCheckSection
-					}, section);
+					}, section == null ? null : new[] { section });
 					this.DoSectionCheck(concServicePresentStateEnum, param2);
 					// The property panel is refreshed after the check so it shows data from the
 					// selected extreme's reinforced section.
@@ -359,7 +359,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 					where l.LoadType == LoadType.UltimateBearingCapacity && l.CombiType == CombinationType.Characteristic
 					select l).FirstOrDefault<InputLoad>().LoadImpulse = internalForce;
 				(from l in stagedExtreme.LoadingInSection.Loads
-					where l.LoadType == LoadType.UltimateBearingCapacity && l.CombiType == CombinationType.Quasipermanent
+					where l.LoadType == LoadType.UltimateBearingCapacity && l.CombiType == CombinationType.QuasiPermanent
 					select l).FirstOrDefault<InputLoad>().LoadImpulse = quasipermanentInternalForcesForSection;
 				(from l in stagedExtreme.LoadingInSection.Loads
 					where l.LoadType == LoadType.UltimateBearingCapacity && l.CombiType == CombinationType.Fire
@@ -400,7 +400,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 					where l.LoadType == LoadType.UltimateBearingCapacity && l.CombiType == CombinationType.Characteristic
 					select l).FirstOrDefault<InputLoad>().LoadImpulse = internalForce;
 				(from l in stagedExtreme.LoadingInSection.Loads
-					where l.LoadType == LoadType.UltimateBearingCapacity && l.CombiType == CombinationType.Quasipermanent
+					where l.LoadType == LoadType.UltimateBearingCapacity && l.CombiType == CombinationType.QuasiPermanent
 					select l).FirstOrDefault<InputLoad>().LoadImpulse = quasipermanentInternalForcesForSection;
 				(from l in stagedExtreme.LoadingInSection.Loads
 					where l.LoadType == LoadType.UltimateBearingCapacity && l.CombiType == CombinationType.Fire
