@@ -20,6 +20,8 @@ namespace GALVENO.Concrete.SingleCheckProject
 	/// </summary>
 	public class SingleCheckProject
 	{
+		private string outputHtmlDirectory;
+
 		/// <summary>
 		/// Initializes a project on the containers of a storage.
 		/// </summary>
@@ -130,6 +132,32 @@ namespace GALVENO.Concrete.SingleCheckProject
 		public void DeleteSectionResults(ISingleCheckSection section)
 		{
 			this.ProjectResults.DeleteSectionResults(section);
+		}
+
+		/// <summary>
+		/// The temporary folder that the window writes the project's HTML pages and pictures into
+		/// (a folder of its own per project, made on the first call).
+		/// </summary>
+		public string GetOutputHtmlDirectory()
+		{
+			if (this.outputHtmlDirectory == null)
+			{
+				this.outputHtmlDirectory = Path.Combine(Path.GetTempPath(), "RcsHtml", Guid.NewGuid().ToString("N"));
+			}
+
+			Directory.CreateDirectory(this.outputHtmlDirectory);
+			return this.outputHtmlDirectory;
+		}
+
+		/// <summary>Deletes the project's HTML folder with what the window wrote into it (when the project is closed or replaced).</summary>
+		public void DeleteOutputHtmlDirectory()
+		{
+			if (this.outputHtmlDirectory != null && Directory.Exists(this.outputHtmlDirectory))
+			{
+				Directory.Delete(this.outputHtmlDirectory, true);
+			}
+
+			this.outputHtmlDirectory = null;
 		}
 
 		/// <summary>Closes the project: its results are forgotten.</summary>

@@ -245,5 +245,35 @@ namespace GALVENO
 
 			return text.ToString();
 		}
+
+		/// <summary>
+		/// The first item of the least value (values within the tolerance count as equal); items
+		/// with no value are passed over, and the default is given where none has one.
+		/// </summary>
+		public static T MinByOrDefault<T>(this IEnumerable<T> items, Func<T, double?> value, double tolerance)
+		{
+			return items.Where(i => value(i).HasValue).MinByOrDefault(i => value(i).Value, tolerance);
+		}
+
+		/// <summary>
+		/// The first item of the greatest value (values within the tolerance count as equal); items
+		/// with no value are passed over, and the default is given where none has one.
+		/// </summary>
+		public static T MaxByOrDefault<T>(this IEnumerable<T> items, Func<T, double?> value, double tolerance)
+		{
+			T best = default(T);
+			double greatest = double.NaN;
+			foreach (T item in items)
+			{
+				double? current = value(item);
+				if (current.HasValue && (double.IsNaN(greatest) || current.Value.IsGreater(greatest, tolerance)))
+				{
+					best = item;
+					greatest = current.Value;
+				}
+			}
+
+			return best;
+		}
 	}
 }

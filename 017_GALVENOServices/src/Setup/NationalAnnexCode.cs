@@ -80,5 +80,7 @@ namespace GALVENO.Services.Setup
 		SG = Singapore,
 		PL = Poland,
 		EstonianNationalAnnexToEN_2004 = EE,
+		/// <summary>The name 105's EC2 operations read the EN's own recommended values under.</summary>
+		ENNA_2005 = EN,
 	}
 }

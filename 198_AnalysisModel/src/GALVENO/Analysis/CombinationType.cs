@@ -129,5 +129,12 @@ namespace GALVENO.Analysis
 		characSLS = Characteristic,
 		/// <summary>The frequent combination under the name 105's EC2 crack width table compares it by.</summary>
 		FREQUENT_SLS_COMBINATION = Frequent,
+		/// <summary>The combinations of 105's single-check window that have no kind here: its load groups' Common and seismic kinds, and the fatigue and earth-pressure checks of its EC2 operations.</summary>
+		Common,
+		SeismicTwelfth,
+		HighSeismic,
+		ULSFatigue_EC,
+		ULSFatigue_EN1992_2,
+		ULSPersist_Transient_Earth,
 	}
 }

@@ -65,5 +65,9 @@ namespace GALVENO.Analysis
 		LoadStressing = PrestressLoad,
 		/// <summary>The name 105's load rows (InputLoadVM) read the permanent load under.</summary>
 		Permanent = PermanentLoad,
+		/// <summary>The load kinds of 105's single-check window that have none here: a slab extreme's forces (GravityY), its loads by combination (UltimateBearingCapacity) and its slab and wall loads (COMMON).</summary>
+		GravityY,
+		UltimateBearingCapacity,
+		COMMON,
 	}
 }

@@ -202,6 +202,25 @@ namespace GALVENO.Services.Setup.Concrete.Ec2
 
 		public double ThetaMax => this.Get(SetupValue.ThetaMax);
 
+		public GALVENO.Services.Concrete.IntDiagram.IntDiagCheckMethod InteractionDiagramExportType { get; set; }
+
+		public double NA_6_2_3_2_ThetaMin() => this.Get(SetupValue.ThetaMin);
+
+		/// <summary>Table 8.1N: 4φ for a bar of up to 16 mm, 7φ for a greater one.</summary>
+		public double NA_8_3_2_MinDiameterOfMandrel(double diameter) => diameter <= 0.016 + 1e-9 ? 4 * diameter : 7 * diameter;
+
+		/// <summary>The greatest of k1·φ, dg + k2 and 20 mm, with the recommended k1 = 1 and k2 = 5 mm; the bars of each layer stand above each other, so the number of layers does not change it.</summary>
+		public double NA_8_2_2_MinLongReinfDist(double diameter, double stoneDiameter, int numLayers) => Math.Max(Math.Max(diameter, stoneDiameter + 0.005), 0.020);
+
+		/// <summary>(9.6N): sl,max = 0.75·d·(1 + cot α).</summary>
+		public double NA_9_2_2_6_MaxShearReinfDistBeam(double effHeight, double stirrupAngle) => 0.75 * effHeight * (1 + 1 / Math.Tan(stirrupAngle * Math.PI / 180));
+
+		/// <summary>scl,tmax: the lesser of 20 times the least longitudinal bar's diameter and 400 mm (the section's least dimension is the caller's).</summary>
+		public double NA_9_5_3_3_MaxShearReinfDistColumn(double reinfDiameter) => Math.Min(20 * reinfDiameter, 0.400);
+
+		/// <summary>Figure 8.5 (a) and (b): a bend of at least 5φ or 50 mm, the code's unless the user gives it.</summary>
+		public Setup3Values<bool, double, double> MinAnchLenShear { get; set; } = new Setup3Values<bool, double, double> { Value1 = false, Value2 = 5, Value3 = 0.050 };
+
 		public double InteractionDiagramDivision { get => this.Get(SetupValue.InteractionDiagramDivision); set => this.SetValue((int)SetupValue.InteractionDiagramDivision, value); }
 
 		public int InteractionDiagramCurveResolution { get => (int)this.Get(SetupValue.InteractionDiagramCurveResolution); set => this.SetValue((int)SetupValue.InteractionDiagramCurveResolution, (double)value); }

@@ -39,5 +39,26 @@ namespace GALVENO.Services.Setup.Concrete.Ec2
 		/// (the German annex's complementary rule); the coefficient's callers read it as their high strength flag.
 		/// </summary>
 		bool? NA_3_1_2_6_NCI_HighStrengthConcrete();
+
+		/// <summary>Gets or sets how the interaction diagram is exported (the window's export settings).</summary>
+		GALVENO.Services.Concrete.IntDiagram.IntDiagCheckMethod InteractionDiagramExportType { get; set; }
+
+		/// <summary>Gets the least strut angle θ (radians) of 6.2.3 (2).</summary>
+		double NA_6_2_3_2_ThetaMin();
+
+		/// <summary>Gets the least mandrel diameter (m) of a bar of the diameter (m), 8.3 (2).</summary>
+		double NA_8_3_2_MinDiameterOfMandrel(double diameter);
+
+		/// <summary>Gets the least clear distance (m) of parallel bars of the diameter with the aggregate size (m), 8.2 (2).</summary>
+		double NA_8_2_2_MinLongReinfDist(double diameter, double stoneDiameter, int numLayers);
+
+		/// <summary>Gets the greatest longitudinal spacing (m) of the shear reinforcement of a beam of the effective depth (m) with links at the angle (degrees), 9.2.2 (6).</summary>
+		double NA_9_2_2_6_MaxShearReinfDistBeam(double effHeight, double stirrupAngle);
+
+		/// <summary>Gets the greatest spacing (m) of the transverse reinforcement of a column whose least longitudinal bar has the diameter (m), 9.5.3 (3).</summary>
+		double NA_9_5_3_3_MaxShearReinfDistColumn(double reinfDiameter);
+
+		/// <summary>Gets the least anchorage of links, 8.5: whether the user gives it, its multiple of the diameter and its least length (m).</summary>
+		Setup3Values<bool, double, double> MinAnchLenShear { get; }
 	}
 }

@@ -6,9 +6,10 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 {
 	/// <summary>
 	/// A reinforced concrete section: its concrete cross-section with the longitudinal bars, the
-	/// shear reinforcement and the tendon and duct layers laid in it.
+	/// shear reinforcement and the tendon and duct layers laid in it. It carries the data of the
+	/// code checks (the EC2 and SIA section data) as attributes.
 	/// </summary>
-	public interface IReinforcedSection : IModelItem
+	public interface IReinforcedSection : IModelItem, IMemberAttributes
 	{
 		ICrossSection CrossSection { get; set; }
 
@@ -35,6 +36,9 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 		/// <summary>True where the section is a slab reinforced in two directions.</summary>
 		bool TwoWaySlabSection();
 
+		/// <summary>The thickness (m) of a slab reinforced in two directions; 0 for a section of a member.</summary>
+		double TwoWaySlabThickness();
+
 		/// <summary>True where a tendon layer of the section holds a tendon.</summary>
 		bool ExistTendon();
 
@@ -45,5 +49,29 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 
 		/// <summary>A copy of the section cut in the given direction (radians) of a two-way slab.</summary>
 		IReinforcedSection CloneReinfSectionInAngle(double angle, bool withReinforcement);
+
+		/// <summary>How the bars' dimension lines are drawn (the window's bar dimension buttons and the protocol's pictures).</summary>
+		IDimLinesSetting BarDimLineSetting { get; }
+
+		/// <summary>How the tendons' dimension lines are drawn.</summary>
+		IDimLinesSetting TendonDimLineSetting { get; }
+
+		/// <summary>How the cross-section's dimension lines are drawn.</summary>
+		IDimLinesSetting CssDimLineSetting { get; }
+
+		/// <summary>Tells the section's listeners that its results no longer hold (its reinforcement was edited).</summary>
+		void DeleteResultsEvent();
+
+		/// <summary>True where the section holds a longitudinal bar, a stirrup or a looped bar layer.</summary>
+		bool ExistReinforcement();
+
+		/// <summary>Takes the tendon layer at the index out of the section.</summary>
+		void DeleteTendonLayer(int index);
+
+		/// <summary>Takes the duct layer at the index out of the section.</summary>
+		void DeleteTendonDuctLayer(int index);
+
+		/// <summary>Takes the looped bar layer out of the section's shear reinforcement.</summary>
+		void DeleteLoopedBarLayer(IShearLoopedBars loopedBarLayer);
 	}
 }

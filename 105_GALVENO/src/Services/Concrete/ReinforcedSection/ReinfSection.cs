@@ -18,7 +18,7 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 	/// reinforcement and the tendon and duct layers. The bars and covers tell it (Modify) when they
 	/// change.
 	/// </summary>
-	public class ReinfSection : ElementBase, IReinforcedSection, IReinforcedSectionObserver
+	public class ReinfSection : GALVENO.StructModel.StructuralElements.ElementWithAttributes, IReinforcedSection, IReinforcedSectionObserver
 	{
 		public ReinfSection()
 			: this(null)
@@ -59,6 +59,12 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 			return false;
 		}
 
+		/// <summary>A section of a member has no slab thickness.</summary>
+		public virtual double TwoWaySlabThickness()
+		{
+			return 0.0;
+		}
+
 		/// <summary>Tells the section's listeners which item of the kind (Layer, Stirrup, ...) is now selected, by its id.</summary>
 		public void OnChangeActualSelected(string kind, int id)
 		{
@@ -69,6 +75,38 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 		public bool ExistTendon()
 		{
 			return this.TendonLayers.Any(layer => layer.NumberOfBars > 0);
+		}
+
+		public IDimLinesSetting BarDimLineSetting { get; } = new DimLinesSetting { Standard = true };
+
+		public IDimLinesSetting TendonDimLineSetting { get; } = new DimLinesSetting { Standard = true };
+
+		public IDimLinesSetting CssDimLineSetting { get; } = new DimLinesSetting { Standard = true };
+
+		/// <summary>Tells the section's listeners (the window's project observer, which drops the results of the sections like it) that the results no longer hold.</summary>
+		public void DeleteResultsEvent()
+		{
+			this.OnPropertyChanged("DeleteResults");
+		}
+
+		public bool ExistReinforcement()
+		{
+			return this.LongReinf.Groups.Any(group => group.NumberOfBars > 0) || this.ShearReinf.Stirrups.Count > 0 || this.ShearReinf.LoopedBars.Count > 0;
+		}
+
+		public void DeleteTendonLayer(int index)
+		{
+			this.TendonLayers.RemoveAt(index);
+		}
+
+		public void DeleteTendonDuctLayer(int index)
+		{
+			this.TendonDuctLayers.RemoveAt(index);
+		}
+
+		public void DeleteLoopedBarLayer(IShearLoopedBars loopedBarLayer)
+		{
+			this.ShearReinf.LoopedBars.Remove(loopedBarLayer);
 		}
 
 		/// <summary>
@@ -115,6 +153,11 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 			copy.Id = this.Id;
 			copy.Name = this.Name;
 			copy.ShapeType = this.ShapeType;
+			foreach (object attribute in this.GetAttributesOfType<object>())
+			{
+				copy.AddAttribute(attribute);
+			}
+
 			if (copy.CrossSection != null && !matrix.IsIdentity)
 			{
 				foreach (ICssComponent component in copy.CrossSection.Components)

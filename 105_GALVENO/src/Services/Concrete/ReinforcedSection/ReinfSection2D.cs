@@ -29,6 +29,12 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 			return true;
 		}
 
+		/// <summary>The slab's thickness (<see cref="SlabThickness"/>).</summary>
+		public override double TwoWaySlabThickness()
+		{
+			return this.SlabThickness;
+		}
+
 		protected override ReinfSection CreateEmptyCopy()
 		{
 			return new ReinfSection2D(this.Material as IMatConcrete) { Material = this.Material, SlabThickness = this.SlabThickness };

@@ -16,5 +16,8 @@ namespace GALVENO.Services.Concrete.ServicePoint
 
 		/// <summary>Adds an extreme with no loads to the section and gives it back.</summary>
 		ISectionExtremeBase CreateExtremeEmpty1D();
+
+		/// <summary>Adds an extreme with the section's first limit states checked and gives it back.</summary>
+		ISectionExtremeBase CreateSectionExtreme();
 	}
 }

@@ -69,5 +69,10 @@ namespace GALVENO.StructModel.Structure
 
 		/// <summary>A cross-section checked on its own, with no member around it.</summary>
 		MT_CROSS_SECTION = 8192,
+
+		/// <summary>The kinds of 105's single-check window that have none here: a member of load finite elements and a 2D diaphragm.</summary>
+		LOAD_FINITE_ELEMENT = 16384,
+
+		DIAPHRAGM_2D = 32768,
 	}
 }

@@ -13,5 +13,8 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
 
 		/// <summary>Gets the decisive result (the greatest check value); null where there is none.</summary>
 		IResOneCombiBase ExtremeCombi { get; }
+
+		/// <summary>The combination checked at the angle (the decisive one where no angle is given), of the calculation kind where one is given.</summary>
+		IResOneCombiBase GetCombiAccAngle(double? checkAngle, CalculationType? type);
 	}
 }

@@ -24,5 +24,11 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
 
 		/// <summary>Gets or sets the description of the extreme the combination is checked in.</summary>
 		string ExtremeName { get; set; }
+
+		/// <summary>Gets the kind of section model the combination's total state is drawn on (the window's and the protocol's pictures).</summary>
+		ReinfSectModelType ModelTypeTot { get; }
+
+		/// <summary>Gets the kind of section model of the combination's initial state.</summary>
+		ReinfSectModelType ModelTypeIni { get; }
 	}
 }

@@ -58,5 +58,15 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
 
 			return this.CombiResults.Where(c => c.CheckAngle.HasValue && System.Math.Abs(c.CheckAngle.Value - checkAngle.Value) < 1e-6).OrderByDescending(c => c.CheckValue).FirstOrDefault() ?? this.ExtremeCombi;
 		}
+
+		public IResOneCombiBase GetCombiAccAngle(double? checkAngle, CalculationType? type)
+		{
+			if (type == null)
+			{
+				return this.GetCombiResultAccAngle(checkAngle);
+			}
+
+			return this.CombiResults.Where(c => c.Check == type.Value && (checkAngle == null || (c.CheckAngle.HasValue && System.Math.Abs(c.CheckAngle.Value - checkAngle.Value) < 1e-6))).OrderByDescending(c => c.CheckValue).FirstOrDefault();
+		}
 	}
 }

@@ -43,5 +43,9 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
 
 		/// <inheritdoc/>
 		public INonConformityInSection NonConformityInSection { get; set; } = new NonConformityInSection();
+
+		public ReinfSectModelType ModelTypeTot { get; set; }
+
+		public ReinfSectModelType ModelTypeIni { get; set; }
 	}
 }

@@ -566,20 +566,20 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel
                 {
                     InputLoads memberLoads = (extreme as StandardSectionExtreme).LoadingInSection;
                     // ULS
-                    FillExtremeForce(memberLoads, CombinationType.C1UltimateStrength, LoadType.GravityY /* not used */,  extremesVM.UlsLoads.Loads);
+                    FillExtremeForce(memberLoads, CombinationType.Fundamental, LoadType.GravityY /* not used */,  extremesVM.UlsLoads.Loads);
                     // Accidental
-                    FillExtremeForce(memberLoads, CombinationType.C2AccidentalStrA, LoadType.GravityY, extremesVM.AccidentalLoads.Loads);
+                    FillExtremeForce(memberLoads, CombinationType.Accidental, LoadType.GravityY, extremesVM.AccidentalLoads.Loads);
                     // Fatigue
-                    FillExtremeForce(memberLoads, CombinationType.CFatigue, LoadType.GravityY, extremesVM.FatigueLoads.Loads);
-                    FillExtremeForce(memberLoads, CombinationType.CFatigueCyclic, LoadType.GravityY, extremesVM.FatigueCyclicLoads.Loads);
+                    FillExtremeForce(memberLoads, CombinationType.Fatigue, LoadType.GravityY, extremesVM.FatigueLoads.Loads);
+                    FillExtremeForce(memberLoads, CombinationType.FatigueCyclic, LoadType.GravityY, extremesVM.FatigueCyclicLoads.Loads);
                     // SLS char
-                    FillExtremeForce(memberLoads, CombinationType.C4SLS, LoadType.GravityY, extremesVM.SlsCharLoads.Loads);
+                    FillExtremeForce(memberLoads, CombinationType.Characteristic, LoadType.GravityY, extremesVM.SlsCharLoads.Loads);
                     // SLS qp
-                    FillExtremeForce(memberLoads, CombinationType.C6SLS, LoadType.GravityY, extremesVM.SlsQPLoads.Loads);
+                    FillExtremeForce(memberLoads, CombinationType.QuasiPermanent, LoadType.GravityY, extremesVM.SlsQPLoads.Loads);
                     // SLS frequen
-                    FillExtremeForce(memberLoads, CombinationType.C5SLS, LoadType.GravityY, extremesVM.SlsFreqLoads.Loads);
+                    FillExtremeForce(memberLoads, CombinationType.Frequent, LoadType.GravityY, extremesVM.SlsFreqLoads.Loads);
                     // Fire
-                    FillExtremeForce(memberLoads, CombinationType.C25Fire, LoadType.GravityY, extremesVM.FireResistanceLoads.Loads);
+                    FillExtremeForce(memberLoads, CombinationType.FireResistance, LoadType.GravityY, extremesVM.FireResistanceLoads.Loads);
                     // One name row is added for each standard extreme, whatever the number of
                     // force rows.
                     extremesVM.ExtremeNames.Names.Add(new ExtremeCombinationExtremeNameVM() { Name = extreme.Description });
@@ -602,20 +602,20 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel
                 {
                     InputLoadsSlab memberLoads = (extreme as StandardSlabExtreme).LoadingInSlab;
                     // ULS
-                    FillExtremeForce(memberLoads, CombinationType.C1UltimateStrength, LoadType.GravityY /* not used */, extremesVM.UlsLoads.Loads);
+                    FillExtremeForce(memberLoads, CombinationType.Fundamental, LoadType.GravityY /* not used */, extremesVM.UlsLoads.Loads);
                     // Accidental
-                    FillExtremeForce(memberLoads, CombinationType.C2AccidentalStrA, LoadType.GravityY, extremesVM.AccidentalLoads.Loads);
+                    FillExtremeForce(memberLoads, CombinationType.Accidental, LoadType.GravityY, extremesVM.AccidentalLoads.Loads);
                     // Fatigue
-                    FillExtremeForce(memberLoads, CombinationType.CFatigue, LoadType.GravityY, extremesVM.FatigueLoads.Loads);
-                    FillExtremeForce(memberLoads, CombinationType.CFatigueCyclic, LoadType.GravityY, extremesVM.FatigueCyclicLoads.Loads);
+                    FillExtremeForce(memberLoads, CombinationType.Fatigue, LoadType.GravityY, extremesVM.FatigueLoads.Loads);
+                    FillExtremeForce(memberLoads, CombinationType.FatigueCyclic, LoadType.GravityY, extremesVM.FatigueCyclicLoads.Loads);
                     // SLS char
-                    FillExtremeForce(memberLoads, CombinationType.C4SLS, LoadType.GravityY, extremesVM.SlsCharLoads.Loads);
+                    FillExtremeForce(memberLoads, CombinationType.Characteristic, LoadType.GravityY, extremesVM.SlsCharLoads.Loads);
                     // SLS qp
-                    FillExtremeForce(memberLoads, CombinationType.C6SLS, LoadType.GravityY, extremesVM.SlsQPLoads.Loads);
+                    FillExtremeForce(memberLoads, CombinationType.QuasiPermanent, LoadType.GravityY, extremesVM.SlsQPLoads.Loads);
                     // SLS frequen
-                    FillExtremeForce(memberLoads, CombinationType.C5SLS, LoadType.GravityY, extremesVM.SlsFreqLoads.Loads);
+                    FillExtremeForce(memberLoads, CombinationType.Frequent, LoadType.GravityY, extremesVM.SlsFreqLoads.Loads);
                     // Fire
-                    FillExtremeForce(memberLoads, CombinationType.C25Fire, LoadType.GravityY, extremesVM.FireResistanceLoads.Loads);
+                    FillExtremeForce(memberLoads, CombinationType.FireResistance, LoadType.GravityY, extremesVM.FireResistanceLoads.Loads);
                     extremesVM.ExtremeNames.Names.Add(new ExtremeCombinationExtremeNameVM() { Name = extreme.Description });
                 }
             }
@@ -857,17 +857,17 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel
                     // Each use-flag is true only if the combination exists in the loading and the
                     // written force is not all zero within 0.1. A row of zeros therefore switches
                     // the combination off.
-                    loading.UseFundamental = SetExtremeForce(loading, CombinationType.C1UltimateStrength, LoadType.GravityY, fUls);
-                    loading.UseAccidental = SetExtremeForce(loading, CombinationType.C2AccidentalStrA, LoadType.GravityY, fAccidental);
-                    bool fatigueFatigue = SetExtremeForce(loading, CombinationType.CFatigue, LoadType.GravityY, fFatigue);
-                    bool fatigueFatigueCyclic = SetExtremeForce(loading, CombinationType.CFatigueCyclic, LoadType.GravityY, fFatigueCyclic);
+                    loading.UseFundamental = SetExtremeForce(loading, CombinationType.Fundamental, LoadType.GravityY, fUls);
+                    loading.UseAccidental = SetExtremeForce(loading, CombinationType.Accidental, LoadType.GravityY, fAccidental);
+                    bool fatigueFatigue = SetExtremeForce(loading, CombinationType.Fatigue, LoadType.GravityY, fFatigue);
+                    bool fatigueFatigueCyclic = SetExtremeForce(loading, CombinationType.FatigueCyclic, LoadType.GravityY, fFatigueCyclic);
                     // Fatigue has one flag for two tables. It is on if either the plain or the
                     // cyclic fatigue force is non-zero.
                     loading.UseFatigue = fatigueFatigue || fatigueFatigueCyclic;
-                    loading.UseCharacteristic = SetExtremeForce(loading, CombinationType.C4SLS, LoadType.GravityY, fSlsChar);
-                    loading.UseQuasiPermanent = SetExtremeForce(loading, CombinationType.C6SLS, LoadType.GravityY, fSlsQP);
-                    loading.UseFrequent = SetExtremeForce(loading, CombinationType.C5SLS, LoadType.GravityY, fSlsFreq);
-                    loading.UseFireResistance = SetExtremeForce(loading, CombinationType.C25Fire, LoadType.GravityY, fFireResistance);
+                    loading.UseCharacteristic = SetExtremeForce(loading, CombinationType.Characteristic, LoadType.GravityY, fSlsChar);
+                    loading.UseQuasiPermanent = SetExtremeForce(loading, CombinationType.QuasiPermanent, LoadType.GravityY, fSlsQP);
+                    loading.UseFrequent = SetExtremeForce(loading, CombinationType.Frequent, LoadType.GravityY, fSlsFreq);
+                    loading.UseFireResistance = SetExtremeForce(loading, CombinationType.FireResistance, LoadType.GravityY, fFireResistance);
                     if (!string.IsNullOrEmpty(extrName))
                     {
                         extr.Description = extrName;
@@ -1054,16 +1054,16 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel
                     InputLoadsSlab loading = extr.LoadingInSlab;
                     // Flags follow the same rule as for sections: true only when the slab
                     // combination exists and the written force is not all zero within 0.1.
-                    loading.UseFundamental = SetExtremeForce(loading, CombinationType.C1UltimateStrength, LoadType.GravityY, fUls);
-                    loading.UseAccidental = SetExtremeForce(loading, CombinationType.C2AccidentalStrA, LoadType.GravityY, fAccidental);
-                    bool fatigueFatigue = SetExtremeForce(loading, CombinationType.CFatigue, LoadType.GravityY, fFatigue);
-                    bool fatigueFatigueCyclic = SetExtremeForce(loading, CombinationType.CFatigueCyclic, LoadType.GravityY, fFatigueCyclic);
+                    loading.UseFundamental = SetExtremeForce(loading, CombinationType.Fundamental, LoadType.GravityY, fUls);
+                    loading.UseAccidental = SetExtremeForce(loading, CombinationType.Accidental, LoadType.GravityY, fAccidental);
+                    bool fatigueFatigue = SetExtremeForce(loading, CombinationType.Fatigue, LoadType.GravityY, fFatigue);
+                    bool fatigueFatigueCyclic = SetExtremeForce(loading, CombinationType.FatigueCyclic, LoadType.GravityY, fFatigueCyclic);
                     // Either fatigue table being non-zero turns fatigue on.
                     loading.UseFatigue = fatigueFatigue || fatigueFatigueCyclic;
-                    loading.UseCharacteristic = SetExtremeForce(loading, CombinationType.C4SLS, LoadType.GravityY, fSlsChar);
-                    loading.UseQuasiPermanent = SetExtremeForce(loading, CombinationType.C6SLS, LoadType.GravityY, fSlsQP);
-                    loading.UseFrequent = SetExtremeForce(loading, CombinationType.C5SLS, LoadType.GravityY, fSlsFreq);
-                    loading.UseFireResistance = SetExtremeForce(loading, CombinationType.C25Fire, LoadType.GravityY, fFireResistance);
+                    loading.UseCharacteristic = SetExtremeForce(loading, CombinationType.Characteristic, LoadType.GravityY, fSlsChar);
+                    loading.UseQuasiPermanent = SetExtremeForce(loading, CombinationType.QuasiPermanent, LoadType.GravityY, fSlsQP);
+                    loading.UseFrequent = SetExtremeForce(loading, CombinationType.Frequent, LoadType.GravityY, fSlsFreq);
+                    loading.UseFireResistance = SetExtremeForce(loading, CombinationType.FireResistance, LoadType.GravityY, fFireResistance);
                     if (!string.IsNullOrEmpty(extrName))
                     {
                         extr.Description = extrName;
@@ -1653,10 +1653,10 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel
                         case ActualResultCombi.Fundametal:
                             // A new list is returned, so callers can hold it without it tracking
                             // CombiResults.
-                            return new List<IResOneCombiBase>(resPointAngle.CombiResults.Where(r => r.CombiType == Analysis.CombinationType.C1UltimateStrength));
+                            return new List<IResOneCombiBase>(resPointAngle.CombiResults.Where(r => r.CombiType == Analysis.CombinationType.Fundamental));
 
                         case ActualResultCombi.Accidental:
-                            return new List<IResOneCombiBase>(resPointAngle.CombiResults.Where(r => r.CombiType == Analysis.CombinationType.C2AccidentalStrA));
+                            return new List<IResOneCombiBase>(resPointAngle.CombiResults.Where(r => r.CombiType == Analysis.CombinationType.Accidental));
 
                         default:
                             throw new NotImplementedException("FilterCombiResultAccActualCombi");
@@ -1817,7 +1817,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel
                     {
                         if (actualResultCombi == ActualResultCombi.Fundametal && res.CombiResults != null)
                         {
-                            GALVENO.Services.Concrete.ServicePoint.Results.IResOneCombiBase result = res.CombiResults.Find(r => r.CombiType == Analysis.CombinationType.C1UltimateStrength);
+                            GALVENO.Services.Concrete.ServicePoint.Results.IResOneCombiBase result = res.CombiResults.Find(r => r.CombiType == Analysis.CombinationType.Fundamental);
                             if (result != null)
                             {
                                 return result;
@@ -1825,7 +1825,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel
                         }
                         else if (actualResultCombi == ActualResultCombi.Accidental && res.CombiResults != null)
                         {
-                            GALVENO.Services.Concrete.ServicePoint.Results.IResOneCombiBase result = res.CombiResults.Find(r => r.CombiType == Analysis.CombinationType.C2AccidentalStrA);
+                            GALVENO.Services.Concrete.ServicePoint.Results.IResOneCombiBase result = res.CombiResults.Find(r => r.CombiType == Analysis.CombinationType.Accidental);
                             if (result != null)
                             {
                                 return result;

@@ -1049,7 +1049,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.Ec2
         twSlabAllCombi, result1, SceneStrain, Project.ResultPresentationSetting);
       
       Project.ResultPresentationSetting.ConstantColorStressLine = optionTemp;
-      _concreteResultView.PresenterScene.CoordShapeFlag = ControlLibraryWpf.WpfPresenterScene2D.StatusCoordShape.Plus;
+      _concreteResultView.PresenterScene.CoordShapeFlag = CI.ControlLibraryWpf.WpfPresenterScene2D.StatusCoordShape.Plus;
       _concreteResultView.PresenterScene.RewriteScene(SceneStrain, true);
       return true;
     }
@@ -1124,7 +1124,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.Ec2
           .GetView("concrResultView") as SceneControl2D;
         SceneStrain = new Scene2D();
         SceneStrain.AddText(Properties.Resources.CalculationNotDone, 0.004, new Point(), 0, Scene2D.TextAlign.Center, null);
-        _concreteResultView.PresenterScene.CoordShapeFlag = ControlLibraryWpf.WpfPresenterScene2D.StatusCoordShape.Plus;
+        _concreteResultView.PresenterScene.CoordShapeFlag = CI.ControlLibraryWpf.WpfPresenterScene2D.StatusCoordShape.Plus;
         _concreteResultView.PresenterScene.RewriteScene(SceneStrain, true);
         return;
       }
@@ -1185,8 +1185,8 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.Ec2
       IReinforcedSectModelFactory factory = ViewModel.GetModelFactory(section); 
       var concreteParameters = ViewModel.GetMatDiagramConcreteParam(section, factory, resultData);
 
-      ControlLibraryWpf.SceneControl2D _concreteResultView = ViewModel.RegionManager.Regions["MainRegion"]
-        .GetView("concrResultView") as ControlLibraryWpf.SceneControl2D;
+      CI.ControlLibraryWpf.SceneControl2D _concreteResultView = ViewModel.RegionManager.Regions["MainRegion"]
+        .GetView("concrResultView") as CI.ControlLibraryWpf.SceneControl2D;
 
 
       if (Project.ResultPresentationSetting.TypeOfGraph == TypeOfPresentaionGraphs.MNKappaGraph)
@@ -1242,7 +1242,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.Ec2
         }
       }
 
-      _concreteResultView.PresenterScene.CoordShapeFlag = ControlLibraryWpf.WpfPresenterScene2D.StatusCoordShape.Plus;
+      _concreteResultView.PresenterScene.CoordShapeFlag = CI.ControlLibraryWpf.WpfPresenterScene2D.StatusCoordShape.Plus;
       _concreteResultView.PresenterScene.RewriteScene(SceneStrain, true);
     }
 
@@ -1274,8 +1274,8 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.Ec2
       if (modelRes == null)
         return;
 
-      ControlLibraryWpf.SceneControl2D _concreteResultView = ViewModel.RegionManager.Regions["MainRegion"]
-        .GetView("concrResultView") as ControlLibraryWpf.SceneControl2D;
+      CI.ControlLibraryWpf.SceneControl2D _concreteResultView = ViewModel.RegionManager.Regions["MainRegion"]
+        .GetView("concrResultView") as CI.ControlLibraryWpf.SceneControl2D;
       IReinforcedSectModel modelIn = factory.GetModel(resultBase.ModelTypeIni, reinfSection, concreteParameters, false);
 
       // The setting is changed only for drawing and is restored immediately after.
@@ -1286,7 +1286,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.Ec2
       GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter.StiffnessesPresenter.PresentResult(reinfSection,
         modelRes, modelIn, resultBase, SceneStrain, Project.ResultPresentationSetting, selectedViewRotation, Project.ResultPresentationSetting.TypeOfGraph);
       Project.ResultPresentationSetting.ConstantColorStressLine = optionTemp;
-      _concreteResultView.PresenterScene.CoordShapeFlag = ControlLibraryWpf.WpfPresenterScene2D.StatusCoordShape.Plus;
+      _concreteResultView.PresenterScene.CoordShapeFlag = CI.ControlLibraryWpf.WpfPresenterScene2D.StatusCoordShape.Plus;
       _concreteResultView.PresenterScene.RewriteScene(SceneStrain, true);
     }
 
@@ -1315,15 +1315,15 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.Ec2
       if (model == null)
         return;
 
-      ControlLibraryWpf.SceneControl2D _concreteResultView = ViewModel.RegionManager.Regions["MainRegion"]
-        .GetView("concrResultView") as ControlLibraryWpf.SceneControl2D;
+      CI.ControlLibraryWpf.SceneControl2D _concreteResultView = ViewModel.RegionManager.Regions["MainRegion"]
+        .GetView("concrResultView") as CI.ControlLibraryWpf.SceneControl2D;
 
       Scene = new Scene2D();
       GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter.DeflectionPresenter.PresentResultEC2(reinfSection, model,
         SelectedSingleCheckSection.CheckMember.GetAttribute<IConcreteMemberDataEc2>(), section.DesignMemberSpanIndex, Project.ProjectDataConcrete,
         Scene, Project.ResultPresentationSetting);
 
-      _concreteResultView.PresenterScene.CoordShapeFlag = ControlLibraryWpf.WpfPresenterScene2D.StatusCoordShape.Plus;
+      _concreteResultView.PresenterScene.CoordShapeFlag = CI.ControlLibraryWpf.WpfPresenterScene2D.StatusCoordShape.Plus;
       _concreteResultView.PresenterScene.RewriteScene(Scene, true);
     }
 
@@ -1371,8 +1371,8 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.Ec2
       }
       else
       {
-        ControlLibraryWpf.SceneControl2D _concreteResultView = ViewModel.RegionManager.Regions["MainRegion"]
-          .GetView("concrResultView") as ControlLibraryWpf.SceneControl2D;
+        CI.ControlLibraryWpf.SceneControl2D _concreteResultView = ViewModel.RegionManager.Regions["MainRegion"]
+          .GetView("concrResultView") as CI.ControlLibraryWpf.SceneControl2D;
         IReinforcedSectModelFactory factory = ViewModel.GetModelFactory(section);
         var concreteParameters = ViewModel.GetMatDiagramConcreteParam(section, factory, result1);
         var model = factory.GetModel(ReinfSectModelType.Basic, reinfSection, concreteParameters, false);
@@ -1382,7 +1382,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.Ec2
         double selectedViewRotation = ViewModel.SelectedSingleCheckSectionLcsRotation();
         ShearPresenter.PresentResultShearBase(reinfSection, model, result1, scene,
         Project.ResultPresentationSetting, selectedViewRotation);
-        _concreteResultView.PresenterScene.CoordShapeFlag = ControlLibraryWpf.WpfPresenterScene2D.StatusCoordShape.Plus;
+        _concreteResultView.PresenterScene.CoordShapeFlag = CI.ControlLibraryWpf.WpfPresenterScene2D.StatusCoordShape.Plus;
         _concreteResultView.PresenterScene.RewriteScene(scene, true);
       }
     }
@@ -1407,8 +1407,8 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.Ec2
     }
     public override void UpdateViewResultCreepAndShrinkage(ISingleCheckSection section, IResultInSectionProvider results)
     {
-      ControlLibraryWpf.SceneControl2D _concreteResultView = ViewModel.RegionManager.Regions["MainRegion"]
-        .GetView("concrResultView") as ControlLibraryWpf.SceneControl2D;
+      CI.ControlLibraryWpf.SceneControl2D _concreteResultView = ViewModel.RegionManager.Regions["MainRegion"]
+        .GetView("concrResultView") as CI.ControlLibraryWpf.SceneControl2D;
 
       CreepAndShrinkageCoefficientsEC2 presenterCreepAndShrinkage = GetCreepAndShrinkage(section, results) as CreepAndShrinkageCoefficientsEC2;
       if (presenterCreepAndShrinkage != null)
@@ -1438,7 +1438,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.Ec2
         }
 
 
-        _concreteResultView.PresenterScene.CoordShapeFlag = ControlLibraryWpf.WpfPresenterScene2D.StatusCoordShape.Plus;
+        _concreteResultView.PresenterScene.CoordShapeFlag = CI.ControlLibraryWpf.WpfPresenterScene2D.StatusCoordShape.Plus;
         _concreteResultView.PresenterScene.RewriteScene(scene, true);
       }
     }

@@ -159,7 +159,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.SIA
 
         private void UpdateViewResultCrackWidthGraphs(ISingleCheckSection section, IResultInSectionProvider results)
         {
-            ControlLibraryWpf.SceneControl2D sceneControl2D = this.ViewModel.RegionManager.Regions["MainRegion"].GetView("concrResultView") as ControlLibraryWpf.SceneControl2D;
+            CI.ControlLibraryWpf.SceneControl2D sceneControl2D = this.ViewModel.RegionManager.Regions["MainRegion"].GetView("concrResultView") as CI.ControlLibraryWpf.SceneControl2D;
 
             IResSLSCrackWidthOneCombiSIA resSLSCrackWidthOneCombi = null;
             ResCreepSIA resCreepSIA = null;
@@ -800,7 +800,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.SIA
 
         public override void UpdateViewResultCreepAndShrinkage(ISingleCheckSection section, IResultInSectionProvider results)
         {
-            ControlLibraryWpf.SceneControl2D sceneControl2D = ViewModel.RegionManager.Regions["MainRegion"].GetView("concrResultView") as ControlLibraryWpf.SceneControl2D;
+            CI.ControlLibraryWpf.SceneControl2D sceneControl2D = ViewModel.RegionManager.Regions["MainRegion"].GetView("concrResultView") as CI.ControlLibraryWpf.SceneControl2D;
 
             var creepAndShrinkage = GetCreepAndShrinkage(section, results) as CreepAndShrinkageCoefficientsSIA;
             if (creepAndShrinkage != null)
@@ -957,7 +957,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.SIA
             if (concreteModel == null)
                 return;
 
-            ControlLibraryWpf.SceneControl2D sceneControl = this.ViewModel.RegionManager.Regions["MainRegion"].GetView("concrResultView") as ControlLibraryWpf.SceneControl2D;
+            CI.ControlLibraryWpf.SceneControl2D sceneControl = this.ViewModel.RegionManager.Regions["MainRegion"].GetView("concrResultView") as CI.ControlLibraryWpf.SceneControl2D;
 
             IReinforcedSectModel concreteModelIni = modelFactory.GetModel(stiffness.ModelTypeIni, reinfSection, diagramConreteParam);
 
@@ -997,7 +997,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.SIA
             if (model == null)
                 return;
 
-            ControlLibraryWpf.SceneControl2D sceneControl2D = ViewModel.RegionManager.Regions["MainRegion"].GetView("concrResultView") as ControlLibraryWpf.SceneControl2D;
+            CI.ControlLibraryWpf.SceneControl2D sceneControl2D = ViewModel.RegionManager.Regions["MainRegion"].GetView("concrResultView") as CI.ControlLibraryWpf.SceneControl2D;
 
             Scene = new Scene2D();
             DeflectionPresenter.PresentResultSIA(reinfSection, model, SelectedSingleCheckSection.CheckMember.GetAttribute<IConcreteMemberDataSIA>(), section.DesignMemberSpanIndex, Project.ProjectDataConcrete, Scene, Project.ResultPresentationSetting);
@@ -1048,7 +1048,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.SIA
             }
             else
             {
-                ControlLibraryWpf.SceneControl2D sceneControl2D = this.ViewModel.RegionManager.Regions["MainRegion"].GetView("concrResultView") as ControlLibraryWpf.SceneControl2D;
+                CI.ControlLibraryWpf.SceneControl2D sceneControl2D = this.ViewModel.RegionManager.Regions["MainRegion"].GetView("concrResultView") as CI.ControlLibraryWpf.SceneControl2D;
 
                 IReinforcedSectModelFactory modelFactory = ViewModel.GetModelFactory(section);
 
