@@ -1,9 +1,11 @@
+using GALVENO.Services.Concrete.ServicePoint;
+
 namespace GALVENO.Concrete.SingleCheckProject
 {
 	/// <summary>
 	/// A section of a beam or column checked for the loads of its extremes.
 	/// </summary>
-	public class StandardSection : SectionBase
+	public class StandardSection : SectionBase, IStandardSection
 	{
 	}
 }

@@ -16,5 +16,17 @@ namespace GALVENO.Services.Setup.Concrete
 
 		/// <summary>Gets the setup of the nonconformities: which are reported and how severe each is.</summary>
 		GALVENO.Services.NonConformity.INonConformitySetup NonConformity { get; }
+
+		/// <summary>Gets or sets which SLS states are calculated: short term, long term or both.</summary>
+		GALVENO.Concrete.SingleCheckProject.TypeOfSLSCalculation TypeSLSCalculation { get; set; }
+
+		/// <summary>Gets or sets whether the vestigial resistance of concrete in tension is taken.</summary>
+		bool VestigalResistance { get; set; }
+
+		/// <summary>Gets or sets how concrete in tension is taken in members of one axis.</summary>
+		TypeOfNoResistanceOfConcreteInTension1D NoResistanceOfConcreteInTension1D { get; set; }
+
+		/// <summary>Gets or sets how concrete in tension is taken in two-way slabs and walls.</summary>
+		TypeOfNoResistanceOfConcreteInTension1D NoResistanceOfConcreteInTension2D { get; set; }
 	}
 }

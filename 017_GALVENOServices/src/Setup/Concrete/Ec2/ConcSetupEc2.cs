@@ -204,6 +204,14 @@ namespace GALVENO.Services.Setup.Concrete.Ec2
 
 		public GALVENO.Services.Concrete.IntDiagram.IntDiagCheckMethod InteractionDiagramExportType { get; set; }
 
+		public GALVENO.Concrete.SingleCheckProject.TypeOfSLSCalculation TypeSLSCalculation { get; set; } = GALVENO.Concrete.SingleCheckProject.TypeOfSLSCalculation.ShortAndLongTerm;
+
+		public bool VestigalResistance { get; set; }
+
+		public TypeOfNoResistanceOfConcreteInTension1D NoResistanceOfConcreteInTension1D { get; set; } = TypeOfNoResistanceOfConcreteInTension1D.InSectionCheck;
+
+		public TypeOfNoResistanceOfConcreteInTension1D NoResistanceOfConcreteInTension2D { get; set; } = TypeOfNoResistanceOfConcreteInTension1D.InSectionCheck;
+
 		public double NA_6_2_3_2_ThetaMin() => this.Get(SetupValue.ThetaMin);
 
 		/// <summary>Table 8.1N: 4φ for a bar of up to 16 mm, 7φ for a greater one.</summary>

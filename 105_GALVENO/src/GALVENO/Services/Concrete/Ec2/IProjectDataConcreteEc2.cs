@@ -20,5 +20,8 @@ namespace GALVENO.Services.Concrete.Ec2
 
 		/// <summary>Gets or sets the design working life of the structure in years (EN 1990 Table 2.1).</summary>
 		int DesignWorkingLife { get; set; }
+
+		/// <summary>Gets or sets whether the project's sections get their reinforcement designed (the window's design switch).</summary>
+		bool DesignReinforcement { get; set; }
 	}
 }

@@ -36,6 +36,8 @@ namespace GALVENO.Services.Concrete.Ec2
 		/// <summary>Gets or sets the design working life in years; 50 years (a building structure, EN 1990 Table 2.1) unless set.</summary>
 		public int DesignWorkingLife { get; set; } = 50;
 
+		public bool DesignReinforcement { get; set; }
+
 		/// <summary>
 		/// Makes a copy whose exposure classes and loaded setup are its own, and which tells no
 		/// listener of this data about its changes.

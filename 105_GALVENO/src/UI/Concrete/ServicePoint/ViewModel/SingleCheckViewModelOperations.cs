@@ -1926,7 +1926,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel
             IConcSetup setup = this.ViewModel.Project.ConcreteSetup as IConcSetup;
             if (setup != null)
             {
-                if (setup.TypeSLSCalculation == GALVENO.Services.Setup.TypeOfSLSCalculation.ShortAndLongTerm || setup.TypeSLSCalculation == GALVENO.Services.Setup.TypeOfSLSCalculation.OnlyShortTerm)
+                if (setup.TypeSLSCalculation == TypeOfSLSCalculation.ShortAndLongTerm || setup.TypeSLSCalculation == TypeOfSLSCalculation.OnlyShortTerm)
                 {
                     return true;
                 }
@@ -1948,7 +1948,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel
             IConcSetup setup = this.ViewModel.Project.ConcreteSetup as IConcSetup;
             if (setup != null)
             {
-                if (setup.TypeSLSCalculation == GALVENO.Services.Setup.TypeOfSLSCalculation.ShortAndLongTerm || setup.TypeSLSCalculation == GALVENO.Services.Setup.TypeOfSLSCalculation.OnlyLongTerm)
+                if (setup.TypeSLSCalculation == TypeOfSLSCalculation.ShortAndLongTerm || setup.TypeSLSCalculation == TypeOfSLSCalculation.OnlyLongTerm)
                 {
                     return true;
                 }
@@ -1973,15 +1973,15 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel
             {
                 if (shortTerm & longTerm)
                 {
-                    setup.TypeSLSCalculation = GALVENO.Services.Setup.TypeOfSLSCalculation.ShortAndLongTerm;
+                    setup.TypeSLSCalculation = TypeOfSLSCalculation.ShortAndLongTerm;
                 }
                 else if (!shortTerm & longTerm)
                 {
-                    setup.TypeSLSCalculation = GALVENO.Services.Setup.TypeOfSLSCalculation.OnlyLongTerm;
+                    setup.TypeSLSCalculation = TypeOfSLSCalculation.OnlyLongTerm;
                 }
                 else if (shortTerm && !longTerm)
                 {
-                    setup.TypeSLSCalculation = GALVENO.Services.Setup.TypeOfSLSCalculation.OnlyShortTerm;
+                    setup.TypeSLSCalculation = TypeOfSLSCalculation.OnlyShortTerm;
                 }
                 else
                 {

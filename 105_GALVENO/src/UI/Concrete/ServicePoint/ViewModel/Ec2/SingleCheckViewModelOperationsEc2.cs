@@ -979,7 +979,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.Ec2
 
       var concreteMemberDataEc2 = memberData as IConcreteMemberDataEc2;
       if(concreteMemberDataEc2 == null || concreteMemberDataEc2.ClassificationOfTightness == TightnessClass.TightnessNotCheck 
-                                       || concreteMemberDataEc2.ClassificationOfTightness == TightnessClass.Class_T3) 
+                                       || concreteMemberDataEc2.ClassificationOfTightness == TightnessClass.ClassT3) 
         return false;
 
       IResOneCombiBase result1 = GetResOneCombiBaseForScene(result, section);

@@ -40,5 +40,11 @@ namespace GALVENO.Services.MemberData.Concrete.Ec2
 
 		/// <summary>Gets the damage equivalent impact factor Φfat of a road bridge (EN 1992-2 annex NN; 1 unless set).</summary>
 		double FiFatFactor { get; }
+
+		/// <summary>Gets or sets the member's exposure classes (the window copies the project's into a new member).</summary>
+		IExposureClassesDataEc2 ExposureClassesData { get; set; }
+
+		/// <summary>Gets or sets the member's tightness class (EN 1992-3), which decides whether the crack widths are checked for it.</summary>
+		GALVENO.StructModel.Structure.TightnessClass ClassificationOfTightness { get; set; }
 	}
 }
