@@ -268,7 +268,7 @@ namespace CI.CalcServices.Servises.ConcSectionCalcService.Ec2
 			/// <summary>The plane of strain under the design forces and the strains and stresses it gives, against their limits.</summary>
 			public ResULSCheckResponseOneCombi Response(InternalForce force, CombinationType combiType, double capacityCheckValue)
 			{
-				var result = new ResULSCheckResponseOneCombi { CombiType = combiType, Fd = force, LimitCheckValue = this.limitCheckValue, Check = GALVENO.Results.Checks.CalculationType.Response };
+				var result = new ResULSResponseOneCombiEC2 { CombiType = combiType, Fd = force, LimitCheckValue = this.limitCheckValue, Check = GALVENO.Results.Checks.CalculationType.Response };
 				PlaneDeformation plane = this.uls.Solve(force, new PlaneDeformation());
 				if (plane == null)
 				{

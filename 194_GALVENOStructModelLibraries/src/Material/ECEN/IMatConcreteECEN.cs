@@ -58,5 +58,8 @@ namespace GALVENO.StructModel.Libraries.Material.ECEN
 
 		/// <summary>The design strength: fac · fck / gamma.</summary>
 		double GetEcuReduced(double fac, double gamma);
+
+		/// <summary>Gets or sets the largest aggregate size dg (m), which the least bar distance (8.2 (2)) takes.</summary>
+		double StoneDiameter { get; set; }
 	}
 }

@@ -16,5 +16,7 @@ namespace GALVENO.StructModel.Structure
 		ClassT1,
 		ClassT2,
 		ClassT3,
+		/// <summary>No tightness class: the member's tightness is not checked (105's EC2 operations).</summary>
+		TightnessNotCheck,
 	}
 }

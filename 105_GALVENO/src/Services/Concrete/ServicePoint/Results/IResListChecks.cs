@@ -15,6 +15,6 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
 		IResOneCombiBase ExtremeCombi { get; }
 
 		/// <summary>The combination checked at the angle (the decisive one where no angle is given), of the calculation kind where one is given.</summary>
-		IResOneCombiBase GetCombiAccAngle(double? checkAngle, CalculationType? type);
+		IResOneCombiBase GetCombiAccAngle(double? checkAngle, CalculationType? type = null);
 	}
 }

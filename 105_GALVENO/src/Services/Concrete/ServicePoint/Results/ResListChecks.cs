@@ -59,7 +59,7 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
 			return this.CombiResults.Where(c => c.CheckAngle.HasValue && System.Math.Abs(c.CheckAngle.Value - checkAngle.Value) < 1e-6).OrderByDescending(c => c.CheckValue).FirstOrDefault() ?? this.ExtremeCombi;
 		}
 
-		public IResOneCombiBase GetCombiAccAngle(double? checkAngle, CalculationType? type)
+		public IResOneCombiBase GetCombiAccAngle(double? checkAngle, CalculationType? type = null)
 		{
 			if (type == null)
 			{

@@ -2034,7 +2034,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.Ec2
 
     public override IConcSectionCalcService GetChecksController()
     {
-      return new CalculationControllerEc2();
+      return new CI.CalcServices.Servises.ConcSectionCalcService.Ec2.ConcSectionCalcServiceEc2();
     }
 
     public override IConcSectionCalcService GetDesignController()

@@ -15,6 +15,7 @@ using CI.Mathematics;
 using CI.ReinfSectPresenter;
 using GALVENO.Results.Checks;
 using GALVENO.Services.Concrete.ServicePoint.Results.GFRP;
+using GALVENO.Services.MemberData.Concrete;
 using CI.SingleCheckProject;
 using GALVENO.StructModel.Libraries.Material;
 using GALVENO.StructModel.Wpf.Geo;
