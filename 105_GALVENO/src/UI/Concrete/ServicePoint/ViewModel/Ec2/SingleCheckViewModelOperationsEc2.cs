@@ -548,7 +548,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.Ec2
       return
         (List<IMatConcrete>)
         filter.Convert(Project.ContainerStorage.GetContainer<IMaterial>(),
-          typeof(IEnumerable), null, null);
+          typeof(System.Collections.IEnumerable), null, null);
     }
 
     public override IResultCheckBase GetSLSDeflectionResult(ISingleCheckSection section, IResultInSectionProvider results)
