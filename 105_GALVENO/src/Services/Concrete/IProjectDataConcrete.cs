@@ -33,5 +33,8 @@ namespace GALVENO.Services.Concrete
 
 		/// <summary>Makes a copy of the data that can be edited without changing this one.</summary>
 		object Clone();
+
+		/// <summary>Gets or sets the design working life (years) that the sections' time axes run to.</summary>
+		int DesignWorkingLife { get; set; }
 	}
 }

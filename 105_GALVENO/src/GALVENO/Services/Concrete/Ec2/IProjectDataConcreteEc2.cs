@@ -18,9 +18,6 @@ namespace GALVENO.Services.Concrete.Ec2
 		/// <summary>Gets or sets the generation of EN 1992-1-1 applied.</summary>
 		GALVENO.Services.Setup.Concrete.Ec2.EC2CodeType CodeType { get; set; }
 
-		/// <summary>Gets or sets the design working life of the structure in years (EN 1990 Table 2.1).</summary>
-		int DesignWorkingLife { get; set; }
-
 		/// <summary>Gets or sets whether the project's sections get their reinforcement designed (the window's design switch).</summary>
 		bool DesignReinforcement { get; set; }
 	}

@@ -6,9 +6,6 @@ namespace GALVENO.Services.Concrete.GFRP
 	/// </summary>
 	public interface IProjectDataConcreteGFRP : IProjectDataConcrete
 	{
-		/// <summary>Gets or sets the design working life of the structure in years.</summary>
-		int DesignWorkingLife { get; set; }
-
 		/// <summary>Gets or sets the exposure classes of the project's concrete.</summary>
 		IExposureClassesDataGFRP ExposureClassesData { get; set; }
 	}

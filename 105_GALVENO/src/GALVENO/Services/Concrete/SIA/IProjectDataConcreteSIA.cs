@@ -6,10 +6,10 @@ namespace GALVENO.Services.Concrete.SIA
 	/// </summary>
 	public interface IProjectDataConcreteSIA : IProjectDataConcrete
 	{
-		/// <summary>Gets or sets the design working life of the structure in years.</summary>
-		int DesignWorkingLife { get; set; }
-
 		/// <summary>Gets or sets the exposure classes of the project's concrete.</summary>
 		IExposureClassesDataSIA ExposureClassesData { get; set; }
+
+		/// <summary>Gets or sets whether the project's sections get their reinforcement designed (the window's design switch).</summary>
+		bool DesignReinforcement { get; set; }
 	}
 }
