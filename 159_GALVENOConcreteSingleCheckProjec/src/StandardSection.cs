@@ -1,3 +1,5 @@
+using GALVENO.Services.Concrete.ServicePoint;
+
 namespace GALVENO.Concrete.SingleCheckProject
 {
 	/// <summary>

@@ -9,9 +9,10 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 {
 	/// <summary>
 	/// A reinforced concrete section: its concrete cross-section with the longitudinal bars, the
-	/// shear reinforcement and the tendon and duct layers laid in it.
+	/// shear reinforcement and the tendon and duct layers laid in it. It carries the data of the
+	/// code checks (the EC2 and SIA section data) as attributes.
 	/// </summary>
-	public interface IReinforcedSection : IModelItem
+	public interface IReinforcedSection : IModelItem, IMemberAttributes
 	{
 		ICrossSection CrossSection { get; set; }
 

@@ -20,7 +20,7 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 	/// reinforcement and the tendon and duct layers. The bars and covers tell it (Modify) when they
 	/// change.
 	/// </summary>
-	public class ReinfSection : ElementBase, IReinforcedSection, IReinforcedSectionObserver
+	public class ReinfSection : GALVENO.StructModel.StructuralElements.ElementWithAttributes, IReinforcedSection, IReinforcedSectionObserver
 	{
 		public ReinfSection()
 			: this(null)
@@ -117,6 +117,11 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 			copy.Id = this.Id;
 			copy.Name = this.Name;
 			copy.ShapeType = this.ShapeType;
+			foreach (object attribute in this.GetAttributesOfType<object>())
+			{
+				copy.AddAttribute(attribute);
+			}
+
 			if (copy.CrossSection != null && !matrix.IsIdentity)
 			{
 				foreach (ICssComponent component in copy.CrossSection.Components)

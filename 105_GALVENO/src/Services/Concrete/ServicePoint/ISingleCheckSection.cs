@@ -31,5 +31,7 @@ namespace GALVENO.Services.Concrete.ServicePoint
 
 		/// <summary>The reinforced section that is checked at the section, with the project's setup.</summary>
 		IReinforcedSection GetRealReinfSection(GALVENO.Services.Setup.ICalculationSetup setup);
+		/// <summary>Gets or sets which span of the member (its concrete member data's column and beam data) the section lies in.</summary>
+		int DesignMemberSpanIndex { get; set; }
 	}
 }
