@@ -23,5 +23,31 @@ namespace GALVENO.Concrete.SingleCheckProject
 
 		/// <summary>Gets or sets whether the accidental combination checks the stress limitation.</summary>
 		public CheckLimitation CheckLimitationAccidental { get; set; }
+
+		/// <summary>The point the extreme's forces are given at; the views move them to the section's origin from it.</summary>
+		public System.Windows.Point ReferencePoint { get; set; }
+
+		/// <summary>The one load of each combination (a combination row of the extreme's loads).</summary>
+		public InputLoad ULSLoad => this.GetLoad(CombinationType.Fundamental);
+		public InputLoad AccidentalLoad => this.GetLoad(CombinationType.Accidental);
+		public InputLoad FatigueLoad => this.GetLoad(CombinationType.Fatigue);
+		public InputLoad FatigueCyclicLoad => this.GetLoad(CombinationType.FatigueCyclic);
+		public InputLoad CharacteristicLoad => this.GetLoad(CombinationType.Characteristic);
+		public InputLoad FrequentLoad => this.GetLoad(CombinationType.Frequent);
+		public InputLoad QuasiPermanentLoad => this.GetLoad(CombinationType.QuasiPermanent);
+		public InputLoad FireResistanceLoad => this.GetLoad(CombinationType.FireResistance);
+
+		/// <summary>Gets the combination's load, made with zero forces at 28 days and kept in <see cref="Loads"/> when first asked for, as <see cref="InputLoads"/> does.</summary>
+		private InputLoad GetLoad(CombinationType combiType)
+		{
+			InputLoad load = this.Loads.Find(l => l.CombiType == combiType && l.LoadType == LoadType.None);
+			if (load == null)
+			{
+				load = InputLoad.CreateInputLoad(LoadType.None, combiType, 2419200.0);
+				this.Loads.Add(load);
+			}
+
+			return load;
+		}
 	}
 }

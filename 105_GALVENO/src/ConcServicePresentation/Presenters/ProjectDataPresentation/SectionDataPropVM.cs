@@ -62,7 +62,7 @@ namespace GALVENO.ConcServicePresentation.Presenters.ProjectDataPresentation
             sectionsVMWeakRef = new WeakReference(sectionsVM);
             // Any change on the sections list re-raises the result properties; must be undone in
             // Dispose or this object stays reachable from SectionsVM.
-            SectionsVM.PropertyChanged += sectionsVMPropertyChanged;
+            ((System.ComponentModel.INotifyPropertyChanged)SectionsVM).PropertyChanged += sectionsVMPropertyChanged;
             // The caption is set only once here and is not refreshed when the selection changes
             // later.
             if (SelectedSectionVM.Section != null && SelectedSectionVM.ReinfSection != null)
@@ -119,7 +119,7 @@ namespace GALVENO.ConcServicePresentation.Presenters.ProjectDataPresentation
                     // null check.
                     if (SectionsVM != null)
                     {
-                        SectionsVM.PropertyChanged -= sectionsVMPropertyChanged;
+                        ((System.ComponentModel.INotifyPropertyChanged)SectionsVM).PropertyChanged -= sectionsVMPropertyChanged;
                     }
                     SelectedCrossSection = null;
                     if (projectDataInfoVM != null)
@@ -288,7 +288,7 @@ namespace GALVENO.ConcServicePresentation.Presenters.ProjectDataPresentation
                             return WsResources.AnnexCodeSingapore;
                         case NationalAnnexCode.PL:
                             return WsResources.AnnexCodePoland;
-                        case NationalAnnexCode.UK:
+                        case NationalAnnexCode.UnitedKingdom:
                             return WsResources.AnnexCodeBritish;
                         // Annex codes not listed here are shown as plain EN.
                         default:
@@ -422,7 +422,7 @@ namespace GALVENO.ConcServicePresentation.Presenters.ProjectDataPresentation
 
         private void ShowImportStatus()
         {
-            Window window = new Window();
+            System.Windows.Window window = new System.Windows.Window();
             ImportNonConformityPresenter importNonConformityPresenter = new ImportNonConformityPresenter();
             importNonConformityPresenter.DataContext = new ImportNonConformityVM(Project.ImportIssues, null);
             // The dialog is owned by the window registered in the container as "MainView", so it

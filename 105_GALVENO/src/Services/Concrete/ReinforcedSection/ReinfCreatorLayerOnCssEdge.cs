@@ -49,10 +49,7 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 			}
 
 			var observer = this.ReinfSection as IReinforcedSectionObserver;
-			IBarTypePos position = this.TypeCoverInx == 0
-				? (IBarTypePos)new BarTypePosLayerOnCssEdge(component.Id, this.IndexEdgeActComp, true, true) { LayerEdgeCover = { InpValue = this.ReinfSection.ShearReinf.Covers.GetCssEdgeCover(component.Id, this.IndexEdgeActComp) } }
-				: new BarTypePosLayerOnCssEdgeInclCover(component.Id, this.IndexEdgeActComp, this.EdgeCover, this.LeftEdgeCover, this.RightEdgeCover, false, false);
-			var layer = new ReinfBarsGroupUniform(position, this.LongReinfDiameter, this.LongReinfMaterial, observer, this.ReinfSection.LongReinf.Groups.Count + 1);
+			var layer = new ReinfBarsGroupUniform(this.Position(component), this.LongReinfDiameter, this.LongReinfMaterial, observer, this.ReinfSection.LongReinf.Groups.Count + 1);
 			for (int i = 0; i < this.NumberReinfBars; i++)
 			{
 				layer.Bars.Add(new ReinfBarInGroup(this.LongReinfDiameter, this.LongReinfMaterial, observer));
@@ -64,6 +61,14 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 			}
 
 			return found;
+		}
+
+		/// <summary>The position of the layer along the component's edge, at the section's or the given covers.</summary>
+		protected IBarTypePos Position(ICssComponent component)
+		{
+			return this.TypeCoverInx == 0
+				? (IBarTypePos)new BarTypePosLayerOnCssEdge(component.Id, this.IndexEdgeActComp, true, true) { LayerEdgeCover = { InpValue = this.ReinfSection.ShearReinf.Covers.GetCssEdgeCover(component.Id, this.IndexEdgeActComp) } }
+				: new BarTypePosLayerOnCssEdgeInclCover(component.Id, this.IndexEdgeActComp, this.EdgeCover, this.LeftEdgeCover, this.RightEdgeCover, false, false);
 		}
 
 		protected override bool SuitsComponent(ICssComponent component)

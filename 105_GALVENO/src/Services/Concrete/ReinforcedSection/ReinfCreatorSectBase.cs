@@ -74,6 +74,12 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 			return true;
 		}
 
+		/// <summary>Takes the section to lay tendons or ducts in, over its first component, with no code limits.</summary>
+		public bool SetReinfSectionAndComponent(IReinforcedSection reinfSection, double lcsRotation)
+		{
+			return this.SetReinfSectionAndComponent(reinfSection, 0, lcsRotation, null, null, null, null, null, false);
+		}
+
 		/// <summary>
 		/// Makes the reinforcement in the section, in place of what it had where clear is set, and
 		/// gives what it found against the code's rules (the caller shows them as a warning).
