@@ -427,7 +427,7 @@ namespace GALVENO.ConcServicePresentation.Presenters.ProjectDataPresentation
             importNonConformityPresenter.DataContext = new ImportNonConformityVM(Project.ImportIssues, null);
             // The dialog is owned by the window registered in the container as "MainView", so it
             // stays above it and blocks it.
-            window.Owner = container.Resolve<Window>("MainView", new Unity.Resolution.ResolverOverride[0]);
+            window.Owner = container.Resolve<System.Windows.Window>("MainView", new Unity.Resolution.ResolverOverride[0]);
             window.Title = Resources.Import;
             window.Content = importNonConformityPresenter;
             window.Height = 310.0;
