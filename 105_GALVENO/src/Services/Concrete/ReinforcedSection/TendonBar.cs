@@ -31,7 +31,13 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 		public void SetNumStrandsInTendon(int numStrands)
 		{
 			this.numStrandsInTendon = numStrands;
-			this.Diameter = System.Math.Sqrt(4.0 * this.TendonArea / System.Math.PI);
+			this.Diameter = DiameterOf(this.Material, numStrands);
+		}
+
+		/// <summary>The diameter of a bar of the area of the strands of the prestressing steel.</summary>
+		internal static double DiameterOf(IMaterial material, int numStrands)
+		{
+			return System.Math.Sqrt(4.0 * numStrands * ((material as IMatPrestressSteel)?.Area ?? 0.0) / System.Math.PI);
 		}
 
 		/// <summary>The strands' area: their number times the area of one unit of the steel.</summary>

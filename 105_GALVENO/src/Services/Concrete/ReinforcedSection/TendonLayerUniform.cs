@@ -10,7 +10,7 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 	public class TendonLayerUniform : ReinfBarsGroupUniform, ITendonLayerUniform
 	{
 		public TendonLayerUniform(IBarTypePos typeInputPosition, IMaterial material, int numStrandsInTendon, int prestressingOrder, double inclinationXZ, double inclinationXY, int idTendonDuctLayer, IReinforcedSectionObserver observer)
-			: base(typeInputPosition, new TendonBar(material, numStrandsInTendon, prestressingOrder, inclinationXZ, inclinationXY, idTendonDuctLayer > 0, null).Diameter, material, observer, 0)
+			: base(typeInputPosition, TendonBar.DiameterOf(material, numStrandsInTendon), material, observer, 0)
 		{
 			this.NumStrandsInTendon = numStrandsInTendon;
 			this.PrestressingOrder = prestressingOrder;
