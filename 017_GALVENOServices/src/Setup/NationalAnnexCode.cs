@@ -82,5 +82,7 @@ namespace GALVENO.Services.Setup
 		EstonianNationalAnnexToEN_2004 = EE,
 		/// <summary>The name 105's EC2 operations read the EN's own recommended values under.</summary>
 		ENNA_2005 = EN,
+		CZE = Czech,
+		ME = Dutch,
 	}
 }
