@@ -23,5 +23,17 @@ namespace GALVENO.Concrete.SingleCheckProject
 
 		/// <summary>Gets or sets whether the accidental combination checks the stress limitation.</summary>
 		public CheckLimitation CheckLimitationAccidental { get; set; }
+
+		/// <summary>Gets or sets whether the fatigue combinations are checked.</summary>
+		public bool UseFatigue { get; set; }
+
+		/// <summary>Gets or sets whether the characteristic combination is checked.</summary>
+		public bool UseCharacteristic { get; set; }
+
+		/// <summary>Gets or sets whether the frequent combination is checked.</summary>
+		public bool UseFrequent { get; set; }
+
+		/// <summary>Gets or sets whether the quasi-permanent combination is checked.</summary>
+		public bool UseQuasiPermanent { get; set; }
 	}
 }

@@ -25,6 +25,8 @@ namespace GALVENO.Concrete.SingleCheckProject
 
 		public int DesignMemberTimeAxisIndex { get; set; }
 
+		public int DesignMemberSpanIndex { get; set; }
+
 		/// <summary>Gets the blocks of each report chapter of the section.</summary>
 		public CheckResultChapterSetting PresentationSetting { get; } = new CheckResultChapterSetting();
 

@@ -10,6 +10,7 @@ using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.ServicePoint;
 using GALVENO.Services.NonConformity;
 using GALVENO.Services.Setup;
+using GALVENO.StructModel.Structure;
 
 namespace GALVENO.Concrete.SingleCheckProject
 {
@@ -120,16 +121,55 @@ namespace GALVENO.Concrete.SingleCheckProject
 			this.SaveProject(fileName, overwrite, false);
 		}
 
-		/// <summary>Forgets the results of every section.</summary>
-		public void DeleteResultAllSections()
+		/// <summary>Forgets the results of every section; gives the sections whose results went.</summary>
+		public IEnumerable<ISingleCheckSection> DeleteResultAllSections()
 		{
 			this.ProjectResults.Clear();
+			return this.Sections.ToList();
 		}
 
 		/// <summary>Forgets the results of the section and of its extremes.</summary>
 		public void DeleteSectionResults(ISingleCheckSection section)
 		{
 			this.ProjectResults.DeleteSectionResults(section);
+		}
+
+		/// <summary>Forgets the results of the section and of its extremes in the results given; gives those sections.</summary>
+		public IEnumerable<ISingleCheckSection> DeleteSectionResults(ISingleCheckSection section, SingleCheckProjectResults results)
+		{
+			results.DeleteSectionResults(section);
+			var affected = new List<ISingleCheckSection> { section };
+			if (section is ISectionBase sectionBase)
+			{
+				affected.AddRange(sectionBase.Extremes);
+			}
+
+			return affected;
+		}
+
+		/// <summary>Forgets the results of every section on the member; each such section is handed to onDeleted.</summary>
+		public IEnumerable<ISingleCheckSection> DeleteResultsOnMember(ICheckMember member, SingleCheckProjectResults results, Action<ISingleCheckSection> onDeleted)
+		{
+			var affected = new List<ISingleCheckSection>();
+			foreach (ISingleCheckSection section in this.Sections.Where(s => s.CheckMember == member).ToList())
+			{
+				affected.AddRange(this.DeleteSectionResults(section, results));
+				onDeleted?.Invoke(section);
+			}
+
+			return affected;
+		}
+
+		/// <summary>Forgets the results of every section that has the reinforced section.</summary>
+		public IEnumerable<ISingleCheckSection> DeleteResultsIdenticalReinfSection(IReinforcedSection reinfSection, SingleCheckProjectResults results)
+		{
+			var affected = new List<ISingleCheckSection>();
+			foreach (ISingleCheckSection section in this.Sections.Where(s => s.ReinfSection == reinfSection).ToList())
+			{
+				affected.AddRange(this.DeleteSectionResults(section, results));
+			}
+
+			return affected;
 		}
 
 		/// <summary>Closes the project: its results are forgotten.</summary>

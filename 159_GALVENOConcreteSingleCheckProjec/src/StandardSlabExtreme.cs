@@ -18,5 +18,8 @@ namespace GALVENO.Concrete.SingleCheckProject
 
 		/// <summary>Gets the loads of the extreme.</summary>
 		public InputLoadsSlab LoadingInSlab { get; } = new InputLoadsSlab();
+
+		/// <summary>Gets the loads of the extreme (the name the single-check window reads them under).</summary>
+		public InputLoadsSlab LoadsInSlab => this.LoadingInSlab;
 	}
 }

@@ -4,7 +4,7 @@ using System.Windows;
 namespace GALVENO.UI.Common.HtmlProtocol
 {
     /// <summary>One block of a chapter: it writes itself as HTML.</summary>
-    public abstract class HtmlBlock : FrameworkElement
+    public abstract class HtmlBlock : System.Windows.Documents.Block
     {
         public abstract string ToHtmlString(CultureInfo cultureInfo);
 

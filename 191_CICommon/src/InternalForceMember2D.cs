@@ -8,7 +8,7 @@ namespace CI.Common
 	/// Qx, Qy.
 	/// </summary>
 	[Serializable]
-	public class InternalForceMember2D
+	public class InternalForceMember2D : IInternalForceMember2D
 	{
 		/// <summary>Initializes a new instance of the <see cref="InternalForceMember2D"/> class with zero forces.</summary>
 		public InternalForceMember2D()

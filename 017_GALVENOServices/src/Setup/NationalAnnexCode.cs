@@ -80,5 +80,7 @@ namespace GALVENO.Services.Setup
 		SG = Singapore,
 		PL = Poland,
 		EstonianNationalAnnexToEN_2004 = EE,
+		Netherlands = Dutch,
+		GBR = UnitedKingdom,
 	}
 }

@@ -37,6 +37,12 @@ namespace GALVENO.Concrete.SingleCheckProject.Results
 		}
 
 		/// <summary>The results of the section and of each of its extremes that has results.</summary>
+		/// <summary>The results of the section that the model item is (the window reads them by its item).</summary>
+		public IResultInSectionProvider GetResultsInSection(CI.DataModel.IModelItem section, bool create)
+		{
+			return this.GetResultsInSection(section as ISingleCheckSection, create);
+		}
+
 		public IResultInSectionCaseProvider GetResultsInSectionCase(ISingleCheckSection section)
 		{
 			var cases = new ResultInSectionCaseProvider();
@@ -58,6 +64,24 @@ namespace GALVENO.Concrete.SingleCheckProject.Results
 		}
 
 		/// <summary>Forgets the results of the section and of its extremes.</summary>
+		/// <summary>The results of the section and of its extremes; with create, each gets its provider first.</summary>
+		public IResultInSectionCaseProvider GetResultsInSectionCase(ISingleCheckSection section, bool create)
+		{
+			if (create)
+			{
+				this.GetResultsInSection(section, true);
+				if (section is ISectionBase sectionBase)
+				{
+					foreach (ISectionExtremeBase extreme in sectionBase.Extremes)
+					{
+						this.GetResultsInSection(extreme, true);
+					}
+				}
+			}
+
+			return this.GetResultsInSectionCase(section);
+		}
+
 		public void DeleteSectionResults(ISingleCheckSection section)
 		{
 			this.results.Remove(section);
@@ -75,6 +99,9 @@ namespace GALVENO.Concrete.SingleCheckProject.Results
 		{
 			this.results.Clear();
 		}
+
+		/// <summary>Gets or sets the service that marks the members' results out of date (none in the single check).</summary>
+		public GALVENO.Results.IResultValidationService ResultValidationService { get; set; }
 
 		private sealed class ResultInSectionCaseProvider : List<KeyValuePair<ISingleCheckSection, IResultInSectionProvider>>, IResultInSectionCaseProvider
 		{

@@ -585,7 +585,7 @@ namespace GALVENO.ConcServicePresentation.Protocol
 
             // The member name is stripped of control characters and then HTML-encoded before it
             // becomes a heading.
-            memberDataChapter.AddText(string.Format("{0} {1}", GALVENO.UI.Concrete.ServicePoint.Properties.Resources.Member, HttpUtility.HtmlEncode(Helpers.RemoveControlChars(member.Name))), null, false, memberHeadingLevel);
+            memberDataChapter.AddText(string.Format("{0} {1}", GALVENO.UI.Concrete.ServicePoint.Properties.Resources.Member, HttpUtility.HtmlEncode(Presenters.Helpers.RemoveControlChars(member.Name))), null, false, memberHeadingLevel);
 
             codeBuilder.AddMemberDataHtmlTables(member, memberDataChapter);
 
@@ -707,7 +707,7 @@ namespace GALVENO.ConcServicePresentation.Protocol
 
             int memberHeadingLevel = Math.Max(level, 3);
 
-            reinfSectionChapter.AddText(HttpUtility.HtmlEncode(Helpers.RemoveControlChars(reinfSectionName)), null, false, memberHeadingLevel);
+            reinfSectionChapter.AddText(HttpUtility.HtmlEncode(Presenters.Helpers.RemoveControlChars(reinfSectionName)), null, false, memberHeadingLevel);
 
             AddReinforcementHtmlChapters(reinfSection, chapterSetting, inputParameters, reinfSectionChapter, outputDir);
 

@@ -552,7 +552,7 @@ namespace GALVENO.ConcServicePresentation.Protocol
                     // type defaults to ultimate unless the result states its own.
                     if (section is IStagedSection)
                     {
-                        Analysis.CombinationType combiType = CombinationType.Ultimate;
+                        Analysis.CombinationType combiType = CombinationType.Fundamental;
                         var resOneCombi = result as IResOneCombiBase;
                         if (resOneCombi != null)
                         {
@@ -885,7 +885,7 @@ namespace GALVENO.ConcServicePresentation.Protocol
             // uses are kept, and the frequent ones only when this code allows them.
             if (section.LoadingInSection.UseFundamental == true)
             {
-                loads.AddRange(inloads.Where(l => l.CombiType == CombinationType.Ultimate));
+                loads.AddRange(inloads.Where(l => l.CombiType == CombinationType.Fundamental));
             }
             if (section.LoadingInSection.UseAccidental == true)
             {
@@ -893,15 +893,15 @@ namespace GALVENO.ConcServicePresentation.Protocol
             }
             if (section.LoadingInSection.UseCharacteristic == true)
             {
-                loads.AddRange(inloads.Where(l => l.CombiType == CombinationType.SlsCharacteristic));
+                loads.AddRange(inloads.Where(l => l.CombiType == CombinationType.Characteristic));
             }
             if (section.LoadingInSection.UseFrequent == true && AddFrequentCombi())
             {
-                loads.AddRange(inloads.Where(l => l.CombiType == CombinationType.SlsFrequent));
+                loads.AddRange(inloads.Where(l => l.CombiType == CombinationType.Frequent));
             }
             if (section.LoadingInSection.UseQuasiPermanent == true)
             {
-                loads.AddRange(inloads.Where(l => l.CombiType == CombinationType.SlsQuasiPermanent));
+                loads.AddRange(inloads.Where(l => l.CombiType == CombinationType.QuasiPermanent));
             }
             HtmlProtocolChapter loadsChapter = new HtmlProtocolChapter()
             {

@@ -101,6 +101,9 @@ namespace GALVENO.Analysis
 		/// check's own frequent and quasi-permanent ones (both shown with the frequent forces' wording).</summary>
 		CRACK_WIDTH_FREQUENT_SLS_COMBINATION,
 		CRACK_WIDTH_QUASI_PERMANENT_SLS_COMBINATION,
+		/// <summary>The fatigue combinations of the section check's protocol (serviceability and ultimate).</summary>
+		FatigueSLS,
+		FatigueULS,
 		/// <summary>The names 105's limitation rows (CheckLimitationVM) compare the fundamental and accidental
 		/// combinations they are made with under.</summary>
 		FundamentalCombination = Fundamental,

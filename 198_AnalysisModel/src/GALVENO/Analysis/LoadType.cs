@@ -65,5 +65,13 @@ namespace GALVENO.Analysis
 		LoadStressing = PrestressLoad,
 		/// <summary>The name 105's load rows (InputLoadVM) read the permanent load under.</summary>
 		Permanent = PermanentLoad,
+		/// <summary>The common load of a slab section's internal forces (105's single-check window).</summary>
+		COMMON,
+		/// <summary>The loads coupled to an earthquake and to the geometry (second order), which the section check's protocol lists apart.</summary>
+		CoupledEqLoad,
+		CoupledGeoLoad,
+		/// <summary>The fibre-reinforced polymer loads and their coefficients, which the SIA protocol leaves out of its load table.</summary>
+		FiberReinforcedPolymer,
+		FiberReinforcedPolymer_coefficient,
 	}
 }

@@ -107,14 +107,18 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
 	{
 		eNoStrainDepict,
 		eExtremeDepict,
-		eAllDepict
+		eAllDepict,
+		/// <summary>The name the single-check window reads when no project is open.</summary>
+		None
 	}
 
 	public enum HatchType
 	{
 		eNoHatch,
 		eHatch,
-		eFill
+		eFill,
+		/// <summary>The name the single-check window reads when no project is open.</summary>
+		Filled
 	}
 
 	public enum TypeMoreDiagramPresent
@@ -128,7 +132,10 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
 	{
 		eNoDraw,
 		eLine,
-		eHatch
+		eHatch,
+		/// <summary>The names the single-check window sets from its hatch switch.</summary>
+		StrainsHatch,
+		NoHatch
 	}
 
 
@@ -136,7 +143,10 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
 	{
 		eNoDepict,
 		eInside,
-		eOutside
+		eOutside,
+		/// <summary>The names the single-check window and its stirrup editor read.</summary>
+		Points,
+		No
 	}
 
 	#endregion // StressStrainDigram enums
@@ -169,7 +179,10 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
 	{
 		NoMark,
 		CircleFill,
-		SquareFill
+		SquareFill,
+		/// <summary>The marks the single-check window sets for extreme points.</summary>
+		Star,
+		Circle
 	}
 
 	#endregion

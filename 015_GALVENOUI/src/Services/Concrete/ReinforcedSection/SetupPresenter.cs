@@ -1947,5 +1947,7 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
 
     #endregion
 
+    /// <summary>The direction in which the MN-kappa diagram is drawn.</summary>
+    public CalculateDirection DrawMNKappaDirection { get; set; }
   }
 }

@@ -55,6 +55,18 @@ namespace GALVENO.UI.Services.Protocol.Concrete
 		CrackingSLSEmbedded,
 		DeformationFactor3ESDSingle,
 		MNKappaEd,
-		MNKappaDesign
+		MNKappaDesign,
+		/// <summary>The views the section check's protocol builders (their EC2, SIA and GFRP pictures) name.</summary>
+		StressStrainAll,
+		SectionPictureWithStressStrain,
+		SkeletonPicture,
+		CapacityInteractionDiagram,
+		NmaxNminDiagram,
+		Scheme,
+		ElasticStressesConcrete,
+		ResULSCheckResponseSIASceneDrw2D,
+		ResULSInteractionSIAStrainDiagramSceneDrw2D,
+		ResULSInteractionSIACombinationDiagramSceneDrw2D,
+		ResULSInteractionSIAMInteractionDiagramSceneDrw2D
 	}
 }

@@ -6,7 +6,7 @@ namespace GALVENO.UI.Services.Protocol.Concrete {
     /// One picture entry in a concrete section report. Nothing in the shown code checks the width
     /// or height.
     /// </summary>
-    public class SectionModelPictureBlock {
+    public class SectionModelPictureBlock : System.Windows.Documents.Block {
         public String ModelTypePropertyName {
             get; set;
         }

@@ -52,9 +52,14 @@ namespace GALVENO.UI.Common
             }
         }
 
-        public void AddPageBreak()
+        /// <summary>Whether the chapter's result tables are followed by their explanations (the protocol sets it from its document settings).</summary>
+        public bool AddExplanations { get; set; }
+
+        /// <summary>The name the section check's protocol gives BreakPageBefore.</summary>
+        public bool AddPageBreak
         {
-            this.htmlBlocks.Add(new TextBlock(ProtocolHelpersCs.WritePageBreak()));
+            get { return this.BreakPageBefore; }
+            set { this.BreakPageBefore = value; }
         }
 
         /// <summary>

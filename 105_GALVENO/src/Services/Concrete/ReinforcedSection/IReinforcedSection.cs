@@ -45,5 +45,11 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 
 		/// <summary>A copy of the section cut in the given direction (radians) of a two-way slab.</summary>
 		IReinforcedSection CloneReinfSectionInAngle(double angle, bool withReinforcement);
+
+		/// <summary>Forgets the clone of the section that a calculation keeps, so the next one clones it anew.</summary>
+		void ClearClonedReinfSection();
+
+		/// <summary>Gets how the section's bars are dimensioned in its drawings.</summary>
+		IDimLinesSetting BarDimLineSetting { get; }
 	}
 }

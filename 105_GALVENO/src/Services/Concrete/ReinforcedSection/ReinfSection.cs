@@ -213,5 +213,15 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 
 			return copy;
 		}
+
+		/// <inheritdoc/>
+		public IDimLinesSetting BarDimLineSetting { get; } = new DimLinesSetting { Standard = true };
+
+		/// <inheritdoc/>
+		public void ClearClonedReinfSection()
+		{
+			// This section keeps no clone of itself: CloneReinfSectionInAngle makes a new one each
+			// time, so there is none to forget.
+		}
 	}
 }

@@ -17,5 +17,9 @@ namespace GALVENO.Services.Concrete.ServicePoint
 
 		/// <summary>Sets an attribute, in place of one of the same type.</summary>
 		void SetAttribute(object attribute);
+
+		/// <summary>Gets the attribute of the type, or null where the extreme has none.</summary>
+		T GetAttribute<T>()
+			where T : class;
 	}
 }

@@ -11,6 +11,8 @@ using GALVENO.Services.Concrete.ServicePoint;
 using GALVENO.Services.Concrete.ServicePoint.Results;
 using GALVENO.Concrete.Calculations;
 using GALVENO.Concrete.Calculations.CalculationControl;
+using GALVENO.Concrete.SingleCheckProject;
+using GALVENO.Services.Concrete.ServicePoint.Calculations;
 
 namespace GALVENO.UI.Concrete.ServicePoint
 {

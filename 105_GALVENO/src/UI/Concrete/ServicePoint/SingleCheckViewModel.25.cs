@@ -168,7 +168,7 @@ public partial class SingleCheckViewModel : NotifyPropertyChangedImpl, IServiceV
 		SetDefaultResultCombi();
 		// GetView returns null if no view named "concrResultView" was registered. The "as" cast
 		// also yields null for a different view type.
-		SceneControl2D view = RegionManager.Regions["MainRegion"].GetView("concrResultView") as SceneControl2D;
+		CI.ControlLibraryWpf.SceneControl2D view = RegionManager.Regions["MainRegion"].GetView("concrResultView") as CI.ControlLibraryWpf.SceneControl2D;
 		RegionManager.Regions["MainRegion"].Activate(view);
 		ControlerState = concServicePresentStateEnum;
 	}

@@ -318,7 +318,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
                         // TimeAxis property of a TimePoint. Every other property change on a
                         // non-slab member leaves the section loads untouched.
                         if (section is IStagedSection && args != null && args.OriginalArgs.PropertyName != null && args.OriginalArgs.PropertyName.Equals("TimeAxis")
-                            && args.OriginalSender != null && args.OriginalSender is GALVENO.Services.MemberData.Concrete.TimePoint)
+                            && args.OriginalSender != null && args.OriginalSender is GALVENO.Services.Concrete.TimePoint)
                         {
                             UpdateLoadsOnStagedSection(ref member, section);
                         }
@@ -342,17 +342,17 @@ namespace GALVENO.UI.Concrete.ServicePoint
                     // The same reset is applied to all four combination types, so no stale values
                     // survive in any of them. The "as" cast gives null for extremes that are not
                     // StandardSlabExtreme, and the helper skips those.
-                    UpdateLoadsOnSlabType((sectionExtreme as StandardSlabExtreme), CombinationType.FUNDAMENTAL);
-                    UpdateLoadsOnSlabType((sectionExtreme as StandardSlabExtreme), CombinationType.ACCIDENTAL);
-                    UpdateLoadsOnSlabType((sectionExtreme as StandardSlabExtreme), CombinationType.SERVIEABILITY_CHARACTERISTIC);
-                    UpdateLoadsOnSlabType((sectionExtreme as StandardSlabExtreme), CombinationType.SERVIEABILITY_QUASI_PERMANENT);
+                    UpdateLoadsOnSlabType((sectionExtreme as StandardSlabExtreme), CombinationType.Fundamental);
+                    UpdateLoadsOnSlabType((sectionExtreme as StandardSlabExtreme), CombinationType.Accidental);
+                    UpdateLoadsOnSlabType((sectionExtreme as StandardSlabExtreme), CombinationType.Characteristic);
+                    UpdateLoadsOnSlabType((sectionExtreme as StandardSlabExtreme), CombinationType.QuasiPermanent);
                 }
                 else if (concreteData.TwoWaySlabType == TwoWaySlabType.EACH_WAY_SLAB || concreteData.TwoWaySlabType == TwoWaySlabType.BEAM_OR_STRIP)
                 {
-                    UpdateLoadsOnWallType((sectionExtreme as StandardSlabExtreme), CombinationType.FUNDAMENTAL);
-                    UpdateLoadsOnWallType((sectionExtreme as StandardSlabExtreme), CombinationType.ACCIDENTAL);
-                    UpdateLoadsOnWallType((sectionExtreme as StandardSlabExtreme), CombinationType.SERVIEABILITY_CHARACTERISTIC);
-                    UpdateLoadsOnWallType((sectionExtreme as StandardSlabExtreme), CombinationType.SERVIEABILITY_QUASI_PERMANENT);
+                    UpdateLoadsOnWallType((sectionExtreme as StandardSlabExtreme), CombinationType.Fundamental);
+                    UpdateLoadsOnWallType((sectionExtreme as StandardSlabExtreme), CombinationType.Accidental);
+                    UpdateLoadsOnWallType((sectionExtreme as StandardSlabExtreme), CombinationType.Characteristic);
+                    UpdateLoadsOnWallType((sectionExtreme as StandardSlabExtreme), CombinationType.QuasiPermanent);
                 }
             }
         }
@@ -887,7 +887,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
         {
             get
             {
-                return Services.Properties.Resources.FatigueSectionTypeTooltip;
+                return UI.Services.Properties.Resources.FatigueSectionTypeTooltip;
             }
         }
 
@@ -895,7 +895,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
         {
             get
             {
-                return Services.Properties.Resources.FatigueSectionType;
+                return UI.Services.Properties.Resources.FatigueSectionType;
             }
         }
 
@@ -931,7 +931,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
         {
             get
             {
-                return Services.Properties.Resources.HystrostaticPressure;
+                return UI.Services.Properties.Resources.HystrostaticPressure;
             }
         }
 
@@ -943,7 +943,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
                 // label that is appended to the header in brackets.
                 PLConverter pl = new PLConverter();
                 var dm = pl.Convert(1d, typeof(String), "htmlSign", System.Threading.Thread.CurrentThread.CurrentUICulture);
-                return Services.Properties.Resources.HystrostaticPressurehD + $" [{dm}]";
+                return UI.Services.Properties.Resources.HystrostaticPressurehD + $" [{dm}]";
             }
         }
         #endregion
@@ -962,6 +962,16 @@ namespace GALVENO.UI.Concrete.ServicePoint
             }
         }
         #endregion
+
+        /// <summary>
+        /// Rotation of the selected check section's cross-section in the drawings: its presentation
+        /// attribute's, or none where it has none.
+        /// </summary>
+        public double SelectedSingleCheckSectionLcsRotation()
+        {
+            IPresentationAttribute attribute = (SelectedSingleCheckSection as CI.DataModel.IMemberAttributes)?.GetAttribute<IPresentationAttribute>();
+            return attribute != null ? attribute.CssRotation : 0.0;
+        }
 
         internal class ReinfSectVMProvideService
         {

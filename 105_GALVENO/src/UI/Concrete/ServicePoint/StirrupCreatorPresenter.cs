@@ -385,7 +385,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 
                             try
                             {
-                                string[] resultString = StringHelper.ParseLine(str);
+                                string[] resultString = CI.Common.StringHelper.ParseLine(str);
 
                                 /*находим данные*/
                                 if (resultString.Length > 1)

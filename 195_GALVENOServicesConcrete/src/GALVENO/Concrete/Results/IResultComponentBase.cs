@@ -11,6 +11,9 @@ namespace GALVENO.Concrete.Results
 		/// <summary>Gets the kind of component the result belongs to.</summary>
 		CssCompModelAttribute CompModelAttribute { get; }
 
+		/// <summary>Gets the component's kind (the name the single-check window's tables read).</summary>
+		CssCompModelAttribute Attribute { get; }
+
 		/// <summary>Gets the id of the component the result belongs to (bars are numbered from 20000, tendons from 10000).</summary>
 		int Id { get; }
 

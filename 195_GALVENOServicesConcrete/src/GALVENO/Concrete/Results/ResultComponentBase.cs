@@ -23,6 +23,8 @@ namespace GALVENO.Concrete.Results
 
 		public CssCompModelAttribute CompModelAttribute { get; set; }
 
+		public CssCompModelAttribute Attribute => this.CompModelAttribute;
+
 		public int Id { get; set; }
 
 		public int Phase { get; set; } = 1;

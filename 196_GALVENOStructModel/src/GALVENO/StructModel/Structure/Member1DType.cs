@@ -18,6 +18,9 @@ namespace GALVENO.StructModel.Structure
 		Facade,
 		Floor,
 		Undefined,
+
+		/// <summary>A continuous check area: a change of its reinforcement touches the results of the whole structure.</summary>
+		CONTINUOUS_CHECK_AREA,
 		/// <summary>The rib under the name 014's bill of material reads (the enum is never written out by name).</summary>
 		RIB = Rib,
 	}

@@ -69,5 +69,11 @@ namespace GALVENO.StructModel.Structure
 
 		/// <summary>A cross-section checked on its own, with no member around it.</summary>
 		MT_CROSS_SECTION = 8192,
+
+		/// <summary>A member of load finite elements (a slab whose internal forces the single-check window resets).</summary>
+		LOAD_FINITE_ELEMENT = 16384,
+
+		/// <summary>A beam or column checked in its cross-sections (the section check's protocol lists its coupled loads).</summary>
+		CsBeam_Or_Column = 32768,
 	}
 }

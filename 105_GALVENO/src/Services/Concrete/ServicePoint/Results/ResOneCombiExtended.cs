@@ -13,5 +13,8 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
 
 		/// <inheritdoc/>
 		public CI.Common.PlaneDeformation Deformation => Extremes?.PlaneDeformation;
+
+		/// <summary>Gets the results of the section's components (those of the extremes).</summary>
+		public System.Collections.Generic.IList<GALVENO.Concrete.Results.IResultComponentBase> ComponentResults => Extremes?.ComponentResults;
 	}
 }
