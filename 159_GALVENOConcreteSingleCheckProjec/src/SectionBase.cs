@@ -27,6 +27,9 @@ namespace GALVENO.Concrete.SingleCheckProject
 
 		public int DesignMemberSpanIndex { get; set; }
 
+		/// <summary>Gets or sets the time of the check (its extremes keep their own).</summary>
+		public double Time { get; set; }
+
 		/// <summary>Gets the blocks of each report chapter of the section.</summary>
 		public CheckResultChapterSetting PresentationSetting { get; } = new CheckResultChapterSetting();
 

@@ -16,5 +16,8 @@ namespace GALVENO.Services.Setup.Concrete
 
 		/// <summary>Gets the setup of the nonconformities: which are reported and how severe each is.</summary>
 		GALVENO.Services.NonConformity.INonConformitySetup NonConformity { get; }
+
+		/// <summary>Gets or sets which serviceability calculations (short or long term) are run.</summary>
+		GALVENO.Concrete.SingleCheckProject.TypeOfSLSCalculation TypeSLSCalculation { get; set; }
 	}
 }

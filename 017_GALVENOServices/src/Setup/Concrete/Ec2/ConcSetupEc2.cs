@@ -431,5 +431,8 @@ namespace GALVENO.Services.Setup.Concrete.Ec2
 			this.values[(int)SetupValue.InteractionDiagramCurveResolution] = new SetupValueEc<double>((int)SetupValue.InteractionDiagramCurveResolution, 10);
 			this.values[(int)SetupValue.InteractionDiagramSeekerGap] = new SetupValueEc<double>((int)SetupValue.InteractionDiagramSeekerGap, 1.0);
 		}
+
+		/// <summary>Gets or sets which serviceability calculations are run: both the short and the long term, unless the user picks one.</summary>
+		public GALVENO.Concrete.SingleCheckProject.TypeOfSLSCalculation TypeSLSCalculation { get; set; } = GALVENO.Concrete.SingleCheckProject.TypeOfSLSCalculation.ShortAndLongTerm;
 	}
 }

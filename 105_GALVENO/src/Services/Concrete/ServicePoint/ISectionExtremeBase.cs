@@ -10,7 +10,7 @@ namespace GALVENO.Services.Concrete.ServicePoint
 		ISingleCheckSection Section { get; }
 
 		/// <summary>Gets or sets the time of the check on the section's time axis (a staged section's extremes set it).</summary>
-		double Time { get; set; }
+		new double Time { get; set; }
 
 		/// <summary>Brings the extreme's data up to date after its loads changed.</summary>
 		void Calculate();

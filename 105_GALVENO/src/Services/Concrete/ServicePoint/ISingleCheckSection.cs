@@ -28,5 +28,8 @@ namespace GALVENO.Services.Concrete.ServicePoint
 
 		/// <summary>Gets or sets which span of the design member the section lies in.</summary>
 		int DesignMemberSpanIndex { get; set; }
+
+		/// <summary>Gets the time of the check on the section's time axis, in seconds (0 where the section is checked at no particular time).</summary>
+		double Time { get; }
 	}
 }

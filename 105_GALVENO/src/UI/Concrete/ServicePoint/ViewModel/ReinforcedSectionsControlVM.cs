@@ -381,7 +381,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel
 						{
 							// An overall check that is not fully calculated also gives null, so an
 							// incomplete result is never shown.
-							if (overallRes is ResOverallCheck && !(overallRes as ResOverallCheck).IsAllCalculated)
+							if (overallRes is GALVENO.Services.Concrete.ServicePoint.Results.ResOverallCheck && !(overallRes as GALVENO.Services.Concrete.ServicePoint.Results.ResOverallCheck).IsAllCalculated)
 								return null;
 
 							overallResList.Add(overallRes);
