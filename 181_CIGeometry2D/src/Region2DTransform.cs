@@ -24,23 +24,7 @@ namespace CI.Geometry2D
 
 		private static void Transform(IPolyLine2D polyline, ref Matrix matrix)
 		{
-			if (polyline == null)
-			{
-				return;
-			}
-			polyline.StartPoint = matrix.Transform(polyline.StartPoint);
-			foreach (ISegment2D segment in polyline.Segments)
-			{
-				segment.EndPoint = matrix.Transform(segment.EndPoint);
-				if (segment is ICircularArcSegment2D arc)
-				{
-					arc.Point = matrix.Transform(arc.Point);
-				}
-				else if (segment is ParabolicArcSegment2D parabola)
-				{
-					parabola.Point = matrix.Transform(parabola.Point);
-				}
-			}
+			PolyLine2DTransform.TransformInPlace(polyline, ref matrix);
 		}
 	}
 }
