@@ -161,7 +161,5 @@ namespace GALVENO
 		CYPRUS = CYS,
 		NL = Netherlands,
 		SG = Singapore,
-		EN1992_EC2 = EN,
-		GP = GFRP,
 	}
 }

@@ -80,7 +80,5 @@ namespace GALVENO.Services.Setup
 		SG = Singapore,
 		PL = Poland,
 		EstonianNationalAnnexToEN_2004 = EE,
-		Netherlands = Dutch,
-		GBR = UnitedKingdom,
 	}
 }

@@ -101,7 +101,7 @@ namespace GALVENO.ConcServicePresentation.Protocol
                 {
                     // This assumes an EN project's CodeDependentData implements IProjectDataEc.
                     // Otherwise the "as" yields null and reading AnnexCode throws.
-                    if((inputParameters.Project.ProjectData.CodeDependentData as IProjectDataEc).AnnexCode == NationalAnnexCode.Netherlands)
+                    if((inputParameters.Project.ProjectData.CodeDependentData as IProjectDataEc).AnnexCode == NationalAnnexCode.Dutch)
                     {
                         codeBuilder = new CalcProtocolBuilderCodeEN_AnnexNEN(inputParameters, outputDir);
                     }
@@ -114,7 +114,7 @@ namespace GALVENO.ConcServicePresentation.Protocol
                 {
                     codeBuilder = new CalcProtocolBuilderCodeSIA(inputParameters, outputDir);
                 }
-                else if (inputParameters.Project.ProjectData.Code is CountryCode.GP)
+                else if (inputParameters.Project.ProjectData.Code is CountryCode.GFRP)
                 {
                     codeBuilder = new CalcProtocolBuilderCodeGFRP(inputParameters, outputDir);
                 }

@@ -556,7 +556,7 @@ namespace GALVENO.ConcServicePresentation.Protocol {
 
       if (resCheckChapter != null) {
         var projData = InputParameters.Project.ProjectData.CodeDependentData as IProjectDataEc;
-        var resultCheckViewModel = new ResultCheckViewModel(projData != null ? projData.AnnexCode : NationalAnnexCode.GBR, result, InputParameters.Project.ConcreteSetup,
+        var resultCheckViewModel = new ResultCheckViewModel(projData != null ? projData.AnnexCode : NationalAnnexCode.UnitedKingdom, result, InputParameters.Project.ConcreteSetup,
           null, ActualResultCombi.Max, typePresentResult, sectionDocSetting);
         ISectionCheckReportSetting checkReportSetting = GetSectionCheckSetting(result.GetType().ToString(), sectionDocSetting);
 

@@ -840,7 +840,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
                     return false;
                 }
 
-                if (Project.ProjectData.Code != CountryCode.EN1992_EC2)
+                if (Project.ProjectData.Code != CountryCode.EN)
                 {
                     return false;
                 }
@@ -878,7 +878,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
         {
             get
             {
-                return Project != null && Project.ProjectData.Code == CountryCode.EN1992_EC2 && Project.ProjectDataConcrete is IProjectDataConcreteEc2 && Project.ProjectData.FireResistanceCheck;
+                return Project != null && Project.ProjectData.Code == CountryCode.EN && Project.ProjectDataConcrete is IProjectDataConcreteEc2 && Project.ProjectData.FireResistanceCheck;
                 
             }
         }
@@ -910,7 +910,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
                     return false;
                 }
 
-                if (Project.ProjectData.Code != CountryCode.EN1992_EC2)
+                if (Project.ProjectData.Code != CountryCode.EN)
                 {
                     return false;
                 }
