@@ -73,5 +73,8 @@ namespace GALVENO.Analysis
 		/// <summary>The fibre-reinforced polymer loads and their coefficients, which the SIA protocol leaves out of its load table.</summary>
 		FiberReinforcedPolymer,
 		FiberReinforcedPolymer_coefficient,
+		/// <summary>The ice and water bearing loads, which the GFRP protocol leaves out of its load table.</summary>
+		BearingIce,
+		BearingWater,
 	}
 }
