@@ -1,4 +1,7 @@
 using System.Collections.Generic;
+using System.Linq;
+using CI.Common;
+using GALVENO.Analysis;
 
 namespace GALVENO.Concrete.SingleCheckProject
 {
@@ -30,5 +33,11 @@ namespace GALVENO.Concrete.SingleCheckProject
 
 		/// <summary>Gets or sets whether the fire resistance combination is checked.</summary>
 		public bool UseFireResistance { get; set; }
+
+		/// <summary>The slab's internal forces of the combination and load type, or null where it has none.</summary>
+		public IInternalForceMember2D GetInternalForces(CombinationType combinationType, LoadType loadType)
+		{
+			return this.Loads.FirstOrDefault(l => l.CombiType == combinationType && l.LoadType == loadType)?.LoadImpulse as IInternalForceMember2D;
+		}
 	}
 }

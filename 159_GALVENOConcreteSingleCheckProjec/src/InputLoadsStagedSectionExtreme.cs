@@ -49,5 +49,17 @@ namespace GALVENO.Concrete.SingleCheckProject
 
 			return load;
 		}
+
+		/// <summary>Gets or sets whether the fatigue combinations are checked.</summary>
+		public bool UseFatigue { get; set; }
+
+		/// <summary>Gets or sets whether the characteristic combination is checked.</summary>
+		public bool UseCharacteristic { get; set; }
+
+		/// <summary>Gets or sets whether the frequent combination is checked.</summary>
+		public bool UseFrequent { get; set; }
+
+		/// <summary>Gets or sets whether the quasi-permanent combination is checked.</summary>
+		public bool UseQuasiPermanent { get; set; }
 	}
 }

@@ -69,5 +69,14 @@ namespace GALVENO.Analysis
 		GravityY = PermanentSupportDisplacement + 1,
 		UltimateBearingCapacity,
 		COMMON,
+		/// <summary>The loads coupled to an earthquake and to the geometry (second order), which the section check's protocol lists apart.</summary>
+		CoupledEqLoad,
+		CoupledGeoLoad,
+		/// <summary>The fibre-reinforced polymer loads and their coefficients, which the SIA protocol leaves out of its load table.</summary>
+		FiberReinforcedPolymer,
+		FiberReinforcedPolymer_coefficient,
+		/// <summary>The ice and water bearing loads, which the GFRP protocol leaves out of its load table.</summary>
+		BearingIce,
+		BearingWater,
 	}
 }

@@ -88,5 +88,8 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 
 		/// <summary>Deletes the opening from the component of the cross-section that has it; false where none has it.</summary>
 		bool DeleteOpening(IPolyLine2D opening);
+
+		/// <summary>Forgets the clone of the section that a calculation keeps, so the next one clones it anew.</summary>
+		void ClearClonedReinfSection();
 	}
 }

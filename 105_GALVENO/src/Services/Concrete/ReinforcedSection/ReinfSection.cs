@@ -318,5 +318,12 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 
 			return false;
 		}
+
+		/// <inheritdoc/>
+		public void ClearClonedReinfSection()
+		{
+			// This section keeps no clone of itself: CloneReinfSectionInAngle makes a new one each
+			// time, so there is none to forget.
+		}
 	}
 }

@@ -33,5 +33,8 @@ namespace GALVENO.Services.Concrete.ServicePoint
 		IReinforcedSection GetRealReinfSection(GALVENO.Services.Setup.ICalculationSetup setup);
 		/// <summary>Gets or sets which span of the member (its concrete member data's column and beam data) the section lies in.</summary>
 		int DesignMemberSpanIndex { get; set; }
+
+		/// <summary>Gets the time of the check on the section's time axis, in seconds (0 where the section is checked at no particular time).</summary>
+		double Time { get; }
 	}
 }

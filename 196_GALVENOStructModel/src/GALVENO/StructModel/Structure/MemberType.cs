@@ -74,5 +74,8 @@ namespace GALVENO.StructModel.Structure
 		LOAD_FINITE_ELEMENT = 16384,
 
 		DIAPHRAGM_2D = 32768,
+
+		/// <summary>A beam or column checked in its cross-sections (the section check's protocol lists its coupled loads).</summary>
+		CsBeam_Or_Column = 65536,
 	}
 }
