@@ -73,7 +73,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 
         private bool? canFix2DRotation = null;
 
-        private ConnectionEditor mySFLibInstance;
+        private FrameModeler.ConnectionInfo mySFLibInstance;
 
         private DispatcherTimer autoSaveTimer;
 

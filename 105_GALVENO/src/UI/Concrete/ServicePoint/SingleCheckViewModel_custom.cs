@@ -4,6 +4,26 @@ using CI.Geometry2D;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.UI.Common;
 using System.Xml.Linq;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows;
+using CI.ControlLibraryWpf;
+using CI.DataModel;
+using CI.SceneDrw2D;
+using GALVENO.ConcServicePresentation;
+using GALVENO.ConcServicePresentation.Presenters.ProjectDataPresentation;
+using GALVENO.ConcServicePresentation.Protocol;
+using GALVENO.Concrete.SingleCheckProject;
+using GALVENO.Concrete.SingleCheckProject.Protocol;
+using GALVENO.Results.Checks;
+using GALVENO.Services.Concrete.SectionModel;
+using GALVENO.Services.Concrete.ServicePoint;
+using GALVENO.Services.MemberData.Concrete;
+using GALVENO.Services.NonConformity;
+using GALVENO.StructModel.Libraries.CrossSection;
+using GALVENO.StructModel.Structure;
+using GALVENO.UI.Concrete.ServicePoint.ViewModel;
 
 namespace GALVENO.UI.Concrete.ServicePoint
 {
@@ -571,6 +591,487 @@ namespace GALVENO.UI.Concrete.ServicePoint
                 shapeRoot.Add(new XElement("JI5", shape.JI5));
                 SaveRoot(root);
             }
+        }
+
+        #endregion
+
+        #region View updates
+
+        /// <summary>The object drawn as selected in the section's drawing.</summary>
+        private object actSelectedViewObject;
+
+        /// <summary>
+        /// Redraws what the present state shows: the results of the selected section in a result
+        /// state, else its reinforced section; then the section's data panel.
+        /// </summary>
+        public void UpdateView(object obj = null)
+        {
+            if (Project == null || SelectedSingleCheckSection == null || SelectedSingleCheckSection.ReinfSection == null)
+            {
+                OnPropertyChanged("Project");
+                return;
+            }
+
+            IReinforcedSection reinfSection = SelectedSingleCheckSection.ReinfSection;
+            if (ControlerState == ConcServicePresentStateEnum.AllResults)
+                UpdateAllResults();
+            else if (ResultPresenter(ControlerState) != null)
+                UpdateViewConcreteResult(reinfSection);
+            else
+                UpdateViewReinfSection(reinfSection, ControlerState.ToString(), actSelectedViewObject);
+            UpdateSectionDataProp(reinfSection, false);
+        }
+
+        private bool CanUpdateView(object obj)
+        {
+            return Project != null;
+        }
+
+        /// <summary>
+        /// Presents the selected section's results of the check that the state (by default the
+        /// present one, or the selected tab's in the all-results view) names.
+        /// </summary>
+        public void UpdateViewConcreteResult(IReinforcedSection reinfSection, ConcServicePresentStateEnum? state = null)
+        {
+            ISingleCheckSection section = SelectedSingleCheckSection;
+            if (Project == null || section == null || reinfSection == null)
+                return;
+
+            Action<ISingleCheckSection, IResultInSectionProvider> present = ResultPresenter(state ?? GetControlerStateInclResult());
+            if (present != null)
+            {
+                present(section, GetResultsInCurrectSection());
+                OnPropertyChanged("SceneStrain");
+            }
+        }
+
+        /// <summary>The code operations' presentation of the check that a state shows, or null where the state shows no results.</summary>
+        private Action<ISingleCheckSection, IResultInSectionProvider> ResultPresenter(ConcServicePresentStateEnum state)
+        {
+            SingleCheckViewModelOperations o = viewModelOperations;
+            if (o == null)
+                return null;
+            switch (state)
+            {
+                case ConcServicePresentStateEnum.SectionCheck:
+                case ConcServicePresentStateEnum.UlsCheck:
+                case ConcServicePresentStateEnum.SlsCheck:
+                    return o.UpdateViewResultOveral;
+                case ConcServicePresentStateEnum.UlsCheckDiagram:
+                case ConcServicePresentStateEnum.SectionCheckDiagram:
+                    return o.UpdateViewResultDiagram;
+                case ConcServicePresentStateEnum.UlsCheckResponse:
+                    return o.UpdateViewResultStrain;
+                case ConcServicePresentStateEnum.UlsCheckShear:
+                    return o.UpdateViewResultShear;
+                case ConcServicePresentStateEnum.UlsCheckTorsion:
+                    return o.UpdateViewResultTorsion;
+                case ConcServicePresentStateEnum.UlsCheckInteraction:
+                    return o.UpdateViewResultInteraction;
+                case ConcServicePresentStateEnum.SlsCheckStressLimitation:
+                    return o.UpdateViewResultSLSStressLimit;
+                case ConcServicePresentStateEnum.SlsCheckCrackWidth:
+                    return o.UpdateViewResultCrackWidth;
+                case ConcServicePresentStateEnum.SlsCheckStiffness:
+                    return o.UpdateViewResultSLSStiffness;
+                case ConcServicePresentStateEnum.SlsCheckDeflections:
+                    return o.UpdateViewResultDeflections;
+                case ConcServicePresentStateEnum.CheckFatigue:
+                    return o.UpdateViewResultFatigue;
+                case ConcServicePresentStateEnum.UlsDetailing:
+                    return o.UpdateViewResultDetailing;
+                case ConcServicePresentStateEnum.MNKappaDiagram:
+                    return o.UpdateViewResultMNKappaDiagram;
+                case ConcServicePresentStateEnum.CrossSectionCharacteristics:
+                    return o.UpdateViewResultCrossSectionCharacteristics;
+                case ConcServicePresentStateEnum.ConcreteCover:
+                    return o.UpdateViewResultConcreteCover;
+                case ConcServicePresentStateEnum.CreepAndShrinkage:
+                    return o.UpdateViewResultCreepAndShrinkage;
+                case ConcServicePresentStateEnum.LinearStress:
+                    return o.UpdateViewResultLinearStress;
+                case ConcServicePresentStateEnum.LongTermLosses:
+                    return o.UpdateViewResultLongTermLosses;
+                case ConcServicePresentStateEnum.StateOfCrossSection:
+                    return o.UpdateViewResultStateOfCrossSection;
+                case ConcServicePresentStateEnum.Redistribution:
+                    return o.UpdateViewResultRedistribution;
+                case ConcServicePresentStateEnum.InitialStateOfCrossSection:
+                    return o.UpdateViewResultInitialStateOfCrossSection;
+                case ConcServicePresentStateEnum.DesignReinforcement:
+                    return o.UpdateViewResultDesignReinforcement;
+                case ConcServicePresentStateEnum.FireResistance:
+                    return o.UpdateViewResultFireResistance;
+                default:
+                    return null;
+            }
+        }
+
+        /// <summary>Refreshes the all-results view (its tabs, then the selected tab's results), or the present results elsewhere.</summary>
+        public void UpdateAllResults()
+        {
+            if (Project == null || SelectedSingleCheckSection == null)
+                return;
+            if (ControlerState == ConcServicePresentStateEnum.AllResults)
+            {
+                if (allResultTabsVM == null)
+                    allResultTabsVM = new AllResultTabsVM(this);
+                else
+                    allResultTabsVM.UpdateDataVM();
+                allResultTabsVM.UpdateViewConcreteResult();
+            }
+            else
+            {
+                UpdateViewConcreteResult(SelectedSingleCheckSection.ReinfSection);
+            }
+        }
+
+        /// <summary>Sets the ribbon for the check of the selected result tab.</summary>
+        public void UpdateAllResultsRibbon(ConcServicePresentStateEnum state)
+        {
+            if (Project != null && SelectedSingleCheckSection != null)
+                UpdateRibbonAndButtons();
+            OnPropertyChanged("ResultsControlerState");
+        }
+
+        private void UpdateViewStrain(object obj)
+        {
+            if (SelectedSingleCheckSection != null)
+                UpdateViewConcreteResult(SelectedSingleCheckSection.ReinfSection, ConcServicePresentStateEnum.UlsCheckResponse);
+        }
+
+        private bool CanUpdateViewStrain(object obj)
+        {
+            return Project != null && SelectedSingleCheckSection != null;
+        }
+
+        /// <summary>Redraws the results after a result point was picked, with the point as the selected one.</summary>
+        private void UpdateViewStressStrainDiagram(IReinforcedSection reinfSection)
+        {
+            UpdateViewConcreteResult(reinfSection);
+            OnPropertyChanged("ActSelectedReinfSectPoint");
+        }
+
+        /// <summary>Redraws the selected section's drawing of the present state with the object selected last.</summary>
+        public void UpdateViewReinfSection(string which)
+        {
+            if (SelectedSingleCheckSection != null)
+                UpdateViewReinfSection(SelectedSingleCheckSection.ReinfSection, which, actSelectedViewObject);
+        }
+
+        private void UpdateViewReinfSectionByActSelObject()
+        {
+            object selected = (object)actSelectedReinfGroup ?? (object)actSelectedReinfBar ?? (object)actSelectedStirrup ?? (object)actSelectedLoopedBarLayer
+                ?? (object)actSelectedCut ?? (object)actSelectedJoint ?? actSelectedOpening;
+            if (SelectedSingleCheckSection != null)
+                UpdateViewReinfSection(SelectedSingleCheckSection.ReinfSection, ControlerState.ToString(), selected);
+        }
+
+        /// <summary>
+        /// Draws a reinforced section into the window's scene: its components and openings, joints,
+        /// and, but for the shape page ("CssShape"), its bars, tendons, ducts and stirrups, the
+        /// selected object in red; each item tagged with its object, so that a click selects it.
+        /// </summary>
+        public void UpdateViewReinfSection(IReinforcedSection reinfSection, string which, object selected = null)
+        {
+            actSelectedViewObject = selected;
+            Scene2D drawing = new Scene2D();
+            if (reinfSection != null)
+                DrawReinfSection(drawing, reinfSection, which != ConcServicePresentStateEnum.CssShape.ToString(), true, selected);
+            Scene = drawing;
+            RewriteMainScene(drawing);
+            OnPropertyChanged("Scene");
+        }
+
+        /// <summary>Draws the section whose model a check presents into the result scene.</summary>
+        public void UpdateViewReinfSectionModel(IReinforcedSection reinfSection, IReinforcedSectModel model, bool showReinfSectionInfo = true, bool showStirrups = true, object result = null, object selected = null)
+        {
+            if (reinfSection == null || model == null)
+                return;
+            Scene2D drawing = new Scene2D();
+            DrawReinfSection(drawing, reinfSection, showReinfSectionInfo, showStirrups, selected);
+            SceneStrain = drawing;
+            RewriteMainScene(drawing);
+            OnPropertyChanged("SceneStrain");
+        }
+
+        private void RewriteMainScene(Scene2D drawing)
+        {
+            if (RegionManager == null || !RegionManager.Regions.ContainsRegionWithName("MainRegion"))
+                return;
+            SceneControl2D view = RegionManager.Regions["MainRegion"].GetView("concrResultView") as SceneControl2D;
+            if (view != null && view.PresenterScene != null)
+                view.PresenterScene.RewriteScene(drawing, true);
+        }
+
+        private static void DrawReinfSection(Scene2D drawing, IReinforcedSection reinfSection, bool reinforcement, bool stirrups, object selected)
+        {
+            Scene2D.Pen pen = Scene2D.CreatePen(System.Windows.Media.Colors.Black, 0.0);
+            Scene2D.Pen selectedPen = Scene2D.CreatePen(System.Windows.Media.Colors.Red, 0.0);
+            if (reinfSection.CrossSection != null)
+            {
+                foreach (ICssComponent component in reinfSection.CrossSection.Components)
+                {
+                    if (component.Geometry == null)
+                        continue;
+                    drawing.AddPolygon(PolygonPoints(component.Geometry.Outline), selected == component ? selectedPen : pen, null, component);
+                    foreach (IPolyLine2D opening in component.Geometry.Openings)
+                        drawing.AddPolygon(PolygonPoints(opening), selected == opening ? selectedPen : pen, null, opening);
+                }
+                foreach (ICssJoint joint in reinfSection.CrossSection.Joints)
+                {
+                    if (joint.Geometry != null)
+                        drawing.CreateCurve(PolygonPoints(joint.Geometry), selected == joint ? selectedPen : pen, joint);
+                }
+            }
+            if (!reinforcement)
+                return;
+            foreach (IReinfBarsGroupBase group in reinfSection.LongReinf.Groups.Concat(reinfSection.TendonLayers).Concat(reinfSection.TendonDuctLayers))
+            {
+                foreach (IReinfBarBase bar in group.Bars)
+                    drawing.AddCircle(bar.CentrePoint, bar.Diameter / 2.0, (selected == group || selected == bar ? selectedPen : pen).Brush, bar);
+            }
+            if (!stirrups)
+                return;
+            foreach (IOneStirrup stirrup in reinfSection.ShearReinf.Stirrups)
+            {
+                IPolyLine2D shape = reinfSection.ShearReinf.CreateStirrupShape(stirrup, true);
+                if (shape != null)
+                    drawing.CreateCurve(PolygonPoints(shape), selected == stirrup ? selectedPen : pen, stirrup);
+            }
+        }
+
+        private static System.Collections.Generic.IEnumerable<Point> PolygonPoints(IPolyLine2D polyline)
+        {
+            if (polyline == null)
+                yield break;
+            yield return polyline.StartPoint;
+            foreach (ISegment2D segment in polyline.Segments)
+                yield return segment.EndPoint;
+        }
+
+        /// <summary>
+        /// Shows the selected section's data panel (its loads and project data) for the present
+        /// state, made anew where asked, and zooms its drawing.
+        /// </summary>
+        public void UpdateSectionDataProp(IReinforcedSection reinfSection, bool recreate, bool zoomAll = true)
+        {
+            if (Project == null || SectionsViewModel == null || reinfSection == null)
+                return;
+            if (recreate && sectDataPropVM != null)
+            {
+                sectDataPropVM.Dispose();
+                sectDataPropVM = null;
+            }
+            if (sectDataPropVM == null)
+                sectDataPropVM = new SectionDataPropVM(Project, container, SectionsViewModel);
+            if (RegionManager != null && RegionManager.Regions.ContainsRegionWithName(GALVENO.ServiceTypes.ParameterNames.PropertyRegion))
+            {
+                foreach (System.Windows.FrameworkElement view in RegionManager.Regions[GALVENO.ServiceTypes.ParameterNames.PropertyRegion].Views.OfType<System.Windows.FrameworkElement>())
+                    view.DataContext = sectDataPropVM;
+            }
+            if (zoomAll && sectDataPropVM.Scene2D != null && sectDataPropVM.Scene2D.PresenterScene != null)
+                sectDataPropVM.Scene2D.PresenterScene.ZoomAll(3);
+            OnPropertyChanged("SectDataPropVM");
+        }
+
+        private void UpdateSelectedReinfLayer(int id)
+        {
+            IReinforcedSection reinfSection = SelectedSingleCheckSection?.ReinfSection;
+            if (reinfSection == null)
+                return;
+            DeleteSelectionTag();
+            actSelectedReinfGroup = reinfSection.LongReinf.Groups.FirstOrDefault(g => g.Id == id);
+            UpdateViewReinfSection(reinfSection, ConcServicePresentStateEnum.CssReinforcement.ToString(), actSelectedReinfGroup);
+        }
+
+        private void UpdateSelectedTendonLayer(int id)
+        {
+            IReinforcedSection reinfSection = SelectedSingleCheckSection?.ReinfSection;
+            if (reinfSection == null)
+                return;
+            DeleteSelectionTag();
+            actSelectedReinfGroup = reinfSection.TendonLayers.FirstOrDefault(g => g.Id == id);
+            UpdateViewReinfSection(reinfSection, ConcServicePresentStateEnum.CssTendon.ToString(), actSelectedReinfGroup);
+        }
+
+        private void UpdateSelectedTendonDuctLayer(int id)
+        {
+            IReinforcedSection reinfSection = SelectedSingleCheckSection?.ReinfSection;
+            if (reinfSection == null)
+                return;
+            DeleteSelectionTag();
+            actSelectedReinfGroup = reinfSection.TendonDuctLayers.FirstOrDefault(g => g.Id == id);
+            UpdateViewReinfSection(reinfSection, ConcServicePresentStateEnum.CssTendon.ToString(), actSelectedReinfGroup);
+        }
+
+        private void UpdateSelectedStirrup(int id)
+        {
+            IReinforcedSection reinfSection = SelectedSingleCheckSection?.ReinfSection;
+            if (reinfSection == null)
+                return;
+            DeleteSelectionTag();
+            actSelectedStirrup = reinfSection.ShearReinf.Stirrups.FirstOrDefault(s => s.Id == id);
+            UpdateViewReinfSection(reinfSection, ConcServicePresentStateEnum.CssReinforcement.ToString(), actSelectedStirrup);
+        }
+
+        private void UpdateSelectedLoopedBarLayer(int id)
+        {
+            IReinforcedSection reinfSection = SelectedSingleCheckSection?.ReinfSection;
+            if (reinfSection == null)
+                return;
+            DeleteSelectionTag();
+            actSelectedLoopedBarLayer = reinfSection.ShearReinf.LoopedBars.FirstOrDefault(l => l.Id == id);
+            UpdateViewReinfSection(reinfSection, ConcServicePresentStateEnum.CssReinforcement.ToString(), actSelectedLoopedBarLayer);
+        }
+
+        /// <summary>Selects the cut at the index (none where it is out of range).</summary>
+        private void UpdateSelectedCut(int index)
+        {
+            IReinforcedSection reinfSection = SelectedSingleCheckSection?.ReinfSection;
+            if (reinfSection == null || reinfSection.CrossSection == null)
+                return;
+            DeleteSelectionTag();
+            var cuts = reinfSection.CrossSection.Cuts.Cuts;
+            actSelectedCut = index >= 0 && index < cuts.Count ? cuts[index] : null;
+            UpdateViewReinfSection(reinfSection, "Cut", actSelectedCut);
+        }
+
+        /// <summary>Selects the joint at the index; -1 selects none.</summary>
+        private void UpdateSelectedJoint(int index)
+        {
+            IReinforcedSection reinfSection = SelectedSingleCheckSection?.ReinfSection;
+            if (reinfSection == null || reinfSection.CrossSection == null)
+                return;
+            DeleteSelectionTag();
+            var joints = reinfSection.CrossSection.Joints;
+            actSelectedJoint = index >= 0 && index < joints.Count ? joints[index] : null;
+            UpdateViewReinfSection(reinfSection, ConcServicePresentStateEnum.CssShape.ToString(), actSelectedJoint);
+        }
+
+        /// <summary>Selects the component at the index, or its opening where one is given (-1 for none).</summary>
+        private void UpdateSelectedComponent(int component, int opening)
+        {
+            IReinforcedSection reinfSection = SelectedSingleCheckSection?.ReinfSection;
+            if (reinfSection == null || reinfSection.CrossSection == null)
+                return;
+            DeleteSelectionTag();
+            ICssComponent selectedComponent = reinfSection.CrossSection.Components.ElementAtOrDefault(component);
+            IList<IPolyLine2D> openings = selectedComponent?.Geometry?.Openings;
+            actSelectedOpening = openings != null && opening >= 0 && opening < openings.Count ? openings[opening] : null;
+            UpdateViewReinfSection(reinfSection, ConcServicePresentStateEnum.CssShape.ToString(), (object)actSelectedOpening ?? selectedComponent);
+        }
+
+        /// <summary>The rotation of the selected section's drawing, read from its member's presentation attribute (an extreme's from its section's).</summary>
+        internal double SelectedSingleCheckSectionLcsRotation()
+        {
+            ISingleCheckSection section = SelectedSingleCheckSection;
+            ISingleCheckSection realSection = (section as ISectionExtremeBase)?.Section ?? section;
+            IPresentationAttribute attribute = (realSection as IMemberAttributes)?.GetAttribute<IPresentationAttribute>();
+            return attribute != null ? attribute.CssRotation : 0.0;
+        }
+
+        /// <summary>How the capacity check is presented, as the project's result setting holds it.</summary>
+        private TypePresentResult PresentSectionCheckCapacitty()
+        {
+            return Project != null && Project.ResultPresentationSetting != null ? Project.ResultPresentationSetting.TypePresentResultCapacity : TypePresentResult.None;
+        }
+
+        /// <summary>
+        /// Long-term losses that were not calculated are recalculated with the loads, unless the
+        /// user recalculates the forces: then the explanation is shown and nothing is presented.
+        /// </summary>
+        private bool ValidateLongTermLossesResult()
+        {
+            if (Project != null && Project.ResultPresentationSetting != null && Project.ResultPresentationSetting.RecalcForcesByUser)
+            {
+                PresentNotRecalculatedExplanation(GALVENO.UI.Concrete.ServicePoint.Properties.Resources.NotCalculatedLossesExpl);
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// The concrete's diagram parameters of a section for a check result, as the project's
+        /// code reads them (its protocol builder's).
+        /// </summary>
+        internal IMatDiagramConcreteParam GetMatDiagramConcreteParam(ISingleCheckSection section, IReinforcedSectModelFactory modelFactory, IResultCheckBase result = null, IResultInSectionCaseProvider resultProvider = null)
+        {
+            if (Project == null || section == null)
+                return null;
+            var input = new CalcProtocolBuilder.InputParam(Project, modelFactory);
+            CalcProtocolBuilderCode builder = Project.ProjectData.Code == CountryCode.SIA ? new CalcProtocolBuilderCodeSIA(input, null)
+                : Project.ProjectData.Code == CountryCode.GFRP ? new CalcProtocolBuilderCodeGFRP(input, null)
+                : (CalcProtocolBuilderCode)new CalcProtocolBuilderCodeEN(input, null);
+            if (resultProvider == null && section is ISectionExtremeBase)
+                resultProvider = Project.ProjectResults.GetResultsInSectionCase((section as ISectionExtremeBase).Section);
+            return builder.GetMatDiagramConcreteParam(section, modelFactory, result, resultProvider);
+        }
+
+        /// <summary>Hands the dialog request on to the section's data panel, which opens the dialog it names.</summary>
+        private void OpenDialog(object obj)
+        {
+            if (sectDataPropVM != null && obj != null)
+                sectDataPropVM.OpenDialogCommand.Execute(obj);
+        }
+
+        private bool CanOpenDialog(object obj)
+        {
+            return sectDataPropVM != null;
+        }
+
+        /// <summary>Opens the reinforcement page, where the layer creators stand.</summary>
+        private void ReinfLayerCreator(object obj)
+        {
+            Navigate(ConcServicePresentStateEnum.CssReinforcement);
+        }
+
+        private bool CanReinfLayerCreator(object obj)
+        {
+            return SelectedSingleCheckSection != null && SelectedSingleCheckSection.ReinfSection != null && SelectedSingleCheckSection.ReinfSection.CrossSection != null;
+        }
+
+        private bool CanLoadInternalForces(object obj)
+        {
+            return Project != null && SelectedCheckSection is StagedSection;
+        }
+
+        private void OnStartLM(object obj)
+        {
+            // What the L manager command starts is in no file.
+        }
+
+        public void ResetOwnerComponent()
+        {
+            // What the default owner component is and how it is reset is in no file.
+        }
+
+        /// <summary>
+        /// Edits the selected section's reinforced section in the general reinforced section
+        /// editor (GrcsHelper's OpenGrssDialog); an edited section replaces it and its results go.
+        /// </summary>
+        private void StartGRCS(object obj)
+        {
+            ISingleCheckSection section = SelectedSingleCheckSection;
+            IConcreteMemberData memberData = section?.CheckMember?.GetAttribute<IConcreteMemberData>();
+            if (section == null || section.ReinfSection == null || memberData == null)
+                return;
+            IReinforcedSection edited = LoadGrcsAssembly().GetMethod("OpenGrssDialog", BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy).Invoke(null, new object[]
+            {
+                section.ReinfSection, null, null, Project.StructuralModelFake, CalculatorManager, Project.ConcreteSetup, new NonConformityInSection(), null,
+                IsStandAloneRCS, (int)ControlerState, memberData.MemberType, 0.0, SelectedSingleCheckSectionLcsRotation(), null, null, MainView,
+            }) as IReinforcedSection;
+            if (edited != null)
+            {
+                section.ReinfSection = edited;
+                DeleteResultsActSection(section);
+                UpdateView();
+            }
+        }
+
+        private bool CanStartGRCS(object obj)
+        {
+            return !IsRCSFromTD && SelectedSingleCheckSection != null && SelectedSingleCheckSection.ReinfSection != null && SelectedSingleCheckSection.ReinfSection.CrossSection != null;
         }
 
         #endregion
