@@ -4,6 +4,7 @@ using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.ServicePoint;
 using GALVENO.Services.MemberData.Concrete;
 using GALVENO.StructModel.Structure;
+using GALVENO.StructModel.Libraries.CrossSection;
 
 namespace GALVENO.Concrete.SingleCheckProject
 {
@@ -46,6 +47,11 @@ namespace GALVENO.Concrete.SingleCheckProject
 		public void AddSingleCheckSection(ISingleCheckSection section)
 		{
 			this.storage.GetContainer<ISingleCheckSection>().Add(section);
+		}
+		/// <summary>Adds a cross-section to the project, before the reinforced section that refers to it.</summary>
+		public void AddCrossSection(ICrossSection crossSection)
+		{
+			this.storage.GetContainer<ICrossSection>().Add(crossSection);
 		}
 	}
 }

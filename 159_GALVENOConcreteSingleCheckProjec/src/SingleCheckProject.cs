@@ -10,6 +10,8 @@ using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.ServicePoint;
 using GALVENO.Services.NonConformity;
 using GALVENO.Services.Setup;
+using CI.Geometry2D;
+using GALVENO.StructModel.Libraries.CrossSection;
 
 namespace GALVENO.Concrete.SingleCheckProject
 {
@@ -136,6 +138,65 @@ namespace GALVENO.Concrete.SingleCheckProject
 		public void Close()
 		{
 			this.ProjectResults.Clear();
+		}
+		private GALVENO.StructModel.IStructuralModel structuralModelFake;
+
+		/// <summary>The project's data seen as a structural model, as the cross-section and material library dialogs take it.</summary>
+		public GALVENO.StructModel.IStructuralModel StructuralModelFake => this.structuralModelFake ?? (this.structuralModelFake = new GALVENO.StructModel.StructuralModel(this.ContainerStorage));
+
+		/// <summary>The factory that adds the project's cross-sections (<see cref="SingleCheckFactory"/>).</summary>
+		public SingleCheckFactory CssFact => this.SingleCheckFactory;
+
+		/// <summary>A new cross-section of one component of the region, in the project's default concrete, added to the project.</summary>
+		public ICrossSection CreateCrossSection(IRegion2D shape)
+		{
+			var crossSection = new GALVENO.StructModel.Libraries.CrossSection.CrossSection();
+			this.CreateCrossSectionComponent(crossSection, shape, false);
+			this.CssFact.AddCrossSection(crossSection);
+			return crossSection;
+		}
+
+		/// <summary>Adds a component of the region, in the project's default concrete, to the cross-section; its old components go where asked.</summary>
+		public void CreateCrossSectionComponent(ICrossSection crossSection, IRegion2D shape, bool replace)
+		{
+			if (replace)
+			{
+				crossSection.Components.Items.Clear();
+			}
+
+			crossSection.Components.Add(new CssComponent(shape, this.ProjectDataConcrete?.DefaultConcreteMaterial) { Phase = 1 });
+			crossSection.RecalcCharacteristic = true;
+		}
+
+		/// <summary>A new composite cross-section (its first part cast in phase 1, its second in phase 2), added to the project.</summary>
+		public ICrossSection CreateCompositeCrossSectionComponents(IRegions2D shapes)
+		{
+			var crossSection = new GALVENO.StructModel.Libraries.CrossSection.CrossSection();
+			this.CreateCompositeCrossSectionComponents(crossSection, shapes, false);
+			this.CssFact.AddCrossSection(crossSection);
+			return crossSection;
+		}
+
+		/// <summary>Adds the composite shape's parts to the cross-section as components of phases 1 and 2; its old components go where asked.</summary>
+		public void CreateCompositeCrossSectionComponents(ICrossSection crossSection, IRegions2D shapes, bool replace)
+		{
+			if (replace)
+			{
+				crossSection.Components.Items.Clear();
+			}
+
+			var parts = shapes as Regions2D;
+			if (parts?.CrossSection_1stPart != null)
+			{
+				crossSection.Components.Add(new CssComponent(parts.CrossSection_1stPart, this.ProjectDataConcrete?.DefaultConcreteMaterial) { Phase = 1 });
+			}
+
+			if (parts?.CrossSection_2ndPart != null)
+			{
+				crossSection.Components.Add(new CssComponent(parts.CrossSection_2ndPart, this.ProjectDataConcrete?.DefaultConcreteMaterial) { Phase = 2 });
+			}
+
+			crossSection.RecalcCharacteristic = true;
 		}
 	}
 }

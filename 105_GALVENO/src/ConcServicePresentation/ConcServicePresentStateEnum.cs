@@ -80,5 +80,6 @@ namespace GALVENO.ConcServicePresentation
         DataFireResistance = 61,
         FireResistance = 62,
         AllResults = 63,
+        FireResciStandSecDt2Flex = 64,
     }
 }

@@ -104,5 +104,6 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 			copy.characteristics = null;
 			return copy;
 		}
+		public bool RecalculateJoints { get; set; }
 	}
 }

@@ -48,5 +48,7 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 
 		/// <summary>Tells the section's listeners which component (and which of its openings, -1 for none) is now selected.</summary>
 		void ActualSelectedComponentEvent(int component, int opening);
+		/// <summary>Gets or sets a value indicating whether the joints are to be found again from the components.</summary>
+		bool RecalculateJoints { get; set; }
 	}
 }

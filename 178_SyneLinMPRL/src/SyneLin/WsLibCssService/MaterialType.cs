@@ -22,6 +22,7 @@ namespace SyneLin.WsLibCssService
 		MATERIAL_TYPE_SOIL = 128,
 		/// <summary>Steel and concrete together: 084's composite project.</summary>
 		composite = Concrete | Steel,
+		PrestressingReinforcing = Concrete | Reinforcement | Prestress,
 		/// <summary>Every kind: 084's editor skips its material check for it.</summary>
 		All = Concrete | Steel | Reinforcement | Prestress | BoltGrade | Weld | Timber | MATERIAL_TYPE_SOIL,
 

@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using CI.DataModel;
 using GALVENO.StructModel.Libraries.CrossSection;
+using GALVENO.Services.NonConformity;
+using GALVENO.Services.Setup;
 
 namespace GALVENO.Services.Concrete.ReinforcedSection
 {
@@ -45,5 +47,35 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 
 		/// <summary>A copy of the section cut in the given direction (radians) of a two-way slab.</summary>
 		IReinforcedSection CloneReinfSectionInAngle(double angle, bool withReinforcement);
+
+		/// <summary>Gets or sets how the bars' dimension lines are drawn.</summary>
+		IDimLinesSetting BarDimLineSetting { get; set; }
+
+		/// <summary>Gets or sets how the tendons' dimension lines are drawn.</summary>
+		IDimLinesSetting TendonDimLineSetting { get; set; }
+
+		/// <summary>Tells the section's observers that its results no longer hold.</summary>
+		void DeleteResultsEvent();
+
+		/// <summary>Removes the longitudinal layers, the stirrups and the looped bars, as flagged.</summary>
+		void DeleteAllReinforcement(bool longReinf, bool stirrups, bool loopedBars);
+
+		/// <summary>Removes the longitudinal layers, stirrups, looped bars, edge covers, tendon layers and duct layers, as flagged.</summary>
+		void DeleteAllReinforcement(bool longReinf, bool stirrups, bool loopedBars, bool covers, bool tendons, bool ducts);
+
+		/// <summary>True where the section holds a bar, a stirrup or a looped bar.</summary>
+		bool ExistReinforcement();
+
+		/// <summary>A copy of the section with its reinforcement, its bars laid out anew for the setup where one is given.</summary>
+		IReinforcedSection CreateCloneReinfSection(ICalculationSetup setup, INonConformityInSection nonConformity = null);
+
+		/// <summary>Lays the layers' bars out anew on the changed cross-section; the covers that name no edge of it go where asked.</summary>
+		void OnChangeCrossSectionData(ICalculationSetup setup, INonConformityInSection nonConformity, bool updateBars, bool updateCovers);
+
+		/// <summary>Drops the sections generated from this one for the calculation.</summary>
+		void DeleteAllGeneratedReinfSection();
+
+		/// <summary>An own copy of a section that stands in a tapered zone, with its reinforcement.</summary>
+		IReinforcedSection ExplodeReinfSectionInTaperedZone();
 	}
 }

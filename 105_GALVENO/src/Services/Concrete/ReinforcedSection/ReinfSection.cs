@@ -10,6 +10,8 @@ using CI.Mathematics;
 using GALVENO.StructModel.Libraries.CrossSection;
 using GALVENO.StructModel.Libraries.Material;
 using GALVENO.StructModel.Libraries.Material.ECEN;
+using GALVENO.Services.NonConformity;
+using GALVENO.Services.Setup;
 
 namespace GALVENO.Services.Concrete.ReinforcedSection
 {
@@ -212,6 +214,103 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 			}
 
 			return copy;
+		}
+		public IDimLinesSetting BarDimLineSetting { get; set; } = new DimLinesSetting(DimLineBarsTypes.OutSideDim);
+
+		public IDimLinesSetting TendonDimLineSetting { get; set; } = new DimLinesSetting(DimLineBarsTypes.OutSideDim);
+
+		/// <summary>Raised as the property "DeleteResults", which the section's observers take as a change of its data.</summary>
+		public void DeleteResultsEvent()
+		{
+			this.OnPropertyChanged("DeleteResults");
+		}
+
+		public void DeleteAllReinforcement(bool longReinf, bool stirrups, bool loopedBars)
+		{
+			this.DeleteAllReinforcement(longReinf, stirrups, loopedBars, false, false, false);
+		}
+
+		public void DeleteAllReinforcement(bool longReinf, bool stirrups, bool loopedBars, bool covers, bool tendons, bool ducts)
+		{
+			if (longReinf)
+			{
+				this.LongReinf.Groups.Clear();
+			}
+
+			if (stirrups)
+			{
+				this.ShearReinf.Stirrups.Clear();
+			}
+
+			if (loopedBars)
+			{
+				this.ShearReinf.LoopedBars.Clear();
+			}
+
+			if (covers)
+			{
+				this.ShearReinf.Covers.Covers.Clear();
+			}
+
+			if (tendons)
+			{
+				this.TendonLayers.Clear();
+			}
+
+			if (ducts)
+			{
+				this.TendonDuctLayers.Clear();
+			}
+		}
+
+		public bool ExistReinforcement()
+		{
+			return this.LongReinf.Groups.Any(group => group.Bars.Count > 0) || this.ShearReinf.Stirrups.Count > 0 || this.ShearReinf.LoopedBars.Count > 0;
+		}
+
+		public IReinforcedSection CreateCloneReinfSection(ICalculationSetup setup, INonConformityInSection nonConformity = null)
+		{
+			IReinforcedSection copy = this.Clone();
+			if (setup != null)
+			{
+				copy.OnChangeCrossSectionData(setup, nonConformity, true, false);
+			}
+
+			return copy;
+		}
+
+		public void OnChangeCrossSectionData(ICalculationSetup setup, INonConformityInSection nonConformity, bool updateBars, bool updateCovers)
+		{
+			if (updateBars)
+			{
+				foreach (IReinfBarsGroupBase group in this.LongReinf.Groups.Concat(this.TendonLayers).Concat(this.TendonDuctLayers))
+				{
+					group.UpdateBarsPositions(this, false, setup, nonConformity);
+				}
+			}
+
+			if (updateCovers && this.CrossSection != null)
+			{
+				// A cover names a component and an edge of its outline; one whose edge is gone goes.
+				foreach (ICssEdgeCover cover in this.ShearReinf.Covers.Covers.ToList())
+				{
+					ICssComponent component = this.CrossSection.Components.FirstOrDefault(c => c.Id == cover.IdCss);
+					if (component?.Geometry?.Outline == null || cover.IndexEdge >= component.Geometry.Outline.Segments.Count)
+					{
+						this.ShearReinf.Covers.Covers.Remove(cover);
+					}
+				}
+			}
+		}
+
+		/// <summary>The section keeps no sections generated from it: the calculation makes its own.</summary>
+		public void DeleteAllGeneratedReinfSection()
+		{
+		}
+
+		public IReinforcedSection ExplodeReinfSectionInTaperedZone()
+		{
+			return this.Clone();
 		}
 	}
 }

@@ -179,6 +179,7 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 		_CompositeBeamShapeITUnSymRibbon,
 		_CompositeBeamShapeIgenRibbon,
 		_CompositeBeamTrapezoidRibbon,
-		_CompositeBeamTresTRibbon
+		_CompositeBeamTresTRibbon,
+		General
 	}
 }

@@ -638,7 +638,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
       if (param != null)
         type = (ShapeType)param;
 
-      if (IsCSSLicenceReady && type == ConcSection.GeneralCSS)
+      if (IsCSSLicenceReady && type == ShapeType.General)
       {
         // If the user declines the message, nothing happens and no command states are updated.
         if (!Message())
@@ -660,7 +660,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
         // reinforcement has already been removed.
         if (csec != null)
         {
-          SelectedSingleCheckSection.ReinfSection.ShapeType = ConcSection.GeneralCSS;
+          SelectedSingleCheckSection.ReinfSection.ShapeType = ShapeType.General;
           SelectedSingleCheckSection.ReinfSection.CrossSection = csec;
           // The characteristics of the new cross-section are marked for recalculation, and old
           // results are discarded, because they belong to the previous shape.

@@ -69,5 +69,6 @@ namespace GALVENO.StructModel.Structure
 
 		/// <summary>A cross-section checked on its own, with no member around it.</summary>
 		MT_CROSS_SECTION = 8192,
+		DIAPHRAGM_2D = 16384,
 	}
 }
