@@ -41,6 +41,7 @@ using SyneLin.OpenModel.CrossSection;
 using GALVENO.ServicePoint.Services;
 using GALVENO.StructModel.Libraries.CrossSection;
 using SyneLin.WsLibCssService;
+using Window = System.Windows.Window;
 
 namespace GALVENO.UI.Concrete.ServicePoint
 {
@@ -423,7 +424,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
       if (!(SelectedSingleCheckSection.CheckMember as IMemberAttributes).GetAttribute<GALVENO.Services.MemberData.Concrete.IConcreteMemberData>(out memberData))
         return;
 
-      (memberData as Services.MemberData.Concrete.ConcreteMemberData).PropertyChanged += SingleCheckController_PropertyMemberDataChanged;
+      (memberData as GALVENO.Services.MemberData.Concrete.ConcreteMemberData).PropertyChanged += SingleCheckController_PropertyMemberDataChanged;
     }
 
     /// <summary>
@@ -441,7 +442,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
       if (!(SelectedSingleCheckSection.CheckMember as IMemberAttributes).GetAttribute<GALVENO.Services.MemberData.Concrete.IConcreteMemberData>(out memberData))
         return;
 
-      (memberData as Services.MemberData.Concrete.ConcreteMemberData).PropertyChanged -= SingleCheckController_PropertyMemberDataChanged;
+      (memberData as GALVENO.Services.MemberData.Concrete.ConcreteMemberData).PropertyChanged -= SingleCheckController_PropertyMemberDataChanged;
     }
 
     private void SingleCheckController_PropertyMemberDataChanged(object sender, PropertyChangedEventArgs e)

@@ -38,6 +38,8 @@ using GALVENO.Services.Concrete.ServicePoint;
 using GALVENO.Services.Concrete.Results;
 using GALVENO.UI.Concrete.ServicePoint.ViewModel.SectionExtremeResults;
 using PrideZa.Sentry;
+using Window = System.Windows.Window;
+using Control = System.Windows.Controls.Control;
 
 namespace GALVENO.UI.Concrete.ServicePoint
 {

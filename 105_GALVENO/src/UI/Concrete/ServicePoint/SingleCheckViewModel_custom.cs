@@ -875,7 +875,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
             OnPropertyChanged("SectDataPropVM");
         }
 
-        private void UpdateSelectedReinfLayer(int id)
+        internal void UpdateSelectedReinfLayer(int id)
         {
             IReinforcedSection reinfSection = SelectedSingleCheckSection?.ReinfSection;
             if (reinfSection == null)
@@ -885,7 +885,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
             UpdateViewReinfSection(reinfSection, ConcServicePresentStateEnum.CssReinforcement.ToString(), actSelectedReinfGroup);
         }
 
-        private void UpdateSelectedTendonLayer(int id)
+        internal void UpdateSelectedTendonLayer(int id)
         {
             IReinforcedSection reinfSection = SelectedSingleCheckSection?.ReinfSection;
             if (reinfSection == null)
@@ -895,7 +895,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
             UpdateViewReinfSection(reinfSection, ConcServicePresentStateEnum.CssTendon.ToString(), actSelectedReinfGroup);
         }
 
-        private void UpdateSelectedTendonDuctLayer(int id)
+        internal void UpdateSelectedTendonDuctLayer(int id)
         {
             IReinforcedSection reinfSection = SelectedSingleCheckSection?.ReinfSection;
             if (reinfSection == null)
@@ -905,7 +905,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
             UpdateViewReinfSection(reinfSection, ConcServicePresentStateEnum.CssTendon.ToString(), actSelectedReinfGroup);
         }
 
-        private void UpdateSelectedStirrup(int id)
+        internal void UpdateSelectedStirrup(int id)
         {
             IReinforcedSection reinfSection = SelectedSingleCheckSection?.ReinfSection;
             if (reinfSection == null)
@@ -915,7 +915,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
             UpdateViewReinfSection(reinfSection, ConcServicePresentStateEnum.CssReinforcement.ToString(), actSelectedStirrup);
         }
 
-        private void UpdateSelectedLoopedBarLayer(int id)
+        internal void UpdateSelectedLoopedBarLayer(int id)
         {
             IReinforcedSection reinfSection = SelectedSingleCheckSection?.ReinfSection;
             if (reinfSection == null)
@@ -926,7 +926,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
         }
 
         /// <summary>Selects the cut at the index (none where it is out of range).</summary>
-        private void UpdateSelectedCut(int index)
+        internal void UpdateSelectedCut(int index)
         {
             IReinforcedSection reinfSection = SelectedSingleCheckSection?.ReinfSection;
             if (reinfSection == null || reinfSection.CrossSection == null)
@@ -938,7 +938,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
         }
 
         /// <summary>Selects the joint at the index; -1 selects none.</summary>
-        private void UpdateSelectedJoint(int index)
+        internal void UpdateSelectedJoint(int index)
         {
             IReinforcedSection reinfSection = SelectedSingleCheckSection?.ReinfSection;
             if (reinfSection == null || reinfSection.CrossSection == null)
@@ -950,7 +950,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
         }
 
         /// <summary>Selects the component at the index, or its opening where one is given (-1 for none).</summary>
-        private void UpdateSelectedComponent(int component, int opening)
+        internal void UpdateSelectedComponent(int component, int opening)
         {
             IReinforcedSection reinfSection = SelectedSingleCheckSection?.ReinfSection;
             if (reinfSection == null || reinfSection.CrossSection == null)
