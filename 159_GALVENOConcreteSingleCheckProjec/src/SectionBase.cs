@@ -25,6 +25,8 @@ namespace GALVENO.Concrete.SingleCheckProject
 
 		public int DesignMemberTimeAxisIndex { get; set; }
 
+		public int DesignMemberSpanIndex { get; set; }
+
 		/// <summary>Gets the blocks of each report chapter of the section.</summary>
 		public CheckResultChapterSetting PresentationSetting { get; } = new CheckResultChapterSetting();
 
@@ -36,12 +38,13 @@ namespace GALVENO.Concrete.SingleCheckProject
 		public string CheckMemberName => this.CheckMember?.Name;
 
 		/// <summary>Adds the first extreme of a new section: one set of loads, none given yet.</summary>
-		public void CreateSectionExtreme()
+		public ISectionExtremeBase CreateSectionExtreme()
 		{
 			var extreme = (StandardSectionExtreme)this.CreateExtremeEmpty1D();
 			extreme.Description = "E " + this.SectionExtremes.Count;
 			extreme.Setup.SetCombinationULS(true);
 			extreme.Setup.SetCombinationSLSQuasiPermament(true);
+			return extreme;
 		}
 
 		public ISectionExtremeBase CreateExtremeEmpty1D()

@@ -41,6 +41,12 @@ namespace GALVENO.Concrete.SingleCheckProject
 			set => this.Section.DesignMemberTimeAxisIndex = value;
 		}
 
+		public int DesignMemberSpanIndex
+		{
+			get => this.Section.DesignMemberSpanIndex;
+			set => this.Section.DesignMemberSpanIndex = value;
+		}
+
 		/// <summary>Gets or sets the time of the check on the time axis, in seconds as its time points (a staged section's extremes set it).</summary>
 		public double Time { get; set; }
 

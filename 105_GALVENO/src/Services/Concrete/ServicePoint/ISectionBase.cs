@@ -16,5 +16,8 @@ namespace GALVENO.Services.Concrete.ServicePoint
 
 		/// <summary>Adds an extreme with no loads to the section and gives it back.</summary>
 		ISectionExtremeBase CreateExtremeEmpty1D();
+
+		/// <summary>Adds the section's next extreme, its ULS and quasi-permanent SLS combinations on, and returns it.</summary>
+		ISectionExtremeBase CreateSectionExtreme();
 	}
 }

@@ -25,5 +25,8 @@ namespace GALVENO.Services.Concrete.ServicePoint
 
 		/// <summary>Gets or sets which of the member's time axes (its concrete member data's) the section is checked on.</summary>
 		int DesignMemberTimeAxisIndex { get; set; }
+
+		/// <summary>Gets or sets the index of the design member's span that the section lies in.</summary>
+		int DesignMemberSpanIndex { get; set; }
 	}
 }
