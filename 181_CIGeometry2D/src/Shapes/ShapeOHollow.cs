@@ -8,16 +8,28 @@ namespace CI.Geometry2D
 	/// </summary>
 	public class ShapeOHollow : Region2D
 	{
+		public ShapeOHollow(bool build)
+			: this(0.3, 0.1)
+		{
+		}
+
 		public ShapeOHollow(double radius, double thickness)
+		{
+			SetDimensions(radius, thickness);
+		}
+
+		public double Radius { get; private set; }
+
+		public double Thickness { get; private set; }
+
+		/// <summary>Sets the dimensions and rebuilds the outline and the opening.</summary>
+		public void SetDimensions(double radius, double thickness)
 		{
 			Radius = radius;
 			Thickness = thickness;
 			Outline = ShapeOutline.Circle(new Point(0, 0), radius);
+			Openings.Clear();
 			AddOpening(ShapeOutline.Circle(new Point(0, 0), radius - thickness));
 		}
-
-		public double Radius { get; }
-
-		public double Thickness { get; }
 	}
 }

@@ -8,7 +8,18 @@ namespace CI.Geometry2D
 	/// </summary>
 	public class ShapeU : Region2D
 	{
+		public ShapeU(bool build)
+			: this(0.6, 0.6, 0.15, 0.15, 0.15)
+		{
+		}
+
 		public ShapeU(double width, double height, double bottomThickness, double leftThickness, double rightThickness)
+		{
+			SetDimensions(height, width, bottomThickness, leftThickness, rightThickness);
+		}
+
+		/// <summary>Sets the dimensions (the height first) and rebuilds the outline.</summary>
+		public void SetDimensions(double height, double width, double bottomThickness, double leftThickness, double rightThickness)
 		{
 			B = width;
 			H = height;
@@ -25,14 +36,14 @@ namespace CI.Geometry2D
 				height);
 		}
 
-		public double B { get; }
+		public double B { get; private set; }
 
-		public double H { get; }
+		public double H { get; private set; }
 
-		public double Tb { get; }
+		public double Tb { get; private set; }
 
-		public double Tl { get; }
+		public double Tl { get; private set; }
 
-		public double Tr { get; }
+		public double Tr { get; private set; }
 	}
 }
