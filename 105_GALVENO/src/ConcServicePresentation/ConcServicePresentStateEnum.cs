@@ -85,5 +85,6 @@ namespace GALVENO.ConcServicePresentation
         ResultStrain = 66,
         Undefined = None,
         eFixProject = 67,
+        FireResciStandSecDt2Flex = 68,
     }
 }

@@ -4,6 +4,8 @@ using CI.Geometry2D;
 using GALVENO.Services.NonConformity;
 using GALVENO.Services.Setup;
 using GALVENO.StructModel.Libraries.CrossSection;
+using GALVENO.Services.NonConformity;
+using GALVENO.Services.Setup;
 
 namespace GALVENO.Services.Concrete.ReinforcedSection
 {
@@ -91,5 +93,17 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 
 		/// <summary>Forgets the clone of the section that a calculation keeps, so the next one clones it anew.</summary>
 		void ClearClonedReinfSection();
+
+		/// <summary>Removes the longitudinal layers, stirrups, looped bars, edge covers, tendon layers and duct layers, as flagged.</summary>
+		void DeleteAllReinforcement(bool longReinf, bool stirrups, bool loopedBars, bool covers, bool tendons, bool ducts);
+
+		/// <summary>Lays the layers' bars out anew on the changed cross-section; the covers that name no edge of it go where asked.</summary>
+		void OnChangeCrossSectionData(ICalculationSetup setup, INonConformityInSection nonConformity, bool updateBars, bool updateCovers);
+
+		/// <summary>Drops the sections generated from this one for the calculation.</summary>
+		void DeleteAllGeneratedReinfSection();
+
+		/// <summary>An own copy of a section that stands in a tapered zone, with its reinforcement.</summary>
+		IReinforcedSection ExplodeReinfSectionInTaperedZone();
 	}
 }

@@ -12,6 +12,8 @@ using GALVENO.Services.Setup;
 using GALVENO.StructModel.Libraries.CrossSection;
 using GALVENO.StructModel.Libraries.Material;
 using GALVENO.StructModel.Libraries.Material.ECEN;
+using GALVENO.Services.NonConformity;
+using GALVENO.Services.Setup;
 
 namespace GALVENO.Services.Concrete.ReinforcedSection
 {
@@ -245,6 +247,11 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 
 		public void DeleteAllReinforcement(bool longReinf, bool stirrups, bool loopedBars)
 		{
+			this.DeleteAllReinforcement(longReinf, stirrups, loopedBars, false, false, false);
+		}
+
+		public void DeleteAllReinforcement(bool longReinf, bool stirrups, bool loopedBars, bool covers, bool tendons, bool ducts)
+		{
 			if (longReinf)
 			{
 				this.LongReinf.Groups.Clear();
@@ -258,6 +265,21 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 			if (loopedBars)
 			{
 				this.ShearReinf.LoopedBars.Clear();
+			}
+
+			if (covers)
+			{
+				this.ShearReinf.Covers.Covers.Clear();
+			}
+
+			if (tendons)
+			{
+				this.TendonLayers.Clear();
+			}
+
+			if (ducts)
+			{
+				this.TendonDuctLayers.Clear();
 			}
 
 			this.Modify();
@@ -324,6 +346,40 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 		{
 			// This section keeps no clone of itself: CloneReinfSectionInAngle makes a new one each
 			// time, so there is none to forget.
+		}
+
+		public void OnChangeCrossSectionData(ICalculationSetup setup, INonConformityInSection nonConformity, bool updateBars, bool updateCovers)
+		{
+			if (updateBars)
+			{
+				foreach (IReinfBarsGroupBase group in this.LongReinf.Groups.Concat(this.TendonLayers).Concat(this.TendonDuctLayers))
+				{
+					group.UpdateBarsPositions(this, false, setup, nonConformity);
+				}
+			}
+
+			if (updateCovers && this.CrossSection != null)
+			{
+				// A cover names a component and an edge of its outline; one whose edge is gone goes.
+				foreach (ICssEdgeCover cover in this.ShearReinf.Covers.Covers.ToList())
+				{
+					ICssComponent component = this.CrossSection.Components.FirstOrDefault(c => c.Id == cover.IdCss);
+					if (component?.Geometry?.Outline == null || cover.IndexEdge >= component.Geometry.Outline.Segments.Count)
+					{
+						this.ShearReinf.Covers.Covers.Remove(cover);
+					}
+				}
+			}
+		}
+
+		/// <summary>The section keeps no sections generated from it: the calculation makes its own.</summary>
+		public void DeleteAllGeneratedReinfSection()
+		{
+		}
+
+		public IReinforcedSection ExplodeReinfSectionInTaperedZone()
+		{
+			return this.Clone();
 		}
 	}
 }

@@ -41,6 +41,7 @@ using SyneLin.OpenModel.CrossSection;
 using GALVENO.ServicePoint.Services;
 using GALVENO.StructModel.Libraries.CrossSection;
 using SyneLin.WsLibCssService;
+using Window = System.Windows.Window;
 
 namespace GALVENO.UI.Concrete.ServicePoint
 {
@@ -423,7 +424,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
       if (!(SelectedSingleCheckSection.CheckMember as IMemberAttributes).GetAttribute<GALVENO.Services.MemberData.Concrete.IConcreteMemberData>(out memberData))
         return;
 
-      (memberData as Services.MemberData.Concrete.ConcreteMemberData).PropertyChanged += SingleCheckController_PropertyMemberDataChanged;
+      (memberData as GALVENO.Services.MemberData.Concrete.ConcreteMemberData).PropertyChanged += SingleCheckController_PropertyMemberDataChanged;
     }
 
     /// <summary>
@@ -441,7 +442,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
       if (!(SelectedSingleCheckSection.CheckMember as IMemberAttributes).GetAttribute<GALVENO.Services.MemberData.Concrete.IConcreteMemberData>(out memberData))
         return;
 
-      (memberData as Services.MemberData.Concrete.ConcreteMemberData).PropertyChanged -= SingleCheckController_PropertyMemberDataChanged;
+      (memberData as GALVENO.Services.MemberData.Concrete.ConcreteMemberData).PropertyChanged -= SingleCheckController_PropertyMemberDataChanged;
     }
 
     private void SingleCheckController_PropertyMemberDataChanged(object sender, PropertyChangedEventArgs e)
@@ -638,7 +639,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
       if (param != null)
         type = (ShapeType)param;
 
-      if (IsCSSLicenceReady && type == ConcSection.GeneralCSS)
+      if (IsCSSLicenceReady && type == ShapeType.General)
       {
         // If the user declines the message, nothing happens and no command states are updated.
         if (!Message())
@@ -660,7 +661,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
         // reinforcement has already been removed.
         if (csec != null)
         {
-          SelectedSingleCheckSection.ReinfSection.ShapeType = ConcSection.GeneralCSS;
+          SelectedSingleCheckSection.ReinfSection.ShapeType = ShapeType.General;
           SelectedSingleCheckSection.ReinfSection.CrossSection = csec;
           // The characteristics of the new cross-section are marked for recalculation, and old
           // results are discarded, because they belong to the previous shape.
