@@ -27,7 +27,7 @@ namespace SyneLin.Connections.Data
 		GapContact = Gap,
 		Anchoring = Gap,
 
-		// Names that files of another version give these values (BasePlateLibCmd, ConDataExtend).
+		// Values that files of another version name (BasePlateLibCmd, ConDataExtend): appended, so stored numbers keep theirs.
 		TransferedVelocityBeam = 4,
 		StiffPlate = 5,
 		DirectContactWithColumn = 6,

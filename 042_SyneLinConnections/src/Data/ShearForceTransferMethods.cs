@@ -13,7 +13,7 @@ namespace SyneLin.Connections.Data
     AnchorBending = Anchors,
     ByShearLug = ShearIron,
 
-    // Names that files of another version give these values (BasePlateLibCmd).
+    // Values that files of another version name (BasePlateLibCmd): appended, so stored numbers keep theirs.
     FrictionBetweenPlates = 3,
     ShearIronwork = 4,
 
