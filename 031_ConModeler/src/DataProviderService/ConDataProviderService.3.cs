@@ -113,7 +113,7 @@ namespace ConModeler.DataProviderService
                 connEditorItemAct.GetIOMCheckRes(checkResultsData, out ConnectionCheckRes chektt);
                 // The connection id is set on each check result so the entries in the combined
                 // list can be told apart.
-                chektt.ConnectionID = con.Header.ConnectionID.ToString();
+                chektt.ConnectionID = con.Header.ConnectionID;
                 XmlResult.ConnectionCheckRes.Add(chektt);
             }
 

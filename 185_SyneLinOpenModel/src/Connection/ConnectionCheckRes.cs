@@ -6,7 +6,7 @@ namespace SyneLin.OpenModel.Connection
 	public class ConnectionCheckRes
 	{
 		public string Name { get; set; }
-		public string ConnectionID { get; set; }
+		public System.Guid ConnectionID { get; set; }
 		public OpenMessages Messages { get; set; }
 		public List<CheckResSummary> CheckResSummary { get; set; } = new List<CheckResSummary>();
 		public List<CheckResPlate> CheckResPlate { get; set; } = new List<CheckResPlate>();
