@@ -763,16 +763,6 @@ namespace GALVENO.UI.Concrete.ServicePoint
         
         #endregion object selection
 
-        /// <summary>
-        /// The rotation (radians) of the selected section's cross-section in its drawing, read from its
-        /// presentation attribute; 0 where it has none.
-        /// </summary>
-        public double SelectedSingleCheckSectionLcsRotation()
-        {
-            IPresentationAttribute attribute = (SelectedSingleCheckSection as IMemberAttributes)?.GetAttribute<IPresentationAttribute>();
-            return attribute != null ? attribute.CssRotation : 0.0;
-        }
-
         /// <summary>The section's layer of looped bars that holds the bar; null where none does.</summary>
         private static IShearLoopedBars GetLoopedByLayer(IReinforcedSection reinfSection, IOneLoopedBar loopedBar)
         {

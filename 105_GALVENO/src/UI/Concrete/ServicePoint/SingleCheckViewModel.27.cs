@@ -963,16 +963,6 @@ namespace GALVENO.UI.Concrete.ServicePoint
         }
         #endregion
 
-        /// <summary>
-        /// Rotation of the selected check section's cross-section in the drawings: its presentation
-        /// attribute's, or none where it has none.
-        /// </summary>
-        public double SelectedSingleCheckSectionLcsRotation()
-        {
-            IPresentationAttribute attribute = (SelectedSingleCheckSection as CI.DataModel.IMemberAttributes)?.GetAttribute<IPresentationAttribute>();
-            return attribute != null ? attribute.CssRotation : 0.0;
-        }
-
         internal class ReinfSectVMProvideService
         {
             /// <summary>
