@@ -251,7 +251,10 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
         Detailed,
         LongReport,
         ULS,
-        Layout
+        Layout,
+        // The names under which the single-check window reads the brief and standard report.
+        Short = Brief,
+        ShortDet = Standard
     }
     #endregion ActualReport enums
 }

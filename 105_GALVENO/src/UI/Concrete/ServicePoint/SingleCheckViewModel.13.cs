@@ -652,9 +652,9 @@ namespace GALVENO.UI.Concrete.ServicePoint
       {
         // After the settings are confirmed, the presentation switches to the document that matches
         // the chosen report type.
-        if (Project.ResultPresentationSetting.ActualReportType == ActualReportType.Brief)
+        if (Project.ResultPresentationSetting.ActualReportType == ActualReportType.Short)
           NavigateCommand.Execute(ConcServicePresentStateEnum.BriefDocumentAll);
-        else if (Project.ResultPresentationSetting.ActualReportType == ActualReportType.Standard)
+        else if (Project.ResultPresentationSetting.ActualReportType == ActualReportType.ShortDet)
           NavigateCommand.Execute(ConcServicePresentStateEnum.SummaryDocumentAll);
         else if (Project.ResultPresentationSetting.ActualReportType == ActualReportType.Detailed)
           NavigateCommand.Execute(ConcServicePresentStateEnum.DetailedDocumentAll);
