@@ -853,7 +853,7 @@ namespace GALVENO.ConcServicePresentation.Protocol {
 
       List<Scene2D> sceneList = new List<Scene2D>() { sceneLeft, sceneName };
       Scene2D combine = new Scene2D();
-      combine.AddBlockInsertStack(sceneList, 0, new Point(), -0.003, Scene2D.BlockInsertStack.Orientation.Vertical);
+      combine.AddBlockInsertStack(sceneList, 0, new Point(), -0.003, Scene2D.BlockInsertStack.Orientation.VERTICali);
 
       if (!Directory.Exists(outputDir)) {
         Directory.CreateDirectory(outputDir);

@@ -1173,6 +1173,8 @@ namespace CI.SceneDrw2D
         Vertical,
         Horizontal,
         WCS,
+        // The name under which 105's protocol stacks its blocks one under another.
+        VERTICali = Vertical,
       }
     }
 
