@@ -133,7 +133,7 @@ namespace GALVENO.Analysis
 		/// <summary>The frequent combination under the name 105's EC2 crack width table compares it by.</summary>
 		FREQUENT_SLS_COMBINATION = Frequent,
 		/// <summary>The combinations of 105's single-check window that have no kind here: its load groups' Common and seismic kinds, and the fatigue and earth-pressure checks of its EC2 operations.</summary>
-		Common = CRACK_WIDTH_QUASI_PERMANENT_SLS_COMBINATION + 1,
+		Common = FatigueULS + 1,
 		SeismicTwelfth,
 		HighSeismic,
 		ULSFatigue_EC,
