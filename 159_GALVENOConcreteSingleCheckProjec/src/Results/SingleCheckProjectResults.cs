@@ -36,13 +36,13 @@ namespace GALVENO.Concrete.SingleCheckProject.Results
 			return provider;
 		}
 
-		/// <summary>The results of the section and of each of its extremes that has results.</summary>
 		/// <summary>The results of the section that the model item is (the window reads them by its item).</summary>
 		public IResultInSectionProvider GetResultsInSection(CI.DataModel.IModelItem section, bool create)
 		{
 			return this.GetResultsInSection(section as ISingleCheckSection, create);
 		}
 
+		/// <summary>The results of the section and of each of its extremes that has results.</summary>
 		public IResultInSectionCaseProvider GetResultsInSectionCase(ISingleCheckSection section)
 		{
 			var cases = new ResultInSectionCaseProvider();
@@ -63,7 +63,6 @@ namespace GALVENO.Concrete.SingleCheckProject.Results
 			return cases;
 		}
 
-		/// <summary>Forgets the results of the section and of its extremes.</summary>
 		/// <summary>The results of the section and of its extremes; with create, each gets its provider first.</summary>
 		public IResultInSectionCaseProvider GetResultsInSectionCase(ISingleCheckSection section, bool create)
 		{
@@ -82,6 +81,7 @@ namespace GALVENO.Concrete.SingleCheckProject.Results
 			return this.GetResultsInSectionCase(section);
 		}
 
+		/// <summary>Forgets the results of the section and of its extremes.</summary>
 		public void DeleteSectionResults(ISingleCheckSection section)
 		{
 			this.results.Remove(section);
