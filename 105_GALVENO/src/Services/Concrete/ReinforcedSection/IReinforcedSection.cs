@@ -4,8 +4,6 @@ using CI.Geometry2D;
 using GALVENO.Services.NonConformity;
 using GALVENO.Services.Setup;
 using GALVENO.StructModel.Libraries.CrossSection;
-using GALVENO.Services.NonConformity;
-using GALVENO.Services.Setup;
 
 namespace GALVENO.Services.Concrete.ReinforcedSection
 {

@@ -12,8 +12,6 @@ using GALVENO.Services.Setup;
 using GALVENO.StructModel.Libraries.CrossSection;
 using GALVENO.StructModel.Libraries.Material;
 using GALVENO.StructModel.Libraries.Material.ECEN;
-using GALVENO.Services.NonConformity;
-using GALVENO.Services.Setup;
 
 namespace GALVENO.Services.Concrete.ReinforcedSection
 {
