@@ -65,5 +65,11 @@ namespace GALVENO.Concrete.SingleCheckProject
 		{
 			return this.ReinfSection;
 		}
+
+		public double Position { get; set; }
+
+		public SectionType SectionType { get; set; }
+
+		public FireSectionPosition FireSectionPosition { get; set; }
 	}
 }

@@ -194,5 +194,63 @@ namespace CI.Geometry2D
 		{
 			public Point End { get => segment.EndPoint; set => segment.EndPoint = value; }
 		}
+
+		/// <summary>
+		/// Tells whether two regions have the same geometry: their outlines and openings, in order,
+		/// have segments of the same kinds whose start, middle and end points lie within the
+		/// tolerance.
+		/// </summary>
+		public static bool CompareRegion2DGeometry(IRegion2D first, IRegion2D second, double tolerance)
+		{
+			if (first == null || second == null)
+			{
+				return first == second;
+			}
+
+			var firstLines = new List<IPolyLine2D> { first.Outline };
+			var secondLines = new List<IPolyLine2D> { second.Outline };
+			firstLines.AddRange(first.Openings ?? new List<IPolyLine2D>());
+			secondLines.AddRange(second.Openings ?? new List<IPolyLine2D>());
+			if (firstLines.Count != secondLines.Count)
+			{
+				return false;
+			}
+
+			for (int i = 0; i < firstLines.Count; i++)
+			{
+				IPolyLine2D a = firstLines[i], b = secondLines[i];
+				if (a == null || b == null)
+				{
+					if (a != b)
+					{
+						return false;
+					}
+
+					continue;
+				}
+
+				if (a.Segments.Count != b.Segments.Count || (a.StartPoint - b.StartPoint).Length > tolerance)
+				{
+					return false;
+				}
+
+				Point startA = a.StartPoint, startB = b.StartPoint;
+				for (int j = 0; j < a.Segments.Count; j++)
+				{
+					ISegment2D segA = a.Segments[j], segB = b.Segments[j];
+					if (segA.GetType() != segB.GetType()
+						|| (segA.EndPoint - segB.EndPoint).Length > tolerance
+						|| (segA.GetPointOnSegment(ref startA, 0.5) - segB.GetPointOnSegment(ref startB, 0.5)).Length > tolerance)
+					{
+						return false;
+					}
+
+					startA = segA.EndPoint;
+					startB = segB.EndPoint;
+				}
+			}
+
+			return true;
+		}
 	}
 }

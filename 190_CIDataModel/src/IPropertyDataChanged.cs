@@ -5,7 +5,7 @@ namespace CI.DataModel
 	/// </summary>
 	public interface IPropertyDataChanged
 	{
-		/// <summary>Tells the listeners that the property changed.</summary>
-		void NotifyPropertyChanged(string property);
+		/// <summary>Tells the listeners that the property changed (all of them where none is named).</summary>
+		void NotifyPropertyChanged(string property = null);
 	}
 }

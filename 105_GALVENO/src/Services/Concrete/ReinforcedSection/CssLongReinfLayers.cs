@@ -1,5 +1,6 @@
 using System.Collections.CI.Common;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace GALVENO.Services.Concrete.ReinforcedSection
 {
@@ -12,5 +13,19 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 		public IList<IReinfBarsGroupBase> Groups { get; } = new ObservableList<IReinfBarsGroupBase>();
 
 		public IList<IReinfBarsGroupBase> TimesLayerGroups => this.Groups;
+
+		public bool AllLayersIdenticalDiameter { get; set; }
+
+		public bool AllLayersIdenticalMaterial { get; set; }
+
+		public bool GetAllLayersIdenticalDiameter()
+		{
+			return this.AllLayersIdenticalDiameter && this.Groups.SelectMany(g => g.Bars).Select(b => b.Diameter).Distinct().Count() <= 1;
+		}
+
+		public bool GetAllLayersIdenticalMaterial()
+		{
+			return this.AllLayersIdenticalMaterial && this.Groups.Select(g => g.Material).Distinct().Count() <= 1;
+		}
 	}
 }

@@ -18,5 +18,20 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 		double BaseDistance { get; set; }
 
 		IMaterial Material { get; set; }
+
+		/// <summary>Gets or sets whether the stirrup is taken in the shear check.</summary>
+		bool ShearCheck { get; set; }
+
+		/// <summary>Gets or sets whether the stirrup is taken in the torsion check.</summary>
+		bool TorsionCheck { get; set; }
+
+		/// <summary>Gets or sets whether the stirrup is taken in the check of the joint (interface) shear.</summary>
+		bool JointCheck { get; set; }
+
+		/// <summary>Gets or sets whether the stirrup is taken in the detailing check.</summary>
+		bool Detailing { get; set; }
+
+		/// <summary>Gets or sets the inner diameter of the mandrel the stirrup is bent on (the report's stirrup table reads it by this name).</summary>
+		double InnerDiameterOfMandrel { get; set; }
 	}
 }

@@ -38,5 +38,11 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 		double BarInclXZ { get; set; }
 
 		double BarInclYZ { get; set; }
+
+		/// <summary>Gets or sets the bar's kind for the fatigue check.</summary>
+		FatigueTypeOfReinforcement ReinforcementType { get; set; }
+
+		/// <summary>Gets or sets the diameter of the mandrel the bar is bent on, in bar diameters (the bar editor shows 4 for none).</summary>
+		int MandrelDiameter { get; set; }
 	}
 }

@@ -103,5 +103,8 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 
 		/// <summary>An own copy of a section that stands in a tapered zone, with its reinforcement.</summary>
 		IReinforcedSection ExplodeReinfSectionInTaperedZone();
+
+		/// <summary>Puts the material in place of the one of the id wherever the section uses it (concrete, bars, stirrups, tendons).</summary>
+		void ChangeMaterial(int oldMaterialId, GALVENO.StructModel.Libraries.Material.IMaterial material);
 	}
 }

@@ -23,5 +23,15 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 
 		/// <summary>Gets whether the stirrup is closed: its centre line ends where it starts (the report's stirrup table reads it by this name).</summary>
 		public bool IsClosed => this.Geometry != null && this.Geometry.IsClosed;
+
+		public bool ShearCheck { get; set; }
+
+		public bool TorsionCheck { get; set; }
+
+		public bool JointCheck { get; set; }
+
+		public bool Detailing { get; set; }
+
+		public double InnerDiameterOfMandrel { get; set; }
 	}
 }

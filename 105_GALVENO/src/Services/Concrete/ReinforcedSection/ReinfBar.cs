@@ -60,5 +60,9 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 		public double BarInclXZ { get; set; }
 
 		public double BarInclYZ { get; set; }
+
+		public FatigueTypeOfReinforcement ReinforcementType { get; set; }
+
+		public int MandrelDiameter { get; set; }
 	}
 }

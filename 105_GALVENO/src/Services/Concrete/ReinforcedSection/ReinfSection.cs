@@ -148,7 +148,7 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 					: (ReinfBarsGroupBase)new ReinfBarsGroupSingle(null, copy) { Id = group.Id, Material = group.Material };
 				foreach (IReinfBarBase bar in group.Bars)
 				{
-					newGroup.Bars.Add(new ReinfBar(bar.Diameter, bar.Material, copy) { Id = bar.Id, CentrePoint = matrix.Transform(bar.CentrePoint), BentUpBar = bar.BentUpBar, BentUpDistance = bar.BentUpDistance, BarInclXZ = bar.BarInclXZ, BarInclYZ = bar.BarInclYZ });
+					newGroup.Bars.Add(new ReinfBar(bar.Diameter, bar.Material, copy) { Id = bar.Id, CentrePoint = matrix.Transform(bar.CentrePoint), BentUpBar = bar.BentUpBar, BentUpDistance = bar.BentUpDistance, BarInclXZ = bar.BarInclXZ, BarInclYZ = bar.BarInclYZ, ReinforcementType = bar.ReinforcementType, MandrelDiameter = bar.MandrelDiameter });
 				}
 
 				copy.LongReinf.Groups.Add(newGroup);
@@ -156,7 +156,7 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 
 			foreach (IOneStirrup stirrup in this.ShearReinf.Stirrups)
 			{
-				copy.ShearReinf.Stirrups.Add(new OneStirrup { Id = stirrup.Id, Diameter = stirrup.Diameter, Distance = stirrup.Distance, BaseDistance = stirrup.BaseDistance, Material = stirrup.Material, Geometry = Transform((stirrup as OneStirrup)?.Geometry, matrix) });
+				copy.ShearReinf.Stirrups.Add(new OneStirrup { Id = stirrup.Id, Diameter = stirrup.Diameter, Distance = stirrup.Distance, BaseDistance = stirrup.BaseDistance, Material = stirrup.Material, ShearCheck = stirrup.ShearCheck, TorsionCheck = stirrup.TorsionCheck, JointCheck = stirrup.JointCheck, Detailing = stirrup.Detailing, InnerDiameterOfMandrel = stirrup.InnerDiameterOfMandrel, Geometry = Transform((stirrup as OneStirrup)?.Geometry, matrix) });
 			}
 
 			foreach (IShearLoopedBars looped in this.ShearReinf.LoopedBars)
@@ -378,6 +378,42 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 		public IReinforcedSection ExplodeReinfSectionInTaperedZone()
 		{
 			return this.Clone();
+		}
+
+		public void ChangeMaterial(int oldMaterialId, IMaterial material)
+		{
+			foreach (ICssComponent component in this.CrossSection?.Components ?? Enumerable.Empty<ICssComponent>())
+			{
+				if (component.Material?.Id == oldMaterialId)
+				{
+					component.Material = material;
+				}
+			}
+
+			foreach (IReinfBarsGroupBase group in this.LongReinf.Groups.Concat(this.TendonLayers).Concat(this.TendonDuctLayers))
+			{
+				if (group.Material?.Id == oldMaterialId)
+				{
+					group.Material = material;
+				}
+
+				foreach (IReinfBarBase bar in group.Bars.Where(b => b.Material?.Id == oldMaterialId))
+				{
+					bar.Material = material;
+				}
+			}
+
+			foreach (IOneStirrup stirrup in this.ShearReinf.Stirrups.Where(s => s.Material?.Id == oldMaterialId))
+			{
+				stirrup.Material = material;
+			}
+
+			foreach (IShearLoopedBars looped in this.ShearReinf.LoopedBars.Where(l => l.Material?.Id == oldMaterialId))
+			{
+				looped.Material = material;
+			}
+
+			this.Modify();
 		}
 	}
 }

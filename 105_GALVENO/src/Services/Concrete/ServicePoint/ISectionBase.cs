@@ -19,5 +19,14 @@ namespace GALVENO.Services.Concrete.ServicePoint
 
 		/// <summary>Adds an extreme with the section's first limit states checked and gives it back.</summary>
 		ISectionExtremeBase CreateSectionExtreme();
+
+		/// <summary>Gets or sets the section's position on its member.</summary>
+		double Position { get; set; }
+
+		/// <summary>Gets or sets the kind of the section.</summary>
+		SectionType SectionType { get; set; }
+
+		/// <summary>Gets or sets the section's position for the fire resistance check (columns, walls and base plates).</summary>
+		FireSectionPosition FireSectionPosition { get; set; }
 	}
 }

@@ -77,5 +77,11 @@ namespace GALVENO.StructModel.Structure
 
 		/// <summary>A beam or column checked in its cross-sections (the section check's protocol lists its coupled loads).</summary>
 		CsBeam_Or_Column = 65536,
+
+		/// <summary>A wall of no class (105's section data shows its fire resistance position, as for a column).</summary>
+		WallUnclassificated = 131072,
+
+		/// <summary>A base plate (105's section data shows its fire resistance position, as for a column).</summary>
+		Baseplate = 262144,
 	}
 }

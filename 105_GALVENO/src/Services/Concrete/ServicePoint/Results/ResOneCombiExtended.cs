@@ -16,5 +16,11 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
 
 		/// <summary>Gets the results of the section's components (those of the extremes).</summary>
 		public System.Collections.Generic.IList<GALVENO.Concrete.Results.IResultComponentBase> ComponentResults => Extremes?.ComponentResults;
+
+		/// <inheritdoc/>
+		public System.Collections.Generic.IList<GALVENO.Concrete.Results.IResultComponentBase> ResultTotal => this.ComponentResults;
+
+		/// <inheritdoc/>
+		public CI.Common.PlaneDeformation IniStrainPlane { get; set; } = new CI.Common.PlaneDeformation();
 	}
 }

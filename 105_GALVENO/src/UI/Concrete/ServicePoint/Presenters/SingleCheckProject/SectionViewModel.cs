@@ -635,10 +635,10 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.SingleCheckProject
 
 	                        // Ordinary sections never offer slabs, and slab sections offer only
 	                        // slabs.
-	                        if (section is SingleCheckSection && memberDataNew.MemberType == MemberType.Slab)
+	                        if (section is StandardSection && memberDataNew.MemberType == MemberType.Slab)
 	                            continue;
 
-	                        if (section is SingleCheckSlab && memberDataNew.MemberType != MemberType.Slab)
+	                        if (section is StandardSlab && memberDataNew.MemberType != MemberType.Slab)
 	                            continue;
 
 	                        if (section is StagedSection)

@@ -509,7 +509,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
 		{
 			// With no check member the slab type is Undefined. Otherwise it comes from the
 			// concrete member data attribute.
-			return CheckMember == null ? TwoWaySlabType.Undefined : CheckMember.GetAttribute<Services.MemberData.Concrete.IConcreteMemberData>().TwoWaySlabType;
+			return CheckMember == null ? TwoWaySlabType.Undefined : CheckMember.GetAttribute<GALVENO.Services.MemberData.Concrete.IConcreteMemberData>().TwoWaySlabType;
 		}
 
 		/// <summary>
