@@ -30,7 +30,7 @@ namespace SyneLin.Connections.Topology
 
 			// With no candidate members, or no primary found, the result comes back with no
 			// members filled in.
-			classifiedBeam = parallelBeams.Length != 0 ? FindPrimaryBeam(parallelBeams) : null;
+			classifiedBeam = parallelBeams.Length != 0 ? FindClosestBeam(parallelBeams) : null;
 			if (classifiedBeam == null)
 			{
 				logger.LogInformation("No primary beam detected.");
@@ -38,8 +38,8 @@ namespace SyneLin.Connections.Topology
 			}
 
 			beams = parallelBeams.Where(beam => beam != classifiedBeam).ToList();
-			classifiedBeam.Classification = GetClassification(classifiedBeam);
-			beams?.ForEach(beam => beam.Classification = GetClassification(beam));
+			classifiedBeam.Classification = BuildCssData(classifiedBeam.Beam);
+			beams?.ForEach(beam => beam.Classification = BuildCssData(beam.Beam));
 
 			double alpha = Tools.GetAngle(Tools.GetVector(classifiedBeam.Segments[0].StartPoint, classifiedBeam.Segments[0].EndPoint), new Vector(0d, 0d, 1d));
 			// Folds angles between 90 and 180 degrees back onto 0 to 90, so a member pointing down
@@ -124,7 +124,7 @@ namespace SyneLin.Connections.Topology
 
 			foreach (var beam in beams)
 			{
-				Vector cross = GetPointOnLine(catalogTransform, beam);
+				Vector cross = ProjectDirectionOntoPlane(catalogTransform, beam);
 				IPolyLine3D primaryAxisLine = classifiedBeam.Beam.Axis;
 				// Each member is tried against the D half-axes first, then U1, then U2; the first
 				// match records it and later sets are skipped.
@@ -189,7 +189,7 @@ namespace SyneLin.Connections.Topology
 			transformMatrix = Tools.CreateTransformMatrix(vector, primaryAxis, orientation);
 
 			// Records are ordered by position and numbered from 1; index 0 belongs to the primary.
-			List<(int, string, ClassifiedBeam)> positions = GetBeamPositions(transformMatrix, beams).OrderBy(item => item.Item1).ToList();
+			List<(int, string, ClassifiedBeam)> positions = ClassifyBeams(transformMatrix, beams).OrderBy(item => item.Item1).ToList();
 			beamRecords = new List<(int, int, string, ClassifiedBeam)>(positions.Count);
 			for (int i = 0; i < positions.Count; i++)
 			{
@@ -226,7 +226,7 @@ namespace SyneLin.Connections.Topology
 				var classification = ClassifyBeam(beam);
 				cssData.CssClass = classification.Item1;
 				memberData.BeamId = beam.Beam.Id;
-				var direction = GetConnectionDirection(classifiedBeam, beam);
+				var direction = FindConnectionDirection(classifiedBeam, beam);
 				memberData.ConnectionDirection = direction.Item1;
 				members.Add(memberData);
 			}

@@ -32,7 +32,7 @@ namespace SyneLin.Connections.Topology
             return multiple.Item1?.Clone() as ClassifiedBeam;
         }
 
-        private void CountParallelBeams(List<ClassifiedBeam> vectors, ref (Vector3D referenceDirection, double orthogonalCount) refDir)
+        private void EvaluateDirection(List<ClassifiedBeam> vectors, ref (Vector3D referenceDirection, double orthogonalCount) refDir)
         {
             // A null list compares as false, so nothing is counted.
             for (int i = 0; i < vectors?.Count; i++)
@@ -56,7 +56,7 @@ namespace SyneLin.Connections.Topology
             }
         }
 
-        private Halfaxis SelectDominantHalfaxis(List<(ClassifiedBeam, Halfaxis, bool)> checkedVectors)
+        private Halfaxis IdentifyAxis(List<(ClassifiedBeam, Halfaxis, bool)> checkedVectors)
         {
             Halfaxis checkedHlafAxis = Halfaxis.NotSpecified;
             // A null or empty list yields Halfaxis.NotSpecified.
@@ -132,7 +132,7 @@ namespace SyneLin.Connections.Topology
             return checkedHlafAxis;
         }
 
-        private bool TryAddMatchingBeam(ClassifiedBeam vectorToCheck, Vector3D pickedDir, IPolyLine3D line, List<(Halfaxis, Vector3D)> vectors2, ref List<(ClassifiedBeam, Halfaxis, bool)> checkedVectors)
+        private bool DFOnPlaneForThisBeam(ClassifiedBeam vectorToCheck, Vector3D pickedDir, IPolyLine3D line, List<(Halfaxis, Vector3D)> vectors2, ref List<(ClassifiedBeam, Halfaxis, bool)> checkedVectors)
         {
             var currentDir = line.GetSegment(0).GetDirection().Normalize();
             var compareBeam = vectorToCheck.Beam.BeamLine.GetSegment(0).GetDirection().Normalize();

@@ -15,7 +15,6 @@ namespace ConModeler.ConnectionPlugIn
 	using PrideZa.ConnectionBasicTypes.Data;
 	using ModelChecker;
 	using MessagesForUser;
-	using ConModeler.ConnectionPlugIn.Model.Data;
 	using SyneLin.Connections.Model;
 	using SyneLin.WsBase;
 	using System.Threading;
