@@ -71,5 +71,11 @@ namespace GALVENO.Concrete.SingleCheckProject
 		public SectionType SectionType { get; set; }
 
 		public FireSectionPosition FireSectionPosition { get; set; }
+
+		/// <summary>A section of its own stands in no tapered zone (no built section lies in one): its data holds for it alone.</summary>
+		public double? GetPositionSectionInZone()
+		{
+			return null;
+		}
 	}
 }

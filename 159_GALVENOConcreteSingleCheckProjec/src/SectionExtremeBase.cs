@@ -63,5 +63,11 @@ namespace GALVENO.Concrete.SingleCheckProject
 		{
 			return this.ReinfSection;
 		}
+
+		/// <summary>The section of an extreme stands in no tapered zone: its data holds for it alone.</summary>
+		public double? GetPositionSectionInZone()
+		{
+			return null;
+		}
 	}
 }

@@ -28,5 +28,11 @@ namespace GALVENO.Services.Setup.Concrete
 
 		/// <summary>Gets or sets how concrete in tension is taken in two-way slabs and walls.</summary>
 		TypeOfNoResistanceOfConcreteInTension1D NoResistanceOfConcreteInTension2D { get; set; }
+
+		/// <summary>Gets or sets the step of the normal force between the exported points of an interaction diagram (N; 0: 20 steps over the section's range).</summary>
+		double InteractionDiagramDivision { get; set; }
+
+		/// <summary>Gets or sets how the interaction diagram is exported (the window's export settings).</summary>
+		GALVENO.Services.Concrete.IntDiagram.IntDiagCheckMethod InteractionDiagramExportType { get; set; }
 	}
 }

@@ -139,5 +139,6 @@ namespace GALVENO.Analysis
 		ULSFatigue_EC,
 		ULSFatigue_EN1992_2,
 		ULSPersist_Transient_Earth,
+		USLFundamental,
 	}
 }

@@ -9,6 +9,7 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
         NMy,
         NMz,
         MyMz,
-        EyEz
+        EyEz,
+        Export3D
     }
 }

@@ -19,9 +19,6 @@ namespace GALVENO.Services.Setup.Concrete.Ec2
 		/// <summary>Gets the greatest angle θ of the struts (6.2.3 (2)).</summary>
 		double ThetaMax { get; }
 
-		/// <summary>Gets or sets the step of the normal force between the exported points of an interaction diagram (N; 0: 20 steps over the section's range).</summary>
-		double InteractionDiagramDivision { get; set; }
-
 		/// <summary>Gets γc and γs of the persistent and transient design situations, and whether they differ from the code's.</summary>
 		void GetPersistentMaterialFactors(ref bool userDefined, ref double gammaC, ref double gammaS);
 
@@ -39,9 +36,6 @@ namespace GALVENO.Services.Setup.Concrete.Ec2
 		/// (the German annex's complementary rule); the coefficient's callers read it as their high strength flag.
 		/// </summary>
 		bool? NA_3_1_2_6_NCI_HighStrengthConcrete();
-
-		/// <summary>Gets or sets how the interaction diagram is exported (the window's export settings).</summary>
-		GALVENO.Services.Concrete.IntDiagram.IntDiagCheckMethod InteractionDiagramExportType { get; set; }
 
 		/// <summary>Gets the least strut angle θ (radians) of 6.2.3 (2).</summary>
 		double NA_6_2_3_2_ThetaMin();

@@ -36,5 +36,8 @@ namespace GALVENO.Services.Concrete.ServicePoint
 
 		/// <summary>Gets the time of the check on the section's time axis, in seconds (0 where the section is checked at no particular time).</summary>
 		double Time { get; }
+
+		/// <summary>The relative position of the section in its tapered zone, to which its alternative section data is tied; null where it stands in none.</summary>
+		double? GetPositionSectionInZone();
 	}
 }

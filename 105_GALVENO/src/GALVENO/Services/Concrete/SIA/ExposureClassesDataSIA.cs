@@ -50,5 +50,10 @@ namespace GALVENO.Services.Concrete.SIA
 		{
 			return string.Join(", ", this.ExposureClasses());
 		}
+
+		public object Clone()
+		{
+			return new ExposureClassesDataSIA(this.classes.ToArray());
+		}
 	}
 }

@@ -15,5 +15,8 @@ namespace GALVENO.Services.Concrete.SIA
 
 		/// <summary>The gravest of the classes of corrosion (X0 where none is chosen).</summary>
 		ExposureClassSIA MaxExposureClass();
+
+		/// <summary>A copy of the classes, which a member takes from the project.</summary>
+		object Clone();
 	}
 }

@@ -30,5 +30,8 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
 
 		/// <summary>Gets the kind of section model of the combination's initial state.</summary>
 		ReinfSectModelType ModelTypeIni { get; }
+
+		/// <summary>Gets the result's number among the combinations' results, by which a list selects it.</summary>
+		int Id { get; }
 	}
 }

@@ -9,5 +9,8 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
 	{
 		/// <summary>Gets or sets whether the coefficient was worked out from the section and time (not entered).</summary>
 		public bool Automatic { get; set; }
+
+		/// <summary>Gets or sets the number of the time interval, by which the presentation selects it.</summary>
+		public int Id { get; set; }
 	}
 }

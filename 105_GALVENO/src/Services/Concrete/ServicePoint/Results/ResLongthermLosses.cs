@@ -13,5 +13,8 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
 
 		/// <summary>Gets the denominators, one <see cref="ResTimeIntervalDenominator"/> per interval.</summary>
 		public ResListChecks TimeIntervalsDenominator { get; } = new ResListChecks();
+
+		/// <summary>Gets the elastic losses of each time interval.</summary>
+		public ResListChecks TimeIntervalsElasticLosses { get; } = new ResListChecks();
 	}
 }

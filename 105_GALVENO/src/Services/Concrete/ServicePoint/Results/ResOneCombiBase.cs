@@ -47,5 +47,7 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
 		public ReinfSectModelType ModelTypeTot { get; set; }
 
 		public ReinfSectModelType ModelTypeIni { get; set; }
+
+		public int Id { get; set; }
 	}
 }

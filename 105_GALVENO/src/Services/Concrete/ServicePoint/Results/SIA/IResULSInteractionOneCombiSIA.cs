@@ -13,5 +13,8 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results.SIA
 
 		/// <summary>Gets the check value of shear, torsion and bending together.</summary>
 		double CheckValueShearTorsionAndBending { get; }
+
+		/// <summary>The response of the section (strains and stresses) in the combination, drawn with the interaction.</summary>
+		IResOneCombiBase response { get; }
 	}
 }

@@ -7,5 +7,8 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results.SIA
 	{
 		/// <summary>The result in the combination checked at the angle; with no angle, the decisive one.</summary>
 		IResOneCombiBase GetCombiResultAccAngle(double? checkAngle);
+
+		/// <summary>The result in the decisive combination.</summary>
+		IResULSInteractionOneCombiSIA InteractionExtremeCombi { get; }
 	}
 }

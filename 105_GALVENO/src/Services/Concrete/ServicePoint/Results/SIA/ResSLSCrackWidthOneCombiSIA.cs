@@ -19,5 +19,9 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results.SIA
 
 		/// <summary>Gets or sets the stress the reinforcement is limited to (SIA 262 4.4.2.3).</summary>
 		public double LimitStress { get; set; }
+
+		public CrackWidthRequirementsSIA RequirementsSIA { get; set; }
+
+		public double? Distance { get; set; }
 	}
 }

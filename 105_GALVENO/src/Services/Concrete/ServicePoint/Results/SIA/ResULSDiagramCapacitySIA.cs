@@ -6,5 +6,19 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results.SIA
 	/// </summary>
 	public class ResULSDiagramCapacitySIA : ResULSDiagramCapacity
 	{
+		public ResULSDiagramCapacitySIA()
+		{
+		}
+
+		/// <summary>An empty result of the calculator, to which the results of several extremes are added.</summary>
+		public ResULSDiagramCapacitySIA(System.Guid calculatorId)
+		{
+			this.CalculatorId = calculatorId;
+		}
+
+		public void AddCombiResults(System.Collections.Generic.IEnumerable<IResOneCombiBase> combiResults)
+		{
+			this.CombiResults.AddRange(combiResults);
+		}
 	}
 }

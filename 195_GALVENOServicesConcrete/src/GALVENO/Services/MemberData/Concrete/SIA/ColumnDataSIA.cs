@@ -49,5 +49,14 @@ namespace GALVENO.Services.MemberData.Concrete.SIA
 			get { return typeCalcMaxCurvature; }
 			set { typeCalcMaxCurvature = value; NotifyPropertyChanged(nameof(TypeCalcMaxCurvature)); }
 		}
+
+		private InputValue imperfectionsInput = InputValue.Basic;
+
+		/// <summary>Gets or sets how the imperfections are input: the code's (basic, until the member data page sets another) or the user's (advanced).</summary>
+		public InputValue ImperfectionsInput
+		{
+			get { return imperfectionsInput; }
+			set { imperfectionsInput = value; NotifyPropertyChanged(nameof(ImperfectionsInput)); }
+		}
 	}
 }

@@ -61,5 +61,7 @@ namespace GALVENO.Services.MemberData.Concrete.SIA
 		{
 			get { return columnDataList; }
 		}
+
+		public IReductionRedistributionDataSIA ReductionData { get; set; }
 	}
 }

@@ -10,5 +10,8 @@ namespace GALVENO.Services.MemberData.Concrete.SIA
 
 		/// <summary>Gets or sets how c is given about z.</summary>
 		ValueTypecSia ValueTypeOfcZ { get; set; }
+
+		/// <summary>Gets or sets how the column's imperfections are input: basic (from the code) or advanced (the user's values).</summary>
+		InputValue ImperfectionsInput { get; set; }
 	}
 }

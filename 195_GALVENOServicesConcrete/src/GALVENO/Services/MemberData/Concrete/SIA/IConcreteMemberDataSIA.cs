@@ -19,5 +19,11 @@ namespace GALVENO.Services.MemberData.Concrete.SIA
 
 		/// <summary>Gets whether the final creep coefficient is worked out by the code or given.</summary>
 		InputValue CreepCoeffInfinityValue { get; }
+
+		/// <summary>Gets or sets the exposure classes of the member's concrete.</summary>
+		IExposureClassesDataSIA ExposureClassesData { get; set; }
+
+		/// <summary>Gets the member's redistribution and reduction of its forces (null: none).</summary>
+		IReductionRedistributionDataSIA ReductionData { get; }
 	}
 }
