@@ -85,5 +85,8 @@ namespace GALVENO.Services.MemberData.Concrete
 
 		/// <summary>Gets whether the moment-normal force-curvature diagram of the section is calculated.</summary>
 		bool MNKappaDiagram { get; }
+
+		/// <summary>Gets or sets how the deflection of a beam is checked.</summary>
+		DeflectionCheckType SLSBeamDeflectionCheck { get; set; }
 	}
 }

@@ -8,7 +8,7 @@ namespace GALVENO.Services.MemberData.Concrete
 	/// The calculation setup of a checked member.
 	/// </summary>
 	[Serializable]
-	public class MemberDataCalculationSetup : PersistentBase, IMemberDataCalculationSetup
+	public class MemberDataCalculationSetup : PersistentBase, IMemberDataCalculationSetup, SIA.ICalculationSetupSIA
 	{
 		private MemberType actualMemberType;
 
@@ -335,6 +335,136 @@ namespace GALVENO.Services.MemberData.Concrete
 			{
 				mNKappaDiagramFlag = value;
 				NotifyPropertyChanged(nameof(MNKappaDiagram));
+			}
+		}
+
+		private bool crossSectionCharacteristicsFlag;
+
+		/// <summary>Gets or sets whether the characteristics of the cracked and uncracked section are calculated.</summary>
+		public bool CrossSectionCharacteristics
+		{
+			get { return crossSectionCharacteristicsFlag; }
+			set
+			{
+				crossSectionCharacteristicsFlag = value;
+				NotifyPropertyChanged(nameof(CrossSectionCharacteristics));
+			}
+		}
+
+		private bool concreteCoverFlag;
+
+		/// <summary>Gets or sets whether the concrete cover is checked.</summary>
+		public bool ConcreteCover
+		{
+			get { return concreteCoverFlag; }
+			set
+			{
+				concreteCoverFlag = value;
+				NotifyPropertyChanged(nameof(ConcreteCover));
+			}
+		}
+
+		private bool creepAndShrinkageFlag;
+
+		/// <summary>Gets or sets whether the creep and shrinkage coefficients are calculated.</summary>
+		public bool CreepAndShrinkage
+		{
+			get { return creepAndShrinkageFlag; }
+			set
+			{
+				creepAndShrinkageFlag = value;
+				NotifyPropertyChanged(nameof(CreepAndShrinkage));
+			}
+		}
+
+		private bool linearStressFlag;
+
+		/// <summary>Gets or sets whether the linear stresses of the section are calculated.</summary>
+		public bool LinearStress
+		{
+			get { return linearStressFlag; }
+			set
+			{
+				linearStressFlag = value;
+				NotifyPropertyChanged(nameof(LinearStress));
+			}
+		}
+
+		private bool longTermLossesFlag;
+
+		/// <summary>Gets or sets whether the long term losses of the prestress are calculated.</summary>
+		public bool LongTermLosses
+		{
+			get { return longTermLossesFlag; }
+			set
+			{
+				longTermLossesFlag = value;
+				NotifyPropertyChanged(nameof(LongTermLosses));
+			}
+		}
+
+		private bool designReinforcementFlag;
+
+		/// <summary>Gets or sets whether the reinforcement is designed.</summary>
+		public bool DesignReinforcement
+		{
+			get { return designReinforcementFlag; }
+			set
+			{
+				designReinforcementFlag = value;
+				NotifyPropertyChanged(nameof(DesignReinforcement));
+			}
+		}
+
+		private bool initialStateOfCrossSectionFlag;
+
+		/// <summary>Gets or sets whether the initial state of the section is calculated.</summary>
+		public bool InitialStateOfCrossSection
+		{
+			get { return initialStateOfCrossSectionFlag; }
+			set
+			{
+				initialStateOfCrossSectionFlag = value;
+				NotifyPropertyChanged(nameof(InitialStateOfCrossSection));
+			}
+		}
+
+		private bool redistributionFlag;
+
+		/// <summary>Gets or sets whether the redistribution and reduction of the forces is taken.</summary>
+		public bool Redistribution
+		{
+			get { return redistributionFlag; }
+			set
+			{
+				redistributionFlag = value;
+				NotifyPropertyChanged(nameof(Redistribution));
+			}
+		}
+
+		private bool stateOfCrossSectionFlag;
+
+		/// <summary>Gets or sets whether the state of the section is shown.</summary>
+		public bool StateOfCrossSection
+		{
+			get { return stateOfCrossSectionFlag; }
+			set
+			{
+				stateOfCrossSectionFlag = value;
+				NotifyPropertyChanged(nameof(StateOfCrossSection));
+			}
+		}
+
+		private DeflectionCheckType sLSBeamDeflectionCheck;
+
+		/// <summary>Gets or sets how the deflection of a beam is checked.</summary>
+		public DeflectionCheckType SLSBeamDeflectionCheck
+		{
+			get { return sLSBeamDeflectionCheck; }
+			set
+			{
+				sLSBeamDeflectionCheck = value;
+				NotifyPropertyChanged(nameof(SLSBeamDeflectionCheck));
 			}
 		}
 	}

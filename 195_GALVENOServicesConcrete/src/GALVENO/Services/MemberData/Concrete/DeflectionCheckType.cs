@@ -1,0 +1,16 @@
+namespace GALVENO.Services.MemberData.Concrete
+{
+	/// <summary>
+	/// How the deflection of a beam is checked, as a member's calculation setup holds it
+	/// (<see cref="MemberDataCalculationSetup.SLSBeamDeflectionCheck"/>): not at all, by the basic
+	/// limits, by calculation, in the frequent combination, or switched on by the tendon designer.
+	/// </summary>
+	public enum DeflectionCheckType
+	{
+		NoDeflection,
+		Basic,
+		Calculation,
+		FrequentCombination,
+		Enabled,
+	}
+}
