@@ -32,6 +32,9 @@ namespace SyneLin.Connections.Data
 		StiffPlate = 5,
 		DirectContactWithColumn = 6,
 
+		// A value that 101's first-commit check task names (its anchors' lever arm): appended, a new number.
+		LeverArm = 7,
+
 		// Names that files of another version give these values (ConnEditorItem).
 		Stand_off = Gap,
 	}

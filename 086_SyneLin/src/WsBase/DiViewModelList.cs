@@ -206,5 +206,11 @@ namespace SyneLin.WsBase
             myCollection = null;
             Items.Clear();
         }
+
+        /// <summary>A list over all of the collection's items (101's check task makes its tables so).</summary>
+        public DiViewModelList(IUnityContainer container, IDiWrapperCollection collection)
+            : this(container, collection, null)
+        {
+        }
     }
 }

@@ -166,6 +166,7 @@ namespace ConModeler.ConnectionPlugIn
         {
             SetupWrapper.AnalysisResultsReady = false;
             OnCheckResultsChanged();
+            OnChangedConnItem?.Invoke();
         }
 
         /// <summary>The results of the connection changed: the result tasks read them again.</summary>
@@ -190,6 +191,86 @@ namespace ConModeler.ConnectionPlugIn
         private void OnCheckResultsChanged()
         {
             CheckResultsChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(CheckResultsChanged)));
+        }
+
+        private List<NonconformityVM> myAnalysisNonconformity;
+        private SyneLin.Common.PlugIn.Drawing2DControl myLegendControl;
+
+        /// <summary>Raised when the connection item changes (the geometry view reads its checks again).</summary>
+        public event Action OnChangedConnItem;
+
+        /// <summary>The load effect that the tasks show (the loads list's actual item; its id is the drawing's load case).</summary>
+        public LoadEffectDataVM ActualItemLoadCase
+        {
+            get { return myLoads.ActualItem; }
+            set
+            {
+                myLoads.ActualItem = value;
+                SetupWrapper.ActualIdLoadCase = value == null ? 0 : value.Id;
+                RaisePropertyChanged(nameof(ActualItemLoadCase));
+            }
+        }
+
+        /// <summary>The nonconformities that stopped the analysis (null: none), which the summary shows.</summary>
+        public List<NonconformityVM> AnalysisNonconformity
+        {
+            get { return myAnalysisNonconformity; }
+            set
+            {
+                myAnalysisNonconformity = value;
+                RaisePropertyChanged(nameof(AnalysisNonconformity));
+            }
+        }
+
+        /// <summary>The buckling analysis has results for the drawing's load case (as the DAL last answered).</summary>
+        public bool BucklingAnalysisResultsReady { get; private set; }
+
+        /// <summary>The legend of the check results' picture (made when first asked for, its toolbar hidden).</summary>
+        public SyneLin.Common.PlugIn.Drawing2DControl LegendControl
+        {
+            get
+            {
+                if (myLegendControl == null)
+                {
+                    myLegendControl = new SyneLin.Common.PlugIn.Drawing2DControl();
+                    myLegendControl.SceneControl.ToolbarActions = CI.ControlLibraryWpf.SceneControl2D.ToolbarAction.None;
+                }
+                return myLegendControl;
+            }
+        }
+
+        /// <summary>The summary (the results' nonconformities) is shown again.</summary>
+        public void RaiseSummaryList()
+        {
+            RaisePropertyChanged(nameof(AnalysisNonconformity));
+        }
+
+        /// <summary>The legend of the check task's results is drawn again from the DAL's legend scene.</summary>
+        public void RaiseLegendRegenerate()
+        {
+            TaskCheckVM check = GetChild(TaskIdent.Check.ToString()) as TaskCheckVM;
+            if (check == null || check.CheckResultsDataAll() == null)
+                return;
+            LegendControl.DrawingRegenerate(callback => myService.LegendScene(SetupWrapper.GetValue(), check.Setup.GetValue(), check.CheckResultsDataAll(), callback));
+        }
+
+        /// <summary>Asks the DAL whether the buckling analysis has results; the callback (if any) gets the answer.</summary>
+        public void CheckBucklingAnalysisResultsReady(Action<bool> callback)
+        {
+            myService.BucklingAnalysisResultsReady(SetupWrapper.GetValue(), ready =>
+            {
+                BucklingAnalysisResultsReady = ready;
+                RaisePropertyChanged(nameof(BucklingAnalysisResultsReady));
+                callback?.Invoke(ready);
+            });
+        }
+
+        /// <summary>In the extreme mode of the check task, the actual load case follows the task's actual row.</summary>
+        public void SetCurrentExtremCaseItemData()
+        {
+            TaskCheckVM check = GetChild(TaskIdent.Check.ToString()) as TaskCheckVM;
+            if (check != null && check.Setup.CurrentExtremCaseItemData == (int)CurrentExtremState.Extreme)
+                check.SetActualItemLoadCase();
         }
     }
 }

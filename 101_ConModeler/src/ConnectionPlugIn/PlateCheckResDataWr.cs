@@ -29,5 +29,8 @@ namespace ConModeler.ConnectionPlugIn
 		public double Gammash { get { return myValue.Gammash; } }
 
 		public double MaterialFyGammaOv { get { return myValue.MaterialFyGammaOv; } }
+
+		/// <summary>The ids of the plate's entities in the scene (the check task finds a picked plate's row by them).</summary>
+		public System.Collections.Generic.IList<int> Items { get { return myValue.Items; } }
 	}
 }

@@ -3494,7 +3494,7 @@ namespace ConModeler.ConnectionPlugIn
 
 		internal void OnEntitySelected(CMEntityInfo entity)
 		{
-			if (entity.EntityType == ConnectionPlugIn.DataContract.EntityType.PlateGeometry)
+			if (entity.EntityType == ConModeler.ConnectionPlugIn.DataContract.EntityType.PlateGeometry)
 			{
 				SelectedTable = CheckSetupData.TypeTable.PlasticStrains;
 
@@ -3517,7 +3517,7 @@ namespace ConModeler.ConnectionPlugIn
 					}
 				}
 			}
-			else if(entity.EntityType == ConnectionPlugIn.DataContract.EntityType.Weld)
+			else if(entity.EntityType == ConModeler.ConnectionPlugIn.DataContract.EntityType.Weld)
 			{
 				// In this analysis mode a selected weld is looked up in the fatigue weld table,
 				// which holds more elements, instead of the ordinary weld table.
@@ -3579,7 +3579,7 @@ namespace ConModeler.ConnectionPlugIn
 					}
 				}
 			}
-			else if (entity.EntityType == ConnectionPlugIn.DataContract.EntityType.BoltGrid)
+			else if (entity.EntityType == ConModeler.ConnectionPlugIn.DataContract.EntityType.BoltGrid)
 			{
 				if (Owner.Wrapper.HeaderData.AnalysisCheck == ConnectionHeaderData.AnalysisCheckType.CHECK_BUCKLING)
 				{
@@ -3658,7 +3658,7 @@ namespace ConModeler.ConnectionPlugIn
 					}
 				}
 			}
-			else if (entity.EntityType == ConnectionPlugIn.DataContract.EntityType.Bolt)
+			else if (entity.EntityType == ConModeler.ConnectionPlugIn.DataContract.EntityType.Bolt)
 			{
 
 				if (Owner.Wrapper.HeaderData.AnalysisCheck == ConnectionHeaderData.AnalysisCheckType.CHECK_BUCKLING)
@@ -3750,7 +3750,7 @@ namespace ConModeler.ConnectionPlugIn
 					}
 				}
 			}
-			else if (entity.EntityType == ConnectionPlugIn.DataContract.EntityType.Block)
+			else if (entity.EntityType == ConModeler.ConnectionPlugIn.DataContract.EntityType.Block)
 			{
 				SelectedTable = CheckSetupData.TypeTable.ConcreteBlocks;
 
@@ -3770,7 +3770,7 @@ namespace ConModeler.ConnectionPlugIn
 				}
 
 			}
-			else if (entity.EntityType == ConnectionPlugIn.DataContract.EntityType.FatigueEvaluationData )
+			else if (entity.EntityType == ConModeler.ConnectionPlugIn.DataContract.EntityType.FatigueEvaluationData )
 			{
 				// selection fatigue utilization table from highlight
 				SelectedTable = CheckSetupData.TypeTable.Fatigues;
@@ -3785,7 +3785,7 @@ namespace ConModeler.ConnectionPlugIn
 				}
 			}
 
-			else if (entity.EntityType == ConnectionPlugIn.DataContract.EntityType.FatigueEvaluationDataForSection)
+			else if (entity.EntityType == ConModeler.ConnectionPlugIn.DataContract.EntityType.FatigueEvaluationDataForSection)
 			{
 				// selection fatigue utilization table from highlight
 				SelectedTable = CheckSetupData.TypeTable.FatiguesSection;

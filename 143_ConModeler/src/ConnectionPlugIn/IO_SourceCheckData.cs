@@ -78,6 +78,20 @@ public class CheckSetupData
         TimberBolts,
         CRTblock,
         Stiffness,
+
+        // Values that 101's check task (TaskCheckVM) and its check views name: appended, so stored numbers keep theirs.
+        Utilisation,
+        PreBolts,
+        Anchors,
+        ConcreteBlocks,
+        BasePlate,
+        LocalDeformation,
+        PlasticStrains,
+        Fatigues,
+        FatiguesSection,
+        FatiguesBolt,
+        FatiguesAnchor,
+        FingerParams,
     }
 
     public enum TypeBoltTable

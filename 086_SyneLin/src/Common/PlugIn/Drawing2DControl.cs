@@ -44,5 +44,14 @@ namespace SyneLin.Common.PlugIn
 
             ContextMenu.Items.Add(item);
         }
+
+        /// <summary>
+        /// Draws again: the provider makes the scene (101's check task asks its DAL for the check's
+        /// detail picture) and hands it to the callback, which shows it.
+        /// </summary>
+        public void DrawingRegenerate(System.Action<System.Action<CI.SceneDrw2D.Scene2D>> provider)
+        {
+            provider(scene => SceneControl.UpdateScene(scene));
+        }
     }
 }

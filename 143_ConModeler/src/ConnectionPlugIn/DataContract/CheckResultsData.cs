@@ -32,7 +32,14 @@ namespace ConModeler.ConnectionPlugIn.DataContract
         eWeld = 22,
 
         // Values that files of another version name (TaskGeometryVM): appended, so stored numbers keep theirs.
-        Operation = 23
+        Operation = 23,
+
+        // Values that 101's first-commit check task names (its selection of a table's row by the picked entity): appended.
+        PlateGeometry = 24,
+        FatigueEvaluationDataForSection = 25,
+        FatigueEvaluationData = 26,
+        BoltGrid = 27,
+        Block = 28
     }
 
     /// <summary>

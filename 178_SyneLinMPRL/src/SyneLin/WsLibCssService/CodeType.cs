@@ -174,6 +174,8 @@ namespace SyneLin.WsLibCssService
 		ANSI_AISC_360_10_2006,
 		AISC_360_10_LRFD,
 		/// <summary>The Eurocode, as 101's MainController asks a settings file's code (its default unit system).</summary>
-		European
+		European,
+		/// <summary>The Russian code, as 101's check task tells it (IsSnip).</summary>
+		SnipRu
 	}
 }

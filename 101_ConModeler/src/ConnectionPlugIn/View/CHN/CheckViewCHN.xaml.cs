@@ -9,8 +9,8 @@ using System.ComponentModel;
 using SyneLin.Controls;
 using System.Windows.Media;
 using Telerik.Windows.Controls;
-using PrideZa.ConDesignBrowserUI.ViewModel.CHN;
-using PrideZa.Public.CheckSetupData;
+// using PrideZa.ConDesignBrowserUI.ViewModel.CHN;
+// using PrideZa.Public.CheckSetupData;
 
 namespace ConModeler.ConnectionPlugIn.View.CHN
 {

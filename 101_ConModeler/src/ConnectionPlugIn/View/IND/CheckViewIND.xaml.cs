@@ -7,7 +7,7 @@ namespace ConModeler.ConnectionPlugIn.View.IND
     using Telerik.Windows;
     using Telerik.Windows.Controls;
     using Telerik.Windows.Controls.GridView;
-    using Telerik.Windows.Controls.TabControl;
+    // using Telerik.Windows.Controls.TabControl;
 
     /// <summary>
     /// Interaction logic for CheckViewIND.xaml
