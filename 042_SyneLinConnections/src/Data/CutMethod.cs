@@ -15,6 +15,9 @@ namespace SyneLin.Connections.Data
 		BeamBeam = 8,
 		BevelPrepartionFlanges = 9,
 		SurfaceAllowCut = 10,
-		Cut = 11
+		Cut = 11,
+
+		// A value that 101's first-commit weld row names (a flame cut with an IV edge, read back by its name): appended.
+		Flame_cutting__IV_edge_with_a___10_mm = 12
 	}
 }

@@ -308,5 +308,8 @@ namespace SyneLin.Common
         {
             OnChanged?.Invoke(this, new DiCollectionChangedArgs(action, id));
         }
+
+        /// <summary>The ids of the items.</summary>
+        public IEnumerable<int> Keys => myWrappers.Keys;
     }
 }

@@ -71,5 +71,8 @@ namespace SyneLin.Common
 
         /// <summary>The item with the id changed: the change is raised.</summary>
         void CanUpdate(int id);
+
+        /// <summary>The ids of the items (101's check task asks whether a row's id stands among them).</summary>
+        IEnumerable<int> Keys { get; }
     }
 }

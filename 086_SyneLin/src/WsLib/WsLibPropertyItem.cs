@@ -567,5 +567,11 @@ namespace SyneLin.WsLib
                 }
             }
         }
+
+        /// <summary>Tells a property's change, the property named by an expression (101's weld rows: <c>OnPropertyChanged(() => Size)</c>).</summary>
+        protected void OnPropertyChanged<T>(System.Linq.Expressions.Expression<Func<T>> property)
+        {
+            OnPropertyChanged(((System.Linq.Expressions.MemberExpression)property.Body).Member.Name);
+        }
     }
 }

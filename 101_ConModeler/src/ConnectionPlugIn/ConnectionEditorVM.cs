@@ -265,6 +265,49 @@ namespace ConModeler.ConnectionPlugIn
             });
         }
 
+        /// <summary>The design task (the operations of the connection).</summary>
+        public TaskDesignVM DesignVM => GetChild<TaskDesignVM>(TaskIdent.Design.ToString());
+
+        /// <summary>What the 3D scene presents of the results; a change draws the scene again.</summary>
+        public eSelectedPresentation SelectedPresentation
+        {
+            get { return SetupWrapper.Data.SelectedPresentation; }
+            set
+            {
+                if (SetupWrapper.Data.SelectedPresentation == value)
+                    return;
+                SetupWrapper.Data.SelectedPresentation = value;
+                RaisePropertyChanged(nameof(SelectedPresentation));
+                RaiseMainSceneRegenerate();
+            }
+        }
+
+        /// <summary>An item of the connection changed: the scene is drawn again, then the callback runs.</summary>
+        public void ItemChangedSceneRegenerate(Action callback)
+        {
+            SetupWrapper.SceneAction = eSceneAction.Refresh;
+            RaiseMainSceneRegenerate();
+            callback?.Invoke();
+        }
+
+        /// <summary>The 3D view is emptied, then the callback runs.</summary>
+        public void Scene3DClean(Action callback)
+        {
+            Eyeshot.Viewport.Clear();
+            callback?.Invoke();
+        }
+
+        /// <summary>The member and the bending moment that the capacity design of the connection is made for (the DAL's answers).</summary>
+        public void GetCapacityDesignProperty(out int beamId, out double beamMy)
+        {
+            int id = 0;
+            double my = 0.0;
+            myService.GetCapacityDesignPropertyBeam(b => id = b);
+            myService.GetCapacityDesignPropertyMy(m => my = m);
+            beamId = id;
+            beamMy = my;
+        }
+
         /// <summary>In the extreme mode of the check task, the actual load case follows the task's actual row.</summary>
         public void SetCurrentExtremCaseItemData()
         {

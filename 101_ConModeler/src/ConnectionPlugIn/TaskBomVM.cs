@@ -366,7 +366,7 @@ namespace ConModeler.ConnectionPlugIn
     public ReportStatusWr() : base(UrClientType.Isolated)
     {
     }
-    public TypeReport TypeReport { get { return GetProperty<TypeReport>(); } set { SetProperty(value); } }
+    public TypeReport TypeReport { get { return GetProperty<TypeReport>(nameof(TypeReport)); } set { SetProperty(nameof(TypeReport), value); } }
 
   }
 
