@@ -54,5 +54,15 @@ namespace SyneLin.WsLibCssClient
         {
             return myValue.Clone();
         }
+
+        /// <summary>
+        /// Takes the section's new library data (101's editor changes a property of a section so) and
+        /// tells the holding collection and the bound views.
+        /// </summary>
+        public void OnUpdate(SyneLin.WsLib.LibItemData property)
+        {
+            myValue.WriteData(property);
+            ManageChange();
+        }
     }
 }

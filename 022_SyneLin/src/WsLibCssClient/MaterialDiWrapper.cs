@@ -63,5 +63,8 @@ namespace SyneLin.WsLibCssClient
         {
             ManageChange();
         }
+
+        /// <summary>The design code of the material's MPRL entry (101's editor takes a default material of the same code).</summary>
+        public CodeType CodeType => myValue.IdMprl?.CountryCode ?? default(CodeType);
     }
 }

@@ -11,6 +11,8 @@ namespace SyneLin.Connections.Data
 
 		// Values that files of another version name (SegmentLibCmd): appended, so stored numbers keep theirs.
 		NonAligned = 3,
-		AlignedToPlate = 4
+		AlignedToPlate = 4,
+		// Values that 101's first-commit ConnectionEditorWr names (its copy of a member's operation): appended, so stored numbers keep theirs.
+		Straight = 5
 	}
 }

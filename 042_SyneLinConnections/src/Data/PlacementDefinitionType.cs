@@ -13,6 +13,9 @@ namespace SyneLin.Connections.Data
         // Values that files of another version name (SegmentLibCmd): appended, so stored numbers keep theirs.
         Rotations = 4,
         Vector = 5,
-        AxisLcs = 6
+        AxisLcs = 6,
+        // Values that 101's first-commit ConnectionEditorWr names (its copy of a member's operation): appended, so stored numbers keep theirs.
+        ReferenceLine1 = 7,
+        ChangeLength = 8
     }
 }

@@ -21,6 +21,8 @@ namespace SyneLin.Connections.Data
         ClankWise = 11,
 
         // Values that files of another version name (ConnectorGridCmd): appended, so stored numbers keep theirs.
-        Top = 12
+        Top = 12,
+        // Values that 101's first-commit ConnectionEditorWr names (its copy of a member's operation): appended, so stored numbers keep theirs.
+        INTERNAL = 13
     }
 }

@@ -11,6 +11,12 @@ namespace SyneLin.Connections.PDesign
     [EnumMember]
     Initdesign,
     [EnumMember]
-    Predesign
+    Predesign,
+
+    // Values that 101's first-commit design task names (the pre-design of an operation): appended.
+    [EnumMember]
+    OneWithHighestPriority,
+    [EnumMember]
+    ValidValues
   }
 }

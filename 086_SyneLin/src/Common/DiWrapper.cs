@@ -246,5 +246,14 @@ namespace SyneLin.Common
 
         /// <summary>The units the item's library values are shown in (101's BeamVM, OpCommandVM and DissipativeItemVM hand them to the item's library command).</summary>
         public IDictionary<int, IUnitData> Unit => Units.LibraryI;
+
+        /// <summary>
+        /// The item takes the values of the data (an item of its kind); the caller then tells the
+        /// change with <see cref="CanUpdate"/> (101's editor rewrites a bolt assembly and the code setup so).
+        /// </summary>
+        public void RewriteFrom(object data)
+        {
+            Copy((T)data, myValue);
+        }
     }
 }

@@ -212,5 +212,8 @@ namespace SyneLin.WsBase
             : this(container, collection, null)
         {
         }
+
+        /// <summary>Shows the view models of all the collection's items again (101's design task refreshes its lists so).</summary>
+        public void Refresh() => Update();
     }
 }

@@ -275,7 +275,7 @@ namespace ConModeler.ConnectionPlugIn
             if (((TaskCheckVM)myOwner.ChildTasks[TaskIdent.Check]).Setup.CurrentExtremCaseItemData == 1)
             {
                 ((TaskCheckVM)myOwner.ChildTasks[TaskIdent.Check]).Setup.CurrentExtremCaseItemData = 0;
-                ((TaskCheckVM)myOwner.ChildTasks[TaskIdent.Check]).GetDesignCheckResults();
+                ((TaskCheckVM)myOwner.ChildTasks[TaskIdent.Check]).GetDesignCheckResults(null);
                 myOwner.OnRefreshResults();
             }
             int indexLoadCase = ((TaskCheckVM)myOwner.ChildTasks[TaskIdent.Check]).PlateExtremIdLoadCase();
@@ -666,10 +666,10 @@ namespace ConModeler.ConnectionPlugIn
                                 {
                                     //add material if not in wrapper.materials
 
-                                    if (myOwner.Wrapper.Materials.List.FirstOrDefault(m => m.MatType == MaterialType.Steel) == null)
+                                    if (myOwner.Wrapper.Materials.List.FirstOrDefault(m => m.MatType == SyneLin.WsLibCssService.MaterialType.Steel) == null)
                                     {
                                         myOwner.Wrapper.Recorder.Open(TaskTable.TransactionID(TaskIdent.Model, "AddMat"));
-                                        myOwner.Wrapper.AddMaterial(myOwner.Wrapper.GetDefaultMaterial(MaterialType.Steel), false);
+                                        myOwner.Wrapper.AddMaterial(myOwner.Wrapper.GetDefaultMaterial(SyneLin.WsLibCssService.MaterialType.Steel), false);
                                         myOwner.Wrapper.Recorder.Save(false, matRes =>
                                         {
                                             DoApplyTemplate(templateFileName);

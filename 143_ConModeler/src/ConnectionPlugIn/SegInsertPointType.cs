@@ -26,6 +26,8 @@ namespace ConModeler.ConnectionPlugIn
         /// Rod is 96, which sets bits 5 and 6 and overlaps neither the position bits nor the load
         /// bits.
         /// </summary>
-        Rod = 96
+        Rod = 96,
+        // A value that 101's first-commit ConnectionEditorWr names: appended, on a bit of its own.
+        CenterOfCrossSection = 128
     }
 }
