@@ -23,6 +23,7 @@ using CI.Common;
 using ConModeler.DataProviderService;
 using Prism.Commands;
 using Unity;
+using SyneLin.IdeaProject;
 
 namespace ConModeler.ConnectionPlugIn
 {

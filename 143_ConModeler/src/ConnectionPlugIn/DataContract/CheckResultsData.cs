@@ -39,7 +39,11 @@ namespace ConModeler.ConnectionPlugIn.DataContract
         FatigueEvaluationDataForSection = 25,
         FatigueEvaluationData = 26,
         BoltGrid = 27,
-        Block = 28
+        Block = 28,
+
+        // Values that 101's first-commit loads task names (a picked member or internal force): appended.
+        BEAM = 29,
+        INTERNAL_FORCES = 30
     }
 
     /// <summary>
