@@ -11,7 +11,7 @@ namespace CI.Mathematics
 
 		public static double DaysToSystem(double days) => days * SecondsPerDay;
 
-		public static double SystemToDays(double seconds) => seconds / SecondsPerDay;
+		public static double SystemToDays(this double seconds) => seconds / SecondsPerDay;
 
 		public static double YearsToSystem(double years) => DaysToSystem(years * DaysPerYear);
 

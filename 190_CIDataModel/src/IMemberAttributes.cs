@@ -25,5 +25,9 @@ namespace CI.DataModel
 		/// <summary>Gets the attributes of the type.</summary>
 		IEnumerable<T> GetAttributesOfType<T>()
 			where T : class;
+
+		/// <summary>Gets the attribute of the type; tells whether there is one.</summary>
+		bool GetAttribute<T>(out T attribute)
+			where T : class;
 	}
 }

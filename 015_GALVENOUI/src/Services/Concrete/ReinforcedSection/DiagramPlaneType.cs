@@ -9,6 +9,8 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
         NMy,
         NMz,
         MyMz,
-        EyEz
+        EyEz,
+        MN_N,
+        Precise
     }
 }

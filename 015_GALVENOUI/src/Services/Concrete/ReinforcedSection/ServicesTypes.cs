@@ -241,7 +241,8 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
     public enum FatigueCombi
 	{
 		Fatigue,
-		FatigueCyclic
+		FatigueCyclic,
+		CombiULSFatigueStrain
 	}
 	public enum ActualReportType
     {

@@ -458,5 +458,8 @@ namespace GALVENO.Services.Setup.Concrete.Ec2
 			this.values[(int)SetupValue.InteractionDiagramCurveResolution] = new SetupValueEc<double>((int)SetupValue.InteractionDiagramCurveResolution, 10);
 			this.values[(int)SetupValue.InteractionDiagramSeekerGap] = new SetupValueEc<double>((int)SetupValue.InteractionDiagramSeekerGap, 1.0);
 		}
+
+		/// <inheritdoc/>
+		public Setup2Values<bool, GALVENO.Services.Concrete.StrutAngleMethod> StrutAngleOptimalization { get; set; } = new Setup2Values<bool, GALVENO.Services.Concrete.StrutAngleMethod>();
 	}
 }

@@ -60,5 +60,8 @@ namespace GALVENO.Services.Setup.Concrete.Ec2
 
 		/// <summary>Gets the least anchorage of links, 8.5: whether the user gives it, its multiple of the diameter and its least length (m).</summary>
 		Setup3Values<bool, double, double> MinAnchLenShear { get; }
+
+		/// <summary>Gets whether the strut angle θ is optimised (6.2.3), and to which end of its range (the window's switch and the code values' row).</summary>
+		Setup2Values<bool, GALVENO.Services.Concrete.StrutAngleMethod> StrutAngleOptimalization { get; }
 	}
 }

@@ -58,5 +58,13 @@ namespace GALVENO.StructModel.StructuralElements
 			copy.attributes = new List<object>(this.attributes);
 			return copy;
 		}
+
+		/// <inheritdoc/>
+		public bool GetAttribute<T>(out T attribute)
+			where T : class
+		{
+			attribute = this.GetAttribute<T>();
+			return attribute != null;
+		}
 	}
 }

@@ -65,5 +65,13 @@ namespace GALVENO.StructModel.Structure
 		public interface ICheckZone : IModelItem, IMemberAttributes
 		{
 		}
+
+		/// <inheritdoc/>
+		public bool GetAttribute<T>(out T attribute)
+			where T : class
+		{
+			attribute = this.GetAttribute<T>();
+			return attribute != null;
+		}
 	}
 }

@@ -15,5 +15,8 @@ namespace GALVENO.Services.Concrete.Ec2
 
 		/// <summary>Gets or sets whether geometric imperfections are taken into account at the serviceability limit state.</summary>
 		bool GeometricImperfectionsSLS { get; set; }
+
+		/// <summary>Gets or sets how the imperfections of the column are input (the basic page or the user's values).</summary>
+		InputValue ImperfectionsInput { get; set; }
 	}
 }

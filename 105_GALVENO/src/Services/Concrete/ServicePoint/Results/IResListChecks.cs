@@ -16,5 +16,8 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
 
 		/// <summary>The combination checked at the angle (the decisive one where no angle is given), of the calculation kind where one is given.</summary>
 		IResOneCombiBase GetCombiAccAngle(double? checkAngle, CalculationType? type = null);
+
+		/// <summary>The combination of the number (<see cref="IResOneCombiBase.Id"/>); null where none has it.</summary>
+		IResOneCombiBase GetCombiAccId(int id);
 	}
 }

@@ -30,5 +30,8 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
 
 		/// <summary>Gets the kind of section model of the combination's initial state.</summary>
 		ReinfSectModelType ModelTypeIni { get; }
+
+		/// <summary>Gets the result's number, by which the window's combination and time interval lists pick it.</summary>
+		int Id { get; }
 	}
 }

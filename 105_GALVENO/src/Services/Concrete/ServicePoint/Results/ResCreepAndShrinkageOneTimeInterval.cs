@@ -9,5 +9,8 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
 	{
 		/// <summary>Gets or sets whether the coefficient was worked out from the section and time (not entered).</summary>
 		public bool Automatic { get; set; }
+
+		/// <summary>Gets or sets the interval's number, by which the window's graph picks it.</summary>
+		public int Id { get; set; }
 	}
 }

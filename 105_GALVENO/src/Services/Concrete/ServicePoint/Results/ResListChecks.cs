@@ -68,5 +68,16 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
 
 			return this.CombiResults.Where(c => c.Check == type.Value && (checkAngle == null || (c.CheckAngle.HasValue && System.Math.Abs(c.CheckAngle.Value - checkAngle.Value) < 1e-6))).OrderByDescending(c => c.CheckValue).FirstOrDefault();
 		}
+
+		public IResOneCombiBase GetCombiAccId(int id)
+		{
+			return this.CombiResults.FirstOrDefault(c => c.Id == id);
+		}
+
+		/// <summary>Adds the results of combinations (those of several extremes merged into one check).</summary>
+		public void AddCombiResults(IEnumerable<IResOneCombiBase> combiResults)
+		{
+			this.CombiResults.AddRange(combiResults);
+		}
 	}
 }

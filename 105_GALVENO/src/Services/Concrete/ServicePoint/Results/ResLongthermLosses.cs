@@ -13,5 +13,8 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
 
 		/// <summary>Gets the denominators, one <see cref="ResTimeIntervalDenominator"/> per interval.</summary>
 		public ResListChecks TimeIntervalsDenominator { get; } = new ResListChecks();
+
+		/// <summary>Gets the strains and stresses of the section at each interval, one <see cref="ResTimeIntervalElasticLosses"/> per interval.</summary>
+		public ResListChecks TimeIntervalsElasticLosses { get; } = new ResListChecks();
 	}
 }

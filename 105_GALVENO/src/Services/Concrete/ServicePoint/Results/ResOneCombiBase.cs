@@ -47,5 +47,8 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
 		public ReinfSectModelType ModelTypeTot { get; set; }
 
 		public ReinfSectModelType ModelTypeIni { get; set; }
+
+		/// <inheritdoc/>
+		public int Id { get; set; }
 	}
 }

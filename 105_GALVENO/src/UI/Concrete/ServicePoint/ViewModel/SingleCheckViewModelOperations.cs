@@ -10,6 +10,7 @@ using GALVENO.ConcServicePresentation;
 using GALVENO.ConcServicePresentation.Presenters.ProjectDataPresentation;
 using GALVENO.Concrete.SingleCheckProject;
 using GALVENO.Concrete.SingleCheckProject.Protocol;
+using GALVENO.Concrete.ReinforcedSection.Proxy;
 using CI.ControlLibraryWpf;
 using CI.ControlLibraryWpf.WpfPresenterScene2D;
 using CI.DataModel;
@@ -1284,7 +1285,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel
         /// Draws all combinations of a result list into one set of diagrams. It needs a result that
         /// is also an IResListChecks.
         /// </summary>
-        protected void UpdateViewSectionsResultsDiagramBase(ISingleCheckSection section, IResOneCombiBase results)
+        protected void UpdateViewSectionsResultsDiagramBase(ISingleCheckSection section, IResultCheckBase results)
         {
             GALVENO.Services.Concrete.ServicePoint.Results.IResListChecks resultsFails = results as GALVENO.Services.Concrete.ServicePoint.Results.IResListChecks;
             if (section == null || results == null || resultsFails == null)

@@ -85,5 +85,38 @@ namespace GALVENO.Services.MemberData.Concrete
 
 		/// <summary>Gets whether the moment-normal force-curvature diagram of the section is calculated.</summary>
 		bool MNKappaDiagram { get; }
+
+		/// <summary>Gets or sets how the deflection of a beam or slab is checked.</summary>
+		DeflectionCheckType SLSBeamDeflectionCheck { get; set; }
+
+		/// <summary>Gets whether the shear between the web and the flanges is checked.</summary>
+		bool ULSLateralShear { get; }
+
+		/// <summary>Gets whether the concrete cover is checked.</summary>
+		bool ConcreteCover { get; }
+
+		/// <summary>Gets whether the creep and shrinkage of the concrete are worked out.</summary>
+		bool CreepAndShrinkage { get; }
+
+		/// <summary>Gets whether the characteristics of the cross-section are worked out.</summary>
+		bool CrossSectionCharacteristics { get; }
+
+		/// <summary>Gets whether the reinforcement is designed.</summary>
+		bool DesignReinforcement { get; }
+
+		/// <summary>Gets whether the initial state of the cross-section is worked out.</summary>
+		bool InitialStateOfCrossSection { get; }
+
+		/// <summary>Gets whether the linear stresses are worked out.</summary>
+		bool LinearStress { get; }
+
+		/// <summary>Gets whether the long-term losses are worked out.</summary>
+		bool LongTermLosses { get; }
+
+		/// <summary>Gets whether the redistribution of moments is checked.</summary>
+		bool Redistribution { get; }
+
+		/// <summary>Gets whether the state of the cross-section is worked out.</summary>
+		bool StateOfCrossSection { get; }
 	}
 }

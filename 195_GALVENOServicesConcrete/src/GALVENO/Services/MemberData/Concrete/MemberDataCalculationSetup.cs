@@ -8,7 +8,7 @@ namespace GALVENO.Services.MemberData.Concrete
 	/// The calculation setup of a checked member.
 	/// </summary>
 	[Serializable]
-	public class MemberDataCalculationSetup : PersistentBase, IMemberDataCalculationSetup
+	public class MemberDataCalculationSetup : PersistentBase, IMemberDataCalculationSetup, Ec2.ICalculationSetupEc2, GFRP.ICalculationSetupGFRP
 	{
 		private MemberType actualMemberType;
 
@@ -337,5 +337,38 @@ namespace GALVENO.Services.MemberData.Concrete
 				NotifyPropertyChanged(nameof(MNKappaDiagram));
 			}
 		}
+
+		/// <summary>Gets or sets how the deflection of a beam or slab is checked.</summary>
+		public DeflectionCheckType SLSBeamDeflectionCheck { get; set; }
+
+		/// <summary>Gets or sets whether the shear between the web and the flanges is checked.</summary>
+		public bool ULSLateralShear { get; set; }
+
+		/// <summary>Gets or sets whether the concrete cover is checked.</summary>
+		public bool ConcreteCover { get; set; }
+
+		/// <summary>Gets or sets whether the creep and shrinkage of the concrete are worked out.</summary>
+		public bool CreepAndShrinkage { get; set; }
+
+		/// <summary>Gets or sets whether the characteristics of the cross-section are worked out.</summary>
+		public bool CrossSectionCharacteristics { get; set; }
+
+		/// <summary>Gets or sets whether the reinforcement is designed.</summary>
+		public bool DesignReinforcement { get; set; }
+
+		/// <summary>Gets or sets whether the initial state of the cross-section is worked out.</summary>
+		public bool InitialStateOfCrossSection { get; set; }
+
+		/// <summary>Gets or sets whether the linear stresses are worked out.</summary>
+		public bool LinearStress { get; set; }
+
+		/// <summary>Gets or sets whether the long-term losses are worked out.</summary>
+		public bool LongTermLosses { get; set; }
+
+		/// <summary>Gets or sets whether the redistribution of moments is checked.</summary>
+		public bool Redistribution { get; set; }
+
+		/// <summary>Gets or sets whether the state of the cross-section is worked out.</summary>
+		public bool StateOfCrossSection { get; set; }
 	}
 }

@@ -10,5 +10,14 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results.Ec2
 	{
 		/// <summary>Gets the creep and shrinkage entries.</summary>
 		public List<IResCreepAndShrinkageOneTimeInterval> CreepAndShrinkage { get; } = new List<IResCreepAndShrinkageOneTimeInterval>();
+
+		/// <summary>Gets or sets the autogenous shrinkage strain over time, the graph the window draws.</summary>
+		public CI.Mathematics.Graph Epsca { get; set; }
+
+		/// <summary>Gets or sets the drying shrinkage strain over time.</summary>
+		public CI.Mathematics.Graph Epscd { get; set; }
+
+		/// <summary>Gets or sets the total shrinkage strain over time.</summary>
+		public CI.Mathematics.Graph Epscs { get; set; }
 	}
 }

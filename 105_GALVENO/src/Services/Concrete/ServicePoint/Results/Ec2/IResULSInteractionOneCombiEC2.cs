@@ -13,5 +13,8 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results.Ec2
 
 		/// <summary>Gets the check value of shear, torsion and bending together.</summary>
 		double CheckValueShearTorsionAndBending { get; }
+
+		/// <summary>Gets the response of the section to the combination's design forces that the interaction takes, or null.</summary>
+		IResULSResponseOneCombiEC2 response { get; }
 	}
 }

@@ -99,5 +99,27 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results.Ec2
 					return combi.ConcreteExtremePoint;
 			}
 		}
+
+		/// <summary>The combination checked at the angle in the part of the kind: staged, short-term (StressLimitationShort) or long-term (the others).</summary>
+		public IResOneCombiBase GetCombiResultAccAngle(double? checkAngle, GALVENO.Results.Checks.CalculationType type)
+		{
+			CalculationTypeFilter filter = type == GALVENO.Results.Checks.CalculationType.StressLimitationStagedSection ? CalculationTypeFilter.StatesStaged
+				: type == GALVENO.Results.Checks.CalculationType.StressLimitationShort ? CalculationTypeFilter.StatesInitial : CalculationTypeFilter.StatesTotal;
+			return this.GetCombiResultAccAngle(checkAngle, filter)?.GetCombiResultAccAngle(checkAngle);
+		}
+
+		/// <summary>The part of the states: the staged section's, the short-term (initial) or the long-term (total) check; this one where the part is not made.</summary>
+		public ResSLSStressLimitationEC2 GetCombiResultAccAngle(double? checkAngle, CalculationTypeFilter filter)
+		{
+			switch (filter)
+			{
+				case CalculationTypeFilter.StatesStaged:
+					return this.StageStressLimitation;
+				case CalculationTypeFilter.StatesInitial:
+					return this.ShortStressLimitation ?? this;
+				default:
+					return this.LongStressLimitation ?? this;
+			}
+		}
 	}
 }

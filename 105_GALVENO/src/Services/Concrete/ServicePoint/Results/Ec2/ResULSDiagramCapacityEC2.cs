@@ -6,5 +6,16 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results.Ec2
 	/// </summary>
 	public class ResULSDiagramCapacityEC2 : ResULSDiagramCapacity
 	{
+
+		/// <summary>Creates an empty check.</summary>
+		public ResULSDiagramCapacityEC2()
+		{
+		}
+
+		/// <summary>Creates an empty check of the calculator.</summary>
+		public ResULSDiagramCapacityEC2(System.Guid calculatorId)
+		{
+			this.CalculatorId = calculatorId;
+		}
 	}
 }

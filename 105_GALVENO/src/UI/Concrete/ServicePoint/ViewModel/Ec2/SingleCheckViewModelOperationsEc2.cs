@@ -772,7 +772,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.Ec2
           ViewModel.RegionManager.Regions["DataRegion"].GetView(nameof(GALVENO.ConcServicePresentation.Presenters.ResultDocPreview));
         ViewModel.RegionManager.Regions["DataRegion"].Activate(htmlDCView);
         StringBuilder sb = new StringBuilder();
-        SingleCheckViewModel.StartGenerateHtmlDocument(sb);
+        SingleCheckViewModel.StartGenerateHtmlDocument(sb, null);
         InputLoadWithReductionVM inputLoad = new InputLoadWithReductionVM(SelectedSingleCheckSection,
           memberData, Project.ProjectData);
 

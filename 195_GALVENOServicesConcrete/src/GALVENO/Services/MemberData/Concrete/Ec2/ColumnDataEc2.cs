@@ -94,5 +94,8 @@ namespace GALVENO.Services.MemberData.Concrete.Ec2
 			get { return valueTypeOfcZ; }
 			set { valueTypeOfcZ = value; NotifyPropertyChanged(nameof(ValueTypeOfcZ)); }
 		}
+
+		/// <summary>Gets or sets how the imperfections of the column are input (the basic page or the user's values).</summary>
+		public InputValue ImperfectionsInput { get; set; }
 	}
 }

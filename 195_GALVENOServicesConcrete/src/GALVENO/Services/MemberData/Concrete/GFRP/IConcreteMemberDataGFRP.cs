@@ -10,5 +10,8 @@ namespace GALVENO.Services.MemberData.Concrete.GFRP
 
 		/// <summary>Gets whether the final creep coefficient is worked out by the code or given.</summary>
 		InputValue CreepCoeffInfinityValue { get; }
+
+		/// <summary>Gets or sets the exposure classes of the member.</summary>
+		GALVENO.Services.Concrete.GFRP.IExposureClassesDataGFRP ExposureClassesData { get; set; }
 	}
 }
