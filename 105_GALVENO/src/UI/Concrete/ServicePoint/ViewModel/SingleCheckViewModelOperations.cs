@@ -1271,7 +1271,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel
             double lcsRotation = ViewModel.SelectedSingleCheckSectionLcsRotation();
             // The diagram settings are read from the concrete setup on every redraw, so changes to
             // the setup show up without extra wiring.
-            GALVENO.Services.Concrete.IntDiagram.IntDiagramSetting setting = GALVENO.Concrete.Calculations.IntDiagram.IntDiagramTools.GetSettingFromSetup(Project.ConcreteSetup);
+            GALVENO.Services.Concrete.IntDiagram.IntDiagramSetting setting = DrawingWrapper.LoadDrawnWrapperSettings(Project.ConcreteSetup);
             CheckDiagramPresenter.PresentCheckDiagram(reinfSection, model, result, setting, SceneStrain, Project.ResultPresentationSetting, lcsRotation);
             // 2-way
             IList<IResOneCombiBase> combiResults = FilterCombiResultAccActualCombi(section, resultList, Project.ResultPresentationSetting.ActualResultCombi);

@@ -143,7 +143,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.GFRP
 
                 if (multiplesResults != null)
                 {
-                    double? checkAngle = GetActSelectedResCheckAngle(section, multiplesResults);
+                    double? checkAngle = GetActSelectedResCheckAngle(section, multiplesResults, ActualResultCombi.OnlySelectedUlsCombination);
                     return multiplesResults.GetCombiResultAccAngle(checkAngle, calcType, direction);
                 }
             }
