@@ -1,7 +1,7 @@
 namespace GALVENO.UI.Services.Concrete.ReinforcedSection
 {
     /// <summary>
-    /// Members follow declaration order as 0 to 4, so reordering changes any stored values.
+    /// Members follow declaration order as 0 to 6, so reordering changes any stored values.
     /// </summary>
     public enum DiagramPlaneType
     {

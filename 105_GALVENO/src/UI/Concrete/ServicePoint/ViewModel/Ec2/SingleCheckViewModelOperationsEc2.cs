@@ -782,7 +782,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.Ec2
         {
           HtmlProtocolChapter chapter = new HtmlProtocolChapter();
           chapter.AddChapterDestription(Properties.Resources.LoadEffectsRedistReduct, 1);
-          HtmlProtocol.SimpleTable loadsReductionTable =
+          GALVENO.UI.Common.HtmlProtocol.SimpleTable loadsReductionTable =
             new HtmlInputLoadWithReductionTable(inputLoad).Table();
           if (loadsReductionTable is { })
           {
@@ -1045,7 +1045,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.Ec2
       var twSlabAllCombi = FilterCombiResultAccActualCombi(section, resObjects,
         Project.ResultPresentationSetting.ActualResultCombi);
 
-      Services.Concrete.ReinfSectResultsPresenter.StressStrainCutPresenter.DrawTwoWaySlabCheckDirection(section.ReinfSection,
+      GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter.StressStrainCutPresenter.DrawTwoWaySlabCheckDirection(section.ReinfSection,
         twSlabAllCombi, result1, SceneStrain, Project.ResultPresentationSetting);
       
       Project.ResultPresentationSetting.ConstantColorStressLine = optionTemp;
