@@ -1,7 +1,7 @@
 namespace GALVENO.UI.Services.Concrete.ReinforcedSection
 {
     /// <summary>
-    /// Members follow declaration order as 0 to 4, so reordering changes any stored values.
+    /// Members follow declaration order as 0 to 7, so reordering changes any stored values.
     /// </summary>
     public enum DiagramPlaneType
     {
@@ -10,6 +10,8 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
         NMz,
         MyMz,
         EyEz,
-        Export3D
+        Export3D,
+        MN_N,
+        Precise
     }
 }

@@ -1,11 +1,9 @@
-using GALVENO.Results.Checks;
-
 namespace GALVENO.Services.Concrete.ServicePoint.Results
 {
 	/// <summary>
-	/// The initial state of a section: its stresses and strains before its loads of the time axis act.
+	/// The initial state of a section (before its long-term effects) over its combinations.
 	/// </summary>
-	public interface IResInitialStateOfCrossSection : IResultCheckBase
+	public interface IResInitialStateOfCrossSection : IResListChecks
 	{
 	}
 }

@@ -10,7 +10,7 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
 		/// <summary>Gets or sets whether the coefficient was worked out from the section and time (not entered).</summary>
 		public bool Automatic { get; set; }
 
-		/// <summary>Gets or sets the number of the time interval, by which the presentation selects it.</summary>
+		/// <summary>Gets or sets the interval's number, by which the window's graph picks it.</summary>
 		public int Id { get; set; }
 	}
 }

@@ -48,6 +48,7 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results
 
 		public ReinfSectModelType ModelTypeIni { get; set; }
 
+		/// <inheritdoc/>
 		public int Id { get; set; }
 	}
 }

@@ -12,5 +12,6 @@ namespace GALVENO.Services.MemberData.Concrete
 		Calculation,
 		FrequentCombination,
 		Enabled,
+		AllCases
 	}
 }

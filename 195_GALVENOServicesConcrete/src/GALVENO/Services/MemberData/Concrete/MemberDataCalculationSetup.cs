@@ -8,7 +8,7 @@ namespace GALVENO.Services.MemberData.Concrete
 	/// The calculation setup of a checked member.
 	/// </summary>
 	[Serializable]
-	public class MemberDataCalculationSetup : PersistentBase, IMemberDataCalculationSetup, SIA.ICalculationSetupSIA
+	public class MemberDataCalculationSetup : PersistentBase, IMemberDataCalculationSetup, SIA.ICalculationSetupSIA, Ec2.ICalculationSetupEc2, GFRP.ICalculationSetupGFRP
 	{
 		private MemberType actualMemberType;
 
@@ -467,5 +467,8 @@ namespace GALVENO.Services.MemberData.Concrete
 				NotifyPropertyChanged(nameof(SLSBeamDeflectionCheck));
 			}
 		}
+
+		/// <summary>Gets or sets whether the shear between the web and the flanges is checked.</summary>
+		public bool ULSLateralShear { get; set; }
 	}
 }

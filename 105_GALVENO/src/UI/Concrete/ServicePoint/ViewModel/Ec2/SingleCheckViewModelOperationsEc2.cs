@@ -772,7 +772,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.Ec2
           ViewModel.RegionManager.Regions["DataRegion"].GetView(nameof(GALVENO.ConcServicePresentation.Presenters.ResultDocPreview));
         ViewModel.RegionManager.Regions["DataRegion"].Activate(htmlDCView);
         StringBuilder sb = new StringBuilder();
-        SingleCheckViewModel.StartGenerateHtmlDocument(sb);
+        SingleCheckViewModel.StartGenerateHtmlDocument(sb, null);
         InputLoadWithReductionVM inputLoad = new InputLoadWithReductionVM(SelectedSingleCheckSection,
           memberData, Project.ProjectData);
 
@@ -782,7 +782,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.Ec2
         {
           HtmlProtocolChapter chapter = new HtmlProtocolChapter();
           chapter.AddChapterDestription(Properties.Resources.LoadEffectsRedistReduct, 1);
-          HtmlProtocol.SimpleTable loadsReductionTable =
+          GALVENO.UI.Common.HtmlProtocol.SimpleTable loadsReductionTable =
             new HtmlInputLoadWithReductionTable(inputLoad).Table();
           if (loadsReductionTable is { })
           {
@@ -1045,7 +1045,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.Ec2
       var twSlabAllCombi = FilterCombiResultAccActualCombi(section, resObjects,
         Project.ResultPresentationSetting.ActualResultCombi);
 
-      Services.Concrete.ReinfSectResultsPresenter.StressStrainCutPresenter.DrawTwoWaySlabCheckDirection(section.ReinfSection,
+      GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter.StressStrainCutPresenter.DrawTwoWaySlabCheckDirection(section.ReinfSection,
         twSlabAllCombi, result1, SceneStrain, Project.ResultPresentationSetting);
       
       Project.ResultPresentationSetting.ConstantColorStressLine = optionTemp;
