@@ -38,5 +38,8 @@ namespace SyneLin.Connections
 			this.mainMessage = mainMessage;
 			this.innerMessage = innerMessage;
 		}
+
+		/// <summary>The Guid of the item whose section can't be welded, which the builder's warning is raised under.</summary>
+		public Guid ItemGuid { get; set; }
 	}
 }

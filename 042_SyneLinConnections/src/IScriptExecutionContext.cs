@@ -50,5 +50,11 @@ namespace SyneLin.Connections
 
     /// <summary>Clears the nonconformities and the script state before the model is built again.</summary>
     void Reset();
+
+    /// <summary>The id of the operation that the builder runs now, which its errors are recorded against.</summary>
+    int LastExecutedCommand { get; set; }
+
+    /// <summary>The issues found in this run (the list of <see cref="NonConformityIssues"/>).</summary>
+    ICollection<INonConformityIssue> NonConformities { get; }
   }
 }

@@ -8,5 +8,13 @@ namespace SyneLin.Connections.Data
   [DataContract]
   public class AddedMemberData : CreateSegmentCommandData
   {
+    /// <summary>The script that a template's settings give the added member (AddedMemberScript).</summary>
+    [DataMember]
+    public string ActionScript { get; set; }
+
+    public void SetActionScript(string actionScript)
+    {
+      ActionScript = actionScript;
+    }
   }
 }

@@ -41,5 +41,11 @@ namespace SyneLin.Connections.Data
 
     [DataMember]
     public double StubPltThickness { get; set; }
+
+    /// <summary>The plate data of the stub's plate-to-plate joint, which its plate editor data stands in.</summary>
+    public PlateDataBase CreatePlateFromStub()
+    {
+      return Plate2Plate;
+    }
   }
 }

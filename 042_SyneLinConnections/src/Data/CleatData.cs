@@ -92,5 +92,9 @@ namespace SyneLin.Connections.Data
 
     [DataMember]
     public WeldData Weld2 { get; set; }
+
+    /// <summary>The script that a template's settings give the cleat's bolts (BoltReinforcementScript).</summary>
+    [DataMember]
+    public string ActionScript { get; set; }
   }
 }

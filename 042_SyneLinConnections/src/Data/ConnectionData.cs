@@ -45,5 +45,11 @@ namespace SyneLin.Connections.Data
     public ManufacturingSequenceData Sequence { get => ManufacturingSequence; set => ManufacturingSequence = value; }
 
     public ConnectionPropData Properties { get => ConnectionProp; set => ConnectionProp = value; }
+
+    /// <summary>The parts of the model that the operation made.</summary>
+    public IEnumerable<Model.IConnectionPart> GetPartsFromOperation(Model.IConnectionModel model, int operationId)
+    {
+      return model.PartsByOperationId(operationId);
+    }
   }
 }

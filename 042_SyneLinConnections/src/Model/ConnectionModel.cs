@@ -215,5 +215,10 @@ namespace SyneLin.Connections.Model
 		/// 1 when it starts.
 		/// </summary>
 		public static int ApplicationMode { get; set; }
+
+		public IEnumerable<IFastenerGrid> GetConnectorGridByPlate(IPlate plate)
+		{
+			return ConnectorGrids.Values.Where(g => g.ConnectedParts != null && g.ConnectedParts.Any(p => p.Plate == plate));
+		}
 	}
 }

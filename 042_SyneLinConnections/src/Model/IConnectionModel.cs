@@ -58,5 +58,8 @@ namespace SyneLin.Connections.Model
     IConnectedBeam GetMainBeamSegment();
     IWorkPlane WorkPlaneByOperationId(int operationId);
     IConcreteBlock ConcreteBlockByOperationId(int operationId); 
+
+    /// <summary>The fastener grids that join the plate.</summary>
+    IEnumerable<IFastenerGrid> GetConnectorGridByPlate(IPlate plate);
   }
 }

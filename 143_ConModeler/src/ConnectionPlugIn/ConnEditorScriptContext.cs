@@ -240,6 +240,10 @@ namespace ConModeler.ConnectionPlugIn
         {
             return connItemPersitence.GetMaterialByType(materialType);
         }
+
+        public int LastExecutedCommand { get; set; }
+
+        public ICollection<INonConformityIssue> NonConformities => this.nonConformityIssues.NonConformity;
      
 	}
 

@@ -685,5 +685,10 @@ namespace ConModeler.ConnectionPlugIn
 				ModelType = PrideZa.Structure.StructureModelType._3D,
 			};
 		}
+
+		/// <summary>The scene view and transparency that a new setup starts with (the constructor's).</summary>
+		public static eSceneView PropertyDefaultSceneView => new ConnectionDrawingSetup().SceneView;
+
+		public static eConnectionTransparency PropertyDefaultsTransparency => new ConnectionDrawingSetup().Transparency;
 	}
 }

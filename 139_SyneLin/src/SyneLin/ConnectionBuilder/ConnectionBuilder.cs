@@ -28,7 +28,7 @@ namespace SyneLin.ConnectionBuilder
 
         private bool disposedValue;
 
-        private static readonly IIdeaLogger logger = PrideZa.Diagnostics.LogFactory.GetLogger("SyneLin.ConnectionBuilder.ConnectionBuilder.cs", PrideZa.Diagnostics.LoggerCreationOptions.None);
+        private static readonly IIdeaLogger logger = PrideZa.Diagnostics.LogManager.GetLogger("SyneLin.ConnectionBuilder.ConnectionBuilder.cs", PrideZa.Diagnostics.LoggerCreationOptions.None);
 
         public ConnectionBuilder(IScriptEngineFactory scriptEngineFactory, IConnectionCommandFactory commandFactory)
         {
@@ -177,7 +177,7 @@ namespace SyneLin.ConnectionBuilder
 
             using (var scriptEngine = ScriptEngineFactory.CreateScriptEngine(scriptContext, model))
             {
-                scriptEngine.Execute(actionScript);
+                scriptEngine.Execute(scriptContext, actionScript);
 
                 // Ids are updated from the script text after it has run.
                 model.UpdateIdsFromScript(actionScript);
@@ -861,7 +861,7 @@ namespace SyneLin.ConnectionBuilder
                                 // editors and the plate has an editor source.
                                 if (editorData.BoltGridEditors.Any())
                                 {
-                                    var plateEditorSource = modelPlate.PlateEditorSource;
+                                    var plateEditorSource = modelPlate.GetPlateEditorSource();
                                     if (plateEditorSource != null)
                                     {
                                         List<int> usedBeamIds = modelPlate.GetUsedBeamIds(model);
@@ -871,7 +871,7 @@ namespace SyneLin.ConnectionBuilder
                                                 usedBeamIds.Add(beamId);
                                         }
 
-                                        var polygons = GeometryCreation.GetConDesignPolygonOrig(GeometryCreation.CreatePlateRegion(modelPlate.Geometry, modelPlate.Lcs), modelPlate.PartType, usedBeamIds, plateData.PlateEditor, 0d, null);
+                                        var polygons = GeometryCreation.GetConDesignPolygonOrig(GeometryCreation.CreatePlateRegion(modelPlate.Geometry, modelPlate.LCS), modelPlate.PartType, usedBeamIds, plateData.PlateEditor, 0d, null);
 
                                         // With no polygons, the plate is left as it is.
                                         if (polygons != null)
@@ -891,17 +891,17 @@ namespace SyneLin.ConnectionBuilder
             }
 
             IBoltableData boltableData = cmd as IBoltableData;
-            if (boltableData?.Fastening?.AnchoringEditor != null)
+            if (boltableData?.Fastening?.EditorData != null)
             {
                 if (commandId == ConnectionCmdTypes.ConnectorGridCommandGuid)
                 {
                     // First throws if no fastener grid has this command's id.
-                    IFastenerGrid fastenerGrid = model.ConnectorModel.FastenerGrids.First(grid => grid.Id == cmd.Id);
+                    IFastenerGrid fastenerGrid = model.ConnectorGrids.Values.First(grid => grid.Id == cmd.Id);
                     // The grid parameters are found by scanning every script result for an
                     // IConnectorGridParam whose OperationId equals this command's id;
                     // FirstOrDefault yields null when none matches.
                     IConnectorGridParam gridParam = model.Parameters.Values.FirstOrDefault(item => (item as IConnectorGridParam)?.OperationId == cmd.Id) as IConnectorGridParam;
-                    model.PlateEditorService.ApplyBoltGridEditor(fastenerGrid, boltableData.Fastening.AnchoringEditor.BoltGridEditors.FirstOrDefault(), gridParam);
+                    model.PlateEditorService.ApplyBoltGridEditor(fastenerGrid, boltableData.Fastening.EditorData.BoltGrids.FirstOrDefault(), gridParam);
                 }
                 else
                 {
@@ -912,7 +912,7 @@ namespace SyneLin.ConnectionBuilder
                         connectionParts = connectionData.GetPartsFromOperation(model, cmd.Id);
                     }
 
-                    ApplyBoltGridEditors(model, connectionParts, boltableData.Fastening.AnchoringEditor);
+                    ApplyBoltGridEditors(model, connectionParts, boltableData.Fastening.EditorData);
                 }
             }
 
@@ -925,7 +925,7 @@ namespace SyneLin.ConnectionBuilder
                 {
                     if (part is IPlate plate)
                     {
-                        var fastenerGrids = model.GetPlateFastenerGrids(plate);
+                        var fastenerGrids = model.GetConnectorGridByPlate(plate);
                         if (fastenerGrids != null)
                         {
                             int index = 0;
@@ -937,16 +937,16 @@ namespace SyneLin.ConnectionBuilder
                                     // fastening plate type constants; a grid on the first type
                                     // takes the first fastening's editor, and the first fastening
                                     // wins if both match.
-                                    bool onFirstPlate = fastenerGrid.Parts.Any(gridPart => gridPart.Plate != null && (int)gridPart.Plate.PartType == FirstFasteningPlateType);
-                                    bool onSecondPlate = fastenerGrid.Parts.Any(gridPart => gridPart.Plate != null && (int)gridPart.Plate.PartType == SecondFasteningPlateType);
+                                    bool onFirstPlate = fastenerGrid.ConnectedParts.Any(gridPart => gridPart.Plate != null && (int)gridPart.Plate.PartType == FirstFasteningPlateType);
+                                    bool onSecondPlate = fastenerGrid.ConnectedParts.Any(gridPart => gridPart.Plate != null && (int)gridPart.Plate.PartType == SecondFasteningPlateType);
 
-                                    if (onFirstPlate && firstFastening.AnchoringEditor.BoltGridEditors.Count > index)
+                                    if (onFirstPlate && firstFastening.EditorData.BoltGrids.Count > index)
                                     {
-                                        model.PlateEditorService.ApplyBoltGridEditor(fastenerGrid, firstFastening.AnchoringEditor.BoltGridEditors[index], null);
+                                        model.PlateEditorService.ApplyBoltGridEditor(fastenerGrid, firstFastening.EditorData.BoltGrids[index], null);
                                     }
-                                    else if (onSecondPlate && secondFastening.AnchoringEditor.BoltGridEditors.Count > index)
+                                    else if (onSecondPlate && secondFastening.EditorData.BoltGrids.Count > index)
                                     {
-                                        model.PlateEditorService.ApplyBoltGridEditor(fastenerGrid, secondFastening.AnchoringEditor.BoltGridEditors[index], null);
+                                        model.PlateEditorService.ApplyBoltGridEditor(fastenerGrid, secondFastening.EditorData.BoltGrids[index], null);
                                     }
 
                                     // The index counts only non-null grids, so the Nth non-null
@@ -962,11 +962,11 @@ namespace SyneLin.ConnectionBuilder
 
             if (cmd is TimberGussetPlateData gussetPlate)
             {
-                foreach (IBoltableData memberData in gussetPlate.Members)
+                foreach (IBoltableData memberData in gussetPlate.TimberGussetMembers)
                 {
-                    if (memberData?.Fastening?.AnchoringEditor != null)
+                    if (memberData?.Fastening?.EditorData != null)
                     {
-                        ApplyBoltGridEditors(model, connectionParts, memberData.Fastening.AnchoringEditor);
+                        ApplyBoltGridEditors(model, connectionParts, memberData.Fastening.EditorData);
                     }
                 }
             }
@@ -982,7 +982,7 @@ namespace SyneLin.ConnectionBuilder
             {
                 if (part is IPlate plate)
                 {
-                    var fastenerGrids = model.GetPlateFastenerGrids(plate);
+                    var fastenerGrids = model.GetConnectorGridByPlate(plate);
                     if (fastenerGrids != null)
                     {
                         // Editors are matched to grids by position: with 3 non-null grids and 2
@@ -993,9 +993,9 @@ namespace SyneLin.ConnectionBuilder
                         {
                             if (fastenerGrid != null)
                             {
-                                if (anchoringEditor.BoltGridEditors.Count > index)
+                                if (anchoringEditor.BoltGrids.Count > index)
                                 {
-                                    model.PlateEditorService.ApplyBoltGridEditor(fastenerGrid, anchoringEditor.BoltGridEditors[index], null);
+                                    model.PlateEditorService.ApplyBoltGridEditor(fastenerGrid, anchoringEditor.BoltGrids[index], null);
                                 }
 
                                 index++;

@@ -57,8 +57,8 @@ namespace ConModeler.ConnectionPlugIn.Service.Tools
         pictureGalleryItem.Setup.Add(new SetupItem { Key = "DrawingSetup.PerspectiveProjection", Value = false, ValueType = typeof(bool).ToString() });
         // Scene view and transparency use the DrawingSetup defaults, passed as strings rather than
         // enum values.
-        pictureGalleryItem.Setup.Add(new SetupItem { Key = "DrawingSetup.SceneView", Value = DrawingSetup.PropertyDefaultSceneView.ToString(), ValueType = typeof(string).ToString() });
-        pictureGalleryItem.Setup.Add(new SetupItem { Key = "DrawingSetup.Transparency", Value = DrawingSetup.PropertyDefaultsTransparency.ToString(), ValueType = typeof(string).ToString() });
+        pictureGalleryItem.Setup.Add(new SetupItem { Key = "DrawingSetup.SceneView", Value = ConnectionDrawingSetup.PropertyDefaultSceneView.ToString(), ValueType = typeof(string).ToString() });
+        pictureGalleryItem.Setup.Add(new SetupItem { Key = "DrawingSetup.Transparency", Value = ConnectionDrawingSetup.PropertyDefaultsTransparency.ToString(), ValueType = typeof(string).ToString() });
         pictureGalleryItem.Setup.Add(new SetupItem { Key = "DrawingSetup.BoltForces", Value = false, ValueType = typeof(bool).ToString() });
         // This value is a bool while its declared type is given as double.
         pictureGalleryItem.Setup.Add(new SetupItem { Key = "DrawingSetup.DrawMesh", Value = false, ValueType = typeof(double).ToString() });
