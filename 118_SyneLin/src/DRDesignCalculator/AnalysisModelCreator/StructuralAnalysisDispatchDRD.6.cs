@@ -188,21 +188,21 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                     var materialDiagramConcreteULS = drDMaterialDiagram as MaterialDiagramConcreteULS;
                     if (materialDiagramConcreteULS != null)
                     {
-                        materialNonlinearity.Fcd = materialDiagramConcreteULS.GetFcd();
+                        materialNonlinearity.Fc = materialDiagramConcreteULS.GetFcd();
                         materialNonlinearity.EpsC2 = Math.Abs(materialDiagramConcreteULS.GetEpsC2());
                         materialNonlinearity.EpsCu2 = Math.Abs(materialDiagramConcreteULS.GetEpsCu2());
                         materialNonlinearity.EpsC3 = Math.Abs(materialDiagramConcreteULS.GetEpsC3());
-                        materialNonlinearity.N = materialDiagramConcreteULS.GetN();
+                        materialNonlinearity.ExponentN = materialDiagramConcreteULS.GetN();
                         materialNonlinearity.Lambda1 = materialDiagramConcreteULS.GetLambda1();
                         materialNonlinearity.KFi = materialDiagramConcreteULS.GetKFi();
 
                         switch (materialDiagramConcreteULS.GetMaterialDiagramType())
                         {
                             case ConcrDiagramType.StandardPreAnnexA:
-                                materialNonlinearity.MaterialDiagramType = AnalysisModel.ConcreteDiagramType.StandardPreAnnexA;
+                                materialNonlinearity.DiagramType = AnalysisModel.ConcreteDiagramType.StandardPreAnnexA;
                                 break;
                             case ConcrDiagramType.Rectangle:
-                                materialNonlinearity.MaterialDiagramType = AnalysisModel.ConcreteDiagramType.Rectangle;
+                                materialNonlinearity.DiagramType = AnalysisModel.ConcreteDiagramType.Rectangle;
                                 break;
                         }
                         // Cracking for concrete is carried by Beta below, not by this flag.
@@ -257,16 +257,16 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                     AnalysisModel.MaterialNonlinearity materialNonlinearity = new AnalysisModel.MaterialNonlinearity()
                     {
                         MaterialId = isotrope.Id,
-                        MaterialDiagramId = materialDiagram.Id,
+                        DiagramId = materialDiagram.Id,
                         IncludeCraking = mr.GetBeta() && analysisSetup.GetCrackingStress()
                     };
 
-                    // EpsilonUlt is taken from the last point and EpsilonUk from the first, so the
+                    // MaxStrain is taken from the last point and MinStrain from the first, so the
                     // order of the characteristic list decides both values.
                     Point tempPoint = resultCurve.Last();
-                    materialNonlinearity.EpsilonUlt = tempPoint.X;
+                    materialNonlinearity.MaxStrain = tempPoint.X;
                     tempPoint = resultCurve[0];
-                    materialNonlinearity.EpsilonUk = tempPoint.X;
+                    materialNonlinearity.MinStrain = tempPoint.X;
 
                     analysisModel.MaterialsNonlinearity.Add(materialNonlinearity);
                 }

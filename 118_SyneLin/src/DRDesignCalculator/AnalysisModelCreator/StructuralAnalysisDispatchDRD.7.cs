@@ -190,8 +190,8 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                     }
                     bool flag = barRegistry.AddSteelMaterialIntoAnalysisModel(materialDiagram, materialDiagram.Id);
                     MaterialNonlinearity materialNonlinearity = new MaterialNonlinearity();
-                    materialNonlinearity.Source = materialIso.Id;
-                    materialNonlinearity.Diagram = materialDiagram.Id;
+                    materialNonlinearity.MaterialId = materialIso.Id;
+                    materialNonlinearity.DiagramId = materialDiagram.Id;
                     // PlasticFraction is set only when the diagram is a Pietrangelo MC one and the
                     // setup ignores confined steel expansion.
                     materialNonlinearity.PlasticFraction = materialDiagramReinfSteelSLS3.IsPietrangeloMC && analysisSetup.IgnoreConfinedSteelExpansion;
@@ -199,9 +199,9 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                     // points, so it relies on the outline running from the lowest to the highest
                     // X.
                     Point pointValue = polygon2D.Last();
-                    materialNonlinearity.ReductionMax = pointValue.X;
+                    materialNonlinearity.MaxStrain = pointValue.X;
                     pointValue = polygon2D[0];
-                    materialNonlinearity.ReductionMin = pointValue.X;
+                    materialNonlinearity.MinStrain = pointValue.X;
                     analysisModel.MatNonlins.Add(materialNonlinearity);
                 }
             }
