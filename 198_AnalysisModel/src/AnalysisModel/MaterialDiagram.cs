@@ -10,6 +10,6 @@ namespace AnalysisModel
 	{
 		public int Id { get; set; }
 
-		public IList<Point> Points { get; } = new List<Point>();
+		public IList<Point> DiagramPoints { get; } = new List<Point>();
 	}
 }

@@ -184,7 +184,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                 zDist = Math.Max(Tolerance, zDist);
 
                 double reinforcementRatio = concreteMaterialDiagram.GetEffectiveReinforcementRatio(steelMaterialDiagram.Material as DRMaterialReinforcement, diameter, cminmin, steelMaterialDiagram);
-                double stiffeningFactor = steelMaterialDiagram.GetTensionStiffeningFactor(diameter, reinforcementRatio, concreteMaterialDiagram as MaterialDiagram, cminmin);
+                double stiffeningFactor = steelMaterialDiagram.GetTensionStiffeningFactor(diameter, reinforcementRatio, concreteMaterialDiagram as SyneLin.DRDesign.MaterialDiagram, cminmin);
 
                 bush = new PBush20();
                 bush.HookeG11 = steelMaterialDiagram.GetBondStiffness(analysisSetup.ElasticModulus, diameter, reinforcementRatio, concreteMaterialDiagram);

@@ -238,7 +238,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 
 										foreach (Point point in new Polygon2D(matDiagCncULS.UserDiagram))
 										{
-											elasticDiag.Points.Add(point);
+											elasticDiag.DiagramPoints.Add(point);
 										}
 
 										analysisModel.MaterialDiagrams.Add(elasticDiag);
@@ -280,7 +280,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 							IPolygon2D poly = BuildConcreteUlsPolygon(matDiagCncULS);
 							foreach (Point pt in poly)
 							{
-								dia.Points.Add(pt);
+								dia.DiagramPoints.Add(pt);
 							}
 
 							analysisModel.MaterialDiagrams.Add(dia);
@@ -319,7 +319,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 										IPolygon2D poly = new Polygon2D(matDiagReinfULS.MaterialDiagram.DesignDiagram);
 										foreach (Point pt in poly)
 										{
-											dia.Points.Add(pt);
+											dia.DiagramPoints.Add(pt);
 										}
 
 										analysisModel.MaterialDiagrams.Add(dia);
@@ -361,7 +361,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 										IPolygon2D poly = new Polygon2D(matDiagPrestULS.MaterialDiagram.DesignDiagram);
 										foreach (Point pt in poly)
 										{
-											dia.Points.Add(pt);
+											dia.DiagramPoints.Add(pt);
 										}
 
 										analysisModel.MaterialDiagrams.Add(dia);

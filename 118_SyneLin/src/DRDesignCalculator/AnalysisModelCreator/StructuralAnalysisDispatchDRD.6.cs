@@ -242,7 +242,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 
                     foreach (Point point in resultCurve)
                     {
-                        materialDiagram.Points.Add(point);
+                        materialDiagram.DiagramPoints.Add(point);
                     }
 
                     analysisModel.MaterialDiagrams.Add(materialDiagram);

@@ -181,7 +181,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                     IPolygon2D polygon2D = new Polygon2D(materialDiagramReinfSteelSLS3.Outline.Points);
                     foreach (Point item5 in polygon2D)
                     {
-                        materialDiagram.Points.Add(item5);
+                        materialDiagram.DiagramPoints.Add(item5);
                     }
                     analysisModel.MatDiagrams.Add(materialDiagram);
                     if (!analysisModel.MaterialDiagramMap.ContainsKey(dRMaterial))

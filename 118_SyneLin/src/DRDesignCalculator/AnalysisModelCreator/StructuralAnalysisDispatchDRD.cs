@@ -131,7 +131,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 
         IDictionary<IPBush20, int> bushIndices;
 
-        IDictionary<DRMaterial, MaterialDiagram> materialDiagrams;
+        IDictionary<DRMaterial, SyneLin.DRDesign.MaterialDiagram> materialDiagrams;
 
         IDictionary<StiffeningParameters, int> barIndicesPositive;
 

@@ -46,7 +46,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
             if (!InstanceHolder0203.Call(xStressedTendon))
             {
                 var firstLimit = Holder0853.Invoke(concreteMaterial, InstanceHolder0352.Invoke(tendon1), width, materialPrestress);
-                var secondLimit = SelfHolder007.Invoke(materialPrestress, InstanceHolder492.Invoke(tendon1), firstLimit, concreteMaterial as MaterialDiagram, width, yStressedTendon);
+                var secondLimit = SelfHolder007.Invoke(materialPrestress, InstanceHolder492.Invoke(tendon1), firstLimit, concreteMaterial as SyneLin.DRDesign.MaterialDiagram, width, yStressedTendon);
 
                 // Piecewise linear in xStressedTendon: at 0 the factor is the SingletonHolder1374
                 // setup value, at halfLimit it is the SingletonHolder0506 value, and at
@@ -192,7 +192,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
             height = InstanceHolder1446.Call(Tolerance, height);
 
             var effectiveMaterialTensionArea = InstanceHolder1229.Invoke(diagramConcrete, SecondaryTag.Invoke(diagramPrestress) as DRMaterialPrestressSteel, diameter, width, diagramPrestress);
-            var reinforcementRatio = SingletonHolder0194.Invoke(diagramPrestress, diameter, effectiveMaterialTensionArea, diagramConcrete as MaterialDiagram, width);
+            var reinforcementRatio = SingletonHolder0194.Invoke(diagramPrestress, diameter, effectiveMaterialTensionArea, diagramConcrete as SyneLin.DRDesign.MaterialDiagram, width);
 
             PBush20Current = InstanceHolder1126.Call();
             StaticHolder64.Invoke(PBush20Current, InstanceHolder1386.Invoke(diagramPrestress, SingletonHolder22.Invoke(analysisSetup), diameter, effectiveMaterialTensionArea, diagramConcrete));

@@ -203,7 +203,7 @@ namespace SyneLin.DRDesignCalculator.Result
                 {
                     // The first diagram bound to this material is used for every id of that
                     // material.
-                    MaterialDiagram diagram = Enumerable.FirstOrDefault(nonLinearResults[0].DesignModel.PhysicalParameters.OfType<MaterialDiagram>(), it => it.Material == material);
+                    SyneLin.DRDesign.MaterialDiagram diagram = Enumerable.FirstOrDefault(nonLinearResults[0].DesignModel.PhysicalParameters.OfType<SyneLin.DRDesign.MaterialDiagram>(), it => it.Material == material);
                     foreach (int mpId in materialIds)
                     {
                         rowNum++;
