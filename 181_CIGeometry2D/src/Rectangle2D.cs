@@ -51,7 +51,7 @@ namespace CI.Geometry2D
 		}
 
 		/// <summary>Rebuilds the outline from the dimensions: counter-clockwise from the bottom left corner.</summary>
-		public void UpdateGeometry()
+		public virtual void UpdateGeometry()
 		{
 			double x = this.Width / 2.0, y = this.Height / 2.0;
 			var outline = new PolyLine2D(new Polygon2D(new[] { new Point(-x, -y), new Point(x, -y), new Point(x, y), new Point(-x, y), new Point(-x, -y) }));

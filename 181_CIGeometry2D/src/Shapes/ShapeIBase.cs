@@ -9,7 +9,18 @@ namespace CI.Geometry2D
 	/// </summary>
 	public class ShapeIBase : Region2D
 	{
+		public ShapeIBase(bool build)
+			: this(0.4, 0.4, 0.8, 0.15, 0.15, 0.15, 0.0, 0.0)
+		{
+		}
+
 		public ShapeIBase(double topFlangeWidth, double bottomFlangeWidth, double height, double topFlangeThickness, double bottomFlangeThickness, double webThickness, double topHaunch, double bottomHaunch)
+		{
+			SetDimensions(topFlangeWidth, bottomFlangeWidth, height, topFlangeThickness, bottomFlangeThickness, webThickness, topHaunch, bottomHaunch);
+		}
+
+		/// <summary>Sets the dimensions and rebuilds the outline.</summary>
+		public void SetDimensions(double topFlangeWidth, double bottomFlangeWidth, double height, double topFlangeThickness, double bottomFlangeThickness, double webThickness, double topHaunch, double bottomHaunch)
 		{
 			TopFlangeWidth = topFlangeWidth;
 			BottomFlangeWidth = bottomFlangeWidth;
@@ -30,20 +41,36 @@ namespace CI.Geometry2D
 				height);
 		}
 
-		public double TopFlangeWidth { get; }
+		public double TopFlangeWidth { get; private set; }
 
-		public double BottomFlangeWidth { get; }
+		public double BottomFlangeWidth { get; private set; }
 
-		public double Height { get; }
+		public double Height { get; private set; }
 
-		public double TopFlangeThickness { get; }
+		public double TopFlangeThickness { get; private set; }
 
-		public double BottomFlangeThickness { get; }
+		public double BottomFlangeThickness { get; private set; }
 
-		public double WebThickness { get; }
+		public double WebThickness { get; private set; }
 
-		public double TopHaunch { get; }
+		public double TopHaunch { get; private set; }
 
-		public double BottomHaunch { get; }
+		public double BottomHaunch { get; private set; }
+
+		public double Bh => TopFlangeWidth;
+
+		public double Bs => BottomFlangeWidth;
+
+		public double H => Height;
+
+		public double Th => TopFlangeThickness;
+
+		public double Ts => BottomFlangeThickness;
+
+		public double Tw => WebThickness;
+
+		public double Tfh => TopHaunch;
+
+		public double Bfh => BottomHaunch;
 	}
 }

@@ -8,7 +8,18 @@ namespace CI.Geometry2D
 	/// </summary>
 	public class ShapeLl : Region2D
 	{
+		public ShapeLl(bool build)
+			: this(0.6, 0.4, 0.15, 0.15)
+		{
+		}
+
 		public ShapeLl(double height, double width, double flangeThickness, double webThickness)
+		{
+			SetDimensions(height, width, flangeThickness, webThickness);
+		}
+
+		/// <summary>Sets the dimensions (the height first) and rebuilds the outline.</summary>
+		public void SetDimensions(double height, double width, double flangeThickness, double webThickness)
 		{
 			Height = height;
 			Width = width;
@@ -18,12 +29,20 @@ namespace CI.Geometry2D
 			Outline = ShapeOutline.Polygon(new[] { new Point(-b, 0), new Point(b, 0), new Point(b, height), new Point(b - webThickness, height), new Point(b - webThickness, flangeThickness), new Point(-b, flangeThickness) }, height);
 		}
 
-		public double Height { get; }
+		public double Height { get; private set; }
 
-		public double Width { get; }
+		public double Width { get; private set; }
 
-		public double FlangeThickness { get; }
+		public double FlangeThickness { get; private set; }
 
-		public double WebThickness { get; }
+		public double WebThickness { get; private set; }
+
+		public double B => Width;
+
+		public double H => Height;
+
+		public double Th => FlangeThickness;
+
+		public double Sh => WebThickness;
 	}
 }

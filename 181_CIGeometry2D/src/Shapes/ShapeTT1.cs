@@ -7,6 +7,11 @@ namespace CI.Geometry2D
 	/// </summary>
 	public class ShapeTT1 : ShapeTTBase
 	{
+		public ShapeTT1(bool build)
+			: base(build)
+		{
+		}
+
 		public ShapeTT1(double width, double height, double topFlangeWidth, double websWidth, double webHeight, double overhang, double webDistance)
 			: base(width, height, topFlangeWidth, ((websWidth - webDistance) / 2) - overhang, webDistance, webHeight, overhang)
 		{

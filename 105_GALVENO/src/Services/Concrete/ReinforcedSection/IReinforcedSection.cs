@@ -103,5 +103,11 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 
 		/// <summary>An own copy of a section that stands in a tapered zone, with its reinforcement.</summary>
 		IReinforcedSection ExplodeReinfSectionInTaperedZone();
+
+		/// <summary>Deletes the stirrup at the index; where asked, the longitudinal bars are laid out anew.</summary>
+		void DeleteStirrup(int index, bool updateBars, ICalculationSetup setup, INonConformityInSection nonConformity);
+
+		/// <summary>Takes the source section's reinforcement, after deleting this section's own where asked.</summary>
+		void CopyReinforcement(ICalculationSetup setup, INonConformityInSection nonConformity, IReinforcedSection source, bool deleteExisting = true);
 	}
 }

@@ -130,11 +130,17 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 				}
 			}
 
-			if (!withReinforcement)
+			if (withReinforcement)
 			{
-				return copy;
+				this.CopyReinforcementTo(copy, matrix);
 			}
 
+			return copy;
+		}
+
+		/// <summary>Adds this section's bars, stirrups, looped bars, covers and tendon and duct layers to the copy, moved by the matrix.</summary>
+		private void CopyReinforcementTo(ReinfSection copy, Matrix matrix)
+		{
 			foreach (IReinfBarsGroupBase group in this.LongReinf.Groups)
 			{
 				// A layer keeps its kind (a slab's layer its bars' distance and angle) and its placing only where the copy is not turned; the bars keep their centres.
@@ -178,8 +184,6 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 			{
 				copy.TendonDuctLayers.Add(layer);
 			}
-
-			return copy;
 		}
 
 		/// <summary>A section of the same kind without reinforcement, over a copy of the cross-section.</summary>
@@ -378,6 +382,38 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 		public IReinforcedSection ExplodeReinfSectionInTaperedZone()
 		{
 			return this.Clone();
+		}
+
+		/// <summary>Deletes the stirrup at the index; where asked, the longitudinal bars are laid out anew in what stirrups are left.</summary>
+		public void DeleteStirrup(int index, bool updateBars, ICalculationSetup setup, INonConformityInSection nonConformity)
+		{
+			this.ShearReinf.Stirrups.RemoveAt(index);
+			if (updateBars)
+			{
+				foreach (IReinfBarsGroupBase group in this.LongReinf.Groups)
+				{
+					group.UpdateBarsPositions(this, false, setup, nonConformity);
+				}
+			}
+
+			this.Modify();
+		}
+
+		/// <summary>Takes the source section's reinforcement, after deleting this section's own where asked, and lays the bars out in this section.</summary>
+		public void CopyReinforcement(ICalculationSetup setup, INonConformityInSection nonConformity, IReinforcedSection source, bool deleteExisting = true)
+		{
+			if (deleteExisting)
+			{
+				this.DeleteAllReinforcement(true, true, true, true, true, true);
+			}
+
+			(source as ReinfSection)?.CopyReinforcementTo(this, Matrix.Identity);
+			foreach (IReinfBarsGroupBase group in this.LongReinf.Groups)
+			{
+				group.UpdateBarsPositions(this, false, setup, nonConformity);
+			}
+
+			this.Modify();
 		}
 	}
 }

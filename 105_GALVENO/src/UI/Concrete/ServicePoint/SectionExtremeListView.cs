@@ -1,4 +1,5 @@
 using System.Windows.Controls;
+using GALVENO.UI.Common;
 
 namespace GALVENO.UI.Concrete.ServicePoint
 {
@@ -13,6 +14,14 @@ namespace GALVENO.UI.Concrete.ServicePoint
 		public SectionExtremeListView()
 		{
 			this.SelectionMode = SelectionMode.Extended;
+		}
+
+		private readonly SortListViewHelper sortHelper = new SortListViewHelper();
+
+		/// <summary>Takes the sort arrows off the column headers, as SectionListView does, before the window sorts the list itself.</summary>
+		internal void RemoveAdoners()
+		{
+			sortHelper.Reset();
 		}
 	}
 }

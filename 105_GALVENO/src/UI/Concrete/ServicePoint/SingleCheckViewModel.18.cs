@@ -142,8 +142,8 @@ namespace GALVENO.UI.Concrete.ServicePoint
                         using (var writer = XmlWriter.Create(stream, XmlSetting))
                         {
 
-                            var serializer = new XmlSerializer(typeof(ReinfSectionBase));
-                            XElement xChild = container.WriteXElement<ReinfSectionBase>(serializer, null);
+                            var serializer = new XmlSerializer(typeof(ReinfSection));
+                            XElement xChild = container.WriteXElement<ReinfSection>(serializer, null);
 
                             // The wrapping element name must match what Load expects when reading
                             // the template back through ReadXElement.
@@ -213,7 +213,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
                     {
                         var reinfTemplateContainer = new Container<IReinforcedSection>();
 
-                        reinfTemplateContainer.ReadXElement<ReinfSectionBase>(xTemplateElement, null, null);
+                        reinfTemplateContainer.ReadXElement<ReinfSection>(xTemplateElement, null, null);
                         if (reinfTemplateContainer.Any())
                         {
                             var selectedTMReinf = reinfTemplateContainer.FirstOrDefault();

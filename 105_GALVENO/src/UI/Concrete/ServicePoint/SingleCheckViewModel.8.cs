@@ -50,7 +50,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
                         {
                             // remove reports and joints
                             NonConformityInSection nonConformityInSection = new NonConformityInSection();
-                            (SelectedSingleCheckSection.ReinfSection as ReinfSectionBase).OnChangeCrossSectionData(Project.ConcreteSetup, nonConformityInSection, true, true);
+                            (SelectedSingleCheckSection.ReinfSection as ReinfSection).OnChangeCrossSectionData(Project.ConcreteSetup, nonConformityInSection, true, true);
                             // The view is rebuilt only after OnChangeCrossSectionData has updated
                             // the section data, so the scene and property panel show the edited
                             // geometry.
@@ -560,7 +560,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 
             // The member type decides which spacing limit applies; anything that is not a column
             // is treated as a beam.
-            StructModel.Structure.MemberType memberType = isColumn ? StructModel.Structure.MemberType.Column : StructModel.Structure.MemberType.Beam;
+            GALVENO.StructModel.Structure.MemberType memberType = isColumn ? GALVENO.StructModel.Structure.MemberType.Column : GALVENO.StructModel.Structure.MemberType.Beam;
 
             return viewModelOperations.MaxShearReinfDist(reinfDiameter, stirrupDiameter, minCssDimension, effHeight, momentCapacity, memberType);
         }
