@@ -166,7 +166,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
     {
       // The check runs only when shared container key 1007 holds a non-zero value and there is at
       // least one section. Otherwise nothing is shown.
-      ContainerData.Instance.Data.TryGetValue(1007, out object premiumFeatureVal);
+      DE.Instance.Data.TryGetValue(1007, out object premiumFeatureVal);
       if (!(premiumFeatureVal != null && sections != null && sections.Any() && (uint)premiumFeatureVal > 0))
         return;
       var nci = new NonConformityImportItems();

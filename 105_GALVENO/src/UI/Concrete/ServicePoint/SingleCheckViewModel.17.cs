@@ -93,7 +93,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
                 // falls back to default(NationalAnnexCode).
                 IProjectDataEc dataEc = Project.ProjectData.CodeDependentData as IProjectDataEc;
 
-                var resultModel = new Services.Concrete.ServicePoint.Results.ResultCheckViewModel(dataEc?.AnnexCode ?? default(NationalAnnexCode), result, Project.ConcreteSetup,
+                var resultModel = new GALVENO.Services.Concrete.ServicePoint.Results.ResultCheckViewModel(dataEc?.AnnexCode ?? default(NationalAnnexCode), result, Project.ConcreteSetup,
                     SelectedSingleCheckSection.ReinfSection, actualResultCombi, PresentSectionCheckCapacitty(), null)
                 {
                     ReferencePoint = Project.ResultPresentationSetting.RecalcForcesToCss && checkSection != null ? checkSection.ReferencePoint : default(Point),
