@@ -206,5 +206,14 @@ namespace SyneLin.WsBase
             myCollection = null;
             Items.Clear();
         }
+
+        /// <summary>A list over all of the collection's items (101's check task makes its tables so).</summary>
+        public DiViewModelList(IUnityContainer container, IDiWrapperCollection collection)
+            : this(container, collection, null)
+        {
+        }
+
+        /// <summary>Shows the view models of all the collection's items again (101's design task refreshes its lists so).</summary>
+        public void Refresh() => Update();
     }
 }

@@ -109,5 +109,8 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 
 		/// <summary>Takes the source section's reinforcement, after deleting this section's own where asked.</summary>
 		void CopyReinforcement(ICalculationSetup setup, INonConformityInSection nonConformity, IReinforcedSection source, bool deleteExisting = true);
+
+		/// <summary>Puts the material in place of the one of the id wherever the section uses it (concrete, bars, stirrups, tendons).</summary>
+		void ChangeMaterial(int oldMaterialId, GALVENO.StructModel.Libraries.Material.IMaterial material);
 	}
 }
