@@ -2,7 +2,7 @@ namespace GALVENO.Services.Setup.Concrete.GFRP
 {
 	/// <summary>
 	/// The setup of a concrete project reinforced with GFRP bars as the single-check window reads and sets it:
-	/// the detailing limits of the bars and stirrups and the export of an interaction diagram.
+	/// the detailing limits of the bars and stirrups (the export of an interaction diagram is <see cref="IConcSetup"/>'s).
 	/// </summary>
 	public interface IConcSetupGFRP : IConcSetup
 	{
@@ -17,11 +17,5 @@ namespace GALVENO.Services.Setup.Concrete.GFRP
 
 		/// <summary>Gets the least anchorage length of the shear reinforcement: a switch, a multiple of the diameter and a fixed least value.</summary>
 		Setup3Values<bool, double, double> MinAnchLenShear { get; }
-
-		/// <summary>Gets or sets the step of the normal force between the exported points of an interaction diagram.</summary>
-		double InteractionDiagramDivision { get; set; }
-
-		/// <summary>Gets or sets how the interaction diagram is exported.</summary>
-		GALVENO.Services.Concrete.IntDiagram.IntDiagCheckMethod InteractionDiagramExportType { get; set; }
 	}
 }
