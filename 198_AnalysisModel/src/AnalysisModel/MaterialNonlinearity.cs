@@ -1,8 +1,9 @@
 namespace AnalysisModel
 {
 	/// <summary>
-	/// The nonlinear behaviour of a steel material (reinforcement, tendon): the isotropic material
-	/// it belongs to, the diagram it follows and the strain range of that diagram.
+	/// The nonlinear behaviour of a material that follows a diagram (reinforcement, tendon, or the
+	/// polygonal ULS copy of a concrete): the isotropic material it belongs to, the diagram it
+	/// follows and the strain range of that diagram.
 	/// </summary>
 	public class MaterialNonlinearity
 	{
