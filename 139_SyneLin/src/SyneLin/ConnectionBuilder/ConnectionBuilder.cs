@@ -28,7 +28,7 @@ namespace SyneLin.ConnectionBuilder
 
         private bool disposedValue;
 
-        private static readonly IIdeaLogger logger = PrideZa.Diagnostics.LogManager.GetLogger("SyneLin.ConnectionBuilder.ConnectionBuilder.cs", PrideZa.Diagnostics.LoggerCreationOptions.None);
+        private static readonly IIdeaLogger logger = PrideZa.Diagnostics.LogFactory.GetLogger("SyneLin.ConnectionBuilder.ConnectionBuilder.cs", PrideZa.Diagnostics.LoggerCreationOptions.None);
 
         public ConnectionBuilder(IScriptEngineFactory scriptEngineFactory, IConnectionCommandFactory commandFactory)
         {
