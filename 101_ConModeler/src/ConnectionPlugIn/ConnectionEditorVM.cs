@@ -10,6 +10,7 @@ using SyneLin.Common.PlugIn;
 using SyneLin.WsBase;
 using Unity;
 using LayoutSettings = DRDModeler.DRDPlugIn.LayoutSettings;
+using CurrentExtremState = ConModeler.ConnectionPlugIn.ExtremCase;
 
 namespace ConModeler.ConnectionPlugIn
 {

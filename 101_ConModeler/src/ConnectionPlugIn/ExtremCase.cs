@@ -7,5 +7,9 @@ namespace ConModeler.ConnectionPlugIn
     {
         ForExtrem = 0,
         ForCurrent = 1,
+
+        // The names that 101's check task gives these values (CheckSetupData.CurrentExtremCaseItemData).
+        Extreme = ForExtrem,
+        Current = ForCurrent,
     }
 }

@@ -20,6 +20,7 @@ using SyneLin.WsLibCssService;
 using PrideZa.ConnectionBasicTypes.Data;
 using Unity;
 using ConModeler.ConnectionPlugIn.DataContract;
+using CurrentExtremState = ConModeler.ConnectionPlugIn.ExtremCase;
 
 namespace ConModeler.ConnectionPlugIn
 {
