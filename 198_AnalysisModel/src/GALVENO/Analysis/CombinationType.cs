@@ -139,6 +139,5 @@ namespace GALVENO.Analysis
 		ULSFatigue_EC,
 		ULSFatigue_EN1992_2,
 		ULSPersist_Transient_Earth,
-		USLFundamental,
 	}
 }

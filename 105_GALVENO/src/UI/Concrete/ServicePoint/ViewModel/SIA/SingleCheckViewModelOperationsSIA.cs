@@ -225,7 +225,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.SIA
             // always for the ULS fundamental combination.
             if (results == null)
             {
-                var calcDimForces = new SlabDimForcesSIA(this.ViewModel.Project.ConcreteSetup, this.ViewModel.Project.ProjectDataConcrete,this.ViewModel.Project.ProjectData, this.ViewModel.GetModelFactory(section), CombinationType.USLFundamental);
+                var calcDimForces = new SlabDimForcesSIA(this.ViewModel.Project.ConcreteSetup, this.ViewModel.Project.ProjectDataConcrete,this.ViewModel.Project.ProjectData, this.ViewModel.GetModelFactory(section), CombinationType.ULSFundamental);
 
                 // Loads calculator input
                 object pdLoadsObject = LoadsInSectionFactory.GetLoadsObject(section as ISectionExtremeBase);
