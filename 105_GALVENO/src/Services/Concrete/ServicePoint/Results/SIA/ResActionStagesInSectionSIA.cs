@@ -1,14 +1,9 @@
-using GALVENO.Results.Checks;
-
 namespace GALVENO.Services.Concrete.ServicePoint.Results.SIA
 {
 	/// <summary>
 	/// The results of a section over its time axis (SIA 262): its long term losses and its initial state, shown together.
 	/// </summary>
-	public class ResActionStagesInSectionSIA : ResListChecks
+	public class ResActionStagesInSectionSIA : ResActionStagesInSection
 	{
-		public IResLongthermLosses ResLongthermLosses { get; set; }
-
-		public IResInitialStateOfCrossSection ResInitialStateOfCrossSection { get; set; }
 	}
 }
