@@ -15,10 +15,5 @@ namespace GALVENO.Services.Concrete.ServicePoint.Results.SIA
 		{
 			this.CalculatorId = calculatorId;
 		}
-
-		public void AddCombiResults(System.Collections.Generic.IEnumerable<IResOneCombiBase> combiResults)
-		{
-			this.CombiResults.AddRange(combiResults);
-		}
 	}
 }
