@@ -468,7 +468,17 @@ namespace GALVENO.Services.MemberData.Concrete
 			}
 		}
 
+		private bool uLSLateralShearFlag;
+
 		/// <summary>Gets or sets whether the shear between the web and the flanges is checked.</summary>
-		public bool ULSLateralShear { get; set; }
+		public bool ULSLateralShear
+		{
+			get { return uLSLateralShearFlag; }
+			set
+			{
+				uLSLateralShearFlag = value;
+				NotifyPropertyChanged(nameof(ULSLateralShear));
+			}
+		}
 	}
 }

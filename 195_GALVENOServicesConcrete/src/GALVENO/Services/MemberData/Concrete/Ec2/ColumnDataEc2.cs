@@ -95,7 +95,13 @@ namespace GALVENO.Services.MemberData.Concrete.Ec2
 			set { valueTypeOfcZ = value; NotifyPropertyChanged(nameof(ValueTypeOfcZ)); }
 		}
 
+		private InputValue imperfectionsInput;
+
 		/// <summary>Gets or sets how the imperfections of the column are input (the basic page or the user's values).</summary>
-		public InputValue ImperfectionsInput { get; set; }
+		public InputValue ImperfectionsInput
+		{
+			get { return imperfectionsInput; }
+			set { imperfectionsInput = value; NotifyPropertyChanged(nameof(ImperfectionsInput)); }
+		}
 	}
 }

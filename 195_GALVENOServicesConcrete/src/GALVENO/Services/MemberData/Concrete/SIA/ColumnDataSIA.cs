@@ -50,9 +50,9 @@ namespace GALVENO.Services.MemberData.Concrete.SIA
 			set { typeCalcMaxCurvature = value; NotifyPropertyChanged(nameof(TypeCalcMaxCurvature)); }
 		}
 
-		private InputValue imperfectionsInput = InputValue.Basic;
+		private InputValue imperfectionsInput;
 
-		/// <summary>Gets or sets how the imperfections are input: the code's (basic, until the member data page sets another) or the user's (advanced).</summary>
+		/// <summary>Gets or sets how the imperfections of the column are input (the basic page or the user's values).</summary>
 		public InputValue ImperfectionsInput
 		{
 			get { return imperfectionsInput; }
