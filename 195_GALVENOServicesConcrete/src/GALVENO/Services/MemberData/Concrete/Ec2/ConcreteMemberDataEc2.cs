@@ -82,5 +82,7 @@ namespace GALVENO.Services.MemberData.Concrete.Ec2
 		{
 			get { return columnDataList; }
 		}
+
+		public IReductionRedistributionDataEc2 ReductionData { get; set; }
 	}
 }

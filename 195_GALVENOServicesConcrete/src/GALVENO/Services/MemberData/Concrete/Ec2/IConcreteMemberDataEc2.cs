@@ -46,5 +46,8 @@ namespace GALVENO.Services.MemberData.Concrete.Ec2
 
 		/// <summary>Gets or sets the member's tightness class (EN 1992-3), which decides whether the crack widths are checked for it.</summary>
 		GALVENO.StructModel.Structure.TightnessClass ClassificationOfTightness { get; set; }
+
+		/// <summary>Gets the member's redistribution and reduction of its forces (null: none).</summary>
+		IReductionRedistributionDataEc2 ReductionData { get; }
 	}
 }
