@@ -86,7 +86,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
 
               // A supported end is skipped unless this is a bearing check: code 1 supports
               // Position 0, code 2 supports Position 1, code 3 supports both ends.
-              if (IsBearingCheck || !((beamProps.SupportCode == 1 && forcesOn.Position == 0) || (beamProps.SupportCode == 2 && forcesOn.Position == 1) || beamProps.SupportCode == 3))
+              if (IsBearingCheck || !((beamProps.SupportCode == 1 && forcesOn.Position == 0) || (beamProps.SupportCode == 2 && (int)forcesOn.Position == 1) || beamProps.SupportCode == 3))
               {
                 #region XY
                 Diagram3DDataVM diagram = new Diagram3DDataVM();

@@ -549,9 +549,9 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
                 if (itemIsPlate.Assembly is IConnectedBeam itemIsBeam)
                 {
                     // it is a plate so I add its beam first
-                    if (!selectedItems.Contains(itemIsBeam))
+                    if (!selectedItems.Contains(itemIsBeam as IModelItem))
                     {
-                        selectedItems.Add(itemIsBeam);
+                        selectedItems.Add(itemIsBeam as IModelItem);
                         // Plates are appended after their beam without a duplicate check, so a
                         // plate already selected on its own can appear twice.
                         selectedItems.AddRange(itemIsBeam.Plates.Values.Cast<IModelItem>());

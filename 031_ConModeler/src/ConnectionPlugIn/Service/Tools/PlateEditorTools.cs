@@ -51,7 +51,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Tools
       }
       else
       {
-        plate = partsPot.FirstOrDefault(x => ((IPlate)x).PartType == (PartType)partType) as IPlate;
+        plate = partsPot.FirstOrDefault(x => (int)((IPlate)x).PartType == partType) as IPlate;
       }
       if (plate == null)
         return null;
@@ -237,7 +237,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Tools
       }
       else
       {
-        plate = partsPot.FirstOrDefault(x => ((IPlate)x).PartType == (PartType)partType) as IPlate;
+        plate = partsPot.FirstOrDefault(x => (int)((IPlate)x).PartType == partType) as IPlate;
       }
 
       IEnumerable<IFastenerGrid> boltGrids = null;
@@ -281,7 +281,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Tools
         {
           // The last plate of the given type that has grids wins; its grids and the plate itself
           // are used together.
-          foreach (var partx in partsPot.Where(x => x is IPlate && ((IPlate)x).PartType == (PartType)partType))
+          foreach (var partx in partsPot.Where(x => x is IPlate && (int)((IPlate)x).PartType == partType))
           {
             var bgx = ConnectionOperations.ConnectionModel.GetConnectorGridByPlate(partx as IPlate);
             if (bgx != null)
@@ -347,7 +347,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Tools
       }
       else
       {
-        plate = partsPot.FirstOrDefault(x => ((IPlate)x).PartType == (PartType)partType) as IPlate;
+        plate = partsPot.FirstOrDefault(x => (int)((IPlate)x).PartType == partType) as IPlate;
       }
 
       IEnumerable<IFastenerGrid> boltGrids = null;
@@ -385,7 +385,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Tools
       {
         // The first plate of the given type that has grids is used for the grids, while the plate
         // variable keeps the first plate of that type.
-        foreach (var partx in partsPot.Where(x => x is IPlate && ((IPlate)x).PartType == (PartType)partType))
+        foreach (var partx in partsPot.Where(x => x is IPlate && (int)((IPlate)x).PartType == partType))
         {
           boltGrids = ConnectionOperations.ConnectionModel.GetConnectorGridByPlate(partx as IPlate);
           if (boltGrids != null)
