@@ -47,6 +47,14 @@ namespace GALVENO.Results
 		// Strains of the direct design.
 		DirectDesignStrain,
 
+		// The connection's FE results by kind of element.
+		Internal1D,
+		Internal2D,
+		InternalStress,
+		BuckledShape,
+		DeformedShape,
+		Contact,
+
 		// The other names under which the callers read the same kinds.
 		F = Force,
 		R = Reaction,
