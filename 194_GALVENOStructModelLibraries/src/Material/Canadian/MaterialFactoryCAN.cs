@@ -9,7 +9,7 @@ namespace GALVENO.StructModel.Libraries.Material.Canadian
 	/// </summary>
 	public class MaterialFactoryCAN : MprlMaterialFactory
 	{
-		public MaterialFactoryCAN(IContainerStorage storage, IMprlManager mprl)
+		public MaterialFactoryCAN(IContainerStorage storage = null, IMprlManager mprl = null)
 			: base(storage, mprl, CountryCode.Canada)
 		{
 		}

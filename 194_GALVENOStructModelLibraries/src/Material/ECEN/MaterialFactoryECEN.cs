@@ -9,7 +9,7 @@ namespace GALVENO.StructModel.Libraries.Material.ECEN
 	/// </summary>
 	public class MaterialFactoryECEN : MprlMaterialFactory
 	{
-		public MaterialFactoryECEN(IContainerStorage storage, IMprlManager mprl)
+		public MaterialFactoryECEN(IContainerStorage storage = null, IMprlManager mprl = null)
 			: base(storage, mprl, CountryCode.ECEN)
 		{
 		}
