@@ -1,4 +1,5 @@
 using CI.DataModel;
+using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Material;
 using GALVENO.UI.Concrete.ServicePoint.ViewModel;
 using GALVENO.UI.Concrete.ServicePoint.ViewModel.Ec2;

@@ -700,7 +700,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.SIA
                 dataRegion.Activate(objDocRight);
 
                 StringBuilder htmlCode = new StringBuilder();
-                SingleCheckViewModel.StartGenerateHtmlDocument(htmlCode);
+                SingleCheckViewModel.StartGenerateHtmlDocument(htmlCode, null);
                 InputLoadWithReductionVM vmLoads = new InputLoadWithReductionVM(this.SelectedSingleCheckSection, concProp, this.Project.ProjectData);
                
                 // The HTML preview is always started and ended, so with no loads the preview shows
