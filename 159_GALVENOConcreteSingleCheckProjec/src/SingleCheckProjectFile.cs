@@ -238,7 +238,7 @@ namespace GALVENO.Concrete.SingleCheckProject
 
 			foreach (XElement stirrup in element.Element("Stirrups").Elements("Stirrup"))
 			{
-				reinforced.ShearReinf.Stirrups.Add(new OneStirrup { Id = reinforced.ShearReinf.Stirrups.Count + 1, Diameter = P(stirrup.Attribute("Diameter")), Distance = P(stirrup.Attribute("Distance")), BaseDistance = stirrup.Attribute("BaseDistance") == null ? 0.0 : P(stirrup.Attribute("BaseDistance")), Material = material(stirrup.Attribute("Material")), Geometry = ReadPolyLine(stirrup.Element("CentreLine")) });
+				reinforced.ShearReinf.Stirrups.Add(new OneStirrup { Observer = reinforced as IReinforcedSectionObserver, Id = reinforced.ShearReinf.Stirrups.Count + 1, Diameter = P(stirrup.Attribute("Diameter")), Distance = P(stirrup.Attribute("Distance")), BaseDistance = stirrup.Attribute("BaseDistance") == null ? 0.0 : P(stirrup.Attribute("BaseDistance")), Material = material(stirrup.Attribute("Material")), Geometry = ReadPolyLine(stirrup.Element("CentreLine")) });
 			}
 
 			foreach (XElement cover in element.Element("Covers").Elements("Cover"))

@@ -63,7 +63,7 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 
 			double c = this.StirrupsCover + this.StirrupsDiameter / 2;
 			var centreLine = new PolyLine2D(new Polygon2D(new[] { new Point(-x + c, -y + c), new Point(x - c, -y + c), new Point(x - c, y - c), new Point(-x + c, y - c), new Point(-x + c, -y + c) }));
-			this.ReinfSection.ShearReinf.Stirrups.Add(new OneStirrup { Id = this.ReinfSection.ShearReinf.Stirrups.Count + 1, Diameter = this.StirrupsDiameter, Distance = this.StirrupsDistance, BaseDistance = this.StirrupsDistance, Material = this.StirrupMaterial, Geometry = centreLine });
+			this.ReinfSection.ShearReinf.Stirrups.Add(new OneStirrup { Observer = observer, Id = this.ReinfSection.ShearReinf.Stirrups.Count + 1, Diameter = this.StirrupsDiameter, Distance = this.StirrupsDistance, BaseDistance = this.StirrupsDistance, Material = this.StirrupMaterial, Geometry = centreLine });
 			for (int edge = 0; edge < 4; edge++)
 			{
 				this.ReinfSection.ShearReinf.Covers.Covers.Add(new CssEdgeCover(observer, this.ReinfSection.CrossSection.Components.ElementAt(this.ComponentIndex).Id, edge, this.StirrupsCover, EdgeCoverType.All));

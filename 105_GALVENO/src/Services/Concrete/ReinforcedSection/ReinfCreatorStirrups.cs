@@ -29,7 +29,7 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 			}
 
 			var stirrups = this.ReinfSection.ShearReinf.Stirrups;
-			var stirrup = new OneStirrup { Id = stirrups.Count + 1, Diameter = this.StirrupDiameter, Distance = this.BaseStirrupDistance, BaseDistance = this.BaseStirrupDistance, Material = this.StirrupMaterial, TorsionCheck = this.TorsionCheck, Geometry = new PolyLine2D(new Polygon2D(centreLine.Concat(new[] { centreLine[0] }))) };
+			var stirrup = new OneStirrup { Id = stirrups.Count + 1, Diameter = this.StirrupDiameter, Distance = this.BaseStirrupDistance, BaseDistance = this.BaseStirrupDistance, Material = this.StirrupMaterial, TorsionCheck = this.TorsionCheck, Observer = this.ReinfSection as IReinforcedSectionObserver, DependedOnLongBars = this is ReinfCreatorStirrupAroundBars, Geometry = new PolyLine2D(new Polygon2D(centreLine.Concat(new[] { centreLine[0] }))) };
 
 			// The section's torsion stirrup is its first one.
 			stirrups.Insert(this.TorsionCheck ? 0 : stirrups.Count, stirrup);

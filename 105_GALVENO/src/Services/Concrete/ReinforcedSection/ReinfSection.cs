@@ -162,7 +162,7 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 
 			foreach (IOneStirrup stirrup in this.ShearReinf.Stirrups)
 			{
-				copy.ShearReinf.Stirrups.Add(new OneStirrup { Id = stirrup.Id, Diameter = stirrup.Diameter, Distance = stirrup.Distance, BaseDistance = stirrup.BaseDistance, Material = stirrup.Material, ShearCheck = stirrup.ShearCheck, TorsionCheck = stirrup.TorsionCheck, JointCheck = stirrup.JointCheck, Detailing = stirrup.Detailing, InnerDiameterOfMandrel = stirrup.InnerDiameterOfMandrel, Geometry = Transform((stirrup as OneStirrup)?.Geometry, matrix) });
+				copy.ShearReinf.Stirrups.Add(new OneStirrup { Observer = copy, Id = stirrup.Id, Diameter = stirrup.Diameter, Distance = stirrup.Distance, BaseDistance = stirrup.BaseDistance, Material = stirrup.Material, ShearCheck = stirrup.ShearCheck, TorsionCheck = stirrup.TorsionCheck, JointCheck = stirrup.JointCheck, Detailing = stirrup.Detailing, InnerDiameterOfMandrel = stirrup.InnerDiameterOfMandrel, Geometry = Transform((stirrup as OneStirrup)?.Geometry, matrix) });
 			}
 
 			foreach (IShearLoopedBars looped in this.ShearReinf.LoopedBars)
