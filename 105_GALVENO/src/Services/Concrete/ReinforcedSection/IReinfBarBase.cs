@@ -44,5 +44,8 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 
 		/// <summary>Gets or sets the diameter of the mandrel the bar is bent on, in bar diameters (the bar editor shows 4 for none).</summary>
 		int MandrelDiameter { get; set; }
+
+		/// <summary>Sets the bar's diameter; where the section keeps one diameter in all its layers, every longitudinal bar takes it. False where the diameter is unchanged.</summary>
+		bool SetBarDiameterMultiChange(double diameter);
 	}
 }

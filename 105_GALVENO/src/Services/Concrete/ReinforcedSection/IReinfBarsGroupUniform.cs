@@ -15,5 +15,8 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 
 		/// <summary>The material of all the group's bars (reinforcement; prestressing steel for tendons).</summary>
 		IMaterial BarsMaterial { get; set; }
+
+		/// <summary>Sets the diameter of the group's bars; where the section keeps one diameter in all its layers, every longitudinal bar takes it. False where the diameter is unchanged.</summary>
+		bool SetBarDiameterMultiChange(double diameter);
 	}
 }

@@ -64,5 +64,18 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 		public FatigueTypeOfReinforcement ReinforcementType { get; set; }
 
 		public int MandrelDiameter { get; set; }
+
+		/// <inheritdoc/>
+		public bool SetBarDiameterMultiChange(double diameter)
+		{
+			if (this.diameter == diameter)
+			{
+				return false;
+			}
+
+			ReinfBarsGroupExtensions.SetIdenticalDiameter(this.Observer as IReinforcedSection, diameter);
+			this.Diameter = diameter;
+			return true;
+		}
 	}
 }

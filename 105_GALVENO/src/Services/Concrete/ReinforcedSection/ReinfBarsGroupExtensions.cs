@@ -19,5 +19,28 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 
 			return null;
 		}
+
+		/// <summary>Where the section keeps one diameter in all its longitudinal layers, gives every one of their bars the diameter.</summary>
+		internal static void SetIdenticalDiameter(IReinforcedSection section, double diameter)
+		{
+			if (section == null || !section.LongReinf.AllLayersIdenticalDiameter)
+			{
+				return;
+			}
+
+			foreach (IReinfBarsGroupBase group in section.LongReinf.Groups)
+			{
+				if (group is IReinfBarsGroupUniform uniform)
+				{
+					uniform.BarsDiameter = diameter;
+					continue;
+				}
+
+				foreach (IReinfBarBase bar in group.Bars)
+				{
+					bar.Diameter = diameter;
+				}
+			}
+		}
 	}
 }

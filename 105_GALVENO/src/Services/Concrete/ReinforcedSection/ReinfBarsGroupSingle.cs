@@ -9,5 +9,20 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 			: base(typeInputPosition, observer)
 		{
 		}
+
+		/// <summary>Puts the bar at the point (y, z), given by its coordinates from now on.</summary>
+		public void SetBarPosition(double y, double z)
+		{
+			if (this.TypeInputPosition is BarTypePosSingleYZ single)
+			{
+				single.Position = new System.Windows.Point(y, z);
+			}
+			else
+			{
+				this.TypeInputPosition = new BarTypePosSingleYZ(y, z);
+			}
+
+			this.UpdateBarsPosition();
+		}
 	}
 }

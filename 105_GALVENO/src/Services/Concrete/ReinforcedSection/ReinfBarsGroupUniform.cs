@@ -50,5 +50,24 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 			get => this.Material;
 			set => this.Material = value;
 		}
+
+		/// <inheritdoc/>
+		public bool SetBarDiameterMultiChange(double diameter)
+		{
+			if (this.diameter == diameter)
+			{
+				return false;
+			}
+
+			ReinfBarsGroupExtensions.SetIdenticalDiameter(this.Observer as IReinforcedSection, diameter);
+			this.BarsDiameter = diameter;
+			return true;
+		}
+
+		/// <summary>The layer's cover changed: its bars are laid out again.</summary>
+		public void AddChangeLayerCoverDataEvent()
+		{
+			this.UpdateBarsPosition();
+		}
 	}
 }

@@ -2256,5 +2256,41 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
             return 0;
         }
         #endregion
+
+        /// <summary>
+        /// Moves a single bar, or the start of a row that is bound to no vertex of the section,
+        /// straight to the point, as the row's start editor of the built layers does.
+        /// </summary>
+        private void SetBarPosition(double x, double y)
+        {
+            if (data is ReinfBarsGroupSingle single)
+            {
+                single.SetBarPosition(x, y);
+                return;
+            }
+
+            MoveRowEnds(new Point(x, y), null);
+        }
+
+        private void SetEndBarPosition(double x, double y)
+        {
+            MoveRowEnds(null, new Point(x, y));
+        }
+
+        private void MoveRowEnds(Point? begin, Point? end)
+        {
+            var layer = data as ReinfBarsGroupBase;
+            if (layer?.TypeInputPosition is BarTypePosLayerBetween2Points between)
+            {
+                between.SetBeginPoint(begin ?? between.BegPoint);
+                between.SetEndPoint(end ?? between.EndPoint);
+            }
+            else if (layer?.TypeInputPosition is BarTypePosLayerInLine inLine)
+            {
+                layer.TypeInputPosition = new BarTypePosLayerBetween2Points(begin ?? inLine.BegPoint.OutPoint, end ?? inLine.EndPoint.OutPoint);
+            }
+
+            layer?.AddChangeInpPosDataEvent();
+        }
     }
 }
