@@ -112,5 +112,8 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 
 		/// <summary>Puts the material in place of the one of the id wherever the section uses it (concrete, bars, stirrups, tendons).</summary>
 		void ChangeMaterial(int oldMaterialId, GALVENO.StructModel.Libraries.Material.IMaterial material);
+
+		/// <summary>Frees the stirrup at the index from the points it was laid along (the section's outline or its bars): it keeps its centre line, as a general stirrup.</summary>
+		void ExplodeStirrupVertexes(int index);
 	}
 }

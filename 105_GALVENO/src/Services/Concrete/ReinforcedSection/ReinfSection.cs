@@ -451,5 +451,16 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 
 			this.Modify();
 		}
+
+		/// <inheritdoc/>
+		public void ExplodeStirrupVertexes(int index)
+		{
+			if (this.ShearReinf.Stirrups[index] is OneStirrup stirrup)
+			{
+				stirrup.InpVertexes.Clear();
+				stirrup.DependedOnLongBars = false;
+				this.Modify();
+			}
+		}
 	}
 }
