@@ -190,7 +190,11 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
 	{
 		No,
 		Current,
-		All
+		All,
+		/// <summary>The names 105's TimeAxisDataAdvanced uses: no model, the selected time's model, every time's model.</summary>
+		NoModel = No,
+		StraightLine = Current,
+		StressStrainDiag = All
 	}
 
 	public enum TimeAxisPointType

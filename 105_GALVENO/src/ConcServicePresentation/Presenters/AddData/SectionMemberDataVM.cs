@@ -1,4 +1,3 @@
-using GALVENO.App.Concrete.SingleCheck.SingleCheckProject;
 using GALVENO.Concrete.SingleCheckProject;
 using CI.Common;
 using CI.DataModel;
@@ -74,9 +73,9 @@ namespace GALVENO.ConcServicePresentation.Presenters.AddData
                 var res = new ObservableCollection<ICheckMember>(sectionCopy);
                 // Once a cross-section type member is selected, only cross-section members are
                 // offered, so the choice cannot switch to a column or beam.
-                if (SelectedMember != null && SelectedMember.GetAttribute<IConcreteMemberData>().MemberType == MemberType.eCrossSection)
+                if (SelectedMember != null && SelectedMember.GetAttribute<IConcreteMemberData>().MemberType == MemberType.MT_CROSS_SECTION)
                 {
-                    return new ObservableCollection<ICheckMember>(res.Where(m => m.GetAttribute<IConcreteMemberData>().MemberType == MemberType.eCrossSection));
+                    return new ObservableCollection<ICheckMember>(res.Where(m => m.GetAttribute<IConcreteMemberData>().MemberType == MemberType.MT_CROSS_SECTION));
                 }
 
                 var memberisSection2D = model != null && model is Concrete.SingleCheckProject.StagedSection;
@@ -85,8 +84,8 @@ namespace GALVENO.ConcServicePresentation.Presenters.AddData
                 // section or already used by some StagedSection.
                 Func<ICheckMember, bool> canDeletedm = m =>
                 {
-                    return ((m.GetAttribute<IConcreteMemberData>().MemberType == MemberType.eColumn) ||
-                    (m.GetAttribute<IConcreteMemberData>().MemberType == MemberType.eBeam)) &&
+                    return ((m.GetAttribute<IConcreteMemberData>().MemberType == MemberType.Column) ||
+                    (m.GetAttribute<IConcreteMemberData>().MemberType == MemberType.Beam)) &&
                         (containerSections.Where(sec => sec.CheckMember == m
                         && sec is Concrete.SingleCheckProject.StagedSection).FirstOrDefault() != null ||
                     containerSections.Where(sec2 => sec2.CheckMember == m).FirstOrDefault() == null);
@@ -96,7 +95,7 @@ namespace GALVENO.ConcServicePresentation.Presenters.AddData
                 // used by a section that is not a StagedSection.
                 Func<ICheckMember, bool> canDeletedm2 = m =>
                 {
-                    return (m.GetAttribute<IConcreteMemberData>().MemberType != MemberType.eCrossSection) &&
+                    return (m.GetAttribute<IConcreteMemberData>().MemberType != MemberType.MT_CROSS_SECTION) &&
                         (containerSections.Where(sec => sec.CheckMember == m
                         && !(sec is Concrete.SingleCheckProject.StagedSection)).FirstOrDefault() != null ||
                     containerSections.Where(sec2 => sec2.CheckMember == m).FirstOrDefault() == null);
@@ -217,7 +216,7 @@ namespace GALVENO.ConcServicePresentation.Presenters.AddData
             IReinforcedSection newreinfSect;
             // Cross-section members need a 2D reinforced section built with the project's default
             // concrete material; all other types use ReinfSection.
-            if (SelectedMember != null && SelectedMember.GetAttribute<IConcreteMemberData>().MemberType == MemberType.eCrossSection)
+            if (SelectedMember != null && SelectedMember.GetAttribute<IConcreteMemberData>().MemberType == MemberType.MT_CROSS_SECTION)
             {
                 newreinfSect = new ReinfSection2D(ProjectDataConcrete.DefaultConcreteMaterial);
             }
@@ -227,7 +226,7 @@ namespace GALVENO.ConcServicePresentation.Presenters.AddData
             }
 
             newreinfSect.Name = name;
-            Window reinfSectWin = new GALVENO.UI.Common.PropEditDialog(storage, container, newreinfSect);
+            System.Windows.Window reinfSectWin = new GALVENO.UI.Common.PropEditDialog(storage, container, newreinfSect);
             reinfSectWin.ShowDialog();
             if (reinfSectWin.DialogResult == false) return;
             singleCheckProject.SingleCheckFactory.AddReinforcedSection(newreinfSect);
@@ -292,7 +291,7 @@ namespace GALVENO.ConcServicePresentation.Presenters.AddData
                 var name = "R " + (reinfSections.Count + 1).ToString();
 
                 IReinforcedSection newreinfSect;
-                if (SelectedMember != null && SelectedMember.GetAttribute<IConcreteMemberData>().MemberType == MemberType.eCrossSection)
+                if (SelectedMember != null && SelectedMember.GetAttribute<IConcreteMemberData>().MemberType == MemberType.MT_CROSS_SECTION)
                 {
                     newreinfSect = new ReinfSection2D(ProjectDataConcrete.DefaultConcreteMaterial);
                 }

@@ -150,7 +150,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
         {
             get
             {
-                return this.Creator.LongReinfMaterial;
+                return (IMatReinforcement)this.Creator.LongReinfMaterial;
             }
             set
             {

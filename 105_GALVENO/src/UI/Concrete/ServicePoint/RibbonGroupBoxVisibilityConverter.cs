@@ -6,6 +6,7 @@ using GALVENO.ConcServicePresentation;
 using GALVENO.UI.Services.Concrete;
 using GALVENO.Services.Setup;
 using GALVENO.UI.Services.Concrete.ReinforcedSection;
+using GALVENO.Concrete.SingleCheckProject;
 namespace GALVENO.UI.Concrete.ServicePoint
 {
     /// <summary>

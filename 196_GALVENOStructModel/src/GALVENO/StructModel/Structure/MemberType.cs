@@ -83,5 +83,12 @@ namespace GALVENO.StructModel.Structure
 
 		/// <summary>A base plate (105's section data shows its fire resistance position, as for a column).</summary>
 		Baseplate = 262144,
+
+		/// <summary>The kinds 105's ViewVisibilityButtonConverter and RibbonGroupBoxVisibilityConverter name, with no built counterpart.</summary>
+		ECmWithKey = 524288,
+
+		SCMWal = 1048576,
+
+		EdgeExposedPart = 2097152,
 	}
 }

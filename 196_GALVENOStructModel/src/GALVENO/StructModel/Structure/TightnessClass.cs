@@ -18,5 +18,8 @@ namespace GALVENO.StructModel.Structure
 		ClassT3,
 		/// <summary>No tightness class: the member's tightness is not checked (105's EC2 operations).</summary>
 		TightnessNotCheck,
+		/// <summary>The classes 105's ViewVisibilityButtonConverter names for its tightness button, with no built counterpart.</summary>
+		EXC3,
+		EXC4,
 	}
 }
