@@ -1082,5 +1082,101 @@ namespace SyneLin.DRDesign
 			// UseConcreteSoftening is filled from the setup property named UseSofteningControlled.
 			this._useConcreteSoftening = setup.UseSofteningControlled;
 		}
+
+		/// <summary>The mesh settings that the FE model builder and the mesher read: the element size,
+		/// the element counts and largest sizes by material, the band widths and the radii around points.</summary>
+		public double MeshSize { get; set; }
+
+		public bool AutoMeshSize { get; set; }
+
+		public double MaxElementSize { get; set; }
+
+		public double ElementsPerLength { get; set; }
+
+		public int NumberOfElements { get; set; }
+
+		public int NumberOfElementsConcrete { get; set; }
+
+		public int NumberOfElementsSteel { get; set; }
+
+		public double MaxElementSizeConcrete { get; set; }
+
+		public double MaxElementSizeSteel { get; set; }
+
+		public double MeshLength { get; set; }
+
+		public double MeshHeight2 { get; set; }
+
+		public double ConnectionLength { get; set; }
+
+		public double MinBandWidthFactor { get; set; }
+
+		public double MaxBandWidthFactor { get; set; }
+
+		public double RadiusForZeroMeshSize { get; set; }
+
+		public double RadiusForStandardMeshSize { get; set; }
+
+		public double MinCrackWidth { get; set; }
+
+		public int NumIntegrationPoints { get; set; }
+
+		public double SafetyFactor { get; set; }
+
+		/// <summary>The nonlinear solution's settings that the sub cases are dispatched with: iterations,
+		/// convergence tolerances, line searches and load steps.</summary>
+		public int NumberOfIterations
+		{
+			get { return this.MaximumNumberOfIteration; }
+			set { this.MaximumNumberOfIteration = value; }
+		}
+
+		public int NumberOfLoadSteps { get; set; }
+
+		public int MaxIterByLocalStep { get; set; }
+
+		public double ForceBasedConvergenceToleranceRatio { get; set; }
+
+		public double DisplacementBasedConvergenceToleranceRatio { get; set; }
+
+		public int ConstructPhaseMaxIterByLocalStep { get; set; }
+
+		public double ConstructPhaseForceToleranceRatio { get; set; }
+
+		public double ConstructPhaseDisplacementToleranceRatio { get; set; }
+
+		public int LinearBucklingSetRevertValue { get; set; }
+
+		public double LinearBucklingForceToleranceRatio { get; set; }
+
+		public double LinearBucklingDisplacementToleranceRatio { get; set; }
+
+		public int BisectionCount { get; set; }
+
+		public double LinearSoeTol { get; set; }
+
+		public bool UseDiagonalizedStiffness { get; set; }
+
+		public bool UseIncrementalLoadSteps { get; set; }
+
+		/// <summary>The material and bond options that the builder takes over into the analysis
+		/// model's materials and bond elements.</summary>
+		public bool UseDesignDiagrams { get; set; }
+
+		public bool UnloadingCurve { get; set; }
+
+		public bool IgnoreConfinedSteelExpansion { get; set; }
+
+		public double ShearRetention { get; set; }
+
+		public bool NonlinearBond { get; set; }
+
+		public double ElasticModulus { get; set; }
+
+		public double StiffnessFactor { get; set; }
+
+		public bool HoldAnalysisModel { get; set; }
+
+		public bool IPrimaryBushAsEccentricity { get; set; }
 	}
 }

@@ -26,7 +26,18 @@ namespace AnalysisModel
 
 		public AnalysisModelSettings Settings { get; } = new AnalysisModelSettings();
 
-		public IMeshSetup MeshSetupData { get; } = new MeshSetup();
+		public AnalysisModelK2()
+		{
+		}
+
+		/// <summary>A model kept in the folder, as <see cref="GetInstance(string)"/> makes it but
+		/// without making the folder.</summary>
+		public AnalysisModelK2(string workingDirectory)
+		{
+			WorkingDirectory = workingDirectory;
+		}
+
+		public IMeshSetup MeshSetupData { get; private set; } = new MeshSetup();
 
 		/// <summary>
 		/// The solver is outside (its stand-in runs no analysis), so no run's status is held: the
@@ -181,6 +192,204 @@ namespace AnalysisModel
 			ConnectorElementIds = new Dictionary<int, IList<int>>();
 			ConnectionPartsInfo = new Dictionary<int, IList<int>>();
 			ModelIdNodes = new Dictionary<int, IDictionary<int, Node>>();
+			MaterialDiagrams = new List<IMaterialDiagram>();
+			MaterialNonlinearities = new List<MaterialNonlinearity>();
+			MaterialNonlinearitiesConcrete = new List<MaterialNonlinearityConcrete>();
+			MaterialNonlinearitiesConcreteSLS = new List<MaterialNonlinearityConcreteSLS>();
+			MaterialIds = new Dictionary<object, int>();
+			DiagramNumbers = new Dictionary<object, int>();
+			MaterialNumbers = new Dictionary<object, int>();
+			Vertices = new List<IVertex>();
+			Cords2R = new List<ICord2R>();
+			Pshells = new List<Pshell>();
+			FemElements2DPoly = new List<IFemElement2DPoly>();
+			FemElements1D_70 = new List<IFemElement1D>();
+			PhysicalTypes1DGeneral = new List<PhysicalType1DGeneral>();
+			PBushes = new List<IPBush>();
+			ShearZones = new List<IShearZone>();
+			ElementsLists = new List<IElementsList>();
+			ConcreteReinforcementBushElements = new List<IConcreteReinforcementBushElement>();
+			StorageForConcreteReinforcementBushElements = new Dictionary<string, bool>();
+			BondConditions = new Dictionary<int, int>();
+			ReinforcementElements = new Dictionary<int, IList<IFemElement1D>>();
+			BeamIdToFemElements = new Dictionary<int, IList<IFemElement1D>>();
+			ShellIdToFemElements = new Dictionary<int, IList<IFemElement2DPoly>>();
+			ShellIdToFemElements_70 = new Dictionary<int, IList<IFemElement2D>>();
+			MemberElements = new Dictionary<string, IList<IFemElement1D>>();
+			ElementBondTypes = new Dictionary<int, int>();
+			TendonElements = new Dictionary<int, IList<IFemElement1D>>();
+			TendonBondElements = new Dictionary<int, int>();
+			TendonActivity = new Dictionary<int, int>();
+			PointSupportSpcs = new Dictionary<int, IDictionary<int, ISinglePointConstraint>>();
+			LineSupportSpcs = new Dictionary<int, IDictionary<int, IList<ISinglePointConstraint>>>();
+			AllRebarsPointIntersections = new Dictionary<int, IDictionary<int, ISinglePointConstraint>>();
+			AllRebarsLineIntersections = new Dictionary<int, IDictionary<int, IList<ISinglePointConstraint>>>();
+			LoadGroups = new Dictionary<int, string>();
 		}
+
+		/// <summary>The setup that the model is meshed and solved with, as <see cref="MeshSetupData"/>;
+		/// a copied model takes a clone of its master's.</summary>
+		public IMeshSetup MeshSetup
+		{
+			get { return MeshSetupData; }
+			set { MeshSetupData = value; }
+		}
+
+		public SolverAnalysisType AnalysisType
+		{
+			get { return SolverAnalysisType; }
+			set { SolverAnalysisType = value; }
+		}
+
+		public void SetAnalysisType(SolverAnalysisType analysisType)
+		{
+			SolverAnalysisType = analysisType;
+		}
+
+		/// <summary>The results that the solver writes out, and whether it writes the rebars' results.</summary>
+		public SolverExportResultType ExportResultType { get; set; }
+
+		public bool ExportRebars { get; set; }
+
+		public bool EnableStrainSoftening { get; set; }
+
+		/// <summary>The element size that the 2D regions were meshed with.</summary>
+		public double MeshSize { get; set; }
+
+		/// <summary>The nonlinear diagrams and nonlinearities of the materials; MatDiagrams,
+		/// MaterialsNonlinearityConcrete, ConcreteNonlinearities, MaterialNonlinearityConcretes and
+		/// MatNonlinsConcreteSLS are the builders' other names.</summary>
+		public IList<IMaterialDiagram> MaterialDiagrams { get; private set; } = new List<IMaterialDiagram>();
+
+		public IList<IMaterialDiagram> MatDiagrams => MaterialDiagrams;
+
+		public IList<MaterialNonlinearity> MaterialNonlinearities { get; private set; } = new List<MaterialNonlinearity>();
+
+		public IList<MaterialNonlinearity> MaterialsNonlinearity => MaterialNonlinearities;
+
+		public IList<MaterialNonlinearity> MatNonlins => MaterialNonlinearities;
+
+		public IList<MaterialNonlinearity> Nonlinearities => MaterialNonlinearities;
+
+		public IList<MaterialNonlinearityConcrete> MaterialNonlinearitiesConcrete { get; private set; } = new List<MaterialNonlinearityConcrete>();
+
+		public IList<MaterialNonlinearityConcrete> MaterialsNonlinearityConcrete => MaterialNonlinearitiesConcrete;
+
+		public IList<MaterialNonlinearityConcrete> ConcreteNonlinearities => MaterialNonlinearitiesConcrete;
+
+		public IList<MaterialNonlinearityConcrete> MaterialNonlinearityConcretes => MaterialNonlinearitiesConcrete;
+
+		public IList<MaterialNonlinearityConcreteSLS> MaterialNonlinearitiesConcreteSLS { get; private set; } = new List<MaterialNonlinearityConcreteSLS>();
+
+		public IList<MaterialNonlinearityConcreteSLS> MatNonlinsConcreteSLS => MaterialNonlinearitiesConcreteSLS;
+
+		/// <summary>The isotropic materials under the builders' other names.</summary>
+		public IList<MaterialIso> MatIsos => Materials;
+
+		public IList<MaterialIso> MaterialsIso => Materials;
+
+		/// <summary>The id of the isotropic material, the diagram and the nonlinearity made for each of the
+		/// source model's materials; MaterialIsoMap and MaterialDiagramMap are other names.</summary>
+		public IDictionary<object, int> MaterialIds { get; private set; } = new Dictionary<object, int>();
+
+		public IDictionary<object, int> MaterialIsoMap => MaterialIds;
+
+		public IDictionary<object, int> DiagramNumbers { get; private set; } = new Dictionary<object, int>();
+
+		public IDictionary<object, int> MaterialDiagramMap => DiagramNumbers;
+
+		public IDictionary<object, int> MaterialNumbers { get; private set; } = new Dictionary<object, int>();
+
+		/// <summary>The model's content under the builders' other names.</summary>
+		public IList<IFemElement1D> FemElements1D => Elements1D;
+
+		public IList<ISolverLoadCase> SolverLoadCases => LoadCases;
+
+		public List<ISinglePointConstraint> SinglePointConstraints => Boundaries;
+
+		public IList<Rbe2> Rbe2s => RigidLinks;
+
+		public IList<Rbe2> Rbe2 => RigidLinks;
+
+		public IList<Rbe2> ConstraintMembers => RigidLinks;
+
+		public IList<IRbe3> Rbe3s => Rbe3Elements;
+
+		public IList<IRbe3> Rbe3 => Rbe3Elements;
+
+		/// <summary>The mesh's vertices, the coordinate systems, the shells and their polygonal elements.</summary>
+		public IList<IVertex> Vertices { get; private set; } = new List<IVertex>();
+
+		public IList<ICord2R> Cords2R { get; private set; } = new List<ICord2R>();
+
+		public IList<Pshell> Pshells { get; private set; } = new List<Pshell>();
+
+		public IList<Pshell> Shells => Pshells;
+
+		public IList<IFemElement2DPoly> FemElements2DPoly { get; private set; } = new List<IFemElement2DPoly>();
+
+		/// <summary>The 1D elements of the model's first version, kept beside <see cref="Elements1D"/>.</summary>
+		public IList<IFemElement1D> FemElements1D_70 { get; private set; } = new List<IFemElement1D>();
+
+		/// <summary>The cross-sections of the 1D elements (bars, tendons, anchorages).</summary>
+		public IList<PhysicalType1DGeneral> PhysicalTypes1DGeneral { get; private set; } = new List<PhysicalType1DGeneral>();
+
+		public IList<PhysicalType1DGeneral> PhysicalTypes1D => PhysicalTypes1DGeneral;
+
+		/// <summary>The spring properties; PBush is its other name.</summary>
+		public IList<IPBush> PBushes { get; private set; } = new List<IPBush>();
+
+		public IList<IPBush> PBush => PBushes;
+
+		public IList<IPBush20> Get_PBush20Mngr() => PBush20s;
+
+		public IList<IShearZone> ShearZones { get; private set; } = new List<IShearZone>();
+
+		public IList<IElementsList> ElementsLists { get; private set; } = new List<IElementsList>();
+
+		public IList<IConcreteReinforcementBushElement> ConcreteReinforcementBushElements { get; private set; } = new List<IConcreteReinforcementBushElement>();
+
+		/// <summary>Whether each bush element, by its name, joins a reinforced cross-section.</summary>
+		public IDictionary<string, bool> StorageForConcreteReinforcementBushElements { get; private set; } = new Dictionary<string, bool>();
+
+		/// <summary>The bond condition code of each bush element, by the element's id.</summary>
+		public IDictionary<int, int> BondConditions { get; private set; } = new Dictionary<int, int>();
+
+		/// <summary>The elements made for each structural element: the reinforcements', the beams', the
+		/// shells' (and of the first version), and the tendons' with their bond elements and activity.</summary>
+		public IDictionary<int, IList<IFemElement1D>> ReinforcementElements { get; private set; } = new Dictionary<int, IList<IFemElement1D>>();
+
+		public IDictionary<int, IList<IFemElement1D>> BeamIdToFemElements { get; private set; } = new Dictionary<int, IList<IFemElement1D>>();
+
+		public IDictionary<int, IList<IFemElement2DPoly>> ShellIdToFemElements { get; private set; } = new Dictionary<int, IList<IFemElement2DPoly>>();
+
+		public IDictionary<int, IList<IFemElement2D>> ShellIdToFemElements_70 { get; private set; } = new Dictionary<int, IList<IFemElement2D>>();
+
+		public IDictionary<string, IList<IFemElement1D>> MemberElements { get; private set; } = new Dictionary<string, IList<IFemElement1D>>();
+
+		/// <summary>The bond type of each bar element, by the element's id.</summary>
+		public IDictionary<int, int> ElementBondTypes { get; private set; } = new Dictionary<int, int>();
+
+		public IDictionary<int, IList<IFemElement1D>> TendonElements { get; private set; } = new Dictionary<int, IList<IFemElement1D>>();
+
+		public IDictionary<int, int> TendonBondElements { get; private set; } = new Dictionary<int, int>();
+
+		public IDictionary<int, int> TendonActivity { get; private set; } = new Dictionary<int, int>();
+
+		/// <summary>The supports of each operation (load case): the point supports' and the line supports'
+		/// constraints by the support's id, and those of the rebars' point and line intersections by the
+		/// reinforcement's id.</summary>
+		public IDictionary<int, IDictionary<int, ISinglePointConstraint>> PointSupportSpcs { get; private set; } = new Dictionary<int, IDictionary<int, ISinglePointConstraint>>();
+
+		public IDictionary<int, IDictionary<int, IList<ISinglePointConstraint>>> LineSupportSpcs { get; private set; } = new Dictionary<int, IDictionary<int, IList<ISinglePointConstraint>>>();
+
+		public IDictionary<int, IDictionary<int, ISinglePointConstraint>> AllRebarsPointIntersections { get; private set; } = new Dictionary<int, IDictionary<int, ISinglePointConstraint>>();
+
+		public IDictionary<int, IDictionary<int, IList<ISinglePointConstraint>>> AllRebarsLineIntersections { get; private set; } = new Dictionary<int, IDictionary<int, IList<ISinglePointConstraint>>>();
+
+		/// <summary>The name of each load group, by its id.</summary>
+		public IDictionary<int, string> GetLoadGroups() => LoadGroups;
+
+		private IDictionary<int, string> LoadGroups { get; set; } = new Dictionary<int, string>();
 	}
 }

@@ -141,7 +141,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                 }
 
                 ProcessCalcCases(drdCalcCasesOptimization);
-                DefineLoadGroups(false);
+                CreateLoadGroups(false);
                 DefineSupports();
 
                 var idForMember = InitializeLocalReinforcement(out var memberRebarCount);
@@ -221,7 +221,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                 BuildMemberElements(1.0 / analysisSetup.SafetyFactor * 2, out var memberValues, out var memberCounts, 2 * meshDensity, true, false);
 
                 ProcessCalcCases(drdCalcCasesOptimization);
-                DefineLoadGroups(false);
+                CreateLoadGroups(false);
                 // The member values produced by BuildMemberElements are applied after the load
                 // groups are defined, and set again on the elements once the cases are chosen.
                 ApplyMemberValues(memberValues);

@@ -27,7 +27,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                 {
                     return null;
                 }
-                CreateMaterials();
+                ProcessMaterials();
                 // Taken before elements are built. It is later passed as the load count to the
                 // reduction factors for the elastic background solution.
                 int NotConvertedLoads = GetPermutationCount();
@@ -96,7 +96,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                 {
                     return null;
                 }
-                CreateMaterials();
+                ProcessMaterials();
 
                 BuildMemberElements(1.0 / analysisSetup.MinCrackWidth, out elasticMaterialMap, out elasticMaterialMapCCaseId, meshDensity, true, false);
                 ProcessCalcCases(calcCases);

@@ -274,7 +274,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 				// Wall nets use every region of a diameter, while other nets go through
 				// SelectNetRegions first.
 				IList<IRegion2D> cover = reinforcementNetParam.IsWall ? kvpRegions.Value : SelectNetRegions(kvpRegions.Value);
-				CheckCancellation();
+				ResetIfCancelled();
 
 				foreach (IRegion2D region in cover)
 				{

@@ -152,7 +152,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 			var dispatch_StructuralModelPreProcessor = nonConformities;
 			dispatch_StructuralModelPreProcessor?.PreProcessNonConformities();
 
-			analysisModel.ClearModel();
+			analysisModel.Clear();
 
 			isoMaterials = new Dictionary<SyneLin.DRDesign.DRMaterial, MaterialIso>();
 			materialIsoCopyMap = new Dictionary<SyneLin.DRDesign.DRMaterial, MaterialIso>();
@@ -204,7 +204,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 			// The counters restart at zero and the model is cleared again, so ids assigned in this
 			// run start from the beginning.
 			activeCaseIndex = 0;
-			analysisModel.ClearModel();
+			analysisModel.Clear();
 
 			this.caseLoadCases = null;
 			this.supportConstraints = null;

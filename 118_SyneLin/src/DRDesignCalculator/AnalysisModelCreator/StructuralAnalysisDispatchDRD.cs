@@ -197,7 +197,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                 if (Directory.Exists(workingDir))
                     Directory.Delete(workingDir, true);
 
-                analysisModel = AnalysisModel.AnalysisModelK2.CreateAnalysisModelK2(workingDir);
+                analysisModel = AnalysisModel.AnalysisModelK2.GetInstance(workingDir);
             }
 
             this.model2D = modelDR2D;
@@ -322,7 +322,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                 // calls on this instance will find analysisModel null.
                 if (analysisModel != null)
                 {
-                    analysisModel.Close();
+                    analysisModel.Dispose();
                     analysisModel = null;
                 }
 
@@ -334,7 +334,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 
                 if (analysisModel != null)
                 {
-                    analysisModel.Close();
+                    analysisModel.Dispose();
                     analysisModel = null;
                 }
 
@@ -428,7 +428,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
             {
                 if (analysisModel != null)
                 {
-                    analysisModel.Close();
+                    analysisModel.Dispose();
                     analysisModel = null;
                 }
 
@@ -440,7 +440,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 
                 if (analysisModel != null)
                 {
-                    analysisModel.Close();
+                    analysisModel.Dispose();
                     analysisModel = null;
                 }
 
