@@ -37,7 +37,7 @@ namespace AnalysisModel
 			WorkingDirectory = workingDirectory;
 		}
 
-		public IMeshSetup MeshSetupData { get; private set; } = new MeshSetup();
+		public IMeshSetup MeshSetupData { get; } = new MeshSetup();
 
 		/// <summary>
 		/// The solver is outside (its stand-in runs no analysis), so no run's status is held: the
@@ -227,25 +227,6 @@ namespace AnalysisModel
 			LoadGroups = new Dictionary<int, string>();
 		}
 
-		/// <summary>The setup that the model is meshed and solved with, as <see cref="MeshSetupData"/>;
-		/// a copied model takes a clone of its master's.</summary>
-		public IMeshSetup MeshSetup
-		{
-			get { return MeshSetupData; }
-			set { MeshSetupData = value; }
-		}
-
-		public SolverAnalysisType AnalysisType
-		{
-			get { return SolverAnalysisType; }
-			set { SolverAnalysisType = value; }
-		}
-
-		public void SetAnalysisType(SolverAnalysisType analysisType)
-		{
-			SolverAnalysisType = analysisType;
-		}
-
 		/// <summary>The results that the solver writes out, and whether it writes the rebars' results.</summary>
 		public SolverExportResultType ExportResultType { get; set; }
 
@@ -256,66 +237,22 @@ namespace AnalysisModel
 		/// <summary>The element size that the 2D regions were meshed with.</summary>
 		public double MeshSize { get; set; }
 
-		/// <summary>The nonlinear diagrams and nonlinearities of the materials; MatDiagrams,
-		/// MaterialsNonlinearityConcrete, ConcreteNonlinearities, MaterialNonlinearityConcretes and
-		/// MatNonlinsConcreteSLS are the builders' other names.</summary>
+		/// <summary>The nonlinear diagrams and nonlinearities of the materials.</summary>
 		public IList<IMaterialDiagram> MaterialDiagrams { get; private set; } = new List<IMaterialDiagram>();
-
-		public IList<IMaterialDiagram> MatDiagrams => MaterialDiagrams;
 
 		public IList<MaterialNonlinearity> MaterialNonlinearities { get; private set; } = new List<MaterialNonlinearity>();
 
-		public IList<MaterialNonlinearity> MaterialsNonlinearity => MaterialNonlinearities;
-
-		public IList<MaterialNonlinearity> MatNonlins => MaterialNonlinearities;
-
-		public IList<MaterialNonlinearity> Nonlinearities => MaterialNonlinearities;
-
 		public IList<MaterialNonlinearityConcrete> MaterialNonlinearitiesConcrete { get; private set; } = new List<MaterialNonlinearityConcrete>();
-
-		public IList<MaterialNonlinearityConcrete> MaterialsNonlinearityConcrete => MaterialNonlinearitiesConcrete;
-
-		public IList<MaterialNonlinearityConcrete> ConcreteNonlinearities => MaterialNonlinearitiesConcrete;
-
-		public IList<MaterialNonlinearityConcrete> MaterialNonlinearityConcretes => MaterialNonlinearitiesConcrete;
 
 		public IList<MaterialNonlinearityConcreteSLS> MaterialNonlinearitiesConcreteSLS { get; private set; } = new List<MaterialNonlinearityConcreteSLS>();
 
-		public IList<MaterialNonlinearityConcreteSLS> MatNonlinsConcreteSLS => MaterialNonlinearitiesConcreteSLS;
-
-		/// <summary>The isotropic materials under the builders' other names.</summary>
-		public IList<MaterialIso> MatIsos => Materials;
-
-		public IList<MaterialIso> MaterialsIso => Materials;
-
 		/// <summary>The id of the isotropic material, the diagram and the nonlinearity made for each of the
-		/// source model's materials; MaterialIsoMap and MaterialDiagramMap are other names.</summary>
+		/// source model's materials.</summary>
 		public IDictionary<object, int> MaterialIds { get; private set; } = new Dictionary<object, int>();
-
-		public IDictionary<object, int> MaterialIsoMap => MaterialIds;
 
 		public IDictionary<object, int> DiagramNumbers { get; private set; } = new Dictionary<object, int>();
 
-		public IDictionary<object, int> MaterialDiagramMap => DiagramNumbers;
-
 		public IDictionary<object, int> MaterialNumbers { get; private set; } = new Dictionary<object, int>();
-
-		/// <summary>The model's content under the builders' other names.</summary>
-		public IList<IFemElement1D> FemElements1D => Elements1D;
-
-		public IList<ISolverLoadCase> SolverLoadCases => LoadCases;
-
-		public List<ISinglePointConstraint> SinglePointConstraints => Boundaries;
-
-		public IList<Rbe2> Rbe2s => RigidLinks;
-
-		public IList<Rbe2> Rbe2 => RigidLinks;
-
-		public IList<Rbe2> ConstraintMembers => RigidLinks;
-
-		public IList<IRbe3> Rbe3s => Rbe3Elements;
-
-		public IList<IRbe3> Rbe3 => Rbe3Elements;
 
 		/// <summary>The mesh's vertices, the coordinate systems, the shells and their polygonal elements.</summary>
 		public IList<IVertex> Vertices { get; private set; } = new List<IVertex>();
@@ -323,8 +260,6 @@ namespace AnalysisModel
 		public IList<ICord2R> Cords2R { get; private set; } = new List<ICord2R>();
 
 		public IList<Pshell> Pshells { get; private set; } = new List<Pshell>();
-
-		public IList<Pshell> Shells => Pshells;
 
 		public IList<IFemElement2DPoly> FemElements2DPoly { get; private set; } = new List<IFemElement2DPoly>();
 
@@ -334,12 +269,8 @@ namespace AnalysisModel
 		/// <summary>The cross-sections of the 1D elements (bars, tendons, anchorages).</summary>
 		public IList<PhysicalType1DGeneral> PhysicalTypes1DGeneral { get; private set; } = new List<PhysicalType1DGeneral>();
 
-		public IList<PhysicalType1DGeneral> PhysicalTypes1D => PhysicalTypes1DGeneral;
-
-		/// <summary>The spring properties; PBush is its other name.</summary>
+		/// <summary>The spring properties.</summary>
 		public IList<IPBush> PBushes { get; private set; } = new List<IPBush>();
-
-		public IList<IPBush> PBush => PBushes;
 
 		public IList<IPBush20> Get_PBush20Mngr() => PBush20s;
 
