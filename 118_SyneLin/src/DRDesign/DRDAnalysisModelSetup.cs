@@ -1123,14 +1123,8 @@ namespace SyneLin.DRDesign
 
 		public double SafetyFactor { get; set; }
 
-		/// <summary>The nonlinear solution's settings that the sub cases are dispatched with: iterations,
-		/// convergence tolerances, line searches and load steps.</summary>
-		public int NumberOfIterations
-		{
-			get { return this.MaximumNumberOfIteration; }
-			set { this.MaximumNumberOfIteration = value; }
-		}
-
+		/// <summary>The nonlinear solution's settings that the sub cases are dispatched with: convergence
+		/// tolerances, line searches and load steps.</summary>
 		public int NumberOfLoadSteps { get; set; }
 
 		public int MaxIterByLocalStep { get; set; }
