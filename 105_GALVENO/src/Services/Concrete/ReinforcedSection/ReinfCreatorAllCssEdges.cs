@@ -6,6 +6,7 @@ using CI.Geometry2D;
 using GALVENO.Services.NonConformity;
 using GALVENO.Services.Setup;
 using GALVENO.StructModel.Libraries.CrossSection;
+using GALVENO.StructModel.Libraries.Material;
 
 namespace GALVENO.Services.Concrete.ReinforcedSection
 {
@@ -21,6 +22,12 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 		public bool AddOnOpening { get; set; }
 
 		public double LongReinfDiameter { get; set; } = 0.012;
+
+		public new IMatReinforcement LongReinfMaterial
+		{
+			get { return base.LongReinfMaterial as IMatReinforcement; }
+			set { base.LongReinfMaterial = value; }
+		}
 
 		/// <summary>Gets or sets the greatest distance of two neighbouring bars along an edge.</summary>
 		public double MaxBarDistance { get; set; } = 0.2;

@@ -150,7 +150,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
         {
             get
             {
-                return (IMatReinforcement)this.Creator.LongReinfMaterial;
+                return this.Creator.LongReinfMaterial;
             }
             set
             {
