@@ -9,9 +9,9 @@ namespace Tests
 {
 	public class ReinforcementBarsEditorTests
 	{
-		// The stirrups' table of the single-check window (StirrupsVMCollection's StirrupVMData rows)
-		// tells the window of the row picked (ChangeActualStirrup), opens a stirrup (IsClosed) and
-		// sets its end edges (StirrupEdgeLength) through the stirrup the section's creator laid.
+		// The stirrups' table of the single-check window (StirrupsVMCollection's StirrupVMData rows,
+		// WPF: CollectionViewSource) tells the window of the row picked, opens a stirrup and sets its
+		// end edges through these calls on the stirrup that the section's creator laid.
 		[Fact]
 		public void StirrupRowSelectsOpensAndSetsTheEdgesOfTheSectionsStirrup()
 		{
