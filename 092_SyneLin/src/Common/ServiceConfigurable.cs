@@ -15,7 +15,7 @@ namespace SyneLin.Common
 	{
 		private WsServiceConfigurable service;
 
-		private ServiceConfigurable() : base(null)
+		protected ServiceConfigurable() : base(null)
 		{
 			InitializeServiceProvider(() => service = new WsServiceConfigurable(this));
 		}

@@ -1,14 +1,10 @@
 namespace SyneLin.Common
 {
 	/// <summary>
-	/// Client side of a <see cref="WsServiceConfigurable"/> run in this process; the single-check
-	/// window runs its saving and loading in its progress dialog.
+	/// The client pipe of a <see cref="WsServiceConfigurable"/> (<see cref="ServiceConfigurable"/>),
+	/// created as it is; the single-check window runs its saving and loading in its progress dialog.
 	/// </summary>
-	public class WsServiceConfigurableDal : WsPipe<IWsServiceConfigurable>
+	public class WsServiceConfigurableDal : ServiceConfigurable
 	{
-		public WsServiceConfigurableDal() : base(null)
-		{
-			InitializeServiceProvider(() => new WsServiceConfigurable());
-		}
 	}
 }
