@@ -37,6 +37,7 @@ namespace GALVENO.Concrete.SingleCheckProject
 			this.DesignCode = designCode;
 			this.SingleCheckFactory = new SingleCheckFactory(containerStorage);
 			this.SectionProvider = new SectionProvider(containerStorage.GetContainer<ISingleCheckSection>());
+			this.ProjectOperations = new SingleCheckProjectOperations(containerStorage);
 		}
 
 		/// <summary>Gets or sets whether the check runs as a program of its own (the stand-alone program sets it at its start).</summary>
@@ -77,6 +78,9 @@ namespace GALVENO.Concrete.SingleCheckProject
 
 		/// <summary>Gets the factory of the project's items.</summary>
 		public SingleCheckFactory SingleCheckFactory { get; }
+
+		/// <summary>Gets the operations on the project's storage (its data, setup and default materials).</summary>
+		public SingleCheckProjectOperations ProjectOperations { get; }
 
 		/// <summary>Gets the results of the checks.</summary>
 		public SingleCheckProjectResults ProjectResults { get; } = new SingleCheckProjectResults();

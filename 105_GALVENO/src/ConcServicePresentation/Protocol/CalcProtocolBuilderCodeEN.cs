@@ -40,6 +40,7 @@ using GALVENO.UI.Services.Protocol.Concrete;
 using GALVENO.UI.StructModel.Libraries.Material.Html;
 using Unity;
 using CodeValuesPresenter = GALVENO.UI.Concrete.ServicePoint.Presenters.CodeValuesPresenter;
+using CalculationControl = GALVENO.Concrete.Calculations.CalculationControl;
 using Translation = PrideZa.Translation;
 
 namespace GALVENO.ConcServicePresentation.Protocol

@@ -68,6 +68,7 @@ using Unity;
 using GALVENO.ServiceTypes.CalculationControl;
 using CI.SingleCheckProject;
 using CrackWidthPresenter = GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter.CrackWidthPresenter;
+using CalculationControl = GALVENO.Concrete.Calculations.CalculationControl;
 using GALVENO.UI.Concrete.ServicePoint.Properties;
 
 namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.Ec2
