@@ -1,13 +1,10 @@
-using System.Collections.Generic;
-using System.Linq;
 using CI.Common;
-using GALVENO.StructModel.Structure;
 
 namespace GALVENO.UI.Concrete.ServicePoint.ViewModel
 {
 	/// <summary>
-	/// View model of the Design members screen (DesignMembersControl): the project's check members,
-	/// read again when the window refreshes the list or its results.
+	/// View model of the Design members screen (DesignMembersControl, whose CheckMemberControl2 binds
+	/// nothing): its bindings are read again when the window refreshes the list or its results.
 	/// </summary>
 	internal class DesignMembersControlVM : NotifyPropertyChangedImpl
 	{
@@ -21,17 +18,11 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel
 		}
 
 		/// <summary>
-		/// The project's check members.
-		/// </summary>
-		public IList<ICheckMember> DesignMembers { get; private set; }
-
-		/// <summary>
-		/// Reads the members of the window's project again.
+		/// The project's members changed: every bound value is read again.
 		/// </summary>
 		public void RefreshDesignMembersList(SingleCheckViewModel singleCheckViewModel)
 		{
-			DesignMembers = singleCheckViewModel.Project.ContainerStorage.GetContainer<ICheckMember>().ToList();
-			OnPropertyChanged(nameof(DesignMembers));
+			OnPropertyChanged(string.Empty);
 		}
 
 		/// <summary>
