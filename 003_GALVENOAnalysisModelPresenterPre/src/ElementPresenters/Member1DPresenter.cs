@@ -176,7 +176,7 @@ namespace GALVENO.AnalysisModelPresenter.Presenter3D.ElementPresenters
         /// <summary>
         /// Alpha is the section's principal-axis angle. Values within 0.09 rad of 0 or ±π/2 count
         /// as axis-aligned and are dropped. For example, alpha 1.52 is dropped because it is within
-        /// 0.09 of 1.5708. Elements1D[0] is read even when the list is empty.
+        /// 0.09 of 1.5708. An empty Elements1D gives zero.
         /// </summary>
         [Obsolete("Use GetRotation")]
 		public double RotationX
@@ -193,7 +193,7 @@ namespace GALVENO.AnalysisModelPresenter.Presenter3D.ElementPresenters
                     }
 
                 }
-                return -1 * this.Member.Elements1D[0].RotationRx + alpha;
+                return this.Member.Elements1D.Count > 0 ? -1 * this.Member.Elements1D[0].RotationRx + alpha : alpha;
             }
 		}
 
