@@ -479,7 +479,7 @@ namespace GALVENO.Graph2D
           else
           {
             int index = -1;
-            for (int m = 1; m < upperPoints.Count(); m++)
+            for (int m = 0; m < upperPoints.Count(); m++)
             {
               if (DoubleOperation.IsEqual(point.Point.X, upperPoints[m].Point.X, 1e-6))
               {
@@ -620,7 +620,7 @@ namespace GALVENO.Graph2D
         }
         while (!(xMax < 100));
       }
-      else if (!DoubleOperation.EqualsZero(xMax, 1e-9))
+      else if (xMax > 0 && !DoubleOperation.EqualsZero(xMax, 1e-9))
       {
         if (xMax < 10)
         {
