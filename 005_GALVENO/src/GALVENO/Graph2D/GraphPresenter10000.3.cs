@@ -54,16 +54,16 @@ namespace GALVENO.Graph2D
             double shift = 0;
             // The shares come from a total of 100. With 2 counted series and 1 flat one: coef 6,
             // shift (100 - 10 - 6) / 2 = 42. With no counted series negCount is zero and the
-            // division gives infinity or NaN.
+            // shift stays zero.
             if (posCount < 4)
             {
                 coef = 6;
-                shift = (100 - 5 * negCount - coef * posCount) / negCount;
+                shift = negCount > 0 ? (100 - 5 * negCount - coef * posCount) / negCount : 0;
             }
             if (posCount >= 4)
             {
                 coef = 3;
-                shift = (100 - 3 * negCount - coef * posCount) / negCount;
+                shift = negCount > 0 ? (100 - 3 * negCount - coef * posCount) / negCount : 0;
             }
             for (Int32 i = 0; i < presentingCount; i++)
             {
@@ -249,11 +249,11 @@ namespace GALVENO.Graph2D
                 for (Int32 i = 0; i < presentingCount; i++)
                 {
                     // Every series, with or without an axis, gets minimo as its max value. Series
-                    // with an axis also get 3 as both their absolute and symmetrical maximum.
+                    // with an axis also get massimo as both their absolute and symmetrical maximum.
                     if (graph.Presenting.Skip(i).First().Value.HasAxis)
                     {
-                        graph.Presenting.Skip(i).First().Value.SetMaxAbsoluteValue(3d);
-                        graph.Presenting.Skip(i).First().Value.SetMaxSymmetricalValue(3d);
+                        graph.Presenting.Skip(i).First().Value.SetMaxAbsoluteValue(massimo);
+                        graph.Presenting.Skip(i).First().Value.SetMaxSymmetricalValue(massimo);
                         graph.Presenting.Skip(i).First().Value.SetMaxValue(minimo);
                     }
                     else
