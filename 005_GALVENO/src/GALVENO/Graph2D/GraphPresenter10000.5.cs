@@ -44,9 +44,9 @@ for (int i = 0; i < spp.Count; ++i) {
             // piece is cut at the previous point's X.
             if (pPrev.Y / _graph_height(a_graph.Graph2D) < _rytRAG_1(a_graph.Graph2D))
                 if (spp_i.Y / _graph_height(a_graph.Graph2D) > _rytRAG_1(a_graph.Graph2D)) {
-                    // Skipped when the current Y is zero, so no duplicate drop to the axis is
+                    // Skipped when the previous Y is zero, so no duplicate drop to the axis is
                     // added.
-                    if (!AuxFTypes10000.isZero(spp_i.Y, 1e-9))
+                    if (!AuxFTypes10000.isZero(pPrev.Y, 1e-9))
                         polyline.AddSegment(new Point(pPrev.X, 0));
 
                     Path2D.Segment ss = polyline.AddSegment(null);
@@ -187,10 +187,10 @@ if ((object)brushMinus == null) {
         a_graph.Graph2D);
     Color c_plus_2 = Mloc11000001.PenBrush(
         a_graph.Graph2D);
-    // With a negative coefficient or a negative mean value, the interior and pen colours are
-    // swapped between the two brushes.
+    // With exactly one of a negative coefficient or a negative mean value, the interior and pen
+    // colours are swapped between the two brushes.
     if (aux0 < 0) {
-        if (AuxFTypes10000.getMeanValue(a_graph.Graph2D) < 0) {
+        if (AuxFTypes10000.getMeanValue(a_graph.Graph2D) >= 0) {
             c_plus_1 = Mloc11000001.PenBrush(
                 a_graph.Graph2D);
             c_plus_2 = Mloc92000001.Interior(
