@@ -53,7 +53,7 @@ namespace GALVENO.Graph2D
 					digit++;
 				} while (range >= 100.0);
 			}
-			else if (!(Math.Abs(range) < 1e-09))
+			else if (range > 0.0 && !(Math.Abs(range) < 1e-09))
 			{
 				if (range < 10.0)
 				{
@@ -189,7 +189,7 @@ namespace GALVENO.Graph2D
 						: (-value - singleGraph.Axis.Origin) * singleGraph.Axis.Magnification * singleGraph.Axis.Scale;
 					var labelPoint = new Point(-5.5, y);
 
-					var text = (string)singleGraph.Axis.Converter.Convert(mgnf2 * correct * value, typeof(double), singleGraph.Axis.ConverterParameter, null);
+					var text = (string)singleGraph.Axis.Converter?.Convert(mgnf2 * correct * value, typeof(double), singleGraph.Axis.ConverterParameter, null);
 					DrawText(scene, text, graph.Config.TextSize, labelPoint, 0.0, txtAlgn);
 
 					var pt1 = new Point(-4.0, labelPoint.Y);
