@@ -179,7 +179,7 @@ namespace GALVENO.Graph2D
                     double deltaF1 = altText1.Y;
 
                     Point altText2 = pointsLst.ElementAt(i2).Value.X;
-                    if (deltaF1 > altText2.Y && ECompare.EqualValues(deltaF1, altText2.Y, 1E-10))
+                    if (deltaF1 > altText2.Y && !ECompare.EqualValues(deltaF1, altText2.Y, 1E-10))
                     {
                         if (ECompare.EqualValues(graph.Settings.Offset, 0, 1E-10))
                         {
