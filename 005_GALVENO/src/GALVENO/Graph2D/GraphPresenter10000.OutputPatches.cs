@@ -80,16 +80,15 @@ namespace GALVENO.Graph2D
 							if (graph.Settings.SectionExtreme == SectionExtreme.All)
 							{
 								// Selected X values are compared by exact equality with the
-								// possibly shifted key, so a nudged sample never counts as
-								// selected.
-								if (!graph.Settings.SelectedXValues.Where(x => x == sampleX).Any())
+								// point's own X, not the possibly shifted key.
+								if (!graph.Settings.SelectedXValues.Where(x => x == graphPoint.Point.X).Any())
 									graphPoint.IsExtremum = false;
 							}
 						}
 
 						if (graph.Settings.LabelSelectedOnly)
 						{
-							if (graph.Settings.SelectedXValues.Where(x => x == sampleX).Any())
+							if (graph.Settings.SelectedXValues.Where(x => x == graphPoint.Point.X).Any())
 							{
 								Scene2D.TextAlign textAlign;
 								if (graphPoint.HasTextAlign)
@@ -161,7 +160,7 @@ namespace GALVENO.Graph2D
 				graph.Settings.ResultsExtreme == ResultsExtreme.Main)
 			{
 				firstIndex = maxIndex;
-				endIndex = maxIndex + 1;
+				endIndex = Math.Min(maxIndex + 1, maximums.Count());
 			}
 
 			bool markX = true;
@@ -230,7 +229,7 @@ namespace GALVENO.Graph2D
 				graph.Settings.ResultsExtreme == ResultsExtreme.Main)
 			{
 				firstIndex = minIndex;
-				endIndex = minIndex + 1;
+				endIndex = Math.Min(minIndex + 1, minimums.Count());
 			}
 
 			// Indexing maximums with a minimums index assumes both lists hold the same keys. The
@@ -257,14 +256,17 @@ namespace GALVENO.Graph2D
 					}
 				}
 
-				// Troughs must be below -1e-07 to be labelled unless all extrema are shown. Unlike
-				// maxima, a minimum is drawn regardless of its extremum flag or the selected-only
-				// setting.
+				// Troughs must be below -1e-07 to be labelled unless all extrema are shown. As with
+				// maxima, only flagged minima are handled, and none is drawn when only selected
+				// points are labelled.
 				if (!(minimums.Values[i].Point.Y < -1e-07))
 				{
 					if (!graph.Settings.ShowAllExtrema)
 						continue;
 				}
+
+				if (!minimums.Values[i].IsExtremum)
+					continue;
 
 				Scene2D.TextAlign textAlign;
 				if (minimums.Values[i].HasTextAlign)
@@ -277,7 +279,8 @@ namespace GALVENO.Graph2D
 				pos.X = pos.X * labelStep;
 				pos.Y = pos.Y - dataGraph.Settings.YOffset;
 				pos.Y = pos.Y * (dataGraph.Settings.YScale * dataGraph.Settings.Zoom);
-				DrawText(scene2D, txt, graph.Settings.LabelFontSize, pos, graph.Settings.LabelAngle, textAlign);
+				if (!graph.Settings.LabelSelectedOnly)
+					DrawText(scene2D, txt, graph.Settings.LabelFontSize, pos, graph.Settings.LabelAngle, textAlign);
 
 				double key = minimums.Values[i].Point.X;
 				var entry = labelEntries[key];
