@@ -96,7 +96,7 @@ namespace GALVENO.Graph2D
          }
 
          //upravenie min, max
-         if (Math.Abs(Math.Sign(this.graph2DAxeSettings.PlotBounds.Top) * Math.Sign(this.graph2DAxeSettings.PlotBounds.Bottom)) > 0)
+         if (Math.Sign(this.graph2DAxeSettings.PlotBounds.Top) * Math.Sign(this.graph2DAxeSettings.PlotBounds.Bottom) > 0)
          {
             // With ZeroType neither None nor Relative, yMin stays 0 and the bottom edge moves to
             // zero.
@@ -133,8 +133,8 @@ namespace GALVENO.Graph2D
 
                if (Math.Sign(this.graph2DAxeSettings.PlotBounds.Top) > 0)
                {
-                  // With positive values, yMin is rounded up. Example: 95 becomes 100.
-                  yMin = Math.Ceiling(yMin / delitel) * delitel;
+                  // With positive values, yMin is rounded down. Example: 95 becomes 90.
+                  yMin = Math.Floor(yMin / delitel) * delitel;
                }
                else
                {
@@ -144,9 +144,8 @@ namespace GALVENO.Graph2D
             }
 
             Point location = this.graph2DAxeSettings.PlotBounds.Location;
-            // Only the Y location changes and the Height is kept, so the opposite edge moves by
-            // the same amount.
-            this.graph2DAxeSettings.PlotBounds.Location = new Point(location.X, yMin);
+            // The rectangle is extended to reach yMin, so the data range stays inside it.
+            this.graph2DAxeSettings.PlotBounds.Union(new Point(location.X, yMin));
             this.graph2DAxeSettings.NextMarkY = yMin;
          }
       }
