@@ -416,8 +416,10 @@ namespace GALVENO.Presenter
             {
                 // Old entities must go first. AssociateDataElementWithDrawEntity skips items
                 // already in Data2Draw, so without this the new entity would not be mapped.
+                List<IDrawEntity> selectedBefore = listDataElement.Select(d => this.GetDrawEntity(d)).Where(d => d != null && this.IsEntityAvailable(d)).ToList();
                 this.RemoveDrawEntitiesFromView(listDataElement);
                 this.RenderDataElements(listDataElement);
+                this.selectedDrawingEntityList.AddRange(selectedBefore);
                 this.RefreshSelection(listDataElement);
             }
         }
@@ -795,6 +797,13 @@ namespace GALVENO.Presenter
         /// be released which happens when finalize is called</param>
         protected virtual void Dispose(bool disposing)
         {
+            if (this.disposed)
+            {
+                return;
+            }
+
+            this.disposed = true;
+
             // Releasing the drawing entities in viewport
             this.ClearScene();
 
@@ -843,6 +852,11 @@ namespace GALVENO.Presenter
         /// true = scene can be rendered; false = scene render is blocked
         /// </summary>
         private bool sceneCanBeShown = true;
+
+        /// <summary>
+        /// true once Dispose has run
+        /// </summary>
+        private bool disposed;
 
         #endregion
     }
