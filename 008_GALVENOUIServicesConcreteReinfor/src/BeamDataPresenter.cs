@@ -83,7 +83,7 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
             var widthSec = iBeamData.CalculateWidthSupportSec(a);
 
 
-            DrawSpanWithSupports(tSupp, tSups, widthAct, widthSec, aLeft, aRight, depth, leff, a, widthSpan, typeDim, scene, mySetupPresenter);
+            DrawSpanWithSupports(tSupp, tSups, aLeft, aRight, widthAct, widthSec, ln, leff, depth, widthSpan, typeDim, scene, mySetupPresenter);
         }
 
 
@@ -123,7 +123,7 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
             var widthRight = iBeamData.CalculateSupportWidthRight(a);
 
 
-            DrawSpanWithSupports(tSuppLeft, tSuppRight, widthLeft, widthRight, aLeft, aRight, depth, leff, a, widthSpan, typeDim, scene, mySetupPresenter);
+            DrawSpanWithSupports(tSuppLeft, tSuppRight, aLeft, aRight, widthLeft, widthRight, ln, leff, depth, widthSpan, typeDim, scene, mySetupPresenter);
         }
 
         /// <summary>
