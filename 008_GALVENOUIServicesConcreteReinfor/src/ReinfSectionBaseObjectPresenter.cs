@@ -490,9 +490,11 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
                             // of the polygon lies on the other side.
                             dp = (dp == DepictConcretePoint.ToAxis ? DepictConcretePoint.ToExternalFibre : DepictConcretePoint.ToAxis);
                         }
+                        int holeIndex = 0;
                         foreach (Geom2D.IPolyLine2D outline in compRegion.InternalBounds())
                         {
-                            string label = ResMan.GetString("ConcProp_Hole") + Convert.ToString(outline.GetHashCode());
+                            holeIndex++;
+                            string label = prefix + ResMan.GetString("ConcProp_Hole") + Convert.ToString(holeIndex) + "-";
                             bool b = LabelCssOutline(scene, setupPresent, outline, textH, precission, label, dp);
                         }
                     }
@@ -590,11 +592,10 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
 
             //Pointer
             Point d1 = new Point();
-            d1.Offset(actPoint.X, actPoint.Y);
             double dist;
             dist = next.Distance(actPoint);
-            // Unit direction toward each neighbour scaled to the pointer size. It stays at the
-            // initial offset only when the neighbour coincides.
+            // Unit direction toward each neighbour scaled to the pointer size. It stays a zero
+            // vector only when the neighbour coincides.
             if (!dist.IsEqualZero(1e-9))
             {
                 d1.X = (next.X - actPoint.X) / dist * distPointerToComb;
@@ -602,7 +603,6 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
             }
 
             Point d2 = new Point();
-            d2.Offset(actPoint.X, actPoint.Y);
             dist = prev.Distance(actPoint);
             if (!dist.IsEqualZero(1e-9))
             {
