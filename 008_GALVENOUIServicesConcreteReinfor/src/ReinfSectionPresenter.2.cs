@@ -270,9 +270,9 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
     //---------------------------------------
     public static bool CheckTagObject(string actTagObject, string desiredTagObject)
     {
-      // Only the length of the first argument is checked; any string longer than one character
-      // gives true.
-      return actTagObject.Length > 1;
+      // The first argument must be longer than one character and equal to the desired tag to
+      // give true.
+      return actTagObject.Length > 1 && StringUtils.StrEqual(actTagObject, desiredTagObject);
     }
     //---------------------------------------
     public static void PresentReinfSectionInDlg(IReinforcedSection reinfSection, 
