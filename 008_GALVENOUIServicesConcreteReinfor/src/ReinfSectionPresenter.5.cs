@@ -69,6 +69,7 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
       if ((crssCompos = crossSection as ICssComposite) != null)
       {
         var rgnList = new List<IRegion2D>();
+        regionsBound = Rect.Empty;
         foreach (var rgn in crssCompos.Components)
         {
           // Transform regions to final rotation
