@@ -78,9 +78,10 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
                 {
                     foreach (var point in reinBars.OrderPoints)
                     {
-                        if (!points.Any(p => p.ConditionEquals(point)))
+                        var newPoint = new Point(point.X, dimZ);
+                        if (!points.Any(p => p.ConditionEquals(newPoint)))
                         {
-                            points.Add(point);
+                            points.Add(newPoint);
                         }
                     }
                 }
@@ -95,8 +96,8 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
                         minX = double.IsNaN(minX) ? ((polygon as List<Point>).Min(p => p.X)) : System.Math.Min(minX, (polygon as List<Point>).Min(p => p.X));
                         maxX = double.IsNaN(maxX) ? ((polygon as List<Point>).Max(p => p.X)) : System.Math.Max(maxX, (polygon as List<Point>).Max(p => p.X));
                     }
-                    // The bounds are checked against dimZ, but the bar points keep their own Y. A
-                    // bar sitting at the same X at another level does not suppress the bound.
+                    // The bounds are checked against dimZ, where the bar points are stored too. A
+                    // bar sitting at the same X suppresses the bound.
                     if (!points.Any(p => p.ConditionEquals(new Point(minX, dimZ)))) points.Add(new Point(minX, dimZ));
                     if (!points.Any(p => p.ConditionEquals(new Point(maxX, dimZ)))) points.Add(new Point(maxX, dimZ));
                 }
@@ -148,10 +149,10 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
                     while (points.Count > 0)
                     {
                         var item = points.OrderBy(p => p.X).FirstOrDefault();
-                        // A point is kept when its distance from the last kept point almost equals
+                        // A point is kept when its distance from the last kept point is at least
                         // that tolerance, or when it has the second-smallest or the largest X. The
                         // end marks always survive.
-                        if ((first.DistanceTo(item) - precision).IsAlmostEqualTo(0.0)
+                        if (first.DistanceTo(item) > precision || (first.DistanceTo(item) - precision).IsAlmostEqualTo(0.0)
                             || last.IsAlmostEqualTo(item.X, 1E-10)
                             || first4.IsAlmostEqualTo(item.X, 1E-10))
                         {
@@ -183,9 +184,9 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
             {
                 foreach (var point in points)
                 {
-                    var newPoint = point;
-                    // A point already in the result is matched as given, but new points are added
-                    // at posY. Duplicates are therefore compared across different Y values.
+                    var newPoint = new Point(point.X, posY);
+                    // Points are moved to posY before matching, and new points are added at
+                    // posY. Duplicates are therefore compared at the same level.
                     if (!result.Any(p => newPoint.ConditionEquals(p)))
                         result.Add(new Point(point.X, posY));
                 }
