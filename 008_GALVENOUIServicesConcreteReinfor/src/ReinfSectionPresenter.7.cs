@@ -36,10 +36,9 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
             {
                 foreach (var pt in order.LocationLineList)
                 {
-                    // The duplicate test compares the bar point's X and Y against stored points
-                    // whose X is already posX, so it only matches when the bar itself lies at
-                    // posX.
-                    if (positions.Count(p => p.X.Equals(pt.X) && p.Y.Equals(pt.Y)) == 0)
+                    // The duplicate test compares only Y, because every stored point already has
+                    // X = posX.
+                    if (positions.Count(p => p.Y.Equals(pt.Y)) == 0)
                     {
                         positions.Add(new Point(posX, pt.Y));
                     }
@@ -121,13 +120,12 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
                 if (orderList.Any(p => p.d.Equals(0.0, 1e-6)) == false) { orderList.Add(new ReinfBarsProperty(new Point(dimY, 0.0))); }
             }
 
-            // tempZ supplies only the count. The points are written in orderList order, not in the
-            // descending order of tempZ.
+            // The points are written in the descending order of tempZ.
             var tempZ = from d in orderList orderby d.d descending select d;
             var dimZ = new Point[1][];
             dimZ[0] = new Point[tempZ.Count()];
             int i = 0;
-            foreach (var order in orderList)
+            foreach (var order in tempZ)
             {
                 dimZ[0][i++] = new Point(dimY, order.d);
             }
