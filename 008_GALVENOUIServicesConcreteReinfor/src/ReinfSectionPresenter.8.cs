@@ -40,11 +40,9 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
           {
             var angle = new Direction(origin, segEndPoint).Angle;
 
-            // Direction angles are in degrees; a label at exactly +90 or -90 would read
-            // vertically, so it is flipped by 180 degrees until it is neither. For example 90
-            // becomes -90, which is then caught by the same test and becomes 90 again, so the loop
-            // does not end for vertical segments.
-            while (Compare.IsEqual(angle, 90.0, 1e-10) || Compare.IsEqual(angle, -90.0, 1e-10))
+            // Direction angles are in degrees; a label at exactly +90 or -90 is flipped once by
+            // 180 degrees, so 90 becomes -90 and -90 becomes 90.
+            if (Compare.IsEqual(angle, 90.0, 1e-10) || Compare.IsEqual(angle, -90.0, 1e-10))
               if (angle > 0)
                 angle -= 180.0;
               else
@@ -65,7 +63,7 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
           {
             var angle = new Direction(origin, segEndPoint).Angle;
 
-            while (Compare.IsEqual(angle, 90.0, 1e-10) || Compare.IsEqual(angle, -90.0, 1e-10))
+            if (Compare.IsEqual(angle, 90.0, 1e-10) || Compare.IsEqual(angle, -90.0, 1e-10))
               if (angle > 0)
                 angle -= 180.0;
               else
