@@ -308,7 +308,7 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
             if (barsLaid && !isCompressionFail && !isLastTensionBar
                 && reinfSection.IsDisplayLastCompressionBar(bar))
             {
-                barName = UserText.CompressionFail;
+                barName = UserText.LastCompressionBar;
             }
 
             if (barsLaid && !isCompressionFail && !isLastTensionBar
