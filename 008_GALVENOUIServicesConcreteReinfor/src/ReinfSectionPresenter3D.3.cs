@@ -79,9 +79,11 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
                 var cssRect2D = ReinfSectPresenter.GetClientRect2D(reinfSection.CrossSection);
                 var color = Brushes.Blue.Color;
                 var point_zero = new Point3D(-0.4 * cssRect2D.Width, 0.45 * cssRect2D.Width, 0.4 * cssRect2D.Width);
-                // FirstOrDefault yields null for a layer without components, and the member
-                // accesses below rely on at least one being present.
+                // FirstOrDefault yields null for a layer without components, which then gets no
+                // label.
                 var first_component = layer.Components.FirstOrDefault();
+                if (first_component == null)
+                    return;
                 scene.AddSymbol(CreateText(first_component.ColumnName, point_zero, color), 1.0, 0.0, Project(0.0, first_component.Center.X, first_component.Center.Y));
 
                 // The two solid lines run from the first component's centre along the first
