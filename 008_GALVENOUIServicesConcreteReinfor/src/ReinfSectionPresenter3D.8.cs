@@ -132,15 +132,16 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
         {
             if (dimPoints.Count < 1) return;
             double max = 0d;
+            bool first = true;
             foreach (var cmp in reinfSection.CrossSectionReference.CrossSection.Components)
             {
                 // Takes the outline start point with the smallest Y; if a component has no
                 // segments, FirstOrDefault returns null and this line throws.
                 double tmax = cmp.Geometry.Outline.Segments.OrderBy(s => s.P1.Y).FirstOrDefault().P1.Y;
-                // A running value of exactly zero counts as unset, so a component whose lowest Y
-                // is zero is treated like the first one and can be replaced by the next
-                // component's value.
-                max = max.IsZero(1E-9) ? tmax : Math.Max(max, tmax);
+                // The first component sets the running value; later ones keep the lowest Y, so
+                // the result is the section's edge.
+                max = first ? tmax : Math.Min(max, tmax);
+                first = false;
             }
             // Dimension lines start one text height beyond the section edge so they clear the
             // outline.
@@ -160,10 +161,12 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
             }
 
             max = 0d;
+            first = true;
             foreach (var cmp in reinfSection.CrossSectionReference.CrossSection.Components)
             {
                 var p = cmp.Geometry.Outline.Segments.OrderBy(s => s.P1.X).FirstOrDefault().P1;
-                max = max.IsZero(1E-9) ? p.X : Math.Max(max, p.X);
+                max = first ? p.X : Math.Min(max, p.X);
+                first = false;
             }
             len = max - GetTextFont().CmFilter();
             dp = len;
