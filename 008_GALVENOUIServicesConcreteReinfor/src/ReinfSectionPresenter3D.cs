@@ -60,9 +60,9 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
         }
 
         /// <summary>
-        /// Rotates every crown of the section by lcsRotation (radians) and adds it as a filled
-        /// region with its openings. Returns before drawing anything when crossSection is null, so
-        /// tendon ducts are skipped too in that case.
+        /// Rotates every crown of the section by lcsRotation (radians) and adds it as a region
+        /// with its openings, filled when fillRegion is set. Returns before drawing anything when
+        /// crossSection is null, so tendon ducts are skipped too in that case.
         /// </summary>
         public static void PresentCrossSection(ICrossSection crossSection, IReinforcedSection reinfSection,
             IReinforcedSectModel reinfSectModel,double lcsRotation, Scene2D scene,
@@ -116,7 +116,7 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
                     // openings appear as holes in the fill.
                     Path2D gi30Region = new Path2D(new CompoundRing2D(contour, segments),
                          false);
-                    scene.AddItem(gi30Region, pen, brush, null);
+                    scene.AddItem(gi30Region, pen, fillRegion ? brush : null, null);
 
                 }
             }
