@@ -21,11 +21,9 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
 
       public int GetHashCode(Point obj)
       {
-         // Convert.ToInt32 rounds to the nearest integer and throws OverflowException once a
-         // coordinate exceeds about 214748.36 in size.
-         int hashX = Convert.ToInt32(obj.X * 10000D);
-         int hashY = Convert.ToInt32(obj.Y * 10000D);
-         return hashX.GetHashCode() ^ hashY.GetHashCode();
+         // Equality uses a tolerance, so any rounded hash can split equal points; a constant
+         // keeps them together.
+         return 0;
       }
    }
 }
