@@ -249,7 +249,7 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
           // scaleW is the larger of the two dimension spans, so both chains are drawn at the same
           // scale.
           double scaleW = gw > 0 ? pTo.OrderBy(pt => pt.X).FirstOrDefault().DistanceTo(pTo.OrderBy(pt => pt.X).LastOrDefault()) : 0.0;
-          scaleW = gh > 0 ? System.Math.Max(scaleW, pLe.OrderBy(pt => pt.X).FirstOrDefault().DistanceTo(pLe.OrderBy(pt => pt.X).LastOrDefault())) : scaleW;
+          scaleW = gh > 0 ? System.Math.Max(scaleW, pLe.OrderBy(pt => pt.Y).FirstOrDefault().DistanceTo(pLe.OrderBy(pt => pt.Y).LastOrDefault())) : scaleW;
           if ((gw > 0) && (pTo != null)) pTo.DrawDimLines(false, scene, setupPresent.RPrintSetup.UnitFactCCMP, null, scaleW);
           // Vertical dimensions are left out for ShapeOHollow regions.
           if ((gh > 0) && (pLe != null) && !(cssRegion is ShapeOHollow)) pLe.DrawDimLines(true, scene, setupPresent.RPrintSetup.UnitFactCCMP, null, scaleW);
@@ -301,9 +301,9 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
                {
                 double height = 0.0;
                 Rect coordLims = scene.GetCoordLims();
-                // height is always 0, so the label anchor sits at x = 0 on the bottom edge of the
-                // scene.
-                Anker = new Point(height, coordLims.Bottom);
+                // height is always 0, so the label anchor sits at the left end of the bottom edge
+                // of the scene.
+                Anker = new Point(coordLims.Left + height, coordLims.Bottom);
                 string torsLabel = string.Concat(Environment.NewLine, StringLoader.ReadString(378));
                 foreach (var tL in torsLabels)
                   {
