@@ -65,7 +65,7 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
                 i++;
             }
 
-            if (dimLines)
+            if (dimLines && horScene != null)
             {
                 var labelScene = GetAxisScene(mySetupPresenter, dimLines);
                 // The axis arrows are offset by CutDist so they sit just outside the lower-left
@@ -749,10 +749,16 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
                 i++;
             }
 
+            var firstContour = contourPoints.FirstOrDefault(c => c != null);
+            if (firstContour == null)
+            {
+                return null;
+            }
+
             var dimSetup = setupPresent.SectionDimensionSetup.ConvertToModel();
             dimSetup.TextSize = Math.Abs(GetDimTextSize(setupPresent, drawDimLines));
             CommonPresenter.Present(contourPoints,
-                                    contourPoints[0][0],
+                                    firstContour[0],
                                     angle,
                                     scene,
                                     dimSetup,
@@ -783,7 +789,7 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
 
             var item = finalScene.Add(scene, 0, new Point(), -0.001d, Scene2D.BlockInsertStack.Orientation.Vertical);
 
-            return null;
+            return finalScene;
         }
 
         /// <summary>
