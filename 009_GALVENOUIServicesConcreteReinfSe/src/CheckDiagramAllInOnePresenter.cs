@@ -924,14 +924,17 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
       if (setupPresent.WhichCombisPresent == TypeMoreDiagramPresent.Worst)
       {
         // In Worst mode only one combination is returned. If no result is a
-        // ResultDiagramCapacityOneCombi, the list holds whatever MaxBy gives for an empty
-        // sequence, so callers can still get a one-element list.
+        // ResultDiagramCapacityOneCombi, the returned list is empty.
         var worst =
           combiResults
             .Where(dg => dg is ResultDiagramCapacityOneCombi)
-            .MaxBy(dg => dg.CheckValue);
+            .MaxByOrDefault(dg => dg.CheckValue);
         var ret1 = new List<IResOneCombiBase>();
-        ret1.Add(worst);
+        if (worst != null)
+        {
+          ret1.Add(worst);
+        }
+
         return ret1;
       }
 
