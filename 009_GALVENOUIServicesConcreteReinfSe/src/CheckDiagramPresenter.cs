@@ -314,7 +314,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
             ReinfSectionModelPresenter.PresentSectionModel(reinfSectModel, reinforceSection, scene, setupPresent,
                 lcsRotation, false, false, true, false, null, null, null, null);
 
-            // For documents, the diagram is left out when the largest eccentricity is about 50
+            // For documents, the diagram is left out when the largest eccentricity is more than 50
             // times the section size in either direction.
             if (fromDoc)
             {
@@ -333,8 +333,8 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
                             double maxY = System.Math.Max(System.Math.Abs(longestYLine.FirstPoint.Y),
                                 System.Math.Abs(longestYLine.LastPoint.Y));
                             double scale = 50.0;
-                            if (PresenterUtils.IsValueApprox(maxX / scene.Bounds.Width, scale, 1e-10) ||
-                                PresenterUtils.IsValueApprox(maxY / scene.Bounds.Height, scale, 1e-10))
+                            if (UnitHelper.IsGreater(maxX / scene.Bounds.Width, scale, 1e-10) ||
+                                UnitHelper.IsGreater(maxY / scene.Bounds.Height, scale, 1e-10))
                             {
                                 return null;
                             }
