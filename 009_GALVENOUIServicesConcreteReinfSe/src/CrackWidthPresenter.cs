@@ -538,7 +538,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
             Scene2D.Pen pen = new Scene2D.Pen(ColorSettings.Default.ReinforcementColor, 0.0);
             Scene2D.Brush brush = new Scene2D.Brush(Colors.White);
             barScene.AddCircle(new Point[] { (Point)bar.Position }, bar.Diameter / 2.0, pen, brush, null);
-            scene.Insert(barScene, 1.0, lcsRotation, default(Point), string.Concat(StringResolver.ReadString(1180), barName, text), null, string.Empty);
+            scene.Insert(barScene, 1.0, lcsRotation * 180.0 / System.Math.PI, default(Point), string.Concat(StringResolver.ReadString(1180), barName, text), null, string.Empty);
         }
 
         /// <summary>
@@ -686,9 +686,10 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
                     offset = new Point(highest.X + normal.X * zoneHeight, highest.Y + normal.Y * zoneHeight);
                 }
 
-                // When both zones are drawn, this top split replaces the bottom regions returned
-                // by the method.
-                regions = SplitRegion(region, offset, splitDirection, highest);
+                // When both zones are drawn, this top split is added to the bottom regions
+                // returned by the method.
+                IRegion2D[] topRegions = SplitRegion(region, offset, splitDirection, highest);
+                regions = regions == null ? topRegions : (topRegions == null ? regions : regions.Concat(topRegions).ToList());
                 Point rotatedHighest = sectionRotation.Transform(highest);
                 Point[] limit = new Point[] { new Point(0.0, rotatedHighest.Y), new Point(0.0, rotatedHighest.Y - zoneHeight) };
                 // If a single two-point bottom limit already exists, both limits are merged into
