@@ -148,7 +148,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter {
                 // The output order is fixed by this sequence of lookups, not by the order in which
                 // entries were added to the dictionary.
                 results.TryGetValue(Tbl.Strings[1463], out values);
-                if (AppendLabelParts(values, ref colcount1, ref roundedDigits, ref emptystring))
+                if (AppendLabelParts(values, ref colcount1, ref roundedDigits, ref emptystring) || (colcount1 == 0 && !emptystring.Equals(string.Empty)))
                     FlushLabelLine(lines, ref emptystring, ref roundedDigits, ref colcount1, colcount);
                 bool flag = results.TryGetValue(Tbl.Strings[1488], out values);
                 if (AppendLabelParts(values, ref colcount1, ref roundedDigits, ref emptystring))
