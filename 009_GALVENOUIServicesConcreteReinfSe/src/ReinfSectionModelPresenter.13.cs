@@ -89,7 +89,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
                 return;
             if (DoubleX.AbsLEq(xCurv, epsCc, 1e-3) && DoubleX.AbsLEq(yCurv, epsCt, 1e-10))
             {
-                string posDepth = string.Format(CultureInfo.CurrentCulture, "hSymbol",
+                string posDepth = string.Format(CultureInfo.CurrentCulture, "hSymbol{0}",
                     Geometry2DMath.depthToPointName(xCurv, yCurv));
 
                 Scene2D item = (model.Component as StructModel.Libraries.CrossSection.ICssComponent).drawMaterialOnScene2D(
