@@ -65,17 +65,17 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
         {
         // Each layer is drawn as two horizontal lines at the bar's top and bottom edges, run out
         // to the section outline at that height.
-        double bcsCY = po.Y + po.Geometry / 2d;
+        double bcsCY = po.ZElevation + po.Diameter / 2d;
         double offX = (boundingBox != null) ? InterpolateY(boundingBox, bcsCY, cy) : cy;
         scene2D.Line(new Point(0, bcsCY), new Point(offX, bcsCY), pen, null);
-        bcsCY = po.Y - po.Geometry / 2d;
+        bcsCY = po.ZElevation - po.Diameter / 2d;
         offX = (boundingBox != null) ? InterpolateY(boundingBox, bcsCY, cy) : cy;
         scene2D.Line(new Point(0, bcsCY), new Point(offX, bcsCY), pen, null);
 
         // The thick line's pen width equals the bar geometry, so it shows the bar's true thickness
         // from the outline out to maxDim2.
-        scene2D.Line(new Point(offX, po.Y), new Point(maxDim2, po.Y), Scene2DUtil.Pen(
-        Colors.Black, po.Geometry), null);
+        scene2D.Line(new Point(offX, po.ZElevation), new Point(maxDim2, po.ZElevation), Scene2DUtil.Pen(
+        Colors.Black, po.Diameter), null);
         }
 
       }
@@ -195,10 +195,10 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
         {
         if (intersections.Count > 0)
           {
-          // This takes the first intersection accepted by the filter. If none is found, the call
-          // returns a default point.
-          Point item = intersections.Find(filter.IsAtCoordinate);
-          return item.X;
+          // This takes the first intersection accepted by the filter. If none is found, the
+          // fallback width is used.
+          int idx = intersections.FindIndex(filter.IsAtCoordinate);
+          if (idx >= 0) return intersections[idx].X;
           }
         }
       // With no intersection, the leader falls back to the passed width.
