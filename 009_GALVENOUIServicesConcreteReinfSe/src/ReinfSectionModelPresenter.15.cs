@@ -83,6 +83,8 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
                             yPosBearing = transformedIntersect.Find(p => p.Y == concOrigCntr.Y).X;
                     }
                 }
+                if (barDist == 0)
+                    break;
                 sectPos.Y += barDist;
                 transformedIntersect = ModelHelpers.Vector2DOperations.RotatePtList(new List<Point>(concSectionCrop as List<Point>),
                     true, new Point(sectPos.X, sectPos.Y), rotAngle);
@@ -92,7 +94,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
             sectPos = new Point(pregionCenterRow.X, pregionCenterRow.Y - barDist);
             transformedIntersect = ModelHelpers.Vector2DOperations.RotatePtList(new List<Point>(concSectionCrop as List<Point>),
                 true, new Point(sectPos.X, sectPos.Y), rotAngle);
-            while (transformedIntersect != null && transformedIntersect.Count >= 2)
+            while (barDist != 0 && transformedIntersect != null && transformedIntersect.Count >= 2)
             {
                 Point from = transformedIntersect[0];
                 Point to = transformedIntersect.Find(p => p != from);
