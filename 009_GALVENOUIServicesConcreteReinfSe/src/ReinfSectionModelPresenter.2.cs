@@ -175,9 +175,13 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
                             {
                                 // This branch needs the component to be a ModelPolygonComponent,
                                 // because the cast result is used directly.
+                                int ii = -1;
                                 foreach (var pt in (component as ModelPolygonComponent).ControlPoints)
                                 {
-                                    int ii = (component as ModelPolygonComponent).ControlPoints.IndexOf(pt);
+                                    ++ii;
+                                    if (ii == (component as ModelPolygonComponent).ControlPoints.Count - 1 &&
+                                        pt.DistTo((component as ModelPolygonComponent).ControlPoints[0]) < 1e-9)
+                                        continue;
                                     // As with the check points, the last entry closes the polygon,
                                     // so index 0 takes Count - 2 as its previous point.
                                     int iPrev = ii == 0 ? (component as ModelPolygonComponent).ControlPoints.Count - 2 : ii - 1;
