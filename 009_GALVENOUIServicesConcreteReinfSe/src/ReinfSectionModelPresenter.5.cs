@@ -132,7 +132,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
             AddWrappedLine(conno, ref presentation);
             if (reinforcedSectModel.GetSectionCompList().Count(x => x != null && x.CompAttribute == CssCompModelAttribute.Reinforcement) < 1)
             {
-                return null;
+                return presentation;
             }
 
             bool isSectionLengthVisible = setupPresenter.IsSectionLengthVisible();
