@@ -171,9 +171,9 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
 
             string result = string.Empty;
 
-            // This variant keeps only groups whose Count is below 1.
-            // CreateSectionReportLinesFromAny keeps groups with Count above 0.
-            var rebarGroups = rcMember.ReinfBarGroups.Where(bg => bg.Count < 1).ToList();
+            // This variant keeps only groups whose Count is above 0, as
+            // CreateSectionReportLinesFromAny does.
+            var rebarGroups = rcMember.ReinfBarGroups.Where(bg => bg.Count > 0).ToList();
             if (rebarGroups != null)
             {
                 var elementPositions = BuildBarSummaries(rcSectionModel, rcMember, rebarGroups, setup);
