@@ -190,8 +190,8 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
       foreach (var sectionOfShearReinforcingBar in inSect.SectionOfShearReinforcingBars())
       {
         int barsNumber = 0;
-        // Starts at 1 so the product stays defined; it is only used when at least one loop
-        // matched, and then holds that loop's diameter.
+        // Starts at 1; when at least one loop matched it holds the diameter of the last
+        // matching loop.
         double barDiameter = 1;
         foreach (var loopedBar in sectionOfShearReinforcingBar.SetOfItems())
         {
@@ -206,10 +206,9 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
           IMatReinforcement matShLoopedBar = sectionOfShearReinforcingBar.Material() as IMatReinforcement;
           if (matShLoopedBar != null)
           {
-            // The leading figure is the count of matching loops times the diameter of the last
-            // matching loop, e.g. 3 loops of 0.012 give 0.036, shown through the coefficient
-            // converter.
-            string partInfoLine = (string)countConverter.Convert(barsNumber * barDiameter, typeof(double), null, null);
+            // The leading figure is the count of matching loops, e.g. 3 loops give 3, shown
+            // through the coefficient converter.
+            string partInfoLine = (string)countConverter.Convert((double)barsNumber, typeof(double), null, null);
 
             partInfoLine = partInfoLine +
                            GuiStringsStorage.GetString(248) +
