@@ -18,20 +18,18 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
         {
             if (sectionPoints.Count() < 1) { return; }
 
-            double yMin = 0;
+            double yMin = double.NaN;
             foreach (var component in reinforcedSection.CrossSection.CrossSectionComponent.Components)
             {
                 // Throws if a component outline has no segments, because FirstOrDefault then
                 // returns null.
                 var endPoint = component.Geometry.Outline.Segments.OrderBy(seg => seg.EndPoint.Y).FirstOrDefault().EndPoint;
                 double yB = endPoint.Y;
-                // A value of exactly zero counts as "not yet set", so the first component seeds
-                // yMin; a running minimum that lands on 0 is replaced by the next component's
-                // value.
-                yMin = (Math.Abs(yMin) < 1e-9) ? yB : Math.Min(yMin, yB);
+                // NaN counts as "not yet set", so the first component seeds yMin.
+                yMin = double.IsNaN(yMin) ? yB : Math.Min(yMin, yB);
             }
 
-            double levelAxis = yMin - PenAndFontToRealSizeOnPlane(DefaultScale());
+            double levelAxis = (double.IsNaN(yMin) ? 0 : yMin) - PenAndFontToRealSizeOnPlane(DefaultScale());
             double levelOther = levelAxis;
 
             // Sorting by descending Y means points higher in the section take the upper rows.
@@ -49,15 +47,15 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
                 levelOther = Math.Abs(pointLocal.X) < 1e-10 ? levelOther : level;
             }
 
-            double xMin = 0;
+            double xMin = double.NaN;
             foreach (var component in reinforcedSection.CrossSection.CrossSectionComponent.Components)
             {
                 var endPoint = component.Geometry.Outline.Segments.OrderBy(seg => seg.EndPoint.X).FirstOrDefault().EndPoint;
                 double xB = endPoint.X;
-                xMin = (Math.Abs(xMin) < 1e-9) ? xB : Math.Min(xMin, xB);
+                xMin = double.IsNaN(xMin) ? xB : Math.Min(xMin, xB);
             }
 
-            levelAxis = xMin - PenAndFontToRealSizeOnPlane(DefaultScale());
+            levelAxis = (double.IsNaN(xMin) ? 0 : xMin) - PenAndFontToRealSizeOnPlane(DefaultScale());
             levelOther = levelAxis;
 
             foreach (var point in sectionPoints.OrderByDescending(point => point.X))
