@@ -97,7 +97,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
             // For a positive length the label sits half a text height beyond the tip. For a
             // negative length it sits the same distance past the tip on the negative side. num is
             // halved here only after num2 has read it, so the text height does not change.
-            if (!(length.LessThan(0.0) == false))
+            if (length.LessThan(0.0) == false)
             {
                 num3 = length + num / 2.0;
             }
