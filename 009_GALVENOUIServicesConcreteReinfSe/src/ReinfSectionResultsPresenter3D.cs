@@ -326,7 +326,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
 
 				if (setupPresent.VisualizatioVxyz())
 				{
-					PresentForceMarker(result.Vy, factor, Scene2D.Colors.Pink, "Vx", scene, lcsRotation);
+					PresentForceMarker(result.Vy, factor, Scene2D.Colors.Pink, "Vy", scene, lcsRotation);
 					PresentForceValues(result.Vy, vector);
 				}
 
