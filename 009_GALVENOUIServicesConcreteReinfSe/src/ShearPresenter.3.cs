@@ -62,14 +62,17 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
             // It is 0 when there is no ShearData.
             double ySup = GetShearPointDistance(resULSCombi);
 
-            DrawShearDiagram(concreteSection, orientation, ySup, scene, concreteSection.CrossSection, resULSCombi.ShearData.Eff, resULSCombi.ShearData.Teff, resULSCombi.ShearLineStart.ToPoint(), resULSCombi.ShearLineEnd.ToPoint());
+            if (resULSCombi.ShearData != null)
+            {
+                DrawShearDiagram(concreteSection, orientation, ySup, scene, concreteSection.CrossSection, resULSCombi.ShearData.Eff, resULSCombi.ShearData.Teff, resULSCombi.ShearLineStart.ToPoint(), resULSCombi.ShearLineEnd.ToPoint());
+            }
 
             // Starts from the stored internal shear. It is replaced by the web shear only when web
             // records are found below.
             double vInternalShearHSi = resULSCombi.VInternalShearHSi;
 
             IReinfSectionData reinfSectionData = ((IMemberAttributes)concreteSection).GetAttribute<IReinfSectionData>();
-            if (reinfSectionData != null)
+            if (reinfSectionData != null && resULSCombi.ShearData != null)
             {
                 IPolyLine2D webLine = null;
                 double webLength = 0;
@@ -135,8 +138,8 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
             if (res is IResULSShearOneCombiEC2)
             {
                 IResULSShearOneCombiEC2 resEc2 = res as IResULSShearOneCombiEC2;
-                eff = resEc2.ShearData.Eff;
-                teff = resEc2.ShearData.Teff;
+                eff = resEc2.ShearData?.Eff ?? 0;
+                teff = resEc2.ShearData?.Teff ?? 0;
                 stirrupAnchList = resEc2.StirrupAnchorages;
                 return true;
             }
@@ -144,8 +147,8 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
             if (res is IResULSShearOneCombiSIA)
             {
                 IResULSShearOneCombiSIA resSia = res as IResULSShearOneCombiSIA;
-                eff = resSia.ShearData.Eff;
-                teff = resSia.ShearData.Teff;
+                eff = resSia.ShearData?.Eff ?? 0;
+                teff = resSia.ShearData?.Teff ?? 0;
                 stirrupAnchList = resSia.StirrupAnchorages;
                 return true;
             }
