@@ -21,7 +21,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
         /// <summary>
         /// Draws one combination's shear result onto scenePlan: stirrup lines along the shear
         /// vector and its opposite, anchorage labels, and an arrow with a force label when the
-        /// design value is zero.
+        /// design value is not zero.
         /// </summary>
         private static void DrawShearDiagram(
             Scene2D scenePlan, ICrossSection section,
@@ -130,9 +130,9 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
                 }
 
                 var r_designHoop = comboResults.Shear.GetDesignHoop();
-                // The arrow and force label are produced only when the design value is zero within
-                // 1e-05. Otherwise stateString stays empty.
-                if (r_designHoop.IsEqual(0, 1e-05))
+                // The arrow and force label are produced only when the design value is not zero
+                // within 1e-05. Otherwise stateString stays empty.
+                if (!r_designHoop.IsEqual(0, 1e-05))
                 {
                     var pen = new Scene2D.Pen(Colors.Black, -0.0006);
                     var arrowSize = -0.008;
