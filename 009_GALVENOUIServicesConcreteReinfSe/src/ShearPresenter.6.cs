@@ -149,7 +149,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
             .OrderBy(el => minus.Transform(el.EndPoint).X)
             .LastOrDefault().EndPoint);
 
-            var sectOrigP = minus.Transform(sectOrig);
+            var sectOrigP = sectOrig;
 
             // Places the dimension line at 110% of the section's rotated Y offset, in the same way
             // as the shear arrow.
