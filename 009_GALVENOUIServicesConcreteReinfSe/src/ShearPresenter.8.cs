@@ -188,9 +188,9 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
                     // replaced by the projection of the shorter end onto its own line, so both
                     // ends sit level within the outline.
                     if (DoubleUtil.GreaterThan(dIntersectBendTop.Value, dIntersectBendBottom.Value, 1e-10))
-                        ptIntersectBendBottom = GeometryUtils.IntersectionOfLineAndParallelLine(shearBars2[0], shearBars2[1], ptIntersectBendTop);
-                    else if (DoubleUtil.GreaterThan(dIntersectBendBottom.Value, dIntersectBendTop.Value, 1e-10))
                         ptIntersectBendTop = GeometryUtils.IntersectionOfLineAndParallelLine(shearBars1[0], shearBars1[1], ptIntersectBendBottom);
+                    else if (DoubleUtil.GreaterThan(dIntersectBendBottom.Value, dIntersectBendTop.Value, 1e-10))
+                        ptIntersectBendBottom = GeometryUtils.IntersectionOfLineAndParallelLine(shearBars2[0], shearBars2[1], ptIntersectBendTop);
 
                     // Each outline polygon overwrites the results, so with several polygons the
                     // last one that passes wins. Any polygon that fails makes the whole call
@@ -257,9 +257,9 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
 
             foreach (Point ptSorted in ptsSorted)
             {
-                // Within a 1e-10 tolerance, no sorted point is farther than the last one, so this
-                // branch is not expected to change the farthest point found above.
-                if (DoubleUtil.GreaterThan((ptInitial - ptSorted).Length, dIntersectSide.Value, 1e-10))
+                // The nearest crossing with a positive length that is not a vertex replaces the
+                // farthest point found above.
+                if (DoubleUtil.GreaterThan((ptInitial - ptSorted).Length, 0.0, 1e-10))
                 {
                     // A crossing that coincides with a polygon vertex is skipped, because at a
                     // vertex the line may only touch the outline rather than leave it.
