@@ -45,12 +45,12 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
             double rebarPrevPar = GetShearPointDistance(oneCombi);
             
             CssDimLineType dimPresentType = setupPresent.SetupCsDesign.SetupCrossSectionPresenter.DimSize;
+            var drawUnitForDimsPrev = setupPresent.SetupCsDesign.drawUnitForDims;
             // This builds and discards a trial shear scene only to learn whether it fails. When it
             // fails, rebars are drawn with cylinder representation in the main section.
             bool rebarsWithCylinderRep = IsShearSceneMissing(reinfSect, reinfSectModel, resultBase, rotLcs, rebarPrevPar, setupPresent, setupForSection);
-            // DimSize and drawUnitForDims are overridden just for the section drawing. DimSize is
-            // restored to its saved value afterwards, but drawUnitForDims is reset to false rather
-            // than to its earlier value.
+            // DimSize and drawUnitForDims are overridden just for the section drawing. Both are
+            // restored to their saved values afterwards.
             setupPresent.SetupCsDesign.SetupCrossSectionPresenter.DimSize = CssDimLineType.DIM_2;
             setupPresent.SetupCsDesign.drawUnitForDims = true;
             // oneCombi stays null unless resultBase implements IResOneCombiBase, and
@@ -58,7 +58,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
             CrossSectionPresenter.presentCompleteReinforcedSection(reinfSectModel, reinfSection, sceneCrossSection, setupPresent, rotLcs,
                 false, rebarsWithCylinderRep, true, true, null, null, oneCombi.SignOfAppliedForcesM, null);
             setupPresent.SetupCsDesign.SetupCrossSectionPresenter.DimSize = dimPresentType;
-            setupPresent.SetupCsDesign.drawUnitForDims = false;
+            setupPresent.SetupCsDesign.drawUnitForDims = drawUnitForDimsPrev;
             Point origPoint = new Point();
             DrawShearDiagram(sceneCrossSection, reinfSection.CrossSection(), oneCombi, origPoint, rotLcs, rebarPrevPar);
             Scene2D sceneReinfModel = ReinfSectionModelPresenter.BuildSectionScene(reinfSectModel, reinfSection, setupPresent);
