@@ -23,9 +23,9 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
             // each step is 0.005. X of start and end is strain and Y is height; only compressive
             // strain (zero or below) adds to the outline.
             double step = (end.Y - start.Y) / stepCount;
-            // The tolerance lets the slice at offset equal to the full height still run, despite
+            // The tolerance keeps the slice at offset equal to the full height from running, despite
             // rounding in the repeated additions of step.
-            for (double offset = 0; Mathematics.LE(offset,
+            for (double offset = 0; Mathematics.LT(offset,
                                             end.Y - start.Y, 1e-10);
                     offset += step)
             {
@@ -50,7 +50,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
                         if (region == null)
                         {
                             GeomOperation.AddSegment(new Point(0, offset + start.Y),
-                                new Point(scale * stressTop, offset + start.Y), ref region);
+                                new Point(scale * stressBottom, offset + start.Y), ref region);
                         }
                         GeomOperation.AddSegment(new Point(scale * stressBottom, offset + start.Y),
                             new Point(scale * stressTop, offset + step + start.Y), ref region);
