@@ -28,7 +28,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
             var res = new Scene2D();
 
             bool flipSectToNewElasticLine = true;
-            double rot = GetPlaneDeformationRot(planeDef) * 180 / Math.PI;
+            double rot = GetPlaneDeformationRot(planeDef);
             var rotationElasticLine = new Matrix();
             rotationElasticLine.Rotate(-rot * 180 / Math.PI);
             var rotationSection = new Matrix();
@@ -293,7 +293,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
 
         private static void SnapPlaneRotation(PlaneDeformation newPlaneDef)
         {
-            double angle = MathUtilities.NormalizeAnglueMinusPiPi(GetPlaneDeformationRot(newPlaneDef));
+            double angle = Math.Abs(MathUtilities.NormalizeAnglueMinusPiPi(GetPlaneDeformationRot(newPlaneDef)));
             // The normalized angle is compared with its distance from pi, so a plane that is
             // nearly flipped also counts as unrotated. For example, 3.1358 gives 0.0058, which is
             // below 0.01 and snaps to zero.
@@ -307,7 +307,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
             }
             else
             {
-                angle = MathUtilities.NormalizeAnglueMinusPiPi(newPlaneDef.AngleXAxis);
+                angle = Math.Abs(MathUtilities.NormalizeAnglueMinusPiPi(newPlaneDef.AngleXAxis));
                 minAngle = (Math.PI > angle) ? Math.PI - angle : angle - Math.PI;
                 angle = Math.Min(angle, minAngle);
                 if (angle < 0.01)
