@@ -88,11 +88,11 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
 
                         // The label sits on the far side of the line end, so its alignment follows
                         // the strain sign; values within 1e-10 of zero count as non-positive.
-                        textAlign = FunctionMethods.IsGreater(lineDeformation, 0, 1e-10) ? Scene2D.TextAlign.Until : Scene2D.TextAlign.Since;
+                        textAlign = FunctionMethods.IsGreater(lineDeformation, 0, 1e-10) ? Scene2D.TextAlign.Since : Scene2D.TextAlign.Until;
                         if (ytop)
                         {
                             textAlign = FunctionMethods.IsGreater(
-                                lineDeformation, 0, 1e-10) ? Scene2D.TextAlign.Since : Scene2D.TextAlign.Until;
+                                lineDeformation, 0, 1e-10) ? Scene2D.TextAlign.Until : Scene2D.TextAlign.Since;
                         }
 
                         MyUtils.AddText(scene2d, (string)strainConverter.Convert(lineDeformation, typeof(double), null, null),
