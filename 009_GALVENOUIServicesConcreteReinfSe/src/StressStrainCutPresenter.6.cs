@@ -105,10 +105,10 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
                     eps_den = System.Math.Max(eps_den, tempEpsDen);
                     if (currPlaneDef != null)
                     {
-                        (planeDef.Clone() as PlaneDeformation).Add(currPlaneDef);
-                        // Runs on the same planeDef as the call above; the clone that has the
-                        // current plane added is not used here.
-                        component.CalculateStresses(planeDef, out tempEpsC, out tempEpsDen, false);
+                        PlaneDeformation combinedPlane = planeDef.Clone() as PlaneDeformation;
+                        combinedPlane.Add(currPlaneDef);
+                        // Runs on the clone that has the current plane added.
+                        component.CalculateStresses(combinedPlane, out tempEpsC, out tempEpsDen, false);
                         eps_c = System.Math.Min(eps_c, tempEpsC);
                         eps_den = System.Math.Max(eps_den, tempEpsDen);
                     }
@@ -299,10 +299,9 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
                     else
                     {
                         Great = rotateMatrix.Transform(currPoint);
-                        // A point only replaces crossStart when its Y equals the current one
-                        // within 1e-6, so crossStart keeps the first point's Y and takes the
-                        // relative height of the last point at that level.
-                        if (Great.Y.IsNearlyEqual(crossStart.Y, 1E-06))
+                        // A point replaces crossStart when its Y is lower than the current one
+                        // by more than 1e-6, so crossStart ends at the lowest point.
+                        if (crossStart.Y.IsGreaterThan(Great.Y, 1E-06))
                         {
                             double _x = modelComp.GetRelativeHeightPosition(currPlaneDef, currPoint.ToPoint3D());
                             Great = rotateMatrix.Transform(currPoint);
