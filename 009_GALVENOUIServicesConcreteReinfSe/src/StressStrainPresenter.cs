@@ -54,9 +54,8 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
             var resultAllComponents = resultBase as IResULSCheckResponseOneCombi;
 
             // Sections with no rectangular column component get only the section title and no
-            // result graphs. This test calls into reinfSectModel before the null check below, so a
-            // null model does not reach that return.
-            if (!reinfSectModel.ComponentsGeomFirst().Any(x => x.CSectCompModelAttribute() == CssCompModelAttribute.ColumnRectangle))
+            // result graphs. A null model skips this test and reaches the silent return below.
+            if (reinfSectModel != null && !reinfSectModel.ComponentsGeomFirst().Any(x => x.CSectCompModelAttribute() == CssCompModelAttribute.ColumnRectangle))
             {
                 ReinfSectionModelPresenter.DrawSectionTitle(scene);
                 return;
