@@ -180,10 +180,16 @@ namespace GALVENO.Results
                         setup.Add(DangerousItem.MinNxy);
                         setup.Add(DangerousItem.MaxMx);
                         setup.Add(DangerousItem.MinMx);
+                        setup.Add(DangerousItem.MaxMy);
+                        setup.Add(DangerousItem.MinMy);
+                        setup.Add(DangerousItem.MaxMxy);
+                        setup.Add(DangerousItem.MinMxy);
+                        setup.Add(DangerousItem.MaxVx);
+                        setup.Add(DangerousItem.MaxVy);
                     }
                     break;
 
-                // Unlike the All case, this set has only maxima for Vx, Vy, Mt and Qua.
+                // This set has only maxima for Vx, Vy, Mt and Qua.
                 case GALVENO.StructModel.Loading.TypeForces.Extreme:
                     {
                         setup.Add(DangerousItem.MaxMc);
