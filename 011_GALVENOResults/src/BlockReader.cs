@@ -34,14 +34,13 @@ namespace GALVENO.Results
     {
       if (buffer == null) return 0;
       // A request of BLOCKSIZE bytes or more skips the cache and goes straight into the caller's
-      // buffer, yet ReadBlock still fills at most BLOCKSIZE bytes.
-      if (bufferSize >= BLOCKSIZE) { return ReadBlock(buffer, offset, bufferSize); }
+      // buffer.
+      if (bufferSize >= BLOCKSIZE) { m_Fs.Seek(offset, SeekOrigin.Begin); return m_Fs.Read(buffer, 0, bufferSize); }
       if (m_Block1 == null)
       {
         ReadBlock(m_Block1, offset, BLOCKSIZE);
       }
-      ReadRecordFromBlock(buffer, offset, bufferSize);
-      return bufferSize;
+      return ReadRecordFromBlock(buffer, offset, bufferSize);
     }
     protected int ReadRecordFromBlock(byte[] buffer, int offset, int bufferSize)
     {
