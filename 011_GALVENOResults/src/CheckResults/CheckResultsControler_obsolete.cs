@@ -35,10 +35,12 @@ namespace GALVENO.Results.CheckResults
         public void AddResult(CheckType origin, int LCId, int LCType, int memberId, int memberType,ICheckResultsItem obj)
         {
             // A new controller has lastCheckType equal to a default CheckType, so a first request
-            // with that value goes straight to the in-memory storage without being registered in
-            // content.
+            // with that value goes straight to the in-memory storage and is registered in content
+            // here if it is not yet.
             if(origin.Equals(lastCheckType ))
             {
+                if (!content.ContainsKey(origin))
+                    content.Add(origin, new StorageContentInfo { fileCreated = false, fileName = origin.ToString() });
                 storage.AddResult(obj, LCId, LCType,memberId,memberType);
             }
             else
