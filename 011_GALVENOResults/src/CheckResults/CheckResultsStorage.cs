@@ -56,13 +56,13 @@ namespace GALVENO.Results.CheckResults
         }
 
         /// <summary>
-        /// Equality is defined as equal hash codes, so colliding keys are treated as the same
-        /// member. A non-key argument throws on the cast.
+        /// Equality is defined as equal member Id and type, so colliding hash codes still
+        /// distinguish members. A non-key argument throws on the cast.
         /// </summary>
         public override bool Equals(object obj)
         {
             MemberIdHashKey otherMemberHashKey = (MemberIdHashKey)obj;
-            if (GetHashCode() == otherMemberHashKey.GetHashCode())
+            if (m_MemberId == otherMemberHashKey.m_MemberId && m_MemberType == otherMemberHashKey.m_MemberType)
                 return true;
             return false;
         }
