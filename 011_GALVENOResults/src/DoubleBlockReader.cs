@@ -51,8 +51,8 @@ namespace GALVENO.Results
       {
         ReadBlock(m_Block1, offset, m_Size);
       }
-      ReadRecordFromBlock(buffer, offset, bufferSize);
-      return bufferSize;
+      int bytesRead = ReadRecordFromBlock(buffer, offset, bufferSize);
+      return bytesRead;
     }
     protected int ReadRecordFromBlock(double[] buffer, int offset, int bufferSize)
     {
