@@ -48,8 +48,9 @@ namespace GALVENO.Results {
 					fs = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
 					return true;
 				}
-				// A new file gets only the writer, and CreateNew throws if the file exists by now.
-				fsf = new BinaryWriter(File.Open(fileName, FileMode.CreateNew));
+				// CreateNew throws if the file exists by now.
+				fsf = new BinaryWriter(File.Open(fileName, FileMode.CreateNew, FileAccess.Write, FileShare.ReadWrite));
+				fs = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
 				return true;
 			}
 			// Without a share flag other processes may read the file but not write it.
@@ -71,8 +72,7 @@ namespace GALVENO.Results {
 			bufferSize *= TYPESIZE;
 			if (buffer == null) return 0;
 			if (block1 == null) ReadBlock(block1, offset);
-			ReadRecordFromBlock(buffer, offset, bufferSize);
-			return bufferSize;
+			return ReadRecordFromBlock(buffer, offset, bufferSize);
 		}
 
 		// The names the solver's result readers (064's SolverK2Files) use for the same calls.
@@ -199,6 +199,8 @@ namespace GALVENO.Results {
 			for (Int32 i = 0; i < bufferSize; i++) {
 				fsf.Write(buffer[i]);
 			}
+			fsf.Flush();
+			block1Size = 0;
 			return true;
 		}
 
@@ -261,6 +263,9 @@ namespace GALVENO.Results {
 
 		private void Dispose(bool disposing) {
 			if (!disposed) {
+				if (disposing && fsf != null) {
+					fsf.Close(); fsf = null;
+				}
 				if (disposing && fs != null) {
 					fs.Dispose(); fs = null;
 				}
