@@ -60,8 +60,7 @@ namespace GALVENO.Results {
 			if (m_Block1 == null) ReadBlock(m_Block1, offset, m_Size);
 
 			// reading record from block
-			ReadRecordFromBlock(buffer, offset, bufferSize);
-			return bufferSize;
+			return ReadRecordFromBlock(buffer, offset, bufferSize);
 		}
 
 		protected Int32 ReadRecordFromBlock(float[] buffer, Int32 offset, Int32 bufferSize) {
