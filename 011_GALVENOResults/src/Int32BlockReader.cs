@@ -51,8 +51,7 @@ namespace GALVENO.Results
       {
         ReadBlock(m_Block1, offset, m_Size);
       }
-      ReadRecordFromBlock(buffer, offset, bufferSize);
-      return bufferSize;
+      return ReadRecordFromBlock(buffer, offset, bufferSize);
     }
     protected int ReadRecordFromBlock(int[] buffer, int offset, int bufferSize)
     {
