@@ -41,7 +41,6 @@ namespace GALVENO.Results
 		{
 			get
             {
-                // Also 0 after a new file is created, because that path opens only the writer.
                 if (fs == null) return 0;
 
                 return fs.Length;
@@ -64,7 +63,8 @@ namespace GALVENO.Results
                 else
                 {
                     // CreateNew throws if the file appears between the Exists check and this call.
-                    fsf = new BinaryWriter(File.Open(fileName, FileMode.CreateNew));
+                    fsf = new BinaryWriter(File.Open(fileName, FileMode.CreateNew, FileAccess.Write, FileShare.ReadWrite));
+                    fs = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                     return true;
                 }
             } else
@@ -101,11 +101,7 @@ namespace GALVENO.Results
                 ReadBlock(block1, offset);
             }
 
-            ReadRecordFromBlock(buffer, offset, bufferSize);
-
-            // This is the requested byte count, even when the file ended before that many bytes
-            // were copied.
-            return bufferSize;
+            return ReadRecordFromBlock(buffer, offset, bufferSize);
         }
 
         // The names the solver's result readers (064's SolverK2Files) use for the same calls.
@@ -224,6 +220,8 @@ namespace GALVENO.Results
                 // Each value takes 8 bytes, little-endian.
                 fsf.Write(buffer[i]);
             }
+            fsf.Flush();
+            block1Size = 0;
             return true;
         }
 
@@ -299,6 +297,11 @@ namespace GALVENO.Results
             {
                 if (disposing)
                 {
+                    if (fsf != null)
+                    {
+                        fsf.Dispose();
+                        fsf = null;
+                    }
                     if (fs!=null)
                     { 
                         fs.Dispose();
