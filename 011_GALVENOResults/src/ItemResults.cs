@@ -21,13 +21,13 @@ namespace GALVENO.Results {
         IIdentSection[] dx;
 
         /// <summary>
-        /// Built once on first use from the keys of sectionIdent; dictionary key order matches
+        /// Built on first use, and rebuilt after entries are added, from the keys of sectionIdent; dictionary key order matches
         /// insertion order only while no key has been removed, which holds here because entries are
         /// only added.
         /// </summary>
         List<FemElementIdent> sectionIdentList {
             get {
-                if (sectionIdentListPr == null) {
+                if (sectionIdentListPr == null || sectionIdentListPr.Count != sectionIdent.Count) {
                     sectionIdentListPr = sectionIdent.Keys.ToList();
                 }
 
