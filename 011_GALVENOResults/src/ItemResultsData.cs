@@ -28,7 +28,7 @@ namespace GALVENO.Results
         /// </summary>
         public void CopyTo(ItemResultsData to, bool copyData) {
             to.m_Val = new float[m_NumCase * m_NumSection * m_NumVal];
-            if (copyData) {
+            if (copyData && m_Val != null) {
                 Array.Copy(m_Val, to.m_Val, m_NumCase * m_NumSection * m_NumVal);
             }
             to.m_NumCase = m_NumCase;
@@ -124,12 +124,12 @@ namespace GALVENO.Results
         }
 
         /// <summary>
-        /// Equality compares only the hash codes, so keys that collide count as equal. A
+        /// Equality compares the id and the type, so keys whose hash codes collide stay apart. A
         /// non-LCIdHashKey argument throws an invalid cast, and null throws a null reference.
         /// </summary>
         public override bool Equals(object obj) {
             LCIdHashKey v = (LCIdHashKey)obj;
-            if (GetHashCode() == v.GetHashCode()) {
+            if (m_LoadCaseId == v.m_LoadCaseId && m_LoadCaseType == v.m_LoadCaseType) {
                 return true;
             }
 
