@@ -408,13 +408,13 @@ namespace GALVENO.Results.Presenter
           nodeResult.Idnode = (int)infoFEM.Inx2;
           if (nullable3.HasValue)
             nodeResult.Value = (double)nullable3.Value;
-          if (!nullable2.HasValue)
+          if (nullable3.HasValue && !nullable2.HasValue)
           {
-            // Reading .Value here throws if every combination returned null for this section.
+            // The first section with a result seeds the range.
             nullable2 = new float?(nullable3.Value);
             nullable1 = new float?(nullable3.Value);
           }
-          else
+          else if (nullable3.HasValue)
           {
             float? nullable4 = nullable2;
             float num1 = nullable3.Value;
@@ -428,7 +428,8 @@ namespace GALVENO.Results.Presenter
 
           elementResultValue.NodeResults.Add(infoFEM.Inx2, nodeResult);
 
-          member2DResultValue.ElementResults.Add(infoFEM.Inx2, elementResultValue);
+          if (!member2DResultValue.ElementResults.ContainsKey(infoFEM.Inx))
+            member2DResultValue.ElementResults.Add(infoFEM.Inx, elementResultValue);
         }
         else
         {
@@ -449,12 +450,12 @@ namespace GALVENO.Results.Presenter
           else
             elementResultValue.NodeResults.Add(infoFEM.Inx2, nodeResult);
 
-          if (!nullable2.HasValue)
+          if (nullable3.HasValue && !nullable2.HasValue)
           {
             nullable2 = new float?(nullable3.Value);
             nullable1 = new float?(nullable3.Value);
           }
-          else
+          else if (nullable3.HasValue)
           {
             float? nullable4 = nullable2;
             float num1 = nullable3.Value;
@@ -562,8 +563,8 @@ namespace GALVENO.Results.Presenter
               elementResultValue.NodeResults.Add(infoFEM.Inx2, nodeResult);
 
               // Guards against adding a duplicate key, which would throw from Dictionary.Add.
-              if (!member2DResultValue.ElementResults.ContainsKey(infoFEM.Inx2))
-                member2DResultValue.ElementResults.Add(infoFEM.Inx2, elementResultValue);
+              if (!member2DResultValue.ElementResults.ContainsKey(infoFEM.Inx))
+                member2DResultValue.ElementResults.Add(infoFEM.Inx, elementResultValue);
             }
             else
             {
