@@ -58,6 +58,7 @@ namespace GALVENO.Results {
         /// </summary>
         public ResultsBeamDrawData3D(ResultsBeamDrawData3D resultsBeamDrawData3D) {
             listDx = resultsBeamDrawData3D.listDx;
+            listDxD = resultsBeamDrawData3D.listDxD;
             listInitialPoint = resultsBeamDrawData3D.listInitialPoint;
             listVal = resultsBeamDrawData3D.listVal;
             listLabel = resultsBeamDrawData3D.listLabel;
