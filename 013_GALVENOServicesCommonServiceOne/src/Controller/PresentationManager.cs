@@ -93,6 +93,7 @@ namespace GALVENO.Services.Common.ServiceOne.Controller
             if (analysisDataModel != null)
                 Presenters.Add(new AnalysisModelPresenter3D(analysisDataModel, viewport, structuralModel, analysisModel, resultPresenterSetup.Element2DSetup, smpSetup));
             viewPort = viewport;
+            structuralModelPresenterSetup = smpSetup;
             // Subscribes to smpSetup's view settings. Dispose detaches only from the setup held in
             // SmpSetup.
             if (smpSetup.ViewSettings != null)
@@ -227,11 +228,13 @@ namespace GALVENO.Services.Common.ServiceOne.Controller
 
         private void ShowScene(ViewMode viewMode, List<IModelItem> view3DNewObjects)
         {
-            // Expects both an FE results presenter and a structural 3D presenter in Presenters,
-            // since neither lookup result is checked before use.
+            // Expects a structural 3D presenter in Presenters, since that lookup result is not
+            // checked before use; the FE results presenter may be absent.
             if (viewMode == ViewMode.View3D)
             {
-                ((PresenterBase)(GetFEResultPresenter() as FEResultsPresenter3D)).ShowScene(true);
+                var feResultsPresenter = GetFEResultPresenter() as FEResultsPresenter3D;
+                if (feResultsPresenter != null)
+                    ((PresenterBase)feResultsPresenter).ShowScene(true);
                 var presenterBase = GetPresenter(ViewMode.View3D) as PresenterBase;
 
                 presenterBase.ShowScene(true);
@@ -241,9 +244,12 @@ namespace GALVENO.Services.Common.ServiceOne.Controller
             {
                 // The FE results scene is hidden and cleared while the unrolled view is shown.
                 var presenterBase = ((PresenterBase)(GetFEResultPresenter() as FEResultsPresenter3D));
-                presenterBase.GetPresenterManager().GetScene().Visible = false;
-                presenterBase.ShowScene(false);
-                presenterBase.ClearScene();
+                if (presenterBase != null)
+                {
+                    presenterBase.GetPresenterManager().GetScene().Visible = false;
+                    presenterBase.ShowScene(false);
+                    presenterBase.ClearScene();
+                }
 
                 // Nothing is shown here when no unrolled presenter is registered.
                 var uncoiledPresenter = GetPresenter(ViewMode.ViewUncoiled) as UncoiledPresenter;
