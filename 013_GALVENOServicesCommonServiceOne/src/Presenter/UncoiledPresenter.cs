@@ -420,7 +420,8 @@ namespace GALVENO.Services.Common.ServiceOne.Presenter
                 {
                     if( this.dic3DUnCoiledObjects.TryGetValue(activeMember, out IModelItem clonedMember))
                     {
-                        IList<IModelItem> attribute = new List<IModelItem>();
+                        IList<IModelItem> attribute = (activeMember as IMemberAttributes).MyAttributes.OfType<IModelItem>()
+                            .Where(a => !this.dic3DUnCoiledObjects.ContainsKey(a)).ToList();
                         if (clonedMember is IMember1D)
                         {
                             foreach (var item in attribute)
@@ -813,11 +814,20 @@ namespace GALVENO.Services.Common.ServiceOne.Presenter
             }
 
             DoubleCollection segmentLengths = new DoubleCollection(baseLine.Count);
+            DoubleCollection intermedPositions = new DoubleCollection(baseLine.Count);
             foreach(ISegment3D segment3D in baseLine.Segments)
             {
                 double segmentLength = GeomOperation.GetLength(segment3D);
                 segmentLengths.Add(segmentLength);
+                double intermedPosition = 0;
+                IArcSegment3D arcSegment = segment3D as IArcSegment3D;
+                if (arcSegment != null)
+                {
+                    GeomOperation.GetRelativePosition(baseLine, arcSegment.IntermedPoint, ref intermedPosition, 0.0001);
+                }
+                intermedPositions.Add(intermedPosition);
             }
+            double totalLength = segmentLengths.Sum();
 
             for ( int i =0; i < baseLine.Count; i++)
             {
@@ -843,11 +853,10 @@ namespace GALVENO.Services.Common.ServiceOne.Presenter
                     IArcSegment3D arcSegment3D = baseLine[i] as IArcSegment3D;
                     if (arcSegment3D != null)
                     {
-                        double positionOnLine = 0;
-                        // The arc's middle point is placed at its relative position times the
-                        // segment length, measured on the line as it stands at this step.
-                        GeomOperation.GetRelativePosition(baseLine, arcSegment3D.IntermedPoint, ref positionOnLine, 0.0001);
-                        arcSegment3D.IntermedPoint.X = positionOnLine * GeomOperation.GetLength(baseLine[i]);
+                        double positionOnLine = intermedPositions[i];
+                        // The arc's middle point is placed at its relative position on the whole
+                        // line, measured before any point moved, times the whole line length.
+                        arcSegment3D.IntermedPoint.X = positionOnLine * totalLength;
                         arcSegment3D.IntermedPoint.Y = 0;
                         arcSegment3D.IntermedPoint.Z = 0;
                     }
