@@ -346,8 +346,8 @@ namespace GALVENO.UI.Services.BillOfMaterial
                             }
                         }
                     }
-                    // The temp lists are not cleared between groups, so records merged from
-                    // earlier groups are appended again for each later group.
+                    // The temp lists are cleared after each group, so records are merged only
+                    // within one group and appended once.
                     foreach (var boml in tempSteelBoms)
                     {
                         bomSteel.Add(boml.Item2);
@@ -356,6 +356,8 @@ namespace GALVENO.UI.Services.BillOfMaterial
                     {
                         bomConcrete.Add(boml.Item2);
                     }
+                    tempSteelBoms.Clear();
+                    tempConcreteBoms.Clear();
                     // Skips the direct pricing below, which would otherwise price the group itself
                     // a second time.
                     continue;
