@@ -101,6 +101,7 @@ namespace GALVENO.UI.Services {
             foreach (ButtonDefinition button in iExtendedDialogVM.ButtonsDefinition) {
                 Button localBtn = new Button();
                 localBtn.Name = "genBtn" + num.ToString();
+                num++;
                 localBtn.Content = button.Caption;
                 // The path resolves against the DataContext the button inherits from the dialog.
                 // CommandPropertyName must therefore name a command property on the view model.
