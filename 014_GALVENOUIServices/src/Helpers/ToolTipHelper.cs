@@ -78,9 +78,9 @@ namespace GALVENO.UI.Services.Helpers
 
     public static string GetConnectionPointToolTip(IConnectionPoint connectionPoint)
     {
-      // Dereferences connectionPoint.Name without a null check. A null Node, or a Node that is not
+      // A null connectionPoint, a null Node, or a Node that is not
       // an IModelItem, gives an empty string.
-      return ToolTipHelper.GetPoint3DToolTip(connectionPoint?.Node as IModelItem, PointDetails.CoordinatesWithDescription, connectionPoint.Name);
+      return ToolTipHelper.GetPoint3DToolTip(connectionPoint?.Node as IModelItem, PointDetails.CoordinatesWithDescription, connectionPoint?.Name);
     }
 
     public static string GetMember1DForcesToolTip()
