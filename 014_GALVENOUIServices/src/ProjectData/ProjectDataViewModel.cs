@@ -89,6 +89,8 @@ namespace GALVENO.UI.Services.ProjectData
     private void ChangeModel(Action<IProjectData> set)
     {
       // Requires SetModel to have run first; otherwise model is null.
+      if (model == null)
+        return;
       var m = model.CreateShallowCopy2();
       set(m);
       model = m;
