@@ -13,6 +13,7 @@ namespace GALVENO.UI.Services.Protocol
         {
             InitializeComponent();
             DocumentView.Unloaded += OnDocumentViewUnloaded;
+            DocumentView.Loaded += OnDocumentViewLoaded;
         }
 
         /// <summary>
@@ -31,15 +32,27 @@ namespace GALVENO.UI.Services.Protocol
             set => DocumentView.Document = value;
         }
 
+        private FlowDocument _detachedDocument;
+
         /// <summary>
-        /// Clears the blocks and detaches the document on unload so the same FlowDocument can be
+        /// Reattaches the document detached on unload when the viewer is shown again, unless it is now hosted elsewhere.
+        /// </summary>
+        private void OnDocumentViewLoaded(object sender, RoutedEventArgs e)
+        {
+            if (DocumentView.Document == null && _detachedDocument != null && _detachedDocument.Parent == null)
+                DocumentView.Document = _detachedDocument;
+            _detachedDocument = null;
+        }
+
+        /// <summary>
+        /// Detaches the document on unload, keeping its content, so the same FlowDocument can be
         /// assigned to another viewer.
         /// </summary>
         private void OnDocumentViewUnloaded(object sender, RoutedEventArgs e)
         {
             if (DocumentView.Document != null)
             {
-                DocumentView.Document.Blocks.Clear();
+                _detachedDocument = DocumentView.Document;
                 DocumentView.Document = null;
             }
         }
