@@ -28,15 +28,16 @@ namespace GALVENO.UI.Services.Protocol
         public abstract IList<RowItem> Row(object data);
 
         /// <summary>
-        /// This overload leaves Table and Header null and skips InitializeConverters, so
-        /// CreateTable would throw on Table.BorderThickness; the tableProperties argument is not
-        /// stored.
+        /// This overload initializes like the other one and then uses the given tableProperties
+        /// as Table.
         /// </summary>
         public EasyTable(ResourceDictionary resources, TableProperties tableProperties)
         {
             Resources = resources;
             TableData = new List<ExtendedRowTableData>();
             ListOfExtremes = new List<ColumnExtrem>();
+            Initialize();
+            Table = tableProperties;
         }
 
         /// <summary>
