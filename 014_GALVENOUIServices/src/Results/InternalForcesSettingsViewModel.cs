@@ -135,7 +135,8 @@ namespace GALVENO.UI.Services.Results
     internal void SetModel(InternalForcesSettings value)
     {
       model = value;
-      // Direction is not copied, so it keeps its previous value after a new model is loaded.
+      // Direction is copied as well, so it follows the newly loaded model.
+      direction = value.Direction;
       drawnLabel = value.DrawnLabel;
       offset = value.Offset;
       component = value.Component;
