@@ -86,7 +86,7 @@ namespace GALVENO.UI.Services {
             // The settings window is found by its type name so it can own the dialog. If none is
             // open, the dialog has no owner.
             foreach (object item in Application.Current.Windows) {
-                if (item.ToString() == "GALVENO.UI.Services.SettingsPresenterWindow") {
+                if (item.GetType().FullName == "GALVENO.UI.Services.SettingsPresenterWindow") {
                     window.Owner = item as Window;
                     break;
                 }
