@@ -1194,7 +1194,7 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
         if (value != this.userGridID)
         {
           this.userGridID = value;
-          this.NotifyPropertyChanged("userGridID");
+          this.NotifyPropertyChanged("UserGridID");
         }
       }
     }
