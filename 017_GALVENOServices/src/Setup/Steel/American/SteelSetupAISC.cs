@@ -262,6 +262,7 @@ namespace GALVENO.Services.Setup.Steel.American
         public override void RestoreValues()
         {
             InitValues();
+            UpdateNadValues(nad);
         }
 
         public override void CheckValues()
