@@ -761,20 +761,23 @@ namespace GALVENO.Services.Setup.Steel.SIA
 				values = null;
 				InitValues();
 				// The loop runs over the old array's length, so slots that exist only in the new
-				// layout keep their defaults. It copies by index, which is only correct while the
-				// enum order is unchanged.
+				// layout keep their defaults. Old slots from SlendernessLimit on are moved past the
+				// two settings inserted there, and only slots of matching type are copied.
 				for (int i = 0, count = tempValues.Length; i < count; i++)
 				{
-					if (values[i] != null)
+					int j = i < (int)SetupValue.SlendernessLimit ? i : i + 2;
+					if (j < values.Length && values[j] != null && tempValues[i] != null
+						&& tempValues[i].GetType() == values[j].GetType())
 					{
 						// The clause from the fresh default replaces the stored clause, so clause
 						// texts follow the current code references.
-						string oldClause = values[i].Clause;
-						values[i] = tempValues[i];
-						values[i].Clause = oldClause;
+						string oldClause = values[j].Clause;
+						values[j] = tempValues[i];
+						values[j].Id = j;
+						values[j].Clause = oldClause;
 						// Both the copied value and the setup are marked modified so the upgraded
 						// state is written back on the next store.
-						values[i].Modify();
+						values[j].Modify();
 					}
 				}
 				Modify();
