@@ -41,7 +41,15 @@ namespace GALVENO.Services.SteelSetup.SetupEC
             }
             set
             {
+                if (items != null)
+                {
+                    foreach (var item in items) item.PropertyChanged -= this.ItemPropertyChanged;
+                }
                 items = value;
+                if (items != null)
+                {
+                    foreach (var item in items) item.PropertyChanged += this.ItemPropertyChanged;
+                }
             }           
         }
         #endregion
