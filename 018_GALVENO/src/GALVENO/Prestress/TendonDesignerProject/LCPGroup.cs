@@ -142,8 +142,8 @@ namespace GALVENO.Prestress.TendonDesignerProject
 			}
 			set
 			{
-				// Throws when value is null, because Equals is called on the new value.
-				if (!value.Equals(sLSCombination))
+				// Uses the static Equals, so a null value is compared without throwing.
+				if (!object.Equals(value, sLSCombination))
 				{
 					sLSCombination = value;
 
