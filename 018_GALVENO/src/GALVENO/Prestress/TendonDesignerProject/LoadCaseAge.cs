@@ -125,7 +125,7 @@ namespace GALVENO.Prestress.TendonDesignerProject
 							age = TimeAxisAge.DesignBeamAge;
 							break;
 						case LoadCaseSubType.Liveloadverticalcar: age = TimeAxisAge.ServisBridgeAge; break;
-						case LoadCaseSubType.Liveloadverticaltrain: age = TimeAxisAge.Min; break;
+						case LoadCaseSubType.Liveloadverticaltrain: age = TimeAxisAge.ServisBridgeAge; break;
 						default: throw new NotImplementedException();
 					}
 					break;
