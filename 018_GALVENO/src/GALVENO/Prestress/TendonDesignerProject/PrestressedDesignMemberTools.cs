@@ -240,9 +240,9 @@ namespace GALVENO.Prestress.TendonDesignerProject
                     if (StructuralModelTools.ConstructionStageTools.IsStructureStaged(structuralModel, out isStaged))
                     {
                         // The build stage is the first stage whose load cases contain the load
-                        // case of the member's first tendon. It is null when no stage does or when
+                        // case of the member's first pretensioned tendon. It is null when no stage does or when
                         // the structure is not staged.
-                        buildStage = stageContainer.GetElements().Values.FirstOrDefault(st => st.LoadCases.Contains(atr.Tendons.First().LoadCase));
+                        buildStage = stageContainer.GetElements().Values.FirstOrDefault(st => st.LoadCases.Contains(atr.Tendons.OfType<IPretensionedTendon>().First().LoadCase));
                     }
 
                     // This only reports the member; its tendons are still checked geometrically
