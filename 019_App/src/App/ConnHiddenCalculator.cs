@@ -164,8 +164,6 @@ namespace App
 					return conDataProvider.CalculateAll(connIdGuid);
 				});
 
-				task.Wait();
-
 				// limit for calculation
 				if (!task.Wait(CalculationTimeLimit))
 				{
@@ -522,9 +520,9 @@ namespace App
 		/// </summary>
 		public void Save()
 		{
-			// This dereferences conDataProvider before the null check inside the try, so calling
-			// Save with no open project throws here, outside the logging catch.
-			ideaLogger.LogDebug(string.Concat(c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(2364), conDataProvider.GetConModel().GetConData().ProjectInfo.FileName), null);
+			// With no open project the file name is logged as empty, and the check inside the try
+			// reports the missing project.
+			ideaLogger.LogDebug(string.Concat(c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(2364), conDataProvider?.GetConModel()?.GetConData()?.ProjectInfo?.FileName), null);
 
 			try
 			{
