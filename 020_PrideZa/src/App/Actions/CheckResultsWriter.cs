@@ -105,7 +105,7 @@ namespace App.Actions
                 var allTypes = GetAllAnalysisTypes();
                 // An empty array means all types. A null array is passed through as null.
                 var types = GetAnalysisTypes(analysisTypes);
-                foreach (var type in types)
+                foreach (var type in types ?? new AnalysisModel.SolverAnalysisType[0])
                 {
                     if (namesByType.TryGetValue(type, out var names))
                     {
@@ -118,7 +118,7 @@ namespace App.Actions
 
                 // The base analysis data is released and detached only when every analysis type
                 // was requested. Otherwise the results of the types not requested are kept.
-                if (types.Length == allTypes.Length)
+                if (types != null && types.Length == allTypes.Length)
                 {
                     // Release happens before the reference is set to null, so the object is still
                     // reachable while it is disposed.
@@ -145,7 +145,7 @@ namespace App.Actions
                 };
 
                 var types = GetAnalysisTypes(analysisTypes);
-                foreach (var type in types)
+                foreach (var type in types ?? new AnalysisModel.SolverAnalysisType[0])
                 {
                     if (namesByType.TryGetValue(type, out var names))
                     {
