@@ -26,8 +26,7 @@ namespace App.Actions
             SetupAnalysisType analysisType;
             // Every case that changes state first replaces it with the result of
             // SingletonHolder563, so later setters act on that returned object rather than on the
-            // one passed in; a case that skips this step, such as SetCurrentSubStructureId, writes
-            // into the incoming state.
+            // one passed in.
             switch (action)
             {
                 case SetBusyStateAction busyAction:
@@ -79,9 +78,10 @@ namespace App.Actions
                     SingletonHolder0232.Invoke(state, GetMaterialType(StaticHolder96.Invoke(SingletonHolder102.Invoke(SingletonHolder046.Invoke(openAction)))));
                     break;
 
-                // The state is not replaced here; ApplySubStructureChange writes the rebuilt
-                // setups straight into the incoming state.
+                // The state is replaced first; ApplySubStructureChange then writes the rebuilt
+                // setups into the replaced state.
                 case SetCurrentSubStructureId _:
+                    state = SingletonHolder563.Invoke(state);
                     ApplySubStructureChange(state,
                         SingletonHolder1152.Invoke(StaticHolder73.Invoke(state)),
                         SingletonHolder119.Invoke(StaticHolder47.Invoke(state)),
