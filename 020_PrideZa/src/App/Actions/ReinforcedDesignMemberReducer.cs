@@ -64,8 +64,8 @@ namespace App.Actions
                     clone = ModelItemHelper.CreateShallowCopy(update.Create());
                     memberStorage.AddOrUpdate(clone, clone.GetId());
                     break;
-                // Nothing is removed from storage here, so clone stays null and the change log
-                // call after the switch dereferences it.
+                // Nothing is removed from storage here, so clone stays null and no change is
+                // logged after the switch.
                 case DeleteReinforcedDesignMemberAction _:
                     break;
 
@@ -74,9 +74,9 @@ namespace App.Actions
                 // the member.
                 case DeleteRebarSingleGroupAction delSg:
                     {
-                        clone = ModelItemHelper.CreateShallowCopy(reinfMbr);
+                        clone = reinfMbr.Clone() as IReinforcedDesignMember;
                         clone.RemoveRebarSingleGroup(delSg.DeletedEntity.GetId());
-                        var sect = clone.ReinforcedSections.First().ReinforcedSection as IReinforcedSection;
+                        var sect = CopyFirstSection(clone, context as ContainerStorageImmutable);
                         var layers = sect.LongitudinalReinforcementLayers;
                         int groupId = CssIdHelper.GetCssId(delSg.DeletedEntity.GetId(), ref idOffset);
 
@@ -104,9 +104,9 @@ namespace App.Actions
                 // matching stirrup from the first section.
                 case DeleteRebarStirrupGroupAction deleteStGrAction:
                     {
-                        clone = ModelItemHelper.CreateShallowCopy(reinfMbr);
+                        clone = reinfMbr.Clone() as IReinforcedDesignMember;
                         clone.RemoveRebarStirrupGroup(deleteStGrAction.DeletedEntity.GetId());
-                        var stirrups = (clone.ReinforcedSections.First().ReinforcedSection as IReinforcedSection).Stirrups.OneStirrups;
+                        var stirrups = CopyFirstSection(clone, context as ContainerStorageImmutable).Stirrups.OneStirrups;
                         int stirrupId = CssIdHelper.GetCssId(deleteStGrAction.DeletedEntity.GetId(), ref idOffset);
 
                         foreach (var remSt in stirrups)
@@ -176,7 +176,27 @@ namespace App.Actions
             }
             // The diff is built lazily from the clone, so it records the member as it stands after
             // the edit.
-            changelog.LogChange(() => ObjectDiff.Create(clone.GetId(), clone.Name, SMemberChangeTracking.c_MemberChangeTag));
+            if (clone != null)
+            {
+                changelog.LogChange(() => ObjectDiff.Create(clone.GetId(), clone.Name, SMemberChangeTracking.c_MemberChangeTag));
+            }
+        }
+
+        /// <summary>
+        /// The clone's first section is a copy of the stored one, in the storage's sections too,
+        /// so a layer or stirrup taken out of it leaves the state before the action whole.
+        /// </summary>
+        private static IReinforcedSection CopyFirstSection(IReinforcedDesignMember clone, ContainerStorageImmutable storage)
+        {
+            var sect = (clone.ReinforcedSections.First().ReinforcedSection as IReinforcedSection).Clone();
+            clone.ReinforcedSections.First().ReinforcedSection = sect;
+            var sections = storage.GetContainer<IReinforcedSection>();
+            if (sections.TryGetValue(sect.Id, out _))
+            {
+                sections.AddOrUpdate(sect, sect.Id);
+            }
+
+            return sect;
         }
     }
 }
