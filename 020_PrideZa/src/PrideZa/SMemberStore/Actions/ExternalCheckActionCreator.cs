@@ -90,14 +90,14 @@ namespace PrideZa.SMemberStore.Actions
 						nnepsbParameters.Progress = (IWsCallback)progress;
 						nnepsbParameters.ConnectionId = st.InputModel.ConnectionId;
 					}
-					// The continuation runs only when the check completes normally; a fault or
-					// cancellation skips it and surfaces through the await into the catch blocks
+					// The continuation runs on every completion; a fault or cancellation of the
+					// check is rethrown from it and surfaces through the await into the catch blocks
 					// below.
 					await checkService.CalculateCheckAsync(rcsParameters).
 					ContinueWith
 					(t =>
 						{
-							var resultsObj = t.Result;
+							var resultsObj = t.GetAwaiter().GetResult();
 							// A null result counts as failure, so results are never created from
 							// it.
 							// 053's NonConformityIssue is abstract: the failed, interrupted and exception non-conformities of the built store stand for it below.
@@ -114,7 +114,7 @@ namespace PrideZa.SMemberStore.Actions
 								d(new ActionSequence(resultsObj.Actions).Then(new SetBusyStateAction(false)).Then(new SetRcsResultsAction { OK = true }));
 							}, null);
 						},
-						TaskContinuationOptions.OnlyOnRanToCompletion)
+						TaskContinuationOptions.None)
 						.ConfigureAwait(false);
 				}
 				catch (TaskCanceledException)
