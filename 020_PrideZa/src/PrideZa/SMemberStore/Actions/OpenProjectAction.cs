@@ -93,7 +93,7 @@ namespace PrideZa.SMemberStore.Actions
                 // unit system; without one, the current unit settings are parsed instead, and if
                 // parsing fails the enum default is kept.
                 var templateInfo = new TemplatesOnDisk(SyneLin.Constants.SettingsTemplateFolder)
-                    .GetTemplates(SettingsType.Default, ProjectData.DesignCode.CountryId.ToString())
+                    .GetTemplates(SettingsType.Default, ProjectData.DesignCode?.CountryId.ToString() ?? CountryCode.EU.ToString())
                     .FirstOrDefault(t => t.Exists);
                 CI.Units.EUnitSystem unitSystem = default;
                 if (templateInfo != null)
@@ -120,7 +120,7 @@ namespace PrideZa.SMemberStore.Actions
                 string appViewProfileId = ProjectData.ProjectLocation.GetAppViewProfileId(Data.AppViewProfile);
                 bool isCold = Data.StructureModelType == StructureModelType.Cold;
 
-                sharedAppSettings = sharedSettingsFactory.CreateAppSettings(ProjectData.DesignCode.CountryId.ToString(), unitSystem, isCold, appViewProfileId);
+                sharedAppSettings = sharedSettingsFactory.CreateAppSettings(ProjectData.DesignCode?.CountryId.ToString() ?? CountryCode.EU.ToString(), unitSystem, isCold, appViewProfileId);
 
                 // The stored project data item is looked up under key 1; when it is absent,
                 // storedProjectData is null and that null is passed on as-is.
