@@ -73,10 +73,9 @@ namespace PrideZa.SMemberStore.Reducers
                 case SetStorageAction setStorageAction:
                     {
                         Connection x = connClientService.LoadFromClient(state);
-                        // New states are added only when the storage point count differs from the
-                        // current entry count; with equal counts no entries are added, even if the
-                        // ids differ.
-                        if (setStorageAction.Storage.ConnectionPoints.Count() != state.GetConnection().ConnectionStates.Count())
+                        // New states are added whenever a storage point has no entry yet, whether
+                        // or not the point count has changed.
+                        if (setStorageAction.Storage.ConnectionPoints.Any(p => !x.ConnectionStates.ContainsKey(p.Key)))
                         {
                             foreach (KeyValuePair<int, IConnectionPoint> item in setStorageAction.Storage.ConnectionPoints)
                             {
