@@ -23,9 +23,9 @@ namespace PrideZa.SMemberStore.States
         public ConnectionState(ConnectionState cp) :
     base()
         {
-            this.IsCalculated = cp.IsConProjectChange;
+            this.IsCalculated = cp.IsCalculated;
             this.IsEdited = false;
-            this.IsConProjectChange = cp.IsCalculated;
+            this.IsConProjectChange = cp.IsConProjectChange;
         }
 
 		#region Public Properties
