@@ -10,7 +10,7 @@ namespace PrideZa.SMemberStore.Tools
     /// <summary>
     /// Represents an object for containing settings of difference between objects of the same type.
     /// </summary>
-    [DebuggerDisplay("PropertyName")]
+    [DebuggerDisplay("{PropertyName}")]
     public class Difference
     {
         /// <summary>
