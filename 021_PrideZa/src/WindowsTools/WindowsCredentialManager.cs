@@ -102,6 +102,7 @@ namespace PrideZa.WindowsTools
                     // Save or update.
                     credential.Username = userCredentials.Username;
                     credential.Password = userCredentials.Password;
+                    credential.Description = description;
                     // Persisted per local computer as a generic credential, so it stays on this
                     // machine and is not roamed.
                     credential.PersistanceType = PersistanceType.LocalComputer;
