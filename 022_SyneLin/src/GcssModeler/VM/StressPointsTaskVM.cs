@@ -28,6 +28,7 @@ namespace SyneLin.GcssModeler.VM
 		private DiViewModelList<StressPointDataItemVM> stressPoints;
 		private GcssDrawingSetup myViewSetting;
 		private GcssDrawingSetup hold;
+		private TaskID holdTaskID;
 
 		public DelegateCommand<string> ActionCommand { get; private set; }
 
@@ -75,8 +76,8 @@ namespace SyneLin.GcssModeler.VM
 			// Keeps the setup that was active before this task so Leaved can restore it.
 			hold = mainVM.ParentVM.DrawingSetup;
 
-			// The kept setup also gets this task's TaskID, and it keeps that id after it is
-			// restored.
+			// The kept setup also gets this task's TaskID until it is restored.
+			holdTaskID = hold.TaskID;
 			hold.TaskID = TaskID.PointsInSection;
 
 			if (myViewSetting == null)
@@ -99,6 +100,7 @@ namespace SyneLin.GcssModeler.VM
 			// Stores any drawing changes made during the task so the next activation reuses them.
 			myViewSetting = mainVM.ParentVM.DrawingSetup;
 
+			hold.TaskID = holdTaskID;
 			mainVM.ParentVM.DrawingSetup = hold;
 		}
 
