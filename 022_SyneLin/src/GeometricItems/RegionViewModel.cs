@@ -50,7 +50,7 @@ namespace SyneLin.GeometricItems
                     this.selectedTab.IsSelected = true;
                 }
 
-                this.OnPropertyChanged("Content");
+                this.OnPropertyChanged("SelectedTab");
                 // Every tab's button visibility depends on selection and position, so all tabs are
                 // refreshed, not just the two whose selection changed.
                 this.RefreshItems();
@@ -74,7 +74,7 @@ namespace SyneLin.GeometricItems
                 if (this.tabs != value)
                 {
                     this.tabs = value;
-                    this.OnPropertyChanged("TabItems");
+                    this.OnPropertyChanged("Tabs");
                 }
             }
         }
@@ -155,7 +155,13 @@ namespace SyneLin.GeometricItems
         internal void RemoveTab(TabViewModel tabItem)
         {
             this.UnSubscribePropertyChanged(tabItem.Content);
+            int index = this.Tabs.IndexOf(tabItem);
             bool tabWasBeingDisplayed = this.Tabs.Remove(tabItem);
+            if (tabWasBeingDisplayed && this.selectedTab == tabItem)
+            {
+                this.SelectedTab = this.Tabs.Count > 0 ? this.Tabs[Math.Max(0, index - 1)] : null;
+            }
+
             tabItem.Dispose();
 
             this.NotifyEditEnded();
