@@ -62,7 +62,7 @@ namespace SyneLin.GeometricItems
                 if (this.selected != value)
                 {
                     this.selected = value;
-                    this.OnPropertyChanged("Selected");
+                    this.OnPropertyChanged("IsSelected");
                     // Both visibilities depend on selection, so they are raised whenever it
                     // changes.
                     this.OnPropertyChanged("AddButtonVisibility");
