@@ -217,7 +217,7 @@ namespace SyneLin.Grcs.Member
 			// id, every edge uses the component format, including edges whose own Compid is zero.
 			if (myEditorVM.CssVerticesArray.Any(p => p.Compid > 0))
 			{
-				return string.Format(RsLib.RsResources.GetString("MemberGrcsLongReinfLayerVMComponentEdge"), cssEdge.Vertex + 1, cssEdge.Vertex + 1);
+				return string.Format(RsLib.RsResources.GetString("MemberGrcsLongReinfLayerVMComponentEdge"), cssEdge.Compid, cssEdge.Vertex + 1);
 			}
 			return string.Format(RsLib.RsResources.GetString("MemberGrcsLongReinfLayerVMEdge"), cssEdge.Vertex + 1);
 		}
