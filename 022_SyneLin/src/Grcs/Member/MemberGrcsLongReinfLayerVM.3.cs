@@ -61,6 +61,7 @@ namespace SyneLin.Grcs.Member
 				if (memberGrcsCssVertexVM != null)
 				{
 					Wr.SetStrPosVert(memberGrcsCssVertexVM.GetReferenceStrByTypeCrSc());
+					Wr.SetPosVert(memberGrcsCssVertexVM.Index);
 					// Picking an origin replaces the single bar's Y and Z offsets with the
 					// vertex's coordinates.
 					Wr.SetYPos(memberGrcsCssVertexVM.YPos);
