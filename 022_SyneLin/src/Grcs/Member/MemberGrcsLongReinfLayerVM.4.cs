@@ -14,6 +14,8 @@ namespace SyneLin.Grcs.Member
 {
   public partial class MemberGrcsLongReinfLayerVM : DiViewModel<GrcsLongReinfLayerWr>, IPGViewModelAndImage, IPGViewModel, INotifyPropertyChanged
   {
+    private static bool mySurfaceTypeArrayIsConcrete;
+
     public string SurfaceType
     {
       get
@@ -27,12 +29,14 @@ namespace SyneLin.Grcs.Member
     {
       get
       {
-        // The list is static, so it is built once, on the first read by any instance, and that
-        // instance's concrete flag picks the labels. Every later instance reuses it.
-        if (MemberGrcsLongReinfLayerVM.mySurfaceTypeArray == null || MemberGrcsLongReinfLayerVM.mySurfaceTypeArray.Count < 1)
+        // The list is static and is rebuilt whenever the reading instance's concrete flag differs
+        // from the one it was built for. Without an editor the non-concrete labels are used.
+        bool isConcrete = this.myEditorVM != null && this.myEditorVM.GrcsMemberWr.IsConcrete;
+        if (MemberGrcsLongReinfLayerVM.mySurfaceTypeArray == null || MemberGrcsLongReinfLayerVM.mySurfaceTypeArray.Count < 1 || MemberGrcsLongReinfLayerVM.mySurfaceTypeArrayIsConcrete != isConcrete)
         {
           MemberGrcsLongReinfLayerVM.mySurfaceTypeArray = new List<MemberGrcsLongReinfLayerVM.IdNameRec>();
-          if (this.myEditorVM.GrcsMemberWr.IsConcrete)
+          MemberGrcsLongReinfLayerVM.mySurfaceTypeArrayIsConcrete = isConcrete;
+          if (isConcrete)
           {
             MemberGrcsLongReinfLayerVM.mySurfaceTypeArray.Add(new MemberGrcsLongReinfLayerVM.IdNameRec(0, LocalTranslationProvider.TransLog(22588)));
             MemberGrcsLongReinfLayerVM.mySurfaceTypeArray.Add(new MemberGrcsLongReinfLayerVM.IdNameRec(2, LocalTranslationProvider.TransLog(22593)));
@@ -277,7 +281,7 @@ namespace SyneLin.Grcs.Member
       {
         // The filter is attached only once the layer has bar ids. With no ids the list stays
         // unfiltered until a later read finds some.
-        if (this.myBarsVM.AddingFilter == null && this.Obj.BarIds.Count() > 0)
+        if (this.myBarsVM.AddingFilter == null && this.Obj.BarIds != null && this.Obj.BarIds.Count() > 0)
           this.SetBarsFilter();
         // Initialization runs only once. After that the list changes only through Update.
         if (!this.myBarsVM.IsInitialized)
