@@ -49,8 +49,6 @@ namespace SyneLin.Grcs.Member
         {
             get
             {
-                if (layerPGlist.Count() == 0)
-                    return null;
                 InitializeLayerProperty();
                 return layerPGlist;
             }
