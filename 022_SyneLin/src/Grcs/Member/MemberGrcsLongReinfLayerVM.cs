@@ -107,9 +107,9 @@ namespace SyneLin.Grcs.Member
               foreach (var item in myEditorVM.CssEdgeComp)
               {
                 string newItem = IsPureCssComponentEdge(item as MemberGrcsCssVertexVM);
-                // Compares by position, so the cached Ids must be in the same order as
+                // Compares by position, so the cached names must be in the same order as
                 // CssEdgeComp. The first mismatch drops the whole list.
-                if (myCssCompEdgesArray != null && newItem != (myCssCompEdgesArray.ElementAt(index)).Id)
+                if (myCssCompEdgesArray != null && newItem != (myCssCompEdgesArray.ElementAt(index)).ToString())
                 {
                   myCssCompEdgesArray = null;
                   break;
@@ -133,7 +133,7 @@ namespace SyneLin.Grcs.Member
               foreach (var item in myEditorVM.CssEdgeComp)
               {
                 string newItem = IsPureCssComponentEdge(item as MemberGrcsCssVertexVM);
-                if (myPureCssCompEdgesArray != null && newItem != (myPureCssCompEdgesArray.ElementAt(index)).Id)
+                if (myPureCssCompEdgesArray != null && newItem != (myPureCssCompEdgesArray.ElementAt(index)).ToString())
                 {
                   myPureCssCompEdgesArray = null;
                   break;
@@ -365,7 +365,7 @@ namespace SyneLin.Grcs.Member
             myCssVertexesArray = new List<IdNameRec>();
 
             componentVertex = myEditorVM.GrcsEditorData.Vertexes.Cast<MemberGrcsCssVertexVM>().FirstOrDefault(c => c.NumOfComp > 0);
-            bool isPureComponentEdge = componentVertex != null && myEditorVM.GrcsEditorData.Vertexes.Cast<MemberGrcsCssVertexVM>().Any(c => c.CompID != componentVertex.CompID);
+            bool isPureComponentEdge = componentVertex != null && myEditorVM.GrcsEditorData.Vertexes.Cast<MemberGrcsCssVertexVM>().Any(c => c.NumOfComp > 0 && c.CompID != componentVertex.CompID);
 
             foreach (var item in myEditorVM.GrcsEditorData.Vertexes)
             {
