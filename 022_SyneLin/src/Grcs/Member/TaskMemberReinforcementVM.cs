@@ -181,6 +181,10 @@ namespace SyneLin.Grcs.Member
                     this.IsEnabled = true;
                 }
             }
+            else
+            {
+                this.IsEnabled = true;
+            }
         }
 
         public override void CleanVM()
@@ -295,7 +299,7 @@ namespace SyneLin.Grcs.Member
             memReinfActions.Task = this;
             controls.Add(memReinfActions);
             // shifting
-            if (this.DalRoot.GrcsProject.IsActive && DalOptMode == 0)
+            if (this.DalRoot.GrcsProject != null && this.DalRoot.GrcsProject.IsActive && DalOptMode == 0)
             {
                 MemberGroupShifting grpShifting = new MemberGroupShifting();
                 grpShifting.Task = this;
