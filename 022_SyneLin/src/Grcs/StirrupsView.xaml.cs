@@ -283,6 +283,10 @@ namespace SyneLin.Grcs
                             // extend the end of the list.
                             myVM.AddedVertex(lastVM.Vertex);
                         }
+
+                        // Rebinds so the appended vertices receive the pasted rows.
+                        vertexesGrid.ItemsSource = null;
+                        vertexesGrid.ItemsSource = stirrup.Vertexes;
                     }
                 }
             }
