@@ -65,6 +65,7 @@ public partial class TaskReinforcementVM : VMControllerChild<GrcsEditorVM, Reinf
     set
     {
       Data.ActualTypeIdent = value;
+      NotifyPropertyChanged( "ActualTypeIdent" );
       NotifyPropertyChanged( "SelectedTabIndex" );
     }
   }
@@ -267,7 +268,7 @@ public partial class TaskReinforcementVM : VMControllerChild<GrcsEditorVM, Reinf
       controls.Add( CreateRibbonViewDrawing() );
 
     controls.Add( CreateRibbonViewLayout() );
-    if ( Owner.Project.GrcsProjectDataWrapper.LongReinfManagement )
+    if ( Owner.Project.GrcsProjectDataWrapper?.LongReinfManagement == true )
     {
       if ( TransvReinforcementManagement == 0 )
         controls.Add( Owner.CreateRibbonViewSideDrawing() );
