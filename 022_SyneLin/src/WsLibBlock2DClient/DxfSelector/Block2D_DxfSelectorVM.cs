@@ -66,7 +66,13 @@ namespace SyneLin.WsLibBlock2DClient.DxfSelector
 					if (myCssList != null)
 					{
 						// Writes the field directly, so ChangeCss is not sent back to the service.
-						myService?.GetCurrCss(id => myActualCss = myCssList.FirstOrDefault(o => o.Id == id).Id);
+						myService?.GetCurrCss(id =>
+						{
+							myActualCss = myCssList.FirstOrDefault(o => o.Id == id)?.Id ?? 0;
+							// A zero would make the re-read request the section again, without end.
+							if (myActualCss != 0)
+								SendPropertyChanged(BlockResources.ActualCss);
+						});
 					}
 				}
 				return myActualCss;
@@ -137,6 +143,7 @@ namespace SyneLin.WsLibBlock2DClient.DxfSelector
             { 
                 myService?.ResetSelection(() =>
 				{
+					mySelectCount = 0;
 					PlatformPlugIn.SetRibbonCommandsIsEnabled(this);
 				});
 			}
