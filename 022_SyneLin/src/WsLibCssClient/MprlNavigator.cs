@@ -147,6 +147,7 @@ namespace SyneLin.WsLibCssClient
                     res.MaterialType = data.MaterialType;
                     res.CountryCode = data.CountryCode;
                     res.Version = tb.TableVersion;                  
+                    res.MprlData = mprlData;
                     onResult(res);
                   });
                 return;
