@@ -670,12 +670,16 @@ namespace GALVENO.BrileRex
                 ILTBRestraintLine lineRestraint = model as ILTBRestraintLine;
                 double startRelative = lineRestraint.BeginPoint.AbsolutePositionFromStart / beamLength;
                 double endRelative = lineRestraint.EndPoint.AbsolutePositionFromStart / beamLength;
-                // A zero spacing would keep the loop below from advancing.
+                // A zero or negative spacing draws only the first marker.
                 double repeatDistance = lineRestraint.Spacing / beamLength;
                 double pos = startRelative;
                 while (pos.IsLesserOrEqual(endRelative))
                 {
                     this.DrawLTBPoint(subScene, xScale * pos * beamLength, lineRestraint.RestraintOrientation, beamOutline, lineRestraint);
+                    if (!(repeatDistance > 0))
+                    {
+                        break;
+                    }
                     pos += repeatDistance;
                 }
                 var subSceneItem = scene.AddBlockInsert(subScene, 1, 0, new Point(0, 0), null, lineRestraint, LtbRestrainsSceneNameConstant.LtbRestraintsItem);
