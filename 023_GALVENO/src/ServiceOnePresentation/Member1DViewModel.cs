@@ -132,8 +132,8 @@ namespace GALVENO.ServiceOnePresentation
 		public string CSSName
 		{
 			// Reads the cross section at the start of the first element.
-			get { return getCSS().Name; }
-			set { CSSName = value; }
+			get { var css = getCSS(); return css != null ? css.Name : String.Empty; }
+			set { }
 		}
 
 		public bool IsCalculated
