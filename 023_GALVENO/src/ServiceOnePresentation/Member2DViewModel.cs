@@ -95,8 +95,8 @@ namespace GALVENO.ServiceOnePresentation
         // Is run when some property of Member is changed (SetModel from WPF)
         public void SomePropertyChanged()
         {
-            // The property name raised is the object's string form, not a named property.
-            RaisePropertyChanged(this.ToString());
+            // An empty property name notifies that all properties have changed.
+            RaisePropertyChanged(string.Empty);
         }
 
         public string Description { get; set; }
