@@ -501,10 +501,9 @@ namespace GALVENO.StructModel.Loading
 					if (loadGroup.GroupType != LoadGroupType.Strength || loadGroup.Relation != GALVENO.StructModel.Relation.NONE)
 						return false;
 					break;
-				// FatigueBasic maps to a Strength group with a PREDECESSOR relation, not to a
-				// Fatigue group.
+				// FatigueBasic maps to a Fatigue group with no relation.
 				case Relation.FatigueBasic:
-					if (loadGroup.GroupType != LoadGroupType.Strength || loadGroup.Relation != GALVENO.StructModel.Relation.PREDECESSOR)
+					if (loadGroup.GroupType != LoadGroupType.Fatigue || loadGroup.Relation != GALVENO.StructModel.Relation.NONE)
 						return false;
 					break;
 				case Relation.FatiguePredecessor:
