@@ -238,6 +238,7 @@ public partial class ResultClassProvider : IResultClassProvider, IResultClassPro
 								consTage.LoadCases.Add(loadCase);
 								consTage.Modify();
 								existsChange = true;
+								forceRecalculate = true;
 							}
 
 
