@@ -716,7 +716,7 @@ namespace GALVENO.StructModel.Loading
 			foreach (var loadItem in resultClass.Items)
 			{
 				bool add = true;
-				var type = TypeClassEvaluation.Combination;
+				var type = loadItem.LoadItem is ICombiResult ? TypeClassEvaluation.Condition : TypeClassEvaluation.Combination;
 				var typeOfCombiEC = TypeOfCombi_EC.ClassULSFundamental;
                 // -1 marks "no combination type" for load case entries. Only combination entries
                 // overwrite it and the EC type default.
