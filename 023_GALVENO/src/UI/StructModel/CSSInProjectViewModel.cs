@@ -98,6 +98,7 @@ namespace GALVENO.UI.StructModel
 		public void CalcValues(IContainerStorage containerStorage, IList<IMember1DViewModel> lst)
 		{
 			this.maxCheck = 0;
+			this.member1DViewModel = null;
 			this.cssIsCalculated = true;
 			bool positiveLength = false;
 			this.length = 0;
