@@ -419,9 +419,10 @@ namespace GALVENO.UI.StructModel.HtmlProtocol
 
     internal IList<ICheckMember> GetListDGConcr2D()
     {
+      IList<ICheckMember> listSteel = this.GetListDGSteel();
       return new List<ICheckMember>(
         ContainerStorage.GetContainer<ICheckMember>().GetElements().Values.
-            OfType<ICheckMember2D>().Where(dg => dg.GroupMembers.Any()));
+            OfType<ICheckMember2D>().Where(dg => dg.GroupMembers.Any() && !listSteel.Contains(dg)));
     }
 
     internal IList<ICheckMember> GetListDGSteel()
