@@ -57,9 +57,9 @@ ResourceManager rm = Resources.ResourceManager;
             __writer.Write(ProtocolHelpersCs.WriteChapterHeader1(title, id));
             
             __writer.Write("\r\n");
-             // The body is written only when there are concrete-group or steel records; with only
-             // 2D records, just the header appears.
-             if (bom.Count > 0 || bomSteel.Count > 0) { 
+             // The body is written only when there are concrete-group, 2D concrete or steel records;
+             // otherwise just the header appears.
+             if (bom.Count > 0 || bomSteel.Count > 0 || bom2D.Count > 0) { 
             __writer.Write("\t\t\t<div class=\"expanded\" id=\"");
             
             __writer.Write(id);
