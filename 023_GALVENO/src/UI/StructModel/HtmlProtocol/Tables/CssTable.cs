@@ -30,7 +30,7 @@ namespace GALVENO.UI.StructModel.HtmlProtocol.Tables
 				// different report parts get distinct PNG names; e.g. ident "A" and id 12 give
 				// "CSS_A12.png".
 				string pictFileSect = System.IO.Path.ChangeExtension(System.IO.Path.Combine("CSS_" + ident + css.Id.ToString()), ".png");
-				WriteHeaderAndDrawing(writer, css, Model, pictFileSect);
+				WriteHeaderAndDrawing(writer, css, Model, pictFileSect, 12);
 
 				{
 					PLLConverter cnv = new PLLConverter();
@@ -122,7 +122,7 @@ namespace GALVENO.UI.StructModel.HtmlProtocol.Tables
 				// The name has no ident prefix, so writing the same cross-section twice makes the
 				// second PNG write fail because the file already exists.
 				string pictFileSect = System.IO.Path.ChangeExtension(System.IO.Path.Combine("CSS_" + css.Id.ToString()), ".png");
-				WriteHeaderAndDrawing(writer, css, Model, pictFileSect);
+				WriteHeaderAndDrawing(writer, css, Model, pictFileSect, 10);
 
 				{
 					PLLConverter cnv = new PLLConverter();
@@ -184,7 +184,7 @@ namespace GALVENO.UI.StructModel.HtmlProtocol.Tables
 		}
 
 		// Writes the table header, the material row and the cell with the cross-section drawing
-		private static void WriteHeaderAndDrawing(TextWriter writer, ICrossSection css, ProtocolModel model, string pictFileSect)
+		private static void WriteHeaderAndDrawing(TextWriter writer, ICrossSection css, ProtocolModel model, string pictFileSect, int rowSpan)
 		{
 			System.Resources.ResourceManager res = GALVENO.UI.StructModel.Properties.Resources.ResourceManager;
 
@@ -201,9 +201,9 @@ namespace GALVENO.UI.StructModel.HtmlProtocol.Tables
 			// Only the material of the first component is shown; a cross-section with no
 			// components throws here.
 			writer.Write(css.Components.Items[0].Material.Name);
-			// rowspan of 10 matches the ten property rows written after this header, so the
-			// drawing column lines up with the steel table; the concrete table writes nine.
-			writer.Write("</td>\t\t\t\t\t\r\n\t\t<td ></td>\t\t\t\t\t\r\n\t\t<td rowspan=\"10\">\r\n");
+			// rowSpan covers this row and the property rows written after this header, so the
+			// drawing column lines up with the table: twelve for steel, ten for concrete.
+			writer.Write("</td>\t\t\t\t\t\r\n\t\t<td ></td>\t\t\t\t\t\r\n\t\t<td rowspan=\"" + rowSpan + "\">\r\n");
 
 			// Write a part where a drawing is inserted 
 			string desc = "";
@@ -220,7 +220,7 @@ namespace GALVENO.UI.StructModel.HtmlProtocol.Tables
 			writer.Write("\" alt=\"");
 			// The alt text uses the cross-section id passed through the localised
 			// CssDrawingLabelFormat resource.
-			writer.Write(string.Format(Resources.CssDrawingLabelFormat, css.Id));
+			writer.Write(string.Format(res.GetString("CssDrawingLabelFormat", model.RequiredCulture), css.Id));
 			writer.Write("\"/>\r\n\t\t\t\t\t\t</div>\r\n");
 			writer.Write("\t\t</td>\r\n\t</tr>\r\n");
 		}
