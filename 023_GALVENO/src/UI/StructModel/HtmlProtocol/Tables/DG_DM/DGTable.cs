@@ -112,8 +112,7 @@ string title = Resources.ResourceManager.GetString("DGConcr1DTableTitle", model.
 
         
         /// <summary>
-        /// Concrete 2D groups; the columns fetched here are not passed on, because WriteDGDrawing
-        /// builds its own.
+        /// Concrete 2D groups; the columns fetched here are passed on to WriteDGDrawing.
         /// </summary>
         public static HelperResult WriteDGConcr2DListDataTable(ProtocolModel model)
 		{
@@ -134,14 +133,14 @@ string title = Resources.ResourceManager.GetString("DGConcr2DTableTitle", model.
             __writer.Write(ProtocolHelpersCs.WriteChapterHeader1(title, id));
             
             __writer.Write("\r\n\t\t");
-             __writer.Write(DGTable.WriteDGDrawing(model, id, designGroups)); 
+             __writer.Write(DGTable.WriteDGDrawing(model, id, designGroups, columns)); 
             __writer.Write("\r\n\r\n");
             __writer.Write("\r\n\t</div>\r\n");
 });
 		}	
             
         /// <summary>
-        /// Steel groups; like the 2D writer, the columns fetched here are not used and the output
+        /// Steel groups; the columns fetched here are not used and the output
         /// goes through WriteDGDrawing.
         /// </summary>
         public static HelperResult WriteDGSteelListDataTable(ProtocolModel model)
@@ -173,10 +172,14 @@ string title = Resources.ResourceManager.GetString("DGSteelTableTitle", model.Re
         /// </summary>
         public static HelperResult WriteDGDrawing(ProtocolModel model, string id, IEnumerable<IDGViewModel> presentedGroups)
 		{
+            // Without columns from the caller, groups go under the concrete 1D columns.
+            return WriteDGDrawing(model, id, presentedGroups, DGAndDMTablesColDef.GetDGConcr1DTableColDef(model.RequiredCulture));
+		}
+
+        private static HelperResult WriteDGDrawing(ProtocolModel model, string id, IEnumerable<IDGViewModel> presentedGroups, IEnumerable<TableColumnDefinition> columns)
+		{
             return new HelperResult(__writer => {
             
-// Every group goes under the concrete 1D columns, whichever group kind the caller passes.
-var columns = DGAndDMTablesColDef.GetDGConcr1DTableColDef(model.RequiredCulture);
 
 
             
