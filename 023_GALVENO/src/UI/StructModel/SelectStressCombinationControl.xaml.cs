@@ -116,8 +116,8 @@ namespace GALVENO.UI.StructModel
 
         private void selULSSLSGrid_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs args)
         {
-            // This handler only checks fromRibbon, not editable.
-            if (this.fromRibbon == false)
+            // This handler checks both fromRibbon and editable.
+            if (this.fromRibbon == false || this.editable == false)
                 return;
 
             RadioButtonList radioListULSSLS = sender as RadioButtonList;
