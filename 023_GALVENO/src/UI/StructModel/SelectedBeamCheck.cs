@@ -94,18 +94,18 @@ namespace GALVENO.UI.StructModel
 			get
 			{
 				IMember1D member = this.Beam as IMember1D;
-				int id1 = -9999;
+				int? id1 = -9999;
                 foreach (IElement1D elements1D in member.Elements1D)
 				{
 					if (id1 == -9999)
 					{
-						id1 = elements1D.CrossSectionBegin.Id;
+						id1 = elements1D.CrossSectionBegin?.Id;
 					}
-					if (elements1D.CrossSectionBegin.Id != id1)
+					if (elements1D.CrossSectionBegin?.Id != id1)
 					{
 						return false;
 					}
-					if (elements1D.CrossSectionEnd.Id != id1)
+					if (elements1D.CrossSectionEnd?.Id != id1)
 					{
 						return false;
 					}
