@@ -97,7 +97,7 @@ namespace GALVENO.UI.StructModel
 			{
 				// Rejects an end that would pass the begin: with begin at 0.25 the end value may
 				// be at most 0.75.
-				if (1 - value < X1BegRel || value > 1)
+				if (value < 0 || 1 - value < X1BegRel || value > 1)
 				{
 					RaisePropertyChanged("X2EndRel");
 					return;
@@ -151,7 +151,7 @@ namespace GALVENO.UI.StructModel
 			}
 			set
 			{
-				if (MemberLength - value < X1BegAbs || value > MemberLength)
+				if (value < 0 || MemberLength - value < X1BegAbs || value > MemberLength)
 				{
 					return;
 				}
