@@ -59,9 +59,7 @@ namespace GALVENO.UI.StructModel.SteelStructureModelView
 
         public double StartPosition
         {
-            // For a point this returns the absolute position. For a line it returns
-            // BeginPoint.Position as stored, so the two cases can report values in different
-            // terms.
+            // Returns the absolute start position for both point and line restraints.
             get { return GetStartPosition(); }
             set
             {
@@ -121,7 +119,7 @@ namespace GALVENO.UI.StructModel.SteelStructureModelView
             if (restraint is ILTBRestraintPoint pointRestraint)
                 return pointRestraint.Point.GetAbsolutePosition();
             if (restraint is ILTBRestraintLine line && line.BeginPoint != null)
-                return line.BeginPoint.Position;
+                return line.BeginPoint.GetAbsolutePosition();
             return 0;
         }
 
