@@ -168,8 +168,7 @@ namespace GALVENO.UI.StructModel.SteelStructureModelView
                                                                };
 
         /// <summary>
-        /// Changing this changes how Position is read. Position itself is not notified here, so its
-        /// display may keep the old value.
+        /// Changing this changes how Position is read, so Position is notified as well.
         /// </summary>
         public bool IsRelative
         {
@@ -178,6 +177,7 @@ namespace GALVENO.UI.StructModel.SteelStructureModelView
             {
                 model.XPosition.IsRelative = value;
                 RaisePropertyChanged("IsRelative");
+                RaisePropertyChanged("Position");
             }
         }
         
