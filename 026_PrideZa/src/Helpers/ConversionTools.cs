@@ -177,12 +177,12 @@ namespace PrideZa.Helpers
         }
 
         /// <summary>
-        /// The caller owns and must dispose the returned stream. OpenOrCreate never removes an
-        /// existing file.
+        /// The caller owns and must dispose the returned stream. A writable stream starts from an
+        /// empty file; a read-only stream uses OpenOrCreate, which never removes an existing file.
         /// </summary>
         public Stream GetPersistenceStream(bool writable = false)
         {
-            return File.Open(GetPersistencePath(), System.IO.FileMode.OpenOrCreate, writable ? FileAccess.Write : FileAccess.Read);
+            return File.Open(GetPersistencePath(), writable ? System.IO.FileMode.Create : System.IO.FileMode.OpenOrCreate, writable ? FileAccess.Write : FileAccess.Read);
         }
 
         /// <summary>
