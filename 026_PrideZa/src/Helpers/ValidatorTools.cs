@@ -98,7 +98,7 @@ namespace PrideZa.Helpers
                     // Tolerance. Keep each pairing as written when adding fields.
                     if (!steel.ElasticityAtYieldStrain.NearlyEqual(steelCZE.ModulusOfPlasticity, StrengthTolerance)
                      || !steel.UltimateStrain.NearlyEqual(steelCZE.EpsilonUd, StrengthTolerance)
-                     || !steel.YieldStrain.NearlyEqual(steelCZE.ModulusOfElasticity, StrengthTolerance)
+                     || !steel.ElasticityModulus.NearlyEqual(steelCZE.ModulusOfElasticity, StrengthTolerance)
                      || !steel.ForCalculation.NearlyEqual(steelCZE.ForCalculation, StrengthTolerance))
                     {
                         return true;
