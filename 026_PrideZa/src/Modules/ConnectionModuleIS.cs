@@ -125,7 +125,7 @@ namespace PrideZa.Modules
 				return string.Empty;
 
 			DateTime lastFileModifiedDate = File.GetLastWriteTimeUtc(modelFilePath);
-			return lastFileModifiedDate.ToString();
+			return lastFileModifiedDate.Ticks.ToString();
 		}
 
 		public override object InitItem(IIdeaProject project, IConnectionPoint con, bool forceRefresh)
