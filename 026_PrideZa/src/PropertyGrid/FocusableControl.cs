@@ -26,6 +26,8 @@ namespace PrideZa.PropertyGrid
 			this.Label.VerticalAlignment = VerticalAlignment.Top;
 			editor.IsEnabled = property.IsEnabled;
 			this.Content = editor;
+			this.Height = height;
+			this.MaxHeight = maxHeight;
 
 			this.firstFocusableElement = firstFocusableElement;
 		}
