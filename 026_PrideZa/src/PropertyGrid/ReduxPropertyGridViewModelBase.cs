@@ -199,9 +199,9 @@ namespace PrideZa.PropertyGrid
                 .Where(y => y != null)
                 .ToList();
 
-            // designMembers is null when there is no state or no selected members, so Count()
-            // throws in that case.
-            if (designMembers.Count() > 0)
+            // designMembers is null when there is no state or no selected members, and editing is
+            // then refused.
+            if (designMembers != null && designMembers.Count() > 0)
             {
                 return !designMembers[0].Members.OfType<IMember1D>()
                     .SelectMany((IMember1D m) => m.GetAllElements())
@@ -279,8 +279,8 @@ namespace PrideZa.PropertyGrid
                 IsReadOnly = !readOnly,
                 Category = categoryId,
                 DisplayName = displayName,
-                DisplayMemberPath = "Item1",
-                SelectedValuePath = "Item2"
+                DisplayMemberPath = "Item2",
+                SelectedValuePath = "Item1"
             };
 
             SetPgId(pgItem, pgid);
