@@ -121,7 +121,7 @@ namespace PrideZa.PropertyGrid
 			// clicked, so accepting is offered only during a pick.
 			this.AcceptButtonVisibility = Visibility.Hidden;
 
-			Button pointerButton = CreatePointerButton();
+			Button pointerButton = CreateAcceptButton();
 			pointerButton.SetBinding(UIElement.VisibilityProperty, new Binding(nameof(AcceptButtonVisibility)) { Source = this });
 			// Bound to the Command property of the selection's AcceptItem, so the pointer button
 			// finishes the selection in the 3D view.
