@@ -45,6 +45,8 @@ namespace PrideZa.Services
 
 		private IContainerStorage pendingStorage;
 
+		private readonly object selectLock = new object();
+
 		public BimService(IBIMPluginClient<IApplicationBIM> plugin, IConversionService conversionService, IBimModelToCheckBot bimModelToCheckBot, IBimImportValidator bimImportValidator, IRamImportService ramImportService)
 		{
 			pluginClient = plugin;
@@ -234,13 +236,16 @@ namespace PrideZa.Services
 			logger.LogDebug(string.Format(StringTable.Get(24504), item?.Id));
 			// Only one selection request runs at a time. Calls made meanwhile overwrite the
 			// pending item, so only the latest one is replayed once the running request completes.
-			if (isSelecting)
+			lock (selectLock)
 			{
-				pendingItem = item;
-				pendingStorage = storage;
-				return;
+				if (isSelecting)
+				{
+					pendingItem = item;
+					pendingStorage = storage;
+					return;
+				}
+				isSelecting = true;
 			}
-			isSelecting = true;
 			List<BIMItemId> list = GetSelectionIds(item, storage);
 			// When the item is null the group marker is not added, so the request carries only the
 			// ids of every connection and substructure in storage.
@@ -251,23 +256,39 @@ namespace PrideZa.Services
 				bimItemId.Type = BIMItemType.BIMItemsGroup;
 				list.Add(bimItemId);
 			}
-			pluginClient?.Service?.SelectModelItemsAsync(list)?.ContinueWith(task =>
+			var selectTask = pluginClient?.Service?.SelectModelItemsAsync(list);
+			if (selectTask == null)
+			{
+				lock (selectLock)
+				{
+					isSelecting = false;
+				}
+			}
+			selectTask?.ContinueWith(task =>
 			{
 				logger.LogDebug(StringTable.Get(48173));
-				isSelecting = false;
-				if (pendingItem != null)
+				SelectedItem nextItem = null;
+				IContainerStorage nextStorage = null;
+				lock (selectLock)
 				{
-					// The pending item is replayed only if it differs by type or id from the one
-					// just sent; a repeat of the same item is dropped and remains stored as
-					// pending.
-					if (item.Type != pendingItem.Type || item.Id != pendingItem.Id)
+					isSelecting = false;
+					if (pendingItem != null)
 					{
-						SelectedItem nextItem = pendingItem;
-						IContainerStorage nextStorage = pendingStorage;
-						pendingItem = null;
-						pendingStorage = null;
-						Select(nextItem, nextStorage);
+						// The pending item is replayed only if it differs by type or id from the one
+						// just sent; a repeat of the same item is dropped and remains stored as
+						// pending.
+						if (item == null || item.Type != pendingItem.Type || item.Id != pendingItem.Id)
+						{
+							nextItem = pendingItem;
+							nextStorage = pendingStorage;
+							pendingItem = null;
+							pendingStorage = null;
+						}
 					}
+				}
+				if (nextItem != null)
+				{
+					Select(nextItem, nextStorage);
 				}
 			});
 			logger.LogDebug(StringTable.Get(24587));
@@ -450,7 +471,7 @@ namespace PrideZa.Services
 						// nothing is added for the whole substructure.
 						if (subStructure.Definition.DesignMembers[0] != null)
 						{
-							list.AddRange(subStructure.Definition.DesignMembers.SelectMany(designMember => designMember == null ? null : designMember.DesignMember.Members.OfType<IMember1D>().Select(member => member.Id)).Distinct().Select(id => new BIMItemId
+							list.AddRange(subStructure.Definition.DesignMembers.SelectMany(designMember => designMember == null ? Enumerable.Empty<int>() : designMember.DesignMember.Members.OfType<IMember1D>().Select(member => member.Id)).Distinct().Select(id => new BIMItemId
 							{
 								Id = id,
 								Type = BIMItemType.Member
@@ -476,7 +497,7 @@ namespace PrideZa.Services
 						Type = BIMItemType.Node
 					};
 				}));
-				list.AddRange(storage.GetContainer<ISubStructure>().SelectMany(subStructure => subStructure.Definition.DesignMembers).SelectMany(designMember => designMember.DesignMember.Members.OfType<IMember1D>().Select(member => member.Id)).Distinct().Select(id => new BIMItemId
+				list.AddRange(storage.GetContainer<ISubStructure>().SelectMany(subStructure => subStructure.Definition.DesignMembers).SelectMany(designMember => designMember == null ? Enumerable.Empty<int>() : designMember.DesignMember.Members.OfType<IMember1D>().Select(member => member.Id)).Distinct().Select(id => new BIMItemId
 				{
 					Id = id,
 					Type = BIMItemType.Member
