@@ -327,23 +327,23 @@ namespace PrideZa.Services
 				ModelName = material,
 				UseReplaceValue = true,
 				LastConvert = DateTime.Now,
-				ApplicationName = projectName,
+				ApplicationName = this.actionName,
 				ProjectName = projectName
 			};
 			return item;
 		}
 
 		/// <summary>
-		/// Stored dates are tried in the current culture first and then in the invariant layout
-		/// that SaveConversions writes, for example "03/14/2024 09:05:00". If neither parses, the
+		/// Stored dates are tried first in the invariant layout that SaveConversions writes, for
+		/// example "03/14/2024 09:05:00", and then in the current culture. If neither parses, the
 		/// current time is used.
 		/// </summary>
 		private IConversionItem Convert(PersistentConversion source)
 		{
 			DateTime lastConvert;
-			if (!DateTime.TryParse(source.LastConvert, out lastConvert))
+			if (!DateTime.TryParseExact(source.LastConvert, StoredDateFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out lastConvert))
 			{
-				if (!DateTime.TryParseExact(source.LastConvert, StoredDateFormat, null, DateTimeStyles.None, out lastConvert))
+				if (!DateTime.TryParse(source.LastConvert, out lastConvert))
 				{
 					lastConvert = DateTime.Now;
 				}
@@ -526,6 +526,7 @@ namespace PrideZa.Services
 					if (current.Type == conversionItem.ModelType && current.Name == conversionItem.ModelName && current.Country == conversionItem.CountryName)
 					{
 						conversionItem.ConvertedName = current.ConvertedName;
+						conversionItem.ConvertedParameter = current.ConvertedParameter;
 						conversionItem.IsConverted = true;
 						conversionItem.ConversionOptions = current.ConversionOptions;
 						return;
@@ -533,6 +534,7 @@ namespace PrideZa.Services
 					if (conversionItem.ModelType == "Crossection" && current.Name == conversionItem.ModelName && current.Country == conversionItem.CountryName)
 					{
 						conversionItem.ConvertedName = current.ConvertedName;
+						conversionItem.ConvertedParameter = current.ConvertedParameter;
 						conversionItem.IsConverted = true;
 						conversionItem.ConversionOptions = current.ConversionOptions;
 						return;
@@ -554,7 +556,7 @@ namespace PrideZa.Services
 							IStorage storage = MprlStorage.GetInstance().Storage;
 							MprlFilter mprlFilter = new MprlFilter();
 							mprlFilter.SetTable(TableContainerType.CrossSectionTable);
-							if (storage.GetItem(mprlFilter, modelName, null) != null)
+							if (storage.GetItem(mprlFilter, modelName.Trim(), null) != null)
 							{
 								conversionItem.ConvertedName = modelName.Trim();
 								conversionItem.IsConverted = true;
