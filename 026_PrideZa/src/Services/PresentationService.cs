@@ -54,11 +54,11 @@ namespace PrideZa.Services
             var initPresentation = model.Application.GetDrawingSetup();
             var resultPresentation = model.Application.GetResultsDrawingSetup();
 
-            // Marks the setup for scene initialisation before both drawings are created from it.
+            // Marks the edit setup for scene initialisation before the edit drawing is created from it.
             CopyPresentationSetup(model, initPresentation);
 
             _structureController.Value.CreateEditDrawing(presentationModel, initPresentation, zoomAll);
-            _structureController.Value.CreateResultDrawing(presentationModel, initPresentation, zoomAll);
+            _structureController.Value.CreateResultDrawing(presentationModel, resultPresentation, zoomAll);
         }
 
         public void SetViewport(object viewport)
