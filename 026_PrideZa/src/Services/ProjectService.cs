@@ -627,7 +627,7 @@ namespace PrideZa.Services
 
 			foreach (ChangedItemRecord changedItem in BookmarkLayoutImageEventArgs.ToggleVector(state))
 			{
-				if (OptionsContext.ToggleVector(ReferenceOptionsImageEventArgs.ToggleVector(changedItem), ChangeType.Modified))
+				if (OptionsContext.ToggleVector(ReferenceOptionsImageEventArgs.ToggleVector(changedItem), ChangeType.Modified) || OptionsContext.ToggleVector(ReferenceOptionsImageEventArgs.ToggleVector(changedItem), ChangeType.Deleted))
 				{
 					// A deleted item is handled by comparing item ids between the saved and
 					// current state, so the files of every removed id are deleted, not just the
