@@ -132,6 +132,10 @@ namespace PrideZa.Services.Scene3D
                 // The first segment's direction is used as the plane normal for the intersection,
                 // so members that bend are cut by a plane set by their start.
                 ISegment3D[] array2 = GetMembers(designMember)?.OfType<IMember1D>().SelectMany((IMember1D m) => GetSegments(GetGeometry(m))).ToArray();
+                if (array2 == null || array2.Length == 0)
+                {
+                    continue;
+                }
                 PolyLine3D polyLine = new PolyLine3D(array2);
                 StraightLine straightLine = array2[0].ToStraightLine();
                 Vector3D direction = GetDirectionVector(straightLine.Direction);
