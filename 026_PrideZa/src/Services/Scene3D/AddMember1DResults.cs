@@ -216,6 +216,11 @@ namespace PrideZa.Services.Scene3D
 			IList<CombiDescription> combinations = model.Loading.GetDangerousCombinations(serviceInputParam.Project, providerWithResults.ResultsService.GetResultsData(TypeResults.V2), combiResultsSettings, combiResultsSettings.Members.ToList(), resultClass, dangerousCombiSetup);
 			if (combinations.Count == 0)
 			{
+				if (loadAnalysisModel)
+				{
+					serviceInputParam.AnalysisModel?.Dispose();
+					serviceInputParam.AnalysisModel = null;
+				}
 				return;
 			}
 			Member1DInternalForces member1DInternalForces = null;
