@@ -93,10 +93,10 @@ namespace PrideZa.Services.Scene3D
                             // Points are matched with ==, so a support is found only when its
                             // Reference compares equal to the polyline point.
                             IPointSupportNode support = supportContainer.FirstOrDefault(s => s.Reference == point);
-                            if (support != null)
+                            if (support != null && !scenePointSupports.Contains(support))
                             {
                                 // A support reached from several members or shared segment points
-                                // is added once per match, so duplicates are possible.
+                                // is added only once.
                                 scenePointSupports.Add(support);
                             }
                         }
