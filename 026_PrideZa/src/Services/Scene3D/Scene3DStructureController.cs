@@ -176,6 +176,7 @@ namespace PrideZa.Services.Scene3D
 			setup.SceneBuilderSize = drawingSetup.GetSceneSizeFactor();
 
 			SetDisplayTypeMode(drawSetup);
+			lastUsedTransparency = eConnectionTransparency.Check;
 			structureSceneBuilder.TransformAndSelect(source, entireConnectionIds, affectedMemberInForceViewIds, affectedPlateInDetailedViewIds, setup, true);
 			GetPresentationDataModel(myViewport).Update();
 			if (zoomAll)
