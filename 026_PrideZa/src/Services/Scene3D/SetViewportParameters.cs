@@ -33,8 +33,16 @@ internal static class SetViewportParameters
 		viewport.SetWindowsEdgesVisibility(true);
 
 		// Assembly.Load throws rather than returning null when the assembly cannot be found, so a
-		// missing plug-in surfaces as an exception here and the null check below never sees it.
-		Assembly library = Assembly.Load("PrideZa.BimPlugin");
+		// missing plug-in is caught here and leaves the defaults set above in place.
+		Assembly library;
+		try
+		{
+			library = Assembly.Load("PrideZa.BimPlugin");
+		}
+		catch (System.IO.FileNotFoundException)
+		{
+			library = null;
+		}
 		if (library != null)
 		{
 			object instance = library.CreateInstance("PrideZa.BimPlugin.RenderingCoreSetup.IdeaRenderingCoreSetup");
