@@ -37,7 +37,8 @@ public static class SharedSettingsDataManager
         if (palFilePath == null) return null;
 
         var serializer = new XmlSerializer(typeof(SteelPaletteSettingData));
-        var xmlReader = ValroTra.WindowScope.ToggleVector(ValroTra.DirectoryOptions.ToggleVector(palFilePath));
+        using var fileReader = ValroTra.DirectoryOptions.ToggleVector(palFilePath);
+        using var xmlReader = ValroTra.WindowScope.ToggleVector(fileReader);
         // The "as" cast returns null, not an exception, if the XML holds another root type.
         return serializer.Deserialize(xmlReader) as SteelPaletteSettingData;
     }
@@ -49,7 +50,8 @@ public static class SharedSettingsDataManager
             return null;
 
         var serializer = new XmlSerializer(typeof(SteelPaletteSettingData));
-        var xmlReader = ValroTra.WindowScope.ToggleVector(ValroTra.DirectoryOptions.ToggleVector(defPalPath));
+        using var fileReader = ValroTra.DirectoryOptions.ToggleVector(defPalPath);
+        using var xmlReader = ValroTra.WindowScope.ToggleVector(fileReader);
         return serializer.Deserialize(xmlReader) as SteelPaletteSettingData;
     }
 
@@ -75,7 +77,8 @@ public static class SharedSettingsDataManager
         if (palFilePath == null) return null;
 
         var serializer = new XmlSerializer(typeof(ConcretePaletteSettingData));
-        var xmlReader = ValroTra.WindowScope.ToggleVector(ValroTra.DirectoryOptions.ToggleVector(palFilePath));
+        using var fileReader = ValroTra.DirectoryOptions.ToggleVector(palFilePath);
+        using var xmlReader = ValroTra.WindowScope.ToggleVector(fileReader);
         return serializer.Deserialize(xmlReader) as ConcretePaletteSettingData;
     }
 
@@ -87,7 +90,8 @@ public static class SharedSettingsDataManager
             return null;
 
         var serializer = new XmlSerializer(typeof(ConcretePaletteSettingData));
-        var xmlReader = ValroTra.WindowScope.ToggleVector(ValroTra.DirectoryOptions.ToggleVector(defPalPath));
+        using var fileReader = ValroTra.DirectoryOptions.ToggleVector(defPalPath);
+        using var xmlReader = ValroTra.WindowScope.ToggleVector(fileReader);
         return serializer.Deserialize(xmlReader) as ConcretePaletteSettingData;
     }
 }
