@@ -108,6 +108,8 @@ namespace PrideZa.Validators
                     if (mergedMembers.Any())
                     {
                         OpenModel openModel = GetCorrespondingModel(modelItem, modelBIMs);
+                        if (openModel == null)
+                            return false;
                         foreach (IConnectedMember cm in mergedMembers)
                         {
                             IDesignMember designMember = cm.DesignMember as IDesignMember;
@@ -246,8 +248,8 @@ namespace PrideZa.Validators
                             Point3D newEndPoint = openModel.GetItem(geometry.EndPoint) as Point3D;
                             // A moved end point is only reported when some design member touching
                             // it is not among the selected connection points; if every affected
-                            // member is being synced, the move is accepted. The end point is only
-                            // checked when the start point matched, and the first reported element
+                            // member is being synced, the move is accepted. The end point is checked
+                            // unless the start point was reported, and the first reported element
                             // stops the scan of this member.
                             if (!CompareNode(element1D.Segment.StartPoint, newStartPoint))
                             {
@@ -259,7 +261,7 @@ namespace PrideZa.Validators
                                     break;
                                 }
                             }
-                            else if (!CompareNode(element1D.Segment.EndPoint, newEndPoint) && AffectsPointNonSyncItem(element1D.Segment.EndPoint))
+                            if (!CompareNode(element1D.Segment.EndPoint, newEndPoint) && AffectsPointNonSyncItem(element1D.Segment.EndPoint))
                             {
                                 ideaLogger.LogDebug($"ValroTra.ValidateConnectedMembers: {nameof(ConditionResolve.GEOMETRY_SYNC_ELEMENTS_END_POINT)} - {EntityResolver.GetShortId(member1D)} has invalid point {PointHelper.GetDescription(element1D.Segment.EndPoint as IModelItem, default(PointDetails), null)}");
                                 result.Add(EntityResolver.GetEntityInBimGeometrySyncValidators(currentConnectionPoint, member1D, element1D.Segment.EndPoint));
