@@ -51,6 +51,10 @@ namespace ValroTra
 		private readonly IRegionManager regionManager;
 
 		private bool IsDisposed;
+
+		private IDisposable storeSubscription;
+
+		private CancellationTokenSource cts;
 		#endregion
 
 		/// <summary>
@@ -108,7 +112,7 @@ namespace ValroTra
 			var pService = containerProvider.Resolve<IPresentationService>();
 			// Presentation is refreshed only when project, selection, storage or drawing setups
 			// change, not on every state change.
-			var storeSubscription = store
+			storeSubscription = store
 				.DistinctUntilChanged(o => new
 				{
 					o.IdeaProject,
@@ -128,7 +132,7 @@ namespace ValroTra
 
 			// The same token is shared by the service host and background services so both stop
 			// together.
-			var cts = new CancellationTokenSource();
+			cts = new CancellationTokenSource();
 
 			var progressCallback = containerProvider.Resolve<IProgressCallback>();
 
@@ -387,6 +391,16 @@ namespace ValroTra
 
 			if (!IsDisposed)
 			{
+				if (disposing)
+				{
+					storeSubscription?.Dispose();
+					if (cts != null)
+					{
+						cts.Cancel();
+						cts.Dispose();
+					}
+				}
+
 				IsDisposed = true;
 			}
 		}
