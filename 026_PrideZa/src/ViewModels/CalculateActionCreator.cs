@@ -57,7 +57,7 @@ namespace PrideZa.ViewModels
 					dispatch(new ProjectActionNode(new UpdateSelectionAction(state.SelectedItems.FirstOrDefault().Clone(), null, null)).Then(new ApplicationThemeAction(true)));
 					await connHiddenCalcService.CalculateConnectionWithHiddenOutputAsync(itemData.ConnectionFile).ContinueWith(r =>
 					{
-						ConnectionResultsData res = r.Result;
+						ConnectionResultsData res = r.Status == TaskStatus.RanToCompletion ? r.Result : null;
 						ActionSequence actions = new ActionSequence();
 
 						if (res != null)
@@ -101,6 +101,8 @@ namespace PrideZa.ViewModels
 				moduleService.SetStatusMessage("");
 
 				var connectionPoints = items.OfType<IConnectionPoint>().Where(cp => cp.GetIsConnectionType());
+				try
+				{
 				foreach (IConnectionPoint cp in connectionPoints)
 				{
                     // The state was read once before the loop, so changes made during the awaits
@@ -122,6 +124,15 @@ namespace PrideZa.ViewModels
 
 					moduleService.GetProjItemMetaData(state.PrideZaProject(), cp, true);
                 }
+				}
+				catch
+				{
+					synchronizationContextSendOrPost(o =>
+					{
+						dispatch(new ApplicationThemeAction(false));
+					}, null);
+					throw;
+				}
 
                 // A null selection becomes an empty list.
                 ImmutableList<SelectedItem> selList = null;
