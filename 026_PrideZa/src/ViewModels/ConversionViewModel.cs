@@ -236,6 +236,7 @@ namespace PrideZa.ViewModels
 				Value = conversion.Value,
 				IsConverted = conversion.IsConverted,
 				SourceRules = conversion.SourceRules,
+				Rules = conversion.Rules,
 				Destination = conversion.Destination,
 				Description = conversion.Description,
 				Group = conversion.Group,
@@ -319,6 +320,14 @@ namespace PrideZa.ViewModels
 					Reinforcements.Remove(conversion);
 				}
 			}
+
+			foreach (DialogCatergoryItem item in CatergoryItems)
+			{
+				UpdateCatergoryItem(item);
+			}
+
+			CatergoryItems = new ObservableCollection<DialogCatergoryItem>(CatergoryItems);
+			(ConfirmCommand as DelegateCommand)?.RaiseCanExecuteChanged();
 		}
 
 		/// <summary>
