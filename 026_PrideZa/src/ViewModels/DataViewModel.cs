@@ -287,6 +287,7 @@ namespace PrideZa.ViewModels
                 {
                     SelectedItemIsConfigured_or_IsNotConfigurable = true;
                     SelectedItems = new ObservableCollection<ProjectItem>();
+                    SelectedItem = null;
                     return;
                 }
 
@@ -320,9 +321,9 @@ namespace PrideZa.ViewModels
                     }
                 });
 
-                // First throws when every selected item failed to resolve; the catch below logs
-                // it, and the earlier flag values stay.
-                var currentItem = SelectedItems.First().DataContent;
+                // When no selected item resolved, the current item is null and is handled like an
+                // item that is not configurable.
+                var currentItem = SelectedItems.FirstOrDefault()?.DataContent;
 
                 bool configurable = true;
                 bool value;
