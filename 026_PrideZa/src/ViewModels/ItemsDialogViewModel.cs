@@ -116,7 +116,7 @@ namespace PrideZa.ViewModels
 					this.ConverseItem.SelectedItem = this.SelectedItem;
 					// The group's standard is stored, since OnDialogOpened matches a preselected
 					// item against item.Standard.
-					this.ConverseItem.SelectedGroup = this.SelectedGroup.Item1;
+					this.ConverseItem.SelectedGroup = this.SelectedGroup.Item2;
 				}
 				else
 				{
