@@ -203,10 +203,10 @@ namespace PrideZa.ViewModels.LoadConfig
             }
 
             this.AddComboProperty(
-                "EnvTypeProperties",
-                 "EnvTypeItems",
-                 "EnvTypeCaption",
-                 "EnvTypeValue",
+                "CombTypeProperties",
+                 "CombTypeItems",
+                 "CombTypeCaption",
+                 "CombTypeValue",
                  false,
                  items,
                  string.Empty,
