@@ -237,12 +237,11 @@ namespace PrideZa.ViewModels
         private List<ICombiInput> GetEditedCombiItems()
         {
             List<ICombiInput> editedCombiInputs = new List<ICombiInput>(); 
-            // The combinations group is assumed to be the second group in ImportedItems. When
-            // there are no load cases, only the combinations group is added, and it sits at index
-            // 0, so edited combinations are not collected.
-            if (ImportedItems.Count >= 2)
+            // The items of all groups are searched, because the position of the combinations group
+            // in ImportedItems depends on which groups exist.
+            if (ImportedItems.Count > 0)
             {
-                var description = ImportedItems.ElementAt(1).Items.Select(item => item as CombinationNewObj);
+                var description = ImportedItems.Where(g => g.Items != null).SelectMany(g => g.Items).Select(item => item as CombinationNewObj);
                 foreach (CombinationNewObj combinationItem in description)
                 {
                     // The null-conditional operator skips items that are not CombinationNewObj,
