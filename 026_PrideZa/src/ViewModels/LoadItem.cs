@@ -76,8 +76,8 @@ namespace PrideZa.ViewModels
 
             combiInputCopy.TypeCombination = this.Evaluation;
             // Index acts as a two-state flag here: zero maps to ULS_Fundamental in SetType, any
-            // other value is normalised to 1 so it reads back as SLS_Characteristic.
-            if (this.CombiInput.Index == 0)
+            // other type is written as 1 so it reads back as SLS_Characteristic.
+            if (this.Type == TypeOfCombi_EC.ULS_Fundamental)
             {
                 combiInputCopy.Index = 0;
             }
@@ -110,9 +110,10 @@ namespace PrideZa.ViewModels
                 return combiInputCopyEc;
             }           
 
-            // Non-EC inputs get only the evaluation mode; their Index is not touched, so an edited
-            // Type is lost for them.
+            // Non-EC inputs get the evaluation mode and the type as Index, written as in
+            // getCombiInput.
             combiInput.TypeCombination = this.Evaluation;
+            combiInput.Index = this.Type == TypeOfCombi_EC.ULS_Fundamental ? 0 : 1;
             return combiInput;
         }
 
