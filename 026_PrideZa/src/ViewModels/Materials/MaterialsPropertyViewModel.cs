@@ -197,6 +197,7 @@ namespace PrideZa.ViewModels.Materials
             }
             catch (Exception e)
             {
+            this.isEdited = false;
             ideaLogger.LogError("Error in ViewModels.Materials.MaterialsPropertyViewModel.OnEditedChanged()", e);
             this.dialogService.ShowErrorMessage(e.Message, Language.Text.S_ERROR);
             }
