@@ -1027,6 +1027,7 @@ namespace GALVENO.Services.Setup.Steel.ECEN
             // Restoring rebuilds every slot from its defaults and reuses the existing array, so it
             // has the same length as before.
             this.InitValues();
+            this.UpdateNadValues(this.nad);
         }
 
         /// <summary>
