@@ -273,6 +273,7 @@ namespace GALVENO.Services.Setup.Concrete.Ec2
 		{
 			this.values = null;
 			this.InitValues();
+			this.UpdateNadValues(this.nad);
 		}
 
 		public override void CheckValues()
