@@ -39,6 +39,18 @@ namespace Tests
 			Assert.Equal(NationalAnnexCode.None, setup.AnnexCode);
 		}
 
+		// Restoring the code's defaults keeps the annex that is set, and its values with it.
+		[Fact]
+		public void RestoringDefaultsKeepsTheAnnexValues()
+		{
+			var setup = new SteelSetupAISC { BoltBearing_Phi = 0.7 };
+			setup.Nad = new Annex((int)SteelSetupAISC.SetupValue.FilletWelds_Phi, 0.6);
+
+			setup.RestoreValues();
+			Assert.Equal(0.75, setup.BoltBearing_Phi);
+			Assert.Equal(0.6, setup.FilletWelds_Phi);
+		}
+
 		// The tendon designer's points table offers the vertical references of each projection
 		// (the plan's Y, the elevation's Z) as choices whose key is the reference; the edge
 		// intersections are not offered.

@@ -82,5 +82,26 @@ namespace Tests
 			Assert.Equal(1.05, setup.GammaM1);
 			Assert.False(setup.SwayYY);
 		}
+
+		// A SIA setup stored before the slenderness limit and lambda D were put in after SwayZZ
+		// (ver2: 19 values) is read with each stored value at its own setting again, and the two new
+		// settings at their defaults.
+		[Fact]
+		public void SiaSteelSetupOfAnOlderVersionKeepsItsValuesWhenLoaded()
+		{
+			var old = new SteelSetupSIA { GammaM1 = 1.1, SuppressPlasticCheck = true, SupressBucklingInvestigation = true };
+			var stored = old.ValuesArray.Where((v, i) => i < (int)SteelSetupSIA.SetupValue.SlendernessLimit || (i > (int)SteelSetupSIA.SetupValue.LambdaD && i < (int)SteelSetupSIA.SetupValue.ExecuteFireDesignCheck)).ToArray();
+			var setup = new SteelSetupSIA();
+			var flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+			typeof(GALVENO.Services.Setup.CalculationSetup).GetField("values", flags).SetValue(setup, stored);
+			typeof(SteelSetupSIA).GetField("version", flags).SetValue(setup, 2);
+
+			setup.OnLoad();
+			Assert.Equal(1.1, setup.GammaM1);
+			Assert.True(setup.SuppressPlasticCheck);
+			Assert.True(setup.SupressBucklingInvestigation);
+			Assert.Equal(200, setup.SlendernessLimit);
+			Assert.Equal(0.4, setup.LambdaD);
+		}
 	}
 }
