@@ -20,9 +20,9 @@ namespace GALVENO.ConcServicePresentation.Protocol
 
     int IEqualityComparer<Point>.GetHashCode( Point obj )
     {
-      // The hash uses exact coordinates, so two points within tolerance can hash differently and
-      // Distinct may keep both.
-      return obj.X.GetHashCode() ^ obj.Y.GetHashCode();
+      // Equality uses a tolerance, so any hash of the coordinates can split equal points; a
+      // constant keeps them together for Distinct.
+      return 0;
     }
   }
 }
