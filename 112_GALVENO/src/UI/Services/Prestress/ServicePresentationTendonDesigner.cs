@@ -199,7 +199,8 @@ namespace GALVENO.UI.Services.Prestress
 
         int IEqualityComparer<Point>.GetHashCode(Point obj)
         {
-            return obj.X.GetHashCode() ^ obj.Y.GetHashCode();
+            // Equality uses a tolerance, so a constant keeps equal points together.
+            return 0;
         }
     }
 }
