@@ -47,10 +47,9 @@ namespace GALVENO.UI.Services.Prestress
         {
             public int GetHashCode(Point obj)
             {
-                // Coordinates are scaled by 1000 and truncated to int before being combined.
-                // Points that differ by less than 0.001 therefore hash the same, which puts them
-                // in the same bucket.
-                return (int)(obj.X * 1000) | (int)(obj.Y * 1000);
+                // Equality uses a tolerance, so any rounded hash can split equal points on either
+                // side of a rounding step; a constant keeps them together.
+                return 0;
             }
         }
         private struct ExtremeLoad
