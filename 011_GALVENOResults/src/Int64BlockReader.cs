@@ -62,17 +62,14 @@ namespace GALVENO.Results {
 
         public int Read(Int64[] buffer, int offset, int bufferSize)
         {
-            // From here on, bufferSize is in bytes. The return value is this requested count, not
-            // the number of bytes copied.
+            // From here on, bufferSize is in bytes. The return value is the number of bytes copied.
             bufferSize = bufferSize * TYPESIZE;
 
             if (buffer == null) return 0;
 
             if (m_Block1 == null) ReadBlock(m_Block1, offset, m_Size);
 
-            ReadRecordFromBlock(buffer, offset, bufferSize);
-
-            return bufferSize;
+            return ReadRecordFromBlock(buffer, offset, bufferSize);
         }
 
         protected int ReadRecordFromBlock(Int64[] buffer, int offset, int bufferSize) {
