@@ -76,5 +76,26 @@ namespace Tests
 
 			Directory.Delete(model.WorkingDirectory, true);
 		}
+
+		// A file opened for writing, new or not, reads back what was last written to it, as the
+		// solver's seek index is read, rewritten and read again.
+		[Fact]
+		public void BlockFileReadsBackWhatWasWrittenToIt()
+		{
+			string file = Path.Combine(Path.GetTempPath(), "drd-block-" + Guid.NewGuid().ToString("N"));
+			var read = new long[2];
+			using (var index = new Int64BlockFile())
+			{
+				index.Open(file, true);
+				index.Write(new long[] { 1, 2 }, 0, 2);
+				index.Read(read, 0, 2);
+				Assert.Equal(new long[] { 1, 2 }, read);
+				index.Write(new long[] { 3, 4 }, 0, 2);
+				index.Read(read, 0, 2);
+				Assert.Equal(new long[] { 3, 4 }, read);
+			}
+
+			File.Delete(file);
+		}
 	}
 }
