@@ -1,8 +1,10 @@
 using System.Linq;
 using System.Windows;
 using CI.Common.CheckMember;
+using CI.DataModel;
 using CI.Geometry2D;
 using CI.Geometry3D;
+using GALVENO.Services.Common;
 using GALVENO.StructModel;
 using GALVENO.StructModel.Libraries.CrossSection;
 using GALVENO.StructModel.Libraries.Material;
@@ -39,6 +41,24 @@ namespace Tests
 			var concreteRow = Assert.Single(bill.DesignMembersBOMConcrete);
 			Assert.Equal(0.6, concreteRow.VolumeConcrete, 9);
 			Assert.Equal(1500, concreteRow.WeightConcrete, 6);
+		}
+
+		// A selection of two design groups, a steel member each (3 m and 4 m), gives one steel row
+		// per member: the first group's rows are not listed again with the second group's.
+		[Fact]
+		public void TwoDesignGroupsListEachSteelRowOnce()
+		{
+			var model = new StructuralModel();
+			var steel = new MatSteelECEN { Name = "S 355", UnitMass = 7850 };
+			var section = Section(1, "RECT 200x100", 0.2, 0.1, steel);
+			var first = new CompoundCheckMember1D(null);
+			first.AddMember(Member("B1", 0, section, 3), null);
+			var second = new CompoundCheckMember1D(null);
+			second.AddMember(Member("B2", 10, section, 4), null);
+
+			var bill = new BillOfMaterial(model, new IModelItem[] { first, second });
+
+			Assert.Equal(new[] { "B1", "B2" }, bill.DesignMembersBOMSteel.Select(r => r.Name));
 		}
 
 		private static DesignMember Member(string name, double y, ICrossSection section, params double[] elementLengths)

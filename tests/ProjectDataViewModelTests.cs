@@ -32,5 +32,16 @@ namespace Tests
 			Assert.Equal(data.Id, page.Model.Id);
 			Assert.Equal("Ann", data.Author);
 		}
+
+		// An edit on the page before any project data is bound keeps the value and hands out no data.
+		[Fact]
+		public void AnEditBeforeAnyDataIsBoundChangesNoData()
+		{
+			var page = new ProjectDataViewModel();
+			page.Author = "Bob";
+
+			Assert.Equal("Bob", page.Author);
+			Assert.Null(page.Model);
+		}
 	}
 }
