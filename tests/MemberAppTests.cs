@@ -198,6 +198,37 @@ namespace Tests
 			}
 		}
 
+		// A concrete check that fails with an error ends the run with that error as its issue, not
+		// with the issue of a run that was interrupted.
+		[Fact]
+		public void ConcreteCheckRunThatFailsEndsWithItsError()
+		{
+			string projectDir = Path.Combine(Path.GetTempPath(), "MemberAppTests-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(projectDir);
+			try
+			{
+				var store = MemberStore(projectDir, out var project, out var projectService, out var beam, out _, out _, out _, out _);
+				store.Dispatch(new PrideZa.SMemberStore.Actions.CreateProjectAction(projectService, project, null));
+				var parameters = PrideZa.SMemberStore.Actions.ExternalCheckActionCreator.GetRcsParameters(store, new[] { (GALVENO.StructModel.Structure.IDesignMemberInSubStructure)beam });
+				CI.Common.Store.Actions.AsyncActionsCreatorExtensions.Dispatch(store, PrideZa.SMemberStore.Actions.ExternalCheckActionCreator.RunCalculation(new FailingCheck(), default, null, null, null, null, parameters, (callback, s) => callback(s))).Wait();
+
+				Assert.False(store.GetState().AppStateNotPersistent.IsBusy);
+				var issue = store.GetState().NonConformities.Single();
+				Assert.Equal("ExceptionNonConformity", issue.GetType().Name);
+				Assert.Equal("no solver", issue.Description);
+			}
+			finally
+			{
+				Directory.Delete(projectDir, true);
+			}
+		}
+
+		private sealed class FailingCheck : PrideZa.Structure.Services.IExternalCheckService
+		{
+			public System.Threading.Tasks.Task<PrideZa.Structure.Services.IExternalCheckResult> CalculateCheckAsync(PrideZa.Structure.Services.ICalculationParameters parameters)
+				=> System.Threading.Tasks.Task.Run(new Func<PrideZa.Structure.Services.IExternalCheckResult>(() => throw new InvalidOperationException("no solver")));
+		}
+
 		// The member module's registrations (051's SMemberModule.RegisterTypes, which the App's
 		// module catalog runs): the start's configuration, the project service and the member model
 		// builder are registered; the store's factory goes into the running application's container,

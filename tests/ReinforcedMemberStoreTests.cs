@@ -1,4 +1,6 @@
+using System.Linq;
 using App.Actions;
+using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.StructModel.Structure;
 using PrideZa.SMemberStore.Actions;
 using PrideZa.SMemberStore.States;
@@ -81,6 +83,38 @@ namespace Tests
 			Assert.Same(moved, Assert.Single(Group(updated).ExistingPartsPattern));
 			Assert.Empty(Group(deleted).ExistingPartsPattern);
 			Assert.Empty(group.ExistingPartsPattern);
+		}
+
+		// Deleting a group of bars or of stirrups takes its layer or stirrup out of a copy of the
+		// member's section: the storage before the action (the state that undo goes back to) keeps
+		// its section whole. Deleting the member itself logs no change.
+		[Fact]
+		public void DeletedGroupsLeaveTheSectionOfTheStateBeforeWhole()
+		{
+			var storage = new ContainerStorageImmutable();
+			var section = new ReinfSection();
+			section.LongReinf.Groups.Add(new ReinfBarsGroupSingle(null, section) { Id = 5 });
+			section.ShearReinf.Stirrups.Add(new OneStirrup { Observer = section, Id = 3 });
+			var member = new ReinforcedDesignMember { Name = "B1" };
+			member.AddSection(null, section);
+			var bars = new RebarSingleGroup(null) { Id = 5 };
+			var links = new RebarStirrupGroup(new RebarStirrups(), null) { Id = 3 };
+			member.AddRebarSingleGroup(5, bars);
+			member.AddRebarStirrupGroup(3, links);
+			int memberId = storage.GetContainer<IReinforcedDesignMember>().Add(member);
+
+			var copy = storage.ShallowCopy();
+			var log = new ChangeLogger();
+			ReinforcedDesignMemberReducer.Instance.Apply(new DeleteRebarSingleGroupAction(bars, memberId), copy, log);
+			ReinforcedDesignMemberReducer.Instance.Apply(new DeleteRebarStirrupGroupAction(links, memberId), copy, log);
+			ReinforcedDesignMemberReducer.Instance.Apply(new DeleteReinforcedDesignMemberAction(memberId), copy, log);
+
+			IReinforcedSection edited = copy.GetContainer<IReinforcedDesignMember>().GetValue(memberId).ReinforcedSections.Single().ReinforcedSection;
+			Assert.Empty(edited.LongitudinalReinforcementLayers.TimesLayerGroups);
+			Assert.Empty(edited.Stirrups.OneStirrups);
+			Assert.Single(section.LongReinf.Groups);
+			Assert.Single(section.ShearReinf.Stirrups);
+			Assert.Equal(2, log.Count);
 		}
 	}
 }
