@@ -256,9 +256,8 @@ namespace GALVENO.ServiceOnePresentation
             if (ig.GetMemberCount() == 0)
                 return;
 
-            // member1DViewModel is not cleared at the start, so when no member passes the
-            // threshold the earlier winner stays.
             maxCheck = 0;
+            member1DViewModel = null;
             bool foundValue = true;
             foreach (IMember1DViewModel m1DVM in lst)
             {
