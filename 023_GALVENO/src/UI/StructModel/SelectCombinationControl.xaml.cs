@@ -162,9 +162,7 @@ namespace GALVENO.UI.StructModel
 
 		void selULSSLSGrid_SelectionChanged(object sender, SelectionChangedEventArgs args)
 		{
-			// This checks only fromRibbon, unlike the sub-group handlers, which also require
-			// editable.
-			if (!fromRibbon)
+			if (!fromRibbon || !editable)
 				return;
 			int switchRes = (sender as RadioButtonList).SelectedIndex;
 			switch (switchRes)
