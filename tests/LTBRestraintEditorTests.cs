@@ -44,6 +44,20 @@ namespace Tests
 			Assert.Equal(6.0, editor.X2AbsFromBeg, 9);
 		}
 
+		// The check range's end is measured back from the member's end: a negative one, past the
+		// end, is refused, relative or absolute, and the range still ends at 6 m.
+		[Fact]
+		public void SteelMemberDataRefusesAnEndPastTheMember()
+		{
+			var member = new Member1D { Geometry = new PolyLine3D(new ISegment3D[] { new LineSegment3D(new Point3D(0, 0, 0), new Point3D(6, 0, 0)) }) };
+			var editor = new GALVENO.UI.StructModel.SteelMemberDataNewEditVM(new StructureItemFactory(null).CreateSteelMemberData(member), member);
+
+			editor.X2EndRel = -0.25;
+			editor.X2EndAbs = -1.5;
+
+			Assert.Equal(6.0, editor.X2AbsFromBeg, 9);
+		}
+
 		// A new member data checks the whole member: its editor shows the end 0 back from the member's
 		// end, and a beginning moved 1.5 m along a 6 m member is taken (the range 1.5 to 6 m).
 		[Fact]
