@@ -59,6 +59,8 @@ namespace PrideZa.Services
 
 		private IContainerStorage pendingStorage;
 
+		private readonly object selectLock = new object();
+
 		private IIdeaLogger logger;
 
 		#endregion
@@ -117,15 +119,18 @@ namespace PrideZa.Services
 				logger.LogDebug(string.Format(StringTable.Get(9463), item?.Id));
 				// Re-entrancy guard: the request is parked instead of issuing a second overlapping
 				// SelectAsync. Earlier parked requests are discarded.
-				if (isSelecting)
+				lock (selectLock)
 				{
-					pendingItem = item;
-					pendingStorage = storage;
+					if (isSelecting)
+					{
+						pendingItem = item;
+						pendingStorage = storage;
 
-					return;
+						return;
+					}
+
+					isSelecting = true;
 				}
-
-				isSelecting = true;
 				List<BIMItemId> selection = GetBimItemIds(item, storage);
 				// GetBimItemIds returns null only for SelectedItemType.None; a null selection is
 				// passed to SelectAsync as is.
@@ -143,17 +148,16 @@ namespace PrideZa.Services
 				}
 
 				IApplicationBIM application = pluginClient?.Service;
-				if (application == null)
-				{
-					// isSelecting stays true on this path and when the task is null, because
-					// OnSelectionFinished is never scheduled. Later Select calls are then only
-					// parked.
-					return;
-				}
-
-				Task selectTask = application.SelectAsync(selection);
+				Task selectTask = application?.SelectAsync(selection);
 				if (selectTask == null)
 				{
+					// OnSelectionFinished is never scheduled on this path, so the guard is released
+					// here.
+					lock (selectLock)
+					{
+						isSelecting = false;
+					}
+
 					return;
 				}
 
@@ -526,7 +530,7 @@ namespace PrideZa.Services
 
 			result.AddRange(storage.GetContainer<ISubStructure>()
 				.SelectMany(subStructure => subStructure.Definition.DesignMembers)
-				.SelectMany(designMember => designMember.DesignMember.Members.OfType<IMember1D>().Select(member => member.Id))
+				.SelectMany(GetMemberIds)
 				.Distinct()
 				.Select(id => new BIMItemId { Id = id, Type = BIMItemType.Member }));
 
@@ -584,17 +588,20 @@ namespace PrideZa.Services
 		private void OnSelectionFinished(SelectedItem item)
 		{
 			logger.LogDebug(StringTable.Get(18857));
-			isSelecting = false;
-			if (pendingItem != null)
+			SelectedItem nextItem = null;
+			IContainerStorage nextStorage = null;
+			lock (selectLock)
 			{
-				SelectedItem nextItem = pendingItem;
-				IContainerStorage nextStorage = pendingStorage;
+				isSelecting = false;
+				nextItem = pendingItem;
+				nextStorage = pendingStorage;
 				pendingItem = null;
 				pendingStorage = null;
-				if (item == null || item.ItemType != nextItem.ItemType || item.Id != nextItem.Id)
-				{
-					Select(nextItem, nextStorage);
-				}
+			}
+
+			if (nextItem != null && (item == null || item.ItemType != nextItem.ItemType || item.Id != nextItem.Id))
+			{
+				Select(nextItem, nextStorage);
 			}
 		}
 
@@ -618,8 +625,8 @@ namespace PrideZa.Services
 		}
 
 		/// <summary>
-		/// GetMemberItemIds and GetMemberIds return null for a null design member, and SelectMany
-		/// throws on a null sequence, so callers must not pass null entries.
+		/// GetMemberItemIds returns null for a null design member, and SelectMany throws on a null
+		/// sequence, so its callers must not pass null entries; GetMemberIds gives no ids for one.
 		/// </summary>
 		private static IEnumerable<BIMItemId> GetMemberItemIds(IDesignMember designMember)
 		{
@@ -635,7 +642,7 @@ namespace PrideZa.Services
 		{
 			if (designMember == null)
 			{
-				return null;
+				return Enumerable.Empty<int>();
 			}
 
 			return designMember.DesignMember.Members.OfType<IMember1D>().Select(member => member.Id);
