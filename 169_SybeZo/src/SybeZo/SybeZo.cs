@@ -371,7 +371,8 @@ namespace SyneLin.WsBase.Settings
                 return null;
             }
             XmlSerializer serializer = SybeZo.ProcessCollection.NavigateRegistry(SybeZo.BuilderInvoker.NavigateRegistry(typeof(ConModeler.ConnectionPlugIn.PaletteSettingData).TypeHandle));
-            XmlReader reader = SybeZo.PaneLayout.NavigateRegistry(SybeZo.StoreEventArgs.NavigateRegistry(fullPath));
+            using var fileReader = SybeZo.StoreEventArgs.NavigateRegistry(fullPath);
+            using XmlReader reader = SybeZo.PaneLayout.NavigateRegistry(fileReader);
             return SybeZo.OptionsEventArgs.NavigateRegistry(serializer, reader) as ConModeler.ConnectionPlugIn.PaletteSettingData;
         }
 
@@ -383,7 +384,8 @@ namespace SyneLin.WsBase.Settings
                 return null;
             }
             XmlSerializer serializer = SybeZo.ProcessCollection.NavigateRegistry(SybeZo.BuilderInvoker.NavigateRegistry(typeof(ConModeler.ConnectionPlugIn.PaletteSettingData).TypeHandle));
-            XmlReader reader = SybeZo.PaneLayout.NavigateRegistry(SybeZo.StoreEventArgs.NavigateRegistry(fullPath));
+            using var fileReader = SybeZo.StoreEventArgs.NavigateRegistry(fullPath);
+            using XmlReader reader = SybeZo.PaneLayout.NavigateRegistry(fileReader);
             return SybeZo.OptionsEventArgs.NavigateRegistry(serializer, reader) as ConModeler.ConnectionPlugIn.PaletteSettingData;
         }
 
@@ -406,7 +408,8 @@ namespace SyneLin.WsBase.Settings
                 return null;
             }
             XmlSerializer serializer = SybeZo.ProcessCollection.NavigateRegistry(SybeZo.BuilderInvoker.NavigateRegistry(typeof(SyneLin.DRDesignPresenter.PaletteSettingData).TypeHandle));
-            XmlReader reader = SybeZo.PaneLayout.NavigateRegistry(SybeZo.StoreEventArgs.NavigateRegistry(fullPath));
+            using var fileReader = SybeZo.StoreEventArgs.NavigateRegistry(fullPath);
+            using XmlReader reader = SybeZo.PaneLayout.NavigateRegistry(fileReader);
             return SybeZo.OptionsEventArgs.NavigateRegistry(serializer, reader) as SyneLin.DRDesignPresenter.PaletteSettingData;
         }
 
@@ -418,7 +421,8 @@ namespace SyneLin.WsBase.Settings
                 return null;
             }
             XmlSerializer serializer = SybeZo.ProcessCollection.NavigateRegistry(SybeZo.BuilderInvoker.NavigateRegistry(typeof(SyneLin.DRDesignPresenter.PaletteSettingData).TypeHandle));
-            XmlReader reader = SybeZo.PaneLayout.NavigateRegistry(SybeZo.StoreEventArgs.NavigateRegistry(fullPath));
+            using var fileReader = SybeZo.StoreEventArgs.NavigateRegistry(fullPath);
+            using XmlReader reader = SybeZo.PaneLayout.NavigateRegistry(fileReader);
             return SybeZo.OptionsEventArgs.NavigateRegistry(serializer, reader) as SyneLin.DRDesignPresenter.PaletteSettingData;
         }
     }
