@@ -32,6 +32,7 @@ namespace SybeZo
 	{
 		private readonly IIdeaLogger _logger;
 		private bool _disposed;
+		private CancellationTokenSource backgroundOperationsTokenSource;
 
 		public BIMConfigModule(IRegionManager regionManager)
 		{
@@ -59,7 +60,7 @@ namespace SybeZo
 
 			var defaultApiInput = containerProvider.Resolve<IProgressCallback>();
 			var hostRsConnect = containerProvider.Resolve<IIdeaServiceHost<IProgressCallback>>();
-			var backgroundOperationsTokenSource = new CancellationTokenSource();
+			backgroundOperationsTokenSource = new CancellationTokenSource();
 			hostRsConnect.StartServer(string.Empty, backgroundOperationsTokenSource.Token, defaultApiInput);
 
 			IBIMPluginClient<IApplicationBIM> automationHosting = containerProvider.Resolve<IBIMPluginClient<IApplicationBIM>>();
@@ -139,9 +140,15 @@ namespace SybeZo
 
 		private void Dispose(bool disposing)
 		{
-			// The flag only makes repeated calls harmless; nothing else is released here.
+			// The flag makes repeated calls harmless; the server's token is cancelled once.
 			if (!this._disposed)
 			{
+				if (disposing && backgroundOperationsTokenSource != null)
+				{
+					backgroundOperationsTokenSource.Cancel();
+					backgroundOperationsTokenSource.Dispose();
+				}
+
 				this._disposed = true;
 			}
 		}
