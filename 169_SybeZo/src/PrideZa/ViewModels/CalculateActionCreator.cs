@@ -56,9 +56,9 @@ namespace PrideZa.ViewModels
 					await connHiddenCalcService.CheckConHidden(itemData.ConnectionData)
 						.ContinueWith(res =>
 						{
-							// Reading Result inside the continuation rethrows any fault from the
-							// check, and then the running flag is never cleared.
-							ConnectionResultsData result = res.Result;
+							// A faulted or cancelled check gives no result, so the running flag is
+							// still cleared.
+							ConnectionResultsData result = res.Status == System.Threading.Tasks.TaskStatus.RanToCompletion ? res.Result : null;
 							var actions = new ActionSequence();
 							if (result != null && result.ConCheckRes.Count() > 0)
 							{
@@ -103,6 +103,8 @@ namespace PrideZa.ViewModels
 				dispatch(new ProjectActionCreator.SetCalculationRunning(true));
 				moduleService.GetModule(ModuleIds.Connection);
 
+				try
+				{
 				foreach (var cp in items.OfType<IConnectionPoint>().Where(cp => IsConnectionPointCalculable(cp)))
 				{
 					object data = moduleService.GetItemData(state.Plugin, cp, false);
@@ -117,6 +119,12 @@ namespace PrideZa.ViewModels
 					}
 
 					moduleService.GetItemData(state.Plugin, cp, true);
+				}
+				}
+				catch
+				{
+					synchronizationContextSendOrPost(_ => dispatch(new ProjectActionCreator.SetCalculationRunning(false)), null);
+					throw;
 				}
 
 				synchronizationContextSendOrPost(
