@@ -223,6 +223,10 @@ namespace PrideZa.SMember.ViewModels.Materials
     {
       if (IsEdited)
       {
+        // This writes the backing field directly, so OnEditedChanged is not called again. The
+        // flag is cleared first, so an edit that throws does not block the next one.
+        isEdited = false;
+
         // Only one branch builds the action, chosen by the type of IsEditedArgs. If DataModel
         // matches none of the expected interfaces, action stays null and nothing is dispatched.
         IAction action = null;
@@ -313,10 +317,6 @@ namespace PrideZa.SMember.ViewModels.Materials
           // ulozeni aktualni modifikace
           store.Dispatch(StoreActions.CreateUndoable(StoreActions.Wrap(action), StoreActions.CreateUndoDescription(null)));
         }
-
-        // This writes the backing field directly, so OnEditedChanged is not called again. If the
-        // setter were used here, resetting the flag would run this method a second time.
-        isEdited = false;
       }
     }
 
