@@ -485,6 +485,10 @@ namespace PrideZa.ViewModels.Materials
 		{
 			if (this.IsEdited)
 			{
+				// Writing the field skips SetProperty, so no change notification is raised and
+				// this handler is not entered again. The flag is cleared first, so an edit that
+				// throws does not block the next one.
+				this.isEdited = false;
 				// When the edit added a material to a cross-section or bolt assembly, that
 				// material is stored first. The item that now refers to it is stored second.
 				if (this.IsEditedArgs is AddMaterialEventArgs args)
@@ -499,9 +503,6 @@ namespace PrideZa.ViewModels.Materials
 					}
 				}
 				this.store.Dispatch(LibraryActions.UpdateItem((IModelItem)this.DataModel, this.store.GetState().Containers));
-				// Writing the field skips SetProperty, so no change notification is raised and
-				// this handler is not entered again.
-				this.isEdited = false;
 			}
 		}
 
