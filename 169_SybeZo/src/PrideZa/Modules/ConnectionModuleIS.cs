@@ -105,7 +105,7 @@ namespace PrideZa.Modules
 				return string.Empty;
 			}
 			DateTime lastWriteTime = new FileInfo(fileName).LastWriteTime;
-			return lastWriteTime.ToString();
+			return lastWriteTime.Ticks.ToString();
 		}
 
 		/// <summary>
