@@ -105,7 +105,7 @@ namespace PrideZa.ViewModels.Materials
             var DBGroupMaterialSections = new Dictionary<FabricationType, DBItem>();
             foreach (var section in sections)
             {
-                FabricationType fab = new FabricationType();
+                FabricationType fab = section.Fabrication;
                 if (section.Fabrication == default(FabricationType))
                 {
                     LoggerProvider.GetLogger(ResourceStrings.Get(20150), LoggerCreationOptions.None)
@@ -189,7 +189,7 @@ namespace PrideZa.ViewModels.Materials
                 }
                 else if (typeof(ICrossSection).IsAssignableFrom(state.SelectedItem.Type))
                 {
-                    SelectedItem = DBGroupMaterialSections.Values.First().Items.Where(m => m.Id == state.SelectedItem.Id).FirstOrDefault();
+                    SelectedItem = DBGroupMaterialSections.Values.SelectMany(g => g.Items).Where(m => m.Id == state.SelectedItem.Id).FirstOrDefault();
                 }
                 else if (typeof(IBoltAssembly).IsAssignableFrom(state.SelectedItem.Type))
                 {
