@@ -128,17 +128,17 @@ namespace PrideZa.ViewModels
                 if (SetSelectedValueBetweenItemAndsMaster(selectNext(mergeItem), isSelected, selectNext) == isSelected)
                 {
                     mergeItem.IsSelected = isSelected;
-                    return true;
+                    return mergeItem.IsSelected;
                 }
 
-                return false;
+                return mergeItem.IsSelected;
             }
 
             // At the chain end with no master reached, only deselection is applied.
             if (!isSelected)
                 mergeItem.IsSelected = isSelected;
 
-            return false;
+            return mergeItem.IsSelected;
         }
 
         public override void RaiseRequestClose(IDialogResult dialogResult)
