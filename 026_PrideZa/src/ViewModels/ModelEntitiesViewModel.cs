@@ -395,7 +395,7 @@ namespace PrideZa.ViewModels
 							return false;
 						}
 
-						return HasItems && state.InProgress;
+						return HasItems && !state.InProgress;
 					})
 					.ObservesProperty(() => SelectedItems);
 			ProjectSettingsCommand = new DelegateCommand(() =>
@@ -630,8 +630,8 @@ namespace PrideZa.ViewModels
 					bool lockTaken = Monitor.TryEnter(inputParam);
 					try
 					{
-						// Only the branch that matches the item type ends the transaction in its
-						// finally block.
+						// The branch that matches the item type ends the transaction in its
+						// finally block; otherwise it is ended after both checks.
 						inputParam.StructuralModel.TransactionManager.BeginTransaction(TransactionType.Undoable);
 						if (projectItem.BimItem is IConnectionPoint cp && !cp.IsConfigured())
 						{
@@ -680,6 +680,8 @@ namespace PrideZa.ViewModels
 								inputParam.StructuralModel.TransactionManager.EndTransaction();
 							}
 						}
+
+						inputParam.StructuralModel.TransactionManager.EndTransaction();
 					}
 					finally
 					{
@@ -923,13 +925,13 @@ namespace PrideZa.ViewModels
 						}
 
 						wizard.UpdateDisconnectedMembers();
-						(_moduleService.GetModule(ModuleGuids.CHECK_CONNECTION) as IConnectionModule).ResetConnection(lastFoundPoint);
+						(_moduleService.GetModule(ModuleGuids.CHECK_CONNECTION) as IConnectionModule).ResetConnection(item as IConnectionPoint);
 						_ = wizard.Finish();
 					}
 					catch (Exception ex)
 					{
 						dialogService.ShowWarning(ex.Message);
-						checkBotConfiguratorLogger.LogError(string.Format("Update of connection {0} (Id {1}) failed: {2}", lastFoundPoint.ToString(), lastFoundPoint.Id, ex.Message));
+						checkBotConfiguratorLogger.LogError(string.Format("Update of connection {0} (Id {1}) failed: {2}", item.ToString(), item.Id, ex.Message));
 					}
 					finally
 					{
