@@ -104,8 +104,7 @@ namespace PrideZa.ViewModels
 		}
 
 		/// <summary>
-		/// Description is kept only in this view model and is never written back to the settings
-		/// object.
+		/// Description is written back to the settings object like the other fields.
 		/// </summary>
 		public string Description
 		{
@@ -115,6 +114,7 @@ namespace PrideZa.ViewModels
 			}
 			set
 			{
+				mySettings.Description = value;
 				SetProperty(ref myDescription, value, "Description");
 			}
 		}
