@@ -107,7 +107,7 @@ namespace PrideZa.ViewModels.Report
             {
                 index = -1;
             }
-            this.ReportProgress(index, this.ProgressMessage);
+            this.ReportProgress(index, message);
         }
         #endregion
 
@@ -180,7 +180,7 @@ namespace PrideZa.ViewModels.Report
                     // Items tagged InConnection resolve to a named connection under the model
                     // path; the rest resolve to the path of the matching selection entry, which is
                     // null when none matches.
-                    if ((cpId.Item2 & SelectedItemType.NotContainered) == 0)
+                    if ((cpId.Item2 & SelectedItemType.NotInConnection) == 0)
                     {
                         rootGId = solutionPath + connectionPoints.GetById(cpId.Item1).Name;
                     }
