@@ -151,15 +151,7 @@ namespace PrideZa.ViewModels.Ribbon
 			try
 			{
 				State state = store.GetState();
-				ContainerStorageImmutable storage = state.ModelData;
 				CodeType codeType = state.UISettings.CurrentCountry.ToCodeType();
-				// Default materials for the current country are seeded into this local storage
-				// only. They reach the store only through the dispatch in the callback below.
-				if (storage.GetContainer<IMaterial>().Count <= 0)
-				{
-					IList<IMaterial> materials = DefaultLibrary.GetMaterials(codeType);
-					storage = storage.SetMaterials(materials);
-				}
 				ImmutableDictionary<int, ICrossSection> containers = state.ModelData.GetContainers<ICrossSection>();
 				int newId;
 				if (containers.Any())
@@ -183,6 +175,16 @@ namespace PrideZa.ViewModels.Ribbon
 				}
 				state.AddNewCrossSection(newId, delegate(ICrossSection newCss, IList<IMaterial> newMaterials, IList<IMaterial> updatedMaterials)
 				{
+					// The state is read again when the callback runs, so store changes made while
+					// the dialog was open are kept.
+					ContainerStorageImmutable storage = store.GetState().ModelData;
+					// Default materials for the current country are seeded into this local storage
+					// only. They reach the store only through the dispatch below.
+					if (storage.GetContainer<IMaterial>().Count <= 0)
+					{
+						IList<IMaterial> materials = DefaultLibrary.GetMaterials(codeType);
+						storage = storage.SetMaterials(materials);
+					}
 					// New materials are applied before updated ones, so the updated set is written
 					// last.
 					if (newMaterials.Count > 0)
