@@ -388,8 +388,12 @@ namespace PrideZa.ViewModels
         {
             get
             {
-                // Throws if SelectedProject is null, because its PartDirs is read without a null
-                // check.
+                // Returns an empty list when no project is selected.
+                if (SelectedProject == null)
+                {
+                    return Enumerable.Empty<ProjectRecord>();
+                }
+
                 IEnumerable<string> partDirs = Directory.EnumerateDirectories(SelectedProject.PartDirs);
                 return partDirs.Select(path =>
                 {
