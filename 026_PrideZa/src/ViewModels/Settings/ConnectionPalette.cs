@@ -136,8 +136,8 @@ namespace PrideZa.ViewModels.Settings
 				new PaletteSettingItem("Member in precise check", this.model.ColorMemberSec),
 				new PaletteSettingItem("Foundations", this.model.ColorFoundation),
 				new PaletteSettingItem("Selection color", this.model.ColorSelValue),
-				new PaletteSettingItem("Loadbearing Members", this.model.ColorWeldSec),
-				new PaletteSettingItem("Welds depend on subsidiary members", this.model.ColorMemberPin),
+				new PaletteSettingItem("Welds depend on subsidiary members", this.model.ColorWeldSec),
+				new PaletteSettingItem("Loadbearing Members", this.model.ColorMemberPin),
 				new PaletteSettingItem("Joints with warning", this.model.ColorWarning)
 			};
 			this.GetDefaultCommand = new DelegateCommand(delegate(object x)
