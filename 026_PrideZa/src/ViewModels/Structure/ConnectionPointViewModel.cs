@@ -134,7 +134,7 @@ internal sealed class ConnectionPointViewModel : ReduxPropertyGridViewModelBase
 
     protected override IDisposable SubsribeStoreChangesInternal(IStore<State> store) =>
         store
-            .Distinct(state => new { state.DomainContext.SelectedItems, state.ContainerStorage })
+            .DistinctUntilChanged(state => new { state.DomainContext.SelectedItems, state.ContainerStorage })
             .Subscribe(state =>
             {
                 try
@@ -220,10 +220,9 @@ internal sealed class ConnectionPointViewModel : ReduxPropertyGridViewModelBase
             point = empty;
 
             // A member counts as common only if its group size equals the number of selected
-            // points, e.g. 3 points each listing member M gives a group of 3. A member listed
-            // twice on one point also adds to its group, so the count can match without every
-            // point having it.
-            var common = cps.SelectMany(c => c.ConnectedMember).GroupBy(x => x.Member as IDesignMember)
+            // points, e.g. 3 points each listing member M gives a group of 3. Each point adds a
+            // member at most once, so the count matches only when every point has it.
+            var common = cps.SelectMany(c => c.ConnectedMember.Select(x => x.Member as IDesignMember).Distinct()).GroupBy(x => x)
                 .Where(group => group.Count() == cps.Count);
 
             if (common.Any())
