@@ -456,8 +456,7 @@ namespace PrideZa.ViewModels.Structure
 					IElement1D firstElement = members?.FirstOrDefault()?.Elements1D?.FirstOrDefault();
 					IElement1D lastElement = members?.LastOrDefault()?.Elements1D?.LastOrDefault();
 					// The fields are filled only when the member has at least one element.
-					// Otherwise the previous member's values stay while Name already shows the new
-					// member.
+					// Otherwise they are cleared.
 					if (firstElement != null && lastElement != null)
 					{
 						List<IElement1D> list = members.SelectMany((IMember1D m) => m.Elements1D).ToList();
@@ -512,6 +511,21 @@ namespace PrideZa.ViewModels.Structure
 							}
 						}
 					}
+					else
+					{
+						elements1D = null;
+						beginNode = null;
+						endNode = null;
+						length = 0;
+						crossSectionBegin = null;
+						crossSectionEnd = null;
+						crossSectionBeginMaterial = null;
+						rotation = 0;
+						eccentricityY = 0;
+						eccentricityZ = 0;
+						dm_as_am = new List<(IDesignMember, ConnectedMemberType, ISubStructure, bool)>();
+						dm_as_rm = new List<(IDesignMember, ConnectedMemberType, ISubStructure, bool)>();
+					}
 					// This refresh runs before UpdateEditor, so the combo shows the current
 					// library.
 					if (isSameDesignMember && cssItem != null)
@@ -525,9 +539,7 @@ namespace PrideZa.ViewModels.Structure
 			catch (Exception innerException)
 			{
 				ideaLogger.Error("Solver error!", innerException);
-				// The error is logged and rethrown as an InputException. That ends this observer's
-				// subscription.
-				throw new InputException(innerException);
+				// The error is logged and this observer's subscription stays active.
 			}
 		}
 	}
