@@ -71,7 +71,7 @@ namespace PrideZa.ViewModels.Structure
             // they disappear from the edited connection.
             foreach (var dm in this.designMembers)
             {
-                if (dm is IDesignMember itrDM)
+                if (dm is IDesignMember)
                 {
                     var connectedMembers = modCP.ConnectedMembers;
                     var conMember = new ConnectedMember(modCP);
