@@ -60,10 +60,9 @@ namespace PrideZa.Views.LoadConfig
 						return x is CombinationNewObj;
 					});
                     if (hasCombinations) {
-                        // The cast is applied to every item, so one item that is not a
-                        // CombinationNewObj throws InvalidCastException even when others pass the
-                        // check.
-                        viewModel.LoadComb(obs.Cast<CombinationNewObj>().ToList<CombinationNewObj>());
+                        // Only the CombinationNewObj items are passed on; any other items in the
+                        // collection are skipped.
+                        viewModel.LoadComb(obs.OfType<CombinationNewObj>().ToList<CombinationNewObj>());
                     }
                 }
             }
