@@ -61,9 +61,8 @@ namespace PrideZa.Views.LoadConfig
                         return x is CombinationNewObj;
                     });
                     if (hasCombinations) {
-                        // Every item is cast, so a mixed collection throws InvalidCastException on
-                        // the first item that is not a CombinationNewObj.
-                        viewModel.LoadComb(obs.Cast<CombinationNewObj>().ToList<CombinationNewObj>());
+                        // Only the CombinationNewObj items are passed on; other items are skipped.
+                        viewModel.LoadComb(obs.OfType<CombinationNewObj>().ToList<CombinationNewObj>());
                     }
                 }
             }
