@@ -61,9 +61,9 @@ namespace PrideZa.Views.LoadConfig
                         return x is LoadCaseItem; 
                     });
                     if (hasLoadCases) {
-                        // The check passes if any one item is a LoadCaseItem, but the cast is
-                        // applied to all items, so a mixed collection throws InvalidCastException.
-                        viewModel.LoadLoadCases(obs.Cast<LoadCaseItem>().ToList<LoadCaseItem>());
+                        // The check passes if any one item is a LoadCaseItem; only the
+                        // LoadCaseItem entries are passed on, and other items are skipped.
+                        viewModel.LoadLoadCases(obs.OfType<LoadCaseItem>().ToList<LoadCaseItem>());
                     }
                 }
             }
