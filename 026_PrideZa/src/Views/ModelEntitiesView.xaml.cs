@@ -19,8 +19,9 @@ namespace PrideZa.Views
 		public ModelEntitiesView()
 		{
 			InitializeComponent();
-			// DataContext is normally not yet inherited at this point, so the cast may give null
-			// and no subscription is made.
+			// DataContext is normally not yet inherited at this point, so the cast may give null;
+			// the subscription is then made when the DataContext changes.
+			DataContextChanged += OnDataContextChanged;
 			var viewModel = DataContext as ModelEntitiesViewModel;
 			if (viewModel != null)
 			{
@@ -29,6 +30,14 @@ namespace PrideZa.Views
 					viewModel.PropertyChanged += OnViewModelPropertyChanged;                    
 				}
 			}            
+		}
+
+		private void OnDataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
+		{
+			var oldViewModel = e.OldValue as ModelEntitiesViewModel;
+			if (oldViewModel != null) oldViewModel.PropertyChanged -= OnViewModelPropertyChanged;
+			var newViewModel = e.NewValue as ModelEntitiesViewModel;
+			if (newViewModel != null) newViewModel.PropertyChanged += OnViewModelPropertyChanged;
 		}
 
 		void OnViewModelPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
