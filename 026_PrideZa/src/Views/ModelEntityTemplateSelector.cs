@@ -129,7 +129,7 @@ namespace PrideZa.Views
             myPathData.Append("L 11.048828 9 L 16.013672 3.0175781 L 14.982422 1.9863281 L 9 7.9511719 Z");
             // A new Path is parsed on each call, since one WPF element cannot sit in two visual
             // parents at once.
-            return (Path)XamlReader.Parse(myPathData.ToString());
+            return new Path { Data = System.Windows.Media.Geometry.Parse(myPathData.ToString()), Fill = SystemColors.ControlTextBrush };
         }
 
         private object CreateToBeCalculatedMark()
