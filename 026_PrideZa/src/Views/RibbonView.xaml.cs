@@ -1,5 +1,6 @@
 using Prism.Events;
 using System;
+using System.Collections.Generic;
 using System.Windows.Controls;
 using Telerik.Windows.Controls;
 using Telerik.Windows;
@@ -27,6 +28,7 @@ namespace PrideZa.Views
 
         private readonly IRegionManager regionManager;
         private readonly IFrameworkLayout _layout;
+        private readonly HashSet<string> registeredRibbonViewNames = new HashSet<string>();
 
         public RibbonView(IEventAggregator ea, IRegionManager rm, IFrameworkLayout layout, IFileFolderDialogService dialogService)
         {        
@@ -115,7 +117,7 @@ namespace PrideZa.Views
                             {
                                 // The view type is registered at most once per name, so returning
                                 // to a tab does not add a second view.
-                                if (!regionManager.Regions.ContainsRegionWithName(tab.GetRibbonViewName()))
+                                if (registeredRibbonViewNames.Add(tab.GetRibbonViewName()))
                                 {
                                     regionManager.RegisterViewWithRegion(RegionNames.TaskPaneFormContentRegion, tab.GetRibbonViewType());
                                 }
@@ -134,7 +136,7 @@ namespace PrideZa.Views
                         {
                             if (tab.GetRibbonContextViewType() != null)
                             {
-                                if (!regionManager.Regions.ContainsRegionWithName(tab.GetRibbonContextViewName()))
+                                if (registeredRibbonViewNames.Add(tab.GetRibbonContextViewName()))
                                 {
                                     regionManager.RegisterViewWithRegion(RegionNames.TaskPaneContentRegion, tab.GetRibbonContextViewType());
                                 }
@@ -150,7 +152,7 @@ namespace PrideZa.Views
                         // The Breezeway view follows the same rule for the checkbot task pane.
                         if (!string.IsNullOrEmpty(tab.GetBreezewayViewName()))
                         {
-                            if (tab.GetBreezewayViewType() != null && !regionManager.Regions.ContainsRegionWithName(tab.GetBreezewayViewName()))
+                            if (tab.GetBreezewayViewType() != null && registeredRibbonViewNames.Add(tab.GetBreezewayViewName()))
                             {
                                 regionManager.RegisterViewWithRegion(RegionNames.CTaskPaneFormContentRegion, tab.GetBreezewayViewType());
                             }
