@@ -46,13 +46,16 @@ namespace PrideZa.ConnectionCheckEN
 				select i).ToList());
 			foreach (KeyValuePair<int, string> loadCase in connectorLoadData.LoadCases)
 			{
-				// A load case missing from the integral forces or bolt forces leaves the value
-				// null; only edge distances are required and throw.
+				// A load case missing from the integral forces leaves the value null; one missing
+				// from the bolt forces gets no results; only edge distances are required and throw.
 				connectorsIntegralForce.TryGetValue(loadCase.Key, out var value);
-				connectorLoadData.BoltInternalForcesLoadCases.TryGetValue(loadCase.Key, out var value2);
 				if (!connectorLoadData.EdgeDistances.TryGetValue(loadCase.Key, out var value3))
 				{
 					throw new ArgumentException();
+				}
+				if (!connectorLoadData.BoltInternalForcesLoadCases.TryGetValue(loadCase.Key, out var value2))
+				{
+					continue;
 				}
 				BearingGeometryCalculatorEN bearingGeometryCalculatorEN = new BearingGeometryCalculatorEN();
 				// Bearing geometry depends on this load case's bolt forces, so it is rebuilt for
