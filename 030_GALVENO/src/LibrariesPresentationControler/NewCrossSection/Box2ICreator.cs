@@ -54,8 +54,10 @@ namespace GALVENO.LibrariesPresentationControler.NewCrossSection
                         defaultMat = factory.CreateDefault(0);
                     }
 
-                    // The newly created default gets a fixed name.
-                    defaultMat.Name = "MatSteel 0";
+                    // The newly created default gets a fixed name; other codes create none and the
+                    // material is chosen in the editor.
+                    if (defaultMat != null)
+                        defaultMat.Name = "MatSteel 0";
                 }
             }
             else
