@@ -58,8 +58,10 @@ namespace GALVENO.LibrariesPresentationControler.NewCrossSection
                     }
 
                     // Only a newly created material is renamed; materials taken from the project
-                    // keep their own names.
-                    defaultMat.Name = "MatSteel 0";
+                    // keep their own names. Other codes create none and the material is chosen in
+                    // the editor.
+                    if (defaultMat != null)
+                        defaultMat.Name = "MatSteel 0";
                 }
 
             }
