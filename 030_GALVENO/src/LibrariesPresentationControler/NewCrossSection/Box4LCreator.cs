@@ -58,7 +58,8 @@ namespace GALVENO.LibrariesPresentationControler.NewCrossSection
 
                     // This naming applies only to a material created here; reused materials are
                     // left as they are.
-                    defaultMat.Name = "MatSteel 0";
+                    if (defaultMat != null)
+                        defaultMat.Name = "MatSteel 0";
                 }
 
             }
@@ -66,7 +67,7 @@ namespace GALVENO.LibrariesPresentationControler.NewCrossSection
                 defaultMat = defaultMaterial;
 
             // This runs after the material is resolved; the label is passed exactly as given.
-            var css = CrSecMomentOfInertiaBox4L.Create(mprl, defaultMat, "2L box", Guid.Empty, -1);
+            var css = CrSecMomentOfInertiaBox4L.Create(mprl, defaultMat, "4L box", Guid.Empty, -1);
 
             editorVM = new NewEditBox4lcVM(mprl, contStorage, css, projLibrary);
 
