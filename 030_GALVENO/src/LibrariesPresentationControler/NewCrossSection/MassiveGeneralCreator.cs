@@ -59,8 +59,10 @@ namespace GALVENO.LibrariesPresentationControler.NewCrossSection
                         defaultMat = mf.CreateMat(0);
                     }
                     // Only a freshly built material is renamed. A material taken from the project
-                    // or passed in keeps its own name.
-                    defaultMat.Name = EmbeddedStringTable.ReadString(1648);
+                    // or passed in keeps its own name. Other codes build none and the material is
+                    // chosen in the editor.
+                    if (defaultMat != null)
+                        defaultMat.Name = EmbeddedStringTable.ReadString(1648);
                 }
             }
             else
