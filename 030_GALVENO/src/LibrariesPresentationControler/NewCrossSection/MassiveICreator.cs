@@ -49,8 +49,10 @@ namespace GALVENO.LibrariesPresentationControler.NewCrossSection
                         defaultMat = mf.CreateMat(0);
                     }
                     // Only a newly built material is renamed. Materials from the project or from
-                    // the caller keep their names.
-                    defaultMat.Name = EmbeddedStringTable.ReadString(1648);
+                    // the caller keep their names. Other codes build none and the material is
+                    // chosen in the editor.
+                    if (defaultMat != null)
+                        defaultMat.Name = EmbeddedStringTable.ReadString(1648);
                 }
             }
             else
