@@ -53,8 +53,8 @@ namespace GALVENO.LibrariesPresentationControler.NewCrossSection
                 else
                 {
                     // Only the CYPRUS and EN design codes supply a fallback steel; for any other
-                    // code defaultMat keeps its earlier value, which may be null, before its Name
-                    // is set.
+                    // code defaultMat keeps its earlier value, which may be null, and the material
+                    // is then chosen in the editor.
                     if (designCode == CountryCode.CYPRUS)
                     {
                         var c = CypriotFactory.Instance(null, null);
@@ -68,7 +68,8 @@ namespace GALVENO.LibrariesPresentationControler.NewCrossSection
 
                     // A steel created by a factory is renamed with the resource text so it is
                     // labelled as the proposed material.
-                    defaultMat.Name = PresentationResources.PROP_MATERIAL;
+                    if (defaultMat != null)
+                        defaultMat.Name = PresentationResources.PROP_MATERIAL;
                 }
             }
             else
