@@ -53,7 +53,7 @@ namespace GALVENO.LibrariesPresentationControler.NewCrossSection
                 else
                 {
                     // Only USA and France create a material; for any other design code defaultMat
-                    // stays unset and the naming line below depends on it being set.
+                    // stays unset and the naming line below skips it.
                     IMaterialFactory matFact;
                     switch (designCode)
                     {
@@ -70,7 +70,8 @@ namespace GALVENO.LibrariesPresentationControler.NewCrossSection
 
                     // The factory material is renamed before use, so the editor shows this name
                     // rather than the factory one.
-                    defaultMat.Name = "LibraryDefaultMaterailName";
+                    if (defaultMat != null)
+                        defaultMat.Name = "LibraryDefaultMaterailName";
                 }
             }
             else
