@@ -52,7 +52,7 @@ namespace GALVENO.LibrariesPresentationControler.NewCrossSection
                 else
                 {
                     // Design codes other than USA and France fall through the switch without
-                    // assigning a material.
+                    // assigning a material, which is then chosen in the editor.
                     IMaterialFactory matFact;
                     switch (designCode)
                     {
@@ -69,7 +69,8 @@ namespace GALVENO.LibrariesPresentationControler.NewCrossSection
 
                     // Applies only to a newly made factory material, never to existing project
                     // steel.
-                    defaultMat.Name = "LibraryDefaultMaterailName";
+                    if (defaultMat != null)
+                        defaultMat.Name = "LibraryDefaultMaterailName";
                 }
 
             }
