@@ -66,7 +66,8 @@ namespace GALVENO.LibrariesPresentationControler.NewCrossSection
                     }
 
                     // The rename happens only in the branch that made a new factory material.
-                    defaultMat.Name = "LibraryDefaultMaterailName";
+                    if (defaultMat != null)
+                        defaultMat.Name = "LibraryDefaultMaterailName";
                 }
             }
             else
