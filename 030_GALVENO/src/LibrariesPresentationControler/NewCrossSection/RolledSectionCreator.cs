@@ -70,7 +70,8 @@ namespace GALVENO.LibrariesPresentationControler.NewCrossSection
                     }
 
                     // Applies only when the material came from a factory.
-                    defaultMat.Name = "LibraryDefaultMaterailName";
+                    if (defaultMat != null)
+                        defaultMat.Name = "LibraryDefaultMaterailName";
                 }
             }
             else
