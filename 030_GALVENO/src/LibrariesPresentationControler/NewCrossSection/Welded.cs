@@ -87,7 +87,7 @@ namespace GALVENO.LibrariesPresentationControler.NewCrossSection
                 {
                     // Only Ukraine and Russia build a default here; for any other code defaultMat
                     // keeps whatever it held before, which is null on a first call, and SetName
-                    // below then runs on that value.
+                    // below is then skipped for a null value.
                     if (designCode == CountryCode.Ukraine)
                     {
                         // Both codes use grade S590, built from a different factory per code.
@@ -102,7 +102,7 @@ namespace GALVENO.LibrariesPresentationControler.NewCrossSection
 
                     // The created default gets a localized generic name; a material taken from the
                     // project keeps its own name.
-                    defaultMat.SetName(MultyLanguage.rm.GetString(Const.IdMaterialDefault));
+                    defaultMat?.SetName(MultyLanguage.rm.GetString(Const.IdMaterialDefault));
                 }
             }
             else
@@ -174,7 +174,7 @@ namespace GALVENO.LibrariesPresentationControler.NewCrossSection
                         defaultMat = MaterialFactoryFNKTable.ToCoefEks(materialFactorySP, FnkTable.S590);
                     }
 
-                    defaultMat.SetName(MultyLanguage.rm.GetString(Const.IdMaterialDefault));
+                    defaultMat?.SetName(MultyLanguage.rm.GetString(Const.IdMaterialDefault));
                 }
             }
             else
@@ -243,7 +243,7 @@ namespace GALVENO.LibrariesPresentationControler.NewCrossSection
                         defaultMat = MaterialFactoryFNKTable.ToCoefEks(materialFactorySP, FnkTable.S590);
                     }
 
-                    defaultMat.SetName(MultyLanguage.rm.GetString(Const.IdMaterialDefault));
+                    defaultMat?.SetName(MultyLanguage.rm.GetString(Const.IdMaterialDefault));
                 }
             }
             else
