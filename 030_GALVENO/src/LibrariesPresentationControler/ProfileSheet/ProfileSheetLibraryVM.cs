@@ -109,15 +109,19 @@ namespace GALVENO.LibrariesPresentationControler.ProfileSheet
                             container.AutoPersist = false;
                             IList<KeyValuePair<IProfileSheet, string>> libraryList2 = this.LibraryList;
                             
-                            // EntityClass is null in this branch, so the selection becomes null.
-                            this.SelectedItem = mprlElement.EntityClass as IProfileSheet;
+                            OnPropertyChanged("LibraryList");
+                            // The new sheet becomes the selection.
+                            this.SelectedItem = profileSheetNew;
                         }
                         else
                         {
                             IContainer<IProfileSheet> container = this.ContainerStorage.GetContainer<IProfileSheet>();
                             // The cast gives null when EntityClass is not an IProfileSheet, and
-                            // that null is what gets added.
-                            int count = container.AddItem(mprlElement.EntityClass as IProfileSheet);
+                            // then nothing is added.
+                            IProfileSheet profileSheet = mprlElement.EntityClass as IProfileSheet;
+                            if (profileSheet == null)
+                                return;
+                            int count = container.AddItem(profileSheet);
                             container.AutoPersist = false;
                             IList<KeyValuePair<IProfileSheet, string>> libraryList2 = this.LibraryList;
                             if (mprlElement.EntityClass != null)
