@@ -66,9 +66,9 @@ namespace GALVENO.UI.StructModel.Libraries.LibraryUI
         public Unity.IUnityContainer UnityContainer { get; set; }
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
-            // The binding path "DataContext" with no source resolves against the hosted view's own
-            // DataContext, so each view takes the same context as this panel.
-            Binding bindingContext = new Binding("DataContext");
+            // The binding path "DataContext" with this panel as its source gives each hosted view
+            // the same context as this panel.
+            Binding bindingContext = new Binding("DataContext") { Source = this };
 
             // A hosted view that is not a Control gives null from the "as" cast and would throw
             // here.
@@ -77,7 +77,7 @@ namespace GALVENO.UI.StructModel.Libraries.LibraryUI
                 BindingExpressionBase bindingExpr = (this.contentControl1.Content as Control).SetBinding(Control.DataContextProperty, bindingContext);
             }
 
-            Binding bindingContext2 = new Binding("DataContext");
+            Binding bindingContext2 = new Binding("DataContext") { Source = this };
             if (this.contentControl2.Content != null)
             {
                 BindingExpressionBase bindingExpr = (this.contentControl2.Content as Control).SetBinding(Control.DataContextProperty, bindingContext2);
