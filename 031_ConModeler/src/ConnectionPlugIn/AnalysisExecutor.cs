@@ -52,7 +52,7 @@ namespace ConModeler.ConnectionPlugIn
                     connItem.DataWs);
 
                 ////always check
-                conItemFEM.AnalysisModelStiffness.MeshSetupData.AnalysisCheck = (int)connItem.DataWs.HeaderData.AnalysisCheck;
+                conItemFEM.AnalysisModel.MeshSetupData.AnalysisCheck = (int)connItem.DataWs.HeaderData.AnalysisCheck;
 
                 // For deformation and stiffness evaluation, the plastic run must not stop at the
                 // limit strain, so that it can go on past that point.
