@@ -384,8 +384,9 @@ namespace ConModeler.ConnectionPlugIn
                 var data = GetCheckResultsData(null);
                 // The telemetry reporter is resolved from the container here. The
                 // TelemetryReporter property, which may be unset, is not used.
-                ConnItemPersitence.Container.Resolve<IProjItemTelemetryReporter>().Calculation(ConnItemPersitence.ConnectionID.ToString(),
-                    data.Summary.Any(rs => rs.Value.CheckStatus == false) ? CalculationStatus.Failed : CalculationStatus.Succeeded);
+                if (ConnItemPersitence.Container.IsRegistered<IProjItemTelemetryReporter>())
+                    ConnItemPersitence.Container.Resolve<IProjItemTelemetryReporter>().Calculation(ConnItemPersitence.ConnectionID.ToString(),
+                        data.Summary.Any(rs => rs.Value.CheckStatus == false) ? CalculationStatus.Failed : CalculationStatus.Succeeded);
             }
             return result;
         }
@@ -414,8 +415,9 @@ namespace ConModeler.ConnectionPlugIn
             if (result)
             {
                 var data = GetCheckResultsData(null);
-                ConnItemPersitence.Container.Resolve<IProjItemTelemetryReporter>().Calculation(ConnItemPersitence.ConnectionID.ToString(),
-                    data.Summary.Any(rs => rs.Value.CheckStatus == false) ? CalculationStatus.Failed : CalculationStatus.Succeeded);
+                if (ConnItemPersitence.Container.IsRegistered<IProjItemTelemetryReporter>())
+                    ConnItemPersitence.Container.Resolve<IProjItemTelemetryReporter>().Calculation(ConnItemPersitence.ConnectionID.ToString(),
+                        data.Summary.Any(rs => rs.Value.CheckStatus == false) ? CalculationStatus.Failed : CalculationStatus.Succeeded);
             }
             return result;
         }
@@ -1172,6 +1174,8 @@ namespace ConModeler.ConnectionPlugIn
             IConnectionCommandFactory factory = container.Resolve<IConnectionCommandFactory>();
             var cmdFactory = new LibCommandFactory(container, factory);
             var ctxProvider = container.Resolve<IConnectionEditorContextProvider>();
+            if (!container.IsRegistered<IPreDesignService>())
+                return;
             var confSettings = container.Resolve<IPreDesignService>().PreDesignSettings;
             foreach (OpCommandData opCmdTD in opCommands)
             {
@@ -1207,9 +1211,9 @@ namespace ConModeler.ConnectionPlugIn
                 IConnectionTopology topology = conTopFactory.GetTopology(new ConModelToTopologyData(ConnectionModel));
                 string templateRequestFilter = "ConTopo_" + topology.TopologyCode.ToString();
 
-                // The template path is assigned inside the completion callback. The emptiness
-                // check below sees whatever value the callback has set by then.
-                templateProvider.BeginGetTemplate(templateRequestFilter, r => template = templateProvider.EndGetTemplate(r), null);
+                // The template path is obtained synchronously, so the emptiness check below sees
+                // the user's choice.
+                template = templateProvider.GetTemplateSync(templateRequestFilter);
             }
             // pokus si vybral zrusit
             if (string.IsNullOrEmpty(template))
@@ -2766,10 +2770,10 @@ namespace ConModeler.ConnectionPlugIn
 
         private void DeleteResultData()
         {
-            // Deleting the folder removes the summary files of every connection in the project,
-            // not only this one.
-            if (Directory.Exists(Path.Combine(ProjectPathRoot, DefaultFileNames.ProjectDir, DefaultFileNames.SummaryDirectory)))
-                Directory.Delete(Path.Combine(ProjectPathRoot, DefaultFileNames.ProjectDir, DefaultFileNames.SummaryDirectory), true);
+            // Only the summary file of this connection is removed.
+            string summaryFile = Path.Combine(ProjectPathRoot, DefaultFileNames.ProjectDir, DefaultFileNames.SummaryDirectory, ConnectionID.ToString() + ".xml");
+            if (File.Exists(summaryFile))
+                File.Delete(summaryFile);
         }
 
         public CheckResultsData GetCheckResultsDataBuckling(CheckResultsData resData, CheckSetupData setup)
