@@ -116,20 +116,25 @@ namespace ConModeler.ConnectionPlugIn
 
       // The load is created before the segments because each segment's internal forces reference
       // its id.
-      int idLoad = AddDefaultLoad(result);
-      foreach (TopologySegment item in topo.ListSegments)
+      try
       {
-        int idCss = AddCss(item.CssFormCode, item.CrossSection, result, cssMap, newName.Value);
-        int idBm = AddBeam(item, idCss, result);
-        AddBasePlate(idBm, item, result);
-        AddInternalForces(idBm, idLoad, item, result);
+        int idLoad = AddDefaultLoad(result);
+        foreach (TopologySegment item in topo.ListSegments)
+        {
+          int idCss = AddCss(item.CssFormCode, item.CrossSection, result, cssMap, newName.Value);
+          int idBm = AddBeam(item, idCss, result);
+          AddBasePlate(idBm, item, result);
+          AddInternalForces(idBm, idLoad, item, result);
+        }
       }
-
-      // Restored only when one existed before; otherwise the temporary provider stays registered
-      // after return.
-      if (context != null)
+      finally
       {
-        myContainer.RegisterInstance<IConnectionEditorContextProvider>(context);
+        // Restored only when one existed before; otherwise the temporary provider stays registered
+        // after return.
+        if (context != null)
+        {
+          myContainer.RegisterInstance<IConnectionEditorContextProvider>(context);
+        }
       }
 
       return result;
@@ -218,6 +223,7 @@ namespace ConModeler.ConnectionPlugIn
           var last = result.Data.Materials.Values.Last();
           materialData = new MaterialData() { IdMprl = MaterialMprlData.DefaultConcrete(last.IdMprl.CountryCode) };
           materialData.IdMprl.Id = last.IdMprl.Id + 1;
+          materialData.Id = materialData.IdMprl.Id;
           result.Data.Materials.Add(materialData.IdMprl.Id, materialData);
           result.RecorderInfo.AddRecord(TypeIdent.Mprl.ToString(), materialData.IdMprl.Id, WsDataRecordAction.Edit);
 
