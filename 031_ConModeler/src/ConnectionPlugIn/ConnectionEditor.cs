@@ -215,8 +215,8 @@ namespace ConModeler.ConnectionPlugIn
 							Data= t, Name =designResult.Name
 					};
 					commandFromDescription.SetOperationID(results.Id, results.Data);
-				} catch (Exception) {
-
+				} catch (Exception ex) {
+					ideaLogger.LogWarning($"Pre-design command could not be created: {ex}");
 				}
 			}
 			return results;
@@ -549,8 +549,8 @@ namespace ConModeler.ConnectionPlugIn
 					serviceData.AppName = "Con";
 					serviceData.SubApp = "con";
 					serviceData.ServiceInitData = data;
-					// Opening the service is begun asynchronously. GetModel is called right after
-					// it, without waiting for the callback, and openRes is never read.
+					// The service (a WsService) completes the open and calls the callback before
+					// BeginOpenService returns, so GetModel can follow at once; openRes is never read.
 					service.BeginOpenService(SyneLin.Common.DataSerializer<SyneLin.Services.WsServiceInitData<Data.ConDataContract>>.WriteBIN(serviceData), delegate (IAsyncResult res)
 					{
 						openRes = service.EndOpenService(res);
@@ -645,6 +645,7 @@ namespace ConModeler.ConnectionPlugIn
 			cc.Create(connectionEditor.ScriptContext, arg);
 			ConnectionTopologyFactory topologyFactory = new ConnectionTopologyFactory();
 			var tt = topologyFactory.GetTopology(new ConModelToTopologyData(connectionOperations.ConnectionModel as IConnectionModel));
+			connectionEditor.Dispose();
 			return new InsignedLongParam() { Value = tt.TopologyCode };
         }
 
