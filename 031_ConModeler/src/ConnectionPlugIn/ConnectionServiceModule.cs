@@ -107,7 +107,7 @@ namespace ConModeler.ConnectionPlugIn
                     wsContainer.RegisterType<IWsLib, WsLibMulti<CodeSetupItem, CodeSetupFactory>>("LibCodeSetup");
                 }
 
-                if (!wsContainer.IsRegistered<IWsLib>("Fastener"))
+                if (!wsContainer.IsRegistered<IWsLibFastener>("Fastener"))
                 {
                     FastenerLibFactory factory = new FastenerLibFactory(wsContainer.Container);
                     wsContainer.Container.RegisterInstance<FastenerLibFactory>(factory);
