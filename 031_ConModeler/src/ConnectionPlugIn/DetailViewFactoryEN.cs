@@ -363,7 +363,7 @@ style +
             sb.AppendLine("}");
             sb.AppendLine("}");
             sb.AppendLine(".nodot {");
-            sb.AppendLine("list - style - type: none;");
+            sb.AppendLine("list-style-type: none;");
             sb.AppendLine("}");
             sb.AppendLine("</style>");
             // The auto-render script loads after the KaTeX core script because it calls into
