@@ -273,7 +273,7 @@ namespace ConModeler.ConnectionPlugIn
             double newPlateWeldSize;
             // Starting sizes used when cleanup is false. With cleanup they are replaced by sizes
             // calculated from the model welds.
-            newFlangeWeldSize = newWebWeldSize = newPlateWeldSize = isMetric ? 0.00635 : 0.004;
+            newFlangeWeldSize = newWebWeldSize = newPlateWeldSize = isMetric ? 0.004 : 0.00635;
             // Hollow sections start with no flange weld type and a single fillet on the web; other
             // sections start with double fillets on both.
             WeldDataCmdProp.WeldTypeCode newFlangeWeldType = isRHS ? WeldDataCmdProp.WeldTypeCode.NotSpecified : WeldDataCmdProp.WeldTypeCode.DoubleFillet;
@@ -376,7 +376,7 @@ namespace ConModeler.ConnectionPlugIn
             // a fixed default is used that depends only on whether rounding is metric.
             double thickness = epPlate?.Thickness > 0.0 ? 
                 Rounding.Mround2(epPlate.Thickness, pDSettings.PrecisionRoundingPltThickness, "up") : 
-                isMetric ? 0.0127 : 0.012;
+                isMetric ? 0.012 : 0.0127;
             if (epPlate != null)
             {
                 // Writes the rounded thickness back to the model plate so the model and the stored
@@ -743,7 +743,11 @@ namespace ConModeler.ConnectionPlugIn
             }
 
             // save flange weld properties from new version
-            if (cmdData.MemberFlangesWeld == null)
+            if (cmdData.MemberFlangesWeld == null && cmdData.MemberWeld == null)
+            {
+                newFlangeWeld = libData.ReadObject<WeldDataCmdProp>((int)myID.WeldDataMemberFlanges);
+            }
+            else if (cmdData.MemberFlangesWeld == null)
             {
                 var material = ParseMaterial(cmdData.MemberWeld.WeldMaterialName, context.DataWs);
                 newFlangeWeld = new WeldDataCmdProp()
