@@ -140,7 +140,7 @@ namespace ConModeler.ConnectionPlugIn
 
 				//treat weld on plate
 				var plateWelds = ConnectedBeamTools.GetWeldsForOperationAndMember(context.ConnectionModel, currentOperationId, mainPlate, true).Item1;
-				var newPlateWelds = plateWelds?.Where(w => w.ConnectedParts.Intersect(realRelatedMember.Plates.Values).Any());
+				var newPlateWelds = plateWelds?.Where(w => realRelatedMember != null && w.ConnectedParts.Intersect(realRelatedMember.Plates.Values).Any());
 				var newPlateWeld = newPlateWelds?.FirstOrDefault();
 				(newPlateWeldSize, plateWeldThickness) = InitializeOperationTools.CalculateCleanUpWeldSize(context, pDSettings, newPlateWelds, null);
 				newPlateWelds?.ForEach(w => w.Size = newPlateWeldSize);
@@ -156,7 +156,7 @@ namespace ConModeler.ConnectionPlugIn
 
 				// treat weld on member
 				var memberWelds = plateWelds;
-				var newMemberWelds = memberWelds?.Where(w => w.ConnectedParts.Intersect(realMember1.Plates.Values).Any());
+				var newMemberWelds = memberWelds?.Where(w => realMember1 != null && w.ConnectedParts.Intersect(realMember1.Plates.Values).Any());
 				var newMemberWeld = newMemberWelds?.FirstOrDefault();
 				(newMemberWeldSize, plateWeldThickness) = InitializeOperationTools.CalculateCleanUpWeldSize(context, pDSettings, newMemberWelds, null);
 				newMemberWelds?.ForEach(w => w.Size = newMemberWeldSize);
@@ -251,7 +251,8 @@ namespace ConModeler.ConnectionPlugIn
 			else
 			{
 				// IMHO the second member would be continuous member usually
-				relatedMember.ActualId = firstContinuous.OperationId;
+				if (firstContinuous != null)
+					relatedMember.ActualId = firstContinuous.OperationId;
 			}
 			libData.WriteObject((int)myID.RelatedMember, new SelectOpCmdProp { ActualId = relatedMember.ActualId });//update libData of GUI relatedMemeber
 
