@@ -74,7 +74,7 @@ namespace ConModeler.ConnectionPlugIn
 		#region Constants
 		/// <summary>
 		/// Cosine-like tolerance passed to GetParallelPlatesToVector; the trailing note reads it as
-		/// a 5 degree angle. FromCM for ConnectedToType.Beam uses a much tighter 0.000001 instead.
+		/// a 5 degree angle.
 		/// </summary>
 		internal const double AngleTolerance = 0.08715574274765818; // 5°
 
@@ -643,6 +643,23 @@ namespace ConModeler.ConnectionPlugIn
 			return beam.Plates.Values.Where(p => p.PartType != LibCmdDefines.ConnectionPartFlangePlate).ToArray();
 		}
 
+		private static void WriteConnectedBeamPlate(LibItemData libData, IConnectionEditorContext context, string path)
+		{
+			if (string.IsNullOrEmpty(path))
+				return;
+			int beamOperationId, plateId;
+			ConnectionTemplatesTools.ParsePlateOfBeam(path, out beamOperationId, out plateId);
+			var plates = GetConnectedBeamPlates(context.ConnectionModel.BeamByOperationId(beamOperationId));
+			for (int i = 0; i < plates.Count; i++)
+			{
+				if (plates[i].Id == plateId)
+				{
+					libData.WriteObject((int)myID.ConnectedPlate, new SelectOpCmdProp() { ActualId = i + PlateInxShift });
+					return;
+				}
+			}
+		}
+
 		public override void VersionUpdate(LibItemData libData, int globalVersion)
 		{
 			// nothing
@@ -706,14 +723,13 @@ namespace ConModeler.ConnectionPlugIn
 						{
 							var plates = context.ConnectionModel.Parts.Values.OfType<IPlate>();
 							List<IPlate> vectorPlates;
-							// This exact-parallel tolerance differs from the AngleTolerance used
-							// in MyValidate and ToCM, so a plate accepted there may not be
-							// restored here.
-							if (ConnectionModelTools.GetParallelPlatesToVector(plates, connectedToBeam.GetToConnectionDir().Direction, out vectorPlates, 0.000001))
+							// The same AngleTolerance as in MyValidate and ToCM is used, so a
+							// plate accepted there is restored here.
+							if (ConnectionModelTools.GetParallelPlatesToVector(plates, connectedToBeam.GetToConnectionDir().Direction, out vectorPlates, AngleTolerance))
 							{
 								uint operationId, operationSubId;
 								ConnectionTemplatesTools.ParsePartOperationId(cmdData.ConnectedToPlatePath, out operationId, out operationSubId);
-								var plate = context.ConnectionModel.PartByOperationId((int)operationId);
+								var plate = context.ConnectionModel.PartByOperationId((int)ConnectionModelTools.GetIdentifier(operationId, operationSubId));
 								if (vectorPlates.Contains<IConnectionPart>(plate))
 								{
 									libData.WriteObject((int)myID.Plate, new SelectOpCmdProp()
@@ -724,6 +740,7 @@ namespace ConModeler.ConnectionPlugIn
 							}
 						}
 					}
+					WriteConnectedBeamPlate(libData, context, cmdData.ConnectedPlatePath);
 
 					break;
 
@@ -762,6 +779,7 @@ namespace ConModeler.ConnectionPlugIn
 							}
 						}
 					}
+					WriteConnectedBeamPlate(libData, context, cmdData.ConnectedPlatePath);
 					break;
 
 				default:
