@@ -214,8 +214,8 @@ namespace ConModeler.ConnectionPlugIn
 
                 // The test uses the moments already shifted by the lever arm, so a load whose
                 // moments cancel exactly at relativePos adds no moment. For example, Vz = 10,
-                // relativePos = 0.5 and My = 5 gives My - Vz*pos = 0, so this block is skipped.
-                if (!item.Mx.IsEqual(0, 1.0E-10) || !(item.My - item.Vz * relativePos).IsEqual(0, 1.0E-10) || !(item.Mz + item.Vy * relativePos).IsEqual(0, 1.0E-10))
+                // relativePos = 0.5, direction = -1 and My = 5 gives My + Vz*pos*direction = 0, so this block is skipped.
+                if (!item.Mx.IsEqual(0, 1.0E-10) || !(item.My + item.Vz * relativePos * direction).IsEqual(0, 1.0E-10) || !(item.Mz - item.Vy * relativePos * direction).IsEqual(0, 1.0E-10))
                 {
                     double Vy = item.Vy;
                     double Vz = item.Vz;
