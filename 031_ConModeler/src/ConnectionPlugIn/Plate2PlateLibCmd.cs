@@ -149,10 +149,10 @@ namespace ConModeler.ConnectionPlugIn
 
             // Member 1
             SelectOpCmdProp member1 = libData.ReadObject<SelectOpCmdProp>((int)myID.Member1);
-            // Find returns null when no part in the operation matches member 1. The call on the
-            // next line still runs on that result.
+            // Find returns null when no part in the operation matches member 1. Member 1 is then
+            // treated as not hollow.
             var member1Beam = parts.Find(beam => beam.OperationId == member1.ActualId);
-            var isMember1Tube = member1Beam.IsHollowSection();
+            var isMember1Tube = member1Beam?.IsHollowSection() ?? false;
 
             // Member 2
             SelectOpCmdProp member2 = libData.ReadObject<SelectOpCmdProp>((int)myID.Member2);
@@ -578,8 +578,9 @@ namespace ConModeler.ConnectionPlugIn
             List<PropertyMapItem> retval = base.GetPropertyMap();
 
             retval.Add(new PropertyMapItem { PropertyID = 105, PartType = ConnectionPartType.Weld, PropertyType = typeof(WeldDataCmdProp) });
-            // The flange weld property is mapped with part type Bolt, while slot 105 uses Weld.
-            retval.Add(new PropertyMapItem { PropertyID = (int)myID.WeldDataMemberFlanges, PartType = ConnectionPartType.Bolt, PropertyType = typeof(WeldDataCmdProp) });
+            // The flange weld property is mapped to the plate part type that the weld menu
+            // matches against the welded plate.
+            retval.Add(new PropertyMapItem { PropertyID = (int)myID.WeldDataMemberFlanges, PartType = ConnectionPartType.Plate, PropertyType = typeof(WeldDataCmdProp) });
 
             return retval;
         }
