@@ -101,7 +101,7 @@ namespace ConModeler.ConnectionPlugIn
             def.AddDouble((int)myID.ShapeParam1, Resources.Cmd_Dimension_D1, Resources.Cmd_Rib_D1_ChamferDepth, DefaultSizeHelper.GetClosestDefaultSize(0.02, rounding));
             def.AddDouble((int)myID.ShapeParam2, Resources.Cmd_Dimension_D2, Resources.Cmd_Rib_D2_ChamferWidth, DefaultSizeHelper.GetClosestDefaultSize(0.02, rounding));
             // Ribs plates
-            def.AddObject((int)myID.SideObjType, Resources.Cmd_Ribs_CssParts, Resources.Cmd_Ribs_CssPartsTT,
+            def.AddObject((int)myID.SidePlate, Resources.Cmd_Ribs_CssParts, Resources.Cmd_Ribs_CssPartsTT,
                 new SelectOpCmdProp());
             def.AddEnum((int)myID.PlateSideCode, Resources.Cmd_Ribs_Surface, Resources.Cmd_Ribs_PlacementTT,
                 PlateSideCode.Web, LibCmdDefines.PlateSideDefine);
@@ -148,11 +148,11 @@ namespace ConModeler.ConnectionPlugIn
 
             if (sidePlate != null)
             {
-                // Defaults used when cleanup is false, or as fallbacks: in metric rounding 6.35 mm
-                // weld and 12.7 mm plate, otherwise 4 mm and 12 mm. The trailing comments give the
-                // metric values in inches.
-                double ribWeldSize = isMetric ? 6.35 / 1000 : 4d / 1000; // 0.25
-                double newThickness = isMetric ? 12.7 / 1000 : 12d / 1000; // 0.5
+                // Defaults used when cleanup is false, or as fallbacks: in metric rounding 4 mm
+                // weld and 12 mm plate, otherwise 6.35 mm and 12.7 mm. The trailing comments give the
+                // other values in inches.
+                double ribWeldSize = isMetric ? 4d / 1000 : 6.35 / 1000; // 0.25
+                double newThickness = isMetric ? 12d / 1000 : 12.7 / 1000; // 0.5
 
                 WeldDataCmdProp.WeldTypeCode weldType = WeldDataCmdProp.WeldTypeCode.DoubleFillet;
                 IPlate bottomPlate = null;
@@ -186,7 +186,7 @@ namespace ConModeler.ConnectionPlugIn
                     }
 
                     // calculate thickness of plate
-                    newThickness = bottomPlate is not null && bottomPlate?.Thickness != 0 ? (CI.Mathematics.Rounding.Mround2(bottomPlate.Thickness, pDSettings.PrecisionRoundingPltThickness, "up")) : (isMetric ? 12.7 / 1000 : 12d / 1000);
+                    newThickness = bottomPlate is not null && bottomPlate?.Thickness != 0 ? (CI.Mathematics.Rounding.Mround2(bottomPlate.Thickness, pDSettings.PrecisionRoundingPltThickness, "up")) : (isMetric ? 12d / 1000 : 12.7 / 1000);
 
                     if (bottomPlate != null)
                         bottomPlate.Thickness = newThickness;
@@ -425,7 +425,7 @@ namespace ConModeler.ConnectionPlugIn
             }
             else
             {
-                ret.UnVisibility.Add((int)myID.SideObjType, true);
+                ret.UnVisibility.Add((int)myID.SidePlate, true);
                 ret.UnVisibility.Add((int)myID.PlateSideCode, true);
                 ret.UnVisibility.Add((int)myID.PositionCode, true);
                 ret.UnVisibility.Add((int)myID.Offset, true);
