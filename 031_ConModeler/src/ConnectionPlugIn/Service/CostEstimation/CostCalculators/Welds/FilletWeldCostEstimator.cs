@@ -28,16 +28,21 @@ namespace ConModeler.ConnectionPlugIn.Service.CostEstimation.CostCalculators.Wel
       this.costEstimationLogger = costEstimationLogger;
     }
 
-    public ICostEstimationItemBase GetResults() => (ICostEstimationItemBase) new CostEstimationItemWeld()
+    public ICostEstimationItemBase GetResults()
     {
-      UniqueId = this.weld.UniqueId,
-      WeldType = this.weld.WeldType,
-      ThroatThickness = this.weld.Size,
-      LegSize = this.weld.Size * Math.Sqrt(2.0),
-      UnitCost = this.GetUnitCost(),
-      TotalWeight = this.GetWeight(),
-      Cost = this.GetUnitCost() * this.GetWeight()
-    };
+      double unitCost = this.GetUnitCost();
+      double weight = this.GetWeight();
+      return (ICostEstimationItemBase) new CostEstimationItemWeld()
+      {
+        UniqueId = this.weld.UniqueId,
+        WeldType = this.weld.WeldType,
+        ThroatThickness = this.weld.Size,
+        LegSize = this.weld.Size * Math.Sqrt(2.0),
+        UnitCost = unitCost,
+        TotalWeight = weight,
+        Cost = unitCost * weight
+      };
+    }
 
     public double GetUnitCost() => this.unitCostService.GetFilletWeldUnitCost(this.weld);
 
