@@ -99,10 +99,10 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
 
                         foreach (var fastener in contact.Fasteners)
                         {
-                            // This test sits inside the fastener loop, so one leader line is added
-                            // per anchor, all at the first anchor's position; the count label
-                            // repeats as many times as there are anchors.
-                            if (setup.DrawSetup.IsClippingBox && setup.DrawSetup.ActualClippingBoxId > 0)
+                            // This test sits inside the fastener loop but passes only for the first
+                            // anchor, so one leader line is added per grid, at the first anchor's
+                            // position.
+                            if (setup.DrawSetup.IsClippingBox && setup.DrawSetup.ActualClippingBoxId > 0 && ReferenceEquals(fastener, contact.Fasteners.FirstOrDefault()))
                             {
                                 //// add leader line to first anchor
                                 IAnchor anchorBolt = contact.Fasteners.FirstOrDefault() as IAnchor;
