@@ -251,7 +251,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
                     foreach (var tonguePlate in tonguePlates)
                     {
                         tonguePlateFastenerGrid = model.GetConnectorGridsConnectingThePlate(tonguePlate);
-                        if (findFastener != null)
+                        if (tonguePlateFastenerGrid != null && tonguePlateFastenerGrid.Any(g => g.Parameters == lidConnectorParam))
                         {
                             // break when tonguePlate has been found
                             break;
@@ -272,10 +272,13 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
                             }
                         }
 
-                        var listOfFastLD = GetDimensionLinePointsFromBegin(false, lidConnector.LCS, lidConnectorParam).ToList();
-                        if (listOfFastLD.Count > 0)
+                        if (lidConnector != null)
                         {
-                            dowelsListAxisCS.AddRange(listOfFastLD);
+                            var listOfFastLD = GetDimensionLinePointsFromBegin(false, lidConnector.LCS, lidConnectorParam).ToList();
+                            if (listOfFastLD.Count > 0)
+                            {
+                                dowelsListAxisCS.AddRange(listOfFastLD);
+                            }
                         }
                     }
 
@@ -333,7 +336,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
                     lidPlBotLCS1.Y -= thickness * 0.5;
                     lidPlBotLCS = firstTonguePlate.LCS.TransformToGCS(lidPlBotLCS1);
 
-                    if (lidConnectorParam != null && tonguePlateFastenerGrid != null)
+                    if (lidConnectorParam != null && lidConnector != null)
                     {
                         var aPlDim = GetDimensionLinePointsWithoutBegin(true, lidConnector.LCS, lidConnectorParam).ToList();
                         if (aPlDim.Count > 0)
