@@ -275,8 +275,8 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
                             IPoint3D LowerPoint = new Point3D(lefBotGCS);
                             var uoucLcs = matrix.TransformToLCS(UpperPoint);
                             var loucLcs = matrix.TransformToLCS(LowerPoint);
-                            uoucLcs.Y -= tguss2;
-                            loucLcs.Y += tguss2;
+                            uoucLcs.Y += tguss2;
+                            loucLcs.Y -= tguss2;
                             UpperPoint = matrix.TransformToGCS(uoucLcs);
                             LowerPoint = matrix.TransformToGCS(loucLcs);
                             twoPoints.Add(UpperPoint);
