@@ -343,7 +343,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
                     {
                         IList<IPoint3D> dimLinePointsB = new List<IPoint3D>();
                         var pointLcsZero = firstPlate.LCS.TransformToLCS(new Point3D(pointOnPlane));
-                        pointLcsZero.X = pointLcsZero.X + opening.OffsetX;
+                        pointLcsZero.X = pointLcsZero.X + multiplication * opening.OffsetX;
                         pointLcsZero.Y = pointLcsZero.Y + opening.OffsetY;
                         var pointGcsZero = firstPlate.LCS.TransformToGCS(pointLcsZero);
                         Matrix44 lcsZero = new Matrix44(firstPlate.LCS);
@@ -388,29 +388,32 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
                 }
 
                 IList<IPoint3D> dimLinePointsB = new List<IPoint3D>();
-                // This branch reads Param12, not Param11, and expects it to hold at least one
-                // value.
+                // This branch reads Param12, not Param11. An empty Param12 adds no Y line for
+                // this shape.
                 IList<double> param11 = DataHelper.ParseToDoubles(opening.Param12);
 
-                var pointLcs = firstPlate.LCS.TransformToLCS(new Point3D(pointOnPlane));
-                pointLcs.Y = pointLcs.Y + height / 2.0;
-                var point3DGcs = firstPlate.LCS.TransformToGCS(pointLcs);
-                dimLinePointsB.Add(point3DGcs);
-
-                var pointLcs2 = firstPlate.LCS.TransformToLCS(new Point3D(pointOnPlane));
-                pointLcs2.Y = pointLcs2.Y + height / 2.0 - mult * param11[0];
-                var point3DGcs2 = firstPlate.LCS.TransformToGCS(pointLcs2);
-                dimLinePointsB.Add(point3DGcs2);
-
-                if (param11.Count > 1)
+                if (param11.Any())
                 {
-                    var pointLcs3 = firstPlate.LCS.TransformToLCS(new Point3D(pointOnPlane));
-                    pointLcs3.Y = pointLcs3.Y + height / 2.0 - mult * param11[0] - mult * param11[1];
-                    var point3DGcs3 = firstPlate.LCS.TransformToGCS(pointLcs3);
-                    dimLinePointsB.Add(point3DGcs3);
-                }
+                    var pointLcs = firstPlate.LCS.TransformToLCS(new Point3D(pointOnPlane));
+                    pointLcs.Y = pointLcs.Y + height / 2.0;
+                    var point3DGcs = firstPlate.LCS.TransformToGCS(pointLcs);
+                    dimLinePointsB.Add(point3DGcs);
 
-                dimLines2.Add(dimLinePointsB);
+                    var pointLcs2 = firstPlate.LCS.TransformToLCS(new Point3D(pointOnPlane));
+                    pointLcs2.Y = pointLcs2.Y + height / 2.0 - mult * param11[0];
+                    var point3DGcs2 = firstPlate.LCS.TransformToGCS(pointLcs2);
+                    dimLinePointsB.Add(point3DGcs2);
+
+                    if (param11.Count > 1)
+                    {
+                        var pointLcs3 = firstPlate.LCS.TransformToLCS(new Point3D(pointOnPlane));
+                        pointLcs3.Y = pointLcs3.Y + height / 2.0 - mult * param11[0] - mult * param11[1];
+                        var point3DGcs3 = firstPlate.LCS.TransformToGCS(pointLcs3);
+                        dimLinePointsB.Add(point3DGcs3);
+                    }
+
+                    dimLines2.Add(dimLinePointsB);
+                }
             }
             else if (opening.ShapeCode == OpeningParamUtils.ShapeDistInt || opening.ShapeCode == OpeningParamUtils.ShapeOpening)
             {
@@ -424,17 +427,21 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
 
                 IList<IPoint3D> dimLinePointsB = new List<IPoint3D>();
                 IList<double> param11 = DataHelper.ParseToDoubles(opening.Param12);
-                var pointLcs = firstPlate.LCS.TransformToLCS(new Point3D(pointOnPlane));
-                pointLcs.Y = pointLcs.Y + height / 2.0;
-                var point3DGcs = firstPlate.LCS.TransformToGCS(pointLcs);
-                dimLinePointsB.Add(point3DGcs);
+                // An empty Param12 adds no Y line for this shape either.
+                if (param11.Any())
+                {
+                    var pointLcs = firstPlate.LCS.TransformToLCS(new Point3D(pointOnPlane));
+                    pointLcs.Y = pointLcs.Y + height / 2.0;
+                    var point3DGcs = firstPlate.LCS.TransformToGCS(pointLcs);
+                    dimLinePointsB.Add(point3DGcs);
 
-                var pointLcs2 = firstPlate.LCS.TransformToLCS(new Point3D(pointOnPlane));
-                pointLcs2.Y = pointLcs2.Y + height / 2.0 - mult * param11[0];
-                var point3DGcs2 = firstPlate.LCS.TransformToGCS(pointLcs2);
-                dimLinePointsB.Add(point3DGcs2);
+                    var pointLcs2 = firstPlate.LCS.TransformToLCS(new Point3D(pointOnPlane));
+                    pointLcs2.Y = pointLcs2.Y + height / 2.0 - mult * param11[0];
+                    var point3DGcs2 = firstPlate.LCS.TransformToGCS(pointLcs2);
+                    dimLinePointsB.Add(point3DGcs2);
 
-                dimLines2.Add(dimLinePointsB);
+                    dimLines2.Add(dimLinePointsB);
+                }
             }
 
             // The Y offset line is always the last list in the Y set.
