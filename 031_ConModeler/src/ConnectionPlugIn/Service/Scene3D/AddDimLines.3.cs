@@ -191,9 +191,8 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
 			IConnectedBeam beam = guss.ConnectedMember;
 			// find beam plate (p1)
 			IPlate beamPlate = null;
-			// The cast result is read without a null check, so a part in plates that is not an
-			// IPlate throws here.
-			IConnectionPart beamPlatePart = plates.FirstOrDefault(x => (x as IPlate).PartType == ConnectionPartType.GussetPlate);
+			// Only parts in plates that are an IPlate are tested for the gusset plate type.
+			IConnectionPart beamPlatePart = plates.FirstOrDefault(x => x is IPlate cp && cp.PartType == ConnectionPartType.GussetPlate);
 			if (beamPlatePart != null)
 			{
 				beamPlate = beamPlatePart as IPlate;
