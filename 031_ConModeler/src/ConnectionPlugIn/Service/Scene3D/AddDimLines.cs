@@ -195,9 +195,9 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
     /// <param name="cache">List of dimension line to lookup for reusing</param>
     private void DrawDimensionLinesAddedMember(IConnectionDataRepository arg, IDataModel target, IAddedMemberParam param, IConnectedBeam beam, IConnectionModel model, List<IModelItem> cache, ConSceneBuilderSetup setup)
     {
-      // The added beam is looked up by the current command id, not by param. When the operation id
-      // comes from the clipping-box loop, this can be a different member.
-      var addedBeam = arg.ConnectionOperations.ConnectionModel.Beams.Values.FirstOrDefault(b => b.OperationId == setup.DrawSetup.ActualIdOfOPCommand);
+      // The added beam is looked up by the operation id of param, so each operation in the
+      // clipping-box loop gets its own member; an added beam carries that id plus 0x40000000.
+      var addedBeam = arg.ConnectionOperations.ConnectionModel.Beams.Values.FirstOrDefault(b => b.OperationId == param.OperationId + 0x40000000);
       if (addedBeam == null)
       {
         return;
@@ -272,8 +272,10 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
     /// <param name="cache">List of dimension line to lookup for reusing</param>
     private void DrawDimensionLinesCleat(IConnectionDataRepository arg, IDataModel target, ICleatParam cleat, IConnectedBeam beam, IConnectionModel model, List<IModelItem> cache, ConSceneBuilderSetup setup)
     {
-      // Rod members are excluded, so only members that carry plates can receive cleat dimensions.
-      var visibleCleatBeams = arg.ConnectionOperations.ConnectionModel.Beams.Values.Where(b => b.GetType() != typeof(ConnectedBeamForRod)).ToArray();
+      // Only beams created by this cleat operation (their id is 0x60000000 plus the sub id shifted
+      // 16 bits plus the operation id) are used, and rod members are excluded, so only members
+      // that carry plates can receive cleat dimensions.
+      var visibleCleatBeams = arg.ConnectionOperations.ConnectionModel.Beams.Values.Where(b => (b.OperationId - 0x60000000 - (b.OperationSubId << 16)) == cleat.OperationId && b.GetType() != typeof(ConnectedBeamForRod)).ToArray();
       if (cleat.ConnectedMember2 == null && cleat.Position == PositionCode.Both)
       {
         // A one-sided member with Position Both can yield two beams for the same cleat; when there
