@@ -78,7 +78,10 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
               // the cut-centre position or by 0 depending on ForcesIn.
               double posOnElem = selStep.ForcesAbsPosition;
               if (selStep.ForcesIn == ForcesIn.InCenterOfCut)
-                posOnElem = ConnectionEditorTools.CalcForcesPosition(forcesData.BeamId, connectionModel).Value;
+              {
+                if (forcesData != null)
+                  posOnElem = ConnectionEditorTools.CalcForcesPosition(forcesData.BeamId, connectionModel).Value;
+              }
               else if (selStep.ForcesIn == ForcesIn.ConnectionPoint)
                 posOnElem = 0;
 
