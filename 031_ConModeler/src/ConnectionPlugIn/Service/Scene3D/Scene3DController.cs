@@ -106,6 +106,8 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
             sceneBuilder = ConSceneBuilderFactory.CreateConnectionSceneBuilder(GetPresentationDataModel(viewport));
 
             lastUsedTransparency = eConnectionTransparency.Opaque;
+
+            myClippingBoxSrv = new ClippingBoxService(viewport);
         }
              
 
@@ -676,7 +678,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
                     this.myViewport.Invalidate();
                 }
 
-                if (drawSetup.IsClippingBox && drawSetup.ActualClippingBoxId > 0)
+                if ((drawSetup.Transparency != eConnectionTransparency.Results) && (drawSetup.SelectedPresentation != eSelectedPresentation.Solution)  && drawSetup.IsClippingBox && drawSetup.ActualClippingBoxId > 0)
                 {
                     RestorePresentationSetup();
                 }
