@@ -216,8 +216,10 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
                 cache.Clear();
             }
 
-            // This method never checks cm for null, unlike the other tasks.
+            // Like the other tasks, nothing is drawn without a connection model.
             var cm = source.ConnectionOperations.ConnectionModel;
+            if (cm == null)
+                return;
 
             // connect plastic plates and welds
             if (setup.ConnectionAnalysisSetup.WeldEvaluationData == WeldEvaluation.PlasticPlateOnRule &&
@@ -280,6 +282,8 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
             }
 
             var cm = source.ConnectionOperations.ConnectionModel;
+            if (cm == null)
+                return;
             Dictionary<IConnectedBeam, List<IWeld>> BeamWelds = new Dictionary<IConnectedBeam, List<IWeld>>();
 
             // weld sizes are shown as leg size for some design codes
