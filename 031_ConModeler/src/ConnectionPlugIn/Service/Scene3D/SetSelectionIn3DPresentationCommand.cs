@@ -135,10 +135,9 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
 
                         if (arg.DataSource.GetLoadCase(arg.DrawSetup.ActualIdLoadCase) == null)
                             break;
-                        // A load effect id below 1 returns at once, so the additional data is not
-                        // applied.
+                        // A load effect id below 1 adds nothing from the editing step.
                         if (arg.DrawSetup.ActualIdOfLoadEffect < 1)
-                            return;
+                            break;
 
                         if (arg.DataSource.DataWs.Forces.TryGetValue(arg.DrawSetup.ActualIdOfLoadEffect, out InternalForcesData actualForces))
                         {
