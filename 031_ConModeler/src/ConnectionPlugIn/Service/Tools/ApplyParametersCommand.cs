@@ -316,7 +316,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Tools
                             //edit cross-section
                             try
                             {
-                                NCalc.Expression e = GetExpressionInstance(param.Value.ToString(), connectionData.Parameters, parameter, param, desc, null);
+                                NCalc.Expression e = GetExpressionInstance(param.Value.ToString(), connectionData.Parameters, parameter, param, desc, conItemModel);
                                 e.Evaluate(); // evaluation of this expression calls modification of CSS 
                                 continue;
                             }
@@ -661,11 +661,11 @@ namespace ConModeler.ConnectionPlugIn.Service.Tools
                     {
 
                         case TypeValue.Double:
-                            // Unboxing needs a boxed double. An expression that NCalc evaluates as
-                            // an integer, such as one with only integer literals, fails this cast.
+                            // The result is converted to double, so an expression that NCalc
+                            // evaluates as an integer is accepted too.
                             // Comparison here is exact ==, unlike the tolerance check in the Float
                             // branch.
-                            double valueD = (double)valueObject;
+                            double valueD = Convert.ToDouble(valueObject, CultureInfo.InvariantCulture);
                             if (propId == 103)
                             {
                                 WeldDataCmdProp weldData = operationLibItemData.ReadObject<WeldDataCmdProp>(105);
@@ -1354,6 +1354,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Tools
                             {
                                 if (FindProperty(args, new Queue(properties), beamProperty.Value))
                                 {
+                                    wasObjectFound = true;
                                     break;
                                 }
                             }
