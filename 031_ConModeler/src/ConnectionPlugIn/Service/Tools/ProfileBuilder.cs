@@ -131,9 +131,9 @@ namespace ConModeler.ConnectionPlugIn.Service.Tools
 			string topFlangeDimension = string.Format("T {0}", f11.ToString("F0"));
 			string bottomFlangeDimension = string.Format("T {0}", f21.ToString("F0"));
 
-			// The web height is the total depth minus twice the top flange thickness: 300 with 15
-			// mm flanges gives 270. The bottom flange thickness is not subtracted.
-			css = connItemPersitence.CssFactory.CreateWeldedI(null, d1, topFlangeDimension, t01 - 2 * f11, bottomFlangeDimension);
+			// The web height is the total depth minus the top and bottom flange thicknesses: 300
+			// with 15 mm flanges gives 270. Both flange thicknesses are subtracted.
+			css = connItemPersitence.CssFactory.CreateWeldedI(null, d1, topFlangeDimension, t01 - f11 - f21, bottomFlangeDimension);
 			css.CrossSectionType = CrossSectionType.I;
 			UpdateCssData(css);
 
