@@ -394,10 +394,9 @@ namespace ConModeler.ConnectionPlugIn
       }
 
       SelectOpCmdWithFilterSwitchProp member2 = libData.ReadObject<SelectOpCmdWithFilterSwitchProp>((int)myID.Member2);
-      // firstEnded is dereferenced here without a null check, so it must be non-null whenever this
-      // line runs; when no beam is non-continuous, newMember1_Id stays 0 or comes from a
-      // continuous beam and firstEnded.OperationId is read anyway.
-      if (newMember1_Id == firstEnded.OperationId)
+      // The search for a second member runs only when an ended member exists and was chosen; when
+      // no beam is non-continuous, member 2 is cleared.
+      if (firstEnded != null && newMember1_Id == firstEnded.OperationId)
       {
         CrossSectionType cs1 = FirstEndedBeam.CrossSection.CrossSectionType;
         Vector3D dir1 = FirstEndedBeam.ReferenceLine[0].GetDirection();
@@ -739,9 +738,10 @@ namespace ConModeler.ConnectionPlugIn
       libData.WriteObject<SelectOpCmdProp>((int)myID.Member2, new SelectOpCmdProp { ActualId = ParseBeamPath(cmdData.Member2Path, context) });
 
       ConnectionTemplatesTools.ParsePlateOfBeam(cmdData.ConnectedPlatePath, out int beamIndex, out int plateIndex);
-      var platePlt = LibCmdTools.GetPlatesOfBeam(context.ConnectionModel.BeamByOperationId(beamIndex));
-      IPlate plate = context.ConnectionModel.BeamByOperationId(beamIndex).GetPlate(plateIndex);
-      int index = platePlt.IndexOf(plate); // Součet 000 XXX, kde XXX je index plechu v seznamu
+      IConnectedBeam plateBeam = context.ConnectionModel.BeamByOperationId(beamIndex);
+      var platePlt = plateBeam != null ? LibCmdTools.GetPlatesOfBeam(plateBeam) : null;
+      IPlate plate = plateBeam?.GetPlate(plateIndex);
+      int index = platePlt != null ? platePlt.IndexOf(plate) : -1; // Součet 000 XXX, kde XXX je index plechu v seznamu
       SelectOpCmdWithFilterSwitchProp member1 = new SelectOpCmdWithFilterSwitchProp
       {
         ActualId = LibCmdTools.CreateCompositeID_BeamAndPlateOfBeam(beamIndex, index),
@@ -845,9 +845,9 @@ namespace ConModeler.ConnectionPlugIn
         List<IPlate> plates = LibCmdTools.GetPlatesOfBeam(beam);
 
         int i = plateId;
-        // Math.Max guards against a negative plate index read from the composite id, e.g. -1 when
-        // no plate was chosen, which would otherwise throw in the list indexer.
-        if (plates.Count > Math.Max(0, i))
+        // A negative plate index read from the composite id, e.g. -1 when no plate was chosen, is
+        // skipped, as it would otherwise throw in the list indexer.
+        if (i >= 0 && plates.Count > i)
         {
           var plateIndex = plates[i];
           cmdData.ConnectedPlatePath = LibCmdTools.GetPlateOfBeamPath(beamId, plateIndex.Id, context);
