@@ -940,7 +940,7 @@ namespace ConModeler.ConnectionPlugIn
 				{
 					IConnectedBeam connectedBeam = context.ConnectionModel.BeamByOperationId(num2);
 					List<IPlate> beamPlates;
-					if (connectedBeam != null && ConnectionModelTools.GetParallelPlatesToVector(context.ConnectionModel.Parts.Values.OfType<IPlate>(), connectedBeam.GetToConnectionDir().Direction, out beamPlates, 1E-06))
+					if (connectedBeam != null && ConnectionModelTools.GetParallelPlatesToVector(context.ConnectionModel.Parts.Values.OfType<IPlate>(), connectedBeam.GetToConnectionDir().Direction, out beamPlates, 0.08715574274765818))
 					{
 						ConnectionTemplatesTools.ParsePartOperationId(cmdData.ConnectedToPlatePath, out uint num3, out uint num4);
 						IConnectionPart connectionPart = context.ConnectionModel.PartByOperationId((int)num3);
