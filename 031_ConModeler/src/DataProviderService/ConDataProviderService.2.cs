@@ -66,6 +66,7 @@ namespace ConModeler.DataProviderService
                 // First() throws when the model holds no connections, so the empty-id path needs
                 // at least one connection loaded.
                 ConnData conn = myModel.Data.Connections.Values.First();
+                connectionId = conn.Header.ConnectionID;
                 editor = ConnectionEditorTools.SetActualConnItem(ed, conn.Header.ConnectionID, myModel.Data) as ConnEditorItem;
             }
             else
@@ -74,7 +75,7 @@ namespace ConModeler.DataProviderService
             }
 
             // get attached members of connection
-            myModel.Data.Connections
+            attachedMembers = myModel.Data.Connections
                 .Where(c => c.Value.Header.ConnectionID == connectionId)
                 .OrderBy(v => v.Key).Select(v => v.Value).ToList()[0].Beams
                 .Where(v => attachedMembers.Contains(v.Key))
@@ -453,6 +454,8 @@ namespace ConModeler.DataProviderService
         {
             // A new Guid in the name keeps concurrent calls from writing the same temporary
             // archive.
+            if (projectWorkingDir == null)
+                return null;
             string tmpFileName = Path.Combine(projectWorkingDir, Guid.NewGuid().ToString() + "temp.ideaCon.Archiv");
 
             byte[] strm = null;
@@ -492,7 +495,7 @@ namespace ConModeler.DataProviderService
 
             // The Guid-based name matters because the file is opened with CreateNew, which throws
             // if a file of that name already exists.
-            string tmpFileName = Path.Combine(projectWorkingDir, Guid.NewGuid().ToString() + "temp.idea.Archiv");
+            string tmpFileName = projectWorkingDir != null ? Path.Combine(projectWorkingDir, Guid.NewGuid().ToString() + "temp.idea.Archiv") : null;
 
             try
             {
