@@ -240,24 +240,24 @@ namespace ConModeler.DataProviderService
 
 		public List<CalcCaseData> GetLoadCases(Guid connectionId)
 		{
+			var connections = base.Model.Data.Connections;
 			if (connectionId != Guid.Empty)
 			{
-				// This replaces the model's connection collection with only the matching
-				// connection. Later calls on this model see just that one. A non-matching id
-				// leaves the collection empty.
-				base.Model.Data.Connections = base.Model.Data.Connections.Where((KeyValuePair<int, ConnData> x) => x.Value.Header.ConnectionID == connectionId).ToDictionary((KeyValuePair<int, ConnData> x) => x.Key, (KeyValuePair<int, ConnData> x) => x.Value);
+				// This narrows the connections considered here to the matching connection.
+				// The model itself is not changed. A non-matching id leaves none to consider.
+				connections = base.Model.Data.Connections.Where((KeyValuePair<int, ConnData> x) => x.Value.Header.ConnectionID == connectionId).ToDictionary((KeyValuePair<int, ConnData> x) => x.Key, (KeyValuePair<int, ConnData> x) => x.Value);
 			}
 			// An active connection is preferred. FirstOrDefault on no match gives a default pair
 			// whose Value is null.
-			KeyValuePair<int, ConnData> pair = base.Model.Data.Connections.Where((KeyValuePair<int, ConnData> x) => x.Value.Header.IsActive).FirstOrDefault();
+			KeyValuePair<int, ConnData> pair = connections.Where((KeyValuePair<int, ConnData> x) => x.Value.Header.IsActive).FirstOrDefault();
 			ConnData connData = null;
 			if (pair.Value == null)
 			{
 				// With no active connection, a single remaining connection is still used.
 				// Otherwise the result is null.
-				if (base.Model.Data.Connections.Count == 1)
+				if (connections.Count == 1)
 				{
-					connData = base.Model.Data.Connections.First().Value;
+					connData = connections.First().Value;
 				}
 				if (connData == null)
 				{
@@ -373,7 +373,7 @@ namespace ConModeler.DataProviderService
 						InternalForceOnSegmentData forceSegmentPer2 = new InternalForceOnSegmentData
 						{
 							BeamSegmentId = lct2.Value.Id,
-							Position = 0
+							Position = (InternalForcesPosition)1
 						};
 						forceSegmentPer2.N = (forceSegmentPer2.My = (forceSegmentPer2.Qz = (forceSegmentPer2.Mz = (forceSegmentPer2.Qy = (forceSegmentPer2.Mx = 0.0)))));
 						loadCase2.ForcesPercentageOnSegments.Add(forceSegmentPer2);
