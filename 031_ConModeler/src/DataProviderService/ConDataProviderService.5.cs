@@ -237,9 +237,9 @@ namespace ConModeler.DataProviderService
         {
             foreach (var item in member2DResultsValue)
             {
-                // The same key is used as both element id and node id. The first match in
-                // dictionary order wins.
-                if (item.Value.ElementResults.TryGetValue(key, out GALVENO.Results.Presenter.IElementResultValue eleRes))
+                // The key is a node id, searched in the node results of every element. The first
+                // match in dictionary order wins.
+                foreach (var eleRes in item.Value.ElementResults.Values)
                 {
                     if (eleRes.NodeResults.TryGetValue(key, out GALVENO.Results.Presenter.INodeResult noRes))
                     {
