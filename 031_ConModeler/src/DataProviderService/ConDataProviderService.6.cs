@@ -209,7 +209,7 @@ namespace ConModeler.DataProviderService {
 						IModelItem modelItem;
 						if (b.Value.IsUncoiled) {
 							modelItem = new SimpleTubeVM(p.Value);  // we sonnot use the original geometry in Hollowsections because is is singleton.
-							scene3dModel.AddDataElement(modelItem);  // Presenter will not present geometry
+							// Presenter will not present geometry
 						} else {
 							modelItem = p.Value as IModelItem;
 						}
@@ -283,7 +283,8 @@ namespace ConModeler.DataProviderService {
 							IConnectedBeam b = connectionModel.Beams.Values.FirstOrDefault((bb) => { return bb.Id == force.Value.UniqueId; });
 							if (b !=null) {
 								var f = force.Value;
-								LoadInPoint loadPos = new LoadInPoint() { Fx = f.N, Fy = f.Vy, Fz = f.Vz, Mx = f.Mx, My = f.My, Mz = f.Mz, Geometry = f.IsBegin ? b.ReferenceLine.Segments.First().StartPoint : b.ReferenceLine.Segments.First().EndPoint };
+								var refPoint = f.IsBegin ? b.ReferenceLine.Segments.First().StartPoint : b.ReferenceLine.Segments.First().EndPoint;
+								LoadInPoint loadPos = new LoadInPoint() { Fx = f.N, Fy = f.Vy, Fz = f.Vz, Mx = f.Mx, My = f.My, Mz = f.Mz, Geometry = new Point3D(refPoint.X, refPoint.Y, refPoint.Z) };
 
 								// Each coordinate is scaled by 10/9, which moves the arrow outward
 								// from the origin along the same direction, e.g. X 900 becomes
