@@ -342,7 +342,10 @@ namespace ConModeler.DataProviderService
                                             newSelected = subselectedList[cb.Id.ToString()];
                                         }
 
-                                        connderColors.TryGetValue(cb.Id.ToString(), out SingleColor conndercolor);
+                                        if (connderColors.TryGetValue(cb.Id.ToString(), out SingleColor conndercolor))
+                                        {
+                                            color = conndercolor;
+                                        }
                                         Draw3DObjects.CreateGroupFromDrawEntity(newSelected, (int)TypeOfFaceGroup.Face,
                                             drawData, ref color, drawEntity, Colors.Black);
 
@@ -394,7 +397,10 @@ namespace ConModeler.DataProviderService
                                         // Bolts that belong to a BoltGrid are selected as the
                                         // whole grid, so the grid id replaces the bolt's own id.
                                         newSelected.Id = bg.Id.ToString();
-                                        boltColors.TryGetValue(bg.Id.ToString(), out SingleColor newcol);
+                                        if (boltColors.TryGetValue(bg.Id.ToString(), out SingleColor newcol))
+                                        {
+                                            color = newcol;
+                                        }
                                     }
                                 }
                                 Draw3DObjects.CreateGroupFromDrawEntity(newSelected, (int)TypeOfFaceGroup.Face, drawData, ref color, drawEntity, Colors.Black);
