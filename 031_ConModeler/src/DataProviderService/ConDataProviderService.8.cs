@@ -94,14 +94,17 @@ namespace ConModeler.DataProviderService
         /// <summary>
         /// Beam UniqueID
         /// </summary>
+        [System.Runtime.Serialization.DataMember]
         public int UniqueId { get; set; }
         /// <summary>
         /// Beam name
         /// </summary>
+        [System.Runtime.Serialization.DataMember]
         public string Name { get; set; }
         /// <summary>
         /// List of unique IDs of the plates that touch the beam
         /// </summary>
+        [System.Runtime.Serialization.DataMember]
         public System.Collections.Generic.IList<int> PlatesUids { get; set; }
     }
 }
