@@ -174,7 +174,7 @@ namespace ConModeler.DataProviderService
                                 finally
                                 {
                                     //release the pipe
-                                    solverPipe.DisconnectPipe();
+                                    solverPipe?.DisconnectPipe();
 
                                     // Removed even on failure so cancellation never targets a
                                     // process that has already been disposed.
@@ -188,6 +188,10 @@ namespace ConModeler.DataProviderService
                                         solverListLock.ExitWriteLock();
                                     }
                                 }
+                            }
+                            else
+                            {
+                                model.SolverTaskStatus.CurrentStatus = SolverTaskStatus.StatusFlags.Failed;
                             }
                         }
                     });
@@ -235,7 +239,7 @@ namespace ConModeler.DataProviderService
                     }
                     catch (Exception ex)
                     {
-                        ideaLogger.LogWarning($"RunAnalysis : can not kill solver process {p.Id}", ex);
+                        ideaLogger.LogWarning("RunAnalysis : can not kill solver process", ex);
                     }
                 }
             }
