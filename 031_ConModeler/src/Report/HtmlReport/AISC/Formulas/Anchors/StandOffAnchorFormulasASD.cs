@@ -74,15 +74,15 @@ namespace ConModeler.Report.HtmlReport.AISC.Formulas.Anchors
             // value disagree.
             if (ctx.FcrStandOffFstEq)
             {
-                // Exponential form, with the 0.685 base raised to Fy/Fe. For example, Fy/Fe = 1
-                // gives Fcr = 0.685·Fy.
-                StdFormula.AddNewExplanation(@"F_{cr} = " + S.ToStr(0.685, true) + @" ^{\frac{F_y}{F_e}} \cdot F_y =", S.ToStr(ctx.Fcr, ConverterType.ToStress), S.StressUnitStr, Explanations.Fcr, false);
+                // Exponential form, with the 0.658 base raised to Fy/Fe. For example, Fy/Fe = 1
+                // gives Fcr = 0.658·Fy.
+                StdFormula.AddNewExplanation(@"F_{cr} = " + S.ToStr(0.658, true) + @" ^{\frac{F_y}{F_e}} \cdot F_y =", S.ToStr(ctx.Fcr, ConverterType.ToStress), S.StressUnitStr, Explanations.Fcr, false);
             }
             else
             {
-                // Linear form, where Fcr is 0.877 times the value shown with F_y. For example, Fy
+                // Linear form, where Fcr is 0.877 times the value shown with F_e. For example, Fe
                 // = 36 gives about 31.6 in the same units.
-                StdFormula.AddNewExplanation(@"F_{cr} = " + S.ToStr(0.877, true) + @" \cdot F_y =", S.ToStr(ctx.Fcr, ConverterType.ToStress), S.StressUnitStr, Explanations.Fcr, false);
+                StdFormula.AddNewExplanation(@"F_{cr} = " + S.ToStr(0.877, true) + @" \cdot F_e =", S.ToStr(ctx.Fcr, ConverterType.ToStress), S.StressUnitStr, Explanations.Fcr, false);
             }
 
             // The slenderness uses an effective length of 2·l, matching L_c below. For example, l
