@@ -62,11 +62,11 @@ namespace ConModeler.Report.HtmlReport.AISC.Formulas.Anchors
 			// one already computed either way.
 			if (ctx.FcrStandOffFstEq)
 			{
-				fb.AddNewExplanation(@"F_{cr} = " + S.ToStr(0.685, true) + @" ^{\frac{F_y}{F_e}} \cdot F_y =", S.ToStr(ctx.Fcr, ConverterType.Stress), S.StressUnitStr, Explanations.Fcr);
+				fb.AddNewExplanation(@"F_{cr} = " + S.ToStr(0.658, true) + @" ^{\frac{F_y}{F_e}} \cdot F_y =", S.ToStr(ctx.Fcr, ConverterType.Stress), S.StressUnitStr, Explanations.Fcr);
 			}
 			else
 			{
-				fb.AddNewExplanation(@"F_{cr} = " + S.ToStr(0.877, true) + @" \cdot F_y =", S.ToStr(ctx.Fcr, ConverterType.Stress), S.StressUnitStr, Explanations.Fcr);
+				fb.AddNewExplanation(@"F_{cr} = " + S.ToStr(0.877, true) + @" \cdot F_e =", S.ToStr(ctx.Fcr, ConverterType.Stress), S.StressUnitStr, Explanations.Fcr);
 			}
 			fb.AddNewExplanation(@"F_e = \frac{\pi^2 \cdot E}{\left(\frac{2 \cdot l}{r}\right)^2} =", S.ToStr(ctx.Fe, ConverterType.Stress), S.StressUnitStr, Explanations.Fe);
 			// The effective length is twice the gap: l = 50 mm gives L_c = 100 mm.
@@ -160,7 +160,7 @@ namespace ConModeler.Report.HtmlReport.AISC.Formulas.Anchors
 				null, S.ToStr(1.0, true), null);
 			fb.NewPlainHtml(Explanations.Where, false, EquationPart.Header, "span");
 			fb.AddNewExplanation(@"N =", S.ToStr(ctx.BoltTensionForce, ConverterType.Force), S.ForceUnitStr, paramName1);
-			fb.AddNewExplanation(@"P_n =", S.ToStr(ctx.BoltTensionResistance, ConverterType.Force), S.ForceUnitStr, paramName2);
+			fb.AddNewExplanation(@"P_n =", S.ToStr(ctx.BoltTensionForce > 0 ? ctx.BoltTensionResistance : ctx.CompressionResistance, ConverterType.Force), S.ForceUnitStr, paramName2);
 			fb.AddNewExplanation(@"M =", S.ToStr(ctx.BoltMomentForce, ConverterType.Moment), S.MomentUnitStr, Explanations.Mf);
 			fb.AddNewExplanation(@"M_n =", S.ToStr(ctx.MomentResistance, ConverterType.Moment), S.MomentUnitStr, Explanations.Mr);
 			fb.GetExplanations();
