@@ -114,9 +114,9 @@ namespace ConModeler.Report.HtmlReport.AISC
 				// the limit cites a fixed reference that does not depend on the subcode.
 				ConnReportHelper.AppendTableLine(sb, rm.GetString("LimitDeformationCheck", model.RequiredCulture), converter.Convert(setup.LimitDeformationCheck(model.Data.MainData.CodeSetup.LibData), typeof(string), null, model.RequiredCulture), string.Empty, string.Empty);
 				ConnReportHelper.AppendTableLine(sb, rm.GetString("LimitDeformation", model.RequiredCulture), ((StraightConverter)convFactor).Convert(setup.LimitDeformation(model.Data.MainData.CodeSetup.LibData), typeof(string), null, model.RequiredCulture), sign, "CIDECT DG 1, 3 - 1.1");
-				// The reference column here holds a tooltip resource string, and it is not
+				// The reference column here holds a tooltip resource string, and it is
 				// localized with RequiredCulture.
-				ConnReportHelper.AppendTableLine(sb, rm.GetString("AnalysisGNL", model.RequiredCulture), converter.Convert(setupAISC.AnalysisGNL(model.Data.MainData.CodeSetup.LibData), typeof(string), null, model.RequiredCulture), string.Empty, rm.GetString("AnalysisGNLTT"));
+				ConnReportHelper.AppendTableLine(sb, rm.GetString("AnalysisGNL", model.RequiredCulture), converter.Convert(setupAISC.AnalysisGNL(model.Data.MainData.CodeSetup.LibData), typeof(string), null, model.RequiredCulture), string.Empty, rm.GetString("AnalysisGNLTT", model.RequiredCulture));
 			}
 		}
 	}
