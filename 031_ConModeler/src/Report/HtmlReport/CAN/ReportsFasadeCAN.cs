@@ -93,8 +93,8 @@ namespace ConModeler.Report.HtmlReport.CAN
                 ConnReportHelper.AppendTableLine(sb, resources.GetString("LimitDeformationCheck", model.RequiredCulture), converter.Convert(setup.LimitDeformationCheck(model.Data.MainData.CodeSetup.LibData), typeof(string), null, model.RequiredCulture), string.Empty, string.Empty);
                 ConnReportHelper.AppendTableLine(sb, resources.GetString("LimitDeformation", model.RequiredCulture), koef.Convert(setup.LimitDeformation(model.Data.MainData.CodeSetup.LibData), typeof(string), null, model.RequiredCulture), sign, @"CIDECT DG 1, 3 - 1.1");
                 // The analysis row's reference cell holds a localized tooltip text rather than a
-                // code clause, and it is looked up without the report culture.
-                ConnReportHelper.AppendTableLine(sb, resources.GetString("AnalysisGNL", model.RequiredCulture), converter.Convert(setupCAN.AnalysisGNL(model.Data.MainData.CodeSetup.LibData), typeof(string), null, model.RequiredCulture), string.Empty, resources.GetString("AnalysisGNLTT"));
+                // code clause, and it is looked up in the report culture.
+                ConnReportHelper.AppendTableLine(sb, resources.GetString("AnalysisGNL", model.RequiredCulture), converter.Convert(setupCAN.AnalysisGNL(model.Data.MainData.CodeSetup.LibData), typeof(string), null, model.RequiredCulture), string.Empty, resources.GetString("AnalysisGNLTT", model.RequiredCulture));
             }
         }
     }
