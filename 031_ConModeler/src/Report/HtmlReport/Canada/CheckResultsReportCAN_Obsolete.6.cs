@@ -36,7 +36,7 @@ namespace ConModeler.Report.HtmlReport.Canada
             {
                 return;
             }
-            // Keeps only the first row for each pair of load case and plate, so each pair appears
+            // Keeps only the first row for each bolt assembly, so each assembly appears
             // once in the design-data table.
             List<BoltCheckResData> data = new List<BoltCheckResData>();
             foreach (BoltCheckResData row in boltResults)
@@ -47,7 +47,7 @@ namespace ConModeler.Report.HtmlReport.Canada
                 {
                     data.Add(row);
                 }
-                else if (!data.Any((BoltCheckResData bolt) => bolt.LoadCase == row.LoadCase && bolt.PlateId == row.PlateId))
+                else if (!data.Any((BoltCheckResData bolt) => bolt.BoltAssemblyName == row.BoltAssemblyName))
                 {
                     data.Add(row);
                 }
@@ -70,7 +70,7 @@ namespace ConModeler.Report.HtmlReport.Canada
             // The result is discarded. The detailing flag is read again where the column and its
             // cells are added.
             model.Editor.GetDetailing();
-            // The grade column is shown only when more than one load-case/plate pair remains after
+            // The grade column is shown only when more than one bolt assembly remains after
             // de-duplication.
             bool showBoltAssemblyNameColumn = data.Count > 1;
             // The header columns must be added in the same order and under the same conditions as
@@ -194,10 +194,14 @@ namespace ConModeler.Report.HtmlReport.Canada
                         rowListFirstTmp.Add(new Tuple<string, string>((string)specChConv.Convert(row.LoadCase, typeof(string), null, model.RequiredCulture), string.Empty));
                         rowListFirstTmp.Add(new Tuple<string, string>((string)forceConverter.Convert(row.BoltTensionForce, typeof(string), null, model.RequiredCulture), "class=\"right\" "));   //f
                         // Only the first shear force of the list is reported, and the cell is
-                        // added only when the list is non-null and non-empty.
+                        // left empty when the list is null or empty.
                         if (shearAvaible && row.BoltShearForces != null && row.BoltShearForces.Any())
                         {
                             rowListFirstTmp.Add(new Tuple<string, string>((string)forceConverter.Convert(row.BoltShearForces.FirstOrDefault(), typeof(string), null, model.RequiredCulture), "class=\"right\" "));   //f
+                        }
+                        else if (shearAvaible)
+                        {
+                            rowListFirstTmp.Add(new Tuple<string, string>(string.Empty, "class=\"right\" "));
                         }
 
                         // cbr
@@ -247,6 +251,10 @@ namespace ConModeler.Report.HtmlReport.Canada
                         if (shearAvaible && row.BoltShearForces != null && row.BoltShearForces.Any())
                         {
                             rowListNextTmp.Add(new Tuple<string, string>((string)forceConverter.Convert(row.BoltShearForces.FirstOrDefault(), typeof(string), null, model.RequiredCulture), "class=\"right\" "));   //f
+                        }
+                        else if (shearAvaible)
+                        {
+                            rowListNextTmp.Add(new Tuple<string, string>(string.Empty, "class=\"right\" "));
                         }
 
                         // cbr
@@ -305,6 +313,10 @@ namespace ConModeler.Report.HtmlReport.Canada
                 {
                     rowList.Add(forceConverter.Convert(row.BoltShearForces.FirstOrDefault(), typeof(string), null, model.RequiredCulture));   //f
                 }
+                else if (shearAvaible)
+                {
+                    rowList.Add(string.Empty);
+                }
 
                 // cbr
                 if (isDataBp && AnchorageTypeFactory.ApplyTensionConeBreakoutCheck(model.Editor.ConnectionAnalysisSetup.ConeBreakoutCheckType))
@@ -343,8 +355,8 @@ namespace ConModeler.Report.HtmlReport.Canada
             string chapterHeaderIdDesignData = "ResTable_BoltsDesign_" + Guid.NewGuid();
             string chapterHeaderTextDesignData = resManager.GetString("DesignData", model.RequiredCulture);
             sb.Append(ProtocolHelpersCs.WriteChapterHeader(4, chapterHeaderTextDesignData, chapterHeaderIdDesignData, false, false, model.RequiredCulture));
-            // The design data uses the de-duplicated list, so it shows one row per load-case/plate
-            // pair. It does not show every anchor.
+            // The design data uses the de-duplicated list, so it shows one row per bolt
+            // assembly. It does not show every anchor.
             string html1 = ProtocolHelpersCs.WriteSimpleTable(new SimpleTable(data, GetAnchorDesignTableColDef(model.RequiredCulture, model)) { UseAlternatingRowBackground = true }, model.RequiredCulture).ToHtmlString();
             sb.Append(html1);
 
