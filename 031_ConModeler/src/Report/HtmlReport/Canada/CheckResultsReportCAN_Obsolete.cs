@@ -240,8 +240,12 @@ namespace ConModeler.Report.HtmlReport.Canada
 									(string)forceConv.Convert(bolt.BoltTensionForce, typeof(string), null, model.RequiredCulture),
 									"class=\"right\" ")
 							};
-							// The shear cell is added only when shear forces exist, and only the
-							// first value is shown.
+							// The shear cell stays empty when there are no shear forces, and only
+							// the first value is shown.
+							if (bolt.BoltShearForces == null || !bolt.BoltShearForces.Any())
+							{
+								rData.Add(new Tuple<string, string>(string.Empty, "class=\"right\" "));
+							}
 							if (bolt.BoltShearForces != null && bolt.BoltShearForces.Any())
 							{
 								rData.Add(new Tuple<string, string>(
@@ -315,6 +319,10 @@ namespace ConModeler.Report.HtmlReport.Canada
 									(string)forceConv.Convert(bolt.BoltTensionForce, typeof(string), null, model.RequiredCulture),
 									"class=\"right\" ")
 							};
+							if (bolt.BoltShearForces == null || !bolt.BoltShearForces.Any())
+							{
+								rData.Add(new Tuple<string, string>(string.Empty, "class=\"right\" "));
+							}
 							if (bolt.BoltShearForces != null && bolt.BoltShearForces.Any())
 							{
 								rData.Add(new Tuple<string, string>(
@@ -460,11 +468,11 @@ namespace ConModeler.Report.HtmlReport.Canada
 				}
 
 				// With Extreme, only the single extreme anchor-compression result gets formulas.
-				// With All, every entry of BoltResultsPre is used.
+				// With All, every entry of the given anchor-compression results is used.
 				if (model.Setup.Formulas == ReportSetupData.eFormulas.Extreme ||
 					model.Setup.Formulas == ReportSetupData.eFormulas.All)
 				{
-					IList<BoltCheckResData> formulaResults = model.BoltResultsPre;
+					IList<BoltCheckResData> formulaResults = boltList;
 
 					if (model.Setup.Formulas == ReportSetupData.eFormulas.Extreme)
 					{
