@@ -59,11 +59,16 @@ namespace ConModeler.Report.HtmlReport
 		{
 			StringBuilder strBuilder = new StringBuilder();
 
-			// subscript==null
-			if (Subscript == null)
+			// subscript==null, superscript==null
+			if (Subscript == null && Superscript == null)
 			{
 				// vklada tam symbol
 				strBuilder.Append(Symbol ?? "");
+			}
+			// subscript==null
+			else if (Subscript == null)
+			{
+				strBuilder.Append(String.Format("{0}", ProtocolHelpersCs.WriteSuperscriptValue(Symbol ?? "", Superscript)));
 			}
 			// superscript==null
 			else if (Superscript == null)
