@@ -40,9 +40,13 @@ namespace ConModeler.Report.HtmlReport.Common.CostEstimationReport
                 return new List<CostEstimationReportItemHoleDrilling>();
             }
 
-            // The total still can be zero when bolts exist but are all zero cost; the share below
-            // then becomes infinite or NaN.
+            // The total still can be zero when bolts exist but are all zero cost; an empty table is
+            // returned then as well.
             double boltAssemblyCost = boltCost.Sum(c => c.Cost);
+            if (boltAssemblyCost == 0)
+            {
+                return new List<CostEstimationReportItemHoleDrilling>();
+            }
 
             // The assembly cost is turned into text here because it is shown in the name column,
             // which only passes strings through its converter.
