@@ -316,9 +316,9 @@ namespace ConModeler.Report.HtmlReport
               ConnReportHelper.AppendTableLine(sb, ProtocolHelpers.WriteSubscriptValue("σ", "Ed"), rm.GetString("MaxStress", model.RequiredCulture));
               ConnReportHelper.AppendTableLine(sb, GetYieldStrengthShortCut(model.GetCodeType()), rm.GetString("Fy", model.RequiredCulture));
             }
-            // No ε lim line for Seismic_CNS and Five_TS, matching the skipped design data table
-            // that holds that column.
-            if (!model.GetCodeType().Equals(CodeType.Seismic_CNS))
+            // No ε lim line for Seismic_CNS, Five_TS and Seismic_BSD, matching the skipped design
+            // data table that holds that column.
+            if (!model.GetCodeType().Equals(CodeType.Seismic_CNS) && !model.GetCodeType().Equals(CodeType.Seismic_BSD))
             {
               if (!model.GetCodeType().Equals(CodeType.Five_TS))
               {  
@@ -372,7 +372,8 @@ namespace ConModeler.Report.HtmlReport
             {
               if (!explanationTable.Contains(ExplanationTableItem.Sigma))
               {
-                explanationTable.Add(ExplanationTableItem.SigmaPlate);
+                if (!explanationTable.Contains(ExplanationTableItem.SigmaPlate))
+                  explanationTable.Add(ExplanationTableItem.SigmaPlate);
               }
               else if (!explanationTable.Contains(ExplanationTableItem.SigmaEd))
               {
@@ -398,7 +399,7 @@ namespace ConModeler.Report.HtmlReport
               explanationTable.Add(ExplanationTableItem.Fy);
             }
 
-            if (!explanationTable.Contains(ExplanationTableItem.SigmaLim))
+            if (!explanationTable.Contains(ExplanationTableItem.SigmaLim) && model.GetCodeType() != CodeType.Seismic_CNS && model.GetCodeType() != CodeType.Five_TS && model.GetCodeType() != CodeType.Seismic_BSD)
             {
               explanationTable.Add(ExplanationTableItem.SigmaLim);
             }
