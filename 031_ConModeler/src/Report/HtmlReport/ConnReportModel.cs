@@ -64,6 +64,8 @@ namespace ConModeler.Report.HtmlReport
             conns.Sort();
             int nConn = conns.Count;
             int i = 0;
+            try
+            {
             for (int n = 0; n < nConn; n++)
             {
                 var conn = Data.MainData.Connections[conns[n]];
@@ -113,11 +115,15 @@ namespace ConModeler.Report.HtmlReport
                     }
                 }
             }
+            }
+            finally
+            {
             // When no connection was active on entry, the editor is left on the last connection
             // processed.
             if (id != Guid.Empty)
             {
                 SetActualConnItem(id, Data.MainData);
+            }
             }
 
             return briefReportTableRow;
