@@ -35,7 +35,7 @@ namespace ConModeler.Report.HtmlReport
 			repTabMan.RegCol(new ColValHead("σ", "wf, max", scSign, "MaximumNormalStress", ExplanationTableItem.SigWEd), new ColValue("MaxEquivalentStress", sc, true), false);
 			repTabMan.RegCol(new ColValHead("τ", "wf", scSign, "TauxCorresponding", ExplanationTableItem.Taux), new ColValue("Taux", sc, true), false);
 			repTabMan.RegCol(new ColValHead("τ", "wf, max", scSign, "TauxMaximum", ExplanationTableItem.Taux), new ColValue("Tauxwf", sc, true), false);
-			repTabMan.RegCol(new ColValHead("σ", "wf", scSign, "MaximumShearStress", ExplanationTableItem.SigWEd), new ColValue("Sigmawf", sc, true), false);
+			repTabMan.RegCol(new ColValHead("σ", "wf", scSign, "MaximumNormalStress", ExplanationTableItem.SigWEd), new ColValue("Sigmawf", sc, true), false);
 			repTabMan.RegCol(new ColNameHead("ElasticCaption"), new ColValue("LimitCheckStatus", owc), false);
 		}
 
