@@ -553,7 +553,7 @@ namespace ConModeler.Report.HtmlReport.SNIP
 			string wplInfo = Explanations.Wel + FormulasBlock.UlWrapper(wpl + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(dsExp)));
 
 			formulasBlock.AddNewExplanation("W_n =", ToStr(ctx.Wpl, GALVENO.Unit.Convertors.SectionModulusInMM3), Length3UnitStr, wplInfo, true);
-			string rba = FormulasBlock.GetNewFormula("R_{ba} = " + ToStr(0.8, true) + "\\cdot R_{bun}", Explanations.Where.ToLower());
+			string rba = FormulasBlock.GetNewFormula("R_{ba} = " + ToStr(0.8, true) + "\\cdot R_{byn}", Explanations.Where.ToLower());
 			string rbyn = FormulasBlock.GetNewExplanation("R_{byn} =", ToStr(ctx.ConnectorFy, GALVENO.Unit.Convertors.YieldStrengthInMpa), StressUnitStr, Explanations.Rbyn_SNIP);
 
 			string rbaInfo = Explanations.Rba_SNIP + FormulasBlock.UlWrapper(rba + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(rbyn)));
@@ -617,9 +617,9 @@ namespace ConModeler.Report.HtmlReport.SNIP
 
 		public override string GetTensionShearConcreteInteractionFormula()
 		{
-			// The relation is chosen from InteractionTensionShear, but
-			// InteractionTensionShearConcrete is the value printed.
-			string sign = ctx.InteractionTensionShear <= 1 ? FormulasBlock.GetHTMLRel("<=") : FormulasBlock.GetHTMLRel(">");
+			// The relation is chosen from InteractionTensionShearConcrete, and that same value is
+			// printed as the result.
+			string sign = ctx.InteractionTensionShearConcrete <= 1 ? FormulasBlock.GetHTMLRel("<=") : FormulasBlock.GetHTMLRel(">");
 
 			FormulasBlock formulasBlock = new FormulasBlock();
 			formulasBlock.NewHeader(Explanations.InteractionTensShearCrt, CodeReferences.SNIP.Anchor_InteractionConcrete);
