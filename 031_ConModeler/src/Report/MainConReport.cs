@@ -283,12 +283,13 @@ public class MainConReport : WsReport<ConReportData>
                 continue;
             }
 
-            // Copies the user's report range onto the setup returned by CreateBOMReportSetup. A
-            // fresh call is made again below when the item model is built.
-            ReportSetupData.CreateBOMReportSetup().ReportRange = data.MainData.ReportSetup.ReportRange;
+            // Copies the user's report range onto the setup returned by CreateBOMReportSetup. The
+            // same setup is used below when the item model is built.
+            var bomReportSetup = ReportSetupData.CreateBOMReportSetup();
+            bomReportSetup.ReportRange = data.MainData.ReportSetup.ReportRange;
 
             ConnReportHelper.AppendParagraphAnchor(outHtml, $"RP_ProjectItem_{conn.Id.ToString()}");
-            var connItemReportData = new ConnItemReportModel(conItem, ReportSetupData.CreateBOMReportSetup(), outputDir, true);
+            var connItemReportData = new ConnItemReportModel(conItem, bomReportSetup, outputDir, true);
             // A random suffix keeps the div id unique when several chapters share the page.
             string divId = "ChapterHeader" + Guid.NewGuid().ToString();
 
