@@ -774,7 +774,7 @@ namespace SyneLin.Connections.Tools
                             if (plate != null)
                             {
                                 var iomCuttingPlate = iom.Plates.Find(x =>
-                                    x.OriginalModelId == (plate.OriginalModelId ?? plate.UniqueId.ToString()));
+                                    x.OriginalModelId == (string.IsNullOrWhiteSpace(plate.OriginalModelId) ? this.GetPlateIdentificator(plate) : plate.OriginalModelId));
                                 if (iomCuttingPlate != null && iomBeam != null)
                                 {
 
@@ -857,7 +857,7 @@ namespace SyneLin.Connections.Tools
                             }
                             else
                             {
-                                weld.ConnectedPartIds.Add(plate.UniqueId.ToString());
+                                weld.ConnectedPartIds.Add(this.GetPlateIdentificator(plate));
                             }
                         }
                     }
@@ -1391,10 +1391,9 @@ namespace SyneLin.Connections.Tools
                         }
                     }
                 }
-                // The same resultMembers instance is added once for every load case. It is also
-                // filled by every load case.
-                openModelContainer.OpenModelResult.ResultOnMembers.Add(resultMembers);
             }
+            // The single resultMembers instance is filled by every load case and added once.
+            openModelContainer.OpenModelResult.ResultOnMembers.Add(resultMembers);
 
 
         }
