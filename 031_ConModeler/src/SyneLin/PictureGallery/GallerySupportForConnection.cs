@@ -586,8 +586,12 @@ namespace SyneLin.PictureGallery
 							SizeF stringSize = g.MeasureString("IDEA TorneRa EDUCATIONAL VERSION", font);
 							// Alpha 50 out of 255 makes the light grey text mostly transparent
 							// over the model.
-							g.DrawString(watermark, font, new SolidBrush(Color.FromArgb(50, 234, 234, 234)), -stringSize.Width, -stringSize.Height);
+							SolidBrush brush = new SolidBrush(Color.FromArgb(50, 234, 234, 234));
+							g.DrawString(watermark, font, brush, -stringSize.Width, -stringSize.Height);
 							g.Flush();
+							brush.Dispose();
+							font.Dispose();
+							g.Dispose();
 						}
 
 						image.Save(pictureStream, ImageFormat.Png);
@@ -707,10 +711,14 @@ namespace SyneLin.PictureGallery
 				snapItem.Setup.Add(new SetupItem() { Key = "Viewport.WatermarkText", Value = viewport.WatermarkText, ValueType = typeof(string).ToString() });
 
 				// save png
-				CreatePicture(tempPictureFileName, snapItem, null);
+				if (!CreatePicture(tempPictureFileName, snapItem, null))
+				{
+					snapItem = null;
+				}
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				ideaLogger.LogError("CreateSnapshot dir:" + templateDirTemp, ex);
 				snapItem = null;
 			}
 
