@@ -290,12 +290,17 @@ namespace SyneLin.PictureGallery
                 templ.Setup.Add(new SetupItem() { Key = "Fingerprint", Value = CreateFingerprint(checkSetup), ValueType = typeof(string).ToString() });
 
                 //create picture and save to file
-                this.CreatePicture(pictPathTemp, templ);
+                if (!this.CreatePicture(pictPathTemp, templ))
+                {
+                    File.Delete(pictPathTemp);
+                    return null;
+                }
 
                 return templ;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                ideaLogger.LogError("CreateSnapshot dir:" + templateDirTemp, ex);
             }
             return null;
         }
