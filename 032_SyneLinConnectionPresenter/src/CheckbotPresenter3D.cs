@@ -69,7 +69,8 @@ namespace SyneLin.ConnectionPresenter
                         }
 
                         //!!! Order is important, and presenters check if it is GroupElement as a first item. Don't change.
-                        drawEntity.DataElement = new List<IModelItem> { dataElement, drawEntity.DataElement as IModelItem };
+                        var leafElement = drawEntity.DataElement is List<IModelItem> innerList ? innerList[innerList.Count - 1] : drawEntity.DataElement as IModelItem;
+                        drawEntity.DataElement = new List<IModelItem> { dataElement, leafElement };
                         drawEntities.Add(drawEntity);
                     }
                 }
