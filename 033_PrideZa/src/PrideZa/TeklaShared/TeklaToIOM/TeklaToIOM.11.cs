@@ -137,6 +137,7 @@ namespace PrideZa.TeklaShared.TeklaToIOM
 			if (pParam_first.Property == ParameterKey02)
 			{
 				heightL = pParam_first.Value * 0.001; // mm to m
+				heightL = heightL - flangeThickness * 2;
 			}
 			else
 			{
@@ -149,9 +150,9 @@ namespace PrideZa.TeklaShared.TeklaToIOM
 			}
 			else
 			{
-				// Only height taken from the second entry is reduced by both flanges, so 400 mm
-				// with 15 mm flanges gives 0.37 m. Height taken from the first entry stays at its
-				// full value.
+				// Height taken from the second entry is reduced by both flanges, so 400 mm
+				// with 15 mm flanges gives 0.37 m. Height taken from the first entry is reduced
+				// the same way.
 				heightL = pParam_second.Value * 0.001; // mm to m
 				heightL = heightL - flangeThickness * 2;
 			}
