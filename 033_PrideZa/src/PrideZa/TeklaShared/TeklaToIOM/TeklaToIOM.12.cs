@@ -151,7 +151,7 @@ namespace PrideZa.TeklaShared.TeklaToIOM
 
             foreach (var point in openModel.Point3D)
             {
-                var teklaPoint = new Geom.Point(point.X, point.Y, point.Z);
+                var teklaPoint = new Geom.Point(point.X * 1000, point.Y * 1000, point.Z * 1000);
                 connectionDescriptor = factory.CreateNodeConnectionDescriptor(teklaPoint, teklaSelection.MainBeams, teklaSelection.AllObjects);
 
                 ConnectionPoint connectionPoint = new ConnectionPoint();
