@@ -273,11 +273,11 @@ namespace PrideZa.TeklaShared.TeklaToIOM
                 return cachedCrossSection;
             }
 
-            // When a matching section is already in the model, the first one with that profile
-            // name is reused and cached instead of a new one being added.
+            // When a matching section is already in the model, the first matching one is reused
+            // and cached instead of a new one being added.
             if (filter.OpenModel.CrossSections.Exists(new Predicate<CrossSection>(filter.MatchesProfile)))
             {
-                var crossSection = filter.OpenModel.CrossSections.Find(new Predicate<CrossSection>(filter.MatchesProfileNameOnly));
+                var crossSection = filter.OpenModel.CrossSections.Find(new Predicate<CrossSection>(filter.MatchesProfile));
                 crossSectionCache.Add(key, crossSection);
                 return crossSection;
             }
