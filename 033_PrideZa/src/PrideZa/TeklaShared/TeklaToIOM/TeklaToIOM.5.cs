@@ -58,7 +58,7 @@ namespace PrideZa.TeklaShared.TeklaToIOM
             double fyTf = 0;
             double fu = 0;
             double fuTf = 0;
-            double density = 0;
+            double density = 7850;
             // This name is the catalogue key and also becomes the steel name.
             string materialId = mat.MaterialString;
             MaterialItem materialItem = new MaterialItem();
@@ -68,10 +68,10 @@ namespace PrideZa.TeklaShared.TeklaToIOM
             switch (CountryCode)
             {
                 case CountryCode.ECEN:
-                    fy = 360e6;
-                    fyTf = 235e6;
-                    fu = 340e6;
-                    fuTf = 215e6;
+                    fy = 235e6;
+                    fyTf = 215e6;
+                    fu = 360e6;
+                    fuTf = 340e6;
                     density = 7850;
                     steel = new MatSteelEc2();
                     (steel as MatSteelEc2).Fy = fy;
