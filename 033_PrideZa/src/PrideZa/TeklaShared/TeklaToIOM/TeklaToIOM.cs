@@ -24,7 +24,8 @@ namespace PrideZa.TeklaShared.TeklaToIOM
     public partial class TeklaToIOM
     {
         /// <summary>
-        /// Returns null when the beam or bar is null. Otherwise it returns a list that stays empty
+        /// Returns null when the beam or bar is null, or when the bar is not one of the beam's
+        /// assembly bars. Otherwise it returns a list that stays empty
         /// unless a bar geometry is classified. Each tuple carries the direction code from
         /// ClassifyRebarGeometry: 2 for top, 3 for bottom.
         /// </summary>
@@ -35,7 +36,7 @@ namespace PrideZa.TeklaShared.TeklaToIOM
             if (teklaReinf == null)
                 return null;
             var result = new List<Tuple<Beam, RebarGeneral, byte>>();
-            if (ContainsReinforcement(teklaReinf, teklaBeam))
+            if (!ContainsReinforcement(teklaReinf, teklaBeam))
                 return null;
 
             List<IVertexesTriangleMesh> teklaTrinagleMesh = GetBeamTriangleMeshes(teklaBeam);
