@@ -81,13 +81,16 @@ namespace PrideZa.TeklaStructure
             // Get parent process
             string query = $"SELECT ParentProcessId FROM Win32_Process WHERE ProcessId = {parentID}";
             ManagementObjectSearcher searcher = new ManagementObjectSearcher(query);
-            var processEnum = searcher.Get().GetEnumerator();
-            searcher.Dispose();
-            bool ok = processEnum.MoveNext();
+            using (var results = searcher.Get())
+            using (var processEnum = results.GetEnumerator())
+            {
+                searcher.Dispose();
+                bool ok = processEnum.MoveNext();
 
-            // WMI returns ParentProcessId as a boxed uint, so it must be unboxed as uint before
-            // the int conversion. A direct int cast would throw.
-            return Process.GetProcessById((int)(uint)processEnum.Current.GetPropertyValue("ParentProcessId"));
+                // WMI returns ParentProcessId as a boxed uint, so it must be unboxed as uint before
+                // the int conversion. A direct int cast would throw.
+                return Process.GetProcessById((int)(uint)processEnum.Current.GetPropertyValue("ParentProcessId"));
+            }
         }
         ///<inheritdoc />
         public override void ActivateInBIM(List<BIMItemId> items)
@@ -418,8 +421,9 @@ namespace PrideZa.TeklaStructure
                         break;
                 }
 
-                // Conversion runs once on the whole model, after every selection has been added.
-                if (!skipConversion)
+                // Conversion runs once on the whole model, after every selection has been added. A
+                // single member is already converted by GetOpenModelMember.
+                if (!skipConversion && requestedType != RequestedItemsType.SingleMember)
                 {
                     openModel = new ConverseFactory(openModel, GetConversionTable(countryCode), GetPersistentConversions(countryCode)).Convert();
                 }
