@@ -29,15 +29,15 @@ namespace SyneLin.TeklaCBFEM
             {
                 String[] resources = Assembly.GetExecutingAssembly().GetManifestResourceNames();
 
-                var pattern = @"PrideZa.TeklaTWO2025\.[a-zA-Z]{2}(-[a-zA-Z]{2})?\.resources\.dll$";
-                // Resource names are joined into one string without separators before matching.
-                MatchCollection languages = Regex.Matches(string.Concat(resources), pattern, RegexOptions.Singleline);
+                var pattern = @"PrideZa.TeklaTWO2025\.([a-zA-Z]{2}(-[a-zA-Z]{2})?)\.resources\.dll$";
+                // Resource names are joined into one string, one name per line, before matching.
+                MatchCollection languages = Regex.Matches(string.Join("\n", resources), pattern, RegexOptions.Multiline);
 
                 if (languages.Count > 0)
                 {
-                    if (languages[0].Captures.Count > 1)
+                    if (languages[0].Groups.Count > 1)
                     {
-                        l = languages[0].Captures[1].Value;
+                        l = languages[0].Groups[1].Value;
                         // Process-scoped, so code running later in this process can read it.
                         Environment.SetEnvironmentVariable("TEKLA_PLUGIN_LANGUAGE", l);
                     }
@@ -73,6 +73,7 @@ namespace SyneLin.TeklaCBFEM
             delegate (object s, UnhandledExceptionEventArgs ex)
             {
                 _logger.Error("Unhandled exception", ex.ExceptionObject as Exception);
+                LogShutdownAndDispose(ErrorMessageHelper.UnhandledExceptionExitCode);
                 Environment.Exit(ErrorMessageHelper.UnhandledExceptionExitCode);
                 this.Shutdown(ErrorMessageHelper.UnhandledExceptionExitCode);
             });
@@ -85,9 +86,17 @@ namespace SyneLin.TeklaCBFEM
                 // Marking it handled stops WPF from passing it on, so the error is logged once
                 // here rather than again by the AppDomain handler.
                 ex.Handled = true;
+                LogShutdownAndDispose(ErrorMessageHelper.UnhandledExceptionExitCode);
                 Environment.Exit(ErrorMessageHelper.UnhandledExceptionExitCode);
                 this.Shutdown(ErrorMessageHelper.UnhandledExceptionExitCode);
             });
+        }
+
+        private void LogShutdownAndDispose(int exitCode)
+        {
+            _logger.Info(BrowserEventLogger.PluginShutdown(exitCode));
+            idisposable?.Dispose();
+            idisposable = null;
         }
 
         protected override void OnExit(ExitEventArgs e)
