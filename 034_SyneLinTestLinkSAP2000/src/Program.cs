@@ -269,7 +269,9 @@ namespace SyneLin.TestLinkSAP2000
             // Blocks until the process ends and returns its exit code. Start throws if the command
             // file cannot be run.
             exeProcess.WaitForExit();
-            return exeProcess.ExitCode;
+            int exitCode = exeProcess.ExitCode;
+            exeProcess.Dispose();
+            return exitCode;
         }
 
 
