@@ -28,7 +28,7 @@ namespace StructuralModelTools
             {
                 var max = connectionPoint.ConMemberIntersections.Max(m => { 
                     var ie = ((m.Member?.Model as IDesignMember)?.OfType<IMember1D>()?.SelectMany(mm => mm?.Elements1D));
-                    return ie.Select(e => e?.CrossSection).Where(c => c!=null).MaxOrDefault(c => { var cr = c.BBox(); return Math.Max(cr.Height, cr.Width); });
+                    return ie == null ? 0d : ie.Select(e => e?.CrossSection).Where(c => c!=null).MaxOrDefault(c => { var cr = c.BBox(); return Math.Max(cr.Height, cr.Width); });
                 });
                 // Half the largest dimension times the multiplicator of 2 gives a radius equal to
                 // that dimension, e.g. 0.30 gives 0.30. Sizes of 0.01 or less keep the default
