@@ -57,7 +57,7 @@ namespace StructuralModelTools
 			{
 				// Source and exported connections are matched by the same Id.
 				var cpFrom = fromConnectionPointsContainer.Values.Where(c => c.Id == conIOM.Id).FirstOrDefault();
-				if (cpFrom.GetConnectedMembers().Count() == conIOM.GetConnectedMembers().Count())
+				if (cpFrom != null && cpFrom.GetConnectedMembers().Count() == conIOM.GetConnectedMembers().Count())
 				{
 					var cp = iTo.GetSMIFactory().CreateConnectionPoint(conIOM.Id);
 					var pointTo = toPoints.Where(p => p.Key == conIOM.GetPoint().Id).FirstOrDefault();
