@@ -12,6 +12,6 @@ namespace SyneLin.OpenModel
 
 		public bool AutomaticEnvelopeSetting { get; set; }
 
-		public GALVENO.Services.Setup.NationalAnnexCode NationalAnnexCode { get; set; }
+		public Concrete.NationalAnnexCode NationalAnnexCode { get; set; }
 	}
 }

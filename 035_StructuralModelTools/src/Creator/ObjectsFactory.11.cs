@@ -36,7 +36,7 @@ namespace StructuralModelTools.Creator
             var smDesignMethodEc = new CI.ProjectData.ProjectDataEc();
             smDesignMethodEc.ActionsSetting = GetActionsSetting(omDesignMethodEc.ActionSettingEc);
             smDesignMethodEc.AutomaticEnvelopeSetting = omDesignMethodEc.AutomaticEnvelopeSetting;
-            smDesignMethodEc.NationalAnnexCode = omDesignMethodEc.NationalAnnexCode;
+            smDesignMethodEc.NationalAnnexCode = GetAnnexCode(omDesignMethodEc.NationalAnnexCode);
             smProjectData.DesignMethod = smDesignMethodEc;
 
           }
