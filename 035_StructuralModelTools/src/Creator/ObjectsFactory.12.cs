@@ -82,10 +82,10 @@ namespace StructuralModelTools.Creator
                 for (int i = 1; i < diagram.Count(); i++)
                 {
                     double diffX = diagram.GetPoint(i).X - diagram.GetPoint(i - 1).X;
-                    // X running backwards clears the slope flag, not the step flag. The
+                    // X running backwards clears the step flag. The
                     // else-branch below only sees non-negative gaps.
                     if (MathTools.IsLesser(diffX, 0, 1e-10))
-                        bNoZeroSlope = false;
+                        bNoStepDown = false;
                     else if (bNoStepDown)
                     {
                         // A forward X gap under 1e-8, including zero, counts as a step that is not
