@@ -174,9 +174,9 @@ namespace StructuralModelTools.Creator
                 relativeValue = point.RelativeValue;
                 value = point.Offset;
 
-                if (point.RelativeDistanceFromInsertionPoint)
+                if (point.RelativeValue)
                 {
-                  if (point.RelativeValue)
+                  if (point.RelativeDistanceFromInsertionPoint)
                   {
                     // The offset is a fraction of the referenced segment and is turned into a
                     // fraction of the whole polyline. Example: segments of 2, 3 and 5 with offset
@@ -192,7 +192,7 @@ namespace StructuralModelTools.Creator
                 }
                 else
                 {
-                  if (point.RelativeValue)
+                  if (point.RelativeDistanceFromInsertionPoint)
                   {
                     // An absolute offset is shifted by the length of the segments that come before
                     // it.
