@@ -106,7 +106,14 @@ namespace StructuralModelTools.Creator
             if (Canyon.Invoke(ParameterIdFactory.FromId(44971), open, ref mprlRef))
             {
                 mprlRef = ReferenceNameResolver.Invoke(openModel, open, mprlRef);
-                crossSection = ValueHolder066.Invoke(store, cssFactory, mprlRef, orMat);
+                if (mprlRef != null)
+                {
+                    crossSection = ValueHolder066.Invoke(store, cssFactory, mprlRef, orMat);
+                }
+                else
+                {
+                    crossSection = ValueHolder066.Invoke(store, cssFactory, ParameterIdFactory.FromId(44992), orMat);
+                }
             }
             else
             {
@@ -1327,6 +1334,7 @@ namespace StructuralModelTools.Creator
               bool mirrored = BooleanReader.Invoke(ParameterIdFactory.FromId(45139), open, messages);
 
               crossSection = ChannelSectionFactory.Execute(cssFactory, d1, d2, d3, d4, d5, mirrored, orMat, Sentinel34.Execute(open));
+              StaticHolder048.Execute(crossSection, Wharf.Execute(open));
             }
             break;
 
