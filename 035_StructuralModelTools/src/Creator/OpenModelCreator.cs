@@ -325,7 +325,7 @@ namespace StructuralModelTools.Creator
 							}
 							else if (pinfoIOM.PropertyType.IsValueType)
 							{
-								if (!Equals(pinfoIOM.PropertyType, pForSM.ToString()))
+								if (!Equals(pinfoIOM.PropertyType, pForSM.GetType()))
 								{
 									ideaLogger.Info(string.Format("Enum: different item:{0}, {1}, and structural model type:{2}", pForSM.ToString(), pinfoIOM.PropertyType.Name, pForIOM.ToString()));
 									pForSM = pForIOM;
