@@ -165,7 +165,7 @@ namespace StructuralModelTools.Creator
                 var parameter = ooObj1.GetParameters();
                 var localObj1 = Parameter.CreateParameterDouble();
                 localObj1.SetGuid(Parameter.CrossSectionParameterTypeGuid.HelCssParamTcrIHaChaGuid);
-                localObj1.SetValue(smObj2.Tw);
+                localObj1.SetValue(smObj2.Tcr);
                 parameter.Add(localObj1);
             }
             #endregion
