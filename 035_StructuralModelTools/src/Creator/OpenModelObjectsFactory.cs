@@ -225,7 +225,7 @@ namespace StructuralModelTools.Creator
                 newStirrups.Path2D = polys2D;
                 newStirrups.Diameter = stirrups.Diameter;
                 newStirrups.CrossSectionComponent = new SyneLin.OpenModel.ReferenceElement(creator.CreateSMObjectById(stirrups.SteelGradeIdRef, refMap, false) as OpenElementId);
-                newStirrups.Area = stirrups.Count * stirrups.Diameter;
+                newStirrups.Area = Math.PI * stirrups.Diameter * stirrups.Diameter / 4.0;
                 newStirrups.DiameterOfMandrel = stirrups.DiameterOfMandrel;
                 newStirrups.Step = stirrups.Step;
                 newStirrups.Count = stirrups.Count;
