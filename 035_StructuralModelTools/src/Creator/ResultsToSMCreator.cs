@@ -414,12 +414,15 @@ namespace StructuralModelTools.Creator
                                     resultsProvider1DInternalForcesForIOM.ResultsProvider.GetSettings().GetSetting().Loading.SetLoadCase(loadCase);
                                     resultsProvider1DInternalForcesForIOM.GetResultsVal(item, i, ref combiDescription, out Member1DInternalForces calculateVal);
 
-                                    internalForceVectorBeam.N = (float)calculateVal.N;
-                                    internalForceVectorBeam.Qy = (float)calculateVal.Qy;
-                                    internalForceVectorBeam.Qz = (float)calculateVal.Qz;
-                                    internalForceVectorBeam.Mx = (float)calculateVal.Mx;
-                                    internalForceVectorBeam.My = (float)calculateVal.My;
-                                    internalForceVectorBeam.Mz = (float)calculateVal.Mz;
+                                    if (calculateVal != null)
+                                    {
+                                        internalForceVectorBeam.N = (float)calculateVal.N;
+                                        internalForceVectorBeam.Qy = (float)calculateVal.Qy;
+                                        internalForceVectorBeam.Qz = (float)calculateVal.Qz;
+                                        internalForceVectorBeam.Mx = (float)calculateVal.Mx;
+                                        internalForceVectorBeam.My = (float)calculateVal.My;
+                                        internalForceVectorBeam.Mz = (float)calculateVal.Mz;
+                                    }
 
                                     internalForceVectorBeamLst.Add(internalForceVectorBeam);
                                 }
@@ -546,6 +549,8 @@ namespace StructuralModelTools.Creator
 
             BinaryWriter fileWriterLocal = null;
             BinaryWriter fileWriterPrinciple = null;
+            try
+            {
             if (localPrinciple == LocalPrinciple.local)
             {
                 fileWriterLocal = RecordsIOHelper.CreateResultsIOForAnalysisModel("ResultsLocal", structuralModel, analysisModel);
@@ -649,6 +654,10 @@ namespace StructuralModelTools.Creator
                                 }
                                 else
                                 {
+                                    if (count >= internalForminterceptOMeterForIO.Count)
+                                    {
+                                        continue;
+                                    }
                                     internalForForOM = internalForminterceptOMeterForIO[count];
                                     count++;
                                 }
@@ -791,6 +800,10 @@ namespace StructuralModelTools.Creator
                                     }
                                     else
                                     {
+                                        if (count1 >= internalForceVectorBeamLst.Count)
+                                        {
+                                            continue;
+                                        }
                                         internalForceVectorBeam = internalForceVectorBeamLst[count1];
                                         count1++;
                                     }
@@ -854,8 +867,12 @@ namespace StructuralModelTools.Creator
                 }
             }
 
-            fileWriterLocal.Close();
-            fileWriterPrinciple.Close();
+            }
+            finally
+            {
+                fileWriterLocal?.Close();
+                fileWriterPrinciple?.Close();
+            }
         }
 
         /// <summary>
