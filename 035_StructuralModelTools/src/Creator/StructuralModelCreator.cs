@@ -775,12 +775,12 @@ namespace StructuralModelTools.Creator
                     CI.Geometry3D.Vector3D deviation = smIi.Deviation;
                     if (ValueProcessing.IsEqual(deviation.Magnitude, 0, 1e-6))
                     {
-                        double minLength = double.MinValue;
+                        double minLength = double.MaxValue;
                         // find the polylines with a segment that starts or ends in the point of the imperfection
                         var polys = polyLines.Items.Values.Where(poly => poly.AllSegments.Any(s => object.ReferenceEquals(s.StartPoint, smIi.Point) || object.ReferenceEquals(s.EndPoint, smIi.Point)));
                         foreach (var poly in polys)
                         {
-                            minLength = Math.Max(minLength, poly.GetLength());
+                            minLength = Math.Min(minLength, poly.GetLength());
                         }
                         if (ValueProcessing.IsEqual(minLength, 0, 1e-5))
                         {
@@ -819,7 +819,7 @@ namespace StructuralModelTools.Creator
                     IMember1D smMember = container.Items.Values.FirstOrDefault(m => m.GetAllOrderedElements1D().Any(el1d => el1d.Id == elem.Id));
                     // A member with several such elements still gets one design member and one
                     // compound check member.
-                    if (!createdMembers.Contains(smMember))
+                    if (smMember != null && !createdMembers.Contains(smMember))
                     {
                         // each design member has only one member
                         CI.Common.CheckMember.IDesignMember designMember = structuralModel.CheckFactory.CreateDesignMember(smMember.Id);
@@ -847,8 +847,8 @@ namespace StructuralModelTools.Creator
                         foreach (var element in smMember.GetAllOrderedElements1D())
                         {
                             CI.Common.CheckMember.CheckZoneOnDesignMember1D zone = new CI.Common.CheckMember.CheckZoneOnDesignMember1D();
-                            zone.DivMax = dOffset / totalLength;
-                            zone.DivMin = 0;
+                            zone.DivMax = (dOffset + element.Segment.GetLength()) / totalLength;
+                            zone.DivMin = dOffset / totalLength;
 
                             SyneLin.OpenModel.Model.Element1D omElement = openModel.Element1D.Find(e => e.Id == element.Id);
                             IReinforcedSection reinfSect = null;
