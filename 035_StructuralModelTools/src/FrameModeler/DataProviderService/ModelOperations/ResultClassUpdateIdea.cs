@@ -244,6 +244,7 @@ namespace FrameModeler.DataProviderService.ModelOperations
             // Providers are rebuilt from scratch. For each type, the first class met in source
             // order becomes its provider.
             providerDictTo.GetResultClassProviders().Clear();
+            this.exist_id.Clear();
 
             // Add all result classes from the source model
             foreach (var item in rcFromCont.Items)
@@ -254,8 +255,7 @@ namespace FrameModeler.DataProviderService.ModelOperations
                 {
                     // update
                     this.UpdateData(iTo, lcTo, combiCont, item.Value, exist_rcp);
-                    // exist_id lives on the instance and is never cleared. Numbers recorded by an
-                    // earlier call also keep those classes from removal here.
+                    // exist_id lives on the instance and is cleared at the start of each call.
                     this.exist_id.Add(item.Value.Number);
                     if (false == providerDictTo.GetResultClassProviders().ContainsKey(exist_rcp.GetTypeResultClass()))
                     {
