@@ -48,6 +48,8 @@ namespace GALVENO.ResultsIOM
                 {
                     float[] buffer = default(float[]);
                     MemoryMappedFile content = FillMMF(dataFile, ref buffer);
+                    try
+                    {
                     foreach (IElement1D elem in structuralModel.GetContainer<IElement1D>())
                     {
                         IList<IFemElement1D> femElems = default(IList<IFemElement1D>);
@@ -87,13 +89,17 @@ namespace GALVENO.ResultsIOM
                     // Writes the whole buffer back while the mapping is still open. The mapping is
                     // disposed only after that.
                     CloseFiles(dataFile, content, buffer);
+                    }
+                    finally
+                    {
                     // Close files
                     content.Dispose();
+                    }
                 }
             }
             catch (Exception)
             {
-
+                throw;
             }
         }
 
@@ -110,6 +116,8 @@ namespace GALVENO.ResultsIOM
                 {
                     float[] buffer = default(float[]);
                     MemoryMappedFile content = FillMMF(dataFile, ref buffer);
+                    try
+                    {
                     foreach (IElement1D elem in structuralModel.GetContainer<IElement1D>())
                     {
                         IList<IFemElement1D> femElems = default(IList<IFemElement1D>);
@@ -140,13 +148,17 @@ namespace GALVENO.ResultsIOM
                         }
                     }
                     CloseFiles(dataFile, content, buffer);
+                    }
+                    finally
+                    {
                     // Close files
                     content.Dispose();
+                    }
                 }
             }
             catch (Exception)
             {
-
+                throw;
             }
         }
 
@@ -287,6 +299,8 @@ namespace GALVENO.ResultsIOM
             // A missing index returns 0, so the callers change nothing.
             if (!File.Exists(names)) return 0;
             BinaryReader br = new BinaryReader(new FileStream(names, FileMode.Open));
+            try
+            {
             // Index layout: two Int64 header values (count, load-case count), then count records
             // of three Int64 (id, section count, byte offset).
             long count = br.ReadInt64();
@@ -301,8 +315,12 @@ namespace GALVENO.ResultsIOM
                 // A duplicate id throws before the data file is opened, so nothing is written.
                 fileSeeker.Add(elemId, fSeek);
             }
-            br.Close();
             return memorySize;
+            }
+            finally
+            {
+                br.Close();
+            }
         }
     }
 }
