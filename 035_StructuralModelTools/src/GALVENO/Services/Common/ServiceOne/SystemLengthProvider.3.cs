@@ -101,12 +101,12 @@ namespace GALVENO.Services.Common.ServiceOne
                             if (StructMemb.BeginSupport == null && p1.Equals(p2a))
                             {
                                 Vector3D ycoor1a = Vector3D.Normalize(s.GetStructuralModel().GetLocalUcsCsTransformationMatrix(s.GetAllPointsOnMember()[s.GetAllPointsOnMember().Length - 1].Position).GetAxis(0));
-                                Connected = Vector3D.AreDirectionsPerpendicular(ycoor, ycoor1a, epsilon);
+                                Connected = Math.Abs(Math.Abs(ycoor.x * ycoor1a.x + ycoor.y * ycoor1a.y + ycoor.z * ycoor1a.z) - 1.0) < epsilon;
                             }
                             else if (StructMemb.EndSupport == null && p2.Equals(p1a))
                             {
                                 Vector3D ycoor1a = Vector3D.Normalize(s.GetStructuralModel().GetLocalUcsCsTransformationMatrix(s.GetAllPointsOnMember()[0].Position).GetAxis(0));
-                                Connected2 = Vector3D.AreDirectionsPerpendicular(ycoorEnd, ycoor1a, epsilon);
+                                Connected2 = Math.Abs(Math.Abs(ycoorEnd.x * ycoor1a.x + ycoorEnd.y * ycoor1a.y + ycoorEnd.z * ycoor1a.z) - 1.0) < epsilon;
                             }
 
                             if (Connected)
@@ -181,6 +181,7 @@ namespace GALVENO.Services.Common.ServiceOne
             VectorBeam = null;
 
             SystemLength1D sl = GetActSystemLength(Beam, sl1D);
+            if (sl == null) return;
             VectorBeam = new List<CTurnedMember1D>();
             bool bbb = false;
             long cc = 0;
