@@ -211,7 +211,7 @@ namespace GALVENO.Services.Common.ServiceOne
         ref comb,
         ref valueIntL);
       // This keeps the end query position EndPos - 0.00001 from going below zero.
-      if (EndPos < 0.000001)
+      if (EndPos < 0.00001)
         EndPos = 0.00001;
       InternalResultManager.GetDataForOneFEMComponent(
         storages,
