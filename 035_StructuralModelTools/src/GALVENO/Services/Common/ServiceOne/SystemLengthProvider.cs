@@ -214,7 +214,7 @@ namespace GALVENO.Services.Common.ServiceOne
 
 		private static void SetDefaulTypeBCL(SystemLength1D beamBuckLength)
 		{
-			beamBuckLength.DefaultTypeZdirBucklingDefl = TypeOfInputBuckling.AutomaticByStructureRules;
+			beamBuckLength.DefaultTypeYdirBucklingDefl = TypeOfInputBuckling.AutomaticByStructureRules;
 			beamBuckLength.DefaultTypeZdirBucklingDefl = TypeOfInputBuckling.AutomaticByStructureRules;
 			beamBuckLength.DefaultTypeTorBuckling = TypeOfInputBuckling.AutomaticByStructureRules;
 			beamBuckLength.DefaultTypeLtbBuckling = TypeOfInputBuckling.Manual;
