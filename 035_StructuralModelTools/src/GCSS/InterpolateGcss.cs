@@ -157,10 +157,10 @@ namespace StructuralModelTools.GCSS
             var att2 = (interpolatedCss as CI.DataModel.ElementWithAttributes).GetAttribute<GcssComponentsAttribute>();
             if (att2 != null)
             {
-                att1.RemoveAttribute(att2);
+                (interpolatedCss as CI.DataModel.ElementWithAttributes).RemoveAttribute(att2);
             }
 
-            att1.AddAttribute(att);
+            (interpolatedCss as CI.DataModel.ElementWithAttributes).AddAttribute(att);
             return interpolatedCss;
         }
 
@@ -509,6 +509,7 @@ namespace StructuralModelTools.GCSS
                 for (int j = 0; j < forInteractionCurveIRegion.Count; j++)
                 {
                     var css_j = forInteractionCurveIRegion[j];
+                    tmpPoint = fibre.Position.DaCreatePoint2D();
                     // The exact position is tried first, then four probes, each shifting both
                     // coordinates by 0.0001. tmpPoint is passed by ref and holds the last tested
                     // point. That point is used below for the offsets and the force lookup.
