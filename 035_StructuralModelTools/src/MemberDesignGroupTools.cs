@@ -288,7 +288,8 @@ namespace StructuralModelTools {
 
         /// <summary>
         /// Returns false, with three empty lists, unless the check member is an
-        /// ICompoundCheckMember1D with a compound member and is itself an ISameMember1DValidator.
+        /// ICompoundCheckMember1D with a compound member and it and its compound member are both
+        /// an ISameMember1DValidator.
         /// Otherwise it sorts the support nodes of each design member into added, removed and
         /// unchanged.
         /// </summary>
@@ -305,6 +306,9 @@ namespace StructuralModelTools {
                 return false;
 
             if ((checkMember as IDesignGroup) is ISameMember1DValidator == false)
+                return false;
+
+            if ((checkMember as ICompoundCheckMember1D).GetCompMem() is ISameMember1DValidator == false)
                 return false;
 
             SystemLengthProvider slProvider = new SystemLengthProvider(serviceInputParam);
