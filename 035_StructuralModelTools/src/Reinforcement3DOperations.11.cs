@@ -207,7 +207,7 @@ namespace StructuralModelTools
 
                 // Once every parent point is consumed, shape points at or past the last distance
                 // are extrapolated along the last parent segment.
-                if (i >= rebarParentElementPoints.Count)
+                if ((i >= rebarParentElementPoints.Count) && (rebarParentElementPoints.Count > 1))
                 {
                     currentDistance = rebarShapePoints[k].X;
                     j = rebarParentElementPoints.Count - 1;
