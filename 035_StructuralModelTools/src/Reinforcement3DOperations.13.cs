@@ -280,6 +280,11 @@ namespace StructuralModelTools
             for (int index = 0; index < existingPartsPattern.Count; index++)
             {
                 IRebarPatternBase rebarPatternRelative = existingPartsPattern[index];
+                if (rebarPatternRelative == null)
+                {
+                    existingPartsPatternDistancesAlongPath.Add(null);
+                    continue;
+                }
                 RebarPatternBase rebarPatternAbsolute = new RebarPatternBase();
                 rebarPatternAbsolute.IsRelative = false;
                 if (rebarPatternRelative.IsRelative)
@@ -394,7 +399,8 @@ namespace StructuralModelTools
 
                 // local coordinate system at beginning
                 Vector3D vectorFirst = new Vector3D(rebarShapeGeometryPoints[0], rebarShapeGeometryPoints[1]);
-                // The start direction runs from the first point toward the second.
+                // The start direction runs from the second point toward the first, outward, as a
+                // vector of two points runs to its first point (see ConvertArcSegment3DToPointList).
                 vectorFirst = vectorFirst.GetOrtonormalVectorZ();
 
                 // calculate new point
@@ -423,8 +429,8 @@ namespace StructuralModelTools
 
                 // local coordinate system at end
                 Vector3D vectorLast = new Vector3D(rebarShapeGeometryPoints[numPoints - 1], rebarShapeGeometryPoints[numPoints - 2]);
-                // The end direction runs from the last point toward the one before it, mirroring
-                // the start, so both ends use the same convention.
+                // The end direction runs from the point before the last toward the last, outward,
+                // mirroring the start, so both ends use the same convention.
                 vectorLast = vectorLast.GetOrtonormalVectorZ();
 
                 // calculate new point
