@@ -173,8 +173,9 @@ namespace StructuralModelTools
                         rebarStirrupsDistancesAlongPatternPath.Add(locationAlongPatternPathToSort);
                     }
 
-                    // With End alignment both the bar at e and the bar at b depend on StartOffset.
-                    if (rebarStirrupPattern.StartOffset && rebarCount > 0)
+                    // With End alignment the bar at e is added only when StartOffset is set. The
+                    // bar at b is always added once the count is positive.
+                    if (rebarCount > 0)
                     {
                         // Add last 
                         locationAlongPatternPath = b;
