@@ -276,11 +276,11 @@ namespace StructuralModelTools
                     }
                 }
 
-                // A pattern matches only when both its start and its end equal position within the
+                // A pattern matches when position lies between its start and its end within the
                 // tolerance. The first such pattern in collection order is returned.
-                if (position.AlmostEqual(startPos, allowedDiff))
+                if (position >= startPos - allowedDiff)
                 {
-                    if (position.AlmostEqual(endPos, allowedDiff))
+                    if (position <= endPos + allowedDiff)
                     {
                         return rebarStirrupPattern;
                     }
