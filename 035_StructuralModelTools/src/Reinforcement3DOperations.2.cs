@@ -25,7 +25,7 @@ namespace StructuralModelTools
             // point.
             if (!(geometry[geometry.Count - 1].EndPoint is IRebarPoint3D))
             {
-                geometry[geometry.Count - 1].EndPoint = new RebarPoint3D(geometry[geometry.Count - 1].StartPoint);
+                geometry[geometry.Count - 1].EndPoint = new RebarPoint3D(geometry[geometry.Count - 1].EndPoint);
             }
 
             IRebarPoint3D startRebarPoint3D = geometry[geometry.Count - 1].EndPoint as IRebarPoint3D;
