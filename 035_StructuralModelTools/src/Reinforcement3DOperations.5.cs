@@ -470,6 +470,8 @@ namespace StructuralModelTools
             // A point parent element has one coordinate system for any position, so position 0 is
             // enough.
             List<LCSysAtPath> rpe_lcsAtPath = GetLCSysRebarParentElement(rebarParentElement, distRelativeInLocal);
+            if (rpe_lcsAtPath == null)
+                return;
 
             //seperate to segments
             List<LCSysAtPath> seg_rebarParentElementLCS = new List<LCSysAtPath>();
