@@ -318,7 +318,7 @@ namespace StructuralModelTools
             {
                 if (((relativePositionAlongPolyLine3D - 1) * lenTotal).EQZero(0.0001))
                 {
-                    relativePositionOnSegmentCurrent = 0;
+                    relativePositionOnSegmentCurrent = 1;
                     inxOfSegmentCurrent = polyLine.Count - 1;
                     segmentCurrent = polyLine[inxOfSegmentCurrent];
                     return;
