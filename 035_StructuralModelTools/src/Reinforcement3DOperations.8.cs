@@ -198,7 +198,7 @@ namespace StructuralModelTools
       double totalDistanceTemp = 0;
       IRebarPoint3D startPoint = geometry.StartPointR;
       points.Add(new RebarPoint3D(startPoint));
-      totalDistanceTemp += MathOperations.GetDistance(new RebarPoint3D(0, 0, 0), startPoint);
+      totalDistanceTemp = 0;
       distancesAlongPath.Add(totalDistanceTemp);
       totalDistance = totalDistanceTemp;
 
