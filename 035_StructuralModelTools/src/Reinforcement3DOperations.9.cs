@@ -44,9 +44,11 @@ namespace StructuralModelTools
                 }
             }
             // Atan2 returns an angle in (−π, π] measured from the start point, which is angle
-            // zero, so the sign of delta gives the turning direction and distances below use its
-            // absolute value.
+            // zero. A negative angle is wrapped by a full turn, so the arc is swept positively
+            // around its normal, and distances below use the absolute value of delta.
             double t2 = Math.Atan2(t1, x1);
+            if (t2 < 0)
+                t2 += 2 * Math.PI;
 
             if (t2 - t0 > 2 * Math.PI)
             {
