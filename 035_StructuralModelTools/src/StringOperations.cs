@@ -25,9 +25,9 @@ namespace StructuralModelTools
 
       for (int i = 0; i < groupSection.Length; i++)
       {
-        // The current culture decides the decimal and thousands separators, so the same text can
-        // parse differently on another machine.
-        if (Double.TryParse(groupSection[i], style, CultureInfo.CurrentCulture, out outNumber))
+        // The invariant culture decides the decimal and thousands separators, so the same text
+        // parses the same way on every machine.
+        if (Double.TryParse(groupSection[i], style, CultureInfo.InvariantCulture, out outNumber))
         {
           outNumber = outNumber * unitCoeffLength;
           output.Add(outNumber);
