@@ -211,7 +211,7 @@ namespace StructuralModelTools
                 }
                 else
                 {
-                    csIdea.Name = "IDEA_UNRECOGNIZED_CSS_";
+                    csIdea.Name = "IDEA_UNRECOGNIZED_CSS_" + uidCss;
                 }
 
                 // Registering the placeholder means later calls with this uid reuse it, or clone
