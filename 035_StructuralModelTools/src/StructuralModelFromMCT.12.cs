@@ -76,12 +76,12 @@ namespace StructuralModelTools
             Point3D p2 = new Point3D((double)internalForceVectorBeam.Vxx, (double)internalForceVectorBeam.Myy, (double)internalForceVectorBeam.Mzz);
             IPoint3D group1 = FWHelper.FWGeometry.TransformToLocal(p1, elem1D, relativePosition);
             IPoint3D group2 = FWHelper.FWGeometry.TransformToLocal(p2, elem1D, relativePosition);
-            internalForceVectorBeam.Nxx = (float)group2.X;
-            internalForceVectorBeam.Vxx = (float)group2.Y;
-            internalForceVectorBeam.Mxx = (float)group2.Z;
-            internalForceVectorBeam.Mxy = (float)group1.X;
-            internalForceVectorBeam.Mzz = (float)group1.Y;
-            internalForceVectorBeam.Myy = (float)group1.Z;
+            internalForceVectorBeam.Nxx = (float)group1.X;
+            internalForceVectorBeam.Mxx = (float)group1.Y;
+            internalForceVectorBeam.Mxy = (float)group1.Z;
+            internalForceVectorBeam.Vxx = (float)group2.X;
+            internalForceVectorBeam.Myy = (float)group2.Y;
+            internalForceVectorBeam.Mzz = (float)group2.Z;
 
         }
         private void AddInternalDef(IStructuralModel structuralModel, IAnalysisModel analysisModel, string extRxx, string extSxx, IDictionary<int, IDictionary<float, IList<ResultVectorBeam>>> resImpulses, int localGlobal)
