@@ -22,7 +22,7 @@ namespace StructuralModelTools
                 Guid nGuid;
                 // A uid of -1 maps to Guid.Empty.
                 if (uid == -1) nGuid = Guid.Empty;
-                else nGuid= new Guid();
+                else nGuid= Guid.NewGuid();
                 int uid2 = uid;
                 // These library profile names are passed to the factory in this order.
                 List<string> cssList = new List<string>();
