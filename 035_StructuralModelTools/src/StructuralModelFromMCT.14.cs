@@ -251,9 +251,9 @@ namespace StructuralModelTools
 
                 if (failIfLessThen19Matches)
                 {
-                    // When the check is requested, at least 20 matches are needed. With 19 or
+                    // When the check is requested, at least 19 matches are needed. With 18 or
                     // fewer, an exception is thrown.
-                    if (matches.Count <= 19)
+                    if (matches.Count < 19)
                     {
                         throw new Exception(String.Format(Strings.tendPropMatchFail, tendonPropertiesString, matches.Count));
                     }
