@@ -187,11 +187,11 @@ namespace StructuralModelTools
 				}
 				if (text.Equals("KN"))
 				{
-					num = 4.448222;
+					num = 1000.0;
 				}
 				if (text.Equals("LBS"))
 				{
-					num = 4448.2216;
+					num = 4.448222;
 				}
 				// Stress factor is force over length squared, e.g. mm with an unmatched force unit
 				// gives 1.0 / (0.001 * 0.001) = 1e6.
