@@ -35,7 +35,7 @@ namespace StructuralModelTools
                         string[] sepYear = firstString.Split(yearchar);
                         if (sepYear.Length == 3)
                         {
-                            firstString = firstString.Replace(sepYear[1], "");
+                            firstString = sepYear[0] + yearchar + yearchar + sepYear[2];
                         }
                     }
                     // Only a record whose sixth character is a comma is read as a section header.
