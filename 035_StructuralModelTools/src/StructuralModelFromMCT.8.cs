@@ -194,7 +194,7 @@ namespace StructuralModelTools
 
                                     var isN2Exist = int.TryParse(cols[5], out n2);
                                     var isN3Exist = int.TryParse(cols[6], out n3);
-                                    var isN4Exist = int.TryParse(cols[7], out n4);
+                                    var isN4Exist = cols.Length > 7 && int.TryParse(cols[7], out n4);
                                     // The first three nodes are required. Rows with an unparsable
                                     // node are skipped.
                                     if (isN1Exist && isN2Exist && isN3Exist)
@@ -267,7 +267,7 @@ namespace StructuralModelTools
             foreach (var line in lines)
             {
                 var cols = line.Split(new[] { comma });
-                if (cols.Length > 5)
+                if (cols.Length > 6)
                 {
                     string name = cols[0].Trim();
                     string strand = cols[6].Trim();
