@@ -263,7 +263,7 @@ namespace StructuralModelTools
             // becomes 3π/2 and 5π becomes π.
             while (alpha.IsLesser(0d, 1e-06) || alpha.IsGreater(2 * Math.PI, 1e-06))  // Keep adding or subtracting 2pi from the angle until it falls within the range <0, 2pi>
             {
-                alpha = alpha.IsLesser(0d, 1e-05) ? alpha + (2 * Math.PI) : alpha - (2 * Math.PI);
+                alpha = alpha.IsLesser(0d, 1e-06) ? alpha + (2 * Math.PI) : alpha - (2 * Math.PI);
             }
 
             var conn = structuralModel.ProjectData.GetStructuralModelConversionTables();
