@@ -33,8 +33,8 @@ namespace StructuralModelTools
 			if (nodesDef != null)
 			{
 				// With node definitions present, both source IDs are re-resolved from the end
-				// points: the X source uses "Start" and the Y source uses "End".
-				text5 = GetSourceFromEndPoint(text5, ns, nodesDef, "Start", "", "", "", true);
+				// points: the X source and the Y source both use "End".
+				text5 = GetSourceFromEndPoint(text5, ns, nodesDef, "End", "", "", "", true);
 				text8 = GetSourceFromEndPoint(text8, ns, nodesDef, "End", "", "", "", true);
 			}
 			MemberDataXml memberDataXml = new MemberDataXml();
@@ -50,16 +50,22 @@ namespace StructuralModelTools
 				XElement xelement = member1D.Element(ns + text2);
 				memberDataXml.SetStartAttachedSlab(GetPropertyValueFromListString(xelement, "Member1D_Property_Value"));
 			}
-			memberDataXml.SetEndAttachedMember(2);
+			memberDataXml.SetEndAttachedMember(0);
 			if (text3 != string.Empty)
 			{
 				XElement xelement = member1D.Element(ns + text3);
 				memberDataXml.SetEndAttachedMember(GetPropertyValueFromListString(xelement, "Member1D_Property_Value"));
 			}
+			memberDataXml.SetEndAttachedSlab(0);
+			if (text4 != string.Empty)
+			{
+				XElement xelement = member1D.Element(ns + text4);
+				memberDataXml.SetEndAttachedSlab(GetPropertyValueFromListString(xelement, "Member1D_Property_Value"));
+			}
 			memberDataXml.SetRibEccX(1.0);
 			memberDataXml.SetRibEccY(1.0);
 			// The support-plate count read here comes from the object just built, after only the
-			// attached members and slab were set.
+			// attached members and slabs were set.
 			if (memberDataXml.GetNumberOfSuppPlates() == 2)
 			{
 				if (text4 != string.Empty)
@@ -78,12 +84,12 @@ namespace StructuralModelTools
 				if (text5 != string.Empty)
 				{
 					XElement xelement = member1D.Element(ns + text5);
-					memberDataXml.SetRibEccX(ToDoubleInvariant(xelement, "Member1D_Property_Value"));
+					memberDataXml.SetRibEccX(xelement != null ? ToDoubleInvariant(xelement, "Member1D_Property_Value") : 0.0);
 				}
 				else if (text4 != string.Empty)
 				{
 					XElement xelement = member1D.Element(ns + text4);
-					memberDataXml.SetRibEccX(ToDoubleInvariant(xelement, "Member1D_Property_Value"));
+					memberDataXml.SetRibEccX(xelement != null ? ToDoubleInvariant(xelement, "Member1D_Property_Value") : 0.0);
 				}
 				if (text8 != string.Empty)
 				{
@@ -98,10 +104,10 @@ namespace StructuralModelTools
 			}
 			else if (memberDataXml.GetNumberOfSuppPlates() == 0)
 			{
-				// With no support plates both eccentricities are overwritten with 2.0 regardless
+				// With no support plates both eccentricities are overwritten with 0.0 regardless
 				// of the XML.
-				memberDataXml.SetRibEccX(2.0);
-				memberDataXml.SetRibEccY(2.0);
+				memberDataXml.SetRibEccX(0.0);
+				memberDataXml.SetRibEccY(0.0);
 			}
 			double? num = null;
 			if (text6 != string.Empty)
