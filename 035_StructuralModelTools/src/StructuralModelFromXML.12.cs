@@ -86,8 +86,8 @@ namespace StructuralModelTools
 							// An id already recorded for this ESA section and material model is
 							// reused only while it is free in mapCrossSections. Otherwise the id
 							// just reserved above stays.
-							if (!mapCrossSections.TryGetValue(ribCrossSectionData.NewCssId, out cs) || cs == null)
-								newIdRibCss = ribCrossSectionData.NewCssId;
+							if (!mapCrossSections.TryGetValue(ribCrossSectionData.CssId, out cs) || cs == null)
+								newIdRibCss = ribCrossSectionData.CssId;
 						}
 					}
 				}
