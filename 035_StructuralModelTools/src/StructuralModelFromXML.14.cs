@@ -167,10 +167,11 @@ namespace StructuralModelTools
             if (normal.Length() < 1e-6)
             {
                 // The outer polygon is replaced with a new Polygon3D built from it before the
-                // segment loop runs. The loop therefore walks the outline that is now assigned.
+                // segment loop runs. The loop walks the outline that was assigned before.
+                var oldOuterPolygon = elem2D.Geometry.OuterPolygon;
                 elem2D.Geometry.OuterPolygon = new Polygon3D(elem2D.Geometry.OuterPolygon);
                 IGeomItemFactory3D factory = structuralModel.GeomItemFactory3D;
-                foreach (ISegment3D seg3D in elem2D.Geometry.OuterPolygon.Segments)
+                foreach (ISegment3D seg3D in oldOuterPolygon.Segments)
                 {
                     if (seg3D is ILineSegment3D)
                     {
