@@ -169,9 +169,16 @@ namespace StructuralModelTools
                 {
                     closeRegion = false;
                     IPoint3D p1 = null; IPoint3D p2 = null; IPoint3D p3 = null;
-                    if (mapNodes.TryGetValue(xmlLines[i].IdeStartNode, out p1) &&
+                    int thirdNode = i + 2;
+                    if (thirdNode >= xmlLines.Count())
+                    {
+                        thirdNode = 0;
+                    }
+
+                    if (i + 1 < xmlLines.Count() &&
+                        mapNodes.TryGetValue(xmlLines[i].IdeStartNode, out p1) &&
                         mapNodes.TryGetValue(xmlLines[i + 1].IdeStartNode, out p2) &&
-                        mapNodes.TryGetValue(xmlLines[i + 2].IdeStartNode, out p3))
+                        mapNodes.TryGetValue(xmlLines[thirdNode].IdeStartNode, out p3))
                     {
                         // The start and control points are swapped only to find the centre of the
                         // circle through all three nodes. The circle is then rebuilt from p1 about
@@ -234,11 +241,14 @@ namespace StructuralModelTools
                 var last = xmlLines[xmlLines.Count() - 1];
                 var first = xmlLines[0];
 
-                if (last.IdeStartNode != first.IdeStartNode)
+                IPoint3D lastPoint = null, firstPoint = null;
+                if (last.IdeStartNode != first.IdeStartNode &&
+                    mapNodes.TryGetValue(last.IdeStartNode, out lastPoint) &&
+                    mapNodes.TryGetValue(first.IdeStartNode, out firstPoint))
                 {
                     var segm = geomItemFactory3D.Segment3D();
-                    segm.SetStartPoint(mapNodes[last.IdeStartNode]);
-                    segm.SetEndPoint(mapNodes[first.IdeStartNode]);
+                    segm.SetStartPoint(lastPoint);
+                    segm.SetEndPoint(firstPoint);
                     retVal.AddSegment(segm);
                 }
             }
