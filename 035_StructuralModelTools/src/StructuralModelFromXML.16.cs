@@ -209,8 +209,8 @@ namespace StructuralModelTools
 
 					foreach (XElement data in nodes.Elements(ns.GetName("Nodes")))
 					{
-						int index = GetChildAtt(ns, data, xmlAttN1, string.Empty);
-						int index2 = GetChildAtt(ns, data, xmlAttN2, string.Empty);
+						int index = GetChildAtt(ns, data, xmlAttN1, "c_m");
+						int index2 = GetChildAtt(ns, data, xmlAttN2, "c_m");
 						IPoint3D iNode1 = null;
 						IPoint3D iNode2 = null;
 
