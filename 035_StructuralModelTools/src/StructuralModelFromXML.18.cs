@@ -214,7 +214,7 @@ namespace StructuralModelTools
                     SetSystemSurfaceLoad(loadSurface, loadOrientation);
 
                     // The surface load is added to its load case before its region is resolved. If
-                    // the element lookup below throws, the load stays registered without a region.
+                    // the element is not found below, the load stays registered without a region.
                     int loadCaseNumber = GetIntValue(ns, loadElement, keyLoadCase, ParameterIdFactory.ReadEncodedString(975));
                     mapLoadCase[loadCaseNumber].LoadsOnSurface.Add(loadSurface);
 
@@ -224,10 +224,13 @@ namespace StructuralModelTools
                         ParameterIdFactory.ReadEncodedString(13712));
                     int loadingElementNumber = GetIntValue(ns, referencedElement, keyElementId);
 
-                    // Unlike the line-load branches, there is no ContainsKey check. An element
-                    // number missing from mapElement2D throws KeyNotFoundException.
-                    IElement2D element2D = mapElement2D[loadingElementNumber];
-                    loadSurface.SetRegion(element2D.Region);
+                    // As in the line-load branches, an element number missing from mapElement2D
+                    // leaves the load without a region.
+                    IElement2D element2D;
+                    if (mapElement2D.TryGetValue(loadingElementNumber, out element2D))
+                    {
+                        loadSurface.SetRegion(element2D.Region);
+                    }
                 }
             }
         }
