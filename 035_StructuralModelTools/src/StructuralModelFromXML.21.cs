@@ -19,6 +19,8 @@ namespace StructuralModelTools
         {
             BinaryWriter bwForces = null;
             BinaryWriter bwForcesOut = null;
+            try
+            {
             // Local and principle results go to separate output and index files.
             if (localPrinciple == LocalPrinciple.local)
             {
@@ -334,8 +336,14 @@ namespace StructuralModelTools
                     offsetSectionGroup += lenSectionGroup;
                 }
             }
-            bwForces.Close();
-            bwForcesOut.Close();
+            }
+            finally
+            {
+                if (bwForces != null)
+                    bwForces.Close();
+                if (bwForcesOut != null)
+                    bwForcesOut.Close();
+            }
         }
     }
 }
