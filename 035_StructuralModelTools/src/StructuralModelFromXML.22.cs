@@ -317,9 +317,9 @@ namespace StructuralModelTools
             internal bool MatchesPositionAtEnd(GeneratedCssOnArbitraryBeam g)
             {
 
-                if (g.InxSpan == span.WebLevel)
+                if (g.InxSpan == span.InxSpan)
                 {
-                    if (g.Location == span.InxSpan)
+                    if (g.Location == span.WebLevel)
                     {
                         // Measured from the other end. For example, relPosition 0.2 matches
                         // RelDist between 0.799 and 0.801.
