@@ -192,7 +192,10 @@ namespace StructuralModelTools
 
 		private void AddNodes(XNamespace ns, string snode, XElement xmeschData, IAnalysisModel analysisModel)
 		{
-			foreach (XElement member in xmeschData.Elements(ns + snode))
+			IEnumerable<XElement> members = new[] { xmeschData };
+			foreach (string part in snode.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
+				members = members.Elements(ns + part);
+			foreach (XElement member in members)
 			{
 				// A node is added only for exactly two space-separated tokens, "CC" and an
 				// integer. "CC 12" gives load case 12, but "CC12" and "CC  12" are skipped.
