@@ -24,7 +24,7 @@ namespace StructuralModelTools
       // material is skipped silently.
       string concreteType = Enum.GetName(typeof(GALVENO.Material.ConcreteType), GALVENO.Material.ConcreteType.CSA_A23_3__04);
       foreach (var materialElement in root
-         .Elements(ns + "Materials").Where(x => (string)x.Element("Type") == concreteType))
+         .Elements(ns + "Materials").Where(x => (string)x.Element(ns + "Type") == concreteType))
       {
           importOperations.AddMaterial(ns, materialElement, defFile, structuralModel);
           materialFound = true;        
