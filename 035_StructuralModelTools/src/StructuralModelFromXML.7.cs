@@ -346,9 +346,9 @@ namespace StructuralModelTools
 								if (alignmentType == 2 || alignmentType == 4)
 								{
 									Rect rectStart = element.CrossSection.GetRect();
-									// Both ends are read from CrossSectionEnd, which is assigned
-									// above only for tapered elements.
-									Rect rectEnd = element.CrossSectionEnd.GetRect();
+									// CrossSectionEnd is assigned above only for tapered elements;
+									// plain elements use the start section for the end.
+									Rect rectEnd = (element.CrossSectionEnd ?? element.CrossSection).GetRect();
 
 									switch (alignmentType)
 									{
