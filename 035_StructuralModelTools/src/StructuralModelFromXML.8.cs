@@ -40,7 +40,7 @@ namespace StructuralModelTools
             foreach (XElement ip in integrationStrip.Elements(ns + strInt))
             {
                 int memberId = GetIntValueMandatory(ip, strTypeElementAtt);
-                string beamName = ip.Element(ns + DesignName).Attribute(strNetLabel).Value;
+                string beamName = ip.Element(ns + strNetName)?.Attribute(strNetLabel)?.Value ?? DesignName;
 
                 ImportNotSupported(typeof(GALVENO.Services.NonConformity.IntegrationStripImportNotSupported).Name, beamName);
             }
