@@ -216,6 +216,7 @@ namespace StructuralModelTools
                     importOperations = new StructuralModelFromXMLOperations_USA(nonConfItems, importNonConformity, mapMaterials);
                     break;
                 default:
+                    structuralModel.EndUpdate();
                     return false;
             }
 
