@@ -406,10 +406,11 @@ namespace StructuralModelTools
 
 			bool success = GetParameterValue("strsigc", "strEcu1", true, ns, xmater, xmaterial, nodesDef, matParams, missingMatParam);
 			success = success ? GetParameterValue("def4cu2", "strEcuU2", true, ns, xmater, xmaterial, nodesDef, matParams, missingMatParam) : success;
+			bool requiredFound = success;
 			success = success ? GetParameterValue("strEc1", "strEc1U", false, ns, xmater, xmaterial, nodesDef, matParams, missingMatParam) : success;
-			if (!success)
+			if (requiredFound && !success)
 			{
-				success = success ? GetParameterValue("strEcu1", "strEc1U", true, ns, xmater, xmaterial, nodesDef, matParams, missingMatParam) : success;
+				success = GetParameterValue("strEcu1", "strEc1U", true, ns, xmater, xmaterial, nodesDef, matParams, missingMatParam);
 			}
 			success = success ? GetParameterValue("strEcu2", "strEcU3", true, ns, xmater, xmaterial, nodesDef, matParams, missingMatParam) : success;
 			success = success ? GetParameterValue("strEcu3", "strEc3U", true, ns, xmater, xmaterial, nodesDef, matParams, missingMatParam) : success;
@@ -428,10 +429,11 @@ namespace StructuralModelTools
 			success = success ? GetParameterValue("noconpam", "noconpam", true, ns, xmater, xmaterial, nodesDef, matParams, missingMatParam) : success;
 			success = success ? GetParameterValue("inconmdk", "inconmdk", true, ns, xmater, xmaterial, nodesDef, matParams, missingMatParam) : success;
 			success = success ? GetParameterValue("strconfv", "strconfv", true, ns, xmater, xmaterial, nodesDef, matParams, missingMatParam) : success;
+			requiredFound = success;
 			success = success ? GetIntParameterValue("incconpam", "incconpam", false, ns, xmater, xmaterial, nodesDef, matParams, missingMatParam) : success;
-			if (!success)
+			if (requiredFound && !success)
 			{
-				success = success ? GetIntParameterValue("intconpam", "incconpam", true, ns, xmater, xmaterial, nodesDef, matParams, missingMatParam) : success;
+				success = GetIntParameterValue("intconpam", "incconpam", true, ns, xmater, xmaterial, nodesDef, matParams, missingMatParam);
 			}
 			success = success ? GetIntParameterValue("intconrt", "inconrt", true, ns, xmater, xmaterial, nodesDef, matParams, missingMatParam) : success;
 			if (!success)
