@@ -23,7 +23,7 @@ namespace StructuralModelTools
 		{
 			if (xmater == null) return;
 			string xmaterialMatNameName = "xMat.Name";
-			string xmaterial = xmater.Element(ns + ParameterIdFactory.FromId(983)).Attribute(ParameterIdFactory.FromId(1014)).Value;
+			string xmaterial = xmater.Element(ns + ParameterIdFactory.FromId(983))?.Attribute(ParameterIdFactory.FromId(1014)).Value ?? string.Empty;
 			XElement xmaterial1 = XMLHelper.XElementExt_FindElementByAttribute(ns, defFile, xmaterialMatNameName, xmaterial);
 			if (xmaterial1 == null) return;
 
@@ -49,7 +49,7 @@ namespace StructuralModelTools
 				{
 					string partMatname = Properties.Resources.MissingMaterialParameter;
 					IDictionary<string, double> partParam = GetMatConcrParams(ns, xmater, imat, xmaterial1, partMatname);
-					matMatname = imat.Element(ns + momentMatRatio).Attribute(ParameterIdFactory.FromId(1011)).Value;
+					matMatname = momentMatRatio.Equals(string.Empty) ? string.Empty : (imat.Element(ns + momentMatRatio)?.Attribute(ParameterIdFactory.FromId(1011)).Value ?? string.Empty);
 					structMaterial = XCStructureModelBuilder.StructuralModel_GetConcMaterial(structuralModel, matMatname, linkId);
 					if (structMaterial == null)
 					{
@@ -61,7 +61,7 @@ namespace StructuralModelTools
 				}
 				else if (materialGeneral.Equals(ParameterIdFactory.FromId(4728)))
 				{
-					matMatname = imat.Element(ns + momentMatRatio).Attribute(ParameterIdFactory.FromId(1011)).Value;
+					matMatname = momentMatRatio.Equals(string.Empty) ? string.Empty : (imat.Element(ns + momentMatRatio)?.Attribute(ParameterIdFactory.FromId(1011)).Value ?? string.Empty);
 					// Non-concrete materials are reported as unsupported but still created, so
 					// their id still resolves in the map.
 					AddNonConformity(typeof(OnlyConcreteMaterialSupported).Name, matMatname);
@@ -161,11 +161,12 @@ namespace StructuralModelTools
 			// skips the rest and the method returns null.
 			allParametersFound = allParametersFound ? getMatParamDouble("v.fck", "Concr.fck", true, ns, xmater, xmaterial, nodesDef, matParams, missingMatParam) : allParametersFound;
 			allParametersFound = allParametersFound ? getMatParamDouble("v.Ecm0", "Concr.Ec", true, ns, xmater, xmaterial, nodesDef, matParams, missingMatParam) : allParametersFound;
+			bool requiredFound = allParametersFound;
 			allParametersFound = allParametersFound ? getMatParamDouble("v.fctm", "Concr.Ft", false, ns, xmater, xmaterial, nodesDef, matParams, missingMatParam) : allParametersFound;
 
-			// fctd is looked up only after an earlier lookup returned false; if it is found, the
+			// fctd is looked up only when fck and Ecm0 were found and fctm was not; if it is found, the
 			// chain goes on with the remaining keys.
-			if (!allParametersFound)
+			if (requiredFound && !allParametersFound)
 			{
 				allParametersFound |= getMatParamDouble("v.fctd", "Concr.Ft", true, ns, xmater, xmaterial, nodesDef, matParams, missingMatParam);	//fctm not found - look for fctd
 			}
