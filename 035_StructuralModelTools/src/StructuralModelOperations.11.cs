@@ -57,8 +57,8 @@ namespace StructuralModelTools
                 Vector3D p2Axis = toMatrix.Multiply(p2);
 
                 //zero point on the load
-                Vector3D z1 = new Vector3D(0, data.lol.DistanceZ, data.lol.DistanceY);
-                Vector3D z2 = new Vector3D(0, data.lol.ToDistanceZ, data.lol.ToDistanceY);
+                Vector3D z1 = new Vector3D(0, data.lol.DistanceY, data.lol.DistanceZ);
+                Vector3D z2 = new Vector3D(0, data.lol.ToDistanceY, data.lol.ToDistanceZ);
 
                 //zero point on the load transformed into the curve local system
                 Vector3D z1Axis = fromMatrix.TransformToLCS(z1);
