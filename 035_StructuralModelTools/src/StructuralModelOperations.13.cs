@@ -162,6 +162,7 @@ namespace StructuralModelTools
                         positions.Add(relPosPolyLine);
                         firstEndForcesTemp = new Vector3D(0, 0, 0);
                         secondEndForcesTemp = new Vector3D(0, 0, 0);
+                        endForcesFromImpulsAgg = new Vector3D(0, 0, 0);
                         break;
                     }
                 }
