@@ -187,9 +187,9 @@ namespace StructuralModelTools
                 var res = CalculateInfluenceLinesForSegment(structuralModel, segment, arvec[i], arvec[i + 1], lip, lol, listLoL, listLiP, size);
                 if (!res)
                 {
-                    // On failure, the span end is pulled halfway back towards its start and the
-                    // same span is retried, e.g. 0–1 becomes 0–0.5.
-                    arvec[i + 1] = arvec[i] + dif / 2;
+                    // On failure, a point halfway along the span is inserted and the first half is
+                    // retried, e.g. 0–1 becomes 0–0.5 followed by 0.5–1.
+                    arvec.Insert(i + 1, arvec[i] + dif / 2);
                     i--;
                 }
             }
