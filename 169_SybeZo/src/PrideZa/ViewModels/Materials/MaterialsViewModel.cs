@@ -158,24 +158,22 @@ namespace PrideZa.ViewModels.Materials
 				groups.Add(new DBGroup { Items = checks.Values.ToList(), Label = "Bolts" });
 			}
 
-			// Restoring the selection searches only the first group of the stored type, so an item
-			// in a later group is not found.
+			// Restoring the selection searches every group of the stored type.
 			var state = store.GetState();
 			if (state.SelectedItem != null && state.SelectedItem.Key != null)
 			{
 				switch (state.SelectedItem.Type)
 				{
 					case SelectedItemType.Material:
-						// First() throws when the stored type has no group left in the model.
-						SelectedItem = elements.Values.First().Items.Where((IModelItem x) => x.Id == state.SelectedItem.Id).FirstOrDefault();
+						SelectedItem = elements.Values.SelectMany(g => g.Items).Where((IModelItem x) => x.Id == state.SelectedItem.Id).FirstOrDefault();
 						break;
 
 					case SelectedItemType.CrossSection:
-						SelectedItem = elem.Values.First().Items.Where((IModelItem x) => x.Id == state.SelectedItem.Id).FirstOrDefault();
+						SelectedItem = elem.Values.SelectMany(g => g.Items).Where((IModelItem x) => x.Id == state.SelectedItem.Id).FirstOrDefault();
 						break;
 
 					case SelectedItemType.BoltAssembly:
-						SelectedItem = checks.Values.First().Items.Where((IModelItem x) => x.Id == state.SelectedItem.Id).FirstOrDefault();
+						SelectedItem = checks.Values.SelectMany(g => g.Items).Where((IModelItem x) => x.Id == state.SelectedItem.Id).FirstOrDefault();
 						break;
 				}
 			}
