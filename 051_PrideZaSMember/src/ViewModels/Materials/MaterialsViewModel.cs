@@ -145,7 +145,7 @@ namespace PrideZa.SMember.ViewModels.Materials
 
 			foreach (var sec in crossSecContainer)
 			{
-				var fabType = default(FabricationType);
+				var fabType = sec.FabricationType;
 				if (sec.FabricationType == default(FabricationType))
 				{
 					Log.Error(translationLogger, "Unknown fabrication type of cross-section '" + sec.Path + "'", null);
@@ -268,7 +268,7 @@ namespace PrideZa.SMember.ViewModels.Materials
 						}
 						break;
 					case SelectedItemTypeType.CrossSection:
-						SelectedItem = sectionGroups.Values.First().Items.Where(x => x.Id == state.SelectedItem.Id).FirstOrDefault();
+						SelectedItem = sectionGroups.Values.SelectMany(g => g.Items).Where(x => x.Id == state.SelectedItem.Id).FirstOrDefault();
 						break;
 					case SelectedItemTypeType.BoltAssembly:
 						foreach (var boltsGroup in boltGroups.Values)
