@@ -75,7 +75,7 @@ namespace PrideZa.ViewModels.Report
 			{
 				num = -1;
 			}
-			ReportProgress(num, ProgressMessage);
+			ReportProgress(num, message);
 		}
 
 		private void CreateReport(bool forceRefresh = false)
