@@ -383,7 +383,7 @@ internal sealed class RibbonViewModel : ReduxViewModelBase<State>
     /// Lists the subfolders of the selected project. Created and Modified are filled from the
     /// helper results, not from the dates the project itself stores.
     /// </summary>
-    public IEnumerable AllProjectParts => Directory.EnumerateDirectories(this.SelectedProject.FileName)
+    public IEnumerable AllProjectParts => this.SelectedProject == null ? Enumerable.Empty<ProjectRecord>() : Directory.EnumerateDirectories(this.SelectedProject.FileName)
                                               .Select(path =>
                                                       {
                                                           var di = new DirectoryInfo(path);
@@ -430,8 +430,7 @@ internal sealed class RibbonViewModel : ReduxViewModelBase<State>
 
             // Keeps the previously selected project when its folder still exists, matching by full
             // path; otherwise falls back to the most recently modified project. An empty folder
-            // clears the selection, so AllProjectParts must not be read while SelectedProject is
-            // null.
+            // clears the selection, and AllProjectParts is then empty.
             this.SelectedProject = array.Length == 0
                                        ? null
                                        : (Array.Find(array, p => string.Equals(p.FileName, this.SelectedProject?.FileName)) ??
