@@ -6,6 +6,7 @@ using PrideZa.Views.Ribbon;
 using Prism.Events;
 using Prism.Regions;
 using System;
+using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using Telerik.Windows;
@@ -21,6 +22,7 @@ namespace PrideZa.Views
 	{
 		private readonly IEventAggregator eventAggregator;
 		private readonly IRegionManager regionManager;
+		private readonly HashSet<string> registeredRibbonViewNames = new HashSet<string>();
 
 		private IIdeaLogger ideaLogger = NLogLogger.GetLogger<RibbonView>();
 
@@ -97,10 +99,9 @@ namespace PrideZa.Views
 						{
 							if (curTab.ToolBarInstanceType != null)
 							{
-								// The toolbar view is registered only while no region named after
-								// the toolbar exists, so repeated tab switches do not register it
-								// again.
-								if (!regionManager.Regions.ContainsRegionWithName(curTab.ToolBarName))
+								// The toolbar view is registered once per name, so repeated tab
+								// switches do not register it again.
+								if (registeredRibbonViewNames.Add(curTab.ToolBarName))
 									regionManager.RegisterViewWithRegion(ResourcesKeys.RibbonService, curTab.ToolBarInstanceType);
 							}
 							// Navigation runs even without an instance type, relying on a view
@@ -117,7 +118,7 @@ namespace PrideZa.Views
 						{
 							if (curTab.ReportInstanceType != null)
 							{
-								if (!regionManager.Regions.ContainsRegionWithName(curTab.ReportName))
+								if (registeredRibbonViewNames.Add(curTab.ReportName))
 									regionManager.RegisterViewWithRegion(ResourcesKeys.ReportService, curTab.ReportInstanceType);
 							}
 							// Reports navigate independently of toolbars, so a tab may drive
