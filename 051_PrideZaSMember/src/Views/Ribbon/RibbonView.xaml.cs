@@ -1,6 +1,7 @@
 namespace PrideZa.SMember.Views.Ribbon;
 
 using System;
+using System.Collections.Generic;
 using GALVENO.UI.Common.Dialogs;
 using GALVENO.UI.Common.Events;
 using PrideZa.SMember.ViewModels.Events;
@@ -50,6 +51,7 @@ public partial class RibbonView
 
     private readonly IEventAggregator eventAggregator;
     private readonly IRegionManager regionManager;
+    private readonly HashSet<string> registeredRibbonViewNames = new HashSet<string>();
 
     private void OnApplicationMenuOpenStateChanged(object sender, RadRoutedEventArgs e)
     {
@@ -74,10 +76,9 @@ public partial class RibbonView
         {
             if (selectedTab.ContentViewType != null)
             {
-                // A view is registered with the content region only when no region carries the
-                // tab's view name. Navigation then always goes to the region key, not to that
-                // name.
-                if (!this.regionManager.Regions.ContainsRegionWithName(selectedTab.ContentViewName))
+                // A view is registered with the content region once per view name. Navigation
+                // then always goes to the region key, not to that name.
+                if (this.registeredRibbonViewNames.Add(selectedTab.ContentViewName))
                     this.regionManager.RegisterViewWithRegion(Page.UpdateDirectory(3253), selectedTab.ContentViewType);
             }
             this.regionManager.Regions[Page.UpdateDirectory(3253)].RequestNavigate(selectedTab.ContentViewName);
@@ -88,7 +89,7 @@ public partial class RibbonView
         {
             if (selectedTab.PropertiesViewType != null)
             {
-                if (!this.regionManager.Regions.ContainsRegionWithName(selectedTab.PropertiesViewName))
+                if (this.registeredRibbonViewNames.Add(selectedTab.PropertiesViewName))
                     this.regionManager.RegisterViewWithRegion(Page.UpdateDirectory(3232), selectedTab.PropertiesViewType);
             }
             this.regionManager.Regions[Page.UpdateDirectory(3232)].RequestNavigate(selectedTab.PropertiesViewName);
