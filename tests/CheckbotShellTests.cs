@@ -79,5 +79,30 @@ namespace Tests
 			Assert.True(statusBar.IsConnected);
 			Assert.Equal(string.Empty, statusBar.BimApplicationName);
 		}
+
+		// The merge dialog keeps the selected bars contiguous with the master: deselecting the
+		// bar at the far end of the chain deselects that bar alone.
+		[Fact]
+		public void MergeDialogDeselectingTheEndBarKeepsTheOthers()
+		{
+			var bars = new List<PrideZa.ViewModels.MergeItem>();
+			for (int i = 0; i < 4; i++)
+			{
+				var bar = new PrideZa.ViewModels.MergeItem { Id = i, IsMaster = i == 0, IsSelected = true, AxisX = new CI.Geometry3D.Vector3D(1, 0, 0) };
+				if (i > 0)
+				{
+					bar.PrevItem = bars[i - 1];
+					bars[i - 1].NextItem = bar;
+				}
+				bars.Add(bar);
+			}
+			var parameters = new Prism.Services.Dialogs.DialogParameters();
+			parameters.Add(PrideZa.ViewModels.MergeDialogViewModel.MergeItemsKey, bars);
+			new PrideZa.ViewModels.MergeDialogViewModel().OnDialogOpened(parameters);
+
+			bars[3].IsSelected = false;
+
+			Assert.Equal(new[] { true, true, true, false }, bars.ConvertAll(b => b.IsSelected));
+		}
 	}
 }
