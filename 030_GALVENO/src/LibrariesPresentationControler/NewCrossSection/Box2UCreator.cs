@@ -58,7 +58,8 @@ namespace GALVENO.LibrariesPresentationControler.NewCrossSection
                     }
 
                     // The name is set only on a material created here.
-                    defaultMat.Name = "MatSteel 0";
+                    if (defaultMat != null)
+                        defaultMat.Name = "MatSteel 0";
                 }
 
             }
