@@ -58,7 +58,8 @@ namespace GALVENO.LibrariesPresentationControler.NewCrossSection
 
                     // The fixed name applies only to a material created here, not to one taken
                     // from the project.
-                    defaultMat.Name = "MatSteel 0";
+                    if (defaultMat != null)
+                        defaultMat.Name = "MatSteel 0";
                 }
 
             }
