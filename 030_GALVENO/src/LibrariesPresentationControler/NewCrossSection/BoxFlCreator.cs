@@ -56,7 +56,8 @@ namespace GALVENO.LibrariesPresentationControler.NewCrossSection
                     }
 
                     // Only a material created here receives this name.
-                    defaultMat.Name = "MatSteel 0";
+                    if (defaultMat != null)
+                        defaultMat.Name = "MatSteel 0";
                 }
 
             }
