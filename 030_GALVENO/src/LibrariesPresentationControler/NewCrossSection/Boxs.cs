@@ -85,7 +85,8 @@ namespace GALVENO.LibrariesPresentationControler.NewCrossSection
 					}
 					// Only a newly created material gets this title; a steel found in the project
 					// keeps its own name.
-					defaultMat.TitleIdName = Resources.Steel;
+					if (defaultMat != null)
+						defaultMat.TitleIdName = Resources.Steel;
 				}
 			}
 			else
