@@ -54,7 +54,8 @@ namespace GALVENO.LibrariesPresentationControler.NewCrossSection
                     }
                     // Only a newly built material is renamed. Materials from the project or from
                     // the caller keep their names.
-                    defaultMat.Name = EmbeddedStringTable.ReadString(1648);
+                    if (defaultMat != null)
+                        defaultMat.Name = EmbeddedStringTable.ReadString(1648);
                 }
             }
             else
