@@ -151,7 +151,9 @@ namespace SyneLin.TestLinkStaadPro
             process.Start();
             process.WaitForExit();
 
-            return process.ExitCode;
+            int exitCode = process.ExitCode;
+            process.Dispose();
+            return exitCode;
         }
 
     }
