@@ -55,12 +55,16 @@ namespace PrideZa.ConnectionCheckAISC
 				// A missing integral force for this load case is tolerated; internalForces is then
 				// null and passed on as such.
 				connectorsIntegralForce.TryGetValue(loadCase3.Key, out var internalForces);
-				connectorLoadData.BoltInternalForcesLoadCases.TryGetValue(loadCase3.Key, out var value2);
 				// Edge distances are required for every load case; without them the bearing
 				// distances for the anchors cannot be derived, so the whole check aborts.
 				if (!connectorLoadData.EdgeDistances.TryGetValue(loadCase3.Key, out var value3))
 				{
 					throw new ArgumentException();
+				}
+				// A load case without bolt forces gets no results.
+				if (!connectorLoadData.BoltInternalForcesLoadCases.TryGetValue(loadCase3.Key, out var value2))
+				{
+					continue;
 				}
 				// The factory is called once per load case; the returned object is shared by all
 				// connectors in that case.
@@ -75,8 +79,7 @@ namespace PrideZa.ConnectionCheckAISC
 					AnchorType crtAnchorType = connectorsAnchorGrids[value4.UniqueId].AnchorTypeData;
 					double boltSize = connectorsAnchorGrids[value4.UniqueId].AnchorTypeDataSize;
 					// Only anchors that have a force entry for this load case are checked; anchors
-					// without one get no result for that case. Note that value2 is dereferenced
-					// without checking whether its TryGetValue succeeded.
+					// without one get no result for that case.
 					if (value2.BoltsForces.TryGetValue(value4.UniqueId, out var value5))
 					{
 
