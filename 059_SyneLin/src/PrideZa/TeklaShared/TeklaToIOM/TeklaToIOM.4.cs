@@ -189,7 +189,7 @@ namespace PrideZa.TeklaShared.TeklaToIOM
             // position.
             foreach (var node in openModel.Point3D)
             {
-                var teklaNode = new G3d.Point(node.X, node.Y, node.Z);
+                var teklaNode = new G3d.Point(node.X * 1000, node.Y * 1000, node.Z * 1000);
                 conDescriptor = connectionDescriptorFactory.Create(teklaNode, teklaSelection.SelectedBeams, teklaSelection.ConnectionParts);
                 ConnectionPoint conPoint = new ConnectionPoint();
                 conPoint.Node = new ReferenceElement(node);
