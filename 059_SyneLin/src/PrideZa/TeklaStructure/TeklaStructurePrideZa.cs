@@ -81,18 +81,21 @@ namespace PrideZa.TeklaStructure
             var selfPid = Process.GetCurrentProcess().Id;
             var q = string.Format("SELECT ParentProcessId FROM Win32_Process WHERE ProcessId = {0}", selfPid);
             var search = new ManagementObjectSearcher("root\\CIMV2", q);
-            var results = search.Get().GetEnumerator();
-            // The searcher is disposed before the enumerator is advanced; the collection returned
-            // by Get has already been obtained, so the enumerator is read after this point.
-            search.Dispose();
-            // MoveNext's result is not checked, so when the query returns no row, reading Current
-            // below throws InvalidOperationException, the exception documented above.
-            results.MoveNext();
+            using (var collection = search.Get())
+            using (var results = collection.GetEnumerator())
+            {
+                // The searcher is disposed before the enumerator is advanced; the collection returned
+                // by Get has already been obtained, so the enumerator is read after this point.
+                search.Dispose();
+                // MoveNext's result is not checked, so when the query returns no row, reading Current
+                // below throws InvalidOperationException, the exception documented above.
+                results.MoveNext();
 
-            // The WMI ParentProcessId comes back boxed as uint, so it must be unboxed to uint
-            // before the cast to int; a direct (int) cast of the object would throw
-            // InvalidCastException.
-            return Process.GetProcessById((int)(uint)results.Current["ParentProcessId"]);
+                // The WMI ParentProcessId comes back boxed as uint, so it must be unboxed to uint
+                // before the cast to int; a direct (int) cast of the object would throw
+                // InvalidCastException.
+                return Process.GetProcessById((int)(uint)results.Current["ParentProcessId"]);
+            }
         }
 
         /// <summary>
@@ -448,8 +451,8 @@ namespace PrideZa.TeklaStructure
                 }
 
                 // The final conversion runs once over the whole accumulated model, after all
-                // selections have been added.
-                if (!skipConversion)
+                // selections have been added. A member is already converted by GetOpenModelMember.
+                if (!skipConversion && requestedType != RequestedItemsType.SELECTEDMEMBER)
                 {
                     var conversionFactory = new ConverseFactory(model, GetCrossectionList(countryCode), GetMaterialList(countryCode));
                     model = conversionFactory.CheckConversion();
