@@ -732,9 +732,13 @@ namespace ConModeler.ConnectionPlugIn
       }
 
       WeldDataCmdProp wd = null;
-      // When there is no explicit flange weld, the member weld is copied. Here MemberWeld must be
-      // non-null, even when IsWeld is false.
-      if (cmdData.MemberFlangesWeld == null)
+      // When there is no explicit flange weld, the member weld is copied; with neither, the stored
+      // flange weld stays.
+      if (cmdData.MemberFlangesWeld == null && cmdData.MemberWeld == null)
+      {
+        wd = libData.ReadObject<WeldDataCmdProp>((int)myID.WeldDataMemberFlanges);
+      }
+      else if (cmdData.MemberFlangesWeld == null)
       {
         var material = ParseMaterial(cmdData.MemberWeld.WeldMaterialName, context.DataWs);
         wd = new WeldDataCmdProp { WeldType = (WeldDataCmdProp.WeldTypeCode)cmdData.MemberWeld.WeldType, Size = cmdData.MemberWeld.Size, Material = material };
