@@ -164,7 +164,7 @@ namespace ConModeler.ConnectionPlugIn
             {
                 beamRawPlate = context.ConnectionModel.AllPlates?.Values?.FirstOrDefault(p => p.OperationId == currentOperationId && p.PartType == ConnectionPartType.CuttingPlate);
                 var weldsMember = ConnectedBeamTools.GetWeldsForOperationAndMember(context.ConnectionModel, currentOperationId, beamRawPlate, true).Item1;
-                var weldsPlate = weldsMember?.Where(w => w.ConnectedParts.Intersect(realRelatedMember.Plates.Values).Any());
+                var weldsPlate = weldsMember?.Where(w => realRelatedMember != null && w.ConnectedParts.Intersect(realRelatedMember.Plates.Values).Any());
                 // Item1 is the rounded weld size. It is also written back to each matching model
                 // weld so the model agrees with libData.
                 var newWeldPlate = InitializeOperationTools.CalculateCleanUpWeldSize(context, pDSettings, weldsPlate);
@@ -181,7 +181,7 @@ namespace ConModeler.ConnectionPlugIn
                     weldTypePlate = WeldDataCmdProp.WeldTypeCode.NotSpecified;
                 }
 
-                var weldsMemberForRelatedMem = weldsMember?.Where(w => w.ConnectedParts.Intersect(realMember1.Plates.Values).Any());
+                var weldsMemberForRelatedMem = weldsMember?.Where(w => realMember1 != null && w.ConnectedParts.Intersect(realMember1.Plates.Values).Any());
                 var newWeldMem = InitializeOperationTools.CalculateCleanUpWeldSize(context, pDSettings, weldsMemberForRelatedMem);
                 newMemberWeldSize = newWeldMem.Item1;
                 weldsMemberForRelatedMem?.ForEach(w => w.Size = newMemberWeldSize);
