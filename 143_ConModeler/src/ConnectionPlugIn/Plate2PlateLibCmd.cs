@@ -153,9 +153,8 @@ namespace ConModeler.ConnectionPlugIn
             var allBeams = context.ConnectionModel.Beams.Values.ToList().Where(b => LibCmdTools.CheckBeamOperationId(currentOperationId, b.OperationId)).ToList();
             SelectOpCmdProp member1 = libData.ReadObject<SelectOpCmdProp>((int)myID.Member1);
             var cBeam1 = allBeams.Find((beam) => beam.OperationId == member1.ActualId);
-            // cBeam1 is used without a null check here, so member 1 must resolve to a beam of this
-            // operation before defaults are cleaned up.
-            bool isHS = cBeam1.IsHollowSection();
+            // A member 1 that resolves to no beam of this operation is taken as not hollow.
+            bool isHS = cBeam1?.IsHollowSection() ?? false;
             SelectOpCmdProp member2 = libData.ReadObject<SelectOpCmdProp>((int)myID.Member2);
             var cBeam2 = allBeams.Find((beam) => beam.OperationId == member2.ActualId);
 
