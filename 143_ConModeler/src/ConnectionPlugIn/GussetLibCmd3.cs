@@ -503,6 +503,21 @@ public class GussetLibCmd3 : LibCommandItem<GussetData>
     return beam != null ? (IList<IPlate>) ((IEnumerable<IPlate>) ((ICompoundConnectionPart) beam).Plates.Values).Where<IPlate>((Func<IPlate, bool>) (p => (int) p.PartType != 2048)).ToArray<IPlate>() : (IList<IPlate>) new List<IPlate>();
   }
 
+  private static void WriteConnectedBeamPlate(LibItemData libData, IConnectionEditorContext context, string path)
+  {
+    if (!ConnectionTemplatesTools.ParsePlateOfBeam(path, out int beamOperationId, out int plateId))
+      return;
+    IList<IPlate> plates = GussetLibCmd3.GetConnectedBeamPlates(context.ConnectionModel.BeamByOperationId(beamOperationId));
+    for (int index = 0; index < plates.Count; ++index)
+    {
+      if (plates[index].Id == plateId)
+      {
+        libData.WriteObject<SelectOpCmdProp>(28, new SelectOpCmdProp() { ActualId = index + PlateInxShift });
+        return;
+      }
+    }
+  }
+
   public override void VersionUpdate(LibItemData libData, int globalVersion)
   {
   }
@@ -554,10 +569,9 @@ public class GussetLibCmd3 : LibCommandItem<GussetData>
           if (connectedBeam != null)
           {
             List<IPlate> parallelPlatesToVector;
-            // Matching uses a tolerance of 1E-06 here, stricter than the AngleTolerance used when
-            // the form validates and when ToCM reads back. The plate is only written when it is in
-            // the parallel set.
-            if (ConnectionModelTools.GetParallelPlatesToVector(context.ConnectionModel.Parts.Values.OfType<IPlate>(), connectedBeam.GetToConnectionDir().Direction, out parallelPlatesToVector, 1E-06))
+            // Matching uses the AngleTolerance used when the form validates and when ToCM reads
+            // back. The plate is only written when it is in the parallel set.
+            if (ConnectionModelTools.GetParallelPlatesToVector(context.ConnectionModel.Parts.Values.OfType<IPlate>(), connectedBeam.GetToConnectionDir().Direction, out parallelPlatesToVector, AngleTolerance))
             {
               ConnectionTemplatesTools.ParsePartOperationId(cmdData.ConnectedToPlatePath, out uint partOperationId, out uint _);
               IConnectionPart connectionPart = context.ConnectionModel.PartByOperationId((int) partOperationId);
@@ -569,6 +583,7 @@ public class GussetLibCmd3 : LibCommandItem<GussetData>
             }
           }
         }
+        GussetLibCmd3.WriteConnectedBeamPlate(libData, context, cmdData.ConnectedPlatePath);
         break;
       case ConnectedToType.PlateOfConnected:
         int operationId1 = ConnectionTemplatesTools.ParseBeamOperationId(cmdData.ConnectedMemberPath);
@@ -600,6 +615,7 @@ public class GussetLibCmd3 : LibCommandItem<GussetData>
             }
           }
         }
+        GussetLibCmd3.WriteConnectedBeamPlate(libData, context, cmdData.ConnectedPlatePath);
         break;
       default:
         throw new NotImplementedException();
