@@ -37,16 +37,18 @@ namespace ConModeler.ConnectionPlugIn.Service.CostEstimation.CostCalculators.Wel
 
     public ICostEstimationItemBase GetResults()
     {
-      // This must be set before the initializer below, because GetWeight reads plateTh.
+      // This must be set before GetWeight below, because GetWeight reads plateTh.
       this.plateTh = CostEstimationUtil.GetWeldConnectedPartThickness(this.weld);
+      double unitCost = this.GetUnitCost();
+      double weight = this.GetWeight();
       return (ICostEstimationItemBase) new CostEstimationItemWeld()
       {
         UniqueId = this.weld.UniqueId,
         WeldType = this.weld.WeldType,
         PlateThickness = this.plateTh,
-        UnitCost = this.GetUnitCost(),
-        TotalWeight = this.GetWeight(),
-        Cost = this.GetUnitCost() * this.GetWeight()
+        UnitCost = unitCost,
+        TotalWeight = weight,
+        Cost = unitCost * weight
       };
     }
 
