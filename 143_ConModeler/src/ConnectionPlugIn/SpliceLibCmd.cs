@@ -737,11 +737,13 @@ namespace ConModeler.ConnectionPlugIn
             // the plate is not in that list.
             ConnectionTemplatesTools.ParsePlateOfBeam(cmdData.ConnectedPlatePath, out int beamIdOfPlate, out int plateIdOfBeam);
 
-            var beamPlates = LibCmdTools.GetPlatesOfBeam(context.ConnectionModel.BeamByOperationId(beamIdOfPlate));
+            // A path that names no beam gives -1 too.
+            var plateBeam = context.ConnectionModel.BeamByOperationId(beamIdOfPlate);
+            var beamPlates = plateBeam != null ? LibCmdTools.GetPlatesOfBeam(plateBeam) : null;
 
-            var memPlate = context.ConnectionModel.BeamByOperationId(beamIdOfPlate).GetPlate(plateIdOfBeam);
+            var memPlate = plateBeam?.GetPlate(plateIdOfBeam);
 
-            var wrPltIndx = beamPlates.IndexOf(memPlate);
+            var wrPltIndx = beamPlates != null ? beamPlates.IndexOf(memPlate) : -1;
 
             var memberPlateEntityProp = new SelectOpCmdWithFilterSwitchProp()
             {
@@ -870,11 +872,11 @@ namespace ConModeler.ConnectionPlugIn
             cmdData.IsSymmetrical = libData.ReadBool((int)myID.SymmetricalConnectors);
 
             // With no beam, both plate paths keep their previous values. With an index out of
-            // range, both are cleared to empty.
+            // range, -1 (no plate) included, both are cleared to empty.
             if (wrBeam != null)
             {
                 var wrPltIndx = LibCmdTools.GetPlatesOfBeam(wrBeam);
-                if (wrPltIndx.Count > Math.Max(0, pltIndexOfBeam))
+                if (pltIndexOfBeam >= 0 && wrPltIndx.Count > pltIndexOfBeam)
                 {
                     var wrPlt = wrPltIndx[pltIndexOfBeam];
                     cmdData.ConnectedPlatePath = LibCmdTools.GetPlateOfBeamPath(beamId, wrPlt.Id, context);
