@@ -746,7 +746,7 @@ namespace ConModeler.ConnectionPlugIn
                             var constMembers = context.ConnectionModel.BeamByOperationId(connectedMember.ActualId);
                             // The tolerance 0.08715574274765818 is sin 5°. Plates within that
                             // tolerance of parallel to the member's direction toward the
-                            // connection are offered. FromCM calls the same helper without it.
+                            // connection are offered, as FromCM and ToCM find them.
                             if (constMembers != null && ConnectionModelTools.GetParallelPlatesToVector(context.ConnectionModel.Parts.Values.OfType<IPlate>(), constMembers.GetToConnectionDir().Direction, out List<IPlate> platesAssociatedWithToAttachedMemberList, 0.08715574274765818))
                             {
                                 var currentPlate = data.ReadObject<SelectOpCmdProp>((int)myID.Plate);
@@ -931,7 +931,7 @@ namespace ConModeler.ConnectionPlugIn
                         if (memberId > 0)
                         {
                             var member = context.ConnectionModel.BeamByOperationId(memberId);
-                            if (member != null && ConnectionModelTools.GetParallelPlatesToVector(context.ConnectionModel.Parts.Values.OfType<IPlate>(), member.GetToConnectionDir().Direction, out List<IPlate> platesAssociatedWithToAttachedMemberList))
+                            if (member != null && ConnectionModelTools.GetParallelPlatesToVector(context.ConnectionModel.Parts.Values.OfType<IPlate>(), member.GetToConnectionDir().Direction, out List<IPlate> platesAssociatedWithToAttachedMemberList, 0.08715574274765818))
                             {
                                 ConnectionTemplatesTools.ParsePartOperationId(cmdData.ConnectedToPlatePath, out uint beamId, out uint platePartId);
                                 IConnectionPart part = context.ConnectionModel.PartByOperationId((int)beamId);
