@@ -100,6 +100,45 @@ namespace Tests
 			Assert.Equal("Plate 200x10", smSection.Name);
 		}
 
+		private sealed class PostCreating : StructuralModelCreator
+		{
+			public PostCreating(StructuralModel model) : base(model) { }
+
+			public void Run(OpenModel openModel) => this.PostCreatingAction(openModel, new ReferenceElementMap());
+		}
+
+		// A member of two elements of a reinforced section, 1 and 3 long, gets one check zone per
+		// element, each over its own span: 0 to 0.25 and 0.25 to 1 of the member.
+		[Fact]
+		public void PostCreating_GivesEachReinforcedElementAZoneOverItsOwnSpan()
+		{
+			OpenModel openModel = new OpenModel();
+			var reinforced = new SyneLin.OpenModel.CrossSection.ReinforcedCrossSection { Id = 1, Name = "RC" };
+			openModel.AddObject(reinforced);
+			StructuralModel model = new StructuralModel();
+			var section = new GALVENO.StructModel.Libraries.CrossSection.CrossSection();
+			model.Storage.GetContainer<GALVENO.StructModel.Libraries.CrossSection.ICrossSection>().Add(section);
+			var a = new Point3D(0, 0, 0);
+			var b = new Point3D(1, 0, 0);
+			var c = new Point3D(4, 0, 0);
+			var member = new Member1D { Name = "M1", Geometry = new PolyLine3D(new ISegment3D[] { new LineSegment3D(a, b), new LineSegment3D(b, c) }) };
+			model.Storage.GetContainer<IMember1D>().Add(member);
+			foreach (var segment in member.Geometry.Segments)
+			{
+				var element = new Element1D { Segment = segment, CrossSectionBegin = section, CrossSectionEnd = section };
+				model.Storage.GetContainer<IElement1D>().Add(element);
+				member.Elements1D.Add(element);
+				openModel.AddObject(new SyneLin.OpenModel.Model.Element1D { Id = element.Id, Name = "E" + element.Id, CrossSectionBegin = new ReferenceElement(reinforced) });
+			}
+
+			new PostCreating(model).Run(openModel);
+
+			var compound = Assert.IsAssignableFrom<ICompoundCheckMember1D>(Assert.Single(model.Storage.GetContainer<ICheckMember>().GetElements().Values));
+			var zones = compound.CheckZones.Cast<CI.Common.CheckMember.CheckZoneOnDesignMember1D>().ToList();
+			Assert.Equal(new[] { 0.0, 0.25 }, zones.Select(z => z.DivMin));
+			Assert.Equal(new[] { 0.25, 1.0 }, zones.Select(z => z.DivMax));
+		}
+
 		[Fact]
 		public void Create_KeepsAColumnsMemberType()
 		{
