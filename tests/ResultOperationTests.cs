@@ -99,6 +99,21 @@ namespace Tests
 			Assert.Equal(new[] { 0.5f, 100f, 10f, 0f, 1f, 0f, 4f }, Read(data));
 		}
 
+		// A data file the solver did not write fails the conversion, and the caller hears of it
+		// (the solver service marks the analysis done only after a conversion that went through).
+		[Fact]
+		public void AConversionThatFailsIsReported()
+		{
+			string folder = Path.Combine(Path.GetTempPath(), "resop-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(folder);
+			var (model, analysis) = Beam();
+			string index = Index(folder, 7);
+			string data = Path.Combine(folder, "forces.dat");
+
+			Assert.Throws<FileNotFoundException>(() => ResultOperation.UpdateToLocalForces(index, data, model, analysis));
+			Assert.Throws<FileNotFoundException>(() => ResultOperation.UpdateToPrincipalForces(index, data, model, analysis));
+		}
+
 		private class TolerantComparer : System.Collections.Generic.IEqualityComparer<float>
 		{
 			public bool Equals(float x, float y) => Math.Abs(x - y) < 1e-3;
