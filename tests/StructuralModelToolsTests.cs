@@ -35,6 +35,21 @@ namespace Tests
 				shape, path, new List<double> { 0, 10 }, out _, out _, out _));
 		}
 
+		// A parent of one point has no segment to carry a shape point beyond it: the point stays the
+		// merged path alone.
+		[Fact]
+		public void RebarShapeOnAOnePointParentKeepsThePoint()
+		{
+			var shape = new List<IRebarPoint3D> { new RebarPoint3D(0, 0.1, 0), new RebarPoint3D(5, 0.1, 0) };
+
+			Reinforcement3DOperations.MergeRebarShapeAndRebarParentElement(shape, new List<IRebarPoint3D> { new RebarPoint3D(1, 2, 3) }, new List<double> { 0 },
+				out List<IRebarPoint3D> shapeMerged, out List<IRebarPoint3D> pathMerged, out List<double> distancesMerged);
+
+			Assert.Equal(new[] { 0.0, 5.0 }, shapeMerged.ConvertAll(p => p.X));
+			Assert.Equal(1, Assert.Single(pathMerged).X);
+			Assert.Equal(new[] { 0.0 }, distancesMerged);
+		}
+
 		// A T section from the section factory, 0.5 high, its flange 0.4 x 0.1 and its web 0.2 thick:
 		// by hand A = 0.04 + 0.08 = 0.12, the centroid (0.04 * 0.45 + 0.08 * 0.2) / 0.12 above the
 		// bottom, I about the horizontal axis through it 0.0083 / 3 (the parts' own I plus their
