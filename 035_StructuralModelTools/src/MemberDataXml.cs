@@ -9,6 +9,7 @@ namespace StructuralModelTools
 		private int startAttachedMember;
 		private int startAttachedSlab;
 		private int endAttachedMember;
+		private int endAttachedSlab;
 		private double ribEccX;
 		private double ribEccY;
 		private double slabDepth;
@@ -49,9 +50,14 @@ namespace StructuralModelTools
 			this.endAttachedMember = member;
 		}
 
+		public void SetEndAttachedSlab(int slab)
+		{
+			this.endAttachedSlab = slab;
+		}
+
 		/// <summary>
 		/// The number of the rib's ends that rest on something: the start when a member or a slab
-		/// is attached there, the end when a member is.
+		/// is attached there, and the same for the end.
 		/// </summary>
 		public int GetNumberOfSuppPlates()
 		{
@@ -60,7 +66,7 @@ namespace StructuralModelTools
 			{
 				count++;
 			}
-			if (this.endAttachedMember != 0)
+			if (this.endAttachedMember != 0 || this.endAttachedSlab != 0)
 			{
 				count++;
 			}
