@@ -53,9 +53,8 @@ namespace StructuralModelTools
 				}
 				string strEcu2 = XmlHelper.Value(this, ns, xmater, "strEcu2", string.Empty, "", true);
 				string strEcu3 = XmlHelper.Value(this, ns, xmater, "strEcu3", string.Empty, "", true);
-				// xmater must contain a "type" element with a "value" attribute; without one this
-				// line throws before any material is created.
-				string typeCode = xmater.Element(ns + "type").Attribute("value").Value;
+				// Without a "type" element the type code stays empty, as the material kind below.
+				string typeCode = xmater.Element(ns + "type")?.Attribute("value").Value ?? string.Empty;
 
 				string annexSource = Resources.NationalAnnexSource;
 				string annexApplied = Resources.NationalAnnexApplied;
