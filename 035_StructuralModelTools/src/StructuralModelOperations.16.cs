@@ -59,11 +59,11 @@ namespace StructuralModelTools
                     {
                         value = impulse[LoadImpulseComponent];
 
-                        // value.Length is the magnitude of the summed (force, force × arm) vector.
+                        // value.Y / value.X is the lever arm of the summed (force, force × arm) vector.
                         // After subtracting len, the rest must lie within [len/3, 2·len/3] ±
-                        // 0.0001, or the change is rejected. Example: for len 6, value.Length must
+                        // 0.0001, or the change is rejected. Example: for len 6, the arm must
                         // be between 8 and 10.
-                        double abs = Math.Abs(value.Length) - len;
+                        double abs = Math.Abs(value.Y / value.X) - len;
 
                         if (MathUtils.IsLesser(abs, len / 3d, 0.0001)
                             || MathUtils.IsGreater(abs, 2d * len / 3d, 0.0001))
