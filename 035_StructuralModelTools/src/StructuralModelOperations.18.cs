@@ -61,6 +61,8 @@ namespace StructuralModelTools
                                     // at 1.0.
                                     if (sumCurLength <= sumLength + points[i])
                                     {
+                                        if (i != j)
+                                            break;
                                         BindedPointPosition relPoint = new BindedPointPosition((sumCurLength - sumLength) / points[i]);
                                         relativePoints.Add(relPoint);
                                         // Removing the index stops a division position from being
