@@ -335,9 +335,9 @@ namespace StructuralModelTools
                 typ = typeof(IPretensionedTendon);
                 // The low 22 bits hold the id of a pretensioned tendon.
                 id = uniqueId & 0x003FFFFF;
-                // The item number is bits 22 to 30 shifted down by 22, and this mask includes the
-                // flag bit, so 0x40400005 decodes to id 5 and itemId 257.
-                itemId = (uniqueId & 0x7FC00000) >> 22;
+                // The item number is bits 22 to 29 shifted down by 22, and this mask excludes the
+                // flag bit, so 0x40400005 decodes to id 5 and itemId 1.
+                itemId = (uniqueId & 0x3FC00000) >> 22;
             }
             else
             {
