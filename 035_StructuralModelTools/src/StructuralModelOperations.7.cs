@@ -52,7 +52,8 @@ namespace StructuralModelTools
 			foreach (IMember1D item in membersAlocation)
 			{
 				IMember1D member1D = item;
-				if (container.Uid != member1D.Uid)
+				IMember1D connObj = null;
+				if (!container.TryGetItem(member1D.Uid, out connObj))
 				{
 					break;
 				}
