@@ -79,7 +79,7 @@ namespace StructuralModelTools
                                 posAll.Insert(index, position); // double
                                 posAll.Insert(index, position); // double
 
-                                if (index < forces.Count - 1)
+                                if (index < forces.Count)
                                 {
                                     var forceEnd = forces[index - 1];
                                     var newForceEnd = (forceEnd as InternalForce).Clone();
