@@ -49,7 +49,7 @@ namespace StructuralModelTools.SupportForMprl {
             // The grade is fetched and cast again here, so the same IMatBoltGrade precondition
             // applies.
             descriptionPropDesc.Value = (boltAssembly.GetBoltGrade() as IMatBoltGrade).GetDescription();
-            descriptionPropDesc.Type = DotNetType.GetDotNetTypeFor(typeof(Guid));
+            descriptionPropDesc.Type = DotNetType.GetDotNetTypeFor(typeof(string));
             rootPropertyList.Add(descriptionPropDesc);
 
             // Subdescription
@@ -58,7 +58,7 @@ namespace StructuralModelTools.SupportForMprl {
             // The subdescription is derived from the grade by the ConvertBoltDescription helper of
             // this class, separately from GetDescription above.
             subdescriptionPropDesc.Value = ConvertBoltDescription((boltAssembly.GetBoltGrade() as IMatBoltGrade));
-            subdescriptionPropDesc.Type = DotNetType.GetDotNetTypeFor(typeof(Guid));
+            subdescriptionPropDesc.Type = DotNetType.GetDotNetTypeFor(typeof(string));
             rootPropertyList.Add(subdescriptionPropDesc);
 
             // Diameter
