@@ -151,7 +151,7 @@ namespace StructuralModelTools.SupportForMprl
       elementProperties3.Add(propertyDescriptor3);
       List<PropertyDescriptor> elementProperties4 = value.GetElementProperties();
       PropertyDescriptor propertyDescriptor4 = new PropertyDescriptor();
-      propertyDescriptor4.PropertyName = Namesset.NameElementProperty.Name.Namefrd;
+      propertyDescriptor4.PropertyName = Namesset.NameElementProperty.Name.Egm;
       propertyDescriptor4.PropertyValue = matSteelECEN.Egm;
       propertyDescriptor4.PropertyValueType = typeof(double).ToString();
       elementProperties4.Add(propertyDescriptor4);
