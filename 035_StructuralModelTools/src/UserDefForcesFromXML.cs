@@ -218,9 +218,12 @@ namespace StructuralModelTools
             if (beamNodes == null) return false;
 
             // find in the stack of the list
+            var visitedHeads = new HashSet<int> { firstBeamId };
             while (memberNodes.Any(b => (b.Key != firstBeamId) && (b.Value[1] == beamNodes[0])))
             {
-                firstBeamId = memberNodes.FirstOrDefault(b => (b.Key != firstBeamId) && (b.Value[1] == beamNodes[0])).Key;
+                int prevBeamId = memberNodes.FirstOrDefault(b => (b.Key != firstBeamId) && (b.Value[1] == beamNodes[0])).Key;
+                if (!visitedHeads.Add(prevBeamId)) break;
+                firstBeamId = prevBeamId;
 
                 if (!memberNodes.TryGetValue(firstBeamId, out beamNodes) || beamNodes == null) return false;
             }
@@ -235,7 +238,9 @@ namespace StructuralModelTools
             {
                 // find additional 
                 if (memberNodes.Count(b => (b.Key != firstBeamId) && (b.Value[0] == beamNodes[1])) != 1) return false;
-                firstBeamId = memberNodes.FirstOrDefault(b => (b.Key != firstBeamId) && (b.Value[0] == beamNodes[1])).Key;
+                int nextBeamId = memberNodes.FirstOrDefault(b => (b.Key != firstBeamId) && (b.Value[0] == beamNodes[1])).Key;
+                if (beamIdsRes.Contains(nextBeamId)) break;
+                firstBeamId = nextBeamId;
                 if (!memberNodes.TryGetValue(firstBeamId, out beamNodes) || beamNodes == null) return false;
 
                 beamIdsRes.Add(firstBeamId);
