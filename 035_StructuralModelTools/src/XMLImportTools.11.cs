@@ -90,12 +90,14 @@ namespace StructuralModelTools
 						mat = matFactory.CreateMaterial(0);
 					}
 
-					materials.Add(mat);
-
 					// A single group is centred on its own. Several groups are left in place so
 					// that all of them can be shifted together by their common centre of gravity.
 					IRegion2D region = CreateGeneralCss(GetPointsFromFibres(fibres.Value), null, paramCss.Count() == 1);
-					if (region != null) regions.Add(region);
+					if (region != null)
+					{
+						regions.Add(region);
+						materials.Add(mat);
+					}
 				}
 
 
@@ -104,6 +106,8 @@ namespace StructuralModelTools
 					if (moreComponentAvailable)
 					{
 						IList<IRegion2D> ccs2ds = CreateGeneralCss(regions);
+						if (ccs2ds == null)
+							return null;
 						return cssFactory.CreateGeneralCss(materials, ccs2ds, 0, 0, 0, ideCss);
 					}
 					else
@@ -114,6 +118,8 @@ namespace StructuralModelTools
 						List<IRegion2D> regions2D = new List<IRegion2D>();
 						regions2D.Add(regions.First());
 						IList<IRegion2D> ccs2ds = CreateGeneralCss(regions2D);
+						if (ccs2ds == null)
+							return null;
 						return cssFactory.CreateGeneralCss(materials, ccs2ds, 0, 0, 0, ideCss);
 					}
 				}
