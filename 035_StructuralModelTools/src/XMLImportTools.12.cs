@@ -113,9 +113,15 @@ namespace StructuralModelTools
                         }
                         else
                         {
-                            // Stores the group that just ended. TryAdd is used because an id that
-                            // shows up again after another id would already have a key.
-                            outputCss_sections.TryAdd((int)actualCss, lst_setting);
+                            // Stores the group that just ended. An id that shows up again after
+                            // another id already has a key, so its fibres are appended to that group.
+                            if (!outputCss_sections.TryAdd((int)actualCss, lst_setting))
+                            {
+                                foreach (FibreSettings fs in lst_setting)
+                                {
+                                    outputCss_sections[(int)actualCss].Add(fs);
+                                }
+                            }
                             lst_setting = new List<FibreSettings>()
                             {
                                 new FibreSettings()
@@ -137,7 +143,13 @@ namespace StructuralModelTools
             {
                 if (lst_setting.Count > 0)
                 {
-                    outputCss_sections.TryAdd((int)actualCss, lst_setting);
+                    if (!outputCss_sections.TryAdd((int)actualCss, lst_setting))
+                    {
+                        foreach (FibreSettings fs in lst_setting)
+                        {
+                            outputCss_sections[(int)actualCss].Add(fs);
+                        }
+                    }
                 }
             }
             return outputCss_sections;
@@ -197,7 +209,7 @@ namespace StructuralModelTools
             cssNamePost = string.Empty;
             if (string.Compare(cssType, "TYPE") == 0)
             {
-                cssType = cssType.Substring(1, 5);
+                cssType = cssType.Substring(1, Math.Min(5, cssType.Length - 1));
             }
             ICrossSection result = null;
             // The test is a substring match and HEA is checked first. Any name containing HEA
