@@ -117,8 +117,8 @@ namespace StructuralModelTools
                 {
                     ReportMissingParameter(nodeParameters, ImportString.CssParametersEntryNode, cssEle.Name, missingParamMsg);
                 }
-                var elemParam = cssEle.Element(ns + nodeParameters);
-                var paramCss = GetCssParameters(cssArray, elemParam);
+                var elemParam = nodeParameters == string.Empty ? null : cssEle.Element(ns + nodeParameters);
+                var paramCss = elemParam == null ? new Dictionary<string, double>() : GetCssParameters(cssArray, elemParam);
                 IList<int> materialIds = GetMaterialIds(cssArray, elemParam);
                 // Only the first material id is used for single-material builders, and 0 is used
                 // when there is none.
