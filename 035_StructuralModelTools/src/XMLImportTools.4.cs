@@ -104,8 +104,8 @@ namespace StructuralModelTools
                 paramRibRef = GetActualParamValue(paramRibRef, ns, nodesDef, "FATHCKRI", "", "", "", true);
             }
 
-            // An empty name means the parameter was not found. A warning is added, but the record
-            // scan below still runs.
+            // An empty name means the parameter was not found. A warning is added and the result
+            // is null.
             if (paramSlabRef == string.Empty)
             {
                 WarningCollector.AddMessage("FATHCKSL", "FATHCKSL", refTableParam.GetId(), missingRibParam);
@@ -115,6 +115,9 @@ namespace StructuralModelTools
             {
                 WarningCollector.AddMessage("FATHCKSL", "FATHCKRI", refTableParam.GetId(), missingRibParam);
             }
+
+            if (paramSlabRef == string.Empty || paramRibRef == string.Empty)
+                return null;
 
             // The first record that references SLABPROPERTIES with a positive rib reference
             // decides the result. If no record matches, the result is null.
