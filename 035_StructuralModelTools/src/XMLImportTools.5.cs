@@ -195,7 +195,7 @@ namespace StructuralModelTools
                 var aColorCustom = ns.NthSubElement(fileInfo, ParameterIdFactory.ReadEncodedString(25228), subDefType, ParameterIdFactory.ReadEncodedString(25257), ParameterIdFactory.ReadEncodedString(1008), false, "", "");
 
                 // result is overwritten for every element, so the last element decides the
-                // country. An annex set by an earlier element stays even if a later one yields
+                // country. An annex set by an earlier element is cleared when a later one yields
                 // another country.
                 foreach (var element in fileInfo.Elements(ns + ParameterIdFactory.ReadEncodedString(1862)))
                 {
@@ -216,6 +216,11 @@ namespace StructuralModelTools
                         {
                             result = CountryCode.Unknown;
                         }
+                    }
+
+                    if (result != CountryCode.CZ)
+                    {
+                        annex = NationalAnnexCode.NoNA;
                     }
 
                     if (!string.Equals(aColorCustom, string.Empty) && result == CountryCode.CZ)
