@@ -161,7 +161,7 @@ namespace StructuralModelTools
                     oneSpan.Css_Zmax = XMLHelper.GetIntValue(y, "Int");
                 y = span.Element(ns + bflangeSign);
                 if (y != null)
-                    oneSpan.Css_Zmin = XMLHelper.GetIntValue(y, "String");
+                    oneSpan.Css_Zmin = XMLHelper.GetIntValue(y, "Int");
 
                 y = span.Element(ns + epsJSign);
                 if (y != null)
