@@ -165,9 +165,8 @@ namespace StructuralModelTools
             {
                 return def;
             }
-            // Only a missing name is handled; xnode must still have a header child, or Element on
-            // null throws.
-            XElement xheader = xnode.Element(ns + "header").Element(ns + "name");
+            // A missing header child or a missing name is handled the same way.
+            XElement xheader = xnode.Element(ns + "header")?.Element(ns + "name");
             if (xheader == null)
             {
                 if (check)
@@ -197,7 +196,7 @@ namespace StructuralModelTools
 
         public static string GetHeaderString(XNamespace ns, XElement xnode, string textHeader, string inputChar, bool check = true, string message = "", string dontAllowHeader = "")
         {
-            XElement xheader = xnode.Element(ns + "header").Element(ns + "name");
+            XElement xheader = xnode.Element(ns + "header")?.Element(ns + "name");
             if (xheader == null)
             {
                 if (check)
@@ -220,12 +219,11 @@ namespace StructuralModelTools
             // The blocked header list is turned back into "name" placeholder form so it can be
             // compared with raw header texts before the placeholder is replaced.
             string notAllow = dontAllowHeader.Equals(string.Empty) ? string.Empty : dontAllowHeader.Replace(inputChar, "name");
-            foreach (XNode e0 in (xheader.Nodes()))
+            foreach (XNode e0 in (xheader.Elements()))
             {
                 XElement el = (XElement)e0;
                 // lID may list several language ids separated by spaces, so an entry matches when
-                // any one of them equals textHeader. Every child node of xheader must be an
-                // element, because each one is cast to XElement.
+                // any one of them equals textHeader. Only element children of xheader are read.
                 if (el.Attribute("lID").Value.Split(' ').Contains(textHeader))
                 {
                     string def = el.Value.Trim();
@@ -256,12 +254,16 @@ namespace StructuralModelTools
             string missingNode = GetHeaderString(haunchParam.Element(ns + "name"), "STD-node-id", "");
             if (missingMember.Equals(string.Empty))
             {
-                // A missing name is logged, but the lookup still runs.
+                // A missing name is logged, and the lookup is then skipped.
                 LogOnce("{0}{1} part {2} does not exist.", "STD-member-joints-id", haunchParam.ToString(), errString);
             }
             if (missingNode.Equals(string.Empty))
             {
                 LogOnce("{0}{1} part {2} does not exist.", "STD-node-id", haunchParam.ToString(), errString);
+            }
+            if (missingMember.Equals(string.Empty) || missingNode.Equals(string.Empty))
+            {
+                return -1;
             }
             foreach (XElement ie in haunchParam.Descendants(ns + "listItem"))
             {
