@@ -271,7 +271,7 @@ namespace SAP2000v21PlugIn_PrideZa
         }
 
         /// <summary>
-        /// Any write error is swallowed and reported only as false, which the caller ignores.
+        /// Any write error is logged and reported as false, which the caller ignores.
         /// </summary>
         protected bool SaveToFiles(ModelBIM res, OpenModel openStructModel, OpenModelResult openStructModelR, OpenMessages openMessages, string saveFileDialog)
         {
@@ -297,25 +297,36 @@ namespace SAP2000v21PlugIn_PrideZa
 
                 return true;
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                AddErrMessage(e);
                 return false;
             }
         }
 
         /// <summary>
         /// Writes UTF-16 indented XML to the path plus the suffix, overwriting any existing file.
-        /// The streams are not closed if serialization throws.
+        /// The streams are closed even if serialization throws.
         /// </summary>
         public static void SaveObjectToFile(object openStructModel, string ex, Type type, string saveFileDialog)
         {
             XmlSerializer ser = new XmlSerializer(type);
             FileStream myFileStream = new FileStream(saveFileDialog + ex, FileMode.Create);
-            XmlTextWriter myXmlTextWriter = new XmlTextWriter(myFileStream, System.Text.Encoding.Unicode);
-            myXmlTextWriter.Formatting = Formatting.Indented;
-            ser.Serialize(myXmlTextWriter, openStructModel);
-            myXmlTextWriter.Close();
-            myFileStream.Close();
+            XmlTextWriter myXmlTextWriter = null;
+            try
+            {
+                myXmlTextWriter = new XmlTextWriter(myFileStream, System.Text.Encoding.Unicode);
+                myXmlTextWriter.Formatting = Formatting.Indented;
+                ser.Serialize(myXmlTextWriter, openStructModel);
+            }
+            finally
+            {
+                if (myXmlTextWriter != null)
+                {
+                    myXmlTextWriter.Close();
+                }
+                myFileStream.Close();
+            }
         }
 
         private SelectionSAP GetSelection(ref SAP2000v1.cSapModel sapModel)
