@@ -134,9 +134,10 @@ namespace PropertyGrid.Extra.Dialogs
                 var lastElement = DataSource.Last();
                 if (lastElement.MaxThickness == double.PositiveInfinity)
                 {
-                    // The open last range is first closed at the previous row's limit so the
-                    // appended row can take over the open end.
-                    lastElement.MaxThickness = DataSource[DataSource.Count - 2].MaxThickness;
+                    // The open last range is first closed at the previous row's limit, or at its
+                    // own start when it is the only row, so the appended row can take over the open end.
+                    lastElement.MaxThickness = DataSource.Count > 1 ?
+                        DataSource[DataSource.Count - 2].MaxThickness : lastElement.BeforeThickness;
                 }
 
                 var newMaterial = new MaterialStrengthInternal()
