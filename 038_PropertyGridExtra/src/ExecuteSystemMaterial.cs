@@ -51,6 +51,8 @@ namespace PropertyGrid.Extra
             try
             {
                 var service = new SyneLin.WsLibCssClient.Mprl.DalMprl();
+                try
+                {
                 var filter = $"{input.CountryCode}|{input.MaterialType}";
                 // input is returned after GetMaterialTables returns. A pick made in these
                 // callbacks reaches the caller only if they ran before that.
@@ -89,7 +91,11 @@ namespace PropertyGrid.Extra
                     // Blocks until the navigator is closed.
                     dg.ShowDialog();
                 });
-                ((IDisposable)service).Dispose();
+                }
+                finally
+                {
+                    ((IDisposable)service).Dispose();
+                }
                 return input;
             }
             catch (Exception exc)
