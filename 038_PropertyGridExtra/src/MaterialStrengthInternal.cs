@@ -40,7 +40,7 @@ namespace PropertyGrid.Extra
             set
             {
                 maxThicknessWrapper = value;
-                if (double.TryParse(maxThicknessWrapper.Replace(',', '.'), out double r))
+                if (double.TryParse(maxThicknessWrapper.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture, out double r))
                 {
                     MaxThickness = r;
                 }
