@@ -112,16 +112,18 @@ namespace PropertyGrid.Extra
         /// </summary>
         public override ValidationResult Validate(object value, CultureInfo cultureInfo)
         {
-            if (double.TryParse(value.ToString().Replace(',', '.'), out var elem))
+            if (double.TryParse(value.ToString().Replace(',', '.'), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out var elem))
             {
                 var beforeItem = RangeProperty.BeforeThickness;
                 var nextItemMaxThickness = RangeProperty.NextItemMaxThickness;
 
                 // A negative-infinite upper limit checks only the lower bound and gives the
                 // "greater than" message.
-                if (double.IsNegativeInfinity(nextItemMaxThickness) && elem < beforeItem)
+                if (double.IsNegativeInfinity(nextItemMaxThickness))
                 {
-                    return new ValidationResult(false, $"{PrideZa.Translation.Resources.ValidationMsg_EnterGreaterThen}: {beforeItem}");
+                    return elem < beforeItem
+                        ? new ValidationResult(false, $"{PrideZa.Translation.Resources.ValidationMsg_EnterGreaterThen}: {beforeItem}")
+                        : ValidationResult.ValidResult;
                 }
 
                 if (elem < beforeItem || elem > nextItemMaxThickness)
