@@ -85,7 +85,7 @@ namespace AnalysisModelCreator
             }
             else
             {
-                SetDiscountedFrictionForce(newSpringScruV1, Fba - frictionInitialThresh(newSpringScruV1) * PeakDisp(newSpringScruV1) * helcomPartial0 / 1 - helcomPartial0);
+                SetDiscountedFrictionForce(newSpringScruV1, (Fba - frictionInitialThresh(newSpringScruV1) * PeakDisp(newSpringScruV1) * helcomPartial0) / (1 - helcomPartial0));
             }
             SetBackForceRatio(newSpringScruV1, (Fba - discountedFrictionBackForce(newSpringScruV1)) / (frictionInitialThresh(newSpringScruV1) - discountedFrictionBackForce(newSpringScruV1) / PeakDisp(newSpringScruV1)));
             // The fracture elongation is the diameter times the stress area.
@@ -179,6 +179,7 @@ namespace AnalysisModelCreator
                 CheckAndSetId(item);
                 SetRestraintBase(item, 1);
                 SetNodeBase(item, GetId(node));
+                SetDisplacementLocalBase(item, 0, 0);
                 SetDisplacementLocalBase(item, 1, 0);
                 SetDisplacementLocalBase(item, 2, 0);
                 SetDisplacementLocalBase(item, 3, 0);
