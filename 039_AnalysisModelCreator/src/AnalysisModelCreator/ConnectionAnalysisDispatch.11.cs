@@ -121,45 +121,45 @@ namespace AnalysisModelCreator
             double t = 0.0;
             double tt = 0.0;
             // If both ends of containing lie on original, containing lies wholly within original.
-            if (original.ClosestPointTo(containing.Start, out t, 0.0001, 0.0001) && original.ClosestPointTo(containing.End, out tt, 0.0001, 0.0001))
+            if (original.ClosestPointTo(containing.Start, out t, tolerance, tolerance) && original.ClosestPointTo(containing.End, out tt, tolerance, tolerance))
             {
                 return true;
             }
 
-            if (containing.ClosestPointTo(original.Start, out t, 0.0001, 0.0001) && containing.ClosestPointTo(original.End, out tt, 0.0001, 0.0001))
+            if (containing.ClosestPointTo(original.Start, out t, tolerance, tolerance) && containing.ClosestPointTo(original.End, out tt, tolerance, tolerance))
             {
                 return (true);
             }
 
             // This is the case where the start of containing lies on original and the end of
             // original lies on containing.
-            if (original.ClosestPointTo(containing.Start, out t, 0.0001, 0.0001) && containing.ClosestPointTo(original.End, out tt, 0.0001, 0.0001))
+            if (original.ClosestPointTo(containing.Start, out t, tolerance, tolerance) && containing.ClosestPointTo(original.End, out tt, tolerance, tolerance))
             {
-                if (!Point3D.AreSame(containing.Start, original.End, 0.0001))
+                if (!Point3D.AreSame(containing.Start, original.End, tolerance))
                 {
                     return true;
                 }
             }
 
-            if (containing.ClosestPointTo(original.Start, out t, 0.0001, 0.0001) && original.ClosestPointTo(containing.End, out tt, 0.0001, 0.0001))
+            if (containing.ClosestPointTo(original.Start, out t, tolerance, tolerance) && original.ClosestPointTo(containing.End, out tt, tolerance, tolerance))
             {
-                if (!Point3D.AreSame(original.Start, containing.End, 0.0001))
+                if (!Point3D.AreSame(original.Start, containing.End, tolerance))
                 {
                     return true;
                 }
             }
 
-            if (original.ClosestPointTo(containing.End, out t, 0.0001, 0.0001) && containing.ClosestPointTo(original.End, out tt, 0.0001, 0.0001))
+            if (original.ClosestPointTo(containing.End, out t, tolerance, tolerance) && containing.ClosestPointTo(original.End, out tt, tolerance, tolerance))
             {
-                if (!Point3D.AreSame(original.End, containing.End, 0.0001))
+                if (!Point3D.AreSame(original.End, containing.End, tolerance))
                 {
                     return true;
                 }
             }
 
-            if (containing.ClosestPointTo(original.Start, out t, 0.0001, 0.0001) && original.ClosestPointTo(containing.Start, out tt, 0.0001, 0.0001))
+            if (containing.ClosestPointTo(original.Start, out t, tolerance, tolerance) && original.ClosestPointTo(containing.Start, out tt, tolerance, tolerance))
             {
-                if (!Point3D.AreSame(containing.Start, original.Start, 0.0001))
+                if (!Point3D.AreSame(containing.Start, original.Start, tolerance))
                 {
                     return true;
                 }
