@@ -48,6 +48,10 @@ namespace AnalysisModelCreator
                 {
                     GetWeldThicknesses(weld, out weldPlateThick, out yieldStrWeldPlate);
                 }
+                else
+                {
+                    continue;
+                }
 
                 IWeldData wd = new WeldData();
                 wd.WeldType = (int)weld.Type;
