@@ -176,7 +176,7 @@ namespace AnalysisModelCreator
 				for (int i = 0; i < elements.Count; i++)
 				{
 					IFemElement2D element = elements[i];
-					if (!element.IsTriangle)
+					if (element.IsTriangle)
 					{
 						IPoint3D optP = dictionary[element.P1];
 						IPoint3D optP2 = dictionary[element.P2];
@@ -184,9 +184,9 @@ namespace AnalysisModelCreator
 						double num2 = optP.DistanceFrom(optP2);
 						double num3 = optP2.DistanceFrom(optP3);
 						double num4 = optP3.DistanceFrom(optP);
-						// The threshold is the longest of the first three edges divided by 50.
+						// The threshold is the longest of the three edges divided by 50.
 						// With a longest edge of 1.0 it is 0.02, and any edge shorter than that
-						// marks the element as distorted. Triangles are never checked.
+						// marks the element as distorted. Only triangles are checked.
 						double num5 = Math.Max(Math.Max(num2, num3), num4) / num;
 						if (num2 < num5 || num3 < num5 || num4 < num5)
 						{
