@@ -91,7 +91,7 @@ namespace AnalysisModelCreator
                                 && parentMainBeamNode.Index != nodeId)
                                 {
                                     // check if node is in rbe
-                                    if (!newParentRbe.SlaveNodes.Contains(nodeId))
+                                    if (!newParentRbe.SlaveNodes.Contains(nodeId) && !allUsedRoundedNodes.Contains(nodeId))
                                     {
                                         // add node to rbe
                                         newParentRbe.SlaveNodes.Add(nodeId);
