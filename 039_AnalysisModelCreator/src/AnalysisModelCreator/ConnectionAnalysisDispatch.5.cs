@@ -123,8 +123,8 @@ namespace AnalysisModelCreator
                             element.EndNodeId = nextBoltNode.Id;
                             element.Id = this.lastElemen1DId++;
 
-                            // The element orientation vector is the Z axis of the bolt grid LCS.
-                            var secondAxis = boltGridLcs.AxisZ;
+                            // The element orientation vector is the X axis of the bolt grid LCS.
+                            var secondAxis = boltGridLcs.AxisX;
                             element.SecondAxisX = secondAxis.DirectionX;
                             element.SecondAxisY = secondAxis.DirectionY;
                             element.SecondAxisZ = secondAxis.DirectionZ;
