@@ -41,6 +41,7 @@ namespace AnalysisModelCreator
                             {
                                 // Ends the whole method, not only this segment, when no
                                 // overlapping segment is found.
+                                afl.Dispose();
                                 return;
                             }
                         }
