@@ -81,8 +81,8 @@ namespace AnalysisModelCreator
 
             // distance of beam elements from the centre
             double radius = plate.BoltAssembly.Diameter * 0.5 * 2d / 3d;
-            // The step is pi / divisions, not 2*pi / divisions.
-            double angle = Math.PI / divisions;
+            // The step is 2*pi / divisions, so the components go once around the circle.
+            double angle = 2d * Math.PI / divisions;
 
             MaterialIso matPlate = MaterialIso.CreateNew();
             matPlate.E = E;
@@ -99,9 +99,9 @@ namespace AnalysisModelCreator
             comp.MaterialId = matPlate.Id;
 
             List<int> types = new List<int>();
-            // Runs divisions + 1 times (0..6), so seven components are added, each with area h,
-            // making the total area 7/6 of the bolt area.
-            for (int i = 0; i <= divisions; i++)
+            // Runs divisions times (0..5), so six components are added, each with area h,
+            // making the total area equal to the bolt area.
+            for (int i = 0; i < divisions; i++)
             {
                 // The point is placed with the frame as it stands before this iteration's
                 // rotation, so the first component always lies on the local X axis.
@@ -110,9 +110,9 @@ namespace AnalysisModelCreator
                 // component.
                 var aeles = Physical1DComp.CreateNew(new System.Windows.Point(newPoint.X, newPoint.Y), h, matPlate.Id, Physical1DCompType.Line, i + 1, types, 0, 0);
                 comp.Components.Add(aeles);
-                // The rotation passed grows with i and is applied on top of the previous ones, so
-                // the angles add up (0, pi/6, 3*pi/6, ...) and the points are not evenly spaced.
-                current44.RotateLocal(angle * i, current44.AxisZ);
+                // The same step is applied on top of the previous ones, so the points are evenly
+                // spaced around the circle.
+                current44.RotateLocal(angle, current44.AxisZ);
             }
 
             return comp;
@@ -281,8 +281,8 @@ namespace AnalysisModelCreator
 
             double diameter = plate.BoltAssembly.Diameter;
             double headDiameter = plate.BoltAssembly.HeadDiameter;
-            // The hole is taken 1 mm smaller than the bolt diameter.
-            double holeDiameter = diameter - 0.001;
+            // The hole is taken 1 mm larger than the bolt diameter.
+            double holeDiameter = diameter + 0.001;
             double headHeight = plate.BoltAssembly.HeadHeight;
             // Nut height is doubled to allow for two nuts.
             double nutsHeight = plate.BoltAssembly.NutHeight * 2d;
