@@ -78,7 +78,7 @@ namespace AnalysisModelCreatorConnection
         {
             List<IFemElement2D> list = new List<IFemElement2D>();
             // The origin is moved to the point dx along the beam's local x axis, and the section
-            // test reads the X coordinate of nodes transformed by this matrix.
+            // test reads the X coordinate of nodes transformed by the inverse of this matrix.
             Matrix44 matrix = new Matrix44(beam.GetBeamTransformationMatrix());
             IPoint3D p1 = matrix.Multiply(new Point3D(dx, 0, 0));
             matrix.Origin = p1;
@@ -89,7 +89,7 @@ namespace AnalysisModelCreatorConnection
                 // Plates with no elements in the analysis model add nothing.
                 if (analysisModel.Elements.TryGetValue(item.Value.Id, out IList<IFemElement2D> list1))
                 {
-                    IDictionary<int, IPoint3D> transformedPoints = TransformPoints(list1.GetNodes(analysisModel), matrix);
+                    IDictionary<int, IPoint3D> transformedPoints = TransformPoints(list1.GetNodes(analysisModel), matrix.GetInverse());
                     for (int i = 0; i < list1.Count; i++)
                     {
                         IFemElement2D element = list1[i];
