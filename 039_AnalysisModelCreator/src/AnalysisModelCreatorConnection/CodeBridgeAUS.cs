@@ -54,15 +54,15 @@ namespace AnalysisModelCreatorConnection
         /// <returns>The <see cref="double"/>.</returns>
         public double BotlShearResistance(bool shearPlaneThread, BoltData boltData)
         {
-            // The core ultimate strength is used for both shear cases, and the core area applies
+            // The core ultimate strength is used for both shear cases, and the shaft area applies
             // unless the shear plane crosses the thread.
             double fubolt = boltData.FubCore;
-            double area = boltData.AreaCore;
+            double area = boltData.BoltShaftArea;
             if (shearPlaneThread)
             {
-                // The polynomial fit works in mm2, so the shaft area is converted from m2 and the
+                // The polynomial fit works in mm2, so the core area is converted from m2 and the
                 // result converted back; for example, 314 mm2 gives about 290.3 mm2.
-                double area_mm = (boltData.BoltShaftArea * 1e+6);
+                double area_mm = (boltData.AreaCore * 1e+6);
                 area = 1.63E-05
                        * area_mm * area_mm
                        + 0.91682 * area_mm
