@@ -21,8 +21,8 @@ namespace AnalysisModelCreatorConnection
         public CodeBridgeEN(IMeshSetup meshSetup)
         {
             this.meshSetup = meshSetup;
-            // Without a mesh setup yM2 stays 1.25, but the weld limit and injection-bolt tension
-            // still read the setup and need it.
+            // Without a mesh setup yM2 stays 1.25 and injection-bolt tension is left unscaled, but
+            // the weld limit still reads the setup and needs it.
             if (meshSetup != null)
                 yM2 = meshSetup.BoltSafFactor;
         }
@@ -87,7 +87,7 @@ namespace AnalysisModelCreatorConnection
 
                 // BetaBolt values at or below 0.001 are treated as unset and leave the resistance
                 // unscaled.
-                if (meshSetup.BetaBolt > 0.001)
+                if (meshSetup != null && meshSetup.BetaBolt > 0.001)
                     Bk = Bk * meshSetup.BetaBolt;
 
                 return Bk;
