@@ -567,6 +567,7 @@ namespace FrameModeler.Controllers
 					client = myContainer.Resolve<IdeaServiceClientManager>().GetServiceClient(assemblyName, serviceTypeName);
 
 					client.OpenProject();
+					client.IdeaServiceEvent += OnIdeaServiceStateChanged;
 					// A client without a reported state is treated as Error, so the state handler
 					// still runs and returns focus to the main window.
 					var state = client.ServiceState ?? new IdeaServiceState(ServiceState.Error);
