@@ -429,18 +429,30 @@ namespace SyneLin.Wizard
                     // The existing file is unpacked into projTempDir. Its folders then already
                     // exist, which is why CreatewsBeamProjFile gets update = true and skips
                     // creating them.
-                    if (File.Exists(this.myData.IIOMSettings.FileName) && !this.myData.OverwriteExistProjectFile)
+                    try
                     {
-                        FrameData existingmodelerData = GetModelerData(ref ideaProject, this.myData.IIOMSettings.FileName, ref projTempDir);
-                        UpdateModelerData(existingmodelerData, modelerData);
-                        ProjFIleWasCreatePreviosly = true;
+                        if (File.Exists(projFileNameFull) && !this.myData.OverwriteExistProjectFile)
+                        {
+                            FrameData existingmodelerData = GetModelerData(ref ideaProject, projFileNameFull, ref projTempDir);
+                            UpdateModelerData(existingmodelerData, modelerData);
+                            if (existingmodelerData.Beam.Count == modelerData.Beam.Count)
+                                modelerData = existingmodelerData;
+                            ProjFIleWasCreatePreviosly = true;
+                        }
+                        CreatewsBeamProjFile(modelerData, projFileNameFull, ProjFIleWasCreatePreviosly, projTempDir);
                     }
-                    CreatewsBeamProjFile(modelerData, projFileNameFull, ProjFIleWasCreatePreviosly, projTempDir);
-                    // The project was opened with DeleteTempDirOnClose set, so it is closed only
-                    // after compression has read the working folder.
-                    if (ideaProject != null)
+                    finally
                     {
-                        ideaProject.Close();
+                        // The project was opened with DeleteTempDirOnClose set, so it is closed only
+                        // after compression has read the working folder.
+                        if (ideaProject != null)
+                        {
+                            ideaProject.Close();
+                        }
+                        else if (Directory.Exists(projTempDir))
+                        {
+                            Directory.Delete(projTempDir, true);
+                        }
                     }
                 }
             }
