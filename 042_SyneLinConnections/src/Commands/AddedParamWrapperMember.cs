@@ -170,10 +170,26 @@ namespace SyneLin.Connections.Commands
 
                     // A node support on the same edge line as this member's edge is rejected as
                     // already defined.
-                    if (src.ConnectedBeam.Nodes.FirstOrDefault(e => e.EigenLine == seg) != null)
+                    if (src.ConnectedBeam.Nodes.FirstOrDefault(e => IsSameSegment(e.EigenLine, seg)) != null)
                         throw new IRSException(ErrsStorage.MemberNodeIsAlreadyDefinedInProvider());
                 }
             }
+        }
+
+        private static bool IsSamePoint(IPoint3D a, IPoint3D b)
+        {
+            return Concrete.MathUtils.TMath.IsZero(a.X - b.X, 1e-09)
+                && Concrete.MathUtils.TMath.IsZero(a.Y - b.Y, 1e-09)
+                && Concrete.MathUtils.TMath.IsZero(a.Z - b.Z, 1e-09);
+        }
+
+        private static bool IsSameSegment(ISegment3D a, ISegment3D b)
+        {
+            if (a == null || b == null)
+                return false;
+
+            return (IsSamePoint(a.StartPoint, b.StartPoint) && IsSamePoint(a.EndPoint, b.EndPoint))
+                || (IsSamePoint(a.StartPoint, b.EndPoint) && IsSamePoint(a.EndPoint, b.StartPoint));
         }
 
         #endregion
