@@ -43,7 +43,7 @@ namespace SyneLin.Connections.Commands
             // before the model is touched.
             if (!(param is ILineSupportParam lineParam))
             {
-                throw new ArgumentNullException(string.Format(Strings.ParameterInputIsWrongTypeExpectedType1, typeof(ILineSupportParam).Name));
+                throw new ArgumentException(string.Format(Strings.ParameterInputIsWrongTypeExpectedType1, typeof(ILineSupportParam).Name), nameof(param));
             }
 
             //Get sourceMember
@@ -152,6 +152,7 @@ namespace SyneLin.Connections.Commands
             {
                 ISegment3D outlineSegment = outline.Segments[0];
                 Media3D.Vector3D direction = outlineSegment.ToVector3D();
+                direction.Normalize();
                 Media3D.Vector3D dirWithWidth = direction * userWidth;
                 p0.MoveByVector3D(ref dirWithWidth);
                 outlineSegment.End = p0;
