@@ -252,9 +252,9 @@ namespace SyneLin.Connections.Commands
 
 						Vector3D firstSegmentOfTheModifyedBeamPlateVector = firstSegmentOfTheModifyedBeamPlate.GetDirection();
 						Vector3D firstSegmentOfTheCuttingPlateVector = firstSegmentOfTheCuttingPlate.GetDirection();
-						// If the two first segments are perpendicular within 1e-10, the parallel
+						// If the two first segments run in opposite directions, the parallel
 						// line is reversed before it is stored.
-						if (MathTools.AreEqual(VectorMath.DotProduct(firstSegmentOfTheModifyedBeamPlateVector,firstSegmentOfTheCuttingPlateVector), 0,1e-10))
+						if (VectorMath.DotProduct(firstSegmentOfTheModifyedBeamPlateVector,firstSegmentOfTheCuttingPlateVector) < 0)
 						{
 							cuttingLine = cuttingLine.GetInverted();
 						}
