@@ -137,11 +137,11 @@ namespace SyneLin.Connections.PDesign
 						double load = 0;
 						if (weldLoadType == WeldLoadType.Normal)
 						{
-							load = weldLengthInside * pl2Thk * mat1EDev * beta;
+							load = weldLengthInside * pl2Thk * mat1Fy * beta;
 						}
 						else if (weldLoadType == WeldLoadType.Nominal)
 						{
-							load = weldLengthInside * pl2Thk * mat1EDev *
+							load = weldLengthInside * pl2Thk * mat1Fy *
 								beta / Math.Sqrt(3);
 						}
 						else if(weldLoadType == WeldLoadType.Inhereted)
@@ -187,13 +187,13 @@ namespace SyneLin.Connections.PDesign
 
 					if (type == WeldTypeCode.FilletOneSide ||  type == WeldTypeCode.Skewed)
 					{
-						myLoad = PDUtility.Round(myLoad / Math.Sqrt(2), weldChekTimeout, "") * Math.Sqrt(2);
+						myLoad = PDUtility.Round(myLoad * Math.Sqrt(2), weldChekTimeout, "") / Math.Sqrt(2);
 					}
 					else if (type == WeldTypeCode.DoubleFillet)
 					{
 						// A double fillet shares the required throat between two welds, so each
 						// gets half.
-						myLoad = PDUtility.Round(myLoad / 2 / Math.Sqrt(2), weldChekTimeout, "") * Math.Sqrt(2);
+						myLoad = PDUtility.Round(myLoad / 2 * Math.Sqrt(2), weldChekTimeout, "") / Math.Sqrt(2);
 					}
 
 					// Values are compared at 10 decimals so residue from the √2 round trips cannot
@@ -206,7 +206,7 @@ namespace SyneLin.Connections.PDesign
 					{
 						if (Math.Round(myLoad, 10) < Math.Round(tStr, 10))
 						{
-							return tStr;
+							return wpr == WeldPlatesRelation.Doubler ? Math.Max(tStr, myAs) : tStr;
 						}
 						else if (Math.Round(myLoad, 10) < Math.Round(myAs, 10))
 						{
@@ -247,7 +247,7 @@ namespace SyneLin.Connections.PDesign
 
 					if (Math.Round(myLoad, 10) < Math.Round(tStr, 10))
 					{
-						return tStr;
+						return wpr == WeldPlatesRelation.Doubler ? Math.Max(tStr, myAs) : tStr;
 					}
 					else if (Math.Round(myLoad, 10) < Math.Round(myAs, 10))
 					{
