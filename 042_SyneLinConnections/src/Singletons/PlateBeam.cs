@@ -88,7 +88,7 @@ internal sealed class PlateBeam : ConnectedBeam
 
         // The cross product gives the third axis, perpendicular to both the axis and the plate
         // normal.
-        Vector3D l2 = (l0 * l1).Normalize;
+        Vector3D l2 = (l1 * l0).Normalize;
 
         return new Matrix44(polyLine[0].StartPoint, l0, l2, l1);
     }
