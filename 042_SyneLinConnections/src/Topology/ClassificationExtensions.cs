@@ -44,7 +44,7 @@ namespace SyneLin.Connections.Topology
 
         /// <summary>
         /// Shared by both RoundVector overloads so the WPF and CI.Geometry3D vectors are snapped by
-        /// the same rule. The component test uses a fixed 1e-9 rather than the tolerance argument.
+        /// the same rule. Each component is tested against the tolerance argument.
         /// </summary>
         private static (double x, double y, double z) RoundComponentValues(this (double x, double y, double z) vector, double tolerance = 1e-12)
         {
@@ -52,17 +52,17 @@ namespace SyneLin.Connections.Topology
 
             // Each axis is handled on its own, so a vector can end up with some components zeroed
             // and others kept. If all three are zeroed, the result is the zero vector.
-            if (x.EqualsTol(1e-9))
+            if (Math.Abs(x) < tolerance)
             {
                 x = 0;
             }
 
-            if (y.EqualsTol(1e-9))
+            if (Math.Abs(y) < tolerance)
             {
                 y = 0;
             }
 
-            if (z.EqualsTol(1e-9))
+            if (Math.Abs(z) < tolerance)
             {
                 z = 0;
             }
