@@ -25,7 +25,7 @@ namespace SyneLin.Connections.Topology
 
 			var parallelBeams = (filter == null
 				? model.ConnectedBeams.Where(beam => beam != null)
-				: model.ConnectedBeams.Where(beam => filter.Contains(beam.Id)))
+				: model.ConnectedBeams.Where(beam => beam != null && filter.Contains(beam.Id)))
 					.Select(beam => new ClassifiedBeam(beam)).ToArray();
 
 			// With no candidate members, or no primary found, the result comes back with no
@@ -76,7 +76,7 @@ namespace SyneLin.Connections.Topology
 				// the member: within five degrees of perpendicular it is a secondary axis,
 				// otherwise it falls on the positive or the negative side of the primary
 				// direction.
-				var angle = Math.Acos(Tools.DotProduct(normal, profileX));
+				var angle = Math.Acos(Math.Max(-1d, Math.Min(1d, Tools.DotProduct(normal, profileX))));
 				var deviation = Math.Abs(Math.PI / 2 - angle);
 				if (Tools.IsLesserOrEqual(deviation, fiveDegrees, 1e-10))
 				{
@@ -208,9 +208,8 @@ namespace SyneLin.Connections.Topology
 			for (int i = 0; i < beamRecords.Count; i++)
 			{
 				var record = beamRecords[i];
-				// Members are matched back by name, so two members sharing a name resolve to the
-				// first one found.
-				ClassifiedBeam beam = beams.Find(b => b.Beam.Name == record.Item3);
+				// Each record already carries its member, so it is taken from the record directly.
+				ClassifiedBeam beam = record.Item4;
 				if (beam == null)
 				{
 					throw new InvalidOperationException("Connected member '" + record.Item4.Beam.Name + "' was not found.");
