@@ -327,6 +327,7 @@ namespace FrameModeler.DataProviderService.Data {
     /// here. Both arguments are dereferenced and must be non-null.
     /// </summary>
     public static void Copy(ReportSetupData from, ReportSetupData to) {
+      to.Style = from.Style;
       to.DisableAll = from.DisableAll;
       to.ExProjData = from.ExProjData;
       to.ExPicProj = from.ExPicProj;
