@@ -73,10 +73,10 @@ namespace FrameModeler.DataProviderService.HtmlProtocol.Views
                     Strings.xaxialForce, Strings.xN, forceConverter)
             { ToolTip = Labels.xaxialForce.translate(requiredCulture), HorizontalAlignment = HorizontalAlignment.Right, Width = columnWidth2 });
             this.Add(new TableColumnDefinition(
-                    Strings.xy, new MarkupText(Strings.xforce, MarkupChars.Indx + Strings.xz), forceConverter)
+                    Strings.xz, new MarkupText(Strings.xforce, MarkupChars.Indx + Strings.xz), forceConverter)
             { ToolTip = Labels.xshearForceZ.translate(requiredCulture), HorizontalAlignment = HorizontalAlignment.Right, Width = columnWidth2 });
             this.Add(new TableColumnDefinition(
-                    Strings.xz, new MarkupText(Strings.xmoment, MarkupChars.Indx + Strings.xy), bendMomentConverter)
+                    Strings.xyMoment, new MarkupText(Strings.xmoment, MarkupChars.Indx + Strings.xy), bendMomentConverter)
             { ToolTip = Labels.xbendingMomentY.translate(requiredCulture), HorizontalAlignment = HorizontalAlignment.Right, Width = columnWidth2 });
         }
     }
