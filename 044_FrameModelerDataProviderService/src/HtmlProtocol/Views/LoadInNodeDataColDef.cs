@@ -26,7 +26,7 @@ namespace FrameModeler.DataProviderService.HtmlProtocol.Views
                         Strings.xloadInPoint, Labels.xloadInPoint.translate(requiredCulture), null) 
                             { HorizontalAlignment = HorizontalAlignment.Right });
             this.Add(new TableColumnDefinition(
-                        Strings.xloadInElement, Strings.xloadInElement.translate(requiredCulture), forceConverter) 
+                        Strings.xloadInElement, Labels.xloadInElement.translate(requiredCulture), forceConverter) 
                             { ToolTip = Labels.xaxialForce.translate(requiredCulture), HorizontalAlignment = HorizontalAlignment.Right });
         } 
     }
