@@ -62,6 +62,7 @@ namespace PrileNor
             Tools.AttachDebugger("IDEA_BIM_MODE");
             // The resolver is hooked before the client is created, so assemblies needed while it
             // starts can be found.
+            AppDomain.CurrentDomain.AssemblyResolve -= PrideZa.Public.Tools.AssemblyResolver.Domain_AssemblyResolve;
             AppDomain.CurrentDomain.AssemblyResolve += PrideZa.Public.Tools.AssemblyResolver.Domain_AssemblyResolve;
             PrideZaClient.GetClient(ref sapModel, ref ISapPlugin);
         }
@@ -423,12 +424,14 @@ namespace PrileNor
 
             // FileMode.Create overwrites an existing file of the same name. The text is written as
             // UTF-16, because Encoding.Unicode is used.
-            System.IO.FileStream writer = new System.IO.FileStream(saveFileDialog + ex, System.IO.FileMode.Create);
-            System.Xml.XmlTextWriter twriter = new System.Xml.XmlTextWriter(writer, System.Text.Encoding.Unicode);
-            twriter.Formatting = System.Xml.Formatting.Indented;
-            serializer.Serialize(twriter, openStructModel);
-            twriter.Close();
-            writer.Close();
+            using (System.IO.FileStream writer = new System.IO.FileStream(saveFileDialog + ex, System.IO.FileMode.Create))
+            using (System.Xml.XmlTextWriter twriter = new System.Xml.XmlTextWriter(writer, System.Text.Encoding.Unicode))
+            {
+                twriter.Formatting = System.Xml.Formatting.Indented;
+                serializer.Serialize(twriter, openStructModel);
+                twriter.Close();
+                writer.Close();
+            }
         }
 
         protected bool SaveToFiles(SyneLin.OpenModel.OpenModel openStructModel, SyneLin.OpenModel.Result.OpenModelResult openStructModelR,
