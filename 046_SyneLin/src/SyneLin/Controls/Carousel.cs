@@ -97,6 +97,12 @@ PreviousCommandProperty = DependencyProperty.Register(
     {
       InternalSelectedIndex = SelectedIndex;
       base.OnSelectionChanged(e);
+      var previousCommand = PreviousCommand as DelegateCommand;
+      if (previousCommand != null)
+        previousCommand.RaiseCanExecuteChanged();
+      var nextCommand = NextCommand as DelegateCommand;
+      if (nextCommand != null)
+        nextCommand.RaiseCanExecuteChanged();
     }
     protected override void OnKeyDown(KeyEventArgs e)
     {
@@ -118,7 +124,9 @@ PreviousCommandProperty = DependencyProperty.Register(
     static void OnMySelectedIndexChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
     {
       var o = d as Carousel;
-      o.ChangeSelectedItem((int)e.NewValue);
+      var index = (int)e.NewValue;
+      if (index >= 0 && index < o.Items.Count)
+        o.ChangeSelectedItem(index);
     }
 
     void Animate(UIElement oldElement, UIElement newElement)
@@ -191,7 +199,7 @@ PreviousCommandProperty = DependencyProperty.Register(
       var index = SelectedIndex + 1;
       if (index >= Items.Count)
       {
-        if (AllowLoop)
+        if (AllowLoop && Items.Count > 0)
           index = 0;
         else
           return;
@@ -207,7 +215,7 @@ PreviousCommandProperty = DependencyProperty.Register(
       var index = SelectedIndex - 1;
       if (index < 0)
       {
-        if (AllowLoop)
+        if (AllowLoop && Items.Count > 0)
           index = Items.Count - 1;
         else
           return;
