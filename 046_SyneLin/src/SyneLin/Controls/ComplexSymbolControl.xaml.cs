@@ -81,6 +81,7 @@ namespace SyneLin.Controls
       if (value.Contains("e-"))
       {
         UnitTextBlock.Text = value;
+        UnitSuperscriptTextBlock.Text = "";
       }
       else
       {
@@ -97,6 +98,7 @@ namespace SyneLin.Controls
         {
           //probably error code --> only display full value
           UnitTextBlock.Text = value;
+          UnitSuperscriptTextBlock.Text = "";
         }
       }
     }
@@ -117,12 +119,17 @@ namespace SyneLin.Controls
       set
       {
         toolTipCodeReference = value;
-        // Setting it back to empty leaves the earlier text visible; a null value also counts as
+        // Setting it back to empty clears and hides the text; a null value counts as
         // not empty.
         if (toolTipCodeReference != string.Empty)
         {
           ToolTipCodeReferenceTextBlock.Text = ToolTipCodeReference;
           ToolTipCodeReferenceTextBlock.Visibility = Visibility.Visible;
+        }
+        else
+        {
+          ToolTipCodeReferenceTextBlock.Text = "";
+          ToolTipCodeReferenceTextBlock.Visibility = Visibility.Collapsed;
         }
       }
     }
