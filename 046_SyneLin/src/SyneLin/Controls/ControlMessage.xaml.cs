@@ -195,6 +195,7 @@ namespace SyneLin.Controls
         {
             // TextBlock, the default, has no case, so whatever the InputText or ComboItemsSource
             // setters showed stays visible.
+            this.InputTextBox.Text = this.InputText;
             switch (this.InputType)
             {
                 case MessageInputType.None:
@@ -272,7 +273,7 @@ namespace SyneLin.Controls
         /// <param name="e"></param>
         private void keyDown(object sender, KeyEventArgs e)
         {
-            if (e.Key == Key.Return)
+            if (e.Key == Key.Return && this.OKButton.Visibility == Visibility.Visible)
             {
                 (new ButtonAutomationPeer(OKButton).GetPattern(PatternInterface.Invoke) as IInvokeProvider).Invoke();
             }
