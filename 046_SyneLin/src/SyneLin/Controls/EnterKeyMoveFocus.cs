@@ -69,10 +69,10 @@ namespace SyneLin.Controls
     {
       foreach (Type t in types)
       {
-        // The check runs from the listed type to the child's type. A child passes if its own type
-        // is a base of, or equal to, a listed type, so a TextBox subclass does not match
+        // The check runs from the child's type to the listed type. A child passes if its own type
+        // equals or derives from a listed type, so a TextBox subclass matches
         // typeof(TextBox).
-        if (type.IsAssignableFrom(t))
+        if (t.IsAssignableFrom(type))
           return true;
       }
       return false;
