@@ -216,16 +216,20 @@ namespace SyneLin.Controls
       {
         return;
       }
-      // The flag is reset only after ShowDialog returns. If ShowDialog throws, the flag stays set
-      // and every later Show call is silently skipped.
+      // The flag is reset once ShowDialog returns or throws, so a later Show call can open
+      // a dialog again.
       MessageDialog.DialogDisplayed = true;
 
+      try
       {
         if (myWindow.Owner == null)
           myWindow.Owner = (DefaultOwner ?? TryToFindOwnerWindow());
         myWindow.ShowDialog();
       }
-      MessageDialog.DialogDisplayed = false;
+      finally
+      {
+        MessageDialog.DialogDisplayed = false;
+      }
     }
 
     /// <summary>
