@@ -95,8 +95,8 @@ namespace SyneLin.Controls
               BaseUri = uri,
               Id = item.Id,
               PublishDate = item.PublishDate.Date,
-              Title = HttpUtility.HtmlDecode(item.Title.Text),
-              Summary = HttpUtility.HtmlDecode(item.Summary.Text)
+              Title = HttpUtility.HtmlDecode(item.Title?.Text ?? string.Empty),
+              Summary = HttpUtility.HtmlDecode(item.Summary?.Text ?? string.Empty)
             };
 
             // Process Title
@@ -252,6 +252,10 @@ namespace SyneLin.Controls
       worker.RunWorkerCompleted += (sender, e) =>
       {
         // Runs on the UI thread, where the bound collection may be changed.
+        if (url != RssFeedUrl)
+        {
+          return;
+        }
         news.Clear();
 
         foreach (NewsViewModel item in e.Result as IEnumerable<NewsViewModel>)
