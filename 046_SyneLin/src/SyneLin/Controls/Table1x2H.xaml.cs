@@ -46,10 +46,10 @@ namespace SyneLin.Controls
         left.Name = "twoColLeftContentControl";
         right.Name = "twoColRightContentControl";
 
-        this.leftRow.Content = left;
-        this.rightRow.Content = right;
         if (this.Content != this.LayoutRoot)
           this.Content = this.LayoutRoot;
+        this.leftRow.Content = left;
+        this.rightRow.Content = right;
         this.IsTwo = true;
       }
       else
@@ -61,6 +61,8 @@ namespace SyneLin.Controls
         // inform user about AddIn area
         left.Name = "oneColContentControl";
 
+        if (this.leftRow.Content == left)
+          this.leftRow.Content = null;
         this.Content = left;
         this.IsTwo = false;
       }
