@@ -36,7 +36,10 @@ namespace SyneLin.Controls
     /// </summary>
     void ITable1x2.SetContent(Control master, Control slave)
     {
-      SetContent(slave, master);
+      if (master == null)
+        SetContent(null, slave);
+      else
+        SetContent(slave, master);
     }
 
     public void SetContent(Control top, Control bottom)
@@ -67,6 +70,8 @@ namespace SyneLin.Controls
         // inform user about AddIn area
         bottom.Name = "oneRowContentControl";
 
+        this.topRow.Content = null;
+        this.bottomRow.Content = null;
         this.Content = bottom;
         this.IsTwo = false;
       }
