@@ -33,6 +33,8 @@ namespace GALVENO.ArchiveTools
                 info.RedirectStandardOutput = true;
                 process.StartInfo = info;
                 process.Start();
+                var errorTask = process.StandardError.ReadToEndAsync();
+                var outputTask = process.StandardOutput.ReadToEndAsync();
 
                 if (!process.WaitForExit(900000))
                 {
@@ -44,7 +46,7 @@ namespace GALVENO.ArchiveTools
                 ideaLogger.LogInformation($"proc extract exitcode {process.ExitCode}");
 
                 if (process.ExitCode > 0)
-                    ideaLogger.LogError("extract error output" + process.StandardError.ReadToEnd() + " standart output" + process.StandardOutput.ReadToEnd());
+                    ideaLogger.LogError("extract error output" + errorTask.Result + " standart output" + outputTask.Result);
             }
         }
 
@@ -65,6 +67,8 @@ namespace GALVENO.ArchiveTools
                 info.RedirectStandardError = true;
                 process.StartInfo = info;
                 process.Start();
+                var errorTask = process.StandardError.ReadToEndAsync();
+                var outputTask = process.StandardOutput.ReadToEndAsync();
 
                 if (!process.WaitForExit(120000))
                 {
@@ -76,7 +80,7 @@ namespace GALVENO.ArchiveTools
                 ideaLogger.LogInformation($"proc extract exitcode {process.ExitCode}");
 
                 if (process.ExitCode > 0)
-                    ideaLogger.LogError("extract error output" + process.StandardError.ReadToEnd() + " standart output" + process.StandardOutput.ReadToEnd());
+                    ideaLogger.LogError("extract error output" + errorTask.Result + " standart output" + outputTask.Result);
             }
         }
         private static string GetPasswordFromArch(string archFileName)
