@@ -410,7 +410,7 @@ namespace SyneLin.IdeaProject
 			ServiceInputData source = new ServiceInputData
 			{
 				StructModelWorkingDirectory = path,
-				ProjectName = Path.GetDirectoryName(path)
+				ProjectName = Path.GetFileName(path)
 			};
 			PastServiceInputData(source);
 			projectPath = string.Empty;
