@@ -207,6 +207,7 @@ namespace SyneLin.IdeaProject
             }
 
             data.StructuralModel = structuralModel;
+            bool opened = false;
 
             try
             {
@@ -231,12 +232,15 @@ namespace SyneLin.IdeaProject
                 ValidateResultStorage(string.Empty, data);
                 data.ResultValidationService = new ResultValidationService(structuralModel, projectResultManager, data.CheckResultStorage);
 
+                opened = true;
                 return data;
             }
             finally
             {
                 structuralModel.Commit();
                 structuralModel.ContainerStorage.EndTransaction();
+                if (!opened)
+                    CloseOpenedProject(data, false);
             }
         }
 
