@@ -278,15 +278,17 @@ namespace SyneLin.PluginReg
         {
             foreach (string keyName in unistallSubKeysNames)
             {
-                RegistryKey acadRegKey = unistallKey.OpenSubKey(keyName, false);
-                // Entries without a DisplayName read as empty and never match.
-                string appName = (string)acadRegKey.GetValue(DisplayValName, string.Empty);
-                if (!string.IsNullOrEmpty(appName) && positiveRgx.IsMatch(appName))
+                using (RegistryKey acadRegKey = unistallKey.OpenSubKey(keyName, false))
                 {
-                    acadInsatallLoc = (string)acadRegKey.GetValue(InstallLocValName, string.Empty);
-                    if (!string.IsNullOrEmpty(acadInsatallLoc))
+                    // Entries without a DisplayName read as empty and never match.
+                    string appName = (string)acadRegKey.GetValue(DisplayValName, string.Empty);
+                    if (!string.IsNullOrEmpty(appName) && positiveRgx.IsMatch(appName))
                     {
-                        break;
+                        acadInsatallLoc = (string)acadRegKey.GetValue(InstallLocValName, string.Empty);
+                        if (!string.IsNullOrEmpty(acadInsatallLoc))
+                        {
+                            break;
+                        }
                     }
                 }
             }
