@@ -28,9 +28,10 @@ namespace PrideZa.SMember {
 			// With a reinforced design member selected, only that member's rebars are removed from
 			// the scene and cache, so other cached items stay shown.
 			if(rdm != null) {
-				IConnectedBeam fixingMember = member.Substructure.Members
+				IConnectedBeam fixingMember = member.Substructure?.Members
 					.FirstOrDefault(m => m.DesignMemberInSubStructure.DesignMember.Id == rdm.DesignMember.Id)
-					.Connection.ConnectedBeams.FirstOrDefault();
+					?.Connection.ConnectedBeams.FirstOrDefault();
+				if(fixingMember != null)
 				foreach(KeyValuePair<int, IRebar> rebar in fixingMember?.Rebars) {
 					// Cached items are matched by runtime type name plus Id, because Ids alone may
 					// repeat across item types.
@@ -51,7 +52,8 @@ namespace PrideZa.SMember {
 					ReinforcedDesignMember reinfMem = setup?.SelectedItem as ReinforcedDesignMember;
 					IConnectedBeam fixingMember = member.Substructure.Members
 						.FirstOrDefault(m => m.DesignMemberInSubStructure.DesignMember.Id == reinfMem.DesignMember.Id)
-						.Connection.ConnectedBeams.FirstOrDefault();
+						?.Connection.ConnectedBeams.FirstOrDefault();
+					if(fixingMember != null)
 					foreach(KeyValuePair<int, IRebar> rebar in fixingMember?.Rebars) {
 						target.AddItem(rebar.Value as IModelItem);
 						cache.Add(rebar.Value as IModelItem);
@@ -60,10 +62,10 @@ namespace PrideZa.SMember {
 				else {
 					foreach(IMemberInSubstructureModel memberInSubstructure in member.Substructure.Members) {
 						IConnectedBeam fixingMember = memberInSubstructure.Connection.ConnectedBeams.FirstOrDefault();
-						// A member with no connected beam ends the task, so later members add no
+						// A member with no connected beam is skipped, so later members still add
 						// rebars.
 						if(fixingMember == null) {
-						    return;
+						    continue;
 						}
 						foreach(KeyValuePair<int, IRebar> rebar in fixingMember.Rebars) {
 							target.AddItem(rebar.Value as IModelItem);
