@@ -105,7 +105,10 @@ namespace PrideZa.SMember
                         DatabaseStream.UpdateDirectory(ActionQueue.rootCategory, Page.UpdateDirectory(49402), null);
                         flag4 = false;
                     }
-                    ContextXmlFileInvoker.UpdateDirectory(analysisModel, str);
+                    else
+                    {
+                        ContextXmlFileInvoker.UpdateDirectory(analysisModel, str);
+                    }
                 }
                 SolverK2Files k2File = null;
                 if (flag4)
@@ -466,6 +469,7 @@ namespace PrideZa.SMember
                             else
                             {
                                 keyValuePair1 = keyValuePair2;
+                                num7 = MenuHelper.UpdateDirectory(num6 - DirectoryLoaderDirectorySerializer.UpdateDirectory(ref keyValuePair2));
                                 num8++;
                             }
                         }
