@@ -81,9 +81,9 @@ namespace PrideZa.SMember
 		[System.Diagnostics.DebuggerNonUserCode]
 		private static IList<IPointSupportNode> GetSupportsOnMembers(IList<IMember1D> members, IEnumerable<IPointSupportNode> supports)
 		{
-			// This list can contain the same support more than once. Where two segments meet, the
-			// shared point is the end of one segment and the start of the next, so it is visited
-			// twice. A support shared by consecutive members is also added once per member.
+			// Each support is added to this list once. Where two segments meet, the shared point
+			// is the end of one segment and the start of the next, so it is visited twice. A
+			// support shared by consecutive members is also visited once per member.
 			List<IPointSupportNode> list = new List<IPointSupportNode>();
 			foreach (IMember1D item in members)
 			{
@@ -95,7 +95,7 @@ namespace PrideZa.SMember
 					// only matches when its Node is the same point object the segment holds, not
 					// merely a point at equal coordinates.
 					IPointSupportNode pointSupportNode = supports.FirstOrDefault((IPointSupportNode p) => p.Node == pt);
-					if (pointSupportNode != null)
+					if (pointSupportNode != null && !list.Contains(pointSupportNode))
 					{
 						list.Add(pointSupportNode);
 					}
@@ -238,8 +238,8 @@ namespace PrideZa.SMember
 				}
 			}
 
-			// The number of supports found decides the labels below. Duplicates counted in
-			// GetSupportsOnMembers shift the count, and so the labelling.
+			// The number of distinct supports found in GetSupportsOnMembers decides the labels
+			// below.
 			IList<IPointSupportNode> supports = GetSupportsOnMembers(array, geometry.PointSupports);
 			string supportLabel = Resources.Support;
 			// Exactly one support gets a plain label. Exactly two are labelled start and end in
