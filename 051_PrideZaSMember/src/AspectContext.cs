@@ -79,7 +79,8 @@ namespace PrideZa.SMember
             AnalysisModel.SolverAnalysisType analysisType,
             bool deformed)
         {
-            GallerySupportForSMember smemberSupporter = IocCB.Resolver.Resolve<GallerySupportForSMember>();
+            using (GallerySupportForSMember smemberSupporter = IocCB.Resolver.Resolve<GallerySupportForSMember>())
+            {
             PictureGalleryFactory pictureFac = IocCB.Resolver.Resolve<PictureGalleryFactory>();
 
             DirectoryInfo dirInfo = TempDir.GetDirInfo(tempDir);
@@ -108,6 +109,7 @@ namespace PrideZa.SMember
             root.AddSetup("ViewType", (int)ViewType.ViewType3D);
             smemberSupporter.GeneratePicture(filePath, root, null, 1.0, source);
             return filePath;
+            }
         }
 
         public static string CreateCheckResultsViewPicture(
@@ -119,7 +121,8 @@ namespace PrideZa.SMember
             AnalysisModel.SolverAnalysisType analysisType,
             CheckResultInx checkResultInx)
         {
-            GallerySupportForSMember smemberSupporter = IocCB.Resolver.Resolve<GallerySupportForSMember>();
+            using (GallerySupportForSMember smemberSupporter = IocCB.Resolver.Resolve<GallerySupportForSMember>())
+            {
             PictureGalleryFactory pictureFac = IocCB.Resolver.Resolve<PictureGalleryFactory>();
 
             DirectoryInfo dirInfo = TempDir.GetDirInfo(tempDir);
@@ -151,6 +154,7 @@ namespace PrideZa.SMember
             root.AddSetup("ViewType", (int)ViewType.ViewType3D);
             smemberSupporter.GeneratePicture(filePath, root, null, 1.0, source);
             return filePath;
+            }
         }
 
         /// <summary>
