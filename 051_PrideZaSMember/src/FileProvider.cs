@@ -51,8 +51,8 @@ namespace PrideZa.SMember
                 IEnumerator<IMemberInSubstructureModel> memberEnumerator = ActivityTree.UpdateDirectory(ComponentStream.UpdateDirectory(VectorOptions.UpdateDirectory(structureModel)));
                 try
                 {
-                    // The enumerator is disposed in the finally block below, even when the loop is
-                    // left early by the return further down.
+                    // The enumerator is disposed in the finally block below, on every exit from
+                    // the loop.
                     while (ConditionStream.UpdateDirectory(memberEnumerator))
                     {
                         IMemberInSubstructureModel member = BitmapTable.UpdateDirectory(memberEnumerator);
@@ -86,11 +86,11 @@ namespace PrideZa.SMember
                             }
                         }
                         IConnectedBeam connectedBeam2 = XmlFileResolver.UpdateDirectory(SelectionResolver.UpdateDirectory(member)).FirstOrDefault<IConnectedBeam>();
-                        // A member without a connected beam ends the whole task, not just this
-                        // member, so members later in the enumeration get no supports.
+                        // A member without a connected beam is skipped, and the members later in
+                        // the enumeration still get their supports.
                         if (connectedBeam2 == null)
                         {
-                            return;
+                            continue;
                         }
                         ConnectedBeam connectedBeam = connectedBeam2 as ConnectedBeam;
                         // Only the concrete ConnectedBeam type is handled; any other
@@ -214,8 +214,7 @@ namespace PrideZa.SMember
                 }
                 finally
                 {
-                    // Releases the member enumerator on every exit path, including the early
-                    // return when a member has no connected beam.
+                    // Releases the member enumerator on every exit path.
                     if (memberEnumerator != null)
                     {
                         PageAttribute.UpdateDirectory(memberEnumerator);
