@@ -98,7 +98,7 @@ namespace PrideZa.SMember
                                 // that component kept. For example, a load with begin impulse (2,
                                 // -3, 0) yields an X load placed at the top and a Y load placed at
                                 // the right edge, and no Z load.
-                                if (!load.ImpulseBegin.X.IsZero(1e-6))
+                                if (!load.ImpulseBegin.X.IsZero(1e-6) || !load.ImpulseEnd.X.IsZero(1e-6))
                                 {
                                     var loadline1 = new LoadOnLine();
                                     loadline1.CopyFrom(load);
@@ -113,7 +113,7 @@ namespace PrideZa.SMember
                                     cache.Add(l1);
                                 }
 
-                                if (!load.ImpulseBegin.Y.IsZero(1e-6))
+                                if (!load.ImpulseBegin.Y.IsZero(1e-6) || !load.ImpulseEnd.Y.IsZero(1e-6))
                                 {
                                     var loadline2 = new LoadOnLine();
                                     loadline2.CopyFrom(load);
@@ -135,7 +135,7 @@ namespace PrideZa.SMember
                                     cache.Add(l2);
                                 }
 
-                                if (!load.ImpulseBegin.Z.IsZero(1e-6))
+                                if (!load.ImpulseBegin.Z.IsZero(1e-6) || !load.ImpulseEnd.Z.IsZero(1e-6))
                                 {
                                     var loadline3 = new LoadOnLine();
                                     loadline3.CopyFrom(load);
