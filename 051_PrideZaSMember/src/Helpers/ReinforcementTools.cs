@@ -298,6 +298,7 @@ namespace PrideZa.SMember.Helpers
       previousServiceLocator = ServiceLocator.Current;
 
       Tuple<IConcreteSettings, IConcSetupECEN> settings = Tuple.Create<IConcreteSettings, IConcSetupECEN>(null, null);
+      bool resultsFileSet = false;
       try
       {
         IRcsController rcsController = RcsControllerFactory.Create();
@@ -350,6 +351,7 @@ namespace PrideZa.SMember.Helpers
 
         var projectPath = Path.ChangeExtension(Path.Combine(ssr.ProjectInfo.ProjectDirectory, ssr.InputModel.FileName), ConnectionModeler.client.TranslateKey(33867));
         ssr.RcsData.ResultsFile.SetFileName(projectPath);
+        resultsFileSet = true;
 
         // old results of the sections have to be deleted
         foreach (var section in project.Sections)
@@ -413,6 +415,11 @@ namespace PrideZa.SMember.Helpers
       finally
       {
         ConcreteSettingsHelper.Restore(settings.Item1, settings.Item2);
+        if (resultsFileSet && ssr.RcsData.ResultsFile != null)
+        {
+          ssr.RcsData.ResultsFile.Dispose();
+          ssr.RcsData.ResultsFile = null;
+        }
         ServiceLocator.SetLocatorProvider(() => previousServiceLocator);
         RemoveDictionaries();
       }
