@@ -68,11 +68,11 @@ namespace PrideZa.SMember
                     if (ActionStackXmlFileInvoker.UpdateDirectory(source) != StructureModelType.eIdeaModel || !FormStream.UpdateDirectory(NodeService.UpdateDirectory(subModel)).Any((IDesignMemberInSubStructure designMember) => ControlStream.UpdateDirectory(designMember) == ControlStream.UpdateDirectory(TemplateService.UpdateDirectory(meberModel))))
                     {
                         IConnectedBeam connectedBeam = XmlFileResolver.UpdateDirectory(SelectionResolver.UpdateDirectory(meberModel)).FirstOrDefault();
-                        // This is a return, not a continue. The first member without a connected
-                        // beam ends the whole task, and later members get no plates or blocks.
+                        // A member without a connected beam is skipped, and later members still
+                        // get their plates and blocks.
                         if (connectedBeam == null)
                         {
-                            return;
+                            continue;
                         }
                         // Each plate goes into both the scene target and the cache, so that the
                         // two stay in step.
