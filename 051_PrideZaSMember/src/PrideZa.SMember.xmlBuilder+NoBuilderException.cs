@@ -84,10 +84,10 @@ namespace PrideZa.SMember
 									IConnectedBeam connectedBeam = XmlFileResolver.UpdateDirectory(SelectionResolver.UpdateDirectory(memberSubstructure)).FirstOrDefault<IConnectedBeam>();
 									if (connectedBeam == null)
 									{
-										// Ends the loop over all remaining neighbouring members,
-										// not only this one, as soon as a member has no connected
-										// beam.
-										break;
+										// Skips only this neighbouring member when it has no
+										// connected beam; the remaining members are still
+										// processed.
+										continue;
 									}
 									if (connectedBeam is ConnectedBeam connectedBeam2)
 									{
