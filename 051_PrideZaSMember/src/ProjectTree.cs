@@ -175,9 +175,9 @@ namespace PrideZa.SMember
 
                 var pointSupport = structureFactory.CreatePointSupportNode();
                 pointSupport.Point = add.EndPoint;
-                // This end point support takes its axes at relative position 0, not 1 as the
+                // This end point support takes its axes at relative position 1, as the
                 // structure support above does.
-                pointSupport.LocalCoordinateSystem = CreateCoordSystem(member.GetCoordinateSystemMatrix(0d));
+                pointSupport.LocalCoordinateSystem = CreateCoordSystem(member.GetCoordinateSystemMatrix(1d));
                 SetPinnedSupport(pointSupport as ISupportGeneral);
                 pointSupport.AddToStorage();
             }
@@ -950,7 +950,7 @@ namespace PrideZa.SMember
                     // Bars still in the group but no longer in the section are dropped. Their
                     // entries are also removed from every pattern selection, so no pattern refers
                     // to a missing bar.
-                    foreach (int removedId in group.Rebars.Select(r => r.Id).Except(bars))
+                    foreach (int removedId in group.Rebars.Select(r => r.Id).Except(bars).ToList())
                     {
                         group.RemoveRebar(removedId);
                         foreach (var pattern in group.Patterns)
@@ -1047,12 +1047,13 @@ namespace PrideZa.SMember
                 processedStirrupGroups.Add(stirrupGroupId);
             }
 
-            // The query is lazy. It is evaluated only when the loop runs, after all current
-            // stirrups have been added to the processed list.
+            // The query is evaluated here, after all current stirrups have been added to the
+            // processed list.
             var removedStirrupGroups = reinforcedMember.RebarStirrupGroups
                 .Where(kv => kv.Value.ReinforcedSection == section)
                 .Select(kv => kv.Key)
-                .Except(processedStirrupGroups);
+                .Except(processedStirrupGroups)
+                .ToList();
             foreach (int stirrupGroupId in removedStirrupGroups)
             {
                 reinforcedMember.RemoveRebarStirrupGroup(stirrupGroupId);
