@@ -140,10 +140,10 @@ namespace PrideZa.SMember.PropertyGrid
 						{
 							int dmIdBeam = 0;
 							int partIndex = 0;
-							// The part reference is split into a beam id and a part index, but
-							// only the index goes into the member expression.
+							// The part reference is split into a beam id and a part index, and
+							// both go into the member expression.
 							FilterSelectOpCmdProp.Explode(im.PartRef, ref dmIdBeam, ref partIndex);
-							string prop = string.Format("PartRef_SelectMember.{0}", partIndex);
+							string prop = string.Format("PartRef_SelectMember.{0}_{1}", dmIdBeam, partIndex);
 							if ((OwnerObject as string) == prop)
 							{
 								return;
@@ -174,7 +174,7 @@ namespace PrideZa.SMember.PropertyGrid
 					}
 					else
 					{
-						cmdProp = new FilterSelectOpCmdProp(this.scriptEngine.RunScript("SelectEntity.Pl") as IConnectedBeam, true);
+						cmdProp = new FilterSelectOpCmdProp(this.scriptEngine.RunScript(string.Format("SelectEntity.Pl.{0}", this.selMem.ConnectedBeams.First().Value.DmId)) as IConnectedBeam, true);
 						this.arrayItems = FilterSelectOpCmdProp.GetRecsList(cmdProp).ToList<object>();
 					}
 				}
