@@ -207,7 +207,7 @@ namespace PrideZa.SMember.PropertyGrid
 					}
 					else
 					{
-						selPrimLstItm.MaterialName = value.Name;
+						selPrimLstItm.MaterialName = "MATERIAL_PREFIX" + value.ID;
 					}
 				}
 				else
