@@ -313,7 +313,7 @@ namespace PrideZa.SMember
                                     }
 
                                     // This is null when no result matches the FEM id. The face
-                                    // loop below still reads from it.
+                                    // loop below then stores the faces without values.
                                     Element1DResult currentResult = ComponentListDirectorySerializer.UpdateDirectory(XmlFileCollection.UpdateDirectory(concreteResults), node1D).FirstOrDefault(i => ReferenceTokenDirectorySerializer.UpdateDirectory(i) == femId);
 
                                     for (int index = SymbolInvokerDirectorySerializer.UpdateDirectory(BookmarkEventArgsDirectorySerializer.UpdateDirectory(ViewDictionaryDirectorySerializer.UpdateDirectory(ref axisNode))); index <= FunctionEventArgsDirectorySerializer.UpdateDirectory(BookmarkEventArgsDirectorySerializer.UpdateDirectory(ViewDictionaryDirectorySerializer.UpdateDirectory(ref axisNode))); ++index)
@@ -345,6 +345,11 @@ namespace PrideZa.SMember
                                         // min/max range.
                                         foreach (var tuple in vertexIndices)
                                         {
+                                            if (currentResult == null)
+                                            {
+                                                break;
+                                            }
+
                                             var c_i_stress_index = ComponentFactoryDirectorySerializer.UpdateDirectory(AddinDictionaryDirectorySerializer.UpdateDirectory(ViewDictionaryDirectorySerializer.UpdateDirectory(ref axisNode)), FunctionEventArgsDirectorySerializer.UpdateDirectory(tuple));
                                             CssResult isObtainedFromSVAndForSection = ReferenceResolverDirectorySerializer.UpdateDirectory(DeploymentStream.UpdateDirectory(currentResult), SymbolInvokerDirectorySerializer.UpdateDirectory(c_i_stress_index));
                                             var pnodesStart = EmulatorSerializerDirectorySerializer.UpdateDirectory(DeploymentTypeDirectorySerializer.UpdateDirectory(memberSurfaceMesh), index);
