@@ -547,30 +547,41 @@ namespace PrideZa.SMember.Service.RCS
 				Directory.CreateDirectory(path);
 
 				// The connection file gets a new GUID name so it cannot collide with the project
-				// files. It exists only to seed proj and is deleted at the end, unless a step in
-				// between throws.
+				// files. It exists only to seed proj and is deleted once proj has been closed.
 				string connectionFileName = Path.Combine(path, Guid.NewGuid().ToString() + Items.ConnectionString);
 				SingleCheckProject.IsStandAloneRcs = true;
-				singleCheckProject.SaveConnectionToAbsolutePath(connectionFileName, true);
-				// IsStandAloneRcs is static and shared, and it is set back only on the normal
-				// path. If SaveConnectionToAbsolutePath throws, the flag stays true after this
-				// method exits.
-				SingleCheckProject.IsStandAloneRcs = false;
+				try
+				{
+					singleCheckProject.SaveConnectionToAbsolutePath(connectionFileName, true);
+				}
+				finally
+				{
+					// IsStandAloneRcs is static and shared, so it is set back whether or not
+					// SaveConnectionToAbsolutePath throws.
+					SingleCheckProject.IsStandAloneRcs = false;
+				}
+
 				string fileName = Path.Combine(path, Items.RcsConFileName);
 
 				SingleCheckProject proj = ExecutionService.CreateProjectInDirectory(path, true);
-				proj.LoadConnection(connectionFileName);
-				proj.SetGuid(guid);
-				// Results are stored from the solved in-memory project into the file of the new
-				// project, keyed by the guid set just above. LoadRcsResultData reads them back
-				// with the same file name and guid.
-				singleCheckProject.ResListCont.StoreAllResults(fileName, proj.Model);
-				proj.Document.Save();
-				// Clearing the modified flag after saving lets Close run without treating the
-				// document as unsaved.
-				proj.Document.SetModified(false);
-				proj.Close();
-				File.Delete(connectionFileName);
+				try
+				{
+					proj.LoadConnection(connectionFileName);
+					proj.SetGuid(guid);
+					// Results are stored from the solved in-memory project into the file of the new
+					// project, keyed by the guid set just above. LoadRcsResultData reads them back
+					// with the same file name and guid.
+					singleCheckProject.ResListCont.StoreAllResults(fileName, proj.Model);
+					proj.Document.Save();
+				}
+				finally
+				{
+					// Clearing the modified flag lets Close run without treating the
+					// document as unsaved.
+					proj.Document.SetModified(false);
+					proj.Close();
+					File.Delete(connectionFileName);
+				}
 			}
 			catch (Exception ex)
 			{
