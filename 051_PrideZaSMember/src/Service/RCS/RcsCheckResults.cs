@@ -253,6 +253,11 @@ namespace PrideZa.SMember.Service.RCS
 					// Passing null as the result type together with true asks the provider for its
 					// overall result.
 					IResultInSectionProvider provider = this.singleCheckProject.SingleCheckSections.GetResultInSection(section1, false);
+					if (provider == null)
+					{
+						return null;
+					}
+
 					var results = provider.GetResult(null, true);
 					return results;
 				}
