@@ -165,6 +165,8 @@ namespace PrideZa.SMember.Services
 			{
 				RefreshDataInConApp(dataContractUpdater, validationMargins);
             }
+
+            container.Dispose();
         }
 
         /// <inheritdoc />
