@@ -158,6 +158,8 @@ namespace PrideZa.SMember.Services
 			{
 				RefreshDataInConApp(dataContractUpdater, validationMargins);
 			}
+
+			container.Dispose();
 		}
 
 		/// <inheritdoc />
