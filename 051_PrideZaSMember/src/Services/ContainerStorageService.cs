@@ -82,7 +82,7 @@ namespace PrideZa.SMember.Services
         {
             // Unsubscribes from the repository in the current state, which must be the one
             // subscribed to for removal to take effect.
-            var projectCrossSectionRepository = this.store?.GetState().BimApiModel.GetLibEntityRepository() as IWsLibEntityRepository;
+            var projectCrossSectionRepository = this.store?.GetState().BimApiModel?.GetLibEntityRepository() as IWsLibEntityRepository;
             if (projectCrossSectionRepository != null)
             {
                 projectCrossSectionRepository.Updated -= OnRepositoryUpdated;
@@ -102,6 +102,10 @@ namespace PrideZa.SMember.Services
                 // The store is read from the owner when the queued action runs, not when the
                 // snapshot was taken.
                 var store = owner.store;
+                if (store == null)
+                {
+                    return;
+                }
                 var storageData = new RefreshDataFromLibraryRepositoryAction();
                 storageData.ContainerStorageModel = immutableStorage;
                 store.Dispatch(storageData);
