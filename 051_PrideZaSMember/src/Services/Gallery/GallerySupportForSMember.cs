@@ -639,7 +639,8 @@ namespace PrideZa.SMember.Services.Gallery
 				// 200 wide at x = 500, giving a 700×600 result with the legend at the top right.
 				int captureWidth = 500;
 				int captureHeigth = 600;
-				using (var img = new System.Drawing.Bitmap(viewport.RenderToBitmap(1000, 1000), new System.Drawing.Size(captureWidth, captureHeigth)))
+				using (var source = viewport.RenderToBitmap(1000, 1000))
+				using (var img = new System.Drawing.Bitmap(source, new System.Drawing.Size(captureWidth, captureHeigth)))
 				{
 					Scene2D Sc2 = null;
 					var imgStream = new MemoryStream();
@@ -693,7 +694,8 @@ namespace PrideZa.SMember.Services.Gallery
 			{
 				// Non-results pictures are a square 600×600 taken from a 1000×1000 render. Only
 				// these get a watermark.
-				using (var bmp = new System.Drawing.Bitmap(viewport.RenderToBitmap(1000, 1000), new System.Drawing.Size(600, 600)))
+				using (var source = viewport.RenderToBitmap(1000, 1000))
+				using (var bmp = new System.Drawing.Bitmap(source, new System.Drawing.Size(600, 600)))
 				{
 					if (!string.IsNullOrEmpty(watermark))
 					{
@@ -709,14 +711,17 @@ namespace PrideZa.SMember.Services.Gallery
 							gr.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
 							gr.PixelOffsetMode = System.Drawing.Drawing2D.PixelOffsetMode.HighQuality;
 
-							var fontWatermark = new System.Drawing.Font("Arial", 48f);
-							// The offset comes from the size of the fixed word "Watermark" at 48
-							// pt, not from the given text, so longer or shorter text is not
-							// centred.
-							var watermarkSize = gr.MeasureString("Watermark", fontWatermark);
-
+							using (var fontWatermark = new System.Drawing.Font("Arial", 48f))
 							// Alpha 50 of 255 keeps the light grey text faint over the model.
-							gr.DrawString(watermark, fontWatermark, new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(50, 234, 234, 234)), -watermarkSize.Width, -watermarkSize.Height);
+							using (var watermarkBrush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(50, 234, 234, 234)))
+							{
+								// The offset comes from the size of the fixed word "Watermark" at 48
+								// pt, not from the given text, so longer or shorter text is not
+								// centred.
+								var watermarkSize = gr.MeasureString("Watermark", fontWatermark);
+
+								gr.DrawString(watermark, fontWatermark, watermarkBrush, -watermarkSize.Width, -watermarkSize.Height);
+							}
 						}
 						#endregion
 					}
