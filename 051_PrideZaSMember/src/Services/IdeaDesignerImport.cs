@@ -59,6 +59,7 @@ namespace PrideZa.SMember.Services
 			}
 			catch
 			{
+				throw;
 			}
 		}
 	}
