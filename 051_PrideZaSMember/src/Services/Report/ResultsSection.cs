@@ -134,11 +134,12 @@ namespace PrideZa.SMember.Services.Report
                         Mode = FormListDirectorySerializer.UpdateDirectory(grouped),
                         Values = grouped.Select(x => SymbolProviderDirectorySerializer.UpdateDirectory(x)).ToArray()
                     });
-                // Load names are taken from every entry whose name passes the filter, with no
-                // Distinct, so repeated load names give repeated columns.
+                // Load names are taken once each from the entries whose name passes the filter,
+                // giving one column per load.
                 string[] loadNames = eigenValues
                     .Where(x => !MethodEventArgs.UpdateDirectory(DomainLayoutDirectorySerializer.UpdateDirectory(x)))
                     .Select(x => DomainLayoutDirectorySerializer.UpdateDirectory(x))
+                    .Distinct()
                     .ToArray();
                 table = OutlineHelperDirectorySerializer.UpdateDirectory(modeRows, this.GetModeColumns(loadNames));
             }
@@ -195,6 +196,7 @@ namespace PrideZa.SMember.Services.Report
                 string[] loadNames = eigenValues
                     .Where(x => !MethodEventArgs.UpdateDirectory(DomainLayoutDirectorySerializer.UpdateDirectory(x)))
                     .Select(x => DomainLayoutDirectorySerializer.UpdateDirectory(x))
+                    .Distinct()
                     .ToArray();
                 table = OutlineHelperDirectorySerializer.UpdateDirectory(modeRows, this.GetModeColumns(loadNames));
             }
@@ -262,7 +264,7 @@ namespace PrideZa.SMember.Services.Report
             table = PaneTreeDirectorySerializer.UpdateDirectory();
             title = string.Empty;
 
-            if (FileStackDirectorySerializer.UpdateDirectory(NetworkSite.UpdateDirectory(presentationData)) != ReportPresentation.None ||
+            if (FileStackDirectorySerializer.UpdateDirectory(NetworkSite.UpdateDirectory(presentationData)) != ReportPresentation.None &&
                 FileStackDirectorySerializer.UpdateDirectory(NetworkSite.UpdateDirectory(presentationData)) != ReportPresentation.Summary)
             {
                 title = base.UpdateDirectory(Page.UpdateDirectory(52076), ControlManagerXmlFileInvoker.UpdateDirectory());
@@ -924,15 +926,16 @@ namespace PrideZa.SMember.Services.Report
                         foreach (AnalysisResultsGroup group in groups)
                         {
                             DomainHelperXmlFileInvoker.UpdateDirectory(ref token);
-                            // The nonlinear tables are rebuilt once for every item of every group,
-                            // so the same tables are written again for each item, and tables keeps
-                            // only the last set.
+                            // The nonlinear tables are built once, from the first item of the
+                            // first group, as they depend on neither.
                             foreach (object item in group.Items)
                             {
                                 Dictionary<int, ConcreteResults> concreteResults = StreamProvider.UpdateDirectory(DirectoryOptions.ExitAddin(ActivatorEventArgs.UpdateDirectory(TreeNodeSiteXmlFileInvoker.UpdateDirectory(presentationData))));
                                 ISteelStructureModel model = ViewAttributeXmlFileInvoker.UpdateDirectory(presentationData) as ISteelStructureModel;
                                 this.CreateNonlinearTables(presentationData, model, builder, concreteResults, out tables);
+                                break;
                             }
+                            break;
                         }
 
                         if (SelectionSetDirectorySerializer.UpdateDirectory(tables) > 0)
