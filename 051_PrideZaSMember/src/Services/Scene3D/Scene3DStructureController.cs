@@ -944,12 +944,12 @@ namespace PrideZa.SMember.Services.Scene3D
                         while (ConditionStream.UpdateDirectory(memberEnumerator))
                         {
                             // Only the first connected beam of each member is searched. When a
-                            // member has none, the whole method returns and later members are not
+                            // member has none, it is skipped and the later members are still
                             // visited.
                             IConnectedBeam beam = XmlFileResolver.UpdateDirectory(SelectionResolver.UpdateDirectory(BitmapTable.UpdateDirectory(memberEnumerator))).FirstOrDefault();
                             if (beam == null)
                             {
-                                return;
+                                continue;
                             }
                             IEnumerator<KeyValuePair<int, IRebar>> rebarEnumerator = StreamSettingsDirectorySerializer.UpdateDirectory(ProjectTreeDirectorySerializer.UpdateDirectory(beam));
                             try
