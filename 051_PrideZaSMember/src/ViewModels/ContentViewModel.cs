@@ -81,7 +81,7 @@ namespace PrideZa.SMember.ViewModels
                 // Outside two-dimension mode the results view is reset to strain ratio, absolute
                 // maximum check result and depth only before the change is dispatched, so the
                 // store never keeps 2D-only result choices.
-                if (value != RenderingMode.TwoDimension)
+                if (value != RenderingMode.TwoDimension && value != renderingMode)
                 {
                     resultType = ResultsType.ShowStrainRatio;
 
@@ -95,7 +95,7 @@ namespace PrideZa.SMember.ViewModels
                 }
 
                 // The setup is dispatched only when the value actually changes; setting the
-                // current mode again leaves the reset fields local until the next dispatch.
+                // current mode again resets nothing.
                 SetProperty(
                     ref renderingMode,
                     value,
