@@ -418,11 +418,16 @@ namespace PrideZa.SMember.ViewModels.Materials
         var result = new MaterialDiagramDialog(dialogVm).ShowDialog();
         
         // The curve is written back whatever the dialog returned, so cancelling still stores the
-        // dialog's current curve. The edit is then pushed through OnEditedChanged with the current
-        // IsEditedArgs.
+        // dialog's current curve. The edit is then pushed through OnEditedChanged; material
+        // arguments left from an earlier edit are cleared, as no branch stores a curve from them.
         if (DataModel is IMatSteel savedMat)
         {
           savedMat.StressStrainCurve = dialogVm.StressStrainCurve;
+        }
+
+        if (IsEditedArgs is AddMaterialEventArgs || IsEditedArgs is ChangedMaterialEventArgs)
+        {
+          IsEditedArgs = null;
         }
 
         // If IsEdited was already false, the setter runs OnEditedChanged, and the explicit call
