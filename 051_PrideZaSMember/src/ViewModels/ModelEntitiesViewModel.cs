@@ -395,12 +395,12 @@ namespace PrideZa.SMember.ViewModels
 			HierarchicalItem.EntityType[] array;
 			switch (profile)
 			{
-			// Every profile other than pure steel hides Reinforcement. Pure steel hides Operations
+			// Every profile other than concrete hides Reinforcement. Concrete hides Operations
 			// instead.
 			default:
 				array = new HierarchicalItem.EntityType[1] { HierarchicalItem.EntityType.Reinforcement };
 				break;
-			case MaterialType.ePureSteel:
+			case MaterialType.eConcrete:
 				array = new HierarchicalItem.EntityType[1] { HierarchicalItem.EntityType.Operations };
 				break;
 			}
