@@ -290,12 +290,11 @@ namespace PrideZa.SMember.ViewModels
                         foreach (var checkValue in concreteStripData.Value.ElementAt(c).CssResults)
                         {
                             // The first flag only turns true once a section carries a crack
-                            // result, so the strain maximum is overwritten rather than compared
-                            // until then. Sections that lack crack values can therefore replace a
-                            // larger earlier strain value.
+                            // result; until then the strain maximum is still compared, so
+                            // sections that lack crack values cannot replace a larger strain value.
                             if (!first)
                             {
-                                maxConcreteResultValueMax = checkValue.GetCheckValue(CheckValueType.Utilization, true);
+                                maxConcreteResultValueMax = Math.Max(maxConcreteResultValueMax, checkValue.GetCheckValue(CheckValueType.Utilization, true));
                                 ResultValue crackResultValueCheckValue = checkValue.CrackResultValue;
                                 if (crackResultValueCheckValue != null)
                                 {
