@@ -233,7 +233,7 @@ namespace PrideZa.SMember.ViewModels
 			PGComboButtons.ComboButton[] btns;
 			// The edit button is offered only in Editor or EditorAndDesign mode; other modes show
 			// just the add button.
-			if (MenuItemToken.UpdateDirectory(DatabaseSite.UpdateDirectory(state)) == ApplicationMode.Editor || MenuItemToken.UpdateDirectory(DatabaseSite.UpdateDirectory(state)) == ApplicationMode.EditorAndDesign)
+			if (state != null && (MenuItemToken.UpdateDirectory(DatabaseSite.UpdateDirectory(state)) == ApplicationMode.Editor || MenuItemToken.UpdateDirectory(DatabaseSite.UpdateDirectory(state)) == ApplicationMode.EditorAndDesign))
 				btns = new PGComboButtons.ComboButton[] { DriveQueue.UpdateDirectory(CommandSettings.UpdateDirectory(this), onEdit), ControlOptions.UpdateDirectory(CommandSettings.UpdateDirectory(this), onAdd) };
 			else
 				btns = new PGComboButtons.ComboButton[] { ControlOptions.UpdateDirectory(CommandSettings.UpdateDirectory(this), onAdd) };
@@ -550,7 +550,7 @@ namespace PrideZa.SMember.ViewModels
 		}
 
 		/// <summary>
-		/// A null model is only logged and nothing is copied. Otherwise the row names, with
+		/// A null model is only logged and nothing is copied. Otherwise, when rows exist, the row names, with
 		/// duplicates removed, are turned into the name-to-name map that is passed on together with
 		/// the model.
 		/// </summary>
@@ -560,7 +560,7 @@ namespace PrideZa.SMember.ViewModels
 			{
 				FormToken.UpdateDirectory(ideaLogger, Page.UpdateDirectory(21811), null);
 			}
-			else
+			else if (propertyCollection != null)
 			{
 				// Distinct is needed because ToDictionary throws on a repeated key, and two rows
 				// may share a property name when they were added under different pgids.
