@@ -23,7 +23,7 @@ namespace PrideZa.SMember.ViewModels.Report
 	{
 		private readonly IReportService reportService;
 		private readonly IEventAggregator myEventAggregator;
-		private readonly SubscriptionToken subscriptionToken;
+		private SubscriptionToken subscriptionToken;
 		private readonly ITelemetryService telemetryService;
 
 		private bool isDeactivated;
@@ -72,6 +72,12 @@ namespace PrideZa.SMember.ViewModels.Report
 		/// <inheritdoc />
 		public void OnNavigatedTo(NavigationContext navigationContext)
 		{
+			if (this.isDeactivated)
+			{
+				this.isDeactivated = false;
+				this.subscriptionToken = this.myEventAggregator.GetEvent<ReportRefreshEvent>().Subscribe(this.OnRefreshReport, ThreadOption.UIThread);
+			}
+
 			this.CreateReport();
 		}
 
