@@ -96,11 +96,7 @@ namespace PrideZa.SMember.ViewModels.Results.Concrete
                                     DisplacementZ = vector.Dz,
                                     DisplacementXYZ = new Vector3D(vector.Dx, vector.Dy, vector.Dz).Magnitude
                                 });
-                                // Advancing the position here and again after the end node means
-                                // an element whose begin node is new adds its length twice. For a
-                                // 2.0 element with both nodes new, the end node sits at 2.0 and
-                                // the next element starts at 4.0.
-                                position += femElem.Length;
+                                // The position advances once per element, after the end node.
                             }
                             if (!concreteDisplacementResults.Any(item => item.SectionId == femElem.EndNodeId))
                             {
@@ -109,7 +105,7 @@ namespace PrideZa.SMember.ViewModels.Results.Concrete
                                 {
                                     SectionId = femElem.EndNodeId,
                                     Group = group,
-                                    PositionX = position,
+                                    PositionX = position + femElem.Length,
                                     DisplacementX = vector.Dx,
                                     DisplacementY = vector.Dy,
                                     DisplacementZ = vector.Dz,
