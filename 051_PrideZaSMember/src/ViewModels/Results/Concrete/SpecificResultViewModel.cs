@@ -97,8 +97,8 @@ namespace PrideZa.SMember.ViewModels.Results.Concrete
 
             // On the first selection (no old item) the settings are only replaced if no section
             // type has been chosen yet, so an existing drawing setup is not overwritten on load.
-            if (oldItem != null ||
-                (oldItem == null && drawingsSetup.ConcreteDrawingSettings.DrawingSectionType == default(PrideZa.Structure.Presentation.ConcreteDrawingTypes)))
+            if (newItem != null && (oldItem != null ||
+                (oldItem == null && drawingsSetup.ConcreteDrawingSettings.DrawingSectionType == default(PrideZa.Structure.Presentation.ConcreteDrawingTypes))))
             {
                 // A new settings object is built so the dispatched state differs from the cloned
                 // one; newItem must not be null on this path.
