@@ -98,11 +98,10 @@ namespace PrideZa.SMember.ViewModels.Results.Concrete
 
             // Without a previous item, settings are replaced only while the section type is still
             // the default, so the initial selection does not override a chosen drawing.
-            if (oldItem != null ||
-                (oldItem == null && drawingsSetup.ConcreteDrawingSettings.DrawingSectionType == default(PrideZa.Structure.Presentation.ConcreteDrawingTypes)))
+            if (newItem != null && (oldItem != null ||
+                (oldItem == null && drawingsSetup.ConcreteDrawingSettings.DrawingSectionType == default(PrideZa.Structure.Presentation.ConcreteDrawingTypes))))
             {
-                // newItem is dereferenced here; a deselection that passes the condition above
-                // would throw.
+                // newItem is dereferenced here; a deselection does not pass the condition above.
                 drawingsSetup.ConcreteDrawingSettings = new PrideZa.Structure.Presentation.ConcreteDrawingSettings
                 {
                     DrawingSectionType = newItem.DrawingSectionType,
