@@ -55,7 +55,7 @@ namespace PrideZa.SMember.ViewModels.Results
             {
                 // Compares against the old selection by Equals; setting null when already null
                 // does nothing.
-                if (null != value ? !value.Equals(selectedItem) : default(T) != null)
+                if (null != value ? !value.Equals(selectedItem) : null != selectedItem)
                 {
                     T oldItem = selectedItem;
                     selectedItem = value;

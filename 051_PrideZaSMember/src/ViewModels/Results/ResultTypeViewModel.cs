@@ -94,6 +94,12 @@ namespace PrideZa.SMember.ViewModels.Results
 
         protected override void OnSelectedItemChanged(EigenImperfectionViewModel oldItem, EigenImperfectionViewModel newItem)
         {
+            // A null new item, as when the selection is cleared, dispatches nothing.
+            if (newItem == null)
+            {
+                return;
+            }
+
             var state = store.GetState();
             var drawingSettings = state.Config.GetDrawingOptions().ConcreteDrawingSettings;
             // A new settings object is built from the current one with ShowResults forced on;
