@@ -62,7 +62,7 @@ namespace PrideZa.SMember.ViewModels.Results
         {
             this.store = store;
             var loadCases = store.GetState().GetProject().DesiredLoadCases;
-            var coll = CreateEigenImperfectionCollection(results, loadCases);
+            var coll = CreateEigenImperfectionCollection(results, loadCases).ToList();
             DataCollection = GetDataCollection(coll);
             // The first eigen shape becomes the initial selection, or null when there are no
             // results.
