@@ -445,7 +445,7 @@ namespace PrideZa.SMember.ViewModels.Results
 						.GetMembersInSubstructures();
 					IStructureLoadCase loadCase = appState.GetInputModel().GetSubStructure().GetLoading().GetLoadCasesAndLoadGroups()
 						.FirstOrDefault((IStructureLoadCase lc) => lc.Id == rds.GetLoadCaseId());
-					string combinationInfo = loadCase.GetCombination().ToCombinationInfo();
+					string combinationInfo = loadCase?.GetCombination().ToCombinationInfo();
 					string calculationInfo = ((loadCase is null) ? string.Empty : $"{loadCase.Name}{Page.UpdateDirectory(21709)}{combinationInfo}{Page.UpdateDirectory(21714)}");
 					// Overview gives a single summary view. The SLS value types give a single
 					// detail view. Any other value type gives the bending and shear pair in that
@@ -503,7 +503,7 @@ namespace PrideZa.SMember.ViewModels.Results
 						.GetMembersInSubstructures();
 					IStructureLoadCase loadCase2 = appState.GetInputModel().GetSubStructure().GetLoading().GetLoadCasesAndLoadGroups()
 						.FirstOrDefault((IStructureLoadCase lc) => lc.Id == rds.GetLoadCaseId());
-					string combinationInfo2 = loadCase2.GetCombination().ToCombinationInfo();
+					string combinationInfo2 = loadCase2?.GetCombination().ToCombinationInfo();
 					string calculationInfo2 = ((loadCase2 is null) ? string.Empty : $"{loadCase2.Name}{Page.UpdateDirectory(21709)}{combinationInfo2}{Page.UpdateDirectory(21714)}");
 					// This switch follows the same order and layout rules as the NLA branch, using
 					// the 3D SLS results.
