@@ -65,8 +65,8 @@ namespace PrideZa.SMember.ViewModels.Structure
 		#endregion Private fields
 
 		/// <summary>
-		/// Each member offered in the member choice gets one entry. IsTube is computed for the
-		/// loaded member only and then copied into every entry.
+		/// Each member offered in the member choice gets one entry. IsTube is computed for each
+		/// member from its own cross-section.
 		/// </summary>
 		internal struct IdName
 		{
@@ -300,6 +300,12 @@ namespace PrideZa.SMember.ViewModels.Structure
 			return css.Type == CrossSectionType.Tube || css.Type == CrossSectionType.TubeGeneral;
 		}
 
+		private static bool IsTubeMember(object member)
+		{
+			var el = (member as IDesignMember)?.TheoreticalModels.OfType<IMember1D>().FirstOrDefault()?.Elements.FirstOrDefault();
+			return el != null && IsTube(el.CrossSection);
+		}
+
 		private void OnAdd()
 		{
 			var state = store.GetState();
@@ -366,23 +372,9 @@ namespace PrideZa.SMember.ViewModels.Structure
 			// theoretical members after them.
 			IDesignMemberInSubStructure[] allMembers = subStructure.Members.DesignMembers.Concat(subStructure.Members.TheoreticalMembers).ToArray();
 			IModelItem member = LoadsViewModelHelper.GetMember(model.Line, allMembers);
-			bool isTube = false;
-			var mm = member as IDesignMember;
-			if (mm != null)
-			{
-				var mm1d = mm.TheoreticalModels.OfType<IMember1D>().FirstOrDefault();
-				if (mm1d != null)
-				{
-					var el = mm1d.Elements.FirstOrDefault();
-					if (el != null)
-					{
-						isTube = IsTube(el.CrossSection);
-					}
-				}
-			}
 
 			// Members is a lazy query, so every enumeration builds new IdName values.
-			Members = allMembers.Select(i => new IdName(i.DesignMember.Id, i.DesignMember.Name, i.MemberType != 0, isTube, i));
+			Members = allMembers.Select(i => new IdName(i.DesignMember.Id, i.DesignMember.Name, i.MemberType != 0, IsTubeMember(i.DesignMember), i));
 			// If the line owner is not found, the first member is chosen. With an empty list,
 			// selectedMember is the default struct, and reading OriginalSource below then fails.
 			selectedMember = member != null ?
