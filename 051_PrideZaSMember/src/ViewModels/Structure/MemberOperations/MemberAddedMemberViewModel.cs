@@ -392,6 +392,10 @@ class MemberAddedMemberViewModel : MemberOperationViewModelBase
     {
         PrideZa.SMemberStore.States.SMemberState state = store == null ? null : ViewDictionary.UpdateDirectory(store);
         IEnumerable<GALVENO.StructModel.Libraries.CrossSection.ICrossSection> model = state == null ? null : AssistantEditor.UpdateDirectory(RegistryHelper.UpdateDirectory(TemplateDictionary.UpdateDirectory(DatabaseAttribute.ExitAddin(state))));
+        if (model == null)
+        {
+            return null;
+        }
         using IEnumerator<GALVENO.StructModel.Libraries.CrossSection.ICrossSection> csEnumerator = FormTypeXmlFileInvoker.UpdateDirectory(model);
         while (ConditionStream.UpdateDirectory(csEnumerator))
         {
