@@ -60,10 +60,11 @@ namespace PrideZa.SMember.ViewModels.Structure.MemberOperations
 			get => addedBeam;
 			set
 			{
-				// The extra notification under "AddedBeam|<id>" follows SetProperty; a null value
-				// throws here because value.Id is read without a check.
+				// The extra notification under "AddedBeam|<id>" follows SetProperty; it is skipped
+				// for a null value.
 				SetProperty(ref addedBeam, value, nameof(AddedBeam));
 
+				if (value == null) return;
 				var smPath = string.Format("AddedBeam|{0}", value.Id);
 				RaisePropertyChanged(smPath);
 			}
@@ -308,6 +309,13 @@ namespace PrideZa.SMember.ViewModels.Structure.MemberOperations
 			if (mod != null)
 			{
 				mod.cutPartOnModMem = CutPartOnMem1;
+				mod.modifiedObjectPath = ModifiedObjectPath;
+				mod.cuttingObjectPath = CuttingObjectPath;
+				mod.method = Method;
+				mod.orientation = Orientation;
+				mod.offset = Offset;
+				mod.weld = Weld;
+				mod.flangesWeld = FlangesWeld;
 
 				// Weld
 				if (Weld?.weldTypeFlangeApplied?.Contains("Default") == false)
