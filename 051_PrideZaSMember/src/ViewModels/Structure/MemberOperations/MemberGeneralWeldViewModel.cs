@@ -226,7 +226,7 @@ namespace PrideZa.SMember.ViewModels.Structure.MemberOperations
 				// below already sees the new code.
 				if (value == WeldGeometryType.Continuous)
 				{
-					PluginTools.SetWeldType(Weld, PluginTools.SplitWeldTypeCode(Weld) ^ WeldTypeCode.Partial);
+					PluginTools.SetWeldType(Weld, PluginTools.SplitWeldTypeCode(Weld) & ~WeldTypeCode.Partial);
 				}
 				else
 				{
