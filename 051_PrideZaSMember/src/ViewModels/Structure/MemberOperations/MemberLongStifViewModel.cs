@@ -420,9 +420,10 @@ internal class MemberLongStifViewModel : MemberOperationViewModelBase
 			list2.Add(new Tuple<string, string>("[" + item.Key, item.GetName()));
 		}
 		(materialsCombo as PGCombo).SetAvailableValues(list2);
-		// The string is passed on as a property name, so the property-changed notification uses
-		// the "[key" text rather than "PlateMaterialName".
-		RaisePropertyChenged(materialName);
+		// The string becomes the selected material, and the notification is raised for
+		// "PlateMaterialName".
+		material = materialName;
+		RaisePropertyChenged("PlateMaterialName");
 	}
 
 	/// <summary>
