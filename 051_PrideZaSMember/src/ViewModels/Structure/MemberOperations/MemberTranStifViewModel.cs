@@ -356,7 +356,7 @@ namespace PrideZa.SMember.ViewModels.Structure.MemberOperations
         private void OnAddMaterial()
         {
             // This state snapshot is taken before the dialog opens, and the callback reuses it to
-            // count materials.
+            // find the highest material id.
             var state = this.store.GetState();
             var codeType = CountryCodeToCodeType(state.Project.ProjectData.Settings.CountryCode);
 
@@ -367,10 +367,10 @@ namespace PrideZa.SMember.ViewModels.Structure.MemberOperations
                     // A null material means the dialog gave no selection, and nothing is added.
                     if (mat != null)
                     {
-                        // The new id is the count of all library materials plus one. For example,
-                        // with 7 materials the added one gets id 8. The id must be set before
+                        // The new id is the highest id of all library materials plus one. For example,
+                        // with highest id 7 the added one gets id 8. The id must be set before
                         // conversion, because the combobox key below is built from it.
-                        var newId = state.Database.ProjectData.Libraries.AllMaterials.Count + 1;
+                        var newId = state.Database.ProjectData.Libraries.AllMaterials.Select(m => m.Id).DefaultIfEmpty(0).Max() + 1;
                         mat.Id = newId;
 
                         MaterialData materialData = new MaterialData();
