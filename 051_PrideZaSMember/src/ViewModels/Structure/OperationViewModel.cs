@@ -81,13 +81,12 @@ public class OperationViewModel : ReduxViewModelBase
     /// <returns>Unique name for operation.</returns>
     internal static string CreateName(string operationName, IConnectionCmdData operation, IDesignMemberOperations designMemberOperations)
     {
-        // Only operations of the same runtime type whose label equals operationName exactly are
-        // counted, so the Substring after the name is always empty, TryParse fails and each match
-        // counts as 0. One exact match gives "Name (1)", none gives "Name (1)" as well, through
-        // DefaultIfEmpty.
+        // Only operations of the same runtime type whose label starts with operationName are
+        // counted; the text after the name, without spaces and parentheses, is read as the counter
+        // and anything else counts as 0. No match gives "Name (1)", through DefaultIfEmpty.
         var counter = designMemberOperations.Operations.OfType<IConnectionCmdData>().
-            Where(o => operation.GetType() == o.GetType() && o.GetLabel().Equals(operationName)).
-            Select(o => int.TryParse(o.GetLabel().Substring(operationName.Length), out int number) ? number : 0).DefaultIfEmpty(0).Max();
+            Where(o => operation.GetType() == o.GetType() && o.GetLabel().StartsWith(operationName)).
+            Select(o => int.TryParse(o.GetLabel().Substring(operationName.Length).Trim(' ', '(', ')'), out int number) ? number : 0).DefaultIfEmpty(0).Max();
         counter++;
 
         return $"{operationName} ({counter})";
@@ -130,9 +129,14 @@ public class OperationViewModel : ReduxViewModelBase
         // Parse operation name (without counter)
         string nameWithoutCounter = name;
         int counter;
-        // Only the last one or two characters are read as a counter. For "Plate (3)" the last
-        // character is ")", so TryParse fails and the counter starts at 1.
-        if (int.TryParse(name.Substring(name.Length - 1), out counter))
+        int open = name.LastIndexOf(" (");
+        // A trailing " (n)" is read as the counter; otherwise only the last one or two characters
+        // are read as a counter.
+        if (name.EndsWith(")") && open >= 0 && int.TryParse(name.Substring(open + 2, name.Length - open - 3), out counter))
+        {
+            nameWithoutCounter = name.Substring(0, open);
+        }
+        else if (int.TryParse(name.Substring(name.Length - 1), out counter))
         {
             nameWithoutCounter = nameWithoutCounter.Substring(0, nameWithoutCounter.Length - 1);
             // A trailing 9 may be the end of a two-digit number, so the last two characters are
