@@ -132,9 +132,8 @@ internal sealed class PointLoadOnLineViewModel : ViewModelBase, IMultiEditableOb
     public double RelativePosition
     {
         get => this.relativePosition;
-        // The position is not given OnChanged, so it is stored only together with the next force
-        // or moment change.
-        set => this.SetProperty(ref this.relativePosition, value);
+        // The position is given OnChanged, so it is stored like any force or moment change.
+        set => this.SetProperty(ref this.relativePosition, value, this.OnChanged);
     }
 
     /// <inheritdoc />
