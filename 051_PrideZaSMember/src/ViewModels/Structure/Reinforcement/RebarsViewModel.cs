@@ -183,7 +183,7 @@ namespace PrideZa.SMember.ViewModels.Structure.Reinforcement
             // after the delete, so the selection falls back to a design member item.
             if (rdm.Reinforcement.Count + rdm.Stirrups.Count < 2)
             {
-                return new SelectedItem(1, SelectedItemType.DesignMember, -1);
+                return new SelectedItem(designMemberId, SelectedItemType.DesignMember, -1);
             }
 
             var newId = -1;
