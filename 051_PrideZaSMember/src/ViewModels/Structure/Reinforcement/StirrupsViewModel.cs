@@ -306,6 +306,7 @@ namespace PrideZa.SMember.ViewModels.Structure.Reinforcement
 						RaisePropertyChanged(Page.UpdateDirectory(26358));
 						RaisePropertyChanged(Page.UpdateDirectory(26332));
 						RaisePropertyChanged(Page.UpdateDirectory(26343));
+						RaisePropertyChanged(Page.UpdateDirectory(26313));
 					}
 				}
 				catch (Exception ex)
