@@ -174,9 +174,9 @@ namespace PrideZa.SMember
                                 // is then applied to every later FEM element of this geometric
                                 // element.
                                 GetProjectedRange(analysisModel, element.Segment, femElement, out relativeFrom, out relativeTo);
-                                // Example: a projected range from 0.1 to 0.6 gives a factor of
-                                // 0.5, so a FEM element 2.0 long is drawn over 1.0.
-                                lengthFactor = Math.Abs(relativeTo - relativeFrom);
+                                // Example: a projected range from 0.1 to 0.6 of a segment 4.0
+                                // long gives 2.0, so a FEM element 2.5 long gets a factor of 0.8.
+                                lengthFactor = Math.Abs(relativeTo - relativeFrom) * segmentLength / femElement.Length;
                                 // A positive start offset means the FEM elements begin partway
                                 // along the segment; that stretch is drawn as a zero-valued span
                                 // so the diagram has no hole.
@@ -363,7 +363,7 @@ namespace PrideZa.SMember
                                         double relativeFrom;
                                         double relativeTo;
                                         GetProjectedRange(analysisModel, element.Segment, femElement, out relativeFrom, out relativeTo);
-                                        lengthFactor = Math.Abs(relativeTo - relativeFrom);
+                                        lengthFactor = Math.Abs(relativeTo - relativeFrom) * segmentLength / femElement.Length;
                                         double gap = relativeFrom * segmentLength;
                                         if (gap > 0.0)
                                         {
@@ -456,6 +456,8 @@ namespace PrideZa.SMember
 
             SolverK2Files solverFiles = new SolverK2Files();
             solverFiles.Open(analysisModel);
+            try
+            {
 
             // The maximum starts at 0, so it is never negative, and it is the deformation
             // magnitude over all analysis nodes, not only those of the drawn members.
@@ -561,7 +563,11 @@ namespace PrideZa.SMember
                 }
             }
 
-            solverFiles.Close();
+            }
+            finally
+            {
+                solverFiles.Close();
+            }
         }
 
         /// <summary>
@@ -729,7 +735,7 @@ namespace PrideZa.SMember
 
         /// <summary>
         /// Returns where the first FEM element of a geometric element starts and ends, as fractions
-        /// of the segment length. The callers use the difference as a factor that rescales every
+        /// of the segment length. The callers turn the difference into a factor that rescales every
         /// FEM element length onto the geometric segment.
         /// </summary>
         private static void GetProjectedRange(IAnalysisModel analysisModel, ISegment3D segment, IFemElement1D femElement, out double relativeStart, out double relativeEnd)
