@@ -21,6 +21,8 @@ namespace PrideZa.SMember.Views.Report
 
         private readonly IIdeaLogger ideaLogger = LoggerFactory.GetLogger<ReportContentView>();
 
+        private SubscriptionToken reportSubscription;
+
         /// <summary>
         /// Report commands arrive as events. Each payload names a public parameterless method of
         /// the html control, which is called on the UI thread.
@@ -29,7 +31,7 @@ namespace PrideZa.SMember.Views.Report
         {
             InitializeComponent();
 
-            eventAggregator.
+            this.reportSubscription = eventAggregator.
                 GetEvent<ReportEvent>().
                 Subscribe(payload =>
                 {
@@ -60,8 +62,8 @@ namespace PrideZa.SMember.Views.Report
             {
                 if (disposing)
                 {
-                    // Only the html control is released. The event subscription is not removed
-                    // here.
+                    // The event subscription is removed and the html control is released.
+                    this.reportSubscription?.Dispose();
                     this.html.Dispose();
                 }
 
