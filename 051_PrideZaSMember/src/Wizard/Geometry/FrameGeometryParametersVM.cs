@@ -2,6 +2,7 @@ namespace PrideZa.SMember.Wizard.Geometry;
 
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.ComponentModel;
@@ -17,6 +18,7 @@ internal class FrameGeometryParametersVM : ViewModelBase, IDisposable
 {
     private readonly WizardParameters? parameters;
     private bool disposedValue;
+    private readonly List<INotifyPropertyChanged> hookedItems = new List<INotifyPropertyChanged>();
 
     /// <summary>
     /// Initializes a new instance of the <see cref="FrameGeometryParametersVM"/> class.
@@ -61,8 +63,18 @@ internal class FrameGeometryParametersVM : ViewModelBase, IDisposable
     /// </summary>
     private void OnCollectionChanged(object? sender, NotifyCollectionChangedEventArgs e)
     {
-        this.UnregisterRefresh(e.OldItems);
-        this.RegisterRefresh(e.NewItems);
+        if (e.Action == NotifyCollectionChangedAction.Reset)
+        {
+            this.UnregisterRefresh(this.hookedItems.ToArray());
+            this.RegisterRefresh(this.Members);
+            this.RegisterRefresh(this.Nodes);
+        }
+        else
+        {
+            this.UnregisterRefresh(e.OldItems);
+            this.RegisterRefresh(e.NewItems);
+        }
+
         this.RefreshView(true);
     }
 
@@ -85,6 +97,7 @@ internal class FrameGeometryParametersVM : ViewModelBase, IDisposable
         {
             if (pc == null) continue;
             pc.PropertyChanged += this.OnPropertyChanged;
+            this.hookedItems.Add(pc);
         }
     }
 
@@ -95,6 +108,7 @@ internal class FrameGeometryParametersVM : ViewModelBase, IDisposable
         {
             if (pc == null) continue;
             pc.PropertyChanged -= this.OnPropertyChanged;
+            this.hookedItems.Remove(pc);
         }
     }
 
