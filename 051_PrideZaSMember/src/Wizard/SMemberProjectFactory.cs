@@ -543,10 +543,10 @@ namespace PrideZa.SMember.Wizard
 				Directory.CreateDirectory(connectionsDirectory);
 				foreach (IConnectionPoint connectionPoint in connectionPoints)
 				{
-					// The descriptor is read without checking the return value. descriptor must be
-					// non-null here.
+					// The descriptor is read without checking the return value. A missing
+					// descriptor leaves the topology code null.
 					descriptorProvider.TryGetConnectionDescriptor(connectionPoint.GetId(), out ConnectionDescriptor descriptor, out string descriptorName);
-					var connectionTopology = descriptor.Topology;
+					var connectionTopology = descriptor?.Topology;
 					connectionPoint.TopologyCode = connectionTopology?.TopologyCode.ToString();
 					subStructure.Geometry.AddConnectionPoint(connectionPoint);
 					// File names follow Connection{id}.ideaCon, for example Connection12.ideaCon.
