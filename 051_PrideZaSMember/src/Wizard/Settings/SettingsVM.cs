@@ -89,6 +89,7 @@ namespace PrideZa.SMember.Wizard.Settings
             {
                 this.mySettings.DesignCode = value;
                 this.NotifyPropertyChanged(nameof(this.DesignCode));
+                this.NotifyPropertyChanged(nameof(this.DesignWorkingTimeCollection));
             }
         }
 
