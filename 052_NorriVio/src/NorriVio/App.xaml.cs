@@ -251,8 +251,6 @@ namespace NorriVio
             {
                 Logger.LogError(msgPrefix, ex);
             }
-
-            Logger.LogError(msgPrefix, ex);
         }
 
         protected override void OnExit(ExitEventArgs e)
