@@ -23,6 +23,9 @@ namespace SyneLin.AdvanceSteel {
 		public override string Members {
 			get {
 				StringBuilder v_oBuilder = new StringBuilder();
+				if( this.Selection.Data.Count() == 0 ) {
+					return v_oBuilder.ToString();
+				}
 
 				Selectionidentificator v_identificator;
 				// The loop stops before the last item so each appended Hash is followed by a
