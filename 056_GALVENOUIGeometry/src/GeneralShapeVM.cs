@@ -678,6 +678,7 @@ namespace GALVENO.UI.Geometry
       PresentedData.CollectionChanged += PresentedDataCollectionChanged;
       SubscribeNotifications(this.PresentedData);
       RaisePropertyChanged(nameof(PresentedData));
+      Command.RaiseCanExecuteChanged();
 
       this.Render();
     }
