@@ -74,6 +74,14 @@ namespace GALVENO.UI.Geometry
                 return;
             }
 
+            var oldVm = oldValue as OpeningGeneralShapeVM;
+            if (oldVm != null)
+            {
+                // Both this method and ControlLoaded may have subscribed to the old model.
+                oldVm.DataChanged -= new OpeningGeneralShapeVM.DataChangedHandler(this.UpdateScene);
+                oldVm.DataChanged -= new OpeningGeneralShapeVM.DataChangedHandler(this.UpdateScene);
+            }
+
             var vm = newValue as OpeningGeneralShapeVM;
             // A fresh scene per model keeps the old model's drawing from carrying over.
             this.scene = new Scene2D();
