@@ -316,8 +316,8 @@ namespace GALVENO.UI.Geometry
             {
                 return false;
             }
-            // A negative index marks a new opening, which is appended; an edited opening goes back
-            // to its former position and keeps its id.
+            // A negative index marks a new opening, which is appended; an edited opening keeps its
+            // id and goes back to its former position when it stays in the same component.
             if (OpeningIndex < 0)
             {
                 cssComponent.Geometry.AddOpening(opening);
@@ -325,7 +325,10 @@ namespace GALVENO.UI.Geometry
             else
             {
                 opening.Id = OpeningId;
-                cssComponent.Geometry.Openings.Insert(OpeningIndex, opening);
+                if (CrossSectionClone.Components.Items.IndexOf(cssComponent) == ComponentIndex)
+                    cssComponent.Geometry.Openings.Insert(OpeningIndex, opening);
+                else
+                    cssComponent.Geometry.AddOpening(opening);
             }
             // Copy shifted CrossSection to original CrossSection
             for (int i = 0; i < CrossSectionOrig.Components.Items.Count; i++)
@@ -761,8 +764,9 @@ namespace GALVENO.UI.Geometry
         /// <param name="points">Array of points</param>
         private void SetPoints(Point[] points)
         {
-            // The old collection is cleared first so its point handlers are removed through the
-            // collection-changed handler before it is replaced.
+            // The old collection's point handlers are removed and it is cleared before it is
+            // replaced.
+            UnsubscribeNotifications(PresentedData);
             PresentedData.Clear();
             PresentedData.CollectionChanged -= PresentedDataCollectionChanged;
             PresentedData = new ObservableCollection<ObservablePointClass>(points.Select(p => (ObservablePointClass)p));
@@ -781,6 +785,7 @@ namespace GALVENO.UI.Geometry
                 polygon.RemoveAt(polygon.Count - 1);
             }
 
+            UnsubscribeNotifications(PresentedData);
             PresentedData.Clear();
             foreach (var point in polygon)
             {
