@@ -53,6 +53,14 @@ namespace GALVENO.UI.Geometry
             if (oldValue == newValue)
                 return;
 
+            OpeningRectangleVM oldVm = oldValue as OpeningRectangleVM;
+            if (oldVm != null)
+            {
+                // Both subscriptions (here and in ControlLoaded) are dropped from the previous model.
+                oldVm.DataChanged -= UpdateScene;
+                oldVm.DataChanged -= UpdateScene;
+            }
+
             OpeningRectangleVM vm = newValue as OpeningRectangleVM;
             // Each new model gets a fresh scene, so shapes from the previous model are not
             // redrawn.
