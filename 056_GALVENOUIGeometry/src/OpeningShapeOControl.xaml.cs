@@ -53,6 +53,7 @@ namespace GALVENO.UI.Geometry
             // Each new model gets a fresh scene, so shapes from the previous model are not
             // redrawn.
             scene = new Scene2D();
+            vm.DataChanged -= UpdateScene;
             vm.DataChanged += UpdateScene;
             DataContext = vm;
 
@@ -169,8 +170,8 @@ namespace GALVENO.UI.Geometry
             listOfVertexes.IsEnabled = false;
             // The start vertex is set even when no vertices were listed.
             vm.CoordBegVertes = 0; // to init the value
-            // OnModelChanged subscribed UpdateScene too, so one change can redraw the preview
-            // twice.
+            // Any earlier subscription is removed first, so one change redraws the preview once.
+            vm.DataChanged -= UpdateScene;
             vm.DataChanged += UpdateScene;
             // The point grid is read-only, because the circle comes from its diameter and offsets.
             Grid.IsEnabled = false;
