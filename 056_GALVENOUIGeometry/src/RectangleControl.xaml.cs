@@ -38,6 +38,7 @@ namespace GALVENO.UI.Geometry
 
         private void SetTooltips(object shape)
         {
+            Prop0.Visibility = Prop01.Visibility = Prop02.Visibility = Visibility.Visible;
             // The compression member is checked first, so it gets its own title, even where it
             // would also match a later type.
             if (shape is Rectangle2DCompressionMember)
