@@ -58,18 +58,24 @@ namespace GALVENO.UI.Geometry
 			}
 
 			// Zooms to the whole outline once the scene control is loaded.
-			this.viewModel.SceneControl.Loaded += (sender2, e2) =>
-			{
-				(sender2 as SceneControl2D).PresenterScene.ZoomAll();
-			};
+			this.viewModel.SceneControl.Loaded -= SceneControlLoaded;
+			this.viewModel.SceneControl.Loaded += SceneControlLoaded;
 
 			this.grid.Focus();
+			this.grid.ValueChanged -= GridEdit;
+			this.grid.MultiEditing -= GridBeginEdit;
+			this.grid.MultiEdited -= GridEndEdit;
 			this.grid.ValueChanged += GridEdit;
 			this.grid.MultiEditing += GridBeginEdit;
 			this.grid.MultiEdited += GridEndEdit;
 			e.Handled = true;
 			CheckCenterOfGravity();
 
+		}
+
+		private void SceneControlLoaded(object sender, System.EventArgs e)
+		{
+			(sender as SceneControl2D).PresenterScene.ZoomAll();
 		}
 
 		private void GridEdit(object sender, System.EventArgs e)
