@@ -201,9 +201,9 @@ namespace DRDModeler.DRDPlugIn
 			// concrete rows, because a part has no separate unique id here.
 			concreteCheck.OperationId = (maxConcreteCriteria != null && maxConcreteCriteria.Part != null) ? maxConcreteCriteria.Part.OperationId : 0;
 			concreteCheck.UniqueId = concreteCheck.OperationId;
-			// Id takes the current counter and then the counter advances. The dictionary key is
-			// the advanced value, so keys run on from the applied-load key without repeating.
-			concreteCheck.Id = id++;
+			// The counter advances first and Id takes the advanced value. The dictionary key is
+			// the same value, so keys run on from the applied-load key without repeating.
+			concreteCheck.Id = ++id;
 			summaryDict.Add(id, concreteCheck);
 
 			if (concreteTension)
@@ -240,7 +240,7 @@ namespace DRDModeler.DRDPlugIn
 				concreteTensionCheck.CheckType = SummaryCheckResData.SummaryCheckType.ConcreteTension;
 				concreteTensionCheck.OperationId = (maxConcreteTensionCriteria != null && maxConcreteTensionCriteria.Part != null) ? maxConcreteTensionCriteria.Part.OperationId : 0;
 				concreteTensionCheck.UniqueId = concreteTensionCheck.OperationId;
-				concreteTensionCheck.Id = id++;
+				concreteTensionCheck.Id = ++id;
 				// This row is always stored with IsCalculated set to false, after
 				// GetSummaryCheckResData has built it.
 				concreteTensionCheck.IsCalculated = false;
@@ -284,7 +284,7 @@ namespace DRDModeler.DRDPlugIn
 			// there is none.
 			reinforcementCheck.OperationId = (maxReinforcementCriteria != null && maxReinforcementCriteria.Reinforcement != null) ? maxReinforcementCriteria.Reinforcement.OperationId : 0;
 			reinforcementCheck.UniqueId = (maxReinforcementCriteria != null && maxReinforcementCriteria.Reinforcement != null) ? maxReinforcementCriteria.Reinforcement.UniqueId : 0;
-			reinforcementCheck.Id = id++;
+			reinforcementCheck.Id = ++id;
 			summaryDict.Add(id, reinforcementCheck);
 
 			// tendon max ratio CheckResData 			
@@ -321,7 +321,7 @@ namespace DRDModeler.DRDPlugIn
 				tendonCheck.CheckType = SummaryCheckResData.SummaryCheckType.Tendon;
 				tendonCheck.OperationId = (maxTendonCriteria != null && maxTendonCriteria.Tendon != null) ? maxTendonCriteria.Tendon.OperationId : 0;
 				tendonCheck.UniqueId = (maxTendonCriteria != null && maxTendonCriteria.Tendon != null) ? maxTendonCriteria.Tendon.UniqueId : 0;
-				tendonCheck.Id = id++;
+				tendonCheck.Id = ++id;
 				summaryDict.Add(id, tendonCheck);
 			}
 
@@ -358,7 +358,7 @@ namespace DRDModeler.DRDPlugIn
 				bondCheck.CheckType = SummaryCheckResData.SummaryCheckType.BondModel;
 				bondCheck.OperationId = (maxBondCheck != null && maxBondCheck.Reinforcement != null) ? maxBondCheck.Reinforcement.OperationId : 0;
 				bondCheck.UniqueId = (maxBondCheck != null && maxBondCheck.Reinforcement != null) ? maxBondCheck.Reinforcement.UniqueId : 0;
-				bondCheck.Id = id++;
+				bondCheck.Id = ++id;
 				summaryDict.Add(id, bondCheck);
 			}
 		}
