@@ -85,6 +85,7 @@ namespace DRDModeler.DRDPlugIn
 				if (double.IsNaN(limCheckValue) || Extension.IsGreater(minMaxBondModelValue.Value, limCheckValue))
 				{
 					limCheckValue = minMaxBondModelValue.Value;
+					limCheckPnt = new Point();
 					if (minMaxBondModelValue.Reinforcement != null && minMaxBondModelValue.Reinforcement.Geometry != null)
 					{
 						GeomTools2D.GetPointOnPolyLine(minMaxBondModelValue.Reinforcement.Geometry, minMaxBondModelValue.Position, ref limCheckPnt);
@@ -142,7 +143,7 @@ namespace DRDModeler.DRDPlugIn
 				res.Increment = coeff;
 				res.CalcCaseType = drdResult.CalcCase.CalcCaseType;
 				res.CheckMessage = limCheckMessage;
-				res.LongCheckMessage = res.CheckMessage;
+				res.LongCheckMessage = longCheckMessage;
 				res.ItemName = longCheckMessage;
 				res.OperationId = operationId;
 				res.UniqueId = uniqueId;
