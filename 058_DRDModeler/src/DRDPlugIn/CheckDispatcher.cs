@@ -235,6 +235,7 @@ namespace DRDModeler.DRDPlugIn
                 // minFactor is the main factor, so if case minFactor is Less -> save it
                 if (minFactorTmp.IsLesser(minFactor) || typeControl > typeControlCaseTmp)
                 {
+                    typeControl = typeControlCaseTmp;
                     minFactor = minFactorTmp;
                     result = iCase.Value;
                     maxCheckValue = maxCheckInCaseTmp;
@@ -249,6 +250,7 @@ namespace DRDModeler.DRDPlugIn
                     {
                         if (double.IsNaN(maxCheckValue) || maxCheckInCaseTmp.IsGreater(maxCheckValue))
                         {
+                            typeControl = typeControlCaseTmp;
                             minFactor = minFactorTmp;
                             result = iCase.Value;
                             maxCheckValue = maxCheckInCaseTmp;
