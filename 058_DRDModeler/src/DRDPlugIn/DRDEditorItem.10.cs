@@ -285,7 +285,7 @@ namespace DRDModeler.DRDPlugIn
 						DiaphragmData diaphragmDrdData = myOwner.LibDataFactory.CreateType(masterMember.CommandId).ToDRD(masterMember.Data, null) as DiaphragmData;
 						if (diaphragmDrdData != null)
 						{
-							drdData.Thickness = drdData.Width;
+							drdData.Thickness = diaphragmDrdData.Thickness;
 						}
 					}
 				}
@@ -338,7 +338,7 @@ namespace DRDModeler.DRDPlugIn
 						DiaphragmData diaphragmDrdData = myOwner.LibDataFactory.CreateType(masterMember.CommandId).ToDRD(masterMember.Data, null) as DiaphragmData;
 						if (diaphragmDrdData != null)
 						{
-							drdData.Thickness = drdData.Width;
+							drdData.Thickness = diaphragmDrdData.Thickness;
 						}
 					}
 				}
