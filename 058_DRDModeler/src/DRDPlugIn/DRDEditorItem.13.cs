@@ -152,6 +152,9 @@ namespace DRDModeler.DRDPlugIn
                     if (DataWs.DRDMaterialData.Any(i => i.Value.Id == mat.Value.Id))
                         matId = ++maxMatId;
 
+                    if (maxMatId < matId)
+                        maxMatId = matId;
+
                     List<int> newMatsId = new List<int>(); 
 
                     // Referenced material ids that have no entry in matIdMap are dropped from the
@@ -426,11 +429,11 @@ namespace DRDModeler.DRDPlugIn
 
                     var libItem = myOwner.LibDataFactory.CreateType(DRDesignCmdTypes.CreateInclinedReinfBarCommandGuid);
 
-                    // Master paths of reinforcement items are rewritten through reinfIdMap. Each
-                    // loop sees only the entries added by the loops before it.
-                    operation.MasterComponentPath = GetMasterComponentString(reinfIdMap, operation.MasterComponentPath);
-                    operation.MasterDappedEndPath = GetMasterComponentString(reinfIdMap, operation.MasterDappedEndPath);
-                    operation.MasterOpeningPath = GetMasterComponentString(reinfIdMap, operation.MasterOpeningPath);
+                    // Master paths of reinforcement items point at geometry and are rewritten
+                    // through geomIdMap.
+                    operation.MasterComponentPath = GetMasterComponentString(geomIdMap, operation.MasterComponentPath);
+                    operation.MasterDappedEndPath = GetMasterComponentString(geomIdMap, operation.MasterDappedEndPath);
+                    operation.MasterOpeningPath = GetMasterComponentString(geomIdMap, operation.MasterOpeningPath);
                     operation.MaterialName = GetMaterialPathString(matIdMap, operation.MaterialName);
 
                     var libdata = libItem.FromDRD(operation, this);
@@ -455,7 +458,7 @@ namespace DRDModeler.DRDPlugIn
 
                     var libItem = myOwner.LibDataFactory.CreateType(DRDesignCmdTypes.CreateReinforcementNetWholeWallCommandGuid);
 
-                    operation.MasterComponentPath = GetMasterComponentString(reinfIdMap, operation.MasterComponentPath);
+                    operation.MasterComponentPath = GetMasterComponentString(geomIdMap, operation.MasterComponentPath);
                     operation.MaterialName = GetMaterialPathString(matIdMap, operation.MaterialName);
 
                     var libdata = libItem.FromDRD(operation, this);
@@ -481,10 +484,10 @@ namespace DRDModeler.DRDPlugIn
 
                     // All four nested inputs are dereferenced without checks. A null in any of
                     // them throws, and the catch turns that into the link error message.
-                    operation.ReinforcementBar.PolyLineOnEdgesInputData.MasterComponentPath = GetMasterComponentString(reinfIdMap, operation.ReinforcementBar.PolyLineOnEdgesInputData.MasterComponentPath);
-                    operation.ReinforcementBar.LineVertexesInputData.LineBegPoint.MasterComponentPath = GetMasterComponentString(reinfIdMap, operation.ReinforcementBar.LineVertexesInputData.LineBegPoint.MasterComponentPath);
-                    operation.ReinforcementBar.LineVertexesInputData.LineEndPoint.MasterComponentPath = GetMasterComponentString(reinfIdMap, operation.ReinforcementBar.LineVertexesInputData.LineEndPoint.MasterComponentPath);
-                    operation.ReinforcementBar.LineOnEdgeInputData.MasterComponentPath = GetMasterComponentString(reinfIdMap, operation.ReinforcementBar.LineOnEdgeInputData.MasterComponentPath);
+                    operation.ReinforcementBar.PolyLineOnEdgesInputData.MasterComponentPath = GetMasterComponentString(geomIdMap, operation.ReinforcementBar.PolyLineOnEdgesInputData.MasterComponentPath);
+                    operation.ReinforcementBar.LineVertexesInputData.LineBegPoint.MasterComponentPath = GetMasterComponentString(geomIdMap, operation.ReinforcementBar.LineVertexesInputData.LineBegPoint.MasterComponentPath);
+                    operation.ReinforcementBar.LineVertexesInputData.LineEndPoint.MasterComponentPath = GetMasterComponentString(geomIdMap, operation.ReinforcementBar.LineVertexesInputData.LineEndPoint.MasterComponentPath);
+                    operation.ReinforcementBar.LineOnEdgeInputData.MasterComponentPath = GetMasterComponentString(geomIdMap, operation.ReinforcementBar.LineOnEdgeInputData.MasterComponentPath);
                     operation.MaterialName = GetMaterialPathString(matIdMap, operation.MaterialName);
 
                     var libdata = libItem.FromDRD(operation, this);
@@ -509,7 +512,7 @@ namespace DRDModeler.DRDPlugIn
 
                     var libItem = myOwner.LibDataFactory.CreateType(DRDesignCmdTypes.CreateReinfAroundDeviceCommandGuid);
 
-                    operation.MasterDevicePath       = GetMasterComponentString(reinfIdMap, operation.MasterDevicePath);
+                    operation.MasterDevicePath       = GetMasterComponentString(geomIdMap, operation.MasterDevicePath);
                     operation.MaterialName = GetMaterialPathString(matIdMap, operation.MaterialName);
 
                     var libdata = libItem.FromDRD(operation, this);
@@ -534,8 +537,8 @@ namespace DRDModeler.DRDPlugIn
 
                     var libItem = myOwner.LibDataFactory.CreateType(DRDesignCmdTypes.CreateReinfAroundOpeningCommandGuid);
 
-                    operation.MasterDevicePath = GetMasterComponentString(reinfIdMap, operation.MasterDevicePath);
-                    operation.MasterComponentPath = GetMasterComponentString(reinfIdMap, operation.MasterComponentPath);
+                    operation.MasterDevicePath = GetMasterComponentString(geomIdMap, operation.MasterDevicePath);
+                    operation.MasterComponentPath = GetMasterComponentString(geomIdMap, operation.MasterComponentPath);
                     operation.MaterialName = GetMaterialPathString(matIdMap, operation.MaterialName);
 
                     var libdata = libItem.FromDRD(operation, this);
