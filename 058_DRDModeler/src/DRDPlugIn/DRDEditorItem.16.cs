@@ -327,14 +327,12 @@ namespace DRDModeler.DRDPlugIn
 
                               // transform value for stress result
                               int val1sign = Math.Sign(GetStressEnvelopeForNode(resultType, fem.IdNode0, femStresses));
-                              // Every node's sign is taken from the envelope at IdNode0, so all
-                              // corners of an element share the sign of the first node's stress
-                              // envelope.
-                              int val2sign = Math.Sign(GetStressEnvelopeForNode(resultType, fem.IdNode0, femStresses));
-                              int val3sign = Math.Sign(GetStressEnvelopeForNode(resultType, fem.IdNode0, femStresses));
+                              // Each node's sign is taken from the stress envelope at that node.
+                              int val2sign = Math.Sign(GetStressEnvelopeForNode(resultType, fem.IdNode1, femStresses));
+                              int val3sign = Math.Sign(GetStressEnvelopeForNode(resultType, fem.IdNode2, femStresses));
                               int val4sign = val1sign;
                               if (fem.IsQuad4)
-                                  val4sign = Math.Sign(GetStressEnvelopeForNode(resultType, fem.IdNode0, femStresses));
+                                  val4sign = Math.Sign(GetStressEnvelopeForNode(resultType, fem.IdNode3, femStresses));
                               // For Max and Min, an element whose envelope sign is zero at every
                               // corner is left out, because the envelope starts at 0 and stays 0
                               // when no stress passes it in that direction. Absolute keeps such
