@@ -66,7 +66,7 @@ namespace DRDModeler.DRDPlugIn
                 // Key 0 holds the setup-wide increments, added only when the check setup is
                 // missing or not limited to the current case. Calc case ids are then added as
                 // further keys, so a calc case with id 0 would throw on the duplicate key.
-                if (checkSetupData != null && checkSetupData.CurrentExtremCaseItemData != CaseCaseSelectType.ForCurrent)
+                if (checkSetupData == null || checkSetupData.CurrentExtremCaseItemData != CaseCaseSelectType.ForCurrent)
                 {
                     List<float> lpre = new List<float>();
                     List<float> lpot = new List<float>();
