@@ -226,7 +226,7 @@ namespace DRDModeler.DRDPlugIn
                 // itself.
                 BearingPlate2D entityMember = (entity as BearingPlateVM).BearingPlatePresented;
                 var sb = string.Empty;
-                sb += entityMember.Name + "-";
+                sb += entityMember?.Name + "-";
                 sb += Properties.Resources.BearingPlateCaption;
 
                 if (entityMember != null)
@@ -252,7 +252,7 @@ namespace DRDModeler.DRDPlugIn
                     }
                 }
 
-                return new DRDEntityInfo() { Name = entityMember.Name, OperationID = entityMember.OperationId, UniqueID = entityMember.Id, Description = sb };
+                return new DRDEntityInfo() { Name = entityMember?.Name, OperationID = entityMember?.OperationId ?? -1, UniqueID = entityMember?.Id ?? -1, Description = sb };
             }
             else if (entity is FixingDeviceVM)
             {
@@ -370,8 +370,8 @@ namespace DRDModeler.DRDPlugIn
                 var sb = string.Empty;
                 sb += loc_LineSupport.Name + "-";
                 sb += Properties.Resources.LineSupport + ": ";
-                // Separators follow the same scheme as point supports. Here Ry is written together
-                // with its ", " inside the Z block. The pressure-only note attaches directly after
+                // Separators follow the same scheme as point supports. Here the ", " before Ry is
+                // written inside the Z block. The pressure-only note attaches directly after
                 // Z, for example "Z (pressure only), Ry".
                 if (loc_UserLineSupportEx.X)
                 {
@@ -390,8 +390,12 @@ namespace DRDModeler.DRDPlugIn
                     }
                     if (loc_UserLineSupportEx.Rz)
                     {
-                        sb += ", Ry";
+                        sb += ", ";
                     }
+                }
+                if (loc_UserLineSupportEx.Rz)
+                {
+                    sb += "Ry";
                 }
                 // The length is always appended after ", ", whichever fixities are set.
                 sb += ", " + Properties.Resources.InputCmdMember1D_Length + " ";
@@ -476,7 +480,7 @@ namespace DRDModeler.DRDPlugIn
                     }
 
                     sb += entityMember.TypeName;
-                    if (!string.IsNullOrEmpty(entityMember.Name))
+                    if (!string.IsNullOrEmpty(entityMember.TypeName))
                     {
                         sb += ": ";
                     }
@@ -605,7 +609,7 @@ namespace DRDModeler.DRDPlugIn
                 var loc_end_magnitude = Math.Sqrt(Math.Pow(impulse.EndImp.X, 2) + Math.Pow(impulse.EndImp.Y, 2));
 
                 sb += Properties.Resources.ValueBeg + " " + oForceConverter.Convert(loc_beg_magnitude, typeof(string), null, Thread.CurrentThread.CurrentUICulture)?.ToString() + " ";
-                sb += oForceConverter.Convert(loc_end_magnitude, typeof(string), "signOnly", Thread.CurrentThread.CurrentUICulture)?.ToString() + ", ";
+                sb += oForceConverter.Convert(loc_beg_magnitude, typeof(string), "signOnly", Thread.CurrentThread.CurrentUICulture)?.ToString() + ", ";
 
                 sb += Properties.Resources.ValueEnd + " " + oForceConverter.Convert(loc_end_magnitude, typeof(string), null, Thread.CurrentThread.CurrentUICulture)?.ToString() + " ";
                 sb += oForceConverter.Convert(loc_end_magnitude, typeof(string), "signOnly", Thread.CurrentThread.CurrentUICulture)?.ToString();
