@@ -202,10 +202,6 @@ namespace DRDModeler.DRDPlugIn
                             }
 
                             allResultScenesTendon = PrepareSceneTendon(result, model2D, checkSetupData, dRDDrawingSetup, paletteSetting, checkSetupData.ActualIncrementIndex, checkSetupData.ArcLengthIncremetType, false, dRDDrawingSetup.DrawInputLoad, dRDDrawingSetup.DisplayMemberLabel, false, true, out _);
-                            if (allResultScenesTendon.Count > 0)
-                            {
-                                return new Scene2D();
-                            }
 
                             allResultScenesBondReinforcement = PrepareSceneReinforcement(result, model2D, checkSetupData, dRDDrawingSetup, paletteSetting, checkSetupData.ActualIncrementIndex, checkSetupData.ArcLengthIncremetType, false, dRDDrawingSetup.DrawInputLoad, dRDDrawingSetup.DisplayMemberLabel, false, true, out _);
                             int countBnte = allResultScenesBondReinforcement.Count;
