@@ -252,10 +252,10 @@ namespace DRDModeler.DRDPlugIn
                 case SyneLin.DRDesign.Element2DValue.PrincipalStressC: return "σc";
                 case SyneLin.DRDesign.Element2DValue.StrainX: return "εx";
                 case SyneLin.DRDesign.Element2DValue.StrainY: return "εy";
-                case SyneLin.DRDesign.Element2DValue.StrainXY: return "τxy";
+                case SyneLin.DRDesign.Element2DValue.StrainXY: return "γxy";
                 case SyneLin.DRDesign.Element2DValue.StressX: return "σx";
                 case SyneLin.DRDesign.Element2DValue.StressY: return "σy";
-                case SyneLin.DRDesign.Element2DValue.StressXY: return "γxy";
+                case SyneLin.DRDesign.Element2DValue.StressXY: return "τxy";
                 default: return value.ToString();
             }
         }
