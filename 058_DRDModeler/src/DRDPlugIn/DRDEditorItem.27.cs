@@ -90,7 +90,7 @@ namespace DRDModeler.DRDPlugIn
                     converter.Convert(1.0, typeof(string), "signOnly", null));
             }
 
-            var title = string.Format("{0} {1}, {2}", Properties.Resources.ValuePresentedFor, "σc / σlim", GetModelTypeStr(extrMinMax.ModelType));
+            var title = string.Format("{0} {1}, {2}", Properties.Resources.ValuePresentedFor, extrValueName, GetModelTypeStr(extrMinMax.ModelType));
             string info = string.Empty;
             if (labelValues != null)
             {
@@ -203,6 +203,8 @@ namespace DRDModeler.DRDPlugIn
                     }
                    getValueCrackWidthStrFunc = GetValueStressLimitationStr;
                    ConcreteStressCheckResDataOneCheck checkRes = checkResultData as ConcreteStressCheckResDataOneCheck;
+                   if (checkRes == null)
+                       break;
                    extrMinMax = GetConcreteSLSStressCheckValue(DRDesignSetup, result, selectedCheck,
                                 parts.OfType<Wall2D>(), increment, checkRes.ModelType);
                    // The order here is the order of the tooltip lines: ratio, calculated stress,
