@@ -94,7 +94,7 @@ namespace DRDModeler.DRDPlugIn
                 LibDataFactory = myOwner.LibDataFactory,
                 DRDMaterialFactory = myOwner.DRDMaterialFactory,
                 WsData = myWsData,
-                OperationCommandsFilter = new List<int>()
+                OperationCommandsFilter = operationsfilter
             };
 			CreateDRDesignModelCommand createDRDesignModelCommand = new CreateDRDesignModelCommand(this);
 			createDRDesignModelCommand.Execute(createDRDesignModelCommandArg);
@@ -130,8 +130,8 @@ namespace DRDModeler.DRDPlugIn
             {
                 return WsDataRecorderCorrectResult.ErrorMesage(str);
             }
-            // The merged list starts with the incoming records, so each lookup below finds at
-            // least the item itself; only the first record that compares equal is changed or
+            // The merged list starts with the incoming records; each lookup below searches only
+            // the correction records, and only the first record that compares equal is changed or
             // removed.
             List<WsDataRecord> list2 = new List<WsDataRecord>(data);
             list2.AddRange(list);
@@ -140,7 +140,7 @@ namespace DRDModeler.DRDPlugIn
 				// An Add that matches a record in the merged list is turned into a Change.
 				if (item.Action == WsDataRecordAction.Add)
 				{
-					WsDataRecord first = list2.Find((WsDataRecord x) => x.Compare(item) == 0);
+					WsDataRecord first = list.Find((WsDataRecord x) => x.Compare(item) == 0);
 					if (first != null)
 					{
 						first.Action = WsDataRecordAction.Change;
@@ -148,7 +148,7 @@ namespace DRDModeler.DRDPlugIn
 				}
 				else if (item.Action == WsDataRecordAction.Remove)
 				{
-					WsDataRecord first = list2.Find((WsDataRecord x) => x.Compare(item) == 0);
+					WsDataRecord first = list.Find((WsDataRecord x) => x.Compare(item) == 0);
 					if (first != null)
 					{
 						list2.Remove(first);
@@ -645,7 +645,7 @@ namespace DRDModeler.DRDPlugIn
             {
                 return false;
             }
-            if (!resultArea.Nonconformities.Nonconformities.Any((DRModel2DNonConformity nc) => nc.NonConformity.Severity == NonConformitySeverity.Error))
+            if (resultArea == null || !resultArea.Nonconformities.Nonconformities.Any((DRModel2DNonConformity nc) => nc.NonConformity.Severity == NonConformitySeverity.Error))
             {
                 SolverService.RunAnalysis(femSolverServiceTask, false, 2).Wait();
             }
