@@ -164,13 +164,13 @@ namespace DRDModeler.DRDPlugIn
         /// </summary>
         Rect GetpartsRect(IList<MemberPart2D> parts)
         {
-            Rect rect = new Rect();
+            Rect rect = Rect.Empty;
             foreach (var part in parts)
             {
                 if (part.Geometry != null)
                     rect.Union(part.Geometry.Outline.Bounds);
             }
-            return rect;
+            return rect.IsEmpty ? new Rect() : rect;
         }
 
         /// <summary>
