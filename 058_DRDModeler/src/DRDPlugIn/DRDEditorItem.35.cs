@@ -38,6 +38,10 @@ namespace DRDModeler.DRDPlugIn
                 return null;
             }
             OneCheck slscheckResult = GetSLSResultCheck(Data.CheckSLSType.CrackWidth, CheckMaterialType.NotDefined, 0);
+            if (slscheckResult == null)
+            {
+                return null;
+            }
             CheckCrackWidthSetting crackWidthSettings = CheckDispatcher.GetCrackWidthSettings(this.myWsData);
             // The model type of the extreme crack result decides which SLS model is made active.
             // Every later read of 1D and 2D results therefore comes from that model.
@@ -47,8 +51,8 @@ namespace DRDModeler.DRDPlugIn
             // Only a tooltip is pinned to one increment. The chart passes -1, which the result
             // getters receive in place of a single increment index.
             int num = (tooltip ? CheckDispatcher.GetActualIncrementIndexSLS(dRDResultSLS, setupData.ActualIncrementIndex, GetSLSModelType(setupData.SelectedTable, setupData.SLSModelType)) : (-1));
-            // This null check runs after slscheckResult.CheckName has already been read on line
-            // 39, so it guards only the work below.
+            // A missing SLS check has already returned null above, so this null check always
+            // passes here.
             if (slscheckResult != null)
             {
                 Dictionary<ResultElement1DReader.ResultType, List<ResultElement1D>> dictionary = new Dictionary<ResultElement1DReader.ResultType, List<ResultElement1D>>();
