@@ -31,6 +31,8 @@ namespace DRDModeler.DRDPlugIn
                 var geomItem = myWsData.Geometry.Values.FirstOrDefault(clu => clu.Id == checkedItemId);
                 if (geomItem != null && IsGeomItemAvailableToReconnectIntForces(geomItem))
                 {
+                    if (DRDesignModel2D == null)
+                        return -1;
                     IList<int> maskGroupIds = null;
                     SyneLin.DRDesign.Member1DCommonRefLines commonRefLines = ReinforcementHelper.GetCommonRefLines(DRDesignModel2D.Member, maskGroupIds);
                     // Only a single common reference line is used; none or several give -1.
@@ -268,7 +270,7 @@ namespace DRDModeler.DRDPlugIn
             {
                 ILibDataItem ld = myOwner.LibDataFactory.CreateType(lineSupport.CommandId);
                 LineSupportData ls = ld.ToDRD(lineSupport.Data) as LineSupportData;
-                if (ls != null && !addData.Any(k => k.Type == lineSupport.Id.ToString() && k.Action == SyneLin.Common.WsDataRecordAction.Set))
+                if (ls != null && !addData.Any(k => k.Id == lineSupport.Id && k.Type == "drdGeom" && k.Action == SyneLin.Common.WsDataRecordAction.Set))
                 {
                     int wallId = !string.IsNullOrEmpty(ls.MasterComponentPath) && ls.MasterComponentPath.IsWallByOperationArg() ? ls.MasterComponentPath.ParseWallOperationId() : -1;
 
@@ -537,10 +539,10 @@ namespace DRDModeler.DRDPlugIn
                     foreach (Model2DGroup memberGroup in joinedMembers)
                     {
                         List<InternalForcesData> calcCasesForces = new List<InternalForcesData>();
-                        foreach (int intForceId in calcCaseData.InternalForces)
+                        foreach (int intForceId in orgIntForces)
                         {
                             InternalForcesData intForce = myWsData.Forces.Values.FirstOrDefault(f => f.Id == intForceId);
-                            if (intForce != null)
+                            if (intForce != null && !updIntForces.Contains(intForce.Id))
                             {
                                 calcCasesForces.Add(intForce);
                             }
