@@ -134,6 +134,10 @@ namespace DRDModeler.DRDPlugIn
 							if (suppData != null && suppData.Line != null && suppData.Line.Geometry != null && GeomTools2D.GetPointOnPolyLine(suppData.Line.Geometry, suppData.Line.Geometry.Length / 2, out Point pt))
 							{
 								AddSupportPointToList(memberPos, memberRefLine.StartPoint, refLineVect, pt, lineSupp.Id);
+								if (!invalidSupports.Contains(lineSupp.Id))
+								{
+									invalidSupports.Add(lineSupp.Id);
+								}
 							}
 						}
 					}
