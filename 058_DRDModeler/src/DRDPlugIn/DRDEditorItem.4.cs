@@ -300,7 +300,7 @@ namespace DRDModeler.DRDPlugIn
                                 {
                                     return false;
                                 }
-                                param.Value = prop.Diameter.ToString();
+                                param.Value = prop.Diameter.ToString(CultureInfo.InvariantCulture);
                                 ret.Add(new WsDataRecord() { Action = WsDataRecordAction.Update, Id = param.Id, Value = param, Type = "drdParameters" });
                             }
                             else if (dataRec.TypeValue == TypeValue.Object && dataRec.Type == "DiameterOfMandrelCmdProp")
@@ -310,7 +310,7 @@ namespace DRDModeler.DRDPlugIn
                                 {
                                     return false;
                                 }
-                                param.Value = prop.Value.ToString();
+                                param.Value = prop.Value.ToString(CultureInfo.InvariantCulture);
                                 ret.Add(new WsDataRecord() { Action = WsDataRecordAction.Update, Id = param.Id, Value = param, Type = "drdParameters" });
                             }
                             else
@@ -363,7 +363,7 @@ namespace DRDModeler.DRDPlugIn
                             string lib;
                             if (enumDictionary.TryGetValue(libPropValue.Value, out lib))
                             {
-                                newValue = $"{lib}.{libPropValue}";
+                                newValue = $"{lib}.{libPropValue.Value}";
                                 if (paramEnumVal == newValue)
                                     return false;
                             }
@@ -564,7 +564,7 @@ namespace DRDModeler.DRDPlugIn
             // A missing or non-numeric Version element leaves templateVersion at 0, so such a
             // template passes the version gate below. Only templates whose Version is above 36 are
             // rejected, before any model data is touched.
-            Int32.TryParse(myData.SelectSingleNode("//dc:Version", nsmgr).InnerText, out templateVersion);
+            Int32.TryParse(myData.SelectSingleNode("//dc:Version", nsmgr)?.InnerText, out templateVersion);
             if (templateVersion > 36)
                 throw new InvalidOperationException("I can not apply the Template created in later version.");
                 
