@@ -415,6 +415,7 @@ namespace DRDModeler.DRDPlugIn
                     SyneLin.Templates.TemplateFileManifest taggedFile = new SyneLin.Templates.TemplateFileManifest();
                     taggedFile.Description = DRDModeler.Properties.Resources.TemplateDescription;
                     taggedFile.Name = templateFileName;
+                    taggedFile.ThumbnailFileName = templateThumbnailFileNamePath;
                     if (useEyeshot == false)
                     {
                         // Grid, input loads, solver data, LCS, labels and dimension lines are
@@ -520,7 +521,7 @@ namespace DRDModeler.DRDPlugIn
 
         private SyneLin.Templates.ITemplateProvider GetTemplateProvider()
         {
-            if (System.IO.File.Exists(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"SyneLin.TemplateFileManagerUI.dll)")))
+            if (!System.IO.File.Exists(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"SyneLin.TemplateFileManagerUI.dll")))
                 return null;
 
             // The provider type is resolved by its assembly-qualified name at run time. The "as"
