@@ -113,11 +113,10 @@ namespace DRDModeler.DRDPlugIn
                     IEnumerable<Model2DBase> nonconfItems = designRes.Nonconformities.GetData(issue);
                     IList<Model2DBase> items;
                     // A repeated issue merges its items into the existing list without duplicates.
-                    // This branch is taken only when new items exist, so a repeat with no items
-                    // would fall to Add and throw on the duplicate key.
-                    if (nonconf.TryGetValue(issue, out items) && (nonconfItems != null && nonconfItems.Any()))
+                    // A repeat with no items leaves the existing list as it is.
+                    if (nonconf.TryGetValue(issue, out items))
                     {
-                        foreach (Model2DBase item in nonconfItems)
+                        foreach (Model2DBase item in nonconfItems ?? Enumerable.Empty<Model2DBase>())
                         {
                             if (!items.Any(i => i == item))
                             {
