@@ -337,7 +337,7 @@ namespace DRDModeler.DRDPlugIn
                 // When the increments match, this makes the long-term dictionaries point to the
                 // normal ones. It must run after both loops so that it sees the filled
                 // collections.
-                if (lTnormalIncrementIndex == normalIncrementIndex)
+                if (lTnormalIncrementIndex > -1 && lTnormalIncrementIndex == normalIncrementIndex)
                 {
                     lTshiftResults = shiftResults;
                     lTshiftPointResults = shiftPointResults;
