@@ -33,7 +33,7 @@ namespace DRDModeler.DRDPlugIn
         DRDResultLinear result = (DRDResultLinear)CalcController.GetModelProvider(model2D, modelCleaning: true).ResultProvider.GetResultLinear();
         if (result == null || !result.HasResult || !model2D.Cases.Any(c => c.IsActive))
         {
-          return DROveralResultPresenter.NotCalculatedScene(model2D, Properties.Resources.DRDNotCalculatedDesign, paletteSetting, 1.0);
+          return DROveralResultPresenter.NotCalculatedScene(model2D, Properties.Resources.DRDNotCalculatedDesign, paletteSetting, dRDDrawingSetup.ExceededScaleZ);
         }
 
         SD2D.Scene2D scene = new SD2D.Scene2D();
@@ -442,9 +442,14 @@ namespace DRDModeler.DRDPlugIn
         viewport.Invalidate();
       }
 
-      // The zoom factor is scaled by 0.8 on every call, including window zoom and values without a
-      // case. For example, a factor of 1.0 becomes 0.8.
-      viewport.ZoomFactor *= 0.8;
+      // The zoom factor is scaled by 0.8 only after the view has been fitted. For example, a
+      // factor of 1.0 becomes 0.8.
+      if (drawingSetup.SceneView == eSceneView.viewZ || drawingSetup.SceneView == eSceneView.viewY ||
+          drawingSetup.SceneView == eSceneView.viewX || drawingSetup.SceneView == eSceneView.axo ||
+          drawingSetup.SceneView == eSceneView.zoomAll)
+      {
+        viewport.ZoomFactor *= 0.8;
+      }
     }
 
     #endregion
