@@ -215,14 +215,15 @@ namespace DRDModeler.DRDPlugIn
             {
                 var contour = Geometry2DConvertor.Convert(polylineWidth.Item1);
                 var sigmas = new List<double>();
-                // Seeds sigma for the segment types the switch does not read. Each segment then
-                // inherits the sigma of the nearest earlier arc segment, or 1e+9 if there is none.
+                // Seeds sigma for the segment types the switch does not read. Each such segment
+                // then gets 1e+9 rather than the sigma of an earlier arc segment.
                 // The sigmas list always has one entry per segment, so it stays aligned with the
                 // contour.
                 double sigma = 1e+9;
                 for (int i = 0; i < polylineWidth.Item1.Segments.Count; i++)
                 {
                     var segment = polylineWidth.Item1.Segments[i];
+                    sigma = 1e+9;
                     switch (segment.Type)
                     {
                         case SegmentType.PolyArcData:
