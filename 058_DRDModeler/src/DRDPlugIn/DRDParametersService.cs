@@ -525,7 +525,7 @@ namespace DRDModeler.DRDPlugIn
 
         /// <summary>
         /// Parses an object id built by GetOjectIdStr back into its operation id. Returns true only
-        /// when the id contains dataType, splits on '_' into exactly two non-empty parts, and the
+        /// when the id starts with dataType followed by '_', splits on '_' into exactly two non-empty parts, and the
         /// second part is a positive integer. For example, "ReinforData_7" with dataType
         /// "ReinforData" gives operationId 7 and true. operationId stays -1 whenever the first two
         /// checks fail.
@@ -533,7 +533,7 @@ namespace DRDModeler.DRDPlugIn
         private static bool IsDataObject(string objectId, string dataType, out int operationId)
         {
             operationId = -1;
-            if (objectId.Contains(dataType))
+            if (objectId.StartsWith(dataType + "_", StringComparison.Ordinal))
             {
                 string[] strArray = objectId.Split(new char[1] { '_' }, StringSplitOptions.RemoveEmptyEntries);
                 if (strArray.Length == 2)
