@@ -526,6 +526,7 @@ namespace DRDModeler.DRDPlugIn
                     ReinforcementRatio = new Dictionary<Int32, ReinforcementRatioResData>(),
                     Nonconformity = new Dictionary<int, NonconformityResData>(),
                     ModelNonconformity = new Dictionary<int, NonconformityResData>(),
+                    OptimizationNonconformity = new Dictionary<int, NonconformityResData>(),
                     LinearDesign = new Dictionary<int, DesignResData>(),
                     TopologyDesign = new Dictionary<int, DesignResData>(),
                     AreaOptimization = new Dictionary<int, AreaOptimizationResData>(),
