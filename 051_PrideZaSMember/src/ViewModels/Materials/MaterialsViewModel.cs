@@ -282,7 +282,7 @@ namespace PrideZa.SMember.ViewModels.Materials
 						}
 						break;
 					case SelectedItemTypeType.Member:
-						SelectedItem = memberItems.First().Items.Where(x => x.Id == state.SelectedItem.Id).FirstOrDefault();
+						SelectedItem = memberItems.SelectMany(g => g.Items).Where(x => x.Id == state.SelectedItem.Id).FirstOrDefault();
 						break;
 					default:
 						break;
