@@ -445,8 +445,9 @@ namespace PrileNor
                 if (openMessages != null) SaveObjectToFile(openMessages, "E", typeof(SyneLin.OpenModel.Message.OpenMessages), saveFileDialog);
                 return true;
             }
-            catch (Exception)
+            catch (Exception exc)
             {
+                AddErrMessage(exc);
                 return false;
             }
         }
