@@ -347,8 +347,9 @@ namespace AxisVM_IDEA_IOM
 
 				return true;
 			}
-			catch (Exception)
+			catch (Exception e)
 			{
+				ideaLogger.LogError("Saving the model files failed", e);
 				return false;
 			}
 		}
@@ -356,13 +357,13 @@ namespace AxisVM_IDEA_IOM
 		protected void SaveObjectToFile(Object openStructModel, string ex, Type type, string saveFileDialog)
 		{
 			XmlSerializer serializer = new XmlSerializer(type);
-			FileStream sourceFileStream = new FileStream(saveFileDialog + ex, FileMode.Create);
-			XmlWriter w = new XmlTextWriter(sourceFileStream, Encoding.Unicode);
-			((XmlTextWriter)w).Formatting = Formatting.Indented;
+			using (FileStream sourceFileStream = new FileStream(saveFileDialog + ex, FileMode.Create))
+			using (XmlWriter w = new XmlTextWriter(sourceFileStream, Encoding.Unicode))
+			{
+				((XmlTextWriter)w).Formatting = Formatting.Indented;
 
-			serializer.Serialize(w, openStructModel);
-			((XmlTextWriter)w).Close();
-			sourceFileStream.Close();
+				serializer.Serialize(w, openStructModel);
+			}
 		}
 
 		/// <summary>
