@@ -374,17 +374,18 @@ namespace SyneLin.PluginReg
         {
             foreach (string subkeyName in unistallSubKeysNames)
             {
-                // Subkeys that cannot be opened return null and would throw on the next line. The
-                // opened subkeys are not disposed.
-                RegistryKey subkey = unistallKey.OpenSubKey(subkeyName, false);
-                string appName = (string)subkey.GetValue(DisplayValName, string.Empty);
-                if (!string.IsNullOrEmpty(appName) && positiveRgx.IsMatch(appName))
+                // Subkeys that cannot be opened return null and would throw on the next line.
+                using (RegistryKey subkey = unistallKey.OpenSubKey(subkeyName, false))
                 {
-                    // A matching entry with an empty location does not stop the search, so a later
-                    // entry with the same prefix can still supply a path.
-                    acadInsatallLoc = (string)subkey.GetValue(InstallLocValName, string.Empty);
-                    if (!string.IsNullOrEmpty(acadInsatallLoc))
-                        break;
+                    string appName = (string)subkey.GetValue(DisplayValName, string.Empty);
+                    if (!string.IsNullOrEmpty(appName) && positiveRgx.IsMatch(appName))
+                    {
+                        // A matching entry with an empty location does not stop the search, so a later
+                        // entry with the same prefix can still supply a path.
+                        acadInsatallLoc = (string)subkey.GetValue(InstallLocValName, string.Empty);
+                        if (!string.IsNullOrEmpty(acadInsatallLoc))
+                            break;
+                    }
                 }
             }
             return acadInsatallLoc;
