@@ -107,8 +107,8 @@ namespace SyneLin.Connections.Topology
 				Vector vct2 = vct.ToVector3D();
 				Vector vctNeg = (vct * -1d).ToVector3D();
 				var global = new Vector(0d, 0d, 1d);
-				var vct2Angle = Math.Acos(Tools.DotProduct(vct2, global));
-				var vctNegAngle = Math.Acos(Tools.DotProduct(vctNeg, global));
+				var vct2Angle = Math.Acos(Math.Max(-1d, Math.Min(1d, Tools.DotProduct(vct2, global))));
+				var vctNegAngle = Math.Acos(Math.Max(-1d, Math.Min(1d, Tools.DotProduct(vctNeg, global))));
 				if (Tools.IsLesserOrEqual(vct2Angle, vctNegAngle, 1e-10))
 					vector = vct.ToVector3D();
 				else vector = vct.ToVector3D() * -1d;
