@@ -186,6 +186,24 @@ namespace Tests
 			Assert.True(unlimited.ValidationClass.Validate(1e12));
 		}
 
+		// A thickness range's limit typed in the material's thickness dialog (038) with a decimal comma,
+		// in a culture whose group separator is a dot: the row keeps 12.5, not 125.
+		[Fact]
+		public void MaterialThicknessTypedWithACommaKeepsItsValue()
+		{
+			System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+			try
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+				var row = new PropertyGrid.Extra.MaterialStrengthInternal { MaxThicknessWrapper = "12,5" };
+				Assert.Equal(12.5, row.MaxThickness);
+			}
+			finally
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+			}
+		}
+
 		// The region editor (022; the units provider it hands on is a WPF type, so none here): the outline is the first tab, each polyline a tab of its own; an edited
 		// point ends an edit, a polyline tab added after the outline lands in the region's list, and the
 		// points are written back in order (a point keeps x and y, an arc adds its value).
