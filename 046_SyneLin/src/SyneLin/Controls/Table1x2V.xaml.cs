@@ -55,10 +55,10 @@ namespace SyneLin.Controls
         top.Name = "twoRowTopContentControl";
         bottom.Name = "twoRowBottomContentControl";
 
-        this.topRow.Content = top;
-        this.bottomRow.Content = bottom;
         if (this.Content != this.LayoutRoot)
           this.Content = this.LayoutRoot;
+        this.topRow.Content = top;
+        this.bottomRow.Content = bottom;
         this.IsTwo = true;
       }
       else
