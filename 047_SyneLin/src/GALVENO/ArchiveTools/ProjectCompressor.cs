@@ -87,6 +87,8 @@ namespace GALVENO.ArchiveTools
                 ideaLogger.LogTrace($"Starting 7za.exe");
 
                 cmd.Start();                
+                var errorTask = cmd.StandardError.ReadToEndAsync();
+                var outputTask = cmd.StandardOutput.ReadToEndAsync();
 
                 ideaLogger.LogTrace($"Waiting for 7za.exe to terminate...");
 
@@ -100,13 +102,8 @@ namespace GALVENO.ArchiveTools
 
                 if (cmd.ExitCode != 0)
                 {
-                    string output = "";
-                    using(var reader = cmd.StandardOutput)
-                        output = reader.ReadToEnd();
-
-                    string error = "";
-                    using (var reader = cmd.StandardError)
-                        error = reader.ReadToEnd();
+                    string output = outputTask.Result;
+                    string error = errorTask.Result;
 
                     ideaLogger.LogDebug($"Project compression failed with exit code: {cmd.ExitCode}\n---- Standard output ----\n{output}---- Standard output ----\n---- Standard error ----\n{error}---- Standard error ----");
                     throw new Exception("Project compression error");
