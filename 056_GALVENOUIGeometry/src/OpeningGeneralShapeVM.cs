@@ -773,6 +773,7 @@ namespace GALVENO.UI.Geometry
             PresentedData.CollectionChanged += PresentedDataCollectionChanged;
             SubscribeNotifications(PresentedData);
             RaisePropertyChanged("PresentedData");
+            Command.RaiseCanExecuteChanged();
             NotifyDataChanged();
         }
 
