@@ -49,6 +49,10 @@ namespace GALVENO.UI.Geometry
             if (oldValue == newValue)
                 return;
 
+            OpeningShapeOVM oldVm = oldValue as OpeningShapeOVM;
+            if (oldVm != null)
+                oldVm.DataChanged -= UpdateScene;
+
             OpeningShapeOVM vm = newValue as OpeningShapeOVM;
             // Each new model gets a fresh scene, so shapes from the previous model are not
             // redrawn.
