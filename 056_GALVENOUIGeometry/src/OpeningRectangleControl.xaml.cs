@@ -56,8 +56,7 @@ namespace GALVENO.UI.Geometry
             OpeningRectangleVM oldVm = oldValue as OpeningRectangleVM;
             if (oldVm != null)
             {
-                // Both subscriptions (here and in ControlLoaded) are dropped from the previous model.
-                oldVm.DataChanged -= UpdateScene;
+                // The previous model's subscription is dropped.
                 oldVm.DataChanged -= UpdateScene;
             }
 
@@ -65,8 +64,6 @@ namespace GALVENO.UI.Geometry
             // Each new model gets a fresh scene, so shapes from the previous model are not
             // redrawn.
             scene = new Scene2D();
-            // ControlLoaded subscribes UpdateScene again, so one change can redraw the preview
-            // twice.
             vm.DataChanged += UpdateScene;
             DataContext  = vm;
         }
@@ -187,6 +184,7 @@ namespace GALVENO.UI.Geometry
             listOfVertexes.IsEnabled = false;
             // The start vertex is set even when the vertex list is empty.
             vm.CoordBegVertes = 0; // to init the value
+            vm.DataChanged -= UpdateScene;
             vm.DataChanged += UpdateScene;
             // The point grid is read-only here, because the shape comes from its size and offset.
             Grid.IsEnabled = false;
