@@ -77,8 +77,7 @@ namespace GALVENO.UI.Geometry
             var oldVm = oldValue as OpeningGeneralShapeVM;
             if (oldVm != null)
             {
-                // Both this method and ControlLoaded may have subscribed to the old model.
-                oldVm.DataChanged -= new OpeningGeneralShapeVM.DataChangedHandler(this.UpdateScene);
+                // The old model's subscription is dropped.
                 oldVm.DataChanged -= new OpeningGeneralShapeVM.DataChangedHandler(this.UpdateScene);
             }
 
@@ -86,8 +85,6 @@ namespace GALVENO.UI.Geometry
             // A fresh scene per model keeps the old model's drawing from carrying over.
             this.scene = new Scene2D();
 
-            // ControlLoaded subscribes UpdateScene to DataChanged again, so after loading one
-            // change can trigger more than one redraw.
             vm.DataChanged += new OpeningGeneralShapeVM.DataChangedHandler(this.UpdateScene);
             this.DataContext = vm;
         }
@@ -223,8 +220,12 @@ namespace GALVENO.UI.Geometry
             this.listOfVertexes.IsEditable = false;
             this.listOfVertexes.IsEnabled = false;
             dataContext.CoordBegVertes = 0;          
+            dataContext.DataChanged -= new OpeningGeneralShapeVM.DataChangedHandler(this.UpdateScene);
             dataContext.DataChanged += new OpeningGeneralShapeVM.DataChangedHandler(this.UpdateScene);
             this.grid.Focus();
+            this.grid.ValueChanged -= this.GridEdit;
+            this.grid.MultiEditing -= this.GridBeginMultiEdit;
+            this.grid.MultiEdited -= this.GridEndMultiEdit;
             this.grid.ValueChanged += this.GridEdit;
             this.grid.MultiEditing += this.GridBeginMultiEdit;
             this.grid.MultiEdited += this.GridEndMultiEdit;
