@@ -229,11 +229,11 @@ namespace PrideZa.SMember
                     {
                         IMemberInSubstructureModel memberInSubstructureModel1 = BitmapTable.UpdateDirectory(memberInSubstructureModels);
                         IConnectedBeam connectedBeam1 = Enumerable.FirstOrDefault<IConnectedBeam>(XmlFileResolver.UpdateDirectory(SelectionResolver.UpdateDirectory(memberInSubstructureModel1)));
-                        // The first member without a connected beam ends the whole task, so
-                        // members after it are not drawn.
+                        // A member without a connected beam is skipped, and the members after it
+                        // are still drawn.
                         if (connectedBeam1 == null)
                         {
-                            return;
+                            continue;
                         }
                         IDictionary<int, Tuple<IPoint3D, DeformationVector>> tupleDictionary1 = null;
                         // dictDictionary is filled as a side effect of GetNodeDeformations and is
