@@ -333,7 +333,7 @@ namespace SyneLin.ConnectionBuilder.Substructure
                     }
 
                     // clean rebars
-                    foreach (var id in oldGroupsForSection[groupId].Rebars.Select(it => it.Id).Except(oldBarSId))
+                    foreach (var id in oldGroupsForSection[groupId].Rebars.Select(it => it.Id).Except(oldBarSId).ToList())
                     {
                         oldGroupsForSection[groupId].RemoveRebarSingle(id);
 
