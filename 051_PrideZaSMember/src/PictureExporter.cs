@@ -21,7 +21,8 @@ namespace PrideZa.SMember
 			// The member's scene is built into the viewport by 051's Scene3DStructureController, which is kept out: the view holds no scene.
 			viewport.TypeOfView = viewType;
 			viewport.ZoomFit();
-			using (Bitmap picture = new Bitmap(viewport.RenderToBitmap(1000, 1000), new Size(600, 600)))
+			using (Image source = viewport.RenderToBitmap(1000, 1000))
+			using (Bitmap picture = new Bitmap(source, new Size(600, 600)))
 			{
 				picture.Save(Path.Combine(folderPath, fileName), ImageFormat.Png);
 			}
