@@ -159,9 +159,9 @@ namespace PrideZa.PropertyGrid
 
             var cssList = state?.WsSessionState.GetCrossSectionSupplier().FillEditorsCssCollection();
 
-            // state is dereferenced without a null check here, so a null store throws even though
-            // the lines above guard it with ?.
-            var buttons = state.GetIomEditorMode() == ApplicationMode.EditSubmodel || state.GetIomEditorMode() == ApplicationMode.EditSubmodelWorkspace
+            // Without a state (no store) only the add button is offered, as the lines above guard
+            // it with ?.
+            var buttons = state?.GetIomEditorMode() == ApplicationMode.EditSubmodel || state?.GetIomEditorMode() == ApplicationMode.EditSubmodelWorkspace
                 ? new[]
             {
                 EditCssActionCommand.ToEditButton(onEdit),
@@ -389,13 +389,15 @@ namespace PrideZa.PropertyGrid
         }
 
         /// <summary>
-        /// Throws if propertyCollection has not been built, since Values is read without a null
-        /// check. Ids are deduplicated before ToDictionary, so rows sharing an Id do not throw
-        /// there.
+        /// Does nothing if propertyCollection has not been built. Ids are deduplicated before
+        /// ToDictionary, so rows sharing an Id do not throw there.
         /// </summary>
         protected void UpdateModel(object model)
         {
-            RefreshItems(model, propertyCollection.Values.Where((IPropertyGridItem i) => !(i is PGCategory)).Select((IPropertyGridItem i) => i.Id).Distinct().ToDictionary((string i) => i, (string i) => i), false, false);
+            if (propertyCollection != null)
+            {
+                RefreshItems(model, propertyCollection.Values.Where((IPropertyGridItem i) => !(i is PGCategory)).Select((IPropertyGridItem i) => i.Id).Distinct().ToDictionary((string i) => i, (string i) => i), false, false);
+            }
         }
 
         private static void SetPgId(PGItem item, string pgid)
