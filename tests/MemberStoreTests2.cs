@@ -36,6 +36,18 @@ namespace Tests
 			Assert.Same(old, storage.Elements1D[elementId].CrossSectionBegin);
 		}
 
+		// The member module's ContainerStorageService is a container singleton, disposed with the
+		// container: a store that never had a project (the app closed before one was opened) has no
+		// BIM model, and disposing then unsubscribes nothing instead of throwing.
+		[Fact]
+		public void StorageServiceOfAStoreWithoutAProjectDisposes()
+		{
+			var service = new PrideZa.SMember.Services.ContainerStorageService(new Redux.Store<SMemberState>((s, a) => s, new SMemberState()));
+
+			service.Dispose();
+			service.Dispose();
+		}
+
 		// The member store writes the check library again when an edit changes the library items: the
 		// first material of a storage that held none is such a change, an element's edit is not.
 		[Fact]
