@@ -158,7 +158,7 @@ namespace PrideZa.SMember.ViewModels.Structure.Reinforcement
 			// kind to select, so selection falls back to a design member item.
 			if (rdm.RebarGroups.Count + rdm.InnerClosedStirrups.Count < 2)
 			{
-				return new SelectedItem(1, SelectedItemType.DesignMember, -1);
+				return new SelectedItem(designMemberId, SelectedItemType.DesignMember, -1);
 			}
 
 			int next = -1;
