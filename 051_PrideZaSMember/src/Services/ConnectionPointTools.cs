@@ -261,12 +261,11 @@ namespace PrideZa.SMember.Services
 
 			SyneLin.BimToConnections.Service.ConnectionDescriptor descriptor;
 			string message;
-			// The success flag and message are ignored; the hash below relies on the descriptor
-			// that comes out.
+			// The success flag and message are ignored; a missing descriptor leaves the hash null.
 			BimConnectionService.Create(inputData).TryGetConnectionDescriptor(cp.ID, out descriptor, out message);
 
 			// When the descriptor has no topology, the hash is set to null.
-			cp.TopologyHash = descriptor.Topology?.Hash.ToString();
+			cp.TopologyHash = descriptor?.Topology?.Hash.ToString();
 		}
 	}
 }
