@@ -145,6 +145,7 @@ namespace PrideZa.ViewModels
 				// The annex list depends on the country code, so bindings must refresh it when the
 				// code changes.
 				NotifyPropertyChanged("NationalAnnexCollection");
+				NotifyPropertyChanged("DesignWorkingTimeCollection");
 			}
 		}
 
@@ -195,6 +196,7 @@ namespace PrideZa.ViewModels
 				mySettings.NationalAnnex = value;
 				SetProperty(ref myNationalAnnex, value, "NationalAnnex");
 				NotifyPropertyChanged("NationalAnnexCollection");
+				NotifyPropertyChanged("DesignWorkingTimeCollection");
 			}
 		}
 
@@ -290,8 +292,7 @@ namespace PrideZa.ViewModels
 		}
 
 		/// <summary>
-		/// Computed on every read; it raises no change notice of its own when the country code or
-		/// annex changes.
+		/// Computed on every read; the country code and annex setters raise its change notice.
 		/// </summary>
 		public IList<int> DesignWorkingTimeCollection => CountryCode.GetDesignWorkingTimes(NationalAnnex);
 
