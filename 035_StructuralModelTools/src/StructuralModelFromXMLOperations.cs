@@ -57,7 +57,7 @@ namespace StructuralModelTools
 		/// </summary>
 		internal string GetHeaderString(XNamespace ns, XElement xnode, string textHeader, string inputChar, string headerString = "", bool check = true)
 		{
-			XElement xheader = (XElement)xnode.Element(ns + Singletons.ParameterIdFactory.ReadEncodedString(983)).Element(ns + "Header");
+			XElement xheader = (XElement)xnode.Element(ns + Singletons.ParameterIdFactory.ReadEncodedString(983))?.Element(ns + "Header");
 
 			if (xheader == null)
 			{
@@ -131,13 +131,13 @@ namespace StructuralModelTools
 		}
 
 		/// <summary>
-		/// Only spaces are trimmed before matching, and every child is expected to be an element
-		/// with a value attribute. For example, a local name of "Header12" with inputChar "Col"
+		/// Only spaces are trimmed before matching, and only element children are read; each is
+		/// expected to have a value attribute. For example, a local name of "Header12" with inputChar "Col"
 		/// returns "Col12".
 		/// </summary>
 		string GetHeaderString(XElement xheader, string textHeader, string inputChar)
 		{
-			foreach (var item in xheader.Nodes())
+			foreach (var item in xheader.Elements())
 			{
 				XElement xelem = (XElement)item;
 				if (((XElement)xelem).Attribute("value").Value.Trim(new char[] { ' ' }) == textHeader)
