@@ -213,13 +213,13 @@ namespace StructuralModelTools
         }
         
         /// <summary>
-        /// Every child node is cast to XElement. The first child whose trimmed "text" attribute
+        /// Only element children are read. The first child whose trimmed "text" attribute
         /// matches wins, and its value is trimmed with IC.INPUTCHAR replaced by inputChar. No match
         /// gives an empty string.
         /// </summary>
         private string GetHeaderString(XElement xheader, string textHeader, string inputChar)
         {
-            foreach (XNode xnode in xheader.Nodes())
+            foreach (XNode xnode in xheader.Elements())
             {
                 XElement xelement = (XElement)xnode;
                 if (xelement.Attribute("text").Value.Trim(' ').Equals(textHeader))
@@ -233,9 +233,9 @@ namespace StructuralModelTools
 
         private string GetHeaderString(XNamespace ns, XElement xnode, string textHeader, string inputChar, string headerString = "", bool check = true)
         {
-            // The node must have a Header child. The header-text lookup runs only when an
-            // IC.INPUTCHAR element exists under it.
-            XElement xelement = xnode.Element(ns + "Header").Element(ns + IC.INPUTCHAR);
+            // The header-text lookup runs only when a Header child with an IC.INPUTCHAR element
+            // exists under it.
+            XElement xelement = xnode.Element(ns + "Header")?.Element(ns + IC.INPUTCHAR);
             if (xelement == null)
             {
                 // Validation runs only when an expected headerString is given and check is true.
