@@ -44,7 +44,7 @@ namespace StructuralModelTools
         /// <returns></returns>
         public static string GetHeaderString(XElement xheader, string textHeader, string inputChar)
         {
-            foreach (XElement elem in xheader.Nodes())
+            foreach (XElement elem in xheader.Elements())
             {
                 // The first child whose attribute matches wins; only spaces are trimmed from the
                 // key, not tabs.
