@@ -335,6 +335,20 @@ namespace Tests
 			Assert.Null(XMLImportTools.GetEnumNames(ns, def, "8"));
 			Assert.Same(def, XMLImportTools.GetContainerDef(ns, new System.Xml.Linq.XElement("root", def), "beam"));
 		}
+
+		// The XML import's header reads carry on where a part is missing: a node without a header
+		// gives an empty text, a comment among the header's names is passed over, and a haunch
+		// whose parts have no name gives -1 (each threw, and the import stopped).
+		[Fact]
+		public void XmlImportHeaderReadsPassOverMissingParts()
+		{
+			System.Xml.Linq.XNamespace ns = "urn:h";
+			Assert.Equal(string.Empty, XMLImportTools.GetHeaderString(ns, System.Xml.Linq.XElement.Parse("<beam xmlns='urn:h'/>"), "STD-x", "X"));
+			var beam = System.Xml.Linq.XElement.Parse("<beam xmlns='urn:h'><header><name><!-- axes --><e lID='STD-x'>name axis</e></name></header></beam>");
+			Assert.Equal("X axis", XMLImportTools.GetHeaderString(ns, beam, "STD-x", "X"));
+			var haunch = System.Xml.Linq.XElement.Parse("<haunch xmlns='urn:h'><name/><listItem/></haunch>");
+			Assert.Equal(-1, XMLImportTools.GetReferenceMemberId(haunch, null, "2"));
+		}
 			// A member's reinforced regions: a stirrup run at 2..6 m of an 8 m member becomes
 		// 0.25..0.75 of it, and where it meets a bar run over the member's second half the
 		// reinforcement overlaps at 0.5..0.75.
