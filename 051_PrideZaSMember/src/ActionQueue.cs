@@ -105,7 +105,10 @@ namespace PrideZa.SMember
                         DatabaseStream.UpdateDirectory(ActionQueue.rootCategory, Page.UpdateDirectory(49402), null);
                         flag4 = false;
                     }
-                    ContextXmlFileInvoker.UpdateDirectory(analysisModel, str);
+                    else
+                    {
+                        ContextXmlFileInvoker.UpdateDirectory(analysisModel, str);
+                    }
                 }
                 SolverK2Files k2File = null;
                 if (flag4)
@@ -226,11 +229,11 @@ namespace PrideZa.SMember
                     {
                         IMemberInSubstructureModel memberInSubstructureModel1 = BitmapTable.UpdateDirectory(memberInSubstructureModels);
                         IConnectedBeam connectedBeam1 = Enumerable.FirstOrDefault<IConnectedBeam>(XmlFileResolver.UpdateDirectory(SelectionResolver.UpdateDirectory(memberInSubstructureModel1)));
-                        // The first member without a connected beam ends the whole task, so
-                        // members after it are not drawn.
+                        // A member without a connected beam is skipped, and the members after it
+                        // are still drawn.
                         if (connectedBeam1 == null)
                         {
-                            return;
+                            continue;
                         }
                         IDictionary<int, Tuple<IPoint3D, DeformationVector>> tupleDictionary1 = null;
                         // dictDictionary is filled as a side effect of GetNodeDeformations and is
@@ -466,6 +469,7 @@ namespace PrideZa.SMember
                             else
                             {
                                 keyValuePair1 = keyValuePair2;
+                                num7 = MenuHelper.UpdateDirectory(num6 - DirectoryLoaderDirectorySerializer.UpdateDirectory(ref keyValuePair2));
                                 num8++;
                             }
                         }

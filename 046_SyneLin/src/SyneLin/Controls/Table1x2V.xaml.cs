@@ -36,7 +36,10 @@ namespace SyneLin.Controls
     /// </summary>
     void ITable1x2.SetContent(Control master, Control slave)
     {
-      SetContent(slave, master);
+      if (master == null)
+        SetContent(null, slave);
+      else
+        SetContent(slave, master);
     }
 
     public void SetContent(Control top, Control bottom)
@@ -52,10 +55,10 @@ namespace SyneLin.Controls
         top.Name = "twoRowTopContentControl";
         bottom.Name = "twoRowBottomContentControl";
 
-        this.topRow.Content = top;
-        this.bottomRow.Content = bottom;
         if (this.Content != this.LayoutRoot)
           this.Content = this.LayoutRoot;
+        this.topRow.Content = top;
+        this.bottomRow.Content = bottom;
         this.IsTwo = true;
       }
       else
@@ -67,6 +70,8 @@ namespace SyneLin.Controls
         // inform user about AddIn area
         bottom.Name = "oneRowContentControl";
 
+        this.topRow.Content = null;
+        this.bottomRow.Content = null;
         this.Content = bottom;
         this.IsTwo = false;
       }

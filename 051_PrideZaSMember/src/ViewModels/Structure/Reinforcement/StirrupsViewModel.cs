@@ -158,7 +158,7 @@ namespace PrideZa.SMember.ViewModels.Structure.Reinforcement
 			// kind to select, so selection falls back to a design member item.
 			if (rdm.RebarGroups.Count + rdm.InnerClosedStirrups.Count < 2)
 			{
-				return new SelectedItem(1, SelectedItemType.DesignMember, -1);
+				return new SelectedItem(designMemberId, SelectedItemType.DesignMember, -1);
 			}
 
 			int next = -1;
@@ -306,6 +306,7 @@ namespace PrideZa.SMember.ViewModels.Structure.Reinforcement
 						RaisePropertyChanged(Page.UpdateDirectory(26358));
 						RaisePropertyChanged(Page.UpdateDirectory(26332));
 						RaisePropertyChanged(Page.UpdateDirectory(26343));
+						RaisePropertyChanged(Page.UpdateDirectory(26313));
 					}
 				}
 				catch (Exception ex)
