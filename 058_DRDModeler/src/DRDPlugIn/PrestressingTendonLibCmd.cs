@@ -393,8 +393,8 @@ namespace DRDModeler.DRDPlugIn
 
             double anchorBarLayersDistanceBeg = data.ReadDouble((int)myID.begAnchorBarLayersDistance);
             double anchorBarLayersDistanceEnd = data.ReadDouble((int)myID.endAnchorBarLayersDistance);
-            // The layer distance must be greater than 0.04, within a 1e-10 tolerance.
-            if (anchorBarLayersDistanceBeg.IsLesserOrEqual(0.04, 1e-10) || anchorBarLayersDistanceEnd.IsLesserOrEqual(0.04, 1e-10))
+            // The layer distance must be at least 0.05, within a 1e-10 tolerance.
+            if (anchorBarLayersDistanceBeg.IsLesser(0.05, 1e-10) || anchorBarLayersDistanceEnd.IsLesser(0.05, 1e-10))
             {
                 GLConverter converter = new GLConverter();
                 ret.Message = string.Format(Resources.MinimumValueUnit, Resources.BarLayersDistance,
@@ -453,6 +453,19 @@ namespace DRDModeler.DRDPlugIn
                 LibCmdTools.WriteGeomOperationId(libData, context, data.LineVertexesInputData.LineBegPoint.MasterOpeningPath, (int) myID.begPointMasterComp);
             else
                 libData.WriteObject((int)myID.begPointMasterComp, new SelectOpCmdProp { ActualId = 0 });
+            libData.WriteObject((int)myID.begPointMasterVertInx, new SelectOpCmdProp { ActualId = data.LineVertexesInputData.LineBegPoint.VertexInx });
+            libData.WriteDouble((int)myID.begPointDistX, data.LineVertexesInputData.LineBegPoint.DistanceX);
+            libData.WriteDouble((int)myID.begPointDistZ, data.LineVertexesInputData.LineBegPoint.DistanceZ);
+
+            if (!string.IsNullOrEmpty(data.LineVertexesInputData.LineEndPoint.MasterComponentPath))
+                LibCmdTools.WriteGeomOperationId(libData, context, data.LineVertexesInputData.LineEndPoint.MasterComponentPath, (int)myID.endPointMasterComp);
+            else if (!string.IsNullOrEmpty(data.LineVertexesInputData.LineEndPoint.MasterOpeningPath))
+                LibCmdTools.WriteGeomOperationId(libData, context, data.LineVertexesInputData.LineEndPoint.MasterOpeningPath, (int)myID.endPointMasterComp);
+            else
+                libData.WriteObject((int)myID.endPointMasterComp, new SelectOpCmdProp { ActualId = 0 });
+            libData.WriteObject((int)myID.endPointMasterVertInx, new SelectOpCmdProp { ActualId = data.LineVertexesInputData.LineEndPoint.VertexInx });
+            libData.WriteDouble((int)myID.endPointDistX, data.LineVertexesInputData.LineEndPoint.DistanceX);
+            libData.WriteDouble((int)myID.endPointDistZ, data.LineVertexesInputData.LineEndPoint.DistanceZ);
 
             GeneralPolygonDataWithValueCmdProp polylineData = new GeneralPolygonDataWithValueCmdProp();
             // A null or segment-less line is replaced by an empty Polyline, so the editor always
