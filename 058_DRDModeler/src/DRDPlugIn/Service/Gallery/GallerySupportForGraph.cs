@@ -182,14 +182,22 @@ namespace DRDModeler.DRDPlugIn.Service.Gallery
 					// The 2D check scene is rendered by the presenter registered under this ID;
 					// First throws if none is registered, and the outer catch then yields null.
 					galleryController.GetPresenter(new Guid("{1250BE48-7B9A-4E01-A108-794B2C0B24BA}")).First().CreatePicture(memoryStream, galleryItem);
-					imgDrDModeler = Image.FromStream(memoryStream);
+					memoryStream.Position = 0;
+					using (Image imgFromStream = Image.FromStream(memoryStream))
+					{
+						imgDrDModeler = new Bitmap(imgFromStream);
+					}
 				}
 
 				Image imgGraph = null;
 				using (MemoryStream memoryStreamGraph = new MemoryStream())
 				{
 					this.CreatePicture(memoryStreamGraph, galleryItem);
-					imgGraph = Image.FromStream(memoryStreamGraph);
+					memoryStreamGraph.Position = 0;
+					using (Image imgFromStream = Image.FromStream(memoryStreamGraph))
+					{
+						imgGraph = new Bitmap(imgFromStream);
+					}
 				}
 
 				// combie result images together
@@ -202,11 +210,15 @@ namespace DRDModeler.DRDPlugIn.Service.Gallery
 					grResult.DrawImage(imgDrDModeler, 0, imgGraph.Height);
 				}
 				bmmResult.Save(pictureFileName);
+				bmmResult.Dispose();
+				imgGraph.Dispose();
+				imgDrDModeler.Dispose();
 
 				return galleryItem;
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				ideaLogger.LogError("CreateSnapshot dir:" + templateDirTemp, ex);
 			}
 
 			// Any failure while building the snapshot returns null instead of a partly built item.
