@@ -185,8 +185,8 @@ namespace DRDModeler.DRDPlugIn.Service.Scene3D
       IList<IPolyLine3D> polylineList = new List<IPolyLine3D>();
       IList<IReinforcement2D> reinforcements = new List<IReinforcement2D>();
 
-      // group is null when firstBar belongs to no model group, and this call then fails.
-      if (group.HasAttribute<IGroupReinfBarsParam>())
+      // group is null when firstBar belongs to no model group; such bars are drawn by the last branch.
+      if (group != null && group.HasAttribute<IGroupReinfBarsParam>())
       {
         var groupParams = group.GetAttributesOfType<IGroupReinfBarsParam>();
         var groupParam = groupParams != null ? groupParams.FirstOrDefault() : null;
@@ -232,7 +232,7 @@ namespace DRDModeler.DRDPlugIn.Service.Scene3D
 
         }
       }
-      else if (group.HasAttribute<ISingleReinfBarParam>())
+      else if (group != null && group.HasAttribute<ISingleReinfBarParam>())
       {
         var singleBarParams = group.GetAttributesOfType<ISingleReinfBarParam>();
         var singleBarParam = singleBarParams != null ? singleBarParams.FirstOrDefault() : null;
@@ -262,7 +262,7 @@ namespace DRDModeler.DRDPlugIn.Service.Scene3D
 
         }
       }
-      else if (group.HasAttribute<IInclinedReinfBarParam>())
+      else if (group != null && group.HasAttribute<IInclinedReinfBarParam>())
       {
         var inclinedBarParams = group.GetAttributesOfType<IInclinedReinfBarParam>();
         var inclinedBarParam = inclinedBarParams != null ? inclinedBarParams.FirstOrDefault() : null;
