@@ -110,6 +110,7 @@ namespace DRDModeler.Data
 			to.OneDefinedTypeCheck = (from.OneDefinedTypeCheck == null ? new OneDefinedTypeCheck() : new OneDefinedTypeCheck(from.OneDefinedTypeCheck));
 			to.CheckMaterialType = from.CheckMaterialType;
 			to.CheckReference = from.CheckReference;
+			to.combiName = from.combiName;
 		}
 	}
 
@@ -185,7 +186,13 @@ namespace DRDModeler.Data
 		{
 			// A missing list falls back to the Eurocode defaults; otherwise the list is copied
 			// shallowly, so the OneCheck objects are shared.
+			bool useDefaults = from.Checks == null;
 			to.Checks = (from.Checks == null ? new List<OneCheck>(DefaultSettingsEN) : new List<OneCheck>(from.Checks));
+			if (useDefaults)
+			{
+				var checkCombinationData = new CheckCombinationData(CodeType.EN);
+				to.Checks.ForEach(x => x.SetCombinationName(checkCombinationData));
+			}
 		}
 
 		public IEnumerable<PredefinedCheckCombination> GetCombinationAccCheckType(CheckSLSType checkType) =>
