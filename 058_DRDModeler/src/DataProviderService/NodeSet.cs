@@ -130,7 +130,7 @@ namespace DRDModeler.DataProviderService
 						for (int k = 4; k < num; k++)
 						{
 							// Arguments from index 4 up need the short indexed form.
-							iLGenerator.Emit(OpCodes.Ldarg_S, k);
+							iLGenerator.Emit(OpCodes.Ldarg_S, (byte)k);
 						}
 					}
 					iLGenerator.Emit(OpCodes.Newobj, constructorInfo);
