@@ -106,8 +106,9 @@ namespace SyneLin.PictureGallery
             {
                 ret = GetGalleryItem(templateDirTemp, viewport, drawSetup, geomSetup, loadsSetup, reinfSetup, checkSetup, sceneType, gallery);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                ideaLogger.LogError("CreateSnapshot dir:" + templateDirTemp, ex);
             }
 
             gallery = null;
@@ -410,8 +411,11 @@ namespace SyneLin.PictureGallery
                         var textHeight = graphics.MeasureString("Sample Studio EDUCATIONAL VERSION", fontWatermark);
 
                         // Alpha 50 on light grey keeps the watermark faint over the picture.
-                        graphics.DrawString(watermark, fontWatermark, new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(50, 234, 234, 234)), -1 * textHeight.Width, -1 * textHeight.Height);
+                        using (var brushWatermark = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(50, 234, 234, 234)))
+                            graphics.DrawString(watermark, fontWatermark, brushWatermark, -1 * textHeight.Width, -1 * textHeight.Height);
                         graphics.Flush();
+                        fontWatermark.Dispose();
+                        graphics.Dispose();
                     }
 
                     bmp.Save(pictureStream, System.Drawing.Imaging.ImageFormat.Png);
