@@ -105,7 +105,11 @@ namespace PrideZa.TeklaLink.Tools
 
             if (face == null)
             {
-                face = faceEnumerator.Current;
+                var fallbackEnumerator = solid.GetFaceEnumerator();
+                if (fallbackEnumerator.MoveNext())
+                {
+                    face = fallbackEnumerator.Current;
+                }
             }
 
             // Only the first loop of the face is read. Any further loops on that face add no
@@ -431,9 +435,9 @@ namespace PrideZa.TeklaLink.Tools
                 OBB orientedBoundingBox = CreateOrientedBoundingBox(myModel, beam);
                 Point3D start = new Point3D(beam.StartPoint.X, beam.StartPoint.Y, beam.StartPoint.Z);
                 Point3D end = new Point3D(beam.EndPoint.X, beam.EndPoint.Y, beam.EndPoint.Z);
-                // The rectangle is half the OBB extent on each side. For example, Extent1 = 100
-                // gives a Y range of -50..50.
-                Rect crossSection = new Rect(new System.Windows.Point(-0.5 * orientedBoundingBox.Extent2, -0.5 * orientedBoundingBox.Extent1), new System.Windows.Point(0.5 * orientedBoundingBox.Extent2, 0.5 * orientedBoundingBox.Extent1));
+                // The OBB extents are half sizes, so the rectangle spans one extent on each side.
+                // For example, Extent1 = 100 gives a Y range of -100..100.
+                Rect crossSection = new Rect(new System.Windows.Point(-1.0 * orientedBoundingBox.Extent2, -1.0 * orientedBoundingBox.Extent1), new System.Windows.Point(orientedBoundingBox.Extent2, orientedBoundingBox.Extent1));
                 return new Member(beam, matrix, start, end, crossSection);
             }
 
