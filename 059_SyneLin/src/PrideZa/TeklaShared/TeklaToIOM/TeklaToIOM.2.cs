@@ -102,7 +102,7 @@ namespace PrideZa.TeklaShared.TeklaToIOM
             }
             for (int i = 0; i < selectedReinforcements.Count; i++)
             {
-                // Each selected bar is taken from the first beam that yields a list, so it is
+                // Each selected bar is taken from the first beam that yields a non-empty list, so it is
                 // added at most once even if it crosses several beams.
                 List<Tuple<Beam, RebarGeneral, Byte>> rebarGeneralList = ImportSelectedRebarFromSelectedBeams(openStructModel, selectedReinforcements[i], selectedBeams);
                 if (rebarGeneralList != null)
@@ -139,11 +139,11 @@ namespace PrideZa.TeklaShared.TeklaToIOM
             for (int i = 0; i < selectedBeams.Count; i++)
             {
                 List<Tuple<Beam, RebarGeneral, Byte>> rebarGeneralList = ImportSelectedRebarFromSelectedBeam(openStructModel, selectedReinforcement, selectedBeams[i]);
-                if (rebarGeneralList != null)
+                if (rebarGeneralList != null && rebarGeneralList.Count > 0)
                 {
-                    // Any non-null list ends the search, and that includes an empty one from a
-                    // beam the bar neither lies in nor crosses. Only beams that return null, being
-                    // null themselves or already owning the bar, pass it on to the next beam.
+                    // Only a non-empty list ends the search. Beams that give an empty list, or
+                    // null by being null themselves or already owning the bar, pass it on to the
+                    // next beam.
                     return rebarGeneralList;
                 }
             }
@@ -499,11 +499,10 @@ namespace PrideZa.TeklaShared.TeklaToIOM
                 if (addedBeam.Length > centerLineLength && beam.Name == "HAUNCH")
                 {
                     addedBeam.Length *= 1.5; // fix for standard haunches in IS 
-                    // The inner assignment sets EccentricityEndX to the full excess, and
-                    // EccentricityBeginX receives half of it; EccentricityEndX is then not halved.
+                    // EccentricityBeginX and EccentricityEndX each receive half of the excess.
                     // Both values derive from the already lengthened Length, so the multiplication
                     // must stay before this line.
-                    element1d.EccentricityBeginX = (element1d.EccentricityEndX = addedBeam.Length - centerLineLength) / 2;
+                    element1d.EccentricityBeginX = element1d.EccentricityEndX = (addedBeam.Length - centerLineLength) / 2;
                 }
                 else
                 {
