@@ -405,7 +405,7 @@ namespace PrideZa.TeklaShared.TeklaToIOM
                 }
                 else
                 {
-                    if (beamNotch.CuttingPart is ContourPlate cuttingPlate)
+                    if (beamToCut != null && beamNotch.CuttingPart is ContourPlate cuttingPlate)
                     {
                         // New plate ids continue from the id of the last plate in the list, or
                         // start at 1 when there are none.
