@@ -63,6 +63,7 @@ namespace CommonTools
             Int64 bytesDeleted = 0;
 
             var x = DeleteAllFiles(path);
+            bytesDeleted += x;
 
             foreach (string subdir in Directory.GetDirectories(path))
             {
@@ -135,6 +136,7 @@ namespace CommonTools
         private System.IO.TextWriter outStream = null;
         private System.IO.TextWriter errStream = null;
         private bool procExited = true;
+        private int streamsEnded;
 
         public event TimeElapsedEventHandler ElapsedTime;
         #endregion
@@ -218,7 +220,7 @@ namespace CommonTools
                 {
                     // If only the error file failed to open, the already opened output file is
                     // closed.
-                    if (outStreamOpen == true && outStream != null) outStream.Close();
+                    if (outStreamOpen == true && outStream != null) { outStream.Close(); outStreamOpen = false; }
                     writeOutputToFile = "";
                     ExitInfo = e.Message;
                     return -1;
@@ -250,9 +252,10 @@ namespace CommonTools
                 Proc.Start();
                 if (noWait == false && outStreamOpen == true)
                 {
+                    streamsEnded = 0;
                     Proc.BeginOutputReadLine();
                     Proc.BeginErrorReadLine();
-                    // Stays false until a handler sees the end-of-stream null, so the wait loop
+                    // Stays false until both handlers see the end-of-stream null, so the wait loop
                     // also waits for output to drain after exit.
                     procExited = false;
                 }
@@ -260,14 +263,14 @@ namespace CommonTools
             catch (Win32Exception e)
             {
                 ExitInfo = "File not found " + CmdLine;
-                if (outStream != null)
+                if (outStream != null && outStreamOpen == true)
                 {
                     outStream.Flush();
                     Proc.OutputDataReceived -= new DataReceivedEventHandler(OnDataRecieved);
                     outStream.Close();
                     outStreamOpen = false;
                 }
-                if (errStream != null)
+                if (errStream != null && errStreamOpen == true)
                 {
                     errStream.Flush();
                     Proc.ErrorDataReceived -= new DataReceivedEventHandler(OnErrDataRecieved);
@@ -317,7 +320,7 @@ namespace CommonTools
 
             stateTimer.Dispose();
 
-            if (outStream != null)
+            if (outStream != null && outStreamOpen == true)
             {
                 outStream.Flush();
                 Proc.OutputDataReceived -= new DataReceivedEventHandler(OnDataRecieved);
@@ -327,7 +330,7 @@ namespace CommonTools
                 outStream.Close();
                 outStreamOpen = false;
             }
-            if (errStream != null)
+            if (errStream != null && errStreamOpen == true)
             {
                 errStream.Flush();
                 Proc.ErrorDataReceived -= new DataReceivedEventHandler(OnErrDataRecieved);
@@ -419,7 +422,7 @@ namespace CommonTools
             // A null line marks the end of the stream.
             if (e.Data == null)
             {
-                procExited = true;
+                if (Interlocked.Increment(ref streamsEnded) == 2) procExited = true;
             }
 			
             if (e.Data != null)
@@ -442,7 +445,7 @@ namespace CommonTools
         {
             if (e.Data == null)
             {
-                procExited = true;
+                if (Interlocked.Increment(ref streamsEnded) == 2) procExited = true;
             }
 
             if (e.Data != null)
