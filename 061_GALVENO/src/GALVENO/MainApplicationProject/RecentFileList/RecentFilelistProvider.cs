@@ -55,7 +55,7 @@ namespace GALVENO.MainApplicationProject.RecentFileList
 				// When no file exists, the in-memory list stays as it is.
 				if (File.Exists(recentFileList))
 				{
-					using (Stream fileStream = File.Open(recentFileList, FileMode.Open))
+					using (Stream fileStream = File.Open(recentFileList, FileMode.Open, FileAccess.Read))
 					{
 						this.recentFileHolder.Load(fileStream);
 
