@@ -63,6 +63,7 @@ namespace GALVENO.MainApplicationProject.RecentFileList
 				lst.Add(filepath);
 			}
 
+			recent.Close();
 			return lst;
 		}
 
@@ -76,8 +77,9 @@ namespace GALVENO.MainApplicationProject.RecentFileList
 			RegistryKey recent = Registry.CurrentUser.OpenSubKey(this.RegistryKey);
 			if (recent == null)
 			{
-				Registry.CurrentUser.CreateSubKey(this.RegistryKey);
+				recent = Registry.CurrentUser.CreateSubKey(this.RegistryKey);
 			}
+			recent.Close();
 
 			// Reopened writable, because the first open is read-only.
 			recent = Registry.CurrentUser.OpenSubKey(this.RegistryKey, true);
@@ -99,6 +101,7 @@ namespace GALVENO.MainApplicationProject.RecentFileList
 			}
 
 			recent.SetValue(Key(0), filepath);
+			recent.Close();
 		}
 
 		/// <summary>
@@ -129,6 +132,7 @@ namespace GALVENO.MainApplicationProject.RecentFileList
 
 				i++;
 			}
+			recent.Close();
 		}
 
 		private void RemoveFile(int index, int max)
@@ -159,6 +163,7 @@ namespace GALVENO.MainApplicationProject.RecentFileList
 				recent.DeleteValue(newname);
 			}
 
+			recent.Close();
 		}
 	}
 }
