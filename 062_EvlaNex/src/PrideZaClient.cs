@@ -94,7 +94,7 @@ namespace EvlaNex
 
         /// <summary>
         /// Opens the model at p in a new OpenSTAAD instance and writes the exchange files under
-        /// workingPath. Returns the model file path, "" when the export throws, or null when no
+        /// workingPath. Returns the model file path, "" when the export fails, or null when no
         /// instance could be created.
         /// </summary>
         public string CreateIDEAOpenModel(BackgroundWorker worker, string workingPath, string p, IDictionary<string, IList<Guid>> mynonConf, ref string nonConformity)
@@ -125,6 +125,7 @@ namespace EvlaNex
                 OpenModel openModel = new OpenModel();
                 OpenMessages openMessages = new OpenMessages();
                 OpenModelResult openModelResult = new OpenModelResult();
+                bool exportFailed = false;
                 try
                 {
                     if (staadPro != null)
@@ -155,18 +156,18 @@ namespace EvlaNex
                         Importer.CreateIDEAOpenModelResults(openModel, out openModelResult);
 
                         // workingPath is concatenated rather than combined, so it must already end
-                        // with a directory separator. The result of SaveToFiles is not checked.
-                        this.SaveToFiles(openModel, openModelResult, openMessages, workingPath + "IDEAOpenModel.xml");
+                        // with a directory separator. A false result from SaveToFiles marks the export as failed.
+                        exportFailed = !this.SaveToFiles(openModel, openModelResult, openMessages, workingPath + "IDEAOpenModel.xml");
                     }
                 }
                 catch (Exception)
                 {
-                    return "";
+                    exportFailed = true;
                 }
                 finally
                 {
-                    // The file is closed even when the export fails. On failure the method returns
-                    // before reaching Quit.
+                    // The file is closed even when the export fails. Quit still runs afterwards
+                    // for an instance started here.
                     if (staadPro != null)
                     {
                         staadPro.CloseSTAADFile();
@@ -176,6 +177,10 @@ namespace EvlaNex
                 if (quitSTAAD)
                 {
                     staadPro.Quit();
+                }
+                if (exportFailed)
+                {
+                    return "";
                 }
                 return workingPath + "IDEAOpenModel.xml";
             }
@@ -194,39 +199,43 @@ namespace EvlaNex
             {
                 XmlSerializer serializer = new XmlSerializer(typeof(OpenModel));
                 
-                Stream fileStream = new FileStream(saveFileDialog, FileMode.Create);
-                XmlTextWriter xmlWriter = new XmlTextWriter(fileStream, System.Text.Encoding.Unicode);
-                xmlWriter.Formatting = Formatting.Indented;
-                serializer.Serialize(xmlWriter, openStructModel);
-                xmlWriter.Close();
-                fileStream.Close();
+                using (Stream fileStream = new FileStream(saveFileDialog, FileMode.Create))
+                using (XmlTextWriter xmlWriter = new XmlTextWriter(fileStream, System.Text.Encoding.Unicode))
+                {
+                    xmlWriter.Formatting = Formatting.Indented;
+                    serializer.Serialize(xmlWriter, openStructModel);
+                    xmlWriter.Close();
+                    fileStream.Close();
+                }
 
                 if (openStructModelR != null)
                 {
                     XmlSerializer serializerR = new XmlSerializer(typeof(OpenModelResult));
                    
-                    FileStream fileStreamR = new FileStream(saveFileDialog + "R", FileMode.Create);
-               
-                    XmlTextWriter xmlWriterR = new XmlTextWriter(fileStreamR, System.Text.Encoding.Unicode);
-                    xmlWriterR.Formatting = Formatting.Indented;
+                    using (FileStream fileStreamR = new FileStream(saveFileDialog + "R", FileMode.Create))
+                    using (XmlTextWriter xmlWriterR = new XmlTextWriter(fileStreamR, System.Text.Encoding.Unicode))
+                    {
+                        xmlWriterR.Formatting = Formatting.Indented;
                     
-                    serializerR.Serialize(xmlWriterR, openStructModelR);
-                    xmlWriterR.Close();
-                    fileStreamR.Close();
+                        serializerR.Serialize(xmlWriterR, openStructModelR);
+                        xmlWriterR.Close();
+                        fileStreamR.Close();
+                    }
                 }
 
                 if (openMessages != null)
                 {
                     XmlSerializer serializerE = new XmlSerializer(typeof(OpenMessages));
                    
-                    FileStream fileStreamE = new FileStream(saveFileDialog + "E", FileMode.Create);
-                
-                    XmlTextWriter xmlWriterE = new XmlTextWriter(fileStreamE, System.Text.Encoding.Unicode);
-                    xmlWriterE.Formatting = Formatting.Indented;
+                    using (FileStream fileStreamE = new FileStream(saveFileDialog + "E", FileMode.Create))
+                    using (XmlTextWriter xmlWriterE = new XmlTextWriter(fileStreamE, System.Text.Encoding.Unicode))
+                    {
+                        xmlWriterE.Formatting = Formatting.Indented;
                    
-                    serializerE.Serialize(xmlWriterE, openMessages);
-                    xmlWriterE.Close();
-                    fileStreamE.Close();
+                        serializerE.Serialize(xmlWriterE, openMessages);
+                        xmlWriterE.Close();
+                        fileStreamE.Close();
+                    }
                 }
 
                 return true;
