@@ -99,18 +99,18 @@ namespace Tests
 			Assert.Empty(vm.Connections);
 		}
 
-		// The STAAD link's failures while updating or receiving a connection are only logged and the
-		// project manager goes on; a failure while creating a new one reaches the wizard.
+		// The STAAD link's failures while updating or receiving a connection are logged and reported
+		// as false to the project manager; a failure while creating a new one reaches the wizard.
 		[Fact]
 		public void StaadLinkFailuresAreLoggedOnUpdateAndRaisedOnCreate()
 		{
 			var link = new FakeStaadLink { Fails = true };
 			var vm = new EvlaNex.ProjectConnectionsVM(link, new FakeStaad(), "Frame", Path.GetTempPath(), "ideacon");
 			var conn = new ConnectionVMnoSM(Path.Combine(Path.GetTempPath(), "missing.ideacon"), typeof(ProjectSelection));
-			Assert.True(vm.UpdateIdeaData(conn, vm.CallerManager));
+			Assert.False(vm.UpdateIdeaData(conn, vm.CallerManager));
 			bool? received = null;
 			vm.GenerateIdeaData(2, conn, vm.CallerManager, ok => received = ok);
-			Assert.True(received);
+			Assert.False(received);
 			Assert.Equal(TypeOfPrecedure.Receive, link.Procedure);
 			Assert.Throws<AggregateException>(() => vm.NewConnectionAsync().Wait());
 		}

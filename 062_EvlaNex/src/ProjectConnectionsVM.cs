@@ -141,10 +141,10 @@ namespace EvlaNex
             CallerManager.TypeOfPrecedure = TypeOfPrecedure.Receive;
 
 
-            GetIdeaData(myDesignCode, conn, CallerManager);
+            bool result = GetIdeaData(myDesignCode, conn, CallerManager);
 
-            // The callback always receives true, even when StartFromPM failed and was only logged.
-            callback(true);
+            // The callback receives false when StartFromPM failed.
+            callback(result);
         }
 
         public override bool UpdateIdeaData(IConnectionVM conn, CallerManager CallerManager)
@@ -156,7 +156,7 @@ namespace EvlaNex
 
 
         /// <summary>
-        /// This always returns true; failures surface only in the log. A null conn falls back to
+        /// This returns false when StartFromPM fails, and the failure is logged. A null conn falls back to
         /// myDesignCode, otherwise conn.DesignCode is used and myDesignCode is ignored.
         /// </summary>
         private bool GetIdeaData(int myDesignCode, IConnectionVM conn, CallerManager CallerManager)
@@ -170,6 +170,7 @@ namespace EvlaNex
                 catch (Exception exc)
                 {
                     ideaLogger.LogError("Start from PM failed", exc);
+                    return false;
                 }
                 return true;
             }
@@ -181,6 +182,7 @@ namespace EvlaNex
             catch (Exception exc)
             {
                 ideaLogger.LogError("Start from PM failed", exc);
+                return false;
             }
 
             return true;
