@@ -123,7 +123,7 @@ namespace EvlaNex
 
 
             Type staadType = Type.GetTypeFromProgID("StaadPro.OpenSTAAD");
-            object staad = Activator.CreateInstance(staadType);
+            object staad = staadType != null ? Activator.CreateInstance(staadType) : null;
 		
 		// The model is opened from the given path before the importer is built, because the
 		// importer reads from the currently open file.
@@ -150,7 +150,7 @@ namespace EvlaNex
                 {
                     if (sp != null)
                     {
-                        worker.ReportProgress(10, Properties.Resources.ImportStarted);
+                        worker?.ReportProgress(10, Properties.Resources.ImportStarted);
                       
                         IIOMSettings strSettings = new IOMSettings()
                         {
@@ -163,22 +163,26 @@ namespace EvlaNex
 
                         Importer.AddBeams(openStructModel, openMessages);
 
-                        worker.ReportProgress(55, Properties.Resources.LoadCases);
+                        worker?.ReportProgress(55, Properties.Resources.LoadCases);
                         Importer.GetLoadCases(openStructModel);
 
-                        worker.ReportProgress(60, Properties.Resources.Combination);
+                        worker?.ReportProgress(60, Properties.Resources.Combination);
                         Importer.GetCombination(openStructModel);
 
-                        worker.ReportProgress(80, Properties.Resources.InternalForces);
+                        worker?.ReportProgress(80, Properties.Resources.InternalForces);
                         Importer.CreateIDEAOpenModelResults(openStructModel, ref openStructModelR);
 
                         string filename = workingPath + @"IDEAOpenModel.xml";
-                        SaveToFiles(openStructModel, openStructModelR, openMessages, filename);
+                        if (!SaveToFiles(openStructModel, openStructModelR, openMessages, filename))
+                        {
+                            return "";
+                        }
                     }
 
                 }
-                catch (Exception )
+                catch (Exception err)
                 {
+                    AddErrMessage(err);
                     // Any failure during import yields an empty string, while a failed COM
                     // activation yields null; callers can tell the two apart.
                     return "";
@@ -190,17 +194,16 @@ namespace EvlaNex
                     if (sp != null)
                     {
                         sp.CloseSTAADFile();
+                        if (bOpen)
+                        {
+                            //After finishing this command the model is imported, so close and invisible the app.
+                            sp.Quit();
+                        }
                     }
                 }
-                if (bOpen)
-                {
-                    //After finishing this command the model is imported, so close and invisible the app.
-                    sp.Quit();
-                }
 
 
-                // This path is returned even when SaveToFiles reported false, since its result is
-                // not checked here.
+                // This path is returned only after SaveToFiles reported success.
                 return workingPath + @"IDEAOpenModel.xml";
 			}
 
@@ -594,12 +597,14 @@ namespace EvlaNex
                 XmlSerializer xmlSerializer = new XmlSerializer(typeof(OpenModel));
 				// FileMode.Create truncates any earlier export at the same path, so a rerun always
 				// replaces the previous model rather than appending to it.
-				Stream fs = new FileStream(saveFileDialog, FileMode.Create);
-				XmlTextWriter writer = new XmlTextWriter(fs, Encoding.Unicode);
-				writer.Formatting = Formatting.Indented;
-				xmlSerializer.Serialize(writer, openStructModel);
-				writer.Close();
-				fs.Close();
+				using (Stream fs = new FileStream(saveFileDialog, FileMode.Create))
+				using (XmlTextWriter writer = new XmlTextWriter(fs, Encoding.Unicode))
+				{
+					writer.Formatting = Formatting.Indented;
+					xmlSerializer.Serialize(writer, openStructModel);
+					writer.Close();
+					fs.Close();
+				}
                
 				if (openStructModelR != null)
 				{
@@ -607,12 +612,14 @@ namespace EvlaNex
 					// The result file shares the model file's name with "R" appended, so
 					// IDEAOpenModel.xml gets IDEAOpenModel.xmlR beside it; readers locate the
 					// results by this suffix.
-					FileStream StructResult = new FileStream(saveFileDialog + "R", FileMode.Create);
-					XmlTextWriter writer2 = new XmlTextWriter(StructResult, Encoding.Unicode);
-					writer2.Formatting = Formatting.Indented;
-					XmlStructModelResult.Serialize(writer2, openStructModelR);
-					writer2.Close();
-					StructResult.Close();
+					using (FileStream StructResult = new FileStream(saveFileDialog + "R", FileMode.Create))
+					using (XmlTextWriter writer2 = new XmlTextWriter(StructResult, Encoding.Unicode))
+					{
+						writer2.Formatting = Formatting.Indented;
+						XmlStructModelResult.Serialize(writer2, openStructModelR);
+						writer2.Close();
+						StructResult.Close();
+					}
 				}
 
 				if (openMessages != null)
@@ -620,12 +627,14 @@ namespace EvlaNex
                     XmlSerializer xmlOpenMessages = new XmlSerializer(typeof(OpenMessages));
 					// Messages go to the model file name with "E" appended, for example
 					// project.xmlE, next to the model and result files.
-					FileStream fsErr = new FileStream(saveFileDialog + "E", FileMode.Create);
-					XmlTextWriter writer3 = new XmlTextWriter(fsErr, Encoding.Unicode);
-					writer3.Formatting = Formatting.Indented;
-					xmlOpenMessages.Serialize(writer3, openMessages);
-					writer3.Close();
-					fsErr.Close();
+					using (FileStream fsErr = new FileStream(saveFileDialog + "E", FileMode.Create))
+					using (XmlTextWriter writer3 = new XmlTextWriter(fsErr, Encoding.Unicode))
+					{
+						writer3.Formatting = Formatting.Indented;
+						xmlOpenMessages.Serialize(writer3, openMessages);
+						writer3.Close();
+						fsErr.Close();
+					}
 				}
 				return true;
 			}
