@@ -56,6 +56,8 @@ namespace EvlaNex
             // The ProgID's class GUID in braces, lowercased, is the text looked for in each
             // moniker's display name; the display name is lowercased too, so case never decides a
             // match.
+            if (OpenSTAADType.Value == null)
+                return returnList;
             string idGUID = OpenSTAADType.Value.GUID.ToString("B").ToLower();
             // Next returns 0 only while a moniker was fetched, so the loop ends once the table is
             // exhausted; one moniker is read per call.
