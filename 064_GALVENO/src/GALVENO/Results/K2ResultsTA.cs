@@ -80,10 +80,9 @@ namespace GALVENO.Results
         /// <param name="projectLocation">Location where the results are stored</param>
         public void DeleteResults(string projectLocation)
         {
-            // A missing project folder is treated as having no results to delete. The subfolder
-            // under it is not checked, so Directory.GetFiles throws if that subfolder does not
-            // exist.
-            if (Directory.Exists(projectLocation))
+            // A missing project folder, or a missing results subfolder under it, is treated as
+            // having no results to delete.
+            if (Directory.Exists(projectLocation) && Directory.Exists(Path.Combine(projectLocation, NumberFactory.GetString(1))))
             {
                 foreach (string file in Directory.GetFiles(Path.Combine(projectLocation, NumberFactory.GetString(1)), NumberFactory.GetString(4)))
                 {
