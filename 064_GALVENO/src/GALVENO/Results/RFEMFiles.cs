@@ -236,6 +236,7 @@ namespace GALVENO.Results
                   break;
               case TypeResults.F:
               case TypeResults.M:
+                  if (offSection >= 0)
                   {
                       int n1 = FileDx_1.functionDoubleReadBlock(Table4, offSection, numValue);
                   }
@@ -295,12 +296,15 @@ namespace GALVENO.Results
                         // record holds an id plus values for both ends.
                         x[1] = (1 + 2 * numLC * 6);
                         // Moves record by record from header1[7] until the id equals index. An id
-                        // of -1 ends the search, and the last position reached is then used as it
-                        // is.
+                        // of -1 or the end of the file ends the search, and -1 is then returned.
                         do
                         {
                             double[] xx = new double[1];
-                            FileDx_1.functionDoubleReadBlock(xx, (int)(8d * header1[7]), 1);
+                            int nRead = FileDx_1.functionDoubleReadBlock(xx, (int)(8d * header1[7]), 1);
+                            if (nRead < 1)
+                            {
+                                break;
+                            }
 
                             idSection = (int)xx[0];
                             yes = (idSection == index);
@@ -311,7 +315,7 @@ namespace GALVENO.Results
                         }
                         while (!yes && idSection != -1);
                         // The result is the double just past the matching id.
-                        x[0] = header1[7] + 1d;
+                        x[0] = yes ? header1[7] + 1d : -1d;
                     }
                     break;
                 // Us, UZ, R and unknown types return 0, so their reads begin at the start of DX1.
