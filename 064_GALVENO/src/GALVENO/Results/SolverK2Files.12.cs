@@ -23,10 +23,11 @@ namespace GALVENO.Results
                     float s11n = this.AverageComponent(vecShelf, 0);
                     float s22n = this.AverageComponent(vecShelf, 1);
 
-                    // The record has two slots, and only slot 0 is filled. It is keyed by the
+                    // The record has two slots, and both are filled. It is keyed by the
                     // element id.
                     DeformationRecord stateLoadCase = new DeformationRecord(2);
                     stateLoadCase.Values[0] = s11n;
+                    stateLoadCase.Values[1] = s22n;
                     stateLoadCase.DefIdInLoadCase = femElement2D.Id;
                     loadResults.Add(stateLoadCase);
                 }
