@@ -287,7 +287,7 @@ namespace GALVENO.Results
     /// </summary>
     private void LoadFloatArray( string fileName, ref float[] values )
     {
-      long fileLength = new FileInfo( fileName ).Length;
+      long fileLength = File.Exists( fileName ) ? new FileInfo( fileName ).Length : 0;
       if( fileLength < 1 )
         return;
 
@@ -299,7 +299,7 @@ namespace GALVENO.Results
       {
         // The mapping is kept in forces2DMappedFile after the view is released, and OnClose
         // disposes it.
-        forces2DMappedFile = MemoryMappedFile.CreateFromFile( fileName );
+        forces2DMappedFile = MemoryMappedFile.CreateFromFile( fileName, FileMode.Open, null, 0, MemoryMappedFileAccess.Read );
 
         MemoryMappedViewAccessor accessor = forces2DMappedFile.CreateViewAccessor( offset, fileLength, MemoryMappedFileAccess.Read );
 
