@@ -86,7 +86,7 @@ namespace GALVENO.Results
             // Newer files store two longs per load case after one leading long, so the id of case
             // k sits at 1 + 2k (case 2 at index 5). Other files store one long per case, with the
             // id at 1 + k.
-            if (majorVersion >= 1 && minorVersion > 1)
+            if (majorVersion > 1 || (majorVersion == 1 && minorVersion > 1))
             {
                 const int verSize = 2;
                 var buffer11 =
