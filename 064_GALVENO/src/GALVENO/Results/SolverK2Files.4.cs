@@ -263,12 +263,14 @@ namespace GALVENO.Results
                 if (resultsSettings.ResType == TypeResults.podmienky_pretvoreni || resultsSettings.ResType == TypeResults.podmienky_pretvoreni_uvolneni_podporove_body ||
                     resultsSettings.ResType == TypeResults.podporove_body_deformace_posunuti_boucene_uhly || resultsSettings.ResType == TypeResults.Reakce)
                 {
-                    // This runs once, on the first row, and is given the whole pVal array (pCount
-                    // values), not just one row.
-                    if (delkaIndex == 0)
+                    // This runs for each row and is given a copy of that row only (pocetBodu
+                    // values), which is then written back.
                     {
                         //transform lokalni souradnice na (globalni pokud je zeď soubezná s globalni XY), pokud je kolmá je lokalni
-                        TransformPointsFromLocalOnModel(analysisModel, rs.Id, pCount, pVal);
+                        var rowVal = new float[pocetBodu];
+                        Array.Copy(pVal, delkaIndex * pocetBodu, rowVal, 0, pocetBodu);
+                        TransformPointsFromLocalOnModel(analysisModel, rs.Id, pocetBodu, rowVal);
+                        Array.Copy(rowVal, 0, pVal, delkaIndex * pocetBodu, pocetBodu);
                     }
                 }
                 if (resultsSettings.ResType == TypeResults.podmienky_pretvoreni_uvolneni_podporove_body || resultsSettings.ResType == TypeResults.Reakce)
@@ -304,9 +306,9 @@ namespace GALVENO.Results
                     {
                         IMatrix44 matG;
                         IMatrix44 matForce;
-                        // LocalX is divided by the member length to give a relative position along
-                        // the member for the matrix lookup.
-                        GetMatrixByPrutId(analysisModel, rs.Element as IMember1D, aktX.LocalX / prutOffsetX, out matG, out matForce);
+                        // The position within this member is divided by the member length to give
+                        // a relative position along the member for the matrix lookup.
+                        GetMatrixByPrutId(analysisModel, rs.Element as IMember1D, memberResults[delkaIndex] / prutOffsetX, out matG, out matForce);
                         if (matG == null || matForce == null)
                         {
                             // Without both matrices the whole rest of this row is skipped,
