@@ -74,8 +74,8 @@ namespace GALVENO.Results
             foreach (SupportDirrection supportDirrection in Enum.GetValues(typeof(SupportDirrection)))
             {
                 SupportTypeInDirrection directionConstraint = supportGeneral.GetDirectionConstraint(supportDirrection);
-                // Every direction whose constraint is not Free has its local component cleared.
-                if (directionConstraint != SupportTypeInDirrection.Free || directionConstraint == SupportTypeInDirrection.SpringSoftnessError)
+                // Every direction whose constraint is Free or SpringSoftnessError has its local component cleared.
+                if (directionConstraint == SupportTypeInDirrection.Free || directionConstraint == SupportTypeInDirrection.SpringSoftnessError)
                 {
                     switch (supportDirrection)
                     {
