@@ -136,6 +136,12 @@ namespace GALVENO.Results
                         filer04 = null;
                     }
 
+                    if (filer15 != null)
+                    {
+                        filer15.Dispose();
+                        filer15 = null;
+                    }
+
                     if (filer55 != null)
                     {
                         filer55.Dispose();
