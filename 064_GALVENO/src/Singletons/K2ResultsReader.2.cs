@@ -48,7 +48,7 @@ namespace Singletons
                         }
 
                         // The switch runs only when at least one record was read for this element.
-                        if (System.Linq.Enumerable.Any<SolverK2Files.DeformationRecord>(records))
+                        if (records != null && System.Linq.Enumerable.Any<SolverK2Files.DeformationRecord>(records))
                         {
                             Results2DLocation location = InstanceHolder1092.Invoke(LocationSettingAccess.Invoke(JadeHolder.Get(this)));
                             switch (location)
