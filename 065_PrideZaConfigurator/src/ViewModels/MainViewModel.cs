@@ -102,6 +102,8 @@ namespace PrideZa.Configurator.ViewModels
                        new ServiceInputData(state.Project.ServiceInputParam) { StructuralModel = structModel },
                        state.Project.ProjectLocation, state.Project.ProjectInfo);
 
+                   CurrentItem = null;
+                   Data = null;
                     // For a multiple selection, the last connection point or substructure
                     // processed decides which wizard ends up in Data.
                     foreach (var selectedItem in state.SelectedItems)
@@ -109,11 +111,11 @@ namespace PrideZa.Configurator.ViewModels
                        if(typeof(IConnectionPoint).IsAssignableFrom(selectedItem.Type))
                        {
                            IConnectionPoint item = serviceInputParams.ServiceInputParam.StructuralModel?.ContainerStorage.GetContainer<IConnectionPoint>().GetValue(selectedItem.Id);
-                           // A configured connection point stops the whole handler, so later items
-                           // are skipped and Data is not raised or given import messages.
+                           // A configured connection point is skipped; later items are still
+                           // processed, and with none left the wizard stays cleared.
                            if (item.IsConfigured)
                            {
-                               return;
+                               continue;
                            }
                            CurrentItem = item;
                            // Wizards are created once and reused; later selections only retarget
@@ -157,9 +159,9 @@ namespace PrideZa.Configurator.ViewModels
                    // Data can still be null when no selected item matched either type.
                    if (this.Data != null)
                    {
-                       // Import messages are appended on every selection change, so the same
-                       // messages can pile up across selections.
-                       this.Data.OpenMessages.Messages.AddRange(state.ImportMessages);
+                       // Import messages are appended on every selection change; ones already
+                       // present in the wizard are not added again.
+                       this.Data.OpenMessages.Messages.AddRange(state.ImportMessages.Where(m => !this.Data.OpenMessages.Messages.Contains(m)).ToList());
                    }
 
                    this.RaisePropertyChanged(nameof(this.Data));
@@ -216,6 +218,8 @@ namespace PrideZa.Configurator.ViewModels
            catch (Exception ex)
            {
                ideaLogger.LogWarning("Control_OnFinish : failed", ex);
+
+               this.dialogService.ShowError(ex.Message, PrideZa.Translation.Resources.CommonDictionary_Error);
            }
         }
 
