@@ -62,7 +62,7 @@ namespace PrideZa.AppAutomation
             checkModuleLogger.LogDebug("CloseCurrentItem : checkProcess = '" + this.CheckAppProcess?.ProcessName + "'");
             if (this.CheckAppProcess != null)
             {
-                CheckAppAutomation.CloseProject();
+                CheckAppAutomation?.CloseProject();
             }
 
             // Cleared so the next RefreshCurrentItem always sees a changed state and refreshes.
@@ -128,7 +128,7 @@ namespace PrideZa.AppAutomation
             }
             catch (CommunicationException ex)
             {
-                checkModuleLogger.LogWarning($"Communication with CheckApp (pid='{CheckAppProcess.Id}') failed", ex);
+                checkModuleLogger.LogWarning($"Communication with CheckApp (pid='{CheckAppProcess?.Id}') failed", ex);
 
                 // This is not a production fix, but rather a way to gather diagnostic data to analyze
                 // the failure.
