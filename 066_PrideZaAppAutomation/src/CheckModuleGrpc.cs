@@ -129,7 +129,7 @@ namespace PrideZa.AppAutomation
             }
             catch (Exception ex)
             {
-                checkModuleLogger.LogWarning(string.Format("Communication with CheckApp (pid='{0}') failed", CheckAppProcess.Id), ex);
+                checkModuleLogger.LogWarning(string.Format("Communication with CheckApp (pid='{0}') failed", CheckAppProcess?.Id), ex);
                 throw;
             }
 
