@@ -324,7 +324,7 @@ namespace SyneLin.StucturalModelFromOpenModel
                     bool designMemberFound = false;
 
                     // Within a connection point, connected members matching this real member are
-                    // marked real and all others theoretical.
+                    // marked real and those matching no real member theoretical.
                     foreach (IConnectedMember cm in connectionPoint.ConnectedMembers)
                     {
                         if (dmInSs.DesignMember.Id == cm.DesignMember.Id)
@@ -332,7 +332,7 @@ namespace SyneLin.StucturalModelFromOpenModel
                             cm.MemberType = ConnectedMemberType.RealMember;
                             designMemberFound = true;
                         }
-                        else
+                        else if (!subStructureSel.Geometry.RealMembers.Any(r => r.DesignMember.Id == cm.DesignMember.Id))
                         {
                             cm.MemberType = ConnectedMemberType.TheoreticalMember;
                         }
@@ -518,13 +518,19 @@ namespace SyneLin.StucturalModelFromOpenModel
 
             // The import runs synchronously on the calling thread; the completion handler is not
             // involved.
+            this.result = null;
             this.DoImportWork(null, null);
+            if (this.result != null)
+            {
+                serviceInputParam = this.serviceInputData;
+                return this.result;
+            }
 
             ImportResult result = new ImportResult();
             result.IsStructModel = true;
             result.AreResults = true;
-            // Success is reported whatever the two import steps returned, because their results
-            // are ignored in this path.
+            // Success is reported whatever the results step returned, because its result is
+            // ignored in this path.
             result.Status = ImportStatus.Success;
 
             // The caller gets back either the input it passed or the one created during the
@@ -609,7 +615,15 @@ namespace SyneLin.StucturalModelFromOpenModel
 
         private void DoImportWork(object sender, DoWorkEventArgs e)
         {
-            OpenIdeaProjectFromIdeaOpenModel(sourceFilePath,"",ref serviceInputData,workingPath,mprl);
+            if (!OpenIdeaProjectFromIdeaOpenModel(sourceFilePath,"",ref serviceInputData,workingPath,mprl))
+            {
+                this.result = new ImportResult()
+                {
+                    Status = ImportStatus.Failed,
+                    Error = ImportError.UnknownError
+                };
+                return;
+            }
             // The results file is looked up next to the model file, with "R" appended to its full
             // name; for example "model.xml" gives "model.xmlR".
             AddResultsIntoIdeaProjectFromIdeaOpenModelResult(sourceFilePath + "R", serviceInputData, workingPath, mprl);
@@ -619,7 +633,7 @@ namespace SyneLin.StucturalModelFromOpenModel
             StructuralModelOrigin modelOrigin = new StructuralModelOrigin(typeof(IDEAOpenFormatModelGenerator).Namespace, typeof(IDEAOpenFormatModelGenerator).FullName, sourceFilePath);
             // The origin is stored under the fixed key "ModelGenerator", so other code can find
             // which generator and source file produced the model.
-            map.Add("ModelGenerator", modelOrigin);
+            map["ModelGenerator"] = modelOrigin;
 
             ImportResult result = new ImportResult();
             result.IsStructModel = true;
