@@ -247,7 +247,7 @@ namespace PrideZa.WebBrowser.Html
 			foreach (var tag in tags)
 			{
 				int posItem = html.IndexOf(tag);
-				if (pos == -1 || posItem > 0 && posItem < pos)
+				if (pos == -1 || posItem >= 0 && posItem < pos)
 				{
 					pos = posItem;
 				}
@@ -273,7 +273,7 @@ namespace PrideZa.WebBrowser.Html
 				foreach (var tag in tags)
 				{
 					int posItem = html.IndexOf(tag);
-					if (pos == -1 || posItem > 0 && posItem < pos)
+					if (pos == -1 || posItem >= 0 && posItem < pos)
 					{
 						pos = posItem;
 					}
