@@ -250,19 +250,28 @@ namespace PrideZa.WebBrowser.Html
 		public void NavigateToString(string source)
 		{
 
-			// The file is written and loaded only when initialization changes to true. If the
-			// browser is already initialized, nothing happens until its next initialization
-			// change.
-			this.webBrowserHost.IsBrowserInitializedChanged += (_, __) =>
+			// The file is written and loaded at once when the browser is already initialized;
+			// otherwise it is done once, when initialization changes to true.
+			if (webBrowserHost.IsBrowserInitialized)
+			{
+				var initializedPath = GetFileName(Guid.NewGuid().ToString() + ".html");
+				File.WriteAllText(initializedPath, source);
+				webBrowserHost.Load(initializedPath);
+				return;
+			}
+			DependencyPropertyChangedEventHandler handler = null;
+			handler = (_, __) =>
 			{
 
 				if (webBrowserHost.IsBrowserInitialized)
 				{
+					this.webBrowserHost.IsBrowserInitializedChanged -= handler;
 					var path = GetFileName(Guid.NewGuid().ToString() + ".html");
 					File.WriteAllText(path, source);
 					webBrowserHost.Load(path);
 				}
 			};
+			this.webBrowserHost.IsBrowserInitializedChanged += handler;
 		}
 
 		public void LoadHtml(string source)
@@ -342,6 +351,8 @@ namespace PrideZa.WebBrowser.Html
 				return Mouse.OverrideCursor = Cursors.Wait;
 			});
 
+			this.exportPath = cmdPath;
+
 			// The off-screen browser is created once and kept for the life of the control. The
 			// first call loads UrlForExport or Url, and later calls reload from the visible
 			// browser's current address.
@@ -363,7 +374,7 @@ namespace PrideZa.WebBrowser.Html
 
 						repo.NameConverter = null;
 						repo.NameConverter = new CefSharp.JavascriptBinding.CamelCaseJavascriptNameConverter();
-						repo.Register("callbackObj", new CallbackObjectForJs(this.browser, cmdPath), isAsync: true, options: bindingOptions);
+						repo.Register("callbackObj", new CallbackObjectForJs(this.browser, this.exportPath), isAsync: true, options: bindingOptions);
 					}
 				};
 				// Each time the main frame finishes loading, formulas are converted to images so
@@ -381,6 +392,7 @@ namespace PrideZa.WebBrowser.Html
 			else
 			{
 				ideaLogger.LogDebug($"ChromiumWebBrowser.Load start");
+				this.browser.JavascriptObjectRepository.UnRegister("callbackObj");
 				// The visible page may be the combined report with its header, and the export must
 				// use the plain combined report, so the file name is swapped before loading.
 				this.browser.Load(webBrowserHost.Address.Replace("CombinedReportHeader.html", "CombinedReport.html"));
@@ -439,8 +451,8 @@ namespace PrideZa.WebBrowser.Html
 				}
 
 				ideaLogger.LogDebug("Cefsharp show print preview dialog before inicialization - created initialized changed action");
-				// This handler is never removed, so every later change in initialization state
-				// opens the preview again.
+				// The handler is attached at most once and removes itself when it runs.
+				webBrowserHost.IsBrowserInitializedChanged -= ShowPrintPreviewDialogAfterInicialize;
 				webBrowserHost.IsBrowserInitializedChanged += ShowPrintPreviewDialogAfterInicialize;
 				return;
 			}
@@ -469,6 +481,7 @@ namespace PrideZa.WebBrowser.Html
 
 		private void ShowPrintPreviewDialogAfterInicialize(object sender, DependencyPropertyChangedEventArgs e)
 		{
+			webBrowserHost.IsBrowserInitializedChanged -= ShowPrintPreviewDialogAfterInicialize;
 			ideaLogger.LogDebug("Cefsharp show print preview dialog before inicialization - browser initialized changed");
 			ShowPrintPreviewDialog(true);
 		}
@@ -611,6 +624,7 @@ namespace PrideZa.WebBrowser.Html
 				{
 					try
 					{
+						this.browser?.Dispose();
 						this.webBrowserHost.Dispose();
 						// The temp folder is per instance, keyed by myInstanceID, so deleting it
 						// cannot touch other controls' files. Failures are ignored so that Dispose
@@ -656,6 +670,7 @@ namespace PrideZa.WebBrowser.Html
 		}
 
 		private ChromiumWebBrowser browser = null;
+		private string exportPath;
 		private void Callback_PrintToPdfFinished(object sender, EventArgs e)
 		{
 			var filePath = (sender as PrintToPdfCallback)?.FilePath;

@@ -159,5 +159,7 @@ namespace CefSharp
         public event EventHandler<Event.JavascriptBindingEventArgs> ResolveObject;
 
         public void Register(string name, object objectToBind, bool isAsync = false, BindingOptions options = null) => this.Objects[name] = objectToBind;
+
+        public bool UnRegister(string name) => this.Objects.Remove(name);
     }
 }

@@ -131,5 +131,7 @@ namespace CefSharp
         event System.EventHandler<Event.JavascriptBindingEventArgs> ResolveObject;
 
         void Register(string name, object objectToBind, bool isAsync = false, BindingOptions options = null);
+
+        bool UnRegister(string name);
     }
 }
