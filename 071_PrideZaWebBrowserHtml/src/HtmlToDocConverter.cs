@@ -290,6 +290,7 @@ namespace PrideZa.WebBrowser.Html
 								case EntityType.Picture:
 									WPicture picture = ev as WPicture;
 									ConvertPicture(picture);
+									u = paragraph.ChildEntities.IndexOf(picture);
 									break;
 							}
 						}
@@ -489,7 +490,10 @@ namespace PrideZa.WebBrowser.Html
 					{
 						float oldHeight = picture.Height;
 						float oldWidth = picture.Width;
-						picture.LoadImage(Image.FromFile(path));
+						using (Image image = Image.FromFile(path))
+						{
+							picture.LoadImage(image);
+						}
 						// Keeps the size from the HTML when either dimension is at least 30; when
 						// both are smaller, the image keeps the natural size from the loaded file.
 						if (oldHeight >= MinImgHeight || oldWidth >= MinImgWidth)
@@ -556,7 +560,11 @@ namespace PrideZa.WebBrowser.Html
 				XElement headerElement = xHeader.Root.XPathSelectElement("//htm:table[contains(@class,'mainTable')]/htm:thead//htm:table", ns);
 				if (headerElement != null && mainSectionDocument.Body.IsValidXHTML(headerElement.ToString(), XHTMLValidationType.Transitional))
 				{
-					PrepareImage(headerElement.XPathSelectElement(".//htm:img", ns), replaceNew: true);
+					XElement headerImage = headerElement.XPathSelectElement(".//htm:img", ns);
+					if (headerImage != null)
+					{
+						PrepareImage(headerImage, replaceNew: true);
+					}
 					return headerElement.ToString();
 				}
 			}
