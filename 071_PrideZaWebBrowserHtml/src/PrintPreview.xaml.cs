@@ -23,9 +23,9 @@ namespace PrideZa.WebBrowser.Html
 					fileExist = true;
 				}
 			}
-			catch
+			catch (Exception ex)
 			{
-
+				MessageBox.Show(ex.Message);
 			}
 
 			if (fileExist)
