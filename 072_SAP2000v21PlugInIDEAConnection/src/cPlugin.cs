@@ -227,7 +227,7 @@ namespace SAP2000v21PlugIn_IDEA_Connection
       this.sapModel = sapModel;
       
       // With no connection view model, the selection is read from the objects selected in SAP2000.
-      // The selection-count checks below apply only to this path.
+      // The selection-count checks below apply to this path; the view model's path needs a member.
       if (connectionVM == null)
       {
         int myNumberPoints = 0;
@@ -285,6 +285,12 @@ namespace SAP2000v21PlugIn_IDEA_Connection
         selBeams = new List<string>();
         for (int i = 0; i < connectionVM.Members.Count; i++)
           selBeams.Add(connectionVM.Members[i].Name);
+
+        if (selBeams.Count < 1)
+        {
+          System.Windows.Forms.MessageBox.Show(Properties.Resources.NoSelNodeBeam, Properties.Resources.Error, System.Windows.Forms.MessageBoxButtons.OK);
+          return null;
+        }
       }
 
       
@@ -381,17 +387,19 @@ namespace SAP2000v21PlugIn_IDEA_Connection
 
         foreach (string name in mySubKeyNames)
         {
-          RegistryKey subkey = k.OpenSubKey(name, false);
-          string subkeyDisplayName = (string)subkey.GetValue(DisplayValName, string.Empty);
-          if (!string.IsNullOrEmpty(subkeyDisplayName) && SAP2000V21NamePattern.IsMatch(subkeyDisplayName))
+          using (RegistryKey subkey = k.OpenSubKey(name, false))
           {
-            // The 64-bit flag comes only from the text "64-bit" in the display name.
-            if (subkeyDisplayName.Contains("64-bit"))
-              ex_x64 = true;
+            string subkeyDisplayName = (string)subkey.GetValue(DisplayValName, string.Empty);
+            if (!string.IsNullOrEmpty(subkeyDisplayName) && SAP2000V21NamePattern.IsMatch(subkeyDisplayName))
+            {
+              // The 64-bit flag comes only from the text "64-bit" in the display name.
+              if (subkeyDisplayName.Contains("64-bit"))
+                ex_x64 = true;
 
-            location = (string)subkey.GetValue(InstallLocValName, string.Empty);
-            // The first matching entry wins, and its InstallLocation may be empty.
-            return location;
+              location = (string)subkey.GetValue(InstallLocValName, string.Empty);
+              // The first matching entry wins, and its InstallLocation may be empty.
+              return location;
+            }
           }
         }
 
@@ -419,15 +427,17 @@ namespace SAP2000v21PlugIn_IDEA_Connection
 
         foreach (string name in mySubKeyNames)
         {
-          RegistryKey subkey = k.OpenSubKey(name, false);
-          string subkeyDisplayName = (string)subkey.GetValue(DisplayValName, string.Empty);
-          if (!string.IsNullOrEmpty(subkeyDisplayName) && SAP2000V22NamePattern.IsMatch(subkeyDisplayName))
+          using (RegistryKey subkey = k.OpenSubKey(name, false))
           {
-            if (subkeyDisplayName.Contains("64-bit"))
-              ex_x64 = true;
+            string subkeyDisplayName = (string)subkey.GetValue(DisplayValName, string.Empty);
+            if (!string.IsNullOrEmpty(subkeyDisplayName) && SAP2000V22NamePattern.IsMatch(subkeyDisplayName))
+            {
+              if (subkeyDisplayName.Contains("64-bit"))
+                ex_x64 = true;
 
-            location = (string)subkey.GetValue(InstallLocValName, string.Empty);
-            return location;
+              location = (string)subkey.GetValue(InstallLocValName, string.Empty);
+              return location;
+            }
           }
         }
 
@@ -453,15 +463,17 @@ namespace SAP2000v21PlugIn_IDEA_Connection
 
         foreach (string name in mySubKeyNames)
         {
-          RegistryKey subkey = k.OpenSubKey(name, false);
-          string subkeyDisplayName = (string)subkey.GetValue(DisplayValName, string.Empty);
-          if (!string.IsNullOrEmpty(subkeyDisplayName) && SAP2000V22NamePattern.IsMatch(subkeyDisplayName))
+          using (RegistryKey subkey = k.OpenSubKey(name, false))
           {
-            if (subkeyDisplayName.Contains("64-bit"))
-              ex_x64 = true;
+            string subkeyDisplayName = (string)subkey.GetValue(DisplayValName, string.Empty);
+            if (!string.IsNullOrEmpty(subkeyDisplayName) && SAP2000V22NamePattern.IsMatch(subkeyDisplayName))
+            {
+              if (subkeyDisplayName.Contains("64-bit"))
+                ex_x64 = true;
 
-            location = (string)subkey.GetValue(InstallLocValName, string.Empty);
-            return location;
+              location = (string)subkey.GetValue(InstallLocValName, string.Empty);
+              return location;
+            }
           }
         }
 
@@ -486,16 +498,18 @@ namespace SAP2000v21PlugIn_IDEA_Connection
 
         foreach (string name in mySubKeyNames)
         {
-          RegistryKey subkey = k.OpenSubKey(name,false);
-          string subkeyDisplayName = (string)subkey.GetValue(DisplayValName, string.Empty);
-          if (!string.IsNullOrEmpty(subkeyDisplayName) && SAP2000V21NamePattern.IsMatch(subkeyDisplayName))
+          using (RegistryKey subkey = k.OpenSubKey(name,false))
           {
-            location = (string)subkey.GetValue(InstallLocValName, string.Empty);
-            break;
+            string subkeyDisplayName = (string)subkey.GetValue(DisplayValName, string.Empty);
+            if (!string.IsNullOrEmpty(subkeyDisplayName) && SAP2000V21NamePattern.IsMatch(subkeyDisplayName))
+            {
+              location = (string)subkey.GetValue(InstallLocValName, string.Empty);
+              break;
+            }
           }
         }
 
-        if (location != null)
+        if (!string.IsNullOrEmpty(location))
         {
           Helper myHelper;
           myHelper = new Helper();
@@ -758,34 +772,40 @@ namespace SAP2000v21PlugIn_IDEA_Connection
       try
       {
         System.Xml.Serialization.XmlSerializer ser = new System.Xml.Serialization.XmlSerializer(typeof(SyneLin.OpenModel.OpenModel));
-        System.IO.Stream stream = new System.IO.FileStream(saveFileDialog, System.IO.FileMode.Create);
-        System.Xml.XmlTextWriter writer = new System.Xml.XmlTextWriter(stream, Encoding.Unicode);
-        writer.Formatting = System.Xml.Formatting.Indented;
+        using (System.IO.Stream stream = new System.IO.FileStream(saveFileDialog, System.IO.FileMode.Create))
+        {
+          System.Xml.XmlTextWriter writer = new System.Xml.XmlTextWriter(stream, Encoding.Unicode);
+          writer.Formatting = System.Xml.Formatting.Indented;
 
-        ser.Serialize(writer, openStructModel);
-        writer.Close();
-        stream.Close();
+          ser.Serialize(writer, openStructModel);
+          writer.Close();
+          stream.Close();
+        }
 
         if (openStructModelR != null)
         {
           System.Xml.Serialization.XmlSerializer serR = new System.Xml.Serialization.XmlSerializer(typeof(SyneLin.OpenModel.Result.OpenModelResult));
-          System.IO.FileStream fileOutR = new System.IO.FileStream((saveFileDialog + "R"), System.IO.FileMode.Create);
-          System.Xml.XmlTextWriter writerR = new System.Xml.XmlTextWriter(fileOutR, Encoding.Unicode);
-          writerR.Formatting = System.Xml.Formatting.Indented;
-          serR.Serialize(writerR, openStructModelR);
-          writerR.Close();
-          fileOutR.Close();
+          using (System.IO.FileStream fileOutR = new System.IO.FileStream((saveFileDialog + "R"), System.IO.FileMode.Create))
+          {
+            System.Xml.XmlTextWriter writerR = new System.Xml.XmlTextWriter(fileOutR, Encoding.Unicode);
+            writerR.Formatting = System.Xml.Formatting.Indented;
+            serR.Serialize(writerR, openStructModelR);
+            writerR.Close();
+            fileOutR.Close();
+          }
         }
         
         if (openMessages != null)
         {
           System.Xml.Serialization.XmlSerializer serE = new System.Xml.Serialization.XmlSerializer(typeof(SyneLin.OpenModel.Message.OpenMessages));
-          System.IO.FileStream fileErrOut = new System.IO.FileStream((saveFileDialog + "E"), System.IO.FileMode.Create);
-          System.Xml.XmlTextWriter writerErr = new System.Xml.XmlTextWriter(fileErrOut, Encoding.Unicode);
-          writerErr.Formatting = System.Xml.Formatting.Indented;
-          serE.Serialize(writerErr, openMessages);
-          writerErr.Close();
-          fileErrOut.Close();
+          using (System.IO.FileStream fileErrOut = new System.IO.FileStream((saveFileDialog + "E"), System.IO.FileMode.Create))
+          {
+            System.Xml.XmlTextWriter writerErr = new System.Xml.XmlTextWriter(fileErrOut, Encoding.Unicode);
+            writerErr.Formatting = System.Xml.Formatting.Indented;
+            serE.Serialize(writerErr, openMessages);
+            writerErr.Close();
+            fileErrOut.Close();
+          }
         }
         return true;
       }
