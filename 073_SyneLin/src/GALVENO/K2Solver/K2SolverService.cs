@@ -82,12 +82,12 @@ namespace GALVENO.K2Solver
                     solver_ok = analysisModel.SolverStatus(out var stateM);
                     if (solver_ok)
                     {
-                        // File.Copy throws if a target file already exists, so these copies fail
-                        // when the working folder still holds files from an earlier run.
-                        File.Copy(Path.Combine(workingDir, "SolverFile.s03"), Path.Combine(workingDir, "SolverFile.s08"));
-                        File.Copy(Path.Combine(workingDir, "SolverFile.r03"), Path.Combine(workingDir, "SolverFile.r08"));
-                        File.Copy(Path.Combine(workingDir, "SolverFile.s04"), Path.Combine(workingDir, "SolverFile.s07"));
-                        File.Copy(Path.Combine(workingDir, "SolverFile.r04"), Path.Combine(workingDir, "SolverFile.r07"));
+                        // These copies overwrite target files left in the working folder
+                        // by an earlier run.
+                        File.Copy(Path.Combine(workingDir, "SolverFile.s03"), Path.Combine(workingDir, "SolverFile.s08"), true);
+                        File.Copy(Path.Combine(workingDir, "SolverFile.r03"), Path.Combine(workingDir, "SolverFile.r08"), true);
+                        File.Copy(Path.Combine(workingDir, "SolverFile.s04"), Path.Combine(workingDir, "SolverFile.s07"), true);
+                        File.Copy(Path.Combine(workingDir, "SolverFile.r04"), Path.Combine(workingDir, "SolverFile.r07"), true);
 
 
                         var sDeformResultsPath = Path.Combine(workingDir, "SolverFile.s08");
