@@ -42,7 +42,7 @@ namespace GALVENO.TDASolver
                 {
                     cancellationToken.ThrowIfCancellationRequested();
                 }
-                // Loaded by name, so a missing assembly surfaces only at run time and is swallowed
+                // Loaded by name, so a missing assembly surfaces only at run time and is reported
                 // by the catch below.
                 var assemblyLoaded = Assembly.Load("SyneLin.ConcCalculationsDm");
 
@@ -80,13 +80,15 @@ namespace GALVENO.TDASolver
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                runOk = false;
+                result = new List<IFemCalculationError> { new FemCalculationError(null, 0, ex.Message) };
             }
             finally
             {
                 // The status object is disposed on every path, including when an exception was
-                // swallowed.
+                // caught.
                 calcState.Dispose();
             }
 
