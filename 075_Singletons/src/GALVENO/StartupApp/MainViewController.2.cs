@@ -110,10 +110,13 @@ namespace GALVENO.StartupApp
       {
         bool projectOpen = WrenHolder.Invoke(this);
         bool projectDirty = Holder135.Invoke(this);
-        // Neither flag is set, so there is nothing to ask about. The method returns without
-        // closing and without resetting the setups below.
+        // Neither flag is set, so there is nothing to ask about. The project is closed and the
+        // setups are reset without a prompt.
         if (!projectOpen && !projectDirty)
         {
+          this.CloseProject();
+          materialPriceSetup = StaticHolder140.Invoke();
+          importToIdSetup = ImportSetupHolder.Invoke();
           return;
         }
         MessageBoxResult mr = MessageBox.Show(Holder025.Invoke(), string.Empty, MessageBoxButton.YesNoCancel);
