@@ -93,9 +93,9 @@ namespace RecentFiles
             PropertyChangedEventHandler handler = this.PropertyChanged;
             if (handler != null)
             {
-                // A null event args object is passed, so listeners get no property name and must
-                // treat every notification as a change to all properties.
-                handler(this, null);
+                // An empty property name is passed, so listeners must treat every notification
+                // as a change to all properties.
+                handler(this, new PropertyChangedEventArgs(string.Empty));
             }
         }
 
