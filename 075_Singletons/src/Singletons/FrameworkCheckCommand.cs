@@ -53,7 +53,8 @@ namespace Singletons {
             {
                 if (is64BitProcess)
                 {
-                    RegistryKey root80 = Registry.LocalMachine.OpenSubKey("Software\\Microsoft\\.NETFramework\\policy\\v8.0");
+                    using (RegistryKey root80 = Registry.LocalMachine.OpenSubKey("Software\\Microsoft\\.NETFramework\\policy\\v8.0"))
+                    {
                     // A missing policy key is not an error. The state simply stays NotChecked.
                     if (root80 == null)
                         return;
@@ -62,7 +63,8 @@ namespace Singletons {
                     {
                         if (policy80 == "80.000.000.000")
                         {
-                            RegistryKey version80 = Registry.LocalMachine.OpenSubKey($@"Software\Microsoft\.NETFramework\policy\v8.0\{policy80}\Microsoft.Win32.registry");
+                            using (RegistryKey version80 = Registry.LocalMachine.OpenSubKey($@"Software\Microsoft\.NETFramework\policy\v8.0\{policy80}\Microsoft.Win32.registry"))
+                            {
                             if (version80 == null)
                                 continue;
 
@@ -78,7 +80,9 @@ namespace Singletons {
                                     return;
                                 }
                             }
+                            }
                         }
+                    }
                     }
                 }
                 else
