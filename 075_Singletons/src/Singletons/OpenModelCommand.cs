@@ -2,6 +2,7 @@ using CI.ServiceTypes.Services;
 using SyneLin.WsBasicTypes;
 using PrideZa.Diagnostics;
 using System;
+using System.IO;
 using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
@@ -39,11 +40,12 @@ namespace Singletons
             // result, so the task itself does not fault.
             return InstanceHolder0132.c949c1f9717b25ab294829b24496140f0().StartNew<CommandResult>(() =>
             {
-                string filePath = null;
+                string filePath = parameter;
                 string projectName = null;
 
                 try
                 {
+                    projectName = Path.GetFileNameWithoutExtension(filePath);
                     Assembly assembly = AnchorSentinel.c949c1f9717b25ab294829b24496140f0(ResourceStringTable.c1e8a1deb8085032983d832a564241871(15947));
                     GALVENO.Services.Common.IStructModelGenerator generator = (GALVENO.Services.Common.IStructModelGenerator)
                       c28f129cb6d35ba40149a82af0254178c.c4b4a9b57e2cf43911d0d352e2916ab93(assembly, ResourceStringTable.c1e8a1deb8085032983d832a564241871(6173), true);
@@ -65,8 +67,8 @@ namespace Singletons
                           {
                               importResult = Holder051.c4b4a9b57e2cf43911d0d352e2916ab93(
                                 generator, // IStructModelGenerator
+                                projectName, // the model's name comes before its file, as StructModelCommand passes them
                                 filePath,
-                                projectName,
                                 CoreSentinel.c4b4a9b57e2cf43911d0d352e2916ab93(c2f7b3b58ef8bcf60e9df2bbee42ce9bd),
                                 null,
                                 ref inputParam // IServiceInputParam
