@@ -42,17 +42,25 @@ namespace Singletons {
                     GALVENO.Services.Common.IServiceInputParam inputParam = null;
                     System.Threading.ManualResetEventSlim doneSignal = StaticHolder044.Get(false);
                     GALVENO.Imports.IImportResult importResult = null;
+                    System.Exception dispatchError = null;
                     try {
                         // Dispatch synchronous so we can collect information from the dispatcher
                         var dispatcher = ServiceHolder065.Invoke(LogLineHeader.Get());
                         System.Windows.Threading.DispatcherOperation operation = Holder059.Invoke(dispatcher, System.Windows.Threading.DispatcherPriority.Normal, new System.Threading.ThreadStart(() => {
                             // inputParam is filled through the ref argument on the dispatcher
                             // thread; the worker reads it only after doneSignal is set.
-                            importResult = Holder051.Invoke(structModelGenerator, modelName, filePath, CoreSentinel.Invoke(sourceId), null, ref inputParam);
+                            try {
+                                importResult = Holder051.Invoke(structModelGenerator, modelName, filePath, CoreSentinel.Invoke(sourceId), null, ref inputParam);
+                            } catch (System.Exception dispatchEx) {
+                                dispatchError = dispatchEx;
+                            }
                             FacetSentinel.Invoke(doneSignal);
                         }));
                         // Wait for the operation to complete
                         WaitHolder.Invoke(doneSignal);
+                        if (dispatchError != null) {
+                            System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(dispatchError).Throw();
+                        }
                     } finally {
                         // The finally block runs whether the wait completes or the dispatch
                         // throws, so doneSignal is always handed to this call.
