@@ -220,9 +220,9 @@ namespace PrideZa.OpenModelLink
 				ideaLogger.LogDebug("Added " + beamDataItem.Name);
 
 				// Only the first id seen for an original model id is kept.
-				if (!conDescriptor.BeamIdMap.ContainsKey(item.BeamOM.OriginalModelId))
+				if (!conDescriptor.BeamIdMap.ContainsKey(crSgData.OriginalModelId))
 				{
-					conDescriptor.BeamIdMap.Add(item.BeamOM.OriginalModelId, CurrentBeamId);
+					conDescriptor.BeamIdMap.Add(crSgData.OriginalModelId, CurrentBeamId);
 				}
 
 				conDescriptor.AllBeamOperationIdMap.Add(CurrentBeamId, item);
@@ -457,7 +457,8 @@ namespace PrideZa.OpenModelLink
 
 				connectionData.OpCommands.Add(OperationId, dataAdd);
 
-				conDescriptor.BeamIdMap.Add(item.BeamOM.OriginalModelId, id);
+				if (item.BeamOM.OriginalModelId != null && !conDescriptor.BeamIdMap.ContainsKey(item.BeamOM.OriginalModelId))
+					conDescriptor.BeamIdMap.Add(item.BeamOM.OriginalModelId, id);
 				conDescriptor.AllBeamOperationIdMap.Add(id, item);
 
 				ideaLogger.LogDebug("Added " + dataAdd.Name);
