@@ -612,7 +612,7 @@ namespace PrideZa.OpenModelLink
 			int i = 1;
 			foreach (SyneLin.Connections.Model.ContactInConnection cont in contacts)
 			{
-				// Any exception drops this contact without logging, and no operation is added for
+				// Any exception is logged and drops this contact, and no operation is added for
 				// it.
 				try
 				{
@@ -685,9 +685,9 @@ namespace PrideZa.OpenModelLink
 
 					OperationId++;
 				}
-				catch
+				catch (Exception e)
 				{
-
+					ideaLogger.LogWarning("AddContacts contact was not added " + e.ToString());
 				}
 			}
 		}
