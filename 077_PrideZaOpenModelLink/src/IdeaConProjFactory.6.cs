@@ -452,7 +452,7 @@ namespace PrideZa.OpenModelLink
             var profileKey = crossSection.Name;
 
             CssDescriptor cssDescriptor;
-            if (!crossSections.TryGetValue(profileKey, out cssDescriptor))
+            if (!crossSections.TryGetValue(profileKey + crossSection.Components.Items[0].Material.Name, out cssDescriptor))
             {
                 //no cross section in connection beams
 
