@@ -172,7 +172,7 @@ namespace PrideZa.OpenModelLink
 
                 Point3D cp = conDescriptor.GetConnectionPoint();
                 Point3D startPnt = new Point3D(wds.Weld.Start.X, wds.Weld.Start.Y, wds.Weld.Start.Z);
-                Point3D endPnt = new Point3D(wds.Weld.Start.X, wds.Weld.Start.Y, wds.Weld.Start.Z);
+                Point3D endPnt = new Point3D(wds.Weld.End.X, wds.Weld.End.Y, wds.Weld.End.Z);
                 Point3D midPnt = GeomOperation.GetMidPoint(ref startPnt, ref endPnt);
                 WeldTypeCode weldTypeCode = WeldTypeCode.FilletFree;
                 weldTypeCode = (WeldTypeCode)Enum.Parse(typeof(WeldTypeCode), wds.Weld.WeldType.ToString());
