@@ -385,7 +385,7 @@ namespace PrideZa.OpenModelLink
 			{
 				// Results for every connection come from the same topology, with all linear
 				// combinations exported.
-				projFact.AddResults(conData.Value, topo, (List<CreateSegmentCommandData>)null , import, descData.BeamIdMap);
+				projFact.AddResults(conData.Value, topo, (List<CreateSegmentCommandData>)null , import, descData?.BeamIdMap);
 			}
 		}
 
