@@ -289,7 +289,7 @@ namespace PrideZa.OpenModelLink
 				}
 				else
 				{
-					anchorsData.PlateSide = PlateSideCode.X_;
+					anchorsData.PlateSide = PlateSideCode.Z;
 				}
 
 				int concreteBlockOpId;
