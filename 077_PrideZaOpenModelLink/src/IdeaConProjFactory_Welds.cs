@@ -214,6 +214,13 @@ namespace PrideZa.OpenModelLink
 
             double distance = GeomOperation.Distance(GeomOperation.ToIndoPoint3D(s1), GeomOperation.ToIndoPoint3D(s2));
             ISegment3D segment = GetSegment3D(weldCandidate.EdgePlate.Geometry, weldCandidate.EdgeIndex);
+            if (segment == null)
+            {
+                IdeaDiagnostics.GetLogger("openModelLink.IdeaConProjFactory").LogError(
+                    "WeldCandidate pointing out of Edge Plate geometry outline array.");
+                return WeldInRegion.Outside;
+            }
+
             double segmentDistance = GeomOperation.Distance(segment.StartPoint, segment.EndPoint);
             if (bs1 && bs2) // Both weld ends are in region
             {
