@@ -145,9 +145,10 @@ namespace PrideZa.OpenModelLink
 			MaterialDescriptor materialDescriptor;
 
 			// A cached entry is reused only when both the name and the material type match. A
-			// same-named material of another type gets a new project entry, stored under a key
-			// with the type name appended.
-			if (!usedMaterials.TryGetValue(material.Name, out materialDescriptor) || materialDescriptor.MaterialType != materialType)
+			// same-named material of another type gets its own project entry, stored under and
+			// later found by a key with the type name appended.
+			if ((!usedMaterials.TryGetValue(material.Name, out materialDescriptor) || materialDescriptor.MaterialType != materialType)
+				&& (!usedMaterials.TryGetValue(material.Name + materialType.ToString(), out materialDescriptor) || materialDescriptor.MaterialType != materialType))
 			{
 				// The new id is the current count plus one, which assumes project ids run 1..n
 				// without gaps. For example, three existing materials give id 4.
@@ -304,7 +305,8 @@ namespace PrideZa.OpenModelLink
 			}
 			MaterialDescriptor materialDescriptor;
 
-			if (!usedMaterials.TryGetValue(material.Name, out materialDescriptor) || materialDescriptor.MaterialType != materialType)
+			if ((!usedMaterials.TryGetValue(material.Name, out materialDescriptor) || materialDescriptor.MaterialType != materialType)
+				&& (!usedMaterials.TryGetValue(material.Name + materialType.ToString(), out materialDescriptor) || materialDescriptor.MaterialType != materialType))
 			{
 				int id = project.Material.Count + 1;
 
@@ -448,8 +450,10 @@ namespace PrideZa.OpenModelLink
 
 			MaterialDescriptor materialDescriptor;
 
-			if (!usedMaterials.TryGetValue(boltGradeHeader.Name, out materialDescriptor)
+			if ((!usedMaterials.TryGetValue(boltGradeHeader.Name, out materialDescriptor)
 				|| materialDescriptor.MaterialType != MaterialType.BoltGrade)
+				&& (!usedMaterials.TryGetValue(boltGradeHeader.Name + MaterialType.BoltGrade.ToString(), out materialDescriptor)
+				|| materialDescriptor.MaterialType != MaterialType.BoltGrade))
 			{
 
 				// The bolt grade is read from the database element through a code-specific factory
