@@ -310,8 +310,9 @@ namespace PrideZa.OpenModelLink
             }
             catch (Exception ex)
             {
-                // Errors are only logged, so the caller receives null or a partly filled contract.
+                // Errors are only logged, so the caller receives null.
                 ideaLogger.LogError($"Import - Error " + ex.Message, ex);
+                conDataContract = null;
             }
             finally
             {
