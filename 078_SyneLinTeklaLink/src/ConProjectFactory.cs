@@ -32,10 +32,11 @@ namespace SyneLin.TeklaLink
 				{
 					memberResult = GetMemberResult(cssFactory, conData, memberResults, FactoryModel.Call(this), profileName, materialName, profileString, SingletonHolder0802.Call(this));
 				}
-				catch
+				catch (System.Exception ex)
 				{
 					// Any exception while resolving the cross-section drops only this member,
-					// silently, and no counter moves.
+					// is logged, and no counter moves.
+					SingletonHolder55.Invoke(logger, SingletonHolder93.Call(StringResources.GetString(3448), IdentifierId.Invoke(ValueHolder077.Invoke(beam)), profileName, materialName), ex);
 					continue;
 				}
 				if (memberResult == null)
