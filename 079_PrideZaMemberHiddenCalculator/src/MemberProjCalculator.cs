@@ -133,9 +133,10 @@ public class MemberProjCalculator : IMemberHiddenCheck, IDisposable
             }
             catch (Exception e)
             {
-                // Failures are logged and swallowed, so a failed or cancelled run still returns
-                // the same result text as a successful one.
+                // Failures are logged and rethrown, so a failed or cancelled run does not return
+                // the result text of a successful one.
                 logger.Error(e);
+                throw;
             }
             finally
             {
@@ -161,12 +162,13 @@ public class MemberProjCalculator : IMemberHiddenCheck, IDisposable
         {
             // Cancel does nothing when no calculation is running, because the token exists only
             // between the start and end of Calculate.
-            if (calculationCancellation != null)
+            var cancellation = calculationCancellation;
+            if (cancellation != null)
             {
                 logger.Debug("Cancel Calculate");
                 logger.Info("Cancel Calculate. End");
                 // Both log lines are written before the cancellation is signalled.
-                calculationCancellation.DoCancel();
+                cancellation.DoCancel();
             }
         }
         catch (Exception e)
