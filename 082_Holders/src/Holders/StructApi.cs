@@ -191,14 +191,14 @@ namespace Holders
 							{
 								for (int k = 4; k < num; k++)
 								{
-									iLGenerator.Emit(System.Reflection.Emit.OpCodes.Ldarg_S, k);
+									iLGenerator.Emit(System.Reflection.Emit.OpCodes.Ldarg_S, (byte)k);
 								}
 							}
 							// Fields marked family-or-assembly get a virtual call, and all others
 							// get a direct call to exactly this method.
 							iLGenerator.Emit(fieldInfo.IsFamilyOrAssembly ? System.Reflection.Emit.OpCodes.Callvirt : System.Reflection.Emit.OpCodes.Call, method);
 							iLGenerator.Emit(System.Reflection.Emit.OpCodes.Ret);
-							value = dynamicMethod.CreateDelegate(typeFromHandle);
+							value = dynamicMethod.CreateDelegate(fieldInfo.FieldType);
 						}
 						// A null target is used because only static fields are enumerated.
 						fieldInfo.SetValue(null, value);
