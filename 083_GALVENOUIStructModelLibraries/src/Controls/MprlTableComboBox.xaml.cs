@@ -129,7 +129,7 @@ namespace GALVENO.UI.StructModel.Libraries.Controls
                     return actualList;
 
                 IList<IMprlElementHeader> elemHeader = MprlManager.GetMprlElementsFromTable(ElementTable);
-                if (elemHeader != null)
+                if (elemHeader != null && elemHeader.Count > 0)
                 {
                     IEnumerable<string> names = elemHeader.Select(element => element.Name);
                     actualList.AddRange(names);
