@@ -29,17 +29,23 @@ namespace GALVENO.UI.StructModel.Libraries.CrossSection
 			// Any other DataContext type leaves all texts as they were.
 			if (e.NewValue is ICrossSection)
 			{
-				// Guard so Items[0] is not read on an empty list. With no components, Prop11 keeps
-				// its previous text.
+				// Guard so Items[0] is not read on an empty list. With no components, Prop11 is
+				// cleared.
 				if ((e.NewValue as ICrossSection).Components.Items.Count > 0)
 					this.Prop11.Text = (e.NewValue as ICrossSection).Components.Items[0].Material.Name;
-				// Hides the first row for ITcs sections. Nothing here sets it back to Visible, so
-				// it stays collapsed on this instance even if a different section type is bound
-				// later.
+				else
+					this.Prop11.Text = string.Empty;
+				// Hides the first row for ITcs sections and shows it again for any other section
+				// type.
 				if ((e.NewValue as ICrossSection).CrossSectionType == GALVENO.StructModel.Libraries.CrossSection.CrossSectionType.ITcs)
 				{
 					this.Prop0.Visibility = Visibility.Collapsed;
 					this.Prop01.Visibility = Visibility.Collapsed;
+				}
+				else
+				{
+					this.Prop0.Visibility = Visibility.Visible;
+					this.Prop01.Visibility = Visibility.Visible;
 				}
 			}
 		}
