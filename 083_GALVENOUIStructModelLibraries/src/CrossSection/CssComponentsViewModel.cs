@@ -44,6 +44,10 @@ namespace GALVENO.UI.StructModel.Libraries.CrossSection
 
     private Func<ShapeType?, bool> editGeneralCss;
 
+    private double? openingsCover;
+
+    private List<CssJointViewModel> ownJoints = new List<CssJointViewModel>();
+
     /// <summary>
     /// The backing collections are static, so every instance shares them. Initializing one instance
     /// clears and refills what any other instance is showing.
@@ -199,6 +203,7 @@ namespace GALVENO.UI.StructModel.Libraries.CrossSection
       this.EnableEditGeometryCss = enableEditGeometryCss;
       this.editGeneralCss = editGeneralCss;
       this.DisableWholeCtrl = disableWholeCtrl;
+      this.openingsCover = openingsCover;
       CssComponentsViewModel.concreteShapesData.Clear();
       CssComponentsViewModel.steelShapesData.Clear();
       CssComponentsViewModel.compositeShapesData.Clear();
@@ -253,6 +258,7 @@ namespace GALVENO.UI.StructModel.Libraries.CrossSection
           CssJointViewModel css = new CssJointViewModel(section.CrossSection, joint);
           css.PropertyChanged += new PropertyChangedEventHandler(this.JointPropertyChanged);
           CssComponentsViewModel.jointsData.Add(css);
+          this.ownJoints.Add(css);
         }
       }
       this.ConcreteShapesData = CollectionViewSource.GetDefaultView((object) CssComponentsViewModel.concreteShapesData);
@@ -273,12 +279,13 @@ namespace GALVENO.UI.StructModel.Libraries.CrossSection
         foreach (ICssComponent component in this.sectionData.CrossSection.Components.Items)
           ((INotifyCollectionChanged) component.Geometry.Openings).CollectionChanged -= new NotifyCollectionChangedEventHandler(this.OpeningsData_CollectionChanged);
       }
-      // Joint handlers are detached before the collection is cleared in Initialize; once the list
-      // is cleared they could no longer be reached.
+      // Joint handlers are detached from the joint rows this instance created, which stay
+      // reachable even after the shared list is cleared.
       if (CssComponentsViewModel.jointsData != null)
       {
-        foreach (CssJointViewModel joint in CssComponentsViewModel.jointsData)
+        foreach (CssJointViewModel joint in this.ownJoints)
           joint.PropertyChanged -= new PropertyChangedEventHandler(this.JointPropertyChanged);
+        this.ownJoints.Clear();
       }
       this.sectionData = (IReinforcedSection) null;
       this.memberData = (IConcreteMemberData) null;
@@ -504,6 +511,27 @@ namespace GALVENO.UI.StructModel.Libraries.CrossSection
 
     private void ShapesData_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
     {
+      if (e.OldItems != null)
+      {
+        foreach (ICssComponent component in e.OldItems)
+          ((INotifyCollectionChanged) component.Geometry.Openings).CollectionChanged -= new NotifyCollectionChangedEventHandler(this.OpeningsData_CollectionChanged);
+      }
+      if (e.NewItems != null)
+      {
+        foreach (ICssComponent component in e.NewItems)
+          ((INotifyCollectionChanged) component.Geometry.Openings).CollectionChanged += new NotifyCollectionChangedEventHandler(this.OpeningsData_CollectionChanged);
+      }
+      if (this.IsCompositeCss)
+      {
+        CssComponentsViewModel.compositeShapesData.Clear();
+        CssComponentsViewModel.compositeShapesData.Add(new CssRegions2DViewModel(this.sectionData, this.mprlControler)
+        {
+          EnableEditCss = this.EnableEditCss,
+          EnableEditGeometryCss = this.EnableEditGeometryCss
+        });
+        this.CompositeShapesData.Refresh();
+        return;
+      }
       CssComponentsViewModel.concreteShapesData.Clear();
       CssComponentsViewModel.steelShapesData.Clear();
       // The whole component list is rebuilt from the sender, whatever kind of change happened. The
@@ -522,19 +550,21 @@ namespace GALVENO.UI.StructModel.Libraries.CrossSection
 
     private void OpeningsData_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
     {
-      // Rebuilds openings from the one component's list that raised the event, so openings shown
-      // for other components are dropped. Numbering restarts at 1.
+      // Rebuilds openings from all components of the section, numbered across components as in
+      // Initialize.
       CssComponentsViewModel.openingsData.Clear();
-      IList<IPolyLine2D> polyLine2DList = sender as IList<IPolyLine2D>;
       int id = 0;
-      foreach (IPolyLine2D pl in (IEnumerable<IPolyLine2D>) polyLine2DList)
+      foreach (ICssComponent component in this.sectionData.CrossSection.Components.Items)
       {
-        if (this.sectionData.ShapeType == ShapeType.Product)
+        foreach (IPolyLine2D pl in component.Geometry.Openings)
         {
-          double edgeCover = this.sectionData.ShearReinf.Covers.GetCssEdgeCover();
-          ++id;
-          CssOpeningViewModel cssOpeningViewModel = new CssOpeningViewModel(this.sectionData.CrossSection, pl, id, edgeCover);
-          CssComponentsViewModel.openingsData.Add(cssOpeningViewModel);
+          if (this.sectionData.ShapeType == ShapeType.Product)
+          {
+            double edgeCover = this.openingsCover.HasValue ? this.openingsCover.Value : this.sectionData.ShearReinf.Covers.GetCssEdgeCover();
+            ++id;
+            CssOpeningViewModel cssOpeningViewModel = new CssOpeningViewModel(this.sectionData.CrossSection, pl, id, edgeCover);
+            CssComponentsViewModel.openingsData.Add(cssOpeningViewModel);
+          }
         }
       }
       this.OpeningsData.Refresh();
