@@ -100,7 +100,10 @@ namespace GALVENO.UI.StructModel.Libraries.CrossSection
                 if (pairCss.CrossSectionPart1.MPRLName == CssElementMprlName)
                     cssPart = pairCss.CrossSectionPart1;
                 else
+                {
                     MessageBox.Show(string.Format(Properties.Resources.CssNotFoundInMPRL, CssElementMprlName), Properties.Resources.Crosssection, MessageBoxButton.OK, MessageBoxImage.Error);
+                    return false;
+                }
             }
             else
             {
