@@ -51,7 +51,7 @@ namespace GALVENO.UI.StructModel.Libraries.CrossSection
 		}
 
 		/// <summary>
-		/// A new filter is built on each read. It limits lookups to hot-rolled tables of the rolled
+		/// A new filter is built on each read. It limits lookups to cross-section tables of the rolled
 		/// section type.
 		/// </summary>
 		public IMprlFilter CssFilter
@@ -60,7 +60,7 @@ namespace GALVENO.UI.StructModel.Libraries.CrossSection
 			{
 				return new MprlFilter
 				{
-					ContainerType = TableContainerType.Hot
+					ContainerType = TableContainerType.CrossSection
 					, CrossSectionTypeFilter = CssType.Rolled
 				};
 			}
