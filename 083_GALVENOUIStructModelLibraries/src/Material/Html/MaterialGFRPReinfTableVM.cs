@@ -21,10 +21,9 @@ namespace GALVENO.UI.StructModel.Libraries.Material.Html
 			mat = material;
 
 			// Check GFRP reinforcement material
-			if (material != null)
+			if (material is IMatReinforcementGFRP)
 			{
-				// A non-null material that is not IMatReinforcementGFRP makes this null, and the
-				// next line then throws.
+				// The type check above ensures this cast does not yield null.
 				IMatReinforcementGFRP gfrpReinf = material as IMatReinforcementGFRP;
 				E = gfrpReinf.E;
 
