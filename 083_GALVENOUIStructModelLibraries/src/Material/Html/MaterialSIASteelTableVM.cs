@@ -34,6 +34,8 @@ namespace GALVENO.UI.StructModel.Libraries.Material.Html
 		public MaterialSIASteelTableVM(GALVENO.StructModel.Libraries.Material.IMatSteel material, CultureInfo requiredCulture)
         {
             mat = material;
+            this.Fy = material.fy;
+            this.Fu = material.fu;
             if (material is IMatSteelSIA)
             {
                 IMatSteelSIA mtlSt = material as IMatSteelSIA;
