@@ -54,9 +54,9 @@ namespace GALVENO.UI.StructModel.Libraries.Material.Html
 					if (orientation == Orientation.Horizontal)
 					{
 						writer.Write("\t\t\t<table>\r\n\t\t\t<thead><tr>");
-						// The material name is written raw, not encoded, and sits directly inside
+						// The material name is HTML-encoded and sits directly inside
 						// a row without a cell element.
-						writer.Write(material.Name);
+						writer.Write(System.Net.WebUtility.HtmlEncode(material.Name));
 						writer.Write("</tr><tr>\r\n");
 						foreach (var item in props)
 						{
@@ -78,7 +78,7 @@ namespace GALVENO.UI.StructModel.Libraries.Material.Html
 					else
 					{
 						writer.Write("\t\t\t<table>\r\n\t\t\t<thead><tr>");
-						writer.Write(material.Name);
+						writer.Write(System.Net.WebUtility.HtmlEncode(material.Name));
 						writer.Write("</tr><tr><th>Symbol</th><th>Value</th></tr></thead>\r\n\t\t\t<tbody>\r\n");
 						foreach (var item in props)
 						{
