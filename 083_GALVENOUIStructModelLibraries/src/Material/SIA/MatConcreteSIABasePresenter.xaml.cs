@@ -35,10 +35,10 @@ public partial class MatConcreteSIABasePresenter : ObjectPresentationControl
 		{
 			switch (dataTypeEditableDict.Editable)
 			{
-				// NotEditable still leaves the control enabled; only ControlIsDisabled turns it
+				// NotEditable and ControlIsDisabled both turn the control
 				// off.
 				case IsEditable.NotEditable:
-					IsEnabled = true;
+					IsEnabled = false;
 					break;
 				case IsEditable.ControlIsDisabled:
 					IsEnabled = false;
