@@ -139,7 +139,7 @@ namespace DRDModeler
 						{
 							for (Int32 j = 4; j < num; j++)
 							{
-								iLGenerator.Emit(OpCodes.Ldarg_S, j);
+								iLGenerator.Emit(OpCodes.Ldarg_S, (Byte)j);
 							}
 						}
 						iLGenerator.Emit(fieldInfo.IsFamilyOrAssembly ? OpCodes.Callvirt : OpCodes.Call, methodInfo);
