@@ -272,7 +272,7 @@ namespace DRDModeler.DRDPlugIn
     /// </summary>
     public void LibItemRefresh()
     {
-      this.myLibItem = null;
+      this.CloseLibItem();
       this.Fire(AspLineName.LibItem);
     }
 
@@ -314,6 +314,7 @@ namespace DRDModeler.DRDPlugIn
           if (b)
           {
             // change source is necessary
+            this.myLibItem.Close();
             this.myLibItem = null;
           }
           else
@@ -431,7 +432,7 @@ namespace DRDModeler.DRDPlugIn
         this.PointLoadImpulses.AddingFilter = (c, id) =>
         {
           var cd = c.GetWrapper(id) as LoadImpulseDataWr;
-          return this.Wrapper.LoadImpulseIds.Any(l => l == cd.Id);
+          return this.Wrapper.LoadImpulseIds.Any(l => l == cd.Id) && this.IsLoadImpulseOfType(cd.Id, DRDesignCmdTypes.CreatePointLoadCommandGuid);
         };
       }
 
@@ -446,7 +447,7 @@ namespace DRDModeler.DRDPlugIn
         this.LineLoadImpulses.AddingFilter = (c, id) =>
         {
           var cd = c.GetWrapper(id) as LoadImpulseDataWr;
-          return this.Wrapper.LoadImpulseIds.Any(l => l == cd.Id);
+          return this.Wrapper.LoadImpulseIds.Any(l => l == cd.Id) && this.IsLoadImpulseOfType(cd.Id, DRDesignCmdTypes.CreateLineLoadCommandGuid);
         };
       }
 
@@ -461,7 +462,7 @@ namespace DRDModeler.DRDPlugIn
         this.SurfaceLoadImpulses.AddingFilter = (c, id) =>
         {
           var cd = c.GetWrapper(id) as LoadImpulseDataWr;
-          return this.Wrapper.LoadImpulseIds.Any(l => l == cd.Id);
+          return this.Wrapper.LoadImpulseIds.Any(l => l == cd.Id) && this.IsLoadImpulseOfType(cd.Id, DRDesignCmdTypes.CreateSurfaceLoadCommandGuid);
         };
       }
 
