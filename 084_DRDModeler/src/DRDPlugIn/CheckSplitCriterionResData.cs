@@ -101,14 +101,14 @@ namespace DRDModeler.DRDPlugIn
 				DiWrapper<BondModelCheckResData>.myUnitPropertyTable.AddUnitInfo("TauMax", MyUnit.Stress);
 				DiWrapper<BondModelCheckResData>.myUnitPropertyTable.AddUnitInfo("SigmaMax", MyUnit.Stress);
 				DiWrapper<BondModelCheckResData>.myUnitPropertyTable.AddUnitInfo("EpsMax", MyUnit.Ratio);
-				// SigmaCheck and NForceLim are registered as coefficients, so they stay unitless
-				// beside the stresses and forces they are checked against.
+				// SigmaCheck is registered as a coefficient, so it stays unitless
+				// beside the stresses it is checked against.
 				DiWrapper<BondModelCheckResData>.myUnitPropertyTable.AddUnitInfo("SigmaCheck", MyUnit.Coefficient);
 				// EndForce and NForce convert as forces, while PointX and PointY use the general
 				// length unit rather than the small one.
 				DiWrapper<BondModelCheckResData>.myUnitPropertyTable.AddUnitInfo("EndForce", MyUnit.Force);
 				DiWrapper<BondModelCheckResData>.myUnitPropertyTable.AddUnitInfo("NForce", MyUnit.Force);
-				DiWrapper<BondModelCheckResData>.myUnitPropertyTable.AddUnitInfo("NForceLim", MyUnit.Coefficient);
+				DiWrapper<BondModelCheckResData>.myUnitPropertyTable.AddUnitInfo("NForceLim", MyUnit.Force);
 				DiWrapper<BondModelCheckResData>.myUnitPropertyTable.AddUnitInfo("PointX", MyUnit.Length);
 				DiWrapper<BondModelCheckResData>.myUnitPropertyTable.AddUnitInfo("PointY", MyUnit.Length);
 		}
