@@ -63,7 +63,7 @@ namespace DRDModeler.DRDPlugIn
             // Resetting the cache makes the next read rebuild the list for the current ULS or SLS
             // state.
             this.combiTypeSources = null;
-            notyfChanged("CombiType");            
+            notyfChanged("CombiTypeSources");            
             notyfChanged("CurrectCombiTypeSource");
             notyfChanged("IsUls");
             notyfChanged("TypeComboVisibility");   
@@ -120,7 +120,7 @@ namespace DRDModeler.DRDPlugIn
                     // flag flips.
                     combiTypeSources = null;
                     
-                    this.notyfChanged("CombiType");
+                    this.notyfChanged("CombiTypeSources");
                     this.notyfChanged("CurrectCombiTypeSource");
                     this.notyfChanged("TypeComboVisibility");
                     
