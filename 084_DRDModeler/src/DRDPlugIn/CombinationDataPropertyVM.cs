@@ -192,8 +192,9 @@ namespace DRDModeler.DRDPlugIn
                 // The rule is stored before notifying, so listeners reading it again get the new
                 // value.
                 cdcp.Store();
-                RaisePropertyChanged("CombinationOperation");
+                RaisePropertyChanged("CombinationRule");
                 RaisePropertyChanged("CombinationRuleString");
+                RaisePropertyChanged("CombinationRuleShortString");
                 if (myOnChangedData != null)
                 {
                     myOnChangedData(myData);
