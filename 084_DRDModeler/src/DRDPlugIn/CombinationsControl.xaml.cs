@@ -23,8 +23,14 @@ namespace DRDModeler.DRDPlugIn {
         }
 
         private CombinationsDataVM viewModel;
+        private readonly List<SyneLin.Controls.GridViewDataColumn> caseColumns = new List<SyneLin.Controls.GridViewDataColumn>();
         private void Combinations_DataContextChanged(object sender, DependencyPropertyChangedEventArgs e) {
             this.viewModel = e.NewValue as CombinationsDataVM;
+            // Case columns from a previous data context are removed before new ones are added.
+            foreach (SyneLin.Controls.GridViewDataColumn oldColumn in this.caseColumns) {
+                this.grid.Columns.Remove(oldColumn);
+            }
+            this.caseColumns.Clear();
             if (this.viewModel != null) {
                 int index = 0;
                 // One column per calculation case, bound to CC0, CC1 and so on, so the order of
@@ -52,11 +58,10 @@ namespace DRDModeler.DRDPlugIn {
                     patchColumn.DataMemberBinding = bName;
                     patchColumn.IsCurrent = false;
                     grid.Columns.Add(patchColumn);
+                    this.caseColumns.Add(patchColumn);
 
                     index++;
                 }
-                // Columns are appended without clearing old ones, so a second data context would
-                // add duplicates.
                 this.grid.SelectedItem = this.viewModel.CurrentCombination;
                 return;
             }
