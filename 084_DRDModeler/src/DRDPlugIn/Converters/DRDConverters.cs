@@ -88,13 +88,13 @@ namespace DRDModeler.DRDPlugIn.Converters
     /// <summary>
     /// Converts a stirrup spacing list between invariant text and display units. Each entry takes
     /// one of three forms: a single value with an optional 'a' marker, a "spacing/count" pair, or a
-    /// "count/spacing" pair. distanceSeparator is only ever read here, so it is never assigned.
+    /// "count/spacing" pair. distanceSeparator holds the characters that split an entry into parts.
     /// </summary>
     [ValueConversion(typeof(string), typeof(string))]
     public class StirrupDistancesStringConverter : IValueConverter
     {
         private readonly IValueConverter unitsConverter;
-        private readonly char[] distanceSeparator;
+        private readonly char[] distanceSeparator = new[] { '/', '*', 'x' };
 
         #region IValueConverter Members
 
@@ -155,7 +155,7 @@ namespace DRDModeler.DRDPlugIn.Converters
                             {
                                 xpt = valPair[1].ParseInvariantToDouble(inv);
                                 xptConv = unitsConverter.Convert(xpt, targetType, parameter, culture);
-                                builder.AppendFormat("{0}/{1:f" + UnitsConverter.MillisPrecision + "}{2}", totalLenght, xptConv, unitsConvSuffix[0]);
+                                builder.AppendFormat("{0}*{1:f" + UnitsConverter.MillisPrecision + "}{2}", totalLenght, xptConv, unitsConvSuffix[0]);
                             }
                         }
                     }
@@ -200,9 +200,7 @@ namespace DRDModeler.DRDPlugIn.Converters
                     xpt = (double)unitsConverter.ConvertBack(value_conv, targetType, parameter, culture);
                     if (builder.Length == 0)
                     {
-                        // The first entry writes "a" after the number, but later entries write it
-                        // before the number, so the marker position depends on where the entry
-                        // falls in the list.
+                        // Every entry writes "a" after the number, wherever it falls in the list.
                         if (valPair[0].Contains('a'))
                         {
                             builder.AppendFormat("{0}a, ", xpt.ToString(inv));
@@ -214,11 +212,11 @@ namespace DRDModeler.DRDPlugIn.Converters
                     }
                     else
                     {
+                        builder.Append(xpt.ToString(inv));
                         if (valPair[0].Contains('a'))
                         {
                             builder.Append("a");
                         }
-                        builder.Append(xpt.ToString(inv));
                         builder.Append(", ");
                     }
                 }
