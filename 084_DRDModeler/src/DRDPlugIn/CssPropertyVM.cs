@@ -109,8 +109,8 @@ namespace DRDModeler.DRDPlugIn
 			if (result == null)
 			{
 				// When the stored id matches nothing the first record is shown, and an empty list
-				// throws here.
-				result = myCssList[0];
+				// gives no record.
+				result = myCssList.FirstOrDefault();
 			}
 			return result;
 		}
@@ -178,8 +178,10 @@ namespace DRDModeler.DRDPlugIn
 										cnt = i;
 										break;
 									}
-								// If the edited id is not in the list, cnt stays -1 and this
-								// indexer throws.
+								// If the edited id is not in the list, cnt stays -1 and nothing
+								// is replaced.
+								if (cnt < 0)
+									return;
 								item = myCssList[cnt];
 								// The record is replaced rather than edited so the combo picks up
 								// the renamed text.
