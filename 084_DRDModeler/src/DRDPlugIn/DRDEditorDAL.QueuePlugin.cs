@@ -55,9 +55,8 @@ namespace DRDModeler.DRDPlugIn
 			// made through Data before this call are what get saved.
 			myService.Invoke<IDRDEditor, BoolParam>(null, nameof(IDRDEditor.SaveData), new object[] { myActualData }, retFunction =>
 			{
-				// Unlike the other BoolParam replies in this class, this one is not tested for
-				// null before IsTypeOfProcessEnd is called on it.
-				callback?.Invoke(retFunction.IsTypeOfProcessEnd());
+				// As with the other BoolParam replies in this class, a null reply counts as false.
+				callback?.Invoke(retFunction != null && retFunction.IsTypeOfProcessEnd());
 			});
 		}
 
@@ -652,10 +651,9 @@ namespace DRDModeler.DRDPlugIn
 		{
 			myService.Invoke<IDRDEditor, BoolParam>(null, nameof(IDRDEditor.IsReinforcementDispersed), new object[] { new IntParam { IntValue = uniqueId } }, ret =>
 			{
-				// This reply is not checked for null before IsTypeOfProcessEnd is called, unlike
-				// the other BoolParam replies, and the value is computed even when there is no
-				// callback.
-				bool dispersed = ret.IsTypeOfProcessEnd();
+				// A null reply counts as false, as with the other BoolParam replies, and the value
+				// is computed even when there is no callback.
+				bool dispersed = ret != null && ret.IsTypeOfProcessEnd();
 				if (callback != null)
 					callback(dispersed);
 			});
