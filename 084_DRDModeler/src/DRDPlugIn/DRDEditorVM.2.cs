@@ -407,6 +407,7 @@ public partial class DRDEditorVM : VMControllerMulti<DRDDataContract, DRDDrawing
 				// through DrawingSetup, so the whole flag set is replaced in one store.
 				DRDDrawingSetupWr drawingSetup = this.DrawingSetup;
 				drawingSetup.LoadReactionDrawItems |= item;
+				this.Redraw(CheckResultTab(26385));
 				return;
 			}
 		}
@@ -416,6 +417,7 @@ public partial class DRDEditorVM : VMControllerMulti<DRDDataContract, DRDDrawing
 			// XOR clears the bit here only because the check above has just shown it is set. If
 			// that check is removed, this line would set a clear flag instead of clearing it.
 			drawingSetup2.LoadReactionDrawItems ^= item;
+			this.Redraw(CheckResultTab(26385));
 		}
 	}
 
