@@ -562,9 +562,8 @@ namespace DRDModeler.DRDPlugIn
         /// </summary>
         private IList<CurrentIncrementVM> GetCurrentIncrementSources()
         {
-            int calcCaseId = 0;
-            // calcCaseId stays 0, so increments are looked up under the fixed key 0 rather than
-            // per calc case.
+            int calcCaseId = GetPresentIncrementCalcCaseId();
+            // Increments are looked up under the key of the calc case whose results are shown.
             if (allResultsIncrements == null || !allResultsIncrements.Any((KeyValuePair<int, IList<CurrentIncrementVM>> r) => { return r.Key == calcCaseId; }))
             {
                 // The lookup needs the All extreme case, so the user's choice is saved here and
@@ -579,11 +578,11 @@ namespace DRDModeler.DRDPlugIn
 
             if (allResultsIncrements != null)
             {
-                // The increment list returned is the first entry whose key is not the one just
-                // searched for. With no such entry an empty list is returned.
-                if (allResultsIncrements.Any(kv => kv.Key != calcCaseId))
+                // The increment list returned is the entry whose key is the one just searched
+                // for. With no such entry an empty list is returned.
+                if (allResultsIncrements.Any(kv => kv.Key == calcCaseId))
                 {
-                    KeyValuePair<int, IList<CurrentIncrementVM>> incrementsPair = allResultsIncrements.FirstOrDefault(kv => kv.Key != calcCaseId);
+                    KeyValuePair<int, IList<CurrentIncrementVM>> incrementsPair = allResultsIncrements.FirstOrDefault(kv => kv.Key == calcCaseId);
                     return incrementsPair.Value;
                 }
             }
