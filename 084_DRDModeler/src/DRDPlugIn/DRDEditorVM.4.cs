@@ -260,6 +260,8 @@ namespace DRDModeler.DRDPlugIn
 						return TopologyOptimizationResult;
 					case eDRDesignOptimization.NonlinearTopologyOptimization:
 						return NonlinearTopologyOptimizationResult;
+					case eDRDesignOptimization.AreaOptimization:
+						return false;
 					default:
 						throw new NotSupportedException("OptimizationResultsAvailable-undefined optimization");
 				}
