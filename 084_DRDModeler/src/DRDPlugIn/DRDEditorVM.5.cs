@@ -514,12 +514,13 @@ namespace DRDModeler.DRDPlugIn
 			{
 				IEnumerable<int> newIds = combinationsVM.Select(c => c.Id);
 				// Only cases created by the combination command are candidates for deletion, so
-				// ordinary load cases are never removed here. The query is deferred and is
-				// evaluated while the loop below runs.
+				// ordinary load cases are never removed here. The ids are collected before the loop
+				// below deletes any case.
 				IEnumerable<int> deletedIds = this.ModelVM.Library.CalcCases
 					.Where(c => c.CommandGuid == SyneLin.DRDesign.DRDesignCmdTypes.CreateCombinationCommandGuid)
 					.Select(d => d.Id)
-					.Where(id => !newIds.Contains(id));
+					.Where(id => !newIds.Contains(id))
+					.ToList();
 				foreach (int delete in deletedIds)
 				{
 					CalcCaseDataWr wr = this.ModelVM.Library.CalcCases.FirstOrDefault(c => c.Id == delete);
