@@ -191,6 +191,7 @@ namespace DRDModeler.DRDPlugIn
             catch (Exception)
             {
                 (wrapper as DRDEditorWr).DRDesignViewModelWrapper.SetRestoreCursor(null);
+                callback?.Invoke(false);
             }
         }
         #endregion Css
@@ -395,9 +396,9 @@ namespace DRDModeler.DRDPlugIn
                     #endregion TaskIdent.OBJ_GEOMETRY
 
                     #region TaskIdent.OBJ_LOADS
-                    // Geometry data counts as found only when the model has loads; otherwise the
-                    // defaults below overwrite it.
-                    foundData = ModelResults.HasLoads;
+                    // Geometry data counts as found whenever model results exist; otherwise the
+                    // defaults below are used.
+                    foundData = true;
                     #endregion TaskIdent.OBJ_LOADS
                 }
             }
