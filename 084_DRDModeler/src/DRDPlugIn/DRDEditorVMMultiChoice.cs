@@ -64,7 +64,14 @@ namespace DRDModeler.DRDPlugIn
                     myEyeshotControl.GetViewport().ShowConditionsBackground = true;
 					myEyeshotControl.GetViewport().ShowSymbolBackground = true;
 
-                    System.Reflection.Assembly setupAssembly = System.Reflection.Assembly.Load("SceneSetup");
+                    System.Reflection.Assembly setupAssembly = null;
+                    try
+                    {
+                        setupAssembly = System.Reflection.Assembly.Load("SceneSetup");
+                    }
+                    catch (System.IO.FileNotFoundException)
+                    {
+                    }
 					if (setupAssembly != null)
                     {
                         object setupInstance = setupAssembly.CreateInstance("SceneSetup.Scene3DSetup");
