@@ -331,9 +331,8 @@ namespace DRDModeler.DRDPlugIn
       materialRefs.Add(materialId);
       drdMaterialData.MaterialIds = materialRefs;
       drdMaterialData.MaterialGuid = new Guid(DRDMaterialCatalog.GetMaterialGuid(code, matType));
-      // Format string "Mat" has no placeholders, so every name is "Mat" and the other arguments
-      // are ignored.
-      drdMaterialData.Name = string.Format("Mat", materialName, DRDMaterialData.Count + 1);
+      // Name is the material type name followed by the next number.
+      drdMaterialData.Name = string.Format("{0}{1}", materialName, DRDMaterialData.Count + 1);
       if (drdMaterialLibData != null)
       {
         drdMaterialData.LibData = drdMaterialLibData;
@@ -687,7 +686,7 @@ namespace DRDModeler.DRDPlugIn
                 ideaLogger.LogDebug("ReadBeamAssignment intForcesReconnectSupportId > 0 " + (suppGeom == null ? "is null with id: " : "with id: "));
                 string supportName = (suppGeom == null || string.IsNullOrEmpty(suppGeom.Name)) ? intForcesReconnectSupportId.ToString() : suppGeom.Name;
 
-                string messageSupp = string.Format("These supports will be removed:\n{0}", messageForInternalForcesReconnect, supportName);
+                string messageSupp = string.Format("These supports will be removed:\n{0}", supportName);
 
                 IdeaMessageBox.Show("Delete beam?", messageSupp, MessageDesign.YesNoCancel, delegate (bool? ret)
                 {
@@ -784,9 +783,9 @@ namespace DRDModeler.DRDPlugIn
         StringBuilder tmp = reverseNumber.Append(item);
       }
 
-      // A trailing number of one digit is not parsed, so i stays 0: "Beam7" gives "Beam1" when
-      // that is free, while "Beam12" gives "Beam13".
-      if (reverseNumber.Length > 1)
+      // Any trailing number is parsed, so "Beam7" gives "Beam8" when that is free, and "Beam12"
+      // gives "Beam13".
+      if (reverseNumber.Length > 0)
       {
         var x = int.TryParse(reverseNumber.ToString(), out i);
       }
@@ -1323,8 +1322,8 @@ namespace DRDModeler.DRDPlugIn
     }
 
     /// <summary>
-    /// Removes every internal force in the model, not only those of loadEffect, and leaves the calc
-    /// cases' id lists as they are.
+    /// Removes every internal force in the model, not only those of loadEffect, and clears the calc
+    /// cases' id lists.
     /// </summary>
     internal void CleanInternalForces(CalcCaseDataWr loadEffect)
     {
@@ -1332,6 +1331,16 @@ namespace DRDModeler.DRDPlugIn
       while (Forces.Count > 0)
       {
         bool ret = Forces.Remove(Forces.Values.Last());
+      }
+
+      foreach (var calcCase in Loads.Values)
+      {
+        foreach (int item in calcCase.InternalForcesIds.ToList())
+        {
+          calcCase.RemoveInternalForces(item);
+        }
+
+        Loads.UpdateItem(calcCase.Id);
       }
 
       Ur.EndOperation(false, null);
@@ -1598,6 +1607,7 @@ namespace DRDModeler.DRDPlugIn
         Ur.BeginOperation(operationName);
 
         // Add new
+        List<int> addedIds = new List<int>();
         foreach (var item in vm.Items)
         {
           if (!ResultSections.Values.Any(c => c.Id == item.Id))
@@ -1610,6 +1620,7 @@ namespace DRDModeler.DRDPlugIn
             SectionResultSettingsWr newOp = new SectionResultSettingsWr(null);
             newOp.InitData(setting, 0);
             int newId = ResultSections.Add(newOp);
+            addedIds.Add(newId);
           }
           else
           {
@@ -1639,7 +1650,7 @@ namespace DRDModeler.DRDPlugIn
         List<SectionResultSettingsWr> removeList = new List<SectionResultSettingsWr>();
         foreach (var op in ResultSections.Values)
         {
-          if (!vm.Items.Any(c => c.Id == op.Id))
+          if (!vm.Items.Any(c => c.Id == op.Id) && !addedIds.Contains(op.Id))
           {
             removeList.Add(op);
           }
