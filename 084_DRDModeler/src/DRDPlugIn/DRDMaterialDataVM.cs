@@ -44,7 +44,7 @@ namespace DRDModeler.DRDPlugIn
 			ret.Refresh(b => {
 				// With no stored library data, the library's current record is adopted and
 				// filtered to the material ids.
-				if (myWrValue.LibData == null)
+				if (myWrValue.LibData == null && ret.ActualData != null)
 				{
 					var newitem = ret.ActualData;
 					var param = new IntParam();
