@@ -56,9 +56,9 @@ namespace DRDModeler.DRDPlugIn {
             }
 
             set {
-                // Compares against the stored holder object, so assigning the same data again
-                // still rewraps it and raises a change.
-                if (!ReferenceEquals(myValue.Data, value)) {
+                // Compares against the data held inside the stored holder, so assigning the same
+                // data again neither rewraps it nor raises a change.
+                if (!ReferenceEquals(Data, value)) {
                     if (value != null) {
                         myValue.Data = new LibItemDataHolderClient(value);
                     } else {
