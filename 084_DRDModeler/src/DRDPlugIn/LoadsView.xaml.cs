@@ -143,11 +143,11 @@ namespace DRDModeler.DRDPlugIn
 					this.internalForcesGrid.Columns.RemoveAt(1);
 				}
 				//for DRD init LoadCasesVM
+				// The subscription is made even when no actual load case exists, so a case
+				// chosen later attaches the grids through the change event.
+				this.myVM.MyModel.OnChangedActualItem += new Action<CalcCaseDataVM, CalcCaseDataVM>(Loads_OnChangedActualItem);
 				if (this.loadCasesGrid.MyMTN.ActualLoadCase != null)
 				{
-					// The subscription is only made when an actual load case exists. If none
-					// exists, TabControl_SelectionChanged repeats this attachment later.
-					this.myVM.MyModel.OnChangedActualItem += new Action<CalcCaseDataVM, CalcCaseDataVM>(Loads_OnChangedActualItem);
 					if (this.myVM.MyModel.ActualLoadCase != null)
 					{
 						// Called with no previous item so the property grid and all load grids are
@@ -209,7 +209,7 @@ namespace DRDModeler.DRDPlugIn
 				CalcCaseDataVM matrix = this.loadCasesGrid.SelectedItem as CalcCaseDataVM;
 				if (matrix != null)
 				{
-					matrix.PropertyChanged -= new PropertyChangedEventHandler(_new_PropertyChanged);
+					matrix.PropertyChanged -= new PropertyChangedEventHandler(_new_CalcCasePropertyChanged);
 					matrix.Unregister();
 				}
 				InternalForcesDataVM InternalForces = this.internalForcesGrid.SelectedItem as InternalForcesDataVM;
@@ -597,6 +597,10 @@ namespace DRDModeler.DRDPlugIn
 				}
 				// The SwitchTab checks below are read after this call.
 				this.myVM.SwitchLoadTab();
+				if (this.loadCasesGrid.MyMTN.ActualLoadCase == null)
+				{
+					return;
+				}
 				if (this.internalForcesGrid.MyMTN == null)
 				{
 					this.internalForcesGrid.MyMTN = this.loadCasesGrid.MyMTN.ActualLoadCase.MyInternalForcesAttr;
