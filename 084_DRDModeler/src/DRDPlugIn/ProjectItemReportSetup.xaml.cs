@@ -30,7 +30,11 @@ namespace DRDModeler.DRDPlugIn
                     // Wrapped lets focus go back to the first control when Enter is pressed in the
                     // last numeric box.
                     request.Wrapped = true;
-                    MoveFocus(request);
+                    UIElement focusedElement = Keyboard.FocusedElement as UIElement;
+                    if (focusedElement != null)
+                    {
+                        focusedElement.MoveFocus(request);
+                    }
                 }
             }
         }
