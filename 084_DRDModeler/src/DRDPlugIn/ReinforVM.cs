@@ -227,10 +227,10 @@ namespace DRDModeler.DRDPlugIn
 				flag = false;
 				foreach (KeyValuePair<int, DataRec> current in myContext.LibItem.Records)
 				{
-					// The indexer assumes every key in the context's records also exists in the
+					// The lookup checks that every key in the context's records also exists in the
 					// cached item. Equal counts alone do not guarantee this.
-					DataRec val = myLibItem.LibItem.Records[current.Key];
-					if (val.Cls == current.Value.Cls && val.Id == current.Value.Id)
+					DataRec val;
+					if (myLibItem.LibItem.Records.TryGetValue(current.Key, out val) && val.Cls == current.Value.Cls && val.Id == current.Value.Id)
 					{
 						val.Data = current.Value.Data;
 						continue;
@@ -241,6 +241,7 @@ namespace DRDModeler.DRDPlugIn
 			}
 			if (flag)
 			{
+				myLibItem.Dispose();
 				myLibItem = null;
 			}
 			else
