@@ -41,8 +41,10 @@ namespace DRDModeler.DRDPlugIn
             if (mMyVM != null)
             {
                 // Removes the last row.
-                mMyVM.SectionResults.RemoveAt(mMyVM.SectionResults.Count - 1);
-                this.sectionControl.gridView.GridView.AddNewItem();
+                if (mMyVM.SectionResults.Count > 0)
+                {
+                    mMyVM.SectionResults.RemoveAt(mMyVM.SectionResults.Count - 1);
+                }
             }
         }
     }
