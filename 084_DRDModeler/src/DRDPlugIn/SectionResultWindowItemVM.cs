@@ -19,7 +19,7 @@ namespace DRDModeler.DRDPlugIn
             get { return pointX; }
             set
             {
-                if (!PlugInUtils.ApproxEqual(pointX, 1e-06, 1e-10))
+                if (!PlugInUtils.ApproxEqual(pointX, value, 1e-10))
                 {
                     pointX = value;
                     NotifyEditEnded();
@@ -33,7 +33,7 @@ namespace DRDModeler.DRDPlugIn
             get { return pointY; }
             set
             {
-                if (!PlugInUtils.ApproxEqual(pointY, 1e-06, 1e-10))
+                if (!PlugInUtils.ApproxEqual(pointY, value, 1e-10))
                 {
                     pointY = value;
                     NotifyEditEnded();
@@ -47,7 +47,7 @@ namespace DRDModeler.DRDPlugIn
             get { return vectorX; }
             set
             {
-                if (!PlugInUtils.ApproxEqual(vectorX, 1e-06, 1e-10))
+                if (!PlugInUtils.ApproxEqual(vectorX, value, 1e-10))
                 {
                     vectorX = value;
                     NotifyEditEnded();
@@ -61,7 +61,7 @@ namespace DRDModeler.DRDPlugIn
             get { return vectorY; }
             set
             {
-                if (!PlugInUtils.ApproxEqual(vectorY, 1e-06, 1e-10))
+                if (!PlugInUtils.ApproxEqual(vectorY, value, 1e-10))
                 {
                     vectorY = value;
                     NotifyEditEnded();
