@@ -264,7 +264,7 @@ namespace DRDModeler.DRDPlugIn
             }
             else if (TypeAction.Copyreport == arg)
             {
-                return bChangedReportData;
+                return !bChangedReportData;
             }
             // Unknown actions are disabled.
             return false;
