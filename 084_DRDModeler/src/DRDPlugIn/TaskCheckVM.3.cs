@@ -243,11 +243,10 @@ namespace DRDModeler.DRDPlugIn
         {
             get
             {
-                // Reads myResultsWr without a null check, so this must only be evaluated while the
-                // static check is active and a results wrapper exists; the same holds for the two
-                // properties below with their own conditions.
+                // Returns false unless the static check is active and a results wrapper exists;
+                // the same holds for the two properties below with their own conditions.
                 if (this.IsStaticCheck)
-                    if (this.myResultsWr.StaticResult != null)
+                    if (this.myResultsWr?.StaticResult != null)
                         return this.myResultsWr.StaticResult.Deflection.Any();
                 return false;
             }
@@ -258,7 +257,7 @@ namespace DRDModeler.DRDPlugIn
             {
                 // Shown only for fatigue results that actually contain tensile strain entries.
                 if (this.IsFatigue)
-                    if (this.myResultsWr.FatigueResult != null)
+                    if (this.myResultsWr?.FatigueResult != null)
                         return this.myResultsWr.FatigueResult.TensileStrain.Any();
                 return false;
             }
@@ -270,7 +269,7 @@ namespace DRDModeler.DRDPlugIn
                 // Shown only for the load-equivalent static check when the combination has
                 // reinforcement ratios.
                 if (this.IsStaticCheck_LoadEqv)
-                    if (this.myResultsWr.Combi != null)
+                    if (this.myResultsWr?.Combi != null)
                         return this.myResultsWr.Combi.ReinforcementRatio.Any();
                 return false;
             }
