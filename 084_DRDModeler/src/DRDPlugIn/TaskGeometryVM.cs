@@ -102,6 +102,10 @@ namespace DRDModeler.DRDPlugIn
                     commandGuid == DRDesignCmdTypes.CreatePointSupportDistributedCommandGuid ||
                     commandGuid == DRDesignCmdTypes.CreateWallCommandGuid ||
                     commandGuid == DRDesignCmdTypes.CreateDiaphragmCommandGuid ||
+                    commandGuid == DRDesignCmdTypes.CreateHangingCommandGuid ||
+                    commandGuid == DRDesignCmdTypes.CreateRectBearingPlateCommandGuid ||
+                    commandGuid == DRDesignCmdTypes.CreatePartiallyLoadedAreaCommandGuid ||
+                    commandGuid == DRDesignCmdTypes.CreateFixingDeviceCommandGuid ||
                     commandGuid == DRDesignCmdTypes.CreateFrameJointCommandGuid)
                 {
                     detailedViewPictureName = null;
@@ -900,7 +904,9 @@ namespace DRDModeler.DRDPlugIn
                 {
                     myService.CheckIconLibraryItemChoice(new Guid(idCommand), commandName, (d) =>
                     {
-                        int result = AddGeometryCommand(idCommand, commandName, MaterialType.MATERIAL_TYPE_STEEL);
+                        int result = GetSourceDataFromExisting(idCommand, commandName) == null
+                            ? myOwner.Service.NewTreeNode(null, idCommand, commandName, MaterialType.MATERIAL_TYPE_STEEL, d)
+                            : AddGeometryCommand(idCommand, commandName, MaterialType.MATERIAL_TYPE_STEEL);
                     });
                 }
             }
@@ -927,7 +933,14 @@ namespace DRDModeler.DRDPlugIn
                     myService.CheckIconLibraryItemChoice(new Guid(idCommand),
                         commandName, (d) =>
                         {
-                            AddGeometryCommand(idCommand, commandName, MaterialType.MATERIAL_TYPE_STEEL);
+                            if (GetSourceDataFromExisting(idCommand, commandName) == null)
+                            {
+                                myOwner.Service.NewTreeNode(null, idCommand, commandName, MaterialType.MATERIAL_TYPE_STEEL, d);
+                            }
+                            else
+                            {
+                                AddGeometryCommand(idCommand, commandName, MaterialType.MATERIAL_TYPE_STEEL);
+                            }
                         });
                 }
             }
@@ -1181,8 +1194,7 @@ namespace DRDModeler.DRDPlugIn
 
         /// <summary>
         /// Replaces each item's issues with those whose DomainId matches the item. An item with
-        /// none gets null. The project-wide list is recalculated on every pass and ends up the same
-        /// each time.
+        /// none gets null. The project-wide list is recalculated once, after all items are handled.
         /// </summary>
         internal void SetNonconformityIssues(DRModel2DNonConformities nonconformities)
         {
@@ -1203,13 +1215,12 @@ namespace DRDModeler.DRDPlugIn
                 {
                     geomVM.SetNonconformityIssues(null);
                 }
-
-                IEnumerable<DRModel2DNonConformity> noncsForProject = nonconformities.Items.Where(o => IsGeomNonconformity(o));
-
-                // Left unchanged when Geometry has no items, because the assignment sits inside
-                // the loop.
-                GeomNonconformity = noncsForProject != null && noncsForProject.Any() ? noncsForProject : null;
             }
+
+            IEnumerable<DRModel2DNonConformity> noncsForProject = nonconformities.Items.Where(o => IsGeomNonconformity(o));
+
+            // Set even when Geometry has no items, so earlier issues do not remain.
+            GeomNonconformity = noncsForProject != null && noncsForProject.Any() ? noncsForProject : null;
         }
 
         private bool IsGeomNonconformity(DRModel2DNonConformity nonc)
