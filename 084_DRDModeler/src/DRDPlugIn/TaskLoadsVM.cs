@@ -1745,7 +1745,7 @@ namespace DRDModeler.DRDPlugIn
         private void ws(System.Nullable<bool> ret)
         {
             // Nullable comparison: a null answer from a closed dialog is treated as no.
-            if (ret == true)
+            if (ret == true && DataProvider.CurrentAnalysis?.InternalForces.Actual != null)
             {
                 // Copies the actual internal force of the current case to the other cases; this
                 // needs an actual force to be selected.
