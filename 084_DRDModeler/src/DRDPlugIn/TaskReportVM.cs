@@ -254,7 +254,12 @@ namespace DRDModeler.DRDPlugIn
 				// report finishes, and Url is raised once, at the very end.
 				ReportOnePage.Refresh(() =>
 				{
-					ReportDetail.Refresh(() => OnPropertyChanged(nameof(Url)));
+					ReportDetail.Refresh(() =>
+					{
+						bChangedReportData = false;
+						ActionCommand.RaiseCanExecuteChanged();
+						OnPropertyChanged(nameof(Url));
+					});
 				});
 			}
 		}
