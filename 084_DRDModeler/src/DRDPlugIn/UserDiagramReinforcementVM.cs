@@ -61,12 +61,11 @@ namespace DRDModeler.DRDPlugIn
                 convertedValue = 0;
             }
 
-            // This branch divides again and returns the unrounded value with the default number
-            // format. It also skips the near-zero snap above, so tiny values can still appear in
-            // exponent form here.
+            // This branch rounds the snapped value to three decimals and returns it with the
+            // default number format.
             if (parameter != null && parameter.ToString().Contains("0,3"))
             {
-                double scaleD = (double)value / this.unit.ScaleCoeff;
+                double scaleD = Math.Round(convertedValue, 3);
                 return scaleD.ToString(culture);
             }
             else if (parameter != null && parameter.ToString().Contains("PointValueBehavior"))
@@ -317,13 +316,12 @@ namespace DRDModeler.DRDPlugIn
                 {
                     if (item.Epsilon < 0 && yieldPointInxPressure == -1)
                     {
-                        // i counts every item in this collection, including items not written to
-                        // the segment list.
-                        yieldPointInxPressure = i;
+                        // The stored index is the position in the segment list.
+                        yieldPointInxPressure = segments.Count - 1;
                     }
                     else if (item.Epsilon > 0 && yieldPointInxTension == -1)
                     {
-                        yieldPointInxTension = i;
+                        yieldPointInxTension = segments.Count - 1;
                     }
                 }
             }
@@ -436,11 +434,14 @@ namespace DRDModeler.DRDPlugIn
                         // holder is cleared before the new index is stored.
                         if (this.yieldPointInxPressure > -1)
                         {
-                            // The stored index can be stale after items are removed, so it is
-                            // checked against Count before use.
-                            if (this.yieldPointInxPressure < this.Count)
+                            // The stored index can be stale after items are removed, so every
+                            // other compression yield point is cleared instead.
+                            for (int j = 0; j < this.Count; j++)
                             {
-                                this[this.yieldPointInxPressure].YieldPoint = false;
+                                if (j != index && this[j].YieldPoint && this[j].Epsilon < 0)
+                                {
+                                    this[j].YieldPoint = false;
+                                }
                             }
                         }
 
@@ -450,9 +451,12 @@ namespace DRDModeler.DRDPlugIn
                     {
                         if (this.yieldPointInxTension > -1)
                         {
-                            if (this.yieldPointInxTension < this.Count)
+                            for (int j = 0; j < this.Count; j++)
                             {
-                                this[this.yieldPointInxTension].YieldPoint = false;
+                                if (j != index && this[j].YieldPoint && this[j].Epsilon > 0)
+                                {
+                                    this[j].YieldPoint = false;
+                                }
                             }
                         }
 
