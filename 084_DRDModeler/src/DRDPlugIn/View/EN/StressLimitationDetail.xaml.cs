@@ -21,10 +21,10 @@ namespace DRDModeler.DRDPlugIn.View.EN {
     /// </summary>
     internal void SetTaskCheckVM(TaskCheckVM vm) {
       this.taskCheckVM = vm;
-      // Preselects the concrete check whose Id equals the task's Id, then pushes the current
+      // Preselects the concrete check whose Id equals the task's selected check path, then pushes the current
       // selection back to the task.
-      if (this.myVM.ConcreteStressChecks.Where(c => c.Id == this.taskCheckVM.Id).Any()) {
-        this.myVM.SelectedConcreteCheck = this.myVM.ConcreteStressChecks.Where(c => c.Id == this.taskCheckVM.Id).FirstOrDefault();
+      if (this.myVM.ConcreteStressChecks.Where(c => c.Id == this.taskCheckVM.SelectedCheckPath).Any()) {
+        this.myVM.SelectedConcreteCheck = this.myVM.ConcreteStressChecks.Where(c => c.Id == this.taskCheckVM.SelectedCheckPath).FirstOrDefault();
       }
       this.SetSelectedId();
     }
@@ -54,12 +54,14 @@ namespace DRDModeler.DRDPlugIn.View.EN {
       if (this.myVM != null) {
         if (this.myVM.ConcreteStressCheckResult != null) {
           if (this.myVM.ConcreteStressCheckResult.Concrete.Count() > 0) {
+            this.concreteList.Visibility = System.Windows.Visibility.Visible;
             this.reinforcementList.Visibility = System.Windows.Visibility.Collapsed;
             return;
           }
         }
         if (this.myVM.ReinforcementStressCheckResult != null) {
           if (this.myVM.ReinforcementStressCheckResult.Reinforcement.Count() > 0) {
+            this.reinforcementList.Visibility = System.Windows.Visibility.Visible;
             this.concreteList.Visibility = System.Windows.Visibility.Collapsed;
             return;
           }
