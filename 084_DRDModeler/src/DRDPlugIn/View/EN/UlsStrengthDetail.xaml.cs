@@ -132,16 +132,19 @@ namespace DRDModeler.DRDPlugIn.View.EN
                 // visible; for example, with condInfo set only concreteList remains shown.
                 if (this.myVM.condInfo != null)
                 {
+                    this.concreteList.Visibility = Visibility.Visible;
                     this.reinforcementList.Visibility = Visibility.Collapsed;
                     this.tendonList.Visibility = Visibility.Collapsed;
                 }
                 else if (this.myVM.ceInteractionPoints != null)
                 {
+                    this.reinforcementList.Visibility = Visibility.Visible;
                     this.concreteList.Visibility = Visibility.Collapsed;
                     this.tendonList.Visibility = Visibility.Collapsed;
                 }
                 else if (this.myVM.ceInteractionPath != null)
                 {
+                    this.tendonList.Visibility = Visibility.Visible;
                     this.concreteList.Visibility = Visibility.Collapsed;
                     this.reinforcementList.Visibility = Visibility.Collapsed;
                 }
