@@ -49,9 +49,8 @@ namespace DRDModeler.DRDPlugIn.View
 			foreach (var group in groups) {
 				string[] values = group.Split (GroupInputStringConverter.InvariantValuesSeparators, StringSplitOptions.RemoveEmptyEntries);
 
-				// An empty group, such as one left by a trailing ';', has no values and throws
-				// here.
-				string value2Convert = values [0];
+				// An empty group, such as one left by a trailing ';', has no values and is skipped.
+				string value2Convert = values.Length > 0 ? values [0] : null;
 
 				foreach (var valueInStr in values) {
 					value2Convert = valueInStr;
@@ -114,8 +113,8 @@ namespace DRDModeler.DRDPlugIn.View
 			unitsConverter.GetSeparators (out separators, out delims);
 
 			StringBuilder stb = new StringBuilder ();
-			// Groups are split on the display separators, and the same characters are written back
-			// between groups as typed, never replaced by the invariant ';'.
+			// Groups are split on the display separators, and the invariant ';' is written back
+			// between groups.
 			var groups = str.Split (separators);
 
 			int groupStartIndex = -1;
@@ -123,7 +122,7 @@ namespace DRDModeler.DRDPlugIn.View
 			foreach (var group in groups) {
 				var values = group.Split (delims, StringSplitOptions.RemoveEmptyEntries);
 
-				string value2Convert = values [0];
+				string value2Convert = values.Length > 0 ? values [0] : null;
 
 				foreach (var valueInStr in values) {
 					// Trimmed because display text may carry padding around the delimiters; empty
@@ -155,7 +154,7 @@ namespace DRDModeler.DRDPlugIn.View
 
 				if (groupStartIndex > -1) {
 					string sep = str.Substring (groupStartIndex, 1);
-					stb.AppendFormat ("{0} ", sep);
+					stb.AppendFormat ("{0} ", GroupInputStringConverter.InvariantGroupsSeparators [0]);
 				}
 			}
 			return stb.ToString ();
@@ -349,7 +348,7 @@ namespace DRDModeler.DRDPlugIn.View
 			{
 				string[] values = group.Split (InvariantValuesSeparators, StringSplitOptions.RemoveEmptyEntries);
 
-				string value2Convert = values[0];
+				string value2Convert = values.Length > 0 ? values[0] : null;
 
 				foreach (var valueInStr in values)
 				{
@@ -422,7 +421,7 @@ namespace DRDModeler.DRDPlugIn.View
 			{
 				var values = group.Split (delims, StringSplitOptions.RemoveEmptyEntries);
 
-				string value2Convert = values[0];
+				string value2Convert = values.Length > 0 ? values[0] : null;
 
 				foreach (var valueInStr in values)
 				{
@@ -445,14 +444,14 @@ namespace DRDModeler.DRDPlugIn.View
 						res.AppendFormat ("{0} ", coords.ToString (currCulture));
 					}
 				}
-				// Each found separator is echoed with a trailing space, so stored text gets the
-				// display separator, not necessarily ';'.
+				// Each found separator is written as the invariant ';' with a trailing space, so
+				// stored text can be read back by Convert.
 				groupStartIndex = str.IndexOfAny (separators, groupStartIndex + 1);
 
 				if (groupStartIndex > -1)
 				{
 					string sep = str.Substring (groupStartIndex, 1);
-					res.AppendFormat ("{0} ", sep);
+					res.AppendFormat ("{0} ", InvariantGroupsSeparators[0]);
 				}
 			}
 
