@@ -172,6 +172,7 @@ namespace DRDModeler.Main.View
             model.FlowC = this.Items[6].ItemColor.ToWsColor();
             model.NoteC = this.Items[7].ItemColor.ToWsColor();
             model.InOutC = this.Items[8].ItemColor.ToWsColor();
+            model.ConnectionC = this.Items[9].ItemColor.ToWsColor();
             model.WriteSetting();
         }
 
@@ -191,7 +192,8 @@ namespace DRDModeler.Main.View
             this.Items[5].ItemColor = defaultSetting.ActivityC.ToMediaColor();
             this.Items[6].ItemColor = defaultSetting.FlowC.ToMediaColor();
             this.Items[7].ItemColor = defaultSetting.NoteC.ToMediaColor();
-            this.Items[8].ItemColor = defaultSetting.ConnectionC.ToMediaColor();
+            this.Items[8].ItemColor = defaultSetting.InOutC.ToMediaColor();
+            this.Items[9].ItemColor = defaultSetting.ConnectionC.ToMediaColor();
         }
     }
 }
