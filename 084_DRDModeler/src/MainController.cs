@@ -303,10 +303,13 @@ namespace DRDModeler
                 conDataProvider.CalculateAll(calculationRes =>
                 {
                     SetCulture();
-                    // A null calculation result ends the command silently. This branch does not
-                    // close the window.
+                    // A null calculation result ends the command and closes the window.
                     if (calculationRes == null)
                     {
+                        Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new ThreadStart(() =>
+                        {
+                            Application.Current.MainWindow.Close();
+                        }));
                         return;
                     }
 
@@ -385,6 +388,10 @@ namespace DRDModeler
                     SetCulture();
                     if (calculationRes == null)
                     {
+                        Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new ThreadStart(() =>
+                        {
+                            Application.Current.MainWindow.Close();
+                        }));
                         return;
                     }
 
@@ -491,8 +498,7 @@ namespace DRDModeler
                     SetCulture();
                     if (calculationRes == null)
                     {
-                        // A failed calculation still closes the window, unlike the protocol
-                        // branches.
+                        // A failed calculation still closes the window.
                         Application.Current.MainWindow.Close();
                         return;
                     }
@@ -596,7 +602,10 @@ namespace DRDModeler
                             // FirstOrDefault on an empty dictionary gives a default pair whose
                             // Value is null.
                             KeyValuePair<int, MainData> mainData = Model.Data.Items.FirstOrDefault();
-                            mainData.Value.CalculationSetup.SaveResults = true;
+                            if (mainData.Value != null)
+                            {
+                                mainData.Value.CalculationSetup.SaveResults = true;
+                            }
                             SaveProject(Model.Data, Path.Combine(outDir, templateNameWithoutExtension + ""), false, null);
                         }
                     }
