@@ -49,11 +49,11 @@ namespace DRDModeler.PlugIn
         {
             get
             {
-                // This getter has a side effect. If the project holds no data record for this
-                // material's name, SetMaterialData(Name) is called to create or assign one, and
-                // the lookup is repeated.
-                var idDRDMaterialData = this.mainEditorVM.Project.Materials.MaterialDataList.FirstOrDefault(m => m.MaterialName == this.Name);
-                if (idDRDMaterialData == null)
+                // This getter has a side effect. If the project has a Materials object but holds no
+                // data record for this material's name, SetMaterialData(Name) is called to create or
+                // assign one, and the lookup is repeated.
+                var idDRDMaterialData = this.mainEditorVM.Project.Materials?.MaterialDataList.FirstOrDefault(m => m.MaterialName == this.Name);
+                if (idDRDMaterialData == null && this.mainEditorVM.Project.Materials != null)
                 {
                     mainEditorVM.Project.SetMaterialData(this.Name);
                     idDRDMaterialData = this.mainEditorVM.Project.Materials.MaterialDataList.FirstOrDefault(m => m.MaterialName == this.Name);
