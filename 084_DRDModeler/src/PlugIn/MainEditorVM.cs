@@ -1317,8 +1317,8 @@ namespace DRDModeler.PlugIn
 				// calculating them all together.
 				foreach (var item in myDRDesigns.Items)
 				{
-					// actual must not be null here, or this line throws.
-					if (item.Id != actual.Id)
+					// With no actual item, every item is made actual in turn.
+					if (actual == null || item.Id != actual.Id)
 						myDRDesigns.SetActualItem(item);
 				}
 
@@ -1371,6 +1371,11 @@ namespace DRDModeler.PlugIn
 			{
 				if (value != null)
 				{
+					if (this.myDRDesignPlugIn != null)
+					{
+						this.myDRDesignPlugIn.OnChangedActualTask -= myDRDesignPlugIn_OnChangedActualTask;
+						this.myDRDesignPlugIn.OnChangedData -= myDRDesignPlugIn_OnChangedData;
+					}
 					this.myDRDesignPlugIn = value;
 					this.myDRDesignPlugIn.OnChangedActualTask += myDRDesignPlugIn_OnChangedActualTask;
 					this.myDRDesignPlugIn.OnChangedData += myDRDesignPlugIn_OnChangedData;
@@ -1382,9 +1387,10 @@ namespace DRDModeler.PlugIn
 				}
 				else
 				{
-					// When null is assigned, the previous plug-in must exist. Only the task
-					// handler is detached, not the data handler.
+					// When null is assigned, the previous plug-in must exist. Both the task
+					// handler and the data handler are detached.
 					this.myDRDesignPlugIn.OnChangedActualTask -= myDRDesignPlugIn_OnChangedActualTask;
+					this.myDRDesignPlugIn.OnChangedData -= myDRDesignPlugIn_OnChangedData;
 					this.myDRDesignPlugIn = null;
 					this.myChangedDRDesignData = false;
 					myDRDesignDAL = null;
@@ -1427,9 +1433,8 @@ namespace DRDModeler.PlugIn
 			else if (this.bFirstIdleAfterGonnectionPluginSet == false)
 			{
 				this.bFirstIdleAfterGonnectionPluginSet = true;
-				// Design items must have an actual item here. ActualItem is dereferenced without a
-				// null check.
-				if (myDRDesigns.Wrappers.Count > 0)
+				// The plug-in is refreshed only when the design items have an actual item.
+				if (myDRDesigns.Wrappers.Count > 0 && myDRDesigns.ActualItem() != null)
 					DRDesignPlugInRefresh(myDRDesigns.ActualItem().DRDesignWr, false);
 			}
 
@@ -1861,8 +1866,8 @@ namespace DRDModeler.PlugIn
 		private void CopyDRDesignItem()
 		{
 			int itemIndex = myDRDesigns.ActualItemIndex();
-			// Index 0 is skipped, so the first item in the list is never copied by this command.
-			if (itemIndex != 0)
+			// A negative index means no item is selected, and nothing is copied.
+			if (itemIndex >= 0)
 			{
 				MainDataWr src = Wrapper.MainDataList.GetItem(itemIndex) as MainDataWr;
 				int copyAs = 0;
@@ -2008,10 +2013,18 @@ namespace DRDModeler.PlugIn
 				wd = new WizardData();
 				wd.Code = ProjectSetup.Behavior.CodeType;
 				wd.AnnexType = ProjectSetup.Behavior.AnnexType;
+				wd.Name = ProjectSetup.Name;
+				wd.Description = ProjectSetup.Description;
+				wd.Material = new MaterialData();
+				wd.Material.Mprl = MaterialDefaults.Concrete(wd.Code);
+				wd.MaterialReinforcement = new MaterialData();
+				wd.MaterialReinforcement.Mprl = MaterialDefaults.Reinforcement(wd.Code);
+				wd.MaterialPrestress = new MaterialData();
+				wd.MaterialPrestress.Mprl = MaterialDefaults.Prestress(wd.Code);
 			}
 
 			// wd.Material, MaterialReinforcement and MaterialPrestress are dereferenced below and
-			// must be non-null. A wd created here has none of them.
+			// must be non-null. A wd created here gets default materials for the project code.
 			ProjectSetup.Name = wd.Name;
 			ProjectSetup.Description = wd.Description;
 
@@ -2094,8 +2107,10 @@ namespace DRDModeler.PlugIn
 							});
 						}
 
-						// This also runs after the success paths above, so the callback can be
-						// called twice.
+					}
+					else
+					{
+						// Without a result, the callback reports failure.
 						if (calback != null)
 							calback(false);
 					}
