@@ -709,11 +709,13 @@ namespace DRDModeler.PlugIn
         }
         private MaterialMprlData GetDefaultMaterial(MaterialType materialType)
         {
-            // Unlike GetActualMaterial, the fallback here is always the steel default for the
-            // CmCsn code, whatever material type was requested.
+            // Unlike GetActualMaterial, the fallback here is always the default for the CmCsn
+            // code: concrete when concrete was requested, otherwise steel.
             MaterialDiWrapper find = myMaterial.Values.FirstOrDefault(m => m.GetMaterialMprlData().MaterialType == materialType);
             if (find != null)
                 return find.GetMaterialMprlData();
+            else if (materialType == MaterialType.MtConcrete)
+                return DefaultMaterials.GetConcrete(CodeType.CmCsn);
             else
                 return DefaultMaterials.GetSteel(CodeType.CmCsn);
         }
