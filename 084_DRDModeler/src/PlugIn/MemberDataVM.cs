@@ -380,7 +380,7 @@ namespace DRDModeler.PlugIn
             myPGCollection.Add(new PGItem(DRDModelerResources.Memberdatapgminbarlength, this)
             {
                 Category = DRDModelerResources.BarCategory,
-                DisplayName = DRDModelerResources.Memberdatapgminbarlengthdescription,
+                DisplayName = DRDModelerResources.Memberdatapgminbarlengthdisplayname,
                 Description = DRDModelerResources.Memberdatapgminbarlengthdescription,
                 Unit = DRDModelerResources.LengthUnit
             });
