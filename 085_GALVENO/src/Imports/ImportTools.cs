@@ -33,7 +33,7 @@ namespace GALVENO.Imports
 
 				// The pipe exists before the importer starts, so the importer can connect as soon
 				// as it runs.
-				using (var pipe = new NamedPipeServerStream(pipeName, PipeDirection.InOut))
+				using (var pipe = new NamedPipeServerStream(pipeName, PipeDirection.InOut, 1, PipeTransmissionMode.Byte, PipeOptions.Asynchronous))
 				{
 					string fullExePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, importExeName);
 
@@ -83,7 +83,14 @@ namespace GALVENO.Imports
 						ideaLogger.LogInformation($"Started process with pid {exeProcess.Id}.");
 
 						// waiting for the connection
-						pipe.WaitForConnection();
+						var connectTask = pipe.WaitForConnectionAsync();
+						while (!connectTask.Wait(500))
+						{
+							if (exeProcess.HasExited && !connectTask.Wait(0))
+							{
+								throw new InvalidOperationException($"Importer process exited with code {exeProcess.ExitCode} before connecting to the pipe.");
+							}
+						}
 						ideaLogger.LogDebug($"Pipe connected.");
 
 						using (BinaryReader br = new BinaryReader(pipe))
