@@ -102,17 +102,31 @@ namespace GALVENO.Solver.CommunicationSupport
 		private void ObservingThread()
 		{
 			// Observing
-			namedPipeServerStream.WaitForConnection();
-			using (var reader = new StreamReader(namedPipeServerStream))
+			var pipe = namedPipeServerStream;
+			if (pipe == null)
+				return;
+			try
 			{
-				// Dispose nulls the pipe, so this loop also stops once the instance is disposed.
-				// After one client disconnects the thread ends and never waits for another
-				// connection.
-				while (namedPipeServerStream != null && namedPipeServerStream.IsConnected)
+				pipe.WaitForConnection();
+				using (var reader = new StreamReader(pipe))
 				{
-					string message = reader.ReadLine();
-					observer.Notify(message);
+					// Dispose nulls the pipe, so this loop also stops once the instance is disposed.
+					// After one client disconnects the thread ends and never waits for another
+					// connection.
+					while (namedPipeServerStream != null && pipe.IsConnected)
+					{
+						string message = reader.ReadLine();
+						if (message == null)
+							break;
+						observer.Notify(message);
+					}
 				}
+			}
+			catch (ObjectDisposedException)
+			{
+			}
+			catch (IOException)
+			{
 			}
 		}
 
