@@ -174,7 +174,8 @@ namespace SyneLin.Common
                 // Late-bound assignment: the provider type must expose a writable ProjectDir,
                 // otherwise this throws at runtime.
                 dynamic m_dataProvider = this.myDataProvider;
-                m_dataProvider.ProjectDir = this.ProjectDir;
+                if (m_dataProvider != null)
+                    m_dataProvider.ProjectDir = this.ProjectDir;
             }
         }
         #endregion
@@ -222,20 +223,24 @@ namespace SyneLin.Common
                 base.OpenService<SyneLin.Services.WsServiceInitData<D>, D>(dat, (projData) =>
                 {
                     // callback na ukončení inicializace service DataStorage 
+                    bool delivered = false;
                     try
                     {
                         // ProviderDAL is initialized with the returned data first, so callBack
                         // already sees it in ProviderDAL.Data.
                         ProviderDAL.Initialize(projData);
-                        callBack(this.ProviderDAL.Data);
+                        var data = this.ProviderDAL.Data;
+                        delivered = true;
+                        callBack(data);
                     }
                     catch(Exception exc)
                     {
-                        // On failure callBack gets null before the error is shown, so callers must
-                        // accept a null model.
+                        // If the model was not delivered yet, callBack gets null before the error
+                        // is shown, so callers must accept a null model.
                         ideaLogger.LogError("DalModel.Create open service failed", exc);
                         // situace kdy Open služby selhal
-                        callBack(default(D));
+                        if (!delivered)
+                            callBack(default(D));
                         ExceptionMessage("DalModel.Create", exc.Message);
                     }
                 });
