@@ -293,14 +293,14 @@ namespace SyneLin.Common
         {
             base.OnChangedActualPlugIn(_old, _new);
 
-            // Handlers are removed from the plug-in PlugInAdmin reports as active before they are
+            // Handlers are removed from the previous plug-in before they are
             // attached to _new. Removing a handler that was never added has no effect, and a
             // plug-in reported again keeps a single subscription.
-            if (PlugInAdmin.ActualPlugIn != null)
+            if (_old != null)
             {
-                PlugInAdmin.ActualPlugIn.OnChangeVisibleDataView -= _new_OnChangeVisibleDataView;
-                PlugInAdmin.ActualPlugIn.OnChangeVisibleDetailView -= _new_OnChangeVisibleDetailView;
-                PlugInAdmin.ActualPlugIn.OnVisibleRibbonGroup -= _new_OnVisibleRibbonGroup;
+                _old.OnChangeVisibleDataView -= _new_OnChangeVisibleDataView;
+                _old.OnChangeVisibleDetailView -= _new_OnChangeVisibleDetailView;
+                _old.OnVisibleRibbonGroup -= _new_OnVisibleRibbonGroup;
             }
 
             if (_new == null)
@@ -544,6 +544,7 @@ namespace SyneLin.Common
                         // If Application can not open missing file and file doesn't exist
                         ideaLogger.LogInformation($"Application {SharedAppData.ApplicationName} can not open missing file '{app.Args[0]}'.");
                         Application.Current.MainWindow.Close();
+                        return;
                     }
 
                     // Arguments starting with the custom-command, project-directory or
