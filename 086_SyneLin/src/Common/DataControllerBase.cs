@@ -306,7 +306,7 @@ namespace SyneLin.Common
 			string text = "";
 			if (isOpen)
 			{
-				text = string.Format("{0} ({2})|*{1}|", Properties.Resources.ModelerFileAll, BinFileExtension, AllModelerDataExt());
+				text = string.Format("{0} ({2})|{2}|", Properties.Resources.ModelerFileAll, BinFileExtension, AllModelerDataExt());
 			}
 			text += $"{Properties.Resources.ModelerFileBin} (*{BinFileExtension})|*{BinFileExtension}";
 			return text;
@@ -393,6 +393,13 @@ namespace SyneLin.Common
 									ideaLogger.LogInformation($"Application {SharedAppData.ApplicationName} runs in command mode - {CommandModeArgument}");
 									OnCustomCommand();
 								}
+							});
+						}
+						else
+						{
+							Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.Normal, (ThreadStart)delegate
+							{
+								closeProgress();
 							});
 						}
 					});
@@ -808,6 +815,7 @@ namespace SyneLin.Common
 			{
 				PlugInAdmin.OnChangedData -= myPlugInAdmin_OnChangedData;
 				PlugInAdmin.OnChangedActualPlugIn -= OnChangedActualPlugIn;
+				PlugInAdmin.OnChangedActualTask -= OnChangedActualTaskPlugIn;
 				PlugInAdmin.Dispose();
 				PlugInAdmin = null;
 			}
@@ -1396,6 +1404,11 @@ namespace SyneLin.Common
 			{
 				ideaLogger.LogError("Saving of the project failed", ex);
 				MessageDialog.MessageTreadSafe(Properties.Resources.MsgTitleWriteData, ex.Message, MessageDesign.Error);
+				if (callback != null)
+				{
+					callback(obj: false);
+				}
+				return;
 			}
 			if (callback != null)
 			{
@@ -1686,6 +1699,11 @@ namespace SyneLin.Common
 			{
 				PlugInAdmin.CanClose(delegate(bool bClose)
 				{
+					if (!bClose)
+					{
+						RaiseCanExecuteChangedThreadSafe(isEnabled: true);
+						return;
+					}
 					PlugInSaveDataTemp(delegate
 					{
 						DataProvider.SaveToStorage(delegate(string openProjId)
