@@ -94,9 +94,16 @@ namespace SyneLin.Common
                 myReportId.Value = Guid.NewGuid();
                 myService.Invoke<T, DocumentIdentifierData>(myInstance, "CreateReport", new object[] { myReportId, DataSerializer<D>.WriteBIN(data) }, (ret) =>
                 {
-                    OnCreateReport(ret);
+                    if (ret != null)
+                        OnCreateReport(ret);
                     doc = ret;          
-                    myEvent.Set();
+                    try
+                    {
+                        myEvent.Set();
+                    }
+                    catch (ObjectDisposedException)
+                    {
+                    }
                 });
                 // Waits at most 30000 ms; on timeout the task returns null.
                 myEvent.WaitOne(ReportGenerationTimeLimit);
@@ -247,7 +254,7 @@ namespace SyneLin.Common
         {
             var browser = new HtmlViewer();
             browser.NavigateUrl(this.Url);
-            browser.Show();
+            browser.ShowDialog();
             // Reports false when the viewer has no DialogResult set.
             if (callback != null)
                 callback(browser.DialogResult.HasValue ? browser.DialogResult.Value : false);
