@@ -87,8 +87,11 @@ namespace SyneLin.PlugIn.Framework
 				}
 				((IDisposable)myBootstrapper).Dispose();
 				myBootstrapper = null;
-				((IDisposable)myService.Container).Dispose();
-				myService.Container = myBackupContainer;
+				if (myBackupContainer != null)
+				{
+					((IDisposable)myService.Container).Dispose();
+					myService.Container = myBackupContainer;
+				}
 			}
 		}
 		#endregion
@@ -156,10 +159,10 @@ namespace SyneLin.PlugIn.Framework
 				DialogResult = false;
 			// The old container is restored and the caller notified only when ClosePlugins invokes
 			// this continuation.
-			myBootstrapper.ClosePlugins(DialogResult.Value, new Action(() =>
+			myBootstrapper.ClosePlugins(DialogResult.GetValueOrDefault(), new Action(() =>
 				{
 					CloseBootstraper();
-					myCallback?.Invoke(DialogResult.Value);
+					myCallback?.Invoke(DialogResult.GetValueOrDefault());
 				}));
 			MessageDialog.DefaultOwner = Owner;
 		}
@@ -174,8 +177,9 @@ namespace SyneLin.PlugIn.Framework
 				myBootstrapper.Run();
 				myBootstrapper.GoPlugin();
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				MessageBox.Show(this, ex.Message, Title, MessageBoxButton.OK, MessageBoxImage.Error);
 			}
 			// Cim387 - otevreni u sebe
 			CommonUIHelper.BringWindowToTop(this);
