@@ -288,7 +288,7 @@ namespace SyneLin.WsBase
                     // Splits at the first ':' only, e.g. "-output:C:\out" gives ("-output",
                     // "C:\out"). An argument with no ':' gets an empty value.
                     string[] elements = a.Split(new[] { ':' }, 2, StringSplitOptions.RemoveEmptyEntries);
-                    return new ProgramArgument(elements[0].Trim(), elements.Length > 1 ? elements[1].Trim() : string.Empty);
+                    return new ProgramArgument(elements.Length > 0 ? elements[0].Trim() : string.Empty, elements.Length > 1 ? elements[1].Trim() : string.Empty);
                 }));
 
             return arguments.AsReadOnly();
@@ -321,6 +321,14 @@ namespace SyneLin.WsBase
             Thread t = new Thread(() => { });
             // A new thread's CurrentCulture is the process default, not this thread's, so both
             // cultures take the default date format.
+            if (Thread.CurrentThread.CurrentUICulture.IsReadOnly)
+                {
+                Thread.CurrentThread.CurrentUICulture = (System.Globalization.CultureInfo)Thread.CurrentThread.CurrentUICulture.Clone();
+                }
+            if (Thread.CurrentThread.CurrentCulture.IsReadOnly)
+                {
+                Thread.CurrentThread.CurrentCulture = (System.Globalization.CultureInfo)Thread.CurrentThread.CurrentCulture.Clone();
+                }
             Thread.CurrentThread.CurrentUICulture.DateTimeFormat = t.CurrentCulture.DateTimeFormat;
             Thread.CurrentThread.CurrentCulture.DateTimeFormat = t.CurrentCulture.DateTimeFormat;
             }
