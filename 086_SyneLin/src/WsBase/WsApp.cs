@@ -743,7 +743,10 @@ namespace SyneLin.WsBase
 #pragma warning disable SYSLIB0014 // Type or member is obsolete
             SharedAppSettings.Default.Save();
 #pragma warning restore SYSLIB0014 // Type or member is obsolete
-            SaveSettings();
+            if (Settings != null)
+            {
+                SaveSettings();
+            }
 
             // Skipped when no new logo was chosen or when it equals the current one.
             if (string.IsNullOrEmpty(vm.NewCustLogo) == false && vm.NewCustLogo.Equals(vm.CustLogo) == false)
@@ -759,12 +762,14 @@ namespace SyneLin.WsBase
                         }
 
                         // The file is moved, not copied, so the chosen source file no longer
-                        // exists afterwards. Any IO error is swallowed, possibly after the old
-                        // logo has already been deleted.
+                        // exists afterwards. Any IO error is logged and shown, possibly after the
+                        // old logo has already been deleted.
                         System.IO.File.Move(vm.NewCustLogo, fileLogo);
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
+                        ideaLogger.LogWarning("Saving of the customer logo failed", ex);
+                        MessageBox.Show(ex.Message);
                     }
                 }
             }
