@@ -146,6 +146,7 @@ namespace SyneLin.WsBase
         (Content as MainPage2).SaveLayoutDocking();
 
       ideaLogger.LogTrace("OnClose end", null);
+      base.OnClosed(e);
     }
 
     private bool closeAllowed = false;
@@ -205,8 +206,8 @@ namespace SyneLin.WsBase
 
       NativeMethods.SHAppBarMessage((int)ABMsg.ABM_GETTASKBARPOS, ref abd);
 
-      // Any nonzero state counts as auto-hide.
-      bool autohide = System.Convert.ToBoolean(NativeMethods.SHAppBarMessage((int)ABMsg.ABM_GETSTATE, ref abd));
+      // Only the ABS_AUTOHIDE bit (0x1) of the state counts as auto-hide.
+      bool autohide = (System.Convert.ToInt64(NativeMethods.SHAppBarMessage((int)ABMsg.ABM_GETSTATE, ref abd)) & 0x1) != 0;
 
       if (!autohide)
       {
