@@ -21,6 +21,7 @@ namespace SyneLin.WsBase
     {
         private static readonly IIdeaLogger ideaLogger = PrideZa.Diagnostics.IdeaDiagnostics.GetLogger("common.wsbase.updatebutton");
         private readonly VersionIndicatorService versionIndicatorService;
+        private readonly ServiceProvider serviceProvider;
         private bool isNewVersionAvailable;
 
         public bool IsNewVersionAvailable
@@ -64,7 +65,7 @@ namespace SyneLin.WsBase
             services.AddTransient<PrideZa.Common.Tools.IWindowsCredentialManager, WindowsCredentialManager>();
             services.AddTransient<SyneLin.Controls.NewsControl>();
             
-            ServiceProvider serviceProvider = services.BuildServiceProvider();
+            serviceProvider = services.BuildServiceProvider();
 
             // Resolved from this instance's own provider, so every button builds its own
             // HttpClient pipeline.
@@ -95,6 +96,10 @@ namespace SyneLin.WsBase
             catch (Exception exc) 
             {
                 ideaLogger.LogError("Getting new version information from version API service failed",exc);
+            }
+            finally
+            {
+                serviceProvider.Dispose();
             }
         }
 
