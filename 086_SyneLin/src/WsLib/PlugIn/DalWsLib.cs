@@ -62,6 +62,7 @@ namespace SyneLin.WsLib.PlugIn
       if (myLibID == Guid.Empty && callback != null)
       {
         callback.Invoke(false);
+        return;
       }
 
       myService.Invoke<T>(myInstance, "CloseLibItem", new object[] { new GuidParam() { Value = myLibID } }, () =>
@@ -78,7 +79,7 @@ namespace SyneLin.WsLib.PlugIn
 
     public void Validate(bool initial, LibItemData data, Action<ValidateResult> callback)
     {
-      if (myLibID == Guid.Empty && callback != null) callback.Invoke(null);
+      if (myLibID == Guid.Empty && callback != null) { callback.Invoke(null); return; }
 
       myService.Invoke<T, ValidateResult>(myInstance, "Validate", new object[] { new GuidParam() { Value = myLibID }, new BoolParam() { Value = initial }, data }, ret =>
       {
@@ -101,7 +102,7 @@ namespace SyneLin.WsLib.PlugIn
 
     public void GetScene2D(Action<Scene2D> callback)
     {
-      if (myLibID == Guid.Empty && callback != null) callback.Invoke(null);
+      if (myLibID == Guid.Empty && callback != null) { callback.Invoke(null); return; }
 
       // The scene is taken from the resolved interface directly, not through an Invoke on
       // myInstance, using the cached data.
@@ -115,7 +116,7 @@ namespace SyneLin.WsLib.PlugIn
 
     public void GetHelpPicture(Action<BitmapImage> callback)
     {
-      if (myLibID == Guid.Empty && callback != null) callback.Invoke(null);
+      if (myLibID == Guid.Empty && callback != null) { callback.Invoke(null); return; }
 
       myService.ResolveInterface<T>(i =>
       {
@@ -141,7 +142,7 @@ namespace SyneLin.WsLib.PlugIn
 
     public void CreateInfoReport<S>(S setup, Action<Uri> callback) where S : class
     {
-      if (myLibID == Guid.Empty && callback != null) callback.Invoke(null);
+      if (myLibID == Guid.Empty && callback != null) { callback.Invoke(null); return; }
 
       // nameof makes the operation name follow this method's name, so renaming the method changes
       // the remote call. The setup goes over as binary from DataSerializer.
