@@ -558,8 +558,8 @@ namespace RobotToIdeaOpenModelBase
                     IRobotBar beam = (IRobotBar)RobotProject.Structure.Bars.Get(id);
                     var mb = AddBar(RobotProject, openStructModel, openMessages, beam, true);
 
-                    // mb is used without a null check here, unlike the connected-beam loop above.
-                    if (!myDictMemberHelp.ContainsKey(mb.Id)) {
+                    // As in the connected-beam loop above, a bar that yields no member is skipped.
+                    if (mb != null && !myDictMemberHelp.ContainsKey(mb.Id)) {
                         MemberHelp mliHelpreader = new MemberHelp()
                         {
                             Name = beam.Name,
