@@ -111,10 +111,10 @@ namespace Singletons
 					// GetBeamName; nameIndex is still advanced by that earlier call.
 					addBeamCmdGuid.DisplayName = string.Format(ResourceStringLookup.GetString(594), GetDefaultBeamName(), MemberConId);
 					// MemberConId is the key in three dictionaries, so it must still be unused
-					// here; Add throws on a duplicate key, as it also does when one beam handle is
-					// registered twice in BeamConIds.
+					// here; Add throws on a duplicate key. A beam handle already claimed through an
+					// earlier shortening list is remapped to its own segment in BeamConIds.
 					consolNode.BeamsData.Add(MemberConId, addBeamCmdGuid);
-					cscConnection.BeamConIds.Add(GetHandleAsLongInt(myBeam), MemberConId);
+					cscConnection.BeamConIds[GetHandleAsLongInt(myBeam)] = MemberConId;
 					cscConnection.ConIdItems.Add(MemberConId, beam);
 
 					if (beamShorteningBeams != null)
