@@ -229,9 +229,8 @@ namespace PrideZa.Controls
                 Binding binding = new Binding();
                 binding.Source = this;
                 binding.Mode = BindingMode.OneWay;
-                // The path resolves against this window, so it reads the window's own value under
-                // the same property identifier rather than the ImageSource string.
-                binding.Path = new System.Windows.PropertyPath(Image.SourceProperty);                
+                // The path resolves against this window, so it reads the ImageSource string.
+                binding.Path = new System.Windows.PropertyPath(nameof(ImageSource));
                 image.SetBinding(Image.SourceProperty, binding);
 
                 // Added to the root grid with no row set, so the image sits in row 0 with the
