@@ -78,8 +78,8 @@ namespace PrideZa.Controls
                 {
                 }
             }
-            // Shows CustLogo, the accepted logo, not the new candidate.
-            SetImage(vm.CustLogo);
+            // Shows NewCustLogo, the new candidate logo.
+            SetImage(vm.NewCustLogo);
         }
 
         private void ResetCustLogoBtn_Click(object sender, RoutedEventArgs e)
@@ -89,8 +89,8 @@ namespace PrideZa.Controls
                 var fpath = IOTools.GetLogoPath();
                 var cust = IOTools.RelativePath(IOTools.RelativePath(Path.GetDirectoryName(fpath), TempFileNameExtension), "customObjects.dat");
                 // Copies the current logo to customObjects.dat beside the ".tmp" path; File.Copy
-                // throws if that file already exists, which ends the reset.
-                File.Copy(Path.GetFullPath(fpath), cust);
+                // overwrites that file if it already exists.
+                File.Copy(Path.GetFullPath(fpath), cust, true);
 
                 var size = new System.Windows.Size(200, 68);
                 CommonUtils.GenerateThumbnail(IOTools.RelativePath(fpath, "default_customer_logo.png"), IOTools.RelativePath(fpath, TempFileNameExtension), size, true);
@@ -102,8 +102,9 @@ namespace PrideZa.Controls
                 if (File.Exists(IOTools.RelativePath(fpath, "default_customer_logo.png")))
                     IOTools.EnsureDeleteFile(IOTools.RelativePath(fpath, "default_customer_logo.png"));
             }
-            catch
+            catch (System.Exception ex)
             {
+                System.Windows.MessageBox.Show(ex.Message);
             }
         }
 
@@ -154,9 +155,8 @@ namespace PrideZa.Controls
             // A null or empty path clears the image instead of trying to convert it.
             if(!string.IsNullOrEmpty(filePath))
             {
-                // The converter returns other ImageSource types too; any that is not a BitmapImage
-                // becomes null here.
-                var image = new ImageSourceConverter().ConvertFromString(filePath) as BitmapImage;
+                // The converter returns an ImageSource, such as a bitmap frame.
+                var image = new ImageSourceConverter().ConvertFromString(filePath) as ImageSource;
 
                 custLogoImg.Source = image;
             }
