@@ -25,6 +25,11 @@ namespace PrideZa.Controls
         public SimpleCarousel()
         {
             InitializeComponent();
+            Unloaded += delegate
+                {
+                    if (dispatcherTimer != null)
+                        dispatcherTimer.Stop();
+                };
         }
 
         public static readonly DependencyProperty SelectedItemProperty
@@ -85,6 +90,9 @@ namespace PrideZa.Controls
         {
             // Stopping and restarting the timer gives a full 5 s interval after every change,
             // including changes made by the buttons.
+            if (dispatcherTimer == null || ItemsSource.Count == 0)
+                return;
+
             dispatcherTimer.Stop();
 
             // The old element is null when currentIndex is outside the collection, and in that
@@ -105,6 +113,9 @@ namespace PrideZa.Controls
         private void Initialize()
         {
             var itemsSource = ItemsSource;
+
+            if (dispatcherTimer != null)
+                dispatcherTimer.Stop();
 
             if (itemsSource != null && itemsSource.Count > 0)
             {
