@@ -175,7 +175,7 @@ namespace PrideZa.ViewModels
 
                 // Failures are shown to the user here and not rethrown, so callers cannot tell
                 // whether the start succeeded.
-                MessageBox.Show(Multilanguage.Resources.messageTitleConnectionFailed, ex.Message, MessageBoxButton.OK, MessageBoxImage.Error);
+                MessageBox.Show(ex.Message, Multilanguage.Resources.messageTitleConnectionFailed, MessageBoxButton.OK, MessageBoxImage.Error);
             }
             finally
             {
@@ -212,17 +212,17 @@ namespace PrideZa.ViewModels
             }
             catch (Exception ex)
             {
-                // Only this one HResult is treated as a cancelled wait. It is logged as info
+                // Only the Win32 error for a cancelled operation is treated as a cancelled wait. It is logged as info
                 // without a message box. Every other failure is logged as an error and shown to
                 // the user.
-                if (ex.HResult == -2147467259)
+                if ((ex as System.ComponentModel.Win32Exception)?.NativeErrorCode == 1223)
                 {
                     ideaLogger.Info(string.Format("Failed to run {0} as admin because wait cancelled", path), ex, null);
                 }
                 else
                 {
                     ideaLogger.Error(string.Format("Failed to run {0} as admin", path), ex, null);
-                    MessageBoxResult res = MessageBox.Show(Multilanguage.Resources.messageTitleConnectionFailed, ex.Message, MessageBoxButton.OK, MessageBoxImage.Error);
+                    MessageBoxResult res = MessageBox.Show(ex.Message, Multilanguage.Resources.messageTitleConnectionFailed, MessageBoxButton.OK, MessageBoxImage.Error);
                 }
 
                 return;
