@@ -307,15 +307,14 @@ namespace SyneLin.BimToConnections.Service
 							if (!(nearestElement.CrossSectionBegin.Components.Items[0].Material is IMatSteel))
 							{
 								isSteel = false;
-								// A non-steel nearest element ends processing of the whole
-								// connection, not just this member. This break leaves the foreach
-								// over design members.
-								break;
+								// A non-steel nearest element ends processing of this member
+								// only. This continue moves on to the next design member.
+								continue;
 							}
 							if (!(nearestElement.CrossSectionEnd.Components.Items[0].Material is IMatSteel))
 							{
 								isSteel = false;
-								break;
+								continue;
 							}
 							ConnectedElementDescriptor nearestDescriptor = new ConnectedElementDescriptor
 							{
