@@ -79,6 +79,7 @@ namespace ConDesignBrowserUI.PropertyGrid
 				ToolTip = tooltip,
 			};
 
+			this.SetPgId(item, pgid);
 			this.AddPGItem(pgid ?? propertyName, item);
 			return item;
 		}
