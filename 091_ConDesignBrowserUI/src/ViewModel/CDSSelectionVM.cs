@@ -30,7 +30,7 @@ namespace ConDesignBrowserUI.ViewModel
 			{
 				ideaLogger.LogDebug($"Setting Private set filter value to {value}.");
 				this.privateSet = value;
-				this.OnPropertyChanged("privateSet");
+				this.OnPropertyChanged("PrivateSet");
 			}
 		}
 		public bool CompanySet
@@ -40,7 +40,7 @@ namespace ConDesignBrowserUI.ViewModel
 			{
 				ideaLogger.LogDebug($"Setting Company set filter value to {value}.");
 				this.companySet = value;
-				this.OnPropertyChanged("companySet");
+				this.OnPropertyChanged("CompanySet");
 			}
 		}
 
