@@ -89,7 +89,7 @@ namespace ConDesignBrowserUI.ViewModel
             {
                 ideaLogger.LogDebug($"Setting Private set filter value to {value}.");
                 this.privateSet = value;
-                this.OnPropertyChanged("privateSet");
+                this.OnPropertyChanged("PrivateSetManager");
                 // Toggling the filter reloads synchronously on the calling thread, including any
                 // picture downloads not yet cached.
                 this.RefreshDialogData();
@@ -106,7 +106,7 @@ namespace ConDesignBrowserUI.ViewModel
             {
                 ideaLogger.LogDebug($"Setting Company set filter value to {value}.");
                 this.companySet = value;
-                this.OnPropertyChanged("companySet");
+                this.OnPropertyChanged("CompanySetManager");
                 this.RefreshDialogData();
             }
         }
@@ -566,7 +566,7 @@ namespace ConDesignBrowserUI.ViewModel
                 System.Windows.Application.Current.Dispatcher.Invoke(() =>
                 {
                     this.IsBusy = false;
-                    this.IsEditing = false;
+                    this.IsEditing = true;
 
                     ideaLogger.LogDebug("Showing saving failure dialog...");
                     MessageDialog.MessageTreadSafe(Resources.SaveFailedTitle, Resources.SaveFailedMessage, MessageDesign.Error);
