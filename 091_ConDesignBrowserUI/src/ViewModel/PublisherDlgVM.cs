@@ -173,27 +173,29 @@ namespace ConDesignBrowserUI.ViewModel
 
 
         /// <summary>
-        /// Runs on a pool thread, so myCDSList is filled and sorted off the UI thread before the
-        /// UI-side update below.
+        /// Reads the repository on a pool thread; myCDSList is filled and sorted in the UI-side
+        /// update below.
         /// </summary>
         private Task ReadDesignSets(IConDesignRepository repository)
         {
             return Task.Run(() =>
             {
+                var loadedSets = new List<ConDesignSet>();
                 foreach (var designSet in repository?.ConDesignSets)
                 {
                     // Read-only sets are never offered for publishing.
                     if (designSet.ReadOnly == false)
-                        myCDSList.Add(designSet);
+                        loadedSets.Add(designSet);
                 }
 
                 // There must be at least one private and one public company design set for the browser to publish.
                 // If there are none, add dummy ones.
-                FindMissingSet();
-                // List notification and the CDS assignment go through ActionTreadSafe rather than
+                // List fill, notification and the CDS assignment go through ActionTreadSafe rather than
                 // running directly on this pool thread.
                 MessageDialog.ActionTreadSafe(() =>
                 {
+                    myCDSList.AddRange(loadedSets);
+                    FindMissingSet();
                     this.RaisePropertyChanged(nameof(this.CDSList));
                     if (this.CDS == null)
                     {
