@@ -55,7 +55,7 @@ namespace SyneLin.Common.PlugIn
 
         public override bool Equals(object obj)
         {
-            return (ModelItemIdentifier)obj == this;
+            return (obj as ModelItemIdentifier) == this;
         }
 
         public override int GetHashCode()
