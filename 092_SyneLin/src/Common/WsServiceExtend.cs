@@ -68,6 +68,7 @@ namespace SyneLin.Common
 			if (info.GetCustomAttributes(typeof(WsServiceMethodAttribute), false).Length == 0)
 				throw new Exception(String.Format("Interface '{0}' metoda '{1}' - nema nastaveny atribut 'WsServiceMethodAttribute'",
 					_interface.FullName, method));
+			TestMethod(_interface, info, retType);
 		}
 		#endregion
 
