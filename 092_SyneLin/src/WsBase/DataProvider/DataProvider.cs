@@ -148,7 +148,7 @@ namespace SyneLin.WsBase.DataProvider
                 CreateProject(ProjectDir, ServiceInitData.ServiceInitData);
             }
 
-            return DataSerializer<D>.WriteBIN(myModel.Data);
+            return myModel == null ? null : DataSerializer<D>.WriteBIN(myModel.Data);
         }
 
         protected virtual void CreateNewProjectData()
