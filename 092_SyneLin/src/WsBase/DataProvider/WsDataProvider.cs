@@ -382,6 +382,8 @@ namespace SyneLin.WsBase.DataProvider
                 ms = new MemoryStream();
             }
 
+            if (ms == null)
+                ms = new MemoryStream();
             ms.Capacity = (int)ms.Length;
             CompletedAsyncResult<byte[]> async = new CompletedAsyncResult<byte[]>(ms.GetBuffer());
             if (callback != null)
