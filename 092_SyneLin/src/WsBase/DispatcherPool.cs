@@ -71,9 +71,14 @@ namespace SyneLin.WsBase
                 // After this wait, Wnd has been assigned by the new thread.
                 this.mre.WaitOne();
 
-                retDispatcher = startParam.Wnd.Dispatcher;
-
                 this.mre.Reset();
+
+                if (startParam.Wnd == null)
+                {
+                    throw new InvalidOperationException("The dispatcher thread failed to create its window.");
+                }
+
+                retDispatcher = startParam.Wnd.Dispatcher;
 
                 return retDispatcher;
             }
@@ -101,19 +106,25 @@ namespace SyneLin.WsBase
 
         private void ThreadStartingPoint(object data)
         {
+            bool signalled = false;
             try
             {
                 StartThreadParam p = data as StartThreadParam;
                 Window1 window1 = new Window1();
-                p.Wnd = window1;
                 window1.Show();
                 window1.Visibility = System.Windows.Visibility.Collapsed;
+                p.Wnd = window1;
                 // Set comes before Dispatcher.Run, because Run blocks until shutdown.
                 mre.Set();
+                signalled = true;
                 System.Windows.Threading.Dispatcher.Run();
             }
             catch
             {
+                if (!signalled)
+                {
+                    mre.Set();
+                }
             }
         }
 
@@ -125,12 +136,16 @@ namespace SyneLin.WsBase
         }
 
         /// <summary>
-        /// Only marks the pool disposed. Running dispatcher threads end through ReleaseDispatcher.
+        /// Marks the pool disposed and closes the wait handle. Running dispatcher threads end through ReleaseDispatcher.
         /// </summary>
         protected virtual void Dispose(bool disposing)
         {
             if (!this.disposed)
             {
+                if (disposing)
+                {
+                    this.mre.Close();
+                }
                 this.disposed = true;
             }
         }
