@@ -126,25 +126,27 @@ namespace SyneLin.WsBase
                         // the caller times out.
                         applicationReadyEvent.Set();
                         ideaLogger.LogTrace("Successfully created.");
+                        Dispatcher.Run();
                     }
                 }
                 catch (Exception ex)
                 {
                     ideaLogger.LogDebug("Initializing thread failed with error", ex);
-                    throw;
                 }
                 ideaLogger.LogDebug("Initializing thread exitting.");
             });
 
             ideaLogger.LogDebug("Starting initializing thread.");
             t.SetApartmentState(ApartmentState.STA);
+            t.IsBackground = true;
             t.Start();
 
             ideaLogger.LogDebug("Waiting for the successful initialization.");
             // Waits at most 30 seconds. On timeout the caller gets an exception, while the thread
             // is not stopped.
             var success = applicationReadyEvent.WaitOne(TimeSpan.FromSeconds(30));
-            applicationReadyEvent.Dispose();
+            if (success)
+                applicationReadyEvent.Dispose();
             if (success)
             {
                 ideaLogger.LogDebug("Successfully initialized.");
