@@ -26,9 +26,9 @@ namespace SyneLin.WsBase
                     encoder.Interlace = PngInterlaceOption.On;
 
                     encoder.Save(memstream);
-                    // GetBuffer returns the stream's internal buffer, whose length can exceed the
+                    // ToArray returns a copy holding exactly the
                     // number of bytes written.
-                    picture = memstream.GetBuffer();
+                    picture = memstream.ToArray();
                 }
                 return picture;
             }
