@@ -15,7 +15,7 @@ namespace SyneLin.WsBase
             CultureInfo culture)
         {
             // Returns an unstarted task, so the caller must Start it. Without a pool, makeHtml
-            // runs on the task's thread with that thread's culture.
+            // runs on the task's thread with the requested culture, restored afterwards.
             return new Task<string>(() =>
                                         {
                                             string ret = null;
@@ -66,7 +66,18 @@ namespace SyneLin.WsBase
                                                 }
                                             }
                                             else
-                                                ret = makeHtml(dir);
+                                            {
+                                                CultureInfo previousCulture = System.Threading.Thread.CurrentThread.CurrentUICulture;
+                                                try
+                                                {
+                                                    System.Threading.Thread.CurrentThread.CurrentUICulture = culture;
+                                                    ret = makeHtml(dir);
+                                                }
+                                                finally
+                                                {
+                                                    System.Threading.Thread.CurrentThread.CurrentUICulture = previousCulture;
+                                                }
+                                            }
                                             return ret;
                                         });
         }
