@@ -32,8 +32,8 @@ namespace App
 
 		/// <summary>
 		/// Starts the interactive wizard on a model produced by the generator created from the
-		/// loaded assembly. The project file name is read from importSetting before the null check
-		/// below, so a null setting throws here despite the default fallback.
+		/// loaded assembly. The project file name is read from importSetting, or from the default
+		/// settings when importSetting is null.
 		/// </summary>
 		internal static void RunWizardImport(
 			Action<IIOMSettings, IDEAProgress> ActionProgress,
@@ -49,7 +49,7 @@ namespace App
 			IStructModelGenerator modelGenerator = (IStructModelGenerator)Assembly.Load(StringTable.c1e8a1deb8085032983d832a564241871(2512)).CreateInstance("SyneLin.BimToConnections.Service.AModelGenerator", true);
 			BIMWizardVM vm = null;
 			string saveTo = null;
-			saveTo = importSetting.StructProjectFileName;
+			saveTo = (importSetting ?? IdeaConImportSettings.DefaultNewFromXmlMasterFeaturesAllMembers()).StructProjectFileName;
 			vm = new BIMWizardVM(null, null, 0, modelGenerator, null);
 			vm.Workbench.NewProjectFileName = saveTo;
 			IdeaConImportSettings setting;
@@ -191,10 +191,9 @@ namespace App
 						IResultClass resultClass = ResultClassUtilities.GetResultClasses(handler.wizardVm.Base.resultStructure.Model, TypeResultsClass.Envelope).DefaultResultClass;
 						if (resultClass != null)
 						{
-							// The flag is read from handler.settings, the raw argument, so this
-							// path needs a non-null importSetting even though importSettings was
-							// defaulted above.
-							resultClass.IsActive = !handler.settings.ImportDesignLoad;
+							// The flag is read from importSettings, which was defaulted above
+							// when no setting was given.
+							resultClass.IsActive = !handler.importSettings.ImportDesignLoad;
 							resultClass.Update();
 						}
 						// When the target exists and overwriting is allowed, it and its companion
@@ -261,11 +260,9 @@ namespace App
 			}
 			finally
 			{
-				// handler.settings is the caller's argument, not the defaulted importSettings, so
-				// a null importSetting fails here even though the try block substituted defaults;
-				// the wizard view model is disposed only when the result will be opened in the
-				// viewer.
-				if (handler.settings.OpenInApplication)
+				// The defaulted importSettings decides here; the wizard view model is disposed
+				// only when the result will be opened in the viewer.
+				if (handler.importSettings != null && handler.importSettings.OpenInApplication)
 				{
 					handler.wizardVm.Dispose();
 				}
@@ -273,7 +270,7 @@ namespace App
 
 			if (!string.IsNullOrEmpty(handler.resultPath))
 			{
-				if (handler.settings.OpenInApplication)
+				if (handler.importSettings.OpenInApplication)
 				{
 					LaunchViewerForFile(handler.resultPath, handler.settings, null);
 				}
@@ -396,8 +393,10 @@ namespace App
 
 					context.inputParam = DocumentFactory.CreateDocument(mprlManager, project, context.openModel, openModelResult, context.importSettings);
 					project.SetActiveDocument(context.inputParam);
-					// importSettings is dereferenced here without a null check, although it was
-					// treated as optional above.
+					// importSettings was treated as optional above, so defaults are used from
+					// here on when none was given.
+					if (context.importSettings == null)
+						context.importSettings = IdeaConImportSettings.DefaultNewFromXmlMasterFeaturesAllMembers();
 					if (context.importSettings.UseWizard)
 					{
 						// In wizard mode the result is written by OnModelWizardCompleted while the
@@ -604,12 +603,15 @@ namespace App
 					}
 				}
 			}
+			else
+			{
+				context.resultPath = null;
+			}
 
 			if (!string.IsNullOrEmpty(context.resultPath))
 			{
-				// importSetting is the raw argument here, so a null setting with a non-empty
-				// result throws.
-				if (importSetting.OpenInApplication)
+				// The defaulted settings decide whether the result is opened.
+				if (context.importSettings.OpenInApplication)
 				{
 					if (ideaProj != null)
 					{
@@ -868,11 +870,11 @@ namespace App
 				{
 					File.Delete(file);
 				}
-				// When writing fails, file becomes null and the viewer is still launched with that
-				// null path.
+				// When writing fails, file becomes null and the viewer is not launched.
 				file = WriteModelFile(document, importSetting, file, null, resultByte, model);
 			}
-			LaunchViewerForFile(file, importSetting, StringTable.c1e8a1deb8085032983d832a564241871(109));
+			if (file != null)
+				LaunchViewerForFile(file, importSetting, StringTable.c1e8a1deb8085032983d832a564241871(109));
 			return file;
 		}
 
@@ -955,22 +957,32 @@ namespace App
 			vm.LoadMembers();
 
 			// With member names given, the first two are paired as a falling and a sloping member
-			// that refer to each other. This requires at least two names, and each name must match
-			// a member, or indexing and dereferencing throw.
+			// that refer to each other. The pairing is skipped unless at least two names are given
+			// and both match a member.
 			if (nameFilter.memberNames != null)
 			{
-				if (nameFilter.memberNames.Any())
+				if (nameFilter.memberNames.Count > 1)
 				{
 					var typeFilter = new MemberTypeFilter();
 					IContainer<IMember1D> members = vm.Base.resultStructure.Model.Elements.GetContainer<IMember1D>();
-					typeFilter.firstMemberType = members.Items.Values.FirstOrDefault(nameFilter.MatchesFirstName).Id;
-					typeFilter.secondMemberType = members.Items.Values.FirstOrDefault(nameFilter.MatchesSecondName).Id;
-					BeamVM beam1 = vm.Members.FirstOrDefault(typeFilter.MatchesFirstType);
-					BeamVM beam2 = vm.Members.FirstOrDefault(typeFilter.MatchesSecondType);
-					beam1.MemberType = BeamVM.MemberTypeE.Falling;
-					beam1.CloseMember = beam2;
-					beam2.MemberType = BeamVM.MemberTypeE.Sloping;
-					beam2.CloseMember = beam1;
+					IMember1D firstMember = members.Items.Values.FirstOrDefault(nameFilter.MatchesFirstName);
+					IMember1D secondMember = members.Items.Values.FirstOrDefault(nameFilter.MatchesSecondName);
+					BeamVM beam1 = null;
+					BeamVM beam2 = null;
+					if (firstMember != null && secondMember != null)
+					{
+						typeFilter.firstMemberType = firstMember.Id;
+						typeFilter.secondMemberType = secondMember.Id;
+						beam1 = vm.Members.FirstOrDefault(typeFilter.MatchesFirstType);
+						beam2 = vm.Members.FirstOrDefault(typeFilter.MatchesSecondType);
+					}
+					if (beam1 != null && beam2 != null)
+					{
+						beam1.MemberType = BeamVM.MemberTypeE.Falling;
+						beam1.CloseMember = beam2;
+						beam2.MemberType = BeamVM.MemberTypeE.Sloping;
+						beam2.CloseMember = beam1;
+					}
 				}
 			}
 
