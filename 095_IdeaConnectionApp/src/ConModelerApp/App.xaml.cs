@@ -352,11 +352,14 @@ namespace ConModelerApp
                             }
 
                             // Relaunches the executable with the same arguments so that the new
-                            // culture is applied from the start. Shutdown here only requests exit;
-                            // the lines below still run, which marks the first-run setup as done
-                            // before the process ends.
+                            // culture is applied from the start. The first-run setup is marked as
+                            // done and saved before the relaunch, and startup stops after the
+                            // shutdown request.
+                            Settings.Default.IsCodeSettingInitialized = true;
+                            Settings.Default.Save();
                             Process.Start(Assembly.GetEntryAssembly().Location, arguments.ToString());
                             Application.Current.Shutdown();
+                            return;
                         }
 
                         Settings.Default.IsCodeSettingInitialized = true;
