@@ -101,13 +101,12 @@ namespace PrideZa.SettingsUI.Views.HierarchicalThree
 
 			IHierarchicalItem platesBasic = new TextInputItem();
 			platesBasic.SetParent(basicRounding);
-			// The factor is the reciprocal of one unit in the current length unit. It is passed
+			// The factor is the reciprocal of one unit in the current thickness unit. It is passed
 			// with the title so an entry can be mapped back from display units. The same pattern
 			// holds for the thickness items below.
-			platesBasic.SetTitle($"{Resources.PlateDimensions} [{lengthUnit.SelectedUnit.Sign}]", (1 / lengthUnit.SelectedUnit.Convert(1d)));
-			// The plate rounding is shown through the thickness converter, although the title uses
-			// the length unit sign. The two signs differ when the chosen length and thickness
-			// units differ.
+			platesBasic.SetTitle($"{Resources.PlateDimensions} [{thicknessUnit.SelectedUnit.Sign}]", (1 / thicknessUnit.SelectedUnit.Convert(1d)));
+			// The plate rounding is shown through the thickness converter, and the title uses
+			// the thickness unit sign to match it.
 			object converted = ((StraightConverter)thc).Convert(pDSettings.PrecisionRoundingPlate, typeof(double), null, null);
 			platesBasic.SetContent(converted, UnitsEnum.NoUnit, "");
 			platesBasic.SetPropertyInfo(typeof(IPDSettings).GetProperty(nameof(IPDSettings.PrecisionRoundingPlate)));
