@@ -34,7 +34,15 @@ namespace PrideZa.AppErrorHandler
             // Setting the field to null makes a second Dispose call do nothing.
             if (wpfWindow != null)
             {
-                wpfWindow.Close();
+                if (disposing)
+                {
+                    wpfWindow.Close();
+                }
+                else
+                {
+                    wpfWindow.Dispatcher.BeginInvoke(new Action(wpfWindow.Close));
+                }
+
                 wpfWindow = null;
             }
         }
