@@ -299,7 +299,7 @@ namespace GALVENO.Services.Steel.ServiceOne.Calculations.CalculationData
                 McrCalculationResult resultZ = CalculateMcr(sect.CutData, css, mltbDiagramCopy, mltbPositionsCopy, mltbPositionsCopy[mltbPositionsCopy.Count - 1], bucklingLTB, option.LoadInfluence, ltbFieldCopy);
 
                 // extended field
-                if (Extension.IsLesser(result.Mcr, resultZ.Mcr))
+                if (Extension.IsLesser(resultZ.Mcr, result.Mcr))
                 {
                     result = resultZ;
                     sect.CutData.mdataLTB = ResultAnalysis.MomentDiagramIdetnification(mltbDiagramCopy, mltbPositionsCopy);
@@ -802,7 +802,7 @@ namespace GALVENO.Services.Steel.ServiceOne.Calculations.CalculationData
 
         /// <summary>
         /// Deflections are read at each span section. BUCK_YY uses component 2 and any other
-        /// direction uses 3. Sections without results are skipped, so the list can be shorter than
+        /// direction uses 1. Sections without results are skipped, so the list can be shorter than
         /// Sections, and it is empty if there is no displacement storage.
         /// </summary>
         private static void GetDeflectionDiagramForSystemLength(CombiDescription combiDescription, GALVENO.Results.IFemResultsProviderNew femResultsProvider, GALVENO.Results.IResultsStoragesDict resultsStoragesDict, GALVENO.Results.IResultsSettings resultsSettings,
@@ -836,7 +836,7 @@ namespace GALVENO.Services.Steel.ServiceOne.Calculations.CalculationData
                             }
                             else
                             {
-                                deflection = Def[3];
+                                deflection = Def[1];
                             }
                             deflectionDiagram.Add(deflection);
                         }
