@@ -433,7 +433,7 @@ namespace GALVENO.Services.Steel.ServiceOne.Calculations.EN
                     newSectionOnMember1D.CutData.YYid = yyInxArr[iSection];
                     newSectionOnMember1D.CutData.mdataYYinx = yyInxMData[iSection];
                     
-                    crossSection = StructuralModelTools.StructuralModelQueryTools.GetCrossSectionOnMemberXPosition(member as IMember1D, newSectionOnMember1D.PositionOnMember, inputData.TapperedMemberCrossSectionCache, ref recalculateCrossSection, solver);
+                    crossSection = StructuralModelTools.StructuralModelQueryTools.GetCrossSectionOnMemberXPosition(member as IMember1D, newSectionOnMember1D.PositionOnMember, inputData.TapperedMemberCrossSectionCache, ref recalculateCrossSection, solver) ?? crossSection;
 
                     if (crossSection != null && yyInxArr[iSection] >= 0)
                     {
@@ -457,7 +457,7 @@ namespace GALVENO.Services.Steel.ServiceOne.Calculations.EN
                                 sectionMinMemberField = newSectionOnMember1D;
                             }
 
-                            if (iSection == memberFieldMaxLeftInx)
+                            if (iSection == memberFieldMaxLeftInx && iSection != memberFieldMinRightInx)
                             {
                                 sectionMinMemberField = newSectionOnMember1D;
 
@@ -506,6 +506,7 @@ namespace GALVENO.Services.Steel.ServiceOne.Calculations.EN
                                 {
                                     // Max section not yet added, so add at least current section here, because it will not get replaced.
                                     cutDatas.Sections.AddLast(newSectionOnMember1D);
+                                    sectionMinMemberField = newSectionOnMember1D;
                                 }
                             }
 
