@@ -107,7 +107,8 @@ namespace EvlaNex
                 quitSTAAD = false;
             }
 
-            var o = Activator.CreateInstance(Type.GetTypeFromProgID("StaadPro.OpenSTAAD"));
+            Type staadType = Type.GetTypeFromProgID("StaadPro.OpenSTAAD");
+            var o = staadType != null ? Activator.CreateInstance(staadType) : null;
 
             if (o != null)
             {
