@@ -68,9 +68,8 @@ namespace GALVENO.Results
         /// <param name="projectLocation">Project location.</param>
         public void DeleteResults(string projectLocation)
         {
-            // A null or empty project location deletes nothing. Directory.GetFiles throws if the
-            // results folder does not exist.
-            if (!string.IsNullOrEmpty(projectLocation))
+            // A null or empty project location, or a missing results folder, deletes nothing.
+            if (!string.IsNullOrEmpty(projectLocation) && Directory.Exists(Path.Combine(projectLocation, RelativeResultLocation)))
             {
                 var fullPath = Path.Combine(projectLocation, RelativeResultLocation);
                 // Only files whose names end in "_k2" are deleted. Other files and subfolders are
