@@ -65,7 +65,7 @@ namespace PrideZa.AppAutomation
             // either way so the next RefreshCurrentItem does not skip.
             if (CheckAppProcess != null)
             {
-                CheckAppAutomation.CloseProject();
+                CheckAppAutomation?.CloseProject();
             }
 
             CorrespondingStateId = Guid.Empty;
