@@ -70,5 +70,49 @@ namespace Tests
 				Directory.Delete(folder, true);
 			}
 		}
+
+		// The forces of the find-form results are found by the item's id among DX1's records (from the
+		// start in header [7], an id and twelve values each, -1 after the last): an item whose id is not
+		// there gets no values, not the data that follows the end mark.
+		[Fact]
+		public void FindFormForcesOfAnItemNotInTheResultsAreEmpty()
+		{
+			string folder = NewFolder();
+			string name = Path.Combine(folder, "Model.dat");
+			try
+			{
+				using (var writer = new BinaryWriter(File.Create(Path.ChangeExtension(name, StringsResult.ext_Type117_NL1))))
+				{
+					writer.Write(1);
+				}
+				WriteDoubles(Path.ChangeExtension(name, StringsResult.ext_Type117_NX1), 0, 1);
+				var dx1 = new List<double>(new double[20]);
+				dx1[7] = 20;
+				dx1.AddRange(new double[] { 3, 0.5, 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11 });
+				dx1.Add(-1);
+				for (int i = 0; i < 20; i++)
+				{
+					dx1.Add(100 + i);
+				}
+				WriteDoubles(Path.ChangeExtension(name, StringsResult.ext_Type117_DX1), dx1.ToArray());
+
+				var files = new RFEMFiles();
+				files.OnOpen((long)TypeCalc.FindForm, name, false);
+				var beam = new ResObjectSelectItem(null) { InxInSolver = 0 };
+				float[] found = null, missing = null;
+				IList<IIdentSection> positions = null;
+				files.ReadNumberOfSection(TypeResults.F, beam);
+				files.ReadAllResults(TypeResults.F, 3, ref found, ref positions);
+				files.ReadAllResults(TypeResults.F, 5, ref missing, ref positions);
+				files.OnClose();
+
+				Assert.Equal(new float[] { 1, 2, 3, 4, 5, 6 }, found);
+				Assert.Equal(new float[6], missing);
+			}
+			finally
+			{
+				Directory.Delete(folder, true);
+			}
+		}
 	}
 }
