@@ -55,6 +55,7 @@ namespace Singletons
                     ManualResetEventSlim completion = StaticHolder044.c949c1f9717b25ab294829b24496140f0(false);
                     // Import result
                     GALVENO.Imports.IImportResult importResult = null;
+                    Exception dispatchError = null;
 
                     // We need to execute this on the UI thread
                     try
@@ -65,6 +66,8 @@ namespace Singletons
                         Holder059.c4b4a9b57e2cf43911d0d352e2916ab93(ServiceHolder065.c4b4a9b57e2cf43911d0d352e2916ab93(LogLineHeader.c949c1f9717b25ab294829b24496140f0()),
                           DispatcherPriority.Normal, (ThreadStart)delegate
                           {
+                              try
+                              {
                               importResult = Holder051.c4b4a9b57e2cf43911d0d352e2916ab93(
                                 generator, // IStructModelGenerator
                                 projectName, // the model's name comes before its file, as StructModelCommand passes them
@@ -73,6 +76,11 @@ namespace Singletons
                                 null,
                                 ref inputParam // IServiceInputParam
                               );
+                              }
+                              catch (Exception dispatchEx)
+                              {
+                                  dispatchError = dispatchEx;
+                              }
 
                               // Signal only after importResult has been assigned, so the waiting
                               // side never reads it unset.
@@ -83,6 +91,8 @@ namespace Singletons
                         // finally. Disposing first would leave the delegate signalling a disposed
                         // event.
                         c1ddb558b0b080f139626ebbb9dab57fe.c4b4a9b57e2cf43911d0d352e2916ab93(completion);
+                        if (dispatchError != null)
+                            System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(dispatchError).Throw();
                     }
                     finally
                     {
