@@ -85,9 +85,8 @@ namespace RecentFiles
 			var handler = PropertyChanged;
 			if (handler != null)
 			{
-				// The event arguments are null, so listeners get no property name and must reread
-				// everything.
-				handler(this, null);
+				// An empty property name is passed, so listeners must reread everything.
+				handler(this, new PropertyChangedEventArgs(string.Empty));
 			}
 		}		
 	}
