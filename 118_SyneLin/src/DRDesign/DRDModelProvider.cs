@@ -307,12 +307,11 @@ namespace SyneLin.DRDesign
         // if results computed
         if (solved)
         {
-          // File.Copy throws if a target file already exists, so a second successful run in the
-          // same folder fails here.
-          File.Copy(Path.Combine(workingDir, ResourceStrings.GetText(675)), Path.Combine(workingDir, ResourceStrings.GetText(704)));
-          File.Copy(Path.Combine(workingDir, ResourceStrings.GetText(733)), Path.Combine(workingDir, ResourceStrings.GetText(762)));
-          File.Copy(Path.Combine(workingDir, ResourceStrings.GetText(791)), Path.Combine(workingDir, ResourceStrings.GetText(820)));
-          File.Copy(Path.Combine(workingDir, ResourceStrings.GetText(849)), Path.Combine(workingDir, ResourceStrings.GetText(878)));
+          // These copies overwrite target files left in the working folder by an earlier run.
+          File.Copy(Path.Combine(workingDir, ResourceStrings.GetText(675)), Path.Combine(workingDir, ResourceStrings.GetText(704)), true);
+          File.Copy(Path.Combine(workingDir, ResourceStrings.GetText(733)), Path.Combine(workingDir, ResourceStrings.GetText(762)), true);
+          File.Copy(Path.Combine(workingDir, ResourceStrings.GetText(791)), Path.Combine(workingDir, ResourceStrings.GetText(820)), true);
+          File.Copy(Path.Combine(workingDir, ResourceStrings.GetText(849)), Path.Combine(workingDir, ResourceStrings.GetText(878)), true);
 
           var exporter = new ResultFilesExporter(structAnal, null, null, false, false);
           exporter.Export();
