@@ -134,5 +134,29 @@ namespace Tests
 				Assert.Contains("M16 8.8", body);
 			}
 		}
+
+		// A report whose header file (report name + "Header") holds a header table with no logo
+		// is still converted; the header's missing image does not abort the export.
+		[Fact]
+		public void ReportWithAHeaderWithoutImageIsConvertedToWord()
+		{
+			string folder = NewFolder();
+			string output = Path.Combine(folder, "report.docx");
+			File.WriteAllText(Path.Combine(folder, "reportHeader.xhtml"), "<html xmlns=\"http://www.w3.org/1999/xhtml\"><body>"
+				+ "<table class=\"mainTable\"><thead><tr><td><table><tr><td>Project 7</td></tr></table></td></tr></thead></table></body></html>");
+			IReportDocumentConverter converter = new NativeReportDocumentConverter();
+			converter.ConvertHtmlToWord(new ReportConversionRequest
+			{
+				SourceHtml = "<html xmlns=\"http://www.w3.org/1999/xhtml\"><body><h1>Bolt check</h1></body></html>",
+				OriginalFileAddress = Path.Combine(folder, "report.xhtml"),
+				OutputPath = output,
+			});
+
+			using (ZipArchive docx = ZipFile.OpenRead(output))
+			using (var reader = new StreamReader(docx.GetEntry("word/document.xml").Open()))
+			{
+				Assert.Contains("Bolt check", reader.ReadToEnd());
+			}
+		}
 	}
 }
