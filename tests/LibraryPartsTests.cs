@@ -158,5 +158,17 @@ namespace Tests
 				Assert.Contains("Bolt check", reader.ReadToEnd());
 			}
 		}
+
+		// Before the Word export, the page's void tags are closed so that it reads as XML; a link
+		// that directly follows a meta is closed too.
+		[Fact]
+		public void ExportClosesEachVoidTagOfThePage()
+		{
+			var callback = new PrideZa.WebBrowser.Html.CallbackObjectForJs(null);
+			string xml = callback.FixEndTag("<head><meta charset=\"utf-8\"><link rel=\"stylesheet\"><meta name=\"report\"></head>",
+				new List<string> { "<meta", "<link", "<img" });
+
+			Assert.Equal(3, System.Xml.Linq.XElement.Parse(xml).Elements().Count());
+		}
 	}
 }
