@@ -144,9 +144,9 @@ namespace PrideZa.OpenModelLink
 						cmdData.Name = $"{Resources.CmdName_Solid} {CurrentBeamId}";
 						cmdData.CommandId = ConnectionCmdTypes.SolidCommandGuid;
 						connectionData.OpCommands.Add(OperationId, cmdData);
-						// Dictionary.Add throws when the same OriginalModelId or idx is already
-						// present.
-						conDescriptor.BeamIdMap.Add(beam.BeamOM.OriginalModelId, idx);
+						// A null or already mapped OriginalModelId keeps the first id.
+						if (beam.BeamOM.OriginalModelId != null && !conDescriptor.BeamIdMap.ContainsKey(beam.BeamOM.OriginalModelId))
+							conDescriptor.BeamIdMap.Add(beam.BeamOM.OriginalModelId, idx);
 						conDescriptor.AllBeamOperationIdMap.Add(idx, beam);
 						ideaLogger.LogDebug("Added " + cmdData.Name);
 
