@@ -20,12 +20,14 @@ namespace GALVENO.UI.StructModel.Libraries.Material.Html
         public MaterialENSteelTableVM(IMatSteel material, CultureInfo requiredCulture)
         {
             this.mat = material;
+            Fy = material.fy;
+            Fu = material.fu;
 
 
 
-            // Only Eurocode steel exposes the fy/fu and thickness-limited values. For any other
-            // IMatSteel, Fy and Fu stay 0 and OtherParameters stays null, while Name, E, Poisson
-            // and UnitMass still read from the material.
+            // Only Eurocode steel exposes the thickness-limited values. For any other IMatSteel,
+            // OtherParameters stays null, while Fy, Fu, Name, E, Poisson and UnitMass still read
+            // from the material.
             if (material is IMatSteelECEN)
             {
                 var mat = material as IMatSteelECEN;
