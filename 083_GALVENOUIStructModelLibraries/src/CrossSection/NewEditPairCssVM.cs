@@ -52,7 +52,7 @@ namespace GALVENO.UI.StructModel.Libraries.CrossSection
 
         private Guid mprlTableIDOfCssPart;
         /// <summary>
-        /// Lists the profile names in the table of the current part. When the table gives no list,
+        /// Lists the profile names in the table of the current part. When the table gives no names,
         /// it falls back to the stored name alone, so the current choice still shows.
         /// </summary>
         public List<string> CssList
@@ -61,7 +61,7 @@ namespace GALVENO.UI.StructModel.Libraries.CrossSection
             {
                 List<string> list = new List<string>();
                 IList<IMprlElementHeader> mprlList = mprl.GetMprlElementsFromTable(mprlTableIDOfCssPart);
-                if (mprlList != null)
+                if (mprlList != null && mprlList.Count > 0)
                 {
                     foreach (IMprlElementHeader re in mprlList)
                     {
