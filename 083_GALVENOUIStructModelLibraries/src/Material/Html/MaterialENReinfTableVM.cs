@@ -25,8 +25,8 @@ namespace GALVENO.UI.StructModel.Libraries.Material.Html
         public MaterialENReinfTableVM(IMatReinforcement material, System.Globalization.CultureInfo requiredCulture)
         {
             this.mat = material;
-            // With a null material, Fyk and Ftk stay 0 and OtherParameters stays null.
-            if (material != null)
+            // With a null or non-EN material, Fyk and Ftk stay 0 and OtherParameters stays null.
+            if (material is IMatReinforcementECEN)
             {
                 var mat = material as IMatReinforcementECEN;
 
