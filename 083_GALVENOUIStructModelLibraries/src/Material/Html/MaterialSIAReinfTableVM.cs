@@ -44,10 +44,9 @@ namespace GALVENO.UI.StructModel.Libraries.Material.Html
         public MaterialSIAReinfTableVM(GALVENO.StructModel.Libraries.Material.IMatReinforcement material, CultureInfo requiredCulture)
         {
             mat = material;
-            if (material != null)
+            if (material is IMatReinforcementSIA)
             {
-                // An as-cast again: a non-SIA reinforcement material gives null and Fsk then
-                // throws.
+                // The type check above ensures this cast does not yield null.
                 IMatReinforcementSIA mtrlReinfSIADn = material as IMatReinforcementSIA;
                 this.Fsk = mtrlReinfSIADn.Fsk;
                 this.Ftk = mtrlReinfSIADn.Ftk;
