@@ -87,6 +87,7 @@ namespace DRDModeler.DRDPlugIn
 				// next read rebuilds it.
 				if (myLibItem.ActualData != myWrValue.LibData)
 				{
+					myLibItem.CloseUC();
 					myLibItem = null;
 					Markup(nameof(LibItem));
 				}
@@ -103,7 +104,7 @@ namespace DRDModeler.DRDPlugIn
 
 		public void LibItemRefresh()
 		{
-			myLibItem = null;
+			CloseLibItem();
 			Markup(nameof(LibItem));
 		}
 
