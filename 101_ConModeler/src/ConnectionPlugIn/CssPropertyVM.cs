@@ -83,12 +83,12 @@ namespace ConModeler.ConnectionPlugIn
 
         public override object ParseUnknownParam(DataRec data, IUnitData unit)
         {
-            // If the stored id is not in the list, the first item is shown instead; First throws
-            // when the model has no cross-sections.
+            // If the stored id is not in the list, the first item is shown instead; with no
+            // cross-sections there is none.
             var ret = myCssList.FirstOrDefault(o => o.Id == myActualItem);
             if (ret == null)
             {
-                ret = myCssList.First();
+                ret = myCssList.FirstOrDefault();
             }
 
             return ret;
@@ -143,7 +143,7 @@ namespace ConModeler.ConnectionPlugIn
                                 if (b)
                                 {
                                     // If the edited id is missing from the list, actualIndex stays
-                                    // -1 and the indexer throws.
+                                    // -1 and nothing is replaced.
                                     int actualIndex = -1;
                                     for (int i = 0; i < myCssList.Count; i++)
                                     {
@@ -153,6 +153,9 @@ namespace ConModeler.ConnectionPlugIn
                                             break;
                                         }
                                     }
+
+                                    if (actualIndex < 0)
+                                        return;
 
                                     Rec actualRec = myCssList[actualIndex];
                                     // Only the name is refreshed; the id stays, so the selection
