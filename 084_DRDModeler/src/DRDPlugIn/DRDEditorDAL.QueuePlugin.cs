@@ -912,10 +912,10 @@ namespace DRDModeler.DRDPlugIn
 		{
 			myService.ResolveInterface<IDRDEditor>(i =>
 			{
-				// The reply is not null-guarded before IsTypeOfProcessEnd is called.
+				// A null reply counts as false, as with the other BoolParam replies.
 				var bRes = i.OnGetInclinedBarAvailableMember();
 				if (callback != null)
-					callback(bRes.IsTypeOfProcessEnd());
+					callback(bRes != null && bRes.IsTypeOfProcessEnd());
 			});
 		}
 		#endregion
