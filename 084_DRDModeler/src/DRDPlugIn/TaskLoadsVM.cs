@@ -1514,13 +1514,13 @@ namespace DRDModeler.DRDPlugIn
             foreach (var impulseVM in LoadImpulses.DataList)
             {
                 SetImpulseNonconformityIssues(nonconformities, impulseVM);
-                // load impulse issues are consumed separetly
-                IEnumerable<DRModel2DNonConformity> b = nonconformities.NonConformities.Where(o => o.DrdObject is LoadImpulse2D);
-                // Reset on every pass with the same filter, so after the loop it holds all load
-                // impulse issues, or null when there are none. With an empty impulse list it is
-                // not touched at all.
-                this.LoadImpulseNonconformity = b != null && b.Any() ? b : null;
             }
+
+            // load impulse issues are consumed separetly
+            IEnumerable<DRModel2DNonConformity> b = nonconformities.NonConformities.Where(o => o.DrdObject is LoadImpulse2D);
+            // Set once after the loop, even with an empty impulse list, so earlier issues do not
+            // remain; null when there are none.
+            this.LoadImpulseNonconformity = b != null && b.Any() ? b : null;
 
             // Issues are also set on the per-case copies of each impulse and force, because the
             // case tables bind to their own view models and not to the shared list.
