@@ -1448,6 +1448,10 @@ namespace ConModeler.PlugIn {
             get { return myConnectionPlugIn; }
             set {
                 if (value != null) {
+                    if (myConnectionPlugIn != null) {
+                        myConnectionPlugIn.OnChangedActualTask -= myConnectionPlugIn_OnChangedActualTask;
+                        myConnectionPlugIn.OnChangedData -= this.myConnectionPlugIn_OnChangedData;
+                    }
                     myConnectionPlugIn = value;
                     myConnectionPlugIn.OnChangedActualTask += myConnectionPlugIn_OnChangedActualTask;
                     myConnectionPlugIn.OnChangedData += this.myConnectionPlugIn_OnChangedData;
@@ -1456,6 +1460,7 @@ namespace ConModeler.PlugIn {
                 }
                 else {
                     myConnectionPlugIn.OnChangedActualTask -= myConnectionPlugIn_OnChangedActualTask;
+                    myConnectionPlugIn.OnChangedData -= this.myConnectionPlugIn_OnChangedData;
                     myConnectionPlugIn = null;
                     myChangedConnectionData = false;
                     myConnectionDAL = null; // discard inigital state
@@ -1499,7 +1504,7 @@ namespace ConModeler.PlugIn {
             else {
                 if (!bFirstIdleAfterGonnectionPluginSet) {
                     bFirstIdleAfterGonnectionPluginSet = true;
-                    if (myConnection.Data.Count > 0) {
+                    if (myConnection.Data.Count > 0 && this.myConnection.ActualItem != null) {
                         ConnectionPlugInRefresh(this.myConnection.ActualItem.Wrapper, false);
                     }
                 }
@@ -2147,9 +2152,8 @@ namespace ConModeler.PlugIn {
                                 }
                             });
                         }
-
-                        if (calback != null) calback(false);
                     }
+                    else if (calback != null) calback(false);
                 });
         }
 
