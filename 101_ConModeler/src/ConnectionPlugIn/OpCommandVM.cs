@@ -191,10 +191,10 @@ namespace ConModeler.ConnectionPlugIn
                     changed = false;
                     foreach (var item in Wrapper.Data.Data)
                     {
-                        // Indexing by key throws if the two records have equal counts but
-                        // different keys.
-                        DataRec dat = myLibItem.ActualData.Data[item.Key];
-                        if (dat.TypeValue == item.Value.TypeValue && dat.Id == item.Value.Id)
+                        // The lookup also checks that the key exists, as equal counts can
+                        // still hold different keys.
+                        DataRec dat;
+                        if (myLibItem.ActualData.Data.TryGetValue(item.Key, out dat) && dat.TypeValue == item.Value.TypeValue && dat.Id == item.Value.Id)
                             dat.Data = item.Value.Data;
                         else
                         {
@@ -205,7 +205,10 @@ namespace ConModeler.ConnectionPlugIn
                 }
 
                 if (changed)
+                {
+                    myLibItem.Dispose();
                     myLibItem = null; // recreation needed
+                }
                 else
                     myLibItem.RefreshAll();
 
