@@ -233,8 +233,8 @@ namespace ConModeler.ConnectionPlugIn
             bNew = false;
             foreach (var K in Wrapper.Data.Data)
             {
-              DataRec D = myLibItem.ActualData.Data[K.Key];
-              if (D.TypeValue == K.Value.TypeValue && D.Id == K.Value.Id)
+              DataRec D;
+              if (myLibItem.ActualData.Data.TryGetValue(K.Key, out D) && D.TypeValue == K.Value.TypeValue && D.Id == K.Value.Id)
               {
                 D.Data = K.Value.Data;
               }
@@ -247,7 +247,10 @@ namespace ConModeler.ConnectionPlugIn
           }
 
           if (bNew)
+          {
+            myLibItem.Dispose();
             myLibItem = null;
+          }
           else
             myLibItem.RefreshAll();
         }
