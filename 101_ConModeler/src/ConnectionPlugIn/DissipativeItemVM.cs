@@ -140,9 +140,9 @@ namespace ConModeler.ConnectionPlugIn
                     needs_refresh_lib_item = false;
                     foreach (var item in Wrapper.Data.Data)
                     {
-                        // A key missing from the library item data throws here.
-                        var item_to = myLibItem.ActualData.Data[item.Key];
-                        if (item_to.TypeValue == item.Value.TypeValue && item_to.Id == item.Value.Id)
+                        // A key missing from the library item data counts as a mismatch.
+                        DataRec item_to;
+                        if (myLibItem.ActualData.Data.TryGetValue(item.Key, out item_to) && item_to.TypeValue == item.Value.TypeValue && item_to.Id == item.Value.Id)
                         {
                             item_to.Data = item.Value.Data;
                         }
@@ -155,6 +155,7 @@ namespace ConModeler.ConnectionPlugIn
                 }
                 if (needs_refresh_lib_item)
                 {
+                    myLibItem.Dispose();
                     myLibItem = null;
                 }
                 else
