@@ -1662,6 +1662,11 @@ namespace SyneLin.Common
 		{
 			PlugInAdmin.CanClose(delegate(bool bClose)
 			{
+				if (!bClose)
+				{
+					RaiseCanExecuteChangedThreadSafe(isEnabled: true);
+					return;
+				}
 				dataStorage.GetNewProjDescriptionAsync(WsApp.ApplicationCode, string.Empty, delegate(StorageActionResult r)
 				{
 					// A non-zero code aborts and only re-enables the commands.
