@@ -97,7 +97,7 @@ namespace PrideZa.Controls
 
                 var vm = (WsAppPreferencesVM)this.DataContext;
                 vm.NewCustLogo = IOTools.RelativePath(fpath, TempFileNameExtension);
-                SetImage(vm.CustLogo);
+                SetImage(vm.NewCustLogo);
                 // The default logo file is deleted only after its thumbnail has been generated.
                 if (File.Exists(IOTools.RelativePath(fpath, "default_customer_logo.png")))
                     IOTools.EnsureDeleteFile(IOTools.RelativePath(fpath, "default_customer_logo.png"));
