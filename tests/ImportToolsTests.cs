@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Threading.Tasks;
 using GALVENO.Imports;
 using PrideZa.BimApi.ModelIntegration;
 using Xunit;
@@ -25,6 +26,27 @@ namespace Tests
 
                 Assert.Equal(ImportStatus.Failed, result.Status);
                 Assert.Empty(Directory.GetFiles(root, "*.xml"));
+            }
+            finally
+            {
+                Directory.Delete(root, true);
+            }
+        }
+
+        // An importer that ends without ever connecting to the pipe (a bad argument, a missing file)
+        // gives a failed import; the call does not wait for the connection for ever.
+        [Fact]
+        public void ImporterThatExitsWithoutConnectingFails()
+        {
+            string root = Path.Combine(Path.GetTempPath(), "import-tools-" + Guid.NewGuid().ToString("N"));
+            string workDir = Path.Combine(root, "work");
+            Directory.CreateDirectory(workDir);
+            try
+            {
+                var run = Task.Run(() => ImportTools.RunImporter(Path.Combine(root, "model.xml"), workDir, "/bin/true"));
+
+                Assert.True(run.Wait(TimeSpan.FromSeconds(30)));
+                Assert.Equal(ImportStatus.Failed, run.Result.Status);
             }
             finally
             {
