@@ -437,7 +437,7 @@ namespace GALVENO.Services.Steel.ServiceOne.Calculations.SIA
                         sectionOnSteelMember1D.PositionOnMember,
                         inputData.TapperedMemberCrossSectionCache,
                         ref cssIsZero,
-                        crossSectionSolver);
+                        crossSectionSolver) ?? cs;
 
                     if(cs != null)
                     {
@@ -489,7 +489,7 @@ namespace GALVENO.Services.Steel.ServiceOne.Calculations.SIA
                                 // The section just before the end is added only if it does not lie
                                 // before the start section. This stops a check field that fits
                                 // between two sections from adding a section outside the field.
-                                if (i == beforeCutProblemEndIndex)
+                                if (i == beforeCutProblemEndIndex && i != beforeCutProblemBeginIndex)
                                 {
                                     previousSectionOnSteelMember1D = sectionOnSteelMember1D;
                                     if (beforeCutProblemEndIndex >= beforeCutProblemBeginIndex)
@@ -544,6 +544,7 @@ namespace GALVENO.Services.Steel.ServiceOne.Calculations.SIA
                                     if (beforeCutProblemBeginIndex <= beforeCutProblemEndIndex)
                                     {
                                         steelCalculationData.Sections.AddLast(sectionOnSteelMember1D);
+                                        previousSectionOnSteelMember1D = sectionOnSteelMember1D;
                                     }
                                 }
 
