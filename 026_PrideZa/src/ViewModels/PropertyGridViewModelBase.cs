@@ -112,8 +112,6 @@ public abstract class PropertyGridViewModelBase : ViewModelBase
         IEnumerable<ListItemData> items, object? source=null, string? displayMemberPath = null,
         string? selectedValuePath = null, bool readOnly = false, string? pgid = null)
     {
-        // Unlike the other Add helpers, SetPgId is not called, so pgid only sets the dictionary
-        // key and not the item's ItemId.
         PGComboButtons item = new(propertyName, source ?? this, items, null)
         {
             IsEditable = !readOnly,
@@ -123,6 +121,7 @@ public abstract class PropertyGridViewModelBase : ViewModelBase
             SelectedValuePath = selectedValuePath,
             Description = tooltip
         };
+        SetPgId(item, pgid);
         AddPGItem(pgid ?? propertyName, item);
         return item;
     }
