@@ -80,5 +80,15 @@ namespace Tests
 			dal.OpenDG(new ModelItemIdentifier { Id = 2 }, ok => opened = ok);
 			Assert.False(opened);
 		}
+
+		// A design group's identifier compared with an object of another kind (a mixed list's item,
+		// a view's placeholder) is not equal to it; the same group is.
+		[Fact]
+		public void IdentifierIsNotEqualToAnotherKindOfObject()
+		{
+			var dg = new ModelItemIdentifier { Id = 7, ContainerType = "DG" };
+			Assert.False(dg.Equals("DG"));
+			Assert.True(dg.Equals(new ModelItemIdentifier { Id = 7, ContainerType = "DG" }));
+		}
 	}
 }
