@@ -44,7 +44,7 @@ namespace DRDModeler.DRDPlugIn
 			ret.Refresh(b => {
 				// With no stored library data, the library's current record is adopted and
 				// filtered to the material ids.
-				if (myWrValue.LibData == null)
+				if (myWrValue.LibData == null && ret.ActualData != null)
 				{
 					var newitem = ret.ActualData;
 					var param = new IntParam();
@@ -87,6 +87,7 @@ namespace DRDModeler.DRDPlugIn
 				// next read rebuilds it.
 				if (myLibItem.ActualData != myWrValue.LibData)
 				{
+					myLibItem.CloseUC();
 					myLibItem = null;
 					Markup(nameof(LibItem));
 				}
@@ -103,7 +104,7 @@ namespace DRDModeler.DRDPlugIn
 
 		public void LibItemRefresh()
 		{
-			myLibItem = null;
+			CloseLibItem();
 			Markup(nameof(LibItem));
 		}
 
