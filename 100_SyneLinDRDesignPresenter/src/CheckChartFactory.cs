@@ -64,7 +64,7 @@ namespace SyneLin.DRDesignPresenter
                     // Min stage is plotted at x = 1.4.
                     points2.Add(new ChartPoint(item.DisplayResultValue+ serieCountN, item.ResultValue));
                 }
-                builder.AddStepAreaSerie(string.Format(nameof(RelayDesignProdomain.CalcResult_12Title), (points2.Last().Y- serieCountN) * 100), points2.Last().Y, defaultAnnotationSetting);
+                builder.AddStepAreaSerie(string.Format(nameof(RelayDesignProdomain.CalcResult_12Title), points2.Last().Y * 100), points2.Last().Y, defaultAnnotationSetting);
                 builder.AddLineSerie(points2, LineSerieSetting.Init(2, PresenterResources.Chart_Color_BasicLine), string.Empty);
                 serieCountN++;
             }
@@ -82,7 +82,7 @@ namespace SyneLin.DRDesignPresenter
                 {
                     points3.Add(new ChartPoint(item.DisplayResultValue + serieCountN, item.ResultValue));
                 }
-                builder.AddStepAreaSerie(string.Format(nameof(RelayDesignProdomain.CalcResult_13Title), (points3.Last().Y- serieCountN) * 100), points3.Last().Y, defaultAnnotationSetting);
+                builder.AddStepAreaSerie(string.Format(nameof(RelayDesignProdomain.CalcResult_13Title), points3.Last().Y * 100), points3.Last().Y, defaultAnnotationSetting);
                 builder.AddLineSerie(points3, LineSerieSetting.Init(2, PresenterResources.Chart_Color_BasicLine), string.Empty);
             }        
            
