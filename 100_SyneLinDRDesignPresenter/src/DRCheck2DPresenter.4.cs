@@ -257,11 +257,10 @@ namespace SyneLin.DRDesignPresenter
                         if (fe != femElements[0])
                         {
                             // The sign of this unnormalized cross product tells which way the bar
-                            // turns from the previous element. Its size scales with both element
-                            // lengths, so a sharp turn between short elements can stay within ±1
-                            // and get no wedge.
+                            // turns from the previous element. Only the sign is used, because its
+                            // size scales with both element lengths.
                             var m1 = Vector.CrossProduct(xC, xDero);
-                            if (m1 > 1)
+                            if (m1 > 0)
                             {
                                 // The wedge closes the gap on the outside of the bend, between the
                                 // previous band's end corners (p1, p2) and this band's start
@@ -276,7 +275,7 @@ namespace SyneLin.DRDesignPresenter
                                 var region = polyline.ConvertTo2DRegion();
                                 polylinesScene.Add(region);
                             }
-                            else if (m1 < -1)
+                            else if (m1 < 0)
                             {
                                 var polyline = new PolyLine2D();
                                 polyline.StartPoint = p1.ConvertTo2DPointD();
@@ -344,6 +343,7 @@ namespace SyneLin.DRDesignPresenter
                     clipController.Add(member.MemberRegion, PolyType.ptSubject);
                 }
                 clipController.Add(polylinesScene, PolyType.ptClip);
+                var uncovered = new List<IPolygon2D>();
                 foreach (var polygon2D in MergePolygonChain(clipController.ExecuteDifference())) {
                     var rect = polygon2D.ConvertToRect2D();
                     // A piece whose bounding box is under 0.3 on its short side may be a sliver
@@ -375,7 +375,7 @@ namespace SyneLin.DRDesignPresenter
                                         rect = poly2D.ConvertToRect2D();
                                         if (IsGreater(Math.Min(rect.Height, rect.Width), tolerance, 0.00001)) {
                                             poly2D.TakeСlockwiseDirection();
-                                            polylinesScene.Add(poly2D);
+                                            uncovered.Add(poly2D);
                                         }
                                     }
                                     continue;
@@ -386,12 +386,12 @@ namespace SyneLin.DRDesignPresenter
 
                     }
                     polygon2D.TakeСlockwiseDirection();
-                    polylinesScene.Add(polygon2D);
+                    uncovered.Add(polygon2D);
                 }
 
                 clipController.Clear();
 
-                clipController.Add(polylinesScene, PolyType.ptSubject);
+                clipController.Add(uncovered, PolyType.ptSubject);
                 foreach (var polygon2D in clipController.ExecuteUnion()) {
                     IPolygon2D isolinePoly = polygon2D;
                     // With a non-identity matrix the points are moved into the scene's coordinates
@@ -402,6 +402,7 @@ namespace SyneLin.DRDesignPresenter
                     var path = isolinePoly.ConvertToPath2D(true, null);
                     sceneGeom.AddItem(path, outLinePen, fillBrush, null);
                 }
+                clipController.Clear();
             }
             #endregion
         }
