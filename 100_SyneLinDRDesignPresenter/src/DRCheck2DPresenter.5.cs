@@ -186,16 +186,16 @@ namespace SyneLin.DRDesignPresenter
                 }
                 return result;
             }
-            Vector vector = strangePoly[i2 < strangePoly.Count - 2 ? i2 + 1 : 0] - strangePoly[i2];
+            Vector vector = strangePoly[i2 < strangePoly.Count - 1 ? i2 + 1 : 0] - strangePoly[i2];
             Vector rightAngleVectorNorm = j - strangePoly[i2];
             // Ratio of the hit's distance from the edge start to the edge length. A value of 1
             // means the hit lies on the edge's end vertex, so that vertex is used directly.
             var derivation = rightAngleVectorNorm.Length / vector.Length;
             if (GeomUtil.IsAlmostEqualTo(derivation, 1, 1e-10))
             {
-                i2 = i2 < strangePoly.Count - 2 ? i2 + 1 : 0;
+                i2 = i2 < strangePoly.Count - 1 ? i2 + 1 : 0;
             }
-            else if (GeomUtil.IsAlmostEqualTo(derivation, 0, 1e-10))
+            else if (!GeomUtil.IsAlmostEqualTo(derivation, 0, 1e-10))
             {
                 if (i2 == strangePoly.Count - 1)
                 {
