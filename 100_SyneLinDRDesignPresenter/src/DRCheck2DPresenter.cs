@@ -100,7 +100,7 @@ namespace SyneLin.DRDesignPresenter
           {
             partId = idMemberPart[part];
             foreach (ResultElement2D resultElement2D in elements)
-              outOfPlaneDefMemberElementMap.Add(resultElement2D.Element.Id, partId);
+              outOfPlaneDefMemberElementMap[resultElement2D.Element.Id] = partId;
             List<ResultElement2D> collectedResultElements;
             if (!resultElements.TryGetValue(group.Item1, out collectedResultElements))
             {
