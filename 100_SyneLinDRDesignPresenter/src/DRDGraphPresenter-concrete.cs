@@ -134,7 +134,10 @@ namespace SyneLin.DRDesignPresenter
                     textData.Add(poly.ElementAt(poly.Count - 2), new Tuple<string, string>(label, label2));
                     // The end label shows strainLimits.Item2 while the point is placed at Item1.
                     label = string.Format(SR.S_EPS_CU2_FORMAT, strainConverter.ConvertTo(strainLimits.Item2, typeof(string)));
-                    textData.Add(poly.ElementAt(poly.Count - 1), new Tuple<string, string>(label, null));
+                    if (!textData.ContainsKey(poly.ElementAt(poly.Count - 1)))
+                    {
+                        textData.Add(poly.ElementAt(poly.Count - 1), new Tuple<string, string>(label, null));
+                    }
                     if (multipleSlant)
                     {
                         label = string.Format(SR.S_EPS_C2_REDUCED_FORMAT, coeffConverter.ConvertTo(num, typeof(string)), strainConverter.ConvertTo(eps_c2, typeof(string)));
@@ -220,7 +223,10 @@ namespace SyneLin.DRDesignPresenter
                     string label2 = string.Format(SR.S_FCD_FORMAT, stressConverter.ConvertTo(fcd, typeof(string)));
                     textData.Add(poly.ElementAt(poly.Count - 2), new Tuple<string, string>(label, label2));
                     label = string.Format(SR.S_EPS_CU3_FORMAT, strainConverter.ConvertTo(strainLimits.Item2, typeof(string)));
-                    textData.Add(poly.ElementAt(poly.Count - 1), new Tuple<string, string>(label, null));
+                    if (!textData.ContainsKey(poly.ElementAt(poly.Count - 1)))
+                    {
+                        textData.Add(poly.ElementAt(poly.Count - 1), new Tuple<string, string>(label, null));
+                    }
                     if (multipleSlant)
                     {
                         label = string.Format(SR.S_EPS_C3_REDUCED_FORMAT, coeffConverter.ConvertTo(num, typeof(string)), strainConverter.ConvertTo(eps_c3, typeof(string)));
