@@ -152,7 +152,7 @@ namespace SyneLin.DRDesignPresenter
 
             // The builders return null for a zero modulus, strain or strength. They can also
             // return an empty polygon, which yields an empty scene here.
-            if (poly == null)
+            if (poly == null || poly.Count == 0)
             {
                 return new Scene2D();
             }
