@@ -114,7 +114,7 @@ namespace SyneLin.DRDesignPresenter
                     IPrestressingTendonDataParam tendonData = tendonAttributes != null ? tendonAttributes.FirstOrDefault() : null;
                     if (tendonData != null)
                     {
-                        polyLine2D = model.GetTendonProfile(tendonData, true);
+                        polyLine2D = model.GetTendonProfile(tendonData, inclEnds);
                     }
                 }
             }
