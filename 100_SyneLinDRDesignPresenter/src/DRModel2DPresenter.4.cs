@@ -27,9 +27,9 @@ namespace SyneLin.DRDesignPresenter
             Point rightTop,
             double distMainGrid)
         {
-            // Snap the left edge to a whole number, then step left until the first line is at or
-            // left of the edge. With edge 3.4 and step 1 this gives 3.
-            double firstX = Math.Round(leftBottom.X, 0);
+            // Snap the left edge to a multiple of the step, then step left until the first line is
+            // at or left of the edge. With edge 3.4 and step 1 this gives 3.
+            double firstX = Math.Round(leftBottom.X / distMainGrid, 0) * distMainGrid;
             while (ICommon.LT(leftBottom.X, firstX, 1e-10))
             {
                 firstX = firstX - distMainGrid;
@@ -48,7 +48,7 @@ namespace SyneLin.DRDesignPresenter
 
             // Mirror of the left edge: step right until at or past the edge, then pull back one
             // step if the half-step line already covers it.
-            double right = Math.Round(rightTop.X, 0);
+            double right = Math.Round(rightTop.X / distMainGrid, 0) * distMainGrid;
             while (ICommon.GT(rightTop.X, right, 1e-10))
             {
                 right = right + distMainGrid;
@@ -65,7 +65,7 @@ namespace SyneLin.DRDesignPresenter
             }
 
             // Top edge, handled like the right edge.
-            double fisirstY = Math.Round(rightTop.Y, 0);
+            double fisirstY = Math.Round(rightTop.Y / distMainGrid, 0) * distMainGrid;
             while (ICommon.GT(rightTop.Y, fisirstY, 1e-10))
             {
                 fisirstY = fisirstY + distMainGrid;
@@ -82,7 +82,7 @@ namespace SyneLin.DRDesignPresenter
             }
 
             // Bottom edge, handled like the left edge.
-            double bottomY = Math.Round(leftBottom.Y, 0);
+            double bottomY = Math.Round(leftBottom.Y / distMainGrid, 0) * distMainGrid;
             while (ICommon.LT(leftBottom.Y, bottomY, 1e-10))
             {
                 bottomY = bottomY - distMainGrid;
