@@ -86,9 +86,10 @@ namespace SyneLin.DRDesignPresenter
 					        var polyRegion = Region2D.Create(clientRectTuple.Item1);
 					        DrawShape(matr, polyRegion, cad, GetAnchorageColor(setup), colorfillOpaque,
 							        rectParam.LayerName, setup.ShowAxes, null, 0);
-					        // The same null check on MemberPart that guards the first loop is not
+					        // The same null check on MemberPart that guards the first loop is
 					        // made here.
-					        DrawMemberPart(matr, m2d, cad, colorFillAnchorage, rectParam.MemberPart.CmdGroup,
+					        if (rectParam.MemberPart != null)
+					            DrawMemberPart(matr, m2d, cad, colorFillAnchorage, rectParam.MemberPart.CmdGroup,
                                     rectParam.MemberType, false, mirrorNeeded, false, 0);
 				        }
                     }
