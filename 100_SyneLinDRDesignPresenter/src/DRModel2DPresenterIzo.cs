@@ -251,10 +251,9 @@ namespace SyneLin.DRDesignPresenter
             if (model != null && model.Parts != null)
             {
                 // Only walls with a non-empty outer bounding box widen the X range. If no wall
-                // passes the filter, Max and Min on the empty sequence throw, so a model with
-                // Parts but no usable wall is not handled here.
-                maxX = Math.Max(maxX, model.Parts.OfType<Wall2D>().Where(HasBoundingBox).Max(wall => wall.OuterBoundary.BoundingBox().Right));
-                minX = Math.Min(minX, model.Parts.OfType<Wall2D>().Where(HasBoundingBox).Min(wall => wall.OuterBoundary.BoundingBox().Left));
+                // passes the filter, the range of the bar points is kept as it is.
+                maxX = Math.Max(maxX, model.Parts.OfType<Wall2D>().Where(HasBoundingBox).Select(wall => wall.OuterBoundary.BoundingBox().Right).DefaultIfEmpty(maxX).Max());
+                minX = Math.Min(minX, model.Parts.OfType<Wall2D>().Where(HasBoundingBox).Select(wall => wall.OuterBoundary.BoundingBox().Left).DefaultIfEmpty(minX).Min());
             }
             // Each axis runs from the extreme coordinate scaled by 1.2 so the arrow ends past the
             // farthest point; a minimum that is not below zero by more than 0.001 collapses to 0,
@@ -262,8 +261,8 @@ namespace SyneLin.DRDesignPresenter
             // give an axis from -2.4 to 6.
             minX = MathTasks.IsLess(minX, 0.0, 0.001) ? (scale * minX) : 0;
             // When nothing lies on the positive side, the axis end is derived from minX instead.
-            // With minX 0 this gives 0, and with a negative minX it gives a negative end.
-            maxX = MathTasks.IsGreater(maxX, 0.0, 0.001) ? (scale * maxX) : Math.Min(minX / 10.0, 0.5);
+            // The end is then positive and at least 0.5.
+            maxX = MathTasks.IsGreater(maxX, 0.0, 0.001) ? (scale * maxX) : Math.Max(-minX / 10.0, 0.5);
             double maxY = shape3D.PointList.Max((BarPoint3D barPoint) => barPoint.Y);
             double minY = shape3D.PointList.Min((BarPoint3D barPoint) => barPoint.Y);
             if (model != null && model.Parts != null)
@@ -271,11 +270,11 @@ namespace SyneLin.DRDesignPresenter
                 // Walls have no Y extent in their 2D outline, so their thickness stands in for it
                 // on both sides of the axis. Thickness is taken for every wall, including walls
                 // whose boundary was filtered out above.
-                maxY = Math.Max(maxY, model.Parts.OfType<Wall2D>().Max(wall => wall.Thickness));
-                minY = Math.Min(minY, -model.Parts.OfType<Wall2D>().Max(wall => wall.Thickness));
+                maxY = Math.Max(maxY, model.Parts.OfType<Wall2D>().Select(wall => wall.Thickness).DefaultIfEmpty(maxY).Max());
+                minY = Math.Min(minY, -model.Parts.OfType<Wall2D>().Select(wall => wall.Thickness).DefaultIfEmpty(-minY).Max());
             }
             minY = MathTasks.IsLess(minY, 0.0, 0.001) ? (scale * minY) : 0;
-            maxY = MathTasks.IsGreater(maxY, 0.0, 0.001) ? (scale * maxY) : Math.Min(minY / 10.0, 0.5);
+            maxY = MathTasks.IsGreater(maxY, 0.0, 0.001) ? (scale * maxY) : Math.Max(-minY / 10.0, 0.5);
             double maxZ = shape3D.PointList.Max((BarPoint3D barPoint) => barPoint.Z);
             double minZ = shape3D.PointList.Min((BarPoint3D barPoint) => barPoint.Z);
             if (model != null && model.Parts != null)
@@ -283,11 +282,11 @@ namespace SyneLin.DRDesignPresenter
                 // The wall outline's 2D Y is mapped to 3D Z (see GetContourPoints), so the box's
                 // Bottom and Top feed the Z range. Bottom is taken as the larger value and Top as
                 // the smaller.
-                maxZ = Math.Max(maxZ, model.Parts.OfType<Wall2D>().Where(HasBoundingBox).Max(wall => wall.OuterBoundary.BoundingBox().Bottom));
-                minZ = Math.Min(minZ, model.Parts.OfType<Wall2D>().Where(HasBoundingBox).Min(wall => wall.OuterBoundary.BoundingBox().Top));
+                maxZ = Math.Max(maxZ, model.Parts.OfType<Wall2D>().Where(HasBoundingBox).Select(wall => wall.OuterBoundary.BoundingBox().Bottom).DefaultIfEmpty(maxZ).Max());
+                minZ = Math.Min(minZ, model.Parts.OfType<Wall2D>().Where(HasBoundingBox).Select(wall => wall.OuterBoundary.BoundingBox().Top).DefaultIfEmpty(minZ).Min());
             }
             minZ = MathTasks.IsLess(minZ, 0.0, 0.001) ? (scale * minZ) : 0;
-            maxZ = MathTasks.IsGreater(maxZ, 0.0, 0.001) ? (scale * maxZ) : Math.Min(minZ / 10.0, 0.5);
+            maxZ = MathTasks.IsGreater(maxZ, 0.0, 0.001) ? (scale * maxZ) : Math.Max(-minZ / 10.0, 0.5);
             CI.SceneDrw2D.Scene2D.Pen pen = ExtensionMethods.pen_width(ExtensionMethods.GetAxisColor(), -0.0002);
             pen.SetArrow(-0.003, 0.5);
             CI.SceneDrw2D.Scene2D.FontPattern fontPattern = new CI.SceneDrw2D.Scene2D.FontPattern("", ExtensionMethods.GetAxisColor(), CI.SceneDrw2D.Scene2D.FontStyle.Bold, new System.Windows.Media.Color?(ExtensionMethods.GetRed()));
@@ -397,11 +396,11 @@ namespace SyneLin.DRDesignPresenter
 
             foreach (double xValue in xValues)
             {
-                // Every axis value is converted with the same converter and the Force unit before
+                // Every axis value is converted with the same converter and the Length unit before
                 // it becomes label text.
                 string label = (string)l2SI.Convert(xValue, typeof(double), new IL2SIParams
                 {
-                    uom = UOM.Force
+                    uom = UOM.Length
                 }, null);
                 scene3D.Add(label, diameterOffset, new System.Windows.Media.Media3D.Point3D(xValue, 0.0, 0.0), new System.Windows.Media.Media3D.Vector3D?(new System.Windows.Media.Media3D.Vector3D(0.0, 0.0, 1.0)), 0, CI.SceneDrw2D.Scene2D.TextAlign.vCenterLeft, font);
             }
@@ -410,7 +409,7 @@ namespace SyneLin.DRDesignPresenter
             {
                 string label2 = (string)l2SI.Convert(yValue, typeof(double), new IL2SIParams
                 {
-                    uom = UOM.Force
+                    uom = UOM.Length
                 }, null);
                 scene3D.Add(label2, diameterOffset, new System.Windows.Media.Media3D.Point3D(0.0, yValue, 0.0), new System.Windows.Media.Media3D.Vector3D?(new System.Windows.Media.Media3D.Vector3D(0.0, 0.0, 1.0)), 0, CI.SceneDrw2D.Scene2D.TextAlign.vCenterLeft, font);
             }
@@ -420,7 +419,7 @@ namespace SyneLin.DRDesignPresenter
             {
                 string label3 = (string)l2SI.Convert(zValue, typeof(double), new IL2SIParams
                 {
-                    uom = UOM.Force
+                    uom = UOM.Length
                 }, null);
                 // Z labels are oriented along the (1,1,0) direction, while X and Y labels use the
                 // Z direction.
