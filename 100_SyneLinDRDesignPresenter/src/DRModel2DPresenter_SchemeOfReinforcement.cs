@@ -154,7 +154,7 @@ namespace SyneLin.DRDesignPresenter
 							break;
 					}
 					
-                                        text += (Res.GetFormattableString(4897, item.numberOfLayers, item.numberInLayer, pvConv.pvToStringPV(diameter, ((typeof(double))), 202, null), pvConv.pvToStringPV(span, ((typeof(double))), 202, null), pvConv.pvToStringPV(0d, ((typeof(double))), 217, null)));
+                                        text = (Res.GetFormattableString(4897, item.numberOfLayers, item.numberInLayer, pvConv.pvToStringPV(diameter, ((typeof(double))), 202, null), pvConv.pvToStringPV(span, ((typeof(double))), 202, null), pvConv.pvToStringPV(0d, ((typeof(double))), 217, null)));
 				}
 				else
 				{
