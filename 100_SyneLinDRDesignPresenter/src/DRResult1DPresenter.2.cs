@@ -269,7 +269,7 @@ namespace SyneLin.DRDesignPresenter
                         showValues(valuesReincorcement, 0, result, name, converter,
                             double.PositiveInfinity,
                             double.NegativeInfinity, reinforcementScale, matrix, 
-                            disT, TenzorPallete.Tau, null,
+                            disP, TenzorPallete.Tau, null,
                             out sceneLegend, ref minV, ref maxV
                             );
                     }
