@@ -210,10 +210,9 @@ namespace SyneLin.DRDesignPresenter
 
 				public int GetHashCode(BandLevelKey obj)
 				{
-					// Hash combines the band hash and the thickness hash with XOR.
+					// Hash uses only the band hash, since thicknesses match within a tolerance.
 					int bandHash = obj.Iband.GetHashCode();
-					double thickness = obj.Thickness;
-					return bandHash ^ thickness.GetHashCode();
+					return bandHash;
 				}
 			}
 		}
