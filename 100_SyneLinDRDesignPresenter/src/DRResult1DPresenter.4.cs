@@ -150,6 +150,11 @@ namespace SyneLin.DRDesignPresenter
                         }
                         else
                         {
+                            if (!Transform.IsIdentity)
+                            {
+                                p1 = Transform.Transform(p1);
+                                p2 = Transform.Transform(p2);
+                            }
                             lines.Add(new Tuple<Point, Point, float, double>(p1, p2, averageValue, Math.Abs(normN1)));
                         }
                     }
