@@ -70,7 +70,7 @@ namespace SyneLin.DRDesignPresenter
                             //使用Wall的多边形同时设置编号，防止dup
                             if (isWall && nodeLabel)
                             {
-                                if (memberNodes.Contains(nid))
+                                if (memberNodes.Add(nid))
                                 {
                                     scene.AddText(nid.ToString(), -0.0025, vertexDrawPoints[nid],
                                         0, Scene2D.TextAlign.LeftMid, fontStyle);
@@ -160,7 +160,7 @@ namespace SyneLin.DRDesignPresenter
                             //使用Wall的多边形同时设置编号，防止dup
                             if (isWall && nodeLabel)
                             {
-                                if (memberNodes.Contains(nid))
+                                if (memberNodes.Add(nid))
                                 {
                                     foreach (var kv in ss)
                                     {
