@@ -59,7 +59,7 @@ namespace SyneLin.DRDesignPresenter
 
 				IEnumerable<KeyValuePair<Scene2D, IList<MemberPart2D>>> partScenes = memberParts.Where(sceneParts => sceneParts.Value.Contains(part));
 
-				foreach (ResultElement2D resultElement in elementResults)
+				foreach (ResultElement2D resultElement in elementResults ?? Enumerable.Empty<ResultElement2D>())
 				{
 					foreach (KeyValuePair<Scene2D, IList<MemberPart2D>> sceneParts in partScenes)
 					{
