@@ -51,7 +51,7 @@ namespace SyneLin.DRDesignPresenter
 				}
 				var sceneMemberPart2D = mapScene2D.Where(kv => kv.Value.Contains(item));
 				
-				foreach (ResultElement2D resultElement in resultElem2D)
+				foreach (ResultElement2D resultElement in resultElem2D ?? Enumerable.Empty<ResultElement2D>())
 				{
 		
 					foreach (KeyValuePair<Scene2D, IList<MemberPart2D>> scene2D in sceneMemberPart2D)
