@@ -149,6 +149,9 @@ namespace SyneLin.DRDesignPresenter {
 
                 foreach (var part in analysisParts) {
                     var partResults = result.GetStrainResults(part, increment);
+                    if (partResults == null) {
+                        continue;
+                    }
                     if (partResults != null) {
                         int partIndex = memberParts[part];
                         foreach (var element in partResults) {
@@ -519,6 +522,9 @@ namespace SyneLin.DRDesignPresenter {
 
                 foreach (var part in analysisParts) {
                     var partResults = result.GetCoefficientResults(part, increment);
+                    if (partResults == null) {
+                        continue;
+                    }
                     if (partResults != null) {
                         int partIndex = memberParts[part];
                         foreach (var element in partResults) {
@@ -639,6 +645,9 @@ namespace SyneLin.DRDesignPresenter {
                     results.Clear();
                     foreach (var part in analysisParts) {
                         var partStrains = result.GetStrainResults(part, increment);
+                        if (partStrains == null) {
+                            continue;
+                        }
                         if (partStrains != null) {
                             results.AddRange(partStrains);
                         }
@@ -745,6 +754,9 @@ namespace SyneLin.DRDesignPresenter {
 
                 foreach (var part in analysisParts) {
                     var partResults = result.GetEquivalentStrainResults(part, increment);
+                    if (partResults == null) {
+                        continue;
+                    }
                     if (partResults != null) {
                         int partIndex = memberParts[part];
                         foreach (var element in partResults) {
@@ -824,6 +836,9 @@ namespace SyneLin.DRDesignPresenter {
                     results.Clear();
                     foreach (var part in analysisParts) {
                         var partStrains = result.GetStrainResults(part, increment);
+                        if (partStrains == null) {
+                            continue;
+                        }
                         if (partStrains != null) {
                             results.AddRange(partStrains);
                         }
