@@ -151,7 +151,7 @@ namespace SyneLin.DRDesignPresenter
                                 {
                                     quad = 3;
                                 }
-                                elemValue2Use.SetValues(quad, (float) Math.Max(pos, d));
+                                elemValue2Use.SetValues(quad, (float) d);
                                 
                             }
                         }
@@ -165,11 +165,11 @@ namespace SyneLin.DRDesignPresenter
                                 var pos = rs2D.Coords[i].Number;
                                 if (i == 0)
                                 {
-                                    (elemValue2Use as ElementPolyValues).SetValues((float) Math.Max(pos, d));
+                                    (elemValue2Use as ElementPolyValues).SetValues((float) d);
                                 }
                                 else
                                 {
-                                    elemValue2Use.SetValues(i - 1, (float) Math.Max(pos, d));
+                                    elemValue2Use.SetValues(i - 1, (float) d);
                                 }
 
                             }
