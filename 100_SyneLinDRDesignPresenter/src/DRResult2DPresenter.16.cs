@@ -91,8 +91,8 @@ namespace SyneLin.DRDesignPresenter
                             meshElements[scene.Key].Add(element.Element);
                         }
                         double percentSatisfy = 0;
-                        // Each pass overwrites percentSatisfy, so the element carries the
-                        // magnitude from its last node. For example, node values (3, 4, 0) give 5.
+                        var nodeSatisfy = new Dictionary<ResultElement2DNode, double>();
+                        // Each node keeps its own magnitude. For example, node values (3, 4, 0) give 5.
                         foreach (var resultNode in element.Nodes)
                         {
                             if (stopNodeLookup.Contains(resultNode))
@@ -103,6 +103,7 @@ namespace SyneLin.DRDesignPresenter
                                     resultNode.GetValue(NodeResultType.UncrackedConcrete),
                                     resultNode.GetValue(NodeResultType.GroundReduction),
                                     resultNode.GetValue(NodeResultType.SlabReduction)).Magnitude;
+                                nodeSatisfy[resultNode] = percentSatisfy;
                             }
                         }
                         // Stays null when the element is neither a quad nor a polygon, and null is
@@ -118,6 +119,8 @@ namespace SyneLin.DRDesignPresenter
                             for (int index = 0; index < element.Nodes.Count; index++)
                             {
                                 var nodeId = element.Nodes[index].ID;
+                                double nodeValue;
+                                if (!nodeSatisfy.TryGetValue(element.Nodes[index], out nodeValue)) nodeValue = percentSatisfy;
                                 var position = 0;
                                 if (femElement.Node1Id == nodeId)
                                     position = 0;
@@ -128,7 +131,7 @@ namespace SyneLin.DRDesignPresenter
                                 else if (femElement.Node4Id == nodeId)
                                     position = 3;
 
-                                values.AddValue(position, new NodeValue(nodeId, percentSatisfy));
+                                values.AddValue(position, new NodeValue(nodeId, nodeValue));
                             }
                         }
                         else if (element.Element is IFemElement2DPoly)
@@ -139,13 +142,15 @@ namespace SyneLin.DRDesignPresenter
                             for (int index = 0; index < element.Nodes.Count; index++)
                             {
                                 var nodeId = element.Nodes[index].ID;
+                                double nodeValue;
+                                if (!nodeSatisfy.TryGetValue(element.Nodes[index], out nodeValue)) nodeValue = percentSatisfy;
 
                                 if (index == 0)
                                 {
-                                    (values as ElementPolyValues).SetCenterValue(new NodeValue(nodeId, percentSatisfy));
+                                    (values as ElementPolyValues).SetCenterValue(new NodeValue(nodeId, nodeValue));
                                 }
                                 else
-                                    values.AddValue(index - 1, new PolyNodeValue(nodeId, percentSatisfy));
+                                    values.AddValue(index - 1, new PolyNodeValue(nodeId, nodeValue));
                             }
                         }
                         foreach (var elem in faceMeshElementValuesList)
