@@ -113,7 +113,7 @@ namespace SyneLin.DRDesignPresenter
                 }
                 else
                 {
-                    return 0.0;
+                    return 0.1;
                 }
             }
             else
