@@ -155,6 +155,7 @@ namespace SyneLin.DRDesignPresenter
           // converted only once. A second pass would read the stored principal forces as Nx and
           // Ny.
           HashSet<ResultElement2DNode> analysedVertices = new HashSet<ResultElement2DNode>();
+          Dictionary<ResultElement2DNode, MainValues> mainValuesByNode = new Dictionary<ResultElement2DNode, MainValues>();
           foreach (var element in results)
           {
             // Without element-located arrows, each element gets at most one arrow, placed at its
@@ -187,6 +188,7 @@ namespace SyneLin.DRDesignPresenter
               node[1] = valueMainForces.Value2;
 
               analysedVertices.Add(node);
+              mainValuesByNode[node] = valueMainForces;
             }
           }
 
@@ -211,7 +213,7 @@ namespace SyneLin.DRDesignPresenter
                 var node = element.GetResults().FirstOrDefault();
                 if (node != null)
                 {
-                  MainValues valueMainForces = new MainValues(node[0], node[1], node[2]);
+                  MainValues valueMainForces = mainValuesByNode[node];
 
                   var arrow = indexValue == 0 ? valueMainForces.Vector1 : valueMainForces.Vector2;
                   var length = indexValue == 0 ? converter.ValueToUnit(valueMainForces.Value1) : converter.ValueToUnit(valueMainForces.Value2);
