@@ -171,10 +171,9 @@ namespace SyneLin.DRDesignPresenter
 
       foreach (var result2D in tenzorsAll)
       {
-        // These are reset per element and grow as nodes are visited. A node therefore gets the
-        // extreme value of the nodes seen so far in that element. For example, with a tension
-        // limit of 2 and Sigma1 values of 1, 3 and 2.5, the first node gets nothing and the next
-        // two both get 3.
+        // These are reset per node, so each node is judged by its own values. For example, with a
+        // tension limit of 2 and Sigma1 values of 1, 3 and 2.5, the first node gets nothing and the
+        // next two get 3 and 2.5.
         MainValues tenzorMax1 = null;
         MainValues tenzorMax2 = null;
 
@@ -198,6 +197,9 @@ namespace SyneLin.DRDesignPresenter
 
         foreach (var nodeResult in result2D.GetNodeRes())
         {
+          tenzorMax1 = null;
+          tenzorMax2 = null;
+
           var principleValue = new MainValues(nodeResult.GetValue(0), nodeResult.GetValue(1), nodeResult.GetValue(2));
 
           // Tension counts only when Sigma1 is positive and at or above limitTensionValue.
@@ -310,8 +312,12 @@ namespace SyneLin.DRDesignPresenter
               {
                 hasValue = true;
 
-                // The indexer throws if no results2 node matches this node under the comparer.
-                vValue = nodeResults[nodeResult].GetValue(1);
+                // If no results2 node matches this node under the comparer, the value stays 0.
+                ResultElement2DNode nodeResult2;
+                if (nodeResults.TryGetValue(nodeResult, out nodeResult2))
+                {
+                  vValue = nodeResult2.GetValue(1);
+                }
 
                 out_ = Math.Min(out_, vValue);
                 into = Math.Max(into, vValue);
@@ -358,7 +364,11 @@ namespace SyneLin.DRDesignPresenter
               {
                 hasValue = true;
 
-                vValue = nodeResults[nodeResult].GetValue(1);
+                ResultElement2DNode nodeResult2;
+                if (nodeResults.TryGetValue(nodeResult, out nodeResult2))
+                {
+                  vValue = nodeResult2.GetValue(1);
+                }
 
                 out_ = Math.Min(out_, vValue);
                 into = Math.Max(into, vValue);
