@@ -177,9 +177,9 @@ namespace SyneLin.DRDesignPresenter
                         }
 
                         var data = new List<TenzorData>();
-                        // Each point carries a single entry whose magnitude is an absolute value
-                        // and whose direction is the principal vector.
-                        data.Add(new TenzorData(x.MainV1, (double)Math.Abs(x.Compute())));
+                        // Each point carries a single entry whose value is the negated magnitude
+                        // for tension and whose direction is the principal vector.
+                        data.Add(new TenzorData(x.MainV1, -(double)Math.Abs(x.Compute())));
                         dados.Add(new System.Collections.Generic.KeyValuePair<Point, System.Collections.Generic.IList<TenzorData>>(p, data));
                     }
 
@@ -236,7 +236,7 @@ namespace SyneLin.DRDesignPresenter
                         }
 
                         var data = new List<TenzorData>();
-                        data.Add(new TenzorData(y.MainV1, (double)Math.Abs(y.Compute())));
+                        data.Add(new TenzorData(y.MainV1, -(double)Math.Abs(y.Compute())));
                         dados.Add(new System.Collections.Generic.KeyValuePair<Point, System.Collections.Generic.IList<TenzorData>>(p, data));
                     }
 
