@@ -46,8 +46,8 @@ namespace SyneLin.DRDesignPresenter
 					if (first)
 						results.Add(new List<ResultElement2D>());
 					var res = result.GetResult(part, calcCases[i].CalcCaseType);
-					// A missing result skips only this case for this part, which shifts indices
-					// between case lists for later elements.
+					// A missing result skips only this case for this part; elements of the other
+					// case lists are matched to results[0] by element number.
 					if (res == null) continue;
 					results[i].AddRange(res);
 				}
@@ -60,10 +60,9 @@ namespace SyneLin.DRDesignPresenter
 			var maxVal = double.NegativeInfinity;
 			var minVal = double.PositiveInfinity;
 			var maxValue = double.NaN;
-			// results[0] fixes the element order; every case list is indexed by the same i, so all
-			// cases must return their elements in the same order and count, and an empty calcCases
-			// list makes results[0] throw.
-			for (var i = 0; i < results[0].Count; i++)
+			// results[0] fixes the element order; the other case lists are matched to it by element
+			// number, and an empty results list yields no elements.
+			for (var i = 0; results.Count > 0 && i < results[0].Count; i++)
 			{
 				var reselem = results[0][i];
 
@@ -72,7 +71,9 @@ namespace SyneLin.DRDesignPresenter
 
 				for (var j = 0; j < results.Count; j++)
 				{
-					foreach (var node in results[j][i].ElementNodes)
+					var k = j == 0 ? i : results[j].FindIndex(x => x.Element.Number == reselem.Element.Number);
+					if (k < 0) continue;
+					foreach (var node in results[j][k].ElementNodes)
 					{
 						var value = new MainValues(node[0], node[1], node[2]);
 						// A node counts as tension when its largest principal stress exceeds zero
@@ -126,16 +127,19 @@ namespace SyneLin.DRDesignPresenter
 					if (baseVal != null)
 					{
 						value2 = baseVal.MinValue();
-						// Compressive values are negative, so values below the limit (more
-						// compression) are dropped; rounding to four places keeps values at the
-						// limit from being dropped.
-						if (value2.RoundValue(4) < limitPressureValue) continue;
+						// Magnitudes are compared, as the caller passes the limit negated, or
+						// double.MaxValue to hide compression: elements less compressed than the
+						// limit are dropped; rounding to four places keeps values at the limit
+						// from being dropped.
+						if (Math.Abs(value2.RoundValue(4)) < Math.Abs(limitPressureValue)) continue;
 						tenzorDiagr.Add(new KeyValuePair<Point, IList<TenzorData>>(d,
 							new List<TenzorData> {new TenzorData(baseVal.MinValueIndex(), value2.RoundValue(2))}));
 					}
 				}
 
 				tenzSelected.Add(reselem.Element);
+				maxVal = Math.Max(maxVal, value2);
+				minVal = Math.Min(minVal, value2);
 				ElementValuesBase values = null;
 				var feElem = reselem.Element as IFemElement2D;
 				if (feElem != null)
