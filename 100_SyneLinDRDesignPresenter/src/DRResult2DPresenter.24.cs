@@ -69,14 +69,16 @@ namespace SyneLin.DRDesignPresenter
             bool isFirstCase = true;
             foreach (MemberPart2D part in drawParts)
             {
+                var partValues = calcCases.Select(calcCase => result.AllElementStressesOnPart(part, calcCase.Id)).ToList();
+                bool allCasesHaveValues = partValues.All(values => values != null);
                 for (int iCase = 0; iCase < calcCases.Count; ++iCase)
                 {
                     if (isFirstCase)
                     {
                         allElemValues.Add(new List<ResultElement2D>());
                     }
-                    var elemVal = result.AllElementStressesOnPart(part, calcCases[iCase].Id);
-                    if (elemVal != null)
+                    var elemVal = partValues[iCase];
+                    if (allCasesHaveValues)
                     {
                         allElemValues[iCase].AddRange(elemVal);
                     }
@@ -98,8 +100,8 @@ namespace SyneLin.DRDesignPresenter
             System.Windows.Point arrowPoint = default(System.Windows.Point);
 
             // Walks the elements of case 0 and reads the same index in the other cases. This
-            // relies on every case returning the same elements in the same order. A case with
-            // fewer elements (for example one whose stresses came back null) would throw here.
+            // relies on every case returning the same elements in the same order. A part whose
+            // stresses came back null in any case is left out of every case.
             for (int iElem = 0; allElemValues.Count > 0 && iElem < allElemValues[0].Count; ++iElem)
             {
                 ResultElement2D elemValues = allElemValues[0][iElem];
