@@ -84,9 +84,8 @@ namespace SyneLin.DRDesignPresenter
                         // lookup throws.
                         pplyPts.Add(pts[id]);
 
-                        // vertPts starts empty and nothing in this method adds to it, so this test
-                        // decides whether node labels appear.
-                        if (disVertex && nodeLabel && vertPts.Contains(id))
+                        // vertPts records labelled ids, so each node label is drawn only once.
+                        if (disVertex && nodeLabel && vertPts.Add(id))
                         {     // node label..
                             var node2d = scene.CreateText("" + id, -0.0025, pts[id], 0, Scene2D.TextAlign.CenterMiddle, fontvert);
                         }
@@ -119,7 +118,7 @@ namespace SyneLin.DRDesignPresenter
             if (result == null) { return; }
             
             // Start at the opposite infinities so the first value sets both bounds; if no element
-            // is found they stay infinite and are still passed to the drawing and the legend.
+            // is found nothing is drawn.
             var min = double.PositiveInfinity;
             var max = double.NegativeInfinity;
 
@@ -187,6 +186,8 @@ namespace SyneLin.DRDesignPresenter
                     }
                 }
             }
+
+            if (usedElems.Count == 0) { return; }
 
             IDictionary<int, IPoint3D> nodeMap = null, vertMap = null;
             // With a non-identity matrix the points are moved in the XY plane and Z is set to 0;
