@@ -57,17 +57,19 @@ namespace SyneLin.DRDesignPresenter
             var analEls = new List<IAnalysisElemBase>();
             var elVals = new Dictionary<int, ElementValuesBase>();
             StressConverter st = new StressConverter();
-            var minValue = double.NegativeInfinity;
-            var maxValue = double.PositiveInfinity;
+            var minValue = double.PositiveInfinity;
+            var maxValue = double.NegativeInfinity;
             var eqPrev = double.NaN;
             MainValues maxTension = null;
             MainValues maxPressure = null;
             Point anchor = default(Point);
-            // maxTension and maxPressure are never reset between elements, so each element is
-            // judged against the extreme found over all nodes seen so far, not only its own.
+            // maxTension and maxPressure are reset for each element, so each element is
+            // judged against the extreme found over its own nodes only.
             for (var i = 0; i < results.Count; i++)
             {
                 var res = results[i];
+                maxTension = null;
+                maxPressure = null;
                 foreach (var nodeRes in res.Nodes)
                 {
                     var mv = MainValues.Create(nodeRes.GetPrincipal(0),
@@ -96,8 +98,8 @@ namespace SyneLin.DRDesignPresenter
                 else
                     eqPrev = Math.Min(eqPrev, midNds.Item1);
                 var value = 0f;
-                // Tension takes precedence: once any tension is found, compression is no longer
-                // considered for later elements.
+                // Tension takes precedence: when the element has any tension, its compression is
+                // not considered.
                 if (maxTension != null)
                 {
                     value = maxTension.SigmaLargest;
@@ -117,6 +119,8 @@ namespace SyneLin.DRDesignPresenter
                     tenzorList.Add(new KeyValuePair<Point, IList<TenzorData>>(anchor, new List<TenzorData>() { new TenzorData(maxPressure.NormalY, (double) Math.Abs(maxPressure.SigmaSmallest)) }));
                 }
 
+                minValue = Math.Min(minValue, value);
+                maxValue = Math.Max(maxValue, value);
                 analEls.Add(res.Element);
                 ElementValuesBase elval = null;
                 if (res.Element is IFemElement2D el)
@@ -167,9 +171,9 @@ namespace SyneLin.DRDesignPresenter
             Dictionary<int, IPoint3D> dictOrdZ = null;
             Dictionary<int, IPoint3D> roMatrix = null;
 
-            // Positions are transformed by hand only when the matrix has no inverse; an invertible
+            // Positions are transformed by hand only when the matrix has an inverse; a degenerate
             // matrix leaves the model coordinates untouched.
-            if (matrix.HasInverse)
+            if (!matrix.HasInverse)
             {
                 dictOrdZ = result.Model.Points.ToDictionary(x => x.Id, x => x);
                 roMatrix = result.Model.Vertices.ToDictionary(x => x.Id, x => x.Position);
@@ -180,9 +184,9 @@ namespace SyneLin.DRDesignPresenter
                 dictOrdZ = result.Model.Points.ToDictionary(x => x.Id, getPos);
                 roMatrix = ((IEnumerable<IPoint3D>)result.Model.Vertices).ToDictionary(x => x.Id, getPos);
             }
-            // minValue and maxValue start as infinities and are never updated, so the map and
-            // legend are drawn with a range of minus infinity to zero.
-            if (double.IsNaN(minValue))
+            // minValue and maxValue stay infinite only when no element is drawn; the range then
+            // falls back to zero.
+            if (double.IsInfinity(minValue))
                 minValue = 0;
             if (double.IsInfinity(maxValue))
                 maxValue = 0;
