@@ -68,6 +68,8 @@ namespace SyneLin.DRDesignPresenter
             for (var i = 0; i < resultsElement.Count; i++)
             {
                 var resElement = resultsElement[i];
+                maxPressure = null;
+                maxTension = null;
                 #region max tension and pressure
 
                 foreach (var node in resElement.Nodes)
