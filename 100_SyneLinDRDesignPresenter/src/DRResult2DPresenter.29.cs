@@ -138,11 +138,11 @@ namespace SyneLin.DRDesignPresenter
                 }
                 i++;
             }
-            // Threshold is half of the largest first-case value (not its absolute value). Max()
-            // throws if weightedEnvelope is empty, for example when no checked part returned
+            // Threshold is half of the largest first-case value (not its absolute value). It is 0
+            // if weightedEnvelope is empty, for example when no checked part returned
             // result values for the first index. Example: a peak of 8 gives 4, so any node whose
             // first-case value is below 4 is drawn as zero.
-            double maxAbsEnvelope = weightedEnvelope.Values.Max() * 0.5;
+            double maxAbsEnvelope = weightedEnvelope.Values.DefaultIfEmpty(0).Max() * 0.5;
             foreach (MemberPart2D part in CheckedParts)
             {
                 IList<IFemElement2D> presentedElems = null;
