@@ -289,11 +289,11 @@ namespace SyneLin.DRDesignPresenter
       Dictionary<IScene2D, IList<MemberPart2D>> wScene2DdDictionaryMemberPart2D = new Dictionary<IScene2D, IList<MemberPart2D>>();
 
 
-      // The foreach casts every entry to Scene2D, and only walls that are not inclined are kept
-      // for the checks below.
-      foreach (Scene2D wScene2D in inScene2DList)
+      // Entries that are not Scene2D get an empty part list, and only walls that are not inclined
+      // are kept for the checks below.
+      foreach (IScene2D wScene2D in inScene2DList)
       {
-        List<MemberPart2D> wMemberPart2DList = wScene2D.MemberParts.Where(ca => !(ca is Wall2D) || !IsInclinedLine(ca as Wall2D)).ToList();
+        List<MemberPart2D> wMemberPart2DList = wScene2D is Scene2D ? (wScene2D as Scene2D).MemberParts.Where(ca => !(ca is Wall2D) || !IsInclinedLine(ca as Wall2D)).ToList() : new List<MemberPart2D>();
 
         wScene2DdDictionaryMemberPart2D.Add(wScene2D, wMemberPart2DList);
       }
