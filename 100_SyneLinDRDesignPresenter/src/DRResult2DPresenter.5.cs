@@ -95,7 +95,8 @@ namespace SyneLin.DRDesignPresenter
                     presentedElems.Add(elem);
                 Vector resultVector = new Vector(modelGroup.Item2.DirectionX, modelGroup.Item2.DirectionY);
                 // Only the direction matters for drawing, so the vector is scaled to unit length.
-                resultVector.Normalize();
+                if (resultVector.Length > 0)
+                    resultVector.Normalize();
                 resultVectors.Add(scene.Key, resultVector);
             }
             string shapeType;
