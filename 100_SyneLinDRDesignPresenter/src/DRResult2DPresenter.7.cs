@@ -171,6 +171,9 @@ namespace SyneLin.DRDesignPresenter
                     // Nodes shared by several elements must be converted only once. A second pass
                     // would build principal values from values that are already principal.
                     HashSet<ResultElement2DNode> ssnt = new HashSet<ResultElement2DNode>();
+                    // Principal values of each node, built from its raw components before they
+                    // are overwritten.
+                    Dictionary<ResultElement2DNode, MainValues> rawMains = new Dictionary<ResultElement2DNode, MainValues>();
                     foreach (ResultElement2D resultElem in ress) {
                         bool three = true;
                         MainValues mim = null;
@@ -208,6 +211,7 @@ namespace SyneLin.DRDesignPresenter
                                 resNode[0] = mim.Sigma1;
                                 resNode[1] = mim.Sigma2;
                                 ssnt.Add(resNode);
+                                rawMains[resNode] = mim;
                             }
                         }
                     }
@@ -248,7 +252,7 @@ namespace SyneLin.DRDesignPresenter
                                 if (node != null) {
                                     MainValues mim = new MainValues(0, 0, 0);
                                     foreach (ResultElement2DNode resNode in resEl.Nodes) {
-                                        mim = mim + new MainValues(resNode[0], resNode[1], resNode[2]);
+                                        mim = mim + rawMains[resNode];
                                     }
                                     // Plain mean over the nodes. With 4 nodes, each node adds a
                                     // quarter.
@@ -272,8 +276,8 @@ namespace SyneLin.DRDesignPresenter
                             }
                         }
                         // Reset so that the arrow palette takes its range only from the Global or
-                        // CaseGlobal branch. With any other palette type it stays at minus and
-                        // plus infinity.
+                        // CaseGlobal branch. With any other palette type the tensor lengths give it
+                        // below.
                         max = double.NegativeInfinity;
                         min = double.PositiveInfinity;
 
@@ -318,10 +322,13 @@ namespace SyneLin.DRDesignPresenter
                             // 10e-10 is 1e-9. This test keeps the division below away from a zero
                             // maximum.
                             if (poinTenzors.Count > 0 && !maxGlobalMax.EQ(0, 10e-10)) {
-                                // If the palette maximum is NaN, the longest tensor length stands
-                                // in for it.
-                                if (max.IsNaN()) {
+                                // If the palette maximum is NaN or infinite, the longest tensor
+                                // length stands in for it, and the shortest for an unset minimum.
+                                if (max.IsNaN() || double.IsInfinity(max)) {
                                     max = poinTenzors.Max(a => a.Value.First().Length);
+                                }
+                                if (min.IsNaN() || double.IsInfinity(min)) {
+                                    min = poinTenzors.Min(a => a.Value.First().Length);
                                 }
                                 // Scales the length to the share of the shown maximum in the
                                 // overall maximum. With 1.0, a max of 50 and a maxGlobalMax of
@@ -540,8 +547,11 @@ namespace SyneLin.DRDesignPresenter
                         globalMax = Math.Max(globalMax, minMaxResultOneCaseMin.Max(x => x.Max));
                     }
                     if (poinTenzors.Count > 0 && !globalMax.EQ(0, 10e-10)) {
-                        if (max.IsNaN()) {
+                        if (max.IsNaN() || double.IsInfinity(max)) {
                             max = poinTenzors.Max(a => a.Value.First().Length);
+                        }
+                        if (min.IsNaN() || double.IsInfinity(min)) {
+                            min = poinTenzors.Min(a => a.Value.First().Length);
                         }
                         max0 *= (max / globalMax);
                     }
