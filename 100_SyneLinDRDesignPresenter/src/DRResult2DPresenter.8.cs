@@ -63,12 +63,12 @@ namespace SyneLin.DRDesignPresenter
 
                 if (minMax.Any(x => x.MinMaxType == MinMaxType.Min))
                 {
-                    globalMax1 = System.Math.Max(globalMax1, minMax.First(x => x.MinMaxType == MinMaxType.Min).Value);
+                    globalMin1 = System.Math.Min(globalMin1, minMax.First(x => x.MinMaxType == MinMaxType.Min).Value);
                 }
 
                 if (minMax.Any(x => x.MinMaxType == MinMaxType.Max))
                 {
-                    globalMin1 = System.Math.Min(globalMin1, minMax.First(x => x.MinMaxType == MinMaxType.Max).Value);
+                    globalMax1 = System.Math.Max(globalMax1, minMax.First(x => x.MinMaxType == MinMaxType.Max).Value);
                 }
                 
             }
@@ -94,11 +94,11 @@ namespace SyneLin.DRDesignPresenter
 
                 if (minMax.Any(x => x.MinMaxType == MinMaxType.Min))
                 {
-                    globalMax1 = System.Math.Max(globalMax1, minMax.First(x => x.MinMaxType == MinMaxType.Min).Value);
+                    globalMin1 = System.Math.Min(globalMin1, minMax.First(x => x.MinMaxType == MinMaxType.Min).Value);
                 }
                 if (minMax.Any(x => x.MinMaxType == MinMaxType.Max))
                 {
-                    globalMin1 = System.Math.Min(globalMin1, minMax.First(x => x.MinMaxType == MinMaxType.Max).Value);
+                    globalMax1 = System.Math.Max(globalMax1, minMax.First(x => x.MinMaxType == MinMaxType.Max).Value);
                 }                
             }
 
