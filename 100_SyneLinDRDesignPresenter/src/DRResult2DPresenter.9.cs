@@ -45,7 +45,7 @@ namespace SyneLin.DRDesignPresenter
 
                 var result1 = DRResult2DResultOrder.GetOrderDataResult2DResult(result,
                     DRResult2DValueType.GetValueType(TypeValueStrains2D.Eps1),
-                    DRResult2DTypeLocationResult.GetTypeLocation(TypeLocationResult2D.Top),
+                    DRResult2DTypeLocationResult.GetTypeLocation(TypeLocationResult2D.Extreme),
                     parts);
 
 
