@@ -334,9 +334,8 @@ namespace ConModeler.ConnectionPlugIn
       {
          myService.Invoke<IConnectionEditor, IntParam>(null, "BeamByOperationId", new object[] { new IntParam() { Value = beamOperationId } }, (retParams) =>
          {
-            // Unlike the other int queries, there is no null check here, so a null reply throws
-            // instead of mapping to 0.
-            callback?.Invoke(retParams.Value);
+            // Like the other int queries, a null reply maps to 0.
+            callback?.Invoke(retParams != null ? retParams.Value : 0);
          });
       }
 
@@ -377,8 +376,8 @@ namespace ConModeler.ConnectionPlugIn
          // been none.
          myService.Invoke<IConnectionEditor, BoolParam>(null, "SaveData", new object[] { this.myActualData }, (retParams) =>
          {
-            // retParams.Value is read without a null check, so a missing reply throws here.
-            callback?.Invoke(retParams.Value);
+            // A missing reply is reported as false.
+            callback?.Invoke(retParams != null ? retParams.Value : false);
          });
       }
 
