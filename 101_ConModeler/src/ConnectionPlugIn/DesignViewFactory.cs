@@ -86,7 +86,10 @@ namespace ConModeler.ConnectionPlugIn
             var control = new StringEditor();
             control.SetBinding(StringEditor.DisplayValueProperty, displayValueBindingPath);
             control.SetBinding(StringEditor.EditValueProperty, editValueBindingPath);
-            control.SetBinding(FrameworkElement.IsEnabledProperty, new Binding("CanWrite") { Source = canWriteBindingSource });
+            var canWriteBinding = new Binding("CanWrite");
+            if (canWriteBindingSource != null)
+                canWriteBinding.Source = canWriteBindingSource;
+            control.SetBinding(FrameworkElement.IsEnabledProperty, canWriteBinding);
             return control;
         }
         #endregion //Create StringEditor
