@@ -135,7 +135,7 @@ namespace ConModeler.ConnectionPlugIn
                 // When keys count and each item type and id still match, values are copied over
                 // and the existing item is refreshed; otherwise it is dropped and rebuilt on the
                 // next LibItem read.
-                if (myLibItem.ActualData.Data.Count == Wrapper.Data.Data.Count)
+                if (Wrapper.Data != null && myLibItem.ActualData.Data.Count == Wrapper.Data.Data.Count)
                 {
                     needs_refresh_lib_item = false;
                     foreach (var item in Wrapper.Data.Data)
