@@ -67,9 +67,13 @@ namespace ConModeler.ConnectionPlugIn
 					// source contents.
 					control.vm.ListItemsSource = enumerable.Cast<object>();
 				}
+				else if (e.NewValue == null)
+				{
+					// null clears the list; the view model counts its list, so it gets an empty one.
+					control.vm.ListItemsSource = Enumerable.Empty<object>();
+				}
 				else
 				{
-					// null also fails the IEnumerable test, so clearing ListItemsSource throws.
 					throw new System.ArgumentException("Value of 'ListItemsSource' is not IEnumerable.");
 				}
 			}
