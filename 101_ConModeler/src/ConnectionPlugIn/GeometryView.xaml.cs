@@ -25,9 +25,19 @@ namespace ConModeler.ConnectionPlugIn
     void BeamView_DataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
     {
       TaskGeometryVM dataContext = e.NewValue as TaskGeometryVM;
+      if (mySubscribedVM != null)
+      {
+        mySubscribedVM.Owner.OnChangedConnItem -= Owner_OnChangedConnItem;
+        mySubscribedVM = null;
+      }
       if (dataContext != null)
       {
         InitializeInternal(dataContext);
+        if (bLoaded)
+        {
+          mySubscribedVM = dataContext;
+          mySubscribedVM.Owner.OnChangedConnItem += Owner_OnChangedConnItem;
+        }
       }
     }
 
@@ -70,6 +80,8 @@ namespace ConModeler.ConnectionPlugIn
 
     bool bLoaded = false;
 
+    TaskGeometryVM mySubscribedVM = null;
+
     /// <summary>
     /// The bLoaded flag pairs each subscription with one unsubscription, so repeated Loaded or
     /// Unloaded events never attach the handler twice or detach it twice.
@@ -78,7 +90,11 @@ namespace ConModeler.ConnectionPlugIn
     {
       if (bLoaded)
       {
-        myVM.Owner.OnChangedConnItem -= Owner_OnChangedConnItem;
+        if (mySubscribedVM != null)
+        {
+          mySubscribedVM.Owner.OnChangedConnItem -= Owner_OnChangedConnItem;
+          mySubscribedVM = null;
+        }
         bLoaded = false;
       }
     }
@@ -87,7 +103,8 @@ namespace ConModeler.ConnectionPlugIn
     {
       if (!bLoaded)
       {
-        myVM.Owner.OnChangedConnItem += Owner_OnChangedConnItem;
+        mySubscribedVM = myVM;
+        mySubscribedVM.Owner.OnChangedConnItem += Owner_OnChangedConnItem;
         bLoaded = true;
       }
     }
