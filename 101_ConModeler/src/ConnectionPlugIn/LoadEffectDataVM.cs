@@ -20,6 +20,10 @@ namespace ConModeler.ConnectionPlugIn
     {
         private readonly IConnectionEditorVM myEditorVM;
         private readonly LoadBalanceVM loadBalance ;
+        private bool filterHideBearing;
+        private bool filterMemberEq;
+        private bool filterSelfWeight;
+        private int filterOpCommand = -1;
 
         /// <summary>
         /// A textual identifier of the control element used for test automation especially
@@ -197,6 +201,10 @@ namespace ConModeler.ConnectionPlugIn
                 }
             }
 
+            filterHideBearing = hideBearingMember;
+            filterMemberEq = memberEqAnalysis;
+            filterSelfWeight = includeSelfWeight;
+            filterOpCommand = filterForOpCommand;
             var ids = Wrapper.InternalForcesIds;
             IEnumerable<int> internalForcesIds = ids ?? Enumerable.Empty<int>();
             List<int> internalForcesIdsFiltered = new List<int>();
@@ -279,12 +287,11 @@ namespace ConModeler.ConnectionPlugIn
                 InternalForces.Data.OnChanged += Data_OnChanged;
                 // This filter decides which force wrappers added later join the list: those of
                 // this load case, minus bearing members when they are hidden. The
-                // hideBearingMember value is captured from the first Initialize call only.
+                // settings are read from the latest Initialize call.
                 InternalForces.AddingFilter = (c, id) =>
                 {
                     InternalForcesDataWr forces = c[id] as InternalForcesDataWr;
-                    bool only = true;
-                    if (hideBearingMember && IsBearingMember(forces.BeamId)) only = false;
+                    bool only = PassesAddingFilter(forces);
                     // The non-short-circuit & evaluates both sides; on booleans the result equals
                     // &&.
                     return forces.LoadEffectId == Id & only;
@@ -303,14 +310,26 @@ namespace ConModeler.ConnectionPlugIn
                 InternalForcesPercentage.AddingFilter = (c, id) =>
                 {
                     InternalForcesDataWr forces = c[id] as InternalForcesDataWr;
-                    bool only = true;
-                    if (hideBearingMember && IsBearingMember(forces.BeamId)) only = false;
+                    bool only = PassesAddingFilter(forces);
                     return forces.LoadEffectId == Id & only;
                 };
             }
 
             // This must run after InternalForces exists, because CalcLoadBalance reads its list.
             CalcLoadBalance();
+        }
+
+        private bool PassesAddingFilter(InternalForcesDataWr forces)
+        {
+            if (Wrapper.Context.Resolve<IDiWrapperCollection>("cnBeam").Count <= 1) return true;
+            if (filterMemberEq) return IsBearingMember(forces.BeamId);
+            if (!filterHideBearing || !IsBearingMember(forces.BeamId)) return true;
+            if (filterSelfWeight)
+            {
+                BeamWr beamWr = (BeamWr)Wrapper.Context.Resolve<IDiWrapperCollection>("cnBeam")[forces.BeamId];
+                return beamWr.IsContinuous && !forces.CloneValue().IsBegin;
+            }
+            return forces.BeamId == filterOpCommand;
         }
 
         /// <summary>
