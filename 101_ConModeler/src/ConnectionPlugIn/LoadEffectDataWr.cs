@@ -327,7 +327,7 @@ namespace ConModeler.ConnectionPlugIn
 
         /// <summary>
         /// Rebuilds the forces as clones of the source's items and points them at this load effect.
-        /// The percentage clones keep their source's LoadEffectId.
+        /// The percentage clones are pointed at this load effect too.
         /// </summary>
         public override void CopyFull(IDiWrapper from)
         {
@@ -353,6 +353,7 @@ namespace ConModeler.ConnectionPlugIn
                 InternalForcesDataWr newIForPerc = cnlsPerc.CloneAt(key) as InternalForcesDataWr;
                 if (newIForPerc != null)
                 {
+                    newIForPerc.LoadEffectId = this.Id;
                     cnlsPerc.AddItem(newIForPerc);
                 }
             }
