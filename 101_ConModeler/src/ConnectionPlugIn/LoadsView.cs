@@ -36,7 +36,11 @@ namespace ConModeler.ConnectionPlugIn
   
         private void LoadsView_DataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
+            if (bLoaded && myVM != null)
+                myVM.Loads.PropertyChanged -= new PropertyChangedEventHandler(Loads_PropertyChanged);
             myVM = e.NewValue as TaskLoadsVM;
+            if (bLoaded && myVM != null)
+                myVM.Loads.PropertyChanged += new PropertyChangedEventHandler(Loads_PropertyChanged);
         }
 
         private bool bLoaded = false;
