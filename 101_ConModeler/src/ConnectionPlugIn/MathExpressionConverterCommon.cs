@@ -104,9 +104,13 @@ namespace ConModeler.ConnectionPlugIn
             {
                 return ConnOutputType.PreBoltChekResult;
             }            
-            else if (parameter == "anchors" || parameter == "anchorsComp")
+            else if (parameter == "anchors")
             {
                 return ConnOutputType.AnchorChekResult;
+            } 
+            else if (parameter == "anchorsComp")
+            {
+                return ConnOutputType.AnchorChekResult_C;
             } 
             else if (parameter == "welds")
             {
