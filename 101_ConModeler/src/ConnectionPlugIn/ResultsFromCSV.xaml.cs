@@ -96,12 +96,12 @@ namespace ConModeler.ConnectionPlugIn
             int _missingGridRow = 0;
 
             // Rows are added in whole multiples of Beams.Count, so each added block holds one row
-            // per beam. The result is (i-1)*Beams.Count for the smallest i with i*Beams.Count >=
-            // index+counter. Example: 3 beams, index 2, counter 5: 9 >= 7 at i=3, so 6 rows are
-            // added.
+            // per beam. The result is (i-1)*Beams.Count for the smallest i with Loads.Count +
+            // (i-1)*Beams.Count >= index+counter. Example: 3 beams, 4 rows, index 2, counter 5:
+            // 4+3 >= 7 at i=2, so 3 rows are added.
             for (int i = 1; i < counter + (this.DataContext as InternalForcesCSVDataVM).Beams.Count; i++)
             {
-                if (i * (this.DataContext as InternalForcesCSVDataVM).Beams.Count >= index + counter)
+                if ((this.DataContext as InternalForcesCSVDataVM).Loads.Count + (i - 1) * (this.DataContext as InternalForcesCSVDataVM).Beams.Count >= index + counter)
                 {
                     _missingGridRow = (i * (this.DataContext as InternalForcesCSVDataVM).Beams.Count) - (index + counter);
 
@@ -114,7 +114,7 @@ namespace ConModeler.ConnectionPlugIn
             for (int i = 0; i < _missingGridRow; i++)
             {
                 LoadEffectCSVDataVM item = new LoadEffectCSVDataVM();
-                item.IndexRow = (this.DataContext as InternalForcesCSVDataVM).Loads.Count + i; 
+                item.IndexRow = (this.DataContext as InternalForcesCSVDataVM).Loads.Count; 
 
                 (this.DataContext as InternalForcesCSVDataVM).Loads.Add(item);
 
