@@ -55,7 +55,11 @@ namespace ConModeler.ConnectionPlugIn
 
     private static void OnDisplayValueChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
     {
-      (d as StringEditor).text.Text = e.NewValue as string;
+      var editor = d as StringEditor;
+      if (!editor.editing)
+      {
+        editor.text.Text = e.NewValue as string;
+      }
     }
 
     /// <summary>
@@ -76,7 +80,7 @@ namespace ConModeler.ConnectionPlugIn
     {
       // Commit only when the text differs from EditValue, so a plain focus-in/focus-out writes
       // nothing.
-      if (text.Text != EditValue)
+      if (text.Text != (EditValue ?? string.Empty))
       {
         BindingExpression b = GetBindingExpression(EditValueProperty);
         if (b != null)
