@@ -1120,7 +1120,7 @@ namespace ConModeler.ConnectionPlugIn
                                 // An edge or surface index appears in the label only when it is
                                 // positive. A zero index shows just the entity name.
                                 var cpvar1 = cp.Item3 > 0 ? $" edge index: {cp.Item3}" : null;
-                                var cpvar2 = cp.Item4 > 0 ? $" edge index: {cp.Item4}" : null;
+                                var cpvar2 = cp.Item4 > 0 ? $" surface index: {cp.Item4}" : null;
                                 var str1 = cp.Item1.Name + cpvar1;
                                 var str2 = cp.Item2.Name + cpvar2;
                                 result = str1 + " <=> " + str2;
