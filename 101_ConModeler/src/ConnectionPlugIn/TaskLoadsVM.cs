@@ -479,9 +479,11 @@ namespace ConModeler.ConnectionPlugIn
         else
         {
           // With one connection or none in the file, the first one is taken; FirstOrDefault on an
-          // empty dictionary yields a default pair whose Value is null, so the next line needs at
-          // least one connection.
+          // empty dictionary yields a default pair whose Value is null, so an empty file ends the
+          // import.
           newConData = conData.Connections.FirstOrDefault().Value;
+          if (newConData == null)
+            return;
           impConectionId = newConData.Header.ConnectionID;
         }
       }
@@ -711,7 +713,7 @@ namespace ConModeler.ConnectionPlugIn
           // existing names are kept.
           if (!anyLoadEfect)
             loadData.Name = loadCSVData.CombiName;
-          for (int iFDataInd = 0; iFDataInd < loadData.InternalForces.List.Count; iFDataInd++)
+          for (int iFDataInd = 0; iFDataInd < loadData.InternalForces.List.Count && loadDataInd < vm.Loads.Count; iFDataInd++)
           {
             InternalForcesDataVM idf = loadData.InternalForces.List[iFDataInd];
 
