@@ -142,7 +142,7 @@ namespace ConModeler.ConnectionPlugIn.View.AISC
             }
             else if (((RadTabItem)e.AddedItems[0]) == this.myBoltTimberTab)
             {
-                if (this.myVm.Bolts != null)
+                if (this.myVm.BoltsTimber != null)
                 {
                     this.myVm.SelectedTable = CheckSetupData.TypeTable.BoltTimbers;
                     this.myVm.ActualItemTable = this.myVm.BoltsTimber.ActualId;
@@ -244,7 +244,7 @@ namespace ConModeler.ConnectionPlugIn.View.AISC
 
             else if (((RadTabItem)e.AddedItems[0]) == this.myStiffnessAxialTab)
             {
-                if (this.myVm.Stiffnesess != null)
+                if (this.myVm.StiffnesessAxial != null)
                 {
                     this.myVm.ActualItemTable = 0;
                     this.myVm.SelectedTable = CheckSetupData.TypeTable.StiffnesessAxial;   // refresh columns
