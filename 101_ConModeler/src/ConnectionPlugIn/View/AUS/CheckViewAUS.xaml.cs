@@ -186,7 +186,7 @@ namespace ConModeler.ConnectionPlugIn.View.AUS
 				if (myVm.PreBolts != null)
 				{
 					myVm.SelectedTable = CheckSetupData.TypeTable.BoltsPreStress;
-					myVm.ActualItemTable = myVm.BoltsAnchor.ActualId;
+					myVm.ActualItemTable = myVm.PreBolts.ActualId;
 					SetColumnVisibility_Bolts();
 				}
 			}
@@ -537,6 +537,11 @@ namespace ConModeler.ConnectionPlugIn.View.AUS
 		{
 			if (!disposed)
 			{
+				if (disposing && myVm != null)
+				{
+					myVm.PropertyChanged -= myVm_PropertyChanged;
+				}
+				disposed = true;
 			}
 		}
 
