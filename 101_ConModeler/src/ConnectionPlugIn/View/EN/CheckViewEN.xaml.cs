@@ -216,7 +216,7 @@ namespace ConModeler.ConnectionPlugIn.View.EN
         if (myVm.BoltsAnchor != null || myVm.BoltsAnchorCompression != null)
         {
           myVm.SelectedTable = CheckSetupData.TypeTable.BoltsAnchor;
-          myVm.ActualItemTable = myVm.BoltsAnchor.ActualId;
+          myVm.ActualItemTable = myVm.BoltsAnchor != null ? myVm.BoltsAnchor.ActualId : myVm.BoltsAnchorCompression.ActualId;
           SetColumnVisibility_Anchors();
         }
       }
@@ -396,7 +396,7 @@ namespace ConModeler.ConnectionPlugIn.View.EN
     private void AnchorageViewPropertiesCollector(List<string> viewProperties, SyneLin.WsBase.DiViewModelList<BoltCheckResDataVM> boltAnchor)
     {
       // A null or empty list adds nothing, so columns then depend only on the other list.
-      if (boltAnchor.List != null)
+      if (boltAnchor != null && boltAnchor.List != null)
       {
         if (boltAnchor.List.Count > 0)
         {
