@@ -161,7 +161,7 @@ namespace ConModeler.ConnectionPlugIn.View.HK
                 if (myVm.BoltsAnchor != null || myVm.BoltsAnchorCompression != null)
                 {
                     myVm.SelectedTable = CheckSetupData.TypeTable.BoltsAnchor;
-                    myVm.ActualItemTable = myVm.BoltsAnchor.ActualId;
+                    myVm.ActualItemTable = myVm.BoltsAnchor != null ? myVm.BoltsAnchor.ActualId : myVm.BoltsAnchorCompression.ActualId;
                 }
             }
             else if ((RadTabItem)e.AddedItems[0] == myBoltsTab_pretension)
@@ -230,7 +230,7 @@ namespace ConModeler.ConnectionPlugIn.View.HK
                     myVm.ActualItemTable = 0;
                     myVm.SelectedTable = CheckSetupData.TypeTable.StiffnessesAxial;
                     myVm.ActualItemTable = myVm.StiffnesessAxial.ActualId;
-                    myStiffnessGrid.DiViewModelList = myVm.StiffnesessAxial;
+                    myStiffnessGrid.DiViewModelList = myVm.Stiffnesess;
                     myStiffnessGridAxial.DiViewModelList = myVm.StiffnesessAxial;
                 }
             }
