@@ -165,7 +165,7 @@ namespace ConModeler.ConnectionPlugIn.View.IND
                 if (this.myVm.BoltsAnchor != null || this.myVm.BoltsAnchorCompression != null)
                 {
                     this.myVm.SelectedTable = CheckSetupData.TypeTable.BoltAnchor;
-                    this.myVm.ActualItemTable = this.myVm.BoltsAnchor.ActualId;
+                    this.myVm.ActualItemTable = this.myVm.BoltsAnchor != null ? this.myVm.BoltsAnchor.ActualId : this.myVm.BoltsAnchorCompression.ActualId;
                 }
             }
             else if ((RadTabItem)e.AddedItems[0] == this.myBoltTimberTab)
@@ -238,7 +238,7 @@ namespace ConModeler.ConnectionPlugIn.View.IND
                     this.myVm.SelectedTable = CheckSetupData.TypeTable.StiffnessAxial;
                     this.myVm.ActualItemTable = this.myVm.StiffnesessAxial.ActualId;
 
-                    this.myStiffnessGrid.DiViewModelList = this.myVm.StiffnesessAxial;
+                    this.myStiffnessGrid.DiViewModelList = this.myVm.Stiffnesess;
                     this.myStiffnessGridAxial.DiViewModelList = this.myVm.StiffnesessAxial;
                 }
             }
