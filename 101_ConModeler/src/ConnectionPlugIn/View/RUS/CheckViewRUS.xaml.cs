@@ -409,6 +409,11 @@ namespace ConModeler.ConnectionPlugIn.View.RUS
         {
             if (!disposed)
             {
+                if (disposing)
+                {
+                    this.myVm.PropertyChanged -= myVm_PropertyChanged;
+                }
+                disposed = true;
             }
 
         }
