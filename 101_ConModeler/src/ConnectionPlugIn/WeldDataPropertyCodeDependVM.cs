@@ -145,8 +145,12 @@ namespace ConModeler.ConnectionPlugIn
                 {
                     if (LastUsedWeldMaterial == null)
                     {
-                        // The second list entry is the default; this throws if fewer than two
-                        // materials are loaded when the getter runs with no stored material.
+                        // The second list entry is the default; until at least two materials are
+                        // loaded no default is chosen and null is returned.
+                        if (materialLst.Count < 2)
+                        {
+                            return null;
+                        }
                         LastUsedWeldMaterial = materialLst[1];
                     }
 
