@@ -22,13 +22,23 @@ namespace ConModeler.Eyeshot
             // Anchoring on all four sides makes the viewport follow the host's size.
             viewportControl.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
             // The parent does not exist yet during construction, so the resize handler is attached
-            // once the control gets a parent. Each parent change adds another handler.
+            // once the control gets a parent. Each parent change moves the handler to the new parent.
+            System.Windows.Forms.Control currentParent = null;
+            System.EventHandler onParentSizeChanged = (s, e) =>
+            {
+                GALVENO.UI.Common.WinformsHelper.HandleParentSizeChanged(viewportControl);
+            };
             viewportControl.ParentChanged += (a, _) =>
             {
-                viewportControl.Parent.SizeChanged += (s, e) =>
+                if (currentParent != null)
                 {
-                    GALVENO.UI.Common.WinformsHelper.HandleParentSizeChanged(viewportControl);
-                };
+                    currentParent.SizeChanged -= onParentSizeChanged;
+                }
+                currentParent = viewportControl.Parent;
+                if (currentParent != null)
+                {
+                    currentParent.SizeChanged += onParentSizeChanged;
+                }
             };
 
             eyshotHost.Child = viewportControl;
