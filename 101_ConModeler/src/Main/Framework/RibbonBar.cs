@@ -90,16 +90,15 @@ namespace ConModeler.Main.Framework
 
             this.DataContextChanged += (s, e) =>
             {
-                // This removes a new lambda instance, not the one that was added, so the old
-                // controller keeps its handler.
+                // The same handler method is removed from the old controller and added to the new one.
                 if (e.OldValue is MainController mc1)
                 {
-                    mc1.CloseBackstageEvent -= (_, __) => this.CloseBackStage();
+                    mc1.CloseBackstageEvent -= this.OnCloseBackstageEvent;
                 }
 
                 if (e.NewValue is MainController mc2)
                 {
-                    mc2.CloseBackstageEvent += (_, __) => this.CloseBackStage();
+                    mc2.CloseBackstageEvent += this.OnCloseBackstageEvent;
                 }
 
                 (this.DataContext as MainController)?.EventAgregator.GetEvent<CommandActionEvent>().Subscribe(OnAsyncCommandAction);
@@ -323,6 +322,11 @@ namespace ConModeler.Main.Framework
         }
 
         private void OnBackstageButtonClick(object sender, RoutedEventArgs e)
+        {
+            this.CloseBackStage();
+        }
+
+        private void OnCloseBackstageEvent(object sender, EventArgs e)
         {
             this.CloseBackStage();
         }
