@@ -486,8 +486,8 @@ namespace ConModeler
 			if (string.IsNullOrEmpty(sharedReposDir))
 				return;
 
-			// The repository is created on the first call only. Later calls reuse it and just
-			// re-point the data lists below.
+			// The repository is created when none is open (CloseSharedRepositories clears it). Later
+			// calls reuse it and just re-point the data lists below.
 			if (libEntitiesRepo == null)
 			{
 				// create database for entities
@@ -558,6 +558,7 @@ namespace ConModeler
 				// handler added earlier.
 				this.libEntitiesRepo.RepositoryChanged -= new EventHandler(RepositoryChanged);
 				this.libEntitiesRepo.Dispose();
+				this.libEntitiesRepo = null;
 			}
 		}
 
@@ -658,7 +659,10 @@ namespace ConModeler
 					var templateFile = Environment.GetCommandLineArgs().FirstOrDefault(s => s.StartsWith($"-TEMPLATE:", StringComparison.InvariantCultureIgnoreCase));
 
 					if (String.IsNullOrEmpty(templateFile))
+					{
 						OnJsonGenerated("Missing template");
+						break;
+					}
 
 					var templateProvider = myDalModel.Provider as ConDataProviderDAL;
 					var template = templateFile.Substring("-TEMPLATE:".Length, templateFile.Length - "-TEMPLATE:".Length);
@@ -673,10 +677,16 @@ namespace ConModeler
 					var simpleTemplateintTypes = args.FirstOrDefault(s => s.StartsWith($"-MEMBERS:", StringComparison.InvariantCultureIgnoreCase));
 
 					if (String.IsNullOrEmpty(simpleTemplate))
+					{
 						OnJsonGenerated("Missing template");
+						break;
+					}
 
 					if (String.IsNullOrEmpty(simpleTemplateintTypes))
+					{
 						OnJsonGenerated("Missing members selection");
+						break;
+					}
 
 					// The -MEMBERS value is a comma list whose first number is the connection and
 					// the rest are member ids. For example, "-MEMBERS:3,1,2,5" gives connection 3
@@ -709,7 +719,7 @@ namespace ConModeler
 				case ConnectionWizard:
 					string[] commands = Environment.GetCommandLineArgs();
 
-					// Missing wizard arguments are only traced.
+					// A missing wizard argument is traced and ends the command.
 					var projectItemCommandline = commands.FirstOrDefault(s => s.StartsWith($"-projectItem:", StringComparison.InvariantCultureIgnoreCase));
 					var sourceCommandline = commands.FirstOrDefault(s => s.StartsWith($"-source:", StringComparison.InvariantCultureIgnoreCase));
 					var settingsCommandline = commands.FirstOrDefault(s => s.StartsWith($"-settings:", StringComparison.InvariantCultureIgnoreCase));
@@ -717,16 +727,19 @@ namespace ConModeler
 					if (String.IsNullOrEmpty(sourceCommandline))
 					{
 						Trace.TraceError("Missing source");
+						break;
 					}
 
 					if (String.IsNullOrEmpty(projectItemCommandline))
 					{
 						Trace.TraceError("Missing project item parameter");
+						break;
 					}
 
 					if (String.IsNullOrEmpty(settingsCommandline))
 					{
 						Trace.TraceError("Missing settings parameter");
+						break;
 					}
 
 					string projectItem = projectItemCommandline.Substring("-projectItem:".Length, projectItemCommandline.Length - "-projectItem:".Length);
@@ -751,6 +764,7 @@ namespace ConModeler
 					{
 						ideaLogger.LogDebug("Settings opening failed", exc);
 						Trace.TraceError(exc.Message);
+						break;
 					}
 
 
@@ -927,16 +941,19 @@ namespace ConModeler
 
 									// The header file beside the report is preferred. Without it,
 									// both URLs point at the plain report.
-									string htmlCombinedReportHeaderUrl = Path.Combine(Path.GetDirectoryName(taskRes.Result.Url), "CombinedReportHeader.html");
-									if (File.Exists(htmlCombinedReportHeaderUrl))
+									if (taskRes.Status == TaskStatus.RanToCompletion && taskRes.Result != null)
 									{
-										reportEditor.ReportWithHeaderUrl = htmlCombinedReportHeaderUrl;
-										reportEditor.ReportUrl = taskRes.Result.Url;
-									}
-									else
-									{
-										reportEditor.ReportWithHeaderUrl = taskRes.Result.Url;
-										reportEditor.ReportUrl = taskRes.Result.Url;
+										string htmlCombinedReportHeaderUrl = Path.Combine(Path.GetDirectoryName(taskRes.Result.Url), "CombinedReportHeader.html");
+										if (File.Exists(htmlCombinedReportHeaderUrl))
+										{
+											reportEditor.ReportWithHeaderUrl = htmlCombinedReportHeaderUrl;
+											reportEditor.ReportUrl = taskRes.Result.Url;
+										}
+										else
+										{
+											reportEditor.ReportWithHeaderUrl = taskRes.Result.Url;
+											reportEditor.ReportUrl = taskRes.Result.Url;
+										}
 									}
 
 									if (taskRes.IsCompleted && taskRes.Exception == null && taskRes.Result != null)
