@@ -109,6 +109,10 @@ namespace ConModeler.PlugIn.NewConItemWizard
                     // connection.
                     myCanBeSetDesignCode = false;
                 }
+                else if (settings == null)
+                {
+                    settings = WizardSettings.Default(CodeType.eurocode3);
+                }
             }
             else
             {
@@ -623,12 +627,11 @@ namespace ConModeler.PlugIn.NewConItemWizard
                                     // 12.5
                                     string lengthstr = data.ReadString(rec.Id);
                                     StringBuilder sb = new StringBuilder();
-                                    // At most five entries are taken; with the count limit the
-                                    // fifth entry keeps the rest of the string unsplit, so
-                                    // double.Parse fails on it if it still holds separators.
+                                    // Every entry is split out on its own, so no entry keeps
+                                    // separators for double.Parse to fail on.
                                     // Parsing uses the invariant culture, so "12.5" always reads
                                     // as twelve and a half.
-                                    var words = lengthstr.Split(new char[] { ' ', ';' }, 5, StringSplitOptions.RemoveEmptyEntries);
+                                    var words = lengthstr.Split(new char[] { ' ', ';' }, StringSplitOptions.RemoveEmptyEntries);
                                     bool first = true;
                                     foreach (var w in words)
                                     {
