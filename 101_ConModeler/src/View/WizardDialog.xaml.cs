@@ -128,7 +128,7 @@ namespace ConModeler.View
             }
 
            // Only choices from a new project are remembered for the next wizard.
-           if (!myData.IsMatEditable)
+           if (myData.IsMatEditable)
                 SaveSetting(myData);
         }
 
