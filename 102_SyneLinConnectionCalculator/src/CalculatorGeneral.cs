@@ -294,7 +294,7 @@ namespace SyneLin.ConnectionCalculator
                             }
                             else
                             {
-                                double dot = Math.Max(pos, neg);
+                                double dot = side == 1 ? Math.Max(pos, neg) : Math.Min(pos, neg);
 
                                 if (!(side == 1 ? dot > 0 : dot < 0))
                                 {
