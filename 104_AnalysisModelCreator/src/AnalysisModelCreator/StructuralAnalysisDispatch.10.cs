@@ -47,7 +47,7 @@ namespace AnalysisModelCreator
 					materialIso.SetPoissonsRatio( (double) part.MaterialData.Concrete.Poisson );
 					// For this material kind, the shear modulus set above is replaced by
 					// E/(2(1+ν)); e.g. E = 30000 and ν = 0.2 give G = 12500.
-					if ( part.MaterialData is IMatPrestressSteel )
+					if ( part.MaterialData.Concrete is IMatPrestressSteel )
 						materialIso.SetShearModulus( (double) part.MaterialData.Concrete.MeanValueE / ( 2.0 * ( 1.0 + (double) part.MaterialData.Concrete.Poisson ) ) );
 					materialIso.SetId( this.lastMaterialId++ );
 					materialIso.SetName( (string) part.MaterialData.Concrete.Name );
@@ -57,9 +57,9 @@ namespace AnalysisModelCreator
 					materialIso.SetCreepAndTemperature( part.CreepAndTemperature );
 					analysisModel.Material.Add( materialIso );
 					intModel.PartMaterialIds.Add( part, materialIso.GetId() );
-					// Only the first material of each group is registered as the library id; Add
-					// throws if the same key appears twice.
-					if ( isFirst )
+					// Only the first material of each group is registered as the library id; a
+					// library material already registered by an earlier group keeps its id.
+					if ( isFirst && !analysisModel.LibraryMaterialIds.ContainsKey( keyValuePair.Key.Concrete ) )
 						analysisModel.LibraryMaterialIds.Add( keyValuePair.Key.Concrete, materialIso.GetId() );
 					isFirst = false;
 				}
