@@ -142,7 +142,7 @@ namespace AnalysisModelCreator
             if (Singletons.SingletonHolder1252.Invoke(material) == ReinfDiagramType.HorizontalTopBranch)
             {
                 double softModulus = Singletons.SingletonHolder0074.Invoke(material) * 1E-05;
-                double kneeStress = Singletons.SingletonHolder1382.Invoke(material) * softModulus / ((softModulus - Singletons.SingletonHolder0074.Invoke(material)) * designStrength);
+                double kneeStress = (Singletons.SingletonHolder1382.Invoke(material) * softModulus - designStrength) * Singletons.SingletonHolder0074.Invoke(material) / (softModulus - Singletons.SingletonHolder0074.Invoke(material));
                 Singletons.SingletonHolder0984.Invoke(polygon, new Point(-Singletons.SingletonHolder1382.Invoke(material), -designStrength));
                 Singletons.SingletonHolder0984.Invoke(polygon, new Point(-kneeStress / Singletons.SingletonHolder0074.Invoke(material), -kneeStress));
                 Singletons.SingletonHolder0984.Invoke(polygon, new Point(0.0, 0.0));
@@ -172,9 +172,9 @@ namespace AnalysisModelCreator
             double limitStress = (limitStrain - yieldStrain) * hardeningModulus + Singletons.InstanceHolder1212.Invoke(material);
             Singletons.SingletonHolder0984.Invoke(polygon, new Point(-limitStrain - 2E-05, 0.0));
             Singletons.SingletonHolder0984.Invoke(polygon, new Point(-limitStrain - 1E-05, 0.0));
-            // This compressive point keeps a positive stress while the yield point after it is
-            // negative; the sign differs from the tension-side point, which mirrors it.
-            Singletons.SingletonHolder0984.Invoke(polygon, new Point(0.0 - limitStrain, limitStress));
+            // This compressive point has a negative stress, like the yield point after it, and
+            // mirrors the tension-side point.
+            Singletons.SingletonHolder0984.Invoke(polygon, new Point(0.0 - limitStrain, 0.0 - limitStress));
             Singletons.SingletonHolder0984.Invoke(polygon, new Point(-Singletons.InstanceHolder1212.Invoke(material) / Singletons.SingletonHolder0074.Invoke(material), 0.0 - Singletons.InstanceHolder1212.Invoke(material)));
             Singletons.SingletonHolder0984.Invoke(polygon, new Point(0.0, 0.0));
             Singletons.SingletonHolder0984.Invoke(polygon, new Point(Singletons.InstanceHolder1212.Invoke(material) / Singletons.SingletonHolder0074.Invoke(material), Singletons.InstanceHolder1212.Invoke(material)));
