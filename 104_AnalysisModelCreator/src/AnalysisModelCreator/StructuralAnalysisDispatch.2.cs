@@ -177,9 +177,9 @@ namespace AnalysisModelCreator
                 }
                 int idForItem = element1D.Id;
                 analysisModel.ElementsByOriginId.Add(idForItem, list2);
-                // The node list is cleared so the next segment starts empty; when it came from
-                // SegmentNodes this clears the stored list itself.
-                list.Clear();
+                // A new list is taken so the next segment starts empty; the list that came from or
+                // went into SegmentNodes is kept.
+                list = new List<IPoint3D>();
               }
             }
           }
