@@ -100,8 +100,8 @@ namespace AnalysisModelCreator
     {
       // Each statistic is formatted with a leading line break argument and then joined with the
       // comma separator.
-      string node1 = string.Format(SR.MeshStatsNodes, Environment.NewLine, analysisModel.MemberList.Count);
-      string memb1 = string.Format(SR.MeshStatsMembers, Environment.NewLine, analysisModel.NodeList.Count);
+      string node1 = string.Format(SR.MeshStatsNodes, Environment.NewLine, analysisModel.NodeList.Count);
+      string memb1 = string.Format(SR.MeshStatsMembers, Environment.NewLine, analysisModel.MemberList.Count);
       string mesh1 = string.Format(SR.MeshStatsRestraints, Environment.NewLine, analysisModel.MemberFiniteElementsList.Count);
       return string.Concat(node1, SR.commaWithWhiteSpace, memb1, SR.commaWithWhiteSpace, mesh1);
     }
@@ -228,7 +228,7 @@ namespace AnalysisModelCreator
         double begPoint = segmentPositions[tmpi - 1];
         double modif = segmentPositions[tmpi] - begPoint;
 
-        if (segmentLength.AlmostGreatherThan(modif, 1e-10))
+        if (modif.AlmostGreatherThan(segmentLength, 1e-10))
         {
           double segnum = Math.Round(modif / segmentLength, 0);
           var bindpoints = positions.IndexOf(segmentPositions[tmpi]);
