@@ -295,8 +295,8 @@ namespace AnalysisModelCreator
                       // set material to large value for K2
                         double factor = 100000;
                       
-                        // Tx is set to the factor itself, while Ty is scaled by it.
-                        pshell.Tx = factor;
+                        // Tx and Ty are both scaled by the factor.
+                        pshell.Tx = pshell.Tx * factor;
                         pshell.Ty = pshell.Ty * factor;
 
                         // Both faces use the copied material, which has the same properties as the
