@@ -214,9 +214,9 @@ namespace AnalysisModelCreator
                     // if every piece failed the parameter check. Adding the same number twice
                     // throws.
                     k2.ElementToElements.Add(originId, elements);
-                    // The list is emptied so the next element starts from no sub-ends when it is
+                    // A new list is taken so the next element starts from no sub-ends when it is
                     // subdivided.
-                    subEnds.Clear();
+                    subEnds = new List<IPoint3D>();
                 }
             }
         }
