@@ -34,8 +34,8 @@ namespace AnalysisModelCreator
 				{
 					if (!MathHelper.SoftEquals(cssCharacteristics.Area, 0.001, 1e-10))
 					{
-						physicalType.AddShearAreaZ(cssCharacteristics.MomentOfInertiaYV);
-						physicalType.AddMomentOfInertiaT(cssCharacteristics.MomentOfInertiaZV);
+						physicalType.Iy = cssCharacteristics.MomentOfInertiaYV;
+						physicalType.Iz = cssCharacteristics.MomentOfInertiaZV;
 					}
 				}
 
