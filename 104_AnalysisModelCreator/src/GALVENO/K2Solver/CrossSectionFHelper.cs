@@ -35,7 +35,7 @@ namespace GALVENO.K2Solver
 				for (int j = 0; j < elements.Count(); j++)
 				{
 					IFemElement2D element = elements[j];
-					csfElements[i] = element.GetId();
+					csfElements[i] = element.GetN1().GetId();
 					csfElements[i + 1 * nElements] = element.GetN2().GetId();
 					csfElements[i + 2 * nElements] = element.GetN3().GetId();
 					// Triangles repeat N3 in the fourth slot so every element fills four columns.
