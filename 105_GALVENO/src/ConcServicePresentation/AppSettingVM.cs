@@ -133,7 +133,7 @@ namespace GALVENO.ConcServicePresentation {
         }
 
         /// <summary>
-        /// Any failure while storing the image is swallowed. CustomerLogoFilePath is raised anyway,
+        /// Any failure while storing the image is shown in a message box. CustomerLogoFilePath is raised anyway,
         /// so the view shows whatever file ended up on disk. A cancelled dialog (null path) changes
         /// nothing.
         /// </summary>
@@ -145,7 +145,9 @@ namespace GALVENO.ConcServicePresentation {
             if (filePath != null) {
                 try {
                     SaveResizedImage(filePath);
-                } catch { }
+                } catch (Exception ex) {
+                    MessageBox.Show(ex.Message, dialogTitle, MessageBoxButton.OK, MessageBoxImage.Error);
+                }
                 OnPropertyChanged("CustomerLogoFilePath");
             }
         }
