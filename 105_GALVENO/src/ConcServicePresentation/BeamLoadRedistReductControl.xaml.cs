@@ -68,13 +68,16 @@ namespace GALVENO.ConcServicePresentation {
         }
 
         /// <summary>
-        /// Handlers are attached on every Loaded and are never removed. If the control is reloaded,
-        /// each grid event calls the view model more than once.
+        /// Handlers are detached and attached again on every Loaded, so a reloaded control keeps
+        /// a single subscription per grid event.
         /// </summary>
         private void UserControl_Loaded(object sender, RoutedEventArgs e) {
+            loadGrid.ValueChanged -= GridEdit;
             loadGrid.ValueChanged += GridEdit;
 
+            loadGrid.MultiEditing -= GridBeginMultiEdit;
             loadGrid.MultiEditing += GridBeginMultiEdit;
+            loadGrid.MultiEdited -= GridEndMultiEdit;
             loadGrid.MultiEdited += GridEndMultiEdit;
         }
 
