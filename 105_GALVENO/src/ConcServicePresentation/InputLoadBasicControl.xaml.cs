@@ -224,10 +224,16 @@ namespace GALVENO.ConcServicePresentation
 				statusText.Visibility = Visibility.Collapsed;
 			}
 
+			this.loadGrid.ValueChanged -= GridEdit;
+			this.loadGrid.MultiEditing -= GridBeginMultiEdit;
+			this.loadGrid.MultiEdited -= GridEndMultiEdit;
 			this.loadGrid.ValueChanged += GridEdit;
 			this.loadGrid.MultiEditing += GridBeginMultiEdit;
 			this.loadGrid.MultiEdited += GridEndMultiEdit;
 
+			this.limitationGrid.ValueChanged -= GridEdit;
+			this.limitationGrid.MultiEditing -= GridBeginMultiEdit;
+			this.limitationGrid.MultiEdited -= GridEndMultiEdit;
 			this.limitationGrid.ValueChanged += GridEdit;
 			this.limitationGrid.MultiEditing += GridBeginMultiEdit;
 			this.limitationGrid.MultiEdited += GridEndMultiEdit;
