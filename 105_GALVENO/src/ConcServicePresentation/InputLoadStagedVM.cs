@@ -140,9 +140,9 @@ namespace GALVENO.ConcServicePresentation
 			}
 			set
 			{
-				// The comparison is against this row's own field, so on a dependent row it checks
-				// the stale local value rather than the dependency's.
-				if (value != this.use)
+				// The comparison is against the effective value, so on a dependent row it checks
+				// the dependency's value.
+				if (value != this.Use)
 				{
 					if (this.dependedLoad != null)
 					{
