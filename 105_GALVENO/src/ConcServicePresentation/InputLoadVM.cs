@@ -85,6 +85,8 @@ namespace GALVENO.ConcServicePresentation
             get { return use; }
             set
             {
+                if (inputLoad != null && (inputLoad.CombiType == CombinationType.FatigueLoadCombination || inputLoad.CombiType == CombinationType.FatigueCyclicLoadCombination))
+                    use = loads.UseFatigue;
                 if (value != use)
                 {
                     use = value;
@@ -147,8 +149,8 @@ namespace GALVENO.ConcServicePresentation
             { loads.UseAccidental = use; }
             if (inputLoad.CombiType == CombinationType.FatigueLoadCombination)
             { loads.UseFatigue = use; }
-            // Clearing Use on one fatigue row also clears it for the other row. The other view
-            // model still holds its old cached value.
+            // Clearing Use on one fatigue row also clears it for the other row, whose Use setter
+            // reads the shared flag again before comparing.
             if (inputLoad.CombiType == CombinationType.FatigueCyclicLoadCombination)
             { loads.UseFatigue = use; }
             if (inputLoad.CombiType == CombinationType.CharacteristicCombination)
