@@ -133,9 +133,8 @@ namespace GALVENO.ConcServicePresentation
                 // calcSetup is null when the project is missing; it is passed through as is.
                 var calcSetup = viewModel?.Project?.ConcreteSetup;
                 var realReinfSection = viewModel.SelectedSingleCheckSection.GetRealReinfSection(calcSetup);
-                // realReinfSection is dereferenced here before the null check below, so that check
-                // never guards this call.
-                if (!realReinfSection.ExistTendon())
+                // A missing real section is treated like a section without tendons.
+                if (realReinfSection == null || !realReinfSection.ExistTendon())
                     return true;
                 var member = viewModel.SelectedSingleCheckSection.CheckMember.GetAttribute<Services.MemberData.Concrete.IConcreteMemberData>();
 
