@@ -167,8 +167,8 @@ namespace GALVENO.ConcServicePresentation.Presenters.AddData
         public IProjectDataConcrete ProjectDataConcrete { get; set; }
 
         /// <summary>
-        /// New member copies the member type of the current selection, so SelectedMember must not
-        /// be null when this runs.
+        /// New member copies the member type of the current selection; without a selection the
+        /// factory's default member type is kept.
         /// </summary>
         private void NewMember(object obj)
         {
@@ -182,7 +182,8 @@ namespace GALVENO.ConcServicePresentation.Presenters.AddData
             mem.Name = name;
 
             var cData = mem.GetAttribute<IConcreteMemberData>();
-            cData.MemberType = SelectedMember.GetAttribute<IConcreteMemberData>().MemberType;
+            if (SelectedMember != null)
+                cData.MemberType = SelectedMember.GetAttribute<IConcreteMemberData>().MemberType;
             singleCheckProject.ProjectOperations.InitMemberData(ref cData);
 
             var win = new GALVENO.UI.Common.PropEditDialog(storage, container, mem);
