@@ -102,62 +102,62 @@ namespace GALVENO.ConcServicePresentation.Presenters.Ec2
                 CheckValue = actResult.CheckValue;
                 Result = actResult.Result == CheckResult.OK ? GALVENO.UI.Concrete.ServicePoint.Properties.Resources.OK : GALVENO.UI.Concrete.ServicePoint.Properties.Resources.NotOK;
             }
-            internal double alpha_n
+            public double alpha_n
             {
                 get;
                 set;
             }
-            internal double alpha_s
+            public double alpha_s
             {
                 get;
                 set;
             }
-            internal double omega_wd
+            public double omega_wd
             {
                 get;
                 set;
             }
-            internal double s
+            public double s
             {
                 get;
                 set;
             }
-            internal double b0
+            public double b0
             {
                 get;
                 set;
             }
-            internal double h0
+            public double h0
             {
                 get;
                 set;
             }
-            internal string bi
+            public string bi
             {
                 get;
                 set;
             }
-            internal double D0
+            public double D0
             {
                 get;
                 set;
             }
-            internal double ValueCalc
+            public double ValueCalc
             {
                 get;
                 set;
             }
-            internal double ValueLim
+            public double ValueLim
             {
                 get;
                 set;
             }
-            internal double CheckValue
+            public double CheckValue
             {
                 get;
                 set;
             }
-            internal string Result
+            public string Result
             {
                 get;
                 set;
@@ -449,7 +449,7 @@ namespace GALVENO.ConcServicePresentation.Presenters.Ec2
                 case TableValueType.omega:
                     return new CoeffConverter();
                 case TableValueType.n:
-                    return new ForceConverter();
+                    return new CoeffConverter();
                 case TableValueType.f_cd:
                     return new StressConverter();
                 case TableValueType.f_yd:
