@@ -30,10 +30,10 @@ namespace GALVENO.ConcServicePresentation.Presenters.Ec2
 			var vtd = new TableColumnDefinition("vtd", ProtocolHelpersCs.WriteSubscriptValue("V", "td"), new ForceConverter(), Resources.DictionaryConcreteResultsString_ShearVtdExplanation, true);
 			var fc = new TableColumnDefinition("fc", ProtocolHelpersCs.WriteSubscriptValue("F", "c"), new ForceConverter(), Resources.DictionaryConcreteResultsString_ShearFcExplanation, true);
 			var ft = new TableColumnDefinition("ft", ProtocolHelpersCs.WriteSubscriptValue("F", "t"), new ForceConverter(), Resources.DictionaryConcreteResultsString_ShearFtExplanation, true);
-			// The two angle columns are headed with the V_Rd,s and V_Rd symbols even though they
+			// The two angle columns are headed with the alpha symbols and
 			// display the angles alphaFc and alphaFt through AngleConverter.
-			var alphaFc = new TableColumnDefinition("alphaFc", ProtocolHelpersCs.WriteSubscriptValue("V", "Rd,s"), new AngleConverter(), Resources.DictionaryConcreteResultsString_ShearAlphaFcExplanation, true);
-			var alphaFt = new TableColumnDefinition("alphaFt", ProtocolHelpersCs.WriteSubscriptValue("V", "Rd"), new AngleConverter(), Resources.DictionaryConcreteResultsString_ShearAlphaFtExplanation, true);
+			var alphaFc = new TableColumnDefinition("alphaFc", ProtocolHelpersCs.WriteSubscriptValue("\u03B1", "Fc"), new AngleConverter(), Resources.DictionaryConcreteResultsString_ShearAlphaFcExplanation, true);
+			var alphaFt = new TableColumnDefinition("alphaFt", ProtocolHelpersCs.WriteSubscriptValue("\u03B1", "Ft"), new AngleConverter(), Resources.DictionaryConcreteResultsString_ShearAlphaFtExplanation, true);
 
 			List<TableColumnDefinition> columns = new List<TableColumnDefinition>()
 			{
