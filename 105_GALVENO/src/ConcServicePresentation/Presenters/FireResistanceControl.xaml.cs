@@ -171,6 +171,7 @@ namespace GALVENO.ConcServicePresentation.Presenters
             bool containsIndex = false;
 
             Tuple<int, int> tupleValues = GetEnumBoundaries(memberType);
+            ResistanceCombo.Items.Clear();
             for (int i = tupleValues.Item1; i < tupleValues.Item2; i++)
             {
                 FrResistanceType type = (FrResistanceType)i;
