@@ -107,7 +107,7 @@ namespace GALVENO.ConcServicePresentation.Presenters
                 {
                       // The value of the entry must not be null, or reading any cell other than
                       // the type throws.
-                      return load.Value.CombiName;
+                      return System.Net.WebUtility.HtmlEncode(load.Value.CombiName);
                 }
             }
 
@@ -140,7 +140,7 @@ namespace GALVENO.ConcServicePresentation.Presenters
             {
                 get
                 {
-                    return load.Value.CombiDescription;
+                    return System.Net.WebUtility.HtmlEncode(load.Value.CombiDescription);
                 }
             }
         }
