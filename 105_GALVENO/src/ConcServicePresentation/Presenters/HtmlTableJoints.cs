@@ -13,9 +13,9 @@ namespace GALVENO.ConcServicePresentation.Presenters {
 	/// One row of the joints table; the property names are used as column keys.
 	/// </summary>
 	internal class HtmlTableJointsVM {
-		internal string Name { get; set; }
-		internal string Type { get; set; }
-		internal string OwnWeight { get; set; }
+		public string Name { get; set; }
+		public string Type { get; set; }
+		public string OwnWeight { get; set; }
 	}
 
 	public class HtmlTableJoints : HtmlTable {
