@@ -66,16 +66,15 @@ namespace GALVENO.ConcServicePresentation.Presenters
                                                                     ProtocolHelpersCs.WriteSubscriptValue("A", "s"),
                                                                     new PLLConverter(), Translation.Resources.DictionaryConcreteResultsString_ExplanationTableReinforcementSigmaAs);
 
-            // The stress column is formatted with ForceConverter while its limit column uses
-            // PLLConverter, so the two can show different units; change them together if they must
-            // compare directly.
+            // The stress column and its limit column both use StressConverter, so the two show the
+            // same units; change them together if they must compare directly.
             TableColumnDefinition tcdDeltaSigma = new TableColumnDefinition(nameof(SummaryReinforcementSigmaVM.DeltaSigma),
                                                                     ProtocolHelpersCs.WriteSubscriptValue("σ", "s"),
-                                                                    new ForceConverter(), Translation.Resources.DictionaryConcreteResultsString_ExplanationTableReinforcementSigma);
+                                                                    new StressConverter(), Translation.Resources.DictionaryConcreteResultsString_ExplanationTableReinforcementSigma);
 
             TableColumnDefinition tcdLimDeltaSigma = new TableColumnDefinition(nameof(SummaryReinforcementSigmaVM.LimDeltaSigma),
                                                                     ProtocolHelpersCs.WriteSubscriptValue("σ", "lim"),
-                                                                    new PLLConverter(), Translation.Resources.DictionaryConcreteResultsString_ExplanationTableReinforcementSigma);
+                                                                    new StressConverter(), Translation.Resources.DictionaryConcreteResultsString_ExplanationTableReinforcementSigma);
 
             // The utilisation and limit columns use the same converter so their values stay
             // comparable in the report.
