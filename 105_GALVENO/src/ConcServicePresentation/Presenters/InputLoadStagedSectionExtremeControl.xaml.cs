@@ -281,12 +281,18 @@ namespace GALVENO.ConcServicePresentation.Presenters
         this.statusText.Visibility = System.Windows.Visibility.Collapsed;
       }
 
-      // Handlers are attached on every Loaded and never removed, so a control loaded twice runs
-      // each edit handler twice.
+      // Handlers are detached before being attached on every Loaded, so a control loaded twice
+      // runs each edit handler once.
+      this.loadGrid.ValueChanged -= this.GridEdit;
+      this.loadGrid.MultiEditing -= this.GridBeginMultiEdit;
+      this.loadGrid.MultiEdited -= this.GridEndMultiEdit;
       this.loadGrid.ValueChanged += this.GridEdit;
       this.loadGrid.MultiEditing += this.GridBeginMultiEdit;
       this.loadGrid.MultiEdited += this.GridEndMultiEdit;
 
+      this.limitationGrid.ValueChanged -= this.GridEdit;
+      this.limitationGrid.MultiEditing -= this.GridBeginMultiEdit;
+      this.limitationGrid.MultiEdited -= this.GridEndMultiEdit;
       this.limitationGrid.ValueChanged += this.GridEdit;
       this.limitationGrid.MultiEditing += this.GridBeginMultiEdit;
       this.limitationGrid.MultiEdited += this.GridEndMultiEdit;
@@ -306,13 +312,13 @@ namespace GALVENO.ConcServicePresentation.Presenters
         List<CellRef> readOnlyCells = null;
         List<int> readOnlyRows = null;
 
-        // GridEdit rebuilds the locks from Use alone, unlike DataContextChanged, which also locks
-        // ComPreTime rows; after the first edit those rows become editable if in use.
+        // GridEdit rebuilds the locks from Use and the load type, like DataContextChanged, so
+        // ComPreTime rows stay locked.
         for (int index = 0; index < viewModel.Loads.Length; index++)
         {
           // A load that is not an InputLoadStagedVM gives null here and the Use read throws.
           InputLoadStagedVM load = viewModel.Loads[index] as InputLoadStagedVM;
-          this.SetReadOnlyCells(index, load.Use, ref readOnlyCells, ref readOnlyRows);
+          this.SetReadOnlyCells(index, load.Use && load.LoadType != LoadType.ComPreTime, ref readOnlyCells, ref readOnlyRows);
         }
 
         List<int> limitationReadOnlyRows = new List<int>();
