@@ -603,7 +603,9 @@ namespace GALVENO.ConcServicePresentation.Presenters.ProjectDataPresentation
             else if ((this.CountryCode == CountryCode.Slovakia) && (Member2DType == Structure.TwoWaySlabType.DeepBeam))
             {
                 //DeepBeam doesn't exist for Slovakia
-                Member2DType = Structure.TwoWaySlabType.Shell;
+                member2DType = Structure.TwoWaySlabType.Shell;
+                OnPropertyChanged("Member2DType");
+                ProjectDataConcrete.DefaultTwoWaySlabType = member2DType;
             }
 
             //enable just plate because it is for small bussines free
