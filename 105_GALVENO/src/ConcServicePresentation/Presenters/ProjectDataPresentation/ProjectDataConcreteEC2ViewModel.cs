@@ -676,7 +676,8 @@ namespace GALVENO.ConcServicePresentation.Presenters.ProjectDataPresentation
         public override string GetCodeName()
         {
             // Builds one line per active code part. Each line has the part text, then ", " and the
-            // annex text when the annex is not EN. For example, Czech with part 2 gives the 1-1
+            // annex text when the annex is not EN (for parts 2 and 3, only when that annex has
+            // text for the part). For example, Czech with part 2 gives the 1-1
             // text, ", ", the CSN text, a new line, the part 2 text, ", " and the part 2 CSN text.
             string name = TextCodeEN1992_1_1;
             if ((ProjectData.CodeDependentData as IProjectDataEc).AnnexCode != NationalAnnexCode.EN)
@@ -684,13 +685,13 @@ namespace GALVENO.ConcServicePresentation.Presenters.ProjectDataPresentation
             if (CodeEN1992_2)
             {
                 name += ProtocolHelpersCs.NewLine + TextCodeEN1992_2;
-                if ((ProjectData.CodeDependentData as IProjectDataEc).AnnexCode != NationalAnnexCode.EN)
+                if (!string.IsNullOrEmpty(TextAnnexEN1992_2))
                     name += ", " + TextAnnexEN1992_2;
             }
             if (CodeEN1992_3)
             {
                 name += ProtocolHelpersCs.NewLine + TextCodeEN1992_3;
-                if ((ProjectData.CodeDependentData as IProjectDataEc).AnnexCode != NationalAnnexCode.EN)
+                if (!string.IsNullOrEmpty(TextAnnexEN1992_3))
                     name += ", " + TextAnnexEN1992_3;
             }
             return name;
