@@ -82,8 +82,8 @@ namespace GALVENO.ConcServicePresentation.Presenters.ProjectDataPresentation
                     memberType.Visibility = cmd.MemberType != StructModel.Structure.MemberType.TwoWaySlab ? Visibility.Visible : Visibility.Collapsed;
                     slabMemberType.Visibility = cmd.MemberType == StructModel.Structure.MemberType.TwoWaySlab ? Visibility.Visible : Visibility.Collapsed;
                 }
-                Age.Visibility = (DataContext as SectionDataPropVM).SelectedSectionVM.Section is Concrete.SingleCheckProject.StagedSectionExtreme ? Visibility.Visible : Visibility.Collapsed;
-                AgeProp.Visibility = (DataContext as SectionDataPropVM).SelectedSectionVM.Section is Concrete.SingleCheckProject.StagedSectionExtreme ? Visibility.Visible : Visibility.Collapsed;
+                Age.Visibility = (DataContext as SectionDataPropVM).SelectedSectionVM.Section is Concrete.SingleCheckProject.StagedSection ? Visibility.Visible : Visibility.Collapsed;
+                AgeProp.Visibility = (DataContext as SectionDataPropVM).SelectedSectionVM.Section is Concrete.SingleCheckProject.StagedSection ? Visibility.Visible : Visibility.Collapsed;
             }
         }
 
