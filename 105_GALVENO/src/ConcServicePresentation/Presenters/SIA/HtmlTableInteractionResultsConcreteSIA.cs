@@ -46,11 +46,11 @@ namespace GALVENO.ConcServicePresentation.Presenters.SIA
       
       TableColumnDefinition colsTrdMax = new TableColumnDefinition("torsion.trdmax", ProtocolHelpersCs.WriteSubscriptValue("T", "Rd,c"), new BendMomentConverter(), Resources.DictionaryConcreteResultsSiaString_TorsionTRdcExplanation, true);
       
-      // The "condition2" binding sits under the Eq_1 caption and "condition1" under Eq_2, so the
-      // displayed equation and value are crossed by design of these bindings.
-      TableColumnDefinition colsCondition1 = new TableColumnDefinition("condition2", Resources.DictionaryConcreteResultsSiaString_InteractionEq_1, new CheckValueConverter(), Resources.DictionaryConcreteResultsSiaString_InteractionEq_1Explanation, true);
+      // The "condition1" binding sits under the Eq_1 caption and "condition2" under Eq_2, so each
+      // displayed equation shows its own value.
+      TableColumnDefinition colsCondition1 = new TableColumnDefinition("condition1", Resources.DictionaryConcreteResultsSiaString_InteractionEq_1, new CheckValueConverter(), Resources.DictionaryConcreteResultsSiaString_InteractionEq_1Explanation, true);
       
-      TableColumnDefinition colsCondition2 = new TableColumnDefinition("condition1", Resources.DictionaryConcreteResultsSiaString_InteractionEq_2, new CheckValueConverter(), Resources.DictionaryConcreteResultsSiaString_InteractionEq_2Explanation, true);
+      TableColumnDefinition colsCondition2 = new TableColumnDefinition("condition2", Resources.DictionaryConcreteResultsSiaString_InteractionEq_2, new CheckValueConverter(), Resources.DictionaryConcreteResultsSiaString_InteractionEq_2Explanation, true);
       
       var colsCheckValue = new TableColumnDefinition("CheckValueConcrete", Resources.DictionaryConcreteResultsString_ConcreteExploitation, new CheckValueConverter(), Resources.DictionaryConcreteResultsString_ExplanationConcreteExploitation, true);
 
