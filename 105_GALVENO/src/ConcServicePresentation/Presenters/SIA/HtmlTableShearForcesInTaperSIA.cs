@@ -50,17 +50,17 @@ namespace GALVENO.ConcServicePresentation.Presenters.SIA
             new ForceConverter(),
             PrideZa.Translation.Resources.DictionaryConcreteResultsString_ShearFtExplanation);
 
-         // The alpha columns use an angle converter while their headers show V Rd,s and V Rd; each
-         // column key selects the value, each header only the label.
+         // The alpha columns use an angle converter and their headers show the angles of Fc and Ft;
+         // each column key selects the value, each header only the label.
          var colAlphaFc = new TableColumnDefinition(
             "alphaFc",
-            ProtocolHelpersCs.WriteSubscriptValue("V", "Rd,s"),
+            ProtocolHelpersCs.WriteSubscriptValue("α", "Fc"),
             new AngleConverter(),
             PrideZa.Translation.Resources.DictionaryConcreteResultsString_ShearAlphaFcExplanation);
 
          var colAlphaFt = new TableColumnDefinition(
             "alphaFt",
-            ProtocolHelpersCs.WriteSubscriptValue("V", "Rd"),
+            ProtocolHelpersCs.WriteSubscriptValue("α", "Ft"),
             new AngleConverter(),
             PrideZa.Translation.Resources.DictionaryConcreteResultsString_ShearAlphaFtExplanation);
 
