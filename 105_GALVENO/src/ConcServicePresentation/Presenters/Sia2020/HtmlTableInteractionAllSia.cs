@@ -144,8 +144,8 @@ namespace GALVENO.ConcServicePresentation.Presenters.Sia2020
                         if (actResult.response.Extremes.ResultComponentWithEpsr != null)
                         {
                             maxEpsr = actResult.response.Extremes.ResultComponentWithEpsr.Bar.CheckValue;
-                            // Both extremes are labelled as reinforcement bars here, unlike the
-                            // Eurocode table, which labels the second one as a tendon.
+                            // The first extreme is labelled as a reinforcement bar and the second
+                            // one as a tendon, as in the Eurocode table.
                             idString = converter.Convert(actResult.response.Extremes.ResultComponentWithEpsr.Id, null, "ReinfBar", null).ToString();
                         }
 
@@ -154,7 +154,7 @@ namespace GALVENO.ConcServicePresentation.Presenters.Sia2020
                             if (string.IsNullOrEmpty(idString) || actResult.response.Extremes.ResultComponentWithEpst.Bar.CheckValue.IsGreater(maxEpsr))
                             {
                                 maxEpsr = actResult.response.Extremes.ResultComponentWithEpst.Bar.CheckValue;
-                                idString = converter.Convert(actResult.response.Extremes.ResultComponentWithEpst.Id, null, "ReinfBar", null).ToString();
+                                idString = converter.Convert(actResult.response.Extremes.ResultComponentWithEpst.Id, null, "Tendon", null).ToString();
                             }
                         }
 
