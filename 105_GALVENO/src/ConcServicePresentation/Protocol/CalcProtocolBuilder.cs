@@ -132,8 +132,7 @@ namespace GALVENO.ConcServicePresentation.Protocol
             if (!inputParameters.WithOutUI)
             {
                 cur = Mouse.OverrideCursor;
-                // The wait cursor is restored only on the normal path. If CreateReport throws, the
-                // override stays active.
+                // The wait cursor is restored after generation, also when CreateReport throws.
                 Mouse.OverrideCursor = Cursors.Wait;
             }
 
@@ -167,21 +166,27 @@ namespace GALVENO.ConcServicePresentation.Protocol
             IList<GALVENO.UI.Common.HtmlProtocolChapter> chapters = new List<GALVENO.UI.Common.HtmlProtocolChapter>();
 
 
-            // Chapters are collected first and serialized in order afterwards, so the page-break
-            // flags set in CreateReport must already be final here.
-            CreateReport(inputParameters, chapters, outputDir, status);
-
-            foreach (GALVENO.UI.Common.HtmlProtocolChapter chapter in chapters)
+            try
             {
-                chapter.AddChapterToStringBuilder(stringBuilder);
+                // Chapters are collected first and serialized in order afterwards, so the page-break
+                // flags set in CreateReport must already be final here.
+                CreateReport(inputParameters, chapters, outputDir, status);
+
+                foreach (GALVENO.UI.Common.HtmlProtocolChapter chapter in chapters)
+                {
+                    chapter.AddChapterToStringBuilder(stringBuilder);
+                }
+
+
+                // Closes whichever wrapper div was opened above.
+                stringBuilder.Append("</div>");
             }
-
-
-            // Closes whichever wrapper div was opened above.
-            stringBuilder.Append("</div>");
-            if (!inputParameters.WithOutUI)
+            finally
             {
-                Mouse.OverrideCursor = cur;
+                if (!inputParameters.WithOutUI)
+                {
+                    Mouse.OverrideCursor = cur;
+                }
             }
 
             return true;
@@ -327,8 +332,8 @@ namespace GALVENO.ConcServicePresentation.Protocol
                 if (section.ReportSetting.SectionDocumentSettings == null || section.ReportSetting.Print == true || inputParameters.All_Section == false)
                 {
                     // If SectionDocumentSettings is null, the condition above still lets the
-                    // section through, and this dereference then throws.
-                    GALVENO.UI.Common.HtmlProtocolChapter sectionChapter = codeBuilder.GetOneSectionChapter(section, 2, section.ReportSetting.SectionDocumentSettings.TypePresentCurrentResult == TypePresentResult.CurrentResult, inputParameters.WithOutUI);
+                    // section through, and the current-result flag is then false.
+                    GALVENO.UI.Common.HtmlProtocolChapter sectionChapter = codeBuilder.GetOneSectionChapter(section, 2, section.ReportSetting.SectionDocumentSettings?.TypePresentCurrentResult == TypePresentResult.CurrentResult, inputParameters.WithOutUI);
                     if (sectionChapter != null)
                     {
                         sectionChapter.AddPageBreak = addPageBreak;
