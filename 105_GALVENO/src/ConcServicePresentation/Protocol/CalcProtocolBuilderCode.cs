@@ -334,7 +334,7 @@ namespace GALVENO.ConcServicePresentation.Protocol {
         inputLoads.AddRange(section.LoadingInSection.Loads.Where(l => l.CombiType == CombinationType.Characteristic));
       }
 
-      if (section.LoadingInSection.UseFrequent) {
+      if (section.LoadingInSection.UseFrequent && this.AddFrequentCombi()) {
         inputLoads.AddRange(section.LoadingInSection.Loads.Where(l => l.CombiType == CombinationType.Frequent));
       }
 
@@ -623,7 +623,7 @@ namespace GALVENO.ConcServicePresentation.Protocol {
                 result = InputParameters.ViewModelOperations.GetResultForSlab(section, allResults, item.CheckAngle);
 
                 if (result != null) {
-                  AddHtmlCheckChapterToExtremChapter(section, oneExtremeChapter, allResults, typePresentResult, level, addChapter);
+                  AddHtmlCheckChapterToExtremChapter(section, oneExtremeChapter, result, typePresentResult, level, addChapter);
                 }
               }
             }
