@@ -1029,21 +1029,21 @@ namespace GALVENO.ConcServicePresentation.Protocol
                                 directions.Add(CalculatedDirection.Y);
                                 foreach (var direction in directions)
                                 {
-                                    // resultBase is reused for the drawing result of each
-                                    // direction. After the loop it holds the last one, and that
-                                    // value feeds the chapter id below.
-                                    resultBase = InputParameters.ViewModelOperations.GetMNKappaDiagramResultForDrawing(section, resultInSection, calcType, direction);
+                                    // The drawing result of each direction is held in its own
+                                    // variable, so resultBase keeps the document result that
+                                    // feeds the chapter id below.
+                                    IResultCheckBase drawingResult = InputParameters.ViewModelOperations.GetMNKappaDiagramResultForDrawing(section, resultInSection, calcType, direction);
 
                                     // Directions whose drawing result is not an EC2 M-N-kappa
                                     // result, or has no diagram, add no picture.
-                                    if (resultBase is ResMNKappaDiagramEC2)
+                                    if (drawingResult is ResMNKappaDiagramEC2)
                                     {
-                                        var resOneCombiBase = (InputParameters.ViewModelOperations.GetResOneCombiBaseForScene(resultBase, section, ActualResultCombi.First, TypePresentResult.Output) as MNKappaDiagramOneCombiEC2);
+                                        var resOneCombiBase = (InputParameters.ViewModelOperations.GetResOneCombiBaseForScene(drawingResult, section, ActualResultCombi.First, TypePresentResult.Output) as MNKappaDiagramOneCombiEC2);
                                         if (resOneCombiBase != null)
                                         {
                                             if (resOneCombiBase.MNKappaDiagram != null)
                                             {
-                                                var PicturePathList = GetCheckChapterAllPictures(item as SectionModelPictureBlock, resultBase, section, sectionCheckSetting, OutputDir, typePresentResult);
+                                                var PicturePathList = GetCheckChapterAllPictures(item as SectionModelPictureBlock, drawingResult, section, sectionCheckSetting, OutputDir, typePresentResult);
                                                 if (PicturePathList != null)
                                                 {
                                                     foreach (var picturePath in PicturePathList)
