@@ -182,9 +182,9 @@ namespace GALVENO.ConcServicePresentation.Protocol
         if ( !minStress.IsZero() )
           minMeassure = Math.Abs( beamsLength / 10 / minStress );
 
-        // The smaller factor wins so both extremes fit; if either extreme is zero the factor is
-        // zero and nothing is drawn.
-        meassure = Math.Min( maxMeassure, minMeassure );
+        // The smaller factor wins so both extremes fit; a zero extreme is ignored, and if both are
+        // zero nothing is drawn.
+        meassure = maxMeassure.IsZero() ? minMeassure : minMeassure.IsZero() ? maxMeassure : Math.Min( maxMeassure, minMeassure );
         if ( meassure.IsZero() )
           return;
 
@@ -259,9 +259,9 @@ namespace GALVENO.ConcServicePresentation.Protocol
       int upperMinStress = UpperScaleValue( minStress, legendaScale );
       int upperMaxStress = UpperScaleValue( maxStress, legendaScale );
 
-      // Gives the step count the sign of the stress; a zero stress gives NaN before the cast.
-      upperMinStress = ( int ) ( Math.Abs( minStress ) / minStress * upperMinStress );
-      upperMaxStress = ( int ) ( Math.Abs( maxStress ) / maxStress * upperMaxStress );
+      // Gives the step count the sign of the stress; a zero stress gives zero steps.
+      upperMinStress = Math.Sign( minStress ) * upperMinStress;
+      upperMaxStress = Math.Sign( maxStress ) * upperMaxStress;
 
       int maxAbs = 0;
 
