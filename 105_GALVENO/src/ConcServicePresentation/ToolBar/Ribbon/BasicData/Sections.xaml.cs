@@ -131,6 +131,8 @@ namespace GALVENO.ConcServicePresentation.ToolBar.Ribbon.BasicData
       memberGroup.Visibility = viewModel.IsStandAloneRCSVisibility;
 
       reinfSection.UpdateVisibility(viewModel.Project.RcsModeler);
+      if (IsTR)
+        this.reinfSection.newCss2D.Visibility = Visibility.Collapsed;
 
       // Creating an extreme from a table is possible only when an extreme section is selected; a
       // null selection disables it.
