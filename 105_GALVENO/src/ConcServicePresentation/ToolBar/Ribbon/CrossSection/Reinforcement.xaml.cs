@@ -1304,7 +1304,7 @@ namespace GALVENO.ConcServicePresentation.ToolBar.Ribbon.CrossSection
                 // user-setting, stirrup, longitudinal, looped-bar, shifting and export groups stay
                 // hidden whatever the shape or code says. Any new rule that shows one of these
                 // groups must go above this block, or it will be overridden.
-                if(vm.Project.RcsModeler.GetFunctionality().Any(c=>c == GALVENO.Concrete.SingleCheckProject.RcsFuncion.FromMprl || c == GALVENO.Concrete.SingleCheckProject.RcsFuncion.RcsModeler))
+                if(vm.Project.RcsModeler != null && vm.Project.RcsModeler.GetFunctionality().Any(c=>c == GALVENO.Concrete.SingleCheckProject.RcsFuncion.FromMprl || c == GALVENO.Concrete.SingleCheckProject.RcsFuncion.RcsModeler))
                 {
                     this.Input.Visibility = Visibility.Collapsed;
                     this.userSettings.Visibility = Visibility.Collapsed;
