@@ -135,9 +135,9 @@ namespace GALVENO.ConcServicePresentation.ToolBar.Ribbon.CrossSection
                 case MemberType.Panel:
                     if (mainVM != null)
                     {
-                        // For panels this hides or shows the whole group, not a single item, and
+                        // For panels this can hide the whole group, not a single item, and
                         // it is skipped when there is no view model.
-                        newShape.Visibility = (mainVM.SelectedSingleCheckSection.ReinfSection is IReinforcedSection2D) ? System.Windows.Visibility.Collapsed : System.Windows.Visibility.Visible;
+                        newShape.Visibility = (mainVM.SelectedSingleCheckSection.ReinfSection is IReinforcedSection2D) ? System.Windows.Visibility.Collapsed : newShape.Visibility;
                     }
                     break;
             }
