@@ -75,10 +75,13 @@ namespace GALVENO.ConcServicePresentation.ToolBar.Ribbon.CrossSection
                     var visibility = (HaveAllFuncionality && context.SelectedSingleCheckSection.ReinfSection.CrossSection != null) ? Visibility.Visible : Visibility.Collapsed;                    
                     this.RibbonGroupGrcs.removeTendon.Visibility = visibility;
                 }
-                // Runs outside the null check, so a null selected section throws here.
-                this.RibbonGroupShifting.Visibility = RibbonControl.GetShiftGroupVisibility(context.SelectedSingleCheckSection.ReinfSection, context.SelectedSingleCheckSection.CheckMember, context.Project.RcsModeler);
-                this.RibbonGroupShifting.UpdateVisibility();
-                this.RibbonGroupGrcs.Visibility = context.SelectedSingleCheckSection.ReinfSection is ReinfSection2D ? Visibility.Collapsed : Visibility.Visible;
+                // Shifting and section-dependent group visibility need a selected section.
+                if (context.SelectedSingleCheckSection != null)
+                {
+                    this.RibbonGroupShifting.Visibility = RibbonControl.GetShiftGroupVisibility(context.SelectedSingleCheckSection.ReinfSection, context.SelectedSingleCheckSection.CheckMember, context.Project.RcsModeler);
+                    this.RibbonGroupShifting.UpdateVisibility();
+                    this.RibbonGroupGrcs.Visibility = context.SelectedSingleCheckSection.ReinfSection is ReinfSection2D ? Visibility.Collapsed : Visibility.Visible;
+                }
                 if (!HaveAllFuncionality)
                 {
                      this.RibbonGroupGrcs.removeTendon.IsEnabled = false;
