@@ -25,10 +25,10 @@ namespace GALVENO.ConcServicePresentation.ToolBar.Ribbon.LoadEffects
             if (DataContext is SingleCheckViewModel)
             {
                 var recalcStressLossses = false;
-                // The as-cast yields null for other selection types, and val.Section is then read
-                // without a check.
+                // The as-cast yields null for other selection types, which leaves memberStage null
+                // and the group disabled.
                 var val = (DataContext as SingleCheckViewModel).SelectedSingleCheckSection as ISectionExtremeBase;
-                var memberStage = val.Section as StagedSection;
+                var memberStage = val != null ? val.Section as StagedSection : null;
                 if (memberStage != null)
                 {
                     recalcStressLossses =
