@@ -774,7 +774,7 @@ namespace GALVENO.ConcServicePresentation
       set
       {
         // Writes to an empty cell, or to a load that is not an InternalStress, are ignored.
-        if (this.compLoad != null && this.compLoad.LoadImpulse != null && this.compLoad.LoadImpulse is InternalStress)
+        if (value.HasValue && this.compLoad != null && this.compLoad.LoadImpulse != null && this.compLoad.LoadImpulse is InternalStress)
         {
           (this.compLoad.LoadImpulse as InternalStress).X = value.Value;
         }
