@@ -203,9 +203,17 @@ namespace GALVENO.ConcServicePresentation
 				XElement setupFromFile;
 				// DTD processing is prohibited and there is no resolver, so the file cannot pull
 				// in external entities.
-				using (XmlReader reader = XmlReader.Create(filePath, new XmlReaderSettings { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null }))
+				try
 				{
-					setupFromFile = XElement.Load(reader);
+					using (XmlReader reader = XmlReader.Create(filePath, new XmlReaderSettings { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null }))
+					{
+						setupFromFile = XElement.Load(reader);
+					}
+				}
+				catch (XmlException)
+				{
+					this.CloseCodeContextMenu(e);
+					return;
 				}
 
 				// The root child element picks the code: the EC element is tried first, then SIA,
