@@ -40,6 +40,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData
             {
                 return;
             }
+            this.beamData.Items.Clear();
             int count = 1;
             foreach (IBeamDataEc2 beamData in (DataContext as IList<IBeamDataEc2>))
             {
