@@ -53,14 +53,15 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData
       {
         // Tab numbering starts at 1, so the first span reads "Span 1".
         int index = 1;
+        this.beamData.Items.Clear();
         foreach (var beamData in DataContext as IList<IBeamDataSIA>)
         {
           Binding binding = new Binding("");
           binding.Source = beamData;
 
           TabItem tabItem = new TabItem();
-          // Tabs are appended without clearing existing items, so each qualifying data context
-          // change adds a further set of tabs.
+          // Existing items are cleared first, so each qualifying data context change replaces
+          // the set of tabs.
           tabItem.Header = GALVENO.UI.Concrete.ServicePoint.Properties.Resources.Span + " " + index++;
           // RcsModeler is copied when the tab is created, so it must be set before the data
           // context arrives to reach the child controls.
