@@ -54,14 +54,14 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData
 
         private void InvokeEvent(object sender, string name)
         {
-            // Only a sender of type CalculationSetup1DControl with a MemberDataCalculationSetup
+            // Only a sender of type CalculationSetup1DControlGFRP with a MemberDataCalculationSetup
             // data context is notified; an empty name tells listeners that every property may have
             // changed.
-            if (sender is CalculationSetup1DControl
-                && (sender as CalculationSetup1DControl).DataContext != null
-                && (sender as CalculationSetup1DControl).DataContext is MemberDataCalculationSetup)
+            if (sender is CalculationSetup1DControlGFRP
+                && (sender as CalculationSetup1DControlGFRP).DataContext != null
+                && (sender as CalculationSetup1DControlGFRP).DataContext is MemberDataCalculationSetup)
             {
-                ((sender as CalculationSetup1DControl).DataContext as MemberDataCalculationSetup).NotifyPropertyChanged(name);
+                ((sender as CalculationSetup1DControlGFRP).DataContext as MemberDataCalculationSetup).NotifyPropertyChanged(name);
             }
         }
 
