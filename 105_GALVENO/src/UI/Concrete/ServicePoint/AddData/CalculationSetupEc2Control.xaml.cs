@@ -273,7 +273,7 @@ public partial class CalculationSetupEc2Control : ObjectPresentationControl
             bool showDeflection = (memberData.MemberType == MemberType.Beam || memberData.MemberType == MemberType.Girder) && !projectData.CodeEN1992_2 && !(section is IStagedSection);
             // Without the DEFLECTION functionality, the AverageInRange deflection method also
             // hides the check.
-            if (!(DataContext as CalculationSetupDataVM).RcsModeler.GetFunctionality().Any((RcsFuncion c) => c == RcsFuncion.DEFLECTION) && memberData.GetCalculationSetup().SLSBeamDeflectionCheck == DeflectionCheckType.AverageInRange)
+            if ((DataContext as CalculationSetupDataVM).RcsModeler?.GetFunctionality()?.Any((RcsFuncion c) => c == RcsFuncion.DEFLECTION) != true && memberData.GetCalculationSetup().SLSBeamDeflectionCheck == DeflectionCheckType.AverageInRange)
             {
                 showDeflection = false;
             }
