@@ -83,7 +83,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData
             {
                 // Finds the member whose GFRP calculation setup is the one this control edits.
                 ICheckMember memberData = membersContainer.Where(
-                    m => m.GetAttribute<IConcreteMemberData>() != null &&
+                    m => m.GetAttribute<IConcreteMemberData>() is IConcreteMemberDataGFRP &&
                     (m.GetAttribute<IConcreteMemberData>() as IConcreteMemberDataGFRP).CalculationSetup.
                         Equals((DataContext as CalculationSetupDataVM).MemberDataCalculationSetupVM)).FirstOrDefault();
 
