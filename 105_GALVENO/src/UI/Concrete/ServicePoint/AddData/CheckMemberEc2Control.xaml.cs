@@ -219,6 +219,13 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData
                 MemberColumnData = ((DataContext as ConcreteMemberDataVM).MemberData.GetColumnData(0)) as IColumnDataEc2;
                 MemberTimeAxis = (DataContext as ConcreteMemberDataVM).MemberData.GetTimeAxis(0);
                 IRcsModeler modler = (DataContext as ConcreteMemberDataVM).RcsModeler;
+                concreteMemberDataEc2Control1.IsEnabled = true;
+                columnDataEc2Control1.IsEnabled = true;
+                columnDataListEc2Control.IsEnabled = true;
+                beamDataEc2Control1.IsEnabled = true;
+                beamDataListEc2Control.IsEnabled = true;
+                timeAxisControl1.IsEnabled = true;
+                timeAxisListControl.IsEnabled = true;
                 if (modler != null)
                 {
                     // In template editing mode the child editors are disabled. The wall and slab
@@ -283,9 +290,11 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData
 					columnDataListEc2Control.RcsModeler = modler;
 					columnDataListEc2Control.SetBinding(ColumnDataListEc2Control.DataContextProperty, columnDataListBinding);
                     ColumnData.Visibility = System.Windows.Visibility.Collapsed;
+                    ColumnDataList.Visibility = System.Windows.Visibility.Visible;
                 }
                 else
                 {
+                    ColumnData.Visibility = System.Windows.Visibility.Visible;
                     ColumnDataList.Visibility = System.Windows.Visibility.Collapsed;
                 }
 
@@ -299,9 +308,11 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData
 					beamDataListEc2Control.RcsModeler = modler;
 					beamDataListEc2Control.SetBinding(BeamDataListEc2Control.DataContextProperty, beamDataListBinding);
                     BeamData.Visibility = System.Windows.Visibility.Collapsed;
+                    BeamDataList.Visibility = System.Windows.Visibility.Visible;
                 }
                 else
                 {
+                    BeamData.Visibility = System.Windows.Visibility.Visible;
                     BeamDataList.Visibility = System.Windows.Visibility.Collapsed;
                 }
 
@@ -319,20 +330,26 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData
                     timeAxisListBinding.Source = result3;
                     timeAxisListControl.SetBinding(TimeAxisListControl.DataContextProperty, timeAxisListBinding);
                     TimeAxis.Visibility = System.Windows.Visibility.Collapsed;
+                    TimeAxisList.Visibility = System.Windows.Visibility.Visible;
                 }
                 else
                 {
+                    TimeAxis.Visibility = System.Windows.Visibility.Visible;
                     TimeAxisList.Visibility = System.Windows.Visibility.Collapsed;
                 }
             }
 
             // This runs even when the DataContext is not a ConcreteMemberDataVM. It then reads the
-            // MemberData kept from an earlier call, and throws if there never was one. Only slabs
-            // get a recompute here, because the wall and slab tabs are otherwise left in their
-            // XAML default state.
-            if (MemberData.MemberType == MemberType.Slab)
+            // MemberData kept from an earlier call, if there was one. Only slabs get a recompute
+            // here, because the wall and slab tabs are otherwise hidden.
+            if (MemberData != null && MemberData.MemberType == MemberType.Slab)
             {
                 MemberTypeChanged(null, MemberData.MemberType, MemberData.TwoWaySlabType);
+            }
+            else
+            {
+                WallData.Visibility = System.Windows.Visibility.Collapsed;
+                SlabData.Visibility = System.Windows.Visibility.Collapsed;
             }
             if (tabControl1 != null)
             {
