@@ -201,8 +201,8 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData
 
         /// <summary>
         /// Rebinds every child editor to the first span (index 0) of the current member and picks
-        /// single or per-span tabs. Several lines cast the data context without a type check and so
-        /// expect a ConcreteMemberDataVM.
+        /// single or per-span tabs. Any data context other than a ConcreteMemberDataVM leaves the
+        /// tabs as they are.
         /// </summary>
         private void SetChildrenBinding()
         {
@@ -218,6 +218,10 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData
             if (this.DataContext is ConcreteMemberDataVM )
             {
                 originalMember = (this.DataContext as ConcreteMemberDataVM).OriginalMemberData;
+            }
+            if (!(this.DataContext is ConcreteMemberDataVM))
+            {
+                return;
             }
             // The member tab's Model shows the original member data, while its DataContext below
             // wraps the edited copy.
@@ -258,9 +262,11 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData
                     columnDataListSIAControl1.RcsModeler = (this.DataContext as ConcreteMemberDataVM).RcsModeler;
 					columnDataListSIAControl1.SetBinding(ColumnDataListSIAControl.DataContextProperty, columnListBinding);
                     ColumnData.Visibility = Visibility.Collapsed;
+                    ColumnDataList.Visibility = Visibility.Visible;
                 }
                 else
                 {
+                    ColumnData.Visibility = Visibility.Visible;
                     ColumnDataList.Visibility = Visibility.Collapsed;
                 }
 
@@ -273,10 +279,12 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData
                     beamDataListSIAControl.SetBinding(BeamDataListSIAControl.DataContextProperty, beamListBinding);
 
                     BeamData.Visibility = Visibility.Collapsed;
+                    BeamDataList.Visibility = Visibility.Visible;
 
                 }
                 else
                 {
+                    BeamData.Visibility = Visibility.Visible;
                     BeamDataList.Visibility = Visibility.Collapsed;
                 }
 
@@ -296,9 +304,11 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData
                     timeAxisListControl.SetBinding(TimeAxisListControl.DataContextProperty, timeAxisListBinding);
 
                     TimeAxis.Visibility = Visibility.Collapsed;
+                    TimeAxisList.Visibility = Visibility.Visible;
                 }
                 else
                 {
+                    TimeAxis.Visibility = Visibility.Visible;
                     TimeAxisList.Visibility = Visibility.Collapsed;
                 }
 
