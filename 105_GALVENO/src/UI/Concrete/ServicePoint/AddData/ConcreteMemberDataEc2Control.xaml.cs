@@ -175,6 +175,8 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData
 				select ch;
 
 			ConcreteMemberDataBaseVM vm = this.DataContext as ConcreteMemberDataBaseVM;
+			if (vm == null)
+				return;
 			IConcreteMemberDataEc2 memberData = vm.MemberData as IConcreteMemberDataEc2;
             if (Model != null)
                 memberData = (Model as ConcreteMemberDataBaseVM).MemberData as IConcreteMemberDataEc2;
@@ -613,11 +615,9 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData
 
 					CreepInfinityValue.IsVisible = memberData.CreepCoeffInfinityValue == InputValue.Value;
 
-					// EndEdit is reached only when the DataContext is a ConcreteMemberDataBaseVM,
-					// so BeginEdit above can stay unmatched.
-					grid.EndEdit();
-
 				}
+				// EndEdit closes the edit scope opened by BeginEdit above.
+				grid.EndEdit();
 			}
 		}
 
