@@ -248,7 +248,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData {
                                 // lock the member type.
                                 return false;
                             }
-                            IEnumerable<ISingleCheckSection> sameReinfSections = sections.GetElements().Values.Where(rs => rs.ReinfSection.Equals(section.ReinfSection));
+                            IEnumerable<ISingleCheckSection> sameReinfSections = sections.GetElements().Values.Where(rs => section.ReinfSection != null && section.ReinfSection.Equals(rs.ReinfSection));
                             if (sameReinfSections != null) {
                                 foreach (ISingleCheckSection sameReinfSection in sameReinfSections) {
                                     // A shared reinforced section belonging to a member with
@@ -308,10 +308,12 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData {
                     foreach (ISingleCheckSection section in changeSections) {
                         if (section.ReinfSection != null && section.ReinfSection.CrossSection != null) {
                             foreach (ICssComponent component in section.ReinfSection.CrossSection.Components.Items) {
-                                // Every component of each section the user agreed to change gets
-                                // the first allowed concrete, so the filter's order decides which
+                                // Every concrete component of each section the user agreed to change
+                                // gets the first allowed concrete, so the filter's order decides which
                                 // concrete replaces the forbidden one.
-                                component.Material = (IMaterial)filteredlist[0];
+                                if (component.Material is IMatConcrete) {
+                                    component.Material = (IMaterial)filteredlist[0];
+                                }
                             }
                         }
                     }
