@@ -65,9 +65,9 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData
                             return false;
                         }
 
-                        // Reached only when ReinfSection or its cross-section is null; a null
-                        // ReinfSection on another section throws here.
-                        IEnumerable<ISingleCheckSection> usingRs = sections.GetElements().Values.Where(rs => rs.ReinfSection.Equals(section.ReinfSection));
+                        // Reached only when ReinfSection or its cross-section is null; sections
+                        // without a ReinfSection are skipped here.
+                        IEnumerable<ISingleCheckSection> usingRs = sections.GetElements().Values.Where(rs => rs.ReinfSection != null && rs.ReinfSection.Equals(section.ReinfSection));
                         if (usingRs != null)
                         {
                             foreach (ISingleCheckSection rs in usingRs)
