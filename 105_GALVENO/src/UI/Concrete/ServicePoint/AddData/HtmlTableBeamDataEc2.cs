@@ -85,7 +85,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData
       // The whole chapter is rebuilt each time the data context is set. With zero beams nothing is
       // written, not even the heading.
       IConcreteMemberDataEc2 cmd = (DataContext as IConcreteMemberDataEc2);
-      int beamsCount = cmd.BeamDataList.Count;
+      int beamsCount = cmd == null ? 0 : cmd.BeamDataList.Count;
       if (beamsCount > 0)
       {
         SimpleTable table = new SimpleTable();
