@@ -327,9 +327,9 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData
                 sb1st2ndOrderEffect.AppendFormat("\t\t\t<td> {0} </td>", machine.Convert(method, typeof(string), "SecondOrderEffectMethod", null));
                 sb1st2ndOrderEffect.Append("\t\t</tr>");
 
-                // The nominal curvature method uses the c0 coefficients, and the nominal stiffness
+                // The nominal stiffness method uses the c0 coefficients, and the nominal curvature
                 // method uses the c coefficients; any other method prints neither set.
-                if (method == SecondOrderEffectMethodEc2.Nominal_curvature)
+                if (method == SecondOrderEffectMethodEc2.Nominal_stiffness)
                 {
                     sb1st2ndOrderEffect.Append("\t\t<tr>");
                     sb1st2ndOrderEffect.AppendFormat("\t\t\t<td> {0} </td>", PrideZa.Translation.Resources.AddDataENDictionary_TypeOfc0y);
@@ -351,7 +351,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData
                     sb1st2ndOrderEffect.AppendFormat("\t\t\t<td> {0} </td>", converter.Convert(column.Valuec0Z, typeof(double), null, null));
                     sb1st2ndOrderEffect.Append("\t\t</tr>");
                 }
-                else if (method == SecondOrderEffectMethodEc2.Nominal_stiffness)
+                else if (method == SecondOrderEffectMethodEc2.Nominal_curvature)
                 {
                     sb1st2ndOrderEffect.Append("\t\t<tr>");
                     sb1st2ndOrderEffect.AppendFormat("\t\t\t<td> {0} </td>", PrideZa.Translation.Resources.AddDataENDictionary_TypeOfcy);
