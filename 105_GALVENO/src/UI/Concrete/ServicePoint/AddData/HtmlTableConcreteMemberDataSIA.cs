@@ -59,27 +59,27 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData
 			if (data.MemberType != StructModel.Structure.MemberType.TwoWaySlab) 
 			{
 				sb.Append("\t\t<tr>");
-				sb.AppendFormat("\t\t\t<td style=\"width: 250px\"> {0} </td>", Resources.AddDataDictionary_memberType);
+				sb.AppendFormat("\t\t\t<td style=\"width: 250px\"> {0} </td>", PrideZa.Translation.Resources.AddDataDictionary_memberType);
 				sb.AppendFormat("\t\t\t<td style=\"width: 250px\"> {0} </td>", conv.Convert(data, typeof(string), "MemberType", null));
 				sb.Append("\t\t</tr>");
 			}
 			else
 			{
 				sb.Append("\t\t<tr>");
-				sb.AppendFormat("\t\t\t<td style=\"width: 250px\"> {0} </td>", Resources.AddDataDictionary_memberType);
+				sb.AppendFormat("\t\t\t<td style=\"width: 250px\"> {0} </td>", PrideZa.Translation.Resources.AddDataDictionary_memberType);
 				sb.AppendFormat("\t\t\t<td style=\"width: 250px\"> {0} </td>", conv.Convert(data, typeof(string), "TwoWaySlabType", null));
 				sb.Append("\t\t</tr>");
 			}
 			// exposure Class
 				sb.Append("\t\t<tr>");
-				sb.AppendFormat("\t\t\t<td> {0} </td>", Resources.AddDataDictionary_exposureClass);
+				sb.AppendFormat("\t\t\t<td> {0} </td>", PrideZa.Translation.Resources.AddDataDictionary_exposureClass);
 				sb.AppendFormat("\t\t\t<td> {0} </td>", conv.Convert(data, typeof(string), "ExposureClass", null));
 				sb.Append("\t\t</tr>");
 
 			// Relative humidity
 				StraightConverter con = new RelativeHumidityConverter();
 				sb.Append("\t\t<tr>");
-				sb.AppendFormat("\t\t\t<td> {0} </td>", Resources.AddDataDictionary_RelativeHumidity);
+				sb.AppendFormat("\t\t\t<td> {0} </td>", PrideZa.Translation.Resources.AddDataDictionary_RelativeHumidity);
 				// The value and its unit sign come from two separate calls to the same converter,
 				// joined by a space.
 				sb.AppendFormat("\t\t\t<td> {0} </td>", string.Format("{0} {1}",
@@ -95,13 +95,13 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData
 
 			// Importance Class
 				sb.Append("\t\t<tr>");
-				sb.AppendFormat("\t\t\t<td> {0} </td>", Resources.AddDataDictionary_MemberImportance);
+				sb.AppendFormat("\t\t\t<td> {0} </td>", PrideZa.Translation.Resources.AddDataDictionary_MemberImportance);
 				sb.AppendFormat("\t\t\t<td> {0} </td>", conv.Convert(data, typeof(string), "MemberImportance", null));
 				sb.Append("\t\t</tr>");
 
 			// Crack width
 				sb.Append("\t\t<tr>");
-				sb.AppendFormat("\t\t\t<td> {0} </td>", Resources.AddDataDictionary_RequirementCrackWidth);
+				sb.AppendFormat("\t\t\t<td> {0} </td>", PrideZa.Translation.Resources.AddDataDictionary_RequirementCrackWidth);
 				sb.AppendFormat("\t\t\t<td> {0} </td>", conv.Convert(data, typeof(string), "RequirementCrackWidth", null));
 				sb.Append("\t\t</tr>");
 
