@@ -22,6 +22,9 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData
 	/// </summary>
 	public partial class TimeAxisControlAdvanced : ObjectPresentationControl
 	{
+		private ITimeAxis attachedAxis;
+		private System.Collections.CI.Common.ObservableList<ITimePoint> attachedTimes;
+
 		/// <summary>
 		/// TimeAxisControlAdvanced
 		/// </summary>
@@ -52,23 +55,38 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData
 		/// </summary>
 		private void TimeAxisControlAdvanced_DataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
 		{
+			if (attachedAxis != null)
+			{
+				attachedAxis.PropertyChanged -= TimeAxis_PropertyChanged;
+				attachedAxis = null;
+			}
+			if (attachedTimes != null)
+			{
+				attachedTimes.CollectionChanged -= Times_CollectionChanged;
+				attachedTimes = null;
+			}
 			if (e.NewValue != null)
 			{
 				// This assumes the data context is always a TimeAxisDataAdvanced whose Times list
-				// is an ObservableList; any other type throws. The handlers are attached on every
-				// change and never detached.
+				// is an ObservableList; any other type throws. The handlers are detached from the
+				// previous axis and list on every change.
 				ITimeAxis data = (e.NewValue as TimeAxisDataAdvanced).TimeAxisVM.TimeAxis;
-				data.PropertyChanged += new PropertyChangedEventHandler((object sender1, PropertyChangedEventArgs e1) =>
-				{
-					RefreshScene();
-				});
-				(data.Times as System.Collections.CI.Common.ObservableList<ITimePoint>).CollectionChanged +=
-					new System.Collections.Specialized.NotifyCollectionChangedEventHandler(
-						(object sender1, System.Collections.Specialized.NotifyCollectionChangedEventArgs e1) =>
-						{
-							RefreshScene();
-						});
+				data.PropertyChanged += new PropertyChangedEventHandler(TimeAxis_PropertyChanged);
+				attachedAxis = data;
+				attachedTimes = data.Times as System.Collections.CI.Common.ObservableList<ITimePoint>;
+				attachedTimes.CollectionChanged +=
+					new System.Collections.Specialized.NotifyCollectionChangedEventHandler(Times_CollectionChanged);
 			}
+		}
+
+		private void TimeAxis_PropertyChanged(object sender, PropertyChangedEventArgs e)
+		{
+			RefreshScene();
+		}
+
+		private void Times_CollectionChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
+		{
+			RefreshScene();
 		}
 
 		/// <summary>
