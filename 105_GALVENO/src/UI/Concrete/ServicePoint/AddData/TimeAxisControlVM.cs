@@ -226,14 +226,14 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData
 			else
 			{
 				// Without staging, stage, prestressing and last points are enabled and times are
-				// limited to the first and last times; an empty axis throws here.
+				// limited to the first and last times; an empty axis gets no limit.
 				enableTime.AddRange(timePoints.Where(c => c.Stage || c.Prestressing));
 				enableTime.Add(timePoints.LastOrDefault());
-				limitProvider = new LimitValueProvider()
+				limitProvider = timePoints.Any() ? new LimitValueProvider()
 				{
 					MinValue = timePoints.FirstOrDefault().Time,
 					MaxValue = timePoints.LastOrDefault().Time
-				};
+				} : null;
 			}
 
 			int stageIndex = 0;
