@@ -38,6 +38,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData
 			// leaves the tabs as they are.
 			if (base.DataContext != null && base.DataContext is IList<ITimeAxis>)
 			{
+				timeAxis.Items.Clear();
 				// Span numbers in the tab headers start at 1.
 				int num = 1;
 				foreach (ITimeAxis item in base.DataContext as IList<ITimeAxis>)
