@@ -282,7 +282,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
             // The single-check section maps to a summary Block here and to
             // SectionMemberDataControl as a Control above. Which one is built depends on the type
             // requested.
-            container.RegisterType<System.Windows.Documents.Block, UI.Services.Concrete.ServicePoint.Results.SectionCheckSummaryBlock>("GALVENO.Concrete.SingleCheckSection");
+            container.RegisterType<System.Windows.Documents.Block, UI.Services.Concrete.ServicePoint.Results.SectionCheckSummaryBlock>("GALVENO.Concrete.SingleCheckProject.SingleCheckSection");
             container.RegisterType<Control, InputLoadsActionStagesControl>("GALVENO.Concrete.SingleCheckProject.InputLoadsActionStages");
             // This is a UserControl registration with a short key that does not follow the
             // full-name pattern. It must be resolved as UserControl under "SectionDataPropVM".
