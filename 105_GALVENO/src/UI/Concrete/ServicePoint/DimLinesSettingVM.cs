@@ -83,6 +83,7 @@ namespace GALVENO.UI.Concrete.ServicePoint {
         // Like DimLineStyle, writes are dropped when no setting is attached.
         if (this.DimLineSetting != null && value != this.DimLineSetting.DetailedPicture) {
           this.DimLineSetting.DetailedPicture = value;
+          this.NotifyPropertyChanged("DetailedPicture");
         }
       }
     }
