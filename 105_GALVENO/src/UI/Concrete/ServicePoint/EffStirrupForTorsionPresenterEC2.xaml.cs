@@ -412,7 +412,9 @@ namespace GALVENO.UI.Concrete.ServicePoint
 				{
 					var first = data.Vertexes.ElementAt(0);
 					//pokud jsou dva body v jednom stirrupu je to polygon, 
-					if (data.Vertexes.Where(v => v is ReinfSectPointStirrupVert && (v as ReinfSectPointStirrupVert).StirrupID == (first as ReinfSectPointStirrupVert).StirrupID && (v as ReinfSectPointStirrupVert).VertexInx == (first as ReinfSectPointStirrupVert).VertexInx).Count() == 1)
+					if (first is ReinfSectPointStirrupVert
+						? data.Vertexes.Where(v => v is ReinfSectPointStirrupVert && CompareVert(v as ReinfSectPointStirrupVert, first as ReinfSectPointStirrupVert)).Count() == 1
+						: first is ReinfSectPointStirrupsIntersectVert && data.Vertexes.Where(v => v is ReinfSectPointStirrupsIntersectVert && CompareVert(v as ReinfSectPointStirrupsIntersectVert, first as ReinfSectPointStirrupsIntersectVert)).Count() == 1)
 					{
 						data.Vertexes.Add(first);
 					}
