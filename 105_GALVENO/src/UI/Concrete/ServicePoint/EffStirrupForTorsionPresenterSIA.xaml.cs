@@ -524,9 +524,9 @@ namespace GALVENO.UI.Concrete.ServicePoint
                 {
                     var first = vm.Vertexes.ElementAt(0);
 
-                    // The cast assumes the first point is a stirrup vertex; if the first pick was
-                    // an intersection the cast yields null and dereferencing it throws.
-                    if (vm.Vertexes.Where(v => v is ReinfSectPointStirrupVert && (v as ReinfSectPointStirrupVert).StirrupID == (first as ReinfSectPointStirrupVert).StirrupID && (v as ReinfSectPointStirrupVert).VertexInx == (first as ReinfSectPointStirrupVert).VertexInx).Count() == 1)
+                    // The first point is matched by its own kind, stirrup vertex or
+                    // intersection.
+                    if (vm.Vertexes.Where(v => (v is ReinfSectPointStirrupVert && first is ReinfSectPointStirrupVert && this.CompareVert(v as ReinfSectPointStirrupVert, first as ReinfSectPointStirrupVert)) || (v is ReinfSectPointStirrupsIntersectVert && first is ReinfSectPointStirrupsIntersectVert && this.CompareVert(v as ReinfSectPointStirrupsIntersectVert, first as ReinfSectPointStirrupsIntersectVert))).Count() == 1)
                     {
                         vm.Vertexes.Add(first);
                     }
