@@ -607,7 +607,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 			}
 
 			var concreteComponentsEx = extremes.ComponentResults.OfType<IResultPolygonComponent>();
-			if (concreteComponentsEx == null)
+			if (!concreteComponentsEx.Any())
 			{
 				CreateHeader(worksheet1, posFromTop, i, v1 + " - " + Resources.NotCalculatedconcreteComponents, v2);
 				CreateHeader(worksheet2, posFromTop, i, v1 + " - " + Resources.NotCalculatedconcreteComponents, v2);
