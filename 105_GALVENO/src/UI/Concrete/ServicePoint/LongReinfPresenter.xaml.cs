@@ -458,6 +458,7 @@ namespace GALVENO.UI.Concrete.ServicePoint {
         }
       }
       if ( line != null ) {
+        List<ReinfCreatorBarsLayer> oldLayers = new List<ReinfCreatorBarsLayer> ( ( this.DataContext as ReinfCreatorBarsLayerCollection ).Layers );
         try {
           string[] lines = StringHelper.ParseLine ( line );
           if ( lines != null ) {
@@ -469,15 +470,31 @@ namespace GALVENO.UI.Concrete.ServicePoint {
             this.RewriteScene ();
           }
         } catch ( IOException ex ) {
+          this.RestoreLayers ( oldLayers );
           line = Resources.ReadLongReinfFromFileError + "\n" + ex.Message;
           if ( line.Length > 512 ) {
             line = line.Substring ( 0, 512 ) + "...";
           }
           MessageBox.Show ( line );
         } catch {
+          this.RestoreLayers ( oldLayers );
           MessageBox.Show ( Resources.ReadLongReinfFromFileError );
         }
       }
+    }
+
+    /// <summary>
+    /// Puts back the layers that existed before an import and redraws the scene.
+    /// </summary>
+    /// <param name="oldLayers">The layers to put back.</param>
+    private void RestoreLayers ( List<ReinfCreatorBarsLayer> oldLayers ) {
+      ReinfCreatorBarsLayerCollection rbCollection = this.DataContext as ReinfCreatorBarsLayerCollection;
+      rbCollection.Layers.Clear ();
+      foreach ( ReinfCreatorBarsLayer layer in oldLayers ) {
+        rbCollection.Layers.Add ( layer );
+      }
+      this.grid.SelectedIndex = -1;
+      this.RewriteScene ();
     }
 
     /// <summary>
