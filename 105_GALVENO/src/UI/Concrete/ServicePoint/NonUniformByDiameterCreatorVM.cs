@@ -664,8 +664,8 @@ namespace GALVENO.UI.Concrete.ServicePoint
         #region Stirrup
 
         /// <summary>
-        /// Cuts alone raises no area refresh. StirrupsArea updates only when another change
-        /// notifies it.
+        /// Changing cuts clears IsDesignCalculated, which also refreshes StirrupsArea and
+        /// StirrupsRatio.
         /// </summary>
         public double StirrupsCuts
         {
@@ -676,7 +676,8 @@ namespace GALVENO.UI.Concrete.ServicePoint
                 {
                     Creator.StirrupsCuts = value;
                     OnPropertyChanged("StirrupsCuts");
-                    // Stirrups cuts does not affect the design area. Area and ratio is updated later by the other property changes
+                    // Stirrups cuts change the provided area and ratio
+                    IsDesignCalculated = false;
                 }
             }
         }
