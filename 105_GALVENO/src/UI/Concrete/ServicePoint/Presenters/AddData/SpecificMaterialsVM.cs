@@ -154,7 +154,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.AddData
 						if (conversionTable.TryGetModellerMaterialID(SelectedMaterial, out modelID))
 						{
 							conversionTable.RemoveMaterialPair(modelID);
-							conversionTable.AddMaterialPair(material, material.Id);
+							conversionTable.AddMaterialPair(material, modelID);
 						}
 					}
 				}
