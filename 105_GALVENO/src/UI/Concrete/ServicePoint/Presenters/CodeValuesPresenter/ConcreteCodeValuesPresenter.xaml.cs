@@ -234,7 +234,10 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CodeValuesPresenter
                         (viewModels[vm.Key] as SetupValueBaseEc).NadValue.IsActive = vm.IsNadValue;
                     }
                     if (first)
+                    {
                         updateInfo += ":";
+                        first = false;
+                    }
                     else
                         updateInfo += ";";
                     updateInfo += vm.Key.ToString();
@@ -410,9 +413,9 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CodeValuesPresenter
                 }
             }
 
-            // The saved model shares the current annex strategy, whose values are overwritten with
-            // the view's annex values and active flags before writing.
-            saveModel.Nad = model.Nad;
+            // The saved model gets a new annex strategy of the current type, whose values are
+            // overwritten with the view's annex values and active flags before writing.
+            saveModel.Nad = saveNad;
             if (saveModel.Nad != null)
             {
                 for (int i = 0; i < (saveModel.Nad.Values as NadValueBase[]).Count(); i++)
@@ -483,7 +486,21 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CodeValuesPresenter
             
             if (file != null)
             {
-                XElement concreteRoot = XElement.Load(file);
+                XElement concreteRoot;
+                try
+                {
+                    concreteRoot = XElement.Load(file);
+                }
+                catch (XmlException ex)
+                {
+                    MessageBox.Show(ex.Message, Properties.Resources.LoadConcreteSetup);
+                    return;
+                }
+                catch (IOException ex)
+                {
+                    MessageBox.Show(ex.Message, Properties.Resources.LoadConcreteSetup);
+                    return;
+                }
                 if (concreteRoot != null)
                 {
                     int loadedVersion = ReadProjectVersion(concreteRoot);
@@ -567,7 +584,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CodeValuesPresenter
                         object objVal;
                         NadValueBase tempValue = nad as NadValueBase;
 
-                        if (tempValue.ValueType is ICopyable)
+                        if (tempValue.ValueObject is ICopyable)
                             objVal = (tempValue.ValueObject as ICopyable).GetShallowCopy();
                         else
                             objVal = tempValue.ValueObject;
