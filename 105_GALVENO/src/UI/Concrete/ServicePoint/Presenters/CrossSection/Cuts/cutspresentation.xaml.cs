@@ -98,6 +98,8 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Cuts
     /// new one replaces the rows shown by any earlier one.
     /// </summary>
     private static System.Collections.ObjectModel.ObservableCollection<CutVMData> presentedData = new System.Collections.ObjectModel.ObservableCollection<CutVMData>();
+    private static System.Collections.Specialized.INotifyCollectionChanged subscribedSource;
+    private static CutsVMCollection subscribedOwner;
     public CutVMData SelectedItem { get; set; }
 
     public CutsVMCollection(System.Collections.Generic.IList<ICssCut> data, ICssCut selected)
@@ -121,8 +123,14 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Cuts
       }
       PresentedData = System.Windows.Data.CollectionViewSource.GetDefaultView(presentedData);
       //Notify collection changed
+      if (subscribedSource != null && subscribedOwner != null)
+      {
+        subscribedSource.CollectionChanged -= subscribedOwner.Data_CollectionChanged;
+      }
       (data as System.Collections.Specialized.INotifyCollectionChanged).CollectionChanged -= Data_CollectionChanged;
       (data as System.Collections.Specialized.INotifyCollectionChanged).CollectionChanged += Data_CollectionChanged;
+      subscribedSource = data as System.Collections.Specialized.INotifyCollectionChanged;
+      subscribedOwner = this;
     }
 
     /// <summary>
@@ -189,9 +197,13 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Cuts
         {
           cut.DirectionType = value;
           directionType = cut.DirectionType;
-          // Raises "Point" rather than "DirectionType", so bindings listening for the property's
-          // own name are not notified here.
+          // Raises "Point" together with the direction-related properties whose values depend on
+          // the type.
           OnPropertyChanged("Point");
+          OnPropertyChanged("DirectionType");
+          OnPropertyChanged("DirectionX");
+          OnPropertyChanged("DirectionY");
+          OnPropertyChanged("IsDirection");
         }
       }
     }
