@@ -46,10 +46,9 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
         #region Properties
 
         /// <summary>
-        /// Static, so every instance shares this one list. Each Initialize clears it, so the last
-        /// one built decides what every view shows.
+        /// Each instance owns its own list. Initialize clears it before filling it.
         /// </summary>
-        private static ObservableCollection<CssReinfLayerVMDataBase> presentedData = new ObservableCollection<CssReinfLayerVMDataBase>();
+        private ObservableCollection<CssReinfLayerVMDataBase> presentedData = new ObservableCollection<CssReinfLayerVMDataBase>();
 
         /// <summary>
         /// Gets the presented data view.
@@ -134,7 +133,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
 
             SelectedItem = cssLayerVMData;
 
-            // The view is created once. Later Initialize calls refill the same static list it
+            // The view is created once. Later Initialize calls refill the same list it
             // wraps.
             if (PresentedData == null)
                 PresentedData = CollectionViewSource.GetDefaultView(presentedData);
