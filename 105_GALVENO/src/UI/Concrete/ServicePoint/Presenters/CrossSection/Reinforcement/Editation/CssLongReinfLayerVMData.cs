@@ -168,7 +168,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
             {
                 // Zero spacing is rejected, which keeps the slab divisions and GetNumBar from
                 // dividing by zero.
-                if (barsDistance != value && !value.Value.IsZero() && ChangeBarDistance())
+                if (barsDistance != value && !value.Value.IsZero() && ChangeBarDistance() && data is IReinfBarsGroupUniformSlab)
                 {
                     (data as IReinfBarsGroupUniformSlab).BarsDistance = value.Value;
                     // Changing the spacing changes how many bars the model holds, so the view is
@@ -218,7 +218,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
                         layerUniform.BarsDiameter = value;
                         diameter = layerUniform.BarsDiameter;
                     }
-                    else
+                    else if (data is ReinfBarsGroupSingle)
                     {
                         // A layer that is not uniform is treated here as a single bar, and its
                         // diameter lives on the one bar it holds.
@@ -1475,11 +1475,11 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
                 {
                     int old = dat.LayersSetting.Count;
                     // The list is padded with empty strings so that index ilayer-1 exists. The
-                    // loop runs up to ilayer inclusive, which adds one more entry than the index
-                    // needs.
+                    // loop stops before ilayer, so the list ends up holding exactly ilayer
+                    // entries.
                     if (ilayer > old)
                     {
-                        for (int i = old; i <= ilayer; i++)
+                        for (int i = old; i < ilayer; i++)
                         {
                             dat.LayersSetting.Add(string.Empty);
                         }
