@@ -706,7 +706,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
     }
 
     /// <summary>
-    /// The trapezoid-sheet grid is not included in this list, so its columns are not updated by the
+    /// The trapezoid-sheet grid is included in this list, so its columns are updated by the
     /// identical-property checkboxes.
     /// </summary>
     private void ChangeVisibility()
@@ -719,6 +719,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
       SetReadOnlyColumn(gridLayerNoCornersNearBegDiamMat);
       SetReadOnlyColumn(gridLayerNoCornersDistDiamMat);
       SetReadOnlyColumn(gridLayerInLineDiamMat);
+      SetReadOnlyColumn(gridLayerOnTrapezoidSheetDiamMat);
       SetReadOnlyColumn(gridNonUniformMat);
     }
 
