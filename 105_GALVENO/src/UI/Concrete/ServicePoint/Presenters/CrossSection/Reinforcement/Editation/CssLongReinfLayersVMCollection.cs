@@ -574,6 +574,8 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
 				this.RefreshLayersOnSlabEdge();
 				this.RefreshLayersInCorners();
 				this.RefreshLayersNoCornersDistBars();
+				this.RefreshNonUniformLayerByDistance();
+				this.RefreshLayersOnTrapezoidSheet();
 			}
 			else if (selObject.Type == ReinfLayerType.SingleBar || selObject.Type == ReinfLayerType.SingleBarInStirrupCorner)
 			{
@@ -1314,6 +1316,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
 		private void ClearAllSelectedObject()
 		{
 			this.selectedLayer = null;
+			this.selectedLayerBar = null;
 			this.selectedLayerInLine = null;
 			this.selectedLayerOnEdge = null;
 			this.selectedLayerOnSlabEdge = null;
