@@ -40,6 +40,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
 		protected override void SetBarPosition(double x, double y)
 		{
 			(TendonDuctLayer as ITendonDuctLayer).SetTendonDuctPosition(x, y);
+			base.SetBarPosition(x, y);
 		}
 
 		protected override double UpdateDiameter(double value)
