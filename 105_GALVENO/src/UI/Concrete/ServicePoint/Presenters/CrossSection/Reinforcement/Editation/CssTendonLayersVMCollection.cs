@@ -47,7 +47,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
         /// <summary>
         /// Collection of single tendon data presenters.
         /// </summary>
-        static ObservableCollection<CssSingleTendonLayerVMData> singleTendonData = new ObservableCollection<CssSingleTendonLayerVMData>();
+        ObservableCollection<CssSingleTendonLayerVMData> singleTendonData = new ObservableCollection<CssSingleTendonLayerVMData>();
         /// <summary>
         /// Collection of single tendon data presenters.
         /// </summary>
@@ -56,7 +56,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
         /// <summary>
         /// Collection of single tendon duct data presenters.
         /// </summary>
-        static ObservableCollection<CssSingleTendonDuctLayerVMData> singleTendonDuctData = new ObservableCollection<CssSingleTendonDuctLayerVMData>();
+        ObservableCollection<CssSingleTendonDuctLayerVMData> singleTendonDuctData = new ObservableCollection<CssSingleTendonDuctLayerVMData>();
         /// <summary>
         /// Collection of single tendon duct data presenters.
         /// </summary>
@@ -65,7 +65,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
         /// <summary>
         /// Collection of single debonding tube data presenters.
         /// </summary>
-        static ObservableCollection<CssSingleDebondingTubeLayerVMData> singleDebondingTubeData = new ObservableCollection<CssSingleDebondingTubeLayerVMData>();
+        ObservableCollection<CssSingleDebondingTubeLayerVMData> singleDebondingTubeData = new ObservableCollection<CssSingleDebondingTubeLayerVMData>();
         /// <summary>
         /// Collection of single debonding tube data presenters.
         /// </summary>
@@ -74,7 +74,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
         /// <summary>
         /// Collection of single tendon and duct data presenters.
         /// </summary>
-        static ObservableCollection<CssSingleTendonAndDuctLayersVMData> singleTendonAndDuctData = new ObservableCollection<CssSingleTendonAndDuctLayersVMData>();
+        ObservableCollection<CssSingleTendonAndDuctLayersVMData> singleTendonAndDuctData = new ObservableCollection<CssSingleTendonAndDuctLayersVMData>();
         /// <summary>
         /// Collection of single tendon and duct data presenters.
         /// </summary>
@@ -83,7 +83,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
         /// <summary>
         /// Collection of uniform tendon data presenters.
         /// </summary>
-        static ObservableCollection<CssUniformTendonLayerVMData> uniformTendonData = new ObservableCollection<CssUniformTendonLayerVMData>();
+        ObservableCollection<CssUniformTendonLayerVMData> uniformTendonData = new ObservableCollection<CssUniformTendonLayerVMData>();
         /// <summary>
         /// Collection of uniform tendon data presenters.
         /// </summary>
@@ -92,7 +92,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
         /// <summary>
         /// Collection of uniform tendon duct data presenters.
         /// </summary>
-        static ObservableCollection<CssUniformTendonDuctLayerVMData> uniformTendonDuctData = new ObservableCollection<CssUniformTendonDuctLayerVMData>();
+        ObservableCollection<CssUniformTendonDuctLayerVMData> uniformTendonDuctData = new ObservableCollection<CssUniformTendonDuctLayerVMData>();
         /// <summary>
         /// Collection of uniform tendon duct data presenters.
         /// </summary>
@@ -101,7 +101,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
         /// <summary>
         /// Collection of uniform debonding tube data presenters.
         /// </summary>
-        static ObservableCollection<CssUniformDebondingTubeLayerVMData> uniformDebondingTubeData = new ObservableCollection<CssUniformDebondingTubeLayerVMData>();
+        ObservableCollection<CssUniformDebondingTubeLayerVMData> uniformDebondingTubeData = new ObservableCollection<CssUniformDebondingTubeLayerVMData>();
         /// <summary>
         /// Collection of uniform debonding tube data presenters.
         /// </summary>
@@ -110,7 +110,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
         /// <summary>
         /// Collection of uniform tendon and duct data presenters.
         /// </summary>
-        static ObservableCollection<CssUniformTendonAndDuctLayersVMData> uniformTendonAndDuctData = new ObservableCollection<CssUniformTendonAndDuctLayersVMData>();
+        ObservableCollection<CssUniformTendonAndDuctLayersVMData> uniformTendonAndDuctData = new ObservableCollection<CssUniformTendonAndDuctLayersVMData>();
         /// <summary>
         /// Collection of uniform tendon and duct data presenters.
         /// </summary>
@@ -119,7 +119,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
         /// <summary>
         /// Collection of uniform tendon on edge data presenters.
         /// </summary>
-        static ObservableCollection<CssUniformTendonLayerVMData> uniformTendonOnEdgeData = new ObservableCollection<CssUniformTendonLayerVMData>();
+        ObservableCollection<CssUniformTendonLayerVMData> uniformTendonOnEdgeData = new ObservableCollection<CssUniformTendonLayerVMData>();
         /// <summary>
         /// Collection of uniform tendon on edge data presenters.
         /// </summary>
@@ -128,7 +128,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
         /// <summary>
         /// Collection of uniform tendon duct on edge data presenters.
         /// </summary>
-        static ObservableCollection<CssUniformTendonDuctLayerVMData> uniformTendonDuctOnEdgeData = new ObservableCollection<CssUniformTendonDuctLayerVMData>();
+        ObservableCollection<CssUniformTendonDuctLayerVMData> uniformTendonDuctOnEdgeData = new ObservableCollection<CssUniformTendonDuctLayerVMData>();
         /// <summary>
         /// Collection of uniform tendon duct on edge data presenters.
         /// </summary>
@@ -137,7 +137,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
         /// <summary>
         /// Collection of uniform debonding tube on edge data presenters.
         /// </summary>
-        static ObservableCollection<CssUniformDebondingTubeLayerVMData> uniformDebondingTubeOnEdgeData = new ObservableCollection<CssUniformDebondingTubeLayerVMData>();
+        ObservableCollection<CssUniformDebondingTubeLayerVMData> uniformDebondingTubeOnEdgeData = new ObservableCollection<CssUniformDebondingTubeLayerVMData>();
         /// <summary>
         /// Collection of uniform debonding tube on edge data presenters.
         /// </summary>
@@ -146,7 +146,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
         /// <summary>
         /// Collection of uniform tendon and duct on edge data presenters.
         /// </summary>
-        static ObservableCollection<CssUniformTendonAndDuctLayersVMData> uniformTendonAndDuctOnEdgeData = new ObservableCollection<CssUniformTendonAndDuctLayersVMData>();
+        ObservableCollection<CssUniformTendonAndDuctLayersVMData> uniformTendonAndDuctOnEdgeData = new ObservableCollection<CssUniformTendonAndDuctLayersVMData>();
         /// <summary>
         /// Collection of uniform tendon and duct on edge data presenters.
         /// </summary>
@@ -565,9 +565,8 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
             ReinfSection = reinfSection;
             TendonsData = tendons;
             DuctsData = tendonDucts;
-            // Each list is filled before its view is taken. The backing collections are static and
-            // shared by every instance, so another instance calling Initialize replaces the
-            // content these views show.
+            // Each list is filled before its view is taken. The backing collections belong to this
+            // instance only.
             PrepareSingleTendonData(TendonsData, selected);
             SingleTendonData = CollectionViewSource.GetDefaultView(singleTendonData);
             PrepareSingleTendonDuctData(DuctsData, selected);
