@@ -41,6 +41,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
                 {
                     this.loopedBarLayer.Diameter = value; this.diameter = this.loopedBarLayer.Diameter;
                     this.OnPropertyChanged("Diameter");
+                    this.OnPropertyChanged("BarsArea");
                 }
             }
         }
@@ -117,6 +118,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
                 {
                     this.loopedBarLayer.BarsDistanceSecondDir = value; this.barsDistanceSecondDir = this.loopedBarLayer.BarsDistanceSecondDir;
                     this.OnPropertyChanged("BarsDistanceSecondDir");
+                    this.OnPropertyChanged("BarsArea");
                 }
             }
         }
