@@ -44,10 +44,9 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
         #region Public properties
 
         /// <summary>
-        /// The list is static, so every instance shares it; initializing one collection replaces
-        /// the items shown by all others.
+        /// The list belongs to this instance, so each collection shows only its own items.
         /// </summary>
-        static ObservableCollection<LoopedBarLayersVM> presentedData = new ObservableCollection<LoopedBarLayersVM>();
+        ObservableCollection<LoopedBarLayersVM> presentedData = new ObservableCollection<LoopedBarLayersVM>();
         /// <summary>
         /// Presenter for list of looped bar layers
         /// </summary>
@@ -97,7 +96,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
             // The callback is stored before items are built, so selecting the matching item during
             // the loop already invokes it.
             OnClearSelectedItemLocal = OnClearSelectedItem;
-            // Detaching first keeps a previous source list from still rebuilding the shared items
+            // Detaching first keeps a previous source list from still rebuilding this list's items
             // after the new data is set.
             Release();
             LoopedBarLayersData = data;
@@ -116,6 +115,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
             PresentedData = CollectionViewSource.GetDefaultView(presentedData);
             (data as INotifyCollectionChanged).CollectionChanged += Data_CollectionChanged;
 
+            Links2D = false;
             if (LoopedBarLayersData is not null && LoopedBarLayersData.Count > 0)
             {
                 IShearLoopedBars findLink = LoopedBarLayersData.FirstOrDefault();
