@@ -4,6 +4,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
     using System.Collections.Generic;
     using System.ComponentModel;
     using System.Linq;
+    using System.Runtime.CompilerServices;
     using System.Windows;
     using System.Windows.Data;
     using System.Xml.Linq;
@@ -22,6 +23,8 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
     public class StirrupVMData : NotifyPropertyChangedImpl
     {
         #region Fields
+
+        private static readonly ConditionalWeakTable<IOneStirrup, StirrupVMData> CurrentByStirrup = new ConditionalWeakTable<IOneStirrup, StirrupVMData>();
 
         private IOneStirrup stirrup;
         private double diameter;
@@ -385,6 +388,15 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
             this.closed = stirrup.IsClosed;
             this.SetVertexes(stirrup);
             this.SetInputPointPoly(stirrup);
+            StirrupVMData previous;
+            if (CurrentByStirrup.TryGetValue(this.stirrup, out previous))
+            {
+                (previous.stirrup as OneStirrup).EventChangeTorsionCheck -= previous.StirrupVMData_EventChangeTorsionCheck;
+                ((StirrupBase)(previous.stirrup as OneStirrup)).EventChangeStirrupDiameter -= previous.StirrupVMData_EventChangeStirrupDiameter;
+                CurrentByStirrup.Remove(this.stirrup);
+            }
+
+            CurrentByStirrup.Add(this.stirrup, this);
             (this.stirrup as OneStirrup).EventChangeTorsionCheck += this.StirrupVMData_EventChangeTorsionCheck;
             ((StirrupBase)(this.stirrup as OneStirrup)).EventChangeStirrupDiameter += this.StirrupVMData_EventChangeStirrupDiameter;
         }
