@@ -99,9 +99,8 @@ namespace GALVENO.UI.Presentation2D.Mesh.Misc
       /// </returns>
       public int GetHashCode(Pen obj)
       {
-        // The hash uses the exact thickness while Equals allows a tolerance, so nearly equal
-        // thicknesses can land in different hash buckets and stay as separate groups.
-        return obj.Color.GetHashCode() ^ obj.Thickness.GetHashCode();
+        // The hash uses only the color, since Equals matches thicknesses within a tolerance.
+        return obj.Color.GetHashCode();
       }
     }
     /// <summary>
