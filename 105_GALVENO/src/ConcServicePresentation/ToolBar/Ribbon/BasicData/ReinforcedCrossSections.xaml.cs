@@ -43,6 +43,10 @@ namespace GALVENO.ConcServicePresentation.ToolBar.Ribbon.BasicData
       }
 
       reinfSection.UpdateVisibility(viewModel.Project.RcsModeler);
+      if (IsTR)
+      {
+        reinfSection.newCss2D.Visibility = Visibility.Collapsed;
+      }
 
       // Editing is allowed only while the project view is shown; printing only while a report is
       // shown, so the two are always opposite.
