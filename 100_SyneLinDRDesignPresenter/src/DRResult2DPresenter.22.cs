@@ -89,6 +89,8 @@ namespace SyneLin.DRDesignPresenter
             bool first = true;
             foreach (var part in parts)
             {
+                var partResults = calcCases.Select(calcCase => result.GetResultElements2D(part, calcCase.Id)).ToList();
+                bool allCasesHaveResults = partResults.All(elements => elements != null);
                 for (int i = 0; i < calcCases.Count; i++)
                 {
                     if (first == true)
@@ -96,8 +98,8 @@ namespace SyneLin.DRDesignPresenter
                         allResultAllcases.Add(new List<ResultElement2D>());
                     }
 
-                    var resultElements = result.GetResultElements2D(part, calcCases[i].Id);
-                    if (resultElements != null)
+                    var resultElements = partResults[i];
+                    if (allCasesHaveResults)
                     {
                         allResultAllcases[i].AddRange(resultElements);
                     }
@@ -115,7 +117,8 @@ namespace SyneLin.DRDesignPresenter
             }
 
             // Elements are matched across cases by index n, so every case must list the same
-            // elements in the same order. Element positions are taken from the first case.
+            // elements in the same order; a part whose results came back null in any case is left
+            // out of every case. Element positions are taken from the first case.
             for (int n = 0; n < allResultAllcases[0].Count; n++)
             {
                 ResultElement2D la = allResultAllcases[0][n];
