@@ -27,6 +27,7 @@ namespace ConModeler.ConnectionPlugIn
     }
 
     LibCommandItemVM myLibItem;
+    bool myLibItemRequested;
         
     /// <summary>
     /// The item is built once, asynchronously, after the preferred rounding is fetched.
@@ -34,10 +35,12 @@ namespace ConModeler.ConnectionPlugIn
     /// </summary>
     void InitializeLibItem()
     {
-      if (myLibItem != null)
+      if (myLibItem != null || myLibItemRequested)
         return;
+      myLibItemRequested = true;
       Wrapper.Context.Resolve<IConnectionEditorWr>().Dal.GetPreferredRounding((r) =>
       {
+        myLibItemRequested = false;
         myLibItem = CreateLibItem(r);
         myLibItem.PropertyGridWidth = 300;
         OnPropertyChanged("PropertyCollection");
@@ -215,7 +218,7 @@ namespace ConModeler.ConnectionPlugIn
       }
     }
 
-    public IEnumerable<IPropertyGridItem> PropertyCollection { get { return LibItem.PropertyList; } }
+    public IEnumerable<IPropertyGridItem> PropertyCollection { get { var item = LibItem; return item != null ? item.PropertyList : Enumerable.Empty<IPropertyGridItem>(); } }
 
     /// <summary>
     /// When the wrapper data has the same records with the same types and ids, the values are
@@ -228,7 +231,7 @@ namespace ConModeler.ConnectionPlugIn
         if (myLibItem.ActualData != Wrapper.Data)
         {
           bool bNew = true;
-          if (myLibItem.ActualData.Data.Count == Wrapper.Data.Data.Count)
+          if (Wrapper.Data != null && myLibItem.ActualData.Data.Count == Wrapper.Data.Data.Count)
           {
             bNew = false;
             foreach (var K in Wrapper.Data.Data)
