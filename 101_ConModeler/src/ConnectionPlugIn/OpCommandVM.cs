@@ -26,6 +26,7 @@ namespace ConModeler.ConnectionPlugIn
         private LibCommandItemVM myLibItem;
         private IPreDesignCategoryProvider _preDesignCategoryProvider;
         private List<IConnectionModelNonconformity> nonconformity;
+        private bool libItemPending;
 
         public OpCommandVM(IUnityContainer container)
             : base(container)
@@ -39,12 +40,14 @@ namespace ConModeler.ConnectionPlugIn
         /// </summary>
         private void InitializeLibItem()
         {
-            if (myLibItem != null)
+            if (myLibItem != null || libItemPending)
                 return;
 
+            libItemPending = true;
             IConnectionEditorWr conEdit = Wrapper.Context.Resolve < IConnectionEditorWr>();
             conEdit.Dal.GetPreferredRounding(r =>
             {
+                libItemPending = false;
                 var result = CreateLibItem(r, () =>
                     {
                         OnPropertyChanged("PropertyCollection");
@@ -173,7 +176,10 @@ namespace ConModeler.ConnectionPlugIn
         {
             get
             {
-                return this.LibItem.PropertyList;
+                var libItem = this.LibItem;
+                if (libItem == null)
+                    return new List<IPropertyGridItem>();
+                return libItem.PropertyList;
             }
         }
 
