@@ -15,6 +15,7 @@ namespace ConModeler.ConnectionPlugIn
     public class DissipativeItemVM : DiViewModel<DissipativeItemWr>, IPGViewModel
     {
         private LibCommandItemVM myLibItem = null;
+        private bool libItemPending;
         public DissipativeItemVM(IUnityContainer container) : base(container)
         {
         }
@@ -84,7 +85,7 @@ namespace ConModeler.ConnectionPlugIn
         {
             get
             {
-                return this.LibItem.PropertyList;
+                return this.LibItem?.PropertyList ?? new List<IPropertyGridItem>();
             }
         }
 
@@ -171,10 +172,11 @@ namespace ConModeler.ConnectionPlugIn
 
         private void InitializeLibItem()
         {
-            if (myLibItem == null)
+            if (myLibItem == null && !libItemPending)
             {
+                libItemPending = true;
                 var connection_editor = Wrapper.Context.Resolve<IConnectionEditorWr>();
-                connection_editor.Dal.GetPreferredRounding(r => { myLibItem = CreateLibItem(r); });
+                connection_editor.Dal.GetPreferredRounding(r => { libItemPending = false; myLibItem = CreateLibItem(r); });
             }
         }
     }
