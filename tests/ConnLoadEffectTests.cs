@@ -45,6 +45,30 @@ namespace Tests
 			Assert.Equal(3, percentages.Count);
 		}
 
+		// A copied load effect (the editor's AddLoad with a pattern) gets clones of the pattern's
+		// forces and of their percentage twins; the clones belong to the copy, so the pattern keeps
+		// only its own percentage item.
+		[Fact]
+		public void CopiedLoadEffectOwnsItsPercentageClones()
+		{
+			var container = new UnityContainer();
+			var beams = new DiWrapperDictionary<BeamData, BeamWr>(container, new Dictionary<int, BeamData>(), "cnBeam", true);
+			new DiWrapperDictionary<InternalForcesData, InternalForcesDataWr>(container, new Dictionary<int, InternalForcesData>(), "cnIForces", true);
+			var percentages = new DiWrapperDictionary<InternalForcesData, InternalForcesDataWr>(container, new Dictionary<int, InternalForcesData>(), "cnIForcesPercentage", true);
+			var loads = new DiWrapperDictionary<LoadEffectData, LoadEffectDataWr>(container, new Dictionary<int, LoadEffectData>(), "cnLoads", true);
+			var beam = new BeamWr(container);
+			beam.Initialize(new BeamData { Name = "M1" }, 0, null, false);
+			beams.AddItem(beam);
+			var load = new LoadEffectDataWr(container);
+			load.Initialize(new LoadEffectData { InternalForces = new List<int>() }, 0, null, false);
+			int id = loads.AddItem(load);
+
+			int copy = loads.CopyItem(loads.GetData(id));
+
+			Assert.NotEqual(id, copy);
+			Assert.Single(percentages.List, item => item.LoadEffectId == id);
+		}
+
 		// A member given by its axes and inserted at an end keeps that end in ConnectedBy (its
 		// insert point reads Start): it meets the connection with its end point, and the force
 		// item of a new load effect is marked so. A member inserted at its centre runs through;
