@@ -1230,7 +1230,7 @@ namespace ConModeler.PlugIn {
 
         static public void InvokeOnUIThread(Action action, bool synchronous) {
             if (synchronous)
-                Application.Current.Dispatcher.BeginInvoke(action);
+                Application.Current.Dispatcher.Invoke(action);
             else
                 Application.Current.Dispatcher.BeginInvoke(action);
         }
@@ -1459,8 +1459,10 @@ namespace ConModeler.PlugIn {
                     bFirstIdleAfterGonnectionPluginSet = false;
                 }
                 else {
-                    myConnectionPlugIn.OnChangedActualTask -= myConnectionPlugIn_OnChangedActualTask;
-                    myConnectionPlugIn.OnChangedData -= this.myConnectionPlugIn_OnChangedData;
+                    if (myConnectionPlugIn != null) {
+                        myConnectionPlugIn.OnChangedActualTask -= myConnectionPlugIn_OnChangedActualTask;
+                        myConnectionPlugIn.OnChangedData -= this.myConnectionPlugIn_OnChangedData;
+                    }
                     myConnectionPlugIn = null;
                     myChangedConnectionData = false;
                     myConnectionDAL = null; // discard inigital state
@@ -1766,11 +1768,11 @@ namespace ConModeler.PlugIn {
                 bStopChangedActual = false;
 
                 var id = Wrapper.Connections.GetAt(ikon);
-                ConnectionPlugInRefresh(id, true);
                 if (Wrapper.SetConnectionPluginData(id, data)) {
                     id.CanUpdate();
                 }
                 if (beforeRefresh != null) beforeRefresh(id);
+                ConnectionPlugInRefresh(id, true);
             }
             finally {
                 SyneLin.ImportUI.SplashWndController.CloseSplash();
@@ -1867,7 +1869,7 @@ namespace ConModeler.PlugIn {
                     foreach (var c in reverse.Reverse()) {
                         sb.Append(c);
                     }
-                    if (sb.Length > 1) {
+                    if (sb.Length > 0) {
                         int.TryParse(sb.ToString(), out counter);
                     }
 
