@@ -535,7 +535,7 @@ namespace GALVENO.Services.Steel.ServiceOne.Calculations.SIA
                                         sectionOnSteelMember1D2,
                                         cs,
                                         combi,
-                                        momentDiagramsFromBuckling.BucklingList[bucklingZZindexForDeflectionY[i]]);
+                                        momentDiagramsFromBuckling.BucklingList[sectionOnSteelMember1D.SectionForces.My > 0.0 ? bucklingZZindexForDeflectionY[i] : bucklingZZindexForDeflectionZ[i]]);
 
                                     steelCalculationData.Sections.AddLast(sectionOnSteelMember1D2);
                                     // The start section itself is kept only when the end lies at
@@ -578,7 +578,7 @@ namespace GALVENO.Services.Steel.ServiceOne.Calculations.SIA
                                         sectionOnSteelMember1D2,
                                         cs,
                                         combi,
-                                        momentDiagramsFromBuckling.BucklingList[bucklingZZindexForDeflectionY[i]]);
+                                        momentDiagramsFromBuckling.BucklingList[sectionOnSteelMember1D.SectionForces.My > 0.0 ? bucklingZZindexForDeflectionY[i] : bucklingZZindexForDeflectionZ[i]]);
 
                                     steelCalculationData.Sections.AddLast(sectionOnSteelMember1D2);
                                 }
