@@ -246,8 +246,7 @@ namespace ConModeler.ConnectionPlugIn.View.CHN
                     myVm.ActualItemTable = 0;
                     myVm.SelectedTable = TypeTable.StiffnessAxial;
                     myVm.ActualItemTable = myVm.StiffnesessAxial.ActualId;
-                    // On the axial tab, myStiffnessGrid is also given the axial list.
-                    myStiffnessGrid.DiViewModelList = myVm.StiffnesessAxial;
+                    myStiffnessGrid.DiViewModelList = myVm.Stiffnesess;
                     myStiffnessGridAxial.DiViewModelList = myVm.StiffnesessAxial;
                 }
             }
