@@ -1212,9 +1212,7 @@ namespace DRDModeler.PlugIn
 		{
 			if (synchronous)
 			{
-				// Both branches queue the action asynchronously. The synchronous flag does not
-				// change the behaviour.
-				var UIDispatcherSyncOperation = Application.Current.Dispatcher.BeginInvoke(action);
+				Application.Current.Dispatcher.Invoke(action);
 				return;
 			}
 			var UIDispatcherAsyncOperation = Application.Current.Dispatcher.BeginInvoke(action);
