@@ -72,6 +72,8 @@ namespace GALVENO.ConcServicePresentation
             get { return use; }
             set
             {
+                if (inputLoad != null && (inputLoad.CombiType == CombinationType.FatigueLoadCombination || inputLoad.CombiType == CombinationType.FatigueCyclicLoadCombination))
+                    use = loads.UseFatigue;
                 if (value != use)
                 {
                     use = value;
@@ -154,7 +156,7 @@ namespace GALVENO.ConcServicePresentation
             if (inputLoad.CombiType == CombinationType.FatigueLoadCombination)
             { loads.UseFatigue = use; }
             // Changing Use on either fatigue row sets the shared UseFatigue flag. The sibling row
-            // keeps its cached value until it is rebuilt.
+            // reads it again in its Use setter before comparing.
             if (inputLoad.CombiType == CombinationType.FatigueCyclicLoadCombination)
             { loads.UseFatigue = use; }
             if (inputLoad.CombiType == CombinationType.CharacteristicCombination)
