@@ -81,8 +81,11 @@ namespace GALVENO.ConcServicePresentation
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {            
-            // Subscribed on each Loaded event; loading the control twice would subscribe the
-            // handlers twice.
+            // Detached and subscribed again on each Loaded event, so a control loaded twice keeps
+            // one subscription.
+            this.loadGrid.ValueChanged -= new EventHandler(GridEdit);
+            this.loadGrid.MultiEditing -= new EventHandler(GridBeginMultiEdit);
+            this.loadGrid.MultiEdited -= new EventHandler(GridEndMultiEdit);
             this.loadGrid.ValueChanged += new EventHandler(GridEdit);
             this.loadGrid.MultiEditing += new EventHandler(GridBeginMultiEdit);
             this.loadGrid.MultiEdited += new EventHandler(GridEndMultiEdit);
