@@ -80,8 +80,11 @@ namespace GALVENO.ConcServicePresentation
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
-            // Subscribed on each Loaded event; a second load would subscribe twice and mark
-            // results stale twice per edit.
+            // Detached and subscribed again on each Loaded event, so a second load keeps one
+            // subscription and marks results stale once per edit.
+            this.loadGrid.ValueChanged -= new EventHandler(GridEdit);
+            this.loadGrid.MultiEditing -= new EventHandler(GridBeginMultiEdit);
+            this.loadGrid.MultiEdited -= new EventHandler(GridEndMultiEdit);
             this.loadGrid.ValueChanged += new EventHandler(GridEdit);
             this.loadGrid.MultiEditing += new EventHandler(GridBeginMultiEdit);
             this.loadGrid.MultiEdited += new EventHandler(GridEndMultiEdit);
