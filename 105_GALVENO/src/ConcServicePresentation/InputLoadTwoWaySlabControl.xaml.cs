@@ -32,11 +32,18 @@ namespace GALVENO.ConcServicePresentation
         }
 
         /// <summary>
-        /// Handlers are added on every Loaded event. If the control is loaded again, each edit runs
-        /// GridEdit more than once.
+        /// Handlers are detached and added again on every Loaded event, so a control loaded again
+        /// runs GridEdit once per edit.
         /// </summary>
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
+            this.InputLoadTwoWaySlabBaseLoad.loadGrid.ValueChanged -= GridEdit;
+            this.InputLoadTwoWaySlabBaseLoad.loadGrid.MultiEditing -= GridBeginMultiEdit;
+            this.InputLoadTwoWaySlabBaseLoad.loadGrid.MultiEdited -= GridEndMultiEdit;
+            this.InputLoadTwoWaySlabDirections.directionGrid.ValueChanged -= GridEdit;
+            this.InputLoadTwoWaySlabDirections.directionGrid.MultiEditing -= GridBeginMultiEdit;
+            this.InputLoadTwoWaySlabDirections.directionGrid.MultiEdited -= GridEndMultiEdit;
+            this.InputLoadTwoWaySlabDirections.ValueChanged -= GridEdit;
             this.InputLoadTwoWaySlabBaseLoad.loadGrid.ValueChanged += GridEdit;
             this.InputLoadTwoWaySlabBaseLoad.loadGrid.MultiEditing += GridBeginMultiEdit;
             this.InputLoadTwoWaySlabBaseLoad.loadGrid.MultiEdited += GridEndMultiEdit;
