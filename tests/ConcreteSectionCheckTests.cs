@@ -330,6 +330,20 @@ namespace Tests
 			Assert.Equal(80e3, capacity.Fd.My);
 		}
 
+		// The loads view's two fatigue rows share one flag: after the fatigue row clears it, checking
+		// the cyclic fatigue row checks the fatigue combinations again.
+		[Fact]
+		public void TheCyclicFatigueRowChecksFatigueAgain()
+		{
+			var loads = new InputLoads { UseFatigue = true };
+			var fatigue = new GALVENO.ConcServicePresentation.InputLoadVM(loads, CombinationType.FatigueLoadCombination, GALVENO.Analysis.LoadType.None);
+			var cyclic = new GALVENO.ConcServicePresentation.InputLoadVM(loads, CombinationType.FatigueCyclicLoadCombination, GALVENO.Analysis.LoadType.None);
+			fatigue.Use = false;
+			cyclic.Use = true;
+
+			Assert.True(loads.UseFatigue);
+		}
+
 		// An extreme added after one was removed takes the next free id, not one another extreme
 		// holds (the section's views key the extremes by their ids).
 		[Fact]
