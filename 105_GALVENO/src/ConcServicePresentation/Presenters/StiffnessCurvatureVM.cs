@@ -130,24 +130,24 @@ namespace GALVENO.ConcServicePresentation.Presenters
         public double EIy => index switch
         {
             0 => EIyl,
-            1 => stiff != null ? stiff_I.EIy : 0,
-            2 => stiff != null ? stiff_II.EIy : 0,
+            1 => stiff_I != null ? stiff_I.EIy : 0,
+            2 => stiff_II != null ? stiff_II.EIy : 0,
             3 => stiff?.EIy ?? 0,
             _ => 0,
         };
         public double EIz => index switch
         {
             0 => EIzl,
-            1 => stiff != null ? stiff_I.EIz : 0,
-            2 => stiff != null ? stiff_II.EIz : 0,
+            1 => stiff_I != null ? stiff_I.EIz : 0,
+            2 => stiff_II != null ? stiff_II.EIz : 0,
             3 => stiff?.EIz ?? 0,
             _ => 0,
         };
         public double EAx => index switch
         {
             0 => EAxl,
-            1 => stiff != null ? stiff_I.EAx : 0,
-            2 => stiff != null ? stiff_II.EAx : 0,
+            1 => stiff_I != null ? stiff_I.EAx : 0,
+            2 => stiff_II != null ? stiff_II.EAx : 0,
             3 => stiff?.EAx ?? 0,
             _ => 0,
         };
