@@ -32,6 +32,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData
             // A DataContext that is not a list of column data adds no tabs.
             if (this.DataContext != null && DataContext is IList<IColumnDataEc2>)
             {
+                columnData.Items.Clear();
                 // Tab numbers start at 1 and follow the list order.
                 int i = 1;
                 foreach (var item in (this.DataContext) as IList<IColumnDataEc2>)
