@@ -35,14 +35,15 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData
 
         /// <summary>
         /// Adds one tab per column, headed with the span label and a one-based number, so "Span 1"
-        /// is the first. Existing tabs are not removed, so a repeated data context change appends
-        /// more.
+        /// is the first. Existing tabs are removed first, so a repeated data context change replaces
+        /// them.
         /// </summary>
         private void SetChildrenBinding()
         {
             if (this.DataContext != null && this.DataContext is IList<IColumnDataSIA>)
             {
 				int i = 1;
+                this.columnData.Items.Clear();
                 foreach (var column in (this.DataContext as IList<IColumnDataSIA>))
                 {
                     var columnBinding = new System.Windows.Data.Binding("");
