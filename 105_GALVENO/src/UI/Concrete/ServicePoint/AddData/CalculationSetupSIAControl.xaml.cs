@@ -267,7 +267,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData
                                             !(section is IStagedSection);
                 // If the modeler has no deflection function, the box is hidden only when the setup
                 // also asks for no deflection check, so a check already chosen stays visible.
-                if (!(DataContext as CalculationSetupDataVM).RcsModeler.GetFunctionality().Any(c => c == RcsFuncion.RcsDeflection) &&
+                if ((DataContext as CalculationSetupDataVM).RcsModeler?.GetFunctionality()?.Any(c => c == RcsFuncion.RcsDeflection) != true &&
                     memberData.GetCalculationSetup().SLSBeamDeflectionCheck == DeflectionCheckType.NoDeflection)
                 {
                     slsDeflectionVisibility = false;
