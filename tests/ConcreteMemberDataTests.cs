@@ -1,3 +1,6 @@
+using System.Linq;
+using GALVENO.Concrete.SingleCheckProject;
+using GALVENO.Services.Concrete.ServicePoint;
 using GALVENO.Services.MemberData.Concrete;
 using GALVENO.Services.MemberData.Concrete.Ec2;
 using GALVENO.UI.Concrete.ServicePoint.AddData;
@@ -42,6 +45,18 @@ namespace Tests
 			memberData.TwoWaySlabType = GALVENO.StructModel.Structure.TwoWaySlabType.Flat;
 
 			Assert.Equal(GALVENO.StructModel.Structure.TwoWaySlabType.Flat, memberData.GetCalculationSetup().ActualTwoWaySlabType);
+		}
+
+		// A member whose section has no reinforced section yet keeps its member type open in the
+		// member data editor.
+		[Fact]
+		public void MemberTypeOfASectionWithoutReinforcedSectionStaysOpen()
+		{
+			var project = (SingleCheckProject)new SingleCheckModelFactory(null).CreateNewModel(null);
+			ISingleCheckSection section = project.Sections.Single();
+			section.ReinfSection = null;
+
+			Assert.True(ConcreteMemberDataHelper.EnableMemberType(project.ContainerStorage, section.CheckMember.GetAttribute<IConcreteMemberData>()));
 		}
 
 		// A section on a span the member data has no data for gets none (the editors are not shown).
