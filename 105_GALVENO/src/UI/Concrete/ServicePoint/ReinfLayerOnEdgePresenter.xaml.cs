@@ -612,6 +612,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 
       if (text != null)
       {
+        List<ReinfCreatorLayerOnCssEdge> oldLayers = new List<ReinfCreatorLayerOnCssEdge>((this.DataContext as ReinfCreatorLayerOnCssEdgeCollection).Layers);
         try
         {
           string[] lines = StringHelper.ParseLine(text);
@@ -631,6 +632,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
         }
         catch (IOException ex)
         {
+          RestoreLayers(oldLayers);
           text = Properties.Resources.ReadLongReinfFromFileError + "\n" + ex.Message;
           if (text.Length > 512)
           {
@@ -640,9 +642,25 @@ namespace GALVENO.UI.Concrete.ServicePoint
         }
         catch
         {
+          RestoreLayers(oldLayers);
           MessageBox.Show(Properties.Resources.ReadLongReinfFromFileError);
         }
       }
+    }
+
+    /// <summary>
+    /// Puts back the layers that existed before an import and redraws the scene.
+    /// </summary>
+    private void RestoreLayers(List<ReinfCreatorLayerOnCssEdge> oldLayers)
+    {
+      ReinfCreatorLayerOnCssEdgeCollection collection = this.DataContext as ReinfCreatorLayerOnCssEdgeCollection;
+      collection.Layers.Clear();
+      foreach (ReinfCreatorLayerOnCssEdge layer in oldLayers)
+      {
+        collection.Layers.Add(layer);
+      }
+      grid.SelectedIndex = -1;
+      RewriteScene();
     }
 
     private void ParseBarLine(string line, IValueConverter unit)
