@@ -3,6 +3,7 @@ using GALVENO.Concrete.SingleCheckProject;
 using GALVENO.Concrete.SingleCheckProject.Builder;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.StructModel.Libraries.Material;
+using GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement.Editation;
 using Xunit;
 
 namespace Tests
@@ -39,6 +40,34 @@ namespace Tests
 			double bottom = reinf.CrossSection.Components.Single().Geometry.Outline.Segments.Min(s => s.EndPoint.Y);
 			Assert.Equal(bottom + 0.06, bar.CentrePoint.Y, 9);
 			Assert.Equal(ducts.Bars[2].CentrePoint, tendons.Bars[2].CentrePoint);
+		}
+
+		// A single tendon laid in its own duct, moved in the tendons' editor through its row
+		// (CssSingleTendonAndDuctLayersVMData, the row the editor shows for a tendon with its duct):
+		// the tendon goes along with the duct.
+		[Fact]
+		public void SingleTendonMovesWithItsDuct()
+		{
+			var project = (SingleCheckProject)new SingleCheckModelFactory(null).CreateNewModel(null);
+			var reinf = project.Sections.Single().ReinfSection;
+			var creator = new TendonCreatorInLayerCollection();
+			creator.SetReinfSectionAndComponent(reinf, 0.0);
+			creator.TendonMaterial = new MaterialPrestressSteel { Area = 150e-6, Diameter = 0.0157 };
+			creator.ConcSetup = project.ConcreteSetup;
+			creator.CreateDefaultLayer();
+			creator.Layers[0].NumberReinfBars = 1;
+			creator.Layers[0].NumStrandsInTendon = 4;
+			creator.Layers[0].AddDuct = true;
+			creator.CreateTendons(project.ConcreteSetup);
+			var tendon = reinf.TendonLayers.Single();
+			var duct = reinf.TendonDuctLayers.Single();
+			var row = new CssSingleTendonAndDuctLayersVMData(reinf, tendon, duct, tendon.Id, false, null);
+
+			double x = tendon.Bars[0].CentrePoint.X + 0.05;
+			row.CentreX = x;
+
+			Assert.Equal(x, duct.Bars[0].CentrePoint.X, 9);
+			Assert.Equal(duct.Bars[0].CentrePoint, tendon.Bars[0].CentrePoint);
 		}
 	}
 }
