@@ -15,6 +15,7 @@ namespace ConModeler.ConnectionPlugIn
     public class DissipativeItemVM : DiViewModel<DissipativeItemWr>, IPGViewModel
     {
         private LibCommandItemVM myLibItem = null;
+        private bool libItemPending;
         public DissipativeItemVM(IUnityContainer container) : base(container)
         {
         }
@@ -84,7 +85,7 @@ namespace ConModeler.ConnectionPlugIn
         {
             get
             {
-                return this.LibItem.PropertyList;
+                return this.LibItem?.PropertyList ?? new List<IPropertyGridItem>();
             }
         }
 
@@ -135,7 +136,7 @@ namespace ConModeler.ConnectionPlugIn
                 // When keys count and each item type and id still match, values are copied over
                 // and the existing item is refreshed; otherwise it is dropped and rebuilt on the
                 // next LibItem read.
-                if (myLibItem.ActualData.Data.Count == Wrapper.Data.Data.Count)
+                if (Wrapper.Data != null && myLibItem.ActualData.Data.Count == Wrapper.Data.Data.Count)
                 {
                     needs_refresh_lib_item = false;
                     foreach (var item in Wrapper.Data.Data)
@@ -171,10 +172,11 @@ namespace ConModeler.ConnectionPlugIn
 
         private void InitializeLibItem()
         {
-            if (myLibItem == null)
+            if (myLibItem == null && !libItemPending)
             {
+                libItemPending = true;
                 var connection_editor = Wrapper.Context.Resolve<IConnectionEditorWr>();
-                connection_editor.Dal.GetPreferredRounding(r => { myLibItem = CreateLibItem(r); });
+                connection_editor.Dal.GetPreferredRounding(r => { libItemPending = false; myLibItem = CreateLibItem(r); });
             }
         }
     }
