@@ -40,9 +40,13 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
         #region Public properties
 
         /// <summary>
-        /// The list is static, so all instances and views share the same stirrup items.
+        /// The list belongs to this instance, so each view shows only its own stirrup items.
         /// </summary>
-        static ObservableCollection<StirrupVMData> presentedData = new ObservableCollection<StirrupVMData>();
+        ObservableCollection<StirrupVMData> presentedData = new ObservableCollection<StirrupVMData>();
+        /// <summary>
+        /// Source stirrups in the same order as presented wrappers
+        /// </summary>
+        List<IOneStirrup> presentedStirrups = new List<IOneStirrup>();
         /// <summary>
         /// Presenter for list of stirrups
         /// </summary>
@@ -82,13 +86,15 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
             // rebuilds.
             Release();
             StirrupsData = data;
+            SelectedItem = null;
             presentedData.Clear();
+            presentedStirrups.Clear();
             foreach (IOneStirrup s in data)
             {
                 StirrupVMData newItem = new(s, mprlControler);
                 presentedData.Add(newItem);
-                // Reference equality selects the wrapper; without a match the earlier selection is
-                // kept.
+                presentedStirrups.Add(s);
+                // Reference equality selects the wrapper; without a match nothing is selected.
                 if (s == selected)
                 {
                     SelectedItem = newItem;
@@ -119,13 +125,24 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
         /// </summary>
         private void Data_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
-            // Every change rebuilds all wrappers, so SelectedItem can point to a wrapper no longer
-            // in the list.
+            // Every change rebuilds all wrappers; the selection moves to the new wrapper of the same
+            // stirrup.
+            int selectedIndex = presentedData.IndexOf(selectedItem);
+            IOneStirrup selectedStirrup = selectedIndex >= 0 ? presentedStirrups[selectedIndex] : null;
+            StirrupVMData newSelected = null;
             presentedData.Clear();
+            presentedStirrups.Clear();
             foreach (IOneStirrup s in sender as IList<IOneStirrup>)
             {
-                presentedData.Add(new StirrupVMData(s, mprlControler));
+                StirrupVMData newItem = new StirrupVMData(s, mprlControler);
+                presentedData.Add(newItem);
+                presentedStirrups.Add(s);
+                if (selectedStirrup != null && s == selectedStirrup)
+                {
+                    newSelected = newItem;
+                }
             }
+            SelectedItem = newSelected;
             PresentedData.Refresh();
         }
         #endregion
