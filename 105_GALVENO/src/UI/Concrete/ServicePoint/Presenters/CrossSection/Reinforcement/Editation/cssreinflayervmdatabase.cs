@@ -167,7 +167,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
                 {
                     UpdateTimeInstallation(value);
                     timeInstallation = value;
-                    OnPropertyChanged("TimeInstallationChange");
+                    OnPropertyChanged("TimeInstallation");
                 }
             }
         }
