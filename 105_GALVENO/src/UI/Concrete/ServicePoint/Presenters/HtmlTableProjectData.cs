@@ -39,6 +39,8 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters
         private void SetItemsSource()
         {
             ProjectDataViewModel projectDataVM = DataContext as ProjectDataViewModel;
+            if (projectDataVM == null)
+                return;
 
             StringBuilder htmlText = new StringBuilder(1000);
             htmlText.AppendLine("<div> <table class=\"nogrid\">");
