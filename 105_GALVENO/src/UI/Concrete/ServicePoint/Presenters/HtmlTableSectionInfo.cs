@@ -31,6 +31,8 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters
         private void SetItemsSource()
         {
             SingleCheckProject.SectionInfoVM dataContext = DataContext as SingleCheckProject.SectionInfoVM;
+            if (dataContext == null)
+                return;
 
 
             StringBuilder htmlText = new StringBuilder(1000);
