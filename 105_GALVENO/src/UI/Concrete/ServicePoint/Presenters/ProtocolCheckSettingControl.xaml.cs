@@ -44,6 +44,11 @@ public partial class ProtocolCheckSettingControl : ObjectPresentationControl
         }
         else
         {
+            pictureHeader.Visibility = Visibility.Visible;
+            pictureTable.Visibility = Visibility.Visible;
+            ProtocolCheckSettingPictureList.Visibility = Visibility.Visible;
+            Line2.Visibility = Visibility.Visible;
+            Line3.Visibility = Visibility.Visible;
             // Both DataContext and ItemsSource of the picture list point at the same PictureList.
             this.ProtocolCheckSettingPictureList.DataContext = (this.DataContext as SectionCheckReportSetting).PictureList;
             Binding bindingItems = new Binding();
