@@ -26,8 +26,8 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.ResultsPresentations.Conve
             // The unboxing cast needs a boxed double. Any other boxed type throws here.
             double num = (double) value;
             // The parameter is checked before NaN, so a sign request returns the suffix even for
-            // NaN values. A null parameter throws here.
-            if (parameter.ToString() == "signOnly" || parameter.ToString() == "htmlSign")
+            // NaN values. A null parameter skips this check.
+            if (parameter != null && (parameter.ToString() == "signOnly" || parameter.ToString() == "htmlSign"))
                 return "*10e6";
 
 			// double.Equals treats NaN as equal to NaN, unlike ==, so NaN values do reach this
