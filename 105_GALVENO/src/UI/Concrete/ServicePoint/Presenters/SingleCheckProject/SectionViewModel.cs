@@ -173,6 +173,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.SingleCheckProject
                     var selChangeEvent = SelectionChanged;
                     if (selChangeEvent != null) selChangeEvent(this, selectedSectionExtreme);
                     OnPropertyChanged(new PropertyChangedEventArgs("SelectedSectionExtreme"));
+                    NotifyPropertyChanged("SelectedSectionExtreme");
                 }
 
             }
@@ -271,7 +272,13 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.SingleCheckProject
 	            // nese s nov CheckMember?
 	            if (section.CheckMember != value && value != null)
 	            {
+	                var oldMember = section.CheckMember as INotifyPropertyChanged;
+	                if (oldMember != null)
+	                    oldMember.PropertyChanged -= OnMemberDataChanged;
 	                section.CheckMember = value;
+	                var newMember = value as INotifyPropertyChanged;
+	                if (newMember != null)
+	                    newMember.PropertyChanged += OnMemberDataChanged;
 	                NotifyPropertyChanged("CheckMember");
 	                NotifyPropertyChanged("MemberData");
 	                ((IPropertyDataChanged)section).NotifyPropertyChanged("CheckMember");
@@ -335,10 +342,11 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.SingleCheckProject
 	                // The member list depends on the reinforced section (its cross-section and how
 	                // many sections share it), so it is rebuilt here.
 	                GenerateNewContainerCheckMember();
-				if(mainViewModel != null)
+				var mainVm = mainViewModel != null ? mainViewModel.Target as SingleCheckViewModel : null;
+				if(mainVm != null)
 				{
-					(mainViewModel.Target as SingleCheckViewModel).NavigateCssCommand.RaiseCanExecuteChanged(); 
-					 (mainViewModel.Target as SingleCheckViewModel).RefreshReinfSectionContainer(); 
+					mainVm.NavigateCssCommand.RaiseCanExecuteChanged(); 
+					 mainVm.RefreshReinfSectionContainer(); 
 				}
 	            }
 	        }
