@@ -216,9 +216,14 @@ namespace GALVENO.UI.Concrete.ServicePoint
           }
         }
       }
-      // Appends the unmatched covers through ShearReinf.Covers without the null guard used above,
-      // so a section without shear reinforcement or covers reaches this point only when no covers
-      // are left over.
+      // A section without shear reinforcement or covers has nowhere to store the unmatched
+      // covers, so only the reinforcement points are updated.
+      if (reinfSection.ShearReinf == null || reinfSection.ShearReinf.Covers == null)
+      {
+        reinfSection.UpdateReinfPoints(concSetup, nonConformity);
+        return true;
+      }
+      // Appends the unmatched covers through ShearReinf.Covers.
       foreach (var cover in covers)
       {
         reinfSection.ShearReinf.Covers.Covers.Add(new CssEdgeCover(reinfSection as IReinforcedSectionObserver, cover.IdCss, cover.IdOpening, cover.IndexEdge, cover.Cover, EdgeCoverType.None));
@@ -256,7 +261,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
       // The component name is shown only when it is needed to tell rows apart, that is, when there
       // is more than one component or any component has openings.
       bool showCompName = (reinfSection.CrossSection.Components.Items.Where(c => c != null).Count() > 1
-        || reinfSection.CrossSection.Components.Items.Any(c => c.Geometry.Openings != null && c.Geometry.Openings.Count > 0));
+        || reinfSection.CrossSection.Components.Items.Any(c => c != null && c.Geometry.Openings != null && c.Geometry.Openings.Count > 0));
 
       ColumnEdgeHeader = showCompName ? Resources.Component + "/" + Resources.Edge : Resources.Edge;
       // This is the fallback when the section has no stored covers. Otherwise the entry for -1/-1
@@ -320,9 +325,8 @@ namespace GALVENO.UI.Concrete.ServicePoint
 
       // Polygon openings
       int j = 0;
-      // This filter dereferences c.Geometry before the null check below, so a null component
-      // reaches the filter and fails there.
-      foreach (var comp in reinfSection.CrossSection.Components.Items.Where(c => c.Geometry.Openings != null && c.Geometry.Openings.Count > 0))
+      // This filter skips null components before c.Geometry is read.
+      foreach (var comp in reinfSection.CrossSection.Components.Items.Where(c => c != null && c.Geometry.Openings != null && c.Geometry.Openings.Count > 0))
       {
         if (comp != null)
         {
@@ -497,12 +501,11 @@ namespace GALVENO.UI.Concrete.ServicePoint
         // Section
         ReinfSectionPresenter.PresentReinfSectionInDlg(reinfSectionCopy, cssSetup, scene, -1, false, drawReinforcement);
 
-        if (drawReinforcement)
+        if (drawReinforcement && reinfSectionCopy.LongReinf != null)
         {
           Color longColor = Colors.Brown;
           string barDescName = string.Empty;
-          // LongReinf is read without a null check, so this path needs a section that has
-          // longitudinal reinforcement.
+          // Bars are drawn only when the section has longitudinal reinforcement.
           foreach (var layer in reinfSectionCopy.LongReinf.Groups)
           {
             Scene2D layerDrw = ReinfSectionPresenter.PresentLongReinfLayer(reinfSectionCopy, layer, drawingSetup, longColor, false, ref barDescName, false);
