@@ -12,6 +12,9 @@ namespace GALVENO.UI.Concrete.ServicePoint
 {
   public partial class ReinfCreatorBeamDesignGrid : Grid
   {
+    private bool mImgHandlersAttached;
+    private bool mImg1HandlersAttached;
+
     public ReinfCreatorBeamDesignGrid()
     {
       InitializeComponent();
@@ -66,13 +69,17 @@ namespace GALVENO.UI.Concrete.ServicePoint
 
       pop.PlacementTarget = img;
       pop.Child = lpPopBorder;
-      img.MouseEnter += ( s, ee ) => { pop.IsOpen = true; };
-      img.MouseLeave += ( s, ee ) => { pop.IsOpen = false; };
+      if ( !mImgHandlersAttached )
+      {
+        mImgHandlersAttached = true;
+        img.MouseEnter += ( s, ee ) => { pop.IsOpen = true; };
+        img.MouseLeave += ( s, ee ) => { pop.IsOpen = false; };
 
-      // Marking mouse down and up as handled keeps clicks on the icon from bubbling to the parent,
-      // so hovering and clicking only shows the popup.
-      img.MouseDown += ( s, ee ) => { ee.Handled = true; };
-      img.MouseUp += ( s, ee ) => { ee.Handled = true; };
+        // Marking mouse down and up as handled keeps clicks on the icon from bubbling to the parent,
+        // so hovering and clicking only shows the popup.
+        img.MouseDown += ( s, ee ) => { ee.Handled = true; };
+        img.MouseUp += ( s, ee ) => { ee.Handled = true; };
+      }
 
       img.HorizontalAlignment = HorizontalAlignment.Right;
 
@@ -198,14 +205,18 @@ namespace GALVENO.UI.Concrete.ServicePoint
 
       pop1.PlacementTarget = img1;
       pop1.Child = lpPopBorder;
-      // PrintNonconformities runs on load and after every design, and each run adds another pair
-      // of handlers; the popup child is replaced each time, so all handlers open the same current
+      // PrintNonconformities runs on load and after every design, but the handlers are attached
+      // only once; the popup child is replaced each time, so the handlers open the current
       // popup.
-      img1.MouseEnter += ( s, ee ) => { pop1.IsOpen = true; };
-      img1.MouseLeave += ( s, ee ) => { pop1.IsOpen = false; };
+      if ( !mImg1HandlersAttached )
+      {
+        mImg1HandlersAttached = true;
+        img1.MouseEnter += ( s, ee ) => { pop1.IsOpen = true; };
+        img1.MouseLeave += ( s, ee ) => { pop1.IsOpen = false; };
 
-      img1.MouseDown += ( s, ee ) => { ee.Handled = true; };
-      img1.MouseUp += ( s, ee ) => { ee.Handled = true; };
+        img1.MouseDown += ( s, ee ) => { ee.Handled = true; };
+        img1.MouseUp += ( s, ee ) => { ee.Handled = true; };
+      }
 
       img1.HorizontalAlignment = HorizontalAlignment.Right;
     }
