@@ -341,7 +341,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
                         (grid as System.Windows.Controls.DataGrid).CurrentCell.Item as GALVENO.Services.Concrete.ReinforcedSection.ReinfCreatorLayerBeamSlab;
                     // Only the two surface entries are handled. Index -1 (no selection) and
                     // anything out of range are ignored.
-                    if (sel < 2)
+                    if (sel >= 0 && sel < 2)
                     {
                         // sel == 0 --> TopSurface
                         // sel == 1 --> BottomSurface
