@@ -10,6 +10,8 @@ namespace GALVENO.UI.Concrete.ServicePoint
    /// </summary>
    public partial class ReinfCreatorRectGrid : Grid
 	{
+		private bool mirrored;
+
 		public ReinfCreatorRectGrid()
 		{
 			this.InitializeComponent();
@@ -18,7 +20,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 		private void Grid_Loaded(object sender, RoutedEventArgs e)
 		{
 			// for beam is hardcoded mirror of design/check, in addition there is one userControl in which is hardcoded mirror
-         if (GALVENO.Extension.IsEqual(System.Math.Abs((DataContext as ReinfCreatorSectBase).LcsRotation), System.Math.PI, 0.00001))
+         if (GALVENO.Extension.IsEqual(System.Math.Abs((DataContext as ReinfCreatorSectBase).LcsRotation), System.Math.PI, 0.00001) != mirrored)
          {
 				var labelTmp = Number_of_upper_bars_n_RB.Text;
 				Number_of_upper_bars_n_RB.Text = Number_of_lower_bars_n_RB.Text;
@@ -37,6 +39,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 				tooltipTmp = upperTT.ToolTip;
 				upperTT.ToolTip = lowerTT.ToolTip;
 				lowerTT.ToolTip = tooltipTmp;
+				mirrored = !mirrored;
 			}
 		}
 	}
