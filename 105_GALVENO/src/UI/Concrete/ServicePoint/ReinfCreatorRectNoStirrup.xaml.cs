@@ -13,6 +13,8 @@ namespace GALVENO.UI.Concrete.ServicePoint
    /// </summary>
    public partial class ReinfCreatorRectNoStirrup : ObjectPresentationControl
 	{
+		private bool labelsSwapped;
+
 		public ReinfCreatorRectNoStirrup()
 		{
 			this.InitializeComponent();
@@ -21,8 +23,10 @@ namespace GALVENO.UI.Concrete.ServicePoint
 		private void Reinforcement_for_slab_Loaded(object sender, RoutedEventArgs e)
 		{
 			// for beam is hardcoded mirror of design/check, in addition there is one userControl in which is hardcoded mirror
-			if (GALVENO.Extension.IsEqual(System.Math.Abs((DataContext as ReinfCreatorSectBase).LcsRotation), System.Math.PI, 0.00001))
+			bool isRotated = GALVENO.Extension.IsEqual(System.Math.Abs((DataContext as ReinfCreatorSectBase).LcsRotation), System.Math.PI, 0.00001);
+			if (isRotated != labelsSwapped)
 			{
+				labelsSwapped = isRotated;
 				var labelTmp = Number_of_upper_bars_n_RB.Text;
 				Number_of_upper_bars_n_RB.Text = Number_of_lower_bars_n_RB.Text;
 				Number_of_lower_bars_n_RB.Text = labelTmp;
