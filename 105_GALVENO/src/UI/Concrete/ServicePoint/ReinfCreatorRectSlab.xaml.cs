@@ -16,9 +16,10 @@ namespace GALVENO.UI.Concrete.ServicePoint
     /// </summary>
     public partial class ReinfCreatorRectSlab : ObjectPresentationControl
 	{
+        private bool _edgesInverted;
         /// <summary>
-        /// Runs on every Loaded event, and a WPF control can raise Loaded more than once. So when
-        /// the panel is reattached at 180 degrees, the labels swap back each time.
+        /// Runs on every Loaded event, and a WPF control can raise Loaded more than once. So the
+        /// labels are swapped only when their current state does not match the rotation.
         /// </summary>
         private void Reinforcement_for_slab_Loaded(object sender, RoutedEventArgs e)
         {
@@ -26,7 +27,8 @@ namespace GALVENO.UI.Concrete.ServicePoint
             // Only a rotation of plus or minus pi, within a tolerance of 0.00001 rad, counts as
             // upside down. For example, 3.14159 passes, but 1.5708 or 0 leave the labels as laid
             // out.
-            if (Math.Abs(rotation).IsEqual(Math.PI, 0.00001))
+            var invert = Math.Abs(rotation).IsEqual(Math.PI, 0.00001);
+            if (invert != _edgesInverted)
             {
                 // invert beam edges.. for 180 deg they are opposite to the shape
                 var s = Number_of_upper_bars_n_RB.Text;
@@ -44,6 +46,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
                 // the swapped labels.
                 var tt = Prop1.ToolTip; Prop1.ToolTip = Prop2.ToolTip; Prop2.ToolTip = tt;
                 tt = Prop4.ToolTip; Prop4.ToolTip = Prop5.ToolTip; Prop5.ToolTip = tt;
+                _edgesInverted = invert;
             }
         }
         public ReinfCreatorRectSlab()
