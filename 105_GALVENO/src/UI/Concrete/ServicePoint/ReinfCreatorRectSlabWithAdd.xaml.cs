@@ -25,14 +25,18 @@ namespace GALVENO.UI.Concrete.ServicePoint
             double rotAng = (DataContext as ReinfCreatorSectBase).LcsRotation;
             // Same tolerance as the plain slab panel, 0.00001 rad around pi. The absolute value
             // makes -pi and +pi behave the same.
-            if (Math.Abs(rotAng).IsEqual(Math.PI, 0.00001))
+            bool rotated = Math.Abs(rotAng).IsEqual(Math.PI, 0.00001);
+            if (rotated != edgesSwapped)
             {
+                edgesSwapped = rotated;
                 // invert beam edges.. for 180 deg they are opposite to the shape
                 var s = upperLongTxt.Text;
                 upperLongTxt.Text = lowerLongTxt.Text;
                 lowerLongTxt.Text = s;
             }
         }
+        private bool edgesSwapped;
+
         public ReinfCreatorRectSlabWithAdd()
         {
             InitializeComponent();
