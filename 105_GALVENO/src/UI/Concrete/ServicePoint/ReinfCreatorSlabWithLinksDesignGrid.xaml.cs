@@ -83,10 +83,10 @@ namespace GALVENO.UI.Concrete.ServicePoint
 
             img.MouseEnter += (s, ee) => pop.IsOpen = true;
             img.MouseLeave += (s, ee) => pop.IsOpen = false;
-            // The lambda marks the Loaded event args as handled, not the mouse event args, so
-            // mouse clicks on the icon keep routing.
-            img.MouseDown += (s, ee) => e.Handled = true;
-            img.MouseUp += (s, ee) => e.Handled = true;
+            // The lambdas mark the mouse event args as handled, so mouse clicks on the icon stop
+            // routing.
+            img.MouseDown += (s, ee) => ee.Handled = true;
+            img.MouseUp += (s, ee) => ee.Handled = true;
             img.HorizontalAlignment = HorizontalAlignment.Right;
 
             // Runs once on load so a creator that already holds nonconformities shows the status
@@ -211,8 +211,8 @@ namespace GALVENO.UI.Concrete.ServicePoint
             // handlers all set the same IsOpen value.
             img1.MouseEnter += (s, ee) => pop1.IsOpen = true;
             img1.MouseLeave += (s, ee) => pop1.IsOpen = false;
-            img1.MouseDown += (s, ee) => e.Handled = true;
-            img1.MouseUp += (s, ee) => e.Handled = true;
+            img1.MouseDown += (s, ee) => ee.Handled = true;
+            img1.MouseUp += (s, ee) => ee.Handled = true;
             img1.HorizontalAlignment = HorizontalAlignment.Right;
         }
     }
