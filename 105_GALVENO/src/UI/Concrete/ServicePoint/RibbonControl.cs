@@ -204,10 +204,11 @@ namespace GALVENO.UI.Concrete.ServicePoint
 			{
 				// When the shared View tab is selected, the current state's own tab is hidden
 				// instead of the View tab, which stays visible for every state.
-				if (this.SelectedTabItem == this.viewTab && tabs[currentState] != null)
+				if (this.SelectedTabItem == this.viewTab)
 				{
 					// Tab can still be null here when currentState has never been shown.
-					tabs[currentState].Tab.Visibility = Visibility.Hidden;
+					if (tabs[currentState].Tab != null)
+						tabs[currentState].Tab.Visibility = Visibility.Hidden;
                 }
 				else if (this.SelectedTabItem != null)
                 {
