@@ -65,6 +65,11 @@ namespace GALVENO.UI.Concrete.ServicePoint
         /// </summary> 
         private bool observerIsSet = false;
 
+        /// <summary>
+        /// Attribute observedProject.
+        /// </summary>
+        private SingleCheckProject observedProject = null;
+
         public static readonly DependencyProperty SelectedSectionProperty =
             DependencyProperty.Register("SelectedSection", typeof(ISectionViewModel), typeof(SingleCheckProjectObserver), new UIPropertyMetadata(null, SelectedSectionChanged));
         public ISectionViewModel SelectedSection
@@ -238,8 +243,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
         {
             SingleCheckProjectObserver observer = sender as SingleCheckProjectObserver;
             // Any change of the bound project re-attaches all observers; the old project's
-            // observers are detached through ViewModel.Project, which is already the new project
-            // by then.
+            // observers are detached through the project they were attached to.
             if (e.NewValue != e.OldValue)
             {
                 observer.SetProjectObservers();
@@ -294,27 +298,28 @@ namespace GALVENO.UI.Concrete.ServicePoint
                 ObservableItemsTools.RegisterContainerObservers((section as ISectionBase).SectionExtremes, OnSectionExtremeCollectionChanged, OnSingleCheckSectionExtremeChanged);
             }
 
+            observedProject = ViewModel.Project;
             observerIsSet = true;
         }
 
         internal void DetachedProjectObservers()
         {
-            // Detaching uses the current project's containers, so it has to run before the project
-            // is replaced; handlers on an old project's containers are not removed here.
-            if (ViewModel.Project == null || ViewModel.Project.ContainerStorage == null)
+            // Detaching uses the containers of the project the observers were attached to.
+            if (observedProject == null || observedProject.ContainerStorage == null)
                 return;
 
-            var checkMemberContainer = ViewModel.Project.ContainerStorage.GetContainer<ICheckMember>();
-            var singleCheckSectionContainer = ViewModel.Project.ContainerStorage.GetContainer<ISingleCheckSection>();
-            var reinfSectionContainer = ViewModel.Project.ContainerStorage.GetContainer<IReinforcedSection>();
-            var calculationSetupContainer = ViewModel.Project.ContainerStorage.GetContainer<ICalculationSetup>();
-            var projectDataContainer = ViewModel.Project.ContainerStorage.GetContainer<IProjectData>();
-            var projectDataConcreteContainer = ViewModel.Project.ContainerStorage.GetContainer<IProjectDataConcrete>();
+            var checkMemberContainer = observedProject.ContainerStorage.GetContainer<ICheckMember>();
+            var singleCheckSectionContainer = observedProject.ContainerStorage.GetContainer<ISingleCheckSection>();
+            var reinfSectionContainer = observedProject.ContainerStorage.GetContainer<IReinforcedSection>();
+            var calculationSetupContainer = observedProject.ContainerStorage.GetContainer<ICalculationSetup>();
+            var projectDataContainer = observedProject.ContainerStorage.GetContainer<IProjectData>();
+            var projectDataConcreteContainer = observedProject.ContainerStorage.GetContainer<IProjectDataConcrete>();
 
             // Detach InputLoads oservers
             ObservableItemsTools.DetachObservedValue(inputLoads, OnLoadingPropertyChanged);
             ObservableItemsTools.DetachObservedValue(inputLoadsSlab, OnLoadingPropertyChanged);
             ObservableItemsTools.DetachObservedValue(inputLoadsStaged, OnLoadingPropertyChanged);
+            ObservableItemsTools.DetachObservedValue(inputLoadsActionStages, OnLoadingPropertyChanged);
 
             // Detach observers on the Project
             ObservableItemsTools.DetachedContainerObservers(singleCheckSectionContainer, OnSectionCollectionChanged, OnSingleCheckSectionChanged);
@@ -324,9 +329,9 @@ namespace GALVENO.UI.Concrete.ServicePoint
             ObservableItemsTools.DetachedContainerObservers(projectDataContainer, OnProjectDataCollectionChanged, OnProjectDataPropertyChanged);
             ObservableItemsTools.DetachedContainerObservers(projectDataConcreteContainer, OnConcreteProjectDataCollectionChanged, OnConcreteENProjectDataPropertyChanged);
             
-            ObservableItemsTools.DetachedContainerObservers(ViewModel.Project.ContainerStorage.GetContainer<IMatReinforcement>(), OnMatReinforcementCollectionChanged, OnMatReinforcementDataPropertyChanged);
-            ObservableItemsTools.DetachedContainerObservers(ViewModel.Project.ContainerStorage.GetContainer<IMatPrestressSteel>(), OnMatPrestressSteelCollectionChanged, OnMatPrestressSteelDataPropertyChanged);
-            ObservableItemsTools.DetachedContainerObservers(ViewModel.Project.ContainerStorage.GetContainer<IMaterial>(), OnMatCollectionChanged, OnMatDataPropertyChanged);
+            ObservableItemsTools.DetachedContainerObservers(observedProject.ContainerStorage.GetContainer<IMatReinforcement>(), OnMatReinforcementCollectionChanged, OnMatReinforcementDataPropertyChanged);
+            ObservableItemsTools.DetachedContainerObservers(observedProject.ContainerStorage.GetContainer<IMatPrestressSteel>(), OnMatPrestressSteelCollectionChanged, OnMatPrestressSteelDataPropertyChanged);
+            ObservableItemsTools.DetachedContainerObservers(observedProject.ContainerStorage.GetContainer<IMaterial>(), OnMatCollectionChanged, OnMatDataPropertyChanged);
 
             // Detach Section Extremes
             foreach (ISingleCheckSection section in singleCheckSectionContainer)
@@ -635,9 +640,9 @@ namespace GALVENO.UI.Concrete.ServicePoint
             {
                 ViewModel.DeleteResultsOnMember(sender as ICheckMember);
 
-                // Assumes a section is selected; SelectedSingleCheckSection is not null-checked
-                // here, unlike in the project data handlers.
-                ViewModel.UpdateSectionDataProp(ViewModel.SelectedSingleCheckSection.ReinfSection, false);
+                // Only done when a section is selected, as in the project data handlers.
+                if (ViewModel.SelectedSingleCheckSection != null)
+                    ViewModel.UpdateSectionDataProp(ViewModel.SelectedSingleCheckSection.ReinfSection, false);
 
                 ViewModel.UpdateLoadsOnMember(sender as ICheckMember, arg);
 
@@ -856,21 +861,21 @@ namespace GALVENO.UI.Concrete.ServicePoint
             else if (e.Action == NotifyCollectionChangedAction.Reset)
             {
                 // On Reset the new items are not known from the event, so the collection itself is
-                // walked. Each section extremes collection is registered and then detached
-                // straight after, so it ends up without these handlers.
+                // walked. Each section extremes collection is detached and then registered
+                // straight after, so it ends up with these handlers once.
                 if (sender is IEnumerable)
                 {
                     foreach (var item in sender as IEnumerable)
                     {
-                        ObservableItemsTools.RegisterContainerObservers(
-                          (item as ISectionBase).SectionExtremes,
-                          OnSectionExtremeCollectionChanged,
-                          OnSingleCheckSectionExtremeChanged);
-
                         ObservableItemsTools.DetachedContainerObservers(
                            (item as ISectionBase).SectionExtremes,
                            OnSectionExtremeCollectionChanged,
                            OnSingleCheckSectionExtremeChanged);
+
+                        ObservableItemsTools.RegisterContainerObservers(
+                          (item as ISectionBase).SectionExtremes,
+                          OnSectionExtremeCollectionChanged,
+                          OnSingleCheckSectionExtremeChanged);
                     }
                 }
             }
