@@ -852,7 +852,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 					if (IsStandAloneRCS)
 					{
 						DeleteAutoSafeBackupFile();
-						Project.DeleteOutputHtmlDirectory();
+						Project?.DeleteOutputHtmlDirectory();
 					}
 
 					// unSubscribeEvents
@@ -898,7 +898,6 @@ namespace GALVENO.UI.Concrete.ServicePoint
 					eventAggregator = null;
 					container = null;
 					regionManager = null;
-					project = null;
 					mainView = null;
 					scene = null;
 					sceneStrain = null;
@@ -937,6 +936,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 
 					if(Project != null)
 						Project.Close();
+					project = null;
 					
 					if (ReinforcementCreators != null)
 					{
