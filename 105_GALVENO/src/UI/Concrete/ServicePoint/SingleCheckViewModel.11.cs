@@ -634,7 +634,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
                 {
                     string extension = System.IO.Path.GetExtension(path);
                     if (!string.IsNullOrEmpty(extension))
-                        path = path.Replace(extension, "");
+                        path = path.Substring(0, path.Length - extension.Length);
                 }
                 dlg.FileName = path;
             }
@@ -838,7 +838,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
                 // reinforcement and looped-bar tags open the looped-bar editor when there are no
                 // longitudinal groups but at least one looped bar, and open the longitudinal
                 // editor otherwise.
-                if(this.SelectedSingleCheckSection.ReinfSection.TwoWaySlabSection())
+                if(this.SelectedSingleCheckSection.ReinfSection != null && this.SelectedSingleCheckSection.ReinfSection.TwoWaySlabSection())
                 { 
                     if (typeTagObject.Equals("CssShape") || typeTagObject == null && this.ControlerState == ConcServicePresentStateEnum.CssShape)
                     {
