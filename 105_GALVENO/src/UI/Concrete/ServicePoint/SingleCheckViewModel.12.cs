@@ -341,7 +341,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
     public bool OpenProjectFromFile(string fileName)
     {
       // A missing path shows an error, then offers a file dialog prefilled with that path. Open
-      // recursively whatever the user picks, and report false only if the dialog is cancelled.
+      // recursively whatever the user picks, and report whether that open succeeded.
       if (!File.Exists(fileName))
       {
         MessageBox.Show(string.Format(Properties.Resources.FileNotFound, fileName),
@@ -358,8 +358,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
         {
           return false;
         }
-        OpenProjectFromFile(openFileDialog.FileName);
-        return true;
+        return OpenProjectFromFile(openFileDialog.FileName);
       }
 
       (RegionManager.Regions["PropertyRegion"].Views.First() as Control).DataContext = null;
@@ -407,9 +406,10 @@ namespace GALVENO.UI.Concrete.ServicePoint
       if (Project.Sections != null)
       {
         var e = Project.Sections.GetEnumerator();
-        e.MoveNext();
+        bool hasSection = e.MoveNext();
         SetSectionBinding();
-        SectionsViewModel.SelectSection((e.Current as ISingleCheckSection).Id);
+        if (hasSection)
+          SectionsViewModel.SelectSection((e.Current as ISingleCheckSection).Id);
       }
       // Older files may lack per-section document settings. Create them here, named after the
       // section description.
