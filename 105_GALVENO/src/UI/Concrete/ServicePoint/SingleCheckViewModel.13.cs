@@ -290,8 +290,9 @@ namespace GALVENO.UI.Concrete.ServicePoint
             MessageBoxButton.YesNo, MessageBoxImage.Question, MessageBoxResult.No);
           if (result == MessageBoxResult.Yes)
           {
-            // Unlike the tendon branch, splitting a duct layer does not reset the results.
+            // As in the tendon branch, splitting a duct layer resets the results.
             SelectedSingleCheckSection.ReinfSection.ExplodeTendonDuctLayer(SelectedSingleCheckSection.ReinfSection.TendonDuctLayers.IndexOf(actSelectedReinfGroup), true);
+            SelectedSingleCheckSection.ReinfSection.DeleteResultsEvent();
             UpdateView(obj);
           }
         }
@@ -385,10 +386,9 @@ namespace GALVENO.UI.Concrete.ServicePoint
       }
 
       // The shape exists for a two-way slab when its thickness is above zero with a 1e-10
-      // tolerance, otherwise when a cross-section with at least one component is present. The
-      // second branch reads SelectedCheckSection, not SelectedSingleCheckSection.
+      // tolerance, otherwise when a cross-section with at least one component is present.
       bool existShape = SelectedSingleCheckSection.ReinfSection.TwoWaySlabSection() ? GALVENO.Extension.IsGreater(SelectedSingleCheckSection.ReinfSection.TwoWaySlabThickness(), 0.0, 1e-10) :
-        SelectedSingleCheckSection.ReinfSection.CrossSection != null && SelectedCheckSection.ReinfSection.CrossSection.Components.Items.Count > 0;
+        SelectedSingleCheckSection.ReinfSection.CrossSection != null && SelectedSingleCheckSection.ReinfSection.CrossSection.Components.Items.Count > 0;
       bool existReinf = SelectedSingleCheckSection.ReinfSection.ExistReinforcement();
       bool existTendon = SelectedSingleCheckSection.ReinfSection.ExistTendon();
 
