@@ -472,7 +472,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
                     loopedBarLayerVM.Initialize(SelectedSingleCheckSection.ReinfSection.ShearReinf.LoopedBars, presentedObject as IShearLoopedBars, null);
                     if (propPresenter.DataContext != null)
                     {
-                        if (!(propPresenter.DataContext is LoopedBarLayersVMCollection))
+                        if (propPresenter.DataContext != loopedBarLayerVM)
                             propPresenter.DataContext = null;
                     }
                     presentedObject = loopedBarLayerVM;
@@ -489,13 +489,18 @@ namespace GALVENO.UI.Concrete.ServicePoint
             }
             else if (presentedObject is IShearLoopedBars)
             {
-                // This branch keeps the presenter's existing DataContext. It comes after the 2D
+                // This branch clears the context when another editor type is shown. It comes after the 2D
                 // branch, so objects that match IShearLoopedBars2D never reach it.
                 if (loopedBarLayerVM == null)
                 {
                     loopedBarLayerVM = new LoopedBarLayersVMCollection(GetMatMprlToProjectControl());
                 }
                 loopedBarLayerVM.Initialize(SelectedSingleCheckSection.ReinfSection.ShearReinf.LoopedBars, presentedObject as IShearLoopedBars, null);
+                if (propPresenter.DataContext != null)
+                {
+                    if (!(propPresenter.DataContext is LoopedBarLayersVMCollection))
+                        propPresenter.DataContext = null;
+                }
                 presentedObject = loopedBarLayerVM;
 
             }
