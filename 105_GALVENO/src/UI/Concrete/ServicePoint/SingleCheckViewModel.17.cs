@@ -183,6 +183,8 @@ namespace GALVENO.UI.Concrete.ServicePoint
 			calcStatus.Tag = tag; 
 			// Progress arrives on a background thread through this handler, which marshals every
 			// UI change onto the dispatcher.
+			calcStatus.CalculationChanged -= DocumentChanged;
+			calcStatus.CalculationChanged -= CalculationChanged;
 			calcStatus.CalculationChanged += CalculationChanged;
 
 			// Update UI - Add handler
@@ -262,6 +264,8 @@ namespace GALVENO.UI.Concrete.ServicePoint
 
 			// tag says what type of calculation should be done
 			calcStatus.Tag = tag;
+			calcStatus.CalculationChanged -= DocumentChanged;
+			calcStatus.CalculationChanged -= CalculationChanged;
 			calcStatus.CalculationChanged += CalculationChanged;
 
 			// Update UI - Add handler
@@ -633,6 +637,8 @@ namespace GALVENO.UI.Concrete.ServicePoint
 			// Progress counts only sections marked for printing in their report settings.
 			calcStatus.Total = this.SectionsViewModel.Count(c => c.Section.ReportSetting.Print);
 
+			calcStatus.CalculationChanged -= CalculationChanged;
+			calcStatus.CalculationChanged -= DocumentChanged;
 			calcStatus.CalculationChanged += DocumentChanged;
 
 			Control requiredViewStatusBar = RegionManager.Regions["StatusBarRegion"].GetView("MainStatusBar") as Control;
@@ -720,6 +726,14 @@ namespace GALVENO.UI.Concrete.ServicePoint
 					// Setting Finished after generation lets DocumentChanged end with the status
 					// bar reset.
 					protocolBuilder.CalculationStatus.Status = ServiceTypes.CalculationControl.CalculationStatus.Finished;
+				}).ContinueWith(r =>
+				{
+					if (r.Exception != null)
+					{
+						string detail = r.Exception.GetDescription(10);
+						container.Resolve<ILoggerFacade>().Log(detail, Category.Exception, Priority.High);
+						calcStatus.Status = ServiceTypes.CalculationControl.CalculationStatus.Faulted;
+					}
 				});
 			}
 			catch (OutOfMemoryException)
