@@ -106,7 +106,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
                 string tmpDir = GetTmpDir();
                 // The first 8 characters of a new GUID keep temp files from colliding when the
                 // same section is saved twice, e.g. "ReinforcedSection_S1_3f2a9c1b".
-                string tmpName = string.Format("ReinforcedSection_{0}_{1}", SelectedSingleCheckSection.ReinfSection.Name, Guid.NewGuid().ToString().Substring(0, 8));                
+                string tmpName = string.Format("ReinforcedSection_{0}_{1}", SelectedSingleCheckSection?.ReinfSection?.Name, Guid.NewGuid().ToString().Substring(0, 8));                
                 string outputXmlPath = Path.Combine(tmpDir, string.Format("{0}.xml", tmpName));
 
                 // The clone is saved instead of the live section so that clearing tendons below
@@ -816,8 +816,8 @@ namespace GALVENO.UI.Concrete.ServicePoint
             get
             {
                 // Visible when there is no project or the modeler lacks the connection
-                // functionality; this call requires RcsModeler when a project exists.
-                if (Project == null || !Project.RcsModeler.GetFunctionality().Any((c => c == RcsFuncion.eConnection)))
+                // functionality; a missing modeler counts as lacking it.
+                if (Project == null || Project.RcsModeler == null || !Project.RcsModeler.GetFunctionality().Any((c => c == RcsFuncion.eConnection)))
                 {
                     return Visibility.Visible;                                      
                 }
