@@ -64,6 +64,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 			Mouse.OverrideCursor = Cursors.Wait;
 
 			GALVENO.Concrete.SingleCheckProject.SingleCheckProject updatedProject = null;
+			bool detached = false;
 			try
 			{
 				var inputParams = container.Resolve<IServiceInputParam>();
@@ -76,19 +77,24 @@ namespace GALVENO.UI.Concrete.ServicePoint
 				var positionMapType = Type.GetType($"CI.Concrete.SingleCheckProject.Builder.CheckPositionMap,SyneLin.ConcreteBuilder");
 				var positionMap = container.Resolve(positionMapType, "ICPositionMap");
 				
-				// The view is detached before the builder runs, so a failing build returns through
-				// the catch with the view still detached.
+				// The view is detached before the builder runs, so a failing build reattaches it
+				// in the catch.
 				DetachModelFromView(true);
+				detached = true;
 
 				var model = projectBuilder.GetModel(container, null, null, positionMap);
 				updatedProject = model as GALVENO.Concrete.SingleCheckProject.SingleCheckProject;
 			}
 			catch (Exception exc)
 			{
+				if (detached)
+					AttachModelToView();
 				Mouse.OverrideCursor = oldCursor;
 				System.Windows.MessageBox.Show($"{exc.Message}", "Refresh project", MessageBoxButton.OK, MessageBoxImage.Hand);
 				return;
 			}
+			try
+			{
 			((System.Windows.Controls.Control)RegionManager.Regions["PropertyRegion"].Views.First()).DataContext = null;
 			var modelFactory = container.Resolve<IModelFactory>();
 			 
@@ -96,14 +102,15 @@ namespace GALVENO.UI.Concrete.ServicePoint
 			Project = updatedProject;
 			AttachModelToView();
 
-			// Selects the first section of the new project; an empty sections collection would
-			// leave Current null and fail on the Id access.
+			// Selects the first section of the new project; an empty sections collection selects
+			// nothing.
 			if (Project.Sections != null)
 			{
 				var enm = Project.Sections.GetEnumerator();
-				enm.MoveNext();
+				bool hasFirst = enm.MoveNext();
 				SetSectionBinding();
-				SectionsViewModel.SelectSection((enm.Current as ISingleCheckSection).Id);
+				if (hasFirst)
+					SectionsViewModel.SelectSection((enm.Current as ISingleCheckSection).Id);
 			}
 			// Sections coming from the plugin may lack document settings; each gets fresh ones
 			// labelled with the section description so reports can be generated.
@@ -141,9 +148,13 @@ namespace GALVENO.UI.Concrete.ServicePoint
 			OnPropertyChanged("Project");
 			OnPropertyChanged("SelectedSingleCheckSection");
 			NavigateCommand.RaiseCanExecuteChanged();
-			// The cursor is restored on both the error path and the success path; an exception
-			// thrown after the try block would leave the wait cursor set.
-			Mouse.OverrideCursor = oldCursor;
+			}
+			finally
+			{
+				// The cursor is restored on the error path, the success path and when an
+				// exception is thrown after the first try block.
+				Mouse.OverrideCursor = oldCursor;
+			}
 		}
 
 		public void UpdateRibbonAndButtons()
@@ -608,7 +619,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 			}
 			set
 			{
-				if (viewModelOperations != null && viewModelOperations.SetCodeNoResistanceOfConcreteInTension1D(value))
+				if (viewModelOperations != null && viewModelOperations.SetCodeNoResistanceOfConcreteInTension2D(value))
 				{
 					OnPropertyChanged("CodeNoResistanceOfConcreteInTension2D");
 					ChangeCodeSetting();
