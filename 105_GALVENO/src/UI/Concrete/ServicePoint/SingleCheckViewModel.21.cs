@@ -37,11 +37,12 @@ namespace GALVENO.UI.Concrete.ServicePoint
         {
             // Both arrays are filled before the spreadsheet is opened, so a null or missing force
             // component fails here, outside the try block, and is not shown in the message box.
-            double[,] permd = new double[result.PermanentForces.Count, 7];
-            double[,] accid = new double[result.AccidentalForces.Count, 7];
+            double[,] permd = new double[result.PermanentForces?.Count ?? 0, 7];
+            double[,] accid = new double[result.AccidentalForces?.Count ?? 0, 7];
             int rr = 0;
             // Each row holds N with the moments of Fu, then the moments of Fu1 and of Fu2; this
             // order must match the header columns written later.
+            if (result.PermanentForces != null)
             foreach (ResultDiagramCapacityUltimaLimitMoments point in result.PermanentForces)
             {
                 permd[rr, 0] = point.Fu.N;
@@ -57,6 +58,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
             }
 
             rr = 0;
+            if (result.AccidentalForces != null)
             foreach (ResultDiagramCapacityUltimaLimitMoments point in result.AccidentalForces)
             {
                 accid[rr, 0] = point.Fu.N;
